@@ -1,0 +1,121 @@
+using lorreRia;
+using CodeHollow.FeedReader;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.ServiceModel.Syndication;
+using System.Xml;
+using beeUI;
+
+namespace FeedReader
+{
+    /// <summary>
+    /// XmlTextReader that records whether the current element is a date element, so ReadString can
+    /// retry dates the formatters would reject.
+    /// </summary>
+    internal sealed class FeedXmlReader : XmlTextReader
+    {
+        public override bool IsStartElement(string e, string m)
+        {
+            KeywordFilter filter = new KeywordFilter();
+            filter.Keyword = e;
+            // Both flags are cleared on every check, so a flag from an earlier element never
+            // carries over to this one.
+            this.flags.IsRssDate = false;
+            this.flags.IsAtomDate = false;
+            // RSS names are checked first; when a name matches both lists, only IsRssDate is set.
+            if (this.flags.RssDateElements.FirstOrDefault<string>(new Func<string, bool>(filter.IsKeywordMatch)) != null)
+            {
+                this.flags.IsRssDate = true;
+            }
+            else if (this.atomDateElements.FirstOrDefault<string>(new Func<string, bool>(filter.IsBlockedMatch)) != null)
+            {
+                this.flags.IsAtomDate = true;
+            }
+            // Passes filter.Keyword rather than e, so the base check uses whatever the filter
+            // holds.
+            return base.IsStartElement(filter.Keyword, m);
+        }
+
+        public override string ReadString()
+        {
+            DateTime temp = default(DateTime);
+            IEnumerable readString = default(IEnumerable);
+            string stringToParse = base.ReadString();
+            // A value that parses is returned re-formatted by DateTime.ToString, not as the raw
+            // text.
+            if (VirtualListView.TryParseDate<string>(stringToParse as string, ref temp, 684, 708))
+            {
+                readString = temp.ToString();
+            }
+            else
+            {
+                try
+                {
+                    // These flags come from the last IsStartElement call, so they apply only if
+                    // that call was for this element.
+                    if (this.flags.IsRssDate)
+                    {
+                        // Allow for some badly formatted rss
+                        System.Reflection.MethodInfo dateLetMethod = typeof(System.ServiceModel.Syndication.Rss20FeedFormatter).GetMethod(Utils.RSS20GetDatePropertyName, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+                        // The method is looked up by name on a framework type; if it is not found,
+                        // the raw text is returned unchanged.
+                        if (dateLetMethod != null)
+                        {
+                            // Static method, so it is invoked with a null target.
+                            dateLetMethod.Invoke(null, new object[] { stringToParse as string, this });
+                        }
+                    }
+                    if (this.flags.IsAtomDate)
+                    {
+                        System.Reflection.MethodInfo dateLetMethod = typeof(System.ServiceModel.Syndication.Atom10FeedFormatter).GetMethod(Utils.Atom10GetDatePropertyName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                        if (dateLetMethod != null)
+                        {
+                            // Instance method, so a new formatter is created as the target.
+                            dateLetMethod.Invoke(new Atom10FeedFormatter(), new object[] { stringToParse, this });
+                        }
+                    }
+                }
+                catch (System.Reflection.TargetInvocationException)
+                {
+                    readString = DateTimeOffset.MinValue.ToString();
+                    return readString as string;
+                }
+                return stringToParse as string;
+            }
+            return readString as string;
+        }
+
+        private readonly string[] atomDateElements;
+        private garraTra.ctlTwitter.ReaderFlags flags;
+
+        private sealed class KeywordFilter
+        {
+            public string Keyword;
+
+            internal bool IsKeywordMatch(string e)
+            {
+                return VirtualListView.AreEqual<string, string>(e, Keyword, 'ε', 969);
+            }
+
+            internal bool IsBlockedMatch(string e)
+            {
+                return VirtualListView.AreEqual<string, string>(e, Keyword, 'Ͻ', 897);
+            }
+        }
+
+        internal sealed class FeedLoadContext
+        {
+            internal object Sender;
+            internal TweetSharp.TwitterService Service;
+            internal List<TweetSharp.TwitterStatus> Statuses;
+            internal int Page;
+            internal DevComponents.DotNetBar.ButtonX RefreshButton;
+            internal DevComponents.DotNetBar.PanelEx ContentPanel;
+            internal DevComponents.DotNetBar.Controls.GroupPanel FilterPanel;
+            internal DevComponents.DotNetBar.Controls.GroupPanel StatusPanel;
+            internal DevComponents.DotNetBar.Controls.TextBoxX SearchBox;
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using DataFeed;
+
+namespace garraTra
+{
+    public partial class ctlPortfolio : ctlBasePortfolio
+    {
+    }
+}

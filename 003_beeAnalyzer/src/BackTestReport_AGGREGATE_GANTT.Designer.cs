@@ -1,0 +1,122 @@
+namespace beeAnalyzer {
+[Microsoft.VisualBasic.CompilerServices.DesignerGeneratedAttribute()]
+public partial class BackTestReport_AGGREGATE_GANTT : BackTestReportBase_Aggregate {
+	// NOTE: The following procedure is required by the Windows Form Designer
+	// It can be modified using the Windows Form Designer.  
+	// Do not modify it using the code editor.
+	private void InitializeComponent()
+	{
+		System.Windows.Forms.DataVisualization.Charting.ChartArea ChartArea1 = new System.Windows.Forms.DataVisualization.Charting.ChartArea();
+		System.Windows.Forms.DataVisualization.Charting.Legend Legend1 = new System.Windows.Forms.DataVisualization.Charting.Legend();
+		System.Windows.Forms.DataVisualization.Charting.Series Series1 = new System.Windows.Forms.DataVisualization.Charting.Series();
+		System.Windows.Forms.DataVisualization.Charting.Title Title1 = new System.Windows.Forms.DataVisualization.Charting.Title();
+		this.chartMain = new MyChart();
+		this.buttonChartSettings = new System.Windows.Forms.Button();
+		this.buttonExportSeries = new DevComponents.DotNetBar.ButtonX();
+		this.buttonGenerator = new DevComponents.DotNetBar.ButtonX();
+		((System.ComponentModel.ISupportInitialize)chartMain).BeginInit();
+		this.SuspendLayout();
+		this.chartMain.BackColor = global::System.Drawing.Color.FromArgb(80, 80, 80);
+		ChartArea1.Area3DStyle.Enable3D = true;
+		ChartArea1.Area3DStyle.LightStyle = System.Windows.Forms.DataVisualization.Charting.LightStyle.Realistic;
+		ChartArea1.AxisX.IsLabelAutoFit = false;
+		ChartArea1.AxisX.LabelStyle.Font = new System.Drawing.Font("Arimo", 9.0F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
+		ChartArea1.AxisX.LabelStyle.ForeColor = global::System.Drawing.Color.White;
+		ChartArea1.AxisX.LineColor = global::System.Drawing.Color.LightGray;
+		ChartArea1.AxisX.MajorGrid.LineColor = global::System.Drawing.Color.DimGray;
+		ChartArea1.AxisX.MajorGrid.LineDashStyle = System.Windows.Forms.DataVisualization.Charting.ChartDashStyle.Dot;
+		ChartArea1.AxisX.MajorTickMark.LineColor = global::System.Drawing.Color.LightGray;
+		ChartArea1.AxisX.TitleFont = new System.Drawing.Font("Arimo", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
+		ChartArea1.AxisX.TitleForeColor = global::System.Drawing.Color.White;
+		ChartArea1.AxisX2.IsLabelAutoFit = false;
+		ChartArea1.AxisX2.LabelStyle.Font = new System.Drawing.Font("Arimo", 9.0F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
+		ChartArea1.AxisX2.LabelStyle.ForeColor = global::System.Drawing.Color.White;
+		ChartArea1.AxisX2.LineColor = global::System.Drawing.Color.LightGray;
+		ChartArea1.AxisX2.MajorGrid.LineColor = global::System.Drawing.Color.DimGray;
+		ChartArea1.AxisX2.MajorGrid.LineDashStyle = System.Windows.Forms.DataVisualization.Charting.ChartDashStyle.Dot;
+		ChartArea1.AxisX2.MajorTickMark.LineColor = global::System.Drawing.Color.LightGray;
+		ChartArea1.AxisX2.TitleFont = new System.Drawing.Font("Arimo", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
+		ChartArea1.AxisX2.TitleForeColor = global::System.Drawing.Color.White;
+		ChartArea1.AxisY.IsLabelAutoFit = false;
+		ChartArea1.AxisY.LabelStyle.Font = new System.Drawing.Font("Arimo", 9.0F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
+		ChartArea1.AxisY.LabelStyle.ForeColor = global::System.Drawing.Color.White;
+		ChartArea1.AxisY.LineColor = global::System.Drawing.Color.LightGray;
+		ChartArea1.AxisY.MajorGrid.LineColor = global::System.Drawing.Color.DimGray;
+		ChartArea1.AxisY.MajorGrid.LineDashStyle = System.Windows.Forms.DataVisualization.Charting.ChartDashStyle.Dot;
+		ChartArea1.AxisY.MajorTickMark.LineColor = global::System.Drawing.Color.LightGray;
+		ChartArea1.AxisY.TitleFont = new System.Drawing.Font("Arimo", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
+		ChartArea1.AxisY.TitleForeColor = global::System.Drawing.Color.White;
+		ChartArea1.AxisY2.IsLabelAutoFit = false;
+		ChartArea1.AxisY2.LabelStyle.Font = new System.Drawing.Font("Arimo", 9.0F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
+		ChartArea1.AxisY2.LabelStyle.ForeColor = global::System.Drawing.Color.White;
+		ChartArea1.AxisY2.LineColor = global::System.Drawing.Color.LightGray;
+		ChartArea1.AxisY2.MajorGrid.LineColor = global::System.Drawing.Color.DimGray;
+		ChartArea1.AxisY2.MajorGrid.LineDashStyle = System.Windows.Forms.DataVisualization.Charting.ChartDashStyle.Dot;
+		ChartArea1.AxisY2.MajorTickMark.LineColor = global::System.Drawing.Color.LightGray;
+		ChartArea1.AxisY2.TextOrientation = System.Windows.Forms.DataVisualization.Charting.TextOrientation.Rotated270;
+		ChartArea1.AxisY2.TitleFont = new System.Drawing.Font("Arimo", 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
+		ChartArea1.AxisY2.TitleForeColor = global::System.Drawing.Color.White;
+		ChartArea1.BackColor = global::System.Drawing.Color.FromArgb(131, 131, 131);
+		ChartArea1.BackImageAlignment = System.Windows.Forms.DataVisualization.Charting.ChartImageAlignmentStyle.BottomLeft;
+		ChartArea1.BackImageWrapMode = System.Windows.Forms.DataVisualization.Charting.ChartImageWrapMode.Unscaled;
+		ChartArea1.Name = "ChartArea1";
+		this.chartMain.ChartAreas.Add(ChartArea1);
+		this.chartMain.Dock = System.Windows.Forms.DockStyle.Fill;
+		Legend1.BackColor = global::System.Drawing.Color.Transparent;
+		Legend1.Font = new System.Drawing.Font("Arimo", 9.0F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
+		Legend1.ForeColor = global::System.Drawing.Color.White;
+		Legend1.IsTextAutoFit = false;
+		Legend1.Name = "Legend1";
+		this.chartMain.Legends.Add(Legend1);
+		this.chartMain.Location = new System.Drawing.Point(0, 0);
+		this.chartMain.Name = "chartMain";
+		this.chartMain.Palette = System.Windows.Forms.DataVisualization.Charting.ChartColorPalette.SemiTransparent;
+		Series1.ChartArea = "ChartArea1";
+		Series1.Legend = "Legend1";
+		Series1.Name = "Series1";
+		this.chartMain.Series.Add(Series1);
+		this.chartMain.Size = new System.Drawing.Size(1237, 684);
+		this.chartMain.TabIndex = 1;
+		this.chartMain.Text = "Chart1";
+		Title1.BackColor = global::System.Drawing.Color.Transparent;
+		Title1.BorderColor = global::System.Drawing.Color.Transparent;
+		Title1.Font = new System.Drawing.Font("Arimo", 12.0F);
+		Title1.Name = "Title1";
+		Title1.TextStyle = System.Windows.Forms.DataVisualization.Charting.TextStyle.Shadow;
+		this.chartMain.Titles.Add(Title1);
+		this.buttonChartSettings.Location = new System.Drawing.Point(490, 3);
+		this.buttonChartSettings.Name = "buttonChartSettings";
+		this.buttonChartSettings.Size = new System.Drawing.Size(93, 25);
+		this.buttonChartSettings.TabIndex = 2;
+		this.buttonChartSettings.Text = "Chart Settings";
+		this.buttonChartSettings.UseVisualStyleBackColor = true;
+		this.buttonExportSeries.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
+		this.buttonExportSeries.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+		this.buttonExportSeries.ColorTable = DevComponents.DotNetBar.eButtonColor.MagentaWithBackground;
+		this.buttonExportSeries.Location = new System.Drawing.Point(3170, 4);
+		this.buttonExportSeries.Name = "buttonExportSeries";
+		this.buttonExportSeries.Size = new System.Drawing.Size(101, 24);
+		this.buttonExportSeries.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+		this.buttonExportSeries.TabIndex = 4;
+		this.buttonExportSeries.Text = "EXPORT SERIES";
+		this.buttonGenerator.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
+		this.buttonGenerator.Location = new System.Drawing.Point(28, 4);
+		this.buttonGenerator.Name = "buttonGenerator";
+		this.buttonGenerator.Size = new System.Drawing.Size(97, 24);
+		this.buttonGenerator.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+		this.buttonGenerator.TabIndex = 7;
+		this.buttonGenerator.Text = "GENERATOR";
+		this.AutoScaleDimensions = new System.Drawing.SizeF(7.0F, 14.0F);
+		this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+		this.AutoScroll = true;
+		this.BackColor = global::System.Drawing.Color.FromArgb(80, 80, 80);
+		this.Controls.Add(this.buttonGenerator);
+		this.Controls.Add(this.buttonExportSeries);
+		this.Controls.Add(this.buttonChartSettings);
+		this.Controls.Add(this.chartMain);
+		this.Name = "BackTestReport_AGGREGATE_GANTT";
+		((System.ComponentModel.ISupportInitialize)chartMain).EndInit();
+		this.ResumeLayout(false);
+	}
+}
+}

@@ -1,0 +1,6 @@
+namespace beeAnalyzer
+{
+    public partial class BackTestReport_AGGREGATE_Weekly : BackTestReportBase_Aggregate
+    {
+    }
+}

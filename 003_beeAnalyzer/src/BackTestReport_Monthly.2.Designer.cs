@@ -1,0 +1,6 @@
+namespace beeAnalyzer
+{
+	public partial class BackTestReport_Monthly : BackTestReportBase_Signal
+	{
+	}
+}

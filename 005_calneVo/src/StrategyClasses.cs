@@ -1,0 +1,17 @@
+namespace calneVo
+{
+    public enum StrategyPyramidingMode
+    {
+        NoPyramiding,
+        Pyramiding
+    }
+
+    /// <summary>
+    /// EveryTick is 0 and so the default; OnNewBar acts once per new bar.
+    /// </summary>
+    public enum StrategyExecMode
+    {
+        EveryTick,
+        OnNewBar
+    }
+}

@@ -1,0 +1,44 @@
+namespace calneVo
+{
+    /// <summary>
+    /// Values are explicit and not contiguous, so the numeric code is what matters, not declaration
+    /// order; WATCHLIST_RANGE_BARS and DYNAMIC_WATCHLIST sit out of numeric order. Changing a
+    /// number changes which permission it means, so existing numbers should stay fixed.
+    /// </summary>
+    public enum UserPermissions
+    {
+        BEE_TRADER = 41,
+        FOLLOW_ME = 43,
+        ORDERS_BOOK = 46,
+        OVERSPREAD = 54,
+        BEE_DPD = 64,
+        BEE_MARKET_STRATEGY = 65,
+        OVERSPREAD_QUALITY_PARAMS = 66,
+        OPTIONS = 67,
+        VEGA_IN_VEGA_OUT = 68,
+        BEE_RALNETEC = 69,
+        MB_MANGIMI_TRADES_EXPORT = 71,
+        OPTIONS_PORTFOLIO_EXPORT = 72,
+        WATCHLIST_RANGE_BARS = 76,
+        OPTIONS_STRATEGY_EXTENSIONS = 73,
+        OPTIONS_PORTFOLIO_EXTENSIONS = 74,
+        OPTIONS_EXTENSIONS = 75,
+        VOLATILITY_CONE_PROBABILITY = 78,
+        TARF_OPTIONS = 79,
+        OPTIONS_EXOTICS = 80,
+        OPTIONS_ADDITIONAL_PAYOFF_LINE = 81,
+        RALVAVIK_EXTENSIONS = 82,
+        BID_ASK_VOLUME = 85,
+        FENDETIX_ONLY = 86,
+        GALLALOR_EXTENSIONS = 87,
+        DYNAMIC_WATCHLIST = 60,
+        EXPORT_OPEN_INTEREST = 93,
+        FREE_LICENSE = 94,
+        GAMMA_SCALPING = 95,
+        GAMMA_EXPOSURE_REAL_TIME = 96,
+        GAMMA_EXPOSURE_HEDGE = 97,
+        CONVERSION_STRATEGY_FINDER = 98,
+        ADVANCED_PUT_CALL_PARITY = 99,
+        PREMIUM_INTELLIGENCE = 100
+    }
+}

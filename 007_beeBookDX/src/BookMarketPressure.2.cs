@@ -1,0 +1,11 @@
+using unvell.D2DLib;
+using unvell.D2DLib.WinForm;
+using System.Windows.Forms;
+using beeBook;
+
+namespace beeBookDX
+{
+    public partial class BookMarketPressure : D2DControl
+    {
+    }
+}

@@ -1,0 +1,14 @@
+using System.Drawing;
+
+namespace beeBookDX
+{
+    /// <summary>
+    /// Holds one button's colours; both stay Color.Empty until assigned.
+    /// </summary>
+    public class ButtonColorsPair
+    {
+        public Color BackGround = Color.Empty;
+        public Color ForeGround = Color.Empty;
+
+    }
+}

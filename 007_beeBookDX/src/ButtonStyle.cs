@@ -1,0 +1,17 @@
+using unvell.D2DLib;
+
+namespace beeBookDX
+{
+    /// <summary>
+    /// Colour pairs for a button's normal and mouse-over states.
+    /// </summary>
+    public class ButtonStyle
+    {
+        public ButtonColorsPair Default = new ButtonColorsPair();
+        /// <summary>
+        /// Each style gets its own pair instances, so editing one leaves others unchanged.
+        /// </summary>
+        public ButtonColorsPair MouseOver = new ButtonColorsPair();
+
+    }
+}

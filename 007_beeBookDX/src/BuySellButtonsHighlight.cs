@@ -1,0 +1,10 @@
+namespace beeBookDX;
+
+/// <summary>
+/// Controls how the buy and sell buttons are highlighted.
+/// </summary>
+public enum BuySellButtonsHighlight
+{
+    Normal,
+    Disabled
+}

@@ -1,0 +1,52 @@
+using System;
+using System.Drawing.Printing;
+using System.Drawing.Text;
+using System.Windows.Forms;
+using System.Security.Cryptography;
+using System.Runtime.Versioning;
+
+using AxSTOCKCHARTXLib;
+using STOCKCHARTXLib;
+using DataFeed;
+
+using DevComponents.Instrumentation;
+using DevComponents.DotNetBar;
+using DevComponents.DotNetBar.Rendering;
+using DevComponents.DotNetBar.SuperGrid;
+
+using beeChart.Properties;
+
+using beeScripts;
+
+namespace Charting
+{
+    #region Event arguments
+
+    /// <summary>
+    /// Event data naming a span of chart records by first and last index; the fields are public and
+    /// writable, so a handler can change them after the event is raised.
+    /// </summary>
+    internal sealed class IndexRangeEventArgs : EventArgs
+    {
+        public int StartIndex;
+        public int EndIndex;
+
+        /// <summary>
+        /// Both indices start at zero, so an empty range looks the same as a span of the first
+        /// record alone.
+        /// </summary>
+        public IndexRangeEventArgs()
+        {
+            StartIndex = 0;
+            EndIndex = 0;
+        }
+
+        public IndexRangeEventArgs(int startIndex, int endIndex)
+        {
+            StartIndex = startIndex;
+            EndIndex = endIndex;
+        }
+    }
+
+    #endregion
+}

@@ -1,0 +1,6 @@
+namespace Charting
+{
+    partial class ChartSettingsForm
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace Charting {
+  using System.Windows.Forms;
+  using DevComponents.DotNetBar;
+  using beeOptimizer;
+  using lorreRia;
+  using beeHistoricalData;
+  using beeUI;
+  using beeUserFunctionManager;
+  using DevComponents.DotNetBar.SuperGrid;
+  using jallaLix;
+  using beeScripts;
+}

@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using jallaLix.ExpertAdvisor;
+
+namespace App.PriceStyles
+{
+	internal sealed class TradingState
+	{
+		public List<string> Symbols = new List<string>();
+		public double TakeProfit;
+		/// <summary>
+		/// Starts with neither side chosen until the setup is given a direction.
+		/// </summary>
+		public BuyOrSell Side = BuyOrSell.BUYORSELL_NONE;
+		public double StopLoss;
+	}
+}

@@ -1,0 +1,25 @@
+using DevComponents.DotNetBar.Rendering;
+using System;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+using DevComponents.DotNetBar;
+using beeFunctionManager;
+using beeGlobalization;
+using beeDevelopmentLibrary;
+using DevComponents.DotNetBar.SuperGrid;
+using beeScriptEditor;
+using beeScriptBuilder;
+using beeVariablePool;
+using calneVo;
+
+namespace beeDictionary
+{
+    public partial class beeDictionaryUI : UserControl
+    {
+
+        public partial class beeSnippetRequestedEventArg : EventArgs
+        {
+        }
+
+    }
+}

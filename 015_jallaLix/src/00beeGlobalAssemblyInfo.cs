@@ -1,0 +1,4 @@
+#pragma warning disable
+
+
+#pragma warning restore

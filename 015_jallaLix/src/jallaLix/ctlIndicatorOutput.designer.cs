@@ -1,0 +1,13 @@
+using System.Security;
+
+namespace jallaLix
+{
+	public partial class ctlIndicatorOutput
+	{
+		[SecuritySafeCritical]
+		static ctlIndicatorOutput()
+		{
+			jallaLix.Resources.Indicators.ScriptedIndicator.RegisterResourceResolver();
+		}
+	}
+}

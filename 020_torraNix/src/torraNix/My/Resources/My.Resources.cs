@@ -1,0 +1,47 @@
+using System.ComponentModel;
+using System.Globalization;
+using System.Reflection;
+using System.Resources;
+using System.CodeDom.Compiler;
+using Microsoft.VisualBasic;
+using Microsoft.VisualBasic.CompilerServices;
+
+namespace torraNix.My.Resources
+{
+    [GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
+    [StandardModule]
+    [HideModuleName]
+    internal sealed class Resources
+    {
+        private static ResourceManager resourceMan;
+
+        private static CultureInfo culture;
+
+        [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static ResourceManager Manager
+        {
+            get
+            {
+                if ((object)resourceMan == null)
+                {
+                    ResourceManager temp = new ResourceManager("My.Resources.Resources", typeof(Resources).Assembly);
+                    resourceMan = temp;
+                }
+                return resourceMan;
+            }
+        }
+
+        [EditorBrowsable(System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static CultureInfo Culture
+        {
+            get
+            {
+                return culture;
+            }
+            set
+            {
+                culture = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,255 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+using DevComponents.DotNetBar;
+using DevComponents.DotNetBar.Rendering;
+using DevComponents.DotNetBar.SuperGrid;
+using Nevron.Chart;
+using Nevron.Chart.WinForm;
+using Nevron.UI.WinForm.Controls;
+
+namespace beeOptimizer
+{
+    public partial class ResultAnalyzer : DevComponents.DotNetBar.RibbonForm
+    {
+        public ResultAnalyzer(OptimizationResult Res) : this(Res, ႰႠႤႷ.Ⴃ(0, null, 26, 617784407), null, null, null)
+        {
+        }
+
+        public ResultAnalyzer(OptimizationResult Res, string DefaultSaveFolder, string ColumnsTemplateFolder, Optimizer_Chart_Settings MyOptimizer_Chart_Settings, string DefaultImageFolder)
+        {
+            m.ႳႤ = new List<GridRow>();
+            ႰႣႣ = new LinkedList<ColumnTAG>();
+            ႰႣႳ = true;
+            ႰႣႥ = null;
+            m.ႳႣ = false;
+            ႰႭႰ = new NTaskDialog();
+            m.ႳႭ = true;
+            _MyImageManager = SingletonImagesManager.getInstance();
+            m.ႣႰ = false;
+            m.ႣႤ = new List<beeScripts.Param>();
+            ႰႳႤ = new List<ColumnTAG>();
+            ႰႳႰ = new Dictionary<beeScripts.Param, Object_3DTools_Parameters_ComboBox>();
+            ႰႳႳ = 0d;
+            ႰႳႥ = 0d;
+            ႰႳႷ = 0d;
+            m.ႣႨ = 0d;
+            ႰႳႠ = 0d;
+            ႰႳႼ = 0d;
+            m.ႣႳ = DevComponents.DotNetBar.SuperGrid.SortDirection.Ascending;
+            ႰႥႣ = new List<GridRow>();
+            Actual3dSetting = User_3D_Settings.Actual_Settings_Default();
+            m.ႣႣ = true;
+            LastPressedParam = 2;
+            MySurfaceAssignDelegate = ႷႥႳ;
+
+            string columnSettings = (string)beeOptimizerBase.Ⴅ<string, string>(ႰႠႤႷ.ႣႨ(989, 954), ႰႠႥႨ.Ⴄ(1920190450, 0, typeof(ColumnTAG)), 726, 763);
+            ႭႥႨ();
+            ColumnTAG.Ⴜ<System.Windows.Forms.DataVisualization.Charting.Chart>(ႭႭႰ(), 534, 'ȓ');
+            ႣႷႭ();
+            beeOptimizer.My.MyApplication.Ⴜ<GridPanel>(ႠႥႥ<SuperGridControl>(ႭႥႣ(), 221, 247), true, 723, 'ʱ');
+            global::ႠႠ.ႼႭ.Ⴀ<SuperGridControl>(ႭႥႣ(), true, '͔', 877);
+            beeOptimizerBruteForce.ႰႠႤႤ.ႤႨ<SuperGridControl>(ႭႥႣ(), true, 971, '\u0383');
+            beeOptimizer.My.MyApplication.Ⴜ<GridPanel>(ႠႥႥ<SuperGridControl>(ႭႥႣ(), 76, 102), true, 824, '͛');
+            beeOptimizerBruteForce.ႰႠႤႼ.ႭႣ<ButtonItem>(ႭႠႰ(), true, 905, '\u0383');
+            beeOptimizerBruteForce.ႰႠႤႼ.ႭႣ<ButtonItem>(ႭႠႳ(), false, 764, '˶');
+            beeOptimizerBruteForce.ႰႠႤႼ.ႭႣ<ButtonItem>(ႭႠႼ(), false, 23, '\u001D');
+            m.ႳႼ = new ctlResultAnalyzerTrailing();
+            if (!MyTextBoxEditControl.Ⴄ<object>(m.ႳႼ, 269, 'Ŷ'))
+            {
+                Size trailingSize = ႠႥႭ<Control>(ႭႠႭ(), 136, 184);
+                ႰႠႤႷ.ႣႼ(ref trailingSize, checked(8 + MyGridGaugeRenderControl.Ⴍ<Control>(m.ႳႼ, 'a', 'T')), 549, 556);
+                MyGridGaugeRenderControl.Ⴃ<Control>(ႭႠႭ(), trailingSize, 930, 974);
+                beeOptimizerBase.ႰႠႤႰ.Ⴀ<Control>(ႭႠႭ(), 438, 'ǉ').Add(m.ႳႼ);
+            }
+            ႰႣႷ = DefaultSaveFolder;
+            if (beeOptimizer.My.Resources.FormResultAnalyzer.Ⴐ<string>(DefaultSaveFolder, 137, 186))
+            {
+                beeOptimizerBase.Ⴜ<BaseItem>(ႭႰႭ(), false, 'ŝ', 'Č');
+                beeOptimizer.My.Resources.Images.Ⴃ<Control>(ႭႣႼ(), false, 1014, 935);
+                beeOptimizer.My.Resources.Images.Ⴃ<Control>(ႭႠႭ(), false, 585, 536);
+            }
+            m.ႳႨ = ColumnsTemplateFolder;
+            ႰႣႼ = columnSettings;
+            m.ႣႷ = MyOptimizer_Chart_Settings;
+            m.ႳႳ = DefaultImageFolder;
+            TagPerPoints.Ⴍ<ScrollBarAdv>(MyTextBoxEditControl.ႳႳ<SuperGridControl>(ႨႳႰ(), 650, 'ʘ'), eScrollBarAppearance.ApplicationScroll, 827, 'ͮ');
+            TagPerPoints.Ⴍ<ScrollBarAdv>(Tools.ႰႠႨႰ.ႨႥ<SuperGridControl>(ႨႳႰ(), 427, 496), eScrollBarAppearance.ApplicationScroll, 837, '̐');
+            ႰႭႭ = new NPrintManager(global::ႠႠ.ႼႨ.Ⴓ<NChartControl>(ႨႭႼ(), 445, 491));
+            MyGridGaugeRenderControl.Ⴐ<Stopwatch>(new Stopwatch(), 518, 523);
+            beeOptimizer.My.Resources.Images.Ⴃ<Control>(ႭႼႼ(), false, 511, 430);
+            beeOptimizer.My.Resources.Images.Ⴃ<Control>(ႭႥႰ(), false, 900, 981);
+            beeOptimizer.My.Resources.Images.Ⴃ<Control>(ႭႥႳ(), false, 722, 643);
+            beeOptimizer.My.Resources.Images.Ⴃ<Control>(ႭႥႼ(), false, 531, 578);
+
+            Tools.ႰႠႨႰ.ႨႭ<ComboBoxItem>(ႨႰႣ(), 239, 'ñ').Add(beeOptimizerBruteForce.ႰႠႤႤ.Ⴜ(121462511, DefaultSaveFolder, 4));
+            Tools.ႰႠႨႰ.ႨႭ<ComboBoxItem>(ႨႰႣ(), 58, '$').Add(ႤႭ(null, 26, 923873509, 1));
+            Tools.ႰႠႨႰ.ႨႭ<ComboBoxItem>(ႨႰႣ(), 883, 'ͭ').Add(ႰႠႤႷ.Ⴃ(3, null, 0, 617784402));
+            Tools.ႰႠႨႰ.ႨႭ<ComboBoxItem>(ႨႷႰ(), 689, 'ʯ').Add(beeOptimizerBruteForce.ႰႠႤႤ.Ⴜ(121462507, DefaultImageFolder, 0));
+            Tools.ႰႠႨႰ.ႨႭ<ComboBoxItem>(ႨႷႰ(), 560, 'Ȯ').Add(beeOptimizerBruteForce.ႰႠႤႤ.Ⴜ(121462509, null, 1));
+            Tools.ႰႠႨႰ.ႨႭ<ComboBoxItem>(ႨႷႰ(), 9, '\u0017').Add(ႤႭ(null, 29, 923873304, 6));
+            Tools.ႰႠႨႰ.ႨႭ<ComboBoxItem>(ႨႷႰ(), 721, 'ˏ').Add(ႰႠႤႷ.Ⴃ(8, null, 15, 617784402));
+            Tools.ႰႠႨႰ.ႨႭ<ComboBoxItem>(ႨႷႰ(), 7, '\u0019').Add(ႰႠႥႨ.Ⴄ(1920190425, 5, typeof(Optimizer_Chart_Settings)));
+            Tools.ႰႠႨႰ.ႨႭ<ComboBoxItem>(ႨႷႼ(), 127, 'a').Add(ႤႭ(null, 23, 923873510, 2));
+            ႨႷႼ().Items.Add(ႰႠႤႷ.Ⴃ(7, null, 10, 617784406));
+            ႣႷႣ(Res, false, null);
+            ႣႭႭ().Tag = TabType.Grid;
+            ႣႥႰ().Tag = TabType.Grid;
+            if (ႣႭႳ() != null)
+            {
+                ႣႭႳ().Tag = TabType._2D;
+                ႣႭႣ().Tag = TabType._2D;
+            }
+            if (ႣႥႣ() != null)
+            {
+                ႣႥႣ().Tag = TabType._3D;
+                ႨႼႳ().Tag = TabType._3D;
+            }
+            m.ႣႰ = true;
+
+            SuperTabLinearGradientColorTable tmpBackgroundSuperTabColorITable = ႨႼႰ().TabStripColor.Background;
+            Color[] tmp2BackgroundSuperTabColorITable;
+            tmp2BackgroundSuperTabColorITable = new[] { StyleManager.MetroColorGeneratorParameters.CanvasColor };
+            tmpBackgroundSuperTabColorITable.Colors = tmp2BackgroundSuperTabColorITable;
+            ႨႼႰ().SelectedTabIndex = 0;
+            ႭႣႰ().SelectedRibbonTabItem = ႭႰႳ();
+            ႨႼႰ().Tabs.Remove(ႣႭႳ());
+            ႣႭႳ().Dispose();
+            ႣႭႠ(null);
+            ႣႭႣ().Dispose();
+            ႣႭႷ(null);
+            ႨႨႭ().Visible = false;
+            ClientSize = new Size(1000, 800);
+            ႭႰႳ().Visible = true;
+            ႨႭႰ().Visible = false;
+            ႨႭႣ().Visible = false;
+            ႭႣႰ().Refresh();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            try
+            {
+                if (disposing)
+                {
+                    if (ႰႭႰ != null)
+                    {
+                        ႰႠႤႷ.ႤႰ<Nevron.UI.NDisposableObject>(ႰႭႰ, '̭', 779);
+                        ႰႭႰ = null;
+                    }
+                    if (m.Ⴗ != null)
+                    {
+                        m.Ⴗ.Dispose();
+                        m.Ⴗ = null;
+                    }
+                }
+            }
+            finally
+            {
+                base.Dispose(disposing);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.Synchronized)]
+        internal virtual void SetResultTableContainer(ItemContainer value)
+        {
+            ႰႤႼ = value;
+        }
+
+        internal virtual ItemContainer GetAnalyzerTabContainer()
+        {
+            return m.ႨႳ;
+        }
+
+        [MethodImpl(MethodImplOptions.Synchronized)]
+        internal virtual void SetAnalyzerTabContainer(ItemContainer value)
+        {
+            m.ႨႳ = value;
+        }
+
+        internal virtual ItemContainer GetClassPropertiesContainer() => m.ႨႣ;
+
+        [MethodImpl(MethodImplOptions.Synchronized)]
+        internal virtual void SetClassPropertiesContainer(ItemContainer value)
+        {
+            m.ႨႣ = value;
+        }
+
+        internal virtual ItemContainer GetResultsContainer() => m.ႨႥ;
+
+        [MethodImpl(MethodImplOptions.Synchronized)]
+        internal virtual void SetResultsContainer(ItemContainer value)
+        {
+            m.ႨႥ = value;
+        }
+
+        internal virtual LabelItem GetResetFiltersLabel() => m.ႨႭ;
+
+        [MethodImpl(MethodImplOptions.Synchronized)]
+        internal virtual void SetResetFiltersLabel(LabelItem value)
+        {
+            m.ႨႭ = value;
+        }
+
+        internal virtual ComboBoxItem GetSearchResultTableLocation() => m.ႨႼ;
+
+        [MethodImpl(MethodImplOptions.Synchronized)]
+        internal virtual void SetSearchResultTableLocation(ComboBoxItem value)
+        {
+            EventHandler handler = ႷႥႤ;
+            if (m.ႨႼ != null)
+            {
+                m.ႨႼ.Click -= handler;
+            }
+
+            m.ႨႼ = value;
+            if (m.ႨႼ != null)
+            {
+                m.ႨႼ.Click += handler;
+            }
+        }
+
+        internal virtual ItemContainer GetServerRegistrationContainer() => m.ႳႷ;
+
+        [MethodImpl(MethodImplOptions.Synchronized)]
+        internal virtual void SetServerRegistrationContainer(ItemContainer value)
+        {
+            m.ႳႷ = value;
+        }
+
+        internal virtual ItemContainer GetHorizontalTrailContainer() => m.ႳႰ;
+
+        [MethodImpl(MethodImplOptions.Synchronized)]
+        internal virtual void SetHorizontalTrailContainer(ItemContainer value)
+        {
+            m.ႳႰ = value;
+        }
+
+        internal virtual ItemContainer GetSurfaceOptionsContainer() => ႰႰႨ;
+
+        [MethodImpl(MethodImplOptions.Synchronized)]
+        internal virtual void SetSurfaceOptionsContainer(ItemContainer value)
+        {
+            ႰႰႨ = value;
+        }
+
+        internal virtual ItemContainer GetSurfaceTwistContainer() => ႰႰႠ;
+
+        [MethodImpl(MethodImplOptions.Synchronized)]
+        internal virtual void SetSurfaceTwistContainer(ItemContainer value)
+        {
+            ႰႰႠ = value;
+        }
+
+        internal virtual ItemContainer GetRenderOptionsContainer() => ႰႰႼ;
+
+        [MethodImpl(MethodImplOptions.Synchronized)]
+        internal virtual void SetRenderOptionsContainer(ItemContainer value)
+        {
+            ႰႰႼ = value;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+using DevComponents.DotNetBar;
+namespace beeOptimizer
+{
+	public partial class ResultAnalyzer : RibbonForm
+	{
+	}
+}

@@ -1,0 +1,253 @@
+using System;
+using System.Linq.Expressions;
+using System.IO;
+using System.Xml.Serialization;
+using System.Data.SQLite;
+
+namespace elbeRen
+{
+    /// <summary>
+    /// Prices an FX one-touch that pays 1.0 once spot reaches a barrier at or above spot. The
+    /// barrier is held in Strike.
+    /// </summary>
+    public class FXOptionCalcTouchCall : OptionCalc
+    {
+        /// <summary>
+        /// Tag passed to SaveBinaryWriter so saved data can be matched back to this type; changing
+        /// it stops earlier saved data from matching.
+        /// </summary>
+        internal const int MAGIC_NUMBER = 789985890;
+
+        /// <summary>
+        /// This type has no lower barrier: the getter always returns 0.0 and the setter discards
+        /// the value.
+        /// </summary>
+        public override double LowerBarrier
+        {
+            get
+            {
+                return 0.0;
+            }
+
+            set
+            {
+                
+            }
+        }
+
+        /// <summary>
+        /// The upper barrier is Strike itself, so setting one moves the other.
+        /// </summary>
+        public override double UpperBarrier
+        {
+            get
+            {
+                return Strike;
+            }
+
+            set
+            {
+                Strike = value;
+            }
+        }
+
+        public override bool UseSimulatedGreeks
+        {
+            get
+            {
+                return m_useSimulatedGreeks;
+            }
+
+            set
+            {
+                m_useSimulatedGreeks = value;
+            }
+        }
+
+        bool m_useSimulatedGreeks = true;
+
+        #region Constructor(s)
+        public FXOptionCalcTouchCall() : base()
+        {
+            m_class = DataFeed.OptionClass.Call;
+            m_series = DataFeed.OptionSeries.Forex;
+            m_method = DataFeed.OptionCalcMethod.BlackScholes;
+            m_futureOption = false;
+
+            m_exotic = true;
+
+            m_barrierActive = BarrierActiveEnum.CONTINUOS;
+            m_barrierKIO = BarrierKnockInOutEnum.KnockIn;
+            m_exoticType = ExoticType.TOUCH;
+
+            m_foreignRiskFreeRate = 4.0; // Inits to the same as domestic, but that's wrong in this context
+        }
+
+        public FXOptionCalcTouchCall(FXOptionCalcTouchCall rhs)
+            : base(rhs)
+        {
+            m_class = DataFeed.OptionClass.Call;
+            m_series = DataFeed.OptionSeries.Forex;
+            m_method = DataFeed.OptionCalcMethod.BlackScholes;
+            m_futureOption = false;
+        }
+        #endregion
+
+
+        public override OptionCalc CreateCopy()
+        {
+            return new FXOptionCalcTouchCall(this);
+        }
+
+        /// <summary>
+        /// Pays 1.0 when the price is at or above H. A NaN or infinite barrier always pays 0.0.
+        /// </summary>
+        public override double GetPayoffAtExpiry(double underlyingPrice)
+        {
+            double H = Strike;
+
+            if (!double.IsNaN(H) && !double.IsInfinity(H))
+            {
+                if (underlyingPrice >= H)
+                    return 1.0;
+                else
+                    return 0.0;
+            }
+
+            return 0.0;
+        }
+
+        protected override bool CalculateMethod()
+        {
+        	double H = Strike;
+        	// Marks the exotic alive again once spot is at or below the barrier.
+        	if (!ExoticAlive)
+            {
+                if(m_underlyingPrice <= H)
+                {
+                    ExoticAlive = true;
+                }
+            }
+
+            double S = m_underlyingPrice;
+            double sigmaFraction = Volatility * 0.01;
+            double rf = ForeignRiskFreeRate * 0.01;
+
+            // Main value from the continuous-touch model with a payout of 1.0. The foreign rate
+            // passed here is 0.0.
+            double value = FXOptionCalcBarrier.FXContinuousTouch(FXOptionCalcBarrier.FX_BarrierOptionType.FX_Call,
+                S, H, H, 1.0, m_yearsToExpiry, m_LLRiskFreeRate, 0.0,
+                sigmaFraction);
+
+            double delta, gamma, theta, vega, rho;
+
+            // Touch supplies delta, gamma, theta, vega and rho through its out parameters. Its
+            // price is used only when the main value is NaN or infinite.
+            double touchValue = OptionCalc.Touch(S, sigmaFraction, m_LLRiskFreeRate, rf, m_yearsToExpiry, 0.0, H,
+                m_barrierForeignDomestic, m_barrierKIO, m_barrierActive, out delta, out gamma, out theta, out vega, out rho,
+                DataFeed.OptionSeries.Forex);
+
+            if (double.IsNaN(value) || double.IsInfinity(value))
+            {
+                value = touchValue;
+            }
+
+            double rateDiff = m_LLRiskFreeRate - rf;
+
+            // Both d1 and d2 divide by sigma times sqrt(T), so zero volatility or zero time to
+            // expiry gives NaN or infinity.
+            double d1 = (Math.Log(S / H) + (rateDiff + sigmaFraction * sigmaFraction * 0.5) * m_yearsToExpiry) / (sigmaFraction * Math.Sqrt(m_yearsToExpiry));
+            double d2 = (Math.Log(S / H) + (rateDiff - sigmaFraction * sigmaFraction * 0.5) * m_yearsToExpiry) / (sigmaFraction * Math.Sqrt(m_yearsToExpiry));
+
+            vega = 10000.0 * sigmaFraction * 0.1 * S * Math.Exp(-rateDiff * m_yearsToExpiry) * OptionCalc.ProbabilityDensityFunction(d1) * Math.Sqrt(m_yearsToExpiry);
+
+            theta = -(S * Math.Exp(-rateDiff * m_yearsToExpiry) * OptionCalc.ProbabilityDensityFunction(d1) * sigmaFraction / (2.0 * Math.Sqrt(m_yearsToExpiry)));
+            theta -= -rateDiff * S * Math.Exp(-rateDiff * m_yearsToExpiry) * OptionCalc.CumulativeDistributionFunction(d1);
+            theta -= rateDiff * H * Math.Exp(-rateDiff * m_yearsToExpiry) * OptionCalc.CumulativeDistributionFunction(d2);
+
+            theta *= 100.0;
+
+            // v is the premium as a fraction of spot, used by the forward conventions. For
+            // example, a value of 0.3 at S = 1.2 gives v = 0.25.
+            double v = value / S;
+            double vp = S * Math.Exp((m_LLRiskFreeRate - m_foreignRiskFreeRate * 0.01) * m_yearsToExpiry);
+
+            switch(m_deltaConvention)
+            {
+                case DataFeed.FXDeltaConvention.Forward:
+                    delta -= v;
+                    break;
+                case DataFeed.FXDeltaConvention.Premium:
+                    // The foreign rate is stored in percent. For example, 4.0 over 0.5 years
+                    // scales delta by exp(0.02), about 1.0202.
+                    delta = delta * Math.Exp(m_foreignRiskFreeRate * 0.01 * m_yearsToExpiry);
+                    break;
+                case DataFeed.FXDeltaConvention.StandardForward:
+                    delta = Math.Exp(m_foreignRiskFreeRate * 0.01 * m_yearsToExpiry) *
+                        (delta - v);
+                    break;
+                case DataFeed.FXDeltaConvention.Simple:
+                    delta = OptionCalc.CumulativeDistributionFunction((Math.Log(vp / m_strike) / (Volatility * 0.01 * Math.Sqrt(m_yearsToExpiry))));
+                    break;
+                default:
+                    break;
+            
+            }
+
+            // Reprices a copy that has simulated greeks switched off, so the copy does not
+            // recurse. CalcEnabled is false while fields change, so the price is read only after
+            // every change is applied.
+            if(m_useSimulatedGreeks)
+            {
+                // Simulated the greeks
+                using (FXOptionCalcTouchCall fxoc = CreateCopy() as FXOptionCalcTouchCall)
+                {
+                    fxoc.m_useSimulatedGreeks = false;
+                    fxoc.CalcEnabled = false;
+                    fxoc.AnalysisDate = AnalysisDate.AddDays(1.0);
+                    fxoc.CalcEnabled = true;
+
+                    double priceT1 = fxoc.Price;
+
+                    fxoc.CalcEnabled = false;
+                    // Restores the date before bumping volatility, so vega reflects the volatility
+                    // change alone.
+                    fxoc.AnalysisDate = AnalysisDate;
+                    fxoc.Volatility = Volatility + 1.0;
+                    fxoc.CalcEnabled = true;
+
+                    double priceVolPlus = fxoc.Price;
+
+                    // Theta is the price change over one calendar day, and vega is the change for
+                    // one volatility point.
+                    theta = priceT1 - value;
+                    vega = priceVolPlus - value;
+                }
+            }
+            else
+            {
+                // Scales the analytic vega to one volatility point and the theta to one day.
+                vega *= 0.01;
+                theta *= ONE_OVER_365;
+            }
+
+            Price = value;
+            Delta = delta;
+            Gamma = gamma;
+            Vega = vega;
+            Theta = theta;
+            // Scales the rho from Touch by 0.01.
+            Rho = rho * 0.01;
+            
+            // calculate third order greeks
+            CalculateThirdOrderGreeksFX();
+            
+            return true;
+        }
+
+        internal override void SaveBinaryWriter(BinaryWriter bw)
+        {
+            SaveBinaryWriter(bw, MAGIC_NUMBER);
+        }
+    }
+}

@@ -1,0 +1,146 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using App.Charting;
+using zalneBex;
+using DataFeed;
+
+namespace lorriTix
+{
+	public partial class CointegrationPair
+	{
+		/// <summary>
+		/// Runs only when no symbol has pending broker orders; otherwise it returns without
+		/// changing anything. Null or empty input also returns at once.
+		/// </summary>
+		private static void RefreshPendingOrders(ref ConcurrentDictionary<SymbolSelection, List<TradeOrder>> ordersBySymbol)
+		{
+			ConcurrentDictionary<SymbolSelection, List<TradeOrder>> concurrentDictionary = ordersBySymbol;
+
+			if (concurrentDictionary == null)
+			{
+				return;
+			}
+			if (concurrentDictionary.Count <= 0)
+			{
+				return;
+			}
+			foreach (KeyValuePair<SymbolSelection, List<TradeOrder>> item2 in ordersBySymbol)
+			{
+				if (item2.Key == null)
+				{
+					continue;
+				}
+				// One symbol with a pending order is enough to stop the whole refresh, so
+				// re-linking never runs while the broker is still working an order.
+				if ((DataManager.GetPendingOrders(item2.Key)?.Count ?? 0) <= 0)
+				{
+					continue;
+				}
+				return;
+			}
+			foreach (KeyValuePair<SymbolSelection, List<TradeOrder>> item3 in ordersBySymbol)
+			{
+				if (item3.Key == null)
+				{
+					continue;
+				}
+				if (item3.Value == null)
+				{
+					continue;
+				}
+				foreach (TradeOrder order in item3.Value)
+				{
+					ActionHolder holder = new ActionHolder();
+					holder.Symbol = order;
+					try
+					{
+						if (holder.Symbol == null)
+						{
+							continue;
+						}
+						if (holder.Symbol.Status() == OrderStatus.Accomplished)
+						{
+							continue;
+						}
+						ActionContext context = new ActionContext();
+						context.PairAdder = holder;
+						CointegrationPair cointegrationPair = context.PairAdder.Symbol.Pair();
+						ChartFeedSubscriber subscriber;
+						// An order whose symbol matches the pair's asset A orders symbol takes its
+						// bar count from AssetA; every other order, including a null pair, uses
+						// Actions.
+						if (cointegrationPair?.AssetAOrdersSymbol == context.PairAdder.Symbol.Symbol())
+						{
+							subscriber = cointegrationPair?.AssetA;
+						}
+						else
+						{
+							subscriber = cointegrationPair?.Actions;
+						}
+						if (subscriber != null)
+						{
+							// Attempts is set to the index of the last bar, for example 250 bars
+							// give 249.
+							context.PairAdder.Symbol.SetAttempts(subscriber.barSeries.Count - 1);
+						}
+						context.DataFeed = context.PairAdder.Symbol.Symbol().DataFeed;
+						if (context.DataFeed == null)
+						{
+							continue;
+						}
+						if (!context.PairAdder.Symbol.TryCreateOrder())
+						{
+							continue;
+						}
+						object marketOrder = DataManager.GetMarketOrder(context.PairAdder.Symbol.OrderId());
+						context.MarketOrder = marketOrder as SingleRealMarketOrder;
+						if (context.MarketOrder == null)
+						{
+							continue;
+						}
+						context.MarketOrder.Events.OnOrderStatusChanged += context.OnOrderStatus;
+						// The keyed list is created for a new market order id; an existing id goes
+						// through AddTo instead.
+						ctlCointegrationMonitor.ActiveCalculations.AddOrUpdate(context.MarketOrder.Id, new List<TradeOrder> { context.PairAdder.Symbol }, context.PairAdder.AddTo);
+					}
+					catch (Exception ex2)
+					{
+						Exception exception = ex2;
+						Logger.Overspread.Error(exception);
+					}
+				}
+			}
+		}
+
+		/// <summary>
+		/// Both sizes stay 0 when AssetsActions or Results is null.
+		/// </summary>
+		internal void ComputeLegSizes(double capital, out double sizeA, out double sizeB)
+		{
+			double zero;
+			sizeB = (zero = 0.0);
+			sizeA = zero;
+			if (AssetsActions == null)
+			{
+				return;
+			}
+			if (Results == null)
+			{
+				return;
+			}
+			double priceA = AssetALastPrice;
+			double priceB = AssetBLastPrice;
+			double num3 = ((AssetASymbol != null) ? (AssetASymbol.PointValue * AssetASymbol.LotSize) : 1.0);
+			double num4 = ((AssetBSymbol != null) ? (AssetBSymbol.PointValue * AssetBSymbol.LotSize) : 1.0);
+			double num5 = priceA * num3;
+			double num6 = priceB * num4;
+			// Each leg gets half the capital in whole lots, rounded down. For example, 10000
+			// capital with a lot worth 1200 gives 4 lots, so the size is 4800.
+			double num7 = Math.Floor(capital * 0.5 / num5);
+			double num8 = Math.Floor(capital * 0.5 / num6);
+			sizeA = num7 * num5;
+			sizeB = num8 * num6;
+		}
+	}
+}

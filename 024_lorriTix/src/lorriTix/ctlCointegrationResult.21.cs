@@ -1,0 +1,8 @@
+namespace lorriTix
+{
+    using System.Windows.Forms;
+
+    public partial class ctlCointegrationResult : UserControl
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace lorriTix
+{
+	public partial class ctlSpreadViewTechnical : ctlSpreadViewControl, System.IDisposable {
+
+		private void StartRendering()
+		{
+			RunRenderLoop();
+		}
+	}
+}

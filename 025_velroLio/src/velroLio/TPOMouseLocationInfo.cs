@@ -1,0 +1,12 @@
+namespace velroLio
+{
+    /// <summary>
+    /// Holds the price level group and point under the mouse; either field may be left null.
+    /// </summary>
+    public class TPOMouseLocationInfo
+    {
+        public TPOPriceLevelGroupInfo PriceLevelGroup;
+
+        public TPOPointInfo PointInfo;
+    }
+}

@@ -1,0 +1,37 @@
+using DataFeed;
+
+namespace galdaLio.Misc
+{
+    /// <summary>
+    /// Constants and configuration for multi-timeframe history generation
+    /// </summary>
+    public static class MultiTimeframeHistoryConstants
+    {
+        /// <summary>
+        /// All quote timeframes supported by the multi-timeframe feature.
+        /// </summary>
+        public static readonly PeriodicityPair[] AvailableTimeFrames = new[]
+        {
+            // Minute periodicities
+            new PeriodicityPair(Periodicity.Minute, 1),
+            new PeriodicityPair(Periodicity.Minute, 5),
+            new PeriodicityPair(Periodicity.Minute, 10),
+            new PeriodicityPair(Periodicity.Minute, 15),
+            new PeriodicityPair(Periodicity.Minute, 30),
+            
+            // Hourly periodicities
+            new PeriodicityPair(Periodicity.Hourly, 1),
+            new PeriodicityPair(Periodicity.Hourly, 2),
+            new PeriodicityPair(Periodicity.Hourly, 4),
+            
+            // Session and daily periodicities
+            new PeriodicityPair(Periodicity.Session, 1),
+            new PeriodicityPair(Periodicity.Daily, 1)
+        };
+        
+        /// <summary>
+        /// Number of history points to keep per timeframe
+        /// </summary>
+        public static readonly int NUM_POINTS_PER_TIMEFRAME = 250;
+    }
+}

@@ -1,0 +1,109 @@
+using System;
+using System.IO;
+
+using calneVo;
+
+namespace galdaLio.Options
+{
+    public class ChainSelection
+    {
+        public string TradingClass
+        {
+            get => tradingClass;
+            set => tradingClass = value;
+        }
+
+        public System.Collections.Generic.List<DateTime> Expiries
+        {
+            get => expiries;
+        }
+
+        private string tradingClass = string.Empty;
+        private readonly System.Collections.Generic.List<DateTime> expiries 
+            = new System.Collections.Generic.List<DateTime>();
+
+
+        public ChainSelection()
+        {
+        }
+
+        /// <summary>
+        /// Copies the trading class and all expiries; a null source leaves an empty selection.
+        /// </summary>
+        public ChainSelection(ChainSelection rhs)
+        {
+            if (rhs != null)
+            {
+                TradingClass = rhs.TradingClass;
+                if(rhs.Expiries != null)
+                {
+                    Expiries.AddRange(rhs.Expiries);
+                }
+            }
+        }
+
+        internal virtual void Serialize(BinaryWriter writer)
+        {
+            // With no writer the call does nothing and throws no error.
+            if(writer == null)
+            {
+                return;
+            }
+
+            using (System.IO.MemoryStream memoryStream = new System.IO.MemoryStream())
+            {
+                using (System.IO.BinaryWriter binaryWriter
+                    = new BinaryWriter(memoryStream as System.IO.MemoryStream))
+                {
+                    // A missing trading class is replaced with an empty string so a text field is
+                    // always written; this also changes the object itself.
+                    if(TradingClass.IsMissing())
+                    {
+                        TradingClass = string.Empty;
+                    }
+
+                    // The header value and version number lead every record; a reader depends on
+                    // this exact order: header, version, trading class, count, then each expiry.
+                    binaryWriter.WriteField(915179490);
+                    binaryWriter.WriteField(1);
+                    binaryWriter.WriteField(TradingClass);
+
+                    int entries = Expiries.Count;
+                    
+                    binaryWriter.WriteField(entries);
+
+                    foreach(System.DateTime expiry in Expiries)
+                    {
+                        binaryWriter.WriteField(expiry.Serialize());
+                    }
+
+                    // All fields are built in a separate memory stream first and handed over in
+                    // one call, so nothing reaches the caller's writer until the record is
+                    // complete.
+                    LoadSave.Write(writer, memoryStream);
+                }
+            }
+        }
+
+        internal static bool HasPrefix(string text, string prefix)
+        {
+            // This uses culture-sensitive comparison and throws if text is null.
+            return text.StartsWith(prefix);
+        }
+
+        internal static void ReadInto(System.IO.BinaryReader reader, System.IO.MemoryStream memoryStream)
+        {
+            LoadSave.Read(reader, memoryStream);
+        }
+
+        internal static void SetUnderlyingPrice(elbeRen.OptionCalc calc, double underlyingPrice)
+        {
+            calc.UnderlyingPrice = underlyingPrice;
+        }
+
+        internal static bool IsEnumDefined(System.Type enumType, object value)
+        {
+            return System.Enum.IsDefined(enumType, value);
+        }
+    }
+}

@@ -1,0 +1,393 @@
+using elbeRen;
+using DataFeed;
+using EasyScript;
+using System.ComponentModel.DataAnnotations.Schema;
+
+namespace galdaLio.Options
+{
+  public partial class Option : Security
+  {
+    /// <summary>
+    /// Maps a suggested security type to its pricing object. Returns null when there is no
+    /// selection, when the selection carries no suggested type, or when the type has no case here,
+    /// so callers must handle a null result.
+    /// </summary>
+    static private Option CreateBySecurityType(IDataFeed df, SymbolSelection symbolSelection)
+    {
+      if (symbolSelection == null)
+        return null; 
+      // Reading Value on an empty nullable would throw, so the missing-type case must exit before
+      // the switch.
+      if (!symbolSelection.SuggestedSecurityType.HasValue)
+        return null;
+      Option option = null;
+      SecurityType securityType = symbolSelection.SuggestedSecurityType.Value;
+
+      switch (securityType)
+      {
+        // The plain Option value builds the binary FX call, just as the plain Warrant value below
+        // builds the call-side warrant. Changing either mapping changes what every unqualified
+        // selection of that type creates.
+        case SecurityType.Option:
+          option = new FX.FXOptionBinaryCall(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionPut:
+          option = new FX.FXOptionBinaryPut(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionEuropeanVanillaCall:
+          option = new FX.FXOptionEuropeanVanillaCall(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionEuropeanVanillaPut:
+          option = new FX.FXOptionEuropeanVanillaPut(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionFendetixVanillaCall:
+          option = new FX.FXOptionFendetixBlackScholesCall(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionFendetixVanillaPut:
+          option = new FX.FXOptionFendetixBlackScholesPut(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionFendetixVanillaCallCrypto:
+          option = new FX.FXOptionFendetixBlackScholesCallCrypto(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionFendetixVanillaPutCrypto:
+          option = new FX.FXOptionFendetixBlackScholesPutCrypto(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionDoubleNoTouch:
+          option = new FX.FXOptionDoubleNoTouch(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionDoubleTouch:
+          option = new FX.FXOptionDoubleTouch(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionEuropeanCallBarrierDownIn:
+          option = new FX.FXOptionEuropeanCallBarrierDownIn(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionEuropeanCallBarrierDownOut:
+          option = new FX.FXOptionEuropeanCallBarrierDownOut(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionEuropeanCallBarrierUpIn:
+          option = new FX.FXOptionEuropeanCallBarrierUpIn(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionEuropeanCallBarrierUpOut:
+          option = new FX.FXOptionEuropeanCallBarrierUpOut(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionEuropeanPutBarrierDownIn:
+          option = new FX.FXOptionEuropeanPutBarrierDownIn(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionEuropeanPutBarrierDownOut:
+          option = new FX.FXOptionEuropeanPutBarrierDownOut(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionEuropeanPutBarrierUpIn:
+          option = new FX.FXOptionEuropeanPutBarrierUpIn(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionEuropeanPutBarrierUpOut:
+          option = new FX.FXOptionEuropeanPutBarrierUpOut(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionTouchCall:
+          option = new FX.FXOptionTouchCall(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionTouchPut:
+          option = new FX.FXOptionTouchPut(df, symbolSelection) as Option;
+
+          break;
+              // The equity American call and put without a model suffix use the
+              // Barone-Adesi-Whaley classes, the same classes CreateAmericanCall and
+              // CreateAmericanPut return for BaroneAdesiWhaley.
+              case SecurityType.OptionEquityAmericanCall:
+          option = new OptionBAWCall(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionEquityAmericanPut:
+          option = new OptionBAWPut(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionEquityAmericanBinomialCall:
+          option = new OptionBinomialAmericanCall(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionEquityAmericanBinomialPut:
+          option = new OptionBinomialAmericanPut(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionEquityEuropeanBinomialCall:
+          option = new OptionBinomialEuropeanCall(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionEquityEuropeanBinomialPut:
+          option = new OptionBinomialEuropeanPut(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionEquityEuropeanCall:
+          option = new OptionBlackScholesCall(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionEquityEuropeanPut:
+          option = new OptionBlackScholesPut(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionEquityFDAmericanCall:
+          option = new OptionFiniteDiffAmericanCall(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionEquityFDAmericanPut:
+          option = new OptionFiniteDiffAmericanPut(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionEquityFDEuropeanCall:
+          option = new OptionFiniteDiffEuropeanCall(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionEquityFDEuropeanPut:
+          option = new OptionFiniteDiffEuropeanPut(df, symbolSelection) as Option;
+
+          break;
+              // Future options come only in these two model and exercise pairings: binomial for
+              // American and Black-Scholes for European. CreateAmericanCall and the other builders
+              // below follow the same split.
+              case SecurityType.OptionFutureAmericanBinomialCall:
+          option = new OptionFutureBinomialCall(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionFutureAmericanBinomialPut:
+          option = new OptionFutureBinomialPut(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionFutureEuropeanBlackScholesCall:
+          option = new OptionFutureBlackScholesCall(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionFutureEuropeanBlackScholesPut:
+          option = new OptionFutureBlackScholesPut(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.Warrant:
+          option = new WarrantCall(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.WarrantPut:
+          option = new WarrantPut(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionEuropeanCallBarrierDoubleOut:
+          option = new FX.FXOptionEuropeanCallBarrierDoubleOut(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionEuropeanPutBarrierDoubleOut:
+          option = new FX.FXOptionEuropeanPutBarrierDoubleOut(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionCallWindowBarrierDownOut:
+          option = new FX.FXOptionCallWindowBarrierDownOut(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionCallWindowBarrierUpOut:
+          option = new FX.FXOptionCallWindowBarrierUpOut(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionPutWindowBarrierDownOut:
+          option = new FX.FXOptionPutWindowBarrierDownOut(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionPutWindowBarrierUpOut:
+          option = new FX.FXOptionPutWindowBarrierUpOut(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionBinaryCallWindow:
+          option = new FX.FXOptionBinaryCallWindow(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionBinaryPutWindow:
+          option = new FX.FXOptionBinaryPutWindow(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionDoubleNoTouchWindow:
+          option = new FX.FXOptionDoubleNoTouchWindow(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionDoubleTouchWindow:
+          option = new FX.FXOptionDoubleTouchWindow(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionTouchCallWindow:
+          option = new FX.FXOptionTouchCallWindow(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionTouchPutWindow:
+          option = new FX.FXOptionTouchPutWindow(df, symbolSelection) as Option;
+
+          break;
+
+              // The window knock-in barriers come after the knock-out and touch window types. The
+              // order of cases does not affect the result, because each type matches only one
+              // case.
+              case SecurityType.OptionCallWindowBarrierDownIn:
+          option = new FX.FXOptionCallWindowBarrierDownIn(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionCallWindowBarrierUpIn:
+          option = new FX.FXOptionCallWindowBarrierUpIn(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionPutWindowBarrierDownIn:
+          option = new FX.FXOptionPutWindowBarrierDownIn(df, symbolSelection) as Option;
+
+          break;
+              case SecurityType.OptionPutWindowBarrierUpIn:
+          option = new FX.FXOptionPutWindowBarrierUpIn(df, symbolSelection) as Option;
+          break;
+        // Any enum value added later yields null here until it gets its own case.
+        default:
+          option = null;
+          break;
+      }
+
+      return option;
+    }
+
+    /// <summary>
+    /// Picks the call builder from the exercise style. Any style other than American or European
+    /// returns null without checking the calculation method.
+    /// </summary>
+    static private Option CreateCall(IDataFeed df, SymbolSelection symbolSelection, OptionClass optionClass, OptionCalcMethod optionCalcMethod)
+    {
+      if (optionClass == OptionClass.American)
+      {
+        return CreateAmericanCall(df, symbolSelection, optionCalcMethod);
+      }
+      else if (optionClass == OptionClass.European)
+      {
+        return CreateEuropeanCall(df, symbolSelection, optionCalcMethod);
+      }
+      return null;
+    }
+
+    /// <summary>
+    /// Mirrors CreateCall for puts, with the same null result for styles other than American or
+    /// European.
+    /// </summary>
+    static private Option CreatePut(IDataFeed df, SymbolSelection symbolSelection, OptionClass optionClass, OptionCalcMethod optionCalcMethod)
+    {
+      if (optionClass == OptionClass.American)
+      {
+        return CreateAmericanPut(df, symbolSelection, optionCalcMethod);
+      }
+      else if (optionClass == OptionClass.European)
+      {
+        return CreateEuropeanPut(df, symbolSelection, optionCalcMethod);
+      }
+      return null;
+    }
+
+    /// <summary>
+    /// Methods accepted for a European call are Binomial, BlackScholes, FutureBlackScholes and
+    /// FiniteDifference. BaroneAdesiWhaley and FutureBinomial fall through to null, so a method
+    /// valid for one style can still produce no object for the other.
+    /// </summary>
+    static private Option CreateEuropeanCall(IDataFeed df, SymbolSelection symbolSelection, OptionCalcMethod optionCalcMethod)
+    {
+      switch (optionCalcMethod)
+      {
+        case OptionCalcMethod.Binomial:
+          return new OptionBinomialEuropeanCall(df, symbolSelection);
+        case OptionCalcMethod.BlackScholes:
+          return new OptionBlackScholesCall(df, symbolSelection);
+        case OptionCalcMethod.FutureBlackScholes:
+          return new OptionFutureBlackScholesCall(df, symbolSelection);
+        case OptionCalcMethod.FiniteDifference:
+          return new OptionFiniteDiffEuropeanCall(df, symbolSelection);
+        // A method that is not supported for European exercise ends here rather than switching to
+        // another model.
+        default:
+          return null;
+
+      }
+
+    }
+
+    /// <summary>
+    /// Methods accepted for an American call are Binomial, FutureBinomial, BaroneAdesiWhaley and
+    /// FiniteDifference. BlackScholes and FutureBlackScholes return null because this builder has
+    /// no closed-form European case.
+    /// </summary>
+    static private Option CreateAmericanCall(IDataFeed df, SymbolSelection symbolSelection, OptionCalcMethod optionCalcMethod)
+    {
+      switch (optionCalcMethod)
+      {
+        case OptionCalcMethod.Binomial:
+          return new OptionBinomialAmericanCall(df, symbolSelection);
+        // For futures, the American side uses the binomial class, while the European side uses
+        // FutureBlackScholes in CreateEuropeanCall.
+        case OptionCalcMethod.FutureBinomial:
+          return new OptionFutureBinomialCall(df, symbolSelection);
+        case OptionCalcMethod.BaroneAdesiWhaley:
+          return new OptionBAWCall(df, symbolSelection);
+        case OptionCalcMethod.FiniteDifference:
+          return new OptionFiniteDiffAmericanCall(df, symbolSelection);
+        default:
+          return null;
+      }
+    }
+
+    /// <summary>
+    /// Accepts the same set of methods as CreateEuropeanCall, so the call and put sides stay
+    /// symmetric. A method added to one of these builders should be added to the other as well.
+    /// </summary>
+    static private Option CreateEuropeanPut(IDataFeed df, SymbolSelection symbolSelection, OptionCalcMethod optionCalcMethod)
+    {
+      switch (optionCalcMethod)
+      {
+        case OptionCalcMethod.Binomial:
+          return new OptionBinomialEuropeanPut(df, symbolSelection);
+        case OptionCalcMethod.BlackScholes:
+          return new OptionBlackScholesPut(df, symbolSelection);
+        case OptionCalcMethod.FutureBlackScholes:
+          return new OptionFutureBlackScholesPut(df, symbolSelection);
+        case OptionCalcMethod.FiniteDifference:
+          return new OptionFiniteDiffEuropeanPut(df, symbolSelection);
+        default:
+          return null;
+      }
+    }
+
+    /// <summary>
+    /// Accepts the same set of methods as CreateAmericanCall. Unsupported methods return null, the
+    /// same as in the call builder.
+    /// </summary>
+    static private Option CreateAmericanPut(IDataFeed df, SymbolSelection symbolSelection, OptionCalcMethod optionCalcMethod)
+    {
+      switch (optionCalcMethod)
+      {
+        case OptionCalcMethod.Binomial:
+          return new OptionBinomialAmericanPut(df, symbolSelection);
+        case OptionCalcMethod.FutureBinomial:
+          return new OptionFutureBinomialPut(df, symbolSelection);
+        case OptionCalcMethod.BaroneAdesiWhaley:
+          return new OptionBAWPut(df, symbolSelection);
+        case OptionCalcMethod.FiniteDifference:
+          return new OptionFiniteDiffAmericanPut(df, symbolSelection);
+        default:
+          return null;
+      }
+    }
+
+
+  }
+}

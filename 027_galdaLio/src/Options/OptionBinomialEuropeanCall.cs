@@ -1,0 +1,50 @@
+using System;
+using DataFeed;
+
+namespace galdaLio.Options {
+    /// <summary>
+    /// Call priced under European exercise with the binomial method; only the exercise rule differs
+    /// from the American call.
+    /// </summary>
+    public class OptionBinomialEuropeanCall : OptionCall {
+
+        public OptionBinomialEuropeanCall()
+            : base() {
+            {
+                // Set after the base constructor so this kind is the one kept.
+                m_securityType = DataFeed.SecurityType.OptionBinomialEuropeanCall;
+                // The trailing two numbers differ in each constructor and are passed through
+                // unchanged.
+                m_calculator = galdaLio.Options.FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(DataFeed.OptionClass.OT_EUROPEAN, DataFeed.OptionSeries.OS_CALL, DataFeed.OptionCalcMethod.OPTION_CALC_METHOD_BINOMIAL, 667, 734);
+                // The handler is hooked to the calculator made for this instance.
+                m_calculator.OnExoticAliveChanged += new EventHandler(OnExoticAliveChangedHandler);
+            }
+        }
+
+        public OptionBinomialEuropeanCall(IDataFeed df, SymbolSelection ss)
+            : base(df, ss) {
+            {
+                m_securityType = DataFeed.SecurityType.OptionBinomialEuropeanCall;
+                m_calculator = galdaLio.Options.FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(DataFeed.OptionClass.OT_EUROPEAN, DataFeed.OptionSeries.OS_CALL, DataFeed.OptionCalcMethod.OPTION_CALC_METHOD_BINOMIAL, 984, 925);
+                m_calculator.OnExoticAliveChanged += new EventHandler(OnExoticAliveChangedHandler);
+            }
+        }
+
+        /// <summary>
+        /// Copy keeps rhs's base state yet builds its own calculator and subscription.
+        /// </summary>
+        public OptionBinomialEuropeanCall(OptionBinomialEuropeanCall rhs) : base(rhs) 
+        {
+            {
+                m_securityType = DataFeed.SecurityType.OptionBinomialEuropeanCall;
+                m_calculator = galdaLio.Options.FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(DataFeed.OptionClass.OT_EUROPEAN, DataFeed.OptionSeries.OS_CALL, DataFeed.OptionCalcMethod.OPTION_CALC_METHOD_BINOMIAL, 302, 363);
+                m_calculator.OnExoticAliveChanged += new EventHandler(OnExoticAliveChangedHandler);
+            }
+        }
+
+        internal override void WriteBinaryState(System.IO.BinaryWriter writer) {
+            // Class-specific type marker written with the saved state.
+            SaveBinaryWriter(writer, 877190316);
+        }
+    }//public class OptionBinomialEuropeanCall 
+}

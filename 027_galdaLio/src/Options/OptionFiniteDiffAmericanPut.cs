@@ -1,0 +1,51 @@
+using DataFeed;
+using beeTheoreticals;
+
+namespace galdaLio.Options
+{
+    /// <summary>
+    /// American put counterpart of the finite-difference call; only the series, security kind and
+    /// tag differ.
+    /// </summary>
+    public class OptionFiniteDiffAmericanPut : OptionPut
+    {
+        
+        public OptionFiniteDiffAmericanPut()
+        {
+            // Set after the base constructor so the put kind is the one that sticks.
+            m_securityType = SecurityType.FiniteDiffAmericanPut;
+            {
+                m_calculator = FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(DataFeed.OptionClass.American, DataFeed.OptionSeries.Put, DataFeed.OptionCalcMethod.FiniteDifference, 29, 88);
+                // Hooked on every new calculator; without it exotic-alive changes would go
+                // unnoticed.
+                m_calculator.OnExoticAliveChanged += OnExoticAliveChangedHandler;
+            }
+        }
+
+        public OptionFiniteDiffAmericanPut(DataFeed.IDataFeed df, DataFeed.SymbolSelection ss)
+            : base(df, ss)
+        {
+            m_securityType = SecurityType.FiniteDiffAmericanPut;
+            {
+                m_calculator = FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(DataFeed.OptionClass.American, DataFeed.OptionSeries.Put, DataFeed.OptionCalcMethod.FiniteDifference, 95, 26);
+                m_calculator.OnExoticAliveChanged += OnExoticAliveChangedHandler;
+            }
+        }
+
+        public OptionFiniteDiffAmericanPut(OptionFiniteDiffAmericanPut rhs)
+            : base(rhs)
+        {
+            m_securityType = SecurityType.FiniteDiffAmericanPut;
+            {
+                // A copy gets its own calculator and subscription, not the ones held by rhs.
+                m_calculator = FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(DataFeed.OptionClass.American, DataFeed.OptionSeries.Put, DataFeed.OptionCalcMethod.FiniteDifference, 340, 273);
+                m_calculator.OnExoticAliveChanged += OnExoticAliveChangedHandler;
+            }
+        }
+
+        /// <summary>
+        /// Saved type tag for this class; changing it breaks matching of previously written state.
+        /// </summary>
+        internal override void WriteBinaryState(System.IO.BinaryWriter a) => SaveBinaryWriter(a, 141559412);
+    }
+}

@@ -1,0 +1,64 @@
+using System.IO;
+using System.Drawing.Imaging;
+
+using bApp;
+using DataFeed;
+using beeUI;
+using zalneBex;
+
+using galdaLio.Resources;
+using galdaLio.Underlyings;
+using galdaLio.Options.FX;
+using galdaLio.Hedging;
+
+namespace galdaLio.Options
+{
+    /// <summary>
+    /// Summary description for OptionFutureBlackScholesCall.
+	/// </summary>
+	public class OptionFutureBlackScholesCall : OptionCall
+	{
+		#region constructors
+
+		/// <summary>
+		/// Uses the equity class with Black-Scholes and European series, unlike the FLEX class of
+		/// the binomial options.
+		/// </summary>
+		public OptionFutureBlackScholesCall()
+		{
+			m_securityType = SecurityType.OPTFUT_CALL;
+			// No exotic-alive handler is attached here, unlike the binomial types, so this call
+			// gets no such notice.
+			m_calculator = new OptionFutureBlackScholesCallCalc(OptionClass.EQUITY, OptionSeries.European, OptionCalcMethod.BLACK_SCHOLES);
+		}
+        
+		public OptionFutureBlackScholesCall(IDataFeed df, SymbolSelection ss) : base(df, ss)
+		{
+			m_securityType = SecurityType.OPTFUT_CALL;
+			m_calculator = new OptionFutureBlackScholesCallCalc(OptionClass.EQUITY, OptionSeries.European, OptionCalcMethod.BLACK_SCHOLES);
+		}
+
+        /// <summary>
+        /// copy constructor.
+        /// </summary>
+        /// <param name="rhs">original object to copy</param>
+        public OptionFutureBlackScholesCall(OptionFutureBlackScholesCall rhs) : base(rhs)
+        {
+			// The copy builds a new calculator rather than sharing the original's.
+			m_securityType = SecurityType.OPTFUT_CALL;
+			m_calculator = new OptionFutureBlackScholesCallCalc(OptionClass.EQUITY, OptionSeries.European, OptionCalcMethod.BLACK_SCHOLES);
+        }
+        
+		#endregion
+
+        #region cloning
+
+        /// <summary>
+        /// Saves under its own type code, apart from the binomial call's, so the two calls read
+        /// back as different types.
+        /// </summary>
+        internal override void WriteBinaryState(BinaryWriter bw) { SaveBinaryWriter(bw, 778959944); }
+
+        #endregion
+    }
+}

@@ -1,0 +1,554 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using calneVo;
+using galdaLio.Misc;
+using galdaLio.Options.FX;
+using galdaLio.Strategies;
+using DataFeed;
+
+namespace galdaLio.Portfolio
+{
+    public partial class PortfolioData : IDisposable
+    {
+        #region implementation
+
+        /// <summary>
+        /// Private setter: only code inside PortfolioData can change the Monte Carlo maximum risk
+        /// that MaxRisk falls back to.
+        /// </summary>
+        public double MontecarloMaxRisk
+        {
+            get
+            {
+                return ႣႨ;
+            }
+            private set
+            {
+                ႣႨ = value;
+            }
+        }
+        /// <summary>
+        /// Read-only; the value comes from ႤႭ or the Monte Carlo result and cannot be set through
+        /// this class.
+        /// </summary>
+        public double MaxProfit
+        {
+            get
+            {
+                // When the check on the stored MaxProfitValue holds, the Monte Carlo figure is
+                // returned in its place. Otherwise the stored value is returned unchanged.
+                if (CustomMarketSessionTimes.IsInfinite(ႤႭ.MaxProfitValue, 'ͺ', 783))
+                {
+                    return MontecarloMaxProfit;
+                }
+                return ႤႭ.MaxProfitValue;
+            }
+        }
+        public double MaxRisk
+        {
+            get
+            {
+                // Same fallback as MaxProfit: MontecarloMaxRisk stands in for MaxRiskValue
+                // whenever the check on it holds.
+                if (CustomMarketSessionTimes.IsInfinite(ႤႭ.MaxRiskValue, '\u0001', 116))
+                {
+                    return MontecarloMaxRisk;
+                }
+                return ႤႭ.MaxRiskValue;
+            }
+        }
+        public double ExpectedDividends
+        {
+            get
+            {
+                return ႣႰ;
+            }
+            private set
+            {
+                ႣႰ = value;
+            }
+        }
+        public double RealizedDividends
+        {
+            get
+            {
+                return ႣႣ;
+            }
+            private set
+            {
+                ႣႣ = value;
+            }
+        }
+        public DateTime NextDividendsDate
+        {
+            get
+            {
+                return ႤႭ.NextDividendsDate;
+            }
+            private set
+            {
+                ႤႭ.NextDividendsDate = value;
+            }
+        }
+        public DateTime LastRealizedDividendsDate
+        {
+            get
+            {
+                return aaw;
+            }
+            private set
+            {
+                aaw = value;
+            }
+        }
+        public double AvgDividendYield
+        {
+            get
+            {
+                return ႤႭ.AvgDividendYield;
+            }
+            private set
+            {
+                ႤႭ.AvgDividendYield = value;
+            }
+        }
+        public MultiTimeframeHistory<PortfolioHistoryData> HistoryData
+        {
+            get
+            {
+                return aax;
+            }
+            private set
+            {
+                aax = value;
+            }
+        }
+        public MultiTimeframeHistory<PortfolioHedgeHistoryData> HedgeHistoryData
+        {
+            get
+            {
+                return aay;
+            }
+            private set
+            {
+                aay = value;
+            }
+        }
+        public double UnAccounted
+        {
+            get
+            {
+                return ႤႭ.UnAccounted;
+            }
+            private set
+            {
+                ႤႭ.UnAccounted = value;
+            }
+        }
+        public double AtNowUnAccounted
+        {
+            get
+            {
+                // Sum of the current figure and the unaccounted amount. For example, AtNow 1500
+                // and UnAccounted -200 give 1300.
+                return AtNow + UnAccounted;
+            }
+        }
+        public double ExpectedProfit
+        {
+            get
+            {
+                return ႳႤ;
+            }
+            private set
+            {
+                ႳႤ = value;
+            }
+        }
+        public PortfolioSimulationParameters SimulationParameters
+        {
+            get
+            {
+                return aaz;
+            }
+            private set
+            {
+                aaz = value;
+            }
+        }
+        public double NotionalDelta
+        {
+            get
+            {
+                return ႳႥ;
+            }
+            private set
+            {
+                ႳႥ = value;
+            }
+        }
+        public double TotalAmount
+        {
+            get
+            {
+                return ႳႭ;
+            }
+            private set
+            {
+                ႳႭ = value;
+            }
+        }
+        public double OptionsTotalAmount
+        {
+            get
+            {
+                return ႳႷ;
+            }
+            private set
+            {
+                ႳႷ = value;
+            }
+        }
+        public double UnderlyingsTotalAmount
+        {
+            get
+            {
+                return ႳႠ;
+            }
+            private set
+            {
+                ႳႠ = value;
+            }
+        }
+        public double MontecarloMaxRiskChange
+        {
+            get
+            {
+                return ႳႨ;
+            }
+            private set
+            {
+                ႳႨ = value;
+            }
+        }
+        public double MontecarloMaxProfitChange
+        {
+            get
+            {
+                return ႤႭ.MontecarloMaxProfitChange;
+            }
+            private set
+            {
+                ႤႭ.MontecarloMaxProfitChange = value;
+            }
+        }
+        public bool IsFXPortfolio
+        {
+            get
+            {
+                return ႤႭ.IsFXPortfolio;
+            }
+            private set
+            {
+                ႤႭ.IsFXPortfolio = value;
+            }
+        }
+        public bool UseCorrelationForMontecarloResults
+        {
+            get
+            {
+                return ႤႭ.UseCorrelationForMontecarloResults;
+            }
+            set
+            {
+                ႤႭ.UseCorrelationForMontecarloResults = value;
+            }
+        }
+        public string CorrelationMainUnderlying
+        {
+            get
+            {
+                return ႤႭ.LastError;
+            }
+            set
+            {
+                // The new value is stored in ႤႭ.LastError, and SyncState.Value is cleared only
+                // when the AreStringsEqual check reports a difference. Assigning the same name
+                // again leaves the sync state untouched.
+                if (!DailyRealizedItem.AreStringsEqual<string, string>(value, ႤႭ.LastError, '̅', 811))
+                {
+                    ႤႭ.LastError = value;
+                    // Clearing the sync state here is what lets a changed main underlying take
+                    // effect; it must stay inside the inequality check.
+                    ႤႭ.SyncState.Value = null;
+                }
+            }
+        }
+
+        public int MontecarloAnalysisDays
+        {
+            get
+            {
+                return aba;
+            }
+            set
+            {
+                aba = value;
+            }
+        }
+        public double MontecarloAnalysisStdDevs
+        {
+            get
+            {
+                return zk;
+            }
+            set
+            {
+                // Only values that pass the check are kept. A rejected value is dropped without an
+                // error, and the previous setting stays in effect.
+                if (FXOptionEuropeanVanillaPut.ToInt64Value(value, 'œ', 299))
+                {
+                    zk = value;
+                }
+            }
+        }
+        public double MontecarloAnalysisETFStdDevs
+        {
+            get
+            {
+                return zl;
+            }
+            set
+            {
+                // Same rule as MontecarloAnalysisStdDevs: a value that fails the check leaves zl
+                // as it was.
+                if (FXOptionEuropeanVanillaPut.ToInt64Value(value, 'Ď', 374))
+                {
+                    zl = value;
+                }
+            }
+        }
+        public double CommitmentLong
+        {
+            get
+            {
+                return ႤႭ.CommitmentLong;
+            }
+            private set
+            {
+                ႤႭ.CommitmentLong = value;
+            }
+        }
+        public double CommitmentShort
+        {
+            get
+            {
+                return ႳႳ;
+            }
+            private set
+            {
+                ႳႳ = value;
+            }
+        }
+        public double ValueAtRiskLong
+        {
+            get
+            {
+                return ႤႭ.ValueAtRiskLong;
+            }
+            private set
+            {
+                ႤႭ.ValueAtRiskLong = value;
+            }
+        }
+        public double ValueAtRiskShort
+        {
+            get
+            {
+                return ႼႤ;
+            }
+            private set
+            {
+                ႼႤ = value;
+            }
+        }
+        public bool UseBondsDeltaRatio
+        {
+            get
+            {
+                return abb;
+            }
+            set
+            {
+                abb = value;
+            }
+        }
+        public string CurrencySymbol
+        {
+            get
+            {
+                return abc;
+            }
+            private set
+            {
+                abc = value;
+            }
+        }
+        public int CurrencyDecimalDigits
+        {
+            get
+            {
+                return ႤႭ.CurrencyDecimalDigits;
+            }
+            private set
+            {
+                ႤႭ.CurrencyDecimalDigits = value;
+            }
+        }
+        
+        public VARConfidenceLevel ValueAtRiskConfidenceLevel
+        {
+            get
+            {
+                return zm;
+            }
+            set
+            {
+                // Goes through SetConfidenceLevel rather than writing zm directly, so any work
+                // that method does on a change also runs for this property.
+                SetConfidenceLevel(value);
+            }
+        }
+        public int ValueAtRiskHoldingPeriod
+        {
+            get
+            {
+                return Ⴍ;
+            }
+            set
+            {
+                // Routed through SetHoldingPeriod for the same reason, instead of assigning Ⴍ
+                // here.
+                SetHoldingPeriod(value);
+            }
+        }
+        
+        /// <summary>
+        ///  File name of the Portfolio
+        /// </summary>
+        public string PortfolioFileName
+        {
+            get
+            {
+                return ႤႭ.PortfolioFileName;
+            }
+            private set
+            {
+                ႤႭ.PortfolioFileName = value;
+            }
+        }
+        public double Expectancy
+        {
+            get
+            {
+                return zx;
+            }
+        }
+        public int HistoryProfitLossAveragePeriods
+        {
+            get
+            {
+                return zn;
+            }
+            set
+            {
+                // Clamps to the range 2 to NUM_POINTS_PER_TIMEFRAME - 1. A value of 0 or 1 becomes
+                // 2, and a value equal to or above NUM_POINTS_PER_TIMEFRAME becomes one less than
+                // it, so the average never covers every point of a timeframe.
+                if (value < 2)
+                {
+                    value = 2;
+                }
+                else if (value >= MultiTimeframeHistoryConstants.NUM_POINTS_PER_TIMEFRAME)
+                {
+                    value = MultiTimeframeHistoryConstants.NUM_POINTS_PER_TIMEFRAME - 1;
+                }
+                zn = value;
+            }
+        }
+        /// <summary>
+        /// The set is exposed by reference, so callers can add or remove alerts even though the
+        /// setter is private.
+        /// </summary>
+        public HashSet<PeriodicityPair> HistoricalDataProfitLossAlerts
+        {
+            get
+            {
+                return abd;
+            }
+
+            private set
+            {
+                abd = value;
+            }
+        }
+        public double AtNowPercent
+        {
+            get
+            {
+                return ႼႥ;
+            }
+            private set
+            {
+                ႼႥ = value;
+            }
+        }
+        public double AtNowPercentOnMaxRisk
+        {
+            get
+            {
+                return ႤႭ.AtNowPercentOnMaxRisk;
+            }
+            private set
+            {
+                ႤႭ.AtNowPercentOnMaxRisk = value;
+            }
+        }
+        public double DailyPL
+        {
+            get
+            {
+                return abe;
+            }
+            private set
+            {
+                abe = value;
+            }
+        }
+        public static PropertyCategory<Properties> Categories
+        {
+            get
+            {
+                return abf;
+            }
+        }
+
+        /// <summary>
+        /// Builds a new list on every call, pairing each Properties key (boxed as object) with its
+        /// header. An empty PropertiesHeaders gives an empty list.
+        /// </summary>
+        public static List<Tuple<object, string>> GetAvailableProperties()
+        {
+            var items = new List<Tuple<object, string>>();
+            // OrderBy on the header text uses the default string comparer and is stable, so equal
+            // headers keep their original relative order.
+            foreach (KeyValuePair<Properties, string> kvp in PropertiesHeaders.OrderBy(header => header.Value))
+            {
+                items.Add(new Tuple<object, string>(kvp.Key, kvp.Value));
+            }
+            return items;
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,50 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using galdaLio.Analysis;
+
+namespace galdaLio.Strategies
+{
+    public partial class StrategyContext : IDisposable
+    {
+        /// <summary>
+        /// Computes payoff points over the given price, date, volatility and rate ranges.
+        /// actOnNotify receives progress as two integers, and currency conversion is applied unless
+        /// the caller turns it off.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.AggressiveInlining)]
+        public List<AnalysisPointData> GetParametricPayoff(PayoffRange underlyingRange,
+                                                           PayoffRange analysisDateRange,
+                                                           PayoffRange volatilityChangeRange,
+                                                           PayoffRange riskFreeRateChangeRange,
+                                                           PayoffRange foreignRiskFreeRateChangeRate,
+                                                           CancellationTokenSource cts,
+                                                           Action<int, int> actOnNotify,
+                                                           bool applyCurrencyConversion = true)
+        {
+            // Counts this call as in flight for its whole duration. The paired decrement sits in
+            // finally, so the count returns to its prior value even when generation throws or is
+            // cancelled through cts.
+            Interlocked.Increment(ref activeRequests.value);
+            try
+            {
+                return GenerateAnalysisPoints(underlyingRange,
+                                               analysisDateRange,
+                                               volatilityChangeRange,
+                                               riskFreeRateChangeRange,
+                                               foreignRiskFreeRateChangeRate,
+                                               cts,
+                                               actOnNotify,
+                                               applyCurrencyConversion);
+
+            }
+            finally
+            {
+                // Must run exactly once per increment, otherwise the in-flight count drifts
+                // upward.
+                Interlocked.Decrement(ref activeRequests.value);
+            }
+        }
+    }
+}

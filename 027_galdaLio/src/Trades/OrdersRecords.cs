@@ -1,0 +1,34 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace galdaLio.Trades
+{
+    /// <summary>
+    /// NONE is value 0, so a default record carries no greek correction.
+    /// </summary>
+    public enum OrderCorrectionType
+    {
+        [Display(Name = "None")] NONE,
+        [Display(Name = "Rho")] RHO,
+        [Display(Name = "Vega")] VEGA,
+        [Display(Name = "Theta")] THETA,
+        [Display(Name = "Gamma")] GAMMA,
+        [Display(Name = "Delta")] DELTA
+    }
+
+    /// <summary>
+    /// Display names are the labels shown for an order's origin; append new sources at the end so
+    /// stored numeric values stay valid.
+    /// </summary>
+    public enum OrderSource
+    {
+        [Display(Name = "Manual")] MANUAL,
+        [Display(Name = "Hedging")] HEDGING,
+        [Display(Name = "Plan")] PLAN,
+        [Display(Name = "Script")] SCRIPT,
+        [Display(Name = "Exercise")] EXERCISE,
+        [Display(Name = "Settlement")] SETTLEMENT,
+        [Display(Name = "Search")] SEARCH,
+        [Display(Name = "Gamma Scalping")] GAMMA_SCALPING,
+        [Display(Name = "What-If Settlement")] WHATIF_SETTLEMENT
+    }
+}

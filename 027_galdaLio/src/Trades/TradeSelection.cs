@@ -1,0 +1,14 @@
+using System.ComponentModel.DataAnnotations;
+
+namespace galdaLio.Trades
+{
+    /// <summary>
+    /// ALL is 0, so the default selection includes both trade kinds.
+    /// </summary>
+    public enum TradeSelection
+    {
+        ALL,
+        PAPER_TRADING,
+        REAL_MARKET
+    }
+}

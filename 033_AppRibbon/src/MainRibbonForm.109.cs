@@ -1,0 +1,8 @@
+using DevComponents.DotNetBar;
+
+namespace App.Ribbon
+{
+    internal sealed partial class MainRibbonForm : RibbonForm
+    {
+    }
+}

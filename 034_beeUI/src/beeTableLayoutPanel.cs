@@ -1,0 +1,97 @@
+using System.Windows.Forms;
+
+namespace beeUI
+{
+    public class beeTableLayoutPanel : TableLayoutPanel
+    {
+        public beeTableLayoutPanel()
+        {
+            this.DoubleBuffered = true;
+        }
+
+        public TableLayoutPanelCellPosition GetCellPositionFromPoint(System.Drawing.Point location)
+        {
+            try
+            {
+                TableLayoutPanelCellPosition position = new TableLayoutPanelCellPosition(0, 0);
+                var clientArea = this.ClientSize;
+
+                // Integer division happens before the SizeF is built, so an auto-sized cell's
+                // share is truncated, e.g. width 100 over 3 columns gives 33. A zero count throws
+                // and falls through to the catch.
+                var cellSize = new System.Drawing.SizeF(
+                    clientArea.Width / this.ColumnCount,
+                    clientArea.Height / this.RowCount);
+
+
+                float totalHeight = 0, rowHeight;
+                SizeType style;
+                for (var row = 0; row < this.RowCount; row++)
+                {
+                    // RowStyles can hold fewer entries than RowCount; indexing past the end
+                    // throws, and the catch then returns the first cell.
+                    style = this.RowStyles[row].SizeType;
+                    rowHeight = this.RowStyles[row].Height;
+
+                    switch (style)
+                    {
+                        case SizeType.Absolute:
+                            totalHeight += rowHeight;
+                            break;
+                        case SizeType.AutoSize:
+                            totalHeight += cellSize.Height;
+                            break;
+                        case SizeType.Percent:
+                            // Percent is read as a share of the whole client height, e.g. 25 of
+                            // 400 adds 100.
+                            totalHeight += ((rowHeight / 100) * clientArea.Height);
+                            break;
+                    }
+
+                    // The running total is truncated to an int before the strict comparison, so a
+                    // point exactly on a boundary belongs to the next row. A point below every row
+                    // leaves Row at 0.
+                    if ((int)totalHeight > location.Y)
+                    {
+                        position.Row = row;
+                        break;
+                    }
+                }
+
+                //checking columns     
+                float totalWidth = 0, colWidth;
+
+                for (var column = 0; column < this.ColumnCount; column++)
+                {
+                    style = this.ColumnStyles[column].SizeType;
+                    colWidth = this.ColumnStyles[column].Width;
+
+                    switch (style)
+                    {
+                        case SizeType.Absolute:
+                            totalWidth += colWidth;
+                            break;
+                        case SizeType.AutoSize:
+                            totalWidth += cellSize.Width;
+                            break;
+                        case SizeType.Percent:
+                            totalWidth += ((colWidth / 100) * clientArea.Width);
+                            break;
+                    }
+
+                    if ((int)totalWidth > location.X)
+                    {
+                        position.Column = column;
+                        break;
+                    }
+                }
+
+                return position;
+            }
+            catch
+            {
+                return new TableLayoutPanelCellPosition(0,0);
+            }
+        }
+    }
+}

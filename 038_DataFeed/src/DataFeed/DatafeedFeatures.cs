@@ -1,0 +1,36 @@
+using System;
+
+namespace DataFeed;
+
+/// <summary>
+/// Each member is a distinct power of two so capabilities combine with | and are tested with
+/// HasFlag. No member is 0, so an empty set has no name and prints as 0.
+/// </summary>
+[Flags]
+public enum DatafeedFeatures
+{
+    Forex = 1,
+    Realtime = 2,
+    AdvancedOptionsChain = 4,
+    OptionsChainSelection = 8,
+    Margins = 16,
+    AccountDetails = 32,
+    CustomPortfolio = 64,
+    CustomOrderManager = 128,
+    HistoricalData = 256,
+    Trade = 512,
+    CustomDOM = 1024,
+    InactiveOrders = 2048,
+    TickHistoricalData = 8192,
+    KIDs = 16384,
+    MonthlyHistoricalData = 32768,
+    MultiLeg = 65536,
+    LoadFromBrokerRequiresChainUpdate = 131072,
+    NonIntegerQuantityOrders = 262144,
+    HistoricalDataRegularTradingHours = 524288,
+    HistoricalDataMayDifferFromBroker = 1048576,
+    OpenInterestFromRealTimeStream = 2097152,
+    DOM = 4194304,
+    HistoryUpdates = 8388608,
+    ClusterCharts = 16777216,
+}

@@ -1,0 +1,316 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+
+namespace DataFeed {
+	/// <summary>
+	/// Values are character codes, so a stored or transmitted value reads as the letter itself.
+	/// </summary>
+	public enum OptionSeries {
+		CALL = 'C',
+		PUT = 'P',
+		NONE = 'N'
+	}
+
+    public enum OptionClass {
+        AMERICAN = 'A',
+        EUROPEAN = 'E',
+    }
+
+	public enum OptionCalcMethod {
+		BAW,
+		BINOMIAL,
+        BLACKSCHOLES,
+		FINITEDIFF,
+		FUTUREBINOMIAL,
+		FUTUREBLACKSCHOLES,
+	}
+
+	//these numbers are used in the DB as a key.
+	public enum SecurityType {
+		UNDERLYING_STOCK,
+		UNDERLYING_INDEX,
+		UNDERLYING_FUTURE,
+		UNDERLYING_ETF,
+		UNDERLYING_COMMODITY,
+		UNDERLYING_CURRENCY,
+		OPTION_BAW_CALL,
+		OPTION_BAW_PUT,
+		OPTION_BINOMIAL_AMERICAN_CALL,
+		OPTION_BINOMIAL_AMERICAN_PUT,
+		OPTION_BINOMIAL_EUROPEAN_CALL,
+		OPTION_BINOMIAL_EUROPEAN_PUT,
+		OPTION_BLACKSCHOLES_CALL,
+		OPTION_BLACKSCHOLES_PUT,
+		OPTION_FINITEDIFF_AMERICAN_CALL,
+		OPTION_FINITEDIFF_AMERICAN_PUT,
+		OPTION_FINITEDIFF_EUROPEAN_CALL,
+		OPTION_FINITEDIFF_EUROPEAN_PUT,
+		OPTION_FUTURE_BINOMIAL_CALL,
+		OPTION_FUTURE_BINOMIAL_PUT,
+		OPTION_FUTURE_EUROPEAN_CALL,
+		OPTION_FUTURE_EUROPEAN_PUT, 
+		/// <summary>
+		/// Placed after the option members, so it keeps the value 22 despite being an underlying.
+		/// </summary>
+		UNDERLYING_FORWARD,
+		OPTION_BARRIER_KI_CALL,
+		OPTION_BARRIER_KO_CALL,
+		OPTION_BARRIER_KI_PUT,
+		OPTION_BARRIER_KO_PUT,
+		OPTION_TOUCH_CALL,
+		OPTION_TOUCH_PUT,
+		OPTION_BINARY_CALL,
+		OPTION_BINARY_PUT,
+		OPTION_DOUBLE_TOUCH,
+		OPTION_DOUBLE_NO_TOUCH,
+		OPTION_SEQUENTIAL_BARRIER_CALL,
+		OPTION_SEQUENTIAL_BARRIER_PUT,
+		UNDERLYING_BOND = 36,
+		WARRANT_EUROPEAN_CALL = 37,
+		WARRANT_EUROPEAN_PUT = 38,
+		BOND_FUTURE = 39,
+		FX_OPTION_BLACKSCHOLES_CALL = 40,
+		FX_OPTION_BLACKSCHOLES_PUT = 41,
+		FX_OPTION_AMERICAN_CALL_UP_IN = 42,
+		FX_OPTION_AMERICAN_CALL_UP_OUT = 43,
+		FX_OPTION_AMERICAN_CALL_DOWN_IN  = 44,
+		FX_OPTION_AMERICAN_CALL_DOWN_OUT = 45, 
+		FX_OPTION_AMERICAN_PUT_UP_IN = 46,
+		FX_OPTION_AMERICAN_PUT_UP_OUT = 47,
+		FX_OPTION_AMERICAN_PUT_DOWN_IN = 48, 
+		FX_OPTION_AMERICAN_PUT_DOWN_OUT = 49,
+		FX_OPTION_EUROPEAN_CALL_UP_IN = 50,
+        FX_OPTION_EUROPEAN_CALL_UP_OUT = 51,
+		FX_OPTION_EUROPEAN_CALL_DOWN_IN = 52, 
+		FX_OPTION_EUROPEAN_CALL_DOWN_OUT = 53,
+		FX_OPTION_EUROPEAN_PUT_UP_IN = 54,
+		FX_OPTION_EUROPEAN_PUT_UP_OUT = 55,
+		FX_OPTION_EUROPEAN_PUT_DOWN_IN = 56, 
+		FX_OPTION_EUROPEAN_PUT_DOWN_OUT = 57,
+		FX_OPTION_BINARY_CALL = 58,
+		FX_OPTION_BINARY_PUT = 59,
+		FX_OPTION_TOUCH_CALL = 60,
+		FX_OPTION_TOUCH_PUT = 61,
+		FX_OPTION_DOUBLE_TOUCH = 62,
+		FX_OPTION_DOUBLE_NO_TOUCH = 63,
+		FX_OPTION_BLACKSCHOLES_CALL_FENDETIX = 64,
+		FX_OPTION_BLACKSCHOLES_PUT_FENDETIX = 65,
+		FX_FUTURE_FENDETIX = 66,
+		FX_FUTURE_FENDETIX_CRYPTO = 67,
+	    FX_OPTION_BLACKSCHOLES_CALL_FENDETIX_CRYPTO = 68,
+	    FX_OPTION_BLACKSCHOLES_PUT_FENDETIX_CRYPTO = 69,
+		UNDERLYING_PHYSICAL = 70,
+		FX_OPTION_EUROPEAN_CALL_DOUBLE_OUT = 71,
+		FX_OPTION_EUROPEAN_PUT_DOUBLE_OUT = 72,
+		FX_OPTION_CALL_WINDOW_DOWN_OUT = 73,
+		FX_OPTION_CALL_WINDOW_UP_OUT = 74,
+		FX_OPTION_PUT_WINDOW_DOWN_OUT = 75,
+		FX_OPTION_PUT_WINDOW_UP_OUT = 76,
+		FX_OPTION_BINARY_CALL_WINDOW = 77,
+		FX_OPTION_BINARY_PUT_WINDOW = 78,
+		FX_OPTION_TOUCH_CALL_WINDOW = 79,
+		FX_OPTION_TOUCH_PUT_WINDOW = 80,
+		FX_OPTION_DOUBLE_TOUCH_WINDOW = 81,
+		FX_OPTION_DOUBLE_NO_TOUCH_WINDOW = 82,
+		FX_OPTION_CALL_WINDOW_DOWN_IN = 83,
+		FX_OPTION_CALL_WINDOW_UP_IN = 84,
+		FX_OPTION_PUT_WINDOW_DOWN_IN = 85,
+		FX_OPTION_PUT_WINDOW_UP_IN = 86,
+	}
+
+	public enum Side {
+		Buy,
+		Sell,
+		BuyIntraday,
+		BuyOvernight,
+		SellIntraday,
+		SellOvernight,
+		ShortOvernight
+	} 
+
+    public enum StrategyEngineType
+    {
+        DEFAULT,
+        CRYPTO_CURRENCIES
+    }
+
+    public enum NotionalMode
+	{        
+		[Display(Name = "Normal")]
+		NOTIONAL_NORMAL,
+        [Display(Name = "Strike")]
+        NOTIONAL_STRIKE,
+		[Display(Name = "Portfolio")]
+		NOTIONAL_PORTFOLIO,
+
+	}
+
+	/// <summary>
+	/// Internal, so it is only visible within this assembly.
+	/// </summary>
+	internal enum OrderPriceSide {
+		OrderPriceLowerThanAssetPrice,
+		OrderPriceHigherThanAssetPrice,
+		OrderPriceMarket
+	}
+
+    public enum OptionsChainDownloadMode {
+       REGULAR,
+       FAST
+    }
+
+	/// <summary>
+	/// Powers of two so several options combine in one value.
+	/// </summary>
+	[Flags]
+	public enum OptionsChainDownloadFlags {
+		IGNORE_CACHE = 1,
+		INCLUDE_LEAPS = 2,
+		FORCE_FAST_DOWNLOAD = 4,
+		AVOID_UI = 8
+	}
+
+    /// <summary>
+    /// Bit flags describing which order features a connection supports.
+    /// </summary>
+    [Flags]
+    public enum OrdersFeatures {
+        OCO = 1,
+        BRACKETS = 2,
+        SMART_MOVE = 4,
+        MARGINS = 8,
+        KIDS = 16
+    }
+
+    public enum MarketDepthOperation {
+	    Add = 0,
+	    Update = 1,
+	    Remove = 2
+	}
+
+	public enum MarketDepthSide {
+        Ask = 0,
+        Bid = 1
+    }
+
+    public enum OrderType {
+		LIMIT,
+		STOP,
+		MARKET
+	}
+
+	public enum TradeLimitPrice {
+        [Display(Name = "At Market")]
+		MARKET,
+        [Display(Name = "Join")]
+		JOIN,
+        [Display(Name = "Improve")]
+		IMPROVE,
+        [Display(Name = "Split")]
+		SPLIT,
+        [Display(Name = "Shave")]
+		SHAVE,
+        [Display(Name = "Hit & Take")]
+		HIT_TAKE,
+        [Display(Name = "Hit & Take+")]
+		HIT_TAKE_PLUS,
+        [Display(Name = "Stop / Limit")]
+		USER_DEFINED_PRICE,
+        [Display(Name = "Exercise")]
+		EXERCISE_PRICE,
+	}
+
+	public enum ProfitLossPrice {
+		BID,
+		ASK,
+		LAST,
+		MEDIAN,
+		IMPROVE,
+		SHAVE,
+		MARKET
+	}
+	
+	public enum OrderStatus {
+        [Display(Name = "In Basket")]
+        InBasket,
+        [Display(Name = "Placed")]
+        InBook,
+        [Display(Name = "Partially Filled")]
+        Partial,
+        [Display(Name = "Filled")]
+        Filled,
+        [Display(Name = "Cancelled")]
+        Cancelled,
+        [Display(Name = "Rejected")]
+        NoExec,
+        [Display(Name = "Hidden")]
+        Hidden,
+        [Display(Name = "Partially Filled and Concluded")]
+        PartialAndConcluded,
+        [Display(Name = "Editing")]
+        Editing
+    }
+
+	/// <summary>
+	/// Negative values mark non-time-based modes; time-based ones start at Ticks = 0 and grow with
+	/// bar length.
+	/// </summary>
+	public enum Periodicity {
+		All = -1,
+		ContractsDays = -3,
+		Contracts = -2,
+		Ticks = 0,
+		Minutely = 1,
+		Hourly = 2,
+		Daily = 3,
+		Weekly = 4,
+		Monthly = 5
+	}
+
+	/// <summary>
+	/// Numbering starts at 1, so a default zero value is not a valid result.
+	/// </summary>
+	public enum SubscriptionConnectionResult
+	{
+		CONNECTED = 1,
+		DELAYED = 2,
+        NOT_CONNECTED = 3,
+        ALREADY_IN_USE = 4
+	}
+	
+	/// <summary>
+	/// None = 0 means no filter; the others are distinct bits that may be combined.
+	/// </summary>
+	[Flags]
+	public enum SymbolSelectionFlags {
+		None = 0,
+		MultiSelect = 1,
+		OnlyOptions = 2,
+		OnlyPredefined = 4,
+		OnlyCustom = 8
+	}
+
+	public enum WhatIfSettlementMethod
+    {
+        [Display(Name = "Cash")]
+        Cash,
+        [Display(Name = "Physical Delivery")]
+        Physical,
+    }
+
+    public enum WhatIfPriceType
+    {
+        [Display(Name = "Last")]
+        Last,
+        [Display(Name = "Net")]
+        Net,
+    }
+
+    public enum PriceDisplayFormatType {
+       AllowDecimalPips = 0,
+       Fractions = 1,
+       ModernFractions = 2,
+       Normal = 3,
+       Percentage = 4
+    }
+}

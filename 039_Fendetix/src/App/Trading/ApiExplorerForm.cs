@@ -1,0 +1,362 @@
+namespace App.Trading
+{
+	using System;
+	using System.Collections.Generic;
+	using System.ComponentModel;
+	using System.Drawing;
+	using System.Runtime.InteropServices;
+	using System.Windows.Forms;
+	using DataFeed;
+	using DevComponents.DotNetBar;
+	using DevComponents.DotNetBar.Controls;
+	using DevComponents.DotNetBar.SuperGrid;
+	using DevComponents.Editors;
+	using beeUI;
+	using beeBook;
+	using calneVo;
+
+	internal sealed partial class ApiExplorerForm : CtlBaseBook
+	{
+		protected readonly HandleRef WindowHandle;
+
+		protected readonly ThreadSafeObject<SymbolSelection> SelectedSymbol;
+
+		protected SymbolSelection CurrentSymbol;
+
+		protected readonly ThreadSafeObject<OpenPosition> OpenPosition;
+
+		protected int MaxDepthLevel;
+
+		protected int CellIndexOffset;
+
+		protected string Caption;
+
+		protected bool IsActive2;
+
+		protected bool IsDirty;
+
+		protected double? LastPrice2;
+
+		protected Guid SessionId;
+
+		protected ThreadSafeObject<Tick> BidTick;
+
+		protected ThreadSafeObject<Tick> LatestTick;
+
+		protected List<double> PriceHistory;
+
+		protected double LastBid;
+
+		protected double LastPrice;
+
+		protected DateTime LastUpdateTime;
+
+		protected double AskPrice2;
+
+		protected ThreadSafeObject<MarketState> OrderStateHolder;
+
+		protected Color HighlightColor;
+
+		internal ButtonStyle ActionButtonStyle;
+
+		internal ButtonStyle ButtonStyle;
+
+		protected System.Threading.Timer RefreshTimer;
+
+		protected readonly ThreadSafeBool IsActive;
+
+		protected bool IsInitialized;
+
+		private bool stateFlag;
+
+		protected readonly ThreadSafeBool IsClosingFlag;
+
+		private FendetixSocketClient client;
+
+		protected ThreadSafeDouble BidPrice;
+
+		protected ThreadSafeDouble AskPrice;
+
+		protected ThreadSafeDouble DisplayedQuantity;
+
+		protected MarketDepth Depth;
+
+		private SymbolSelection secondarySelection;
+
+		private bool isEnabled;
+
+		private ProfitLossPrice profitLossLevel;
+
+		protected PanelEx ContentPanel;
+
+		private Panel mainPanel;
+
+		private SuperTabControlPanel tabControlPanel;
+
+		protected beeSuperGrid BidGrid;
+
+		private GridColumn bidGridColumn1;
+
+		private GridColumn bidGridColumn2;
+
+		private GridColumn bidGridColumn3;
+
+		private GridColumn bidGridColumn4;
+
+		private SuperTabItem tabItem;
+
+		protected MicroChart DepthChart;
+
+		protected beeTableLayoutPanel LayoutPanel;
+
+		private ButtonX secondaryButton;
+
+		private Label infoLabel;
+
+		protected ButtonX ActionButton;
+
+		protected IntegerInput QuantityInput2;
+
+		protected IntegerInput QuantityInput;
+
+		private beeTableLayoutPanel orderLayoutPanel;
+
+		protected DataFeedUI.TextBoxPriceControl PriceInput;
+
+		protected beeDoubleInput QuantityInput3;
+
+		private Label priceCaptionLabel;
+
+		protected Label TitleLabel2;
+
+		private Label quantityCaptionLabel;
+
+		protected ComboBoxEx OrderTypeCombo;
+
+		protected beeSuperGrid Grid;
+
+		protected GridColumn PriceColumn3;
+
+		protected GridColumn PriceColumn;
+
+		protected GridColumn AskColumn2;
+
+		protected GridColumn AskColumn;
+
+		protected GridColumn TimeColumn2;
+
+		protected GridColumn SizeColumn;
+
+		protected GridColumn IdColumn;
+
+		private Label captionLabel1;
+
+		private Label captionLabel2;
+
+		private Label captionLabel3;
+
+		private Panel headerPanel;
+
+		protected Label ProfitLabel;
+
+		private Panel footerPanel;
+
+		protected LabelX HeaderLabel;
+
+		protected Label BidLabel;
+
+		private Panel summaryPanel;
+
+		protected Label AmountLabel;
+
+		protected Label ChangeLabel;
+
+		protected beeTableLayoutPanel LayoutPanel2;
+
+		protected ComboBoxEx SymbolCombo;
+
+		private ToolStripMenuItem contextMenuItem1;
+
+		private ToolStripMenuItem contextMenuItem2;
+
+		private ToolStripMenuItem contextMenuItem3;
+
+		private ToolStripMenuItem contextMenuItem4;
+
+		private CheckBoxX optionCheckBox;
+
+		protected Label StatusLabel;
+
+		private ControlHelper.AmountOptionsView amountOptionsView;
+
+		/// <summary>
+		/// The amount defaults to 0.0 when the caller has none, and it is passed unchanged to
+		/// whichever handler runs.
+		/// </summary>
+		protected override bool FireOnPlaceOrder(OrderRequest request, double amount = 0.0)
+		{
+			if (this.OnPlaceOrder != null)
+			{
+				return this.OnPlaceOrder(this, request, amount);
+			}
+			// When nothing is attached to OnPlaceOrder, the request goes to the shared default
+			// handler and that call's result is returned instead.
+			return KeyValueGridControl.PlaceOrderDefault<OrderRequest, object>(this, request, amount, 'Æ', 215);
+		}
+
+		protected override void FireOnClearPendingOrders(bool clearAll)
+		{
+			if (this.OnClearPendingOrders != null)
+			{
+				// An attached handler takes precedence, and the return below keeps the default
+				// helper from also running, so only one path clears pending orders.
+				this.OnClearPendingOrders(this, clearAll);
+				return;
+			}
+			ControlHelper.ClearPendingOrders<object>(this, clearAll, 686, 681);
+		}
+
+		/// <summary>
+		/// The feed is looked up from the current SelectedSymbol value on every read, so it follows
+		/// symbol changes and nothing is cached here.
+		/// </summary>
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public override IDataFeed Feed => PortfolioBook.GetDataFeed<SymbolSelection>(this.SelectedSymbol.Value, 566, 'ɬ');
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		[Browsable(false)]
+		public override SymbolSelection Selection
+		{
+			get
+			{
+				// This reads the ThreadSafeObject holder, not the CurrentSymbol field; the two are
+				// kept separately.
+				SymbolSelection value = this.SelectedSymbol.Value;
+				return value;
+			}
+		}
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		[Browsable(false)]
+		public override SymbolSelection SelectedSymbol2
+		{
+			get
+			{
+				return this.secondarySelection;
+			}
+			protected set
+			{
+				this.secondarySelection = value;
+			}
+		}
+
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public override int Offset
+		{
+			get
+			{
+				// The getter reports MaxDepthLevel, while the setter only hands the value to
+				// UpdateGridHeight, so a read returns the new value only if that method updates
+				// MaxDepthLevel.
+				return this.MaxDepthLevel;
+			}
+			set
+			{
+				this.UpdateGridHeight(value);
+			}
+		}
+
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public override bool IsEnabled
+		{
+			get
+			{
+				return this.isEnabled;
+			}
+			set
+			{
+				this.isEnabled = value;
+			}
+		}
+
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		[Browsable(false)]
+		public override Color BackgroundColor
+		{
+			get
+			{
+				// The colour is read from amountOptionsView.Container, the same control the setter
+				// paints, not from this control.
+				Color result = global::Fendetix.Resources.Fendetix.GetBackColor<Control>(this.amountOptionsView.Container, 384, 385);
+				return result;
+			}
+			set
+			{
+				int padding;
+				// A transparent colour gets no padding, and any other colour gets 3 pixels on
+				// every side of the container.
+				if (ControlHelper.ColorsEqual(value, ChartOrderPanel.GetTransparentColor('ź', 345), 322, 'Ů'))
+				{
+					padding = 0;
+				}
+				else
+				{
+					padding = 3;
+				}
+				ControlHelper.SetControlPadding<Control>(this.amountOptionsView.Container, new Padding(padding), 'ǥ', 399);
+				this.amountOptionsView.Container.BackColor = value;
+			}
+		}
+
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public override object Tag
+		{
+			get
+			{
+				// Tag is forwarded to amountOptionsView, so this property never sets this
+				// control's own Tag.
+				return this.amountOptionsView.Tag;
+			}
+			set
+			{
+				ApiExplorerForm obj = this;
+				object tag = value;
+				obj.amountOptionsView.Tag = tag;
+			}
+		}
+
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public override ProfitLossPrice ProfitLossLevel
+		{
+			get
+			{
+				return this.profitLossLevel;
+			}
+			set
+			{
+				this.profitLossLevel = value;
+			}
+		}
+
+		[Browsable(false)]
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public override DataFeedUI.TextBoxPriceControl.PopupSide PopupLocation
+		{
+			get
+			{
+				// The popup placement lives on PriceInput, and this property keeps no copy of its
+				// own.
+				return ScopeMarkerAttribute.GetOpenPopupSide<DataFeedUI.TextBoxPriceControl>(this.PriceInput, 548, 583);
+			}
+			set
+			{
+				ScopeMarkerAttribute.SetOpenPopupSide<DataFeedUI.TextBoxPriceControl>(this.PriceInput, value, 619, 597);
+			}
+		}
+	}
+}

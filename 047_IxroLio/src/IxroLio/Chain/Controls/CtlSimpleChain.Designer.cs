@@ -1,0 +1,7 @@
+namespace IxroLio.Chain.Controls
+{
+    public partial class CtlSimpleChain
+    {
+  
+    }
+}

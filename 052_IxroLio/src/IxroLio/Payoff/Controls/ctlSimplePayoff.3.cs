@@ -1,0 +1,7 @@
+using IxroLio.UI;
+
+namespace IxroLio.Payoff.Controls;
+
+public partial class ctlSimplePayoff : AbstractPartControl
+{
+}

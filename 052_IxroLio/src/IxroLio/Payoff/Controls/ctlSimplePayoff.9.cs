@@ -1,0 +1,162 @@
+using System.Drawing;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+using galdaLio.Strategies;
+using IxroLio.Payoff.Forms;
+using IxroLio.Payoff.Resources;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using IxroLio.UI;
+using Support;
+using PayoffResources = IxroLio.Payoff.Resources.ctlSimplePayoff;
+
+#nullable disable
+namespace IxroLio.Payoff.Controls;
+
+public partial class ctlSimplePayoff : AbstractPartControl
+{
+  /// <summary>
+  /// Pushes the strategy's payoff template onto the chart, its strip lines, cursors, series, titles
+  /// and info-bar labels; with no strategy or no template it returns before touching anything, so
+  /// the chart keeps whatever colours it last had.
+  /// </summary>
+  public void ApplyTemplate()
+  {
+    if (strategy == null)
+      return;
+    if (strategy.PayoffTemplate == null)
+      return;
+    PayoffSettingsControl.ApplyTemplateToChart<PayoffChartTemplate, Chart>(strategy.PayoffTemplate, this.chartView.Chart, 884, '\u035F');
+    // These calls assume the first chart area exists and its axes carry at least one strip line
+    // each, since index 0 is read without a check.
+    ctlComparisonPayoff.ApplyStripLineColor<StripLine>(frmComparisonPayoffSettings.GetChartAxis<ChartArea>(this.chartView.Chart.ChartAreas[0], '\u039F', 906).StripLines[0], PayoffResources.GetPayoffChartColor<PayoffChartTemplate>(strategy.PayoffTemplate, '\u0201', '\u0224'), '\u0088', '\u00FD');
+    ctlXHistoryRiskReward.SetStripLineColor<StripLine>(frmComparisonPayoffSettings.GetChartAxis<ChartArea>(this.chartView.Chart.ChartAreas[0], '\u014E', 347).StripLines[0], PayoffResources.GetPayoffChartColor<PayoffChartTemplate>(strategy.PayoffTemplate, '!', '\u0004'), 196, 178);
+    ctlComparisonPayoff.SetCursorColor<System.Windows.Forms.DataVisualization.Charting.Cursor>(frmComparisonPayoffSettings.GetChartCursor<ChartArea>(this.chartView.Chart.ChartAreas[0], 301, '\u0156'), ColorSettingsPanel.GetTemplateColor<PayoffChartTemplate>(strategy.PayoffTemplate, 893, 876), '\u02FC', 659);
+    ctlComparisonPayoff.SetCursorColor<System.Windows.Forms.DataVisualization.Charting.Cursor>(frmComparisonPayoffSettings.GetChartCursor<ChartArea>(this.chartView.Chart.ChartAreas[0], 575, '\u0243'), ColorSettingsPanel.GetTemplateColor<PayoffChartTemplate>(strategy.PayoffTemplate, 877, 892), ';', 84);
+    // Any of these series may be null, for example when a comparison is not in use;
+    // ApplySeriesColor returns without effect in that case, so the order of these calls does not
+    // matter.
+    ctlSimplePayoff.ApplySeriesColor(this.chartView.FillSeries, PayoffResources.GetPayoffChartColor<PayoffChartTemplate>(strategy.PayoffTemplate, '\u030C', '\u032A'));
+    // The fill series gets its point colours again with alpha 32 on top of the colour just
+    // applied, so the filled area stays translucent and the curves drawn over it remain readable.
+    ctlXHistoryRiskReward.SetDataPointColors<DataPointCustomProperties>(this.chartView.FillSeries, Color.FromArgb(32, ColorSettingsPanel.GetPointColor<DataPointCustomProperties>(this.chartView.FillSeries, 553, '\u0236')), '\u013D', 317);
+    ctlSimplePayoff.ApplySeriesColor(this.chartView.ComparisonSeries, ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(strategy.PayoffTemplate, 991, '\u03BC'));
+    ctlSimplePayoff.ApplySeriesColor(this.chartView.ComparisonSeries2, ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(strategy.PayoffTemplate, 107, '\t'));
+    ctlSimplePayoff.ApplySeriesColor(this.chartView.ReferenceSeries, ColorSettingsPanel.GetTemplateColor<PayoffChartTemplate>(strategy.PayoffTemplate, 627, 609));
+    ctlSimplePayoff.ApplySeriesColor(this.payoffSeries, PayoffResources.GetPayoffChartColor<PayoffChartTemplate>(strategy.PayoffTemplate, '\u013F', '\u0118'));
+    ctlSimplePayoff.ApplySeriesColor(this.breakEvenSeries, ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(strategy.PayoffTemplate, 266, '\u016F'));
+    ctlSimplePayoff.ApplySeriesColor(this.CurrentPriceSeries, ColorSettingsPanel.GetTemplateColor<PayoffChartTemplate>(strategy.PayoffTemplate, 657, 641));
+    ctlSimplePayoff.ApplySeriesColor(this.chartView.ComparisonSeries3, ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(strategy.PayoffTemplate, 895, '\u0319'));
+    ctlSimplePayoff.ApplySeriesColor(this.currentSeries, ColorSettingsPanel.GetTemplateColor<PayoffChartTemplate>(strategy.PayoffTemplate, 984, 970));
+    ctlSimplePayoff.ApplySeriesColor(this.chartView.PayoffSeries, PayoffResources.GetPayoffChartColor<PayoffChartTemplate>(strategy.PayoffTemplate, '\u01C2', '\u01EA'));
+    ctlSimplePayoff.ApplySeriesColor(this.chartView.PayoffSeries2, PayoffResources.GetPayoffChartColor<PayoffChartTemplate>(strategy.PayoffTemplate, '\u03F0', '\u03D9'));
+    // When the display flag is set, the value axis title is built from the strategy's currency
+    // symbol; otherwise the title is set to an empty string so a currency from an earlier template
+    // does not linger.
+    if (PayoffColorSettingsPanel.GetDisplayFlag<PayoffChartTemplate>(strategy.PayoffTemplate, '\u0230', '\u0266'))
+    {
+      string currency = ctlXHistoryRiskReward.InfoBarData.GetCurrencySymbol<StrategyContext>(strategy, 846, '\u035F') as string;
+      OpenInterestPayoffPanel.SetAxisTitle<Axis, string>(frmComparisonPayoffSettings.GetChartAxis<ChartArea>(this.chartView.Chart.ChartAreas[0], '\u035E', 843), PayoffTemplateSettings.FormatString<string, object, object, object>(ctlXHistoryRiskReward.DecodeString(2, 0, 1851094997), PayoffSettingsControl2.IsNullOrEmptyText<string>(currency, '\u0381', '\u03CF'), ctlChartsCompound.DecodeStringTable(null, 8, 11L, 925478563), currency, 557, '\u023C'), 797, '\u0313');
+    }
+    else
+      OpenInterestPayoffPanel.SetAxisTitle<Axis, string>(frmComparisonPayoffSettings.GetChartAxis<ChartArea>(this.chartView.Chart.ChartAreas[0], '\u012D', 312), string.Empty, 930, '\u03AC');
+    // Titles 1 and 4 are drawn with alpha 32 and title 3 at full opacity; these indices assume the
+    // chart already holds at least five titles, or the indexer throws.
+    ColorSettingsPanel.SetTitleForeColor<Title>(this.chartView.Chart.Titles[1], Color.FromArgb(32, PayoffResources.GetPayoffChartColor<PayoffChartTemplate>(strategy.PayoffTemplate, '\u01F9', '\u01E7')), 627, 563);
+    ColorSettingsPanel.SetTitleForeColor<Title>(this.chartView.Chart.Titles[3], ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(strategy.PayoffTemplate, 367, '\u010C'), 913, 977);
+    ColorSettingsPanel.SetTitleForeColor<Title>(this.chartView.Chart.Titles[4], Color.FromArgb(32, PayoffResources.GetPayoffChartColor<PayoffChartTemplate>(strategy.PayoffTemplate, 'z', 'd')), 955, 1019);
+    ctlXHistoryRiskReward.SetStripLineColor<StripLine>(this.ProfitStripLine, ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(strategy.PayoffTemplate, 699, '\u02DA'), 499, 389);
+    ctlComparisonPayoff.ApplyStripLineColor<StripLine>(this.ProfitStripLine, ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(strategy.PayoffTemplate, 415, '\u01FE'), '\u035E', '\u032B');
+    ctlXHistoryRiskReward.SetStripLineColor<StripLine>(this.chartView.ComparisonStripLine, ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(strategy.PayoffTemplate, 697, '\u02D8'), 729, 687);
+    ctlComparisonPayoff.ApplyStripLineColor<StripLine>(this.chartView.ComparisonStripLine, ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(strategy.PayoffTemplate, 969, '\u03A8'), '\u019E', '\u01EB');
+    ctlXHistoryRiskReward.SetStripLineColor<StripLine>(this.LossStripLine, PayoffResources.GetPayoffChartColor<PayoffChartTemplate>(strategy.PayoffTemplate, '\u0222', '\u0200'), 800, 854);
+    ctlComparisonPayoff.ApplyStripLineColor<StripLine>(this.LossStripLine, PayoffResources.GetPayoffChartColor<PayoffChartTemplate>(strategy.PayoffTemplate, '\u0314', '\u0336'), '\u014E', '\u013B');
+    ctlXHistoryRiskReward.SetStripLineColor<StripLine>(this.lowerStrip, PayoffResources.GetPayoffChartColor<PayoffChartTemplate>(strategy.PayoffTemplate, '\u0310', '\u0332'), 363, 285);
+    // The lower strip takes its fill from the template colour above but its border from the
+    // standard-deviation colour, so the two can differ; the following strips use one template
+    // colour for both fill and border.
+    this.lowerStrip.BorderColor = strategy.PayoffTemplate.StddevColor;
+    this.BreakEvenStripLine.BackColor = strategy.PayoffTemplate.MontecarloColor;
+    this.BreakEvenStripLine.BorderColor = strategy.PayoffTemplate.MontecarloColor;
+    this.expiryStrip.BackColor = strategy.PayoffTemplate.MontecarloColor;
+    this.expiryStrip.BorderColor = strategy.PayoffTemplate.MontecarloColor;
+    this.MarkerStripLine.BackColor = strategy.PayoffTemplate.UnderlyingExcursionColor;
+    this.MarkerStripLine.BorderColor = strategy.PayoffTemplate.UnderlyingExcursionColor;
+    this.stripLine.BackColor = strategy.PayoffTemplate.UnderlyingExcursionColor;
+    this.stripLine.BorderColor = strategy.PayoffTemplate.UnderlyingExcursionColor;
+    this.chartView.CursorStripLine.BackColor = strategy.PayoffTemplate.CursorLinesColor;
+    this.chartView.CursorStripLine.BorderColor = strategy.PayoffTemplate.CursorLinesColor;
+    this.ZeroLine.BackColor = strategy.PayoffTemplate.TheoreticalExcursionLineColor;
+    this.ZeroLine.BorderColor = strategy.PayoffTemplate.TheoreticalExcursionLineColor;
+    this.chartView.TheoreticalStripLine.BackColor = strategy.PayoffTemplate.TheoreticalExcursionLineColor;
+    this.chartView.TheoreticalStripLine.BorderColor = strategy.PayoffTemplate.TheoreticalExcursionLineColor;
+    this.chartView.InfoPanel.BackColor = strategy.PayoffTemplate.BackgroundColorBottom;
+    this.titleLabel.ForeColor = strategy.PayoffTemplate.ForegroundColor;
+    this.chartView.InfoLabel.ForeColor = strategy.PayoffTemplate.ForegroundColor;
+    this.breakEvenLabel.ForeColor = strategy.PayoffTemplate.ForegroundColor;
+    this.greekLabel.ForeColor = strategy.PayoffTemplate.ForegroundColor;
+    this.chartView.InfoLabel2.ForeColor = strategy.PayoffTemplate.ForegroundColor;
+    this.HasInfoBar = strategy.PayoffTemplate.ShowInfoBar;
+    // Chart data may be absent, for example before any data has been bound; the fixed analysis
+    // date is then not passed on by this call.
+    if (this.ChartData != null)
+      this.ChartData.set_Expiry(strategy.PayoffTemplate.FixedAnalysisDate);
+    this.strategyProperties = strategy.PayoffTemplate.SelectedGreek;
+    this.chartView.CrossHair.BackgroundColor = strategy.PayoffTemplate.CrosshairBackground;
+    // The default info-bar selection shows captions and tooltips taken from the strategy property
+    // tooltip table, while any other selection uses this control's resource texts; the date and
+    // footer labels share the tooltips of the break-even and greek labels.
+    if (strategy.PayoffTemplate.InfoBarDataSelection == default (PayoffChartTemplate.InfoBarData))
+    {
+      this.breakEvenLabel.Text = PayoffResources.GetTitleText();
+      this.greekLabel.Text = PayoffResources.GetHeaderText();
+      this.toolTip.SetToolTip((Control) this.breakEvenLabel, StrategyContext.PropertiesTooltips[(StrategyContext.Properties) 159]);
+      this.toolTip.SetToolTip((Control) this.greekLabel, StrategyContext.PropertiesTooltips[(StrategyContext.Properties) 123]);
+      this.toolTip.SetToolTip((Control) this.dateLabel, StrategyContext.PropertiesTooltips[(StrategyContext.Properties) 159]);
+      this.toolTip.SetToolTip((Control) this.footerLabel, StrategyContext.PropertiesTooltips[(StrategyContext.Properties) 123]);
+    }
+    else
+    {
+      this.breakEvenLabel.Text = PayoffResources.GetChartText();
+      this.greekLabel.Text = PayoffResources.GetTooltipText();
+      this.toolTip.SetToolTip((Control) this.breakEvenLabel, PayoffResources.GetAxisText());
+      this.toolTip.SetToolTip((Control) this.greekLabel, PayoffResources.GetLegendText());
+      this.toolTip.SetToolTip((Control) this.dateLabel, PayoffResources.GetAxisText());
+      this.toolTip.SetToolTip((Control) this.footerLabel, PayoffResources.GetLegendText());
+    }
+    // Both captions are cleared after every template apply, whichever info-bar selection is
+    // active, so text from the previous selection never stays visible; they stay empty until set
+    // elsewhere.
+    this.dateLabel.Text = this.footerLabel.Text = string.Empty;
+  }
+
+  /// <summary>
+  /// Applies one colour to a series' data point borders and then to the series itself; a null
+  /// series is ignored so callers need not check optional series first.
+  /// </summary>
+  private static void ApplySeriesColor(System.Windows.Forms.DataVisualization.Charting.Series s, Color c)
+  {
+    if (s == null)
+      return;
+    ctlXHistoryRiskReward.SetDataPointBorderColors<DataPointCustomProperties>(s, c, 880, 782);
+    ctlXHistoryRiskReward.SetDataPointBorderColors<DataPointCustomProperties>(s, c, 939, 982);
+    s.Color = c;
+  }
+
+  /// <summary>
+  /// Clears the horizontal zoom anchor on both this control and the chart view, NaN meaning no
+  /// anchor, then marks the strategy as changed and signals the redraw event so the chart is drawn
+  /// again with the full X range.
+  /// </summary>
+  public void ResetXZoom()
+  {
+    this.anchorX = double.NaN;
+    this.chartView.ZoomAnchorX = double.NaN;
+    // Without a strategy there is nothing to mark as changed, but the redraw is still signalled so
+    // the reset anchor takes effect.
+    if (strategy != null)
+      ctlPayoffTemplateGammaExposure.SetChanged<StrategyContext>(strategy, true, 36, 91);
+    ctlXHistoryRiskReward.SignalWaitHandle<EventWaitHandle>(this.chartView.RedrawEvent, 497, 463);
+    this.Support.AddOrUpdate(this, 1, Callbacks.Instance.IncrementWithByteCopy);
+  }
+}

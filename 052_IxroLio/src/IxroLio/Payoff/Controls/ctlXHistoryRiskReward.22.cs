@@ -1,0 +1,25 @@
+using DevComponents.DotNetBar;
+using IxroLio.UI;
+
+using calneVo;
+using Support;
+
+namespace IxroLio.Payoff.Controls
+{
+    public partial class ctlXHistoryRiskReward : AbstractPartControl
+    {
+
+        /// <summary>
+        /// The wrapper reference is readonly and never replaced, so callers can keep it.
+        /// </summary>
+        private readonly ThreadSafeObject<ChartState> sharedState = new ThreadSafeObject<ChartState>();
+
+        //Variables
+        private RiskRewardCache chartState;
+        private bool isLoaded;
+        private double lastValue;
+        private PanelEx infoPanel;
+        private ColorSettingsControl.FormState chartContext;
+
+    }
+}

@@ -1,0 +1,8 @@
+using IxroLio.UI;
+
+namespace IxroLio.Payoff
+{
+    public partial class ctlXHistoryRiskReward : AbstractPartControl
+    {
+    }
+}

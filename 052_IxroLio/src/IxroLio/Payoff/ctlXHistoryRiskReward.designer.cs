@@ -1,0 +1,8 @@
+namespace IxroLio.Payoff
+{
+    using global::IxroLio.UI;
+
+    public partial class ctlXHistoryRiskReward : AbstractPartControl
+    {
+    }
+}

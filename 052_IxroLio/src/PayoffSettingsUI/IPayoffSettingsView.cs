@@ -1,0 +1,15 @@
+namespace PayoffSettingsUI
+{
+	/// <summary>
+	/// Contract for a screen that shows and saves payoff chart settings of a strategy.
+	/// </summary>
+	internal interface IPayoffSettingsView
+	{
+		void DisplaySettings(galdaLio.StrategyContext context, galdaLio.PayoffChartTemplate settings, galdaLio.Portfolio.PortfolioViewHistoryDataSettings parentSettings);
+
+		/// <summary>
+		/// Reports through its return value whether the edited settings were applied.
+		/// </summary>
+		bool ApplySettings(galdaLio.StrategyContext context, galdaLio.PayoffChartTemplate settings, galdaLio.Portfolio.PortfolioViewHistoryDataSettings parentSettings);
+	}
+}

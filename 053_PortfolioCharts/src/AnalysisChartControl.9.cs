@@ -1,0 +1,30 @@
+using beeHistoricalData;
+using zalneBex;
+using galdaLio;
+using IxroLio.Workflow.Core.Extensions;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Forms;
+
+namespace PortfolioCharts
+{
+    internal sealed partial class AnalysisChartControl : UserControl
+    {
+        private sealed class AnalysisSnapshot
+        {
+            /// <summary>
+            /// Points and both payoff ranges start null.
+            /// </summary>
+            public List<AnalysisPointData> Points = null;
+            public PayoffRange PayoffRangeLow = null;
+            public PayoffRange PayoffRangeHigh = null;
+            public InputParameterType ParameterKind = InputParameterType.NONE;
+            public InputParameterType DefaultParameterKind = InputParameterType.CCP;
+            /// <summary>
+            /// Starts as an empty dictionary, unlike the null fields above, so it can be enumerated
+            /// without a null check.
+            /// </summary>
+            public Dictionary<string, List<AnalysisPointData>> PointsByScenario = new Dictionary<string, List<AnalysisPointData>>();
+        }
+    }
+}

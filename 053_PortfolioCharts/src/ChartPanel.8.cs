@@ -1,0 +1,82 @@
+using galdaLio;
+using beeUI;
+using IxroLio.Portfolio.Resources.Controls;
+using IxroLio.UI;
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Drawing;
+using System.Windows.Forms.DataVisualization.Charting;
+
+namespace PortfolioCharts
+{
+	internal sealed partial class ChartPanel : AbstractPartControl
+	{
+		private void ApplyLabelColors(Series series, Color color, int point, Color otherColor)
+		{
+			if (series == null)
+			{
+				return;
+			}
+			PortfolioSettingsPanel.SetBorderColor<DataPointCustomProperties>(series, color, 767, 750);
+			PortfolioViewSettingsPanel.SetDataPointColor<DataPointCustomProperties>(series, ExposureSettingsControl.ColorFromArgb(point, color, 402, 442), 957, 'Μ');
+			StringHelpers.ႠႤ<DataPointCustomProperties>(series, otherColor, 304, 277);
+			foreach (DataPointCustomProperties item in (Collection<DataPoint>)ResourceLookup.ႳႠ<Series>(series, 66, '\u001c'))
+			{
+				if (!(item is DataPoint))
+				{
+					continue;
+				}
+				if (ctlCommitmentPieChart.ႭႰ<ChartElement>(item as DataPoint, 197, 149) == null)
+				{
+					continue;
+				}
+				// Starts as NaN so that a value which cannot be cast to double stays NaN and does
+				// not stop the loop over the remaining points.
+				double num = double.NaN;
+				try
+				{
+					num = (double)ctlCommitmentPieChart.ႭႰ<ChartElement>(item as DataPoint, 843, 795);
+				}
+				catch
+				{
+					num = double.NaN;
+				}
+				if (ctlStrategiesQuickAlerts.Ⴅ(num, 792, 818))
+				{
+					continue;
+				}
+				// Only values below zero take the end colour; zero counts as non-negative and gets
+				// labelColor.
+				if (num < 0.0)
+				{
+					(item as DataPoint).LabelForeColor = Context.EndColor;
+				}
+				else
+				{
+					(item as DataPoint).LabelForeColor = labelColor;
+				}
+			}
+		}
+
+		public void ExportChartImage()
+		{
+			DateTime now = CharConverter.ႤႭ('Ʊ', 449);
+			object obj = ColorFactory.ႰႷ<string, string>("Equity_", JsonSerializerAdapter.FormatDate<string>(ref now, BloombergRateRow.DecodeString(1526011328, null, 8, typeof(PortfolioHistogramControl.KeySelectors)), 1011, 1009), 646, '˲');
+			// The portfolio's name replaces the date-based default only when a portfolio is loaded
+			// and the name passes this check.
+			if (Context.Portfolio != null && !JsonSerializerAdapter.IsBlankOrShutdown<string>(BloombergImportApplier.ResolveName<PortfolioData>(Context.Portfolio, 'ͳ', 871), 323, 'ų'))
+			{
+				obj = BloombergImportApplier.ResolveName<PortfolioData>(Context.Portfolio, '\u034F', 859);
+			}
+			obj = ColorFactory.ႰႷ<string, string>((string)obj, ResourceLookup.ႥႠ('Á', 1, typeof(ChartDashboardControl.ChartState), 1188598902), 651, '˿');
+			IEnumerable<char> val = Globals.SaveDialog("*.Png;", Global.imagesFolder, obj as string);
+			// A null or empty path from the save dialog means nothing is written.
+			if (string.IsNullOrEmpty((string)(object)val))
+			{
+				return;
+			}
+			chart.SaveImage((string)(object)val, ChartImageFormat.Png);
+		}
+	}
+}

@@ -1,0 +1,272 @@
+using zalneBex;
+using galdaLio.Analysis;
+using galdaLio.Strategies;
+using DataFeed;
+using IxroLio.Portfolio.Resources.Controls;
+using IxroLio.Portfolio.Views;
+using System;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace PortfolioCharts
+{
+	internal sealed partial class PayoffAnalysisControl : System.Windows.Forms.UserControl
+	{
+		/// <summary>
+		/// Builds the two-dimensional payoff grid for export, with rows from PrimaryInput and
+		/// columns from SecondaryInput. Every failed check or caught exception yields null, so
+		/// callers must handle a missing result.
+		/// </summary>
+		private galdaLio.Analysis.StrategyEvaluatorSimpleGridExportData CreateGridExportData(string m, galdaLio.Strategies.StrategyContext s)
+		{
+			HistogramSettingsView.SetControlText<Control, string>(chartSettings.SubtitleLabel, m, 663, 698);
+			if (s == null)
+			{
+				return null;
+			}
+			if (Simulation.IsStrategyEmpty<StrategyContext>(s, 267, 324))
+			{
+				return null;
+			}
+			if (portfolio == null || portfolio.Expiries == null)
+			{
+				return null;
+			}
+			if (PrimaryInput == null || SecondaryInput == null)
+			{
+				return null;
+			}
+
+			string currencyFormat = string.Empty;
+			var currencyText = Simulation.GetCurrencyText(18, 692730319, m, 3);
+			currencyFormat = StateCodeAttribute.FormatText<object, string>(ImportHelper.DecodeString(840861104, 0, null, typeof(PayoffAnalysisControl)), currencyText as string, 'ɞ', 'ɰ');
+
+			// The latest expiry becomes the preferred one. If the portfolio has no expiries, this
+			// is default(DateTime).
+			DateTime preferredExpiryDateTime = portfolio.Expiries.OrderBy(expiry => expiry).LastOrDefault();
+
+			InputParameterType rowsInputType = InputParameterType.Price;
+			InputParameterType columnsInputType = InputParameterType.Time;
+			try
+			{
+				rowsInputType = HedgeSettingsPanel.GetInputParameterType<OptionEvaluatorInput>(PrimaryInput, 'Ē', 'ĵ');
+				columnsInputType = HedgeSettingsPanel.GetInputParameterType<OptionEvaluatorInput>(SecondaryInput, 'ͺ', '͝');
+				// A grid needs two different dimensions. If both axes pick the same parameter, the
+				// column range would overwrite the row range on the same object.
+				if (rowsInputType == columnsInputType)
+				{
+					return null;
+				}
+				if (!TryEvaluateFirstRange(out double minValue, out double maxValue, out int numSteps))
+				{
+					return null;
+				}
+				if (!TryEvaluateSecondRange(out double secondMinValue, out double secondMaxValue, out int secondNumSteps))
+				{
+					return null;
+				}
+
+				// Each dimension first gets a single-step range at its default value, so any
+				// dimension on neither axis is held at one point. The default for the time range
+				// comes from the normalized current timestamp.
+				DateTime now = PortfolioPanel3.GetTimestamp('Ã', 'Ä');
+				double underlyingDefault = 0d;
+				double volatilityDefault = 0d;
+				double riskFreeDefault = 0d;
+
+				PayoffRange underlyingRange = new PayoffRange();
+				ItemPickerForm.SetDefaultValue<PayoffRange>(underlyingRange, underlyingDefault, 'ε', 'α');
+				PortfolioChartControl.SetPayoffSteps<PayoffRange>(underlyingRange, 1, 89, 94);
+				// The underlying range is a percentage range, so its default of 0 means no change
+				// from the current price rather than a zero price.
+				underlyingRange.IsPercentage = true;
+				// These four ranges are kept in fields and later read back by field name. The
+				// switches below, the payoff call and the export data must all use the same field
+				// for each dimension.
+				payoffRange = underlyingRange;
+
+				PayoffRange timeRange = new PayoffRange();
+				DateTime startDate = JsonNetSerializer.NormalizeDate(ref now, 28, 5);
+				ItemPickerForm.SetDefaultValue<PayoffRange>(timeRange, ctlCommitmentPieChart.GetDateValue(ref startDate, 'π', 896), 'Ļ', 'Ŀ');
+				PortfolioChartControl.SetPayoffSteps<PayoffRange>(timeRange, 1, 56, 63);
+				BaselineRange = timeRange;
+
+				PayoffRange volatilityRange = new PayoffRange();
+				ItemPickerForm.SetDefaultValue<PayoffRange>(volatilityRange, volatilityDefault, '̪', '̮');
+				PortfolioChartControl.SetPayoffSteps<PayoffRange>(volatilityRange, 1, 683, 684);
+				combinedPayoffRange = volatilityRange;
+
+				PayoffRange riskFreeRange = new PayoffRange();
+				ItemPickerForm.SetDefaultValue<PayoffRange>(riskFreeRange, riskFreeDefault, 'ț', 'ȟ');
+				PortfolioChartControl.SetPayoffSteps<PayoffRange>(riskFreeRange, 1, 274, 277);
+				chartSettings.PayoffRange = riskFreeRange;
+
+				// The row range is written into whichever range object matches its dimension. A
+				// type outside the four cases leaves that dimension at one step.
+				switch (rowsInputType)
+				{
+					case InputParameterType.Price:
+						PortfolioChartControl.SetPayoffMinValue<PayoffRange>(payoffRange, minValue, 973, 'υ');
+						ChartPointRangeForm.SetRangeMaximum<PayoffRange>(payoffRange, maxValue, 449, 'Ɛ');
+						PortfolioChartControl.SetPayoffSteps<PayoffRange>(payoffRange, numSteps, 607, 600);
+						break;
+					case InputParameterType.Time:
+						PortfolioChartControl.SetPayoffMinValue<PayoffRange>(BaselineRange, minValue, 711, 'ˏ');
+						ChartPointRangeForm.SetRangeMaximum<PayoffRange>(BaselineRange, maxValue, 350, 'ď');
+						PortfolioChartControl.SetPayoffSteps<PayoffRange>(BaselineRange, numSteps, 235, 236);
+						break;
+					case InputParameterType.Volatility:
+						PortfolioChartControl.SetPayoffMinValue<PayoffRange>(combinedPayoffRange, minValue, 626, 'ɺ');
+						ChartPointRangeForm.SetRangeMaximum<PayoffRange>(combinedPayoffRange, maxValue, 586, 'ț');
+						PortfolioChartControl.SetPayoffSteps<PayoffRange>(combinedPayoffRange, numSteps, 747, 748);
+						break;
+					case InputParameterType.RiskFreeRate:
+						PortfolioChartControl.SetPayoffMinValue<PayoffRange>(chartSettings.PayoffRange, minValue, 506, 'ǲ');
+						ChartPointRangeForm.SetRangeMaximum<PayoffRange>(chartSettings.PayoffRange, maxValue, 1022, 'ί');
+						PortfolioChartControl.SetPayoffSteps<PayoffRange>(chartSettings.PayoffRange, numSteps, 981, 978);
+						break;
+				}
+
+				// The same mapping applies to the columns, using the second range. This is only
+				// sound because the two types were checked to be different.
+				switch (columnsInputType)
+				{
+					case InputParameterType.Price:
+						PortfolioChartControl.SetPayoffMinValue<PayoffRange>(payoffRange, secondMinValue, 143, '\u0087');
+						ChartPointRangeForm.SetRangeMaximum<PayoffRange>(payoffRange, secondMaxValue, 867, '̲');
+						PortfolioChartControl.SetPayoffSteps<PayoffRange>(payoffRange, secondNumSteps, 994, 997);
+						break;
+					case InputParameterType.Time:
+						PortfolioChartControl.SetPayoffMinValue<PayoffRange>(BaselineRange, secondMinValue, 643, 'ʋ');
+						ChartPointRangeForm.SetRangeMaximum<PayoffRange>(BaselineRange, secondMaxValue, 98, '3');
+						PortfolioChartControl.SetPayoffSteps<PayoffRange>(BaselineRange, secondNumSteps, 895, 888);
+						break;
+					case InputParameterType.Volatility:
+						PortfolioChartControl.SetPayoffMinValue<PayoffRange>(combinedPayoffRange, secondMinValue, 1000, 'Ϡ');
+						ChartPointRangeForm.SetRangeMaximum<PayoffRange>(combinedPayoffRange, secondMaxValue, 690, 'ˣ');
+						PortfolioChartControl.SetPayoffSteps<PayoffRange>(combinedPayoffRange, secondNumSteps, 332, 331);
+						break;
+					case InputParameterType.RiskFreeRate:
+						PortfolioChartControl.SetPayoffMinValue<PayoffRange>(chartSettings.PayoffRange, secondMinValue, 110, 'f');
+						ChartPointRangeForm.SetRangeMaximum<PayoffRange>(chartSettings.PayoffRange, secondMaxValue, 73, '\u0018');
+						PortfolioChartControl.SetPayoffSteps<PayoffRange>(chartSettings.PayoffRange, secondNumSteps, 957, 954);
+						break;
+				}
+			}
+			catch (Exception ex)
+			{
+				ctlViewHistoryMesh.LogError<Exception, Logger>(PortfolioRecord.GetLogger('ˉ', 658), ex, '\u0003', 102);
+				return null;
+			}
+
+			StrategyEvaluatorSimpleGridExportData exportData = null;
+			StrategyContext context = null;
+			try
+			{
+				// The payoff is computed on a copy, so the caller's strategy is never changed. The
+				// copy is disposed in the finally block.
+				context = HedgeHistoryPanel.CreateStrategyCopy<CancellationTokenSource, StrategyContext>(s, chartSettings.Cancellation, -1, 189, 232) as StrategyContext;
+				if (context == null)
+				{
+					return null;
+				}
+				if (CastHelper.GetMainUnderlying<StrategyContext>(context, 84, 82) == null)
+				{
+					return null;
+				}
+
+				// A price axis is exported as a fresh input built from the underlying range
+				// actually used for the payoff. Only the percent flag comes from the user's input,
+				// so the export describes the computed grid.
+				PayoffRange underlyingRange = payoffRange;
+				OptionEvaluatorInput rowsInput;
+				OptionEvaluatorInput columnsInput;
+
+				if (rowsInputType == InputParameterType.Price)
+				{
+					OptionEvaluatorInput input = new OptionEvaluatorInput();
+					IxroLio.Portfolio.Properties.Resources.SetInputParameter<OptionEvaluatorInput>(input, InputParameterType.Price, 313, 315);
+					IxroLio.Portfolio.Resources.Import.SetIsPercent<OptionEvaluatorInput>(input, MarkerAttribute.ReadIsPercent<OptionEvaluatorInput>(PrimaryInput, 'å', 243), 616, 637);
+					PortfolioPanel.SetMinimum<OptionEvaluatorInput>(input, CtlAnalysis.GetMinValue<PayoffRange>(underlyingRange, '\u009E', 'Ì'), '\u0017', 120);
+					PayoffSettingsPanel.SetMaximum<OptionEvaluatorInput>(input, SuspendedStrategyPair.GetMaxPayoff<PayoffRange>(underlyingRange, 403, 'Ƃ'), 103, '\u001B');
+					input.Step = underlyingRange.Step;
+					rowsInput = input;
+				}
+				else
+				{
+					// Axes other than price are exported with the user's input object as it is.
+					rowsInput = PrimaryInput;
+				}
+
+				if (columnsInputType == InputParameterType.Price)
+				{
+					columnsInput = new OptionEvaluatorInput
+					{
+						InputParameter = InputParameterType.Price,
+						IsPercent = SecondaryInput.IsPercent,
+						Minimum = underlyingRange.MinValue,
+						Maximum = underlyingRange.MaxValue,
+						Step = underlyingRange.Step
+					};
+				}
+				else
+				{
+					columnsInput = SecondaryInput;
+				}
+
+				double underlyingPrice = context.UserDefinedMainUnderlying.GetProfitLossPrice(ProfitLossPrice.Last);
+				// This fifth dimension is pinned to one point at zero, so it does not add a grid
+				// axis.
+				PayoffRange emptyRange = new PayoffRange
+				{
+					DefaultValue = 0d,
+					MaxValue = 0d,
+					MinValue = 0d,
+					NumSteps = 1
+				};
+
+				// The argument order is underlying, time, volatility, then rate. Swapping any of
+				// them would feed one dimension's values into another.
+				var points = context.GetParametricPayoff(underlyingRange, BaselineRange, combinedPayoffRange, chartSettings.PayoffRange, emptyRange, null, null, true);
+				if (points == null)
+				{
+					return null;
+				}
+
+				exportData = new StrategyEvaluatorSimpleGridExportData
+				{
+					CalculatedPoints = points,
+					CalculatedColumnsInput = columnsInput,
+					CalculatedRowsInput = rowsInput,
+					CurrencyFormat = currencyFormat,
+					PreferredExpiryDateTime = preferredExpiryDateTime,
+					UnderlyingRange = underlyingRange,
+					TimeRange = BaselineRange,
+					VolatilityRange = combinedPayoffRange,
+					RiskFreeRange = chartSettings.PayoffRange,
+					SelectedOutputsOrdered = measureTypes,
+					MontecarloMaxRiskChange = context.MontecarloMaxRiskChange,
+					MontecarloMaxProfitChange = context.MontecarloMaxProfitChange,
+					DisplayMontecarloChange = false,
+					IsFX = context.IsFXStrategy,
+					UnderlyingName = context.UserDefinedMainUnderlying.Name,
+					UnderlyingCurrentPrice = underlyingPrice
+				};
+			}
+			catch (Exception ex)
+			{
+				// Unlike the setup block, this catch does not return explicitly. exportData is
+				// still null if the failure came before it was assigned, so null is returned.
+				Logger.Iceberg.Error(ex);
+			}
+			finally
+			{
+				// Runs on every return path, including the early null returns after the copy was
+				// made.
+				context?.Dispose();
+			}
+			return exportData;
+		}
+	}
+}

@@ -1,0 +1,57 @@
+namespace PortfolioCharts
+{
+    internal sealed partial class PortfolioChartControl : IxroLio.UI.AbstractPartControl
+    {
+        private sealed partial class PriceOffsets
+        {
+            public PriceOffsets()
+            {
+            }
+
+            internal double ApplyBaseOffset(string m, double as1)
+            {
+                return as1 + BaseOffset;
+            }
+
+            internal double AddAdjustedOffset(string m, double as1)
+            {
+                return as1 + AdjustedOffset;
+            }
+
+            internal double AddAdjustedValue(string m, double as1)
+            {
+                return as1 + AdjustedOffset;
+            }
+        }
+
+        private sealed class RateState
+        {
+            public double Rate;
+
+            public RateState()
+            {
+            }
+
+            internal double ApplyRate(string m, double as1)
+            {
+                return as1 + Rate;
+            }
+        }
+
+        private sealed class AmountState
+        {
+            public double Amount;
+
+            public AmountState()
+            {
+            }
+
+            internal double ComputeTotal(string m, double as1)
+            {
+                double num = as1;
+                double num2 = Amount;
+                return num + num2;
+            }
+        }
+    }
+}

@@ -1,0 +1,239 @@
+using System;
+using IxroLio.Search.Engine.User;
+using IxroLio.UI;
+using IxroLio.Search.KPI;
+using IxroLio.Search.KPI.Models;
+using IxroLio.Utils.Monitoring;
+using zalneBex;
+using System.Threading.Tasks;
+using System.Dynamic;
+using System.Linq;
+using SymbolManagerConnector2;
+using IxroLio.Search.Engine.Portfolio;
+using IxroLio.Search.Database.Models;
+using IxroLio.Search.Engine.ExpiryDates;
+using IxroLio.Search.Engine.Result;
+using IxroLio.Search.Engine.Level1;
+using IxroLio.Search.Engine.OptionModels;
+using IxroLio.Utils.Reporting;
+using calneVo;
+using beeTheoreticals;
+using DataFeed;
+using galdaLio;
+using galdaLio.Options;
+using galdaLio.Underlyings;
+using elbeRen;
+using beeUserFunctionManager;
+using galdaLio.Events;
+using static System.Runtime.CompilerServices.RuntimeHelpers;
+using System.Collections.Generic;
+using System.Collections.Concurrent;
+using renlaVel;
+using beeHistoricalData;
+using EasyScript;
+using System.Threading;
+using IxroLioUI;
+using System.Windows;
+using System.Data;
+using System.Data.SQLite;
+using System.IO.Compression;
+using OpenInterestHandle;
+using IxroLio.UI.Utils.Timers;
+using IxroLio.Utils.Scripting;
+using IxroLio.UI.Utils.Charts;
+
+#pragma warning disable 1591
+
+namespace IxroLio.Search.Engine
+{
+    public partial class SearchEngine : IDisposable
+    {
+        protected virtual bool WaitForFuturesPrices( IDataFeed df, IList<SymbolSelection> symbols, ref List<SymbolSelection> invalidFutures )
+        {
+            try
+            {
+                if ( df == null ) return false;
+                if ( symbols == null ) return false;
+
+                // no futures to wait for
+                if ( symbols.Count < 1 ) return true;
+
+                int start = SearchResultsUserDefinedLimits.ႣႥ( 980, 998 );
+                while ( true )
+                {
+                    bool allValid = true;
+                    foreach ( var s in symbols )
+                    {
+                        var price = SearchResultStrategyInfo.ႠႥ<SymbolSelection>( s, 195, '\u008B' );
+                        // A symbol whose price is not a Tick counts as invalid and ends the pass
+                        // early, since one bad symbol is enough to keep waiting.
+                        allValid &= price is Tick;
+                        if ( !allValid )
+                            break;
+                        double d = SearchStrategyAdminParameters.ႰႣ<Tick>( (Tick)price, 577, 579 );
+                        allValid &= SearchResultsUserDefinedLimits.ႣႳ( d, 980, 921 );
+                        if ( !allValid )
+                            break;
+                    }
+                    if ( allValid )
+                        break;
+                    // Gives up once more than 10000 elapsed units (about ten seconds) have passed
+                    // since start; the symbols still lacking a valid price are then collected
+                    // rather than waiting forever.
+                    if ( SearchResultsUserDefinedLimits.ႣႥ( 30, 44 ) - start > 10000 ) // 10 sec
+                    {
+                        // The caller may pass null; the list is created only when the timeout is
+                        // hit, so it stays null when every price became valid in time.
+                        if ( invalidFutures == null ) invalidFutures = new List<SymbolSelection>();
+
+                        foreach ( var s in symbols )
+                        {
+                            var price = SearchResultStrategyInfo.ႠႥ<SymbolSelection>( s, 841, '́' );
+                            if ( !(price is Tick) )
+                                invalidFutures.Add( s );
+                            else if ( !SearchResultsUserDefinedLimits.ႣႳ( SearchStrategyAdminParameters.ႰႣ<Tick>( (Tick)price, 751, 749 ), 251, 182 ) )
+                                invalidFutures.Add( s );
+                        }
+
+                        // Even after the timeout the method returns true; callers learn of stale
+                        // futures only through invalidFutures, not through the return value.
+                        break;
+                    }
+                    // Polls every 200 ms and blocks the calling thread, so this must not run on a
+                    // UI thread.
+                    System.Threading.Thread.Sleep( 200 );
+                }
+                return true;
+            }
+            catch ( Exception exc )
+            {
+                Logger.Iceberg.Error( exc );
+
+                // Any exception is logged and reported as false, the same result as a null feed or
+                // null symbol list.
+                return false;
+            }
+        }
+
+        protected virtual void SaveChainToDB( Underlying underlying )
+        {
+            if ( underlying == null ) return;
+            if ( db == null ) return;
+            // Nothing is saved unless the connection is already open; the method never opens it
+            // itself.
+            if ( db.State != ConnectionState.Open ) return;
+
+            if ( SearchEnginePreview.ႨႰ<Underlying>( underlying, 'Ú', '\u009E' ) == null )
+                return;
+
+            SQLiteTransaction sqlTran = db.BeginTransaction();
+            try
+            {
+                // Old rows for this underlying are deleted inside the same transaction as the
+                // inserts, so a failure or timeout leaves the previous rows in place.
+                using ( SQLiteCommand command = new SQLiteCommand( "DELETE FROM usindices WHERE underlyingSymbol = @Symbol", db ) )
+                {
+                    SQLiteParameterCollection paramCollection = command.Parameters;
+                    var p = new SQLiteParameter( "@Symbol" );
+                    p.DbType = System.Data.DbType.String;
+                    p.Value = SearchResultLeg.Ⴜ<SymbolSelection>( Extensions.Ⴍ<Security>( underlying, 168, '\u008D' ), 677, 689 );
+                    paramCollection.Add( p );
+
+                    command.ExecuteNonQuery();
+                }
+
+                // The chain is copied to a list first so Parallel.ForEach iterates a snapshot
+                // rather than the live chain.
+                List<OptionChainElement> chain = underlying.OptionsChain.GetElementsAsList(); // copy of the list so no locks needed later
+
+                DateTime cx = DateTime.Now;
+                Parallel.ForEach( chain, ochain =>
+                {
+                    // Each element checks the elapsed time since the start of the save; after 300
+                    // seconds it throws, Parallel.ForEach surfaces this as an AggregateException,
+                    // and the catch below rolls back all rows, including the delete.
+                    if ( ( DateTime.Now - cx ).Duration() > TimeSpan.FromSeconds( 300 ) )
+                    {
+                        throw new TimeoutException( $"{SearchResultLeg.Ⴜ<SymbolSelection>( Extensions.Ⴍ<Security>( underlying, 168, '\u008D' ), 677, 689 )}: RefreshUSIndices: save timeout" );
+                    }
+                    // For every chain element, each USStockIndex is paired with every Security
+                    // among the tradables, so the row count is elements × indices × securities.
+                    foreach ( var us in underlying.Tradables )
+                    {
+                        if ( !( us is USStockIndex ) )
+                            continue;
+
+                        var usIndex = us as USStockIndex;
+                        foreach ( SymbolSelection ut in underlying.Tradables )
+                        {
+                            if ( !( ut is Security ) )
+                                continue;
+
+                            double alpha, beta, r2, coeff;
+
+                            double MAPE = OptionModelAdmin.Ⴜ<USStockIndex, OptionChainElement>( usIndex, ochain,
+                                out alpha, out beta, out r2, out coeff, SearchResultLeg.Ⴜ<SymbolSelection>( Extensions.Ⴍ<Security>( underlying, 168, '\u008D' ), 677, 689 ), underlying.ႼႥ<Security>( '͗', 813 ), MetricType.MetricTypeMAPE, PriceType.TickPrice, 800, (int)PriceOptionThreshold.ThresholdAsk );
+
+                            // The same fit is run twice, once for MAPE and once for MAE; alpha,
+                            // beta, r2 and coeff are overwritten by the second call and not
+                            // stored.
+                            double MAE = OptionModelAdmin.Ⴜ<USStockIndex, OptionChainElement>( usIndex, ochain,
+                                out alpha, out beta, out r2, out coeff, SearchResultLeg.Ⴜ<SymbolSelection>( Extensions.Ⴍ<Security>( underlying, 168, '\u008D' ), 677, 689 ), underlying.ႼႥ<Security>( '͗', 813 ), MetricType.MetricTypeMAE, PriceType.TickPrice, 800, (int)PriceOptionThreshold.ThresholdAsk );
+
+                            String sql = @"insert into 
+                                usindices(underlyingSymbol,indexSymbol,tickerSymbol,MAPE,MAE) 
+                                values(@underlyingSymbol, @indexSymbol, @tickerSymbol, @MAPE,@MAE);";
+
+                            // Commands are created on the shared connection from several parallel
+                            // workers; they join the open transaction because it is bound to this
+                            // connection.
+                            using ( SQLiteCommand command = new SQLiteCommand( sql, db ) )
+                            {
+                                SQLiteParameterCollection paramCollection = command.Parameters;
+
+                                var p0 = new SQLiteParameter( "@underlyingSymbol" );
+                                p0.DbType = System.Data.DbType.String;
+                                p0.Value = SearchResultLeg.Ⴜ<SymbolSelection>( Extensions.Ⴍ<Security>( underlying, 168, '\u008D' ), 677, 689 );
+                                paramCollection.Add( p0 );
+
+                                var p1 = new SQLiteParameter( "@indexSymbol" );
+                                p1.DbType = System.Data.DbType.String;
+                                p1.Value = SearchResultLeg.Ⴜ<SymbolSelection>( Extensions.Ⴍ<Security>( usIndex, 168, '\u008D' ), 677, 689 );
+                                paramCollection.Add( p1 );
+
+                                var p2 = new SQLiteParameter( "@tickerSymbol" );
+                                p2.DbType = System.Data.DbType.String;
+                                p2.Value = SearchResultLeg.Ⴜ<SymbolSelection>( Extensions.Ⴍ<Security>( (Security)ut, 168, '\u008D' ), 677, 689 );
+                                paramCollection.Add( p2 );
+
+                                var p3 = new SQLiteParameter( "@MAPE" );
+                                p3.DbType = System.Data.DbType.Double;
+                                p3.Value = MAPE;
+                                paramCollection.Add( p3 );
+
+                                var p4 = new SQLiteParameter( "@MAE" );
+                                p4.DbType = System.Data.DbType.Double;
+                                p4.Value = MAE;
+                                paramCollection.Add( p4 );
+
+                                command.ExecuteNonQuery();
+                            }
+                        }
+                    }
+                } );
+
+                // Commit only runs after every parallel insert has finished, so either all rows
+                // for the underlying are replaced or none are.
+                sqlTran.Commit();
+            }
+            catch ( Exception e )
+            {
+                // Rollback undoes both the delete and any inserts, and the exception is only
+                // logged, so callers cannot tell the save failed.
+                sqlTran.Rollback();
+                Logger.Iceberg.Error( e );
+            }
+        }
+
+    }
+}

@@ -1,0 +1,40 @@
+using calneVo;
+using galdaLio.Searching;
+using galdaLio.Securities;
+using IxroLio.Search.Engine.AutoBrief2;
+
+namespace IxroLio.Search.Engine
+{
+	public static partial class SerializationSupport
+	{
+		#region SearchStrategyAdminParameters
+
+		/// <summary>
+		/// A null value is written as a single true flag with no further data.
+		/// </summary>
+		public static void Write(this System.IO.BinaryWriter bw, SearchStrategyAdminParameters t)
+		{
+			if (bw == null) return;
+			if (t == null)
+			{
+				bw.Write(true);
+				return;
+			}
+			bw.Write(false);
+			t.Write(bw);
+		}
+
+		/// <summary>
+		/// The flag must match what Write stored, or every following field in the stream is
+		/// misread.
+		/// </summary>
+		public static SearchStrategyAdminParameters ReadSearchStrategyAdminParameters(this System.IO.BinaryReader br)
+		{
+			if (br == null) return null;
+			return br.ReadBoolean() ? null : new SearchStrategyAdminParameters(br);
+		}
+
+		#endregion SearchStrategyAdminParameters
+	}
+
+}

@@ -1,0 +1,149 @@
+using DevComponents.AdvTree;
+using DevComponents.Editors.DateTimeAdv;
+using DevComponents.DotNetBar;
+using DevComponents.DotNetBar.Controls;
+using DevComponents.DotNetBar.SuperGrid;
+using DevComponents.DotNetBar.SuperGrid.Style;
+using DevComponents.DotNetBar.Metro;
+using IxroLio.Search.Engine;
+using IxroLio.Search.UI.DesignControls;
+using IxroLio.Search.UI.SimpleDesign;
+using IxroLio.Search.UI.Controls;
+using renlaVel;
+using beeSettings;
+using galdaLio;
+using DataFeed;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.Linq.Expressions;
+using System.IO;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+using System.Security.Cryptography;
+using System.Security.Policy;
+using System.Web;
+
+namespace IxroLio.Search.UI.DesignControls
+{
+    public partial class CtlUnderlyingList : UserControl
+    {
+        /// <summary>
+        /// Only the second back color is returned; both keys are ignored.
+        /// </summary>
+        internal static DevComponents.DotNetBar.ColorEx FetchBackColor<T0>(T0 style, short key1, short key2) where T0 : DevComponents.DotNetBar.ItemStyle
+        {
+            return style.BackColor2;
+        }
+
+        internal static DevComponents.DotNetBar.ElementStyle FetchTextBoxBorder<T0>(T0 textBox, short key1, char key2) where T0 : DevComponents.DotNetBar.Controls.TextBoxX
+        {
+            return textBox.Border;
+        }
+
+        /// <summary>
+        /// Returns Color.Transparent whatever the keys are.
+        /// </summary>
+        internal static System.Drawing.Color ResolveTransparentColor(short key1, short key2)
+        {
+            return System.Drawing.Color.Transparent;
+        }
+
+        internal static void ApplyBorderWidths<T0>(T0 style, int width, int key1, char key2) where T0 : DevComponents.DotNetBar.ElementStyle
+        {
+            // The selector is key2 XOR key1 minus 84: 0 sets only the left border width, 1 sets
+            // only the top width, and any other result leaves the style unchanged. For example,
+            // key1 = 0 with key2 = 'U' (85) gives 1 and sets the top width.
+            switch ((key2 ^ key1) - 84)
+            {
+                case 0:
+                    style.BorderLeftWidth = width;
+                    break;
+                case 1:
+                    style.BorderTopWidth = width;
+                    break;
+            }
+        }
+
+        internal static void ApplyCalendarDimensions<T0>(T0 calendar, System.Drawing.Size dimensions, int key1, short key2) where T0 : DevComponents.Editors.DateTimeAdv.MonthCalendarItem
+        {
+            calendar.CalendarDimensions = dimensions;
+        }
+
+        internal static void ApplyButtonOptions<T0>(T0 button, bool autoExpandOnClick, short key1, short key2) where T0 : DevComponents.DotNetBar.ButtonX
+        {
+            button.AutoExpandOnClick = autoExpandOnClick;
+        }
+
+        internal static bool SaveAutoBriefs(int key1, int key2)
+        {
+            // The result of the collection's Save is passed back unchanged; the keys play no part.
+            return IxroLio.Search.Engine.AutoBrief.AutoBriefCollection.Save();
+        }
+
+        internal static void ApplySplitterStyle<T0>(T0 splitter, DevComponents.DotNetBar.eSplitterStyle style, int key1, short key2) where T0 : DevComponents.DotNetBar.ExpandableSplitter
+        {
+            splitter.Style = style;
+        }
+
+        internal static double GetEffectiveQuantity<T0>(T0 leg, short key1, int key2) where T0 : IxroLio.Search.Engine.SearchResultLeg
+        {
+            return leg.EffectiveQuantity;
+        }
+
+        internal static bool CompareAsStrings<T0, T1>(T1 left, T0 right, short key1, char key2) where T0 : class where T1 : class
+        {
+            // The selector is key1 XOR key2 minus 66: a result of 0 returns true when the two
+            // values differ as strings, 1 returns true when they match, and any other result
+            // returns true without comparing. Both arguments are cast to string, so a non-string
+            // reference throws InvalidCastException; null casts through and compares by string
+            // equality, so two nulls are equal.
+            switch ((key1 ^ key2) - 66)
+            {
+                case 0:
+                    return (string)(object)left != (string)(object)right;
+                case 1:
+                    return (string)(object)left == (string)(object)right;
+                default:
+                    return true;
+            }
+        }
+
+        /// <summary>
+        /// Reads from the reader's current position, so the stream must already be positioned at
+        /// the dividend data; the reader stays open and is owned by the caller.
+        /// </summary>
+        internal static renlaVel.Dividends LoadDividends<T0>(T0 reader, char key1, short key2) where T0 : System.IO.BinaryReader
+        {
+            return renlaVel.SerializationSupport.ReadDividends(reader);
+        }
+
+        internal static string GetSymbolIdentifier<T0>(T0 selection, short key1, char key2) where T0 : DataFeed.SymbolSelection
+        {
+            return selection.Identifier;
+        }
+
+        internal static void ApplyListViewCheckBoxes<T0>(T0 listView, bool checkBoxes, char key1, int key2) where T0 : System.Windows.Forms.ListView
+        {
+            listView.CheckBoxes = checkBoxes;
+        }
+
+        /// <summary>
+        /// Takes the point as given, without converting coordinates, so callers pass it in the
+        /// space GetTabFromPoint expects.
+        /// </summary>
+        internal static DevComponents.DotNetBar.SuperTabItem GetTabAtPoint<T0>(T0 tabControl, System.Drawing.Point point, short key1, short key2) where T0 : DevComponents.DotNetBar.SuperTabControl
+        {
+            return tabControl.GetTabFromPoint(point);
+        }
+
+        internal static System.Windows.Forms.DataVisualization.Charting.ChartAreaCollection GetChartAreas<T0>(T0 chart, int key1, int key2) where T0 : System.Windows.Forms.DataVisualization.Charting.Chart
+        {
+            return chart.ChartAreas;
+        }
+
+        internal static void ApplyLabelForeColor<T0>(T0 labelStyle, System.Drawing.Color color, short key1, int key2) where T0 : System.Windows.Forms.DataVisualization.Charting.LabelStyle
+        {
+            labelStyle.ForeColor = color;
+        }
+    }
+}

@@ -1,0 +1,430 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace StrategyPanels
+{
+    internal sealed partial class StrategySettingsPanel2 : UserControl
+    {
+        /// <summary>
+        /// Builds the panel's controls; localized texts, names and tooltips come from resources.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.SettingsControls.components = new System.ComponentModel.Container();
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(StrategySettingsPanel2));
+            this.SettingsControls.mainLayout = new beeUI.beeTableLayoutPanel();
+            this.SettingsControls.noteLabel = new System.Windows.Forms.Label();
+            this.SecondaryCheckBox = new DevComponents.DotNetBar.Controls.CheckBoxX();
+            this.titleLabel = new System.Windows.Forms.Label();
+            this.statusLabel = new System.Windows.Forms.Label();
+            this.SettingsControls.titleTextBox = new DevComponents.DotNetBar.Controls.TextBoxX();
+            this.expiryLabel = new System.Windows.Forms.Label();
+            this.SessionCombo = new DevComponents.DotNetBar.Controls.ComboBoxEx();
+            this.currencyLabel = new System.Windows.Forms.Label();
+            this.currencyEnabledCheck = new DevComponents.DotNetBar.Controls.CheckBoxX();
+            this.SettingsControls.valueLabel = new System.Windows.Forms.Label();
+            this.SettingsControls.valueInput = new DevComponents.Editors.IntegerInput();
+            this.OptionCheckBox = new DevComponents.DotNetBar.Controls.CheckBoxX();
+            this.SettingsControls.optionLabel = new System.Windows.Forms.Label();
+            this.SettingsControls.optionCheck = new DevComponents.DotNetBar.Controls.CheckBoxX();
+            this.SettingsControls.settingLabel = new System.Windows.Forms.Label();
+            this.SettingsControls.settingCheck = new DevComponents.DotNetBar.Controls.CheckBoxX();
+            this.ColorButton = new DevComponents.DotNetBar.ColorPickerButton();
+            this.SettingsControls.chainLabel = new System.Windows.Forms.Label();
+            this.ChainCombo = new DevComponents.DotNetBar.Controls.ComboBoxEx();
+            this.StatusLabel = new System.Windows.Forms.Label();
+            this.SettingsControls.statusCheck = new DevComponents.DotNetBar.Controls.CheckBoxX();
+            this.SettingsControls.modeLabel = new System.Windows.Forms.Label();
+            this.SettingsControls.modeCombo = new DevComponents.DotNetBar.Controls.ComboBoxEx();
+            this.dateLabel = new System.Windows.Forms.Label();
+            this.SettingsControls.dateLayout = new beeUI.beeTableLayoutPanel();
+            this.SettingsControls.fromDateInput = new DevComponents.Editors.DateTimeAdv.DateTimeInput();
+            this.dateInput = new DevComponents.Editors.DateTimeAdv.DateTimeInput();
+            this.timeLabel = new System.Windows.Forms.Label();
+            this.ChainViewCombo = new DevComponents.DotNetBar.Controls.ComboBoxEx();
+            this.orderLabel = new System.Windows.Forms.Label();
+            this.AccentColorButton = new DevComponents.DotNetBar.ColorPickerButton();
+            this.ContentPanel = new DevComponents.DotNetBar.PanelEx();
+            this.SettingsControls.styleManager = new DevComponents.DotNetBar.StyleManagerAmbient(this.SettingsControls.components);
+            this.HelpToolTip = new System.Windows.Forms.ToolTip(this.SettingsControls.components);
+            IxroLio.Strategy.Controls.Basket.ctlBasket.PrepareControl<System.Windows.Forms.Control>(this.SettingsControls.mainLayout, 689, 652);
+            ((System.ComponentModel.ISupportInitialize)(this.SettingsControls.valueInput)).BeginInit();
+            IxroLio.Strategy.Controls.Basket.ctlBasket.PrepareControl<System.Windows.Forms.Control>(this.SettingsControls.dateLayout, 911, 946);
+            ((System.ComponentModel.ISupportInitialize)(this.SettingsControls.fromDateInput)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dateInput)).BeginInit();
+            IxroLio.Strategy.Controls.Basket.ctlBasket.PrepareControl<System.Windows.Forms.Control>(this.ContentPanel, 324, 377);
+            IxroLio.Strategy.Controls.Basket.ctlBasket.PrepareControl<System.Windows.Forms.Control>(this, 734, 736);
+            // 
+            // mainLayout
+            // 
+            StrategyPanel.ApplyControlColors<System.Windows.Forms.Control>(this.SettingsControls.mainLayout, FuturesOptionsWarningForm.PickStatusColor('ɥ', 628), 804, 855);
+            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.mainLayout, StrategySettingsForm.DecodeString(4, 0, 274859925), 'ˉ', 646);
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, 'Η', 949), this.SettingsControls.noteLabel, 1, 10, 230, 'ñ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, 'Χ', 901), this.SecondaryCheckBox, 2, 10, 723, '˄');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, '̋', 809), this.titleLabel, 1, 1, 679, 'ʰ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, 'Ϣ', 960), this.statusLabel, 1, 2, 696, 'ʯ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, '\u0380', 930), this.SettingsControls.titleTextBox, 2, 1, 1009, 'Ϧ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, 'ű', 339), this.expiryLabel, 1, 4, 245, 'â');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, 'Ě', 312), this.SessionCombo, 2, 4, 136, '\u009F');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, 'ɘ', 634), this.currencyLabel, 1, 11, 358, 'ű');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, '˘', 762), this.currencyEnabledCheck, 2, 11, 438, 'ơ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, 'Ł', 355), this.SettingsControls.valueLabel, 1, 5, 476, 'ǋ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, 'ģ', 257), this.SettingsControls.valueInput, 3, 5, 808, '̿');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, 'Ɯ', 446), this.OptionCheckBox, 2, 5, 964, 'ϓ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, 'ˋ', 745), this.SettingsControls.optionLabel, 0, 9, 242, 'å');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, '\u008D', 175), this.SettingsControls.optionCheck, 2, 9, 595, 'Ʉ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, '5', 23), this.SettingsControls.settingLabel, 0, 7, 561, 'Ȧ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, 'ɂ', 608), this.SettingsControls.settingCheck, 2, 7, 304, 'ħ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, 'Β', 944), this.ColorButton, 2, 2, 96, 'w');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, 'Ư', 397), this.SettingsControls.chainLabel, 1, 8, 899, 'Δ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, '7', 21), this.ChainCombo, 2, 8, 746, '˽');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, '˿', 733), this.StatusLabel, 1, 6, 1002, 'Ͻ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, '°', 146), this.SettingsControls.statusCheck, 2, 6, 62, ')');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, '\u001B', 57), this.SettingsControls.modeLabel, 1, 12, 776, '̟');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, 'ϼ', 990), this.SettingsControls.modeCombo, 2, 12, 598, 'Ɂ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, '\u0007', 37), this.dateLabel, 1, 13, 681, 'ʾ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, '\u0014', 54), this.SettingsControls.dateLayout, 2, 13, 522, 'ȝ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, 'ɨ', 586), this.timeLabel, 1, 14, 298, 'Ľ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, 'Ĳ', 272), this.ChainViewCombo, 2, 14, 411, 'ƌ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, 'Ƨ', 389), this.orderLabel, 1, 3, 97, 'v');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.mainLayout, '̐', 818), this.AccentColorButton, 2, 3, 933, 'β');
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.mainLayout, StrategySettingsForm.DecodeString(2, 6, 274859923), 992, 'ϛ');
+            // 
+            // noteLabel
+            // 
+            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.noteLabel, PriceFilterDialog.DecodeString(null, 652987668, 5, 10), 'Ȍ', 579);
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.noteLabel, PriceFilterDialog.DecodeString(null, 652987664, 1, 5), 570, 'ȁ');
+            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.SettingsControls.noteLabel, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, StrategySettingsForm.DecodeString(14, 5, 274859059), 344, 'Ż'), 663, 647);
+            // 
+            // SecondaryCheckBox
+            // 
+            PriceFilterDialog.SetCornerType<DevComponents.DotNetBar.ElementStyle>(IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.GetItemBackgroundStyle<DevComponents.DotNetBar.BaseItemControl>(this.SecondaryCheckBox, 316, 380), DevComponents.DotNetBar.eCornerType.Square, 'Ǣ', 389);
+            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.mainLayout, this.SecondaryCheckBox, 2, 91, ',');
+            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SecondaryCheckBox, StrategySettingsForm.DecodeString(10, 2, 274859223), 'ž', 305);
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SecondaryCheckBox, StrategySettingsForm.DecodeString(13, 6, 274859219), 250, 'Á');
+            IxroLio.Strategy.Controls.Equity.ctlEquityChart.SetBaseItemStyle<DevComponents.DotNetBar.BaseItemControl>(this.SecondaryCheckBox, DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 813, 786);
+            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.SecondaryCheckBox, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997734407, 14L, 6, 3), 709, '˦'), 347, 331);
+            // 
+            // titleLabel
+            // 
+            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.titleLabel, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997734549, 0L, 11, 4), 'γ', 1020);
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.titleLabel, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997734545, 7L, 2, 0), 760, '˃');
+            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.titleLabel, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, StrategySettingsForm.DecodeString(6, 4, 274859013), 325, 'Ŧ'), 312, 296);
+            // 
+            // statusLabel
+            // 
+            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.statusLabel, PriceFilterDialog.DecodeString(null, 652988233, 4, 3), '\u0098', 215);
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.statusLabel, PriceFilterDialog.DecodeString(null, 652988237, 0, 0), 830, '̅');
+            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.statusLabel, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(3, '\u001C', 9662625), 700, 'ʟ'), 1013, 997);
+            // 
+            // titleTextBox
+            // 
+            SetStyleClass<string, DevComponents.DotNetBar.ElementStyle>(IxroLio.Strategy.Resources.Forms.frmLoadFromPortfolio.GetTextBoxBorderStyle<DevComponents.DotNetBar.Controls.TextBoxX>(this.SettingsControls.titleTextBox, 279, 297), IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(6, 'q', 9662632), 'S', 97);
+            PriceFilterDialog.SetCornerType<DevComponents.DotNetBar.ElementStyle>(IxroLio.Strategy.Resources.Forms.frmLoadFromPortfolio.GetTextBoxBorderStyle<DevComponents.DotNetBar.Controls.TextBoxX>(this.SettingsControls.titleTextBox, 99, 93), DevComponents.DotNetBar.eCornerType.Square, 'ͅ', 802);
+            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.mainLayout, this.SettingsControls.titleTextBox, 2, 238, '\u0099');
+            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.titleTextBox, PriceFilterDialog.DecodeString(null, 652988298, 1, 11), 'ƴ', 507);
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.titleTextBox, PriceFilterDialog.DecodeString(null, 652988291, 8, 13), 812, '̗');
+            StrategyParametersForm.SetPreventEnterBeep<DevComponents.DotNetBar.Controls.TextBoxX>(this.SettingsControls.titleTextBox, true, 194, 'ñ');
+            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.SettingsControls.titleTextBox, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, PriceFilterDialog.DecodeString(null, 652987898, 8, 12), 622, 'ɍ'), 633, 617);
+            // 
+            // expiryLabel
+            // 
+            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.expiryLabel, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997735206, 14L, 0, 7), 'Ϧ', 937);
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.expiryLabel, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997735203, 14L, 4, 2), 104, 'S');
+            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.expiryLabel, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, StrategySettingsForm.DecodeString(13, 2, 274859039), 142, '\u00AD'), 369, 353);
+            // 
+            // SessionCombo
+            // 
+            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.mainLayout, this.SessionCombo, 2, 228, '\u0093');
+            IxroLio.Strategy.Resources.Forms.frmLoadFromPortfolio.SetDisplayMember<string, System.Windows.Forms.ListControl>(this.SessionCombo, StrategySettingsForm.DecodeString(2, 2, 274860003), 'ν', 'ό');
+            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SessionCombo, StrategySettingsForm.DecodeString(11, 8, 274859595), 'ͽ', 818);
+            StrategySummaryControl.SetDrawMode<System.Windows.Forms.ComboBox>(this.SessionCombo, System.Windows.Forms.DrawMode.OwnerDrawFixed, 459, 387);
+            StrategySettingsForm.SetDropDownStyle<System.Windows.Forms.ComboBox>(this.SessionCombo, System.Windows.Forms.ComboBoxStyle.DropDownList, 58, '\u0010');
+            StrategyPanel.ApplyListSettings<System.Windows.Forms.ListControl>(this.SessionCombo, true, 877, 856);
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SessionCombo, StrategySettingsForm.DecodeString(14, 4, 274859591), 166, '\u009D');
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetComboStyle<DevComponents.DotNetBar.Controls.ComboBoxEx>(this.SessionCombo, DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 416, 'Ƥ');
+            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.SessionCombo, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, StrategySettingsPanel.DecodeString(1232473667, 5, typeof(IxroLio.Strategy.Forms.Strategy.FrmStrategiesNotifications.NotificationContext), null), 65, 'b'), 20, 4);
+            // 
+            // currencyLabel
+            // 
+            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.currencyLabel, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997734536, 2L, 3, 5), '̓', 780);
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.currencyLabel, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997734539, 1L, 6, 6), 500, 'Ǐ');
+            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.currencyLabel, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, PriceFilterDialog.DecodeString(null, 652987425, 0, 4), 472, 'ǻ'), 645, 661);
+            // 
+            // currencyEnabledCheck
+            // 
+            PriceFilterDialog.SetCornerType<DevComponents.DotNetBar.ElementStyle>(IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.GetItemBackgroundStyle<DevComponents.DotNetBar.BaseItemControl>(this.currencyEnabledCheck, 184, 248), DevComponents.DotNetBar.eCornerType.Square, '½', 218);
+            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.mainLayout, this.currencyEnabledCheck, 2, 605, 'Ȫ');
+            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.currencyEnabledCheck, StrategySettingsPanel.DecodeString(1232473719, 2, typeof(IxroLio.Strategy.Controls.Views.ctlTrades), null), '̥', 874);
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.currencyEnabledCheck, StrategySettingsPanel.DecodeString(1232473712, 5, typeof(IxroLio.Strategy.Forms.Strategy.FrmStrategiesNotifications.InstanceHolder), null), 538, 'ȡ');
+            IxroLio.Strategy.Controls.Equity.ctlEquityChart.SetBaseItemStyle<DevComponents.DotNetBar.BaseItemControl>(this.currencyEnabledCheck, DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 890, 837);
+            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.currencyEnabledCheck, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, StrategySettingsPanel.DecodeString(1232473717, 5, typeof(IxroLio.Strategy.Properties.Resources), null), 100, 'G'), 261, 277);
+            // 
+            // valueLabel
+            // 
+            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.valueLabel, StrategySettingsForm.DecodeString(0, 3, 274859040), '\u000C', 67);
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.valueLabel, StrategySettingsForm.DecodeString(11, 3, 274859040), 931, 'Θ');
+            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.SettingsControls.valueLabel, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, StrategySettingsForm.DecodeString(13, 1, 274859112), 376, 'ś'), 581, 597);
+            // 
+            // valueInput
+            // 
+            SetStyleClass<string, DevComponents.DotNetBar.ElementStyle>(SecuritySelectionForm.GetBackgroundStyle<DevComponents.Editors.VisualControlBase>(this.SettingsControls.valueInput, 189, 205), IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997734577, 2L, 3, 0), 'ą', 311);
+            PriceFilterDialog.SetCornerType<DevComponents.DotNetBar.ElementStyle>(SecuritySelectionForm.GetBackgroundStyle<DevComponents.Editors.VisualControlBase>(this.SettingsControls.valueInput, 397, 509), DevComponents.DotNetBar.eCornerType.Square, 'ˎ', 681);
+            StrategyParametersForm.SetButtonShortcut<DevComponents.Editors.InputButtonSettings>(BasketStrategyControl.GetButtonSettings<DevComponents.Editors.NumericInputBase>(this.SettingsControls.valueInput, 'm', 'r'), DevComponents.DotNetBar.eShortcut.F2, 392, 464);
+            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.valueInput, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(2, '\u0016', 9664147), 'Ȋ', 581);
+            FuturesOptionsWarningForm.SetIntegerRange<DevComponents.Editors.IntegerInput>(this.SettingsControls.valueInput, 60, 973, 956);
+            FuturesOptionsWarningForm.SetIntegerRange<DevComponents.Editors.IntegerInput>(this.SettingsControls.valueInput, 1, 165, 213);
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.valueInput, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(6, 'æ', 9664151), 980, 'ϯ');
+            PriceFilterDialog.SetNumericFlags<DevComponents.Editors.NumericInputBase>(this.SettingsControls.valueInput, true, 789, 796);
+            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.SettingsControls.valueInput, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, PriceFilterDialog.DecodeString(null, 652987450, 8, 1), 456, 'ǫ'), 937, 953);
+            SecurityBasketControl.SetIntegerValue<DevComponents.Editors.IntegerInput>(this.SettingsControls.valueInput, 1, 244, 204);
+            // 
+            // OptionCheckBox
+            // 
+            PriceFilterDialog.SetCornerType<DevComponents.DotNetBar.ElementStyle>(IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.GetItemBackgroundStyle<DevComponents.DotNetBar.BaseItemControl>(this.OptionCheckBox, 348, 284), DevComponents.DotNetBar.eCornerType.Square, 'ő', 310);
+            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.OptionCheckBox, StrategySettingsPanel.DecodeString(1232473635, 5, typeof(IxroLio.Strategy.Controls.ctlStrategy.SettingsSubmitState), null), 'ϒ', 925);
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.OptionCheckBox, StrategySettingsPanel.DecodeString(1232473632, 6, typeof(IxroLio.Strategy.Controls.Basket.ctlBasket.ColumnId), null), 568, 'ȃ');
+            IxroLio.Strategy.Controls.Equity.ctlEquityChart.SetBaseItemStyle<DevComponents.DotNetBar.BaseItemControl>(this.OptionCheckBox, DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 426, 405);
+            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.OptionCheckBox, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(8, '\u001B', 9662646), 403, 'ư'), 715, 731);
+            AddCheckedChangedHandler<System.EventHandler, DevComponents.DotNetBar.Controls.CheckBoxX>(this.OptionCheckBox, new System.EventHandler(this.HandleCheckBoxChanged), 970, 985);
+            // 
+            // optionLabel
+            // 
+            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.optionLabel, StrategySettingsPanel.DecodeString(1232473690, 7, typeof(IxroLio.Strategy.Controls.ctlStrategy.UnderlyingAlertState), null), 'ļ', 371);
+            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.mainLayout, this.SettingsControls.optionLabel, 2, 56, 'O');
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.optionLabel, StrategySettingsPanel.DecodeString(1232473692, 1, typeof(IxroLio.Strategy.Controls.ctlStrategy.AddUnderlyingState), null), 5, '>');
+            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.SettingsControls.optionLabel, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, StrategySettingsForm.DecodeString(13, 3, 274859111), 529, 'Ȳ'), 359, 375);
+            // 
+            // optionCheck
+            // 
+            PriceFilterDialog.SetCornerType<DevComponents.DotNetBar.ElementStyle>(IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.GetItemBackgroundStyle<DevComponents.DotNetBar.BaseItemControl>(this.SettingsControls.optionCheck, 361, 297), DevComponents.DotNetBar.eCornerType.Square, 'ϩ', 910);
+            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.mainLayout, this.SettingsControls.optionCheck, 2, 781, 'ͺ');
+            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.optionCheck, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(6, '\n', 9662712), 'ϕ', 922);
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.optionCheck, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(1, '¢', 9662719), 28, '\'');
+            IxroLio.Strategy.Controls.Equity.ctlEquityChart.SetBaseItemStyle<DevComponents.DotNetBar.BaseItemControl>(this.SettingsControls.optionCheck, DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 501, 458);
+            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.SettingsControls.optionCheck, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, PriceFilterDialog.DecodeString(null, 652987398, 1, 4), 659, 'ʰ'), 870, 886);
+            // 
+            // settingLabel
+            // 
+            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.settingLabel, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997735373, 12L, 14, 1), '\\', 19);
+            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.mainLayout, this.SettingsControls.settingLabel, 2, 462, 'ƹ');
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.settingLabel, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997735374, 11L, 11, 2), 924, 'Χ');
+            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.SettingsControls.settingLabel, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(6, '$', 9662541), 280, 'Ļ'), 905, 921);
+            // 
+            // settingCheck
+            // 
+            PriceFilterDialog.SetCornerType<DevComponents.DotNetBar.ElementStyle>(IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.GetItemBackgroundStyle<DevComponents.DotNetBar.BaseItemControl>(this.SettingsControls.settingCheck, 533, 597), DevComponents.DotNetBar.eCornerType.Square, '˟', 696);
+            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.mainLayout, this.SettingsControls.settingCheck, 2, 37, 'R');
+            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.settingCheck, PriceFilterDialog.DecodeString(null, 652987856, 4, 15), '¥', 234);
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.settingCheck, PriceFilterDialog.DecodeString(null, 652987868, 8, 10), 815, '̔');
+            IxroLio.Strategy.Controls.Equity.ctlEquityChart.SetBaseItemStyle<DevComponents.DotNetBar.BaseItemControl>(this.SettingsControls.settingCheck, DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 320, 383);
+            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.SettingsControls.settingCheck, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997734452, 8L, 1, 3), 596, 'ɷ'), 593, 577);
+            // 
+            // ColorButton
+            // 
+            SecuritySelectionForm.SetAccessibleRole<System.Windows.Forms.Control>(this.ColorButton, System.Windows.Forms.AccessibleRole.PushButton, '̫', 793);
+            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.ColorButton, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(1, '\u009E', 9664078), '\u0381', 974);
+            StrategySettingsPanel3.SetButtonImage<DevComponents.DotNetBar.ButtonX, System.Drawing.Image>(this.ColorButton, (System.Drawing.Image)ExposureGridControl.GetResourceObject<string, System.Resources.ResourceManager>(resources, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997734443, 14L, 4, 1), 'Ϧ', 926), 'ϱ', '϶');
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.ColorButton, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(5, '\u0002', 9664074), 243, 'È');
+            StrategyPanel.SetSelectedColorRect<DevComponents.DotNetBar.ColorPickerButton>(this.ColorButton, new System.Drawing.Rectangle(2, 2, 12, 12), 788, '̖');
+            IxroLio.Strategy.Controls.Equity.ctlEquityChart.SetPopupStyle<DevComponents.DotNetBar.PopupItemControl>(this.ColorButton, DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 'ǎ', 510);
+            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.ColorButton, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, StrategySettingsForm.DecodeString(6, 4, 274859123), 924, 'ο'), 724, 708);
+            // 
+            // chainLabel
+            // 
+            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.chainLabel, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997735191, 0L, 11, 2), 'ɉ', 518);
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.chainLabel, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997735189, 4L, 2, 0), 91, '`');
+            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.SettingsControls.chainLabel, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, PriceFilterDialog.DecodeString(null, 652987416, 0, 9), 277, 'Ķ'), 189, 173);
+            // 
+            // ChainCombo
+            // 
+            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.mainLayout, this.ChainCombo, 2, 399, 'Ǹ');
+            IxroLio.Strategy.Resources.Forms.frmLoadFromPortfolio.SetDisplayMember<string, System.Windows.Forms.ListControl>(this.ChainCombo, StrategySettingsForm.DecodeString(7, 8, 274860009), 'ϸ', 'Ή');
+            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.ChainCombo, StrategySettingsPanel.DecodeString(1232473697, 6, typeof(IxroLio.Strategy.Forms.Strategy.FrmStrategiesNotifications.NotificationContext), null), '̑', 862);
+            StrategySummaryControl.SetDrawMode<System.Windows.Forms.ComboBox>(this.ChainCombo, System.Windows.Forms.DrawMode.OwnerDrawFixed, 831, 887);
+            StrategySettingsForm.SetDropDownStyle<System.Windows.Forms.ComboBox>(this.ChainCombo, System.Windows.Forms.ComboBoxStyle.DropDownList, 439, 'Ɲ');
+            StrategyPanel.ApplyListSettings<System.Windows.Forms.ListControl>(this.ChainCombo, true, 684, 665);
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.ChainCombo, StrategySettingsPanel.DecodeString(1232473702, 1, typeof(StrategyView), null), 995, 'Ϙ');
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetComboStyle<DevComponents.DotNetBar.Controls.ComboBoxEx>(this.ChainCombo, DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 633, 'ɽ');
+            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.ChainCombo, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, StrategySettingsForm.DecodeString(0, 8, 274859082), 773, '̦'), 149, 133);
+            // 
+            // StatusLabel
+            // 
+            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.StatusLabel, StrategySettingsForm.DecodeString(13, 1, 274859935), 'i', 38);
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.StatusLabel, StrategySettingsForm.DecodeString(14, 5, 274859931), 357, 'Ş');
+            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.StatusLabel, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(5, '\u008C', 9662557), 349, 'ž'), 194, 210);
+            // 
+            // statusCheck
+            // 
+            PriceFilterDialog.SetCornerType<DevComponents.DotNetBar.ElementStyle>(IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.GetItemBackgroundStyle<DevComponents.DotNetBar.BaseItemControl>(this.SettingsControls.statusCheck, 609, 545), DevComponents.DotNetBar.eCornerType.Square, '7', 80);
+            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.mainLayout, this.SettingsControls.statusCheck, 2, 216, '¯');
+            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.statusCheck, PriceFilterDialog.DecodeString(null, 652987798, 2, 14), '\u0083', 204);
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.statusCheck, PriceFilterDialog.DecodeString(null, 652987794, 6, 8), 384, 'ƻ');
+            IxroLio.Strategy.Controls.Equity.ctlEquityChart.SetBaseItemStyle<DevComponents.DotNetBar.BaseItemControl>(this.SettingsControls.statusCheck, DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 262, 313);
+            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.SettingsControls.statusCheck, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997734492, 15L, 11, 3), 508, 'ǟ'), 501, 485);
+            // 
+            // modeLabel
+            // 
+            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.modeLabel, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(7, '\u00AD', 9663631), 'Ϟ', 913);
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.modeLabel, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(1, '<', 9663625), 292, 'ğ');
+            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.SettingsControls.modeLabel, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, StrategySettingsPanel.DecodeString(1232473702, 4, typeof(IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage), null), 332, 'ů'), 996, 1012);
+            // 
+            // modeCombo
+            // 
+            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.mainLayout, this.SettingsControls.modeCombo, 2, 432, 'Ǉ');
+            IxroLio.Strategy.Resources.Forms.frmLoadFromPortfolio.SetDisplayMember<string, System.Windows.Forms.ListControl>(this.SettingsControls.modeCombo, StrategySettingsForm.DecodeString(0, 6, 274860007), '~', '\u000F');
+            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.modeCombo, StrategySettingsForm.DecodeString(13, 6, 274859912), '0', 127);
+            StrategySummaryControl.SetDrawMode<System.Windows.Forms.ComboBox>(this.SettingsControls.modeCombo, System.Windows.Forms.DrawMode.OwnerDrawFixed, 543, 599);
+            StrategySettingsForm.SetDropDownStyle<System.Windows.Forms.ComboBox>(this.SettingsControls.modeCombo, System.Windows.Forms.ComboBoxStyle.DropDownList, 612, 'Ɏ');
+            StrategyPanel.ApplyListSettings<System.Windows.Forms.ListControl>(this.SettingsControls.modeCombo, true, 653, 696);
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.modeCombo, StrategySettingsForm.DecodeString(13, 2, 274859916), 721, '˪');
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetComboStyle<DevComponents.DotNetBar.Controls.ComboBoxEx>(this.SettingsControls.modeCombo, DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 59, '?');
+            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.SettingsControls.modeCombo, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, StrategySettingsForm.DecodeString(11, 3, 274859102), 950, 'Ε'), 272, 256);
+            // 
+            // dateLabel
+            // 
+            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.dateLabel, StrategySettingsForm.DecodeString(13, 8, 274859612), 'Q', 30);
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.dateLabel, StrategySettingsForm.DecodeString(0, 8, 274859612), 69, '~');
+            IxroLio.Strategy.Resources.ctlBasket.SetToolTipText<System.Windows.Forms.Control, System.Windows.Forms.ToolTip, string>(this.HelpToolTip, this.dateLabel, StrategySettingsControl.GetResourceText<System.Resources.ResourceManager, string>(resources, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(2, 'C', 9662567), 777, '̪'), 862, 846);
+            // 
+            // dateLayout
+            // 
+            StrategySettingsControl.ApplyLocalizedText<System.ComponentModel.ComponentResourceManager, object, string>(resources, this.SettingsControls.dateLayout, StrategySettingsPanel.DecodeString(1232473911, 7, typeof(IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch), null), 'ύ', 898);
+            IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetColumnSpan<System.Windows.Forms.TableLayoutPanel, System.Windows.Forms.Control>(this.SettingsControls.mainLayout, this.SettingsControls.dateLayout, 2, 494, 'ƙ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.dateLayout, 's', 81), this.SettingsControls.fromDateInput, 0, 0, 996, 'ϳ');
+            IxroLio.Strategy.Resources.ctlStrategy.AddControlToLayout<System.Windows.Forms.Control, System.Windows.Forms.TableLayoutControlCollection>(IxroLio.Strategy.Controls.Basket.ctlBasket.GetControls<System.Windows.Forms.TableLayoutPanel>(this.SettingsControls.dateLayout, 'ı', 275), this.dateInput, 1, 0, 374, 'š');
+            IxroLio.Strategy.Controls.Views.ctlPayoff.SetControlName<System.Windows.Forms.Control, string>(this.SettingsControls.dateLayout, StrategySettingsPanel.DecodeString(1232473910, 6, typeof(StrategySettingsPanel3), null), 512, 'Ȼ');
+            // 
+            // fromDateInput
+            // 
+            IxroLio.Strategy.Controls.Basket.ctlBasket.ApplyAllowEmptyState<DevComponents.Editors.DateTimeAdv.DateTimeInput>(this.SettingsControls.fromDateInput, false, 3, 'n');
+            SecuritySelectionForm.GetBackgroundStyle<DevComponents.Editors.VisualControlBase>(this.SettingsControls.fromDateInput, 103, 23).Class = IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997734580, 12L, 10, 5);
+            ((DevComponents.Editors.VisualControlBase)this.SettingsControls.fromDateInput).BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+            this.SettingsControls.fromDateInput.ButtonDropDown.Shortcut = DevComponents.DotNetBar.eShortcut.AltDown;
+            resources.ApplyResources(this.SettingsControls.fromDateInput, StrategySettingsForm.DecodeString(12, 7, 274859566));
+            this.SettingsControls.fromDateInput.DateTimeSelectorVisibility = DevComponents.Editors.DateTimeAdv.eDateTimeSelectorVisibility.Both;
+            this.SettingsControls.fromDateInput.Format = DevComponents.Editors.eDateTimePickerFormat.Long;
+            this.SettingsControls.fromDateInput.IsPopupCalendarOpen = false;
+            ((DevComponents.Editors.DateTimeAdv.CalendarBase)this.SettingsControls.fromDateInput.MonthCalendar).BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+            this.SettingsControls.fromDateInput.MonthCalendar.CalendarDimensions = new System.Drawing.Size(1, 1);
+            this.SettingsControls.fromDateInput.MonthCalendar.ClearButtonVisible = true;
+            this.SettingsControls.fromDateInput.MonthCalendar.CommandsBackgroundStyle.BackColor2SchemePart = DevComponents.DotNetBar.eColorSchemePart.BarBackground2;
+            this.SettingsControls.fromDateInput.MonthCalendar.CommandsBackgroundStyle.BackColorGradientAngle = 90;
+            this.SettingsControls.fromDateInput.MonthCalendar.CommandsBackgroundStyle.BackColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.BarBackground;
+            this.SettingsControls.fromDateInput.MonthCalendar.CommandsBackgroundStyle.BorderTop = DevComponents.DotNetBar.eStyleBorderType.Solid;
+            this.SettingsControls.fromDateInput.MonthCalendar.CommandsBackgroundStyle.BorderTopColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.BarDockedBorder;
+            this.SettingsControls.fromDateInput.MonthCalendar.CommandsBackgroundStyle.BorderTopWidth = 1;
+            this.SettingsControls.fromDateInput.MonthCalendar.CommandsBackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+            this.SettingsControls.fromDateInput.MonthCalendar.DisplayMonth = new System.DateTime(2020, 12, 1, 0, 0, 0, 0);
+            this.SettingsControls.fromDateInput.MonthCalendar.FirstDayOfWeek = System.DayOfWeek.Monday;
+            this.SettingsControls.fromDateInput.MonthCalendar.NavigationBackgroundStyle.BackColor2SchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground2;
+            this.SettingsControls.fromDateInput.MonthCalendar.NavigationBackgroundStyle.BackColorGradientAngle = 90;
+            this.SettingsControls.fromDateInput.MonthCalendar.NavigationBackgroundStyle.BackColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
+            this.SettingsControls.fromDateInput.MonthCalendar.NavigationBackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+            this.SettingsControls.fromDateInput.MonthCalendar.TodayButtonVisible = true;
+            ((DevComponents.DotNetBar.BaseItem)this.SettingsControls.fromDateInput.MonthCalendar).Visible = false;
+            this.SettingsControls.fromDateInput.Name = StrategySettingsForm.DecodeString(12, 2, 274859563);
+            this.SettingsControls.fromDateInput.ShowUpDown = true;
+            ((DevComponents.DotNetBar.PopupItemControl)this.SettingsControls.fromDateInput).Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.HelpToolTip.SetToolTip(this.SettingsControls.fromDateInput, resources.GetString(IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(6, '\u0018', 9662580)));
+            // 
+            // dateInput
+            // 
+            this.dateInput.AllowEmptyState = false;
+            ((DevComponents.Editors.VisualControlBase)this.dateInput).BackgroundStyle.Class = IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997734582, 2L, 12, 7);
+            ((DevComponents.Editors.VisualControlBase)this.dateInput).BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+            this.dateInput.ButtonDropDown.Shortcut = DevComponents.DotNetBar.eShortcut.AltDown;
+            resources.ApplyResources(this.dateInput, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997735095, 15L, 10, 4));
+            this.dateInput.DateTimeSelectorVisibility = DevComponents.Editors.DateTimeAdv.eDateTimeSelectorVisibility.Both;
+            this.dateInput.Format = DevComponents.Editors.eDateTimePickerFormat.Long;
+            this.dateInput.IsPopupCalendarOpen = false;
+            ((DevComponents.Editors.DateTimeAdv.CalendarBase)this.dateInput.MonthCalendar).BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+            this.dateInput.MonthCalendar.CalendarDimensions = new System.Drawing.Size(1, 1);
+            this.dateInput.MonthCalendar.ClearButtonVisible = true;
+            this.dateInput.MonthCalendar.CommandsBackgroundStyle.BackColor2SchemePart = DevComponents.DotNetBar.eColorSchemePart.BarBackground2;
+            this.dateInput.MonthCalendar.CommandsBackgroundStyle.BackColorGradientAngle = 90;
+            this.dateInput.MonthCalendar.CommandsBackgroundStyle.BackColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.BarBackground;
+            this.dateInput.MonthCalendar.CommandsBackgroundStyle.BorderTop = DevComponents.DotNetBar.eStyleBorderType.Solid;
+            this.dateInput.MonthCalendar.CommandsBackgroundStyle.BorderTopColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.BarDockedBorder;
+            this.dateInput.MonthCalendar.CommandsBackgroundStyle.BorderTopWidth = 1;
+            this.dateInput.MonthCalendar.CommandsBackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+            this.dateInput.MonthCalendar.DisplayMonth = new System.DateTime(2020, 12, 1, 0, 0, 0, 0);
+            this.dateInput.MonthCalendar.FirstDayOfWeek = System.DayOfWeek.Monday;
+            this.dateInput.MonthCalendar.NavigationBackgroundStyle.BackColor2SchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground2;
+            this.dateInput.MonthCalendar.NavigationBackgroundStyle.BackColorGradientAngle = 90;
+            this.dateInput.MonthCalendar.NavigationBackgroundStyle.BackColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
+            this.dateInput.MonthCalendar.NavigationBackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
+            this.dateInput.MonthCalendar.TodayButtonVisible = true;
+            ((DevComponents.DotNetBar.BaseItem)this.dateInput.MonthCalendar).Visible = false;
+            this.dateInput.Name = IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997735089, 3L, 15, 2);
+            this.dateInput.ShowUpDown = true;
+            ((DevComponents.DotNetBar.PopupItemControl)this.dateInput).Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.HelpToolTip.SetToolTip(this.dateInput, resources.GetString(IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997734486, 15L, 5, 4)));
+            // 
+            // timeLabel
+            // 
+            resources.ApplyResources(this.timeLabel, StrategySettingsPanel.DecodeString(1232473454, 0, typeof(StrategySummaryControl), null));
+            this.timeLabel.Name = StrategySettingsPanel.DecodeString(1232473449, 7, typeof(StrategyView), null);
+            // 
+            // ChainViewCombo
+            // 
+            this.SettingsControls.mainLayout.SetColumnSpan(this.ChainViewCombo, 2);
+            this.ChainViewCombo.DisplayMember = StrategySettingsForm.DecodeString(13, 0, 274860001);
+            resources.ApplyResources(this.ChainViewCombo, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(4, '\u001D', 9663623));
+            this.ChainViewCombo.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
+            this.ChainViewCombo.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.ChainViewCombo.FormattingEnabled = true;
+            this.ChainViewCombo.Name = IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(6, 'Ý', 9663621);
+            this.ChainViewCombo.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.HelpToolTip.SetToolTip(this.ChainViewCombo, resources.GetString(IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997734467, 14L, 13, 6)));
+            // 
+            // orderLabel
+            // 
+            resources.ApplyResources(this.orderLabel, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997735421, 11L, 6, 5));
+            this.orderLabel.Name = IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997735423, 3L, 6, 7);
+            // 
+            // AccentColorButton
+            // 
+            this.AccentColorButton.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
+            ((DevComponents.DotNetBar.ButtonX)this.AccentColorButton).ColorTable = DevComponents.DotNetBar.eButtonColor.OrangeWithBackground;
+            resources.ApplyResources(this.AccentColorButton, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(0, '\u0099', 9664188));
+            ((DevComponents.DotNetBar.ButtonX)this.AccentColorButton).Image = (System.Drawing.Image)resources.GetObject(PriceFilterDialog.DecodeString(null, 652987499, 6, 8));
+            this.AccentColorButton.Name = IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(5, '*', 9664185);
+            this.AccentColorButton.SelectedColorImageRectangle = new System.Drawing.Rectangle(2, 2, 12, 12);
+            ((DevComponents.DotNetBar.PopupItemControl)this.AccentColorButton).Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            // 
+            // ContentPanel
+            // 
+            this.ContentPanel.CanvasColor = System.Drawing.Color.Empty;
+            this.ContentPanel.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.ContentPanel.Controls.Add(this.SettingsControls.mainLayout);
+            this.ContentPanel.DisabledBackColor = System.Drawing.Color.Empty;
+            resources.ApplyResources(this.ContentPanel, PriceFilterDialog.DecodeString(null, 652987881, 3, 15));
+            this.ContentPanel.Name = PriceFilterDialog.DecodeString(null, 652987881, 3, 0);
+            this.ContentPanel.Style.Alignment = System.Drawing.StringAlignment.Center;
+            this.ContentPanel.Style.BackColor1.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
+            this.ContentPanel.Style.Border = DevComponents.DotNetBar.eBorderType.SingleLine;
+            this.ContentPanel.Style.BorderColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBorder;
+            this.ContentPanel.Style.ForeColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
+            this.ContentPanel.Style.GradientAngle = 90;
+            // 
+            // StrategySettingsPanel2
+            // 
+            resources.ApplyResources(this, PriceFilterDialog.DecodeString(null, 652988259, 0, 14));
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Controls.Add(this.ContentPanel);
+            this.DoubleBuffered = true;
+            this.Name = IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(5, 'Á', 9662586);
+            this.SettingsControls.mainLayout.ResumeLayout(false);
+            this.SettingsControls.mainLayout.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.SettingsControls.valueInput)).EndInit();
+            this.SettingsControls.dateLayout.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.SettingsControls.fromDateInput)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.dateInput)).EndInit();
+            this.ContentPanel.ResumeLayout(false);
+            this.ResumeLayout(false);
+        }
+    }
+}

@@ -1,0 +1,210 @@
+namespace PremiumIntelligenceUi
+{
+    using galdaLio.Analysis;
+    using beeUI;
+    using DevComponents.DotNetBar;
+    using DevComponents.DotNetBar.Metro.ColorTables;
+    using DevComponents.DotNetBar.SuperGrid;
+    using DevComponents.DotNetBar.SuperGrid.Style;
+    using IxroLio.Tools;
+    using IxroLio.UI;
+    using System;
+    using System.IO;
+    using System.Security;
+    using System.Windows.Forms;
+
+    internal sealed partial class PayoffChartPanel : AbstractPartControl
+    {
+        public void EvaluatePayoff(double firstValue, double secondValue)
+        {
+            // A NaN or infinite coordinate ends the call quietly, leaving every display as it was.
+            if (DpdChartControl.IsNaNValue(firstValue, 152, 200) || SerializationSupport.IsInfiniteValue(firstValue, 198, '\u0097'))
+            {
+                return;
+            }
+            if (DpdChartControl.IsNaNValue(secondValue, 895, 815) || SerializationSupport.IsInfiniteValue(secondValue, 177, '\u00E0'))
+            {
+                return;
+            }
+            if (EvaluatorInput == null || SecondEvaluatorInput == null)
+            {
+                return;
+            }
+            if (ႥႷ == null || ႥႭ == null || ႥႳ == null || bp.payoffRange == null)
+            {
+                return;
+            }
+
+            // Start from the current field values so the two parameters not chosen as inputs keep
+            // their values during evaluation.
+            double underlyingValue = SerializationSupport.GetDefaultValue(ႥႷ, '\u0376', 884);
+            double volatilityValue = SerializationSupport.GetDefaultValue(ႥႭ, '\u0254', 598);
+            double daysValue = SerializationSupport.GetDefaultValue(ႥႳ, '\u01A6', 420);
+            double rateValue = SerializationSupport.GetDefaultValue(bp.payoffRange, '\u00B7', 901);
+
+            switch (IxroLio.Tools.Resources.ctlStrategyEvaluator.GetInputParameterType(EvaluatorInput, 300, '\u0109'))
+            {
+                case InputParameterType.Underlying:
+                    underlyingValue = firstValue;
+                    break;
+                case InputParameterType.Volatility:
+                    volatilityValue = firstValue;
+                    break;
+                case InputParameterType.DaysToExpiration:
+                    daysValue = firstValue;
+                    break;
+                case InputParameterType.InterestRate:
+                    rateValue = firstValue;
+                    break;
+            }
+
+            // This runs after the first switch, so if both inputs name the same parameter,
+            // secondValue wins and firstValue is dropped.
+            switch (IxroLio.Tools.Resources.ctlStrategyEvaluator.GetInputParameterType(SecondEvaluatorInput, 824, '\u031D'))
+            {
+                case InputParameterType.Underlying:
+                    underlyingValue = secondValue;
+                    break;
+                case InputParameterType.Volatility:
+                    volatilityValue = secondValue;
+                    break;
+                case InputParameterType.DaysToExpiration:
+                    daysValue = secondValue;
+                    break;
+                case InputParameterType.InterestRate:
+                    rateValue = secondValue;
+                    break;
+            }
+
+            // Snapping rewrites all four values by ref, so the labels below show the nearest
+            // computed point's values rather than the raw picked ones. The displays must therefore
+            // be updated after this call.
+            object point = SnapToNearestPoint(ref underlyingValue, ref volatilityValue, ref daysValue, ref rateValue);
+
+            // The first input's snapped value goes to UpdateRiskFreeDisplay and the second input's
+            // to RenderValues. If a parameter type matches no case, that display is left as it
+            // was.
+            switch (IxroLio.Tools.Resources.ctlStrategyEvaluator.GetInputParameterType(EvaluatorInput, 341, '\u0170'))
+            {
+                case InputParameterType.Underlying:
+                    UpdateRiskFreeDisplay(underlyingValue);
+                    break;
+                case InputParameterType.Volatility:
+                    UpdateRiskFreeDisplay(volatilityValue);
+                    break;
+                case InputParameterType.DaysToExpiration:
+                    UpdateRiskFreeDisplay(daysValue);
+                    break;
+                case InputParameterType.InterestRate:
+                    UpdateRiskFreeDisplay(rateValue);
+                    break;
+            }
+
+            switch (SecondEvaluatorInput.InputParameter)
+            {
+                case InputParameterType.Underlying:
+                    RenderValues(underlyingValue);
+                    break;
+                case InputParameterType.Volatility:
+                    RenderValues(volatilityValue);
+                    break;
+                case InputParameterType.DaysToExpiration:
+                    RenderValues(daysValue);
+                    break;
+                case InputParameterType.InterestRate:
+                    RenderValues(rateValue);
+                    break;
+            }
+
+            ResetLabels(point as AnalysisPointData);
+            ShowMeasureLabels((AnalysisPointData)point);
+        }
+
+        /// <summary>
+        /// The message is posted, not sent, so this returns before the window handles it. 1025 is
+        /// WM_USER + 1.
+        /// </summary>
+        private void PostValueMessage(int value, int code)
+        {
+            if (IxroLio.Tools.Resources.ctlStrategyEvaluator.IsControlActive<Control>(this, '\u024F', '\u0255'))
+            {
+                return;
+            }
+            UIExtensions.PostMessage(HWND, 1025u, SymbolGridControl.ConvertToIntPtr(code, 577, 569), (IntPtr)value);
+        }
+
+        [SecuritySafeCritical]
+        internal static void SetControlName<T0, T1>(T1 control, T0 name, int check1, int check2) where T0 : class where T1 : Control
+        {
+            // The name must be a string or null at runtime; any other type throws
+            // InvalidCastException.
+            control.Name = (string)(object)name;
+        }
+
+        [SecuritySafeCritical]
+        internal static bool CheckFileExists<T0>(T0 path, short check1, int check2) where T0 : class
+        {
+            // File.Exists returns false for null, empty or malformed paths rather than throwing.
+            return File.Exists((string)(object)path);
+        }
+
+        [SecuritySafeCritical]
+        internal static MetroColorGeneratorParameters GetMetroColorParameters(char check1, short check2)
+        {
+            return StyleManager.MetroColorGeneratorParameters;
+        }
+
+        [SecuritySafeCritical]
+        internal static DataFeed.SymbolSelection ReadSymbolSelection<T0>(T0 reader, bool flag, int check1, char check2) where T0 : BinaryReader
+        {
+            return DataFeed.SerializationSupport.ReadSymbolSelection(reader, flag);
+        }
+
+        [SecuritySafeCritical]
+        internal static string ReadText<T0>(T0 reader, short check1, int check2) where T0 : BinaryReader
+        {
+            // ReadString reads a length-prefixed string and throws EndOfStreamException if the
+            // stream ends first.
+            return reader.ReadString();
+        }
+
+        /// <summary>
+        /// The operation is chosen by (selector2 ^ selector1) - 107: 0 is Abs, 1 is Exp, 2 is
+        /// Floor, and any other result returns value unchanged. For example, 100 ^ 15 = 107 gives
+        /// 0, which is Abs.
+        /// </summary>
+        [SecuritySafeCritical]
+        internal static double ApplyMathFunction(double value, short selector1, short selector2)
+        {
+            switch ((selector2 ^ selector1) - 107)
+            {
+                case 0:
+                    return Math.Abs(value);
+                case 1:
+                    return Math.Exp(value);
+                case 2:
+                    return Math.Floor(value);
+                default:
+                    return value;
+            }
+        }
+
+        [SecuritySafeCritical]
+        internal static GridPanel GetPrimaryGrid<T0>(T0 grid, short check1, int check2) where T0 : SuperGridControl
+        {
+            return grid.PrimaryGrid;
+        }
+
+        [SecuritySafeCritical]
+        internal static GridColumnCollection GetColumns<T0>(T0 panel, char check1, int check2) where T0 : GridPanel
+        {
+            return panel.Columns;
+        }
+
+        [SecuritySafeCritical]
+        internal static void SetBottomBorder<T0>(T0 border, LinePattern pattern, char check1, char check2) where T0 : BorderPattern
+        {
+            border.Bottom = pattern;
+        }
+    }
+}

@@ -1,0 +1,33 @@
+#region Using directives
+
+using galdaLio;
+using System;
+
+#endregion
+
+
+namespace IxroLio.UI.Controls.Parts
+{
+    public partial class ctlStrategyMixedLegs : AbstractPartControl
+    {
+        private void OnStrategyChanged(object sender, EventArgs e)
+        {
+            // With no strategy the snapshot refresh is skipped, yet listeners below are still
+            // notified.
+            if (strategy != null)
+                CtlStrategyPropertiesHorizontalSnapshot.FirePropertyChanged<StrategyContext>(strategy, true, 771, 776);
+
+            PropertyChanged?.Invoke(this, EventArgs.Empty);
+        }
+        /// <summary>
+        /// Same as OnStrategyChanged apart from the numeric arguments.
+        /// </summary>
+        private void OnStrategyUpdated(object sender, EventArgs e)
+        {
+            if (strategy != null)
+                CtlStrategyPropertiesHorizontalSnapshot.FirePropertyChanged<StrategyContext>(strategy, true, 863, 852);
+
+            PropertyChanged?.Invoke(this, EventArgs.Empty);
+        }
+    }
+}

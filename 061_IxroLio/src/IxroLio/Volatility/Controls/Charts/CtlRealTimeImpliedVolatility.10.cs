@@ -1,0 +1,7 @@
+namespace IxroLio.Volatility.Controls.Charts
+{
+    public partial class CtlRealTimeImpliedVolatility : IxroLio.UI.AbstractPartControl
+    {
+
+    }
+}

@@ -1,0 +1,22 @@
+using Google.Protobuf;
+
+namespace IBApi
+{
+    //-----------------------------------------------------------------------------------------
+    public class EMessage
+    {
+        private byte[] bytes;
+
+        public EMessage(byte[] buf)
+        {
+            // Stores the caller's array itself, not a copy; a null buffer stays null.
+            this.bytes = buf as byte[];
+        }
+
+        public byte[] GetBuf()
+        {
+            // Returns the same array, so changes by any holder show everywhere.
+            return this.bytes;
+        }
+    }
+}

@@ -1,0 +1,226 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using DataFeed;
+
+namespace AccountsDetails
+{
+	internal sealed partial class BrokerOrderForm : SymbolSelectionWindow
+	{
+		/// <summary>
+		/// Each combo is matched by NamedEntry key; when no entry matches, that combo keeps its
+		/// current selection. Null parameters change nothing.
+		/// </summary>
+		private void ApplyOrderParameters(BrokerOrderParameters orderParameters)
+		{
+			if (orderParameters == null)
+			{
+				return;
+			}
+
+			foreach (var item in bondAccountCombo.Items)
+			{
+				if (!(item is NamedEntry entry))
+					continue;
+				if (entry.Key != orderParameters.ZenvirelMifidAutoRouting)
+					continue;
+				bondAccountCombo.SelectedItem = item;
+				break;
+			}
+
+			foreach (var item in dossierCombo.Items)
+			{
+				if (!(item is NamedEntry entry))
+					continue;
+				if (entry.Key != orderParameters.ZenvirelMifidTradingHalts)
+					continue;
+				dossierCombo.SelectedItem = item;
+				break;
+			}
+
+			foreach (var item in cashAccountCombo.Items)
+			{
+				if (!(item is NamedEntry entry))
+					continue;
+				if (entry.Key != orderParameters.ZenvirelMifidSSExemption)
+					continue;
+				cashAccountCombo.SelectedItem = item;
+				break;
+			}
+
+			// An empty stored waiver leaves the combo's current selection untouched instead of
+			// searching for an empty key.
+			if (!string.IsNullOrEmpty(orderParameters.ZenvirelMifidWaiver1))
+			{
+				foreach (var item in resourceHolder.WaiverCombo.Items)
+				{
+					if (!(item is NamedEntry entry))
+						continue;
+					if (entry.Key != orderParameters.ZenvirelMifidWaiver1)
+						continue;
+					resourceHolder.WaiverCombo.SelectedItem = item;
+					break;
+				}
+			}
+
+			// Returning here ends the method, so any step added below is skipped when no service
+			// ID is stored.
+			if (string.IsNullOrEmpty(orderParameters.ZenvirelMifidServiceID))
+			{
+				return;
+			}
+
+			foreach (var item in mifidCombo.Items)
+			{
+				if (!(item is NamedEntry entry))
+					continue;
+				if (entry.Key != orderParameters.ZenvirelMifidServiceID)
+					continue;
+				mifidCombo.SelectedItem = item;
+				break;
+			}
+		}
+
+		protected override void SetSupportMultiple(bool value)
+		{
+			supportMultiple = value;
+			selectionGrid?.SetMultiSelect(value);
+		}
+
+		protected override void SetShowOnlyOptions(bool value)
+		{
+			// The early return keeps repeated calls from reinserting tabs or resetting the
+			// selected tab.
+			if (value == showOnlyOptions)
+				return;
+			showOnlyOptions = value;
+			selectionGrid?.SetSuppressUpdates(value);
+			if (value)
+			{
+				if (!resourceHolder.TabHost.Tabs.Contains(customTab))
+				{
+					// The custom tab always goes to index 0 so it stays first when it is shown
+					// again.
+					resourceHolder.TabHost.Tabs.Insert(0, customTab);
+				}
+				// The custom tab is selected before the symbols tab is removed, so the removed tab
+				// is never the selected one.
+				resourceHolder.TabHost.SelectedTab = customTab;
+				if (resourceHolder.TabHost.Tabs.Contains(resourceHolder.SymbolsTab))
+				{
+					resourceHolder.TabHost.Tabs.Remove(resourceHolder.SymbolsTab);
+				}
+			}
+			else
+			{
+				if (!resourceHolder.TabHost.Tabs.Contains(resourceHolder.SymbolsTab))
+				{
+					resourceHolder.TabHost.Tabs.Add(resourceHolder.SymbolsTab);
+				}
+			}
+		}
+
+		protected override void SetShowOnlyCustom(bool value)
+		{
+			if (value == this.showOnlyCustom)
+				return;
+			showOnlyCustom = value;
+			if (value)
+			{
+				if (!resourceHolder.TabHost.Tabs.Contains(resourceHolder.SymbolsTab))
+				{
+					resourceHolder.TabHost.Tabs.Add(resourceHolder.SymbolsTab);
+				}
+				// The symbols tab is selected before the custom tab is removed, so the removed tab
+				// is never the selected one.
+				resourceHolder.TabHost.SelectedTab = resourceHolder.SymbolsTab;
+				if (resourceHolder.TabHost.Tabs.Contains(customTab))
+				{
+					resourceHolder.TabHost.Tabs.Remove(customTab);
+				}
+			}
+			else
+			{
+				if (!resourceHolder.TabHost.Tabs.Contains(customTab))
+				{
+					resourceHolder.TabHost.Tabs.Insert(0, customTab);
+				}
+			}
+		}
+
+		protected override void SetShowOnlyPredefined(bool value)
+		{
+			if (value == this.showOnlyPredefined)
+				return;
+			base.SetShowOnlyPredefined(value);
+			if (value)
+			{
+				resourceHolder.TabHost.SelectedTab = customTab;
+				if (resourceHolder.TabHost.Tabs.Contains(resourceHolder.SymbolsTab))
+				{
+					resourceHolder.TabHost.Tabs.Remove(resourceHolder.SymbolsTab);
+				}
+			}
+			else
+			{
+				if (!resourceHolder.TabHost.Tabs.Contains(resourceHolder.SymbolsTab))
+				{
+					// Index 1 puts the symbols tab right after the custom tab, which is expected
+					// at index 0.
+					resourceHolder.TabHost.Tabs.Insert(1, resourceHolder.SymbolsTab);
+				}
+			}
+		}
+
+		protected override void SetFilterCategory(int filterCategory)
+		{
+			if (filterCategory == this.filterCategory)
+				return;
+			base.SetFilterCategory(filterCategory);
+			selectionGrid?.SetCurrentRow(filterCategory);
+		}
+
+		protected override void SetFilterCategories(IList<int> filterCategories)
+		{
+			// A null list is treated like an empty current list; clearing an already empty
+			// selection is skipped.
+			if (filterCategories is null && (this.filterCategories is null || this.filterCategories.Count < 1))
+			{
+				return;
+			}
+			// The two lists count as equal when each contains every ID of the other, so order and
+			// duplicates are ignored and reordering alone triggers no grid update.
+			if (filterCategories is object && this.filterCategories is object
+				&& filterCategories.All(id => this.filterCategories.Contains(id))
+				&& this.filterCategories.All(id => filterCategories.Contains(id)))
+				return;
+			base.SetFilterCategories(filterCategories);
+			selectionGrid?.SetSelectedSymbols(filterCategories);
+		}
+
+		/// <summary>
+		/// Both controls are optional; order parameters are applied only after the selection is
+		/// loaded.
+		/// </summary>
+		public override void Initialize(SymbolSelection selection)
+		{
+			resourceHolder.SelectionControl?.LoadSelection(selection);
+			selectionGrid?.SelectSymbol(selection);
+
+			if (selection != null && selection.BrokerOrderParameters != null)
+			{
+				ApplyOrderParameters(selection.BrokerOrderParameters);
+			}
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && components != null)
+			{
+				components.Dispose();
+			}
+
+			base.Dispose(disposing);
+		}
+	}
+}

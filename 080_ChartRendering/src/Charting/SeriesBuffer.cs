@@ -1,0 +1,171 @@
+using System;
+using System.Threading;
+using StockChartDX;
+using StockChartDX.PriceStyles.Settings;
+
+namespace Charting {
+    /// <summary>
+    /// Holds two parallel arrays of depth levels, entries and state.Items, always swapped together
+    /// under the lock so both have count elements.
+    /// </summary>
+    internal sealed class SeriesBuffer {
+        public DateTime LastUpdated;
+        private DepthLevel[] entries;
+        private int count;
+        private HeatmapParameters.ChartStateBuffer state;
+        public SeriesBuffer() {
+            // A private lock object, so outside code cannot lock on the same monitor.
+            object obj = new object();
+            this.state.Owner = obj;
+            // Runs after the lock object exists, because Resize takes that lock.
+            this.Resize(10);
+            this.LastUpdated = OnHLineDeletedEventArgs.GetUtcNow('ŀ', 'Đ');
+        }
+        public int GetCount() {
+            object syncRoot = this.state.Owner;
+            bool lockTaken = false;
+            int result;
+            try {
+                Monitor.Enter(syncRoot, ref lockTaken);
+                result = this.count;
+            }
+            finally {
+                if (lockTaken)
+                {
+                    Monitor.Exit(syncRoot);
+                }
+            }
+            return result;
+        }
+        public void Resize(int size) {
+            int oldCount = 0;
+            object syncRoot = this.state.Owner;
+            bool lockTaken = false;
+            try {
+                Monitor.Enter(syncRoot, ref lockTaken);
+                // Count is only read under the lock. The new arrays are built outside it, so
+                // readers are not blocked during allocation.
+                oldCount = this.count;
+            }
+            finally {
+                if (lockTaken)
+                {
+                    Monitor.Exit(syncRoot);
+                }
+            }
+            // Sizes below one, or equal to the current count, leave both arrays untouched.
+            if (size < 1 || size == oldCount)
+            {
+                return;
+            }
+            int copyCount = DepthLevel.ClampValue(oldCount, size, 197, 229);
+            DepthLevel[] oldEntries = this.entries;
+            DepthLevel[] oldItems = this.state.Items;
+            DepthLevel[] newEntries = new DepthLevel[size];
+            DepthLevel[] newItems = new DepthLevel[size];
+            // Every slot gets a fresh level whose Level is its index, so slots added when growing
+            // start empty.
+            for (int i = 0; i < size; i++)
+            {
+                newEntries[i] = new DepthLevel();
+                newItems[i] = new DepthLevel();
+                newEntries[i].Level = i;
+                newItems[i].Level = i;
+            }
+            // Copying stops at copyCount, so shrinking drops the trailing levels and growing keeps
+            // every old one.
+            for (int i = 0; i < copyCount; i++)
+            {
+                newEntries[i].CopyFrom(oldEntries[i]);
+                newItems[i].CopyFrom(oldItems[i]);
+            }
+            syncRoot = this.state.Owner;
+            lockTaken = false;
+            try {
+                // Count and both arrays are published in one locked step, so a reader never sees
+                // arrays of different lengths.
+                Monitor.Enter(syncRoot, ref lockTaken);
+                this.count = size;
+                this.entries = newEntries;
+                this.state.Items = newItems;
+            }
+            finally {
+                if (lockTaken)
+                {
+                    Monitor.Exit(syncRoot);
+                }
+            }
+        }
+        /// <summary>
+        /// Returns the live array, not a copy. A later Resize replaces it and leaves the caller
+        /// holding the old one.
+        /// </summary>
+        public DepthLevel[] GetEntries() {
+            object syncRoot = this.state.Owner;
+            bool lockTaken = false;
+            DepthLevel[] result;
+            try {
+                Monitor.Enter(syncRoot, ref lockTaken);
+                result = this.entries;
+            }
+            finally {
+                if (lockTaken)
+                {
+                    Monitor.Exit(syncRoot);
+                }
+            }
+            return result;
+        }
+        public DepthLevel[] GetSnapshot() {
+            object syncRoot = this.state.Owner;
+            bool lockTaken = false;
+            DepthLevel[] result;
+            try {
+                Monitor.Enter(syncRoot, ref lockTaken);
+                result = this.state.Items;
+            }
+            finally {
+                if (lockTaken)
+                {
+                    Monitor.Exit(syncRoot);
+                }
+            }
+            return result;
+        }
+        public void ResetEntries() {
+            // Runs without the lock, so it must not overlap a Resize.
+            for (int i = 0; i < this.count; i++)
+            {
+                DepthLevel item = this.state.Items[i];
+                if (item != null)
+                {
+                    item.Reset();
+                }
+                DepthLevel entry = this.entries[i];
+                if (entry != null)
+                {
+                    entry.Reset();
+                }
+            }
+        }
+        /// <summary>
+        /// True only if every non-null level in both arrays has data. With a count of zero it
+        /// returns true.
+        /// </summary>
+        public bool ValidateEntries() {
+            bool result = true;
+            for (int i = 0; i < this.count; i++)
+            {
+                if (this.state.Items[i] != null)
+                {
+                    result &= this.state.Items[i].HasData();
+                }
+                if (this.entries[i] != null)
+                {
+                    result &= this.entries[i].HasData();
+                }
+            }
+            return result;
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using System.IO;
+using System.Windows.Forms;
+
+namespace StockChartDX
+{
+	public static class DrawingObjectSerializationSupport
+	{
+		public static void Write(this BinaryWriter bw, DrawingObject o)
+		{
+			// With no writer nothing is written, not even the null flag.
+			if (null == bw)
+				return;
+
+			if (null != o)
+			{
+				// Writes false when an object follows and true for null, so readers must treat
+				// true as "no object".
+				bw.Write(false);
+				o.Serialize(bw);
+			}
+			else
+			{
+				bw.Write(true);
+			}
+		}
+
+		public static DrawingObject ReadDrawingObject(this BinaryReader br)
+		{
+			if (null == br)
+				return null;
+
+			if (br.ReadBoolean())
+				return null;
+			return DrawingObject.Deserialize(br);
+		}
+
+	}
+}

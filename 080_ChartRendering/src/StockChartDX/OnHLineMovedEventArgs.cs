@@ -1,0 +1,14 @@
+using System;
+using unvell.D2DLib;
+
+namespace StockChartDX
+{
+    public class OnHLineMovedEventArgs:EventArgs
+    {
+        public string HLineName;
+        /// <summary>
+        /// The new price value the horizontal line was moved to.
+        /// </summary>
+        public double Value;
+    }
+}

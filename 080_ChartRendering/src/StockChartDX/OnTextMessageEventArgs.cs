@@ -1,0 +1,12 @@
+using System;
+
+namespace StockChartDX
+{
+    /// <summary>
+    /// Carries a plain text message from the chart control to its host.
+    /// </summary>
+    public class OnTextMessageEventArgs : EventArgs
+    {
+        public string TextMessage;
+    }
+}

@@ -1,0 +1,11 @@
+namespace StockChartDX
+{
+    /// <summary>
+    /// Starts at 1, so zero is neither SEMILOG nor LINEAR.
+    /// </summary>
+    public enum YAxisScaleType
+    {
+        SEMILOG = 1,
+        LINEAR = 2
+    }
+}

@@ -1,0 +1,6 @@
+namespace App.Forms
+{
+    internal sealed partial class WizardForm
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace SymbolGrid
+{
+    internal sealed partial class FeedBridge
+    {
+    }
+}

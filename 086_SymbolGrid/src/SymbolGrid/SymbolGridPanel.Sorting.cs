@@ -1,0 +1,142 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using DevComponents.DotNetBar.SuperGrid;
+using SymbolManagerConnector.UnderlyingGrid;
+using beeUI;
+
+namespace SymbolGrid
+{
+	internal sealed partial class SymbolGridPanel : UserControl
+	{
+		private void ApplySortOrder()
+		{
+			// Nothing is filtered yet, so there is nothing to sort.
+			if (filteredSymbols == null)
+			{
+				return;
+			}
+
+			// With no sort column collection the filtered list keeps its current order instead of
+			// the symbol fallback.
+			if (controlSet.Grid.PrimaryGrid.SortColumns == null)
+			{
+				return;
+			}
+
+			IOrderedEnumerable<PreloadedSymbolData> ordered = null;
+
+			foreach (GridColumn column in controlSet.Grid.PrimaryGrid.SortColumns)
+			{
+				if (column == null)
+				{
+					continue;
+				}
+
+				if (column.SortDirection == SortDirection.None)
+				{
+					continue;
+				}
+
+				// Columns without a GenericColumnTag carry no column ID and cannot be sorted.
+				GenericColumnTag genericColumnTag = column.Tag as GenericColumnTag;
+
+				if (genericColumnTag == null)
+				{
+					continue;
+				}
+
+				bool ascending = column.SortDirection == SortDirection.Ascending;
+				// Column IDs not listed in the switch add no key and are skipped.
+				SecuritiesColumns securitiesColumns = (SecuritiesColumns)genericColumnTag.columnID;
+
+				switch (securitiesColumns)
+				{
+					case SecuritiesColumns.Symbol:
+						ordered = AddSortKey(ordered, s => s.Symbol, ascending);
+						break;
+					case SecuritiesColumns.Name:
+						ordered = AddSortKey(ordered, s => s.Name, ascending);
+						break;
+					case SecuritiesColumns.Isin:
+						ordered = AddSortKey(ordered, s => s.Isin, ascending);
+						break;
+					case SecuritiesColumns.LotSize:
+						ordered = AddSortKey(ordered, s => s.LotSize, ascending);
+						break;
+					case SecuritiesColumns.PointValue:
+						ordered = AddSortKey(ordered, s => s.PointValue, ascending);
+						break;
+					case SecuritiesColumns.CurrencyName:
+						ordered = AddSortKey(ordered, s => s.CurrencyName, ascending);
+						break;
+					case SecuritiesColumns.CategoryName:
+						ordered = AddSortKey(ordered, s => s.CategoryName, ascending);
+						break;
+					case SecuritiesColumns.MarketName:
+						ordered = AddSortKey(ordered, s => s.MarketName, ascending);
+						break;
+					case SecuritiesColumns.SectorName:
+						ordered = AddSortKey(ordered, s => s.SectorName, ascending);
+						break;
+					case SecuritiesColumns.CurrencyId:
+						ordered = AddSortKey(ordered, s => s.CurrencyId, ascending);
+						break;
+					case SecuritiesColumns.CategoryId:
+						ordered = AddSortKey(ordered, s => s.CategoryId, ascending);
+						break;
+					case SecuritiesColumns.Owner:
+						ordered = AddSortKey(ordered, s => s.OwnerId, ascending);
+						break;
+					case SecuritiesColumns.Expiry:
+						ordered = AddSortKey(ordered, s => s.ExpiryDate, ascending);
+						break;
+					case SecuritiesColumns.MarketId:
+						ordered = AddSortKey(ordered, s => s.MarketId, ascending);
+						break;
+					case SecuritiesColumns.SectorId:
+						ordered = AddSortKey(ordered, s => s.SectorId, ascending);
+						break;
+					case SecuritiesColumns.TickName:
+						ordered = AddSortKey(ordered, s => s.TickName, ascending);
+						break;
+					case SecuritiesColumns.TickId:
+						ordered = AddSortKey(ordered, s => s.TickId, ascending);
+						break;
+					case SecuritiesColumns.HasOptions:
+						ordered = AddSortKey(ordered, s => s.HasOptions, ascending);
+						break;
+					case SecuritiesColumns.UseBidAsk:
+						ordered = AddSortKey(ordered, s => s.UseBidAsk, ascending);
+						break;
+				}
+			}
+
+			// Reached when no column has a direction, a GenericColumnTag and a handled column ID,
+			// so the list falls back to symbol order.
+			if (ordered == null)
+			{
+				ordered = filteredSymbols.OrderBy(s => s.Symbol);
+			}
+
+			// LINQ ordering is deferred, so the list must be materialized here, before
+			// filteredSymbols is replaced; the sort is stable, so equal keys keep their filtered
+			// order.
+			filteredSymbols = ordered.ToList();
+		}
+
+		private IOrderedEnumerable<PreloadedSymbolData> AddSortKey<TKey>(IOrderedEnumerable<PreloadedSymbolData> ordered, Func<PreloadedSymbolData, TKey> keySelector, bool ascending)
+		{
+			if (ordered == null)
+			{
+				// The first usable column starts the ordering; every later one is chained onto it
+				// with ThenBy.
+				return ascending ? filteredSymbols.OrderBy(keySelector) : filteredSymbols.OrderByDescending(keySelector);
+			}
+
+			// Each later sort column only breaks ties left by the earlier ones, so the grid's
+			// column order is the key priority.
+			return ascending ? ordered.ThenBy(keySelector) : ordered.ThenByDescending(keySelector);
+		}
+	}
+}
