@@ -384,6 +384,14 @@ namespace calneVo
             return input.Split(new string[] { sep }, options);
         }
 
+        static double[] Ⴗ;
+        static decimal[] aa;
+
+        static Extensions()
+        {
+            InitDecimalPow10Table();
+        }
+
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         static void InitPow10Table()
         {
@@ -411,7 +419,7 @@ namespace calneVo
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
-        static double Pow10i(int a)
+        public static double Pow10i(int a)
         {
             InitPow10Table();
             if (a < -20) a = -20;

@@ -36,7 +36,7 @@ namespace calneVo
 			// Zero, -0 and subnormal values all return +0.
 			if ((Math.Abs(d) < double.Epsilon)) return (default(double));
 
-			var div = ႷႭ(digits);
+			var div = Pow10i(digits);
 
 			// Math.Round without a mode rounds midpoints to even.
 			return (Math.Round(d / div) * div);
@@ -55,20 +55,6 @@ namespace calneVo
 			var div = Pow10Dec(digits);
 
 			return Math.Round(d / div) * div;
-		}
-
-		/// <summary>
-		/// Вернуть 10 в степени digits. Может быть кэшированным.
-		/// </summary>
-		/// <param name="digits">От -20 до +20.</param>
-		public static double Pow10i(int digits)
-		{
-			// Out-of-range digits are clamped, not rejected. So Pow10i(25) returns the same as
-			// Pow10i(20).
-			if (digits < (-20)) digits = -20;
-			else if (digits > (+20)) digits = +20;
-
-			return Ⴗ[digits + 20];
 		}
 
 		/// <summary>

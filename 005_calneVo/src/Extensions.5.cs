@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
+using calneVo.Controls.Control_Spline;
 
 namespace calneVo
 {
@@ -14,7 +15,7 @@ namespace calneVo
         {
             // A prev that fails this check seeds the average with the current value, so the first
             // point of a series starts at that value instead of being pulled toward the seed.
-            if (LoadSave.ႠႤ(prev, 420, 436) || PlanningSerializationSupport.ႭႨ(prev, 'ǖ', 'Ɔ'))
+            if (LoadSave.ႠႤ(prev, 420, 436) || PlanningSerializationSupport.IsInfinity(prev, 'ǖ', 'Ɔ'))
             {
                 return value;
             }
@@ -234,7 +235,7 @@ namespace calneVo
         {
             // A failed check here returns an empty string at once, so the later steps never act on
             // it.
-            if (Spline.Ⴄ<string>(text, 'Ń', 'ă'))
+            if (Spline.IsEmpty<string>(text, 'Ń', 'ă'))
             {
                 return string.Empty;
             }
@@ -244,7 +245,7 @@ namespace calneVo
                 int num2 = SecureLoadSave.ႣႳ<string>(str, 22, 'D');
                 // The marker text is cut from the start and then from the end, one copy at a time,
                 // until none is left at either end; breaks inside the text stay.
-                while (PlanningSerializationSupport.Ⴃ<string, string>(text, str, 168, 155))
+                while (PlanningSerializationSupport.CompareStrings<string, string>(text, str, 168, 155))
                 {
                     text = l.ႷႠ<string>(text, num2, 'č', 'đ');
                 }
@@ -252,7 +253,7 @@ namespace calneVo
                 {
                     text = LoadSave.Ⴜ<string>(text, 0, SecureLoadSave.ႣႳ<string>(text, 258, 'Ő') - num2, 349, 365);
                 }
-                text = PlanningSerializationSupport.Ⴗ<string>(text, 486, 408);
+                text = PlanningSerializationSupport.TextCall<string>(text, 486, 408);
             }
             else
             {
@@ -287,7 +288,7 @@ namespace calneVo
             // The factor is passed through a helper first, then NaN, infinity or a value not above
             // zero falls back to 0.8; the default NaN always takes this fallback.
             factor = StringCipher.Ⴈ(factor, 589, 545);
-            if (PlanningSerializationSupport.ႭႨ(factor, '0', '`') || LoadSave.ႠႤ(factor, 18, 2) || factor < 4.94065645841247E-324)
+            if (PlanningSerializationSupport.IsInfinity(factor, '0', '`') || LoadSave.ႠႤ(factor, 18, 2) || factor < 4.94065645841247E-324)
             {
                 factor = 0.8;
             }
@@ -309,7 +310,7 @@ namespace calneVo
             factor = StringCipher.Ⴈ(factor, 169, 197);
             // Falls back to 1.2 under the same rules; a channel of 250 scales to 300 and is
             // clamped to 255.
-            if (PlanningSerializationSupport.ႭႨ(factor, '÷', '§') || LoadSave.ႠႤ(factor, 470, 454) || factor < 4.94065645841247E-324)
+            if (PlanningSerializationSupport.IsInfinity(factor, '÷', '§') || LoadSave.ႠႤ(factor, 470, 454) || factor < 4.94065645841247E-324)
             {
                 factor = 1.2;
             }

@@ -3,13 +3,6 @@ using System.Collections.Concurrent;
 using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Security.Cryptography.X509Certificates;
-using ႠႣ;
-using ႬႨ;
-using beeBaseItems.Controls.Control_Spline;
-using beeBaseItems.Resources;
-using beeStringCipher;
-using Czujniki;
-using File.BeeEncryption;
 using Newtonsoft.Json;
 
 namespace calneVo
@@ -38,15 +31,15 @@ namespace calneVo
             // 2.4. Example: a channel byte of 128 gives 0.502, which linearises to about 0.216.
             red = ((red <= 0.04045)
                 ? red / (double)12.92
-                : calneVo.Controls.Control_Spline.PlanningSerializationSupport.ႰႤ(((double)red + 0.055) / (double)1.055, (double)2.4, 506, 'ǃ')
+                : PlanningSerializationSupport.CombineDoubles(((double)red + 0.055) / (double)1.055, (double)2.4, 506, 'ǃ')
             );
             green = ((green <= 0.04045)
                 ? green / (double)12.92
-                : calneVo.Controls.Control_Spline.PlanningSerializationSupport.ႰႤ(((double)green + 0.055) / (double)1.055, (double)2.4, 319, 'Ć')
+                : PlanningSerializationSupport.CombineDoubles(((double)green + 0.055) / (double)1.055, (double)2.4, 319, 'Ć')
             );
             blue = ((blue <= 0.04045)
                 ? blue / (double)12.92
-                : calneVo.Controls.Control_Spline.PlanningSerializationSupport.ႰႤ(((double)blue + 0.055) / (double)1.055, (double)2.4, 864, '\u0359')
+                : PlanningSerializationSupport.CombineDoubles(((double)blue + 0.055) / (double)1.055, (double)2.4, 864, '\u0359')
             );
             // Relative luminance uses the Rec. 709 weights 0.2126, 0.7152 and 0.0722. Above 0.179,
             // black text contrasts better than white. Mid grey (128,128,128) gives about 0.216, so
@@ -66,10 +59,10 @@ namespace calneVo
             double _basics;
             double avg = (min + max) * 0.5;
 
-            if (PlanningSerializationSupport.ႭႨ(avg, 's', '#') || LoadSave.ႠႤ(avg, 956, 940))
+            if (PlanningSerializationSupport.IsInfinity(avg, 's', '#') || LoadSave.ႠႤ(avg, 956, 940))
                 return PlanningMonthlySettingsItem.ႤႷ(706, 706);
 
-            if (PlanningSerializationSupport.ႭႨ(value, '²', 'â') || LoadSave.ႠႤ(value, 189, 173))
+            if (PlanningSerializationSupport.IsInfinity(value, '²', 'â') || LoadSave.ႠႤ(value, 189, 173))
                 return PlanningMonthlySettingsItem.ႤႷ(250, 250);
 
             // A value at the exact midpoint returns pure yellow before either branch runs. This
@@ -117,10 +110,10 @@ namespace calneVo
 
             double avg = (min + max) * 0.5;
 
-            if (PlanningSerializationSupport.ႭႨ(avg, 'Ɣ', 'Ǆ') || LoadSave.ႠႤ(avg, 219, 203))
+            if (PlanningSerializationSupport.IsInfinity(avg, 'Ɣ', 'Ǆ') || LoadSave.ႠႤ(avg, 219, 203))
                 return invalidColor;
 
-            if (PlanningSerializationSupport.ႭႨ(value, '¯', 'ÿ') || LoadSave.ႠႤ(value, 470, 454))
+            if (PlanningSerializationSupport.IsInfinity(value, '¯', 'ÿ') || LoadSave.ႠႤ(value, 470, 454))
                 return invalidColor;
 
             if (StringCipher.Ⴈ(value - avg, 670, 754) < double.Epsilon)
@@ -250,7 +243,7 @@ namespace calneVo
                 if (calneVo.Controls.Control_Spline.l.ႷႥ(b, PlanningDailySettings.ႭႤ(fullScale, '\u009D', 184), 'Α', 981)) b = PlanningDailySettings.ႭႤ(fullScale, 'j', 79);
                 if (calneVo.Controls.Control_Spline.l.ႷႭ(b, decimal.Zero, 229, 186)) b = 0;
 
-                c = (int)PlanningSerializationSupport.ႭႰ(b, 902, 'ΰ');
+                c = (int)PlanningSerializationSupport.RoundDecimal(b, 902, 'ΰ');
 
                 // The lower-half alpha uses a fixed 255 rather than fullScale, matching the double
                 // overload.

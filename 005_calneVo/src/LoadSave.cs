@@ -2,11 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
-using beeBaseItems.Resources;
+using calneVo.Resources;
 
 namespace calneVo
 {
-	public static class LoadSave
+	public static partial class LoadSave
 	{
 		private static Exception ex;
 		

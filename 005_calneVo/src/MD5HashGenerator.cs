@@ -60,7 +60,7 @@ namespace calneVo
                 }
                 catch (System.Runtime.Serialization.SerializationException problem)
                 {
-                    Console.WriteLine(nameof(Extensions.ႣႠႭႭ) + problem.Message);
+                    Console.WriteLine(nameof(ObjectToByteArray) + problem.Message);
                     return null;
                 }
                 finally
@@ -96,7 +96,7 @@ namespace calneVo
             }
             catch 
             {
-                Console.WriteLine(nameof(Extensions.ႣႠႭႳ));
+                Console.WriteLine(nameof(MyStream));
                 return null;
             }
         }

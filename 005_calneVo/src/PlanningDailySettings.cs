@@ -10,7 +10,7 @@ namespace calneVo
     /// Holds the time of day a daily job runs; Time is an offset from midnight and is added to
     /// today's date without any range check.
     /// </summary>
-    public class PlanningDailySettings
+    public partial class PlanningDailySettings
     {
         public TimeSpan Time { get; set; }
 

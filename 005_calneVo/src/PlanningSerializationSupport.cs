@@ -7,13 +7,14 @@ namespace calneVo
 	using System.Security;
 	using System.Security.Cryptography;
 	using System.Text;
+	using calneVo.Controls.Control_Spline;
 	
 	/// <summary>
 	/// Each helper below computes a selector as (key ^ salt) minus a constant. Only an exact
 	/// selector runs the wrapped call. Any other selector returns a fixed fallback value without
 	/// touching its arguments.
 	/// </summary>
-	public static class PlanningSerializationSupport
+	public static partial class PlanningSerializationSupport
 	{
 		private static readonly object StringKey;
 		private static readonly Array EncryptedStrings;
@@ -39,7 +40,7 @@ namespace calneVo
 			// The marker is always written before the body. The Read methods rely on this order to
 			// decide whether a body follows.
 			SecureLoadSave.ႣႨ<BinaryWriter>(bw, false, 899, 'ϱ');
-			t.ႭႰ(bw);
+			t.Save(bw);
 		}
 		public static void Write(this BinaryWriter bw, PlanningWeeklySettings t)
 		{
@@ -53,7 +54,7 @@ namespace calneVo
 				return;
 			}
 			SecureLoadSave.ႣႨ<BinaryWriter>(bw, false, 942, 'Ϝ');
-			t.ႭႰ(bw);
+			t.Save(bw);
 		}
 		public static void Write(this BinaryWriter bw, PlanningMonthlySettingsItem t)
 		{
@@ -67,7 +68,7 @@ namespace calneVo
 				return;
 			}
 			SecureLoadSave.ႣႨ<BinaryWriter>(bw, false, 74, '8');
-			t.ႥႣ(bw);
+			t.Save(bw);
 		}
 		public static void Write(this BinaryWriter bw, PlanningSettings t)
 		{
@@ -81,7 +82,7 @@ namespace calneVo
 				return;
 			}
 			SecureLoadSave.ႣႨ<BinaryWriter>(bw, false, 797, 'ͯ');
-			t.ႠႭ(bw);
+			t.Write(bw);
 		}
 		/// <summary>
 		/// This mirrors the Daily Write overload. A null reader gives null. When the marker check
@@ -99,7 +100,7 @@ namespace calneVo
 			{
 				return null;
 			}
-			return PlanningDailySettings.ႭႭ(br);
+			return PlanningDailySettings.Load(br);
 		}
 		public static PlanningWeeklySettings ReadPlanningWeeklySettings(this BinaryReader br)
 		{
@@ -111,7 +112,7 @@ namespace calneVo
 			{
 				return null;
 			}
-			return PlanningWeeklySettings.ႭႣ(br);
+			return PlanningWeeklySettings.Load(br);
 		}
 		public static PlanningMonthlySettingsItem ReadPlanningMonthlySettingsItem(this BinaryReader br)
 		{
@@ -123,7 +124,7 @@ namespace calneVo
 			{
 				return null;
 			}
-			return PlanningMonthlySettingsItem.ႥႤ(br);
+			return PlanningMonthlySettingsItem.Load(br);
 		}
 		public static PlanningSettings ReadPlanningSettings(this BinaryReader br)
 		{
@@ -135,7 +136,7 @@ namespace calneVo
 			{
 				return null;
 			}
-			return PlanningSettings.ႠႨ(br);
+			return PlanningSettings.Read(br);
 		}
 		/// <summary>
 		/// The table, the key and the cache must all be assigned before DecryptString runs, because

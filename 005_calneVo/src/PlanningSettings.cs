@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace calneVo
 {
-	public class PlanningSettings
+	public partial class PlanningSettings
 	{
 		public Guid ID { get; set; }
 		public bool AutoRun { get; set; }

@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace calneVo
 {
-    public class PlanningWeeklySettings
+    public partial class PlanningWeeklySettings
     {
         public List<DayOfWeek> Days
         {
@@ -78,8 +78,8 @@ namespace calneVo
 
         public override string ToString()
         {
-            string format = PlanningSerializationSupport.Ⴈ(typeof(PlanningSettings.Ⴃ), 419595139, typeof(StrategySettings), 6);
-            string dayList = string.Join(PlanningSerializationSupport.Ⴈ(typeof(ThreadSafeDouble), 419595144, typeof(PlanningSettings.k), 2), from day in this.Days
+            string format = PlanningSerializationSupport.DecryptString(typeof(PlanningSettings.Ⴃ), 419595139, typeof(StrategySettings), 6);
+            string dayList = string.Join(PlanningSerializationSupport.DecryptString(typeof(ThreadSafeDouble), 419595144, typeof(PlanningSettings.k), 2), from day in this.Days
                                                                                                              select day.ToString());
             return string.Format(format, dayList, this.Time.ToString(SecureLoadSave.Ⴅ(1091357407, '$', 0)));
         }

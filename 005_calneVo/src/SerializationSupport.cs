@@ -2,7 +2,7 @@ using System.IO;
 
 namespace calneVo
 {
-    public static class SerializationSupport
+    public static partial class SerializationSupport
     {
         public static void Write(this BinaryWriter bw, Spline t)
         {
@@ -16,7 +16,7 @@ namespace calneVo
             else
             {
                 bw.Write(false);
-                t.Serialize(bw);
+                t.SaveTo(bw);
             }
         }
 
@@ -27,7 +27,7 @@ namespace calneVo
             if (br.ReadBoolean())
                 return null;
 
-            return Spline.Deserialize(br);
+            return Spline.LoadFrom(br);
         }
     }
 }

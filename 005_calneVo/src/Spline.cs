@@ -6,7 +6,7 @@ using System.Text;
 using System.Threading;
 namespace calneVo
 {
-  public class Spline
+  public partial class Spline
   {
     protected double[] xpoints;
     protected double[] ypoints;

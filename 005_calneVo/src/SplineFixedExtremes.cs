@@ -6,7 +6,7 @@ namespace calneVo
     /// <summary>
     /// Como Spline, mas com extremos fixos.
     /// </summary>
-    public class SplineFixedExtremes : Spline
+    public partial class SplineFixedExtremes : Spline
     {
         readonly double maxExtremeMult;//multiplicador do x extremo quando este se afasta do zero (maior x positivo ou menor x negativo)
         const double maxExtremeMultDefault = 10; //valor padrao
@@ -150,4 +150,4 @@ namespace calneVo
 
 
     }//class SplineFixedExtremes
-}//namespace beeBaseItems
+}//namespace calneVo

@@ -15,8 +15,8 @@ namespace calneVo
             // Defaults are set before the try so every early return below still leaves all three
             // properties pointing at the standard Windows folders.
             UserProfile = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile);
-            Documents = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), PlanningSerializationSupport.ResolveText(typeof(PlanningWeeksSelection), 419595135, typeof(Shared.KeyHolder), 3), SecureLoadSave.ConvertIEnumerableToString(1091357487, '\u0013', 1));
-            AppData = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), PlanningSerializationSupport.ResolveText(typeof(UserPermissions), 419595131, typeof(PlanningWeeklySettings), 7), SecureLoadSave.ConvertIEnumerableToString(1091357486, '\u008F', 0));
+            Documents = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), PlanningSerializationSupport.DecryptString(typeof(PlanningWeeksSelection), 419595135, typeof(Shared.KeyHolder), 3), SecureLoadSave.ConvertIEnumerableToString(1091357487, '\u0013', 1));
+            AppData = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), PlanningSerializationSupport.DecryptString(typeof(UserPermissions), 419595131, typeof(PlanningWeeklySettings), 7), SecureLoadSave.ConvertIEnumerableToString(1091357486, '\u008F', 0));
 
             try
             {
@@ -77,8 +77,8 @@ namespace calneVo
                 // From here on UserProfile is the per-user folder, and Documents and AppData are
                 // both built under it instead of the Windows folders.
                 UserProfile = Path.Combine(companyVAR, pathMAS);
-                Documents = Path.Combine(UserProfile, SecureLoadSave.ConvertIEnumerableToString(1091357641, 'c', 8), PlanningSerializationSupport.ResolveText(typeof(LanguageSettings.Language), 419595124, typeof(StrategyExecMode), 8), SecureLoadSave.ConvertIEnumerableToString(1091357482, '\u0090', 4));
-                AppData = Path.Combine(UserProfile, SecureLoadSave.ConvertIEnumerableToString(1091357658, '\u001D', 7), PlanningSerializationSupport.ResolveText(typeof(PlanningWeeklySettings.WeekInfo), 419595124, typeof(PlanningSettings), 8), SecureLoadSave.ConvertIEnumerableToString(1091357487, 'Ç', 1));
+                Documents = Path.Combine(UserProfile, SecureLoadSave.ConvertIEnumerableToString(1091357641, 'c', 8), PlanningSerializationSupport.DecryptString(typeof(LanguageSettings.Language), 419595124, typeof(StrategyExecMode), 8), SecureLoadSave.ConvertIEnumerableToString(1091357482, '\u0090', 4));
+                AppData = Path.Combine(UserProfile, SecureLoadSave.ConvertIEnumerableToString(1091357658, '\u001D', 7), PlanningSerializationSupport.DecryptString(typeof(PlanningWeeklySettings.WeekInfo), 419595124, typeof(PlanningSettings), 8), SecureLoadSave.ConvertIEnumerableToString(1091357487, 'Ç', 1));
             }
             finally
             {

@@ -7,7 +7,7 @@ using System.Runtime.CompilerServices;
 
 using Newtonsoft.Json;
 
-using beeBaseItems.Resources;
+using calneVo.Resources;
 
 
 namespace calneVo

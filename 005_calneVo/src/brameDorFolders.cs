@@ -6,7 +6,7 @@ namespace calneVo
     /// type initialization they cannot be reassigned, so every path is fixed for the life of the
     /// process.
     /// </summary>
-    public static class brameDorFolders
+    public static partial class brameDorFolders
     {
         public static readonly string rootFolder;
         public static readonly string logsFolder;

@@ -3,13 +3,8 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
-using beeFunctionManager;
-using beeGlobalization;
-using beeDevelopmentLibrary;
 using DevComponents.DotNetBar.SuperGrid;
 using beeScriptEditor;
-using beeScriptBuilder;
-using beeVariablePool;
 using calneVo;
 
 namespace beeDictionary

@@ -1,9 +1,10 @@
 using System;
 using System.Runtime.CompilerServices;
+using calneVo;
 
 namespace zalneBex
 {
-    public class Logger
+    public partial class Logger
     {
         #region private members
 

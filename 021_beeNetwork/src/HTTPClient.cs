@@ -47,7 +47,7 @@ namespace beeNetwork
                             {
                                 warningTitle = string.IsNullOrEmpty(warningTitle) ? "Subscriber Data Update" : warningTitle;
                                 warningMessage = string.IsNullOrEmpty(warningMessage) ? "Please be patient" : warningMessage;
-                                warningForm = beeUI.Alert.Show(warningTitle, warningMessage, false);
+                                warningForm = beeUI.beeDialogs.ShowTaskMessage(warningTitle, warningMessage, false);
                                 // Closing the notice restarts warningStartTime. Both the notice
                                 // delay and the time limit are measured from it, so the time limit
                                 // starts over too.

@@ -309,14 +309,14 @@ namespace galdaLio
                     br.Write(SubTitle);
 
                     // pivot
-                    WriteObject(br, l);
+                    calneVo.LoadSave.WriteObject(br, l);
 
                     // ver 9
                     SerializationSupport.Write(br, UnScaled);
 
                     // The buffered payload is only handed to the outer writer here, after every
                     // field has been written successfully.
-                    Write(bw, memStr);
+                    calneVo.LoadSave.Write(bw, memStr);
                 }
 
             }
@@ -341,7 +341,7 @@ namespace galdaLio
             var memStr = new MemoryStream();
             try
             {
-                Read(br, memStr);
+                calneVo.LoadSave.Read(br, memStr);
                 // The buffer is rewound because filling it leaves the position at the end.
                 memStr.Seek(0, System.IO.SeekOrigin.Begin);
 
@@ -459,7 +459,7 @@ namespace galdaLio
                             // The pivot list is stored as a generic object through LoadSave.
                             // Integer values are cast back to AnalysisMeasureType in the order
                             // they were written.
-                            var l = ReadObject<List<int>>(binReader);
+                            var l = calneVo.LoadSave.ReadObject<List<int>>(binReader);
 
                             if (l != null)
                             {
@@ -520,7 +520,7 @@ namespace galdaLio
             }
             catch (Exception e)
             {
-                Logger.ForContext(typeof(StrategyEvaluatorSimpleGridExportData)).Error(e);
+                Logger.Iceberg.Error(e);
                 return false;
             }
         }
@@ -554,7 +554,7 @@ namespace galdaLio
             }
             catch (Exception e)
             {
-                Logger.ForContext(typeof(StrategyEvaluatorSimpleGridExportData)).Error(e);
+                Logger.Iceberg.Error(e);
                 return null;
             }
         }

@@ -6,7 +6,7 @@ namespace beeSettings
   /// Fendetix options. Credentials default to an empty string and e-mail notification to false when
   /// no store exists.
   /// </summary>
-  public static class Fendetix
+  public static partial class Fendetix
   {
     public static bool NotifyDisconnectViaEMail
     {

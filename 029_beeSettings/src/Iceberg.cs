@@ -5,9 +5,9 @@ namespace beeSettings
     /// next access. When Sets() returns null, getters return the fallback shown and setters drop
     /// the value without any error.
     /// </summary>
-    public static class Iceberg
+    public static partial class Iceberg
     {
-        public static class Chain
+        public static partial class Chain
         {
             public static bool AutoStop
             {
@@ -30,7 +30,7 @@ namespace beeSettings
             }
         }
 
-        public static class Strategy
+        public static partial class Strategy
         {
             public static int ExtensionsDefaultTradePrice
             {
@@ -102,7 +102,7 @@ namespace beeSettings
                 set => Settings.Sets()?.Set(@"MonitorRealMarketPositions", value);
             }
 
-            public static class Montecarlo
+            public static partial class Montecarlo
             {
                 public static int Days
                 {
@@ -126,7 +126,7 @@ namespace beeSettings
             }
         }
 
-        public static class Search
+        public static partial class Search
         {
             public static string QATLayout
             {

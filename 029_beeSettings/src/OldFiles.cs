@@ -26,7 +26,7 @@ namespace beeSettings
 					return;
 				}
 				var result = 0;
-				if (!global::SymbolManager.Login.TryParse<string>(Watchlist.ConvertString<string>(value as string, 517, 'ɵ'), ref result, 'ƣ', 'Ǻ'))
+				if (!SymbolManager.Login.TryParse<string>(Watchlist.ConvertString<string>(value as string, 517, 'ɵ'), ref result, 'ƣ', 'Ǻ'))
 				{
 					return;
 				}
@@ -78,7 +78,7 @@ namespace beeSettings
 	/// Each getter returns an empty string or false when there is no current Settings object, and
 	/// each setter then does nothing.
 	/// </summary>
-	public static class Zenvirel
+	public static partial class Zenvirel
 	{
 		public static string UserName
 		{

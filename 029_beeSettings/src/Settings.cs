@@ -9,7 +9,7 @@ using zalneBex;
 // ReSharper disable once CheckNamespace
 namespace beeSettings
 {
-    public class Settings : IDisposable
+    public partial class Settings : IDisposable
     {
         /// <summary>
         /// Static, so the cache and the pending changes outlive an instance and are shared by every
@@ -23,11 +23,14 @@ namespace beeSettings
         /// <summary>
         /// Not locked: two threads calling this at once can each create an instance.
         /// </summary>
-        internal static Settings Instance()
+        internal static Settings Instance
         {
-            if (_instance is null)
-                _instance = new Settings();
-            return _instance;
+            get
+            {
+                if (_instance is null)
+                    _instance = new Settings();
+                return _instance;
+            }
         }
 
 

@@ -12,7 +12,7 @@ namespace beeSettings
     /// Typed accessors over Settings.Instance. When no Settings instance is loaded, getters return
     /// their defaults and setters silently do nothing.
     /// </summary>
-    public static class SymbolManager
+    public static partial class SymbolManager
 	{
 		public static bool DeleteExpiredSecurities
 		{
@@ -100,7 +100,7 @@ namespace beeSettings
 		#endregion
 
 		#region Nested type: Login
-		public static class Login
+		public static partial class Login
 		{
 			public static string LastLoginUserName
 			{

@@ -8,7 +8,7 @@ namespace beeSettings
     /// no store instance exists, a getter returns the literal after ?? and a setter silently does
     /// nothing, so a written value can be lost without any error.
     /// </summary>
-    public static class brameDor
+    public static partial class brameDor
     {
         /// <summary>
         /// This flag lives only in memory and is never written to the settings store. It starts
@@ -22,7 +22,7 @@ namespace beeSettings
             set { _bReadOnlyPapers = value; }
         }
 
-        public static class AutoOrders
+        public static partial class AutoOrders
         {
             /// <summary>
             /// The default is false, so confirmation is asked for until the user opts out and the
@@ -38,7 +38,7 @@ namespace beeSettings
             }
         }
 
-        public static class ManualOrders
+        public static partial class ManualOrders
         {
             public static bool NeverAskConfirm
             {
@@ -47,7 +47,7 @@ namespace beeSettings
             }
         }
 
-        public static class Login
+        public static partial class Login
         {
             public static string LastLoginUserName
             {
@@ -64,7 +64,7 @@ namespace beeSettings
             }
         }
 
-        public static class Window
+        public static partial class Window
         {
             public static int State
             {

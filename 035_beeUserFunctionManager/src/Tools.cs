@@ -117,6 +117,12 @@ namespace beeUserFunctionManager
                 internal string Label;
                 internal List<Exception> Errors;
             }
+
+            internal static int CompareStrings<T0, T1>(T0 left, T1 right, bool textCompare, char key1, int key2)
+                where T0 : class where T1 : class
+            {
+                return Operators.CompareString(left as string, right as string, textCompare);
+            }
         }
 
         public struct SerializzationHelpers
@@ -281,6 +287,11 @@ namespace beeUserFunctionManager
                         checked { i++; }
                     }
                 }
+            }
+
+            internal static string SubstringFrom<T>(T text, int startIndex, char key1, char key2) where T : class
+            {
+                return (text as string).Substring(startIndex);
             }
         }
 

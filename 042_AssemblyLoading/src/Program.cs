@@ -58,7 +58,7 @@ namespace AssemblyLoading
                 return -2;
             if (ResourceDecoder.ValidatePath<string>(excelPath, 'Ϗ', 1010))
                 return -3;
-            if (!ResourceDecoder.ValidatePath<string>(csvPath, 'ʥ', 667))
+            if (!File.Exists(csvPath))
                 return -3;
             object lines = ResourceDecoder.AssemblyResolver.ReadFileLines<string>(csvPath, 805, '\u0336');
             // At least three lines are required: the type row, the header row and one data line.
@@ -74,7 +74,7 @@ namespace AssemblyLoading
             try
             {
                 IWorkbook workbook = new XSSFWorkbook();
-                ISheet sheet = workbook.CreateSheet(AssemblyResolveHelper.TypeAssemblyHelper.NormalizeFileName<string>(excelPath, 24, 86));
+                ISheet sheet = workbook.CreateSheet(AssemblyResolveHelper.TypeAssemblyHelper.NormalizeFileName<string>(Path.GetFileNameWithoutExtension(excelPath), 24, 86));
                 int rowIndex = 0;
                 string[] headers = AssemblyResolveHelper.SplitText<string>(allLines[1], separators, StringSplitOptions.None, 828, 892) as string[];
                 if (headers == null)

@@ -10,7 +10,7 @@ namespace STOCKCHARTXLib
     /// means creation can require a runtime license key. Events arrive through the interface named
     /// in ComSourceInterfaces, whose string ends in a double null as that attribute expects.
     /// </summary>
-    [ComImport, Guid("89D9AAAF-DC4F-4F72-TALNOTIX3-D2EDB8644A44"), TypeLibType(TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FLicensed | TypeLibTypeFlags.FControl), ClassInterface(ClassInterfaceType.None), ComSourceInterfaces("STOCKCHARTXLib._DStockChartXEvents\0\0")]
+    [ComImport, Guid("89D9AAAF-DC4F-4F72-A003-D2EDB8644A44"), TypeLibType(TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FLicensed | TypeLibTypeFlags.FControl), ClassInterface(ClassInterfaceType.None), ComSourceInterfaces("STOCKCHARTXLib._DStockChartXEvents\0\0")]
     public class StockChartXClass : _DStockChartX, StockChartX, _DStockChartXEvents_Event
     {
         /// <summary>

@@ -59,7 +59,7 @@ namespace IBApi
         /// </summary>
         public static void AddParameter(this BinaryWriter writer, string l)
         {
-            writer.Write(l ?? "");
+            writer.Write(Encoding.UTF8.GetBytes(l ?? ""));
             writer.Write(EClientSocket.EOL);
         }
 
@@ -108,6 +108,60 @@ namespace IBApi
             {
                 writer.AddParameter();
             }
+        }
+
+        /// <summary>
+        /// The message id: a 4-byte big-endian integer from the protobuf server version on, before
+        /// that a text field.
+        /// </summary>
+        public static void AddParameter(this BinaryWriter writer, OutgoingMessages msgId, int serverVersion)
+        {
+            if (serverVersion >= MinServerVer.PROTOBUF)
+                writer.Write(System.Net.IPAddress.HostToNetworkOrder((int)msgId));
+            else
+                writer.AddParameter((int)msgId);
+        }
+
+        /// <summary>
+        /// Tag-value options travel as one field "tag1=value1;tag2=value2;".
+        /// </summary>
+        public static void AddParameter(this BinaryWriter writer, System.Collections.Generic.List<TagValue> options)
+        {
+            StringBuilder text = new StringBuilder();
+            if (options != null)
+                foreach (TagValue option in options)
+                    text.Append(option.Tag).Append('=').Append(option.Value).Append(';');
+            writer.AddParameter(text.ToString());
+        }
+
+        /// <summary>
+        /// double.MaxValue means "not set" and goes out as an empty field.
+        /// </summary>
+        public static void AddParameterMax(this BinaryWriter writer, double d)
+        {
+            if (d == double.MaxValue)
+                writer.AddParameter();
+            else
+                writer.AddParameter(d);
+        }
+
+        public static void AddParameterMax(this BinaryWriter writer, int i)
+        {
+            if (i == int.MaxValue)
+                writer.AddParameter();
+            else
+                writer.AddParameter(i);
+        }
+
+        /// <summary>
+        /// True when every character is printable ASCII (space to '~').
+        /// </summary>
+        public static bool isAsciiPrintable(string str)
+        {
+            foreach (char c in str)
+                if (c < ' ' || c > '~')
+                    return false;
+            return true;
         }
 
         /// <summary>

@@ -43,9 +43,9 @@ namespace IBApi
         }
 
         [System.Security.SecuritySafeCritical]
-        internal static void WriteRawMessage<TMessage, TOutput>(TOutput output, TMessage message) where TMessage : Google.Protobuf.IMessage where TOutput : Google.Protobuf.CodedOutputStream
+        internal static void WriteRawMessage<TMessage, TOutput>(TOutput output, TMessage message) where TMessage : Google.Protobuf.IMessage where TOutput : class
         {
-            output.WriteRawMessage(message);
+            (output as Google.Protobuf.CodedOutputStream).WriteRawMessage(message);
         }
     }
 }

@@ -42,6 +42,6 @@ namespace IBApi
 
         public bool AsyncEConnect { get => Ⴗ; set => Ⴗ = value; }
 
-        private static readonly string encodedVersion = string.Concat(100.ToString(), string.Concat("", 203));
+        private static readonly string encodedVersion = string.Concat(100.ToString(), string.Concat("..", 203));
     }
 }

@@ -18,5 +18,11 @@ namespace IBApi
             // Returns the same array, so changes by any holder show everywhere.
             return this.bytes;
         }
+    
+        // Size of an int32 protobuf field value.
+        internal static int Ⴀ(int value, char a, char b)
+        {
+            return CodedOutputStream.ComputeInt32Size(value);
+        }
     }
 }

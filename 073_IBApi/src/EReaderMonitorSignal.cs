@@ -36,5 +36,12 @@ namespace IBApi
                 open = false;
             }
         }
+    
+        // String decoder of the obfuscated protobuf descriptors; its table is not in the source,
+        // so it returns no text.
+        internal static string Ⴄ(int a, int b, object c)
+        {
+            return "";
+        }
     }
 }

@@ -59,5 +59,11 @@ namespace IBApi
         {
             return input.AddSeconds(seconds);
         }
+    
+        // Reads an int32 field value of a protobuf message.
+        internal static int Ⴃ(ref ParseContext input, int a, int b)
+        {
+            return input.ReadInt32();
+        }
     }
 }

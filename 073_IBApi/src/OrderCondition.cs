@@ -64,7 +64,7 @@ namespace IBApi
         {
             // Subclasses call this first so the connection flag precedes their own fields on the
             // wire.
-            outStream.AddParameter(IsConjunctionConnection ? "and" : "or");
+            outStream.AddParameter(IsConjunctionConnection ? "a" : "o");
         }
         /// <summary>
         /// Reads the condition from the decoder
@@ -127,6 +127,12 @@ namespace IBApi
             // Summing the bool and enum hashes keeps equal conditions hashing alike, matching
             // Equals.
             return IsConjunctionConnection.GetHashCode() + Type.GetHashCode();
+        }
+    
+        // Joins the pieces of a protobuf descriptor text.
+        internal static string Ⴈ(string[] parts, int a, int b)
+        {
+            return string.Concat(parts);
         }
     }
 }

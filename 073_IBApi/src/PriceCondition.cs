@@ -95,6 +95,13 @@ namespace IBApi
 
             return false;
         }
+    
+        // String decoder of the obfuscated protobuf descriptors; its table is not in the source,
+        // so it returns no text.
+        internal static string Ⴄ(int a, char b, int c, long d)
+        {
+            return "";
+        }
     }
     //! [pricecondition]
 }

@@ -6,6 +6,12 @@ namespace IBApi
     {
         private string time;
 
+        // Holder of the contract id of the generated protobuf DeltaNeutralContract.
+        internal sealed class j
+        {
+            internal int Ⴓ;
+        }
+
         /// <summary>
         /// Routes the base operator's value through Time.
         /// </summary>

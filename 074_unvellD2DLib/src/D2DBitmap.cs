@@ -17,7 +17,7 @@ namespace unvell.D2DLib
 		{
 			// Size is read once here and cached, so Width and Height never query the native bitmap
 			// again.
-			Size = D2DAPIWrapper.GetBitmapSize(bitmap_ptr);
+			Size = D2DAPI.GetBitmapSize(bitmap_ptr);
 		}
 	}
 }

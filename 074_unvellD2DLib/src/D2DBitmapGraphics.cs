@@ -14,7 +14,7 @@ namespace unvell.D2DLib
 		[MethodImpl(MethodImplOptions.AggressiveInlining)]
 		public D2DBitmap GetBitmap()
 		{
-			IntPtr bitmap_ptr = D2DAPIWrapper.GetRenderTargetBitmap(Handle);
+			IntPtr bitmap_ptr = D2DAPI.GetRenderTargetBitmap(Handle);
 			if (bitmap_ptr != IntPtr.Zero)
 			{
 				return new D2DBitmap(bitmap_ptr);
@@ -28,7 +28,7 @@ namespace unvell.D2DLib
 		{
 			// Disposing ends the drawing session, so the using block must enclose all drawing on
 			// this surface.
-			D2DAPIWrapper.EndDraw(Handle);
+			D2DAPI.EndDraw(Handle);
 		}
 	}
 }

@@ -15,7 +15,7 @@ namespace unvell.D2DLib
 			// The zero check makes repeated Dispose calls harmless.
 			if (!this.Handle.Equals(System.IntPtr.Zero))
 			{
-				D2DAPIWrapper.ReleaseObject(this.Handle);
+				D2DAPI.ReleaseObject(this.Handle);
 				// Clearing the handle after release prevents the same native object being released
 				// twice.
 				base.handle = System.IntPtr.Zero;

@@ -37,14 +37,6 @@ namespace unvell.D2DLib
     }
 
     /// <summary>
-    /// Dash Style enumeration 
-    /// </summary>
-    public enum D2DDashStyle
-    {
-        Solid, Dash, Dot, DashDot, DashDotDot, Custom,
-    }
-
-    /// <summary>
     /// Extensional method for D2DDashStyle enumeration
     /// </summary>
     public static class D2DDashStyleExtensions

@@ -39,5 +39,10 @@ namespace unvell.D2DLib
 			// the native brush at construction.
 			this.Color = color;
 		}
+
+		private void SetColor(D2DColor color)
+		{
+			D2DAPI.SetSolidColorBrushColor(this.Handle, color);
+		}
 	}
 }

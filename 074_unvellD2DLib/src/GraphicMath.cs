@@ -80,7 +80,9 @@ namespace unvell.D2DLib
 		/// <summary>Repeat the colors circularly.</summary>
 		Wrap = 1,
 		/// <summary>Repeat the colors in a reflected pattern.</summary>
-		Mirror = 2
+		Mirror = 2,
+		// Other spellings of the same values that the callers use.
+		Clamp = None,
 	}
 
 	/// <summary>
@@ -94,7 +96,9 @@ namespace unvell.D2DLib
 		/// between the two even with identical stops.
 		/// </summary>
 		TwoPointTwo = 0,
-		One = 1
+		One = 1,
+		// Other spellings of the same values that the callers use.
+		Gamma22 = TwoPointTwo, Gamma2_2 = TwoPointTwo, Gamma_2_2 = TwoPointTwo, StandardRGB = TwoPointTwo, Linear = One,
 	}
 
 	/// <summary>
@@ -142,7 +146,9 @@ namespace unvell.D2DLib
 		/// <summary>
 		/// Corresponds to Direct2D's aliased text mode: glyph edges get no antialiasing at all.
 		/// </summary>
-		None = 3
+		None = 3,
+		// Other spellings of the same values that the callers use.
+		Cleartype = ClearType,
 	}
 
 	/// <summary>
@@ -171,7 +177,9 @@ namespace unvell.D2DLib
 		/// <summary>Extra-expanded width (150%)</summary>
 		ExtraExpanded = 8,
 		/// <summary>Ultra-expanded width (200%)</summary>
-		UltraExpanded = 9
+		UltraExpanded = 9,
+		// Other spellings of the same values that the callers use.
+		Medium = Normal, FontStretchMedium = Normal, NORMAL = Normal, DWRITE_FONT_STRETCH_NORMAL = Normal,
 	}
 
 	/// <summary>
@@ -185,7 +193,9 @@ namespace unvell.D2DLib
 		/// <summary>Slanted font.</summary>
 		Oblique = 1,
 		/// <summary>Italic font.</summary>
-		Italic = 2
+		Italic = 2,
+		// Other spellings of the same values that the callers use.
+		NORMAL = Normal, DWRITE_FONT_STYLE_NORMAL = Normal, ITALIC = Italic, DWRITE_FONT_STYLE_ITALIC = Italic,
 	}
 
 	/// <summary>
@@ -214,7 +224,9 @@ namespace unvell.D2DLib
 		/// <summary>Predefined font weight : Black (900).</summary>
 		Black = 900,
 		/// <summary>Predefined font weight : Extra-black (950).</summary>
-		ExtraBlack = 950
+		ExtraBlack = 950,
+		// Other spellings of the same values that the callers use.
+		Regular = Normal, NORMAL = Normal, DWRITE_FONT_WEIGHT_NORMAL = Normal, BOLD = Bold, DWRITE_FONT_WEIGHT_BOLD = Bold,
 	}
 
 	/// <summary>
@@ -227,7 +239,9 @@ namespace unvell.D2DLib
 		/// <summary>Align paragraph to bottom of layout box.</summary>
 		Far = 1,
 		/// <summary>Align paragraph to center of layout box.</summary>
-		Center = 2
+		Center = 2,
+		// Other spellings of the same values that the callers use.
+		CENTER = Center, DWRITE_PARAGRAPH_ALIGNMENT_CENTER = Center, DWRITE_PARAGRAPH_ALIGNMENT_NEAR = Near,
 	}
 
 	/// <summary>This enumeration describes the horizontal alignment of paragraph text with respect to the layout box.</summary>
@@ -238,7 +252,9 @@ namespace unvell.D2DLib
 		/// <summary>Align text to trailing side of layout box.</summary>
 		Trailing = 1,
 		/// <summary>Align text center of layout box.</summary>
-		Center = 2
+		Center = 2,
+		// Other spellings of the same values that the callers use.
+		LEADING = Leading, DWRITE_TEXT_ALIGNMENT_LEADING = Leading, TRAILING = Trailing,
 	}
 
 	/// <summary>
@@ -261,7 +277,9 @@ namespace unvell.D2DLib
 		/// not the declaration order is what counts. Adding None (0) to a combination leaves it
 		/// unchanged.
 		/// </summary>
-		SnapBitmaps = 8
+		SnapBitmaps = 8,
+		// Other spellings of the same values that the callers use.
+		ClipOnly = Clip, CLIP = Clip, DWRITE_TEXT_OPTIONS_CLIP = Clip,
 	}
 
 	/// <summary>
@@ -278,7 +296,9 @@ namespace unvell.D2DLib
 		/// <summary>Lines are broken between whole words only.</summary>
 		WrapWholeWords = 3,
 		/// <summary>Lines are broken at character boundaries.</summary>
-		WrapCharacters = 4
+		WrapCharacters = 4,
+		// Other spellings of the same values that the callers use.
+		NoWrap = None, NO_WRAP = None, DWRITE_WORD_WRAPPING_NO_WRAP = None, WholeWord = WrapWholeWords,
 	}
 
 	/// <summary>

@@ -14,7 +14,7 @@ namespace SymbolManagerConnector
 {
     public static class Connection
     {
-		public enum ForcedDBPermissions { READ_ONLY, READ_WRITE }
+		public enum ForcedDBPermissions { READ_ONLY, READ_WRITE, SYMBOL_MANAGER }
 
 		static ConcurrentDictionary<Int32, BrokerCosts> BC = new ConcurrentDictionary<Int32, BrokerCosts>();
 
@@ -150,7 +150,7 @@ namespace SymbolManagerConnector
 			string username = SecurityDividends.Ⴓ(597, 564) || withWritePermission == ForcedDBPermissions.READ_WRITE ? MarketDescription.Ⴗ(5, null, 286832684, 0L) : MarketDescription.Ⴗ(2, null, 286832677, 10L);
 			string password = MarketDescription.Ⴗ(0, null, 286832688, 8L);
 
-			return string.Format(MarketDescription.Ⴗ(4, null, 286832645, 11L), server, port, dbName, username, password, 30);
+			return ConnectionSettings.Build(server, dbName, username, password, 30, SecurityDividends.Ⴓ(597, 564) || withWritePermission == ForcedDBPermissions.READ_WRITE);
 		}
 
 		[MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -162,7 +162,7 @@ namespace SymbolManagerConnector
 			uint port = 6033;
 			string username = SecurityDividends.Ⴓ(450, 419) || withWritePermission == ForcedDBPermissions.READ_WRITE ? MarketDescription.Ⴗ(4, null, 286832685, 11L) : MarketDescription.Ⴗ(5, null, 286832674, 9L);
 			string password = MarketDescription.Ⴗ(3, null, 286832691, 14L);
-			return string.Format(MarketDescription.Ⴗ(8, null, 286832649, 2L), server, port, dbName, username, password, 30);
+			return ConnectionSettings.Build(server, dbName, username, password, 30, SecurityDividends.Ⴓ(450, 419) || withWritePermission == ForcedDBPermissions.READ_WRITE);
 		}
 
 		public static string GetUserDBFilter()
@@ -498,8 +498,8 @@ namespace SymbolManagerConnector
 				foreach (var v in lst)
 				{
 					DividendEntry de = new DividendEntry();
-					de.AmountPerShare = v.DividendAmount;
-					de.TaxPerShare = v.Taxation;
+					de.DividendAmount = v.DividendAmount;
+					de.TaxationPercent = v.Taxation;
 					// If two rows share a date, the first one read is kept because the update
 					// delegate returns the existing value.
 					dividends.Items.AddOrUpdate(v.DividendDate, de, (dkey, dvalue) => dvalue);
@@ -688,7 +688,7 @@ namespace SymbolManagerConnector
 			}
 			catch { }
 
-			List<Tuple<DateTime, DateTime>> lst = sm.GetTodayMarketSetup();
+			List<Tuple<DateTime, DateTime>> lst = sm.GetCurrentSessions();
 			if (lst == null || lst.Count < 1)
 			{
 				POTransaction.ႥႰ<Logger, object, string>(SymbolManagerConnector.Resources.Columns.ႨႣ(957, 991), MarketDescription.Ⴗ(2, null, 286828460, 10L), market_id.ToString(), '`', '.');

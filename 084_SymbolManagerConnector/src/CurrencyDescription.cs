@@ -2,6 +2,21 @@ namespace SymbolManagerConnector
 {
 	public class CurrencyDescription
 	{
+	    internal static string Ⴗ(int keyA, int keyB)
+	    {
+	        return calneVo.UserInfo.SymbolManagerID.ToString();
+	    }
+
+	    /// <summary>
+	    /// (keyA XOR keyB) - 48: 0 first earlier than second, else first not later than second.
+	    /// </summary>
+	    internal static bool Ⴃ(System.DateTime first, System.DateTime second, int keyA, int keyB)
+	    {
+	        if ((keyA ^ keyB) - 48 == 0)
+	            return first < second;
+	        return first <= second;
+	    }
+
 		/// <summary>
 		/// Overridden so lists and other controls display the currency by its name.
 		/// </summary>

@@ -171,7 +171,7 @@ namespace SymbolManagerConnector
         {
             DateTime start, end;
 
-            Connection.GetMarketShiftedOpenCloseTime(marketID, dt, out start, out end);
+            Connection.GetTicketTimes(marketID, dt, out start, out end);
 
             // A MinValue bound means no session is known for this moment, which counts as out of
             // session.
@@ -192,7 +192,7 @@ namespace SymbolManagerConnector
         {
             DateTime start, end;
 
-            Connection.GetMarketShiftedOpenCloseTime(marketID, dt, out start, out end);
+            Connection.GetTicketTimes(marketID, dt, out start, out end);
 
             if (start == DateTime.MinValue)
                 return false;

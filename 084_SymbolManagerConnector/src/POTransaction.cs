@@ -8,6 +8,37 @@ namespace SymbolManagerConnector
     /// </summary>
     public class POTransaction : IDisposable
     {
+        internal static void ႥႠ<T0>(T0 costs, int id, int keyA, int keyB) where T0 : calneVo.BrokerCosts
+        {
+            costs.ID = id;
+        }
+
+        /// <summary>
+        /// (keyA XOR keyB) - 11: 0 sets PerUnit, else ValueBased.
+        /// </summary>
+        internal static void ႥႨ<T0>(T0 costs, bool value, int keyA, int keyB) where T0 : calneVo.BrokerCosts
+        {
+            if ((keyA ^ keyB) - 11 == 0)
+                costs.PerUnit = value;
+            else
+                costs.ValueBased = value;
+        }
+
+        internal static void ႥႤ<T0, T1>(T1 logger, T0 message, int keyA, int keyB) where T1 : zalneBex.Logger
+        {
+            logger.Warn(message);
+        }
+
+        internal static void ႥႰ<T0, T1, T2>(T0 logger, T1 format, T2 arg, int keyA, int keyB) where T0 : zalneBex.Logger
+        {
+            logger.WarnFormat((string)(object)format, arg);
+        }
+
+        internal static DateTime Ⴈ(int keyA, int keyB)
+        {
+            return DateTime.Now;
+        }
+
         /// <summary>
         /// The database to use.
         /// </summary>

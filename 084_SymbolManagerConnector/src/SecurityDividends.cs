@@ -10,6 +10,11 @@ namespace SymbolManagerConnector
     /// </summary>
     public class SecurityDividends
     {
+        internal static bool Ⴓ(int keyA, int keyB)
+        {
+            return calneVo.UserInfo.Admin;
+        }
+
         public DateTime DividendDate;
         public double DividendAmount;
         public double Taxation;

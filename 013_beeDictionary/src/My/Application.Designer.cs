@@ -124,7 +124,7 @@ namespace beeDictionary.My
     [GeneratedCode("MyTemplate", "11.0.0.0")]
     [HideModuleName()]
     [StandardModule()]
-    internal sealed class MyProject
+    internal sealed partial class MyProject
     {
         private static readonly ThreadSafeObjectProvider<MyComputer> m_ComputerObjectProvider = new ThreadSafeObjectProvider<MyComputer>();
 

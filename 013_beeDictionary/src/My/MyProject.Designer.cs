@@ -11,11 +11,7 @@ namespace beeDictionary.My
     using System.ComponentModel;
     using global::System.ComponentModel.Design;
 
-    [
-        StandardModuleAttribute,
-        HideModuleNameAttribute
-    ]
-    internal sealed class MyProject
+    internal sealed partial class MyProject
     {
 
         [HelpKeywordAttribute("My.Settings")]

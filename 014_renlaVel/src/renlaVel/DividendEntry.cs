@@ -77,7 +77,7 @@ namespace renlaVel
             return;
         }
         /// <summary>
-        /// Returns null on a wrong magic number; the blob was already consumed by CopyItemTo, so
+        /// Returns null on a wrong magic number; the blob was already consumed by LoadSave.Read, so
         /// the outer stream stays aligned with the next item.
         /// </summary>
         internal static DividendEntry ReadBinaryReader(BinaryReader br)
@@ -87,7 +87,7 @@ namespace renlaVel
             DividendEntry d;
             using (MemoryStream ms = new MemoryStream())
             {
-                br.CopyItemTo(ms);
+                LoadSave.Read(br, ms);
                 ms.Seek(0, SeekOrigin.Begin);
                 using (BinaryReader br2 = new BinaryReader(ms))
                 {

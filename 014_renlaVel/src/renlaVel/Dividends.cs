@@ -342,9 +342,8 @@ namespace renlaVel
                 return null;
             using (MemoryStream ms = new MemoryStream())
             {
-                // Copies everything left in the base stream, not one record, so this object must
-                // be the last thing read from br.
-                br.BaseStream.CopyTo(ms);
+                // Takes the one length-prefixed block that SaveBinaryWriter wrote.
+                calneVo.LoadSave.Read(br, ms);
                 ms.Seek(0, SeekOrigin.Begin);
                 using (BinaryReader reader = new BinaryReader(ms))
                 {

@@ -164,7 +164,7 @@ namespace renlaVel
             RealizedDividend realizedDividend;
             using (MemoryStream ms = new MemoryStream())
             {
-                br.CopyItemTo(ms);
+                LoadSave.Read(br, ms);
                 ms.Seek(0, SeekOrigin.Begin);
                 using (BinaryReader br2 = new BinaryReader(ms))
                 {

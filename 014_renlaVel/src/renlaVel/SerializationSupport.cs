@@ -8,7 +8,7 @@ namespace renlaVel
     /// Each record is preceded by a bool that is true when the record is null; readers must consume
     /// it before the record blob.
     /// </summary>
-    public static class SerializationSupport
+    public static partial class SerializationSupport
     {
         public static void Write(this BinaryWriter bw, RealizedDividend rd)
         {

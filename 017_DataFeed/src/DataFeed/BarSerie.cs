@@ -773,7 +773,7 @@ namespace DataFeed
                     revisionnum = 3;
                     bw2.Write(revisionnum);
 
-                    ReadOnlyBar bres = new ReadOnlyBar(null);
+                    ReadOnlyBar bres = new ReadOnlyBar((BarInterface)null);
                     lock (locker)
                     {
                         // Count takes the same lock again; this works because Monitor locks are

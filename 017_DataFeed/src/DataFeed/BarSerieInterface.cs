@@ -883,9 +883,9 @@ namespace DataFeed
                 return null;
             using (var ms = new MemoryStream())
             {
-                // The whole remaining decompressed stream is copied into memory so that it can be
-                // handed to the MemoryStream overload.
-                br.BaseStream.CopyTo(ms);
+                // The length-prefixed block written by SaveBinaryWriter is copied into memory so
+                // that it can be handed to the MemoryStream overload.
+                LoadSave.Read(br, ms);
                 var bsi = ReadBinaryReader(ms);
                 return bsi;
             }

@@ -5,6 +5,47 @@ namespace Helpers
 {
     internal sealed class DailyRecord
     {
+        /// <summary>
+        /// (keyA XOR keyB) - 120 picks the test: 0 a folder exists, 2 the text is empty, else a file exists.
+        /// </summary>
+        internal static bool PathExists<T>(T path, int keyA, int keyB) where T : class
+        {
+            switch ((keyA ^ keyB) - 120)
+            {
+                case 0:
+                    return System.IO.Directory.Exists((string)(object)path);
+                case 2:
+                    return string.IsNullOrEmpty((string)(object)path);
+                default:
+                    return System.IO.File.Exists((string)(object)path);
+            }
+        }
+
+        internal static string ConvertToString(long value, int keyA, int keyB)
+        {
+            return value.ToString();
+        }
+
+        internal static int FindIndex(string text, string value, int keyA, int keyB)
+        {
+            return text.IndexOf(value);
+        }
+
+        internal static void DeleteFile<T>(T path, int keyA, int keyB) where T : class
+        {
+            System.IO.File.Delete((string)(object)path);
+        }
+
+        internal static T ExchangeValue<T>(ref T target, T value, int keyA, int keyB) where T : class
+        {
+            return System.Threading.Interlocked.Exchange(ref target, value);
+        }
+
+        internal static void CloseResponse<T>(T response, int keyA, int keyB) where T : System.Net.WebResponse
+        {
+            response.Close();
+        }
+
         public short SymbolLength;
         public short StartPosition;
         public string Symbol;
@@ -24,6 +65,17 @@ namespace Helpers
 
         public DailyRecord()
         {
+        }
+
+        /// <summary>
+        /// Update settings of a portfolio: split adjustment, delayed quotes and the count of
+        /// securities done (changed through Interlocked).
+        /// </summary>
+        internal struct ParseState
+        {
+            internal bool IsReady;
+            internal bool IsComplete;
+            internal int Length;
         }
 
         /// <summary>

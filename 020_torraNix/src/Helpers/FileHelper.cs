@@ -10,6 +10,31 @@ namespace Helpers
     /// </summary>
     internal sealed class FileHelper
     {
+        internal static string ConcatToString<T1, T2>(T1 first, T2 second, int keyA, int keyB)
+        {
+            return string.Concat(first, second);
+        }
+
+        internal static string[] GetFilePaths(string path, string pattern, int keyA, int keyB)
+        {
+            return System.IO.Directory.GetFiles(path, pattern);
+        }
+
+        internal static System.Array CopyArray<T1, T2>(T1 source, T2 target, int keyA, int keyB) where T1 : class where T2 : class
+        {
+            return Microsoft.VisualBasic.CompilerServices.Utils.CopyArray((System.Array)(object)source, (System.Array)(object)target);
+        }
+
+        internal static System.IO.FileAttributes GetFileAttributes<T>(T path, int keyA, int keyB) where T : class
+        {
+            return System.IO.File.GetAttributes((string)(object)path);
+        }
+
+        internal static Microsoft.VisualBasic.MsgBoxResult ShowMessageBox<T1, T2>(T1 prompt, Microsoft.VisualBasic.MsgBoxStyle style, T2 title, int keyA, int keyB)
+        {
+            return Microsoft.VisualBasic.Interaction.MsgBox(prompt, style, title);
+        }
+
         /// <summary>
         /// Fields are public and mutable, so any caller can change a value after construction and
         /// other readers of that instance will see the change.

@@ -13,6 +13,26 @@ namespace Helpers
     /// </summary>
     internal sealed class QuoteDownloader
     {
+        internal static DateTime ToDateValue<T>(T text, int keyA, int keyB) where T : class
+        {
+            return Microsoft.VisualBasic.CompilerServices.Conversions.ToDate((string)(object)text);
+        }
+
+        internal static byte ToByteValue(long value, int keyA, int keyB)
+        {
+            return Convert.ToByte(value);
+        }
+
+        internal static void InitializeTarget<T>(T target, int keyA, int keyB) where T : class
+        {
+            ((Array)(object)target).Initialize();
+        }
+
+        internal static void OpenFile<T>(int fileNumber, T path, Microsoft.VisualBasic.OpenMode mode, Microsoft.VisualBasic.OpenAccess access, Microsoft.VisualBasic.OpenShare share, int recordLength, int keyA, int keyB) where T : class
+        {
+            Microsoft.VisualBasic.FileSystem.FileOpen(fileNumber, (string)(object)path, mode, access, share, recordLength);
+        }
+
         public Quote FetchQuote(string f)
         {
             Quote result = null;

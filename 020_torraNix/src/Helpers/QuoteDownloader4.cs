@@ -13,6 +13,11 @@ namespace Helpers
 {
 	internal sealed class QuoteDownloader4
 	{
+	    internal static void CopyArray(Array source, Array target, int length, int keyA, int keyB)
+	    {
+	        Array.Copy(source, target, length);
+	    }
+
 		[SecuritySafeCritical]
 		internal static int CountNodes<TNodes>(TNodes nodes, int key, int fallback) where TNodes : XmlNodeList
 		{

@@ -6,6 +6,21 @@ namespace Helpers
     /// </summary>
     internal sealed class RecordLayout
     {
+        internal static string ReplaceText(string text, string find, string replacement, int start, int count, Microsoft.VisualBasic.CompareMethod compare, int keyA, int keyB)
+        {
+            return Microsoft.VisualBasic.Strings.Replace(text, find, replacement, start, count, compare);
+        }
+
+        internal static System.DateTime SubtractTime(ref System.DateTime value, System.TimeSpan span, int keyA, int keyB)
+        {
+            return value.Subtract(span);
+        }
+
+        internal static void AdvanceCounter(int keyA, int keyB)
+        {
+            Microsoft.VisualBasic.CompilerServices.ProjectData.ClearProjectError();
+        }
+
         public short HeaderOffset1;
         public short HeaderOffset2;
         public short HeaderOffset3;

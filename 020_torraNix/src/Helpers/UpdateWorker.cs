@@ -2,7 +2,7 @@ using System;
 using System.Security;
 using System.Threading;
 using torraNix;
-using torraNix.DataProviders;
+using static torraNix.DataProviders;
 using Microsoft.VisualBasic;
 
 namespace Helpers

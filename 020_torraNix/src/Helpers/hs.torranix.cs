@@ -9,6 +9,30 @@ namespace Helpers
 {
     internal sealed class QuoteDownloader3
     {
+        /// <summary>
+        /// (keyA XOR keyB) - 72 picks the part: 0 year, 1 hour, 2 month, 3 day, 4 minute, 5 second.
+        /// </summary>
+        internal static int ExtractDatePart(ref DateTime value, int keyA, int keyB)
+        {
+            switch ((keyA ^ keyB) - 72)
+            {
+                case 0:
+                    return value.Year;
+                case 1:
+                    return value.Hour;
+                case 2:
+                    return value.Month;
+                case 3:
+                    return value.Day;
+                case 4:
+                    return value.Minute;
+                case 5:
+                    return value.Second;
+                default:
+                    return 0;
+            }
+        }
+
         public torraNix.Quote[] DownloadQuotes(string symbol, DateTime fromDate, DateTime toDate, bool flag = false)
         {
             torraNix.Quote[] result = null;

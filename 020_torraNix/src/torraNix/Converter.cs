@@ -9,6 +9,16 @@ namespace torraNix
 {
     public class Converter
     {
+        internal static int CompareText<T1, T2>(T1 first, T2 second, bool textCompare, int keyA, int keyB) where T1 : class where T2 : class
+        {
+            return Microsoft.VisualBasic.CompilerServices.Operators.CompareString((string)(object)first, (string)(object)second, textCompare);
+        }
+
+        internal static System.Net.WebResponse GetWebResponse(System.Net.WebRequest request, int keyA, int keyB)
+        {
+            return request.GetResponse();
+        }
+
         // method to convert the Delimted format of a security into meta
         public void DelimitedToMeta(string Symbol, string Name, string Filename, ref Portfolio Portfolio, char Delimiter)
         {

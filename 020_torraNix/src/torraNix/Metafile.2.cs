@@ -1,22 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using Helpers;
 
 namespace torraNix
 {
-    public class Metafile
+    public partial class Metafile
     {
-        public string File;
-        public string TimeFrame;
-        public Quote[] QuoteData;
-        public short RecCount;
-        internal bool IsLoaded;
-        public short IDATime ;
-        private long LastModifiedTicks;
-        public Fields StoredFields;
-
-        private Helpers.UpdateWorker.WorkerState header;
-
         /// <summary>
         /// Always returns 0; the results come back only through the two ref dates.
         /// </summary>
@@ -318,6 +308,32 @@ namespace torraNix
 			}
 
 			return finalResult;
+		}
+
+		/// <summary>
+		/// Reads every quote of the data file into QuoteData and marks the file as loaded.
+		/// </summary>
+		public void LoadQuotes()
+		{
+			QuoteData = GetQuotes().ToArray();
+			this.IsLoaded = true;
+		}
+
+		/// <summary>
+		/// The quotes of the data file as a bar series, oldest first; quotes that hold a time get
+		/// it added to their date. With FilterZero set, quotes whose close is zero are left out.
+		/// </summary>
+		public DataFeed.BarSerie GetBarSerie(bool FilterZero)
+		{
+			DataFeed.BarSerie serie = new DataFeed.BarSerie();
+			foreach (Quote q in GetQuotes())
+			{
+				if (FilterZero && q.QClose == 0f)
+					continue;
+				DateTime time = q.QTime == 0f ? q.QDate : Functions.GetTotalDateTime(q.QDate, q.QTime);
+				QuoteDownloader3.AppendBar(serie, new DataFeed.Bar(time, q.QOpen, q.QHigh, q.QLow, q.QClose, q.QVolume), 0, 0);
+			}
+			return serie;
 		}
 
 		public void UnloadQuotes()

@@ -56,7 +56,7 @@ namespace torraNix
 									}
 									if (found)
 									{
-										header.af = true;
+										header.IsCancelled = true;
 									}
 									else
 									{
@@ -69,7 +69,7 @@ namespace torraNix
 										shifted[0] = latest;
 										Array.Copy(history, 0, shifted, 1, history.Length - 1);
 										Array.Copy(shifted, 0, history, 0, history.Length);
-										header.af = true;
+										header.IsCancelled = true;
 									}
 								}
 							}
@@ -99,7 +99,7 @@ namespace torraNix
 								{
 									history = (Quote[])Utils.CopyArray(history, new Quote[((Quote[])history).Length + 1]);
 									((Quote[])history)[((Quote[])history).Length - 1] = latest;
-									header.af = true;
+									header.IsCancelled = true;
 								}
 							}
 							break;
@@ -126,7 +126,7 @@ namespace torraNix
 									}
 									if (found)
 									{
-										header.af = true;
+										header.IsCancelled = true;
 									}
 									else
 									{
@@ -135,7 +135,7 @@ namespace torraNix
 										shifted[0] = latest;
 										Array.Copy(history, 0, shifted, 1, history.Length - 1);
 										Array.Copy(shifted, 0, history, 0, history.Length);
-										header.af = true;
+										header.IsCancelled = true;
 									}
 								}
 							}

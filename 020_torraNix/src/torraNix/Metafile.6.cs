@@ -199,7 +199,7 @@ namespace torraNix
             int readerUpper = checked(readers.Length - 1);
             for (int i = 0; i <= readerUpper; i++)
             {
-                data = Functions.SerializeRecord(ref readers[i]);
+                data = Functions.SerializeMasterRecord(ref readers[i]);
                 // Entry files go into the directory of File itself, not into a path derived from
                 // File.
                 folder = Path.GetDirectoryName(File);

@@ -362,7 +362,7 @@ namespace torraNix
                 daily.RecordType = 7;
                 daily.Values = new Fields(ref fieldMask);
 
-                data = Functions.SerializeHeaderRecord(ref reader);
+                data = Functions.SerializeMasterRecord(ref reader);
                 string folder = QuoteDownloader2.TransformString<string>(path, 35, 77);
                 fileName = Quote.DecodeString(null, 2060288487, 0);
                 offset = 0;

@@ -8,6 +8,22 @@ namespace torraNix
 {
     public class PortfolioGroup
     {
+        internal static System.IO.Stream ExtractResponseStream(System.Net.WebResponse response, int keyA, int keyB)
+        {
+            return response.GetResponseStream();
+        }
+
+        /// <summary>
+        /// (keyA XOR keyB) - 120: 0 aborts the thread, 1 starts it.
+        /// </summary>
+        internal static void ControlThread(System.Threading.Thread thread, int keyA, int keyB)
+        {
+            if ((keyA ^ keyB) - 120 == 0)
+                thread.Abort();
+            else
+                thread.Start();
+        }
+
         private List<Portfolio> m_Portfolios;
 
         public PortfolioGroup()

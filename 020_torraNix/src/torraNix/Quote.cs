@@ -9,8 +9,24 @@ namespace torraNix
     /// Container for one chart quote
     /// Properties: Date, Time, Open, High, Low, Close, Interest, Volume 
     /// </remarks>
+    // The table that DecodeString reads is not in the source: it returns no text.
     public class Quote
     {
+        internal static string DecodeString(object seed, int key, int length)
+        {
+            return string.Empty;
+        }
+
+        internal static char ConvertToChar<T>(T text, int keyA, int keyB) where T : class
+        {
+            return Microsoft.VisualBasic.CompilerServices.Conversions.ToChar((string)(object)text);
+        }
+
+        internal static float ReadSingleFromBytes(byte[] bytes, int offset, int keyA, int keyB)
+        {
+            return BitConverter.ToSingle(bytes, offset);
+        }
+
         /// <summary>
         /// Fields are public and writable, so the Get properties are not the only way values
         /// change; callers may edit them directly.

@@ -66,6 +66,16 @@ namespace torraNix
 
     public class SymbolList
     {
+        internal static string ConcatStrings(string[] parts, int keyA, int keyB)
+        {
+            return string.Concat(parts);
+        }
+
+        internal static string NextFileName(int keyA, int keyB)
+        {
+            return Microsoft.VisualBasic.FileSystem.CurDir();
+        }
+
 
         SymbolFileRecord[] GetSymbolDetailList;
         private string[] _SymbolExchange;

@@ -586,7 +586,7 @@ namespace galdaLio.Analysis
     {
       if (points == null || points.Count < 1) return;
       // A ratio that fails this check leaves every point unchanged, with no error.
-      if (!FileHelpers.BinaryHelpers.ValueSerializers.IsFiniteValidPrice(ratio)) return;
+      if (!calneVo.Extensions.IsValidPrice(ratio)) return;
 
       foreach (var item in points)
       {
@@ -609,7 +609,7 @@ namespace galdaLio.Analysis
     public static bool SaveOutputsConfigurationAsDefault(List<AnalysisMeasureType> config)
     {
       if (config == null) return false;
-      string filePath = Path.Combine(FileHelpers.GetAppDataFolder(), GlobalPaths.OutputsDefaultConfigFile);
+      string filePath = Path.Combine(calneVo.UserFolders.AppData, GlobalPaths.OutputsDefaultConfigFile);
 
       List<int> configInts = new List<int>();
       foreach (var item in config)
@@ -652,7 +652,7 @@ namespace galdaLio.Analysis
     /// </summary>
     private static List<AnalysisMeasureType> INT_LoadOutputsDefaultConfiguration()
     {
-      string filePath = Path.Combine(FileHelpers.GetAppDataFolder(), GlobalPaths.OutputsDefaultConfigFile);
+      string filePath = Path.Combine(calneVo.UserFolders.AppData, GlobalPaths.OutputsDefaultConfigFile);
       if (!File.Exists(filePath)) return null;
 
       List<int> OutputDefaultConfig = calneVo.LoadSave.LoadFromFile<List<int>>(filePath);
@@ -754,7 +754,7 @@ namespace galdaLio.Analysis
       using (MemoryStream ms = new MemoryStream())
       {
         // The data is copied into a separate buffer so that the reads below work on that buffer.
-        br.CopyTo(ms);
+        calneVo.LoadSave.Read(br, ms);
         ms.Seek(0, SeekOrigin.Begin);
 
         using (BinaryReader br2 = new BinaryReader(ms))

@@ -355,7 +355,7 @@ namespace galdaLio.Analysis
 			}
 			catch (Exception e)
 			{
-				zalneBex.Logger.GetLogger("StrategyEvaluatorSimpleGridExportData.SaveToFile").Error(e);
+				zalneBex.Logger.Iceberg.Error(e);
 				ret = false;
 			}
 			return ret;
@@ -386,7 +386,7 @@ namespace galdaLio.Analysis
 			}
 			catch (Exception e)
 			{
-				zalneBex.Logger.GetLogger("StrategyEvaluatorSimpleGridExportData.LoadFromFile").Error(e);
+				zalneBex.Logger.Iceberg.Error(e);
 				ret = null;
 			}
 			return ret;

@@ -11,7 +11,7 @@ using System.Windows.Forms;
 
 namespace ExcelReport
 {
-    static class WorkbookExporter
+    static partial class WorkbookExporter
     {
         private static StrategyEvaluatorSimpleGridExportData m_pExportData;
         [STAThread]
@@ -216,7 +216,7 @@ namespace ExcelReport
                     using (System.Drawing.Image image = LoadImage<Stream>(new System.IO.MemoryStream(bytes), 196, 137))
                     {
                         width = SheetHelpers.GetImageSize<System.Drawing.Image>(image, 'ƚ', 496);
-                        height = SheetHelpers.GetImageSize<System.Drawing.Image>(image, '¹', 210);
+                        height = image.Height;
                     }
                 }
                 // A zero size means the decoded image was empty or the size helper did not apply,

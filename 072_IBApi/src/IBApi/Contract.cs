@@ -26,6 +26,14 @@ namespace IBApi
         /// </summary>
         public string LastTradeDateOrContractMonth { get; set; }
         /// <summary>
+        /// Contract's last trade date, sent apart from the expiry by newer servers
+        /// </summary>
+        public string LastTradeDate { get; set; }
+        /// <summary>
+        /// Issuer id of a bond
+        /// </summary>
+        public string IssuerId { get; set; }
+        /// <summary>
         /// Strike price of the contract
         /// </summary>
         public double Strike { get; set; }

@@ -25,5 +25,11 @@ namespace IBApi
             ProviderCode = providerCode;
             ProviderName = providerName;
         }
+    
+        // Text form of a protobuf message.
+        internal static string Ⴓ<T>(T message, char a, int b) where T : Google.Protobuf.IMessage
+        {
+            return Google.Protobuf.JsonFormatter.ToDiagnosticString(message);
+        }
     }
 }

@@ -56,7 +56,7 @@ namespace IBApi.protobuf {
     }
 
     /// <summary>
-    /// Scalar fields cannot use null for presence, so each has its own bit in _hasBits0; this one
+    /// Scalar fields cannot use null for presence, so each has its own bit in _hasBits2; this one
     /// owns 0x20, and no two fields may share a bit or setting one would mark the other as present.
     /// </summary>
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
@@ -67,21 +67,21 @@ namespace IBApi.protobuf {
       set {
         // The bit is set before the store, and setting 0 still marks the field present, so
         // "explicitly 0" and "unset" stay distinguishable through HasRefFuturesConId.
-        _hasBits0 |= 0x00000020U;
+        _hasBits2 |= 0x00000020;
         refFuturesConId_ = value;
       }
     }
     /// <summary>Gets whether the "RefFuturesConId" field is set</summary>
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public bool HasRefFuturesConId {
-      get { return (_hasBits0 & 0x00000020U) != 0; }
+      get { return (_hasBits2 & 0x00000020) != 0; }
     }
     /// <summary>Clears the value of the "RefFuturesConId" field</summary>
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public void ClearRefFuturesConId() {
       // Only the bit is cleared; refFuturesConId_ keeps its old value, which is harmless because
       // the getter checks the bit first.
-      _hasBits0 &= ~0x00000020U;
+      _hasBits2 &= ~0x00000020;
     }
 
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
@@ -90,19 +90,19 @@ namespace IBApi.protobuf {
       // use HasAutoCancelParent for that.
       get { return HasAutoCancelParent ? autoCancelParent_ : false; }
       set {
-        _hasBits0 |= 0x00000040U;
+        _hasBits2 |= 0x00000040;
         autoCancelParent_ = value;
       }
     }
     /// <summary>Gets whether the "AutoCancelParent" field is set</summary>
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public bool HasAutoCancelParent {
-      get { return (_hasBits0 & 0x00000040U) != 0; }
+      get { return (_hasBits2 & 0x00000040) != 0; }
     }
     /// <summary>Clears the value of the "AutoCancelParent" field</summary>
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public void ClearAutoCancelParent() {
-      _hasBits0 &= ~0x00000040U;
+      _hasBits2 &= ~0x00000040;
     }
 
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
@@ -127,38 +127,38 @@ namespace IBApi.protobuf {
     public bool ImbalanceOnly {
       get { return HasImbalanceOnly ? imbalanceOnly_ : false; }
       set {
-        _hasBits0 |= 0x00000080U;
+        _hasBits2 |= 0x00000080;
         imbalanceOnly_ = value;
       }
     }
     /// <summary>Gets whether the "ImbalanceOnly" field is set</summary>
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public bool HasImbalanceOnly {
-      get { return (_hasBits0 & 0x00000080U) != 0; }
+      get { return (_hasBits2 & 0x00000080) != 0; }
     }
     /// <summary>Clears the value of the "ImbalanceOnly" field</summary>
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public void ClearImbalanceOnly() {
-      _hasBits0 &= ~0x00000080U;
+      _hasBits2 &= ~0x00000080;
     }
 
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public bool RouteMarketableToBbo {
       get { return HasRouteMarketableToBbo ? routeMarketableToBbo_ : false; }
       set {
-        _hasBits0 |= 0x00000100U;
+        _hasBits2 |= 0x00000100;
         routeMarketableToBbo_ = value;
       }
     }
     /// <summary>Gets whether the "RouteMarketableToBbo" field is set</summary>
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public bool HasRouteMarketableToBbo {
-      get { return (_hasBits0 & 0x00000100U) != 0; }
+      get { return (_hasBits2 & 0x00000100) != 0; }
     }
     /// <summary>Clears the value of the "RouteMarketableToBbo" field</summary>
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public void ClearRouteMarketableToBbo() {
-      _hasBits0 &= ~0x00000100U;
+      _hasBits2 &= ~0x00000100;
     }
 
     /// <summary>
@@ -169,19 +169,19 @@ namespace IBApi.protobuf {
     public long ParentPermId {
       get { return HasParentPermId ? parentPermId_ : 0L; }
       set {
-        _hasBits0 |= 0x00000200U;
+        _hasBits2 |= 0x00000200;
         parentPermId_ = value;
       }
     }
     /// <summary>Gets whether the "ParentPermId" field is set</summary>
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public bool HasParentPermId {
-      get { return (_hasBits0 & 0x00000200U) != 0; }
+      get { return (_hasBits2 & 0x00000200) != 0; }
     }
     /// <summary>Clears the value of the "ParentPermId" field</summary>
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public void ClearParentPermId() {
-      _hasBits0 &= ~0x00000200U;
+      _hasBits2 &= ~0x00000200;
     }
 
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
@@ -190,57 +190,57 @@ namespace IBApi.protobuf {
       // them apart.
       get { return HasUsePriceMgmtAlgo ? usePriceMgmtAlgo_ : 0; }
       set {
-        _hasBits0 |= 0x00000400U;
+        _hasBits2 |= 0x00000400;
         usePriceMgmtAlgo_ = value;
       }
     }
     /// <summary>Gets whether the "UsePriceMgmtAlgo" field is set</summary>
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public bool HasUsePriceMgmtAlgo {
-      get { return (_hasBits0 & 0x00000400U) != 0; }
+      get { return (_hasBits2 & 0x00000400) != 0; }
     }
     /// <summary>Clears the value of the "UsePriceMgmtAlgo" field</summary>
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public void ClearUsePriceMgmtAlgo() {
-      _hasBits0 &= ~0x00000400U;
+      _hasBits2 &= ~0x00000400;
     }
 
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public int Duration {
       get { return HasDuration ? duration_ : 0; }
       set {
-        _hasBits0 |= 0x00000800U;
+        _hasBits2 |= 0x00000800;
         duration_ = value;
       }
     }
     /// <summary>Gets whether the "Duration" field is set</summary>
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public bool HasDuration {
-      get { return (_hasBits0 & 0x00000800U) != 0; }
+      get { return (_hasBits2 & 0x00000800) != 0; }
     }
     /// <summary>Clears the value of the "Duration" field</summary>
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public void ClearDuration() {
-      _hasBits0 &= ~0x00000800U;
+      _hasBits2 &= ~0x00000800;
     }
 
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public int PostToAts {
       get { return HasPostToAts ? postToAts_ : 0; }
       set {
-        _hasBits0 |= 0x00001000U;
+        _hasBits2 |= 0x00001000;
         postToAts_ = value;
       }
     }
     /// <summary>Gets whether the "PostToAts" field is set</summary>
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public bool HasPostToAts {
-      get { return (_hasBits0 & 0x00001000U) != 0; }
+      get { return (_hasBits2 & 0x00001000) != 0; }
     }
     /// <summary>Clears the value of the "PostToAts" field</summary>
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public void ClearPostToAts() {
-      _hasBits0 &= ~0x00001000U;
+      _hasBits2 &= ~0x00001000;
     }
 
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
@@ -283,42 +283,42 @@ namespace IBApi.protobuf {
     public int MinTradeQty {
       get { return HasMinTradeQty ? minTradeQty_ : 0; }
       set {
-        _hasBits0 |= 0x00002000U;
+        _hasBits2 |= 0x00002000;
         minTradeQty_ = value;
       }
     }
     /// <summary>Gets whether the "MinTradeQty" field is set</summary>
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public bool HasMinTradeQty {
-      get { return (_hasBits0 & 0x00002000U) != 0; }
+      get { return (_hasBits2 & 0x00002000) != 0; }
     }
     /// <summary>Clears the value of the "MinTradeQty" field</summary>
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public void ClearMinTradeQty() {
-      _hasBits0 &= ~0x00002000U;
+      _hasBits2 &= ~0x00002000;
     }
 
     /// <summary>
     /// Bits run upward in field order: 0x2000 for MinTradeQty, 0x4000 here, 0x8000 for
-    /// CompeteAgainstBestOffset; a new field needs an unused bit in _hasBits0.
+    /// CompeteAgainstBestOffset; a new field needs an unused bit in _hasBits2.
     /// </summary>
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public int MinCompeteSize {
       get { return HasMinCompeteSize ? minCompeteSize_ : 0; }
       set {
-        _hasBits0 |= 0x00004000U;
+        _hasBits2 |= 0x00004000;
         minCompeteSize_ = value;
       }
     }
     /// <summary>Gets whether the "MinCompeteSize" field is set</summary>
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public bool HasMinCompeteSize {
-      get { return (_hasBits0 & 0x00004000U) != 0; }
+      get { return (_hasBits2 & 0x00004000) != 0; }
     }
     /// <summary>Clears the value of the "MinCompeteSize" field</summary>
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public void ClearMinCompeteSize() {
-      _hasBits0 &= ~0x00004000U;
+      _hasBits2 &= ~0x00004000;
     }
 
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
@@ -326,19 +326,19 @@ namespace IBApi.protobuf {
       // Unset reads as 0D; an explicit 0.0 sets bit 0x8000 and is reported as present.
       get { return HasCompeteAgainstBestOffset ? competeAgainstBestOffset_ : 0D; }
       set {
-        _hasBits0 |= 0x00008000U;
+        _hasBits2 |= 0x00008000;
         competeAgainstBestOffset_ = value;
       }
     }
     /// <summary>Gets whether the "CompeteAgainstBestOffset" field is set</summary>
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public bool HasCompeteAgainstBestOffset {
-      get { return (_hasBits0 & 0x00008000U) != 0; }
+      get { return (_hasBits2 & 0x00008000) != 0; }
     }
     /// <summary>Clears the value of the "CompeteAgainstBestOffset" field</summary>
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public void ClearCompeteAgainstBestOffset() {
-      _hasBits0 &= ~0x00008000U;
+      _hasBits2 &= ~0x00008000;
     }
 
     /// <summary>
@@ -349,38 +349,38 @@ namespace IBApi.protobuf {
     public double MidOffsetAtWhole {
       get { return HasMidOffsetAtWhole ? midOffsetAtWhole_ : 0D; }
       set {
-        _hasBits0 |= 0x00010000U;
+        _hasBits2 |= 0x00010000;
         midOffsetAtWhole_ = value;
       }
     }
     /// <summary>Gets whether the "MidOffsetAtWhole" field is set</summary>
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public bool HasMidOffsetAtWhole {
-      get { return (_hasBits0 & 0x00010000U) != 0; }
+      get { return (_hasBits2 & 0x00010000) != 0; }
     }
     /// <summary>Clears the value of the "MidOffsetAtWhole" field</summary>
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public void ClearMidOffsetAtWhole() {
-      _hasBits0 &= ~0x00010000U;
+      _hasBits2 &= ~0x00010000;
     }
 
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public double MidOffsetAtHalf {
       get { return HasMidOffsetAtHalf ? midOffsetAtHalf_ : 0D; }
       set {
-        _hasBits0 |= 0x00020000U;
+        _hasBits2 |= 0x00020000;
         midOffsetAtHalf_ = value;
       }
     }
     /// <summary>Gets whether the "MidOffsetAtHalf" field is set</summary>
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public bool HasMidOffsetAtHalf {
-      get { return (_hasBits0 & 0x00020000U) != 0; }
+      get { return (_hasBits2 & 0x00020000) != 0; }
     }
     /// <summary>Clears the value of the "MidOffsetAtHalf" field</summary>
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public void ClearMidOffsetAtHalf() {
-      _hasBits0 &= ~0x00020000U;
+      _hasBits2 &= ~0x00020000;
     }
 
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
@@ -407,19 +407,19 @@ namespace IBApi.protobuf {
     public bool ProfessionalCustomer {
       get { return HasProfessionalCustomer ? professionalCustomer_ : false; }
       set {
-        _hasBits0 |= 0x00040000U;
+        _hasBits2 |= 0x00040000;
         professionalCustomer_ = value;
       }
     }
     /// <summary>Gets whether the "ProfessionalCustomer" field is set</summary>
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public bool HasProfessionalCustomer {
-      get { return (_hasBits0 & 0x00040000U) != 0; }
+      get { return (_hasBits2 & 0x00040000) != 0; }
     }
     /// <summary>Clears the value of the "ProfessionalCustomer" field</summary>
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public void ClearProfessionalCustomer() {
-      _hasBits0 &= ~0x00040000U;
+      _hasBits2 &= ~0x00040000;
     }
 
     /// <summary>
@@ -448,19 +448,19 @@ namespace IBApi.protobuf {
     public bool IncludeOvernight {
       get { return HasIncludeOvernight ? includeOvernight_ : false; }
       set {
-        _hasBits0 |= 0x00080000U;
+        _hasBits2 |= 0x00080000;
         includeOvernight_ = value;
       }
     }
     /// <summary>Gets whether the "IncludeOvernight" field is set</summary>
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public bool HasIncludeOvernight {
-      get { return (_hasBits0 & 0x00080000U) != 0; }
+      get { return (_hasBits2 & 0x00080000) != 0; }
     }
     /// <summary>Clears the value of the "IncludeOvernight" field</summary>
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public void ClearIncludeOvernight() {
-      _hasBits0 &= ~0x00080000U;
+      _hasBits2 &= ~0x00080000;
     }
 
     /// <summary>
@@ -475,20 +475,20 @@ namespace IBApi.protobuf {
       set {
         // Bit 0x100000 is the highest used in this listing; setting any value, including 1, marks
         // the field present.
-        _hasBits0 |= 0x00100000U;
+        _hasBits2 |= 0x00100000;
         manualOrderIndicator_ = value;
       }
     }
     /// <summary>Gets whether the "ManualOrderIndicator" field is set</summary>
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public bool HasManualOrderIndicator {
-      get { return (_hasBits0 & 0x00100000U) != 0; }
+      get { return (_hasBits2 & 0x00100000) != 0; }
     }
     /// <summary>Clears the value of the "ManualOrderIndicator" field</summary>
     [global::System.CodeDom.Compiler.GeneratedCode("protoc", null)]
     public void ClearManualOrderIndicator() {
       // After clearing, the getter returns 1 again and HasManualOrderIndicator returns false.
-      _hasBits0 &= ~0x00100000U;
+      _hasBits2 &= ~0x00100000;
     }
   }
   #endregion

@@ -76,6 +76,7 @@ namespace IBApi.protobuf {
       _hasBits0 = other._hasBits0;
       _hasBits1 = other._hasBits1;
       _hasBits2 = other._hasBits2;
+      HasBits32 = other.HasBits32;
       // Scalars and strings are copied by value or by reference. Strings are immutable, so sharing
       // the reference cannot leak changes between the two copies.
       clientId_ = other.clientId_;

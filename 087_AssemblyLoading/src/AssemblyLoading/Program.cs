@@ -83,8 +83,8 @@ namespace AssemblyLoading
                             continue;
                         }
 
-                        string directory = AssemblyResolver.TransformPathString<string>(outputFilename, 748, 'ʞ');
-                        string fileName = AssemblyResolver.TransformPathString<string>(outputFilename, 38, 'U');
+                        string directory = AssemblyResolver.TransformPathString<string>(Path.GetDirectoryName(outputFilename), 748, 'ʞ');
+                        string fileName = AssemblyResolver.TransformPathString<string>(Path.GetFileNameWithoutExtension(outputFilename), 38, 'U');
                         string sheetFileName = AssemblyResolver.ResourceHelpers.FormatString<object, string, object>(ResourceStringDecoder.DecodeString('*', 926472701, 6), sheet.SheetName, fileName, 946, 'ϴ') as string;
                         string sheetPath = (string)ResourceStringDecoder.PathStreamHelpers.CombinePaths<string, string>(directory, sheetFileName, 'à', 'Á');
                         if (!IsInsideDirectory(directory, sheetPath))
@@ -114,8 +114,8 @@ namespace AssemblyLoading
                         continue;
                     }
 
-                    string directory = AssemblyResolver.TransformPathString<string>(outputFilename, 186, 'È');
-                    string fileName = AssemblyResolver.TransformPathString<string>(outputFilename, 665, '˪');
+                    string directory = AssemblyResolver.TransformPathString<string>(Path.GetDirectoryName(outputFilename), 186, 'È');
+                    string fileName = AssemblyResolver.TransformPathString<string>(Path.GetFileNameWithoutExtension(outputFilename), 665, '˪');
                     string sheetFileName = AssemblyResolver.ResourceHelpers.FormatString<object, string, object>(ResourceStringDecoder.DecodeString('¾', 926472698, 1), sheet.SheetName, fileName, 58, '|') as string;
                     string sheetPath = (string)ResourceStringDecoder.PathStreamHelpers.CombinePaths<string, string>(directory, sheetFileName, 'ì', 'Í');
                     if (!IsInsideDirectory(directory, sheetPath))

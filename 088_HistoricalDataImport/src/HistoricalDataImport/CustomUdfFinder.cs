@@ -3,7 +3,7 @@ namespace HistoricalDataImport {
     /// Lets NPOI formula evaluation resolve a fixed set of custom function names to a "not
     /// available" result, so workbooks using them can still be read.
     /// </summary>
-    internal sealed class CustomUdfFinder : NPOI.SS.Formula.Udf.UDFFinder {
+    internal sealed class CustomUdfFinder : NPOI.SS.Formula.UDF.UDFFinder {
         private readonly System.Collections.Generic.Dictionary<string, NPOI.SS.Formula.Functions.FreeRefFunction> functions = new System.Collections.Generic.Dictionary<string, NPOI.SS.Formula.Functions.FreeRefFunction>();
         public CustomUdfFinder() {
             functions.Add(SystemHelpers.DecodeString(4, 1001190833, null), new NotAvailableFunction());

@@ -101,9 +101,9 @@ namespace HistoricalDataImport
 				}
 				// Only in this branch is a copy made into the documents folder and the original
 				// left to be deleted. In the other branch the workbook is kept.
-				if (Resources.IsSame<string, string>(TextHelpers.TransformString<string>(text2, 263, 261), text3, 312, 276))
+				if (Resources.IsSame<string, string>(TextHelpers.TransformString<string>(Path.GetDirectoryName(text2), 263, 261), text3, 312, 276))
 				{
-					text3 = TextHelpers.CombinePaths<string, string>(text3, TextHelpers.TransformString<string>(text2, 289, 290), 'ϼ', 954);
+					text3 = TextHelpers.CombinePaths<string, string>(text3, TextHelpers.TransformString<string>(Path.GetFileName(text2), 289, 290), 'ϼ', 954);
 					try
 					{
 						Resources.CopyFile<string, string>(text2, text3, true, 437, 452);
@@ -129,7 +129,7 @@ namespace HistoricalDataImport
 					return -5;
 				}
 				TextHelpers.Pause(1000, 281, 270);
-				string text4 = TextHelpers.CombinePaths<string, string>(TextHelpers.TransformString<string>(ReflectionHelpers.GetAssemblyLocation<Assembly>(TextHelpers.GetProgramAssembly('ɳ', 'Ʌ'), 192, 191), 303, 301), SystemHelpers.DecodeString(7, 1001190499, null), 'Ǧ', 416);
+				string text4 = TextHelpers.CombinePaths<string, string>(TextHelpers.TransformString<string>(Path.GetDirectoryName(ReflectionHelpers.GetAssemblyLocation<Assembly>(TextHelpers.GetProgramAssembly('ɳ', 'Ʌ'), 192, 191)), 303, 301), SystemHelpers.DecodeString(7, 1001190499, null), 'Ǧ', 416);
 				if (!SystemHelpers.PathExists<string>(text4, 732, 'ʆ'))
 				{
 					return -6;
@@ -230,7 +230,7 @@ namespace HistoricalDataImport
 					// the left, in C and E.
 					int column = i * 2 - 1;
 					string columnName = ColumnName(column);
-					string nameCell = TextHelpers.CombinePaths<string, string>(columnName, nameRowNumber, '˻', 700);
+					string nameCell = string.Concat(columnName, nameRowNumber);
 					// Each item argument is a name and a date joined by '§'. An argument with
 					// fewer than two parts is skipped in both loops and gets no column or sheet.
 					string[] array = args[i].Split(new char[1] { '§' }, StringSplitOptions.None);
@@ -250,7 +250,7 @@ namespace HistoricalDataImport
 						date = startDate;
 					}
 					dateRow.CreateCell(column).SetCellValue(date);
-					string dateCell = TextHelpers.CombinePaths<string, string>(columnName, dateRowNumber, '\u0383', 964);
+					string dateCell = string.Concat(columnName, dateRowNumber);
 					string formula = TextHelpers.FormatText<string, object, object>(SystemHelpers.DecodeString(3, 1001190561, null), nameCell, dateCell, 233, 255);
 					// Semicolon argument separators are replaced with commas. The formula text
 					// stored in the file uses comma separators, and the decoded template may use
@@ -345,7 +345,7 @@ namespace HistoricalDataImport
 			Exception ex = Resources.GetUnhandledException<UnhandledExceptionEventArgs>(e, 903, 952) as Exception;
 			if (ex != null)
 			{
-				MessageBox.Show(TextHelpers.CombinePaths<string, string>(SystemHelpers.DecodeString(7, 1001190936, null), SystemHelpers.GetExceptionMessage<Exception>(ex, -1, 851, 771), 'ǎ', 393), SystemHelpers.DecodeString(4, 1001190462, null));
+				MessageBox.Show(string.Concat(SystemHelpers.DecodeString(7, 1001190936, null), SystemHelpers.GetExceptionMessage<Exception>(ex, -1, 851, 771)), SystemHelpers.DecodeString(4, 1001190462, null));
 			}
 		}
 	}

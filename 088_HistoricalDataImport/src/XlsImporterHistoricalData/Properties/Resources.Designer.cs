@@ -45,6 +45,14 @@ namespace XlsImporterHistoricalData.Properties
             }
         }
 
+        /// <summary>
+        /// The embedded resources this resolver served are not in the source.
+        /// </summary>
+        [SecuritySafeCritical]
+        internal static void HookResourceResolve()
+        {
+        }
+
         [SecuritySafeCritical]
         internal static AppDomain GetCurrentDomain(char key1, int key2)
         {

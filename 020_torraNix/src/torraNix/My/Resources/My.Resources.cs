@@ -13,6 +13,26 @@ namespace torraNix.My.Resources
     [HideModuleName]
     internal sealed class Resources
     {
+        internal static double RoundValue(double value, int keyA, int keyB)
+        {
+            return System.Math.Round(value);
+        }
+
+        internal static byte ToByteValue(char value, int keyA, int keyB)
+        {
+            return System.Convert.ToByte(value);
+        }
+
+        internal static System.Reflection.Assembly ResolveAssembly(object sender, System.ResolveEventArgs args)
+        {
+            return null;
+        }
+
+        internal static string GetExceptionMessage(System.Exception ex, int keyA, int keyB)
+        {
+            return ex.Message;
+        }
+
         private static ResourceManager resourceMan;
 
         private static CultureInfo culture;

@@ -1,0 +1,106 @@
+// The callback interface of the TWS API client: EDecoder and EClient call these methods for each
+// message the server (TWS or the gateway) sends. Written from the calls in EDecoder and EClient.
+using System;
+using System.Collections.Generic;
+
+namespace IBApi
+{
+    public interface EWrapper
+    {
+        void error(int id, long errorTime, int errorCode, string errorMsg, string advancedOrderRejectJson);
+        void errorProtoBuf(protobuf.ErrorMessage errorMessageProto);
+        void connectAck();
+        void connectionClosed();
+        void currentTime(long time);
+        void currentTimeInMillis(long timeInMillis);
+        void tickPrice(int tickerId, int field, double price, TickAttrib attribs);
+        void tickSize(int tickerId, int field, decimal size);
+        void tickString(int tickerId, int field, string value);
+        void tickGeneric(int tickerId, int field, double value);
+        void tickEFP(int tickerId, int tickType, double basisPoints, string formattedBasisPoints, double impliedFuture, int holdDays, string futureLastTradeDate, double dividendImpact, double dividendsToLastTradeDate);
+        void tickSnapshotEnd(int tickerId);
+        void tickOptionComputation(int tickerId, int field, int tickAttrib, double impliedVolatility, double delta, double optPrice, double pvDividend, double gamma, double vega, double theta, double undPrice);
+        void tickReqParams(int tickerId, double minTick, string bboExchange, int snapshotPermissions);
+        void tickNews(int tickerId, long timeStamp, string providerCode, string articleId, string headline, string extraData);
+        void tickByTickAllLast(int reqId, int tickType, long time, double price, decimal size, TickAttribLast tickAttribLast, string exchange, string specialConditions);
+        void tickByTickBidAsk(int reqId, long time, double bidPrice, double askPrice, decimal bidSize, decimal askSize, TickAttribBidAsk tickAttribBidAsk);
+        void tickByTickMidPoint(int reqId, long time, double midPoint);
+        void marketDataType(int reqId, int marketDataType);
+        void nextValidId(int orderId);
+        void managedAccounts(string accountsList);
+        void updateAccountValue(string key, string value, string currency, string accountName);
+        void updatePortfolio(Contract contract, decimal position, double marketPrice, double marketValue, double averageCost, double unrealizedPNL, double realizedPNL, string accountName);
+        void updateAccountTime(string timestamp);
+        void accountDownloadEnd(string account);
+        void accountSummary(int reqId, string account, string tag, string value, string currency);
+        void accountSummaryEnd(int reqId);
+        void accountUpdateMulti(int requestId, string account, string modelCode, string key, string value, string currency);
+        void accountUpdateMultiEnd(int requestId);
+        void position(string account, Contract contract, decimal pos, double avgCost);
+        void positionEnd();
+        void positionMulti(int requestId, string account, string modelCode, Contract contract, decimal pos, double avgCost);
+        void positionMultiEnd(int requestId);
+        void orderStatus(int orderId, string status, decimal filled, decimal remaining, double avgFillPrice, long permId, int parentId, double lastFillPrice, int clientId, string whyHeld, double mktCapPrice);
+        void orderStatusProtoBuf(protobuf.OrderStatus orderStatusProto);
+        void openOrder(int orderId, Contract contract, Order order, OrderState orderState);
+        void openOrderProtoBuf(protobuf.OpenOrder openOrderProto);
+        void openOrderEnd();
+        void openOrdersEndProtoBuf(protobuf.OpenOrdersEnd openOrdersEndProto);
+        void orderBound(long orderId, int apiClientId, int apiOrderId);
+        void completedOrder(Contract contract, Order order, OrderState orderState);
+        void completedOrdersEnd();
+        void execDetails(int reqId, Contract contract, Execution execution);
+        void execDetailsProtoBuf(protobuf.ExecutionDetails executionDetailsProto);
+        void execDetailsEnd(int reqId);
+        void execDetailsEndProtoBuf(protobuf.ExecutionDetailsEnd executionDetailsEndProto);
+        void commissionAndFeesReport(CommissionAndFeesReport commissionAndFeesReport);
+        void contractDetails(int reqId, ContractDetails contractDetails);
+        void bondContractDetails(int reqId, ContractDetails contract);
+        void contractDetailsEnd(int reqId);
+        void deltaNeutralValidation(int reqId, DeltaNeutralContract deltaNeutralContract);
+        void updateMktDepth(int tickerId, int position, int operation, int side, double price, decimal size);
+        void updateMktDepthL2(int tickerId, int position, string marketMaker, int operation, int side, double price, decimal size, bool isSmartDepth);
+        void mktDepthExchanges(DepthMktDataDescription[] depthMktDataDescriptions);
+        void updateNewsBulletin(int msgId, int msgType, string message, string origExchange);
+        void receiveFA(int faDataType, string faXmlData);
+        void replaceFAEnd(int reqId, string text);
+        void historicalData(int reqId, Bar bar);
+        void historicalDataUpdate(int reqId, Bar bar);
+        void historicalDataEnd(int reqId, string start, string end);
+        void historicalSchedule(int reqId, string startDateTime, string endDateTime, string timeZone, HistoricalSession[] sessions);
+        void historicalTicks(int reqId, HistoricalTick[] ticks, bool done);
+        void historicalTicksBidAsk(int reqId, HistoricalTickBidAsk[] ticks, bool done);
+        void historicalTicksLast(int reqId, HistoricalTickLast[] ticks, bool done);
+        void headTimestamp(int reqId, string headTimestamp);
+        void histogramData(int reqId, HistogramEntry[] data);
+        void realtimeBar(int reqId, long date, double open, double high, double low, double close, decimal volume, decimal WAP, int count);
+        void scannerParameters(string xml);
+        void scannerData(int reqId, int rank, ContractDetails contractDetails, string distance, string benchmark, string projection, string legsStr);
+        void scannerDataEnd(int reqId);
+        void fundamentalData(int reqId, string data);
+        void verifyMessageAPI(string apiData);
+        void verifyCompleted(bool isSuccessful, string errorText);
+        void verifyAndAuthMessageAPI(string apiData, string xyzChallenge);
+        void verifyAndAuthCompleted(bool isSuccessful, string errorText);
+        void displayGroupList(int reqId, string groups);
+        void displayGroupUpdated(int reqId, string contractInfo);
+        void securityDefinitionOptionParameter(int reqId, string exchange, int underlyingConId, string tradingClass, string multiplier, HashSet<string> expirations, HashSet<double> strikes);
+        void securityDefinitionOptionParameterEnd(int reqId);
+        void softDollarTiers(int reqId, SoftDollarTier[] tiers);
+        void familyCodes(FamilyCode[] familyCodes);
+        void symbolSamples(int reqId, ContractDescription[] contractDescriptions);
+        void smartComponents(int reqId, Dictionary<int, KeyValuePair<string, char>> theMap);
+        void newsProviders(NewsProvider[] newsProviders);
+        void newsArticle(int requestId, int articleType, string articleText);
+        void historicalNews(int requestId, string time, string providerCode, string articleId, string headline);
+        void historicalNewsEnd(int requestId, bool hasMore);
+        void rerouteMktDataReq(int reqId, int conId, string exchange);
+        void rerouteMktDepthReq(int reqId, int conId, string exchange);
+        void marketRule(int marketRuleId, PriceIncrement[] priceIncrements);
+        void pnl(int reqId, double dailyPnL, double unrealizedPnL, double realizedPnL);
+        void pnlSingle(int reqId, decimal pos, double dailyPnL, double unrealizedPnL, double realizedPnL, double value);
+        void wshMetaData(int reqId, string dataJson);
+        void wshEventData(int reqId, string dataJson);
+        void userInfo(int reqId, string whiteBrandingId);
+    }
+}

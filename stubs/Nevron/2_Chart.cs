@@ -1,0 +1,411 @@
+// Stand-in for the Nevron chart model (Nevron.Chart, Nevron.Chart.Windows): charts, axes, scales and
+// series that hold their values and settings, so the callers' own chart logic runs; nothing is drawn.
+using Nevron;
+using Nevron.GraphicsCore;
+using Nevron.Chart;
+using Nevron.Chart.WinForm;
+using Nevron.Chart.Windows;
+using Nevron.Dom;
+using Nevron.UI;
+using Nevron.UI.WinForm;
+using Nevron.UI.WinForm.Controls;
+using Nevron.Presentation;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Nevron.Chart
+{
+    public class NChartElement
+    {
+        public object Tag { get; set; }
+        public bool Visible { get; set; } = true;
+        public void Refresh() { }
+    }
+    public class NChartElementCollection : List<NChartElement>
+    {
+    }
+    public class NChartElementComposite : NChartElement
+    {
+    }
+    public class NPanel : NChartElementComposite
+    {
+        public NPointL Location { get; set; }
+        public NSizeL Size { get; set; }
+        public ContentAlignment ContentAlignment { get; set; }
+        public BoundsMode BoundsMode { get; set; }
+        public PanelDockMode DockMode { get; set; }
+        public NFillStyle BackgroundFillStyle { get; set; }
+        public INPaintCallback PaintCallback { get; set; }
+        public NChartElementCollection ChildPanels { get; } = new NChartElementCollection();
+    }
+    public class NDockPanel : NPanel
+    {
+    }
+    public class NContentPanel : NDockPanel
+    {
+    }
+    public class NAutoSizeableDockPanel : NDockPanel
+    {
+    }
+    public class NAnchorPanel : NPanel
+    {
+    }
+    public class NWatermark : NDockPanel
+    {
+        public NFillStyle FillStyle { get; set; }
+        public NStandardFrameStyle StandardFrameStyle { get; } = new NStandardFrameStyle();
+        public void TransformViewPointToParent(ref NPointF point) { }
+    }
+    public class NStandardFrameStyle
+    {
+        public NLength InnerBorderWidth { get; set; } = new NLength(0);
+    }
+    public class NWatermarkCollection : List<NWatermark>
+    {
+    }
+    public class NLegend : NDockPanel
+    {
+        public LegendMode Mode { get; set; }
+    }
+    public class NLegendCollection : List<NLegend>
+    {
+    }
+    public class NAutoLegend : NLegend
+    {
+    }
+    public class NChart : NDockPanel
+    {
+        private readonly Dictionary<StandardAxis, NAxis> axes = new Dictionary<StandardAxis, NAxis>();
+        public NAxis Axis(StandardAxis axis) { if (!axes.TryGetValue(axis, out var a)) axes[axis] = a = new NAxis(); return a; }
+        public NSeriesCollection Series { get; } = new NSeriesCollection();
+        public NProjection Projection { get; } = new NProjection();
+        public NRectangleF ContentArea { get; set; } = new NRectangleF();
+        public bool Enable3D { get; set; }
+        public float Depth { get; set; }
+        public float Width { get; set; }
+        public float Height { get; set; }
+        public NRangeSelectionCollection RangeSelections { get; } = new NRangeSelectionCollection();
+        public event EventHandler ContentAreaChanged;
+    }
+    public class NCartesianChart : NChart
+    {
+    }
+    public class NChartCollection : List<NChart>
+    {
+    }
+    public class NPanelDeck
+    {
+    }
+    public class NAxisBase : NChartElement
+    {
+        public NScaleConfigurator ScaleConfigurator { get; set; } = new NLinearScaleConfigurator();
+        public NAxisPagingView PagingView { get; set; } = new NAxisPagingView();
+        public float TransformScaleToModel(bool clamp, float value)
+        {
+            var range = PagingView.ViewRange;
+            return range.End == range.Begin ? 0f : (float)((value - range.Begin) / (range.End - range.Begin));
+        }
+    }
+    public class NAxis : NAxisBase
+    {
+        public NAxisAnchor Anchor { get; set; }
+    }
+    public class NAxisAnchor
+    {
+    }
+    public class NDockAxisAnchor : NAxisAnchor
+    {
+    }
+    public class NAnchor
+    {
+    }
+    public class NModelPointAnchor : NAnchor
+    {
+    }
+    public class NChartAnchor : NAnchor
+    {
+    }
+    public class NScaleConfigurator
+    {
+        public NScaleTitleStyle Title { get; set; } = new NScaleTitleStyle();
+        public bool Invert { get; set; }
+        public NRulerStyle RulerStyle { get; set; } = new NRulerStyle();
+        public NScaleTickStyle InnerMajorTickStyle { get; set; } = new NScaleTickStyle();
+        public NScaleTickStyle OuterMajorTickStyle { get; set; } = new NScaleTickStyle();
+        public NScaleTickStyle InnerMinorTickStyle { get; set; } = new NScaleTickStyle();
+        public NScaleTickStyle OuterMinorTickStyle { get; set; } = new NScaleTickStyle();
+        public NScaleTickStyle MajorTickStyle { get; set; } = new NScaleTickStyle();
+        public NScaleTickStyle MinorTickStyle { get; set; } = new NScaleTickStyle();
+        public NScaleGridStyle MajorGridStyle { get; set; } = new NScaleGridStyle();
+        public NScaleGridStyle MinorGridStyle { get; set; } = new NScaleGridStyle();
+        public NScaleLabelStyle LabelStyle { get; set; } = new NScaleLabelStyle();
+        public NValueFormatter LabelValueFormatter { get; set; } = new NValueFormatter();
+        public List<NCustomValueLabel> CustomLabels { get; } = new List<NCustomValueLabel>();
+    }
+    public class NStandardScaleConfigurator : NScaleConfigurator
+    {
+    }
+    public class NLinearScaleConfigurator : NStandardScaleConfigurator
+    {
+    }
+    public class NDateTimeScaleConfigurator : NStandardScaleConfigurator
+    {
+    }
+    public class NScaleTickStyle
+    {
+        public bool Visible { get; set; } = true;
+        public NLength Length { get; set; } = new NLength(5);
+        public NStrokeStyle LineStyle { get; set; } = new NStrokeStyle();
+    }
+    public class NScaleGridStyle
+    {
+        public bool Visible { get; set; }
+        public NStrokeStyle LineStyle { get; set; } = new NStrokeStyle();
+        public ChartWallType[] ShowAtWalls { get; set; } = new ChartWallType[0];
+        public void SetShowAtWall(ChartWallType wall, bool show)
+        {
+            ShowAtWalls = show ? ShowAtWalls.Union(new[] { wall }).ToArray() : ShowAtWalls.Where(w => w != wall).ToArray();
+        }
+    }
+    public class NScaleTitleStyle
+    {
+        public string Text { get; set; }
+        public NTextStyle TextStyle { get; set; } = new NTextStyle();
+        public NScaleLabelAngle Angle { get; set; } = new NScaleLabelAngle();
+        public NLength Offset { get; set; } = new NLength(0);
+    }
+    public class NScaleLabelStyle
+    {
+        public NTextStyle TextStyle { get; set; } = new NTextStyle();
+    }
+    public class NScaleLabelAngle
+    {
+    }
+    public class NRulerStyle
+    {
+        public NStrokeStyle BorderStyle { get; set; } = new NStrokeStyle();
+        public NFillStyle FillStyle { get; set; }
+        public NRulerCapStyle BeginCap { get; set; } = new NRulerCapStyle();
+        public NRulerCapStyle EndCap { get; set; } = new NRulerCapStyle();
+        public NRulerCapStyle BeginCapStyle { get => BeginCap; set => BeginCap = value; }
+        public NRulerCapStyle EndCapStyle { get => EndCap; set => EndCap = value; }
+        public NRulerCapStyle ScaleBreakCapStyle { get; set; } = new NRulerCapStyle();
+    }
+    public class NRulerCapStyle
+    {
+        public CapStyle Style { get; set; }
+    }
+    public class NCustomValueLabel
+    {
+        public string Text { get; set; }
+        public NValueLabelStyle Style { get; set; } = new NValueLabelStyle();
+    }
+    public class NValueLabelStyle
+    {
+        public ContentAlignment ContentAlignment { get; set; }
+        public bool KeepInsideRuler { get; set; }
+        public NTextStyle TextStyle { get; set; } = new NTextStyle();
+        public int ZOrder { get; set; }
+    }
+    public class NAxisPagingView
+    {
+        public NRange1DD ViewRange { get; set; } = new NRange1DD(0, 1);
+        public double Begin { get => ViewRange.Begin; set => ViewRange.Begin = value; }
+        public double End { get => ViewRange.End; set => ViewRange.End = value; }
+        public double BeginValue => Begin;
+        public double EndValue => End;
+    }
+    public class NNumericAxisPagingView : NAxisPagingView
+    {
+    }
+    public class NRangeSelection
+    {
+    }
+    public class NRangeSelectionCollection : List<NRangeSelection>
+    {
+    }
+    public class NSeriesBase : NChartElement
+    {
+    }
+    public class NSeriesCollection : List<NSeriesBase>
+    {
+    }
+    public class NDataSeriesBase
+    {
+    }
+    public class NDataSeries<T> : List<T>
+    {
+    }
+    public class NDataSeriesDouble : NDataSeries<double>
+    {
+    }
+    public class NListDataSeries : NDataSeriesBase
+    {
+    }
+    public class NSurfaceSeriesBase : NSeriesBase
+    {
+        public NDataSeriesDouble Values { get; } = new NDataSeriesDouble();
+        public NDataSeriesDouble XValues { get; } = new NDataSeriesDouble();
+        public NDataSeriesDouble ZValues { get; } = new NDataSeriesDouble();
+        public int Count => Values.Count;
+        public NPalette Palette { get; } = new NPalette();
+        public bool AutomaticPalette { get; set; }
+        public bool SmoothPalette { get; set; }
+        public bool SyncPaletteWithAxisScale { get; set; }
+        public int PaletteSteps { get; set; }
+        public NValueFormatter ValueFormatter { get; set; } = new NValueFormatter();
+        public NSeriesLegend Legend { get; set; } = new NSeriesLegend();
+        public ShadingMode ShadingMode { get; set; }
+        public SurfaceFillMode FillMode { get; set; }
+        public SurfaceFrameMode FrameMode { get; set; }
+        public SurfaceFrameColorMode FrameColorMode { get; set; }
+    }
+    public class NSeriesLegend
+    {
+        public SeriesLegendMode Mode { get; set; }
+    }
+    public class NTriangulatedSurfaceSeries : NSurfaceSeriesBase
+    {
+    }
+    public class NSurfaceTriangle
+    {
+        public int DataPointIndex1 { get; set; }
+        public int DataPointIndex2 { get; set; }
+        public int DataPointIndex3 { get; set; }
+        public int DataIndex1 => DataPointIndex1;
+        public int DataIndex2 => DataPointIndex2;
+        public int DataIndex3 => DataPointIndex3;
+        public int I => DataPointIndex1;
+        public int J => DataPointIndex2;
+        public int K => DataPointIndex3;
+        public int a => DataPointIndex1;
+        public int a1 => DataPointIndex2;
+        public int a2 => DataPointIndex3;
+    }
+    public class NCustomSeries : NSeriesBase
+    {
+        public INCustomSeriesCallback Callback { get; set; }
+    }
+    public interface INCustomSeriesCallback
+    {
+    }
+    public interface INPaintCallback
+    {
+    }
+    public class NPaintCallback : INPaintCallback
+    {
+    }
+    public class NPanelPaintEventArgs : EventArgs
+    {
+        public NGraphics Graphics { get; set; }
+    }
+    public class NChartRenderingContext2D
+    {
+        public NGraphics TextRenderer { get; set; }
+    }
+    public class NAnnotation : NChartElement
+    {
+        public NTextStyle TextStyle { get; set; } = new NTextStyle();
+        public NAnchor Anchor { get; set; }
+        public NLength ArrowLength { get; set; }
+        public ContentAlignment ContentAlignment { get; set; }
+        public bool UseAutomaticSize { get; set; }
+        public float Orientation { get; set; }
+        public string Text { get; set; }
+    }
+    public class NCallout : NAnnotation
+    {
+    }
+    public class NRoundedRectangularCallout : NCallout
+    {
+    }
+    public class NHitTestResult
+    {
+        public NHitTestResult(object obj) { Object = obj; }
+        public object Object { get; }
+        public object ObjectHit => Object;
+    }
+    public class NSettings
+    {
+    }
+    public class NDocument
+    {
+    }
+    public class NPalette
+    {
+        public List<KeyValuePair<double, Color>> Entries { get; } = new List<KeyValuePair<double, Color>>();
+        public void Add(double value, Color color) { Entries.Add(new KeyValuePair<double, Color>(value, color)); }
+        public void Clear() { Entries.Clear(); }
+    }
+    public class NView
+    {
+        public NViewContext Context { get; } = new NViewContext();
+    }
+    public class NViewContext
+    {
+    }
+    public class NModel3DToViewTransformation
+    {
+        public NModel3DToViewTransformation(NViewContext context, NProjection projection) { }
+        public void Transform(NVector3DF model, ref NPointF view) { view = new NPointF(model.X, model.Y); }
+    }
+    public class NViewToScale2DTransformation
+    {
+        public bool Transform(NPointF view, ref NVector2DD scale) { scale = new NVector2DD { X = view.X, Y = view.Y }; return true; }
+    }
+    public interface INInvertible
+    {
+    }
+    public enum StandardAxis { PrimaryY, PrimaryX, Depth, SecondaryY, SecondaryX }
+    public enum SurfaceFillMode { None, Uniform, Zone, CustomColors }
+    public enum SurfaceFrameMode { None, Mesh, Contour, MeshContour, Dots }
+    public enum SurfaceFrameColorMode { Uniform, Zone }
+    public enum ShadingMode { Flat, Smooth }
+    public enum PanelDockMode { None, Top, Bottom, Left, Right, Fill }
+    public enum AxisDockZone { FrontLeft, FrontRight, FrontBottom, FrontTop, BackLeft, BackRight }
+    public enum ChartWallType { Back, Left, Right, Floor, Top, Front }
+    public enum LabelFitMode { None, Stagger, AutoScale, Wrap, RemoveOverlap }
+    public enum ScaleLabelAngleMode { View, Scale }
+    public enum SeriesLegendMode { None, Series, DataPoints, SeriesLogic }
+    public enum LegendMode { Disabled, Automatic, Manual }
+    public enum ProjectionType { Orthogonal, Perspective }
+}
+
+namespace Nevron.Chart.Windows
+{
+    public class NController
+    {
+        public NToolCollection Tools { get; } = new NToolCollection();
+        public NSelection Selection { get; } = new NSelection();
+    }
+    public class NTool
+    {
+    }
+    public class NToolCollection : List<NTool>
+    {
+    }
+    public class NDragTool : NTool
+    {
+        public event EventHandler Drag;
+    }
+    public class NZoomTool : NDragTool
+    {
+    }
+    public class NTrackballTool : NDragTool
+    {
+    }
+    public class NOffsetTool : NDragTool
+    {
+    }
+    public class NSelection
+    {
+        public List<object> SelectedObjects { get; } = new List<object>();
+    }
+    public class NNodeCollection : List<object>
+    {
+    }
+}

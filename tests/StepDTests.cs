@@ -1,0 +1,76 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using beeScripts;
+using beeUserFunctionManager;
+using Xunit;
+
+namespace Tests.StepD
+{
+    public class UserFunctionManagerTests
+    {
+        private static string NewFolder()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "stepd_ufn_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            return folder;
+        }
+
+        private static string SaveFunction(string folder, string name, string body, params string[] args)
+        {
+            var script = new UfnScript { O_LoadFrom = body };
+            foreach (var a in args) script.Params.Add(new Param(a, a));
+            var path = Path.Combine(folder, name + ".ufn");
+            ScriptBase.SaveToFile(script, path, "");
+            return path;
+        }
+
+        [Fact]
+        public void SavedFunctionIsListedAgainWithItsBodyAndArguments()
+        {
+            var folder = NewFolder();
+            var path = SaveFunction(folder, "spread", "x1 - x", "x", "x1");
+
+            var manager = UserFunctionManager.GetInstance(folder, "ufn");
+
+            var function = manager.Functions[path];
+            Assert.Equal("x1 - x", function.Body);
+            Assert.Equal(new List<string> { "x", "x1" }, function.GetArguments());
+            Assert.Same(manager, UserFunctionManager.GetInstance(folder, "ufn"));
+        }
+
+        [Fact]
+        public void RescanFindsNewFilesAndRecordsABrokenOneWithoutLosingTheOthers()
+        {
+            var folder = NewFolder();
+            var manager = UserFunctionManager.GetInstance(folder, "ufn");
+            Assert.Empty(manager.Functions);
+
+            var good = SaveFunction(folder, "good", "a * 2", "a");
+            File.WriteAllText(Path.Combine(folder, "broken.ufn"), "not a script");
+            manager.ReScanFunctions();
+
+            Assert.Equal(new[] { good }, manager.Functions.Keys.ToArray());
+            Assert.Single(manager.Errors);
+        }
+
+        [Fact]
+        public void MissingFolderGivesAnEmptyListAndOneError()
+        {
+            var manager = new UserFunctionManager(Path.Combine(NewFolder(), "missing"), "ufn");
+
+            Assert.Empty(manager.Functions);
+            Assert.Single(manager.Errors);
+        }
+
+        [Fact]
+        public void BodyWithReplacedArgumentsReplacesLongerNamesFirst()
+        {
+            var function = new beeOptimizerUserFunction("f", "x1 - x", "f.ufn", new List<string> { "x", "x1" });
+
+            Assert.Equal("C - 5", function.GetBodyWithReplacedArguments(new List<string> { "5", "C" }));
+            Assert.Throws<ArgumentException>(() => function.GetBodyWithReplacedArguments(new List<string> { "5" }));
+        }
+    }
+}

@@ -1,0 +1,249 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using DataFeed;
+using Helpers;
+using MySql.Data.MySqlClient;
+using SymbolManagerConnector;
+using torraNix;
+using Xunit;
+
+namespace Tests.StepH
+{
+    public class DataFeedTests
+    {
+        private static Bar B(int day, double close)
+        {
+            return new Bar(new DateTime(2024, 1, day), close - 1, close + 1, close - 2, close, 100 * day);
+        }
+
+        [Fact]
+        public void BarSerie_saved_to_file_loads_back_the_same_bars()
+        {
+            var serie = new BarSerie(new List<Bar> { B(2, 10), B(3, 11), B(4, 12.5) });
+            string file = Path.Combine(Path.GetTempPath(), "stepH_" + Guid.NewGuid() + ".bars");
+            try
+            {
+                Assert.True(serie.SaveToFile(file));
+                var loaded = BarSerieInterface.LoadFromFile(file);
+                Assert.NotNull(loaded);
+                var bars = loaded.GetItems();
+                Assert.Equal(3, bars.Count);
+                Assert.Equal(new DateTime(2024, 1, 4), bars[2].Date);
+                Assert.Equal(12.5, bars[2].Close);
+                Assert.Equal(400, bars[2].Volume);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void MergeMultiTimeFrame_takes_coarser_bars_only_before_the_finer_series_starts()
+        {
+            var fine = new List<Bar> { B(12, 20), B(10, 18), B(11, 19) };
+            var coarse = new List<Bar> { B(1, 1), B(5, 5), B(10, 9), B(11, 9) };
+            var merged = BarSerieInterface.MergeMultiTimeFrame(new List<List<Bar>> { fine, coarse });
+            Assert.Equal(new[] { 1, 5, 10, 11, 12 }, merged.Select(b => b.Date.Day).ToArray());
+            Assert.Equal(new[] { 1.0, 5, 18, 19, 20 }, merged.Select(b => b.Close).ToArray());
+        }
+    }
+
+    public class MetaStockTests
+    {
+        [Fact]
+        public void Quotes_written_to_a_data_file_are_read_back_as_bars()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "stepH_ms_" + Guid.NewGuid());
+            Directory.CreateDirectory(dir);
+            try
+            {
+                var quotes = new List<Quote>();
+                for (int i = 0; i < 3; i++)
+                {
+                    DateTime d = new DateTime(2023, 3, 6 + i);
+                    float o = 10 + i, h = 12 + i, l = 9 + i, c = 11.5f + i, oi = 0, v = 1000 * (i + 1);
+                    quotes.Add(new Quote(ref d, ref o, ref h, ref l, ref c, ref oi, ref v));
+                }
+                byte mask = 127;
+                Fields fields = new Fields(ref mask);
+                byte[] records = Functions.SerializeQuotes(quotes.ToArray(), 7, fields);
+                string file = Path.Combine(dir, "F1.DAT");
+                File.WriteAllBytes(file, new byte[28].Concat(records).ToArray());
+
+                // The period codes (daily, intraday) are in the encoded string table, which is not
+                // in the source; an index record with no period code is read as daily.
+                QuoteRecord record = new QuoteRecord { Length = 28, Category = 7, Code = string.Empty, FieldData = fields, Name = "ABC", Description = "Abc Corp" };
+                Metafile meta = new Metafile(file, ref record);
+
+                var bars = meta.GetBarSerie(false).GetItems();
+                Assert.Equal(3, bars.Count);
+                Assert.Equal(new DateTime(2023, 3, 8), bars[2].Date);
+                Assert.Equal(12.0, bars[2].Open);
+                Assert.Equal(14.0, bars[2].High);
+                Assert.Equal(11.0, bars[2].Low);
+                Assert.Equal(13.5, bars[2].Close);
+                Assert.Equal(3000.0, bars[2].Volume);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+    }
+
+    public class MontecarloTests
+    {
+        [Fact]
+        public void Genera_builds_paths_whose_final_prices_spread_around_the_start()
+        {
+            var mc = new Montecarlo.Montecarlo();
+            mc.Genera(100.0, 0.02, 20, 2000);
+            Assert.Equal(20, mc.XSize());
+            Assert.Equal(2000, mc.GetFinalPrices().Length);
+            Assert.Equal(1.0, mc.ProbBetween(mc.GetLowest(), mc.GetHighest()), 6);
+            double up = mc.ProbEndUpper(100.0);
+            Assert.InRange(up, 0.35, 0.65);
+            Assert.True(mc.ProbEndUpper(130.0) < up);
+        }
+
+        [Fact]
+        public void Genera_compresses_more_than_100_days_into_100_columns()
+        {
+            var mc = new Montecarlo.Montecarlo();
+            mc.Genera(50.0, 0.01, 250, 10);
+            Assert.Equal(100, mc.XSize());
+        }
+    }
+
+    public class SymbolDatabaseTests
+    {
+        static SymbolDatabaseTests()
+        {
+            // The CI's MariaDB listens on 3306 (the code's own port is 6033).
+            ConnectionSettings.Port = 3306;
+        }
+
+        private static void InsertSymbol(MySqlConnection conn, int id, string symbol, string name)
+        {
+            using (var cmd = new MySqlCommand("INSERT INTO `names` (id, `name__name__`) VALUES (@id, @name); INSERT INTO securities (id, symbol, name_id, currency_id, tick_id) VALUES (@id, @symbol, @id, 1, 1); INSERT INTO securities_info (security_id, category_id, market_id, sector_id) VALUES (@id, 1, 1, 1);", conn))
+            {
+                cmd.Parameters.AddWithValue("@id", id);
+                cmd.Parameters.AddWithValue("@symbol", symbol);
+                cmd.Parameters.AddWithValue("@name", name);
+                cmd.ExecuteNonQuery();
+            }
+        }
+
+        private static string ReadSymbol(int id)
+        {
+            using (var conn = Connection.GetConnection(Connection.ForcedDBPermissions.READ_ONLY))
+            using (var cmd = new MySqlCommand("SELECT s.symbol FROM securities_info i JOIN securities s ON s.id = i.security_id WHERE i.security_id = @id", conn))
+            {
+                cmd.Parameters.AddWithValue("@id", id);
+                return cmd.ExecuteScalar() as string;
+            }
+        }
+
+        private static void DeleteSymbol(MySqlConnection conn, int id)
+        {
+            using (var cmd = new MySqlCommand("DELETE FROM securities_info WHERE security_id = @id; DELETE FROM securities WHERE id = @id; DELETE FROM `names` WHERE id = @id;", conn))
+            {
+                cmd.Parameters.AddWithValue("@id", id);
+                cmd.ExecuteNonQuery();
+            }
+        }
+
+        [Fact]
+        public void A_symbol_written_in_a_committed_transaction_is_read_back()
+        {
+            int id = 900000 + new Random().Next(50000);
+            using (var conn = new MySqlConnection(Connection.GetConnectionString(Connection.ForcedDBPermissions.READ_WRITE)))
+            {
+                conn.Open();
+                try
+                {
+                    using (var trans = new POTransaction(conn))
+                    {
+                        InsertSymbol(conn, id, "STEPH" + id, "Step H Corp");
+                        trans.Commit();
+                    }
+                    Assert.Equal("STEPH" + id, ReadSymbol(id));
+                }
+                finally
+                {
+                    DeleteSymbol(conn, id);
+                }
+            }
+        }
+
+        [Fact]
+        public void A_transaction_disposed_without_commit_is_rolled_back()
+        {
+            int id = 950000 + new Random().Next(40000);
+            using (var conn = new MySqlConnection(Connection.GetConnectionString(Connection.ForcedDBPermissions.READ_WRITE)))
+            {
+                conn.Open();
+                using (new POTransaction(conn))
+                    InsertSymbol(conn, id, "GONE" + id, "Rolled back");
+                Assert.Null(ReadSymbol(id));
+            }
+        }
+
+        [Fact]
+        public void The_read_only_user_cannot_write()
+        {
+            using (var conn = Connection.GetConnection(Connection.ForcedDBPermissions.READ_ONLY))
+            {
+                Assert.NotNull(conn);
+                Assert.Throws<MySqlException>(() => InsertSymbol(conn, 999999, "NO", "No"));
+            }
+        }
+    }
+
+    public class TickRulesTests
+    {
+        // Ticks of 0.01 below 10 and 0.05 from 10 up.
+        private static double MinTick(double price)
+        {
+            return price < 10.0 ? 0.01 : 0.05;
+        }
+
+        [Fact]
+        public void Next_and_previous_ticks_follow_the_price_band()
+        {
+            Assert.Equal(10.05, Connection.GetNextTick(MinTick, 10.0), 9);
+            Assert.Equal(9.95, Connection.GetPrevTick(MinTick, 10.0), 9);
+            Assert.Equal(9.98, Connection.GetPrevTick(MinTick, 9.99), 9);
+            Assert.Equal(10.0, Connection.GetNextTick(MinTick, 9.99), 9);
+            Assert.Equal(10.0, Connection.GetNextTick(MinTick, 9.993), 9);
+        }
+
+        [Fact]
+        public void Unknown_tick_table_rounds_to_a_thousandth()
+        {
+            Assert.Equal(0.001, Connection.GetMinTick(-12345, 5.0));
+            Assert.Equal(5.124, Connection.RoundTick(-12345, 5.1237), 9);
+        }
+
+        [Fact]
+        public void Currency_lookup_prefers_the_exact_code_over_the_alternative()
+        {
+            Connection.currencies[-901] = new CurrencyDescription { Name = "GBX" };
+            Connection.currencies[-902] = new CurrencyDescription { Name = "GBP" };
+            try
+            {
+                Assert.Equal(-902, Connection.GetCurrencyCodeFromISO3LettersCode("GBP", "GBX"));
+                Assert.Equal(-901, Connection.GetCurrencyCodeFromISO3LettersCode("XXX", "GBX"));
+                Assert.Equal(-1, Connection.GetCurrencyCodeFromISO3LettersCode("", " "));
+            }
+            finally
+            {
+                Connection.currencies.TryRemove(-901, out _);
+                Connection.currencies.TryRemove(-902, out _);
+            }
+        }
+    }
+}
