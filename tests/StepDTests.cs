@@ -34,7 +34,8 @@ namespace Tests.StepD
 
             var manager = UserFunctionManager.GetInstance(folder, "ufn");
 
-            var function = manager.Functions[path];
+            var function = manager.Functions["spread"];
+            Assert.Equal(path, function.FunctionFileName);
             Assert.Equal("x1 - x", function.Body);
             Assert.Equal(new List<string> { "x", "x1" }, function.GetArguments());
             Assert.Same(manager, UserFunctionManager.GetInstance(folder, "ufn"));
@@ -51,7 +52,8 @@ namespace Tests.StepD
             File.WriteAllText(Path.Combine(folder, "broken.ufn"), "not a script");
             manager.ReScanFunctions();
 
-            Assert.Equal(new[] { good }, manager.Functions.Keys.ToArray());
+            Assert.Equal(new[] { "good" }, manager.Functions.Keys.ToArray());
+            Assert.Equal(good, manager.Functions["good"].FunctionFileName);
             Assert.Single(manager.Errors);
         }
 

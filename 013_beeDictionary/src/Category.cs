@@ -42,7 +42,7 @@ namespace beeDictionary
         // An empty connection string leaves the list cleared but unfilled.
         if (DBConnection.Length > 0)
         {
-          using (SQLiteConnection cn = new SQLiteConnection(DBConnection))
+          using (SQLiteConnection cn = new SQLiteConnection("Data Source=" + DBConnection))
           {
             
             cn.Open();
@@ -103,6 +103,17 @@ namespace beeDictionary
 
     public void DoDoubleClick()
     {
+    }
+
+    // Proxies of the obfuscated build; the trailing keys are obfuscation.
+    internal static void Ⴐ<T0, T1>(T0 button, T1 image, int key1, int key2) where T0 : DevComponents.Editors.InputButtonSettings where T1 : System.Drawing.Image
+    {
+      button.Image = image;
+    }
+
+    internal static void Ⴄ(int key1, int key2)
+    {
+      System.Windows.Forms.Application.DoEvents();
     }
   }
 }

@@ -89,4 +89,24 @@ public class Category_All : Category
 			}
 		}
 	}
+
+	// Proxies of the obfuscated build. Ⴍ stands for two reads told apart by its keys, as the
+	// part's other proxies are.
+	internal static int Ⴓ<T0>(T0 value, char key1, char key2)
+	{
+		return Conversions.ToInteger(value);
+	}
+
+	internal static int Ⴍ(ref Color color, char key1, int key2)
+	{
+		switch ((key1 ^ key2) - 18)
+		{
+			case 0:
+				return color.R;
+			case 1:
+				return color.G;
+			default:
+				return 0;
+		}
+	}
 }

@@ -101,7 +101,7 @@ namespace beeDictionary
             {
                 return;
             }
-            else if ((((sender as ButtonItem).Parent as ContextMenuBar) != null))
+            else if ((((object)(sender as ButtonItem).Parent as ContextMenuBar) != null))
             {
                 return;
             }
@@ -152,6 +152,26 @@ namespace beeDictionary
             internal CategoryControls()
             {
             }
+        }
+
+        // Proxies of the obfuscated build. ႳႣ stands for two reads told apart by its keys, as the
+        // part's other proxies are.
+        internal static int ႳႣ<T0>(T0 image, char key1, int key2) where T0 : Image
+        {
+            switch ((key1 ^ key2) - 93)
+            {
+                case 0:
+                    return image.Width;
+                case 1:
+                    return image.Height;
+                default:
+                    return 0;
+            }
+        }
+
+        internal static Color ႳႳ<T0>(T0 bitmap, int x, int y, int key1, int key2) where T0 : Image
+        {
+            return ((Bitmap)(Image)bitmap).GetPixel(x, y);
         }
     }
 }

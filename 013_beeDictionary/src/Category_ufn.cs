@@ -24,11 +24,11 @@ public class category_Ufn(string CategoryName, beeDictionaryUI BeeDUI) :
         return;
       // Items are added in name order, so the first item selected afterwards is the first name
       // alphabetically.
-      foreach (beeOptimizerUserFunction optimizerUserFunction1 in this._BeeDUI.myUfm.Functions.Values.OrderBy(a => a.GetName()))
+      foreach (beeOptimizerUserFunction optimizerUserFunction1 in this._BeeDUI.myUfm.Functions.Values.OrderBy(a => a.FunctionName))
       {
-        ListViewItem listViewItem1 = new ListViewItem(optimizerUserFunction1.GetName());
+        ListViewItem listViewItem1 = new ListViewItem(optimizerUserFunction1.FunctionName);
         listViewItem1.ImageIndex = 8;
-        Obj_ufn objUfn = new Obj_ufn(optimizerUserFunction1.GetName(), optimizerUserFunction1.GetDescription(), this._BeeDUI, optimizerUserFunction1);
+        Obj_ufn objUfn = new Obj_ufn(optimizerUserFunction1.FunctionName, optimizerUserFunction1.Description, this._BeeDUI, optimizerUserFunction1);
         objUfn._imageindex = 8;
         string str = "function ";
         List<string> arguments = optimizerUserFunction1.GetArguments();
@@ -67,5 +67,11 @@ public class category_Ufn(string CategoryName, beeDictionaryUI BeeDUI) :
         ((Obj_ufn) lst.Items[0].Tag).Do_LoadDescription();
       }
     }
+  }
+
+  // Proxy of the obfuscated build: hands the object on as it is.
+  internal static object Ⴃ<T0>(T0 value, char key1, int key2)
+  {
+    return value;
   }
 }

@@ -30,7 +30,7 @@ namespace beeDictionary
             items.Add(insertLabel);
             insertLabel.Tag = this;
 
-            LabelItem transformationLabel = Create_LabelItem_perContextMenu("transformation: ", "replace with what: " + _mybeeSnippet.objname_for_tooltip, 69, 81);
+            LabelItem transformationLabel = Create_LabelItem_perContextMenu("transformation: ", "replace with what: " + _mybeeSnippet.objname_for_tooltip);
             items.Add(transformationLabel);
             transformationLabel.Tag = this;
 
@@ -38,7 +38,7 @@ namespace beeDictionary
             items.Add(copyLabel);
             copyLabel.Tag = this;
 
-            LabelItem commentLabel = Create_LabelItem_perContextMenu("comment", _mybeeSnippet.description, 69, 81);
+            LabelItem commentLabel = Create_LabelItem_perContextMenu("comment", _mybeeSnippet.description);
             items.Add(commentLabel);
             commentLabel.Tag = this;
 

@@ -22,7 +22,7 @@ namespace beeDictionary
 		/// The Obj base class receives the TextViewer textbox, so this entry is always shown in the
 		/// read-only text viewer.
 		/// </summary>
-		public Obj_ufn(string Obj_name, string objname_for_tooltiptext, beeDictionaryUI BeeDUI, beeOptimizerUserFunction _myUfn) : base(Obj_name, objname_for_tooltiptext, BeeDUI, Core.TextViewer.textbox)
+		public Obj_ufn(string Obj_name, string objname_for_tooltiptext, beeDictionaryUI BeeDUI, beeOptimizerUserFunction _myUfn) : base(Obj_name, objname_for_tooltiptext, BeeDUI, TextViewer.textbox)
 		{
 			this._myUfn = _myUfn;
 		}

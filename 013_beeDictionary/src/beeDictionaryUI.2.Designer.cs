@@ -13,9 +13,9 @@ namespace beeDictionary
 		public virtual void GestisciRichiestaDiRicerca()
 		{
 			beeSnippetRequestedEventArg.Ⴜ<BaseItem>(ႨႨႼ(), true, 504, 426);
-			Category.Ⴐ<InputButtonSettings, Image>(My.Resources.Resources.ႰႰ<TextBoxItem>(ႨႨႼ(), 187, 'Î'), MyPropertygridFormAdvanced.Ⴄ<ImageList>(ႨႰႨ(), 'E', 114)[0], 97, 126);
-			ObjTextInsertionRequestedEventArg.ႨႭ<InputButtonSettings>(My.Resources.Resources.ႰႰ<TextBoxItem>(ႨႨႼ(), 321, 'Ĵ'), true, 'Ț', 'ȋ');
-			Category.Ⴐ<InputButtonSettings, Image>(My.Resources.Resources.ႰႰ<TextBoxItem>(ႨႨႼ(), 615, 'ȑ'), MyPropertygridFormAdvanced.Ⴄ<ImageList>(ႨႰႨ(), 'ϛ', 1004)[1], 146, 141);
+			Category.Ⴐ<InputButtonSettings, Image>(My.Resources.Resources.customSetting<TextBoxItem>(ႨႨႼ(), 187, 'Î'), MyPropertygridFormAdvanced.Ⴄ<ImageList>(ႨႰႨ(), 'E', 114)[0], 97, 126);
+			ObjTextInsertionRequestedEventArg.ႨႭ<InputButtonSettings>(My.Resources.Resources.customSetting<TextBoxItem>(ႨႨႼ(), 321, 'Ĵ'), true, 'Ț', 'ȋ');
+			Category.Ⴐ<InputButtonSettings, Image>(My.Resources.Resources.customSetting<TextBoxItem>(ႨႨႼ(), 615, 'ȑ'), MyPropertygridFormAdvanced.Ⴄ<ImageList>(ႨႰႨ(), 'ϛ', 1004)[1], 146, 141);
 			ႨႨႼ().ButtonCustom2.Visible = true;
 			ႨႨႣ().Show();
 			ႨႨႷ().ShowSubItems = true;
@@ -27,18 +27,18 @@ namespace beeDictionary
 		private void OnSelectResultsRequested(object sender, System.EventArgs e)
 		{
 			beeSnippetRequestedEventArg.Ⴜ<BaseItem>(ႨႨႼ(), false, 884, 806);
-			My.MyComputer.Ⴈ<Bar>(ႨႨႣ(), 194, 247);
+			My.MyComputer.HideBar<Bar>(ႨႨႣ(), 194, 247);
 			Category.Ⴄ(161, 203);
 			beeSnippetRequestedEventArg.ႭႳ<ContextMenuBar>(ႨႨႣ(), false, 304, 'Ů');
-			My.Resources.Resources.Ⴐ<System.Windows.Forms.Control>(this, 579, 624);
+			My.Resources.Resources.setSuspendLayout<System.Windows.Forms.Control>(this, 579, 624);
 			ႨႥႷ().Focus();
 			ႨႥႷ().Items[1].Selected = true;
 		}
 
 		private void OnSearchRequested(object sender, System.EventArgs e)
 		{
-			string searchText = My.Resources.Resources.ႰႠ<TextBoxItem>(ႨႨႼ(), 988, 976);
-			Lingua language = ႷႤ.ႥႣ;
+			string searchText = My.Resources.Resources.getTextBoxItem<TextBoxItem>(ႨႨႼ(), 988, 976);
+			Lingua language = lastSearchCategory.language;
 			ListViewEx primaryList = ႨႥႷ();
 			ListViewEx secondaryList = ႨႥႥ();
 			_mySearchEngine.Search(searchText, language, ref primaryList, ref secondaryList);
@@ -48,8 +48,8 @@ namespace beeDictionary
 
 		private void OnSearchButtonClick(object sender, System.EventArgs e)
 		{
-			string searchText = My.Resources.Resources.ႰႠ<TextBoxItem>(ႨႨႼ(), 758, 762);
-			Lingua language = ႷႤ.ႥႣ;
+			string searchText = My.Resources.Resources.getTextBoxItem<TextBoxItem>(ႨႨႼ(), 758, 762);
+			Lingua language = lastSearchCategory.language;
 			ListViewEx primaryList = ႨႥႷ();
 			ListViewEx secondaryList = ႨႥႥ();
 			_mySearchEngine.Search(searchText, language, ref primaryList, ref secondaryList);
@@ -59,12 +59,12 @@ namespace beeDictionary
 
 		private void OnContextBarCloseClick(object sender, System.EventArgs e)
 		{
-			My.MyComputer.Ⴈ<Bar>(ႨႨႣ(), 308, 257);
+			My.MyComputer.HideBar<Bar>(ႨႨႣ(), 308, 257);
 		}
 
 		private void OnContextBarItemClick(object sender, System.EventArgs e)
 		{
-			My.MyComputer.Ⴈ<Bar>(ႨႨႣ(), 462, 507);
+			My.MyComputer.HideBar<Bar>(ႨႨႣ(), 462, 507);
 		}
 
 		private void OnNoActionClick(object sender, System.EventArgs e)
@@ -73,7 +73,7 @@ namespace beeDictionary
 
 		private void OnContextBarCancelClick(object sender, System.EventArgs e)
 		{
-			My.MyComputer.Ⴈ<Bar>(ႨႨႣ(), 866, 855);
+			My.MyComputer.HideBar<Bar>(ႨႨႣ(), 866, 855);
 		}
 
 		public System.Drawing.Image getbw(System.Drawing.Image imag)
@@ -104,7 +104,7 @@ namespace beeDictionary
 		[System.Security.SecuritySafeCritical]
 		static beeDictionaryUI()
 		{
-			beeSnippet.Ⴓ();
+			beeSnippet.InitializeStatics();
 		}
 
 		[System.Security.SecuritySafeCritical]
@@ -221,7 +221,7 @@ namespace beeDictionary
 			[System.Security.SecuritySafeCritical]
 			static ObjTextInsertionRequestedEventArg()
 			{
-				beeSnippet.Ⴓ();
+				beeSnippet.InitializeStatics();
 			}
 
 			[System.Security.SecuritySafeCritical]

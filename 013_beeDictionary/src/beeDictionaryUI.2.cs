@@ -157,7 +157,7 @@ namespace beeDictionary
                 var prfor = (Obj)item.Tag;
                 // The insertion mode comes from the last search, so the text inserted on a click
                 // follows whatever mode that search set. Any other mode value inserts nothing.
-                ObjDoubleClickMODE pAramode = _lastsearch.DoubleClickMode;
+                ObjDoubleClickMODE pAramode = lastSearchCategory.doubleClickMode;
 
                 if (pAramode == ObjDoubleClickMODE.Get_ObjName)
                 {
@@ -197,7 +197,7 @@ namespace beeDictionary
                 var obj = (Obj)prfor.Tag;
                 // A drag uses the same mode as a click, so dragging out an entry yields the same
                 // text a click would insert.
-                ObjDoubleClickMODE pAramode = _lastsearch.DoubleClickMode;
+                ObjDoubleClickMODE pAramode = lastSearchCategory.doubleClickMode;
 
                 switch (pAramode)
                 {

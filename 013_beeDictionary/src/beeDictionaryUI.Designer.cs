@@ -1,6 +1,5 @@
 namespace beeDictionary
 {
-    [Microsoft.VisualBasic.CompilerServices.DesignerGenerated()]
     public partial class beeDictionaryUI : System.Windows.Forms.UserControl
     {
 

@@ -39,14 +39,14 @@ namespace beeDictionary
         [Browsable(false)]
         public SearchEngine _mySearchEngine;
 
-        private TextInsertionRequestedEventHandler textInsertionRequestedHandler;
+        private TextInsertionRequestedEventHandler TextInsertionRequestedEvent;
         private bool _isLoaded;
-        private beeSnippetRequestedEventHandler beeSnippetRequestedHandler;
+        private beeSnippetRequestedEventHandler beeSnippetRequestedEvent;
         private ImageList imageList;
         /// <summary>
         /// Holds the category of the last search.
         /// </summary>
-        private Category_lastsearch.b lastSearchCategory;
+        private Category_lastsearch.CategoryControls lastSearchCategory;
 
         protected override void Dispose(bool disposing)
         {

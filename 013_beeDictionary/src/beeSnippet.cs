@@ -16,5 +16,10 @@ namespace beeDictionary
     public beeSnippet()
     {
     }
+
+    /// <summary>Start-up hook that the obfuscated build calls from static constructors; what it set up is not in the source.</summary>
+    internal static void InitializeStatics()
+    {
+    }
   }
 }

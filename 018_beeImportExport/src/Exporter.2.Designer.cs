@@ -7,7 +7,6 @@ using DevComponents.DotNetBar.Controls;
 using Microsoft.VisualBasic.CompilerServices;
 using Nevron.UI;
 using Nevron.UI.WinForm.Controls;
-using Nevron.UI.WinForm.Controls.Ribbon;
 using beeUI;
 using System.Windows.Forms;
 

@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.Serialization;
-using beeScripts.Tools;
+using SerializzationHelpers = beeUserFunctionManager.Tools.SerializzationHelpers;
 
 namespace beeImportExport
 {

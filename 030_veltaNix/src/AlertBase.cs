@@ -106,7 +106,7 @@ namespace veltaNix {
                 }
                 sender.m_notifyWindow.lblName.Text = sender.Symbol;
                 if (!string.IsNullOrEmpty(sender.m_notes))
-                    sender.m_notifyWindow.txt.Text = string.Format(Resources.AlertBase_ShowNotification_Message, sender.NotificationString, sender.m_notes);
+                    sender.m_notifyWindow.txt.Text = string.Format(Properties.Resources.AlertBase_ShowNotification_Message, sender.NotificationString, sender.m_notes);
                 else
                     sender.m_notifyWindow.txt.Text = sender.NotificationString;
 
@@ -143,7 +143,7 @@ namespace veltaNix {
         internal static ConcurrentDictionary<Guid, AlertBase> instances = new ConcurrentDictionary<Guid, AlertBase>();
         protected static ThreadSafeBool m_systemEnabled = new ThreadSafeBool(false);
 
-        public static bool SystemEnabled { get { return m_systemEnabled; } set { m_systemEnabled.Value = value; } }
+        public static bool SystemEnabled { get { return m_systemEnabled.Value; } set { m_systemEnabled.Value = value; } }
         public static bool SoundsEnabled { get { return s_soundsEnabled; } set { s_soundsEnabled = value; } }
         public static string DefaultSound { get { return s_defaultSound; } set { s_defaultSound = value; } }
         /// <summary>
@@ -213,7 +213,7 @@ namespace veltaNix {
             get {
                 if (m_item == null)
                     return ValueString;
-                return string.Format(Resources.AlertBase_NotificationString, m_item.Name, ValueString);
+                return string.Format(Properties.Resources.AlertBase_NotificationString, m_item.Name, ValueString);
             }
         }
         public virtual string SpeakNotificationString { get { return NotificationString; } }

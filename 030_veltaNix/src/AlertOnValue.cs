@@ -275,7 +275,7 @@ namespace veltaNix
                     SerializationSupport.WriteVersion(writer, BINARYWRITER_VERSION);
 
                     writer.Write(m_guid.ToByteArray());
-                    SerializationSupport.WriteString(writer, m_speech);
+                    SerializationSupport.WriteBool(writer, m_speech);
                     SerializationSupport.WriteString(writer, m_sound);
                     SerializationSupport.WriteString(writer, m_symbol);
                     SerializationSupport.WriteString(writer, m_notes);
@@ -302,7 +302,7 @@ namespace veltaNix
                     writer.Write(v);
 
                     // The record is built in its own stream first and then handed over as one
-                    // block. ReadBinaryReader(BinaryReader) reads it back through CopyStreamToMS.
+                    // block. ReadBinaryReader(BinaryReader) reads it back through LoadSave.Read.
                     calneVo.LoadSave.Write(bw, ms);
                 }
             }
@@ -315,7 +315,7 @@ namespace veltaNix
             using (MemoryStream ms = new MemoryStream())
             {
                 // The record is copied into memory so the reader below can seek back to its start.
-                AlertPercent.CopyStreamToMS(br, ms);
+                calneVo.LoadSave.Read(br, ms);
                 return ReadBinaryReader(ms);
             }
         }
@@ -361,7 +361,7 @@ namespace veltaNix
                     // replaced.
                     AlertOnValue newAlert = new AlertOnValue();
                     newAlert.ID = ID;   // set guid
-                    newAlert.m_speech = SerializationSupport.ReadString(reader);
+                    newAlert.m_speech = SerializationSupport.ReadBool(reader);
                     newAlert.m_sound = SerializationSupport.ReadString(reader);
                     newAlert.m_symbol = SerializationSupport.ReadString(reader);
                     newAlert.m_notes = SerializationSupport.ReadString(reader);

@@ -158,7 +158,7 @@ namespace veltaNix
          using (MemoryStream ms = new MemoryStream())
          {
             // The block is copied into memory first, so parsing can seek to its start.
-            LoadSave.CopyBlock(br, ms);
+            LoadSave.Read(br, ms);
             return ReadBinaryReader(ms);
          }
       }

@@ -108,7 +108,7 @@ namespace veltaNix
             object oAB;
             using (var ms = new MemoryStream())
             {
-                br.ReadMemoryStream(ms);
+                calneVo.LoadSave.Read(br, ms);
                 AlertOnValue ao = AlertOnValue.ReadBinaryReader(ms);
                 if (ao is AlertBase)
                 {
@@ -117,7 +117,8 @@ namespace veltaNix
                     return (AlertBase)oAB;
                 }
 
-                oAB = AlertPercent.ReadBinaryReader(ms);
+                // The AlertOnValue reader closed ms, so the percent reader gets a copy of its bytes.
+                oAB = AlertPercent.ReadBinaryReader(new MemoryStream(ms.ToArray()));
             }
             return (AlertBase)oAB;
 

@@ -12,6 +12,7 @@ namespace veltaNix
     [Serializable]
     public partial class ValueItem : IDisposable
     {
+        public delegate void OnValueChangedDelegate(double a_newValue, double a_oldValue);
         private const int MAGIC_NUMBER = 23021548;
         private const int BINARYWRITER_VERSION = 1;
         /// <summary>

@@ -110,12 +110,12 @@ namespace veltaNix
             this.Operator.FormattingEnabled = true;
             this.Operator.ItemHeight = 17;
             this.Operator.Items.AddRange(new object[] {
+            this.LessThan,
+            this.LessThanEqual,
             this.Equal,
             this.NotEqual,
-            this.GreaterThan,
             this.GreaterThanEqual,
-            this.LessThan,
-            this.LessThanEqual});
+            this.GreaterThan});
             this.Operator.Location = new System.Drawing.Point(3, 3);
             this.Operator.Name = "Operator";
             this.Operator.Size = new System.Drawing.Size(64, 23);
@@ -177,6 +177,9 @@ namespace veltaNix
         #region Fields
 
         private System.ComponentModel.IContainer components;
+
+        private DevComponents.DotNetBar.Controls.ComboBoxEx Operator;
+        private beeUI.beeDoubleInput AlertValue;
 
         private DevComponents.Editors.ComboItem Equal;
         private DevComponents.Editors.ComboItem NotEqual;

@@ -10,6 +10,7 @@ namespace veltaNix
 {
 	public class ctlEditAlertPercent : ctlEditAlertBase
 	{
+		private System.ComponentModel.IContainer components = null;
 		private beeDoubleInput iPercent;
 
 		public ctlEditAlertPercent()

@@ -9,10 +9,6 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Metro;
 using DevComponents.DotNetBar.SuperGrid;
 
-using bee;
-using bee.Db;
-using bee.BaseItems;
-using bee.UI;
 using beeUI;
 
 namespace veltaNix

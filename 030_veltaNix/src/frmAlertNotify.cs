@@ -9,7 +9,7 @@ using System.Windows.Forms;
 
 namespace veltaNix
 {
-    public class frmAlertNotify : MetroForm
+    public partial class frmAlertNotify : MetroForm
     {
         /// <summary>
         /// This may be null. Every button checks it and then skips only the alert action.

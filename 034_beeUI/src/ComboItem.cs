@@ -9,7 +9,7 @@ using System.Runtime.CompilerServices;
 namespace beeUI
 {
     /// A ComboBoxEx item
-    public class ComboItem
+    public partial class ComboItem
     {
         public string Text; public object Value;
 

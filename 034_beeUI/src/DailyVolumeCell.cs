@@ -6,7 +6,7 @@ namespace beeUI
     /// Grid cell holding one day's volume; drawing is delegated to DailyVolumeCellRenderer via
     /// RenderType, so both constructors must set it.
     /// </summary>
-    public class DailyVolumeCell : GridCell
+    public partial class DailyVolumeCell : GridCell
     {
         private double influence;
         private RibbonAutoTooltips.Ⴗ maxVolumeHolder;

@@ -18,7 +18,7 @@ namespace beeUI
     /// maximum, with the formatted figure right-aligned on top. It never starts an edit, and its
     /// value is always null.
     /// </summary>
-    public class DailyVolumeCellRenderer : Panel, IGridCellEditControl
+    public partial class DailyVolumeCellRenderer : Panel, IGridCellEditControl
     {
         private readonly StretchBehavior _stretchBehavior = StretchBehavior.Both;
         private GridCell _editorCell;

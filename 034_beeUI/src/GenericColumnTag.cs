@@ -12,7 +12,7 @@ namespace beeUI
     /// <summary>
     /// Defines generic grid column parameters attached to GridColumn.Tag property
     /// </summary>
-    public class GenericColumnTag
+    public partial class GenericColumnTag
     {
         public enum TColorizeOrder 
         { 

@@ -11,7 +11,7 @@ using System.Reflection;
 
 namespace beeUI
 {
-  public static class Globals
+  public static partial class Globals
   {
     public const string DEFAULT_UI_THEME = "Visual Studio 2012 Dark";
     private static Form _mainformInstance;

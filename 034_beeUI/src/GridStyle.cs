@@ -53,7 +53,7 @@ namespace beeUI
 
             // Hover is darkened on a light canvas and lightened on a dark one, so it always stands
             // out. The text colour is then judged again from the hover colour's own red channel.
-            Color mouseOverColor = canvasBrightness > 127 ? canvasColor.Darker() : canvasColor.Lighter();
+            Color mouseOverColor = canvasBrightness > 127 ? canvasColor.Darken() : canvasColor.Lighten();
             grd.DefaultVisualStyles.GroupByStyles.MouseOver.Background.Color1 = mouseOverColor;
             grd.DefaultVisualStyles.GroupByStyles.MouseOver.Background.Color2 = mouseOverColor;
             grd.DefaultVisualStyles.GroupByStyles.MouseOver.TextColor = mouseOverColor.R > 127 ? Color.Black : Color.White;

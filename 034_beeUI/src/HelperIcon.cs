@@ -24,7 +24,7 @@ using DataGridViewCell = System.Windows.Forms.DataGridViewCell;
 
 namespace beeUI
 {
-    public static class HelperIcon
+    public static partial class HelperIcon
     {
 
         public static Icon PngIconFromImage(Image img, int size = 16)

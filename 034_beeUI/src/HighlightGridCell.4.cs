@@ -13,8 +13,8 @@ namespace beeUI
         [System.Security.SecuritySafeCritical]
         internal static void AddMouseMoveHandler<TControl, THandler>(TControl control, THandler handler, short key, int seed)
             where TControl : Control
-            where THandler : MouseEventHandler
-            => ((Control)control).MouseMove += (MouseEventHandler)handler;
+            where THandler : System.Delegate
+            => ((Control)control).MouseMove += (MouseEventHandler)(object)handler;
 
         /// <summary>
         /// Returns the tag as stored, or null when none was set.
@@ -40,8 +40,8 @@ namespace beeUI
         /// </summary>
         [System.Security.SecuritySafeCritical]
         internal static void AddDocumentCompletedHandler<THandler, TBrowser>(TBrowser browser, THandler handler, int key, short seed)
-            where THandler : WebBrowserDocumentCompletedEventHandler
+            where THandler : System.Delegate
             where TBrowser : WebBrowser
-            => ((WebBrowser)browser).DocumentCompleted += (WebBrowserDocumentCompletedEventHandler)handler;
+            => ((WebBrowser)browser).DocumentCompleted += (WebBrowserDocumentCompletedEventHandler)(object)handler;
     }
 }

@@ -6,7 +6,7 @@ namespace beeUI {
  /// Remembers the last accepted number and marks each new one as UP, DOWN or NEUTRAL against it.
  /// NaN means nothing has been shown yet.
  /// </summary>
- public class HighlightGridCell : PriceGridCell {
+ public partial class HighlightGridCell : PriceGridCell {
   protected override void SetValue(object value) {
    try {
     double v = Parse<double>(value);

@@ -10,7 +10,7 @@ namespace beeUI
     {
         public LastVolumeDirectionCell()
         {
-            this.Direction = TimeAndSalesDirection.None;
+            this.Direction = TimeAndSalesDirection.UNDEFINED;
             this.Time = DateTime.MinValue;
             // Sets the backing field directly so SetValue is not called during construction; NaN
             // marks that no trade has been received yet.
@@ -21,7 +21,7 @@ namespace beeUI
         public LastVolumeDirectionCell(object value)
             : base(value)
         {
-            this.Direction = TimeAndSalesDirection.None;
+            this.Direction = TimeAndSalesDirection.UNDEFINED;
             this.Time = DateTime.MinValue;
             // Writes the backing field, not Volume, so SetValue is skipped and the value passed to
             // the base constructor stays as the cell's Value.

@@ -202,9 +202,9 @@ namespace beeUI
         // A canvas red channel above 127 counts as a light theme and gets pale tones; anything
         // darker gets dark tones. Only red is tested, so the rule assumes the theme canvas is
         // roughly gray.
-        if (direction == TimeAndSalesDirection.Buy)
+        if (direction == TimeAndSalesDirection.BUY)
           color = DevComponents.DotNetBar.StyleManager.MetroColorGeneratorParameters.CanvasColor.R > 127 ? Color.PaleGreen : Color.DarkGreen;
-        else if (direction == TimeAndSalesDirection.Sell)
+        else if (direction == TimeAndSalesDirection.SELL)
           color = DevComponents.DotNetBar.StyleManager.MetroColorGeneratorParameters.CanvasColor.R > 127 ? Color.LightPink : Color.DarkRed;
         // Text is a darkened shade of the background so it stays readable on the fill. When the
         // direction is neither buy nor sell, no background is filled.

@@ -3,13 +3,15 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Metro.ColorTables;
 using Nevron.UI;
 using Nevron.UI.WinForm.Controls;
+using calneVo;
+using ColorScheme = Nevron.UI.WinForm.Controls.ColorScheme;
 
 namespace beeUI
 {
     /// <summary>
     /// Provides methods for applying consistent Metro-style UI styling to various bee UI components.
     /// </summary>
-    public static class UIStyler
+    public static partial class UIStyler
     {
         /// <summary>
         /// Applies a metro-style theme to the specified slider using the current Metro color parameters.
@@ -30,7 +32,7 @@ namespace beeUI
             // Canvas luminance at or below 127 counts as a dark theme, so text and border go light
             // and shades get lighter; above 127 they go dark and darker. The same threshold is
             // used in all three methods, so change them together.
-            if (backColor.GetLuminance() <= 127)
+            if (backColor.Luminance() <= 127)
             {
                 borderColor    = Color.WhiteSmoke;
                 highlightColor = backColor.Lighten();
@@ -85,7 +87,7 @@ namespace beeUI
             Color highlightColor = StyleManager.MetroColorGeneratorParameters.BaseColor;
             Color borderColor;
 
-            if (backColor.GetLuminance() <= 127)
+            if (backColor.Luminance() <= 127)
             {
                 borderColor = Color.White;
             }
@@ -132,7 +134,7 @@ namespace beeUI
             Color backColor = parameters.CanvasColor;
             Color borderColor, highlightColor, pressedColor;
 
-            if (backColor.GetLuminance() <= 127)
+            if (backColor.Luminance() <= 127)
             {
                 borderColor    = Color.WhiteSmoke;
                 highlightColor = backColor.Lighten();

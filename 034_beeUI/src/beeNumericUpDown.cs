@@ -5,7 +5,7 @@ using Nevron.UI.WinForm.Controls;
 
 namespace beeUI
 {
-    public class beeNumericUpDown : NNumericUpDown
+    public partial class beeNumericUpDown : NNumericUpDown
     {
         /// <summary>
         /// Kept within 0 to 18. Out-of-range values are clamped, not rejected.

@@ -2,7 +2,7 @@ using System.Windows.Forms;
 
 namespace beeUI
 {
-    public class beeTableLayoutPanel : TableLayoutPanel
+    public partial class beeTableLayoutPanel : TableLayoutPanel
     {
         public beeTableLayoutPanel()
         {

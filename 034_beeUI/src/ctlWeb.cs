@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
 namespace beeUI {
-    public class ctlWeb : System.Windows.Forms.UserControl {
+    public partial class ctlWeb : System.Windows.Forms.UserControl {
         #region "Graphics"
         #region "Constructor"
         public ctlWeb() {

@@ -9,7 +9,7 @@ using DevComponents.DotNetBar.Metro;
 
 namespace beeUI
 {
-	public class frmTaskMessage : MetroForm
+	public partial class frmTaskMessage : MetroForm
 	{
 		private static long _nextId = 1L;
 

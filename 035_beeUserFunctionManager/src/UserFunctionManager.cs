@@ -148,7 +148,7 @@ namespace beeUserFunctionManager
                             }
                             // create a new function with the relevant properties
                             beeOptimizerUserFunction newfunction = new beeOptimizerUserFunction(
-                                (s as string), 
+                                Path.GetFileNameWithoutExtension(s), 
                                 ((UfnScript)script).O_LoadFrom, 
                                 (s as string), 
                                 args);
@@ -197,8 +197,8 @@ namespace beeUserFunctionManager
                     // iterate over the list
                     for (int i = 0; i < pathlist.Length; i++)
                     {
-                        // The path is used both as the function's first and third constructor
-                        // arguments, matching the parameterless overload.
+                        // The function is named after its file (without the extension) and keeps the
+                        // path as its file name, matching the parameterless overload.
                         string s = pathlist[i];
                         // Each parameter's ValueObj is taken through "as string", so a parameter
                         // whose value is not a string adds a null entry. The argument count still
@@ -224,7 +224,7 @@ namespace beeUserFunctionManager
                                 j++;
                             }
                             // create a new function with the relevant properties
-                            beeOptimizerUserFunction newFtn = new beeOptimizerUserFunction(s, script.O_LoadFrom, s, args);
+                            beeOptimizerUserFunction newFtn = new beeOptimizerUserFunction(Path.GetFileNameWithoutExtension(s), script.O_LoadFrom, s, args);
                             // add the function to the new function list
                             functions.Add((newFtn as beeOptimizerUserFunction).FunctionName, newFtn);
                         }

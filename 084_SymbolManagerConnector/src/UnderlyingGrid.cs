@@ -296,8 +296,8 @@ namespace SymbolManagerConnector
                 {
                     while (r.Read())
                     {
-                        var securityID = r.GetInt32(0);
-                        var tableID = r.GetInt32(1);
+                        var securityID = r.GetInt32(1);
+                        var tableID = r.GetInt32(0);
 
                         SecurityInfo info;
                         if (SecurityInfoByID.TryGetValue(securityID, out info) && info != null)
@@ -574,7 +574,7 @@ namespace SymbolManagerConnector
 
                 var data = new List<PreloadedSymbolData>();
 
-                using (var cmd = new MySqlCommand(cmdString, db) { Parameters = { new MySqlParameter("@dataSource", brokerSymbolSelection) } })
+                using (var cmd = new MySqlCommand(cmdString, db) { Parameters = { new MySqlParameter("@dataSource", brokerSymbolSelection), new MySqlParameter("@pointdigits", PointValueDigits), new MySqlParameter("@lotsizestring", LotSize) } })
                 using (var r = cmd.ExecuteReader())
                 {
                     while (r.Read())
@@ -584,39 +584,39 @@ namespace SymbolManagerConnector
                         SecurityInfoByID.TryGetValue(data1.ID, out data1.Info);
                         data1.Symbol = r.GetString(1);
                         data1.Name = r.GetString(2);
-                        data1.MarketName = r.GetString(8);
-                        data1.CategoryName = r.GetString(7);
+                        data1.MarketName = r.GetString(6);
+                        data1.CategoryName = r.GetString(5);
                         data1.Expiry = null;
-                        data1.CurrencyName = r.GetString(10);
-                        data1.SectorName = r.GetString(9);
+                        data1.CurrencyName = r.GetString(8);
+                        data1.SectorName = r.GetString(7);
                         // HasOptions comes from the SecurityInfo map built in ReadDefaultValues,
                         // not from the query, so ReadDefaultValues has to run first for option
                         // flags to show.
                         data1.HasOptions = data1.Info != null && data1.Info.HasOptions;
                         data1.Isin = null;
-                        data1.PointValue = r.GetDouble(5);
-                        data1.LotSize = r.GetDouble(6);
+                        data1.PointValue = r.GetDouble(3);
+                        data1.LotSize = r.GetDouble(4);
                         data1.TickName = r.GetString(11);
-                        data1.UseBidAsk = r.GetInt32(12) != 0;
-                        data1.Owner = r.GetInt32(13);
-                        data1.CategoryID = r.GetInt32(14);
-                        data1.MarketID = r.GetInt32(15);
-                        data1.SectorID = r.GetInt32(16);
-                        data1.CurrencyID = r.GetInt32(17);
-                        data1.TickID = r.GetInt32(18);
+                        data1.UseBidAsk = r.GetInt32(13) != 0;
+                        data1.Owner = r.GetInt32(14);
+                        data1.CategoryID = r.GetInt32(15);
+                        data1.MarketID = r.GetInt32(16);
+                        data1.SectorID = r.GetInt32(17);
+                        data1.CurrencyID = r.GetInt32(18);
+                        data1.TickID = r.GetInt32(19);
                         // ISIN and expiry start out null and are only filled when the column is
                         // not DB NULL.
-                        if (!r.IsDBNull(3))
+                        if (!r.IsDBNull(10))
                         {
-                            data1.Isin = r.GetString(3);
+                            data1.Isin = r.GetString(10);
                         }
 
-                        if (!r.IsDBNull(4))
+                        if (!r.IsDBNull(12))
                         {
-                            data1.Expiry = r.GetDateTime(4);
+                            data1.Expiry = r.GetDateTime(12);
                         }
 
-                        data1.TotalReturn = r.GetInt32(19) != 0;
+                        data1.TotalReturn = r.GetInt32(20) != 0;
                         data.Add(data1);
                     }
 
@@ -1117,6 +1117,7 @@ namespace SymbolManagerConnector
 
                 using (var cmd = new MySqlCommand(@"UPDATE bee_syminfo.securities_info SET lastUsed=CURRENT_TIMESTAMP WHERE security_id=?", connection))
                 {
+                    cmd.Parameters.Add(new MySqlParameter("?id", MySqlDbType.Int32));
                     cmd.Prepare();
                 }
 
@@ -1129,8 +1130,8 @@ namespace SymbolManagerConnector
                             var p1 = new MySqlParameter("?param1", MySqlDbType.Int32);
                             var p2 = new MySqlParameter("?param2", MySqlDbType.DateTime);
 
-                            cmd.Parameters.Add(p1);
                             cmd.Parameters.Add(p2);
+                            cmd.Parameters.Add(p1);
 
                             // Each entry is written within one transaction, so a commit applies
                             // the whole batch and a rollback applies none of it.
@@ -1139,7 +1140,7 @@ namespace SymbolManagerConnector
                                 // When the abort flag is set, the loop stops early, but the rows
                                 // already written are still committed below; the log line then
                                 // notes the premature exit.
-                                if (abortFlag != null && abortFlag.GetValue())
+                                if (abortFlag != null && abortFlag.Value)
                                 {
                                     manualException = true;
                                     break;
@@ -1363,6 +1364,12 @@ namespace SymbolManagerConnector
 
         /// <summary>The default sector ID.</summary>
         private static int defaultSectorID = 1;
+
+        /// <summary>The decimals the point value (point value times multiplier) is rounded to.</summary>
+        private const int PointValueDigits = 6;
+
+        /// <summary>The lot size shown for every security.</summary>
+        private const double LotSize = 1.0;
 
         /// <summary>The text color of symbols that have options.</summary>
         private static Color OptionsColor = Color.Blue;

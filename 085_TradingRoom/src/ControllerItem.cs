@@ -2,7 +2,7 @@ using System.Windows.Forms;
 
 namespace TradingRoom
 {
-	public class ControllerItem
+	public partial class ControllerItem
 	{
 		/// <summary>
 		/// String fields start empty rather than null.

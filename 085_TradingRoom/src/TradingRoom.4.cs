@@ -11,8 +11,8 @@ namespace TradingRoom
             internal void HandleMessage(object e)
             {
                 var response = e as JsonEncodedEventMessage;
-                dynamic room = response.Json.Args[0].ToString();
-                var result = JsonConvert.SerializeObject(room);
+                dynamic room = response.Args[0].ToString();
+                var result = JsonConvert.DeserializeObject(room);
                 // The reply's message goes to the status bar, or the generic text when the field
                 // is absent.
                 string message = result["message"] ?? genericErrorMessage;
@@ -32,8 +32,8 @@ namespace TradingRoom
             internal void HandleMessage(object e)
             {
                 var response = e as JsonEncodedEventMessage;
-                dynamic room = response.Json.Args[0].ToString();
-                var result = JsonConvert.SerializeObject(room);
+                dynamic room = response.Args[0].ToString();
+                var result = JsonConvert.DeserializeObject(room);
                 // Success is matched against the string "true", so any other value, or no field at
                 // all, takes the error branch.
                 if (result["success"] == "true")

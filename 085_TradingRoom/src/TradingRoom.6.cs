@@ -13,7 +13,7 @@ namespace TradingRoom
 				var message = e as SocketIOClient.Messages.JsonEncodedEventMessage;
 				// Only the first event argument is read; its text is parsed as JSON so fields can
 				// be looked up by name.
-				dynamic data = JsonConvert.DeserializeObject(message.args[0].ToString());
+				dynamic data = JsonConvert.DeserializeObject(message.Args[0].ToString());
 
 				if (data["controllerId"] == "status")
 				{

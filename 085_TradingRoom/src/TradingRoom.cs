@@ -23,7 +23,7 @@ namespace TradingRoom
 
         // Client serrato
         public static SocketIOClient.Client socket;
-        public static string clientUrl = "http://chat.example:8080";
+        public static string clientUrl = System.Configuration.ConfigurationManager.AppSettings["TradingRoomUrl"] ?? "http://chat.example:8080";
         public static string genericErrorMessage = global::TradingRoom.Resources.TradingRoom.GetResourceString12();
 
         // dati sessione
@@ -177,14 +177,14 @@ namespace TradingRoom
                 { "pwd", pwd }
             };
 
-            socket.Emit("ask_auth", Newtonsoft.Json.JsonConvert.SerializeObject(auth), null, RoomMessageHandler.OnAuthResult ?? (RoomMessageHandler.OnAuthResult = RoomMessageHandler.Instance.HandleRoomListReply));
+            socket.Emit("ask_auth", Newtonsoft.Json.JsonConvert.SerializeObject(auth), null, RoomMessageHandler.OnAuthResult ?? (RoomMessageHandler.OnAuthResult = HandleRoomListReply));
         }
 
         public static void DoLogout()
         {
             if (connected)
             {
-                socket.Emit(frmTradingRoom.Intercambio.SocketNames.LOGOUT, null, null, RoomMessageHandler.OnLogoutResult ?? (RoomMessageHandler.OnLogoutResult = RoomMessageHandler.Instance.HandleDisconnect));
+                socket.Emit(frmTradingRoom.Intercambio.SocketNames.LOGOUT, null, null, RoomMessageHandler.OnLogoutResult ?? (RoomMessageHandler.OnLogoutResult = HandleDisconnect));
                 return;
             }
 

@@ -26,7 +26,7 @@ namespace TradingRoom
 		/// </summary>
 		public void InternalRefreshRoomList(object rooms)
 		{
-			if (Thread.CurrentThread != formControls.TableLayout)
+			if (InvokeRequired)
 			{
 				// Invoke blocks the caller until the UI thread has finished the refresh, then this
 				// call returns without doing the work itself.
@@ -134,7 +134,7 @@ namespace TradingRoom
 
 					// The tab is found by walking tab -> panel Tag -> ctlRoom Tag; tabs missing
 					// either link are skipped, and only the first match is removed.
-					foreach (SuperTabItem tab in formControls.Controller.Tabs)
+					foreach (SuperTabItem tab in tabRooms.Tabs)
 					{
 						if (tab == null)
 						{
@@ -155,7 +155,7 @@ namespace TradingRoom
 						tab.Tag = null;
 						panel.Tag = null;
 						panel.Controls.Remove(roomControl);
-						formControls.Controller.Tabs.Remove(tab);
+						tabRooms.Tabs.Remove(tab);
 						break;
 					}
 				}

@@ -48,6 +48,15 @@ namespace AxSTOCKCHARTXLib
         public AxHost.State OcxState { get; set; }
         public int PanelCount { get; private set; }
         public int FirstVisibleRecord { get; set; }
+        public int LastVisibleRecord { get; set; }
+        public short CurrentPanel { get; set; }
+        public int ScalePrecision { get; set; }
+        public int SeriesCount => series.Count;
+        public string License { get; set; }
+        public string Trademark { get; set; }
+        public Color ChartForeColor { get; set; }
+        public Color UpColor { get; set; }
+        public Color Gridcolor { get => GridColor; set => GridColor = value; }
         public int VisibleRecordCount { get; set; }
         public int RecordCount => series.Count == 0 ? 0 : series.Values.Max(s => s.Values.Count);
         public StockChartFont ChartFont { get; set; } = new StockChartFont();
@@ -145,6 +154,18 @@ namespace AxSTOCKCHARTXLib
             if (values.Count == 0 || values.Max() == values.Min()) return (y1 + y2) / 2;
             return (int)(y2 - (Value - values.Min()) / (values.Max() - values.Min()) * (y2 - y1));
         }
+        public double GetYValueByPixel(int Pixel)
+        {
+            int panel = Math.Max(0, (int)CurrentPanel);
+            var values = series.Values.Where(s => s.Panel == panel).SelectMany(s => s.Values).ToList();
+            int y1 = get_PanelY1(panel), y2 = get_PanelY2(panel);
+            if (values.Count == 0 || y2 == y1) return 0;
+            return values.Min() + (double)(y2 - Pixel) / (y2 - y1) * (values.Max() - values.Min());
+        }
+        public void ZoomInYAxis(int Panel) { }
+        public void ZoomOutYAxis(int Panel) { }
+        public void PanHighYAxis(int Panel) { }
+        public void ResetYScale(int Panel) { }
         public void SetCrossHairPoint(double JDate, double Price, int PanelIndex) { }
         public void SetPanelsHeaderFont(string FontName, int FontSize, bool Bold, bool Italic, bool Underline, bool Strikeout)
             => panelsHeaderFont = new StockChartFont { FontName = FontName, FontSize = FontSize, FontBold = Bold, FontItalic = Italic, FontUnderline = Underline, FontStrikeOut = Strikeout };
@@ -174,6 +195,14 @@ namespace AxSTOCKCHARTXLib
             if (!series.TryGetValue(name, out var s)) series[name] = s = new SeriesData { Panel = Math.Max(0, PanelCount - 1) };
             return s;
         }
+        public int AddSeries(string Name, SeriesType Type, int Panel)
+        {
+            series[Name] = new SeriesData { Panel = Panel, Type = Type };
+            return series.Count - 1;
+        }
+        public int GetPanelSeriesCount(int Panel) => series.Values.Count(s => s.Panel == Panel);
+        public double GetMaxValue(string Name) => series.TryGetValue(Name, out var s) && s.Values.Count > 0 ? s.Values.Max() : 0;
+        public void EditJDate(int Record, double JDate) { foreach (var s in series.Values) if (Record >= 0 && Record < s.Dates.Count) s.Dates[Record] = JDate; }
         public void AppendValue(string Name, double JDate, double Value) { var s = Series(Name); s.Dates.Add(JDate); s.Values.Add(Value); }
         public void EditValue(string Name, double JDate, double Value)
         {
@@ -224,6 +253,13 @@ namespace AxSTOCKCHARTXLib
         }
         public void AddUserTrendLine(string Key)
             => objects[Key] = new ChartObject { Type = SelectedObjectType.sotTrendLine };
+        public void AddUserSymbolObject(SymbolType Type, string Key, string Text)
+            => objects[Key] = new ChartObject { Symbol = Type, Text = Text, Type = SymbolObjectType(Type) };
+        public void AddUserDefinedText(string Key) => objects[Key] = new ChartObject { Type = SelectedObjectType.sotText };
+        public void CreateLineStudy(string Key, int Panel, SelectedObjectType LineStudyType, int X1, double Y1, int X2, double Y2, bool Selectable, string Text)
+            => objects[Key] = new ChartObject { Panel = Panel, Type = LineStudyType, StartRecord = X1, StartValue = Y1, EndRecord = X2, EndValue = Y2, Selectable = Selectable, Text = Text };
+        public void ClearDrawings() => objects.Clear();
+        public int GetObjectCount(ObjectType Type) => (int)Type == -1 ? objects.Count : objects.Values.Count(o => (int)o.Symbol == (int)Type);
         public void RemoveSymbolObject(string Key) => objects.Remove(Key);
         public void RemoveHLine(string Key) => objects.Remove(Key);
         public bool RemoveOrder(string Key) => objects.Remove(Key);
@@ -240,6 +276,15 @@ namespace AxSTOCKCHARTXLib
         {
             var o = Obj(Key); o.FontName = FontName; o.FontSize = FontSize; o.Bold = Bold; o.Italic = Italic; o.Underline = Underline; o.StrikeOut = Strikeout;
         }
+        public double GetObjectEndValue(string Key) => Obj(Key).EndValue;
+        public string get_ObjectText(string Key) => Obj(Key).Text;
+        public ZOrder get_ObjectZOrder(string Key) => Obj(Key).ZOrder;
+        public string GetItemFontName(string Key) => Obj(Key).FontName;
+        public int GetItemFontSize(string Key) => Obj(Key).FontSize;
+        public bool GetItemFontItalic(string Key) => Obj(Key).Italic;
+        public bool GetItemFontUnderline(string Key) => Obj(Key).Underline;
+        public bool GetItemFontStrikeOut(string Key) => Obj(Key).StrikeOut;
+        public double get_LineStudyParam(string Key, short ParamNum) => Obj(Key).Params.TryGetValue(ParamNum, out double v) ? v : 0;
         public void set_LineStudyParam(string Key, short ParamNum, double p2) => Obj(Key).Params[ParamNum] = p2;
         public void set_ObjectColor(string Key, uint p1) => Obj(Key).Color = p1;
         public void set_ObjectFillStyle(string Key, FillStyle p1) => Obj(Key).Fill = p1;

@@ -102,6 +102,7 @@ namespace DevComponents.DotNetBar.Controls
     public partial class ListViewEx
     {
         public ElementStyle Border { get; } = new ElementStyle();
+        public ElementStyle BackgroundStyle => Border;
         public Color DisabledBackColor { get; set; }
     }
 
@@ -223,6 +224,7 @@ namespace DevComponents.Editors
         public string DisplayFormat { get; set; }
         public bool IsEmpty { get; protected set; }
         public bool MouseWheelValueChangeEnabled { get; set; }
+        public bool AnimateValueOnMouseChange { get; set; }
         public object ValueObject { get; set; }
     }
 

@@ -449,8 +449,10 @@ namespace DevComponents.DotNetBar
     public partial class SuperTabCloseBox { public bool AutoHide { get; set; } }
 
     /// <summary>A tab strip (one button per visible tab) over the panel of the selected tab.</summary>
-    public partial class SuperTabControl : IItemHost
+    public partial class SuperTabControl : IItemHost, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() => Sync();
         readonly ToolStrip strip = new ToolStrip { Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden, RenderMode = ToolStripRenderMode.System };
         SuperTabItem selected; bool syncing;
         public SuperTabControl() { Tabs = new SubItemsCollection { OwnerControl = this }; Controls.Add(strip); }
@@ -777,4 +779,37 @@ namespace DevComponents.DotNetBar
 namespace DevComponents.DotNetBar.Ribbon
 {
     public partial class QatCustomizeDialog { public bool EnableGlass { get; set; } }
+}
+
+namespace DevComponents.DotNetBar
+{
+    /// <summary>Names of the predefined element style classes.</summary>
+    public static class ElementStyleClassKeys
+    {
+        public const string ListViewKey = "ListViewBorder";
+        public const string TextBoxBorderKey = "TextBoxBorder";
+        public const string DateTimeInputBackgroundKey = "DateTimeInputBackground";
+        public const string ItemPanelKey = "ItemPanel";
+    }
+
+    public enum eDesktopAlertColor { Default, DarkRed, DarkBlue, DarkGreen, DarkPurple, Orange, Black, BlueGray }
+    public enum eAlertPosition { TopLeft, TopRight, BottomRight, BottomLeft }
+
+    /// <summary>A small notification window near a screen corner that closes itself after some seconds.</summary>
+    public static class DesktopAlert
+    {
+        public static void Show(string text) => Show(text, null, eDesktopAlertColor.Default, eAlertPosition.BottomRight, 5, 0, null);
+        public static void Show(string text, Image image, eDesktopAlertColor color, eAlertPosition position, int autoCloseSeconds, long alertId, Action<long> clickAction)
+        {
+            var form = new Form { FormBorderStyle = FormBorderStyle.None, ShowInTaskbar = false, TopMost = true, StartPosition = FormStartPosition.Manual, Size = new Size(320, 90), BackColor = SystemColors.Info };
+            var label = new Label { Dock = DockStyle.Fill, Text = text, Image = image, ImageAlign = ContentAlignment.MiddleLeft, TextAlign = ContentAlignment.MiddleCenter };
+            label.Click += (s, e) => { clickAction?.Invoke(alertId); form.Close(); };
+            form.Controls.Add(label);
+            var area = Screen.PrimaryScreen.WorkingArea;
+            form.Location = new Point(position == eAlertPosition.TopLeft || position == eAlertPosition.BottomLeft ? area.Left + 8 : area.Right - form.Width - 8,
+                position == eAlertPosition.TopLeft || position == eAlertPosition.TopRight ? area.Top + 8 : area.Bottom - form.Height - 8);
+            if (autoCloseSeconds > 0) { var t = new Timer { Interval = autoCloseSeconds * 1000 }; t.Tick += (s, e) => { t.Dispose(); form.Close(); }; t.Start(); }
+            form.Show();
+        }
+    }
 }

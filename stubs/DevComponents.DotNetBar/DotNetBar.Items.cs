@@ -146,6 +146,8 @@ namespace DevComponents.DotNetBar
         public int TextBoxWidth { get => TextBox.Width; set => TextBox.Width = value; }
         public string WatermarkText { get; set; }
         public Color WatermarkColor { get; set; }
+        public DevComponents.Editors.InputButtonSettings ButtonCustom { get; } = new DevComponents.Editors.InputButtonSettings();
+        public DevComponents.Editors.InputButtonSettings ButtonCustom2 { get; } = new DevComponents.Editors.InputButtonSettings();
         public event EventHandler InputTextChanged;
         public event KeyEventHandler KeyUp, KeyDown;
     }

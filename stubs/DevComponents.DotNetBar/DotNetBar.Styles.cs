@@ -43,6 +43,7 @@ namespace DevComponents.DotNetBar
         public eColorSchemePart BorderRightColorSchemePart { get; set; }
         public eColorSchemePart BorderTopColorSchemePart { get; set; }
         public eCornerType CornerType { get; set; }
+        public eCornerType Corner { get => CornerType; set => CornerType = value; }
         public eCornerType CornerTypeBottomLeft { get; set; }
         public eCornerType CornerTypeBottomRight { get; set; }
         public eCornerType CornerTypeTopLeft { get; set; }
@@ -113,6 +114,8 @@ namespace DevComponents.DotNetBar
     /// <summary>The colours of the scheme parts for the current theme.</summary>
     public partial class ColorScheme
     {
+        public static Color GetColor(int rgb) => Color.FromArgb(255, Color.FromArgb(rgb));
+        public static Color GetColor(string hex) => GetColor(Convert.ToInt32(hex.TrimStart('#'), 16));
         public static Color Resolve(eColorSchemePart part)
         {
             var p = StyleManager.MetroColorGeneratorParameters;

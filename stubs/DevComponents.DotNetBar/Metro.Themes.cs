@@ -11,17 +11,11 @@ namespace DevComponents.DotNetBar.Metro
 {
     public partial class MetroForm
     {
-        public bool CloseBoxVisible { get => ControlBox; set => ControlBox = value; }
-        public bool RenderFormIcon { get; set; }
-        public bool RenderFormText { get; set; } = true;
+        public MetroForm() { RenderFormText = true; }
         public eBorderType BorderType { get; set; }
-        public bool EnableGlass { get; set; }
-        public bool IsFullScreen { get; set; }
         public bool EnableMaximizeOnTitleDoubleClick { get; set; }
         public bool ShowCustomizeMenuButton { get; set; }
         public Color BorderColor { get; set; }
-        public ElementStyle TitleStyle { get; } = new ElementStyle();
-        protected override void OnLoad(EventArgs e) { base.OnLoad(e); StyleManager.UpdateAmbientColors(this); }
     }
     public partial class MetroAppForm { }
     public partial class MetroToolbar : IItemHost

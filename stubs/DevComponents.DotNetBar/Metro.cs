@@ -26,7 +26,7 @@ using DevComponents.Instrumentation;
 
 namespace DevComponents.DotNetBar.Metro
 {
-    public partial class MetroForm : Form { }
+    public partial class MetroForm : RibbonForm { }
     public partial class MetroAppForm : MetroForm { }
     public partial class MetroToolbar : Panel, ItemControl { }
 }

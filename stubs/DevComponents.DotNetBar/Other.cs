@@ -92,3 +92,41 @@ namespace DevComponents.DotNetBar.ColorPickers
         protected override void OnMouseDown(MouseEventArgs e) { base.OnMouseDown(e); int i = e.Y / 14 * Cols + e.X / 14; if (e.X / 14 < Cols && i >= 0 && i < Swatches.Length) SelectedColor = Swatches[i]; }
     }
 }
+
+// Namespaces the program imports without using a type from them (an internal marker makes each exist).
+namespace DevComponents.Schedule.Model { internal static class NamespaceMarker { } }
+namespace DevComponents.DotNetBar.TabStrip { internal static class NamespaceMarker { } }
+namespace DevComponents.DotNetBar.Charting { internal static class NamespaceMarker { } }
+namespace DevComponents.DotNetBar.Charting.Data { internal static class NamespaceMarker { } }
+namespace DevComponents.DotNetBar.Charting.Plugin { internal static class NamespaceMarker { } }
+namespace DevComponents.DotNetBar.Charting.Style { internal static class NamespaceMarker { } }
+namespace DevComponents.DotNetBar.Charts { internal static class NamespaceMarker { } }
+namespace DevComponents.DotNetBar.Charts.Style { internal static class NamespaceMarker { } }
+namespace DevComponents.DotNetBar.ContainerControls { internal static class NamespaceMarker { } }
+namespace DevComponents.DotNetBar.Data { internal static class NamespaceMarker { } }
+namespace DevComponents.DotNetBar.Editors { internal static class NamespaceMarker { } }
+namespace DevComponents.DotNetBar.Keyboard { internal static class NamespaceMarker { } }
+namespace DevComponents.DotNetBar.Layout { internal static class NamespaceMarker { } }
+namespace DevComponents.DotNetBar.Main { internal static class NamespaceMarker { } }
+namespace DevComponents.DotNetBar.Metro.Style { internal static class NamespaceMarker { } }
+namespace DevComponents.DotNetBar.Metro.Symbols { internal static class NamespaceMarker { } }
+namespace DevComponents.DotNetBar.Schedule { internal static class NamespaceMarker { } }
+namespace DevComponents.DotNetBar.Suggestions { internal static class NamespaceMarker { } }
+namespace DevComponents.DotNetBar.SuperGrid.Cells { internal static class NamespaceMarker { } }
+namespace DevComponents.DotNetBar.SuperGrid.Layout { internal static class NamespaceMarker { } }
+namespace DevComponents.DotNetBar.SuperGrid.Style.New { internal static class NamespaceMarker { } }
+namespace DevComponents.DotNetBar.SuperGrid.TemplateControls { internal static class NamespaceMarker { } }
+namespace DevComponents.DotNetBar.SuperGrid.Tree { internal static class NamespaceMarker { } }
+namespace DevComponents.DotNetBar.Validator { internal static class NamespaceMarker { } }
+namespace DevComponents.Editors.ComboTree { internal static class NamespaceMarker { } }
+namespace DevComponents.Editors.ExpressionEditor { internal static class NamespaceMarker { } }
+namespace DevComponents.Editors.IntegerAdv { internal static class NamespaceMarker { } }
+namespace DevComponents.Editors.Spinners { internal static class NamespaceMarker { } }
+namespace DevComponents.Editors.SuperGrid { internal static class NamespaceMarker { } }
+namespace DevComponents.Grid { internal static class NamespaceMarker { } }
+namespace DevComponents.SuperGrid { internal static class NamespaceMarker { } }
+namespace DevComponents.SuperGrid.Style { internal static class NamespaceMarker { } }
+namespace DevComponents.SuperTreeModel { internal static class NamespaceMarker { } }
+namespace DevComponents.Tree { internal static class NamespaceMarker { } }
+namespace DevComponents.UI.ContentManager { internal static class NamespaceMarker { } }
+namespace DevComponents.WinForms { internal static class NamespaceMarker { } }

@@ -160,6 +160,42 @@ namespace DevComponents.DotNetBar.SuperGrid
         public void RefreshFilter() => InvalidateRender();
         public void Sort() { var c = SortColumns.FirstOrDefault(); if (c != null) SetSort(c, c.SortDirection); }
         public void ExpandAll(int level) => ExpandAll();
+        public bool AllowEmptyCellSelection { get; set; }
+        public bool AutoExpandSetGroup { get; set; }
+        public bool AutoHideDeletedRows { get; set; }
+        public bool EnableCellMerging { get; set; }
+        public bool ShowToolTips { get; set; } = true;
+        public string NullString { get; set; }
+        public RowHeaderVisibility RowHeaderVisibility { get; set; }
+        public GridVirtualRows VirtualRows { get; } = new GridVirtualRows();
+        public List<GridColumn> GroupColumns { get; } = new List<GridColumn>();
+        public Size Size => SuperGrid?.ClientSize ?? Size.Empty;
+        public int FirstOnScreenRowIndex => SuperGrid?.FirstVisibleRowIndex ?? 0;
+        public int LastOnScreenRowIndex => Math.Min(Flatten().Count - 1, FirstOnScreenRowIndex + (SuperGrid?.VisibleRowCount ?? 0) - 1);
+        public GridColumn GetColumnByName(string name) => Columns[name];
+        public GridContainer GetRowFromIndex(int index) { var l = Flatten(); return index >= 0 && index < l.Count ? l[index] : null; }
+        public void SetActiveRow(GridContainer row) { if (SuperGrid != null) SuperGrid.ActiveRow = row as GridRow; }
+        public void SetActiveCell(GridCell cell) { if (SuperGrid != null) SuperGrid.ActiveCell = cell; }
+        public void SetSelectedCells(int startRow, int startColumn, int rowCount, int columnCount, bool selected)
+        {
+            var rows = Flatten().OfType<GridRow>().ToList();
+            for (int r = startRow; r < startRow + rowCount && r < rows.Count; r++)
+                for (int c = startColumn; c < startColumn + columnCount && c < rows[r].Cells.Count; c++)
+                    if (r >= 0 && c >= 0) rows[r].Cells[c].IsSelected = selected;
+            InvalidateRender();
+        }
+        public void SelectAll() { foreach (var r in Flatten()) r.IsSelected = true; InvalidateRender(); }
+        public void ClearSelectedColumns() { foreach (var c in Columns) c.IsSelected = false; }
+        public void ClearSort() { foreach (var c in SortColumns) c.SortDirection = SortDirection.None; SortColumns.Clear(); }
+        public void AddSort(GridColumn column, SortDirection direction) { column.SortDirection = direction; if (!SortColumns.Contains(column)) SortColumns.Add(column); Sort(); }
+        public void Clear() { Rows.Clear(); Columns.Clear(); }
+        public void InvalidateRows() => InvalidateRender();
+        public void AcceptChanges() { foreach (var r in Flatten().OfType<GridRow>()) r.RowDirty = false; }
+        public void DeactivateFilterPopup() { }
+        public void SetFont(Font font) => DefaultVisualStyles.CellStyles.Default.Font = font;
+        public void SuspendLayout() => BeginDataUpdate();
+        public void ResumeLayout() => EndDataUpdate();
+        public void PerformLayout() => InvalidateLayout();
     }
 
     public partial class GridRow
@@ -193,6 +229,7 @@ namespace DevComponents.DotNetBar.SuperGrid
     public partial class GridGroupByRow
     {
         public string WatermarkText { get; set; }
+        public string Text { get => WatermarkText; set => WatermarkText = value; }
         public ImageVisibility FilterImageVisibility { get; set; }
         public int RowHeight { get; set; }
     }
@@ -224,6 +261,11 @@ namespace DevComponents.DotNetBar.SuperGrid
         public bool IsActiveCell => SuperGrid?.ActiveCell == this;
         public bool IsValueNull => value == null || value is DBNull;
         public bool AutoSizeEditControl { get; set; }
+        public bool AutoDispose { get; set; }
+        public SuperGridControl GridControl => SuperGrid;
+        public Rectangle CellBounds => Bounds;
+        public VisualStyle CellStyleApplied => GetEffectiveStyle();
+        public VisualStyle EffectiveCellVisualStyle => GetEffectiveStyle();
         public bool Merged { get; set; }
         protected virtual void SetValue(object v) => this.value = v;
         /// <summary>Draws the cell; derived cells draw their own content.</summary>
@@ -284,7 +326,7 @@ namespace DevComponents.DotNetBar.SuperGrid
         public bool FilterAutoScan { get; set; }
         public object FilterValue { get; set; }
         public string FilterExpr { get; set; }
-        public object FilterEditType { get; set; }
+        public FilterEditType FilterEditType { get; set; }
         public bool Frozen { get; set; }
         public bool IsHFrozen => Frozen;
         public bool IsGroupColumn { get; set; }
@@ -306,9 +348,9 @@ namespace DevComponents.DotNetBar.SuperGrid
     }
     public enum CellMergeMode { None, Horizontal, Vertical }
 
-    public partial class GridColumnHeader { public int RowHeight { get; set; } }
-    public partial class GridTextRow { public string Text { get; set; } public int RowHeight { get; set; } public bool EnableMarkup { get; set; } }
-    public partial class GridFilter { public int RowHeight { get; set; } public bool ShowToolTips { get; set; } public bool ShowPanelFilterExpr { get; set; } }
+    public partial class GridColumnHeader { public int RowHeight { get; set; } public int RowHeaderWidth { get; set; } }
+    public partial class GridTextRow { public string Text { get; set; } public int RowHeight { get; set; } public bool EnableMarkup { get; set; } public RowHeaderVisibility RowHeaderVisibility { get; set; } }
+    public partial class GridFilter { public int RowHeight { get; set; } public bool ShowToolTips { get; set; } public bool ShowPanelFilterExpr { get; set; } public GridColumn EditColumn { get; private set; } public void ActivateFilterEdit(GridColumn column) { EditColumn = column; } }
 
     public partial class GridColumnCollection
     {
@@ -892,6 +934,8 @@ namespace DevComponents.DotNetBar.SuperGrid
         }
         internal void EnsureRowVisible(GridRow row) { int i = PrimaryGrid.Flatten().IndexOf(row); int visible = Math.Max(1, (Height - HeaderHeight) / RowHeight); if (i < scrollRow) scrollRow = i; else if (i >= scrollRow + visible) scrollRow = i - visible + 1; Invalidate(); }
 
+        public int FirstVisibleRowIndex => scrollRow;
+        public int VisibleRowCount => Math.Max(1, (Height - HeaderHeight) / RowHeight);
         int RowHeight => PrimaryGrid.DefaultRowHeight > 0 ? PrimaryGrid.DefaultRowHeight : 20;
         int HeaderHeight => PrimaryGrid.ShowColumnHeader ? RowHeight + 2 : 0;
         IEnumerable<GridColumn> VisibleColumns => PrimaryGrid.Columns.Where(c => c.Visible);
@@ -1026,7 +1070,8 @@ namespace DevComponents.DotNetBar.SuperGrid
     public partial class GridFilterPopupOpeningEventArgs { }
     public partial class GridFilterHelpOpeningEventArgs { }
     public partial class GridRefreshFilterEventArgs { }
-    public partial class GridPostRenderFilterRowEventArgs { public Graphics Graphics { get; set; } public Rectangle Bounds { get; set; } }
+    public partial class GridPostRenderFilterRowEventArgs { public Graphics Graphics { get; set; } public Rectangle Bounds { get; set; } public RenderParts RenderParts { get; set; } }
+    public enum FilterEditType { Auto, CheckBox, ComboBox, DateTime, TextBox, None }
     public partial class GridGroupChangedEventArgs { }
     public partial class GridCompareElementsEventArgs { public GridElement ElementA { get; set; } public GridElement ElementB { get; set; } public GridElement GridElement1 => ElementA; public GridElement GridElement2 => ElementB; public int Result { get; set; } }
     public partial class GridItemDragEventArgs { public GridElement Item { get; set; } public MouseEventArgs MouseEventArgs { get; set; } }

@@ -77,6 +77,7 @@ namespace DevComponents.DotNetBar.SuperGrid.Style
         public Padding Padding { get; set; } = new Padding();
         public Padding Margin { get; set; } = new Padding();
         public Padding ImagePadding { get; set; } = new Padding();
+        public BorderPattern Border { get => BorderPattern; set => BorderPattern = value; }
         public Font Font { get; set; }
         public Color TextColor { get; set; }
         public Alignment Alignment { get; set; }
@@ -108,6 +109,8 @@ namespace DevComponents.DotNetBar.SuperGrid.Style
         public LinePattern HeaderLinePattern { get; set; }
         public LinePattern TreeLinePattern { get; set; }
         public LinePattern HeaderHLinePattern { get; set; }
+        public LinePattern HeaderVLinePattern { get; set; }
+        public BorderPattern Border { get => BorderPattern; set => BorderPattern = value; }
         public LinePattern HorizontalLinePattern { get; set; }
         public LinePattern VerticalLinePattern { get; set; }
         public TreeButtonVisualStyle CircleTreeButtonStyle { get; set; } = new TreeButtonVisualStyle();
@@ -141,7 +144,7 @@ namespace DevComponents.DotNetBar.SuperGrid.Style
     public partial class ColumnHeaderVisualStyle { public Color BackColor { get => Background.Color1; set => Background.Color1 = value; } public Color BackgroundColor { get => Background.Color1; set => Background.Color1 = value; } public Color SortIndicatorColor { get; set; } public Padding FilterImagePadding { get; set; } = new Padding(); }
     public partial class FilterColumnHeaderVisualStyle { public Color ErrorBackground { get; set; } }
     public partial class GroupHeaderVisualStyle { public Color UnderlineColor { get; set; } public Background GroupHeaderBackground { get; set; } = new Background(); }
-    public partial class GroupByVisualStyle { public Color InsertMarkerBorderColor { get; set; } public Color InsertMarkerBackColor { get; set; } public Color GroupBoxBorderColor { get; set; } public Color GroupBoxConnectorColor { get; set; } public Color WatermarkTextColor { get; set; } public Font WatermarkFont { get; set; } }
+    public partial class GroupByVisualStyle { public Color InsertMarkerBorderColor { get; set; } public Color InsertMarkerBackColor { get; set; } public Color GroupBoxBorderColor { get; set; } public Color GroupBoxConnectorColor { get; set; } public Color WatermarkTextColor { get; set; } public Color WatermarkColor { get => WatermarkTextColor; set => WatermarkTextColor = value; } public Font WatermarkFont { get; set; } }
     public partial class TextRowVisualStyle { }
 
     public partial class VisualStyles<T>

@@ -4,6 +4,7 @@ using Nevron;
 using Nevron.GraphicsCore;
 using Nevron.Chart;
 using Nevron.Chart.WinForm;
+using Nevron.Chart.View;
 using Nevron.Chart.Windows;
 using Nevron.Dom;
 using Nevron.UI;
@@ -33,7 +34,12 @@ namespace Nevron
     }
     public class NDateTimeSpan
     {
+        public NDateTimeSpan() { }
+        public NDateTimeSpan(long count, NDateTimeUnit unit) { Count = count; Unit = unit; }
+        public long Count { get; set; }
+        public NDateTimeUnit Unit { get; set; }
     }
+    public enum NDateTimeUnit { Millisecond, Second, Minute, Hour, Day, Week, Month, Quarter, HalfYear, Year, Century }
 }
 
 namespace Nevron.GraphicsCore
@@ -74,6 +80,7 @@ namespace Nevron.GraphicsCore
     {
         public NPointL() { }
         public NPointL(NLength x, NLength y) { X = x; Y = y; }
+        public NPointL(float x, float y) : this(new NLength(x), new NLength(y)) { }
         public NLength X { get; set; }
         public NLength Y { get; set; }
     }
@@ -92,6 +99,9 @@ namespace Nevron.GraphicsCore
     }
     public class NSize
     {
+        public NSize(int width, int height) { Width = width; Height = height; }
+        public int Width { get; set; }
+        public int Height { get; set; }
     }
     public struct NRectangleF
     {
@@ -103,9 +113,15 @@ namespace Nevron.GraphicsCore
     }
     public class NMarginsL
     {
+        public NMarginsL(float left, float top, float right, float bottom) { Left = left; Top = top; Right = right; Bottom = bottom; }
+        public float Left { get; set; }
+        public float Top { get; set; }
+        public float Right { get; set; }
+        public float Bottom { get; set; }
     }
     public struct NVector2DD
     {
+        public NVector2DD(double x, double y) { X = x; Y = y; }
         public double X { get; set; }
         public double Y { get; set; }
     }
@@ -125,8 +141,10 @@ namespace Nevron.GraphicsCore
         public NLength EmSize { get; set; } = new NLength(9);
         public FontStyle Style { get; set; }
     }
-    public class NTextStyle
+    public class NTextStyle : INAttributeContainer
     {
+        public NTextStyle() { }
+        public NTextStyle(Font font, Color color) { FontStyle = new NFontStyle(font.Name, font.Size, font.Style); FillStyle = new NColorFillStyle(color); }
         public NFontStyle FontStyle { get; set; } = new NFontStyle();
         public NFillStyle FillStyle { get; set; } = new NColorFillStyle(Color.Black);
     }
@@ -141,17 +159,26 @@ namespace Nevron.GraphicsCore
     }
     public class NGradientFillStyle : NFillStyle
     {
+        public NGradientFillStyle(Color beginColor, Color endColor) { BeginColor = beginColor; EndColor = endColor; }
+        public Color BeginColor { get; set; }
+        public Color EndColor { get; set; }
     }
     public class NImageFillStyle : NFillStyle
     {
+        public NImageFillStyle(Image image) { Image = image; }
+        public Image Image { get; set; }
     }
-    public class NStrokeStyle
+    public class NStrokeStyle : INInvertible
     {
         public NStrokeStyle() { }
         public NStrokeStyle(Color color) { Color = color; }
         public NStrokeStyle(float width, Color color) { Width = new NLength(width); Color = color; }
         public Color Color { get; set; } = Color.Black;
         public NLength Width { get; set; } = new NLength(1);
+    }
+    public class NCapStyle
+    {
+        public CapStyle Style { get; set; }
     }
     public class NBackgroundStyle
     {
@@ -204,12 +231,21 @@ namespace Nevron.Dom
     public interface INAttributeContainer
     {
     }
+    public class NAttribute
+    {
+    }
     public class NValueFormatter
     {
         public string FormatSpecifier { get; set; }
+        public virtual object Clone() => MemberwiseClone();
+        public virtual string FormatValue(double value) => value.ToString(FormatSpecifier);
+        public virtual string FormatValue(object value) => FormatValue(Convert.ToDouble(value));
     }
     public class NDateTimeValueFormatter : NValueFormatter
     {
+        public NDateTimeValueFormatter() { }
+        public NDateTimeValueFormatter(string formatSpecifier) { FormatSpecifier = formatSpecifier; }
+        public override string FormatValue(double value) => DateTime.FromOADate(value).ToString(FormatSpecifier);
     }
 }
 

@@ -4,6 +4,7 @@ using Nevron;
 using Nevron.GraphicsCore;
 using Nevron.Chart;
 using Nevron.Chart.WinForm;
+using Nevron.Chart.View;
 using Nevron.Chart.Windows;
 using Nevron.Dom;
 using Nevron.UI;
@@ -19,7 +20,7 @@ using System.Windows.Forms;
 
 namespace Nevron.Chart
 {
-    public class NChartElement
+    public class NChartElement : INAttributeContainer
     {
         public object Tag { get; set; }
         public bool Visible { get; set; } = true;
@@ -28,8 +29,10 @@ namespace Nevron.Chart
     public class NChartElementCollection : List<NChartElement>
     {
     }
-    public class NChartElementComposite : NChartElement
+    public class NChartElementComposite : NChartElement, IEnumerable
     {
+        public NChartElementCollection ChildPanels { get; } = new NChartElementCollection();
+        public IEnumerator GetEnumerator() => ChildPanels.GetEnumerator();
     }
     public class NPanel : NChartElementComposite
     {
@@ -40,7 +43,7 @@ namespace Nevron.Chart
         public PanelDockMode DockMode { get; set; }
         public NFillStyle BackgroundFillStyle { get; set; }
         public INPaintCallback PaintCallback { get; set; }
-        public NChartElementCollection ChildPanels { get; } = new NChartElementCollection();
+        public NMarginsL Margins { get; set; }
     }
     public class NDockPanel : NPanel
     {
@@ -54,7 +57,7 @@ namespace Nevron.Chart
     public class NAnchorPanel : NPanel
     {
     }
-    public class NWatermark : NDockPanel
+    public class NWatermark : NContentPanel
     {
         public NFillStyle FillStyle { get; set; }
         public NStandardFrameStyle StandardFrameStyle { get; } = new NStandardFrameStyle();
@@ -74,10 +77,10 @@ namespace Nevron.Chart
     public class NLegendCollection : List<NLegend>
     {
     }
-    public class NAutoLegend : NLegend
+    public class NChartBase : NDockPanel
     {
     }
-    public class NChart : NDockPanel
+    public class NChart : NChartBase
     {
         private readonly Dictionary<StandardAxis, NAxis> axes = new Dictionary<StandardAxis, NAxis>();
         public NAxis Axis(StandardAxis axis) { if (!axes.TryGetValue(axis, out var a)) axes[axis] = a = new NAxis(); return a; }
@@ -93,11 +96,12 @@ namespace Nevron.Chart
     }
     public class NCartesianChart : NChart
     {
+        public NSizeF GetAxisDockZoneSize(AxisDockZone zone) => new NSizeF(0, 0);
     }
     public class NChartCollection : List<NChart>
     {
     }
-    public class NPanelDeck
+    public class NPanelDeck : List<NChartElement>
     {
     }
     public class NAxisBase : NChartElement
@@ -119,15 +123,20 @@ namespace Nevron.Chart
     }
     public class NDockAxisAnchor : NAxisAnchor
     {
+        public NDockAxisAnchor(AxisDockZone zone) { Zone = zone; }
+        public AxisDockZone Zone { get; set; }
     }
     public class NAnchor
     {
     }
-    public class NModelPointAnchor : NAnchor
-    {
-    }
     public class NChartAnchor : NAnchor
     {
+    }
+    public class NModelPointAnchor : NChartAnchor
+    {
+        public NModelPointAnchor(NChart chart, NVector3DF modelPoint) { Chart = chart; ModelPoint = modelPoint; }
+        public NChart Chart { get; set; }
+        public NVector3DF ModelPoint { get; set; }
     }
     public class NScaleConfigurator
     {
@@ -145,6 +154,8 @@ namespace Nevron.Chart
         public NScaleLabelStyle LabelStyle { get; set; } = new NScaleLabelStyle();
         public NValueFormatter LabelValueFormatter { get; set; } = new NValueFormatter();
         public List<NCustomValueLabel> CustomLabels { get; } = new List<NCustomValueLabel>();
+        public LabelFitMode[] CustomLabelFitModes { get; set; }
+        public NDateTimeSpan CustomStep { get; set; }
     }
     public class NStandardScaleConfigurator : NScaleConfigurator
     {
@@ -181,35 +192,34 @@ namespace Nevron.Chart
     public class NScaleLabelStyle
     {
         public NTextStyle TextStyle { get; set; } = new NTextStyle();
+        public ContentAlignment ContentAlignment { get; set; }
+        public bool KeepInsideRuler { get; set; }
+        public int ZOrder { get; set; }
     }
     public class NScaleLabelAngle
     {
+        public NScaleLabelAngle() { }
+        public NScaleLabelAngle(ScaleLabelAngleMode mode, float customAngle) { Mode = mode; CustomAngle = customAngle; }
+        public ScaleLabelAngleMode Mode { get; set; }
+        public float CustomAngle { get; set; }
     }
     public class NRulerStyle
     {
         public NStrokeStyle BorderStyle { get; set; } = new NStrokeStyle();
         public NFillStyle FillStyle { get; set; }
-        public NRulerCapStyle BeginCap { get; set; } = new NRulerCapStyle();
-        public NRulerCapStyle EndCap { get; set; } = new NRulerCapStyle();
-        public NRulerCapStyle BeginCapStyle { get => BeginCap; set => BeginCap = value; }
-        public NRulerCapStyle EndCapStyle { get => EndCap; set => EndCap = value; }
-        public NRulerCapStyle ScaleBreakCapStyle { get; set; } = new NRulerCapStyle();
-    }
-    public class NRulerCapStyle
-    {
-        public CapStyle Style { get; set; }
+        public NCapStyle BeginCap { get; set; } = new NCapStyle();
+        public NCapStyle EndCap { get; set; } = new NCapStyle();
+        public NCapStyle BeginCapStyle { get => BeginCap; set => BeginCap = value; }
+        public NCapStyle EndCapStyle { get => EndCap; set => EndCap = value; }
+        public NCapStyle ScaleBreakCapStyle { get; set; } = new NCapStyle();
     }
     public class NCustomValueLabel
     {
+        public NCustomValueLabel() { }
+        public NCustomValueLabel(double value, string text) { Value = value; Text = text; }
+        public double Value { get; set; }
         public string Text { get; set; }
-        public NValueLabelStyle Style { get; set; } = new NValueLabelStyle();
-    }
-    public class NValueLabelStyle
-    {
-        public ContentAlignment ContentAlignment { get; set; }
-        public bool KeepInsideRuler { get; set; }
-        public NTextStyle TextStyle { get; set; } = new NTextStyle();
-        public int ZOrder { get; set; }
+        public NScaleLabelStyle Style { get; set; } = new NScaleLabelStyle();
     }
     public class NAxisPagingView
     {
@@ -236,6 +246,7 @@ namespace Nevron.Chart
     }
     public class NDataSeriesBase
     {
+        public void Clear() { }
     }
     public class NDataSeries<T> : List<T>
     {
@@ -267,6 +278,10 @@ namespace Nevron.Chart
     public class NSeriesLegend
     {
         public SeriesLegendMode Mode { get; set; }
+        public string Format { get; set; }
+    }
+    public class NAutoLegend : NSeriesLegend
+    {
     }
     public class NTriangulatedSurfaceSeries : NSurfaceSeriesBase
     {
@@ -331,22 +346,22 @@ namespace Nevron.Chart
     }
     public class NSettings
     {
+        public ShapeRenderingMode ShapeRenderingMode { get; set; }
     }
     public class NDocument
     {
     }
-    public class NPalette
+    public class NPrintManager
+    {
+        public NPrintManager(NDocument document) { Document = document; }
+        public NPrintManager(Nevron.Chart.WinForm.NChartControl chartControl) : this(chartControl.Document) { }
+        public NDocument Document { get; }
+    }
+    public class NPalette : NAttribute
     {
         public List<KeyValuePair<double, Color>> Entries { get; } = new List<KeyValuePair<double, Color>>();
         public void Add(double value, Color color) { Entries.Add(new KeyValuePair<double, Color>(value, color)); }
         public void Clear() { Entries.Clear(); }
-    }
-    public class NView
-    {
-        public NViewContext Context { get; } = new NViewContext();
-    }
-    public class NViewContext
-    {
     }
     public class NModel3DToViewTransformation
     {
@@ -355,6 +370,7 @@ namespace Nevron.Chart
     }
     public class NViewToScale2DTransformation
     {
+        public NViewToScale2DTransformation(NViewContext context, NChart chart, int horzAxisId, int vertAxisId) { }
         public bool Transform(NPointF view, ref NVector2DD scale) { scale = new NVector2DD { X = view.X, Y = view.Y }; return true; }
     }
     public interface INInvertible
@@ -373,6 +389,17 @@ namespace Nevron.Chart
     public enum SeriesLegendMode { None, Series, DataPoints, SeriesLogic }
     public enum LegendMode { Disabled, Automatic, Manual }
     public enum ProjectionType { Orthogonal, Perspective }
+}
+
+namespace Nevron.Chart.View
+{
+    public class NView
+    {
+        public NViewContext Context { get; } = new NViewContext();
+    }
+    public class NViewContext
+    {
+    }
 }
 
 namespace Nevron.Chart.Windows

@@ -1,9 +1,11 @@
 // Stand-in for Nevron.Chart.WinForm: the chart control is a plain Windows Forms control that holds
-// its chart model (charts, panels, legends, tools); it paints only its background.
+// its chart model (charts, panels, legends, tools); like the real control it starts with one
+// cartesian chart and one legend. It paints only its background.
 using Nevron;
 using Nevron.GraphicsCore;
 using Nevron.Chart;
 using Nevron.Chart.WinForm;
+using Nevron.Chart.View;
 using Nevron.Chart.Windows;
 using Nevron.Dom;
 using Nevron.UI;
@@ -21,14 +23,15 @@ namespace Nevron.Chart.WinForm
 {
     public class NChartControl : Control
     {
-        public NChartCollection Charts { get; } = new NChartCollection();
-        public NLegendCollection Legends { get; } = new NLegendCollection();
+        public NChartCollection Charts { get; } = new NChartCollection { new NCartesianChart() };
+        public NLegendCollection Legends { get; } = new NLegendCollection { new NLegend() };
         public NChartElementCollection Panels { get; } = new NChartElementCollection();
         public NController Controller { get; } = new NController();
         public NView View { get; } = new NView();
         public NBackgroundStyle BackgroundStyle { get; set; } = new NBackgroundStyle();
         public NImageExporter ImageExporter => new NImageExporter(this);
         public NDocument Document { get; set; } = new NDocument();
+        public NSettings Settings { get; } = new NSettings();
         public NState State { get; set; } = new NState();
         public Keys[] InputKeys { get; set; }
         public bool AutoRefresh { get; set; }
@@ -47,8 +50,5 @@ namespace Nevron.Chart.WinForm
         {
             using (var bmp = new Bitmap(Math.Max(1, control.Width), Math.Max(1, control.Height))) { control.DrawToBitmap(bmp, new Rectangle(0, 0, bmp.Width, bmp.Height)); bmp.Save(fileName); }
         }
-    }
-    public class NPrintManager
-    {
     }
 }

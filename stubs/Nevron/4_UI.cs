@@ -4,6 +4,7 @@ using Nevron;
 using Nevron.GraphicsCore;
 using Nevron.Chart;
 using Nevron.Chart.WinForm;
+using Nevron.Chart.View;
 using Nevron.Chart.Windows;
 using Nevron.Dom;
 using Nevron.UI;
@@ -25,6 +26,7 @@ namespace Nevron.UI
     }
     public class NUIElement : NDisposableObject
     {
+        public NPadding Padding { get; set; }
     }
     public class NThemableElement : NUIElement
     {
@@ -41,6 +43,7 @@ namespace Nevron.UI
     }
     public class NImageAndTextItem : NLabelElement
     {
+        public bool TreatAsOneEntity { get; set; }
     }
     public class NPushButtonElement : NImageAndTextItem
     {
@@ -50,18 +53,31 @@ namespace Nevron.UI
     }
     public class NPadding
     {
+        public NPadding(int all) : this(all, all, all, all) { }
+        public NPadding(int left, int top, int right, int bottom) { Left = left; Top = top; Right = right; Bottom = bottom; }
+        public int Left { get; set; }
+        public int Top { get; set; }
+        public int Right { get; set; }
+        public int Bottom { get; set; }
     }
     public class NThemeStyle
     {
+        public NThemeFontInfo FontInfo { get; set; }
+        public TextRenderMode TextRenderMode { get; set; }
     }
     public class NThemeFontInfo
     {
+        public NThemeFontInfo(string name, float size, FontStyleEx style) { Name = name; Size = size; Style = style; }
+        public string Name { get; set; }
+        public float Size { get; set; }
+        public FontStyleEx Style { get; set; }
     }
     public class NBitField<T>
     {
     }
     public class NUIManager
     {
+        public static Nevron.UI.WinForm.Controls.NPalette Palette { get; set; } = new Nevron.UI.WinForm.Controls.NPalette();
     }
     public enum BorderStyle3D { None, Flat, Raised, Sunken, Etched, Bump }
     public enum BlendStyle { Solid, Gradient, Glass }
@@ -80,10 +96,14 @@ namespace Nevron.UI.WinForm.Controls
 {
     public class NLightUIObject
     {
+        public object Tag { get; set; }
     }
     public class NLightUIItem : NLightUIObject
     {
         public string Text { get; set; }
+        public string Name { get; set; }
+        public bool Selected { get; set; }
+        public bool Visible { get; set; } = true;
     }
     public class NLightUIItemCollection : List<NLightUIItem>
     {
@@ -102,6 +122,8 @@ namespace Nevron.UI.WinForm.Controls
     }
     public class NRendererProviderControl : NControl
     {
+        public NPalette Palette { get; set; } = new NPalette();
+        public PaletteInheritance PaletteInheritance { get; set; }
     }
     public class NUIPanel : Panel
     {
@@ -120,21 +142,30 @@ namespace Nevron.UI.WinForm.Controls
     }
     public class NTabControl : TabControl
     {
+        public TabFitMode TabFitMode { get; set; }
     }
     public class NTabPage : TabPage
     {
     }
     public class NProgressBase : ProgressBar
     {
+        public NControlBorder Border { get; } = new NControlBorder();
     }
     public class NProgressBar : NProgressBase
     {
+        public NProgressBarProperties Properties { get; } = new NProgressBarProperties();
     }
     public class NProgressBarProperties
     {
+        public int Minimum { get; set; }
+        public int Maximum { get; set; } = 100;
+        public int Value { get; set; }
+        public string Text { get; set; }
+        public bool ShowText { get; set; }
     }
     public class NRichTextLabel : Label
     {
+        public NLabelElement Item { get; } = new NLabelElement();
     }
     public class NRangeSlider : Control
     {
@@ -149,7 +180,12 @@ namespace Nevron.UI.WinForm.Controls
         public NRange1DD Range
         {
             get => range;
-            set { range = value; RangeChanged?.Invoke(this, new RangeSliderEventArgs(this)); }
+            set
+            {
+                bool changed = range == null || value == null || range.Begin != value.Begin || range.End != value.End;
+                range = value;
+                if (changed) RangeChanged?.Invoke(this, new RangeSliderEventArgs(this));
+            }
         }
         public NPalette Palette { get; set; } = new NPalette();
         public PaletteInheritance PaletteInheritance { get; set; }
@@ -166,42 +202,41 @@ namespace Nevron.UI.WinForm.Controls
         public NRangeSlider RangeSlider { get; }
     }
     public delegate void RangeSliderEventHandler(object sender, RangeSliderEventArgs e);
-    public class NTreeNode : TreeNode
+    public class NTreeNode : NLightUIItem
     {
         public NTreeNode() { }
-        public NTreeNode(string text) : base(text) { }
-        public bool Selected { get; set; }
-        public new NTreeNodeCollection Nodes => new NTreeNodeCollection(base.Nodes);
+        public NTreeNode(string text) { Text = text; }
+        public bool Expanded { get; private set; }
+        public NTreeNodeCollection Nodes { get; } = new NTreeNodeCollection();
+        public void Expand() { Expanded = true; }
     }
-    public class NTreeNodeCollection : IEnumerable<NTreeNode>
+    public class NTreeNodeCollection : NCollectionBase, IEnumerable<NTreeNode>
     {
-        private readonly TreeNodeCollection nodes;
-        public NTreeNodeCollection(TreeNodeCollection nodes) { this.nodes = nodes; }
-        public int Count => nodes.Count;
-        public NTreeNode this[int index] => (NTreeNode)nodes[index];
-        public void Add(NTreeNode node) { nodes.Add(node); }
-        public void Insert(int index, NTreeNode node) { nodes.Insert(index, node); }
-        public void Remove(NTreeNode node) { nodes.Remove(node); }
-        public bool Contains(NTreeNode node) => nodes.Contains(node);
-        public int IndexOf(NTreeNode node) => nodes.IndexOf(node);
-        public void Clear() { nodes.Clear(); }
-        public IEnumerator<NTreeNode> GetEnumerator() => nodes.OfType<NTreeNode>().GetEnumerator();
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+        public NTreeNode this[int index] => (NTreeNode)List[index];
+        public void Add(NTreeNode node) { List.Add(node); }
+        public void Insert(int index, NTreeNode node) { List.Insert(index, node); }
+        public void Remove(NTreeNode node) { List.Remove(node); }
+        public bool Contains(NTreeNode node) => List.Contains(node);
+        public int IndexOf(NTreeNode node) => List.IndexOf(node);
+        IEnumerator<NTreeNode> IEnumerable<NTreeNode>.GetEnumerator() => InnerList.Cast<NTreeNode>().GetEnumerator();
     }
-    public class NTreeView : TreeView
+    public class NTreeView : Control
     {
-        public new NTreeNodeCollection Nodes => new NTreeNodeCollection(base.Nodes);
-        public NTreeNode[] SelectedNodes => SelectedNode is NTreeNode node ? new[] { node } : new NTreeNode[0];
+        public NTreeNodeCollection Nodes { get; } = new NTreeNodeCollection();
+        public NTreeNode[] SelectedNodes => Nodes.Cast<NTreeNode>().Where(n => n.Selected).ToArray();
         public NPalette Palette { get; set; } = new NPalette();
         public PaletteInheritance PaletteInheritance { get; set; }
         public ItemDragDropMode DragDropMode { get; set; }
-        public void Suspend() { BeginUpdate(); }
-        public void Resume(bool refresh) { EndUpdate(); }
+        public TreeViewAdornerVisibility LineVisibility { get; set; }
+        public int BoxLength { get; set; }
+        public void ExpandAll() { foreach (NTreeNode node in Nodes) node.Expand(); }
+        public void Suspend() { SuspendLayout(); }
+        public void Resume(bool refresh) { ResumeLayout(refresh); }
     }
     public class NTreeViewEx : NTreeView
     {
     }
-    public class NTreeList : Control
+    public class NTreeList : NTreeViewEx
     {
         public NTreeListColumnCollection Columns { get; } = new NTreeListColumnCollection();
         public bool ShowFixedColumnLine { get; set; }
@@ -218,6 +253,7 @@ namespace Nevron.UI.WinForm.Controls
     }
     public class NTreeListColumnCollection : NCollectionBase
     {
+        public void AddRange(NTreeListColumn[] columns) { foreach (var column in columns) List.Add(column); }
     }
     public class NTreeListHeaderItem
     {
@@ -225,18 +261,12 @@ namespace Nevron.UI.WinForm.Controls
         public string Description { get; set; }
         public TreeListHeaderSizeMode SizeMode { get; set; }
     }
-    public class NTreeListNode
+    public class NTreeListNode : NTreeNode
     {
-        public string Text { get; set; }
-        public object Tag { get; set; }
         public Image Image { get; set; }
-        public bool Visible { get; set; } = true;
-        public bool Expanded { get; private set; }
         public ItemCheckState CheckState { get; set; }
         public ItemCheckStyle CheckStyle { get; set; }
-        public List<NTreeListNode> Nodes { get; } = new List<NTreeListNode>();
         public NTreeListNodeSubItemCollection SubItems { get; } = new NTreeListNodeSubItemCollection();
-        public void Expand() { Expanded = true; }
     }
     public class NTreeListNodeSubItem
     {
@@ -244,6 +274,7 @@ namespace Nevron.UI.WinForm.Controls
     }
     public class NTreeListNodeStringSubItem : NTreeListNodeSubItem
     {
+        public NTreeListNodeStringSubItem(string text) { Text = text; }
         public string Text { get; set; }
     }
     public class NTreeListNodeImageSubItem : NTreeListNodeSubItem
@@ -278,9 +309,11 @@ namespace Nevron.UI.WinForm.Controls
     }
     public class NCalculator : Control
     {
+        public bool ShowDisplay { get; set; } = true;
     }
     public class NCalculatorDropDown : Control
     {
+        public NCalculator Calculator { get; } = new NCalculator();
     }
     public class NListBoxProperties
     {
@@ -290,9 +323,11 @@ namespace Nevron.UI.WinForm.Controls
     }
     public class NPopup : Form
     {
+        public new NPadding Padding { get; set; }
     }
     public class NPopupCombo : ComboBox
     {
+        public NLabelElement Label { get; } = new NLabelElement();
     }
     public class NPopupDropDownControl : NPopup
     {
@@ -307,6 +342,7 @@ namespace Nevron.UI.WinForm.Controls
     }
     public class NShadowDecorator : NDecorator
     {
+        public NShadowInfo ShadowInfo { get; set; } = new NShadowInfo();
     }
     public class NStrokeInfo
     {
@@ -317,9 +353,13 @@ namespace Nevron.UI.WinForm.Controls
     }
     public class NRenderInfo
     {
+        public Color Color { get; set; }
+        public bool Draw { get; set; }
     }
     public class NControlBorder
     {
+        public BorderStyle3D Style { get; set; }
+        public Color BaseColor { get; set; }
     }
     public class NShadowInfo
     {
@@ -384,5 +424,6 @@ namespace Nevron.UI.WinForm.Controls
     public enum TreeViewAdornerVisibility { None, Always, Hover }
     public enum TreeListHeaderSizeMode { Fixed, Auto, Fill }
     public enum ItemCheckState { Unchecked, Checked, Indeterminate }
+    public enum CommonIndicator { None, Plus, Minus, Check, Arrow, Dot, Custom, Error, Info, Right }
     public enum ItemCheckStyle { None, CheckBox, RadioButton }
 }

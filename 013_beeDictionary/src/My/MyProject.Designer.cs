@@ -26,7 +26,7 @@ namespace beeDictionary.My
         [SecuritySafeCriticalAttribute()]
         static MyProject()
         {
-            global::beeDictionary.beeSnippet.Ⴓ();
+            global::beeDictionary.beeSnippet.InitializeStatics();
         }
 
         [SecuritySafeCriticalAttribute()]
@@ -49,7 +49,7 @@ namespace beeDictionary.My
         }
 
         [SecuritySafeCriticalAttribute()]
-        internal static string Value<T0>(T0 dataReader, int x, short y, short z) where T0 : SQLiteDataReader
+        internal static string Value<T0>(T0 dataReader, int x, short y, short z) where T0 : System.Data.Common.DbDataReader
         {
             if (((z ^ y) - 21) == 0)
             {

@@ -16,7 +16,7 @@ namespace beeDictionary.My
         [SecuritySafeCriticalAttribute()]
         static MySettings()
         {
-            beeSnippet.Ⴓ();
+            global::beeDictionary.beeSnippet.InitializeStatics();
             defaultInstance = (MySettings)SettingsBase.Synchronized(new MySettings());
         }
 

@@ -1,8 +1,9 @@
 using System;
+using ralriTia;
 namespace beeUI.Resources
 {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class beeUI
+    internal sealed partial class beeUI
     {
         private static global::System.Resources.ResourceManager resourceMan;
 

@@ -11,7 +11,6 @@ using DataFeed.Resources.Forms;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar.SuperGrid.Style;
-using SortOrder = beeBaseItems.SortOrder;
 namespace AssetChartSettings
 {
     internal sealed partial class ChartAssetsSettingsControl : IChartSourceAssetsSettingsControl

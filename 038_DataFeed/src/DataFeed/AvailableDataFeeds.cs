@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using DataFeed.Selections;
-using DataFeed.StatusBar;
 
 namespace DataFeed
 {

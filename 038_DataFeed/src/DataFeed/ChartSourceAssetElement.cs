@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.IO;
 using System.Windows.Forms;
-using BaseUtils;
 using calneVo;
 using DataFeed.ChartSources;
 using DevComponents.Editors;

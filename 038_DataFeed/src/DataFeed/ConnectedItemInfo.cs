@@ -1,5 +1,4 @@
 using System.Text;
-using DataFeed.Common;
 using System;
 
 namespace DataFeed

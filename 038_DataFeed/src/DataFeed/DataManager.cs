@@ -14,7 +14,6 @@ using zalneBex;
 using DataFeed.Resources;
 using DevComponents.DotNetBar.Metro;
 using calneVo;
-using beeUI.Extensions;
 
 namespace DataFeed
 {

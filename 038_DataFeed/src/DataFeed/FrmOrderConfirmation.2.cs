@@ -1,13 +1,11 @@
 using App.Charting;
 using calneVo;
 using renlaVel;
-using beeHistoricalData;
 using beeNetwork;
 using DataFeed.Properties;
 using DataFeed.Resources.Forms;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Metro.ColorTables;
-using SymbolManagerConnector2;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

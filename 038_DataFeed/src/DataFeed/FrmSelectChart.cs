@@ -7,7 +7,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using App.Charting;
 using calneVo;
-using beeHistoricalData;
 using zalneBex;
 using beeUI;
 using DataFeed.ChartSources;

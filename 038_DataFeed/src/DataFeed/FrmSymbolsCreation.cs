@@ -6,8 +6,6 @@ using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using calneVo;
-using beeHistoricalData;
-using beeHistoricalData.Model;
 using beeUI;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;

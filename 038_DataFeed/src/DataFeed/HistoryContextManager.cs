@@ -8,7 +8,6 @@ using App.Charting;
 using calneVo;
 using zalneBex;
 using beeSettings;
-using Symbol_Manager;
 
 namespace DataFeed
 {

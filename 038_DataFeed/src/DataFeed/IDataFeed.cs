@@ -2,13 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using beeBaseItems.Connection.Events;
-using beeBaseItems.Connection.Events.Historical;
-using beeBaseItems.Connection.Orders;
-using beeBaseItems.Connection.Quotes;
-using beeBaseItems.Types;
 using renlaVel;
-using beeHistoricalData;
 using zalneBex;
 
 namespace DataFeed {

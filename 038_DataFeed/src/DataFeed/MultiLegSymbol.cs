@@ -11,12 +11,7 @@ namespace DataFeed
     using SymbolManagerConnector;
     using beeUI;
     using calneVo;
-    using beeHistoricalData;
-    using Internal.LZ4;
     using Newtonsoft.Json;
-    using SymbolManagerConnector.Patterns;
-    using beeUI.Annotations;
-    using beeUI.ItemManagers;
     using renlaVel;
     
     public class MultiLegSymbol : ConcurrentDictionary<SymbolSelection, double>

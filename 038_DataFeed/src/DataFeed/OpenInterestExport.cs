@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using DataFeed.Selections;
-using IBApi;
 using System.Linq;
 
 namespace DataFeed

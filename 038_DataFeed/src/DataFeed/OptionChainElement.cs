@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.IO;
-using DataFeed.Resources.Chart;
 using calneVo;
 
 namespace DataFeed

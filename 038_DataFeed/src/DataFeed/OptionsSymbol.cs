@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using beeHistoricalData;
 using System.Xml.Serialization;
 using System.Xml.XPath;
 using beeUI;

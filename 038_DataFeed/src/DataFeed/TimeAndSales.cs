@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System;
 using System.Runtime.CompilerServices;
-using beeBaseItems.Interfaces;
 using calneVo;
 
 namespace DataFeed

@@ -1,7 +1,5 @@
 using calneVo;
-using beeClient.Language.Data;
 using renlaVel;
-using beeHistoricalData;
 using beeUI;
 using DataFeed.Resources;
 using DevComponents.DotNetBar.Metro;

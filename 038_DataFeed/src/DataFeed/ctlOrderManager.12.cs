@@ -7,11 +7,7 @@ using App.Charting;
 using calneVo;
 using renlaVel;
 using zalneBex;
-using DataFeed.Language;
-using DataFeed.Ordering;
-using HistoricalData;
 using Newtonsoft.Json;
-using SymbolManagerConnector2;
 
 namespace DataFeed
 {

@@ -1,6 +1,5 @@
 using calneVo;
 using zalneBex;
-using SymbolManagerConnector2;
 using System;
 using System.Collections.Concurrent;
 

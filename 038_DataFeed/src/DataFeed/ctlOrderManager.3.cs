@@ -8,8 +8,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System;
 using System.Linq;
-using DataFeed.Feeds;
-using SymbolManagerConnector2.Interfaces;
 using System.Data;
 using System.Text;
 

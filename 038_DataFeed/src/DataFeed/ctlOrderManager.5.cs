@@ -1,5 +1,4 @@
 using calneVo;
-using beeHistoricalData;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar.SuperGrid;

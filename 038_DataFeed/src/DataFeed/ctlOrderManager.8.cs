@@ -5,7 +5,6 @@ using calneVo;
 using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar;
 using DataFeed.Resources;
-using beeHistoricalData;
 
 namespace DataFeed
 {

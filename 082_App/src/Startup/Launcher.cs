@@ -1,6 +1,7 @@
 using System;
 using System.Security;
 using System.Windows.Forms;
+using Forms.Styling;
 
 namespace Startup
 {

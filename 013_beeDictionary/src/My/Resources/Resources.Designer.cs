@@ -52,7 +52,7 @@ namespace beeDictionary.My.Resources
         [SecuritySafeCriticalAttribute()]
         static Resources()
         {
-            beeSnippet.Ⴓ();
+            global::beeDictionary.beeSnippet.InitializeStatics();
         }
 
         [SecuritySafeCriticalAttribute()]
@@ -71,7 +71,7 @@ namespace beeDictionary.My.Resources
         }
 
         [SecuritySafeCriticalAttribute()]
-        internal static void closeReader<T0>(T0 dataReader, char x, int y) where T0 : SQLiteDataReader
+        internal static void closeReader<T0>(T0 dataReader, char x, int y) where T0 : System.Data.Common.DbDataReader
         {
             if (((x ^ y) - 24) == 0)
             {

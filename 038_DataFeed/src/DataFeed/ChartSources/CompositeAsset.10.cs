@@ -1,7 +1,4 @@
 using calneVo;
-using beeHistoricalData;
-using beeHistoricalData.Common.Primitive;
-using beeHistoricalData.Components.Securities;
 using zalneBex;
 using App.Charting;
 using DataFeed.Resources;
@@ -11,7 +8,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Concurrent;
 using System.Linq;
-using beeNetwork.Common;
 
 namespace DataFeed.ChartSources
 {

@@ -5,7 +5,6 @@ using System.Globalization;
 using System.IO;
 using calneVo;
 using zalneBex;
-using beeHistoricalData;
 using beeUI;
 using DataFeed.Resources;
 using App.Charting;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using App.Charting;
 using calneVo;
-using beeHistoricalData;
 
 namespace DataFeed.ChartSources
 {

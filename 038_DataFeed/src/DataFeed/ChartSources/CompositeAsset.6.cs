@@ -1,5 +1,4 @@
 using App.Charting;
-using beeHistoricalData;
 using zalneBex;
 using DataFeed.Properties;
 using System;

@@ -1,5 +1,4 @@
 using calneVo;
-using beeHistoricalData;
 using System;
 
 namespace DataFeed.ChartSources

@@ -1,6 +1,3 @@
-using OHLC;
-using OHLC.SupportModels;
-using OHLCMongoDB.OHLCBars;
 using System;
 using System.Linq;
 using System.Threading;

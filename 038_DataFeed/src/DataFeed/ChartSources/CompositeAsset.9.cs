@@ -4,8 +4,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Linq;
 
-using bq.WS.Interaction;
-using bq.WS.SymbolManagerConnector.Data;
 
 using App.Charting;
 

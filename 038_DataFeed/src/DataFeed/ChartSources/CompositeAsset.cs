@@ -6,20 +6,10 @@ using System.Linq;
 using System.Collections.Concurrent;
 using System.Threading;
 using System.IO;
-using barstream;
-using beeDS;
-using bee.Common;
-using SymbolManagerConnector2;
-using beeDS.Lib;
-using SymbolManager;
-using BaseHelper;
 using zalneBex;
 using beeSettings;
 using calneVo;
-using Data.Lib;
 using DataFeed.Properties;
-using SerializationPack;
-using HistoricalData;
 using App.Charting;
 
 public partial class CompositeAsset : IChartSource

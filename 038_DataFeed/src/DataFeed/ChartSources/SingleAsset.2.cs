@@ -2,11 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using renlaVel;
-using beeHistoricalData;
-using beeHistoricalData.Periodicities;
 using zalneBex;
-using SymbolManagerConnector2.Datafeeds;
-using SymbolManagerConnector2.Ticks;
 
 namespace DataFeed.ChartSources
 {

@@ -1,16 +1,9 @@
 using System;
 using System.Collections.Generic;
-using bee.Selections;
 using calneVo;
-using beeHistoricalData;
-using DataFeed.Http.Client;
 using DataFeed.Resources;
 using DataFeed.Selections;
-using IBDataFeed;
-using IBDataFeed.Orders;
 using App.Charting;
-using Bar = beeHistoricalData.Bar;
-using ExchangeSession=IBDataFeed.ExchangeSession;
 
 namespace DataFeed.ChartSources
 {

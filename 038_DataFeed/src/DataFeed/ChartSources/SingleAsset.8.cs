@@ -3,13 +3,11 @@
 using App.Charting;
 using DataFeed.Resources.Forms;
 using DevComponents.DotNetBar;
-using SymbolManagerConnector2;
 using System;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using calneVo;
-using beeHistoricalData;
 using zalneBex;
 using beeUI;
 using DataFeed.ChartSources;

@@ -6,7 +6,6 @@ using System.Drawing;
 
 using calneVo;
 using beeUI;
-using beeHistoricalData;
 using zalneBex;
 using renlaVel;
 

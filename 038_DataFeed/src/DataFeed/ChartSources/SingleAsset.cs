@@ -1,5 +1,4 @@
 using calneVo;
-using beeExchange;
 using zalneBex;
 using beeUI;
 using System;

@@ -1,0 +1,102 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+
+namespace beeUI
+{
+    /// <summary>
+    /// Window-message and form helpers shared by the UI parts. Messages go through user32 on
+    /// Windows and through the Windows Forms driver (XplatUI) where user32 is not there.
+    /// </summary>
+    public static partial class UIExtensions
+    {
+        [DllImport("user32.dll", EntryPoint = "PostMessage")]
+        static extern bool NativePostMessage(IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam);
+
+        [DllImport("user32.dll", EntryPoint = "SendMessage")]
+        static extern IntPtr NativeSendMessage(IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam);
+
+        static readonly Type XplatUI = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI");
+
+        static object CallXplatUI(string name, IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam)
+        {
+            var method = XplatUI?.GetMethods(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public)
+                .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == 4 && m.GetParameters()[0].ParameterType == typeof(IntPtr));
+            if (method == null)
+                return null;
+            var msgType = method.GetParameters()[1].ParameterType;
+            return method.Invoke(null, new object[] { hWnd, msgType.IsEnum ? Enum.ToObject(msgType, (int)msg) : (object)(int)msg, wParam, lParam });
+        }
+
+        public static bool PostMessage(IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam)
+        {
+            try { return NativePostMessage(hWnd, msg, wParam, lParam); }
+            catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException)
+            {
+                return CallXplatUI("PostMessage", hWnd, msg, wParam, lParam) as bool? ?? false;
+            }
+        }
+
+        public static bool PostMessage(HandleRef hWnd, uint msg, IntPtr wParam, IntPtr lParam) => PostMessage(hWnd.Handle, msg, wParam, lParam);
+
+        public static bool PostMessage(HandleRef hWnd, int msg, IntPtr wParam, IntPtr lParam) => PostMessage(hWnd.Handle, (uint)msg, wParam, lParam);
+
+        public static bool PostMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam) => PostMessage(hWnd, (uint)msg, wParam, lParam);
+
+        /// <summary>Sends a message and waits for it; true when the window answered non-zero.</summary>
+        public static bool SendMessage(IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam)
+        {
+            try { return NativeSendMessage(hWnd, msg, wParam, lParam) != IntPtr.Zero; }
+            catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException)
+            {
+                return CallXplatUI("SendMessage", hWnd, msg, wParam, lParam) is IntPtr r && r != IntPtr.Zero;
+            }
+        }
+
+        public static bool SendMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam) => SendMessage(hWnd, (uint)msg, wParam, lParam);
+
+        public static bool SendMessage(HandleRef hWnd, uint msg, IntPtr wParam, IntPtr lParam) => SendMessage(hWnd.Handle, msg, wParam, lParam);
+
+        /// <summary>Closes a form the ordinary way (its closing events run); nothing for a missing or disposed form.</summary>
+        public static void CloseFormNormal(Form form)
+        {
+            if (form == null || form.IsDisposed)
+                return;
+            if (form.InvokeRequired)
+                form.BeginInvoke((Action)form.Close);
+            else
+                form.Close();
+        }
+
+        /// <summary>Clicks the control found under a screen position.</summary>
+        public static void MouseClickAtPosition(Point screenPosition)
+        {
+            foreach (Form form in Application.OpenForms)
+            {
+                if (!form.Visible || !form.Bounds.Contains(screenPosition))
+                    continue;
+                Control target = form;
+                for (var child = target.GetChildAtPoint(target.PointToClient(screenPosition)); child != null; child = target.GetChildAtPoint(target.PointToClient(screenPosition)))
+                    target = child;
+                typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, new object[] { EventArgs.Empty });
+                return;
+            }
+        }
+
+        public static Font DefaultFont => Control.DefaultFont;
+
+        /// <summary>Holds a tri-state value (true, false or not set).</summary>
+        public class NullableBoolContainer
+        {
+            public bool? Value;
+        }
+
+        internal static void ႣႥ<T0, T1>(T0 logger, T1 exception, int key1, char key2) where T0 : zalneBex.Logger where T1 : Exception
+        {
+            logger.Error(exception);
+        }
+    }
+}
