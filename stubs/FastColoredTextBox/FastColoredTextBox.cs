@@ -400,24 +400,18 @@ namespace FastColoredTextBoxNS
     }
 
     /// <summary>
-    /// Drops down under the caret the items whose text starts with the word being typed; Enter or Tab
-    /// (when allowed) or a double click puts the chosen item in place of the word.
+    /// Shows under the caret, over the editor's parent, the items whose text starts with the word
+    /// being typed; Enter or Tab (when allowed) or a double click puts the chosen item in place of
+    /// the word.
     /// </summary>
-    public class AutocompleteMenu : ToolStripDropDown
+    public class AutocompleteMenu : System.ComponentModel.Component
     {
         private readonly FastColoredTextBox tb;
-        private readonly ToolStripControlHost host;
 
         public AutocompleteMenu(FastColoredTextBox tb)
         {
             this.tb = tb;
-            AutoClose = false;
-            AutoSize = false;
-            Margin = Padding.Empty;
-            Padding = Padding.Empty;
-            Items = new AutocompleteListView();
-            host = new ToolStripControlHost(Items) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false };
-            base.Items.Add(host);
+            Items = new AutocompleteListView { Visible = false, Width = 250 };
             MinFragmentLength = 2;
             AppearInterval = 500;
             SearchPattern = @"[\w\.]";
@@ -425,12 +419,13 @@ namespace FastColoredTextBoxNS
             tb.AttachAutocompleteMenu(this);
         }
 
-        public new AutocompleteListView Items { get; private set; }
+        public AutocompleteListView Items { get; private set; }
         public int MinFragmentLength { get; set; }
         public int AppearInterval { get; set; }
         public bool AllowTabKey { get; set; }
         public string SearchPattern { get; set; }
         public Range Fragment { get; private set; }
+        public bool Visible { get { return Items.Visible; } }
 
         /// <summary>Shows the matching items for the fragment before the caret, or closes when none match.</summary>
         public void ShowForFragment(bool forced)
@@ -439,17 +434,18 @@ namespace FastColoredTextBoxNS
             Fragment.End = tb.Selection.Start;
             var text = Fragment.Text;
             if (!forced && text.Length < MinFragmentLength) { Close(); return; }
-            if (Items.Filter(text).Count == 0) { Close(); return; }
-            var width = Math.Max(Items.Width, 150);
-            var height = Math.Min(Items.MaximumSize.Height > 0 ? Items.MaximumSize.Height : 300, Items.ItemHeight * Items.Items.Count + 4);
-            Items.Size = new Size(width, height);
-            host.Size = Items.Size;
-            Size = Items.Size;
-            if (!Visible)
-            {
-                var p = tb.PlaceToPoint(tb.Selection.Start);
-                Show(tb, new Point(p.X, p.Y + tb.CharHeight));
-            }
+            if (Items.Filter(text).Count == 0 || tb.Parent == null) { Close(); return; }
+            var height = Math.Min(Items.MaximumSize.Height > 0 ? Items.MaximumSize.Height : 300, Items.ItemHeight * Items.Items.Count + 6);
+            var p = tb.PlaceToPoint(tb.Selection.Start);
+            if (Items.Parent != tb.Parent) tb.Parent.Controls.Add(Items);
+            Items.Bounds = new Rectangle(tb.Left + p.X, tb.Top + p.Y + tb.CharHeight, Math.Max(Items.Width, 150), height);
+            Items.Visible = true;
+            Items.BringToFront();
+        }
+
+        public void Close()
+        {
+            Items.Visible = false;
         }
 
         /// <summary>Puts the selected item in place of the fragment.</summary>

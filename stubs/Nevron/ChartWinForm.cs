@@ -38,9 +38,7 @@ namespace Nevron.Chart.WinForm
         public bool ConfigToolbars { get; set; }
         public NHitTestResult HitTest(int x, int y) => new NHitTestResult(null);
     }
-    public class NState
-    {
-    }
+    public class NState { }
     public class NImageExporter
     {
         private readonly Control control;

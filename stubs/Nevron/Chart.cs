@@ -26,9 +26,7 @@ namespace Nevron.Chart
         public bool Visible { get; set; } = true;
         public void Refresh() { }
     }
-    public class NChartElementCollection : List<NChartElement>
-    {
-    }
+    public class NChartElementCollection : List<NChartElement> { }
     public class NChartElementComposite : NChartElement, IEnumerable
     {
         public NChartElementCollection ChildPanels { get; } = new NChartElementCollection();
@@ -45,18 +43,10 @@ namespace Nevron.Chart
         public INPaintCallback PaintCallback { get; set; }
         public NMarginsL Margins { get; set; }
     }
-    public class NDockPanel : NPanel
-    {
-    }
-    public class NContentPanel : NDockPanel
-    {
-    }
-    public class NAutoSizeableDockPanel : NDockPanel
-    {
-    }
-    public class NAnchorPanel : NPanel
-    {
-    }
+    public class NDockPanel : NPanel { }
+    public class NContentPanel : NDockPanel { }
+    public class NAutoSizeableDockPanel : NDockPanel { }
+    public class NAnchorPanel : NPanel { }
     public class NWatermark : NContentPanel
     {
         public NFillStyle FillStyle { get; set; }
@@ -67,19 +57,13 @@ namespace Nevron.Chart
     {
         public NLength InnerBorderWidth { get; set; } = new NLength(0);
     }
-    public class NWatermarkCollection : List<NWatermark>
-    {
-    }
+    public class NWatermarkCollection : List<NWatermark> { }
     public class NLegend : NDockPanel
     {
         public LegendMode Mode { get; set; }
     }
-    public class NLegendCollection : List<NLegend>
-    {
-    }
-    public class NChartBase : NDockPanel
-    {
-    }
+    public class NLegendCollection : List<NLegend> { }
+    public class NChartBase : NDockPanel { }
     public class NChart : NChartBase
     {
         private readonly Dictionary<StandardAxis, NAxis> axes = new Dictionary<StandardAxis, NAxis>();
@@ -98,12 +82,8 @@ namespace Nevron.Chart
     {
         public NSizeF GetAxisDockZoneSize(AxisDockZone zone) => new NSizeF(0, 0);
     }
-    public class NChartCollection : List<NChart>
-    {
-    }
-    public class NPanelDeck : List<NChartElement>
-    {
-    }
+    public class NChartCollection : List<NChart> { }
+    public class NPanelDeck : List<NChartElement> { }
     public class NAxisBase : NChartElement
     {
         public NScaleConfigurator ScaleConfigurator { get; set; } = new NLinearScaleConfigurator();
@@ -118,20 +98,14 @@ namespace Nevron.Chart
     {
         public NAxisAnchor Anchor { get; set; }
     }
-    public class NAxisAnchor
-    {
-    }
+    public class NAxisAnchor { }
     public class NDockAxisAnchor : NAxisAnchor
     {
         public NDockAxisAnchor(AxisDockZone zone) { Zone = zone; }
         public AxisDockZone Zone { get; set; }
     }
-    public class NAnchor
-    {
-    }
-    public class NChartAnchor : NAnchor
-    {
-    }
+    public class NAnchor { }
+    public class NChartAnchor : NAnchor { }
     public class NModelPointAnchor : NChartAnchor
     {
         public NModelPointAnchor(NChart chart, NVector3DF modelPoint) { Chart = chart; ModelPoint = modelPoint; }
@@ -157,15 +131,9 @@ namespace Nevron.Chart
         public LabelFitMode[] CustomLabelFitModes { get; set; }
         public NDateTimeSpan CustomStep { get; set; }
     }
-    public class NStandardScaleConfigurator : NScaleConfigurator
-    {
-    }
-    public class NLinearScaleConfigurator : NStandardScaleConfigurator
-    {
-    }
-    public class NDateTimeScaleConfigurator : NStandardScaleConfigurator
-    {
-    }
+    public class NStandardScaleConfigurator : NScaleConfigurator { }
+    public class NLinearScaleConfigurator : NStandardScaleConfigurator { }
+    public class NDateTimeScaleConfigurator : NStandardScaleConfigurator { }
     public class NScaleTickStyle
     {
         public bool Visible { get; set; } = true;
@@ -229,34 +197,18 @@ namespace Nevron.Chart
         public double BeginValue => Begin;
         public double EndValue => End;
     }
-    public class NNumericAxisPagingView : NAxisPagingView
-    {
-    }
-    public class NRangeSelection
-    {
-    }
-    public class NRangeSelectionCollection : List<NRangeSelection>
-    {
-    }
-    public class NSeriesBase : NChartElement
-    {
-    }
-    public class NSeriesCollection : List<NSeriesBase>
-    {
-    }
+    public class NNumericAxisPagingView : NAxisPagingView { }
+    public class NRangeSelection { }
+    public class NRangeSelectionCollection : List<NRangeSelection> { }
+    public class NSeriesBase : NChartElement { }
+    public class NSeriesCollection : List<NSeriesBase> { }
     public class NDataSeriesBase
     {
         public void Clear() { }
     }
-    public class NDataSeries<T> : List<T>
-    {
-    }
-    public class NDataSeriesDouble : NDataSeries<double>
-    {
-    }
-    public class NListDataSeries : NDataSeriesBase
-    {
-    }
+    public class NDataSeries<T> : List<T> { }
+    public class NDataSeriesDouble : NDataSeries<double> { }
+    public class NListDataSeries : NDataSeriesBase { }
     public class NSurfaceSeriesBase : NSeriesBase
     {
         public NDataSeriesDouble Values { get; } = new NDataSeriesDouble();
@@ -280,12 +232,8 @@ namespace Nevron.Chart
         public SeriesLegendMode Mode { get; set; }
         public string Format { get; set; }
     }
-    public class NAutoLegend : NSeriesLegend
-    {
-    }
-    public class NTriangulatedSurfaceSeries : NSurfaceSeriesBase
-    {
-    }
+    public class NAutoLegend : NSeriesLegend { }
+    public class NTriangulatedSurfaceSeries : NSurfaceSeriesBase { }
     public class NSurfaceTriangle
     {
         public int DataPointIndex1 { get; set; }
@@ -305,15 +253,9 @@ namespace Nevron.Chart
     {
         public INCustomSeriesCallback Callback { get; set; }
     }
-    public interface INCustomSeriesCallback
-    {
-    }
-    public interface INPaintCallback
-    {
-    }
-    public class NPaintCallback : INPaintCallback
-    {
-    }
+    public interface INCustomSeriesCallback { }
+    public interface INPaintCallback { }
+    public class NPaintCallback : INPaintCallback { }
     public class NPanelPaintEventArgs : EventArgs
     {
         public NGraphics Graphics { get; set; }
@@ -332,12 +274,8 @@ namespace Nevron.Chart
         public float Orientation { get; set; }
         public string Text { get; set; }
     }
-    public class NCallout : NAnnotation
-    {
-    }
-    public class NRoundedRectangularCallout : NCallout
-    {
-    }
+    public class NCallout : NAnnotation { }
+    public class NRoundedRectangularCallout : NCallout { }
     public class NHitTestResult
     {
         public NHitTestResult(object obj) { Object = obj; }
@@ -348,9 +286,7 @@ namespace Nevron.Chart
     {
         public ShapeRenderingMode ShapeRenderingMode { get; set; }
     }
-    public class NDocument
-    {
-    }
+    public class NDocument { }
     public class NPrintManager
     {
         public NPrintManager(NDocument document) { Document = document; }
@@ -373,9 +309,7 @@ namespace Nevron.Chart
         public NViewToScale2DTransformation(NViewContext context, NChart chart, int horzAxisId, int vertAxisId) { }
         public bool Transform(NPointF view, ref NVector2DD scale) { scale = new NVector2DD { X = view.X, Y = view.Y }; return true; }
     }
-    public interface INInvertible
-    {
-    }
+    public interface INInvertible { }
     public enum StandardAxis { PrimaryY, PrimaryX, Depth, SecondaryY, SecondaryX }
     public enum SurfaceFillMode { None, Uniform, Zone, CustomColors }
     public enum SurfaceFrameMode { None, Mesh, Contour, MeshContour, Dots }
@@ -397,9 +331,7 @@ namespace Nevron.Chart.View
     {
         public NViewContext Context { get; } = new NViewContext();
     }
-    public class NViewContext
-    {
-    }
+    public class NViewContext { }
 }
 
 namespace Nevron.Chart.Windows
@@ -409,30 +341,18 @@ namespace Nevron.Chart.Windows
         public NToolCollection Tools { get; } = new NToolCollection();
         public NSelection Selection { get; } = new NSelection();
     }
-    public class NTool
-    {
-    }
-    public class NToolCollection : List<NTool>
-    {
-    }
+    public class NTool { }
+    public class NToolCollection : List<NTool> { }
     public class NDragTool : NTool
     {
         public event EventHandler Drag;
     }
-    public class NZoomTool : NDragTool
-    {
-    }
-    public class NTrackballTool : NDragTool
-    {
-    }
-    public class NOffsetTool : NDragTool
-    {
-    }
+    public class NZoomTool : NDragTool { }
+    public class NTrackballTool : NDragTool { }
+    public class NOffsetTool : NDragTool { }
     public class NSelection
     {
         public List<object> SelectedObjects { get; } = new List<object>();
     }
-    public class NNodeCollection : List<object>
-    {
-    }
+    public class NNodeCollection : List<object> { }
 }

@@ -28,9 +28,7 @@ namespace Nevron.UI
     {
         public NPadding Padding { get; set; }
     }
-    public class NThemableElement : NUIElement
-    {
-    }
+    public class NThemableElement : NUIElement { }
     public class NLabelElement : NThemableElement
     {
         public string Text { get; set; }
@@ -72,9 +70,7 @@ namespace Nevron.UI
         public float Size { get; set; }
         public FontStyleEx Style { get; set; }
     }
-    public class NBitField<T>
-    {
-    }
+    public class NBitField<T> { }
     public class NUIManager
     {
         public static Nevron.UI.WinForm.Controls.NPalette Palette { get; set; } = new Nevron.UI.WinForm.Controls.NPalette();
@@ -87,9 +83,7 @@ namespace Nevron.UI
 
 namespace Nevron.UI.WinForm
 {
-    public class NControl : Control
-    {
-    }
+    public class NControl : Control { }
 }
 
 namespace Nevron.UI.WinForm.Controls
@@ -105,9 +99,7 @@ namespace Nevron.UI.WinForm.Controls
         public bool Selected { get; set; }
         public bool Visible { get; set; } = true;
     }
-    public class NLightUIItemCollection : List<NLightUIItem>
-    {
-    }
+    public class NLightUIItemCollection : List<NLightUIItem> { }
     public class NLightUIItemNotifyData
     {
         public object Sender { get; set; }
@@ -117,36 +109,22 @@ namespace Nevron.UI.WinForm.Controls
         public bool Handled { get; set; }
     }
     public delegate void NLightUIItemNotifyEventHandler(object sender, NLightUIItemNotifyData data);
-    public class NCollectionBase : CollectionBase
-    {
-    }
+    public class NCollectionBase : CollectionBase { }
     public class NRendererProviderControl : NControl
     {
         public NPalette Palette { get; set; } = new NPalette();
         public PaletteInheritance PaletteInheritance { get; set; }
     }
-    public class NUIPanel : Panel
-    {
-    }
-    public class NButton : Button
-    {
-    }
-    public class NLineControl : Control
-    {
-    }
-    public class NNumericUpDown : NumericUpDown
-    {
-    }
-    public class NSplitter : Splitter
-    {
-    }
+    public class NUIPanel : Panel { }
+    public class NButton : Button { }
+    public class NLineControl : Control { }
+    public class NNumericUpDown : NumericUpDown { }
+    public class NSplitter : Splitter { }
     public class NTabControl : TabControl
     {
         public TabFitMode TabFitMode { get; set; }
     }
-    public class NTabPage : TabPage
-    {
-    }
+    public class NTabPage : TabPage { }
     public class NProgressBase : ProgressBar
     {
         public NControlBorder Border { get; } = new NControlBorder();
@@ -193,9 +171,7 @@ namespace Nevron.UI.WinForm.Controls
         public event RangeSliderEventHandler ValueChanged;
         public event RangeSliderEventHandler RangeSliderEvent;
     }
-    public class NHRangeSlider : NRangeSlider
-    {
-    }
+    public class NHRangeSlider : NRangeSlider { }
     public class RangeSliderEventArgs : EventArgs
     {
         public RangeSliderEventArgs(NRangeSlider rangeSlider) { RangeSlider = rangeSlider; }
@@ -233,9 +209,7 @@ namespace Nevron.UI.WinForm.Controls
         public void Suspend() { SuspendLayout(); }
         public void Resume(bool refresh) { ResumeLayout(refresh); }
     }
-    public class NTreeViewEx : NTreeView
-    {
-    }
+    public class NTreeViewEx : NTreeView { }
     public class NTreeList : NTreeViewEx
     {
         public NTreeListColumnCollection Columns { get; } = new NTreeListColumnCollection();
@@ -281,9 +255,7 @@ namespace Nevron.UI.WinForm.Controls
     {
         public Image Image { get; set; }
     }
-    public class NTreeListNodeSubItemCollection : List<NTreeListNodeSubItem>
-    {
-    }
+    public class NTreeListNodeSubItemCollection : List<NTreeListNodeSubItem> { }
     public class NCommand
     {
         public NCommandProperties Properties { get; } = new NCommandProperties();
@@ -299,9 +271,7 @@ namespace Nevron.UI.WinForm.Controls
         public int PreferredWidth { get; set; }
         public string ControlText { get; set; }
     }
-    public class NControlHostCommand : NCommand
-    {
-    }
+    public class NControlHostCommand : NCommand { }
     public class CommandEventArgs : EventArgs
     {
         public CommandEventArgs(NCommand command) { Command = command; }
@@ -329,17 +299,13 @@ namespace Nevron.UI.WinForm.Controls
     {
         public NLabelElement Label { get; } = new NLabelElement();
     }
-    public class NPopupDropDownControl : NPopup
-    {
-    }
+    public class NPopupDropDownControl : NPopup { }
     public class NItemsControl : Control
     {
         public void Suspend() { SuspendLayout(); }
         public void Resume(bool refresh) { ResumeLayout(refresh); }
     }
-    public class NDecorator
-    {
-    }
+    public class NDecorator { }
     public class NShadowDecorator : NDecorator
     {
         public NShadowInfo ShadowInfo { get; set; } = new NShadowInfo();
@@ -348,9 +314,7 @@ namespace Nevron.UI.WinForm.Controls
     {
         public int PenWidth { get; set; }
     }
-    public class NFillInfo
-    {
-    }
+    public class NFillInfo { }
     public class NRenderInfo
     {
         public Color Color { get; set; }
@@ -361,9 +325,7 @@ namespace Nevron.UI.WinForm.Controls
         public BorderStyle3D Style { get; set; }
         public Color BaseColor { get; set; }
     }
-    public class NShadowInfo
-    {
-    }
+    public class NShadowInfo { }
     public class NPalette
     {
         public BlendStyle BlendStyle { get; set; }
@@ -384,9 +346,7 @@ namespace Nevron.UI.WinForm.Controls
         public Color SelectedBorder { get; set; }
         public Color Window { get; set; }
     }
-    public class NPaletteUIElementHost
-    {
-    }
+    public class NPaletteUIElementHost { }
     public class NTaskDialog
     {
         public string Caption { get; set; }
@@ -407,12 +367,8 @@ namespace Nevron.UI.WinForm.Controls
         public NPalette Palette { get; set; } = new NPalette();
         public PaletteInheritance PaletteInheritance { get; set; }
     }
-    public class NContextMenu : ContextMenuStrip
-    {
-    }
-    public class NDataGridView : DataGridView
-    {
-    }
+    public class NContextMenu : ContextMenuStrip { }
+    public class NDataGridView : DataGridView { }
     public enum TaskDialogButtons { None, OK, Yes, No, Cancel, Retry, Close }
     public enum ShowArrowStyle { None, Always, Auto }
     public enum MouseState { Normal, Hover, Pressed, Hot }

@@ -58,9 +58,7 @@ namespace Nevron.GraphicsCore
         public float Value { get; set; }
         public NMeasurementUnit MeasurementUnit { get; set; }
     }
-    public class NMeasurementUnit
-    {
-    }
+    public class NMeasurementUnit { }
     public class NGraphicsUnit : NMeasurementUnit
     {
         public static NGraphicsUnit Pixel { get; } = new NGraphicsUnit();
@@ -148,9 +146,7 @@ namespace Nevron.GraphicsCore
         public NFontStyle FontStyle { get; set; } = new NFontStyle();
         public NFillStyle FillStyle { get; set; } = new NColorFillStyle(Color.Black);
     }
-    public abstract class NFillStyle
-    {
-    }
+    public abstract class NFillStyle { }
     public class NColorFillStyle : NFillStyle
     {
         public NColorFillStyle() { }
@@ -184,9 +180,7 @@ namespace Nevron.GraphicsCore
     {
         public NFillStyle FillStyle { get; set; }
     }
-    public class NShadowStyle
-    {
-    }
+    public class NShadowStyle { }
     public class NProjection
     {
         public float Zoom { get; set; } = 100;
@@ -210,12 +204,8 @@ namespace Nevron.GraphicsCore
         }
         public NSizeF MeasureText(NTextStyle textStyle, string text) => MeasureText(text, textStyle);
     }
-    public interface INImageFormat
-    {
-    }
-    public class NPngImageFormat : INImageFormat
-    {
-    }
+    public interface INImageFormat { }
+    public class NPngImageFormat : INImageFormat { }
     public enum PredefinedProjection { Standard, Perspective, Orthogonal, OrthogonalTop, OrthogonalHorizontalLeft, PerspectiveTilted, Isometric }
     public enum BoundsMode { None, Fit, Stretch }
     public enum ShapeRenderingMode { None, AntiAlias, HighSpeed, HighQuality, Default }
@@ -225,15 +215,9 @@ namespace Nevron.GraphicsCore
 
 namespace Nevron.Dom
 {
-    public interface INNode
-    {
-    }
-    public interface INAttributeContainer
-    {
-    }
-    public class NAttribute
-    {
-    }
+    public interface INNode { }
+    public interface INAttributeContainer { }
+    public class NAttribute { }
     public class NValueFormatter
     {
         public string FormatSpecifier { get; set; }
@@ -251,7 +235,8 @@ namespace Nevron.Dom
 
 namespace Nevron.Presentation
 {
-    public class NPresentationPh
+    internal static class PresentationNamespace
     {
+        // Eight files import this namespace without naming a type of it; this type keeps it in the assembly.
     }
 }
