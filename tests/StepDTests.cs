@@ -75,4 +75,20 @@ namespace Tests.StepD
             Assert.Throws<ArgumentException>(() => function.GetBodyWithReplacedArguments(new List<string> { "5" }));
         }
     }
+
+    public class EncriptionTests
+    {
+        [Fact]
+        public void BytesEncryptedWithAPasswordComeBackWhole()
+        {
+            var plain = System.Text.Encoding.UTF8.GetBytes("set @fast = 10; plot mov(close, @fast)");
+            var encription = new Encription();
+
+            var cipher = encription.Encript("secret", plain);
+
+            Assert.NotEqual(plain, cipher);
+            Assert.Equal(plain, encription.Decript("secret", cipher));
+            Assert.Equal(plain, encription.Decript3("secret", encription.Encript3("secret", plain)));
+        }
+    }
 }

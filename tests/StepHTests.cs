@@ -53,30 +53,41 @@ namespace Tests.StepH
 
     public class MetaStockTests
     {
-        [Fact]
-        public void Quotes_written_to_a_data_file_are_read_back_as_bars()
+        // Writes a daily data file of the given quotes (date, open, high, low, close, volume) and
+        // returns its entry. The period codes (daily, intraday) are in the encoded string table,
+        // which is not in the source; an index record with no period code is read as daily.
+        private static Metafile WriteDailyFile(string dir, params float[][] quotes)
+        {
+            var list = new List<Quote>();
+            foreach (var q in quotes)
+            {
+                DateTime d = new DateTime(2023, 3, (int)q[0]);
+                float o = q[1], h = q[2], l = q[3], c = q[4], oi = 0, v = q[5];
+                list.Add(new Quote(ref d, ref o, ref h, ref l, ref c, ref oi, ref v));
+            }
+            byte mask = 127;
+            Fields fields = new Fields(ref mask);
+            byte[] records = Functions.SerializeQuotes(list.ToArray(), 7, fields);
+            string file = Path.Combine(dir, "F1.DAT");
+            File.WriteAllBytes(file, new byte[28].Concat(records).ToArray());
+            QuoteRecord record = new QuoteRecord { Length = 28, Category = 7, Code = string.Empty, FieldData = fields, Name = "ABC", Description = "Abc Corp" };
+            return new Metafile(file, ref record);
+        }
+
+        private static string NewDir()
         {
             string dir = Path.Combine(Path.GetTempPath(), "stepH_ms_" + Guid.NewGuid());
             Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        [Fact]
+        public void Quotes_written_to_a_data_file_are_read_back_as_bars()
+        {
+            string dir = NewDir();
             try
             {
-                var quotes = new List<Quote>();
-                for (int i = 0; i < 3; i++)
-                {
-                    DateTime d = new DateTime(2023, 3, 6 + i);
-                    float o = 10 + i, h = 12 + i, l = 9 + i, c = 11.5f + i, oi = 0, v = 1000 * (i + 1);
-                    quotes.Add(new Quote(ref d, ref o, ref h, ref l, ref c, ref oi, ref v));
-                }
-                byte mask = 127;
-                Fields fields = new Fields(ref mask);
-                byte[] records = Functions.SerializeQuotes(quotes.ToArray(), 7, fields);
-                string file = Path.Combine(dir, "F1.DAT");
-                File.WriteAllBytes(file, new byte[28].Concat(records).ToArray());
-
-                // The period codes (daily, intraday) are in the encoded string table, which is not
-                // in the source; an index record with no period code is read as daily.
-                QuoteRecord record = new QuoteRecord { Length = 28, Category = 7, Code = string.Empty, FieldData = fields, Name = "ABC", Description = "Abc Corp" };
-                Metafile meta = new Metafile(file, ref record);
+                Metafile meta = WriteDailyFile(dir, new float[] { 6, 10, 12, 9, 11.5f, 1000 }, new float[] { 7, 11, 13, 10, 12.5f, 2000 }, new float[] { 8, 12, 14, 11, 13.5f, 3000 });
 
                 var bars = meta.GetBarSerie(false).GetItems();
                 Assert.Equal(3, bars.Count);
@@ -86,6 +97,23 @@ namespace Tests.StepH
                 Assert.Equal(11.0, bars[2].Low);
                 Assert.Equal(13.5, bars[2].Close);
                 Assert.Equal(3000.0, bars[2].Volume);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void Sort_orders_the_quotes_by_date_and_drops_repeated_days()
+        {
+            string dir = NewDir();
+            try
+            {
+                Metafile meta = WriteDailyFile(dir, new float[] { 8, 12, 14, 11, 13.5f, 3000 }, new float[] { 6, 10, 12, 9, 11.5f, 1000 }, new float[] { 7, 11, 13, 10, 12.5f, 2000 }, new float[] { 7, 11, 13, 10, 12.5f, 2000 });
+                bool deleteDuplicates = true;
+                meta.Sort(ref deleteDuplicates);
+                Assert.Equal(new[] { 6, 7, 8 }, meta.QuoteData.Select(q => q.QDate.Day).ToArray());
             }
             finally
             {

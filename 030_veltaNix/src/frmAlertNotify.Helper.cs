@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 
 namespace veltaNix
@@ -6,6 +7,16 @@ namespace veltaNix
     {
         private Timer m_fadeTimer;
         private int m_fadeTicks;
+
+        /// <summary>
+        /// Mono's Windows Forms has no Control.LogicalToDeviceUnits; this scales by the screen's
+        /// DPI in the same way (96 DPI is one to one).
+        /// </summary>
+        private new int LogicalToDeviceUnits(int value)
+        {
+            using (var g = CreateGraphics())
+                return (int)Math.Round(value * g.DpiX / 96f);
+        }
 
         /// <summary>
         /// True once the window has begun to fade out.

@@ -24,7 +24,7 @@ namespace beeUI
             try
             {
                 if (!(sender is Chart chart)
-                    || !UserInfo.HasPermission(UserPermissions.FreeLicenseOverlay)
+                    || !UserInfo.HasPermission(UserPermissions.FREE_LICENSE)
                     || UserInfo.DisableFreeLicenseOverlay
                     || chartPaintEventArgs.Chart != chart)
                     return;

@@ -83,6 +83,7 @@ namespace beeUserFunctionManager
                 num = checked(num + count);
             }
 
+            ((CryptoStream)CryptoAlg).FlushFinalBlock();
             DestinationStream.Position = 0L;
             return ((MemoryStream)DestinationStream).ToArray();
         }

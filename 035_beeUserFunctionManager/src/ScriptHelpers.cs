@@ -1,6 +1,8 @@
 // Proxy wrappers of the obfuscated build (namespace ScriptHelpers) that are not in the source,
 // written from their calls; the trailing char/int arguments are obfuscation and are ignored.
 using System;
+using System.IO;
+using System.Security.Cryptography;
 
 namespace ScriptHelpers
 {
@@ -11,6 +13,25 @@ namespace ScriptHelpers
         internal sealed class StringBox
         {
             public string Text;
+        }
+
+        // Stands for both transforms, told apart by its keys.
+        internal static ICryptoTransform CreateTransform(Rijndael algorithm, byte[] key, byte[] iv, char key1, int key2)
+        {
+            switch ((key1 ^ key2) - 81)
+            {
+                case 0:
+                    return algorithm.CreateEncryptor(key, iv);
+                case 1:
+                    return algorithm.CreateDecryptor(key, iv);
+                default:
+                    return null;
+            }
+        }
+
+        internal static byte[] ComputeHashBytes(HashAlgorithm algorithm, byte[] data, int key1, int key2)
+        {
+            return algorithm.ComputeHash(data);
         }
 
         internal static int ComputeThreadCount(char key1, int key2)
@@ -30,6 +51,16 @@ namespace ScriptHelpers
         internal static char GetCharAt<T>(T text, int index, int key1, char key2) where T : class
         {
             return (text as string)[index];
+        }
+
+        internal static long GetStreamLength(MemoryStream stream, int key1, int key2)
+        {
+            return stream.Length;
+        }
+
+        internal static void WriteValue(StreamWriter writer, object value, int key1, int key2)
+        {
+            writer.Write(value);
         }
 
         internal static long GetLength(string text, int key1, char key2)

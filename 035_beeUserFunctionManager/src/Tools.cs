@@ -20,6 +20,21 @@ namespace beeUserFunctionManager
         /// Round-trips obj through BinaryFormatter in memory to get a deep copy, so the whole
         /// object graph must be serializable. A null obj makes Serialize throw.
         /// </summary>
+        internal static int ReadIntoBuffer(MemoryStream stream, byte[] buffer, int offset, int count, char key1, int key2)
+        {
+            return stream.Read(buffer, offset, count);
+        }
+
+        internal static object ToCharArray2(string value, int key1, int key2)
+        {
+            return value.ToCharArray();
+        }
+
+        internal static int GetAsciiCode(char value, int key1, int key2)
+        {
+            return Microsoft.VisualBasic.Strings.Asc(value);
+        }
+
         public static t Clone<t>(t obj) where t : class, ISerializable
         {
             t result = default(t);
@@ -116,6 +131,30 @@ namespace beeUserFunctionManager
                 internal string Script;
                 internal string Label;
                 internal List<Exception> Errors;
+            }
+
+            internal static void SetStreamPosition(MemoryStream stream, long position, int key1, int key2)
+            {
+                stream.Position = position;
+            }
+
+            internal static void WriteToCryptoStream(System.Security.Cryptography.CryptoStream stream, byte[] buffer, int offset, int count, int key1, int key2)
+            {
+                stream.Write(buffer, offset, count);
+            }
+
+            // Stands for both reads, told apart by its keys.
+            internal static byte[] GetKeyMaterial(System.Security.Cryptography.Rijndael algorithm, int key1, int key2)
+            {
+                switch ((key1 ^ key2) - 82)
+                {
+                    case 0:
+                        return algorithm.Key;
+                    case 1:
+                        return algorithm.IV;
+                    default:
+                        return null;
+                }
             }
 
             internal static int CompareStrings<T0, T1>(T0 left, T1 right, bool textCompare, char key1, int key2)
@@ -287,6 +326,21 @@ namespace beeUserFunctionManager
                         checked { i++; }
                     }
                 }
+            }
+
+            internal static System.Security.Cryptography.SymmetricAlgorithm CreateRijndael(int key1, int key2)
+            {
+                return new System.Security.Cryptography.RijndaelManaged();
+            }
+
+            internal static string ReadChar(StreamReader reader, int key1, int key2)
+            {
+                return reader.ReadToEnd();
+            }
+
+            internal static int GetArrayUpperBound(Array array, int dimension, int key1, int key2)
+            {
+                return array.GetUpperBound(dimension);
             }
 
             internal static string SubstringFrom<T>(T text, int startIndex, char key1, char key2) where T : class

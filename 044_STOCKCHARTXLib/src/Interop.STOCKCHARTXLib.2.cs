@@ -21,6 +21,8 @@ namespace STOCKCHARTXLib
     {
         fsTransparent = 0,
         fsOpaque = 1,
+        // Names the chart callers use for the same two styles.
+        CHART_FILL_NONE = fsTransparent, Solid = fsOpaque,
     }
 
     [System.Runtime.InteropServices.GuidAttribute("F24237D5-3AD4-436D-9251-94EF8CCE00D7")]
@@ -30,6 +32,7 @@ namespace STOCKCHARTXLib
         mpHourGlass = 1,
         mpIndicator = 2,
         mpDrawings = 3,
+        ptrDefault = mpNormal, poIndicate = mpIndicator,
     }
 
     [System.Runtime.InteropServices.GuidAttribute("F24289D5-3AD6-436D-9355-94EF8CCE00D6")]
@@ -71,6 +74,7 @@ namespace STOCKCHARTXLib
     {
         osLong = 0,
         osShort = 1,
+        osBuy = osLong, osSell = osShort,
     }
 
     [System.Runtime.InteropServices.GuidAttribute("1AC919F8-0FAB-4098-A289-878EF8B41F5F")]
@@ -136,6 +140,7 @@ namespace STOCKCHARTXLib
         psEquiVolumeShadow = 6,
         psCandleVolume = 7,
         psHeikinAshi = 8,
+        psSwingChart = 9,
     }
 
     [System.Runtime.InteropServices.GuidAttribute("F24289D5-3AD6-436D-7355-94EF8CCE00D6")]
@@ -149,6 +154,7 @@ namespace STOCKCHARTXLib
         /// </summary>
         stAlignLeft = 1,
         stAlignRight = 2,
+        Linear = stLinearScale, SemiLog = stSemiLogScale, Semilog = stSemiLogScale,
     }
 
     [System.Runtime.InteropServices.GuidAttribute("DF53AC81-8912-48CD-A9D0-7DE5280A884D")]
@@ -187,6 +193,23 @@ namespace STOCKCHARTXLib
         sotCleanSellSymbolObject = 26,
         sotCleanBuySymbolObject = 27,
         sotCleanExitSymbolObject = 28,
+        // Names the chart callers use; each has its own number so they can stand as switch labels together.
+        ChartTool_Undefined_None = -1, soHorizontalLineObject = sotHorizontalLine,
+        CHART_ANDREWS_PITCH = 100, CHART_ANGLES = 101, CHART_ARROW = 102, CHART_ARROW_MARK = 103, CHART_BARS_PATTERN = 104,
+        CHART_BET = 105, CHART_BUY = 106, CHART_CB = 107, CHART_COLORED_AREA = 108, CHART_CROSS_MARK = 109,
+        CHART_CYCLE_LINES = 110, CHART_DOWN_ARROW = 111, CHART_DOWN_FRACTAL = 112, CHART_ENVELOPE = 113,
+        CHART_FIBO_ARC = 114, CHART_FIBO_FAN = 115, CHART_FIBO_RETRACEMENT = 116, CHART_FIBO_TIME_ZONE = 117,
+        CHART_GANN_FAN = 118, CHART_GANN_SQUARE_FIN = 119, CHART_GANN_SQUARE_MID = 120, CHART_GRAPH_PAPER = 121,
+        CHART_HORIZONTAL_LINE = 122, CHART_KLINEPATTERN = 123, CHART_LINEARREGR = 124, CHART_LINEARREGRSLOPE = 125,
+        CHART_LINE_TOOL = 126, CHART_MESSAGE_MARK = 127, CHART_MOVING_AVERAGE = 128, CHART_MULTIPLE_LINE_MARK = 129,
+        CHART_NO_OBJECT = 130, CHART_PARALLEL_LINES = 131, CHART_PITCH_FORK = 132, CHART_RAY = 133,
+        CHART_RECTANGLE = 134, CHART_ROTATED_RECTANGLE = 135, CHART_SAR = 136, CHART_SCHIFF = 137, CHART_SCHIFF_MODIFIED = 138,
+        CHART_SELL = 139, CHART_SPINNING_TOP = 140, CHART_STAR = 141, CHART_SUHINN = 142, CHART_TEXT = 143,
+        CHART_TRANSPARENT_RECTANGLE = 144, CHART_TREND_LINE = 145, CHART_TRIANGLE = 146, CHART_UP_ARROW = 147,
+        CHART_UP_FRACTAL = 148, CHART_VERTICAL_LINE = 149, CHART_WAVE_ELLIOTT = 150, CHART_WAVE_ELLIOTT_EXT = 151,
+        Line = 200, Ray = 201, Rectangle = 202, Screen = 203, Fan = 204, Circle = 205, Triangle = 206,
+        Ellipse = 207, Arc = 208, Channel = 209, QuadLine = 210, GannLine = 211, GannFan = 212, HSupport = 213,
+        Curved = 214, FibRetracement = 215, Text = 216, Callout = 217,
     }
 
     [System.Runtime.InteropServices.GuidAttribute("F24289D5-3AD6-436D-9555-94EF8CCE00D6")]
@@ -201,5 +224,6 @@ namespace STOCKCHARTXLib
         stStockBarChart = 500,
         stStockBarChartHLC = 506,
         stCandleChart = 501,
+        stLine = stLineChart, stArea = 507, Spline = 508,
     }
 }

@@ -11,7 +11,7 @@ using STOCKCHARTXLib;
 
 namespace AxSTOCKCHARTXLib
 {
-    public class AxStockChartX : Control
+    public class AxStockChartX : Control, System.ComponentModel.ISupportInitialize
     {
         private class SeriesData
         {
@@ -44,6 +44,8 @@ namespace AxSTOCKCHARTXLib
         private readonly Dictionary<int, double> priceStyleParams = new Dictionary<int, double>();
         private readonly Dictionary<string, string> linkedSeries = new Dictionary<string, string>();
         private int frozen;
+        private bool tradingButtonVisible;
+        private double totalNetProfit, openPosition;
 
         public AxHost.State OcxState { get; set; }
         public int PanelCount { get; private set; }
@@ -106,9 +108,6 @@ namespace AxSTOCKCHARTXLib
         public Color SeparatorColor { get; set; }
         public Color UpTickColor { get; set; }
         public Color ValuePanelColor { get; set; }
-        public bool TradingButtonVisible { get; private set; }
-        public double TotalNetProfit { get; private set; }
-        public double OpenPosition { get; private set; }
 
         public event _DStockChartXEvents_DeleteSeriesEventHandler DeleteSeries;
         public event _DStockChartXEvents_ItemRightClickEventHandler ItemRightClick;
@@ -131,6 +130,9 @@ namespace AxSTOCKCHARTXLib
         public event EventHandler OnTradingButtonClicked;
         public event EventHandler Scroll;
         public event EventHandler Zoom;
+
+        public void BeginInit() => SuspendLayout();
+        public void EndInit() => ResumeLayout();
 
         // Panels and layout
         public void AddPanel() => PanelCount++;
@@ -179,8 +181,8 @@ namespace AxSTOCKCHARTXLib
         public double get_PriceStyleParam(int Index) => priceStyleParams.TryGetValue(Index, out double v) ? v : 0;
         public void set_PriceStyleParam(int Index, double p1) => priceStyleParams[Index] = p1;
         public double get_PriceStyleParameter(int Index) => get_PriceStyleParam(Index);
-        public void SetTradingButtonVisible(bool Visible) => TradingButtonVisible = Visible;
-        public void SetPLValues(double totalNetProfit, double openPosition) { TotalNetProfit = totalNetProfit; OpenPosition = openPosition; }
+        public void SetTradingButtonVisible(bool Visible) => tradingButtonVisible = Visible;
+        public void SetPLValues(double totalNetProfit, double openPosition) { this.totalNetProfit = totalNetProfit; this.openPosition = openPosition; }
         public void SaveChartBitmap(string FileName) => SaveChartImage(FileName);
         public bool SaveChartImage(string FileName)
         {
@@ -246,6 +248,8 @@ namespace AxSTOCKCHARTXLib
                 default: return SelectedObjectType.sotExitSymbolObject;
             }
         }
+        public void AddSymbolObject(int Panel, double Value, int Record, SymbolType Type, string Key, string Text, double extendedValue, int mainColor, int secondaryColor, int extendedColor)
+            => AddSymbolObjectExt(Panel, Value, Record, Type, Key, Text, extendedValue, mainColor, secondaryColor, extendedColor);
         public void AddSymbolObjectExt(int Panel, double Value, int Record, SymbolType Type, string Key, string Text, double extendedValue, int mainColor, int secondaryColor, int extendedColor)
         {
             AddSymbolObject(Panel, Value, Record, Type, Key, Text);

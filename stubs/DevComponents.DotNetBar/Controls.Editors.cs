@@ -25,6 +25,15 @@ namespace DevComponents.DotNetBar.Controls
         public Control DropDownControl { get; set; }
         public bool IsStandalone { get; set; }
         public ComboBoxEx() { DrawMode = DrawMode.Normal; }
+        /// <summary>Draws an item's text (owner-drawn lists get no other drawing), then lets handlers draw over it.</summary>
+        protected override void OnDrawItem(DrawItemEventArgs e)
+        {
+            e.DrawBackground();
+            if (e.Index >= 0 && e.Index < Items.Count)
+                TextRenderer.DrawText(e.Graphics, GetItemText(Items[e.Index]), e.Font ?? Font, e.Bounds, (e.State & DrawItemState.Selected) != 0 ? SystemColors.HighlightText : ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.Left);
+            e.DrawFocusRectangle();
+            base.OnDrawItem(e);
+        }
     }
 
     public partial class CheckBoxX
@@ -84,7 +93,7 @@ namespace DevComponents.DotNetBar.Controls
             base.OnPaint(e);
             if (string.IsNullOrEmpty(Text)) return;
             var tc = Style.EffectiveTextColor;
-            TextRenderer.DrawText(e.Graphics, Text, Font, new Point(4, 2), tc.IsEmpty ? ForeColor : tc);
+            TextRenderer.DrawText(e.Graphics, DevComponents.DotNetBar.ColorScheme.StripMarkup(Text), Font, new Point(4, 2), tc.IsEmpty ? ForeColor : tc);
         }
         protected override void OnLayout(LayoutEventArgs e) { if (Padding.Top < 18 && !string.IsNullOrEmpty(Text)) Padding = new System.Windows.Forms.Padding(Padding.Left, 18, Padding.Right, Padding.Bottom); base.OnLayout(e); }
     }

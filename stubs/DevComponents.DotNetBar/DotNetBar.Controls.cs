@@ -419,7 +419,7 @@ namespace DevComponents.DotNetBar
     public partial class SuperTabItem
     {
         SuperTabControlPanel attached;
-        public SuperTabControlPanel AttachedControl { get => attached; set { attached = value; if (value != null) { value.TabItem = this; if (Text != null) value.Text = Text; } } }
+        public SuperTabControlPanel AttachedControl { get => attached; set { attached = value; if (value != null) { value.TabItem = this; if (Text != null) value.Text = Text; } (ContainerControl as SuperTabControl)?.Sync(); } }
         public override string Text { get => base.Text; set { base.Text = value; if (attached != null) attached.Text = value; (ContainerControl as SuperTabControl)?.Sync(); } }
         public bool CloseButtonVisible { get; set; } = true;
         public eTabItemColor PredefinedColor { get; set; }
@@ -532,9 +532,11 @@ namespace DevComponents.DotNetBar
                 foreach (var t in tabs)
                 {
                     t.HostControl = this;
-                    if (t.AttachedControl == null) t.AttachedControl = new SuperTabControlPanel { Dock = DockStyle.Fill };
-                    if (!Controls.Contains(t.AttachedControl)) Controls.Add(t.AttachedControl);
-                    t.AttachedControl.Visible = t == selected;
+                    if (t.AttachedControl != null)
+                    {
+                        if (!Controls.Contains(t.AttachedControl)) Controls.Add(t.AttachedControl);
+                        t.AttachedControl.Visible = t == selected;
+                    }
                     if (!t.Visible) continue;
                     var b = new ToolStripButton(t.Text, t.Image) { Checked = t == selected, Enabled = t.Enabled, ToolTipText = t.Tooltip, Tag = t };
                     var tab = t; b.Click += (s, e) => Select(tab);

@@ -114,6 +114,8 @@ namespace DevComponents.DotNetBar
     /// <summary>The colours of the scheme parts for the current theme.</summary>
     public partial class ColorScheme
     {
+        /// <summary>The text of a caption without its markup tags (&lt;b&gt;, &lt;font ...&gt;).</summary>
+        public static string StripMarkup(string text) => text == null ? null : System.Text.RegularExpressions.Regex.Replace(text, "<[^>]*>", "");
         public static Color GetColor(int rgb) => Color.FromArgb(255, Color.FromArgb(rgb));
         public static Color GetColor(string hex) => GetColor(Convert.ToInt32(hex.TrimStart('#'), 16));
         public static Color Resolve(eColorSchemePart part)
@@ -177,10 +179,18 @@ namespace DevComponents.DotNetBar
         public static void UpdateAmbientColors(Control control)
         {
             if (control == null) return;
+            Color canvas = ColorScheme.Resolve(eColorSchemePart.PanelBackground), text = ColorScheme.Resolve(eColorSchemePart.PanelText);
             if (control is Form || control is PanelEx || control is PanelControl || control is UserControl || control is TabPage)
             {
-                control.BackColor = ColorScheme.Resolve(eColorSchemePart.PanelBackground);
-                control.ForeColor = ColorScheme.Resolve(eColorSchemePart.PanelText);
+                control.BackColor = canvas;
+                control.ForeColor = text;
+            }
+            else if (control is ButtonX || control is TextBoxBase || control is ComboBox || control is ListView || control is TreeView)
+            {
+                // Buttons and input boxes get a shade between the canvas and the base colour, so their text stays readable.
+                var shade = MetroColorGenerator.GenerateColors(MetroColorGeneratorParameters)[1];
+                control.BackColor = shade;
+                control.ForeColor = shade.GetBrightness() < 0.5f ? Color.WhiteSmoke : Color.Black;
             }
             foreach (Control c in control.Controls) UpdateAmbientColors(c);
             control.Invalidate();

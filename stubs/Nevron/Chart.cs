@@ -1,5 +1,6 @@
 // Stand-in for the Nevron chart model (Nevron.Chart, Nevron.Chart.Windows): charts, axes, scales and
-// series that hold their values and settings, so the callers' own chart logic runs; nothing is drawn.
+// series that hold their values and settings, so the callers' own chart logic runs; nothing is drawn,
+// so paint callbacks and custom series callbacks are held but never called.
 using Nevron;
 using Nevron.GraphicsCore;
 using Nevron.Chart;
@@ -202,13 +203,23 @@ namespace Nevron.Chart
     public class NRangeSelectionCollection : List<NRangeSelection> { }
     public class NSeriesBase : NChartElement { }
     public class NSeriesCollection : List<NSeriesBase> { }
-    public class NDataSeriesBase
+    public abstract class NDataSeriesBase
     {
-        public void Clear() { }
+        public abstract int Count { get; }
+        public abstract void Clear();
     }
-    public class NDataSeries<T> : List<T> { }
+    public class NDataSeries<T> : NDataSeriesBase, IEnumerable<T>
+    {
+        private readonly List<T> items = new List<T>();
+        public T this[int index] { get => items[index]; set => items[index] = value; }
+        public override int Count => items.Count;
+        public void Add(T value) { items.Add(value); }
+        public override void Clear() { items.Clear(); }
+        public IEnumerator<T> GetEnumerator() => items.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => items.GetEnumerator();
+    }
     public class NDataSeriesDouble : NDataSeries<double> { }
-    public class NListDataSeries : NDataSeriesBase { }
+    public class NListDataSeries : NDataSeries<object> { }
     public class NSurfaceSeriesBase : NSeriesBase
     {
         public NDataSeriesDouble Values { get; } = new NDataSeriesDouble();
@@ -254,8 +265,16 @@ namespace Nevron.Chart
         public INCustomSeriesCallback Callback { get; set; }
     }
     public interface INCustomSeriesCallback { }
-    public interface INPaintCallback { }
-    public class NPaintCallback : INPaintCallback { }
+    public interface INPaintCallback
+    {
+        void OnBeforePaint(NPanel panel, NPanelPaintEventArgs eventArgs);
+        void OnAfterPaint(NPanel panel, NPanelPaintEventArgs eventArgs);
+    }
+    public class NPaintCallback : INPaintCallback
+    {
+        public virtual void OnBeforePaint(NPanel panel, NPanelPaintEventArgs eventArgs) { }
+        public virtual void OnAfterPaint(NPanel panel, NPanelPaintEventArgs eventArgs) { }
+    }
     public class NPanelPaintEventArgs : EventArgs
     {
         public NGraphics Graphics { get; set; }
@@ -295,9 +314,9 @@ namespace Nevron.Chart
     }
     public class NPalette : NAttribute
     {
-        public List<KeyValuePair<double, Color>> Entries { get; } = new List<KeyValuePair<double, Color>>();
-        public void Add(double value, Color color) { Entries.Add(new KeyValuePair<double, Color>(value, color)); }
-        public void Clear() { Entries.Clear(); }
+        private readonly List<KeyValuePair<double, Color>> entries = new List<KeyValuePair<double, Color>>();
+        public void Add(double value, Color color) { entries.Add(new KeyValuePair<double, Color>(value, color)); }
+        public void Clear() { entries.Clear(); }
     }
     public class NModel3DToViewTransformation
     {

@@ -44,6 +44,7 @@ namespace Nevron.Chart.WinForm
         private readonly Control control;
         public NImageExporter(Control control) { this.control = control; }
         public void SaveToFile(string fileName, INImageFormat format) { SaveToImageFile(fileName); }
+        public void SaveToImageFile(string fileName, INImageFormat format) { SaveToImageFile(fileName); }
         public void SaveToImageFile(string fileName)
         {
             using (var bmp = new Bitmap(Math.Max(1, control.Width), Math.Max(1, control.Height))) { control.DrawToBitmap(bmp, new Rectangle(0, 0, bmp.Width, bmp.Height)); bmp.Save(fileName); }

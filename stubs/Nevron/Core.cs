@@ -32,14 +32,7 @@ namespace Nevron
         public bool LockLicense { get; set; }
         public void SetLicense(NLicense license) { License = license; }
     }
-    public class NDateTimeSpan
-    {
-        public NDateTimeSpan() { }
-        public NDateTimeSpan(long count, NDateTimeUnit unit) { Count = count; Unit = unit; }
-        public long Count { get; set; }
-        public NDateTimeUnit Unit { get; set; }
-    }
-    public enum NDateTimeUnit { Millisecond, Second, Minute, Hour, Day, Week, Month, Quarter, HalfYear, Year, Century }
+    public class NDateTimeSpan { }
 }
 
 namespace Nevron.GraphicsCore
@@ -180,13 +173,12 @@ namespace Nevron.GraphicsCore
     {
         public NFillStyle FillStyle { get; set; }
     }
-    public class NShadowStyle { }
     public class NProjection
     {
         public float Zoom { get; set; } = 100;
         public float PerspectiveAngle { get; set; }
-        public PredefinedProjection Predefined { get; private set; }
-        public void SetPredefinedProjection(PredefinedProjection projection) { Predefined = projection; }
+        private PredefinedProjection predefined;
+        public void SetPredefinedProjection(PredefinedProjection projection) { predefined = projection; }
     }
     public class NGraphics
     {
@@ -209,7 +201,7 @@ namespace Nevron.GraphicsCore
     public enum PredefinedProjection { Standard, Perspective, Orthogonal, OrthogonalTop, OrthogonalHorizontalLeft, PerspectiveTilted, Isometric }
     public enum BoundsMode { None, Fit, Stretch }
     public enum ShapeRenderingMode { None, AntiAlias, HighSpeed, HighQuality, Default }
-    public enum FontStyleEx { Regular, Bold, Italic, Underline, Strikeout }
+    public enum FontStyleEx { Regular = 0, Bold = 1, Italic = 2, Underline = 4, Strikeout = 8 }
     public enum CapStyle { None, NoCap }
 }
 

@@ -189,7 +189,7 @@ namespace Nevron.UI.WinForm.Controls
     public class NTreeNodeCollection : NCollectionBase, IEnumerable<NTreeNode>
     {
         public NTreeNode this[int index] => (NTreeNode)List[index];
-        public void Add(NTreeNode node) { List.Add(node); }
+        public int Add(NTreeNode node) => List.Add(node);
         public void Insert(int index, NTreeNode node) { List.Insert(index, node); }
         public void Remove(NTreeNode node) { List.Remove(node); }
         public bool Contains(NTreeNode node) => List.Contains(node);
@@ -227,6 +227,7 @@ namespace Nevron.UI.WinForm.Controls
     }
     public class NTreeListColumnCollection : NCollectionBase
     {
+        public NTreeListColumn this[int index] => (NTreeListColumn)List[index];
         public void AddRange(NTreeListColumn[] columns) { foreach (var column in columns) List.Add(column); }
     }
     public class NTreeListHeaderItem
@@ -255,7 +256,11 @@ namespace Nevron.UI.WinForm.Controls
     {
         public Image Image { get; set; }
     }
-    public class NTreeListNodeSubItemCollection : List<NTreeListNodeSubItem> { }
+    public class NTreeListNodeSubItemCollection : NCollectionBase
+    {
+        public NTreeListNodeSubItem this[int index] => (NTreeListNodeSubItem)List[index];
+        public int Add(NTreeListNodeSubItem subItem) => List.Add(subItem);
+    }
     public class NCommand
     {
         public NCommandProperties Properties { get; } = new NCommandProperties();
@@ -347,7 +352,7 @@ namespace Nevron.UI.WinForm.Controls
         public Color Window { get; set; }
     }
     public class NPaletteUIElementHost { }
-    public class NTaskDialog
+    public class NTaskDialog : NDisposableObject
     {
         public string Caption { get; set; }
         public NLabelElement Content { get; } = new NLabelElement();
@@ -355,12 +360,41 @@ namespace Nevron.UI.WinForm.Controls
         public TaskDialogButtons CommonButtons { get; set; }
         public TaskDialogButtons PredefinedButtons { get; set; }
         public int DefaultButtonId { get; set; }
-        public int Show(IWin32Window owner) => DefaultButtonId;
+        public int Show(IWin32Window owner)
+        {
+            // A plain modal form: the content text and one button per user button (or OK); it returns
+            // the id of the button pressed, or DefaultButtonId when the form is closed otherwise.
+            int result = DefaultButtonId;
+            using (var form = new Form { Text = Caption, Width = 420, Height = 200, StartPosition = FormStartPosition.CenterParent })
+            {
+                var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 40, FlowDirection = FlowDirection.RightToLeft };
+                foreach (var element in LargeUserButtons ?? new[] { new NPushButtonElement { Id = DefaultButtonId, Text = "OK" } })
+                {
+                    var button = new Button { Text = element.Text, AutoSize = true };
+                    int id = element.Id;
+                    button.Click += (s, e) => { result = id; form.Close(); };
+                    buttons.Controls.Add(button);
+                }
+                form.Controls.Add(new Label { Text = Content.Text, Dock = DockStyle.Fill });
+                form.Controls.Add(buttons);
+                form.ShowDialog(owner);
+            }
+            return result;
+        }
     }
     public class NColorDialog : Form
     {
         public Color Color { get; set; }
         public void ApplyPalette(NPalette palette) { }
+        public new DialogResult ShowDialog()
+        {
+            using (var dialog = new ColorDialog { Color = Color, FullOpen = true })
+            {
+                var result = dialog.ShowDialog(this.Owner);
+                if (result == DialogResult.OK) Color = dialog.Color;
+                return result;
+            }
+        }
     }
     public class NComboBox : ComboBox
     {

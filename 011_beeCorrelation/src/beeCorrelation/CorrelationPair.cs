@@ -95,7 +95,7 @@ namespace beeCorrelation
 
                 TaSdkField t1 = new TaSdkField(l1);
                 object     t2 = new TaSdkField(l2);
-                object t3 = TASDK.IcebergTALibCorrelation(t1, (TaSdkField)t2, periods);
+                object t3 = TechnicalAnalysis.IcebergTALibCorrelation(t1, (TaSdkField)t2, periods);
                 if (t3 == null)
                 {
                     Logger.Main.Error(Resources.data.CorrelationData.ctlCorrelation_CorrelationPair_Assembly2593392039 + CorrelationPairKey(n1, n2));

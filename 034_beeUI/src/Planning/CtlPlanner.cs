@@ -83,7 +83,7 @@ namespace beeUI.Planning
         private void m_OnSetData()
         {
             if (m_Settings == null) return;
-            m_Controls.cbEnable.Checked = m_Settings.Enabled;
+            m_Controls.cbEnable.Checked = m_Settings.AutoRun;
             ComboItem.SetComboItem(m_Controls.cbFrequency, (int)m_Settings.Frequency);
             // Called directly because the frequency editor must be rebuilt for the new Settings
             // object even when the selected index does not change.
@@ -96,7 +96,7 @@ namespace beeUI.Planning
         public void SetData()
         {
             if (m_Settings == null) return;
-            m_Settings.Enabled = m_Controls.cbEnable.Checked;
+            m_Settings.AutoRun = m_Controls.cbEnable.Checked;
             m_Settings.Frequency = (PlanningFrequency)ComboItem.GetComboValue(m_Controls.cbFrequency, 0);
             // With no detail editor shown, only Enabled and Frequency are written and the
             // frequency-specific settings stay as they were.

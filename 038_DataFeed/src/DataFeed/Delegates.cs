@@ -45,3 +45,16 @@ namespace DataFeed
         public delegate void OnOrderIDChangedDelegate(Guid oldId, Guid newId);
     }
 }
+
+namespace DataFeed
+{
+    public partial class DataManager
+    {
+        public delegate void OnDataManagerEventDelegate(string message);
+    }
+
+    public partial class ctlBaseOrderManager
+    {
+        public delegate void OnOpenDOMDelegate(object sender, SymbolSelection symbol);
+    }
+}

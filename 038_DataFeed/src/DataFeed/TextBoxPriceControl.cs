@@ -1,0 +1,84 @@
+using System;
+using System.Globalization;
+using System.Windows.Forms;
+using DataFeed;
+using DevComponents.DotNetBar.Controls;
+
+namespace DataFeedUI
+{
+    /// <summary>
+    /// A price entry box: it shows CurrentValue in DoubleToStringFormat and steps it one tick up or
+    /// down with the arrow keys through the tick functions of the symbol it is set up for.
+    /// </summary>
+    public partial class TextBoxPriceControl : TextBoxX
+    {
+        public enum PopupSide { None, Left, Right }
+
+        private double currentValue;
+
+        public bool AcceptNegatives { get; set; }
+
+        public string DoubleToStringFormat { get; set; } = "0.#########";
+
+        public Func<double, double> GetNextTickFunction { get; set; }
+
+        public Func<double, double> GetPrevTickFunction { get; set; }
+
+        public PopupSide OpenPopupSide { get; set; } = PopupSide.None;
+
+        public int SidePopupMinimumHeight { get; set; }
+
+        public SymbolSelection Symbol { get; private set; }
+
+        public MultiLegSymbol MLSymbol { get; private set; }
+
+        public double CurrentValue
+        {
+            get
+            {
+                double v;
+                if (double.TryParse(Text, NumberStyles.Float, CultureInfo.CurrentCulture, out v) && (AcceptNegatives || v >= 0))
+                    currentValue = v;
+                return currentValue;
+            }
+            set
+            {
+                currentValue = value;
+                Text = value.ToString(DoubleToStringFormat, CultureInfo.CurrentCulture);
+            }
+        }
+
+        /// <summary>
+        /// Binds the box to a symbol; a value other than NaN is shown as the current value.
+        /// </summary>
+        public void SetupSymbol(SymbolSelection symbol, double value)
+        {
+            Symbol = symbol;
+            MLSymbol = null;
+            if (!double.IsNaN(value))
+                CurrentValue = value;
+        }
+
+        public void SetupSymbol(MultiLegSymbol symbol, double value)
+        {
+            MLSymbol = symbol;
+            Symbol = null;
+            if (!double.IsNaN(value))
+                CurrentValue = value;
+        }
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            Func<double, double> step = e.KeyCode == Keys.Up ? GetNextTickFunction : e.KeyCode == Keys.Down ? GetPrevTickFunction : null;
+            if (step != null)
+            {
+                double v = step(CurrentValue);
+                if (AcceptNegatives || v >= 0)
+                    CurrentValue = v;
+                e.Handled = true;
+                return;
+            }
+            base.OnKeyDown(e);
+        }
+    }
+}
