@@ -7,6 +7,7 @@ using Xunit;
 namespace Tests.StepB
 {
     /// <summary>Jobs of 034_beeUI: the message dialogs, the dock container items and the price cells of the grids.</summary>
+    [Collection("StepB windows")]
     public class BeeUITests
     {
         [Fact]

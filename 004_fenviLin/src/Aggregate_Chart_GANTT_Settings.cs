@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 
 using DevComponents.DotNetBar;
-using beeHistoricalData;
 using System.IO;
 using System.IO.Compression;
 using System.Runtime.Serialization;
@@ -291,9 +290,8 @@ namespace fenviLin
                         writer.Write(SignalSerie_color.ToArgb());
                         writer.Write(WinnerSerie_color.ToArgb());
                         writer.Write(LoserSerie_color.ToArgb());
+                        calneVo.LoadSave.Write(_BinaryWriter, ms);
                     }
-
-                    calneVo.LoadSave.Write(_BinaryWriter, ms);
                 }
             }
         }
@@ -308,7 +306,7 @@ namespace fenviLin
                 {
                     // The whole remaining input is copied into memory and rewound, so the fields
                     // below are read from this buffer and not from the caller's reader.
-                    ms.CopyFrom(_BinaryReader);
+                    calneVo.LoadSave.Read(_BinaryReader, ms);
                     ms.Seek(0, SeekOrigin.Begin);
 
                     using (BinaryReader reader = new BinaryReader(ms))

@@ -1,11 +1,10 @@
 using Microsoft.VisualBasic;
 using System;
 using fenviLin.Func;
-using zalneBex.throughException.logHub;
 
 namespace fenviLin
 {
-    public abstract class AnalisysFunctionBase
+    public abstract partial class AnalisysFunctionBase
     {
         /// <summary>
         /// Weak so this function never keeps its owning backtester alive.

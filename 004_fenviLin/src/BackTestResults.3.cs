@@ -88,7 +88,7 @@ namespace fenviLin
             {
                 if ((_SerieDati != null) && (_SerieDati.SerieDati != null) && (_SerieDati.SerieDati.Count > 0))
                 {
-                    DataInizialeTS = _SerieDati.SerieDati.Values.Min(dima => dima.TimeStamp);
+                    DataInizialeTS = _SerieDati.SerieDati.Values.Min(dima => dima.Date);
                 }
             }
 
@@ -96,7 +96,7 @@ namespace fenviLin
             {
                 if ((_SerieDati != null) && (_SerieDati.SerieDati != null) && (_SerieDati.SerieDati.Count > 0))
                 {
-                    DataFinaleTS = _SerieDati.SerieDati.Values.Max(dima => dima.TimeStamp);
+                    DataFinaleTS = _SerieDati.SerieDati.Values.Max(dima => dima.Date);
                 }
             }
 
@@ -244,6 +244,7 @@ namespace fenviLin
         {
             // Kept so the lazy period analyses can reach the back tester later.
             this._MyBackTester = MyBackTester;
+            this._Trades = new List<Trade>();
 
             // The switch sets the last index to cover. With ByExecutedOrders and no orders it is
             // clamped to 0, so one slot is still allocated. Any other method leaves -1, so the

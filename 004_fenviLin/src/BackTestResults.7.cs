@@ -1,4 +1,3 @@
-using Historical_data_Infrastructure;
 using System.IO;
 using Itenso.TimePeriod;
 using fenviLin;
@@ -34,8 +33,6 @@ namespace fenviLin
             // block.
             using( MemoryStream mem = new MemoryStream() )
             {
-                // This writer is disposed before the buffer is handed on at the end, so all of its
-                // output is already in mem when LoadSave.Write reads it.
                 using( BinaryWriter w2 = new BinaryWriter(mem))
                 {
 
@@ -403,7 +400,7 @@ namespace fenviLin
                             _TS_ID = string.Empty;
                         }
                         
-                        w2.WriteString(_TS_ID);
+                        w2.Write(_TS_ID);
                         // The timeframe is stored as a 4-byte int, which means a timeframe value
                         // outside the int range would not survive the save.
                         w2.Write((int)_TimeFrame_min);
@@ -432,7 +429,7 @@ namespace fenviLin
                                 _NomeSottostante = string.Empty;
                             }
 
-                            w2.WriteString(_NomeSottostante);
+                            w2.Write(_NomeSottostante);
                         }
             #endregion
             #region DataInizialeTS
@@ -465,12 +462,10 @@ namespace fenviLin
                         }
             #endregion
             #endregion
+                    // The completed buffer is handed to LoadSave.Write before w2 is disposed,
+                    // since disposing w2 closes mem.
+                    LoadSave.Write(bw, mem);
                 }
-
-                // The completed buffer is handed to LoadSave.Write only after w2 has been
-                // disposed, which makes this the single point where the block reaches the caller's
-                // stream.
-                LoadSave.Write(bw, mem);
             }
         }
 

@@ -22,7 +22,7 @@ namespace fenviLin
 			{
 				// The two character arguments are passed through unchanged and must match whatever
 				// the writing side used for the same payload.
-				Tools.CopyToStream(br, ms2, 'Z', 'G');
+				calneVo.LoadSave.Read(br, ms2);
 				// The copy leaves the buffer positioned at its end. Without rewinding to offset 0,
 				// the first ReadInt32 would hit end of stream and throw.
 				ms2.Seek(0L, System.IO.SeekOrigin.Begin);

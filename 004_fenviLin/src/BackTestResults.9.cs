@@ -13,14 +13,14 @@ namespace fenviLin
         {
             // The timeframe is cast to int, so any fractional minutes are dropped before the
             // addition.
-            return Microsoft.VisualBasic.DateAndTime.DateAdd(Microsoft.VisualBasic.DateInterval.Minute, (int)_TimeFrame_min, t.DateTimeContract);
+            return Microsoft.VisualBasic.DateAndTime.DateAdd(Microsoft.VisualBasic.DateInterval.Minute, (int)_TimeFrame_min, t.Date);
         }
 
         private List<TradingObjects.DailyAnalysisMarketToMarket> GetDailyAnalysis()
         {
             // DataInizialeTS and DataFinaleTS are dereferenced with .Value, so both must be set
             // before calling or this throws.
-            return CalcoloListe.CalcolaLista_DailyAnalysis(DataInizialeTS.Value, DataFinaleTS.Value, _Trades, _MyBackTester.CapitaleIniziale);
+            return CalcoloListe.CalcolaLista_DailyAnalysis(DataInizialeTS.Value, DataFinaleTS.Value, _Trades, Convert.ToDouble(_MyBackTester.CapitaleIniziale));
         }
 
         private List<TradingObjects.DailyRollingPeriodAnalysisMarketToMarket> GetDailyRollingAnalysis()
@@ -30,7 +30,7 @@ namespace fenviLin
 
         private List<TradingObjects.WeeklyAnalysisMarketToMarket> GetWeeklyAnalysis()
         {
-            return CalcoloListe.CalcolaLista_WeeklyAnalysis(DataInizialeTS.Value, DataFinaleTS.Value, _Trades, _MyBackTester.CapitaleIniziale);
+            return CalcoloListe.CalcolaLista_WeeklyAnalysis(DataInizialeTS.Value, DataFinaleTS.Value, _Trades, Convert.ToDouble(_MyBackTester.CapitaleIniziale));
         }
 
         private List<TradingObjects.WeeklyRollingPeriodAnalysisMarketToMarket> GetWeeklyRollingAnalysis()
@@ -42,17 +42,17 @@ namespace fenviLin
         {
             // Unlike the other breakdowns, this one takes no date range and works from the trades
             // and starting capital only.
-            return CalcoloListe.CalcolaLista_Monthly_Average_Analysis(_Trades, _MyBackTester.CapitaleIniziale);
+            return CalcoloListe.CalcolaLista_Monthly_Average_Analysis(_Trades, Convert.ToDouble(_MyBackTester.CapitaleIniziale));
         }
 
         private List<TradingObjects.Monthly_PeriodAnalysis_MarketToMarket> GetMonthlyPeriodAnalysis()
         {
-            return CalcoloListe.CalcolaLista_Monthly_Period_Analysis(DataInizialeTS.Value, DataFinaleTS.Value, _Trades, _MyBackTester.CapitaleIniziale);
+            return CalcoloListe.CalcolaLista_Monthly_Period_Analysis(DataInizialeTS.Value, DataFinaleTS.Value, _Trades, Convert.ToDouble(_MyBackTester.CapitaleIniziale));
         }
 
         private List<TradingObjects.AnnualAnalysisMarketToMarket> GetAnnualAnalysis()
         {
-            return CalcoloListe.CalcolaLista_Annual_Analysis(DataInizialeTS.Value, DataFinaleTS.Value, _Trades, _MyBackTester.CapitaleIniziale);
+            return CalcoloListe.CalcolaLista_Annual_Analysis(DataInizialeTS.Value, DataFinaleTS.Value, _Trades, Convert.ToDouble(_MyBackTester.CapitaleIniziale));
         }
     }
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using TimeFrame = fenviLin.TradingObjects.TimeFrame;
 using Order = fenviLin.TradingObjects.Order;
 using Trade = fenviLin.TradingObjects.Trade;
 using DevComponents.Schedule.Model;

@@ -173,7 +173,7 @@ namespace fenviLin
                 with_1._001_1_TotalNetProfit[0] = 0;
                 // The equity line starts at the initial capital, not at zero. Later steps derive
                 // it as capital plus total net profit.
-                with_1._001_2_EquityLine[0] = CapitaleIniziale;
+                with_1._001_2_EquityLine[0] = _CapitaleIniziale;
                 with_1._001_3_SMA_EquityLine[0] = 0;
                 with_1._001_4_EMA_EquityLine[0] = 0;
 
@@ -186,8 +186,8 @@ namespace fenviLin
                 with_1._005_4_ClosedPartialTradeVector[0] = false;
                 // The high and low are taken only from bars whose NumeroBarra equals the processed
                 // order's BarIndex. Max and Min throw if no bar carries that number.
-                with_1._005_5_H_Max[0] = SerieFE.SerieDati.Values.Where((_Bar) => OrderINLOOP.BarIndex == _Bar.NumeroBarra).Max(_Bar => _Bar.High);
-                with_1._005_6_L_Min[0] = SerieFE.SerieDati.Values.Where((_Bar) => OrderINLOOP.BarIndex == _Bar.NumeroBarra).Min(_Bar => _Bar.Low);
+                with_1._005_5_H_Max[0] = SerieFE.SerieDati.Values.Where((_Bar, NumeroBarra) => OrderINLOOP.BarIndex == NumeroBarra).Max(_Bar => _Bar.High);
+                with_1._005_6_L_Min[0] = SerieFE.SerieDati.Values.Where((_Bar, NumeroBarra) => OrderINLOOP.BarIndex == NumeroBarra).Min(_Bar => _Bar.Low);
                 with_1._005_8_TimeInPartialTrade[0] = 0;
                 with_1._005_9_TradeDuration[0] = 0;
                 with_1._005_10_TotalDaysInStrategy[0] = 0;
@@ -454,10 +454,10 @@ namespace fenviLin
                 with_1._611_7_precedentContatorePeack_DW[0] = 0;
                 with_1._611_8_Precedent_AverageTimeBetweenUpPeaksDAYS[0] = new TimeSpan();
                 with_1._611_9_Precedent_AverageTimeBetweenDWPeaksDAYS[0] = new TimeSpan();
-                with_1._612_1_MaximumEquityRunUpDAYLI[0] = Func.FUNCTs.fn_612_1_MaximumEquityRunUpDAYLI(with_1._611_003_EquityAbsoluteMAX[0], CapitaleIniziale);
+                with_1._612_1_MaximumEquityRunUpDAYLI[0] = Func.FUNCTs.fn_612_1_MaximumEquityRunUpDAYLI(with_1._611_003_EquityAbsoluteMAX[0], _CapitaleIniziale);
                 with_1._613_1_MaximumEquityRunUpDAYLI_DATE[0] = DateTime.MinValue;
                 with_1._614_1_MaximumEquityRunUpDAYLI_PERCENTUAL[0] = 0;
-                with_1._615_1_MaximumEquityDrawdownDAYLI[0] = FUNCTs.fn_615_1_MaximumEquityDrawdownDAYLI(with_1._611_004_EquityAbsoluteMIN[0], CapitaleIniziale);
+                with_1._615_1_MaximumEquityDrawdownDAYLI[0] = FUNCTs.fn_615_1_MaximumEquityDrawdownDAYLI(with_1._611_004_EquityAbsoluteMIN[0], _CapitaleIniziale);
                 with_1._616_1_MaximumEquityDrawdownDAYLI_DATE[0] = DateTime.MinValue;
                 with_1._617_1_MaximumEquityDrawdownDAYLI_PERCENTUAL[0] = 0;
             }
@@ -505,7 +505,7 @@ namespace fenviLin
                         // Net profit combines gross profit, gross loss and cumulative commission.
                         // The equity line below is built from it and the initial capital.
                         TempoBackTestResults._001_1_TotalNetProfit[i] = Func.FUNCTs.fn_001_1_TotalNetProfit(TempoBackTestResults._004_1_GrossLoss[i], TempoBackTestResults._003_1_GrossProfit[i], TempoBackTestResults._031_1_CommissionPaid[i]);
-                        TempoBackTestResults._001_2_EquityLine[i] = FUNCTs.fn_001_2_EquityLine(TempoBackTestResults._001_1_TotalNetProfit[i], CapitaleIniziale);
+                        TempoBackTestResults._001_2_EquityLine[i] = FUNCTs.fn_001_2_EquityLine(TempoBackTestResults._001_1_TotalNetProfit[i], _CapitaleIniziale);
                         // The moving averages receive the whole equity list and the index. They
                         // must run after equity[i] is written.
                         TempoBackTestResults._001_3_SMA_EquityLine[i] = Func.FUNCTs.fn_001_3_SMA_EquityLine(TempoBackTestResults._001_2_EquityLine, i);
@@ -578,7 +578,7 @@ namespace fenviLin
                         TempoBackTestResults._026_1_2_ST_DrowDown[i] = Func.FUNCTs.fn_026_1_2_ST_DrowDown(TempoBackTestResults._005_4_ClosedPartialTradeVector[i], TempoBackTestResults._000_1_QuantitaTOTInPortafoglio[i - 1], TempoBackTestResults._026_1_2_ST_DrowDown[i - 1], TempoBackTestResults._026_1_DrowDown[i]);
                         // The account size required is converted to double from what the function
                         // returns. It depends on this step's drawdown, so it must stay after it.
-                        TempoBackTestResults._021_3_AccountSizeRequired[i] = Convert.ToDouble(Func.FUNCTs.fn_021_3_AccountSizeRequired(CapitaleIniziale, TempoBackTestResults._001_1_TotalNetProfit[i], TempoBackTestResults._026_1_DrowDown[i], TempoBackTestResults._021_3_AccountSizeRequired[i - 1]));
+                        TempoBackTestResults._021_3_AccountSizeRequired[i] = Convert.ToDouble(Func.FUNCTs.fn_021_3_AccountSizeRequired(_CapitaleIniziale, TempoBackTestResults._001_1_TotalNetProfit[i], TempoBackTestResults._026_1_DrowDown[i], TempoBackTestResults._021_3_AccountSizeRequired[i - 1]));
                         TempoBackTestResults._026_2_SommaDrowDown[i] = Func.FUNCTs.fn_026_2_SommaDrowDown(TempoBackTestResults._026_2_SommaDrowDown[i - 1], TempoBackTestResults._026_1_DrowDown[i], TempoBackTestResults._000_1_QuantitaTOTInPortafoglio[i]);
                         TempoBackTestResults._027_1_EntryEfficiency[i] = Func.FUNCTs.fn_027_1_EntryEfficiency(TempoBackTestResults._000_8_ClosedTradeVector[i], TempoBackTestResults._000_4_QtaChiusura[i], TempoBackTestResults._005_5_H_Max[i], TempoBackTestResults._005_6_L_Min[i], TempoBackTestResults._000_2_PrezzoMedioDiCarico[i]);
                         TempoBackTestResults._028_1_ExitEfficiency[i] = Func.FUNCTs.fn_028_1_ExitEfficiency(TempoBackTestResults._000_8_ClosedTradeVector[i], TempoBackTestResults._000_6_QuantitaProgressivaChiusura[i], TempoBackTestResults._005_5_H_Max[i], TempoBackTestResults._005_6_L_Min[i], TempoBackTestResults._000_7_PrezzoMedioDiChiusura[i]);
@@ -586,7 +586,7 @@ namespace fenviLin
                         // Interest accrues on the initial capital at TassoDiInteressePercentuale,
                         // from the series start to the order date, using the running days in the
                         // strategy.
-                        TempoBackTestResults._030_1_InterestEarned[i] = Func.FUNCTs.fn_030_1_InterestEarned(TassoDiInteressePercentuale, CapitaleIniziale, From, OrderINLOOP.Data_Esecuzione_Segnale, TempoBackTestResults._005_10_TotalDaysInStrategy[i]);
+                        TempoBackTestResults._030_1_InterestEarned[i] = Func.FUNCTs.fn_030_1_InterestEarned(TassoDiInteressePercentuale, _CapitaleIniziale, From, OrderINLOOP.Data_Esecuzione_Segnale, TempoBackTestResults._005_10_TotalDaysInStrategy[i]);
                         TempoBackTestResults._033_1_ReturnOnInitialCapital[i] = Func.FUNCTs.fn_033_1_ReturnOnInitialCapital(TempoBackTestResults._001_1_TotalNetProfit[i], _CapitaleIniziale);
                         TempoBackTestResults._034_1_SharpyRatio[i] = Func.FUNCTs.fn_034_1_SharpyRatio();
                         TempoBackTestResults._035_1_AnnualRateOfReturn[i] = Func.FUNCTs.fn_035_1_AnnualRateOfReturn(From, OrderINLOOP.Data_Esecuzione_Segnale, TempoBackTestResults._033_1_ReturnOnInitialCapital[i]);
@@ -731,7 +731,7 @@ namespace fenviLin
                         TempoBackTestResults._200_034_LT_MaxNumContractHeld[i] = Func.FUNCTs.fn_200_034_LT_MaxNumContractHeld(TempoBackTestResults._200_034_LT_MaxNumContractHeld[i - 1], TempoBackTestResults._200_0331_LT_MaxQtaTOTInLastTrade[i]);
                         TempoBackTestResults._200_03404_LT_ValoreInvestimento[i] = Func.FUNCTs.fn_200_03404_LT_ValoreInvestimento(TempoBackTestResults._000_1_QuantitaTOTInPortafoglio[i], TempoBackTestResults._000_2_PrezzoMedioDiCarico[i], OrderINLOOP.PValue);
                         TempoBackTestResults._200_03405_LT_maxValoreInvestimento[i] = Func.FUNCTs.fn_200_03405_LT_maxValoreInvestimento(TempoBackTestResults._200_03405_LT_maxValoreInvestimento[i - 1], TempoBackTestResults._200_03404_LT_ValoreInvestimento[i]);
-                        TempoBackTestResults._200_035_LT_AccountSizeRequired[i] = Func.FUNCTs.fn_200_035_LT_AccountSizeRequired(CapitaleIniziale, TempoBackTestResults._200_001_LT_TotalNetProfit[i], TempoBackTestResults._026_1_1_LT_DrowDown[i], TempoBackTestResults._000_1_QuantitaTOTInPortafoglio[i - 1], TempoBackTestResults._200_035_LT_AccountSizeRequired[i - 1]);
+                        TempoBackTestResults._200_035_LT_AccountSizeRequired[i] = Func.FUNCTs.fn_200_035_LT_AccountSizeRequired(_CapitaleIniziale, TempoBackTestResults._200_001_LT_TotalNetProfit[i], TempoBackTestResults._026_1_1_LT_DrowDown[i], TempoBackTestResults._000_1_QuantitaTOTInPortafoglio[i - 1], TempoBackTestResults._200_035_LT_AccountSizeRequired[i - 1]);
                         TempoBackTestResults._200_036_LT_ReturnOnAccount[i] = Func.FUNCTs.fn_200_036_LT_ReturnOnAccount(TempoBackTestResults._200_032_LT_MaxIntradayDrowdown[i], TempoBackTestResults._200_001_LT_TotalNetProfit[i]);
                         TempoBackTestResults._201_0001_ST_GrossLoss[i] = Func.FUNCTs.fn_201_0001_ST_GrossLoss(TempoBackTestResults._000_1_QuantitaTOTInPortafoglio[i - 1], TempoBackTestResults._201_0001_ST_GrossLoss[i - 1], TempoBackTestResults._000_3_CurrentPL[i]);
                         TempoBackTestResults._201_0002_ST_GrossProfit[i] = Func.FUNCTs.fn_201_0002_ST_GrossProfit(TempoBackTestResults._000_1_QuantitaTOTInPortafoglio[i - 1], TempoBackTestResults._201_0002_ST_GrossProfit[i - 1], TempoBackTestResults._000_3_CurrentPL[i]);
@@ -763,7 +763,7 @@ namespace fenviLin
                         TempoBackTestResults._201_034_ST_MaxNumContractHeld[i] = Func.FUNCTs.fn_201_034_ST_MaxNumContractHeld(TempoBackTestResults._201_034_ST_MaxNumContractHeld[i - 1], TempoBackTestResults._201_0331_ST_MaxQtaTOTInLastTrade[i]);
                         TempoBackTestResults._201_03404_ST_ValoreInvestimento[i] = Func.FUNCTs.fn_201_03404_ST_ValoreInvestimento(TempoBackTestResults._000_1_QuantitaTOTInPortafoglio[i], TempoBackTestResults._000_2_PrezzoMedioDiCarico[i], OrderINLOOP.PValue);
                         TempoBackTestResults._201_03405_ST_maxValoreInvestimento[i] = Func.FUNCTs.fn_201_03405_ST_maxValoreInvestimento(TempoBackTestResults._201_03405_ST_maxValoreInvestimento[i - 1], TempoBackTestResults._201_03404_ST_ValoreInvestimento[i]);
-                        TempoBackTestResults._201_035_ST_AccountSizeRequired[i] = Func.FUNCTs.fn_201_035_ST_AccountSizeRequired(CapitaleIniziale, TempoBackTestResults._201_001_ST_TotalNetProfit[i], TempoBackTestResults._026_1_2_ST_DrowDown[i], TempoBackTestResults._000_1_QuantitaTOTInPortafoglio[i - 1], TempoBackTestResults._201_035_ST_AccountSizeRequired[i - 1]);
+                        TempoBackTestResults._201_035_ST_AccountSizeRequired[i] = Func.FUNCTs.fn_201_035_ST_AccountSizeRequired(_CapitaleIniziale, TempoBackTestResults._201_001_ST_TotalNetProfit[i], TempoBackTestResults._026_1_2_ST_DrowDown[i], TempoBackTestResults._000_1_QuantitaTOTInPortafoglio[i - 1], TempoBackTestResults._201_035_ST_AccountSizeRequired[i - 1]);
                         TempoBackTestResults._201_036_ST_ReturnOnAccount[i] = Func.FUNCTs.fn_201_036_ST_ReturnOnAccount(TempoBackTestResults._201_032_ST_MaxIntradayDrowdown[i], TempoBackTestResults._201_001_ST_TotalNetProfit[i]);
 
 
@@ -842,14 +842,14 @@ namespace fenviLin
                         TempoBackTestResults._611_8_Precedent_AverageTimeBetweenUpPeaksDAYS[i] = Func.FUNCTs.fn_611_8_Precedent_AverageTimeBetweenUpPeaksDAYS(From, TempoBackTestResults._611_007_PrecedentLastPeak_UP_Date[i], TempoBackTestResults._611_6_precedentContatorePeack_UP[i]);
                         TempoBackTestResults._611_9_Precedent_AverageTimeBetweenDWPeaksDAYS[i] = Func.FUNCTs.fn_611_9_Precedent_AverageTimeBetweenDWPeaksDAYS(From, TempoBackTestResults._611_008_PrecedentLastPeak_DW_Date[i], TempoBackTestResults._611_7_precedentContatorePeack_DW[i]);
 
-                        TempoBackTestResults._612_1_MaximumEquityRunUpDAYLI[i] = Func.FUNCTs.fn_612_1_MaximumEquityRunUpDAYLI(TempoBackTestResults._611_003_EquityAbsoluteMAX[i], CapitaleIniziale);
+                        TempoBackTestResults._612_1_MaximumEquityRunUpDAYLI[i] = Func.FUNCTs.fn_612_1_MaximumEquityRunUpDAYLI(TempoBackTestResults._611_003_EquityAbsoluteMAX[i], _CapitaleIniziale);
                         // The date of the maximum run-up and drawdown moves to this order's date
                         // only when equity crosses the absolute max or min of the previous step.
                         TempoBackTestResults._613_1_MaximumEquityRunUpDAYLI_DATE[i] = Func.FUNCTs.fn_613_1_MaximumEquityRunUpDAYLI_DATE(TempoBackTestResults._613_1_MaximumEquityRunUpDAYLI_DATE[i - 1], OrderINLOOP.Data_Esecuzione_Segnale, TempoBackTestResults._001_2_EquityLine[i], TempoBackTestResults._611_003_EquityAbsoluteMAX[i - 1]);
-                        TempoBackTestResults._614_1_MaximumEquityRunUpDAYLI_PERCENTUAL[i] = Func.FUNCTs.fn_614_1_MaximumEquityRunUpDAYLI_PERCENTUAL(TempoBackTestResults._612_1_MaximumEquityRunUpDAYLI[i], CapitaleIniziale);
-                        TempoBackTestResults._615_1_MaximumEquityDrawdownDAYLI[i] = Func.FUNCTs.fn_615_1_MaximumEquityDrawdownDAYLI(TempoBackTestResults._611_004_EquityAbsoluteMIN[i], CapitaleIniziale);
+                        TempoBackTestResults._614_1_MaximumEquityRunUpDAYLI_PERCENTUAL[i] = Func.FUNCTs.fn_614_1_MaximumEquityRunUpDAYLI_PERCENTUAL(TempoBackTestResults._612_1_MaximumEquityRunUpDAYLI[i], _CapitaleIniziale);
+                        TempoBackTestResults._615_1_MaximumEquityDrawdownDAYLI[i] = Func.FUNCTs.fn_615_1_MaximumEquityDrawdownDAYLI(TempoBackTestResults._611_004_EquityAbsoluteMIN[i], _CapitaleIniziale);
                         TempoBackTestResults._616_1_MaximumEquityDrawdownDAYLI_DATE[i] = Func.FUNCTs.fn_616_1_MaximumEquityDrawdownDAYLI_DATE(TempoBackTestResults._616_1_MaximumEquityDrawdownDAYLI_DATE[i - 1], OrderINLOOP.Data_Esecuzione_Segnale, TempoBackTestResults._001_2_EquityLine[i], TempoBackTestResults._611_004_EquityAbsoluteMIN[i - 1]);
-                        TempoBackTestResults._617_1_MaximumEquityDrawdownDAYLI_PERCENTUAL[i] = Func.FUNCTs.fn_617_1_MaximumEquityDrawdownDAYLI_PERCENTUAL(TempoBackTestResults._615_1_MaximumEquityDrawdownDAYLI[i], CapitaleIniziale);
+                        TempoBackTestResults._617_1_MaximumEquityDrawdownDAYLI_PERCENTUAL[i] = Func.FUNCTs.fn_617_1_MaximumEquityDrawdownDAYLI_PERCENTUAL(TempoBackTestResults._615_1_MaximumEquityDrawdownDAYLI[i], _CapitaleIniziale);
 
                         // Distribution statistics (standard deviation, largest, consecutive sums,
                         // elapsed years to days) are recomputed only on a closing step. On other

@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using fenviLin.TradingObjects;
-using beeFunctions;
 using calneVo;
-using fenviLin.Signals;
 using zalneBex;
 using fenviLin;
-using beeHistoricalData;
 using System.Runtime.Remoting.Contexts;
 using fenviLin.Func;
 
@@ -14,7 +11,6 @@ namespace fenviLin
 {
     public partial class BackTester
     {
-        protected List<Order> _DividedOrders;
 
 
         /// <summary>

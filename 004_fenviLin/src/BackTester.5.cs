@@ -48,7 +48,7 @@ namespace fenviLin
             // copied onto each sub-order in the loop.
             var colOrdiniFiltrati_Splitted = SplittaOrdini(colOrdiniFiltrati);
 
-            var Serie_2_Ana = ListaSerie.First(x => x.Equals(Sottostante));
+            var Serie_2_Ana = ListaSerie.First(x => x.Sottostante.Equals(Sottostante));
             if (Serie_2_Ana is null) throw new ArgumentException(My.Resources.Resources.BackTesterrr04SerieDatiNothingg);
             if (Serie_2_Ana.SerieDati.Keys.Count == 0) throw new ArgumentException(My.Resources.Resources.BackTesterrr04SerieDatiNothingg);
 
@@ -250,7 +250,7 @@ namespace fenviLin
             _cBackTestResults._082_1_CoefficientOfVariation[0] = 0;
 
             // Trade numbers are 1-based and follow the count already in the list.
-            Trade _Trade = new Trade(_cBackTestResults._Trades.Count + 1, TradingSystem_ID: curDataOrder.TradingSystem_ID, Sottostante: curDataOrder.Sottostante, TimeFrame: (double)(int)curDataOrder.TimeFrame);
+            Trade _Trade = new Trade(_cBackTestResults._Trades.Count + 1, curDataOrder.TradingSystem_ID, curDataOrder.Sottostante, (double)(int)curDataOrder.TimeFrame);
             _cBackTestResults._Trades.Add(_Trade);
 
             SubOrder oELEMENTO = new SubOrder() { 
@@ -808,7 +808,7 @@ namespace fenviLin
                 // it; the sub-order below then attaches to it.
                 if (NuovoTrade)
                 {
-                    _Trade = new Trade(_cBackTestResults._Trades.Count + 1, TradingSystem_ID: currentOrder.TradingSystem_ID, Sottostante: currentOrder.Sottostante, TimeFrame: (double)(int)currentOrder.TimeFrame);
+                    _Trade = new Trade(_cBackTestResults._Trades.Count + 1, currentOrder.TradingSystem_ID, currentOrder.Sottostante, (double)(int)currentOrder.TimeFrame);
                     _cBackTestResults._Trades.Add(_Trade);
                 }
 

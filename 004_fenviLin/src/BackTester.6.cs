@@ -5,13 +5,11 @@ using System.Collections.Generic;
 using System.IO;
 
 using calneVo;
-using beeBaseItems.My;
 using Microsoft.VisualBasic.CompilerServices;
 using Microsoft.VisualBasic.Devices;
 using Microsoft.VisualBasic;
 using System.Runtime.CompilerServices;
 using DataFeed;
-using beeBaseItems.Interfaces;
 using beeScripts;
 
 namespace fenviLin
@@ -19,18 +17,6 @@ namespace fenviLin
     public partial class BackTester
     {
 
-        private string _BackTestName;
-
-        private System.Collections.Generic.List<Serie> _DataSeries;
-        protected System.Collections.Generic.List<fenviLin.TradingObjects.Order> _Orders;
-
-        protected System.Collections.Generic.List<fenviLin.TradingObjects.Order> _DividedOrders;
-        protected double _CapitaleIniziale;
-        private double _TassoDiInteressePercentuale;
-        public string _Version;
-        private string _VersionNumber;
-        private System.Collections.Generic.List<beeScripts.Param> _ParamsList;
-        public double _Slippage;
 
 
         #region " --> STRUTTURE DATI PER BACKTEST <-- "
@@ -49,11 +35,6 @@ namespace fenviLin
 
         #region " ADDITIVE SERIALIZATION SUPPORT "
 
-        /// <summary>
-        /// This is the first Int32 of every saved record. ReadBinaryReader returns null when it
-        /// does not match, so changing this value makes older saved data unreadable.
-        /// </summary>
-        private const int MAGIC_NUMBER = 210645211;
 
         /// <summary>
         /// Writes the whole record into a MemoryStream first and hands that stream to
@@ -176,7 +157,7 @@ namespace fenviLin
                 try
                 {
                     // Copio i dati dal BinaryReader al MemoryStream
-                    Tools.Copy(br, ms);
+                    calneVo.LoadSave.Read(br, ms);
                     // Tools.Copy leaves the position at the end of the stream, so it is rewound
                     // before reading. Without this the first ReadInt32 would hit end of stream.
                     ms.Seek(0L, System.IO.SeekOrigin.Begin);

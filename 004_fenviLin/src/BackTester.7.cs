@@ -1,6 +1,5 @@
 using System;
 using fenviLin.TradingObjects;
-using beeHistoricalData;
 using DevComponents.Editors;
 using System.Collections.Generic;
 using beeScripts;

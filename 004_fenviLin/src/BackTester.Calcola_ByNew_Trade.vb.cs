@@ -31,7 +31,7 @@ namespace fenviLin
 
 			// First throws when nothing matches, so a missing series surfaces as that exception
 			// before reaching this check.
-			Serie SerieItem = DataSeries.First(x => x.Sottostante == Currency && x.TimeFrame == TimeFrame_min);
+			Serie SerieItem = DataSeries.First(x => x.Sottostante == Currency && x.TimeFrameMin == TimeFrame_min);
 			if (SerieItem == null)
 			{
 				throw new ArgumentException("Serie not found");

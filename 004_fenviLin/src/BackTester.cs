@@ -1,25 +1,12 @@
 using System.Collections.Generic;
 using System.IO.Compression;
 using fenviLin.TradingObjects;
-using beeHistoricalData;
 using beeScripts;
 
 namespace fenviLin
 {
     public partial class BackTester
     {
-        private string _BackTestName;
-        private List<Serie> _DataSeries;
-        protected List<Order> _Orders;
-        protected List<Order> _DividedOrders;
-        protected double _CapitaleIniziale;
-        private double _TassoDiInteressePercentuale;
-        public string _Version;
-        private string _VersionNumber;
-        private List<Param> _ParamsList;
-
-        public double _Slippage;
-
         /// <summary>
         /// Written at the start of the saved result file to tag it; reading it back should fail
         /// unless these first bytes hold this exact value.

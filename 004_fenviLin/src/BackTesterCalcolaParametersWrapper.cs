@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using System.CodeDom.Compiler;
 using System.CodeDom;
-using beeHistoricalData;
 using beeScripts;
 
 namespace fenviLin

@@ -94,10 +94,10 @@ namespace fenviLin
                 throw new ArgumentException("non exists DataSeriesBars for this args");
 
             //  ' modifiche del 30 agosto 2010
-            DataInizialeTS = Storico_Dati.SerieDati.Values.Min(t => t.Data);
+            DataInizialeTS = Storico_Dati.SerieDati.Values.Min(t => t.Date);
             // The end date is the last bar's start time plus one timeframe, so the last bar's full
             // interval is covered. For example, a 09:55 bar on a 5-minute timeframe gives 10:00.
-            DataFinaleTS = Storico_Dati.SerieDati.Values.Max(T => T.Data.AddMinutes((int)TimeFrame_min));
+            DataFinaleTS = Storico_Dati.SerieDati.Values.Max(T => T.Date.AddMinutes((int)TimeFrame_min));
             First_Prima_Barra = Storico_Dati.SerieDati[DataInizialeTS];
             // The last bar is whatever SerieDati enumerates last. It is used later to re-mark an
             // open position at the end.
@@ -395,7 +395,7 @@ namespace fenviLin
             Risultati._016_1_piramidingAvgNumBarsInWinners[0] = 0;
             Risultati._017_1_piramidingAvgNumBarsInLosers[0] = 0;
             // Ok, max dd all'inizio e' zero, verificato 09/09/2011
-            if (Math.Abs(DateAndTime.DateDiff(DateInterval.Second, OrdineAttuale.Data_Esecuzione_Segnale, DateAndTime.DateAdd(DateInterval.Minute, (int)TimeFrame_min, BarraDaUsareCorrente.Data))) >= 2)
+            if (Math.Abs(DateAndTime.DateDiff(DateInterval.Second, OrdineAttuale.Data_Esecuzione_Segnale, DateAndTime.DateAdd(DateInterval.Minute, (int)TimeFrame_min, BarraDaUsareCorrente.Date))) >= 2)
                 Risultati._018_1_MaxIntradayDrowdown[0] = TernaryFunctions.IIfLazy(Risultati._000_1_QuantitaTOTInPortafoglio[0] > 0, (OrdineAttuale.Prezzo_Eseguito - Risultati._005_6_L_Min[0]) * OrdineAttuale.PValue * Risultati._000_1_QuantitaTOTInPortafoglio[0], (Risultati._005_5_H_Max[0] - OrdineAttuale.Prezzo_Eseguito) * OrdineAttuale.PValue * Risultati._000_1_QuantitaTOTInPortafoglio[0]);
             else
                 Risultati._018_1_MaxIntradayDrowdown[0] = 0;

@@ -1,6 +1,5 @@
 using fenviLin.Func;
 using fenviLin.TradingObjects;
-using beeBaseItems.beeDataSet;
 using beeScripts;
 using DevComponents.DotNetBar;
 using Microsoft.VisualBasic;

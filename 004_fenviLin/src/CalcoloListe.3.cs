@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using fenviLin;
-using BackTester_AGGREGATE_Vectors_Engine;
 
 namespace fenviLin
 {

@@ -217,7 +217,7 @@ namespace fenviLin
                         // that are already saved unless the reader changes to match.
                         SerializationSupport.Write(maskBW, _MyBackTester);
                         SerializationSupport.Write(maskBW, _MyBackTestResultCollection);
-                        SerializationSupport.Write(maskBW, _ReportName);
+                        maskBW.Write(_ReportName);
 
                         SerializationSupport.Write(maskBW, _MyAggregate_Chart_Settings);
                         SerializationSupport.Write(maskBW, _MySingleSignal_Chart_Settings);
@@ -228,7 +228,7 @@ namespace fenviLin
                         // Everything is staged in memory first and then written to the caller's
                         // stream as one block, which ReadBinaryReader reads back whole with
                         // BinaryReader_BLOCKREAD.
-                        fenviLin.My.MyComputer.SaveByteArray2Stream(bw, ms);
+                        calneVo.LoadSave.Write(bw, ms);
                     }
                 }
             }
@@ -247,7 +247,7 @@ namespace fenviLin
             {
                 using (MemoryStream ms = new MemoryStream())
                 {
-                    Tools.BinaryReader_BLOCKREAD(br, ms);
+                    calneVo.LoadSave.Read(br, ms);
                     // The memory stream is rewound because it was just written and its position
                     // sits at the end.
                     ms.Seek(0, SeekOrigin.Begin);
@@ -265,7 +265,7 @@ namespace fenviLin
                         // result happens only in the OnDeserialized path, not in this binary path.
                         res._MyBackTester = SerializationSupport.ReadBackTester(maskBR);
                         res._MyBackTestResultCollection = SerializationSupport.ReadListOfBackTestResults(maskBR);
-                        res._ReportName = CalcoloListe.ReadString(maskBR);
+                        res._ReportName = maskBR.ReadString();
 
                         res._MyAggregate_Chart_Settings = SerializationSupport.ReadAggregate_Chart_Settings(maskBR);
                         res._MySingleSignal_Chart_Settings = SerializationSupport.ReadSingleSignal_Chart_Settings(maskBR);

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Xml.Serialization;
-using beeStyles;
 using DevComponents.DotNetBar;
 using fenviLin.Func;
 using System.Collections.Concurrent;
@@ -38,7 +37,7 @@ namespace fenviLin
                     mw.Write(this.ShowAtMarket);
 
                     // Write the data to the original stream 
-                    writer.CopyStreamWithLength(ms, mw);
+                    calneVo.LoadSave.Write(writer, ms);
                 }
 
             }
@@ -80,7 +79,7 @@ namespace fenviLin
 
             using (var ms = new MemoryStream())
             {
-                reader.ReadToStreamWithLength(ms);
+                calneVo.LoadSave.Read(reader, ms);
                 ms.Seek(0, SeekOrigin.Begin);
 
                 using (var mr = new BinaryReader(ms))

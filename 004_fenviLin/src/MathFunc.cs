@@ -3,7 +3,7 @@ using System.Linq;
 
 namespace fenviLin
 {
-    public class MathFunc
+    public partial class MathFunc
     {
         #region Functions
         public static double STDDev(double[] ArrayDiDouble)

@@ -42,7 +42,7 @@ public class ReportGeneralTemplate
 			_MyAggregate_Chart_Settings = Aggregate_Chart_Settings.Default_Aggregate_Chart_Settings,
 			_MyAggregate_Chart_GANTT_Settings = Aggregate_Chart_GANTT_Settings.Default_Aggregate_Chart_GANTT_Settings,
 			_MyAggregate_Chart_Charts_Settings = Aggregate_Chart_CHARTS_Settings.Default_Aggregate_Chart_Charts_Settings,
-			_GANTT_MyGanttFunctions = Gantt_Functions.GetDefault
+			_GANTT_MyGanttFunctions = (Gantt_Functions)Gantt_Functions.GetDefault
 		};
 	}
 
@@ -56,7 +56,7 @@ public class ReportGeneralTemplate
 	{
 		if (!(_GANTT_MyGanttFunctions != null))
 		{
-			_GANTT_MyGanttFunctions = Gantt_Functions.GetDefault;
+			_GANTT_MyGanttFunctions = (Gantt_Functions)Gantt_Functions.GetDefault;
 		}
 	}
 
@@ -145,7 +145,7 @@ public class ReportGeneralTemplate
 			SerializationSupport.Write(writer2, _MyAggregate_Chart_GANTT_Settings);
 			SerializationSupport.Write(writer2, _MyAggregate_Chart_Charts_Settings);
 			SerializationSupport.Write(writer2, _GANTT_MyGanttFunctions);
-			SerializationSupport.WriteBlock(writer, memoryStream);
+			calneVo.LoadSave.Write(writer, memoryStream);
 		}
 	}
 
@@ -156,7 +156,7 @@ public class ReportGeneralTemplate
 			return null;
 		}
 		using MemoryStream memoryStream = new MemoryStream();
-		SerializationSupport.CopyUntil(reader, memoryStream);
+		calneVo.LoadSave.Read(reader, memoryStream);
 		memoryStream.Seek(0L, SeekOrigin.Begin);
 		using BinaryReader input = new BinaryReader(memoryStream);
 		if (input.ReadInt32() != 657582416)

@@ -104,7 +104,7 @@ namespace fenviLin
 
     
 
-    static public class SerializationSupport
+    static public partial class SerializationSupport
     {
 
     }

@@ -12,7 +12,7 @@ namespace fenviLin
     /// lengths, so the reader must call the matching Read method in exactly the order the writer
     /// used.
     /// </summary>
-    public static class SerializationSupport
+    public static partial class SerializationSupport
     {
         #region WRITING
         #region "Single Value"
@@ -26,7 +26,7 @@ namespace fenviLin
             if (bw == null)
                 return;
 
-            if (t == null)
+            if (t is null)
             {
                 // The marker is inverted: true means the value is null and nothing follows, and
                 // false means the object's own fields follow. Every Read method tests
@@ -319,7 +319,7 @@ namespace fenviLin
             else
             {
                 bw.Write(false);
-                t.SaveBinaryWriter(bw);
+                t.WriteToStream(bw);
             }
         }
 
@@ -335,7 +335,7 @@ namespace fenviLin
             else
             {
                 bw.Write(false);
-                t.SaveBinaryWriter(bw);
+                t.Write(bw);
             }
         }
 
@@ -351,7 +351,7 @@ namespace fenviLin
             else
             {
                 bw.Write(false);
-                t.SaveBinaryWriter(bw);
+                t.Opr_Binary_Aggregate_Chart_GANTT_Settings(bw);
             }
         }
 
@@ -371,7 +371,7 @@ namespace fenviLin
             }
 
             bw.Write(false);
-            t.SaveBinaryWriter(bw);
+            t.Serialize_forSave(bw);
         }
 
         /// <summary>
@@ -390,7 +390,7 @@ namespace fenviLin
             }
 
             bw.Write(false);
-            t.SaveBinaryWriter(bw);
+            t.Serialize(bw);
         }
 
         public static void Write(BinaryWriter bw, ReportGeneralTemplate t)
@@ -405,7 +405,7 @@ namespace fenviLin
             else
             {
                 bw.Write(false);
-                t.SaveBinaryWriter(bw);
+                t.SaveToBinaryWriter(bw);
             }
         }
 
@@ -1124,7 +1124,7 @@ namespace fenviLin
                 }
                 else
                 {
-                    t = Aggregate_Chart_Settings.ReadBinaryReader(br);
+                    t = Aggregate_Chart_Settings.ReadFromStream(br);
                 }
 
             }
@@ -1146,7 +1146,7 @@ namespace fenviLin
                 }
                 else
                 {
-                    t = SingleSignal_Chart_Settings.ReadBinaryReader(br);
+                    t = SingleSignal_Chart_Settings.Read(br);
                 }
 
             }
@@ -1166,7 +1166,7 @@ namespace fenviLin
                 }
                 else
                 {
-                    t = Aggregate_Chart_GANTT_Settings.ReadBinaryReader(br);
+                    t = Aggregate_Chart_GANTT_Settings.Opr_Binary_Aggregate_Chart_GANTT_Settings(br);
                 }
 
             }
@@ -1186,7 +1186,7 @@ namespace fenviLin
                 }
                 else
                 {
-                    t = Aggregate_Chart_CHARTS_Settings.ReadBinaryReader(br);
+                    t = Aggregate_Chart_CHARTS_Settings.Serialize_fromLoad(br);
                 }
             }
 
@@ -1205,7 +1205,7 @@ namespace fenviLin
                 }
                 else
                 {
-                    t = Gantt_Functions.ReadBinaryReader(br);
+                    t = Gantt_Functions.Deserialize(br);
                 }
 
             }
@@ -1225,7 +1225,7 @@ namespace fenviLin
                 }
                 else
                 {
-                    t = ReportGeneralTemplate.ReadBinaryReader(br);
+                    t = ReportGeneralTemplate.Load_FromBinaryReader(br);
                 }
 
             }
@@ -1715,7 +1715,7 @@ namespace fenviLin
         /// DateTime.MinValue), keeping order and count. A null input returns null, and an empty
         /// list returns an empty list. DateTime.Kind is not part of Ticks, so it is not kept.
         /// </summary>
-        public static List<long> ConvertToListOfInt64(List<DateTime> dateList)
+        public static List<long> ConvertToListOfInt64(this List<DateTime> dateList)
         {
             List<long> t = default;
             DateTime i = default;
@@ -1773,7 +1773,7 @@ namespace fenviLin
         /// Converts each TimeSpan to its Ticks count. For example, TimeSpan.FromSeconds(1) gives
         /// 10,000,000 and a negative span gives a negative number. A null input returns null.
         /// </summary>
-        public static List<long> ConvertToListOfInt64(List<System.TimeSpan> tsList)
+        public static List<long> ConvertToListOfInt64(this List<System.TimeSpan> tsList)
         {
             object t = default;
             TimeSpan i = default;

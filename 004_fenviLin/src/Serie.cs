@@ -199,7 +199,7 @@ namespace fenviLin
 			}
 			using (MemoryStream memoryStream = new MemoryStream())
 			{
-				Tools.Copy(br, memoryStream, 102400);
+				calneVo.LoadSave.Read(br, memoryStream);
 				memoryStream.Seek(0L, SeekOrigin.Begin);
 				using (BinaryReader binaryReader = new BinaryReader(memoryStream))
 				{

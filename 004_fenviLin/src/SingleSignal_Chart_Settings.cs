@@ -109,7 +109,7 @@ public class SingleSignal_Chart_Settings
 	{
 		SingleSignal_Chart_Settings Ret = default;
 		// An empty name returns null without touching the disk.
-		if (CompleteFileName.Tools_IsStringEmpy())
+		if (string.IsNullOrEmpty(CompleteFileName))
 			return (null);
 		try
 		{
@@ -150,7 +150,7 @@ public class SingleSignal_Chart_Settings
 	{
 		// An empty name is ignored. Write errors are logged, not rethrown, so callers get no
 		// signal of failure.
-		if (!CompleteFileName.Tools_IsStringEmpy())
+		if (!string.IsNullOrEmpty(CompleteFileName))
 		{
 			try
 			{
@@ -215,7 +215,7 @@ public class SingleSignal_Chart_Settings
 			{
 				// Read takes the block that Write hands to LoadSave.Write into a separate stream,
 				// so the two must stay paired.
-				br.Tools_Read_AND_Write_InStream(ms);
+				calneVo.LoadSave.Read(br, ms);
 				ms.Seek(0L, SeekOrigin.Begin);
 				using (var Bin = new BinaryReader(ms))
 				{

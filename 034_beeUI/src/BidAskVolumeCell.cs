@@ -5,7 +5,7 @@ namespace beeUI
     /// <summary>
     /// Grid cell showing the difference between bid and ask volume.
     /// </summary>
-    public class BidAskVolumeCell : DevComponents.DotNetBar.SuperGrid.GridCell
+    public partial class BidAskVolumeCell : DevComponents.DotNetBar.SuperGrid.GridCell
     {
         /// <summary>
         /// Both volumes start at 0, so setting only one side shows that value (or its negation).

@@ -7,7 +7,7 @@ using calneVo;
 
 namespace beeUI
 {
-    public static class ChartHelpers
+    public static partial class ChartHelpers
     {
         public static void InitializeChartControl(Chart chart)
         {

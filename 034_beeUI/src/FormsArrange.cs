@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace beeUI
 {
-    public static class FormsArrange
+    public static partial class FormsArrange
     {
         public static void Arrange(List<Form> windows, Rectangle workingArea)
         {

@@ -11,7 +11,7 @@ using beeUI.Resources;
 
 namespace beeUI
 {
-    public static class GridStyle
+    public static partial class GridStyle
     {
         public const int DefaultGroupingColumnWidth = 40;
 
@@ -220,10 +220,10 @@ namespace beeUI
                 DevComponents.DotNetBar.SuperGrid.SuperGridControl g = sender as DevComponents.DotNetBar.SuperGrid.SuperGridControl;
                 if (g == null) return;
                 
-                // The watermark is drawn only when the user holds the AccessControl permission and
+                // The watermark is drawn only when the user holds the FREE_LICENSE permission and
                 // is not licensed. In every other case the handler returns before allocating any
                 // font or brush.
-                if (!UserInfo.HasPermission(calneVo.UserPermissions.AccessControl) || UserInfo.IsLicensed)
+                if (!UserInfo.HasPermission(calneVo.UserPermissions.FREE_LICENSE) || UserInfo.IsLicensed)
                 {
                     return;
                 }

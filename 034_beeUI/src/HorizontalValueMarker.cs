@@ -4,7 +4,7 @@ namespace beeUI
     using System.Windows.Forms;
     using System.Windows.Forms.DataVisualization.Charting;
 
-    public class HorizontalValueMarker
+    public partial class HorizontalValueMarker
     {
         // --------------- protected members --------------------
         protected Axis axis;

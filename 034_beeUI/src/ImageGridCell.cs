@@ -7,7 +7,7 @@ namespace beeUI
     /// Custom cell editor that shows an image of an image list.
     /// That allows to specify the image size mode.
     /// </summary>
-    public class ImageGridCell : GridImageEditControl
+    public partial class ImageGridCell : GridImageEditControl
     {
         /// <summary>
         /// Size mode is applied after the base constructor runs, so it overrides whatever default

@@ -9,7 +9,7 @@ namespace beeUI
 	/// Captures the focused control of the owner's form at construction, moves focus to the owner,
 	/// and can later post a focus message back to the captured control.
 	/// </summary>
-	public class LastFocusedControl
+	public partial class LastFocusedControl
 	{
 		private readonly Control _lastFocusedControl;
 		private HandleRef _hLastFocusedControl;

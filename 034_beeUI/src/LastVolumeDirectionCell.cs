@@ -6,7 +6,7 @@ using zalneBex;
 
 namespace beeUI
 {
-    public class LastVolumeDirectionCell : GridCell
+    public partial class LastVolumeDirectionCell : GridCell
     {
         public LastVolumeDirectionCell()
         {

@@ -4,7 +4,7 @@ using DevComponents.DotNetBar.SuperGrid;
 
 namespace beeUI
 {
-    public class MarketPressureCell : GridCell
+    public partial class MarketPressureCell : GridCell
     {
         public double BidSize 
         {

@@ -37,6 +37,11 @@ namespace beeUI
     public partial class beeTableLayoutPanel
     {
         internal static string Ⴓ(object a, int b, int c, object d) => "";
+        internal static void Ⴍ<T>(T list, bool fullRowSelect, int a, char b) where T : ListView => list.FullRowSelect = fullRowSelect;
+
+        /// <summary>Turns double buffering of any control on or off (the property is protected, so it is set by reflection).</summary>
+        public static void SetDoubleBuffered(Control control, bool value)
+            => typeof(Control).GetProperty("DoubleBuffered", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(control, value, null);
     }
 
     /// <summary>String decoder: its table is not in the source, so it returns no text.</summary>
@@ -107,6 +112,13 @@ namespace beeUI
             public double Volume = double.NaN;
             public DateTime Time;
         }
+    }
+
+    /// <summary>Settings shared by the charts.</summary>
+    internal static class beeGlobals
+    {
+        /// <summary>Font family of chart texts.</summary>
+        internal static string ChartFont { get; set; } = Control.DefaultFont.FontFamily.Name;
     }
 
     /// <summary>Last colour shown by a colour cell (int.MinValue until one is set).</summary>
@@ -279,7 +291,7 @@ namespace beeUI
 {
     /// <summary>A font's description (family, size, style, unit) that can be stored and read back.</summary>
     [Serializable]
-    public class FontData
+    public partial class FontData
     {
         public string Name;
         public float Size;
@@ -341,6 +353,60 @@ namespace beeUI.Properties
     {
         /// <summary>A text copied to unmanaged memory as ANSI characters, for the native calls that take a pointer.</summary>
         internal static IntPtr ႣႤ<T>(T text, int a, char b) where T : class => System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(text as string);
+    }
+}
+
+namespace beeUI.Properties
+{
+    internal sealed partial class Resources
+    {
+        /// <summary>A picture of these resources, or null when the resources do not hold it.</summary>
+        static Bitmap Picture(string name)
+        {
+            try { return (Bitmap)ResourceManager.GetObject(name, resourceCulture); }
+            catch (MissingManifestResourceException) { return null; }
+        }
+
+        /// <summary>A 16x16 arrow (one or two chevrons) pointing at the given angle, for the list buttons whose pictures are not in the resources.</summary>
+        static Bitmap Arrow(float angle, bool twice, Color color)
+        {
+            var bitmap = new Bitmap(16, 16);
+            using (var g = Graphics.FromImage(bitmap))
+            using (var pen = new Pen(color, 2f))
+            {
+                g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
+                g.TranslateTransform(8, 8);
+                g.RotateTransform(angle);
+                foreach (var x in twice ? new[] { -3f, 2f } : new[] { 0f })
+                    g.DrawLines(pen, new[] { new PointF(x - 2, -5), new PointF(x + 3, 0), new PointF(x - 2, 5) });
+            }
+            return bitmap;
+        }
+
+        internal static Bitmap arrow_right_dark => Picture(nameof(arrow_right_dark)) ?? Arrow(0, false, Color.Black);
+        internal static Bitmap arrow_right_light => Picture(nameof(arrow_right_light)) ?? Arrow(0, false, Color.White);
+        internal static Bitmap arrow_double_right_dark => Picture(nameof(arrow_double_right_dark)) ?? Arrow(0, true, Color.Black);
+        internal static Bitmap arrow_double_right_light => Picture(nameof(arrow_double_right_light)) ?? Arrow(0, true, Color.White);
+        internal static Bitmap arrow_left_dark => Picture(nameof(arrow_left_dark)) ?? Arrow(180, false, Color.Black);
+        internal static Bitmap arrow_left_light => Picture(nameof(arrow_left_light)) ?? Arrow(180, false, Color.White);
+        internal static Bitmap arrow_double_left_dark => Picture(nameof(arrow_double_left_dark)) ?? Arrow(180, true, Color.Black);
+        internal static Bitmap arrow_double_left_light => Picture(nameof(arrow_double_left_light)) ?? Arrow(180, true, Color.White);
+        internal static Bitmap arrow_up_dark => Picture(nameof(arrow_up_dark)) ?? Arrow(270, false, Color.Black);
+        internal static Bitmap arrow_up_light => Picture(nameof(arrow_up_light)) ?? Arrow(270, false, Color.White);
+        internal static Bitmap arrow_down_dark => Picture(nameof(arrow_down_dark)) ?? Arrow(90, false, Color.Black);
+        internal static Bitmap arrow_down_light => Picture(nameof(arrow_down_light)) ?? Arrow(90, false, Color.White);
+        internal static Bitmap torightblack => Picture(nameof(torightblack)) ?? Arrow(0, false, Color.Black);
+        internal static Bitmap gorightblack___double => Picture(nameof(gorightblack___double)) ?? Arrow(0, true, Color.Black);
+        internal static Bitmap toleftblack => Picture(nameof(toleftblack)) ?? Arrow(180, false, Color.Black);
+        internal static Bitmap goleftblack___double => Picture(nameof(goleftblack___double)) ?? Arrow(180, true, Color.Black);
+        internal static Bitmap upblack => Picture(nameof(upblack)) ?? Arrow(270, false, Color.Black);
+        internal static Bitmap downblack => Picture(nameof(downblack)) ?? Arrow(90, false, Color.Black);
+        internal static Bitmap torightwhite => Picture(nameof(torightwhite)) ?? Arrow(0, false, Color.White);
+        internal static Bitmap gorightwhite___double => Picture(nameof(gorightwhite___double)) ?? Arrow(0, true, Color.White);
+        internal static Bitmap toleftwhite => Picture(nameof(toleftwhite)) ?? Arrow(180, false, Color.White);
+        internal static Bitmap goleftwhite___double => Picture(nameof(goleftwhite___double)) ?? Arrow(180, true, Color.White);
+        internal static Bitmap upwhite => Picture(nameof(upwhite)) ?? Arrow(270, false, Color.White);
+        internal static Bitmap downwhite => Picture(nameof(downwhite)) ?? Arrow(90, false, Color.White);
     }
 }
 

@@ -47,6 +47,12 @@ namespace beeUI
 
         public double PreviousValue => m_prevValue;
 
+        public double CurrentValue => m_prevValue;
+
+        public double PriceValue => m_prevValue;
+
+        public double GetCurrentValue() => m_prevValue;
+
         public bool IsHighlighted => EnableHighlight && m_prevHighlistStatus != HighlighStatus.NONE && m_prevHighlistStatus != HighlighStatus.NEUTRAL
             && (DateTime.Now - m_lastUpdate).TotalSeconds < HighlightPeriod;
 

@@ -7,7 +7,7 @@ namespace beeUI
 
 	#endregion
 
-	public static class SerializationSupport
+	public static partial class SerializationSupport
 	{
 		#region Static Class Methods
 

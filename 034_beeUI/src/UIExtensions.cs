@@ -100,3 +100,64 @@ namespace beeUI
         }
     }
 }
+
+namespace beeUI
+{
+    using System.Windows.Forms.DataVisualization.Charting;
+
+    public static partial class UIExtensions
+    {
+        /// <summary>
+        /// Fits the Y axis (primary or secondary) of one chart area (or of every area for index -1)
+        /// to the visible points of the series on that axis: includeZero keeps 0 in range,
+        /// onlyVisible skips hidden series, margin is the fraction of the span added above and
+        /// below, and round moves the ends to the axis interval.
+        /// </summary>
+        public static void AutoRecalculateYScale(Chart chart, int areaIndex, bool includeZero, AxisType axisType, bool onlyVisible, double margin, bool round)
+        {
+            if (chart == null)
+                return;
+            for (int i = 0; i < chart.ChartAreas.Count; i++)
+            {
+                if (areaIndex >= 0 && i != areaIndex)
+                    continue;
+                var area = chart.ChartAreas[i];
+                double min = double.MaxValue, max = double.MinValue;
+                foreach (var series in chart.Series)
+                {
+                    if (series.YAxisType != axisType || (onlyVisible && !series.Enabled) || (series.ChartArea != area.Name && !(i == 0 && string.IsNullOrEmpty(series.ChartArea))))
+                        continue;
+                    foreach (var point in series.Points)
+                        foreach (var y in point.YValues)
+                            if (!point.IsEmpty && !double.IsNaN(y) && !double.IsInfinity(y)) { min = Math.Min(min, y); max = Math.Max(max, y); }
+                }
+                if (min > max)
+                    continue;
+                if (includeZero) { min = Math.Min(min, 0); max = Math.Max(max, 0); }
+                double pad = (max - min) * margin;
+                min -= pad; max += pad;
+                var axis = axisType == AxisType.Primary ? area.AxisY : area.AxisY2;
+                if (round && axis.Interval > 0 && !double.IsNaN(axis.Interval))
+                {
+                    min = Math.Floor(min / axis.Interval) * axis.Interval;
+                    max = Math.Ceiling(max / axis.Interval) * axis.Interval;
+                }
+                if (max == min) { max += 1; min -= 1; }
+                axis.Minimum = min;
+                axis.Maximum = max;
+            }
+        }
+
+        /// <summary>Sets the label format of every Y axis (primary and secondary) of the chart.</summary>
+        public static void SetYScalesFormatString(Chart chart, string format)
+        {
+            if (chart == null)
+                return;
+            foreach (var area in chart.ChartAreas)
+            {
+                area.AxisY.LabelStyle.Format = format;
+                area.AxisY2.LabelStyle.Format = format;
+            }
+        }
+    }
+}

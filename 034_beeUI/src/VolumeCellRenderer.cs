@@ -8,7 +8,7 @@ using calneVo;
 using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar.SuperGrid.Style;
 
-public class VolumeCellRenderer : Panel, IGridCellEditControl
+public partial class VolumeCellRenderer : Panel, IGridCellEditControl
 {
     private readonly StretchBehavior _stretchBehavior = StretchBehavior.VerticalOnly;
     private GridCell? _editorCell;

@@ -8,7 +8,7 @@ namespace beeUI
     /// <summary>
     /// Single-column list with one selection at a time and no header.
     /// </summary>
-    public class beeCheckBoxList: ListViewEx
+    public partial class beeCheckBoxList: ListViewEx
     {
         private ColumnHeader columnHeader1;
        

@@ -5,7 +5,7 @@ using System.Threading;
 
 namespace beeUI
 {
-    public static class beeDialogs
+    public static partial class beeDialogs
     {
         /// <summary>
         /// Stays 0 until Initialize runs, so before that every call counts as off-thread and goes

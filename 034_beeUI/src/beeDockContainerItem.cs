@@ -3,7 +3,7 @@ using System;
 
 namespace beeUI
 {
-    public class beeDockContainerItem : DockContainerItem
+    public partial class beeDockContainerItem : DockContainerItem
     {
         private Guid _guid = Guid.Empty;
         public Guid GUID

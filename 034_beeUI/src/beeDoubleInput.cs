@@ -21,7 +21,7 @@ namespace beeUI
     /// clears the display format on value changes and can derive the spin step from the value's
     /// decimal places.
     /// </summary>
-    public class beeDoubleInput : DoubleInput
+    public partial class beeDoubleInput : DoubleInput
     {
         
 

@@ -8,7 +8,7 @@ using DevComponents.Editors.DateTimeAdv;
 
 namespace beeUI
 {
-    public class beeGridDoubleInputEditControl: GridDoubleInputEditControl
+    public partial class beeGridDoubleInputEditControl: GridDoubleInputEditControl
     {
         private TextBox beeControl;
         public beeGridDoubleInputEditControl()

@@ -12,7 +12,7 @@ namespace beeUI
     /// The program's grid: a SuperGridControl with the shared colours for positions and
     /// moneyness, group search, button-like cells and column auto-sizing.
     /// </summary>
-    public class beeSuperGrid : SuperGridControl
+    public partial class beeSuperGrid : SuperGridControl
     {
         public static Color BackgroundLongPositionColor { get; set; } = Color.FromArgb(220, 240, 220);
         public static Color BackgroundSelectLongPositionColor { get; set; } = Color.FromArgb(170, 215, 170);
@@ -121,6 +121,9 @@ namespace beeUI
                 foreach (var column in pair.Value)
                     column.Key.AutoSizeMode = column.Value;
         }
+
+        /// <summary>Sizes the columns of the primary panel to their contents.</summary>
+        public void AutoSizeColumns(Font font) => AutoSizeColumns(PrimaryGrid, font, null);
 
         /// <summary>Sets each column as wide as its header or its widest cell text, but not wider than its limit in maxWidths.</summary>
         public void AutoSizeColumns(GridPanel panel, Font font, Dictionary<GridColumn, int> maxWidths)

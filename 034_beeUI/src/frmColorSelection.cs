@@ -8,7 +8,7 @@ using System.Windows.Forms;
 
 namespace beeUI
 {
-    public class frmColorSelection : DevComponents.DotNetBar.Metro.MetroForm
+    public partial class frmColorSelection : DevComponents.DotNetBar.Metro.MetroForm
     {
         private Color _color;
         private EventHandler<EventArgs> _onSubmit;

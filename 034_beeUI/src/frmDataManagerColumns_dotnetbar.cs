@@ -13,7 +13,7 @@ using DevComponents.DotNetBar.SuperGrid;
 
 namespace beeUI
 {
-    public class frmDataManagerColumns_dotnetbar : MetroForm
+    public partial class frmDataManagerColumns_dotnetbar : MetroForm
     {
         private const uint WM_ITEM_MOVED_RIGHT = 1025u;
         private const uint WM_ITEM_MOVED_LEFT = 1026u;

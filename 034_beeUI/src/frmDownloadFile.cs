@@ -16,7 +16,7 @@ namespace beeUI
     /// Dialog that downloads one file to a local path on construction; it closes itself when the
     /// file exists afterwards and shows an error otherwise.
     /// </summary>
-    public class frmDownloadFile : DevComponents.DotNetBar.Metro.MetroForm
+    public partial class frmDownloadFile : DevComponents.DotNetBar.Metro.MetroForm
     {
         private const uint WM_CLOSE = 0x10;
 

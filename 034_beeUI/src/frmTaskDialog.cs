@@ -12,7 +12,7 @@ using System.Windows.Forms;
 
 namespace beeUI
 {
-    public class frmTaskDialog : MetroForm
+    public partial class frmTaskDialog : MetroForm
     {
         public int Result;
         private beeTableLayoutPanel tableLayoutPanel1;

@@ -8,7 +8,7 @@ using DevComponents.DotNetBar.Metro;
 
 namespace beeUI
 {
-    public class frmTaskError : MetroForm
+    public partial class frmTaskError : MetroForm
     {
         private IContainer components = null;
         private beeTableLayoutPanel tableLayoutPanel;

@@ -118,7 +118,7 @@ namespace PrinoTec.EasyScript
 		/// <summary> 
 		/// Saves the given list in the file 
 		/// </summary>
-		public bool SaveToFile(string fileName) {if (fileName.IsNullOrEmpty())
+		public bool SaveToFile(string fileName) {if (string.IsNullOrEmpty(fileName))
                 return false;
 
             try

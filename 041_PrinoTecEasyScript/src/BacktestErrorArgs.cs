@@ -9,7 +9,7 @@ using DataFeed;
 
 namespace PrinoTec.EasyScript
 {
-    public class BacktestErrorArgs : EventArgs
+    public partial class BacktestErrorArgs : EventArgs
 	{
 		public string Text
 		{

@@ -8,7 +8,7 @@ namespace PrinoTec.EasyScript
     /// Plain mutable holder with public fields and no validation; any field may be set in any
     /// order.
     /// </summary>
-    public class Candlestick
+    public partial class Candlestick
     {
         public DateTime jdateTime;
         public CandlestickPatternType pattern;

@@ -6,7 +6,6 @@ using System.Net.NetworkInformation;
 using zalneBex;
 using calneVo;
 using beeUserFunctionManager;
-using beeHistoricalData;
 using DataFeed;
 using System.Numerics;
 
@@ -16,7 +15,7 @@ namespace PrinoTec.EasyScript
     /// Values here are compile-time constants, so assemblies that reference them embed the value at
     /// build time; changing one requires rebuilding every dependent assembly.
     /// </summary>
-    public static class Constants
+    public static partial class Constants
     {
         // General max sizes
         public const int MAX_STRING = 10000;
@@ -31,6 +30,9 @@ namespace PrinoTec.EasyScript
         public const String NotEnoughDataForScript = "Error: Not enough data available to run script";
         public const string Alert = "ALERT";
         public const string Error = "Error:";
+        public const string MainBuyFlag = "MainBuyFlag";
+        public const string GridBuyRes = "GridBuyRes";
+        public const string GridSellRes = "GridSellRes";
         #region Averages Definitions
         public const int MA_START = 0;
         public const int SIMPLE = 1;

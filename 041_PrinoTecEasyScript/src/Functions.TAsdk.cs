@@ -62,7 +62,7 @@ namespace PrinoTec.EasyScript
 			}
 		}
 
-		private sealed class BollingerPriceSeries
+		internal sealed class BollingerPriceSeries
 		{
 			public TaSdkField HighSeries;
 			public TaSdkField LowSeries;
@@ -152,7 +152,7 @@ namespace PrinoTec.EasyScript
 			}
 		}
 
-		private sealed class PreviousValueCalculator
+		internal sealed class PreviousValueCalculator
 		{
 			public TaSdkField Output;
 			public TaSdkField Input;
@@ -263,7 +263,7 @@ namespace PrinoTec.EasyScript
 			}
 		}
 
-		private sealed class FieldSelector
+		internal sealed class FieldSelector
 		{
 			public TaSdkField PrimaryField;
 			public TaSdkField SecondaryField;
@@ -339,7 +339,7 @@ namespace PrinoTec.EasyScript
 			}
 		}
 
-		private sealed class MovingAverageName
+		internal sealed class MovingAverageName
 		{
 			public TaSdkField OutputA;
 			public double ValueA;

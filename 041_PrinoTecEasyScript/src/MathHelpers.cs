@@ -1,5 +1,4 @@
 using DataFeed;
-using beeHistoricalData;
 using System;
 using System.Collections.Generic;
 using System.Data.Common;

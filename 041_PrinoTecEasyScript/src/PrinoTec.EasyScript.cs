@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
-using beeDataFeed;
 using System.Globalization;
 using System.Threading;
 using System.Linq;
 using System.Collections.Concurrent;
-using PrinoTec.HistoricalData;
 
 namespace PrinoTec.EasyScript
 {

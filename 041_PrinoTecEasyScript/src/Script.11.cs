@@ -15,7 +15,7 @@ namespace PrinoTec.EasyScript
         /// </summary>
         public string RunScript(string script, bool iterate, bool validate, beeUserFunctionManager.UserFunctionManager Ufm, string wrappedScript, ref bool multipass)
         {
-            conditionState.m_userFunc = Ufm;
+            conditionState.FunctionManager = Ufm;
 
             int size = m_records.Count;
 

@@ -3,9 +3,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Text;
 using System.Threading;
-using static PrinoTec.EasyScript.TASDKSignals;
 using DataFeed;
-using BaseItems;
 
 namespace PrinoTec.EasyScript
 {

@@ -1,5 +1,4 @@
 using calneVo;
-using beeHistoricalData;
 using DataFeed;
 using Engine;
 using System;
@@ -101,7 +100,7 @@ namespace PrinoTec.EasyScript
                 {
                     if (lastError != Result)
                     {
-                        EventHandler<BacktestErrorArgs> handler = conditionState.BacktestError;
+                        EventHandler<BacktestErrorArgs> handler = conditionState.ErrorHandler;
                         if (handler != null)
                             handler(this, new BacktestErrorArgs(Result));
                     }
@@ -128,7 +127,7 @@ namespace PrinoTec.EasyScript
                 {
                     if (lastError != Result)
                     {
-                        EventHandler<BacktestErrorArgs> handler = conditionState.BacktestError;
+                        EventHandler<BacktestErrorArgs> handler = conditionState.ErrorHandler;
                         if (handler != null)
                             handler(this, new BacktestErrorArgs(Result));
                     }
@@ -153,7 +152,7 @@ namespace PrinoTec.EasyScript
                 {
                     if (lastError != Result)
                     {
-                        EventHandler<BacktestErrorArgs> handler = conditionState.BacktestError;
+                        EventHandler<BacktestErrorArgs> handler = conditionState.ErrorHandler;
                         if (handler != null)
                             handler(this, new BacktestErrorArgs(Result));
                     }
@@ -186,7 +185,7 @@ namespace PrinoTec.EasyScript
                 {
                     if (lastError != Result)
                     {
-                        EventHandler<BacktestErrorArgs> handler = conditionState.BacktestError;
+                        EventHandler<BacktestErrorArgs> handler = conditionState.ErrorHandler;
                         if (handler != null)
                             handler(this, new BacktestErrorArgs(Result));
                     }
@@ -472,7 +471,7 @@ namespace PrinoTec.EasyScript
                     Result = S_exitLongScriptResult;
                     if (lastError != Result)
                     {
-                        EventHandler<BacktestErrorArgs> handler = conditionState.BacktestError;
+                        EventHandler<BacktestErrorArgs> handler = conditionState.ErrorHandler;
                         if (handler != null)
                             handler(this, new BacktestErrorArgs(Result));
                     }
@@ -503,7 +502,7 @@ namespace PrinoTec.EasyScript
                     Result = S_exitShortScriptResult;
                     if (lastError != Result)
                     {
-                        EventHandler<BacktestErrorArgs> handler = conditionState.BacktestError;
+                        EventHandler<BacktestErrorArgs> handler = conditionState.ErrorHandler;
                         if (handler != null)
                             handler(this, new BacktestErrorArgs(Result));
                     }
@@ -530,11 +529,11 @@ namespace PrinoTec.EasyScript
                 return null;
 
             // Buy
-            bool canBuy = strategyStatus.settings.PyramidingMode == StrategyPyramidingMode.None
+            bool canBuy = strategyStatus.settings.PyramidingMode == StrategyPyramidingMode.NoPyramiding
                           && strategyStatus.PortfolioQty <= 0
                           && !String.IsNullOrEmpty(strategyStatus.buyScript);
 
-            if (strategyStatus.settings.PyramidingMode == StrategyPyramidingMode.SameDirection
+            if (strategyStatus.settings.PyramidingMode == StrategyPyramidingMode.Pyramiding
                 && !String.IsNullOrEmpty(strategyStatus.buyScript))
             {
                 if (strategyStatus.PortfolioQty <= 0)
@@ -550,7 +549,7 @@ namespace PrinoTec.EasyScript
                     Result = S_buyScriptResult;
                     if (lastError != Result)
                     {
-                        EventHandler<BacktestErrorArgs> handler = conditionState.BacktestError;
+                        EventHandler<BacktestErrorArgs> handler = conditionState.ErrorHandler;
                         if (handler != null)
                             handler(this, new BacktestErrorArgs(Result));
                     }
@@ -577,11 +576,11 @@ namespace PrinoTec.EasyScript
             }
 
             // Sell
-            bool canSell = strategyStatus.settings.PyramidingMode == StrategyPyramidingMode.None
+            bool canSell = strategyStatus.settings.PyramidingMode == StrategyPyramidingMode.NoPyramiding
                            && strategyStatus.PortfolioQty >= 0
                            && !String.IsNullOrEmpty(strategyStatus.sellScript);
 
-            if (strategyStatus.settings.PyramidingMode == StrategyPyramidingMode.SameDirection
+            if (strategyStatus.settings.PyramidingMode == StrategyPyramidingMode.Pyramiding
                 && !String.IsNullOrEmpty(strategyStatus.sellScript))
             {
                 if (strategyStatus.PortfolioQty >= 0)
@@ -597,7 +596,7 @@ namespace PrinoTec.EasyScript
                     Result = S_sellScriptResult;
                     if (lastError != Result)
                     {
-                        EventHandler<BacktestErrorArgs> handler = conditionState.BacktestError;
+                        EventHandler<BacktestErrorArgs> handler = conditionState.ErrorHandler;
                         if (handler != null)
                             handler(this, new BacktestErrorArgs(Result));
                     }

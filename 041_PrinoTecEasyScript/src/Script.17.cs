@@ -6,7 +6,6 @@ using System.Numerics;
 using System.Data.SQLite;
 
 using calneVo;
-using beeHistoricalData;
 using beeUserFunctionManager;
 using zalneBex;
 using DataFeed;
@@ -117,9 +116,9 @@ namespace PrinoTec.EasyScript
                         Result = _bscond;
                         // The error event fires only when the message differs from the last one
                         // reported, so a repeated error on every bar is raised once.
-                        if (conditionState.ErrorRaised != null && lastError != Result)
+                        if (conditionState.ErrorHandler != null && lastError != Result)
                         {
-                            conditionState.ErrorRaised.Invoke(this, new BacktestErrorArgs(Result));
+                            conditionState.ErrorHandler.Invoke(this, new BacktestErrorArgs(Result));
                             lastError = Result;
                         }
                         return ret;
@@ -143,9 +142,9 @@ namespace PrinoTec.EasyScript
                     if (MathHelpers.StartsWithValue(_sscond, TradeSimulator2.DecodeStringFromCharKey('\u001E', 642964967, 0), 254, 236))
                     {
                         Result = _sscond;
-                        if (conditionState.ErrorRaised != null && lastError != Result)
+                        if (conditionState.ErrorHandler != null && lastError != Result)
                         {
-                            conditionState.ErrorRaised.Invoke(this, new BacktestErrorArgs(Result));
+                            conditionState.ErrorHandler.Invoke(this, new BacktestErrorArgs(Result));
                             lastError = Result;
                         }
                         return ret;
@@ -168,9 +167,9 @@ namespace PrinoTec.EasyScript
                     if (MathHelpers.StartsWithValue(_lecond, TradeSimulator2.DecodeStringFromCharKey('g', 642964960, 7), 51, 33))
                     {
                         Result = _lecond;
-                        if (conditionState.ErrorRaised != null && lastError != Result)
+                        if (conditionState.ErrorHandler != null && lastError != Result)
                         {
-                            conditionState.ErrorRaised.Invoke(this, new BacktestErrorArgs(Result));
+                            conditionState.ErrorHandler.Invoke(this, new BacktestErrorArgs(Result));
                             lastError = Result;
                         }
                         return ret;
@@ -193,9 +192,9 @@ namespace PrinoTec.EasyScript
                     if (MathHelpers.StartsWithValue(_second, TradeSimulator2.DecodeStringFromCharKey('±', 642964967, 0), 650, 664))
                     {
                         Result = _second;
-                        if (conditionState.ErrorRaised != null && lastError != Result)
+                        if (conditionState.ErrorHandler != null && lastError != Result)
                         {
-                            conditionState.ErrorRaised.Invoke(this, new BacktestErrorArgs(Result));
+                            conditionState.ErrorHandler.Invoke(this, new BacktestErrorArgs(Result));
                             lastError = Result;
                         }
                         return ret;
@@ -623,11 +622,11 @@ namespace PrinoTec.EasyScript
             #region Buy Entries
 
             // Without pyramiding, a buy is allowed only when flat or short.
-            bool allowBuy = status.settings.PyramidingMode == StrategyPyramidingMode.Disabled
+            bool allowBuy = status.settings.PyramidingMode == StrategyPyramidingMode.NoPyramiding
                 && status.PortfolioQty <= 0d
                 && !string.IsNullOrEmpty(status.buyScript);
 
-            if (status.settings.PyramidingMode == StrategyPyramidingMode.Enabled && !string.IsNullOrEmpty(status.buyScript))
+            if (status.settings.PyramidingMode == StrategyPyramidingMode.Pyramiding && !string.IsNullOrEmpty(status.buyScript))
             {
                 if (status.PortfolioQty <= 0d)
                 {
@@ -670,11 +669,11 @@ namespace PrinoTec.EasyScript
 
             #region Sell Entries
 
-            bool allowSell = status.settings.PyramidingMode == StrategyPyramidingMode.Disabled
+            bool allowSell = status.settings.PyramidingMode == StrategyPyramidingMode.NoPyramiding
                 && status.PortfolioQty >= 0d
                 && !string.IsNullOrEmpty(status.sellScript);
 
-            if (status.settings.PyramidingMode == StrategyPyramidingMode.Enabled && !string.IsNullOrEmpty(status.sellScript))
+            if (status.settings.PyramidingMode == StrategyPyramidingMode.Pyramiding && !string.IsNullOrEmpty(status.sellScript))
             {
                 if (status.PortfolioQty >= 0d)
                 {

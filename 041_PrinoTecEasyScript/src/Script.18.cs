@@ -1,5 +1,4 @@
 using calneVo;
-using beeHistoricalData;
 using zalneBex;
 using beeUserFunctionManager;
 using DataFeed;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using DataFeed;
-using beeHistoricalData;
 using beeUserFunctionManager;
 
 namespace PrinoTec.EasyScript

@@ -78,28 +78,28 @@ namespace PrinoTec.EasyScript
                 LotSize = 1;
             if (PointValue < 1)
                 PointValue = 1;
-            if (!BuyScript.IsEmpty())
+            if (!string.IsNullOrEmpty(BuyScript))
             {
                 EvaluateExpression(BuyScript, SignalType.BUY, Quantity, Amount, LotSize, PointValue, Ufm, symbolSelection);
-                if (!this.Result.IsEmpty())
+                if (!string.IsNullOrEmpty(this.Result))
                     return this.Result;
             }
-            if (!SellScript.IsEmpty())
+            if (!string.IsNullOrEmpty(SellScript))
             {
                 EvaluateExpression(SellScript, SignalType.SELL, Quantity, Amount, LotSize, PointValue, Ufm, symbolSelection);
-                if (!this.Result.IsEmpty())
+                if (!string.IsNullOrEmpty(this.Result))
                     return this.Result;
             }
-            if (!ExitLongScript.IsEmpty())
+            if (!string.IsNullOrEmpty(ExitLongScript))
             {
                 EvaluateExpression(ExitLongScript, SignalType.EXIT_LONG, Quantity, Amount, LotSize, PointValue, Ufm, symbolSelection);
-                if (!this.Result.IsEmpty())
+                if (!string.IsNullOrEmpty(this.Result))
                     return this.Result;
             }
-            if (!ExitShortScript.IsEmpty())
+            if (!string.IsNullOrEmpty(ExitShortScript))
             {
                 EvaluateExpression(ExitShortScript, SignalType.EXIT_SHORT, Quantity, Amount, LotSize, PointValue, Ufm, symbolSelection);
-                if (!this.Result.IsEmpty())
+                if (!string.IsNullOrEmpty(this.Result))
                     return this.Result;
             }
 

@@ -1,13 +1,4 @@
 using DataFeed;
-using PrinoTec.Application.LocalDataStore.Model;
-using PrinoTec.EasyScript.IndicatorFactory;
-using PrinoTec.EasyScript.Interfaces;
-using PrinoTec.EasyScript.Serializers;
-using PrinoTec.EasyScript.Transform;
-using PrinoTec.EasyScript.UDF;
-using PrinoTec.EasyScriptBackTester.DataServices;
-using PrinoTec.EasyScriptBackTester.Indicators.Base;
-using PrinoTec.LocalTest;
 using beeUserFunctionManager;
 using System;
 using System.Collections.Concurrent;

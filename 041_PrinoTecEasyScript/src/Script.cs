@@ -8,10 +8,7 @@ using System.Numerics;
 using System.Reflection;
 using DataFeed;
 
-using beeStrategyPerformance;
 using zalneBex;
-using beeHistoricalData.SQLite;
-using beeDataProvider;
 using Engine;
 
 namespace PrinoTec.EasyScript

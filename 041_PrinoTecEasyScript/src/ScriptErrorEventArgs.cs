@@ -6,7 +6,7 @@ namespace PrinoTec.EasyScript
     /// Carries a script failure to OnScriptError subscribers. Symbol and AlertName stay null when
     /// the description-only constructor is used.
     /// </summary>
-    public class ScriptErrorEventArgs : EventArgs
+    public partial class ScriptErrorEventArgs : EventArgs
     {
         string m_symbol,
                m_alertName;

@@ -1,6 +1,5 @@
 using calneVo;
 using DataFeed;
-using PrinoTec.Order;
 using System.IO;
 
 namespace PrinoTec.EasyScript
@@ -9,7 +8,7 @@ namespace PrinoTec.EasyScript
     /// Presence flag format: each value is written as a boolean, then the value's own payload only
     /// when the flag is true; readers must consume in the same order.
     /// </summary>
-    public static class SerializationSupport
+    public static partial class SerializationSupport
     {
         public static void Write(this BinaryWriter bw, Trade t)
         {

@@ -126,8 +126,8 @@ namespace PrinoTec.EasyScript
             // quantity does not apply. Without settings, the quantity is 1.
             if(settings == null)
                 return 1.0;
-            else if (settings.QuantityAmountMode == QuantityAmountMode.Quantity)
-                return settings.Quantity;
+            else if (settings.QuantityAmountMode == QuantityAmountMode.FixedQuantity)
+                return settings.QuantityAmount;
             else
                 return -1.0;
         }}
@@ -140,7 +140,7 @@ namespace PrinoTec.EasyScript
             if(settings == null)
                 return -1.0;
             else if (settings.QuantityAmountMode == QuantityAmountMode.Amount)
-                return settings.Amount;
+                return settings.QuantityAmount;
             else
                 return -1.0;
         }}

@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 
 namespace PrinoTec.EasyScript
 {
-    public class TaSdkField
+    public partial class TaSdkField
     {
         public string Name;
 
@@ -400,6 +400,11 @@ namespace PrinoTec.EasyScript
                     return Data[Data.Length - 1];
                 else
                     return Data[index];
+            }
+            set
+            {
+                if (Data != null && index >= 0 && index < Data.Length)
+                    Data[index] = value;
             }
         }
 

@@ -19,7 +19,6 @@ namespace PrinoTec.EasyScript
         /// Represents a null value constant used in calculations to indicate missing or undefined data points.
         /// This constant is commonly used to mark non-numeric values in datasets or series calculations.
         /// </summary>
-        public const double NULL_VALUE = -987654321.0;
 
         /// <summary>
         /// Calculates the Comparative Relative Strength Index (CRSI) for two fields with a custom name.

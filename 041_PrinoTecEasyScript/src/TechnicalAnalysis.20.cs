@@ -13,7 +13,6 @@ namespace PrinoTec.EasyScript
         /// Sentinel written into bars that have no valid value, such as warm-up bars. Strategy
         /// scripts are expected to treat it as "no data" rather than as a price.
         /// </summary>
-        public const double NULL_VALUE = -9.87654321e+08;
 
         /// <summary>
         /// This indicator computes the historical volatility of a security over a user-specified 

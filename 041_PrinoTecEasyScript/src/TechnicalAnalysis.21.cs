@@ -11,7 +11,6 @@ namespace PrinoTec.EasyScript
         /// <summary>
         /// This sentinel marks bars with no valid indicator value.
         /// </summary>
-        public const double NULL_VALUE = -9.87654321E08;
 
         private static ConcurrentDictionary<string, TaSdkField> ComputeStochasticOscillator(TaSdkField baseSeries, TaSdkField high, TaSdkField low, TaSdkField close, int kPeriods, int kSmoothing, int kDoubleSmoothing, int dPeriods, int smoothingMaType, int signalMaType)
         {

@@ -2,8 +2,6 @@ namespace PrinoTec.EasyScript
 {
     public static partial class TechnicalAnalysis
     {
-        public const double NULL_VALUE = -9.87654321e+08;
-        public const double sqrtOf2 = 1.414213562;
 
         /// <summary>
         /// Trend band with direction flips. Each band is the midpoint of the EMAs of high and low,

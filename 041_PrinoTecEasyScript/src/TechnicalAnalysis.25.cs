@@ -8,7 +8,6 @@ namespace PrinoTec.EasyScript
         /// Sentinel for bars with no value. Other code compares it with ==, so it must stay an
         /// exact constant that real prices never take.
         /// </summary>
-        public const double NULL_VALUE = -987654321.0;
 
         public static TaSdkField StatisticalVolatility(TaSdkField source, int periods)
         {

@@ -17,7 +17,6 @@ namespace PrinoTec.EasyScript
         /// A predefined constant representing a null value or an uninitialized state 
         /// within the TA-SDK calculation buffers. 
         /// </summary>
-        public const double NULL_VALUE = -987654321.0;
 
         /// <summary>
         /// Calculates the Intraday Momentum Index (IMI). IMI evaluates the 

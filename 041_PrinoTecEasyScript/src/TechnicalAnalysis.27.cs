@@ -3,7 +3,6 @@ namespace PrinoTec.EasyScript
 	using System.Collections.Concurrent;
 	public static partial class TechnicalAnalysis
 	{
-		public const double NULL_VALUE = -987654321.0;
 
 		public static TaSdkField SchaffTrendCycle(TaSdkField source, int Periods, int ShortCycle, int LongCycle, int MAType)
 		{

@@ -8,7 +8,6 @@ namespace PrinoTec.EasyScript
 {
 	public static partial class TechnicalAnalysis
 	{
-		public const double NULL_VALUE = -987654321;
 
 		public static TaSdkField ZigZag(TaSdkField source, int RetraceMethod, double retrace)
 		{
@@ -324,7 +323,7 @@ namespace PrinoTec.EasyScript
 				{
 					if (Convert.ToBoolean(points[i]))
 					{
-						spline.AddPoint(i, source[i]);
+						spline.Add(i, source[i]);
 					}
 				}
 

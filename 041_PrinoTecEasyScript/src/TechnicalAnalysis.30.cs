@@ -1,4 +1,4 @@
-using PrinoTec.beeBaseItems;
+using calneVo;
 using Engine;
 using System;
 using System.Threading.Tasks;

@@ -11,7 +11,6 @@ namespace PrinoTec.EasyScript{
 		/// <summary>
 		/// Represents a NULL value compliant with TA-SDK functions.
 		/// </summary>
-		public const double NULL_VALUE = -987654321.0;
 
 		/// <summary>
 		/// Colorise the source indicator data between the provided limits. Depending on 'distanceFrom', data will be appropriately color coded. 

@@ -9,7 +9,6 @@ namespace PrinoTec.EasyScript
         /// Sentinel written into warm-up bars of the turning-point series so they are not read as
         /// real oscillator values.
         /// </summary>
-        public const double NULL_VALUE = -9.87654321e8; //-987654321;
 
 
         public static TaSdkField PriceCCIDivergence(

@@ -366,7 +366,6 @@ namespace PrinoTec.EasyScript
         /// <summary>
         /// Null value of the DataSeries
         /// </summary>
-        public const double NULL_VALUE = -9.87654321E+8;
 
         /// <summary>
         /// Iceberg volatility indicator

@@ -128,7 +128,7 @@ namespace PrinoTec.EasyScript
                 }
                 else if (scan.PositionState == 1 && value < primaryFirst)
                 {
-                    if (scan.HasAllSecondarySegments() && value < secondaryMin)
+                    if (scan.HasAllBuffers() && value < secondaryMin)
                         scan.SignalShort(i);
                     else
                         scan.SignalClose(i);
@@ -142,7 +142,7 @@ namespace PrinoTec.EasyScript
                     scan.AddSecondary(new Observation { First = x, Second = value });
                     // Mirror of the long case: a short entry needs no open long and a full
                     // secondary buffer.
-                    if (scan.PositionState != 1 && scan.HasAllSecondarySegments())
+                    if (scan.PositionState != 1 && scan.HasAllBuffers())
                         scan.SignalShort(i);
                 }
                 else if (scan.PositionState == -1 && value > secondaryFirst)

@@ -1,4 +1,3 @@
-using PrinoTec.BDIData;
 using System;
 namespace PrinoTec.EasyScript
 {

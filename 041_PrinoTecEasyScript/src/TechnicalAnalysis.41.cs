@@ -11,7 +11,6 @@ namespace PrinoTec.EasyScript
         /// Sentinel that marks a missing value in a series. Sum compares period inputs against it
         /// to treat them as absent.
         /// </summary>
-        public const double NULL_VALUE = -987654321;
 
         /// <summary>
         /// Lowest value of the low series over a period that may change from bar to bar. Bars

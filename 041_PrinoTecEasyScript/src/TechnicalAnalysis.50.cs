@@ -2,7 +2,6 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using beeData.Common;
 
 namespace PrinoTec.EasyScript
 {

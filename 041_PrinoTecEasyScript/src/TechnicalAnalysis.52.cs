@@ -4,7 +4,7 @@ namespace PrinoTec.EasyScript
 {
 	public static partial class TechnicalAnalysis
 	{
-		private sealed partial class MomentumState
+		internal sealed partial class MomentumState
 		{
 			internal void Calculate(int index)
 			{
@@ -93,7 +93,7 @@ namespace PrinoTec.EasyScript
 		{
 		}
 
-		private sealed class RangePosition
+		internal sealed class RangePosition
 		{
 			public TaSdkField High;
 
@@ -192,7 +192,7 @@ namespace PrinoTec.EasyScript
 			}
 		}
 
-		private sealed class ChaikinVolatilityState
+		internal sealed class ChaikinVolatilityState
 		{
 			public TaSdkField Difference2;
 
@@ -358,7 +358,7 @@ namespace PrinoTec.EasyScript
 			}
 		}
 
-		private sealed class EaseOfMovement2
+		internal sealed class EaseOfMovement2
 		{
 			public TaSdkField High;
 

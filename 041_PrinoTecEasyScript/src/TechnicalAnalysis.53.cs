@@ -130,7 +130,7 @@ namespace PrinoTec.EasyScript
 			}
 		}
 
-		private sealed class EmaKey
+		internal sealed class EmaKey
 		{
 			public TaSdkField primarySeries;
 
@@ -161,7 +161,7 @@ namespace PrinoTec.EasyScript
 			}
 		}
 
-		private sealed class FieldSwitcher
+		internal sealed class FieldSwitcher
 		{
 			public TaSdkField firstSeries;
 
@@ -266,7 +266,7 @@ namespace PrinoTec.EasyScript
 			}
 		}
 
-		private sealed class EnvelopeState2
+		internal sealed class EnvelopeState2
 		{
 			public TaSdkField outputSeries;
 
@@ -371,7 +371,7 @@ namespace PrinoTec.EasyScript
 			}
 		}
 
-		private sealed class ChangeVolumeCalculator
+		internal sealed class ChangeVolumeCalculator
 		{
 			public TaSdkField closeSeries;
 
@@ -484,7 +484,7 @@ namespace PrinoTec.EasyScript
 			}
 		}
 
-		private sealed class PairOutputSelector
+		internal sealed class PairOutputSelector
 		{
 			public TaSdkField firstSeries;
 
@@ -511,7 +511,7 @@ namespace PrinoTec.EasyScript
 			}
 		}
 
-		private sealed class BandState
+		internal sealed class BandState
 		{
 			public TaSdkField firstSeries;
 
@@ -538,7 +538,7 @@ namespace PrinoTec.EasyScript
 			}
 		}
 
-		private sealed class FacilitationContext
+		internal sealed class FacilitationContext
 		{
 			public TaSdkField priceSeries;
 
@@ -571,7 +571,7 @@ namespace PrinoTec.EasyScript
 			}
 		}
 
-		private sealed class RandomWalkState2
+		internal sealed class RandomWalkState2
 		{
 			public TaSdkField firstSeries;
 
@@ -598,7 +598,7 @@ namespace PrinoTec.EasyScript
 			}
 		}
 
-		private sealed class FourWaySelector
+		internal sealed class FourWaySelector
 		{
 			public TaSdkField firstSeries;
 
@@ -703,7 +703,7 @@ namespace PrinoTec.EasyScript
 			}
 		}
 
-		private sealed class PercentChangeCalculator
+		internal sealed class PercentChangeCalculator
 		{
 			public TaSdkField outputSeries;
 

@@ -80,7 +80,7 @@ namespace PrinoTec.EasyScript
         /// Entry and flat marks for one series. An entry stores its price and clears the exit
         /// price, and both flat states clear both prices, so NaN means no open trade.
         /// </summary>
-        private sealed class SignalState
+        internal sealed class SignalState
         {
             public TaSdkField Marks;
             public int MarkState;
@@ -120,7 +120,7 @@ namespace PrinoTec.EasyScript
             }
         }
 
-        private sealed class StateHolder
+        internal sealed class StateHolder
         {
         }
 
@@ -254,7 +254,7 @@ namespace PrinoTec.EasyScript
             }
         }
 
-        private sealed class DirectionalMovementOutputs
+        internal sealed class DirectionalMovementOutputs
         {
             public TaSdkField FirstField;
             public TaSdkField SecondField;
@@ -294,7 +294,7 @@ namespace PrinoTec.EasyScript
             }
         }
 
-        private sealed class AroonOutputs
+        internal sealed class AroonOutputs
         {
             public TaSdkField FirstColumn;
             public TaSdkField SecondColumn;
@@ -354,7 +354,7 @@ namespace PrinoTec.EasyScript
             }
         }
 
-        private sealed class BollingerOutputs
+        internal sealed class BollingerOutputs
         {
             public TaSdkField AlphaField;
             public TaSdkField BetaField;
@@ -408,7 +408,7 @@ namespace PrinoTec.EasyScript
             }
         }
 
-        private sealed class ElderRayState
+        internal sealed class ElderRayState
         {
             public TaSdkField StartField;
             public TaSdkField EndField;
@@ -462,7 +462,7 @@ namespace PrinoTec.EasyScript
             }
         }
 
-        private sealed class FractalChaosState
+        internal sealed class FractalChaosState
         {
             public TaSdkField NameField;
             public TaSdkField AliasField;
@@ -478,7 +478,7 @@ namespace PrinoTec.EasyScript
             }
         }
 
-        private sealed class RandomWalkState
+        internal sealed class RandomWalkState
         {
             public TaSdkField ReferenceField;
             public TaSdkField BaselineField;
@@ -602,7 +602,7 @@ namespace PrinoTec.EasyScript
             }
         }
 
-        private sealed class SquareCalculator
+        internal sealed class SquareCalculator
         {
             public TaSdkField InputField;
             public TaSdkField OutputField;

@@ -72,7 +72,7 @@ namespace PrinoTec.EasyScript
             }
         }
 
-        private sealed class MinFieldClosure
+        internal sealed class MinFieldClosure
         {
             public TaSdkField Target;
             public TaSdkField Source1;
@@ -188,7 +188,7 @@ namespace PrinoTec.EasyScript
             }
         }
 
-        private sealed class AverageCalc
+        internal sealed class AverageCalc
         {
             public TaSdkField Target;
             public TaSdkField First;

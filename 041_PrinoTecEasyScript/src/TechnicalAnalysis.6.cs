@@ -56,25 +56,25 @@ namespace PrinoTec.EasyScript
             Parallel.For(startIndex, count,
                 dataIndex =>
                 {
-                    result.FieldIndexValue = Math.Max(v1.FieldIndexValue, v2.FieldIndexValue);
+                    result.Field[dataIndex] = Math.Max(v1.Field[dataIndex], v2.Field[dataIndex]);
 
                     if (v3 != null)
-                        result.FieldIndexValue = Math.Max(result.FieldIndexValue, v3.FieldIndexValue);
+                        result.Field[dataIndex] = Math.Max(result.Field[dataIndex], v3.Field[dataIndex]);
 
                     if (v4 != null)
-                        result.FieldIndexValue = Math.Max(result.FieldIndexValue, v4.FieldIndexValue);
+                        result.Field[dataIndex] = Math.Max(result.Field[dataIndex], v4.Field[dataIndex]);
 
                     if (v5 != null)
-                        result.FieldIndexValue = Math.Max(result.FieldIndexValue, v5.FieldIndexValue);
+                        result.Field[dataIndex] = Math.Max(result.Field[dataIndex], v5.Field[dataIndex]);
 
                     if (v6 != null)
-                        result.FieldIndexValue = Math.Max(result.FieldIndexValue, v6.FieldIndexValue);
+                        result.Field[dataIndex] = Math.Max(result.Field[dataIndex], v6.Field[dataIndex]);
 
                     if (v7 != null)
-                        result.FieldIndexValue = Math.Max(result.FieldIndexValue, v7.FieldIndexValue);
+                        result.Field[dataIndex] = Math.Max(result.Field[dataIndex], v7.Field[dataIndex]);
 
                     if (v8 != null)
-                        result.FieldIndexValue = Math.Max(result.FieldIndexValue, v8.FieldIndexValue);
+                        result.Field[dataIndex] = Math.Max(result.Field[dataIndex], v8.Field[dataIndex]);
                 });
         }
 
@@ -262,25 +262,25 @@ namespace PrinoTec.EasyScript
             Parallel.For(startIndex, count,
                 dataIndex =>
                 {
-                    result.FieldIndexValue = Math.Min(v1.FieldIndexValue, v2.FieldIndexValue);
+                    result.Field[dataIndex] = Math.Min(v1.Field[dataIndex], v2.Field[dataIndex]);
 
                     if (v3 != null)
-                        result.FieldIndexValue = Math.Min(result.FieldIndexValue, v3.FieldIndexValue);
+                        result.Field[dataIndex] = Math.Min(result.Field[dataIndex], v3.Field[dataIndex]);
 
                     if (v4 != null)
-                        result.FieldIndexValue = Math.Min(result.FieldIndexValue, v4.FieldIndexValue);
+                        result.Field[dataIndex] = Math.Min(result.Field[dataIndex], v4.Field[dataIndex]);
 
                     if (v5 != null)
-                        result.FieldIndexValue = Math.Min(result.FieldIndexValue, v5.FieldIndexValue);
+                        result.Field[dataIndex] = Math.Min(result.Field[dataIndex], v5.Field[dataIndex]);
 
                     if (v6 != null)
-                        result.FieldIndexValue = Math.Min(result.FieldIndexValue, v6.FieldIndexValue);
+                        result.Field[dataIndex] = Math.Min(result.Field[dataIndex], v6.Field[dataIndex]);
 
                     if (v7 != null)
-                        result.FieldIndexValue = Math.Min(result.FieldIndexValue, v7.FieldIndexValue);
+                        result.Field[dataIndex] = Math.Min(result.Field[dataIndex], v7.Field[dataIndex]);
 
                     if (v8 != null)
-                        result.FieldIndexValue = Math.Min(result.FieldIndexValue, v8.FieldIndexValue);
+                        result.Field[dataIndex] = Math.Min(result.Field[dataIndex], v8.Field[dataIndex]);
                 });
         }
 

@@ -1,4 +1,3 @@
-using beeHistoricalData;
 using zalneBex;
 using beeUserFunctionManager;
 using Engine;

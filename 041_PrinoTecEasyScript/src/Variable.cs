@@ -7,7 +7,7 @@ using Engine;
 
 namespace PrinoTec.EasyScript
 {
-    public class Variable
+    public partial class Variable
     {
         public string Name;
         public double Value;

@@ -22,6 +22,7 @@ namespace DevComponents.AdvTree
         public string Name { get; set; }
         public object Tag { get; set; }
         public string TagString { get; set; }
+        public string Tooltip { get; set; }
         public object DataKey { get; set; }
         public Node Parent { get; internal set; }
         internal AdvTree Owner { get; set; }

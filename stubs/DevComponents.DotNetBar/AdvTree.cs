@@ -26,7 +26,7 @@ using DevComponents.Instrumentation;
 
 namespace DevComponents.AdvTree
 {
-    public partial class AdvTree : Control { }
+    public partial class AdvTree : Control, ISupportInitialize { public void BeginInit() { } public void EndInit() { Invalidate(); } }
     public partial class Node : Component { }
     public partial class NodeCollection : CollectionBase, IEnumerable<Node> { }
     public partial class Cell : Component { }

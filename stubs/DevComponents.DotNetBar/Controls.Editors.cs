@@ -100,6 +100,7 @@ namespace DevComponents.DotNetBar.Controls
 
     public partial class ProgressBarX
     {
+        public bool ProgressTextVisible { get => TextVisible; set => TextVisible = value; }
         public eProgressBarItemColor ColorTable { get; set; }
         public new eDotNetBarStyle Style { get; set; }
         public eProgressItemType ProgressType { get => base.Style == ProgressBarStyle.Marquee ? eProgressItemType.Marquee : eProgressItemType.Standard; set => base.Style = value == eProgressItemType.Marquee ? ProgressBarStyle.Marquee : ProgressBarStyle.Continuous; }

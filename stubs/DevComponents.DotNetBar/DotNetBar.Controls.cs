@@ -220,16 +220,10 @@ namespace DevComponents.DotNetBar
 
     public partial class RibbonForm
     {
-        public bool EnableGlass { get; set; }
         public bool FlattenMDIBorder { get; set; }
-        public bool RenderFormIcon { get; set; }
-        public bool RenderFormText { get; set; }
-        public bool CloseBoxVisible { get => ControlBox; set => ControlBox = value; }
         public bool IsGlassEnabled => false;
-        public eCornerType CornerType { get; set; }
         public bool IsFullScreen { get; set; }
         public ElementStyle TitleStyle { get; } = new ElementStyle();
-        protected override void OnLoad(EventArgs e) { base.OnLoad(e); StyleManager.UpdateAmbientColors(this); }
     }
 
     public partial class OfficeForm
@@ -239,7 +233,6 @@ namespace DevComponents.DotNetBar
         public bool RenderFormText { get; set; }
         public bool CloseBoxVisible { get => ControlBox; set => ControlBox = value; }
         public eCornerType CornerType { get; set; }
-        public bool TitleText { get; set; }
         protected override void OnLoad(EventArgs e) { base.OnLoad(e); StyleManager.UpdateAmbientColors(this); }
     }
 

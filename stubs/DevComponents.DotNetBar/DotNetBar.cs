@@ -107,10 +107,10 @@ namespace DevComponents.DotNetBar
     public partial class SuperTabControlPanel : PanelControl { }
     public partial class RibbonControl : Panel { }
     public partial class RibbonPanel : PanelControl { }
-    public partial class RibbonBar : Panel, ItemControl { }
-    public partial class RibbonForm : Form { }
+    public partial class RibbonBar : Panel, ItemControl, ISupportInitialize { public void BeginInit() { } public void EndInit() { } }
+    public partial class RibbonForm : OfficeForm { }
     public partial class OfficeForm : Form { }
-    public partial class Bar : Panel, ItemControl { }
+    public partial class Bar : Panel, ItemControl, ISupportInitialize { public void BeginInit() { } public void EndInit() { } }
     public partial class ContextMenuBar : Bar { }
     public partial class DockSite : Panel { }
     public partial class DocumentBaseContainer { }
@@ -127,7 +127,7 @@ namespace DevComponents.DotNetBar
     public partial interface BaseItemControl { }
     public partial interface ItemControl : BaseItemControl { }
     public partial interface PopupItemControl : BaseItemControl { }
-    public partial class MicroChart : Control { }
+    public partial class MicroChart : Control, ISupportInitialize { public void BeginInit() { } public void EndInit() { } }
     public partial class AdvPropertyGrid : PropertyGrid { }
     public partial class RibbonLocalization { }
     public static partial class MessageBoxEx { }

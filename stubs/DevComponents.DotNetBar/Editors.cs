@@ -29,7 +29,7 @@ namespace DevComponents.Editors
     public enum eTriggerType { Immediate, LostFocus, ValueChanged, Update, OnLostFocus, DownUp, KeyDown, PropertyChanged, Tab, MouseUp, ItemChanged, Tick, TextChange, MouseWheel, Instant, OnValueChanged, ValidatingEvent, EnterKey, AsYouType, Mouse, Key, MouseDown, Text, Validated, TextChanged, AfterDelay, Delayed, DeleteForward, Enter, KeyPress, KeyUpTimer, Leave, Manual, MouseClick, OnIdle, OnKeyPress, OnValidation, RawText, ValueChange, ValueCommit, WhileTyping }
     public enum eHorizontalAlignment { Left, Center, Right }
     public enum eDateTimePickerFormat { Long, Short, Custom, LongTime, ShortTime, Time }
-    public partial class VisualControlBase : TextBox, DevComponents.DotNetBar.PopupItemControl { }
+    public partial class VisualControlBase : TextBox, DevComponents.DotNetBar.PopupItemControl, ISupportInitialize { public void BeginInit() { } public void EndInit() { } }
     public partial class NumericInputBase : VisualControlBase { }
     public partial class IntegerInput : NumericInputBase { }
     public partial class DoubleInput : NumericInputBase { }

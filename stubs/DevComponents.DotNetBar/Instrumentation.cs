@@ -26,7 +26,7 @@ using DevComponents.Instrumentation;
 
 namespace DevComponents.Instrumentation
 {
-    public partial class GaugeControl : Control { }
+    public partial class GaugeControl : Control, ISupportInitialize { public void BeginInit() { } public void EndInit() { Invalidate(); } }
     public partial class GaugeItem : Component { }
     public partial class GaugeScale : GaugeItem { }
     public partial class GaugeCircularScale : GaugeScale { }

@@ -51,6 +51,8 @@ namespace DevComponents.DotNetBar.SuperGrid
         public int Index => Parent is GridContainer c ? c.Rows.IndexOf(this) : -1;
         public int RowIndex => Index;
         public int GridIndex => GridPanel?.Flatten().IndexOf(this) ?? -1;
+        public GridElement LastVisibleRow => Rows.LastOrDefault(r => r.Visible);
+        public GridElement FirstVisibleRow => Rows.FirstOrDefault(r => r.Visible);
         public void ExpandAll() { Expanded = true; foreach (var r in Rows.OfType<GridContainer>()) r.ExpandAll(); }
         public void CollapseAll() { foreach (var r in Rows.OfType<GridContainer>()) { r.CollapseAll(); r.Expanded = false; } }
         public void ExpandItemTree() { for (var p = Parent as GridContainer; p != null; p = p.Parent as GridContainer) p.Expanded = true; }
@@ -411,7 +413,7 @@ namespace DevComponents.DotNetBar.SuperGrid
     }
 
     public partial class SelectedElements { }
-    public partial class GridVirtualRows { public int MaxRowIndex { get; set; } = -1; readonly Dictionary<int, GridRow> rows = new Dictionary<int, GridRow>(); public GridRow this[int index] { get => rows.TryGetValue(index, out var r) ? r : null; set { rows[index] = value; MaxRowIndex = Math.Max(MaxRowIndex, index); } } }
+    public partial class GridVirtualRows { public int MaxRowIndex { get; set; } = -1; public int Count => rows.Count; readonly Dictionary<int, GridRow> rows = new Dictionary<int, GridRow>(); public GridRow this[int index] { get => rows.TryGetValue(index, out var r) ? r : null; set { rows[index] = value; MaxRowIndex = Math.Max(MaxRowIndex, index); } } }
     public partial class ExpressionColors { public Color SysFunction { get; set; } public Color UserFunction { get; set; } public Color Operator { get; set; } public Color Default { get; set; } }
     public partial class GridRenderInfo
     {

@@ -26,7 +26,7 @@ using DevComponents.Instrumentation;
 
 namespace DevComponents.DotNetBar.SuperGrid
 {
-    public partial class SuperGridControl : Control { }
+    public partial class SuperGridControl : Control, ISupportInitialize { public void BeginInit() { } public void EndInit() { Invalidate(); } }
     public partial class GridElement { }
     public partial class GridContainer : GridElement { }
     public partial class GridPanel : GridContainer { }

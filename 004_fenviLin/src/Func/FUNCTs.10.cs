@@ -1,21 +1,11 @@
 using fenviLin;
 using System;
 using Microsoft.VisualBasic;
-using Utility;
 using beeScripts;
-using static beeCommonTypes.GLOB;
 using calneVo;
-using static beeMasterData.GLOB;
-using static beeHistoricalData.GLOB;
-using static MasterDataBridge.BeeThreadedOperations.OperationMasterExposure;
-using static zalneBex.LogFileWrite;
-using beeOrderManager;
-using beeCommonInterface;
-using beeStrategyDomain;
 
 using System.Collections.Concurrent;
 using System.Runtime.CompilerServices;
-using static beeCommonTypes.OptimizationPolicyType;
 
 
 namespace fenviLin.Func

@@ -1,16 +1,11 @@
 using System;
 using Itenso.TimePeriod;
 using DataFeed;
-using fenviLin.Calc;
 using System.Collections.Generic;
 using System.Linq;
-using fenviLin.path.Linees;
-using fenviLin.Funzioni_globali;
 using System.Collections;
 using fenviLin;
 using beeScripts;
-using fenviLin.Parameters;
-using beeHistoricalData;
 
 namespace fenviLin.Func
 {
@@ -72,14 +67,14 @@ namespace fenviLin.Func
                     else
                     {
                         // 2.13 --> prendo il minimo tra le barre cosi individuate
-                        double _2_cbar_L_pb1 = DataSerie.Values[++barretraderopentime].subL();
+                        double _2_cbar_L_pb1 = DataSerie.Values[++barretraderopentime].Low;
 
                         // The walk goes backward from the order bar down to, but not including,
                         // the bar right after the open, which seeds the low, so the open bar
                         // itself is not part of the scan.
                         for (j = barretradergivencurrenttime; j > barretraderopentime; j--)
                         {
-                            double _valFinale = DataSerie.Values[j].subL();
+                            double _valFinale = DataSerie.Values[j].Low;
                             if (_valFinale < _2_cbar_L_pb1)
                             {
                                 _2_cbar_L_pb1 = _valFinale;
@@ -142,7 +137,7 @@ namespace fenviLin.Func
                         // When the open date was found, the seed is the open bar itself, not the
                         // bar after it, so the opening bar's low is included even though the loop
                         // starts one bar later.
-                        double _2_cbar_L_pb1 = deveincrementareopen ? DataSerie.Values[barretraderopentimeReal].subL() : DataSerie.Values[barretraderopentime].subL();
+                        double _2_cbar_L_pb1 = deveincrementareopen ? DataSerie.Values[barretraderopentimeReal].Low : DataSerie.Values[barretraderopentime].Low;
 
                         barretradergivencurrenttime--;
                         if (barretradergivencurrenttime >= 0)
@@ -150,7 +145,7 @@ namespace fenviLin.Func
                             // When the order date was found, its own bar's low is compared here,
                             // because the index was just decremented and the loop below stops one
                             // bar before the order bar.
-                            _2_cbar_L_pb1 = Math.Min(_2_cbar_L_pb1, devefinoaresitwolast ? DataSerie.Values[i].subL() : DataSerie.Values[barretradergivencurrenttime].subL());
+                            _2_cbar_L_pb1 = Math.Min(_2_cbar_L_pb1, devefinoaresitwolast ? DataSerie.Values[i].Low : DataSerie.Values[barretradergivencurrenttime].Low);
 
                             // The loop only runs when at least one bar lies strictly between the
                             // open bar and the order bar; e.g. open at 10 and order at 13 gives a
@@ -230,11 +225,11 @@ namespace fenviLin.Func
                         // Incrementing first means the open bar is skipped and the scan starts at
                         // the bar after it; this index must exist in the series or indexing
                         // throws.
-                        double _2_cbar_H_pb1 = DataSerie.Values[barretraderopentime].subH();
+                        double _2_cbar_H_pb1 = DataSerie.Values[barretraderopentime].High;
 
                         for (j = barretradergivencurrenttime; j > barretraderopentime; j--)
                         {
-                            double _valFinale = DataSerie.Values[j].subH();
+                            double _valFinale = DataSerie.Values[j].High;
                             if (_valFinale > _2_cbar_H_pb1) { _2_cbar_H_pb1 = _valFinale; }
                             else { continue; }
                         }
@@ -282,14 +277,14 @@ namespace fenviLin.Func
                         barretraderopentime++;
                         // Seeding with the open bar's high when its date was found keeps the
                         // opening bar in the maximum, as for the low.
-                        double _2_cbar_H_pb1 = deveincrementareopen ? DataSerie.Values[barretraderopentimeReal].subH() : DataSerie.Values[barretraderopentime].subH();
+                        double _2_cbar_H_pb1 = deveincrementareopen ? DataSerie.Values[barretraderopentimeReal].High : DataSerie.Values[barretraderopentime].High;
 
                         barretradergivencurrenttime--;
                         if (barretradergivencurrenttime >= 0)
                         {
                             // The order bar's high is compared separately because the loop range
                             // ends one bar before it.
-                            _2_cbar_H_pb1 = Math.Max(_2_cbar_H_pb1, devefinoaresitwolast ? DataSerie.Values[i].subH() : DataSerie.Values[barretradergivencurrenttime].subH());
+                            _2_cbar_H_pb1 = Math.Max(_2_cbar_H_pb1, devefinoaresitwolast ? DataSerie.Values[i].High : DataSerie.Values[barretradergivencurrenttime].High);
 
                             if (barretraderopentime < barretradergivencurrenttime)
                             {

@@ -1,6 +1,3 @@
-using fenviLin.Trade.AnalyzerObjects;
-using beeHistoricalData.DataClasses;
-using beeScripts.PSM;
 using Itenso.TimePeriod;
 using System;
 using System.Windows.Forms;
@@ -14,7 +11,7 @@ namespace fenviLin.Func
     /// current inputs and returns the new value, so callers must pass values from the same pair of
     /// bars.
     /// </summary>
-    public class FUNCTs
+    public partial class FUNCTs
     {
         /// <summary>
         /// Run-up of the trade closed on this bar, valued at its best price and never negative. A
@@ -22,7 +19,7 @@ namespace fenviLin.Func
         /// actual close price instead. With average 100, high 105, closing quantity 2 and PValue
         /// 10, a long gives (105-100)*2*10 = 100.
         /// </summary>
-        public static double fn_025_1_RunUp(bool fn_005_4_ClosedTradeVector_idxCorrente, double fn_000_1_QtaTotalePortafoglio_idxPrecedente, double fn_005_5_H_Max_idxCorrente, double fn_005_6_L_Min, double fn_000_2_PrezzoMedioDiCarico_idxPrecedente, double fn_000_4_QtaChiusura_idxCorrente, double PValue_idxPrecedente, BackTester.SignalType SygnailType_CurrentOrder, double PrezzoChiusuraOrdineCorrente)
+        public static double fn_025_1_RunUp(bool fn_005_4_ClosedTradeVector_idxCorrente, double fn_000_1_QtaTotalePortafoglio_idxPrecedente, double fn_005_5_H_Max_idxCorrente, double fn_005_6_L_Min, double fn_000_2_PrezzoMedioDiCarico_idxPrecedente, double fn_000_4_QtaChiusura_idxCorrente, double PValue_idxPrecedente, SignalType SygnailType_CurrentOrder, double PrezzoChiusuraOrdineCorrente)
         {
             double fn_025_1_RunUp;
             double RunUInCorsoValue;
@@ -34,7 +31,7 @@ namespace fenviLin.Func
                 {
                     // On a take-profit the fill price is the best price reached, so the bar
                     // extreme is not used.
-                    if (SygnailType_CurrentOrder == BackTester.SignalType.ST_TakeProfit)
+                    if (SygnailType_CurrentOrder == SignalType.ST_TakeProfit)
                     {
                         RunUInCorsoValue = (PrezzoChiusuraOrdineCorrente - fn_000_2_PrezzoMedioDiCarico_idxPrecedente) * fn_000_4_QtaChiusura_idxCorrente * PValue_idxPrecedente;
                         if (RunUInCorsoValue > 0.0)
@@ -61,7 +58,7 @@ namespace fenviLin.Func
                 }
                 else if (fn_000_1_QtaTotalePortafoglio_idxPrecedente < 0.0)
                 {
-                    if (SygnailType_CurrentOrder == BackTester.SignalType.ST_TakeProfit)
+                    if (SygnailType_CurrentOrder == SignalType.ST_TakeProfit)
                     {
                         RunUInCorsoValue = (PrezzoChiusuraOrdineCorrente - fn_000_2_PrezzoMedioDiCarico_idxPrecedente) * fn_000_4_QtaChiusura_idxCorrente * PValue_idxPrecedente;
                         if (RunUInCorsoValue > 0.0)
@@ -247,7 +244,7 @@ namespace fenviLin.Func
         /// otherwise. The span starts at the date the total trade count last changed. Math.Abs
         /// makes the order of the two dates irrelevant.
         /// </summary>
-        public static int fn_008_2_NumberLosingBars(int fn_008_1_NumberLosingTrade_idxPrecedente, double fn_008_1_NumberLosingTrade_idxCorrente, DateTime fn_005_2_TotalTradeChangedDate_idxPrecedente, DateTime DataEsecuzione_idxCorrente, BackTester.TimeFrame ReferenceTimeFrame)
+        public static int fn_008_2_NumberLosingBars(int fn_008_1_NumberLosingTrade_idxPrecedente, double fn_008_1_NumberLosingTrade_idxCorrente, DateTime fn_005_2_TotalTradeChangedDate_idxPrecedente, DateTime DataEsecuzione_idxCorrente, TimeFrame ReferenceTimeFrame)
         {
             int fn_008_2_NumberLosingBars;
             if (fn_008_1_NumberLosingTrade_idxCorrente > fn_008_1_NumberLosingTrade_idxPrecedente)
@@ -283,7 +280,7 @@ namespace fenviLin.Func
         /// Winning counterpart of fn_008_2_NumberLosingBars. Bars are counted only on the bar where
         /// the winning-trade count rises.
         /// </summary>
-        public static int fn_007_2_NumberWinningBars(int fn_007_1_NumberWinningTrade_idxPrecedente, double fn_007_1_NumberWinningTrade_idxCorrente, DateTime fn_005_2_TotalTradeChangedDate_idxPrecedente, DateTime DataEsecuzione_idxCorrente, BackTester.TimeFrame ReferenceTimeFrame)
+        public static int fn_007_2_NumberWinningBars(int fn_007_1_NumberWinningTrade_idxPrecedente, double fn_007_1_NumberWinningTrade_idxCorrente, DateTime fn_005_2_TotalTradeChangedDate_idxPrecedente, DateTime DataEsecuzione_idxCorrente, TimeFrame ReferenceTimeFrame)
         {
             int fn_007_2_NumberWinningBars;
             if (fn_007_1_NumberWinningTrade_idxCorrente > fn_007_1_NumberWinningTrade_idxPrecedente)

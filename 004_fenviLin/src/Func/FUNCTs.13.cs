@@ -4,7 +4,7 @@ using Microsoft.VisualBasic.CompilerServices;
 
 namespace fenviLin.Func
 {
-    public class FUNCTs
+    public partial class FUNCTs
     {
         #region IntraDayDrawdown
 

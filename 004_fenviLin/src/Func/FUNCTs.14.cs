@@ -1,6 +1,5 @@
 using System;
 
-using beeHistoricalData;
 
 namespace fenviLin.Func
 {

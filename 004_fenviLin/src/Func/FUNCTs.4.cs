@@ -1,9 +1,8 @@
 using System;
 
-using beeHistoricalData;
 
 namespace fenviLin.Func
-{ public class FUNCTs
+{ public partial class FUNCTs
     {
       #region 201_018_ST_AverageWinningTrade
 

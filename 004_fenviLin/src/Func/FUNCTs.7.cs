@@ -4,7 +4,7 @@ using System;
 namespace fenviLin.Func
 {
 
-   public  class FUNCTs
+   public partial class FUNCTs
     {
         public static TimeSpan fn_609_1_AverageTimeInLoosingTrades(
                                                            TimeSpan fn_605_7_TimeIn_LoseTrades_idxCorrente,

@@ -9,7 +9,6 @@ using beeScripts;
 using zalneBex;
 using calneVo;
 using Itenso.TimePeriod;
-using beeHistoricalData.Calcoli;
 using System.Linq;
 
 namespace fenviLin.Func

@@ -4,7 +4,7 @@ using Microsoft.VisualBasic;
 
 namespace fenviLin.Func
 {
-    public class FUNCTs
+    public partial class FUNCTs
     {
         /// <summary>
         /// Population standard deviation of the first NumeroElementi items: the sum of squares is

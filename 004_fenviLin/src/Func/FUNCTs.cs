@@ -4,11 +4,10 @@ using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using fenviLin;
 using calneVo;
-using beeHistoricalData;
 
 namespace fenviLin.Func
 {
-    public class FUNCTs
+    public partial class FUNCTs
     {
         /// <summary>
         /// Always returns 0 for every bar.

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using calneVo;
-using fenviLin._00_FUNCTions;
 
 namespace fenviLin.Func 
 {

@@ -61,7 +61,7 @@ namespace fenviLin.My {
     [global::Microsoft.VisualBasic.HideModuleNameAttribute()]
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("MyTemplate", "11.0.0.0")]
     [global::Microsoft.VisualBasic.CompilerServices.StandardModuleAttribute()]
-    internal sealed class MyProject {
+    internal sealed partial class MyProject {
         
         [global::System.Security.SecuritySafeCritical()]
         static MyProject()

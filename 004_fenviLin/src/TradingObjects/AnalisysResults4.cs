@@ -132,11 +132,9 @@ namespace fenviLin.TradingObjects
                         // checked against it, so the two lists may differ in length.
                         calneVo.LoadSave.WriteObject(win, _EquityPoint);
                         calneVo.LoadSave.WriteObject(win, _EquityPoint_tootlTip);
+                        // Written before the inner writer is disposed, since disposing it closes ms.
+                        calneVo.LoadSave.Write(bw, ms);
                     }
-
-                    // The inner writer is disposed before this call, which flushes its bytes into
-                    // ms before the buffer is copied out.
-                    calneVo.LoadSave.Write(bw, ms);
                 }
             }
         }
@@ -305,11 +303,9 @@ namespace fenviLin.TradingObjects
                         win.Write(_PercProfitable);
                         win.Write(_NumDayOfYears);
 
+                        // Written before the inner writer is disposed, since disposing it closes ms.
+                        calneVo.LoadSave.Write(bw, ms);
                     }
-
-                    // Written after the inner writer is disposed, so every field has been flushed
-                    // into ms.
-                    calneVo.LoadSave.Write(bw, ms);
                 }
             }
         }

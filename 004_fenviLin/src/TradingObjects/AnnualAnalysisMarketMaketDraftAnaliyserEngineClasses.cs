@@ -1,12 +1,8 @@
 using System.Collections.Generic;
 using System.IO;
 
-using fenviLin.Core.WealthLabWrapper;
 using calneVo;
-using TradingObjects;
 
-using static calneVo.CalcoloListe1;
-using static calneVo.ProcesseSorgenti;
 
 namespace fenviLin.TradingObjects
 {
@@ -191,7 +187,7 @@ namespace fenviLin.TradingObjects
                 MemoryStream a = new MemoryStream();
                 try
                 {
-                    Tools.TransferStream(br, a);
+                    calneVo.LoadSave.Read(br, a);
 
                     // TransferStream leaves the buffer positioned at its end, so it is rewound
                     // before parsing.
@@ -398,7 +394,7 @@ namespace fenviLin.TradingObjects
                 MemoryStream a = new MemoryStream();
                 try
                 {
-                    Tools.TransferStream(br, a);
+                    calneVo.LoadSave.Read(br, a);
 
                     // Rewinds the buffer that TransferStream filled, so parsing starts at the
                     // header.

@@ -169,7 +169,7 @@ namespace fenviLin.TradingObjects
                 {
                     // Fills m from br. The position is then moved back to the start, because
                     // reading begins at the current position.
-                    Tools.RecuperaDatiCriptati(br, m);
+                    calneVo.LoadSave.Read(br, m);
                     m.Seek(0, SeekOrigin.Begin);
 
                     using (var r = new BinaryReader(m))

@@ -131,7 +131,7 @@ namespace fenviLin.TradingObjects
             {
                 // Copies the next block from br into a buffer, so reads below stay within this
                 // record's bytes.
-                Tools.Write_BytesToStream(br, source, 0, -1);
+                calneVo.LoadSave.Read(br, source);
                 source.Seek(0L, SeekOrigin.Begin);
                 using (BinaryReader reader = new BinaryReader(source))
                 {

@@ -155,7 +155,7 @@ namespace fenviLin.TradingObjects
             }
             using (MemoryStream source = new MemoryStream())
             {
-                Tools.Write_BytesToStream(br, source, 0, -1);
+                calneVo.LoadSave.Read(br, source);
                 source.Seek(0L, SeekOrigin.Begin);
                 using (BinaryReader reader = new BinaryReader(source))
                 {

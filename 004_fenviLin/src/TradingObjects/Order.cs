@@ -666,7 +666,7 @@ namespace fenviLin.TradingObjects
             {
                 using (var ms = new MemoryStream())
                 {
-                    Tools.DecompressStream(br, ms);
+                    calneVo.LoadSave.Read(br, ms);
                     ms.Seek(0L, SeekOrigin.Begin);
                     using (var reader = new BinaryReader(ms))
                     {

@@ -161,22 +161,22 @@ namespace fenviLin.TradingObjects
                     {
                         // The magic number and the version must stay the first two values, because
                         // the reader checks them before reading anything else.
-                        subbw.WriteSpecial(MAGIC_NUMBER);                                                   // Integer
-                        subbw.WriteSpecial(BINARYWRITER_VERSION);                                           // Integer
+                        subbw.Write(MAGIC_NUMBER);                                                   // Integer
+                        subbw.Write(BINARYWRITER_VERSION);                                           // Integer
 
-                        subbw.WriteSpecial(_NumeroTrade);                                                   // Integer
-                        subbw.WriteSpecial(_SubOrderNumember);                                              // Integer
+                        subbw.Write(_NumeroTrade);                                                   // Integer
+                        subbw.Write(_SubOrderNumember);                                              // Integer
                         // The enum is stored as its integer value, so renumbering SignalType
                         // members changes what old data loads as.
-                        subbw.WriteSpecial((Int32)_OrderType);                                              // Integer
-                        subbw.WriteSpecial(_Date.ToSerializable());                                         // Long
-                        subbw.WriteSpecial(_Price);                                                         // Double
-                        subbw.WriteSpecial(_Contracts);                                                     // Double
-                        subbw.WriteSpecial(_Profit);                                                        // Double
-                        subbw.WriteSpecial(_PercProfit);                                                    // Double
-                        subbw.WriteSpecial(_CumProfit);                                                     // Double
-                        subbw.WriteSpecial(_CumulatedCommission);                                           // Double
-                        subbw.WriteSpecial(_RunUp);                                                         // Double
+                        subbw.Write((Int32)_OrderType);                                              // Integer
+                        subbw.Write(_Date.Ticks);                                         // Long
+                        subbw.Write(_Price);                                                         // Double
+                        subbw.Write(_Contracts);                                                     // Double
+                        subbw.Write(_Profit);                                                        // Double
+                        subbw.Write(_PercProfit);                                                    // Double
+                        subbw.Write(_CumProfit);                                                     // Double
+                        subbw.Write(_CumulatedCommission);                                           // Double
+                        subbw.Write(_RunUp);                                                         // Double
                         // From here the plain BinaryWriter methods are used rather than
                         // WriteSpecial. The reader uses ReadDouble and ReadInt32 for the same
                         // fields, so each writer call must stay paired with its reader call.
@@ -207,31 +207,31 @@ namespace fenviLin.TradingObjects
                     // Copies the block out of the outer reader into a separate stream. A parse
                     // that stops early then stays inside this record and cannot spill into the
                     // next one.
-                    mstream.CopyFrom<BinaryReader>(br, 0, -1);
+                    calneVo.LoadSave.Read(br, mstream);
                     mstream.Seek(0, SeekOrigin.Begin);
 
                     using (BinaryReader subbr = new BinaryReader(mstream))
                     {
                         // A block that does not start with the magic number gives null instead of
                         // a partly filled object. The caller must handle that null.
-                        if (subbr.ReadSpecial_Int() == MAGIC_NUMBER)                        // Integer
+                        if (subbr.ReadInt32() == MAGIC_NUMBER)                        // Integer
                         {
-                            Int32 binaryWriterVersion = subbr.ReadSpecial_Int();            // Integer
+                            Int32 binaryWriterVersion = subbr.ReadInt32();            // Integer
                             // The initializer reads in the same order SaveBinaryWriter writes.
                             // Reordering either side shifts every later field.
                             SubOrder subOrder = new SubOrder()
                             {
-                                _NumeroTrade = subbr.ReadSpecial_Int(),                     // Integer
-                                _SubOrderNumember = subbr.ReadSpecial_Int(),                // Integer
-                                _OrderType = (SignalType)subbr.ReadSpecial_Int(),           // Integer
-                                _Date = new DateTime(subbr.ReadSpecial_Long()),             // Long
-                                _Price = subbr.ReadSpecial_Double(),                        // Double
-                                _Contracts = subbr.ReadSpecial_Double(),                    // Double
-                                _Profit = subbr.ReadSpecial_Double(),                       // Double
-                                _PercProfit = subbr.ReadSpecial_Double(),                   // Double
-                                _CumProfit = subbr.ReadSpecial_Double(),                    // Double
-                                _CumulatedCommission = subbr.ReadSpecial_Double(),          // Double
-                                _RunUp = subbr.ReadSpecial_Double(),                        // Double
+                                _NumeroTrade = subbr.ReadInt32(),                     // Integer
+                                _SubOrderNumember = subbr.ReadInt32(),                // Integer
+                                _OrderType = (SignalType)subbr.ReadInt32(),           // Integer
+                                _Date = new DateTime(subbr.ReadInt64()),             // Long
+                                _Price = subbr.ReadDouble(),                        // Double
+                                _Contracts = subbr.ReadDouble(),                    // Double
+                                _Profit = subbr.ReadDouble(),                       // Double
+                                _PercProfit = subbr.ReadDouble(),                   // Double
+                                _CumProfit = subbr.ReadDouble(),                    // Double
+                                _CumulatedCommission = subbr.ReadDouble(),          // Double
+                                _RunUp = subbr.ReadDouble(),                        // Double
                                 _DrawDown = subbr.ReadDouble(),                             // Double
                                 _Commissione = subbr.ReadDouble(),                          // Double
                                 _PreSplittedOrderNumber = subbr.ReadInt32(),                // Integer

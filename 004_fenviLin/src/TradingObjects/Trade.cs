@@ -1,5 +1,3 @@
-using fenviLin.SCRIPTs;
-using beeHistoricalData;
 using zalneBex;
 using System;
 using System.Collections.Generic;
@@ -442,7 +440,7 @@ namespace fenviLin.TradingObjects
                             _Sottostante = string.Empty;
                         }
 
-                        MathFunc.DataProve.CheckValue(bwTemp, _Calcolato);
+                        DataProve.CheckValue(bwTemp, _Calcolato);
                         bwTemp.Write(_TradeNum);
                         DataProve.CheckValue(bwTemp, _TradeSystemID);
                         DataProve.CheckValue(bwTemp, _Sottostante);
@@ -460,9 +458,8 @@ namespace fenviLin.TradingObjects
                         bwTemp.Write(_NumBars);
                         bwTemp.Write(_Duration.Ticks);
                         SerializationSupport.Write(bwTemp, _LinkedOrder);
+                        calneVo.LoadSave.Write(bw, MemSt);
                     }
-
-                    calneVo.LoadSave.Write(bw, MemSt);
                 }
             }
         }
@@ -476,7 +473,7 @@ namespace fenviLin.TradingObjects
 
             using (var MemSt = new MemoryStream())
             {
-                Tools.Read(br, MemSt);
+                calneVo.LoadSave.Read(br, MemSt);
                 // The buffer is rewound after filling, otherwise reading would start at its end.
                 MemSt.Seek(0L, SeekOrigin.Begin);
                 using (var BR2 = new BinaryReader(MemSt))
@@ -497,7 +494,7 @@ namespace fenviLin.TradingObjects
                             // Fields are read in exactly the order SaveBinaryWriter writes them.
                             // Any change to one side must be mirrored on the other, or every later
                             // field is misread.
-                            var A = new Trade() { _Calcolato = CalcoloListe.DataProve.BooleanCheckValue(BR2), _TradeNum = BR2.ReadInt32(), _TradeSystemID = CalcoloListe.DataProve.StringCheckValue(BR2), _Sottostante = CalcoloListe.DataProve.StringCheckValue(BR2), _TimeFrameMin = BR2.ReadDouble(), _Profit = BR2.ReadDouble(), _PercProfitTRADE = BR2.ReadDouble(), _CumProfit = BR2.ReadDouble(), _RunUp = BR2.ReadDouble(), _DrawDown = BR2.ReadDouble(), _EntryEff = BR2.ReadDouble(), _ExitEff = BR2.ReadDouble(), _TotalEff = BR2.ReadDouble(), _StartDate = new DateTime(BR2.ReadInt64()), _EndDate = new DateTime(BR2.ReadInt64()), _NumBars = BR2.ReadInt32(), _Duration = new TimeSpan(BR2.ReadInt64()), _LinkedOrder = SerializationSupport.ReadListOfSubOrder(BR2) };
+                            var A = new Trade() { _Calcolato = DataProve.BooleanCheckValue(BR2), _TradeNum = BR2.ReadInt32(), _TradeSystemID = DataProve.StringCheckValue(BR2), _Sottostante = DataProve.StringCheckValue(BR2), _TimeFrameMin = BR2.ReadDouble(), _Profit = BR2.ReadDouble(), _PercProfitTRADE = BR2.ReadDouble(), _CumProfit = BR2.ReadDouble(), _RunUp = BR2.ReadDouble(), _DrawDown = BR2.ReadDouble(), _EntryEff = BR2.ReadDouble(), _ExitEff = BR2.ReadDouble(), _TotalEff = BR2.ReadDouble(), _StartDate = new DateTime(BR2.ReadInt64()), _EndDate = new DateTime(BR2.ReadInt64()), _NumBars = BR2.ReadInt32(), _Duration = new TimeSpan(BR2.ReadInt64()), _LinkedOrder = SerializationSupport.ReadListOfSubOrder(BR2) };
                             return A;
                         }
                     }

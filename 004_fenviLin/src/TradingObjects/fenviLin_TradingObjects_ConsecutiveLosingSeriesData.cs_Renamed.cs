@@ -164,7 +164,7 @@ namespace fenviLin.TradingObjects
                 MemoryStream input = new MemoryStream();
                 try
                 {
-                    Tools.CopyOfMemberStream(br, input);
+                    calneVo.LoadSave.Read(br, input);
                     // Rewinds the copied block so the marker is read from its first byte.
                     input.Seek(0L, SeekOrigin.Begin);
                     BinaryReader reader = new BinaryReader(input);

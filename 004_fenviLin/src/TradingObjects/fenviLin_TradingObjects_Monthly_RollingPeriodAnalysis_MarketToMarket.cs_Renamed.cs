@@ -219,7 +219,7 @@ namespace fenviLin.TradingObjects
                 MemoryStream input = new MemoryStream();
                 try
                 {
-                    Tools.CopyOfMemberStream(br, input);
+                    calneVo.LoadSave.Read(br, input);
                     // The copy leaves the position at the end, so it is rewound before reading.
                     input.Seek(0L, SeekOrigin.Begin);
                     BinaryReader reader = new BinaryReader(input);

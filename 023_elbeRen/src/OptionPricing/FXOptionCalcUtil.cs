@@ -1,6 +1,5 @@
 using System;
 using DataFeed;
-using renlaVel.Calendar;
 using elbeRen;
 using elbeRen.FX.Binary;
 

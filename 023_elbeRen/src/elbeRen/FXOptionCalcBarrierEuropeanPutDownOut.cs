@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using DataFeed;
+using elbeRen.FX.Barrier;
 
 namespace elbeRen
 {
@@ -282,7 +283,7 @@ namespace elbeRen
 			return true;
 		}
 
-		internal override void SaveBinaryWriter(BinaryWriter bw)
+		internal override void WriteState(BinaryWriter bw)
 		{
 			SaveBinaryWriter(bw, MAGIC_NUMBER);
 		}

@@ -1,4 +1,5 @@
 using DataFeed;
+using elbeRen.FX.Barrier;
 using System;
 using System.IO;
 
@@ -227,7 +228,7 @@ namespace elbeRen
             set { }
         }
 
-        internal override void SaveBinaryWriter(BinaryWriter bw)
+        internal override void WriteState(BinaryWriter bw)
         {
             SaveBinaryWriter(bw, MAGIC_NUMBER);
         }

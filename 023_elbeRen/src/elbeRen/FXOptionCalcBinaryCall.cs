@@ -144,7 +144,7 @@ namespace elbeRen
 			return true;
 		}
 
-		internal override void SaveBinaryWriter(BinaryWriter bw)
+		internal override void WriteState(BinaryWriter bw)
 		{
 			SaveBinaryWriter(bw, MAGIC_NUMBER);
 		}

@@ -5,7 +5,7 @@ using DataFeed;
 using System;
 using System.IO;
 
-namespace elbeRen
+namespace elbeRen.FutureBinomial
 {
 	/// <summary>
 	/// American call on a futures contract, priced and sensitised on a binomial tree.
@@ -71,7 +71,7 @@ namespace elbeRen
 			return false;
 		}
 
-		internal override void SaveBinaryWriter(BinaryWriter bw)
+		internal override void WriteState(BinaryWriter bw)
 		{
 			SaveBinaryWriter(bw, MAGIC_NUMBER);
 		}

@@ -5,7 +5,7 @@ using DataFeed;
 using System;
 using System.IO;
 
-namespace elbeRen
+namespace elbeRen.FutureBinomial
 {
 	/// <summary>
 	/// American put on a futures contract; price and sensitivities both use a binomial tree of
@@ -72,7 +72,7 @@ namespace elbeRen
 			return false;
 		}
 
-		internal override void SaveBinaryWriter(BinaryWriter bw)
+		internal override void WriteState(BinaryWriter bw)
 		{
 			SaveBinaryWriter(bw, MAGIC_NUMBER);
 		}

@@ -13,7 +13,7 @@ namespace beeUI.Planning
     /// Settings panel: assign Settings to load values into the controls, then call SetData to write
     /// the user's choices back.
     /// </summary>
-    public class CtlPlanner : UserControl
+    public partial class CtlPlanner : UserControl
     {
         private PlanningSettings m_Settings;
         private UserControl m_Ctl;

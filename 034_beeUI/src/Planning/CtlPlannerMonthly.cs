@@ -12,7 +12,7 @@ namespace beeUI.Planning
     /// Hosts one CtlPlannerMonthlyItem per settings entry, docked to the top; AutoScrollMinSize
     /// height is kept equal to the sum of the row heights so the rows stay scrollable.
     /// </summary>
-    public class CtlPlannerMonthly : UserControl
+    public partial class CtlPlannerMonthly : UserControl
     {
         List<PlanningMonthlySettingsItem> settings;
         [Browsable(false)]

@@ -13,7 +13,7 @@ namespace beeUI.Planning
     /// Edits a PlanningWeeklySettings in place: LoadData copies its values into the controls, and
     /// SetData copies them back.
     /// </summary>
-    public class CtlPlannerWeekly : UserControl
+    public partial class CtlPlannerWeekly : UserControl
     {
         private PlanningWeeklySettings settings;
         private beeTableLayoutPanel tlpMain;

@@ -13,7 +13,7 @@ namespace beeUI.Resources
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal sealed class frmChoosePropertiesCategory {
+    internal sealed partial class frmChoosePropertiesCategory {
         
         private static global::System.Resources.ResourceManager resourceMan;
         
@@ -35,7 +35,7 @@ namespace beeUI.Resources
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (resourceMan == null) {
-                    resourceMan = new global::System.Resources.ResourceManager("beeUI.Resources.frmChoosePropertiesCategory", ComboItem.Ⴜ<global::System.Type>(typeof(beeUI.Resources.frmChoosePropertiesCategory), 'Į', 'Į'));
+                    resourceMan = new global::System.Resources.ResourceManager("beeUI.Resources.frmChoosePropertiesCategory", ComboItem.Ⴜ<global::System.Type>(typeof(global::beeUI.Resources.frmChoosePropertiesCategory), 'Į', 'Į'));
                 }
                 return resourceMan;
             }
@@ -71,7 +71,7 @@ namespace beeUI.Resources
         
         internal static string Behaviors {
             get {
-                string obj = FontData.Ⴃ<string, global::System.Resources.ResourceManager, global::System.Globalization.CultureInfo>(ResourceManager, HelperIcon.Ⴅ(6, 3, typeof(beeUI.PriceGridCell2.Status), 1736367285), resourceCulture, 842, 794);
+                string obj = FontData.Ⴃ<string, global::System.Resources.ResourceManager, global::System.Globalization.CultureInfo>(ResourceManager, HelperIcon.Ⴅ(6, 3, typeof(global::beeUI.PriceGridCell2.Status), 1736367285), resourceCulture, 842, 794);
                 return obj;
             }
         }

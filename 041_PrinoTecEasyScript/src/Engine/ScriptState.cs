@@ -2,7 +2,7 @@ namespace Engine
 {
     using System.Security;
 
-    internal sealed class ScriptState
+    internal sealed partial class ScriptState
     {
         public PrinoTec.EasyScript.Variable CurrentVariable;
         public bool IsActive;

@@ -6,7 +6,7 @@ using PrinoTec.EasyScript;
 
 namespace Engine
 {
-    internal sealed class TradeSimulator : TradeSimulator2
+    internal sealed partial class TradeSimulator : TradeSimulator2
     {
         #region Properties
 
@@ -595,7 +595,7 @@ namespace Engine
                 amount -= AvailableCapital();
             }
 
-            if (ScriptState.GetPyramidingMode(strategyStatus.settings, 621, 561) == StrategyPyramidingMode.Contracts)
+            if (ScriptState.GetPyramidingMode(strategyStatus.settings, 621, 561) == StrategyPyramidingMode.Pyramiding)
             {
                 // In contract pyramiding mode the resulting long is capped at the configured
                 // maximum.
@@ -654,7 +654,7 @@ namespace Engine
                 amount += AvailableCapital();
             }
 
-            if (ScriptState.GetPyramidingMode(strategyStatus.settings, 429, 497) == StrategyPyramidingMode.Contracts)
+            if (ScriptState.GetPyramidingMode(strategyStatus.settings, 429, 497) == StrategyPyramidingMode.Pyramiding)
             {
                 // Caps the resulting short at the maximum contracts.
                 if (Math.Abs(AvailableCapital() - amount) > Constants.GetMaxPyramidingContracts(strategyStatus.settings, 315, 365))

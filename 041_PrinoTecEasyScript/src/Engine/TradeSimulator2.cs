@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DataFeed;
 using PrinoTec.EasyScript;
+using SerializationSupport = PrinoTec.EasyScript.SerializationSupport;
 
 namespace Engine
 {
@@ -11,7 +12,7 @@ namespace Engine
     /// short) is read through Capital and AvailableCapital. Closed-trade profits collect in
     /// TradeResults, and commissions add up in ExitValue.
     /// </summary>
-    internal class TradeSimulator2
+    internal partial class TradeSimulator2
     {
         #region Fields
 

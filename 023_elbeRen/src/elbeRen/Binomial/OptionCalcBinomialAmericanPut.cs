@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 using DataFeed;
-using DataFeed.Utilities;
 
-using beeBaseItems.Common;
 using renlaVel;
 
 using elbeRen.FX.Barrier.European;

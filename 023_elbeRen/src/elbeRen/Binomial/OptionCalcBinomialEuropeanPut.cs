@@ -2,9 +2,7 @@ using System;
 using System.Linq;
 
 using DataFeed;
-using DataFeed.Utilities;
 
-using beeBaseItems.Common;
 using renlaVel;
 
 using OptionPricing;

@@ -9,5 +9,12 @@ namespace elbeRen.FX
         public BidAskQuote ATM = new BidAskQuote();
         public BidAskQuote RR25 = new BidAskQuote();
         public BidAskQuote BF25 = new BidAskQuote();
+
+        /// <summary>Start and step of a price grid (PayoffData keeps its range in one).</summary>
+        public struct ValuePair
+        {
+            public double XMin;
+            public double Step;
+        }
     }
 }
