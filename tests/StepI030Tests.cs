@@ -150,6 +150,27 @@ namespace Tests.StepI030
         }
 
         [Fact]
+        public void EditorConfirmJoinsTheNewAlertToTheItem()
+        {
+            var item = NewItem("Last");
+            using (var editor = new FrmAlertEditor("EURUSD", item))
+            {
+                editor.Show();
+                ((ButtonX)editor.Controls.Find("buttonX2", true).Single()).PerformClick();
+
+                Assert.Equal(DialogResult.OK, editor.DialogResult);
+                var alert = Assert.IsType<AlertOnValue>(editor.Alert);
+                Assert.Equal("EURUSD", alert.Symbol);
+                Assert.Same(item, alert.Item);
+                int fired = 0;
+                alert.OnAlertNotify += (a, speech, sound) => fired++;
+                // A new value alert's editor starts on "higher than 0".
+                item.Value = 1;
+                Assert.Equal(1, fired);
+            }
+        }
+
+        [Fact]
         public void ListShowsAlertsAndFiredAlertPopsItsNotification()
         {
             var item = NewItem("Last");

@@ -25,7 +25,7 @@ namespace beeUI
             {
                 if (!(sender is Chart chart)
                     || !UserInfo.HasPermission(UserPermissions.FREE_LICENSE)
-                    || UserInfo.DisableFreeLicenseOverlay
+                    || FreeLicenseOverlay.Disabled
                     || chartPaintEventArgs.Chart != chart)
                     return;
 

@@ -223,7 +223,7 @@ namespace beeUI
                 // The watermark is drawn only when the user holds the FREE_LICENSE permission and
                 // is not licensed. In every other case the handler returns before allocating any
                 // font or brush.
-                if (!UserInfo.HasPermission(calneVo.UserPermissions.FREE_LICENSE) || UserInfo.IsLicensed)
+                if (!UserInfo.HasPermission(calneVo.UserPermissions.FREE_LICENSE) || FreeLicenseOverlay.IsLicensed)
                 {
                     return;
                 }

@@ -121,7 +121,8 @@ namespace beeUI
 
     public partial class beeCheckBoxList
     {
-        internal static Color Ⴓ(char a, int b) => SystemColors.Window;
+        /// <summary>Text colour on a light canvas.</summary>
+        internal static Color Ⴓ(char a, int b) => Color.Black;
         internal static ListView.SelectedListViewItemCollection ႨႳ<T>(T list, int a, int b) where T : ListView => list.SelectedItems;
         internal static NodeCollection ႨႷ<T>(T tree, int a, int b) where T : AdvTree => tree.SelectedNodes;
     }
@@ -353,7 +354,8 @@ namespace beeUI.Planning
     public partial class CtlPlanner
     {
         internal static bool ႭႳ<T>(T path, int a, char b) where T : class => File.Exists(path as string);
-        internal static Color ႥႤ(int a, char b) => SystemColors.ControlText;
+        /// <summary>Text colour on a dark canvas.</summary>
+        internal static Color ႥႤ(int a, char b) => Color.White;
     }
 
     public partial class CtlPlannerWeekly

@@ -717,7 +717,7 @@ namespace beeUI
 
 		void HelpPicture_Click(object sender, EventArgs e)
 		{
-			if (beeDoubleInput.ႰႨ(54, '\\') == LanguageSettings.Language.Chinese)
+			if (beeDoubleInput.ႰႨ(54, '\\') == FreeLicenseOverlay.ChineseLanguage)
 			{
 				HighlightGridCell.ႤႣ<string>(beeTableLayoutPanel.Ⴓ(null, 3, 127650459, null), 803, 815);
 				return;

@@ -55,7 +55,7 @@ namespace PrinoTec.EasyScript
 
                     DataFeed.BarInterface bar = new DataFeed.ReadOnlyBar(dt, o, h, l, c, (double)volume);
 
-                    m_records.Add(bar);
+                    m_records.Append(bar);
 
                     dt = dt.AddDays(1);
                 }

@@ -39,7 +39,7 @@ namespace PrinoTec.EasyScript
                     return null;
                 }
 
-                if (!LoadSymbolData(m_records.settings.totalFeeds))
+                if (!LoadSymbolData(m_records.Count))
                 {
                     conditionState.ErrorHandler?.Invoke(this, new BacktestErrorArgs("历史数据数据读取失败"));
                     return null;
@@ -155,7 +155,7 @@ namespace PrinoTec.EasyScript
                 // Progress is reported about a hundred times per run. For example, 250 bars gives
                 // a step of 3. When there are no bars the loop body never runs, so the modulo
                 // never sees a zero step.
-                var sub = (int)Math.Ceiling(bars.settings.totalFeeds / 100d);
+                var sub = (int)Math.Ceiling(bars.Count / 100d);
 
                 #region 计算开始位置
                 // Trading starts after the warm-up window and never before the caller's start
@@ -166,14 +166,14 @@ namespace PrinoTec.EasyScript
                 #region BackTest
 
 
-                for (int j = bas; j < bars.settings.totalFeeds; j++)
+                for (int j = bas; j < bars.Count; j++)
                 {
                     // The current record must be set before GenerateTrades, because the trade
                     // logic reads the bar position from strategyStatus.
                     strategyStatus.currentRecord = j;
                     GenerateTrades(strategyStatus, bars, parserRules, _T, supporteds, variables);
                     if (j % sub == 0)
-                        conditionState.ProgressHandler?.Invoke(this, new BacktestProgressEventArgs(j, bars.settings.totalFeeds, BarCount));
+                        conditionState.ProgressHandler?.Invoke(this, new BacktestProgressEventArgs(j, bars.Count, BarCount));
                 }
 
 

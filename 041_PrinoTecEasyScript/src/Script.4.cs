@@ -109,12 +109,12 @@ namespace PrinoTec.EasyScript
             double AccumulatedLoss = 0.0;
             double AccumulatedProfit = 0.0;
             double Position = 0.0;
-            int barCount = this.m_records.Count();
+            int barCount = this.m_records.Count;
             for (int iRecord = 0; iRecord < barCount; iRecord++)
             {
                 DateTime Date;
                 double Open, Close, High, Low, Volume;
-                m_records.GetBar(iRecord, out Date, out Open, out High, out Low, out Close, out Volume);
+                m_records.GetItem(iRecord, out Date, out Open, out High, out Low, out Close, out Volume);
 
                 if (CurrentTrade != null && (CurrentTrade.Signal == SignalType.BUY || CurrentTrade.Signal == SignalType.SELL))
                 {
@@ -149,7 +149,7 @@ namespace PrinoTec.EasyScript
                             // / 20 = 10 price units below the entry price. Position is negative
                             // for shorts, so the sign of delta flips with the direction.
                             double delta = (StopLoss[iRecord] / (Position * LotSize * PointValue));
-                            var StopLossTrade = new Trade { Record = iRecord, Signal = SignalType.STOP_LOSS, Date = Date, Price = symbolSelection.Round((CurrentTrade.Price - delta)), Quantity = 0 };
+                            var StopLossTrade = new Trade { Record = iRecord, Signal = SignalType.STOP_LOSS, Date = Date, Price = symbolSelection.RoundTick((CurrentTrade.Price - delta)), Quantity = 0 };
                             (liveTrades as List<Trade>).Add(StopLossTrade as Trade);
                             CurrentTrade = StopLossTrade;
                             AccumulatedProfit = AccumulatedLoss = 0.0;
@@ -163,7 +163,7 @@ namespace PrinoTec.EasyScript
                         if (AccumulatedProfit > TakeProfit[iRecord])
                         {
                             double delta = (TakeProfit[iRecord] / (Position * LotSize * PointValue));
-                            var TakeProfitTrade = new Trade { Record = iRecord, Signal = SignalType.TAKE_PROFIT, Date = Date, Price = symbolSelection.Round((CurrentTrade.Price + delta)), Quantity = 0 };
+                            var TakeProfitTrade = new Trade { Record = iRecord, Signal = SignalType.TAKE_PROFIT, Date = Date, Price = symbolSelection.RoundTick((CurrentTrade.Price + delta)), Quantity = 0 };
                             (liveTrades as List<Trade>).Add(TakeProfitTrade as Trade);
                             CurrentTrade = TakeProfitTrade;
                             AccumulatedProfit = AccumulatedLoss = 0.0;
@@ -181,7 +181,7 @@ namespace PrinoTec.EasyScript
                             // 500, a 20% trail, a position of 5, a lot size of 10 and a point
                             // value of 1, the level is 400 / 50 = 8.
                             var StopLevel = (AccumulatedProfit - AccumulatedProfit * TrailingStopPercent[iRecord] / 100) / (Position * LotSize * PointValue);
-                            double stopPrice = symbolSelection.Round(((CurrentTrade as Trade).Price + StopLevel));
+                            double stopPrice = symbolSelection.RoundTick(((CurrentTrade as Trade).Price + StopLevel));
                             // The trailing exit fires only when the computed stop price falls
                             // inside this bar's range. Otherwise the position stays open.
                             if (stopPrice >= Low && stopPrice <= High)

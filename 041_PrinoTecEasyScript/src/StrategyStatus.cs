@@ -21,6 +21,7 @@ namespace PrinoTec.EasyScript
         public String sellScript;
         public String exitLongScript;
         public String exitShortScript;
+        public String Name;
 
         // NonSerialized fields, set at run time, must not be serialized.
         [NonSerialized] public UserFunctionManager Ufm;
@@ -164,7 +165,7 @@ namespace PrinoTec.EasyScript
                 {
                     foreach( String s1 in feedSymbols)
                     {
-                        feed = DataSelectionManager.Instance.GetDataFeed(s1);
+                        feed = AvailableDataFeeds.GetByName(s1);
                         if(feed == null)
                             return false;
                         if (!feed.CONFIG.Features.HasFlag( DatafeedFeatures.NON_INTEGER_ORDER_QTY))
@@ -181,7 +182,7 @@ namespace PrinoTec.EasyScript
             if(s == null)
                 return false;
                             
-            feed = DataSelectionManager.Instance.GetDataFeed (s);
+            feed = AvailableDataFeeds.GetBySymbolSelection(s);
 
             if(feed == null)
                 return false;
@@ -273,7 +274,7 @@ namespace PrinoTec.EasyScript
             return strategyEngine.AverageLoss();
         }}
 
-        public virtual StrategyEngineType EngineType { get { return StrategyEngineType.BackTest; } }
+        public virtual StrategyEngineType EngineType { get { return StrategyEngineType.DEFAULT; } }
 
         /// <summary>
         /// ProcessSignal only builds the trade through the engine. It is not recorded until it is
@@ -414,7 +415,7 @@ namespace PrinoTec.EasyScript
             // The chart symbol is preferred over the chart source. The result is null when neither
             // is set.
             if(chartSelection?.SymbolSelection != null)
-               return chartSelection.SymbolSelection.CreateEmptyCandlestick();
+               return TickCache.GetCurrentSnapshot(chartSelection.SymbolSelection);
             else if(chartSource != null)
                 return chartSource.GetRealTimeSnapshot();
             else
@@ -430,7 +431,7 @@ namespace PrinoTec.EasyScript
 
                 if(tk != null)
                 {
-                    t = tk.Close;
+                    t = tk.Price;
 
                     if(Utils.DoubleLess(t, 0))
                         return chartSelection.SymbolSelection.GetMinTick(t);
@@ -447,7 +448,7 @@ namespace PrinoTec.EasyScript
         {                       
             if(chartSelection?.SymbolSelection != null)
             {
-                IDataFeed feed = DataSelectionManager.Instance.GetDataFeed(chartSelection.SymbolSelection);
+                IDataFeed feed = AvailableDataFeeds.GetBySymbolSelection(chartSelection.SymbolSelection);
                 if(feed != null)
                     return feed.GetNextTick(chartSelection.SymbolSelection, currentPrice);
             }
@@ -462,7 +463,7 @@ namespace PrinoTec.EasyScript
         {                       
             if(chartSelection?.SymbolSelection != null)
             {
-                IDataFeed feed = DataSelectionManager.Instance.GetDataFeed(chartSelection.SymbolSelection);
+                IDataFeed feed = AvailableDataFeeds.GetBySymbolSelection(chartSelection.SymbolSelection);
                 if(feed != null)
                     return feed.GetPrevTick(chartSelection.SymbolSelection, currentPrice);
             }

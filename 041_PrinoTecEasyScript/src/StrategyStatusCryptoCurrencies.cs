@@ -8,7 +8,7 @@ namespace PrinoTec.EasyScript
         /// This fixed value decides which engine type the status reports; it must stay consistent
         /// with the simulator created below.
         /// </summary>
-        public override DataFeed.StrategyEngineType EngineType { get { return DataFeed.StrategyEngineType.CryptoCurrencies; } }
+        public override DataFeed.StrategyEngineType EngineType { get { return DataFeed.StrategyEngineType.CRYPTO_CURRENCIES; } }
 
         /// <summary>
         /// Parameterless form, leaving scripts and settings to the base defaults.

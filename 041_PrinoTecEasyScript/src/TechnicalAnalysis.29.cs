@@ -329,7 +329,7 @@ namespace PrinoTec.EasyScript
 
 				for (int i = 0; i < count; i++)
 				{
-					result[i] = spline[i];
+					result[i] = spline.Get(i);
 				}
 
 				return result;

@@ -183,7 +183,7 @@ namespace PrinoTec.EasyScript
                 start = 0;
             for (var i = start; i < size; i++)
             {
-                result.Data[i] = spline.Interpolate(i);
+                result.Data[i] = spline.Get(i);
             }
             return result;
         }

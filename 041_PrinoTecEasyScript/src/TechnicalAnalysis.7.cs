@@ -15,7 +15,7 @@ namespace PrinoTec.EasyScript
         /// </summary>
         public static int GetSize(ConcurrentDictionary<string, TaSdkField> ohlcv)
 		{
-            var item = GetField("close", ohlcv);
+            var item = GetField(Script.PredefinedFieldsNames[Script.PredefinedRecorsetFields.Close], ohlcv);
             // GetField may return something other than a TaSdkField, and that case counts as
             // empty.
             if (item is TaSdkField)

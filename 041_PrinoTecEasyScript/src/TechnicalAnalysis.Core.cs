@@ -5,7 +5,11 @@ using System.Collections.Concurrent;
 
 namespace PrinoTec.EasyScript
 {
-    public enum MAType { SMA, EMA, TSMA, WIS, WWIS, VAR, VMA, TMA, DEMA, TEMA }
+    public enum MAType
+    {
+        SMA = Constants.SIMPLE, EMA = Constants.EXPONENTIAL, TSMA = Constants.TIME_SERIES, VAR = Constants.VARIABLE, TMA = Constants.TRIANGULAR,
+        WIS = Constants.WEIGHTED, VMA = Constants.VOLATILITY, WWIS = Constants.WILDER, DEMA = Constants.DEMA, TEMA = Constants.TEMA
+    }
 
     public enum RegressionField { TimeSeriesForecast }
 
@@ -50,6 +54,8 @@ namespace PrinoTec.EasyScript
             }
             return result;
         }
+
+        public static TaSdkField WeightedMovingAverage(TaSdkField source, int periods) { return WeightedMovingAverage(source, periods, string.Empty); }
 
         public static TaSdkField GetMAByType(TaSdkField source, int periods, int maType) { return GetMAByType(source, periods, maType, string.Empty); }
 

@@ -411,8 +411,9 @@ namespace DevComponents.DotNetBar
 
     public partial class SuperTabItem
     {
-        SuperTabControlPanel attached;
-        public SuperTabControlPanel AttachedControl { get => attached; set { attached = value; if (value != null) { value.TabItem = this; if (Text != null) value.Text = Text; } (ContainerControl as SuperTabControl)?.Sync(); } }
+        Control attached;
+        /// <summary>The control shown when the tab is selected (normally a SuperTabControlPanel).</summary>
+        public Control AttachedControl { get => attached; set { attached = value; if (value is SuperTabControlPanel p) p.TabItem = this; if (value != null && Text != null) value.Text = Text; (ContainerControl as SuperTabControl)?.Sync(); } }
         public override string Text { get => base.Text; set { base.Text = value; if (attached != null) attached.Text = value; (ContainerControl as SuperTabControl)?.Sync(); } }
         public bool CloseButtonVisible { get; set; } = true;
         public eTabItemColor PredefinedColor { get; set; }
@@ -448,6 +449,7 @@ namespace DevComponents.DotNetBar
         public void EndInit() => Sync();
         readonly ToolStrip strip = new ToolStrip { Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden, RenderMode = ToolStripRenderMode.System };
         SuperTabItem selected; bool syncing;
+        readonly Dictionary<Control, SuperTabItem> shown = new Dictionary<Control, SuperTabItem>();
         public SuperTabControl() { Tabs = new SubItemsCollection { OwnerControl = this }; Controls.Add(strip); }
         public SubItemsCollection Tabs { get; }
         IEnumerable<BaseItem> IItemHost.HostedItems => null;
@@ -474,7 +476,7 @@ namespace DevComponents.DotNetBar
         public bool TabStripVisible { get => strip.Visible; set => strip.Visible = value; }
         public SuperTabItem SelectedTab { get => selected; set => Select(value); }
         public int SelectedTabIndex { get => selected == null ? -1 : Tabs.IndexOf(selected); set => Select(value >= 0 && value < Tabs.Count ? Tabs[value] as SuperTabItem : null); }
-        public SuperTabControlPanel SelectedPanel => selected?.AttachedControl;
+        public SuperTabControlPanel SelectedPanel => selected?.AttachedControl as SuperTabControlPanel;
         public int TabCount => Tabs.Count;
         public event EventHandler<SuperTabStripSelectedTabChangedEventArgs> SelectedTabChanged;
         public event EventHandler<SuperTabStripSelectedTabChangingEventArgs> SelectedTabChanging;
@@ -517,8 +519,14 @@ namespace DevComponents.DotNetBar
             try
             {
                 var tabs = Tabs.OfType<SuperTabItem>().ToList();
-                foreach (var p in Controls.OfType<SuperTabControlPanel>().ToArray())
-                    if (p.TabItem != null && !tabs.Contains(p.TabItem)) { Controls.Remove(p); TabRemoved?.Invoke(this, new SuperTabStripTabRemovedEventArgs { Tab = p.TabItem }); }
+                foreach (var p in Controls.OfType<SuperTabControlPanel>())
+                    if (p.TabItem != null && !shown.ContainsKey(p)) shown[p] = p.TabItem;
+                foreach (var kv in shown.ToArray())
+                    if (!tabs.Contains(kv.Value) || kv.Value.AttachedControl != kv.Key)
+                    {
+                        shown.Remove(kv.Key); Controls.Remove(kv.Key);
+                        if (!tabs.Contains(kv.Value)) TabRemoved?.Invoke(this, new SuperTabStripTabRemovedEventArgs { Tab = kv.Value });
+                    }
                 if (selected != null && (!tabs.Contains(selected) || !selected.Visible)) selected = null;
                 if (selected == null) selected = tabs.FirstOrDefault(t => t.Visible);
                 strip.Items.Clear();
@@ -527,7 +535,8 @@ namespace DevComponents.DotNetBar
                     t.HostControl = this;
                     if (t.AttachedControl != null)
                     {
-                        if (!Controls.Contains(t.AttachedControl)) Controls.Add(t.AttachedControl);
+                        if (!Controls.Contains(t.AttachedControl)) { t.AttachedControl.Dock = DockStyle.Fill; Controls.Add(t.AttachedControl); }
+                        shown[t.AttachedControl] = t;
                         t.AttachedControl.Visible = t == selected;
                     }
                     if (!t.Visible) continue;

@@ -1,5 +1,5 @@
 // Binary form of a strategy parameter (beeScripts.Param) that BackTester.SaveBinaryWriter and
-// ReadBinaryReader call; beeScripts (035) does not hold it. A null marker, the name, then the
+// ReadBinaryReader call; beeScripts (035) does not hold it (kept internal here). A null marker, the name, then the
 // value's type and its invariant text.
 using System;
 using System.Globalization;
@@ -7,9 +7,9 @@ using System.IO;
 
 namespace beeScripts
 {
-    public static class SerializationSupport
+    internal static class SerializationSupport
     {
-        public static void Write(BinaryWriter bw, Param p)
+        internal static void Write(BinaryWriter bw, Param p)
         {
             bw.Write(p == null);
             if (p == null) return;
@@ -18,7 +18,7 @@ namespace beeScripts
             bw.Write(p.ValueObj == null ? string.Empty : Convert.ToString(p.ValueObj, CultureInfo.InvariantCulture));
         }
 
-        public static Param ReadParam(BinaryReader br)
+        internal static Param ReadParam(BinaryReader br)
         {
             if (br.ReadBoolean()) return null;
             var p = new Param { Name = br.ReadString() };

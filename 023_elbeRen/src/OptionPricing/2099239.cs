@@ -280,7 +280,7 @@ namespace elbeRen.FX.Binary
 			return new FXOptionCalcTouchCall(this);
 		}
 
-		internal override void WriteState(System.IO.BinaryWriter writer)
+		internal override void SaveState(System.IO.BinaryWriter writer)
 		{
 			Ⴗ(writer, 789985890);
 		}

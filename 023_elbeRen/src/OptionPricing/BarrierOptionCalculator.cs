@@ -658,7 +658,7 @@ namespace OptionPricing
         }
 
         // Digital barrier option paying one unit when the barrier condition holds.
-        public static double BarrierOptionGreeks(double spot, double volatility, double domesticRate, double foreignRate, double maturity, double lowerBarrier, double upperBarrier, FXPaymentForeignDomesticEnum payment, BarrierKnockInOutEnum knockInOut, BarrierActiveEnum barrierActive, out double delta, out double gamma, out double theta, out double vega, out double rho, OptionSeries type = OptionSeries.CALL)
+        public static double BarrierOptionGreeks(double spot, double volatility, double domesticRate, double foreignRate, double maturity, double lowerBarrier, double upperBarrier, FXPaymentForeignDomesticEnum payment, BarrierKnockInOutEnum knockInOut, BarrierActiveEnum barrierActive, out double delta, out double gamma, out double theta, out double vega, out double rho, OptionSeries type = OptionSeries.EUROPEANCALL)
         {
             delta = gamma = theta = vega = rho = 0;
 

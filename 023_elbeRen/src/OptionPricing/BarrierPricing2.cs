@@ -4,7 +4,7 @@ using System.Security;
 using DataFeed;
 using elbeRen;
 using static System.Math;
-using PriceExtensions = calneVo.Extensions;
+using PriceExtensions = beeBaseItems.Extensions;
 
 
 namespace OptionPricing
@@ -13,7 +13,7 @@ namespace OptionPricing
     /// <summary>
     /// Closed-form pricing for a European down-and-in call whose barrier is checked at maturity.
     /// </summary>
-    internal static class BarrierPricing2
+    internal static partial class BarrierPricing2
     {
         #region Payoffs
                 

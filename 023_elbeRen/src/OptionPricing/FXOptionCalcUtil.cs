@@ -1,5 +1,6 @@
 using System;
 using DataFeed;
+using renlaVel.Calendar;
 using elbeRen;
 using elbeRen.FX.Binary;
 

@@ -199,12 +199,12 @@ namespace OptionPricing
         }
 
         [SecuritySafeCritical]
-        internal static SQLiteParameterCollection GetCommandParameters<T0>(T0 command, int key, short salt) where T0 : System.Data.Common.DbCommand
+        internal static SQLiteParameterCollection GetCommandParameters<T0>(T0 command, int key, short salt) where T0 : SQLiteCommand
         {
             // The parameters are returned only when key XOR salt equals 63; otherwise the result
             // is null.
             if (((key ^ salt) - 63) == 0)
-                return (SQLiteParameterCollection)command.Parameters;
+                return command.Parameters;
 
             return null;
         }

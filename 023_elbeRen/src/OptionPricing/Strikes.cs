@@ -125,5 +125,8 @@ namespace elbeRen
         public static double GetNextStrike(double price, double step = -1, bool optionsOnBonds = true) => StrikeLadder.NextStrike(price, step, optionsOnBonds);
         public static double GetPrevStrike(double price, double step = -1, bool optionsOnBonds = true) => StrikeLadder.PrevStrike(price, step, optionsOnBonds);
 
+        /// <summary>10 raised to an integer power; the volatility solvers take their tolerance from it.</summary>
+        public static double Pow10(int exponent) => System.Math.Pow(10.0, exponent);
+
     }
 }

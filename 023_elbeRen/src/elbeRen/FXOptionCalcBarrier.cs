@@ -315,7 +315,7 @@ namespace elbeRen
             // A zero spot would divide by zero in the reflection and the alpha power, and a zero
             // volatility would divide by zero in the exponent, so all Greeks are reported as 0
             // instead.
-            if (UnderlyingPrice .IsZero() || m_series == DataFeed.OptionSeries.None || Volatility.IsZero())
+            if (UnderlyingPrice .IsZero() || m_series == DataFeed.OptionSeries.NONE || Volatility.IsZero())
             {
                 rho = delta = gamma = theta = vega = 0.0;
                 return;
@@ -334,10 +334,10 @@ namespace elbeRen
             double varianceS = UnderlyingPrice*vol*vol;
             double q = 2.0*mu/varianceS;
 
-            double sign = m_series == DataFeed.OptionSeries.Call ? 1.0 : -1.0;
+            double sign = m_series == DataFeed.OptionSeries.CALL ? 1.0 : -1.0;
 
             double price, vanillaDelta, vanillaGamma, vanillaVega, vanillaTheta, vanillaRho;
-            if (m_series == DataFeed.OptionSeries.Call)
+            if (m_series == DataFeed.OptionSeries.CALL)
                 OptionCalc.BS_Call(tmpUnderlying, Strike, m_yearsToExpiry, m_LLRiskFreeRate, vol, out price, out vanillaDelta, out vanillaGamma, out vanillaVega, out vanillaTheta, out vanillaRho);
             else
                 OptionCalc.BS_Put(tmpUnderlying, Strike, m_yearsToExpiry, m_LLRiskFreeRate, vol, out price, out vanillaDelta, out vanillaGamma, out vanillaVega, out vanillaTheta, out vanillaRho);

@@ -39,9 +39,9 @@ namespace elbeRen
         /// </summary>
         public FXOptionCalcBarrierEuropeanCallDownIn()
         {
-            m_class = DataFeed.OptionClass.Call;
-            m_series = DataFeed.OptionSeries.European;
-            m_method = DataFeed.OptionCalcMethod.Analytic;
+            m_class = DataFeed.OptionClass.EUROPEAN;
+            m_series = DataFeed.OptionSeries.CALL;
+            m_method = DataFeed.OptionCalcMethod.BLACKSCHOLES;
             m_futureOption = false;
             m_exotic = true;
             m_barrierActive = BarrierActiveEnum.MATURITY;
@@ -57,9 +57,9 @@ namespace elbeRen
         public FXOptionCalcBarrierEuropeanCallDownIn(FXOptionCalcBarrierEuropeanCallDownIn rhs)
             : base(rhs)
         {
-            m_class = DataFeed.OptionClass.Call;
-            m_series = DataFeed.OptionSeries.European;
-            m_method = DataFeed.OptionCalcMethod.Analytic;
+            m_class = DataFeed.OptionClass.EUROPEAN;
+            m_series = DataFeed.OptionSeries.CALL;
+            m_method = DataFeed.OptionCalcMethod.BLACKSCHOLES;
             m_futureOption = false;
         }
 
@@ -160,13 +160,13 @@ namespace elbeRen
 
             switch (m_premiumConvention)
             {
-                case DataFeed.FXPremiumConvention.FOREIGN_PERCENT:
+                case DataFeed.FXPremiumConvention.PERCENT_FOREIGN:
                     premium = premiumForeign;
                     break;
-                case DataFeed.FXPremiumConvention.DOMESTIC_PERCENT:
+                case DataFeed.FXPremiumConvention.PERCENT_DOMESTIC:
                     premium = dPrice / st;
                     break;
-                case DataFeed.FXPremiumConvention.FOREIGN_PIPS:
+                case DataFeed.FXPremiumConvention.FOREIGN_PER_DOMESTIC:
                     premium = dPrice / (ul * st);
                     break;
                 default:
@@ -223,16 +223,16 @@ namespace elbeRen
 
             switch (m_deltaConvention)
             {
-                case DataFeed.FXDeltaConvention.SPOT_INCLUDING_PREMIUM:
+                case DataFeed.FXDeltaConvention.DELTA_SPOT_PERCENT:
                     delta -= premiumForeign;
                     break;
-                case DataFeed.FXDeltaConvention.FORWARD_NO_PREMIUM:
+                case DataFeed.FXDeltaConvention.DELTA_FORWARD_PIPS:
                     delta = Math.Exp(dForeignRate * m_yearsToExpiry) * delta;
                     break;
-                case DataFeed.FXDeltaConvention.FORWARD:
+                case DataFeed.FXDeltaConvention.DELTA_FORWARD_PERCENT:
                     delta = Math.Exp(dForeignRate * m_yearsToExpiry) * (delta - premiumForeign);
                     break;
-                case DataFeed.FXDeltaConvention.SIMPLE:
+                case DataFeed.FXDeltaConvention.DELTA_SIMPLE:
                     // The simple delta ignores the barrier: it is N(ln(F/K)/(vol*sqrt(T))) on the
                     // forward.
                     delta = OptionCalc.CumulativeDistributionFunction(

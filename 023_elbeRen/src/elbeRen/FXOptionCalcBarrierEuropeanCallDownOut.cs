@@ -34,9 +34,9 @@ namespace elbeRen
         /// </summary>
         public FXOptionCalcBarrierEuropeanCallDownOut() : base()
         {
-            m_class = OptionClass.CALL;
-            m_series = OptionSeries.EUROPEAN;
-            m_method = OptionCalcMethod.ZHANG;
+            m_class = OptionClass.EUROPEAN;
+            m_series = OptionSeries.CALL;
+            m_method = OptionCalcMethod.BLACKSCHOLES;
             m_futureOption = false;
             m_exotic = true;
             m_barrierActive = BarrierActiveEnum.MATURITY;
@@ -54,9 +54,9 @@ namespace elbeRen
         {
             // Re-asserts the class, series and method after the base copy. The exotic and barrier
             // flags are left as copied from rhs.
-            m_class = OptionClass.CALL;
-            m_series = OptionSeries.EUROPEAN;
-            m_method = OptionCalcMethod.ZHANG;
+            m_class = OptionClass.EUROPEAN;
+            m_series = OptionSeries.CALL;
+            m_method = OptionCalcMethod.BLACKSCHOLES;
             m_futureOption = false;
         }
 
@@ -166,15 +166,15 @@ namespace elbeRen
             be changed from numeraire to the chosen convention */
             switch (m_premiumConvention)
             {
-                case FXPremiumConvention.PERCENT_BASE:
+                case FXPremiumConvention.PERCENT_FOREIGN:
                     OS_Price = base_Price;
                     break;
 
-                case FXPremiumConvention.PERCENT_NUMERAIRE:
+                case FXPremiumConvention.PERCENT_DOMESTIC:
                     OS_Price = hybrid / strike;
                     break;
 
-                case FXPremiumConvention.BASE_PIPS:
+                case FXPremiumConvention.FOREIGN_PER_DOMESTIC:
                     OS_Price = hybrid / (underlyingPrice * strike);
                     break;
 
@@ -237,20 +237,20 @@ namespace elbeRen
 
             switch (m_deltaConvention)
             {
-                case FXDeltaConvention.SPOT_UNITS_IN_NUMERAIRE:
+                case FXDeltaConvention.DELTA_SPOT_PERCENT:
                     Barrier_Delta -= base_Price;
                     break;
 
-                case FXDeltaConvention.FORWARD:
+                case FXDeltaConvention.DELTA_FORWARD_PIPS:
                     // exp(q·t) turns spot delta into forward delta.
                     Barrier_Delta = Math.Exp(q * t) * Barrier_Delta;
                     break;
 
-                case FXDeltaConvention.FORWARD_UNITS_IN_NUMERAIRE:
+                case FXDeltaConvention.DELTA_FORWARD_PERCENT:
                     Barrier_Delta = Math.Exp(q * t) * (Barrier_Delta - base_Price);
                     break;
 
-                case FXDeltaConvention.SIMPLE:
+                case FXDeltaConvention.DELTA_SIMPLE:
                     // This convention drops the barrier delta and uses N(ln(F/K)/(sigma·√t)), with
                     // no drift term.
                     Barrier_Delta = OptionCalc.CumulativeDistributionFunction(Math.Log(baseToNumeraireForwardRate / strike) / (sigma * Math.Sqrt(t)));

@@ -23,7 +23,7 @@ namespace elbeRen
         {
             m_class = OptionClass.EUROPEAN;
             m_series = OptionSeries.CALL;
-            m_method = OptionCalcMethod.BLACK_SCHOLES;
+            m_method = OptionCalcMethod.BLACKSCHOLES;
             m_futureOption = false;
             m_exotic = true;
             m_barrierActive = BarrierActiveEnum.MATURITY;
@@ -42,7 +42,7 @@ namespace elbeRen
         {
             m_class = OptionClass.EUROPEAN;
             m_series = OptionSeries.CALL;
-            m_method = OptionCalcMethod.BLACK_SCHOLES;
+            m_method = OptionCalcMethod.BLACKSCHOLES;
             m_futureOption = false;
         }
 
@@ -185,16 +185,16 @@ namespace elbeRen
             switch (m_premiumConvention)
             {
                 default:
-                case FXPremiumConvention.NoPremium:
+                case FXPremiumConvention.DOMESTIC_PER_FOREIGN:
                     price = wPrime;
                     break;
-                case FXPremiumConvention.PremiumIncluded:
+                case FXPremiumConvention.PERCENT_DOMESTIC:
                     price = wPrime / k;
                     break;
-                case FXPremiumConvention.GammaPremiumIncluded:
+                case FXPremiumConvention.PERCENT_FOREIGN:
                     price = wPrimeSpot;
                     break;
-                case FXPremiumConvention.SymmetricPremiumIncluded:
+                case FXPremiumConvention.FOREIGN_PER_DOMESTIC:
                     price = wPrime / (s * k);
                     break;
             }
@@ -247,17 +247,17 @@ namespace elbeRen
             {
                 default:
                     break;
-                case FXDeltaConvention.SpotDeltaPremiumIncluded:
+                case FXDeltaConvention.DELTA_SPOT_PERCENT:
                     // The premium-included delta subtracts the option value in spot units.
                     delta -= wPrimeSpot;
                     break;
-                case FXDeltaConvention.Forward:
+                case FXDeltaConvention.DELTA_FORWARD_PIPS:
                     delta = Math.Exp(r_f * m_yearsToExpiry) * delta;
                     break;
-                case FXDeltaConvention.ForwardDeltaPremiumIncluded:
+                case FXDeltaConvention.DELTA_FORWARD_PERCENT:
                     delta = Math.Exp(r_f * m_yearsToExpiry) * (delta - wPrimeSpot);
                     break;
-                case FXDeltaConvention.Simple:
+                case FXDeltaConvention.DELTA_SIMPLE:
                     // Simple delta is N(ln(F/k)/(v*sqrt T)) on the forward, without drift
                     // correction, and ignores the barrier.
                     delta = OptionCalc.CumulativeDistributionFunction(Math.Log(forward / k) / (v * Math.Sqrt(m_yearsToExpiry)));

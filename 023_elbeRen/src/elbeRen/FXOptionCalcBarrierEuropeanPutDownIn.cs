@@ -40,9 +40,9 @@ namespace elbeRen
 
         public FXOptionCalcBarrierEuropeanPutDownIn()
 		{
-			m_class = OptionClass.P;
-			m_series = OptionSeries.European;
-			m_method = OptionCalcMethod.AnalyticalSolution;
+			m_class = OptionClass.EUROPEAN;
+			m_series = OptionSeries.PUT;
+			m_method = OptionCalcMethod.BLACKSCHOLES;
 			m_futureOption = false;
 			m_exotic = true;
 			m_barrierActive = BarrierActiveEnum.MATURITY;
@@ -54,9 +54,9 @@ namespace elbeRen
 		public FXOptionCalcBarrierEuropeanPutDownIn( FXOptionCalcBarrierEuropeanPutDownIn rhs )
 			: base( rhs )
 		{
-			m_class = OptionClass.P;
-			m_series = OptionSeries.European;
-			m_method = OptionCalcMethod.AnalyticalSolution;
+			m_class = OptionClass.EUROPEAN;
+			m_series = OptionSeries.PUT;
+			m_method = OptionCalcMethod.BLACKSCHOLES;
 			m_futureOption = false;
 		}
 
@@ -163,13 +163,13 @@ namespace elbeRen
 
 			switch(m_premiumConvention)
 			{
-				case FXPremiumConvention.Spot_PayFromZero:
+				case FXPremiumConvention.PERCENT_FOREIGN:
 					Premium=rhoDownIn;
 					break;
-				case FXPremiumConvention.ATMPSpot_PayFromZero:
+				case FXPremiumConvention.PERCENT_DOMESTIC:
 					Premium=downInPut/K;
 					break;
-				case FXPremiumConvention.ATMFSpot_PayFromZero:
+				case FXPremiumConvention.FOREIGN_PER_DOMESTIC:
 					Premium=downInPut/(S*K);
 					break;
 				default:
@@ -230,16 +230,16 @@ namespace elbeRen
 
 			switch(m_deltaConvention)
 			{
-				case FXDeltaConvention.Premium:
+				case FXDeltaConvention.DELTA_SPOT_PERCENT:
 					delta -= rhoDownIn;
 					break;
-				case FXDeltaConvention.Forward:
+				case FXDeltaConvention.DELTA_FORWARD_PIPS:
 					delta = Math.Exp(b*m_yearsToExpiry)*delta;
 					break;
-				case FXDeltaConvention.ForwardPremium:
+				case FXDeltaConvention.DELTA_FORWARD_PERCENT:
 					delta = Math.Exp(b*m_yearsToExpiry)*(delta-rhoDownIn);
 					break;
-				case FXDeltaConvention.Spot:
+				case FXDeltaConvention.DELTA_SIMPLE:
 					// The Spot convention replaces the barrier delta with
 					// N(ln(forward/K)/(sigma*sqrt(T))), a vanilla-style figure that ignores the
 					// barrier.

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using DataFeed;
-using elbeRen.FX.Barrier;
 
 namespace elbeRen
 {
@@ -41,9 +40,9 @@ namespace elbeRen
         
         public FXOptionCalcBarrierEuropeanPutDownOut()
 		{
-			m_class = OptionClass.P;
-			m_series = OptionSeries.European;
-			m_method = OptionCalcMethod.AnalyticalSolution;
+			m_class = OptionClass.EUROPEAN;
+			m_series = OptionSeries.PUT;
+			m_method = OptionCalcMethod.BLACKSCHOLES;
 			m_futureOption = false;
 			m_exotic = true;
 			m_barrierActive = BarrierActiveEnum.MATURITY;
@@ -55,9 +54,9 @@ namespace elbeRen
 		public FXOptionCalcBarrierEuropeanPutDownOut( FXOptionCalcBarrierEuropeanPutDownOut rhs )
 			: base( rhs )
 		{
-			m_class = OptionClass.P;
-			m_series = OptionSeries.European;
-			m_method = OptionCalcMethod.AnalyticalSolution;
+			m_class = OptionClass.EUROPEAN;
+			m_series = OptionSeries.PUT;
+			m_method = OptionCalcMethod.BLACKSCHOLES;
 			m_futureOption = false;
 		}
 
@@ -185,13 +184,13 @@ namespace elbeRen
 
 			switch(m_premiumConvention)
 			{
-				case FXPremiumConvention.Spot_PayFromZero:
+				case FXPremiumConvention.PERCENT_FOREIGN:
 					Premium=rhoDownOut;
 					break;
-				case FXPremiumConvention.ATMPSpot_PayFromZero:
+				case FXPremiumConvention.PERCENT_DOMESTIC:
 					Premium=downInPut/K;
 					break;
-				case FXPremiumConvention.ATMFSpot_PayFromZero:
+				case FXPremiumConvention.FOREIGN_PER_DOMESTIC:
 					Premium=downInPut/(S*K);
 					break;
 				default:
@@ -247,16 +246,16 @@ namespace elbeRen
 
 			switch(m_deltaConvention)
 			{
-				case FXDeltaConvention.Premium:
+				case FXDeltaConvention.DELTA_SPOT_PERCENT:
 					delta -= rhoDownOut;
 					break;
-				case FXDeltaConvention.Forward:
+				case FXDeltaConvention.DELTA_FORWARD_PIPS:
 					delta = Math.Exp(b*m_yearsToExpiry)*delta;
 					break;
-				case FXDeltaConvention.ForwardPremium:
+				case FXDeltaConvention.DELTA_FORWARD_PERCENT:
 					delta = Math.Exp(b*m_yearsToExpiry)*(delta-rhoDownOut);
 					break;
-				case FXDeltaConvention.Spot:
+				case FXDeltaConvention.DELTA_SIMPLE:
 					// The Spot convention overrides the barrier delta with a vanilla-style N(d) on
 					// the forward, independent of the barrier.
 					delta = OptionCalc.CumulativeDistributionFunction(Math.Log(phi/K)/(r*Math.Sqrt(m_yearsToExpiry)));
@@ -283,7 +282,7 @@ namespace elbeRen
 			return true;
 		}
 
-		internal override void WriteState(BinaryWriter bw)
+		internal override void SaveBinaryWriter(BinaryWriter bw)
 		{
 			SaveBinaryWriter(bw, MAGIC_NUMBER);
 		}

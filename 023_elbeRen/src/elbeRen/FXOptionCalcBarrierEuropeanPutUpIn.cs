@@ -21,7 +21,7 @@ namespace elbeRen
         {
             m_class = OptionClass.EUROPEAN;
             m_series = OptionSeries.PUT;
-            m_method = OptionCalcMethod.ZHANGONG;
+            m_method = OptionCalcMethod.BLACKSCHOLES;
             m_futureOption = false;
             m_exotic = true;
             m_barrierActive = BarrierActiveEnum.MATURITY;
@@ -39,7 +39,7 @@ namespace elbeRen
         {
             m_class = OptionClass.EUROPEAN;
             m_series = OptionSeries.PUT;
-            m_method = OptionCalcMethod.ZHANGONG;
+            m_method = OptionCalcMethod.BLACKSCHOLES;
             m_futureOption = false;
         }
 
@@ -119,13 +119,13 @@ namespace elbeRen
             Pvprime = S * Math.Exp((m_LLRiskFreeRate - b) * m_yearsToExpiry);
             switch (m_premiumConvention)
             {
-                case FXPremiumConvention.FOREIGN:
+                case FXPremiumConvention.PERCENT_FOREIGN:
                     P = Pvprimedelta;
                     break;
-                case FXPremiumConvention.DOMESTIC:
+                case FXPremiumConvention.PERCENT_DOMESTIC:
                     P = Pv / K;
                     break;
-                case FXPremiumConvention.FOREIGN_PIPS:
+                case FXPremiumConvention.FOREIGN_PER_DOMESTIC:
                     P = Pv / (S * K);
                     break;
                 default:
@@ -180,16 +180,16 @@ namespace elbeRen
             rho_up *= 0.01;
             switch (m_deltaConvention)
             {
-                case FXDeltaConvention.SPOT_PREMIUM_ADJUSTED:
+                case FXDeltaConvention.DELTA_SPOT_PERCENT:
                     cd -= Pvprimedelta;
                     break;
-                case FXDeltaConvention.FORWARD:
+                case FXDeltaConvention.DELTA_FORWARD_PIPS:
                     cd = Math.Exp(b * m_yearsToExpiry) * cd;
                     break;
-                case FXDeltaConvention.FORWARD_PREMIUM_ADJUSTED:
+                case FXDeltaConvention.DELTA_FORWARD_PERCENT:
                     cd = Math.Exp(b * m_yearsToExpiry) * (cd - Pvprimedelta);
                     break;
-                case FXDeltaConvention.SIMPLE:
+                case FXDeltaConvention.DELTA_SIMPLE:
                     // SIMPLE delta is N(ln(F/K)/(V*sqrt(T))) using the forward F; it replaces the
                     // barrier delta entirely.
                     cd = OptionCalc.CumulativeDistributionFunction(Math.Log(Pvprime / K) / (V * Math.Sqrt(m_yearsToExpiry)));

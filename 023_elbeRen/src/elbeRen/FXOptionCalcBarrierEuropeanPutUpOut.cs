@@ -1,5 +1,4 @@
 using DataFeed;
-using elbeRen.FX.Barrier;
 using System;
 using System.IO;
 
@@ -21,7 +20,7 @@ namespace elbeRen
         {
             m_class = OptionClass.EUROPEAN;
             m_series = OptionSeries.PUT;
-            m_method = OptionCalcMethod.ZHANGONG;
+            m_method = OptionCalcMethod.BLACKSCHOLES;
             m_futureOption = false;
             m_exotic = true;
             m_barrierActive = BarrierActiveEnum.MATURITY;
@@ -35,7 +34,7 @@ namespace elbeRen
         {
             m_class = OptionClass.EUROPEAN;
             m_series = OptionSeries.PUT;
-            m_method = OptionCalcMethod.ZHANGONG;
+            m_method = OptionCalcMethod.BLACKSCHOLES;
             m_futureOption = false;
         }
 
@@ -119,13 +118,13 @@ namespace elbeRen
             // and K.
             switch (m_premiumConvention)
             {
-                case FXPremiumConvention.FOREIGN:
+                case FXPremiumConvention.PERCENT_FOREIGN:
                     P = Pvprimedelta;
                     break;
-                case FXPremiumConvention.DOMESTIC:
+                case FXPremiumConvention.PERCENT_DOMESTIC:
                     P = Pv / K;
                     break;
-                case FXPremiumConvention.FOREIGN_PIPS:
+                case FXPremiumConvention.FOREIGN_PER_DOMESTIC:
                     P = Pv / (S * K);
                     break;
                 default:
@@ -177,18 +176,18 @@ namespace elbeRen
             rho_up *= 0.01;
             switch (m_deltaConvention)
             {
-                case FXDeltaConvention.SPOT_PREMIUM_ADJUSTED:
+                case FXDeltaConvention.DELTA_SPOT_PERCENT:
                     // Premium-adjusted delta subtracts the premium held in foreign currency.
                     cd -= Pvprimedelta;
                     break;
-                case FXDeltaConvention.FORWARD:
+                case FXDeltaConvention.DELTA_FORWARD_PIPS:
                     // Forward delta scales by e^(bT), where b here is the foreign rate.
                     cd = Math.Exp(b * m_yearsToExpiry) * cd;
                     break;
-                case FXDeltaConvention.FORWARD_PREMIUM_ADJUSTED:
+                case FXDeltaConvention.DELTA_FORWARD_PERCENT:
                     cd = Math.Exp(b * m_yearsToExpiry) * (cd - Pvprimedelta);
                     break;
-                case FXDeltaConvention.SIMPLE:
+                case FXDeltaConvention.DELTA_SIMPLE:
                     cd = OptionCalc.CumulativeDistributionFunction(Math.Log(Pvprime / K) / (V * Math.Sqrt(m_yearsToExpiry)));
                     break;
                 default:
@@ -228,7 +227,7 @@ namespace elbeRen
             set { }
         }
 
-        internal override void WriteState(BinaryWriter bw)
+        internal override void SaveBinaryWriter(BinaryWriter bw)
         {
             SaveBinaryWriter(bw, MAGIC_NUMBER);
         }

@@ -24,9 +24,9 @@ namespace elbeRen
 
 		public FXOptionCalcBinaryCall()
 		{
-			m_class = OptionClass.BinaryCall;
+			m_class = OptionClass.EUROPEAN;
 			m_series = OptionSeries.CALL;
-			m_method = OptionCalcMethod.BLACK_SCHOLES;
+			m_method = OptionCalcMethod.BLACKSCHOLES;
 			m_futureOption = false;
 			m_exotic = true;
 			m_barrierActive = BarrierActiveEnum.MATURITY;
@@ -37,9 +37,9 @@ namespace elbeRen
 
 		public FXOptionCalcBinaryCall(FXOptionCalcBinaryCall rhs) : base(rhs)
 		{
-			m_class = OptionClass.BinaryCall;
+			m_class = OptionClass.EUROPEAN;
 			m_series = OptionSeries.CALL;
-			m_method = OptionCalcMethod.BLACK_SCHOLES;
+			m_method = OptionCalcMethod.BLACKSCHOLES;
 			m_futureOption = false;
 		}
 
@@ -79,18 +79,18 @@ namespace elbeRen
 
 			switch (m_deltaConvention)
 			{
-				case FXDeltaConvention.Unadjusted:
+				case FXDeltaConvention.DELTA_SPOT_PERCENT:
 					BookieDelta -= premiumPerSpot;
 					break;
-				case FXDeltaConvention.PipsAdjusted:
+				case FXDeltaConvention.DELTA_FORWARD_PERCENT:
 					// Pips-adjusted delta grows the premium-adjusted spot delta by exp(rf*T); for
 					// example, at rf 4% and T 0.5 the factor is about 1.0202.
 					BookieDelta = Math.Exp(m_foreignRiskFreeRate * 0.01 * m_yearsToExpiry) * (BookieDelta - premiumPerSpot);
 					break;
-				case FXDeltaConvention.PremAdjusted:
+				case FXDeltaConvention.DELTA_FORWARD_PIPS:
 					BookieDelta = Math.Exp(m_foreignRiskFreeRate * 0.01 * m_yearsToExpiry) * BookieDelta;
 					break;
-				case FXDeltaConvention.PremAdjFwdDelta:
+				case FXDeltaConvention.DELTA_SIMPLE:
 					// d1 carries no half-variance term, so at forward equal to strike it is 0 and
 					// the delta is 0.5.
 					var d1 = Math.Log(forward / m_strike) / (Volatility * 0.01 * Math.Sqrt(m_yearsToExpiry));
@@ -144,7 +144,7 @@ namespace elbeRen
 			return true;
 		}
 
-		internal override void WriteState(BinaryWriter bw)
+		internal override void SaveBinaryWriter(BinaryWriter bw)
 		{
 			SaveBinaryWriter(bw, MAGIC_NUMBER);
 		}

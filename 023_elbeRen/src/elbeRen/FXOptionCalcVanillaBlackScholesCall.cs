@@ -267,7 +267,7 @@ namespace elbeRen
             }
         }
 
-        internal override void WriteState(System.IO.BinaryWriter b)
+        internal override void SaveBinaryWriter(System.IO.BinaryWriter b)
         {
             // This type tag identifies the class in the binary stream. Changing it breaks reading
             // of saved data.

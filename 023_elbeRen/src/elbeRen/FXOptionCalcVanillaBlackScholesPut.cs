@@ -281,7 +281,7 @@ namespace elbeRen
 			}
 		}
 
-        internal override void WriteState(System.IO.BinaryWriter b)
+        internal override void SaveBinaryWriter(System.IO.BinaryWriter b)
         {
             // The number tags the record type for the binary stream and must stay the same for
             // saved data to read back.

@@ -10,7 +10,7 @@ namespace elbeRen
     /// percent, volatility in percent, dividends, barriers) and its last price and greeks. Setting
     /// an input recalculates while CalcEnabled is on; each calculator prices in CalculateMethod.
     /// </summary>
-    public abstract class OptionCalc : IDisposable
+    public abstract partial class OptionCalc : IDisposable
     {
         public delegate void OnCreateOptionsEvaluatorDelegate(object sender, OptionCalc calc, int index, int count);
 
@@ -93,6 +93,12 @@ namespace elbeRen
             m_barrierForeignDomestic = rhs.m_barrierForeignDomestic;
             m_deltaConvention = rhs.m_deltaConvention;
             m_premiumConvention = rhs.m_premiumConvention;
+            m_exoticAlive = rhs.m_exoticAlive;
+            m_vannaVolgaAtmVolatility = rhs.m_vannaVolgaAtmVolatility;
+            m_vannaVolgaRR25Volatility = rhs.m_vannaVolgaRR25Volatility;
+            m_vannaVolgaBF25Volatility = rhs.m_vannaVolgaBF25Volatility;
+            m_vannaVolgaPut25Volatility = rhs.m_vannaVolgaPut25Volatility;
+            m_vannaVolgaCall25Volatility = rhs.m_vannaVolgaCall25Volatility;
             CopyResults(rhs);
             m_calcEnabled = rhs.m_calcEnabled;
         }

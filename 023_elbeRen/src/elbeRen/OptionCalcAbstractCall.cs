@@ -12,13 +12,13 @@ namespace elbeRen
    {  
       protected OptionCalcAbstractCall()
       {
-         m_series  = OptionSeries.Call;
+         m_series  = OptionSeries.CALL;
       }
 
       protected OptionCalcAbstractCall(OptionCalc rhs)
          : base(rhs)
       {
-         m_series = OptionSeries.Call;
+         m_series = OptionSeries.CALL;
       }
 
       public override double GetPayoffAtExpiry(double underlyingPrice)

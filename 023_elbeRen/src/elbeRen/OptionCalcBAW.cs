@@ -30,8 +30,8 @@ namespace elbeRen
         {
             // Type flags are fixed per class so the shared base logic and serialization know the
             // exercise style, the payoff side and the pricing method without type checks.
-            m_class = OptionClass.American;
-            m_series = OptionSeries.Call;
+            m_class = OptionClass.AMERICAN;
+            m_series = OptionSeries.CALL;
             m_method = OptionCalcMethod.BAW;
             m_futureOption = false;
         }
@@ -44,8 +44,8 @@ namespace elbeRen
         {
             // The flags are set again after copying from rhs so the copy always describes a BAW
             // call, whatever the base copy constructor brought over.
-            m_class = OptionClass.American;
-            m_series = OptionSeries.Call;
+            m_class = OptionClass.AMERICAN;
+            m_series = OptionSeries.CALL;
             m_method = OptionCalcMethod.BAW;
             m_futureOption = false;
         }
@@ -165,8 +165,8 @@ namespace elbeRen
         {
             // Same flags as the BAW call except the series, which selects put payoff and put
             // pricing.
-            m_class = OptionClass.American;
-            m_series = OptionSeries.Put;
+            m_class = OptionClass.AMERICAN;
+            m_series = OptionSeries.PUT;
             m_method = OptionCalcMethod.BAW;
             m_futureOption = false;
         }
@@ -178,8 +178,8 @@ namespace elbeRen
         public OptionCalcBAWPut(OptionCalcBAWPut rhs) : base(rhs)
         {
             // The flags are set again after the base copy so the copy is always a BAW put.
-            m_class = OptionClass.American;
-            m_series = OptionSeries.Put;
+            m_class = OptionClass.AMERICAN;
+            m_series = OptionSeries.PUT;
             m_method = OptionCalcMethod.BAW;
             m_futureOption = false;
         }

@@ -22,9 +22,9 @@ namespace elbeRen
         public OptionCalcBinomialAmericanCall()
         {
             // Tree method with American exercise, so early exercise is checked at every node.
-            m_class = OptionClass.American;
-            m_series = OptionSeries.Call;
-            m_method = OptionCalcMethod.BinomialTree;
+            m_class = OptionClass.AMERICAN;
+            m_series = OptionSeries.CALL;
+            m_method = OptionCalcMethod.BINOMIAL;
             m_futureOption = false;
         }
 
@@ -36,9 +36,9 @@ namespace elbeRen
         {
             // The flags are set again after the base copy so the copy is always an American
             // binomial call.
-            m_class = OptionClass.American;
-            m_series = OptionSeries.Call;
-            m_method = OptionCalcMethod.BinomialTree;
+            m_class = OptionClass.AMERICAN;
+            m_series = OptionSeries.CALL;
+            m_method = OptionCalcMethod.BINOMIAL;
             m_futureOption = false;
         }
 
@@ -191,9 +191,9 @@ namespace elbeRen
         public OptionCalcBinomialAmericanPut()
         {
             // American put priced with a binomial tree, with early exercise allowed at every node.
-            m_class = OptionClass.American;
-            m_series = OptionSeries.Put;
-            m_method = OptionCalcMethod.BinomialTree;
+            m_class = OptionClass.AMERICAN;
+            m_series = OptionSeries.PUT;
+            m_method = OptionCalcMethod.BINOMIAL;
             m_futureOption = false;
         }
 
@@ -205,9 +205,9 @@ namespace elbeRen
         {
             // The flags are set again after the base copy so the copy is always an American
             // binomial put.
-            m_class = OptionClass.American;
-            m_series = OptionSeries.Put;
-            m_method = OptionCalcMethod.BinomialTree;
+            m_class = OptionClass.AMERICAN;
+            m_series = OptionSeries.PUT;
+            m_method = OptionCalcMethod.BINOMIAL;
             m_futureOption = false;
         }
 
@@ -356,9 +356,9 @@ namespace elbeRen
         public OptionCalcBinomialEuropeanCall()
         {
             // European exercise, so the tree discounts back with no early exercise check.
-            m_class = OptionClass.European;
-            m_series = OptionSeries.Call;
-            m_method = OptionCalcMethod.BinomialTree;
+            m_class = OptionClass.EUROPEAN;
+            m_series = OptionSeries.CALL;
+            m_method = OptionCalcMethod.BINOMIAL;
             m_futureOption = false;
         }
 
@@ -370,9 +370,9 @@ namespace elbeRen
         {
             // The flags are set again after the base copy so the copy is always a European
             // binomial call.
-            m_class = OptionClass.European;
-            m_series = OptionSeries.Call;
-            m_method = OptionCalcMethod.BinomialTree;
+            m_class = OptionClass.EUROPEAN;
+            m_series = OptionSeries.CALL;
+            m_method = OptionCalcMethod.BINOMIAL;
             m_futureOption = false;
         }
 
@@ -495,9 +495,9 @@ namespace elbeRen
         public OptionCalcBinomialEuropeanPut()
         {
             // European put priced with a binomial tree.
-            m_class = OptionClass.European;
-            m_series = OptionSeries.Put;
-            m_method = OptionCalcMethod.BinomialTree;
+            m_class = OptionClass.EUROPEAN;
+            m_series = OptionSeries.PUT;
+            m_method = OptionCalcMethod.BINOMIAL;
             m_futureOption = false;
         }
 
@@ -509,9 +509,9 @@ namespace elbeRen
         {
             // The flags are set again after the base copy so the copy is always a European
             // binomial put.
-            m_class = OptionClass.European;
-            m_series = OptionSeries.Put;
-            m_method = OptionCalcMethod.BinomialTree;
+            m_class = OptionClass.EUROPEAN;
+            m_series = OptionSeries.PUT;
+            m_method = OptionCalcMethod.BINOMIAL;
             m_futureOption = false;
         }
 

@@ -18,9 +18,9 @@ namespace elbeRen
 
 		public OptionCalcBlackScholesCall()
 		{
-			m_class = OptionClass.eEuropean;
-			m_series = OptionSeries.eCall;
-			m_method = OptionCalcMethod.eBS;
+			m_class = OptionClass.EUROPEAN;
+			m_series = OptionSeries.CALL;
+			m_method = OptionCalcMethod.BLACKSCHOLES;
 			m_futureOption = false;
 		}
 
@@ -32,9 +32,9 @@ namespace elbeRen
 		public OptionCalcBlackScholesCall(OptionCalcBlackScholesCall rhs)
 			: base(rhs)
 		{
-			m_class = OptionClass.eEuropean;
-			m_series = OptionSeries.eCall;
-			m_method = OptionCalcMethod.eBS;
+			m_class = OptionClass.EUROPEAN;
+			m_series = OptionSeries.CALL;
+			m_method = OptionCalcMethod.BLACKSCHOLES;
 			m_futureOption = false;
 		}
 

@@ -17,9 +17,9 @@ namespace elbeRen
         {
             // The Fendetix class keeps the Black-Scholes call flags; it adds only the conversion of
             // quoted prices.
-            m_class = OptionClass.European;
-            m_series = OptionSeries.Call;
-            m_method = OptionCalcMethod.BlackScholes;
+            m_class = OptionClass.EUROPEAN;
+            m_series = OptionSeries.CALL;
+            m_method = OptionCalcMethod.BLACKSCHOLES;
             m_futureOption = false;
         }
 
@@ -30,9 +30,9 @@ namespace elbeRen
         public OptionCalcBlackScholesCallFendetix(OptionCalcBlackScholesCallFendetix rhs) : base(rhs)
         {
             // The flags are set again after the base copy.
-            m_class = OptionClass.European;
-            m_series = OptionSeries.Call;
-            m_method = OptionCalcMethod.BlackScholes;
+            m_class = OptionClass.EUROPEAN;
+            m_series = OptionSeries.CALL;
+            m_method = OptionCalcMethod.BLACKSCHOLES;
             m_futureOption = false;
         }
 

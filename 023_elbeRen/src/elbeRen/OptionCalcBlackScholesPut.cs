@@ -19,9 +19,9 @@ namespace elbeRen
 
 		public OptionCalcBlackScholesPut()
 		{
-			m_class = OptionClass.eEuropean;
-			m_series = OptionSeries.ePut;
-			m_method = OptionCalcMethod.eBS;
+			m_class = OptionClass.EUROPEAN;
+			m_series = OptionSeries.PUT;
+			m_method = OptionCalcMethod.BLACKSCHOLES;
 			m_futureOption = false;
 		}
 
@@ -33,9 +33,9 @@ namespace elbeRen
 		public OptionCalcBlackScholesPut(OptionCalcBlackScholesPut rhs)
 			: base(rhs)
 		{
-			m_class = OptionClass.eEuropean;
-			m_series = OptionSeries.ePut;
-			m_method = OptionCalcMethod.eBS;
+			m_class = OptionClass.EUROPEAN;
+			m_series = OptionSeries.PUT;
+			m_method = OptionCalcMethod.BLACKSCHOLES;
 			m_futureOption = false;
 		}
 

@@ -17,9 +17,9 @@ namespace elbeRen
 		
 		public OptionCalcBlackScholesPutFendetix()
 		{
-			m_class = OptionClass.eEuropean;
-			m_series = OptionSeries.ePut;
-			m_method = OptionCalcMethod.eBS;
+			m_class = OptionClass.EUROPEAN;
+			m_series = OptionSeries.PUT;
+			m_method = OptionCalcMethod.BLACKSCHOLES;
 			m_futureOption = false;
 		}
 
@@ -30,9 +30,9 @@ namespace elbeRen
 		public OptionCalcBlackScholesPutFendetix(OptionCalcBlackScholesPutFendetix rhs)
 			: base(rhs)
 		{
-			m_class = OptionClass.eEuropean;
-			m_series = OptionSeries.ePut;
-			m_method = OptionCalcMethod.eBS;
+			m_class = OptionClass.EUROPEAN;
+			m_series = OptionSeries.PUT;
+			m_method = OptionCalcMethod.BLACKSCHOLES;
 			m_futureOption = false;
 		}
         

@@ -33,4 +33,40 @@ namespace elbeRen
         BINARY,
         TOUCH,
     }
+
+    /// <summary>
+    /// The 28 cash-or-nothing and asset-or-nothing barrier binaries, numbered from 1 in the order
+    /// of FXOptionCalcBarrier's sign table (down before up in each pair).
+    /// </summary>
+    public enum BinaryBarrierType
+    {
+        DownInCashAtHit = 1,
+        UpInCashAtHit = 2,
+        DownInAssetAtHit = 3,
+        UpInAssetAtHit = 4,
+        DownInCashAtExpiry = 5,
+        UpInCashAtExpiry = 6,
+        DownInAssetAtExpiry = 7,
+        UpInAssetAtExpiry = 8,
+        DownOutCash = 9,
+        UpOutCash = 10,
+        DownOutAsset = 11,
+        UpOutAsset = 12,
+        DownInCashCall = 13,
+        UpInCashCall = 14,
+        DownInAssetCall = 15,
+        UpInAssetCall = 16,
+        DownInCashPut = 17,
+        UpInCashPut = 18,
+        DownInAssetPut = 19,
+        UpInAssetPut = 20,
+        DownOutCashCall = 21,
+        UpOutCashCall = 22,
+        DownOutAssetCall = 23,
+        UpOutAssetCall = 24,
+        DownOutCashPut = 25,
+        UpOutCashPut = 26,
+        DownOutAssetPut = 27,
+        UpOutAssetPut = 28
+    }
 }

@@ -20,7 +20,7 @@ namespace elbeRen
 		{
 			m_class = OptionClass.AMERICAN;
 			m_series = OptionSeries.CALL;
-			m_method = OptionCalcMethod.FINITE_DIFF;
+			m_method = OptionCalcMethod.FINITEDIFF;
 			m_futureOption = false;
 		}
 
@@ -29,7 +29,7 @@ namespace elbeRen
 		{
 			m_class = OptionClass.AMERICAN;
 			m_series = OptionSeries.CALL;
-			m_method = OptionCalcMethod.FINITE_DIFF;
+			m_method = OptionCalcMethod.FINITEDIFF;
 			m_futureOption = false;
 		}
 

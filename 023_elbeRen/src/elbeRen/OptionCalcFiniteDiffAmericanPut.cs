@@ -23,7 +23,7 @@ namespace elbeRen
 		{
 			m_class = OptionClass.AMERICAN;
 			m_series = OptionSeries.PUT;
-			m_method = OptionCalcMethod.FINITE_DIFF;
+			m_method = OptionCalcMethod.FINITEDIFF;
 			m_futureOption = false;
 		}
 
@@ -32,7 +32,7 @@ namespace elbeRen
 		{
 			m_class = OptionClass.AMERICAN;
 			m_series = OptionSeries.PUT;
-			m_method = OptionCalcMethod.FINITE_DIFF;
+			m_method = OptionCalcMethod.FINITEDIFF;
 			m_futureOption = false;
 		}
 

@@ -20,7 +20,7 @@ namespace elbeRen
 		{
 			m_class = OptionClass.EUROPEAN;
 			m_series = OptionSeries.PUT;
-			m_method = OptionCalcMethod.FINITE_DIFF;
+			m_method = OptionCalcMethod.FINITEDIFF;
 			m_futureOption = false;
 		}
 
@@ -33,7 +33,7 @@ namespace elbeRen
 		{
 			m_class = OptionClass.EUROPEAN;
 			m_series = OptionSeries.PUT;
-			m_method = OptionCalcMethod.FINITE_DIFF;
+			m_method = OptionCalcMethod.FINITEDIFF;
 			m_futureOption = false;
 		}
 

@@ -71,7 +71,7 @@ namespace elbeRen.FutureBinomial
 			return false;
 		}
 
-		internal override void WriteState(BinaryWriter bw)
+		internal override void SaveBinaryWriter(BinaryWriter bw)
 		{
 			SaveBinaryWriter(bw, MAGIC_NUMBER);
 		}

@@ -338,5 +338,31 @@ namespace elbeRen
             else
                 data.Step = double.NaN;
         }
+
+        // Dividend and date helpers the calculators call: a spot less the present value of the
+        // dividends paid from analysisDate to expiryDate, and spans in 365-day years.
+        public static double PV(renlaVel.Dividends dividends, double underlyingPrice, DateTime analysisDate, DateTime expiryDate, double riskFreeRate)
+        {
+            return dividends.AdjustPrice(underlyingPrice, analysisDate, expiryDate, riskFreeRate);
+        }
+
+        public static double GetUnderlyingPriceWithDividendsAtExpiry(renlaVel.Dividends dividends, double underlyingPrice, DateTime analysisDate, DateTime expiryDate, double riskFreeRate)
+        {
+            return dividends.AdjustPrice(underlyingPrice, analysisDate, expiryDate, riskFreeRate);
+        }
+
+        public static TimeSpan GetDaysToDividend(DateTime dividendDate, DateTime analysisDate) => dividendDate - analysisDate;
+
+        public static double YearsToDividend(ref TimeSpan span) => span.TotalDays / 365.0;
+
+        public static double GetDividendAmountAt(renlaVel.DividendEntry dividend) => dividend.DividendAmount;
+
+        public static TimeSpan GetTimeToExpiry(DateTime expiryDate, DateTime analysisDate) => expiryDate - analysisDate;
+
+        public static double YearsToExpiry(ref TimeSpan span) => span.TotalDays / 365.0;
+
+        public static bool GreaterThanOrEqual(double value, double limit) => value >= limit;
+
+        public static bool GreaterThan(double value, double limit) => value > limit;
     }
 }

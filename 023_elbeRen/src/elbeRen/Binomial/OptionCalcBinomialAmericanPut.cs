@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 
 using DataFeed;
+using DataFeed.Utilities;
 
+using beeBaseItems.Common;
 using renlaVel;
 
 using elbeRen.FX.Barrier.European;

@@ -2,7 +2,9 @@ using System;
 using System.Linq;
 
 using DataFeed;
+using DataFeed.Utilities;
 
+using beeBaseItems.Common;
 using renlaVel;
 
 using OptionPricing;

@@ -67,7 +67,7 @@ namespace elbeRen.FiniteDifference
             return new OptionCalcFiniteDiffEuropeanCall(this);
         }
 
-        internal override void WriteState(System.IO.BinaryWriter writer)
+        internal override void WriteStateTo(System.IO.BinaryWriter writer)
         {
             Write(writer, 591487392);
         }

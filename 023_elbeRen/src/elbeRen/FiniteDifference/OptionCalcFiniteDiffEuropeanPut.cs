@@ -63,7 +63,7 @@ namespace elbeRen.FiniteDifference
             return new OptionCalcFiniteDiffEuropeanPut(this);
         }
 
-        internal override void WriteState(System.IO.BinaryWriter writer)
+        internal override void WriteStateTo(System.IO.BinaryWriter writer)
         {
             // Type tag written ahead of the state; it must stay distinct from the call's tag so
             // the two reload as different types.

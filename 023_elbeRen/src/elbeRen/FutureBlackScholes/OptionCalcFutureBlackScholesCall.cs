@@ -115,7 +115,7 @@ namespace elbeRen.FutureBlackScholes
 
     #region persistence interface
 
-    internal override void WriteState(BinaryWriter writer)
+    internal override void WriteCustomData(BinaryWriter writer)
     {
       // The written constant identifies this calculator type when data is read back, so it must
       // not change or collide with the put's.

@@ -113,7 +113,7 @@ namespace elbeRen.FutureBlackScholes
     }
     #region persistence interface
 
-    internal override void WriteState(BinaryWriter writer)
+    internal override void WriteCustomData(BinaryWriter writer)
     {
       // This constant tags persisted data as the put calculator and must stay distinct from the
       // call's value.

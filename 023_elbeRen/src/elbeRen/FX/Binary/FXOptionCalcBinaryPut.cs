@@ -1,6 +1,9 @@
 using DataFeed;
 using OptionPricing;
+using elbeRen.ExoticInferfaces;
+using elbeRen.FX.BAW;
 using elbeRen.FX.BlackScholes;
+using elbeRen.Shared;
 using System;
 using System.IO;
 using System.Security;
@@ -114,7 +117,7 @@ namespace elbeRen.FX.Binary
             return new FXOptionCalcBinaryPut(this);
         }
 
-        internal override void WriteState(BinaryWriter writer)
+        internal override void SerializeTo(BinaryWriter writer)
         {
             // This integer tags the record as this option type. A reader that expects a different
             // tag will not recognise the record.

@@ -218,7 +218,7 @@ namespace elbeRen.FX.Binary
             return clone;
         }
 
-        internal override void WriteState(System.IO.BinaryWriter fileWriter)
+        internal override void WriteBinaryState(System.IO.BinaryWriter fileWriter)
         {
             // This type id marks the class in the binary state; changing it stops saved data from
             // being matched to this class.
@@ -227,8 +227,8 @@ namespace elbeRen.FX.Binary
 
         [System.Security.SecuritySafeCritical]
         internal static int AddParameter<T0, T1>(T1 parameters, T0 parameter, int key1, char key2)
-            where T0 : System.Data.Common.DbParameter
-            where T1 : System.Data.Common.DbParameterCollection
+            where T0 : SQLiteParameter
+            where T1 : SQLiteParameterCollection
         {
             return parameters.Add(parameter);
         }

@@ -166,7 +166,7 @@ namespace elbeRen.FX.Binary
             return clone;
         }
 
-        internal override void WriteState(System.IO.BinaryWriter fileWriter)
+        internal override void WriteBinaryState(System.IO.BinaryWriter fileWriter)
         {
             // Type id written for this class into the binary state; it must stay different from
             // the other classes' ids.

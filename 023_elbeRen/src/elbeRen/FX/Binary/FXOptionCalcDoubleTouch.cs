@@ -141,7 +141,7 @@ namespace elbeRen.FX.Binary
             return new FXOptionCalcDoubleTouch(this);
         }
 
-        internal override void WriteState(BinaryWriter bw)
+        internal override void WriteTo(BinaryWriter bw)
         {
             this.Ⴗ(bw, 881526241);
         }

@@ -140,7 +140,7 @@ namespace elbeRen.FX.Binary
         #region Serialization
 
         
-        internal override void WriteState(BinaryWriter   writer)
+        internal override void WriteBinary (BinaryWriter   writer)
         {
             Ⴗ(writer, 429279704);
         }
@@ -597,7 +597,7 @@ namespace elbeRen.FX.Binary
 		/// such that the write begins at the proper place in the stream
 		/// </summary>
 		/// <param name="writer">The <see cref="BinaryWriter"/> to write to</param>
-		internal override void WriteState(System.IO.BinaryWriter writer)
+		internal override void WriteBinary (System.IO.BinaryWriter writer)
 		{
 			Ⴗ(writer, 139336454);
 		}

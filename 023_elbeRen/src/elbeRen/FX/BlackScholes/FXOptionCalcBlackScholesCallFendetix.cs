@@ -103,7 +103,7 @@ namespace elbeRen.FX.BlackScholes
         {
             this.TimeValue = CallGreekCalculator.ComputeCallTimeValue(Price, m_underlyingPrice, m_strike);
         }
-        internal override void WriteState(BinaryWriter writer)
+        internal override void WriteCallState(BinaryWriter writer)
         {
             WriteSerializationVersion(writer, 799462761);
         }

@@ -101,7 +101,7 @@ namespace elbeRen.FX.BlackScholes
         {
             this.TimeValue = PutGreekCalculator.ComputePutTimeValue(Price, m_underlyingPrice, m_strike);
         }
-        internal override void WriteState(BinaryWriter writer)
+        internal override void WritePutState(BinaryWriter writer)
         {
             WriteSerializationVersion(writer, 417886424);
         }

@@ -106,7 +106,7 @@ namespace elbeRen.FX.Barrier.European
         /// <summary>
         /// Writes only the header tag and no other fields.
         /// </summary>
-        internal override void WriteState(BinaryWriter bw)
+        internal override void SerializeTo(BinaryWriter bw)
         {
             SerializeWriteHeader(bw, 984902212);            
         }

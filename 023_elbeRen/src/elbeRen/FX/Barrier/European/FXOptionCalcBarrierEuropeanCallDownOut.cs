@@ -82,7 +82,7 @@ namespace elbeRen.FX.Barrier.European
 		/// Only a type id is written. The reader relies on this exact number to rebuild this class,
 		/// so it must stay unique and unchanged.
 		/// </summary>
-		internal override void WriteState(System.IO.BinaryWriter bw) => WriteTypeId(bw, 807931453);
+		internal override void SaveState(System.IO.BinaryWriter bw) => WriteTypeId(bw, 807931453);
 		#endregion FX Barrier European Call Down Out
 	}
 }

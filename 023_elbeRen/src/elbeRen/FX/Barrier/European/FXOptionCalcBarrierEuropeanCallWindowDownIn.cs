@@ -255,7 +255,7 @@ namespace elbeRen.FX.Barrier.European
         // INPUT
         //  v   binary object to be serialized
         //
-        internal override void WriteState(BinaryWriter v)
+        internal override void SerializeState(BinaryWriter v)
         {
             // Only base state is written under this type's tag. The window dates and the
             // simulated-greeks flag are not written.

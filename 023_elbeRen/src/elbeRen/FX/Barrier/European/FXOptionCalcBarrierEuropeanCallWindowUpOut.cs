@@ -176,7 +176,7 @@ namespace elbeRen.FX.Barrier.European
 			return new FXOptionCalcBarrierEuropeanCallWindowUpOut(this);
 		}
 
-		internal override void WriteState(BinaryWriter file)
+		internal override void SerializeTo(BinaryWriter file)
 		{
 			Serializable_Serialize(file, 55632187);
 		}

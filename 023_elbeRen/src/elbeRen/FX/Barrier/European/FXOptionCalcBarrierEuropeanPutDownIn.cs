@@ -112,7 +112,7 @@ namespace elbeRen.FX.Barrier.European
 
         #region serialization support
 
-        internal override void WriteState(BinaryWriter writer)
+        internal override void SerializeBody(BinaryWriter writer)
         {
             // Subclass tag written to the stream; it must stay unique and stable or saved
             // contracts will not load back as this type.

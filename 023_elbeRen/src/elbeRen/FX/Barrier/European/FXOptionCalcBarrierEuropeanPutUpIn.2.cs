@@ -124,7 +124,7 @@ namespace elbeRen.FX.Barrier.European
         /// <summary>
         /// Only the type tag is written. No instance values are serialized by this override.
         /// </summary>
-        internal override void WriteState(BinaryWriter writer)
+        internal override void WriteData(BinaryWriter writer)
         {
             WriteTypeTag(writer, 201126942);
         }

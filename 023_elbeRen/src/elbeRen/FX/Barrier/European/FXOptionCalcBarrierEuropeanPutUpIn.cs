@@ -114,7 +114,7 @@ namespace elbeRen.FX.Barrier.European
 
         #region serialization support
 
-        internal override void WriteState(BinaryWriter writer)
+        internal override void WriteData(BinaryWriter writer)
         {
             // Stream tag for this subclass; it must differ from the other barrier types and never
             // change.

@@ -166,7 +166,7 @@ namespace elbeRen.FX.Barrier.European
 		{
 			return new FXOptionCalcBarrierEuropeanPutWindowDownIn(this);
 		}
-		internal override void WriteState(BinaryWriter writer)
+		internal override void WriteTo(BinaryWriter writer)
 		{
 			base.Ⴗ(writer, 932415063);
 		}

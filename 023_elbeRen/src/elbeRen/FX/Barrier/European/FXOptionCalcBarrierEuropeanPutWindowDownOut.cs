@@ -210,7 +210,7 @@ public class FXOptionCalcBarrierEuropeanPutWindowDownOut : FXOptionCalcBarrier
     }
 
     public override OptionCalc                  CreateCopy()            { return new FXOptionCalcBarrierEuropeanPutWindowDownOut(this); }
-    internal override void                      WriteState(BinaryWriter w)   { Write(w, 927351195); }
+    internal override void                      SerializeState(BinaryWriter w)   { Write(w, 927351195); }
 }
 
 }

@@ -212,7 +212,7 @@ namespace elbeRen.FX.Barrier.European
 			return new FXOptionCalcBarrierEuropeanPutWindowUpOut(this);
 		}
 
-		internal override void WriteState(System.IO.BinaryWriter writer)
+		internal override void WriteBinary(System.IO.BinaryWriter writer)
 		{
 			WriteTypeTag(writer, 793209659);
 		}
