@@ -154,55 +154,59 @@ namespace Tests.StepH
             ConnectionSettings.Port = 3306;
         }
 
-        private static void InsertSymbol(MySqlConnection conn, int id, string symbol, string name)
+        private static void Exec(MySqlConnection conn, string sql, int id)
         {
-            using (var cmd = new MySqlCommand("INSERT INTO `names` (id, `name__name__`) VALUES (@id, @name); INSERT INTO securities (id, symbol, name_id, currency_id, tick_id) VALUES (@id, @symbol, @id, 1, 1); INSERT INTO securities_info (security_id, category_id, market_id, sector_id) VALUES (@id, 1, 1, 1);", conn))
-            {
-                cmd.Parameters.AddWithValue("@id", id);
-                cmd.Parameters.AddWithValue("@symbol", symbol);
-                cmd.Parameters.AddWithValue("@name", name);
-                cmd.ExecuteNonQuery();
-            }
-        }
-
-        private static string ReadSymbol(int id)
-        {
-            using (var conn = Connection.GetConnection(Connection.ForcedDBPermissions.READ_ONLY))
-            using (var cmd = new MySqlCommand("SELECT s.symbol FROM securities_info i JOIN securities s ON s.id = i.security_id WHERE i.security_id = @id", conn))
-            {
-                cmd.Parameters.AddWithValue("@id", id);
-                return cmd.ExecuteScalar() as string;
-            }
-        }
-
-        private static void DeleteSymbol(MySqlConnection conn, int id)
-        {
-            using (var cmd = new MySqlCommand("DELETE FROM securities_info WHERE security_id = @id; DELETE FROM securities WHERE id = @id; DELETE FROM `names` WHERE id = @id;", conn))
+            using (var cmd = new MySqlCommand(sql, conn))
             {
                 cmd.Parameters.AddWithValue("@id", id);
                 cmd.ExecuteNonQuery();
             }
         }
+
+        private static MySqlConnection OpenWriter()
+        {
+            var conn = new MySqlConnection(Connection.GetConnectionString(Connection.ForcedDBPermissions.READ_WRITE));
+            conn.Open();
+            return conn;
+        }
+
+        private const string InsertSymbol =
+            "INSERT IGNORE INTO categories VALUES (1, 'Stocks'); INSERT IGNORE INTO markets (id, `market__market_name__`) VALUES (1, 'NYSE'); INSERT IGNORE INTO sectors VALUES (1, 'Tech'); INSERT IGNORE INTO currencies VALUES (1, 'USD'); INSERT IGNORE INTO ticks VALUES (1, 'P');" +
+            "INSERT INTO `names` VALUES (@id, 'Step H Corp'); INSERT INTO securities (id, symbol, name_id, point_value, multiplier, isin, currency_id, tick_id) VALUES (@id, 'STEPH', @id, 2, 50, 'US0000000001', 1, 1); INSERT INTO securities_info (security_id, category_id, market_id, sector_id) VALUES (@id, 1, 1, 1);";
+
+        private const string DeleteSymbol = "DELETE FROM securities_info WHERE security_id = @id; DELETE FROM securities WHERE id = @id; DELETE FROM `names` WHERE id = @id;";
 
         [Fact]
-        public void A_symbol_written_in_a_committed_transaction_is_read_back()
+        public void A_symbol_written_in_a_committed_transaction_is_preloaded_for_a_feed()
         {
             int id = 900000 + new Random().Next(50000);
-            using (var conn = new MySqlConnection(Connection.GetConnectionString(Connection.ForcedDBPermissions.READ_WRITE)))
+            using (var conn = OpenWriter())
             {
-                conn.Open();
                 try
                 {
                     using (var trans = new POTransaction(conn))
                     {
-                        InsertSymbol(conn, id, "STEPH" + id, "Step H Corp");
+                        Exec(conn, InsertSymbol, id);
                         trans.Commit();
                     }
-                    Assert.Equal("STEPH" + id, ReadSymbol(id));
+
+                    using (var read = Connection.GetConnection(Connection.ForcedDBPermissions.READ_ONLY))
+                    {
+                        UnderlyingGrid.ReadDefaultValues(read);
+                        UnderlyingGrid.PreloadSecurities(read, "StepHFeed");
+                    }
+                    var symbol = UnderlyingGrid.GetPreloadedSymbols("StepHFeed").Single(s => s.ID == id);
+                    Assert.Equal("STEPH", symbol.Symbol);
+                    Assert.Equal("Step H Corp", symbol.Name);
+                    Assert.Equal("NYSE", symbol.MarketName);
+                    Assert.Equal("USD", symbol.CurrencyName);
+                    Assert.Equal("US0000000001", symbol.Isin);
+                    Assert.Equal(100.0, symbol.PointValue);
+                    Assert.Null(symbol.Expiry);
                 }
                 finally
                 {
-                    DeleteSymbol(conn, id);
+                    Exec(conn, DeleteSymbol, id);
                 }
             }
         }
@@ -211,12 +215,41 @@ namespace Tests.StepH
         public void A_transaction_disposed_without_commit_is_rolled_back()
         {
             int id = 950000 + new Random().Next(40000);
-            using (var conn = new MySqlConnection(Connection.GetConnectionString(Connection.ForcedDBPermissions.READ_WRITE)))
+            using (var conn = OpenWriter())
             {
-                conn.Open();
                 using (new POTransaction(conn))
-                    InsertSymbol(conn, id, "GONE" + id, "Rolled back");
-                Assert.Null(ReadSymbol(id));
+                    Exec(conn, InsertSymbol, id);
+                using (var cmd = new MySqlCommand("SELECT COUNT(*) FROM securities WHERE id = @id", conn))
+                {
+                    cmd.Parameters.AddWithValue("@id", id);
+                    Assert.Equal(0L, Convert.ToInt64(cmd.ExecuteScalar()));
+                }
+            }
+        }
+
+        [Fact]
+        public void The_last_use_of_a_symbol_is_written_to_the_database()
+        {
+            int id = 850000 + new Random().Next(50000);
+            using (var conn = OpenWriter())
+            {
+                Exec(conn, "INSERT INTO securities_info (security_id, category_id, market_id, sector_id) VALUES (@id, 1, 1, 1);", id);
+                try
+                {
+                    UnderlyingGrid.UpdateLastUseDateForSymbols(new[] { id });
+                    var abort = new calneVo.ThreadSafeBool(false);
+                    UnderlyingGrid.WriteLastDateTimeUsedSymbols(ref abort);
+                    using (var cmd = new MySqlCommand("SELECT lastUsed FROM securities_info WHERE security_id = @id", conn))
+                    {
+                        cmd.Parameters.AddWithValue("@id", id);
+                        var lastUsed = (DateTime)cmd.ExecuteScalar();
+                        Assert.InRange(lastUsed, DateTime.UtcNow.AddMinutes(-2), DateTime.UtcNow.AddMinutes(2));
+                    }
+                }
+                finally
+                {
+                    Exec(conn, "DELETE FROM securities_info WHERE security_id = @id;", id);
+                }
             }
         }
 
@@ -226,7 +259,7 @@ namespace Tests.StepH
             using (var conn = Connection.GetConnection(Connection.ForcedDBPermissions.READ_ONLY))
             {
                 Assert.NotNull(conn);
-                Assert.Throws<MySqlException>(() => InsertSymbol(conn, 999999, "NO", "No"));
+                Assert.Throws<MySqlException>(() => Exec(conn, InsertSymbol, 999999));
             }
         }
     }

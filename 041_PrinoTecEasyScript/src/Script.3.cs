@@ -15,21 +15,21 @@ namespace PrinoTec.EasyScript
         private string EvaluateExpression (string expression, SignalType signal, int totalContracts, double slippQuantity, double comissionPerUnit, double stakePercent, UserFunctionManager ufm, SymbolSelection selection)
         {
             // i is passed by ref to every ParseExpression and DefineVariable call; j records
-            // whether the selected symbol's data feed supports options and is passed on to
+            // whether the selected symbol's data feed allows non-integer quantities and is passed on to
             // CalculateQuantity.
             bool i, j;
 
             i = false;
             j = false;
 
-            // With no selection, or a feed that is not an IDataFeed, options support stays false.
+            // With no selection, or a feed that is not an IDataFeed, non-integer quantities stay off.
             if (selection != null)
             {
                 object feed = Constants.GetDataFeedForSelection<SymbolSelection>(selection, '̤', 'Ͳ');
 
                 if (feed is IDataFeed)
                 {
-                    j = BacktestErrorArgs.HasFlagSet<Enum, Enum>((feed as IDataFeed).CONFIG.Features, DatafeedFeatures.SupportsOptions, '˧', 667);
+                    j = BacktestErrorArgs.HasFlagSet<Enum, Enum>((feed as IDataFeed).CONFIG.Features, DatafeedFeatures.NonIntegerQuantityOrders, '˧', 667);
                 }
             }
 

@@ -76,7 +76,7 @@ namespace PrinoTec.EasyScript
         private Dictionary<string, TaSdkField> debuggedFields = new Dictionary<string, TaSdkField>();
 
 
-        public static readonly string beeDictionaryPath = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location) + "/Data/sdk.bee";
+        public static readonly string beeDictionaryPath;
 
         private static Dictionary<string, Tuple<string, bool>> Options = null;
         private static Dictionary<string, string> aliasCache = null;

@@ -152,7 +152,7 @@ namespace PrinoTec.EasyScript
         public Boolean NonIntegerOrdersQuantity {get{
             DataFeed.IDataFeed feed;
 
-            // For a chart source, every required feed must exist and have NON_INTEGER_ORDER_QTY. A
+            // For a chart source, every required feed must exist and have NonIntegerQuantityOrders. A
             // null feed list gives false. An empty list passes the loop and gives true.
             if(chartSource != null)
             {
@@ -168,7 +168,7 @@ namespace PrinoTec.EasyScript
                         feed = AvailableDataFeeds.GetByName(s1);
                         if(feed == null)
                             return false;
-                        if (!feed.CONFIG.Features.HasFlag( DatafeedFeatures.NON_INTEGER_ORDER_QTY))
+                        if (!feed.CONFIG.Features.HasFlag( DatafeedFeatures.NonIntegerQuantityOrders))
                             return false;
                     }
                     return true;
@@ -187,7 +187,7 @@ namespace PrinoTec.EasyScript
             if(feed == null)
                 return false;
             else
-                return feed.CONFIG.Features.HasFlag( DatafeedFeatures.NON_INTEGER_ORDER_QTY);
+                return feed.CONFIG.Features.HasFlag( DatafeedFeatures.NonIntegerQuantityOrders);
         }}
 
         public double PortfolioQty {get{

@@ -83,7 +83,7 @@ namespace OpenInterest
 
                             double strike = dataReader.GetDouble(2);
                             OptionSeries os = ReadOptionSeries(dataReader, 3);
-                            if (os == OptionSeries.Neither)
+                            if (os == OptionSeries.NONE)
                                 continue;
 
                             double openInterest = dataReader.GetDouble(4);
@@ -102,7 +102,7 @@ namespace OpenInterest
                             if (rtnItem != null)
                             {
                                 // Any series that is neither Neither nor Call adds to Put.
-                                if (os == OptionSeries.Call)
+                                if (os == OptionSeries.CALL)
                                     rtnItem.Call += openInterest;
                                 else
                                     rtnItem.Put += openInterest;

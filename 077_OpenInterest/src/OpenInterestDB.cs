@@ -7,7 +7,6 @@ using System.Runtime.CompilerServices;
 
 using DataFeed;
 using calneVo;
-using beeHistoricalData;
 using zalneBex;
 
 namespace OpenInterest {
@@ -305,7 +304,7 @@ namespace OpenInterest {
                             double strike= reader.GetDouble(2);
                             OptionSeries series= ReadOptionSeries(reader,3);
 
-                            if (series==OptionSeries.UNSET) 
+                            if (series==OptionSeries.NONE) 
                                 continue;
 
                             double oi= reader.GetDouble(4);
@@ -667,20 +666,20 @@ namespace OpenInterest {
         /// </summary>
         protected static OptionSeries ReadOptionSeries(SQLiteDataReader reader, int fieldIndex) {
             if (reader == null) 
-                return OptionSeries.UNSET;
+                return OptionSeries.NONE;
 
             if (fieldIndex < 0 || fieldIndex >= reader.FieldCount) 
-                return OptionSeries.UNSET;
+                return OptionSeries.NONE;
 
             if (reader.IsDBNull(fieldIndex)) 
-                return OptionSeries.UNSET;
+                return OptionSeries.NONE;
 
             switch (reader.GetInt32(fieldIndex)) {
-                case (int)OptionSeries.C: return OptionSeries.C;
-                case (int)OptionSeries.P: return OptionSeries.P;
+                case (int)OptionSeries.CALL: return OptionSeries.CALL;
+                case (int)OptionSeries.PUT: return OptionSeries.PUT;
             }
 
-            return OptionSeries.UNSET;
+            return OptionSeries.NONE;
         }
 
         /// <summary>

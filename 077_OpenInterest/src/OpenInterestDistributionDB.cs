@@ -77,7 +77,7 @@ namespace OpenInterest
 
                             double strike = dataReader.GetDouble(2);
                             OptionSeries os = ReadOptionSeries(dataReader, 3);
-                            if (os == OptionSeries.Neither)
+                            if (os == OptionSeries.NONE)
                                 continue;
 
                             double openInterest = dataReader.GetDouble(4);
@@ -88,7 +88,7 @@ namespace OpenInterest
                             // final cumulative value reaches exactly 100 for calls and 0 for puts.
                             switch (os)
                             {
-                                case OptionSeries.Call:
+                                case OptionSeries.CALL:
                                     {
                                         double current = 0;
                                         if (callOpenInterestMap.ContainsKey(strike))
@@ -102,7 +102,7 @@ namespace OpenInterest
                                     }
                                     break;
 
-                                case OptionSeries.Put:
+                                case OptionSeries.PUT:
                                     {
                                         double current = 0;
                                         if (putOpenInterestMap.ContainsKey(strike))

@@ -83,7 +83,7 @@ namespace OpenInterest
 
                             double strike = dataReader.GetDouble(2);
                             OptionSeries os = ReadOptionSeries(dataReader, 3);
-                            if (os == OptionSeries.Neither)
+                            if (os == OptionSeries.NONE)
                                 continue;
 
                             double openInterest = dataReader.GetDouble(4);
@@ -104,7 +104,7 @@ namespace OpenInterest
 
                             if (rtnItem != null)
                             {
-                                if (os == OptionSeries.Call)
+                                if (os == OptionSeries.CALL)
                                     rtnItem.Call += multiplyNumber;
                                 else
                                     rtnItem.Put += multiplyNumber;

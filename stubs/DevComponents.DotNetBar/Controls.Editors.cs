@@ -12,6 +12,7 @@ namespace DevComponents.DotNetBar.Controls
 {
     public partial class ComboBoxEx
     {
+        public bool IsPopupOpen => DroppedDown;
         public eDotNetBarStyle Style { get; set; }
         public string WatermarkText { get; set; }
         public Color DisabledBackColor { get; set; }
@@ -231,6 +232,8 @@ namespace DevComponents.Editors
 
     public partial class NumericInputBase
     {
+        public bool IsPopupOpen { get; set; }
+        public void CloseDropDown() => IsPopupOpen = false;
         public string DisplayFormat { get; set; }
         public bool IsEmpty { get; protected set; }
         public bool MouseWheelValueChangeEnabled { get; set; }

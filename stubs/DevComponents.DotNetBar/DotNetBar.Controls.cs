@@ -236,6 +236,12 @@ namespace DevComponents.DotNetBar
         protected override void OnLoad(EventArgs e) { base.OnLoad(e); StyleManager.UpdateAmbientColors(this); }
     }
 
+    public partial interface ItemControl
+    {
+        bool DragDropSupport { get; set; }
+        bool ContainerControlProcessDialogKey { get; set; }
+    }
+
     public partial interface BaseItemControl
     {
         ElementStyle BackgroundStyle { get; }
@@ -271,6 +277,8 @@ namespace DevComponents.DotNetBar
         public Bar(string text) : this() { Text = text; }
         public BarItems Items { get; }
         IEnumerable<BaseItem> IItemHost.HostedItems => Items;
+        public bool DragDropSupport { get; set; }
+        public bool ContainerControlProcessDialogKey { get; set; }
         public bool AntiAlias { get; set; }
         public bool AlwaysDisplayDockTab { get; set; }
         public bool AutoHideTabTextAlwaysVisible { get; set; }
@@ -411,9 +419,9 @@ namespace DevComponents.DotNetBar
 
     public partial class SuperTabItem
     {
-        Control attached;
-        /// <summary>The control shown when the tab is selected (normally a SuperTabControlPanel).</summary>
-        public Control AttachedControl { get => attached; set { attached = value; if (value is SuperTabControlPanel p) p.TabItem = this; if (value != null && Text != null) value.Text = Text; (ContainerControl as SuperTabControl)?.Sync(); } }
+        SuperTabControlPanel attached;
+        /// <summary>The panel shown when the tab is selected.</summary>
+        public SuperTabControlPanel AttachedControl { get => attached; set { attached = value; if (value != null) { value.TabItem = this; if (Text != null) value.Text = Text; } (ContainerControl as SuperTabControl)?.Sync(); } }
         public override string Text { get => base.Text; set { base.Text = value; if (attached != null) attached.Text = value; (ContainerControl as SuperTabControl)?.Sync(); } }
         public bool CloseButtonVisible { get; set; } = true;
         public eTabItemColor PredefinedColor { get; set; }
@@ -476,13 +484,19 @@ namespace DevComponents.DotNetBar
         public bool TabStripVisible { get => strip.Visible; set => strip.Visible = value; }
         public SuperTabItem SelectedTab { get => selected; set => Select(value); }
         public int SelectedTabIndex { get => selected == null ? -1 : Tabs.IndexOf(selected); set => Select(value >= 0 && value < Tabs.Count ? Tabs[value] as SuperTabItem : null); }
-        public SuperTabControlPanel SelectedPanel => selected?.AttachedControl as SuperTabControlPanel;
+        public SuperTabControlPanel SelectedPanel => selected?.AttachedControl;
         public int TabCount => Tabs.Count;
         public event EventHandler<SuperTabStripSelectedTabChangedEventArgs> SelectedTabChanged;
         public event EventHandler<SuperTabStripSelectedTabChangingEventArgs> SelectedTabChanging;
         public event EventHandler<SuperTabStripTabItemCloseEventArgs> TabItemClose;
         public event EventHandler<SuperTabStripTabRemovedEventArgs> TabRemoved;
         public event EventHandler<EventArgs> TabItemOpen;
+        /// <summary>The tab whose strip button is under the point (client coordinates), or null.</summary>
+        public SuperTabItem GetTabFromPoint(Point point)
+        {
+            if (!strip.Bounds.Contains(point)) return null;
+            return strip.GetItemAt(point.X - strip.Left, point.Y - strip.Top)?.Tag as SuperTabItem;
+        }
         public SuperTabItem CreateTab(string text) => CreateTab(text, Tabs.Count);
         public SuperTabItem CreateTab(string text, int index)
         {
@@ -584,6 +598,10 @@ namespace DevComponents.DotNetBar
         public DotNetBarManager() { }
         public DotNetBarManager(IContainer container) : this() { container?.Add(this); }
         public List<Bar> Bars { get; } = new List<Bar>();
+        public bool EnableFullSizeDock { get; set; } = true;
+        public bool AutoDispatchShortcuts { get; set; } = true;
+        /// <summary>The bar holding the item (directly or inside a container item), or null.</summary>
+        public Bar GetItemBar(BaseItem item) { for (var i = item; i != null; i = i.Parent) if (i.HostControl is Bar b) return b; return Bars.FirstOrDefault(b => b.Items.Contains(item)); }
         public Form ParentForm { get; set; }
         public UserControl ParentUserControl { get; set; }
         public DockSite BottomDockSite { get; set; }

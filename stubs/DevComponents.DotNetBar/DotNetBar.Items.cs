@@ -146,6 +146,7 @@ namespace DevComponents.DotNetBar
         public int TextBoxWidth { get => TextBox.Width; set => TextBox.Width = value; }
         public string WatermarkText { get; set; }
         public Color WatermarkColor { get; set; }
+        public eWatermarkBehavior WatermarkBehavior { get; set; }
         public DevComponents.Editors.InputButtonSettings ButtonCustom { get; } = new DevComponents.Editors.InputButtonSettings();
         public DevComponents.Editors.InputButtonSettings ButtonCustom2 { get; } = new DevComponents.Editors.InputButtonSettings();
         public event EventHandler InputTextChanged;
@@ -197,6 +198,7 @@ namespace DevComponents.DotNetBar
         public ProgressBarItem(string name) : this() { Name = name; }
         public int Minimum { get; set; }
         public int Maximum { get; set; } = 100;
+        public ElementStyle BackStyle { get; } = new ElementStyle();
         public int Value { get; set; }
         public float ChunkGradientAngle { get; set; }
         public eProgressItemType ProgressType { get; set; }
@@ -220,7 +222,7 @@ namespace DevComponents.DotNetBar
         public StringAlignment TextLineAlignment { get; set; }
     }
 
-    public partial class PopupItem { }
+    public partial class PopupItem { public ePopupAnimation PopupAnimation { get; set; } = ePopupAnimation.ManagerControlled; }
     public partial class ImageItem { }
 
     public partial class ButtonItem

@@ -25,6 +25,7 @@ namespace DevComponents.DotNetBar.SuperGrid
         public bool IsSelected { get; set; }
         public bool AllowSelection { get; set; } = true;
         public Rectangle Bounds { get; set; }
+        public Size Size => this is GridPanel && SuperGrid != null ? SuperGrid.ClientSize : Bounds.Size;
         public string Name { get; set; }
         public void InvalidateRender() => SuperGrid?.Invalidate();
         public void InvalidateLayout() => SuperGrid?.Invalidate();
@@ -41,6 +42,8 @@ namespace DevComponents.DotNetBar.SuperGrid
         bool expanded = true;
         public GridContainer() { Rows = new GridItemsCollection(this); }
         public GridItemsCollection Rows { get; }
+        public CellVisualStyles CellStyles { get; set; } = new CellVisualStyles();
+        public string RowHeaderText { get; set; }
         public bool Expanded { get => expanded; set { expanded = value; InvalidateLayout(); } }
         public bool ShowTreeButton { get; set; }
         public bool ShowCheckBox { get; set; }
@@ -170,8 +173,21 @@ namespace DevComponents.DotNetBar.SuperGrid
         public string NullString { get; set; }
         public RowHeaderVisibility RowHeaderVisibility { get; set; }
         public GridVirtualRows VirtualRows { get; } = new GridVirtualRows();
+        public SelectedElementCollection SelectedRows => GetSelectedRows();
+        public SelectedElementCollection SelectedCells => GetSelectedCells();
+        public int SelectedRowCount => GetSelectedRows().Count;
+        public void ClearSelectedCells() { foreach (var c in GetSelectedCells().OfType<GridCell>()) c.IsSelected = false; InvalidateRender(); }
+        public bool OnlySendFinalRowActivatedEvents { get; set; }
+        public bool ShowWhitespaceRowLines { get; set; }
+        public int GroupHeaderHeight { get; set; }
+        public bool EnsureVisibleAfterGrouping { get; set; }
+        public int VisibleRowCount => SuperGrid?.VisibleRowCount ?? 0;
+        public GridColumn[] OnScreenColumns => Columns.Where(c => c.Visible).ToArray();
+        /// <summary>Switches between sorting by one column and by several.</summary>
+        public GridPanelVisualStyle GetEffectiveStyle() => SuperGrid?.DefaultVisualStyles.GridPanelStyle ?? new GridPanelVisualStyle();
+        public void ToggleMultiColumnSort() => MultiColumnSort = !MultiColumnSort;
+        public bool MultiColumnSort { get; set; }
         public List<GridColumn> GroupColumns { get; } = new List<GridColumn>();
-        public Size Size => SuperGrid?.ClientSize ?? Size.Empty;
         public int FirstOnScreenRowIndex => SuperGrid?.FirstVisibleRowIndex ?? 0;
         public int LastOnScreenRowIndex => Math.Min(Flatten().Count - 1, FirstOnScreenRowIndex + (SuperGrid?.VisibleRowCount ?? 0) - 1);
         public GridColumn GetColumnByName(string name) => Columns[name];
@@ -206,10 +222,8 @@ namespace DevComponents.DotNetBar.SuperGrid
         public GridRow(params object[] values) : this() { if (values != null) foreach (var v in values) Cells.Add(v as GridCell ?? new GridCell(v)); }
         public GridRow(string text) : this(new object[] { text }) { }
         public GridCellCollection Cells { get; }
-        public CellVisualStyles CellStyles { get; set; } = new CellVisualStyles();
         public RowVisualStyles RowStyles { get; set; } = new RowVisualStyles();
         public int RowHeight { get; set; }
-        public string RowHeaderText { get; set; }
         public bool RowDirty { get; set; }
         public string InfoText { get; set; }
         public bool AllowEdit { get; set; } = true;
@@ -350,7 +364,7 @@ namespace DevComponents.DotNetBar.SuperGrid
     }
     public enum CellMergeMode { None, Horizontal, Vertical }
 
-    public partial class GridColumnHeader { public int RowHeight { get; set; } public int RowHeaderWidth { get; set; } }
+    public partial class GridColumnHeader { public ColumnGroupHeaderCollection GroupHeaders { get; } = new ColumnGroupHeaderCollection(); public int RowHeight { get; set; } public int RowHeaderWidth { get; set; } }
     public partial class GridTextRow { public string Text { get; set; } public int RowHeight { get; set; } public bool EnableMarkup { get; set; } public RowHeaderVisibility RowHeaderVisibility { get; set; } }
     public partial class GridFilter { public int RowHeight { get; set; } public bool ShowToolTips { get; set; } public bool ShowPanelFilterExpr { get; set; } public GridColumn EditColumn { get; private set; } public void ActivateFilterEdit(GridColumn column) { EditColumn = column; } }
 
@@ -412,7 +426,6 @@ namespace DevComponents.DotNetBar.SuperGrid
         public bool GetNextIndex(ref int index) { int cur = index; var next = this.Select(RowIndexOf).Where(i => i > cur).DefaultIfEmpty(-1).Min(); index = next; return next >= 0; }
     }
 
-    public partial class SelectedElements { }
     public partial class GridVirtualRows { public int MaxRowIndex { get; set; } = -1; public int Count => rows.Count; readonly Dictionary<int, GridRow> rows = new Dictionary<int, GridRow>(); public GridRow this[int index] { get => rows.TryGetValue(index, out var r) ? r : null; set { rows[index] = value; MaxRowIndex = Math.Max(MaxRowIndex, index); } } }
     public partial class ExpressionColors { public Color SysFunction { get; set; } public Color UserFunction { get; set; } public Color Operator { get; set; } public Color Default { get; set; } }
     public partial class GridRenderInfo
@@ -633,7 +646,8 @@ namespace DevComponents.DotNetBar.SuperGrid
     {
         GridCell editorCell;
         public GridCell EditorCell { get => editorCell; set => editorCell = value; }
-        public object EditorValue { get => Text; set { Text = Convert.ToString(value); } }
+        public bool UseCellValueAsButtonText { get; set; } = true;
+        public object EditorValue { get => Text; set { if (UseCellValueAsButtonText) Text = Convert.ToString(value); } }
         public virtual bool CanInterrupt => true;
         public virtual CellEditMode CellEditMode => CellEditMode.InPlace;
         public Bitmap EditorCellBitmap { get; set; }
@@ -848,6 +862,9 @@ namespace DevComponents.DotNetBar.SuperGrid
         public GridCell EditorCell { get; private set; }
         public IGridCellEditControl EditorControl { get; private set; }
         public bool IsEditorActive => EditorCell != null;
+        public bool EditorActive => IsEditorActive;
+        public bool ShowCustomFilterHelp { get; set; }
+        public bool FilterUseExtendedCustomDialog { get; set; }
         public bool CellEditing => IsEditorActive;
         public GridCell ActiveCell { get => activeCell; set { var old = activeCell; var a = new GridCellActivatingEventArgs { GridPanel = PrimaryGrid, OldActiveCell = old, NewActiveCell = value }; CellActivating?.Invoke(this, a); if (a.Cancel) return; activeCell = value; if (value?.GridRow != null) ActiveRow = value.GridRow; CellActivated?.Invoke(this, new GridCellActivatedEventArgs { GridPanel = PrimaryGrid, OldActiveCell = old, NewActiveCell = value }); Invalidate(); } }
         public GridRow ActiveRow { get => activeRow; set { if (activeRow == value) return; var old = activeRow; activeRow = value; RowActivated?.Invoke(this, new GridRowActivatedEventArgs { GridPanel = PrimaryGrid, OldActiveRow = old, NewActiveRow = value }); Invalidate(); } }

@@ -45,7 +45,7 @@ namespace DevComponents.DotNetBar.SuperGrid
     public partial class GridItemsCollection : DevComponents.DotNetBar.SuperGrid.Primitives.CustomCollection<GridElement> { }
     public partial class GridCellCollection : DevComponents.DotNetBar.SuperGrid.Primitives.CustomCollection<GridCell> { }
     public partial class SelectedElementCollection : DevComponents.DotNetBar.SuperGrid.Primitives.CustomCollection<GridElement> { }
-    public partial class SelectedElements { }
+    public partial class SelectedElements : SelectedElementCollection { }
     public partial class ColumnGroupHeader : GridElement { }
     public partial class ColumnGroupHeaderCollection : Collection<ColumnGroupHeader> { }
     public partial class GridVirtualRows { }

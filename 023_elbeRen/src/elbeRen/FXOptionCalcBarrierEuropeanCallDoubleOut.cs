@@ -31,9 +31,9 @@ namespace elbeRen
         /// </summary>
         public FXOptionCalcBarrierEuropeanCallDoubleOut()
         {
-            m_class = DataFeed.OptionClass.Call;
-            m_series = DataFeed.OptionSeries.European;
-            m_method = DataFeed.OptionCalcMethod.Analytic;
+            m_class = DataFeed.OptionClass.EUROPEAN;
+            m_series = DataFeed.OptionSeries.CALL;
+            m_method = DataFeed.OptionCalcMethod.BLACKSCHOLES;
             m_futureOption = false;
             m_exotic = true;
             m_barrierActive = BarrierActiveEnum.MATURITY;
@@ -54,9 +54,9 @@ namespace elbeRen
         public FXOptionCalcBarrierEuropeanCallDoubleOut(FXOptionCalcBarrierEuropeanCallDoubleOut rhs)
             : base(rhs)
         {
-            m_class = DataFeed.OptionClass.Call;
-            m_series = DataFeed.OptionSeries.European;
-            m_method = DataFeed.OptionCalcMethod.Analytic;
+            m_class = DataFeed.OptionClass.EUROPEAN;
+            m_series = DataFeed.OptionSeries.CALL;
+            m_method = DataFeed.OptionCalcMethod.BLACKSCHOLES;
             m_futureOption = false;
 
             // The copy gets fresh sub-calculators rather than sharing rhs's, because

@@ -31,7 +31,7 @@ namespace elbeRen
         {
             m_class = OptionClass.EUROPEAN;
             m_series = OptionSeries.PUT;
-            m_method = OptionCalcMethod.BLACK_SCHOLES;
+            m_method = OptionCalcMethod.BLACKSCHOLES;
             m_futureOption = false;
             m_exotic = true;
             m_barrierActive = BarrierActiveEnum.MATURITY;
@@ -47,7 +47,7 @@ namespace elbeRen
         {
             m_class = OptionClass.EUROPEAN;
             m_series = OptionSeries.PUT;
-            m_method = OptionCalcMethod.BLACK_SCHOLES;
+            m_method = OptionCalcMethod.BLACKSCHOLES;
             m_futureOption = false;
 
             m_down = new FXOptionCalcBarrierEuropeanPutDownOut();

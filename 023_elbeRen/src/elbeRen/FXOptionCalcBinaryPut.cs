@@ -28,9 +28,9 @@ namespace elbeRen
 
 		public FXOptionCalcBinaryPut()
 		{
-			m_class = OptionClass.BinaryPut;
+			m_class = OptionClass.EUROPEAN;
 			m_series = OptionSeries.PUT;
-			m_method = OptionCalcMethod.BLACK_SCHOLES;
+			m_method = OptionCalcMethod.BLACKSCHOLES;
 			m_futureOption = false;
 			m_exotic = true;
 			m_barrierActive = BarrierActiveEnum.MATURITY;
@@ -41,9 +41,9 @@ namespace elbeRen
 
 		public FXOptionCalcBinaryPut(FXOptionCalcBinaryPut rhs) : base(rhs)
 		{
-			m_class = OptionClass.BinaryPut;
+			m_class = OptionClass.EUROPEAN;
 			m_series = OptionSeries.PUT;
-			m_method = OptionCalcMethod.BLACK_SCHOLES;
+			m_method = OptionCalcMethod.BLACKSCHOLES;
 			m_futureOption = false;
 		}
 
@@ -94,16 +94,16 @@ namespace elbeRen
 
 			switch (m_deltaConvention)
 			{
-				case FXDeltaConvention.Unadjusted:
+				case FXDeltaConvention.DELTA_SPOT_PERCENT:
 					BookieDelta -= premiumPerSpot;
 					break;
-				case FXDeltaConvention.PipsAdjusted:
+				case FXDeltaConvention.DELTA_FORWARD_PERCENT:
 					BookieDelta = Math.Exp(m_foreignRiskFreeRate * 0.01 * T) * (BookieDelta - premiumPerSpot);
 					break;
-				case FXDeltaConvention.PremAdjusted:
+				case FXDeltaConvention.DELTA_FORWARD_PIPS:
 					BookieDelta = Math.Exp(m_foreignRiskFreeRate * 0.01 * T) * BookieDelta;
 					break;
-				case FXDeltaConvention.PremAdjFwdDelta:
+				case FXDeltaConvention.DELTA_SIMPLE:
 					var d1 = Math.Log(forward / m_strike) / (sigma * Math.Sqrt(T));
 					// Put forward delta is -N(-d1), negative; at forward equal to strike it is
 					// -0.5.

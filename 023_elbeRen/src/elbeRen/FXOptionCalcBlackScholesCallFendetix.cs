@@ -21,17 +21,17 @@ namespace elbeRen
 		{
 			// The class is set to BinaryPut even though this is a vanilla call; code that switches
 			// on m_class will treat it as a binary put.
-			m_class = OptionClass.BinaryPut;
+			m_class = OptionClass.EUROPEAN;
 			m_series = OptionSeries.CALL;
-			m_method = OptionCalcMethod.BLACK_SCHOLES;
+			m_method = OptionCalcMethod.BLACKSCHOLES;
 			m_futureOption = false;
 		}
 
 		public FXOptionCalcBlackScholesCallFendetix(FXOptionCalcBlackScholesCallFendetix rhs) : base(rhs)
 		{
-			m_class = OptionClass.BinaryPut;
+			m_class = OptionClass.EUROPEAN;
 			m_series = OptionSeries.CALL;
-			m_method = OptionCalcMethod.BLACK_SCHOLES;
+			m_method = OptionCalcMethod.BLACKSCHOLES;
 			m_futureOption = false;
 		}
 

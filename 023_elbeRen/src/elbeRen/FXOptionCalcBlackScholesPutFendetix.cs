@@ -12,17 +12,17 @@ namespace elbeRen
 
         public FXOptionCalcBlackScholesPutFendetix()
         {
-            m_class = OptionClass.VanillaCall;
-            m_series = OptionSeries.Put;
-            m_method = OptionCalcMethod.EuropeanGreeks;
+            m_class = OptionClass.EUROPEAN;
+            m_series = OptionSeries.PUT;
+            m_method = OptionCalcMethod.BLACKSCHOLES;
             m_futureOption = false;
         }
 
         public FXOptionCalcBlackScholesPutFendetix(FXOptionCalcBlackScholesPutFendetix rhs) : base(rhs)
         {
-            m_class = OptionClass.VanillaCall;
-            m_series = OptionSeries.Put;
-            m_method = OptionCalcMethod.EuropeanGreeks;
+            m_class = OptionClass.EUROPEAN;
+            m_series = OptionSeries.PUT;
+            m_method = OptionCalcMethod.BLACKSCHOLES;
             m_futureOption = false;
         }
 

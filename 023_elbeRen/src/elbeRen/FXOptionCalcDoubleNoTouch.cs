@@ -86,9 +86,9 @@ namespace elbeRen
         public FXOptionCalcDoubleNoTouch()
             : base()
         {
-            m_class = OptionClass.DOUBLE_TOUCH;
-            m_series = OptionSeries.FOREIGN_FORWARD;
-            m_method = OptionCalcMethod.MONTE_CARLO;
+            m_class = OptionClass.EUROPEAN;
+            m_series = OptionSeries.NONE;
+            m_method = OptionCalcMethod.BLACKSCHOLES;
             m_futureOption = false;
             m_exotic = true;
             m_barrierActive = BarrierActiveEnum.CONTINUOS;
@@ -101,9 +101,9 @@ namespace elbeRen
         public FXOptionCalcDoubleNoTouch(FXOptionCalcDoubleNoTouch rhs)
             : base(rhs)
         {
-            m_class = OptionClass.DOUBLE_TOUCH;
-            m_series = OptionSeries.FOREIGN_FORWARD;
-            m_method = OptionCalcMethod.MONTE_CARLO;
+            m_class = OptionClass.EUROPEAN;
+            m_series = OptionSeries.NONE;
+            m_method = OptionCalcMethod.BLACKSCHOLES;
             m_futureOption = false;
 
             if (rhs != null)
@@ -188,7 +188,7 @@ namespace elbeRen
             }
 
             vExoticPrice = Touch(assetPrice, Volatility * 0.01, m_LLRiskFreeRate, m_foreignRiskFreeRate * 0.01,
-                    m_yearsToExpiry, lower, upper, m_barrierForeignDomestic, m_barrierKIO, m_barrierActive, out vDelta, out vGamma, out vTheta, out vVega, out vRho, OptionSeries.FOREIGN_SPOT);
+                    m_yearsToExpiry, lower, upper, m_barrierForeignDomestic, m_barrierKIO, m_barrierActive, out vDelta, out vGamma, out vTheta, out vVega, out vRho, OptionSeries.NONE);
 
             // Premium in foreign-currency units per unit of spot, used to premium-adjust the
             // delta.
@@ -202,13 +202,13 @@ namespace elbeRen
             // Any other convention leaves the spot delta from the pricer unchanged.
             switch (m_deltaConvention)
             {
-                case FXDeltaConvention.FORWARD_DELTA:
+                case FXDeltaConvention.DELTA_SPOT_PERCENT:
                     vDelta -= pv;
                     break;
-                case FXDeltaConvention.PREMIUM_ADJUSTED_FORWARD_DELTA:
+                case FXDeltaConvention.DELTA_FORWARD_PERCENT:
                     vDelta = discountFactor * (vDelta - pv);
                     break;
-                case FXDeltaConvention.PREMIUM_ADJUSTED_SPOT_DELTA:
+                case FXDeltaConvention.DELTA_FORWARD_PIPS:
                     vDelta = discountFactor * vDelta;
                     break;
             }

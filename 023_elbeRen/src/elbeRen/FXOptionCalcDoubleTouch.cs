@@ -75,9 +75,9 @@ namespace elbeRen
         public FXOptionCalcDoubleTouch()
             : base()
         {
-            m_class = OptionClass.DOUBLE_TOUCH;
-            m_series = OptionSeries.FOREIGN_FORWARD;
-            m_method = OptionCalcMethod.MONTE_CARLO;
+            m_class = OptionClass.EUROPEAN;
+            m_series = OptionSeries.NONE;
+            m_method = OptionCalcMethod.BLACKSCHOLES;
             m_futureOption = false;
             m_exotic = true;
             m_barrierActive = BarrierActiveEnum.CONTINUOS;
@@ -91,9 +91,9 @@ namespace elbeRen
         public FXOptionCalcDoubleTouch(FXOptionCalcDoubleTouch rhs)
             : base(rhs)
         {
-            m_class = OptionClass.DOUBLE_TOUCH;
-            m_series = OptionSeries.FOREIGN_FORWARD;
-            m_method = OptionCalcMethod.MONTE_CARLO;
+            m_class = OptionClass.EUROPEAN;
+            m_series = OptionSeries.NONE;
+            m_method = OptionCalcMethod.BLACKSCHOLES;
             // Unlike the no-touch copy constructor, the simulated-Greeks flag is not copied here,
             // so a clone starts from the field default of true.
             m_futureOption = false;
@@ -157,7 +157,7 @@ namespace elbeRen
                 assetPrice = m_underlyingPrice;
 
                 vExoticPrice = Touch(assetPrice, Volatility * 0.01, m_LLRiskFreeRate, m_foreignRiskFreeRate * 0.01,
-                        m_yearsToExpiry, lower, upper, m_barrierForeignDomestic, m_barrierKIO, m_barrierActive, out vDelta, out vGamma, out vTheta, out vVega, out vRho, OptionSeries.FOREIGN_SPOT);
+                        m_yearsToExpiry, lower, upper, m_barrierForeignDomestic, m_barrierKIO, m_barrierActive, out vDelta, out vGamma, out vTheta, out vVega, out vRho, OptionSeries.NONE);
 
                 double pv = vExoticPrice / assetPrice;
 
@@ -168,13 +168,13 @@ namespace elbeRen
 
                 switch (m_deltaConvention)
                 {
-                    case FXDeltaConvention.FORWARD_DELTA:
+                    case FXDeltaConvention.DELTA_SPOT_PERCENT:
                         vDelta -= pv;
                         break;
-                    case FXDeltaConvention.PREMIUM_ADJUSTED_FORWARD_DELTA:
+                    case FXDeltaConvention.DELTA_FORWARD_PERCENT:
                         vDelta = discountFactor * (vDelta - pv);
                         break;
-                    case FXDeltaConvention.PREMIUM_ADJUSTED_SPOT_DELTA:
+                    case FXDeltaConvention.DELTA_FORWARD_PIPS:
                         vDelta = discountFactor * vDelta;
                         break;
                 }

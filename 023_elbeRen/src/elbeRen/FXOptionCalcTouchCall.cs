@@ -69,9 +69,9 @@ namespace elbeRen
         #region Constructor(s)
         public FXOptionCalcTouchCall() : base()
         {
-            m_class = DataFeed.OptionClass.Call;
-            m_series = DataFeed.OptionSeries.Forex;
-            m_method = DataFeed.OptionCalcMethod.BlackScholes;
+            m_class = DataFeed.OptionClass.EUROPEAN;
+            m_series = DataFeed.OptionSeries.CALL;
+            m_method = DataFeed.OptionCalcMethod.BLACKSCHOLES;
             m_futureOption = false;
 
             m_exotic = true;
@@ -86,9 +86,9 @@ namespace elbeRen
         public FXOptionCalcTouchCall(FXOptionCalcTouchCall rhs)
             : base(rhs)
         {
-            m_class = DataFeed.OptionClass.Call;
-            m_series = DataFeed.OptionSeries.Forex;
-            m_method = DataFeed.OptionCalcMethod.BlackScholes;
+            m_class = DataFeed.OptionClass.EUROPEAN;
+            m_series = DataFeed.OptionSeries.CALL;
+            m_method = DataFeed.OptionCalcMethod.BLACKSCHOLES;
             m_futureOption = false;
         }
         #endregion
@@ -145,7 +145,7 @@ namespace elbeRen
             // price is used only when the main value is NaN or infinite.
             double touchValue = OptionCalc.Touch(S, sigmaFraction, m_LLRiskFreeRate, rf, m_yearsToExpiry, 0.0, H,
                 m_barrierForeignDomestic, m_barrierKIO, m_barrierActive, out delta, out gamma, out theta, out vega, out rho,
-                DataFeed.OptionSeries.Forex);
+                DataFeed.OptionSeries.CALL);
 
             if (double.IsNaN(value) || double.IsInfinity(value))
             {
@@ -174,19 +174,19 @@ namespace elbeRen
 
             switch(m_deltaConvention)
             {
-                case DataFeed.FXDeltaConvention.Forward:
+                case DataFeed.FXDeltaConvention.DELTA_SPOT_PERCENT:
                     delta -= v;
                     break;
-                case DataFeed.FXDeltaConvention.Premium:
+                case DataFeed.FXDeltaConvention.DELTA_FORWARD_PIPS:
                     // The foreign rate is stored in percent. For example, 4.0 over 0.5 years
                     // scales delta by exp(0.02), about 1.0202.
                     delta = delta * Math.Exp(m_foreignRiskFreeRate * 0.01 * m_yearsToExpiry);
                     break;
-                case DataFeed.FXDeltaConvention.StandardForward:
+                case DataFeed.FXDeltaConvention.DELTA_FORWARD_PERCENT:
                     delta = Math.Exp(m_foreignRiskFreeRate * 0.01 * m_yearsToExpiry) *
                         (delta - v);
                     break;
-                case DataFeed.FXDeltaConvention.Simple:
+                case DataFeed.FXDeltaConvention.DELTA_SIMPLE:
                     delta = OptionCalc.CumulativeDistributionFunction((Math.Log(vp / m_strike) / (Volatility * 0.01 * Math.Sqrt(m_yearsToExpiry))));
                     break;
                 default:

@@ -71,9 +71,9 @@ namespace elbeRen
         #region Constructor(s)
         public FXOptionCalcTouchPut() : base()
         {
-            m_class = DataFeed.OptionClass.Call;
-            m_series = DataFeed.OptionSeries.Put;
-            m_method = DataFeed.OptionCalcMethod.BlackScholes;
+            m_class = DataFeed.OptionClass.EUROPEAN;
+            m_series = DataFeed.OptionSeries.PUT;
+            m_method = DataFeed.OptionCalcMethod.BLACKSCHOLES;
             m_futureOption = false;
 
             m_exotic = true;
@@ -88,9 +88,9 @@ namespace elbeRen
         public FXOptionCalcTouchPut(FXOptionCalcTouchPut rhs)
             : base(rhs)
         {
-            m_class = DataFeed.OptionClass.Call;
-            m_series = DataFeed.OptionSeries.Put;
-            m_method = DataFeed.OptionCalcMethod.BlackScholes;
+            m_class = DataFeed.OptionClass.EUROPEAN;
+            m_series = DataFeed.OptionSeries.PUT;
+            m_method = DataFeed.OptionCalcMethod.BLACKSCHOLES;
             m_futureOption = false;
         }
         #endregion
@@ -148,7 +148,7 @@ namespace elbeRen
             // value is NaN or infinite.
             double touchValue = OptionCalc.Touch(S, sigmaFraction, m_LLRiskFreeRate, rf, m_yearsToExpiry, H, 0.0,
                 m_barrierForeignDomestic, m_barrierKIO, m_barrierActive, out delta, out gamma, out theta, out vega, out rho,
-                DataFeed.OptionSeries.Forex);
+                DataFeed.OptionSeries.PUT);
 
             if (double.IsNaN(value) || double.IsInfinity(value))
             {
@@ -179,19 +179,19 @@ namespace elbeRen
 
             switch(m_deltaConvention)
             {
-                case DataFeed.FXDeltaConvention.Forward:
+                case DataFeed.FXDeltaConvention.DELTA_SPOT_PERCENT:
                     delta -= v;
                     break;
-                case DataFeed.FXDeltaConvention.Premium:
+                case DataFeed.FXDeltaConvention.DELTA_FORWARD_PIPS:
                     // The foreign rate is stored in percent. For example, 4.0 over 0.5 years
                     // scales delta by exp(0.02), about 1.0202.
                     delta = delta * Math.Exp(m_foreignRiskFreeRate * 0.01 * m_yearsToExpiry);
                     break;
-                case DataFeed.FXDeltaConvention.StandardForward:
+                case DataFeed.FXDeltaConvention.DELTA_FORWARD_PERCENT:
                     delta = Math.Exp(m_foreignRiskFreeRate * 0.01 * m_yearsToExpiry) *
                         (delta - v);
                     break;
-                case DataFeed.FXDeltaConvention.Simple:
+                case DataFeed.FXDeltaConvention.DELTA_SIMPLE:
                     // Simple delta is negative for this type: it is minus N(-x), where x =
                     // ln(forward / strike) / (sigma * sqrt(T)).
                     delta = -OptionCalc.CumulativeDistributionFunction(-(Math.Log(vp / m_strike) / (Volatility * 0.01 * Math.Sqrt(m_yearsToExpiry))));

@@ -15,17 +15,17 @@ namespace elbeRen
 
         public FXOptionCalcVanillaBlackScholesCall()
         {
-            m_class = OptionClass.VanillaCall;
-            m_series = OptionSeries.BlackScholes;
-            m_method = OptionCalcMethod.EuropeanGreeks;
+            m_class = OptionClass.EUROPEAN;
+            m_series = OptionSeries.CALL;
+            m_method = OptionCalcMethod.BLACKSCHOLES;
             m_futureOption = false;
         }
 
         public FXOptionCalcVanillaBlackScholesCall(FXOptionCalcVanillaBlackScholesCall rhs) : base(rhs)
         {
-            m_class = OptionClass.VanillaCall;
-            m_series = OptionSeries.BlackScholes;
-            m_method = OptionCalcMethod.EuropeanGreeks;
+            m_class = OptionClass.EUROPEAN;
+            m_series = OptionSeries.CALL;
+            m_method = OptionCalcMethod.BLACKSCHOLES;
             m_futureOption = false;
 
             // Copies the simulated-Greeks flag so that a cloned calculator repeats the same mode.
@@ -119,16 +119,16 @@ namespace elbeRen
                         // Premium conventions: the raw currency amount, the amount as a fraction
                         // of spot, the amount per unit of strike, or the amount divided by both
                         // spot and strike.
-                        case FXPremiumConvention.UnderlyingDomestic:
+                        case FXPremiumConvention.DOMESTIC_PER_FOREIGN:
                             pv = premium;
                             break;
-                        case FXPremiumConvention.ForeignCurrency:
+                        case FXPremiumConvention.PERCENT_FOREIGN:
                             pv = premiumPercent;
                             break;
-                        case FXPremiumConvention.EuroDollar:
+                        case FXPremiumConvention.PERCENT_DOMESTIC:
                             pv = premium / K;
                             break;
-                        case FXPremiumConvention.DollarEuro:
+                        case FXPremiumConvention.FOREIGN_PER_DOMESTIC:
                             pv = premium / (S * K);
                             break;
                         default:
@@ -140,24 +140,24 @@ namespace elbeRen
                     double alt_delta = OptionCalc.CumulativeDistributionFunction((d1 + d2) * 0.5);
                     switch (m_deltaConvention)
                     {
-                        case FXDeltaConvention.Spot:
+                        case FXDeltaConvention.DELTA_SPOT_PIPS:
                         default:
                             delta = Fdft_phi * Nd1;
                             break;
-                        case FXDeltaConvention.GBPAndEuro:
+                        case FXDeltaConvention.DELTA_SPOT_PERCENT:
                             // The premium-adjusted delta subtracts the premium paid in the foreign
                             // currency.
                             delta = Fdft_phi * Nd1 - premiumPercent;
                             break;
-                        case FXDeltaConvention.Forward:
+                        case FXDeltaConvention.DELTA_FORWARD_PIPS:
                             delta = Nd1;
                             break;
-                        case FXDeltaConvention.Put:
+                        case FXDeltaConvention.DELTA_FORWARD_PERCENT:
                             // Strike over forward times N(d2) equals the spot delta minus the
                             // premium fraction when the forward is S times exp((r_d - r_f) T).
                             delta = K / forward * Nd2;
                             break;
-                        case FXDeltaConvention.Delta:
+                        case FXDeltaConvention.DELTA_SIMPLE:
                             delta = alt_delta;
                             break;
                     }

@@ -33,9 +33,9 @@ namespace elbeRen
 		public FXOptionCalcVanillaBlackScholesPut() : base() 
         {
 			m_useSimulatedGreeks = true;
-			m_class = OptionClass.European;
-			m_series = OptionSeries.Put;
-            m_method = OptionCalcMethod.Analytic;
+			m_class = OptionClass.EUROPEAN;
+			m_series = OptionSeries.PUT;
+            m_method = OptionCalcMethod.BLACKSCHOLES;
             m_futureOption = false;
         }
 
@@ -47,9 +47,9 @@ namespace elbeRen
 		public FXOptionCalcVanillaBlackScholesPut(FXOptionCalcVanillaBlackScholesPut rhs) : base(rhs) 
         {
 			m_useSimulatedGreeks = true;
-			m_class = OptionClass.European;
-			m_series = OptionSeries.Put;
-			m_method = OptionCalcMethod.Analytic;
+			m_class = OptionClass.EUROPEAN;
+			m_series = OptionSeries.PUT;
+			m_method = OptionCalcMethod.BLACKSCHOLES;
             m_futureOption = false;
             if (rhs != null) 
             {
@@ -147,16 +147,16 @@ namespace elbeRen
 
 				switch(m_premiumConvention)
 				{
-				case FXPremiumConvention.Forward:
+				case FXPremiumConvention.DOMESTIC_PER_FOREIGN:
 					price = nativePrice;
 					break;
-				case FXPremiumConvention.Spot:
+				case FXPremiumConvention.PERCENT_FOREIGN:
 					price = foreignPrice;
 					break;
-				case FXPremiumConvention.Strike:
+				case FXPremiumConvention.PERCENT_DOMESTIC:
 					price = nativePrice / X;
 					break;
-				case FXPremiumConvention.PremiumAdjustedDelta:
+				case FXPremiumConvention.FOREIGN_PER_DOMESTIC:
 					price = nativePrice / (f*X);
 					break;
 				}
@@ -167,19 +167,19 @@ namespace elbeRen
 
 				switch(m_deltaConvention)
 				{
-				case FXDeltaConvention.CallFacePut: // negative
+				case FXDeltaConvention.DELTA_SIMPLE: // negative
 					delta = simpleDelta;
 					break;
-				case FXDeltaConvention.PremiumAdjustedCallFacePut: // negative
+				case FXDeltaConvention.DELTA_FORWARD_PERCENT: // negative
 					delta = -X/F*Nd2;
 					break;
-				case FXDeltaConvention.PutFacePut:
+				case FXDeltaConvention.DELTA_SPOT_PIPS:
 					delta = -fxexp*Nd1;
 					break;
-				case FXDeltaConvention.PremiumAdjustedPutFacePut:
+				case FXDeltaConvention.DELTA_SPOT_PERCENT:
 					delta = -(fxexp*Nd1 - foreignPrice);
 					break;
-				case FXDeltaConvention.Forward: // negative
+				case FXDeltaConvention.DELTA_FORWARD_PIPS: // negative
 					delta = -Nd1;
 					break;
 				}
@@ -292,5 +292,7 @@ namespace elbeRen
 		#region Private members
 		private bool m_useSimulatedGreeks;
         #endregion
+
+        internal static double max(double a, double b) => Math.Max(a, b);
     }
 }

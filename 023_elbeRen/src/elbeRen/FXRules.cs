@@ -25,12 +25,12 @@ namespace elbeRen
         public static FXDeltaConvention GetDeltaConvention(FXPairIdentifier pair, string premiumCurrency)
         {
             if (pair == null)
-                return FXDeltaConvention.NoPremiumAdjustment;
+                return FXDeltaConvention.DELTA_SPOT_PIPS;
 
             if (premiumCurrency == pair.CCY2)
-                return FXDeltaConvention.NoPremiumAdjustment;
+                return FXDeltaConvention.DELTA_SPOT_PIPS;
             else
-                return FXDeltaConvention.PremiumAdjusted;
+                return FXDeltaConvention.DELTA_SPOT_PERCENT;
         }
 
         public static FXDeltaConvention GetDeltaConvention(FXPairIdentifier pair, double yearsToExpiry)
@@ -41,7 +41,7 @@ namespace elbeRen
         public static FXDeltaConvention GetDeltaConvention(FXPairIdentifier pair, string premiumCurrency, double yearsToExpiry)
         {
             if (pair == null)
-                return FXDeltaConvention.NoPremiumAdjustment;
+                return FXDeltaConvention.DELTA_SPOT_PIPS;
 
             FXDeltaConvention result = GetDeltaConvention(pair, premiumCurrency);
             // Same-currency-bloc pairs with at most one year to expiry keep the spot convention
@@ -49,10 +49,10 @@ namespace elbeRen
             // forward variant of that convention.
             if (m_OECD_Currencies.Contains(pair.CCY1) && m_OECD_Currencies.Contains(pair.CCY2) && !(yearsToExpiry > 1.0))
                 return result;
-            else if (result == FXDeltaConvention.NoPremiumAdjustment)
-                return FXDeltaConvention.ForwardDelta;
+            else if (result == FXDeltaConvention.DELTA_SPOT_PIPS)
+                return FXDeltaConvention.DELTA_FORWARD_PIPS;
             else
-                return FXDeltaConvention.PremiumAdjustedForwardDelta;
+                return FXDeltaConvention.DELTA_FORWARD_PERCENT;
         }
 
         public static DateTime GetSettlementDate(FXPairIdentifier pair, DateTime tradeDate)

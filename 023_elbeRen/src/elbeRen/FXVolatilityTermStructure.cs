@@ -51,8 +51,8 @@ namespace elbeRen
                            "SELECT * FROM FXVTSVols WHERE dataSource=@dataSource ORDER BY expiryStr DESC",
                            oConnection))
                 {
-                    oCommand.Parameters.Add(new SQLiteParameter("@dataSource", DbType.String)).Value =
-                        _mDataSource;
+                    oCommand.Parameters.Add(new SQLiteParameter("@dataSource", DbType.String) { Value =
+                        _mDataSource });
                     using (var oReader = oCommand.ExecuteReader())
                     {
                         while (oReader.Read())
@@ -129,8 +129,8 @@ namespace elbeRen
                                    "DELETE FROM FXVTSVols WHERE dataSource=@dataSource",
                                    oConnection))
                         {
-                            oCommand.Parameters.Add(new SQLiteParameter("@dataSource", DbType.String)).Value =
-                                _mDataSource;
+                            oCommand.Parameters.Add(new SQLiteParameter("@dataSource", DbType.String) { Value =
+                                _mDataSource });
                             oCommand.ExecuteNonQuery();
                         }
 
@@ -138,8 +138,8 @@ namespace elbeRen
                                    "INSERT INTO FXVTSVols (dataSource, expiryStr, ATMBid, ATMAsk, RR25Bid, RR25Ask, BF25Bid, BF25Ask) VALUES (@dataSource, @expiryStr, @ATMBid, @ATMAsk, @RR25Bid, @RR25Ask, @BF25Bid, @BF25Ask)",
                                    oConnection))
                         {
-                            oCommand.Parameters.Add(new SQLiteParameter("@dataSource", DbType.String)).Value =
-                                _mDataSource;
+                            oCommand.Parameters.Add(new SQLiteParameter("@dataSource", DbType.String) { Value =
+                                _mDataSource });
 
                             var expiryStr = new SQLiteParameter("@expiryStr", DbType.String);
                             var atmBid = new SQLiteParameter("@ATMBid", DbType.Double);

@@ -149,6 +149,73 @@ namespace elbeRen
         }
 
         /// <summary>
+        /// One-touch (KnockIn) or no-touch (KnockOut) paying one unit at expiry: one unit of
+        /// domestic currency, or one unit of foreign currency for FOREIGN (priced under the
+        /// foreign measure). With both barriers set it is the double touch / double no-touch
+        /// (Hui's series); with one barrier at 0 the single-barrier form; a barrier checked only at
+        /// maturity compares the spot at expiry. Greeks per unit.
+        /// </summary>
+        public static double Touch(double S, double sigma, double r, double rf, double T, double lowerBarrier, double upperBarrier,
+            FXPaymentForeignDomesticEnum payment, BarrierKnockInOutEnum knockInOut, BarrierActiveEnum active,
+            out double delta, out double gamma, out double theta, out double vega, out double rho, OptionSeries series)
+        {
+            delta = gamma = theta = vega = rho = 0.0;
+            if (!(S > 0.0) || !(sigma > 0.0) || !(T > 0.0) || !(lowerBarrier > 0.0 || upperBarrier > 0.0))
+                return 0.0;
+            bool foreign = payment == FXPaymentForeignDomesticEnum.FOREIGN;
+            bool touch = knockInOut == BarrierKnockInOutEnum.KnockIn;
+            bool atMaturity = active == BarrierActiveEnum.MATURITY;
+            Func<double, double, double, double, double> price = (s, v, rd, t) =>
+            {
+                // Under the foreign measure the drift gains v*v and the discount is the foreign
+                // rate; the value is then in domestic units per foreign unit paid.
+                double b = rd - rf + (foreign ? v * v : 0.0);
+                double disc = foreign ? s * Math.Exp(-rf * t) : Math.Exp(-rd * t);
+                double noTouch = NoTouchProbability(s, v, b, t, lowerBarrier, upperBarrier, atMaturity);
+                return disc * (touch ? 1.0 - noTouch : noTouch);
+            };
+            double p = price(S, sigma, r, T);
+            BumpGreeks(p, price, S, sigma, r, T, out delta, out gamma, out vega, out theta, out rho);
+            return p;
+        }
+
+        // Probability that the spot (log drift b - v*v/2) stays strictly between the barriers (a
+        // barrier at 0 is absent) up to t, or only at t when atMaturity.
+        private static double NoTouchProbability(double S, double v, double b, double t, double L, double U, bool atMaturity)
+        {
+            bool hasL = L > 0.0;
+            bool hasU = U > 0.0;
+            if ((hasL && S <= L) || (hasU && S >= U))
+                return 0.0;
+            double nu = b - 0.5 * v * v;
+            double vst = v * Math.Sqrt(t);
+            Func<double, double> above = h => N((Math.Log(S / h) + nu * t) / vst);
+            if (atMaturity)
+                return (hasU ? 1.0 - above(U) : 1.0) - (hasL ? 1.0 - above(L) : 0.0);
+            double k = 2.0 * nu / (v * v);
+            if (hasL && !hasU)
+                return above(L) - Math.Pow(L / S, k) * N((Math.Log(L / S) + nu * t) / vst);
+            if (hasU && !hasL)
+                return N((Math.Log(U / S) - nu * t) / vst) - Math.Pow(U / S, k) * N((-Math.Log(U / S) - nu * t) / vst);
+            // Hui (1996): double no-touch paying 1 at expiry, undiscounted (r = 0 in beta).
+            double Z = Math.Log(U / L);
+            double alpha = -0.5 * (2.0 * b / (v * v) - 1.0);
+            double beta = -0.25 * Math.Pow(2.0 * b / (v * v) - 1.0, 2.0);
+            double sum = 0.0;
+            for (int i = 1; i <= 200; i++)
+            {
+                double w = i * Math.PI / Z;
+                double term = 2.0 * Math.PI * i / (Z * Z)
+                    * (Math.Pow(S / L, alpha) - (i % 2 == 0 ? 1.0 : -1.0) * Math.Pow(S / U, alpha)) / (alpha * alpha + w * w)
+                    * Math.Sin(w * Math.Log(S / L)) * Math.Exp(-0.5 * (w * w - beta) * v * v * t);
+                sum += term;
+                if (Math.Abs(term) < 1e-14 && i > 5)
+                    break;
+            }
+            return Math.Max(0.0, Math.Min(1.0, sum));
+        }
+
+        /// <summary>
         /// Greeks per unit of a barrier option (Reiner-Rubinstein closed form for a barrier watched
         /// continuously, a digital split for one checked only at maturity) by central differences
         /// on spot and one-sided bumps on volatility, time and rate. A non-zero lower barrier
@@ -297,5 +364,16 @@ namespace elbeRen
                 result = result.AddDays(1.0);
             return result;
         }
+    }
+
+    internal static class Utility
+    {
+        internal static double Exp(double x) => Math.Exp(x);
+    }
+
+    internal static class OptionsSupport
+    {
+        /// <summary>a greater than or equal to b, allowing for rounding.</summary>
+        internal static bool fp_ge(double a, double b) => a > b || Math.Abs(a - b) <= 1e-12 * Math.Max(1.0, Math.Abs(b));
     }
 }

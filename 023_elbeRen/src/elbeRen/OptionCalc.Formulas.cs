@@ -506,5 +506,25 @@ namespace elbeRen
         {
             return FiniteDiffExplicit(false, false, S, K, r, sigma, time, no_S_steps, no_t_steps);
         }
+    
+        /// <summary>
+        /// European option on a stock paying known cash dividends: Black-Scholes on the spot less
+        /// the present value of the dividends paid up to expiry.
+        /// </summary>
+        public static double Option_price_european_call_dividends(double S, double K, double r, double sigma, double time_to_maturity, double[] dividend_times, double[] dividend_amounts)
+        {
+            return Option_price_call_black_scholes(EscrowedSpot(S, r, time_to_maturity, dividend_times, dividend_amounts), K, r, sigma, time_to_maturity);
+        }
+
+        public static double Option_price_european_put_dividends(double S, double K, double r, double sigma, double time_to_maturity, double[] dividend_times, double[] dividend_amounts)
+        {
+            return Option_price_put_black_scholes(EscrowedSpot(S, r, time_to_maturity, dividend_times, dividend_amounts), K, r, sigma, time_to_maturity);
+        }
+
+        /// <summary>The spot less the present value of the dividends paid from analysisDate to expiryDate.</summary>
+        public static double AdjustUnderlyingForDividends(renlaVel.Dividends dividends, double underlyingPrice, DateTime analysisDate, DateTime expiryDate, double riskFreeRate)
+        {
+            return dividends.AdjustPrice(underlyingPrice, analysisDate, expiryDate, riskFreeRate);
+        }
     }
 }

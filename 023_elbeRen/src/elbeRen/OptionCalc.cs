@@ -154,7 +154,7 @@ namespace elbeRen
         public double Strike { get => m_strike; set { m_strike = value; Calculate(); } }
 
         /// <summary>Annual volatility in percent (25 means 25%).</summary>
-        public double Volatility { get => m_volatility; set => SetVolatility(value, true); }
+        public double Volatility { get => m_volatility; set => SetVolatility(value, false); }
 
         public DateTime AnalysisDate { get => m_analysisDate; set { m_analysisDate = value; Calculate(); } }
         public DateTime ExpiryDate { get => m_expiryDate; set { m_expiryDate = value; Calculate(); } }
@@ -190,10 +190,14 @@ namespace elbeRen
         public FXDeltaConvention DeltaConvention { get => m_deltaConvention; set { m_deltaConvention = value; Calculate(); } }
         public FXPremiumConvention PremiumConvention { get => m_premiumConvention; set { m_premiumConvention = value; Calculate(); } }
 
-        public void SetVolatility(double volatility, bool recalculate)
+        /// <summary>
+        /// Stores the volatility (percent) and recalculates, unless keepPrice asks to leave the
+        /// last results as they are.
+        /// </summary>
+        public void SetVolatility(double volatility, bool keepPrice)
         {
             m_volatility = volatility;
-            if (recalculate)
+            if (!keepPrice)
                 Calculate();
         }
 
@@ -321,9 +325,9 @@ namespace elbeRen
             using (OptionCalc calc = CreateCopy())
             {
                 calc.m_calcEnabled = true;
-                calc.SetVolatility(lo, true);
+                calc.SetVolatility(lo, false);
                 double priceLo = calc.Price;
-                calc.SetVolatility(hi, true);
+                calc.SetVolatility(hi, false);
                 double priceHi = calc.Price;
                 if (TargetPrice <= priceLo)
                     result = lo;
@@ -334,7 +338,7 @@ namespace elbeRen
                     for (int i = 0; i < 200; i++)
                     {
                         result = 0.5 * (lo + hi);
-                        calc.SetVolatility(result, true);
+                        calc.SetVolatility(result, false);
                         double diff = calc.Price - TargetPrice;
                         if (Math.Abs(diff) < prec)
                             break;
@@ -346,7 +350,7 @@ namespace elbeRen
                 }
             }
             if (AutoSet)
-                SetVolatility(result, true);
+                SetVolatility(result, false);
             return result;
         }
 

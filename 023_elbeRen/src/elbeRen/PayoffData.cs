@@ -346,6 +346,11 @@ namespace elbeRen
             return dividends.AdjustPrice(underlyingPrice, analysisDate, expiryDate, riskFreeRate);
         }
 
+        public static double WithDividends(renlaVel.Dividends dividends, double underlyingPrice, DateTime analysisDate, DateTime expiryDate, double riskFreeRate)
+        {
+            return dividends.AdjustPrice(underlyingPrice, analysisDate, expiryDate, riskFreeRate);
+        }
+
         public static double GetUnderlyingPriceWithDividendsAtExpiry(renlaVel.Dividends dividends, double underlyingPrice, DateTime analysisDate, DateTime expiryDate, double riskFreeRate)
         {
             return dividends.AdjustPrice(underlyingPrice, analysisDate, expiryDate, riskFreeRate);
