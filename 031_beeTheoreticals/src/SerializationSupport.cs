@@ -14,7 +14,7 @@ namespace beeTheoreticals
 	/// <summary>
 	/// Описывает метод расширения BinaryWriter
 	/// </summary>
-	public static class SerializationSupport
+	public static partial class SerializationSupport
 	{
 		/// <summary>
 		/// Записывает теоретическую котировку в BinaryWriter

@@ -109,7 +109,7 @@ namespace beeTheoreticals
         public TheoreticalCurve()
         {
             this._properties.CallPrices = new SortedDictionary<double, double>();
-            this._properties.Series = OptionSeries.Call;
+            this._properties.Series = OptionSeries.CALL;
             this._cacheOpenInterest = new SortedDictionary<double, double>();
             this._properties.Timestamp = DateTime.MinValue;
             this._properties.PutPrices = new SortedDictionary<double, double>();
@@ -123,7 +123,7 @@ namespace beeTheoreticals
         public TheoreticalCurve(TheoreticalCurve rhs)
         {
             this._properties.CallPrices = new SortedDictionary<double, double>();
-            this._properties.Series = OptionSeries.Call;
+            this._properties.Series = OptionSeries.CALL;
             this._cacheOpenInterest = new SortedDictionary<double, double>();
             this._properties.Timestamp = DateTime.MinValue;
             this._properties.PutPrices = new SortedDictionary<double, double>();
@@ -182,15 +182,15 @@ namespace beeTheoreticals
                 return maxValue * baseVolatility;
             // When the spline reports Half below 1, it is refitted once from the stored points. An
             // empty curve, or one that still fails, yields 0.
-            if (this._spline.Half < 1)
+            if (this._spline.Size < 1)
             {
                 if (this._properties.CallPrices.Count <= 0)
                     return 0.0;
                 this._spline.SetPoints(this._properties.CallPrices);
-                if (this._spline.Half < 1)
+                if (this._spline.Size < 1)
                     return 0.0;
             }
-            double volatility = this._spline.GetPointAtPosition(strikePercent) * baseVolatility;
+            double volatility = this._spline.Get(strikePercent) * baseVolatility;
             // Without limitVolatility the result is floored at 0.2. With it, the result is capped
             // at 1000 and there is no floor. Either way it is rounded to 2 decimals, so 0.05
             // becomes 0.2 in the first mode.
@@ -270,7 +270,7 @@ namespace beeTheoreticals
             if (this._properties.CallPrices.ContainsKey(x))
                 this._properties.CallPrices.Remove(x);
             this._properties.CallPrices[x] = y;
-            this._spline.AddPoint(x, y);
+            this._spline.Add(x, y);
         }
 
         public void RemovePoint(double x)
@@ -278,7 +278,7 @@ namespace beeTheoreticals
             if (this._properties.CallPrices.ContainsKey(x))
                 this._properties.CallPrices.Remove(x);
             // The spline is asked to remove x even when the dictionary lacked it.
-            this._spline.RemovePoint(x);
+            this._spline.Remove(x);
         }
 
         public bool TryGetValue(double x, out double value) => this._properties.CallPrices.TryGetValue(x, out value);

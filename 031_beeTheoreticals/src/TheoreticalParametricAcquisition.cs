@@ -258,7 +258,7 @@ namespace beeTheoreticals
                     return;
                 }
 
-                OpenInterestDB.EnsureDatabaseStructure(lConnection2);
+                OpenInterestDB.CreateDbStructure(lConnection2);
 
                 using (var transaction = (SQLite.SQLiteTransaction) lConnection2.BeginTransaction())
                 {
@@ -270,7 +270,7 @@ namespace beeTheoreticals
                             return;
                         }
 
-                        if (!OpenInterestDB.CreateOpenInterestTable(lConnection2, DateTime.Now, out string tableName))
+                        if (!OpenInterestDB.CreateDailyOptionsTable(lConnection2, DateTime.Now, out string tableName))
                         {
                             transaction.Rollback();
                             return;
@@ -387,7 +387,7 @@ namespace beeTheoreticals
                             }
                         }
 
-                        var item = new Tuple<TheoreticalSurface, TheoreticalSurface>(new TheoreticalSurface() { Type = OptionSeries.Call }, new TheoreticalSurface() { Type = OptionSeries.Put });
+                        var item = new Tuple<TheoreticalSurface, TheoreticalSurface>(new TheoreticalSurface() { Type = OptionSeries.CALL }, new TheoreticalSurface() { Type = OptionSeries.PUT });
                         // Keeps the existing call/put pair for the class if one exists, so every
                         // expiry of a class lands in the same two surfaces, keyed by days to
                         // expiry.
@@ -485,8 +485,8 @@ namespace beeTheoreticals
                 Days = (expiry - DateTime.Now).TotalDays
             };
 
-            curveCall.Type = OptionSeries.Call;
-            curvePut.Type = OptionSeries.Put;
+            curveCall.Type = OptionSeries.CALL;
+            curvePut.Type = OptionSeries.PUT;
 
             #endregion           
 
@@ -1018,10 +1018,10 @@ namespace beeTheoreticals
                         // Contract multiplier as point value times lot size; for example 100 and 1
                         // give 100. A missing symbol counts as 1.
                         insertStatement.Multiplier.Value = (optionChainElement.Symbol?.PointValue ?? 1D) * (optionChainElement.Symbol?.LotSize ?? 1D);
-                        insertStatement.BidPrice.Value = cardinalResult.BidPrice;
-                        insertStatement.AskPrice.Value = cardinalResult.AskPrice;
-                        insertStatement.LastPrice.Value = cardinalResult.LastPrice;
-                        insertStatement.Timestamp.Value = now.GetUnixTimestampMillis();
+                        insertStatement.Bid.Value = cardinalResult.BidPrice;
+                        insertStatement.Ask.Value = cardinalResult.AskPrice;
+                        insertStatement.Last.Value = cardinalResult.LastPrice;
+                        insertStatement.AcquisitionDateTime.Value = now.GetUnixTimestampMillis();
                         insertStatement.UnderlyingNetPrice.Value = spot;
                         insertStatement.OpenInterest.Value = cardinalResult.OpenInterest;
                         insertStatement.ImpliedVolatility.Value = optCalc.Volatility;
@@ -1304,7 +1304,7 @@ namespace beeTheoreticals
                 // Call elements fill the put-named curves and put elements the call-named ones.
                 // Surface assembly reads them crossed the same way, so curveCall ends up holding
                 // call data; both places must change together.
-                var openInterestCurve = element.Series == OptionSeries.Call ? this.putOpenInterest : this.callOpenInterest;
+                var openInterestCurve = element.Series == OptionSeries.CALL ? this.putOpenInterest : this.callOpenInterest;
                 if (openInterestCurve != null)
                 {
                     openInterestCurve.AddOrUpdate(element.Strike, local.OpenInterest, (k, v) => local.OpenInterest);
@@ -1365,13 +1365,13 @@ namespace beeTheoreticals
                             {
                                 // Same crossed mapping as the open-interest curves: calls go into
                                 // the put-named dictionaries.
-                                var moneynessCurve = element.Series == OptionSeries.Call ? this.putMoneynessCurve : this.callMoneynessCurve;
+                                var moneynessCurve = element.Series == OptionSeries.CALL ? this.putMoneynessCurve : this.callMoneynessCurve;
                                 if (moneynessCurve != null)
                                 {
                                     moneynessCurve.AddOrUpdate(strikePercentage, effectiveIv, (k, v) => effectiveIv);
                                 }
 
-                                var strikeCurve = element.Series == OptionSeries.Call ? this.putStrikeCurve : this.callStrikeCurve;
+                                var strikeCurve = element.Series == OptionSeries.CALL ? this.putStrikeCurve : this.callStrikeCurve;
                                 if (strikeCurve != null)
                                 {
                                     strikeCurve.AddOrUpdate(element.Strike, impliedVolatility, (k, v) => impliedVolatility);

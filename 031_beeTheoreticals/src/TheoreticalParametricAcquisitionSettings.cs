@@ -15,8 +15,6 @@ using beeHistoricalData;
 using DataFeed;
 
 using Dividends = renlaVel.Dividends;
-using PutCallParityData = OpenInterest.PutCallParityData;
-using SortedDividends = renlaVel.SortedDividends;
 using OptionChain = DataFeed.OptionChain;
 
 namespace beeTheoreticals
@@ -140,14 +138,14 @@ namespace beeTheoreticals
             return handle.WaitOne(millisecondsTimeout);
         }
 
-        internal static void EnsureDatabaseStructure<T0>(T0 connection, int key1, char key2) where T0 : SQLiteConnection
+        internal static void EnsureDatabaseStructure<T0>(T0 connection, int key1, char key2) where T0 : System.Data.Common.DbConnection
         {
-            OpenInterest.OpenInterestDB.CreateDbStructure(connection);
+            OpenInterest.OpenInterestDB.CreateDbStructure(connection as SQLiteConnection);
         }
 
-        internal static SQLiteTransaction BeginTransactionScope<T0>(T0 connection, short key1, int key2) where T0 : SQLiteConnection
+        internal static SQLiteTransaction BeginTransactionScope<T0>(T0 connection, short key1, int key2) where T0 : System.Data.Common.DbConnection
         {
-            return connection.BeginTransaction();
+            return (SQLiteTransaction)connection.BeginTransaction();
         }
 
         internal static string FormatString<T0, T1>(T1 format, T0 argument, char key1, int key2) where T1 : class

@@ -225,7 +225,7 @@ namespace beeTheoreticals
         public TheoreticalSurface()
         {
             _Data = new SortedDictionary<double, TheoreticalCurve>();
-            _Type = OptionSeries.Call;
+            _Type = OptionSeries.CALL;
             InitializeNativeMembers();
         }
 
@@ -236,7 +236,7 @@ namespace beeTheoreticals
         public TheoreticalSurface(TheoreticalSurface rhs)
         {
             _Data = new SortedDictionary<double, TheoreticalCurve>();
-            _Type = OptionSeries.Call;
+            _Type = OptionSeries.CALL;
             InitializeNativeMembers();
 
             if (rhs == null)
@@ -737,6 +737,11 @@ namespace beeTheoreticals
             internal SurfaceLookup()
             {
             }
+        }
+
+        internal static zalneBex.Logger GetLogger(char key1, char key2)
+        {
+            return zalneBex.Logger.Main;
         }
     }
 }

@@ -152,8 +152,8 @@ namespace beeTheoreticals
             // The merge takes each expiry key from the first trading class that has it. Curves are
             // shared by reference, not copied, so later edits to a class curve also show in the
             // merged surface.
-            TheoreticalSurface callSurface = new TheoreticalSurface { Type = OptionSeries.Call },
-                    putSurface = new TheoreticalSurface { Type = OptionSeries.Put };
+            TheoreticalSurface callSurface = new TheoreticalSurface { Type = OptionSeries.CALL },
+                    putSurface = new TheoreticalSurface { Type = OptionSeries.PUT };
             foreach (var pair in Surfaces)
             {
                 if (pair.Value == null) continue;
@@ -266,10 +266,10 @@ namespace beeTheoreticals
                                         {
                                             var k = SerializationSupport.ReadTheoreticalSurface(v);
                                             if (k == null) continue;
-                                            if (k.Type == OptionSeries.Call)
+                                            if (k.Type == OptionSeries.CALL)
                                                 c = k;
                                             else
-                                            if (k.Type == OptionSeries.Put)
+                                            if (k.Type == OptionSeries.PUT)
                                                 p = k;
                                         }
                                         if (c != null && p != null)
@@ -352,11 +352,11 @@ namespace beeTheoreticals
                 || ordinal < 0
                 || ordinal >= sqlReader.FieldCount
                 || sqlReader.IsDBNull(ordinal))
-                return OptionSeries.Undefined;
+                return OptionSeries.NONE;
             var x = sqlReader.GetInt32(ordinal);
-            if (x == 67) return OptionSeries.Call;
-            if (x == 80) return OptionSeries.Put;
-            return OptionSeries.Undefined;
+            if (x == 67) return OptionSeries.CALL;
+            if (x == 80) return OptionSeries.PUT;
+            return OptionSeries.NONE;
         }
 
         public static TheoreticalSurfacesCollection LoadFromDatabase(string underlyingSymbolIdentifier, string dbFolder = null)
@@ -417,7 +417,7 @@ namespace beeTheoreticals
                         var tis = reader.GetInt64(1);
                         var sp = reader.GetDouble(2);
                         var ot = Get_Database_TheoreticalsTable_Type(reader, 3);
-                        if (ot == OptionSeries.Undefined) continue;
+                        if (ot == OptionSeries.NONE) continue;
                         var up = reader.GetDouble(4);
                         var ev = reader.GetDouble(5);
                         var oi = reader.GetDouble(6);
@@ -431,8 +431,8 @@ namespace beeTheoreticals
                         if (tc == null || ti != tc)
                         {
                             tc = ti;
-                            var val = new Tuple<TheoreticalSurface, TheoreticalSurface>(new TheoreticalSurface { Type = OptionSeries.Call },
-                                new TheoreticalSurface { Type = OptionSeries.Put });
+                            var val = new Tuple<TheoreticalSurface, TheoreticalSurface>(new TheoreticalSurface { Type = OptionSeries.CALL },
+                                new TheoreticalSurface { Type = OptionSeries.PUT });
                             // If a trading class reappears after another class, the pair already
                             // stored is kept. callSurface and putSurface then point at the new,
                             // unstored pair, so the rows that follow do not reach the collection.
@@ -453,8 +453,8 @@ namespace beeTheoreticals
                             ticksData = tis;
                             var vr = SerializationSupport.ConvertFromUnixTimestamp((ulong)tis, 455, 432).ToLocalTime();
                             var xDays = (vr - SerializationSupport.ValueHelpers.GetCurrentTime(234, 182)).TotalDays;
-                            cur_call = new TheoreticalCurve { Type = OptionSeries.Call, Days = xDays, EffectiveExpiryDate = vr };
-                            cur_put = new TheoreticalCurve { Type = OptionSeries.Put, Days = xDays, EffectiveExpiryDate = vr };
+                            cur_call = new TheoreticalCurve { Type = OptionSeries.CALL, Days = xDays, EffectiveExpiryDate = vr };
+                            cur_put = new TheoreticalCurve { Type = OptionSeries.PUT, Days = xDays, EffectiveExpiryDate = vr };
                             // Curves whose expiry is not in the future are built but never
                             // attached, so their rows are gathered into unreachable curves.
                             if (xDays > 0)
@@ -465,7 +465,7 @@ namespace beeTheoreticals
                         }
                         // Rows seen before any curve exists are skipped.
                         if (cur_call == null) continue;
-                        var xCurve = ot == OptionSeries.Call ? cur_call : cur_put;
+                        var xCurve = ot == OptionSeries.CALL ? cur_call : cur_put;
                         xCurve.EffectiveValues.Add(sp, ev);
                         if (oi > 0d) xCurve.OpenInterest.Add(sp, oi);
 

@@ -202,6 +202,25 @@ namespace elbeRen
         }
 
         /// <summary>
+        /// The greeks per 1% move of the underlying at the given price: delta as the value change,
+        /// gamma as the change of that delta; theta, vega and rho as they stand (per day and per
+        /// point).
+        /// </summary>
+        public void CalculatePercentGreeks(double underlyingPrice, out double delta, out double gamma, out double theta, out double vega, out double rho)
+        {
+            delta = Delta * underlyingPrice * 0.01;
+            gamma = Gamma * underlyingPrice * underlyingPrice * 0.0001;
+            theta = Theta;
+            vega = Vega;
+            rho = Rho;
+        }
+
+        public void GetPercentGreeks(double underlyingPrice, ref double delta, ref double gamma, ref double theta, ref double vega, ref double rho)
+        {
+            CalculatePercentGreeks(underlyingPrice, out delta, out gamma, out theta, out vega, out rho);
+        }
+
+        /// <summary>
         /// Prices the option for the current inputs; on or after expiry the price is the payoff
         /// and the greeks are zero.
         /// </summary>
@@ -354,10 +373,10 @@ namespace elbeRen
             return result;
         }
 
-        /// <summary>Steps used by the tree and grid methods; at least 3.</summary>
+        /// <summary>Steps used by the tree and grid methods: the set count, or DEFAULT_NUM_STEPS when none is set.</summary>
         public static int CALC_STEPS(int numSteps)
         {
-            return Math.Max(numSteps, 3);
+            return numSteps > 0 ? numSteps : DEFAULT_NUM_STEPS;
         }
 
         // serialization: each calculator writes its own magic number, then the common state

@@ -5,7 +5,7 @@ using DataFeed;
 using System;
 using System.IO;
 
-namespace elbeRen.FutureBinomial
+namespace elbeRen
 {
 	/// <summary>
 	/// American call on a futures contract, priced and sensitised on a binomial tree.

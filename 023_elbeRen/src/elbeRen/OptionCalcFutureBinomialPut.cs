@@ -5,7 +5,7 @@ using DataFeed;
 using System;
 using System.IO;
 
-namespace elbeRen.FutureBinomial
+namespace elbeRen
 {
 	/// <summary>
 	/// American put on a futures contract; price and sensitivities both use a binomial tree of

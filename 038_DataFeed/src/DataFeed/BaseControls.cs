@@ -5,7 +5,7 @@ namespace DataFeed
     /// <summary>
     /// The history request parameters a data feed shows in the chart selection (null where it has none).
     /// </summary>
-    public class CtlHistoryParameters : UserControl
+    public partial class CtlHistoryParameters : UserControl
     {
     }
 

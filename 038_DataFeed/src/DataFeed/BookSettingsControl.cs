@@ -12,7 +12,7 @@ namespace DataFeed
     /// Base panel for view settings: holds the selected instrument and raises OnSettingsChanged;
     /// derived panels override the order-request hooks to add their settings.
     /// </summary>
-    public class BookSettingsControl : System.Windows.Forms.UserControl
+    public partial class BookSettingsControl : System.Windows.Forms.UserControl
     {
         protected SymbolSelection m_symbol;
 

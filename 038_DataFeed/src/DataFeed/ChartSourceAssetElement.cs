@@ -10,7 +10,7 @@ using DevComponents.DotNetBar.SuperGrid.Style;
 
 namespace DataFeed;
 
-public class ChartSourceAssetElement
+public partial class ChartSourceAssetElement
 {
     public SymbolSelection DataSymbol;
     public SymbolSelection OrdersSymbol;

@@ -8,7 +8,7 @@ namespace DataFeed
     /// Holds four subscriber lists whose add and remove are lock-free, and a bar count that plain
     /// assignment shares with any copy.
     /// </summary>
-    public class HistoryContextEvents
+    public partial class HistoryContextEvents
     {
         public delegate void OnDataAvailableDelegate(Guid id, BarSerie bars);
         public delegate void OnNewQuoteDelegate(Guid id, Tick tick, int affectedBars);

@@ -6,7 +6,7 @@ using System.Data.SQLite;
 using System.IO;
 using System.Text.RegularExpressions;
 using beeNetwork;
-using DataFeed.Resources.DataFeed;
+using static DataFeed.Resources.DataFeed;
 
 #endregion
 

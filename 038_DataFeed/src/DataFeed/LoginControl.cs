@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace DataFeed
 {
-    public class LoginControl : UserControl
+    public partial class LoginControl : UserControl
     {
         public event EventHandler OnCancel;
 

@@ -7,7 +7,7 @@ namespace DataFeed;
 /// <summary>
 /// Chart data is built once, in the constructor; later changes to the chain are not reflected.
 /// </summary>
-public class OpenInterestByExpiry : OpenInterest
+public partial class OpenInterestByExpiry : OpenInterest
 {
     public SortedDictionary<DateTime, ChartDataItem> ChartData => this.chartData;
     private readonly SortedDictionary<DateTime, ChartDataItem> chartData = new SortedDictionary<DateTime, ChartDataItem>();
@@ -107,7 +107,7 @@ public class OpenInterestByExpiry : OpenInterest
         }
     }
 
-    public class ChartDataItem
+    public partial class ChartDataItem
     {
         public DateTime Expiry = DateTime.MinValue;
         public double Call;

@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace DataFeed
 {
-    public class OpenInterestExport : OpenInterest
+    public partial class OpenInterestExport : OpenInterest
     {
         public OpenInterestExport(OptionChain chain) : base(chain)
         {
@@ -40,7 +40,7 @@ namespace DataFeed
         /// <summary>
         /// One flat row per chain element, holding only the sort keys and open interest.
         /// </summary>
-        public class ChartDataItem
+        public partial class ChartDataItem
         {
             string m_tradingClass;
 

@@ -1,6 +1,5 @@
 using DataFeed.Resources;
 using DataFeed.Selections;
-using AssetChartSettings;
 
 namespace DataFeed.Resources
 {
@@ -128,9 +127,9 @@ namespace DataFeed.Resources
         }
 
         [System.Security.SecuritySafeCritical]
-        internal static void SetImageStreamer<T0, T1>(T0 imageList, T1 streamer, short token, char marker) where T0 : System.Windows.Forms.ImageList where T1 : System.Windows.Forms.ImageListStreamer
+        internal static void SetImageStreamer<T0, T1>(T0 imageList, T1 streamer, short token, char marker)
         {
-            imageList.ImageStream = (System.Windows.Forms.ImageListStreamer)streamer;
+            ((System.Windows.Forms.ImageList)(object)imageList).ImageStream = (System.Windows.Forms.ImageListStreamer)(object)streamer;
         }
 
         internal sealed class ChartSeriesContext
