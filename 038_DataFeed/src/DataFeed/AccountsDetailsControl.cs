@@ -10,7 +10,7 @@ namespace DataFeed
     /// Base panel for account details; derived screens override SelectAccount to show the chosen
     /// account, since this base shows nothing by itself.
     /// </summary>
-    public class AccountsDetailsControl : UserControl
+    public partial class AccountsDetailsControl : UserControl
     {
         private IContainer components = null;
 

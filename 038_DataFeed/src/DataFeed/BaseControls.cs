@@ -12,7 +12,7 @@ namespace DataFeed
     /// <summary>
     /// The future's details block a data feed fills (IDataFeed.FillInfoFutureBlock).
     /// </summary>
-    public class ctlInfoFutureBlock : UserControl
+    public partial class ctlInfoFutureBlock : UserControl
     {
     }
 

@@ -12,7 +12,7 @@ using App.Charting;
 
 namespace DataFeed
 {
-	public class ChartMarketOrderParameters : UserControl
+	public partial class ChartMarketOrderParameters : UserControl
 	{
 		public delegate void SubmitOrderHandler(OrderRequest Request);
 		public delegate void CancelOrderHandler();

@@ -14,7 +14,7 @@ namespace DataFeed
     /// <summary>
     /// C#: Implements a user control to be used as a controls bar added to view to place orders from charting views
     /// </summary>
-    public class ChartOrderParameters : System.Windows.Forms.UserControl
+    public partial class ChartOrderParameters : System.Windows.Forms.UserControl
     {
         /// <summary>
         /// C#: Stores the initial price for this user control, used to update the control parameters

@@ -5,7 +5,7 @@ namespace DataFeed
     /// <summary>
     /// Reads and resets lock on the instance itself.
     /// </summary>
-    public class ChartTrailingStop
+    public partial class ChartTrailingStop
     {
         public double Amount;
         public double RiskPercent;
@@ -33,7 +33,7 @@ namespace DataFeed
                 // A stop is usable only when Amount and RiskPercent pass ValidatePrice and are
                 // positive, and LastOrderPrice is finite; after Clear or NotifyOrder it is NaN, so
                 // this returns false.
-                flag = ControlHelper.ValidatePrice(this.Amount) && ControlHelper.ValidatePrice(this.RiskPercent) && (this.Amount > double.Epsilon) && (this.RiskPercent > double.Epsilon) && !double.IsInfinity(this.LastOrderPrice) && !this.LastOrderPrice.IsNaN();
+                flag = ControlHelper.ValidatePrice(this.Amount) && ControlHelper.ValidatePrice(this.RiskPercent) && (this.Amount > double.Epsilon) && (this.RiskPercent > double.Epsilon) && !double.IsInfinity(this.LastOrderPrice) && !double.IsNaN(this.LastOrderPrice);
             }
             return flag;
         }

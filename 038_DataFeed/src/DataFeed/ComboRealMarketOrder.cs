@@ -11,7 +11,7 @@ using System.Windows.Forms;
 
 namespace DataFeed
 {
-    public class ComboRealMarketOrder : RealMarketOrder
+    public partial class ComboRealMarketOrder : RealMarketOrder
     {
         private ConcurrentDictionary<Guid, OrderRequest> m_legs;
 

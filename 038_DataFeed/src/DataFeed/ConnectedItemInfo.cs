@@ -15,7 +15,7 @@ namespace DataFeed
 					case ConnectedItemFunction.DOM:
 						value = "Level II";
 						break;
-					case ConnectedItemFunction.Symbol:
+					case ConnectedItemFunction.REALTIME:
 						value = "Realtime Data";
 						break;
 				}

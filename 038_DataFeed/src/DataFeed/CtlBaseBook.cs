@@ -19,7 +19,7 @@ using DevComponents.DotNetBar.SuperGrid.Style;
 
 namespace DataFeed
 {
-	public class CtlBaseBook : UserControl
+	public partial class CtlBaseBook : UserControl
 	{
 		protected const int	REFRESH_INTERVAL = 50;    // ms
 		protected const double MIN_TIME_BETWEEN_ORDERS_MSEC = 1000;

@@ -4,7 +4,7 @@ using System.IO;
 
 namespace DataFeed
 {
-	public class ExchangeSessionsCollection
+	public partial class ExchangeSessionsCollection
 	{
 		public List<ExchangeSession> Sessions { get; private set; }
 

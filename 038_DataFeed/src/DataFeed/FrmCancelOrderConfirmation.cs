@@ -13,7 +13,7 @@ namespace DataFeed
 	/// Confirmation dialog for cancelling an order. The OK result comes from btnConfirm and Cancel
 	/// from btnReturn.
 	/// </summary>
-	public class FrmCancelOrderConfirmation : DevComponents.DotNetBar.Metro.MetroForm
+	public partial class FrmCancelOrderConfirmation : DevComponents.DotNetBar.Metro.MetroForm
 	{
 		private System.Drawing.Color buyColor;
 		private System.Drawing.Color sellColor;

@@ -21,6 +21,7 @@ namespace DataFeed
 		{
 			public Guid Identifier;
 			public ThreadSafeBool Active;
+			public MarketDepth Depth;
 		}
 
 		public FrmConfirmCancelOrders(List<SingleRealMarketOrder> orders)

@@ -9,7 +9,7 @@ namespace DataFeed
     /// Provides access to editing an order when none of the other order entry
     /// forms are appropriate.
     /// </summary>
-    public class FrmGenericEditOrder : DevComponents.DotNetBar.Metro.MetroForm
+    public partial class FrmGenericEditOrder : DevComponents.DotNetBar.Metro.MetroForm
     {
         // ------------------------------------------------------------------ //
         // Events                                                             //

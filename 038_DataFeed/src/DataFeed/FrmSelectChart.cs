@@ -183,8 +183,8 @@ namespace DataFeed
             numInterval.ValueChanged += (sender, e) => SymbolSelectionWindow.ResetVisualControl(numInterval, '¿', 'æ');
             nudHistoricalDefaultBarsCount.ValueChanged += (sender, e) => SymbolSelectionWindow.ResetVisualControl(nudHistoricalDefaultBarsCount, 'Ơ', 'ǹ');
 
-            txtSymbol.Text = FormTexts.ChartOkButton();
-            txtDataFeedName.Text = FormTexts.ChartOkButton();
+            txtSymbol.Text = FormTexts.ChartOkButton;
+            txtDataFeedName.Text = FormTexts.ChartOkButton;
 
             if (Selection != null)
             {
@@ -206,14 +206,14 @@ namespace DataFeed
             lnkSelectOrderSymbol.Tag = OrdersSelection;
 
             cboPeriodicity.Items.Clear();
-            FrmSelectMultiAssetChart.AddComboItem(cboPeriodicity, FormTexts.ChartStyleLabel(), 0, 'ɝ', 'Ȑ');
-            FrmSelectMultiAssetChart.AddComboItem(cboPeriodicity, FormTexts.ChartDataLabel(), -2, 'Π', 'ϭ');
-            FrmSelectMultiAssetChart.AddComboItem(cboPeriodicity, FormTexts.ChartSeriesLabel(), -3, 'Ś', 'ė');
-            FrmSelectMultiAssetChart.AddComboItem(cboPeriodicity, FormTexts.ChartIntervalLabel(), 1, '«', 'æ');
-            FrmSelectMultiAssetChart.AddComboItem(cboPeriodicity, FormTexts.ChartPeriodLabel(), 2, 'ǻ', 'ƶ');
-            FrmSelectMultiAssetChart.AddComboItem(cboPeriodicity, FormTexts.ChartSymbolLabel(), 3, 'ɹ', 'ȴ');
-            FrmSelectMultiAssetChart.AddComboItem(cboPeriodicity, FormTexts.ChartAxisLabel(), 4, 'υ', 'Έ');
-            FrmSelectMultiAssetChart.AddComboItem(cboPeriodicity, FormTexts.ChartColorLabel(), 5, 'ǀ', 'ƍ');
+            FrmSelectMultiAssetChart.AddComboItem(cboPeriodicity, FormTexts.ChartStyleLabel, 0, 'ɝ', 'Ȑ');
+            FrmSelectMultiAssetChart.AddComboItem(cboPeriodicity, FormTexts.ChartDataLabel, -2, 'Π', 'ϭ');
+            FrmSelectMultiAssetChart.AddComboItem(cboPeriodicity, FormTexts.ChartSeriesLabel, -3, 'Ś', 'ė');
+            FrmSelectMultiAssetChart.AddComboItem(cboPeriodicity, FormTexts.ChartIntervalLabel, 1, '«', 'æ');
+            FrmSelectMultiAssetChart.AddComboItem(cboPeriodicity, FormTexts.ChartPeriodLabel, 2, 'ǻ', 'ƶ');
+            FrmSelectMultiAssetChart.AddComboItem(cboPeriodicity, FormTexts.ChartSymbolLabel, 3, 'ɹ', 'ȴ');
+            FrmSelectMultiAssetChart.AddComboItem(cboPeriodicity, FormTexts.ChartAxisLabel, 4, 'υ', 'Έ');
+            FrmSelectMultiAssetChart.AddComboItem(cboPeriodicity, FormTexts.ChartColorLabel, 5, 'ǀ', 'ƍ');
 
             // Selects the fifth entry. The selected-index handler then sets the interval and
             // filter controls for it.
@@ -307,8 +307,8 @@ namespace DataFeed
             numInterval.ValueChanged += (sender, e) => SymbolSelectionWindow.ResetVisualControl(numInterval, 'ň', 'đ');
             nudHistoricalDefaultBarsCount.ValueChanged += (sender, e) => SymbolSelectionWindow.ResetVisualControl(nudHistoricalDefaultBarsCount, '-', 't');
 
-            txtSymbol.Text = FormTexts.ChartOkButton();
-            txtDataFeedName.Text = FormTexts.ChartOkButton();
+            txtSymbol.Text = FormTexts.ChartOkButton;
+            txtDataFeedName.Text = FormTexts.ChartOkButton;
 
             if (Selection != null)
             {
@@ -330,14 +330,14 @@ namespace DataFeed
             lnkSelectOrderSymbol.Tag = OrdersSelection;
 
             cboPeriodicity.Items.Clear();
-            FrmSelectMultiAssetChart.AddComboItem(cboPeriodicity, FormTexts.ChartStyleLabel(), 0, 'Ψ', 'ϥ');
-            FrmSelectMultiAssetChart.AddComboItem(cboPeriodicity, FormTexts.ChartDataLabel(), -2, '͇', '̊');
-            FrmSelectMultiAssetChart.AddComboItem(cboPeriodicity, FormTexts.ChartSeriesLabel(), -3, '̡', 'ͬ');
-            FrmSelectMultiAssetChart.AddComboItem(cboPeriodicity, FormTexts.ChartIntervalLabel(), 1, 'Η', 'Ϛ');
-            FrmSelectMultiAssetChart.AddComboItem(cboPeriodicity, FormTexts.ChartPeriodLabel(), 2, 'Ǝ', 'ǃ');
-            FrmSelectMultiAssetChart.AddComboItem(cboPeriodicity, FormTexts.ChartSymbolLabel(), 3, '̞', '͓');
-            FrmSelectMultiAssetChart.AddComboItem(cboPeriodicity, FormTexts.ChartAxisLabel(), 4, 'κ', 'Ϸ');
-            FrmSelectMultiAssetChart.AddComboItem(cboPeriodicity, FormTexts.ChartColorLabel(), 5, 'Ɵ', 'ǒ');
+            FrmSelectMultiAssetChart.AddComboItem(cboPeriodicity, FormTexts.ChartStyleLabel, 0, 'Ψ', 'ϥ');
+            FrmSelectMultiAssetChart.AddComboItem(cboPeriodicity, FormTexts.ChartDataLabel, -2, '͇', '̊');
+            FrmSelectMultiAssetChart.AddComboItem(cboPeriodicity, FormTexts.ChartSeriesLabel, -3, '̡', 'ͬ');
+            FrmSelectMultiAssetChart.AddComboItem(cboPeriodicity, FormTexts.ChartIntervalLabel, 1, 'Η', 'Ϛ');
+            FrmSelectMultiAssetChart.AddComboItem(cboPeriodicity, FormTexts.ChartPeriodLabel, 2, 'Ǝ', 'ǃ');
+            FrmSelectMultiAssetChart.AddComboItem(cboPeriodicity, FormTexts.ChartSymbolLabel, 3, '̞', '͓');
+            FrmSelectMultiAssetChart.AddComboItem(cboPeriodicity, FormTexts.ChartAxisLabel, 4, 'κ', 'Ϸ');
+            FrmSelectMultiAssetChart.AddComboItem(cboPeriodicity, FormTexts.ChartColorLabel, 5, 'Ɵ', 'ǒ');
 
             DateTime today = OpenInterestDistribution.BuildTimestamp(501, 498);
 
@@ -440,8 +440,8 @@ namespace DataFeed
             // previous symbol stays in place.
             if (!symbol.CanHaveHistoricalChart)
             {
-                ChartMarketOrderParameters.ShowTaskDialog<IWin32Window, string, string>(FormTexts.ChartNameLabel(),
-                    FormTexts.ChartSourceLabel(), true, null, 640, 644);
+                ChartMarketOrderParameters.ShowTaskDialog<IWin32Window, string, string>(FormTexts.ChartNameLabel,
+                    FormTexts.ChartSourceLabel, true, null, 640, 644);
                 return;
             }
 
@@ -471,16 +471,16 @@ namespace DataFeed
                 if (symbol == null || !(dataFeed is IDataFeed))
                 {
                     cboSelectSymbol.Focus();
-                    ChartMarketOrderParameters.ShowTaskDialog<IWin32Window, string, string>(FormTexts.ChartTitleText(),
-                        FormTexts.ChartCancelButton(), true, null, 115, 118);
+                    ChartMarketOrderParameters.ShowTaskDialog<IWin32Window, string, string>(FormTexts.ChartTitleText,
+                        FormTexts.ChartCancelButton, true, null, 115, 118);
                     return;
                 }
 
                 if (symbol.CanHaveHistoricalChart == false)
                 {
                     cboSelectSymbol.Focus();
-                    ChartMarketOrderParameters.ShowTaskDialog<IWin32Window, string, string>(FormTexts.ChartNameLabel(),
-                        FormTexts.ChartSourceLabel(), true, null, 680, 684);
+                    ChartMarketOrderParameters.ShowTaskDialog<IWin32Window, string, string>(FormTexts.ChartNameLabel,
+                        FormTexts.ChartSourceLabel, true, null, 680, 684);
                     return;
                 }
 
@@ -495,8 +495,8 @@ namespace DataFeed
                     if (features.HasFlag(DatafeedFeatures.TickHistoricalData) == false)
                     {
                         cboPeriodicity.Focus();
-                        ChartMarketOrderParameters.ShowTaskDialog<IWin32Window, string, string>(FormTexts.ChartGridLabel(),
-                            FormTexts.ChartLegendLabel(), true, null, 473, 476);
+                        ChartMarketOrderParameters.ShowTaskDialog<IWin32Window, string, string>(FormTexts.ChartGridLabel,
+                            FormTexts.ChartLegendLabel, true, null, 473, 476);
                         return;
                     }
                 }
@@ -505,8 +505,8 @@ namespace DataFeed
                     if (features.HasFlag(DatafeedFeatures.MonthlyHistoricalData) == false)
                     {
                         cboPeriodicity.Focus();
-                        ChartMarketOrderParameters.ShowTaskDialog<IWin32Window, string, string>(FormTexts.ChartGridLabel(),
-                            FormTexts.ChartLegendLabel(), true, null, 209, 212);
+                        ChartMarketOrderParameters.ShowTaskDialog<IWin32Window, string, string>(FormTexts.ChartGridLabel,
+                            FormTexts.ChartLegendLabel, true, null, 209, 212);
                         return;
                     }
                 }
@@ -834,7 +834,7 @@ namespace DataFeed
             sharedDatafeedSettingsControl.Dispose();
             sharedDatafeedSettingsControl = null;
 
-            grpHistory.Text = FormTexts.ChartTypeLabel();
+            grpHistory.Text = FormTexts.ChartTypeLabel;
             float removedHeight = tlpHistory.RowStyles[0].Height;
             tlpHistory.RowStyles[0].Height = 0f;
             tlpMain.RowStyles[3].Height = 110f;
@@ -859,7 +859,7 @@ namespace DataFeed
             if (sharedDatafeedSettingsControl == null) return;
 
             sharedDatafeedSettingsControl.OnSettingsChanged += sharedDatafeedSettingsControl_OnSettingsChanged;
-            grpHistory.Text = FormTexts.ChartNoteText();
+            grpHistory.Text = FormTexts.ChartNoteText;
 
             // The height is read before Dock = Fill, because docking resizes the control to its
             // cell.

@@ -13,9 +13,24 @@ namespace DataFeed
     /// The bars and prices a chart draws: one asset (ChartSources.SingleAsset) or a composite of
     /// several (ChartSources.CompositeAsset). Written from the members the two sources override.
     /// </summary>
-    public abstract class IChartSource : ICloneable, IDisposable
+    public abstract partial class IChartSource : ICloneable, IDisposable
     {
         public ChartSelection Selection2 { get; set; }
+
+        /// <summary>The listeners of the source's history: data, quotes and bars.</summary>
+        public HistoryContextEvents HistoricalEvents;
+
+        public event UpdateMarketDepthHandler OnUpdateMarketDepth;
+        public event OrderStatusNotificationHandler OnOrderStatusNotification;
+        public event PortfolioChangedDelegate OnPortfolioChanged;
+
+        protected void FireOnDataAvailable(Guid id, BarSerie bars) => HistoricalEvents?.FireOnDataAvailable(id, bars);
+        protected void FireOnNewQuote(Guid id, Tick tick, int affectedBars) => HistoricalEvents?.FireOnNewQuote(id, tick, affectedBars);
+        protected void FireOnBarClose(Guid id, int totalBarsInSeries) => HistoricalEvents?.FireOnBarClose(id, totalBarsInSeries);
+        protected void FireOnBarsUpdated(Guid id, int affectedBars) => HistoricalEvents?.FireOnBarsUpdated(id, affectedBars);
+        protected void FireOnUpdateMarketDepth(MarketDepth marketDepth) => OnUpdateMarketDepth?.Invoke(marketDepth);
+        protected internal void FireOnOrderStatusNotification(IDataFeed sender, RealMarketOrder order) => OnOrderStatusNotification?.Invoke(sender, order);
+        protected void FireOnPortfolioChanged(SymbolSelection symbol) => OnPortfolioChanged?.Invoke(symbol);
 
         public abstract object Clone();
 
@@ -98,7 +113,7 @@ namespace DataFeed
     /// The settings panel of a chart source's assets, shown in the chart selection forms.
     /// Written from the members its panels override.
     /// </summary>
-    public abstract class IChartSourceAssetsSettingsControl : UserControl
+    public abstract partial class IChartSourceAssetsSettingsControl : UserControl
     {
         public abstract int IdealWidth { get; }
         public abstract int IdealHeight { get; }
@@ -107,5 +122,11 @@ namespace DataFeed
         public abstract bool CanCancel { get; }
         public abstract void Initialize(IChartSource source);
         public abstract bool ApplyTo(IChartSource source);
+
+        public event EventHandler OnCancel;
+        public event EventHandler OnContinue;
+
+        protected void FireOnCancel() => OnCancel?.Invoke(this, EventArgs.Empty);
+        protected void FireOnContinue() => OnContinue?.Invoke(this, EventArgs.Empty);
     }
 }

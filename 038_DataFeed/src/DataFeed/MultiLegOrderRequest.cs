@@ -15,7 +15,7 @@ namespace DataFeed
     /// Class that encapsulates all the parameters that the customer can use to submit an order to the risk for checks and tradeengine for routing
     /// to an exchange
     /// </summary>
-    public class MultiLegOrderRequest : OrderRequest
+    public partial class MultiLegOrderRequest : OrderRequest
     {
         #region Fields
 

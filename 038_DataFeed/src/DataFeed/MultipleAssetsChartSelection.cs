@@ -11,7 +11,7 @@ using System.Windows.Forms;
 
 namespace DataFeed
 {
-    public class MultipleAssetsChartSelection
+    public partial class MultipleAssetsChartSelection
     {
         public Dictionary<ChartSourceAssetElement, QuantityAmountSelection> Assets = new Dictionary<ChartSourceAssetElement, QuantityAmountSelection>();
         public PeriodicityPair Timeframe = new PeriodicityPair(Periodicity.Daily, 1);
@@ -140,7 +140,7 @@ namespace DataFeed
                                             break;
                                         }
                                     }
-                                    if (pair.Value.QuantityAmount == QuantityAmountMode.Quantity)
+                                    if (pair.Value.QuantityAmount == QuantityAmountMode.FixedQuantity)
                                     {
                                         if (pair.Value.BaseQuantity != rhsPair.Value.BaseQuantity)
                                         {
@@ -252,7 +252,7 @@ namespace DataFeed
 
             using (var tempStream = new MemoryStream())
             {
-                LoadSave.ReadStrem(reader, tempStream);
+                LoadSave.Read(reader, tempStream);
                 tempStream.Seek(0, SeekOrigin.Begin);
 
                 using (var tempReader = new BinaryReader(tempStream))

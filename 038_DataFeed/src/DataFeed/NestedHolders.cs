@@ -104,6 +104,8 @@ namespace DataFeed
                 public string Subtitle;
                 public TimeSpan Duration;
                 public int Position;
+                public beeTableLayoutPanel LeftPanel;
+                public beeTableLayoutPanel RightPanel;
             }
         }
     }
@@ -112,23 +114,8 @@ namespace DataFeed
     /// Field holders and proxy wrappers its callers name here (written from their calls; the trailing
     /// char/int arguments are obfuscation and are ignored).
     /// </summary>
-    internal static class SecurityTypeConverter
+    internal static partial class SecurityTypeConverter
     {
-        internal struct EntryHolder
-        {
-            public List<App.Charting.OrderButtonPanel> Entries;
-        }
-
-        internal struct ControlSet
-        {
-            public IContainer Components;
-            public ButtonX Button;
-            public PanelEx Panel;
-            public HandleRef Handle;
-            public IChartSource ChartSource;
-            public App.Charting.ChartSourceAssetsSettingsPanel Data;
-        }
-
         internal static int ComputeSignCode(double value, int key1, int key2) => Math.Sign(value);
 
         internal static DateTime OffsetDateTime(ref DateTime date, int days, int key1, int key2) => date.AddDays(days);
@@ -161,7 +148,7 @@ namespace App.Charting
     }
 
     /// <summary>Holds the controls of the combo order confirmation form (RealMarketOrderForm).</summary>
-    internal static class AccountDetailsForm
+    internal static partial class AccountDetailsForm
     {
         internal struct OrderDialogControls
         {

@@ -4,7 +4,7 @@ using DevComponents.DotNetBar;
 
 namespace DataFeed
 {
-  public class OpenInterestByStrike : OpenInterest
+  public partial class OpenInterestByStrike : OpenInterest
   {
     public OpenInterestByStrike (OptionChain chain) : base (chain)
     {
@@ -121,7 +121,7 @@ namespace DataFeed
       }
     }
 
-    public class ChartDataItem
+    public partial class ChartDataItem
     {
       public double Strike = double.NaN;
       public double Call;

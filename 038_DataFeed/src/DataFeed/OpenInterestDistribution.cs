@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace DataFeed
 {
-    public class OpenInterestDistribution : OpenInterest
+    public partial class OpenInterestDistribution : OpenInterest
     {
 
 
@@ -211,7 +211,7 @@ namespace DataFeed
             return dict;
         }
 
-        public class ChartDataItem
+        public partial class ChartDataItem
         {
             public double Strike = double.NaN;
             public double CallOpenInterest;

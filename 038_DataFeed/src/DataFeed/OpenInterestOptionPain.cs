@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace DataFeed
 {
-    public class OpenInterestOptionPain : OpenInterest
+    public partial class OpenInterestOptionPain : OpenInterest
     {
         public OpenInterestOptionPain(OptionChain chain) : base(chain)
         {
@@ -217,7 +217,7 @@ namespace DataFeed
         }
         #endregion
 
-        public class ChartDataItem
+        public partial class ChartDataItem
         {
             /// <summary>
             /// NaN marks an item whose strike has not been set.

@@ -1,10 +1,29 @@
+using System.IO;
+
 namespace DataFeed
 {
     /// <summary>
     /// The open position of an account in one symbol; Empty stands for no position.
+    /// Its members are written from their callers.
     /// </summary>
     public class OpenPosition
     {
         public static readonly OpenPosition Empty = new OpenPosition();
+
+        public double Quantity { get; set; }
+        public double AveragePrice { get; set; }
+        public double ProfitLoss { get; set; }
+
+        internal void SaveBinaryWriter(BinaryWriter bw)
+        {
+            bw.Write(Quantity);
+            bw.Write(AveragePrice);
+            bw.Write(ProfitLoss);
+        }
+
+        internal static OpenPosition ReadBinaryReader(BinaryReader br)
+        {
+            return new OpenPosition { Quantity = br.ReadDouble(), AveragePrice = br.ReadDouble(), ProfitLoss = br.ReadDouble() };
+        }
     }
 }

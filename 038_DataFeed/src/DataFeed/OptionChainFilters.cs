@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace DataFeed
 {
-    public class OptionChainFilters
+    public partial class OptionChainFilters
     {
         #region Fields and Auto-Properties / Events
 

@@ -2,7 +2,7 @@ using System.Text;
 
 namespace DataFeed
 {
-   public class OrderBracketsInfo
+   public partial class OrderBracketsInfo
    {
       public double StopLoss = double.NaN;
       public double TakeProfit = double.NaN;

@@ -403,7 +403,7 @@ namespace DataFeed
             {
                 double price = orderPrices[i];
 
-                if ( price.IsValid() )
+                if ( price.IsValidPrice() )
                     return price;
             }
 
@@ -446,7 +446,7 @@ namespace DataFeed
 
                     // Fallback order: last trade price first, then the bid/ask average. If no
                     // cache entry exists, the price stays NaN and is still passed on.
-                    if (orderPrice.NotValid())
+                    if (!orderPrice.IsValidPrice())
                     {
                         // If we can't tell the order price, use the latest last (or average)
                         var cache = TickCache.GetCacheDataByKey(this.SymbolSelection.Identifier);
@@ -454,7 +454,7 @@ namespace DataFeed
                         {
                             orderPrice = cache.TryGetLast();
 
-                            if (orderPrice.NotValid())
+                            if (!orderPrice.IsValidPrice())
                                 orderPrice = cache.TryGetBidAskAverage();
                         }
                     }
@@ -636,8 +636,8 @@ namespace DataFeed
                 // count.
                 return this.Brackets != null &&
                     this.Brackets.Mode != BracketMode.None &&
-                    this.Brackets.StopLoss.IsValid() &&
-                    this.Brackets.TakeProfit.IsValid();
+                    this.Brackets.StopLoss.IsValidPrice() &&
+                    this.Brackets.TakeProfit.IsValidPrice();
             }
         }
 

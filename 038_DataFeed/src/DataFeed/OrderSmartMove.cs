@@ -7,7 +7,7 @@ namespace DataFeed
 {
   // I need chase type order
 
-  public class OrderSmartMove
+  public partial class OrderSmartMove
   {
     /// <summary>
     /// Marker written first in every saved block; Deserialize returns null when the first Int32

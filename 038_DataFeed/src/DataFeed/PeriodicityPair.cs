@@ -213,7 +213,7 @@ namespace DataFeed
 					bw2.Write((int)m_periodicity);
 					bw2.Write(m_interval);
 
-					Support.WriteBlock(bw, ms);
+					calneVo.LoadSave.Write(bw, ms);
 				}
 			}
 		}
@@ -229,7 +229,7 @@ namespace DataFeed
 			{
 				// The whole block is consumed before the signature is checked, so the outer reader
 				// is left past this record even when null is returned.
-				Support.ReadBlock(br, ms);
+				calneVo.LoadSave.Read(br, ms);
 
 				ms.Seek(0, SeekOrigin.Begin);
 

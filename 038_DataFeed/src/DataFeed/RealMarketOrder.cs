@@ -412,7 +412,7 @@ namespace DataFeed
     /// <summary>
     /// (Protected) The type of order bracket that we are inserting.
     /// </summary>
-    protected BracketOrderType        m_bracketOrderType = BracketOrderType.NONE;
+    protected BracketOrderType        m_bracketOrderType = BracketOrderType.None;
     /// <summary>
     /// (Protected) My parent order.
     /// </summary>

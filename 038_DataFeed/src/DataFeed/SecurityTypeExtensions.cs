@@ -10,7 +10,7 @@ namespace DataFeed
     /// futures-like or underlying. Each test is a fixed list of members, so any member not listed
     /// falls to the default case and returns false.
     /// </summary>
-    public static class SecurityTypeExtensions
+    public static partial class SecurityTypeExtensions
     {
         #region Public Methods
         
@@ -197,6 +197,27 @@ namespace DataFeed
             internal LabelX MessageLabel;
             internal PanelEx ContentPanel;
             internal ButtonX ActionButton;
+            internal System.Windows.Forms.Label AssetLabel;
+            internal System.Windows.Forms.Label SecurityTypeLabel;
+            internal System.Windows.Forms.Label BracketTypeLabel;
+            internal LabelX DividerLabel;
+            internal ButtonX MaxLimitButton;
+            internal PanelEx Panel;
+            internal Label BrokerParametersLabel;
+            internal Label lblBrokerCont;
+            internal Label SignedQuantityLabel;
+            internal Label lblOrderSideCont;
+            internal Label PriceDetailsLabel;
+            internal Label lblXCont;
+            internal Color LongColor;
+            internal Color ShortColor;
+            internal Control DetailControl;
+            internal ButtonX ExtraButton;
+            internal Control KidsLink;
+            internal Control cbTAG50mode;
+            internal int LegCount;
+            internal OrderRequest Order;
+            internal OrderRequest OrderRequest;
         }
     }
 }

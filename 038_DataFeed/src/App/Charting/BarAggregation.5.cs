@@ -246,7 +246,7 @@ namespace App.Charting
                     // Unlike the other lookups, the key alone is enough here, so a chart
                     // registered with a null subscriber still gets the symbol name.
                     if (entry.Value.subscribers.ContainsKey(guid))
-                        return entry.Value.SymbolName();
+                        return entry.Value.SymbolName;
                 }
 
                 return OpenInterestByExpiry.ChartDataItem.ResolveString(26, 1632378082, null, 1);

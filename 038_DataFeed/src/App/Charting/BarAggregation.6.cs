@@ -56,7 +56,7 @@ namespace App.Charting
         foreach (KeyValuePair<string, BarAggregation> keyValuePair in BarAggregation.Entries)
         {
           if (keyValuePair.Value != null && keyValuePair.Value.subscribers.ContainsKey(id))
-            return keyValuePair.Value.LastUpdate();
+            return keyValuePair.Value.LastUpdate;
         }
       }
       catch (Exception ex)

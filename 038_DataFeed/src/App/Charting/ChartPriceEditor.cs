@@ -11,7 +11,7 @@ namespace App.Charting
 	/// PriceChanged fires when the price is edited, Committed when the order is confirmed.
 	/// Written from its caller (CompositeAsset.AddOrderControlWithPrice).
 	/// </summary>
-	internal sealed class ChartPriceEditor : UserControl
+	internal sealed partial class ChartPriceEditor : UserControl
 	{
 		private readonly IChartSource source;
 		private readonly DoubleInput priceInput = new DoubleInput { Dock = DockStyle.Top };

@@ -72,7 +72,7 @@ namespace App.Charting
         /// </summary>
         private void HandleFormClosing(object sender, FormClosingEventArgs e)
         {
-            e.Cancel = !symbolSelection.IsAvailable();
+            e.Cancel = !symbolSelection.IsAvailable;
         }
 
         /// <summary>
@@ -81,7 +81,7 @@ namespace App.Charting
         /// </summary>
         private void OnCancelClick(object sender, EventArgs e)
         {
-            if (!symbolSelection.IsAvailable())
+            if (!symbolSelection.IsAvailable)
             {
                 return;
             }
@@ -95,7 +95,7 @@ namespace App.Charting
         /// </summary>
         private void OnOkClick(object sender, EventArgs e)
         {
-            if (!symbolSelection.HasSymbol())
+            if (!symbolSelection.HasSymbol)
             {
                 return;
             }
@@ -103,10 +103,10 @@ namespace App.Charting
             // the two can differ.
             AssetSelection = new DataFeed.ChartSourceAssetElement
             {
-                DataSymbol = symbolSelection.PendingSymbol(),
-                OrdersSymbol = symbolSelection.SelectedSymbol(),
-                FromTime = symbolSelection.StartTime(),
-                ToTime = symbolSelection.EndTime()
+                DataSymbol = symbolSelection.PendingSymbol,
+                OrdersSymbol = symbolSelection.SelectedSymbol,
+                FromTime = symbolSelection.StartTime,
+                ToTime = symbolSelection.EndTime
             };
             // Close still passes through HandleFormClosing, so an unavailable panel can keep the
             // form open even after DialogResult is set to OK.

@@ -32,14 +32,14 @@ internal sealed partial class ChartSourceAssetsSettingsPanel
                    {
                        // Rows whose mode cell holds no usable mode fall back to quantity, so a
                        // missing mode never drops the row.
-                       var quantityAmountMode = QuantityAmountMode.Quanity;
+                       var quantityAmountMode = QuantityAmountMode.FixedQuantity;
                        try
                        {
                            quantityAmountMode = (QuantityAmountMode)row.Cells[this.quantityAmountColumn].Value;
                        }
                        catch
                        {
-                           quantityAmountMode = QuantityAmountMode.Quanity;
+                           quantityAmountMode = QuantityAmountMode.FixedQuantity;
                        }
 
                        // Only one of the two fields takes the cell value: quantity mode leaves
@@ -66,7 +66,7 @@ internal sealed partial class ChartSourceAssetsSettingsPanel
 
                        switch (quantityAmountMode)
                        {
-                           case QuantityAmountMode.Quanity:
+                           case QuantityAmountMode.FixedQuantity:
                                // The quantity is rounded to the nearest whole number before the
                                // cast, so 2.6 becomes 3; values beyond the int range do not fit
                                // the cast.
@@ -178,7 +178,7 @@ internal sealed partial class ChartSourceAssetsSettingsPanel
                     ) ?
                     string.Empty :
                     element.OrdersSymbol.DataFeed,
-                    QuantityAmountMode.Quanity,
+                    QuantityAmountMode.FixedQuantity,
                     1
            );
 
@@ -233,7 +233,7 @@ internal sealed partial class ChartSourceAssetsSettingsPanel
                     string.Empty :
                     element.OrdersSymbol.DataFeed,
                     selection.QuantityAmount,
-                    selection.QuantityAmount == QuantityAmountMode.Quanity ?
+                    selection.QuantityAmount == QuantityAmountMode.FixedQuantity ?
                     selection.BaseQuantity : selection.BaseAmount
            );
 
@@ -262,19 +262,19 @@ internal sealed partial class ChartSourceAssetsSettingsPanel
             var baseValue = Convert.ToDouble(e.GridCell.Value);
             if (double.IsNaN(baseValue)) { return; }
 
-            var quantityAmountMode = QuantityAmountMode.Quanity;
+            var quantityAmountMode = QuantityAmountMode.FixedQuantity;
             try
             {
                 quantityAmountMode = (QuantityAmountMode)e.GridCell.GridRow[this.quantityAmountColumn].Value;
             }
             catch
             {
-                quantityAmountMode = QuantityAmountMode.Quanity;
+                quantityAmountMode = QuantityAmountMode.FixedQuantity;
             }
 
             switch (quantityAmountMode)
             {
-                case QuantityAmountMode.Quanity:
+                case QuantityAmountMode.FixedQuantity:
                     e.FormattedValue = baseValue.ToString();
                     break;
                 case QuantityAmountMode.Amount:

@@ -45,7 +45,7 @@ namespace App.Charting
                     }
                     catch
                     {
-                        QtyAmount = QuantityAmountMode.Quantity;
+                        QtyAmount = QuantityAmountMode.FixedQuantity;
                     }
 
                     int BaseQuantity = 1;
@@ -63,7 +63,7 @@ namespace App.Charting
                     }
                     if (double.IsNaN(Value))
                         continue;
-                    if (QtyAmount == QuantityAmountMode.Quantity)
+                    if (QtyAmount == QuantityAmountMode.FixedQuantity)
                     {
                         // A quantity is truncated toward zero, so 2.9 becomes 2 and -2.9 becomes
                         // -2. BaseAmount then stays 0.
@@ -126,7 +126,7 @@ namespace App.Charting
                 security.OrdersSymbol != null && 
                 security.OrdersSymbol.DataFeed != security.DataSymbol.DataFeed
                 ? security.OrdersSymbol.DataFeed: string.Empty,
-                QuantityAmountMode.Quantity,
+                QuantityAmountMode.FixedQuantity,
                 1
             });
             row.Tag = security;
@@ -158,7 +158,7 @@ namespace App.Charting
                     security.OrdersSymbol.DataFeed != security.DataSymbol.DataFeed
                     ? security.OrdersSymbol.DataFeed: string.Empty,
                     selection.QuantityAmount,
-                    selection.QuantityAmount == QuantityAmountMode.Quantity ? selection.BaseQuantity : selection.BaseAmount
+                    selection.QuantityAmount == QuantityAmountMode.FixedQuantity ? selection.BaseQuantity : selection.BaseAmount
                 });
             row.Tag = security;
             this.assetGrid.PrimaryGrid.Rows.Add(row);
@@ -225,12 +225,12 @@ namespace App.Charting
                         }
                         catch
                         {
-                            Type = QuantityAmountMode.Quantity;
+                            Type = QuantityAmountMode.FixedQuantity;
                         }
 
                         switch (Type)
                         {
-                            case QuantityAmountMode.Quantity:
+                            case QuantityAmountMode.FixedQuantity:
                                 {
                                     // Quantities are shown as whole numbers, negatives in
                                     // brackets: -3 displays as (3).

@@ -141,7 +141,7 @@ namespace App.Charting
                     CtlHistoryParameters.GetCells<GridRow>(row, 'Ά', 'ί'), quantityModeColumn, 50, 100) as GridCell;
                 if (cell != null)
                 {
-                    cell.Value = QuantityAmountMode.Quantity;
+                    cell.Value = QuantityAmountMode.FixedQuantity;
                 }
             }
 

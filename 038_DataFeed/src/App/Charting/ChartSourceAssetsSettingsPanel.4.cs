@@ -88,7 +88,7 @@ namespace App.Charting
                     continue;
                 }
 
-                gridCell.Value = QuantityAmountMode.Quantity;
+                gridCell.Value = QuantityAmountMode.FixedQuantity;
             }
 
             ((SuperGridControl)this.assetGrid).PrimaryGrid.EndDataUpdate();

@@ -252,7 +252,7 @@ namespace App.Charting
 			}
 			catch (Exception e)
 			{
-				Logger.Instance.Error(e);
+				Logger.Main.Error(e);
 				return false;
 			}
 		}
@@ -289,7 +289,7 @@ namespace App.Charting
 			}
 			catch (Exception e)
 			{
-				Logger.Instance.Error(e);
+				Logger.Main.Error(e);
 				// When the comparison throws, the error is logged and the panel reports no change
 				// rather than letting the exception reach the caller.
 				return false;

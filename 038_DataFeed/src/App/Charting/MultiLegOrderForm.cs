@@ -13,7 +13,7 @@ namespace App.Charting
 	{
 		private ChartSourceAssetElement selectedAsset;
 		private IContainer components;
-		private SymbolSelectionPanel symbolPanel;
+		private SymbolSelectionControl symbolPanel;
 		private ButtonX cancelButton;
 		private MultiLegOrderRequest.ChartControls chartControls;
 		public ChartSourceAssetElement GetSelectedAsset()
@@ -38,8 +38,8 @@ namespace App.Charting
 				DataFeed.Resources.Forms.Book.SetFormIcon(this, new Icon((string)iconPath), 100, 9);
 			}
 			SingleAssetChartSource.AddFormClosingHandler(this, new FormClosingEventHandler(MultiLegOrderForm_FormClosing), 724, '˸');
-			symbolPanel.SymbolChanged += new EventHandler(SymbolPanel_SymbolChanged);
-			symbolPanel.RefreshRequested += new EventHandler(SymbolPanel_RefreshRequested);
+			symbolPanel.StatusChanged += new EventHandler(SymbolPanel_SymbolChanged);
+			symbolPanel.SettingsChanged += new EventHandler(SymbolPanel_RefreshRequested);
 			chartControls.ActionButton.KeyUp += new KeyEventHandler(ActionButton_KeyUp);
 			cancelButton.KeyUp += new KeyEventHandler(CancelButton_KeyUp);
 			// Message 1025 is posted rather than handled now, so focus moves to the symbol panel
@@ -58,19 +58,19 @@ namespace App.Charting
 		}
 		public void ApplySelection(SymbolSelection dataSymbol, SymbolSelection ordersSymbol, TimeSpan fromTime, TimeSpan toTime)
 		{
-			symbolPanel.ApplyTradingHours(dataSymbol, ordersSymbol, fromTime, toTime);
+			symbolPanel.LoadSelection(dataSymbol, ordersSymbol, fromTime, toTime);
 		}
 		private void MultiLegOrderForm_FormClosing(object sender, FormClosingEventArgs e)
 		{
 			// Closing is cancelled whenever the panel reports it cannot select, which also blocks
 			// Cancel, Escape and the title bar close.
-			IChartSource.SetCancelFlag(e, !symbolPanel.CanSelect, 'Δ', 927);
+			IChartSource.SetCancelFlag(e, !symbolPanel.IsAvailable, 'Δ', 927);
 		}
 		private void CancelButton_Click(object sender, EventArgs e)
 		{
 			// While the panel is busy this returns without setting a result, so the dialog stays
 			// open.
-			if (!symbolPanel.CanSelect)
+			if (!symbolPanel.IsAvailable)
 			{
 				return;
 			}
@@ -81,16 +81,16 @@ namespace App.Charting
 		{
 			// Without an active symbol OK does nothing and selectedAsset keeps its previous value,
 			// which is null if OK never succeeded.
-			if (!symbolPanel.HasActiveSymbol)
+			if (!symbolPanel.HasSymbol)
 			{
 				return;
 			}
 			selectedAsset = new ChartSourceAssetElement
 			{
-				DataSymbol = symbolPanel.ActiveSymbol,
+				DataSymbol = symbolPanel.PendingSymbol,
 				OrdersSymbol = symbolPanel.SelectedSymbol,
-				FromTime = symbolPanel.StartTimeOfDay,
-				ToTime = symbolPanel.EndTimeOfDay
+				FromTime = symbolPanel.StartTime,
+				ToTime = symbolPanel.EndTime
 			};
 			AccountsDetailsControl.SetDialogResult(this, DialogResult.OK, 170, 250);
 			Close();
@@ -107,7 +107,7 @@ namespace App.Charting
 		{
 			ComponentResourceManager resources = new ComponentResourceManager(typeof(MultiLegOrderForm));
 			chartControls.TableLayout = new beeTableLayoutPanel();
-			symbolPanel = new SymbolSelectionPanel();
+			symbolPanel = new SymbolSelectionControl();
 			chartControls.ActionButton = new ButtonX();
 			cancelButton = new ButtonX();
 			chartControls.HostPanel = new PanelEx();
@@ -119,7 +119,7 @@ namespace App.Charting
 			FrmSymbolsCreation.AddToLayout(IChartSourceAssetsSettingsControl.GetLayoutControls(chartControls.TableLayout, 'Ȫ', 573), chartControls.ActionButton, 1, 1, 'Ż', 364);
 			FrmSymbolsCreation.AddToLayout(IChartSourceAssetsSettingsControl.GetLayoutControls(chartControls.TableLayout, 'ǎ', 473), cancelButton, 2, 1, 'Ͽ', 1000);
 			HistoryContextEvents.SetControlName(chartControls.TableLayout, SingleAssetChartSource.DecodeString(4, 495257751, null), 'ɐ', 'ȼ');
-			symbolPanel.ControlsEnabled = true;
+			symbolPanel.IsEnabled = true;
 			FrmCancelOrderConfirmation.SetColumnSpanOf(chartControls.TableLayout, symbolPanel, 3, 722, 730);
 			FrmSelectDatafeedMultiple.ApplyLocalizedText(resources, symbolPanel, OpenInterestExport.ChartDataItem.LookupString(8, 241598145, 29), 172, 244);
 			HistoryContextEvents.SetControlName(symbolPanel, OpenInterestExport.ChartDataItem.LookupString(2, 241598155, 20), 'ɇ', 'ȫ');

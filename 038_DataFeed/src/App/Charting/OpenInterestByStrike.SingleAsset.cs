@@ -59,7 +59,7 @@ namespace App.Charting
 		{
 			m_selection.Ⴅ = new QuantityAmountSelection
 			{
-				QuantityAmount = QuantityAmountMode.Quantity,
+				QuantityAmount = QuantityAmountMode.FixedQuantity,
 				BaseQuantity = 1,
 				BaseAmount = 0.0
 			};

@@ -375,6 +375,16 @@ namespace App.Charting
             internal ToolStripMenuItem menuItem;
             internal DevComponents.DotNetBar.Controls.TextBoxX textBox;
             internal ButtonX closeButton;
+            internal beeUI.beeTableLayoutPanel gridLayout;
+            internal System.Windows.Forms.ContextMenuStrip gridContextMenu;
+            internal System.Windows.Forms.ToolStripSeparator gridMenuSeparator;
+            internal DevComponents.DotNetBar.SuperGrid.GridColumn sizeColumn;
+            internal DevComponents.DotNetBar.ButtonX addButton;
+            internal System.Windows.Forms.Label instrumentLabel;
+            internal DevComponents.DotNetBar.Controls.TextBoxX tradingClassTextBox;
+            internal DevComponents.DotNetBar.ButtonX assignDefaultButton;
+            internal System.Windows.Forms.ToolStripMenuItem assignTradingClassMenuItem;
+            internal DevComponents.DotNetBar.ButtonX cancelButton;
 
             internal ViewControls()
             {

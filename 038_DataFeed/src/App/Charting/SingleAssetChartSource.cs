@@ -6,7 +6,7 @@ using DataFeed;
 
 namespace App.Charting
 {
-	internal sealed class SingleAssetChartSource : DataFeed.ChartSources.SingleAsset
+	internal sealed partial class SingleAssetChartSource : DataFeed.ChartSources.SingleAsset
 	{
 		private const int SerializationSignature = 137129349;
 
@@ -39,7 +39,7 @@ namespace App.Charting
 
 		private QuantityAmountSelection quantityAmountSelection = new QuantityAmountSelection
 		{
-			QuantityAmount = QuantityAmountMode.Quantity,
+			QuantityAmount = QuantityAmountMode.FixedQuantity,
 			BaseQuantity = 1,
 			BaseAmount = 0.0
 		};

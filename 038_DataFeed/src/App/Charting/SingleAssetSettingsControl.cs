@@ -47,22 +47,22 @@ namespace App.Charting
 
 			ExpiryComboBox.BeginUpdate();
 			ExpiryComboBox.Items.Clear();
-			beeUI.ComboItem.AddComboItem(ExpiryComboBox, DataFeed.Resources.Forms.frmSelectChart.ChartStyleLabel(), 0);
-			beeUI.ComboItem.AddComboItem(ExpiryComboBox, DataFeed.Resources.Forms.frmSelectChart.ChartDataLabel(), -2);
-			beeUI.ComboItem.AddComboItem(ExpiryComboBox, DataFeed.Resources.Forms.frmSelectChart.ChartSeriesLabel(), -3);
-			beeUI.ComboItem.AddComboItem(ExpiryComboBox, DataFeed.Resources.Forms.frmSelectChart.ChartIntervalLabel(), 1);
-			beeUI.ComboItem.AddComboItem(ExpiryComboBox, DataFeed.Resources.Forms.frmSelectChart.ChartPeriodLabel(), 2);
-			beeUI.ComboItem.AddComboItem(ExpiryComboBox, DataFeed.Resources.Forms.frmSelectChart.ChartSymbolLabel(), 3);
-			beeUI.ComboItem.AddComboItem(ExpiryComboBox, DataFeed.Resources.Forms.frmSelectChart.ChartAxisLabel(), 4);
-			beeUI.ComboItem.AddComboItem(ExpiryComboBox, DataFeed.Resources.Forms.frmSelectChart.ChartColorLabel(), 5);
+			beeUI.ComboItem.AddComboItem(ExpiryComboBox, DataFeed.Resources.Forms.frmSelectChart.ChartStyleLabel, 0);
+			beeUI.ComboItem.AddComboItem(ExpiryComboBox, DataFeed.Resources.Forms.frmSelectChart.ChartDataLabel, -2);
+			beeUI.ComboItem.AddComboItem(ExpiryComboBox, DataFeed.Resources.Forms.frmSelectChart.ChartSeriesLabel, -3);
+			beeUI.ComboItem.AddComboItem(ExpiryComboBox, DataFeed.Resources.Forms.frmSelectChart.ChartIntervalLabel, 1);
+			beeUI.ComboItem.AddComboItem(ExpiryComboBox, DataFeed.Resources.Forms.frmSelectChart.ChartPeriodLabel, 2);
+			beeUI.ComboItem.AddComboItem(ExpiryComboBox, DataFeed.Resources.Forms.frmSelectChart.ChartSymbolLabel, 3);
+			beeUI.ComboItem.AddComboItem(ExpiryComboBox, DataFeed.Resources.Forms.frmSelectChart.ChartAxisLabel, 4);
+			beeUI.ComboItem.AddComboItem(ExpiryComboBox, DataFeed.Resources.Forms.frmSelectChart.ChartColorLabel, 5);
 			beeUI.ComboItem.SetComboItem(ExpiryComboBox, 3);
 			ExpiryComboBox.EndUpdate();
 			_cbPeriodicity_SelectedIndexChanged(null, null);
 			#endregion
 
 			beeUI.Globals.SetupNavigationKeys(new Control[] { ExpiryComboBox, MaxRowsInput, PageSizeInput, ChartSourceBinding }, GenericCancelEventHandler, null);
-			ChartSourceBinding.SymbolChanged += new EventHandler(OnCancelClicked);
-			ChartSourceBinding.RefreshRequested += new EventHandler(OnSubmitClicked);
+			ChartSourceBinding.StatusChanged += new EventHandler(OnCancelClicked);
+			ChartSourceBinding.SettingsChanged += new EventHandler(OnSubmitClicked);
 		}
 
 		public override void Initialize(IChartSource source)
@@ -85,11 +85,11 @@ namespace App.Charting
 					_startTime = _assetElement.FromTime;
 					_endTime = _assetElement.ToTime;
 				}
-				ChartSourceBinding.ApplyTradingHours(_assetElement.DataSymbol, _assetElement.OrdersSymbol, _startTime, _endTime);
+				ChartSourceBinding.LoadSelection(_assetElement.DataSymbol, _assetElement.OrdersSymbol, _startTime, _endTime);
 			}
 			else
 			{
-				ChartSourceBinding.UpdateSelection(null, null);
+				ChartSourceBinding.SetSymbols(null, null);
 			}
 
 			IComparable _assetTimeFrame = source.GetTimeFrame();
@@ -123,10 +123,10 @@ namespace App.Charting
 
 				ChartSourceAssetElement _newRule = new ChartSourceAssetElement()
 				{
-					DataSymbol = ChartSourceBinding.ActiveSymbol,
+					DataSymbol = ChartSourceBinding.PendingSymbol,
 					OrdersSymbol = ChartSourceBinding.SelectedSymbol,
-					FromTime = ChartSourceBinding.StartTimeOfDay,
-					ToTime = ChartSourceBinding.EndTimeOfDay
+					FromTime = ChartSourceBinding.StartTime,
+					ToTime = ChartSourceBinding.EndTime
 				};
 
 				PeriodicityPair _periodicityPair = new PeriodicityPair
@@ -154,11 +154,11 @@ namespace App.Charting
 				case Periodicity.Monthly:
 					MaxRowsInput.Value = 1;
 					MaxRowsInput.Enabled = false;
-					ChartSourceBinding.ControlsEnabled = false;
+					ChartSourceBinding.IsEnabled = false;
 					break;
 				default:
 					MaxRowsInput.Enabled = true;
-					ChartSourceBinding.ControlsEnabled = true;
+					ChartSourceBinding.IsEnabled = true;
 					break;
 			}
 		}
@@ -208,12 +208,12 @@ namespace App.Charting
 
 		public override bool CanCancel
 		{
-			get { return ChartSourceBinding.CanSelect; }
+			get { return ChartSourceBinding.IsAvailable; }
 		}
 
 		public override bool CanSubmit
 		{
-			get{ return ChartSourceBinding.HasActiveSymbol; }
+			get{ return ChartSourceBinding.HasSymbol; }
 		}
 
 		public override bool Changed
@@ -229,16 +229,16 @@ namespace App.Charting
 		{
 			try
 			{
-				string _newSymbol = (ChartSourceBinding.ActiveSymbol != null) 
-					? ChartSourceBinding.ActiveSymbol.Identifier
+				string _newSymbol = (ChartSourceBinding.PendingSymbol != null) 
+					? ChartSourceBinding.PendingSymbol.Identifier
 					: string.Empty;
 
 				string _newSecondarySymbol = (ChartSourceBinding.SelectedSymbol != null)
 					? ChartSourceBinding.SelectedSymbol.Identifier
 					: string.Empty;
 
-				TimeSpan _newStartTime = ChartSourceBinding.StartTimeOfDay;
-				TimeSpan _newEndTime = ChartSourceBinding.EndTimeOfDay;
+				TimeSpan _newStartTime = ChartSourceBinding.StartTime;
+				TimeSpan _newEndTime = ChartSourceBinding.EndTime;
 
 				Periodicity _newBarInterval = (Periodicity)beeUI.ComboItem.GetComboItem(ExpiryComboBox, 3);
 
@@ -287,7 +287,7 @@ namespace App.Charting
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SingleAssetSettingsControl));
             this._layout.LeftPanel = new beeUI.beeTableLayoutPanel();
-            this.ChartSourceBinding = new SymbolSelectionPanel();
+            this.ChartSourceBinding = new SymbolSelectionControl();
             this._filterRules = new DevComponents.DotNetBar.Controls.GroupPanel();
             this._layout.RightPanel = new beeUI.beeTableLayoutPanel();
             this.LabelAssetName = new System.Windows.Forms.Label();
@@ -312,7 +312,7 @@ namespace App.Charting
             // 
             // fo
             // 
-            this.ChartSourceBinding.ControlsEnabled = true;
+            this.ChartSourceBinding.IsEnabled = true;
             resources.ApplyResources(this.ChartSourceBinding, "fo");
             this.ChartSourceBinding.Name = "fo";
             // 

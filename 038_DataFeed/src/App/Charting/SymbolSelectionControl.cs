@@ -16,7 +16,7 @@ using DevComponents.Editors.DateTimeAdv;
 
 namespace App.Charting
 {
-	internal sealed class SymbolSelectionControl :
+	internal sealed partial class SymbolSelectionControl :
 		UserControl
 	{
 		private const int WM_UPDATE_HOURS = 1025;

@@ -16,7 +16,7 @@ namespace DataFeed.ChartSources
 
 		private readonly ChartTrailingStop trailingStop = new ChartTrailingStop();
 
-		private FrmConfirmCancelOrders.OrderTicket sourceState;
+		private FrmConfirmCancelOrders.OrderTicket cancelOrdersState;
 
 		protected internal bool m_askOrderConfirmation = true;
 
@@ -33,8 +33,8 @@ namespace DataFeed.ChartSources
 
 		public SingleAsset(ChartSelection selection, SymbolSelection ordersSymbol)
 		{
-			sourceState.Identifier = Guid.NewGuid();
-			sourceState.Active = new ThreadSafeBool(false);
+			cancelOrdersState.Identifier = Guid.NewGuid();
+			cancelOrdersState.Active = new ThreadSafeBool(false);
 			base.Selection2 = selection;
 			Symbols = ordersSymbol;
 		}
@@ -124,7 +124,7 @@ namespace DataFeed.ChartSources
 
 		public override Guid GetID()
 		{
-			return sourceState.Identifier;
+			return cancelOrdersState.Identifier;
 		}
 
 		public override double GetMultiplier()

@@ -10,7 +10,7 @@ namespace DataFeed.Properties
     /// The part's resource class and the proxy wrappers its callers name here (written from their calls;
     /// the trailing char/int arguments are obfuscation and are ignored). The resource tables are not in the source.
     /// </summary>
-    internal static class Resources
+    internal static partial class Resources
     {
         internal static ResourceManager OrderManager_Header_ResourceManager { get; } = new NoTableResourceManager();
 

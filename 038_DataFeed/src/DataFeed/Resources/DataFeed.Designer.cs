@@ -2,7 +2,7 @@ namespace DataFeed.Resources {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal class DataFeed {
+    internal partial class DataFeed {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

@@ -10,7 +10,7 @@ using DevComponents.DotNetBar.SuperGrid;
 
 namespace DataFeed.Selections
 {
-    public class FrmSelectMultiAssetChart : DevComponents.DotNetBar.Metro.MetroForm
+    public partial class FrmSelectMultiAssetChart : DevComponents.DotNetBar.Metro.MetroForm
     {
         private const int WmFocusPanel = 0x0401;
 

@@ -20,9 +20,9 @@ namespace DataFeed.Resources.Forms
         internal static string ႥႰ() => string.Empty;
 
         /// <summary>The grid column whose GenericColumnTag carries the given column id, or null.</summary>
-        internal static GridColumn FindColumnByTag(SuperGridControl grid, ColumnKey id, object unused)
+        internal static GridColumn FindColumnByTag(SuperGridControl grid, global::DataFeed.ctlOrderManager.ColumnKey id, object unused)
         {
-            return grid.PrimaryGrid.Columns.Cast<GridColumn>().FirstOrDefault(c => c.Tag is beeUI.GenericColumnTag tag && (ColumnKey)tag.columnID == id);
+            return grid.PrimaryGrid.Columns.Cast<GridColumn>().FirstOrDefault(c => c.Tag is beeUI.GenericColumnTag tag && (global::DataFeed.ctlOrderManager.ColumnKey)tag.columnID == id);
         }
     }
 }

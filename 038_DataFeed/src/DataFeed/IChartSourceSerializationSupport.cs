@@ -1,0 +1,44 @@
+using System.IO;
+using System.Windows.Forms;
+
+namespace DataFeed
+{
+    /// <summary>
+    /// Reading and writing of the chart-source types, with a null flag ahead of each value as
+    /// SerializationSupport writes them, and the proxy wrappers its callers name here (trailing
+    /// char/int arguments are obfuscation and are ignored). Written from its callers.
+    /// </summary>
+    internal static class IChartSourceSerializationSupport
+    {
+        internal static void Write(BinaryWriter bw, ChartSourceAssetElement value)
+        {
+            bw.Write(value == null);
+            value?.WriteTo(bw);
+        }
+
+        internal static void Write(BinaryWriter bw, QuantityAmountSelection value)
+        {
+            bw.Write(value == null);
+            value?.Save(bw);
+        }
+
+        internal static void Write(BinaryWriter bw, MultipleAssetsChartSelection value)
+        {
+            bw.Write(value == null);
+            value?.Serialize(bw);
+        }
+
+        internal static ChartSourceAssetElement ReadChartSourceAssetElement(BinaryReader br) => br.ReadBoolean() ? null : ChartSourceAssetElement.ReadFrom(br);
+
+        internal static QuantityAmountSelection ReadQuantityAmountSelection(BinaryReader br) => br.ReadBoolean() ? null : QuantityAmountSelection.Load(br);
+
+        internal static MultipleAssetsChartSelection ReadMultipleAssetsChartSelection(BinaryReader br) => br.ReadBoolean() ? null : MultipleAssetsChartSelection.Deserialize(br);
+
+        internal static string GetUserEmail() => calneVo.UserInfo.EMail;
+
+        internal static bool IsControlFocusable<T0>(T0 control, int key1, int key2) where T0 : Control => control.Focus();
+
+        internal static string ShowSaveDialog<T0, T1, T2>(T0 title, T1 initialDirectory, T2 filter, int key1, int key2) where T0 : class where T1 : class where T2 : class
+            => beeUI.beeDialogs.ShowSaveFileDialog(title as string, initialDirectory as string, filter as string);
+    }
+}
