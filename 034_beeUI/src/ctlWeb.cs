@@ -89,7 +89,7 @@ namespace beeUI {
             this.wbctl.ScriptErrorsSuppressed = true;
             this.wbctl.Size = new System.Drawing.Size(742, 477);
             this.wbctl.TabIndex = 138;
-            this.wbctl.Url = new System.Uri("", System.UriKind.Absolute);
+            this.wbctl.Url = new System.Uri("about:blank", System.UriKind.Absolute); // the designer's start page was left empty, which no Uri accepts
             this.wbctl.WebBrowserShortcutsEnabled = false;
             this.wbctl.DocumentCompleted += new System.Windows.Forms.WebBrowserDocumentCompletedEventHandler(this.WebBrowser1_DocumentCompleted);
             this.wbctl.Navigating += new System.Windows.Forms.WebBrowserNavigatingEventHandler(this.WebBrowser1_Navigating);

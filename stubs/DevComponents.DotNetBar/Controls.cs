@@ -28,7 +28,7 @@ namespace DevComponents.DotNetBar.Controls
 {
     public partial class ComboBoxEx : ComboBox { }
     public partial class CheckBoxX : CheckBox, BaseItemControl { }
-    public partial class TextBoxX : TextBox { }
+    public partial class TextBoxX : TextBox, System.ComponentModel.ISupportInitialize { public void BeginInit() { } public void EndInit() { } }
     public partial class GroupPanel : PanelControl { }
     public partial class ProgressBarX : ProgressBar, BaseItemControl { }
     public partial class ListViewEx : ListView { }

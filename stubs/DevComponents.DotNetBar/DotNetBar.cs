@@ -95,7 +95,7 @@ namespace DevComponents.DotNetBar
     public partial class SuperTabMenuBox : PopupItem { }
     public partial class SuperTabCloseBox : BaseItem { }
     public partial class BarItems : SubItemsCollection { }
-    public partial class PanelEx : Panel, DevComponents.DotNetBar.Controls.INonClientControl { }
+    public partial class PanelEx : Panel, DevComponents.DotNetBar.Controls.INonClientControl, ISupportInitialize { public void BeginInit() { } public void EndInit() { } }
     public partial class PanelControl : Panel { }
     public partial class ExpandablePanel : PanelEx { }
     public partial class PanelDockContainer : PanelEx { }
@@ -128,7 +128,7 @@ namespace DevComponents.DotNetBar
     public partial interface ItemControl : BaseItemControl { }
     public partial interface PopupItemControl : BaseItemControl { }
     public partial class MicroChart : Control, ISupportInitialize { public void BeginInit() { } public void EndInit() { } }
-    public partial class AdvPropertyGrid : PropertyGrid { }
+    public partial class AdvPropertyGrid : PropertyGrid, ISupportInitialize { public void BeginInit() { } public void EndInit() { } }
     public partial class RibbonLocalization { }
     public static partial class MessageBoxEx { }
     public partial class ShortcutsCollection : Collection<eShortcut> { }

@@ -449,6 +449,8 @@ namespace DataFeed
             internal ThreadSafeBool IsCancelled;
             internal ConcurrentDictionary<ComboRealMarketOrder, int> PendingOrders;
             internal ThreadSafeBool IsDisposed;
+            internal ThreadSafeBool HasNewData = new ThreadSafeBool(false);
+            internal System.DateTime LastBarDate;
         }
     }
 }

@@ -187,7 +187,7 @@ namespace DataFeed
                 b = bars[count - 1];
                 // The age is measured against UtcNow, so this check only works as intended when
                 // bar times are in UTC.
-                TimeSpan ts = DateTime.UtcNow - b.DateTime;
+                TimeSpan ts = DateTime.UtcNow - b.Date;
                 int period = GetPeriodicity();
                 // A bar younger than one period is treated as still forming. Example: Minutely
                 // with Interval 5 gives 300 s, so a last bar stamped 120 s ago is held back. For

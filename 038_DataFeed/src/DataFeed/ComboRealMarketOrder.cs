@@ -129,12 +129,12 @@ namespace DataFeed
 
         internal OrderPriceSide GetPriceSide()
         {
-            return base.m_reqPriceSide;
+            return base.PriceSide;
         }
 
         internal void SetPriceSide(OrderPriceSide value)
         {
-            base.m_reqPriceSide = value;
+            base.PriceSide = value;
         }
 
         public virtual bool HasSmartMove

@@ -4,7 +4,7 @@ using calneVo;
 /// Proxy wrappers the part's code calls under this name, written from their calls; the trailing
 /// char/int arguments are obfuscation and are ignored.
 /// </summary>
-internal static class ControlHelper
+internal static partial class ControlHelper
 {
     internal static bool ValidatePrice(double price, int key1, int key2) => price.IsValidPrice();
 

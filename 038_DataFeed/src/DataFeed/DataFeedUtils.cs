@@ -10,7 +10,7 @@ namespace DataFeed
     // -------------------------------------------------------------------------
     //   Public methods.
     // -------------------------------------------------------------------------
-    public static class DataFeedUtils
+    public static partial class DataFeedUtils
     {
 
         /// <summary>

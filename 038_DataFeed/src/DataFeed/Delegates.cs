@@ -40,7 +40,7 @@ namespace DataFeed
 
     public partial class RealMarketOrderEvents
     {
-        public delegate void OnOrderStatusChangedDelegate(object sender, RealMarketOrder order, OrderStatus status);
+        public delegate void OnOrderStatusChangedDelegate(RealMarketOrderEvents sender, RealMarketOrder order, OrderStatus status);
 
         public delegate void OnOrderIDChangedDelegate(Guid oldId, Guid newId);
     }

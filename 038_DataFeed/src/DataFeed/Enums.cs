@@ -116,6 +116,17 @@ namespace DataFeed {
 		FX_OPTION_CALL_WINDOW_UP_IN = 84,
 		FX_OPTION_PUT_WINDOW_DOWN_IN = 85,
 		FX_OPTION_PUT_WINDOW_UP_IN = 86,
+		// Read by SecurityTypeExtensions; values after the last one above.
+		OPTION_OTC_VANILLA_CALL = 87,
+		OPTION_OTC_VANILLA_PUT = 88,
+		FX_OPTION_OTC_VANILLA_CALL = 89,
+		FX_OPTION_OTC_VANILLA_PUT = 90,
+		OPTION_BSM_CALL = 91,
+		OPTION_BSM_PUT = 92,
+		OPTION_AON_CALL = 93,
+		OPTION_AON_PUT = 94,
+		UNDERLYING_VOLATILITY_INDEX = 95,
+		UNDERLYING_ASIAN_TYPE_INDEX = 96,
 	}
 
 	public enum Side {
@@ -179,7 +190,9 @@ namespace DataFeed {
         BRACKETS = 2,
         SMART_MOVE = 4,
         MARGINS = 8,
-        KIDS = 16
+        KIDS = 16,
+        // Read by ComboRealMarketOrder.Features.
+        ComboOrders = 32
     }
 
     public enum MarketDepthOperation {

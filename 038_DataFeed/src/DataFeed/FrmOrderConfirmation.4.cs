@@ -106,7 +106,7 @@ namespace DataFeed
 			{
 				return;
 			}
-			new AccountDetailsForm().LoadGridRows(margins);
+			new App.Charting.OrderGridForm().RefreshMargins(margins);
 		}
 
 		private void ProcessEntries(object sender, EventArgs e)

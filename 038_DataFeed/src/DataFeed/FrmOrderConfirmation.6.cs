@@ -137,7 +137,7 @@ namespace DataFeed
             progressBar.Maximum = maximum;
         }
 
-        private sealed partial class ButtonColorHandlers
+        internal sealed partial class ButtonColorHandlers
         {
             public FrmOrderConfirmation Owner;
 

@@ -13,7 +13,7 @@ namespace DataFeed
 {
     public partial class FrmOrderConfirmation : MetroForm
     {
-		private sealed partial class ButtonColorHandlers
+		internal sealed partial class ButtonColorHandlers
 		{
 			/// <summary>
 			/// Hover handlers for the confirm button. Each pair swaps the back colour and the text
@@ -44,13 +44,13 @@ namespace DataFeed
 			}
 		}
 
-		private sealed class ConfirmationState
+		internal sealed class ConfirmationState
 		{
 			public IDataFeed Feed;
 			public ButtonColorHandlers Handlers;
 		}
 
-		private sealed class ConfirmationLoader
+		internal sealed class ConfirmationLoader
 		{
 			public Guid ConfirmationId;
 			public ConfirmationState Parent;
@@ -87,7 +87,7 @@ namespace DataFeed
 			}
 		}
 
-		private sealed class FormSizeUpdater
+		internal sealed class FormSizeUpdater
 		{
 			public MarginsItem Margins;
 			public ConfirmationLoader Loader;
@@ -173,7 +173,7 @@ namespace DataFeed
 			}
 		}
 
-		private sealed class FormWrapper
+		internal sealed class FormWrapper
 		{
 			public IDataFeed Feed;
 			public MultiLegOrderRequest LegRequest;
@@ -251,7 +251,7 @@ namespace DataFeed
 			}
 		}
 
-		private sealed class FormBox
+		internal sealed class FormBox
 		{
 			public Guid LegId;
 			public FormWrapper Holder;
@@ -285,7 +285,7 @@ namespace DataFeed
 			}
 		}
 
-		private sealed partial class FormSizeState
+		internal sealed partial class FormSizeState
 		{
 			public MarginsItem Margins;
 			public FormBox Holder;

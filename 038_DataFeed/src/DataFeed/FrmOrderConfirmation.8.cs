@@ -51,7 +51,7 @@ public partial class FrmOrderConfirmation : MetroForm
 		}
 	}
 
-	private sealed partial class FormSizeState
+	internal sealed partial class FormSizeState
 	{
 		internal void ApplyLayout()
 		{

@@ -28,7 +28,7 @@ namespace DataFeed
     /// can also set an optional orders symbol and a daily time filter. Trading hours may arrive
     /// through a callback, so they are handed to the UI through a posted window message.
     /// </summary>
-    public class FrmSelectChart : MetroForm
+    public partial class FrmSelectChart : MetroForm
     {
         /// <summary>
         /// Private message posted by OnTradingHours and handled in WndProc. It is 0x401, one above

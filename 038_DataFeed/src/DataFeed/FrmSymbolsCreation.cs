@@ -15,7 +15,7 @@ using DataFeed.ChartSources;
 
 namespace DataFeed
 {
-	public class FrmSymbolsCreation : MetroForm
+	public partial class FrmSymbolsCreation : MetroForm
 	{
 		private int uiThreadId;
 		private IContainer components;

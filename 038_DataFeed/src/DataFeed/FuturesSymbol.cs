@@ -208,7 +208,7 @@ namespace DataFeed
             using (MemoryStream stream = new MemoryStream())
             {
                 // INFO: just read it ALL (remaining for bsf)
-                br.CopyTo(stream);
+                br.BaseStream.CopyTo(stream);
                 // The whole remaining input was copied into this buffer, so reading starts from
                 // its first byte, where the magic number sits.
                 stream.Seek(0, SeekOrigin.Begin);

@@ -17,6 +17,8 @@ namespace DataFeed
     {
         public ChartSelection Selection2 { get; set; }
 
+        protected bool disposedValue;
+
         /// <summary>The listeners of the source's history: data, quotes and bars.</summary>
         public HistoryContextEvents HistoricalEvents;
 

@@ -4,7 +4,7 @@ using System.Text;
 
 namespace DataFeed
 {
-	public class MarketDepth
+	public partial class MarketDepth
 	{
 		protected readonly object m_locker = new object();
 

@@ -11,7 +11,7 @@ namespace DataFeed
     /// Holds the latest merged quote per multi-leg symbol identifier, plus pending delayed-snapshot
     /// requests keyed by the same identifier.
     /// </summary>
-    public static class MultiLegTickCache
+    public static partial class MultiLegTickCache
     {
         private static readonly int _msDelay = 500;
         private static ConcurrentDictionary<string, MultiLegTick> _cache = new ConcurrentDictionary<string, MultiLegTick>();

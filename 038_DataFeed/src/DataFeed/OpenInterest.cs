@@ -18,7 +18,7 @@ namespace DataFeed {
     /// members work on that file without needing an instance. Instances only read the chain passed
     /// to the constructor.
     /// </summary>
-    public abstract class OpenInterest {
+    public abstract partial class OpenInterest {
         /// <summary>
         /// Invalid file-name and invalid path characters are joined into one string. It is escaped
         /// in ToSubDirectory and used there as a regex character class, so duplicate characters do

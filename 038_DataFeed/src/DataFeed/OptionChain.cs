@@ -1,4 +1,5 @@
 using System;
+using calneVo;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Globalization;
@@ -11,7 +12,7 @@ namespace DataFeed
 	/// <summary>
 	/// Represents a set of QUOTE_TYPE.OPTION data
 	/// </summary>
-	public class OptionChain
+	public partial class OptionChain
 	{
 		/// <summary>
 		/// Written first in every saved chain; ReadBinaryReader returns null when the first int

@@ -16,7 +16,7 @@ namespace DataFeed
     /// <summary>
     /// A general order request definition that can be tracked and resumed if delayed for any reason.
     /// </summary>
-    public class OrderRequest
+    public partial class OrderRequest
     {
         /// <summary>
         /// Each instance gets a fresh ID, including copies made with the copy constructor.

@@ -8,7 +8,7 @@ namespace DataFeed
     /// Maps order states to localized display text, plus thin wrappers over grid, editor, style and
     /// writer members; the key parameters in the wrappers are never read.
     /// </summary>
-    public static class OrderStatusStringConverter
+    public static partial class OrderStatusStringConverter
     {
         /// <summary>
         /// Every call returns a string: states outside the listed cases, including values added to

@@ -187,7 +187,7 @@ namespace App.Charting
 namespace DataFeed.Resources.Forms
 {
     /// <summary>Proxy wrappers the part's code calls under this name (trailing char/int arguments ignored).</summary>
-    internal static class Book
+    internal static partial class Book
     {
         internal static double GetBarPrice<T0>(T0 bar, char key1, char key2) where T0 : BarInterface => bar.Close;
 

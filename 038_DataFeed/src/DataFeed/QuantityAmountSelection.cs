@@ -119,7 +119,7 @@ namespace DataFeed
 			return panel.Style;
 		}
 
-		internal static bool ShouldShowHelpWarning(short selector1, int selector2)
+		internal static bool ShouldShowHelpWarning(short selector1 = 0, int selector2 = 0)
 		{
 			// The selector is (selector2 XOR selector1) minus 20. For example, 0 and 20 give case
 			// 0, and 0 and 21 give case 1.

@@ -178,9 +178,9 @@ namespace DataFeed
                                       // false.
                                       switch ( m_status )
                                       {
-                                        case OrderStatus.Inserted:
-                                        case OrderStatus.WaitingActivation:
-                                        case OrderStatus.SentToConnector:
+                                        case OrderStatus.InBook:
+                                        case OrderStatus.InBasket:
+                                        case OrderStatus.Partial:
                                         case OrderStatus.PartialAndConcluded:
                                           return true;
                                       }

@@ -17,7 +17,7 @@ using calneVo;
 namespace DataFeed
 {
     //-------------------------------------------------------------------
-    public class SymbolSelection
+    public partial class SymbolSelection
     {
         #region Data
         //===================================================================

@@ -7,7 +7,7 @@ using System.ComponentModel;
 using calneVo;
 
 namespace DataFeed {
-	public class SymbolSelectionWindow : DevComponents.DotNetBar.Metro.MetroForm {
+	public partial class SymbolSelectionWindow : DevComponents.DotNetBar.Metro.MetroForm {
 		protected readonly System.Runtime.InteropServices.HandleRef HWND;
 		
 		[DllImport("user32.dll")]
@@ -135,7 +135,7 @@ namespace DataFeed {
 		/// Nothing runs while loading is true, so setter changes stay queued until loading is
 		/// cleared and this is called again.
 		/// </summary>
-		protected virtual void RunPostLoadingActions() { if(loading) return;
+		protected virtual void RunPostLoadingActions() { if(loading.Value) return;
 			// From another thread the window posts message 2025 to itself and returns, so the
 			// queued actions always run on the UI thread.
 			if(InvokeRequired) { SendMessage(HWND, 2025u, IntPtr.Zero, IntPtr.Zero); return; }

@@ -138,7 +138,7 @@ namespace DataFeed
     /// One portfolio row pairing a selected symbol with its open position; these are what
     /// SavePortfolio exports.
     /// </summary>
-    private sealed class PortfolioEntry
+    internal sealed class PortfolioEntry
     {
       public SymbolSelection Symbol;
       public OpenPosition OpenPosition;
@@ -396,7 +396,7 @@ namespace DataFeed
       }
     }
 
-    private sealed partial class PortfolioRefreshState
+    internal sealed partial class PortfolioRefreshState
     {
       /// <summary>
       /// Nested dictionaries keyed by two strings down to one entry; being concurrent, they can be

@@ -7,7 +7,7 @@ namespace DataFeed
 {
     public partial class ctlOrderManager : ctlBaseOrderManager
     {
-        private sealed partial class PortfolioRefreshState
+        internal sealed partial class PortfolioRefreshState
         {
             internal void PopulatePortfolio(IDataFeed _DataFeed, Guid importID, ConcurrentDictionary<SymbolSelection, OpenPosition> Positions)
             {

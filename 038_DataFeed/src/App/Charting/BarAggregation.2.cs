@@ -27,7 +27,7 @@ namespace App.Charting
 				{
 					try
 					{
-						var dt = bd.GetDateTime();
+						var dt = bd.Date;
 						var oldKind = dt.Kind;
 						// Local must be relabelled Unspecified, because ConvertTime throws when a
 						// Local-kind value is given with a source zone other than Local.
@@ -36,7 +36,7 @@ namespace App.Charting
 						// Utc bars are left as they are, so running this again over the same bars
 						// does not shift them twice.
 						if (oldKind != DateTimeKind.Utc)
-							bd.SetDateTime(TimeZoneInfo.ConvertTime(dt, TimeZoneInfo.Local, TimeZoneInfo.Utc));
+							bd.Date = TimeZoneInfo.ConvertTime(dt, TimeZoneInfo.Local, TimeZoneInfo.Utc);
 					}
 					catch
 					{
@@ -56,7 +56,7 @@ namespace App.Charting
 
 					var tmpResult = new List<Bar>();
 					foreach (var bd in result)
-						if (bd.GetDateTime() >= firstDt)
+						if (bd.Date >= firstDt)
 							tmpResult.Add(bd);
 					result = tmpResult;
 				}
@@ -72,11 +72,11 @@ namespace App.Charting
 				{
 					try
 					{
-						var dt = bd.GetDateTime();
+						var dt = bd.Date;
 						if (dt.Kind != DateTimeKind.Local)
 						{
 							dt = TimeZoneInfo.ConvertTime(dt, TimeZoneInfo.Utc, TimeZoneInfo.Local);
-							bd.SetDateTime(dt);
+							bd.Date = dt;
 						}
 					}
 					catch
@@ -104,7 +104,7 @@ namespace App.Charting
 					var res = new List<Bar>();
 					foreach (var bd in result)
 					{
-						var dateTime = bd.GetDateTime();
+						var dateTime = bd.Date;
 						var newFromDt = new DateTime(dateTime.Year, dateTime.Month, dateTime.Day, chartSelection.FilterDataFrom.Hour, chartSelection.FilterDataFrom.Minute, chartSelection.FilterDataFrom.Second, 0);
 						var newtoDt = new DateTime(dateTime.Year, dateTime.Month, dateTime.Day, chartSelection.FilterDataTo.Hour, chartSelection.FilterDataTo.Minute, chartSelection.FilterDataTo.Second, 0);
 

@@ -68,9 +68,9 @@ namespace App.Charting
                         // FilterDataTo is kept.
                         if (tick.Time.TimeOfDay <= filterFrom.TimeOfDay)
                         {
-                            if (!owner.IsHistoryLogged)
+                            if (!owner.IsActive)
                             {
-                                owner.IsHistoryLogged = true;
+                                owner.IsActive = true;
                                 Logger.Main.Info(string.Format("Start - Import 2 RT History for {0} From Date {1}", selection.SymbolSelection.Name, selection.FilterDataFrom));
                             }
                             return;
@@ -118,7 +118,7 @@ namespace App.Charting
                         }
                     }
 
-                    // lastPrice caches the most recent positive ask and owner.LastBid the most
+                    // lastPrice caches the most recent positive ask and owner.LatestValue the most
                     // recent positive bid; they fill in a missing side below.
                     if (tick.AskPrice > double.Epsilon)
                     {
@@ -126,21 +126,21 @@ namespace App.Charting
                     }
                     if (tick.BidPrice > double.Epsilon)
                     {
-                        owner.LastBid.Value = tick.BidPrice;
+                        owner.LatestValue.Value = tick.BidPrice;
                     }
 
-                    switch (owner.PriceSelection)
+                    switch (owner.ProfitLossValue)
                     {
                         // A missing side is replaced from its cache; if nothing is cached yet
                         // (NaN) the tick is dropped.
                         case ProfitLossPrice.BID:
                             if (tick.BidPrice < double.Epsilon)
                             {
-                                if (double.IsNaN(owner.LastBid.Value))
+                                if (double.IsNaN(owner.LatestValue.Value))
                                 {
                                     return;
                                 }
-                                tick.BidPrice = owner.LastBid.Value;
+                                tick.BidPrice = owner.LatestValue.Value;
                             }
                             tick.Price = tick.BidPrice;
                             break;
@@ -168,11 +168,11 @@ namespace App.Charting
                             }
                             if (tick.BidPrice < double.Epsilon)
                             {
-                                if (double.IsNaN(owner.LastBid.Value))
+                                if (double.IsNaN(owner.LatestValue.Value))
                                 {
                                     return;
                                 }
-                                tick.BidPrice = owner.LastBid.Value;
+                                tick.BidPrice = owner.LatestValue.Value;
                             }
                             // Midpoint rounded to index decimals. Example: ask 101.25, bid 101.20,
                             // index 2 gives 101.23 under MidpointRounding.ToEven.
@@ -180,7 +180,7 @@ namespace App.Charting
                             break;
                     }
 
-                    BarInterface lastBar = series.GetLast() as Bar;
+                    BarInterface lastBar = series.GetLastItem() as Bar;
                     double lastBarOpen = lastBar != null ? lastBar.Open : double.NaN;
                     if (double.IsNaN(lastBarOpen))
                     {
@@ -300,7 +300,7 @@ namespace App.Charting
                                 lastBar.TickCount = selection.Interval;
                             }
                             series.EditLast(lastBar);
-                            owner.Events?.FireOnBarClose(instanceId, series.Count);
+                            owner.EventSource?.FireOnBarClose(instanceId, series.Count);
                             series.Append(currentBar);
                             break;
                         case Periodicity.Contracts:
@@ -318,7 +318,7 @@ namespace App.Charting
                             {
                                 lastBar.TickCount = lastBar.TickCount + 1L;
                                 series.EditLast(lastBar);
-                                owner.Events?.FireOnBarClose(instanceId, series.Count);
+                                owner.EventSource?.FireOnBarClose(instanceId, series.Count);
                                 series.Append(currentBar);
                                 // Each appended bar shifts the tick time by 10 ms so that later
                                 // bars built from the same tick get distinct timestamps.
@@ -341,7 +341,7 @@ namespace App.Charting
                                 lastBar.TickCount = lastBar.TickCount + 1L;
                             }
                             series.EditLast(lastBar);
-                            owner.Events?.FireOnBarClose(instanceId, series.Count);
+                            owner.EventSource?.FireOnBarClose(instanceId, series.Count);
                             series.Append(currentBar);
                             break;
                     }
@@ -352,7 +352,7 @@ namespace App.Charting
                 }
                 finally
                 {
-                    owner.Events?.FireOnNewQuote(instanceId, tick, tickCount);
+                    owner.EventSource?.FireOnNewQuote(instanceId, tick, tickCount);
                 }
             }
 
@@ -372,7 +372,7 @@ namespace App.Charting
                         // seeded with the full remaining amount, and the loop ends when that
                         // amount is at or below Interval.
                         currentBar.Volume = remaining > selection.Interval ? selection.Interval : remaining;
-                        owner.Events?.FireOnBarClose(instanceId, series.Count);
+                        owner.EventSource?.FireOnBarClose(instanceId, series.Count);
                         series.Append(currentBar);
                         tickCount++;
                         tick.Time = tick.Time.AddMilliseconds(10.0);

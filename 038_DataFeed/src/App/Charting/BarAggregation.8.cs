@@ -123,7 +123,7 @@ namespace App.Charting
             }
         }
 
-        private sealed class GuidStateHolder
+        internal sealed class GuidStateHolder
         {
             public BarAggregation.BarSubscriber State;
 
@@ -133,7 +133,7 @@ namespace App.Charting
             }
         }
 
-        private sealed class GuidStateReader
+        internal sealed class GuidStateReader
         {
             public BarAggregation.BarSubscriber State;
 
@@ -166,7 +166,7 @@ namespace App.Charting
             }
         }
 
-        private sealed class BarBeforeCutoff
+        internal sealed class BarBeforeCutoff
         {
             public DateTime Cutoff;
 

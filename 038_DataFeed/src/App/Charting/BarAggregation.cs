@@ -120,7 +120,7 @@ namespace App.Charting
 
                         // change BarsCount if it is to low - do that by taking more bars however using
                         // exactly the same period
-                        if (cachedSerie == null || cachedSerie.BarsCount < chartSelection.BarsCount)
+                        if (cachedSerie == null || cachedSerie.Count < chartSelection.BarsCount)
                         {
                             // Ask for three times the requested count so later, slightly larger
                             // requests can be served from the cache; for 500 bars the context is

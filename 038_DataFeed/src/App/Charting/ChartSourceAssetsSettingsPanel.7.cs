@@ -92,27 +92,27 @@ namespace App.Charting
 			// exists from this point on, design mode included.
 			var h = Handle;
 
-			it.BackColor = ResolveStatusColor(376, 'Ė');
-			it.CanvasColor = ResolveStatusColor(359, 'ĉ');
-			topPanel.BackColor = ResolveStatusColor(105, '\u0007');
-			topPanel.CanvasColor = ResolveStatusColor(421, 'ǋ');
-			timeframePanel.BackColor = ResolveStatusColor(120, '\u0016');
-			timeframePanel.CanvasColor = ResolveStatusColor(10, 'd');
+			gridGroupPanel.BackColor = ResolveStatusColor(376, 'Ė');
+			gridGroupPanel.CanvasColor = ResolveStatusColor(359, 'ĉ');
+			settingsGroupPanel.BackColor = ResolveStatusColor(105, '\u0007');
+			settingsGroupPanel.CanvasColor = ResolveStatusColor(421, 'ǋ');
+			tradingClassGroupPanel.BackColor = ResolveStatusColor(120, '\u0016');
+			tradingClassGroupPanel.CanvasColor = ResolveStatusColor(10, 'd');
 			gridHost.mainLayout.BackColor = ResolveStatusColor(883, '̝');
 			gridHost.bottomLayout.BackColor = ResolveStatusColor(830, '͐');
-			periodicityLabel.BackColor = ResolveStatusColor(430, 'ǀ');
-			barsCountLabel.BackColor = ResolveStatusColor(634, 'Ȕ');
+			valueLabel.BackColor = ResolveStatusColor(430, 'ǀ');
+			incrementLabel.BackColor = ResolveStatusColor(634, 'Ȕ');
 
-			periodicityCombo.BeginUpdate();
-			periodicityCombo.Items.Clear();
-			periodicityCombo.AddItem(Resources.Forms.frmSelectChart.Periodicity_Minutes, 1);
-			periodicityCombo.AddItem(Resources.Forms.frmSelectChart.Periodicity_Hours, 2);
-			periodicityCombo.AddItem(Resources.Forms.frmSelectChart.Periodicity_Days, 3);
-			periodicityCombo.AddItem(Resources.Forms.frmSelectChart.Periodicity_Weeks, 4);
-			periodicityCombo.AddItem(Resources.Forms.frmSelectChart.Periodicity_Months, 5);
+			intervalComboBox.BeginUpdate();
+			intervalComboBox.Items.Clear();
+			intervalComboBox.AddItem(Resources.Forms.frmSelectChart.Periodicity_Minutes, 1);
+			intervalComboBox.AddItem(Resources.Forms.frmSelectChart.Periodicity_Hours, 2);
+			intervalComboBox.AddItem(Resources.Forms.frmSelectChart.Periodicity_Days, 3);
+			intervalComboBox.AddItem(Resources.Forms.frmSelectChart.Periodicity_Weeks, 4);
+			intervalComboBox.AddItem(Resources.Forms.frmSelectChart.Periodicity_Months, 5);
 			// Index 3 selects the fourth item added above, so the panel starts on days.
-			periodicityCombo.SelectedIndex = 3;
-			periodicityCombo.EndUpdate();
+			intervalComboBox.SelectedIndex = 3;
+			intervalComboBox.EndUpdate();
 
 			gridHost.grid.Font = Font;
 			gridHost.grid.PrimaryGrid.ShowRowGridIndex = true;
@@ -120,10 +120,10 @@ namespace App.Charting
 			gridHost.grid.PrimaryGrid.MultiSelect = true;
 			gridHost.grid.PrimaryGrid.ReadOnly = false;
 
-			intervalInput.Value = 1;
+			contractSizeInput.Value = 1;
 			barsCountInput.Value = 250;
 
-			periodicityCombo.SelectedIndexChanged += OnPeriodicityChanged;
+			intervalComboBox.SelectedIndexChanged += OnPeriodicityChanged;
 
 			gridHost.grid.BeginEdit += OnGridBeginEdit;
 			gridHost.grid.EndEdit += OnGridEndEdit;
@@ -133,20 +133,20 @@ namespace App.Charting
 
 			browseButton.Click += OnAddAssetClicked;
 			gridHost.applyButton.Click += OnSelectSymbolsClicked;
-			editAssetButton.Click += OnEditAssetClicked;
+			deleteButton.Click += OnEditAssetClicked;
 			gridHost.okButton.Click += OnRebuildGridRows;
-			loadSelectionButton.Click += ValidateAndLoadSelection;
+			assignTradingClassButton.Click += ValidateAndLoadSelection;
 			gridHost.closeButton.Click += OnSaveChartClicked;
 
 			addMenuItem.Click += OnAddAssetClicked;
-			selectSymbolsMenuItem.Click += OnSelectSymbolsClicked;
-			editAssetMenuItem.Click += OnEditAssetClicked;
+			assetMenuItemUp.Click += OnSelectSymbolsClicked;
+			assetMenuItemDown.Click += OnEditAssetClicked;
 			assetMenuItemEdit.Click += OnRebuildGridRows;
-			loadSelectionMenuItem.Click += ValidateAndLoadSelection;
+			assetMenuItemClear.Click += ValidateAndLoadSelection;
 			assetMenuItemRemove.Click += OnSaveChartClicked;
 
 			gridHost.menuSeparator.Visible = calneVo.UserInfo.Admin;
-			loadSelectionMenuItem.Visible = calneVo.UserInfo.Admin;
+			assetMenuItemClear.Visible = calneVo.UserInfo.Admin;
 			assetMenuItemRemove.Visible = calneVo.UserInfo.Admin;
 
 			// Called once by hand so the initial periodicity takes effect without waiting for a
@@ -156,15 +156,15 @@ namespace App.Charting
 
 			beeUI.Globals.SetupNavigationKeys(new Control[]{
 				gridHost.textBox,
-				loadSelectionButton,
+				assignTradingClassButton,
 				gridHost.closeButton,
-				periodicityCombo,
-				intervalInput,
+				intervalComboBox,
+				contractSizeInput,
 				barsCountInput,
 				gridHost.grid,
 				browseButton,
 				gridHost.applyButton,
-				editAssetButton,
+				deleteButton,
 				gridHost.okButton,
 			}, OnCancelClicked, OnContinueClicked);
 			gridHost.textBox.Focus();
@@ -194,8 +194,8 @@ namespace App.Charting
 				// The periodicity enum value is used directly as a combo index. This depends on
 				// the combo items being added in enum order, so inserting or reordering items
 				// changes which one gets selected.
-				periodicityCombo.SelectedIndex = (int)value.Timeframe.Periodicity;
-				intervalInput.Value = value.Timeframe.Interval;
+				intervalComboBox.SelectedIndex = (int)value.Timeframe.Periodicity;
+				contractSizeInput.Value = value.Timeframe.Interval;
 			}
 
 			barsCountInput.Value = value.BarsCount;

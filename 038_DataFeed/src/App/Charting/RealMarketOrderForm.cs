@@ -16,7 +16,7 @@ using DevComponents.DotNetBar.Metro;
 
 namespace App.Charting
 {
-    internal sealed class RealMarketOrderForm : MetroForm
+    internal sealed partial class RealMarketOrderForm : MetroForm
     {
         private Color _positiveColor;
         private Color _negativeColor;
@@ -477,7 +477,7 @@ namespace App.Charting
             if (margins == null)
                 return;
 
-            AccountDetailsForm details = new AccountDetailsForm();
+            OrderGridForm details = new OrderGridForm();
             // The details window is placed under the margins button, 30 pixels in from each side
             // of this form, and closes as soon as it loses focus.
             MultiLegOrderRequest.ConfigureForm(details, TopMost, 329, 286);
@@ -489,7 +489,7 @@ namespace App.Charting
             details.Left = formLocation.X + 30;
 
             details.Width = Width - 60;
-            details.LoadGridRows(margins);
+            details.RefreshMargins(margins);
             details.Deactivate += (s, args) => details.Close();
         }
 

@@ -6,8 +6,6 @@ namespace DataFeed.ChartSources
     public partial class SingleAsset
     {
         protected internal SymbolSelection Symbols { get; set; }
-
-        private bool disposedValue;
     }
 
     public partial class CompositeAsset

@@ -94,8 +94,8 @@ namespace DataFeed.ChartSources {
                     if (Math.Abs(stopLimitPrice - currentPrice) > double.Epsilon)
                     {
                         orderPriceSide = stopLimitPrice < currentPrice
-                            ? OrderPriceSide.OrderPriceBelowCurrentPrice
-                            : OrderPriceSide.OrderPriceAboveCurrentPrice;
+                            ? OrderPriceSide.OrderPriceLowerThanAssetPrice
+                            : OrderPriceSide.OrderPriceHigherThanAssetPrice;
                     }
                     order.SetPriceSide(orderPriceSide);
 

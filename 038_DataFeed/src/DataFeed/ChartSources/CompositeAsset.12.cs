@@ -274,9 +274,9 @@ namespace DataFeed.ChartSources
                 if (OpenInterestExport.AbsoluteValue(price - lastPrice, 634, '\u021B') > double.Epsilon)
                 {
                     if (price >= lastPrice)
-                        orderPriceSide = OrderPriceSide.OrderPriceAbove;
+                        orderPriceSide = OrderPriceSide.OrderPriceHigherThanAssetPrice;
                     else
-                        orderPriceSide = OrderPriceSide.OrderPriceBelow;
+                        orderPriceSide = OrderPriceSide.OrderPriceLowerThanAssetPrice;
                 }
                 
                 pOrder.SetPriceSide(orderPriceSide);

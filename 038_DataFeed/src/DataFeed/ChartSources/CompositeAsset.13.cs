@@ -102,7 +102,7 @@ namespace DataFeed.ChartSources
                 // A price below the current composite value marks the order as a sell, and a price
                 // above it as a buy. Only an exact match counts as a market order.
                 if (Math.Abs(price - currentPrice) > double.Epsilon)
-                    priceSide = price < currentPrice ? OrderPriceSide.OrderPriceSell : OrderPriceSide.OrderPriceBuy;
+                    priceSide = price < currentPrice ? OrderPriceSide.OrderPriceLowerThanAssetPrice : OrderPriceSide.OrderPriceHigherThanAssetPrice;
                 else
                 {
                     priceSide = OrderPriceSide.OrderPriceMarket;

@@ -395,7 +395,7 @@ namespace DataFeed.ChartSources
 			}
 		}
 		
-		private sealed class DateRangeClosure
+		internal sealed class DateRangeClosure
 		{
 			public DateTime ReferenceDate;
 			

@@ -216,7 +216,7 @@ namespace DataFeed.ChartSources
                         return true;
                     }
                 }
-                else if (timeFrame.Periodicity < Periodicity.MINUTE)
+                else if (timeFrame.Periodicity < Periodicity.Minutely)
                 {
                     return false;
                 }
@@ -243,7 +243,7 @@ namespace DataFeed.ChartSources
                     return false;
                 }
                 // Any periodicity below DAILY counts as intraday and gets intraday axis labels.
-                bool result = selection.Timeframe.Periodicity < Periodicity.DAILY;
+                bool result = selection.Timeframe.Periodicity < Periodicity.Daily;
                 return result;
             }
             catch (Exception ex)

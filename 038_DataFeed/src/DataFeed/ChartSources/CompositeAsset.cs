@@ -15,7 +15,7 @@ using App.Charting;
 public partial class CompositeAsset : IChartSource
 {
     #region Static members
-    private static readonly PeriodicityPair DefaultPeriodicity = Periodicity.Minute.CreatePeriodicityPair();
+    private static readonly PeriodicityPair DefaultPeriodicity = Periodicity.Minutely.CreatePeriodicityPair();
     private static readonly ThreadSafeLong SequenceCounter = new ThreadSafeLong(0);
     #endregion
 

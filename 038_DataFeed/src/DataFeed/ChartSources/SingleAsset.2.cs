@@ -228,7 +228,7 @@ namespace DataFeed.ChartSources
         public override PeriodicityPair GetTimeFrame()
         {
             if (Selection2 == null)
-                return DefaultPeriodicity;
+                return defaultPeriodicity;
             return new PeriodicityPair(Selection2.Periodicity, Selection2.Interval);
         }
         /// <summary>

@@ -46,7 +46,7 @@ namespace DataFeed.ChartSources
                 // A short order is sent as a negative quantity, so the direction travels in the
                 // sign. For example, a short order for 5 becomes -5.
                 var quantity = order.IsLong ? order.RequestQuantity : -order.RequestQuantity;
-                var currentPrice = barSerie.GetCurrentPrice();
+                var currentPrice = barSerie.GetLastPrice();
                 var orderType = OrderType.LIMIT;
 
                 // A buy above the market or a sell below it can only fill once price moves through
@@ -160,7 +160,7 @@ namespace DataFeed.ChartSources
                         return;
 
                     var quantity = order.IsLong ? ((FrmChartOrderQuantity)frm).Quantity : -((FrmChartOrderQuantity)frm).Quantity;
-                    var currentPrice = barSerie.GetCurrentPrice();
+                    var currentPrice = barSerie.GetLastPrice();
                     var orderType = OrderType.LIMIT;
 
                     // A type already stored on the request takes precedence; price against market

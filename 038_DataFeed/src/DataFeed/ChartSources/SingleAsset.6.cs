@@ -54,7 +54,7 @@ namespace DataFeed.ChartSources
                 object feed = AvailableDataFeeds.GetBySymbolSelection(selection as SymbolSelection);
                 if (feed as IDataFeed == null)
                     return false;                               // no data feed logged in : cannot place/change trailing stop
-                double lastPrice = barSerie.GetDouble(barSerie.LastAvailableBar, BarDataType.LASTPRICE);
+                double lastPrice = barSerie.GetLastPrice();
                 // An already queued stop is cancelled before a new one is placed, so two stops
                 // never stay live for the same position; if the cancel fails the method stops and
                 // the old order remains in force.

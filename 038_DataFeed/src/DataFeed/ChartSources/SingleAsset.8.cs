@@ -99,7 +99,7 @@ namespace DataFeed.ChartSources
                     // Price fallback order: the bar series last price, then the tick's last, then
                     // the tick's bid/ask average. It stays 0 if there are no bars and the tick
                     // gives no valid price.
-                    last = barSerie != null ? barSerie.LastPrice() : 0d;
+                    last = barSerie != null ? barSerie.GetLastPrice() : 0d;
 
                     #region Last from Tick
 

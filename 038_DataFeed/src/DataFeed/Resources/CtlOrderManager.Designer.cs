@@ -10,7 +10,7 @@ using System.Security;
 namespace DataFeed.Resources
 {
 	[GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-	internal sealed class ctlOrderManager
+	internal sealed partial class ctlOrderManager
 	{
 		private static ResourceManager resourceMan;
 

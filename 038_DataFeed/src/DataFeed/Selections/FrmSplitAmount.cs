@@ -11,7 +11,7 @@ using DevComponents.DotNetBar;
 
 namespace DataFeed.Selections
 {
-    public class FrmSplitAmount : MetroForm
+    public partial class FrmSplitAmount : MetroForm
     {
         /// <summary>
         /// This reads the input's current value even after Cancel. Callers should check

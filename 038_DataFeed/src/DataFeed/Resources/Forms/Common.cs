@@ -6,7 +6,7 @@ namespace DataFeed.Resources.Forms
     /// <summary>
     /// The shared form texts its callers name. Its resource table is not in the source, so every text is empty.
     /// </summary>
-    internal static class Common
+    internal static partial class Common
     {
         internal static string DoNotAlwaysConfirmOrderAmount => string.Empty;
         internal static string SmartMoveInformation => string.Empty;

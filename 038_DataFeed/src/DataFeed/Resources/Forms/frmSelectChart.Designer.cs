@@ -1,6 +1,6 @@
 namespace DataFeed.Resources.Forms {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
-    internal class frmSelectChart {
+    internal partial class frmSelectChart {
         
         private static global::System.Resources.ResourceManager resourceMan;
 

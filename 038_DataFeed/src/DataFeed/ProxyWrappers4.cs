@@ -1,0 +1,88 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using calneVo;
+using DevComponents.DotNetBar;
+
+// Generic forms of proxy wrappers that the part's code also calls with type arguments (trailing
+// char/int arguments are obfuscation and are ignored).
+
+namespace DataFeed
+{
+    public partial class AccountsDetailsControl
+    {
+        internal static void SetDialogResult<T0>(T0 form, DialogResult result, int key1, int key2) where T0 : Form => form.DialogResult = result;
+    }
+
+    internal static partial class OrderSideStringConverter
+    {
+        internal static void SuspendControlLayout<T0>(T0 control, int key1, char key2) where T0 : Control => control.SuspendLayout();
+    }
+
+    public partial class FrmCancelOrderConfirmation
+    {
+        internal static void SetColumnSpanOf<T0, T1>(T0 panel, T1 control, int span, int key1, int key2) where T0 : TableLayoutPanel where T1 : Control => panel.SetColumnSpan(control, span);
+    }
+
+    public partial class OpenInterestByExpiry
+    {
+        public partial class ChartDataItem
+        {
+            internal static void SetColorScheme<T0>(T0 panel, eDotNetBarStyle style, int key1, char key2) where T0 : PanelEx => panel.ColorSchemeStyle = style;
+        }
+    }
+
+    public partial class MultiLegOrderRequest
+    {
+        internal static Control.ControlCollection GetControls<T0>(T0 control, char key1, int key2) where T0 : Control => control.Controls;
+    }
+
+    public partial class ctlInfoFutureBlock
+    {
+        internal static ItemStyle GetPanelItemStyle<T0>(T0 panel, char key1, int key2) where T0 : PanelEx => panel.Style;
+    }
+
+    public partial class OpenInterestOptionPain
+    {
+        public partial class ChartDataItem
+        {
+            internal static Keys GetKeyCode<T0>(T0 e, int key1, char key2) where T0 : KeyEventArgs => e.KeyCode;
+        }
+    }
+
+    public partial class ChartOrderParameters
+    {
+        internal static string CombinePaths(string first, string second, string third, int key1, char key2) => Path.Combine(first, second, third);
+
+        internal static string CombinePaths<T0, T1, T2>(T0 first, T1 second, T2 third, int key1, int key2) where T0 : class where T1 : class where T2 : class
+            => Path.Combine(first as string, second as string, third as string);
+    }
+
+    public abstract partial class IChartSource
+    {
+        internal static void SetCancelFlag<T0>(T0 e, bool cancel, char key1, int key2) where T0 : CancelEventArgs => e.Cancel = cancel;
+    }
+}
+
+namespace DataFeed.Resources.Forms
+{
+    internal static partial class Book
+    {
+        internal static void SetFormIcon<T0, T1>(T0 form, T1 icon, int key1, int key2) where T0 : Form where T1 : class => form.Icon = icon as Icon;
+    }
+}
+
+namespace App.Charting
+{
+    internal sealed partial class SingleAssetChartSource
+    {
+        internal static void AddFormClosingHandler<T0, T1>(T0 form, T1 handler, int key1, char key2) where T0 : Form where T1 : Delegate => form.FormClosing += (FormClosingEventHandler)(object)handler;
+    }
+
+    internal sealed partial class SingleAssetSettingsControl
+    {
+        internal static void SetThreadSafeValue<T0>(T0 target, bool value, char key1, int key2) where T0 : ThreadSafeBool => target.Value = value;
+    }
+}
