@@ -135,7 +135,7 @@ namespace DataFeed
         public void ClearBidAskVolume()
         {
             m_bidVolume = m_askVolume = 0d;
-            m_prevTickVolumeDirection = TimeAndSalesDirection.NONE;
+            m_prevTickVolumeDirection = TimeAndSalesDirection.UNDEFINED;
         }
 
         public TimeAndSalesItem GetLastHistoryItem()
@@ -151,10 +151,10 @@ namespace DataFeed
         public static TimeAndSalesDirection GetTradeDirection(Tick t, Tick snapshot, TimeAndSalesDirection previousDirection)
         {
             if (t == null)
-                return TimeAndSalesDirection.NONE;
+                return TimeAndSalesDirection.UNDEFINED;
 
             if (double.IsInfinity(t.Price) || double.IsNaN(t.Price))
-                return TimeAndSalesDirection.NONE;
+                return TimeAndSalesDirection.UNDEFINED;
 
             double bidPrice = t.BidPrice;
             double askPrice = t.AskPrice;
@@ -166,10 +166,10 @@ namespace DataFeed
                 askPrice = snapshot != null ? snapshot.AskPrice : double.NaN;
 
             if (double.IsInfinity(bidPrice) || double.IsNaN(bidPrice))
-                return TimeAndSalesDirection.NONE;
+                return TimeAndSalesDirection.UNDEFINED;
 
             if (double.IsInfinity(askPrice) || double.IsNaN(askPrice))
-                return TimeAndSalesDirection.NONE;
+                return TimeAndSalesDirection.UNDEFINED;
 
             // Unlike the current quotes, the previous quotes may stay NaN. Later rules test them
             // before use.
@@ -186,19 +186,19 @@ namespace DataFeed
             // the previous quotes, then distance to the quotes, then size changes. With bid 10.00
             // and ask 10.02, a print at 10.00 is DOWN and one at 10.02 is UP.
             if (t.Price <= bidPrice)
-                return TimeAndSalesDirection.DOWN;
+                return TimeAndSalesDirection.SELL;
 
             if (t.Price >= askPrice)
-                return TimeAndSalesDirection.UP;
+                return TimeAndSalesDirection.BUY;
 
             bool prevBidValid = !double.IsInfinity(prevBidPrice) && !double.IsNaN(prevBidPrice);
             bool prevAskValid = !double.IsInfinity(prevAskPrice) && !double.IsNaN(prevAskPrice);
 
             if (prevBidValid && t.Price <= prevBidPrice)
-                return TimeAndSalesDirection.DOWN;
+                return TimeAndSalesDirection.SELL;
 
             if (prevAskValid && t.Price >= prevAskPrice)
-                return TimeAndSalesDirection.UP;
+                return TimeAndSalesDirection.BUY;
 
             // With bid 10.00, ask 10.04 and a print at 10.01, the bid is 0.01 away and the ask
             // 0.03, so the trade is DOWN. An exact midpoint falls through to the next rule.
@@ -206,7 +206,7 @@ namespace DataFeed
             double askDifference = Math.Abs(askPrice - t.Price);
             if (Math.Abs(bidDifference - askDifference) > double.Epsilon)
             {
-                return (bidDifference < askDifference) ? TimeAndSalesDirection.DOWN : TimeAndSalesDirection.UP;
+                return (bidDifference < askDifference) ? TimeAndSalesDirection.SELL : TimeAndSalesDirection.BUY;
             }
 
             if (prevBidValid && prevAskValid)
@@ -215,7 +215,7 @@ namespace DataFeed
                 double prevAskDifference = Math.Abs(prevAskPrice - t.Price);
                 if (Math.Abs(prevBidDifference - prevAskDifference) > double.Epsilon)
                 {
-                    return (prevBidDifference < prevAskDifference) ? TimeAndSalesDirection.DOWN : TimeAndSalesDirection.UP;
+                    return (prevBidDifference < prevAskDifference) ? TimeAndSalesDirection.SELL : TimeAndSalesDirection.BUY;
                 }
             }
 
@@ -265,7 +265,7 @@ namespace DataFeed
             double askVolumeDifference = Math.Abs(t.TradeVolume - askSizeChange);
             if (Math.Abs(bidVolumeDifference - askVolumeDifference) > double.Epsilon)
             {
-                return (bidVolumeDifference < askVolumeDifference) ? TimeAndSalesDirection.DOWN : TimeAndSalesDirection.UP;
+                return (bidVolumeDifference < askVolumeDifference) ? TimeAndSalesDirection.SELL : TimeAndSalesDirection.BUY;
             }
 
             return previousDirection;
@@ -299,18 +299,18 @@ namespace DataFeed
 
             switch (direction)
             {
-                case TimeAndSalesDirection.UP:
+                case TimeAndSalesDirection.BUY:
                     m_askVolume += volume;
                     break;
 
-                case TimeAndSalesDirection.DOWN:
+                case TimeAndSalesDirection.SELL:
                     m_bidVolume += volume;
                     break;
             }
 
             // The history item's Direction is a price tick against the previous trade, not the buy
             // or sell class. The first trade and an unchanged price stay NONE.
-            TimeAndSalesItem historyItem = new TimeAndSalesItem() { Price = price, Volume = volume, Direction = TimeAndSalesDirection.NONE, Time = tickTime };
+            TimeAndSalesItem historyItem = new TimeAndSalesItem() { Price = price, Volume = volume, Direction = TimeAndSalesDirection.UNDEFINED, Time = tickTime };
 
             if (m_history.Count > 0)
             {
@@ -319,9 +319,9 @@ namespace DataFeed
                 double lastPrice = lastTrade != null ? lastTrade.Price : 0d;
 
                 if (price > lastPrice)
-                    historyItem.Direction = TimeAndSalesDirection.UP;
+                    historyItem.Direction = TimeAndSalesDirection.BUY;
                 else if (price < lastPrice)
-                    historyItem.Direction = TimeAndSalesDirection.DOWN;
+                    historyItem.Direction = TimeAndSalesDirection.SELL;
             }
 
             // Newest first, so trimming from the end drops the oldest entries.

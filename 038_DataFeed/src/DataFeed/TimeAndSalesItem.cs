@@ -17,9 +17,9 @@ namespace DataFeed
             {
                 switch (Direction)
                 {
-                    case TimeAndSalesDirection.UpTick:
+                    case TimeAndSalesDirection.BUY:
                         return "Up";
-                    case TimeAndSalesDirection.DownTick:
+                    case TimeAndSalesDirection.SELL:
                         return "Down";
                 }
                 // Any direction other than up or down, including unset, shows as flat.
