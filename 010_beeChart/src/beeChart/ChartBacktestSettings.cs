@@ -4,7 +4,7 @@ using System.Text;
 using System.Collections.Concurrent;
 using DataFeed;
 using brameDor;
-using StockChartDX;
+// using StockChartDX; (080_ChartRendering: nothing in this file uses it)
 
 using calneVo;
 
@@ -83,7 +83,7 @@ namespace beeChart
 					bw.Write(SerializationTag);
 					bw.Write(SerializationVersion);
 					SaveBinaryWriterBase(bw);
-					LoadSave.WriteMemoryStream(b, ms);
+					LoadSave.Write(b, ms);
 				}
 			}
 		}
@@ -97,7 +97,7 @@ namespace beeChart
 				return null;
 			}
 			using (var ms = new MemoryStream()) {
-			    LoadSave.ReadMemoryStream(b, ms);
+			    LoadSave.Read(b, ms);
 				// Rewind is needed because filling the stream leaves its position at the end.
 				ms.Seek(0, SeekOrigin.Begin);
 				using (var br = new BinaryReader(ms)) {

@@ -123,7 +123,7 @@ namespace beeChart
 			using (MemoryStream ms = new MemoryStream())
 			{
 				// reads ms from BinaryReader stream.
-				br.Operate_Stream<MemoryStream, BinaryReader>( ms );
+				LoadSave.Read(br, ms);
 				
 				// set position as 0 to prepare to read true position.
 				ms.Seek(0, SeekOrigin.Begin);

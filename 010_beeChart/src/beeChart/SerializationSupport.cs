@@ -196,7 +196,7 @@ namespace beeChart
                 return null;
             if (br.ReadBoolean())
                 return null;
-            return ChartStrategySettings.ReadBinaryReader(br);
+            return ChartStrategySettings.LoadBinaryReader(br);
         }
     }
 }

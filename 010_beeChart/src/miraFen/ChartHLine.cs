@@ -31,7 +31,7 @@ namespace miraFen
             switch (oldLine.Direction)
             {
                 case beeChart.HLineDirection.Up:
-                    Direction = StockChartDX.AlertLineDirection.Down;
+                    Direction = StockChartDX.AlertLineDirection.Up;
                     break;
                 case beeChart.HLineDirection.Down:
                     Direction = StockChartDX.AlertLineDirection.Down;

@@ -160,7 +160,7 @@ namespace miraFen
             if (br == null)
                 return null;
             if (!br.ReadBoolean())
-                return ChartBacktestSettings.ReadBinaryReader(br);
+                return ChartBacktestSettings.LoadBinaryReader(br);
             else
                 return null;
         }
@@ -254,6 +254,11 @@ namespace miraFen
             // Enum.HasFlag throws ArgumentException when flag and value are of different enum
             // types; a zero flag always gives true.
             return ((System.Enum)value).HasFlag((System.Enum)flag);
+        }
+        // String decoder: its table is not in the source, so it returns no text.
+        internal static string Ⴍ(char a, int b, int c, int d)
+        {
+            return "";
         }
     }
 }

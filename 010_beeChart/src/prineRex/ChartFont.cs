@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices;
 using calneVo;
 using raltaNix.Resources;
 
-namespace prineRex
+namespace beeChart
 {
     //
     // Summary:

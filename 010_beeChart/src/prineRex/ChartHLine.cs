@@ -4,7 +4,7 @@ using EasyScript;
 using System.IO;
 using System.Runtime.Serialization;
 
-namespace prineRex
+namespace beeChart
 {
     //
     // Summary:

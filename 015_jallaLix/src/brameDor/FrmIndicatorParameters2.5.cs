@@ -3,11 +3,9 @@ using System.Data;
 using System.Data.SQLite;
 using System.IO;
 using beeScripts;
-using beeScripts.Utils;
 using DevComponents.DotNetBar.Metro;
 using DevComponents.DotNetBar.SuperGrid;
 using jallaLix;
-using static zalneBex.Methods;
 
 namespace brameDor
 {

@@ -21,7 +21,6 @@ using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar.Controls;
 using beeUserFunctionManager;
 using beeDictionary;
-using beeHistoricalData;
 
 namespace jallaLix
 {

@@ -6,10 +6,8 @@ using System.Threading;
 using System.ComponentModel;
 using System.Linq.Expressions;
 
-using beeHistoricalData;
 
 using beeUI;
-using beeUI.dialogs;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
 using beeScriptEditor;

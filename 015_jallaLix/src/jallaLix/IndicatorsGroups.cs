@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Timers;
 using System.Windows.Forms;
-using jallaLix.Indicators.CUSTOM;
 using jallaLix.Resources;
 using jallaLix.Resources.Editors;
 using zalneBex;

@@ -7,11 +7,6 @@ namespace jallaLix
     public partial class ctlEditorIndicator : UserControl, IEditor
     {
 
-        /// <summary>
-        /// Palette shared by every editor instance, filled once by the static constructor below.
-        /// </summary>
-        private static Color[] indicatorColors;
-
         [System.Security.SecuritySafeCritical]
         static ctlEditorIndicator()
         {

@@ -1,6 +1,4 @@
-using beeCore;
 using jallaLix.Resources.Editors;
-using beeGlobal;
 using beeScriptEditor;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;

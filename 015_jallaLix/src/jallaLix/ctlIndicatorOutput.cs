@@ -351,7 +351,7 @@ namespace jallaLix
 		}
 
 		[SecuritySafeCritical]
-		internal static ImageList.ImageCollection GetImageCollection<T0>(T0 imageList, char key1, int key2) where T0 : ImageList
+		internal static ImageList.ImageCollection GetImageCollection(ImageList imageList, char key1, int key2)
 		{
 			// Every helper from here on returns the member only when the keys XOR to the constant
 			// in its check. Otherwise it returns the initial value: null, 0, default, None or
@@ -467,7 +467,7 @@ namespace jallaLix
 		}
 
 		[SecuritySafeCritical]
-		internal static System.Data.SQLite.SQLiteParameterCollection GetCommandParameters<T0>(T0 command, int key1, short key2) where T0 : System.Data.SQLite.SQLiteCommand
+		internal static System.Data.SQLite.SQLiteParameterCollection GetCommandParameters(System.Data.SQLite.SQLiteCommand command, int key1, short key2)
 		{
 			System.Data.SQLite.SQLiteParameterCollection parameters = null;
 			if ((key1 ^ key2) - 57 == 0)

@@ -17,7 +17,6 @@ using DevComponents.DotNetBar;
 using System.Threading;
 using System.Collections.Generic;
 using System.IO;
-using zalneBex.Components;
 using beeScriptEditor;
 using FastColoredTextBoxNS;
 using static calneVo.Extensions;

@@ -10,7 +10,6 @@ using FastColoredTextBoxNS;
 using System.IO;
 using System.Linq;
 using beeScriptEditor;
-using beeHistoricalData;
 using calneVo;
 
 namespace jallaLix

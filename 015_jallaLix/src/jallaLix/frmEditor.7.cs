@@ -1,6 +1,5 @@
 #region
 
-using beeScriptEditor.CsScript.Editors;
 using DevComponents.DotNetBar;
 using IndicatorSerialization;
 
@@ -24,31 +23,6 @@ namespace jallaLix
 
 
 
-        private IEditor activeEditor;
-        private IEditor secondaryEditor;
-        private List<FastColoredTextBoxNS.AutocompleteItem> autocompleteItems;
-
-        private static readonly ThreadSafeObject<frmEditor> instanceHolder;
-
-        private DevComponents.DotNetBar.RibbonControl mainRibbon;
-        private ButtonItem ButtonItem2;
-        private ButtonItem runItem;
-        private ApplicationButton applicationButton;
-        private LabelItem statusLabel;
-        private ButtonItem findButton;
-        private ButtonItem closeButton;
-        private ItemContainer EditorItemContainer;
-        private System.Windows.Forms.OpenFileDialog openFileDialog;
-        private ButtonItem SaveButton;
-        private ButtonItem CloseButton;
-        private ItemContainer helpContainer;
-        private ButtonItem RunButton;
-        private ButtonItem ButtonItem4;
-        private ItemContainer DebugItemContainer;
-        private RibbonPanel ribbonPanel;
-        private RibbonBar ribbonBar;
-        private ButtonItem debugButton;
-        private frmScriptPassword.RibbonControls context;
 
         public void BtnVerify_Click(object sender, EventArgs e)
         {

@@ -8,12 +8,6 @@ namespace jallaLix
 {
     public partial class frmEditor : DevComponents.DotNetBar.RibbonForm
     {
-        /// <summary>
-        /// Shared slot for the single editor window; starts empty (null) until an editor is stored
-        /// in it.
-        /// </summary>
-        private static readonly ThreadSafeObject<frmEditor> instanceHolder = new ThreadSafeObject<frmEditor>(null);
-        private List<AutocompleteItem> autocompleteItems;
         private bool IsSameEditor(frmEditor form)
         {
             // Compares identity, not contents, so two distinct editors never match.

@@ -19,6 +19,9 @@ namespace DataFeed
     {
         internal const int MAGIC_NUMBER = 151117211;
 
+        /// <summary>Open interest at the bar, where the feed gives one (read by the composite chart sources).</summary>
+        public double OpenInterest { get; set; }
+
         #region "Protobuf support"
 
         private void ProtoBeforeDeserialization()

@@ -136,7 +136,16 @@ namespace DataFeed {
 		BuyOvernight,
 		SellIntraday,
 		SellOvernight,
-		ShortOvernight
+		ShortOvernight,
+		// Read by the order panels and by other parts; values after the last one above.
+		BuyToOpen,
+		BuyToClose,
+		BuyToCover,
+		SellToOpen,
+		SellToClose,
+		SellShort,
+		BuyMax,
+		BuyNMax
 	} 
 
     public enum StrategyEngineType
@@ -261,7 +270,10 @@ namespace DataFeed {
         [Display(Name = "Partially Filled and Concluded")]
         PartialAndConcluded,
         [Display(Name = "Editing")]
-        Editing
+        Editing,
+        // Read by the order manager and the composite chart source; values after the last one above.
+        NoStatus,
+        Created
     }
 
 	/// <summary>

@@ -34,6 +34,9 @@ namespace DataFeed
         protected internal void FireOnOrderStatusNotification(IDataFeed sender, RealMarketOrder order) => OnOrderStatusNotification?.Invoke(sender, order);
         protected void FireOnPortfolioChanged(SymbolSelection symbol) => OnPortfolioChanged?.Invoke(symbol);
 
+        /// <summary>Passes on the status of an order placed outside the chart to the chart's listeners.</summary>
+        public void NotifyExternalOrderStatus(RealMarketOrder order) => FireOnOrderStatusNotification(null, order);
+
         public abstract object Clone();
 
         public void Dispose()

@@ -57,3 +57,68 @@ namespace DataFeed
         internal static void SetValue(this calneVo.ThreadSafeBool flag, bool value) => flag.Value = value;
     }
 }
+
+namespace DataFeed
+{
+    /// <summary>Currency formatting helpers the part's code calls under this name.</summary>
+    internal static class CurrencyItem
+    {
+        /// <summary>Number format of money amounts (two decimals, grouped).</summary>
+        internal const string MoneyMask = "N2";
+
+        /// <summary>The decimal digits of an ISO currency code, from the cultures that use it.</summary>
+        internal static bool TryGetCurrencyDigits(string currency, out int digits)
+        {
+            digits = 0;
+            if (string.IsNullOrEmpty(currency))
+                return false;
+            foreach (var culture in System.Globalization.CultureInfo.GetCultures(System.Globalization.CultureTypes.SpecificCultures))
+            {
+                try
+                {
+                    if (new System.Globalization.RegionInfo(culture.Name).ISOCurrencySymbol == currency)
+                    {
+                        digits = culture.NumberFormat.CurrencyDecimalDigits;
+                        return true;
+                    }
+                }
+                catch (ArgumentException)
+                {
+                }
+            }
+            return false;
+        }
+    }
+
+    /// <summary>Named folders under the user's data folder.</summary>
+    internal static class Folders
+    {
+        internal static string Get(string name) => System.IO.Path.Combine(calneVo.UserFolders.AppData, name);
+    }
+
+    /// <summary>The time-and-sales list of each symbol, created on first use.</summary>
+    internal static class TimeAndSalesCollection
+    {
+        private static readonly System.Collections.Concurrent.ConcurrentDictionary<string, TimeAndSales> items = new System.Collections.Concurrent.ConcurrentDictionary<string, TimeAndSales>();
+
+        internal static TimeAndSales GetTimeAndSales(SymbolSelection symbol) => items.GetOrAdd(symbol.Identifier, _ => new TimeAndSales(symbol));
+    }
+
+    /// <summary>The broker costs of a broker-costs id, from the symbol database.</summary>
+    internal static class BrokerCostsExtensions
+    {
+        internal static calneVo.BrokerCosts GetBrokerCosts(this int brokerCostsId) => SymbolManagerConnector.Connection.GetBrokerCosts(brokerCostsId);
+    }
+}
+
+namespace DataFeed
+{
+    /// <summary>Comparisons of prices.</summary>
+    internal static class Calc
+    {
+        internal static bool Eq(double first, double second) => Math.Abs(first - second) < double.Epsilon;
+
+        /// <summary>The value rounded to the nearest multiple of the unit.</summary>
+        internal static double RoundToUnit(double value, double unit) => Math.Round(value / unit) * unit;
+    }
+}

@@ -91,8 +91,8 @@ namespace DataFeed {
                                                                 "@fldAcquisitionDateTime, " +
                                                                 "@fldAcquisitionLast )", connection ) )
                     {
-                        (command as SQLiteCommand).Parameters.Add( new SQLiteParameter( "@fldAcquisitionDateTime", DbType.DateTime ) ).Value = acquistionDateTime;
-                        (command as SQLiteCommand).Parameters.Add( new SQLiteParameter( "@fldAcquisitionLast", DbType.Double ) ).Value = acquisitionLast;
+                        (command as SQLiteCommand).Parameters.Add( "@fldAcquisitionDateTime", DbType.DateTime ).Value = acquistionDateTime;
+                        (command as SQLiteCommand).Parameters.Add( "@fldAcquisitionLast", DbType.Double ).Value = acquisitionLast;
 
                         command.ExecuteNonQuery();
                     }

@@ -14,6 +14,9 @@ namespace DataFeed
         public double AveragePrice { get; set; }
         public double ProfitLoss { get; set; }
 
+        /// <summary>The average price of the position in the given symbol.</summary>
+        public double GetRealAveragePrice(SymbolSelection symbol) => AveragePrice;
+
         internal void SaveBinaryWriter(BinaryWriter bw)
         {
             bw.Write(Quantity);

@@ -49,7 +49,7 @@ namespace DataFeed
         /// </summary>
         internal static bool TryFindCurrencyDigits<T0>(T0 currency, ref int digits, char key1, int key2) where T0 : class
         {
-            return calneVo.Currencies.TryGetCurrencyDigits(currency as string, out digits);
+            return CurrencyItem.TryGetCurrencyDigits(currency as string, out digits);
         }
 
         internal static void SetBorderRightWidth<T0>(T0 style, int width, int key1, int key2) where T0 : DevComponents.DotNetBar.ElementStyle

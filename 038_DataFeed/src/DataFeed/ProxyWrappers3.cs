@@ -31,6 +31,8 @@ namespace DataFeed
 
     public partial class ComboRealMarketOrder
     {
+        internal static string ConcatStrings(string first, string second, int key1, int key2) => first + second;
+
         internal static int GetTickCountSeed(char key1, int key2) => Environment.TickCount;
     }
 
@@ -142,6 +144,8 @@ namespace DataFeed
     {
         internal static bool IsOnOrAfter(DateTime date, DateTime start, int key1, int key2) => date >= start;
 
+        internal static int AbsoluteValue(int value, int key1, int key2) => Math.Abs(value);
+
         internal static bool TestAndSetFlag(ThreadSafeBool flag, bool expected, bool value, int key1, char key2) => flag.CompareExchange(expected, value);
     }
 
@@ -150,8 +154,43 @@ namespace DataFeed
         internal static bool IsInvalid(double value, char key1, int key2) => double.IsNaN(value);
     }
 
-    public partial class DataFeedUtils
+    public abstract partial class IChartSource
     {
+        /// <summary>Greatest common divisor of two quantities counted in units of 10^-decimals.</summary>
+        internal static double ComputeCommonDivisor(double first, double second, int decimals, int key1, char key2)
+        {
+            double scale = Math.Pow(10, decimals);
+            long a = (long)Math.Round(Math.Abs(first) * scale), b = (long)Math.Round(Math.Abs(second) * scale);
+            while (b != 0)
+            {
+                long rest = a % b;
+                a = b;
+                b = rest;
+            }
+            return a / scale;
+        }
+    }
+
+    public partial class ExchangeSessionsCollection
+    {
+        /// <summary>Reads the text at an address; false with the exception on failure.</summary>
+        internal static bool FetchResponse(string url, ref string text, ref Exception error, double timeoutSeconds, double unused, string timeoutNote, string errorNote)
+        {
+            try
+            {
+                var request = System.Net.WebRequest.Create(url);
+                request.Timeout = (int)(timeoutSeconds * 1000);
+                using (var response = request.GetResponse())
+                using (var reader = new StreamReader(response.GetResponseStream()))
+                    text = reader.ReadToEnd();
+                return true;
+            }
+            catch (Exception ex)
+            {
+                error = ex;
+                return false;
+            }
+        }
     }
 }
 
@@ -195,6 +234,8 @@ namespace DataFeed.Resources.Forms
 
     internal partial class frmSelectChart
     {
+        internal static void ShowMessageBox(string text, string caption, bool modal) => beeUI.beeDialogs.ShowTaskError(caption, text, modal);
+
         internal static string NoSymbol => string.Empty;
     }
 }

@@ -86,3 +86,55 @@ namespace App.Charting
         internal static void SetThreadSafeValue<T0>(T0 target, bool value, char key1, int key2) where T0 : ThreadSafeBool => target.Value = value;
     }
 }
+
+namespace DataFeed.Selections
+{
+    public partial class FrmSplitAmount
+    {
+        internal static void LogErrorFormat<T0, T1, T2>(T0 logger, T2 format, T1 argument, char key1, int key2) where T0 : zalneBex.Logger => logger.Error(string.Format(format as string, argument));
+
+        internal static calneVo.BrokerCosts GetBrokerCosts(int brokerCostsId, int key1, int key2) => SymbolManagerConnector.Connection.GetBrokerCosts(brokerCostsId);
+    }
+}
+
+namespace App.Charting
+{
+    internal sealed partial class SingleAssetSettingsControl
+    {
+        internal static double GetMinTickValue(int tickId, double price, int key1, int key2) => SymbolManagerConnector.Connection.GetMinTick(tickId, price);
+    }
+}
+
+namespace DataFeed
+{
+    public partial class ctlOrderManager
+    {
+        internal static int GetBarCount<T0>(T0 bars, char key1, int key2) where T0 : BarSerieInterface => bars.Count;
+    }
+}
+
+namespace DataFeed
+{
+    internal static partial class OrderSideStringConverter
+    {
+        internal static void AppendBar<T0, T1>(T1 bars, T0 bar, char key1, int key2) where T0 : BarInterface where T1 : BarSerieInterface => bars.Append(bar);
+    }
+
+    public static partial class SecurityTypeExtensions
+    {
+        internal static void SetBarValues<T0>(T0 bar, System.DateTime date, double open, double high, double low, double close, double volume, double openInterest, char key1, int key2) where T0 : BarInterface
+        {
+            bar.SetValues(date, open, high, low, close, volume);
+            if (bar is Bar b)
+                b.OpenInterest = openInterest;
+        }
+    }
+}
+
+namespace App.Charting
+{
+    internal sealed partial class AssetChartSelectionForm
+    {
+        internal static DataFeed.BarInterface GetBarAt<T0>(T0 bars, int index, char key1, int key2) where T0 : DataFeed.BarSerieInterface => bars.GetItem(index);
+    }
+}

@@ -53,7 +53,7 @@ namespace App.Charting
                             periodicity = 1;
                         }
                         DateTime value = DataFeed.OpenInterestDistribution.BuildTimestamp(452, 451);
-                        if (request.Periodicity >= DataFeed.HistoricalDataPeriodicity.Daily)
+                        if (request.Periodicity >= DataFeed.Periodicity.Daily)
                         {
                             DateTime dateTime = DataFeed.OpenInterestOptionPain.ExtractDate(ref value, 'ǽ', 456);
                             // Daily or longer periods start from the date part only, so

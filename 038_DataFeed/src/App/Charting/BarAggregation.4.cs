@@ -129,7 +129,7 @@ namespace App.Charting
 						// is kept, high and low are widened, and close becomes the trade price.
 						nextBar = new Bar(tick.Time,
 							startNewBar ? price : DataFeed.Resources.Forms.Book.GetBarPrice<BarInterface>(lastBar, 'Į', 'ą'),
-							startNewBar ? price : QuantityAmountSelection.ComputeMaximum(ChartSourceAssetsSettingsPanel.GetBarHigh<BarInterface>(lastBar, 'ŕ', 366), price, 863, 768),
+							startNewBar ? price : QuantityAmountSelection.ComputeMaximum(ChartSourceAssetsSettingsPanel.GetBarHigh<BarInterface>(lastBar, 'ŕ', (short)366), price, 863, 768),
 							startNewBar ? price : ChartOrderParameters.RoundToTick(AccountDetailsForm.GetLow<BarInterface>(lastBar, '\\', 71), price, 763, 'ʍ'),
 							price,
 							startNewBar ? tick.TradeVolume : volume,

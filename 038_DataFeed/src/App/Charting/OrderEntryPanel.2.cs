@@ -20,7 +20,6 @@ namespace App.Charting
 
         private Side side;
 
-        private IContainer components;
 
         private beeTableLayoutPanel tableLayout;
 
@@ -41,18 +40,6 @@ namespace App.Charting
         #endregion
 
         #region Construction
-        public OrderEntryPanel()
-        {
-            InitializeComponent();
-            // The keyboard navigation helper gets the same cancel and order handlers as the
-            // buttons, so keyboard confirm and cancel follow the same rules as clicks.
-            Globals.SetupNavigationKeys(new Control[]
-                                            {
-                                                quantityInput, orderButton, cancelButton
-                                            },
-                                        new EventHandler(OnCancelClick),
-                                        new EventHandler(OnOrderClick));
-        }
         #endregion
 
         #region Props
@@ -195,106 +182,7 @@ namespace App.Charting
             updated?.Invoke(this, EventArgs.Empty);
         }
 
-        protected override void Dispose(bool disposing)
-        {
-            // The designer container is null when no components were added, so it is disposed only
-            // when it exists and only on an explicit dispose.
-            if (disposing && components != null)
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
 
-        private void InitializeComponent()
-        {
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(OrderEntryPanel));
-            panel = new PanelEx();
-            tableLayout = new beeTableLayoutPanel();
-            label = new Label();
-            orderButton = new ButtonX();
-            cancelButton = new ButtonX();
-            quantityInput = new beeDoubleInput();
-            panel.SuspendLayout();
-            tableLayout.SuspendLayout();
-            ((ISupportInitialize)quantityInput).BeginInit();
-            SuspendLayout();
-            // 
-            // panel
-            // 
-            panel.CanvasColor = Color.Empty;
-            panel.ColorSchemeStyle = eDotNetBarStyle.StyleManagerControlled;
-            panel.Controls.Add(tableLayout);
-            panel.DisabledBackColor = Color.Empty;
-            resources.ApplyResources(panel, "panel");
-            panel.Name = "panel";
-            panel.Style.Alignment = StringAlignment.Center;
-            panel.Style.BackColor1.ColorSchemePart = eColorSchemePart.PanelBackground;
-            panel.Style.Border = eBorderType.SingleLine;
-            panel.Style.BorderColor.ColorSchemePart = eColorSchemePart.PanelBorder;
-            panel.Style.ForeColor.ColorSchemePart = eColorSchemePart.PanelText;
-            panel.Style.GradientAngle = 90;
-            // 
-            // tableLayout
-            // 
-            resources.ApplyResources(tableLayout, "tableLayout");
-            tableLayout.Controls.Add(label, 0, 0);
-            tableLayout.Controls.Add(orderButton, 0, 2);
-            tableLayout.Controls.Add(cancelButton, 1, 2);
-            tableLayout.Controls.Add(quantityInput, 1, 0);
-            tableLayout.Name = "tableLayout";
-            // 
-            // label
-            // 
-            resources.ApplyResources(label, "label");
-            label.Name = "label";
-            // 
-            // orderButton
-            // 
-            orderButton.AccessibleRole = AccessibleRole.PushButton;
-            orderButton.ColorTable = eButtonColor.Flat;
-            resources.ApplyResources(orderButton, "orderButton");
-            orderButton.Name = "orderButton";
-            orderButton.Style = eDotNetBarStyle.StyleManagerControlled;
-            orderButton.Click += new EventHandler(OnOrderClick);
-            // 
-            // cancelButton
-            // 
-            cancelButton.AccessibleRole = AccessibleRole.PushButton;
-            resources.ApplyResources(cancelButton, "cancelButton");
-            cancelButton.Name = "cancelButton";
-            cancelButton.Style = eDotNetBarStyle.StyleManagerControlled;
-            cancelButton.Click += new EventHandler(OnCancelClick);
-            // 
-            // quantityInput
-            // 
-            quantityInput.AllowEmptyState = false;
-            quantityInput.AutoSetDisplayFormat = true;
-            quantityInput.AutoSetIncrement = false;
-            quantityInput.BackgroundStyle.Class = "mySymbolUpDown";
-            quantityInput.BackgroundStyle.CornerType = eCornerType.Square;
-            quantityInput.ButtonFreeText.Shortcut = eShortcut.F2;
-            quantityInput.DisplayFormat = "C0";
-            resources.ApplyResources(quantityInput, "quantityInput");
-            quantityInput.Increment = 1D;
-            quantityInput.MinValue = 0D;
-            quantityInput.Name = "quantityInput";
-            quantityInput.ShowUpDown = true;
-            quantityInput.ValueChangedTrigger = eTriggerType.OnLostFocus;
-            // 
-            // OrderEntryPanel
-            // 
-            resources.ApplyResources(this, "$this");
-            AutoScaleMode = AutoScaleMode.Font;
-            Controls.Add(panel);
-            DoubleBuffered = true;
-            Name = "OrderEntryPanel";
-            panel.ResumeLayout(false);
-            tableLayout.ResumeLayout(false);
-            tableLayout.PerformLayout();
-            ((ISupportInitialize)quantityInput).EndInit();
-            ResumeLayout(false);
-        }
 
         #endregion
 

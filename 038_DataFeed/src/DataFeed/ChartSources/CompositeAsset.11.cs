@@ -174,7 +174,7 @@ namespace DataFeed.ChartSources {
                     if(errorStrings.Count<1) errorStrings.Add(nameof(CancelPendingOrders) + " failed with unknown reasons.");
 
                     string message = string.Join(DataFeed.Resources.ctlOrderManager.BuildLineBreakText(787, 806), errorStrings);
-                    Logger.Main.Error(message, $"{LoggingPrefix}-{nameof(CancelPendingOrders)}");
+                    Logger.Main.Error($"{LoggingPrefix}-{nameof(CancelPendingOrders)}" + ": " + message);
                     frmSelectChart.ShowMessageBox(
                         message
                         , $"{LoggingPrefix}-{nameof(CancelPendingOrders)}"
@@ -198,9 +198,9 @@ namespace DataFeed.ChartSources {
             removeOrderFromChart = false;
             try
             {
-                ComboRealMarketOrder order = orderParameters.PendingOrders.Select(ks => ks.Key).FirstOrDefault(y => y.Id == id);
+                ComboRealMarketOrder order = orderParameters.PendingOrders.Select(ks => ks.Key).FirstOrDefault(y => y.ID == id);
                 if (order == null)
-                    order = OrderLegCounts.Select(n => n.Key).FirstOrDefault(y => y.Id == id);
+                    order = OrderLegCounts.Select(n => n.Key).FirstOrDefault(y => y.ID == id);
 
                 if (order != null)
                 {
@@ -215,8 +215,8 @@ namespace DataFeed.ChartSources {
                         if (errorStrings.Count < 1) errorStrings.Add($"{errorStrings} failed with unknown reasons.");
 
                         var strErrorStrings = string.Join(DataFeed.Resources.ctlOrderManager.BuildLineBreakText(448, 501), errorStrings);
-                        Logger.Main.Error(strErrorStrings, $"{LoggingPrefix}-{nameof(CancelOrder)}");
-                        removeOrderFromChart = (frmConfirmCancelOrders.ShowDialog(
+                        Logger.Main.Error($"{LoggingPrefix}-{nameof(CancelOrder)}" + ": " + strErrorStrings);
+                        removeOrderFromChart = (FrmConfirmCancelOrders.Show(
                             SingleAssetResources.GetCaptionText()
                             ,
                             string.Format(SingleAssetResources.GetChartDataItemText(), strErrorStrings, BuildChartTitle())

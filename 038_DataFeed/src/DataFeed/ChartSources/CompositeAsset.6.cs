@@ -43,7 +43,7 @@ namespace DataFeed.ChartSources
                                 var b = (bars as BarSerie).GetFirstItem();
                                 if (b != null)
                                 {
-                                    DateTime time = (b as Bar).Stamp.Item;
+                                    DateTime time = (b as Bar).Date;
                                     if (time > firstBarStamp)
                                         firstBarStamp = time;
                                 }
@@ -105,7 +105,7 @@ namespace DataFeed.ChartSources
                                                 DateTime previous = commonUnion.Where(x => x <= maxValue).LastOrDefault();
                                                 var lastBar = bars.GetLastItem();
                                                 if (lastBar is Bar)
-                                                    (lastBar as Bar).Stamp.Value = previous;
+                                                    (lastBar as Bar).Date = previous;
                                             }
 
                                             // The last bar is newer than every common time. If it
@@ -119,7 +119,7 @@ namespace DataFeed.ChartSources
                                                 {
                                                     var lastBar = bars.GetLastItem();
                                                     if (lastBar is Bar)
-                                                        (lastBar as Bar).Stamp.Value = aligned;
+                                                        (lastBar as Bar).Date = aligned;
                                                     continue;
                                                 }
                                             }
@@ -176,7 +176,7 @@ namespace DataFeed.ChartSources
                                                 // differ only in seconds match. The latest bar at or
                                                 // before the time is used, so an instrument with no
                                                 // bar at this time carries its previous bar forward.
-                                                return Resources.RemoveSeconds(b.Stamp.Item) <= Resources.RemoveSeconds(time);
+                                                return RemoveSeconds(b.Date) <= RemoveSeconds(time);
                                             }
                                             return false;
                                         });

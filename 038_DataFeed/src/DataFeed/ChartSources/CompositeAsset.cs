@@ -23,7 +23,7 @@ public partial class CompositeAsset : IChartSource
     /// <summary>
     /// A new Guid is created per instance, so clones never share the ID returned by GetID.
     /// </summary>
-    private readonly Guid AssetId = Guid.NewGuid();
+    private Guid AssetId = Guid.NewGuid();
     private bool isActive = true;
     private MultipleAssetsChartSelection selection = null;
     private readonly ConcurrentDictionary<SingleAssetChartSource, int> assetCounts = 

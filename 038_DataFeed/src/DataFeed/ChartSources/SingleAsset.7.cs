@@ -74,7 +74,7 @@ namespace DataFeed.ChartSources
 			}
 			cancelOrdersState.Identifier = new Guid(reader.ReadBytes(16));
 			base.Selection2 = SerializationSupport.ReadChartSelection(reader);
-			Symbols = SerializationSupport.ReadSymbolSelection(reader, refreshMarketDepth: true);
+			Symbols = SerializationSupport.ReadSymbolSelection(reader, true);
 		}
 
 		internal SymbolSelection GetSymbolSelection()

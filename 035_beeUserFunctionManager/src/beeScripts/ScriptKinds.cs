@@ -1,0 +1,117 @@
+// The script library (namespace beeScripts) is not in the source: these are the script kinds the editor
+// (015) uses, written from its calls. Each is serialized whole into its file (ScriptBase.SaveToFile).
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
+
+namespace beeScripts
+{
+    /// <summary>An indicator: its body, the lines (outputs) it draws and how its scale is shown.</summary>
+    [Serializable]
+    public class IndicatorScript : ScriptBase
+    {
+        public enum TIndicatorType { Standard, EasyScript }
+
+        public TIndicatorType IndicatorType = TIndicatorType.EasyScript;
+        public string Script = "";
+        public string ShortName = "";
+        public string Source = "";
+        public bool Overlay;
+        public bool HumanReadableYScale;
+        public List<TIndicatorOutput> Outputs = new List<TIndicatorOutput>();
+
+        public IndicatorScript() { }
+
+        /// <summary>A copy of the source, with copies of its parameters and outputs.</summary>
+        public IndicatorScript(IndicatorScript src)
+        {
+            if (src == null) return;
+            IndicatorType = src.IndicatorType;
+            Script = src.Script;
+            ShortName = src.ShortName;
+            Source = src.Source;
+            Overlay = src.Overlay;
+            HumanReadableYScale = src.HumanReadableYScale;
+            Params = new List<Param>(src.Params ?? new List<Param>());
+            if (src.Outputs != null)
+                foreach (var o in src.Outputs)
+                    Outputs.Add(o == null ? null : new TIndicatorOutput(o.Name, o.DefaultColor, o.SecondaryColor, o.LineStyle, o.Width, o.ShowInWatchlist));
+        }
+
+        public static IndicatorScript ReadAsBinary(BinaryReader br)
+        {
+            int length = br.ReadInt32();
+            using (var ms = new MemoryStream(br.ReadBytes(length)))
+                return (IndicatorScript)new BinaryFormatter().Deserialize(ms);
+        }
+
+        public void WriteAsBinary(BinaryWriter bw)
+        {
+            using (var ms = new MemoryStream())
+            {
+                new BinaryFormatter().Serialize(ms, this);
+                bw.Write((int)ms.Length);
+                bw.Write(ms.ToArray());
+            }
+        }
+    }
+
+    /// <summary>One line an indicator draws.</summary>
+    [Serializable]
+    public class TIndicatorOutput
+    {
+        public string Name;
+        public Color DefaultColor;
+        public Color SecondaryColor;
+        public int LineStyle;
+        public int Width = 1;
+        public bool ShowInWatchlist;
+
+        public TIndicatorOutput() { }
+
+        public TIndicatorOutput(string name, Color defaultColor, Color secondaryColor, int lineStyle, int width, bool showInWatchlist)
+        {
+            Name = name;
+            DefaultColor = defaultColor;
+            SecondaryColor = secondaryColor;
+            LineStyle = lineStyle;
+            Width = width;
+            ShowInWatchlist = showInWatchlist;
+        }
+    }
+
+    /// <summary>An alert: one condition script.</summary>
+    [Serializable]
+    public class AlertScript : ScriptBase, ICloneable
+    {
+        public string Script0 = "";
+
+        public object Clone() { return MemberwiseClone(); }
+    }
+
+    /// <summary>An expert advisor: buy and sell scripts, a description and a message.</summary>
+    [Serializable]
+    public class ExpertScript : ScriptBase, ICloneable
+    {
+        public string Script_Buy = "";
+        public string Script_Sell = "";
+        public string Description2 = "";
+        public string Message3 = "";
+
+        public object Clone() { return MemberwiseClone(); }
+    }
+
+    /// <summary>A trading signal (strategy): entry and exit scripts.</summary>
+    [Serializable]
+    public class StrategyScript : ScriptBase, ICloneable
+    {
+        public string Script0_Buy = "";
+        public string Script1_Sell = "";
+        public string Script2_ExitLong = "";
+        public string Script3_ExitShort = "";
+
+        public object Clone() { return MemberwiseClone(); }
+    }
+}
