@@ -22,6 +22,8 @@ namespace jallaLix
     /// </summary>
     public class ctlEditorExpert : UserControl, IEditor
     {
+        internal static zalneBex.Logger Logger => zalneBex.Logger.Main;
+
         private IContainer components = null;
         beeUI.beeDockContainerItem docItem;
 

@@ -138,3 +138,48 @@ namespace App.Charting
         internal static DataFeed.BarInterface GetBarAt<T0>(T0 bars, int index, char key1, int key2) where T0 : DataFeed.BarSerieInterface => bars.GetItem(index);
     }
 }
+
+namespace App.Charting
+{
+    /// <summary>Combo and control helpers the settings panels call as extension methods.</summary>
+    internal static class ControlExtensions
+    {
+        internal static beeUI.ComboItem AddItem(this DevComponents.DotNetBar.Controls.ComboBoxEx combo, string text, int id) => beeUI.ComboItem.AddComboItem(combo, text, id);
+
+        internal static bool DesignModeEx(this System.Windows.Forms.Control control)
+            => System.ComponentModel.LicenseManager.UsageMode == System.ComponentModel.LicenseUsageMode.Designtime || (control.Site != null && control.Site.DesignMode);
+    }
+}
+
+namespace DataFeed.Resources.Forms
+{
+    internal partial class frmSelectChart
+    {
+        internal static string Periodicity_Minutes => string.Empty;
+        internal static string Periodicity_Hours => string.Empty;
+        internal static string Periodicity_Days => string.Empty;
+        internal static string Periodicity_Weeks => string.Empty;
+        internal static string Periodicity_Months => string.Empty;
+    }
+}
+
+namespace DataFeed
+{
+    public partial class MultiLegOrderRequest
+    {
+        internal static void ConfigureForm(System.Windows.Forms.Form form, bool topMost, int key1, int key2) => form.TopMost = topMost;
+    }
+
+    public abstract partial class IChartSource
+    {
+        internal static bool IsControlUsable(System.Windows.Forms.Control control, int key1, int key2) => control.IsDisposed;
+    }
+
+    public partial class OpenInterestByExpiry
+    {
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        private static extern System.IntPtr SendMessage(System.IntPtr hWnd, int msg, System.IntPtr wParam, System.IntPtr lParam);
+
+        internal static System.IntPtr SendWindowMessage(System.IntPtr hWnd, int msg, System.IntPtr wParam, System.IntPtr lParam, char key1, char key2) => SendMessage(hWnd, msg, wParam, lParam);
+    }
+}

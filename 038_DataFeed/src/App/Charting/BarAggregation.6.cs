@@ -152,7 +152,7 @@ namespace App.Charting
             {
               // The mode becomes BID_ASK or STL only when both the selection and its symbol
               // selection are present; otherwise it stays LAST.
-              this.owner.ProfitLossValue = chartSelection.SymbolSelection.UseBidAskForRealtime ? ProfitLossPrice.BID_ASK : ProfitLossPrice.STL;
+              this.owner.ProfitLossValue = chartSelection.SymbolSelection.UseBidAskForRealtime ? ProfitLossPrice.MEDIAN : ProfitLossPrice.LAST;
             }
           }
           // The sequence starts at 1 for BID_ASK and STL and stays 0 for LAST.

@@ -105,11 +105,11 @@ namespace App.Charting
 
 			intervalComboBox.BeginUpdate();
 			intervalComboBox.Items.Clear();
-			intervalComboBox.AddItem(Resources.Forms.frmSelectChart.Periodicity_Minutes, 1);
-			intervalComboBox.AddItem(Resources.Forms.frmSelectChart.Periodicity_Hours, 2);
-			intervalComboBox.AddItem(Resources.Forms.frmSelectChart.Periodicity_Days, 3);
-			intervalComboBox.AddItem(Resources.Forms.frmSelectChart.Periodicity_Weeks, 4);
-			intervalComboBox.AddItem(Resources.Forms.frmSelectChart.Periodicity_Months, 5);
+			intervalComboBox.AddItem(DataFeed.Resources.Forms.frmSelectChart.Periodicity_Minutes, 1);
+			intervalComboBox.AddItem(DataFeed.Resources.Forms.frmSelectChart.Periodicity_Hours, 2);
+			intervalComboBox.AddItem(DataFeed.Resources.Forms.frmSelectChart.Periodicity_Days, 3);
+			intervalComboBox.AddItem(DataFeed.Resources.Forms.frmSelectChart.Periodicity_Weeks, 4);
+			intervalComboBox.AddItem(DataFeed.Resources.Forms.frmSelectChart.Periodicity_Months, 5);
 			// Index 3 selects the fourth item added above, so the panel starts on days.
 			intervalComboBox.SelectedIndex = 3;
 			intervalComboBox.EndUpdate();

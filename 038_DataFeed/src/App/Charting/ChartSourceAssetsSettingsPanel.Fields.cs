@@ -28,5 +28,20 @@ namespace App.Charting
         private System.Windows.Forms.ContextMenuStrip assignMenu;
         private System.Windows.Forms.ToolStripMenuItem assignMenuTradingClassItem;
         private System.Windows.Forms.ToolStripMenuItem assignMenuContractDefaultItem;
+
+        // Fields the other pieces of the panel read; the designer in the tree does not create them.
+        private DevComponents.DotNetBar.SuperGrid.GridColumn quantityAmountColumn;
+        private DevComponents.DotNetBar.SuperGrid.GridColumn baseQuantityColumn;
+        private DevComponents.DotNetBar.SuperGrid.GridColumn symbolNameColumn;
+        private DevComponents.DotNetBar.SuperGrid.GridColumn dataFeedColumn;
+        private DevComponents.DotNetBar.SuperGrid.GridColumn ordersSymbolColumn;
+        private DevComponents.DotNetBar.SuperGrid.GridColumn assetColumn;
+        private DevComponents.DotNetBar.SuperGrid.GridColumn quantityModeColumn;
+        private DevComponents.DotNetBar.SuperGrid.GridColumn quantityValueColumn;
+        private DevComponents.DotNetBar.SuperGrid.GridColumn amountColumn;
+        private DevComponents.Editors.IntegerInput numTimeframe;
+        private DevComponents.DotNetBar.Controls.ComboBoxEx cboTimeframe;
+        private System.Windows.Forms.ContextMenuStrip assetMenu;
+        private System.Windows.Forms.ContextMenuStrip quantityAmountMenu;
     }
 }

@@ -121,7 +121,7 @@ namespace App.Charting
 			}
 			// In amount mode the quantity follows the price. Without a usable price or multiplier
 			// it falls back to 1, never to zero.
-			if (this.quantityAmountSelection.QuantityAmount == QuantityAmountMode.BaseAmount)
+			if (this.quantityAmountSelection.QuantityAmount == QuantityAmountMode.Amount)
 			{
 				double amount = OpenInterestExport.AbsoluteValue(this.quantityAmountSelection.BaseAmount, 501, 'Ɣ');
 				if (FrmSelectDatafeedMultiple.IsInvalidValue(price, '\u0018', 47))
