@@ -1,7 +1,6 @@
 using DevComponents.Editors;
 using System;
 using beeScripts;
-using beeHistoricalData;
 using Microsoft.VisualBasic;
 using fenviLin;
 using zalneBex;

@@ -1,6 +1,5 @@
 using DevComponents.Editors;
 using beeScripts;
-using beeHistoricalData;
 using Microsoft.VisualBasic;
 using fenviLin;
 using zalneBex;

@@ -626,7 +626,7 @@ namespace DevComponents.DotNetBar
         public Bar GetDockTab(BaseItem item) => Bars.FirstOrDefault(b => b.Items.Contains(item));
         public void RemoveBar(Bar bar) { Bars.Remove(bar); bar.Parent?.Controls.Remove(bar); }
         public void AddBar(Bar bar) => Bars.Add(bar);
-        public event EventHandler<ActiveDockContainerChangedEventArgs> ActiveDockContainerChanged;
+        public event ActiveDockContainerChangedEventHandler ActiveDockContainerChanged;
         public event EventHandler BarDock, DefinitionLoaded, ItemAdded, LostFocus, BarClosing, BarUndock;
         public event ItemRemovedEventHandler ItemRemoved;
         public event DockTabChangeEventHandler DockTabChange;
@@ -792,6 +792,7 @@ namespace DevComponents.DotNetBar
     public class ItemRemovedEventArgs : EventArgs { public BaseItem Item { get; set; } public BaseItem Parent { get; set; } }
     public partial class DockTabClosingEventArgs { public DockTabClosingEventArgs() { } public DockTabClosingEventArgs(DockContainerItem item) { DockContainerItem = item; } public DockContainerItem DockContainerItem { get; set; } public bool Cancel { get; set; } public bool RemoveDockTab { get; set; } }
     public partial class DockTabChangeEventArgs { public BaseItem NewTab { get; set; } public BaseItem OldTab { get; set; } }
+    public delegate void ActiveDockContainerChangedEventHandler(object sender, ActiveDockContainerChangedEventArgs e);
     public partial class ActiveDockContainerChangedEventArgs { public DockContainerItem Item { get; set; } public bool IsActive { get; set; } }
     public partial class QatCustomizeDialogEventArgs { public Form Dialog { get; set; } }
     public partial class MarkupLinkClickEventArgs { public string HRef { get; set; } public string Name { get; set; } }

@@ -18,7 +18,7 @@ namespace IndicatorSerialization {
 /// One indicator's display switches, named parameter values and output lines, with the binary save
 /// and load that carry them.
 /// </summary>
-internal sealed class IndicatorSnapshot {
+internal sealed partial class IndicatorSnapshot {
     public bool IsVisible;
     public bool IsEnabled;
     public bool IsReversed;

@@ -26,7 +26,7 @@ namespace IndicatorSerialization
 
         internal static SettingsBase SynchronizeSettings<T0>(T0 settings, int key1, int key2) where T0 : SettingsBase => SettingsBase.Synchronized(settings);
 
-        internal static void ApplyPanelControlColorScheme<T0>(T0 panel, eDotNetBarStyle style, char key1, char key2) where T0 : PanelControl => panel.ApplyPanelStyle(style);
+        internal static void ApplyPanelControlColorScheme<T0>(T0 panel, eDotNetBarStyle style, char key1, char key2) where T0 : PanelControl => panel.ColorSchemeStyle = style;
 
         internal static void ApplyPanelColorScheme<T0>(T0 panel, eDotNetBarStyle style, int key1, char key2) where T0 : PanelEx => panel.ColorSchemeStyle = style;
 
@@ -48,7 +48,7 @@ namespace IndicatorSerialization
 
         internal static void AddFormClosingHandler(Form form, FormClosingEventHandler handler, int key1, int key2) => form.FormClosing += handler;
 
-        internal static void AddTextInsertionHandler<T0, T1>(T1 ui, T0 handler, char key1, char key2) where T0 : beeDictionaryUI.TextInsertionRequestedEventHandler where T1 : beeDictionaryUI
+        internal static void AddTextInsertionHandler<T0, T1>(T1 ui, beeDictionaryUI.TextInsertionRequestedEventHandler handler, char key1, char key2) where T1 : beeDictionaryUI
             => ui.TextInsertionRequested += handler;
     }
 }

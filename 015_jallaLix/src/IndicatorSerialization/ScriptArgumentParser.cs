@@ -1,6 +1,9 @@
-// Proxy wrappers that the obfuscated files call on ScriptArgumentParser: not in the source, written from
-// their calls (the trailing char/int arguments are obfuscation and are ignored).
+// ScriptArgumentParser splits one parameter declaration of a script into its arguments; it and the proxy
+// wrappers the obfuscated files call on it are not in the source, written from their calls (the trailing
+// char/int arguments of the wrappers are obfuscation and are ignored).
+using System.Collections.Generic;
 using System.Drawing;
+using System.Text;
 using System.Globalization;
 using System.Resources;
 using System.Threading;
@@ -10,8 +13,29 @@ using DevComponents.DotNetBar;
 
 namespace IndicatorSerialization
 {
-    internal static class ScriptArgumentParser
+    internal class ScriptArgumentParser
     {
+        /// <summary>The declaration's arguments in order (name, value, then the optional ones), trimmed.</summary>
+        internal readonly List<string> Arguments = new List<string>();
+
+        /// <summary>Empty when the declaration parsed; else what is wrong with it.</summary>
+        internal readonly string ErrorMessage = string.Empty;
+
+        /// <summary>Splits at commas outside double quotes; quotes are removed.</summary>
+        internal ScriptArgumentParser(string definition)
+        {
+            var current = new StringBuilder();
+            bool quoted = false;
+            foreach (char c in definition ?? string.Empty)
+            {
+                if (c == '"') quoted = !quoted;
+                else if (c == ',' && !quoted) { Arguments.Add(current.ToString().Trim()); current.Clear(); }
+                else current.Append(c);
+            }
+            Arguments.Add(current.ToString().Trim());
+            if (quoted) ErrorMessage = "Unclosed quote in: " + definition;
+        }
+
         internal static string LoadResourceString(ResourceManager manager, string name, CultureInfo culture, char key1, int key2) => manager.GetString(name, culture);
 
         internal static string LoadResourceString<T0, T1, T2>(T2 manager, T1 name, T0 culture, char key1, int key2) where T0 : CultureInfo where T1 : class where T2 : ResourceManager

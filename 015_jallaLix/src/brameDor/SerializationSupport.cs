@@ -3,7 +3,7 @@ using brameDor;
 
 namespace brameDor
 {
-    public static class SerializationSupport
+    public static partial class SerializationSupport
     {
         public static void Write(this BinaryWriter bw, ScriptedIndicator i)
         {

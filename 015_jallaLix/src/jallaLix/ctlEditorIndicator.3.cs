@@ -106,7 +106,7 @@ namespace jallaLix
 
         public bool GetExportThisData(out ScriptBase fileObject, out string fileName, out List<string> dependencies)
         {
-            frmScriptPassword.SetScriptText(context.Script, SerializationSupport.GetEditorTextBox(scriptEditor, 157, 128).Text, 377, 304);
+            frmScriptPassword.SetScriptText(context.Script, brameDor.SerializationSupport.GetEditorTextBox(scriptEditor, 157, 128).Text, 377, 304);
             fileObject = context.Script;
             // An unsaved script is exported under a name built from its title inside the indicator
             // folder.
@@ -130,11 +130,11 @@ namespace jallaLix
             // be lost.
             CheckSave();
 
-            SerializationSupport.GetEditorTextBox(scriptEditor, 92, 65).Text = Resources.Editors.ctlEditorExpert.DecodeString(12, 3, 1311662898);
+            brameDor.SerializationSupport.GetEditorTextBox(scriptEditor, 92, 65).Text = Resources.Editors.ctlEditorExpert.DecodeString(12, 3, 1311662898);
             Resources.Editors.Common.SetConnectionInfo(scriptEditor, Resources.Editors.Common.LookupMessage(), '¶', 145);
             // The undo history is cleared so the template text cannot be undone back into the
             // previous script.
-            SerializationSupport.GetEditorTextBox(scriptEditor, 292, 313).ClearUndo();
+            brameDor.SerializationSupport.GetEditorTextBox(scriptEditor, 292, 313).ClearUndo();
 
             // Setting the text raises the text-changed handler, so the modified flag is reset only
             // afterwards.
@@ -176,7 +176,7 @@ namespace jallaLix
             // Panel state is applied before saving so edits made on the second tab reach the
             // script even if that tab was never selected again.
             ApplyPanelState();
-            frmScriptPassword.SetScriptText(context.Script, SerializationSupport.GetEditorTextBox(scriptEditor, 435, 430).Text, 296, 353);
+            frmScriptPassword.SetScriptText(context.Script, brameDor.SerializationSupport.GetEditorTextBox(scriptEditor, 435, 430).Text, 296, 353);
             Resources.Editors.Common.SetShortName(context.Script, editorTextBox.Text, 'ː', '˳');
             IndicatorSnapshot.SetIndicatorType(context.Script, IndicatorScript.TIndicatorType.EasyScript, 'â', 240);
             Resources.Indicators.ScriptedIndicator.ConfigureIndicator(context.Script, context.EnabledCheck.Checked, 802, 858);

@@ -30,7 +30,7 @@ namespace jallaLix
         {
             //Controlla se la formula e' valida.
             //Sincronizzo i campi dello script
-            errMessage = ScriptParamParser.ParseParams(SerializationSupport.GetEditorTextBox(scriptEditor, 360, 373).Text, false, context.Script, ScriptParamParser.IsInitialized, ScriptParamParser.IsPaused);
+            errMessage = ScriptParamParser.ParseParams(brameDor.SerializationSupport.GetEditorTextBox(scriptEditor, 360, 373).Text, false, context.Script, ScriptParamParser.IsInitialized, ScriptParamParser.IsPaused);
             // The checks run in order and stop at the first failure; each failure writes its
             // message to the title label and returns false.
             if (!string.IsNullOrEmpty(errMessage))
@@ -190,8 +190,8 @@ namespace jallaLix
             // from New().
             if (sa != null)
             {
-                SerializationSupport.GetEditorTextBox(scriptEditor, 544, 573).Text = IndicatorSnapshot.GetScript(sa, 229, 253);
-                jallaLix.Resources.Editors.ctlEditorAlert.ClearUndoHistory(SerializationSupport.GetEditorTextBox(scriptEditor, 872, 885), '\u0383', 982);
+                brameDor.SerializationSupport.GetEditorTextBox(scriptEditor, 544, 573).Text = IndicatorSnapshot.GetScript(sa, 229, 253);
+                jallaLix.Resources.Editors.ctlEditorAlert.ClearUndoHistory(brameDor.SerializationSupport.GetEditorTextBox(scriptEditor, 872, 885), '\u0383', 982);
                 editorTextBox.Text = ScriptArgumentParser.GetShortName(sa, 305, '\u0117');
                 context.EnabledCheck.Checked = frmScriptPassword.GetOverlay(sa, 879, '\u035A');
 

@@ -28,10 +28,10 @@ namespace jallaLix
             // The four editors' text must be copied into the strategy before Verify runs, so that
             // the check and the saved file both see what is on screen rather than the last saved
             // script.
-            Resources.Indicators.ScriptedIndicator.SetScript0Buy<StrategyScript, string>(indicatorOutput.strategyScript, ctlEditorFunction.GetControlText<Control>(SerializationSupport.GetEditorTextBox<torleDexScriptEditor>(indicatorOutput.tradingEditor, 211, 206), 912, 928), 458, 439);
-            Resources.Editors.ctlEditorIndicator.ApplyScriptExitSettings<string, StrategyScript>(indicatorOutput.strategyScript, ctlEditorFunction.GetControlText<Control>(SerializationSupport.GetEditorTextBox<torleDexScriptEditor>(primaryEditor, 518, 539), 962, 1010), 308, 'ŗ');
-            Resources.Editors.ctlEditorIndicator.ApplyScript2ExitLong<string, StrategyScript>(indicatorOutput.strategyScript, ctlEditorFunction.GetControlText<Control>(SerializationSupport.GetEditorTextBox<torleDexScriptEditor>(secondaryEditor, 47, 50), 308, 260), 31, 67);
-            Resources.Editors.ctlEditorIndicator.ApplyScriptExitSettings<string, StrategyScript>(indicatorOutput.strategyScript, ctlEditorFunction.GetControlText<Control>(SerializationSupport.GetEditorTextBox<torleDexScriptEditor>(tertiaryEditor, 251, 230), 794, 810), 467, 'Ʒ');
+            Resources.Indicators.ScriptedIndicator.SetScript0Buy<StrategyScript, string>(indicatorOutput.strategyScript, ctlEditorFunction.GetControlText<Control>(brameDor.SerializationSupport.GetEditorTextBox<torleDexScriptEditor>(indicatorOutput.tradingEditor, 211, 206), 912, 928), 458, 439);
+            Resources.Editors.ctlEditorIndicator.ApplyScriptExitSettings<string, StrategyScript>(indicatorOutput.strategyScript, ctlEditorFunction.GetControlText<Control>(brameDor.SerializationSupport.GetEditorTextBox<torleDexScriptEditor>(primaryEditor, 518, 539), 962, 1010), 308, 'ŗ');
+            Resources.Editors.ctlEditorIndicator.ApplyScript2ExitLong<string, StrategyScript>(indicatorOutput.strategyScript, ctlEditorFunction.GetControlText<Control>(brameDor.SerializationSupport.GetEditorTextBox<torleDexScriptEditor>(secondaryEditor, 47, 50), 308, 260), 31, 67);
+            Resources.Editors.ctlEditorIndicator.ApplyScriptExitSettings<string, StrategyScript>(indicatorOutput.strategyScript, ctlEditorFunction.GetControlText<Control>(brameDor.SerializationSupport.GetEditorTextBox<torleDexScriptEditor>(tertiaryEditor, 251, 230), 794, 810), 467, 'Ʒ');
 
             string errorMessage;
             if (!Verify(out errorMessage))
@@ -102,10 +102,10 @@ namespace jallaLix
                 return;
             }
 
-            Resources.Indicators.ScriptedIndicator.SetScript0Buy<StrategyScript, string>(indicatorOutput.strategyScript, ctlEditorFunction.GetControlText<Control>(SerializationSupport.GetEditorTextBox<torleDexScriptEditor>(indicatorOutput.tradingEditor, 821, 808), 549, 533), 692, 713);
-            Resources.Editors.ctlEditorIndicator.ApplyScriptExitSettings<string, StrategyScript>(indicatorOutput.strategyScript, ctlEditorFunction.GetControlText<Control>(SerializationSupport.GetEditorTextBox<torleDexScriptEditor>(primaryEditor, 747, 758), 767, 719), 31, '|');
-            Resources.Editors.ctlEditorIndicator.ApplyScript2ExitLong<string, StrategyScript>(indicatorOutput.strategyScript, ctlEditorFunction.GetControlText<Control>(SerializationSupport.GetEditorTextBox<torleDexScriptEditor>(secondaryEditor, 529, 524), 526, 574), 890, 806);
-            Resources.Editors.ctlEditorIndicator.ApplyScriptExitSettings<string, StrategyScript>(indicatorOutput.strategyScript, ctlEditorFunction.GetControlText<Control>(SerializationSupport.GetEditorTextBox<torleDexScriptEditor>(tertiaryEditor, 588, 593), 726, 742), 389, 'ǡ');
+            Resources.Indicators.ScriptedIndicator.SetScript0Buy<StrategyScript, string>(indicatorOutput.strategyScript, ctlEditorFunction.GetControlText<Control>(brameDor.SerializationSupport.GetEditorTextBox<torleDexScriptEditor>(indicatorOutput.tradingEditor, 821, 808), 549, 533), 692, 713);
+            Resources.Editors.ctlEditorIndicator.ApplyScriptExitSettings<string, StrategyScript>(indicatorOutput.strategyScript, ctlEditorFunction.GetControlText<Control>(brameDor.SerializationSupport.GetEditorTextBox<torleDexScriptEditor>(primaryEditor, 747, 758), 767, 719), 31, '|');
+            Resources.Editors.ctlEditorIndicator.ApplyScript2ExitLong<string, StrategyScript>(indicatorOutput.strategyScript, ctlEditorFunction.GetControlText<Control>(brameDor.SerializationSupport.GetEditorTextBox<torleDexScriptEditor>(secondaryEditor, 529, 524), 526, 574), 890, 806);
+            Resources.Editors.ctlEditorIndicator.ApplyScriptExitSettings<string, StrategyScript>(indicatorOutput.strategyScript, ctlEditorFunction.GetControlText<Control>(brameDor.SerializationSupport.GetEditorTextBox<torleDexScriptEditor>(tertiaryEditor, 588, 593), 726, 742), 389, 'ǡ');
 
             string errorMessage;
             if (!Verify(out errorMessage))
@@ -177,7 +177,7 @@ namespace jallaLix
                 return;
             }
 
-            SerializationSupport.GetEditorTextBox<torleDexScriptEditor>(indicatorOutput.sourceEditor, 75, 86).Print();
+            brameDor.SerializationSupport.GetEditorTextBox<torleDexScriptEditor>(indicatorOutput.sourceEditor, 75, 86).Print();
         }
 
         public void InsertText(string txt)
@@ -187,7 +187,7 @@ namespace jallaLix
                 return;
             }
 
-            ctlEditorFunction.InsertTextFromSource<FastColoredTextBox, string>(SerializationSupport.GetEditorTextBox<torleDexScriptEditor>(indicatorOutput.sourceEditor, 511, 482), txt, true, 1019, 928);
+            ctlEditorFunction.InsertTextFromSource<FastColoredTextBox, string>(brameDor.SerializationSupport.GetEditorTextBox<torleDexScriptEditor>(indicatorOutput.sourceEditor, 511, 482), txt, true, 1019, 928);
             // Inserted text always counts as a change, even when txt is empty.
             isModified = true;
         }
@@ -200,7 +200,7 @@ namespace jallaLix
             }
             
             // With no selection the cut is skipped and the modified flag stays as it was.
-            if (SerializationSupport.IsNullOrEmptyString<string>(GetSelectedText<FastColoredTextBox>(SerializationSupport.GetEditorTextBox<torleDexScriptEditor>(indicatorOutput.sourceEditor, 873, 884), 'ĉ', 329), '͠', 789))
+            if (brameDor.SerializationSupport.IsNullOrEmptyString<string>(GetSelectedText<FastColoredTextBox>(brameDor.SerializationSupport.GetEditorTextBox<torleDexScriptEditor>(indicatorOutput.sourceEditor, 873, 884), 'ĉ', 329), '͠', 789))
             {
                 return;
             }
@@ -216,7 +216,7 @@ namespace jallaLix
                 return;
             }
             
-            if (SerializationSupport.IsNullOrEmptyString<string>(GetSelectedText<FastColoredTextBox>(SerializationSupport.GetEditorTextBox<torleDexScriptEditor>(indicatorOutput.sourceEditor, 769, 796), 'ʊ', 714), 'ο', 970))
+            if (brameDor.SerializationSupport.IsNullOrEmptyString<string>(GetSelectedText<FastColoredTextBox>(brameDor.SerializationSupport.GetEditorTextBox<torleDexScriptEditor>(indicatorOutput.sourceEditor, 769, 796), 'ʊ', 714), 'ο', 970))
             {
                 return;
             }
@@ -237,7 +237,7 @@ namespace jallaLix
                 return;
             }
 
-            SerializationSupport.GetEditorTextBox<torleDexScriptEditor>(indicatorOutput.sourceEditor, 109, 112).Paste();
+            brameDor.SerializationSupport.GetEditorTextBox<torleDexScriptEditor>(indicatorOutput.sourceEditor, 109, 112).Paste();
         }
 
         public void Undo()
@@ -248,7 +248,7 @@ namespace jallaLix
                 return;
             }
 
-            SerializationSupport.GetEditorTextBox<torleDexScriptEditor>(indicatorOutput.sourceEditor, 542, 515).Undo();
+            brameDor.SerializationSupport.GetEditorTextBox<torleDexScriptEditor>(indicatorOutput.sourceEditor, 542, 515).Undo();
         }
 
         public void Redo()
@@ -259,7 +259,7 @@ namespace jallaLix
                 return;
             }
 
-            SerializationSupport.GetEditorTextBox<torleDexScriptEditor>(indicatorOutput.sourceEditor, 341, 328).Redo();
+            brameDor.SerializationSupport.GetEditorTextBox<torleDexScriptEditor>(indicatorOutput.sourceEditor, 341, 328).Redo();
         }
 
         public void Search(string txt, ref bool tbFindChanged)

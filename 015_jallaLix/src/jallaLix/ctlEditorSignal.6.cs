@@ -22,26 +22,26 @@ namespace jallaLix
         {
             this.statusPanel = new DevComponents.DotNetBar.PanelEx();
             this.statusLabel = new System.Windows.Forms.Label();
-            this.indicatorOutput.TabControl = new DevComponents.DotNetBar.SuperTabControl();
+            this.indicatorOutput.tabControl = new DevComponents.DotNetBar.SuperTabControl();
             this.firstTabPanel = new DevComponents.DotNetBar.SuperTabControlPanel();
             this.firstEditorPanel = new DevComponents.DotNetBar.PanelEx();
             this.firstTab = new DevComponents.DotNetBar.SuperTabItem();
             this.secondTabPanel = new DevComponents.DotNetBar.SuperTabControlPanel();
-            this.indicatorOutput.LastEditorPanel = new DevComponents.DotNetBar.PanelEx();
+            this.indicatorOutput.tabPanel = new DevComponents.DotNetBar.PanelEx();
             this.lastTabItem = new DevComponents.DotNetBar.SuperTabItem();
             this.thirdTabPanel = new DevComponents.DotNetBar.SuperTabControlPanel();
             this.thirdEditorPanel = new DevComponents.DotNetBar.PanelEx();
-            this.indicatorOutput.ThirdTab = new DevComponents.DotNetBar.SuperTabItem();
-            this.indicatorOutput.SecondTabContainer = new DevComponents.DotNetBar.SuperTabControlPanel();
+            this.indicatorOutput.firstTab = new DevComponents.DotNetBar.SuperTabItem();
+            this.indicatorOutput.tabControlPanel = new DevComponents.DotNetBar.SuperTabControlPanel();
             this.secondEditorPanel = new DevComponents.DotNetBar.PanelEx();
-            this.indicatorOutput.SecondTab = new DevComponents.DotNetBar.SuperTabItem();
+            this.indicatorOutput.secondTab = new DevComponents.DotNetBar.SuperTabItem();
             this.statusPanel.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.indicatorOutput.TabControl)).BeginInit();
-            this.indicatorOutput.TabControl.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.indicatorOutput.tabControl)).BeginInit();
+            this.indicatorOutput.tabControl.SuspendLayout();
             this.firstTabPanel.SuspendLayout();
             this.secondTabPanel.SuspendLayout();
             this.thirdTabPanel.SuspendLayout();
-            this.indicatorOutput.SecondTabContainer.SuspendLayout();
+            this.indicatorOutput.tabControlPanel.SuspendLayout();
             this.SuspendLayout();
             // 
             // statusPanel
@@ -77,36 +77,36 @@ namespace jallaLix
             // 
             // tabControl
             // 
-            this.indicatorOutput.TabControl.ControlBox.CloseBox.Name = Resources.Editors.ctlEditorExpert.DecodeString(8, 6, 1311664556);
-            this.indicatorOutput.TabControl.ControlBox.MenuBox.Name = Resources.Editors.ctlEditorExpert.DecodeString(18, 6, 1311664556);
-            this.indicatorOutput.TabControl.ControlBox.Name = Resources.Editors.ctlEditorExpert.DecodeString(21, 6, 1311664556);
-            this.indicatorOutput.TabControl.ControlBox.SubItems.AddRange(new DevComponents.DotNetBar.BaseItem[] {
-            this.indicatorOutput.TabControl.ControlBox.MenuBox,
-            this.indicatorOutput.TabControl.ControlBox.CloseBox});
-            this.indicatorOutput.TabControl.Controls.Add(this.firstTabPanel);
-            this.indicatorOutput.TabControl.Controls.Add(this.secondTabPanel);
-            this.indicatorOutput.TabControl.Controls.Add(this.thirdTabPanel);
-            this.indicatorOutput.TabControl.Controls.Add(this.indicatorOutput.SecondTabContainer);
-            this.indicatorOutput.TabControl.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.indicatorOutput.TabControl.HorizontalText = false;
-            this.indicatorOutput.TabControl.Location = new System.Drawing.Point(0, 0);
-            this.indicatorOutput.TabControl.Name = Resources.Editors.ctlEditorIndicator.ResolveCachedString(4, 0, 1659750319);
-            this.indicatorOutput.TabControl.ReorderTabs = true;
-            this.indicatorOutput.TabControl.SelectedTabFont = new System.Drawing.Font(IndicatorSerialization.LookupException.LookupString(1351681095, 2, null), 9F, System.Drawing.FontStyle.Bold);
-            this.indicatorOutput.TabControl.SelectedTabIndex = 0;
-            this.indicatorOutput.TabControl.Size = new System.Drawing.Size(909, 536);
-            this.indicatorOutput.TabControl.TabAlignment = DevComponents.DotNetBar.eTabStripAlignment.Left;
-            this.indicatorOutput.TabControl.TabFont = new System.Drawing.Font(IndicatorSerialization.LookupException.LookupString(1351681091, 6, null), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.indicatorOutput.TabControl.TabIndex = 0;
-            this.indicatorOutput.TabControl.Tabs.AddRange(new DevComponents.DotNetBar.BaseItem[] {
+            this.indicatorOutput.tabControl.ControlBox.CloseBox.Name = Resources.Editors.ctlEditorExpert.DecodeString(8, 6, 1311664556);
+            this.indicatorOutput.tabControl.ControlBox.MenuBox.Name = Resources.Editors.ctlEditorExpert.DecodeString(18, 6, 1311664556);
+            this.indicatorOutput.tabControl.ControlBox.Name = Resources.Editors.ctlEditorExpert.DecodeString(21, 6, 1311664556);
+            this.indicatorOutput.tabControl.ControlBox.SubItems.AddRange(new DevComponents.DotNetBar.BaseItem[] {
+            this.indicatorOutput.tabControl.ControlBox.MenuBox,
+            this.indicatorOutput.tabControl.ControlBox.CloseBox});
+            this.indicatorOutput.tabControl.Controls.Add(this.firstTabPanel);
+            this.indicatorOutput.tabControl.Controls.Add(this.secondTabPanel);
+            this.indicatorOutput.tabControl.Controls.Add(this.thirdTabPanel);
+            this.indicatorOutput.tabControl.Controls.Add(this.indicatorOutput.tabControlPanel);
+            this.indicatorOutput.tabControl.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.indicatorOutput.tabControl.HorizontalText = false;
+            this.indicatorOutput.tabControl.Location = new System.Drawing.Point(0, 0);
+            this.indicatorOutput.tabControl.Name = Resources.Editors.ctlEditorIndicator.ResolveCachedString(4, 0, 1659750319);
+            this.indicatorOutput.tabControl.ReorderTabs = true;
+            this.indicatorOutput.tabControl.SelectedTabFont = new System.Drawing.Font(IndicatorSerialization.LookupException.LookupString(1351681095, 2, null), 9F, System.Drawing.FontStyle.Bold);
+            this.indicatorOutput.tabControl.SelectedTabIndex = 0;
+            this.indicatorOutput.tabControl.Size = new System.Drawing.Size(909, 536);
+            this.indicatorOutput.tabControl.TabAlignment = DevComponents.DotNetBar.eTabStripAlignment.Left;
+            this.indicatorOutput.tabControl.TabFont = new System.Drawing.Font(IndicatorSerialization.LookupException.LookupString(1351681091, 6, null), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.indicatorOutput.tabControl.TabIndex = 0;
+            this.indicatorOutput.tabControl.Tabs.AddRange(new DevComponents.DotNetBar.BaseItem[] {
             this.firstTab,
-            this.indicatorOutput.SecondTab,
-            this.indicatorOutput.ThirdTab,
+            this.indicatorOutput.secondTab,
+            this.indicatorOutput.firstTab,
             this.lastTabItem});
-            this.indicatorOutput.TabControl.TabStyle = DevComponents.DotNetBar.eSuperTabStyle.VisualStudio2008Dock;
-            this.indicatorOutput.TabControl.Text = Resources.Editors.ctlEditorExpert.DecodeString(11, 6, 1311665320);
-            this.indicatorOutput.TabControl.SelectedTabChanged += new System.EventHandler<DevComponents.DotNetBar.SuperTabStripSelectedTabChangedEventArgs>(this.OnEditorTabChanged);
-            this.indicatorOutput.TabControl.KeyUp += new System.Windows.Forms.KeyEventHandler(this.OnKeyUp);
+            this.indicatorOutput.tabControl.TabStyle = DevComponents.DotNetBar.eSuperTabStyle.VisualStudio2008Dock;
+            this.indicatorOutput.tabControl.Text = Resources.Editors.ctlEditorExpert.DecodeString(11, 6, 1311665320);
+            this.indicatorOutput.tabControl.SelectedTabChanged += new System.EventHandler<DevComponents.DotNetBar.SuperTabStripSelectedTabChangedEventArgs>(this.OnEditorTabChanged);
+            this.indicatorOutput.tabControl.KeyUp += new System.Windows.Forms.KeyEventHandler(this.OnKeyUp);
             // 
             // firstTabPanel
             // 
@@ -147,7 +147,7 @@ namespace jallaLix
             // 
             // secondTabPanel
             // 
-            this.secondTabPanel.Controls.Add(this.indicatorOutput.LastEditorPanel);
+            this.secondTabPanel.Controls.Add(this.indicatorOutput.tabPanel);
             this.secondTabPanel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.secondTabPanel.Location = new System.Drawing.Point(35, 0);
             this.secondTabPanel.Name = Resources.Editors.ctlIndicatorOutput.DecodeString(6, null, 630846385, null);
@@ -157,21 +157,21 @@ namespace jallaLix
             // 
             // lastEditorPanel
             // 
-            this.indicatorOutput.LastEditorPanel.CanvasColor = System.Drawing.SystemColors.Control;
-            this.indicatorOutput.LastEditorPanel.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-            this.indicatorOutput.LastEditorPanel.DisabledBackColor = System.Drawing.Color.Empty;
-            this.indicatorOutput.LastEditorPanel.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.indicatorOutput.LastEditorPanel.Location = new System.Drawing.Point(0, 0);
-            this.indicatorOutput.LastEditorPanel.Name = Resources.Editors.ctlEditorExpert.DecodeString(19, 7, 1311664937);
-            this.indicatorOutput.LastEditorPanel.Size = new System.Drawing.Size(708, 570);
-            this.indicatorOutput.LastEditorPanel.Style.Alignment = System.Drawing.StringAlignment.Center;
-            this.indicatorOutput.LastEditorPanel.Style.BackColor1.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
-            this.indicatorOutput.LastEditorPanel.Style.BackColor2.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground2;
-            this.indicatorOutput.LastEditorPanel.Style.Border = DevComponents.DotNetBar.eBorderType.SingleLine;
-            this.indicatorOutput.LastEditorPanel.Style.BorderColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBorder;
-            this.indicatorOutput.LastEditorPanel.Style.ForeColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
-            this.indicatorOutput.LastEditorPanel.Style.GradientAngle = 90;
-            this.indicatorOutput.LastEditorPanel.TabIndex = 0;
+            this.indicatorOutput.tabPanel.CanvasColor = System.Drawing.SystemColors.Control;
+            this.indicatorOutput.tabPanel.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.indicatorOutput.tabPanel.DisabledBackColor = System.Drawing.Color.Empty;
+            this.indicatorOutput.tabPanel.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.indicatorOutput.tabPanel.Location = new System.Drawing.Point(0, 0);
+            this.indicatorOutput.tabPanel.Name = Resources.Editors.ctlEditorExpert.DecodeString(19, 7, 1311664937);
+            this.indicatorOutput.tabPanel.Size = new System.Drawing.Size(708, 570);
+            this.indicatorOutput.tabPanel.Style.Alignment = System.Drawing.StringAlignment.Center;
+            this.indicatorOutput.tabPanel.Style.BackColor1.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
+            this.indicatorOutput.tabPanel.Style.BackColor2.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground2;
+            this.indicatorOutput.tabPanel.Style.Border = DevComponents.DotNetBar.eBorderType.SingleLine;
+            this.indicatorOutput.tabPanel.Style.BorderColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBorder;
+            this.indicatorOutput.tabPanel.Style.ForeColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
+            this.indicatorOutput.tabPanel.Style.GradientAngle = 90;
+            this.indicatorOutput.tabPanel.TabIndex = 0;
             // 
             // lastTabItem
             // 
@@ -190,7 +190,7 @@ namespace jallaLix
             this.thirdTabPanel.Name = Resources.Editors.ctlEditorExpert.DecodeString(10, 4, 1311664943);
             this.thirdTabPanel.Size = new System.Drawing.Size(708, 570);
             this.thirdTabPanel.TabIndex = 0;
-            this.thirdTabPanel.TabItem = this.indicatorOutput.ThirdTab;
+            this.thirdTabPanel.TabItem = this.indicatorOutput.firstTab;
             // 
             // thirdEditorPanel
             // 
@@ -212,22 +212,22 @@ namespace jallaLix
             // 
             // thirdTab
             // 
-            this.indicatorOutput.ThirdTab.AttachedControl = this.thirdTabPanel;
-            this.indicatorOutput.ThirdTab.GlobalItem = false;
-            this.indicatorOutput.ThirdTab.ImageIndex = 2;
-            this.indicatorOutput.ThirdTab.Name = IndicatorSerialization.LookupException.LookupString(1351680944, 0, null);
-            this.indicatorOutput.ThirdTab.PredefinedColor = ((DevComponents.DotNetBar.eTabItemColor)(18));
-            this.indicatorOutput.ThirdTab.Text = Resources.Editors.ctlEditorExpert.DecodeString(5, 1, 1311665366);
+            this.indicatorOutput.firstTab.AttachedControl = this.thirdTabPanel;
+            this.indicatorOutput.firstTab.GlobalItem = false;
+            this.indicatorOutput.firstTab.ImageIndex = 2;
+            this.indicatorOutput.firstTab.Name = IndicatorSerialization.LookupException.LookupString(1351680944, 0, null);
+            this.indicatorOutput.firstTab.PredefinedColor = ((DevComponents.DotNetBar.eTabItemColor)(18));
+            this.indicatorOutput.firstTab.Text = Resources.Editors.ctlEditorExpert.DecodeString(5, 1, 1311665366);
             // 
             // secondTabContainer
             // 
-            this.indicatorOutput.SecondTabContainer.Controls.Add(this.secondEditorPanel);
-            this.indicatorOutput.SecondTabContainer.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.indicatorOutput.SecondTabContainer.Location = new System.Drawing.Point(35, 0);
-            this.indicatorOutput.SecondTabContainer.Name = IndicatorSerialization.LookupException.LookupString(1351681083, 5, null);
-            this.indicatorOutput.SecondTabContainer.Size = new System.Drawing.Size(708, 570);
-            this.indicatorOutput.SecondTabContainer.TabIndex = 0;
-            this.indicatorOutput.SecondTabContainer.TabItem = this.indicatorOutput.SecondTab;
+            this.indicatorOutput.tabControlPanel.Controls.Add(this.secondEditorPanel);
+            this.indicatorOutput.tabControlPanel.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.indicatorOutput.tabControlPanel.Location = new System.Drawing.Point(35, 0);
+            this.indicatorOutput.tabControlPanel.Name = IndicatorSerialization.LookupException.LookupString(1351681083, 5, null);
+            this.indicatorOutput.tabControlPanel.Size = new System.Drawing.Size(708, 570);
+            this.indicatorOutput.tabControlPanel.TabIndex = 0;
+            this.indicatorOutput.tabControlPanel.TabItem = this.indicatorOutput.secondTab;
             // 
             // secondEditorPanel
             // 
@@ -249,29 +249,29 @@ namespace jallaLix
             // 
             // secondTab
             // 
-            this.indicatorOutput.SecondTab.AttachedControl = this.indicatorOutput.SecondTabContainer;
-            this.indicatorOutput.SecondTab.GlobalItem = false;
-            this.indicatorOutput.SecondTab.ImageIndex = 1;
-            this.indicatorOutput.SecondTab.Name = Resources.Editors.ctlEditorExpert.DecodeString(14, 3, 1311665378);
-            this.indicatorOutput.SecondTab.PredefinedColor = ((DevComponents.DotNetBar.eTabItemColor)(17));
-            this.indicatorOutput.SecondTab.Text = IndicatorSerialization.LookupException.LookupString(1351680931, 6, null);
+            this.indicatorOutput.secondTab.AttachedControl = this.indicatorOutput.tabControlPanel;
+            this.indicatorOutput.secondTab.GlobalItem = false;
+            this.indicatorOutput.secondTab.ImageIndex = 1;
+            this.indicatorOutput.secondTab.Name = Resources.Editors.ctlEditorExpert.DecodeString(14, 3, 1311665378);
+            this.indicatorOutput.secondTab.PredefinedColor = ((DevComponents.DotNetBar.eTabItemColor)(17));
+            this.indicatorOutput.secondTab.Text = IndicatorSerialization.LookupException.LookupString(1351680931, 6, null);
             // 
             // ctlEditorSignal
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 14F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this.indicatorOutput.TabControl);
+            this.Controls.Add(this.indicatorOutput.tabControl);
             this.Controls.Add(this.statusPanel);
             this.Font = new System.Drawing.Font(IndicatorSerialization.LookupException.LookupString(1351681088, 5, null), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.Name = Resources.Editors.ctlEditorIndicator.ResolveCachedString(14, 2, 1659748593);
             this.Size = new System.Drawing.Size(909, 561);
             this.statusPanel.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)(this.indicatorOutput.TabControl)).EndInit();
-            this.indicatorOutput.TabControl.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.indicatorOutput.tabControl)).EndInit();
+            this.indicatorOutput.tabControl.ResumeLayout(false);
             this.firstTabPanel.ResumeLayout(false);
             this.secondTabPanel.ResumeLayout(false);
             this.thirdTabPanel.ResumeLayout(false);
-            this.indicatorOutput.SecondTabContainer.ResumeLayout(false);
+            this.indicatorOutput.tabControlPanel.ResumeLayout(false);
             this.ResumeLayout(false);
         }
     }

@@ -196,7 +196,7 @@ namespace jallaLix
                         IndicatorSerialization.LookupException.LookupString(1351681717, 1, null),
                         'A',
                         94),
-                    SerializationSupport.GetUserFunctionDescription(function, 722, 'ʺ'),
+                    brameDor.SerializationSupport.GetUserFunctionDescription(function, 722, 'ʺ'),
                     EditorResources.ctlEditorExpert.GetFunctionName(function, 899, '\u038D')
                     + IndicatorSerialization.LookupException.LookupString(1351681706, 5, null)
                     + calneVo.Extensions.StringListJoin(arguments as List<string>, EditorResources.ctlIndicatorOutput.DecodeString(0, null, 630847420, null))

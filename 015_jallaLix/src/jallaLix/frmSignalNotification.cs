@@ -21,7 +21,7 @@ namespace jallaLix {
     /// re-dispatches to the thread that created the window handle, so callers may use it from any
     /// thread.
     /// </summary>
-    public class frmSignalNotification : MetroForm {
+    public partial class frmSignalNotification : MetroForm {
         
         /// <summary>
         /// Managed thread id captured in the constructor once the handle exists; compared on every

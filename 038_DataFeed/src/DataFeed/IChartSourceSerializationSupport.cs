@@ -36,7 +36,16 @@ namespace DataFeed
 
         internal static string GetUserEmail() => calneVo.UserInfo.EMail;
 
-        internal static bool IsControlFocusable<T0>(T0 control, int key1, int key2) where T0 : Control => control.Focus();
+        internal static bool IsControlFocusable<T0>(T0 control, int key1, int key2) where T0 : Control
+        {
+            // The selector is key1 ^ key2: 17 returns Disposing, 19 IsDisposed, any other pair Focus().
+            switch (key1 ^ key2)
+            {
+                case 17: return control.Disposing;
+                case 19: return control.IsDisposed;
+                default: return control.Focus();
+            }
+        }
 
         internal static string ShowSaveDialog<T0, T1, T2>(T0 title, T1 initialDirectory, T2 filter, int key1, int key2) where T0 : class where T1 : class where T2 : class
             => beeUI.beeDialogs.ShowSaveFileDialog(title as string, initialDirectory as string, filter as string);

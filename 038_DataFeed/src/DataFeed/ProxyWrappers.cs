@@ -45,7 +45,7 @@ namespace DataFeed
 
     public partial class ChartOrderParameters
     {
-        internal static double RoundToTick(double first, double second, int key1, char key2) => Math.Min(first, second);
+        internal static double RoundToTick(double first, double second, int key1, char key2) => calneVo.Extensions.RoundTick(first, second);
     }
 
     public partial class ChartMarketOrderParameters

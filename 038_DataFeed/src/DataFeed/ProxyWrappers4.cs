@@ -172,7 +172,7 @@ namespace DataFeed
 
     public abstract partial class IChartSource
     {
-        internal static bool IsControlUsable(System.Windows.Forms.Control control, int key1, int key2) => control.IsDisposed;
+        internal static bool IsControlUsable(System.Windows.Forms.Control control, int key1, int key2) => (key1 ^ key2) == 49 ? control.Disposing : !control.IsDisposed;
     }
 
     public partial class OpenInterestByExpiry

@@ -46,11 +46,11 @@ namespace App.Charting
             // (mid-point of a 0-255 scale) is treated as a light theme, so 128 selects the first
             // bitmap and 127 the second.
             value = DataFeed.BookSettingsControl.GetLuminance(DataFeed.OpenInterestDistribution.GetPaletteColor(ref colorAppearance, 726, 'ʯ'), 219, 'Â');
-            // Only Spanish has its own pictures; every other language falls back to the default
+            // Only Italiano has its own pictures; every other language falls back to the default
             // pair.
             switch (DataFeed.MultiLegOrderRequest.GetCurrentLanguage(77, 126))
             {
-                case LanguageSettings.Language.Spanish:
+                case LanguageSettings.Language.Italiano:
                     image = value > 127 ? DataFeed.Resources.Images.GetExpiryBitmap() : DataFeed.Resources.Images.GetOrderBitmap();
                     break;
                 default:

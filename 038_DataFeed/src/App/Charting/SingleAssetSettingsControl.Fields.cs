@@ -10,5 +10,6 @@ namespace App.Charting
         private DevComponents.DotNetBar.Controls.ComboBoxEx ExpiryComboBox;
         private DevComponents.Editors.IntegerInput MaxRowsInput;
         private DevComponents.Editors.IntegerInput PageSizeInput;
+        private System.TimeSpan RefreshInterval;
     }
 }

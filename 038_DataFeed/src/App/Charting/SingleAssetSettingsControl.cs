@@ -71,7 +71,7 @@ namespace App.Charting
 			if (_asset == null)
 				return;
 
-			ChartSourceAssetElement _assetElement = _asset.Rule;
+			ChartSourceAssetElement _assetElement = _asset.GetAssetElement();
 			if (_assetElement == null)
 				return;
 
@@ -131,7 +131,7 @@ namespace App.Charting
 
 				PeriodicityPair _periodicityPair = new PeriodicityPair
 					(
-						(Periodicity)beeUI.ComboItem.GetComboItem(ExpiryComboBox, 3),
+						(Periodicity)beeUI.ComboItem.GetComboValue(ExpiryComboBox, 3),
 						MaxRowsInput.Value
 					);
 
@@ -147,7 +147,7 @@ namespace App.Charting
 		// event handler for cbPeriodicity. Enables/disables Interval input box, loads it with proper values
 		void _cbPeriodicity_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			switch ((Periodicity)beeUI.ComboItem.GetComboItem(ExpiryComboBox, 3))
+			switch ((Periodicity)beeUI.ComboItem.GetComboValue(ExpiryComboBox, 3))
 			{
 				case Periodicity.Daily:
 				case Periodicity.Weekly:
@@ -240,7 +240,7 @@ namespace App.Charting
 				TimeSpan _newStartTime = ChartSourceBinding.StartTime;
 				TimeSpan _newEndTime = ChartSourceBinding.EndTime;
 
-				Periodicity _newBarInterval = (Periodicity)beeUI.ComboItem.GetComboItem(ExpiryComboBox, 3);
+				Periodicity _newBarInterval = (Periodicity)beeUI.ComboItem.GetComboValue(ExpiryComboBox, 3);
 
 				int _newBarIntervalFrequency = MaxRowsInput.Value;
 

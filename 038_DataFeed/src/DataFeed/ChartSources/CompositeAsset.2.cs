@@ -42,19 +42,19 @@ namespace DataFeed.ChartSources
                         if (divFactorOrigin == null)
                             continue;
 
-                        // The component's correction factor is scaled by its signed selection
+                        // The component's dividend amount is scaled by its signed selection
                         // value, so a negative selection subtracts that component's dividend from
                         // the composite.
-                        var correctedDividend = divFactorOrigin.PriceCorrectionFactor * product.GetSymbolSelection();
-                        var positiveSplitFactorApplied = divFactorOrigin.PositiveSplitFactor;
+                        var correctedDividend = divFactorOrigin.DividendAmount * product.GetSymbolSelection();
+                        var positiveSplitFactorApplied = divFactorOrigin.TaxationPercent;
                         var divFactorNew = new DividendEntry
                         {
-                            PriceCorrectionFactor = correctedDividend, PositiveSplitFactor = positiveSplitFactorApplied
+                            DividendAmount = correctedDividend, TaxationPercent = positiveSplitFactorApplied
                         };
 
                         // Entries for the same date from different components are merged, not
-                        // replaced: correction factors and split factors are summed. Example:
-                        // factors 0.5 and -0.3 on one date give a stored factor of 0.2.
+                        // replaced: dividend amounts and tax percents are summed. Example:
+                        // amounts 0.5 and -0.3 on one date give a stored amount of 0.2.
                         dividends.Items.AddOrUpdate(productDividendDate, divFactorNew,
                             (date, existingEntry) =>
                             {
@@ -63,8 +63,8 @@ namespace DataFeed.ChartSources
                                 if (existingEntry == null)
                                     return divFactorNew;
 
-                                existingEntry.PriceCorrectionFactor += correctedDividend;
-                                existingEntry.PositiveSplitFactor += positiveSplitFactorApplied;
+                                existingEntry.DividendAmount += correctedDividend;
+                                existingEntry.TaxationPercent += positiveSplitFactorApplied;
                                 return existingEntry;
                             });
                     }

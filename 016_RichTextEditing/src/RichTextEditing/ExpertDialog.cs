@@ -1,0 +1,50 @@
+// Missing class of this part, written from its callers: the string decoder (its table is not in the source) and proxy wrappers.
+using System;
+
+namespace RichTextEditing
+{
+    internal static class ExpertDialog
+    {
+        internal static string ResolveString(int id, int a, int b) => "";
+
+        internal static double PowerOf(double x, double y, int key, char check) => Math.Pow(x, y);
+
+        internal static string SubstringOf<T>(T text, int start, int length, char key, int check) where T : class => ((string)(object)text).Substring(start, length);
+    }
+
+    internal static class ChartSelectionGrid
+    {
+        // the decoder's table is not in the source
+        internal static string DecodeString(int id, object owner, int a, int b) => "";
+
+        internal static object LoadImage<T>(T path, char key, int check) where T : class => System.Drawing.Image.FromFile((string)(object)path);
+    }
+
+    // the grid of underlyings (ChartSelections, a List<DataFeed.ChartSelection>) that GeneratorPanel shows waits for 038
+    internal partial class ChartSelectionGridControl : System.Windows.Forms.UserControl
+    {
+        internal enum ColumnId { }
+
+        internal static void WriteBool<T>(T writer, bool value, char key, char check) where T : class => ((System.IO.BinaryWriter)(object)writer).Write(value);
+
+        internal static bool AreStringsEqual<T0, T1>(T0 left, T1 right, int key, char check) where T0 : class where T1 : class => (string)(object)left == (string)(object)right;
+    }
+
+    internal static class RichTextEditor
+    {
+        internal static int ShowTaskDialog<T0, T1, T2, T3, T4, T5>(T0 title, T1 text, string[] buttons, T3 owner, T4 footer, T5 icon, bool dontShowAgain, string footerSymbol, char key, char check)
+            => beeUI.beeDialogs.ShowTaskDialog((string)(object)title, (string)(object)text, buttons, (System.Windows.Forms.IWin32Window)owner, (string)(object)footer, (string)(object)icon, dontShowAgain, footerSymbol);
+
+        internal static void SetTabAlignment<T>(T tabControl, DevComponents.DotNetBar.eTabStripAlignment alignment, int key, int check) where T : class
+            => ((DevComponents.DotNetBar.SuperTabControl)(object)tabControl).TabAlignment = alignment;
+
+        internal static void SetControlCursor<T0, T1>(T0 control, T1 cursor, int key, int check) where T0 : class where T1 : class
+            => ((System.Windows.Forms.Control)(object)control).Cursor = (System.Windows.Forms.Cursor)(object)cursor;
+
+        internal static object GetTabFromPoint2<T>(T tabControl, System.Drawing.Point point, int key, int check) where T : class
+            => ((DevComponents.DotNetBar.SuperTabControl)(object)tabControl).GetTabFromPoint(point);
+
+        internal static string GetResourceString<T0, T1, T2>(T2 manager, T0 name, T1 culture, int key, char check) where T0 : class where T1 : class where T2 : class
+            => ((System.Resources.ResourceManager)(object)manager).GetString((string)(object)name, (System.Globalization.CultureInfo)(object)culture);
+    }
+}
