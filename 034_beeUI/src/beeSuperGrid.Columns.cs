@@ -15,6 +15,11 @@ namespace beeUI
 
         public GridColumn GetColumn(object id, GridPanel panel = null) => GetColumnByID(id, panel);
 
+        public GridColumn this[object id, GridPanel panel] => GetColumnByID(id, panel);
+
+        /// <summary>The tool tip the grid's cell tips are shown in.</summary>
+        public System.Windows.Forms.ToolTip ToolTip { get; } = new System.Windows.Forms.ToolTip();
+
         /// <summary>The cell of a row under the column with the given id, or null.</summary>
         public GridCell GetCell(GridRow row, object columnId)
         {

@@ -239,6 +239,8 @@ namespace DevComponents.Editors
         public bool MouseWheelValueChangeEnabled { get; set; }
         public bool AnimateValueOnMouseChange { get; set; }
         public object ValueObject { get; set; }
+        public bool AutoOverwrite { get; set; }
+        public bool AutoResolveFreeTextEntries { get; set; }
     }
 
     public partial class IntegerInput

@@ -374,6 +374,7 @@ namespace DevComponents.DotNetBar.SuperGrid
         public GridColumnCollection(GridPanel owner) { Owner = owner; }
         public GridPanel Owner { get; }
         public GridColumn this[string name] => this.FirstOrDefault(c => c.Name == name);
+        public new int Add(GridColumn column) { base.Add(column); return Count - 1; }
         public void AddRange(GridColumn[] columns) { foreach (var c in columns) Add(c); }
         public void ClearAndDispose() { foreach (var c in this.ToArray()) c.Dispose(); Clear(); }
         public int GetDisplayIndex(GridColumn c) => c.DisplayIndex >= 0 ? c.DisplayIndex : IndexOf(c);

@@ -630,6 +630,13 @@ namespace FastColoredTextBoxNS
             SelectedText = text ?? "";
         }
 
+        /// <summary>Puts text in place of the selection; the caret shows when jumpToCaret.</summary>
+        public void InsertText(string text, bool jumpToCaret)
+        {
+            InsertText(text);
+            if (jumpToCaret) ScrollToCaret();
+        }
+
         /// <summary>Deletes the selected text.</summary>
         public void ClearSelected()
         {

@@ -1,4 +1,4 @@
-// Proxy wrappers the obfuscated files call on FrmIndicatorParameters2: not in the source, written from
+// The submit delegate and the proxy wrappers the obfuscated files call on FrmIndicatorParameters2: not in the source, written from
 // their calls (trailing char/int arguments are obfuscation and are ignored, except where a key pair
 // selects which bar setting is set, as the ConfigureBar wrapper beside them does).
 using System;
@@ -10,6 +10,9 @@ namespace brameDor
 {
     public partial class FrmIndicatorParameters2
     {
+        /// <summary>Raised when the parameters are applied: the form and the key of the indicator.</summary>
+        public delegate void OnSubmitDelegate(object sender, object source);
+
         internal static void WriteValue<T0>(T0 writer, int value, int key1, int key2) where T0 : BinaryWriter => writer.Write(value);
 
         internal static string ConvertCase<T0>(T0 text, int key1, int key2) where T0 : class => (text as string).ToLowerInvariant();

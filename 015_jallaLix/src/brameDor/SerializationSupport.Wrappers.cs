@@ -11,7 +11,7 @@ namespace brameDor
 {
     public static partial class SerializationSupport
     {
-        internal static FastColoredTextBox GetEditorTextBox(torleDexScriptEditor editor, int key1, int key2) => editor.fct;
+        internal static FastColoredTextBox GetEditorTextBox<T0>(T0 editor, int key1, int key2) where T0 : torleDexScriptEditor => editor.fct;
 
         internal static string GetSubstring<T0>(T0 text, int start, int key1, char key2) where T0 : class => (text as string).Substring(start);
 

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 
 using beeScripts;
 using brameDor;
-using EasyScript;
 using zalneBex;
 using calneVo;
 using beeUI;

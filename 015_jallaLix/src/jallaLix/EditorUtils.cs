@@ -133,7 +133,7 @@ namespace jallaLix
         {
             Action action = () =>
             {
-                UserFunctionManager.Instance.RescanFunctions();
+                UserFunctionManager.Instance.ReScanFunctions();
 
                 if (frmEditor.HasInstance)
                     frmEditor.Instance.OnRegenerateAutocomplete(null);
@@ -149,7 +149,7 @@ namespace jallaLix
         {
             Action action = () =>
             {
-                UserFunctionManager.Instance.RescanFunctions();
+                UserFunctionManager.Instance.ReScanFunctions();
 
                 if (frmEditor.HasInstance)
                     frmEditor.Instance.OnRegenerateAutocomplete(null);
@@ -163,7 +163,7 @@ namespace jallaLix
         {
             Action action = () =>
             {
-                UserFunctionManager.Instance.RescanFunctions();
+                UserFunctionManager.Instance.ReScanFunctions();
 
                 if (frmEditor.HasInstance)
                     frmEditor.Instance.OnRegenerateAutocomplete(null);
@@ -177,7 +177,7 @@ namespace jallaLix
         {
             Action action = () =>
             {
-                UserFunctionManager.Instance.RescanFunctions();
+                UserFunctionManager.Instance.ReScanFunctions();
 
                 if (frmEditor.HasInstance)
                     frmEditor.Instance.OnRegenerateAutocomplete(null);

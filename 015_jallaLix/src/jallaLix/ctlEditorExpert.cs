@@ -90,8 +90,8 @@ namespace jallaLix
             torleDexLogEditor.Dock = DockStyle.Fill;
             Resources.Forms.frmSignalNotification.SetContextMenuEnabled(torleDexLogEditor, true, 177, 204);
             Resources.Editors.ctlEditorAlert.SetControlForeColor(torleDexLogEditor, frmSignalNotification.GetForeColor(751, 653), 492, 486);
-            Resources.Indicators.ScriptedIndicator.SetLinguaAutoCompletion(torleDexLogEditor, LanguageSettings.CurrentLanguageID == LanguageSettings.Language.Italian ? torleDexScriptEditor.Lingua.Italiano : torleDexScriptEditor.Lingua.Inglese, 282, 'ě');
-            torleDexLogEditor.MetodoToolTips = MetodoPerMostrareToolTip.Metodo_1;
+            Resources.Indicators.ScriptedIndicator.SetLinguaAutoCompletion(torleDexLogEditor, LanguageSettings.CurrentLanguageID == LanguageSettings.Language.Italiano ? torleDexScriptEditor.Lingua.Italiano : torleDexScriptEditor.Lingua.Inglese, 282, 'ě');
+            torleDexLogEditor.MetodoToolTips = MetodoPerMostrareToolTip.ConDalay;
             torleDexLogEditor.Name = LookupException.LookupString(1351680694, 8, null);
             Resources.Editors.Common.SetConnectionInfo(torleDexLogEditor, Resources.Editors.ctlEditorIndicator.ResolveCachedString(2, 7, 1659748635), 'η', 912);
             Resources.Editors.ctlEditorFunction.SetToolTipInterval(torleDexLogEditor, 0, 'ǩ', 'ƾ');
@@ -110,8 +110,8 @@ namespace jallaLix
             torleDexAutoEditor.Dock = DockStyle.Fill;
             Resources.Forms.frmSignalNotification.SetContextMenuEnabled(torleDexAutoEditor, true, 52, 73);
             Resources.Editors.ctlEditorAlert.SetControlForeColor(torleDexAutoEditor, frmSignalNotification.GetForeColor(18, 112), 869, 879);
-            Resources.Indicators.ScriptedIndicator.SetLinguaAutoCompletion(torleDexAutoEditor, LanguageSettings.CurrentLanguageID == LanguageSettings.Language.Italian ? torleDexScriptEditor.Lingua.Italiano : torleDexScriptEditor.Lingua.Inglese, 388, 'ƅ');
-            torleDexAutoEditor.MetodoToolTips = MetodoPerMostrareToolTip.Metodo_1;
+            Resources.Indicators.ScriptedIndicator.SetLinguaAutoCompletion(torleDexAutoEditor, LanguageSettings.CurrentLanguageID == LanguageSettings.Language.Italiano ? torleDexScriptEditor.Lingua.Italiano : torleDexScriptEditor.Lingua.Inglese, 388, 'ƅ');
+            torleDexAutoEditor.MetodoToolTips = MetodoPerMostrareToolTip.ConDalay;
             torleDexAutoEditor.Name = Resources.Editors.ctlEditorExpert.DecodeString(26, 0, 1311665225);
             Resources.Editors.Common.SetConnectionInfo(torleDexAutoEditor, Resources.Editors.ctlEditorIndicator.ResolveCachedString(13, 6, 1659748634), '\u0361', 838);
             Resources.Editors.ctlEditorFunction.SetToolTipInterval(torleDexAutoEditor, 0, '\u0367', '\u0330');
@@ -139,8 +139,8 @@ namespace jallaLix
             this.switchButton.TabStripColor.ControlBoxDefault.Image = calneVo.Extensions.Luminance(DevComponents.DotNetBar.StyleManager.MetroColorGeneratorParameters.CanvasColor) > 127 ? Color.Black : Color.White;
 
             this.MyTorleDexLogEditor = torleDexLogEditor;
-            torleDexLogEditor.LinguaAutoCompletamento = LanguageSettings.CurrentLanguageID == LanguageSettings.Language.Italian ? torleDexScriptEditor.Lingua.Italiano : torleDexScriptEditor.Lingua.Inglese;
-            torleDexAutoEditor.LinguaAutoCompletamento = LanguageSettings.CurrentLanguageID == LanguageSettings.Language.Italian ? torleDexScriptEditor.Lingua.Italiano : torleDexScriptEditor.Lingua.Inglese;
+            torleDexLogEditor.LinguaAutoCompletamento = LanguageSettings.CurrentLanguageID == LanguageSettings.Language.Italiano ? torleDexScriptEditor.Lingua.Italiano : torleDexScriptEditor.Lingua.Inglese;
+            torleDexAutoEditor.LinguaAutoCompletamento = LanguageSettings.CurrentLanguageID == LanguageSettings.Language.Italiano ? torleDexScriptEditor.Lingua.Italiano : torleDexScriptEditor.Lingua.Inglese;
         }
 
         /// <summary>
@@ -733,13 +733,13 @@ namespace jallaLix
         {
             if (enable)
             {
-                this.torleDexLogEditor.MetodoToolTips = MetodoPerMostrareToolTip.Metodo_1;
-                this.torleDexAutoEditor.MetodoToolTips = MetodoPerMostrareToolTip.Metodo_1;
+                this.torleDexLogEditor.MetodoToolTips = MetodoPerMostrareToolTip.ConDalay;
+                this.torleDexAutoEditor.MetodoToolTips = MetodoPerMostrareToolTip.ConDalay;
             }
             else
             {
-                this.torleDexLogEditor.MetodoToolTips = MetodoPerMostrareToolTip.Metodo_0;
-                this.torleDexAutoEditor.MetodoToolTips = MetodoPerMostrareToolTip.Metodo_0;
+                this.torleDexLogEditor.MetodoToolTips = MetodoPerMostrareToolTip.Default;
+                this.torleDexAutoEditor.MetodoToolTips = MetodoPerMostrareToolTip.Default;
             }
         }
 

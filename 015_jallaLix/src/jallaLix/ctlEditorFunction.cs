@@ -81,8 +81,8 @@ namespace jallaLix
 
             Resources.Editors.ctlEditorAlert.SetControlForeColor<Control>(editor, frmSignalNotification.GetForeColor(228, 134), 696, 690);
 
-            Resources.Indicators.ScriptedIndicator.SetLinguaAutoCompletion<torleDexScriptEditor>(editor, ctlIndicatorOutput.GetCurrentLanguage(348, 293) == LanguageSettings.Language.IT ? torleDexScriptEditor.Lingua.INT : torleDexScriptEditor.Lingua.ENG, 49, '0');
-            editor.MetodoToolTips = MetodoPerMostrareToolTip.HTML;
+            Resources.Indicators.ScriptedIndicator.SetLinguaAutoCompletion<torleDexScriptEditor>(editor, ctlIndicatorOutput.GetCurrentLanguage(348, 293) == LanguageSettings.Language.Italiano ? torleDexScriptEditor.Lingua.Italiano : torleDexScriptEditor.Lingua.Inglese, 49, '0');
+            editor.MetodoToolTips = MetodoPerMostrareToolTip.ConDalay;
 
             Resources.Editors.Common.SetControlName<string, Control>(editor, Resources.Editors.ctlEditorExpert.DecodeString(23, 8, 1311662730), ',', 107);
 
@@ -113,8 +113,8 @@ namespace jallaLix
 
             // This sets the autocompletion language a second time, from CurrentLanguageID, after
             // the earlier call in this constructor. This later value is the one that remains.
-            script0Tab.LinguaAutoCompletamento = calneVo.LanguageSettings.CurrentLanguageID == calneVo.LanguageSettings.Language.IT ?
-                         torleDexScriptEditor.Lingua.INT : torleDexScriptEditor.Lingua.ENG;
+            script0Tab.LinguaAutoCompletamento = calneVo.LanguageSettings.CurrentLanguageID == calneVo.LanguageSettings.Language.Italiano ?
+                         torleDexScriptEditor.Lingua.Italiano : torleDexScriptEditor.Lingua.Inglese;
         }
 
         /// <summary>
@@ -178,7 +178,7 @@ namespace jallaLix
             if (a.script == null)
                 return false;
 
-            a.script0Tab.fct.Text = a.script.Script0;
+            a.script0Tab.fct.Text = a.script.O_LoadFrom;
             // The file's password is kept so that SaveWithPreviousPassword and CheckSave
             // re-encrypt with it.
             a.currentPassword = password;
@@ -642,9 +642,9 @@ namespace jallaLix
         public void SetTooltipFlag(bool enable)
         {
             if (enable)
-                script0Tab.MetodoToolTips = MetodoPerMostrareToolTip.HTML;
+                script0Tab.MetodoToolTips = MetodoPerMostrareToolTip.ConDalay;
             else
-                script0Tab.MetodoToolTips = MetodoPerMostrareToolTip.Plain;
+                script0Tab.MetodoToolTips = MetodoPerMostrareToolTip.Nessuno;
         }
 
         public bool HasPassword()

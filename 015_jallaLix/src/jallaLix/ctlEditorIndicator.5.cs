@@ -159,8 +159,8 @@ namespace jallaLix
         public void SetTooltipFlag(bool enable)
         {
             //In questo caso non sto usando funzioni utenti. Quindi dico di non mostrare i suggerimenti
-            if (enable) scriptEditor.MetodoToolTips = beeScriptEditor.MetodoPerMostrareToolTip.VariablesOnly;
-            else scriptEditor.MetodoToolTips = beeScriptEditor.MetodoPerMostrareToolTip.None;
+            if (enable) scriptEditor.MetodoToolTips = beeScriptEditor.MetodoPerMostrareToolTip.ConDalay;
+            else scriptEditor.MetodoToolTips = beeScriptEditor.MetodoPerMostrareToolTip.Nessuno;
         }
 
         /// <summary>

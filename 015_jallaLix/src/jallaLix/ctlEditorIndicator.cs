@@ -78,16 +78,16 @@ namespace jallaLix
             scriptEditor.LoadDictionarySymbols(PrinoTec.EasyScript.Script.beeDictionaryPath);
 
             scriptEditor._MyUfM = ctlEditorAlert.GetUserFunctionManager('\u034D', 781);
-            scriptEditor.ContextMenuEnabled = true;
-            scriptEditor.LinguaAutoCompletamento = LanguageSettings.CurrentLanguageID == LanguageSettings.Language.Italian ? beeScriptEditor.torleDexScriptEditor.Lingua.Italiano : beeScriptEditor.torleDexScriptEditor.Lingua.Inglese;
-            scriptEditor.ToolTipMode = MetodoPerMostrareToolTip.LiveDebugBox;
+            scriptEditor.EnableContextMenu = true;
+            scriptEditor.LinguaAutoCompletamento = LanguageSettings.CurrentLanguageID == LanguageSettings.Language.Italiano ? beeScriptEditor.torleDexScriptEditor.Lingua.Italiano : beeScriptEditor.torleDexScriptEditor.Lingua.Inglese;
+            scriptEditor.MetodoToolTips = MetodoPerMostrareToolTip.ManualmenteDaScript;
             scriptEditor.ToolTipInterval = 0;
-            scriptEditor.ToolsTreeVisible = false;
-            scriptEditor.FileName = Resources.Editors.ctlEditorIndicator.ResolveCachedString(14, 3, 1659748639);
-            scriptEditor.EditorTextBox.KeyDown += new KeyEventHandler(OnEditorKeyDown);
-            scriptEditor.EditorTextBox.TextChanged += new EventHandler<FastColoredTextBoxNS.TextChangedEventArgs>(OnEditorTextChanged);
+            scriptEditor.TootlsTreepBarVisible = false;
+            scriptEditor.Titolo = Resources.Editors.ctlEditorIndicator.ResolveCachedString(14, 3, 1659748639);
+            scriptEditor.fct.KeyDown += new KeyEventHandler(OnEditorKeyDown);
+            scriptEditor.fct.TextChanged += new EventHandler<FastColoredTextBoxNS.TextChangedEventArgs>(OnEditorTextChanged);
             scriptEditor.OpenUfnRequested += new torleDexScriptEditor.OpenUfnRequestedEventHandler(RaiseOpenUfnRequested);
-            scriptEditor.BuildAutocompleteMenu(ctlEditorAlert.GetUserFunctionManager('\u03DB', 923));
+            scriptEditor.GeneraMenuAutocompletamento(ctlEditorAlert.GetUserFunctionManager('\u03DB', 923));
             this.editorPanel.Controls.Add(scriptEditor);
 
             // The panel always has exactly eight output slots. They take the first eight of the
@@ -103,7 +103,7 @@ namespace jallaLix
                 context.OutputControls[i].colorButton.SelectedColor = indicatorColors[i];
             }
 
-            scriptEditor.LinguaAutoCompletamento = LanguageSettings.CurrentLanguageID == LanguageSettings.Language.Italian ? torleDexScriptEditor.Lingua.Italiano : torleDexScriptEditor.Lingua.Inglese;
+            scriptEditor.LinguaAutoCompletamento = LanguageSettings.CurrentLanguageID == LanguageSettings.Language.Italiano ? torleDexScriptEditor.Lingua.Italiano : torleDexScriptEditor.Lingua.Inglese;
 
             tabControl.TabStripColor.Background.Colors = new Color[] { StyleManager.MetroColorGeneratorParameters.CanvasColor };
             // The close-box glyph is black on a light canvas (luminance above 127) and white on a
@@ -175,7 +175,7 @@ namespace jallaLix
             // control is filled from it.
             if (editor.context.Script == null) return false;
 
-            editor.scriptEditor.EditorTextBox.Text = editor.context.Script.Script;
+            editor.scriptEditor.fct.Text = editor.context.Script.Script;
             // This is reset after the text is assigned, because assigning Text fires the
             // TextChanged handler wired in the constructor. The load itself then does not count as
             // an edit.
@@ -185,8 +185,8 @@ namespace jallaLix
             editor.password = _Password;
             // Clearing undo here stops the user from undoing back past the loaded text into the
             // blank editor.
-            editor.scriptEditor.EditorTextBox.ClearUndo();
-            editor.scriptEditor.FileName = frmSignalNotification.FormatText<string>(fileName, 744, 696);
+            editor.scriptEditor.fct.ClearUndo();
+            editor.scriptEditor.Titolo = frmSignalNotification.FormatText<string>(fileName, 744, 696);
             editor.UpdateTitle();
             editor.editorTextBox.Text = editor.context.Script.ShortName;
             editor.context.EnabledCheck.Checked = editor.context.Script.Overlay;

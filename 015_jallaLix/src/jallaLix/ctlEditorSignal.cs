@@ -55,7 +55,7 @@ namespace jallaLix
             ctlDebugEasyScriptWindows.SetDock<Control>(edt1, DockStyle.Fill, 827, 889);
             Resources.Forms.frmSignalNotification.SetContextMenuEnabled<torleDexScriptEditor>(edt1, true, 80, 45);
             Resources.Editors.ctlEditorAlert.SetControlForeColor<Control>(edt1, frmSignalNotification.GetForeColor(82, 48), 681, 675);
-            Resources.Indicators.ScriptedIndicator.SetLinguaAutoCompletion<torleDexScriptEditor>(edt1, ctlIndicatorOutput.GetCurrentLanguage(913, 1000) == LanguageSettings.Language.Italian ? torleDexScriptEditor.Lingua.Italiano : torleDexScriptEditor.Lingua.English, 26, '\u001B');
+            Resources.Indicators.ScriptedIndicator.SetLinguaAutoCompletion<torleDexScriptEditor>(edt1, ctlIndicatorOutput.GetCurrentLanguage(913, 1000) == LanguageSettings.Language.Italiano ? torleDexScriptEditor.Lingua.Italiano : torleDexScriptEditor.Lingua.Inglese, 26, '\u001B');
             ctlDebugEasyScriptWindows.SetLocation<Control>(edt1, new Point(0, 0), 381, '\u0128');
             ctlEditorFunction.SetToolTipMode<torleDexScriptEditor>(edt1, MetodoPerMostrareToolTip.ManualmenteDaScript, 752, 723);
             Resources.Editors.Common.SetControlName<string, Control>(edt1, IndicatorSerialization.LookupException.LookupString(1351680702, 0, null), '\u01DC', 411);
@@ -75,7 +75,7 @@ namespace jallaLix
             ctlDebugEasyScriptWindows.SetDock<Control>(edt2, DockStyle.Fill, 224, 162);
             Resources.Forms.frmSignalNotification.SetContextMenuEnabled<torleDexScriptEditor>(edt2, true, 27, 102);
             Resources.Editors.ctlEditorAlert.SetControlForeColor<Control>(edt2, frmSignalNotification.GetForeColor(226, 128), 145, 155);
-            Resources.Indicators.ScriptedIndicator.SetLinguaAutoCompletion<torleDexScriptEditor>(edt2, ctlIndicatorOutput.GetCurrentLanguage(17, 104) == LanguageSettings.Language.Italian ? torleDexScriptEditor.Lingua.Italiano : torleDexScriptEditor.Lingua.English, 886, '\u0377');
+            Resources.Indicators.ScriptedIndicator.SetLinguaAutoCompletion<torleDexScriptEditor>(edt2, ctlIndicatorOutput.GetCurrentLanguage(17, 104) == LanguageSettings.Language.Italiano ? torleDexScriptEditor.Lingua.Italiano : torleDexScriptEditor.Lingua.Inglese, 886, '\u0377');
             ctlDebugEasyScriptWindows.SetLocation<Control>(edt2, new Point(0, 0), 340, '\u0101');
             ctlEditorFunction.SetToolTipMode<torleDexScriptEditor>(edt2, MetodoPerMostrareToolTip.ManualmenteDaScript, 518, 549);
             Resources.Editors.Common.SetControlName<string, Control>(edt2, Resources.Editors.ctlEditorExpert.DecodeString(25, 0, 1311665225), '\u0152', 277);
@@ -93,7 +93,7 @@ namespace jallaLix
             ctlDebugEasyScriptWindows.SetDock<Control>(edt3, DockStyle.Fill, 459, 393);
             Resources.Forms.frmSignalNotification.SetContextMenuEnabled<torleDexScriptEditor>(edt3, true, 59, 70);
             Resources.Editors.ctlEditorAlert.SetControlForeColor<Control>(edt3, frmSignalNotification.GetForeColor(585, 555), 751, 741);
-            Resources.Indicators.ScriptedIndicator.SetLinguaAutoCompletion<torleDexScriptEditor>(edt3, ctlIndicatorOutput.GetCurrentLanguage(894, 775) == LanguageSettings.Language.Italian ? torleDexScriptEditor.Lingua.Italiano : torleDexScriptEditor.Lingua.English, 315, '\u013A');
+            Resources.Indicators.ScriptedIndicator.SetLinguaAutoCompletion<torleDexScriptEditor>(edt3, ctlIndicatorOutput.GetCurrentLanguage(894, 775) == LanguageSettings.Language.Italiano ? torleDexScriptEditor.Lingua.Italiano : torleDexScriptEditor.Lingua.Inglese, 315, '\u013A');
             ctlDebugEasyScriptWindows.SetLocation<Control>(edt3, new Point(0, 0), 329, '\u011C');
             ctlEditorFunction.SetToolTipMode<torleDexScriptEditor>(edt3, MetodoPerMostrareToolTip.ManualmenteDaScript, 44, 15);
             Resources.Editors.Common.SetControlName<string, Control>(edt3, Resources.Editors.ctlEditorExpert.DecodeString(27, 1, 1311665233), '\u02A2', 741);
@@ -111,7 +111,7 @@ namespace jallaLix
             ctlDebugEasyScriptWindows.SetDock<Control>(edt4, DockStyle.Fill, 15, 77);
             Resources.Forms.frmSignalNotification.SetContextMenuEnabled<torleDexScriptEditor>(edt4, true, 600, 549);
             Resources.Editors.ctlEditorAlert.SetControlForeColor<Control>(edt4, frmSignalNotification.GetForeColor(951, 981), 380, 374);
-            Resources.Indicators.ScriptedIndicator.SetLinguaAutoCompletion<torleDexScriptEditor>(edt4, ctlIndicatorOutput.GetCurrentLanguage(758, 655) == LanguageSettings.Language.Italian ? torleDexScriptEditor.Lingua.Italiano : torleDexScriptEditor.Lingua.English, 556, '\u022D');
+            Resources.Indicators.ScriptedIndicator.SetLinguaAutoCompletion<torleDexScriptEditor>(edt4, ctlIndicatorOutput.GetCurrentLanguage(758, 655) == LanguageSettings.Language.Italiano ? torleDexScriptEditor.Lingua.Italiano : torleDexScriptEditor.Lingua.Inglese, 556, '\u022D');
             ctlDebugEasyScriptWindows.SetLocation<Control>(edt4, new Point(0, 0), 207, '\u009A');
             ctlEditorFunction.SetToolTipMode<torleDexScriptEditor>(edt4, MetodoPerMostrareToolTip.ManualmenteDaScript, 223, 252);
             Resources.Editors.Common.SetControlName<string, Control>(edt4, Resources.Editors.ctlEditorExpert.DecodeString(1, 2, 1311665241), 'n', 41);
@@ -165,10 +165,10 @@ namespace jallaLix
 
             // The autocompletion language is set again from the current language setting after the
             // editors are fully set up.
-            this.indicatorOutput.tradingEditor.LinguaAutoCompletamento = LanguageSettings.CurrentLanguageID == LanguageSettings.Language.Italian ? torleDexScriptEditor.Lingua.Italiano : torleDexScriptEditor.Lingua.English;
-            this.primaryEditor.LinguaAutoCompletamento = LanguageSettings.CurrentLanguageID == LanguageSettings.Language.Italian ? torleDexScriptEditor.Lingua.Italiano : torleDexScriptEditor.Lingua.English;
-            this.secondaryEditor.LinguaAutoCompletamento = LanguageSettings.CurrentLanguageID == LanguageSettings.Language.Italian ? torleDexScriptEditor.Lingua.Italiano : torleDexScriptEditor.Lingua.English;
-            this.tertiaryEditor.LinguaAutoCompletamento = LanguageSettings.CurrentLanguageID == LanguageSettings.Language.Italian ? torleDexScriptEditor.Lingua.Italiano : torleDexScriptEditor.Lingua.English;
+            this.indicatorOutput.tradingEditor.LinguaAutoCompletamento = LanguageSettings.CurrentLanguageID == LanguageSettings.Language.Italiano ? torleDexScriptEditor.Lingua.Italiano : torleDexScriptEditor.Lingua.Inglese;
+            this.primaryEditor.LinguaAutoCompletamento = LanguageSettings.CurrentLanguageID == LanguageSettings.Language.Italiano ? torleDexScriptEditor.Lingua.Italiano : torleDexScriptEditor.Lingua.Inglese;
+            this.secondaryEditor.LinguaAutoCompletamento = LanguageSettings.CurrentLanguageID == LanguageSettings.Language.Italiano ? torleDexScriptEditor.Lingua.Italiano : torleDexScriptEditor.Lingua.Inglese;
+            this.tertiaryEditor.LinguaAutoCompletamento = LanguageSettings.CurrentLanguageID == LanguageSettings.Language.Italiano ? torleDexScriptEditor.Lingua.Italiano : torleDexScriptEditor.Lingua.Inglese;
         }
 
         /// <summary>

@@ -6,7 +6,6 @@ using System.Reflection;
 using System.ComponentModel;
 using System.Windows.Forms;
 using calneVo;
-using beeOptimizer;
 using brameDor;
 using beeUI;
 using zalneBex;

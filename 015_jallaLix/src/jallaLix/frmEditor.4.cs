@@ -199,7 +199,7 @@ namespace jallaLix
             IndicatorSerialization.LookupException.AddTextInsertionHandler<beeDictionaryUI.TextInsertionRequestedEventHandler, beeDictionaryUI>(obj, new beeDictionaryUI.TextInsertionRequestedEventHandler(OnTextInsertionRequested), 'ſ', 'ć');
             // The dictionary language is Italian only when the app language is Italian. Every
             // other language falls back to English.
-            obj.myLingua = (LanguageSettings.CurrentLanguageID == LanguageSettings.Language.Italian) ? Lingua.IT : Lingua.EN;
+            obj.myLingua = (LanguageSettings.CurrentLanguageID == LanguageSettings.Language.Italiano) ? Lingua.IT : Lingua.EN;
             CreateEditorTab(obj, Resources.Editors.frmEditor.GetErrorMessage(), 8, Guid.Empty);
         }
 

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar.SuperGrid;
 using beeUI;
 using beeScripts;
-using EasyScript;
 using FastColoredTextBoxNS;
 using System.IO;
 using System.Linq;

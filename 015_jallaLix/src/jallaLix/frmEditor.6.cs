@@ -1,5 +1,4 @@
 using calneVo;
-using beeOptimizer;
 using beeScriptEditor;
 using beeUI;
 using DevComponents.DotNetBar;

@@ -323,7 +323,7 @@ namespace jallaLix
             if (!string.IsNullOrEmpty(result))
             {
                 //Verifico se la password corrisponde alla password stabilita dall'utente
-                using (var frmPassword = new beeUI.frmScriptPassword())
+                using (var frmPassword = new frmScriptPassword())
                 {
                     if (frmPassword.ShowDialog() != DialogResult.OK)
                         return;

@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing.Imaging;
 using System.Linq;
-using EasyScript;
 using System.Windows.Forms;
 using DevComponents.Editors.DateTimeAdv;
 using beeDictionary;
@@ -30,7 +29,7 @@ namespace jallaLix
 			this.Refresh();
 			// Functions are rescanned before autocomplete is regenerated so the new function list
 			// reaches it.
-			beeUserFunctionManager.UserFunctionManager.Instance.RescanFunctions();
+			beeUserFunctionManager.UserFunctionManager.Instance.ReScanFunctions();
 
 			OnRegenerateAutocomplete(this);
 			EditorFileList.ReloadAlerts();

@@ -29,6 +29,10 @@ namespace jallaLix
         internal static void AddOpenUfnHandler<T0, T1>(T1 editor, torleDexScriptEditor.OpenUfnRequestedEventHandler handler, int key1, char key2) where T1 : torleDexScriptEditor
             => editor.OpenUfnRequested += handler;
 
+        /// <summary>Asks the question with the given buttons; returns the index of the one pressed.</summary>
+        internal static int Show(string title, string message, string[] buttons, IWin32Window owner, string footer, string icon, bool dontShowAgain, string footerSymbol)
+            => beeDialogs.ShowTaskDialog(title, message, buttons, owner, footer, icon, dontShowAgain, footerSymbol);
+
         internal static int ShowTaskDialog<T0, T1, T2, T3, T4, T5>(T0 title, T1 message, string[] buttons, T5 owner, T2 footer, T3 icon, bool dontShowAgain, T4 footerSymbol, char key1, int key2)
             where T0 : class where T1 : class where T2 : class where T3 : class where T4 : class where T5 : IWin32Window
             => beeDialogs.ShowTaskDialog(title as string, message as string, buttons, owner, footer as string, icon as string, dontShowAgain, footerSymbol as string);

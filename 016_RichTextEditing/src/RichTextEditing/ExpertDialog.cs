@@ -12,14 +12,6 @@ namespace RichTextEditing
         internal static string SubstringOf<T>(T text, int start, int length, char key, int check) where T : class => ((string)(object)text).Substring(start, length);
     }
 
-    internal static class ChartSelectionGrid
-    {
-        // the decoder's table is not in the source
-        internal static string DecodeString(int id, object owner, int a, int b) => "";
-
-        internal static object LoadImage<T>(T path, char key, int check) where T : class => System.Drawing.Image.FromFile((string)(object)path);
-    }
-
     // the grid of underlyings (ChartSelections, a List<DataFeed.ChartSelection>) that GeneratorPanel shows waits for 038
     internal partial class ChartSelectionGridControl : System.Windows.Forms.UserControl
     {
@@ -30,8 +22,12 @@ namespace RichTextEditing
         internal static bool AreStringsEqual<T0, T1>(T0 left, T1 right, int key, char check) where T0 : class where T1 : class => (string)(object)left == (string)(object)right;
     }
 
+    internal sealed class NameTable { }
+
     internal static class RichTextEditor
     {
+        internal sealed class ClipboardSnapshot { }
+
         internal static int ShowTaskDialog<T0, T1, T2, T3, T4, T5>(T0 title, T1 text, string[] buttons, T3 owner, T4 footer, T5 icon, bool dontShowAgain, string footerSymbol, char key, char check)
             => beeUI.beeDialogs.ShowTaskDialog((string)(object)title, (string)(object)text, buttons, (System.Windows.Forms.IWin32Window)owner, (string)(object)footer, (string)(object)icon, dontShowAgain, footerSymbol);
 
@@ -46,5 +42,22 @@ namespace RichTextEditing
 
         internal static string GetResourceString<T0, T1, T2>(T2 manager, T0 name, T1 culture, int key, char check) where T0 : class where T1 : class where T2 : class
             => ((System.Resources.ResourceManager)(object)manager).GetString((string)(object)name, (System.Globalization.CultureInfo)(object)culture);
+    }
+}
+
+namespace AlertEditor
+{
+    internal static class ChartSelectionGrid
+    {
+        // the decoder's table is not in the source
+        internal static string DecodeString(int id, object owner, int a, int b) => "";
+
+        internal static object LoadImage<T>(T path, char key, int check) where T : class => System.Drawing.Image.FromFile((string)(object)path);
+    }
+
+    internal static class ConditionTabsControl
+    {
+        // the decoder's table is not in the source
+        internal static string DecodeString(int a, int id, long b) => "";
     }
 }

@@ -10,7 +10,7 @@ using System.Text;
 namespace beeScripts
 {
     [Serializable]
-    public class Param
+    public partial class Param
     {
         public string Name;
         public object ValueObj;

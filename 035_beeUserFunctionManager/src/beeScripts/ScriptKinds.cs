@@ -1,5 +1,6 @@
 // The script library (namespace beeScripts) is not in the source: these are the script kinds the editor
-// (015) uses, written from its calls. Each is serialized whole into its file (ScriptBase.SaveToFile).
+// (015) uses, written from its calls. Each is serialized whole into its file (ScriptBase.SaveToFile);
+// SerializationSupport writes and reads them inside other binary records.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -8,6 +9,37 @@ using System.Runtime.Serialization.Formatters.Binary;
 
 namespace beeScripts
 {
+    /// <summary>A script parameter as the editors declare it: caption, range, step, group and value type.</summary>
+    public partial class Param
+    {
+        public string Description = "";
+        public double Min;
+        public double Max;
+        public double Step;
+        public bool Optimize;
+        public string Group = "";
+        public Type ValueType = typeof(string);
+
+        public Param(string name, string description, double min, double max, double step, bool optimize, object value, string group, Type valueType)
+            : this(name, value)
+        {
+            Description = description;
+            Min = min;
+            Max = max;
+            Step = step;
+            Optimize = optimize;
+            Group = group;
+            ValueType = valueType;
+        }
+
+        /// <summary>The value as the editors show it (it is held in ValueObj).</summary>
+        public string Value
+        {
+            get { return ValueObj?.ToString(); }
+            set { ValueObj = value; }
+        }
+    }
+
     /// <summary>An indicator: its body, the lines (outputs) it draws and how its scale is shown.</summary>
     [Serializable]
     public class IndicatorScript : ScriptBase
@@ -113,5 +145,38 @@ namespace beeScripts
         public string Script3_ExitShort = "";
 
         public object Clone() { return MemberwiseClone(); }
+    }
+
+    /// <summary>Binary writing and reading of indicator scripts and outputs inside other records.</summary>
+    public static class SerializationSupport
+    {
+        public static void Write(this BinaryWriter bw, IndicatorScript script)
+        {
+            bw.Write(script == null);
+            if (script != null) script.WriteAsBinary(bw);
+        }
+
+        public static object ReadIndicatorScript(this BinaryReader br)
+        {
+            return br.ReadBoolean() ? null : IndicatorScript.ReadAsBinary(br);
+        }
+
+        public static void Write(this BinaryWriter bw, TIndicatorOutput output)
+        {
+            bw.Write(output == null);
+            if (output == null) return;
+            bw.Write(output.Name ?? "");
+            bw.Write(output.DefaultColor.ToArgb());
+            bw.Write(output.SecondaryColor.ToArgb());
+            bw.Write(output.LineStyle);
+            bw.Write(output.Width);
+            bw.Write(output.ShowInWatchlist);
+        }
+
+        public static object ReadIndicatorOutput(this BinaryReader br)
+        {
+            if (br.ReadBoolean()) return null;
+            return new TIndicatorOutput(br.ReadString(), Color.FromArgb(br.ReadInt32()), Color.FromArgb(br.ReadInt32()), br.ReadInt32(), br.ReadInt32(), br.ReadBoolean());
+        }
     }
 }

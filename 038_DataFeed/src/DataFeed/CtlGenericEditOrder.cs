@@ -46,7 +46,7 @@ namespace DataFeed
 			// gets the softer LightCoral.
 			int luminance = (int)(canvasColor.R * 0.299 + canvasColor.G * 0.587 + canvasColor.B * 0.114);
 
-			_OrderAmountLabelColor = Colors.LabelForeground;
+			_OrderAmountLabelColor = this.lblSide.ForeColor;
 			_OrderAmountLabelLossColor = luminance > 127 ? Color.Red : Color.LightCoral;
 
 			this.btnCancel.Click += btnCancel_Click;

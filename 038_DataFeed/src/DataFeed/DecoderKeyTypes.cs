@@ -53,3 +53,8 @@ namespace App.Charting
     internal sealed class ChartResourceKeys { }
     internal sealed class SymbolHelper { }
 }
+
+namespace App.Charting
+{
+    internal static class SymbolSelectionPanel { internal sealed class DelegateCache { } }
+}

@@ -97,7 +97,7 @@ namespace DataFeed
         {
             // The icon is optional; when the file is absent the form keeps its default icon rather
             // than throwing.
-            if (FileSupport.FileExists(RuntimeSettings.IconFilename))
+            if (FrmConfirmCancelOrders.FileExists(RuntimeSettings.IconFilename, 0, '\0'))
                 this.Icon = new System.Drawing.Icon(
                     RuntimeSettings.IconFilename);
 

@@ -55,7 +55,7 @@ namespace DataFeed
 			}
 			comboDataFeeds.BeginUpdate();
 			comboDataFeeds.Items.Clear();
-			using (Dictionary<string, IDataFeed>.Enumerator enumerator = DataManager.ConnectedDataFeeds.GetEnumerator())
+			using (IEnumerator<KeyValuePair<string, IDataFeed>> enumerator = DataManager.ConnectedDataFeeds.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
 				{

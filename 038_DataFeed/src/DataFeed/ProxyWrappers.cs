@@ -45,7 +45,9 @@ namespace DataFeed
 
     public partial class ChartOrderParameters
     {
-        internal static double RoundToTick(double first, double second, int key1, char key2) => calneVo.Extensions.RoundTick(first, second);
+        // The selector is key1 ^ key2: 117 rounds the first value to the tick size given second
+        // (a price to its minimum tick), any other pair returns the smaller of the two.
+        internal static double RoundToTick(double first, double second, int key1, char key2) => (key1 ^ key2) == 117 ? calneVo.Extensions.RoundTick(first, second) : Math.Min(first, second);
     }
 
     public partial class ChartMarketOrderParameters

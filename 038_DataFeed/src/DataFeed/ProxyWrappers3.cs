@@ -98,7 +98,7 @@ namespace DataFeed
         {
             internal static GridItemsCollection GetRows<T0>(T0 container, char key1, int key2) where T0 : GridContainer => container.Rows;
 
-            internal static string ႠႥ(int key1, int key2) => string.Empty;
+            internal static AppDomain ႠႥ(int key1, int key2) => AppDomain.CurrentDomain;
         }
     }
 

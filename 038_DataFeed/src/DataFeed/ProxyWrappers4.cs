@@ -172,6 +172,7 @@ namespace DataFeed
 
     public abstract partial class IChartSource
     {
+        // The selector is key1 ^ key2: 49 returns Disposing, any other pair whether the control is not disposed.
         internal static bool IsControlUsable(System.Windows.Forms.Control control, int key1, int key2) => (key1 ^ key2) == 49 ? control.Disposing : !control.IsDisposed;
     }
 
@@ -179,6 +180,8 @@ namespace DataFeed
     {
         [System.Runtime.InteropServices.DllImport("user32.dll")]
         private static extern System.IntPtr SendMessage(System.IntPtr hWnd, int msg, System.IntPtr wParam, System.IntPtr lParam);
+
+        internal static System.IntPtr SendWindowMessage(System.Runtime.InteropServices.HandleRef hWnd, uint msg, System.IntPtr wParam, System.IntPtr lParam, char key1, char key2) => SendMessage(hWnd.Handle, (int)msg, wParam, lParam);
 
         internal static System.IntPtr SendWindowMessage(System.IntPtr hWnd, int msg, System.IntPtr wParam, System.IntPtr lParam, char key1, char key2) => SendMessage(hWnd, msg, wParam, lParam);
     }

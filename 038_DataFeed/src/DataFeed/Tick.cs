@@ -147,6 +147,9 @@ namespace DataFeed
         /// values count here. For example, price 0, ask 10 and bid 9 gives 9.5. When nothing is
         /// positive, BidPrice is returned as is, which may be zero.
         /// </summary>
+        /// <summary>The value TryGetLast gives when the tick holds no positive price.</summary>
+        public double NA => 0d;
+
         public double TryGetLast()
         {
             if (this.Price > double.Epsilon)

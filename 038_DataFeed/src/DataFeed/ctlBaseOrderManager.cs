@@ -383,7 +383,7 @@ namespace DataFeed
                 return false;
             }
 
-            if (n.BracketOrderType == OrderKind.Parent && n.ParentOrder != null)
+            if (n.BracketOrderType == BracketOrderType.None && n.ParentOrder != null)
             {
                 return false;
             }
@@ -436,7 +436,7 @@ namespace DataFeed
                     {
                         if (!success && !string.IsNullOrEmpty(message))
                         {
-                            beeDialogs.ShowTaskDialog(BaseOrderManager.ChartTitleText(), message, true, null);
+                            beeDialogs.ShowTaskError(BaseOrderManager.ChartTitleText(), message, true, null);
                         }
                     });
 
@@ -453,7 +453,7 @@ namespace DataFeed
                     {
                         if (!success && !string.IsNullOrEmpty(message))
                         {
-                            beeDialogs.ShowTaskDialog(BaseOrderManager.ChartTitleText(), message, true, null);
+                            beeDialogs.ShowTaskError(BaseOrderManager.ChartTitleText(), message, true, null);
                         }
                     });
 

@@ -43,7 +43,7 @@ namespace DataFeed
                 }
                 catch (Exception ex)
                 {
-                    Logger.Error(ex, 3016);
+                    Logger.Main.Error(ex);
                 }
                 finally
                 {

@@ -54,9 +54,9 @@ namespace DataFeed {
         /// </summary>
         public override void ChooseColumns() {
             var now = new List<Tuple<object, string>>();
-            // GetColumnChoices fills "now" through the ref argument before the dialog is built, so
+            // GetSortedLayout fills "now" through the ref argument before the dialog is built, so
             // the dialog gets both the available choices and the current selection.
-            using(frmChooseProperties selector = new frmChooseProperties(GetColumnChoices(ref now).Values.ToList(), now)) {
+            using(frmChooseProperties selector = new frmChooseProperties(GetSortedLayout(ref now).Values.ToList(), now)) {
                 // This lets the dialog offer a default option, which it reports back as
                 // DialogResult.Retry.
                 selector.HasDefault = true;
@@ -67,7 +67,7 @@ namespace DataFeed {
                 else if(choice == DialogResult.Retry) {
                     // Retry is the dialog's result for restoring the defaults, not a request to
                     // show the dialog again.
-                    RestoreDefaultColumns();
+                    RestoreDefaultLayout();
                 }
             }
             SaveColumnLayout(ColumnLayoutPath);

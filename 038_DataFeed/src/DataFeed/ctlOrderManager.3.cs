@@ -173,7 +173,7 @@ namespace DataFeed
             {
                 var id = (ColumnKey)item;
 
-                var c = Common.FindColumnByTag(loginControl.Grid, id, null) as GridColumn;
+                var c = Resources.Forms.Common.FindColumnByTag(loginControl.Grid, id, null) as GridColumn;
                 if (c == null)
                     continue;
 

@@ -100,7 +100,7 @@ namespace DataFeed
                     this.loginControl.Grid.PrimaryGrid.VirtualRowCount = 0;
                     this.loginControl.Grid.PrimaryGrid.VirtualRowCount = this.loginControl.Orders.Count;
 
-                    beeUI.GridStyle.AutoSizeColumns(this.loginControl.Grid, this.Font, true, DevComponents.DotNetBar.SuperGrid.RowScope.ColumnsInRows);
+                    beeUI.GridStyle.AutoSizeColumns(this.loginControl.Grid.PrimaryGrid, this.Font, true, DevComponents.DotNetBar.SuperGrid.RowScope.ColumnsInRows);
                 }
             }
             catch (Exception err)

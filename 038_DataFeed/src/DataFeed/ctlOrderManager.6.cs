@@ -226,21 +226,21 @@ namespace DataFeed
                     case ctlOrderManager.ColumnKey.RequestPrice:
                         if (descending)
                         {
-                            orders = orders.OrderByDescending((SingleRealMarketOrder order) => order.Request.Price).ToList<SingleRealMarketOrder>();
+                            orders = orders.OrderByDescending((SingleRealMarketOrder order) => order.Request.LimitPrice).ToList<SingleRealMarketOrder>();
                         }
                         else
                         {
-                            orders = orders.OrderBy((SingleRealMarketOrder order) => order.Request.Price).ToList<SingleRealMarketOrder>();
+                            orders = orders.OrderBy((SingleRealMarketOrder order) => order.Request.LimitPrice).ToList<SingleRealMarketOrder>();
                         }
                         break;
                     case ctlOrderManager.ColumnKey.RequestTrigger:
                         if (descending)
                         {
-                            orders = orders.OrderByDescending((SingleRealMarketOrder order) => order.Request.Trigger).ToList<SingleRealMarketOrder>();
+                            orders = orders.OrderByDescending((SingleRealMarketOrder order) => order.Request.StopPrice).ToList<SingleRealMarketOrder>();
                         }
                         else
                         {
-                            orders = orders.OrderBy((SingleRealMarketOrder order) => order.Request.Trigger).ToList<SingleRealMarketOrder>();
+                            orders = orders.OrderBy((SingleRealMarketOrder order) => order.Request.StopPrice).ToList<SingleRealMarketOrder>();
                         }
                         break;
                     case ctlOrderManager.ColumnKey.FilledTime:

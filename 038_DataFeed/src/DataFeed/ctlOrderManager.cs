@@ -190,7 +190,7 @@ namespace DataFeed
             loginControl.IsLoaded = true;
             InitializeComponent();
 
-            CtlBaseBook.InitializeControl(this, 577, 563);
+            Resources.CtlBaseBook.InitializeControl(this, 577, 563);
 
             // The window handle is forced here because the HandleRef below and the posted
             // 1025-1027 messages need a live handle before the control is shown.
@@ -232,7 +232,7 @@ namespace DataFeed
             loginControl.Grid.PrimaryGrid.MultiSelect = true;
             loginControl.Grid.PrimaryGrid.SelectionGranularity = SelectionGranularity.Row;
             OpenInterestOptionPain.ApplyPanelSettings(loginControl.Grid.PrimaryGrid, true, 253, 227);
-            loginControl.Grid.PrimaryGrid.NoRowsText = BaseOrderManager.MarketDepthSideText();
+            loginControl.Grid.PrimaryGrid.NoRowsText = Resources.BaseOrderManager.MarketDepthSideText();
             loginControl.Grid.ColumnMoved += OnColumnLayoutChanged;
             loginControl.Grid.GetCellStyle += ApplyGridCellStyle;
             loginControl.Grid.GetCellToolTip += UpdateCellToolTip;

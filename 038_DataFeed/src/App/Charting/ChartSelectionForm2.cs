@@ -179,7 +179,7 @@ namespace App.Charting
             tableLayoutPanel.Controls.Add(cancelButton, 2, 1);
             tableLayoutPanel.Name = DataFeed.OrderBracketsInfo.Ⴅ(1672802594, 2, 'ò');
             // symbolSelection
-            symbolSelection.IsEnabled(true);
+            symbolSelection.IsEnabled = true;
             tableLayoutPanel.SetColumnSpan(symbolSelection, 3);
             resources.ApplyResources(symbolSelection, DataFeed.ComboRealMarketOrder.Ⴃ(849891846, 4, 25));
             symbolSelection.Name = DataFeed.ComboRealMarketOrder.Ⴃ(849891841, 3, 5);

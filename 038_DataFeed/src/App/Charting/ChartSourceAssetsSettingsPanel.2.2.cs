@@ -132,7 +132,6 @@ internal sealed partial class ChartSourceAssetsSettingsPanel
         {
             // These periodicities allow only a multiplier of 1, so the value is forced to 1 and
             // the input is locked; any other periodicity unlocks it again.
-            case Periodicity.HalfHour:
             case Periodicity.Hourly:
             case Periodicity.Monthly:
                 this.numTimeframe!.Value = 1;

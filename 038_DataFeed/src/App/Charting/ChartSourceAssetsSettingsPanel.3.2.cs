@@ -202,7 +202,7 @@ namespace App.Charting
             {
                 return;
             }
-            var folder = FrmChartOrderQuantity.ႠႭ<string, string>(FrmCancelOrderConfirmation.ႳႰ(945, 942), FrmChartOrderQuantity.ႭႤ(377482120, 0, 7, 'ë'), '¿', 213);
+            var folder = FrmChartOrderQuantity.ႠႭ<string, string>(FrmCancelOrderConfirmation.ႳႰ(945, 942), FrmChartOrderQuantity.GetString(377482120, 0, 7, 'ë'), '¿', 213);
             FrmGenericEditOrder.ႤႰ<string>(folder, 241, 200);
             var fileName = string.Empty;
             // The file name is suggested from the current name text only when that text is not

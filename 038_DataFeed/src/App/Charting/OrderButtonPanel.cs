@@ -10,6 +10,10 @@ namespace App.Charting
     {
         public event EventHandler Confirmed;
         public event EventHandler Cancelled;
+
+        internal void AddConfirmed(EventHandler handler) => Confirmed += handler;
+
+        internal void AddCancelled(EventHandler handler) => Cancelled += handler;
         private int _orderSelection;
 
         private TableLayoutPanel tblMain;

@@ -2,7 +2,7 @@ namespace DataFeed.Resources {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")] 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()] 
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()] 
-    internal sealed class BaseOrderManager {
+    internal sealed partial class BaseOrderManager {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

@@ -3,7 +3,7 @@ using System;
 namespace jallaLix.Resources.Editors
 {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class ctlEditorAlert
+    internal sealed partial class ctlEditorAlert
     {
         private static global::System.Resources.ResourceManager resourceMan;
 

@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using DataFeed;
+using Xunit;
+
+namespace Tests.Step038
+{
+    // 038_DataFeed: the feed registry (DataManager), the symbol selection (saving, identity, tick rounding).
+    public class DataManagerTests : IDisposable
+    {
+        // A feed as the registry sees it: a name, its aliases, and events that can be subscribed.
+        private sealed class FeedProxy : RealProxy
+        {
+            private readonly string name;
+            private readonly IList<string> aliases;
+
+            public FeedProxy(string name, IList<string> aliases) : base(typeof(IDataFeed)) { this.name = name; this.aliases = aliases; }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                var ret = ((System.Reflection.MethodInfo)call.MethodBase).ReturnType;
+                object value = call.MethodName == "get_DataFeedName" ? name
+                    : call.MethodName == "get_AllDataFeedNames" ? aliases
+                    : ret.IsValueType && ret != typeof(void) ? Activator.CreateInstance(ret) : null;
+                return new ReturnMessage(value, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        private static IDataFeed Feed(string name, params string[] aliases) => (IDataFeed)new FeedProxy(name, aliases).GetTransparentProxy();
+
+        public void Dispose()
+        {
+            AvailableDataFeeds.DataFeeds.Remove("T038Feed");
+            DataManager.ConnectedDataFeeds.Clear();
+            DataManager.Terminate();
+        }
+
+        [Fact]
+        public void AddedFeedIsFoundByNameAndBySymbolSelection()
+        {
+            var feed = Feed("T038Feed");
+            DataManager.AddDataFeed(feed);
+
+            Assert.Same(feed, AvailableDataFeeds.GetByName("T038Feed"));
+            Assert.Same(feed, AvailableDataFeeds.GetBySymbolSelection(new SymbolSelection { Symbol = "ESZ6", DataFeed = "T038Feed" }));
+            Assert.Null(AvailableDataFeeds.GetByName("T038Other"));
+        }
+
+        [Fact]
+        public void ConnectedFeedAnswersForItsAliasesAndEmptyNames()
+        {
+            DataManager.ConnectedDataFeeds["T038Main"] = Feed("T038Main", "T038Alias");
+
+            Assert.True(DataManager.IsConnected("T038Main"));
+            Assert.True(DataManager.IsConnected("T038Alias"));
+            Assert.True(DataManager.IsConnected(""));
+            Assert.False(DataManager.IsConnected("T038Missing"));
+            Assert.False(DataManager.CheckAllDataFeedsConnected(new List<string> { "T038Alias", "T038Missing" }));
+            Assert.True(DataManager.CheckAllDataFeedsConnected(new List<string> { "T038Alias", "T038Main" }));
+        }
+    }
+
+    public class SymbolSelectionTests
+    {
+        private static SymbolSelection SaveAndRead(SymbolSelection selection)
+        {
+            var ms = new MemoryStream();
+            using (var bw = new BinaryWriter(ms))
+            {
+                selection.SaveBinaryWriter(bw);
+                bw.Flush();
+                using (var br = new BinaryReader(new MemoryStream(ms.ToArray())))
+                    return SymbolSelection.ReadBinaryReader(br, false);
+            }
+        }
+
+        [Fact]
+        public void SavedSelectionReadsBackWithItsFields()
+        {
+            var selection = new SymbolSelection { Symbol = "ESZ6", Exchange = "CME", Currency = "USD", DataFeed = "T038NoFeed", Strike = 4500, PointValue = 50, Expiry = new DateTime(2026, 12, 18) };
+            selection.BrokerOrderParameters.AccountString = "U123";
+
+            var back = SaveAndRead(selection);
+
+            Assert.NotNull(back);
+            Assert.Equal(selection, back);
+            Assert.Equal("CME", back.Exchange);
+            Assert.Equal("USD", back.Currency);
+            Assert.Equal("T038NoFeed", back.DataFeed);
+            Assert.Equal(4500, back.Strike);
+            Assert.Equal(50, back.PointValue);
+            Assert.Equal(new DateTime(2026, 12, 18), back.Expiry);
+            Assert.Equal("U123", back.BrokerOrderParameters.AccountString);
+        }
+
+        [Fact]
+        public void SelectionsAreEqualBySymbolAndAccountOnly()
+        {
+            var a = new SymbolSelection { Symbol = "ESZ6", Exchange = "CME", DataFeed = "T038NoFeed" };
+            var b = new SymbolSelection { Symbol = "ESZ6", Exchange = "GLOBEX", DataFeed = "T038NoFeed" };
+            var c = new SymbolSelection { Symbol = "ESZ6", DataFeed = "T038NoFeed" };
+            c.BrokerOrderParameters.AccountString = "U999";
+
+            Assert.True(a == b);
+            Assert.Equal(a.GetHashCode(), b.GetHashCode());
+            Assert.False(a == c);
+            Assert.False(a == null);
+        }
+
+        [Fact]
+        public void PriceIsRoundedToTheTickOfItsBand()
+        {
+            var selection = new SymbolSelection { Symbol = "ESZ6", DataFeed = "T038NoFeed" };
+            selection.SetTicksMap(new SortedDictionary<double, double> { { 0, 0.01 }, { 10, 0.05 } });
+
+            Assert.Equal(12.05, selection.RoundTick(12.03), 10);
+            Assert.Equal(9.99, selection.RoundTick(9.991), 10);
+            Assert.Equal(0.05, selection.GetMinTick(12));
+            Assert.Equal(0.01, selection.GetMinTick(10));
+        }
+    }
+}
