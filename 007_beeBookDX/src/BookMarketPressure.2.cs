@@ -1,7 +1,6 @@
 using unvell.D2DLib;
 using unvell.D2DLib.WinForm;
 using System.Windows.Forms;
-using beeBook;
 
 namespace beeBookDX
 {

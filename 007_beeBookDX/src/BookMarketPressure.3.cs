@@ -14,10 +14,7 @@ using System.Resources;
 using System.Globalization;
 using System.IO;
 
-using UfsTools;
 
-using PriceClient;
-using SymbolManagerCommon;
 using DataFeedUI;
 using DataFeed;
 
@@ -164,7 +161,7 @@ namespace beeBookDX
         [System.Security.SecuritySafeCritical]
         internal static void AssignImages<TRibbon, TImages>(TRibbon ribbon, TImages images, int salt, char key)
             where TRibbon : RibbonControl
-            where TImages : ImageList
+            where TImages : System.ComponentModel.Component
         {
             // An XOR result of 91 assigns the large image set and 92 the medium set. Any other
             // value leaves both unchanged.
@@ -192,21 +189,21 @@ namespace beeBookDX
 
         [System.Security.SecuritySafeCritical]
         internal static void SetImageStreamer<TImages, TStreamer>(TImages images, TStreamer streamer, int salt, int key)
-            where TImages : ImageList
-            where TStreamer : ImageListStreamer
+            where TImages : System.ComponentModel.Component
+            where TStreamer : class
         {
             if (((key ^ salt) - 104) != 0)
                 return;
-            images.ImageStream = streamer;
+            ((ImageList)(object)images).ImageStream = (ImageListStreamer)(object)streamer;
         }
 
         [System.Security.SecuritySafeCritical]
         internal static ImageList.ImageCollection GetImages<TImages>(TImages images, short key, short salt)
-            where TImages : ImageList
+            where TImages : System.ComponentModel.Component
         {
             if (((key ^ salt) - 103) != 0)
                 return null;
-            return images.Images;
+            return ((ImageList)(object)images).Images;
         }
 
         [System.Security.SecuritySafeCritical]

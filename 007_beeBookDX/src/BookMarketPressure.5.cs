@@ -1,9 +1,7 @@
-using BookLevel2Data;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.Editors;
 using DevComponents.Editors.IntegerAdv;
-using QFeedModel.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using unvell.D2DLib;

@@ -1,4 +1,3 @@
-using D2DLibExport;
 using DataFeed;
 using DevComponents.DotNetBar;
 using System;

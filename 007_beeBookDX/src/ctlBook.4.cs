@@ -15,7 +15,6 @@ using DevComponents.DotNetBar.Metro.ColorTables;
 
 using calneVo;
 using beeSettings;
-using DataFeed.Interfaces;
 
 using Application = System.Windows.Forms.Application;
 

@@ -18,10 +18,8 @@ using DevComponents.DotNetBar.Metro.ColorTables;
 using DevComponents.Editors;
 using DevComponents.Editors.DateTimeAdv;
 using DevComponents.Editors.IntegerAdv;
-using D2DWinForm;
 using beeBookDX.Resources;
 using beeUI;
-using D2DLibExport;
 using Matrix = System.Drawing.Drawing2D.Matrix;
 
 #endregion

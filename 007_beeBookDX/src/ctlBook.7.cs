@@ -10,21 +10,13 @@ using System.Windows.Forms;
 using calneVo;
 using zalneBex;
 using beeSettings;
-using beeSettings.Settings;
 using beeUI;
-using DataFeed.Orders;
 using DevComponents.DotNetBar.Data;
 using DevComponents.DotNetBar.Main;
-using DataFeed.Portfolio;
-using DataFeed.FLM;
-using DataFeed.Portfolio.Orders;
 using DevComponents.Editors;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using SymbolManagerConnector;
-using DataFeed.OmsBook;
-using SymbolManagerConnector.CorrespondentLib;
-using DataFeed.FLM.Book18;
 
 namespace beeBookDX
 {

@@ -4,7 +4,6 @@ using System.Globalization;
 using calneVo;
 using beeBookDX.Resources;
 using zalneBex;
-using D2DWinForm;
 using DataFeed;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;

@@ -161,11 +161,11 @@ internal sealed class ControlPropertyHelper
 
     internal static void AddMouseMoveHandler<T0, T1>(T0 c, T1 e, short l, int v)
         where T0 : Control
-        where T1 : MouseEventHandler
+        where T1 : class
     {
         if ((l ^ v) == 52)
         {
-            c.MouseMove += e;
+            c.MouseMove += e as MouseEventHandler;
         }
     }
 

@@ -420,7 +420,7 @@ namespace MetaStockDataFeed
             return My.Resources.MetaStockDataFeed.MetastockDataFeed;
         }
 
-        public bool CancelOrder(Guid OrderID, ref string Error)
+        public bool CancelOrder(Guid OrderID, out string Error)
         {
             Error = My.Resources.MetaStockDataFeed.LocalizedString14();
             return false;
@@ -455,7 +455,7 @@ namespace MetaStockDataFeed
             return null;
         }
 
-        public List<Bar> GetHistory(ChartSelection Selection, ref string Error, Guid HistoryContextID)
+        public List<Bar> GetHistory(ChartSelection Selection, out string Error, Guid HistoryContextID)
         {
             Error = string.Empty;
             List<Bar> result = new List<Bar>();
@@ -559,7 +559,7 @@ namespace MetaStockDataFeed
                 IList<Bar> result = null;
                 try
                 {
-                    result = GetHistory(Selection, ref error, HistoryContextID);
+                    result = GetHistory(Selection, out error, HistoryContextID);
                 }
                 catch (Exception ex)
                 {
@@ -752,7 +752,7 @@ namespace MetaStockDataFeed
             return false;
         }
 
-        public bool ModifyOrder(Guid PreviousOrderID, OrderRequest Request, ref Guid OrderID, ref string Error)
+        public bool ModifyOrder(Guid PreviousOrderID, OrderRequest Request, out Guid OrderID, out string Error)
         {
             OrderID = Guid.Empty;
             Error = My.Resources.MetaStockDataFeed.LocalizedString14();
@@ -766,33 +766,33 @@ namespace MetaStockDataFeed
             return Guid.Empty;
         }
 
-        public bool PlaceOrder(OrderRequest Request, ref Guid OrderID, ref string Error)
+        public bool PlaceOrder(OrderRequest Request, out Guid OrderID, out string Error)
         {
             OrderID = Guid.Empty;
             Error = My.Resources.MetaStockDataFeed.LocalizedString14();
             return false;
         }
 
-        public bool PreviewOrder(OrderRequest Request, ref string Error, bool DisplayMessages, ref List<string> Messages)
+        public bool PreviewOrder(OrderRequest Request, out string Error, bool DisplayMessages, ref List<string> Messages)
         {
             Error = My.Resources.MetaStockDataFeed.LocalizedString14();
             return false;
         }
 
-        public bool PrepareOrder(OrderRequest Request, ref SingleRealMarketOrder notification, ref string Error)
+        public bool PrepareOrder(OrderRequest Request, out SingleRealMarketOrder notification, out string Error)
         {
             notification = null;
             Error = My.Resources.MetaStockDataFeed.LocalizedString14();
             return false;
         }
 
-        public bool SendPreparedOrder(OrderRequest Request, Guid OrderID, ref string Error)
+        public bool SendPreparedOrder(OrderRequest Request, Guid OrderID, out string Error)
         {
             Error = My.Resources.MetaStockDataFeed.LocalizedString14();
             return false;
         }
 
-        public bool PlaceTakeProfitStopLoss(OrderRequest tpRequest, OrderRequest slRequest, ref Guid tpOrderID, ref Guid slOrderID, ref string Error)
+        public bool PlaceTakeProfitStopLoss(OrderRequest tpRequest, OrderRequest slRequest, out Guid tpOrderID, out Guid slOrderID, out string Error)
         {
             tpOrderID = Guid.Empty;
             slOrderID = Guid.Empty;
@@ -846,7 +846,7 @@ namespace MetaStockDataFeed
         {
         }
 
-        public OptionChain GetOptionChain(SymbolSelection selection, OptionsChainDownloadFlags flags = OptionsChainDownloadFlags.None, ChainDownloadProgressDelegate OnProgress = null, Guid? requestId = null)
+        public OptionChain GetOptionChain(SymbolSelection selection, OptionsChainDownloadFlags flags = 0, ChainDownloadProgressDelegate OnProgress = null, Guid? requestId = null)
         {
             // sorry, this feature is not intended for use with this datafeed
             return null;
@@ -1037,33 +1037,33 @@ namespace MetaStockDataFeed
         {
         }
 
-        public bool PlaceOrder(MultiLegOrderRequest Request, ref Guid OrderID, ref string Error)
+        public bool PlaceOrder(MultiLegOrderRequest Request, out Guid OrderID, out string Error)
         {
             OrderID = Guid.Empty;
             Error = My.Resources.MetaStockDataFeed.FunctionalityNotSupported;
             return false;
         }
 
-        public bool PreviewOrder(MultiLegOrderRequest Request, ref string Error, bool DisplayMessages, ref List<string> Messages)
+        public bool PreviewOrder(MultiLegOrderRequest Request, out string Error, bool DisplayMessages, ref List<string> Messages)
         {
             Error = My.Resources.MetaStockDataFeed.FunctionalityNotSupported;
             return false;
         }
 
-        public bool PrepareOrder(MultiLegOrderRequest Request, ref SingleRealMarketOrder notification, ref string Error)
+        public bool PrepareOrder(MultiLegOrderRequest Request, out SingleRealMarketOrder notification, out string Error)
         {
             notification = null;
             Error = My.Resources.MetaStockDataFeed.FunctionalityNotSupported;
             return false;
         }
 
-        public bool SendPreparedOrder(MultiLegOrderRequest Request, Guid OrderID, ref string Error)
+        public bool SendPreparedOrder(MultiLegOrderRequest Request, Guid OrderID, out string Error)
         {
             Error = My.Resources.MetaStockDataFeed.FunctionalityNotSupported;
             return false;
         }
 
-        public bool ModifyOrder(Guid PreviousOrderID, MultiLegOrderRequest Request, ref Guid OrderID, ref string Error)
+        public bool ModifyOrder(Guid PreviousOrderID, MultiLegOrderRequest Request, out Guid OrderID, out string Error)
         {
             OrderID = Guid.Empty;
             Error = My.Resources.MetaStockDataFeed.FunctionalityNotSupported;
@@ -1093,7 +1093,7 @@ namespace MetaStockDataFeed
             return false;
         }
 
-        public bool PlaceTakeProfitStopLoss(MultiLegOrderRequest tpRequest, MultiLegOrderRequest slRequest, ref Guid tpOrderID, ref Guid slOrderID, ref string Error)
+        public bool PlaceTakeProfitStopLoss(MultiLegOrderRequest tpRequest, MultiLegOrderRequest slRequest, out Guid tpOrderID, out Guid slOrderID, out string Error)
         {
             tpOrderID = Guid.Empty;
             slOrderID = Guid.Empty;

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using System.Text;
 using torraNix;
-using beeHistoricalData;
 using renlaVel;
 using zalneBex;
 using beeUI;

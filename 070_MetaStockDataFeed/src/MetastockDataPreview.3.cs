@@ -4,6 +4,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 using DevComponents.DotNetBar.Metro;
 using Microsoft.VisualBasic;
 using App.Rendering;
+using fenviLin;
 using MetaStockDataFeed.My;
 
 namespace MetaStockDataFeed

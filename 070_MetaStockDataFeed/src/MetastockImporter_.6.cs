@@ -134,6 +134,8 @@ namespace MetaStockDataFeed
             base.Initialize(symbol);
         }
 
+        public delegate void ImportCompletedEventHandler(object sender, GeneraBarSeriesCompletedEventArg e);
+
         public class GeneraBarSeriesCompletedEventArg : global::System.EventArgs
         {
             public global::DataFeed.BarSerie BarSerie;

@@ -33,7 +33,7 @@ namespace MetaStockDataFeed
 
 
 		#region "Reload Directory"
-		public void ReloadDirectory(string RootDirectory, DataFeed.Periodicity TF, bool SupportMultiple)
+		public void ReloadDirectory(string RootDirectory, global::DataFeed.Periodicity TF, bool SupportMultiple)
 		{
 
 			try {

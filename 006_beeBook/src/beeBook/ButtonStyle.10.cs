@@ -89,10 +89,10 @@ namespace beeBook
 
 			[SecuritySafeCritical]
 			internal static void SetImagesMedium<T0, T1>(T1 ribbon, T0 images, short check1, char check2)
-				where T0 : ImageList
+				where T0 : System.ComponentModel.Component
 				where T1 : RibbonControl
 			{
-				ribbon.ImagesMedium = images;
+				ribbon.ImagesMedium = (ImageList)(object)images;
 			}
 
 			[SecuritySafeCritical]

@@ -4,24 +4,18 @@ using System.ComponentModel;
 using System.Drawing;
 using MessageBox = DevComponents.DotNetBar.MessageBoxEx;
 using System.Resources;
-using BookSource;
 
 using beeBook.Resources;
-using beeDXCBookLib;
 using static beeBook.beeConst;
 using static DevComponents.DotNetBar.Bar;
-using static neLib;
 
-using bee = beeLib864.beeLib;
 
 using BOOK_INFO = beeBook.bookInfo2Item;
 using static beeBook.bookFormatFunctions;
 using static beeBook.GuiSkins;
 
-using beeLib864;
 using System.Windows.Forms;
 using DataFeedUI;
-using static bee;
 using Nevron.UI.WinForm.Controls;
 using BookResources = beeBook.Resources.beeBook;
 

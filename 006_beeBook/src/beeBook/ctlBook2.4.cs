@@ -9,7 +9,6 @@ using beeUI;
 using zalneBex;
 using beeSettings;
 using DevComponents.DotNetBar;
-using beeBook.Properties;
 
 namespace beeBook
 {

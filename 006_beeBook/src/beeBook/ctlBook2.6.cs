@@ -10,7 +10,6 @@ using DevComponents.DotNetBar.SuperGrid;
 
 using beeUI;
 using calneVo;
-using beeHistoricalData;
 using zalneBex;
 using DataFeed;
 

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Windows.Forms;
 using beeUI;
 using zalneBex;
-using beeHistoricalData;
 using calneVo;
 using DevComponents.AdvTree;
 using DevComponents.DotNetBar.SuperGrid;

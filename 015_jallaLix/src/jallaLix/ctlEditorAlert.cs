@@ -1,8 +1,7 @@
 // The alert editor (frmEditor opens it for *.trd files of the conditions folder): not in the source,
 // written from its calls in frmEditor.5/.6 and the IEditor contract, in the way ctlEditorFunction edits
 // a user function. It holds one AlertScript, whose condition is the text of its script editor.
-// The class also carries proxy wrappers the obfuscated files call on it (their trailing char/int
-// arguments are obfuscation and are ignored); the DecodeString table is not in the source.
+// The proxy wrappers the obfuscated files call on it are in ctlEditorAlert.Wrappers.cs.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -18,7 +17,7 @@ using FastColoredTextBoxNS;
 
 namespace jallaLix
 {
-    public class ctlEditorAlert : UserControl, IEditor
+    public partial class ctlEditorAlert : UserControl, IEditor
     {
         private AlertScript script = new AlertScript();
         private string currentPassword = string.Empty;
@@ -43,14 +42,6 @@ namespace jallaLix
             Controls.Add(lblVerify);
             New();
         }
-
-        public static UserFunctionManager GetUserFunctionManager(char key1, int key2) => UserFunctionManager.Instance;
-
-        internal static int ႤႰ<T0>(T0 reader, int key1, int key2) where T0 : BinaryReader => reader.ReadInt32();
-
-        internal static string DecodeString(char key1, int key2) => "";
-
-        internal static void SetTextAlignment<T0>(T0 style, eStyleTextAlignment alignment, int key1, int key2) where T0 : ElementStyle => style.TextAlignment = alignment;
 
         public static void GetOpenFileParams(out string filter, out string fileName, out string initialDirectory)
         {

@@ -24,7 +24,7 @@ namespace RichTextEditing
 
     internal sealed class NameTable { }
 
-    internal static class RichTextEditor
+    internal sealed class RichTextEditor
     {
         internal sealed class ClipboardSnapshot { }
 

@@ -27,7 +27,7 @@ namespace beeExpertGenerator
     /// <summary>
     /// Data related to single condition
     /// </summary>
-    public class ConditionData
+    public partial class ConditionData
     {
         /// <summary>
         /// The script text

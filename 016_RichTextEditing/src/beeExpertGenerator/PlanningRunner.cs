@@ -15,7 +15,7 @@ namespace beeExpertGenerator
     /// Holds the generators that run on a schedule, keyed by ID, and keeps one one-shot timer armed
     /// for whichever of them is due next.
     /// </summary>
-    public static class PlanningRunner
+    public static partial class PlanningRunner
     {
         private const int SerializationSignature = 458885434;
         private const int SerializedDataVersion = 1;

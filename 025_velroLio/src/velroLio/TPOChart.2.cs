@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using App.Formatting;
-using velroLio.Resources;
 using DataFeed;
 using Nevron.Chart;
 using Nevron.GraphicsCore;

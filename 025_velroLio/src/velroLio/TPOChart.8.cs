@@ -13,7 +13,6 @@ using zalneBex;
 using beeUI;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
-using velroLio.Resources;
 using App.Formatting;
 using DataFeed;
 

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using calneVo;
-using velroLio.Resources;
 
 namespace velroLio
 {

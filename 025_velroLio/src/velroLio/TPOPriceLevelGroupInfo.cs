@@ -1,4 +1,3 @@
-using NAVIGATORS.NET.PublicBase;
 using System;
 using System.Collections.Generic;
 using System.Linq;

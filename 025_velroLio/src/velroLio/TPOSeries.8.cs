@@ -1,6 +1,5 @@
 using App.Formatting;
 using DataFeed;
-using DataFeedHistorical;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
 using Nevron.Chart;

@@ -7,7 +7,6 @@ using calneVo;
 using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.Editors;
 using DevComponents.DotNetBar.Rendering;
-using beeHistoricalData;
 using Nevron.Presentation;
 using Nevron.Chart.WinForm;
 

@@ -12,6 +12,7 @@ using DataFeed;
 
 namespace App.Feed
 {
+    using SymbolSelection = DataFeed.SymbolSelection;
 	internal sealed partial class ChartDataCache : IDisposable
 	{
 		internal static void ApplyColorSchemePart<T0>(T0 color, eColorSchemePart part, short key, char salt) where T0 : ColorEx

@@ -13,6 +13,7 @@ using DevComponents.DotNetBar.SuperGrid;
 
 namespace App.Feed
 {
+    using SymbolSelection = DataFeed.SymbolSelection;
 	internal sealed partial class ChartDataCache : IDisposable
 	{
 		internal sealed partial class BarBuffer

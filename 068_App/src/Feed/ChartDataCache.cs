@@ -11,6 +11,7 @@ using DataFeed;
 
 namespace App.Feed
 {
+    using SymbolSelection = DataFeed.SymbolSelection;
     /// <summary>
     /// Keeps the cache entries created for chart, quote and option requests.
     /// </summary>

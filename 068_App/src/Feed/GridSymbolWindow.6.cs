@@ -9,6 +9,7 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
 
 namespace App.Feed;
+using SymbolSelection = DataFeed.SymbolSelection;
 
 internal sealed partial class GridSymbolWindow : SymbolSelectionWindow {
 	/// <summary>

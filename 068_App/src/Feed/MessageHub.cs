@@ -15,6 +15,7 @@ using zalneBex;
 
 namespace App.Feed
 {
+    using SymbolSelection = DataFeed.SymbolSelection;
     internal sealed class MessageHub
     {
 		private static bool resolverRegistered;

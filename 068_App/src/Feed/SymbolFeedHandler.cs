@@ -14,6 +14,7 @@ using SymbolManagerConnector;
 
 namespace App.Feed
 {
+    using SymbolSelection = DataFeed.SymbolSelection;
 	internal sealed class SymbolFeedHandler : IDisposable
 	{
 		private MessageHub _worker;

@@ -10,6 +10,7 @@ using DevComponents.DotNetBar.SuperGrid;
 
 namespace App.SymbolSelection
 {
+    using SymbolSelection = DataFeed.SymbolSelection;
     internal sealed partial class SelectionWindowHelpers : SymbolSelectionWindow
     {
         internal static GridPanel GetGridPanel<T0>(T0 args, int key, char salt) where T0 : GridEventArgs

@@ -17,6 +17,7 @@ using Timer = System.Threading.Timer;
 
 namespace App.SymbolSelection
 {
+    using SymbolSelection = DataFeed.SymbolSelection;
 	internal sealed partial class SelectionWindowHelpers : SymbolSelectionWindow
 	{
 		private bool isEditing;

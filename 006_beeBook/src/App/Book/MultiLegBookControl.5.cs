@@ -7,7 +7,6 @@ using System.Collections.Concurrent;
 using System.Threading;
 using System.Timers;
 using System.Windows.Forms;
-using beeBook.Properties;
 using Timer = System.Timers.Timer;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;

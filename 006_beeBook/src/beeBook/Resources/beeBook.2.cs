@@ -36,9 +36,9 @@ namespace beeBook.Resources
             }
 
             [System.Security.SecuritySafeCritical]
-            internal static void SetImageListStreamer<T0, T1>(T0 target, T1 value, char key1, short key2) where T0 : ImageList where T1 : ImageListStreamer
+            internal static void SetImageListStreamer<T0, T1>(T0 target, T1 value, char key1, short key2) where T0 : System.ComponentModel.Component where T1 : class
             {
-                target.ImageStream = value;
+                ((ImageList)(object)target).ImageStream = (ImageListStreamer)(object)value;
             }
 
             [System.Security.SecuritySafeCritical]

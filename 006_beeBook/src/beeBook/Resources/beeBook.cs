@@ -59,11 +59,11 @@ namespace beeBook.Resources {
         }
         
         [System.Security.SecuritySafeCritical]
-        internal static System.Windows.Forms.ImageList.ImageCollection GetImages<T0>(T0 imageList, int key, short selector) where T0 : System.Windows.Forms.ImageList {
+        internal static System.Windows.Forms.ImageList.ImageCollection GetImages<T0>(T0 imageList, int key, short selector) where T0 : System.ComponentModel.Component {
             if ((selector ^ key) - 79 != 0) {
                 return null;
             }
-            return imageList.Images;
+            return ((System.Windows.Forms.ImageList)(object)imageList).Images;
         }
         
         [System.Security.SecuritySafeCritical]

@@ -1,0 +1,20 @@
+// Proxy wrappers the obfuscated files call on ctlEditorAlert: not in the source, written from their calls
+// (the trailing char/int arguments are obfuscation and are ignored). The DecodeString table is not in
+// the source: it returns no text.
+using System.IO;
+using beeUserFunctionManager;
+using DevComponents.DotNetBar;
+
+namespace jallaLix
+{
+    public partial class ctlEditorAlert
+    {
+        public static UserFunctionManager GetUserFunctionManager(char key1, int key2) => UserFunctionManager.Instance;
+
+        internal static int ႤႰ<T0>(T0 reader, int key1, int key2) where T0 : BinaryReader => reader.ReadInt32();
+
+        internal static string DecodeString(char key1, int key2) => "";
+
+        internal static void SetTextAlignment<T0>(T0 style, eStyleTextAlignment alignment, int key1, int key2) where T0 : ElementStyle => style.TextAlignment = alignment;
+    }
+}

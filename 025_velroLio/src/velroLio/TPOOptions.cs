@@ -1,0 +1,6 @@
+namespace velroLio
+{
+    public class TPOOptions
+    {
+    }
+}
