@@ -18,7 +18,6 @@ using System.IO;
 using DataFeedUI;
 using DataFeed;
 
-using ProfitElement = beeBookDX.VolumeStats.ProfitElement;
 
 namespace beeBookDX
 {
@@ -168,10 +167,10 @@ namespace beeBookDX
             switch ((key ^ salt) - 91)
             {
                 case 0:
-                    ribbon.ImagesLarge = images;
+                    ribbon.ImagesLarge = (ImageList)(object)images;
                     break;
                 case 1:
-                    ribbon.ImagesMedium = images;
+                    ribbon.ImagesMedium = (ImageList)(object)images;
                     break;
             }
         }

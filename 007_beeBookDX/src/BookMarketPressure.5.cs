@@ -56,7 +56,7 @@ namespace beeBookDX
             where T0 : SuperTabItem
             where T1 : Control
         {
-            tabItem.AttachedControl = control;
+            tabItem.AttachedControl = (SuperTabControlPanel)(Control)control;
         }
 
         internal static void SetGlobalItem<T0>(T0 item, bool globalItem, int unusedFirst, short unusedSecond) where T0 : BaseItem

@@ -30,7 +30,7 @@ namespace beeBookDX
 
         internal static Assembly ResolveAssembly(object sender, ResolveEventArgs args)
         {
-            return (Assembly)ResolveEmbeddedAssembly("e248a93b-9150-4af6-96ff-6f8ee4376227", typeof(frmBook.BookCreateArgs), 194, 22, 16103, args, null);
+            return (Assembly)ResolveEmbeddedAssembly("e248a93b-9150-4af6-96ff-6f8ee4376227", typeof(BookMarketPressure), 194, 22, 16103, args, null);
         }
 
         public BookMarketPressure()
@@ -223,8 +223,8 @@ namespace beeBookDX
 
             // Only entries whose key is 5 or less are summed; a null order collection leaves the
             // sum null, which counts as zero below.
-            var bidVolume = depth.BidOrders?.Where(_ => _.Key <= 5)?.Sum(_ => _.Value.Volume);
-            var askVolume = depth.AskOrders?.Where(_ => _.Key <= 5)?.Sum(_ => _.Value.Volume);
+            var bidVolume = depth.BidOrders?.Where(_ => _.Key <= 5)?.Sum(_ => _.Value.Size);
+            var askVolume = depth.AskOrders?.Where(_ => _.Key <= 5)?.Sum(_ => _.Value.Size);
 
             var total = (bidVolume.GetValueOrDefault() + askVolume.GetValueOrDefault());
             // With no volume on either side there is no split to draw and the division below would

@@ -5,7 +5,7 @@ namespace beeBookDX
     /// <summary>
     /// Holds one button's colours; both stay Color.Empty until assigned.
     /// </summary>
-    public class ButtonColorsPair
+    public partial class ButtonColorsPair
     {
         public Color BackGround = Color.Empty;
         public Color ForeGround = Color.Empty;

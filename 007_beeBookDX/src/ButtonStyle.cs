@@ -5,7 +5,7 @@ namespace beeBookDX
     /// <summary>
     /// Colour pairs for a button's normal and mouse-over states.
     /// </summary>
-    public class ButtonStyle
+    public partial class ButtonStyle
     {
         public ButtonColorsPair Default = new ButtonColorsPair();
         /// <summary>

@@ -3,7 +3,6 @@ using System.Data.SQLite;
 using System.IO;
 using calneVo;
 using renlaVel;
-using beeHistoricalData;
 using zalneBex;
 using elbeRen;
 using DataFeed;

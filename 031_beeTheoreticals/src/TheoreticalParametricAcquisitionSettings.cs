@@ -10,7 +10,6 @@ using calneVo;
 using renlaVel;
 using zalneBex;
 using elbeRen;
-using beeHistoricalData;
 
 using DataFeed;
 

@@ -4,7 +4,6 @@ using System.IO;
 
 using renlaVel;
 using calneVo;
-using beeHistoricalData;
 using elbeRen;
 using OpenInterest;
 

@@ -433,13 +433,13 @@ namespace PrinoTec.EasyScript
                     double diff = 0d;
                     switch (BacktestErrorArgs.GetBacktestTrailMode(status.settings, 54, 3))
                     {
-                        case BacktestTrailingMode.Percent:
-                            // Percent mode keeps (100 - value)% of the run-up. For example, a
+                        case BacktestTrailingMode.TrailingHighLow:
+                            // High-low mode keeps (100 - value)% of the run-up. For example, a
                             // RunUp of 200 with value 25 gives diff = 200 * 75 / 100 = 150.
                             diff = status.RunUp * (100d - value) / 100d;
                             break;
 
-                        case BacktestTrailingMode.PercentEntryPrice:
+                        case BacktestTrailingMode.TrailingNormalDistribution:
 
                             double lots = status.LotSize * status.PointValue * SerializationSupport.EvaluateMathOp(status.PortfolioQty, 463, 'ƫ');
                             // Converts the money threshold into a price distance. For example,
@@ -483,11 +483,11 @@ namespace PrinoTec.EasyScript
                             ts_estimated = low2 + lowsta1 * lowsta2;
                             timeQ1 = status.Investment;
                             // The gain at the sampled price is scaled by the same (100 - value)%
-                            // factor that Percent mode applies to RunUp.
+                            // factor that high-low mode applies to RunUp.
                             diff = (status.CalculateInvestmentFromPrice(ts_estimated) - timeQ1) * (100d - value) / 100d;
                             break;
 
-                        case BacktestTrailingMode.Points:
+                        case BacktestTrailingMode.TrailingUniformDistribution:
 
                             double lots2 = status.LotSize * status.PointValue * SerializationSupport.EvaluateMathOp(status.PortfolioQty, 120, '\u001C');
                             double timeQ2 = value2 / lots2;

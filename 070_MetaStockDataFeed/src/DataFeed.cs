@@ -29,7 +29,7 @@ namespace MetaStockDataFeed
         /// <summary>
         /// These feature flags are handed to the host through CONFIG.
         /// </summary>
-        private static readonly DatafeedFeatures s_Features = DatafeedFeatures.SkipMarketClosedCheckAndAddDividends;
+        private static readonly DatafeedFeatures s_Features = DatafeedFeatures.HistoricalData;
 
         private static readonly DataFeedConfig s_Config = new DataFeedConfig
         {
@@ -475,13 +475,13 @@ namespace MetaStockDataFeed
                     if (m_DataFeedEvents.LoginControl == null || m_DataFeedEvents.LoginControl._selectedRoot == null)
                         return null;
 
-                    MetastockImporter = new MetastockImporter_(this, new DirectoryInfo(m_DataFeedEvents.LoginControl._selectedRoot), true);
+                    MetastockImporter = new MetastockImporter_(this, m_DataFeedEvents.LoginControl._selectedRoot.FullName, true);
                 }
 
-                // Tick and option end-of-day periodicities are rejected with an error text and a
+                // Tick periodicity is rejected with an error text and a
                 // null result. This check runs after the importer exists, so the first call may
                 // still build it.
-                if (Selection.Periodicity == Periodicity.Tick || Selection.Periodicity == Periodicity.OptionEOD)
+                if (Selection.Periodicity == Periodicity.Ticks)
                 {
                     Error = UiHelpers.DecryptString(1550767716, 3, null, null);
                     return null;
@@ -519,19 +519,19 @@ namespace MetaStockDataFeed
                     // example, with 1000 bars in the file and count 250, this keeps the newest
                     // 250. If count is larger than the number of bars, Take keeps them all.
                     List<Bar> resultTemp = metafile.GetBarSerie(false).GetItems().ToBarList()
-                    .OrderByDescending(bar => bar.Time)
+                    .OrderByDescending(bar => bar.Date)
                     .ToList()
                     .Take(count)
                     .ToList();
 
                     // The caller gets the kept bars in ascending time order, oldest first.
-                    result = resultTemp.OrderBy(bar => bar.Time).ToList();
+                    result = resultTemp.OrderBy(bar => bar.Date).ToList();
                 }
                 else
                 {
                     // The start time is inclusive: a bar stamped exactly at firstBarDateTime is
                     // returned. Bars stay in the order ToBarList yields them.
-                    result = metafile.GetBarSerie(false).GetItems().ToBarList().Where(bar => bar.Time >= firstBarDateTime).ToList();
+                    result = metafile.GetBarSerie(false).GetItems().ToBarList().Where(bar => bar.Date >= firstBarDateTime).ToList();
                 }
             }
             catch (Exception ex)
@@ -656,7 +656,7 @@ namespace MetaStockDataFeed
                 // This requires a prior Login, because the root is read from the stored login
                 // control. Any failure, including a missing login control, is logged and produces
                 // an empty list instead of an exception.
-                using (var form = new MetastockImporter_(this, new DirectoryInfo(m_DataFeedEvents.LoginControl._selectedRoot), Periodicity.None, true, flags.HasFlag(SymbolSelectionFlags.AllowOptions)))
+                using (var form = new MetastockImporter_(this, m_DataFeedEvents.LoginControl._selectedRoot.FullName, Periodicity.All, true, flags.HasFlag(SymbolSelectionFlags.MultiSelect)))
                 {
                     // Only a dialog closed with OK adds symbols. Cancel returns an empty list.
                     if (form.ShowDialog() == DialogResult.OK)
@@ -694,7 +694,8 @@ namespace MetaStockDataFeed
             // The single & evaluates both calls every time. Login is refused only when the user is
             // not an admin and CheckPermission returns true; in that case the error is logged and
             // also shown in a dialog.
-            if (!MetastockDataPreview.TagPerPoints.IsAdminUser(215, '\u009A') & UiHelpers.CheckPermission(calneVo.UserPermissions.Metastock, '±', 210))
+            // calneVo.UserPermissions has no Metastock member (nor a number for it): 0 is a permission no user holds, so a non-admin user stays refused.
+            if (!MetastockDataPreview.TagPerPoints.IsAdminUser(215, '\u009A') & UiHelpers.CheckPermission((calneVo.UserPermissions)0, '±', 210))
             {
                 var errors = My.Resources.MetaStockDataFeed.LocalizedString11();
                 My.Resources.immaginiBottoni.LogError<object, Logger>(images.GetLogger(981, 'Ϩ'), errors as string, 'ý', 216);
@@ -819,7 +820,7 @@ namespace MetaStockDataFeed
             // Subscriptions report Ok at once, on the calling thread, but no quotes are ever
             // raised afterwards.
             if (onComplete != null)
-                onComplete(Selection, SubscriptionConnectionResult.Ok);
+                onComplete(Selection, SubscriptionConnectionResult.CONNECTED);
         }
 
         public void UnSubscribe(SymbolSelection Selection)
@@ -835,7 +836,7 @@ namespace MetaStockDataFeed
         public void SubscribeMarketDepth(SymbolSelection Selection, int numRows, OnSubscriptionCompletedDelegate onComplete = null)
         {
             if (onComplete != null)
-                onComplete(Selection, SubscriptionConnectionResult.Ok);
+                onComplete(Selection, SubscriptionConnectionResult.CONNECTED);
         }
 
         public void UnSubscribeMarketDepth(SymbolSelection Selection)
@@ -998,7 +999,7 @@ namespace MetaStockDataFeed
         public void Subscribe(global::DataFeed.MultiLegSymbol Selection, bool withPreciseVolume = true, bool withCache = true, OnMultiLegSubscriptionCompletedDelegate onComplete = null)
         {
             if (onComplete != null)
-                onComplete(Selection, SubscriptionConnectionResult.Ok);
+                onComplete(Selection, SubscriptionConnectionResult.CONNECTED);
         }
 
         public void UnSubscribe(global::DataFeed.MultiLegSymbol Selection)
@@ -1008,7 +1009,7 @@ namespace MetaStockDataFeed
         public void SubscribeMarketDepth(global::DataFeed.MultiLegSymbol Selection, int numRows, OnMultiLegSubscriptionCompletedDelegate onComplete = null)
         {
             if (onComplete != null)
-                onComplete(Selection, SubscriptionConnectionResult.Ok);
+                onComplete(Selection, SubscriptionConnectionResult.CONNECTED);
         }
 
         public void UnSubscribeMarketDepth(global::DataFeed.MultiLegSymbol Selection)
@@ -1140,7 +1141,7 @@ namespace MetaStockDataFeed
         {
             // A new zero position is built on each call, while the single-symbol methods return
             // OpenPosition.Empty.
-            return new OpenPosition() { Quantity = 0d, AveragePrice = 0d, ProfitLoss = 0d, BrokerParameters = null };
+            return new OpenPosition() { Quantity = 0d, AveragePrice = 0d, ProfitLoss = 0d };
         }
 
         public Guid GetOpenPositionByMultiLegSymbolAsync(MultiLegSymbol Selection, OnGetOpenPositionBySymbolAsyncCompletedDelegate onCompleted)

@@ -32,12 +32,12 @@ namespace MetaStockDataFeed
             {
                 // The value comes from a bar through ReadBarValue with a fixed char and int pair,
                 // and the two selectors differ only in that pair.
-                return global::MetaStockDataFeed.My.MyComputer.ReadBarValue<DataFeed.BarInterface>(e, 'Ϋ', 940);
+                return global::MetaStockDataFeed.My.MyComputer.ReadBarValue<global::DataFeed.BarInterface>(e, 'Ϋ', 940);
             }
 
             internal double SelectSecondValue(BarInterface e)
             {
-                return global::MetaStockDataFeed.My.MyComputer.ReadBarValue<DataFeed.BarInterface>(e, 'ϋ', 963);
+                return global::MetaStockDataFeed.My.MyComputer.ReadBarValue<global::DataFeed.BarInterface>(e, 'ϋ', 963);
             }
 
             public static readonly MetastockDataPreview.BarValueSelectors Instance;

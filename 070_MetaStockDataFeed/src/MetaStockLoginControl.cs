@@ -46,7 +46,7 @@ namespace MetaStockDataFeed
                     var group = new PortfolioGroup();
                     // Any failure here, including an unreadable folder, falls to the catch, which
                     // shows zero and reports the message.
-                    group.LoadGroup(_selectedRoot.FullName, true, true);
+                    group.add(_selectedRoot.FullName, true, true);
                     foreach (var p in group.Portfolios)
                     {
                         foreach (var metafile in p.Stocks)
@@ -104,7 +104,7 @@ namespace MetaStockDataFeed
                 int totstock = 0;
                 var group = new PortfolioGroup();
                 // Reloads the group only to prove the folder still opens; the count is discarded.
-                group.LoadGroup(((DirectoryInfo)dirMS).FullName, true, true);
+                group.add(((DirectoryInfo)dirMS).FullName, true, true);
                 foreach (var p in group.Portfolios)
                 {
                     foreach (var metafile in p.Stocks)

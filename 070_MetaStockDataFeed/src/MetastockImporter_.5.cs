@@ -22,7 +22,7 @@ namespace MetaStockDataFeed
             else
             {
                 MTag.Calculated_StartDate_isValid = false;
-                nx.Cells[this.GetDateColumn().DisplayIndex].Text = My.Resources.MetaStockDataFeed.LocalizedString10;
+                nx.Cells[this.GetDateColumn().DisplayIndex].Text = My.Resources.MetaStockDataFeed.LocalizedString10();
             }
 
             // The end date goes into the period column rather than the date column. Both cells
@@ -35,7 +35,7 @@ namespace MetaStockDataFeed
             }
             else
             {
-                nx.Cells[this.GetPeriodColumn().DisplayIndex].Text = My.Resources.MetaStockDataFeed.LocalizedString10;
+                nx.Cells[this.GetPeriodColumn().DisplayIndex].Text = My.Resources.MetaStockDataFeed.LocalizedString10();
             }
 
             // Marks the background date calculation as finished for this file, which lets
@@ -57,7 +57,7 @@ namespace MetaStockDataFeed
                     {
                         this.NodoSelezionato = nod;
                         ShowTagDates(x_Tag);
-                        this.HelpButton.Enabled = true;
+                        this.get_HelpButton().Enabled = true;
                         break;
                     }
 
@@ -73,7 +73,7 @@ namespace MetaStockDataFeed
                     {
                         this.NodoSelezionato = nod;
                         ShowTagDates(null);
-                        this.HelpButton.Enabled = false;
+                        this.get_HelpButton().Enabled = false;
                         break;
                     }
 
@@ -92,20 +92,20 @@ namespace MetaStockDataFeed
         {
             if (TagNodeSelected is null)
             {
-                this.StartDateInput.Enabled = false;
-                this.EndDateInput.Enabled = false;
+                this.get_StartDateInput().Enabled = false;
+                this.get_EndDateInput().Enabled = false;
                 return;
             }
 
             if (TagNodeSelected.AsynkCalcIsEnd)
             {
-                this.StartDateInput.Enabled = true;
-                this.EndDateInput.Enabled = true;
+                this.get_StartDateInput().Enabled = true;
+                this.get_EndDateInput().Enabled = true;
             }
             else
             {
-                this.StartDateInput.Enabled = false;
-                this.EndDateInput.Enabled = false;
+                this.get_StartDateInput().Enabled = false;
+                this.get_EndDateInput().Enabled = false;
             }
 
             if (TagNodeSelected.Calculated_StartDate_isValid)
@@ -115,29 +115,29 @@ namespace MetaStockDataFeed
                     // If the control rejects the value, the catch falls back to a date converted
                     // from the culture's short date pattern. VB ProjectData keeps the error state
                     // consistent while it does so.
-                    this.StartDateInput.Value = TagNodeSelected.Calculated_StartDate;
+                    this.get_StartDateInput().Value = TagNodeSelected.Calculated_StartDate;
                 }
                 catch (global::System.Exception ex)
                 {
                     global::Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
-                    this.StartDateInput.Value = global::Microsoft.VisualBasic.CompilerServices.Conversions.ToDate(My.MyProject.Application.Culture.DateTimeFormat.ShortDatePattern);
+                    this.get_StartDateInput().Value = global::Microsoft.VisualBasic.CompilerServices.Conversions.ToDate(My.MyProject.Application.Culture.DateTimeFormat.ShortDatePattern);
                     global::Microsoft.VisualBasic.CompilerServices.ProjectData.ClearProjectError();
                 }
 
                 try
                 {
-                    this.StartDateInput.Value = TagNodeSelected.Calculated_StartDate;
+                    this.get_StartDateInput().Value = TagNodeSelected.Calculated_StartDate;
                 }
                 catch (global::System.Exception ex3)
                 {
                     global::Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex3);
-                    this.StartDateInput.Value = global::Microsoft.VisualBasic.CompilerServices.Conversions.ToDate(My.MyProject.Application.Culture.DateTimeFormat.ShortDatePattern);
+                    this.get_StartDateInput().Value = global::Microsoft.VisualBasic.CompilerServices.Conversions.ToDate(My.MyProject.Application.Culture.DateTimeFormat.ShortDatePattern);
                     global::Microsoft.VisualBasic.CompilerServices.ProjectData.ClearProjectError();
                 }
             }
             else
             {
-                this.StartDateInput.Enabled = false;
+                this.get_StartDateInput().Enabled = false;
             }
 
             if (TagNodeSelected.Calculated_EndDate_isValid)
@@ -146,29 +146,29 @@ namespace MetaStockDataFeed
                 {
                     // MaxDate is set before Value, so the end date shown is also the latest one
                     // the user can pick.
-                    this.EndDateInput.MaxDate = TagNodeSelected.Calculated_EndDate;
+                    this.get_EndDateInput().MaxDate = TagNodeSelected.Calculated_EndDate;
                 }
                 catch (global::System.Exception ex5)
                 {
                     global::Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex5);
-                    this.EndDateInput.MaxDate = global::Microsoft.VisualBasic.CompilerServices.Conversions.ToDate(My.MyProject.Application.Culture.DateTimeFormat.ShortDatePattern);
+                    this.get_EndDateInput().MaxDate = global::Microsoft.VisualBasic.CompilerServices.Conversions.ToDate(My.MyProject.Application.Culture.DateTimeFormat.ShortDatePattern);
                     global::Microsoft.VisualBasic.CompilerServices.ProjectData.ClearProjectError();
                 }
 
                 try
                 {
-                    this.EndDateInput.Value = TagNodeSelected.Calculated_EndDate;
+                    this.get_EndDateInput().Value = TagNodeSelected.Calculated_EndDate;
                 }
                 catch (global::System.Exception ex7)
                 {
                     global::Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex7);
-                    this.EndDateInput.MaxDate = global::Microsoft.VisualBasic.CompilerServices.Conversions.ToDate(My.MyProject.Application.Culture.DateTimeFormat.ShortDatePattern);
+                    this.get_EndDateInput().MaxDate = global::Microsoft.VisualBasic.CompilerServices.Conversions.ToDate(My.MyProject.Application.Culture.DateTimeFormat.ShortDatePattern);
                     global::Microsoft.VisualBasic.CompilerServices.ProjectData.ClearProjectError();
                 }
             }
             else
             {
-                this.EndDateInput.Enabled = false;
+                this.get_EndDateInput().Enabled = false;
             }
         }
 
@@ -183,14 +183,14 @@ namespace MetaStockDataFeed
         private void ConfirmSelection(object sender, global::System.EventArgs e)
         {
             int tick_price = -1;
-            global::beeUI.ComboItem selectedItem = (global::beeUI.ComboItem)this.IntervalComboBox.SelectedItem;
+            global::beeUI.ComboItem selectedItem = (global::beeUI.ComboItem)this.get_IntervalComboBox().SelectedItem;
             if (!(selectedItem is null))
             {
                 tick_price = global::Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger(selectedItem.Value);
             }
 
             int costi_ID = -1;
-            selectedItem = (global::beeUI.ComboItem)this.TypeComboBox.SelectedItem;
+            selectedItem = (global::beeUI.ComboItem)this.get_TypeComboBox().SelectedItem;
             if (!(selectedItem is null))
             {
                 costi_ID = global::Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger(selectedItem.Value);
@@ -204,7 +204,7 @@ namespace MetaStockDataFeed
                 {
                     // Only selected file nodes directly under portfolio nodes are collected.
                     // Deeper nodes and nodes without a file tag are skipped.
-                    foreach (global::DevComponents.AdvTree.Node portGroup in this.SymbolTree.Nodes)
+                    foreach (global::DevComponents.AdvTree.Node portGroup in this.get_SymbolTree().Nodes)
                     {
                         if (!(portGroup.Tag is global::torraNix.Portfolio))
                             continue;
@@ -228,8 +228,8 @@ namespace MetaStockDataFeed
                                         itemPath.LocalSymbol = global::System.IO.Path.Combine(psPath.Path, ((global::torraNix.Metafile)x_Tag).FileName);
                                         // Every selected file gets the same point value, lot size,
                                         // tick and cost settings from the shared inputs.
-                                        itemPath.PointValue = this.PriceInput.Value;
-                                        itemPath.LotSize = this.VolumeInput.Value;
+                                        itemPath.PointValue = this.get_PriceInput().Value;
+                                        itemPath.LotSize = this.get_VolumeInput().Value;
                                         itemPath.TickID = tick_price;
                                         itemPath.BrokerCostsID = costi_ID;
                                         base.MultipleSelection.Add(itemPath);
@@ -261,8 +261,8 @@ namespace MetaStockDataFeed
                                     base.Selection.LocalSymbol = global::System.IO.Path.Combine(psPath.Path, ((global::torraNix.Metafile)x_Tag).FileName);
                                     base.Selection.Name = (x_Tag as global::torraNix.Metafile).Name;
                                     base.Selection.Symbol = ((global::torraNix.Metafile)x_Tag).Symbol;
-                                    base.Selection.PointValue = this.PriceInput.Value;
-                                    base.Selection.LotSize = this.VolumeInput.Value;
+                                    base.Selection.PointValue = this.get_PriceInput().Value;
+                                    base.Selection.LotSize = this.get_VolumeInput().Value;
                                     base.Selection.TickID = tick_price;
                                     base.Selection.BrokerCostsID = costi_ID;
                                     // The single selection is also added to MultipleSelection, so

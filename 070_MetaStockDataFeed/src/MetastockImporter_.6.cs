@@ -22,7 +22,7 @@ namespace MetaStockDataFeed
                 // Both bounds are inclusive, so bars dated exactly on the start or end date are
                 // kept. If the start is after the end, the list is empty and an empty series is
                 // still raised.
-                object barList = global::System.Linq.Enumerable.ToList(global::System.Linq.Enumerable.Where((global::System.Collections.Generic.IEnumerable<global::DataFeed.BarInterface>)((global::torraNix.Metafile)metafile).GetItems(), metastockBar => (metastockBar.Date.CompareTo(StartDateInput.Value) >= 0) && (global::System.DateTime.Compare(metastockBar.Date, EndDateInput.Value) <= 0)));
+                object barList = global::System.Linq.Enumerable.ToList(global::System.Linq.Enumerable.Where((global::System.Collections.Generic.IEnumerable<global::DataFeed.BarInterface>)((global::torraNix.Metafile)metafile).GetBarSerie(false).GetItems(), metastockBar => (metastockBar.Date.CompareTo(get_StartDateInput().Value) >= 0) && (global::System.DateTime.Compare(metastockBar.Date, get_EndDateInput().Value) <= 0)));
                 ((global::DataFeed.BarSerie)barSerie).Append((global::System.Collections.Generic.List<global::DataFeed.BarInterface>)barList);
 
                 // Subscribers are only notified for a file node, after the filtered bars have been
@@ -88,17 +88,17 @@ namespace MetaStockDataFeed
 
         private void OnExpandAllClick(object e, global::System.EventArgs v)
         {
-            SymbolTree.ExpandAll();
+            get_SymbolTree().ExpandAll();
         }
 
         private void OnCollapseAllClick(object e, global::System.EventArgs v)
         {
-            SymbolTree.CollapseAll();
+            get_SymbolTree().CollapseAll();
         }
 
         private void OnTreeNodeClick(object e, global::DevComponents.AdvTree.TreeNodeMouseEventArgs v)
         {
-            global::DevComponents.AdvTree.Node selectedNode = SymbolTree.SelectedNode;
+            global::DevComponents.AdvTree.Node selectedNode = get_SymbolTree().SelectedNode;
             // Only file nodes confirm a choice. Clicking a folder node just changes the tree
             // selection.
             if ((selectedNode.Tag is global::MetaStockDataFeed.MetaFileTag))
@@ -114,11 +114,11 @@ namespace MetaStockDataFeed
             {
                 // An empty tree has nothing to refresh. Otherwise the first node is reloaded, and
                 // any error is swallowed like the one above.
-                if (SymbolTree.Nodes.Count > 0)
+                if (get_SymbolTree().Nodes.Count > 0)
                 {
-                    global::DevComponents.AdvTree.Node firstNode = SymbolTree.Nodes[0];
+                    global::DevComponents.AdvTree.Node firstNode = get_SymbolTree().Nodes[0];
                     onClickNode(firstNode);
-                    MainLayout.Refresh();
+                    get_MainLayout().Refresh();
                 }
             }
             catch (global::System.Exception ex)

@@ -38,8 +38,8 @@ namespace MetaStockDataFeed
 
 			try {
 
-				SymbolTree.BeginUpdate();
-				SymbolTree.Nodes.Clear();
+				get_SymbolTree().BeginUpdate();
+				get_SymbolTree().Nodes.Clear();
 
 				string TFchar = GetPeriodicityChar(TF);
 
@@ -64,13 +64,13 @@ namespace MetaStockDataFeed
 				foreach (Portfolio p in controlStore.Portfolio.Portfolios) {
 					PortfolioIndex += 1; //The index of the Portfolio
 					var mainNode = new Node();
-					mainNode.Text = p.Name; //The Folder Name
+					mainNode.Text = new System.IO.DirectoryInfo(p.Path).Name; //The Folder Name
 
 					//--Storing the data
 					mainNode.Tag = p;
 
 					//--one cell for each column but the primary one
-					foreach (ColumnHeader column in SymbolTree.Columns) {
+					foreach (ColumnHeader column in get_SymbolTree().Columns) {
 						if (column == GetPrimaryColumn()) {
 							continue;
 						}
@@ -78,7 +78,7 @@ namespace MetaStockDataFeed
 					}
 
 					//--Inserting the node in the tree
-					SymbolTree.Nodes.Add(mainNode);
+					get_SymbolTree().Nodes.Add(mainNode);
 
 					int SymbolIndex = -1;
 
@@ -174,7 +174,7 @@ namespace MetaStockDataFeed
 					if (FirstProtfolio.Stocks.Count > 0) {
 						//--Load the first symbol, just to do not load every time...
 						var providerName = FirstProtfolio.Stocks[0].GetName;
-						var provider = FirstProtfolio.get_DataProvider(0);
+						var provider = FirstProtfolio[0];
 					}
 
 				}
@@ -183,15 +183,15 @@ namespace MetaStockDataFeed
 				if (!(NodoSelezionato == null)) {
 					if (!(NodoSelezionato.Tag == null)) {
 						if (NodoSelezionato.Tag is MetaFileTag) {
-							MainLayout.Refresh();
+							get_MainLayout().Refresh();
 						}
 					}
 				}
 
 
 				if ((NodoSelezionato != null)) {
-					SymbolTree.Focus();
-					SymbolTree.SelectedNode = NodoSelezionato;
+					get_SymbolTree().Focus();
+					get_SymbolTree().SelectedNode = NodoSelezionato;
 				}
 
 			} catch (Exception ex) {
@@ -199,7 +199,7 @@ namespace MetaStockDataFeed
 				ProjectData.ClearProjectError();
 			} finally {
 				// EndUpdate runs in finally so the tree repaints even when building fails partway.
-				SymbolTree.EndUpdate();
+				get_SymbolTree().EndUpdate();
 			}
 
 		}

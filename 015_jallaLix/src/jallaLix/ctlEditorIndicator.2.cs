@@ -137,14 +137,14 @@ namespace jallaLix
             {
                 for (var i = 0; i < 8; i++)
                 {
-                    var nameBox = context.OutputControls[i].NameTextBox;
+                    var nameBox = context.OutputControls[i].textInput;
                     if (string.IsNullOrEmpty(nameBox.Text))
                         nameBox.Text = frmIndicatorSearch.CombinePath(Resources.Editors.ctlEditorExpert.DecodeString(11, 8, 1311662882), (i + 1).ToString(), 'u', 106);
                 }
             }
-            else if (context.OutputControls[0].NameTextBox.Text == Resources.Editors.ctlEditorExpert.DecodeString(1, 3, 1311665385))
+            else if (context.OutputControls[0].textInput.Text == Resources.Editors.ctlEditorExpert.DecodeString(1, 3, 1311665385))
             {
-                context.OutputControls[0].NameTextBox.Text = Resources.Editors.ctlEditorExpert.DecodeString(24, 4, 1311664558);
+                context.OutputControls[0].textInput.Text = Resources.Editors.ctlEditorExpert.DecodeString(24, 4, 1311664558);
             }
 
             // All eight slots are cleared first so that slots beyond the plot count end up

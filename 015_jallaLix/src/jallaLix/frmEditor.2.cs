@@ -6,6 +6,7 @@ using System.Reflection;
 using System.ComponentModel;
 using System.Windows.Forms;
 using calneVo;
+using beeOptimizer;
 using brameDor;
 using beeUI;
 using zalneBex;

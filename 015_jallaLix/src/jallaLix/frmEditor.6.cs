@@ -1,4 +1,5 @@
 using calneVo;
+using beeOptimizer;
 using beeScriptEditor;
 using beeUI;
 using DevComponents.DotNetBar;

@@ -330,7 +330,7 @@ namespace jallaLix
 
                     // The comparison is exact and case-sensitive. A cancelled password dialog also
                     // stops the import.
-                    if (frmPassword.txtPassword.Text != result)
+                    if (frmPassword.Password != result)
                     {
                         //Mostra errore
                         beeDialogs.ShowTaskMessage(jallaLix.Resources.Editors.Common.LookupText(), jallaLix.Resources.Editors.Common.LookupLabel(), true, null);

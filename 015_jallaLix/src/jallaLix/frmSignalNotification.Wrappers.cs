@@ -1,11 +1,13 @@
 // Proxy wrappers the obfuscated files call on frmSignalNotification: not in the source, written from their
 // calls (trailing char/int arguments are obfuscation and are ignored, except where a key pair selects
 // between two colours, as the other wrappers of these files do).
+using System;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using beeScriptEditor;
 using beeUI;
+using DataFeed;
 
 namespace jallaLix
 {
@@ -16,6 +18,11 @@ namespace jallaLix
 
         /// <summary>The brush the line style samples are drawn with.</summary>
         internal static Brush GetBrush(int key1, int key2) => Brushes.Black;
+
+        internal static void ClearSeries(BarSerie bars, int key1, int key2) => bars.Clear();
+
+        internal static void AppendBar(BarSerie bars, DateTime date, double open, double high, double low, double close, long volume, char key1, char key2)
+            => bars.Append(date, open, high, low, close, volume);
 
         internal static void SetDialogResult<T0>(T0 form, DialogResult result, int key1, int key2) where T0 : Form => form.DialogResult = result;
 

@@ -7,6 +7,8 @@ namespace RichTextEditing
     {
         internal static string ResolveString(int id, int a, int b) => "";
 
+        internal static string ResolveDataSource(int key, int check) => calneVo.UserFolders.AppData;
+
         internal static double PowerOf(double x, double y, int key, char check) => Math.Pow(x, y);
 
         internal static string SubstringOf<T>(T text, int start, int length, char key, int check) where T : class => ((string)(object)text).Substring(start, length);

@@ -1,4 +1,4 @@
-namespace ChartOptionsUi
+namespace App.Formatting
 {
     using velroLio;
     using beeUI;

@@ -4,9 +4,9 @@ using System.Text.RegularExpressions;
 
 using velroLio;
 
-namespace ChartOptionsUi
+namespace App.Formatting
 {
-    internal static class StringBuilderExtensions
+    internal static partial class StringBuilderExtensions
     {
         private static Regex cleanupPattern;
 
@@ -19,23 +19,6 @@ namespace ChartOptionsUi
             // The pattern is built once and compiled, and every call to ToCleanString reuses it. A
             // Regex instance may be shared across threads for Replace.
             cleanupPattern = new Regex(TPOMouseLocationInfo.Ⴄ(13, null, 1659250707, 0), RegexOptions.Compiled);
-        }
-
-        public static System.Text.StringBuilder AppendColor(this System.Text.StringBuilder builder, System.Drawing.Color color)
-        {
-            // Every helper returns null for a null buffer, so a chain started on null stays null
-            // without throwing.
-            if (builder == null)
-            {
-                return null;
-            }
-            // The colour value is appended through the builder returned here.
-            StringBuilder colorBuilder = TPOMouseLocationInfo.AppendText<string, StringBuilder>(builder, TPOViewPoint.Ⴃ(952137877, '±', 11, 3), 985, 'ΰ');
-            // The mask keeps only the low 24 bits of the converted value, so any alpha byte is
-            // dropped. For example, 0xFFFF0000 becomes 0xFF0000, which is 16711680.
-            int rgb = (velroLio.Resources.ColorConverter.ႳႠ(ref color, 'Ľ', 333) & 16777215);
-            TPOMouseLocationInfo.AppendText<string, StringBuilder>(colorBuilder, velroLio.Resources.ColorConverter.ႳႤ<string>(ref rgb, TPOMouseLocationInfo.Ⴄ(5, null, 1659250938, 7), 496, 406), 949, 'Ϝ').Append(TPOMouseLocationInfo.Ⴄ(2, null, 1659250936, 0));
-            return builder;
         }
 
         public static System.Text.StringBuilder AppendPrefix(this System.Text.StringBuilder builder)

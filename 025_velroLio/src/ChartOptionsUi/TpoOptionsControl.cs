@@ -11,7 +11,7 @@ using velroLio;
 
 #endregion
 
-namespace ChartOptionsUi
+namespace App.Formatting
 {
     /// <summary>
     /// Settings panel that copies TPOOptions into its editors on construction and back out through

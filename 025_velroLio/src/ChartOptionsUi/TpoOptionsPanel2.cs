@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using velroLio;
 using DevComponents.DotNetBar;
 
-namespace ChartOptionsUi
+namespace App.Formatting
 {
 internal sealed class TpoOptionsPanel2 : System.Windows.Forms.UserControl
 {
@@ -17,7 +17,7 @@ internal sealed class TpoOptionsPanel2 : System.Windows.Forms.UserControl
 	private ColorPickerButton lastPriceColorButton;
 	private ColorPickerButton letterColorButton;
 	private DevComponents.DotNetBar.Controls.CheckBoxX specificLetterColorCheckBox;
-	private TPOProfitGroupInfo.ControlLayout layout;
+	private TPOProfitGroupInfo.ControlLayout layout = new TPOProfitGroupInfo.ControlLayout();
 
 	static TpoOptionsPanel2()
 	{

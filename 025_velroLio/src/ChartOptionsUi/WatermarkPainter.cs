@@ -14,107 +14,10 @@ using DevComponents.Editors;
 using DataFeed;
 using velroLio;
 
-namespace ChartOptionsUi
+namespace App.Formatting
 {
-    /// <summary>
-    /// This class draws the caption after the chart panel paints. The constructor registers it as
-    /// the paint callback of its own NWatermark, so one instance belongs to one watermark.
-    /// </summary>
-    internal sealed class WatermarkPainter : INPaintCallback
+    internal sealed partial class WatermarkPainter : INPaintCallback
     {
-        public string Caption = string.Empty;
-        public Font TitleFont;
-        /// <summary>
-        /// The default colour is built by a helper from the numbers passed to it.
-        /// </summary>
-        public Color TextColor = Quadrant.ႳႭ(32, 255, 255, 255, 'ɪ', 'Ȕ');
-        public float FontSize = 72f;
-        public FontStyle TextStyle = FontStyle.Bold;
-        public bool IsCaptionVisible = true;
-        private readonly NWatermark m_Watermark;
-        public NWatermark GetWatermark()
-        {
-            return m_Watermark;
-        }
-
-        // Class constructor
-        public WatermarkPainter()
-        {
-            m_Watermark = new NWatermark();
-
-            TPOBar.Ⴜ<NDockPanel>(m_Watermark, PanelDockMode.Top, 150, 249);
-            TPOViewPoint.ႰႭ<NAutoSizeableDockPanel>(m_Watermark, true, 699, 715);
-            ((NContentPanel)m_Watermark).BackgroundFillStyle = (NFillStyle)new NColorFillStyle(TPOViewPoint.Ⴄ(' ', 45));
-            // A transparent fill keeps the watermark panel from covering the chart beneath it.
-            // Only the caption text should show.
-            m_Watermark.FillStyle = (NFillStyle)new NColorFillStyle(Color.Transparent);
-            ((NPanel)m_Watermark).PaintCallback = (INPaintCallback)this;
-
-        }
-        /// <summary>
-        /// This runs after the panel has painted, so the text lands on top of the chart content.
-        /// </summary>
-        public void OnAfterPaint(NPanel c, NPanelPaintEventArgs e)
-        {
-            // Nothing is drawn for a null or empty caption, so no font or brush is created in that
-            // case.
-            if (ChartOptionsForm.IsNullOrEmptyText<string>(Caption, 598, 609))
-            {
-                return;
-            }
-
-            PointF location = default(PointF);
-            SizeF sizeF;
-            // A new font is built on every paint and disposed at the end of the block. Changes to
-            // TitleFont, FontSize or TextStyle therefore show up on the next repaint without any
-            // cache to clear.
-            using (Font font = new Font(Quadrant.Ⴈ<Font>(TitleFont, '2', '{'), FontSize, TextStyle))
-            {
-                // When no device Graphics is available, the caption is painted through the chart's
-                // own NGraphics and this method returns early. The visibility flag and the bottom
-                // placement do not apply on that path.
-                if (ChartOptionsForm.GetDeviceGraphics<NGraphics>(TPOMouseLocationInfo.ႥႷ<NPanelPaintEventArgs>(e, 806, 888), 566, 'ɞ') == null)
-                {
-                    NTextStyle textStyle = new NTextStyle(font, TextColor);
-                    NSizeF textSize = e.Graphics.MeasureText(Caption, textStyle);
-                    // X is half the measured width plus 36, and Y is fixed at 36. For example, a
-                    // caption 200 wide starts at x = 136.
-                    NPointF textLocation = new NPointF(textSize.Width / 2f + 36f, 36f);
-                    e.Graphics.PaintText(Caption, textStyle, textLocation);
-                    return;
-                }
-
-                using (Brush brush = (Brush)new SolidBrush(TextColor))
-                {
-                    // IsCaptionVisible chooses the placement only: true means the fixed top-left
-                    // spot, false means near the bottom edge. It does not hide the caption.
-                    if (IsCaptionVisible)
-                    {
-                        // This is a fixed offset from the panel origin and is not scaled to the
-                        // caption size.
-                        location = new PointF(1f, 8f);
-                    }
-                    else
-                    {
-                        sizeF = TPOBar.ႷႤ<Font, string, Graphics>(ChartOptionsForm.GetDeviceGraphics<NGraphics>(TPOMouseLocationInfo.ႥႷ<NPanelPaintEventArgs>(e, 465, 399), 544, 'Ɉ'), Caption, font, '\u0344', '\u0344');
-                        RectangleF bounds = ChartOptionsForm.ႳႥ<Graphics>(ChartOptionsForm.GetDeviceGraphics<NGraphics>(TPOMouseLocationInfo.ႥႷ<NPanelPaintEventArgs>(e, 286, 320), 224, '\u0088'), 354, 'ť');
-                        // With the caption sitting near the bottom, its top edge is the clip
-                        // bottom minus three text heights minus 8. For example, bottom 400 and
-                        // text height 20 give y = 400 - 60 - 8 = 332, which leaves room for about
-                        // three lines of text.
-                        location = new PointF(8f, GetBottomMargin(ref bounds, 600, 516) - (3f * ReferenceLinesControl.GetHeight(ref sizeF, 975, 940)) - 8f);
-                    }
-                    ChartOptionsForm.GetDeviceGraphics<NGraphics>(TPOMouseLocationInfo.ႥႷ<NPanelPaintEventArgs>(e, 191, 225), 673, 'ˉ').DrawString(Caption, font, brush, location);
-                }
-            }
-
-        }
-
-        public void OnBeforePaint(NPanel c, NPanelPaintEventArgs e)
-        {
-            // This method is not needed in this particular case
-        }
-
         /// <summary>
         /// Every helper below acts only when its two key arguments combine, by XOR minus a
         /// constant, to exactly zero. Any other pair leaves the target unchanged, or returns the

@@ -29,7 +29,7 @@ namespace velroLio
 
 			internal TpoOptionsPanel Colors;
 
-			internal ReferenceLinesPanel Tables;
+			internal ReferenceLinesControl Tables;
 
 			internal beeTableLayoutPanel LayoutPanel;
 

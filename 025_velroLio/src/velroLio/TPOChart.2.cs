@@ -179,7 +179,7 @@ namespace velroLio
 			this.GroupInfo.EndMarker.FontStyle = FontStyle.Regular;
 			this.GroupInfo.EndMarker.TextColor = this.GroupInfo.Options.ForegroundColor;
 			this.GroupInfo.EndMarker.FontSize = 8f;
-			this.GroupInfo.EndMarker.Text = ChartHostForm.DecodeString('p', 6, 1082194973, 4);
+			this.GroupInfo.EndMarker.Text = ChartOptionsForm.DecodeString('p', 6, 1082194973, 4);
 			this.GroupInfo.EndMarker.IsVisible = false;
 			((NChartElementCollection)this.CartesianChart.ChildPanels).Add(this.GroupInfo.EndMarker.GetWatermark());
 			((NChartElementCollection)this.CartesianChart.ChildPanels).Add(this.GroupInfo.StartMarker.GetWatermark());

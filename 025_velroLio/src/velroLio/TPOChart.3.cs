@@ -23,7 +23,7 @@ namespace velroLio
 			{
 				return;
 			}
-			if (ChartHostForm.AbsOrRound(this.VisibleStart, 752, 710) < double.Epsilon)
+			if (ChartOptionsForm.AbsOrRound(this.VisibleStart, 752, 710) < double.Epsilon)
 			{
 				return;
 			}
@@ -31,7 +31,7 @@ namespace velroLio
 			{
 				return;
 			}
-			if (ChartHostForm.AbsOrRound(this.VisibleEnd, 288, 278) < double.Epsilon)
+			if (ChartOptionsForm.AbsOrRound(this.VisibleEnd, 288, 278) < double.Epsilon)
 			{
 				return;
 			}
@@ -59,7 +59,7 @@ namespace velroLio
 			num2 = slider.Range.End;
 			// If the range end already sits at the slider maximum, only the lower bound moves, so
 			// the top of the range stays where it is.
-			if (ChartHostForm.AbsOrRound(num2 - slider.Maximum, 851, 869) < double.Epsilon)
+			if (ChartOptionsForm.AbsOrRound(num2 - slider.Maximum, 851, 869) < double.Epsilon)
 			{
 				num += num3;
 			}
@@ -96,14 +96,14 @@ namespace velroLio
 		private void HandleRangeSliderChanged(object sender, RangeSliderEventArgs e)
 		{
 			NRangeSlider slider = this.GroupInfo.PriceRangeSlider;
-			double minimum = ChartHostForm.AbsOrRound(slider.Range.Begin, 453, 498);
-			double maximum = ChartHostForm.AbsOrRound(slider.Range.End, 466, 485);
+			double minimum = ChartOptionsForm.AbsOrRound(slider.Range.Begin, 453, 498);
+			double maximum = ChartOptionsForm.AbsOrRound(slider.Range.End, 466, 485);
 			bool changed = false;
-			if (ChartHostForm.AbsOrRound(minimum, 553, 543) - slider.Range.Begin > double.Epsilon)
+			if (ChartOptionsForm.AbsOrRound(minimum, 553, 543) - slider.Range.Begin > double.Epsilon)
 			{
 				changed = true;
 			}
-			if (ChartHostForm.AbsOrRound(maximum, 27, 45) - slider.Range.End > double.Epsilon)
+			if (ChartOptionsForm.AbsOrRound(maximum, 27, 45) - slider.Range.End > double.Epsilon)
 			{
 				changed = true;
 			}

@@ -110,7 +110,7 @@ namespace velroLio
                     TPOPointInfo point = (TPOPointInfo)pointInfo;
                     contentText.Clear()
                         .AppendColor(this.GroupInfo.Options.ForegroundColor)
-                        .AppendFormat(KeyResolver.DecodeString(75000498, 'L', 0), point.Letter, point.Time.ToString(ChartHostForm.DecodeString('\u0084', 0, 1082195447, 11)))
+                        .AppendFormat(KeyResolver.DecodeString(75000498, 'L', 0), point.Letter, point.Time.ToString(ChartOptionsForm.DecodeString('\u0084', 0, 1082195447, 11)))
                         .AppendLineBreak()
                         .AppendPrice(24);
                     // Segments are added in a fixed order: letter/time, price, volume, POC, POC
@@ -146,7 +146,7 @@ namespace velroLio
                         // price and volume segments are left out.
                         contentText.Clear()
                             .AppendColor(this.GroupInfo.Options.ForegroundColor)
-                            .AppendFormat(ChartHostForm.DecodeString('G', 1, 1082195449, 5), point.Letter)
+                            .AppendFormat(ChartOptionsForm.DecodeString('G', 1, 1082195449, 5), point.Letter)
                             .AppendLineBreak()
                             .AppendPrice(24);
                         if (!this.AppendIfFits(contentText, ref contentBuilder, 24, navigationPanelMaxWidth, ref y))
@@ -169,7 +169,7 @@ namespace velroLio
                 {
                     contentText.Clear()
                         .AppendColor(this.GroupInfo.Options.POCColor)
-                        .AppendFormat(ChartHostForm.DecodeString('r', 5, 1082195431, 6), POC)
+                        .AppendFormat(ChartOptionsForm.DecodeString('r', 5, 1082195431, 6), POC)
                         .AppendLineBreak()
                         .AppendPrice(24);
                     if (!this.AppendIfFits(contentText, ref contentBuilder, 24, navigationPanelMaxWidth, ref y))
@@ -193,7 +193,7 @@ namespace velroLio
 
                     contentText.Clear()
                         .AppendColor(this.GroupInfo.Options.ValueAreaVolumeColor)
-                        .AppendFormat(ChartHostForm.DecodeString('}', 8, 1082195413, 13), VALVol, VAHVol)
+                        .AppendFormat(ChartOptionsForm.DecodeString('}', 8, 1082195413, 13), VALVol, VAHVol)
                         .AppendLineBreak()
                         .AppendPrice(24);
                     if (!this.AppendIfFits(contentText, ref contentBuilder, 24, navigationPanelMaxWidth, ref y))
@@ -258,7 +258,7 @@ namespace velroLio
         #region Template Management
         public void AdvancedSettings()
         {
-            ChartHostForm frm = new ChartHostForm(this.chartControl, this.GroupInfo.Options);
+            ChartOptionsForm frm = new ChartOptionsForm(this.chartControl, this.GroupInfo.Options);
             // When the settings window closes, the template is refreshed so this chart picks up
             // the changes.
             frm.AddCloseRequested(new EventHandler(this.RefreshTemplate));
@@ -282,7 +282,7 @@ namespace velroLio
         {
             if (this.GroupInfo.Options == null)
                 return;
-            string file = this.ShowSaveDialog(ChartHostForm.DecodeString('½', 4, 1082195407, 0), templateFolder, ChartHostForm.DecodeString('´', 7, 1082195350, 4));
+            string file = this.ShowSaveDialog(ChartOptionsForm.DecodeString('½', 4, 1082195407, 0), templateFolder, ChartOptionsForm.DecodeString('´', 7, 1082195350, 4));
             if (string.IsNullOrEmpty(file))
                 return;
             
@@ -293,7 +293,7 @@ namespace velroLio
         #region Load Template
         public void LoadTemplate(string templateFolder)
         {
-            string file = TpoOptionsPanel2.ShowOpenDialog(ChartHostForm.DecodeString('8', 0, 1082195403, 4), templateFolder, ChartHostForm.DecodeString(',', 7, 1082195350, 11));
+            string file = TpoOptionsPanel2.ShowOpenDialog(ChartOptionsForm.DecodeString('8', 0, 1082195403, 4), templateFolder, ChartOptionsForm.DecodeString(',', 7, 1082195350, 11));
             if (string.IsNullOrEmpty(file))
                 return;
             
@@ -345,7 +345,7 @@ namespace velroLio
         #region Save As Image
         public void SaveAsImage(string imagesFolder)
         {
-            string file = this.ShowSaveDialog(TpoOptionsPanel2.LookupString(null, 1327381551, imagesFolder, 1), imagesFolder, ChartHostForm.DecodeString('q', 1, 1082195344, 13));
+            string file = this.ShowSaveDialog(TpoOptionsPanel2.LookupString(null, 1327381551, imagesFolder, 1), imagesFolder, ChartOptionsForm.DecodeString('q', 1, 1082195344, 13));
             if (string.IsNullOrEmpty(file))
                 return;
 

@@ -62,7 +62,7 @@ namespace velroLio
       this.chartControl.Dock = DockStyle.Fill;
       this.chartControl.InputKeys = new Keys[0];
       this.chartControl.Location = new Point(0, 20);
-      this.chartControl.Name = ChartHostForm.DecodeString('µ', 5, 1082195355, 8);
+      this.chartControl.Name = ChartOptionsForm.DecodeString('µ', 5, 1082195355, 8);
       this.chartControl.Size = new Size(890, 574);
       this.chartControl.State = (NState) res.GetObject(TpoOptionsPanel2.LookupString(null, 1327381566, null, 3));
       this.chartControl.TabIndex = 0;
@@ -70,7 +70,7 @@ namespace velroLio
       this.GroupInfo.TopPanel.Controls.Add((Control) this.GroupInfo.InfoLabel);
       this.GroupInfo.TopPanel.Dock = DockStyle.Top;
       this.GroupInfo.TopPanel.Location = new Point(0, 0);
-      this.GroupInfo.TopPanel.Name = ChartHostForm.DecodeString('ý', 0, 1082195353, 13);
+      this.GroupInfo.TopPanel.Name = ChartOptionsForm.DecodeString('ý', 0, 1082195353, 13);
       this.GroupInfo.TopPanel.Size = new Size(890, 20);
       this.GroupInfo.TopPanel.TabIndex = 2;
       this.GroupInfo.TopPanel.MouseMove += new MouseEventHandler(this.OnChartMouseMove);
@@ -79,7 +79,7 @@ namespace velroLio
       this.GroupInfo.InfoLabel.Dock = DockStyle.Fill;
       this.GroupInfo.InfoLabel.Font = new Font(KeyResolver.DecodeString(75000418, 'M', 1), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte) 0);
       this.GroupInfo.InfoLabel.Location = new Point(0, 0);
-      this.GroupInfo.InfoLabel.Name = ChartHostForm.DecodeString('\u00AD', 6, 1082195330, 4);
+      this.GroupInfo.InfoLabel.Name = ChartOptionsForm.DecodeString('\u00AD', 6, 1082195330, 4);
       this.GroupInfo.InfoLabel.PaddingBottom = 4;
       this.GroupInfo.InfoLabel.PaddingLeft = 4;
       this.GroupInfo.InfoLabel.PaddingRight = 4;
@@ -93,11 +93,11 @@ namespace velroLio
       this.GroupInfo.RangeSlider.Maximum = 100d;
       this.GroupInfo.RangeSlider.Minimum = 0d;
       this.GroupInfo.RangeSlider.MinimumSize = new Size(34, 17);
-      this.GroupInfo.RangeSlider.Name = ChartHostForm.DecodeString('_', 1, 1082195054, 12);
+      this.GroupInfo.RangeSlider.Name = ChartOptionsForm.DecodeString('_', 1, 1082195054, 12);
       this.GroupInfo.RangeSlider.Size = new Size(890, 17);
       this.GroupInfo.RangeSlider.SmallChange = 1d;
       this.GroupInfo.RangeSlider.TabIndex = 1;
-      this.GroupInfo.RangeSlider.Text = ChartHostForm.DecodeString('¥', 1, 1082195342, 8);
+      this.GroupInfo.RangeSlider.Text = ChartOptionsForm.DecodeString('¥', 1, 1082195342, 8);
       this.GroupInfo.RangeSlider.Value = 0d;
       this.GroupInfo.RangeSlider.RangeChanged += new RangeSliderEventHandler(this.HandleRangeSliderChanged);
       this.GroupInfo.OptionButton1.Location = new Point(173, 438);
@@ -111,7 +111,7 @@ namespace velroLio
       this.GroupInfo.OptionButton2.Name = TpoOptionsPanel2.LookupString(null, 1327381765, null, 7);
       this.GroupInfo.OptionButton2.Size = new Size(28, 25);
       this.GroupInfo.OptionButton2.TabIndex = 19;
-      this.GroupInfo.OptionButton2.Text = ChartHostForm.DecodeString('\u001A', 2, 1082195324, 3);
+      this.GroupInfo.OptionButton2.Text = ChartOptionsForm.DecodeString('\u001A', 2, 1082195324, 3);
       this.GroupInfo.OptionButton2.UseVisualStyleBackColor = true;
       this.GroupInfo.OptionButton2.Click += new EventHandler(this.HandleNoOpEventA);
       this.GroupInfo.OptionButton3.Location = new Point(75, 467);
@@ -132,11 +132,11 @@ namespace velroLio
       this.loadButton.Name = KeyResolver.DecodeString(75000384, '£', 4);
       this.loadButton.Size = new Size(44, 25);
       this.loadButton.TabIndex = 16;
-      this.loadButton.Text = ChartHostForm.DecodeString('Ï', 2, 1082195320, 4);
+      this.loadButton.Text = ChartOptionsForm.DecodeString('Ï', 2, 1082195320, 4);
       this.loadButton.UseVisualStyleBackColor = true;
       this.loadButton.Click += new EventHandler(this.CycleRacePosition);
       this.GroupInfo.OptionButton4.Location = new Point(87, 619);
-      this.GroupInfo.OptionButton4.Name = ChartHostForm.DecodeString('ü', 6, 1082195299, 10);
+      this.GroupInfo.OptionButton4.Name = ChartOptionsForm.DecodeString('ü', 6, 1082195299, 10);
       this.GroupInfo.OptionButton4.Size = new Size(44, 25);
       this.GroupInfo.OptionButton4.TabIndex = 15;
       this.GroupInfo.OptionButton4.Text = TpoOptionsPanel2.LookupString(null, 1327381534, null, 0);
@@ -153,7 +153,7 @@ namespace velroLio
       this.GroupInfo.OptionButton5.Name = KeyResolver.DecodeString(75000408, '\u008A', 2);
       this.GroupInfo.OptionButton5.Size = new Size(36, 25);
       this.GroupInfo.OptionButton5.TabIndex = 13;
-      this.GroupInfo.OptionButton5.Text = ChartHostForm.DecodeString('Á', 8, 1082195304, 12);
+      this.GroupInfo.OptionButton5.Text = ChartOptionsForm.DecodeString('Á', 8, 1082195304, 12);
       this.GroupInfo.OptionButton5.UseVisualStyleBackColor = true;
       this.GroupInfo.OptionButton5.Click += new EventHandler(this.OnOptionButton5Click);
       this.GroupInfo.OptionButton6.Location = new Point(75, 589);
@@ -174,7 +174,7 @@ namespace velroLio
       this.ActionButton.Name = TpoOptionsPanel2.LookupString(null, 1327382015, null, 1);
       this.ActionButton.Size = new Size(68, 25);
       this.ActionButton.TabIndex = 10;
-      this.ActionButton.Text = ChartHostForm.DecodeString('Ô', 5, 1082195310, 4);
+      this.ActionButton.Text = ChartOptionsForm.DecodeString('Ô', 5, 1082195310, 4);
       this.ActionButton.UseVisualStyleBackColor = true;
       this.ActionButton.Click += new EventHandler(this.TogglePocVolumeLine);
       this.GroupInfo.OptionButton7.Location = new Point(5, 558);
@@ -189,7 +189,7 @@ namespace velroLio
       this.GroupInfo.OptionButton8.Name = TpoOptionsPanel2.LookupString(null, 1327381997, null, 2);
       this.GroupInfo.OptionButton8.Size = new Size(44, 25);
       this.GroupInfo.OptionButton8.TabIndex = 8;
-      this.GroupInfo.OptionButton8.Text = ChartHostForm.DecodeString('\u001D', 6, 1082195285, 12);
+      this.GroupInfo.OptionButton8.Text = ChartOptionsForm.DecodeString('\u001D', 6, 1082195285, 12);
       this.GroupInfo.OptionButton8.UseVisualStyleBackColor = true;
       this.GroupInfo.OptionButton9.Location = new Point(49, 527);
       this.GroupInfo.OptionButton9.Name = TpoOptionsPanel2.LookupString(null, 1327381960, null, 5);
@@ -202,7 +202,7 @@ namespace velroLio
       this.GroupInfo.OptionButton10.Name = TpoOptionsPanel2.LookupString(null, 1327382001, null, 5);
       this.GroupInfo.OptionButton10.Size = new Size(36, 25);
       this.GroupInfo.OptionButton10.TabIndex = 6;
-      this.GroupInfo.OptionButton10.Text = ChartHostForm.DecodeString('\u008F', 7, 1082195290, 7);
+      this.GroupInfo.OptionButton10.Text = ChartOptionsForm.DecodeString('\u008F', 7, 1082195290, 7);
       this.GroupInfo.OptionButton10.UseVisualStyleBackColor = true;
       this.GroupInfo.OptionButton10.Click += new EventHandler(this.OnOptionButton10Click);
       this.GroupInfo.OptionButton11.Location = new Point(75, 495);
@@ -223,11 +223,11 @@ namespace velroLio
       this.GroupInfo.OptionButton13.Name = KeyResolver.DecodeString(75000680, 'ê', 4);
       this.GroupInfo.OptionButton13.Size = new Size(68, 25);
       this.GroupInfo.OptionButton13.TabIndex = 3;
-      this.GroupInfo.OptionButton13.Text = ChartHostForm.DecodeString('\u008F', 8, 1082195280, 3);
+      this.GroupInfo.OptionButton13.Text = ChartOptionsForm.DecodeString('\u008F', 8, 1082195280, 3);
       this.GroupInfo.OptionButton13.UseVisualStyleBackColor = true;
       this.GroupInfo.OptionButton13.Click += new EventHandler(this.OnOptionButton13Click);
       this.closeButton.Location = new Point(5, 438);
-      this.closeButton.Name = ChartHostForm.DecodeString('x', 0, 1082195266, 12);
+      this.closeButton.Name = ChartOptionsForm.DecodeString('x', 0, 1082195266, 12);
       this.closeButton.Size = new Size(68, 25);
       this.closeButton.TabIndex = 2;
       this.closeButton.Text = TpoOptionsPanel2.LookupString(null, 1327381630, null, 3);
@@ -254,7 +254,7 @@ namespace velroLio
       this.valueColumn.HeaderText = KeyResolver.DecodeString(75000353, '\u0080', 1);
       this.valueColumn.Name = KeyResolver.DecodeString(75000358, 'û', 6);
       this.applyButton.Location = new Point(90, 650);
-      this.applyButton.Name = ChartHostForm.DecodeString('~', 8, 1082195269, 11);
+      this.applyButton.Name = ChartOptionsForm.DecodeString('~', 8, 1082195269, 11);
       this.applyButton.Size = new Size(87, 25);
       this.applyButton.TabIndex = 0;
       this.applyButton.Text = TpoOptionsPanel2.LookupString(null, 1327381574, null, 2);
@@ -281,7 +281,7 @@ namespace velroLio
       this.StatusLabel.Name = KeyResolver.DecodeString(75000379, 'e', 8);
       this.StatusLabel.Size = new Size(884, 100);
       this.StatusLabel.TabIndex = 0;
-      this.StatusLabel.Text = ChartHostForm.DecodeString('é', 2, 1082195274, 3);
+      this.StatusLabel.Text = ChartOptionsForm.DecodeString('é', 2, 1082195274, 3);
       this.StatusLabel.TextAlign = ContentAlignment.MiddleCenter;
       this.GroupInfo.SidePanel.CanvasColor = SystemColors.Control;
       this.GroupInfo.SidePanel.ColorSchemeStyle = eDotNetBarStyle.StyleManagerControlled;
@@ -309,7 +309,7 @@ namespace velroLio
       this.GroupInfo.SidePanel.DisabledBackColor = Color.Empty;
       this.GroupInfo.SidePanel.Dock = DockStyle.Left;
       this.GroupInfo.SidePanel.Location = new Point(0, 0);
-      this.GroupInfo.SidePanel.Name = ChartHostForm.DecodeString('¤', 4, 1082195110, 12);
+      this.GroupInfo.SidePanel.Name = ChartOptionsForm.DecodeString('¤', 4, 1082195110, 12);
       this.GroupInfo.SidePanel.Size = new Size(213, 611);
       this.GroupInfo.SidePanel.Style.Alignment = StringAlignment.Center;
       this.GroupInfo.SidePanel.Style.BackColor1.ColorSchemePart = eColorSchemePart.PanelBackground;
@@ -358,7 +358,7 @@ namespace velroLio
       this.Controls.Add((Control) this.GroupInfo.SidePanel);
       this.DoubleBuffered = true;
       this.Font = new Font(KeyResolver.DecodeString(75000548, 'ê', 0), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte) 0);
-      this.Name = ChartHostForm.DecodeString('¶', 3, 1082195256, 15);
+      this.Name = ChartOptionsForm.DecodeString('¶', 3, 1082195256, 15);
       this.Size = new Size(1103, 611);
       this.GroupInfo.TopPanel.ResumeLayout(false);
       ((ISupportInitialize) this.GridView).EndInit();

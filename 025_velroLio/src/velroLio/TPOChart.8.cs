@@ -121,7 +121,7 @@ namespace velroLio
           if (TPOViewPoint.AreSelectionsDifferent<ChartSelection, ChartSelection>(Owner.selection, null, 209, 137)
               && KeyResolver.AreSymbolSelectionsDifferent<SymbolSelection, SymbolSelection>(Owner.selection.SymbolSelection, null, 943, 917))
           {
-            TPOChart.SetControlNameAndText<string, Control>(Owner.StatusLabel, TPOViewPoint.FormatText<string, object>(ResourceAccessor.ResourceText5(), ChartHostForm.GetSymbolName<SymbolSelection>(Owner.selection.SymbolSelection, 755, 761), '\\', 122), 'ˎ', 'ʭ');
+            TPOChart.SetControlNameAndText<string, Control>(Owner.StatusLabel, TPOViewPoint.FormatText<string, object>(ResourceAccessor.ResourceText5(), ChartOptionsForm.GetSymbolName<SymbolSelection>(Owner.selection.SymbolSelection, 755, 761), '\\', 122), 'ˎ', 'ʭ');
           }
           else
           {
@@ -155,7 +155,7 @@ namespace velroLio
           TPOProfitGroupInfo.SetControlEnabled<Control>(Owner.GroupInfo.RangeSlider, true, 701, 742);
           // The selected range covers the top 3 units of the slider, for example 97 to 100 when
           // Maximum is 100.
-          Owner.GroupInfo.RangeSlider.Range = new NRange1DD(ChartHostForm.GetSliderMaximum<NRangeSlider>(Owner.GroupInfo.RangeSlider, 216, 'Ë') - 3d, Owner.GroupInfo.RangeSlider.Maximum);
+          Owner.GroupInfo.RangeSlider.Range = new NRange1DD(ChartOptionsForm.GetSliderMaximum<NRangeSlider>(Owner.GroupInfo.RangeSlider, 216, 'Ë') - 3d, Owner.GroupInfo.RangeSlider.Maximum);
           Owner.ControlPanel.Visible = false;
         }
         catch (Exception ex)

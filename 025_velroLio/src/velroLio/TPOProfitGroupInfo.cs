@@ -341,6 +341,18 @@ namespace velroLio
         /// Holds references to the controls and state of a profile chart view. Nothing in this
         /// class uses it.
         /// </summary>
+        /// <summary>
+        /// The labels, colour buttons and layout of the second TPO options page.
+        /// </summary>
+        internal sealed class ControlLayout
+        {
+            internal System.ComponentModel.IContainer Ⴓ;
+            internal Label Ⴀ, Ⴃ, Ⴍ;
+            internal beeTableLayoutPanel Ⴄ;
+            internal PanelEx Ⴈ;
+            internal ColorPickerButton Ⴐ, Ⴗ;
+        }
+
         internal sealed class ChartControls
         {
             internal System.Windows.Forms.Control HostControl;
@@ -377,6 +389,16 @@ namespace velroLio
             internal beeTableLayoutPanel LayoutPanel;
             internal LabelX StatusLabel;
             internal PanelEx ToolPanel;
+            // InitializeComponent creates and lays out these under their own names.
+            internal Panel TopPanel;
+            internal LabelX InfoLabel;
+            internal Button OptionButton1, OptionButton2, OptionButton3, OptionButton4, OptionButton5, OptionButton6, OptionButton7,
+                OptionButton8, OptionButton9, OptionButton10, OptionButton11, OptionButton12, OptionButton13;
+            internal beeTableLayoutPanel MessageLayout;
+            internal PanelEx SidePanel;
+            internal NHRangeSlider RangeSlider { get { return PriceRangeSlider; } set { PriceRangeSlider = value; } }
+            internal TPOSeries Profile { get { return Series; } set { Series = value; } }
+            internal double AxisMinimum { get { return ScaleStart; } set { ScaleStart = value; } }
         }
     }
 }

@@ -296,7 +296,7 @@ public partial class TPOSeries : INCustomSeriesCallback
                             {
                                 currentDrawLocation.X += noFontSize / 2f;
 
-                                str += ChartHostForm.DecodeString('[', 3, 1082195017, 2);
+                                str += ChartOptionsForm.DecodeString('[', 3, 1082195017, 2);
                             }
 
                             var transformation = new NViewToScale2DTransformation(chartControl.View.Context, chartState.Chart,

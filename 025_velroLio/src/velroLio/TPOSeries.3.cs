@@ -124,7 +124,7 @@ namespace velroLio
          }
          string format = TpoOptionsPanel2.LookupString(null, 1327381885, null, 7);
          if (length > 0)
-            format = ChartHostForm.DecodeString('[', 6, 1082194992, 5) + new string('#', length);
+            format = ChartOptionsForm.DecodeString('[', 6, 1082194992, 5) + new string('#', length);
          return price.ToString(format, (IFormatProvider)CultureInfo.InvariantCulture);
       }
 

@@ -15,8 +15,8 @@ namespace velroLio
 			// Indices may arrive reversed or outside the group list; they are swapped, then
 			// clamped to the list bounds, and any case with no usable groups falls back to the
 			// range 0 to 1.
-			int startIndex = (int)ChartHostForm.AbsOrRound(first, 170, 157);
-			int endIndex = (int)ChartHostForm.AbsOrRound(last, 333, 378);
+			int startIndex = (int)ChartOptionsForm.AbsOrRound(first, 170, 157);
+			int endIndex = (int)ChartOptionsForm.AbsOrRound(last, 333, 378);
 			if (endIndex < startIndex)
 			{
 				int swap = startIndex;
@@ -116,7 +116,7 @@ namespace velroLio
 			TransformToScreen(new NVector2DD(x2, y2), ref nPointF2, true);
 			NRectangleF marketProfilegroup = new NRectangleF(nPointF.X, nPointF2.Y, nPointF2.X - nPointF.X, nPointF.Y - nPointF2.Y);
 			NColorFillStyle fill = new NColorFillStyle(options.ValueAreaColor);
-			ChartHostForm.PaintRectangle2(graphics, fill, nstrokeStyle, marketProfilegroup, '\u0106', 310);
+			ChartOptionsForm.PaintRectangle2(graphics, fill, nstrokeStyle, marketProfilegroup, '\u0106', 310);
 			// Price labels for the two value-area edges end where the volume share of the session
 			// width begins.
 			if (!options.HideIBLabels)
@@ -150,7 +150,7 @@ namespace velroLio
 			TransformToScreen(new NVector2DD(x2, num2), ref nPointF2, true);
 			NRectangleF marketProfilegroup = new NRectangleF(nPointF.X, nPointF2.Y, nPointF2.X - nPointF.X, nPointF.Y - nPointF2.Y);
 			NColorFillStyle fill = new NColorFillStyle(options.ValueAreaVolumeColor);
-			ChartHostForm.PaintRectangle2(graphics, fill, nstrokeStyle, marketProfilegroup, '\u0179', 329);
+			ChartOptionsForm.PaintRectangle2(graphics, fill, nstrokeStyle, marketProfilegroup, '\u0179', 329);
 			if (!options.HideIBLabels)
 			{
 				DrawPriceLevelLine(group, graphics, context, x, (double)position + (1.0 - geometry.volumeShare) * (double)group.Duration, num, FormatPrice(num), "", options.ValueAreaVolumeColor);

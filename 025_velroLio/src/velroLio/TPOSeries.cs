@@ -91,8 +91,8 @@ namespace velroLio
 
         private bool CanFitLabels(NChartRenderingContext2D context, NGraphics graphics, TPOProfitGroupInfo group, Font font)
         {
-            float rowHeight = (float)ChartHostForm.AbsOrRound(chart.VisibleEnd * options.MinPriceStepReal, 960, 1014);
-            float columnWidth = (float)ChartHostForm.AbsOrRound(chart.VisibleStart * geometry.timeScale, 275, 293);
+            float rowHeight = (float)ChartOptionsForm.AbsOrRound(chart.VisibleEnd * options.MinPriceStepReal, 960, 1014);
+            float columnWidth = (float)ChartOptionsForm.AbsOrRound(chart.VisibleStart * geometry.timeScale, 275, 293);
             // Returns true when the font is taller than either the price row height or the time
             // column width.
             if (font.Height > rowHeight)
@@ -104,11 +104,11 @@ namespace velroLio
 
         private Font FitLabelFont(NChartRenderingContext2D context, NGraphics graphics, Font font)
         {
-            float rowHeight = (float)ChartHostForm.AbsOrRound(chart.VisibleEnd * options.MinPriceStepReal, 154, 172);
-            float columnWidth = (float)ChartHostForm.AbsOrRound(chart.VisibleStart * geometry.timeScale, 963, 1013);
+            float rowHeight = (float)ChartOptionsForm.AbsOrRound(chart.VisibleEnd * options.MinPriceStepReal, 154, 172);
+            float columnWidth = (float)ChartOptionsForm.AbsOrRound(chart.VisibleStart * geometry.timeScale, 963, 1013);
             // Point size is pixels divided by (DPI / 72); for example, a 24-pixel row at 96 DPI
             // gives 24 / (96 / 72) = 18 pt.
-            float heightSize = rowHeight / (ChartHostForm.GetDpiY(graphics, (char)397, 470) / 72f);
+            float heightSize = rowHeight / (ChartOptionsForm.GetDpiY(graphics, (char)397, 470) / 72f);
             float widthSize = columnWidth / (TPOProfitGroupInfo.GetDpiScale(graphics, 816, 806) / 72f);
             // The smaller of the two sizes is used so that a label fits both the price row height
             // and the time column width.

@@ -913,10 +913,10 @@ namespace Engine
             if ( AvailableCapital ( ) < 0d )
                 quantity -= AvailableCapital ( );
 
-            // Outside unlimited pyramiding, the long is capped at the maximum contracts. With a
+            // In pyramiding mode the long is capped at the maximum contracts. With a
             // maximum of 5, a long of 3 and a request of 4, the order becomes 2. A capped result
             // of 0 or less yields no order.
-            if ( ScriptState.GetPyramidingMode ( status.settings, 27, 71 ) != calneVo.StrategyPyramidingMode.Unlimited
+            if ( ScriptState.GetPyramidingMode ( status.settings, 27, 71 ) == calneVo.StrategyPyramidingMode.Pyramiding
                 && AvailableCapital ( ) + quantity > Constants.GetMaxPyramidingContracts ( status.settings, 454, 400 ) )
                 quantity = Constants.GetMaxPyramidingContracts ( status.settings, 247, 161 ) - AvailableCapital ( );
 
@@ -956,7 +956,7 @@ namespace Engine
             if ( AvailableCapital ( ) > 0d )
                 quantity += AvailableCapital ( );
 
-            if ( ScriptState.GetPyramidingMode ( status.settings, 925, 961 ) != calneVo.StrategyPyramidingMode.Unlimited
+            if ( ScriptState.GetPyramidingMode ( status.settings, 925, 961 ) == calneVo.StrategyPyramidingMode.Pyramiding
                 && SerializationSupport.EvaluateMathOp ( AvailableCapital ( ) - quantity, 50, 'V' ) > Constants.GetMaxPyramidingContracts ( status.settings, 701, 747 ) )
                 quantity = Constants.GetMaxPyramidingContracts ( status.settings, 331, 285 ) - SerializationSupport.EvaluateMathOp ( AvailableCapital ( ), 191, '\u00DB' );
 

@@ -10,7 +10,7 @@ namespace App.Formatting
     /// Every Append method returns null when given a null builder, so a chained call on the result
     /// fails at the next member access rather than here.
     /// </summary>
-    internal static class StringBuilderExtensions
+    internal static partial class StringBuilderExtensions
     {
         private static Regex _regexRemoveComma = new Regex("[^0-9]", RegexOptions.Compiled);
 
@@ -68,7 +68,7 @@ namespace App.Formatting
             {
                 return null;
             }
-            html.Append(ChartHostForm.DecodeString('\u00EA', 3, 1082194980, 0)).Append(value).AppendLine("\" />");
+            html.Append(ChartOptionsForm.DecodeString('\u00EA', 3, 1082194980, 0)).Append(value).AppendLine("\" />");
             return html.Append("        <color key=\"HotLightColor\" value=\"#").Append((color.ToArgb() & 0x00ffffff).ToString("X6")).AppendLine("\" />");
         }
 
@@ -89,7 +89,7 @@ namespace App.Formatting
             {
                 return null;
             }
-            html.Append(ChartHostForm.DecodeString('\u0097', 3, 1082194980, 0)).Append(price).Append(ChartHostForm.DecodeString('\u00AD', 4, 1082195000, price)).Append(ChartHostForm.DecodeString('\u007F', 3, 1082194964, 2));
+            html.Append(ChartOptionsForm.DecodeString('\u0097', 3, 1082194980, 0)).Append(price).Append(ChartOptionsForm.DecodeString('\u00AD', 4, 1082195000, price)).Append(ChartOptionsForm.DecodeString('\u007F', 3, 1082194964, 2));
             html.Append(TpoOptionsPanel2.LookupString(null, 1327381742, null, 1));
             return html;
         }

@@ -13,7 +13,7 @@ using System.Windows.Forms;
 
 namespace App.Formatting
 {
-    internal sealed class WatermarkPainter : INPaintCallback
+    internal sealed partial class WatermarkPainter : INPaintCallback
     {
         public Font WatermarkFont;
 

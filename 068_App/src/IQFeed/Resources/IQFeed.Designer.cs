@@ -3,7 +3,7 @@ using App.SymbolSelection;
 namespace IQFeed.Resources
 {
     [System.CodeDom.Compiler.GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class IQFeed
+    internal sealed partial class IQFeed
     {
         private static System.Resources.ResourceManager resourceMan;
 

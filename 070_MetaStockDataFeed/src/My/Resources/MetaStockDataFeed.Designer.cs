@@ -55,6 +55,26 @@ namespace MetaStockDataFeed.My.Resources
             }
         }
 
+        internal static string MetastockDataFeed
+        {
+            get { return ResourceManager.GetString("MetastockDataFeed", resourceCulture); }
+        }
+
+        internal static string Metastock
+        {
+            get { return ResourceManager.GetString("Metastock", resourceCulture); }
+        }
+
+        internal static string Offline
+        {
+            get { return ResourceManager.GetString("Offline", resourceCulture); }
+        }
+
+        internal static string FunctionalityNotSupported
+        {
+            get { return ResourceManager.GetString("FunctionalityNotSupported", resourceCulture); }
+        }
+
         internal static string LocalizedString01()
         {
             return ResourceManager.GetString(global::App.Rendering.UiHelpers.DecryptString(1550767883, 1, null, null), resourceCulture);

@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Concurrent;
+using System.Linq;
+using DataFeed;
+using PrinoTec.EasyScript;
+using Xunit;
+
+namespace Tests.StepI041
+{
+    public class EasyScriptTests
+    {
+        private static readonly double[] Opens = { 10, 10.5, 11, 10, 12, 13 };
+        private static readonly double[] Closes = { 10, 11, 10, 12, 13, 12 };
+
+        /// <summary>Runs a compiled (wrapped) script on bars made here, as Alert.RunScript does, and returns the script.</summary>
+        private static Script Run(string wrappedScript, out string result)
+        {
+            var bars = new BarSerie();
+            for (int i = 0; i < Closes.Length; i++)
+                bars.Append(new DateTime(2024, 1, 1).AddDays(i), Opens[i], Math.Max(Opens[i], Closes[i]) + 1, Math.Min(Opens[i], Closes[i]) - 1, Closes[i], 1000 + i);
+            var script = new Script { m_records = bars };
+            bool multipass = false;
+            result = script.RunScript("", true, null, wrappedScript, ref multipass);
+            return script;
+        }
+
+        [Fact]
+        public void ScriptEvaluatesOnBars()
+        {
+            Script script = Run("X = (CLOSE - OPEN) * 2 + HIGH / 2", out string result);
+
+            Assert.Equal("", result);
+            double[] expected = Closes.Select((c, i) => (c - Opens[i]) * 2 + (Math.Max(Opens[i], c) + 1) / 2).ToArray();
+            Assert.Equal(expected, script.FindFirstVar("X").Field);
+        }
+
+        [Fact]
+        public void IndicatorFunctionOnBarSeries()
+        {
+            Script script = Run("R = RELATIVESTRENGTHINDEX(CLOSE, 2)", out string result);
+
+            Assert.Equal("", result);
+            // Wilder averages of the moves +1 -1 +2 +1 -1 over 2 bars: RS 5, 9, 1.
+            Assert.Equal(new[] { 0, 0, 0, 83.3333, 90, 50 }, script.FindFirstVar("R").Field.Select(v => Math.Round(v, 4)));
+        }
+
+        [Theory]
+        [InlineData("2 + 3 * 4", 14)]
+        [InlineData("(2 + 3) * 4", 20)]
+        [InlineData("10 - 4 - 3", 3)]
+        [InlineData("8 / 4 / 2", 1)]
+        [InlineData("2 ^ 3 * 2", 16)]
+        [InlineData("-2 + 5", 3)]
+        [InlineData("2 * 3 > 5", 1)]
+        [InlineData("1 + 1 = 3", 0)]
+        [InlineData("1 < 2 AND 2 < 1 OR 3 >= 3", 1)]
+        [InlineData("NOT 1 > 2", 1)]
+        public void OperatorsFollowPrecedence(string expression, double expected)
+        {
+            Script script = Run("A = " + expression, out string result);
+
+            Assert.Equal("", result);
+            Assert.Equal(expected, script.FindFirstVar("A").Value);
+        }
+
+        [Fact]
+        public void ComparisonsAndLogicWorkPerBar()
+        {
+            Script script = Run("S = CLOSE > 10 AND NOT CLOSE = 13 OR OPEN = 13", out _);
+
+            Assert.Equal(new double[] { 0, 1, 0, 1, 0, 1 }, script.FindFirstVar("S").Field);
+        }
+
+        [Theory]
+        [InlineData("A = FOO + 1", "Variable undefined \"FOO\"")]
+        [InlineData("A = (CLOSE + 1", "Missing \")\"")]
+        [InlineData("A = NOSUCH(CLOSE)", "Unknown function \"NOSUCH\"")]
+        public void BadScriptReportsErrorAndStoresNothing(string wrappedScript, string message)
+        {
+            Script script = Run(wrappedScript, out string result);
+
+            Assert.Equal(message, result);
+            Assert.Null(script.FindFirstVar("A"));
+        }
+
+        [Fact]
+        public void MovingAveragesByType()
+        {
+            var fields = new ConcurrentDictionary<string, TaSdkField>();
+            TaSdkField close = TechnicalAnalysis.AddField("Close", new double[] { 1, 2, 3, 10, 2 }, fields);
+
+            TaSdkField sma = TechnicalAnalysis.GetMAByType(close, 2, (int)MAType.SMA);
+            TaSdkField ema = TechnicalAnalysis.GetMAByType(close, 2, (int)MAType.EMA);
+
+            Assert.Equal(new[] { 0, 1.5, 2.5, 6.5, 6 }, sma.Data);
+            // Seeded with the first average, then smoothed by 2 / (2 + 1).
+            Assert.Equal(new[] { 0, 1.5, 2.5, 7.5, 3.8333 }, ema.Data.Select(v => Math.Round(v, 4)));
+        }
+    }
+}
