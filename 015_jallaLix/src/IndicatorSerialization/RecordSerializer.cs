@@ -7,7 +7,7 @@ using DevComponents.DotNetBar.SuperGrid;
 
 namespace IndicatorSerialization
 {
-    internal static partial class RecordSerializer
+    internal static class RecordSerializer
     {
         /// <summary>
         /// Extension on BinaryWriter; a null writer writes nothing, so the stream holds no record
@@ -214,6 +214,27 @@ namespace IndicatorSerialization
                     break;
                 case 2:
                     script.Description2 = (string)(object)text;
+                    break;
+            }
+        }
+
+        [SecuritySafeCritical]
+        internal static void ToggleDebugHandler<T0>(T0 callback, char keyA, char keyB)
+            where T0 : class
+        {
+            // The cast runs before the keys are checked, so a callback of the wrong type throws
+            // even when nothing is attached or detached.
+            var handler = (PrinoTec.EasyScript.Script.OnDebugMultipleLinesDelegate)(object)callback;
+
+            // Offset 0 attaches the handler to the static event and 1 detaches it; every attach
+            // needs a later detach, or the handler stays referenced.
+            switch ((keyB ^ keyA) - 13)
+            {
+                case 0:
+                    PrinoTec.EasyScript.Script.OnDebugMultipleLines += handler;
+                    break;
+                case 1:
+                    PrinoTec.EasyScript.Script.OnDebugMultipleLines -= handler;
                     break;
             }
         }

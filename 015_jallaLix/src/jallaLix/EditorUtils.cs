@@ -6,6 +6,7 @@ using beeUserFunctionManager;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
 using FastColoredTextBoxNS;
+using PrinoTec.EasyScript;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -15,6 +16,7 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using beeOptimizer;
 
 namespace jallaLix
 {
@@ -434,7 +436,7 @@ namespace jallaLix
 
             // The loop below stops at the first parameter that is missing from strategy.Params and
             // returns its message, so only one error is reported per call.
-            var allparams = beeOptimizer.Tools.FindListOfParamInScripts(allconditions, true, false);
+            var allparams = beeUserFunctionManager.Tools.FindListOfParamInScripts(allconditions, true, false);
 
             foreach (string variable in allparams)
             {

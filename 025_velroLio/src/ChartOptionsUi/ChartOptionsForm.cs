@@ -20,7 +20,7 @@ namespace App.Formatting
     /// Settings dialog that edits a shared TPOOptions instance in place; the editor pages write
     /// straight into that object, so the caller sees changes without copying back.
     /// </summary>
-    internal sealed class ChartOptionsForm : MetroForm
+    internal sealed partial class ChartOptionsForm : MetroForm
     {
         private IContainer components = null;
         private EventHandler finished;

@@ -17,7 +17,7 @@ namespace App.Formatting
     /// Settings panel that copies TPOOptions into its editors on construction and back out through
     /// GetUpdatedTpoOptions.
     /// </summary>
-    internal sealed class TpoOptionsControl : UserControl
+    internal sealed partial class TpoOptionsControl : UserControl
     {
         #region Fields
 

@@ -5,7 +5,7 @@ using DevComponents.DotNetBar;
 
 namespace App.Formatting
 {
-internal sealed class TpoOptionsPanel2 : System.Windows.Forms.UserControl
+internal sealed partial class TpoOptionsPanel2 : System.Windows.Forms.UserControl
 {
 #pragma warning disable 1591
 	#region Private Members

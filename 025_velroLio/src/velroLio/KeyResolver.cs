@@ -14,7 +14,7 @@ namespace velroLio
 /// Counts for one price level: total periods traded there, a base value, and periods above and
 /// below the POC.
 /// </summary>
-public class KeyResolver
+public partial class KeyResolver
 {
 	#region Data members
 

@@ -13,7 +13,7 @@ namespace velroLio
     /// One quadrant of a ralnetec; Open and Close are public fields with no range or
     /// ordering check between them.
     /// </summary>
-    public class Quadrant
+    public partial class Quadrant
 
     {
         public double Open, Close;

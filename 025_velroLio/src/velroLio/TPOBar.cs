@@ -4,7 +4,7 @@ namespace velroLio
     /// One price bar for the profile. Fields are public and unchecked, so High below Low is
     /// accepted.
     /// </summary>
-    public class TPOBar
+    public partial class TPOBar
     {
         public double High;
         public double Low;

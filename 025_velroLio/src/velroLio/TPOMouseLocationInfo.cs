@@ -3,7 +3,7 @@ namespace velroLio
     /// <summary>
     /// Holds the price level group and point under the mouse; either field may be left null.
     /// </summary>
-    public class TPOMouseLocationInfo
+    public partial class TPOMouseLocationInfo
     {
         public TPOPriceLevelGroupInfo PriceLevelGroup;
 

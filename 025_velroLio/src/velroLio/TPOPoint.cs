@@ -4,7 +4,7 @@ using DataFeed;
 
 namespace velroLio
 {
-	public class TPOPoint
+	public partial class TPOPoint
 	{
 		public TPOBar Bar;
 		public DateTime Time;

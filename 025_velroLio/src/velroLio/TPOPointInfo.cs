@@ -15,7 +15,7 @@ namespace velroLio
     /// One time slice of a market profile: its bars, the tick-rounded price levels they touched,
     /// and a single summary bar.
     /// </summary>
-    public class TPOPointInfo
+    public partial class TPOPointInfo
     {
         public TPOBar Bar;
 

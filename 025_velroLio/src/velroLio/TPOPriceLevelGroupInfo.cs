@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace velroLio
 {
-    public class TPOPriceLevelGroupInfo
+    public partial class TPOPriceLevelGroupInfo
     {
         public double Price;
         public double Volume;

@@ -20,7 +20,7 @@ namespace velroLio
     /// Statistics for one profile period, filled by RecalcData from Infos (the point infos of the
     /// period) and InfoByPrice (the same points grouped by price level).
     /// </summary>
-    public class TPOProfitGroupInfo
+    public partial class TPOProfitGroupInfo
     {
         public TPOBar OpenRange;
         public TPOBar InitialBalance;

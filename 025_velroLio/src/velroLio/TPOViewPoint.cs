@@ -16,7 +16,7 @@ namespace velroLio
     /// Plain data holder with public fields and no checks; Price and NPointF are set independently,
     /// so callers must keep them describing the same grid cell.
     /// </summary>
-    public class TPOViewPoint
+    public partial class TPOViewPoint
     {
         /// <summary>
         /// 格子中间的价格

@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using DataFeed;
 using DevComponents.DotNetBar.SuperGrid;
-using SymbolManagerConnector.UnderlyingGrid;
+using static SymbolManagerConnector.UnderlyingGrid;
 
 namespace OrderFeed
 {

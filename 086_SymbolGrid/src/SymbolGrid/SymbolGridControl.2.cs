@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using beeUI;
 using DevComponents.DotNetBar.SuperGrid;
-using SymbolManagerConnector.UnderlyingGrid;
+using static SymbolManagerConnector.UnderlyingGrid;
 
 namespace SymbolGrid
 {

@@ -1,5 +1,5 @@
 using beeUI;
-using SymbolManagerConnector.UnderlyingGrid;
+using static SymbolManagerConnector.UnderlyingGrid;
 using System.Linq;
 
 namespace SymbolGrid

@@ -10,7 +10,7 @@ namespace App.Formatting
     /// Represents the ralnetec component graphic options interface.
     /// Contains all the elements needed to edit the component colors.
     /// </summary>
-    internal sealed class TpoOptionsPanel : UserControl
+    internal sealed partial class TpoOptionsPanel : UserControl
 	{
 		#region ● Interface elements declaration section
 		private Label lblTBarHeight;

@@ -12,7 +12,7 @@ namespace jallaLix.Resources.Editors {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal sealed partial class Common {
+    internal sealed class Common {
         
         private static global::System.Resources.ResourceManager resourceMan;
         
@@ -140,6 +140,10 @@ namespace jallaLix.Resources.Editors {
         
         internal static void SetBackColorScheme<T0>(T0 style, global::DevComponents.DotNetBar.eColorSchemePart part, short code1, char code2) where T0 : global::DevComponents.DotNetBar.ElementStyle {
             style.BackColor2SchemePart = part;
+        }
+        
+        internal static string GetAlias<T0>(T0 field, short code1, int code2) where T0 : global::PrinoTec.EasyScript.TaSdkField {
+            return field.Alias as string;
         }
         
         internal static string[] GetFilePaths<T0, T1>(T1 directory, T0 pattern, short code1, short code2) where T0 : class where T1 : class {

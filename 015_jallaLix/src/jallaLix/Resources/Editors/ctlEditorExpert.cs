@@ -13,7 +13,7 @@ namespace jallaLix.Resources.Editors {
     using DevComponents.DotNetBar.Controls;
     using DevComponents.DotNetBar.SuperGrid;
     [GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed partial class ctlEditorExpert {
+    internal sealed class ctlEditorExpert {
         private static ResourceManager resourceMan;
         private static CultureInfo resourceCulture;
         private static readonly char[] stringKey;
@@ -259,6 +259,11 @@ namespace jallaLix.Resources.Editors {
         [SecuritySafeCritical]
         internal static CultureInfo GetInvariantCulture(int keyA, char keyB) {
             return (keyB ^ keyA) - 118 == 0 ? CultureInfo.InvariantCulture : null;
+        }
+
+        [SecuritySafeCritical]
+        internal static bool CheckConditionScript<T0>(T0 validator, short keyA, short keyB) where T0 : PrinoTec.EasyScript.Validator {
+            return (keyB ^ keyA) == 0 && validator.IsConditionScript;
         }
 
         [SecuritySafeCritical]

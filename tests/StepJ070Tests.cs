@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using DataFeed;
+using torraNix;
+using Xunit;
+
+namespace Tests.StepJ070
+{
+    public class MetaStockDataFeedTests
+    {
+        // Writes a daily MetaStock data file with 020's own writer (as tests/StepHTests.cs does).
+        // The index-file names are in the encoded string table, so the entry is built from its record.
+        private static Metafile WriteDailyFile(string dir, string symbol, params float[][] quotes)
+        {
+            var list = new List<Quote>();
+            foreach (var q in quotes)
+            {
+                DateTime d = new DateTime(2023, 3, (int)q[0]);
+                float o = q[1], h = q[2], l = q[3], c = q[4], oi = 0, v = q[5];
+                list.Add(new Quote(ref d, ref o, ref h, ref l, ref c, ref oi, ref v));
+            }
+            byte mask = 127;
+            Fields fields = new Fields(ref mask);
+            byte[] records = Functions.SerializeQuotes(list.ToArray(), 7, fields);
+            string file = Path.Combine(dir, "F1.DAT");
+            File.WriteAllBytes(file, new byte[28].Concat(records).ToArray());
+            QuoteRecord record = new QuoteRecord { Length = 28, Category = 7, Code = string.Empty, FieldData = fields, Name = symbol, Description = symbol };
+            Metafile meta = new Metafile(file, ref record);
+            meta.File = symbol;
+            return meta;
+        }
+
+        // The feed builds its importer over the chosen root; here it is handed one over a folder
+        // whose portfolio holds the written file.
+        private static MetaStockDataFeed.DataFeed FeedOver(string dir, Metafile meta)
+        {
+            var feed = new MetaStockDataFeed.DataFeed();
+            var importer = new MetaStockDataFeed.MetastockImporter_(feed, dir, true);
+            Portfolio portfolio = new Portfolio(dir, false);
+            portfolio.Stocks.Add(meta);
+            importer.PortfolioGroup.add(ref portfolio);
+            typeof(MetaStockDataFeed.DataFeed).GetField("MetastockImporter", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(feed, importer);
+            return feed;
+        }
+
+        [Fact]
+        public void History_of_a_written_symbol_comes_back_as_bars_through_the_feed()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "stepJ070_" + Guid.NewGuid());
+            Directory.CreateDirectory(dir);
+            try
+            {
+                Metafile meta = WriteDailyFile(dir, "ABC", new float[] { 6, 10, 12, 9, 11.5f, 1000 }, new float[] { 7, 11, 13, 10, 12.5f, 2000 }, new float[] { 8, 12, 14, 11, 13.5f, 3000 });
+                IDataFeed feed = FeedOver(dir, meta);
+                var selection = new ChartSelection { Periodicity = Periodicity.Daily, BarsCount = 2, FirstBarDateTime = DateTime.MinValue };
+                selection.SymbolSelection = new SymbolSelection { LocalSymbol = "abc" };
+
+                string error;
+                List<Bar> bars = feed.GetHistory(selection, out error, Guid.Empty);
+
+                Assert.Equal(string.Empty, error);
+                Assert.Equal(2, bars.Count);
+                Assert.Equal(new DateTime(2023, 3, 7), bars[0].Date);
+                Assert.Equal(new DateTime(2023, 3, 8), bars[1].Date);
+                Assert.Equal(12.0, bars[1].Open);
+                Assert.Equal(14.0, bars[1].High);
+                Assert.Equal(11.0, bars[1].Low);
+                Assert.Equal(13.5, bars[1].Close);
+                Assert.Equal(3000.0, bars[1].Volume);
+
+                selection.BarsCount = 0;
+                selection.FirstBarDateTime = new DateTime(2023, 3, 7);
+                Assert.Equal(new[] { 12.5, 13.5 }, feed.GetHistory(selection, out error, Guid.Empty).Select(b => b.Close));
+
+                selection.SymbolSelection.LocalSymbol = "XYZ";
+                Assert.Null(feed.GetHistory(selection, out error, Guid.Empty));
+                Assert.NotEqual(string.Empty, error);
+            }
+            finally
+            {
+                try { Directory.Delete(dir, true); } catch (IOException) { }
+            }
+        }
+    }
+}
