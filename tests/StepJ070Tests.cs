@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using DataFeed;
+using Helpers;
 using torraNix;
 using Xunit;
 
@@ -33,15 +34,21 @@ namespace Tests.StepJ070
             return meta;
         }
 
-        // The feed builds its importer over the chosen root; here it is handed one over a folder
-        // whose portfolio holds the written file.
+        // The feed builds its importer (a window) over the chosen root on the first history request.
+        // Under Mono that window's constructor fails at its icon (Icon.FromHandle), so the feed is
+        // handed an importer object whose portfolio group holds the written file.
         private static MetaStockDataFeed.DataFeed FeedOver(string dir, Metafile meta)
         {
             var feed = new MetaStockDataFeed.DataFeed();
-            var importer = new MetaStockDataFeed.MetastockImporter_(feed, dir, true);
+            var importer = (MetaStockDataFeed.MetastockImporter_)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(MetaStockDataFeed.MetastockImporter_));
             Portfolio portfolio = new Portfolio(dir, false);
             portfolio.Stocks.Add(meta);
-            importer.PortfolioGroup.add(ref portfolio);
+            var group = new PortfolioGroup();
+            group.add(ref portfolio);
+            FieldInfo storeField = typeof(MetaStockDataFeed.MetastockImporter_).GetField("controlStore", BindingFlags.NonPublic | BindingFlags.Instance);
+            object store = storeField.GetValue(importer);
+            store.GetType().GetField("Portfolio", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(store, group);
+            storeField.SetValue(importer, store);
             typeof(MetaStockDataFeed.DataFeed).GetField("MetastockImporter", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(feed, importer);
             return feed;
         }

@@ -276,6 +276,15 @@ internal sealed class ControlPropertyHelper
         internal List<Tick> Ticks;
 
         internal object Tag;
+
+        // The series code reads these fields under the names below.
+        internal SortedDictionary<DateTime, velroLio.TPOProfitGroupInfo> Groups { get { return ProfitGroups; } set { ProfitGroups = value; } }
+        internal SortedDictionary<DateTime, velroLio.TPOProfitGroupInfo> Items { get { return ProfitGroups; } }
+        internal Dictionary<double, float> PointsByPosition { get { return ValueMap; } }
+        internal double YMin { get { return MinimumValue; } set { MinimumValue = value; } }
+        internal double XMin { get { return MaximumValue; } set { MaximumValue = value; } }
+        internal double LastPrice { get { return Scale; } set { Scale = value; } }
+        internal long TimeFrameTicks { get { return Timestamp; } set { Timestamp = value; } }
     }
 
     [StructLayout(LayoutKind.Auto)]

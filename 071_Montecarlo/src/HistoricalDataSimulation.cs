@@ -30,7 +30,7 @@ namespace Montecarlo
 				double[] f_tickVolume = null;
 				double[] f_volume = null;
 				
-				source.CopyDataToDoubleArrays(-1, out f_dateTimeTicks, out f_open, out f_high, out f_low, out f_close, out f_tickVolume, out f_volume);
+				source.GetArrays(-1, ref f_dateTimeTicks, ref f_open, ref f_high, ref f_low, ref f_close, ref f_tickVolume, ref f_volume);
 				
 				if(f_dateTimeTicks != null && f_open != null && f_high != null && f_low != null && f_close != null && f_tickVolume != null && f_volume != null) {
 					
@@ -53,13 +53,13 @@ namespace Montecarlo
 							int avgV = (int)Math.Round(f_volume.Average());
 							double absVAvg = 0;
 							
-							TaSdkField rChange = (f_ltO - f_ltC).Abs();
+							TaSdkField rChange = TechnicalAnalysis.Abs(TechnicalAnalysis.Difference(f_ltO, f_ltC));
 							
-							if(rChange != null && rChange.Data != null && (rChange.Length >= 1)) {
+							if(rChange != null && rChange.Data != null && (rChange.DataLength >= 1)) {
 								
 								absVAvg = rChange.Data.Average();
 								
-								rChange = f_ltH - MathNET.Max(f_ltO, f_ltC);
+								rChange = TechnicalAnalysis.Difference(f_ltH, TechnicalAnalysis.MaxOf(f_ltO, f_ltC, null, null, null, null, null, null));
 								
 								double avgChange = 0;
 								double avgAbsChange = 0;
@@ -67,22 +67,22 @@ namespace Montecarlo
 								
 								TaSdkField avC = rChange as TaSdkField;
 								
-								if(avC != null && avC.Data != null && (avC.Length >= 1)) {
+								if(avC != null && avC.Data != null && (avC.DataLength >= 1)) {
 									
 									avgChange = avC.Data.Average();
 									
-									rChange = MathNET.Min(f_ltO, f_ltC) - f_ltL;
+									rChange = TechnicalAnalysis.Difference(TechnicalAnalysis.MinOf(f_ltO, f_ltC, null, null, null, null, null, null), f_ltL);
 									
-									if(rChange != null && rChange.Data != null && (rChange.Length >= 1)) {
+									if(rChange != null && rChange.Data != null && (rChange.DataLength >= 1)) {
 										
 										avgAbsChange = rChange.Data.Average();
-										rChange = MathNET.Roc(f_ltC, 1).Abs();
+										rChange = TechnicalAnalysis.Abs(TechnicalAnalysis.PriceROC(f_ltC, 1));
 										
-										if(rChange != null && rChange.Data != null && (rChange.Length >= 2)) {
+										if(rChange != null && rChange.Data != null && (rChange.DataLength >= 2)) {
 											
-											TaSdkField upperLimit = MathNET.Mid(rChange, rChange.Length - 1, 1.0, 1);
+											TaSdkField upperLimit = MathNET.Mid(rChange, rChange.DataLength - 1, 1.0, 1);
 											
-											IEnumerable<double> he = rChange.Data.Where(i => i < (double)upperLimit && i > double.Epsilon);
+											IEnumerable<double> he = rChange.Data.Where(i => i < upperLimit.Value && i > double.Epsilon);
 									
 											avgDirec = he.Average();
 											
@@ -256,7 +256,7 @@ namespace Montecarlo
 												// 1.2.
 												avgDirec = (avgDirec * (100 + volatilityOffset)) / 100;
 									
-												double noise = (double)f_ltC;
+												double noise = f_ltC.Value;
 									
 												double[] sData = new double[numBarsToSimulate];
 									
@@ -295,7 +295,7 @@ namespace Montecarlo
 									
 													if(sData[count] < double.Epsilon) {
 														if(count == 0) {
-															sData[count] = (double)f_ltC;
+															sData[count] = f_ltC.Value;
 														} else {
 															sData[count] = sData[count - 1] - sData[count];
 														}

@@ -45,8 +45,8 @@ namespace Nevron.Chart
         public NMarginsL Margins { get; set; }
     }
     public class NDockPanel : NPanel { }
-    public class NContentPanel : NDockPanel { }
-    public class NAutoSizeableDockPanel : NDockPanel { }
+    public class NContentPanel : NAutoSizeableDockPanel { }
+    public class NAutoSizeableDockPanel : NDockPanel { public bool AutomaticSize { get; set; } }
     public class NAnchorPanel : NPanel { }
     public class NWatermark : NContentPanel
     {
@@ -64,7 +64,7 @@ namespace Nevron.Chart
         public LegendMode Mode { get; set; }
     }
     public class NLegendCollection : List<NLegend> { }
-    public class NChartBase : NDockPanel { }
+    public class NChartBase : NContentPanel { }
     public class NChart : NChartBase
     {
         private readonly Dictionary<StandardAxis, NAxis> axes = new Dictionary<StandardAxis, NAxis>();
@@ -311,6 +311,7 @@ namespace Nevron.Chart
         public NPrintManager(NDocument document) { Document = document; }
         public NPrintManager(Nevron.Chart.WinForm.NChartControl chartControl) : this(chartControl.Document) { }
         public NDocument Document { get; }
+        public void Print() { }
     }
     public class NPalette : NAttribute
     {

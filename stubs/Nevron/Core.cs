@@ -183,6 +183,7 @@ namespace Nevron.GraphicsCore
     public class NGraphics
     {
         public float Resolution { get; set; } = 96;
+        public Graphics DeviceGraphics { get; set; }
         public void PaintRectangle(NFillStyle fillStyle, NStrokeStyle strokeStyle, NRectangleF rect) { }
         public void PaintText(string text, NTextStyle textStyle, NPointF location) { }
         public void PaintText(NTextStyle textStyle, string text, NPointF location, bool clip) { }

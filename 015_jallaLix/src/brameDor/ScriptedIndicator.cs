@@ -160,6 +160,9 @@ namespace brameDor
             IndicatorsGroups.AddDynamicMostUsedIndicators(Name);
         }
 
+        // Separates the parameter values in an indicator's title, as in "Name(14,Close)".
+        private const string m_Delimiter = ",";
+
         // For serialization
         private ScriptedIndicator()
         {

@@ -1,6 +1,5 @@
 // Proxy wrappers the obfuscated files call on ctlEditorAlert: not in the source, written from their calls
-// (the trailing char/int arguments are obfuscation and are ignored). The DecodeString table is not in
-// the source: it returns no text.
+// (the trailing char/int arguments are obfuscation and are ignored).
 using System.IO;
 using beeUserFunctionManager;
 using DevComponents.DotNetBar;
@@ -13,7 +12,8 @@ namespace jallaLix
 
         internal static int ႤႰ<T0>(T0 reader, int key1, int key2) where T0 : BinaryReader => reader.ReadInt32();
 
-        internal static string DecodeString(char key1, int key2) => "";
+        /// <summary>The user functions a script is run with.</summary>
+        internal static UserFunctionManager DecodeString(char key1, int key2) => UserFunctionManager.Instance;
 
         internal static void SetTextAlignment<T0>(T0 style, eStyleTextAlignment alignment, int key1, int key2) where T0 : ElementStyle => style.TextAlignment = alignment;
     }

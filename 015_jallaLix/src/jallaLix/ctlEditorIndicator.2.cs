@@ -18,7 +18,7 @@ namespace jallaLix
         {
             var names = new List<string>();
 
-            var message = ScriptParamParser.ParseParams(SerializationSupport.GetEditorTextBox(scriptEditor, 408, 389).Text, false, context.Script, ScriptParamParser.IsInitialized, ScriptParamParser.IsPaused);
+            var message = ScriptParamParser.ParseParams(brameDor.SerializationSupport.GetEditorTextBox(scriptEditor, 408, 389).Text, false, context.Script, ScriptParamParser.IsInitialized, ScriptParamParser.IsPaused);
             if (!string.IsNullOrEmpty(message))
                 return names;
 
@@ -60,7 +60,7 @@ namespace jallaLix
                 frmSignalNotification.AppendBar(output.m_records, date, open, high, low, close, volume, 'ʛ', 'ʬ');
             }
 
-            var script = EditorUtils.GetCurrentScript(SerializationSupport.GetEditorTextBox(scriptEditor, 570, 551).Text, context.Script);
+            var script = EditorUtils.GetCurrentScript(brameDor.SerializationSupport.GetEditorTextBox(scriptEditor, 570, 551).Text, context.Script);
             var found = false;
             var outputs = (ConcurrentDictionary<string, TaSdkField>)output.GetScriptOutput(script, out message, ctlEditorAlert.DecodeString('ơ', 481), ref found);
             if (!string.IsNullOrEmpty(message))

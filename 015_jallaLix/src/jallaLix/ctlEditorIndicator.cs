@@ -75,7 +75,7 @@ namespace jallaLix
 
             scriptEditor = new beeScriptEditor.torleDexScriptEditor();
             scriptEditor.Dock = DockStyle.Fill;
-            scriptEditor.LoadDictionarySymbols(PrinoTec.EasyScript.Script.beeDictionaryPath);
+            scriptEditor.DBConnection = PrinoTec.EasyScript.Script.beeDictionaryPath;
 
             scriptEditor._MyUfM = ctlEditorAlert.GetUserFunctionManager('\u034D', 781);
             scriptEditor.EnableContextMenu = true;

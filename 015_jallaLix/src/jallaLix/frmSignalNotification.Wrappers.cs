@@ -19,9 +19,9 @@ namespace jallaLix
         /// <summary>The brush the line style samples are drawn with.</summary>
         internal static Brush GetBrush(int key1, int key2) => Brushes.Black;
 
-        internal static void ClearSeries(BarSerie bars, int key1, int key2) => bars.Clear();
+        internal static void ClearSeries(BarSerieInterface bars, int key1, int key2) => bars.Clear();
 
-        internal static void AppendBar(BarSerie bars, DateTime date, double open, double high, double low, double close, long volume, char key1, char key2)
+        internal static void AppendBar(BarSerieInterface bars, DateTime date, double open, double high, double low, double close, long volume, char key1, char key2)
             => bars.Append(date, open, high, low, close, volume);
 
         internal static void SetDialogResult<T0>(T0 form, DialogResult result, int key1, int key2) where T0 : Form => form.DialogResult = result;

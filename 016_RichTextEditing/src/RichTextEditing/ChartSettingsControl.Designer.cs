@@ -12,15 +12,6 @@ namespace RichTextEditing
 {
     internal sealed partial class ChartSettingsControl
     {
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && components != null)
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-
         private void InitializeComponent()
         {
             components = new Container();

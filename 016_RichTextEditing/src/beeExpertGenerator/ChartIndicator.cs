@@ -1,4 +1,4 @@
-using EasyScript;
+using PrinoTec.EasyScript;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,6 +1,7 @@
 using zalneBex;
 using RichTextEditing;
 using System;
+using AlertEditor;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;

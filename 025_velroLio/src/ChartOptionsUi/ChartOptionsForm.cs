@@ -1,6 +1,7 @@
 namespace App.Formatting
 {
     using velroLio;
+    using SerializationSupport = velroLio.SerializationSupport;
     using beeUI;
     using DevComponents.DotNetBar;
     using DevComponents.DotNetBar.Metro;
@@ -154,11 +155,11 @@ namespace App.Formatting
         {
             if (tpoOptionsControl != null)
             {
-                tpoOptionsControl.ႼႰ(options);
+                tpoOptionsControl.GetUpdatedTpoOptions(options);
             }
             if (tpoOptionsPanel != null)
             {
-                tpoOptionsPanel.ApplyOptions(options);
+                tpoOptionsPanel.SaveOptions(options);
             }
             if (tpoOptionsPanel2 != null)
             {

@@ -61,7 +61,7 @@ internal sealed partial class TpoOptionsPanel2 : System.Windows.Forms.UserContro
 		// value becomes one of these two after a save.
 		cfg.SpecificLetterColor = specificLetterColorCheckBox.Checked ? 
 			SpecificLetterColorEnum.Custom : 
-			SpecificLetterColorEnum.Automatic;
+			SpecificLetterColorEnum.Rainbow;
 		// The letter color is saved even when the button is disabled.
 		cfg.LetterColor = letterColorButton.SelectedColor;
 		cfg.ReferenceLinesColor = layout.Ⴐ.SelectedColor;

@@ -186,7 +186,7 @@ namespace velroLio
 		[SecuritySafeCritical]
 		internal static void SetAttachedControl<T0, T1>( T0 tabItem , T1 control , int keyA , short keyB ) where T0 : DevComponents.DotNetBar.SuperTabItem where T1 : Control
 		{
-			tabItem.AttachedControl = control;
+			tabItem.AttachedControl = control as DevComponents.DotNetBar.SuperTabControlPanel;
 		}
 	}
 }

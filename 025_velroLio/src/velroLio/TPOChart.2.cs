@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using App.Formatting;
+using velroLio.Resources;
 using DataFeed;
 using Nevron.Chart;
 using Nevron.GraphicsCore;
@@ -38,7 +39,7 @@ namespace velroLio
 			this.Refresh();
 			// The handle is forced into existence here because the chart setup and the later
 			// Invoke calls need a created window handle.
-			if (!this.IsControlUsable(this, 793, 776))
+			if (!IsControlUsable(this, 793, 776))
 			{
 				base.CreateHandle();
 			}
@@ -87,7 +88,7 @@ namespace velroLio
 			this.GroupInfo.Buckets = array;
 			this.InitializeComponent();
 			this.Refresh();
-			if (!this.IsControlUsable(this, 182, 167))
+			if (!IsControlUsable(this, 182, 167))
 			{
 				base.CreateHandle();
 			}
@@ -154,7 +155,7 @@ namespace velroLio
 				this.CartesianChart.Size = new NSizeL(new NLength(100f, NRelativeUnit.ParentPercentage), new NLength(100f, NRelativeUnit.ParentPercentage));
 				WatermarkPainter.GetAxisZoneSize(this.CartesianChart, AxisDockZone.FrontBottom, 749, 669);
 				NMarginsL margins = new NMarginsL(0f, 0f, 8f, 4f);
-				this.SetContentMargins(this.CartesianChart, margins, 'Λ', 'Ϸ');
+				SetContentMargins(this.CartesianChart, margins, 'Λ', 'Ϸ');
 			}
 			this.chartControl.BackgroundStyle.FillStyle = new NGradientFillStyle(this.GroupInfo.Options.BackgroundColorTop, this.GroupInfo.Options.BackgroundColorBottom);
 			this.GroupInfo.ChartPanel.BackColor = this.GroupInfo.Options.BackgroundColorTop;
@@ -169,7 +170,7 @@ namespace velroLio
 			this.CustomSeries = new NCustomSeries();
 			this.CustomSeries.Callback = this.GroupInfo.Series;
 			this.CartesianChart.Series.Add(this.CustomSeries);
-			this.chartControl.MouseMove += new MouseEventHandler(this.HandleChartMouseMove);
+			this.chartControl.MouseMove += new MouseEventHandler(this.OnChartMouseMove);
 			this.chartControl.Controller.Selection.SelectedObjects.Add(this.CartesianChart);
 			this.chartControl.Legends[0].Mode = LegendMode.Disabled;
 			this.GroupInfo.StartMarker = new WatermarkPainter();
@@ -269,7 +270,7 @@ namespace velroLio
 				base.Invoke((Delegate)new MethodInvoker(updater.LoadSeriesData));
 				return;
 			}
-			WatermarkPainter.LogError(this.GetMainLogger(123, 'N'), KeyResolver.DecodeString(75000526, '\u0018', 6), 'ʐ', 681);
+			WatermarkPainter.LogError(GetMainLogger(123, 'N'), KeyResolver.DecodeString(75000526, '\u0018', 6), 'ʐ', 681);
 			if (this.selection != null && this.selection.SymbolSelection != null)
 			{
 				this.StatusLabel.Text = string.Format(ResourceAccessor.ResourceText5(), this.selection.SymbolSelection.Name);

@@ -261,7 +261,7 @@ namespace velroLio
             ChartOptionsForm frm = new ChartOptionsForm(this.chartControl, this.GroupInfo.Options);
             // When the settings window closes, the template is refreshed so this chart picks up
             // the changes.
-            frm.AddCloseRequested(new EventHandler(this.RefreshTemplate));
+            frm.AddFinished(new EventHandler(this.RefreshTemplate));
             frm.Show();
         }
 
@@ -282,7 +282,7 @@ namespace velroLio
         {
             if (this.GroupInfo.Options == null)
                 return;
-            string file = this.ShowSaveDialog(ChartOptionsForm.DecodeString('½', 4, 1082195407, 0), templateFolder, ChartOptionsForm.DecodeString('´', 7, 1082195350, 4));
+            string file = ShowSaveDialog(ChartOptionsForm.DecodeString('½', 4, 1082195407, 0), templateFolder, ChartOptionsForm.DecodeString('´', 7, 1082195350, 4), '\0', '\0');
             if (string.IsNullOrEmpty(file))
                 return;
             
@@ -345,7 +345,7 @@ namespace velroLio
         #region Save As Image
         public void SaveAsImage(string imagesFolder)
         {
-            string file = this.ShowSaveDialog(TpoOptionsPanel2.LookupString(null, 1327381551, imagesFolder, 1), imagesFolder, ChartOptionsForm.DecodeString('q', 1, 1082195344, 13));
+            string file = ShowSaveDialog(TpoOptionsPanel2.LookupString(null, 1327381551, imagesFolder, 1), imagesFolder, ChartOptionsForm.DecodeString('q', 1, 1082195344, 13), '\0', '\0');
             if (string.IsNullOrEmpty(file))
                 return;
 

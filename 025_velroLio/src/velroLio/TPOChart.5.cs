@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using App.Formatting;
+using velroLio.Resources;
 using DataFeed;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Metro;

@@ -13,6 +13,7 @@ using zalneBex;
 using beeUI;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
+using velroLio.Resources;
 using App.Formatting;
 using DataFeed;
 

@@ -158,7 +158,7 @@ namespace velroLio
         {
             if ((key2 ^ key1) - 40 == 0)
             {
-                return SerializationSupport.ReadChartSelection(reader);
+                return reader.ReadChartSelection();
             }
             return null;
         }

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using calneVo;
+using velroLio.Resources;
 
 namespace velroLio
 {

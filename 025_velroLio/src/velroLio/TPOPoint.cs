@@ -37,7 +37,7 @@ namespace velroLio
 
 			// Get yields the values in time, open, high, low, close order, while the constructor
 			// takes high and low first.
-			bar.Get(out t, out o, out h, out l, out c, out vol);
+			bar.GetValues(out t, out o, out h, out l, out c, out vol);
 
 			p = new TPOPoint(h, l, o, c, t);
 			// Volume is set after construction because this constructor overload takes no volume.

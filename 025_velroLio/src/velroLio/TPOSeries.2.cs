@@ -39,11 +39,11 @@ public partial class TPOSeries : INCustomSeriesCallback
 
         // Screen positions of scale (0,0) and (MaxValue, MaxValue) bound the area in which letters
         // are painted. A letter is drawn only if it lies strictly inside both limits.
-        Convert(new NVector2DD(0, 0), ref center, true);
+        TransformPoint(new NVector2DD(0, 0), ref center, true);
 
         NPointF last = default;
 
-        Convert(new NVector2DD(double.MaxValue, double.MaxValue), ref last, true);
+        TransformPoint(new NVector2DD(double.MaxValue, double.MaxValue), ref last, true);
 
         const float volumeBarHeight = 10f;
 
@@ -63,14 +63,14 @@ public partial class TPOSeries : INCustomSeriesCallback
             {
                 // The label's bottom edge sits on the last price, so the label box is lifted by
                 // its own height.
-                Convert(new NVector2DD(double.MaxValue, chartState.LastPrice), ref initialSizePoint, true);
+                TransformPoint(new NVector2DD(double.MaxValue, chartState.LastPrice), ref initialSizePoint, true);
 
                 rectangle = new NRectangleF(chartState.Chart.ContentArea.Width - size.Width, initialSizePoint.Y - size.Height,
                     size.Width, size.Height);
             }
             else
             {
-                Convert(new NVector2DD(double.MinValue, chartState.LastPrice), ref initialSizePoint, true);
+                TransformPoint(new NVector2DD(double.MinValue, chartState.LastPrice), ref initialSizePoint, true);
 
                 rectangle = new NRectangleF(0, initialSizePoint.Y - size.Height, size.Width, size.Height);
             }
@@ -160,7 +160,7 @@ public partial class TPOSeries : INCustomSeriesCallback
 
                     var priceLabelStyle = yAxis.PagingView.Begin;
 
-                    Convert(new NVector2DD(point1, priceLabelStyle), ref currentDrawLocation, true);
+                    TransformPoint(new NVector2DD(point1, priceLabelStyle), ref currentDrawLocation, true);
 
                     var point2 = point1 + 0.05;
 
@@ -170,7 +170,7 @@ public partial class TPOSeries : INCustomSeriesCallback
 
                     var nPointF = new NPointF(0, 0);
 
-                    Convert(new NVector2DD(point2, thresholdBegin), ref nPointF, true);
+                    TransformPoint(new NVector2DD(point2, thresholdBegin), ref nPointF, true);
 
                     // Bar height in pixels is the screen distance from the bottom of the view to
                     // the volume fraction of the range.
@@ -202,7 +202,7 @@ public partial class TPOSeries : INCustomSeriesCallback
                 float location = 0;
 
                 // Records the session's left edge in pixels for the letter-stacking limit below.
-                Convert(new NVector2DD(scaleEnd, point3), ref currentDrawLocation, false);
+                TransformPoint(new NVector2DD(scaleEnd, point3), ref currentDrawLocation, false);
 
                 location = currentDrawLocation.X;
 
@@ -241,7 +241,7 @@ public partial class TPOSeries : INCustomSeriesCallback
 
                     // Each letter is centered in its period column and half a price step above its
                     // price level.
-                    Convert(new NVector2DD(localization + duration / 2,
+                    TransformPoint(new NVector2DD(localization + duration / 2,
                         point3 + options.MinPriceStepReal / 2), ref currentDrawLocation, true);
 
                     item.ViewPoints.Add(new TPOViewPoint { NPointF = currentDrawLocation, Price = nextPoint });
@@ -336,7 +336,7 @@ public partial class TPOSeries : INCustomSeriesCallback
                     var closeLocation = scaleEnd + thresholdBegin1 + duration / 2d;
 
                     // The marker is painted only when Convert reports success.
-                    if (Convert(new NVector2DD(closeLocation, nextPoint + options.MinPriceStepReal / 2d),
+                    if (TransformPoint(new NVector2DD(closeLocation, nextPoint + options.MinPriceStepReal / 2d),
                             ref currentDrawLocation, true))
                     {
                         using Font font = new Font(noLabel, FontStyle.Bold);

@@ -111,9 +111,9 @@ namespace velroLio
 			double y = group.VAL;
 			double y2 = group.VAH;
 			NPointF nPointF = default(NPointF);
-			TransformToScreen(new NVector2DD(x, y), ref nPointF, true);
+			TransformPoint(new NVector2DD(x, y), ref nPointF, true);
 			NPointF nPointF2 = default(NPointF);
-			TransformToScreen(new NVector2DD(x2, y2), ref nPointF2, true);
+			TransformPoint(new NVector2DD(x2, y2), ref nPointF2, true);
 			NRectangleF marketProfilegroup = new NRectangleF(nPointF.X, nPointF2.Y, nPointF2.X - nPointF.X, nPointF.Y - nPointF2.Y);
 			NColorFillStyle fill = new NColorFillStyle(options.ValueAreaColor);
 			ChartOptionsForm.PaintRectangle2(graphics, fill, nstrokeStyle, marketProfilegroup, '\u0106', 310);
@@ -121,8 +121,8 @@ namespace velroLio
 			// width begins.
 			if (!options.HideIBLabels)
 			{
-				DrawPriceLevelLine(group, graphics, context, x, (double)position + (1.0 - geometry.volumeShare) * (double)group.Duration, y, FormatPrice(y), "", options.ValueAreaColor);
-				DrawPriceLevelLine(group, graphics, context, x, (double)position + (1.0 - geometry.volumeShare) * (double)group.Duration, y2, FormatPrice(y2), "", options.ValueAreaColor);
+				DrawPriceLabel(group, graphics, context, x, (double)position + (1.0 - geometry.volumeShare) * (double)group.Duration, y, FormatPrice(y), "", options.ValueAreaColor);
+				DrawPriceLabel(group, graphics, context, x, (double)position + (1.0 - geometry.volumeShare) * (double)group.Duration, y2, FormatPrice(y2), "", options.ValueAreaColor);
 			}
 		}
 
@@ -145,16 +145,16 @@ namespace velroLio
 			double num = group.VALVo;
 			double num2 = group.VAHVo;
 			NPointF nPointF = default(NPointF);
-			TransformToScreen(new NVector2DD(x, num), ref nPointF, true);
+			TransformPoint(new NVector2DD(x, num), ref nPointF, true);
 			NPointF nPointF2 = default(NPointF);
-			TransformToScreen(new NVector2DD(x2, num2), ref nPointF2, true);
+			TransformPoint(new NVector2DD(x2, num2), ref nPointF2, true);
 			NRectangleF marketProfilegroup = new NRectangleF(nPointF.X, nPointF2.Y, nPointF2.X - nPointF.X, nPointF.Y - nPointF2.Y);
 			NColorFillStyle fill = new NColorFillStyle(options.ValueAreaVolumeColor);
 			ChartOptionsForm.PaintRectangle2(graphics, fill, nstrokeStyle, marketProfilegroup, '\u0179', 329);
 			if (!options.HideIBLabels)
 			{
-				DrawPriceLevelLine(group, graphics, context, x, (double)position + (1.0 - geometry.volumeShare) * (double)group.Duration, num, FormatPrice(num), "", options.ValueAreaVolumeColor);
-				DrawPriceLevelLine(group, graphics, context, x, (double)position + (1.0 - geometry.volumeShare) * (double)group.Duration, num2, FormatPrice(num2), "", options.ValueAreaVolumeColor);
+				DrawPriceLabel(group, graphics, context, x, (double)position + (1.0 - geometry.volumeShare) * (double)group.Duration, num, FormatPrice(num), "", options.ValueAreaVolumeColor);
+				DrawPriceLabel(group, graphics, context, x, (double)position + (1.0 - geometry.volumeShare) * (double)group.Duration, num2, FormatPrice(num2), "", options.ValueAreaVolumeColor);
 			}
 		}
 
@@ -222,7 +222,7 @@ namespace velroLio
 			// on its lower edge.
 			double y = earlierGroup.POC + this.options.MinPriceStepReal / 2.0;
 			string text = this.FormatPrice((double)earlierGroup.POC);
-			this.DrawPriceLevelLine(earlierGroup, graphics, context, x2, x3, y, text, "ᵖ", this.options.POCColor);
+			this.DrawPriceLabel(earlierGroup, graphics, context, x2, x3, y, text, "ᵖ", this.options.POCColor);
 		}
 
 		private void DrawVolumePocLine(TPOProfitGroupInfo group, NGraphics graphics, NChartRenderingContext2D context, int position)
@@ -231,7 +231,7 @@ namespace velroLio
 			double num2 = position + (1.0 - geometry.volumeShare) * (double)group.Duration;
 			double y = group.POCVo + this.options.MinPriceStepReal / 2.0;
 			string text = this.FormatPrice(group.POCVo);
-			this.DrawPriceLevelLine(group, graphics, context, num, num2, y, text, "ᵛóᶫ", this.options.POCVolumeLineColor);
+			this.DrawPriceLabel(group, graphics, context, num, num2, y, text, "ᵛóᶫ", this.options.POCVolumeLineColor);
 		}
 
 		/// <summary>

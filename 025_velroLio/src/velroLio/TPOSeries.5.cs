@@ -125,7 +125,7 @@ namespace velroLio
             catch (Exception ex)
             {
                 // Errors are logged and not rethrown, so callers never see a failed rebuild.
-                TPOChart.GetMainLogger().Error(ex);
+                TPOChart.GetMainLogger(53, '\0').Error(ex);
             }
         }
     }

@@ -73,7 +73,7 @@ namespace velroLio
                 // The bars are sorted first so that h[0] is the earliest bar. The threshold is
                 // then that bar's calendar date.
                 h.Sort();
-                filter.Threshold = h[0].Time.Date;
+                filter.Threshold = h[0].Date.Date;
                 h = h.Where(filter.IsBarAfterThreshold).ToList();
                 h.ForEach(AddBarPoints);
             }

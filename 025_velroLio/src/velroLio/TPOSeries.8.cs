@@ -18,8 +18,8 @@ namespace velroLio
         {
             internal bool IsTimeInWindow(TPOPoint point)
             {
-                return WatermarkPainter.CompareDates(point.Time, StartTime)
-                    && WatermarkPainter.CompareDates(point.Time, EndTime);
+                return WatermarkPainter.CompareDates(point.Time, StartTime, 0, 0)
+                    && WatermarkPainter.CompareDates(point.Time, EndTime, 17, 0);
             }
 
             /// <summary>
@@ -77,7 +77,7 @@ namespace velroLio
             {
                 DateTime barDate = TpoOptionsPanel2.GetBarDate(bar);
                 // The comparison is strict, so a bar dated exactly at the threshold is excluded.
-                return TpoOptionsPanel2.CopyDate(ref barDate) > Threshold;
+                return TpoOptionsPanel2.CopyDate(ref barDate, 0, '\0') > Threshold;
             }
         }
 

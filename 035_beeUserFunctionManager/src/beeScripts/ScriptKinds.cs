@@ -32,6 +32,9 @@ namespace beeScripts
             ValueType = valueType;
         }
 
+        /// <summary>The value as an indicator's title shows it.</summary>
+        public string GetParamAsString() => Value;
+
         /// <summary>The value as the editors show it (it is held in ValueObj).</summary>
         public string Value
         {

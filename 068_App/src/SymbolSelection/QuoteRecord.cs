@@ -315,7 +315,7 @@ namespace App.SymbolSelection
         [global::System.Security.SecuritySafeCritical]
         internal static global::System.Data.SQLite.
             SQLiteParameterCollection GetParameters<T0>(T0 command, char key1, short key2)
-            where T0 : global::System.Data.SQLite.SQLiteCommand
+            where T0 : global::System.Data.Common.DbCommand
         {
             return ((global::System.Data.SQLite.SQLiteCommand)command).Parameters;
         }
@@ -396,7 +396,7 @@ namespace App.SymbolSelection
         internal static global::System.Data.SQLite.SQLiteDataReader ExecuteReader2<T0>(T0 command,
                                                                                    short key1,
                                                                                    short key2)
-            where T0 : global::System.Data.SQLite.SQLiteCommand
+            where T0 : global::System.Data.Common.DbCommand
         {
             // The returned reader holds its command's connection busy until CloseReader is called.
             return ((global::System.Data.SQLite.SQLiteCommand)command).ExecuteReader();

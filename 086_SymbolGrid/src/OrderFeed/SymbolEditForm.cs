@@ -12,7 +12,7 @@ using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar.Metro;
 using DevComponents.Editors;
 using MySql.Data.MySqlClient;
-using SymbolManagerConnector.Connection;
+using static SymbolManagerConnector.Connection;
 using ComboItem = beeUI.ComboItem;
 
 namespace OrderFeed

@@ -6,7 +6,7 @@ namespace SymbolGrid
     using beeUI;
     using System.Threading;
     using DataFeed;
-    using SymbolManagerConnector.UnderlyingGrid;
+    using static SymbolManagerConnector.UnderlyingGrid;
     using zalneBex;
 
     internal sealed partial class SymbolGridControl : UserControl

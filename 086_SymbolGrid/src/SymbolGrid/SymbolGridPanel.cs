@@ -7,7 +7,7 @@ namespace SymbolGrid
     using System.Globalization;
     using System.Windows.Forms;
     using SymbolManagerConnector;
-    using SymbolManagerConnector.UnderlyingGrid;
+    using static SymbolManagerConnector.UnderlyingGrid;
     internal sealed partial class SymbolGridPanel : UserControl
     {
         /// <summary>

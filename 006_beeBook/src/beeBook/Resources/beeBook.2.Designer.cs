@@ -70,7 +70,7 @@ namespace beeBook.Resources
         {
             if ((key2 ^ key1) != 60)
                 return;
-            tabItem.AttachedControl = control;
+            tabItem.AttachedControl = (global::DevComponents.DotNetBar.SuperTabControlPanel)(global::System.Windows.Forms.Control)control;
         }
 
         [global::System.Security.SecuritySafeCritical]

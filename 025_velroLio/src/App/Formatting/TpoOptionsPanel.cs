@@ -71,7 +71,7 @@ namespace App.Formatting
 			options.LastPriceColor = this._controls.GridColorButton.SelectedColor;
 			// Unticked always saves as Default, so a loaded value that is neither Custom nor
 			// Default does not survive a load and save.
-			options.SpecificLetterColor = this._controls.EnableCheckBox.Checked ? SpecificLetterColorEnum.Custom : SpecificLetterColorEnum.Default;
+			options.SpecificLetterColor = this._controls.EnableCheckBox.Checked ? SpecificLetterColorEnum.Custom : SpecificLetterColorEnum.Rainbow;
 			// The letter colour is written even when unticked, so the choice is kept for when
 			// Custom is selected again.
 			options.LetterColor = this._controls.AxisColorButton.SelectedColor;

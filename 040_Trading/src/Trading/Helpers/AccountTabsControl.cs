@@ -178,5 +178,10 @@ namespace Trading.Helpers
 				return colors[index % colors.Length];
 			}
 		}
+
+		internal sealed class SafeFlagHolder
+		{
+			public calneVo.ThreadSafeBool flag;
+		}
 	}
 }
