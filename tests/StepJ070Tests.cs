@@ -29,9 +29,7 @@ namespace Tests.StepJ070
             string file = Path.Combine(dir, "F1.DAT");
             File.WriteAllBytes(file, new byte[28].Concat(records).ToArray());
             QuoteRecord record = new QuoteRecord { Length = 28, Category = 7, Code = string.Empty, FieldData = fields, Name = symbol, Description = symbol };
-            Metafile meta = new Metafile(file, ref record);
-            meta.File = symbol;
-            return meta;
+            return new Metafile(file, ref record);
         }
 
         // The feed builds its importer (a window) over the chosen root on the first history request.
@@ -63,7 +61,8 @@ namespace Tests.StepJ070
                 Metafile meta = WriteDailyFile(dir, "ABC", new float[] { 6, 10, 12, 9, 11.5f, 1000 }, new float[] { 7, 11, 13, 10, 12.5f, 2000 }, new float[] { 8, 12, 14, 11, 13.5f, 3000 });
                 IDataFeed feed = FeedOver(dir, meta);
                 var selection = new ChartSelection { Periodicity = Periodicity.Daily, BarsCount = 2, FirstBarDateTime = DateTime.MinValue };
-                selection.SymbolSelection = new SymbolSelection { LocalSymbol = "abc" };
+                // The feed finds the file by its path (Metafile.File), in any case.
+                selection.SymbolSelection = new SymbolSelection { LocalSymbol = meta.File.ToLower() };
 
                 string error;
                 List<Bar> bars = feed.GetHistory(selection, out error, Guid.Empty);
@@ -90,6 +89,19 @@ namespace Tests.StepJ070
             {
                 try { Directory.Delete(dir, true); } catch (IOException) { }
             }
+        }
+
+        [Fact]
+        public void Login_validation_refuses_a_missing_folder_and_a_missing_control()
+        {
+            // The control's constructor formats texts from the encoded string table (not in the
+            // source), so the control is taken without it: no folder has been chosen.
+            var ctl = (MetaStockDataFeed.MetaStockLoginControl)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(MetaStockDataFeed.MetaStockLoginControl));
+            Assert.False(ctl.ValidateLoginParameters());
+
+            IDataFeed feed = new MetaStockDataFeed.DataFeed();
+            Assert.False(feed.ValidateLoginParameters(null));
+            Assert.False(feed.ValidateLoginParameters(ctl));
         }
     }
 }

@@ -1,10 +1,29 @@
-// Missing class of this part, written from its callers: the string decoder (its table is not in the source) and proxy wrappers.
+// Missing classes of this part, written from their callers: the rename dialog, string decoders (their tables are not in the source) and proxy wrappers.
 using System;
 
 namespace RichTextEditing
 {
-    internal static class ExpertDialog
+    // the dialog that renames a condition (InputText), and the string decoder and proxy wrappers
+    internal sealed class ExpertDialog : System.Windows.Forms.Form
     {
+        private readonly System.Windows.Forms.TextBox inputBox = new System.Windows.Forms.TextBox();
+
+        public string InputText => inputBox.Text;
+
+        public ExpertDialog(string text)
+        {
+            var okButton = new System.Windows.Forms.Button { DialogResult = System.Windows.Forms.DialogResult.OK, Location = new System.Drawing.Point(128, 40), Text = "OK" };
+            var cancelButton = new System.Windows.Forms.Button { DialogResult = System.Windows.Forms.DialogResult.Cancel, Location = new System.Drawing.Point(208, 40), Text = "Cancel" };
+            inputBox.Text = text;
+            inputBox.SetBounds(8, 8, 276, 22);
+            Controls.AddRange(new System.Windows.Forms.Control[] { inputBox, okButton, cancelButton });
+            AcceptButton = okButton;
+            CancelButton = cancelButton;
+            ClientSize = new System.Drawing.Size(292, 72);
+            FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+            StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+        }
+
         internal static string ResolveString(int id, int a, int b) => "";
 
         internal static string ResolveDataSource(int key, int check) => calneVo.UserFolders.AppData;

@@ -171,10 +171,9 @@ namespace velroLio
                     double maxEntryCount;
                     
                     maxEntryCount = InfoByPrice.Max(p => p.Value.PointInfos.Count);
-                    // When several levels tie for the highest count, the one nearest (High - Low)
-                    // / 2 is chosen. That value is the half width of the range and is not the mid
-                    // price.
-                    POC = InfoByPrice.Where(p => p.Value.PointInfos.Count == maxEntryCount).Select(p => p.Key).OrderBy(p => Math.Abs(p - (Bar.High - Bar.Low)/2)).First();
+                    // When several levels tie for the highest count, the one nearest the middle
+                    // of the range, (High + Low) / 2, is chosen.
+                    POC = InfoByPrice.Where(p => p.Value.PointInfos.Count == maxEntryCount).Select(p => p.Key).OrderBy(p => Math.Abs(p - (Bar.High + Bar.Low)/2)).First();
 
                     double maxLevelVolume = InfoByPrice.Max(p => p.Value.PointInfos.Sum(p1 => p1.Bar.Volume));
                     // The maximum level volume is compared after a cast to long, so a match is
@@ -184,7 +183,7 @@ namespace velroLio
 
                     if (pocVoPrices.Any())
                     {
-                        POCVo = pocVoPrices.OrderBy(p => Math.Abs(p - (Bar.High - Bar.Low)/2)).First();
+                        POCVo = pocVoPrices.OrderBy(p => Math.Abs(p - (Bar.High + Bar.Low)/2)).First();
                     }
                     else
                     {
