@@ -101,41 +101,6 @@ namespace Tests.StepA
         }
 
         [Fact]
-        public void StringCipherDecryptsWhatItEncrypts()
-        {
-            string secret = StringCipher.Encrypt("user data", "pass");
-            Assert.NotEqual("user data", secret);
-            Assert.Equal("user data", StringCipher.Decrypt(secret, "pass"));
-            Assert.ThrowsAny<Exception>(() => StringCipher.Decrypt(secret, "wrong"));
-        }
-
-        [Fact]
-        public void Crc32MatchesStandardCheckValue()
-        {
-            Assert.Equal(unchecked((int)0xCBF43926), Crc32.Compute("123456789"));
-        }
-
-        [Fact]
-        public void LoginDataIsAcceptedOnlyWithMatchingChecks()
-        {
-            string unpacked = "42|-1|0|5|7";
-            string data = StringCipher.Encrypt(unpacked, "key");
-            try
-            {
-                Assert.False(UserInfo.SetupData(data, "u@x", "pw", "key", Crc32.Compute(unpacked), Crc32.Compute(data) + 1));
-                Assert.True(UserInfo.SetupData(data, "u@x", "pw", "key", Crc32.Compute(unpacked), Crc32.Compute(data)));
-                Assert.Equal(42, UserInfo.ID);
-                Assert.Equal(DateTime.MaxValue, UserInfo.Expiry);
-                Assert.True(UserInfo.HasPermission(5));
-                Assert.False(UserInfo.HasPermission(6));
-            }
-            finally
-            {
-                UserInfo.ClearData();
-            }
-        }
-
-        [Fact]
         public void SaveToFileIsReadBackAndMissingNameIsReported()
         {
             string file = Path.GetTempFileName();

@@ -82,3 +82,19 @@ namespace AlertEditor
         internal static string DecodeString(int a, int id, long b) => "";
     }
 }
+
+namespace RichTextEditing
+{
+    internal static class EmbeddedAssemblyLoader
+    {
+        internal sealed class ExplicitSizeMarker { }
+
+        internal sealed class GridResourceOwner { }
+
+        internal static bool IsNullOrEmptyString<T>(T text, char key, int check) where T : class => string.IsNullOrEmpty((string)(object)text);
+
+        internal static void ClearTextStyle<T>(T textBox, FastColoredTextBoxNS.StyleIndex styles, char key, int check) where T : FastColoredTextBoxNS.FastColoredTextBox => textBox.ClearStyle(styles);
+
+        internal static System.Drawing.Color CreateColor(int red, int green, int blue, int key, char check) => System.Drawing.Color.FromArgb(red, green, blue);
+    }
+}
