@@ -207,9 +207,8 @@ namespace velroLio
                     // The value area grows from the POC until it holds 70 percent of all points.
                     // For example, with 50 points it stops at 35 or more. Each step compares the
                     // next two levels above with the next two below and takes the larger pair; on
-                    // a tie it takes the lower pair. When no level remains, FirstOrDefault and
-                    // LastOrDefault return 0, and the 0 price is summed like a level only if it is
-                    // a key.
+                    // a tie it takes the lower pair. When only one level remains on a side, the
+                    // value area edge stops at that level.
                     while (totalNumberPOCVA < TPO.TotalNumber * 0.7)
                     {
                         double firstAbove = InfoByPrice.OrderBy(p => p.Key).Where(p => p.Key > VAH).Select(p => p.Key).FirstOrDefault();
@@ -223,12 +222,12 @@ namespace velroLio
                         if (totalNumberAbovePOCVA > totalNumberBelowPOCVA)
                         {
                             totalNumberPOCVA += totalNumberAbovePOCVA;
-                            VAH = secondAbove;
+                            VAH = InfoByPrice.ContainsKey(secondAbove) ? secondAbove : InfoByPrice.ContainsKey(firstAbove) ? firstAbove : VAH;
                         }
                         else
                         {
                             totalNumberPOCVA += totalNumberBelowPOCVA;
-                            VAL = secondBelow;
+                            VAL = InfoByPrice.ContainsKey(secondBelow) ? secondBelow : InfoByPrice.ContainsKey(firstBelow) ? firstBelow : VAL;
                         }
                     }
 
@@ -315,12 +314,12 @@ namespace velroLio
                         if (totalVolumeAbovePOCVA > totalVolumeBelowPOCVA)
                         {
                             totalVolumePOCVA += totalVolumeAbovePOCVA;
-                            VAHVo = secondAbove;
+                            VAHVo = InfoByPrice.ContainsKey(secondAbove) ? secondAbove : InfoByPrice.ContainsKey(firstAbove) ? firstAbove : VAHVo;
                         }
                         else
                         {
                             totalVolumePOCVA += totalVolumeBelowPOCVA;
-                            VALVo = secondBelow;
+                            VALVo = InfoByPrice.ContainsKey(secondBelow) ? secondBelow : InfoByPrice.ContainsKey(firstBelow) ? firstBelow : VALVo;
                         }
 
                         if (Math.Abs(totalVolumePOCVA - previousVolumePOCVA) < double.Epsilon)
