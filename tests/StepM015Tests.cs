@@ -93,6 +93,38 @@ namespace Tests.StepM015
         }
     }
 
+    /// <summary>An indicator file in the indicator folder is listed by its name and loaded by the editor's file list.</summary>
+    public class EditorFileListTests
+    {
+        [Fact]
+        public void SavedIndicatorIsListedAndLoadedWithWhiteLinesRecolouredForTheCanvas()
+        {
+            string name = "M015Test" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string file = Path.Combine(calneVo.brameDorFolders.indicatorFolder, name + ".otd");
+            var script = new IndicatorScript { Script = "a = close", ShortName = name };
+            script.Outputs.Add(new TIndicatorOutput("White", Color.White, Color.Empty, 0, 1, false));
+            script.Outputs.Add(new TIndicatorOutput("Red", Color.Red, Color.Empty, 0, 1, false));
+            try
+            {
+                ScriptBase.SaveToFile(script, file, "");
+
+                Assert.Equal(file, jallaLix.EditorFileList.GetIndicatorFileName(" " + name.ToUpper() + " "));
+                IndicatorScript loaded = jallaLix.EditorFileList.GetIndicator(name, out string loadedFile);
+
+                Assert.Equal(file, loadedFile);
+                Assert.Equal("a = close", loaded.Script);
+                Color contrast = calneVo.Extensions.InverseBW(DevComponents.DotNetBar.StyleManager.MetroColorGeneratorParameters.CanvasColor);
+                Assert.Equal(Color.FromArgb(255, contrast).ToArgb(), loaded.Outputs[0].DefaultColor.ToArgb());
+                Assert.Equal(Color.Red.ToArgb(), loaded.Outputs[1].DefaultColor.ToArgb());
+                Assert.Equal(string.Empty, jallaLix.EditorFileList.GetIndicatorFileName(name + "x"));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+    }
+
     /// <summary>A parameter declaration of a script split into its arguments.</summary>
     public class ScriptArgumentParserTests
     {

@@ -5,7 +5,6 @@ using System.Threading;
 
 using zalneBex;
 using DataFeed;
-using SymbolManagerConnector2;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using System.Runtime.CompilerServices;

@@ -8,12 +8,11 @@ using System.Threading.Tasks;
 using System.Runtime.CompilerServices;
 using DataFeed;
 using renlaVel;
-using beeHistoricalData;
 using zalneBex;
-using BarChart.Properties;
 
 namespace BarChart
 {
+    using SymbolSelection = DataFeed.SymbolSelection;
 	public partial class BarChart : IDataFeed
 	{
 		#region _HISTORY_
@@ -433,7 +432,7 @@ namespace BarChart
 		#region _TASTY_
 
 		[MethodImpl(MethodImplOptions.AggressiveInlining)]
-		public OptionChain GetOptionChain(SymbolSelection selection, OptionsChainDownloadFlags flags = OptionsChainDownloadFlags.Default, ChainDownloadProgressDelegate OnProgress = null, Guid? requestId = null)
+		public OptionChain GetOptionChain(SymbolSelection selection, OptionsChainDownloadFlags flags = 0, ChainDownloadProgressDelegate OnProgress = null, Guid? requestId = null)
 		{
 			return null;
 		}

@@ -13,6 +13,7 @@ using System.Windows.Forms;
 
 namespace BarChart
 {
+    using SymbolSelection = DataFeed.SymbolSelection;
     public partial class BarChart : IDataFeed
     {
         [MethodImpl(MethodImplOptions.AggressiveInlining)]

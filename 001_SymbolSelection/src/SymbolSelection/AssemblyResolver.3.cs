@@ -13,7 +13,6 @@ using System.IO;
 using DevComponents.DotNetBar.Rendering;
 using DevComponents.DotNetBar.SuperGrid;
 using System.Reflection;
-using DataFeed.Downloader;
 using DevComponents.Editors;
 using beeUI;
 using MySql.Data.MySqlClient;
@@ -71,11 +70,11 @@ namespace SymbolSelection
             return UserInfo.SymbolManagerID;
         }
 
-        internal static MySqlDataReader ExecuteCommandReader<T0>(T0 command, short keyA, int keyB) where T0 : MySqlCommand
+        internal static MySqlDataReader ExecuteCommandReader<T0>(T0 command, short keyA, int keyB) where T0 : System.Data.Common.DbCommand
         {
             if ((keyB ^ keyA) != 49)
                 return null;
-            return command.ExecuteReader();
+            return (MySqlDataReader)command.ExecuteReader();
         }
 
         internal static void PrepareHiddenControl<T0>(T0 control, int keyA, short keyB) where T0 : Control

@@ -44,7 +44,7 @@ namespace SymbolSelection
             return stream.ToArray();
         }
 
-        internal static ComboItem AddComboBoxItem<TComboBox, TText>(TComboBox comboBox, TText text, int value, short selectorA, int selectorB)
+        internal static DevComponents.Editors.ComboItem AddComboBoxItem<TComboBox, TText>(TComboBox comboBox, TText text, int value, short selectorA, int selectorB)
             where TComboBox : ComboBoxEx
             where TText : class
         {

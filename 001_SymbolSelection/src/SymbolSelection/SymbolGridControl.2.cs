@@ -6,7 +6,7 @@ using System.Linq;
 using BarChart;
 using System.Windows.Forms;
 using DevComponents.DotNetBar.SuperGrid;
-using SymbolManagerConnector.UnderlyingGrid;
+using static SymbolManagerConnector.UnderlyingGrid;
 using beeUI;
 
 namespace SymbolSelection

@@ -1,7 +1,7 @@
 using zalneBex;
 using beeUI;
 using DevComponents.DotNetBar.SuperGrid;
-using SymbolManagerConnector.UnderlyingGrid;
+using static SymbolManagerConnector.UnderlyingGrid;
 using System;
 using System.Windows.Forms;
 

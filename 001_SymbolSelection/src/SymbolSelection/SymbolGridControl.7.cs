@@ -5,7 +5,7 @@ using DataFeed;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
 using SymbolManagerConnector;
-using SymbolManagerConnector.UnderlyingGrid;
+using static SymbolManagerConnector.UnderlyingGrid;
 
 internal sealed partial class SymbolGridControl : UserControl
 {

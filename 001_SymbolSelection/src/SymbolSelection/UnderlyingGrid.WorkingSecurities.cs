@@ -1,7 +1,7 @@
 using beeUI;
 using DevComponents.DotNetBar.SuperGrid;
 using System.Linq;
-using SymbolManagerConnector.UnderlyingGrid;
+using static SymbolManagerConnector.UnderlyingGrid;
 using System.Windows.Forms;
 
 namespace SymbolSelection {

@@ -120,6 +120,20 @@ namespace jallaLix
             global::jallaLix.Resources.Forms.frmSignalNotification.ApplyControlResources<string, object, System.ComponentModel.ComponentResourceManager>(resources, mainPanel, global::jallaLix.Resources.Editors.ctlEditorIndicator.ResolveCachedString(0, 0, 1659750339), 109, 61);
             global::jallaLix.Resources.Editors.Common.SetControlName<string, Control>(mainPanel, global::jallaLix.Resources.Editors.ctlEditorIndicator.ResolveCachedString(10, 5, 1659750342), '̲', 885);
             global::jallaLix.Resources.Forms.frmSignalNotification.ApplyControlResources<string, object, System.ComponentModel.ComponentResourceManager>(resources, context.MainLayout, global::jallaLix.Resources.Editors.ctlIndicatorOutput.DecodeString(2, null, 630846858, null), 899, 979);
+            // The layout settings stood in the resx, which is not in the source: two columns and three rows
+            // each; the middle row of outputLayout (the settings group) takes the free height.
+            outputLayout.ColumnCount = 2;
+            outputLayout.RowCount = 3;
+            outputLayout.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 0F));
+            outputLayout.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
+            outputLayout.RowStyles.Add(new RowStyle(SizeType.Absolute, 0F));
+            outputLayout.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
+            outputLayout.RowStyles.Add(new RowStyle(SizeType.AutoSize));
+            context.MainLayout.ColumnCount = 2;
+            context.MainLayout.RowCount = 3;
+            context.MainLayout.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
+            context.MainLayout.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
+            for (int row = 0; row < 3; row++) context.MainLayout.RowStyles.Add(new RowStyle(SizeType.AutoSize));
             global::brameDor.frmIndicatorSearch.AddToTableCell<TableLayoutControlCollection, Control>(global::IndicatorSerialization.ScriptArgumentParser.GetTableControls<TableLayoutPanel>(context.MainLayout, 212, '¼'), context.EnabledCheck, 1, 1, 244, 'Ü');
             global::brameDor.frmIndicatorSearch.AddToTableCell<TableLayoutControlCollection, Control>(global::IndicatorSerialization.ScriptArgumentParser.GetTableControls<TableLayoutPanel>(context.MainLayout, 398, 'Ǧ'), statusLabel, 0, 0, 95, 'w');
             global::brameDor.frmIndicatorSearch.AddToTableCell<TableLayoutControlCollection, Control>(global::IndicatorSerialization.ScriptArgumentParser.GetTableControls<TableLayoutPanel>(context.MainLayout, 594, 'Ⱥ'), context.ActiveCheck, 1, 2, 706, '˪');

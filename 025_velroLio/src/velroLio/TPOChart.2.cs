@@ -161,6 +161,8 @@ namespace velroLio
 			this.GroupInfo.ChartPanel.BackColor = this.GroupInfo.Options.BackgroundColorTop;
 			this.GroupInfo.ChartPanel.ForeColor = this.GroupInfo.Options.ForegroundColor;
 			this.CartesianChart.BoundsMode = BoundsMode.Stretch;
+			// The profiles are laid out on a date-time X scale; the designer chart state that set it is not in the source.
+			this.CartesianChart.Axis(StandardAxis.PrimaryX).ScaleConfigurator = new NDateTimeScaleConfigurator();
 			// A range selection is added for the zoom and drag handlers that use the chart.
 			this.CartesianChart.RangeSelections.Add(new NRangeSelection());
 			// The series reads its settings from Options, so Options must be created before this

@@ -387,13 +387,13 @@ namespace velroLio
             internal beeTableLayoutPanel LayoutPanel;
             internal LabelX StatusLabel;
             internal PanelEx ToolPanel;
-            // InitializeComponent creates and lays out these under their own names.
-            internal Panel TopPanel;
-            internal LabelX InfoLabel;
+            // InitializeComponent creates and lays out these under the names below.
             internal Button OptionButton1, OptionButton2, OptionButton3, OptionButton4, OptionButton5, OptionButton6, OptionButton7,
                 OptionButton8, OptionButton9, OptionButton10, OptionButton11, OptionButton12, OptionButton13;
-            internal beeTableLayoutPanel MessageLayout;
-            internal PanelEx SidePanel;
+            internal Panel TopPanel { get { return ChartPanel; } set { ChartPanel = value; } }
+            internal LabelX InfoLabel { get { return StatusLabel; } set { StatusLabel = value; } }
+            internal beeTableLayoutPanel MessageLayout { get { return LayoutPanel; } set { LayoutPanel = value; } }
+            internal PanelEx SidePanel { get { return ToolPanel; } set { ToolPanel = value; } }
             internal NHRangeSlider RangeSlider { get { return PriceRangeSlider; } set { PriceRangeSlider = value; } }
             internal TPOSeries Profile { get { return Series; } set { Series = value; } }
             internal double AxisMinimum { get { return ScaleStart; } set { ScaleStart = value; } }
