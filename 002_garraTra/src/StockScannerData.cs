@@ -175,7 +175,7 @@ namespace garraTra
 					{
 						foreach (AlertIdentification ai in alerts)
 						{
-							SerializationSupport.Write(bw2, ai);
+							PrinoTec.EasyScript.SerializationSupport.Write(bw2, ai);
 						}
 					}
 					LoadSave.Write(bw, ms);
@@ -201,9 +201,9 @@ namespace garraTra
 
 					StockScannerData ret = new StockScannerData()
 					{
-						name = Flags.ReadString(br2),
-						symbols = Information.ReadBinaryReader(br2),
-						DataFeedName = Flags.ReadString(br2)
+						name = br2.ReadString(),
+						symbols = br2.ReadChartSelectionList(),
+						DataFeedName = br2.ReadString()
 					};
 					if (ret.alerts == null)
 						ret.alerts = new List<AlertIdentification>();
@@ -212,7 +212,7 @@ namespace garraTra
 					{
 						for (int i = 0; i < cnt; i++)
 						{
-							AlertIdentification ai = logMameStranky.ReadBinaryReader(br2);
+							AlertIdentification ai = br2.ReadAlertIdentification();
 							if (ai != null)
 								ret.alerts.Add(ai);
 						}

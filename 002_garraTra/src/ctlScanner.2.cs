@@ -19,7 +19,7 @@ namespace garraTra
             if (cell == null)
                 return;
 
-            cell.Value = Resources.ctlScanner.LocalizedText14();
+            cell.Value = Resources.ctlScanner.LocalizedText14;
 
             var defaults = superGrid.DefaultVisualStyles.CellStyles;
             cell.CellStyles.Default.Background.Color1 = defaults.Default.Background.Color1;

@@ -1,9 +1,7 @@
 using garraTra.Resources;
 using calneVo;
 using beeChart;
-using beeChartDevComponents;
 using jallaLix;
-using beeHistoricalData;
 using zalneBex;
 using beeUI;
 using DataFeed;
@@ -13,9 +11,6 @@ using DevComponents.DotNetBar.SuperGrid.Style;
 using FeedReader;
 using PrinoTec;
 using PrinoTec.EasyScript;
-using PrinoTec.Helpers;
-using PrinoTec.UIs;
-using SymbolManagerConnector2;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -147,7 +142,7 @@ namespace garraTra
             row.Tag = selection;
             (row.Cells[Columns.ColumnFirst] as GridCell).Value = selection.Symbol;
             (row.Cells[SymbolColumn] as GridCell).Value = selection.Name;
-            (row.Cells[Columns.ColumnSecond] as GridCell).Value = new PeriodicityPair(Periodicity.Day, 1);
+            (row.Cells[Columns.ColumnSecond] as GridCell).Value = new PeriodicityPair(Periodicity.Daily, 1);
             (row.Cells[barsColumn] as GridCell).Value = df.CONFIG.HistoryDefaultBarsCount;
             (row.Cells[alertColumn] as GridCell).Value = "Waiting...";
 

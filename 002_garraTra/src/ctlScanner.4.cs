@@ -84,7 +84,7 @@ namespace garraTra
 			// A row without a period falls back to one-minute bars.
 			if (periodicityPair == null)
 			{
-				periodicityPair = new PeriodicityPair(Periodicity.Minute, 1);
+				periodicityPair = new PeriodicityPair(Periodicity.Minutely, 1);
 			}
 			chartSelection.Periodicity = periodicityPair.Periodicity;
 			chartSelection.Interval = periodicityPair.Interval;

@@ -85,7 +85,7 @@ namespace garraTra
 
                     if (alert.InitialCheck())
                     {
-                        cell.Value = ScannerText.LocalizedText23();
+                        cell.Value = ScannerText.LocalizedText23;
                         cell.CellStyles.Default.Background.Color1 = Color.Lime;
                         cell.CellStyles.Default.Background.Color2 = Color.Lime;
                         cell.CellStyles.Default.TextColor = Color.Black;
@@ -98,7 +98,7 @@ namespace garraTra
                     }
                     else
                     {
-                        cell.Value = ScannerText.LocalizedText09();
+                        cell.Value = ScannerText.LocalizedText09;
                         cell.CellStyles.Default.Background.Color1 = Color.Red;
                         cell.CellStyles.Default.Background.Color2 = Color.Red;
                         cell.CellStyles.Default.TextColor = Color.White;
@@ -143,13 +143,13 @@ namespace garraTra
             // columns stay enabled.
             if(Columns.Columns.Count < 1)
             {
-                beeDialogs.ShowTaskMessage(ScannerText.LocalizedText11(), ScannerText.LocalizedText10(), true, null);
+                beeDialogs.ShowTaskMessage(ScannerText.LocalizedText11, ScannerText.LocalizedText10, true, null);
                 return;
             }
 
             if (superGrid.PrimaryGrid.Rows.Count < 1)
             {
-                beeDialogs.ShowTaskMessage(ScannerText.LocalizedText13(), ScannerText.LocalizedText12(), true, null);
+                beeDialogs.ShowTaskMessage(ScannerText.LocalizedText13, ScannerText.LocalizedText12, true, null);
                 return;
             }
 
@@ -173,7 +173,7 @@ namespace garraTra
                 var cell = row.Cells[column];
                 if (cell is null) continue;
                 ApplyCellStyle(cell);
-                cell.Value = ScannerText.LocalizedText02();
+                cell.Value = ScannerText.LocalizedText02;
             }
         }
     }

@@ -1,6 +1,4 @@
 using DevComponents.DotNetBar.SuperGrid;
-using beeDocuments;
-using beeDocuments.Common;
 using beeUI;
 using System;
 using System.Collections.Generic;
@@ -9,7 +7,6 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using DevComponents.AdvTree;
 using calneVo;
-using SymbolDictionary;
 using PrinoTec;
 using DataFeed;
 using PrinoTec.EasyScript;

@@ -140,7 +140,7 @@ namespace garraTra
 
             Columns.OpenDialog.DefaultExt = Resources.CommonWatchlistScanner.DecodeString(null, 7, null, 1845014662);
 
-            Columns.OpenDialog.Title = Resources.ctlScanner.LocalizedText06();
+            Columns.OpenDialog.Title = Resources.ctlScanner.LocalizedText06;
 
             object scannerFolder = calneVo.brameDorFolders.scannerFolder;
 
@@ -184,7 +184,7 @@ namespace garraTra
 
             exportDialog.DefaultExt = Resources.CommonWatchlistScanner.DecodeString(null, 1, null, 1845014656);
 
-            exportDialog.Title = Resources.ctlScanner.LocalizedText15();
+            exportDialog.Title = Resources.ctlScanner.LocalizedText15;
 
             object scannerFolder = calneVo.brameDorFolders.scannerFolder;
 
@@ -210,7 +210,7 @@ namespace garraTra
 
             Columns.OpenDialog.DefaultExt = Resources.CommonWatchlistScanner.DecodeString(null, 7, null, 1845014677);
 
-            Columns.OpenDialog.Title = Resources.ctlScanner.LocalizedText08();
+            Columns.OpenDialog.Title = Resources.ctlScanner.LocalizedText08;
 
             object scannerFolder = calneVo.brameDorFolders.scannerFolder;
 
@@ -221,7 +221,7 @@ namespace garraTra
             if (Columns.OpenDialog.ShowDialog() != DialogResult.OK)
                 return false;
 
-            zalneBex.Logger.Main.InfoFormat(Resources.ctlScanner.LocalizedText07(),
+            zalneBex.Logger.Main.InfoFormat(Resources.ctlScanner.LocalizedText07,
                 Path.GetFileName(Columns.OpenDialog.FileName));
 
             if (!File.Exists(Columns.OpenDialog.FileName))
@@ -246,10 +246,10 @@ namespace garraTra
                     // false.
                     if (showErrors == true)
                     {
-                        string text = string.Format(Resources.ctlScanner.LocalizedText20(),
+                        string text = string.Format(Resources.ctlScanner.LocalizedText20,
                             allDataFeeds.StringListJoin(","), ctlForexPair.GetDataPath('̹', 786));
 
-                        beeDialogs.ShowTaskError(Resources.ctlScanner.LocalizedText21(), text);
+                        beeDialogs.ShowTaskError(Resources.ctlScanner.LocalizedText21, text);
                     }
 
                     return false;

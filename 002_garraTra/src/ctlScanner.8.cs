@@ -5,7 +5,7 @@ using DevComponents.DotNetBar.SuperGrid;
 using System.IO;
 using DataFeed;
 using DevComponents.DotNetBar;
-using EasyScript;
+using PrinoTec.EasyScript;
 using DevComponents.Editors;
 using jallaLix;
 using calneVo;
@@ -24,9 +24,9 @@ namespace garraTra
                 return;
 
             exportDialog.FileName = "";
-            exportDialog.Filter = string.Format("", Resources.ctlScanner.LocalizedText17());
+            exportDialog.Filter = string.Format("", Resources.ctlScanner.LocalizedText17);
             exportDialog.DefaultExt = "";
-            exportDialog.Title = Resources.ctlScanner.LocalizedText16();
+            exportDialog.Title = Resources.ctlScanner.LocalizedText16;
             string folder = brameDorFolders.scannerFolder;
             // The scanner folder is created if it is missing, so the dialog can open in it.
             Directory.CreateDirectory(folder);
@@ -42,7 +42,7 @@ namespace garraTra
                 // The name is updated and the save is logged only when SaveToFile reports success.
                 UpdateName(Path.GetFileNameWithoutExtension(exportDialog.FileName));
 
-                Logger.Main.InfoFormat(Resources.ctlScanner.LocalizedText19(), Path.GetFileName(exportDialog.FileName));
+                Logger.Main.InfoFormat(Resources.ctlScanner.LocalizedText19, Path.GetFileName(exportDialog.FileName));
             }
         }
 
@@ -111,7 +111,7 @@ namespace garraTra
             // A row with no period yet is treated as one minute, so the one-minute item shows as
             // checked.
             if (currFilter == null)
-                currFilter = new PeriodicityPair(DataFeed.Periodicity.Minute, 1);
+                currFilter = new PeriodicityPair(DataFeed.Periodicity.Minutely, 1);
 
             foreach(System.Windows.Forms.ToolStripMenuItem i in this.periodMenu.Items)
             {

@@ -15,7 +15,7 @@ namespace garraTra
     {
       List<GridColumn> gridColumnList1 = new List<GridColumn>();
       List<GridColumn> gridColumnList2 = new List<GridColumn>();
-      foreach (GridColumn gridColumn in (CollectionBase) this.superGrid.PrimaryGrid.Columns)
+      foreach (GridColumn gridColumn in (IEnumerable) this.superGrid.PrimaryGrid.Columns)
       {
         if (gridColumn != null)
         {
@@ -72,7 +72,7 @@ namespace garraTra
       EventHandler<string> messageRaised = this.messageRaised;
       if (messageRaised == null)
         return;
-      messageRaised((object) this, string.Format("스䂄低}漞ꡊ稀㲲䛱䌭㼈䡏䦆侁㜙㞓谛쑛좑난쇍葩㊛⪤属侐漢㢺꡽簵ꡯ䫺䞨䡃臘眺桎遌諓바㦷", garraTra.Resources.ctlScanner.LocalizedText22(), name));
+      messageRaised((object) this, string.Format("스䂄低}漞ꡊ稀㲲䛱䌭㼈䡏䦆侁㜙㞓谛쑛좑난쇍葩㊛⪤属侐漢㢺꡽簵ꡯ䫺䞨䡃臘眺桎遌諓바㦷", garraTra.Resources.ctlScanner.LocalizedText22, name));
     }
 
     public void SetAllTimeframe(Periodicity periodicity, int interval)
@@ -135,7 +135,7 @@ namespace garraTra
     {
       if (row == null)
         return;
-      foreach (object column in (CollectionBase) this.superGrid.PrimaryGrid.Columns)
+      foreach (object column in (IEnumerable) this.superGrid.PrimaryGrid.Columns)
       {
         // Only alert columns are restyled; other cells keep their style.
         if (column is GridColumn current && this.Columns.Columns.Contains(current))

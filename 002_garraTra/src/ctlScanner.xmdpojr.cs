@@ -170,29 +170,29 @@ namespace garraTra
             alertColumn.RenderType = typeof(GridColumnKind);
             Resources.ctlScanner.ApplyColumnEditing(alertColumn, true, 747, '\u0284');
             Resources.ctlScanner.ApplyColumnEditing(alertColumn, false, 285, '\u016D');
-            alertColumn.Tag = Resources.ctlScanner.LocalizedText01();
+            alertColumn.Tag = Resources.ctlScanner.LocalizedText01;
 
 
             // The period handler reads these tags to learn the chosen period. Each Tag must
             // describe the same period as the Text set below, so the 10-minute item carries Minute
             // and 10 in both places.
-            minute1MenuItem.Tag             = new PeriodicityPair(Periodicity.Minute, 1);
-            minute5MenuItem.Tag             = new PeriodicityPair(Periodicity.Minute, 5);
-            Columns.MenuItemMoveDown.Tag    = new PeriodicityPair(Periodicity.Minute, 10);
-            Columns.MenuItemProperties.Tag  = new PeriodicityPair(Periodicity.Minute, 15);
-            minute30MenuItem.Tag            = new PeriodicityPair(Periodicity.Minute, 30);
-            chooseItem.Tag                  = new PeriodicityPair(Periodicity.Hour, 1);
-            dailyMenuItem.Tag               = new PeriodicityPair(Periodicity.Day, 1);
-            weeklyMenuItem.Tag              = new PeriodicityPair(Periodicity.Week, 1);
+            minute1MenuItem.Tag             = new PeriodicityPair(Periodicity.Minutely, 1);
+            minute5MenuItem.Tag             = new PeriodicityPair(Periodicity.Minutely, 5);
+            Columns.MenuItemMoveDown.Tag    = new PeriodicityPair(Periodicity.Minutely, 10);
+            Columns.MenuItemProperties.Tag  = new PeriodicityPair(Periodicity.Minutely, 15);
+            minute30MenuItem.Tag            = new PeriodicityPair(Periodicity.Minutely, 30);
+            chooseItem.Tag                  = new PeriodicityPair(Periodicity.Hourly, 1);
+            dailyMenuItem.Tag               = new PeriodicityPair(Periodicity.Daily, 1);
+            weeklyMenuItem.Tag              = new PeriodicityPair(Periodicity.Weekly, 1);
 
-            minute1MenuItem.Text            = Resources.NewsReader.GetPeriodicityTitle(Periodicity.Minute, 1, '\u00F5', 140);
-            minute5MenuItem.Text            = Resources.NewsReader.GetPeriodicityTitle(Periodicity.Minute, 5, '\u01AD', 468);
-            Columns.MenuItemMoveDown.Text   = Resources.NewsReader.GetPeriodicityTitle(Periodicity.Minute, 10, '\u001F', 102);
-            Columns.MenuItemProperties.Text = Resources.NewsReader.GetPeriodicityTitle(Periodicity.Minute, 15, '\u00BB', 194);
-            minute30MenuItem.Text           = Resources.NewsReader.GetPeriodicityTitle(Periodicity.Minute, 30, '\u00E5', 156);
-            chooseItem.Text                 = Resources.NewsReader.GetPeriodicityTitle(Periodicity.Hour, 1, '\u0344', 829);
-            dailyMenuItem.Text              = Resources.NewsReader.GetPeriodicityTitle(Periodicity.Day, 1, '\u01A5', 476);
-            weeklyMenuItem.Text             = Resources.NewsReader.GetPeriodicityTitle(Periodicity.Week, 1, '\u01BB', 450);
+            minute1MenuItem.Text            = Resources.NewsReader.GetPeriodicityTitle(Periodicity.Minutely, 1, '\u00F5', 140);
+            minute5MenuItem.Text            = Resources.NewsReader.GetPeriodicityTitle(Periodicity.Minutely, 5, '\u01AD', 468);
+            Columns.MenuItemMoveDown.Text   = Resources.NewsReader.GetPeriodicityTitle(Periodicity.Minutely, 10, '\u001F', 102);
+            Columns.MenuItemProperties.Text = Resources.NewsReader.GetPeriodicityTitle(Periodicity.Minutely, 15, '\u00BB', 194);
+            minute30MenuItem.Text           = Resources.NewsReader.GetPeriodicityTitle(Periodicity.Minutely, 30, '\u00E5', 156);
+            chooseItem.Text                 = Resources.NewsReader.GetPeriodicityTitle(Periodicity.Hourly, 1, '\u0344', 829);
+            dailyMenuItem.Text              = Resources.NewsReader.GetPeriodicityTitle(Periodicity.Daily, 1, '\u01A5', 476);
+            weeklyMenuItem.Text             = Resources.NewsReader.GetPeriodicityTitle(Periodicity.Weekly, 1, '\u01BB', 450);
 
             // Each tag holds a boxed int result limit from 50 to 5000. Any reader must unbox it as
             // int.

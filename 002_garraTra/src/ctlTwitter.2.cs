@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
-using lorreRia;
-using beeHistoricalData;
 using beeUI;
-using CodeHollow.FeedReader;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using PrinoTec;
@@ -13,13 +10,13 @@ using DataFeed;
 
 namespace garraTra
 {
-    public class ctlTwitter
+    public partial class ctlTwitter
     {
         /// <summary>
         /// Flags shared with the reader; IsRssDate and IsAtomDate describe only the element most
         /// recently checked by IsStartElement.
         /// </summary>
-        internal sealed class ReaderFlags
+        internal sealed partial class ReaderFlags
         {
             public bool IsRssDate;
             public bool IsAtomDate;

@@ -10,7 +10,7 @@ namespace garraTra
     /// Panel that authorizes an account by PIN in an embedded browser, then shows the home timeline
     /// and refreshes it on a timer paced by the hourly request limit.
     /// </summary>
-    public class ctlTwitter : UserControl
+    public partial class ctlTwitter : UserControl
     {
         readonly OAuthRequestToken iOAuthRequestToken;
         #region Form Code
@@ -360,7 +360,7 @@ namespace garraTra
         }
         #endregion
 
-        internal sealed class ReaderFlags
+        internal sealed partial class ReaderFlags
         {
             internal string[] ItemNames;
 

@@ -10,6 +10,14 @@ namespace garraTra
     public partial class ctlTwitterStatus : UserControl
     {
         /// <summary>
+        /// Shows one status: its text in a label that fills the control.
+        /// </summary>
+        public void Setup(TwitterStatus status)
+        {
+            Controls.Add(new Label { Text = status.Text, Dock = DockStyle.Fill, AutoSize = false });
+        }
+
+        /// <summary>
         /// Returns FileName unchanged; key and salt are never read, so callers may pass any values.
         /// An empty string results when no file was chosen.
         /// </summary>

@@ -147,9 +147,7 @@ namespace garraTra
 		}
 
 		[System.Security.SecuritySafeCritical]
-		internal static void SetImageStreamer<T0, T1>(T1 imageList, T0 streamer, int first, int second)
-			where T0 : ImageListStreamer
-			where T1 : ImageList
+		internal static void SetImageStreamer(ImageList imageList, ImageListStreamer streamer, int first, int second)
 		{
 			imageList.ImageStream = streamer;
 		}

@@ -110,7 +110,7 @@ namespace lorreRia
 
             using (var ms = new MemoryStream())
             {
-                LoadSave.Read(ms, br);
+                LoadSave.Read(br, ms);
 
                 ms.Seek(0, SeekOrigin.Begin);
                 using (var r = new BinaryReader(ms))

@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using DevComponents.DotNetBar.SuperGrid;
-using BarData;
 using brameDor;
 using calneVo;
 using System.Runtime.Serialization;
-using lorreRia.Resources;
 
 namespace lorreRia
 {
@@ -89,7 +87,7 @@ namespace lorreRia
 
       using (MemoryStream ms = new MemoryStream())
       {
-        BinaryHelper.CopyStreamDataToNewStream(br, ms);
+        LoadSave.Read(br, ms);
 
         ms.Seek(0, SeekOrigin.Begin);
 
@@ -222,7 +220,7 @@ namespace lorreRia
 
       using (MemoryStream ms = new MemoryStream())
       {
-        BinaryHelper.CopyStreamDataToNewStream(br, ms);
+        LoadSave.Read(br, ms);
 
         ms.Seek(0, SeekOrigin.Begin);
 

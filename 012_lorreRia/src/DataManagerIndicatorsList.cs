@@ -126,7 +126,7 @@ namespace lorreRia
 
             using(MemoryStream ms = new MemoryStream())
             {
-                LoadSave.Read(ms, br);
+                LoadSave.Read(br, ms);
                 ms.Seek(0, SeekOrigin.Begin);
 
                 using(BinaryReader r = new BinaryReader(ms))

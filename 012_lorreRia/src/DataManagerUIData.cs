@@ -7,6 +7,7 @@ using System.IO.Compression;
 using System.Linq;
 using System.Runtime.Serialization;
 using calneVo;
+using zalneBex;
 
 #endregion Using Directives
 
@@ -197,7 +198,7 @@ namespace lorreRia
             }
             catch (Exception exc)
             {
-                Logger.Log.Error(exc);
+                Logger.Main.Error(exc);
                 return false;
             }
         }
@@ -224,7 +225,7 @@ namespace lorreRia
             }
             catch (Exception exc)
             {
-                Logger.Log.Error(exc);
+                Logger.Main.Error(exc);
                 return null;
             }
         }

@@ -13,6 +13,11 @@ namespace lorreRia
     /// </summary>
     public class DataManagerVirtualData
     {
+        public struct ValueIndices
+        {
+            public bool IsVisible;
+        }
+
         /// <summary>
         /// Gets all data feed names used in the items.
         /// </summary>
@@ -137,7 +142,7 @@ namespace lorreRia
             {
                 // Any exception is logged and reported as false. A failure midway can leave a
                 // partly written file behind.
-                Logger.Instance.Error(ex);
+                Logger.Main.Error(ex);
             }
 
             return false;
@@ -278,7 +283,7 @@ namespace lorreRia
             catch (Exception ex)
             {
                 // Read or format errors are logged, and the load returns null instead of throwing.
-                Logger.Instance.Error(ex);
+                Logger.Main.Error(ex);
             }
 
             return null;

@@ -30,8 +30,8 @@ namespace lorreRia
             if (tick.Time != DateTime.MinValue)
             {
                 bool filter = false;
-                if (au != null)
-                    filter = au(this);
+                if (m_onGetInSessionFilter != null)
+                    filter = m_onGetInSessionFilter(this);
 
                 if (filter && !ChartSelection.SymbolSelection.IsInSession(tick.Time))
                     return;
@@ -41,10 +41,10 @@ namespace lorreRia
             // Zero fields mean the tick did not carry that value, so the previous one is kept.
             if (Math.Abs(tick.Price) > double.Epsilon)
                 Last = tick.Price;
-            if (Math.Abs(tick.Bid) > double.Epsilon)
-                Bid = tick.Bid;
-            if (Math.Abs(tick.Ask) > double.Epsilon)
-                Ask = tick.Ask;
+            if (Math.Abs(tick.BidPrice) > double.Epsilon)
+                Bid = tick.BidPrice;
+            if (Math.Abs(tick.AskPrice) > double.Epsilon)
+                Ask = tick.AskPrice;
 
 
             double totalDayVolume;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DataFeed;
 using veltaNix;
-using EasyScript;
+using PrinoTec.EasyScript;
 using lorreRia.Resources;
 using zalneBex;
 using calneVo;
@@ -11,7 +11,6 @@ using System.IO;
 using jallaLix;
 using beeUI;
 using DevComponents.DotNetBar;
-using beeHistoricalData;
 
 namespace lorreRia
 {
@@ -49,10 +48,10 @@ namespace lorreRia
 					deserializeBw.Write((int)this.PLMode);
 					deserializeBw.Write(UserNotes);
 
-					deserializeBw.Write(this.TakeProfitAmount.Get);
-					deserializeBw.Write(this.StopLossAmount.Get);
-					deserializeBw.Write(this.TrailingStopAmount.Get);
-					deserializeBw.Write(this.TrailingStopRiskPercent.Get);
+					deserializeBw.Write(this.TakeProfitAmount.Value);
+					deserializeBw.Write(this.StopLossAmount.Value);
+					deserializeBw.Write(this.TrailingStopAmount.Value);
+					deserializeBw.Write(this.TrailingStopRiskPercent.Value);
 					deserializeBw.Write(this.AskMoneyManagementConfirmation);
 
 					this.m_manualPosition.Save(deserializeBw);
@@ -172,10 +171,10 @@ namespace lorreRia
 						UserNotes = sBr.ReadString()
 					};
 
-					rt.TakeProfitAmount.Set= sBr.ReadDouble();
-					rt.StopLossAmount.Set = sBr.ReadDouble();
-					rt.TrailingStopAmount.Set = sBr.ReadDouble();
-					rt.TrailingStopRiskPercent.Set = sBr.ReadDouble();
+					rt.TakeProfitAmount.Value = sBr.ReadDouble();
+					rt.StopLossAmount.Value = sBr.ReadDouble();
+					rt.TrailingStopAmount.Value = sBr.ReadDouble();
+					rt.TrailingStopRiskPercent.Value = sBr.ReadDouble();
 					rt.AskMoneyManagementConfirmation = sBr.ReadBoolean();
 
 					rt.m_manualPosition = WatchlistItemIndicators.ReadOpenPosition(sBr);

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using calneVo;
 using jallaLix;
-using beeHistoricalData;
 using beeUI;
 
 namespace lorreRia

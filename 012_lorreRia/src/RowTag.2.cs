@@ -275,7 +275,7 @@ namespace lorreRia
 			ChartSelection = chartSelection;
 			if (evt != null)
 			{
-				ar = evt;
+				m_afterHistoryDownload = evt;
 			}
 			// Set before Start so that a fast OnDataAvailable callback finds the flag already
 			// raised.
@@ -298,7 +298,7 @@ namespace lorreRia
 			ChartSelection = Selection;
 			if (evt != null)
 			{
-				ar = evt;
+				m_afterHistoryDownload = evt;
 			}
 			m_downloadingHistoricalData.Value = true;
 			m_dailyVolume.Value = double.NaN;

@@ -6,16 +6,10 @@ using lorreRia.Resources;
 using zalneBex;
 using jallaLix;
 using System.Reflection;
-using EasyScript.NET.Script;
-using EasyScript.NET.Console;
-using EasyScript.NET.Operations;
-using jallaLix.Classes;
 using System.Resources;
 using jallaLix.Resources;
 using DataFeed;
 using calneVo;
-using c = lorreRia.Classes;
-using lorreRia.Classes.ScriptsFolder;
 
 namespace lorreRia
 {
@@ -23,9 +17,8 @@ namespace lorreRia
     {
         public void Start(bool alwaysRun = false)
         {
-            // Unless forced, a second start is ignored while a download is running; Compare(false)
-            // is read as testing that the flag is currently false.
-            if (!alwaysRun && !m_downloadingHistoricalData.Compare(false))
+            // Unless forced, a second start is ignored while a download is running.
+            if (!alwaysRun && m_downloadingHistoricalData.Value)
                 return;
 
             m_rowStatus.Value = WatchlistRowStatus.DOWNLOADING;
@@ -96,7 +89,7 @@ namespace lorreRia
                     string error = DataFeed.HistoryContextManager.GetError(m_historyContextID);
 
                     m_historicalDataError.Value = error;
-                    Logger.Main.LogFormat(System.Diagnostics.TraceEventType.Verbose, "61301bcc hist request failed, code=[{0}]", error);
+                    Logger.Main.DebugFormat("61301bcc hist request failed, code=[{0}]", error);
 
                     IDataFeed dataFeed = ChartSelection.DataFeed;
                     if (dataFeed == null)
@@ -168,7 +161,7 @@ namespace lorreRia
             {
                 // Listeners are notified and the busy flag is cleared even on failure or early
                 // return, so Start can run again.
-                AfterHistoryDownloadHandler handler = this.ar;
+                AfterHistoryDownloadHandler handler = this.m_afterHistoryDownload;
                 if (handler != null)
                     handler(this, EventArgs.Empty);
 

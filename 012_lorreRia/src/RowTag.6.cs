@@ -174,7 +174,7 @@ namespace lorreRia
                     alert.LifeTimeType = ab.LifeTimeType;
                     alert.ExpireDT = ab.ExpireDT;
                     alert.Email = ab.Email;
-                    alert.IsPaused = ab.IsPaused;
+                    alert.Paused = ab.Paused;
                     alert.Symbol = ab.Symbol;
 
                     alert.OnEdited += OnEditQuickAlert;

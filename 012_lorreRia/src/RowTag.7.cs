@@ -35,7 +35,7 @@ namespace lorreRia
                 int ticksIndex = indicatorHistData.MetaArray[0] - 1;
                 var value = indicatorHistData.Data[ticksIndex];
 
-                GridCell cell = av?.Invoke(Indicator, index, this);
+                GridCell cell = m_onGetIndicatorCell?.Invoke(Indicator, index, this);
                 if (cell == null)
                     continue;
 

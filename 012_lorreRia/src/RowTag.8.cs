@@ -140,7 +140,7 @@ namespace lorreRia
                 return false;
             if (wia.Script == null)
                 return false;
-            return wia.Script.Signal;
+            return wia.Script.Checked;
         }
 
         private void OnInternalAlertSignal(object sender, AlertEventArgs e)
@@ -209,7 +209,7 @@ namespace lorreRia
             // An invalid script marks the cell false in red with white text. A valid one marks it
             // true in lime with black text. Default and selected styles are set alike, so
             // selecting the row does not hide the state.
-            if (alert.Script.IsValid(UserFunctionManager.Instance) == false)
+            if (alert.Script.RunScript(UserFunctionManager.Instance) == false)
             {
                 if (ScriptCell == null)
                     return;

@@ -5,14 +5,13 @@ using System.Collections.Generic;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
 
-using EasyScript;
+using PrinoTec.EasyScript;
 
 using beeUI;
 using zalneBex;
 using veltaNix;
 using calneVo;
 using beeUserFunctionManager;
-using beeHistoricalData;
 using DataFeed;
 
 namespace lorreRia

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using veltaNix;
 using DataFeed;
-using beeHistoricalData;
 using System.Runtime.Serialization;
 using System.Threading;
 using beeUI;
@@ -394,6 +393,10 @@ namespace lorreRia
       }
     }
     private AfterHistoryDownloadHandler m_afterHistoryDownload;
+    public delegate void AfterHistoryDownloadHandler(object sender, EventArgs Arg);
+    public delegate void OnQuickAlertsShowListDelegate(RowTag row, AlertBase alert);
+    public delegate bool OnGetInSessionFilterDelegate(RowTag sender);
+    public delegate DevComponents.DotNetBar.SuperGrid.GridCell OnGetIndicatorCellDelegate(DataManagerScriptedIndicator indicator, int outputIndex, RowTag rowTag);
 
     /// <summary>
     /// Added in version 5 of the serialized form, so older streams are read with this field left at
@@ -482,6 +485,7 @@ namespace lorreRia
       }
     }
 
-    public double FastTradingQuantity { get => aq; set => aq = value; }
+    private double m_fastTradingQuantity;
+    public double FastTradingQuantity { get => m_fastTradingQuantity; set => m_fastTradingQuantity = value; }
   }
 }

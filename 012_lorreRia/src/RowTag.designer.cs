@@ -8,7 +8,7 @@ namespace lorreRia
     using DevComponents.DotNetBar.SuperGrid;
     using calneVo;
     using DataFeed;
-    using EasyScript;
+    using PrinoTec.EasyScript;
     using veltaNix;
 
     public partial class RowTag
@@ -121,9 +121,9 @@ namespace lorreRia
         {
             if (qa == null) return;
 
-            qa.OnAlertEdited -= new AlertBase.OnAlertEditedDelegate(OnEditQuickAlert);
-            qa.OnAlertRemove -= new AlertBase.OnAlertRemoveDelegate(OnRemoveQuickAlert);
-            qa.OnAlertPaused -= new AlertBase.OnAlertPausedDelegate(frmAlertList.NotifyAlertPaused);
+            qa.OnEdited -= new AlertBase.OnAlertEditedDelegate(OnEditQuickAlert);
+            qa.OnRemove -= new AlertBase.OnAlertRemoveDelegate(OnRemoveQuickAlert);
+            qa.OnPaused -= new AlertBase.OnAlertPausedDelegate(frmAlertList.NotifyAlertPaused);
             qa.OnShowList -= new AlertBase.OnShowListDelegate(OnQuickAlertsShowList);
 
             if (qa.Item != null)

@@ -382,7 +382,7 @@ namespace lorreRia
 
             // A tick without a symbol is accepted; one with a symbol must match this item's
             // symbol.
-            if (tick.Symbol != null)
+            if (tick.SymbolSelection != null)
             {
                 if (ChartSelection == null)
                     return;
@@ -390,7 +390,7 @@ namespace lorreRia
                 if (ChartSelection.SymbolSelection == null)
                     return;
 
-                if (tick.Symbol.CompareTo(ChartSelection.SymbolSelection) != 0)
+                if (tick.SymbolSelection.CompareTo(ChartSelection.SymbolSelection) != 0)
                     return;
             }
 

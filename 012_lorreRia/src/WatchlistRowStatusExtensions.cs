@@ -186,7 +186,6 @@ namespace lorreRia
 
 		[SecuritySafeCritical]
 		internal static void AddValueChangedHandler<T0, T1>(T1 item, T0 handler, int selector, short key)
-			where T0 : veltaNix.ValueItem.OnValueChangedDelegate
 			where T1 : veltaNix.ValueItem
 		{
 			if ((key ^ selector) - 97 != 0)
@@ -194,7 +193,7 @@ namespace lorreRia
 				return;
 			}
 
-			item.OnValueChanged += handler;
+			item.OnValueChanged += (veltaNix.ValueItem.OnValueChangedDelegate)(object)handler;
 		}
 
 		[SecuritySafeCritical]
@@ -242,14 +241,13 @@ namespace lorreRia
 		[SecuritySafeCritical]
 		internal static void RemoveShowListHandler<T0, T1>(T0 alert, T1 handler, char key, char selector)
 			where T0 : veltaNix.AlertBase
-			where T1 : veltaNix.AlertBase.OnShowListDelegate
 		{
 			if ((key ^ selector) - 63 != 0)
 			{
 				return;
 			}
 
-			alert.OnShowList -= handler;
+			alert.OnShowList -= (veltaNix.AlertBase.OnShowListDelegate)(object)handler;
 		}
 
 		[SecuritySafeCritical]

@@ -340,8 +340,8 @@ namespace beeImportExport
             string fileName = My.Resources.Icone.ႭႷ<string, string>(RootFolderForSave, ProposedFileName, '̾', 828);
             ႠႰ.ႼႰ.ႨႤ<string, System.Windows.Forms.FileDialog>(GetSaveFileDialog(), fileName, 'ɂ', 637);
             ႣႨ = RootFolderForSave;
-            My.MyComputer.ႷႳ<string, System.Windows.Forms.TextBox>(GetTextBox2(), My.Resources.Icone.ႭႷ<string, string>(Importer.ႠႳ(5, 74297219, 'º'), UserName, 'ʻ', 703), 'Ƙ', 446);
-            My.MyComputer.ႷႳ<string, System.Windows.Forms.TextBox>(GetTextBox1(), string.Empty, 'û', 221);
+            My.MyComputer.SetTextBoxText<string, System.Windows.Forms.TextBox>(GetTextBox2(), My.Resources.Icone.ႭႷ<string, string>(Importer.ႠႳ(5, 74297219, 'º'), UserName, 'ʻ', 703), 'Ƙ', 446);
+            My.MyComputer.SetTextBoxText<string, System.Windows.Forms.TextBox>(GetTextBox1(), string.Empty, 'û', 221);
             ႥႼ = My_FunctionFolder;
             ႳႥ.Ⴍ = My_conditionFolder;
             ႣႥ = My_expertAdvisorFolder;

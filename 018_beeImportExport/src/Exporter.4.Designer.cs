@@ -58,7 +58,7 @@ namespace beeImportExport
 			{
 				try
 				{
-					LoadScripts_ExportThis_Local<UfnScript>(ufnNode, ႥႼ, list);
+					LoadScripts<UfnScript>(ufnNode, ႥႼ, list);
 				}
 				catch (Exception ex)
 				{
@@ -70,7 +70,7 @@ namespace beeImportExport
 			{
 				try
 				{
-					LoadScripts_ExportThis_Local<AlertScript>(alertNode, ႳႥ.AlertsPath, list);
+					LoadScripts<AlertScript>(alertNode, ႳႥ.AlertsPath, list);
 				}
 				catch (Exception ex3)
 				{
@@ -82,7 +82,7 @@ namespace beeImportExport
 			{
 				try
 				{
-					LoadScripts_ExportThis_Local<ExpertScript>(expertNode, ႣႥ, list);
+					LoadScripts<ExpertScript>(expertNode, ႣႥ, list);
 				}
 				catch (Exception ex5)
 				{
@@ -94,7 +94,7 @@ namespace beeImportExport
 			{
 				try
 				{
-					LoadScripts_ExportThis_Local<StrategyScript>(ssNode, ႣႣ, list);
+					LoadScripts<StrategyScript>(ssNode, ႣႣ, list);
 				}
 				catch (Exception ex7)
 				{
@@ -106,7 +106,7 @@ namespace beeImportExport
 			{
 				try
 				{
-					LoadScripts_ExportThis_Local<IndicatorScript>(indicatorNode, ႣႠ, list);
+					LoadScripts<IndicatorScript>(indicatorNode, ႣႠ, list);
 				}
 				catch (Exception ex9)
 				{
@@ -116,7 +116,7 @@ namespace beeImportExport
 			}
 			try
 			{
-				LoadScripts_ExportThis_Local<UfnScript>(ufnNode, ႥႼ, ႣႼ);
+				LoadScripts<UfnScript>(ufnNode, ႥႼ, ႣႼ);
 			}
 			catch (Exception ex11)
 			{

@@ -27,7 +27,7 @@ namespace beeImportExport {
             uFunctions.Text = "Funzioni Utente";
             TreeListResources.Nodes.Add(uFunctions);
             ႣႷ = Importer.ႠႳ(0, 74295726, '\u0092');
-            this.LoadScripts<UfnScript>(uFunctions, ႥႼ);
+            this.AddFilesTreeNode<UfnScript>(uFunctions, ႥႼ);
             uFunctions.Expand();
 
             var altri = new NTreeListNode();
@@ -36,7 +36,7 @@ namespace beeImportExport {
             altri.Text = Importer.ႠႳ(3, 74295697, 'æ');
             TreeListResources.Nodes.Add(altri);
             ႣႷ = Importer.ႠႳ(3, 74295686, '8');
-            this.LoadScripts<AlertScript>(altri, ႳႥ.Ⴍ);
+            this.AddFilesTreeNode<AlertScript>(altri, ႳႥ.Ⴍ);
             altri.Expand();
 
             var experts = new NTreeListNode();
@@ -45,7 +45,7 @@ namespace beeImportExport {
             experts.Text = "Expert Advisors";
             TreeListResources.Nodes.Add(experts);
             ႣႷ = Importer.ႠႳ(0, 74295399, 'À');
-            this.LoadScripts<ExpertScript>(experts, ႣႥ);
+            this.AddFilesTreeNode<ExpertScript>(experts, ႣႥ);
             experts.Expand();
 
             var strategie = new NTreeListNode();
@@ -54,7 +54,7 @@ namespace beeImportExport {
             strategie.Text = "Strategie";
             TreeListResources.Nodes.Add(strategie);
             ႣႷ = Importer.ႠႳ(4, 74295384, 'ò');
-            this.LoadScripts<StrategyScript>(strategie, ႣႣ);
+            this.AddFilesTreeNode<StrategyScript>(strategie, ႣႣ);
             strategie.Expand();
 
             var indicatori = new NTreeListNode();
@@ -63,7 +63,7 @@ namespace beeImportExport {
             indicatori.Text = Importer.ႠႳ(5, 74295364, '¢');
             TreeListResources.Nodes.Add(indicatori);
             ႣႷ = Importer.ႠႳ(5, 74295345, 'Ë');
-            this.LoadScripts<IndicatorScript>(indicatori, ႣႠ);
+            this.AddFilesTreeNode<IndicatorScript>(indicatori, ႣႠ);
             indicatori.Expand();
             TreeListResources.ExpandAll();
 
@@ -86,7 +86,7 @@ namespace beeImportExport {
         private void LoadScripts<T>(NTreeListNode parentNode, string path, List<string> filters) where T : ScriptBase {
             try
             {
-                List<Tuple<FileInfo, bool>> list = LoadScripts<T>(path, filters);
+                List<Tuple<FileInfo, bool>> list = GetScriptsFileList<T>(path, filters);
 
                 // The sort key is lower-cased with the .mqh, .mq5 and .mq4 extensions removed, so
                 // "Trend.mq4" and "trend.mq5" both sort as "trend" and sit side by side.

@@ -8,7 +8,7 @@ using Microsoft.VisualBasic.CompilerServices;
 namespace beeImportExport
 {
 	[DesignerGenerated]
-	public class MyPropertygridFormAdvanced : Form
+	public partial class MyPropertygridFormAdvanced : Form
 	{
 		private IContainer components;
 

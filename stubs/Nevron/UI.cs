@@ -190,6 +190,7 @@ namespace Nevron.UI.WinForm.Controls
     {
         public NTreeNode this[int index] => (NTreeNode)List[index];
         public int Add(NTreeNode node) => List.Add(node);
+        public void AddRange(NTreeNode[] nodes) { foreach (var node in nodes) if (node != null) List.Add(node); }
         public void Insert(int index, NTreeNode node) { List.Insert(index, node); }
         public void Remove(NTreeNode node) { List.Remove(node); }
         public bool Contains(NTreeNode node) => List.Contains(node);
@@ -215,6 +216,7 @@ namespace Nevron.UI.WinForm.Controls
         public NTreeListColumnCollection Columns { get; } = new NTreeListColumnCollection();
         public bool ShowFixedColumnLine { get; set; }
         public bool ShowRowHeader { get; set; }
+        public ImageList ImageList { get; set; }
         public event NLightUIItemNotifyEventHandler ItemNotify;
     }
     public class NTreeListColumn

@@ -208,6 +208,41 @@ namespace FeedReader
 			public ColumnHeaderAutoResizeStyle AutoResizeStyle;
 			public bool Locked;
 			public int Width;
+
+			// The string table that DecodeString reads is not in the source, so it returns no text.
+			internal static string DecodeString(object table, int index, int key, char salt)
+			{
+				return "";
+			}
+
+			/// <summary>
+			/// The scanner's designer controls, held together in one value.
+			/// </summary>
+			internal struct FormControls
+			{
+				public IContainer Components;
+				public List<DevComponents.DotNetBar.SuperGrid.GridColumn> Columns;
+				public DevComponents.DotNetBar.SuperGrid.GridColumn ColumnFirst;
+				public DevComponents.DotNetBar.SuperGrid.GridColumn ColumnSecond;
+				public DevComponents.DotNetBar.SuperGrid.GridColumn ColumnThird;
+				public DevComponents.DotNetBar.ButtonX ButtonAdd;
+				public DevComponents.DotNetBar.ButtonX ButtonClear;
+				public DevComponents.DotNetBar.ButtonX ButtonEdit;
+				public DevComponents.DotNetBar.ButtonX ButtonRemove;
+				public ContextMenuStrip ContextMenu;
+				public int ItemCount;
+				public ListViewEx ListView;
+				public ToolStripMenuItem MenuItemCopy;
+				public ToolStripMenuItem MenuItemDelete;
+				public ToolStripMenuItem MenuItemMoveDown;
+				public ToolStripMenuItem MenuItemMoveUp;
+				public ToolStripMenuItem MenuItemPaste;
+				public ToolStripMenuItem MenuItemProperties;
+				public ToolStripMenuItem MenuItemRename;
+				public OpenFileDialog OpenDialog;
+				public DevComponents.DotNetBar.PanelEx PanelLeft;
+				public DevComponents.DotNetBar.PanelEx PanelRight;
+			}
 		}
 	}
 }

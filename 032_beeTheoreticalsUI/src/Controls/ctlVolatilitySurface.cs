@@ -21,6 +21,7 @@ using beeUI;
   using System.ComponentModel;
   using beeTheoreticalsUI.Properties;
   using beeTheoreticalsUI.Resources.Forms;
+  using Resources_frmAcquisitionParams = beeTheoreticalsUI.Resources.Forms.frmAcquisitionParams;
   using System.Drawing;
   using System.Runtime.InteropServices;
 #endif
@@ -146,7 +147,7 @@ namespace beeTheoreticalsUI.Controls
           {
             foreach (double strike in strikes)
             {
-              double z = surface.GetVolatility(day, last, strike, volatilityOffset);
+              double z = surface.GetBlendedVolatility(day, last, strike, volatilityOffset);
               if (z < min)
                 min = z;
               if (z > max)
@@ -300,6 +301,17 @@ namespace beeTheoreticalsUI.Controls
 
     void OnTrackballZoom(object sender, EventArgs e)
     {
+    }
+
+    // Sets up the chart the constructor and DrawSurface work on: one triangulated surface series
+    // with its axes coloured for the dark background.
+    void HookNevron()
+    {
+      NChart chart = _nevronControl.Charts[0] as NChart;
+      if (chart.Series.Count == 0)
+        chart.Series.Add(new NTriangulatedSurfaceSeries());
+      foreach (StandardAxis id in new[] { StandardAxis.PrimaryX, StandardAxis.PrimaryY, StandardAxis.Depth })
+        SetLinearScaleConfigurator(chart.Axis(id).ScaleConfigurator as NLinearScaleConfigurator, Color.White, Color.DimGray);
     }
 
     public void SetDragModeRotate()
