@@ -268,7 +268,7 @@ namespace lorreRia
 			}
 			ChartSelection chartSelection = new ChartSelection();
 			chartSelection.SymbolSelection = Selection;
-			chartSelection.Periodicity = Periodicity.Minute;
+			chartSelection.Periodicity = Periodicity.Minutely;
 			chartSelection.Interval = 1;
 			chartSelection.BarsCount = num;
 			// The selection must be assigned before HistoryContextManager.Start, which reads it.

@@ -59,19 +59,19 @@ namespace lorreRia
         {
             if (bw == null) return;
             bw.Write(d == null);
-            d?.SaveBinaryWriter(bw);
+            d?.Write(bw);
         }
         public static void Write(this BinaryWriter bw, WatchlistItem d)
         {
             if (bw == null) return;
             bw.Write(d == null);
-            d?.SaveBinaryWriter(bw);
+            d?.Write(bw);
         }
         public static void Write(this BinaryWriter bw, DataManagerVirtualData d)
         {
             if (bw == null) return;
             bw.Write(d == null);
-            d?.SaveBinaryWriter(bw);
+            d?.SaveToStreamInternal(bw);
         }
 
         /// <summary>
@@ -111,15 +111,15 @@ namespace lorreRia
         }
         public static WatchlistMoneyManagement ReadWatchlistMoneyManagement(this BinaryReader br)
         {
-            return br != null && !br.ReadBoolean() ? WatchlistMoneyManagement.ReadBinaryReader(br) : null;
+            return br != null && !br.ReadBoolean() ? WatchlistMoneyManagement.Read(br) : null;
         }
         public static WatchlistItem ReadWatchlistItem(this BinaryReader br)
         {
-            return br != null && !br.ReadBoolean() ? WatchlistItem.ReadBinaryReader(br) : null;
+            return br != null && !br.ReadBoolean() ? WatchlistItem.Read(br) : null;
         }
         public static DataManagerVirtualData ReadDataManagerVirtualData(this BinaryReader br)
         {
-            return br != null && !br.ReadBoolean() ? DataManagerVirtualData.ReadBinaryReader(br) : null;
+            return br != null && !br.ReadBoolean() ? DataManagerVirtualData.ReadFromStreamInternal(br) : null;
         }
     }
 }

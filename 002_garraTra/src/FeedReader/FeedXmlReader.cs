@@ -1,5 +1,4 @@
 using lorreRia;
-using CodeHollow.FeedReader;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -16,6 +15,12 @@ namespace FeedReader
     /// </summary>
     internal sealed class FeedXmlReader : XmlTextReader
     {
+        public FeedXmlReader(string url) : base(url)
+        {
+            this.flags = new garraTra.ctlTwitter.ReaderFlags { RssDateElements = new List<string> { "pubDate", "lastBuildDate" } };
+            this.atomDateElements = new string[] { "updated", "published" };
+        }
+
         public override bool IsStartElement(string e, string m)
         {
             KeywordFilter filter = new KeywordFilter();

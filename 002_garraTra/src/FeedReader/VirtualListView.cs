@@ -201,6 +201,16 @@ namespace FeedReader
 			base.OnResize(e);
 		}
 
+		internal static bool AreEqual<T0, T1>(T0 left, T1 right, char key1, int key2) where T0 : class where T1 : class
+		{
+			return string.Equals(left as string, right as string);
+		}
+
+		internal static bool TryParseDate<T0>(T0 text, ref DateTime date, int key1, int key2) where T0 : class
+		{
+			return DateTime.TryParse(text as string, out date);
+		}
+
 		private readonly Dictionary<int, ColumnSettings> columnSettings = new Dictionary<int, ColumnSettings>();
 
 		public sealed class ColumnSettings
