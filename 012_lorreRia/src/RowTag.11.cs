@@ -104,10 +104,10 @@ namespace lorreRia
 
                 // Fallback order is chosen quote, then last bar price, then last stored tick for
                 // the symbol.
-                if (!IsValidPrice(price) && m_Bars != null)
+                if (!price.IsValidPrice() && m_Bars != null)
                     price = m_Bars.GetLastPrice();
 
-                if (!IsValidPrice(price) && ChartSelection != null && ChartSelection.SymbolSelection != null)
+                if (!price.IsValidPrice() && ChartSelection != null && ChartSelection.SymbolSelection != null)
                 {
                     DataFeed.Tick lastTick = GetLastTick(ChartSelection.SymbolSelection.ToString());
                     if (lastTick != null)

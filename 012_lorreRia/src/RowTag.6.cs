@@ -115,7 +115,7 @@ namespace lorreRia
                     }
                     catch (Exception ex)
                     {
-                        DMLogger.Instance.LogException(ex, "OnRemoveQuickAlert", LogLevel.Critical);
+                        zalneBex.Logger.Main.Error(ex);
                     }
                     xToRemove = x;
                     break;

@@ -58,7 +58,7 @@ namespace lorreRia
             }
             if (field == null)
                 return null;
-            return field.Val;
+            return field.Value;
         }
         /// <summary>
         /// Add a watchlist row alert

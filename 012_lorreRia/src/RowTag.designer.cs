@@ -104,8 +104,8 @@ namespace lorreRia
         }
         public void OnQuickAlertsShowList(AlertBase alert)
         {
-            if (at != null)
-                at(this, alert);
+            if (m_quickAlertShowList != null)
+                m_quickAlertShowList(this, alert);
         }
 
         protected void ClearQuickAlerts()

@@ -10,6 +10,10 @@ namespace lorreRia
 {
     public class WatchlistItem : IDisposable
     {
+        // the string table of DecodeString and ႤႥ is not in the source: they return no text
+        internal static string DecodeString(int a, object b, int c) => null;
+        internal static string ႤႥ(int a, object b, int c) => null;
+
         private readonly ThreadSafeBool isDownloading = new(false);
 
         public bool IsDownloading => isDownloading.Value;
@@ -175,7 +179,7 @@ namespace lorreRia
         {
             get
             {
-                if (DataFeed.HistoryContextManager.GetBars(internalID) is not DataFeed.BarSerie barSerie)
+                if (DataFeed.HistoryContextManager.GetBarSeries(internalID) is not DataFeed.BarSerie barSerie)
                     return 0;
 
                 return ((DataFeed.BarSerieInterface)barSerie).Count;
@@ -543,7 +547,7 @@ namespace lorreRia
 
             try
             {
-                if (DataFeed.HistoryContextManager.GetBars(internalID) is not DataFeed.BarSerie bars)
+                if (DataFeed.HistoryContextManager.GetBarSeries(internalID) is not DataFeed.BarSerie bars)
                     return;
 
                 if (((DataFeed.BarSerieInterface)bars).Count < 1)
@@ -599,7 +603,7 @@ namespace lorreRia
             // close.
             if (!(last > 0))
             {
-                if (DataFeed.HistoryContextManager.GetBars(internalID) is DataFeed.BarSerie bars)
+                if (DataFeed.HistoryContextManager.GetBarSeries(internalID) is DataFeed.BarSerie bars)
                     last = ((DataFeed.BarSerieInterface)bars).LastClose;
             }
 
@@ -684,7 +688,7 @@ namespace lorreRia
             if (barsCount > ChartSelection.BarsCount)
                 StartHistoricalData();
             else
-                DataFeed.HistoryContextManager.SetBarsCount(internalID, barsCount);
+                DataFeed.HistoryContextManager.TruncateSeries(internalID, barsCount);
 
             ChartSelection.BarsCount = barsCount;
         }

@@ -10,6 +10,11 @@ namespace lorreRia
     /// </summary>
     public class WatchlistItemAlerts
     {
+        // the string table of DecodeString is not in the source: it returns no text
+        internal static string DecodeString(int a, int b, long c, int d) => null;
+        internal static object ႥႠ(Guid historyContextId) => HistoryContextManager.GetBarSeries(historyContextId);
+        internal static double ႨႥ<T>(T serie) where T : BarSerieInterface => serie.GetLastPrice();
+
         public readonly ConcurrentDictionary<Guid, DataManagerAlert> m_alerts;
 
         private WatchlistItem m_owner;
@@ -22,7 +27,7 @@ namespace lorreRia
 
         public void CalculateAll()
         {
-            BarSerie currentSerie = this.m_owner?.HistoryContextID.SerieIfExist() as BarSerie;
+            BarSerie currentSerie = (this.m_owner == null ? null : HistoryContextManager.GetBarSeries(this.m_owner.HistoryContextID));
             if (currentSerie == null) return;
 
             foreach (var alert in this.m_alerts)

@@ -19,6 +19,9 @@ namespace lorreRia
 {
     public class WatchlistItemIndicators
     {
+        internal static double ႤႳ(double value) => Math.Floor(value);
+        internal static System.Reflection.Assembly GetTypeAssembly<T>(Type type, int a, int b) => type.Assembly;
+
         public readonly ConcurrentDictionary<Guid, DataManagerScriptedIndicator> m_indicators;
         //outputIndex maps to an output
         private readonly ConcurrentDictionary<Guid, ConcurrentDictionary<int, double>> indicatorResultsPerRow;
@@ -68,7 +71,7 @@ namespace lorreRia
             if (indi == null) return;
             if (indi.Script == null) return;
 
-            BarSerieInterface currentSerie = this.m_owner.HistoryContextID.SerieIfExist() as BarSerieInterface;
+            BarSerie currentSerie = HistoryContextManager.GetBarSeries(this.m_owner.HistoryContextID);
 
             if (currentSerie == null) return;
             // With fewer than 3 bars nothing is calculated, and results from an earlier run stay
@@ -110,7 +113,7 @@ namespace lorreRia
                         if (result.Value == null)
                             continue;
 
-                        indiResults.AddOrUpdate(result.Key, result.Value.SafeDoubleFromSdk(), (key, oldValue) => result.Value.SafeDoubleFromSdk());
+                        indiResults.AddOrUpdate(result.Key, result.Value.Value, (key, oldValue) => result.Value.Value);
                     }
                 }
 
@@ -127,7 +130,7 @@ namespace lorreRia
                         if (result.Value == null)
                             continue;
 
-                        indiCustomColors.AddOrUpdate(result.Key, result.Value.SafeDoubleFromSdk(), (key, oldValue) => result.Value.SafeDoubleFromSdk());
+                        indiCustomColors.AddOrUpdate(result.Key, result.Value.Value, (key, oldValue) => result.Value.Value);
                     }
                 }
             }

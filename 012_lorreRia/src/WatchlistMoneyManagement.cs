@@ -16,6 +16,9 @@ namespace lorreRia
     public class WatchlistMoneyManagement:
         IDisposable
     {
+        internal static int ႳႣ<T>(T serie) where T : BarSerieInterface => serie.Count;
+        internal static object ႠႼ<T>(T serie, int maxBars) where T : BarSerieInterface => serie.GetCloseAsArray(maxBars);
+
         #region Public member variables
 
         [NonSerialized] private SymbolSelection mSelection;

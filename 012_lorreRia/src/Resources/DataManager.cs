@@ -188,7 +188,7 @@ namespace lorreRia.Resources
         [SecuritySafeCritical]
         static DataManager()
         {
-            WatchlistRowStatusExtensions.Initialize();
+            WatchlistRowStatusExtensions.EnsureResourceResolver();
         }
 
         [SecuritySafeCritical]
