@@ -13,6 +13,9 @@ namespace lorreRia
     /// </summary>
     public class DataManagerVirtualData
     {
+        // no resources are embedded for this part, so the resolver finds none
+        internal static System.Reflection.Assembly ResolveResource(object sender, ResolveEventArgs e) => null;
+
         public struct ValueIndices
         {
             public bool IsVisible;
