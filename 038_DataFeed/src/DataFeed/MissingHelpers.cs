@@ -97,11 +97,11 @@ namespace DataFeed
     }
 
     /// <summary>The time-and-sales list of each symbol, created on first use.</summary>
-    internal static class TimeAndSalesCollection
+    public static class TimeAndSalesCollection
     {
         private static readonly System.Collections.Concurrent.ConcurrentDictionary<string, TimeAndSales> items = new System.Collections.Concurrent.ConcurrentDictionary<string, TimeAndSales>();
 
-        internal static TimeAndSales GetTimeAndSales(SymbolSelection symbol) => items.GetOrAdd(symbol.Identifier, _ => new TimeAndSales(symbol));
+        public static TimeAndSales GetTimeAndSales(SymbolSelection symbol) => items.GetOrAdd(symbol.Identifier, _ => new TimeAndSales(symbol));
     }
 
     /// <summary>The broker costs of a broker-costs id, from the symbol database.</summary>
