@@ -8,7 +8,7 @@ using System.IO;
 using renlaVel;
 
 using elbeRen;
-using elbeRen.FX.Binary;
+using elbeRen;
 
 using DevComponents.AdvTree;
 using DevComponents.DotNetBar.SuperGrid;

@@ -1,5 +1,5 @@
 using elbeRen;
-using elbeRen.FX.Binary;
+using elbeRen;
 using System;
 using System.IO;
 using System.Collections.Generic;

@@ -10,7 +10,7 @@ using renlaVel;
 using DataFeed;
 using beeHistoricalData;
 using elbeRen;
-using elbeRen.FX.Binary;
+using elbeRen;
 using beeTheoreticals;
 using beeUI;
 using zalneBex;

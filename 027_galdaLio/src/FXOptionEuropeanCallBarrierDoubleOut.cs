@@ -7,7 +7,7 @@ using DataFeed;
 using calneVo;
 using elbeRen;
 using elbeRen.FX;
-using elbeRen.FX.Barrier.European;
+using elbeRen;
 using beeBook;
 
 namespace galdaLio

@@ -1,6 +1,6 @@
 using elbeRen;
 using elbeRen.FX;
-using elbeRen.FX.Barrier.European;
+using elbeRen;
 using galdaLio.Resources;
 using DataFeed;
 using System;

@@ -4,7 +4,7 @@ using System.IO;
 using DataFeed;
 using elbeRen;
 using elbeRen.FX;
-using elbeRen.FX.Barrier.European;
+using elbeRen;
 
 namespace galdaLio
 {

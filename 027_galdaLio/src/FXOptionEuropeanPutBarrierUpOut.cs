@@ -5,7 +5,7 @@ using elbeRen;
 using elbeRen.FX;
 using System.Collections.Generic;
 using zalneBex;
-using elbeRen.FX.Barrier.European;
+using elbeRen;
 using System.Security.Permissions;
 using galdaLio.Resources;
 using App.Trading;

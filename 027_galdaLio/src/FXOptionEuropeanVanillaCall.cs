@@ -1,5 +1,5 @@
 using elbeRen;
-using elbeRen.FX.BlackScholes;
+using elbeRen;
 using DataFeed;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;

@@ -2,7 +2,7 @@ using System.IO;
 using System.Numerics;
 using DataFeed;
 using elbeRen.FX;
-using elbeRen.FX.BlackScholes;
+using elbeRen;
 
 namespace galdaLio
 {

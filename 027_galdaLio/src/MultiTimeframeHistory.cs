@@ -10,8 +10,8 @@ using beeHistoricalData;
 using zalneBex;
 using beeSettings;
 
-using galdaLio.Analysis.Pricing;
-using galdaLio.Delta;
+using galdaLio;
+using galdaLio;
 using galdaLio.Underlyings;
 using galdaLio.WhatIf;
 using galdaLio.Portfolio;

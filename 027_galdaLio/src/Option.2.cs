@@ -1,10 +1,10 @@
 using System;
 using DataFeed;
 using elbeRen;
-using elbeRen.Enums;
+using elbeRen;
 using Newtonsoft.Json;
 using System.Collections.Generic;
-using galdaLio.Utility;
+using galdaLio;
 
 namespace galdaLio
 {

@@ -12,7 +12,7 @@ using beeCorrelation.StatisticalModelCreator;
 using zalneBex;
 using Models;
 using beeInterfaces;
-using elbeRen.PersistentCache;
+using elbeRen;
 using beeStatistics;
 using beeLongOps;
 using galdaLio.Analysis;
@@ -22,10 +22,10 @@ using xlwnet.IO;
 using beeCorrelation.Calibration;
 using beeInterpreter.Enumerators;
 using galdaLio.Resources;
-using galdaLio.ShadowCopy;
-using galdaLio.Models;
-using galdaLio.Ctrl;
-using galdaLio.Security;
+using galdaLio;
+using galdaLio;
+using galdaLio;
+using galdaLio;
 
 namespace galdaLio
 {

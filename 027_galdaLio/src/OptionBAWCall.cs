@@ -1,7 +1,7 @@
 using System.IO;
 
 using elbeRen;
-using elbeRen.Binomial.BAW;
+using elbeRen;
 using DataFeed;
 
 using DevComponents.DotNetBar;

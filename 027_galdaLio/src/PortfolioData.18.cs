@@ -1,6 +1,6 @@
-using galdaLio.MonteCarlo;
+using galdaLio;
 using galdaLio.Resources;
-using galdaLio.Securities;
+using galdaLio;
 using galdaLio.Underlyings;
 using CommonSettings;
 using DataFeed;

@@ -6,7 +6,7 @@ using beeCorrelation;
 using zalneBex;
 using galdaLio.Analysis;
 using galdaLio.Portfolio;
-using galdaLio.Resources.Strategy;
+using galdaLio;
 using galdaLio.Underlyings;
 using galdaLio.WhatIf;
 using DataFeed;

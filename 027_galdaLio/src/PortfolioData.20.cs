@@ -11,7 +11,7 @@ using zalneBex;
 using beeNetwork;
 using elbeRen;
 using galdaLio.Analysis;
-using galdaLio.Resources.Strategy;
+using galdaLio;
 using galdaLio.Underlyings;
 using galdaLio.WhatIf;
 using beeSettings;

@@ -13,7 +13,7 @@ using galdaLio.Underlyings;
 using EasyScript;
 using DataFeed;
 using System.Windows.Forms;
-using galdaLio.TermStructure;
+using galdaLio;
 
 
 namespace galdaLio

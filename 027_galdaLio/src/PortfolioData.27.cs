@@ -3,7 +3,7 @@ using beeBook;
 using renlaVel;
 using beeHistoricalData;
 using elbeRen;
-using galdaLio.Chains;
+using galdaLio;
 using galdaLio.WhatIf;
 using galdaLio.Underlyings;
 using beeSettings;

@@ -3,7 +3,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using calneVo;
-using galdaLio.Resources.Strategy;
+using galdaLio;
 using DataFeed;
 using App.Trading;
 using SC = galdaLio.StrategyContext;

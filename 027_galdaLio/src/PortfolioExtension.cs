@@ -1,4 +1,4 @@
-using galdaLio.Properties;
+using galdaLio;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -1,9 +1,9 @@
 using calneVo;
 using galdaLio.Analysis;
-using galdaLio.Data;
-using galdaLio.Historical;
+using galdaLio;
+using galdaLio;
 using galdaLio.Options;
-using galdaLio.Options.Exotics;
+using galdaLio;
 using galdaLio.Options.FX;
 using galdaLio.Underlyings;
 using beeUI;
@@ -17,11 +17,11 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Threading;
-using galdaLio.ChainOptions;
-using galdaLio.Options.OptionCalc;
+using galdaLio;
+using galdaLio;
 using galdaLio.Options.PutCallParity;
 using zalneBex;
-using galdaLio.Analysis.VolumeProfile;
+using galdaLio;
 using System.Windows.Forms.DataVisualization.Charting;
 
 namespace galdaLio

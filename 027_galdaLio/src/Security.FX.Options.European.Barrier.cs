@@ -1,8 +1,8 @@
 using System;
 
 using DataFeed;
-using galdaLio.Attributes;
-using galdaLio.Partials;
+using galdaLio;
+using galdaLio;
 
 namespace galdaLio
 {

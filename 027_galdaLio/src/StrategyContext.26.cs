@@ -1,8 +1,8 @@
 using zalneBex;
 using elbeRen;
 using galdaLio.Portfolio;
-using galdaLio.Resources.AddOns;
-using galdaLio.Settings;
+using galdaLio;
+using galdaLio;
 using galdaLio.WhatIf;
 using DataFeed;
 using System;

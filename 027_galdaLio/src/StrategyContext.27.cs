@@ -10,24 +10,24 @@ using EasyScript;
 using galdaLio.WhatIf;
 using Analysis;
 using zalneBex;
-using galdaLio.Orders;
+using galdaLio;
 using beeSettings;
 using galdaLio.Resources;
 using beeUI.Resources;
-using galdaLio.LayoutEngine;
-using galdaLio.Schedules;
+using galdaLio;
+using galdaLio;
 using galdaLio.Underlyings;
-using galdaLio.ChainView;
+using galdaLio;
 using galdaLio.Portfolio;
-using galdaLio.DataMessages;
-using galdaLio.EasyScriptBeE;
-using galdaLio.Media;
-using galdaLio.Ideas;
-using galdaLio.Instruments;
-using galdaLio.ConditionalExecution;
-using galdaLio.BrokerConnect;
-using galdaLio.Indicators;
-using galdaLio.Resources.Reports;
+using galdaLio;
+using galdaLio;
+using galdaLio;
+using galdaLio;
+using galdaLio;
+using galdaLio;
+using galdaLio;
+using galdaLio;
+using galdaLio;
 
 namespace galdaLio
 {

@@ -6,7 +6,7 @@ using System.IO;
 using App.Trading;
 using beeHistoricalData.aux;
 using zalneBex;
-using galdaLio.Settings;
+using galdaLio;
 using beeUI;
 
 namespace galdaLio

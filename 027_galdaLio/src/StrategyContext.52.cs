@@ -11,15 +11,15 @@ using System.Windows.Forms;
 using zalneBex;
 
 using DataFeed;
-using galdaLio.Draw;
+using galdaLio;
 using veltaNix;
 using beeSettings.Settings;
 using galdaLio.Resources;
-using galdaLio.Credit;
-using galdaLio.Diagnostics;
+using galdaLio;
+using galdaLio;
 using galdaLio.WhatIf;
 using System.Runtime.CompilerServices;
-using galdaLio.Utils;
+using galdaLio;
 
 namespace galdaLio
 {

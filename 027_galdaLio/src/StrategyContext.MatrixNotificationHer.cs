@@ -8,7 +8,7 @@ using galdaLio.Analysis;
 using galdaLio.Underlyings;
 using zalneBex;
 using galdaLio.Portfolio;
-using galdaLio.Trade;
+using galdaLio;
 using galdaLio.WhatIf;
 using System.IO;
 using galdaLio.Resources;

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using DataFeed;
 using galdaLio.Portfolio;
-using galdaLio.Iceberg;
+using galdaLio;
 using SMLocalProvider;
 using zalneBex;
 

@@ -8,7 +8,7 @@ using App.Trading;
 using calneVo;
 using renlaVel;
 using elbeRen;
-using elbeRen.BlackScholes;
+using elbeRen;
 using beeTheoreticals;
 using DataFeed;
 

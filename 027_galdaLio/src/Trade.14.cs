@@ -1,12 +1,12 @@
 using System;
-using galdaLio.Securities;
+using galdaLio;
 using DataFeed;
 using System.Globalization;
 using galdaLio.Underlyings;
 using galdaLio.Resources;
 using beeGlobal;
 using beeTheoreticals;
-using galdaLio.OptionsChain;
+using galdaLio;
 using Montecarlo;
 using galdaLio.Analysis;
 using galdaLio.WhatIf;

@@ -4,8 +4,8 @@ using Newtonsoft.Json;
 
 using PrinoTec.EasyScript;
 using elbeRen;
-using elbeRen.Enums;
-using elbeRen.Equity;
+using elbeRen;
+using elbeRen;
 using galdaLio;
 using galdaLio.Analysis;
 using beeTheoreticals;

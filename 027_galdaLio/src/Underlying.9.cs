@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json.Linq;
-using galdaLio.Communications;
+using galdaLio;
 using DataFeed;
 using DevComponents.DotNetBar;
 using System.Diagnostics;

@@ -2,7 +2,7 @@ using App.Trading;
 using beeCorrelation;
 using renlaVel;
 using zalneBex;
-using galdaLio.Correlation;
+using galdaLio;
 using DataFeed;
 using System;
 using System.Collections.Generic;

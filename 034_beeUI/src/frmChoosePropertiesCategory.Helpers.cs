@@ -333,9 +333,6 @@ namespace beeUI
         internal static int ႠႰ(ref Message m, char a, int b) => m.Msg;
     }
 
-    /// <summary>Key type for the string decoder.</summary>
-    internal static class frmScriptPassword { }
-
     internal static class ႤႨ
     {
         /// <summary>Key type for the string decoder.</summary>

@@ -1,5 +1,5 @@
 // The script export of frmEditor, moved here from frmEditor.8.cs unchanged: it opens the beeImportExport
-// Exporter form, which 018 leaves out of its build, so it stays out of the build too.
+// Exporter form.
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
 using FastColoredTextBoxNS;

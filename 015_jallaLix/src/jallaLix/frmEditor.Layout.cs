@@ -165,6 +165,7 @@ namespace jallaLix
             redoItem.Click += RedoEdit;
             closeButton.Click += CloseDockedTab;
             aboutButton.Click += OnAboutClicked;
+            exportItem.Click += ExportScripts;
             // Dock manager: the document bar in the fill dock site takes the editor tabs.
             context.styleManager.ParentForm = this;
             documentDockSite.Dock = DockStyle.Fill;

@@ -2,7 +2,7 @@ using calneVo;
 using zalneBex;
 using elbeRen;
 using galdaLio;
-using galdaLio.Extensions;
+using galdaLio;
 using galdaLio.Options;
 using galdaLio.Options.FX;
 using galdaLio.Strategies;

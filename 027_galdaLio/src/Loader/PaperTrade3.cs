@@ -9,14 +9,14 @@ using galdaLio;
 using galdaLio.Trades;
 using beeTheoreticals;
 using elbeRen;
-using elbeRen.Quoting;
+using elbeRen;
 using beeSettings;
 using galdaLio.Strategies;
 using galdaLio.Options;
 using galdaLio.Portfolio;
 using galdaLio.Underlyings;
 using renlaVel;
-using galdaLio.Algebra;
+using galdaLio;
 using beeUI;
 
 namespace Loader

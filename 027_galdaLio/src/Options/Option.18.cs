@@ -6,12 +6,12 @@ using System.Threading;
 using calneVo;
 using zalneBex;
 using veltaNix;
-using galdaLio.Orders;
+using galdaLio;
 using beeUI;
 using DevComponents.DotNetBar.SuperGrid.Style;
 using elbeRen;
 using galdaLio.Underlyings;
-using galdaLio.Measures;
+using galdaLio;
 using galdaLio.Serialization;
 using beeTheoreticals;
 

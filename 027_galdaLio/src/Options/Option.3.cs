@@ -1,7 +1,7 @@
 using System;
 using elbeRen;
 using galdaLio.Hedging;
-using galdaLio.InternalClasses;
+using galdaLio;
 using galdaLio.Misc;
 using galdaLio.Strategies;
 using galdaLio.Underlyings;

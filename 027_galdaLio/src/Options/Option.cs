@@ -7,14 +7,14 @@ using DevComponents.DotNetBar;
 
 using calneVo;
 using beeHistoricalData.Resources.Strings;
-using galdaLio.Properties;
+using galdaLio;
 using galdaLio.Underlyings;
 using beeTheoreticals;
 using elbeRen;
 using galdaLio.Analysis;
 using galdaLio.Misc;
 using beeUI.Resources;
-using galdaLio.QuotationsWatcher.Exceptions;
+using galdaLio;
 
 
 namespace galdaLio.Options

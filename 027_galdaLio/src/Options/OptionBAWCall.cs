@@ -6,7 +6,7 @@ using System.IO;
 using Newtonsoft.Json;
 using calneVo;
 using galdaLio.Options.FX;
-using elbeRen.Extensions;
+using elbeRen;
 
 namespace galdaLio.Options
 {

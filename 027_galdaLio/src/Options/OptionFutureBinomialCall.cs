@@ -8,7 +8,7 @@ using zalneBex;
 
 using galdaLio.Resources;
 using galdaLio.Underlyings;
-using galdaLio.Bonds;
+using galdaLio;
 using galdaLio.Options.FX;
 using galdaLio.Hedging;
 

@@ -6,7 +6,7 @@ using DataFeed;
 using beeUI;
 using zalneBex;
 
-using galdaLio.Bonds;
+using galdaLio;
 using galdaLio.Options.FX;
 
 namespace galdaLio.Options

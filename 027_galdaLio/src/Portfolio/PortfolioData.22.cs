@@ -9,7 +9,7 @@ using System.Collections.Concurrent;
 using System.IO;
 
 
-using galdaLio.Analysis.SkewRelationships;
+using galdaLio;
 using beeUI.Progress;
 using beeUI.Alerts;
 using zalneBex;
@@ -35,8 +35,8 @@ using System.Runtime.CompilerServices;
 using galdaLio.Resources;
 using galdaLio.Hedging;
 using galdaLio.WhatIf;
-using galdaLio.Window;
-using galdaLio.Statistics;
+using galdaLio;
+using galdaLio;
 using elbeRen;
 
 #endregion

@@ -6,7 +6,7 @@ using renlaVel;
 using renlaVel.Dividend;
 using zalneBex;
 using elbeRen;
-using galdaLio.Curves;
+using galdaLio;
 using galdaLio.Resources;
 using galdaLio.Strategies;
 using beeTheoreticals.Theoreticals;

@@ -1,4 +1,4 @@
-using galdaLio.Preferences;
+using galdaLio;
 using DataFeed;
 using System;
 using System.IO;

@@ -1,12 +1,12 @@
 using System.Drawing;
 using calneVo;
 using System.Runtime.CompilerServices;
-using galdaLio.Strategies.Instruments.Grid;
+using galdaLio;
 using beeCorrelation;
-using galdaLio.MarketScans;
+using galdaLio;
 using galdaLio.Options;
 using galdaLio.Options.FX;
-using galdaLio.Options.Futures;
+using galdaLio;
 using galdaLio.Portfolio;
 using galdaLio.Resources;
 using galdaLio.WhatIf;

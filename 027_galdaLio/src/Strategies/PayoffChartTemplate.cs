@@ -1,5 +1,5 @@
-using elbeRen.Pricers.Base;
-using elbeRen.Responses;
+using elbeRen;
+using elbeRen;
 using Newtonsoft.Json;
 using System;
 using System.Drawing;

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Linq;
 using galdaLio.Options;
 using galdaLio.Portfolio;
-using galdaLio.Settings;
+using galdaLio;
 using galdaLio.Underlyings;
 using DataFeed;
 using zalneBex;

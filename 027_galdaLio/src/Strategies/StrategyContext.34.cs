@@ -7,7 +7,7 @@ using DataFeed;
 using calneVo;
 using zalneBex;
 using galdaLio.Options;
-using galdaLio.Settings;
+using galdaLio;
 using galdaLio.Underlyings;
 using static zalneBex.Logger;
 

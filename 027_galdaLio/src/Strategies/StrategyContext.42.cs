@@ -9,7 +9,7 @@ using galdaLio.WhatIf;
 using System.IO;
 using System.Threading;
 using galdaLio.Portfolio;
-using galdaLio.WhatIf.Misc;
+using galdaLio;
 using galdaLio.Serialization;
 using galdaLio.Strategies;
 using Loader;

@@ -15,12 +15,12 @@ using galdaLio.Resources;
 using galdaLio.Trades;
 using galdaLio.Options;
 using galdaLio.Portfolio;
-using galdaLio.MonetaryItems;
-using galdaLio.Basket;
+using galdaLio;
+using galdaLio;
 using galdaLio.WhatIf;
 using galdaLio.Underlyings;
-using galdaLio.Strategies.UI;
-using galdaLio.Strategies.GUI;
+using galdaLio;
+using galdaLio;
 using galdaLio.Hedging;
 using Loader;
 

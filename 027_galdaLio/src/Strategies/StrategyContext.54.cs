@@ -1,8 +1,8 @@
 using galdaLio.Analysis;
-using galdaLio.Fendetix;
+using galdaLio;
 using galdaLio.Resources;
-using galdaLio.Resources.Enums;
-using galdaLio.Strategies.StrategyBookExportModels;
+using galdaLio;
+using galdaLio;
 using galdaLio.Underlyings;
 using DataFeed;
 using System;

@@ -1,11 +1,11 @@
 using calneVo;
 using beeHistoricalData;
-using galdaLio.Enums;
+using galdaLio;
 using galdaLio.Hedging;
 using galdaLio.Misc;
 using galdaLio.Options;
-using galdaLio.Options.Helpers;
-using galdaLio.Options.Strategies;
+using galdaLio;
+using galdaLio;
 using galdaLio.Portfolio;
 using galdaLio.Underlyings;
 using galdaLio.WhatIf;

@@ -1,7 +1,7 @@
 using zalneBex;
 using galdaLio.Resources;
 using galdaLio.Strategies;
-using galdaLio.TradeAlerts;
+using galdaLio;
 using DataFeed;
 using System;
 using System.Collections.Generic;

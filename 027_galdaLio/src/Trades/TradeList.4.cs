@@ -9,7 +9,7 @@ using zalneBex;
 using beeUI;
 using calneVo;
 using beeNetwork;
-using galdaLio.Properties;
+using galdaLio;
 using galdaLio.Resources;
 using beeTheoreticals;
 using beeHistoricalData;

@@ -5,8 +5,8 @@ using System.Runtime.Serialization;
 using drateNia.Binary;
 
 using elbeRen;
-using elbeRen.YieldCurve;
-using elbeRen.MonteCarlo;
+using elbeRen;
+using elbeRen;
 using renlaVel;
 using beeTheoreticals;
 
@@ -14,19 +14,19 @@ using beeUI;
 using galdaLio;
 using galdaLio.Options;
 using galdaLio.Options.FX;
-using galdaLio.Greeks;
-using galdaLio.Yield;
+using galdaLio;
+using galdaLio;
 using galdaLio.Strategies;
 using galdaLio.Misc;
-using galdaLio.Underlyings.Series;
+using galdaLio;
 
 using DevComponents.AdvTree;
 using DataFeed;
 using galdaLio.WhatIf;
 using galdaLio.Hedging;
 using zalneBex;
-using galdaLio.Options.Pricers;
-using galdaLio.Options.PricersCollections;
+using galdaLio;
+using galdaLio;
 using System.Collections.Concurrent;
 using Montecarlo;
 using Montecarlo.Products.Vanilla;

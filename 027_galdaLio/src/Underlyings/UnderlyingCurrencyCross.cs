@@ -6,7 +6,7 @@ using System.Xml.Serialization;
 using zalneBex;
 using elbeRen;
 using galdaLio.Analysis;
-using galdaLio.IO;
+using galdaLio;
 using galdaLio.Misc;
 using galdaLio.Options;
 using galdaLio.Options.FX;

@@ -1,7 +1,7 @@
 using System.ComponentModel.DataAnnotations;
 using System.Xml.Serialization;
 using zalneBex;
-using galdaLio.IO;
+using galdaLio;
 using galdaLio.Misc;
 using galdaLio.Options;
 using galdaLio.Resources;

@@ -1,6 +1,6 @@
 using calneVo;
 using renlaVel;
-using elbeRen.Models;
+using elbeRen;
 using galdaLio.Options;
 using galdaLio.Options.FX;
 using galdaLio.Portfolio;

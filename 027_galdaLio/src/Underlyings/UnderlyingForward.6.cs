@@ -4,7 +4,7 @@ using DataFeed;
 using beeBaseItems.Base;
 using beeBaseItems.Base.Enums;
 using galdaLio.Options;
-using galdaLio.Options.Enums;
+using galdaLio;
 using galdaLio.Options.FX;
 using beeTheoreticals;
 using beeUI.Helpers;

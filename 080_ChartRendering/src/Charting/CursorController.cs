@@ -5,8 +5,6 @@ using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 using System.Data.SQLite;
 using System.Security.Permissions;
-using D2DWinForm;
-using D2DLibExport;
 using DataFeed;
 using StockChartDX;
 

@@ -1,7 +1,5 @@
 #region using
 using DataFeed;
-using D2DLibExport;
-using D2DWinForm;
 using System;
 using System.Data.Common;
 using System.Data.SQLite;

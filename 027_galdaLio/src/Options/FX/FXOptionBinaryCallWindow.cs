@@ -5,7 +5,7 @@ using System.IO;
 using DataFeed;
 using elbeRen;
 using elbeRen.FX;
-using elbeRen.FX.Binary;
+using elbeRen;
 using galdaLio.Resources;
 using galdaLio.Underlyings;
 

@@ -19,7 +19,7 @@ using DataFeed;
 
 using beeHistoricalData;
 using beeTheoreticals;
-using elbeRen.FX.Binary;
+using elbeRen;
 using galdaLio.Portfolio;
 using galdaLio.Resources;
 using galdaLio.Underlyings;

@@ -1,7 +1,7 @@
 using zalneBex;
 using elbeRen;
 using elbeRen.FX;
-using elbeRen.FX.Binary;
+using elbeRen;
 using beeTheoreticals;
 using System;
 using System.Collections.Generic;

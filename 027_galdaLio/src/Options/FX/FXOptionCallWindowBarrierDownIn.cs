@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using DataFeed;
 using elbeRen;
 using elbeRen.FX;
-using elbeRen.FX.Barrier.European;
+using elbeRen;
 using System.IO;
 using System.Globalization;
 using renlaVel;

@@ -8,7 +8,7 @@ using System.Globalization;
 
 using elbeRen;
 using elbeRen.FX;
-using elbeRen.FX.Binary;
+using elbeRen;
 
 using beeUI;
 

@@ -3,14 +3,14 @@ using System.Collections.Generic;
 using System.IO;
 using DataFeed;
 using beeBook;
-using elbeRen.FX.Binary;
+using elbeRen;
 using elbeRen;
 using galdaLio.Portfolio;
 using galdaLio.Resources;
 using galdaLio.Strategies;
 using beeUI;
 using zalneBex;
-using elbeRen.FX.Misc;
+using elbeRen;
 
 namespace galdaLio.Options.FX
 {

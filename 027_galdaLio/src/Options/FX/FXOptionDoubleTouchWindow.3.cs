@@ -19,13 +19,13 @@ using beeBook.Options.Commodity;
 
 using elbeRen;
 
-using galdaLio.Properties;
+using galdaLio;
 using galdaLio.Resources;
 using galdaLio.Underlyings;
 using galdaLio.WhatIf;
 using galdaLio.Strategies;
 using galdaLio.Options;
-using galdaLio.Analyzers;
+using galdaLio;
 using galdaLio.Hedging;
 
 namespace galdaLio.Options.FX

@@ -2,7 +2,7 @@ using System;
 using DataFeed;
 using galdaLio.Trades;
 using elbeRen.FX;
-using elbeRen.FX.Binary;
+using elbeRen;
 using galdaLio.Underlyings;
 using elbeRen;
 using Security = galdaLio.Resources.Security;

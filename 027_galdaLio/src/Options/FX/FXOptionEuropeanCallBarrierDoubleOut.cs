@@ -9,7 +9,7 @@ using Montecarlo;
 using galdaLio.Underlyings;
 using elbeRen;
 using elbeRen.FX;
-using elbeRen.FX.Barrier.European;
+using elbeRen;
 
 namespace galdaLio.Options.FX
 {

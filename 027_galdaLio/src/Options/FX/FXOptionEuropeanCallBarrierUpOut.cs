@@ -7,7 +7,7 @@ using DataFeed;
 using DevComponents.DotNetBar.Metro.ColorTables;
 using elbeRen;
 using elbeRen.FX;
-using elbeRen.FX.Barrier.European;
+using elbeRen;
 
 namespace galdaLio.Options.FX
 {

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using renlaVel;
 using elbeRen;
 using elbeRen.FX;
-using elbeRen.FX.Barrier.European;
+using elbeRen;
 using galdaLio.Analysis;
 using galdaLio.Resources;
 using galdaLio.Underlyings;

@@ -6,9 +6,9 @@ using System.Security.Permissions;
 using DataFeed;
 using elbeRen;
 using elbeRen.FX;
-using elbeRen.FX.Barrier.European;
+using elbeRen;
 
-using galdaLio.Analysis.OptionStrategy;
+using galdaLio;
 using galdaLio.Resources;
 
 namespace galdaLio.Options.FX

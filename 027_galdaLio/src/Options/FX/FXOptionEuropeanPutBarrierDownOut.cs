@@ -7,7 +7,7 @@ using calneVo;
 using DataFeed;
 using elbeRen;
 using elbeRen.FX;
-using elbeRen.FX.Barrier.European;
+using elbeRen;
 
 #nullable enable
 

@@ -5,7 +5,7 @@ using System.IO;
 using BaseItems;
 using elbeRen;
 using elbeRen.FX;
-using elbeRen.FX.Barrier.European;
+using elbeRen;
 using DataFeed;
 
 namespace galdaLio.Options.FX

@@ -1,6 +1,6 @@
 using elbeRen;
 using elbeRen.FX;
-using elbeRen.FX.Barrier.European;
+using elbeRen;
 using DataFeed;
 using System;
 using System.Collections.Generic;

@@ -1,8 +1,8 @@
 using System.IO;
-using galdaLio.Options.Vanillas.Futures.BlackScholes;
-using galdaLio.Options.FX.BlackScholes;
+using galdaLio;
+using galdaLio;
 using DataFeed;
-using elbeRen.FX.BlackScholes;
+using elbeRen;
 using System.Linq.Expressions;
 using System.Windows.Forms;
 

@@ -3,7 +3,7 @@ using System.Threading;
 using System.Windows.Forms;
 using elbeRen;
 using elbeRen.FX;
-using elbeRen.FX.BlackScholes;
+using elbeRen;
 using DataFeed;
 
 namespace galdaLio.Options.FX

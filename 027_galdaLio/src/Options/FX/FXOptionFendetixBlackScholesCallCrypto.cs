@@ -2,7 +2,7 @@
 using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using elbeRen.FX.BlackScholes;
+using elbeRen;
 using elbeRen;
 using beeTheoreticals;
 using galdaLio.Trades;

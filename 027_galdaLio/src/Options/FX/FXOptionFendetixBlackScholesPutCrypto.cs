@@ -1,5 +1,5 @@
 using elbeRen;
-using elbeRen.FX.BlackScholes;
+using elbeRen;
 using galdaLio.Hedging;
 using galdaLio.Strategies;
 using galdaLio.Trades;

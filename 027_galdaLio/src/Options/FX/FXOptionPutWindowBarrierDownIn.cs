@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using elbeRen;
-using elbeRen.FX.Barrier.European;
+using elbeRen;
 using galdaLio.Strategies;
 using DataFeed;
 

@@ -9,8 +9,8 @@ using DataFeed;
 
 using elbeRen;
 using elbeRen.FX;
-using elbeRen.FX.Barrier.European;
-using elbeRen.Greeks;
+using elbeRen;
+using elbeRen;
 
 using galdaLio.Resources;
 using galdaLio.Underlyings;

@@ -9,10 +9,10 @@ using System.Xml.Serialization;
 using System.Reflection;
 using elbeRen;
 using elbeRen.FX;
-using elbeRen.FX.Barrier.American;
+using elbeRen;
 using beeTheoreticals;
 using renlaVel;
-using galdaLio.Contracts;
+using galdaLio;
 using galdaLio.Underlyings;
 using galdaLio.Portfolio;
 

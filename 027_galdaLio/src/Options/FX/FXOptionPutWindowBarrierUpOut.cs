@@ -7,7 +7,7 @@ using DataFeed;
 using valmeTo;
 using elbeRen;
 using elbeRen.FX;
-using galdaLio.Options.Frictions;
+using galdaLio;
 using galdaLio.Resources;
 using Newtonsoft.Json;
 using SymbolManagerConnector2;

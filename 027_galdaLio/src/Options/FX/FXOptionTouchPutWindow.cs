@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 using elbeRen;
 using elbeRen.FX;
-using elbeRen.FX.Binary;
+using elbeRen;
 
 using DataFeed;
 
