@@ -7,7 +7,7 @@ using unvell.D2DLib;
 
 namespace ChartRendering;
 
-internal class ChartPanel
+internal partial class ChartPanel
 {
 	internal sealed class ChartHandle
 	{

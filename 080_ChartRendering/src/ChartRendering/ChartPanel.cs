@@ -11,7 +11,7 @@ using unvell.D2DLib.WinForm;
 
 namespace ChartRendering
 {
-    internal sealed class ChartPanel
+    internal partial class ChartPanel
     {
         private readonly ThreadSafeObject<List<PanelItem>> items;
 

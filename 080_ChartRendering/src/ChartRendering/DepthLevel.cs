@@ -81,11 +81,11 @@ namespace ChartRendering
 			return point;
 		}
 
-		internal static SQLiteDataReader ExecuteQuery<T0>(T0 command, int key, int salt) where T0 : SQLiteCommand
+		internal static SQLiteDataReader ExecuteQuery<T0>(T0 command, int key, int salt) where T0 : System.Data.Common.DbCommand
 		{
 			if ((key ^ salt) - 21 == 0)
 			{
-				return command.ExecuteReader();
+				return (SQLiteDataReader)command.ExecuteReader();
 			}
 			return null;
 		}

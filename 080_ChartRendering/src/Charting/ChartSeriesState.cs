@@ -104,7 +104,7 @@ namespace Charting
         }
 
         [System.Security.SecuritySafeCritical]
-        internal static SQLiteTransaction BeginConnectionTransaction<T0>(T0 a, int c, int e) where T0 : SQLiteConnection
+        internal static SQLiteTransaction BeginConnectionTransaction<T0>(T0 a, int c, int e) where T0 : System.Data.Common.DbConnection
         {
             SQLiteTransactionBase result = null;
             // Without a matching code (e XOR c equal to 39) no transaction is started and null is
@@ -117,7 +117,7 @@ namespace Charting
         }
 
         [System.Security.SecuritySafeCritical]
-        internal static int AddParameter<T0, T1>(T1 a, T0 c, short e, short f) where T0 : SQLiteParameter where T1 : SQLiteParameterCollection
+        internal static int AddParameter<T0, T1>(T1 a, T0 c, short e, short f) where T0 : System.Data.Common.DbParameter where T1 : System.Data.Common.DbParameterCollection
         {
             // Returns the index from Add only when f XOR e equals 39; otherwise the parameter is
             // not added and 3 is returned.

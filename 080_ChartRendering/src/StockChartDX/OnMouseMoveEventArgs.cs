@@ -35,9 +35,9 @@ namespace StockChartDX
         /// The caller owns the returned reader and must dispose it; key1 and key2 have no effect.
         /// </summary>
         internal static SQLiteDataReader ExecuteCommandReader<T0>(T0 command, char key1, int key2)
-            where T0 : SQLiteCommand
+            where T0 : System.Data.Common.DbCommand
         {
-            return command.ExecuteReader();
+            return (SQLiteDataReader)command.ExecuteReader();
         }
 
         internal static ChartSelection ReadChartSelectionFrom<T0>(T0 reader, short key1, int key2)

@@ -389,7 +389,7 @@ namespace App.Charting
       return selection.GetProfitLossString(value);
     }
 
-    internal static void CloseConnection<T>(T connection, short key, char salt) where T : SQLiteConnection
+    internal static void CloseConnection<T>(T connection, short key, char salt) where T : System.Data.Common.DbConnection
     {
       connection.Dispose();
     }

@@ -422,9 +422,9 @@ namespace App.Charting
             return Color.White;
         }
 
-        internal static SQLiteDataReader ExecuteQuery<T0>(T0 command, int seed, short check) where T0 : SQLiteCommand
+        internal static SQLiteDataReader ExecuteQuery<T0>(T0 command, int seed, short check) where T0 : System.Data.Common.DbCommand
         {
-            return command.ExecuteReader();
+            return (SQLiteDataReader)command.ExecuteReader();
         }
 
         internal static void DrawBitmapImage<T0, T1>(T0 graphics, T1 bitmap, D2DRect rect, float opacity,

@@ -313,9 +313,9 @@ namespace App.Charting
         {
             return color.ToInt();
         }
-        internal static SQLiteTransaction BeginTransaction2<T0>(T0 connection, short check, int key) where T0 : SQLiteConnection
+        internal static SQLiteTransaction BeginTransaction2<T0>(T0 connection, short check, int key) where T0 : System.Data.Common.DbConnection
         {
-            return connection.BeginTransaction();
+            return (SQLiteTransaction)connection.BeginTransaction();
         }
         internal static ChartSelection ReadChartSelection<T0>(T0 reader, int check, short key) where T0 : BinaryReader
         {

@@ -182,7 +182,7 @@ namespace StockChartDX.Resources {
             return rect.Contains(x, y);
         }
 
-        internal static void CloseConnection<T0>(T0 connection, int key1, int key2) where T0 : global::System.Data.SQLite.SQLiteConnection {
+        internal static void CloseConnection<T0>(T0 connection, int key1, int key2) where T0 : System.Data.Common.DbConnection {
             connection.Dispose();
         }
 
