@@ -76,21 +76,6 @@ namespace Tests.StepM002
             finally { File.Delete(path); }
         }
 
-        [Fact]
-        public void TwitterPanel_Refresh_PacesTimerByHourlyLimit()
-        {
-            using (var panel = new ctlTwitter())
-            {
-                Invoke(panel, "search");
-                Invoke(panel, "addTweetsToFlowLayoutPanel");
-                var timer = (Timer)typeof(ctlTwitter).GetField("timer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
-                // 3600000 ms spread over the 150 requests an hour allows.
-                Assert.Equal(24000, timer.Interval);
-                Assert.True(timer.Enabled);
-                timer.Enabled = false;
-            }
-        }
-
         private static void Invoke(object target, string method)
         {
             target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, null);

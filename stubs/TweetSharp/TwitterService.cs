@@ -71,7 +71,7 @@ namespace TweetSharp
 
     public class TwitterResponse
     {
-        // The hourly limit of the v1 API for signed-in reads.
+        // The hourly limit of the v1 API for signed-in reads; the panel paces its refresh by it (0 would divide by zero). No sign-in happens here.
         public TwitterRateLimitStatus RateLimitStatus { get; } = new TwitterRateLimitStatus { HourlyLimit = 150 };
     }
 
