@@ -9,7 +9,7 @@ using System.Windows.Forms;
 
 namespace SymbolSelection
 {
-    internal sealed class SymbolPickerWindow : SymbolSelectionWindow
+    internal sealed partial class SymbolPickerWindow : SymbolSelectionWindow
     {
         private readonly BarChart.BarChart barChart;
         private SymbolSettingsControl settingsControl;

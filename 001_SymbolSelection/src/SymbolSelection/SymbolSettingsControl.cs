@@ -13,7 +13,7 @@ namespace SymbolSelection
     /// Panel that collects the settings for one instrument. OK builds a new Selection and raises
     /// SymbolChanged. Cancel raises SelectionChanged and leaves Selection as it was.
     /// </summary>
-    internal sealed class SymbolSettingsControl : System.Windows.Forms.UserControl
+    internal sealed partial class SymbolSettingsControl : System.Windows.Forms.UserControl
     {
         #region Public methods
         public DataFeed.SymbolSelection Selection;

@@ -162,10 +162,7 @@ namespace IxroLio
                     var fileName = item.Name;
                     if (!ignorePluginList.Contains(fileName))
                     {
-                        // The file name minus its last four characters is used as the assembly
-                        // name, so only files with a three-letter extension such as ".dll" load
-                        // under the right name.
-                        var loadAssembly = AppDomain.CurrentDomain.Load(item.Name.Substring(0, item.Name.Length - 4));
+                        var loadAssembly = Assembly.LoadFrom(item.FullName);
                         if (loadAssembly != null)
                         {
                             try
@@ -179,18 +176,18 @@ namespace IxroLio
                                     // A type can be registered under more than one kind when it
                                     // matches more than one base type and the user holds each
                                     // permission.
-                                    if (strategyExtensionType.IsAssignableFrom(type) && UserInfo.HasPermission(UserPermissions.StrategyExtensions))
+                                    if (strategyExtensionType.IsAssignableFrom(type) && UserInfo.HasPermission(UserPermissions.OPTIONS_STRATEGY_EXTENSIONS))
                                     {
                                         StrategyExtension.RegisteredExtensions.Add(type);
                                     }
-                                    if (portfolioExtensionType.IsAssignableFrom(type) && UserInfo.HasPermission(UserPermissions.PortfolioExtensions))
+                                    if (portfolioExtensionType.IsAssignableFrom(type) && UserInfo.HasPermission(UserPermissions.OPTIONS_PORTFOLIO_EXTENSIONS))
                                     {
                                         PortfolioExtension.RegisteredExtensions.Add(type);
                                     }
                                     // Unlike the two checks above, this one uses IsSubclassOf, so
                                     // the IcebergExtension base type itself is never registered,
                                     // only types derived from it.
-                                    if (type.IsSubclassOf(icebergExtensionType) && UserInfo.HasPermission(UserPermissions.IcebergExtensions))
+                                    if (type.IsSubclassOf(icebergExtensionType) && UserInfo.HasPermission(UserPermissions.OPTIONS_EXTENSIONS))
                                     {
                                         IcebergExtension.RegisteredExtensions.Add(type);
                                     }

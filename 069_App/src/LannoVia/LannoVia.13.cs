@@ -6,7 +6,7 @@ using System.Linq;
 using System.Net.Sockets;
 using System.Threading.Tasks;
 using System.Xml.Serialization;
-using BrokerCosts;
+using static calneVo.BrokerCosts;
 using DataFeed;
 using DataFeed.Resources;
 using LannoVia.Properties;
@@ -23,17 +23,6 @@ namespace LannoVia
     public partial class LannoVia : IDataFeed
     {
         private static readonly Char[] DATA_SEPARATOR = { '\x07' };
-
-        private const Int32 MAX_NUM_ENQUED_MESSAGES = 256;
-        private const Int32 PROCESS_MESSAGES_DELAY = 25;
-
-        internal const Int32 MAX_REALTIME_CONNECTIONS = 50;
-
-        #region Private Fields
-
-        private ctlLogin            m_LoginControl;
-        private readonly SymbolSelectionCache m_createdSymbolsCache;
-        #endregion
 
         /// <summary>
         /// Returns -1 for missing inputs, a failed request or an empty result, 0 on success, or a

@@ -28,7 +28,7 @@ namespace LannoVia
                 frmp.OnProgressBarStep(pMercato.Value, iMercato);
                 foreach (KeyValuePair<string, string> pTipo in tipiFutures)
                 {
-                    string url = string.Format(OrderEntryPanel.ႨႥ('\u009B', 4, 1955417580), m_LoginControl.GetIP(), pMercato.Key, pTipo.Key);
+                    string url = string.Format(OrderEntryPanel.DecodeString('\u009B', 4, 1955417580), m_LoginControl.GetIP(), pMercato.Key, pTipo.Key);
 
                     // Prelievo dati da FUTIT
                     string datastr = string.Empty;
@@ -52,7 +52,7 @@ namespace LannoVia
                     
                     // Server replies starting with either of these prefixes are logged with the
                     // reply and the request URL and then skipped.
-                    if (datastr.StartsWith(OrderEntryPanel.ႨႥ(']', 2, 1955417171)) || datastr.StartsWith(QuoteRecord.DecodeString(3, 1849358122, 'Ã')))
+                    if (datastr.StartsWith(OrderEntryPanel.DecodeString(']', 2, 1955417171)) || datastr.StartsWith(QuoteRecord.DecodeString(3, 1849358122, 'Ã')))
                     {
                         ErrCodes.LogErrorFormat<object, string, object, zalneBex.Logger>(zalneBex.Logger.DFIWBank, SymbolDetailsPanel.DecodeString(1063058799, 4, 17), datastr, url, 'ɝ', 'ɛ');
                         continue;
@@ -105,7 +105,7 @@ namespace LannoVia
                 return;
             }
 
-            frmp.OnProgressBarStep(OrderEntryPanel.ႨႥ('¬', 0, 1955417176), iMercato);
+            frmp.OnProgressBarStep(OrderEntryPanel.DecodeString('¬', 0, 1955417176), iMercato);
             string dbPath = System.IO.Path.Combine(OrderParametersControl.GetAppDataFolder(183, 138), Properties.Resources.DecryptString(864818256, 6L, null, 5));
 
             // The three clean-up commands run outside the transaction, so they stay applied even
@@ -114,7 +114,7 @@ namespace LannoVia
             {
                 conn.Open();
 
-                SQLiteCommand cmdCleanFUTURES = new SQLiteCommand(OrderEntryPanel.ႨႥ('Û', 4, 1955416700), conn);
+                SQLiteCommand cmdCleanFUTURES = new SQLiteCommand(OrderEntryPanel.DecodeString('Û', 4, 1955416700), conn);
                 try
                 {
                     cmdCleanFUTURES.ExecuteNonQuery();
@@ -172,7 +172,7 @@ namespace LannoVia
                                 cmd.Parameters.Clear();
                                 cmd.Parameters.Add(new SQLiteParameter(QuoteRecord.DecodeString(6, 1849358134, '\u0015'), System.Data.DbType.String) { Value = x.simbolo });
                                 cmd.Parameters.Add(new SQLiteParameter(Properties.Resources.DecryptString(864819387, 14L, null, 7), System.Data.DbType.String) { Value = x.nome });
-                                cmd.Parameters.Add(new SQLiteParameter(OrderEntryPanel.ႨႥ('ï', 3, 1955417214), System.Data.DbType.String) { Value = x.sottostante });
+                                cmd.Parameters.Add(new SQLiteParameter(OrderEntryPanel.DecodeString('ï', 3, 1955417214), System.Data.DbType.String) { Value = x.sottostante });
                                 // Only the date part of the expiry is stored; the time of day is
                                 // dropped.
                                 cmd.Parameters.Add(new SQLiteParameter(ErrCodes.DecodeString(268000919, 22, 7, 8), System.Data.DbType.Date) { Value = x.scadenza.Date });

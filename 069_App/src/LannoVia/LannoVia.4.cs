@@ -124,7 +124,7 @@ namespace LannoVia
                 return;
             // Unsubscribing passes empty name and identifier strings. Only the symbol and
             // selection identify what to drop.
-            SubscriptionHub.QueueSubscription(TradingEventKind.UnSubscribe, Selection.Symbol, string.Empty, string.Empty, Selection, null);
+            SubscriptionHub.QueueSubscription(TradingEventKind.Unsubscribe, Selection.Symbol, string.Empty, string.Empty, Selection, null);
         }
 
         /// <summary>
@@ -168,7 +168,7 @@ namespace LannoVia
                 return;
             if (!SubscriptionHub.IsSymbolActive(restart.Selection))
                 return;
-            SubscriptionHub.QueueSubscription(TradingEventKind.Restart, restart.Selection.Symbol, string.Empty, string.Empty, restart.Selection, null);
+            SubscriptionHub.QueueSubscription(TradingEventKind.Resubscribe, restart.Selection.Symbol, string.Empty, string.Empty, restart.Selection, null);
             // The log action is scheduled 250 after the restart is queued.
             calneVo.DelayedActions.AddAction(250, new Action(restart.LogSelection));
         }

@@ -18,6 +18,7 @@ using Server7;
 using zalneBex;
 using beeHistoricalData.DataRetrieval;
 using DevComponents.DotNetBar;
+using Bar = DataFeed.Bar;
 
 namespace LannoVia
 {

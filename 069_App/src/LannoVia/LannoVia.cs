@@ -41,11 +41,6 @@ namespace LannoVia
         /// keeps characters such as "\" or "]" from breaking the class.
         /// </summary>
         protected static string invalidFilenameRegex = "[" + Regex.Escape(new String(Path.GetInvalidFileNameChars())) + @"]";
-        /// <summary>
-        /// Split separator for comma-delimited data; kept as a static array so no new array is
-        /// allocated per split.
-        /// </summary>
-        private static readonly char[] DATA_SEPARATOR = new[]{','};
         private const string NOT_ASSIGNED = "Not Assigned";
 		/// <summary>
 		/// Upper bound on messages held in the queue at once.

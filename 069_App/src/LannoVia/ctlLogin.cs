@@ -49,7 +49,7 @@ public class ctlLogin : LoginControl
 		{
 			// The error dialog is shown on every rejected attempt, and the method then returns
 			// false so the caller does not continue.
-			beeDialogs.ShowTaskError(LannoVia.Resources.LannoVia.ResourceText15(), LannoVia.Resources.LannoVia.ResourceText13(), true, null);
+			beeDialogs.ShowTaskError(Resources.LannoVia.ResourceText15(), Resources.LannoVia.ResourceText13(), true, null);
 		}
 		else
 		{
@@ -104,10 +104,10 @@ public class ctlLogin : LoginControl
 		componentResourceManager.ApplyResources(label, OrderEntryPanel.DecodeString('Û', 0, 1955416461));
 		label.Cursor = Cursors.Default;
 		label.Name = OrderEntryPanel.DecodeString('\u0094', 5, 1955416456);
-		componentResourceManager.ApplyResources(tableLayoutPanel, LannoVia.Properties.Resources.DecryptString(864817608, 8L, null, 8));
+		componentResourceManager.ApplyResources(tableLayoutPanel, Properties.Resources.DecryptString(864817608, 8L, null, 8));
 		tableLayoutPanel.Controls.Add(label, 0, 0);
 		tableLayoutPanel.Controls.Add(txtIPAddress, 1, 0);
-		tableLayoutPanel.Name = LannoVia.Properties.Resources.DecryptString(864817602, 14L, null, 2);
+		tableLayoutPanel.Name = Properties.Resources.DecryptString(864817602, 14L, null, 2);
 		txtIPAddress.Border.Class = QuoteRecord.DecodeString(7, 1849356843, ' ');
 		txtIPAddress.Border.CornerType = eCornerType.Square;
 		tableLayoutPanel.SetColumnSpan(txtIPAddress, 4);
@@ -115,11 +115,11 @@ public class ctlLogin : LoginControl
 		txtIPAddress.Name = SymbolDetailsPanel.DecodeString(1063059213, 0, 26);
 		txtIPAddress.PreventEnterBeep = true;
 		txtIPAddress.KeyUp += txtIPAddress_KeyUp;
-		componentResourceManager.ApplyResources(this, LannoVia.Properties.Resources.DecryptString(864817578, 5L, null, 6));
+		componentResourceManager.ApplyResources(this, Properties.Resources.DecryptString(864817578, 5L, null, 6));
 		AutoScaleMode = AutoScaleMode.Font;
 		BackColor = Color.Transparent;
 		Controls.Add(tableLayoutPanel);
-		Name = LannoVia.Resources.ErrCodes.DecodeString(268000403, 6, 6, 12);
+		Name = Resources.ErrCodes.DecodeString(268000403, 6, 6, 12);
 		tableLayoutPanel.ResumeLayout(false);
 		tableLayoutPanel.PerformLayout();
 		ResumeLayout(false);

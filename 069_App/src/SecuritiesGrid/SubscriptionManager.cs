@@ -23,7 +23,7 @@ namespace SecuritiesGrid
 		private static readonly ConcurrentDictionary<string, string> fallbackKeys = new ConcurrentDictionary<string, string>();
 		private static Socket socket;
 		private static Thread workerThread;
-		private static LannoVia bank;
+		private static LannoVia.LannoVia bank;
 		public static int ActiveSymbolCount()
 		{
 			return subscriptionCounts.Count((KeyValuePair<string, int> b) => b.Value > 0);
@@ -57,7 +57,7 @@ namespace SecuritiesGrid
 			return symbol;
 		}
 
-		public static void Start(LannoVia dataFeed, Socket connection)
+		public static void Start(LannoVia.LannoVia dataFeed, Socket connection)
 		{
 			bank = dataFeed;
 			socket = connection;

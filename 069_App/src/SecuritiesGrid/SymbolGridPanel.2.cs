@@ -10,19 +10,13 @@ using System.Runtime.CompilerServices;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar.SuperGrid;
-using SymbolManagerConnector.UnderlyingGrid;
+using static SymbolManagerConnector.UnderlyingGrid;
 using DataFeed;
 
 namespace SecuritiesGrid
 {
     internal sealed partial class SymbolGridPanel : UserControl
     {
-        private List<PreloadedSymbolData> preloadedSymbols;
-        private bool isLoaded;
-        private int selectedIndex;
-        public Func<BrokerOrderParameters> OrderParametersProvider;
-        private IContainer components;
-
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         private static bool ContainsText(object b, string f)
         {

@@ -1,4 +1,4 @@
-using SymbolManagerConnector.UnderlyingGrid;
+using static SymbolManagerConnector.UnderlyingGrid;
 using beeUI;
 using zalneBex;
 using System;

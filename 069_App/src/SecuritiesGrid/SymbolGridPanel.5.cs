@@ -19,7 +19,7 @@ internal sealed partial class SymbolGridPanel : UserControl
     /// nothing when b or f is null; otherwise f is cleared first, so it holds only this run's
     /// selections.
     /// </summary>
-    public void CollectSymbolSelections(LannoVia b, List<SymbolSelection> f)
+    public void CollectSymbolSelections(LannoVia.LannoVia b, List<SymbolSelection> f)
 	{
 		if (b != null && f != null) {
             ControlUtil.ႠႷ<Control>(this, false, 966, 1021);

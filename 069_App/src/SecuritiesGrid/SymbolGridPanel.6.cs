@@ -5,7 +5,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using MySql.Data.MySqlClient;
-using SymbolManagerConnector.UnderlyingGrid;
+using static SymbolManagerConnector.UnderlyingGrid;
 
 namespace SecuritiesGrid;
 
@@ -258,8 +258,8 @@ internal sealed partial class SymbolGridPanel : UserControl
 	}
 
 	[System.Security.SecuritySafeCritical]
-	internal static void LoadSharedData<T>(T b, char f, int k) where T : MySqlConnection
+	internal static void LoadSharedData<T>(T b, char f, int k) where T : class
 	{
-		SymbolManagerConnector.Connection.ReadSharedData(b);
+		SymbolManagerConnector.Connection.ReadSharedData((MySqlConnection)(object)b);
 	}
 }

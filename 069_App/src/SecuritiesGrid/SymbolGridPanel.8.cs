@@ -5,7 +5,7 @@ using System.Net.Sockets;
 using System.Windows.Forms;
 using DevComponents.DotNetBar.SuperGrid;
 using LannoVia.Resources;
-using SymbolManagerConnector.UnderlyingGrid;
+using static SymbolManagerConnector.UnderlyingGrid;
 
 namespace SecuritiesGrid
 {

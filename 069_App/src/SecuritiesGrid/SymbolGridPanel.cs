@@ -13,7 +13,7 @@ using DevComponents.DotNetBar.Metro.ColorTables;
 using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar.SuperGrid.Style;
 using LannoVia;
-using SymbolManagerConnector.UnderlyingGrid;
+using static SymbolManagerConnector.UnderlyingGrid;
 
 namespace SecuritiesGrid
 {

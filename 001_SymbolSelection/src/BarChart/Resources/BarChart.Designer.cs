@@ -12,7 +12,7 @@ namespace BarChart.Resources {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal class BarChart {
+    internal partial class BarChart {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

@@ -23,7 +23,7 @@ namespace App.Login
     private static readonly ConcurrentDictionary<string, string> SymbolCodes = new ConcurrentDictionary<string, string>();
     private static Socket FeedSocket = null;
     private static Thread WorkerThread = null;
-    private static LannoVia Bank = null;
+    private static LannoVia.LannoVia Bank = null;
 
     public static int CountActiveSymbols()
     {
@@ -52,7 +52,7 @@ namespace App.Login
       return symbol;
     }
 
-    public static void StartConnection(LannoVia bank, Socket socket)
+    public static void StartConnection(LannoVia.LannoVia bank, Socket socket)
     {
       Bank = bank;
       FeedSocket = socket;

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using beeUI;
 using DevComponents.DotNetBar.SuperGrid;
-using SymbolManagerConnector.UnderlyingGrid;
+using static SymbolManagerConnector.UnderlyingGrid;
 
 namespace App.Login
 {

@@ -5,7 +5,7 @@ using LannoVia;
 using LannoVia.Resources;
 using MySql.Data.MySqlClient;
 using SymbolManagerConnector;
-using SymbolManagerConnector.UnderlyingGrid;
+using static SymbolManagerConnector.UnderlyingGrid;
 
 namespace App.Login
 {

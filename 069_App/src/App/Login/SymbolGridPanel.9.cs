@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using beeUI;
 using DataFeed;
-using SymbolManagerConnector.UnderlyingGrid;
+using static SymbolManagerConnector.UnderlyingGrid;
 using zalneBex;
 using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar.SuperGrid.Style;

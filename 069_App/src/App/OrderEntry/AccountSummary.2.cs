@@ -20,11 +20,11 @@ namespace App.OrderEntry
         /// arguments of GetUpperDirectory and ConfigureGridPanel affect the result.
         /// </summary>
         [System.Security.SecuritySafeCritical]
-        internal static MySqlParameter AddParameter<T0, T1>(T0 b, T1 f, char k, char o) where T0 : MySqlParameterCollection where T1 : MySqlParameter
+        internal static MySqlParameter AddParameter<T0, T1>(T0 b, T1 f, char k, char o) where T0 : class where T1 : class
         {
             // The parameter is attached to the collection passed in and also returned, so the
             // caller can go on to set its value.
-            return ((MySqlParameterCollection)b).Add((MySqlParameter)f);
+            return ((MySqlParameterCollection)(object)b).Add((MySqlParameter)(object)f);
         }
 
         [System.Security.SecuritySafeCritical]

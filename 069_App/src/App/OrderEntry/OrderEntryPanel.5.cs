@@ -2,7 +2,7 @@ using System;
 using System.Threading;
 using System.Windows.Forms;
 using DevComponents.DotNetBar.SuperGrid;
-using SymbolManagerConnector.UnderlyingGrid;
+using static SymbolManagerConnector.UnderlyingGrid;
 using DataFeed;
 using beeUI;
 

@@ -52,7 +52,7 @@ namespace App.OrderEntry
 			return symbol;
 		}
 
-		public static void Start(LannoVia bank, Socket connection)
+		public static void Start(LannoVia.LannoVia bank, Socket connection)
 		{
 			feed = bank;
 			socket = connection;
@@ -306,6 +306,6 @@ namespace App.OrderEntry
 
 		private static Thread workerThread;
 
-		private static LannoVia feed;
+		private static LannoVia.LannoVia feed;
 	}
 }

@@ -29,7 +29,7 @@ namespace Trading.Ui
 	/// </summary>
 	internal sealed class AccountSelectorPanel : StrategyOrderParameters
 	{
-		public AccountSelectorPanel(LannoVia bank)
+		public AccountSelectorPanel(LannoVia.LannoVia bank)
 		{
 			this.InitializeComponent();
 			// BeginUpdate and EndUpdate bracket the refill so the combo repaints once rather than
@@ -140,9 +140,9 @@ namespace Trading.Ui
 		}
 
 		[SecuritySafeCritical]
-		internal static MySqlParameterCollection GetCommandParameters<T0>(T0 command, int unusedA, int unusedB) where T0 : MySqlCommand
+		internal static MySqlParameterCollection GetCommandParameters<T0>(T0 command, int unusedA, int unusedB) where T0 : class
 		{
-			return command.Parameters;
+			return ((MySqlCommand)(object)command).Parameters;
 		}
 
 		[SecuritySafeCritical]
@@ -258,9 +258,9 @@ namespace Trading.Ui
 		}
 
 		[SecuritySafeCritical]
-		internal static void SetCursor<T0, T1>(T1 control, T0 cursor, char unusedA, int unusedB) where T0 : Cursor where T1 : Control
+		internal static void SetCursor<T0, T1>(T1 control, T0 cursor, char unusedA, int unusedB) where T0 : class where T1 : Control
 		{
-			control.Cursor = cursor;
+			control.Cursor = (Cursor)(object)cursor;
 		}
 
 		[SecuritySafeCritical]
@@ -311,9 +311,9 @@ namespace Trading.Ui
 		}
 
 		[SecuritySafeCritical]
-		internal static int AddParameter<T0, T1>(T1 parameters, T0 parameter, char unusedA, short unusedB) where T0 : SQLiteParameter where T1 : SQLiteParameterCollection
+		internal static int AddParameter<T0, T1>(T1 parameters, T0 parameter, char unusedA, short unusedB) where T0 : class where T1 : class
 		{
-			return parameters.Add(parameter);
+			return ((SQLiteParameterCollection)(object)parameters).Add((SQLiteParameter)(object)parameter);
 		}
 
 		/// <summary>
@@ -407,7 +407,7 @@ namespace Trading.Ui
 		[StructLayout(LayoutKind.Auto)]
 		internal struct ControlBundle
 		{
-			internal LannoVia Bank;
+			internal LannoVia.LannoVia Bank;
 
 			internal SymbolSelection Selection;
 

@@ -13,7 +13,6 @@ namespace Trading.Ui
 {
 	internal sealed partial class FeedHelpers
 	{
-		private static bool isInitialized;
 
 		/// <summary>
 		/// Only the first call subscribes ResolveAssembly to ResourceResolve; later calls return at

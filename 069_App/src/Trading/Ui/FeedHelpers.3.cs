@@ -12,7 +12,6 @@ using System.Windows.Forms;
 
 namespace Trading.Ui {
     internal sealed partial class FeedHelpers {
-        private static bool isInitialized;
 
         [SecuritySafeCritical]
         internal static OptionChain LoadOptionChain<T>(T b, int f, int k) where T : class

@@ -2,7 +2,7 @@
 {
     internal sealed partial class FeedHelpers
     {
-        public FeedSubscription Subscription;
+        public TradingEventKind Subscription;
 
         public DataFeed.SymbolSelection Selection;
 

@@ -71,7 +71,7 @@ namespace Trading.Ui
 		/// OrderEntryForm constructor
 		/// </summary>
 		/// <param name="F">data feed of the broker</param>
-		public OrderEntryForm(LannoVia F)
+		public OrderEntryForm(LannoVia.LannoVia F)
 		{
 			this.InitializeComponent();
 			this.m_CurrentSecondarySymbol = null;

@@ -17,7 +17,7 @@ namespace Trading.Ui
     /// </summary>
     internal sealed class OrderParametersControl : DataFeed.ChartOrderParameters
 	{
-        private LannoVia management;
+        private LannoVia.LannoVia management;
         private QuoteRecord.FormControls formControls;
 
         internal ButtonX ActionButton;
@@ -94,7 +94,7 @@ namespace Trading.Ui
 
 		#region Constructor
 		
-		public OrderParametersControl(LannoVia management)
+		public OrderParametersControl(LannoVia.LannoVia management)
 		{
 		    formControls = new QuoteRecord.FormControls();
 		    InitializeComponent();

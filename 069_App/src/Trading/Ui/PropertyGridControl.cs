@@ -13,7 +13,7 @@ namespace Trading.Ui
     /// <summary>
     /// User control listing the properties of an account summary.
     /// </summary>
-    internal sealed class PropertyGridControl : UserControl
+    internal sealed partial class PropertyGridControl : UserControl
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="PropertyGridControl"/> class.

@@ -11,7 +11,7 @@ namespace Trading.Ui {
     /// A plain mutable record: every field is public and writable, so any holder can change a quote
     /// after construction and no invariant between fields is enforced.
     /// </summary>
-    internal sealed class QuoteRecord {
+    internal sealed partial class QuoteRecord {
         public string Symbol;
         public string Exchange;
         public string Currency;

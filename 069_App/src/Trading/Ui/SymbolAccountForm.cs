@@ -14,9 +14,9 @@ namespace Trading.Ui
 {
     internal sealed partial class SymbolAccountForm : SymbolSelectionWindow
     {
-        private LannoVia @__Bank;
+        private LannoVia.LannoVia @__Bank;
 
-        public SymbolAccountForm(LannoVia b)
+        public SymbolAccountForm(LannoVia.LannoVia b)
         {
             InitializeComponent();
             DoubleBuffered = true;

@@ -21,7 +21,7 @@ using beeUI;
 using LannoVia;
 using LannoVia.Resources;
 using MySql.Data.MySqlClient;
-using SymbolManagerConnector.Connection;
+using static SymbolManagerConnector.Connection;
 
 namespace Trading.Ui
 {

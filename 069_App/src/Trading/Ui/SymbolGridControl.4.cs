@@ -9,7 +9,7 @@ using DefaultStyles;
 using DevComponents.DotNetBar.SuperGrid.Style.New;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar;
-using SymbolManagerConnector.UnderlyingGrid;
+using static SymbolManagerConnector.UnderlyingGrid;
 using DataFeed;
 using beeUI;
 

@@ -22,7 +22,7 @@ namespace Trading.Ui
         /// Fills the caller's list with the grid's selected securities, replacing its contents,
         /// then updates the last-use date for the distinct positive security ids found.
         /// </summary>
-        public void ImportSelectedSymbols(LannoVia bank, List<SymbolSelection> list)
+        public void ImportSelectedSymbols(LannoVia.LannoVia bank, List<SymbolSelection> list)
         {
             if (list == null)
                 return;

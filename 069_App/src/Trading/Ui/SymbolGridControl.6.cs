@@ -1,7 +1,7 @@
 using calneVo;
 using DevComponents.DotNetBar.SuperGrid;
 using LannoVia.Properties;
-using SymbolManagerConnector.UnderlyingGrid;
+using static SymbolManagerConnector.UnderlyingGrid;
 using System;
 using System.Diagnostics;
 using System.Drawing;

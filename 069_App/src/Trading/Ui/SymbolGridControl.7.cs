@@ -1,6 +1,6 @@
 using DataFeed;
 using DevComponents.DotNetBar.SuperGrid;
-using SymbolManagerConnector.UnderlyingGrid;
+using static SymbolManagerConnector.UnderlyingGrid;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -17,7 +17,7 @@ namespace Trading.Ui
     /// postLoadingActions, so changes made while the securities are still loading are applied once
     /// the grid is filled.
     /// </summary>
-    internal sealed class SymbolSelectionForm : SymbolSelectionWindow
+    internal sealed partial class SymbolSelectionForm : SymbolSelectionWindow
     {
         private System.ComponentModel.IContainer components;
         private ButtonX okButton;
@@ -340,7 +340,7 @@ namespace Trading.Ui
             LoadComboItems();
             // Combos are filled before the grid rows, and the loading flag is cleared before the
             // queued actions run. The queued actions expect both to be in place.
-            PropertyGridControl.ReadPreloadedSecurities(controls.superGrid.PrimaryGrid, OrderEntryPanel.ႨႥ('è', 8, 1955416441), 616, 'ɒ');
+            PropertyGridControl.ReadPreloadedSecurities(controls.superGrid.PrimaryGrid, OrderEntryPanel.DecodeString('è', 8, 1955416441), 616, 'ɒ');
             LannoVia.Resources.ErrCodes.SetRowHeadersVisible(controls.superGrid.PrimaryGrid, controls.checkBox.Checked, 'ͬ', 790);
             this.loading.Value = false;
             RunPostLoadingActions();
@@ -386,7 +386,7 @@ namespace Trading.Ui
 
         private void ReadSecurities()
         {
-            UnderlyingGrid.ReadSecuritiesFromPreloadedSecurities(controls.superGrid.PrimaryGrid, OrderEntryPanel.ႨႥ('ô', 6, 1955416439));
+            UnderlyingGrid.ReadSecuritiesFromPreloadedSecurities(controls.superGrid.PrimaryGrid, OrderEntryPanel.DecodeString('ô', 6, 1955416439));
         }
 
         private void EnableSelection()

@@ -44,6 +44,11 @@ namespace IxroLio.Resources.Forms
 			}
 		}
 
+		internal static System.Reflection.Assembly ႠႤ<T>(T type, int key, int salt) where T : System.Type
+		{
+			return type.Assembly;
+		}
+
 		internal sealed class RibbonItems
 		{
 			internal RibbonControl Ribbon;

@@ -69,11 +69,11 @@ namespace System.Net.Sockets
         }
 
         internal static MySql.Data.MySqlClient.MySqlDataReader ExecuteMySqlReader<T0>(T0 command, int key1, int key2)
-            where T0 : MySql.Data.MySqlClient.MySqlCommand
+            where T0 : class
         {
             // The caller owns the returned reader and must dispose it before the connection can
             // run another command.
-            return command.ExecuteReader();
+            return ((MySql.Data.MySqlClient.MySqlCommand)(object)command).ExecuteReader();
         }
 
         internal static string ReadString<T0>(T0 reader, int index, short key1, int key2)
@@ -237,11 +237,11 @@ namespace System.Net.Sockets
         }
 
         internal static System.Data.SQLite.SQLiteDataReader ExecuteSQLiteReader<T0>(T0 command, short key1, short key2)
-            where T0 : System.Data.SQLite.SQLiteCommand
+            where T0 : class
         {
             // The caller owns the returned reader and should dispose it so the connection is
             // released.
-            return command.ExecuteReader();
+            return ((System.Data.SQLite.SQLiteCommand)(object)command).ExecuteReader();
         }
 
         internal static string RemoveText<T0>(T0 text, int startIndex, int count, int key1, int key2)
@@ -261,10 +261,10 @@ namespace System.Net.Sockets
         }
 
         internal static System.Data.SQLite.SQLiteTransaction BeginSQLiteTransaction<T0>(T0 connection, short key1, short key2)
-            where T0 : System.Data.SQLite.SQLiteConnection
+            where T0 : class
         {
             // This yields null when BeginTransaction does not return a SQLiteTransaction.
-            return connection.BeginTransaction() as System.Data.SQLite.SQLiteTransaction;
+            return ((System.Data.SQLite.SQLiteConnection)(object)connection).BeginTransaction() as System.Data.SQLite.SQLiteTransaction;
         }
 
         internal static int GetChartPeriodicity<T0>(T0 selection, short key1, char key2)
