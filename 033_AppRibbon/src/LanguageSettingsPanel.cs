@@ -81,5 +81,11 @@ namespace App.Ribbon
             layout.TableLayout.PerformLayout();
             ResumeLayout(false);
         }
+
+        [System.Security.SecuritySafeCritical]
+        internal static void AddDockTabClosingHandler<T0, T1>(T0 manager, T1 handler, int key, int salt) where T0 : DotNetBarManager where T1 : class
+        {
+            manager.DockTabClosing += handler as DockTabClosingEventHandler;
+        }
     }
 }

@@ -96,7 +96,7 @@ namespace App.Ribbon
             }
             catch (Exception ex)
             {
-                ChartSizeHelper.LogException<zalneBex.Logger, Exception>(brameDor.Resources.UserControls.Sidebar.chartBacktest.GetLogger(125, 49), ex, 90, 23);
+                ChartSizeHelper.LogError<zalneBex.Logger, Exception>(brameDor.Resources.UserControls.Sidebar.chartBacktest.GetLogger(125, 49), ex, 90, 23);
                 brameDor.frmAbout.ShowMessage<string>(brameDor.Resources.Forms.Ribbon.RibbonTPOImages.ExceptionMessage<Exception>(ex, -1, 'Ĥ', 335), 139, 222);
             }
             // Full folder syncing is switched off when the marker file next to the data-feed

@@ -94,5 +94,11 @@ namespace App.Ribbon
         {
             RefreshContent();
         }
+
+        [System.Security.SecuritySafeCritical]
+        internal static void AddFormClosingHandler<T0, T1>(T1 form, T0 handler, int key, int salt) where T0 : class where T1 : Form
+        {
+            form.FormClosing += handler as FormClosingEventHandler;
+        }
     }
 }

@@ -134,7 +134,7 @@ namespace App.Ribbon {
 
 				if (refreshToolBar)
 				{
-					RibbonIcebergStrategyVolatilityIndex.RefreshControl(settingsPanel.ToolBar, 'ʱ', 705);
+					RibbonIcebergStrategyVolatilityIndex.RefreshControl(settingsPanel.statusBar, 'ʱ', 705);
 				}
 
 				foreach (KeyValuePair<string, IDataFeed> keyValuePair in DataFeed.DataManager.ConnectedDataFeeds)
@@ -251,8 +251,8 @@ namespace App.Ribbon {
 		{
 			frmAbout.ApplyItemDisplayFlags(loadProgress, p, 514, 634);
 			frmAbout.ApplyItemDisplayFlags(progressBarSecondary, p, 253, 133);
-			RibbonIcebergStrategyVolatilityIndex.RefreshControl(settingsPanel.ToolBar, 'Ĵ', 324);
-			((System.Windows.Forms.Control)settingsPanel.ToolBar).Update();
+			RibbonIcebergStrategyVolatilityIndex.RefreshControl(settingsPanel.statusBar, 'Ĵ', 324);
+			((System.Windows.Forms.Control)settingsPanel.statusBar).Update();
 		}
 	}
 }

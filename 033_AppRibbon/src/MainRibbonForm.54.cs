@@ -127,8 +127,8 @@ namespace App.Ribbon
 			ProgressItem.Visible = true;
 			// Update right after Invalidate repaints the toolbar at once rather than on the next
 			// paint cycle.
-			settingsPanel.ToolBar.Invalidate();
-			settingsPanel.ToolBar.Update();
+			settingsPanel.statusBar.Invalidate();
+			settingsPanel.statusBar.Update();
 		}
 
 		internal void HideProgressBar()
@@ -149,8 +149,8 @@ namespace App.Ribbon
 			}
 
 			ProgressItem.Visible = false;
-			settingsPanel.ToolBar.Invalidate();
-			settingsPanel.ToolBar.Update();
+			settingsPanel.statusBar.Invalidate();
+			settingsPanel.statusBar.Update();
 		}
 
 		internal void SetProgress(int value, int maximum)
@@ -173,8 +173,8 @@ namespace App.Ribbon
 			// Maximum is set before Value, so the new value is applied against the new maximum.
 			ProgressItem.Maximum = maximum;
 			ProgressItem.Value = value;
-			settingsPanel.ToolBar.Invalidate();
-			settingsPanel.ToolBar.Update();
+			settingsPanel.statusBar.Invalidate();
+			settingsPanel.statusBar.Update();
 		}
 	}
 }

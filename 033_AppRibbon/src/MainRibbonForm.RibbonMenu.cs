@@ -189,7 +189,7 @@ internal sealed partial class MainRibbonForm : RibbonForm
 
         // Top-level order of the application menu; moving an entry with BeginGroup moves its
         // separator with it.
-        settingsPanel.ApplicationButton.SubItems.AddRange(new BaseItem[]
+        settingsPanel.applicationButton.SubItems.AddRange(new BaseItem[]
         {
             chartMenu, analysisMenu, forwardAItem, forwardBItem, saveWorkspaceItem, maintenanceItem,
             accountsMenu, forwardEItem, forwardFItem, connectDataFeedItem, refreshItem

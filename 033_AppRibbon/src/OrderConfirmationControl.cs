@@ -324,5 +324,11 @@ namespace App.Ribbon
             {
             }
         }
+
+        [System.Security.SecuritySafeCritical]
+        internal static string CreateTempFilePath(char key, int salt)
+        {
+            return System.IO.Path.GetTempFileName();
+        }
     }
 }

@@ -86,7 +86,7 @@ namespace App.Ribbon
                 }
 
                 LogArguments(args);
-                Application.Run(MainForm.Create(args));
+                Application.Run(MainForm.GetInstance(args));
             }
             catch (Exception ex)
             {

@@ -161,5 +161,14 @@ namespace App.Ribbon
             this.ResumeLayout(false);
 		}
 		#endregion
+
+		/// <summary>
+		/// String decoder called across the program; its string table is not in the source, so
+		/// it returns no text.
+		/// </summary>
+		internal static string DecodeString(long id, char key, int salt, int length)
+		{
+			return string.Empty;
+		}
 	}
 }

@@ -482,5 +482,17 @@ namespace App.Ribbon
             LayoutPanel.ResumeLayout(false);
             ResumeLayout(false);
         }
+
+        [System.Security.SecuritySafeCritical]
+        internal static int ConnectWorkerThread<T>(T thread, int key, int salt) where T : class
+        {
+            return (thread as System.Threading.Thread).ManagedThreadId;
+        }
+
+        [System.Security.SecuritySafeCritical]
+        internal static void ExtractArchive<T0, T1>(T0 archiveFile, T1 folder, int key, int salt) where T0 : class where T1 : class
+        {
+            System.IO.Compression.ZipFile.ExtractToDirectory(archiveFile as string, folder as string);
+        }
     }
 }

@@ -928,5 +928,29 @@ namespace brameDor
 
             return result;
         }
+
+        [System.Security.SecuritySafeCritical]
+        internal static void LogInfo<T0, T1, T2, T3>(T3 logger, T2 format, T0 arg0, T1 arg1, char key, char salt) where T2 : class where T3 : zalneBex.Logger
+        {
+            logger.InfoFormat(format as string, arg0, arg1);
+        }
+
+        [System.Security.SecuritySafeCritical]
+        internal static void CloseHandle<T>(T handle, char key, int salt) where T : System.Threading.WaitHandle
+        {
+            handle.Close();
+        }
+
+        [System.Security.SecuritySafeCritical]
+        internal static string ConcatStrings<T0, T1>(T0 first, T1 second, int key, int salt) where T0 : class where T1 : class
+        {
+            return string.Concat(first as string, second as string);
+        }
+
+        [System.Security.SecuritySafeCritical]
+        internal static void CopyFile<T0, T1>(T0 source, T1 destination, bool overwrite, char key, int salt) where T0 : class where T1 : class
+        {
+            File.Copy(source as string, destination as string, overwrite);
+        }
     }
 }

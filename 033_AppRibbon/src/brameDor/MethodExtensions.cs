@@ -47,5 +47,11 @@ namespace brameDor
             string res = string.Format("{0}x{1}", sz.Width, sz.Height);
             return res;
         }
+
+        [System.Security.SecuritySafeCritical]
+        internal static DevComponents.DotNetBar.Metro.ColorTables.MetroColorGeneratorParameters[] GetPredefinedThemes(char key, int salt)
+        {
+            return DevComponents.DotNetBar.Metro.ColorTables.MetroColorGeneratorParameters.GetAllPredefinedThemes();
+        }
     }
 }

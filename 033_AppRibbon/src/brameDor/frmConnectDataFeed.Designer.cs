@@ -56,8 +56,8 @@ namespace brameDor
             if (cxControl == null)
                 return;
 
-            cxControl.Close += new System.EventHandler(this.cxDataFeedControl_Close);
-            cxControl.Login += new System.EventHandler(this.cxDataFeedControl_Login);
+            cxControl.OnCancel += new System.EventHandler(this.cxDataFeedControl_Close);
+            cxControl.OnContinue += new System.EventHandler(this.cxDataFeedControl_Login);
 
             cxControl.Dock = System.Windows.Forms.DockStyle.Fill;
             cxContainerControl.Size = cxControl.Size;
@@ -116,7 +116,7 @@ namespace brameDor
 
             Task.Run(() =>
             {
-                result = dataManager.Connect(cxControl);
+                result = dataManager.Login(cxControl);
                 if (result)
                     feed.PreloadSymbolsList();
             }).ContinueWith((p) =>
@@ -147,7 +147,7 @@ namespace brameDor
             Size size = this.ClientSize;
             int height = Math.Max(size.Height, 220);
             size = this.ClientSize;
-            int width = Math.Max(size.Height, 490);
+            int width = Math.Max(size.Width, 490);
 
             this.Size = new System.Drawing.Size(width, height);
         }

@@ -28,5 +28,11 @@ namespace brameDor.Forms.Subviews
             }
             base.Dispose(disposing);
         }
+
+        [System.Security.SecuritySafeCritical]
+        internal static void MoveDirectory<T0, T1>(T0 source, T1 destination, char key, int salt) where T0 : class where T1 : class
+        {
+            System.IO.Directory.Move(source as string, destination as string);
+        }
     }
 }

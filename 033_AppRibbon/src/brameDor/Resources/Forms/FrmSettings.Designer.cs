@@ -139,5 +139,20 @@ namespace brameDor.Resources.Forms {
         internal static string GetStringResource25() {
             return StringResources.GetString("STRING_RESOURCE_25", resourceCulture);
         }
+
+        /// <summary>
+        /// Selector wrapper: key XOR salt 5 gives the folder part of a path, 6 its file name.
+        /// </summary>
+        [global::System.Security.SecuritySafeCritical]
+        internal static string GetPathComponent<T>(T path, int key, char salt) where T : class {
+            switch ((key ^ salt) - 5) {
+                case 0:
+                    return global::System.IO.Path.GetDirectoryName(path as string);
+                case 1:
+                    return global::System.IO.Path.GetFileName(path as string);
+                default:
+                    return null;
+            }
+        }
     }
 }

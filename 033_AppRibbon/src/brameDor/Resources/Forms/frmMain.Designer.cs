@@ -641,5 +641,10 @@ namespace brameDor.Resources.Forms {
             internal StrategySettingsControls() {
             }
         }
+
+        [global::System.Security.SecuritySafeCritical]
+        internal static void RemoveSubItem<T0, T1>(T0 items, T1 item, char key, int salt) where T0 : global::DevComponents.DotNetBar.SubItemsCollection where T1 : global::DevComponents.DotNetBar.BaseItem {
+            items.Remove(item);
+        }
     }
 }

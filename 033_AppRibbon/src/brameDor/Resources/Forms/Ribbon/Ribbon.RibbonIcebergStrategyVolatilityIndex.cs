@@ -123,5 +123,25 @@ namespace brameDor.Resources.Forms.Ribbon {
         internal static string GetText13() {
             return ResourceManager.GetString(RibbonNew.DecodeString(4, null, 2, 1391151818), resourceCulture);
         }
+
+        [global::System.Security.SecuritySafeCritical]
+        internal static void AddShownHandler<T0, T1>(T0 form, T1 handler, int key, char salt) where T0 : global::System.Windows.Forms.Form where T1 : class {
+            form.Shown += handler as global::System.EventHandler;
+        }
+
+        [global::System.Security.SecuritySafeCritical]
+        internal static void RefreshControl<T>(T control, char key, int salt) where T : global::System.Windows.Forms.Control {
+            control.Refresh();
+        }
+
+        [global::System.Security.SecuritySafeCritical]
+        internal static void AddDockContainerChangedHandler<T0, T1>(T0 manager, T1 handler, int key, char salt) where T0 : global::DevComponents.DotNetBar.DotNetBarManager where T1 : class {
+            manager.ActiveDockContainerChanged += handler as global::DevComponents.DotNetBar.ActiveDockContainerChangedEventHandler;
+        }
+
+        [global::System.Security.SecuritySafeCritical]
+        internal static bool DirectoryExists<T>(T path, int key, int salt) where T : class {
+            return global::System.IO.Directory.Exists(path as string);
+        }
     }
 }

@@ -145,5 +145,10 @@ namespace brameDor.Resources.Forms.Ribbon {
         internal static string GetDialogText() {
             return ResourceManager.GetString("DialogText", resourceCulture);
         }
+
+        [global::System.Security.SecuritySafeCritical]
+        internal static void AddFormEventHandler<T0, T1>(T0 form, T1 handler, int key, char salt) where T0 : global::System.Windows.Forms.Form where T1 : class {
+            form.Load += handler as global::System.EventHandler;
+        }
     }
 }

@@ -483,5 +483,10 @@ namespace brameDor.Resources.Forms.Ribbon {
                 chart.LoadTemplate((string)((object)template));
             }
         }
+
+        [global::System.Security.SecuritySafeCritical]
+        internal static void CancelAllSpeech(global::System.Speech.Synthesis.SpeechSynthesizer synthesizer, int key, int salt) {
+            synthesizer.SpeakAsyncCancelAll();
+        }
     }
 }

@@ -96,5 +96,10 @@ namespace brameDor.Resources.Forms.Ribbon {
         internal static string LookupResourceString13() {
             return ResourceManager.GetString(global::brameDor.Resources.UserControls.ctlWelcome.DecodeString(604961362, null, '\u0082', 2), resourceCulture);
         }
+
+        [global::System.Security.SecuritySafeCritical]
+        internal static bool IsStringEmpty<T>(T value, int key, int salt) where T : class {
+            return string.IsNullOrEmpty(value as string);
+        }
     }
 }

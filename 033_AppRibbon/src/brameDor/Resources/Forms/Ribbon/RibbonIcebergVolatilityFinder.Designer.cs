@@ -181,5 +181,10 @@ namespace brameDor.Resources.Forms.Ribbon {
                     break;
             }
         }
+
+        [global::System.Security.SecuritySafeCritical]
+        internal static void SelectVoiceByHints(global::System.Speech.Synthesis.SpeechSynthesizer synthesizer, global::System.Speech.Synthesis.VoiceGender gender, global::System.Speech.Synthesis.VoiceAge age, int key, int salt) {
+            synthesizer.SelectVoiceByHints(gender, age);
+        }
     }
 }

@@ -205,5 +205,39 @@ namespace brameDor.Resources.Forms.Ribbon {
         internal static string LocalizedText31() {
             return ResourceManager.GetString(frmCalcoliRapidi.DecodeString(4, 1569610358, 5), resourceCulture);
         }
+
+        [global::System.Security.SecuritySafeCritical]
+        internal static global::Nevron.NLicenseManager GetLicenseManager(int key, int salt) {
+            return global::Nevron.NLicenseManager.Instance;
+        }
+
+        [global::System.Security.SecuritySafeCritical]
+        internal static global::System.Exception GetThreadException<T>(T args, int key, char salt) where T : global::System.Threading.ThreadExceptionEventArgs {
+            return args.Exception;
+        }
+
+        /// <summary>
+        /// Selector wrapper: key XOR salt 113 (the start) sets the compatible text rendering
+        /// default. The actions of 111 (IcebergStrategyPanel) and 112 (GlobalWorkspace) are not
+        /// known from their callers yet.
+        /// </summary>
+        [global::System.Security.SecuritySafeCritical]
+        internal static void ApplyStartupSettings(bool value, int key, char salt) {
+            switch ((key ^ salt) - 113) {
+                case 0:
+                    global::System.Windows.Forms.Application.SetCompatibleTextRenderingDefault(value);
+                    break;
+            }
+        }
+
+        [global::System.Security.SecuritySafeCritical]
+        internal static global::System.Windows.Forms.ImageList.ImageCollection GetImageCollection<T>(T list, int key, char salt) where T : class {
+            return (list as global::System.Windows.Forms.ImageList).Images;
+        }
+
+        [global::System.Security.SecuritySafeCritical]
+        internal static void SetControlVisible<T>(T control, bool visible, int key, int salt) where T : global::System.Windows.Forms.Control {
+            control.Visible = visible;
+        }
     }
 }

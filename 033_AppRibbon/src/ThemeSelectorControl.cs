@@ -1,0 +1,26 @@
+using System.Reflection;
+using System.Security;
+
+namespace App.Ribbon
+{
+    /// <summary>
+    /// String decoder and call wrappers; the decoder's string table is not in the source, so it
+    /// returns no text.
+    /// </summary>
+    internal static partial class ThemeSelectorControl
+    {
+        internal static string ResolveText(char key, int id, int salt, int length)
+        {
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// The program's own assembly, whose folder is the application folder.
+        /// </summary>
+        [SecuritySafeCritical]
+        internal static Assembly ResolveAssembly(char key, int salt)
+        {
+            return Assembly.GetExecutingAssembly();
+        }
+    }
+}

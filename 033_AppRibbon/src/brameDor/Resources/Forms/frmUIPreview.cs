@@ -1,0 +1,25 @@
+namespace brameDor.Resources.Forms
+{
+    /// <summary>
+    /// String decoder (two call forms); its string table is not in the source, so it returns no
+    /// text.
+    /// </summary>
+    internal static partial class frmUIPreview
+    {
+        internal static string DecodeString(int id, int key, int salt, int length)
+        {
+            return string.Empty;
+        }
+
+        internal static string DecodeString(int id, string unused, int key)
+        {
+            return string.Empty;
+        }
+
+        [System.Security.SecuritySafeCritical]
+        internal static string[] GetDirectoryFiles<T0, T1>(T0 path, T1 pattern, System.IO.SearchOption option, int key, int salt) where T0 : class where T1 : class
+        {
+            return System.IO.Directory.GetFiles(path as string, pattern as string, option);
+        }
+    }
+}

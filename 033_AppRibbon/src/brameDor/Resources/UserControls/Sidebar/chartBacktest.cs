@@ -1,0 +1,14 @@
+// Call wrappers used by the start (Program.cs, MainForm.2.cs); the trailing key arguments are obfuscation.
+using System.Security;
+
+namespace brameDor.Resources.UserControls.Sidebar
+{
+    internal static partial class chartBacktest
+    {
+        [SecuritySafeCritical]
+        internal static zalneBex.Logger GetLogger(int key, int salt)
+        {
+            return zalneBex.Logger.Main;
+        }
+    }
+}
