@@ -163,7 +163,7 @@ namespace ComboEditing
 							using (MySqlCommand command = new MySqlCommand(commandText, ConnectionHolder.Connection))
 							{
 								command.Parameters.Add(ParameterNames.GetName(6, 376851575, null), MySqlDbType.Int32).Value = UserInfo.SymbolManagerID;
-								command.Parameters.Add(SymbolManager2.Resources.Forms.FrmDataLogin.DecodeString(1857193024, 2, typeof(ConnectionHolder.FixedCategories), 1), MySqlDbType.Int32).Value = RecordId;
+								command.Parameters.Add(SymbolManager2.Resources.Forms.FrmDataLogin.DecodeString(1857193024, 2, typeof(global::App.GridEditing.AppSettings.FixedCategories), 1), MySqlDbType.Int32).Value = RecordId;
 								command.Parameters.Add(SymbolManager2.Resources.Forms.FormLegend.DecodeString(7, 7L, null, 539267389), MySqlDbType.Double).Value = value;
 								command.Parameters.Add(ColumnMappingWizard.DecodeString(8, null, 1188766814), MySqlDbType.Double).Value = minimum;
 								command.Parameters.Add(SymbolManager2.Resources.Forms.FormLegend.DecodeString(4, 2L, null, 539268861), MySqlDbType.Double).Value = maximum;

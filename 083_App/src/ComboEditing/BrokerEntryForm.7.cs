@@ -39,7 +39,7 @@ namespace ComboEditing
 		/// Disposes only when keyA XOR keyB equals 119; otherwise the connection stays open and the
 		/// caller still owns it.
 		/// </summary>
-		internal static void DisposeConnection<T0>(T0 connection, short keyA, short keyB) where T0 : MySqlConnection
+		internal static void DisposeConnection<T0>(T0 connection, short keyA, short keyB) where T0 : System.Data.Common.DbConnection
 		{
 			if ((keyB ^ keyA) - 119 == 0)
 			{

@@ -19,7 +19,7 @@ using DevComponents.DotNetBar.Metro.ColorTables;
 using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar.SuperGrid.Style;
 
-using SymbolTypeEnum = global::ConnectionHolder.SymbolTypeEnum;
+using SymbolTypeEnum = global::App.GridEditing.AppSettings.SymbolTypeEnum;
 
 namespace ComboEditing
 {

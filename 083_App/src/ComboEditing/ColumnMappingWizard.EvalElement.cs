@@ -38,7 +38,7 @@ namespace ComboEditing
                     {
                         if (FormWizardCommissioni.IsEnabled(981, 1012))
                         {
-                            using (var command = new MySqlCommand(FrmDataLogin.Decode(1857197707, 2, typeof(ConnectionHolder.FixedCategories), 3), ConnectionHolder.Connection))
+                            using (var command = new MySqlCommand(FrmDataLogin.Decode(1857197707, 2, typeof(global::App.GridEditing.AppSettings.FixedCategories), 3), ConnectionHolder.Connection))
                             {
                                 command.Parameters.Add(new MySqlParameter(FrmDataLogin.Decode(1857193030, 13, typeof(ControlKeyBinder.CheckBoxHandler), 7), MySqlDbType.Int32) { Value = CurrentRecordId });
                                 command.Parameters.Add(new MySqlParameter(BrokerCostForm.DecodeString(3, 14L, 1351606877), MySqlDbType.String) { Value = filterTextBox.Text });

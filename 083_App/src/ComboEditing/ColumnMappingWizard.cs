@@ -12,7 +12,7 @@ using DevComponents.DotNetBar.Metro;
 using DevComponents.DotNetBar.SuperGrid;
 using MySql.Data.MySqlClient;
 using SymbolManager2.Properties;
-using SymbolManager2.Resources.Forms.OptionsPanel;
+using static SymbolManager2.Resources.Forms.OptionsPanel;
 using calneVo;
 using beeUI;
 

@@ -148,7 +148,7 @@ namespace ComboEditing
                         int iidfeeditem = lFeedItem.GetInt32(0);
                         // The alternate list keeps only the ids found in the fixed category list;
                         // both variants run the same query.
-                        if (alternate && !ConnectionHolder.FixedCategoryList.Contains((ConnectionHolder.FixedCategories)iidfeeditem)) continue;
+                        if (alternate && !ConnectionHolder.FixedCategoryList.Contains((global::App.GridEditing.AppSettings.FixedCategories)iidfeeditem)) continue;
 
                         string sss1 = lFeedItem.GetString(1);
                         // Every kept text goes on its own line, so the measured width is that of

@@ -1,6 +1,6 @@
 using DevComponents.DotNetBar.SuperGrid;
 using SymbolManagerConnector;
-using SymbolManagerConnector.Connection;
+using static SymbolManagerConnector.Connection;
 using System.Data;
 using System.Drawing;
 using MySql.Data.MySqlClient;

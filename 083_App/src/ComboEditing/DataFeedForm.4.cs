@@ -24,7 +24,7 @@ namespace ComboEditing
         {
             using (var cmd = new MySqlCommand(ComboItemLookup.DecodeString(2, 1083014285, 11), ConnectionHolder.Connection))
             {
-                cmd.Parameters.Add(FrmDataLogin.DecodeString(1857193030, 6, typeof(ConnectionHolder.FixedCategories), 7), MySqlDbType.Int32).Value = pendingCount;
+                cmd.Parameters.Add(FrmDataLogin.DecodeString(1857193030, 6, typeof(global::App.GridEditing.AppSettings.FixedCategories), 7), MySqlDbType.Int32).Value = pendingCount;
                 cmd.Parameters.Add(SymbolManager2.Properties.Resources.DecodeString(2042844948, null, 6), MySqlDbType.String).Value = GetSelectedMarket();
                 cmd.Parameters.Add(ComboItemLookup.DecodeString(6, 1083014382, 27), MySqlDbType.String).Value = GetSelectedFutures();
                 cmd.Parameters.Add(SymbolManager2.Properties.Resources.DecodeString(2042845162, null, 6), MySqlDbType.MediumText).Value = BuildItemSummary();

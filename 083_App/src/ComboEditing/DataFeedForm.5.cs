@@ -227,7 +227,7 @@ namespace ComboEditing
                 }
             }
 
-            if (!DataFeed.DataManager.ConnectedDataFeeds.TryGetValue(SymbolManager2.Resources.Forms.FrmDataLogin.ShieldText(1857193151, 15, typeof(ConnectionHolder.SymbolTypeEnum), 0), out dataFeed))
+            if (!DataFeed.DataManager.ConnectedDataFeeds.TryGetValue(SymbolManager2.Resources.Forms.FrmDataLogin.ShieldText(1857193151, 15, typeof(global::App.GridEditing.AppSettings.SymbolTypeEnum), 0), out dataFeed))
             {
                 dataFeed = null;
             }

@@ -322,7 +322,7 @@ namespace ComboEditing
                 {
                     using (MySqlCommand command = new MySqlCommand(query, ConnectionHolder.Connection))
                     {
-                        command.Parameters.Add(FrmDataLogin.DecodeString(1857193025, 15, typeof(ConnectionHolder.FixedCategories), 0), MySqlDbType.Int32).Value = id;
+                        command.Parameters.Add(FrmDataLogin.DecodeString(1857193025, 15, typeof(global::App.GridEditing.AppSettings.FixedCategories), 0), MySqlDbType.Int32).Value = id;
                         if (userParameter != null)
                         {
                             command.Parameters.Add(userParameter);

@@ -15,8 +15,6 @@ namespace ComboEditing
 
     internal static partial class RecordLoader
     {
-        private static Color HighlightColor;
-        private static ConcurrentDictionary<int, CachedItem> ItemsById;
 
         public static void LoadBrokers()
         {

@@ -43,7 +43,7 @@ namespace ComboEditing
             panel.Rows.Clear();
             row = null;
 
-            MySqlParameter idParam = new MySqlParameter(FrmDataLogin.Ⴅ(1857193030, securityId, typeof(ConnectionHolder.SymbolTypeEnum), 7), MySqlDbType.Int32);
+            MySqlParameter idParam = new MySqlParameter(FrmDataLogin.Ⴅ(1857193030, securityId, typeof(global::App.GridEditing.AppSettings.SymbolTypeEnum), 7), MySqlDbType.Int32);
             idParam.Value = securityId;
 
             DbDataReader reader = SymbolEditForm.ExecuteReaderQuery<string, string>(ComboItemLookup.ႠႥ(default(SymbolManagerConnector.Connection.ForcedDBPermissions), 481, 'ư'), query, new MySqlParameter[] { idParam }, 25, 100);
@@ -130,16 +130,16 @@ namespace ComboEditing
         /// </summary>
         internal static void ApplyToRows(GridContainer container, bool recursive)
         {
-            ConnectionHolder.SymbolTypeEnum symbolType;
+            global::App.GridEditing.AppSettings.SymbolTypeEnum symbolType;
 
             if (container == null)
                 return;
 
-            symbolType = ConnectionHolder.SymbolTypeEnum.SECURITY;
+            symbolType = global::App.GridEditing.AppSettings.SymbolTypeEnum.SECURITY;
             if (container is SecurityGridPanel)
-                symbolType = ConnectionHolder.SymbolTypeEnum.FUTURE;
+                symbolType = global::App.GridEditing.AppSettings.SymbolTypeEnum.FUTURE;
             else if (container is SecurityGridPanel2)
-                symbolType = ConnectionHolder.SymbolTypeEnum.OPTION;
+                symbolType = global::App.GridEditing.AppSettings.SymbolTypeEnum.OPTION;
 
             foreach (GridElement element in container.Rows)
             {

@@ -11,11 +11,8 @@ namespace ComboEditing
 {
     internal static partial class RecordLoader
     {
-        private static Color HighlightColor;
 
-        private static Color AlertColor;
 
-        private static ConcurrentDictionary<int, RecordLoader.CachedItem> ItemsById;
 
         /// <summary>
         /// Runs for every style request the grid makes for a cell, so any path may end early and

@@ -7,7 +7,7 @@ using zalneBex;
 
 namespace ComboEditing
 {
-	internal static class RecordLoader
+	internal static partial class RecordLoader
 	{
 		public static bool SaveGridCellTransaction(GridCell cell, int referenceId = -1)
 		{

@@ -16,10 +16,6 @@ namespace ComboEditing
         /// These flags start at 1 and are only overwritten when a query succeeds, so a failed query
         /// leaves 1 in place.
         /// </summary>
-        private static int FirstValue = 1;
-        private static int SecondValue = 1;
-        private static int LotSizeLimit = 1;
-        private static int DefaultMarketId = 1;
         private static Color HighlightColor = SecurityGridPanel.ResolveStatusColor('ĩ', 'ĭ');
         private static Color AlertColor = ControlKeyBinder.ResolveAccentColor(556, 'ɓ');
         private static ConcurrentDictionary<int, CachedItem> ItemsById = new ConcurrentDictionary<int, CachedItem>();

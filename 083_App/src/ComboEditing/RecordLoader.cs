@@ -25,14 +25,11 @@ namespace ComboEditing
 
 		private static int DefaultMarketId;
 
-		private static Color HighlightColor;
 
-		private static Color AlertColor;
 
 		/// <summary>
 		/// Concurrent map so loads from several threads can add or read cached items by id without
 		/// external locking.
 		/// </summary>
-		private static ConcurrentDictionary<int, RecordLoader.CachedItem> ItemsById;
 	}
 }

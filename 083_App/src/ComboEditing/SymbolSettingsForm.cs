@@ -645,7 +645,7 @@ namespace ComboEditing
                 {
                     using (MySqlCommand command = new MySqlCommand(SymbolManager2.Resources.Forms.FormLegend.Ⴃ(7, 10L, null, 539263145), ConnectionHolder.Connection))
                     {
-                        command.Parameters.Add(new MySqlParameter(SymbolManager2.Resources.Forms.FrmDataLogin.Ⴅ(1857193027, 5, typeof(ConnectionHolder.FixedCategories), 2), MySqlDbType.Int32) { Value = id });
+                        command.Parameters.Add(new MySqlParameter(SymbolManager2.Resources.Forms.FrmDataLogin.Ⴅ(1857193027, 5, typeof(global::App.GridEditing.AppSettings.FixedCategories), 2), MySqlDbType.Int32) { Value = id });
                         command.Parameters.Add(new MySqlParameter(ParameterNames.Ⴗ(2, 376851571, null), MySqlDbType.Int32) { Value = ownerId });
                         affected = command.ExecuteNonQuery();
                     }
@@ -693,7 +693,7 @@ namespace ComboEditing
             mainPanel.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
             mainPanel.Controls.Add(layoutPanel);
             mainPanel.DisabledBackColor = System.Drawing.Color.Empty;
-            resources.ApplyResources(mainPanel, SymbolManager2.Resources.Forms.FrmDataLogin.Ⴅ(1857193166, 1, typeof(ConnectionHolder.SymbolTypeEnum), 3));
+            resources.ApplyResources(mainPanel, SymbolManager2.Resources.Forms.FrmDataLogin.Ⴅ(1857193166, 1, typeof(global::App.GridEditing.AppSettings.SymbolTypeEnum), 3));
             mainPanel.Name = SymbolManager2.Resources.Forms.FrmDataLogin.Ⴅ(1857193161, 6, typeof(ResourceKey), 4);
             mainPanel.Style.Alignment = System.Drawing.StringAlignment.Center;
             mainPanel.Style.BackColor1.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;

@@ -21,16 +21,16 @@ namespace SecurityGrid
         /// pair. The outer and inner maps are concurrent, but each List&lt;BrokerEntry&gt; is a
         /// plain list, so reads and writes to it go through syncRoot.
         /// </summary>
-        static ConcurrentDictionary<ConnectionHolder.SymbolTypeEnum, ConcurrentDictionary<BrokersColumns, List<BrokerEntry>>> entriesCache;
+        static ConcurrentDictionary<global::App.GridEditing.AppSettings.SymbolTypeEnum, ConcurrentDictionary<BrokersColumns, List<BrokerEntry>>> entriesCache;
         /// <summary>
         /// Single lock shared by every panel and every loader thread. It guards the contents of the
         /// entry lists, not the dictionaries that hold them.
         /// </summary>
         static readonly object syncRoot;
-        public ConnectionHolder.SymbolTypeEnum SymbolType;
+        public global::App.GridEditing.AppSettings.SymbolTypeEnum SymbolType;
         private OptionChainForm2.RowContext context;
 
-        public BrokerGridPanel(ConnectionHolder.SymbolTypeEnum symbolType, int rowId, int symbolId, string name, int ownerId)
+        public BrokerGridPanel(global::App.GridEditing.AppSettings.SymbolTypeEnum symbolType, int rowId, int symbolId, string name, int ownerId)
         {
             this.context = new OptionChainForm2.RowContext();
             context.RowId = -1;
@@ -132,7 +132,7 @@ namespace SecurityGrid
                 // Every symbol type and column pair gets an empty list up front, including pairs
                 // that no query fills, such as EMPTY, or BARCHART for futures and options. Loaders
                 // only add to lists that already exist and skip any pair without one.
-                foreach (ConnectionHolder.SymbolTypeEnum symbolType in Enum.GetValues(typeof(ConnectionHolder.SymbolTypeEnum)).Cast<ConnectionHolder.SymbolTypeEnum>())
+                foreach (global::App.GridEditing.AppSettings.SymbolTypeEnum symbolType in Enum.GetValues(typeof(global::App.GridEditing.AppSettings.SymbolTypeEnum)).Cast<global::App.GridEditing.AppSettings.SymbolTypeEnum>())
                 {
                     var columnMap = new ConcurrentDictionary<BrokersColumns, List<BrokerEntry>>();
 
@@ -147,20 +147,20 @@ namespace SecurityGrid
                     entriesCache.AddOrUpdate(symbolType, columnMap, (k, old) => columnMap);
                 }
 
-                var queries = new List<Tuple<ConnectionHolder.SymbolTypeEnum, BrokersColumns, string>> {
-                new Tuple<ConnectionHolder.SymbolTypeEnum, BrokersColumns, string>(ConnectionHolder.SymbolTypeEnum.SECURITY, BrokersColumns.BARCHART, CommissionForm.DecodeText(22, '\u0003', 659073979, 2)),
-                new Tuple<ConnectionHolder.SymbolTypeEnum, BrokersColumns, string>(ConnectionHolder.SymbolTypeEnum.SECURITY, BrokersColumns.IB, SymbolManager2.Resources.Forms.FormSectors.GetText(1, null, typeof(OptionChainForm2.LoadContext), 1750124465)),
-                new Tuple<ConnectionHolder.SymbolTypeEnum, BrokersColumns, string>(ConnectionHolder.SymbolTypeEnum.FUTURE, BrokersColumns.IB, BrokersForm.DecodeLookupString(6, 509997731, null)),
-                new Tuple<ConnectionHolder.SymbolTypeEnum, BrokersColumns, string>(ConnectionHolder.SymbolTypeEnum.OPTION, BrokersColumns.IB, CommissionForm.DecodeText(28, 'ç', 659074024, 0)),
-                new Tuple<ConnectionHolder.SymbolTypeEnum, BrokersColumns, string>(ConnectionHolder.SymbolTypeEnum.SECURITY, BrokersColumns.IW, SymbolManager2.Resources.Forms.FormSectors.GetText(7, null, typeof(BrokersForm), 1750124366)),
-                new Tuple<ConnectionHolder.SymbolTypeEnum, BrokersColumns, string>(ConnectionHolder.SymbolTypeEnum.FUTURE, BrokersColumns.IW, BrokersForm.DecodeLookupString(4, 509997814, null)),
-                new Tuple<ConnectionHolder.SymbolTypeEnum, BrokersColumns, string>(ConnectionHolder.SymbolTypeEnum.OPTION, BrokersColumns.IW, CommissionForm.DecodeText(7, '¢', 659074011, 2)),
-                new Tuple<ConnectionHolder.SymbolTypeEnum, BrokersColumns, string>(ConnectionHolder.SymbolTypeEnum.SECURITY, BrokersColumns.ZENVIREL, SymbolManager2.Resources.Forms.FormSectors.GetText(7, null, typeof(LegendLoader.InstrumentBase), 1750124389)),
-                new Tuple<ConnectionHolder.SymbolTypeEnum, BrokersColumns, string>(ConnectionHolder.SymbolTypeEnum.FUTURE, BrokersColumns.ZENVIREL, BrokersForm.DecodeLookupString(5, 509997766, null)),
-                new Tuple<ConnectionHolder.SymbolTypeEnum, BrokersColumns, string>(ConnectionHolder.SymbolTypeEnum.OPTION, BrokersColumns.ZENVIREL, CommissionForm.DecodeText(28, '´', 659073803, 1)),
-                new Tuple<ConnectionHolder.SymbolTypeEnum, BrokersColumns, string>(ConnectionHolder.SymbolTypeEnum.SECURITY, BrokersColumns.T3, SymbolManager2.Resources.Forms.FormSectors.GetText(2, null, typeof(BrokerGridForm.ScheduleEntry), 1750124348)),
-                new Tuple<ConnectionHolder.SymbolTypeEnum, BrokersColumns, string>(ConnectionHolder.SymbolTypeEnum.FUTURE, BrokersColumns.T3, BrokersForm.DecodeLookupString(6, 509997577, null)),
-                new Tuple<ConnectionHolder.SymbolTypeEnum, BrokersColumns, string>(ConnectionHolder.SymbolTypeEnum.OPTION, BrokersColumns.T3, CommissionForm.DecodeText(30, ']', 659073915, 5)) };
+                var queries = new List<Tuple<global::App.GridEditing.AppSettings.SymbolTypeEnum, BrokersColumns, string>> {
+                new Tuple<global::App.GridEditing.AppSettings.SymbolTypeEnum, BrokersColumns, string>(global::App.GridEditing.AppSettings.SymbolTypeEnum.SECURITY, BrokersColumns.BARCHART, CommissionForm.DecodeText(22, '\u0003', 659073979, 2)),
+                new Tuple<global::App.GridEditing.AppSettings.SymbolTypeEnum, BrokersColumns, string>(global::App.GridEditing.AppSettings.SymbolTypeEnum.SECURITY, BrokersColumns.IB, SymbolManager2.Resources.Forms.FormSectors.GetText(1, null, typeof(OptionChainForm2.LoadContext), 1750124465)),
+                new Tuple<global::App.GridEditing.AppSettings.SymbolTypeEnum, BrokersColumns, string>(global::App.GridEditing.AppSettings.SymbolTypeEnum.FUTURE, BrokersColumns.IB, BrokersForm.DecodeLookupString(6, 509997731, null)),
+                new Tuple<global::App.GridEditing.AppSettings.SymbolTypeEnum, BrokersColumns, string>(global::App.GridEditing.AppSettings.SymbolTypeEnum.OPTION, BrokersColumns.IB, CommissionForm.DecodeText(28, 'ç', 659074024, 0)),
+                new Tuple<global::App.GridEditing.AppSettings.SymbolTypeEnum, BrokersColumns, string>(global::App.GridEditing.AppSettings.SymbolTypeEnum.SECURITY, BrokersColumns.IW, SymbolManager2.Resources.Forms.FormSectors.GetText(7, null, typeof(BrokersForm), 1750124366)),
+                new Tuple<global::App.GridEditing.AppSettings.SymbolTypeEnum, BrokersColumns, string>(global::App.GridEditing.AppSettings.SymbolTypeEnum.FUTURE, BrokersColumns.IW, BrokersForm.DecodeLookupString(4, 509997814, null)),
+                new Tuple<global::App.GridEditing.AppSettings.SymbolTypeEnum, BrokersColumns, string>(global::App.GridEditing.AppSettings.SymbolTypeEnum.OPTION, BrokersColumns.IW, CommissionForm.DecodeText(7, '¢', 659074011, 2)),
+                new Tuple<global::App.GridEditing.AppSettings.SymbolTypeEnum, BrokersColumns, string>(global::App.GridEditing.AppSettings.SymbolTypeEnum.SECURITY, BrokersColumns.ZENVIREL, SymbolManager2.Resources.Forms.FormSectors.GetText(7, null, typeof(LegendLoader.InstrumentBase), 1750124389)),
+                new Tuple<global::App.GridEditing.AppSettings.SymbolTypeEnum, BrokersColumns, string>(global::App.GridEditing.AppSettings.SymbolTypeEnum.FUTURE, BrokersColumns.ZENVIREL, BrokersForm.DecodeLookupString(5, 509997766, null)),
+                new Tuple<global::App.GridEditing.AppSettings.SymbolTypeEnum, BrokersColumns, string>(global::App.GridEditing.AppSettings.SymbolTypeEnum.OPTION, BrokersColumns.ZENVIREL, CommissionForm.DecodeText(28, '´', 659073803, 1)),
+                new Tuple<global::App.GridEditing.AppSettings.SymbolTypeEnum, BrokersColumns, string>(global::App.GridEditing.AppSettings.SymbolTypeEnum.SECURITY, BrokersColumns.T3, SymbolManager2.Resources.Forms.FormSectors.GetText(2, null, typeof(BrokerGridForm.ScheduleEntry), 1750124348)),
+                new Tuple<global::App.GridEditing.AppSettings.SymbolTypeEnum, BrokersColumns, string>(global::App.GridEditing.AppSettings.SymbolTypeEnum.FUTURE, BrokersColumns.T3, BrokersForm.DecodeLookupString(6, 509997577, null)),
+                new Tuple<global::App.GridEditing.AppSettings.SymbolTypeEnum, BrokersColumns, string>(global::App.GridEditing.AppSettings.SymbolTypeEnum.OPTION, BrokersColumns.T3, CommissionForm.DecodeText(30, ']', 659073915, 5)) };
                 string connectionString = AccountSetupForm.GetConnectionString(default(SymbolManagerConnector.Connection.ForcedDBPermissions), 420, 391);
                 // Each query runs on a pool thread with its own reader over the connection string,
                 // not over Connection2. The query pairs are distinct, but UI-thread readers of the
@@ -199,28 +199,28 @@ namespace SecurityGrid
                 // Security queries always run. Future queries are added only when there are active
                 // ids, and option queries only when there are pending ids, because those queries
                 // run once per id in LoadRows.
-                var queries = new List<Tuple<ConnectionHolder.SymbolTypeEnum, BrokersColumns, string>> {
-                new Tuple<ConnectionHolder.SymbolTypeEnum, BrokersColumns, string>(ConnectionHolder.SymbolTypeEnum.SECURITY, BrokersColumns.BARCHART, BrokersForm.DecodeLookupString(2, 509997662, null)),
-                new Tuple<ConnectionHolder.SymbolTypeEnum, BrokersColumns, string>(ConnectionHolder.SymbolTypeEnum.SECURITY, BrokersColumns.IB, CommissionForm.DecodeText(24, 'Ã', 659073707, 4)),
-                new Tuple<ConnectionHolder.SymbolTypeEnum, BrokersColumns, string>(ConnectionHolder.SymbolTypeEnum.SECURITY, BrokersColumns.IW, SymbolManager2.Resources.Forms.FormSectors.GetText(0, null, typeof(ControlBinder), 1750124247)),
-                new Tuple<ConnectionHolder.SymbolTypeEnum, BrokersColumns, string>(ConnectionHolder.SymbolTypeEnum.SECURITY, BrokersColumns.ZENVIREL, BrokersForm.DecodeLookupString(8, 509998481, null)),
-                new Tuple<ConnectionHolder.SymbolTypeEnum, BrokersColumns, string>(ConnectionHolder.SymbolTypeEnum.SECURITY, BrokersColumns.T3, CommissionForm.DecodeText(10, '^', 659073772, 2))
+                var queries = new List<Tuple<global::App.GridEditing.AppSettings.SymbolTypeEnum, BrokersColumns, string>> {
+                new Tuple<global::App.GridEditing.AppSettings.SymbolTypeEnum, BrokersColumns, string>(global::App.GridEditing.AppSettings.SymbolTypeEnum.SECURITY, BrokersColumns.BARCHART, BrokersForm.DecodeLookupString(2, 509997662, null)),
+                new Tuple<global::App.GridEditing.AppSettings.SymbolTypeEnum, BrokersColumns, string>(global::App.GridEditing.AppSettings.SymbolTypeEnum.SECURITY, BrokersColumns.IB, CommissionForm.DecodeText(24, 'Ã', 659073707, 4)),
+                new Tuple<global::App.GridEditing.AppSettings.SymbolTypeEnum, BrokersColumns, string>(global::App.GridEditing.AppSettings.SymbolTypeEnum.SECURITY, BrokersColumns.IW, SymbolManager2.Resources.Forms.FormSectors.GetText(0, null, typeof(ControlBinder), 1750124247)),
+                new Tuple<global::App.GridEditing.AppSettings.SymbolTypeEnum, BrokersColumns, string>(global::App.GridEditing.AppSettings.SymbolTypeEnum.SECURITY, BrokersColumns.ZENVIREL, BrokersForm.DecodeLookupString(8, 509998481, null)),
+                new Tuple<global::App.GridEditing.AppSettings.SymbolTypeEnum, BrokersColumns, string>(global::App.GridEditing.AppSettings.SymbolTypeEnum.SECURITY, BrokersColumns.T3, CommissionForm.DecodeText(10, '^', 659073772, 2))
                 };
 
                 if (rows.HasActiveIds())
                 {
-                    queries.Add(new Tuple<ConnectionHolder.SymbolTypeEnum, BrokersColumns, string>(ConnectionHolder.SymbolTypeEnum.FUTURE, BrokersColumns.IB, BrokersForm.DecodeLookupString(3, 509998548, null)));
-                    queries.Add(new Tuple<ConnectionHolder.SymbolTypeEnum, BrokersColumns, string>(ConnectionHolder.SymbolTypeEnum.FUTURE, BrokersColumns.IW, LegendForm.DecodeString(174622025, 7, null)));
-                    queries.Add(new Tuple<ConnectionHolder.SymbolTypeEnum, BrokersColumns, string>(ConnectionHolder.SymbolTypeEnum.FUTURE, BrokersColumns.ZENVIREL, SymbolManager2.Resources.Forms.FormSectors.GetText(1, null, typeof(BrokerEntry), 1750124183)));
-                    queries.Add(new Tuple<ConnectionHolder.SymbolTypeEnum, BrokersColumns, string>(ConnectionHolder.SymbolTypeEnum.FUTURE, BrokersColumns.T3, PurchaseOrderPanel.ReadTableString(15, 2, typeof(OnSaveClick.MarketColumnMarker), 1009694804)));
+                    queries.Add(new Tuple<global::App.GridEditing.AppSettings.SymbolTypeEnum, BrokersColumns, string>(global::App.GridEditing.AppSettings.SymbolTypeEnum.FUTURE, BrokersColumns.IB, BrokersForm.DecodeLookupString(3, 509998548, null)));
+                    queries.Add(new Tuple<global::App.GridEditing.AppSettings.SymbolTypeEnum, BrokersColumns, string>(global::App.GridEditing.AppSettings.SymbolTypeEnum.FUTURE, BrokersColumns.IW, LegendForm.DecodeString(174622025, 7, null)));
+                    queries.Add(new Tuple<global::App.GridEditing.AppSettings.SymbolTypeEnum, BrokersColumns, string>(global::App.GridEditing.AppSettings.SymbolTypeEnum.FUTURE, BrokersColumns.ZENVIREL, SymbolManager2.Resources.Forms.FormSectors.GetText(1, null, typeof(BrokerEntry), 1750124183)));
+                    queries.Add(new Tuple<global::App.GridEditing.AppSettings.SymbolTypeEnum, BrokersColumns, string>(global::App.GridEditing.AppSettings.SymbolTypeEnum.FUTURE, BrokersColumns.T3, PurchaseOrderPanel.ReadTableString(15, 2, typeof(OnSaveClick.MarketColumnMarker), 1009694804)));
                 }
 
                 if (rows.HasPendingIds())
                 {
-                    queries.Add(new Tuple<ConnectionHolder.SymbolTypeEnum, BrokersColumns, string>(ConnectionHolder.SymbolTypeEnum.OPTION, BrokersColumns.IB, PurchaseOrderPanel.ReadTableString(5, 7, typeof(ResourceTypeMarker), 1009694744)));
-                    queries.Add(new Tuple<ConnectionHolder.SymbolTypeEnum, BrokersColumns, string>(ConnectionHolder.SymbolTypeEnum.OPTION, BrokersColumns.IW, CommissionForm.DecodeText(2, '2', 659073576, 5)));
-                    queries.Add(new Tuple<ConnectionHolder.SymbolTypeEnum, BrokersColumns, string>(ConnectionHolder.SymbolTypeEnum.OPTION, BrokersColumns.ZENVIREL, LegendForm.DecodeStringAlt(10L, 11, 1, 1476788007)));
-                    queries.Add(new Tuple<ConnectionHolder.SymbolTypeEnum, BrokersColumns, string>(ConnectionHolder.SymbolTypeEnum.OPTION, BrokersColumns.T3, BrokersForm.DecodeLookupString(0, 509998350, null)));
+                    queries.Add(new Tuple<global::App.GridEditing.AppSettings.SymbolTypeEnum, BrokersColumns, string>(global::App.GridEditing.AppSettings.SymbolTypeEnum.OPTION, BrokersColumns.IB, PurchaseOrderPanel.ReadTableString(5, 7, typeof(ResourceTypeMarker), 1009694744)));
+                    queries.Add(new Tuple<global::App.GridEditing.AppSettings.SymbolTypeEnum, BrokersColumns, string>(global::App.GridEditing.AppSettings.SymbolTypeEnum.OPTION, BrokersColumns.IW, CommissionForm.DecodeText(2, '2', 659073576, 5)));
+                    queries.Add(new Tuple<global::App.GridEditing.AppSettings.SymbolTypeEnum, BrokersColumns, string>(global::App.GridEditing.AppSettings.SymbolTypeEnum.OPTION, BrokersColumns.ZENVIREL, LegendForm.DecodeStringAlt(10L, 11, 1, 1476788007)));
+                    queries.Add(new Tuple<global::App.GridEditing.AppSettings.SymbolTypeEnum, BrokersColumns, string>(global::App.GridEditing.AppSettings.SymbolTypeEnum.OPTION, BrokersColumns.T3, BrokersForm.DecodeLookupString(0, 509998350, null)));
                 }
 
                 string connectionString = AccountSetupForm.GetConnectionString(default(SymbolManagerConnector.Connection.ForcedDBPermissions), 494, 461);
@@ -239,7 +239,7 @@ namespace SecurityGrid
         /// does not stack duplicate panels. Otherwise a new panel is placed at index 0 of the row's
         /// children.
         /// </summary>
-        public static BrokerGridPanel FromGridContainer(SymbolManagerConnector.GridRowExt row, ConnectionHolder.SymbolTypeEnum symbolType)
+        public static BrokerGridPanel FromGridContainer(SymbolManagerConnector.GridRowExt row, global::App.GridEditing.AppSettings.SymbolTypeEnum symbolType)
         {
             if (row == null)
                 return null;
@@ -355,7 +355,7 @@ namespace SecurityGrid
 
             switch (SymbolType)
             {
-                case ConnectionHolder.SymbolTypeEnum.SECURITY:
+                case global::App.GridEditing.AppSettings.SymbolTypeEnum.SECURITY:
                     switch (column)
                     {
                         case BrokersColumns.BARCHART:
@@ -411,7 +411,7 @@ namespace SecurityGrid
 
                     break;
 
-                case ConnectionHolder.SymbolTypeEnum.FUTURE:
+                case global::App.GridEditing.AppSettings.SymbolTypeEnum.FUTURE:
                     switch (column)
                     {
                         case BrokersColumns.IB:
@@ -456,7 +456,7 @@ namespace SecurityGrid
 
                     break;
 
-                case ConnectionHolder.SymbolTypeEnum.OPTION:
+                case global::App.GridEditing.AppSettings.SymbolTypeEnum.OPTION:
                     switch (column)
                     {
                         case BrokersColumns.IB:
@@ -597,7 +597,7 @@ namespace SecurityGrid
             // Column and type combinations not listed leave removed false, and nothing changes.
             switch (SymbolType)
             {
-                case ConnectionHolder.SymbolTypeEnum.SECURITY:
+                case global::App.GridEditing.AppSettings.SymbolTypeEnum.SECURITY:
                     switch (column)
                     {
                         case BrokersColumns.BARCHART:
@@ -623,7 +623,7 @@ namespace SecurityGrid
 
                     break;
 
-                case ConnectionHolder.SymbolTypeEnum.FUTURE:
+                case global::App.GridEditing.AppSettings.SymbolTypeEnum.FUTURE:
                     switch (column)
                     {
                         case BrokersColumns.IB:
@@ -645,7 +645,7 @@ namespace SecurityGrid
 
                     break;
 
-                case ConnectionHolder.SymbolTypeEnum.OPTION:
+                case global::App.GridEditing.AppSettings.SymbolTypeEnum.OPTION:
                     switch (column)
                     {
                         case BrokersColumns.IB:
@@ -741,7 +741,7 @@ namespace SecurityGrid
 
             switch (SymbolType)
             {
-                case ConnectionHolder.SymbolTypeEnum.SECURITY:
+                case global::App.GridEditing.AppSettings.SymbolTypeEnum.SECURITY:
                     switch (column)
                     {
                         case BrokersColumns.BARCHART: return AccountSetupForm.SaveRecord(recordId, value);
@@ -752,7 +752,7 @@ namespace SecurityGrid
                         default: return false;
                     }
 
-                case ConnectionHolder.SymbolTypeEnum.FUTURE:
+                case global::App.GridEditing.AppSettings.SymbolTypeEnum.FUTURE:
                     switch (column)
                     {
                         case BrokersColumns.IB: return FuturesSymbolEditForm.RemoveSymbolRecord(recordId, value);
@@ -762,7 +762,7 @@ namespace SecurityGrid
                         default: return false;
                     }
 
-                case ConnectionHolder.SymbolTypeEnum.OPTION:
+                case global::App.GridEditing.AppSettings.SymbolTypeEnum.OPTION:
                     switch (column)
                     {
                         case BrokersColumns.IB: return OptionChainForm2.ExecuteUpdate(recordId, value);
@@ -813,7 +813,7 @@ namespace SecurityGrid
 
             switch (SymbolType)
             {
-                case ConnectionHolder.SymbolTypeEnum.SECURITY:
+                case global::App.GridEditing.AppSettings.SymbolTypeEnum.SECURITY:
                     switch (column)
                     {
                         case BrokersColumns.BARCHART:
@@ -842,7 +842,7 @@ namespace SecurityGrid
 
                     break;
 
-                case ConnectionHolder.SymbolTypeEnum.FUTURE:
+                case global::App.GridEditing.AppSettings.SymbolTypeEnum.FUTURE:
                     switch (column)
                     {
                         case BrokersColumns.IB:
@@ -867,7 +867,7 @@ namespace SecurityGrid
 
                     break;
 
-                case ConnectionHolder.SymbolTypeEnum.OPTION:
+                case global::App.GridEditing.AppSettings.SymbolTypeEnum.OPTION:
                     switch (column)
                     {
                         case BrokersColumns.IB:
@@ -912,7 +912,7 @@ namespace SecurityGrid
         {
             ConcurrentDictionary<BrokersColumns, List<BrokerEntry>> columnMap;
 
-            if (!entriesCache.TryGetValue(ConnectionHolder.SymbolTypeEnum.SECURITY, out columnMap))
+            if (!entriesCache.TryGetValue(global::App.GridEditing.AppSettings.SymbolTypeEnum.SECURITY, out columnMap))
                 columnMap = null;
 
             if (columnMap == null)
@@ -936,7 +936,7 @@ namespace SecurityGrid
         {
             ConcurrentDictionary<BrokersColumns, List<BrokerEntry>> columnMap;
 
-            if (!entriesCache.TryGetValue(ConnectionHolder.SymbolTypeEnum.FUTURE, out columnMap))
+            if (!entriesCache.TryGetValue(global::App.GridEditing.AppSettings.SymbolTypeEnum.FUTURE, out columnMap))
                 columnMap = null;
 
             if (columnMap == null)
@@ -958,7 +958,7 @@ namespace SecurityGrid
         {
             ConcurrentDictionary<BrokersColumns, List<BrokerEntry>> columnMap;
 
-            if (!entriesCache.TryGetValue(ConnectionHolder.SymbolTypeEnum.OPTION, out columnMap))
+            if (!entriesCache.TryGetValue(global::App.GridEditing.AppSettings.SymbolTypeEnum.OPTION, out columnMap))
                 columnMap = null;
 
             if (columnMap == null)
@@ -984,7 +984,7 @@ namespace SecurityGrid
         {
             ConcurrentDictionary<BrokersColumns, List<BrokerEntry>> columnMap;
 
-            if (!entriesCache.TryGetValue(ConnectionHolder.SymbolTypeEnum.SECURITY, out columnMap))
+            if (!entriesCache.TryGetValue(global::App.GridEditing.AppSettings.SymbolTypeEnum.SECURITY, out columnMap))
             {
                 return;
             }
@@ -1010,7 +1010,7 @@ namespace SecurityGrid
         {
             ConcurrentDictionary<BrokersColumns, List<BrokerEntry>> columnMap;
 
-            if (!entriesCache.TryGetValue(ConnectionHolder.SymbolTypeEnum.FUTURE, out columnMap))
+            if (!entriesCache.TryGetValue(global::App.GridEditing.AppSettings.SymbolTypeEnum.FUTURE, out columnMap))
             {
                 return;
             }
@@ -1036,7 +1036,7 @@ namespace SecurityGrid
         {
             ConcurrentDictionary<BrokersColumns, List<BrokerEntry>> columnMap;
 
-            if (!entriesCache.TryGetValue(ConnectionHolder.SymbolTypeEnum.OPTION, out columnMap))
+            if (!entriesCache.TryGetValue(global::App.GridEditing.AppSettings.SymbolTypeEnum.OPTION, out columnMap))
             {
                 return;
             }
@@ -1065,7 +1065,7 @@ namespace SecurityGrid
         [SecuritySafeCritical]
         static BrokerGridPanel()
         {
-            entriesCache = new ConcurrentDictionary<ConnectionHolder.SymbolTypeEnum, ConcurrentDictionary<BrokersColumns, List<BrokerEntry>>>();
+            entriesCache = new ConcurrentDictionary<global::App.GridEditing.AppSettings.SymbolTypeEnum, ConcurrentDictionary<BrokersColumns, List<BrokerEntry>>>();
             syncRoot = new object();
         }
 
@@ -1074,7 +1074,7 @@ namespace SecurityGrid
         /// order, record id, manager id and slot. GetInt32 throws on a NULL value, which ends this
         /// query and surfaces through Parallel.ForEach.
         /// </summary>
-        private static void LoadEntries(Tuple<ConnectionHolder.SymbolTypeEnum, BrokersColumns, string> query, string connectionString)
+        private static void LoadEntries(Tuple<global::App.GridEditing.AppSettings.SymbolTypeEnum, BrokersColumns, string> query, string connectionString)
         {
             ConcurrentDictionary<BrokersColumns, List<BrokerEntry>> columnMap;
 
@@ -1125,7 +1125,7 @@ namespace SecurityGrid
         /// once, filtered by owner id. Future and option queries run once per active or pending id,
         /// so a list of N ids costs N round trips for each column.
         /// </summary>
-        private static void LoadRows(Tuple<ConnectionHolder.SymbolTypeEnum, BrokersColumns, string> query, int ownerId, LegendLoader.CachedRows rows, string connectionString)
+        private static void LoadRows(Tuple<global::App.GridEditing.AppSettings.SymbolTypeEnum, BrokersColumns, string> query, int ownerId, LegendLoader.CachedRows rows, string connectionString)
         {
             ConcurrentDictionary<BrokersColumns, List<BrokerEntry>> columnMap;
 
@@ -1146,7 +1146,7 @@ namespace SecurityGrid
             // Symbol types not listed here load nothing.
             switch (query.Item1)
             {
-                case ConnectionHolder.SymbolTypeEnum.SECURITY:
+                case global::App.GridEditing.AppSettings.SymbolTypeEnum.SECURITY:
                     {
                         var ownerParameter = new MySqlParameter(SymbolManager2.Resources.Forms.FormSectors.GetText(2, null, typeof(LookupEntry.Item), 1750130642), MySqlDbType.Int32);
                         ownerParameter.Value = ownerId;
@@ -1173,7 +1173,7 @@ namespace SecurityGrid
                     }
                     break;
 
-                case ConnectionHolder.SymbolTypeEnum.FUTURE:
+                case global::App.GridEditing.AppSettings.SymbolTypeEnum.FUTURE:
                     // A null id list ends this query quietly, even though HasActiveIds allowed the
                     // query to be added.
                     if (rows.ActiveIds == null)
@@ -1206,7 +1206,7 @@ namespace SecurityGrid
                     }
                     break;
 
-                case ConnectionHolder.SymbolTypeEnum.OPTION:
+                case global::App.GridEditing.AppSettings.SymbolTypeEnum.OPTION:
                     if (rows.PendingIds == null)
                         return;
 

@@ -63,7 +63,7 @@ namespace SecurityGrid
                 comboBox.Items.Add(new beeUI.ComboItem(PurchaseOrderPanel.ReadTableString(0, 7, typeof(BrokerGridPanel), 1009692070), 5));
                 // This entry carries value 3, the same as the fourth entry, so a cell value of 3
                 // selects whichever of the two comes later in the loop.
-                comboBox.Items.Add(new beeUI.ComboItem(PurchaseOrderPanel.ReadTableString(mode, 1, typeof(ConnectionHolder.SymbolTypeEnum), 1009692043), 3));
+                comboBox.Items.Add(new beeUI.ComboItem(PurchaseOrderPanel.ReadTableString(mode, 1, typeof(global::App.GridEditing.AppSettings.SymbolTypeEnum), 1009692043), 3));
             }
             else
             {

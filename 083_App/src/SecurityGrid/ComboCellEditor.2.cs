@@ -203,7 +203,7 @@ namespace SecurityGrid
 
                         // With useHeader, only values in ListedCategories are kept, so the two
                         // caches can hold different item lists.
-                        if (useHeader && !ConnectionHolder.ListedCategories.Contains((ConnectionHolder.FixedCategories) numericValue))
+                        if (useHeader && !ConnectionHolder.ListedCategories.Contains((global::App.GridEditing.AppSettings.FixedCategories) numericValue))
                             continue;
 
                         var text = dataReader.GetString(1);

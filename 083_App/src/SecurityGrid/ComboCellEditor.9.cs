@@ -9,7 +9,7 @@ using beeUI;
 using System.Drawing;
 using zalneBex;
 using SymbolManagerConnector;
-using SymbolManagerConnector.Connection;
+using static SymbolManagerConnector.Connection;
 using MySql.Data.MySqlClient;
 using System.Data;
 

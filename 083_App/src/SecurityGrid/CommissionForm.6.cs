@@ -28,18 +28,6 @@ namespace SecurityGrid
             return textBox.ButtonCustom2;
         }
 
-        [Serializable]
-        internal sealed class Identity
-        {
-            public static readonly Identity Instance = new Identity();
-            public static Func<string, string> Transform;
-
-            internal string Apply(string value)
-            {
-                return value;
-            }
-        }
-
         private sealed class DialogState
         {
             public IList<SymbolSelection> Chain;

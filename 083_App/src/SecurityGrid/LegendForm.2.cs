@@ -98,12 +98,12 @@ namespace SecurityGrid
 			}
 		}
 
-		internal static SQLiteParameterCollection GetCommandParameters<T0>(T0 command, char keyA, int keyB) where T0 : SQLiteCommand
+		internal static SQLiteParameterCollection GetCommandParameters<T0>(T0 command, char keyA, int keyB) where T0 : class
 		{
-			return (keyB ^ keyA) - 64 == 0 ? command.Parameters : null;
+			return (keyB ^ keyA) - 64 == 0 ? ((SQLiteCommand)(object)command).Parameters : null;
 		}
 
-		internal static int AddParameter<T0, T1>(T1 parameters, T0 parameter, int keyA, int keyB) where T0 : SQLiteParameter where T1 : SQLiteParameterCollection
+		internal static int AddParameter<T0, T1>(T1 parameters, T0 parameter, int keyA, int keyB) where T0 : System.Data.Common.DbParameter where T1 : System.Data.Common.DbParameterCollection
 		{
 			// When the keys do not match, nothing is added and 12 is returned in place of an
 			// index.

@@ -3,7 +3,7 @@ using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar.SuperGrid.Style;
 using MySql.Data.MySqlClient;
 using SymbolManager2.Resources.Forms;
-using SymbolManagerConnector.Connection;
+using static SymbolManagerConnector.Connection;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -3,7 +3,7 @@ using MySql.Data.MySqlClient;
 using SymbolManager2;
 using SymbolManager2.Resources.Forms;
 using calneVo;
-using SymbolManagerConnector.Connection;
+using static SymbolManagerConnector.Connection;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -115,7 +115,7 @@ namespace SecurityGrid
 
             string connectionString = AccountSetupForm.GetConnectionString(default(ForcedDBPermissions), 989, 1022);
             // One parameter object carries m and is shared by all four queries below.
-            MySqlParameter mySqlParameter = new MySqlParameter(FormSectors.Ⴗ(5, null, typeof(ConnectionHolder.FixedCategories), 1750130645), MySqlDbType.Int32);
+            MySqlParameter mySqlParameter = new MySqlParameter(FormSectors.Ⴗ(5, null, typeof(global::App.GridEditing.AppSettings.FixedCategories), 1750130645), MySqlDbType.Int32);
             mySqlParameter.Value = m;
             lookup.Entry = new LegendLoader.CachedRows();
 

@@ -150,15 +150,15 @@ namespace SecurityGrid
                 return;
 
             // Any container that is neither kind of panel below is treated as holding securities.
-            ConnectionHolder.SymbolTypeEnum type = ConnectionHolder.SymbolTypeEnum.SECURITY;
+            global::App.GridEditing.AppSettings.SymbolTypeEnum type = global::App.GridEditing.AppSettings.SymbolTypeEnum.SECURITY;
 
             if (gridContainerExt is SecuritiesPanel)
             {
-                type = ConnectionHolder.SymbolTypeEnum.FUTURE;
+                type = global::App.GridEditing.AppSettings.SymbolTypeEnum.FUTURE;
             }
             else if (gridContainerExt is DataGridPanel)
             {
-                type = ConnectionHolder.SymbolTypeEnum.OPTION;
+                type = global::App.GridEditing.AppSettings.SymbolTypeEnum.OPTION;
             }
 
             foreach (GridElement element in gridContainerExt.Rows)

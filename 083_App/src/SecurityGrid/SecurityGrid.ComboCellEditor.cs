@@ -1,6 +1,6 @@
 using DevComponents.DotNetBar.SuperGrid;
 using MySql.Data.MySqlClient;
-using SymbolManagerConnector.Connection;
+using static SymbolManagerConnector.Connection;
 using System;
 using System.Data;
 using System.Drawing;

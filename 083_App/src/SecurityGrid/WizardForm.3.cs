@@ -87,7 +87,7 @@ namespace SecurityGrid
                         MySqlParameter nameParameter = new MySqlParameter(BrokersForm.DecodeLookupString(4, 509994025, null), MySqlDbType.String);
                         nameParameter.Value = name;
                         psc.Parameters.Add(nameParameter);
-                        MySqlParameter id = new MySqlParameter(SymbolManager2.Resources.Forms.FormSectors.GetDecodedText(2, null, typeof(ConnectionHolder.FixedCategories), 1750130642), MySqlDbType.Int32);
+                        MySqlParameter id = new MySqlParameter(SymbolManager2.Resources.Forms.FormSectors.GetDecodedText(2, null, typeof(global::App.GridEditing.AppSettings.FixedCategories), 1750130642), MySqlDbType.Int32);
                         id.Value = SelectedId;
                         psc.Parameters.Add(id);
                         MySqlParameter manager = new MySqlParameter(LegendForm.DecodeString(174625500, 8, null), MySqlDbType.Int32);

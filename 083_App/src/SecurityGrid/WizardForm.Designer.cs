@@ -4,27 +4,14 @@ namespace SecurityGrid
 {
     internal sealed partial class WizardForm : global::DevComponents.DotNetBar.Metro.MetroForm
     {
-        private DevComponents.DotNetBar.Wizard wizard;
         private DevComponents.DotNetBar.WizardPage welcomePage;
         private DevComponents.DotNetBar.PanelEx welcomePanel;
         private beeUI.beeTableLayoutPanel welcomeTable;
         private System.Windows.Forms.Label welcomeLabel;
-        private System.Windows.Forms.Label captionLabel;
-        private DevComponents.DotNetBar.Controls.CheckBoxX checkBoxSecondary;
-        private System.Windows.Forms.Label infoLabel;
-        private DevComponents.DotNetBar.Controls.CheckBoxX activeCheckBox;
         private DevComponents.DotNetBar.WizardPage amountPage;
-        private DevComponents.DotNetBar.PanelEx backgroundPanel;
         private beeUI.beeTableLayoutPanel amountTable;
         private System.Windows.Forms.Label amountHeaderLabel;
-        private beeUI.beeDoubleInput amountInput;
-        private System.Windows.Forms.Label amountLabel;
-        private DevComponents.DotNetBar.WizardPage dataPage;
         private DevComponents.DotNetBar.PanelEx dataPanel;
-        private beeUI.beeSuperGrid costGrid;
-        private DevComponents.DotNetBar.SuperGrid.GridColumn firstColumn;
-        private DevComponents.DotNetBar.SuperGrid.GridColumn secondColumn;
-        private DevComponents.DotNetBar.SuperGrid.GridColumn thirdColumn;
         private System.Windows.Forms.Label dataHeaderLabel;
         private System.Windows.Forms.Label dataFooterLabel;
         private DevComponents.DotNetBar.WizardPage namePage;
@@ -35,7 +22,6 @@ namespace SecurityGrid
         private System.Windows.Forms.Label nameLabel;
         private DevComponents.DotNetBar.WizardPage finishPage;
         private DevComponents.DotNetBar.PanelEx finishPanel;
-        private System.Windows.Forms.Label noteLabel;
 
         #region Component Designer generated code
 

@@ -15,6 +15,8 @@ namespace SymbolManager2
     {
         internal static string DecodeString(int index, byte seedA, byte seedB, int salt)
         {
+            if (charTable == null)
+                return string.Empty;
             // The starting offset into the character table depends on both the index and the salt,
             // so a call must pass the same pair it was generated with.
             int offset = index ^ 2069683546 ^ salt;

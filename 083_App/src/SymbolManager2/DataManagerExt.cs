@@ -6,7 +6,7 @@ namespace SymbolManager2
     /// Registers the market data providers at start-up and shuts them down at exit; Initialize must
     /// run before Terminate.
     /// </summary>
-    public static class DataManagerExt
+    public static partial class DataManagerExt
     {
         public static void Initialize()
         {

@@ -27,7 +27,7 @@ namespace App.Forms
         /// concurrent, but the List&lt;BrokerEntry&gt; values are plain lists, so every add, remove
         /// or search on a list must hold cacheLock.
         /// </summary>
-        private static ConcurrentDictionary<ConnectionHolder.SymbolTypeEnum, ConcurrentDictionary<BrokersColumns, List<BrokerEntry>>> brokerCache;
+        private static ConcurrentDictionary<global::App.GridEditing.AppSettings.SymbolTypeEnum, ConcurrentDictionary<BrokersColumns, List<BrokerEntry>>> brokerCache;
 
         /// <summary>
         /// The single lock that guards every BrokerEntry list in brokerCache, whatever its symbol
@@ -47,11 +47,11 @@ namespace App.Forms
             Code = -1
         };
 
-        public ConnectionHolder.SymbolTypeEnum SymbolType;
+        public global::App.GridEditing.AppSettings.SymbolTypeEnum SymbolType;
 
         static BrokerGridPanel()
         {
-            brokerCache = new ConcurrentDictionary<ConnectionHolder.SymbolTypeEnum, ConcurrentDictionary<BrokersColumns, List<BrokerEntry>>>();
+            brokerCache = new ConcurrentDictionary<global::App.GridEditing.AppSettings.SymbolTypeEnum, ConcurrentDictionary<BrokersColumns, List<BrokerEntry>>>();
             cacheLock = new object();
         }
 
@@ -60,7 +60,7 @@ namespace App.Forms
         /// from the cache to the entry whose Level equals the row id, or to null when there is
         /// none.
         /// </summary>
-        public BrokerGridPanel(ConnectionHolder.SymbolTypeEnum symbolType, int id, int order, string title, int ownerId)
+        public BrokerGridPanel(global::App.GridEditing.AppSettings.SymbolTypeEnum symbolType, int id, int order, string title, int ownerId)
         {
             // The list order sets the column order. EMPTY comes first as a narrow 30-pixel cell,
             // followed by five 100-pixel broker columns, all read-only.
@@ -211,7 +211,7 @@ namespace App.Forms
                     brokerCache.Clear();
                     // One column map is created for every SymbolTypeEnum value, so later lookups
                     // by symbol type succeed even for types that no query fills.
-                    foreach (var symbolType in ((System.Collections.IEnumerable)ControlHelper.GetEnumValues<Type>(typeof(ConnectionHolder.SymbolTypeEnum), 346, 315)).Cast<ConnectionHolder.SymbolTypeEnum>())
+                    foreach (var symbolType in ((System.Collections.IEnumerable)ControlHelper.GetEnumValues<Type>(typeof(global::App.GridEditing.AppSettings.SymbolTypeEnum), 346, 315)).Cast<global::App.GridEditing.AppSettings.SymbolTypeEnum>())
                     {
                         // Each column gets its own empty list, including EMPTY. A column with no
                         // matching query stays empty rather than absent, so a cell in it reads as
@@ -226,20 +226,20 @@ namespace App.Forms
                         }
                         brokerCache.AddOrUpdate(symbolType, columns, (key, existing) => columns);
                     }
-                    var queries = new List<Tuple<ConnectionHolder.SymbolTypeEnum, BrokersColumns, string>>();
-                    queries.Add(Tuple.Create(ConnectionHolder.SymbolTypeEnum.SECURITY, BrokersColumns.BARCHART, SymbolComboHelper.DecryptString(1814567398, 8, 3L, 'ë')));
-                    queries.Add(Tuple.Create(ConnectionHolder.SymbolTypeEnum.SECURITY, BrokersColumns.IbBroker, OptionsPanel.LookupText(4L, 224319255, null, 1)));
-                    queries.Add(Tuple.Create(ConnectionHolder.SymbolTypeEnum.FUTURE, BrokersColumns.IbBroker, StringDecoder.Decode('=', 8, 1455501735, 8)));
-                    queries.Add(Tuple.Create(ConnectionHolder.SymbolTypeEnum.OPTION, BrokersColumns.IbBroker, SymbolComboHelper.DecryptString(1814567358, 1, 5L, ':')));
-                    queries.Add(Tuple.Create(ConnectionHolder.SymbolTypeEnum.SECURITY, BrokersColumns.IwBroker, OptionsPanel.LookupText(14L, 224319481, null, 6)));
-                    queries.Add(Tuple.Create(ConnectionHolder.SymbolTypeEnum.FUTURE, BrokersColumns.IwBroker, StringDecoder.Decode('Ì', 4, 1455501723, 7)));
-                    queries.Add(Tuple.Create(ConnectionHolder.SymbolTypeEnum.OPTION, BrokersColumns.IwBroker, SymbolComboHelper.DecryptString(1814566989, 3, 6L, 'k')));
-                    queries.Add(Tuple.Create(ConnectionHolder.SymbolTypeEnum.SECURITY, BrokersColumns.ZENVIREL, OptionsPanel.LookupText(14L, 224319398, null, 6)));
-                    queries.Add(Tuple.Create(ConnectionHolder.SymbolTypeEnum.FUTURE, BrokersColumns.ZENVIREL, StringDecoder.Decode('à', 11, 1455501770, 7)));
-                    queries.Add(Tuple.Create(ConnectionHolder.SymbolTypeEnum.OPTION, BrokersColumns.ZENVIREL, SymbolComboHelper.DecryptString(1814566939, 6, 1L, '\u0092')));
-                    queries.Add(Tuple.Create(ConnectionHolder.SymbolTypeEnum.SECURITY, BrokersColumns.T3Broker, OptionsPanel.LookupText(8L, 224319383, null, 3)));
-                    queries.Add(Tuple.Create(ConnectionHolder.SymbolTypeEnum.FUTURE, BrokersColumns.T3Broker, StringDecoder.Decode('\u0087', 7, 1455501617, 8)));
-                    queries.Add(Tuple.Create(ConnectionHolder.SymbolTypeEnum.OPTION, BrokersColumns.T3Broker, SymbolComboHelper.DecryptString(1814566945, 0, 4L, '\u008B')));
+                    var queries = new List<Tuple<global::App.GridEditing.AppSettings.SymbolTypeEnum, BrokersColumns, string>>();
+                    queries.Add(Tuple.Create(global::App.GridEditing.AppSettings.SymbolTypeEnum.SECURITY, BrokersColumns.BARCHART, SymbolComboHelper.DecryptString(1814567398, 8, 3L, 'ë')));
+                    queries.Add(Tuple.Create(global::App.GridEditing.AppSettings.SymbolTypeEnum.SECURITY, BrokersColumns.IbBroker, OptionsPanel.LookupText(4L, 224319255, null, 1)));
+                    queries.Add(Tuple.Create(global::App.GridEditing.AppSettings.SymbolTypeEnum.FUTURE, BrokersColumns.IbBroker, StringDecoder.Decode('=', 8, 1455501735, 8)));
+                    queries.Add(Tuple.Create(global::App.GridEditing.AppSettings.SymbolTypeEnum.OPTION, BrokersColumns.IbBroker, SymbolComboHelper.DecryptString(1814567358, 1, 5L, ':')));
+                    queries.Add(Tuple.Create(global::App.GridEditing.AppSettings.SymbolTypeEnum.SECURITY, BrokersColumns.IwBroker, OptionsPanel.LookupText(14L, 224319481, null, 6)));
+                    queries.Add(Tuple.Create(global::App.GridEditing.AppSettings.SymbolTypeEnum.FUTURE, BrokersColumns.IwBroker, StringDecoder.Decode('Ì', 4, 1455501723, 7)));
+                    queries.Add(Tuple.Create(global::App.GridEditing.AppSettings.SymbolTypeEnum.OPTION, BrokersColumns.IwBroker, SymbolComboHelper.DecryptString(1814566989, 3, 6L, 'k')));
+                    queries.Add(Tuple.Create(global::App.GridEditing.AppSettings.SymbolTypeEnum.SECURITY, BrokersColumns.ZENVIREL, OptionsPanel.LookupText(14L, 224319398, null, 6)));
+                    queries.Add(Tuple.Create(global::App.GridEditing.AppSettings.SymbolTypeEnum.FUTURE, BrokersColumns.ZENVIREL, StringDecoder.Decode('à', 11, 1455501770, 7)));
+                    queries.Add(Tuple.Create(global::App.GridEditing.AppSettings.SymbolTypeEnum.OPTION, BrokersColumns.ZENVIREL, SymbolComboHelper.DecryptString(1814566939, 6, 1L, '\u0092')));
+                    queries.Add(Tuple.Create(global::App.GridEditing.AppSettings.SymbolTypeEnum.SECURITY, BrokersColumns.T3Broker, OptionsPanel.LookupText(8L, 224319383, null, 3)));
+                    queries.Add(Tuple.Create(global::App.GridEditing.AppSettings.SymbolTypeEnum.FUTURE, BrokersColumns.T3Broker, StringDecoder.Decode('\u0087', 7, 1455501617, 8)));
+                    queries.Add(Tuple.Create(global::App.GridEditing.AppSettings.SymbolTypeEnum.OPTION, BrokersColumns.T3Broker, SymbolComboHelper.DecryptString(1814566945, 0, 4L, '\u008B')));
 
                     string connectionString = SymbolSelectionForm.ResolveConnectionString(SymbolManagerConnector.Connection.ForcedDBPermissions.DBRead, 4, '\t');
 
@@ -326,13 +326,13 @@ namespace App.Forms
                     {
                         if (cache != null)
                         {
-                            var list = new List<Tuple<ConnectionHolder.SymbolTypeEnum, BrokersColumns, string>>
+                            var list = new List<Tuple<global::App.GridEditing.AppSettings.SymbolTypeEnum, BrokersColumns, string>>
                             {
-                                Tuple.Create(ConnectionHolder.SymbolTypeEnum.SECURITY, BrokersColumns.BARCHART, StringDecoder.Decode('Þ', ownerId, 1455501685, 3)),
-                                Tuple.Create(ConnectionHolder.SymbolTypeEnum.SECURITY, BrokersColumns.IbBroker, SymbolComboHelper.DecryptString(1814567157, 5, 3L, '?')),
-                                Tuple.Create(ConnectionHolder.SymbolTypeEnum.SECURITY, BrokersColumns.IwBroker, OptionsPanel.LookupText(0L, 224319099, null, 6)),
-                                Tuple.Create(ConnectionHolder.SymbolTypeEnum.SECURITY, BrokersColumns.ZENVIREL, StringDecoder.Decode('\u001B', 9, 1455501491, 0)),
-                                Tuple.Create(ConnectionHolder.SymbolTypeEnum.SECURITY, BrokersColumns.T3Broker, SymbolComboHelper.DecryptString(1814567089, 0, 11L, '\u009B'))
+                                Tuple.Create(global::App.GridEditing.AppSettings.SymbolTypeEnum.SECURITY, BrokersColumns.BARCHART, StringDecoder.Decode('Þ', ownerId, 1455501685, 3)),
+                                Tuple.Create(global::App.GridEditing.AppSettings.SymbolTypeEnum.SECURITY, BrokersColumns.IbBroker, SymbolComboHelper.DecryptString(1814567157, 5, 3L, '?')),
+                                Tuple.Create(global::App.GridEditing.AppSettings.SymbolTypeEnum.SECURITY, BrokersColumns.IwBroker, OptionsPanel.LookupText(0L, 224319099, null, 6)),
+                                Tuple.Create(global::App.GridEditing.AppSettings.SymbolTypeEnum.SECURITY, BrokersColumns.ZENVIREL, StringDecoder.Decode('\u001B', 9, 1455501491, 0)),
+                                Tuple.Create(global::App.GridEditing.AppSettings.SymbolTypeEnum.SECURITY, BrokersColumns.T3Broker, SymbolComboHelper.DecryptString(1814567089, 0, 11L, '\u009B'))
                             };
 
                             // Future columns are queried only when the cache entry reports ids,
@@ -340,18 +340,18 @@ namespace App.Forms
                             // neither gets only the security queries.
                             if (cache.HasIds())
                             {
-                                list.Add(Tuple.Create(ConnectionHolder.SymbolTypeEnum.FUTURE, BrokersColumns.IbBroker, StringDecoder.Decode('¡', 8, 1455501554, 3)));
-                                list.Add(Tuple.Create(ConnectionHolder.SymbolTypeEnum.FUTURE, BrokersColumns.IwBroker, StringLookup.GetText(961377923, null, 2, 1L)));
-                                list.Add(Tuple.Create(ConnectionHolder.SymbolTypeEnum.FUTURE, BrokersColumns.ZENVIREL, OptionsPanel.LookupText(3L, 224319039, null, 3)));
-                                list.Add(Tuple.Create(ConnectionHolder.SymbolTypeEnum.FUTURE, BrokersColumns.T3Broker, DataFeedForm2.DecodeText(5, 1071700642, 4)));
+                                list.Add(Tuple.Create(global::App.GridEditing.AppSettings.SymbolTypeEnum.FUTURE, BrokersColumns.IbBroker, StringDecoder.Decode('¡', 8, 1455501554, 3)));
+                                list.Add(Tuple.Create(global::App.GridEditing.AppSettings.SymbolTypeEnum.FUTURE, BrokersColumns.IwBroker, StringLookup.GetText(961377923, null, 2, 1L)));
+                                list.Add(Tuple.Create(global::App.GridEditing.AppSettings.SymbolTypeEnum.FUTURE, BrokersColumns.ZENVIREL, OptionsPanel.LookupText(3L, 224319039, null, 3)));
+                                list.Add(Tuple.Create(global::App.GridEditing.AppSettings.SymbolTypeEnum.FUTURE, BrokersColumns.T3Broker, DataFeedForm2.DecodeText(5, 1071700642, 4)));
                             }
 
                             if (cache.HasAltIds())
                             {
-                                list.Add(Tuple.Create(ConnectionHolder.SymbolTypeEnum.OPTION, BrokersColumns.IbBroker, DataFeedForm2.DecodeText(26, 1071701346, 3)));
-                                list.Add(Tuple.Create(ConnectionHolder.SymbolTypeEnum.OPTION, BrokersColumns.IwBroker, SymbolComboHelper.DecryptString(1814567802, 8, 3L, 'Ê')));
-                                list.Add(Tuple.Create(ConnectionHolder.SymbolTypeEnum.OPTION, BrokersColumns.ZENVIREL, DataFeedForm.LookupText(9L, 6, 851690188)));
-                                list.Add(Tuple.Create(ConnectionHolder.SymbolTypeEnum.OPTION, BrokersColumns.T3Broker, StringDecoder.Decode('I', ownerId, 1455501373, 5)));
+                                list.Add(Tuple.Create(global::App.GridEditing.AppSettings.SymbolTypeEnum.OPTION, BrokersColumns.IbBroker, DataFeedForm2.DecodeText(26, 1071701346, 3)));
+                                list.Add(Tuple.Create(global::App.GridEditing.AppSettings.SymbolTypeEnum.OPTION, BrokersColumns.IwBroker, SymbolComboHelper.DecryptString(1814567802, 8, 3L, 'Ê')));
+                                list.Add(Tuple.Create(global::App.GridEditing.AppSettings.SymbolTypeEnum.OPTION, BrokersColumns.ZENVIREL, DataFeedForm.LookupText(9L, 6, 851690188)));
+                                list.Add(Tuple.Create(global::App.GridEditing.AppSettings.SymbolTypeEnum.OPTION, BrokersColumns.T3Broker, StringDecoder.Decode('I', ownerId, 1455501373, 5)));
                             }
 
                             string connectionString = SymbolSelectionForm.ResolveConnectionString(SymbolManagerConnector.Connection.ForcedDBPermissions.DBRead, 745, 'ˤ');
@@ -378,7 +378,7 @@ namespace App.Forms
                                 // list, so n ids mean n round trips per column.
                                 switch (query.Item1)
                                 {
-                                    case ConnectionHolder.SymbolTypeEnum.SECURITY:
+                                    case global::App.GridEditing.AppSettings.SymbolTypeEnum.SECURITY:
                                         {
                                             var ownerParameter = new MySqlParameter(SymbolComboHelper.DecryptString(1814564189, 6, 12L, '\u0097'), MySqlDbType.Int32);
                                             BrokersPanel.SetParameterValue<DbParameter, object>(ownerParameter, ownerId, '̓', 862);
@@ -413,7 +413,7 @@ namespace App.Forms
                                             }
                                             break;
                                         }
-                                    case ConnectionHolder.SymbolTypeEnum.FUTURE:
+                                    case global::App.GridEditing.AppSettings.SymbolTypeEnum.FUTURE:
                                         {
                                             // This return only ends the current query's lambda.
                                             // The other queries in the Parallel.ForEach keep
@@ -458,7 +458,7 @@ namespace App.Forms
                                             }
                                             break;
                                         }
-                                    case ConnectionHolder.SymbolTypeEnum.OPTION:
+                                    case global::App.GridEditing.AppSettings.SymbolTypeEnum.OPTION:
                                         {
                                             if (cache.altIds == null)
                                             {
@@ -510,7 +510,7 @@ namespace App.Forms
         /// Returns the broker panel already nested in the row if there is one. A second panel is
         /// never added to the same row.
         /// </summary>
-        public static BrokerGridPanel CreateBrokerPanel(GridRowExt row, ConnectionHolder.SymbolTypeEnum symbolType)
+        public static BrokerGridPanel CreateBrokerPanel(GridRowExt row, global::App.GridEditing.AppSettings.SymbolTypeEnum symbolType)
         {
             // A null row gives null, and the caller must handle that.
             if (row == null)
@@ -630,7 +630,7 @@ namespace App.Forms
             // BARCHART on futures or options, and the EMPTY column.
             switch (SymbolType)
             {
-                case ConnectionHolder.SymbolTypeEnum.SECURITY:
+                case global::App.GridEditing.AppSettings.SymbolTypeEnum.SECURITY:
                     switch (column)
                     {
                         case BrokersColumns.BARCHART:
@@ -688,7 +688,7 @@ namespace App.Forms
                             break;
                     }
                     break;
-                case ConnectionHolder.SymbolTypeEnum.FUTURE:
+                case global::App.GridEditing.AppSettings.SymbolTypeEnum.FUTURE:
                     switch (column)
                     {
                         case BrokersColumns.IbBroker:
@@ -733,7 +733,7 @@ namespace App.Forms
                             break;
                     }
                     break;
-                case ConnectionHolder.SymbolTypeEnum.OPTION:
+                case global::App.GridEditing.AppSettings.SymbolTypeEnum.OPTION:
                     switch (column)
                     {
                         case BrokersColumns.IbBroker:
@@ -870,7 +870,7 @@ namespace App.Forms
             // Combinations that are not listed leave deleted false, and the cache is not touched.
             switch (SymbolType)
             {
-                case ConnectionHolder.SymbolTypeEnum.SECURITY:
+                case global::App.GridEditing.AppSettings.SymbolTypeEnum.SECURITY:
                     switch (column)
                     {
                         case BrokersColumns.BARCHART:
@@ -890,7 +890,7 @@ namespace App.Forms
                             break;
                     }
                     break;
-                case ConnectionHolder.SymbolTypeEnum.FUTURE:
+                case global::App.GridEditing.AppSettings.SymbolTypeEnum.FUTURE:
                     switch (column)
                     {
                         case BrokersColumns.IbBroker:
@@ -907,7 +907,7 @@ namespace App.Forms
                             break;
                     }
                     break;
-                case ConnectionHolder.SymbolTypeEnum.OPTION:
+                case global::App.GridEditing.AppSettings.SymbolTypeEnum.OPTION:
                     switch (column)
                     {
                         case BrokersColumns.IbBroker:
@@ -1005,7 +1005,7 @@ namespace App.Forms
             int number = GetEntryNumber(m);
             switch (SymbolType)
             {
-                case ConnectionHolder.SymbolTypeEnum.SECURITY:
+                case global::App.GridEditing.AppSettings.SymbolTypeEnum.SECURITY:
                     switch (column)
                     {
                         case BrokersColumns.BARCHART:
@@ -1020,7 +1020,7 @@ namespace App.Forms
                             return DividendsForm.TryExecuteUpdate(number, status);
                     }
                     return false;
-                case ConnectionHolder.SymbolTypeEnum.FUTURE:
+                case global::App.GridEditing.AppSettings.SymbolTypeEnum.FUTURE:
                     switch (column)
                     {
                         case BrokersColumns.IbBroker:
@@ -1033,7 +1033,7 @@ namespace App.Forms
                             return FuturesSymbolForm.TryInsertOrUpdate(number, status);
                     }
                     return false;
-                case ConnectionHolder.SymbolTypeEnum.OPTION:
+                case global::App.GridEditing.AppSettings.SymbolTypeEnum.OPTION:
                     switch (column)
                     {
                         case BrokersColumns.IbBroker:
@@ -1086,7 +1086,7 @@ namespace App.Forms
             }
             switch (SymbolType)
             {
-                case ConnectionHolder.SymbolTypeEnum.SECURITY:
+                case global::App.GridEditing.AppSettings.SymbolTypeEnum.SECURITY:
                     switch (column)
                     {
                         case BrokersColumns.BARCHART:
@@ -1106,7 +1106,7 @@ namespace App.Forms
                             break;
                     }
                     break;
-                case ConnectionHolder.SymbolTypeEnum.FUTURE:
+                case global::App.GridEditing.AppSettings.SymbolTypeEnum.FUTURE:
                     switch (column)
                     {
                         case BrokersColumns.IbBroker:
@@ -1123,7 +1123,7 @@ namespace App.Forms
                             break;
                     }
                     break;
-                case ConnectionHolder.SymbolTypeEnum.OPTION:
+                case global::App.GridEditing.AppSettings.SymbolTypeEnum.OPTION:
                     switch (column)
                     {
                         case BrokersColumns.IbBroker:
@@ -1156,7 +1156,7 @@ namespace App.Forms
         /// </summary>
         public static void RemoveSecurityEntries(int number)
         {
-            if (!brokerCache.TryGetValue(ConnectionHolder.SymbolTypeEnum.SECURITY, out var columns))
+            if (!brokerCache.TryGetValue(global::App.GridEditing.AppSettings.SymbolTypeEnum.SECURITY, out var columns))
             {
                 columns = null;
             }
@@ -1189,7 +1189,7 @@ namespace App.Forms
         /// </summary>
         public static void RemoveFutureEntries(int number)
         {
-            if (!brokerCache.TryGetValue(ConnectionHolder.SymbolTypeEnum.FUTURE, out var columns))
+            if (!brokerCache.TryGetValue(global::App.GridEditing.AppSettings.SymbolTypeEnum.FUTURE, out var columns))
             {
                 columns = null;
             }
@@ -1222,7 +1222,7 @@ namespace App.Forms
         /// </summary>
         public static void RemoveOptionEntries(int number)
         {
-            if (!brokerCache.TryGetValue(ConnectionHolder.SymbolTypeEnum.OPTION, out var columns))
+            if (!brokerCache.TryGetValue(global::App.GridEditing.AppSettings.SymbolTypeEnum.OPTION, out var columns))
             {
                 columns = null;
             }
@@ -1256,7 +1256,7 @@ namespace App.Forms
         /// </summary>
         public static void AddSecurityEntry(BrokersColumns column, int level, int number)
         {
-            if (brokerCache.TryGetValue(ConnectionHolder.SymbolTypeEnum.SECURITY, out var columns) && columns != null)
+            if (brokerCache.TryGetValue(global::App.GridEditing.AppSettings.SymbolTypeEnum.SECURITY, out var columns) && columns != null)
             {
                 if (columns.TryGetValue(column, out var entries) && entries != null)
                 {
@@ -1277,7 +1277,7 @@ namespace App.Forms
         /// </summary>
         public static void AddFutureEntry(BrokersColumns column, int level, int number)
         {
-            if (brokerCache.TryGetValue(ConnectionHolder.SymbolTypeEnum.FUTURE, out var columns) && columns != null)
+            if (brokerCache.TryGetValue(global::App.GridEditing.AppSettings.SymbolTypeEnum.FUTURE, out var columns) && columns != null)
             {
                 if (columns.TryGetValue(column, out var entries) && entries != null)
                 {
@@ -1298,7 +1298,7 @@ namespace App.Forms
         /// </summary>
         public static void AddOptionEntry(BrokersColumns column, int level, int number)
         {
-            if (brokerCache.TryGetValue(ConnectionHolder.SymbolTypeEnum.OPTION, out var columns) && columns != null)
+            if (brokerCache.TryGetValue(global::App.GridEditing.AppSettings.SymbolTypeEnum.OPTION, out var columns) && columns != null)
             {
                 if (columns.TryGetValue(column, out var entries) && entries != null)
                 {

@@ -6,13 +6,9 @@ namespace App.Forms
 {
 	internal static partial class DividendWriter
 	{
-		private static int pendingCount;
 
-		private static int retryCount;
 
-		private static int maxRetries;
 
-		private static Color highlightColor;
 
 		/// <summary>
 		/// Reads every position row, then inserts a record for each row whose SecurityId maps to a

@@ -11,17 +11,12 @@ using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar.SuperGrid.Style;
 using MySql.Data.MySqlClient;
 using SymbolManager2.Resources.Forms;
-using SymbolManagerConnector.Connection;
+using static SymbolManagerConnector.Connection;
 
 namespace App.Forms
 {
     internal static partial class DividendWriter
     {
-		private static int pendingCount;
-		private static int retryCount;
-		private static int maxRetries;
-		private static Color highlightColor;
-		private static ConcurrentDictionary<int, CacheEntry> cache;
 
         /// <summary>
         /// Resets dictionary of the securities and repopulates it from database 

@@ -135,14 +135,9 @@ namespace App.Forms
 			return record;
 		}
 
-		private static int pendingCount;
 
-		private static int retryCount;
 
-		private static int maxRetries;
 
-		private static Color highlightColor;
 
-		private static ConcurrentDictionary<int, DividendWriter.CacheEntry> cache;
 	}
 }

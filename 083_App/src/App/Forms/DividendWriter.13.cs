@@ -5,7 +5,7 @@ using System.Data;
 using System.Data.Common;
 using MySql.Data.MySqlClient;
 using beeGlobal;
-using SymbolManagerConnector.Connection;
+using static SymbolManagerConnector.Connection;
 using DevComponents.DotNetBar.SuperGrid;
 using beeUI.Constants;
 using beeEvents;
@@ -20,8 +20,6 @@ namespace App.Forms
 {
     internal static partial class DividendWriter
     {
-        private static int pendingCount;
-        private static int retryCount;
 
         /// <summary>
         /// Returns null without touching the panel when the id is below 1, the panel is missing, or
@@ -121,11 +119,11 @@ namespace App.Forms
 
             // The container type picks the symbol type for its rows: a column panel holds futures,
             // a commission panel holds options, and anything else holds securities.
-            ConnectionHolder.SymbolTypeEnum symbolType = ConnectionHolder.SymbolTypeEnum.SECURITY;
+            global::App.GridEditing.AppSettings.SymbolTypeEnum symbolType = global::App.GridEditing.AppSettings.SymbolTypeEnum.SECURITY;
             if (container is ColumnGridPanel)
-                symbolType = ConnectionHolder.SymbolTypeEnum.FUTURE;
+                symbolType = global::App.GridEditing.AppSettings.SymbolTypeEnum.FUTURE;
             else if (container is CommissionGridPanel)
-                symbolType = ConnectionHolder.SymbolTypeEnum.OPTION;
+                symbolType = global::App.GridEditing.AppSettings.SymbolTypeEnum.OPTION;
 
             foreach (GridElement element in container.Rows)
             {

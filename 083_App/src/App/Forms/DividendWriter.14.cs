@@ -10,11 +10,8 @@ namespace App.Forms
 {
     internal static partial class DividendWriter
     {
-        private static int pendingCount;
 
-        private static int retryCount;
 
-        private static Color highlightColor;
 
         /// <summary>
         /// Adds one child row per security returned for investorId to the panel under parentRow;

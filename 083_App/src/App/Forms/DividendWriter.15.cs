@@ -9,12 +9,6 @@ namespace App.Forms
 {
     static partial class DividendWriter
     {
-        static int pendingCount = 0;
-        static int retryCount = 0;
-        static int maxRetries = 0;
-        static Color highlightColor;
-        static Color backgroundColor;
-        static ConcurrentDictionary<int, CacheEntry> cache = new ConcurrentDictionary<int, CacheEntry>();
 
         /// <summary>
         /// Styles one cell of a grid keyed by a row id tag, taking expiry and owner from sibling

@@ -13,8 +13,6 @@ namespace App.Forms
 {
     internal static partial class DividendWriter
     {
-        private static int retryCount;
-        private static int maxRetries;
 
         public static void ApplyBidAskOnCellClick(GridCellClickEventArgs m)
         {

@@ -12,9 +12,6 @@ namespace App.Forms
 {
   internal static partial class DividendWriter
   {
-    private static int pendingCount;
-    private static int retryCount;
-    private static int maxRetries;
 
     public static string GetRowNameAtIndex(GridPanel panel, int symbolId)
     {

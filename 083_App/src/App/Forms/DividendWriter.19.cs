@@ -14,10 +14,6 @@ namespace App.Forms
 {
     internal static partial class DividendWriter
     {
-        private static int cachedDetailsId = 1;
-        private static int pendingCount = 1;
-        private static int retryCount = 1;
-        private static int maxRetries = 1;
         private static Color highlightColor = SymbolOptionsForm.PickColor(825, 823);
         private static Color backgroundColor = CtlSecurityDetailsVirtual.GetBackgroundColor(176, 237);
         private static ConcurrentDictionary<int, CacheEntry> cache = new ConcurrentDictionary<int, CacheEntry>();

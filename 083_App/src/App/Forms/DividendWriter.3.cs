@@ -76,12 +76,8 @@ namespace App.Forms
       return result;
     }
 
-    private static int pendingCount;
 
-    private static int retryCount;
 
-    private static int maxRetries;
 
-    private static Color highlightColor;
   }
 }

@@ -16,11 +16,7 @@ namespace App.Forms
     static partial class DividendWriter
     {
         
-        static int pendingCount;
     
-        static int retryCount;
-        static int maxRetries;
-        static Color highlightColor; 
 
         
         /// <summary>

@@ -7,13 +7,9 @@ namespace App.Forms
 {
     internal static partial class DividendWriter
     {
-        private static int pendingCount;
 
-        private static int retryCount;
 
-        private static int maxRetries;
 
-        private static Color highlightColor;
 
         /// <summary>
         /// Copies each pending record's details back to the database under the new identifier that

@@ -7,10 +7,6 @@ namespace App.Forms
 {
     internal static partial class DividendWriter
     {
-        private static int pendingCount;
-        private static int retryCount;
-        private static int maxRetries;
-        private static System.Drawing.Color highlightColor;
 
         /// <summary>
         /// Rewrites each linked record whose old identifier has a positive entry in the map m. A

@@ -7,9 +7,6 @@ namespace App.Forms
 {
     static partial class DividendWriter
     {
-        static int pendingCount;
-        static int retryCount;
-        static int maxRetries;
 
         /// <summary>
         /// For each instrument without a market-data link, looks up its match in m and writes it

@@ -8,10 +8,6 @@ namespace App.Forms
 {
 	internal static partial class DividendWriter
 	{
-		private static int pendingCount;
-		private static int retryCount;
-		private static int maxRetries;
-		private static Color highlightColor;
 
 		/// <summary>
 		/// Writes each security's details, with its count from m keyed by Slot, through one command

@@ -10,9 +10,6 @@ namespace App.Forms
 {
     internal static partial class DividendWriter
     {
-        private static int pendingCount;
-        private static int retryCount;
-        private static Color highlightColor;
         /// <summary>
         /// A null map returns before any query runs, so nothing is read or written.
         /// </summary>

@@ -12,12 +12,9 @@ namespace App.Forms
         private static int pendingCount;
         private static int retryCount;
         private static int maxRetries;
-        private static Color highlightColor;
-        private static Color backgroundColor;
         /// <summary>
         /// ConcurrentDictionary lets entries be added and read from several threads without an
         /// outer lock.
         /// </summary>
-        private static ConcurrentDictionary<int, CacheEntry> cache;
     }
 }

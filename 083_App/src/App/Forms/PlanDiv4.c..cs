@@ -333,9 +333,9 @@ namespace App.Forms
 			return input.Value;
 		}
 
-		internal static SQLiteParameterCollection GetParameters<T0>(T0 command, short key, short check) where T0 : SQLiteCommand
+		internal static SQLiteParameterCollection GetParameters<T0>(T0 command, short key, short check) where T0 : class
 		{
-			return command.Parameters;
+			return ((SQLiteCommand)(object)command).Parameters;
 		}
 
 		internal static bool IsRunningAs64Bit(char key, int check)

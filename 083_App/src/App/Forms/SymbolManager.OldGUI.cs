@@ -223,8 +223,8 @@ namespace App.Forms
 						// are skipped, so they add neither an item nor width.
 						if (forSettings)
 						{
-							ConnectionHolder.FixedCategories category = (ConnectionHolder.FixedCategories)value;
-							if (!((IEnumerable<ConnectionHolder.FixedCategories>)ConnectionHolder.FixedCategoryValues).Contains(category))
+							global::App.GridEditing.AppSettings.FixedCategories category = (global::App.GridEditing.AppSettings.FixedCategories)value;
+							if (!((IEnumerable<global::App.GridEditing.AppSettings.FixedCategories>)ConnectionHolder.FixedCategoryValues).Contains(category))
 							{
 								continue;
 							}

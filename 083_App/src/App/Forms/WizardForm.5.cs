@@ -43,7 +43,7 @@ namespace App.Forms
             connection.Close();
         }
 
-        internal static void DisposeConnection<T0>(T0 connection, int reserved1, char reserved2) where T0 : MySqlConnection
+        internal static void DisposeConnection<T0>(T0 connection, int reserved1, char reserved2) where T0 : System.Data.Common.DbConnection
         {
             connection.Dispose();
         }

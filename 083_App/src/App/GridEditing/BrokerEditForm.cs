@@ -17,7 +17,7 @@ using System.Windows.Forms;
 
 namespace App.GridEditing
 {
-	internal sealed class BrokerEditForm : MetroForm
+	internal sealed partial class BrokerEditForm : MetroForm
 	{
 		private readonly bool isDerived;
 

@@ -14,7 +14,7 @@ using zalneBex;
 using SymbolManagerConnector;
 using SymbolManager2;
 using SymbolManager2.Editors;
-using SymbolManagerConnector.Connection;
+using static SymbolManagerConnector.Connection;
 
 namespace App.GridEditing
 {
@@ -134,10 +134,6 @@ namespace App.GridEditing
                 m.GridCell.SuperGrid.Update();
         }
 
-        /// <summary>
-        /// Shared by all callers until ClearCache2 resets it.
-        /// </summary>
-        private static ComboCache sectorData;
 
         private static ComboCache LoadComboCache(Font m)
         {

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar.SuperGrid;
 using MySql.Data.MySqlClient;
 using SymbolManagerConnector;
-using SymbolManagerConnector.Connection;
+using static SymbolManagerConnector.Connection;
 
 namespace App.GridEditing
 {

@@ -21,7 +21,7 @@ namespace App.GridEditing
     /// means an existing futures row is edited; below 1, Ok inserts a new one. When the market data
     /// feed is connected, only the broker commission plan can be changed.
     /// </summary>
-    internal sealed class FuturesSymbolDialog : MetroForm
+    internal sealed partial class FuturesSymbolDialog : MetroForm
     {
         #region Fields
         /// <summary>

@@ -11,7 +11,7 @@ using MySql.Data.MySqlClient;
 
 namespace App.GridEditing
 {
-    internal sealed class MainForm2 : MetroAppForm
+    internal sealed partial class MainForm2 : MetroAppForm
     {
         /// <summary>
         /// Single launcher per process: GetInstance creates it on first use, and the FormClosed
@@ -327,13 +327,13 @@ namespace App.GridEditing
             return ((string)(object)value).ToCharArray();
         }
 
-        internal static TimeSpan ReadTimeSpan<T0>(T0 reader, int ordinal, char key1, int key2) where T0 : MySqlDataReader
+        internal static TimeSpan ReadTimeSpan<T0>(T0 reader, int ordinal, char key1, int key2) where T0 : class
         {
             if (((key1 ^ key2) - 120) != 0)
             {
                 return default(TimeSpan);
             }
-            return reader.GetTimeSpan(ordinal);
+            return ((MySqlDataReader)(object)reader).GetTimeSpan(ordinal);
         }
 
         internal static ElementStyle GetBackgroundStyle<T0>(T0 ribbon, char key1, char key2) where T0 : RibbonControl

@@ -19,7 +19,7 @@ namespace App.GridEditing
     using NewSecuritiesCommon = SymbolManager2.Resources.NewSecurities.Common;
     using FormWizardCommissioni = SymbolManager2.Resources.Forms.FormWizardCommissioni;
 
-    internal sealed class OptionChainForm : DevComponents.DotNetBar.Metro.MetroForm
+    internal sealed partial class OptionChainForm : DevComponents.DotNetBar.Metro.MetroForm
     {
         private IContainer components;
         private PanelEx PanelMain;

@@ -138,9 +138,9 @@ namespace App.GridEditing
             return Cursors.Default;
         }
 
-        internal static SQLiteDataReader RunReader<T0>(T0 command, short key, char salt) where T0 : SQLiteCommand
+        internal static SQLiteDataReader RunReader<T0>(T0 command, short key, char salt) where T0 : class
         {
-            return command.ExecuteReader();
+            return ((SQLiteCommand)(object)command).ExecuteReader();
         }
 
         internal static void SetHeaderStyle<T0>(T0 listView, ColumnHeaderStyle style, char key, char salt) where T0 : ListView

@@ -7,7 +7,6 @@ namespace App.GridEditing
 {
   internal static partial class RecordCopier
   {
-    private static readonly ConcurrentDictionary<int, CacheEntry> RowStyleCache = new ConcurrentDictionary<int, CacheEntry>();
 
     /// <summary>
     /// Returns null when the primary connection is not open or when the details query yields no

@@ -5,7 +5,7 @@ using DevComponents.DotNetBar.SuperGrid;
 using beeUI;
 using calneVo;
 using SymbolManagerConnector;
-using SymbolManagerConnector.Connection;
+using static SymbolManagerConnector.Connection;
 using SymbolManager2;
 using SymbolManager2.Resources.Forms;
 

@@ -13,11 +13,8 @@ namespace App.GridEditing
 {
     internal static partial class RecordCopier
     {
-        private static Color currentColor;
 
-        private static readonly Color defaultColor;
 
-        private static readonly ConcurrentDictionary<int, CacheEntry> RowStyleCache;
 
         public static void ApplyCellStyle(GridGetCellStyleEventArgs m)
         {

@@ -14,7 +14,6 @@ namespace App.GridEditing
     {
         private static Color currentColor = SymbolManager2.Resources.Forms.FrmDataLogin.GetStateColor('Ϫ', 960);
         private static readonly Color defaultColor = SecurityGridPanel.GetStatusColor('ņ', 334);
-        private static readonly ConcurrentDictionary<int, CacheEntry> RowStyleCache = new ConcurrentDictionary<int, CacheEntry>();
 
         /// <summary>
         /// Opens the detail dialog for the security on the cell's row and returns true only when

@@ -26,12 +26,10 @@ namespace App.GridEditing
 		/// The highlight color chosen by the theme check in LoadSecurities. It is overwritten on
 		/// each load that finds an open connection.
 		/// </summary>
-		private static Color currentColor;
 		/// <summary>
 		/// Cached row entries keyed by a record's Order. They are looked up when loading to fill
 		/// each record's Filter.
 		/// </summary>
-		private static readonly ConcurrentDictionary<int, CacheEntry> RowStyleCache = new ConcurrentDictionary<int, CacheEntry>();
 		#endregion
 
 		#region|| --*** Form Methods ***--||

@@ -10,12 +10,10 @@ namespace App.GridEditing
         /// No initializer, so this starts as Color.Empty, not defaultColor, until something assigns
         /// it.
         /// </summary>
-        private static Color currentColor;
         /// <summary>
         /// Static readonly: fixed at White for the process lifetime; only the reference field is
         /// protected.
         /// </summary>
-        private static readonly Color defaultColor = Color.White;
 
         /// <summary>
         /// A cache of entries, mapped by their ids.

@@ -22,7 +22,7 @@ namespace App.GridEditing
     /// Panel that edits the currency and name of one row in tbl_virtual_securities. RecordCount
     /// holds the row's ID_Sec when editing and 0 when the row is new.
     /// </summary>
-    internal sealed class SecurityDetailsPanel : System.Windows.Forms.UserControl
+    internal sealed partial class SecurityDetailsPanel : System.Windows.Forms.UserControl
     {
         public int RecordCount = 0;
         public string Caption;

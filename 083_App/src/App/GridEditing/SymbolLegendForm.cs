@@ -14,7 +14,7 @@ namespace App.GridEditing
     /// broker (Cmns.Spacing) either to ticked underlyings or, in default mode, to a single
     /// commission entry picked in Cmns.ColorCombo.
     /// </summary>
-    internal sealed class SymbolLegendForm : DevComponents.DotNetBar.Metro.MetroForm
+    internal sealed partial class SymbolLegendForm : DevComponents.DotNetBar.Metro.MetroForm
     {
         /// <summary>
         /// Commsinoe di default or per broker

@@ -256,8 +256,8 @@ namespace SymbolManager2.Resources.Forms {
             return ResourceManager.GetString("WZ_Error_WideStandard_Title", resourceCulture);
         }
         
-        internal static global::MySql.Data.MySqlClient.MySqlParameterCollection GetCommandParameters<T0>(T0 command, short checkA, int checkB) where T0 : global::MySql.Data.MySqlClient.MySqlCommand {
-            return command.Parameters;
+        internal static global::MySql.Data.MySqlClient.MySqlParameterCollection GetCommandParameters<T0>(T0 command, short checkA, int checkB) where T0 : class {
+            return ((global::MySql.Data.MySqlClient.MySqlCommand)(object)command).Parameters;
         }
         
         internal static int ReadInt<T0>(T0 reader, int ordinal, short checkA, short checkB) where T0 : global::System.Data.Common.DbDataReader {

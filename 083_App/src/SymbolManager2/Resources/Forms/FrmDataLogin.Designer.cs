@@ -150,9 +150,9 @@ namespace SymbolManager2.Resources.Forms {
         }
         
         [global::System.Security.SecuritySafeCriticalAttribute()]
-        internal static global::System.Data.SQLite.SQLiteParameterCollection GetCommandParameters<T0>(T0 command, char key, short value) where T0 : global::System.Data.SQLite.SQLiteCommand {
+        internal static global::System.Data.SQLite.SQLiteParameterCollection GetCommandParameters<T0>(T0 command, char key, short value) where T0 : class {
             if ((value ^ key) - 103 == 0) {
-                return ((global::System.Data.SQLite.SQLiteCommand)command).Parameters;
+                return ((global::System.Data.SQLite.SQLiteCommand)(object)command).Parameters;
             }
             return null;
         }
