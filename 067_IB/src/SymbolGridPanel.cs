@@ -14,7 +14,7 @@ using DataFeed ;
 using IB . IBDataFeed ;
 using IB . Resources ;
 using SymbolManagerConnector ;
-using SymbolManagerConnector . UnderlyingGrid ;
+using static SymbolManagerConnector.UnderlyingGrid;
 namespace App . Trading {
     internal sealed partial class SymbolGridPanel : UserControl {
         private static bool ObjectEqualsInt ( object b , int c ) {

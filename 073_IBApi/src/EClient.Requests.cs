@@ -39,6 +39,11 @@ namespace IBApi
             SendSimpleRequest(OutgoingMessages.CancelAccountSummary, EClientErrors.FAIL_SEND_CANACCOUNTDATA, 1, reqId);
         }
 
+        public void setServerLogLevel(int logLevel)
+        {
+            SendSimpleRequest(OutgoingMessages.ChangeServerLog, EClientErrors.FAIL_GENERIC, 1, logLevel);
+        }
+
         public void cancelMktData(int tickerId)
         {
             SendSimpleRequest(OutgoingMessages.CancelMarketData, EClientErrors.FAIL_SEND_CANMKT, 2, tickerId);

@@ -14,6 +14,7 @@ namespace IBApi
         RequestContractData = 9,
         RequestMarketDepth = 10,
         CancelMarketDepth = 11,
+        ChangeServerLog = 14,
         RequestAllOpenOrders = 16,
         RequestManagedAccounts = 17,
         RequestHistoricalData = 20,

@@ -8,23 +8,6 @@ using Newtonsoft.Json.Linq;
 namespace Fendetix
 {
     /// <summary>
-    /// Base web socket request
-    /// </summary>
-    [JsonObject(MemberSerialization = MemberSerialization.OptIn)]
-    internal class BaseRequest
-    {
-        #region Public Members
-
-        /// <summary>
-        /// Name of method to call.
-        /// </summary>
-        [JsonProperty("method", Required = Required.Always)]
-        public string Method;
-
-        #endregion // Public Members
-    }
-
-    /// <summary>
     /// Reply record for one trade. Every member is optional: opt-in serialization maps only the
     /// attributed fields, and null or default values are left out when the object is written back
     /// to JSON, so a missing key in the reply simply leaves the member null.

@@ -22,21 +22,9 @@ using DevComponents.DotNetBar.SuperGrid.Style;
 using DataFeed;
 using IB;
 using IB.Resources;
-using IB.Dialogs;
-using IB.Pairity;
-
 using OrderEntry;
 
 using IBApi;
-
-using comDataFeedConfiguration;
-using comDataFeedConnectionTest;
-using comDataFeedSymbols;
-using comIBAddSymbol;
-using comIBDownloadHistoricalData;
-using comIBInteractiveBrokers;
-using comIBResources;
-
 namespace IB
 {
     public partial class IBDataFeed : IDataFeed, EWrapper

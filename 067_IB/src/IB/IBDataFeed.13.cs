@@ -14,7 +14,6 @@ using System.Timers;
 using System.Windows.Forms;
 
 using zalneBex;
-using beeHistoricalData;
 using renlaVel;
 using IBApi;
 using Newtonsoft.Json;

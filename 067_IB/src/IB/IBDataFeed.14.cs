@@ -5,7 +5,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using IB.Properties;
 using IBApi;
 using System.Net.Http;
 using Newtonsoft.Json.Linq;
@@ -16,16 +15,13 @@ using zalneBex;
 using System.Runtime.InteropServices;
 using Newtonsoft.Json;
 using beeSettings;
-using Net.Teirlinck.FX.Data.Dividends;
-using Net.Teirlinck.FX.Data.Dividends.Yahoo;
 using OrderEntry;
 
 namespace IB
 {
-    public class IBDataFeed : IDataFeed, EWrapper
+    public partial class IBDataFeed : IDataFeed, EWrapper
     {
         private const int MAX_ITEMS_PER_INSERT = 30;
-        internal readonly ConcurrentDictionary<string, string> m_accounts;
         public bool EditOrder(Guid PreviousOrderID, Action<bool, OrderRequest, Guid, string> OnComplete)
         {
             SingleRealMarketOrder oldNotify = PreviousOrderID.RequestOrder() as SingleRealMarketOrder;

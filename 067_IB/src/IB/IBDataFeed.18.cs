@@ -15,10 +15,8 @@ using DataFeed;
 using IB.Resources;
 using IBApi;
 using OrderEntry;
-using BookSettings = DataFeed.BookSettings;
 using Contract = IBApi.Contract;
 using ExecutionFilter = IBApi.ExecutionFilter;
-using HistoricalDataRequest = DataFeed.HistoricalDataRequest;
 using Order = IBApi.Order;
 using Timer = System.Windows.Forms.Timer;
 

@@ -6,7 +6,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using calneVo;
-using beeHistoricalData;
 using zalneBex;
 using DataFeed;
 using IB.Resources;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.Concurrent;
 using System.Linq;
 using IBApi;
-using OptionType = IBApi.OptionType;
 using System.Text;
 using DevComponents.DotNetBar;
 using System.Globalization;
@@ -13,7 +12,6 @@ using System.Net.Http.Headers;
 using System.Security.Cryptography;
 using DataFeed;
 using TimeZoneConverter;
-using DataFeed.Dividends;
 using calneVo;
 using zalneBex;
 

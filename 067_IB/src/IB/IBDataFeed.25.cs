@@ -8,7 +8,6 @@ using zalneBex;
 using beeUI;
 using IB.Resources;
 using beeSettings;
-using beeHistoricalData;
 using calneVo;
 using System.Threading;
 using System.Text;
@@ -20,6 +19,7 @@ using System.Linq;
 using System.Net.NetworkInformation;
 using System.Runtime.CompilerServices;
 using OrderEntry;
+using Bar = DataFeed.Bar;
 
 namespace IB
 {

@@ -5,6 +5,7 @@ using System.Threading;
 using DataFeed;
 using IBApi;
 using Logger = zalneBex.Logger;
+using Bar = DataFeed.Bar;
 
 namespace IB
 {

@@ -1,4 +1,3 @@
-using IB.Properties;
 using IB.Resources;
 using Newtonsoft.Json;
 using IBApi;
@@ -24,13 +23,9 @@ namespace IB
     public partial class IBDataFeed : IDataFeed, EWrapper
     {
         private const int NO_ITEMS_INTERVAL = 250;              // Interval to process cached bars & apply to historical datafeed
-        private const int MAX_ITEMS_PER_INSERT = 30;            // Max number of items per insert transaction
         private const int MAX_REALTIME_CONNECTIONS = 200;       // Max alowed simultaneous real-time connections  
 
         private RequestDispatcher m_clientSender;               // Client message sender
-        private int m_OrderID;                                  // Used to handle multiple orders
-        private readonly ConcurrentDictionary<int, SingleRealMarketOrder> m_orderMap;   // Index by IB order id:order for tracking updates/fills from IB
-        private readonly ConcurrentDictionary<int, OrderRequest> m_orderRequests;   // Index by IB order id:request for tracking updates/fills from IB
 
         /// <summary>
         /// Send prepared order

@@ -1,13 +1,6 @@
 using calneVo;
-using beeHistoricalData;
 using zalneBex;
-using beeNetwork.EventCountExtension;
-using beeSymbolManager;
-using beeSymbolManager.Models;
 using beeUI;
-using CommonToolkit;
-using CommonToolkit.Enums;
-using CommonToolkit.Helpers;
 using IBApi;
 using Newtonsoft.Json;
 using System;

@@ -20,7 +20,7 @@ namespace IB
         /// caller reads it afterwards. Returns null when the selection has no options data or no IB
         /// symbol.
         /// </summary>
-        private OptionChain INT_GetOptionChain(out bool saveToCache, out bool saveToRemoteCache, SymbolSelection selection, OptionsChainDownloadFlags flags = OptionsChainDownloadFlags.NONE, ChainDownloadProgressDelegate OnProgress = null, Guid? requestId = null)
+        private OptionChain INT_GetOptionChain(out bool saveToCache, out bool saveToRemoteCache, SymbolSelection selection, OptionsChainDownloadFlags flags = default(OptionsChainDownloadFlags), ChainDownloadProgressDelegate OnProgress = null, Guid? requestId = null)
         {
             saveToCache = true;
             saveToRemoteCache = true;

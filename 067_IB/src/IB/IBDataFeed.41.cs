@@ -7,12 +7,9 @@ using System.Xml.Serialization;
 using System.Text;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
-using beeUtils;
 using System.Linq;
-using beeInterfaces;
 using zalneBex;
 using IBApi;
-using IB.Net;
 using IB.Resources;
 
 namespace IB

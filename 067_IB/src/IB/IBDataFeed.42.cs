@@ -10,7 +10,6 @@ using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar;
 using calneVo;
 using beeNetwork;
-using beeHistoricalData;
 using beeSettings;
 using zalneBex;
 using IBApi;
@@ -26,10 +25,6 @@ namespace IB
     /// </summary>
     public partial class IBDataFeed : IDataFeed, EWrapper
     {
-        /// <summary>
-        /// Maximum selectable items that are allowed per insert operation.
-        /// </summary>
-        private const int MAX_ITEMS_PER_INSERT = 30;
 
         /// <summary>
         /// Defines the number of historical requests above 1 minute that should persist.

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using IBApi;
-using beeConfig;
 using zalneBex;
-using beeUtils;
-using beeUtils.IB;
 using System.Web;
 using System.Collections.Concurrent;
 using System.Threading.Tasks;
@@ -12,9 +9,8 @@ using DataFeed;
 
 namespace IB
 {
-    public class IBDataFeed : IDataFeed, EWrapper
+    public partial class IBDataFeed : IDataFeed, EWrapper
     {
-        private const int MAX_ITEMS_PER_INSERT = 30;
 
         #region GetOptionChain
 

@@ -8,7 +8,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Text.RegularExpressions;
 using DataFeed;
-using IB.Properties;
 using System.Dynamic;
 using System.Data;
 using Newtonsoft.Json;

@@ -8,23 +8,13 @@ using System.Security.Cryptography;
 using System.Threading;
 using System.Web;
 //
-using beeDevelopment;
-using beeHistoricalData;
 using zalneBex;
-using bDev = beeDevelopment;
-using beeMS;
-using beeMD;
 using beeUI;
 using DataFeed;
-using IB.Data;
 using IB.Resources;
 using IBApi;
-using IBColumns;
-using IMDSharedTypes;
 using OrderEntry;
-using SettingsSDK;
 using Logger = zalneBex.Logger;
-using beeBS;
 #endregion
 namespace IB
 {

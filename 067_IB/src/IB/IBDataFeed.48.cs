@@ -8,7 +8,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Xml.Serialization;
 using calneVo;
-using beeHistoricalData;
 using DataFeed;
 using IBApi;
 using Newtonsoft.Json;

@@ -9,7 +9,6 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using calneVo;
 using renlaVel;
-using beeHistoricalData;
 using zalneBex;
 using beeNetwork;
 using beeSettings;
@@ -17,6 +16,7 @@ using beeUI;
 using DataFeed;
 using IBApi;
 using MySql.Data.MySqlClient;
+using Bar = DataFeed.Bar;
 
 namespace IB
 {

@@ -9,7 +9,6 @@ namespace IB
 	using System.Web;
 	using System.Windows.Forms;
 	using zalneBex;
-	using beeHistoricalData;
 	using beeSettings;
 	using beeUI;
 	using DataFeed;

@@ -11,13 +11,11 @@ using System.Net.Http;
 
 using DataFeed;
 using IB.Resources;
-using BarUtilities;
 using beeUI;
 
 using IBApi;
 using beeNetwork;
 using zalneBex;
-using static calneVo.Functions;
 using System.Globalization;
 using calneVo;
 using OrderEntry;

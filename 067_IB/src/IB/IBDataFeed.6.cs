@@ -11,8 +11,6 @@ using System.Windows.Forms;
 using beeUI;
 using IBApi;
 using DataFeed;
-using beeHistoricalData;
-
 using MySql.Data.MySqlClient;
 using System.Data.SQLite;
 using TimeZoneConverter;

@@ -1,6 +1,4 @@
 using System;
-using IB.Properties;
-
 namespace IB
 {
     public partial class IBDataFeed : DataFeed.IDataFeed, IBApi.EWrapper

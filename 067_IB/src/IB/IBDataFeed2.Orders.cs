@@ -3,7 +3,6 @@ using System;
 using System.Collections.Concurrent;
 using DataFeed;
 using IBApi;
-using DataFeed.Extensions;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;

@@ -4,12 +4,33 @@ using OrderEntry;
 
 namespace IB
 {
+	// Its string table is not in the source, so its decoder returns no text.
 	/// <summary>
 	/// Each item is a bool marker then its body. True means null with no body, so Reads must mirror
 	/// Writes in the same order.
 	/// </summary>
 	public static class SerializationSupport
 	{
+		internal static string Ⴃ(int key1, object key2, int key3)
+		{
+			return string.Empty;
+		}
+
+		internal static string DecodeText(int key1, object key2, int key3)
+		{
+			return string.Empty;
+		}
+
+		internal static string DecodeString(int key1, object key2, int key3)
+		{
+			return string.Empty;
+		}
+
+		internal static string GetCachedString(int key1, object key2, int key3)
+		{
+			return string.Empty;
+		}
+
 		internal static void WriteContract(this BinaryWriter b, Contract c)
 		{
             // A null writer writes nothing, not even the marker.

@@ -22,6 +22,12 @@ namespace OrderEntry
 	/// </summary>
 	internal sealed class ContractQuote
 	{
+		// Its string table is not in the source, so its decoder returns no text.
+		internal static string DecodeCachedString(int key1, int key2, int key3)
+		{
+			return string.Empty;
+		}
+
 		public double Strike;
 		public IBApi.Contract Instrument;
 		public double RangeX;
@@ -39,9 +45,9 @@ namespace OrderEntry
 			return string.IsNullOrEmpty((string)(object)value);
 		}
 
-		internal static MySqlParameterCollection GetCommandParameters<TCommand>(TCommand command, int key1, short key2) where TCommand : MySqlCommand
+		internal static MySqlParameterCollection GetCommandParameters<TCommand>(TCommand command, int key1, short key2)
 		{
-			return command.Parameters;
+			return ((MySqlCommand)(object)command).Parameters;
 		}
 
 		internal static void ForceCreateControl<TControl>(TControl control, char key1, char key2) where TControl : Control

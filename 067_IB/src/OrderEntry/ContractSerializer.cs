@@ -41,15 +41,13 @@ namespace OrderEntry
                 // Null strings are replaced on the contract itself before writing because
                 // BinaryWriter.Write(string) throws on null; the caller's object is changed as a
                 // side effect.
-                if (data.ComboLegsDescription == null) data.ComboLegsDescription = string.Empty;
-                dataWriter.Write(data.ComboLegsDescription);
+                if (data.ComboLegsDescrip == null) data.ComboLegsDescrip = string.Empty;
+                dataWriter.Write(data.ComboLegsDescrip);
                 dataWriter.Write(data.ConId);
                 if (data.Currency == null) data.Currency = string.Empty;
                 dataWriter.Write(data.Currency);
-                // The delta-neutral block is written only when present, but ReadContract always
-                // reads one block at this point; a contract without one produces a stream the
-                // reader cannot realign.
-                data.DeltaNeutralContract?.WriteDeltaNeutralContract(dataWriter);
+                // The delta-neutral block goes behind a null marker, which ReadContract reads back.
+                IB.SerializationSupport.WriteDeltaNeutralContract(dataWriter, data.DeltaNeutralContract);
                 if (data.Exchange == null) data.Exchange = string.Empty;
                 dataWriter.Write(data.Exchange);
                 dataWriter.Write(data.IncludeExpired);
@@ -179,10 +177,10 @@ namespace OrderEntry
                     dataReader.ReadInt32(); // format version
                     var newcontract = new IBApi.Contract
                     {
-                        ComboLegsDescription = dataReader.ReadString(),
+                        ComboLegsDescrip = dataReader.ReadString(),
                         ConId = dataReader.ReadInt32(),
                         Currency = dataReader.ReadString(),
-                        DeltaNeutralContract = ReadDeltaNeutralContract(dataReader),
+                        DeltaNeutralContract = IB.SerializationSupport.ReadDeltaNeutralContract(dataReader),
                         Exchange = dataReader.ReadString(),
                         IncludeExpired = dataReader.ReadBoolean(),
                         LastTradeDateOrContractMonth = dataReader.ReadString(),

@@ -2,8 +2,6 @@ using calneVo;
 
 using IBApi;
 using zalneBex;
-using static calneVo.Functions;
-
 namespace OrderEntry
 {
     internal static class Counters

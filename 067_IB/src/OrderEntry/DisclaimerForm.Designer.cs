@@ -34,10 +34,10 @@ namespace OrderEntry
 		public DisclaimerForm()
 		{
 			this.InitializeComponent();
-			string iconPath = Shell.frmLoginNotice.ႥႣ<string, string, string>(SymbolSelectionFile.ႤႥ<AppDomain>(AppDomain.CurrentDomain, 'Ȕ', 605), OptionChainSelectionSnapshot.DecodeAssemblyString(null, 1589943187, 1), Shell.SerializationSupport.Ⴃ(7, null, 1076820676), 921, '\u038B');
+			string iconPath = IB.frmLoginNotice.ႥႣ<string, string, string>(SymbolSelectionFile.ႤႥ<AppDomain>(AppDomain.CurrentDomain, 'Ȕ', 605), OptionChainSelectionSnapshot.DecodeAssemblyString(null, 1589943187, 1), IB.SerializationSupport.Ⴃ(7, null, 1076820676), 921, '\u038B');
 			if (ExpirySelectionForm.ႠႨ<string>(iconPath, 985, 947))
 			{
-				Shell.frmLoginNotice.ႭႣ<DevComponents.DotNetBar.OfficeForm, Icon>(this, new Icon(iconPath), 151, 219);
+				IB.frmLoginNotice.ႭႣ<DevComponents.DotNetBar.OfficeForm, Icon>(this, new Icon(iconPath), 151, 219);
 			}
 			this.ownerThreadId = Thread.CurrentThread.ManagedThreadId;
 			this.CreateControl();
@@ -126,11 +126,11 @@ namespace OrderEntry
 			this.layoutPanel.Controls.Add(this.messageLabel, 2, 2);
 			this.layoutPanel.Controls.Add(this.linkLabel, 2, 3);
 			this.layoutPanel.Name = IBAccountParametersPanel.DecodeString(417367605, 'Ò', 1);
-			componentResourceManager.ApplyResources(this.headerLabel, Shell.ctlBookSettings.Ⴜ(5, 1650087078, null));
+			componentResourceManager.ApplyResources(this.headerLabel, IB.ctlBookSettings.Ⴜ(5, 1650087078, null));
 			this.layoutPanel.SetColumnSpan(this.headerLabel, 3);
-			this.headerLabel.Name = Shell.ctlBookSettings.Ⴜ(0, 1650087075, null);
+			this.headerLabel.Name = IB.ctlBookSettings.Ⴜ(0, 1650087075, null);
 			componentResourceManager.ApplyResources(this.iconPictureBox, OptionChainSelectionSnapshot.DecodeTypeString(typeof(SymbolSelectionForm), 838805398, 'í', 4));
-			this.iconPictureBox.Name = OptionChainSelectionSnapshot.DecodeTypeString(typeof(Shell.IBDataFeed.ai), 838805399, '½', 5);
+			this.iconPictureBox.Name = OptionChainSelectionSnapshot.DecodeTypeString(typeof(IB.IBDataFeed.ai), 838805399, '½', 5);
 			this.iconPictureBox.TabStop = false;
 			this.acceptCheckBox.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
 			this.layoutPanel.SetColumnSpan(this.acceptCheckBox, 2);
@@ -145,10 +145,10 @@ namespace OrderEntry
 			componentResourceManager.ApplyResources(this.messageLabel, ContractQuote.DecodeCachedString(869981351, 3, 12));
 			this.layoutPanel.SetColumnSpan(this.messageLabel, 3);
 			this.messageLabel.Name = ContractQuote.DecodeCachedString(869981350, 2, 30);
-			this.linkLabel.ActiveLinkColor = Shell.Resources.frmCustomFilterExpiries.PickColor('ø', 209);
+			this.linkLabel.ActiveLinkColor = IB.Resources.frmCustomFilterExpiries.PickColor('ø', 209);
 			componentResourceManager.ApplyResources(this.linkLabel, OptionChainSelectionSnapshot.DecodeAssemblyString(null, 1589943452, 2));
 			this.layoutPanel.SetColumnSpan(this.linkLabel, 3);
-			this.linkLabel.DisabledLinkColor = Shell.Resources.frmCustomFilterExpiries.PickColor('f', 79);
+			this.linkLabel.DisabledLinkColor = IB.Resources.frmCustomFilterExpiries.PickColor('f', 79);
 			this.linkLabel.Name = OptionChainSelectionSnapshot.DecodeAssemblyString(null, 1589943446, 8);
 			this.linkLabel.TabStop = true;
 			this.linkLabel.VisitedLinkColor = Color.White;

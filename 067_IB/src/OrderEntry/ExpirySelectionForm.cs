@@ -12,7 +12,7 @@ using System.Windows.Forms;
 
 namespace OrderEntry
 {
-    sealed class ExpirySelectionForm : MetroForm
+    sealed partial class ExpirySelectionForm : MetroForm
     {
         IList<OptionChainSelectionSnapshot> availableOptions;
 
@@ -48,11 +48,11 @@ namespace OrderEntry
             threadId = Thread.CurrentThread.ManagedThreadId;
             var iconPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory,
                 OptionChainSelectionSnapshot.DecodeAssemblyString(null, 1589943184, 2),
-                Shell.SerializationSupport.DecodeString(6, caption, 1076820677));
+                IB.SerializationSupport.DecodeString(6, caption, 1076820677));
             if (File.Exists(iconPath))
                 Icon = new Icon(iconPath);
             if (!string.IsNullOrEmpty(caption))
-                Text = string.Format(Shell.SerializationSupport.DecodeString(7, null, 1076821563), Text, caption);
+                Text = string.Format(IB.SerializationSupport.DecodeString(7, null, 1076821563), Text, caption);
             controls.mainPanel.Font = Font;
             SymbolSelectionPanel.ApplyGridPanelOptions(controls.mainPanel.PrimaryGrid, false, 836, '͚');
             controls.mainPanel.PrimaryGrid.ShowRowHeaders = false;
@@ -266,8 +266,8 @@ namespace OrderEntry
             // no listener is called.
             if (GetSelectedOptions().Count < 1)
             {
-                DisclaimerForm.ShowTaskDialog<IWin32Window, string, string>(Shell.Resources.frmCustomFilterExpiries.LookupCultureName(),
-                    Shell.Resources.frmCustomFilterExpiries.LookupResourceName(), true, null, 974, 989);
+                DisclaimerForm.ShowTaskDialog<IWin32Window, string, string>(IB.Resources.frmCustomFilterExpiries.LookupCultureName(),
+                    IB.Resources.frmCustomFilterExpiries.LookupResourceName(), true, null, 974, 989);
                 return;
             }
 
@@ -354,9 +354,9 @@ namespace OrderEntry
             controls.layoutPanel.Controls.Add(tradingClassComboBox, 2, 2);
             controls.layoutPanel.Controls.Add(controls.mainPanel, 1, 3);
             controls.layoutPanel.Name = ContractQuote.DecodeCachedString(869978895, 2, 14);
-            resources.ApplyResources(controls.sideLabel, Shell.SerializationSupport.DecodeString(6, null, 1076821418));
+            resources.ApplyResources(controls.sideLabel, IB.SerializationSupport.DecodeString(6, null, 1076821418));
             controls.layoutPanel.SetColumnSpan(controls.sideLabel, 2);
-            controls.sideLabel.Name = Shell.SerializationSupport.DecodeString(5, null, 1076821417);
+            controls.sideLabel.Name = IB.SerializationSupport.DecodeString(5, null, 1076821417);
             selectAllButton.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
             resources.ApplyResources(selectAllButton, ContractQuote.DecodeCachedString(869979141, 5, 17));
             selectAllButton.Name = ContractQuote.DecodeCachedString(869979142, 6, 9);
@@ -389,11 +389,11 @@ namespace OrderEntry
             tradingClassComboBox.Style = eDotNetBarStyle.StyleManagerControlled;
             controls.mainPanel.BackColor = SymbolSelectionPanel.PickStateColor(169, 196);
             controls.layoutPanel.SetColumnSpan(controls.mainPanel, 2);
-            resources.ApplyResources(controls.mainPanel, Shell.ctlBookSettings.DecodeString(7, 1650086523, null));
+            resources.ApplyResources(controls.mainPanel, IB.ctlBookSettings.DecodeString(7, 1650086523, null));
             controls.mainPanel.ExpandButtonType = ExpandButtonType.None;
             controls.mainPanel.ForeColor = System.Drawing.Color.Black;
             controls.mainPanel.LicenseKey = ContractQuote.DecodeCachedString(869979358, 7, 15);
-            controls.mainPanel.Name = Shell.ctlBookSettings.DecodeString(7, 1650086523, null);
+            controls.mainPanel.Name = IB.ctlBookSettings.DecodeString(7, 1650086523, null);
             controls.mainPanel.PrimaryGrid.ColumnAutoSizeMode = ColumnAutoSizeMode.AllCells;
             controls.mainPanel.PrimaryGrid.ColumnHeader.RowHeight = 40;
             controls.mainPanel.PrimaryGrid.ColumnHeader.Visible = false;
@@ -432,7 +432,7 @@ namespace OrderEntry
             controls.settingsPanel.Controls.Add(controls.layoutPanel);
             controls.settingsPanel.DisabledBackColor = System.Drawing.Color.Empty;
             resources.ApplyResources(controls.settingsPanel, OptionChainSelectionSnapshot.DecodeTypeString(typeof(ContractCache.ExpiryResolver), 838803649, '=', 1));
-            controls.settingsPanel.Name = OptionChainSelectionSnapshot.DecodeTypeString(typeof(Shell.IBDataFeed.BarFunctions), 838803656, '\u0011', 8);
+            controls.settingsPanel.Name = OptionChainSelectionSnapshot.DecodeTypeString(typeof(IB.IBDataFeed.BarFunctions), 838803656, '\u0011', 8);
             controls.settingsPanel.Style.Alignment = System.Drawing.StringAlignment.Center;
             controls.settingsPanel.Style.BackColor1.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
             controls.settingsPanel.Style.Border = DevComponents.DotNetBar.eBorderType.SingleLine;

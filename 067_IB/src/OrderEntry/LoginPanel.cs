@@ -1,6 +1,5 @@
 using System.IO;
 using System.Windows.Forms;
-using IB.Properties;
 using DevComponents.DotNetBar.Controls;
 
 namespace OrderEntry

@@ -14,7 +14,7 @@ using IB.Resources;
 
 namespace OrderEntry
 {
-    internal sealed class MarketOrderForm : ChartMarketOrderParameters
+    internal sealed partial class MarketOrderForm : ChartMarketOrderParameters
     {
         internal Label sideLabel;
         internal ButtonX cancelButton;

@@ -5,6 +5,17 @@ namespace OrderEntry
 {
     internal sealed class OptionChainSelectionSnapshot : DataFeed.OptionChainTradingClassExpirySelection
     {
+        // Its string table is not in the source, so its decoders return no text.
+        internal static string DecodeTypeString(Type key1, int key2, char key3, int key4)
+        {
+            return string.Empty;
+        }
+
+        internal static string DecodeAssemblyString(object key1, int key2, int key3)
+        {
+            return string.Empty;
+        }
+
         public OptionChainSelectionSnapshot(string tradingClass, DateTime expiry)
             : base(tradingClass, expiry)
         {

@@ -338,7 +338,7 @@ namespace OrderEntry
 			{
 				if (client != null)
 				{
-					Shell.ctlBookSettings.ႷႣ<EClient>(client, Id, 567, 518);
+					IB.ctlBookSettings.ႷႣ<EClient>(client, Id, 567, 518);
 				}
 			}
 		}
@@ -588,7 +588,7 @@ namespace OrderEntry
 			IsRunning = new ThreadSafeBool(false);
 			lastSentTicks = new ConcurrentDictionary<Type, int>();
 			queue = new ConcurrentQueue<Request>();
-			logger = Shell.Properties.Resources.ႰႷ<string>(ref logger, Shell.SerializationSupport.Ⴃ(0, null, 1076821454), 518, 'ɟ');
+			logger = IB.Properties.Resources.ႰႷ<string>(ref logger, IB.SerializationSupport.Ⴃ(0, null, 1076821454), 518, 'ɟ');
 			connection.clientSocket = client;
 			Thread thread = new Thread(RunWorker);
 			thread.Name = ItemGridControl.ReadResourceName(7, 'e', 2125342218, 7L);
@@ -676,7 +676,7 @@ namespace OrderEntry
 								// logger failure never stops the request from being sent.
 								string json = JsonConvert.SerializeObject(request, Formatting.Indented);
 								string typeName = request.GetType().Name;
-								MarketOrderForm.LogDebugFormat<object, object, object, Logger, string>(logger, ItemGridControl.ReadResourceString(79191381, 25, 8), typeName, json, Shell.ctlBookSettings.ႠႥ(578, 'ȑ'), 795, 814);
+								MarketOrderForm.LogDebugFormat<object, object, object, Logger, string>(logger, ItemGridControl.ReadResourceString(79191381, 25, 8), typeName, json, IB.ctlBookSettings.ႠႥ(578, 'ȑ'), 795, 814);
 							}
 							catch
 							{

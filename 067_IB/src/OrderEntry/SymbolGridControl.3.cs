@@ -1,5 +1,5 @@
 using DevComponents.DotNetBar.SuperGrid;
-using SymbolManagerConnector.UnderlyingGrid;
+using static SymbolManagerConnector.UnderlyingGrid;
 using System.Linq;
 using System.Windows.Forms;
 using beeUI;

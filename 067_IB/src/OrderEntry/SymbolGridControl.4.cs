@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar.SuperGrid;
 using DataFeed;
 using SymbolManagerConnector;
-using SymbolManagerConnector.UnderlyingGrid;
+using static SymbolManagerConnector.UnderlyingGrid;
 using IB;
 
 

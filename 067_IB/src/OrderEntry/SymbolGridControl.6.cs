@@ -8,7 +8,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using SymbolManagerConnector;
-using SymbolManagerConnector.UnderlyingGrid;
+using static SymbolManagerConnector.UnderlyingGrid;
 using System.Drawing;
 using System.Runtime.CompilerServices;
 using beeUI;

@@ -1,6 +1,6 @@
 using DataFeed;
 using DevComponents.DotNetBar.SuperGrid;
-using SymbolManagerConnector.UnderlyingGrid;
+using static SymbolManagerConnector.UnderlyingGrid;
 using System.Windows.Forms;
 
 namespace OrderEntry

@@ -5,7 +5,7 @@ namespace OrderEntry
     using System.Windows.Forms;
     using beeUI;
     using DevComponents.DotNetBar.SuperGrid;
-    using SymbolManagerConnector.UnderlyingGrid;
+    using static SymbolManagerConnector.UnderlyingGrid;
 
     internal sealed partial class SymbolGridControl : UserControl
     {

@@ -23,8 +23,8 @@ namespace OrderEntry {
             return b.GetEnumerator();
         }
         [System.Security.SecuritySafeCritical]
-        internal static System.Data.SQLite.SQLiteParameterCollection GetCommandParameters<T0>(T0 b, char c, int e) where T0 : System.Data.SQLite.SQLiteCommand {
-            return b.Parameters;
+        internal static System.Data.SQLite.SQLiteParameterCollection GetCommandParameters<T0>(T0 b, char c, int e) {
+            return ((System.Data.SQLite.SQLiteCommand)(object)b).Parameters;
         }
         [System.Security.SecuritySafeCritical]
         internal static void SetAccount<T0, T1>(T0 b, T1 c, char e, char f) where T0 : BrokerOrderParameters where T1 : class {

@@ -3,7 +3,7 @@ using OrderEntry;
 using System;
 using System.Runtime.CompilerServices;
 
-namespace Shell
+namespace IB
 {
 	public partial class IBDataFeed : IDataFeed, IBApi.EWrapper
 	{
@@ -217,7 +217,7 @@ namespace Shell
 			return string.Join(Properties.Resources.SC_2, list.ToArray());
 		}
 
-		public DataFeed.OptionChain GetOptionChain(SymbolSelection selection, OptionsChainDownloadFlags flags = OptionsChainDownloadFlags.None, ChainDownloadProgressDelegate OnProgress = null, System.Guid? requestId = default(System.Guid?))
+		public DataFeed.OptionChain GetOptionChain(SymbolSelection selection, OptionsChainDownloadFlags flags = default(OptionsChainDownloadFlags), ChainDownloadProgressDelegate OnProgress = null, System.Guid? requestId = default(System.Guid?))
 		{
 			zalneBex.Logger.DFIB.Debug("GetOptionChain: Symbol={0}, Flags={1}", (selection != null) ? selection.Symbol : null, flags);
 			DataFeed.OptionChain result = null;

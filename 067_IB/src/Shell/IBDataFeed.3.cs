@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
-using Shell.Resources;
+using IB.Resources;
 using calneVo;
-using beeCommon;
 using zalneBex;
 using System.Collections.Concurrent;
 using System.Linq;
 using IBApi;
-using Shell.IBController;
 using System.Runtime.InteropServices;
 using renlaVel;
 using DataFeed;
@@ -16,13 +14,9 @@ using SymbolManagerConnector;
 
 
 #if USING_INTRADAY_DB
-
-using beeHistoricalData;
-using beeHistoricalData.Objects;
-using beeHistoricalData.Builders;
 #endif
 
-namespace Shell
+namespace IB
 {
 	#region Live Data
 

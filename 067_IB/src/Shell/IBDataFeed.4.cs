@@ -7,20 +7,13 @@ using calneVo;
 using DataFeed;
 using beeUI;
 using Newtonsoft.Json;
-using CSV = beeUI.Clipboard;
 using System.Windows.Forms;
 using System.Linq;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
-using static calneVo.StaticUtilities;
-using static Tools.StaticTools;
-using beeUI.DataGrids.SuperGrid.ColumnTypes.ImagedString;
-using static Shell.Properties.Resources;
-using Attribute = IBApi.Attribute;
-using Shell.DataGrids.SuperGrid.ColumnTypes.ImagedString;
 using OrderEntry;
 
-namespace Shell
+namespace IB
 {
 	public partial class IBDataFeed : IDataFeed, EWrapper
 	{

@@ -8,14 +8,12 @@ using System.Linq.Expressions;
 using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
 using DataFeed;
-using Shell.Resources;
+using IB.Resources;
 using SymbolManagerConnector;
-using BDS = BeeDataSetType.HistoricalDataSet;
 using SD = System.Data;
-using DD = DataFeed.DividendDistribution;
 using System.Security;
 
-namespace Shell
+namespace IB
 {
     #region DataTypes
 
@@ -72,7 +70,7 @@ namespace Shell
                 SecurityType = c.SecurityType,
                 strExpiry = c.LastTradeDateOrContractMonth,
                 Strike = c.Strike,
-                Right = string.Equals(c.Right, Shell.Resources.ResourceBatch.NoneDesc) ? string.Empty : c.Right,
+                Right = string.Equals(c.Right, IB.Resources.ResourceBatch.NoneDesc) ? string.Empty : c.Right,
                 Multiplier = c.Multiplier,
                 Exchange = c.Exchange != null ? c.Exchange : string.Empty,
                 PrimaryExchange = c.PrimaryExch != null ? c.PrimaryExch : string.Empty,
@@ -81,7 +79,7 @@ namespace Shell
                 IncludeExpired = c.IncludeExpired,
                 TradingClass = c.TradingClass,
                 ContractID = contractId,
-                DataFeed = Shell.Resources.ResourceBatch.DataFeedName
+                DataFeed = IB.Resources.ResourceBatch.DataFeedName
             };
 
             double lotSize;
@@ -97,40 +95,40 @@ namespace Shell
             string securityType = c.SecurityType;
             // CASH and FUTURE store the multiplier as PointValue and OPTION stores it as LotSize.
             // Other types get neither.
-            if (Shell.Resources.ResourceBatch.Equals(securityType, SecurityType.CASH))
+            if (IB.Resources.ResourceBatch.Equals(securityType, SecurityType.CASH))
             {
                 res.PointValue = lotSize;
             }
-            else if (Shell.Resources.ResourceBatch.Equals(securityType, SecurityType.OPTION))
+            else if (IB.Resources.ResourceBatch.Equals(securityType, SecurityType.OPTION))
             {
                 if (string.IsNullOrEmpty(c.TradingClass))
                 {
                     res.Name = string.Format(
-                        Shell.Resources.ResourceBatch.OptionShortDescriptionFormat,
-                        c.Symbol, c.Right, c.Strike.ToString(Shell.Resources.ResourceBatch.StrikeFormat, CultureInfo.InvariantCulture),
+                        IB.Resources.ResourceBatch.OptionShortDescriptionFormat,
+                        c.Symbol, c.Right, c.Strike.ToString(IB.Resources.ResourceBatch.StrikeFormat, CultureInfo.InvariantCulture),
                         c.LastTradeDateOrContractMonth);
                 }
                 else
                 {
                     res.Name = string.Format(
-                        Shell.Resources.ResourceBatch.OptionDescriptionFormat,
-                        c.Symbol, c.Right, c.Strike.ToString(Shell.Resources.ResourceBatch.StrikeFormat, CultureInfo.InvariantCulture),
+                        IB.Resources.ResourceBatch.OptionDescriptionFormat,
+                        c.Symbol, c.Right, c.Strike.ToString(IB.Resources.ResourceBatch.StrikeFormat, CultureInfo.InvariantCulture),
                         c.LastTradeDateOrContractMonth, c.TradingClass);
                 }
                 res.LotSize = lotSize;
             }
-            else if (Shell.Resources.ResourceBatch.Equals(securityType, SecurityType.FUTURE))
+            else if (IB.Resources.ResourceBatch.Equals(securityType, SecurityType.FUTURE))
             {
                 if (string.IsNullOrEmpty(c.TradingClass))
                 {
                     res.Name = string.Format(
-                        Shell.Resources.ResourceBatch.FutureShortDescriptionFormat,
+                        IB.Resources.ResourceBatch.FutureShortDescriptionFormat,
                         c.Symbol, c.LastTradeDateOrContractMonth);
                 }
                 else
                 {
                     res.Name = string.Format(
-                        Shell.Resources.ResourceBatch.FutureDescriptionFormat,
+                        IB.Resources.ResourceBatch.FutureDescriptionFormat,
                         c.Symbol, c.LastTradeDateOrContractMonth, c.TradingClass);
                 }
                 res.PointValue = lotSize;

@@ -7,7 +7,7 @@ using IBApi;
 using OrderEntry;
 using Bar = DataFeed.Bar;
 
-namespace Shell;
+namespace IB;
 
 /// <summary>
 /// Methods for working with quotes using the IB Gateway API version 1037

@@ -5,7 +5,7 @@ using System.Linq;
 using IBApi;
 using Task = System.Threading.Tasks.Task;
 
-namespace Shell
+namespace IB
 {
     using DataFeed;
 

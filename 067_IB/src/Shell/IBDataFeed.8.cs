@@ -9,7 +9,7 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 
-namespace Shell
+namespace IB
 {
     public partial class IBDataFeed : DataFeed.IDataFeed, IBApi.EWrapper
     {

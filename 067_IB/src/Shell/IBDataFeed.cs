@@ -7,7 +7,6 @@ using System.Net.Http;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using calneVo;
-using beeHistoricalData;
 using zalneBex;
 using DataFeed;
 using DevComponents.DotNetBar;
@@ -22,7 +21,7 @@ using Settings = beeSettings.Settings;
 using System.Data.SQLite;
 using beeUI;
 
-namespace Shell
+namespace IB
 {
     public partial class IBDataFeed : IDataFeed, EWrapper
     {
@@ -36,14 +35,9 @@ namespace Shell
         private const int CHAIN_REQUEST_PARALLEL_TIMEOUT = 60000;
         private const int CONTRACT_DETAILS_INTERVAL = 500;          // delay between symbols requests (contract details) to avoid tws freezes
         private const int MATCH_SYMBOLS_INTERVAL = 1000;            // delay between symbols request (match symbols) to avoid freezes/disconnections
-        private const int NO_ITEMS_INTERVAL = 250;                  // delay between cycles when no items are in code
 
         private const string REMOTE_CONTRACTS_CACHE_URL = "http://www.vendor.example/app/contracts_cache/";
 
-        /// <summary>
-        /// Largest number of contract cache rows sent in one insert statement.
-        /// </summary>
-        private const int MAX_ITEMS_PER_INSERT = 30;
         /// <summary>
         /// Largest number of rows read from the contract cache in one select.
         /// </summary>
@@ -72,108 +66,6 @@ namespace Shell
         /// </summary>
         private static readonly string[] ALL_DATAFEED_NAMES = new string[] { DATAFEED_NAME, "IB", "IBKR", "A", SHORT_DATAFEED_NAME };
 
-        /// <summary>
-        /// A compile-time set of flags. A feature counts as supported only if its bit is included
-        /// here.
-        /// </summary>
-        private const DatafeedFeatures m_features = DatafeedFeatures.HasRealtimeQuotes | DatafeedFeatures.HasGreeks |
-                                                    DatafeedFeatures.HasEsplorator | DatafeedFeatures.AutoReconnect |
-                                                    DatafeedFeatures.HasLogin | DatafeedFeatures.HasAccounts |
-                                                    DatafeedFeatures.HasTimedBars | DatafeedFeatures.HasTicksBars |
-                                                    DatafeedFeatures.HasRealTimeTicksBars | DatafeedFeatures.HasRealtimeTimedBars |
-                                                    DatafeedFeatures.HasOrders | DatafeedFeatures.HasStreamingMarketDepth |
-                                                    DatafeedFeatures.HasQuotesSubscriptionLevels | DatafeedFeatures.HasSetting |
-                                                    DatafeedFeatures.HasAccountsVariations | DatafeedFeatures.HasNews | DatafeedFeatures.HasPortfolioCommissions;
-
-        private static readonly DataFeedConfig M_CONFIG = new DataFeedConfig(typeof(IBDataFeed),
-                                 new List<string>()
-                                 {
-                                     SettingConstants.IP_ADDRESS,
-                                     SettingConstants.PORT,
-                                     SettingConstants.CLIENT_ID,
-                                     SettingConstants.USE_DELAYED_DATA,
-                                     SettingConstants.AUTO_LOGIN,
-                                     SettingConstants.LOGIN_ACCOUNT,
-                                     SettingConstants.LOGIN_PWD,
-                                     SettingConstants.NOTIFY_PORTFOLIO_CHANGE_AS_ORDER,
-                                     SettingConstants.COMBO_AS_SINGLE,
-                                     SettingConstants.FORCE_USE_WHAT_TO_SHOW,
-                                     SettingConstants.FORCE_USE_BID_ASK_FOR_BEST,
-                                     SettingConstants.CONVERT_QUOTES,
-                                     SettingConstants.SMALLER_SIZE_LIVE_BAR_UPDATE
-                                 }
-                                 ,
-                                 new List<string>()
-                                 {
-                                     SettingConstants.AUTO_RECONNECT,
-                                     SettingConstants.USERNAME,
-                                     SettingConstants.SETTINGS_BASE_URL,
-                                     SettingConstants.SREGISTRY_BASE_URL,
-                                     SettingConstants.ESPLORATOR_TIME_INTERVAL_MINUTES,
-                                     SettingConstants.ESPLORATOR_USE_NOTIFIER,
-                                     SettingConstants.ESPLORATOR_EXPIRY_SPANS,
-                                     SettingConstants.SYMBOLS_ADD_DESCRIPTION,
-                                     SettingConstants.ESPLORATOR_SYMBOL_FILTERS,
-                                     SettingConstants.MAX_QUOTES_SUBSCRIPTION_LEVEL
-                                 },
-                                 new List<string>()
-                                 {
-                                     SettingConstants.SYMBOLMANAGER_BASE_URL
-                                 },
-                                 new List<string>()
-                                 {
-                                     SettingConstants.DEFAULT_DATAFEED_NAME,
-                                     SettingConstants.DEFAULT_DATAFEED_SHORT_NAME,
-                                     SettingConstants.DEFAULT_DATAFEED_VISIBLE,
-                                     SettingConstants.DEFAULT_DATAFEED_USE_LOCAL,
-                                     SettingConstants.DEFAULT_DATAFEED_USE_MM,
-                                     SettingConstants.DEFAULT_DATAFEED_HIGH_BID_ASK,
-                                     SettingConstants.DEFAULT_DATAFEED_LOW_BID_ASK,
-                                     SettingConstants.DEFAULT_DATAFEED_VISIBLE_MAX_NUM,
-                                     SettingConstants.COMPARE_LOG_FOLDER,
-                                     SettingConstants.SEND_UNDER_WATCH_EVENTS,
-                                     SettingConstants.LOG_LEVEL,
-                                     SettingConstants.LOG_FOLDER,
-                                     SettingConstants.NOTIFICATIONS_KEY,
-                                     SettingConstants.FAIL_NETWORK_REPORT_INTERVAL,
-                                     SettingConstants.USER_LOG,
-                                     SettingConstants.HISTORICAL_AVAILABLE_LOCATIONS,
-                                     SettingConstants.REMOTE_HISTORICAL_DATA_DOWNLOAD_BASE_URL,
-                                     SettingConstants.LOCAL_HISTORICAL_DATA_FILE_LOCATION,
-                                     SettingConstants.LOCAL_HISTORICAL_DATA_CACHE_LOCATION,
-                                     SettingConstants.CHART_BAR_WEEKENDS_AS_ONE,
-                                     SettingConstants.CHART_BAR_START_DAY_FROM_FIRST_DATA_POINT,
-                                     SettingConstants.CHART_SCALE_MODE,
-                                     SettingConstants.CHART_SCALE_MODE_DONT_INVERT_SHORT,
-                                     SettingConstants.USE_CORRECT_HISTORIC_VOLUME,
-                                     SettingConstants.CACHE_FOLDER_LOCATION,
-                                     SettingConstants.CHAIN_CACHE_FOLDER_LOCATION,
-                                     SettingConstants.REMOTE_CHAIN_CACHE_BASE_URL,
-                                     SettingConstants.CHAIN_DIFFERENCE_LIMIT_PERCENT,
-                                     SettingConstants.BAR_0_FOR_EMPTY_BARS_PRIOR_TO_FIRST_TRADE,
-                                     SettingConstants.FIRE_MINUTE_BAR_BEFORE_BIG_INDIVIDUAL_REQUESTS,
-                                     SettingConstants.EXIT_PROGRAM_ON_TWS_CLOSURE,
-                                     SettingConstants.CHART_HIGHLIGHT_TRADING_HOURS,
-                                     SettingConstants.CHART_HIGHLIGHT_TRADING_HOURS_ONLY_MAX_1MIN,
-                                     SettingConstants.CHART_HIGHLIGHT_TRADING_HOURS_COLOR,
-                                     SettingConstants.PARALLEL_HISTORICAL_DATA_REQUESTS,
-                                     SettingConstants.UPDATE_ORDER_SATUS_INTERVAL_MINUTES,
-                                     SettingConstants.ORDER_CTRL_SHOW_IB_COMBO_LEGS,
-                                     SettingConstants.DISABLE_SMART_BAR_TIMER,
-                                     SettingConstants.USE_LOG_FILE_SEPARATOR,
-                                     SettingConstants.LOG_FILE_MAX_SIZE_MB,
-                                     SettingConstants.TOMORROW_MAX_BAR_TIME,
-                                     SettingConstants.NOTIFY_SUBSCRIPTION_INTERVAL_MINUTES,
-                                     SettingConstants.ADAPTER_SETTINGS_HASHSET,
-                                     SettingConstants.ACCOUNT_STRING_SEPARATOR,
-                                     SettingConstants.UPDATE_PORTFOLIO_INTERVAL_MINUTES,
-                                     SettingConstants.ORDER_CTRL_SHOW_COMBO_REFERENCE_PRICE,
-                                     SettingConstants.ORDER_CTRL_USE_COMBO_REFERENCE_PRICE_FOR_ORDER,
-                                     SettingConstants.MERGE_BUY_SELL_ORDER_POSITIONS,
-                                     SettingConstants.ESPLORATOR_NO_PATIENCE_AFTER_MINUTES,
-                                     SettingConstants.PRIVATE
-                                 }
-                                 ,1);
 
         private static readonly CultureInfo USCulture = new CultureInfo("en-US");
  
@@ -245,14 +137,12 @@ namespace Shell
         private const int ERROR_1100_AUTO_RECONNECT_MAX_RETRIES = 5;
 
         private IBApi.EClientSocket IB_Client;
-        private RequestDispatcher m_clientSender;
         private Thread m_clientProcessingThread;
         private ManualResetEvent m_openOrdersEvent;
         private LoginPanel m_LoginControl;
         private int m_OrderID = 1;
         private readonly bool m_traceContractDetails = false;
 
-        private const int MAX_REALTIME_CONNECTIONS = 200;
 
 
         /// <summary>
@@ -284,7 +174,6 @@ namespace Shell
         private OnUpdateHistoricalDataDelegate historicalDataHandler;
 
         private const int HISTORY_REQUEST_MAX_BARS_COUNT = 7500;
-        private const int HISTORICAL_REQUESTS_ABOVE_1MINUTE_SOFT_LIMIT = 150;
 
         private static readonly int[] HistoryValidHours = new int[] { 4, 9, 10, 11, 12, 13, 14, 15, 16, 17, 18, 19, 20 };
         private static readonly int[] HistoryValidMinutes = new int[] { 0, 1, 5, 10, 15, 20, 30, 60 };
@@ -327,25 +216,7 @@ namespace Shell
 
         private static readonly ConcurrentDictionary<string, int> m_currencyIDFromCurrencySymbolCache = new ConcurrentDictionary<string, int>();
 
-        private static readonly object m_localCacheLocker = new object();
 
-        /// <summary>
-        /// Marks which account summary requests have finished. The value is always 1 and a repeat
-        /// end message keeps the existing entry.
-        /// </summary>
-        internal readonly ConcurrentDictionary<int, int> m_accountSummaryCompleted = new ConcurrentDictionary<int, int>();
-        /// <summary>
-        /// Plain Dictionary, unlike the concurrent maps around it. Reads and writes go through no
-        /// lock here, so it relies on the callbacks that fill it and the code that reads it not
-        /// running at once.
-        /// </summary>
-        internal readonly Dictionary<int, Dictionary<string, List<StringBundle>>> m_accountSummary = new Dictionary<int, Dictionary<string, List<StringBundle>>>();
-        /// <summary>
-        /// Keyed by account id, with the display name as value. Names stay empty until something
-        /// sets them, so the strings and parameters built from this map may carry an empty Name.
-        /// </summary>
-        internal readonly ConcurrentDictionary<string, string> m_accounts = new ConcurrentDictionary<string, string>();
-        private readonly ThreadSafeBool m_managedAccountsReceived = new ThreadSafeBool();
 
         private static IBDataFeed instance;
         public AccountsDetailsControl GetAccountDetailsControl()

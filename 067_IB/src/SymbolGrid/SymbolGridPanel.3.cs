@@ -1,5 +1,5 @@
 using System.Linq;
-using SymbolManagerConnector.UnderlyingGrid;
+using static SymbolManagerConnector.UnderlyingGrid;
 using DevComponents.DotNetBar.SuperGrid;
 using beeUI;
 using GridColumn = DevComponents.DotNetBar.SuperGrid.GridColumn;

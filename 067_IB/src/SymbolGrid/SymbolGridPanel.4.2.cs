@@ -3,7 +3,7 @@ using DataFeed;
 using DevComponents.DotNetBar.SuperGrid;
 using System;
 using System.Windows.Forms;
-using SymbolManagerConnector.UnderlyingGrid;
+using static SymbolManagerConnector.UnderlyingGrid;
 
 namespace SymbolGrid;
 

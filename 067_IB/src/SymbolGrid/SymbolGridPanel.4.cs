@@ -6,7 +6,7 @@ using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar.SuperGrid.Style;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using SymbolManagerConnector.UnderlyingGrid;
+using static SymbolManagerConnector.UnderlyingGrid;
 using System;
 using System.Drawing;
 using System.Linq;

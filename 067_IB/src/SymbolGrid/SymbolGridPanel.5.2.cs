@@ -5,7 +5,7 @@ namespace SymbolGrid
     using DevComponents.DotNetBar.SuperGrid;
     using System.Security;
     using System.Windows.Forms;
-    using SymbolManagerConnector.UnderlyingGrid;
+    using static SymbolManagerConnector.UnderlyingGrid;
     using System.IO;
     using DataFeed;
     using DevComponents.Editors.DateTimeAdv;

@@ -8,7 +8,7 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
 using calneVo;
 using SymbolManagerConnector;
-using SymbolManagerConnector.UnderlyingGrid;
+using static SymbolManagerConnector.UnderlyingGrid;
 using DataFeed;
 using IB.Resources;
 using System.Diagnostics;

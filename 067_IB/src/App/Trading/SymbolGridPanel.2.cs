@@ -2,7 +2,7 @@ using DevComponents.DotNetBar.SuperGrid;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using SymbolManagerConnector.UnderlyingGrid;
+using static SymbolManagerConnector.UnderlyingGrid;
 using beeUI;
 namespace App.Trading
 {

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using Logger = zalneBex.Logger;
 using DataFeed;
 using DevComponents.DotNetBar.SuperGrid;
-using SymbolManagerConnector.UnderlyingGrid;
+using static SymbolManagerConnector.UnderlyingGrid;
 using SmData = SymbolManagerConnector.UnderlyingGrid.PreloadedSymbolData;
 
 namespace App.Trading

@@ -1,0 +1,2 @@
+// The test project reads the internal reply records.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Tests")]

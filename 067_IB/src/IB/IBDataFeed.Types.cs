@@ -1,0 +1,217 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Threading;
+using calneVo;
+using DataFeed;
+using IBApi;
+using Bar = DataFeed.Bar;
+
+namespace IB
+{
+    // The feed's own request, subscription and reply holders, written from their callers in the
+    // IBDataFeed pieces (not in the tree), and the IDataFeed names, config and events.
+    public partial class IBDataFeed
+    {
+        private static int s_lastRequestId;
+
+        /// <summary>Each request and subscription gets its own TWS request id.</summary>
+        private static int NextRequestId()
+        {
+            return Interlocked.Increment(ref s_lastRequestId);
+        }
+
+        /// <summary>A contract details request (contract id, ticks, options or futures chain) and the replies gathered for it.</summary>
+        private sealed class ContractDetailsRequest
+        {
+            public readonly int RequestId = NextRequestId();
+            public Contract Contract;
+            public SymbolSelection Symbol;
+            public ContractDetailsRequestType RequestType;
+            public bool ForceReqContractDetails;
+            public int UnderlyingContractId;
+            public int Timeout = -1;
+            public int TimeoutParallel = -1;
+            public long FirstReplyDelay = -1;
+            public readonly object Locker = new object();
+            public readonly List<ContractDetails> Contracts = new List<ContractDetails>();
+            public readonly List<OptionsChainSimpleResult> ChainParts = new List<OptionsChainSimpleResult>();
+            public readonly ThreadSafeBool Completed = new ThreadSafeBool(false);
+            public readonly ThreadSafeBool Started = new ThreadSafeBool(false);
+            private readonly Stopwatch m_stopwatch = Stopwatch.StartNew();
+
+            public ContractDetailsRequest()
+            {
+            }
+
+            /// <summary>A new request (with its own id) for the same contract and purpose.</summary>
+            public ContractDetailsRequest(ContractDetailsRequest other)
+            {
+                Contract = other.Contract;
+                Symbol = other.Symbol;
+                RequestType = other.RequestType;
+                ForceReqContractDetails = other.ForceReqContractDetails;
+                UnderlyingContractId = other.UnderlyingContractId;
+                Timeout = other.Timeout;
+                TimeoutParallel = other.TimeoutParallel;
+            }
+
+            public int ContractsCount
+            {
+                get { lock (Locker) return Contracts.Count; }
+            }
+
+            public long GetElapsedMSec()
+            {
+                return m_stopwatch.ElapsedMilliseconds;
+            }
+
+            public void RestartStopwatch()
+            {
+                m_stopwatch.Restart();
+            }
+
+            /// <summary>
+            /// Waits until the request is completed. The timeout (the given one, else the request's)
+            /// counts from the last reply, so a long answer arriving piece by piece is not cut off;
+            /// it starts only once the dispatcher has sent the request. False on timeout.
+            /// </summary>
+            public bool Wait(int? timeout = null)
+            {
+                while (!Completed.Value)
+                {
+                    int limit = timeout ?? Timeout;
+                    if (Started.Value && limit > 0 && GetElapsedMSec() > limit)
+                        return false;
+                    Thread.Sleep(10);
+                }
+                return true;
+            }
+        }
+
+        /// <summary>Minimum tick rules of one symbol on one exchange.</summary>
+        private sealed class MinTickData
+        {
+            public string SID;
+            public string Exchange;
+            public int PriceMagnifier;
+            public readonly List<int> RulesID = new List<int>();
+        }
+
+        /// <summary>A market data or depth subscription, counted per selection.</summary>
+        private sealed class Subscriber
+        {
+            public readonly int id;
+            public readonly Guid Uuid;
+            public int Subscribers = 1;
+            public int TickByTickId;
+            public int NumRows;
+
+            public Subscriber()
+            {
+                id = NextRequestId();
+                Uuid = Guid.NewGuid();
+            }
+
+            public Subscriber(Subscriber other)
+            {
+                id = other.id;
+                Uuid = other.Uuid;
+                Subscribers = other.Subscribers;
+                TickByTickId = other.TickByTickId;
+                NumRows = other.NumRows;
+            }
+        }
+
+        /// <summary>A market data subscription of a combination (multi-leg) contract.</summary>
+        private sealed class MultiLegSubscriber
+        {
+            public readonly int id = NextRequestId();
+            public readonly Guid Uuid = Guid.NewGuid();
+            public MultiLegSymbol Symbol;
+            public Contract Contract;
+        }
+
+        /// <summary>A copy of the subscriptions, taken to subscribe them again after a reconnect.</summary>
+        private sealed class SubscriptionsData
+        {
+            public readonly Dictionary<SymbolSelection, Subscriber> tempSymbolIDs = new Dictionary<SymbolSelection, Subscriber>();
+            public readonly Dictionary<SymbolSelection, Subscriber> tempSymbolMarketDepthSubscribers = new Dictionary<SymbolSelection, Subscriber>();
+            public readonly Dictionary<int, MarketDepth> tempSymbolMarketDepths = new Dictionary<int, MarketDepth>();
+            public readonly ConcurrentDictionary<string, SymbolSelection> tempSubscribersMap = new ConcurrentDictionary<string, SymbolSelection>();
+        }
+
+        /// <summary>State of the automatic reconnection timer: attempts left and the subscriptions to restore.</summary>
+        private sealed class AutoReconnectData
+        {
+            public int retry = 3;
+            public SubscriptionsData subscriptionData;
+        }
+
+        /// <summary>A history request queued for the asynchronous history thread.</summary>
+        private sealed class AsyncHistoryRequest
+        {
+            public readonly Guid id = Guid.NewGuid();
+            public ChartSelection Selection;
+            public Guid HistoryContextID;
+            public bool ImpliedVolatility;
+            public OnGetHistoryAsyncCompletedDelegate onCompleted;
+        }
+
+        /// <summary>The bars of one historical data request, filled by the historicalData callbacks.</summary>
+        private sealed class HistoryResponse
+        {
+            public readonly int ID = NextRequestId();
+            public List<Bar> Data = new List<Bar>();
+            public string Error = string.Empty;
+            public object Parameters;
+            public readonly ThreadSafeBool Completed = new ThreadSafeBool(false);
+            public readonly ThreadSafeBool Working = new ThreadSafeBool(false);
+        }
+
+        /// <summary>One exchange's part of an options chain (securityDefinitionOptionParameter).</summary>
+        private sealed class OptionsChainSimpleResult
+        {
+            public string Exchange;
+            public string TradingClass;
+            public string Multiplier;
+            public HashSet<string> Expiries;
+            public HashSet<double> Strikes;
+        }
+
+        private static readonly DataFeedConfig M_CONFIG = new DataFeedConfig
+        {
+            Features = DatafeedFeatures.Realtime | DatafeedFeatures.HistoricalData | DatafeedFeatures.TickHistoricalData | DatafeedFeatures.Trade
+                | DatafeedFeatures.AccountDetails | DatafeedFeatures.DOM | DatafeedFeatures.MultiLeg | DatafeedFeatures.AdvancedOptionsChain
+        };
+
+        public DataFeedConfig CONFIG
+        {
+            get { return M_CONFIG; }
+        }
+
+        public string DataFeedName
+        {
+            get { return DATAFEED_NAME; }
+        }
+
+        public string ShortDataFeedName
+        {
+            get { return SHORT_DATAFEED_NAME; }
+        }
+
+        public IList<string> AllDataFeedNames
+        {
+            get { return ALL_DATAFEED_NAMES; }
+        }
+
+        public event EventHandler OnLogin;
+        public event EventHandler OnLogOut;
+        public event NewQuoteHandler OnNewQuote;
+        public event UpdateMarketDepthHandler OnUpdateMarketDepth;
+        public event OrderStatusNotificationHandler OnOrderStatusNotification;
+        public event PortfolioChangedDelegate OnPortfolioChanged;
+        public event OnUpdateHistoricalDataDelegate OnUpdateHistoricalData;
+    }
+}

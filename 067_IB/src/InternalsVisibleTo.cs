@@ -1,0 +1,2 @@
+// The test project reads the internal contract serializers.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Tests")]
