@@ -6,8 +6,8 @@ namespace galdaLio
     
     using elbeRen;
     using DataFeed;
-    using App.Trading;
     using galdaLio.Resources;
+using galdaLio.Options.FX; using galdaLio.Strategies; using galdaLio.Trades; using galdaLio.Underlyings; using galdaLio.Portfolio; using galdaLio.Options;
    
     /// <summary>
     /// This implements the class of options that experiment states when a certain price is reached.

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using galdaLio.Options.FX; using galdaLio.Strategies; using galdaLio.Trades; using galdaLio.Underlyings; using galdaLio.Portfolio; using galdaLio.Options;
 
 namespace galdaLio
 {
@@ -154,24 +155,24 @@ namespace Options.FX
 		{
 			// All constructors set the same security type and exotic type, and each ends with a
 			// calculator of its own.
-			m_securityType = DataFeed.SecurityType.FXOPTION_TOUCH_CALL_W;
-			ExoticType = elbeRen.ExoticType.OneTouch;
+			m_securityType = global::DataFeed.SecurityType.FX_OPTION_TOUCH_CALL_WINDOW;
+			ExoticType = elbeRen.ExoticType.TOUCH;
 			
 			m_calculator = new elbeRen.FX.Binary.FXOptionCalcTouchCallWindow();
 		}
 		
 		public FXOptionTouchCallWindow(DataFeed.IDataFeed df, DataFeed.SymbolSelection ss) : base(df, ss)
 		{
-			m_securityType = DataFeed.SecurityType.FXOPTION_TOUCH_CALL_W;
-			ExoticType = elbeRen.ExoticType.OneTouch;
+			m_securityType = global::DataFeed.SecurityType.FX_OPTION_TOUCH_CALL_WINDOW;
+			ExoticType = elbeRen.ExoticType.TOUCH;
 			
 			m_calculator = new elbeRen.FX.Binary.FXOptionCalcTouchCallWindow();
 		}
 		
 		public FXOptionTouchCallWindow(FXOptionTouchCallWindow rhs) : base(rhs)
 		{
-			m_securityType = DataFeed.SecurityType.FXOPTION_TOUCH_CALL_W;
-			ExoticType = elbeRen.ExoticType.OneTouch;
+			m_securityType = global::DataFeed.SecurityType.FX_OPTION_TOUCH_CALL_WINDOW;
+			ExoticType = elbeRen.ExoticType.TOUCH;
 			
 			// The copy clones the source calculator under the source's lock so it is not read
 			// while another thread changes it; a null source or one without a calculator gets a

@@ -8,9 +8,9 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Web;
 
-using App.Trading;
 using calneVo;
 using zalneBex;
+using galdaLio.Options.FX; using galdaLio.Strategies; using galdaLio.Trades; using galdaLio.Underlyings; using galdaLio.Portfolio; using galdaLio.Options;
 
 namespace galdaLio
 {

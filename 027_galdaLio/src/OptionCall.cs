@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Numerics;
 using System.Threading.Tasks;
+using galdaLio.Options.FX; using galdaLio.Strategies; using galdaLio.Trades; using galdaLio.Underlyings; using galdaLio.Portfolio; using galdaLio.Options;
 
 namespace galdaLio
 {
@@ -15,7 +16,7 @@ namespace galdaLio
     /// (value per unit − average load price) × quantity × PointValue × LotSize, with premium
     /// already deducted.
     /// </summary>
-    public class OptionCall : Option
+    public partial class OptionCall : Option
     {
         #region memvars
 
@@ -764,7 +765,7 @@ namespace galdaLio
         #endregion
 
         #region excercise
-        public override void Excercise(double exerciseQuantity)
+        public override void Exercise(double exerciseQuantity, OrderSource source = OrderSource.EXERCISE)
         {
             if (IsDisposed)
                 return;
@@ -789,7 +790,7 @@ namespace galdaLio
 
             // The option trade is opened against the position and excluded from broker costs, as
             // is the underlying leg.
-            var trades = AddTrade(-excercise, TradeLimitPrice.Exercise, 1e-323, OrderSource.EXERCISE) as List<Trade>;
+            var trades = AddTrade(-excercise, TradeLimitPrice.EXERCISE_PRICE, 1e-323, OrderSource.EXERCISE) as List<Trade>;
             if (trades != null && trades.Count > 0)
             {
                 foreach (var x in trades)
@@ -799,7 +800,7 @@ namespace galdaLio
             // The underlying leg is contracts × LotSize at the strike. Example: 2 contracts, lot
             // 100 buys 200 at the strike.
             excercise *= LotSize;
-            var underlyingTrades = m_underlying.Buy(excercise, TradeLimitPrice.Custom, Strike, OrderSource.EXERCISE) as List<Trade>;
+            var underlyingTrades = m_underlying.Buy(excercise, TradeLimitPrice.USER_DEFINED_PRICE, Strike, OrderSource.EXERCISE) as List<Trade>;
             if (underlyingTrades == null)
                 return;
 
@@ -810,7 +811,7 @@ namespace galdaLio
                 x.IgnoreBrokerCostsProfile = true;
         }
 
-        public override void FlagAsExcercised(double exercisedQuantity)
+        public override void FlagAsExercised(double exercisedQuantity, OrderSource source = OrderSource.EXERCISE)
         {
             if (IsDisposed)
                 return;
@@ -832,7 +833,7 @@ namespace galdaLio
             else
                 excercise = exercisedQuantity;
 
-            var trades = AddTrade(-excercise, TradeLimitPrice.Exercise, 1e-323, OrderSource.EXERCISE) as List<Trade>;
+            var trades = AddTrade(-excercise, TradeLimitPrice.EXERCISE_PRICE, 1e-323, OrderSource.EXERCISE) as List<Trade>;
             if (trades != null && trades.Count > 0)
             {
                 foreach (var temp in trades)
@@ -842,7 +843,7 @@ namespace galdaLio
             excercise *= LotSize;
             // The exercise amount is negative for a short, so −excercise is a positive size.
             // Example: −3 contracts, lot 100 sells 300 at the strike.
-            var underlyingTrades = m_underlying.Sell(-excercise, TradeLimitPrice.Exercise, Strike, OrderSource.EXERCISE) as List<Trade>;
+            var underlyingTrades = m_underlying.Sell(-excercise, TradeLimitPrice.EXERCISE_PRICE, Strike, OrderSource.EXERCISE) as List<Trade>;
             if (underlyingTrades == null)
                 return;
 

@@ -3,7 +3,6 @@ using DataFeed;
 using System;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using SymbolManagerConnector2;
 using renlaVel;
 using calneVo;
 

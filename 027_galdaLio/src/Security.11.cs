@@ -7,7 +7,6 @@ using galdaLio;
 using galdaLio.Options.FX;
 using galdaLio.Underlyings;
 using beeUI;
-using EasyScript;
 using Newtonsoft.Json;
 using DataFeed;
 using DevComponents.DotNetBar.SuperGrid;

@@ -7,6 +7,7 @@ using galdaLio.Portfolio;
 using galdaLio.Strategies;
 using galdaLio.Underlyings;
 using Loader;
+using galdaLio.Trades;
 using PutCallParityCalculator = galdaLio.Options.PutCallParity.PutCallParity;
 using StrategyResources = galdaLio.Resources.Strategy;
 using PortfolioDataResources = galdaLio.Resources.PortfolioData;

@@ -123,19 +123,19 @@ namespace galdaLio
 
             // A zero price means "not in this tick", so the previous value stays. A negative
             // non-zero price is still taken. With inverted prices a bid of 0.8 is stored as 1.25.
-            if (System.Math.Abs(tick.Bid) > double.Epsilon)
+            if (System.Math.Abs(tick.BidPrice) > double.Epsilon)
             {
                 Bid = m_invertedPrices
-                          ? 1 / tick.Bid
-                          : tick.Bid;
+                          ? 1 / tick.BidPrice
+                          : tick.BidPrice;
                 m_bidTickCount += 1;
             }
 
-            if (System.Math.Abs(tick.Ask) > double.Epsilon)
+            if (System.Math.Abs(tick.AskPrice) > double.Epsilon)
             {
                 Ask = m_invertedPrices
-                          ? 1 / tick.Ask
-                          : tick.Ask;
+                          ? 1 / tick.AskPrice
+                          : tick.AskPrice;
                 m_askTickCount += 1;
             }
 

@@ -2,13 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
-using beeUtils;
-using beeDAO;
 using calneVo;
 using DataFeed;
 using galdaLio.Trades;
 using galdaLio.Analysis;
 using galdaLio.Strategies;
+using galdaLio.Options.FX; using galdaLio.Underlyings; using galdaLio.Portfolio; using galdaLio.Options;
 
 namespace galdaLio
 {

@@ -7,6 +7,8 @@ using DataFeed;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using galdaLio.Portfolio;
+using galdaLio.Underlyings; using galdaLio.Portfolio;
 
 namespace galdaLio
 {

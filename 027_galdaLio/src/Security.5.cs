@@ -4,38 +4,27 @@ using System.Windows.Forms;
 using elbeRen;
 using beeTheoreticals;
 using DataFeed;
-using BaseItems;
 using elbeRen;
 using elbeRen;
-using Correlation;
 using elbeRen;
-using Serialization;
 using zalneBex;
-using beeHistoricalData;
 using elbeRen;
 using elbeRen;
 using elbeRen;
-using EasyScript;
 using galdaLio.Resources;
 using galdaLio;
 using galdaLio.Portfolio;
 using galdaLio.Trades;
 using galdaLio;
-using Ark.Utils;
 using beeNetwork;
-using Ark;
 using galdaLio;
 using galdaLio.Underlyings;
 using Montecarlo;
 using veltaNix;
-using veltaNix.Definition;
 using renlaVel;
 using galdaLio;
-using Analysis.ProbabilityZones;
 using galdaLio;
 using System.Xml.Serialization;
-using Settings;
-using EasyScript.Documentation;
 using galdaLio;
 
 namespace galdaLio
@@ -360,7 +349,7 @@ namespace galdaLio
             }
             // A custom price is returned before the quotes are checked, so it works without a
             // market. Fixed also returns the price, but only once quotes exist.
-            if (type == TradeLimitPrice.Custom)
+            if (type == TradeLimitPrice.USER_DEFINED_PRICE)
             {
                 return price;
             }
@@ -396,7 +385,7 @@ namespace galdaLio
             switch (type)
             {
                 case TradeLimitPrice.Natural:
-                case TradeLimitPrice.Market:
+                case TradeLimitPrice.MARKET:
                     // Buys take the ask and sells take the bid.
                     return qty > 0.0 ? dAsk : dBid;
                 case TradeLimitPrice.Passive:

@@ -3,7 +3,6 @@ namespace galdaLio
     using calneVo;
     using beeCorrelation;
     using renlaVel;
-    using beeHistoricalData;
     using galdaLio.Hedging;
     using galdaLio.Options;
     using galdaLio.Options.FX;
@@ -142,19 +141,19 @@ namespace galdaLio
             double quantity2;
             switch (priceType)
             {
-                case ProfitLossPrice.Ask:
+                case ProfitLossPrice.ASK:
                     if (Math.Abs(Ask) > double.Epsilon)
                     {
                         return Ask;
                     }
-                    return GetProfitLossPrice(ProfitLossPrice.Last);
-                case ProfitLossPrice.Bid:
+                    return GetProfitLossPrice(ProfitLossPrice.LAST);
+                case ProfitLossPrice.BID:
                     if (Math.Abs(Bid) > double.Epsilon)
                     {
                         return Bid;
                     }
-                    return GetProfitLossPrice(ProfitLossPrice.Last);
-                case ProfitLossPrice.Mid:
+                    return GetProfitLossPrice(ProfitLossPrice.LAST);
+                case ProfitLossPrice.MEDIAN:
                     if (Math.Abs(Bid) > double.Epsilon && Math.Abs(Ask) > double.Epsilon)
                     {
                         return (Bid + Ask) * 0.5;
@@ -177,7 +176,7 @@ namespace galdaLio
                 case ProfitLossPrice.ClosePosition:
                     if (m_trades == null)
                     {
-                        return GetProfitLossPrice(ProfitLossPrice.Last);
+                        return GetProfitLossPrice(ProfitLossPrice.LAST);
                     }
                     quantity = Quantity;
                     if (quantity > 0.0)
@@ -186,7 +185,7 @@ namespace galdaLio
                         {
                             return Bid;
                         }
-                        return GetProfitLossPrice(ProfitLossPrice.Last);
+                        return GetProfitLossPrice(ProfitLossPrice.LAST);
                     }
                     if (quantity < 0.0)
                     {
@@ -194,15 +193,15 @@ namespace galdaLio
                         {
                             return Ask;
                         }
-                        return GetProfitLossPrice(ProfitLossPrice.Last);
+                        return GetProfitLossPrice(ProfitLossPrice.LAST);
                     }
-                    return GetProfitLossPrice(ProfitLossPrice.Last);
+                    return GetProfitLossPrice(ProfitLossPrice.LAST);
                 // The opposite side to ClosePosition: a long position uses Ask and a short one
                 // uses Bid.
                 case ProfitLossPrice.OpenPosition:
                     if (m_trades == null)
                     {
-                        return GetProfitLossPrice(ProfitLossPrice.Last);
+                        return GetProfitLossPrice(ProfitLossPrice.LAST);
                     }
                     quantity2 = Quantity;
                     if (quantity2 > 0.0)
@@ -211,7 +210,7 @@ namespace galdaLio
                         {
                             return Ask;
                         }
-                        return GetProfitLossPrice(ProfitLossPrice.Last);
+                        return GetProfitLossPrice(ProfitLossPrice.LAST);
                     }
                     if (quantity2 < 0.0)
                     {
@@ -219,16 +218,16 @@ namespace galdaLio
                         {
                             return Bid;
                         }
-                        return GetProfitLossPrice(ProfitLossPrice.Last);
+                        return GetProfitLossPrice(ProfitLossPrice.LAST);
                     }
-                    return GetProfitLossPrice(ProfitLossPrice.Last);
-                case ProfitLossPrice.Last:
+                    return GetProfitLossPrice(ProfitLossPrice.LAST);
+                case ProfitLossPrice.LAST:
                 default:
                     if (Math.Abs(Last) > double.Epsilon)
                     {
                         return Last;
                     }
-                    return GetProfitLossPrice(ProfitLossPrice.Mid);
+                    return GetProfitLossPrice(ProfitLossPrice.MEDIAN);
             }
         }
 
@@ -246,7 +245,7 @@ namespace galdaLio
         /// Always uses the Last chain, whatever ProfitLossPriceType is set to.
         /// </summary>
         protected virtual double GetMarkToMarket() => 
-            (GetProfitLossPrice(ProfitLossPrice.Last) * Quantity * PointValue * LotSize);
+            (GetProfitLossPrice(ProfitLossPrice.LAST) * Quantity * PointValue * LotSize);
 
         protected virtual void SetWhatIfAnalysis(bool value)
         {
@@ -334,7 +333,7 @@ namespace galdaLio
             {
                 return PositionDelta;
             }
-            return PositionDelta_AssetCurrency * GetProfitLossPrice(ProfitLossPrice.Last);
+            return PositionDelta_AssetCurrency * GetProfitLossPrice(ProfitLossPrice.LAST);
         }
 
         protected virtual double GetNotionalDelta(

@@ -96,7 +96,7 @@ namespace galdaLio
                 zalneBex.Logger.Iceberg.Debug("Order update for: " + Name);
 
                 // Unknown orders in any other status are ignored and create no trade.
-                if (single.Status == global::DataFeed.OrderStatus.Filled || single.Status == global::DataFeed.OrderStatus.PartialFilled || single.Status == global::DataFeed.OrderStatus.New)
+                if (single.Status == global::DataFeed.OrderStatus.Filled || single.Status == global::DataFeed.OrderStatus.Partial || single.Status == global::DataFeed.OrderStatus.New)
                 {
                     trade = CreateTradeFromOrderStatusNotification(single);
                     // Add before Calculate so the new trade is included. The event fires last, so

@@ -11,6 +11,7 @@ using DataFeed;
 using elbeRen;
 
 using galdaLio.Strategies;
+using galdaLio.Options.FX; using galdaLio.Trades; using galdaLio.Underlyings; using galdaLio.Portfolio; using galdaLio.Options;
 
 namespace galdaLio
 {

@@ -4,20 +4,20 @@ using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
-using App.Trading;
 using calneVo;
 using renlaVel;
 using elbeRen;
 using elbeRen;
 using beeTheoreticals;
 using DataFeed;
+using galdaLio.Options.FX; using galdaLio.Strategies; using galdaLio.Trades; using galdaLio.Underlyings; using galdaLio.Portfolio; using galdaLio.Options;
 
 namespace galdaLio
 {
 	/// <summary>
 	/// FX Option Fendetix Black-Scholes Call
 	/// </summary>
-	public class FXOptionFendetixBlackScholesCall : OptionCall
+	public partial class FXOptionFendetixBlackScholesCall : OptionCall
 	{
 		#region ----- Fields -----
 
@@ -43,7 +43,7 @@ namespace galdaLio
 		/// </summary>
 		public FXOptionFendetixBlackScholesCall() : base()
 		{
-			m_securityType = SecurityType.FX_OPTION_FENDETIX_BLACKSCHOLES_CALL;
+			m_securityType = SecurityType.FX_OPTION_BLACKSCHOLES_CALL_FENDETIX;
 			Calculator = new OptionCalcBlackScholesCall();
 
 			// These hooks keep the non-USD fields in step whenever a theoretical price is set.
@@ -59,7 +59,7 @@ namespace galdaLio
 		public FXOptionFendetixBlackScholesCall(IDataFeed df, SymbolSelection ss)
 			: base(df, ss)
 		{
-			m_securityType = SecurityType.FX_OPTION_FENDETIX_BLACKSCHOLES_CALL;
+			m_securityType = SecurityType.FX_OPTION_BLACKSCHOLES_CALL_FENDETIX;
 			Calculator = new OptionCalcBlackScholesCall();
 
 			OnSettingTheoreticalAskPrice = SetNonUSDTheoreticalAskPrice;
@@ -73,7 +73,7 @@ namespace galdaLio
 		public FXOptionFendetixBlackScholesCall(FXOptionFendetixBlackScholesCall rhs)
 			: base(rhs)
 		{
-			m_securityType = SecurityType.FX_OPTION_FENDETIX_BLACKSCHOLES_CALL;
+			m_securityType = SecurityType.FX_OPTION_BLACKSCHOLES_CALL_FENDETIX;
 			// The calculator is cloned so the copy never shares its state with rhs.
 			if (rhs != null && rhs.Calculator != null)
 				Calculator = (OptionCalc) rhs.Calculator.Clone();
@@ -505,7 +505,7 @@ namespace galdaLio
 		/// Gets the Notional for this Security.
 		/// </summary>
 		/// <returns></returns>
-		internal override double GetTradesNotional()
+		internal virtual double GetTradesNotional()
 		{
 			// The notional is counted in contracts times the multiplier, with no underlying price
 			// factor, unlike GetAmountByPriceQuantity.
@@ -516,7 +516,7 @@ namespace galdaLio
 		/// Gets the contract multiplier (point value times lot size) for this Security.
 		/// </summary>
 		/// <returns></returns>
-		internal override double GetContractMultiplier()
+		internal virtual double GetContractMultiplier()
 		{
 			if (m_symbol == null)
 				return 0d;
@@ -649,7 +649,7 @@ namespace galdaLio
 						return bid - PRICE_TICK;
 				// A custom price is returned as given, with no coin conversion and no tick
 				// rounding.
-				case TradeLimitPrice.CUSTOM_PRICE:
+				case TradeLimitPrice.USER_DEFINED_PRICE:
 					return price;
 			}
 
@@ -748,7 +748,7 @@ namespace galdaLio
 
 				// Only canceled, filled or partially filled orders create a new trade here. Other
 				// statuses are passed on only for trades that are already known.
-				if (single.Status != OrderStatus.CANCELED && single.Status != OrderStatus.FILLED && single.Status != OrderStatus.PARTIALLY_FILLED)
+				if (single.Status != OrderStatus.Cancelled && single.Status != OrderStatus.Filled && single.Status != OrderStatus.Partial)
 					return;
 
 				newtrade = new Trade(this as Security, single);
@@ -818,7 +818,7 @@ namespace galdaLio
 		/// Gets the non-USD bid price.
 		/// </summary>
 		/// <returns></returns>
-		internal override double GetTheoreticalPrice()
+		internal virtual double GetTheoreticalPrice()
 		{
 			// This returns the coin bid, not the USD Bid.
 			return ScratchValueA;
@@ -827,7 +827,7 @@ namespace galdaLio
 		/// Gets the non-USD ask price.
 		/// </summary>
 		/// <returns></returns>
-		internal override double GetCurrentPriceValue()
+		internal virtual double GetCurrentPriceValue()
 		{
 			return _NonUSD_Ask;
 		}

@@ -1,4 +1,3 @@
-using App.Trading;
 using beeCorrelation;
 using renlaVel;
 using zalneBex;
@@ -9,6 +8,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Montecarlo;
+using galdaLio.Options.FX; using galdaLio.Strategies; using galdaLio.Trades; using galdaLio.Underlyings; using galdaLio.Portfolio; using galdaLio.Options;
 
 namespace galdaLio
 {
@@ -50,17 +50,17 @@ namespace galdaLio
 
         public UnderlyingFutureFendetixCrypto() : base()
         {
-            m_securityType = SecurityType.FUTURE_FENDETIX_CRYPTO;
+            m_securityType = SecurityType.FX_FUTURE_FENDETIX_CRYPTO;
         }
 
         internal UnderlyingFutureFendetixCrypto(IDataFeed dataFeed, SymbolSelection symbol) : base(dataFeed, symbol)
         {
-            m_securityType = SecurityType.FUTURE_FENDETIX_CRYPTO;
+            m_securityType = SecurityType.FX_FUTURE_FENDETIX_CRYPTO;
         }
 
         public UnderlyingFutureFendetixCrypto(UnderlyingFutureFendetix rhs) : base(rhs)
         {
-            m_securityType = SecurityType.FUTURE_FENDETIX_CRYPTO;
+            m_securityType = SecurityType.FX_FUTURE_FENDETIX_CRYPTO;
 		}
         public override List<Trade> AddTrade(double qtyAmount, TradeLimitPrice priceType = TradeLimitPrice.MARKET, double price = 0, OrderSource source = OrderSource.MANUAL)
         {
@@ -432,7 +432,7 @@ namespace galdaLio
 
             return data;
         }
-        internal override void SerializeState(BinaryWriter binaryWriter)
+        internal virtual void SerializeState(BinaryWriter binaryWriter)
         {
             try
             {

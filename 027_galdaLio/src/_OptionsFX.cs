@@ -15,9 +15,9 @@ using beeSettings;
 using elbeRen;
 using elbeRen.FX;
 using DataFeed;
-using SMC2;
 using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar;
+using galdaLio.Options.FX; using galdaLio.Strategies; using galdaLio.Trades; using galdaLio.Underlyings; using galdaLio.Portfolio; using galdaLio.Options;
 using Point = System.Drawing.Point;
 
 namespace galdaLio
@@ -166,7 +166,7 @@ namespace galdaLio
                 { 
                     // The security type and knock-out type are set again here even though the base
                     // constructor has already run.
-                    m_securityType       = DataFeed.SecurityType.FXOptionCallWindowBarrierUpOut; 
+                    m_securityType       = global::DataFeed.SecurityType.FXOptionCallWindowBarrierUpOut; 
                     m_upperBarrierType   = elbeRen.BarrierKnockInOutEnum.KnockOut;
                     m_calculator = new elbeRen.FX.Barrier.European.FXOptionCalcBarrierEuropeanCallWindowUpOut();
                 }
@@ -177,7 +177,7 @@ namespace galdaLio
                     :
                     base (df, ss)
                 {
-                    m_securityType = DataFeed.SecurityType.FXOptionCallWindowBarrierUpOut; 
+                    m_securityType = global::DataFeed.SecurityType.FXOptionCallWindowBarrierUpOut; 
                     m_upperBarrierType   = elbeRen.BarrierKnockInOutEnum.KnockOut;
                     m_calculator = new elbeRen.FX.Barrier.European.FXOptionCalcBarrierEuropeanCallWindowUpOut();
                 }
@@ -188,7 +188,7 @@ namespace galdaLio
                     :
                     base (rhs)
                 {
-                    m_securityType       = DataFeed.SecurityType.FXOptionCallWindowBarrierUpOut; 
+                    m_securityType       = global::DataFeed.SecurityType.FXOptionCallWindowBarrierUpOut; 
                     m_upperBarrierType   = elbeRen.BarrierKnockInOutEnum.KnockOut;
                     // The source calculator is copied while its lock is held, so its state is not
                     // read mid-update. Without a source calculator a fresh engine is built.

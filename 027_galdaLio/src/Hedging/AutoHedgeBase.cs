@@ -11,6 +11,7 @@ using zalneBex;
 using Loader;
 using static zalneBex.Logger;
 
+using Trade = galdaLio.Trades.Trade;
 namespace galdaLio.Hedging
 {
   public class AutoHedgeBase

@@ -18,7 +18,7 @@ namespace galdaLio.Hedging
     /// Hedging variant that gates automatic hedging on the strategy's DeltaHedge setting, while
     /// suggestions keep only the base checks.
     /// </summary>
-    public class AutoHedgeNormal : AutoHedgeBase
+    public partial class AutoHedgeNormal : AutoHedgeBase
     {
 
         public AutoHedgeNormal(galdaLio.Strategies.StrategyContext str) : base(str)

@@ -11,7 +11,7 @@ namespace galdaLio.Hedging
     /// Hedging variant that sums position deltas with each option's delta passed through
     /// Option.GetDeltaLog.
     /// </summary>
-    public class AutoHedgeNormalLogDelta : AutoHedgeBase
+    public partial class AutoHedgeNormalLogDelta : AutoHedgeBase
     {
 
         public AutoHedgeNormalLogDelta(StrategyContext str)

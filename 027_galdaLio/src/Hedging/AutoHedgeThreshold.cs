@@ -1,4 +1,3 @@
-using Bee.Base;
 using galdaLio.Options;
 using galdaLio.Portfolio;
 using galdaLio.Resources;

@@ -123,7 +123,7 @@ namespace Loader
                                              this.underlying.OptionsChain,
                                              ChainDownloadStatus.GetTradingClass(element.GetOptionElement(), 109, 'U'),
                                              element.GetOptionElement().Expiry, element.GetOptionElement().Strike,
-                                             OptionSeries.Call, 230, 241));
+                                             OptionSeries.CALL, 230, 241));
 
                 if (element.GetHedgeElement() != null)
                     SetHedgeElement(this.underlying?.OptionsChain == null
@@ -132,7 +132,7 @@ namespace Loader
                                             this.underlying.OptionsChain,
                                             ChainDownloadStatus.GetTradingClass(element.GetHedgeElement(), 936, 'ΐ'),
                                             element.GetHedgeElement().Expiry, element.GetHedgeElement().Strike,
-                                            OptionSeries.Put, 300, 315));
+                                            OptionSeries.PUT, 300, 315));
 
                 context.IsActive = element.context.IsActive;
 

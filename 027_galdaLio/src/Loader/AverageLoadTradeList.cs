@@ -473,7 +473,7 @@ namespace Loader
                         limitPrice = TradeLimitPrice.FIXED;
                         requestPrice = fendetixCall != null ? fendetixCall.NonUSDLast : fendetixPut.NonUSDLast;
                         break;
-                    case ProfitLossPrice.MID:
+                    case ProfitLossPrice.MEDIAN:
                         limitPrice = TradeLimitPrice.MID;
                         break;
                     case ProfitLossPrice.THEORETICAL:

@@ -5,7 +5,7 @@ using galdaLio.Strategies;
 
 namespace Loader
 {
-    sealed class ColorFactory
+    sealed partial class ColorFactory
     {
         /// <summary>
         /// The private constructor stops instances; the class is used only through its static

@@ -11,7 +11,7 @@ using DataFeed;
 
 namespace Loader
 {
-    sealed class CorrelationTracker    : IDisposable
+    sealed partial class CorrelationTracker    : IDisposable
     {
 		private Dictionary<string, double> deltaCorrelations;
 		private DateTime firstCheckTime;

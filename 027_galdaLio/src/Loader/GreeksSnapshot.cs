@@ -8,7 +8,7 @@ namespace Loader
     /// Position-like snapshot whose Recalculate turns parity inputs into Underlying, Spread and
     /// Quantity.
     /// </summary>
-    internal sealed class GreeksSnapshot : IOptionPosition
+    internal sealed partial class GreeksSnapshot : IOptionPosition
     {
         private double _gamma;
         private double _rho;

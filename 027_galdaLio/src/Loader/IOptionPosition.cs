@@ -3,50 +3,33 @@ using galdaLio.Strategies;
 namespace Loader
 {
     /// <summary>
-    /// Each greek, volatility, break-even and price is read through a getter and written through an
-    /// overload of the same name; Underlying, Spread and Quantity have no setter.
+    /// Each greek, volatility, break-even and price is read and written through a property of its name; Underlying, Spread and Quantity have no setter.
     /// </summary>
     internal interface IOptionPosition
     {
-        StrategyMoneynessMode Moneyness();
+        StrategyMoneynessMode Moneyness { get; }
 
-        double Delta();
+        double Delta { get; set; }
 
-        void Delta(double value);
+        double Gamma { get; set; }
 
-        double Gamma();
+        double Theta { get; set; }
 
-        void Gamma(double value);
+        double Vega { get; set; }
 
-        double Theta();
+        double Rho { get; set; }
 
-        void Theta(double value);
+        double Volatility { get; set; }
 
-        double Vega();
+        double BreakEven { get; set; }
 
-        void Vega(double value);
+        double Price { get; set; }
 
-        double Rho();
+        double Underlying { get; }
 
-        void Rho(double value);
+        double Spread { get; }
 
-        double Volatility();
-
-        void Volatility(double value);
-
-        double BreakEven();
-
-        void BreakEven(double value);
-
-        double Price();
-
-        void Price(double value);
-
-        double Underlying();
-
-        double Spread();
-
-        double Quantity();
+        double Quantity { get; }
 
         /// <summary>
         /// Called after the setters so derived values reflect the values just written.

@@ -5,7 +5,7 @@ namespace Loader
     /// <summary>
     /// Holds a copy of an option's volatility and rate settings so they can be restored later.
     /// </summary>
-    internal sealed class OptionVolatilitySnapshot
+    internal sealed partial class OptionVolatilitySnapshot
     {
         private double volatility;
         private double fixedWhatIfVolatility;

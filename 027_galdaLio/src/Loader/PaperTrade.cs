@@ -13,7 +13,7 @@ using galdaLio.Trades;
 
 namespace Loader
 {
-	internal sealed class PaperTrade : Trade
+	internal sealed partial class PaperTrade : Trade
 	{
 		private const int PAPER_TRADE_MAGIC = 992058616;
 
@@ -129,8 +129,8 @@ namespace Loader
 
 				switch (order.Side)
 				{
-					case Side.BUY:
-					case Side.BUY_TO_COVER:
+					case Side.Buy:
+					case Side.BuyToCover:
 						sign = 1;
 						break;
 
@@ -163,8 +163,8 @@ namespace Loader
 						UpdateExchangeRate();
 						break;
 
-					case OrderStatus.OS_FULLY_EXECUTED:
-					case OrderStatus.OS_PARTIALLY_EXECUTED:
+					case OrderStatus.Filled:
+					case OrderStatus.Partial:
 						ApplyFill(order, f_price_map, filled_quantity, filled_second_currency);
 
 						EndDate = DateTime.Now;
@@ -184,7 +184,7 @@ namespace Loader
 
 						break;
 
-					case OrderStatus.OS_CANCELLED:
+					case OrderStatus.Cancelled:
 					case OrderStatus.OS_REJECTED:
 						// A cancel or reject clears the fill and the position, so GetQuantity and
 						// GetFilledQuantity then report 0.
@@ -211,7 +211,7 @@ namespace Loader
 						// Only fully executed paper-trading trades with a non-zero position take
 						// part in the netting. Others, including this trade before its status is
 						// set, are skipped.
-						if (trade.Status2 != OrderStatus.OS_FULLY_EXECUTED || trade.CompletionReason2 != OrderCompletionReason.PAPER_TRADING || trade.FilledPrice2 == 0d)
+						if (trade.Status2 != OrderStatus.Filled || trade.CompletionReason2 != OrderCompletionReason.PAPER_TRADING || trade.FilledPrice2 == 0d)
 							continue;
 
 						Source = trade.Source;
@@ -303,11 +303,11 @@ namespace Loader
 			switch (Status2)
 			{
 				case OrderStatus.OS_PARTIALLY_PARTIALLY_EXECUTED:
-				case OrderStatus.OS_FULLY_EXECUTED:
+				case OrderStatus.Filled:
 					q = FilledQuantityPosition;
 					break;
 
-				case OrderStatus.OS_CANCELLED:
+				case OrderStatus.Cancelled:
 				case OrderStatus.OS_REJECTED:
 					q = 0;
 					break;
@@ -323,8 +323,8 @@ namespace Loader
 			switch (Status2)
 			{
 				case OrderStatus.OS_PARTIALLY_PARTIALLY_EXECUTED:
-				case OrderStatus.OS_FULLY_EXECUTED:
-				case OrderStatus.OS_PARTIALLY_EXECUTED:
+				case OrderStatus.Filled:
+				case OrderStatus.Partial:
 					double position = FilledQuantityPosition;
 
 					if (Math.Abs(position) > double.Epsilon)
@@ -332,7 +332,7 @@ namespace Loader
 
 					break;
 
-				case OrderStatus.OS_CANCELLED:
+				case OrderStatus.Cancelled:
 				case OrderStatus.OS_REJECTED:
 					f_q = 0;
 					break;
@@ -345,7 +345,7 @@ namespace Loader
 		{
 			Quantity = f_quantity;
 
-			if (Status2 == OrderStatus.OS_FULLY_EXECUTED)
+			if (Status2 == OrderStatus.Filled)
 			{
 				Commission2 = f_quantity;
 
@@ -377,10 +377,10 @@ namespace Loader
 		{
 			// Only executed trades accept a filled quantity. A partially executed trade keeps its
 			// existing second-currency value.
-			if (Status2 != OrderStatus.OS_FULLY_EXECUTED && Status2 != OrderStatus.OS_PARTIALLY_EXECUTED)
+			if (Status2 != OrderStatus.Filled && Status2 != OrderStatus.Partial)
 				return;
 
-			if (Status2 == OrderStatus.OS_FULLY_EXECUTED)
+			if (Status2 == OrderStatus.Filled)
 				Commission2 = f_quantity;
 
 			double price = GetFilledPrice();
@@ -493,7 +493,7 @@ namespace Loader
 			if (Math.Abs(Quantity) < double.Epsilon)
 				return false;
 
-			if (LimitPrice == TradeLimitPrice.USER_DEFINED)
+			if (LimitPrice == TradeLimitPrice.USER_DEFINED_PRICE)
 			{
 				FilledPrice3 = Commission;
 				Slippage = 0;
@@ -537,7 +537,7 @@ namespace Loader
 			FilledPrice2 = FilledPrice3 != 0 ? Quantity / FilledPrice3 : Quantity;
 
 			CompletionReason2 = OrderCompletionReason.PAPER_TRADING;
-			SetOrderStatus(OrderStatus.OS_FULLY_EXECUTED, true);
+			SetOrderStatus(OrderStatus.Filled, true);
 
 			if (Commission2.HasValue && Math.Abs(Commission2.Value) > double.Epsilon)
 			{

@@ -86,7 +86,7 @@ namespace Loader
 
                 // Only fill-type statuses carry a fill price. The base handler still runs for
                 // every status, and also after an exception, because it sits outside the try.
-                if (opSts != OrderStatus.PartiallyFilled && opSts != OrderStatus.Filled && opSts != OrderStatus.Suspended)
+                if (opSts != OrderStatus.Partial && opSts != OrderStatus.Filled && opSts != OrderStatus.Suspended)
                     return;
 
                 // A notification with no filled quantity keeps the previously stored price.
@@ -167,7 +167,7 @@ namespace Loader
             double res = Quantity;
             switch (Status2)
             {
-                case OrderStatus.PartiallyFilled:
+                case OrderStatus.Partial:
                 case OrderStatus.Filled:
                 case OrderStatus.Suspended:
                     res = FilledQuantityPosition;
@@ -187,7 +187,7 @@ namespace Loader
             double tmp = 0;
             switch (Status2)
             {
-                case OrderStatus.PartiallyFilled:
+                case OrderStatus.Partial:
                 case OrderStatus.Filled:
                 case OrderStatus.Suspended:
                     tmp = FilledQuantityPosition;
@@ -537,7 +537,7 @@ namespace Loader
             if (Quotation != null)
             {
                 underlyingPrice = UnderlyingNetPrice;
-                volatility = Quotation.ImpliedVolatility;
+                volatility = Quotation.ImplVolatility;
                 riskFreeRate = Quotation.RiskFreeRate;
                 if (Math.Abs(volatility) < double.Epsilon)
                     volatility = uO.Volatility;
@@ -571,12 +571,12 @@ namespace Loader
             var calc = uO.GetCalcObjectCopy();
             try
             {
-                calc.Enabled = false;
+                calc.CalcEnabled = false;
                 calc.AnalysisDate = PrevMeanFilledDateTime;
                 calc.RiskFreeRate = PrevMeanRiskFreeRate;
                 calc.UnderlyingPrice = PrevMeanUnderlying;
                 calc.Volatility = PrevMeanImpliedVolatility;
-                calc.Enabled = true;
+                calc.CalcEnabled = true;
 
                 // Each scenario changes exactly one input from the earlier state: 0 is the
                 // underlying price, 1 is time, 2 is volatility and 3 is the rate. Each part is

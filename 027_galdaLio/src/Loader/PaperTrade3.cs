@@ -18,6 +18,7 @@ using galdaLio.Underlyings;
 using renlaVel;
 using galdaLio;
 using beeUI;
+using Trade = galdaLio.Trades.Trade;
 
 namespace Loader
 {
@@ -67,7 +68,7 @@ namespace Loader
 
                 double mul;
 
-                if (trade.Side == Side.BUY || trade.Side == Side.BUY_TO_OPEN || trade.Side == Side.BUY_TO_CLOSE)
+                if (trade.Side == Side.Buy || trade.Side == Side.BuyToOpen || trade.Side == Side.BuyToClose)
                     mul = 1;
                 else
                     mul = -1;
@@ -88,7 +89,7 @@ namespace Loader
 
                 switch (Status2)
                 {
-                    case OrderStatus.FILLED:
+                    case OrderStatus.Filled:
                     case OrderStatus.EXPIRED:
                         if (Math.Abs(trade.FilledQuantity) > double.Epsilon)
                         {
@@ -118,7 +119,7 @@ namespace Loader
                                 current.SetThreadSafeFlag();
                         }
                         break;
-                    case OrderStatus.PARTIALLY_FILLED:
+                    case OrderStatus.Partial:
                     case OrderStatus.PENDING_CANCEL:
                         if (Math.Abs(trade.FilledQuantity) > double.Epsilon)
                         {
@@ -135,7 +136,7 @@ namespace Loader
                     // A rejected or cancelled order clears its fill and leaves before any netting
                     // or recalculation.
                     case OrderStatus.REJECTED:
-                    case OrderStatus.CANCELLED:
+                    case OrderStatus.Cancelled:
                         FilledPrice3 = 0;
                         FilledPrice2 = 0;
                         Commission2 = null;
@@ -186,7 +187,7 @@ namespace Loader
 
                             // Paper-trading fills are excluded here, so a real-market notification
                             // nets only against other non-paper filled trades.
-                            if (t.Status2 == OrderStatus.FILLED && t.CompletionReason2 != OrderCompletionReason.PAPER_TRADING && t.FilledPrice2 != 0)
+                            if (t.Status2 == OrderStatus.Filled && t.CompletionReason2 != OrderCompletionReason.PAPER_TRADING && t.FilledPrice2 != 0)
                             {
                                 Source = t.Source;
 
@@ -376,13 +377,13 @@ namespace Loader
             OrderStatus OrderStatus = Status2;
             switch (OrderStatus)
             {
-                case OrderStatus.PARTIALLY_FILLED:
-                case OrderStatus.FILLED:
+                case OrderStatus.Partial:
+                case OrderStatus.Filled:
                 case OrderStatus.EXPIRED:
                     quantity = FilledQuantityPosition;
                     break;
                 case OrderStatus.REJECTED:
-                case OrderStatus.CANCELLED:
+                case OrderStatus.Cancelled:
                     quantity = 0;
                     break;
                 default:
@@ -401,8 +402,8 @@ namespace Loader
             var OrderStatus = Status2;
             switch (OrderStatus)
             {
-                case OrderStatus.PARTIALLY_FILLED:
-                case OrderStatus.FILLED:
+                case OrderStatus.Partial:
+                case OrderStatus.Filled:
                 case OrderStatus.EXPIRED:
                     var q = FilledQuantityPosition;
                     // A zero filled position falls back to the ordered Quantity. GetQuantity does
@@ -413,7 +414,7 @@ namespace Loader
                     }
                     break;
                 case OrderStatus.REJECTED:
-                case OrderStatus.CANCELLED:
+                case OrderStatus.Cancelled:
                     quantity = 0;
                     break;
                 default:
@@ -429,7 +430,7 @@ namespace Loader
         public override void SetQuantity(double quantity)
         {
             Quantity = quantity;
-            if (Status2 == OrderStatus.FILLED)
+            if (Status2 == OrderStatus.Filled)
             {
                 Commission2 = quantity;
                 double price = GetFilledPrice();
@@ -472,7 +473,7 @@ namespace Loader
         {
             // Only completed fills can have their filled quantity overwritten. Any other status is
             // left unchanged.
-            if (Status2 != OrderStatus.FILLED && Status2 != OrderStatus.EXPIRED)
+            if (Status2 != OrderStatus.Filled && Status2 != OrderStatus.EXPIRED)
                 return;
 
             Commission2 = quantity;
@@ -593,7 +594,7 @@ namespace Loader
             return GetRealized_AssetCurrency() * FilledExchangeRate;
         }
 
-        public override void GetRealizedParts(out double part0, out double part1, out double part2, out double part3, out double part4, out double part5, out double part6)
+        public void GetRealizedParts(out double part0, out double part1, out double part2, out double part3, out double part4, out double part5, out double part6)
         {
             part2 = part3 = part4 = part5 = part6 = 0;
 
@@ -606,7 +607,7 @@ namespace Loader
             DeltaRealizedValue = realized;
         }
 
-        public override void GetAtNowParts(double rawPrice, double NetPrice, out double npvQ, out double amount, out double expoAssetCurr, out double expo, out double order, out double nulled)
+        public void GetAtNowParts(double rawPrice, double NetPrice, out double npvQ, out double amount, out double expoAssetCurr, out double expo, out double order, out double nulled)
         {
             npvQ = amount = expoAssetCurr = expo = order = nulled = 0;
 
@@ -652,7 +653,7 @@ namespace Loader
                 // filled at zero. This also guards the division further down.
                 if (FilledPrice3 < double.Epsilon)
                 {
-                    SetOrderStatus(OrderStatus.CANCELLED, true);
+                    SetOrderStatus(OrderStatus.Cancelled, true);
                     return false;
                 }
 
@@ -666,7 +667,7 @@ namespace Loader
             FilledPrice2 = Quantity / FilledPrice3;
 
             CompletionReason2 = OrderCompletionReason.PAPER_TRADING;
-            SetOrderStatus(OrderStatus.FILLED, true);
+            SetOrderStatus(OrderStatus.Filled, true);
 
             if (Commission2.HasValue)
             {

@@ -4,9 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using DataFeed;
 using DevComponents.DotNetBar.SuperGrid;
-using BeeGlobal;
-using beeUI.Grid;
-using BSLib;
 using galdaLio;
 using galdaLio.Trades;
 

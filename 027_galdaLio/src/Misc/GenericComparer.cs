@@ -10,7 +10,7 @@ namespace galdaLio.Misc
     /// <summary>
     /// Summary description for GenericComparer.
     /// </summary>
-    public class GenericComparer : IComparer<object>
+    public partial class GenericComparer : IComparer<object>
     {
         #region System.Collections.IComparer Members
         [MethodImpl(MethodImplOptions.AggressiveInlining)]

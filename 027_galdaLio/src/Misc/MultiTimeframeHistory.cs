@@ -219,7 +219,7 @@ namespace galdaLio.Misc
 
             switch (periodicity.Periodicity)
             {
-                case Periodicity.Min:
+                case Periodicity.Minutely:
                 {
                     switch (periodicity.Val)
                     {
@@ -249,7 +249,7 @@ namespace galdaLio.Misc
                 }
                 break;
 
-                case Periodicity.Hour:
+                case Periodicity.Hourly:
                 {
                     switch (periodicity.Val)
                     {
@@ -271,12 +271,12 @@ namespace galdaLio.Misc
                 }
                 break;
 
-                case Periodicity.Day:
+                case Periodicity.Daily:
                 {
                     return _Daily;
                 }
 
-                case Periodicity.Week:
+                case Periodicity.Weekly:
                 {
                     return _Weekly;
                 }
@@ -300,22 +300,22 @@ namespace galdaLio.Misc
 
             switch (periodicity.Periodicity)
             {
-                case Periodicity.Min:
+                case Periodicity.Minutely:
                 {
                     return NormalizeByTimeFrame(analysisDate, periodicity.Val);
                 }
 
-                case Periodicity.Hour:
+                case Periodicity.Hourly:
                 {
                     return GetFirstPeriodOfHours(analysisDate, periodicity.Val);
                 }
 
-                case Periodicity.Day:
+                case Periodicity.Daily:
                 {
                     return GetFirstPeriodOfDay(analysisDate);
                 }
 
-                case Periodicity.Week:
+                case Periodicity.Weekly:
                 {
                     return GetFirstPeriodOfWeek(analysisDate);
                 }

@@ -13,11 +13,11 @@ namespace galdaLio.Misc
         public static readonly PeriodicityPair[] AvailableTimeFrames = new[]
         {
             // Minute periodicities
-            new PeriodicityPair(Periodicity.Minute, 1),
-            new PeriodicityPair(Periodicity.Minute, 5),
-            new PeriodicityPair(Periodicity.Minute, 10),
-            new PeriodicityPair(Periodicity.Minute, 15),
-            new PeriodicityPair(Periodicity.Minute, 30),
+            new PeriodicityPair(Periodicity.Minutely, 1),
+            new PeriodicityPair(Periodicity.Minutely, 5),
+            new PeriodicityPair(Periodicity.Minutely, 10),
+            new PeriodicityPair(Periodicity.Minutely, 15),
+            new PeriodicityPair(Periodicity.Minutely, 30),
             
             // Hourly periodicities
             new PeriodicityPair(Periodicity.Hourly, 1),

@@ -197,7 +197,7 @@ namespace galdaLio.Misc
 		/// Chain, trades and order manager lists are kept in this object rather than in fields of
 		/// their own.
 		/// </summary>
-		private galdaLio.Options.OptionCall.IndexGroups indexGroups = new galdaLio.Options.OptionCall.IndexGroups();
+		private galdaLio.OptionCall.IndexGroups indexGroups = new galdaLio.OptionCall.IndexGroups();
 
 		/// <summary>
 		/// Contruct a StrategyLayout object which returns properties to configure the Strategy layout.

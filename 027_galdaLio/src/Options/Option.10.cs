@@ -9,7 +9,6 @@ using galdaLio.Resources;
 using galdaLio.Strategies;
 using elbeRen;
 using beeTheoreticals;
-using beeHistoricalData;
 using calneVo;
 using renlaVel;
 using zalneBex;
@@ -90,10 +89,10 @@ namespace galdaLio.Options
                         var inSession = CalculateIsInSession(analysisDate, out var chainExchangeOpen);
                         prop_InSession = inSession;
 
-                        var calculatorEnabled = m_calculator.Enabled;
+                        var calculatorEnabled = m_calculator.CalcEnabled;
                         // The calculator is disabled while rates, dividends and the underlying
                         // price are set. Its previous enabled state is restored afterwards.
-                        m_calculator.Enabled = false;
+                        m_calculator.CalcEnabled = false;
                         m_calculator.RiskFreeRate = RiskFreeRate;
                         m_calculator.ForeignRiskFreeRate = ForeignRiskFreeRate;
                         m_calculator.Dividends = m_underlying?.GetDividendsForDate(m_calculator.ExpiryDate);
@@ -106,7 +105,7 @@ namespace galdaLio.Options
                             UnderlyingPrice = m_underlying.GetNetPrice(analysisDate, TradingClass, ExpiryDate, profitLossPrice);
                         } // if
 
-                        m_calculator.Enabled = calculatorEnabled;
+                        m_calculator.CalcEnabled = calculatorEnabled;
 
                         var hasVolatility = false;
                         // A usable fixed volatility skips the market-based volatility search
@@ -125,17 +124,17 @@ namespace galdaLio.Options
                             {
                                 if (bawState.UseExtendedPrice && !m_connected)
                                 {
-                                    optionLastPrice = GetProfitLossPrice(ProfitLossPrice.Mid, inSession, bidIsExpired, askIsExpired, lastIsExpired);
+                                    optionLastPrice = GetProfitLossPrice(ProfitLossPrice.MEDIAN, inSession, bidIsExpired, askIsExpired, lastIsExpired);
                                 }
                                 else
                                 {
-                                    optionLastPrice = GetProfitLossPrice(ProfitLossPrice.Mid);
+                                    optionLastPrice = GetProfitLossPrice(ProfitLossPrice.MEDIAN);
                                 } // if
 
                                 var lastPrice = optionLastPrice;
                                 // Volatility is solved against the configured price type. If that
                                 // price is not usable, the mid price is used instead.
-                                if (ProfitLossPriceType != ProfitLossPrice.Mid)
+                                if (ProfitLossPriceType != ProfitLossPrice.MEDIAN)
                                 {
                                     lastPrice = GetProfitLossPrice(ProfitLossPriceType);
                                     if (!lastPrice.IsValuable())
@@ -178,7 +177,7 @@ namespace galdaLio.Options
                         // volatility from the theoretical quote.
                         if (!hasVolatility)
                         {
-                            m_calculator.Volatility = ((TheoreticalQuotation) quote).ImpliedVolatility;
+                            m_calculator.Volatility = ((TheoreticalQuotation) quote).ImplVolatility;
                         }
                         else if (m_calculator != null
                             && optionValue.IsValuable()
@@ -190,7 +189,7 @@ namespace galdaLio.Options
                         // A zero volatility falls back to the quote's implied volatility.
                         if (m_calculator.Volatility < double.Epsilon)
                         {
-                            m_calculator.Volatility = (quote as TheoreticalQuotation).ImpliedVolatility;
+                            m_calculator.Volatility = (quote as TheoreticalQuotation).ImplVolatility;
                         } // if
 
                         // With no market price, the theoretical price is used for the lights,
@@ -259,7 +258,7 @@ namespace galdaLio.Options
                         {
                             // The calculator stays disabled until volatility, underlying price and
                             // analysis date are all set, then is enabled in one step.
-                            m_calculator.Enabled = false;
+                            m_calculator.CalcEnabled = false;
                             m_calculator.RiskFreeRate = RiskFreeRate;
                             m_calculator.ForeignRiskFreeRate = ForeignRiskFreeRate;
 
@@ -294,7 +293,7 @@ namespace galdaLio.Options
                             m_calculator.Volatility = volatility;
                             m_calculator.UnderlyingPrice = underlyingPrice;
                             m_calculator.AnalysisDate = analysisDate;
-                            m_calculator.Enabled = true;
+                            m_calculator.CalcEnabled = true;
 
                             var theoreticalPrice = m_calculator.Price;
                             if (m_symbol != null)
@@ -310,7 +309,7 @@ namespace galdaLio.Options
                             theoreticalQuote.Theta = m_calculator.Theta;
                             theoreticalQuote.Vega = m_calculator.Vega;
                             theoreticalQuote.Rho = m_calculator.Rho;
-                            theoreticalQuote.ImpliedVolatility = volatility;
+                            theoreticalQuote.ImplVolatility = volatility;
                             theoreticalQuote.UnderlyingPrice = m_calculator.UnderlyingPrice;
                             quote = theoreticalQuote;
 

@@ -1,11 +1,9 @@
 #undef QUANT_CONNECT
 using System;
 using elbeRen;
-using EasyScript;
 
 using DataFeed;
 
-using static galdaLio.StrategySeriesEntry;
 
 using beeBook;
 using galdaLio.Analysis;

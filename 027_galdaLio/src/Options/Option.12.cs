@@ -97,7 +97,7 @@ namespace galdaLio.Options
 				return this.PointValue * this.LotSize * this.Strike;
 			else if (m_strategy.MonetaryExchangeInfo.UnderlyingID != m_underlying.ID)
 				return this.PointValue * this.LotSize * this.Strike;
-			else if (m_underlying.SecurityType == SecurityType.FUT)
+			else if (m_underlying.SecurityType == SecurityType.UNDERLYING_FUTURE)
 				return this.PointValue * this.LotSize * this.Strike;
 
 			var value = this.PointValue * this.LotSize * this.Strike;

@@ -17,30 +17,30 @@ namespace galdaLio.Options
             // double.Epsilon), so a missing quote never yields a zero P&L price.
             switch (priceType)
             {
-                case ProfitLossPrice.Bid:
+                case ProfitLossPrice.BID:
                     {
                         if (Math.Abs(this.Bid) > double.Epsilon)
                         {
                             return this.Bid;
                         }
-                        return this.GetProfitLossPrice(ProfitLossPrice.Midpoint);
+                        return this.GetProfitLossPrice(ProfitLossPrice.MEDIAN);
                     }
-                case ProfitLossPrice.Ask:
+                case ProfitLossPrice.ASK:
                     {
                         if (Math.Abs(this.Ask) > double.Epsilon)
                         {
                             return this.Ask;
                         }
-                        return this.GetProfitLossPrice(ProfitLossPrice.Midpoint);
+                        return this.GetProfitLossPrice(ProfitLossPrice.MEDIAN);
                     }
-                case ProfitLossPrice.Last:
+                case ProfitLossPrice.LAST:
                 case ProfitLossPrice.Close:
                     {
                         if (Math.Abs(this.Last) > double.Epsilon)
                         {
                             return this.Last;
                         }
-                        return this.GetProfitLossPrice(ProfitLossPrice.Midpoint);
+                        return this.GetProfitLossPrice(ProfitLossPrice.MEDIAN);
                     }
                 // Optimistic values a long position at the ask and a short at the bid; a flat
                 // position, no trades, or a zero side uses Midpoint.
@@ -64,7 +64,7 @@ namespace galdaLio.Options
                                 }
                             }
                         }
-                        return this.GetProfitLossPrice(ProfitLossPrice.Midpoint);
+                        return this.GetProfitLossPrice(ProfitLossPrice.MEDIAN);
                     }
                 // Pessimistic mirrors Optimistic: long at the bid, short at the ask, otherwise
                 // Midpoint.
@@ -88,7 +88,7 @@ namespace galdaLio.Options
                                 }
                             }
                         }
-                        return this.GetProfitLossPrice(ProfitLossPrice.Midpoint);
+                        return this.GetProfitLossPrice(ProfitLossPrice.MEDIAN);
                     }
             }
             // Midpoint and any unlisted mode end here. Bid 1.20 and ask 1.30 give 1.25; with one
@@ -120,7 +120,7 @@ namespace galdaLio.Options
         {
             if (double.IsNaN(avgPrice) || double.IsInfinity(avgPrice))
             {
-                avgPrice = this.GetProfitLossPrice(ProfitLossPrice.Midpoint);
+                avgPrice = this.GetProfitLossPrice(ProfitLossPrice.MEDIAN);
             }
             // A price below epsilon, including 0 from the midpoint fallback, is replaced by the
             // theoretical price when one exists.
@@ -204,7 +204,7 @@ namespace galdaLio.Options
         {
             // Marked at Midpoint whatever mode is chosen; a negative Quantity makes the value
             // negative.
-            return (GetProfitLossPrice(ProfitLossPrice.Midpoint) * Quantity * PointValue * LotSize);
+            return (GetProfitLossPrice(ProfitLossPrice.MEDIAN) * Quantity * PointValue * LotSize);
         }
 
         private DateTime GetEffectiveExpiry()
@@ -234,7 +234,7 @@ namespace galdaLio.Options
         {
             List<string> tc;
             StringBuilder val = new StringBuilder();
-            if (Series == OptionSeries.Call)
+            if (Series == OptionSeries.CALL)
             {
                 val.Append("C");
             }

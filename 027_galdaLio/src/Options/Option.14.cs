@@ -222,7 +222,7 @@ namespace galdaLio.Options
             {
                 return;
             }
-            AddTrade(num, TradeLimitPrice.Custom, 1e-323, OrderSource.SETTLEMENT);
+            AddTrade(num, TradeLimitPrice.USER_DEFINED_PRICE, 1e-323, OrderSource.SETTLEMENT);
         }
 
         #endregion ExoticAlive event handlers

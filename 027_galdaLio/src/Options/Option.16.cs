@@ -7,11 +7,6 @@ namespace galdaLio.Options
 	public partial class Option : Security
 	{
 		#region Greeks analysis
-		/// <summary>
-		/// This field is skipped during serialization and starts at zero after deserialization.
-		/// </summary>
-		[NonSerialized]
-		private double cachedDeltaValue;
 
         #region Curve Greeks
 

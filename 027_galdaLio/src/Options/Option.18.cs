@@ -113,7 +113,7 @@ namespace galdaLio.Options
                 62, 58, 59
             };
         }
-        internal override void WriteBinaryState(System.IO.BinaryWriter writer)
+        internal virtual void WriteBinaryState(System.IO.BinaryWriter writer)
         {
         }
         protected void SaveBinaryWriter(System.IO.BinaryWriter bw, int MAGIC_NUMBER)

@@ -56,7 +56,7 @@ namespace galdaLio.Options
                 {
                     // Without a calculator the price falls back to the underlying's mid
                     // profit/loss price, or 0 when there is no underlying either.
-                    return ((this.m_calculator == null) ? ((this.m_underlying == null) ? 0 : this.m_underlying.GetProfitLossPrice(ProfitLossPrice.Mid))
+                    return ((this.m_calculator == null) ? ((this.m_underlying == null) ? 0 : this.m_underlying.GetProfitLossPrice(ProfitLossPrice.MEDIAN))
                         : this.m_calculator.UnderlyingPrice);
                 }
             }
@@ -144,7 +144,7 @@ namespace galdaLio.Options
         /// These three getters read the calculator without taking m_calculatorLock, unlike the
         /// other accessors.
         /// </summary>
-        public virtual OptionSeries Series => ((this.m_calculator == null) ? OptionSeries.Call : this.m_calculator.OptionSeries);
+        public virtual OptionSeries Series => ((this.m_calculator == null) ? OptionSeries.CALL : this.m_calculator.OptionSeries);
         public virtual OptionClass Class => ((this.m_calculator == null) ? OptionClass.Plain_Vanilla : this.m_calculator.OptionClass);
         public virtual OptionCalcMethod Method => ((this.m_calculator == null) ? OptionCalcMethod.ClosedForm : this.m_calculator.OptionCalcMethod);
 

@@ -1,5 +1,4 @@
 using System.Data.SQLite;
-using BaseItems;
 using DataFeed;
 
 namespace galdaLio.Options
@@ -239,11 +238,11 @@ namespace galdaLio.Options
             {
                 // For any series other than Call or Put, the security from CreateBySecurityType is
                 // kept as is. The symbol's conventions are still applied to it.
-                if (type == OptionSeries.Call)
+                if (type == OptionSeries.CALL)
                 {
                     security = CreateCall(df, symbol, style, method);
                 }
-                else if (type == OptionSeries.Put)
+                else if (type == OptionSeries.PUT)
                 {
                     security = CreatePut(df, symbol, style, method);
                 }

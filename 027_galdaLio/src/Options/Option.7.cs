@@ -1,6 +1,5 @@
 using elbeRen;
 using DataFeed;
-using EasyScript;
 using System.ComponentModel.DataAnnotations.Schema;
 
 namespace galdaLio.Options
@@ -28,209 +27,209 @@ namespace galdaLio.Options
         // The plain Option value builds the binary FX call, just as the plain Warrant value below
         // builds the call-side warrant. Changing either mapping changes what every unqualified
         // selection of that type creates.
-        case SecurityType.Option:
+        case SecurityType.FX_OPTION_BINARY_CALL:
           option = new FX.FXOptionBinaryCall(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionPut:
+              case SecurityType.FX_OPTION_BINARY_PUT:
           option = new FX.FXOptionBinaryPut(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionEuropeanVanillaCall:
+              case SecurityType.FX_OPTION_BLACKSCHOLES_CALL:
           option = new FX.FXOptionEuropeanVanillaCall(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionEuropeanVanillaPut:
+              case SecurityType.FX_OPTION_BLACKSCHOLES_PUT:
           option = new FX.FXOptionEuropeanVanillaPut(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionFendetixVanillaCall:
+              case SecurityType.FX_OPTION_BLACKSCHOLES_CALL_FENDETIX:
           option = new FX.FXOptionFendetixBlackScholesCall(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionFendetixVanillaPut:
+              case SecurityType.FX_OPTION_BLACKSCHOLES_PUT_FENDETIX:
           option = new FX.FXOptionFendetixBlackScholesPut(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionFendetixVanillaCallCrypto:
+              case SecurityType.FX_OPTION_BLACKSCHOLES_CALL_FENDETIX_CRYPTO:
           option = new FX.FXOptionFendetixBlackScholesCallCrypto(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionFendetixVanillaPutCrypto:
+              case SecurityType.FX_OPTION_BLACKSCHOLES_PUT_FENDETIX_CRYPTO:
           option = new FX.FXOptionFendetixBlackScholesPutCrypto(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionDoubleNoTouch:
+              case SecurityType.FX_OPTION_DOUBLE_NO_TOUCH:
           option = new FX.FXOptionDoubleNoTouch(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionDoubleTouch:
+              case SecurityType.FX_OPTION_DOUBLE_TOUCH:
           option = new FX.FXOptionDoubleTouch(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionEuropeanCallBarrierDownIn:
+              case SecurityType.FX_OPTION_EUROPEAN_CALL_DOWN_IN:
           option = new FX.FXOptionEuropeanCallBarrierDownIn(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionEuropeanCallBarrierDownOut:
+              case SecurityType.FX_OPTION_EUROPEAN_CALL_DOWN_OUT:
           option = new FX.FXOptionEuropeanCallBarrierDownOut(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionEuropeanCallBarrierUpIn:
+              case SecurityType.FX_OPTION_EUROPEAN_CALL_UP_IN:
           option = new FX.FXOptionEuropeanCallBarrierUpIn(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionEuropeanCallBarrierUpOut:
+              case SecurityType.FX_OPTION_EUROPEAN_CALL_UP_OUT:
           option = new FX.FXOptionEuropeanCallBarrierUpOut(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionEuropeanPutBarrierDownIn:
+              case SecurityType.FX_OPTION_EUROPEAN_PUT_DOWN_IN:
           option = new FX.FXOptionEuropeanPutBarrierDownIn(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionEuropeanPutBarrierDownOut:
+              case SecurityType.FX_OPTION_EUROPEAN_PUT_DOWN_OUT:
           option = new FX.FXOptionEuropeanPutBarrierDownOut(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionEuropeanPutBarrierUpIn:
+              case SecurityType.FX_OPTION_EUROPEAN_PUT_UP_IN:
           option = new FX.FXOptionEuropeanPutBarrierUpIn(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionEuropeanPutBarrierUpOut:
+              case SecurityType.FX_OPTION_EUROPEAN_PUT_UP_OUT:
           option = new FX.FXOptionEuropeanPutBarrierUpOut(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionTouchCall:
+              case SecurityType.FX_OPTION_TOUCH_CALL:
           option = new FX.FXOptionTouchCall(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionTouchPut:
+              case SecurityType.FX_OPTION_TOUCH_PUT:
           option = new FX.FXOptionTouchPut(df, symbolSelection) as Option;
 
           break;
               // The equity American call and put without a model suffix use the
               // Barone-Adesi-Whaley classes, the same classes CreateAmericanCall and
               // CreateAmericanPut return for BaroneAdesiWhaley.
-              case SecurityType.OptionEquityAmericanCall:
+              case SecurityType.OPTION_BAW_CALL:
           option = new OptionBAWCall(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionEquityAmericanPut:
+              case SecurityType.OPTION_BAW_PUT:
           option = new OptionBAWPut(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionEquityAmericanBinomialCall:
+              case SecurityType.OPTION_BINOMIAL_AMERICAN_CALL:
           option = new OptionBinomialAmericanCall(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionEquityAmericanBinomialPut:
+              case SecurityType.OPTION_BINOMIAL_AMERICAN_PUT:
           option = new OptionBinomialAmericanPut(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionEquityEuropeanBinomialCall:
+              case SecurityType.OPTION_BINOMIAL_EUROPEAN_CALL:
           option = new OptionBinomialEuropeanCall(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionEquityEuropeanBinomialPut:
+              case SecurityType.OPTION_BINOMIAL_EUROPEAN_PUT:
           option = new OptionBinomialEuropeanPut(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionEquityEuropeanCall:
+              case SecurityType.OPTION_BLACKSCHOLES_CALL:
           option = new OptionBlackScholesCall(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionEquityEuropeanPut:
+              case SecurityType.OPTION_BLACKSCHOLES_PUT:
           option = new OptionBlackScholesPut(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionEquityFDAmericanCall:
+              case SecurityType.OPTION_FINITEDIFF_AMERICAN_CALL:
           option = new OptionFiniteDiffAmericanCall(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionEquityFDAmericanPut:
+              case SecurityType.OPTION_FINITEDIFF_AMERICAN_PUT:
           option = new OptionFiniteDiffAmericanPut(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionEquityFDEuropeanCall:
+              case SecurityType.OPTION_FINITEDIFF_EUROPEAN_CALL:
           option = new OptionFiniteDiffEuropeanCall(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionEquityFDEuropeanPut:
+              case SecurityType.OPTION_FINITEDIFF_EUROPEAN_PUT:
           option = new OptionFiniteDiffEuropeanPut(df, symbolSelection) as Option;
 
           break;
               // Future options come only in these two model and exercise pairings: binomial for
               // American and Black-Scholes for European. CreateAmericanCall and the other builders
               // below follow the same split.
-              case SecurityType.OptionFutureAmericanBinomialCall:
+              case SecurityType.OPTION_FUTURE_BINOMIAL_CALL:
           option = new OptionFutureBinomialCall(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionFutureAmericanBinomialPut:
+              case SecurityType.OPTION_FUTURE_BINOMIAL_PUT:
           option = new OptionFutureBinomialPut(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionFutureEuropeanBlackScholesCall:
+              case SecurityType.OPTION_FUTURE_EUROPEAN_CALL:
           option = new OptionFutureBlackScholesCall(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionFutureEuropeanBlackScholesPut:
+              case SecurityType.OPTION_FUTURE_EUROPEAN_PUT:
           option = new OptionFutureBlackScholesPut(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.Warrant:
+              case SecurityType.WARRANT_EUROPEAN_CALL:
           option = new WarrantCall(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.WarrantPut:
+              case SecurityType.WARRANT_EUROPEAN_PUT:
           option = new WarrantPut(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionEuropeanCallBarrierDoubleOut:
+              case SecurityType.FX_OPTION_EUROPEAN_CALL_DOUBLE_OUT:
           option = new FX.FXOptionEuropeanCallBarrierDoubleOut(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionEuropeanPutBarrierDoubleOut:
+              case SecurityType.FX_OPTION_EUROPEAN_PUT_DOUBLE_OUT:
           option = new FX.FXOptionEuropeanPutBarrierDoubleOut(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionCallWindowBarrierDownOut:
+              case SecurityType.FX_OPTION_CALL_WINDOW_DOWN_OUT:
           option = new FX.FXOptionCallWindowBarrierDownOut(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionCallWindowBarrierUpOut:
+              case SecurityType.FX_OPTION_CALL_WINDOW_UP_OUT:
           option = new FX.FXOptionCallWindowBarrierUpOut(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionPutWindowBarrierDownOut:
+              case SecurityType.FX_OPTION_PUT_WINDOW_DOWN_OUT:
           option = new FX.FXOptionPutWindowBarrierDownOut(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionPutWindowBarrierUpOut:
+              case SecurityType.FX_OPTION_PUT_WINDOW_UP_OUT:
           option = new FX.FXOptionPutWindowBarrierUpOut(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionBinaryCallWindow:
+              case SecurityType.FX_OPTION_BINARY_CALL_WINDOW:
           option = new FX.FXOptionBinaryCallWindow(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionBinaryPutWindow:
+              case SecurityType.FX_OPTION_BINARY_PUT_WINDOW:
           option = new FX.FXOptionBinaryPutWindow(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionDoubleNoTouchWindow:
+              case SecurityType.FX_OPTION_DOUBLE_NO_TOUCH_WINDOW:
           option = new FX.FXOptionDoubleNoTouchWindow(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionDoubleTouchWindow:
+              case SecurityType.FX_OPTION_DOUBLE_TOUCH_WINDOW:
           option = new FX.FXOptionDoubleTouchWindow(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionTouchCallWindow:
+              case SecurityType.FX_OPTION_TOUCH_CALL_WINDOW:
           option = new FX.FXOptionTouchCallWindow(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionTouchPutWindow:
+              case SecurityType.FX_OPTION_TOUCH_PUT_WINDOW:
           option = new FX.FXOptionTouchPutWindow(df, symbolSelection) as Option;
 
           break;
@@ -238,19 +237,19 @@ namespace galdaLio.Options
               // The window knock-in barriers come after the knock-out and touch window types. The
               // order of cases does not affect the result, because each type matches only one
               // case.
-              case SecurityType.OptionCallWindowBarrierDownIn:
+              case SecurityType.FX_OPTION_CALL_WINDOW_DOWN_IN:
           option = new FX.FXOptionCallWindowBarrierDownIn(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionCallWindowBarrierUpIn:
+              case SecurityType.FX_OPTION_CALL_WINDOW_UP_IN:
           option = new FX.FXOptionCallWindowBarrierUpIn(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionPutWindowBarrierDownIn:
+              case SecurityType.FX_OPTION_PUT_WINDOW_DOWN_IN:
           option = new FX.FXOptionPutWindowBarrierDownIn(df, symbolSelection) as Option;
 
           break;
-              case SecurityType.OptionPutWindowBarrierUpIn:
+              case SecurityType.FX_OPTION_PUT_WINDOW_UP_IN:
           option = new FX.FXOptionPutWindowBarrierUpIn(df, symbolSelection) as Option;
           break;
         // Any enum value added later yields null here until it gets its own case.
@@ -268,11 +267,11 @@ namespace galdaLio.Options
     /// </summary>
     static private Option CreateCall(IDataFeed df, SymbolSelection symbolSelection, OptionClass optionClass, OptionCalcMethod optionCalcMethod)
     {
-      if (optionClass == OptionClass.American)
+      if (optionClass == OptionClass.AMERICAN)
       {
         return CreateAmericanCall(df, symbolSelection, optionCalcMethod);
       }
-      else if (optionClass == OptionClass.European)
+      else if (optionClass == OptionClass.EUROPEAN)
       {
         return CreateEuropeanCall(df, symbolSelection, optionCalcMethod);
       }
@@ -285,11 +284,11 @@ namespace galdaLio.Options
     /// </summary>
     static private Option CreatePut(IDataFeed df, SymbolSelection symbolSelection, OptionClass optionClass, OptionCalcMethod optionCalcMethod)
     {
-      if (optionClass == OptionClass.American)
+      if (optionClass == OptionClass.AMERICAN)
       {
         return CreateAmericanPut(df, symbolSelection, optionCalcMethod);
       }
-      else if (optionClass == OptionClass.European)
+      else if (optionClass == OptionClass.EUROPEAN)
       {
         return CreateEuropeanPut(df, symbolSelection, optionCalcMethod);
       }
@@ -305,13 +304,13 @@ namespace galdaLio.Options
     {
       switch (optionCalcMethod)
       {
-        case OptionCalcMethod.Binomial:
+        case OptionCalcMethod.BINOMIAL:
           return new OptionBinomialEuropeanCall(df, symbolSelection);
-        case OptionCalcMethod.BlackScholes:
+        case OptionCalcMethod.BLACKSCHOLES:
           return new OptionBlackScholesCall(df, symbolSelection);
-        case OptionCalcMethod.FutureBlackScholes:
+        case OptionCalcMethod.FUTUREBLACKSCHOLES:
           return new OptionFutureBlackScholesCall(df, symbolSelection);
-        case OptionCalcMethod.FiniteDifference:
+        case OptionCalcMethod.FINITEDIFF:
           return new OptionFiniteDiffEuropeanCall(df, symbolSelection);
         // A method that is not supported for European exercise ends here rather than switching to
         // another model.
@@ -331,15 +330,15 @@ namespace galdaLio.Options
     {
       switch (optionCalcMethod)
       {
-        case OptionCalcMethod.Binomial:
+        case OptionCalcMethod.BINOMIAL:
           return new OptionBinomialAmericanCall(df, symbolSelection);
         // For futures, the American side uses the binomial class, while the European side uses
         // FutureBlackScholes in CreateEuropeanCall.
-        case OptionCalcMethod.FutureBinomial:
+        case OptionCalcMethod.FUTUREBINOMIAL:
           return new OptionFutureBinomialCall(df, symbolSelection);
-        case OptionCalcMethod.BaroneAdesiWhaley:
+        case OptionCalcMethod.BAW:
           return new OptionBAWCall(df, symbolSelection);
-        case OptionCalcMethod.FiniteDifference:
+        case OptionCalcMethod.FINITEDIFF:
           return new OptionFiniteDiffAmericanCall(df, symbolSelection);
         default:
           return null;
@@ -354,13 +353,13 @@ namespace galdaLio.Options
     {
       switch (optionCalcMethod)
       {
-        case OptionCalcMethod.Binomial:
+        case OptionCalcMethod.BINOMIAL:
           return new OptionBinomialEuropeanPut(df, symbolSelection);
-        case OptionCalcMethod.BlackScholes:
+        case OptionCalcMethod.BLACKSCHOLES:
           return new OptionBlackScholesPut(df, symbolSelection);
-        case OptionCalcMethod.FutureBlackScholes:
+        case OptionCalcMethod.FUTUREBLACKSCHOLES:
           return new OptionFutureBlackScholesPut(df, symbolSelection);
-        case OptionCalcMethod.FiniteDifference:
+        case OptionCalcMethod.FINITEDIFF:
           return new OptionFiniteDiffEuropeanPut(df, symbolSelection);
         default:
           return null;
@@ -375,13 +374,13 @@ namespace galdaLio.Options
     {
       switch (optionCalcMethod)
       {
-        case OptionCalcMethod.Binomial:
+        case OptionCalcMethod.BINOMIAL:
           return new OptionBinomialAmericanPut(df, symbolSelection);
-        case OptionCalcMethod.FutureBinomial:
+        case OptionCalcMethod.FUTUREBINOMIAL:
           return new OptionFutureBinomialPut(df, symbolSelection);
-        case OptionCalcMethod.BaroneAdesiWhaley:
+        case OptionCalcMethod.BAW:
           return new OptionBAWPut(df, symbolSelection);
-        case OptionCalcMethod.FiniteDifference:
+        case OptionCalcMethod.FINITEDIFF:
           return new OptionFiniteDiffAmericanPut(df, symbolSelection);
         default:
           return null;

@@ -83,17 +83,17 @@ namespace galdaLio.Options
 
       // Fields of a tick at or below epsilon are treated as absent and leave the previous value in
       // place, so a partial tick never zeroes a quote.
-      if (tick.Bid > double.Epsilon) 
+      if (tick.BidPrice > double.Epsilon) 
       { 
-        base.Bid = m_invertedPrices ? 1 / tick.Bid : tick.Bid;
+        base.BidPrice = m_invertedPrices ? 1 / tick.BidPrice : tick.BidPrice;
         earlyExerciseFlagged = false;
         m_zeroed = false;
         m_bidTickCount++;
       }
 
-      if (tick.Ask > double.Epsilon) 
+      if (tick.AskPrice > double.Epsilon) 
       { 
-        base.Ask = m_invertedPrices ? 1 / tick.Ask : tick.Ask;
+        base.AskPrice = m_invertedPrices ? 1 / tick.AskPrice : tick.AskPrice;
         bawState.IsExotic = false;
         m_zeroed = false;
         m_askTickCount++;

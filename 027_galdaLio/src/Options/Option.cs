@@ -6,7 +6,6 @@ using System.Runtime.Serialization;
 using DevComponents.DotNetBar;
 
 using calneVo;
-using beeHistoricalData.Resources.Strings;
 using galdaLio;
 using galdaLio.Underlyings;
 using beeTheoreticals;

@@ -1,7 +1,6 @@
 using System.Runtime.InteropServices;
 using DataFeed;
 using elbeRen;
-using OptionCalculator;
 using System.IO;
 using Newtonsoft.Json;
 using calneVo;
@@ -14,11 +13,11 @@ namespace galdaLio.Options
 	/// Call option priced by the fast approximation model rather than a binomial tree; the
 	/// calculator is still held through the binomial interface the base type expects.
 	/// </summary>
-	public class OptionBAWCall : OptionCall
+	public partial class OptionBAWCall : OptionCall
 	{
 		public OptionBAWCall()
 		{
-			m_securityType = SecurityType.OptionBestApproximationAmerican;
+			m_securityType = SecurityType.OPTION_BAW_CALL;
 			// If the factory's result is not an IBinomialOption, the cast yields null and the next
 			// line throws.
 			m_calculator = OptionFactory.Create(OptionClass.BestApproximationCall, OptionSeries.BestApproximation) as IBinomialOption;
@@ -27,14 +26,14 @@ namespace galdaLio.Options
 
 		public OptionBAWCall( IDataFeed df, SymbolSelection ss ) : base( df, ss )
 		{
-			m_securityType = SecurityType.OptionBestApproximationAmerican;
+			m_securityType = SecurityType.OPTION_BAW_CALL;
 			m_calculator = OptionFactory.Create(OptionClass.BestApproximationCall, OptionSeries.BestApproximation) as IBinomialOption;
 			m_calculator.OnExoticAliveChanged += OnExoticAliveChangedHandler;
 		}
 
 		public OptionBAWCall( OptionBAWCall rhs ) : base( rhs )
 		{
-			m_securityType = SecurityType.OptionBestApproximationAmerican;
+			m_securityType = SecurityType.OPTION_BAW_CALL;
 			m_calculator = OptionFactory.Create(OptionClass.BestApproximationCall, OptionSeries.BestApproximation) as IBinomialOption;
 			// The copy gets its own calculator instead of sharing the source's, so each instance
 			// has its own alive-notification subscription.
@@ -49,7 +48,7 @@ namespace galdaLio.Options
 		}
 
 		[StructLayout(LayoutKind.Auto)]
-		internal struct CalcState
+		internal partial struct CalcState
 		{
 			internal bool IsActive;
 			internal bool IsValid;

@@ -6,17 +6,17 @@ namespace galdaLio.Options {
     /// Put priced under American exercise with the BAW calculation method; each constructor runs
     /// the base constructor first, then replaces the type and calculator.
     /// </summary>
-    public class OptionBAWPut : OptionPut {
+    public partial class OptionBAWPut : OptionPut {
 
         public OptionBAWPut()
             : base() {
             {
                 // Set after the base constructor so this kind overrides whatever the base
                 // assigned.
-                m_securityType = DataFeed.SecurityType.OptionBAWPut;
+                m_securityType = global::DataFeed.SecurityType.OPTION_BAW_PUT;
                 // The last two numbers differ in every constructor and are passed through as they
                 // stand.
-                m_calculator = galdaLio.Options.FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(DataFeed.OptionClass.OT_AMERICAN, DataFeed.OptionSeries.OS_PUT, DataFeed.OptionCalcMethod.OPTION_CALC_METHOD_BAW, 652, 713);
+                m_calculator = galdaLio.Options.FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(global::DataFeed.OptionClass.AMERICAN, global::DataFeed.OptionSeries.PUT, global::DataFeed.OptionCalcMethod.BAW, 652, 713);
                 // Every constructor subscribes to its own new calculator, so barrier status
                 // changes reach this instance.
                 m_calculator.OnExoticAliveChanged += new EventHandler(OnExoticAliveChangedHandler);
@@ -26,8 +26,8 @@ namespace galdaLio.Options {
         public OptionBAWPut(IDataFeed df, SymbolSelection ss)
             : base(df, ss) {
             {
-                m_securityType = DataFeed.SecurityType.OptionBAWPut;
-                m_calculator = galdaLio.Options.FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(DataFeed.OptionClass.OT_AMERICAN, DataFeed.OptionSeries.OS_PUT, DataFeed.OptionCalcMethod.OPTION_CALC_METHOD_BAW, 259, 326);
+                m_securityType = global::DataFeed.SecurityType.OPTION_BAW_PUT;
+                m_calculator = galdaLio.Options.FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(global::DataFeed.OptionClass.AMERICAN, global::DataFeed.OptionSeries.PUT, global::DataFeed.OptionCalcMethod.BAW, 259, 326);
                 m_calculator.OnExoticAliveChanged += new EventHandler(OnExoticAliveChangedHandler);
             }
         }
@@ -39,8 +39,8 @@ namespace galdaLio.Options {
         public OptionBAWPut(OptionBAWPut rhs)
             : base(rhs) {
             {
-                m_securityType = DataFeed.SecurityType.OptionBAWPut;
-                m_calculator = galdaLio.Options.FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(DataFeed.OptionClass.OT_AMERICAN, DataFeed.OptionSeries.OS_PUT, DataFeed.OptionCalcMethod.OPTION_CALC_METHOD_BAW, 453, 384);
+                m_securityType = global::DataFeed.SecurityType.OPTION_BAW_PUT;
+                m_calculator = galdaLio.Options.FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(global::DataFeed.OptionClass.AMERICAN, global::DataFeed.OptionSeries.PUT, global::DataFeed.OptionCalcMethod.BAW, 453, 384);
                 m_calculator.OnExoticAliveChanged += new EventHandler(OnExoticAliveChangedHandler);
             }
         }

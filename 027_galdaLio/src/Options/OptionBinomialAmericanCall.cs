@@ -7,16 +7,16 @@ namespace galdaLio.Options {
     /// Call priced under American exercise with the binomial method; the base constructor runs
     /// before the kind and calculator are set here.
     /// </summary>
-    public class OptionBinomialAmericanCall : OptionCall {
+    public partial class OptionBinomialAmericanCall : OptionCall {
 
         public OptionBinomialAmericanCall()
             : base() {
             {
                 // Assigned after the base constructor, so this value wins over any base default.
-                m_securityType = DataFeed.SecurityType.OptionBinomialAmericanCall;
+                m_securityType = global::DataFeed.SecurityType.OPTION_BINOMIAL_AMERICAN_CALL;
                 // The two trailing numbers change from constructor to constructor and are passed
                 // on unchanged.
-                m_calculator = galdaLio.Options.FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(DataFeed.OptionClass.OT_AMERICAN, DataFeed.OptionSeries.OS_CALL, DataFeed.OptionCalcMethod.OPTION_CALC_METHOD_BINOMIAL, 509, 440);
+                m_calculator = galdaLio.Options.FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(global::DataFeed.OptionClass.AMERICAN, global::DataFeed.OptionSeries.CALL, global::DataFeed.OptionCalcMethod.BINOMIAL, 509, 440);
                 // The handler is attached to this instance's own calculator, created just above.
                 m_calculator.OnExoticAliveChanged += new EventHandler(OnExoticAliveChangedHandler);
             }
@@ -25,8 +25,8 @@ namespace galdaLio.Options {
         public OptionBinomialAmericanCall(IDataFeed df, SymbolSelection ss)
             : base(df, ss) {
             {
-                m_securityType = DataFeed.SecurityType.OptionBinomialAmericanCall;
-                m_calculator = galdaLio.Options.FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(DataFeed.OptionClass.OT_AMERICAN, DataFeed.OptionSeries.OS_CALL, DataFeed.OptionCalcMethod.OPTION_CALC_METHOD_BINOMIAL, 426, 495);
+                m_securityType = global::DataFeed.SecurityType.OPTION_BINOMIAL_AMERICAN_CALL;
+                m_calculator = galdaLio.Options.FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(global::DataFeed.OptionClass.AMERICAN, global::DataFeed.OptionSeries.CALL, global::DataFeed.OptionCalcMethod.BINOMIAL, 426, 495);
                 m_calculator.OnExoticAliveChanged += new EventHandler(OnExoticAliveChangedHandler);
             }
         }
@@ -38,8 +38,8 @@ namespace galdaLio.Options {
         public OptionBinomialAmericanCall(OptionBinomialAmericanCall rhs) : base(rhs) 
         {
             {
-                m_securityType = DataFeed.SecurityType.OptionBinomialAmericanCall;
-                m_calculator = galdaLio.Options.FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(DataFeed.OptionClass.OT_AMERICAN, DataFeed.OptionSeries.OS_CALL, DataFeed.OptionCalcMethod.OPTION_CALC_METHOD_BINOMIAL, 977, 916);
+                m_securityType = global::DataFeed.SecurityType.OPTION_BINOMIAL_AMERICAN_CALL;
+                m_calculator = galdaLio.Options.FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(global::DataFeed.OptionClass.AMERICAN, global::DataFeed.OptionSeries.CALL, global::DataFeed.OptionCalcMethod.BINOMIAL, 977, 916);
                 m_calculator.OnExoticAliveChanged += new EventHandler(OnExoticAliveChangedHandler);
             }
         }

@@ -6,15 +6,15 @@ namespace galdaLio.Options {
     /// Put priced under American exercise with the binomial method; each constructor sets kind and
     /// calculator after the base constructor.
     /// </summary>
-    public class OptionBinomialAmericanPut : OptionPut {
+    public partial class OptionBinomialAmericanPut : OptionPut {
 
         public OptionBinomialAmericanPut()
             : base() {
             {
                 // Placed after the base call so the base cannot overwrite this kind.
-                m_securityType = DataFeed.SecurityType.OptionBinomialAmericanPut;
+                m_securityType = global::DataFeed.SecurityType.OPTION_BINOMIAL_AMERICAN_PUT;
                 // The last two arguments vary per constructor and are forwarded as given.
-                m_calculator = galdaLio.Options.FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(DataFeed.OptionClass.OT_AMERICAN, DataFeed.OptionSeries.OS_PUT, DataFeed.OptionCalcMethod.OPTION_CALC_METHOD_BINOMIAL, 621, 552);
+                m_calculator = galdaLio.Options.FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(global::DataFeed.OptionClass.AMERICAN, global::DataFeed.OptionSeries.PUT, global::DataFeed.OptionCalcMethod.BINOMIAL, 621, 552);
                 // Subscribing here ties barrier status changes from this calculator to this put.
                 m_calculator.OnExoticAliveChanged += new EventHandler(OnExoticAliveChangedHandler);
             }
@@ -23,8 +23,8 @@ namespace galdaLio.Options {
         public OptionBinomialAmericanPut(IDataFeed df, SymbolSelection ss)
             : base(df, ss) {
             {
-                m_securityType = DataFeed.SecurityType.OptionBinomialAmericanPut;
-                m_calculator = galdaLio.Options.FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(DataFeed.OptionClass.OT_AMERICAN, DataFeed.OptionSeries.OS_PUT, DataFeed.OptionCalcMethod.OPTION_CALC_METHOD_BINOMIAL, 217, 156);
+                m_securityType = global::DataFeed.SecurityType.OPTION_BINOMIAL_AMERICAN_PUT;
+                m_calculator = galdaLio.Options.FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(global::DataFeed.OptionClass.AMERICAN, global::DataFeed.OptionSeries.PUT, global::DataFeed.OptionCalcMethod.BINOMIAL, 217, 156);
                 m_calculator.OnExoticAliveChanged += new EventHandler(OnExoticAliveChangedHandler);
             }
         }
@@ -37,8 +37,8 @@ namespace galdaLio.Options {
             : base(rhs) 
         {
             {
-                m_securityType = DataFeed.SecurityType.OptionBinomialAmericanPut;
-                m_calculator = galdaLio.Options.FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(DataFeed.OptionClass.OT_AMERICAN, DataFeed.OptionSeries.OS_PUT, DataFeed.OptionCalcMethod.OPTION_CALC_METHOD_BINOMIAL, 918, 979);
+                m_securityType = global::DataFeed.SecurityType.OPTION_BINOMIAL_AMERICAN_PUT;
+                m_calculator = galdaLio.Options.FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(global::DataFeed.OptionClass.AMERICAN, global::DataFeed.OptionSeries.PUT, global::DataFeed.OptionCalcMethod.BINOMIAL, 918, 979);
                 m_calculator.OnExoticAliveChanged += new EventHandler(OnExoticAliveChangedHandler);
             }
         }

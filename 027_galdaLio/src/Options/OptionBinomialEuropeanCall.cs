@@ -12,10 +12,10 @@ namespace galdaLio.Options {
             : base() {
             {
                 // Set after the base constructor so this kind is the one kept.
-                m_securityType = DataFeed.SecurityType.OptionBinomialEuropeanCall;
+                m_securityType = global::DataFeed.SecurityType.OPTION_BINOMIAL_EUROPEAN_CALL;
                 // The trailing two numbers differ in each constructor and are passed through
                 // unchanged.
-                m_calculator = galdaLio.Options.FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(DataFeed.OptionClass.OT_EUROPEAN, DataFeed.OptionSeries.OS_CALL, DataFeed.OptionCalcMethod.OPTION_CALC_METHOD_BINOMIAL, 667, 734);
+                m_calculator = galdaLio.Options.FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(global::DataFeed.OptionClass.EUROPEAN, global::DataFeed.OptionSeries.CALL, global::DataFeed.OptionCalcMethod.BINOMIAL, 667, 734);
                 // The handler is hooked to the calculator made for this instance.
                 m_calculator.OnExoticAliveChanged += new EventHandler(OnExoticAliveChangedHandler);
             }
@@ -24,8 +24,8 @@ namespace galdaLio.Options {
         public OptionBinomialEuropeanCall(IDataFeed df, SymbolSelection ss)
             : base(df, ss) {
             {
-                m_securityType = DataFeed.SecurityType.OptionBinomialEuropeanCall;
-                m_calculator = galdaLio.Options.FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(DataFeed.OptionClass.OT_EUROPEAN, DataFeed.OptionSeries.OS_CALL, DataFeed.OptionCalcMethod.OPTION_CALC_METHOD_BINOMIAL, 984, 925);
+                m_securityType = global::DataFeed.SecurityType.OPTION_BINOMIAL_EUROPEAN_CALL;
+                m_calculator = galdaLio.Options.FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(global::DataFeed.OptionClass.EUROPEAN, global::DataFeed.OptionSeries.CALL, global::DataFeed.OptionCalcMethod.BINOMIAL, 984, 925);
                 m_calculator.OnExoticAliveChanged += new EventHandler(OnExoticAliveChangedHandler);
             }
         }
@@ -36,8 +36,8 @@ namespace galdaLio.Options {
         public OptionBinomialEuropeanCall(OptionBinomialEuropeanCall rhs) : base(rhs) 
         {
             {
-                m_securityType = DataFeed.SecurityType.OptionBinomialEuropeanCall;
-                m_calculator = galdaLio.Options.FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(DataFeed.OptionClass.OT_EUROPEAN, DataFeed.OptionSeries.OS_CALL, DataFeed.OptionCalcMethod.OPTION_CALC_METHOD_BINOMIAL, 302, 363);
+                m_securityType = global::DataFeed.SecurityType.OPTION_BINOMIAL_EUROPEAN_CALL;
+                m_calculator = galdaLio.Options.FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(global::DataFeed.OptionClass.EUROPEAN, global::DataFeed.OptionSeries.CALL, global::DataFeed.OptionCalcMethod.BINOMIAL, 302, 363);
                 m_calculator.OnExoticAliveChanged += new EventHandler(OnExoticAliveChangedHandler);
             }
         }

@@ -25,8 +25,8 @@ namespace galdaLio.Options
         /// </summary>
         public OptionBinomialEuropeanPut()
         {
-            m_securityType = SecurityType.BinomialEuropeanPut;
-            m_calculator = FXOptionPutWindowBarrierUpIn.CreateCalculator(OptionClass.European, OptionSeries.EuropeanPut, OptionCalcMethod.Binomial, 866, 807);
+            m_securityType = SecurityType.OPTION_BINOMIAL_EUROPEAN_PUT;
+            m_calculator = FXOptionPutWindowBarrierUpIn.CreateCalculator(OptionClass.EUROPEAN, OptionSeries.PUT, OptionCalcMethod.BINOMIAL, 866, 807);
             // Subscribe after the calculator exists; each constructor subscribes its own new
             // calculator, so alive-state changes reach this instance.
             this.m_calculator.OnExoticAliveChanged += OnExoticAliveChangedHandler;
@@ -34,8 +34,8 @@ namespace galdaLio.Options
 
         public OptionBinomialEuropeanPut(IDataFeed df, SymbolSelection ss) : base(df, ss)
         {
-            m_securityType = SecurityType.BinomialEuropeanPut;
-            m_calculator = FXOptionPutWindowBarrierUpIn.CreateCalculator(OptionClass.European, OptionSeries.EuropeanPut, OptionCalcMethod.Binomial, 149, 208);
+            m_securityType = SecurityType.OPTION_BINOMIAL_EUROPEAN_PUT;
+            m_calculator = FXOptionPutWindowBarrierUpIn.CreateCalculator(OptionClass.EUROPEAN, OptionSeries.PUT, OptionCalcMethod.BINOMIAL, 149, 208);
             this.m_calculator.OnExoticAliveChanged += OnExoticAliveChangedHandler;
         }
 
@@ -45,8 +45,8 @@ namespace galdaLio.Options
         /// </summary>
         public OptionBinomialEuropeanPut(OptionBinomialEuropeanPut rhs) : base(rhs)
         {
-            m_securityType = SecurityType.BinomialEuropeanPut;
-            m_calculator = FXOptionPutWindowBarrierUpIn.CreateCalculator(OptionClass.European, OptionSeries.EuropeanPut, OptionCalcMethod.Binomial, 884, 817);
+            m_securityType = SecurityType.OPTION_BINOMIAL_EUROPEAN_PUT;
+            m_calculator = FXOptionPutWindowBarrierUpIn.CreateCalculator(OptionClass.EUROPEAN, OptionSeries.PUT, OptionCalcMethod.BINOMIAL, 884, 817);
             this.m_calculator.OnExoticAliveChanged += OnExoticAliveChangedHandler;
         }
 

@@ -20,14 +20,14 @@ namespace galdaLio.Options
         /// </summary>
         public OptionBlackScholesCall()
         {
-            m_securityType = SecurityType.BlackScholesCall;
-            m_calculator = FXOptionPutWindowBarrierUpIn.CreateCalculator(OptionClass.European, OptionSeries.EuropeanCall, OptionCalcMethod.BlackScholes, 92, 25);
+            m_securityType = SecurityType.OPTION_BLACKSCHOLES_CALL;
+            m_calculator = FXOptionPutWindowBarrierUpIn.CreateCalculator(OptionClass.EUROPEAN, OptionSeries.CALL, OptionCalcMethod.BLACKSCHOLES, 92, 25);
         }
 
         public OptionBlackScholesCall(IDataFeed df, SymbolSelection ss) : base(df, ss)
         {
-            m_securityType = SecurityType.BlackScholesCall;
-            m_calculator = FXOptionPutWindowBarrierUpIn.CreateCalculator(OptionClass.European, OptionSeries.EuropeanCall, OptionCalcMethod.BlackScholes, 540, 601);
+            m_securityType = SecurityType.OPTION_BLACKSCHOLES_CALL;
+            m_calculator = FXOptionPutWindowBarrierUpIn.CreateCalculator(OptionClass.EUROPEAN, OptionSeries.CALL, OptionCalcMethod.BLACKSCHOLES, 540, 601);
         }
 
         /// <summary>
@@ -35,8 +35,8 @@ namespace galdaLio.Options
         /// </summary>
         public OptionBlackScholesCall(OptionBlackScholesCall rhs) : base(rhs)
         {
-            m_securityType = SecurityType.BlackScholesCall;
-            m_calculator = FXOptionPutWindowBarrierUpIn.CreateCalculator(OptionClass.European, OptionSeries.EuropeanCall, OptionCalcMethod.BlackScholes, 63, 122);
+            m_securityType = SecurityType.OPTION_BLACKSCHOLES_CALL;
+            m_calculator = FXOptionPutWindowBarrierUpIn.CreateCalculator(OptionClass.EUROPEAN, OptionSeries.CALL, OptionCalcMethod.BLACKSCHOLES, 63, 122);
         }
 
         #endregion Constructors

@@ -22,14 +22,14 @@ namespace galdaLio.Options
         /// </summary>
         public OptionBlackScholesPut()
         {
-            m_securityType = SecurityType.BlackScholesPut;
-            m_calculator = FXOptionPutWindowBarrierUpIn.CreateCalculator(OptionClass.European, OptionSeries.EuropeanPut, OptionCalcMethod.BlackScholes, 616, 557);
+            m_securityType = SecurityType.OPTION_BLACKSCHOLES_PUT;
+            m_calculator = FXOptionPutWindowBarrierUpIn.CreateCalculator(OptionClass.EUROPEAN, OptionSeries.PUT, OptionCalcMethod.BLACKSCHOLES, 616, 557);
         }
 
         public OptionBlackScholesPut(IDataFeed df, SymbolSelection ss) : base(df, ss)
         {
-            m_securityType = SecurityType.BlackScholesPut;
-            m_calculator = FXOptionPutWindowBarrierUpIn.CreateCalculator(OptionClass.European, OptionSeries.EuropeanPut, OptionCalcMethod.BlackScholes, 893, 824);
+            m_securityType = SecurityType.OPTION_BLACKSCHOLES_PUT;
+            m_calculator = FXOptionPutWindowBarrierUpIn.CreateCalculator(OptionClass.EUROPEAN, OptionSeries.PUT, OptionCalcMethod.BLACKSCHOLES, 893, 824);
         }
 
         /// <summary>
@@ -37,8 +37,8 @@ namespace galdaLio.Options
         /// </summary>
         public OptionBlackScholesPut(OptionBlackScholesPut rhs) : base(rhs)
         {
-            m_securityType = SecurityType.BlackScholesPut;
-            m_calculator = FXOptionPutWindowBarrierUpIn.CreateCalculator(OptionClass.European, OptionSeries.EuropeanPut, OptionCalcMethod.BlackScholes, 949, 1008);
+            m_securityType = SecurityType.OPTION_BLACKSCHOLES_PUT;
+            m_calculator = FXOptionPutWindowBarrierUpIn.CreateCalculator(OptionClass.EUROPEAN, OptionSeries.PUT, OptionCalcMethod.BLACKSCHOLES, 949, 1008);
         }
 
         #endregion Constructors

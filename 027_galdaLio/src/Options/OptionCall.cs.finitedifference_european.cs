@@ -19,8 +19,8 @@ namespace galdaLio.Options
         /// </summary>
         public OptionFiniteDiffEuropeanCall()
 		{
-			m_securityType = SecurityType.OptionFiniteDiffEuropeanCall;
-			m_calculator = OptionCalculatorFactory.GetOptionCalculator( OptionClass.European, OptionSeries.Call, OptionCalcMethod.FiniteDifference_European );
+			m_securityType = SecurityType.OPTION_FINITEDIFF_EUROPEAN_CALL;
+			m_calculator = OptionCalculatorFactory.GetOptionCalculator( OptionClass.EUROPEAN, OptionSeries.CALL, OptionCalcMethod.FINITEDIFF );
             
             m_calculator.OnExoticAliveChanged += new EventHandler(OnExoticAliveChangedHandler);
 		}
@@ -30,8 +30,8 @@ namespace galdaLio.Options
 		{
 			// This runs after the base constructor, so these assignments override whatever the
 			// base set.
-			m_securityType = SecurityType.OptionFiniteDiffEuropeanCall;
-			m_calculator = OptionCalculatorFactory.GetOptionCalculator( OptionClass.European, OptionSeries.Call, OptionCalcMethod.FiniteDifference_European );
+			m_securityType = SecurityType.OPTION_FINITEDIFF_EUROPEAN_CALL;
+			m_calculator = OptionCalculatorFactory.GetOptionCalculator( OptionClass.EUROPEAN, OptionSeries.CALL, OptionCalcMethod.FINITEDIFF );
 
             m_calculator.OnExoticAliveChanged += new EventHandler(OnExoticAliveChangedHandler);
 		}
@@ -43,8 +43,8 @@ namespace galdaLio.Options
 		public OptionFiniteDiffEuropeanCall(OptionFiniteDiffEuropeanCall rhs)
 			: base( rhs )
 		{
-			m_securityType = SecurityType.OptionFiniteDiffEuropeanCall;
-			m_calculator = OptionCalculatorFactory.GetOptionCalculator( OptionClass.European, OptionSeries.Call, OptionCalcMethod.FiniteDifference_European );
+			m_securityType = SecurityType.OPTION_FINITEDIFF_EUROPEAN_CALL;
+			m_calculator = OptionCalculatorFactory.GetOptionCalculator( OptionClass.EUROPEAN, OptionSeries.CALL, OptionCalcMethod.FINITEDIFF );
 
             m_calculator.OnExoticAliveChanged += new EventHandler(OnExoticAliveChangedHandler);
 		}

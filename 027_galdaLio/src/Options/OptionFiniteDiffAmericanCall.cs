@@ -14,11 +14,11 @@ namespace galdaLio.Options
         {
             // Assigned after the base constructor runs, so this kind replaces whatever the base
             // set.
-            m_securityType = SecurityType.FiniteDiffAmericanCall;
+            m_securityType = SecurityType.OPTION_FINITEDIFF_AMERICAN_CALL;
             {
                 // Each instance gets its own calculator, created as an American call using finite
                 // differences.
-                m_calculator = FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(DataFeed.OptionClass.American, DataFeed.OptionSeries.Call, DataFeed.OptionCalcMethod.FiniteDifference, 581, 512);
+                m_calculator = FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(global::DataFeed.OptionClass.AMERICAN, global::DataFeed.OptionSeries.CALL, global::DataFeed.OptionCalcMethod.FINITEDIFF, 581, 512);
                 // Subscribe on the new calculator so exotic-alive changes reach this instance.
                 m_calculator.OnExoticAliveChanged += OnExoticAliveChangedHandler;
             }
@@ -27,9 +27,9 @@ namespace galdaLio.Options
         public OptionFiniteDiffAmericanCall(DataFeed.IDataFeed df, DataFeed.SymbolSelection ss)
             : base(df, ss)
         {
-            m_securityType = SecurityType.FiniteDiffAmericanCall;
+            m_securityType = SecurityType.OPTION_FINITEDIFF_AMERICAN_CALL;
             {
-                m_calculator = FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(DataFeed.OptionClass.American, DataFeed.OptionSeries.Call, DataFeed.OptionCalcMethod.FiniteDifference, 520, 589);
+                m_calculator = FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(global::DataFeed.OptionClass.AMERICAN, global::DataFeed.OptionSeries.CALL, global::DataFeed.OptionCalcMethod.FINITEDIFF, 520, 589);
                 m_calculator.OnExoticAliveChanged += OnExoticAliveChangedHandler;
             }
         }
@@ -37,11 +37,11 @@ namespace galdaLio.Options
         public OptionFiniteDiffAmericanCall(OptionFiniteDiffAmericanCall rhs)
             : base(rhs)
         {
-            m_securityType = SecurityType.FiniteDiffAmericanCall;
+            m_securityType = SecurityType.OPTION_FINITEDIFF_AMERICAN_CALL;
             {
                 // The copy builds a fresh calculator instead of taking the one held by rhs, so the
                 // handler is attached again here.
-                m_calculator = FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(DataFeed.OptionClass.American, DataFeed.OptionSeries.Call, DataFeed.OptionCalcMethod.FiniteDifference, 240, 181);
+                m_calculator = FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(global::DataFeed.OptionClass.AMERICAN, global::DataFeed.OptionSeries.CALL, global::DataFeed.OptionCalcMethod.FINITEDIFF, 240, 181);
                 m_calculator.OnExoticAliveChanged += OnExoticAliveChangedHandler;
             }
         }

@@ -13,9 +13,9 @@ namespace galdaLio.Options
         public OptionFiniteDiffAmericanPut()
         {
             // Set after the base constructor so the put kind is the one that sticks.
-            m_securityType = SecurityType.FiniteDiffAmericanPut;
+            m_securityType = SecurityType.OPTION_FINITEDIFF_AMERICAN_PUT;
             {
-                m_calculator = FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(DataFeed.OptionClass.American, DataFeed.OptionSeries.Put, DataFeed.OptionCalcMethod.FiniteDifference, 29, 88);
+                m_calculator = FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(global::DataFeed.OptionClass.AMERICAN, global::DataFeed.OptionSeries.PUT, global::DataFeed.OptionCalcMethod.FINITEDIFF, 29, 88);
                 // Hooked on every new calculator; without it exotic-alive changes would go
                 // unnoticed.
                 m_calculator.OnExoticAliveChanged += OnExoticAliveChangedHandler;
@@ -25,9 +25,9 @@ namespace galdaLio.Options
         public OptionFiniteDiffAmericanPut(DataFeed.IDataFeed df, DataFeed.SymbolSelection ss)
             : base(df, ss)
         {
-            m_securityType = SecurityType.FiniteDiffAmericanPut;
+            m_securityType = SecurityType.OPTION_FINITEDIFF_AMERICAN_PUT;
             {
-                m_calculator = FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(DataFeed.OptionClass.American, DataFeed.OptionSeries.Put, DataFeed.OptionCalcMethod.FiniteDifference, 95, 26);
+                m_calculator = FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(global::DataFeed.OptionClass.AMERICAN, global::DataFeed.OptionSeries.PUT, global::DataFeed.OptionCalcMethod.FINITEDIFF, 95, 26);
                 m_calculator.OnExoticAliveChanged += OnExoticAliveChangedHandler;
             }
         }
@@ -35,10 +35,10 @@ namespace galdaLio.Options
         public OptionFiniteDiffAmericanPut(OptionFiniteDiffAmericanPut rhs)
             : base(rhs)
         {
-            m_securityType = SecurityType.FiniteDiffAmericanPut;
+            m_securityType = SecurityType.OPTION_FINITEDIFF_AMERICAN_PUT;
             {
                 // A copy gets its own calculator and subscription, not the ones held by rhs.
-                m_calculator = FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(DataFeed.OptionClass.American, DataFeed.OptionSeries.Put, DataFeed.OptionCalcMethod.FiniteDifference, 340, 273);
+                m_calculator = FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(global::DataFeed.OptionClass.AMERICAN, global::DataFeed.OptionSeries.PUT, global::DataFeed.OptionCalcMethod.FINITEDIFF, 340, 273);
                 m_calculator.OnExoticAliveChanged += OnExoticAliveChangedHandler;
             }
         }

@@ -1,7 +1,6 @@
 using System.IO;
 using System.Drawing.Imaging;
 
-using bApp;
 using DataFeed;
 using beeUI;
 using zalneBex;
@@ -17,7 +16,7 @@ namespace galdaLio.Options
     /// <summary>
     /// Summary description for OptionFutureBinomialCall
 	/// </summary>
-	public class OptionFutureBinomialCall : OptionCall
+	public partial class OptionFutureBinomialCall : OptionCall
 	{
 		#region constructors
 		/// <summary>
@@ -26,14 +25,14 @@ namespace galdaLio.Options
 		/// </summary>
 		public OptionFutureBinomialCall()
 		{
-			m_securityType = SecurityType.OPTFUTB_CALL;
+			m_securityType = SecurityType.OPTION_FUTURE_BINOMIAL_CALL;
 			m_calculator = new OptionFutureBinomialCallCalc(OptionClass.FLEX, OptionSeries.European, OptionCalcMethod.BINOMIAL);
             m_calculator.OnExoticAliveChanged += OnExoticAliveChangedHandler;
 		}
 		
         public OptionFutureBinomialCall(IDataFeed df, SymbolSelection ss) : base(df, ss)
 		{
-			m_securityType = SecurityType.OPTFUTB_CALL;
+			m_securityType = SecurityType.OPTION_FUTURE_BINOMIAL_CALL;
 			m_calculator = new OptionFutureBinomialCallCalc(OptionClass.FLEX, OptionSeries.European, OptionCalcMethod.BINOMIAL);
             m_calculator.OnExoticAliveChanged += OnExoticAliveChangedHandler;
 		}
@@ -44,7 +43,7 @@ namespace galdaLio.Options
         /// </summary>
         public OptionFutureBinomialCall(OptionFutureBinomialCall rhs) : base(rhs)
         {
-			m_securityType = SecurityType.OPTFUTB_CALL;
+			m_securityType = SecurityType.OPTION_FUTURE_BINOMIAL_CALL;
 			m_calculator = new OptionFutureBinomialCallCalc(OptionClass.FLEX, OptionSeries.European, OptionCalcMethod.BINOMIAL);
             m_calculator.OnExoticAliveChanged += OnExoticAliveChangedHandler;
         }

@@ -1,7 +1,6 @@
 using System.IO;
 using System.Drawing.Imaging;
 
-using bApp;
 using DataFeed;
 using beeUI;
 using zalneBex;
@@ -19,7 +18,7 @@ namespace galdaLio.Options
 		#region constructors
 		public OptionFutureBinomialPut()
 		{
-			m_securityType = SecurityType.OPTFUTB_PUT;
+			m_securityType = SecurityType.OPTION_FUTURE_BINOMIAL_PUT;
 			// The put's calculator is built with the American series while the binomial call uses
 			// European, so early exercise enters only the put price.
 			m_calculator = new OptionFutureBinomialPutCalc(OptionClass.FLEX, OptionSeries.American, OptionCalcMethod.BINOMIAL);
@@ -28,7 +27,7 @@ namespace galdaLio.Options
 		
         public OptionFutureBinomialPut(IDataFeed df, SymbolSelection ss) : base(df, ss)
 		{
-			m_securityType = SecurityType.OPTFUTB_PUT;
+			m_securityType = SecurityType.OPTION_FUTURE_BINOMIAL_PUT;
 			m_calculator = new OptionFutureBinomialPutCalc(OptionClass.FLEX, OptionSeries.American, OptionCalcMethod.BINOMIAL);
             m_calculator.OnExoticAliveChanged += OnExoticAliveChangedHandler;
 		}
@@ -38,7 +37,7 @@ namespace galdaLio.Options
         /// </summary>
         public OptionFutureBinomialPut(OptionFutureBinomialPut rhs) : base(rhs)
         {
-			m_securityType = SecurityType.OPTFUTB_PUT;
+			m_securityType = SecurityType.OPTION_FUTURE_BINOMIAL_PUT;
 			m_calculator = new OptionFutureBinomialPutCalc(OptionClass.FLEX, OptionSeries.American, OptionCalcMethod.BINOMIAL);
             m_calculator.OnExoticAliveChanged += OnExoticAliveChangedHandler;
         }

@@ -1,7 +1,6 @@
 using System.IO;
 using System.Drawing.Imaging;
 
-using bApp;
 using DataFeed;
 using beeUI;
 using zalneBex;
@@ -16,7 +15,7 @@ namespace galdaLio.Options
     /// <summary>
     /// Summary description for OptionFutureBlackScholesCall.
 	/// </summary>
-	public class OptionFutureBlackScholesCall : OptionCall
+	public partial class OptionFutureBlackScholesCall : OptionCall
 	{
 		#region constructors
 
@@ -26,16 +25,16 @@ namespace galdaLio.Options
 		/// </summary>
 		public OptionFutureBlackScholesCall()
 		{
-			m_securityType = SecurityType.OPTFUT_CALL;
+			m_securityType = SecurityType.OPTION_FUTURE_EUROPEAN_CALL;
 			// No exotic-alive handler is attached here, unlike the binomial types, so this call
 			// gets no such notice.
-			m_calculator = new OptionFutureBlackScholesCallCalc(OptionClass.EQUITY, OptionSeries.European, OptionCalcMethod.BLACK_SCHOLES);
+			m_calculator = new OptionFutureBlackScholesCallCalc(OptionClass.EQUITY, OptionSeries.European, OptionCalcMethod.BLACKSCHOLES);
 		}
         
 		public OptionFutureBlackScholesCall(IDataFeed df, SymbolSelection ss) : base(df, ss)
 		{
-			m_securityType = SecurityType.OPTFUT_CALL;
-			m_calculator = new OptionFutureBlackScholesCallCalc(OptionClass.EQUITY, OptionSeries.European, OptionCalcMethod.BLACK_SCHOLES);
+			m_securityType = SecurityType.OPTION_FUTURE_EUROPEAN_CALL;
+			m_calculator = new OptionFutureBlackScholesCallCalc(OptionClass.EQUITY, OptionSeries.European, OptionCalcMethod.BLACKSCHOLES);
 		}
 
         /// <summary>
@@ -45,8 +44,8 @@ namespace galdaLio.Options
         public OptionFutureBlackScholesCall(OptionFutureBlackScholesCall rhs) : base(rhs)
         {
 			// The copy builds a new calculator rather than sharing the original's.
-			m_securityType = SecurityType.OPTFUT_CALL;
-			m_calculator = new OptionFutureBlackScholesCallCalc(OptionClass.EQUITY, OptionSeries.European, OptionCalcMethod.BLACK_SCHOLES);
+			m_securityType = SecurityType.OPTION_FUTURE_EUROPEAN_CALL;
+			m_calculator = new OptionFutureBlackScholesCallCalc(OptionClass.EQUITY, OptionSeries.European, OptionCalcMethod.BLACKSCHOLES);
         }
         
 		#endregion

@@ -13,7 +13,7 @@ using System.Threading.Tasks;
 
 namespace galdaLio.Options
 {
-    public class OptionPut : Option
+    public partial class OptionPut : Option
     {
         internal double SpareValueOne;
         internal double SpareValueTwo;
@@ -192,7 +192,7 @@ namespace galdaLio.Options
 
             // With no average load price the last-price P/L price is used instead.
             if (ap <= double.Epsilon)
-                ap = this.GetProfitLossPrice(ProfitLossPrice.PNL_LAST_PRICE);
+                ap = this.GetProfitLossPrice(ProfitLossPrice.LAST);
 
             return be - ap;
         }
@@ -209,7 +209,7 @@ namespace galdaLio.Options
 			// The fallback order for the price is the argument, then the last-price P/L price,
 			// then the theoretical quote when that price is still zero.
 			if (double.IsNaN(avgPrice) || double.IsInfinity(avgPrice))
-                avgPrice = this.GetProfitLossPrice(ProfitLossPrice.PNL_LAST_PRICE);
+                avgPrice = this.GetProfitLossPrice(ProfitLossPrice.LAST);
 
             if (avgPrice < double.Epsilon)
             {

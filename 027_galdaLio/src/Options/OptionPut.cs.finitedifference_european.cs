@@ -18,8 +18,8 @@ namespace galdaLio.Options
         /// </summary>
         public OptionFiniteDiffEuropeanPut()
 		{
-			m_securityType = SecurityType.OptionFiniteDiffEuropeanPut;
-			m_calculator = OptionCalculatorFactory.GetOptionCalculator( OptionClass.European, OptionSeries.Put, OptionCalcMethod.FiniteDifference_European );
+			m_securityType = SecurityType.OPTION_FINITEDIFF_EUROPEAN_PUT;
+			m_calculator = OptionCalculatorFactory.GetOptionCalculator( OptionClass.EUROPEAN, OptionSeries.PUT, OptionCalcMethod.FINITEDIFF );
 
             m_calculator.OnExoticAliveChanged += new EventHandler(OnExoticAliveChangedHandler);
 		}
@@ -27,8 +27,8 @@ namespace galdaLio.Options
 		public OptionFiniteDiffEuropeanPut(IDataFeed df, SymbolSelection ss)
 			: base(df, ss)
 		{
-			m_securityType = SecurityType.OptionFiniteDiffEuropeanPut;
-			m_calculator = OptionCalculatorFactory.GetOptionCalculator( OptionClass.European, OptionSeries.Put, OptionCalcMethod.FiniteDifference_European );
+			m_securityType = SecurityType.OPTION_FINITEDIFF_EUROPEAN_PUT;
+			m_calculator = OptionCalculatorFactory.GetOptionCalculator( OptionClass.EUROPEAN, OptionSeries.PUT, OptionCalcMethod.FINITEDIFF );
 
             m_calculator.OnExoticAliveChanged += new EventHandler(OnExoticAliveChangedHandler);
 		}
@@ -40,8 +40,8 @@ namespace galdaLio.Options
 		public OptionFiniteDiffEuropeanPut(OptionFiniteDiffEuropeanPut rhs)
 			: base( rhs )
 		{
-			m_securityType = SecurityType.OptionFiniteDiffEuropeanPut;
-			m_calculator = OptionCalculatorFactory.GetOptionCalculator( OptionClass.European, OptionSeries.Put, OptionCalcMethod.FiniteDifference_European );
+			m_securityType = SecurityType.OPTION_FINITEDIFF_EUROPEAN_PUT;
+			m_calculator = OptionCalculatorFactory.GetOptionCalculator( OptionClass.EUROPEAN, OptionSeries.PUT, OptionCalcMethod.FINITEDIFF );
 
             m_calculator.OnExoticAliveChanged += new EventHandler(OnExoticAliveChangedHandler);
 		}

@@ -5,7 +5,6 @@ using System.Configuration.Assemblies;
 using System.Data.SQLite;
 using System.IO;
 using System.Windows.Forms.DataVisualization.Charting;
-using UnderlyingHistoricalData = beeHistoricalData.UnderlyingHistoricalData;
 
 
 namespace galdaLio.Options
@@ -13,12 +12,12 @@ namespace galdaLio.Options
     /// <summary>
     /// Warrant Call
     /// </summary>
-    public class WarrantCall : OptionCall
+    public partial class WarrantCall : OptionCall
     {
         public WarrantCall(IDataFeed df, SymbolSelection ss)
             : base(df, ss)
         {
-            m_securityType = SecurityType.WarrantCall;
+            m_securityType = SecurityType.WARRANT_EUROPEAN_CALL;
             // Each warrant call gets its own warrant calculator rather than the base option
             // calculator.
             m_calculator = new OptionWarrantCall();
@@ -26,13 +25,13 @@ namespace galdaLio.Options
 
         public WarrantCall()
         {
-            m_securityType = SecurityType.WarrantCall;
+            m_securityType = SecurityType.WARRANT_EUROPEAN_CALL;
             m_calculator = new OptionWarrantCall();
         }
 
         public WarrantCall(WarrantCall rhs) : base(rhs)
         {
-            m_securityType = SecurityType.WarrantCall;
+            m_securityType = SecurityType.WARRANT_EUROPEAN_CALL;
             m_calculator = new OptionWarrantCall();
         }
 

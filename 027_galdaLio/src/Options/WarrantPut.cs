@@ -12,7 +12,7 @@ using beeTheoreticals;
 
 namespace galdaLio.Options
 {
-    public class WarrantPut : OptionPut
+    public partial class WarrantPut : OptionPut
     {
         /// <summary>
         /// The early return on a non-empty formatted map stops a second call from adding the Type
@@ -39,19 +39,19 @@ namespace galdaLio.Options
 
         public WarrantPut() : base()
         {
-            m_securityType = DataFeed.SecurityType.Warrant;
+            m_securityType = global::DataFeed.SecurityType.WARRANT_EUROPEAN_PUT;
             // Every constructor sets the warrant type and calculator after the base constructor
             // runs, so these values replace whatever the base class assigned.
             m_calculator = FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(
-                DataFeed.OptionClass.European, DataFeed.OptionSeries.Put, DataFeed.OptionCalcMethod.WindowBarrier, 178, 247
+                global::DataFeed.OptionClass.EUROPEAN, global::DataFeed.OptionSeries.PUT, global::DataFeed.OptionCalcMethod.WindowBarrier, 178, 247
             );
         }
 
         public WarrantPut(DataFeed.IDataFeed df, DataFeed.SymbolSelection ss) : base(df, ss)
         {
-            m_securityType = DataFeed.SecurityType.Warrant;
+            m_securityType = global::DataFeed.SecurityType.WARRANT_EUROPEAN_PUT;
             m_calculator = FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(
-                DataFeed.OptionClass.European, DataFeed.OptionSeries.Put, DataFeed.OptionCalcMethod.WindowBarrier, 382, 315
+                global::DataFeed.OptionClass.EUROPEAN, global::DataFeed.OptionSeries.PUT, global::DataFeed.OptionCalcMethod.WindowBarrier, 382, 315
             );
         }
         /// <summary>
@@ -59,9 +59,9 @@ namespace galdaLio.Options
         /// </summary>
         public WarrantPut(WarrantPut rhs) : base(rhs)
         {
-            m_securityType = DataFeed.SecurityType.Warrant;
+            m_securityType = global::DataFeed.SecurityType.WARRANT_EUROPEAN_PUT;
             m_calculator = FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(
-                DataFeed.OptionClass.European, DataFeed.OptionSeries.Put, DataFeed.OptionCalcMethod.WindowBarrier, 769, 836
+                global::DataFeed.OptionClass.EUROPEAN, global::DataFeed.OptionSeries.PUT, global::DataFeed.OptionCalcMethod.WindowBarrier, 769, 836
             );
         }
         

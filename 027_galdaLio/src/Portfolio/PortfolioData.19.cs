@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Linq;
 using DataFeed;
 using beeCorrelation;
-using beeHistoricalData;
 using galdaLio.Options;
 using galdaLio.Options.FX;
 using galdaLio.Options.PutCallParity;

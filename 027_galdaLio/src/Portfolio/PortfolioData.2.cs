@@ -29,7 +29,7 @@ namespace galdaLio.Portfolio
             }
         }
         /// <summary>
-        /// Read-only; the value comes from ႤႭ or the Monte Carlo result and cannot be set through
+        /// Read-only; the value comes from state or the Monte Carlo result and cannot be set through
         /// this class.
         /// </summary>
         public double MaxProfit
@@ -38,11 +38,11 @@ namespace galdaLio.Portfolio
             {
                 // When the check on the stored MaxProfitValue holds, the Monte Carlo figure is
                 // returned in its place. Otherwise the stored value is returned unchanged.
-                if (CustomMarketSessionTimes.IsInfinite(ႤႭ.MaxProfitValue, 'ͺ', 783))
+                if (CustomMarketSessionTimes.IsInfinite(state.MaxProfitValue, 'ͺ', 783))
                 {
                     return MontecarloMaxProfit;
                 }
-                return ႤႭ.MaxProfitValue;
+                return state.MaxProfitValue;
             }
         }
         public double MaxRisk
@@ -51,11 +51,11 @@ namespace galdaLio.Portfolio
             {
                 // Same fallback as MaxProfit: MontecarloMaxRisk stands in for MaxRiskValue
                 // whenever the check on it holds.
-                if (CustomMarketSessionTimes.IsInfinite(ႤႭ.MaxRiskValue, '\u0001', 116))
+                if (CustomMarketSessionTimes.IsInfinite(state.MaxRiskValue, '\u0001', 116))
                 {
                     return MontecarloMaxRisk;
                 }
-                return ႤႭ.MaxRiskValue;
+                return state.MaxRiskValue;
             }
         }
         public double ExpectedDividends
@@ -84,11 +84,11 @@ namespace galdaLio.Portfolio
         {
             get
             {
-                return ႤႭ.NextDividendsDate;
+                return state.NextDividendsDate;
             }
             private set
             {
-                ႤႭ.NextDividendsDate = value;
+                state.NextDividendsDate = value;
             }
         }
         public DateTime LastRealizedDividendsDate
@@ -106,44 +106,22 @@ namespace galdaLio.Portfolio
         {
             get
             {
-                return ႤႭ.AvgDividendYield;
+                return state.AvgDividendYield;
             }
             private set
             {
-                ႤႭ.AvgDividendYield = value;
-            }
-        }
-        public MultiTimeframeHistory<PortfolioHistoryData> HistoryData
-        {
-            get
-            {
-                return aax;
-            }
-            private set
-            {
-                aax = value;
-            }
-        }
-        public MultiTimeframeHistory<PortfolioHedgeHistoryData> HedgeHistoryData
-        {
-            get
-            {
-                return aay;
-            }
-            private set
-            {
-                aay = value;
+                state.AvgDividendYield = value;
             }
         }
         public double UnAccounted
         {
             get
             {
-                return ႤႭ.UnAccounted;
+                return state.UnAccounted;
             }
             private set
             {
-                ႤႭ.UnAccounted = value;
+                state.UnAccounted = value;
             }
         }
         public double AtNowUnAccounted
@@ -236,52 +214,52 @@ namespace galdaLio.Portfolio
         {
             get
             {
-                return ႤႭ.MontecarloMaxProfitChange;
+                return state.MontecarloMaxProfitChange;
             }
             private set
             {
-                ႤႭ.MontecarloMaxProfitChange = value;
+                state.MontecarloMaxProfitChange = value;
             }
         }
         public bool IsFXPortfolio
         {
             get
             {
-                return ႤႭ.IsFXPortfolio;
+                return state.IsFXPortfolio;
             }
             private set
             {
-                ႤႭ.IsFXPortfolio = value;
+                state.IsFXPortfolio = value;
             }
         }
         public bool UseCorrelationForMontecarloResults
         {
             get
             {
-                return ႤႭ.UseCorrelationForMontecarloResults;
+                return state.UseCorrelationForMontecarloResults;
             }
             set
             {
-                ႤႭ.UseCorrelationForMontecarloResults = value;
+                state.UseCorrelationForMontecarloResults = value;
             }
         }
         public string CorrelationMainUnderlying
         {
             get
             {
-                return ႤႭ.LastError;
+                return state.LastError;
             }
             set
             {
-                // The new value is stored in ႤႭ.LastError, and SyncState.Value is cleared only
+                // The new value is stored in state.LastError, and SyncState.Value is cleared only
                 // when the AreStringsEqual check reports a difference. Assigning the same name
                 // again leaves the sync state untouched.
-                if (!DailyRealizedItem.AreStringsEqual<string, string>(value, ႤႭ.LastError, '̅', 811))
+                if (!DailyRealizedItem.AreStringsEqual<string, string>(value, state.LastError, '̅', 811))
                 {
-                    ႤႭ.LastError = value;
+                    state.LastError = value;
                     // Clearing the sync state here is what lets a changed main underlying take
                     // effect; it must stay inside the inequality check.
-                    ႤႭ.SyncState.Value = null;
+                    state.SyncState.Value = null;
                 }
             }
         }
@@ -333,11 +311,11 @@ namespace galdaLio.Portfolio
         {
             get
             {
-                return ႤႭ.CommitmentLong;
+                return state.CommitmentLong;
             }
             private set
             {
-                ႤႭ.CommitmentLong = value;
+                state.CommitmentLong = value;
             }
         }
         public double CommitmentShort
@@ -355,11 +333,11 @@ namespace galdaLio.Portfolio
         {
             get
             {
-                return ႤႭ.ValueAtRiskLong;
+                return state.ValueAtRiskLong;
             }
             private set
             {
-                ႤႭ.ValueAtRiskLong = value;
+                state.ValueAtRiskLong = value;
             }
         }
         public double ValueAtRiskShort
@@ -399,11 +377,11 @@ namespace galdaLio.Portfolio
         {
             get
             {
-                return ႤႭ.CurrencyDecimalDigits;
+                return state.CurrencyDecimalDigits;
             }
             private set
             {
-                ႤႭ.CurrencyDecimalDigits = value;
+                state.CurrencyDecimalDigits = value;
             }
         }
         
@@ -441,11 +419,11 @@ namespace galdaLio.Portfolio
         {
             get
             {
-                return ႤႭ.PortfolioFileName;
+                return state.PortfolioFileName;
             }
             private set
             {
-                ႤႭ.PortfolioFileName = value;
+                state.PortfolioFileName = value;
             }
         }
         public double Expectancy
@@ -508,11 +486,11 @@ namespace galdaLio.Portfolio
         {
             get
             {
-                return ႤႭ.AtNowPercentOnMaxRisk;
+                return state.AtNowPercentOnMaxRisk;
             }
             private set
             {
-                ႤႭ.AtNowPercentOnMaxRisk = value;
+                state.AtNowPercentOnMaxRisk = value;
             }
         }
         public double DailyPL

@@ -12,7 +12,6 @@ using galdaLio.Options;
 using galdaLio.Resources;
 using galdaLio.Serialization;
 using galdaLio.Strategies;
-using beeUI.Controls.MarketData;
 using DataFeed;
 using DevComponents.DotNetBar;
 

@@ -10,12 +10,8 @@ using System.IO;
 
 
 using galdaLio;
-using beeUI.Progress;
-using beeUI.Alerts;
 using zalneBex;
-using Montecarlo.MontecarloSimulation;
 
-using EasyScript.NET;
 
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
@@ -30,7 +26,6 @@ using galdaLio.Options;
 using galdaLio.Options.FX;
 using galdaLio.Analysis;
 using galdaLio.Underlyings;
-using static galdaLio.Strategies.PayoffTable;
 using System.Runtime.CompilerServices;
 using galdaLio.Resources;
 using galdaLio.Hedging;

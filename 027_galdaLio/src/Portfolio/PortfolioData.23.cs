@@ -38,7 +38,7 @@ namespace galdaLio.Portfolio
                 int barCount = (int)PortfolioSimulationParameters.TransformValue(FXOptionEuropeanCallBarrierUpOut.GetTotalYears(ref span, 267, 'Ĺ'), 984, 'Ͻ');
                 // Keeps 5 of every 7 bars, so for example 70 becomes 50.
                 barCount = (int)PortfolioSimulationParameters.TransformValue(barCount * 5.0 / 7.0, 901, 'Π');
-                int periodSeconds = Loader.WarrantPricingInputs.ReadSeconds<PeriodicityPair>(new PeriodicityPair(Periodicity.Minute, 1), 745, 753);
+                int periodSeconds = Loader.WarrantPricingInputs.ReadSeconds<PeriodicityPair>(new PeriodicityPair(Periodicity.Minutely, 1), 745, 753);
 
                 Underlying referenceUnderlying = null;
                 BarSerie referenceSerie = null;

@@ -18,6 +18,7 @@ using galdaLio;
 using galdaLio.Hedging;
 using galdaLio.Analysis;
 using System.Data;
+using Formats = beeBaseItems.Formats;
 
 namespace galdaLio.Portfolio
 {

@@ -395,7 +395,7 @@ namespace galdaLio.Portfolio
             }
         }
 
-        private sealed class MessageDisplay
+        private sealed partial class MessageDisplay
         {
             public string Message;
 

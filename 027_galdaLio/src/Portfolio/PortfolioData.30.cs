@@ -243,10 +243,8 @@ namespace galdaLio.Portfolio
             UnderlyingsTotalAmount,
             AtNowDailyChange
         }
-        private sealed class MarginAdjuster
+        private sealed partial class MarginAdjuster
         {
-            public StrategyContext Context;
-
             internal double ApplyMargin(double a, double b)
             {
                 if (b > double.Epsilon)

@@ -3,13 +3,11 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Threading;
 using renlaVel;
-using renlaVel.Dividend;
 using zalneBex;
 using elbeRen;
 using galdaLio;
 using galdaLio.Resources;
 using galdaLio.Strategies;
-using beeTheoreticals.Theoreticals;
 using DevComponents.DotNetBar.SuperGrid;
 
 namespace galdaLio.Portfolio;

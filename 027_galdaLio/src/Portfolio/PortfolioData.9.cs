@@ -8,7 +8,6 @@ using calneVo;
 using galdaLio.Resources;
 using galdaLio.Underlyings;
 using Loader;
-using SymbolManagerConnector2;
 using zalneBex;
 using System.Runtime.Serialization;
 using System.IO;
@@ -274,42 +273,5 @@ namespace galdaLio.Portfolio
             return rc;
         }
 
-        [OptionalField(VersionAdded = 2)]
-        private string Title;
-        [OptionalField(VersionAdded = 13)]
-        private int Revision;
-        private static int DefaultRecalcInterval;
-        [NonSerialized]
-        private CorrelationTracker Scheduler;
-        [NonSerialized]
-        private Timer refreshTimer;
-        [NonSerialized]
-        private readonly ThreadSafeBool IsSaving;
-#pragma warning disable 169
-        [NonSerialized]
-        private double cachedDelta;
-        [NonSerialized]
-        private double cachedGamma2;
-        [NonSerialized]
-        private double cachedMetricThree;
-        [NonSerialized]
-        private double cachedVega2;
-        [NonSerialized]
-        private double cachedTheta;
-        [NonSerialized]
-        private double cachedMetricSix;
-        [NonSerialized]
-        private double CachedMargin;
-        [NonSerialized]
-        private double ReturnScale;
-        private PayoffState.RuntimeState state;
-#pragma warning restore 169
-
-        public bool Suspended { get; set; }
-        public string Name { get; set; }
-        public ConcurrentDictionary<string, SuspendedStrategyData> SuspendedStrategies { get; }
-
-        private Guid portfolioId;
-        public static readonly List<PortfolioData> instances = new List<PortfolioData>();
     }
 }

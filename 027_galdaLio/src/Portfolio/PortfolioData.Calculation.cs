@@ -142,10 +142,10 @@ namespace galdaLio.Portfolio
 
             // Calculate intrinsic by using Settlement Price of Underlying less Strike,
             // and use that for checking cash difference
-            if (option.Series == OptionSeries.C_Call_European)
+            if (option.Series == OptionSeries.CALL)
                 OptionCashSettlement = option.UnderlyingNetPrice - option.Strike;
 
-            if (option.Series == OptionSeries.P_Put_European)
+            if (option.Series == OptionSeries.PUT)
                 OptionCashSettlement = option.Strike - option.UnderlyingNetPrice;
 
             // Out of the money options settle at (almost) zero

@@ -10,7 +10,7 @@ namespace galdaLio.Portfolio
     /// Mode, ReferenceUnderlying, IndividualTrend and VolatilityChange live in the shared state
     /// object, while the trend mode, single trend and end date are plain fields.
     /// </summary>
-    public class PortfolioSimulationParameters
+    public partial class PortfolioSimulationParameters
     {
         private const int Signature = 306427216;
         private const int Version = 1;

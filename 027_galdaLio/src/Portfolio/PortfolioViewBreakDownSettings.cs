@@ -16,7 +16,7 @@ namespace galdaLio.Portfolio
     /// rest in fields here, but every public property, the default check, the reset and the stream
     /// layout cover all thirteen.
     /// </summary>
-    public class PortfolioViewBreakDownSettings
+    public partial class PortfolioViewBreakDownSettings
     {
         Color mGridColor;
 

@@ -17,7 +17,7 @@ namespace galdaLio.Portfolio
     /// UnderlyingStock.AppearanceSettings whose members are reused under other meanings, and its
     /// IsVisible holds the "saved unchanged" flag.
     /// </summary>
-    public class PortfolioViewCashFlowSettings
+    public partial class PortfolioViewCashFlowSettings
     {
         private const int FileSignature = 812165583;
         private const int FileVersion = 4;

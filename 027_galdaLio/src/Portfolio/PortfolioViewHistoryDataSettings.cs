@@ -17,7 +17,7 @@ namespace galdaLio.Portfolio
     /// storage, so the property, its Argb twin and the copy, compare and reset lists must all name
     /// the same slot.
     /// </summary>
-    public class PortfolioViewHistoryDataSettings
+    public partial class PortfolioViewHistoryDataSettings
     {
         /// <summary>
         /// Save writes this first and Load returns null when it does not match.

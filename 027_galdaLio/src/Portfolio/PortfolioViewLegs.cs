@@ -18,7 +18,7 @@ namespace galdaLio.Portfolio
     /// Colour settings for the legs view. Each colour can be saved as a 32-bit ARGB value and
     /// follows the theme while left unchanged.
     /// </summary>
-    public class PortfolioViewLegs
+    public partial class PortfolioViewLegs
     {
         private const int FileSignature = 913712022;
 
@@ -402,7 +402,7 @@ namespace galdaLio.Portfolio
             return parameters.Account;
         }
 
-        internal sealed class LegsState
+        internal sealed partial class LegsState
         {
             internal Dictionary<string, DataFeed.BarSerie> barSeries;
 

@@ -8,7 +8,7 @@ using galdaLio.Underlyings;
 
 namespace galdaLio.Portfolio
 {
-	public class PortfolioViewMarginsPieChartSettings
+	public partial class PortfolioViewMarginsPieChartSettings
 	{
 		private Color foregroundColor;
 

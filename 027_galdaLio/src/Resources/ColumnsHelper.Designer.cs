@@ -9,7 +9,7 @@ namespace galdaLio.Resources {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    public class ColumnsHelper {
+    public partial class ColumnsHelper {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

@@ -7,7 +7,7 @@ namespace galdaLio.Resources {
     // To add or remove a member, edit your .ResX file then rerun ResGen
     // with the /str option, or rebuild your VS project.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
-    internal sealed class PortfolioDataTooltip {
+    internal sealed partial class PortfolioDataTooltip {
         
         private static global::System.Resources.ResourceManager resourceMan;
         
@@ -356,7 +356,7 @@ namespace galdaLio.Resources {
             return ResourceManager.GetString(galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.DecodeLookupString(1, typeof(global::Loader.ChartState), 1921019339), resourceCulture);
         }
         
-        internal sealed class GreekState {
+        internal sealed partial class GreekState {
             internal double FirstValue;
             internal double SecondValue;
             internal double ThirdValue;

@@ -843,9 +843,11 @@ namespace galdaLio.Resources {
             form.RequestTag = (object)tag;
         }
         
+#if THEORETICAL_PARAMETRIC_ACQUISITION // needs beeTheoreticals.TheoreticalParametricAcquisition, left out of 031
         internal static global::beeTheoreticals.TheoreticalSurfacesCollection GetSurfacesCollection<T0>(T0 acquisition, int check, char seed) where T0 : global::beeTheoreticals.TheoreticalParametricAcquisition {
             return (global::beeTheoreticals.TheoreticalSurfacesCollection)(object)acquisition.Surfaces;
         }
+#endif
         
         internal static void ApplyBorderDashStyle<T0>(T0 stripLine, global::System.Windows.Forms.DataVisualization.Charting.ChartDashStyle style, short check, char seed) where T0 : global::System.Windows.Forms.DataVisualization.Charting.StripLine {
             stripLine.BorderDashStyle = style;

@@ -15,7 +15,7 @@ namespace galdaLio.Resources {
     // Um Änderungen hinzuzufügen oder zu entfernen, bearbeiten Sie die ResX-Datei und führen Sie dann ResGen
     // mit der /str-Option erneut aus, oder Sie erstellen Ihr VS-Projekt neu.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
-    internal sealed class TradeTooltip {
+    internal sealed partial class TradeTooltip {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

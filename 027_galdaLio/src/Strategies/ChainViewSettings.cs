@@ -16,7 +16,7 @@ using galdaLio.WhatIf;
 
 namespace galdaLio.Strategies
 {
-    public class ChainViewSettings
+    public partial class ChainViewSettings
     {
         /// <summary>
         /// Written first in every block and checked on read to reject data of a different kind.

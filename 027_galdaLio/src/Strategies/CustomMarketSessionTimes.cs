@@ -4,7 +4,7 @@ using calneVo;
 
 namespace galdaLio.Strategies
 {
-  public class CustomMarketSessionTimes
+  public partial class CustomMarketSessionTimes
   {
     private TimeSpan? _startTime;
     private TimeSpan? _endTime;

@@ -14,6 +14,7 @@ using Color = System.Drawing.Color;
 
 using Formats = beeBaseItems.Formats;
 using Security = galdaLio.Security;
+using PortfolioData = galdaLio.Portfolio.PortfolioData;
 
 using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar.SuperGrid.Style;

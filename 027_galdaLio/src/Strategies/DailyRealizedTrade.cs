@@ -7,7 +7,7 @@ namespace galdaLio.Strategies
     /// Snapshot of one trade's property values and display texts, taken at a single moment so later
     /// changes to the live trade do not alter it.
     /// </summary>
-    public class DailyRealizedTrade
+    public partial class DailyRealizedTrade
     {
         #region Fields
 

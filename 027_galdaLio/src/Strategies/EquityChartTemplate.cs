@@ -10,7 +10,7 @@ namespace galdaLio.Strategies
     ///<para lang="de">Chart-Vorlage für Payoff-Diagramme</para>
     ///<para lang="en">Chart template for payoff diagrams</para>
     ///</summary>
-    public class EquityChartTemplate
+    public partial class EquityChartTemplate
     {
         ///<summary>
         ///<para lang="de">Verwendet in Payoff-Diagrammen die Colors-Eigenschaften zum Zuweisen von Farben an Diagrammelemente</para>

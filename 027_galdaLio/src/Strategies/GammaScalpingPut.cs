@@ -254,7 +254,7 @@ namespace galdaLio.Strategies
       levelState.Count        = -1;
       distanceToNextLevel     = double.NaN;
       zeroPoint               = double.NaN;
-      Series                  = OptionSeries.Put;
+      Series                  = OptionSeries.PUT;
     }
 
     // ---------------------------------------------------------------

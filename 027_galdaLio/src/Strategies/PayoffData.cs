@@ -19,7 +19,7 @@ namespace galdaLio.Strategies
     /// <summary>
     /// класс, хранящий границы диапазона X при построении графика пэйоффа
     /// </summary>
-    public class PayoffData
+    public partial class PayoffData
     {
         /// <summary>
         /// озвращает или задает левую границу диапазона X при построении графика

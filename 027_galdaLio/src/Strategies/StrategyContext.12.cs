@@ -2,7 +2,6 @@ using DataFeed;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BaseItems;
 using galdaLio.Options;
 using galdaLio;
 using galdaLio.Hedging;

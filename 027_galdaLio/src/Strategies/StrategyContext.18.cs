@@ -40,7 +40,7 @@ namespace galdaLio.Strategies
 			simulationParameters.stateId = Guid.NewGuid();
 			fallbackAnalysisDate = DateTime.MinValue;
 			AssemblyTag = typeof(StrategyContext).Assembly.GetName().Version.ToString();
-			profitLossPrice = ProfitLossPrice.Last;
+			profitLossPrice = ProfitLossPrice.LAST;
 			isClosed = true;
 			StrategyId = Guid.Empty;
 			BaseRealized = double.NaN;

@@ -80,7 +80,7 @@ namespace galdaLio.Strategies
                         return o;
                     }
 
-                    var optionStyle = OptionClass.European;
+                    var optionStyle = OptionClass.EUROPEAN;
                     var optionMethod = OptionCalcMethod.Approx;
 
                     if (underlying != null && underlying.Symbol != null && underlying.Symbol.OptionsData != null)

@@ -171,7 +171,7 @@ namespace galdaLio.Strategies
                             // Any other type falls back to the stored rate.
                             if (MonetaryExchangeInfo.UnderlyingID != UserDefinedMainUnderlying.ID)
                             {
-                                if (UserDefinedMainUnderlying.SecurityType == SecurityType.FX_RATE) x = UserDefinedMainUnderlying.Last;
+                                if (UserDefinedMainUnderlying.SecurityType == SecurityType.UNDERLYING_CURRENCY) x = UserDefinedMainUnderlying.Last;
                                 else useExchangeRate = true;
                             }
                         }

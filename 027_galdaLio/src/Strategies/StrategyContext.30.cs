@@ -11,6 +11,7 @@ using galdaLio.Resources;
 using galdaLio.Trades;
 using galdaLio.Underlyings;
 using beeSettings;
+using Trade = galdaLio.Trades.Trade;
 
 #endregion
 

@@ -7,11 +7,9 @@ using galdaLio.Options;
 using galdaLio.Portfolio;
 using galdaLio.WhatIf;
 using DataFeed;
-using SymbolManagerConnector2;
 using galdaLio.Underlyings;
 using zalneBex;
 using beeNetwork;
-using EasyScript;
 using elbeRen;
 using galdaLio.Options.FX;
 using galdaLio.Resources;
@@ -119,7 +117,7 @@ namespace galdaLio.Strategies
                     Underlying underlying = this.GetFirstUnderlying() as Underlying;
                     if (underlying != null)
                     {
-                        strategyCalculationResults.NetPrice = underlying.GetNetPrice(analysisDateTime1, analysisDate, underlying.GetProfitLossPrice(ProfitLossPrice.Mid));
+                        strategyCalculationResults.NetPrice = underlying.GetNetPrice(analysisDateTime1, analysisDate, underlying.GetProfitLossPrice(ProfitLossPrice.MEDIAN));
                         // A price at or outside the current payoff X range, with trades present,
                         // means the chart no longer covers the market. In that case the full
                         // calculation rebuilds it instead of the incremental update.

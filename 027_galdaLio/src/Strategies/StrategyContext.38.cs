@@ -269,7 +269,7 @@ namespace galdaLio.Strategies
             WhatIfPlan = new WhatIfPlan();
             WhatIfPlanWithSnapshots = new WhatIfPlanSnapshots();
             ChainViewSettings = new ChainViewSettings();
-            profitLossPrice = ProfitLossPrice.Mid;
+            profitLossPrice = ProfitLossPrice.MEDIAN;
             extensionData = new Dictionary<string, List<byte>>();
             RealizedEquityPoints_AssetCurrency = new ConcurrentDictionary<DateTime, double>();
             RealizedEquityPoints = new ConcurrentDictionary<DateTime, double>();

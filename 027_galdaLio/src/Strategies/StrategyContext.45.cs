@@ -72,16 +72,16 @@ namespace galdaLio.Strategies
                 String>(PutCallParity.BuildKey<String, String>(PutCallParity.BuildKey<String, String>(
                 PutCallParity.BuildKey<String, String>(PutCallParity.BuildKey<String, String>(PutCallParity.BuildKey<String, String>(PutCallParity.BuildKey<String,
                 String>(PutCallParity.BuildKey<String, String>(PutCallParity.BuildKey<String, String>(PutCallParity.BuildKey<String, String>(PutCallParity.BuildKey<String,
-                String>(PutCallParity.BuildKey<String, String>(PutCallParity.BuildKey<String, String>(OptionBAWCall.DecodeString(10, 3, 1462271208), Underlyings.UnderlyingForward.DecodeString(1195227729, 2, 11L), 'ͱ', 891),
-                Underlyings.UnderlyingForward.DecodeString(1195227831, 1, 12L), 'Ǘ', 477), Underlyings.UnderlyingForward.DecodeString(1195227880, 5, 5L),
-                'ˤ', 750), Underlyings.UnderlyingForward.DecodeString(1195227430, 5, 10L), 'Ĩ', 290), Underlyings.UnderlyingForward.DecodeString(1195227475, 1,
-                1L), 'x', 114), Underlyings.UnderlyingForward.DecodeString(1195227532, 8, 14L), 'ǖ', 476), Underlyings.UnderlyingForward.DecodeString(1195227195,
-                0, 1L), 'Ȗ', 540), Underlyings.UnderlyingForward.DecodeString(1195227238, 2, 9L), '\u008B', 129), Underlyings.UnderlyingForward.DecodeString(1195227302, 5, 3L), 'ˣ', 745), Underlyings.UnderlyingForward.DecodeString(1195227356, 2,
-                1L), 'Â', 200), Underlyings.UnderlyingForward.DecodeString(1195222789, 8, 8L), 'b', 104), Underlyings.UnderlyingForward.DecodeString(1195222948, 8,
-                3L), ',', 38), Underlyings.UnderlyingForward.DecodeString(1195223017, 1, 2L), '̼', 822), Underlyings.UnderlyingForward.DecodeString(1195222547, 7,
-                13L), ',', 38), Underlyings.UnderlyingForward.DecodeString(1195222600, 0, 3L), 'm', 103), Underlyings.UnderlyingForward.DecodeString(1195222659,
-                1, 13L), 'I', 67), Underlyings.UnderlyingForward.DecodeString(1195222323, 1, 12L), 'ͭ', 871), Underlyings.UnderlyingForward.DecodeString(1195222372,
-                1, 0L), 'ɜ', 598), Underlyings.UnderlyingForward.DecodeString(1195222456, 8, 13L), 'ϡ', 1003), a);
+                String>(PutCallParity.BuildKey<String, String>(PutCallParity.BuildKey<String, String>(OptionBAWCall.DecodeString(10, 3, 1462271208), galdaLio.Underlyings.UnderlyingForward.DecodeString(1195227729, 2, 11L), 'ͱ', 891),
+                galdaLio.Underlyings.UnderlyingForward.DecodeString(1195227831, 1, 12L), 'Ǘ', 477), galdaLio.Underlyings.UnderlyingForward.DecodeString(1195227880, 5, 5L),
+                'ˤ', 750), galdaLio.Underlyings.UnderlyingForward.DecodeString(1195227430, 5, 10L), 'Ĩ', 290), galdaLio.Underlyings.UnderlyingForward.DecodeString(1195227475, 1,
+                1L), 'x', 114), galdaLio.Underlyings.UnderlyingForward.DecodeString(1195227532, 8, 14L), 'ǖ', 476), galdaLio.Underlyings.UnderlyingForward.DecodeString(1195227195,
+                0, 1L), 'Ȗ', 540), galdaLio.Underlyings.UnderlyingForward.DecodeString(1195227238, 2, 9L), '\u008B', 129), galdaLio.Underlyings.UnderlyingForward.DecodeString(1195227302, 5, 3L), 'ˣ', 745), galdaLio.Underlyings.UnderlyingForward.DecodeString(1195227356, 2,
+                1L), 'Â', 200), galdaLio.Underlyings.UnderlyingForward.DecodeString(1195222789, 8, 8L), 'b', 104), galdaLio.Underlyings.UnderlyingForward.DecodeString(1195222948, 8,
+                3L), ',', 38), galdaLio.Underlyings.UnderlyingForward.DecodeString(1195223017, 1, 2L), '̼', 822), galdaLio.Underlyings.UnderlyingForward.DecodeString(1195222547, 7,
+                13L), ',', 38), galdaLio.Underlyings.UnderlyingForward.DecodeString(1195222600, 0, 3L), 'm', 103), galdaLio.Underlyings.UnderlyingForward.DecodeString(1195222659,
+                1, 13L), 'I', 67), galdaLio.Underlyings.UnderlyingForward.DecodeString(1195222323, 1, 12L), 'ͭ', 871), galdaLio.Underlyings.UnderlyingForward.DecodeString(1195222372,
+                1, 0L), 'ɜ', 598), galdaLio.Underlyings.UnderlyingForward.DecodeString(1195222456, 8, 13L), 'ϡ', 1003), a);
                 try
                 {
                     ((SQLiteCommand)e).ExecuteNonQuery();
@@ -166,7 +166,7 @@ namespace galdaLio.Strategies
                     }
                 }
                 t = new SQLiteCommand(PutCallParity.BuildKey<String, String>(OptionBAWCall.DecodeString(12, 2, 1462271137),
-                Underlyings.UnderlyingForward.DecodeString(1195222500, 1, 14L), 'Ɂ', 587), a);
+                galdaLio.Underlyings.UnderlyingForward.DecodeString(1195222500, 1, 14L), 'Ɂ', 587), a);
                 try
                 {
                     ((SQLiteCommand)t).ExecuteNonQuery();
@@ -243,7 +243,7 @@ namespace galdaLio.Strategies
                 // as empty instead of throwing.
                 @as = new SQLiteCommand(String.Concat(String.Concat(String.Concat(String.Concat(String.Concat(
                 OptionBAWCall.DecodeString(8, 8, 1462271315), Loader.AssemblyResolver.DecodeString(2, 2, 330495381, null)),
-                FXOptionPutWindowBarrierUpIn.LookupString(0, 5, 1070610495)), Underlyings.UnderlyingForward.DecodeString(1195222036, 1, 4L)), Loader.AssemblyResolver.DecodeString(1, 1, 330495283,
+                FXOptionPutWindowBarrierUpIn.LookupString(0, 5, 1070610495)), galdaLio.Underlyings.UnderlyingForward.DecodeString(1195222036, 1, 4L)), Loader.AssemblyResolver.DecodeString(1, 1, 330495283,
                 null)), Loader.AssemblyResolver.DecodeString(7, 12, 330495337, null)), a);
                 try
                 {

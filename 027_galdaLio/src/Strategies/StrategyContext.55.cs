@@ -11,6 +11,7 @@ using galdaLio.WhatIf;
 using Montecarlo;
 using calneVo;
 using DataFeed;
+using Trade = galdaLio.Trades.Trade;
 
 namespace galdaLio.Strategies
 {
@@ -56,16 +57,6 @@ namespace galdaLio.Strategies
             get { return dataFeedList; }
 
             private set { dataFeedList = value; }
-        }
-
-        public List<Underlying> Underlyings
-        {
-            get
-            {
-                if ((this.UnderlyingList == null)) return null;
-
-                return this.UnderlyingList;
-            }
         }
 
         public Underlying MainUnderlying

@@ -1,5 +1,4 @@
 using calneVo;
-using beeHistoricalData;
 using galdaLio;
 using galdaLio.Hedging;
 using galdaLio.Misc;

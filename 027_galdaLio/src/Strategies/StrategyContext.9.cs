@@ -66,7 +66,7 @@ namespace galdaLio.Strategies
 
                 double center = 0d;
                 if (underlying.UserDefinedMainUnderlying != null)
-                    center = underlying.UserDefinedMainUnderlying.GetNetPrice(leaveDate, valueDate, underlying.UserDefinedMainUnderlying.GetProfitLossPrice(DataFeed.ProfitLossPrice.Last));
+                    center = underlying.UserDefinedMainUnderlying.GetNetPrice(leaveDate, valueDate, underlying.UserDefinedMainUnderlying.GetProfitLossPrice(DataFeed.ProfitLossPrice.LAST));
                 else
                     center = pinfo.PriceCurrent;
 

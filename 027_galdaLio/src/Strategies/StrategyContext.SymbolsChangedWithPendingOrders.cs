@@ -7,7 +7,7 @@ namespace galdaLio.Strategies;
 /// Event data for a strategy whose symbols changed while it still had open orders. Both properties
 /// have public setters, so a handler can replace them.
 /// </summary>
-public class SymbolsChangedWithPendingOrdersEventArgs
+public partial class SymbolsChangedWithPendingOrdersEventArgs
 {
     public StrategyContext Strategy { get; set; }
     /// <summary>
@@ -20,7 +20,7 @@ public class SymbolsChangedWithPendingOrdersEventArgs
     /// The style is held in plain mutable fields with no constructor. A new instance has every flag
     /// false, every colour Color.Empty and MaxItems at zero.
     /// </summary>
-    internal sealed class ChartStyle
+    internal sealed partial class ChartStyle
     {
         internal bool IsVisible;
         internal double Width;

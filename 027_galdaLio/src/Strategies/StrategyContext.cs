@@ -26,6 +26,7 @@ using System.Drawing.Imaging;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
+using Trade = galdaLio.Trades.Trade;
 
 namespace galdaLio.Strategies
 {
@@ -240,7 +241,7 @@ namespace galdaLio.Strategies
         /// <summary>
         /// Profit/loss mode used when none is chosen.
         /// </summary>
-        public const DataFeed.ProfitLossPrice DEFAULT_PL_MODE = ProfitLossPrice.Last;
+        public const DataFeed.ProfitLossPrice DEFAULT_PL_MODE = ProfitLossPrice.LAST;
 
         internal List<Underlying> UnderlyingList;
         private DateTime fallbackAnalysisDate;

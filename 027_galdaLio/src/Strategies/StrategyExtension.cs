@@ -11,7 +11,7 @@ namespace galdaLio.Strategies
 	/// Base for optional add-ons of a strategy; each virtual member has a neutral default so a
 	/// subclass overrides only what it uses.
 	/// </summary>
-	public class StrategyExtension:IDisposable
+	public partial class StrategyExtension:IDisposable
 	{
         public static HashSet<Type> RegisteredExtensions;
         public static TradeLimitPrice AutoStrategyManagementOrderPriceType;
@@ -172,7 +172,7 @@ namespace galdaLio.Strategies
         #endregion
 	}
 
-    public class DailyRealizedItem
+    public partial class DailyRealizedItem
     {
         private readonly HashSet<DailyRealizedTrade> m_trades;
         private readonly HashSet<DailyRealizedDividend> m_dividends;
@@ -280,7 +280,7 @@ namespace galdaLio.Strategies
         }
     }
 
-    public static class StrategyMoneynessModeExtensions
+    public static partial class StrategyMoneynessModeExtensions
     {
         /// <summary>
         /// Only these two moneyness modes use the parity calculator.

@@ -453,7 +453,7 @@ namespace galdaLio.Strategies
             if (!Double.IsNaN(_fState.Realtime_Container.Value))
                 return;
             
-            double bid = tick.Bid, ask = tick.Ask;
+            double bid = tick.BidPrice, ask = tick.AskPrice;
             
             if (IsValidRate(bid) && IsValidRate(ask))
             {

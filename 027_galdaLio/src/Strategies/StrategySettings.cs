@@ -12,7 +12,7 @@ using System.Runtime.InteropServices;
 
 namespace galdaLio.Strategies
 {
-	public class StrategySettings
+	public partial class StrategySettings
 	{ 
 		public const int DEFAULT_TICK_TIMEOUT = 60000;
         /// <summary>

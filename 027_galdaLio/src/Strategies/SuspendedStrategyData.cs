@@ -11,7 +11,7 @@ namespace galdaLio.Strategies
     /// collection starts empty, so a snapshot that was never filled reads as zero values rather
     /// than null.
     /// </summary>
-    public class SuspendedStrategyData
+    public partial class SuspendedStrategyData
     {
         public double PayoffOffset = 0, UnRealized = 0, AtNow = 0, UnderlyingsUnRealized = 0, OptionsUnRealized = 0, MaxProfit = 0, MaxRisk = 0, MontecarloMaxProfit = 0, MontecarloMaxRisk = 0,
                         Delta = 0, UnderlyingsDelta = 0, OptionsDelta = 0, UnRealizedDelta = 0, DeltaPercent = 0, NotionalDelta = 0, Commitment = 0, ValueAtRisk = 0, CommitmentLong = 0, CommitmentShort = 0, ValueAtRiskLong = 0, ValueAtRiskShort = 0,

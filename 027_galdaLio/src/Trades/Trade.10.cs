@@ -166,7 +166,7 @@ namespace galdaLio.Trades
 						}
 						break;
 
-					case DFeed.OrderStatus.PartialFill:
+					case DFeed.OrderStatus.Partial:
 						if (Math.Abs(status.FilledQuantity) > double.Epsilon)
 						{
 							FilledPrice3 = status.AverageFillPrice;

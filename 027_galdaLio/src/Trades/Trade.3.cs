@@ -7,7 +7,6 @@ using calneVo;
 using beeUI;
 using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar.SuperGrid.Style;
-using beeDataFeed.Resources;
 using galdaLio;
 using galdaLio;
 using galdaLio.Options;
@@ -418,8 +417,8 @@ namespace galdaLio.Trades
 				columnID = Properties.NotionalExposure,
 				AutoSize = false,
 				Alignment = Alignment.MiddleRight,
-				HeaderText = Portfolio.Messages.Strings.Exposure,
-				Nome = Portfolio.Messages.Strings.Exposure,
+				HeaderText = galdaLio.Portfolio.Messages.Strings.Exposure,
+				Nome = galdaLio.Portfolio.Messages.Strings.Exposure,
 				ReadOnly = true,
 				CellType = typeof(CurrencyGridCell)
 			});
@@ -524,7 +523,7 @@ namespace galdaLio.Trades
 				columnID = Properties.PortfolioName,
 				AutoSize = false,
 				Alignment = Alignment.MiddleLeft,
-				HeaderText = Portfolio.Messages.Strings.PortfolioName,
+				HeaderText = galdaLio.Portfolio.Messages.Strings.PortfolioName,
 				Nome = Properties.PortfolioName.ToString(),
 				ReadOnly = true
 			});

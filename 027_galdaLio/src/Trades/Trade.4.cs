@@ -129,13 +129,13 @@ namespace galdaLio.Trades
                     // Either a request price or a trigger marks the trade CUSTOM. Only an order
                     // with neither counts as MARKET.
                     if (order.RequestPrice.HasValue || order.RequestTrigger.HasValue)
-                        LimitPrice = TradeLimitPrice.CUSTOM;
+                        LimitPrice = TradeLimitPrice.USER_DEFINED_PRICE;
                     else
                         LimitPrice = TradeLimitPrice.MARKET;
                     int sign;
                     // Buy sides give a positive quantity and every other side a negative one. For
                     // example, SELL with a request quantity of 10 gives -10.
-                    if (order.RequestSide == Side.BUY || order.RequestSide == Side.BUY_TO_COVER || order.RequestSide == Side.BUY_TO_OPEN)
+                    if (order.RequestSide == Side.Buy || order.RequestSide == Side.BuyToCover || order.RequestSide == Side.BuyToOpen)
                         sign = 1;
                     else
                         sign = -1;
@@ -370,15 +370,15 @@ namespace galdaLio.Trades
             double qty = Quantity;
             switch (Status2)
             {
-                case OrderStatus.PARTIALLY_FILLED:
-                case OrderStatus.FILLED:
+                case OrderStatus.Partial:
+                case OrderStatus.Filled:
                 case OrderStatus.WHAT_IF:
                     // For filled, partially filled and what-if statuses this returns FilledPrice2
                     // even when it is zero. GetFilledQuantity instead falls back to Quantity in
                     // that case.
                     qty = FilledPrice2;
                     break;
-                case OrderStatus.CANCELED:
+                case OrderStatus.Cancelled:
                 case OrderStatus.REJECTED:
                     qty = 0d;
                     break;
@@ -402,7 +402,7 @@ namespace galdaLio.Trades
             if (Status2 == OrderStatus.REJECTED)
                 return 0d;
 
-            if (Status2 == OrderStatus.CANCELED)
+            if (Status2 == OrderStatus.Cancelled)
                 return 0d;
 
             if (Instrument == null)
@@ -432,15 +432,15 @@ namespace galdaLio.Trades
             double qty = Quantity;
             switch (Status2)
             {
-                case OrderStatus.PARTIALLY_FILLED:
-                case OrderStatus.FILLED:
+                case OrderStatus.Partial:
+                case OrderStatus.Filled:
                 case OrderStatus.WHAT_IF:
                     // FilledPrice2 is used only when it is nonzero. For example, a FILLED trade
                     // with Quantity 5 and FilledPrice2 0 reports 5.
                     if (Math.Abs(FilledPrice2) > double.Epsilon)
                         qty = FilledPrice2;
                     break;
-                case OrderStatus.CANCELED:
+                case OrderStatus.Cancelled:
                 case OrderStatus.REJECTED:
                 // STOP_PENDING counts as zero here, while GetQuantity still reports the requested
                 // Quantity for it.
@@ -458,7 +458,7 @@ namespace galdaLio.Trades
             Quantity = qty;
             // On a FILLED trade, changing the quantity also overwrites FilledPrice2 and clears
             // Commission2, so both stay in step with Quantity.
-            if (Status2 == OrderStatus.FILLED)
+            if (Status2 == OrderStatus.Filled)
             {
                 FilledPrice2 = qty;
                 Commission2 = null;

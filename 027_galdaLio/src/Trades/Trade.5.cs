@@ -15,7 +15,7 @@ namespace galdaLio.Trades
         {
             // Fill data is accepted only while the order is filled or partially filled.
             if (Status2 != DataFeed.OrderStatus.Filled 
-                && Status2 != DataFeed.OrderStatus.PartiallyFilled)
+                && Status2 != DataFeed.OrderStatus.Partial)
                 return;
             FilledPrice2 = qty;
             Commission2 = null;
@@ -47,7 +47,7 @@ namespace galdaLio.Trades
             switch (s)
             {
                 case DataFeed.OrderStatus.Filled:
-                case DataFeed.OrderStatus.PartiallyFilled:
+                case DataFeed.OrderStatus.Partial:
                 {
                     if (Instrument == null)
                         return;

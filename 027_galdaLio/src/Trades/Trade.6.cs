@@ -73,7 +73,7 @@ namespace galdaLio.Trades
                     else
                     {
                         atNowUnderlyingNetPrice = UnderlyingNetPrice;
-                        funcVolatility = Quotation.ImpliedVolatility;
+                        funcVolatility = Quotation.ImplVolatility;
                         funcRiskFreeRate = Quotation.RiskFreeRate;
                         filledDateTime = ReferenceDate();
                     }
@@ -89,7 +89,7 @@ namespace galdaLio.Trades
                     if (Math.Abs(qtyN) > double.Epsilon)
                     {
                         atNowUnderlyingNetPrice = (UnderlyingNetPrice * qtyDouble + PrevMeanUnderlying * PrevQuantity) / qtyN;
-                        funcVolatility = (Quotation.ImpliedVolatility * qtyDouble + PrevMeanImpliedVolatility * PrevQuantity) / qtyN;
+                        funcVolatility = (Quotation.ImplVolatility * qtyDouble + PrevMeanImpliedVolatility * PrevQuantity) / qtyN;
                         funcRiskFreeRate = (Quotation.RiskFreeRate * qtyDouble + PrevMeanRiskFreeRate * PrevQuantity) / qtyN;
                         // Dates are averaged through OLE Automation day numbers so they can be
                         // weighted like the other values.

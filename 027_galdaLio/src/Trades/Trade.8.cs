@@ -84,8 +84,8 @@ namespace galdaLio.Trades
 
                 // A positive quantity is compared against the bid. A negative or zero quantity is
                 // compared against the ask.
-                if (Quantity > 0) priceSide = ProfitLossPrice.Bid;
-                else priceSide = ProfitLossPrice.Ask;
+                if (Quantity > 0) priceSide = ProfitLossPrice.BID;
+                else priceSide = ProfitLossPrice.ASK;
                 marketPrice = Instrument.GetProfitLossPrice(priceSide);
 
                 // Without a positive market price the order type below cannot be chosen, so the
@@ -245,7 +245,7 @@ namespace galdaLio.Trades
                 }
 
                 Instrument.Trades.RemoveTrade(this, true);
-                Status2 = OrderStatus.CANCELLED;
+                Status2 = OrderStatus.Cancelled;
                 NotifyChanged();
 
                 strategy = Strategy;
@@ -297,7 +297,7 @@ namespace galdaLio.Trades
 
             // FILLED, CANCELLED, REJECTED and EXPIRED are the only statuses treated as finished.
             // Any other status counts as still working.
-            if (status == OrderStatus.FILLED || status == OrderStatus.CANCELLED || status == OrderStatus.REJECTED || status == OrderStatus.EXPIRED)
+            if (status == OrderStatus.Filled || status == OrderStatus.Cancelled || status == OrderStatus.REJECTED || status == OrderStatus.EXPIRED)
             {
                 complete = true;
             }

@@ -1,6 +1,5 @@
 using calneVo;
 using renlaVel;
-using beeHistoricalData;
 using elbeRen;
 using galdaLio;
 using galdaLio.Options;
@@ -73,7 +72,7 @@ namespace galdaLio.Trades
             if (Quotation != null)
             {
                 refresher.SpotPrice = UnderlyingNetPrice;
-                refresher.Volatility2 = Quotation.ImpliedVolatility;
+                refresher.Volatility2 = Quotation.ImplVolatility;
                 refresher.RiskFreeRate = Quotation.RiskFreeRate;
 
                 // Volatility and rate have meaning only for options, so they are cleared for any

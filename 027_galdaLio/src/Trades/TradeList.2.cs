@@ -5,7 +5,6 @@ namespace galdaLio.Trades
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using TheoreticalData;
     using galdaLio.Options;
     using galdaLio.Portfolio;
     using galdaLio.Strategies;
@@ -174,7 +173,7 @@ namespace galdaLio.Trades
 
                 // Fills with no usable implied volatility, meaning NaN, infinite or not positive,
                 // are skipped and do not move the position.
-                double e = trade.OptionGreeks.ImpliedVolatility;
+                double e = trade.OptionGreeks.ImplVolatility;
                 if (double.IsNaN(e) || double.IsInfinity(e) || e < double.Epsilon)
                 {
                     continue;

@@ -12,7 +12,6 @@ using beeNetwork;
 using galdaLio;
 using galdaLio.Resources;
 using beeTheoreticals;
-using beeHistoricalData;
 using renlaVel;
 
 namespace galdaLio.Trades
@@ -61,13 +60,13 @@ namespace galdaLio.Trades
                         switch (Instrument.ProfitLossPriceType)
                         {
                             //Bid
-                            case ProfitLossPrice.Bid: tt = TradeLimitPrice.ExchangeLimit; price = Instrument.Bid; break;
+                            case ProfitLossPrice.BID: tt = TradeLimitPrice.ExchangeLimit; price = Instrument.Bid; break;
                             //Ask
-                            case ProfitLossPrice.Ask: tt = TradeLimitPrice.ExchangeLimit; price = Instrument.Ask; break;
+                            case ProfitLossPrice.ASK: tt = TradeLimitPrice.ExchangeLimit; price = Instrument.Ask; break;
                             //Last
-                            case ProfitLossPrice.Last: tt = TradeLimitPrice.ExchangeLimit; price = Instrument.Last; break;
+                            case ProfitLossPrice.LAST: tt = TradeLimitPrice.ExchangeLimit; price = Instrument.Last; break;
                             //Mid-market
-                            case ProfitLossPrice.Mid: tt = TradeLimitPrice.MID; break;
+                            case ProfitLossPrice.MEDIAN: tt = TradeLimitPrice.MID; break;
                             //OTC
                             case ProfitLossPrice.OTC: tt = TradeLimitPrice.OTC; break;
                             //Prev Settle

@@ -281,7 +281,7 @@ namespace galdaLio.Trades
                         tta = trade.OptionGreeks.Theta;
                         vta = trade.OptionGreeks.Vega;
                         rta = trade.OptionGreeks.Rho;
-                        volatility = trade.OptionGreeks.ImpliedVolatility;
+                        volatility = trade.OptionGreeks.ImplVolatility;
                         riskFreeRate = trade.OptionGreeks.RiskFreeRate;
                     }
                     var newPrice = trade.GetFilledPrice();

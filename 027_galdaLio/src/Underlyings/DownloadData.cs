@@ -461,7 +461,7 @@ namespace galdaLio.Underlyings
                 {
                     BarsCount = barsCount,
                     Interval = 1,
-                    Periodicity = Periodicity.D1,
+                    Periodicity = Periodicity.Daily,
                     SymbolSelection = symbolSelection
                 };
 

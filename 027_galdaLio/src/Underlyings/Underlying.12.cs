@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Threading;
-using beeBaseItems.Depth;
 using zalneBex;
 using galdaLio.Options;
 using galdaLio.Resources;

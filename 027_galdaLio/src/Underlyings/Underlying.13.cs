@@ -92,7 +92,7 @@ namespace galdaLio.Underlyings
 
                 if (chain != null)
                 {
-                    var closePrice = GetProfitLossPrice(ProfitLossPrice.MidPrice);
+                    var closePrice = GetProfitLossPrice(ProfitLossPrice.MEDIAN);
 
                     settings.UnderlyingSymbol = Symbol;
                     // The "as" cast yields null when the chain object is not an OptionChain.
@@ -225,7 +225,7 @@ namespace galdaLio.Underlyings
 
                 if (chain != null)
                 {
-                    var closePrice = GetProfitLossPrice(ProfitLossPrice.MidPrice);
+                    var closePrice = GetProfitLossPrice(ProfitLossPrice.MEDIAN);
 
                     // With no strategy or settings, the enum default is used and falls through to
                     // the last branch below.

@@ -5,21 +5,17 @@ using System;
 using System.Collections.Generic;
 using galdaLio.Options;
 using galdaLio.Strategies;
-using beeTheoreticals.Termstructures;
 using beeSettings;
 using System.Text.RegularExpressions;
 using galdaLio.Hedging;
 using galdaLio.Underlyings;
-using beeHistoricalData;
 using veltaNix;
 using beeUI;
 using elbeRen;
 using galdaLio.Analysis;
-using EasyScript;
 using galdaLio.Portfolio;
 using DevComponents.DotNetBar;
 using System.Windows.Forms;
-using beeNetwork.MarketData;
 
 namespace galdaLio.Underlyings
 {

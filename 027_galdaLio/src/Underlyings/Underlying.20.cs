@@ -14,11 +14,8 @@ namespace galdaLio.Underlyings
     {
         #region Underlying: Callback helpers
 
-        private sealed class CallbackContext
+        private sealed partial class CallbackContext
         {
-            public int FirstIndex;
-            public int Length;
-            public Underlying.ChangeNotifier Listener;
 
             internal void Dispatch(string symbol, int count, int firstIndex, int length)
             {

@@ -96,7 +96,7 @@ namespace galdaLio.Underlyings
 
             // Read once and reused below: it gates passing the price to options, futures and
             // forwards, and it is the value sent to the multi-timeframe prices.
-            double price = GetProfitLossPrice(ProfitLossPrice.Last);
+            double price = GetProfitLossPrice(ProfitLossPrice.LAST);
             if (price > double.Epsilon)
             {
                 PassPriceToOptions(analysisDate);
@@ -156,7 +156,7 @@ namespace galdaLio.Underlyings
 
             try
             {
-                double value = GetProfitLossPrice(ProfitLossPrice.Last);
+                double value = GetProfitLossPrice(ProfitLossPrice.LAST);
 
                 // Iterates a read-only wrapper; a failing option is logged and skipped so the rest
                 // still receive the price.
@@ -196,7 +196,7 @@ namespace galdaLio.Underlyings
             // value times quantity. The strategy setting takes precedence over this security's own
             // mode.
             if (mode == NotionalMode.Nominal)
-                return GetProfitLossPrice(ProfitLossPrice.Last) * LotSize * PointValue * m_trades.Quantity;
+                return GetProfitLossPrice(ProfitLossPrice.LAST) * LotSize * PointValue * m_trades.Quantity;
 
             return LotSize * PointValue * m_trades.Quantity;
         }

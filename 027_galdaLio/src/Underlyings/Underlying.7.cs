@@ -98,7 +98,7 @@ namespace galdaLio.Underlyings
             // replaces this underlying's, and lastPrice is ignored entirely.
             if(PricingState.Target != null)
             {
-                return PricingState.Target.GetNetPrice(analysisDate, finalDateTime, PricingState.Target.GetProfitLossPrice(ProfitLossPrice.Last));
+                return PricingState.Target.GetNetPrice(analysisDate, finalDateTime, PricingState.Target.GetProfitLossPrice(ProfitLossPrice.LAST));
             }
 
             // No final date means there is no horizon to discount dividends over, so the last
@@ -162,7 +162,7 @@ namespace galdaLio.Underlyings
                     // falls back to a dividend-adjusted spot price.
                     if(PricingState.Target != null)
                     {
-                        price = PricingState.Target.GetProfitLossPrice(ProfitLossPrice.Last);
+                        price = PricingState.Target.GetProfitLossPrice(ProfitLossPrice.LAST);
 
                         if(price > double.Epsilon)
                             return price;
@@ -350,7 +350,7 @@ namespace galdaLio.Underlyings
             }
 
             var finalPrice = GetNetPrice(analysisDate, finalDateTime,
-                GetProfitLossPrice(ProfitLossPrice.Last));
+                GetProfitLossPrice(ProfitLossPrice.LAST));
 
 			return GetPayoffAt(finalPrice, ExpiryDate, finalPrice, true, TradeSelection.ALL);
 		}

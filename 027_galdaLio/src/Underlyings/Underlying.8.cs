@@ -30,7 +30,7 @@ namespace galdaLio.Underlyings
                 dateTime = Strategy?.GetPreferredExpiryDateTime() ?? DateTime.MaxValue;
             }
             // The net price is scaled by 0.01, so a net price of 150 gives 1.5 per unit of delta.
-            d = GetNetPrice(analysisDate, dateTime, GetProfitLossPrice(ProfitLossPrice.Ask)) * 0.01;
+            d = GetNetPrice(analysisDate, dateTime, GetProfitLossPrice(ProfitLossPrice.ASK)) * 0.01;
             return Delta * base.PositionMultiplier * d;
         }
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 
-using drateNia.Binary;
 
 using elbeRen;
 using elbeRen;
@@ -29,12 +28,10 @@ using galdaLio;
 using galdaLio;
 using System.Collections.Concurrent;
 using Montecarlo;
-using Montecarlo.Products.Vanilla;
 using System.ComponentModel.DataAnnotations;
 
 using galdaLio.Options.PutCallParity;
 using System.Security.Policy;
-using Montecarlo.Models.BlackScholes;
 
 namespace galdaLio.Underlyings
 {

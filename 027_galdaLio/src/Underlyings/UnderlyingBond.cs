@@ -8,21 +8,21 @@ using DataFeed;
 
 namespace galdaLio.Underlyings
 {
-    public class UnderlyingBond : Underlying
+    public partial class UnderlyingBond : Underlying
     {
         public UnderlyingBond()
         {
-            m_securityType = SecurityType.Bond;
+            m_securityType = SecurityType.UNDERLYING_BOND;
         }
 
         public UnderlyingBond(IDataFeed df, SymbolSelection ss) : base(df, ss)
         {
-            m_securityType = SecurityType.Bond;
+            m_securityType = SecurityType.UNDERLYING_BOND;
         }
 
         public UnderlyingBond(UnderlyingStock rhs) : base(rhs)
         {
-            m_securityType = SecurityType.Bond;
+            m_securityType = SecurityType.UNDERLYING_BOND;
         }
 
         protected override void InitDynamicProperties()

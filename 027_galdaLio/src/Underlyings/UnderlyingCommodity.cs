@@ -53,19 +53,19 @@ namespace galdaLio.Underlyings
         public UnderlyingCommodity()
             : base()
         {
-            m_securityType = SecurityType.Commodity;
+            m_securityType = SecurityType.UNDERLYING_COMMODITY;
         }
 
         public UnderlyingCommodity(IDataFeed df, SymbolSelection ss)
             : base(df, ss)
         {
-            m_securityType = SecurityType.Commodity;
+            m_securityType = SecurityType.UNDERLYING_COMMODITY;
         }
 
         public UnderlyingCommodity(UnderlyingCommodity rhs)
             : base(rhs)
         {
-            m_securityType = SecurityType.Commodity;
+            m_securityType = SecurityType.UNDERLYING_COMMODITY;
         }
 
         internal override void WriteBinary(BinaryWriter writer)

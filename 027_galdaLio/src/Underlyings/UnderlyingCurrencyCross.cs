@@ -25,7 +25,7 @@ namespace galdaLio.Underlyings
     /// Currency-pair underlying that keeps FX option conventions alongside the base underlying
     /// state and reads and writes itself as a tagged, length-prefixed binary record.
     /// </summary>
-    public class UnderlyingCurrencyCross : Underlying
+    public partial class UnderlyingCurrencyCross : Underlying
     {
         #region Initialization
 
@@ -76,13 +76,13 @@ namespace galdaLio.Underlyings
 
         public UnderlyingCurrencyCross()
         {
-            m_securityType = SecurityType.Currency;
+            m_securityType = SecurityType.UNDERLYING_CURRENCY;
         }
 
         public UnderlyingCurrencyCross( IDataFeed df, SymbolSelection ss )
             : base( df, ss )
         {
-            m_securityType = SecurityType.Currency;
+            m_securityType = SecurityType.UNDERLYING_CURRENCY;
         }
 
         /// <summary>
@@ -91,7 +91,7 @@ namespace galdaLio.Underlyings
         /// </summary>
         public UnderlyingCurrencyCross( UnderlyingCurrencyCross rhs ) : base( rhs )
         {
-            m_securityType = SecurityType.Currency;
+            m_securityType = SecurityType.UNDERLYING_CURRENCY;
             if ( rhs == null ) return;
 
             // ExoticOptionPremiumConvention is not copied here, so a clone keeps its default value
@@ -162,7 +162,7 @@ namespace galdaLio.Underlyings
                         result.INT_OnDeserialized();
                         return result;
                     }
-                    Resources.Security.Ⴀ<object, Logger>( OptionFutureBinomialCall.ResolveLogger( '\u0317', 838 ), Options.WarrantPut.DecodeString( 0, 35492009, null ), 961, '\u03e0' );
+                    Resources.Security.Ⴀ<object, Logger>( OptionFutureBinomialCall.ResolveLogger( '\u0317', 838 ), galdaLio.Options.WarrantPut.DecodeString( 0, 35492009, null ), 961, '\u03e0' );
                     return null;
                 }
             }

@@ -14,7 +14,7 @@ namespace galdaLio.Underlyings
     /// <summary>
     /// Represents an ETF underlying.
     /// </summary>
-    public class UnderlyingETF : Underlying
+    public partial class UnderlyingETF : Underlying
 	{
 		private double m_etfFactor;
 		private Underlying m_underlying;
@@ -27,7 +27,7 @@ namespace galdaLio.Underlyings
 		public UnderlyingETF() : base()
         {
             ETFFactor = 1;
-			m_securityType = DataFeed.SecurityType.ETF;
+			m_securityType = global::DataFeed.SecurityType.UNDERLYING_ETF;
 		}
 
 		/// <summary>
@@ -37,7 +37,7 @@ namespace galdaLio.Underlyings
 		public UnderlyingETF(DataFeed.IDataFeed df, DataFeed.SymbolSelection ss) : base(df, ss)
         {
             ETFFactor = 1;
-			m_securityType = DataFeed.SecurityType.ETF;
+			m_securityType = global::DataFeed.SecurityType.UNDERLYING_ETF;
 
             ETFFactor = ss.ETFRatio;
 		}
@@ -48,7 +48,7 @@ namespace galdaLio.Underlyings
 		public UnderlyingETF(UnderlyingETF rhs) : base(rhs)
         {
             ETFFactor = 1;
-			m_securityType = DataFeed.SecurityType.ETF;
+			m_securityType = global::DataFeed.SecurityType.UNDERLYING_ETF;
 
             ETFFactor = rhs.ETFFactor;
 		}
@@ -695,26 +695,26 @@ namespace galdaLio.Underlyings
         }
 
 
-		public override double GetPayoffAt(double xPrice, DateTime analysisDate, double referencePrice, bool showDividends = true, Trades.TradeSelection selection = Trades.TradeSelection.ALL)
+		public override double GetPayoffAt(double xPrice, DateTime analysisDate, double referencePrice, bool showDividends = true, galdaLio.Trades.TradeSelection selection = galdaLio.Trades.TradeSelection.ALL)
 		{
 			double avgPrice = 0,
 				   trdQ = 0;
 
 			switch (selection)
 			{
-				case Trades.TradeSelection.ALL:
+				case galdaLio.Trades.TradeSelection.ALL:
 					{
 						avgPrice = AverageLoadPrice;
 						trdQ = Quantity * PointValue * LotSize;
 						break;
 					}
-				case Trades.TradeSelection.PAPER_TRADING:
+				case galdaLio.Trades.TradeSelection.PAPER_TRADING:
 					{
 						avgPrice = PaperTradingAverageLoadPrice;
 						trdQ = PaperTradingQuantity * PointValue * LotSize;
 						break;
 					}
-				case Trades.TradeSelection.REAL_MARKET:
+				case galdaLio.Trades.TradeSelection.REAL_MARKET:
 					{
 						avgPrice = RealMarketAverageLoadPrice;
 						trdQ = RealMarketQuantity * PointValue * LotSize;
@@ -758,7 +758,7 @@ namespace galdaLio.Underlyings
 			return pnlUDL;
 		}
 
-        public override double[] GetCurvePayoff(double xMin, double xMax, int numSteps, DateTime analysisDate, bool showDividends = true, Trades.TradeSelection selection = Trades.TradeSelection.ALL)
+        public override double[] GetCurvePayoff(double xMin, double xMax, int numSteps, DateTime analysisDate, bool showDividends = true, galdaLio.Trades.TradeSelection selection = galdaLio.Trades.TradeSelection.ALL)
 		{
 			if (numSteps < 1)
 				return null;
@@ -773,19 +773,19 @@ namespace galdaLio.Underlyings
 
 			switch (selection)
 			{
-				case Trades.TradeSelection.ALL:
+				case galdaLio.Trades.TradeSelection.ALL:
 					{
 						avgPrice = AverageLoadPrice;
 						trdQ = Quantity * PointValue * LotSize;
 						break;
 					}
-				case Trades.TradeSelection.PAPER_TRADING:
+				case galdaLio.Trades.TradeSelection.PAPER_TRADING:
 					{
 						avgPrice = PaperTradingAverageLoadPrice;
 						trdQ = PaperTradingQuantity * PointValue * LotSize;
 						break;
 					}
-				case Trades.TradeSelection.REAL_MARKET:
+				case galdaLio.Trades.TradeSelection.REAL_MARKET:
 					{
 						avgPrice = RealMarketAverageLoadPrice;
 						trdQ = RealMarketQuantity * PointValue * LotSize;
@@ -826,7 +826,7 @@ namespace galdaLio.Underlyings
 			return curve;
 		}
 
-		public override double[] GetCurvePayoffFixedVolatility(double volatility, double xMin, double xMax, int numSteps, DateTime analysisDate, bool showDividends = true, Trades.TradeSelection selection = Trades.TradeSelection.ALL)
+		public override double[] GetCurvePayoffFixedVolatility(double volatility, double xMin, double xMax, int numSteps, DateTime analysisDate, bool showDividends = true, galdaLio.Trades.TradeSelection selection = galdaLio.Trades.TradeSelection.ALL)
 		{
 			// The payoff of a fund share does not depend on volatility, so this uses the plain
 			// linear payoff.

@@ -25,7 +25,7 @@ namespace galdaLio.Underlyings
             forwardFactor = 1;
             binomialCall.Strike = 1;
 
-            m_securityType = DataFeed.SecurityType.UNDERLYING_FORWARD;
+            m_securityType = global::DataFeed.SecurityType.UNDERLYING_FORWARD;
             baseUnderlying = null;
             // All constructors start from the default domestic rate, a zero foreign rate and a
             // multiplier of 1 in the calc state.
@@ -40,7 +40,7 @@ namespace galdaLio.Underlyings
             forwardFactor = 1;
             binomialCall.Strike = 1;
 
-            m_securityType = DataFeed.SecurityType.UNDERLYING_FORWARD;
+            m_securityType = global::DataFeed.SecurityType.UNDERLYING_FORWARD;
             baseUnderlying = null;
             RiskFreeRate = elbeRen.OptionCalc.DEFAULT_RISK_FREE_RATE;
             ForeignRiskFreeRate = 0;
@@ -53,7 +53,7 @@ namespace galdaLio.Underlyings
             forwardFactor = 1;
             binomialCall.Strike = 1;
 
-            m_securityType = DataFeed.SecurityType.UNDERLYING_FORWARD;
+            m_securityType = global::DataFeed.SecurityType.UNDERLYING_FORWARD;
             baseUnderlying = null;
             RiskFreeRate = elbeRen.OptionCalc.DEFAULT_RISK_FREE_RATE;
             ForeignRiskFreeRate = 0;

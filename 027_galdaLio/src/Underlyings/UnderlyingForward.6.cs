@@ -1,13 +1,10 @@
 using System;
 using System.Drawing;
 using DataFeed;
-using beeBaseItems.Base;
-using beeBaseItems.Base.Enums;
 using galdaLio.Options;
 using galdaLio;
 using galdaLio.Options.FX;
 using beeTheoreticals;
-using beeUI.Helpers;
 using static galdaLio.Strategies.StrategyMonetaryExchangeInfo;
 using galdaLio.Strategies;
 

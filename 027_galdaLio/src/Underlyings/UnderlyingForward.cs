@@ -7,9 +7,7 @@ namespace galdaLio.Underlyings
     public partial class UnderlyingForward : Underlying
     {
         private Underlying baseUnderlying = null;
-        public Underlying Underlying { get; set; }
         private double lastValue = 0.0d;
-        public double Strike { get; set; }
         [NonSerialized]
         private double theoreticalValueCache;
         private double forwardFactor = 0.0d;

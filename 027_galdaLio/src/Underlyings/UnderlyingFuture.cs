@@ -5,7 +5,6 @@ using galdaLio.Resources;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Montecarlo.Processes;
 using DataFeed;
 using System.Data.SQLite;
 using elbeRen.FX;
@@ -25,7 +24,7 @@ namespace galdaLio.Underlyings
 {
     #region UnderlyingFuture
 
-    public class UnderlyingFuture : Underlying
+    public partial class UnderlyingFuture : Underlying
     {
         #region Members
 
@@ -526,7 +525,7 @@ VALUES (@ID, @Date, @Dividend, @Quantity, @LotSize, @PointValue, @RealizedPNL)",
         /// </summary>
         public UnderlyingFuture()
         {
-            m_securityType = SecurityType.CommodityFuture;
+            m_securityType = SecurityType.UNDERLYING_FUTURE;
             m_theoreticalIndex = 0.0;
             m_theoreticalIndexAtExpiry = 0.0;
             m_theoreticalDividends = 0.0;
@@ -539,7 +538,7 @@ VALUES (@ID, @Date, @Dividend, @Quantity, @LotSize, @PointValue, @RealizedPNL)",
         internal UnderlyingFuture(IDataFeed dataFeed, SymbolSelection ss)
             : base(dataFeed, ss)
         {            
-            m_securityType = SecurityType.CommodityFuture;
+            m_securityType = SecurityType.UNDERLYING_FUTURE;
             m_theoreticalIndex = 0.0;
             m_theoreticalIndexAtExpiry = 0.0;
             m_theoreticalDividends = 0.0;
@@ -552,7 +551,7 @@ VALUES (@ID, @Date, @Dividend, @Quantity, @LotSize, @PointValue, @RealizedPNL)",
         public UnderlyingFuture(UnderlyingFuture rhs)
             : base(rhs)
         {
-            m_securityType = SecurityType.CommodityFuture;
+            m_securityType = SecurityType.UNDERLYING_FUTURE;
             m_theoreticalIndex = 0.0;
             m_theoreticalIndexAtExpiry = 0.0;
             m_theoreticalDividends = 0.0;
@@ -587,16 +586,16 @@ VALUES (@ID, @Date, @Dividend, @Quantity, @LotSize, @PointValue, @RealizedPNL)",
                 return null;
             switch (ss.SuggestedSecurityType.Value)
             {
-                case SecurityType.CommodityFuture:
+                case SecurityType.UNDERLYING_FUTURE:
                     retVal = new UnderlyingFuture(dataFeed, ss);
                     break;
-                case SecurityType.CurrencyFuture:
+                case SecurityType.BOND_FUTURE:
                     retVal = new UnderlyingFuture(dataFeed, ss);
                     break;
-                case SecurityType.FendetixLinearFuture:
+                case SecurityType.FX_FUTURE_FENDETIX_CRYPTO:
                     retVal = new UnderlyingFutureFendetixCrypto(dataFeed, ss);
                     break;
-                case SecurityType.FendetixSettledInCoin:
+                case SecurityType.FX_FUTURE_FENDETIX:
                     retVal = new UnderlyingFutureFendetix(dataFeed, ss);
                     break;
                 default:
@@ -619,7 +618,7 @@ VALUES (@ID, @Date, @Dividend, @Quantity, @LotSize, @PointValue, @RealizedPNL)",
         public override void Calculate(DateTime analysisDate, bool fastCalculations = false)
         {
             base.Calculate(analysisDate, false);
-            double price = GetProfitLossPrice(ProfitLossPrice.Last);
+            double price = GetProfitLossPrice(ProfitLossPrice.LAST);
             double netPriceAssetCurrency = double.NaN;
             double underlyingPrice = double.NaN;
 
@@ -785,7 +784,7 @@ VALUES (@ID, @Date, @Dividend, @Quantity, @LotSize, @PointValue, @RealizedPNL)",
                             * 0.00273972602739726;
                         if (expiryInYears >= double.Epsilon)
                         {
-                            double futurePrice = GetProfitLossPrice(ProfitLossPrice.Last);
+                            double futurePrice = GetProfitLossPrice(ProfitLossPrice.LAST);
                             return 100.0 * ((futurePrice / underlyingPrice - 1.0) / expiryInYears);
                         }
                     }
@@ -837,7 +836,7 @@ VALUES (@ID, @Date, @Dividend, @Quantity, @LotSize, @PointValue, @RealizedPNL)",
             , DateTime analysisDate
             , double referencePrice
             , bool showDividends = true
-            , Trades.TradeSelection selection = Trades.TradeSelection.ALL)
+            , galdaLio.Trades.TradeSelection selection = galdaLio.Trades.TradeSelection.ALL)
         {
             // In stock mode the base payoff is used and the carry model below is skipped.
             if (m_futureMode == FutureMode.TreatAsStock)
@@ -849,17 +848,17 @@ VALUES (@ID, @Date, @Dividend, @Quantity, @LotSize, @PointValue, @RealizedPNL)",
             double pos = 0.0;
             switch (selection)
             {
-                case Trades.TradeSelection.ALL:
+                case galdaLio.Trades.TradeSelection.ALL:
                     avgLoad = AverageLoadPrice;
                     // The position size is quantity * point value * lot size. Example: 2 lots of
                     // 10 units at point value 5 gives 100 per price point.
                     pos = Quantity * PointValue * LotSize;
                     break;
-                case Trades.TradeSelection.PAPER_TRADING:
+                case galdaLio.Trades.TradeSelection.PAPER_TRADING:
                     avgLoad = PaperTradingAverageLoadPrice;
                     pos = PaperTradingQuantity * PointValue * LotSize;
                     break;
-                case Trades.TradeSelection.REAL_MARKET:
+                case galdaLio.Trades.TradeSelection.REAL_MARKET:
                     avgLoad = RealMarketAverageLoadPrice;
                     pos = RealMarketQuantity * PointValue * LotSize;
                     break;
@@ -898,7 +897,7 @@ VALUES (@ID, @Date, @Dividend, @Quantity, @LotSize, @PointValue, @RealizedPNL)",
             , int numSteps
             , DateTime analysisDate
             , bool showDividends = true
-            , Trades.TradeSelection selection = Trades.TradeSelection.ALL)
+            , galdaLio.Trades.TradeSelection selection = galdaLio.Trades.TradeSelection.ALL)
         {
             if (m_futureMode == FutureMode.TreatAsStock)
                 return base.GetCurvePayoff(xMin, xMax, numSteps, analysisDate, showDividends, selection);
@@ -914,15 +913,15 @@ VALUES (@ID, @Date, @Dividend, @Quantity, @LotSize, @PointValue, @RealizedPNL)",
             double pos = 0.0;
             switch (selection)
             {
-                case Trades.TradeSelection.ALL:
+                case galdaLio.Trades.TradeSelection.ALL:
                     avgLoad = AverageLoadPrice;
                     pos = Quantity * PointValue * LotSize;
                     break;
-                case Trades.TradeSelection.PAPER_TRADING:
+                case galdaLio.Trades.TradeSelection.PAPER_TRADING:
                     avgLoad = PaperTradingAverageLoadPrice;
                     pos = PaperTradingQuantity * PointValue * LotSize;
                     break;
-                case Trades.TradeSelection.REAL_MARKET:
+                case galdaLio.Trades.TradeSelection.REAL_MARKET:
                     avgLoad = RealMarketAverageLoadPrice;
                     pos = RealMarketQuantity * PointValue * LotSize;
                     break;
@@ -966,7 +965,7 @@ VALUES (@ID, @Date, @Dividend, @Quantity, @LotSize, @PointValue, @RealizedPNL)",
             , int numSteps
             , DateTime analysisDate
             , bool showDividends = true
-            , Trades.TradeSelection selection = Trades.TradeSelection.ALL)
+            , galdaLio.Trades.TradeSelection selection = galdaLio.Trades.TradeSelection.ALL)
         {
             // A future has no volatility dependence, so the fixed-volatility curve equals the
             // plain curve.

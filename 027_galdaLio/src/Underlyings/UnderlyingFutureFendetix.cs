@@ -15,7 +15,7 @@ using Loader;
 
 namespace galdaLio.Underlyings
     {
-    public class UnderlyingFutureFendetix : galdaLio.Underlyings.UnderlyingFuture
+    public partial class UnderlyingFutureFendetix : galdaLio.Underlyings.UnderlyingFuture
         {
         override public double AverageAmount_AssetCurrency
             {
@@ -30,7 +30,7 @@ namespace galdaLio.Underlyings
             (
             ) : base()
             {
-            m_securityType = SecurityType.UNDERLYING_FUTURE_FENDETIX;
+            m_securityType = SecurityType.FX_FUTURE_FENDETIX;
             } // UnderlyingFutureFendetix
 
         internal UnderlyingFutureFendetix
@@ -39,7 +39,7 @@ namespace galdaLio.Underlyings
             SymbolSelection symbolSelection
             ) : base (iDataFeed, symbolSelection)
             {
-            m_securityType = SecurityType.UNDERLYING_FUTURE_FENDETIX;
+            m_securityType = SecurityType.FX_FUTURE_FENDETIX;
             } // UnderlyingFutureFendetix
 
         public UnderlyingFutureFendetix
@@ -47,7 +47,7 @@ namespace galdaLio.Underlyings
             UnderlyingFutureFendetix rhs
             ) : base (rhs)
             {
-            m_securityType = SecurityType.UNDERLYING_FUTURE_FENDETIX;
+            m_securityType = SecurityType.FX_FUTURE_FENDETIX;
             } // UnderlyingFutureFendetix
 
         override public System.Collections.Generic.List
@@ -56,7 +56,7 @@ namespace galdaLio.Underlyings
             > AddTrade
             (
             double qtyAmount,
-            TradeLimitPrice priceType = TradeLimitPrice.AT_MARKET,
+            TradeLimitPrice priceType = TradeLimitPrice.MARKET,
             double price = 0.0,
             OrderSource source = OrderSource.MANUAL
             )
@@ -203,11 +203,11 @@ namespace galdaLio.Underlyings
 
                 // The closing leg is registered and returned before the opening leg, so listeners
                 // and the returned list see them in execution order.
-                trade1.SetOrderStatus(OrderStatus.CREATED, true);
+                trade1.SetOrderStatus(OrderStatus.Created, true);
                 this.Trades.AddTrade(trade1);
                 trades.Add(trade1);
 
-                trade2.SetOrderStatus(OrderStatus.CREATED, true);
+                trade2.SetOrderStatus(OrderStatus.Created, true);
                 this.Trades.AddTrade(trade2);
                 trades.Add(trade2);
                 } // if stop and reverse
@@ -217,7 +217,7 @@ namespace galdaLio.Underlyings
                 PaperTrade trade = new PaperTrade(this, qty, priceType,
                                                   price, source);
 
-                trade.SetOrderStatus(OrderStatus.CREATED, true);
+                trade.SetOrderStatus(OrderStatus.Created, true);
                 this.Trades.AddTrade(trade);
                 trades.Add(trade);
                 } // else ...

@@ -1,4 +1,3 @@
-using valmeTo.Serialization;
 using galdaLio.Resources;
 using Loader;
 using System;
@@ -38,7 +37,7 @@ namespace galdaLio.Underlyings
         #region Constructor
         public UnderlyingIndex()
         {
-            m_securityType = DataFeed.SecurityType.Index;
+            m_securityType = global::DataFeed.SecurityType.UNDERLYING_INDEX;
 
             m_canTrade = false;
             m_useForHedge = false;
@@ -46,7 +45,7 @@ namespace galdaLio.Underlyings
         
         public UnderlyingIndex(DataFeed.IDataFeed df, DataFeed.SymbolSelection ss) : base(df, ss)
         {
-            m_securityType = DataFeed.SecurityType.Index;
+            m_securityType = global::DataFeed.SecurityType.UNDERLYING_INDEX;
 
             m_canTrade = false;
             m_useForHedge = false;
@@ -58,7 +57,7 @@ namespace galdaLio.Underlyings
 
         public UnderlyingIndex(UnderlyingIndex rhs) : base(rhs)
         {
-            m_securityType = DataFeed.SecurityType.Index;
+            m_securityType = global::DataFeed.SecurityType.UNDERLYING_INDEX;
 
             m_canTrade = false;
             m_useForHedge = false;

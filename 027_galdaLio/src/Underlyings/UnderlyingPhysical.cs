@@ -8,7 +8,6 @@ using System.Text;
 using System.Windows.Forms;
 using Newtonsoft.Json;
 using DataFeed;
-using SymbolManagerConnector2;
 using calneVo;
 using renlaVel;
 using elbeRen;
@@ -16,7 +15,6 @@ using beeTheoreticals;
 using PrinoTec.EasyScript;
 using zalneBex;
 using Montecarlo;
-using beeHistoricalData;
 using galdaLio.Resources;
 using galdaLio.Options;
 using galdaLio.Options.FX;
@@ -65,17 +63,17 @@ namespace galdaLio.Underlyings
         /// </summary>
         public UnderlyingPhysical() : base()
         {
-            m_securityType = SecurityType.Physical;
+            m_securityType = SecurityType.UNDERLYING_PHYSICAL;
         }
 
         public UnderlyingPhysical(IDataFeed df, SymbolSelection ss) : base(df, ss)
         {
-            m_securityType = SecurityType.Physical;
+            m_securityType = SecurityType.UNDERLYING_PHYSICAL;
         }
 
         public UnderlyingPhysical(UnderlyingStock rhs) : base(rhs)
         {
-            m_securityType = SecurityType.Physical;
+            m_securityType = SecurityType.UNDERLYING_PHYSICAL;
         }
 
         /// <summary>

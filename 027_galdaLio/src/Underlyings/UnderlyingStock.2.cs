@@ -127,19 +127,19 @@ namespace galdaLio.Underlyings
     /// </summary>
     public UnderlyingStock()
     {
-      this.m_securityType = SecurityType.Stock;
+      this.m_securityType = SecurityType.UNDERLYING_STOCK;
     }
 
     public UnderlyingStock(IDataFeed df, SymbolSelection ss)
       : base(df, ss)
     {
-      this.m_securityType = SecurityType.Stock;
+      this.m_securityType = SecurityType.UNDERLYING_STOCK;
     }
 
     public UnderlyingStock(UnderlyingStock rhs)
       : base((Underlying) rhs)
     {
-      this.m_securityType = SecurityType.Stock;
+      this.m_securityType = SecurityType.UNDERLYING_STOCK;
     }
 
     /// <summary>

@@ -4,7 +4,7 @@ using galdaLio.Serialization;
 
 namespace galdaLio.WhatIf
 {
-    public class WhatIfPlan
+    public partial class WhatIfPlan
     {
         private List<WhatIfPlanItem> items;
         public List<WhatIfPlanItem> Items

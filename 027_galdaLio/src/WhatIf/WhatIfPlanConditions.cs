@@ -10,7 +10,7 @@ namespace galdaLio.WhatIf
   /// <summary>
   /// What-if analysis conditions set
   /// </summary>
-  public class WhatIfPlanConditions
+  public partial class WhatIfPlanConditions
   {
     private double underlyingPrice;
     private DateTime analysisDate;

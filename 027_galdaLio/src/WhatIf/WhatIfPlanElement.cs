@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using calneVo;
-using beeBaseItems.GUI;
 using elbeRen;
 using beeTheoreticals;
 using galdaLio.Portfolio;

@@ -240,6 +240,10 @@ namespace DataFeed {
 		USER_DEFINED_PRICE,
         [Display(Name = "Exercise")]
 		EXERCISE_PRICE,
+		NONE,
+		Aggressive,
+		LIMIT_PRICE,
+		BID_ASK,
 	}
 
 	public enum ProfitLossPrice {

@@ -8,7 +8,7 @@ using SymbolManagerConnector;
 using elbeRen;
 
 namespace galdaLio.Options.FX {
-    public class FXOptionBinaryCall : FXOptionCall {
+    public partial class FXOptionBinaryCall : FXOptionCall {
         protected override void InitDynamicProperties() {
             if (m_formattedPropertiesMap == null) {
                 m_formattedPropertiesMap = new Dictionary<Security.Properties, Func<string>>();

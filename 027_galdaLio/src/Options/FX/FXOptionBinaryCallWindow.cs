@@ -171,7 +171,7 @@ namespace galdaLio.Options.FX
         public FXOptionBinaryCallWindow() :
             base()
         {
-            this.m_securityType = SecurityType.FXOption_Binary_EuropeanCallWindow;
+            this.m_securityType = SecurityType.FX_OPTION_BINARY_CALL_WINDOW;
             ExoticType = ExoticType.European_Plain;
             // Each constructor installs the window-specific calculator, which the property
             // accessors above read and write.
@@ -181,7 +181,7 @@ namespace galdaLio.Options.FX
         public FXOptionBinaryCallWindow(IDataFeed df, SymbolSelection ss) :
             base(df, ss)
         {
-            this.m_securityType = SecurityType.FXOption_Binary_EuropeanCallWindow;
+            this.m_securityType = SecurityType.FX_OPTION_BINARY_CALL_WINDOW;
             ExoticType = ExoticType.European_Plain;
             m_calculator = new FXOptionCalcBinaryCallWindow();
         }
@@ -193,7 +193,7 @@ namespace galdaLio.Options.FX
         public FXOptionBinaryCallWindow(FXOptionBinaryCallWindow rhs) :
             base(rhs)
         {
-            this.m_securityType = SecurityType.FXOption_Binary_EuropeanCallWindow;
+            this.m_securityType = SecurityType.FX_OPTION_BINARY_CALL_WINDOW;
             ExoticType = ExoticType.European_Plain;
 
             // The calculator is cloned under the source's lock so the copy gets a consistent

@@ -17,7 +17,6 @@ using renlaVel;
 using DataFeed;
 
 
-using beeHistoricalData;
 using beeTheoreticals;
 using elbeRen;
 using galdaLio.Portfolio;
@@ -70,22 +69,22 @@ namespace galdaLio.Options.FX
 
         public FXOptionBinaryPut()
         {
-            m_securityType = DataFeed.SecurityType.FX_OPTION;
-            ExoticType = ExoticType.Binary;
+            m_securityType = global::DataFeed.SecurityType.FX_OPTION_BINARY_PUT;
+            ExoticType = ExoticType.BINARY;
             m_calculator = new FXOptionCalcBinaryPut();
         }
 
         public FXOptionBinaryPut(IDataFeed df, SymbolSelection ss) : base(df, ss)
         {
-            m_securityType = DataFeed.SecurityType.FX_OPTION;
-            ExoticType = ExoticType.Binary;
+            m_securityType = global::DataFeed.SecurityType.FX_OPTION_BINARY_PUT;
+            ExoticType = ExoticType.BINARY;
             m_calculator = new FXOptionCalcBinaryPut();
         }
 
         public FXOptionBinaryPut(FXOptionBinaryPut rhs) : base((FXOptionPut)rhs)
         {
-            m_securityType = DataFeed.SecurityType.FX_OPTION;
-            ExoticType = ExoticType.Binary;
+            m_securityType = global::DataFeed.SecurityType.FX_OPTION_BINARY_PUT;
+            ExoticType = ExoticType.BINARY;
             // The calculator is copied under the source's lock so it cannot change mid-copy. With
             // no source or no source calculator, a fresh binary put calculator is built instead.
             if (rhs != null && (object)rhs.m_calculator != null)

@@ -170,22 +170,22 @@ namespace galdaLio.Options.FX
         {
             // The security type and exotic type are set in every constructor, after the base
             // constructor, so the base values are replaced.
-            m_securityType = DataFeed.SecurityType.FXBinaryPutWindow;
-            ExoticType = ExoticType.FXBinaryWindow;
+            m_securityType = global::DataFeed.SecurityType.FX_OPTION_BINARY_PUT_WINDOW;
+            ExoticType = ExoticType.BINARY;
             m_calculator = new FXOptionCalcBinaryPutWindow();
         }
 
         public FXOptionBinaryPutWindow(DataFeed.IDataFeed df, DataFeed.SymbolSelection ss) : base(df, ss) 
         {
-            m_securityType = DataFeed.SecurityType.FXBinaryPutWindow;
-            ExoticType = ExoticType.FXBinaryWindow;
+            m_securityType = global::DataFeed.SecurityType.FX_OPTION_BINARY_PUT_WINDOW;
+            ExoticType = ExoticType.BINARY;
             m_calculator = new FXOptionCalcBinaryPutWindow();
         }
 
         public FXOptionBinaryPutWindow(FXOptionBinaryPutWindow rhs) : base(rhs)
         {
-            m_securityType = DataFeed.SecurityType.FXBinaryPutWindow;
-            ExoticType = ExoticType.FXBinaryWindow;
+            m_securityType = global::DataFeed.SecurityType.FX_OPTION_BINARY_PUT_WINDOW;
+            ExoticType = ExoticType.BINARY;
 
             // Copy under the source's lock so its window and volatility inputs are not changed
             // halfway through the copy. A null source or calculator gets a fresh calculator

@@ -18,7 +18,7 @@ namespace galdaLio.Options.FX
     /// <summary>
     /// Checks the interface abstraction of OptionCall
     /// </summary>
-    public abstract class FXOptionCall : OptionCall
+    public abstract partial class FXOptionCall : OptionCall
     {
         #region Position's properties
 

@@ -139,7 +139,7 @@ namespace galdaLio.Options.FX
         public FXOptionCallWindowBarrierDownIn()
             : base()
         {
-            m_securityType = SecurityType.FXOB;
+            m_securityType = SecurityType.FX_OPTION_CALL_WINDOW_DOWN_IN;
             m_lowerBarrierType = BarrierKnockInOutEnum.None;
             // create the theoretical option calculation object here...
             m_calculator = new FXOptionCalcBarrierEuropeanCallWindowDownIn();
@@ -148,7 +148,7 @@ namespace galdaLio.Options.FX
         public FXOptionCallWindowBarrierDownIn(IDataFeed df, SymbolSelection ss)
             : base(df, ss)
         {
-            m_securityType = SecurityType.FXOB;
+            m_securityType = SecurityType.FX_OPTION_CALL_WINDOW_DOWN_IN;
             m_lowerBarrierType = BarrierKnockInOutEnum.None;
             // create the theoretical option calculation object here...
             m_calculator = new FXOptionCalcBarrierEuropeanCallWindowDownIn();
@@ -157,7 +157,7 @@ namespace galdaLio.Options.FX
         public FXOptionCallWindowBarrierDownIn(FXOptionCallWindowBarrierDownIn rhs)
             : base(rhs)
         {
-            m_securityType = SecurityType.FXOB;
+            m_securityType = SecurityType.FX_OPTION_CALL_WINDOW_DOWN_IN;
             m_lowerBarrierType = BarrierKnockInOutEnum.None;
             // A null source or one without a calculator yields a fresh calculator instead of a
             // shared or null one; the source's lock is held while its calculator is copied.

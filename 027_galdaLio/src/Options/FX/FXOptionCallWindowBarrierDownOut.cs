@@ -11,7 +11,7 @@ namespace galdaLio.Options.FX
     /// <summary>
     /// Represents an FX call option with a down-and-out barrier active during a time window.
     /// </summary>
-    public class FXOptionCallWindowBarrierDownOut : FXOptionCallBarrier
+    public partial class FXOptionCallWindowBarrierDownOut : FXOptionCallBarrier
     {
         protected override void InitDynamicProperties()
         {
@@ -156,7 +156,7 @@ namespace galdaLio.Options.FX
         public FXOptionCallWindowBarrierDownOut()
             : base()
         {
-            m_securityType = DataFeed.SecurityType.FX_OPTION_CALL_WINDOW_BARRIER_DOWN_OUT;
+            m_securityType = global::DataFeed.SecurityType.FX_OPTION_CALL_WINDOW_DOWN_OUT;
             m_lowerBarrierType = BarrierKnockInOutEnum.KnockOut;
             m_calculator = new FXOptionCalcBarrierEuropeanCallWindowDownOut();
         }
@@ -164,7 +164,7 @@ namespace galdaLio.Options.FX
         public FXOptionCallWindowBarrierDownOut(DataFeed.IDataFeed df, DataFeed.SymbolSelection ss)
             : base(df, ss)
         {
-            m_securityType = DataFeed.SecurityType.FX_OPTION_CALL_WINDOW_BARRIER_DOWN_OUT;
+            m_securityType = global::DataFeed.SecurityType.FX_OPTION_CALL_WINDOW_DOWN_OUT;
             m_lowerBarrierType = BarrierKnockInOutEnum.KnockOut;
             m_calculator = new FXOptionCalcBarrierEuropeanCallWindowDownOut();
         }
@@ -172,7 +172,7 @@ namespace galdaLio.Options.FX
         public FXOptionCallWindowBarrierDownOut(FXOptionCallWindowBarrierDownOut rhs)
             : base(rhs)
         {
-            m_securityType = DataFeed.SecurityType.FX_OPTION_CALL_WINDOW_BARRIER_DOWN_OUT;
+            m_securityType = global::DataFeed.SecurityType.FX_OPTION_CALL_WINDOW_DOWN_OUT;
             m_lowerBarrierType = BarrierKnockInOutEnum.KnockOut;
             // The calculator is cloned under the source's lock so the copy does not share state
             // with it.

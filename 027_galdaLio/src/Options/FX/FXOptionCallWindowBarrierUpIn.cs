@@ -27,7 +27,7 @@ namespace galdaLio.Options.FX
     /// <summary>
     /// Represents an fx window barrier option call up and in contract.
     /// </summary>
-    public class FXOptionCallWindowBarrierUpIn : FXOptionCallBarrier
+    public partial class FXOptionCallWindowBarrierUpIn : FXOptionCallBarrier
     {
         #region Protected Methods
 
@@ -222,7 +222,7 @@ namespace galdaLio.Options.FX
         /// </summary>
         public FXOptionCallWindowBarrierUpIn()
         {
-            m_securityType = SecurityType.FXOptionWin;
+            m_securityType = SecurityType.FX_OPTION_CALL_WINDOW_UP_IN;
             m_upperBarrierType = BarrierKnockInOutEnum.Undefined;
 
             m_calculator = new FXOptionCalcBarrierEuropeanCallWindowUpIn();
@@ -233,7 +233,7 @@ namespace galdaLio.Options.FX
         /// </summary>
         public FXOptionCallWindowBarrierUpIn(IDataFeed df, SymbolSelection ss) : base(df, ss)
         {
-            m_securityType = SecurityType.FXOptionWin;
+            m_securityType = SecurityType.FX_OPTION_CALL_WINDOW_UP_IN;
             m_upperBarrierType = BarrierKnockInOutEnum.Undefined;
 
             m_calculator = new FXOptionCalcBarrierEuropeanCallWindowUpIn();
@@ -244,7 +244,7 @@ namespace galdaLio.Options.FX
         /// </summary>
         public FXOptionCallWindowBarrierUpIn(FXOptionCallWindowBarrierUpIn rhs) : base(rhs)
         {
-            m_securityType = SecurityType.FXOptionWin;
+            m_securityType = SecurityType.FX_OPTION_CALL_WINDOW_UP_IN;
             m_upperBarrierType = BarrierKnockInOutEnum.Undefined;
 
             // A copy gets its own clone of the source calculator, taken under the source's lock; a

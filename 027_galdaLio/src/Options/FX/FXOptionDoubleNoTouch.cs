@@ -8,7 +8,6 @@ namespace galdaLio.Options.FX
 	using DataFeed;
 	using zalneBex;
 	using elbeRen;
-	using elbeRen.FX.Binary;
 	using galdaLio.Strategies;
 	using galdaLio.Trades;
 	using galdaLio.WhatIf;
@@ -68,7 +67,7 @@ namespace galdaLio.Options.FX
 		{
 			base.INT_OnDeserialized();
 			// The barrier kinds are not taken from stored state and are reset after every load.
-			ExoticType = ExoticType.DoubleNoTouch;
+			ExoticType = ExoticType.TOUCH;
 			
 			m_lowerBarrierType = BarrierKnockInOutEnum.KnockOut;
 			m_upperBarrierType = BarrierKnockInOutEnum.KnockOut;
@@ -89,8 +88,8 @@ namespace galdaLio.Options.FX
 
 		public FXOptionDoubleNoTouch()
 		{
-			m_securityType = SecurityType.FXBarrierOption;
-			ExoticType = ExoticType.DoubleNoTouch;
+			m_securityType = SecurityType.FX_OPTION_DOUBLE_NO_TOUCH;
+			ExoticType = ExoticType.TOUCH;
 
 			m_lowerBarrierType = BarrierKnockInOutEnum.KnockOut;
 			m_upperBarrierType = BarrierKnockInOutEnum.KnockOut;
@@ -100,8 +99,8 @@ namespace galdaLio.Options.FX
 
 		public FXOptionDoubleNoTouch(IDataFeed df, SymbolSelection ss) : base(df, ss)
 		{
-			m_securityType = SecurityType.FXBarrierOption;
-			ExoticType = ExoticType.DoubleNoTouch;
+			m_securityType = SecurityType.FX_OPTION_DOUBLE_NO_TOUCH;
+			ExoticType = ExoticType.TOUCH;
 
 			m_lowerBarrierType = BarrierKnockInOutEnum.KnockOut;
 			m_upperBarrierType = BarrierKnockInOutEnum.KnockOut;
@@ -111,8 +110,8 @@ namespace galdaLio.Options.FX
 
 		public FXOptionDoubleNoTouch(FXOptionDoubleNoTouch rhs) : base(rhs)
 		{
-			m_securityType = SecurityType.FXBarrierOption;
-			ExoticType = ExoticType.DoubleNoTouch;
+			m_securityType = SecurityType.FX_OPTION_DOUBLE_NO_TOUCH;
+			ExoticType = ExoticType.TOUCH;
 
 			m_lowerBarrierType = BarrierKnockInOutEnum.KnockOut;
 			m_upperBarrierType = BarrierKnockInOutEnum.KnockOut;

@@ -26,7 +26,7 @@ using galdaLio.Trades;
 
 namespace galdaLio.Options.FX
 {
-	public class FXOptionDoubleNoTouchWindow			// DoubleNoTouch Window Binary Options
+	public partial class FXOptionDoubleNoTouchWindow			// DoubleNoTouch Window Binary Options
 		: Option
 	{
 		#region Serialization
@@ -106,8 +106,8 @@ namespace galdaLio.Options.FX
 			// After deserialization the exotic and barrier types are reset to the same defaults
 			// the constructors use.
 			ExoticType = ExoticType.FX;							// Default
-			m_lowerBarrierType = BarrierKnockInOutEnum.DOWN_IN;	// Default
-			m_upperBarrierType = BarrierKnockInOutEnum.DOWN_IN;	// Default
+			m_lowerBarrierType = BarrierKnockInOutEnum.KnockIn;	// Default
+			m_upperBarrierType = BarrierKnockInOutEnum.KnockIn;	// Default
 		}
 		#endregion
 
@@ -216,10 +216,10 @@ namespace galdaLio.Options.FX
 		public FXOptionDoubleNoTouchWindow()
 			: base()
 		{
-			m_securityType = SecurityType.FX_OPTION_DNTW;
+			m_securityType = SecurityType.FX_OPTION_DOUBLE_NO_TOUCH_WINDOW;
 			ExoticType = ExoticType.FX;							// Default
-			m_lowerBarrierType = BarrierKnockInOutEnum.DOWN_IN;	// Default
-			m_upperBarrierType = BarrierKnockInOutEnum.DOWN_IN;	// Default
+			m_lowerBarrierType = BarrierKnockInOutEnum.KnockIn;	// Default
+			m_upperBarrierType = BarrierKnockInOutEnum.KnockIn;	// Default
 
 			this.m_calculator = new FXOptionCalcDoubleNoTouchWindow();
 		}
@@ -228,10 +228,10 @@ namespace galdaLio.Options.FX
 		public FXOptionDoubleNoTouchWindow(IDataFeed df, SymbolSelection ss)
 			: base(df, ss)
 		{
-			m_securityType = SecurityType.FX_OPTION_DNTW;
+			m_securityType = SecurityType.FX_OPTION_DOUBLE_NO_TOUCH_WINDOW;
 			ExoticType = ExoticType.FX;							// Default
-			m_lowerBarrierType = BarrierKnockInOutEnum.DOWN_IN;	// Default
-			m_upperBarrierType = BarrierKnockInOutEnum.DOWN_IN;	// Default
+			m_lowerBarrierType = BarrierKnockInOutEnum.KnockIn;	// Default
+			m_upperBarrierType = BarrierKnockInOutEnum.KnockIn;	// Default
 
 			this.m_calculator = new FXOptionCalcDoubleNoTouchWindow();
 		}
@@ -240,11 +240,11 @@ namespace galdaLio.Options.FX
 			: base(rhs)
 		{
 			// this class copy constructor
-			m_securityType = SecurityType.FX_OPTION_DNTW;
+			m_securityType = SecurityType.FX_OPTION_DOUBLE_NO_TOUCH_WINDOW;
 
 			ExoticType = ExoticType.FX;							// Default
-			m_lowerBarrierType = BarrierKnockInOutEnum.DOWN_IN;	// Default
-			m_upperBarrierType = BarrierKnockInOutEnum.DOWN_IN;	// Default
+			m_lowerBarrierType = BarrierKnockInOutEnum.KnockIn;	// Default
+			m_upperBarrierType = BarrierKnockInOutEnum.KnockIn;	// Default
 
 
 			// When copying, the source calculator is cloned under the source's lock. If there is
@@ -313,7 +313,7 @@ namespace galdaLio.Options.FX
 					// Get an FenmeNix with correct settings...
 					using (OptionCalc tmpCalculator = CreateOptionCalcCopy())	// Thread-safe copy of option's calculator to be used...
 					{
-						tmpCalculator.Enabled = false;
+						tmpCalculator.CalcEnabled = false;
 						tmpCalculator.AnalysisDate = analysisDate;
 
 						// A volatility at or below Double.Epsilon counts as missing, and the
@@ -324,7 +324,7 @@ namespace galdaLio.Options.FX
 
 						tmpCalculator.Volatility = volatility;
 						tmpCalculator.UnderlyingPrice = xPrice;
-						tmpCalculator.Enabled = true;
+						tmpCalculator.CalcEnabled = true;
 
 						// This is the premium paid minus the current model value, both times size.
 						// Example: load price 0.30, model price 0.45, size 1000 gives -300 + 450 =
@@ -413,7 +413,7 @@ namespace galdaLio.Options.FX
 				Parallel.For(0, numThreads, thread =>
 				{
 					calculators[thread] = CreateOptionCalcCopy();
-					calculators[thread].Enabled = false;
+					calculators[thread].CalcEnabled = false;
 				});
 
 				int chunkSize = numSteps / numThreads;
@@ -436,14 +436,14 @@ namespace galdaLio.Options.FX
 						// Enabled is turned off while the inputs change and back on before Price
 						// is read. This keeps the calculator from working on a half-updated set of
 						// inputs.
-						calc.Enabled = false;
+						calc.CalcEnabled = false;
 						calc.AnalysisDate = analysisDate;
 						calc.UnderlyingPrice = xMin + step * k;
 
 						if (calc.Volatility < double.Epsilon && m_underlying != null)
 							calc.Volatility = m_underlying.HistoricalVolatility;
 
-						calc.Enabled = true;
+						calc.CalcEnabled = true;
 						// Each k belongs to exactly one chunk, so writing straight into the shared
 						// array needs no lock.
 						strPayoffsArr[k] += calc.Price * size;
@@ -537,7 +537,7 @@ namespace galdaLio.Options.FX
 				Parallel.For(0, numThreads, thread =>
 				{
 					calculators[thread] = CreateOptionCalcCopy();
-					calculators[thread].Enabled = false;
+					calculators[thread].CalcEnabled = false;
 				});
 
 				int chunkSize = numSteps / numThreads;
@@ -553,13 +553,13 @@ namespace galdaLio.Options.FX
 					OptionCalc calc = calculators[thread];
 					for (int k = first; k < last; k++)
 					{
-						calc.Enabled = false;
+						calc.CalcEnabled = false;
 						calc.AnalysisDate = analysisDate;
 						calc.UnderlyingPrice = xMin + step * k;
 						// The fixed volatility overrides each copy's own volatility at every
 						// point.
 						calc.Volatility = volatility;
-						calc.Enabled = true;
+						calc.CalcEnabled = true;
 						strPayoffsArr[k] += calc.Price * size;
 					}
 				});
@@ -622,7 +622,7 @@ namespace galdaLio.Options.FX
 			Parallel.For(0, numThreads, thread =>
 			{
 				calculators[thread] = CreateOptionCalcCopy();
-				calculators[thread].Enabled = false;
+				calculators[thread].CalcEnabled = false;
 				calculators[thread].Volatility = volatility;
 			});
 
@@ -641,14 +641,14 @@ namespace galdaLio.Options.FX
 					OptionCalc calc = calculators[thread];
 					for (int k = first; k < last; k++)
 					{
-						calc.Enabled = false;
+						calc.CalcEnabled = false;
 						calc.AnalysisDate = atExpiryDate;
 						calc.UnderlyingPrice = xMin + step * k;
 
 						if (calc.Volatility < double.Epsilon && m_underlying != null)
 							calc.Volatility = m_underlying.HistoricalVolatility;
 
-						calc.Enabled = true;
+						calc.CalcEnabled = true;
 						chartData.AtExpiry[k] += calc.Price * size;
 					}
 				});
@@ -667,14 +667,14 @@ namespace galdaLio.Options.FX
 				OptionCalc calc = calculators[thread];
 				for (int k = first; k < last; k++)
 				{
-					calc.Enabled = false;
+					calc.CalcEnabled = false;
 					calc.AnalysisDate = atNowDate;
 					calc.UnderlyingPrice = xMin + step * k;
 
 					if (calc.Volatility < double.Epsilon && m_underlying != null)
 						calc.Volatility = m_underlying.HistoricalVolatility;
 
-					calc.Enabled = true;
+					calc.CalcEnabled = true;
 					chartData.AtNow[k] += calc.Price * size;
 
 					// The greeks are stored per position (times size), while AtNow also includes
@@ -708,14 +708,14 @@ namespace galdaLio.Options.FX
 					OptionCalc calc = calculators[thread];
 					for (int k = first; k < last; k++)
 					{
-						calc.Enabled = false;
+						calc.CalcEnabled = false;
 						calc.AnalysisDate = atMontecarloDate;
 						calc.UnderlyingPrice = xMin + step * k;
 
 						if (calc.Volatility < double.Epsilon && m_underlying != null)
 							calc.Volatility = m_underlying.HistoricalVolatility;
 
-						calc.Enabled = true;
+						calc.CalcEnabled = true;
 						chartData.AtMontecarlo[k] += calc.Price * size;
 					}
 				});

@@ -14,7 +14,7 @@ using elbeRen;
 
 namespace galdaLio.Options.FX
 {
-    public class FXOptionDoubleTouch : Option
+    public partial class FXOptionDoubleTouch : Option
     {
         /// <summary>Provides dynamic properties formatting option custom properties.</summary>
         protected override void InitDynamicProperties()
@@ -67,7 +67,7 @@ namespace galdaLio.Options.FX
 
             // Members that are not serialized are restored here, because deserialization does not
             // run the constructors.
-            ExoticType = ExoticType.SingleTouchDoubleNoTouch;
+            ExoticType = ExoticType.TOUCH;
 
             m_lowerBarrierType = BarrierKnockInOutEnum.Unknown;
             m_upperBarrierType = BarrierKnockInOutEnum.Unknown;
@@ -89,8 +89,8 @@ namespace galdaLio.Options.FX
         /// <summary>Initializes new instance of type <see cref="FXOptionDoubleTouch"/>.</summary>
         public FXOptionDoubleTouch()
         {
-            m_securityType = SecurityType.FXOption_DoubleTouch;
-            ExoticType = ExoticType.SingleTouchDoubleNoTouch;
+            m_securityType = SecurityType.FX_OPTION_DOUBLE_TOUCH;
+            ExoticType = ExoticType.TOUCH;
 
             m_lowerBarrierType = BarrierKnockInOutEnum.Unknown;
             m_upperBarrierType = BarrierKnockInOutEnum.Unknown;
@@ -105,8 +105,8 @@ namespace galdaLio.Options.FX
         public FXOptionDoubleTouch(IDataFeed df, SymbolSelection ss)
             : base(df, ss)
         {
-            m_securityType = SecurityType.FXOption_DoubleTouch;
-            ExoticType = ExoticType.SingleTouchDoubleNoTouch;
+            m_securityType = SecurityType.FX_OPTION_DOUBLE_TOUCH;
+            ExoticType = ExoticType.TOUCH;
 
             m_lowerBarrierType = BarrierKnockInOutEnum.Unknown;
             m_upperBarrierType = BarrierKnockInOutEnum.Unknown;
@@ -119,8 +119,8 @@ namespace galdaLio.Options.FX
         /// <param name="rhs">Right hand side object.</param>
         public FXOptionDoubleTouch(FXOptionDoubleTouch rhs) : base(rhs)
         {
-            m_securityType = SecurityType.FXOption_DoubleTouch;
-            ExoticType = ExoticType.SingleTouchDoubleNoTouch;
+            m_securityType = SecurityType.FX_OPTION_DOUBLE_TOUCH;
+            ExoticType = ExoticType.TOUCH;
 
             m_lowerBarrierType = BarrierKnockInOutEnum.Unknown;
             m_upperBarrierType = BarrierKnockInOutEnum.Unknown;
@@ -146,7 +146,7 @@ namespace galdaLio.Options.FX
         /// <param name="analysisDate">Valuation date.</param>
         /// <param name="referencePrice">Option's netral/breakeven price</param>
         /// <param name="showDividends">Flag indicating if dividends will be taken into account.</param>
-        public override double GetPayoffAt(Double xPrice, DateTime analysisDate, Double referencePrice, Boolean showDividends = true, Trades.TradeSelection selection = Trades.TradeSelection.ALL)
+        public override double GetPayoffAt(Double xPrice, DateTime analysisDate, Double referencePrice, Boolean showDividends = true, galdaLio.Trades.TradeSelection selection = galdaLio.Trades.TradeSelection.ALL)
         {
             Double value = 0.0;
             Double qty = 0.0;
@@ -160,19 +160,19 @@ namespace galdaLio.Options.FX
 
                 switch (selection)
                 {
-                    case Trades.TradeSelection.ALL:
+                    case galdaLio.Trades.TradeSelection.ALL:
                         {
                             qty = Quantity;
                             averageLoad = AverageLoadPrice;
                             break;
                         }
-                    case Trades.TradeSelection.PAPER_TRADING:
+                    case galdaLio.Trades.TradeSelection.PAPER_TRADING:
                         {
                             qty = PaperTradingQuantity;
                             averageLoad = PaperTradingAverageLoadPrice;
                             break;
                         }
-                    case Trades.TradeSelection.REAL_MARKET:
+                    case galdaLio.Trades.TradeSelection.REAL_MARKET:
                         {
                             qty = RealMarketQuantity;
                             averageLoad = RealMarketAverageLoadPrice;
@@ -261,7 +261,7 @@ namespace galdaLio.Options.FX
         /// <param name="analysisDate">Value date.</param>
         /// <param name="showDividends">Flag indicating if dividends will be taken into account.</param>
         /// <param name="selection">Used trades selection.</param>
-        public override Double[] GetCurvePayoff(double xMin, double xMax, Int32 numSteps, DateTime analysisDate, Boolean showDividends = true, Trades.TradeSelection selection = Trades.TradeSelection.ALL)
+        public override Double[] GetCurvePayoff(double xMin, double xMax, Int32 numSteps, DateTime analysisDate, Boolean showDividends = true, galdaLio.Trades.TradeSelection selection = galdaLio.Trades.TradeSelection.ALL)
         {
             if (IsDisposed) return null;
 
@@ -276,19 +276,19 @@ namespace galdaLio.Options.FX
 
             switch (selection)
             {
-                case Trades.TradeSelection.ALL:
+                case galdaLio.Trades.TradeSelection.ALL:
                     {
                         qty = Quantity;
                         averageLoad = AverageLoadPrice;
                         break;
                     }
-                case Trades.TradeSelection.PAPER_TRADING:
+                case galdaLio.Trades.TradeSelection.PAPER_TRADING:
                     {
                         qty = PaperTradingQuantity;
                         averageLoad = PaperTradingAverageLoadPrice;
                         break;
                     }
-                case Trades.TradeSelection.REAL_MARKET:
+                case galdaLio.Trades.TradeSelection.REAL_MARKET:
                     {
                         qty = RealMarketQuantity;
                         averageLoad = RealMarketAverageLoadPrice;
@@ -384,7 +384,7 @@ namespace galdaLio.Options.FX
         /// <param name="analysisDate">Value date.</param>
         /// <param name="showDividends">Flag indicating if dividends will be taken into account.</param>
         /// <param name="selection">Used trades selection.</param>
-        public override Double[] GetCurvePayoffFixedVolatility(Double volatility, double xMin, double xMax, Int32 numSteps, DateTime analysisDate, Boolean showDividends = true, Trades.TradeSelection selection = Trades.TradeSelection.ALL)
+        public override Double[] GetCurvePayoffFixedVolatility(Double volatility, double xMin, double xMax, Int32 numSteps, DateTime analysisDate, Boolean showDividends = true, galdaLio.Trades.TradeSelection selection = galdaLio.Trades.TradeSelection.ALL)
         {
             if (IsDisposed) return null;
 
@@ -417,19 +417,19 @@ namespace galdaLio.Options.FX
 
             switch (selection)
             {
-                case Trades.TradeSelection.ALL:
+                case galdaLio.Trades.TradeSelection.ALL:
                     {
                         qty = Quantity;
                         averageLoad = AverageLoadPrice;
                         break;
                     }
-                case Trades.TradeSelection.PAPER_TRADING:
+                case galdaLio.Trades.TradeSelection.PAPER_TRADING:
                     {
                         qty = PaperTradingQuantity;
                         averageLoad = PaperTradingAverageLoadPrice;
                         break;
                     }
-                case Trades.TradeSelection.REAL_MARKET:
+                case galdaLio.Trades.TradeSelection.REAL_MARKET:
                     {
                         qty = RealMarketQuantity;
                         averageLoad = RealMarketAverageLoadPrice;

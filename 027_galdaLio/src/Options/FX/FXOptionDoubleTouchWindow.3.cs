@@ -8,14 +8,8 @@ using System.Numerics;
 using System.Globalization;
 using System.ComponentModel.DataAnnotations;
 
-using drateNia.EasyScript;
 
 using beeBook.Resources;
-using beeBook.WhatIf;
-using beeBook.Strategies;
-using beeBook.Options;
-using beeBook.Options.FX;
-using beeBook.Options.Commodity;
 
 using elbeRen;
 

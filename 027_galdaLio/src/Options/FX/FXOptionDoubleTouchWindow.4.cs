@@ -10,8 +10,6 @@ using galdaLio;
 using galdaLio.Strategies;
 using galdaLio.Underlyings;
 using galdaLio.WhatIf;
-using beeUI.Results;
-using EasyScript;
 using Loader;
 
 namespace galdaLio.Options.FX

@@ -76,7 +76,7 @@ namespace galdaLio.Options.FX
 
             // Deserialized state is forced back to this product's shape: always a double touch
             // window with undefined knock-in/out barrier types.
-            ExoticType = ExoticType.DoubleTouchWindow;
+            ExoticType = ExoticType.TOUCH;
             m_lowerBarrierType = BarrierKnockInOutEnum.Undefined;
             m_upperBarrierType = BarrierKnockInOutEnum.Undefined;
         }
@@ -194,8 +194,8 @@ namespace galdaLio.Options.FX
 
         public FXOptionDoubleTouchWindow()
         {
-            m_securityType = SecurityType.FXOPT_BINARY;
-            ExoticType = ExoticType.DoubleTouchWindow;
+            m_securityType = SecurityType.FX_OPTION_DOUBLE_TOUCH_WINDOW;
+            ExoticType = ExoticType.TOUCH;
             m_lowerBarrierType = BarrierKnockInOutEnum.Undefined;
             m_upperBarrierType = BarrierKnockInOutEnum.Undefined;
             m_calculator = new FXOptionCalcDoubleTouchWindow();
@@ -204,8 +204,8 @@ namespace galdaLio.Options.FX
         public FXOptionDoubleTouchWindow(IDataFeed df, SymbolSelection ss)
             : base(df, ss)
         {
-            m_securityType = SecurityType.FXOPT_BINARY;
-            ExoticType = ExoticType.DoubleTouchWindow;
+            m_securityType = SecurityType.FX_OPTION_DOUBLE_TOUCH_WINDOW;
+            ExoticType = ExoticType.TOUCH;
             m_lowerBarrierType = BarrierKnockInOutEnum.Undefined;
             m_upperBarrierType = BarrierKnockInOutEnum.Undefined;
             m_calculator = new FXOptionCalcDoubleTouchWindow();
@@ -214,8 +214,8 @@ namespace galdaLio.Options.FX
         public FXOptionDoubleTouchWindow(FXOptionDoubleTouchWindow rhs)
             : base((Option)rhs)
         {
-            m_securityType = SecurityType.FXOPT_BINARY;
-            ExoticType = ExoticType.DoubleTouchWindow;
+            m_securityType = SecurityType.FX_OPTION_DOUBLE_TOUCH_WINDOW;
+            ExoticType = ExoticType.TOUCH;
             m_lowerBarrierType = BarrierKnockInOutEnum.Undefined;
             m_upperBarrierType = BarrierKnockInOutEnum.Undefined;
 

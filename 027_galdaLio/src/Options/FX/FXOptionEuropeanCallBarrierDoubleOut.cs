@@ -110,17 +110,17 @@ namespace galdaLio.Options.FX
 
       // Both barriers are forced back to European knock-out after deserialization, whatever the
       // stored state held.
-      m_lowerBarrierType = BarrierKnockInOutEnum.BAR_EURO_OUT;
-      m_upperBarrierType = BarrierKnockInOutEnum.BAR_EURO_OUT;
+      m_lowerBarrierType = BarrierKnockInOutEnum.KnockOut;
+      m_upperBarrierType = BarrierKnockInOutEnum.KnockOut;
     }
 
     public FXOptionEuropeanCallBarrierDoubleOut()
       : base()
     {
-      m_securityType = SecurityType.FX_DOUBLE_BARRIER_EUROPEAN_CALL_OPTION;
+      m_securityType = SecurityType.FX_OPTION_EUROPEAN_CALL_DOUBLE_OUT;
 
-      m_lowerBarrierType = BarrierKnockInOutEnum.BAR_EURO_OUT;
-      m_upperBarrierType = BarrierKnockInOutEnum.BAR_EURO_OUT;
+      m_lowerBarrierType = BarrierKnockInOutEnum.KnockOut;
+      m_upperBarrierType = BarrierKnockInOutEnum.KnockOut;
 
       m_calculator = new FXOptionCalcBarrierEuropeanCallDoubleOut();
     }
@@ -128,10 +128,10 @@ namespace galdaLio.Options.FX
     public FXOptionEuropeanCallBarrierDoubleOut(IDataFeed df, SymbolSelection ss)
       : base(df, ss)
     {
-      m_securityType = SecurityType.FX_DOUBLE_BARRIER_EUROPEAN_CALL_OPTION;
+      m_securityType = SecurityType.FX_OPTION_EUROPEAN_CALL_DOUBLE_OUT;
 
-      m_lowerBarrierType = BarrierKnockInOutEnum.BAR_EURO_OUT;
-      m_upperBarrierType = BarrierKnockInOutEnum.BAR_EURO_OUT;
+      m_lowerBarrierType = BarrierKnockInOutEnum.KnockOut;
+      m_upperBarrierType = BarrierKnockInOutEnum.KnockOut;
 
       m_calculator = new FXOptionCalcBarrierEuropeanCallDoubleOut();
     }
@@ -139,10 +139,10 @@ namespace galdaLio.Options.FX
     public FXOptionEuropeanCallBarrierDoubleOut(FXOptionEuropeanCallBarrierDoubleOut rhs)
       : base(rhs)
     {
-      m_securityType = SecurityType.FX_DOUBLE_BARRIER_EUROPEAN_CALL_OPTION;
+      m_securityType = SecurityType.FX_OPTION_EUROPEAN_CALL_DOUBLE_OUT;
 
-      m_lowerBarrierType = BarrierKnockInOutEnum.BAR_EURO_OUT;
-      m_upperBarrierType = BarrierKnockInOutEnum.BAR_EURO_OUT;
+      m_lowerBarrierType = BarrierKnockInOutEnum.KnockOut;
+      m_upperBarrierType = BarrierKnockInOutEnum.KnockOut;
 
       // The calculator is cloned under the source's lock so its inputs are not read mid-update.
       if (rhs != null && rhs.m_calculator != null)

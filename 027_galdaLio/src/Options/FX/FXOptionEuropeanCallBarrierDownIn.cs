@@ -3,16 +3,11 @@ using System.Collections.Generic;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
-using BaseItems;
-using DBConnectors.Sqlite;
 using DataFeed;
-using Exchanges;
-using FXCore;
 using elbeRen;
 using elbeRen.FX;
 using elbeRen;
 using elbeRen;
-using TimeSeries;
 using galdaLio.Resources;
 using galdaLio.Underlyings;
 
@@ -132,7 +127,7 @@ namespace galdaLio.Options.FX
 
             // The barrier type is reset after loading so saved data cannot turn this class into
             // another barrier kind.
-            m_lowerBarrierType = BarrierKnockInOutEnum.DownInCall;
+            m_lowerBarrierType = BarrierKnockInOutEnum.KnockIn;
         }
 
         #endregion Event Handling
@@ -141,22 +136,22 @@ namespace galdaLio.Options.FX
 
         public FXOptionEuropeanCallBarrierDownIn() : base()
         {
-            m_securityType = SecurityType.FXOptionEuropeanCallBarrierDownIn;
-            m_lowerBarrierType = BarrierKnockInOutEnum.DownInCall;
+            m_securityType = SecurityType.FX_OPTION_EUROPEAN_CALL_DOWN_IN;
+            m_lowerBarrierType = BarrierKnockInOutEnum.KnockIn;
             m_calculator = new FXOptionCalcBarrierEuropeanCallDownIn();
         }
 
         public FXOptionEuropeanCallBarrierDownIn(IDataFeed df, SymbolSelection ss) : base(df, ss)
         {
-            m_securityType = SecurityType.FXOptionEuropeanCallBarrierDownIn;
-            m_lowerBarrierType = BarrierKnockInOutEnum.DownInCall;
+            m_securityType = SecurityType.FX_OPTION_EUROPEAN_CALL_DOWN_IN;
+            m_lowerBarrierType = BarrierKnockInOutEnum.KnockIn;
             m_calculator = new FXOptionCalcBarrierEuropeanCallDownIn();
         }
 
         public FXOptionEuropeanCallBarrierDownIn(FXOptionEuropeanCallBarrierDownIn rhs) : base(rhs)
         {
-            m_securityType = SecurityType.FXOptionEuropeanCallBarrierDownIn;
-            m_lowerBarrierType = BarrierKnockInOutEnum.DownInCall;
+            m_securityType = SecurityType.FX_OPTION_EUROPEAN_CALL_DOWN_IN;
+            m_lowerBarrierType = BarrierKnockInOutEnum.KnockIn;
 
             // The calculator is copied under the source's lock so the copy reflects a consistent
             // state; with no source calculator a fresh one is created.

@@ -2,14 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Threading;
-using BaseItems;
 using DataFeed;
-using FXCore;
 using elbeRen;
 using elbeRen.FX;
 using elbeRen;
 using elbeRen;
-using TimeSeries;
 using galdaLio.Resources;
 using galdaLio.Underlyings;
 
@@ -128,7 +125,7 @@ namespace galdaLio.Options.FX
 
             // The type is forced back to DownOutCall after loading, whatever the stored state
             // held.
-            m_lowerBarrierType = BarrierKnockInOutEnum.DownOutCall;
+            m_lowerBarrierType = BarrierKnockInOutEnum.KnockOut;
         }
 
         #endregion Event Handling
@@ -137,24 +134,24 @@ namespace galdaLio.Options.FX
 
         public FXOptionEuropeanCallBarrierDownOut() : base()
         {
-            m_securityType = SecurityType.FXOptionEuropeanCallBarrierDownOut;
-            m_lowerBarrierType = BarrierKnockInOutEnum.DownOutCall;
+            m_securityType = SecurityType.FX_OPTION_EUROPEAN_CALL_DOWN_OUT;
+            m_lowerBarrierType = BarrierKnockInOutEnum.KnockOut;
 
             m_calculator = new FXOptionCalcBarrierEuropeanCallDownOut();
         }
 
         public FXOptionEuropeanCallBarrierDownOut(IDataFeed df, SymbolSelection ss) : base(df, ss)
         {
-            m_securityType = SecurityType.FXOptionEuropeanCallBarrierDownOut;
-            m_lowerBarrierType = BarrierKnockInOutEnum.DownOutCall;
+            m_securityType = SecurityType.FX_OPTION_EUROPEAN_CALL_DOWN_OUT;
+            m_lowerBarrierType = BarrierKnockInOutEnum.KnockOut;
             
             m_calculator = new FXOptionCalcBarrierEuropeanCallDownOut();
         }
 
         public FXOptionEuropeanCallBarrierDownOut(FXOptionEuropeanCallBarrierDownOut rhs) : base(rhs)
         {
-            m_securityType = SecurityType.FXOptionEuropeanCallBarrierDownOut;
-            m_lowerBarrierType = BarrierKnockInOutEnum.DownOutCall;
+            m_securityType = SecurityType.FX_OPTION_EUROPEAN_CALL_DOWN_OUT;
+            m_lowerBarrierType = BarrierKnockInOutEnum.KnockOut;
 
             // The source calculator is copied while its lock is held; without one a new calculator
             // is created.

@@ -99,31 +99,31 @@ namespace galdaLio.Options.FX
 			base.INT_OnDeserialized();
 
 			// The barrier type is restored after deserialization, matching every constructor.
-			m_upperBarrierType = elbeRen.BarrierKnockInOutEnum.FX_AlwaysOut;
+			m_upperBarrierType = elbeRen.BarrierKnockInOutEnum.KnockOut;
 		}
 
 		#region Constructors / destructors
 
 		public FXOptionEuropeanCallBarrierUpIn() : base()
 		{
-			m_securityType = DataFeed.SecurityType.FX_OPTION_CALL_BARRIER_EURO_UP_IN;
-			m_upperBarrierType = elbeRen.BarrierKnockInOutEnum.FX_AlwaysOut;
+			m_securityType = global::DataFeed.SecurityType.FX_OPTION_EUROPEAN_CALL_UP_IN;
+			m_upperBarrierType = elbeRen.BarrierKnockInOutEnum.KnockOut;
 
 			m_calculator = new elbeRen.FX.Barrier.European.FXOptionCalcBarrierEuropeanCallUpIn();
 		}
 
 		public FXOptionEuropeanCallBarrierUpIn(DataFeed.IDataFeed df, DataFeed.SymbolSelection ss) : base(df, ss)
 		{
-			m_securityType = DataFeed.SecurityType.FX_OPTION_CALL_BARRIER_EURO_UP_IN;
-			m_upperBarrierType = elbeRen.BarrierKnockInOutEnum.FX_AlwaysOut;
+			m_securityType = global::DataFeed.SecurityType.FX_OPTION_EUROPEAN_CALL_UP_IN;
+			m_upperBarrierType = elbeRen.BarrierKnockInOutEnum.KnockOut;
 
 			m_calculator = new elbeRen.FX.Barrier.European.FXOptionCalcBarrierEuropeanCallUpIn();
 		}
 
 		public FXOptionEuropeanCallBarrierUpIn(FXOptionEuropeanCallBarrierUpIn rhs) : base((FXOptionCallBarrier)rhs)
 		{
-			m_securityType = DataFeed.SecurityType.FX_OPTION_CALL_BARRIER_EURO_UP_IN;
-			m_upperBarrierType = elbeRen.BarrierKnockInOutEnum.FX_AlwaysOut;
+			m_securityType = global::DataFeed.SecurityType.FX_OPTION_EUROPEAN_CALL_UP_IN;
+			m_upperBarrierType = elbeRen.BarrierKnockInOutEnum.KnockOut;
 
 			// The calculator is copied while holding the source's lock so its state cannot change
 			// mid-copy; without a source calculator a fresh one is created.
@@ -194,12 +194,12 @@ namespace galdaLio.Options.FX
 		#endregion
 
 		[System.Security.SecuritySafeCritical]
-		internal static elbeRen.FX.VolatilityTerm FindVolatilityTerm<T0>(T0 termStructure, double timeToMaturity, int key, char check) where T0 : elbeRen.FX.FXVolatilityTermStructure
+		internal static elbeRen.FXVolatilityTermStructure.VolatilityTerm FindVolatilityTerm<T0>(T0 termStructure, double timeToMaturity, int key, char check) where T0 : elbeRen.FXVolatilityTermStructure
 		{
 			if (((check ^ key) - 75) != 0)
 				return null;
 
-			return (elbeRen.FX.VolatilityTerm)termStructure.GetVolatilityTermByExpiry(timeToMaturity);
+			return termStructure.GetVolatilityTermByExpiry(timeToMaturity);
 		}
 
 		[System.Security.SecuritySafeCritical]

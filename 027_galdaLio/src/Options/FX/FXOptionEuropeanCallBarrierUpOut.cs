@@ -16,7 +16,7 @@ namespace galdaLio.Options.FX
     /// constructor and deserialization forces the upper barrier type to KnockOut, so it cannot be
     /// changed from outside.
     /// </summary>
-    public class FXOptionEuropeanCallBarrierUpOut : FXOptionCallBarrier
+    public partial class FXOptionEuropeanCallBarrierUpOut : FXOptionCallBarrier
     {
         public override galdaLio.Underlyings.Underlying Underlying
         {
@@ -128,21 +128,21 @@ namespace galdaLio.Options.FX
 
         public FXOptionEuropeanCallBarrierUpOut()
         {
-            m_securityType = SecurityType.FxOptionEuropeanCallBarrierUpOut;
+            m_securityType = SecurityType.FX_OPTION_EUROPEAN_CALL_UP_OUT;
             m_upperBarrierType = BarrierKnockInOutEnum.KnockOut;
             m_calculator = new FXOptionCalcBarrierEuropeanCallUpOut();
         }
 
         public FXOptionEuropeanCallBarrierUpOut(IDataFeed df, SymbolSelection ss) : base(df, ss)
         {
-            m_securityType = SecurityType.FxOptionEuropeanCallBarrierUpOut;
+            m_securityType = SecurityType.FX_OPTION_EUROPEAN_CALL_UP_OUT;
             m_upperBarrierType = BarrierKnockInOutEnum.KnockOut;
             m_calculator = new FXOptionCalcBarrierEuropeanCallUpOut();
         }
 
         public FXOptionEuropeanCallBarrierUpOut(FXOptionEuropeanCallBarrierUpOut rhs) : base(rhs)
         {
-            m_securityType = SecurityType.FxOptionEuropeanCallBarrierUpOut;
+            m_securityType = SecurityType.FX_OPTION_EUROPEAN_CALL_UP_OUT;
             m_upperBarrierType = BarrierKnockInOutEnum.KnockOut;
             // The source calculator is copied under its lock so a concurrent Underlying change
             // cannot alter it mid-copy. A null source, or one without a calculator, gets a fresh

@@ -21,7 +21,7 @@ namespace galdaLio.Options.FX
     /// European put knocked out if spot touches either the lower or the upper barrier; both barrier
     /// types are fixed to Out here and are reset after construction, copying and loading.
     /// </summary>
-    public class FXOptionEuropeanPutBarrierDoubleOut : FXOptionPutBarrier
+    public partial class FXOptionEuropeanPutBarrierDoubleOut : FXOptionPutBarrier
     {
         public override Underlying Underlying
         {
@@ -121,32 +121,32 @@ namespace galdaLio.Options.FX
 
             // Loading restores the base state, then forces both barriers back to Out, whatever the
             // stored data held.
-            m_lowerBarrierType = BarrierKnockInOutEnum.Out;
-            m_upperBarrierType = BarrierKnockInOutEnum.Out;
+            m_lowerBarrierType = BarrierKnockInOutEnum.KnockOut;
+            m_upperBarrierType = BarrierKnockInOutEnum.KnockOut;
         }
         public FXOptionEuropeanPutBarrierDoubleOut()
         {
-            m_securityType = SecurityType.FXOptionEuropeanPutBarrierDoubleOut;
-            m_lowerBarrierType = BarrierKnockInOutEnum.Out;
-            m_upperBarrierType = BarrierKnockInOutEnum.Out;
+            m_securityType = SecurityType.FX_OPTION_EUROPEAN_PUT_DOUBLE_OUT;
+            m_lowerBarrierType = BarrierKnockInOutEnum.KnockOut;
+            m_upperBarrierType = BarrierKnockInOutEnum.KnockOut;
 
             m_calculator = new FXOptionCalcBarrierEuropeanPutDoubleOut();
         }
         public FXOptionEuropeanPutBarrierDoubleOut(IDataFeed df, SymbolSelection ss)
             : base(df, ss)
         {
-            m_securityType = SecurityType.FXOptionEuropeanPutBarrierDoubleOut;
-            m_lowerBarrierType = BarrierKnockInOutEnum.Out;
-            m_upperBarrierType = BarrierKnockInOutEnum.Out;
+            m_securityType = SecurityType.FX_OPTION_EUROPEAN_PUT_DOUBLE_OUT;
+            m_lowerBarrierType = BarrierKnockInOutEnum.KnockOut;
+            m_upperBarrierType = BarrierKnockInOutEnum.KnockOut;
 
             m_calculator = new FXOptionCalcBarrierEuropeanPutDoubleOut();
         }
         public FXOptionEuropeanPutBarrierDoubleOut(FXOptionEuropeanPutBarrierDoubleOut rhs)
             : base(rhs)
         {
-            m_securityType = SecurityType.FXOptionEuropeanPutBarrierDoubleOut;
-            m_lowerBarrierType = BarrierKnockInOutEnum.Out;
-            m_upperBarrierType = BarrierKnockInOutEnum.Out;
+            m_securityType = SecurityType.FX_OPTION_EUROPEAN_PUT_DOUBLE_OUT;
+            m_lowerBarrierType = BarrierKnockInOutEnum.KnockOut;
+            m_upperBarrierType = BarrierKnockInOutEnum.KnockOut;
 
             // The source calculator is cloned while holding the source's lock, so its state cannot
             // change mid-copy; without a source calculator, a fresh default one is made.

@@ -127,7 +127,7 @@ namespace galdaLio.Options.FX
         /// </summary>
         public FXOptionEuropeanPutBarrierDownIn() : base()
         {
-            m_securityType = SecurityType.FXOptionEuropeanPutBarrierDownIn;
+            m_securityType = SecurityType.FX_OPTION_EUROPEAN_PUT_DOWN_IN;
             // The barrier type starts as NON_DEFINED in every constructor and after
             // deserialization.
             m_lowerBarrierType = BarrierKnockInOutEnum.NON_DEFINED;
@@ -141,7 +141,7 @@ namespace galdaLio.Options.FX
         /// <param name="ss"></param>
         public FXOptionEuropeanPutBarrierDownIn(IDataFeed df, SymbolSelection ss) : base(df, ss)
         {
-            m_securityType = SecurityType.FXOptionEuropeanPutBarrierDownIn;
+            m_securityType = SecurityType.FX_OPTION_EUROPEAN_PUT_DOWN_IN;
             m_lowerBarrierType = BarrierKnockInOutEnum.NON_DEFINED;
             m_calculator = new FXOptionCalcBarrierEuropeanPutDownIn();
         }
@@ -152,7 +152,7 @@ namespace galdaLio.Options.FX
         /// <param name="rhs">FXOptionEuropeanPutBarrierDownIn</param>
         public FXOptionEuropeanPutBarrierDownIn(FXOptionEuropeanPutBarrierDownIn rhs) : base(rhs)
         {
-            m_securityType = SecurityType.FXOptionEuropeanPutBarrierDownIn;
+            m_securityType = SecurityType.FX_OPTION_EUROPEAN_PUT_DOWN_IN;
             m_lowerBarrierType = BarrierKnockInOutEnum.NON_DEFINED;
             // A null source, or a source without a calculator, gets a fresh calculator instead of
             // a copy.

@@ -16,7 +16,7 @@ namespace galdaLio.Options.FX
     /// <summary>
     /// Implements European FX Barrier Down and Out. Option becomes null if the underlying price at Expiry is BELOW the Lower Barrier.
     /// </summary>
-    public class FXOptionEuropeanPutBarrierDownOut : FXOptionPutBarrier
+    public partial class FXOptionEuropeanPutBarrierDownOut : FXOptionPutBarrier
     {
         public override Underlyings.Underlying? Underlying
         {
@@ -112,14 +112,14 @@ namespace galdaLio.Options.FX
 
             // The barrier kind is fixed again after loading, so the stored state cannot leave this
             // type with a kind other than DownOut.
-            m_lowerBarrierType = BarrierKnockInOutEnum.DownOut;
+            m_lowerBarrierType = BarrierKnockInOutEnum.KnockOut;
         }
 
         public FXOptionEuropeanPutBarrierDownOut()
             : base()
         {
-            m_securityType     = SecurityType.PUT_EUROPEAN_BARRIER_DOWN_OUT;
-            m_lowerBarrierType = BarrierKnockInOutEnum.DownOut;
+            m_securityType     = SecurityType.FX_OPTION_EUROPEAN_PUT_DOWN_OUT;
+            m_lowerBarrierType = BarrierKnockInOutEnum.KnockOut;
 
             m_calculator = new FXOptionCalcBarrierEuropeanPutDownOut();
         }
@@ -127,8 +127,8 @@ namespace galdaLio.Options.FX
         public FXOptionEuropeanPutBarrierDownOut(IDataFeed df, SymbolSelection ss)
             : base(df, ss)
         {
-            m_securityType     = SecurityType.PUT_EUROPEAN_BARRIER_DOWN_OUT;
-            m_lowerBarrierType = BarrierKnockInOutEnum.DownOut;
+            m_securityType     = SecurityType.FX_OPTION_EUROPEAN_PUT_DOWN_OUT;
+            m_lowerBarrierType = BarrierKnockInOutEnum.KnockOut;
 
             m_calculator = new FXOptionCalcBarrierEuropeanPutDownOut();
         }
@@ -136,8 +136,8 @@ namespace galdaLio.Options.FX
         public FXOptionEuropeanPutBarrierDownOut(FXOptionEuropeanPutBarrierDownOut rhs)
             : base(rhs)
         {
-            m_securityType     = SecurityType.PUT_EUROPEAN_BARRIER_DOWN_OUT;
-            m_lowerBarrierType = BarrierKnockInOutEnum.DownOut;
+            m_securityType     = SecurityType.FX_OPTION_EUROPEAN_PUT_DOWN_OUT;
+            m_lowerBarrierType = BarrierKnockInOutEnum.KnockOut;
 
             // The source calculator is copied while its lock is held, so the copy cannot catch a
             // half-updated smile. A null source or calculator gets a fresh calculator instead.
@@ -215,7 +215,7 @@ namespace galdaLio.Options.FX
             return element.Tag;
         }
 
-        internal sealed class AnalysisState
+        internal sealed partial class AnalysisState
         {
             internal ConcurrentDictionary<DateTime, double>? ValueByDate;
             internal double                                  PreviousValue;

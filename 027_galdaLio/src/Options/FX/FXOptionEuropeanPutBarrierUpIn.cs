@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
-using BaseItems;
 using elbeRen;
 using elbeRen.FX;
 using elbeRen;
@@ -104,14 +103,14 @@ namespace galdaLio.Options.FX
 
         public FXOptionEuropeanPutBarrierUpIn()
         {
-            m_securityType = SecurityType.FXOptionEuropeanPutUpIn;
+            m_securityType = SecurityType.FX_OPTION_EUROPEAN_PUT_UP_IN;
             m_lowerBarrierType = (BarrierKnockInOutEnum)(-1);
             m_calculator = new FXOptionCalcBarrierEuropeanPutUpIn();
         }
 
         public FXOptionEuropeanPutBarrierUpIn(IDataFeed df, SymbolSelection ss) : base(df, ss)
         {
-            m_securityType = SecurityType.FXOptionEuropeanPutUpIn;
+            m_securityType = SecurityType.FX_OPTION_EUROPEAN_PUT_UP_IN;
             m_lowerBarrierType = (BarrierKnockInOutEnum)(-1);
             m_calculator = new FXOptionCalcBarrierEuropeanPutUpIn();
         }
@@ -120,7 +119,7 @@ namespace galdaLio.Options.FX
             :
             base(rhs)
         {
-            m_securityType = SecurityType.FXOptionEuropeanPutUpIn;
+            m_securityType = SecurityType.FX_OPTION_EUROPEAN_PUT_UP_IN;
             m_lowerBarrierType = (BarrierKnockInOutEnum)(-1);
 
             // The copy gets its own calculator clone, taken under the source's lock, so the two

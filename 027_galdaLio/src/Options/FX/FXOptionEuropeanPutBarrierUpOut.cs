@@ -9,7 +9,7 @@ using galdaLio.Underlyings;
 
 namespace galdaLio.Options.FX
 {
-    public class FXOptionEuropeanPutBarrierUpOut : FXOptionPutBarrier
+    public partial class FXOptionEuropeanPutBarrierUpOut : FXOptionPutBarrier
     {
         public override Underlying Underlying
         {
@@ -118,7 +118,7 @@ namespace galdaLio.Options.FX
         }
         public FXOptionEuropeanPutBarrierUpOut() : base()
         {
-            m_securityType = SecurityType.FXO_BARRUP_PUT_EURO;
+            m_securityType = SecurityType.FX_OPTION_EUROPEAN_PUT_UP_OUT;
 
             m_lowerBarrierType = BarrierKnockInOutEnum.None;
 
@@ -127,7 +127,7 @@ namespace galdaLio.Options.FX
 
         public FXOptionEuropeanPutBarrierUpOut(IDataFeed df, SymbolSelection ss) : base(df, ss)
         {
-            m_securityType = SecurityType.FXO_BARRUP_PUT_EURO;
+            m_securityType = SecurityType.FX_OPTION_EUROPEAN_PUT_UP_OUT;
 
             m_lowerBarrierType = BarrierKnockInOutEnum.None;
 
@@ -136,7 +136,7 @@ namespace galdaLio.Options.FX
 
         public FXOptionEuropeanPutBarrierUpOut(FXOptionEuropeanPutBarrierUpOut rhs) : base(rhs)
         {
-            m_securityType = SecurityType.FXO_BARRUP_PUT_EURO;
+            m_securityType = SecurityType.FX_OPTION_EUROPEAN_PUT_UP_OUT;
 
             m_lowerBarrierType = BarrierKnockInOutEnum.None;
 

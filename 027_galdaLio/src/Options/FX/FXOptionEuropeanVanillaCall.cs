@@ -8,7 +8,7 @@ using System.Windows.Forms;
 
 namespace galdaLio.Options.FX
 {
-    public class FXOptionEuropeanVanillaCall : FXOptionCall
+    public partial class FXOptionEuropeanVanillaCall : FXOptionCall
     {
         #region constructors
 
@@ -17,7 +17,7 @@ namespace galdaLio.Options.FX
         /// </summary>
         public FXOptionEuropeanVanillaCall() : base()
         {
-            base.m_securityType = SecurityType.FX_OPT_CALL_EUROPEAN_VANILLA; // Set security type in base.
+            base.m_securityType = SecurityType.FX_OPTION_BLACKSCHOLES_CALL; // Set security type in base.
 
             this.m_calculator = new FXOptionCalcVanillaBlackScholesCall();
         }
@@ -25,7 +25,7 @@ namespace galdaLio.Options.FX
         public FXOptionEuropeanVanillaCall(IDataFeed df, SymbolSelection ss) :
                 base(df, ss)
         {
-            base.m_securityType = SecurityType.FX_OPT_CALL_EUROPEAN_VANILLA; // Set security type in base.
+            base.m_securityType = SecurityType.FX_OPTION_BLACKSCHOLES_CALL; // Set security type in base.
 
             m_calculator = new FXOptionCalcVanillaBlackScholesCall();
         }
@@ -35,7 +35,7 @@ namespace galdaLio.Options.FX
         {
             // Each constructor sets the type after the base constructor runs, so this subclass
             // value replaces whatever the base set.
-            base.m_securityType = SecurityType.FX_OPT_CALL_EUROPEAN_VANILLA; // Set security type in base.
+            base.m_securityType = SecurityType.FX_OPTION_BLACKSCHOLES_CALL; // Set security type in base.
 
             // Copy the calculator
 

@@ -11,12 +11,12 @@ namespace galdaLio.Options.FX
     /// <summary>
     /// European put priced by the Black-Scholes vanilla put calculator.
     /// </summary>
-    public class FXOptionEuropeanVanillaPut : FXOptionPut
+    public partial class FXOptionEuropeanVanillaPut : FXOptionPut
     {
         #region default constructor
         public FXOptionEuropeanVanillaPut()
         {
-            m_securityType = SecurityType.FXOptionEuropeanVanillaPut;
+            m_securityType = SecurityType.FX_OPTION_BLACKSCHOLES_PUT;
             m_calculator = new FXOptionCalcVanillaBlackScholesPut();
         }
         #endregion
@@ -24,7 +24,7 @@ namespace galdaLio.Options.FX
         public FXOptionEuropeanVanillaPut(IDataFeed df, SymbolSelection ss)
             : base(df, ss)
         {
-            m_securityType = SecurityType.FXOptionEuropeanVanillaPut;
+            m_securityType = SecurityType.FX_OPTION_BLACKSCHOLES_PUT;
             m_calculator = new FXOptionCalcVanillaBlackScholesPut();
         }
         #endregion
@@ -33,7 +33,7 @@ namespace galdaLio.Options.FX
             : base(rhs)
         {
 
-            m_securityType = SecurityType.FXOptionEuropeanVanillaPut;
+            m_securityType = SecurityType.FX_OPTION_BLACKSCHOLES_PUT;
 
             // Clones the source calculator under the source's lock so its inputs are not changed
             // during the copy; a null source or a source without a calculator gets a new default

@@ -12,6 +12,7 @@ using zalneBex;
 using System.IO;
 using DataFeed;
 using Loader;
+using Trade = galdaLio.Trades.Trade;
 #endregion
 
 namespace galdaLio.Options.FX
@@ -22,20 +23,20 @@ namespace galdaLio.Options.FX
 
 		public FXOptionFendetixBlackScholesCallCrypto() : base()
 		{
-			m_securityType = SecurityType.FXOPTION_BINARYOPTION_BLACKSCHOLES_CALL_FENDETIX;
+			m_securityType = SecurityType.FX_OPTION_BLACKSCHOLES_CALL_FENDETIX_CRYPTO;
 			m_calculator = new FXOptionCalcBlackScholesCallFendetix();
 		}
 
 		public FXOptionFendetixBlackScholesCallCrypto(IDataFeed df, 
 			SymbolSelection ss) : base(df, ss)
 		{
-			m_securityType = SecurityType.FXOPTION_BINARYOPTION_BLACKSCHOLES_CALL_FENDETIX;
+			m_securityType = SecurityType.FX_OPTION_BLACKSCHOLES_CALL_FENDETIX_CRYPTO;
 			m_calculator = new FXOptionCalcBlackScholesCallFendetix();
 		}
 
 		public FXOptionFendetixBlackScholesCallCrypto(FXOptionFendetixBlackScholesCallCrypto rhs) : base(rhs)
 		{
-			m_securityType = SecurityType.FXOPTION_BINARYOPTION_BLACKSCHOLES_CALL_FENDETIX;
+			m_securityType = SecurityType.FX_OPTION_BLACKSCHOLES_CALL_FENDETIX_CRYPTO;
 			if ((rhs != null) && (rhs.m_calculator != null))
 			{
 				// The source calculator is cloned under its lock so that a concurrent
@@ -80,7 +81,7 @@ namespace galdaLio.Options.FX
 				double avgPrice = AverageLoadPrice;
 				if (Resources.Security.IsEqual(avgPrice, double.NaN))
 				{
-					avgPrice = GetProfitLossPrice(ProfitLossPrice.MIDPOINT);
+					avgPrice = GetProfitLossPrice(ProfitLossPrice.MEDIAN);
 				}
                 double undPrice = m_underlying.GetNetPrice(m_lastCalcAnalysisDate, TradingClass, ExpiryDate, m_underlying.Last);
                 // The option premium is quoted in coin, so it is scaled by the underlying price
@@ -107,7 +108,7 @@ namespace galdaLio.Options.FX
 
             if (double.IsNaN(avgPrice))
             {
-                avgPrice = GetProfitLossPrice(ProfitLossPrice.MIDPOINT);
+                avgPrice = GetProfitLossPrice(ProfitLossPrice.MEDIAN);
             }
             // A zero or negative midpoint falls back to the theoretical price when a theoretical
             // quote exists.
@@ -187,7 +188,7 @@ namespace galdaLio.Options.FX
 
 		#region AddTradeTrade
 
-		public override List<Trade> AddTrade(double qtyAmount, TradeLimitPrice priceType = TradeLimitPrice.MKT, 
+		public override List<Trade> AddTrade(double qtyAmount, TradeLimitPrice priceType = TradeLimitPrice.MARKET, 
 			double price = 0.0, OrderSource source = OrderSource.MANUAL)
 		{
 			if (!CanTrade) return null;

@@ -10,7 +10,7 @@ namespace galdaLio.Options.FX
     /// <summary>
     /// Instrument parameters and calculation model for executed trades and positions representation 
     /// </summary>
-    public class FXOptionFendetixBlackScholesPut : 
+    public partial class FXOptionFendetixBlackScholesPut : 
         OptionPut
     {
 
@@ -139,7 +139,7 @@ namespace galdaLio.Options.FX
         // Constructors
         public FXOptionFendetixBlackScholesPut()
         {
-            m_securityType = SecurityType.FXO;
+            m_securityType = SecurityType.FX_OPTION_BLACKSCHOLES_PUT_FENDETIX;
             m_calculator = new elbeRen.BlackScholes.OptionCalcBlackScholesPut();
             OnSettingTheoreticalAskPrice = OnSettingTheoreticalAskPriceMethodHandler;
             OnSettingTheoreticalBidPrice = OnSettingTheoreticalBidPriceMethodHandler;
@@ -150,7 +150,7 @@ namespace galdaLio.Options.FX
         // Constructors
         public FXOptionFendetixBlackScholesPut(IDataFeed df, SymbolSelection ss) : base(df, ss)
         {
-            m_securityType = SecurityType.FXO;
+            m_securityType = SecurityType.FX_OPTION_BLACKSCHOLES_PUT_FENDETIX;
             m_calculator = new elbeRen.BlackScholes.OptionCalcBlackScholesPut();
             OnSettingTheoreticalAskPrice = OnSettingTheoreticalAskPriceMethodHandler;
             OnSettingTheoreticalBidPrice = OnSettingTheoreticalBidPriceMethodHandler;
@@ -161,7 +161,7 @@ namespace galdaLio.Options.FX
         // Constructor
         public FXOptionFendetixBlackScholesPut(FXOptionFendetixBlackScholesPut rhs) : base(rhs)
         {
-            m_securityType = SecurityType.FXO;
+            m_securityType = SecurityType.FX_OPTION_BLACKSCHOLES_PUT_FENDETIX;
             if (rhs != null && rhs.m_calculator != null)
                 lock (rhs.m_calculatorLock) m_calculator = (elbeRen.OptionCalc)(rhs.m_calculator.Clone());
             else m_calculator = new elbeRen.BlackScholes.OptionCalcBlackScholesPut();
@@ -229,21 +229,21 @@ namespace galdaLio.Options.FX
             double undPrice = UnderlyingNetPrice;
             if (!(undPrice > 0)) return true;
 
-            if (tick.Bid > 0)
+            if (tick.BidPrice > 0)
             {
                 #region Calculates price conversion coefficient
 
-                m_nonUSDBid = m_invertedPrices ? 1 / tick.Bid : tick.Bid;
+                m_nonUSDBid = m_invertedPrices ? 1 / tick.BidPrice : tick.BidPrice;
                 Bid = m_nonUSDBid * undPrice;
 
                 #endregion
             }
 
-            if (tick.Ask > 0)
+            if (tick.AskPrice > 0)
             {
                 #region Calculates price conversion coefficient
 
-                SpareValueOne = m_invertedPrices ? 1 / tick.Ask : tick.Ask;
+                SpareValueOne = m_invertedPrices ? 1 / tick.AskPrice : tick.AskPrice;
                 base.Ask = SpareValueOne * undPrice;
 
                 #endregion
@@ -406,7 +406,7 @@ namespace galdaLio.Options.FX
 
         //                                                                        // galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.GetTradeContractValue
         // Position value of one point
-        internal override double GetTradeContractValue()
+        internal virtual double GetTradeContractValue()
         {
             if (m_trades == null || m_symbol == null) return 0;
             return m_trades.Quantity * m_symbol.PointValue * m_symbol.LotSize;
@@ -414,7 +414,7 @@ namespace galdaLio.Options.FX
 
         //                                                                        // galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.GetContractMultiplier
         // Contract value of one point
-        internal override double GetContractMultiplier()
+        internal virtual double GetContractMultiplier()
         {
             if (m_symbol == null) return 0;
             return m_symbol.PointValue * m_symbol.LotSize;
@@ -484,7 +484,7 @@ namespace galdaLio.Options.FX
             switch (type)
             {
                 case TradeLimitPrice.Aggressive:
-                case TradeLimitPrice.Market:
+                case TradeLimitPrice.MARKET:
                     return qty > 0 ? nonUsdAskPrice : nonUsdBidPrice;
                 case TradeLimitPrice.Passive:
                     return qty > 0 ? nonUsdBidPrice : nonUsdAskPrice;
@@ -557,7 +557,7 @@ namespace galdaLio.Options.FX
 
                 zalneBex.Logger.Iceberg.Debug("Iceberg Order!" + Name);
 
-                if (rmOrder.Status != OrderStatus.PartiallyFilled && rmOrder.Status != OrderStatus.Submitted && rmOrder.Status != OrderStatus.PreSubmitted) return;
+                if (rmOrder.Status != OrderStatus.Partial && rmOrder.Status != OrderStatus.Submitted && rmOrder.Status != OrderStatus.PreSubmitted) return;
 
                 newTrade = new Trade(this, rmOrder);
                 var filledPrice = newTrade.GetFilledPrice();
@@ -591,10 +591,10 @@ namespace galdaLio.Options.FX
         }
 
         //                                                                        // galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.GetConvertedBidRate
-        internal override double GetConvertedBidRate() => m_nonUSDBid;
+        internal virtual double GetConvertedBidRate() => m_nonUSDBid;
 
         //                                                                        // galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.GetConvertedAskRate
-        internal override double GetConvertedAskRate() => SpareValueOne;
+        internal virtual double GetConvertedAskRate() => SpareValueOne;
 
         //                                                                        // galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.AddTrade
         // Adds paper trades for the given quantity

@@ -20,18 +20,18 @@ namespace galdaLio.Options.FX
     /// Put option on a coin whose premium is quoted in the coin, so strike-based amounts are
     /// divided by the underlying price to turn quote-currency amounts into coin.
     /// </summary>
-    public class FXOptionFendetixBlackScholesPutCrypto : OptionPut
+    public partial class FXOptionFendetixBlackScholesPutCrypto : OptionPut
     {
         public FXOptionFendetixBlackScholesPutCrypto()
            : base()
         {
-            m_securityType = SecurityType.FXOPTION_CRYPTO;
+            m_securityType = SecurityType.FX_OPTION_BLACKSCHOLES_PUT_FENDETIX_CRYPTO;
             m_calculator = new FXOptionCalcBlackScholesPutFendetix();
         }
         public FXOptionFendetixBlackScholesPutCrypto(IDataFeed df, SymbolSelection ss)
             : base(df, ss)
         {
-            m_securityType = SecurityType.FXOPTION_CRYPTO;
+            m_securityType = SecurityType.FX_OPTION_BLACKSCHOLES_PUT_FENDETIX_CRYPTO;
             m_calculator = new FXOptionCalcBlackScholesPutFendetix();
         }
         public FXOptionFendetixBlackScholesPutCrypto(FXOptionFendetixBlackScholesPutCrypto rhs)
@@ -39,7 +39,7 @@ namespace galdaLio.Options.FX
         {
             // The type is set again here because the base copy constructor does not carry it over
             // for this class.
-            m_securityType = SecurityType.FXOPTION_CRYPTO;//could not be rhs because of copy constructor called child class
+            m_securityType = SecurityType.FX_OPTION_BLACKSCHOLES_PUT_FENDETIX_CRYPTO;//could not be rhs because of copy constructor called child class
             if(rhs != null && rhs.m_calculator != null)
             {
                 // The source calculator is cloned under its own lock so the copy never sees

@@ -11,7 +11,7 @@ namespace galdaLio.Options.FX
     /// European FX put that knocks in on the lower barrier, but only inside the window set by
     /// WindowStartDate and WindowEndDate; both dates live on the calculator, not on this object.
     /// </summary>
-    public class FXOptionPutWindowBarrierDownIn : FXOptionPutBarrier
+    public partial class FXOptionPutWindowBarrierDownIn : FXOptionPutBarrier
     {
         #region Dynamic properties
 
@@ -145,21 +145,21 @@ namespace galdaLio.Options.FX
         public FXOptionPutWindowBarrierDownIn()
             : base()
         {
-            m_securityType = SecurityType.FX_OPTION_EUROPEAN_PUT_WINDOW_DOWN_IN;
+            m_securityType = SecurityType.FX_OPTION_PUT_WINDOW_DOWN_IN;
             m_lowerBarrierType = elbeRen.BarrierKnockInOutEnum.KnockInOut;
             m_calculator = new FXOptionCalcBarrierEuropeanPutWindowDownIn();
         }
         public FXOptionPutWindowBarrierDownIn(IDataFeed df, SymbolSelection ss)
             : base(df, ss)
         {
-            m_securityType = SecurityType.FX_OPTION_EUROPEAN_PUT_WINDOW_DOWN_IN;
+            m_securityType = SecurityType.FX_OPTION_PUT_WINDOW_DOWN_IN;
             m_lowerBarrierType = elbeRen.BarrierKnockInOutEnum.KnockInOut;
             m_calculator = new FXOptionCalcBarrierEuropeanPutWindowDownIn();
         }
         public FXOptionPutWindowBarrierDownIn(FXOptionPutWindowBarrierDownIn rhs)
             : base(rhs)
         {
-            m_securityType = SecurityType.FX_OPTION_EUROPEAN_PUT_WINDOW_DOWN_IN;
+            m_securityType = SecurityType.FX_OPTION_PUT_WINDOW_DOWN_IN;
             m_lowerBarrierType = elbeRen.BarrierKnockInOutEnum.KnockInOut;
             // Copies take a clone of the source calculator under the source's lock, so the two
             // options never share calculator state.

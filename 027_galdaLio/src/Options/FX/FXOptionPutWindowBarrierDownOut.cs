@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 
-using beeDevBase;
 
 using DataFeed;
 
@@ -20,26 +19,26 @@ namespace galdaLio.Options.FX
     /// <summary>
     /// Put option knocked out if the rate falls to the lower barrier inside the monitoring window.
     /// </summary>
-    public class FXOptionPutWindowBarrierDownOut : FXOptionPutBarrier
+    public partial class FXOptionPutWindowBarrierDownOut : FXOptionPutBarrier
     {
         public FXOptionPutWindowBarrierDownOut() : base()
         {
-            m_securityType = SecurityType.FXOptionPutWindowBarrierDownOut;
-            m_lowerBarrierType = BarrierKnockInOutEnum.OUT;
+            m_securityType = SecurityType.FX_OPTION_PUT_WINDOW_DOWN_OUT;
+            m_lowerBarrierType = BarrierKnockInOutEnum.KnockOut;
             m_calculator = new elbeRen.FX.Barrier.European.FXOptionCalcBarrierEuropeanPutWindowDownOut();
         }
 
         public FXOptionPutWindowBarrierDownOut(IDataFeed df, SymbolSelection ss) : base(df, ss)
         {
-            m_securityType = SecurityType.FXOptionPutWindowBarrierDownOut;
-            m_lowerBarrierType = BarrierKnockInOutEnum.OUT;
+            m_securityType = SecurityType.FX_OPTION_PUT_WINDOW_DOWN_OUT;
+            m_lowerBarrierType = BarrierKnockInOutEnum.KnockOut;
             m_calculator = new elbeRen.FX.Barrier.European.FXOptionCalcBarrierEuropeanPutWindowDownOut();
         }
 
         public FXOptionPutWindowBarrierDownOut(FXOptionPutWindowBarrierDownOut rhs) : base(rhs)
         {
-            m_securityType = SecurityType.FXOptionPutWindowBarrierDownOut;
-            m_lowerBarrierType = BarrierKnockInOutEnum.OUT;
+            m_securityType = SecurityType.FX_OPTION_PUT_WINDOW_DOWN_OUT;
+            m_lowerBarrierType = BarrierKnockInOutEnum.KnockOut;
             // The calculator is cloned under the source's lock so its window dates and volatility
             // inputs are copied consistently; a null source or calculator gets a fresh one.
             if (rhs != null && rhs.m_calculator != null)
@@ -103,7 +102,7 @@ namespace galdaLio.Options.FX
             base.INT_OnDeserialized();
             // Restores the knock-out type after deserialization so it does not depend on what the
             // base restored.
-            m_lowerBarrierType = BarrierKnockInOutEnum.OUT;
+            m_lowerBarrierType = BarrierKnockInOutEnum.KnockOut;
         }
 
         public override DateTime WindowStartDate

@@ -19,7 +19,7 @@ using galdaLio.Portfolio;
 namespace galdaLio.Options.FX
 {
     [Serializable]
-    public class FXOptionPutWindowBarrierUpIn
+    public partial class FXOptionPutWindowBarrierUpIn
         :
         FXOptionPutBarrier
     {
@@ -174,7 +174,7 @@ namespace galdaLio.Options.FX
         /// </summary>
         public FXOptionPutWindowBarrierUpIn() : base()
         {
-            m_securityType = SecurityType.FXOptionPutWindowBarrierUpIn;
+            m_securityType = SecurityType.FX_OPTION_PUT_WINDOW_UP_IN;
             m_upperBarrierType = (BarrierKnockInOutEnum)(-1);
 
             m_calculator = new elbeRen.FX.Barrier.European.FXOptionCalcBarrierEuropeanPutWindowUpIn();
@@ -182,7 +182,7 @@ namespace galdaLio.Options.FX
 
         public FXOptionPutWindowBarrierUpIn(IDataFeed df, SymbolSelection ss) : base(df, ss)
         {
-            m_securityType = SecurityType.FXOptionPutWindowBarrierUpIn;
+            m_securityType = SecurityType.FX_OPTION_PUT_WINDOW_UP_IN;
             m_upperBarrierType = (BarrierKnockInOutEnum)(-1);
 
             m_calculator = new elbeRen.FX.Barrier.European.FXOptionCalcBarrierEuropeanPutWindowUpIn();
@@ -190,7 +190,7 @@ namespace galdaLio.Options.FX
 
         public FXOptionPutWindowBarrierUpIn(FXOptionPutWindowBarrierUpIn rhs) : base(rhs)
         {
-            m_securityType = SecurityType.FXOptionPutWindowBarrierUpIn;
+            m_securityType = SecurityType.FX_OPTION_PUT_WINDOW_UP_IN;
             m_upperBarrierType = (BarrierKnockInOutEnum)(-1);
 
             if (rhs != null && rhs.m_calculator != null)

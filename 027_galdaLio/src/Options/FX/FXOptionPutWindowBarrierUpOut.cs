@@ -4,13 +4,11 @@ using System.Data.SQLite;
 using System.Globalization;
 using System.IO;
 using DataFeed;
-using valmeTo;
 using elbeRen;
 using elbeRen.FX;
 using galdaLio;
 using galdaLio.Resources;
 using Newtonsoft.Json;
-using SymbolManagerConnector2;
 
 namespace galdaLio.Options.FX
 {
@@ -19,7 +17,7 @@ namespace galdaLio.Options.FX
    /// </summary>
    /// <remarks>
    /// </remarks>
-   public class FXOptionPutWindowBarrierUpOut : FXOptionPutBarrier
+   public partial class FXOptionPutWindowBarrierUpOut : FXOptionPutBarrier
    {
       #region Data members
 
@@ -34,8 +32,8 @@ namespace galdaLio.Options.FX
       /// </remarks>
       public FXOptionPutWindowBarrierUpOut()
       {
-         m_securityType = SecurityType.OptionBarrierPutUpOutWindow;
-         m_upperBarrierType = BarrierKnockInOutEnum.UpAndOut;
+         m_securityType = SecurityType.FX_OPTION_PUT_WINDOW_UP_OUT;
+         m_upperBarrierType = BarrierKnockInOutEnum.KnockOut;
          m_calculator = new elbeRen.FX.Barrier.European.FXOptionCalcBarrierEuropeanPutWindowUpOut();
       }
 
@@ -49,8 +47,8 @@ namespace galdaLio.Options.FX
       public FXOptionPutWindowBarrierUpOut(IDataFeed df, SymbolSelection ss)
          : base(df, ss)
       {
-         m_securityType = SecurityType.OptionBarrierPutUpOutWindow;
-         m_upperBarrierType = BarrierKnockInOutEnum.UpAndOut;
+         m_securityType = SecurityType.FX_OPTION_PUT_WINDOW_UP_OUT;
+         m_upperBarrierType = BarrierKnockInOutEnum.KnockOut;
          m_calculator = new elbeRen.FX.Barrier.European.FXOptionCalcBarrierEuropeanPutWindowUpOut();
       }
 
@@ -65,8 +63,8 @@ namespace galdaLio.Options.FX
       {
          // Type and barrier kind are set after the base copy so they hold for this class whatever
          // the base copied.
-         m_securityType = SecurityType.OptionBarrierPutUpOutWindow;
-         m_upperBarrierType = BarrierKnockInOutEnum.UpAndOut;
+         m_securityType = SecurityType.FX_OPTION_PUT_WINDOW_UP_OUT;
+         m_upperBarrierType = BarrierKnockInOutEnum.KnockOut;
 
          // The copy gets its own clone of the calculator so pricing state is not shared with the
          // source; with no source calculator a fresh window up-and-out put calculator is made.
@@ -284,7 +282,7 @@ namespace galdaLio.Options.FX
 
          // The barrier kind is forced back to up-and-out after restore, so a saved state cannot
          // change what kind of barrier this option has.
-         m_upperBarrierType = BarrierKnockInOutEnum.UpAndOut;
+         m_upperBarrierType = BarrierKnockInOutEnum.KnockOut;
       }
 
       #endregion

@@ -10,7 +10,7 @@ using galdaLio.Resources;
 
 namespace galdaLio.Options.FX
 {
-    public class FXOptionTouchCall: FXOptionCall
+    public partial class FXOptionTouchCall: FXOptionCall
     {
         #region Properties
 
@@ -111,23 +111,23 @@ namespace galdaLio.Options.FX
 
         public FXOptionTouchCall() : base()
         {
-            m_securityType = SecurityType.FXOptionTouchCall;
+            m_securityType = SecurityType.FX_OPTION_TOUCH_CALL;
             // Every constructor fixes the type to one-touch, whatever the base constructor set.
-            this.ExoticType = elbeRen.ExoticType.OneTouch;
+            this.ExoticType = elbeRen.ExoticType.TOUCH;
             this.m_calculator = new elbeRen.FX.Binary.FXOptionCalcTouchCall();
         }
 
         public FXOptionTouchCall(IDataFeed df, SymbolSelection ss) : base(df, ss)
         {
-            m_securityType = SecurityType.FXOptionTouchCall;
-            this.ExoticType = elbeRen.ExoticType.OneTouch;
+            m_securityType = SecurityType.FX_OPTION_TOUCH_CALL;
+            this.ExoticType = elbeRen.ExoticType.TOUCH;
             this.m_calculator = new elbeRen.FX.Binary.FXOptionCalcTouchCall();
         }
 
         public FXOptionTouchCall(FXOptionTouchCall rhs): base(rhs)
         {
-            m_securityType = SecurityType.FXOptionTouchCall;
-            this.ExoticType = elbeRen.ExoticType.OneTouch;
+            m_securityType = SecurityType.FX_OPTION_TOUCH_CALL;
+            this.ExoticType = elbeRen.ExoticType.TOUCH;
             if (rhs != null && rhs.m_calculator != null)
             {
                 // The source calculator is cloned under the source's lock, so its volatilities

@@ -9,11 +9,10 @@ namespace galdaLio.Options.FX
     using System.Windows.Forms;
     using elbeRen;
     using elbeRen.FX;
-    using elbeRen.FX.Binary;
     using DataFeed;
     using galdaLio.Options;
 
-    public class FXOptionTouchPut : FXOptionPut
+    public partial class FXOptionTouchPut : FXOptionPut
     {
         /// <summary>
         /// Gets/sets underlying security.
@@ -127,8 +126,8 @@ namespace galdaLio.Options.FX
         /// </summary>
         public FXOptionTouchPut()
         {
-            m_securityType = SecurityType.FXTouchPut;
-            ExoticType = ExoticType.TouchPut;
+            m_securityType = SecurityType.FX_OPTION_TOUCH_PUT;
+            ExoticType = ExoticType.TOUCH;
             m_calculator = new FXOptionCalcTouchPut();
         }
 
@@ -149,8 +148,8 @@ namespace galdaLio.Options.FX
         /// </param>
         public FXOptionTouchPut(IDataFeed df, SymbolSelection ss) : base(df, ss)
         {
-            m_securityType = SecurityType.FXTouchPut;
-            ExoticType = ExoticType.TouchPut;
+            m_securityType = SecurityType.FX_OPTION_TOUCH_PUT;
+            ExoticType = ExoticType.TOUCH;
             m_calculator = new FXOptionCalcTouchPut();
         }
 
@@ -161,8 +160,8 @@ namespace galdaLio.Options.FX
         public FXOptionTouchPut(FXOptionTouchPut rhs)
             : base(rhs)
         {
-            m_securityType = SecurityType.FXTouchPut;
-            ExoticType = ExoticType.TouchPut;
+            m_securityType = SecurityType.FX_OPTION_TOUCH_PUT;
+            ExoticType = ExoticType.TOUCH;
             // The source calculator is copied under the source's lock so its state is not read
             // while another thread is changing it; without a source calculator a fresh touch-put
             // calculator is created.

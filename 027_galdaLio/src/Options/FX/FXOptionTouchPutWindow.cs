@@ -12,7 +12,7 @@ namespace galdaLio.Options.FX
     /// <summary>
     /// Валютный касательный Put опцион с окном.
     /// </summary>
-    public class FXOptionTouchPutWindow : FXOptionPut
+    public partial class FXOptionTouchPutWindow : FXOptionPut
     {
         /// <summary>
         /// Инициализация свойств, требующих инициализации при создании и при копировании.
@@ -181,8 +181,8 @@ namespace galdaLio.Options.FX
         {
             // Both constructors set the same security type, exotic type and window calculator so
             // every instance prices as a windowed touch put.
-            m_securityType = SecurityType.FOTIPW;
-            ExoticType = ExoticType.OneTouchDouble;
+            m_securityType = SecurityType.FX_OPTION_TOUCH_PUT_WINDOW;
+            ExoticType = ExoticType.TOUCH;
             m_calculator = new FXOptionCalcTouchPutWindow();
         }
         /// <summary>
@@ -192,8 +192,8 @@ namespace galdaLio.Options.FX
         /// <param name="ss">Идентификатор инструмента.</param>
         public FXOptionTouchPutWindow(IDataFeed df, SymbolSelection ss) : base(df, ss)
         {
-            m_securityType = SecurityType.FOTIPW;
-            ExoticType = ExoticType.OneTouchDouble;
+            m_securityType = SecurityType.FX_OPTION_TOUCH_PUT_WINDOW;
+            ExoticType = ExoticType.TOUCH;
             m_calculator = new FXOptionCalcTouchPutWindow();
         }
         /// <summary>
@@ -202,8 +202,8 @@ namespace galdaLio.Options.FX
         /// <param name="rhs">Опцион, который копируется в создавемый.</param>
         public FXOptionTouchPutWindow(FXOptionTouchPutWindow rhs) : base((FXOptionPut)rhs)
         {
-            m_securityType = SecurityType.FOTIPW;
-            ExoticType = ExoticType.OneTouchDouble;
+            m_securityType = SecurityType.FX_OPTION_TOUCH_PUT_WINDOW;
+            ExoticType = ExoticType.TOUCH;
             
             if (rhs != null && rhs.m_calculator != null)
             {

@@ -13,7 +13,7 @@ using System.Runtime.CompilerServices;
 
 namespace galdaLio.Options.PutCallParity
 {
-    public class PutCallParity : IDisposable
+    public partial class PutCallParity : IDisposable
     {
         public event EventHandler OnPutCallParityReceived;
 

@@ -1,0 +1,104 @@
+using System;
+using System.Drawing;
+using System.IO;
+
+namespace galdaLio.Attributes
+{
+    /// <summary>The order of a property's category in the property grid.</summary>
+    [AttributeUsage(AttributeTargets.Property)]
+    public sealed class CategoryOrderAttribute : Attribute
+    {
+        public string Category { get; }
+        public int Order { get; }
+        public CategoryOrderAttribute(string category, int order) { Category = category; Order = order; }
+    }
+
+    /// <summary>Marks a property that an export writes out.</summary>
+    [AttributeUsage(AttributeTargets.Property)]
+    public sealed class ExportableAttribute : Attribute { }
+
+    /// <summary>Marks a property that no menu lists.</summary>
+    [AttributeUsage(AttributeTargets.Property)]
+    public sealed class MenuIgnoreAttribute : Attribute { }
+}
+
+namespace galdaLio
+{
+    /// <summary>Marks a class as an option kind a strategy can hold.</summary>
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class OptionClassAttribute : Attribute { }
+}
+
+namespace galdaLio.Strategies
+{
+    /// <summary>Why a gamma scalping series evaluates a trade.</summary>
+    public enum EvaluationMode
+    {
+        Trade,
+        Reset,
+        Hedge,
+        LevelCrossed,
+        TimeElapsed,
+        DeltaThreshold,
+        Manual
+    }
+}
+
+namespace galdaLio.Portfolio
+{
+    public partial class PortfolioData
+    {
+        /// <summary>What happened to a watched portfolio file.</summary>
+        public enum FileEventKind
+        {
+            Changed,
+            Renamed
+        }
+    }
+
+    /// <summary>Colours and options of the portfolio's margins histogram.</summary>
+    public class PortfolioViewMarginsHistogramSettings
+    {
+        public Color ForegroundColor = Color.Black;
+        public Color TheoreticalColor = Color.SteelBlue;
+        public Color BackgroundTopColor = Color.White;
+        public Color BackgroundBottomColor = Color.White;
+        public bool ExcludeZeroStrategies = true;
+
+        internal void Save(BinaryWriter w)
+        {
+            w.Write(1);
+            w.Write(ForegroundColor.ToArgb());
+            w.Write(TheoreticalColor.ToArgb());
+            w.Write(BackgroundTopColor.ToArgb());
+            w.Write(BackgroundBottomColor.ToArgb());
+            w.Write(ExcludeZeroStrategies);
+        }
+
+        internal static PortfolioViewMarginsHistogramSettings FromBinaryReader(BinaryReader br)
+        {
+            br.ReadInt32();
+            return new PortfolioViewMarginsHistogramSettings
+            {
+                ForegroundColor = Color.FromArgb(br.ReadInt32()),
+                TheoreticalColor = Color.FromArgb(br.ReadInt32()),
+                BackgroundTopColor = Color.FromArgb(br.ReadInt32()),
+                BackgroundBottomColor = Color.FromArgb(br.ReadInt32()),
+                ExcludeZeroStrategies = br.ReadBoolean()
+            };
+        }
+    }
+}
+
+namespace beeBaseItems
+{
+    /// <summary>The number formats the strategy grids use.</summary>
+    internal static class Formats
+    {
+        internal const string F0 = "F0";
+        internal const string F2 = "F2";
+        internal const string F4 = "F4";
+        internal const string BB2 = "#,##0.00";
+        internal const string Greeker = "0.0000";
+    }
+}

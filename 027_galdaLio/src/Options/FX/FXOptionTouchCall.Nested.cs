@@ -1,0 +1,35 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Concurrent;
+using System.Drawing;
+using System.Linq;
+using calneVo;
+using DataFeed;
+using galdaLio;
+using galdaLio.Options;
+using galdaLio.Options.FX;
+using galdaLio.Portfolio;
+using galdaLio.Strategies;
+using galdaLio.Trades;
+using galdaLio.Underlyings;
+using galdaLio.WhatIf;
+using galdaLio.Hedging;
+using Loader;
+using zalneBex;
+
+namespace galdaLio.Options.FX
+{
+    public partial class FXOptionTouchCall
+    {
+        /// <summary>Holder of the values its users set and read.</summary>
+        public class PayoffChartState
+        {
+            public List<Guid> ChartIds;
+            public List<Guid> TemplateIds;
+            public PayoffChartData ChartData;
+            public PayoffChartTemplate ChartTemplate;
+            public double Value;
+            public string Name;
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using DataFeed;
+
+namespace galdaLio.Options
+{
+    // Proxy wrappers the callers name in this class: each does what its name says; the trailing
+    // int/char arguments are obfuscation and ignored. A decoder's table is not in the source, so it returns no text.
+    public partial class OptionFutureBinomialCall
+    {
+        internal static zalneBex.Logger ResolveLogger() => zalneBex.Logger.Iceberg;
+        internal static zalneBex.Logger ResolveLogger(char key1, int key2) => zalneBex.Logger.Iceberg;
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using DataFeed;
+
+namespace galdaLio.Portfolio
+{
+    // Proxy wrappers the callers name in this class: each does what its name says; the trailing
+    // int/char arguments are obfuscation and ignored. A decoder's table is not in the source, so it returns no text.
+    public partial class PortfolioViewMarginsPieChartSettings
+    {
+        internal static DateTime GetCurrentDate(int key1, int key2) => DateTime.Today;
+        internal static DateTime GetCurrentTime(int key1, int key2) => DateTime.Now;
+        internal static DateTime GetNow(int key1, int key2) => DateTime.Now;
+        internal static DateTime ResolveTimestamp(int key1, int key2) => DateTime.Now;
+    }
+}

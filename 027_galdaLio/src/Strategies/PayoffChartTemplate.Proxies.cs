@@ -1,0 +1,15 @@
+using System;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using DataFeed;
+
+namespace galdaLio.Strategies
+{
+    // Proxy wrappers the callers name in this class: each does what its name says; the trailing
+    // int/char arguments are obfuscation and ignored. A decoder's table is not in the source, so it returns no text.
+    public partial class PayoffChartTemplate
+    {
+        internal static DevComponents.DotNetBar.Metro.ColorTables.MetroColorGeneratorParameters GetMetroColorParameters(char key1, int key2) => DevComponents.DotNetBar.StyleManager.MetroColorGeneratorParameters;
+    }
+}

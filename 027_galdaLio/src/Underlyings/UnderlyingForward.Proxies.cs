@@ -1,0 +1,15 @@
+using System;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using DataFeed;
+
+namespace galdaLio.Underlyings
+{
+    // Proxy wrappers the callers name in this class: each does what its name says; the trailing
+    // int/char arguments are obfuscation and ignored. A decoder's table is not in the source, so it returns no text.
+    public partial class UnderlyingForward
+    {
+        internal static string DecodeString(int a0, int a1, long a2) => "";
+    }
+}
