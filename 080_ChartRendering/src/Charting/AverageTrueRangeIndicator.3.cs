@@ -21,7 +21,7 @@ namespace Charting
                 // Ticks for any symbol other than the secondary color's selection are ignored.
                 if (tick.SymbolSelection != GetSecondaryColor()?.SymbolSelection) return;
 
-                foreach (var overlay in overlayCache)
+                foreach (var overlay in _coloredAreaItems)
                 {
                     if (overlay.Value == null) continue;
                     overlay.Value.OnTick(tick, 1);
@@ -39,12 +39,12 @@ namespace Charting
 
                 // The latest tick is replaced only when the cached filter accepts it; the filter
                 // delegate is created once and reused.
-                latestTick.TestAndSet(
+                _volumeTickLock.TestAndSet(
                     DelegateCache.TickFilter ?? (DelegateCache.TickFilter = DelegateCache.Instance.AcceptTick),
                     closure.Merge);
 
                 // Nothing is pushed to the heatmap until StartTicks is at least 1.
-                if (Interlocked.Read(ref heatmapParameters.StartTicks) < 1L) return;
+                if (Interlocked.Read(ref _settings.StartTicks) < 1L) return;
                 if (Chart?.ActiveIndicator?.GetEnabled() != true) return;
                 if (Volatile.Read(ref IsDirty)) return;
 
@@ -67,7 +67,7 @@ namespace Charting
                 if (buffer.ValidateEntries()) return;
                 // Only the first tick after the heatmap counter is reset by a depth update reaches
                 // the heatmap; later ticks return here until the next reset to zero.
-                if (Interlocked.Increment(ref heatmapParameters.EndTicks) > 1L) return;
+                if (Interlocked.Increment(ref _settings.EndTicks) > 1L) return;
 
                 ApplyIndicatorSeries(buffer, -1);
                 Chart.Update();
@@ -89,14 +89,14 @@ namespace Charting
                 // Resetting the counter to zero lets the next qualifying tick push one bid/ask
                 // snapshot, and setting IsDirty makes ticks skip the heatmap path while it stays
                 // set.
-                Interlocked.Exchange(ref heatmapParameters.EndTicks, 0L);
+                Interlocked.Exchange(ref _settings.EndTicks, 0L);
                 Volatile.Write(ref IsDirty, true);
 
-                var buffer = heatmapParameters.Context?.BuildDepthBuffer(marketDepth) as SeriesBuffer;
+                var buffer = _settings.Context?.BuildDepthBuffer(marketDepth) as SeriesBuffer;
                 if (buffer == null) return;
 
                 ApplyIndicatorSeries(buffer, -1);
-                if (Interlocked.Read(ref heatmapParameters.StartTicks) < 1L) return;
+                if (Interlocked.Read(ref _settings.StartTicks) < 1L) return;
 
                 if (Chart?.ActiveIndicator?.GetEnabled() == true)
                     Chart.Update();
@@ -121,8 +121,8 @@ namespace Charting
             // trade log.
             UpdateVolumeLevel(tasItem.Price, tasItem.Volume, tasItem.Direction, true);
 
-            if (eventHub != null)
-                eventHub.Enqueue(new TradeRecord()
+            if (_areaPainter != null)
+                _areaPainter.Enqueue(new TradeRecord()
                 {
                     Time = DateTime.UtcNow,
                     Price = tasItem.Price,
@@ -189,7 +189,7 @@ namespace Charting
             VolumeOverlay overlay = GetHost()?.Chart?.activeVolumeOverlay ?? default(VolumeOverlay);
             ValuePanelElement renderer;
             // Yields null when the active overlay has no cached renderer.
-            if (!overlayCache.TryGetValue(overlay, out renderer))
+            if (!_coloredAreaItems.TryGetValue(overlay, out renderer))
                 renderer = null;
             return renderer;
         }

@@ -15,7 +15,7 @@ namespace Charting
             // Set(null) takes the pending tick and clears the slot in one step. If several ticks
             // arrive before this runs, only the latest one is applied, and a second call finds
             // null and returns.
-            var tick = latestTick.Set(null);
+            var tick = _volumeTickLock.Set(null);
             if (tick == null)
                 return;
             if (LineOnCloseRenderer.AreSymbolsEqual<SymbolSelection, SymbolSelection>(
@@ -63,7 +63,7 @@ namespace Charting
         private void UpdateVolumeLevel(double price, double volume, TimeAndSalesDirection direction,
             bool previousBar)
         {
-            heatmapParameters.Direction = direction;
+            _settings.Direction = direction;
             var barIndex = GetZOrder();
             if (barIndex < 1)
             {
@@ -124,7 +124,7 @@ namespace Charting
             advance.Segment = holder;
             switch (direction)
             {
-                case TimeAndSalesDirection.Unknown:
+                case TimeAndSalesDirection.UNDEFINED:
                     // An Unknown-direction trade is split roughly in half between the two sides: a
                     // volume of 7 rounds 3.5 to a whole count, and the remainder goes to the other
                     // side, so the two parts always add back up to the full volume.
@@ -137,7 +137,7 @@ namespace Charting
                     levels.AddOrUpdate(price, advance.Segment.State,
                         new Func<double, DisplayItemState, DisplayItemState>(advance.Advance));
                     break;
-                case TimeAndSalesDirection.Buy:
+                case TimeAndSalesDirection.BUY:
                     // A Buy adds the whole volume to UpperBound and a Sell adds it to LowerBound.
                     // This matches the Unknown case, which sets LowerBound from Count and
                     // UpperBound from Amount.
@@ -146,7 +146,7 @@ namespace Charting
                     levels.AddOrUpdate(price, advance.Segment.State,
                         new Func<double, DisplayItemState, DisplayItemState>(advance.Segment.ApplyDelta));
                     break;
-                case TimeAndSalesDirection.Sell:
+                case TimeAndSalesDirection.SELL:
                     advance.Segment.State.LowerBound = advance.Segment.Delta;
                     levels.AddOrUpdate(price, advance.Segment.State,
                         new Func<double, DisplayItemState, DisplayItemState>(advance.Segment.ApplyVolumeDelta));

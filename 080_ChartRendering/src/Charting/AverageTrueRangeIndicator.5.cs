@@ -35,7 +35,7 @@ namespace Charting
             // The last bar is treated as still forming when its start plus one period lies after
             // the current time.
             bool isCurrentBar = VolumeByPriceParameters.BarColoringEnumExtensions.IsAfter(CandlesVolumeParameters.OffsetDateTime(ref lastDate, period, '\u03AB', 918), now, 546, 554);
-            object rows = eventHub.ReadRows();
+            object rows = _areaPainter.ReadRows();
             if (!(rows is List<TradeRecord>) || ((List<TradeRecord>)rows).Count < 1)
             {
                 return;
@@ -122,7 +122,7 @@ namespace Charting
             }
 
             bool isCurrentBar = VolumeByPriceParameters.BarColoringEnumExtensions.IsAfter(CandlesVolumeParameters.OffsetDateTime(ref lastDate, period, '\u014F', 370), now, 769, 777);
-            object buffers = heatmapParameters.Context.GetSecondaryColor();
+            object buffers = _settings.Context.GetSecondaryColor();
             if (!(buffers is List<SeriesBuffer>) || ((List<SeriesBuffer>)buffers).Count < 1)
             {
                 return;
@@ -190,12 +190,12 @@ namespace Charting
         {
             try
             {
-                if (eventHub != null)
+                if (_areaPainter != null)
                 {
                     LoadSeriesDates();
                 }
 
-                if (heatmapParameters.Context != null)
+                if (_settings.Context != null)
                 {
                     ReloadSeriesDates();
                 }

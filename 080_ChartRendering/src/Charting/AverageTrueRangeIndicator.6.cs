@@ -10,6 +10,9 @@ namespace Charting
     {
         public sealed partial class DisplayItemState
         {
+            // Obfuscated-string decoder: its table is not in the source, so it returns no text.
+            internal static string LookupString(int index, object key, int seed) => string.Empty;
+
             /// <summary>
             /// Maps a display item to its numeric value at this price level; when absolute is true
             /// the sign is dropped, so a delta of -250 is returned as 250.

@@ -188,41 +188,41 @@ namespace Charting
 
         public void SubscribeMarketDepth(int levels = 5)
         {
-            if (this.dataFeed == null)
+            if (this._datafeed == null)
                 return;
 
             // The counter is raised on every call. The subscription is only sent again for the
             // first subscriber or for a deeper level count than the current one.
-            if (OnHLineDeletedEventArgs.AdjustCounter(ref this.heatmapParameters.StartTicks, '͆', 801) != 1L && levels <= this.GetStateIndex())
+            if (OnHLineDeletedEventArgs.AdjustCounter(ref this._settings.StartTicks, '͆', 801) != 1L && levels <= this.GetStateIndex())
                 return;
 
             // Depth data is marked as not ready until the new subscription delivers.
             TrendLineTool.WriteFlag(ref this.depthReady, false, 361, 292);
             this.SetStateIndex(levels);
-            this.dataFeed.SubscribeMarketDepth(this.GetFillColor(), levels, null);
+            this._datafeed.SubscribeMarketDepth(this.GetFillColor(), levels, null);
         }
 
         public void UnsubscribeMarketDepth(bool force = false)
         {
-            if (this.dataFeed == null)
+            if (this._datafeed == null)
                 return;
 
             // Returns when there are no subscribers, so the counter never goes below zero.
-            if (SpeedLinesTool.ReadLong(ref this.heatmapParameters.StartTicks, 709, 665) <= 0L)
+            if (SpeedLinesTool.ReadLong(ref this._settings.StartTicks, 709, 665) <= 0L)
                 return;
 
             if (force)
             {
                 // Force drops every subscriber at once instead of counting down.
-                OnItemMouseEventArgs.ExchangeValue(ref this.heatmapParameters.StartTicks, 0L, 341, 273);
-                this.dataFeed.UnSubscribeMarketDepth(this.GetFillColor());
+                OnItemMouseEventArgs.ExchangeValue(ref this._settings.StartTicks, 0L, 341, 273);
+                this._datafeed.UnSubscribeMarketDepth(this.GetFillColor());
                 return;
             }
 
             // Only the last subscriber to leave ends the feed subscription.
-            if (OnHLineDeletedEventArgs.AdjustCounter(ref this.heatmapParameters.StartTicks, 'ť', 269) == 0L)
+            if (OnHLineDeletedEventArgs.AdjustCounter(ref this._settings.StartTicks, 'ť', 269) == 0L)
             {
-                this.dataFeed.UnSubscribeMarketDepth(this.GetFillColor());
+                this._datafeed.UnSubscribeMarketDepth(this.GetFillColor());
             }
         }
 

@@ -10,6 +10,8 @@ namespace Charting
     /// </summary>
     internal sealed class BitmapRenderer : IDisposable
     {
+        internal static object FormatText<T0, T1>(T0 format, T1 arg, int key, char salt) where T0 : class => string.Format(format as string, arg);
+
         private D2DBitmapGraphics _graphics;
         private bool _disposed;
         /// <summary>

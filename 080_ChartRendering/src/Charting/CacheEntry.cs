@@ -362,7 +362,7 @@ namespace Charting
 		#endregion
 
 		[Serializable]
-        private sealed class CleanupWorker
+        internal sealed class CleanupWorker
         {
 			public static readonly CleanupWorker Instance;
 			public static ThreadStart StartDelegate;

@@ -15,6 +15,9 @@ namespace Charting
     /// </summary>
     internal sealed class ChartIndicator : ChartIndicator2
     {
+        internal static global::unvell.D2DLib.D2DPoint ToPoint(System.Drawing.PointF point, int key, int salt) => new global::unvell.D2DLib.D2DPoint(point.X, point.Y);
+        internal static string TrimValue(string value, int key, char salt) => value.Trim();
+
         #region factory
         private static int instanceCounter = 0;
         #endregion

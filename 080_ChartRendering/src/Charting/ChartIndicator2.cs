@@ -12,6 +12,9 @@ namespace Charting
     /// </summary>
     internal class ChartIndicator2 : IDisposable
     {
+        internal static global::System.Drawing.FontFamily GetFontFamily<T0>(T0 font, int key, int salt) where T0 : class => (font as global::System.Drawing.Font).FontFamily;
+        internal static int GetYear(ref global::System.DateTime value, int key, int salt) => value.Year;
+
         /// <summary>
         /// Label is set from title here but InitializeDefaults runs last and clears it to empty, so
         /// only Name keeps the title.

@@ -7,7 +7,6 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using DataFeed;
 using StockChartDX;
-using StockChartDX.CustomCursors;
 using unvell.D2DLib;
 
 namespace Charting

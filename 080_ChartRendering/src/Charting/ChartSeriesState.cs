@@ -74,7 +74,7 @@ namespace Charting
         }
 
         [System.Security.SecuritySafeCritical]
-        internal static void ConfigureBar<T0>(T0 a, bool c, short e, char f) where T0 : Bar
+        internal static void ConfigureBar<T0>(T0 a, bool c, short e, char f) where T0 : DevComponents.DotNetBar.Bar
         {
             // The code f XOR e picks the option: 123 sets CanAutoHide, 124 CanCustomize, 125
             // TabStop; any other value leaves the bar unchanged.

@@ -12,6 +12,10 @@ namespace Charting
     /// </summary>
     internal sealed partial class ColoredAreaRenderer
     {
+        internal static float GetFontHeight(global::System.Drawing.Font font, char key, int salt) => font.GetHeight();
+        internal static int GetMonth(ref global::System.DateTime value, int key, char salt) => value.Month;
+        internal static float ReadFloat<T0>(T0 reader, int key, int salt) where T0 : global::System.IO.BinaryReader => reader.ReadSingle();
+
         private readonly Guid _guid;
         private string _name;
         private ChartIndicator2 _series1;

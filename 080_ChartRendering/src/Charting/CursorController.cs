@@ -16,6 +16,11 @@ namespace Charting
 	/// </summary>
 	internal sealed class CursorController
 	{
+		public void SetCursor(MouseCursorEnum cursor) => ApplyCursor(cursor);
+		public void Set(MouseCursorEnum cursor) => ApplyCursor(cursor);
+		public void SetMouseCursor(MouseCursorEnum cursor) => ApplyCursor(cursor);
+		public void ႠႭ(MouseCursorEnum cursor) => ApplyCursor(cursor);
+
 		private readonly StockChartControl owner;
 		private MouseCursorEnum	currentCursor;
 		private TpoProfileCalculator.ButtonState buttonState;

@@ -12,6 +12,8 @@ namespace Charting
 {
     internal sealed class DepthLevel
     {
+        internal static int ClampValue(int value, int max, int key, int salt) => global::System.Math.Min(value, max);
+
         public int Level;
         public int Offers;
         public double Price;

@@ -17,6 +17,9 @@ namespace Charting
 	///////////////////////////////////////////////////////////////////////////////////
 	internal abstract class DrawingObjectBase : IDisposable
 	{
+		internal static double FormatScaled(double value, int digits, int key, int salt) => global::System.Math.Round(value, digits);
+		internal static double RoundToTick(double value, double tick, int key, char salt) => global::System.Math.Round(value / tick) * tick;
+
 		#region protected vars
 		protected bool IsAttached = false;
 		protected bool IsMoving = false;

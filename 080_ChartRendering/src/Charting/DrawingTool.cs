@@ -12,6 +12,9 @@ namespace Charting
 {
 	internal class DrawingTool : IDisposable
 	{
+		// Obfuscated-string decoder: its table is not in the source, so it returns no text.
+		internal static string DecodeString(int index, int seed, int key) => string.Empty;
+
 		public DrawingKind State;
 
 		public bool IsAttached;
@@ -346,7 +349,7 @@ namespace Charting
 			TrendLineTool.DisposeQuietly<object>(this, 'Ɯ', 418);
 		}
 
-		internal static void SetBarName<T0, T1>(T1 bar, T0 name, int key1, int key2) where T0 : class where T1 : Bar
+		internal static void SetBarName<T0, T1>(T1 bar, T0 name, int key1, int key2) where T0 : class where T1 : DevComponents.DotNetBar.Bar
 		{
 			bar.Name = (string)(object)name;
 		}

@@ -11,6 +11,9 @@ namespace Charting
 {
     internal sealed class EllipseTool : DrawingObjectBase
     {
+        internal static bool IsControlUsable<T0>(T0 control, char key, int salt) where T0 : global::System.Windows.Forms.Control => !control.IsDisposed && !control.Disposing;
+        internal static bool IsDifferent(string first, string second, int key, int salt) => first != second;
+
         private D2DEllipse ellipse;
 
         private float currentMouseAbsolutePosition;

@@ -13,6 +13,8 @@ namespace Charting
     /// </summary>
     internal sealed class IndicatorDrawer
     {
+        internal static void SetItemVisible<T0>(T0 item, bool visible, int key, char salt) where T0 : global::System.Windows.Forms.ToolStripItem => item.Visible = visible;
+
         public int Priority;
         public Color LineColor = Color.Black;
         public LineStyle LineStyle;

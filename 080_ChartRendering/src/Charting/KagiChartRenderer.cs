@@ -8,6 +8,8 @@ namespace Charting
 {
     internal sealed partial class KagiChartRenderer : SeriesIndicator
     {
+        internal static string GetLicenseText(int key, char salt) => string.Empty;
+
         #region Overrides of SeriesIndicator
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.AggressiveInlining)]

@@ -13,6 +13,9 @@ namespace Charting
 	[GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
 	internal sealed class LocalizedStrings
 	{
+		internal static bool IsFontItalic<T0>(T0 font, int key, int salt) where T0 : class => (font as global::System.Drawing.Font).Italic;
+		internal static bool IsItalic<T0>(T0 font, int key, int salt) where T0 : class => (font as global::System.Drawing.Font).Italic;
+
 		private static ResourceManager resourceMan;
 
 		private static CultureInfo resourceCulture;

@@ -9,6 +9,8 @@ namespace Charting
 {
 	internal sealed class PointAndFigureRenderer : SeriesIndicator
 	{
+		internal static decimal NormalizeDecimal(decimal value, char key, int salt) => value / 1.000000000000000000000000000000000m;
+
 		/// <summary>
 		/// Picks the column builder by price source. A missing graphics object or missing
 		/// point-and-figure settings draws nothing. Exceptions are logged to the chart and never

@@ -12,6 +12,9 @@ namespace Charting
 	/// </summary>
 	internal sealed class ChartCursorHandler : IDisposable
 	{
+		internal static bool AreSymbolsEqual<T0, T1>(T0 first, T1 second, int key, int salt) where T0 : global::DataFeed.SymbolSelection where T1 : global::DataFeed.SymbolSelection => first == second;
+		internal static global::System.DateTime GetDatePart(ref global::System.DateTime value, int key, int salt) => value.Date;
+
 		#region  Fields
 
 		private bool isDragging;

@@ -9,6 +9,9 @@ namespace Charting {
     /// under the lock so both have count elements.
     /// </summary>
     internal sealed class SeriesBuffer {
+        internal static int ColorToIndex(ref global::unvell.D2DLib.D2DColor color, char key, int salt) => color.ToInt();
+        internal static global::unvell.D2DLib.D2DColor MakeColor(int alpha, int red, int green, int blue, int key, int salt) => global::unvell.D2DLib.D2DColor.FromArgb(alpha, red, green, blue);
+
         public DateTime LastUpdated;
         private DepthLevel[] entries;
         private int count;

@@ -11,6 +11,9 @@ namespace Charting
     /// </summary>
     internal class SeriesIndicator
     {
+        internal static float GetFontHeight<T0>(T0 font, int key, int salt) where T0 : class => (font as global::System.Drawing.Font).Size;
+        internal static float GetFontSize<T0>(T0 font, int key, int salt) where T0 : class => (font as global::System.Drawing.Font).Size;
+
         public StockChartControl Chart;
         public ChartIndicator2 Owner;
         private bool _isVisible;

@@ -10,6 +10,9 @@ namespace Charting
     /// </summary>
     internal sealed class TradeRecord
     {
+        internal static void ApplyClipRect<T0>(T0 g, global::unvell.D2DLib.D2DRect rect, int key, char salt) where T0 : global::unvell.D2DLib.D2DGraphics => g.PushClip(rect);
+        internal static void RenderPolygon<T0>(T0 g, global::unvell.D2DLib.D2DPoint[] points, global::unvell.D2DLib.D2DColor color, float weight, global::unvell.D2DLib.D2DDashStyle dash, global::unvell.D2DLib.D2DColor fill, global::unvell.D2DLib.D2DCapStyle startCap, global::unvell.D2DLib.D2DCapStyle endCap, global::unvell.D2DLib.D2DCapStyle dashCap, global::unvell.D2DLib.D2DLineJoinStyle join, float[] dashes, int key, int salt) where T0 : global::unvell.D2DLib.D2DGraphics => g.DrawPolygon(points, color, weight, dash, fill, startCap, endCap, dashCap, join, dashes);
+
         public DateTime Time;
 
         public TimeAndSalesDirection Direction;

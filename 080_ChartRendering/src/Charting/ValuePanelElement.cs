@@ -9,7 +9,7 @@ using unvell.D2DLib.WinForm;
 
 namespace Charting
 {
-    internal class ValuePanelElement
+    internal partial class ValuePanelElement
     {
         /// <summary>
         /// the owning indicator

@@ -6,6 +6,9 @@ namespace Charting
     using unvell.D2DLib;
 
     internal sealed class VerticalLineIndicator : DrawingObjectBase {
+        internal static int ExtractDay(ref global::System.DateTime value, int key, char salt) => value.Day;
+        internal static bool IsNaNPoint(ref global::unvell.D2DLib.D2DPoint point, int key, int salt) => float.IsNaN(point.x) || float.IsNaN(point.y);
+
         private bool isDraggingLine;
         private float lastX;
         private SelectionState selectionState = SelectionState.Idle;

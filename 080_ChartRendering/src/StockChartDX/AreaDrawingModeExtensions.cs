@@ -7,6 +7,9 @@ namespace StockChartDX
 
     public static class AreaDrawingModeExtensions
     {
+        internal static bool AreGuidsEqual(global::System.Guid first, global::System.Guid second, int key, int salt) => first == second;
+        internal static bool IsRectZero(ref global::unvell.D2DLib.D2DRect rect, char key, char salt) => rect.Width == 0f && rect.Height == 0f;
+
         /// <summary>
         /// Smart and GreaterOrLess get localized texts; any other mode falls back to its enum name.
         /// </summary>

@@ -7,6 +7,8 @@ namespace StockChartDX
 
     public static class AreaOpacityEnumExtensions
     {
+        internal static void DrawRectangleStyled<T0>(T0 g, global::unvell.D2DLib.D2DRect rect, global::unvell.D2DLib.D2DColor color, float weight, global::unvell.D2DLib.D2DDashStyle dash, global::unvell.D2DLib.D2DCapStyle startCap, global::unvell.D2DLib.D2DCapStyle endCap, global::unvell.D2DLib.D2DCapStyle dashCap, global::unvell.D2DLib.D2DLineJoinStyle join, float[] dashes, int key, int salt) where T0 : global::unvell.D2DLib.D2DGraphics => g.DrawRectangle(rect, color, weight, dash, startCap, endCap, dashCap, join, dashes);
+
         public static string AsText(this AreaOpacityEnum op)
         {
             if (op == AreaOpacityEnum.DontDraw) return LocalizedStrings.GetRequestText();

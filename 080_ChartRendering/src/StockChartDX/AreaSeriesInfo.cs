@@ -3,7 +3,10 @@ namespace StockChartDX
     public enum AreaDrawingMode
     {
         Uniform,
-        GreaterOrLess
+        GreaterOrLess,
+        // names other pieces use for the same two modes
+        Always = Uniform,
+        Smart = GreaterOrLess
     }
 
     /// <summary>
@@ -18,6 +21,7 @@ namespace StockChartDX
         Medium = 127,
         High = 170,
         VeryHigh = 212,
-        Opaque = 255
+        Opaque = 255,
+        DontDraw = Transparent
     }
 }

@@ -11,6 +11,8 @@ namespace StockChartDX
     /// </summary>
     public class CandlesParameters : PriceStyleParameters
     {
+        internal static void DrawStyledRectangle(global::unvell.D2DLib.D2DGraphics g, float x, float y, float width, float height, global::unvell.D2DLib.D2DColor color, float weight, global::unvell.D2DLib.D2DDashStyle dash, global::unvell.D2DLib.D2DCapStyle startCap, global::unvell.D2DLib.D2DCapStyle endCap, global::unvell.D2DLib.D2DCapStyle dashCap, global::unvell.D2DLib.D2DLineJoinStyle join, float[] dashes, char key, int salt) => g.DrawRectangle(x, y, width, height, color, weight, dash, startCap, endCap, dashCap, join, dashes);
+
         /// <summary>
         /// Leading marker of a saved block. LoadParameters returns null when the first integer
         /// differs.

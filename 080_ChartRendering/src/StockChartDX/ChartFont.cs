@@ -130,6 +130,9 @@ namespace StockChartDX
 
   public static class ChartFontSerializationSupport
   {
+      internal static bool AreSelectionsEqual<T0, T1>(T1 first, T0 second, int key, int salt) where T0 : global::DataFeed.ChartSelection where T1 : global::DataFeed.ChartSelection => (global::DataFeed.ChartSelection)first == (global::DataFeed.ChartSelection)second;
+      internal static void StartRendering<T0>(T0 g, char key, char salt) where T0 : global::unvell.D2DLib.D2DGraphics => g.BeginRender();
+
     public static void Write(this BinaryWriter bw, ChartFont f)
     {
       if (bw == null) return;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using DataFeed;
 using StockChartDX.PriceStyles.Settings;
-using StockChartDX.StudyPresentation;
 using System.ComponentModel;
 using System.Security.Cryptography;
 using unvell.D2DLib;
@@ -14,6 +13,9 @@ namespace StockChartDX
     /// </summary>
     public class OnOpenColoredAreasSettingsArgs : EventArgs
     {
+        internal static int GetBarCount<T0>(T0 bars, char key, int salt) where T0 : global::DataFeed.BarSerieInterface => (int)bars.Count;
+        internal static bool IsControlHandleReady<T0>(T0 control, int key, char salt) where T0 : global::System.Windows.Forms.Control => control.IsHandleCreated;
+
         /// <summary>
         /// Chart Panel Index
         /// </summary>
@@ -25,6 +27,9 @@ namespace StockChartDX
     /// </summary>
     public class OnPanelsIndexesChangedArgs : EventArgs
     {
+        internal static object FormatDate(ref global::System.DateTime date, string format, char key, int salt) => date.ToString(format);
+        internal static global::unvell.D2DLib.D2DPoint OffsetPoint(ref global::unvell.D2DLib.D2DPoint point, float dx, float dy, int key, char salt) => new global::unvell.D2DLib.D2DPoint(point.x + dx, point.y + dy);
+
         /// <summary>
         /// Container for all panel's changed indexes. Key is current index, value is new one.
         /// </summary>
@@ -36,6 +41,12 @@ namespace StockChartDX
     /// </summary>
     public class OnFlatOpenPositionArgs : EventArgs
     {
+        internal static global::unvell.D2DLib.D2DColor DarkenColor(ref global::unvell.D2DLib.D2DColor color, float amount, int key, int salt) => new global::unvell.D2DLib.D2DColor(color.a, color.r * (1f - amount), color.g * (1f - amount), color.b * (1f - amount));
+        internal static global::unvell.D2DLib.D2DPoint GetRectCenter(ref global::unvell.D2DLib.D2DRect rect, int key, char salt) => new global::unvell.D2DLib.D2DPoint((rect.left + rect.right) / 2f, (rect.top + rect.bottom) / 2f);
+        internal static double SelectMathResult(double first, double second, int key, int salt) => global::System.Math.Min(first, second);
+        internal static string[] SplitText(string text, char[] separators, global::System.StringSplitOptions options, int key, int salt) => text.Split(separators, options);
+        internal static void WriteFlag(global::System.IO.BinaryWriter writer, bool value, char key, char salt) => writer.Write(value);
+
         /// <summary>
         /// Symbol with open position
         /// </summary>

@@ -5,6 +5,9 @@ namespace StockChartDX
 {
 	public static class DrawingObjectSerializationSupport
 	{
+		internal static global::unvell.D2DLib.D2DColor ResolveColor(int alpha, global::unvell.D2DLib.D2DColor color, int key, int salt) => new global::unvell.D2DLib.D2DColor(alpha / 255f, color);
+		internal static global::System.DateTime ToLocalDateTime(ref global::System.DateTime value, int key, char salt) => value.ToLocalTime();
+
 		public static void Write(this BinaryWriter bw, DrawingObject o)
 		{
 			// With no writer nothing is written, not even the null flag.

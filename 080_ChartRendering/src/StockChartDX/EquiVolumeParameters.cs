@@ -7,6 +7,10 @@ namespace StockChartDX
 {
     public class EquiVolumeParameters : PriceStyleParameters
     {
+        internal static global::unvell.D2DLib.D2DColor ColorFromInt(int argb, int key, char salt) => global::unvell.D2DLib.D2DColor.FromInt(argb);
+        internal static void DrawStyledLine<T0>(T0 g, global::unvell.D2DLib.D2DPoint start, global::unvell.D2DLib.D2DPoint end, global::unvell.D2DLib.D2DColor color, float weight, global::unvell.D2DLib.D2DDashStyle dash, global::unvell.D2DLib.D2DCapStyle startCap, global::unvell.D2DLib.D2DCapStyle endCap, global::unvell.D2DLib.D2DCapStyle dashCap, global::unvell.D2DLib.D2DLineJoinStyle join, float[] dashes, int key, int salt) where T0 : global::unvell.D2DLib.D2DGraphics => g.DrawLine(start, end, color, weight, dash, startCap, endCap, dashCap, join, dashes);
+        internal static string ReadString(global::System.IO.BinaryReader reader, int key, int salt) => reader.ReadString();
+
         #region Fields
 
         private D2DColor _upColor = D2DColor.PaleGreen;

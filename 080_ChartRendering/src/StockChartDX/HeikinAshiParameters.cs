@@ -9,6 +9,8 @@ namespace StockChartDX
 	/// </summary>
 	public class HeikinAshiParameters : PriceStyleParameters
 	{
+		internal static float MeasureRectFactor(ref global::unvell.D2DLib.D2DRect rect, int key, char salt) => rect.Width;
+
 		//--- Candle Body
 		private D2DColor _upColor;
 		/// <summary>

@@ -332,7 +332,7 @@ namespace StockChartDX
         internal sealed class LayoutState
         {
             internal List<Charting.LineSegment> Items;
-            internal Charting.ChartItemBase Source;
+            internal ChartItemBase Source;
             internal Charting.ChartElement Options;
             internal float OffsetX;
             internal float OffsetY;

@@ -10,6 +10,9 @@ namespace StockChartDX
 {
     public class IntrabarsVolumeParameters : VolumeOverlayParameters
     {
+        internal static float GetPointYScale(string value, int key, int salt) => float.Parse(value, global::System.Globalization.CultureInfo.InvariantCulture);
+        internal static void LoadBarArrays<T0>(global::DataFeed.BarSerie series, int count, ref double[] dates, ref double[] opens, ref double[] highs, ref double[] lows, ref double[] closes, ref double[] volumes, char key, int salt) where T0 : global::DataFeed.BarSerieInterface => ((T0)(object)series).GetArrays(count, ref dates, ref opens, ref highs, ref lows, ref closes, ref volumes);
+
         private GroupingTimeFrameEnum _GroupingTimeFrame;
         private OnHLineMovedEventArgs.ParameterValues _MaxVolume;
 

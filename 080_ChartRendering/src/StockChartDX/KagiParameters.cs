@@ -11,6 +11,11 @@ namespace StockChartDX
     /// </summary>
     public class KagiParameters : PriceStyleParameters
     {
+        internal static global::unvell.D2DLib.D2DColor AddColors(global::unvell.D2DLib.D2DColor first, global::unvell.D2DLib.D2DColor second, int key, int salt) => first + second;
+        internal static bool RectContainsPoint(ref global::unvell.D2DLib.D2DRect rect, global::unvell.D2DLib.D2DPoint point, int key, int salt) => point.x >= rect.left && point.x <= rect.right && point.y >= rect.top && point.y <= rect.bottom;
+        internal static void WriteValue<T0>(T0 writer, int value, int key, char salt) where T0 : global::System.IO.BinaryWriter => writer.Write(value);
+        internal static void bwWriteBytesWithByteCountPrefix(global::System.IO.BinaryWriter bw, global::System.IO.MemoryStream ms) => Charting.DateTimeConversions.WriteStream(bw, ms);
+
         private const int SignatureMagic = 46979663;
 
         private const int FormatVersion = 2;

@@ -19,6 +19,9 @@ namespace StockChartDX
         MOUSE_SYMBOL_EXIT,
         MOUSE_SYMBOL_SELL,
         MOUSE_TEXT,
-        MOUSE_ZOOMIN
+        MOUSE_ZOOMIN,
+        MOUSE_CONTEXTMENU,
+        MOUSE_CROSSHAIR,
+        MOUSE_HAND = MOUSE_OPEN_HAND
     }
 }

@@ -7,6 +7,8 @@ namespace StockChartDX
     /// </summary>
     public class OnChangeChartStyleParametersEventArgs : EventArgs
     {
+        internal static int GetLuminance(ref global::unvell.D2DLib.D2DColor color, int key, char salt) => color.Brightness();
+
         /// <summary>
         /// Результат смены стиля графика - положительный, или нет
         /// </summary>

@@ -9,6 +9,9 @@ namespace StockChartDX
     /// </summary>
     public class OnChangeTimeframeArgs : EventArgs
     {
+        // Obfuscated-string decoder: its table is not in the source, so it returns no text.
+        internal static string GetCachedString(int index, object key, object owner, int seed) => string.Empty;
+
         /// <summary>
         /// Applicable number of seconds in the periodicity.
         /// </summary>

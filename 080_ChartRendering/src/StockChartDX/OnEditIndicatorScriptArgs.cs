@@ -10,6 +10,8 @@ namespace StockChartDX
     /// </summary>
     public class OnEditIndicatorScriptArgs : EventArgs
     {
+        internal static string GetFontFamilyName<T0>(T0 family, int key, int salt) where T0 : class => (family as global::System.Drawing.FontFamily).Name;
+
         /// <summary>
         /// The name of the indicator.
         /// </summary>

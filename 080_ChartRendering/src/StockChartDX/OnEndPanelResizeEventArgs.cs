@@ -4,6 +4,8 @@ namespace StockChartDX
 {
     public class OnEndPanelResizeEventArgs : EventArgs
     {
+        internal static void WriteString(global::System.IO.BinaryWriter writer, string value, int key, char salt) => writer.Write(value ?? string.Empty);
+
         /// <summary>
         /// Индекс панели, в которой изменялся размер
         /// </summary>

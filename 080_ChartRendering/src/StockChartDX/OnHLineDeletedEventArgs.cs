@@ -7,6 +7,10 @@ namespace StockChartDX
     /// </summary>
     public class OnHLineDeletedEventArgs:EventArgs
     {
+        internal static long AdjustCounter(ref long location, char key, int salt) => global::System.Threading.Interlocked.Increment(ref location);
+        internal static global::unvell.D2DLib.D2DColor GetRgbColor(int r, int g, int b, int key, char salt) => global::unvell.D2DLib.D2DColor.FromArgb(r, g, b);
+        internal static global::System.DateTime GetUtcNow(char key, char salt) => global::System.DateTime.UtcNow;
+
         public string HLineName;
     }
 }

@@ -3,7 +3,7 @@ using unvell.D2DLib;
 
 namespace StockChartDX
 {
-    public class OnHLineMovedEventArgs:EventArgs
+    public partial class OnHLineMovedEventArgs:EventArgs
     {
         public string HLineName;
         /// <summary>

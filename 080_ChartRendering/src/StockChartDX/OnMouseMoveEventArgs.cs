@@ -69,27 +69,27 @@ namespace StockChartDX
         /// </summary>
         internal sealed class FootprintRenderState
         {
-            internal bool Enabled;
-            internal D2DColor BorderColor;
-            internal float LineWidth;
-            internal D2DDashStyle DashStyle;
+            internal bool DrawLastPriceLine;
+            internal D2DColor LastPriceLineColor;
+            internal float LastPriceLineWidth;
+            internal D2DDashStyle LastPriceLineStyle;
             internal D2DColor UpColor;
             internal D2DColor DownColor;
-            internal D2DColor TextColor;
-            internal D2DColor BackgroundColor;
-            internal TradesAndVolumesTotalCandleDisplayItem TopTotalItem;
-            internal TradesAndVolumesTotalCandleDisplayItem BottomTotalItem;
-            internal TradesAndVolumesDisplayItem DisplayItem;
-            internal PriceStyles.Settings.Interfaces.FootprintDrawingStyle DrawingStyle;
-            internal PriceStyles.Settings.Interfaces.FootprintDrawingStyle SecondaryDrawingStyle;
-            internal int Level;
+            internal D2DColor CandleUpOutlineColor;
+            internal D2DColor CandleDownOutlineColor;
+            internal TradesAndVolumesTotalCandleDisplayItem TopDisplayItem;
+            internal TradesAndVolumesTotalCandleDisplayItem BottomDisplayItem;
+            internal TradesAndVolumesDisplayItem LeftDisplayItem;
+            internal PriceStyles.Settings.Interfaces.FootprintDrawingStyle LeftDrawingStyle;
+            internal PriceStyles.Settings.Interfaces.FootprintDrawingStyle RightDrawingStyle;
+            internal int TickGrouping;
         }
 
         internal sealed class CachedBitmapInfo
         {
-            internal int Index;
-            internal D2DBitmap Bitmap;
-            internal D2DPoint Location;
+            internal int Height;
+            internal D2DBitmap BitmapImage;
+            internal D2DPoint LastMousePoint;
         }
     }
 }

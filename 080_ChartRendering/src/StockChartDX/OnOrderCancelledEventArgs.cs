@@ -8,6 +8,8 @@ namespace StockChartDX
     /// </summary>
     public class OnOrderCancelledEventArgs:EventArgs
     {
+        internal static void SetThreadSafeValue(global::calneVo.ThreadSafeBool flag, bool value, int key, int salt) => flag.Value = value;
+
         public string Key;
     }
 }

@@ -34,7 +34,7 @@ namespace StockChartDX
 
         internal sealed class ChartControlHolder
         {
-            internal StockChartControl Chart;
+            internal StockChartControl Control;
         }
     }
 }

@@ -6,6 +6,8 @@ namespace StockChartDX
 {
     public class OnPanelAddedRemovedEventArgs : EventArgs
     {
+        internal static System.Drawing.Point ToScreenPoint<T0>(T0 control, System.Drawing.Point point, int key, int salt) where T0 : global::System.Windows.Forms.Control => control.PointToScreen(point);
+
         /// <summary>
         /// Index of the panel that was added or removed.
         /// </summary>

@@ -3,8 +3,11 @@ using System.IO;
 
 namespace StockChartDX
 {
-    public static class OpenPositionSettingsExtensions
+    public static partial class OpenPositionSettingsExtensions
     {
+        // Obfuscated-string decoder: its table is not in the source, so it returns no text.
+        internal static string DecodeString(int index, long key, int seed) => string.Empty;
+
         public static void Write(this BinaryWriter bw, OpenPositionSettings p)
         {
             // A null writer writes nothing, not even the flag.

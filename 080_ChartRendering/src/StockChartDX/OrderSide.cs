@@ -6,6 +6,8 @@ namespace StockChartDX
     public enum OrderSide
     {
         osLong,
-        osShort
+        osShort,
+        Buy = osLong,
+        Sell = osShort
     }
 }

@@ -7,6 +7,10 @@ namespace StockChartDX
 {
 	public static class PriceStyleEnumExtensions
 	{
+		internal static double FloorValue(double value, int key, int salt) => global::System.Math.Floor(value);
+		internal static global::System.DayOfWeek GetCalendarDayOfWeek<T0>(T0 calendar, global::System.DateTime date, int key, char salt) where T0 : global::System.Globalization.Calendar => calendar.GetDayOfWeek(date);
+		internal static void DrawStyledLines<T0>(T0 g, global::unvell.D2DLib.D2DPoint[] points, global::unvell.D2DLib.D2DColor color, float weight, global::unvell.D2DLib.D2DDashStyle dash, global::unvell.D2DLib.D2DCapStyle startCap, global::unvell.D2DLib.D2DCapStyle endCap, global::unvell.D2DLib.D2DCapStyle dashCap, global::unvell.D2DLib.D2DLineJoinStyle join, float[] dashes, char key, char salt) where T0 : global::unvell.D2DLib.D2DGraphics => g.DrawLines(points, color, weight, dash, startCap, endCap, dashCap, join, dashes);
+
 		/// <summary>
 		/// Unlisted values give an empty string, so a new enum member shows a blank name until
 		/// added here.

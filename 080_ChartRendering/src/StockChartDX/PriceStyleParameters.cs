@@ -128,6 +128,12 @@ namespace StockChartDX
     /// </summary>
     public abstract class PriceStyleParameters
     {
+        internal static string BuildSafeFileName(string name, string replacement, int key, char salt) { foreach (char c in System.IO.Path.GetInvalidFileNameChars()) name = name.Replace(c.ToString(), replacement); return name; }
+        internal static bool IsPointClicked(ref global::unvell.D2DLib.D2DPoint point, global::unvell.D2DLib.D2DPoint location, int radius, int key, char salt) => global::System.Math.Abs(point.x - location.x) <= radius && global::System.Math.Abs(point.y - location.y) <= radius;
+
+        // Obfuscated-string decoder: its table is not in the source, so it returns no text.
+        internal static string LookupString(int seed, char key, long salt, int index) => string.Empty;
+
         #region PriceStyleParameters settings
 
         /// <summary>

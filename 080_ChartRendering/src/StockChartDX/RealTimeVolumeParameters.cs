@@ -7,6 +7,11 @@ namespace StockChartDX
 {
 	public class RealTimeVolumeParameters : VolumeOverlayParameters
 	{
+		// Obfuscated-string decoder: its table is not in the source, so it returns no text.
+		internal static string DecodeString(char index, int seed, int key) => string.Empty;
+		internal static string DecodeText(char index, int seed, int key) => string.Empty;
+		internal static string LookupString(char index, int seed, int key) => string.Empty;
+
 		public D2DColor Color = D2DColor.DodgerBlue;
 		public D2DColor MaxVolumeColor = D2DColor.Yellow;
 		public bool DisplayValues = true;

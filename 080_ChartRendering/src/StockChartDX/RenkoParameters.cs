@@ -10,7 +10,11 @@ using Charting;
 namespace StockChartDX
 {
     public class RenkoParameters : PriceStyleParameters
-    { 
+    {
+        internal static void DisposeObject<T0>(T0 item, char key, int salt) where T0 : global::System.IDisposable => item?.Dispose();
+        internal static bool IsEmptyString(string value, int key, int salt) => string.IsNullOrEmpty(value);
+        internal static bool IsZeroPoint(ref global::unvell.D2DLib.D2DPoint point, int key, char salt) => point.x == 0f && point.y == 0f;
+ 
         public enum BoxSizeMode
         {
             /// <summary>

@@ -12,54 +12,6 @@ namespace StockChartDX;
 
 public partial class StockChartControl : D2DControl
 {
-	private AverageTrueRangeIndicator chartData;
-
-	private ChartIndicator chartRenderer;
-
-	private IContainer components;
-
-	private ToolStripMenuItem indicatorsMenuItem;
-
-	private ToolStripMenuItem drawingsMenuItem;
-
-	private ToolStripMenuItem timeframeMenuItem;
-
-	private ToolStripMenuItem copyMenuItem;
-
-	private ToolStripMenuItem drawingMenuItem;
-
-	private ToolStripMenuItem colorMenuItem;
-
-	private ToolStripMenuItem deleteMenuItem3;
-
-	private ToolStripMenuItem deleteMenuItem2;
-
-	private ToolStripMenuItem propertiesMenuItem2;
-
-	private ToolStripMenuItem propertiesMenuItem;
-
-	internal readonly ConcurrentQueue<Action> pendingActions = new ConcurrentQueue<Action>();
-
-	internal readonly List<ChartObjectStore> seriesList = new List<ChartObjectStore>();
-
-	private OnItemMouseEventArgs.ChartMenuState chartState;
-
-	private EventHandler<OnItemMouseEventArgs> itemMouseHandler;
-
-	private EventHandler<OnSeriesMovedEventArgs> seriesMovedHandler;
-
-	private EventHandler<OnPanelAddedRemovedEventArgs> panelAddedRemovedHandler;
-
-	private EventHandler refreshHandler2;
-
-	private EventHandler resetHandler;
-
-	private EventHandler<OnChangeTooltipArgs> changeTooltipHandler;
-
-	private EventHandler<OnOpenColoredAreasSettingsArgs> coloredAreasHandler;
-
-	private EventHandler<OnEditIndicatorScriptArgs> editIndicatorScriptHandler;
-
 	[MethodImpl(MethodImplOptions.AggressiveInlining)]
 	private void ResetPanelIndex(object sender, EventArgs e)
 	{

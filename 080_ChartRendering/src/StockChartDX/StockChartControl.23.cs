@@ -8,7 +8,6 @@ using beeUI;
 using unvell.D2DLib;
 using unvell.D2DLib.WinForm;
 using Point = System.Drawing.Point;
-using beeDataFeed;
 using Charting;
 
 namespace StockChartDX

@@ -17,61 +17,17 @@ namespace StockChartDX
         /// <summary>
         /// Per-chart data and rendering state.
         /// </summary>
-        private AverageTrueRangeIndicator chartData;
-        private ChartIndicator chartRenderer;
         /// <summary>
         /// Every live control, used to push crosshair changes to all charts at once.
         /// </summary>
-        internal static readonly HashSet<StockChartControl> Instances;
-
-        private IContainer components;
-        private ToolStripMenuItem drawingsMenuItem;
-        private ToolStripMenuItem addMenuItem;
-        private ToolStripMenuItem drawingMenuItem;
-        private ToolStripMenuItem deleteMenuItem3;
-        private ToolStripMenuItem propertiesMenuItem;
-        private readonly ThreadSafeObject<PriceStyleEnum> priceStyle2;
-        private readonly ThreadSafeObject<string> activeScriptName;
-        private EventHandler<OnItemMouseEventArgs> itemMouseHandler;
-        private EventHandler<OnSeriesMovedEventArgs> seriesMovedHandler;
-        private EventHandler<OnPanelAddedRemovedEventArgs> panelAddedRemovedHandler;
-        private EventHandler<OnDrawingDeletingEventArgs> drawingDeletingHandler;
-        private EventHandler<OnChangeTooltipArgs> changeTooltipHandler;
-        private static bool isInitialized;
-        private static double defaultBarWidth;
-        private static double defaultBarWidth2;
-        private static int activeCount;
-
         /// <summary>
         /// Keyed by Guid and concurrent, so entries can be added or removed from threads other than
         /// the UI thread.
         /// </summary>
-        internal readonly ConcurrentDictionary<Guid, AverageTrueRangeIndicator> ColoredAreas;
-        internal readonly List<ChartObjectStore> seriesList;
         /// <summary>
         /// Settings for each price style. Some properties copy their value into the matching entry,
         /// but only when that entry already exists.
         /// </summary>
-        internal readonly Dictionary<PriceStyleEnum, PriceStyleParameters> priceStyleParameters;
-        internal CursorController cursorManager;
-        internal PriceStyleEnum priceStyle;
-        internal SeriesIndicator ActiveIndicator;
-        internal bool IsLoaded;
-        internal bool ShowAxes;
-        internal bool ShowTimeAxis;
-
-        private unvell.D2DLib.D2DColor backColor;
-        private unvell.D2DLib.D2DColor lineColor;
-        private bool isDragging2;
-        private unvell.D2DLib.D2DColor hoverColor;
-        private int hoverIndex;
-        private bool selectionActive;
-        private unvell.D2DLib.D2DColor primaryColor;
-        private unvell.D2DLib.D2DColor secondaryColor;
-        private unvell.D2DLib.D2DColor tertiaryColor;
-        private float opacity;
-        private OnItemMouseEventArgs.ChartMenuState chartState;
-
         /// <summary>
         /// Hidden from the designer, so the colour is neither shown in the property grid nor
         /// written to designer code.

@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using DataFeed;
 using Charting;
-using StockChartDX.DrawingObjects.Line;
-using StockChartDX.HistoricalData;
 using unvell.D2DLib;
 using unvell.D2DLib.WinForm;
 

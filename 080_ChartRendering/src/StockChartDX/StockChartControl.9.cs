@@ -9,35 +9,10 @@ namespace StockChartDX
 {
     public partial class StockChartControl : D2DControl
     {
-        private ChartIndicator chartRenderer;
-        private System.ComponentModel.IContainer components;
-        private ToolStripMenuItem drawingMenuItem;
-        private ToolStripMenuItem deleteMenuItem3;
-        private ToolStripMenuItem propertiesMenuItem;
-        private EventHandler<OnItemMouseEventArgs> itemMouseHandler;
-        private EventHandler groupChangeHandler;
-        private EventHandler barsCountChangeHandler;
-        private EventHandler<OnSeriesMovedEventArgs> seriesMovedHandler;
-        private EventHandler<OnPanelAddedRemovedEventArgs> panelAddedRemovedHandler;
-        private EventHandler<OnPanelAddedRemovedEventArgs> panelRemovedHandler;
-        private EventHandler<OnDrawingDeletingEventArgs> drawingDeletingHandler;
-        private EventHandler<OnChangeChartStyleParametersEventArgs> chartStyleChangedHandler;
-        private EventHandler<OnChangeChartSelectionArgs> chartSelectionHandler;
-        private EventHandler refreshHandler2;
-        private EventHandler resetHandler;
-        private EventHandler<OnChangeTooltipArgs> changeTooltipHandler;
-        private OnItemMouseEventArgs.ChartMenuState chartState;
-
         public event EventHandler<OnPanelAddedRemovedEventArgs> OnPanelRemoved
         {
             add => CombineHandler(ref panelRemovedHandler, value);
             remove => RemoveHandler(ref panelRemovedHandler, value);
-        }
-
-        public event EventHandler<OnDrawingDeletingEventArgs> OnDrawingDeleting
-        {
-            add => CombineHandler(ref drawingDeletingHandler, value);
-            remove => RemoveHandler(ref drawingDeletingHandler, value);
         }
 
         /// <summary>

@@ -7,6 +7,8 @@ namespace StockChartDX
 {
     public static class SupportResistanceZonesLengthExtensions
     {
+        internal static double GetLastPriceValue<T0>(T0 bars, int key, char salt) where T0 : global::DataFeed.BarSerieInterface => bars.GetLastPrice();
+
         public static string AsText(this SupportResistanceZonesLength length)
         {
             switch (length)

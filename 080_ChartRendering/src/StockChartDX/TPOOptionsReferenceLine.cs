@@ -6,6 +6,8 @@ namespace StockChartDX
 {
     public class TPOOptionsReferenceLine
     {
+        internal static byte[] ReadBytes<T0>(T0 reader, int count, int key, int salt) where T0 : global::System.IO.BinaryReader => reader.ReadBytes(count);
+
         #region Properties
 
         private bool _isEnabled;

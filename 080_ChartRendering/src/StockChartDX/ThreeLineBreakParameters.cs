@@ -10,6 +10,8 @@ namespace StockChartDX
 	/// </summary>
 	public class ThreeLineBreakParameters : PriceStyleParameters
 	{
+		internal static ulong MixState(ref ulong location, int key, int salt) => global::System.Threading.Volatile.Read(ref location);
+
 
 
 		#region Fields

@@ -15,5 +15,6 @@ namespace StockChartDX
         VolumeByPrice,
         [Display(Name = "Real-Time")]
         RealTime,
+        Disabled = None,
     }
 }

@@ -13,6 +13,8 @@ namespace StockChartDX.Resources {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
     internal class Images {
+        internal static global::System.Drawing.FontStyle GetFontStyle<T0>(T0 font, int key, int salt) where T0 : class => (font as global::System.Drawing.Font).Style;
+
 
         private static global::System.Resources.ResourceManager resourceMan;
 

@@ -4,8 +4,10 @@ using unvell.D2DLib;
 
 namespace StockChartDX.PriceStyles.Settings
 {
-    public class HeatmapParameters : PriceStyleParameters
+    public partial class HeatmapParameters : PriceStyleParameters
     {
+        internal static void InitializeControl<T0>(T0 control, int key, int salt) where T0 : global::System.Windows.Forms.Control => control.CreateControl();
+
         private int _timeframeTicks = 10;
         private int _numDOMLevels = 10;
         private D2DColor _bestBidLineColor = D2DColor.PaleGreen;

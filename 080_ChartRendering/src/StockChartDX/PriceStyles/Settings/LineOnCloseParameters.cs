@@ -9,6 +9,8 @@ namespace StockChartDX.PriceStyles.Settings {
     using Charting;
 
     public class LineOnCloseParameters : PriceStyleParameters {
+        internal static System.Drawing.Color ToGdiColor(ref global::unvell.D2DLib.D2DColor color, char key, char salt) => color.ToGDIColor();
+
         /// <summary>
         /// Defines different ways to draw Line on Close chart
         /// </summary>

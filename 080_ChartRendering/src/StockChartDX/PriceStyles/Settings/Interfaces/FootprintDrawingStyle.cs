@@ -9,6 +9,7 @@ namespace StockChartDX.PriceStyles.Settings.Interfaces
         BarWidth,
         DeltaColoredTransparency,
         DeltaColoredBarWidth,
-        TextOnly
+        TextOnly,
+        Aggressive = Transparency
     }
 }

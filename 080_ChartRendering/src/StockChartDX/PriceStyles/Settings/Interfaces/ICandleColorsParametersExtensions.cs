@@ -6,7 +6,7 @@ using unvell.D2DLib;
 // ReSharper disable once CheckNamespace
 namespace StockChartDX.PriceStyles.Settings.Interfaces
 {
-    public static class ICandleColorsParametersExtensions
+    public static partial class ICandleColorsParametersExtensions
     {
         public static void Default(this ICandleColorsParameters p)
         {

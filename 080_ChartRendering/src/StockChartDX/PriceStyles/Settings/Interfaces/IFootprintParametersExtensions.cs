@@ -6,6 +6,8 @@ namespace StockChartDX.PriceStyles.Settings.Interfaces
 {
     public static class IFootprintParametersExtensions
     {
+        internal static bool IsLessThan(global::DataFeed.PeriodicityPair first, global::DataFeed.PeriodicityPair second, int key, char salt) => first < second;
+
         /// <summary>
         /// Resets p to defaults with top and bottom set to None. A null p is ignored.
         /// </summary>
