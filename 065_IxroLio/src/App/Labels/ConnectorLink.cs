@@ -12,14 +12,14 @@ namespace App.Labels {
         /// <summary>
         /// Determines whether the point intersects the object.
         /// </summary>
-        bool Contains(Point p);
+        bool HitTest(Point p);
         /// <summary>
         /// Determines whether the specified rectangle intersects the object.
         /// </summary>
         /// <param name="rect">The rectangle in question.</param>
         /// <returns>True if the rectangle intersects the object; otherwise false.</returns>
         /// <seealso cref="System.Drawing.Rectangle"/>
-        bool Contains(Rectangle rect);
+        bool HitTest(Rectangle rect);
 
         /// <summary>
         /// Draws the object.

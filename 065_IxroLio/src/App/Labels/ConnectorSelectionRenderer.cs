@@ -4,7 +4,7 @@ using IxroLio.Workflow.Diagram;
 
 namespace App.Labels
 {
-    internal sealed class ConnectorSelectionRenderer : DiagramElement
+    internal sealed partial class ConnectorSelectionRenderer : DiagramElement
     {
         #region Public methods
 

@@ -5,7 +5,7 @@ namespace App.Labels
     using System.Drawing.Drawing2D;
     using IxroLio.Workflow.Diagram;
 
-    internal sealed class ElementRenderer : DiagramElement, ControllerSource, IDisposable
+    internal sealed partial class ElementRenderer : DiagramElement, ControllerSource, IDisposable
     {
         /// <summary>
         /// Конструктор класса.

@@ -5,7 +5,7 @@ using IxroLio.Workflow.Diagram;
 
 namespace App.Labels
 {
-    internal sealed class LabelElementController : DiagramElement, ILabelController
+    internal sealed partial class LabelElementController : DiagramElement, ILabelController
     {
         #region Public methods
 

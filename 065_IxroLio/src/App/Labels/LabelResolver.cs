@@ -6,7 +6,7 @@ namespace App.Labels
     /// Static helpers mapping a diagram element to its controller's label roles; every method
     /// returns null rather than throwing when a role is absent.
     /// </summary>
-    internal sealed class LabelResolver
+    internal sealed partial class LabelResolver
     {
         private LabelResolver()
         {
@@ -18,7 +18,7 @@ namespace App.Labels
             if (controllable == null)
                 return null;
 
-            ConnectorLink link = controllable.GetController();
+            ConnectorLink link = controllable.GetElement();
             // A controller that does not support label dragging also yields null.
             return link as ILabelDraggable;
         }
@@ -32,7 +32,7 @@ namespace App.Labels
             if ((element is ILabelElement) == false)
                 return null;
 
-            return AsLabelController(((IControllable)element).GetController());
+            return AsLabelController(((IControllable)element).GetElement());
         }
 
         public static ILabelController AsLabelController(ConnectorLink link) => link as ILabelController;

@@ -36,6 +36,8 @@ namespace App.Labels
             this.ReleaseResources(true);
         }
 
+        BaseElement ConnectorLink.Element => this.Element;
+
         public BaseElement GetElement()
         {
             return this.Element;

@@ -9,7 +9,7 @@ using IxroLio.Workflow.Diagram;
 
 namespace App.Labels
 {
-	internal sealed partial class RightAngleLinkLabelController : ConnectorLink, IDisposable, ILabelDraggable, ILabelPositioner, ILabelController
+	internal sealed partial class RightAngleLinkLabelController : ConnectorLink, IDisposable, ILabelController
 	{
 		protected RightAngleLinkElement link;
 
@@ -36,7 +36,7 @@ namespace App.Labels
 			if (link.lines.Length == 3)
 			{
 				handles = new RectangleElement[1];
-				handles[0] = new RectangleElement(0f, 0f, 6f, 6f);
+				handles[0] = new RectangleElement(0, 0, 6, 6);
 				handles[0].BorderColor = GetColor(223, '¶');
 				handles[0].FillColor1 = GetColor(222, '¶');
 				handles[0].FillColor2 = Color.Empty;
@@ -82,6 +82,8 @@ namespace App.Labels
 			return link;
 		}
 
+		BaseElement ConnectorLink.Element => link;
+
 		/// <summary>
 		/// The connector is hit when any of its segments reports a hit through its own controller.
 		/// </summary>
@@ -90,7 +92,7 @@ namespace App.Labels
 			LineElement[] lines = link.lines;
 			for (int i = 0; i < lines.Length; i++)
 			{
-				if (((IControllable)lines[i]).GetController().HitTest(location))
+				if (((IControllable)lines[i]).GetElement().HitTest(location))
 				{
 					return true;
 				}
@@ -125,7 +127,7 @@ namespace App.Labels
 			LineElement[] lines = link.lines;
 			for (int i = 0; i < lines.Length; i++)
 			{
-				((IControllable)lines[i]).GetController().Draw(graphics);
+				((IControllable)lines[i]).GetElement().Draw(graphics);
 			}
 		}
 
@@ -134,7 +136,7 @@ namespace App.Labels
 			return handles;
 		}
 
-		void ILabelPositioner.UpdateHandlesPosition()
+		void UpdateHandlesPosition()
 		{
 			if (handles == null || handles.Length != 1)
 			{
@@ -151,13 +153,13 @@ namespace App.Labels
 			obj.Location = new Point(x, num + (point2.Y - point.Y) / 2 - 3);
 		}
 
-		LabelPosition ILabelPositioner.HitTestHandle(Point location)
+		LabelPosition HitTestHandle(Point location)
 		{
 			if (handles == null)
 			{
 				return LabelPosition.None;
 			}
-			if (handles.Length == 1 && ((IControllable)handles[0]).GetController().HitTest(location))
+			if (handles.Length == 1 && ((IControllable)handles[0]).GetElement().HitTest(location))
 			{
 				// The position reported for the handle depends only on the connector's
 				// orientation. Returning None means "not on the handle", so callers can tell a
@@ -175,7 +177,7 @@ namespace App.Labels
 			return LabelPosition.None;
 		}
 
-		void ILabelPositioner.StartMove(Point location, LabelPosition pointID)
+		void StartMove(Point location, LabelPosition pointID)
 		{
 			if (handles != null)
 			{
@@ -189,7 +191,7 @@ namespace App.Labels
 			}
 		}
 
-		void ILabelPositioner.Move(Point point)
+		void Move(Point point)
 		{
 			if (handles == null)
 			{
@@ -234,24 +236,24 @@ namespace App.Labels
 			link.NeedCalcLink = true;
 		}
 
-		void ILabelPositioner.EndMove(Point point)
+		void EndMove(Point point)
 		{
 			// Clearing currentPosition to None is what makes IsMoving report false.
 			currentPosition = LabelPosition.None;
 			labelOffset = Point.Empty;
 		}
 
-		bool ILabelPositioner.IsMoving()
+		bool IsMoving()
 		{
 			return currentPosition != LabelPosition.None;
 		}
 
-		bool ILabelPositioner.CanMove()
+		bool CanMove()
 		{
 			return enabled;
 		}
 
-		void ILabelDraggable.StartDrag(Point location)
+		void StartDrag(Point location)
 		{
 			// The offset from the pointer to the link location is kept for DragTo. positionChanged
 			// marks a drag as running, so DragTo ignores calls that are not preceded by StartDrag.
@@ -265,7 +267,7 @@ namespace App.Labels
 			}
 		}
 
-		void ILabelDraggable.DragTo(Point newLabelLocation)
+		void DragTo(Point newLabelLocation)
 		{
 			if (link != null && positionChanged)
 			{
@@ -285,17 +287,17 @@ namespace App.Labels
 			}
 		}
 
-		void ILabelDraggable.EndDrag()
+		void EndDrag()
 		{
 			positionChanged = false;
 		}
 
-		bool ILabelDraggable.IsDragging()
+		bool IsDragging()
 		{
 			return positionChanged;
 		}
 
-		bool ILabelDraggable.CanDrag()
+		bool CanDrag()
 		{
 			return labelEnabled;
 		}
@@ -460,7 +462,7 @@ namespace App.Labels
 		}
 
 		[SecuritySafeCritical]
-		internal static int CountItems<T0>(T0 items, int key, int salt) where T0 : Array
+		internal static int CountItems(Array items, int key, int salt)
 		{
 			if ((key ^ salt) - 13 == 0)
 			{

@@ -5,7 +5,7 @@ using IxroLio.Workflow.Diagram;
 
 namespace App.Labels
 {
-    internal sealed class RoundedShapeElement : DiagramElement, ControllerSource, IDisposable {
+    internal sealed partial class RoundedShapeElement : DiagramElement, ControllerSource, IDisposable {
         public RoundedShapeElement(BaseElement parent) : base(parent) { }
 
         /// <summary>

@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
-using IxroLio.UI;
 using App.Labels;
 namespace IxroLio.Workflow.Diagram
 {

@@ -5,7 +5,7 @@ namespace IxroLio.Workflow.Diagram
     /// <summary>
     /// Event arguments for designer elements.
     /// </summary>
-    public class ElementEventArgs : EventArgs
+    public partial class ElementEventArgs : EventArgs
     {
         #region Fields
 

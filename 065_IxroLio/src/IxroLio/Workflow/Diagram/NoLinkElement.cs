@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.IO;
+using calneVo;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Metro.ColorTables;
 
@@ -99,7 +100,7 @@ namespace IxroLio.Workflow.Diagram
 
       using (MemoryStream ms = new MemoryStream())
       {
-        br.PutBack(ms);
+        br.Read(ms);
         return ReadBinaryReader(ms);
       }
     }

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.IO;
+using calneVo;
 using App.Labels;
 
 namespace IxroLio.Workflow.Diagram
@@ -90,7 +91,7 @@ namespace IxroLio.Workflow.Diagram
 		/// <summary>
 		/// The controller is built on first request and kept; Dispose releases it.
 		/// </summary>
-		ConnectorLink IControllable.GetController()
+		ConnectorLink IControllable.GetElement()
 		{
 			if(controller == null)
 				controller = new RoundedShapeElement(this);
@@ -135,7 +136,7 @@ namespace IxroLio.Workflow.Diagram
 
       using (MemoryStream ms = new MemoryStream())
       {
-        br.PutBack(ms);
+        br.Read(ms);
         return ReadBinaryReader(ms);
       }
     }

@@ -4,6 +4,7 @@ using System.Drawing.Drawing2D;
 using System.IO;
 using IxroLio.Workflow.Diagram;
 using App.Labels;
+using calneVo;
 
 namespace IxroLio.Workflow.Diagram;
 
@@ -226,7 +227,7 @@ public class RectangleElement : BaseElement, IControllable
 			// The marker comes first so the loader can tell which shape type follows.
 			binaryWriter.Write(MAGIC_NUMBER);
 			INT_SaveBinaryWriter(binaryWriter);
-			SerializationSupport.WriteMemoryStream(bw, memoryStream);
+			LoadSave.Write(bw, memoryStream);
 		}
 	}
 
@@ -262,7 +263,7 @@ public class RectangleElement : BaseElement, IControllable
 			return null;
 		}
 		using MemoryStream ms = new MemoryStream();
-		SerializationSupport.ReadMemoryStream(br, ms);
+		LoadSave.Read(br, ms);
 		return ReadBinaryReader(ms);
 	}
 

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using calneVo;
 using System.Drawing;
 using System.Windows.Forms;
 using App.Labels;
@@ -118,7 +119,7 @@ namespace IxroLio.Workflow.Diagram
 
 				INT_SaveBinaryWriter(msbw);
 
-				ms.WriteTo(bw.BaseStream);
+				bw.Write(ms);
 			}
 		}
 
@@ -130,7 +131,7 @@ namespace IxroLio.Workflow.Diagram
 			{
 				// Copies everything left in the base stream, so the element must be the last data
 				// in it.
-				ms.WriteFromStream(br.BaseStream);
+				br.Read(ms);
 				
 				return ReadBinaryReader(ms);
 			}

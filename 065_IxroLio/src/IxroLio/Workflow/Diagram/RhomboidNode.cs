@@ -4,6 +4,7 @@ using System.Drawing.Drawing2D;
 using System.Security;
 using System.Windows.Forms;
 using System.IO;
+using calneVo;
 using App.Labels;
 using IxroLio.Workflow.Diagram.Resources;
 
@@ -52,7 +53,7 @@ namespace IxroLio.Workflow.Diagram {
         /// <param name="location">The location of the node.</param>
         /// <param name="size">The size of the node.</param>
         public RhomboidNode(Point location, Size size) :
-            this(location.Y, location.X, size.Width, size.Height) { }
+            this(location.X, location.Y, size.Width, size.Height) { }
         
 
         /// <summary>
@@ -313,7 +314,7 @@ namespace IxroLio.Workflow.Diagram {
                 SerializationSupport.SaveLabelElement(bwTemp, label);
 
                 //-- Guarda los bytes en bw
-                bw.WriteAsByteArray(msTemp);
+                bw.Write(msTemp);
             }
         }
 
@@ -325,7 +326,7 @@ namespace IxroLio.Workflow.Diagram {
             // A null reader yields null, the same as a bad record.
             if (br == null) return null;
             using (MemoryStream msTemp = new MemoryStream()) {
-                br.ReadByteArrayTo(msTemp);
+                br.Read(msTemp);
                 return ReadBinaryReader(msTemp);
             }
         }

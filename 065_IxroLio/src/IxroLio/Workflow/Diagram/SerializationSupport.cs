@@ -8,6 +8,11 @@ namespace IxroLio.Workflow.Diagram
     /// </summary>
     public static class SerializationSupport
     {
+        /// <summary>The flag that precedes each saved item: true when the item is missing.</summary>
+        internal static void WriteNull(this BinaryWriter bw, bool isNull) => bw.Write(isNull);
+
+        internal static bool ReadNull(this BinaryReader br) => br.ReadBoolean();
+
         /// <summary>
         /// A null writer makes this do nothing at all, not even the flag. That is unlike a null
         /// document, which still writes the flag. When bw is null the stream is left as it was and

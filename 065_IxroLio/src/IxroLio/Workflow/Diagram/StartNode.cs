@@ -2,6 +2,7 @@ namespace IxroLio.Workflow.Diagram
 {
     using System;
     using System.IO;
+    using calneVo;
     using System.Drawing;
     using System.Windows.Forms;
     using System.Security.Permissions;

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using calneVo;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 
@@ -50,6 +51,12 @@ namespace IxroLio.Workflow.Diagram
 
             m_color = value;
             return true;
+        }
+
+        internal override void Draw(Graphics g)
+        {
+            IsInvalidated = false;
+            DrawText(g, GetUnsignedRectangle());
         }
 
         protected void DrawText(Graphics g, Rectangle r)
@@ -162,7 +169,7 @@ namespace IxroLio.Workflow.Diagram
                 return null;
             using (MemoryStream m = new MemoryStream())
             {
-                br.Write(m);
+                br.Read(m);
                 return ReadBinaryReader(m);
             }
         }

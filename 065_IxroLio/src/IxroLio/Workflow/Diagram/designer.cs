@@ -7,7 +7,6 @@ using System.Drawing.Drawing2D;
 using System.ComponentModel;
 using calneVo;
 using DevComponents.DotNetBar;
-using IxroLio.UI;
 using zalneBex;
 using App.Labels;
 
@@ -95,7 +94,7 @@ namespace IxroLio.Workflow.Diagram
                 {
                     if (eventState.Mouse is IControllable)
                     {
-                        ((IControllable)eventState.Mouse).GetController().Draw(g);
+                        ((IControllable)eventState.Mouse).GetElement().Draw(g);
                     }
                 }
                 g.EndContainer(container);
