@@ -134,7 +134,7 @@ namespace beeBookDX
             Device.Resize();
             // Scale from device pixels to 96-DPI units; e.g. at 144 DPI it is 96 / 144 = 0.667, so
             // a 300-pixel-wide client area gives a view 200 wide.
-            gridState.dpiScale = 96f / DeviceDpi;
+            gridState.dpiScale = 96f / ButtonStyle.GetControlHeightDpi<Control>(this, 0, 0);
 
             base.OnSizeChanged(e);
 
@@ -158,7 +158,7 @@ namespace beeBookDX
         protected override void OnDpiChangedAfterParent(EventArgs e)
         {
             // A size pass is only needed when the DPI scale has actually changed.
-            if (Math.Abs(96f / DeviceDpi - gridState.dpiScale) > float.Epsilon)
+            if (Math.Abs(96f / ButtonStyle.GetControlHeightDpi<Control>(this, 0, 0) - gridState.dpiScale) > float.Epsilon)
                 OnSizeChanged(e);
 
             base.OnDpiChangedAfterParent(e);
@@ -166,7 +166,7 @@ namespace beeBookDX
 
         protected override void OnDpiChangedBeforeParent(EventArgs e)
         {
-            if (Math.Abs(96f / DeviceDpi - gridState.dpiScale) > float.Epsilon)
+            if (Math.Abs(96f / ButtonStyle.GetControlHeightDpi<Control>(this, 0, 0) - gridState.dpiScale) > float.Epsilon)
                 OnSizeChanged(e);
 
             base.OnDpiChangedBeforeParent(e);

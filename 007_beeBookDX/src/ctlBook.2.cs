@@ -131,10 +131,10 @@ namespace beeBookDX
                 if (FindDataFeed() == null)
                     return;
 
-                if (tick == null || tick.Symbol == null)
+                if (tick == null || tick.SymbolSelection == null)
                     return;
 
-                if (FindDataFeed().CompareRealtimeSymbols(tick.Symbol, m_symbolSelection.Value) != 0)
+                if (FindDataFeed().CompareRealtimeSymbols(tick.SymbolSelection, m_symbolSelection.Value) != 0)
                     return;
 
                 // Replaces the stored tick unconditionally, including when it was still null.
@@ -207,7 +207,7 @@ namespace beeBookDX
                 if (Disposing)
                     return;
 
-                if (tick == null || tick.Symbol == null)
+                if (tick == null || tick.SymbolSelection == null)
                     return;
 
                 if (MicroChartSymbol == null)
@@ -217,7 +217,7 @@ namespace beeBookDX
                 if (feed == null)
                     return;
 
-                if (feed.CompareRealtimeSymbols(MicroChartSymbol, tick.Symbol) != 0)
+                if (feed.CompareRealtimeSymbols(MicroChartSymbol, tick.SymbolSelection) != 0)
                     return;
 
                 // NaN, infinite or zero prices would distort the chart scale, so they are dropped.

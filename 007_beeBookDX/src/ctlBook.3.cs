@@ -18,7 +18,7 @@ namespace beeBookDX
             if (!(status is SingleRealMarketOrder order))
                 return;
             var selection = m_symbolSelection.Value;
-            var symbol = order.SymbolSelection;
+            var symbol = order.Symbol;
             // The symbol from the order's request replaces the order's own symbol, but only when
             // the order already carries a symbol; an order with no symbol of its own is ignored
             // even if its request has one.
@@ -83,8 +83,8 @@ namespace beeBookDX
                     var symbol = string.Empty;
                     if (SymbolSelection != null)
                     {
-                        symbol = SymbolSelection.CurrencyText;
-                        var currencyId = SymbolSelection.OrdersQuantityCurrencyId;
+                        symbol = SymbolSelection.Currency;
+                        var currencyId = SymbolSelection.OrdersQuantityCurrencyID;
                         // The currency table entry's Symbol, when found and not null, takes
                         // precedence over CurrencyText.
                         if (SymbolManagerConnector.Connection.currencies.TryGetValue(currencyId, out var currencyInfo) && currencyInfo != null)
@@ -125,11 +125,11 @@ namespace beeBookDX
                     #region internal panel status	-
                     switch (status)
                     {
-                        case BookHighlightStatus.minus:
+                        case BookHighlightStatus.Negative:
                             panel.BackColor = Color.FromArgb(192, 0, 0);
                             label.ForeColor = Color.White;
                             break;
-                        case BookHighlightStatus.plus:
+                        case BookHighlightStatus.Positive:
                             panel.BackColor = Color.FromArgb(0, 192, 0);
                             label.ForeColor = Color.White;
                             break;
@@ -144,9 +144,9 @@ namespace beeBookDX
                 }
                 else
                 {
-                    if (status == BookHighlightStatus.minus)
+                    if (status == BookHighlightStatus.Negative)
                         label.ForeColor = Color.FromArgb(192, 0, 0);
-                    else if (status == BookHighlightStatus.plus)
+                    else if (status == BookHighlightStatus.Positive)
                         label.ForeColor = Color.FromArgb(0, 192, 0);
                     else
                         label.ForeColor = panelEx1.Style.ForeColor.Color;
@@ -234,8 +234,8 @@ namespace beeBookDX
                     var symbol = string.Empty;
                     if (SymbolSelection != null)
                     {
-                        symbol = SymbolSelection.CurrencyText;
-                        var currencyId = SymbolSelection.OrdersQuantityCurrencyId;
+                        symbol = SymbolSelection.Currency;
+                        var currencyId = SymbolSelection.OrdersQuantityCurrencyID;
                         if (SymbolManagerConnector.Connection.currencies.TryGetValue(currencyId, out var currencyInfo) && currencyInfo != null)
                             symbol = currencyInfo.Symbol;
                     }
@@ -280,11 +280,11 @@ namespace beeBookDX
                     #region -	internal panel status	-
                     switch (status)
                     {
-                        case BookHighlightStatus.minus:
+                        case BookHighlightStatus.Negative:
                             panel.BackColor = Color.FromArgb(192, 0, 0);
                             label.ForeColor = Color.White;
                             break;
-                        case BookHighlightStatus.plus:
+                        case BookHighlightStatus.Positive:
                             panel.BackColor = Color.FromArgb(0, 192, 0);
                             label.ForeColor = Color.White;
                             break;
@@ -297,9 +297,9 @@ namespace beeBookDX
                 }
                 else
                 {
-                    if (status == BookHighlightStatus.minus)
+                    if (status == BookHighlightStatus.Negative)
                         label.ForeColor = Color.FromArgb(192, 0, 0);
-                    else if (status == BookHighlightStatus.plus)
+                    else if (status == BookHighlightStatus.Positive)
                         label.ForeColor = Color.FromArgb(0, 192, 0);
                     else
                         label.ForeColor = panelEx1.Style.ForeColor.Color;

@@ -25,7 +25,7 @@ namespace beeBookDX
     protected virtual void UpdatePortfolio()
 		{
 			this.UpdatePendingQuantity();
-			if (base.DataFeed == null)
+			if (base.Datafeed == null)
 			{
 				return;
 			}
@@ -44,38 +44,38 @@ namespace beeBookDX
 					// at average 25.5 shows 76.5.
 					quantity *= result.AveragePrice;
 				}
-				base.UpdateLabel(this.lblPortfolioQty, quantity, false, quantityStatus, false, false);
-				base.UpdateLabel(this.lblAvgPrice, result.AveragePrice, false, CtlBaseBook.BookHighlightStatus.None, false, true);
+				UpdateLabel(this.lblPortfolioQty, quantity, false, quantityStatus, false, false);
+				UpdateLabel(this.lblAvgPrice, result.AveragePrice, false, CtlBaseBook.BookHighlightStatus.Neutral, false, true);
 				this.lblPortfolioQty.Tag = quantity;
 			}
 			else
 			{
-				base.UpdateLabel(this.lblPortfolioQty, 0d, false, CtlBaseBook.BookHighlightStatus.None, false, false);
-				base.UpdateLabel(this.lblAvgPrice, 0d, false, CtlBaseBook.BookHighlightStatus.None, false, true);
+				UpdateLabel(this.lblPortfolioQty, 0d, false, CtlBaseBook.BookHighlightStatus.Neutral, false, false);
+				UpdateLabel(this.lblAvgPrice, 0d, false, CtlBaseBook.BookHighlightStatus.Neutral, false, true);
 				// With no position the profit or loss is shown as zero instead of NaN.
 				profitLoss = 0d;
 				this.lblPortfolioQty.Tag = null;
 			}
 
-			switch (this.ProfitLossPrice)
+			switch (this.ProfitLossPriceType)
 			{
-				case ProfitLossPrice.Bid:
+				case ProfitLossPrice.BID:
 				{
 					double bid = this.CurrentTickBid.Value;
 					if (bid > double.Epsilon)
 						num = bid;
 					break;
 				}
-				case ProfitLossPrice.Ask:
+				case ProfitLossPrice.ASK:
 				{
 					double ask = this.CurrentTickAsk.Value;
 					if (ask > double.Epsilon)
 						num = ask;
 					break;
 				}
-				case ProfitLossPrice.Exit:
+				case ProfitLossPrice.MARKET:
 				{
-					// Exit values the position at the side it would close against: a long sells at
+					// MARKET values the position at the side it would close against: a long sells at
 					// the bid, a short buys at the ask. A flat or missing position keeps the last
 					// price.
 					OpenPosition exitPosition = openPosition as OpenPosition;
@@ -96,7 +96,7 @@ namespace beeBookDX
 					}
 					break;
 				}
-				case ProfitLossPrice.Mid:
+				case ProfitLossPrice.MEDIAN:
 				{
 					double ask = this.CurrentTickAsk.Value;
 					double bid = this.CurrentTickBid.Value;
@@ -147,7 +147,7 @@ namespace beeBookDX
 				profitLoss = (openPosition as OpenPosition).GetProfitLoss(base.SymbolSelection, num);
 			}
 			CtlBaseBook.BookHighlightStatus q = (CtlBaseBook.BookHighlightStatus)Math.Sign(profitLoss);
-			base.UpdateLabel(this.lblProfitLoss, profitLoss, true, q, true, false);
+			UpdateLabel(this.lblProfitLoss, profitLoss, true, q, true, false);
 		}
 
 		private void UpdateButtonStyles2()
@@ -203,7 +203,7 @@ namespace beeBookDX
 		{
 			double quantity = base.SymbolSelection.GetPendingQuantity();
 			CtlBaseBook.BookHighlightStatus status = (CtlBaseBook.BookHighlightStatus)Math.Sign(quantity);
-			base.UpdateLabel(this.lblPendingQty, quantity, false, status, false, false);
+			UpdateLabel(this.lblPendingQty, quantity, false, status, false, false);
 		}
 
 		private void RefreshMarketPressure()
@@ -226,7 +226,7 @@ namespace beeBookDX
 			{
 				value = symbolSelection.GetOrderAmount(orderQuantity, effectiveOrderPrice);
 			}
-			base.UpdateLabel(this.lblOrderAmount, value, true, CtlBaseBook.BookHighlightStatus.None, false, false);
+			UpdateLabel(this.lblOrderAmount, value, true, CtlBaseBook.BookHighlightStatus.Neutral, false, false);
 		}
 
 		public override bool OnUpdate()

@@ -133,7 +133,7 @@ namespace beeBookDX
             // price, and 0 is what gets passed to FireOnPlaceOrder.
             double orderPrice = 0;
 
-            if (orderType == OrderType.Market)
+            if (orderType == OrderType.MARKET)
                 orderRequest = dataFeed.GetDefaultMarketOrder(SymbolSelection, amountQuantity);
             else
             {
@@ -201,7 +201,7 @@ namespace beeBookDX
 
             var orderPrice = 0.0;
 
-            if (orderType == OrderType.Market)
+            if (orderType == OrderType.MARKET)
                 orderRequest = dataFeed.GetDefaultMarketOrder(SymbolSelection, -amountQuantity);
             else
             {

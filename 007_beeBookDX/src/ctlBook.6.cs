@@ -81,7 +81,7 @@ namespace beeBookDX
             double px;
             try
             {
-                if (cmbOrderType.SelectedItem != null && (OrderType)cmbOrderType.SelectedItem == OrderType.Market)
+                if (cmbOrderType.SelectedItem != null && (OrderType)cmbOrderType.SelectedItem == OrderType.MARKET)
                 {
                     double ask = CurrentTickAsk.Value;
                     double bid = CurrentTickBid.Value;
@@ -138,73 +138,73 @@ namespace beeBookDX
             ButtonStyleToken.DeleteMenuItem.Checked = false;
             ButtonStyleToken.CopyMenuItem.Checked = false;
 
-            switch (ProfitLossPrice)
+            switch (ProfitLossPriceType)
             {
-                case ProfitLossPrice.Undefined:
+                case ProfitLossPrice.MARKET:
                     defaultPriceMenuItem.Checked = true;
                     break;
-                case ProfitLossPrice.Last:
+                case ProfitLossPrice.LAST:
                     ButtonStyleToken.EditMenuItem.Checked = true;
                     break;
-                case ProfitLossPrice.Bid:
+                case ProfitLossPrice.BID:
                     cancelMenuItem.Checked = true;
                     break;
-                case ProfitLossPrice.Ask:
+                case ProfitLossPrice.ASK:
                     ButtonStyleToken.DeleteMenuItem.Checked = true;
                     break;
-                case ProfitLossPrice.Mid:
+                case ProfitLossPrice.MEDIAN:
                     ButtonStyleToken.CopyMenuItem.Checked = true;
                     break;
             }
         }
         void OnAverageModeSelected(object e, EventArgs g)
         {
-            switch (ProfitLossPrice)
+            switch (ProfitLossPriceType)
             {
                 // The portfolio is refreshed only when the mode actually changes. Picking the
                 // current mode again does nothing.
-                case var v when v != ProfitLossPrice.Bid:
-                    ProfitLossPrice = ProfitLossPrice.Bid;
+                case var v when v != ProfitLossPrice.BID:
+                    ProfitLossPriceType = ProfitLossPrice.BID;
                     UpdatePortfolio();
                     break;
             }
         }
         void OnMidModeSelected(object e, EventArgs g)
         {
-            switch (ProfitLossPrice)
+            switch (ProfitLossPriceType)
             {
-                case var v when v != ProfitLossPrice.Undefined:
-                    ProfitLossPrice = ProfitLossPrice.Undefined;
+                case var v when v != ProfitLossPrice.MARKET:
+                    ProfitLossPriceType = ProfitLossPrice.MARKET;
                     UpdatePortfolio();
                     break;
             }
         }
         void OnLastModeSelected(object e, EventArgs g)
         {
-            switch (ProfitLossPrice)
+            switch (ProfitLossPriceType)
             {
-                case var v when v != ProfitLossPrice.Last:
-                    ProfitLossPrice = ProfitLossPrice.Last;
+                case var v when v != ProfitLossPrice.LAST:
+                    ProfitLossPriceType = ProfitLossPrice.LAST;
                     UpdatePortfolio();
                     break;
             }
         }
         void OnAskModeSelected(object e, EventArgs g)
         {
-            switch (ProfitLossPrice)
+            switch (ProfitLossPriceType)
             {
-                case var v when v != ProfitLossPrice.Ask:
-                    ProfitLossPrice = ProfitLossPrice.Ask;
+                case var v when v != ProfitLossPrice.ASK:
+                    ProfitLossPriceType = ProfitLossPrice.ASK;
                     UpdatePortfolio();
                     break;
             }
         }
         void OnBidModeSelected(object e, EventArgs g)
         {
-            switch (ProfitLossPrice)
+            switch (ProfitLossPriceType)
             {
-                case var v when v != ProfitLossPrice.Mid:
-                    ProfitLossPrice = ProfitLossPrice.Mid;
+                case var v when v != ProfitLossPrice.MEDIAN:
+                    ProfitLossPriceType = ProfitLossPrice.MEDIAN;
                     UpdatePortfolio();
                     break;
             }
@@ -243,13 +243,13 @@ namespace beeBookDX
             // NaN fails all three comparisons, so only NaN ends up as Undefined. Zero maps to
             // Normal, and the sign picks High or Low.
             if (qty > 0)
-                status = BookHighlightStatus.High;
+                status = BookHighlightStatus.Positive;
             else if (qty < 0)
-                status = BookHighlightStatus.Low;
+                status = BookHighlightStatus.Negative;
             else if (qty == 0)
-                status = BookHighlightStatus.Normal;
+                status = BookHighlightStatus.Neutral;
             else
-                status = BookHighlightStatus.Undefined;
+                status = BookHighlightStatus.Neutral;
 
             UpdateLabel(lblTargetQty, qty, false, status, false, false);
         }

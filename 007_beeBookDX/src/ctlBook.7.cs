@@ -33,7 +33,7 @@ namespace beeBookDX
                 var orderType = (DataFeed.OrderType)cmbOrderType.SelectedItem;
                 zalneBex.Logger.Instance.PrintDebugMessage($"{GetType().Name}.m_OrderTypeComboBox_SelectedIndexChanged SelectedIndex={orderType}.");
 
-                if (orderType != DataFeed.OrderType.Market)
+                if (orderType != DataFeed.OrderType.MARKET)
                     this.txtPrice.Enabled = true;
                 else
                     this.txtPrice.Enabled = false;

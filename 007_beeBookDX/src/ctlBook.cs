@@ -63,7 +63,7 @@ namespace beeBookDX
                         // defaultAutoConnect instead of a carried-over state.
                         newBook.Dock = DockStyle.Fill;
                         newBook.BorderColor = Color.Transparent;
-                        newBook.ProfitLossPriceType = ProfitLossPrice.LAST_PRICE;
+                        newBook.ProfitLossPriceType = ProfitLossPrice.LAST;
                         newBook.Levels = 5;
                         newBook.SetWarningVisibility(false);
                         newBook.ChangeChartSelection(symbol, 0, defaultAutoConnect);
@@ -111,11 +111,11 @@ namespace beeBookDX
             SetBookLevels(m_levels);
             m_lastProcessedTickID = Guid.Empty;
 
-            UpdateLabel(lblOrderAmount, 0, true, BookHighlightStatus.NO_HIGHLIGHT, false, true);
-            UpdateLabel(lblProfitLoss, 0, true, BookHighlightStatus.NO_HIGHLIGHT, false, false);
-            UpdateLabel(lblPortfolioQty, 0, false, BookHighlightStatus.NO_HIGHLIGHT, false, false);
-            UpdateLabel(lblAvgPrice, 0, false, BookHighlightStatus.NO_HIGHLIGHT, false, true);
-            UpdateLabel(lblPendingQty, 0, false, BookHighlightStatus.NO_HIGHLIGHT, false, false);
+            UpdateLabel(lblOrderAmount, 0, true, BookHighlightStatus.Neutral, false, true);
+            UpdateLabel(lblProfitLoss, 0, true, BookHighlightStatus.Neutral, false, false);
+            UpdateLabel(lblPortfolioQty, 0, false, BookHighlightStatus.Neutral, false, false);
+            UpdateLabel(lblAvgPrice, 0, false, BookHighlightStatus.Neutral, false, true);
+            UpdateLabel(lblPendingQty, 0, false, BookHighlightStatus.Neutral, false, false);
 
             // Price and quantity are reset only while entry is enabled.
             if (txtQuantity.Enabled)

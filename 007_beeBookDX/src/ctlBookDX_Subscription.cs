@@ -20,7 +20,7 @@ namespace beeBookDX
 			{
 				try
 				{
-					IDataFeed df = DataFeed;
+					IDataFeed df = Datafeed;
 					if ( df == null )
 						return;
 
@@ -199,7 +199,7 @@ namespace beeBookDX
 					Logger.Main.Info( string.Format( "Average update interval {0} [ms]", m_avgUpdateInterval.ToString( "F3", CultureInfo.InvariantCulture ) ) );
 
 					m_openPosition.Value = null;
-					IDataFeed df = DataFeed;
+					IDataFeed df = Datafeed;
 					if( df == null )
 						return;
 

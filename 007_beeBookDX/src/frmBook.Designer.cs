@@ -17,14 +17,14 @@ namespace beeBookDX
 		[Browsable(false)]
 		public override DataFeed.IDataFeed DataFeed
 		{
-			get { return m_book?.DataFeed; }
+			get { return m_book?.Datafeed; }
 		}
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		[Browsable(false)]
 		public override DataFeed.SymbolSelection Symbol
 		{
-			get { return m_book?.Symbol; }
+			get { return m_book?.SymbolSelection; }
 		}
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

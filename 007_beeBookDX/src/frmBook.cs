@@ -78,7 +78,7 @@ namespace beeBookDX
 
 			this.panelEx2.Controls.Add(m_book);
 
-			m_book.ShowWarning = false;
+			m_book.SetWarningVisibility(false);
 
 			m_book.OnComboSelectionChanged += ComboSelectionChanged;
 			m_book.OnOpenOrderManager += m_book_OnOpenOrderManager;
@@ -115,10 +115,10 @@ namespace beeBookDX
 				m_book.Dock = System.Windows.Forms.DockStyle.Fill;
 				m_book.PricePopupSide = TextBoxPriceControl.PopupSide.Right;
 				this.panelEx2.Controls.Add(m_book);
-				m_book.ShowWarning = false;
+				m_book.SetWarningVisibility(false);
 				m_book.OnComboSelectionChanged += ComboSelectionChanged;
 
-				m_book.ChangeSymbolSelection(symbol, last, true);
+				m_book.ChangeChartSelection(symbol, last, true);
 
 				m_book.OnOpenOrderManager += m_book_OnOpenOrderManager1;
 				m_book.OnClearPendingOrders = M_book_OnClearPendingOrders1;
@@ -217,7 +217,7 @@ namespace beeBookDX
 			if (m_book == null)
 				return;
 
-			m_book.SetChartSelectedSymbol(microChartSymbol);
+			m_book.SetMicroChartSymbol(microChartSymbol);
 		}
 
 		public override void SetTargetQuantity(double quantity)
@@ -324,12 +324,12 @@ namespace beeBookDX
 				if (Object.ReferenceEquals(f.m_book, null))
 					continue;
 
-				if (f.m_book.Symbol == null)
+				if (f.m_book.SymbolSelection == null)
 					continue;
 
 				// CompareTo equal to 0 means the same instrument, so a second window for it is
 				// never created.
-				if (f.m_book.Symbol.CompareTo(symbol) != 0)
+				if (f.m_book.SymbolSelection.CompareTo(symbol) != 0)
 					continue;
 
 				lookup.Existing = true;

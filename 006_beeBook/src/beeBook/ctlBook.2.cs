@@ -34,7 +34,7 @@ namespace beeBook
                     return;
 
                 var cr = -1;
-                DOMColumns domColumn = DOMColumns.Unknown;
+                DOMColumns domColumn = DOMColumns.NONE;
 
                 try {
                     // A row or column tag of an unexpected type throws here. The cell is then left
@@ -43,7 +43,7 @@ namespace beeBook
                     domColumn = (DOMColumns)m.GridCell.GridColumn.Tag;
                 } catch { return; }
 
-                if (cr < 0 || cr > m_levels || domColumn == DOMColumns.Unknown)
+                if (cr < 0 || cr > m_levels || domColumn == DOMColumns.NONE)
                     return;
 
                 var tickTime = Environment.TickCount;
@@ -53,16 +53,16 @@ namespace beeBook
                     if (t is Tick tick) {
                         double p = Double.NaN;
                         switch (domColumn) {
-                        case DOMColumns.AskSize:
+                        case DOMColumns.ASK_QTY:
                             p = tick.AskSize;
                             break;
-                        case DOMColumns.AskPrice:
-                            p = tick.Ask;
+                        case DOMColumns.ASK:
+                            p = tick.AskPrice;
                             break;
-                        case DOMColumns.BidPrice:
-                            p = tick.Bid;
+                        case DOMColumns.BID:
+                            p = tick.BidPrice;
                             break;
-                        case DOMColumns.BidSize:
+                        case DOMColumns.BID_QTY:
                             p = tick.BidSize;
                             break;
                         }
@@ -82,24 +82,24 @@ namespace beeBook
 
                     double p = Double.NaN;
                     switch (domColumn) {
-                    case DOMColumns.AskSize:
+                    case DOMColumns.ASK_QTY:
                         // Row 0 takes prices and sizes from the latest tick. Only the order counts
                         // come from depth there.
                         if (ask != null && cr != 0) p = ask.Size;
                         break;
-                    case DOMColumns.AskOffers:
+                    case DOMColumns.ASK_OFFERS:
                         if (ask != null) p = ask.Offers;
                         break;
-                    case DOMColumns.AskPrice:
+                    case DOMColumns.ASK:
                         if (ask != null && cr != 0) p = ask.Price;
                         break;
-                    case DOMColumns.BidPrice:
+                    case DOMColumns.BID:
                         if (bid != null && cr != 0) p = bid.Price;
                         break;
-                    case DOMColumns.BidOffers:
+                    case DOMColumns.BID_OFFERS:
                         if (bid != null) p = bid.Offers;
                         break;
-                    case DOMColumns.BidSize:
+                    case DOMColumns.BID_QTY:
                         if (bid != null && cr != 0) p = bid.Size;
                         break;
                     }
@@ -107,7 +107,7 @@ namespace beeBook
                     if (p.IsValidPrice()) {
                         m.Value = p;
                         m.GridCell.Tag = CreateCellInfo(p, v, tickTime);
-                    } else if (cr != 0 || domColumn == DOMColumns.AskOffers || domColumn == DOMColumns.BidOffers) {
+                    } else if (cr != 0 || domColumn == DOMColumns.ASK_OFFERS || domColumn == DOMColumns.BID_OFFERS) {
                         m.GridCell.Tag = null;
                     }
                 }
@@ -123,20 +123,20 @@ namespace beeBook
         /// </summary>
         private static CellInfo CreateCellInfo(double p, CellInfo previous, int tickTime)
         {
-            var hg = BookHighlightStatus.None;
+            var hg = BookHighlightStatus.Neutral;
             var time = tickTime;
 
             if (previous != null) {
                 if (previous.CurrentValue.IsValidPrice()) {
                     if (p > previous.CurrentValue)
-                        hg = BookHighlightStatus.Up;
+                        hg = BookHighlightStatus.Positive;
                     else if (p < previous.CurrentValue)
-                        hg = BookHighlightStatus.Down;
+                        hg = BookHighlightStatus.Negative;
                 }
 
                 // Subtracting int TickCount values is unchecked, so the difference stays correct
                 // when the counter wraps.
-                if (hg == BookHighlightStatus.None && (tickTime - previous.TickTime) < MAX_TIME_AND_SALES_ROWS) {
+                if (hg == BookHighlightStatus.Neutral && (tickTime - previous.TickTime) < MAX_TIME_AND_SALES_ROWS) {
                     hg = previous.Highlight;
                     time = previous.TickTime;
                 }
@@ -154,20 +154,20 @@ namespace beeBook
             // Cells without a CellInfo keep the grid's default formatting.
             if (v == null) return;
 
-            DOMColumns domColumn = DOMColumns.Unknown;
+            DOMColumns domColumn = DOMColumns.NONE;
             try { domColumn = (DOMColumns)m.GridCell.GridColumn.Tag; } catch { return; }
 
-            if (domColumn == DOMColumns.Unknown) return;
+            if (domColumn == DOMColumns.NONE) return;
 
             switch (domColumn) {
-            case DOMColumns.AskPrice:
-            case DOMColumns.BidPrice:
+            case DOMColumns.ASK:
+            case DOMColumns.BID:
                 // CurrentValue only ever holds a value that passed IsValidPrice, because tags are
                 // built only from valid values.
                 m.FormattedValue = FormatPrice((decimal)v.CurrentValue);
                 break;
-            case DOMColumns.AskSize:
-            case DOMColumns.BidSize:
+            case DOMColumns.ASK_QTY:
+            case DOMColumns.BID_QTY:
                 // Sizes use the invariant culture so the digits do not depend on the user's
                 // locale.
                 m.FormattedValue = v.CurrentValue.IsValidPrice()

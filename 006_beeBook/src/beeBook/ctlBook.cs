@@ -53,11 +53,11 @@ namespace beeBook
             SetBookLevels(m_levels);
             // An empty ID marks that no tick has been handled yet for the new symbol.
             m_lastProcessedTickID = Guid.Empty;
-            SetBlinkingNotification(lblOrderAmount, 0, true, BookHighlightStatus.None, false, true);
-            SetBlinkingNotification(lblProfitLoss, 0, true, BookHighlightStatus.None, false, false);
-            SetBlinkingNotification(lblPortfolioQty, 0, false, BookHighlightStatus.None, false, false);
-            SetBlinkingNotification(lblAvgPrice, 0, false, BookHighlightStatus.None, false, true);
-            SetBlinkingNotification(lblPendingQty, 0, false, BookHighlightStatus.None, false, false);
+            SetBlinkingNotification(lblOrderAmount, 0, true, BookHighlightStatus.Neutral, false, true);
+            SetBlinkingNotification(lblProfitLoss, 0, true, BookHighlightStatus.Neutral, false, false);
+            SetBlinkingNotification(lblPortfolioQty, 0, false, BookHighlightStatus.Neutral, false, false);
+            SetBlinkingNotification(lblAvgPrice, 0, false, BookHighlightStatus.Neutral, false, true);
+            SetBlinkingNotification(lblPendingQty, 0, false, BookHighlightStatus.Neutral, false, false);
             if (txtQuantity.ReadOnly) { txtPrice.Value = 0; }
             m_askConfirm = true;
             m_showOffers = false;
@@ -144,7 +144,7 @@ namespace beeBook
                 {
                     newBook.Dock = DockStyle.Fill;
                     newBook.BorderColor = Color.Transparent;
-                    newBook.ProfitLossPriceType = ProfitLossPrice.HighlowLast;
+                    newBook.ProfitLossPriceType = ProfitLossPrice.LAST;
                     newBook.Levels = 5;
                     newBook.SetWarningVisibility(false);
                     newBook.ChangeChartSelection(symbol, 0, defaultAutoConnect);

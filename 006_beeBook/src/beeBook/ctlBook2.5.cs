@@ -22,11 +22,11 @@ public partial class ctlBook2 : UserControl
         CtlBaseBook.BookHighlightStatus bookHighlightStatus = CtlBaseBook.BookHighlightStatus.Neutral;
         if (num2 > 0.0)
         {
-            bookHighlightStatus = CtlBaseBook.BookHighlightStatus.Bullish;
+            bookHighlightStatus = CtlBaseBook.BookHighlightStatus.Positive;
         }
         else if (num2 < 0.0)
         {
-            bookHighlightStatus = CtlBaseBook.BookHighlightStatus.Bearish;
+            bookHighlightStatus = CtlBaseBook.BookHighlightStatus.Negative;
         }
         StyleBookLabel(CaptionLabel, num2, false, bookHighlightStatus, false);
         string text = Resources.beeBook.DefaultPriceTitle();
@@ -89,11 +89,11 @@ public partial class ctlBook2 : UserControl
             CtlBaseBook.BookHighlightStatus bookHighlightStatus2 = CtlBaseBook.BookHighlightStatus.Neutral;
             if (openPosition.Quantity > 0.0)
             {
-                bookHighlightStatus2 = CtlBaseBook.BookHighlightStatus.Bullish;
+                bookHighlightStatus2 = CtlBaseBook.BookHighlightStatus.Positive;
             }
             else if (openPosition.Quantity < 0.0)
             {
-                bookHighlightStatus2 = CtlBaseBook.BookHighlightStatus.Bearish;
+                bookHighlightStatus2 = CtlBaseBook.BookHighlightStatus.Negative;
             }
             StyleBookLabel(bookView.SummaryLabel, openPosition.Quantity, false, bookHighlightStatus2, false);
             StyleBookLabel(bookView.CaptionLabel, openPosition.AveragePrice, false, CtlBaseBook.BookHighlightStatus.Neutral, false);
@@ -194,7 +194,7 @@ public partial class ctlBook2 : UserControl
         // after styling, so this comparison must run first.
         if (ButtonStyle.AssemblyResolver.GetAbsoluteValue(num3 - CurrentValue, 738, 'ʨ') > double.Epsilon)
         {
-            bookHighlightStatus3 = (num3 > CurrentValue) ? CtlBaseBook.BookHighlightStatus.Bullish : CtlBaseBook.BookHighlightStatus.Bearish;
+            bookHighlightStatus3 = (num3 > CurrentValue) ? CtlBaseBook.BookHighlightStatus.Positive : CtlBaseBook.BookHighlightStatus.Negative;
         }
         StyleBookLabel(priceLabel, num3, false, bookHighlightStatus3, true);
         // Keep this after StyleBookLabel. Moving it earlier would make every refresh compare the
@@ -230,7 +230,7 @@ public partial class ctlBook2 : UserControl
         // A NaN num6 fails this test, so a missing P/L shows as Neutral.
         if (Math.Abs(num6) > double.Epsilon)
         {
-            bookHighlightStatus4 = (num6 > 0.0) ? CtlBaseBook.BookHighlightStatus.Bullish : CtlBaseBook.BookHighlightStatus.Bearish;
+            bookHighlightStatus4 = (num6 > 0.0) ? CtlBaseBook.BookHighlightStatus.Positive : CtlBaseBook.BookHighlightStatus.Negative;
         }
         StyleBookLabel(bookView.HintLabel, num6, true, bookHighlightStatus4, true);
 

@@ -59,11 +59,11 @@ namespace beeBook
                 // change just the label's fore colour.
                 switch (bookHighlightStatus)
                 {
-                    case CtlBaseBook.BookHighlightStatus.Down:
+                    case CtlBaseBook.BookHighlightStatus.Negative:
                         SetColors(parentBackground, Color.FromArgb(192, 0, 0), 'Ð', 215);
                         SetColors(c, ChooseColor('\\', '\u000C'), 'ɛ', 595);
                         break;
-                    case CtlBaseBook.BookHighlightStatus.Up:
+                    case CtlBaseBook.BookHighlightStatus.Positive:
                         SetColors(parentBackground, Color.FromArgb(0, 192, 0), 'ʗ', 656);
                         SetColors(c, ChooseColor('ʗ', 'ˇ'), '{', 115);
                         break;
@@ -75,9 +75,9 @@ namespace beeBook
             }
             else
             {
-                if (bookHighlightStatus == CtlBaseBook.BookHighlightStatus.Down)
+                if (bookHighlightStatus == CtlBaseBook.BookHighlightStatus.Negative)
                     SetColors(c, Color.FromArgb(192, 0, 0), 'ʏ', 647);
-                else if (bookHighlightStatus == CtlBaseBook.BookHighlightStatus.Up)
+                else if (bookHighlightStatus == CtlBaseBook.BookHighlightStatus.Positive)
                     SetColors(c, Color.FromArgb(0, 192, 0), 'ɩ', 609);
                 else
                     c.ForeColor = gridPanel.Style.ForeColor.Color;

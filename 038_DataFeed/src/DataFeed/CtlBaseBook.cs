@@ -227,6 +227,7 @@ namespace DataFeed
             , BID_OFFERS
             , BID_QTY
             , SEPARATOR
+            , NONE
         }
 
 		private static readonly object m_lock = new object();
@@ -322,6 +323,15 @@ namespace DataFeed
 					break;
 			}
 		}
+		/// <summary>
+		/// The book the symbol's data feed makes for it; null when the symbol has no feed or the
+		/// feed has no book of its own (the caller then keeps its current book).
+		/// </summary>
+		public static CtlBaseBook CreateInstanceBySymbol( SymbolSelection symbol )
+		{
+			return AvailableDataFeeds.GetBySymbolSelection( symbol )?.CreateDOM( symbol );
+		}
+
 		public virtual void Connect()
 		{
 		} // Connect()

@@ -253,7 +253,11 @@ namespace DataFeed {
 		MEDIAN,
 		IMPROVE,
 		SHAVE,
-		MARKET
+		MARKET,
+		THEORETICAL,
+		AVERAGE,
+		NONE,
+		PREV_SETTLE
 	}
 	
 	public enum OrderStatus {

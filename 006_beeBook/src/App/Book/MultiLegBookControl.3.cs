@@ -47,10 +47,10 @@ namespace App.Book
 			isSubscribed = true;
 			// NaN marks "no previous price" for the bid/ask comparisons in UpdateFromTick.
 			state.SafeAverage.Value = state.SafeTotal.Value = double.NaN;
-			FormatPriceLabel(titleLabel, 0d, true, BookHighlightStatus.None, false, false);
-			FormatPriceLabel(QuantityLabel, 0d, false, BookHighlightStatus.None, false, false);
-			ApplyLabelValue(AveragePriceLabel, 0d, false, BookHighlightStatus.None, false, true);
-			FormatPriceLabel(lastPriceLabel, 0d, false, BookHighlightStatus.None, false, false);
+			FormatPriceLabel(titleLabel, 0d, true, BookHighlightStatus.Neutral, false, false);
+			FormatPriceLabel(QuantityLabel, 0d, false, BookHighlightStatus.Neutral, false, false);
+			ApplyLabelValue(AveragePriceLabel, 0d, false, BookHighlightStatus.Neutral, false, true);
+			FormatPriceLabel(lastPriceLabel, 0d, false, BookHighlightStatus.Neutral, false, false);
 			BookResources.ConfigureNegatives(priceBox, true, 'σ', 964);
 			ControlHelpers.SetupPriceControlSymbol(priceBox, ladder.Leg, double.NaN, 'Ì', 183);
 			priceBox.GetNextTickFunction = ladder.GetNextPrice;
@@ -142,15 +142,15 @@ namespace App.Book
 					{
 						if (ControlAccessors.ReadTickPrice(e, 'ȵ', 615) > previousAsk)
 						{
-							askHighlight.Value = BookHighlightStatus.Up;
+							askHighlight.Value = BookHighlightStatus.Positive;
 						}
 						else if (ControlAccessors.ReadTickPrice(e, '˿', 685) < previousAsk)
 						{
-							askHighlight.Value = BookHighlightStatus.Down;
+							askHighlight.Value = BookHighlightStatus.Negative;
 						}
 						else
 						{
-							askHighlight.Value = BookHighlightStatus.None;
+							askHighlight.Value = BookHighlightStatus.Neutral;
 						}
 					}
 				}
@@ -164,15 +164,15 @@ namespace App.Book
 					{
 						if (e.BidPrice > previousBid)
 						{
-							bidHighlight.Value = BookHighlightStatus.Up;
+							bidHighlight.Value = BookHighlightStatus.Positive;
 						}
 						else if (e.BidPrice < previousBid)
 						{
-							bidHighlight.Value = BookHighlightStatus.Down;
+							bidHighlight.Value = BookHighlightStatus.Negative;
 						}
 						else
 						{
-							bidHighlight.Value = BookHighlightStatus.None;
+							bidHighlight.Value = BookHighlightStatus.Neutral;
 						}
 					}
 				}

@@ -119,9 +119,9 @@ namespace App.Book
                 // Uses askColor unless the ask highlight is Down or Up.
                 Color fontColorFirst = askColor;
                 BookHighlightStatus highlightFirst = askHighlight.Value;
-                if (highlightFirst == BookHighlightStatus.Down)
+                if (highlightFirst == BookHighlightStatus.Negative)
                     fontColorFirst = alternateTextColor;
-                else if (highlightFirst == BookHighlightStatus.Up)
+                else if (highlightFirst == BookHighlightStatus.Positive)
                     fontColorFirst = state.HighlightColor;
 
                 ResourceHelpers.SetColors<Control>(buyPriceLabel, fontColorFirst, '\u03AF', 935);
@@ -142,9 +142,9 @@ namespace App.Book
                 // The second label takes its colour from the bid highlight, with the same mapping
                 // as the first.
                 BookHighlightStatus highlightSecond = bidHighlight.Value;
-                if (highlightSecond == BookHighlightStatus.Down)
+                if (highlightSecond == BookHighlightStatus.Negative)
                     fontColorSecond = alternateTextColor;
-                else if (highlightSecond == BookHighlightStatus.Up)
+                else if (highlightSecond == BookHighlightStatus.Positive)
                     fontColorSecond = state.HighlightColor;
 
                 ResourceHelpers.SetColors<Control>(cursorLabel, fontColorSecond, '\u027D', 629);
@@ -243,12 +243,12 @@ namespace App.Book
             {
                 switch (status)
                 {
-                    case BookHighlightStatus.Down:
+                    case BookHighlightStatus.Negative:
                         ResourceHelpers.SetColors<Control>(panel, ControlHelpers.MakeColorFromRgb(192, 0, 0, 477, 434), '\u029B', 668);
                         ResourceHelpers.SetColors<Control>(label, ResourceHelpers.ChooseColor('\u0379', '\u0329'), '\u00BC', 180);
                         break;
 
-                    case BookHighlightStatus.Up:
+                    case BookHighlightStatus.Positive:
                         ResourceHelpers.SetColors<Control>(panel, ControlHelpers.MakeColorFromRgb(0, 192, 0, 826, 853), '\u00EF', 232);
                         ResourceHelpers.SetColors<Control>(label, ResourceHelpers.ChooseColor('8', 'h'), '\u026B', 611);
                         break;
@@ -263,9 +263,9 @@ namespace App.Book
             }
             else
             {
-                if (status == BookHighlightStatus.Down)
+                if (status == BookHighlightStatus.Negative)
                     ResourceHelpers.SetColors<Control>(label, ControlHelpers.MakeColorFromRgb(192, 0, 0, 750, 641), 'r', 122);
-                else if (status == BookHighlightStatus.Up)
+                else if (status == BookHighlightStatus.Positive)
                     label.ForeColor = ControlHelpers.MakeColorFromRgb(0, 192, 0, 180, 219);
                 else
                     label.ForeColor = askColor;

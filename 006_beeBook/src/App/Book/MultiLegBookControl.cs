@@ -30,8 +30,8 @@ namespace App.Book
 		private readonly ThreadSafeObject<List<SingleRealMarketOrder>> marketOrders = new ThreadSafeObject<List<SingleRealMarketOrder>>(null);
 		private readonly ThreadSafeBool isBusy = new ThreadSafeBool(false);
 
-		private readonly ThreadSafeObject<BookHighlightStatus> bidHighlight = new ThreadSafeObject<BookHighlightStatus>(BookHighlightStatus.None);
-		private readonly ThreadSafeObject<BookHighlightStatus> askHighlight = new ThreadSafeObject<BookHighlightStatus>(BookHighlightStatus.None);
+		private readonly ThreadSafeObject<BookHighlightStatus> bidHighlight = new ThreadSafeObject<BookHighlightStatus>(BookHighlightStatus.Neutral);
+		private readonly ThreadSafeObject<BookHighlightStatus> askHighlight = new ThreadSafeObject<BookHighlightStatus>(BookHighlightStatus.Neutral);
 		private BookSettingsControl settingsControl;
 		private Color bidColor = Color.MediumSlateBlue;
 		private Color askColor = Color.MediumVioletRed;
@@ -83,7 +83,7 @@ namespace App.Book
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		[Browsable(false)]
-		public override IDataFeed ActiveDataFeed
+		public override IDataFeed Datafeed
 		{
 			get
 			{
@@ -98,7 +98,7 @@ namespace App.Book
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		[Browsable(false)]
-		public override MultiLegSymbol Symbol
+		public override MultiLegSymbol MLSymbol
 		{
 			get
 			{
@@ -112,7 +112,7 @@ namespace App.Book
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		[Browsable(false)]
-		public override bool AutoRefresh
+		public override bool Connected
 		{
 			get
 			{
@@ -126,7 +126,7 @@ namespace App.Book
 
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public override ProfitLossPrice ProfitLoss
+		public override ProfitLossPrice ProfitLossPriceType
 		{
 			get
 			{
@@ -140,7 +140,7 @@ namespace App.Book
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		[Browsable(false)]
-		public override Color BackgroundColor
+		public override Color BorderColor
 		{
 			get
 			{
@@ -168,7 +168,7 @@ namespace App.Book
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		[Browsable(false)]
-		public override object Tag
+		public override object RequestTag
 		{
 			get
 			{
@@ -205,7 +205,7 @@ namespace App.Book
 
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public override TextBoxPriceControl.PopupSide PopupPlacement
+		public override TextBoxPriceControl.PopupSide PricePopupSide
 		{
 			get
 			{
@@ -228,7 +228,7 @@ namespace App.Book
 			state.SafeAverage = new ThreadSafeDouble(double.NaN);
 			state.HighlightColor = Color.White;
 			state.Caption = string.Empty;
-			state.ProfitLoss = ProfitLossPrice.Mid;
+			state.ProfitLoss = ProfitLossPrice.MEDIAN;
 
 			InitializeComponent();
 			CreateControl();
