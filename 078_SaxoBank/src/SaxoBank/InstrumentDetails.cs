@@ -8,6 +8,7 @@ using Newtonsoft.Json.Converters;
 
 namespace SaxoBank
 {
+    using SymbolSelection = DataFeed.SymbolSelection;
 	/// <summary>
 	/// Instrument details read from the trading interface's JSON. Every member is optional, so code
 	/// reading them must expect null for anything the response left out.

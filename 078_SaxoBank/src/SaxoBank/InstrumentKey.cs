@@ -1,6 +1,6 @@
+using SaxoBank.Resources.Forms;
 using App.Streaming;
 using Newtonsoft.Json;
-using SaxoBank.Resources.Forms;
 
 namespace SaxoBank
 {

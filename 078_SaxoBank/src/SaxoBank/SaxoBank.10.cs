@@ -36,7 +36,7 @@ namespace SaxoBank
             return SubmitOrder(PreviousOrderID, Request, out OrderID, out Error);
         }
 
-        public void SetOrderPrice(MultiLegOrderRequest Request, double Price, double OrderPrice, OrderType OrderType)
+        public void SetOrderPrice(MultiLegOrderRequest Request, double Price, double OrderPrice, DataFeed.OrderType OrderType)
         {
             SetOrderPrice((OrderRequest)Request, Price, OrderPrice, OrderType);
         }
@@ -230,8 +230,8 @@ namespace SaxoBank
                 return false;
             }
 
-            slOrder.BracketOrderType = BracketOrderType.SL;
-            tpOrder.BracketOrderType = BracketOrderType.TP;
+            slOrder.BracketOrderType = BracketOrderType.StopLoss;
+            tpOrder.BracketOrderType = BracketOrderType.TakeProfit;
 
             // Each leg lists the other in its OcoIDs, so the pair is linked both ways before
             // anything is sent; the value stored is only this feed.
@@ -242,8 +242,8 @@ namespace SaxoBank
             // Failed; the take-profit is never sent.
             if (!SendPreparedOrder(slRequest, slOrder.ID, out Error))
             {
-                slOrder.Status = OrderStatus.Failed;
-                tpOrder.Status = OrderStatus.Failed;
+                slOrder.Status = DataFeed.OrderStatus.NoExec;
+                tpOrder.Status = DataFeed.OrderStatus.NoExec;
                 return false;
             }
 
@@ -254,7 +254,7 @@ namespace SaxoBank
             {
                 string cancelError;
                 CancelOrder(slOrder.ID, out cancelError);
-                tpOrder.Status = OrderStatus.Failed;
+                tpOrder.Status = DataFeed.OrderStatus.NoExec;
                 return false;
             }
 

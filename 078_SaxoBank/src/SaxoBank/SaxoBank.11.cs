@@ -7,10 +7,7 @@ using System.Windows.Forms;
 using DataFeed;
 using RestSharp;
 using zalneBex;
-using DataFeed.Utils;
-using beeHistoricalData.Classes;
 using beeUI;
-using beeHistoricalData;
 using SaxoBank.Resources.Controls.AccountDetails;
 namespace SaxoBank
 {
@@ -37,17 +34,17 @@ namespace SaxoBank
                 return null;
             }
             var order = new MarketOrderDraft();
-            ((OrderRequest)order).Symbol = null;
+            ((OrderRequest)order).SymbolSelection = null;
             order.Symbol = Selection;
             // The sign of the quantity carries the side; the order itself always holds a positive
             // size.
-            order.Side = ((Quantity > 0) ? Side.BUY : Side.SELL);
+            order.Side = ((Quantity > 0) ? Side.Buy : Side.Sell);
             order.Quantity = Math.Abs(Quantity);
             order.BrokerOrderType = 1;
             order.ExpirationDate = DateTime.MaxValue;
             return order;
         }
-        public MultiLegOrderRequest GetDefaultOrder(MultiLegSymbol Selection, double Quantity, double LimitPrice, double currentPrice, OrderType OrderType)
+        public MultiLegOrderRequest GetDefaultOrder(MultiLegSymbol Selection, double Quantity, double LimitPrice, double currentPrice, DataFeed.OrderType OrderType)
         {
             // May be null on bad input; the price step is then given a null order.
             var order = GetDefaultMarketOrder(Selection, Quantity);
@@ -183,7 +180,7 @@ namespace SaxoBank
                     continue;
                 if (!mlorder.IsPending)
                     continue;
-                if (mlorder.Parent != null)
+                if (mlorder.ParentOrder != null)
                     continue;
                 if (mlorder.Symbol == null)
                     continue;

@@ -7,18 +7,8 @@ using System.Windows.Forms;
 using DataFeed;
 using Newtonsoft.Json;
 using RestSharp;
-using SaxoBank.Auxiliary;
-using SaxoBank.DataItems;
 using SaxoBank.Resources;
-using SaxoBank.Service;
-using SaxoBank.Service.HistoricalPricing;
-using SaxoBank.Service.OrderManager;
-using SaxoBank.Service.WebSocket;
-using ServicesDispatcher;
 using zalneBex;
-using Account = SaxoBank.DataItems.Account;
-using UserDetailsResponse = SaxoBank.DataItems.UserDetailsResponse;
-using beeDivDataItems;
 using BrokerOrderParameters = DataFeed.BrokerOrderParameters;
 
 namespace SaxoBank
@@ -26,7 +16,6 @@ namespace SaxoBank
     public partial class SaxoBank : IDataFeed
     {
         private static readonly string feedName;
-        internal UserDetailsResponse UserDetails;
         internal RestClient restClient;
         private OrderStatusNotificationHandler orderStatusHandler;
         internal readonly ConcurrentDictionary<string, CacheEntry> PendingOrders;
@@ -134,7 +123,7 @@ namespace SaxoBank
                     return false;
                 }
 
-                realOrder.Status = OrderStatus.Cancelled;
+                realOrder.Status = DataFeed.OrderStatus.Cancelled;
 
                 // The handler is read into a local first so the null check and the call use the
                 // same instance.
@@ -152,7 +141,7 @@ namespace SaxoBank
                         // bracket type gets its own CancelOrder call.
                         if (orderX.BracketOrderType == BracketOrderType.None)
                         {
-                            orderX.Status = OrderStatus.Cancelled;
+                            orderX.Status = DataFeed.OrderStatus.Cancelled;
 
                             var orderHandler = orderStatusHandler;
                             if (orderHandler != null)

@@ -6,6 +6,7 @@ using DataFeed;
 using zalneBex;
 namespace SaxoBank
 {
+    using SymbolSelection = DataFeed.SymbolSelection;
   public partial class SaxoBank : IDataFeed
   {
     private bool SubmitOrder(Guid id, MultiLegOrderRequest request, out Guid takeProfitStopLossOrderId, out string error)
@@ -27,7 +28,7 @@ namespace SaxoBank
           return false;
         }
         // An order already being cancelled gets no new attached orders.
-        if (singleRealMarketOrder.Status == OrderStatus.PendingCancel)
+        if (singleRealMarketOrder.Status == DataFeed.OrderStatus.Editing)
         {
           error = Resources.SaxoBank.LocalizedText39();
           return false;
@@ -60,7 +61,7 @@ namespace SaxoBank
           {
             return false;
           }
-          if (singleRealMarketOrder.Status == OrderStatus.PartiallyFilled)
+          if (singleRealMarketOrder.Status == DataFeed.OrderStatus.Partial)
           {
             // The attached order only covers what is still open. For example, a request of 10 with
             // 4 already filled leaves 6.
@@ -102,7 +103,7 @@ namespace SaxoBank
         {
           return false;
         }
-        if (singleRealMarketOrder.Status == OrderStatus.PartiallyFilled)
+        if (singleRealMarketOrder.Status == DataFeed.OrderStatus.Partial)
         {
           // Unlike the single-leg path, a non-positive remainder is clamped to zero rather than
           // ending the call, so the combined size below decides.
@@ -121,7 +122,7 @@ namespace SaxoBank
         {
           return false;
         }
-        if (siblingOrder.Status == OrderStatus.PartiallyFilled)
+        if (siblingOrder.Status == DataFeed.OrderStatus.Partial)
         {
           double siblingRemaining = siblingRequest.Quantity - GridPanelConfigurator.RoundOrAbsolute(filled, 659, 699);
           if (siblingRemaining <= 0.0)
@@ -218,7 +219,7 @@ namespace SaxoBank
           zalneBex.Logger.DFSaxo.ErrorFormat(NotBookedDetailPanel.DecodeString(null, 4, 23, 226538472), (object)Error, (object)OrderID.ToString());
           return false;
         }
-        if (order.Status == OrderStatus.PendingCancel)
+        if (order.Status == DataFeed.OrderStatus.Editing)
         {
           Error = Resources.SaxoBank.LocalizedText39();
           zalneBex.Logger.DFSaxo.ErrorFormat(NotBookedDetailPanel.DecodeString(null, 7, 27, 226538475), (object)Error, (object)OrderID.ToString());
@@ -227,10 +228,10 @@ namespace SaxoBank
         // Bracket legs that are inactive or waiting have not reached the broker. They are
         // cancelled locally, reported through the status handler and dropped from pending
         // notifications, with no request sent.
-        if (order.BracketOrderType != BracketOrderType.None && (order.Status == OrderStatus.Inactive || order.Status == OrderStatus.Waiting))
+        if (order.BracketOrderType != BracketOrderType.None && (order.Status == DataFeed.OrderStatus.InBasket || order.Status == DataFeed.OrderStatus.InBasket))
         {
           zalneBex.Logger.DFSaxo.DebugFormat(JsonRestSerializer.LookupCachedString(1039703229, null, 0), (object)order.ID.ToString());
-          order.Status = OrderStatus.Canceled;
+          order.Status = DataFeed.OrderStatus.Cancelled;
           OrderStatusNotificationHandler statusHandler = orderStatusHandler;
           statusHandler?.Invoke(this, order);
           RealMarketOrder.Notifications.TryRemove(order.ID, out _);
@@ -239,7 +240,7 @@ namespace SaxoBank
         zalneBex.Logger.DFSaxo.DebugFormat(StreamingClient.DecodeString(null, typeof(StreamingClient.MultiLegSubscribeContext), 377744692, 7), (object)order.OrderID);
         // The status is set to PendingCancel before sending, so a repeat cancel or a new attached
         // order for this order is refused while the request is in flight.
-        order.Status = OrderStatus.PendingCancel;
+        order.Status = DataFeed.OrderStatus.Editing;
         // Draft requests go through a different send path from other requests.
         if (order.Request is MarketOrderDraft)
         {

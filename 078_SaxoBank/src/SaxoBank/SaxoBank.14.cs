@@ -1,9 +1,7 @@
 using App.Streaming;
 using calneVo;
 using renlaVel;
-using beeHistoricalData;
 using zalneBex;
-using zalneBex.SymbolManagerConnectorAutoSync;
 using beeSettings;
 using beeUI;
 using DataFeed;
@@ -11,11 +9,6 @@ using DevComponents.DotNetBar.SuperGrid;
 using Newtonsoft.Json;
 using RestSharp;
 using SaxoBank.Resources;
-using SaxoOpenApiDataModel.DataContracts;
-using SaxoOpenApiDataModel.DataContracts.OpenApi;
-using SaxoOpenApiDataModel.DataContracts.Reference;
-using SaxoOpenApiDataModel.Enums;
-using SymbolManagerConnector2;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -29,6 +22,7 @@ using System.Windows.Forms.Design;
 
 namespace SaxoBank
 {
+    using SymbolSelection = DataFeed.SymbolSelection;
     public partial class SaxoBank : IDataFeed
     {
 
@@ -66,14 +60,14 @@ namespace SaxoBank
 
             // The "as" cast sends orders that exist but are not SingleRealMarketOrder down the
             // same not-found path.
-            TypedOrder = RealMarketOrder.GetOrderByID(context.RequestId) as SingleRealMarketOrder;
+            TypedOrder = RealMarketOrder.GetByID(context.RequestId) as SingleRealMarketOrder;
             if (TypedOrder == null)
             {
                 context.ErrorMessage = Resources.SaxoBank.LocalizedText37();
                 context.Callback?.Invoke(context.Succeeded, context.Request, context.OrderId, context.ErrorMessage);
                 return false;
             }
-            o = TypedOrder.OrderRequest;
+            o = TypedOrder.Request;
             if (o == null)
             {
                 context.ErrorMessage = Resources.SaxoBank.LocalizedText35();
@@ -148,7 +142,7 @@ namespace SaxoBank
                 return false;
             }
 
-            context.Order = RealMarketOrder.GetOrderByID(context.RequestId) as SingleRealMarketOrder;
+            context.Order = RealMarketOrder.GetByID(context.RequestId) as SingleRealMarketOrder;
             if (context.Order == null)
             {
                 context.ErrorMessage = Resources.SaxoBank.LocalizedText37();
@@ -156,7 +150,7 @@ namespace SaxoBank
                 return false;
             }
 
-            context.InitialRequest = context.Order.OrderRequest;
+            context.InitialRequest = context.Order.Request;
             if (context.InitialRequest == null)
             {
                 context.ErrorMessage = Resources.SaxoBank.LocalizedText35();

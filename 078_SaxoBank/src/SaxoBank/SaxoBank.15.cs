@@ -4,9 +4,7 @@ using System.Collections.Concurrent;
 using Newtonsoft.Json;
 using zalneBex;
 using calneVo;
-using SymbolManagerConnector2;
 using beeUI;
-using beeUI.Forms;
 
 namespace SaxoBank
 {

@@ -1,3 +1,4 @@
+using SaxoBank.Resources.Forms;
 using System;
 using System.Globalization;
 using System.Text;
@@ -7,7 +8,6 @@ using calneVo;
 using zalneBex;
 using DataFeed;
 using SaxoBank.Resources;
-using SaxoBank.Resources.Forms;
 
 
 namespace SaxoBank
@@ -193,8 +193,8 @@ namespace SaxoBank
 				return false;
 			}
 
-			(slOrderR as SingleRealMarketOrder).BracketOrderType = BracketOrderType.OrderStopLoss;
-			(tpOrderR as SingleRealMarketOrder).BracketOrderType = BracketOrderType.OrderTakeProfit;
+			(slOrderR as SingleRealMarketOrder).BracketOrderType = BracketOrderType.StopLoss;
+			(tpOrderR as SingleRealMarketOrder).BracketOrderType = BracketOrderType.TakeProfit;
 			
 			(slOrderR as RealMarketOrder).OcoIDs.AddOrUpdate((tpOrderR as RealMarketOrder).ID, this, OffsetLookupSlot);
 			(tpOrderR as RealMarketOrder).OcoIDs.AddOrUpdate((slOrderR as RealMarketOrder).ID, this, ClearLookupSlot);
@@ -204,8 +204,8 @@ namespace SaxoBank
 			// prepared orders are only marked cancelled locally.
 			if (!SendPreparedOrder(slRequest, (slOrderR as RealMarketOrder).ID, out Error))
 			{
-				(slOrderR as RealMarketOrder).Status = OrderStatus.OrderStatusCancelled;
-				(tpOrderR as RealMarketOrder).Status = OrderStatus.OrderStatusCancelled;
+				(slOrderR as RealMarketOrder).Status = DataFeed.OrderStatus.Cancelled;
+				(tpOrderR as RealMarketOrder).Status = DataFeed.OrderStatus.Cancelled;
 				return false;
 			}
 
@@ -215,7 +215,7 @@ namespace SaxoBank
 			{
 				string cancelError = string.Empty;
 				CancelOrder((slOrderR as RealMarketOrder).ID, out cancelError);
-				(tpOrderR as RealMarketOrder).Status = OrderStatus.OrderStatusCancelled;
+				(tpOrderR as RealMarketOrder).Status = DataFeed.OrderStatus.Cancelled;
 				return false;
 			}
 

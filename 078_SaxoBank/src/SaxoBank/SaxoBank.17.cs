@@ -1,11 +1,9 @@
+using global::SaxoBank.Resources.Forms;
 using global::App.Streaming;
 using global::DataFeed;
-using global::DataFeed.HistoricalIntraday;
 using global::RestSharp;
 using global::SaxoBank.Resources;
-using global::SaxoBank.Resources.Classes;
 using global::SaxoBank.Resources.Controls.AccountDetails;
-using global::SaxoBank.Resources.Forms;
 using global::System;
 using global::System.Collections;
 using global::System.Collections.Generic;
@@ -159,7 +157,7 @@ namespace SaxoBank
       order.RequestPrice = Request.LimitPrice;
       order.RequestTrigger = Request.StopPrice;
       order.Request = Request;
-      order.Status = OrderStatus.PendingNewOrder;
+      order.Status = DataFeed.OrderStatus.Created;
       order.Symbol = Request.SymbolSelection;
       order.BrokerParameters = Request.BrokerParameters;
       notification = order;

@@ -6,15 +6,9 @@ using System.Security;
 using System.Windows.Forms;
 using App.Streaming;
 using DataFeed;
-using SaxoBank.Model;
 using renlaVel;
-using beeHistoricalData;
-using beeHistoricalData.Contexts;
-using beeHistoricalData.Statistics;
 using zalneBex;
 using beeUI;
-using beeUI.beeAuthentication;
-using beeUI.beeGridCell;
 using Newtonsoft.Json;
 using RestSharp;
 using WebSocketSharp;
@@ -108,7 +102,7 @@ namespace SaxoBank
                     Amount = Convert.ToDecimal(Math.Abs(Request.Quantity)),
                     AssetType = assetType,
                     UIC = uic,
-                    BuySell = Request.Side == Side.BUY || Request.Side == Side.BORROW || Request.Side == Side.SELL_SHORT ? BuySell.Buy : BuySell.Sell,
+                    BuySell = Request.Side == Side.Buy || Request.Side == Side.SellShort ? BuySell.Buy : BuySell.Sell,
                     FieldGroups = new PreCheckOrderSpec[]
                     {
                         PreCheckOrderSpec.Costs,

@@ -1,3 +1,4 @@
+using SaxoBank.Resources.Forms;
 using calneVo;
 using zalneBex;
 using DataFeed;
@@ -8,7 +9,6 @@ using RestSharp;
 using System.Security;
 using System.Net;
 using App.Streaming;
-using SaxoBank.Resources.Forms;
 
 namespace SaxoBank
 {
@@ -53,13 +53,13 @@ namespace SaxoBank
                 Error = Resources.SaxoBank.GetPaperTradingMessage();
                 Logger.DFSaxo.Error(Error);
                 aRealMarketOrder.RejectedReason = Error;
-                aRealMarketOrder.Status = OrderStatus.Rejected;
+                aRealMarketOrder.Status = DataFeed.OrderStatus.NoExec;
                 return false;
             }
 
             // The symbol from the request is used only when the stored order has none.
             if (aRealMarketOrder.Symbol == null)
-                aRealMarketOrder.Symbol = Request.Symbol;
+                aRealMarketOrder.SymbolSelection = Request.SymbolSelection;
 
             if (aRealMarketOrder.Symbol == null || String.IsNullOrEmpty(aRealMarketOrder.Symbol.LocalSymbol))
             {
@@ -107,14 +107,14 @@ namespace SaxoBank
                         Amount = (decimal)Math.Abs(Request.Quantity),
                         AmountType = OrderAmountType.Quantity,
                         AssetType = aAssetType.Value,
-                        BuySell = (Request.Side == Side.Buy || Request.Side == Side.BTC || Request.Side == Side.BuyMinus) ? BuySell.Buy : BuySell.Sell,
+                        BuySell = (Request.Side == Side.Buy || Request.Side == Side.BuyToCover) ? BuySell.Buy : BuySell.Sell,
                         ManualOrder = Request.IsManualOrder,
                         OrderType = PlaceableOrderType.Market,
                         UIC = aUIC,
                         ToOpenClose = ToOpenClose.ToOpen
                     };
 
-                object aPosition = GetOpenPositionBySymbol(Request.Symbol);
+                object aPosition = GetOpenPositionBySymbol(Request.SymbolSelection);
 
                 if (aPosition is OpenPosition)
                 {
@@ -180,7 +180,7 @@ namespace SaxoBank
                     Error = Resources.SaxoBank.LocalizedText38();
                     Logger.DFSaxo.ErrorFormat(Resources.SaxoBank.SaxoBank_ClosePositions_ErrorFormatTrace, Error, OrderID.ToString());
 
-                    aRealMarketOrder.Status = OrderStatus.Rejected;
+                    aRealMarketOrder.Status = DataFeed.OrderStatus.NoExec;
                     aRealMarketOrder.RejectedReason = Error;
 
                     if (orderStatusHandler != null)
@@ -194,7 +194,7 @@ namespace SaxoBank
                     Error = String.Format(Resources.SaxoBank.LocalizedText22(), aResult.StatusCode.ToString());
                     Logger.DFSaxo.ErrorFormat(Resources.SaxoBank.SaxoBank_ClosePositions_ErrorFormatTraceTwoParameters, Error, aResult.StatusCode.ToString());
 
-                    aRealMarketOrder.Status = OrderStatus.Rejected;
+                    aRealMarketOrder.Status = DataFeed.OrderStatus.NoExec;
                     aRealMarketOrder.RejectedReason = Error;
 
                     if (orderStatusHandler != null)
@@ -222,7 +222,7 @@ namespace SaxoBank
 
                     Logger.DFSaxo.ErrorFormat(Resources.SaxoBank.SaxoBank_ClosePositions_ErrorFormatTrace, Error, aResult.StatusCode.ToString());
 
-                    aRealMarketOrder.Status = OrderStatus.Rejected;
+                    aRealMarketOrder.Status = DataFeed.OrderStatus.NoExec;
                     aRealMarketOrder.RejectedReason = Error;
 
                     if (orderStatusHandler != null)
@@ -239,7 +239,7 @@ namespace SaxoBank
 
                     Logger.DFSaxo.ErrorFormat(Resources.SaxoBank.SaxoBank_ClosePositions_ErrorFormatTraceTwoParameters, Error, aResult.StatusCode.ToString());
 
-                    aRealMarketOrder.Status = OrderStatus.Rejected;
+                    aRealMarketOrder.Status = DataFeed.OrderStatus.NoExec;
                     aRealMarketOrder.RejectedReason = Error;
 
                     if (orderStatusHandler != null)
@@ -254,7 +254,7 @@ namespace SaxoBank
                     Error = Resources.SaxoBank.LocalizedText32();
                     Logger.DFSaxo.ErrorFormat(Resources.SaxoBank.SaxoBank_ClosePositions_ErrorFormatTraceTwoParameters, Error, aResult.StatusCode.ToString());
 
-                    aRealMarketOrder.Status = OrderStatus.Rejected;
+                    aRealMarketOrder.Status = DataFeed.OrderStatus.NoExec;
                     aRealMarketOrder.RejectedReason = Error;
 
                     if (orderStatusHandler != null)

@@ -7,6 +7,7 @@ using zalneBex;
 using DataFeed;
 
 using RestSharp;
+using App.Streaming;
 
 using SymbolManagerConnector;
 
@@ -19,6 +20,7 @@ using System.Linq;
 
 namespace SaxoBank
 {
+    using SymbolSelection = DataFeed.SymbolSelection;
 
     public partial class SaxoBank : IDataFeed
     {
@@ -117,7 +119,7 @@ namespace SaxoBank
             {
                 // With a ticks map the tick comes from RoundToMinimumTick for this price; without
                 // one the fixed 0.001 is used.
-                return Selection.RoundToMinimumTick(Price);
+                return Selection.GetMinTick(Price);
             }
 
             return 0.001;
@@ -175,13 +177,13 @@ namespace SaxoBank
             FireSubscriptionsChanged(this, GetSubscribedCount());
 
             if (onComplete != null)
-                onComplete(Selection, SubscriptionConnectionResult.Connected); // must fire even is disconnected
+                onComplete(Selection, SubscriptionConnectionResult.CONNECTED); // must fire even is disconnected
         }
 
         public void SubscribeMarketDepth(SymbolSelection Selection, int numRows, OnSubscriptionCompletedDelegate onComplete = null)
         {
             if (onComplete != null)
-                onComplete.Invoke(Selection, SubscriptionConnectionResult.Unavailable);
+                onComplete.Invoke(Selection, SubscriptionConnectionResult.NOT_CONNECTED);
         }
 
         public void UnSubscribe(SymbolSelection Selection)
@@ -211,7 +213,7 @@ namespace SaxoBank
 
             // The parameters string is appended to the query as given, after language=en, so it
             // must already be URL encoded and must not start with '&'.
-            var request = new RestRequest(string.Format("https://gateway.saxobank.com/openapi/port/v1/positions/placeclosingorder?language=en&{0}", parameters), Method.Put);
+            var request = new RestRequest(string.Format(AuthFlow.BaseUrl + "/port/v1/positions/placeclosingorder?language=en&{0}", parameters), Method.PUT);
 
             IRestResponse response = restClient.Execute(request);
             // Only 204 No Content counts as success; any other status, including other 2xx codes,

@@ -1,3 +1,4 @@
+using SaxoBank.Resources.Forms;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -9,7 +10,6 @@ using System.Windows.Forms;
 using App.Streaming;
 using DataFeed;
 using SaxoBank.Resources;
-using SaxoBank.Resources.Forms;
 using zalneBex;
 using beeSettings;
 using beeUI;
@@ -18,39 +18,38 @@ using Newtonsoft.Json;
 
 namespace SaxoBank
 {
+    using SymbolSelection = DataFeed.SymbolSelection;
     /// <summary>
     /// Datafeed for saxo bank
     /// </summary>
     public partial class SaxoBank : IDataFeed
     {
-        internal UserDetailsResponse UserDetails;
-        internal readonly ConcurrentDictionary<string, CacheEntry> PendingOrders;
 
         /// <summary>
         /// This sets the broker order type and keeps only the price field that type uses. The
         /// unused price is reset to its default. For any other OrderType, the broker fields are
         /// left as they were and only GenericOrderType is set. The Price argument is not read.
         /// </summary>
-        public void SetOrderPrice(OrderRequest Request, double Price, double OrderPrice, OrderType OrderType)
+        public void SetOrderPrice(OrderRequest Request, double Price, double OrderPrice, DataFeed.OrderType OrderType)
         {
             if (Request == null)
                 return;
 
             switch (OrderType)
             {
-                case OrderType.Limit:
+                case DataFeed.OrderType.Limit:
                     Request.BrokerOrderType = "Limit";
                     Request.LimitPrice = OrderPrice;
                     Request.StopPrice = default;
                     break;
 
-                case OrderType.Stop:
+                case DataFeed.OrderType.Stop:
                     Request.BrokerOrderType = JsonRestSerializer.LookupCachedString(1039703621, null, 0);
                     Request.StopPrice = OrderPrice;
                     Request.LimitPrice = default;
                     break;
 
-                case OrderType.Market:
+                case DataFeed.OrderType.Market:
                     Request.BrokerOrderType = "Market";
                     Request.LimitPrice = default;
                     Request.StopPrice = default;
@@ -126,7 +125,7 @@ namespace SaxoBank
                     {
                         BrokerResponse = global::SaxoBank.Resources.SaxoBank.LocalizedText15();
                         BracketOrderPanel.SetRejectedReason<string, RealMarketOrder>(preparedOrder, BrokerResponse, 964, 964);
-                        BalanceDetailsControl.SetOrderStatus<RealMarketOrder>(preparedOrder, OrderStatus.Rejected, '˺', 757);
+                        BalanceDetailsControl.SetOrderStatus<RealMarketOrder>(preparedOrder, DataFeed.OrderStatus.NoExec, '˺', 757);
                         ControlFinder.LogMessage<Logger, object>(ClientDetailsPanel.GetLogger(42, '$'), BrokerResponse, 711, 723);
                         return false;
                     }
@@ -137,11 +136,11 @@ namespace SaxoBank
                     if (!GetOrderFill(orderId, out filledQuantity, out BrokerResponse))
                     {
                         BracketOrderPanel.SetRejectedReason<string, RealMarketOrder>(preparedOrder, JsonRestSerializer.LookupCachedName(1906112935, 8, null), 114, 114);
-                        BalanceDetailsControl.SetOrderStatus<RealMarketOrder>(preparedOrder, OrderStatus.Rejected, 'ˇ', 712);
+                        BalanceDetailsControl.SetOrderStatus<RealMarketOrder>(preparedOrder, DataFeed.OrderStatus.NoExec, 'ˇ', 712);
                         return false;
                     }
 
-                    if (BalanceDetailsControl.GetOrderStatus<RealMarketOrder>(order, 611, 539) == OrderStatus.PartiallyFilled)
+                    if (BalanceDetailsControl.GetOrderStatus<RealMarketOrder>(order, 611, 539) == DataFeed.OrderStatus.Partial)
                     {
                         // Only the unfilled part is resent. If the fills already cover the
                         // requested quantity, the user is told and true is returned without
@@ -205,7 +204,7 @@ namespace SaxoBank
                 if (!GetOrderFill(orderId, out filled, out BrokerResponse))
                     return false;
 
-                if (BalanceDetailsControl.GetOrderStatus<RealMarketOrder>(order, 764, 644) == OrderStatus.PartiallyFilled)
+                if (BalanceDetailsControl.GetOrderStatus<RealMarketOrder>(order, 764, 644) == DataFeed.OrderStatus.Partial)
                 {
                     // A negative remainder is clamped to zero, so the minimum below becomes zero
                     // and the zero-size path is taken.
@@ -219,7 +218,7 @@ namespace SaxoBank
                 if (!GetOrderFill(AccountDetailsControl.GetUniqueId<RealMarketOrder>(sibling, 36, 'n'), out filled, out BrokerResponse))
                     return false;
 
-                if (BalanceDetailsControl.GetOrderStatus<RealMarketOrder>(sibling, 705, 697) == OrderStatus.PartiallyFilled)
+                if (BalanceDetailsControl.GetOrderStatus<RealMarketOrder>(sibling, 705, 697) == DataFeed.OrderStatus.Partial)
                 {
                     double remainingSiblingQuantity = siblingRequest.Quantity - GridPanelConfigurator.RoundOrAbsolute(filled, 444, 404);
                     if (remainingSiblingQuantity <= 0d)

@@ -8,6 +8,7 @@ using calneVo;
 using DataFeed;
 using Newtonsoft.Json;
 using RestSharp;
+using App.Streaming;
 
 namespace SaxoBank
 {
@@ -33,7 +34,7 @@ namespace SaxoBank
 
                 // The order id must parse as a long; otherwise nothing is sent and result stays
                 // empty.
-                if (!long.TryParse(realMarketOrder.ExternalIDs.ToString(), out orderNumber))
+                if (!long.TryParse(realMarketOrder.OrderID.ToString(), out orderNumber))
                     return false;
 
                 account = GetAccount(realMarketOrder);
@@ -41,11 +42,11 @@ namespace SaxoBank
                 if (string.IsNullOrEmpty(account))
                 {
                     result = Resources.SaxoBank.LocalizedText23();
-                    zalneBex.Logger.DFSaxo.ErrorFormat("[{0}] {1} order: {2}", nameof(PlaceOrder2), result, realMarketOrder.ExternalIDs);
+                    zalneBex.Logger.DFSaxo.ErrorFormat("[{0}] {1} order: {2}", nameof(PlaceOrder2), result, realMarketOrder.OrderID);
                     return false;
                 }
 
-                url = "https://gateway.saxobank.com/sim/openapi/trade/v2/orders/" + realMarketOrder.ExternalIDs;
+                url = AuthFlow.BaseUrl + "/trade/v2/orders/" + realMarketOrder.OrderID;
 
                 restRequest = new RestRequest(url, Method.DELETE);
                 // The cancel needs the account as a query parameter, so an order without an
@@ -90,11 +91,11 @@ namespace SaxoBank
 
                 // The response may list several orders; success requires that this order's id
                 // appears among them as a string match.
-                var order = cancelOrdersResponse.Orders.FirstOrDefault(x => x.OrderId.Equals(realMarketOrder.ExternalIDs.ToString()));
+                var order = cancelOrdersResponse.Orders.FirstOrDefault(x => x.OrderID.Equals(realMarketOrder.OrderID.ToString()));
 
                 if (order == null)
                 {
-                    result = Resources.SaxoBank.LocalizedText36() + realMarketOrder.ExternalIDs;
+                    result = Resources.SaxoBank.LocalizedText36() + realMarketOrder.OrderID;
                     zalneBex.Logger.DFSaxo.ErrorFormat("[{0}] {1} url: {2} symbol: {3}", nameof(PlaceOrder2), result, url, account);
                     return false;
                 }
@@ -158,7 +159,7 @@ namespace SaxoBank
                     return false;
                 }
 
-                if (fillContext.Order.Status == OrderStatus.CanceledByExecution)
+                if (fillContext.Order.Status == DataFeed.OrderStatus.Cancelled)
                 {
                     result = Resources.SaxoBank.LocalizedText39();
                     zalneBex.Logger.DFSaxo.Error("[GetOrderFill] " + result);
@@ -220,7 +221,7 @@ namespace SaxoBank
                 // reports its filled quantity alongside false.
                 volume = fillContext.Order.FilledQuantity;
 
-                if ((fillContext.Order.Status != OrderStatus.Filled) && (fillContext.Order.Status != OrderStatus.PartiallyFilled))
+                if ((fillContext.Order.Status != DataFeed.OrderStatus.Filled) && (fillContext.Order.Status != DataFeed.OrderStatus.Partial))
                 {
                     result = Resources.SaxoBank.LocalizedText16();
                     zalneBex.Logger.DFSaxo.Error("[GetOrderFill] " + result);

@@ -3,21 +3,15 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Linq;
-using beeHistoricalData;
 using DataFeed;
 using zalneBex;
-using zalneBex.Objects;
 using beeUI;
 using SaxoBank.Resources;
 using SaxoBank.Resources.Controls;
-using SaxoBank.Resources.Enums;
 using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar.SuperGrid.Style;
-using beeUI.ugControl;
 using System.Windows.Forms;
-using SaxoBank.Resources.DataModel;
 using renlaVel;
-using Box = SaxoBank.Resources.Enums.Box;
 using Newtonsoft.Json;
 using calneVo;
 using Newtonsoft.Json.Linq;
@@ -25,6 +19,7 @@ using beeSettings;
 
 namespace SaxoBank
 {
+    using SymbolSelection = DataFeed.SymbolSelection;
     /// <summary>
     /// Represents the SaxoBank implementation of IDataFeedBase
     /// </summary>

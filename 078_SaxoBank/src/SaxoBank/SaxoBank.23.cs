@@ -7,6 +7,7 @@ using DataFeed;
 
 namespace SaxoBank
 {
+    using SymbolSelection = DataFeed.SymbolSelection;
 	public partial class SaxoBank : IDataFeed
 	{
 		internal OpenPosition GetOpenPosition(SymbolSelection c)

@@ -1,14 +1,11 @@
+using SaxoBank.Resources.Forms;
 using App.Streaming;
 using calneVo;
 using zalneBex;
 using DataFeed;
 using Newtonsoft.Json;
 using RestSharp;
-using SaxoBank.Dtos;
-using SaxoBank.Dtos.Query;
-using SaxoBank.Dtos.Reponse;
 using SaxoBank.Resources;
-using SaxoBank.Resources.Forms;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,6 +13,7 @@ using System.Threading;
 
 namespace SaxoBank
 {
+    using SymbolSelection = DataFeed.SymbolSelection;
 	public partial class SaxoBank : IDataFeed
 	{
 		private IList<SymbolSelection> GetSymbolSelections(SearchInstrumentsDescription c, List<SearchInstrumentsDescription> e, AccountDetails o)

@@ -12,6 +12,7 @@ using App.Streaming;
 
 namespace SaxoBank
 {
+    using SymbolSelection = DataFeed.SymbolSelection;
     public partial class SaxoBank : IDataFeed 
     {
         /// <summary>
@@ -19,7 +20,7 @@ namespace SaxoBank
         /// DownloadAllOptionChain flag forces a fresh download. Returns null when the input can't
         /// be resolved; otherwise returns a chain that may be empty.
         /// </summary>
-        public OptionChain GetOptionChain(SymbolSelection selection, OptionsChainDownloadFlags flags = OptionsChainDownloadFlags.None, ChainDownloadProgressDelegate OnProgress = null, Guid? requestId = null)
+        public OptionChain GetOptionChain(SymbolSelection selection, OptionsChainDownloadFlags flags = 0, ChainDownloadProgressDelegate OnProgress = null, Guid? requestId = null)
         {
             if (selection == null || restClient == null || instrumentsByAssetType == null)
                 return null;

@@ -9,6 +9,7 @@ using DataFeed;
 
 namespace SaxoBank
 {
+    using SymbolSelection = DataFeed.SymbolSelection;
     public partial class SaxoBank : IDataFeed
     {
         /// <inheritdoc/>

@@ -13,33 +13,14 @@ using System.Timers;
 using System.Windows.Forms;
 using App.Streaming;
 using calneVo;
-using renlaVel.Models;
-using beeHistoricalData.Connectors;
 using zalneBex;
-using zalneBex.ManageEnumerations;
 using beeSettings;
-using beeUI.Forms;
-using beeUI.Functions;
 using DataFeed;
 using MySql.Data.MySqlClient;
 using Newtonsoft.Json;
 using RestSharp;
 using RestSharp.Authenticators;
-using SaxoBank.Enumerations;
-using SaxoBank.Helpers;
-using SaxoBank.HubClient;
 using SaxoBank.Resources;
-using SaxoBank.Settings;
-using SaxoBank.Settings.Models;
-using SaxoBank.Storage;
-using SaxoBank.Subscriptions;
-using SaxoBank.Subscriptions.Affirm;
-using SaxoBank.Subscriptions.FixAccountActivity;
-using SaxoBank.Subscriptions.FXSpotForwards;
-using SaxoBank.Subscriptions.Messages;
-using SaxoBank.Subscriptions.Portfolio;
-using SaxoBank.Subscriptions.Prices;
-using SymbolManagerConnector2;
 
 namespace SaxoBank
 {

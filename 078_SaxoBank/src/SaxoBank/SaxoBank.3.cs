@@ -1,20 +1,16 @@
+using SaxoBank.Resources.Forms;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using DataFeed;
 using calneVo;
-using SaxoBank.Resources.Forms;
 using System.Net;
 using Newtonsoft.Json;
-using SaxoBank.Resources.Controls.Account;
-using SaxoBank.Resources.Financial_Instruments.Stocks;
 using System.Windows.Forms;
 using SaxoBank.Resources.Controls.AccountDetails;
 using RestSharp;
-using SaxoBank.Resources.Entities;
 using System.Threading;
 using System.Threading.Tasks;
-using Currency = SaxoBank.Resources.Entities.Currency;
 
 namespace SaxoBank
 {
@@ -51,9 +47,7 @@ namespace SaxoBank
                     return null;
                 }
 
-                if (Selection.Periodicity == Periodicity.Seconds
-                    || Selection.Periodicity == Periodicity.Ticks
-                    || Selection.Periodicity == Periodicity.None)
+                if (Selection.Periodicity == Periodicity.Ticks)
                 {
                     Error = "Invalid Periodicity";
                     zalneBex.Logger.DFSaxo.ErrorFormat("GetHistory - {0}: {1}", Error, Selection.GetTitle());

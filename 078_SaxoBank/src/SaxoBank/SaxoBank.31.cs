@@ -11,6 +11,7 @@ using OpenPosition = DataFeed.OpenPosition;
 
 namespace SaxoBank
 {
+    using SymbolSelection = DataFeed.SymbolSelection;
     public partial class SaxoBank : IDataFeed
     {
         private sealed class AsyncOrderState

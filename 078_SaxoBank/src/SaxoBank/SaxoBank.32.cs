@@ -1,38 +1,18 @@
 using renlaVel;
-using renlaVel.DividendsManagerResources;
 using calneVo;
-using beeHistoricalData;
 using zalneBex;
 using beeSettings;
 using beeUI;
-using beeUtilities;
 using DataFeed;
-using DataFeed.FxSuppliers;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid.Style;
 using DevComponents.DotNetBar.Validator;
 using RestSharp;
-using SaxoBank.API;
-using SaxoBank.API.AccountHistory;
-using SaxoBank.API.ChartData;
-using SaxoBank.API.Dividends;
-using SaxoBank.API.EarningsReport;
-using SaxoBank.API.Messages;
-using SaxoBank.API.PriceSubscribe;
-using SaxoBank.Forms;
-using SaxoBank.Controls;
-using SaxoBank.Models;
 using SaxoBank.Resources;
 using SaxoBank.Resources.Controls.AccountDetails;
-using SaxoBank.Resources.Structures;
-using SaxoBank.Streaming;
-using SaxoBank.Web;
-using SaxoBankAPI.PublicClasses;
-using Common;
 using SymbolManagerConnector;
 using Microsoft.Win32;
 using Newtonsoft.Json;
-using SaxoBankAPI;
 using App.Streaming;
 using System;
 using System.Collections.Concurrent;
@@ -44,8 +24,6 @@ using System.Net.Mail;
 using System.Security;
 using System.Security.Cryptography;
 using System.Windows.Forms;
-using uom;
-using websocket.Common;
 
 namespace SaxoBank
 {

@@ -1,3 +1,4 @@
+using SaxoBank.Resources.Forms;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,7 +12,6 @@ using DataFeed;
 using Newtonsoft.Json;
 using RestSharp;
 using SaxoBank.Resources.Controls.AccountDetails;
-using SaxoBank.Resources.Forms;
 
 namespace SaxoBank
 {

@@ -11,6 +11,7 @@ using RestSharp;
 
 namespace SaxoBank
 {
+    using SymbolSelection = DataFeed.SymbolSelection;
     public partial class SaxoBank : IDataFeed
     {
         private sealed partial class AccountLoader

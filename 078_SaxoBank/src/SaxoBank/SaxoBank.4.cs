@@ -13,6 +13,7 @@ using DataFeed;
 
 namespace SaxoBank
 {
+    using SymbolSelection = DataFeed.SymbolSelection;
     /// <inheritdoc />
     public partial class SaxoBank : IDataFeed
     {
@@ -71,14 +72,14 @@ namespace SaxoBank
             int result = 1;
             switch (periodicity)
             {
-                case Periodicity.Minute:
+                case Periodicity.Minutely:
                     foreach (int minutes in new int[] { 1, 5, 10, 15, 30 })
                     {
                         if (interval % minutes == 0)
                             result = Math.Max(result, minutes);
                     }
                     return result;
-                case Periodicity.Hour:
+                case Periodicity.Hourly:
                     foreach (int hours in new int[] { 1, 2, 3, 4 })
                     {
                         if (interval % hours == 0)

@@ -1,31 +1,18 @@
 using beeUI;
 using DataFeed;
-using DataFeedConnector;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using RestSharp;
-using SaxoBank.SaxoModels;
-using SaxoBank.StreamingSubscriptions;
-using SaxoBank.StreamingSubscriptions.Models;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using beeHistoricalData;
-using beeHistoricalData.Model;
 using zalneBex;
-using SaxoBank.CryptoSubscriptions;
-using SaxoBank.HistoricalData;
-using SaxoBank.OrderSubscription;
-using SaxoBank.SaxoModels.OrderStream;
-using SaxoBank.SaxoModels.PortfolioMessages;
-using SaxoBank.SaxoModels.Positions;
-using SaxoBank.StreamingSubscriptions.ClientPortfolioSubscription;
-using SaxoBank.StreamingSubscriptions.TradeLevelChanged;
 using System.Linq;
 
 namespace SaxoBank
 {
+    using SymbolSelection = DataFeed.SymbolSelection;
     /// <summary>
     /// Saxo Bank API
     /// </summary>

@@ -154,7 +154,7 @@ namespace SaxoBank
         public void Subscribe(MultiLegSymbol Selection, bool withPreciseVolume = true, bool withCache = true, OnMultiLegSubscriptionCompletedDelegate onComplete = null)
         {
             connection?.QueueMultiLegQuoteSymbol(Selection);
-            onComplete?.Invoke(Selection, SubscriptionConnectionResult.OK);
+            onComplete?.Invoke(Selection, SubscriptionConnectionResult.CONNECTED);
         }
 
         public void UnSubscribe(MultiLegSymbol Selection)
@@ -165,7 +165,7 @@ namespace SaxoBank
         public void SubscribeMarketDepth(MultiLegSymbol Selection, int numRows, OnMultiLegSubscriptionCompletedDelegate onComplete = null)
         {
 
-            onComplete?.Invoke(Selection, SubscriptionConnectionResult.Error);
+            onComplete?.Invoke(Selection, SubscriptionConnectionResult.NOT_CONNECTED);
 
         }
 

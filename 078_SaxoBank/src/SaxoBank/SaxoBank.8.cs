@@ -16,14 +16,11 @@ using System.Net.Http;
 using DevComponents.DotNetBar;
 using System.Data.SQLite;
 using System.IO;
-using HistoricalData;
 using System.Net.Http.Headers;
 using calneVo;
 using RestSharp.Serializers;
 using System.Data.Common;
 using MySql.Data.MySqlClient;
-using static SaxoBank.SaxoBankPlugin;
-using Dividends;
 
 namespace SaxoBank
 {

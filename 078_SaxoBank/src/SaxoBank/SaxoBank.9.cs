@@ -97,7 +97,7 @@ namespace SaxoBank
 
                 Request              = Request,
 
-                Status               = OrderStatus.None,
+                Status               = DataFeed.OrderStatus.NoStatus,
 
                 Symbol               = null,
 
@@ -124,10 +124,9 @@ namespace SaxoBank
 
                 double quantity;
 
-                // Undefined is treated as a buy; any side not listed counts as a sell.
+                // Any side not listed counts as a sell.
                 switch (Request.Side)
                 {
-                    case Side.Undefined:
                     case Side.Buy:
                     case Side.BuyToCover:
                         quantity = 1d;
@@ -167,7 +166,7 @@ namespace SaxoBank
 
                     Request              = Request,
 
-                    Status               = OrderStatus.None,
+                    Status               = DataFeed.OrderStatus.NoStatus,
 
                     Symbol               = kvp.Key,
 

@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
 using System.Data.SQLite;
 using renlaVel;
-using beeHistoricalData;
-using SymbolManagerConnector2;
 using calneVo;
 using RestSharp;
 using RestSharp.Authenticators;
@@ -71,9 +69,9 @@ namespace SaxoBank
 
             try
             {
-                if (!connectionManager.Authorize(loginControl.ValidateLoginOnUi()))
+                if (!connectionManager.Authenticate(loginControl.ValidateLoginOnUi()))
                 {
-                    Logger.DFSaxo.Info(AppHelpers.ResolveText(null, 595813363, 6, null) + connectionManager.CallbackUrl());
+                    Logger.DFSaxo.Info(AppHelpers.ResolveText(null, 595813363, 6, null) + connectionManager.GetOutput());
                     return false;
                 }
 
@@ -217,7 +215,7 @@ namespace SaxoBank
 
                 // If a silent login fails, the user is logged out and told, and no new refresh is
                 // scheduled.
-                if (connectionManager.TryLogin() == false)
+                if (connectionManager.ExchangeCodeForToken() == false)
                 {
                     LogOut();
                     beeUI.beeDialogs.ShowTaskError(Resources.SaxoBank.LocalizedText43(), Resources.SaxoBank.LocalizedText44(), true, null);

@@ -8,6 +8,7 @@ using RestSharp.Deserializers;
 
 namespace SaxoBank
 {
+    using SymbolSelection = DataFeed.SymbolSelection;
 public partial class SaxoBank : IDataFeed
 {
 /// <summary>

@@ -40,7 +40,7 @@ namespace SaxoBank
 				Error = Resources.SaxoBank.GetPaperTradingMessage(241, 242);
 				Logger.DFSaxo.Warn(Error);
 				order.RejectedReason = Error;
-				order.Status = OrderStatus.Rejected;
+				order.Status = DataFeed.OrderStatus.NoExec;
 				return false;
 			}
 			if (Request.Legs == null)
@@ -123,7 +123,7 @@ namespace SaxoBank
 			// each.
 			void RejectOrder(string reason)
 			{
-				order.Status = OrderStatus.Rejected;
+				order.Status = DataFeed.OrderStatus.NoExec;
 				order.RejectedReason = reason;
 				orderStatusHandler?.Invoke(this, order);
 				foreach (RealMarketOrder child in order.Childs)
@@ -133,7 +133,7 @@ namespace SaxoBank
 					{
 						continue;
 					}
-					childOrder.Status = OrderStatus.Rejected;
+					childOrder.Status = DataFeed.OrderStatus.NoExec;
 					childOrder.RejectedReason = reason;
 					orderStatusHandler?.Invoke(this, childOrder);
 				}
@@ -272,7 +272,7 @@ namespace SaxoBank
 				order.RequestQuantity = Request.Quantity;
 				order.RequestPrice = Request.LimitPrice;
 				order.RequestTrigger = Request.StopPrice;
-				order.Status = OrderStatus.Accepted;
+				order.Status = DataFeed.OrderStatus.InBook;
 				orderStatusHandler?.Invoke(this, order);
 				// Smart move and brackets start only after Accepted has been published.
 				order.StartSmartMove();
@@ -315,7 +315,7 @@ namespace SaxoBank
 							{
 								childOrder.RequestQuantity = (double)Math.Abs(orderLeg.Amount.Value);
 							}
-							childOrder.Status = OrderStatus.Accepted;
+							childOrder.Status = DataFeed.OrderStatus.InBook;
 							orderStatusHandler?.Invoke(this, childOrder);
 							childOrder.StartSmartMove();
 							childOrder.StartBrackets();

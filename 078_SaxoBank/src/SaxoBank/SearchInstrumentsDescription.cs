@@ -19,6 +19,7 @@ using App.Streaming;
 
 namespace SaxoBank
 {
+    using SymbolSelection = DataFeed.SymbolSelection;
     /// <summary>
     /// One result of an instrument search.
     /// Converts to a SymbolSelection, including trading session hours.

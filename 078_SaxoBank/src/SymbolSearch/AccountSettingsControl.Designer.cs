@@ -5,6 +5,7 @@ using SaxoBank;
 
 namespace SymbolSearch
 {
+    using SymbolSelection = DataFeed.SymbolSelection;
     internal sealed class AccountSettingsControl : BookSettingsControl
     {
         private SaxoBank.SaxoBank m_broker;

@@ -14,6 +14,7 @@ using System.Windows.Forms;
 
 namespace SymbolSearch
 {
+    using SymbolSelection = DataFeed.SymbolSelection;
 	internal sealed class MarketOrderForm : ChartMarketOrderParameters
 	{
 		#region /// INTERNAL CLASSES ///

@@ -1,3 +1,4 @@
+using SaxoBank.Resources.Forms;
 namespace SymbolSearch
 {
     using System;
@@ -8,7 +9,6 @@ namespace SymbolSearch
     using DevComponents.DotNetBar;
     using DevComponents.DotNetBar.SuperGrid;
     using SaxoBank;
-    using SaxoBank.Resources.Forms;
     using System.Windows.Forms;
     using System.Drawing.Drawing2D;
     using DataFeed;

@@ -3,9 +3,7 @@ using DevComponents.Editors;
 using DevComponents.AdvTree;
 using DevComponents.DotNetBar;
 using RestSharp;
-using beeDevBox.beeIPLogic;
 using System.Collections.Concurrent;
-using static beeDevBox.beeIPLogic.Globals;
 using WebSocketSharp;
 using WebSocketSharp.Net;
 using Newtonsoft.Json.Linq;
@@ -13,8 +11,6 @@ using System.Security.Cryptography;
 using System.Runtime.Remoting.Messaging;
 using DevComponents.DotNetBar.SuperGrid;
 using SaxoBank;
-using static SaxoBank.Globals;
-using static SaxoBank.Broker;
 
 namespace SymbolSelection
 {

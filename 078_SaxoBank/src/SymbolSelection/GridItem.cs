@@ -1,4 +1,3 @@
-using SymbolManagerConnector2;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -14,7 +14,6 @@ using DevComponents.Editors;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using RestSharp;
-using LanroRo;
 
 namespace SymbolSelection
 {

@@ -1,8 +1,8 @@
+using SaxoBank.Resources.Forms;
 using calneVo;
 using zalneBex;
 using beeUI;
 using Newtonsoft.Json;
-using SaxoBank.Resources.Forms;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

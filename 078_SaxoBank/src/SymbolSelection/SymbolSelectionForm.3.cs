@@ -1,9 +1,9 @@
+using SaxoBank.Resources.Forms;
 using DevComponents.AdvTree;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.Editors;
-using SaxoBank.Resources.Forms;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,8 +1,6 @@
 namespace SymbolSelection
 {
     using DevComponents.AdvTree;
-    using LanroRo;
-    using LanroRo.Resources.Forms;
     using System;
     using System.Collections;
     using System.Collections.Generic;

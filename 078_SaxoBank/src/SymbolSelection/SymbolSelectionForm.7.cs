@@ -1,6 +1,6 @@
+using SaxoBank.Resources.Forms;
 using DataFeed;
 using SaxoBank;
-using SaxoBank.Resources.Forms;
 
 namespace SymbolSelection
 {

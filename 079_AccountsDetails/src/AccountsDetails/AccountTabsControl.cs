@@ -1,10 +1,10 @@
+using XRemoting.Data;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using DataFeed;
 using DevComponents.DotNetBar;
-using XRemoting.Data;
 namespace AccountsDetails
 {
     internal sealed partial class AccountTabsControl

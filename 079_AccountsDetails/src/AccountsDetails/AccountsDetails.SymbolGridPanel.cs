@@ -13,12 +13,8 @@ namespace AccountsDetails
 	{
 		#region Fields
 
-		private List<SymbolManagerConnector.UnderlyingGrid.PreloadedSymbolData> preloadedSymbols;
-		private int pendingCount;
 
-		private System.Threading.Timer refreshTimer;
 
-		private beeSuperGrid symbolGrid;
 
 		#endregion
 

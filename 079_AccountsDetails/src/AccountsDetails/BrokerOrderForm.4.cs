@@ -1,3 +1,4 @@
+using XRemoting.Data;
 namespace AccountsDetails
 {
     using System.Drawing;
@@ -14,15 +15,11 @@ namespace AccountsDetails
     using MySql.Data.MySqlClient;
     using OblaRel;
     using OblaRel.Resources;
-    using XRemoting.Data;
 
     internal sealed partial class BrokerOrderForm : SymbolSelectionWindow
 	{
 		[SecuritySafeCritical]
-		internal static void PreloadSecurityData<T0, T1, T2, T3>(T0 connection, T1 first, T2 second, T3 third, char key, short salt) where T0 : MySqlConnection
-			where T1 : class
-			where T2 : class
-			where T3 : class
+		internal static void PreloadSecurityData<T0, T1, T2, T3>(MySqlConnection connection, T1 first, T2 second, T3 third, char key, short salt) where T1 : class where T2 : class where T3 : class
 		{
 			// Each cast to string succeeds only for a string or null. Any other reference type
 			// throws InvalidCastException here, before any database work starts.
@@ -30,8 +27,7 @@ namespace AccountsDetails
 		}
 
 		[SecuritySafeCritical]
-		internal static MySqlParameter AddParameter<T0, T1>(T0 parameters, T1 parameter, short key, short salt) where T0 : MySqlParameterCollection
-			where T1 : MySqlParameter
+		internal static MySqlParameter AddParameter<T0, T1>(MySqlParameterCollection parameters, MySqlParameter parameter, short key, short salt)
 		{
 			return parameters.Add(parameter);
 		}

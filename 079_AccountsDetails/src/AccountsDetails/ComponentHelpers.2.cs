@@ -1,3 +1,4 @@
+using global::XRemoting.Data;
 namespace AccountsDetails
 {
     using System;
@@ -11,7 +12,6 @@ namespace AccountsDetails
     using global::DevComponents.DotNetBar;
     using global::DevComponents.DotNetBar.SuperGrid;
     using global::DevComponents.Editors;
-    using global::XRemoting.Data;
 
     internal sealed partial class ComponentHelpers : UserControl
     {

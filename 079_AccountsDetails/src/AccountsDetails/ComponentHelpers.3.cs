@@ -1,3 +1,5 @@
+using XRemoting.Flow;
+using XRemoting.Data;
 using System;
 using System.Diagnostics;
 using System.Globalization;
@@ -7,8 +9,6 @@ using System.Windows.Forms;
 using calneVo;
 using zalneBex;
 using DataFeed;
-using XRemoting.Data;
-using XRemoting.Flow;
 
 namespace AccountsDetails
 {
@@ -177,7 +177,7 @@ namespace AccountsDetails
 		}
 
 		[SecuritySafeCritical]
-		internal static MessageTypes GetMessageType<T0>(T0 message, short key, short salt) where T0 : Message
+		internal static MessageTypes GetMessageType<T0>(T0 message, short key, short salt) where T0 : XRemoting.Data.Message
 		{
 			if ((key ^ salt) - 7 == 0)
 			{

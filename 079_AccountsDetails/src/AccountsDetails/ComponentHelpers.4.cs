@@ -139,7 +139,7 @@ namespace AccountsDetails
         }
 
         [SecuritySafeCritical]
-        internal static int AddParameter<TParameter, TCollection>(TCollection collection, TParameter parameter, int seed, short key) where TParameter : SQLiteParameter where TCollection : SQLiteParameterCollection
+        internal static int AddParameter<TParameter, TCollection>(SQLiteParameterCollection collection, SQLiteParameter parameter, int seed, short key)
         {
             // Returns the index at which the collection stored the parameter.
             return collection.Add(parameter);

@@ -1,3 +1,4 @@
+using OblaRel.Properties;
 using System;
 using System.Data.Common;
 using System.Data.SQLite;
@@ -6,7 +7,6 @@ using System.Threading;
 using elbeRen;
 using DataFeed;
 using OpenInterest;
-using OblaRel.Properties;
 namespace AccountsDetails;
 
 internal sealed partial class FileImporter : IDisposable

@@ -4,7 +4,7 @@ using System.Data.SQLite;
 using System.Globalization;
 using System.Threading.Tasks;
 using OblaRel.Resources;
-using OblaRel.OblaRel;
+using static OblaRel.OblaRel;
 
 namespace AccountsDetails
 {

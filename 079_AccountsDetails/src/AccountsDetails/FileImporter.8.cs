@@ -1,3 +1,4 @@
+using OblaRel.Properties;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -7,7 +8,6 @@ using System.Threading.Tasks;
 using zalneBex;
 using DataFeed;
 using OpenInterest;
-using OblaRel.Properties;
 
 namespace AccountsDetails
 {

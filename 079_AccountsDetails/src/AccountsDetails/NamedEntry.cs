@@ -10,7 +10,7 @@ namespace AccountsDetails
     /// Item for list and combo controls: Key is the lookup value, Label is what the control shows,
     /// Payload carries any attached object.
     /// </summary>
-    internal sealed class NamedEntry
+    internal sealed partial class NamedEntry
     {
         public object Payload;
         public string Key = string.Empty;

@@ -1,3 +1,4 @@
+using XRemoting.Flow;
 using System;
 using System.Data.Common;
 using System.Drawing;
@@ -9,7 +10,6 @@ using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar.SuperGrid.Style;
 using DevComponents.Editors;
 using elbeRen;
-using XRemoting.Flow;
 
 namespace AccountsDetails
 {

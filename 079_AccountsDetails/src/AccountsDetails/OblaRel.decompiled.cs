@@ -146,7 +146,7 @@ namespace AccountsDetails
 			return e.ScrollEventArgs;
 		}
 
-		internal static void SetControlCursor<T0, T1>(T1 control, T0 cursor, char key1, int key2) where T0 : Cursor where T1 : Control
+		internal static void SetControlCursor<T0, T1>(T1 control, Cursor cursor, char key1, int key2) where T1 : Control
 		{
 			control.Cursor = cursor;
 		}
@@ -155,7 +155,7 @@ namespace AccountsDetails
 		/// The two Guid arguments are passed to the handler in the order given, and the message is
 		/// cast to string before the call.
 		/// </summary>
-		internal static void InvokeModifyOrderComplete<T0, T1>(T0 handler, Guid firstId, bool succeeded, Guid secondId, T1 message, char key1, short key2) where T0 : OnModifyOrderCompleteDelegate where T1 : class
+		internal static void InvokeModifyOrderComplete<T0, T1>(OnModifyOrderCompleteDelegate handler, Guid firstId, bool succeeded, Guid secondId, T1 message, char key1, short key2) where T1 : class
 		{
 			handler.Invoke(firstId, succeeded, secondId, (string)(object)message);
 		}
@@ -205,7 +205,7 @@ namespace AccountsDetails
 			return field.GetAsString();
 		}
 
-		internal static void AddFormClosedHandler<T0, T1>(T0 form, T1 handler, short key1, int key2) where T0 : Form where T1 : FormClosedEventHandler
+		internal static void AddFormClosedHandler<T0, T1>(T0 form, FormClosedEventHandler handler, short key1, int key2) where T0 : Form
 		{
 			form.FormClosed += handler;
 		}
@@ -244,7 +244,7 @@ namespace AccountsDetails
 		/// structure on it. Any other result leaves the connection untouched, so a caller must pass
 		/// the right pair to get either effect.
 		/// </summary>
-		internal static void InitializeDatabase<T0>(T0 connection, int key1, short key2) where T0 : SQLiteConnection
+		internal static void InitializeDatabase<T0>(SQLiteConnection connection, int key1, short key2)
 		{
 			switch ((key1 ^ key2) - 24)
 			{

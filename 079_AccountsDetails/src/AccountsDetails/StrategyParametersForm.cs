@@ -1,8 +1,8 @@
+using XRemoting.Data;
 using System;
 using System.Collections.Concurrent;
 using System.Windows.Forms;
 using DataFeed;
-using XRemoting.Data;
 
 namespace AccountsDetails
 {

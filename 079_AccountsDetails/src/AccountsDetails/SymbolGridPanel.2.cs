@@ -6,9 +6,7 @@ namespace AccountsDetails
 {
 	internal sealed partial class SymbolGridPanel : System.Windows.Forms.UserControl
 	{
-		private int pendingCount;
 
-		private ButtonX applyButton;
 
 		/// <summary>
 		/// Matches when the cell holds a boxed int whose decimal text matches the filter's text.

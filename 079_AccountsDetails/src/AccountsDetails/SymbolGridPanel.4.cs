@@ -4,7 +4,7 @@ using beeUI;
 
 using DevComponents.DotNetBar.SuperGrid;
 
-using SymbolManagerConnector.UnderlyingGrid;
+using static SymbolManagerConnector.UnderlyingGrid;
 namespace AccountsDetails
 {
     internal sealed partial class SymbolGridPanel : UserControl

@@ -1,3 +1,6 @@
+using XRemoting.Flow;
+using XRemoting.Data;
+using XRemoting;
 using System;
 using System.Net;
 using System.Resources;
@@ -9,9 +12,6 @@ using DataFeed;
 using DevComponents.DotNetBar;
 using DevComponents.Editors;
 using SymbolManagerConnector;
-using XRemoting;
-using XRemoting.Data;
-using XRemoting.Flow;
 
 namespace AccountsDetails
 {
@@ -38,7 +38,7 @@ namespace AccountsDetails
         }
 
         [SecuritySafeCritical]
-        internal static MessageQueue CreateMessageQueue<T0>(T0 handler, short key, short salt) where T0 : AutoDispatchQueue.MessageDequeuedDelegate
+        internal static MessageQueue CreateMessageQueue<T0>(AutoDispatchQueue.MessageDequeuedDelegate handler, short key, short salt)
         {
             return Session.CreateAutoDispatchQueue(handler);
         }

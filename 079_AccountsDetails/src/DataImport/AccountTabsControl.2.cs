@@ -1,3 +1,6 @@
+using XRemoting.Flow;
+using XRemoting.Data;
+using XRemoting;
 using DataFeed;
 using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.Editors;
@@ -5,9 +8,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using XRemoting;
-using XRemoting.Data;
-using XRemoting.Flow;
 
 namespace DataImport
 {

@@ -1,10 +1,10 @@
+using XRemoting.Data;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using XRemoting.Data;
 
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Rendering;

@@ -1,3 +1,5 @@
+using XRemoting.Data;
+using XRemoting.Utils;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
 using System.Windows.Forms;
@@ -9,12 +11,9 @@ using DevComponents.Editors;
 using DevComponents.DotNetBar.Charting;
 using DevComponents.Editors.DateTimeAdv;
 using DevComponents.DotNetBar.Rendering;
-using XRemoting.Utils;
-using XRemoting.Data;
 using DevComponents.DotNetBar.Metro;
 using DevComponents.DotNetBar.Suggestions;
 using DevComponents.DotNetBar.Charting.Data;
-using beeBase;
 
 namespace DataImport
 {

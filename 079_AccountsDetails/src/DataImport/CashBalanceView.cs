@@ -1,13 +1,12 @@
+using XRemoting.Utils;
+using XRemoting;
 using System.Windows.Forms;
 using System.Linq;
 using DevComponents.DotNetBar.SuperGrid;
 using System.Reflection;
-using beeBase;
 using beeUI;
 using DevComponents.DotNetBar.SuperGrid.Style;
 using System.Drawing;
-using XRemoting;
-using XRemoting.Utils;
 using OblaRel;
 
 namespace DataImport

@@ -1,3 +1,4 @@
+using XRemoting.Data;
 using beeUI;
 using DataFeed;
 using DevComponents.DotNetBar;
@@ -10,7 +11,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using XRemoting.Data;
 
 namespace DataImport
 {

@@ -1,3 +1,4 @@
+using OblaRel.Properties;
 using System;
 using System.Data;
 using System.Data.Common;
@@ -7,8 +8,7 @@ using System.IO.Compression;
 using System.Threading.Tasks;
 using calneVo;
 using OblaRel;
-using OblaRel.Properties;
-using OblaRel.OblaRel;
+using static OblaRel.OblaRel;
 
 namespace DataImport
 {

@@ -1,8 +1,8 @@
+using OblaRel.Properties;
 using System;
 using System.Data;
 using System.Data.Common;
 using System.Data.SQLite;
-using OblaRel.Properties;
 using zalneBex;
 
 namespace DataImport

@@ -1,3 +1,4 @@
+using OblaRel.Properties;
 using System;
 using System.Collections.Concurrent;
 using System.Data;
@@ -5,7 +6,6 @@ using System.Data.SQLite;
 using System.IO;
 using calneVo;
 using zalneBex;
-using OblaRel.Properties;
 
 namespace DataImport
 {

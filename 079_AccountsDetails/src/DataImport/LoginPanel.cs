@@ -26,9 +26,9 @@ namespace DataImport
 
 		private Label passwordLabel;
 
-		private ComboItem sixDigitPinItem;
+		private DevComponents.Editors.ComboItem sixDigitPinItem;
 
-		private ComboItem eightDigitPinItem;
+		private DevComponents.Editors.ComboItem eightDigitPinItem;
 
 		private OrderEntryPanel.ReportFieldSet fields = new OrderEntryPanel.ReportFieldSet();
 
@@ -686,7 +686,7 @@ namespace DataImport
 			return command.ExecuteNonQuery();
 		}
 
-		internal static int AddParameter<T0, T1>(T0 parameters, T1 parameter, short check, char salt) where T0 : System.Data.SQLite.SQLiteParameterCollection where T1 : System.Data.SQLite.SQLiteParameter
+		internal static int AddParameter<T0, T1>(System.Data.SQLite.SQLiteParameterCollection parameters, System.Data.SQLite.SQLiteParameter parameter, short check, char salt)
 		{
 			return parameters.Add(parameter);
 		}

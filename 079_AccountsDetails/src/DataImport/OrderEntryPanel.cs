@@ -2,7 +2,6 @@ namespace DataImport {
     internal sealed partial class OrderEntryPanel : System.Windows.Forms.UserControl {
 		#region Internal members
 
-        private System.EventHandler Changed;
 
         //...................................................................
         [System.Security.SecuritySafeCritical]

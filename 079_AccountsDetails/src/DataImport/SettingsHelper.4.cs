@@ -1,3 +1,4 @@
+using XRemoting.Data;
 using System;
 using System.Drawing;
 using System.Net;
@@ -5,7 +6,6 @@ using System.Windows.Forms;
 using DataFeed;
 using DevComponents.Editors;
 using DevComponents.Editors.DateTimeAdv;
-using XRemoting.Data;
 using calneVo;
 using zalneBex;
 using beeUI;

@@ -1,6 +1,6 @@
+using XRemoting.Data;
 using System;
 using System.Windows.Forms;
-using XRemoting.Data;
 using DataFeed;
 
 namespace DataImport

@@ -3,18 +3,12 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Windows.Forms;
 
-using SymbolManagerConnector.UnderlyingGrid;
+using static SymbolManagerConnector.UnderlyingGrid;
 
 namespace DataImport
 {
     internal sealed partial class SymbolGridControl : UserControl
     {
-        private List<PreloadedSymbolData> preloadedSymbols;
-        private IList<int> categoryIds;
-        private int retryCount;
-        private System.Threading.Timer refreshTimer;
-        private Label statusLabel;
-        private PictureBox iconBox;
 
         private static bool MatchesInt(object value, int filter)
         {

@@ -5,7 +5,7 @@ using zalneBex;
 using beeUI;
 using DataFeed;
 using DevComponents.DotNetBar.SuperGrid;
-using SymbolManagerConnector.UnderlyingGrid;
+using static SymbolManagerConnector.UnderlyingGrid;
 
 namespace DataImport {
     internal sealed partial class SymbolGridControl : UserControl {

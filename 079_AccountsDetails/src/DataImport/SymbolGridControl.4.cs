@@ -1,5 +1,5 @@
 using SymbolManagerConnector;
-using SymbolManagerConnector.UnderlyingGrid;
+using static SymbolManagerConnector.UnderlyingGrid;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
@@ -32,7 +32,6 @@ namespace DataImport
         private int _globalSearchMaxAssetClasses;
         private Timer updateTimer;
 
-        public Func<BrokerOrderParameters> OrderParametersProvider;
 
         private EventHandler OnGridSymbolsDoubleClicked;
 

@@ -6,7 +6,7 @@ namespace DataImport
     internal sealed partial class SymbolGridControl : UserControl
     {
         [System.Security.SecuritySafeCritical]
-        internal static MySql.Data.MySqlClient.MySqlParameterCollection GetCommandParameters<T0>(T0 command, int key, char seed) where T0 : MySql.Data.MySqlClient.MySqlCommand
+        internal static MySql.Data.MySqlClient.MySqlParameterCollection GetCommandParameters<T0>(MySql.Data.MySqlClient.MySqlCommand command, int key, char seed)
         {
             System.Data.Common.DbParameterCollection parameters = command.Parameters;
             // The cast through object with "as" yields null, not an exception, when the collection
@@ -16,7 +16,7 @@ namespace DataImport
         }
 
         [System.Security.SecuritySafeCritical]
-        internal static MySql.Data.MySqlClient.MySqlDataReader ExecuteCommandReader<T0>(T0 command, short seed, int key) where T0 : MySql.Data.MySqlClient.MySqlCommand
+        internal static MySql.Data.MySqlClient.MySqlDataReader ExecuteCommandReader<T0>(MySql.Data.MySqlClient.MySqlCommand command, short seed, int key)
         {
             System.Data.IDataRecord dataRecord = command.ExecuteReader();
             // Yields null instead of throwing if the reader is not a MySqlDataReader; the caller

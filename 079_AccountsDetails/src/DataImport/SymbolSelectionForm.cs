@@ -1,3 +1,4 @@
+using XRemoting.Data;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -12,7 +13,6 @@ using beeUI;
 using DataFeed;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
-using XRemoting.Data;
 
 namespace DataImport
 {
@@ -1036,7 +1036,7 @@ namespace DataImport
 		/// <summary>
 		/// Creates the database structure only when (key2 XOR key1) equals 50.
 		/// </summary>
-		internal static void CreateDatabaseStructure<T0>(T0 connection, short key1, int key2) where T0 : System.Data.SQLite.SQLiteConnection
+		internal static void CreateDatabaseStructure<T0>(System.Data.SQLite.SQLiteConnection connection, short key1, int key2)
 		{
 			if ((key2 ^ key1) - 50 == 0)
 			{

@@ -1,4 +1,3 @@
-using beeHistoricalData;
 namespace OblaRel {
 public partial class OblaRel : DataFeed.IDataFeed {
   	public System.Collections.Generic.List<string> GetAllAccountStrings() {

@@ -18,7 +18,6 @@ using OblaRel.Resources;
 using SymbolManagerConnector;
 using calneVo;
 using renlaVel;
-using beeHistoricalData;
 using zalneBex;
 using elbeRen;
 using beeSettings;
@@ -102,7 +101,7 @@ public partial class OblaRel : IDataFeed
         return null;
     }
 
-    public OptionChain GetOptionChain(SymbolSelection selection, OptionsChainDownloadFlags flags = OptionsChainDownloadFlags.None, ChainDownloadProgressDelegate OnProgress = null, Guid? requestId = null)
+    public OptionChain GetOptionChain(SymbolSelection selection, OptionsChainDownloadFlags flags = 0, ChainDownloadProgressDelegate OnProgress = null, Guid? requestId = null)
     {
         if (selection == null)
         {

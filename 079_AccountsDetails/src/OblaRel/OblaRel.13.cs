@@ -1,9 +1,9 @@
+using XRemoting.Flow;
+using XRemoting.Data;
 using System;
 using System.Collections.ObjectModel;
 using AccountsDetails;
 using DataFeed;
-using XRemoting.Data;
-using XRemoting.Flow;
 
 namespace OblaRel
 {

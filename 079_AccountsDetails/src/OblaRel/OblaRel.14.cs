@@ -1,9 +1,9 @@
+using XRemoting.Data;
+using XRemoting;
 using System;
 using DataFeed;
 using OblaRel.Resources;
-using XRemoting;
 using elbeRen;
-using XRemoting.Data;
 using System.IO.Compression;
 using zalneBex;
 using MySql.Data.MySqlClient;

@@ -1,11 +1,11 @@
+using XRemoting.OpenInterest;
+using XRemoting.Data;
+using XRemoting;
 using DataFeed;
 using System.Collections.Concurrent;
 using System.Net.NetworkInformation;
 using System.Security;
 using System.Threading;
-using XRemoting;
-using XRemoting.Data;
-using XRemoting.OpenInterest;
 using System.Windows.Forms;
 using AccountsDetails;
 
@@ -13,9 +13,7 @@ namespace OblaRel
 {
     public partial class OblaRel : IDataFeed
     {
-        readonly ConcurrentDictionary<string, OrderEntry> Sessions = new ConcurrentDictionary<string, OrderEntry>();
 
-        Thread worker = null;
 
         static void UpdateDepth(ConcurrentDictionary<int, MarketDepthItem> depth, int level, Field field)
         {

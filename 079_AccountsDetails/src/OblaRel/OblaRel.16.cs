@@ -1,8 +1,8 @@
+using XRemoting.Data;
 using System.Collections.Concurrent;
 using System.Runtime.InteropServices;
 using System;
 using DataFeed;
-using XRemoting.Data;
 using AccountsDetails;
 
 
@@ -10,8 +10,6 @@ namespace OblaRel
 {
 	public partial class OblaRel : IDataFeed
 	{
-        [DllImport("user32.dll", EntryPoint = "GetFocus")]
-        private static extern System.IntPtr GetFocus();
 
         private void HandleMessage2(Message msg)
 		{

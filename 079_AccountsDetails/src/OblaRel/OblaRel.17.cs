@@ -1,3 +1,4 @@
+using XRemoting.Data;
 using System.Collections.Concurrent;
 using System.Globalization;
 using System.IO;
@@ -8,16 +9,11 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using System;
 
-using libXR;
 using DataFeed;
 using OpenInterest;
-using libDividends;
-using XRemoting.Data;
 using elbeRen;
 using beeSettings;
 using zalneBex;
-using beeHistoricalData;
-using OpenInterest.Common;
 using calneVo;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
@@ -28,7 +24,7 @@ namespace OblaRel
 {
 	public partial class OblaRel : IDataFeed
 	{
-		void EnqueueMessage(Message message)
+		void EnqueueMessage(XRemoting.Data.Message message)
 		{
 			if (message == null) return;
 			orderCache.Messages.Enqueue(message);

@@ -1,3 +1,5 @@
+using XRemoting;
+using XRemoting.Data;
 using System;
 using System.Linq;
 using System.Collections.Generic;
@@ -7,8 +9,6 @@ using DataFeed;
 using System.Threading;
 using System.Collections.Concurrent;
 using System.Diagnostics;
-using XRemoting.Data;
-using XRemoting;
 using zalneBex;
 using calneVo;
 using AccountsDetails;

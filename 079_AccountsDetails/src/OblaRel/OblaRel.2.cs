@@ -1,9 +1,6 @@
+using XRemoting.Flow;
 using AccountsDetails;
-using Broker;
 using DataFeed;
-using DataFeed.Zenvirel;
-using OblaRel.Model;
-using OblaRel.ViewModel;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -11,11 +8,6 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
-using XRemoting.Flow;
-using Zenvirel;
-using Zenvirel.Protocol;
-using Zenvirel.Account;
-using BrokerOrder;
 using OblaRel.Resources;
 using System.Globalization;
 

@@ -1,3 +1,6 @@
+using XRemoting.Flow;
+using XRemoting.Data;
+using XRemoting;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -14,9 +17,6 @@ using DevComponents.DotNetBar;
 
 using DataFeed;
 
-using XRemoting;
-using XRemoting.Data;
-using XRemoting.Flow;
 
 namespace OblaRel
 {
@@ -26,11 +26,8 @@ namespace OblaRel
 		/// Collects the cached open positions for one request and hands them to the platform
 		/// callback under that request id.
 		/// </summary>
-		private sealed class OpenPositionsClosure
+		private sealed partial class OpenPositionsClosure
 		{
-			public OblaRel Feed;
-			public DataFeed.OnGetAllOpenPositionsAsyncCompletedDelegate Callback;
-			public Guid RequestId;
 
 			internal void Run()
 			{

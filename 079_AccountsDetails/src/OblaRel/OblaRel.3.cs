@@ -1,13 +1,13 @@
+using XRemoting.Flow;
+using XRemoting.Data;
+using XRemoting;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using DataFeed;
-using XRemoting;
 using System.Threading;
 using System.Windows.Forms;
-using XRemoting.Data;
-using XRemoting.Flow;
 using AccountsDetails;
 using zalneBex;
 using System.Runtime.InteropServices;
@@ -25,8 +25,6 @@ namespace OblaRel
         private Thread worker;
         private BrokerOrderForm.WindowState orderCache;
 
-        [DllImport("user32.dll")]
-        private static extern IntPtr GetFocus();
 
         /// <summary>
         /// Parses an account string whose part after the first ']' holds ':'-separated fields: 1

@@ -1,12 +1,12 @@
+using XRemoting.Data;
+using XRemoting.Data.Trading;
+using XRemoting.Flow;
+using XRemoting;
 using OblaRel.Resources;
 using zalneBex;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
-using XRemoting;
-using XRemoting.Flow;
-using XRemoting.Data.Trading;
-using XRemoting.Data;
 using System.Windows.Forms;
 using calneVo;
 

@@ -1,9 +1,9 @@
+using XRemoting.Series;
+using XRemoting.Flow;
+using XRemoting.Data;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using XRemoting.Data;
-using XRemoting.Flow;
-using XRemoting.Series;
 
 using AccountsDetails;
 using DataFeed;

@@ -1,3 +1,4 @@
+using XRemoting.Data;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -6,7 +7,6 @@ using System.Text;
 using System.Windows.Forms;
 using zalneBex;
 using DataFeed;
-using XRemoting.Data;
 using Strings = OblaRel.Properties.Resources;
 
 namespace OblaRel

@@ -1,11 +1,11 @@
+using XRemoting.Data;
+using XRemoting;
 using AccountsDetails;
 using zalneBex;
 using DataFeed;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using XRemoting;
-using XRemoting.Data;
 
 namespace OblaRel
 {

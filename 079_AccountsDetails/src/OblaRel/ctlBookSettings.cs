@@ -1,3 +1,4 @@
+using XRemoting.Data;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -6,7 +7,6 @@ using AccountsDetails;
 using beeUI;
 using DataFeed;
 using DevComponents.DotNetBar.Controls;
-using XRemoting.Data;
 
 namespace OblaRel
 {

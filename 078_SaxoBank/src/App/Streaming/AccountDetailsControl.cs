@@ -11,7 +11,7 @@ using SaxoBank;
 /// <summary>
 /// Shows the details of an account in a read-only grid.
 /// </summary>
-internal sealed class AccountDetailsControl : UserControl
+internal sealed partial class AccountDetailsControl : UserControl
 {
     private PanelEx borderPanel;
     private beeUI.beeSuperGrid detailGrid;

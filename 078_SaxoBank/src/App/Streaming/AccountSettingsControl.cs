@@ -10,6 +10,7 @@ using SaxoBank.Resources.Controls.AccountDetails;
 
 namespace App.Streaming
 {
+    using SymbolSelection = DataFeed.SymbolSelection;
 	internal sealed class AccountSettingsControl : BookSettingsControl
 	{
 		public AccountSettingsControl(global::SaxoBank.SaxoBank broker, SymbolSelection symbolSelection) : base(symbolSelection)

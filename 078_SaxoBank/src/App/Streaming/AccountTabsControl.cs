@@ -43,9 +43,9 @@ namespace App.Streaming
                     // Null accounts are skipped and tabs follow name order. The colour counter
                     // advances only for tabs actually created, so the palette keeps cycling with
                     // no gaps.
-                    foreach (AccountDetails account in arguments.Ⴀ.Where(a => a != null).OrderBy(a => a.Name))
+                    foreach (AccountDetails account in arguments.Ⴀ.Where(a => a != null).OrderBy(a => a.DisplayName))
                     {
-                        SuperTabItem tab = accountsTabControl.CreateTab(account.Name);
+                        SuperTabItem tab = accountsTabControl.CreateTab(account.DisplayName);
                         if (tab == null)
                         {
                             continue;

@@ -199,7 +199,7 @@ namespace App.Streaming {
                                 itemDepth.Size = (double)e.MarketDepth.AskSize[i];
 
                             if (e.MarketDepth.AskOrders != null && e.MarketDepth.AskOrders.Length > i)
-                                itemDepth.Orders = (int)Math.Round(e.MarketDepth.AskOrders[i]);
+                                itemDepth.Offers = (int)Math.Round(e.MarketDepth.AskOrders[i]);
 
                             // After Clear the key is normally absent, so the update callback only
                             // runs if another thread has re-added the level in between.
@@ -209,7 +209,7 @@ namespace App.Streaming {
                                     return itemDepth;
 
                                 value.Size = itemDepth.Size;
-                                value.Orders = itemDepth.Orders;
+                                value.Offers = itemDepth.Offers;
                                 value.Price = itemDepth.Price;
 
                                 return value;
@@ -231,7 +231,7 @@ namespace App.Streaming {
                                 itemDepth.Size = (double)e.MarketDepth.BidSize[i];
 
                             if (e.MarketDepth.BidOrders != null && e.MarketDepth.BidOrders.Length > i)
-                                itemDepth.Orders = (int)Math.Round(e.MarketDepth.BidOrders[i]);
+                                itemDepth.Offers = (int)Math.Round(e.MarketDepth.BidOrders[i]);
 
                             c.Depth().BidOrders.AddOrUpdate(i, itemDepth, (key, value) =>
                             {
@@ -239,7 +239,7 @@ namespace App.Streaming {
                                     return itemDepth;
 
                                 value.Size = itemDepth.Size;
-                                value.Orders = itemDepth.Orders;
+                                value.Offers = itemDepth.Offers;
                                 value.Price = itemDepth.Price;
 
                                 return value;

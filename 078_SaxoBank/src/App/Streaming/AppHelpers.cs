@@ -11,7 +11,7 @@ using SaxoBank.Resources.Controls.AccountDetails;
 
 namespace App.Streaming
 {
-	internal static class AppHelpers
+	internal static partial class AppHelpers
 	{
 		#region Extensions
 

@@ -11,7 +11,7 @@ using DevComponents.DotNetBar.SuperGrid;
 using Newtonsoft.Json;
 using RestSharp;
 using SaxoBank;
-using SaxoBank.Properties;
+using AccountDetailRow = App.Streaming.BenchmarkRow;
 
 namespace App.Streaming
 {

@@ -5,7 +5,7 @@ using DevComponents.DotNetBar.SuperGrid;
 
 namespace App.Streaming
 {
-	internal sealed class BenchmarkRow
+	internal sealed partial class BenchmarkRow
 	{
 		public GridPanel Panel;
 		public string Name	= string.Empty;

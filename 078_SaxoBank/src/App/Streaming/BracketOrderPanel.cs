@@ -12,7 +12,8 @@ using CtlAccountBalance = SaxoBank.Resources.Controls.AccountDetails.CtlAccountB
 
 namespace App.Streaming
 {
-    internal sealed class BracketOrderPanel : DataFeed.ChartOrderParameters
+    using SymbolSelection = DataFeed.SymbolSelection;
+    internal sealed partial class BracketOrderPanel : DataFeed.ChartOrderParameters
     {
         private SymbolSelection symbol;
         private Side side;
@@ -148,7 +149,6 @@ namespace App.Streaming
             {
                 case Side.Buy:
                 case Side.BuyToCover:
-                case Side.TargetToBuy:
                     {
                         orderButton.ColorTable = eButtonColor.Flat;
                         var theme = StyleManager.MetroColorGeneratorParameters;
@@ -180,7 +180,6 @@ namespace App.Streaming
                     }
                 case Side.Sell:
                 case Side.SellShort:
-                case Side.TargetToSell:
                     {
                         orderButton.ColorTable = eButtonColor.Flat;
                         var theme = StyleManager.MetroColorGeneratorParameters;
@@ -243,7 +242,7 @@ namespace App.Streaming
             double stopLoss = 0;
             double takeProfit = 0;
 
-            bool buying = side == Side.Buy || side == Side.BuyToCover || side == Side.TargetToBuy;
+            bool buying = side == Side.Buy || side == Side.BuyToCover;
 
             if (ctlAccountBalance1.detailsPanel.Expanded)
             {

@@ -1,3 +1,4 @@
+using SaxoBank.Resources.Forms;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -10,10 +11,10 @@ using DataFeed;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using SaxoBank.Resources;
-using SaxoBank.Resources.Forms;
 
 namespace App.Streaming
 {
+    using SymbolSelection = DataFeed.SymbolSelection;
 	/// <summary>   A trading ticket form. </summary>
 	internal sealed class ChartOrderTicket : ChartMarketOrderParameters
 	{

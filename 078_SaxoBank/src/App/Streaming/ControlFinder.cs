@@ -1,6 +1,6 @@
 namespace App.Streaming
 {
-	internal sealed class ControlFinder
+	internal sealed partial class ControlFinder
 	{
 		[System.Security.SecuritySafeCritical]
 		static ControlFinder()
@@ -51,7 +51,7 @@ namespace App.Streaming
 		}
 
 		[System.Security.SecuritySafeCritical]
-		internal static void AddExpandedChanged<T0, T1>(T0 panel, T1 handler, char keyA, int keyB) where T0 : global::DevComponents.DotNetBar.ExpandablePanel where T1 : global::DevComponents.DotNetBar.ExpandChangeEventHandler
+		internal static void AddExpandedChanged<T0, T1>(T0 panel, global::DevComponents.DotNetBar.ExpandChangeEventHandler handler, char keyA, int keyB) where T0 : global::DevComponents.DotNetBar.ExpandablePanel
 		{
 			// Each call adds the handler again, so registering the same handler twice makes it run
 			// twice for each expand or collapse.
@@ -86,7 +86,7 @@ namespace App.Streaming
 		}
 
 		[System.Security.SecuritySafeCritical]
-		internal static void InvokeMultiLegQuote<T0, T1>(T0 handler, T1 tick, char keyA, char keyB) where T0 : global::DataFeed.NewMultiLegQuoteHandler where T1 : global::DataFeed.MultiLegTick
+		internal static void InvokeMultiLegQuote<T0, T1>(global::DataFeed.NewMultiLegQuoteHandler handler, T1 tick, char keyA, char keyB) where T1 : global::DataFeed.MultiLegTick
 		{
 			// A null handler throws here, so callers must check that a subscriber exists before
 			// calling.
@@ -132,7 +132,7 @@ namespace App.Streaming
 		/// Groups the panels, tabs and container of a client-details view so they can be passed
 		/// around as one object.
 		/// </summary>
-		internal sealed class ControlLookup
+		internal sealed partial class ControlLookup
 		{
 			internal ClientDetailsPanel ClientPanel;
 

@@ -10,6 +10,7 @@ using SaxoBank;
 
 namespace App.Streaming
 {
+    using SymbolSelection = DataFeed.SymbolSelection;
 	internal sealed partial class InstrumentSearchWindow : SymbolSelectionWindow
 	{
 		/// <summary>

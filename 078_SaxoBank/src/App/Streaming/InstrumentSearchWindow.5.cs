@@ -7,7 +7,6 @@ using DevComponents.AdvTree;
 using DevComponents.DotNetBar.SuperGrid;
 using SaxoBank;
 using SaxoBank.Resources;
-using SymbolManagerConnector2;
 using DataFeed;
 using System.Linq;
 using zalneBex;

@@ -1,3 +1,4 @@
+using SaxoBank.Resources.Forms;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -5,7 +6,6 @@ using System.Threading;
 using System.Windows.Forms;
 using DevComponents.DotNetBar.SuperGrid;
 using SaxoBank;
-using SaxoBank.Resources.Forms;
 
 namespace App.Streaming
 {

@@ -8,6 +8,7 @@ using SaxoBank;
 
 namespace App.Streaming
 {
+    using SymbolSelection = DataFeed.SymbolSelection;
     sealed partial class InstrumentSearchWindow : SymbolSelectionWindow
     {
         SymbolSelection SelectSymbol(SearchInstrumentsDescription d, AccountDetails ad)

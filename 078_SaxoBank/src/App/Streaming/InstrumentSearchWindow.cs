@@ -1,3 +1,4 @@
+using SaxoBank.Resources.Forms;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -13,7 +14,6 @@ using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar.Metro.ColorTables;
 using DevComponents.DotNetBar.SuperGrid;
 using RestSharp;
-using SaxoBank.Resources.Forms;
 using AccountDetails = SaxoBank.AccountDetails;
 using ColumnHeader = DevComponents.AdvTree.ColumnHeader;
 using Control = System.Windows.Forms.Control;

@@ -15,7 +15,7 @@ namespace App.Streaming
     /// Bridges RestSharp's serializer and deserializer contracts onto one shared Json.NET
     /// serializer, so request and response bodies are converted with the same settings.
     /// </summary>
-    internal sealed class JsonRestSerializer : ISerializer, IDeserializer
+    internal sealed partial class JsonRestSerializer : ISerializer, IDeserializer
     {
         private readonly JsonSerializer serializer;
 

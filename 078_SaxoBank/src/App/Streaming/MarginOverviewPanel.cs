@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using SaxoBank;
 using DevComponents.DotNetBar.SuperGrid;
-using LanroRo;
 
 namespace App.Streaming
 {
@@ -10,7 +10,7 @@ namespace App.Streaming
     /// Grid panel that lists the contributors of a margin group, then the group type and total
     /// margin as tagged rows.
     /// </summary>
-    internal sealed class MarginOverviewPanel : GridPanel
+    internal sealed partial class MarginOverviewPanel : GridPanel
     {
         public MarginOverviewPanel(MarginOverviewGroup instance, string locale)
         {

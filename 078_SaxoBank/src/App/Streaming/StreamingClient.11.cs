@@ -8,6 +8,7 @@ using WebSocketSharp;
 
 namespace App.Streaming
 {
+    using SymbolSelection = DataFeed.SymbolSelection;
     internal sealed partial class StreamingClient : IDisposable
     {
         private sealed class QuoteSubscription
@@ -41,7 +42,7 @@ namespace App.Streaming
                 return state.QuoteSelection;
             }
 
-            public MarketDepth Depth()
+            public DataFeed.MarketDepth Depth()
             {
                 return state.QuoteDepth;
             }
@@ -90,7 +91,7 @@ namespace App.Streaming
                     state.QuoteTime = null;
                 }
                 // Depth is kept to five levels per side.
-                state.QuoteDepth = new MarketDepth(state.QuoteSelection, 5);
+                state.QuoteDepth = new DataFeed.MarketDepth(state.QuoteSelection, 5);
             }
         }
 

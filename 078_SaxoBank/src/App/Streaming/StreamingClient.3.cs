@@ -9,6 +9,7 @@ using SaxoBank;
 
 namespace App.Streaming
 {
+    using SymbolSelection = DataFeed.SymbolSelection;
 	internal sealed partial class StreamingClient : IDisposable
 	{
 		#region Subscribe

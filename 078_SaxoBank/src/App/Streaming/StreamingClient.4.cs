@@ -103,7 +103,7 @@ namespace App.Streaming
             // Orders is used as the default only when the constructor left Arguments unset.
             // Arguments supplied by the constructor are kept as they are.
             if (newAPositionRequest.Arguments == null) {
-                newAPositionRequest.Arguments = new SubscriptionActivityRequest
+                newAPositionRequest.Arguments = new ActivityRequest
                 {
                     Activities = new[]
                     {

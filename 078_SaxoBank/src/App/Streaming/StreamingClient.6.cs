@@ -8,7 +8,6 @@ namespace App.Streaming {
     using Newtonsoft.Json;
     using Newtonsoft.Json.Linq;
     using SaxoBank;
-    using SymbolManagerConnector2;
     using renlaVel;
     using System.Windows.Forms;
     using System.Collections.Concurrent;

@@ -1,3 +1,4 @@
+using SaxoBank.Resources.Forms;
 namespace App.Streaming
 {
     using System;
@@ -11,7 +12,6 @@ namespace App.Streaming
     using Newtonsoft.Json.Linq;
     using RestSharp;
     using SaxoBank;
-    using SaxoBank.Resources.Forms;
 
     internal sealed partial class StreamingClient : IDisposable
     {

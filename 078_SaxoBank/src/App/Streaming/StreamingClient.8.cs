@@ -102,9 +102,9 @@ internal sealed partial class StreamingClient : IDisposable
                         break;
 
                     case SaxoBank.OrderStatus.Expired:
-                        if (vault.Status != DataFeed.OrderStatus.Expired)
+                        if (vault.Status != DataFeed.OrderStatus.Cancelled)
                         {
-                            vault.Status = DataFeed.OrderStatus.Expired;
+                            vault.Status = DataFeed.OrderStatus.Cancelled;
                             changed = true;
                         }
                         break;
@@ -112,9 +112,9 @@ internal sealed partial class StreamingClient : IDisposable
                     // A single fill event maps to PartiallyFilled. Completion is decided only in
                     // the Filled and FinalFill branch.
                     case SaxoBank.OrderStatus.Fill:
-                        if (vault.Status != DataFeed.OrderStatus.PartiallyFilled)
+                        if (vault.Status != DataFeed.OrderStatus.Partial)
                         {
-                            vault.Status = DataFeed.OrderStatus.PartiallyFilled;
+                            vault.Status = DataFeed.OrderStatus.Partial;
                             changed = true;
                         }
                         break;
@@ -137,9 +137,9 @@ internal sealed partial class StreamingClient : IDisposable
                                 changed = true;
                             }
                         }
-                        else if (vault.Status != DataFeed.OrderStatus.PartiallyFilled)
+                        else if (vault.Status != DataFeed.OrderStatus.Partial)
                         {
-                            vault.Status = DataFeed.OrderStatus.PartiallyFilled;
+                            vault.Status = DataFeed.OrderStatus.Partial;
                             changed = true;
                         }
 
@@ -152,9 +152,9 @@ internal sealed partial class StreamingClient : IDisposable
                         break;
 
                     case SaxoBank.OrderStatus.NotWorking:
-                        if (vault.Status != DataFeed.OrderStatus.Rejected)
+                        if (vault.Status != DataFeed.OrderStatus.NoExec)
                         {
-                            vault.Status = DataFeed.OrderStatus.Rejected;
+                            vault.Status = DataFeed.OrderStatus.NoExec;
                             vault.RejectedReason = NotBookedDetailPanel.DecodeString(null, 4, 15, 226540816);
                             changed = true;
                         }
@@ -165,9 +165,9 @@ internal sealed partial class StreamingClient : IDisposable
                     case SaxoBank.OrderStatus.Parked:
                         // Placed, Changed and Parked only promote pending orders to Working.
                         // Orders in any other state keep their status.
-                        if (vault.Status == DataFeed.OrderStatus.PendingChange || vault.Status == DataFeed.OrderStatus.PendingNew)
+                        if (vault.Status == DataFeed.OrderStatus.Editing || vault.Status == DataFeed.OrderStatus.Created)
                         {
-                            vault.Status = DataFeed.OrderStatus.Working;
+                            vault.Status = DataFeed.OrderStatus.InBook;
                             changed = true;
                         }
                         break;

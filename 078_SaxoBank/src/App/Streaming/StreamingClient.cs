@@ -11,6 +11,7 @@ using WebSocketSharp;
 
 namespace App.Streaming
 {
+    using SymbolSelection = DataFeed.SymbolSelection;
     internal sealed partial class StreamingClient : IDisposable
     {
         private WebSocket socket;
@@ -61,7 +62,7 @@ namespace App.Streaming
             this.session.StopRequested = new ThreadSafeBool(false);
             this.selectedSymbols = new ConcurrentDictionary<string, SymbolSelection>();
             this.syncRoot = new object();
-            this.session.StopRequested.TrySetValue(false);
+            this.session.StopRequested.Set(false);
             this.session.Controller = c;
             // Without connection info no token is available, so the header map stays empty until
             // TryAuthenticate succeeds.
@@ -86,7 +87,7 @@ namespace App.Streaming
             {
                 // Set before joining the worker threads, so their loops can see the stop request
                 // and return within the join timeout.
-                session.StopRequested.TrySetValue(true);
+                session.StopRequested.Set(true);
                 if (session.QuoteThread != null)
                 {
                     // Waits up to 10 seconds for the worker to notice StopRequested and exit on

@@ -1,3 +1,4 @@
+using SaxoBank.Resources.Forms;
 using calneVo;
 using zalneBex;
 using beeUI;
@@ -5,7 +6,6 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Metro;
 using DevComponents.DotNetBar.SuperGrid;
 using SaxoBank;
-using SaxoBank.Resources.Forms;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

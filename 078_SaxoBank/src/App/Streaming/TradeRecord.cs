@@ -1,3 +1,4 @@
+using SaxoBank.Resources.Forms;
 using System;
 using System.ComponentModel;
 using System.IO;
@@ -6,7 +7,6 @@ using calneVo;
 
 using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar.SuperGrid;
-using SaxoBank.Resources.Forms;
 
 namespace App.Streaming
 {
@@ -14,7 +14,7 @@ namespace App.Streaming
     /// Update counter, name and tick time stamp, plus a rate derived from the counter and the days
     /// since the last change.
     /// </summary>
-    internal sealed class TradeRecord
+    internal sealed partial class TradeRecord
     {
         int TODAY_ID = 0;
         long Version = 0;
@@ -102,14 +102,14 @@ namespace App.Streaming
             }
         }
 
-        internal sealed class FormComponents
+        internal sealed partial class FormComponents
         {
             internal IContainer components;
             internal GridColumn valueColumn;
             internal GridColumn nameColumn;
         }
 
-        internal sealed class SymbolPickerControls
+        internal sealed partial class SymbolPickerControls
         {
             internal System.Windows.Forms.Label label;
             internal ComboBoxEx comboBox;

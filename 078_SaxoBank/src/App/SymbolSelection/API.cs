@@ -1,7 +1,7 @@
+using SaxoBank.Resources.Forms;
 using DevComponents.DotNetBar.SuperGrid;
 using SaxoBank;
 using SaxoBank.Resources.Controls.AccountDetails;
-using SaxoBank.Resources.Forms;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -1,3 +1,4 @@
+using SaxoBank.Resources.Forms;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -12,7 +13,6 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Rendering;
 using DevComponents.DotNetBar.SuperGrid;
 using SaxoBank.Resources.Controls.AccountDetails;
-using SaxoBank.Resources.Forms;
 using beeUI;
 
 namespace App.SymbolSelection

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using DevComponents.AdvTree;
 using DevComponents.DotNetBar.SuperGrid;
-using LanroRo;
 using DataFeed;
 using calneVo;
 using zalneBex;

@@ -1,3 +1,4 @@
+using SaxoBank.Resources.Forms;
 using calneVo;
 using zalneBex;
 using beeSettings;
@@ -11,7 +12,6 @@ using DevComponents.Editors;
 using SaxoBank;
 using SaxoBank.Resources;
 using SaxoBank.Resources.Controls.AccountDetails;
-using SaxoBank.Resources.Forms;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

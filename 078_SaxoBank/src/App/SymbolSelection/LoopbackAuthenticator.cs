@@ -12,9 +12,9 @@ using System.Windows.Forms;
 using calneVo;
 using Newtonsoft.Json;
 
-namespace App.SymbolSelection
+namespace App.Streaming
 {
-    internal sealed class LoopbackAuthenticator
+    internal sealed partial class AuthFlow
     {
         #region private members
         private readonly SymbolSearchModel _saxo = new SymbolSearchModel();
@@ -362,14 +362,14 @@ namespace App.SymbolSelection
 
         private sealed class ListenerState
         {
-            public WaitForm form;
+            public ProgressForm form;
             public CancellationTokenSource cancellation;
             public HttpListener listener;
             public ThreadSafeObject<HttpListenerContext> pendingContext;
 
             internal void EnsureForm()
             {
-                form = new WaitForm(60 * 1000, cancellation);
+                form = new ProgressForm(60 * 1000, cancellation);
                 form.Show();
                 form.BringToFront();
             }

@@ -1,3 +1,4 @@
+using SaxoBank.Resources.Forms;
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
@@ -6,7 +7,6 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
-using SaxoBank.Resources.Forms;
 
 namespace App.SymbolSelection
 {

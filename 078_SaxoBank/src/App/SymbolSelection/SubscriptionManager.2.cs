@@ -1,10 +1,10 @@
+using SaxoBank.Resources.Forms;
 using calneVo;
 using zalneBex;
 using Newtonsoft.Json;
 using RestSharp;
 using RestSharp.Serializers;
 using SaxoBank;
-using SaxoBank.Resources.Forms;
 using System;
 using System.Collections.Generic;
 using System.Net;

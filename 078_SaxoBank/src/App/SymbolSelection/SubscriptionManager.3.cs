@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using System.Data.SQLite;
 using System.Linq;
 using System.Net;
-using beeUI.Classes;
 using DataFeed;
 using DevComponents.DotNetBar.SuperGrid.Style;
 using Newtonsoft.Json;

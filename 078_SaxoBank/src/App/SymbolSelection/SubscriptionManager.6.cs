@@ -1,3 +1,4 @@
+using SaxoBank.Resources.Forms;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -8,7 +9,6 @@ using Newtonsoft.Json;
 using RestSharp;
 using WebSocketSharp;
 using DataFeed;
-using SaxoBank.Resources.Forms;
 using SaxoBank;
 
 namespace App.SymbolSelection

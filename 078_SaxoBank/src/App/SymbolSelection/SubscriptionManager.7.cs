@@ -1,3 +1,4 @@
+using SaxoBank.Resources.Forms;
 using System;
 using System.Collections.Generic;
 using zalneBex;
@@ -6,7 +7,6 @@ using Newtonsoft.Json.Linq;
 using SaxoBank;
 using SaxoBank.SaxoBank;
 using SaxoBank.Resources.Controls.AccountDetails;
-using SaxoBank.Resources.Forms;
 
 namespace App.SymbolSelection
 {

@@ -1,3 +1,4 @@
+using SaxoBank.Resources.Forms;
 using System;
 using System.Collections.Generic;
 using System.Security.Authentication;
@@ -8,7 +9,6 @@ using Newtonsoft.Json;
 using RestSharp.Deserializers;
 using SaxoBank;
 using SaxoBank.Resources.Controls.AccountDetails;
-using SaxoBank.Resources.Forms;
 using WebSocketSharp;
 
 namespace App.SymbolSelection

@@ -208,7 +208,7 @@ namespace SaxoBank.Resources
 			DataManager.DisplayRealTimeConnectionsWarning(feed, connections, maxConnections);
 		}
 
-		internal static void InvokeMultiLegCompleted<T0, T1>(T1 callback, T0 symbol, SubscriptionConnectionResult result, int key1, char key2) where T0 : MultiLegSymbol where T1 : OnMultiLegSubscriptionCompletedDelegate
+		internal static void InvokeMultiLegCompleted<T0, T1>(OnMultiLegSubscriptionCompletedDelegate callback, T0 symbol, SubscriptionConnectionResult result, int key1, char key2) where T0 : MultiLegSymbol
 		{
 			callback.Invoke(symbol, result);
 		}

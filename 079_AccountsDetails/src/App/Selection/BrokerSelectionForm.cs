@@ -1,3 +1,4 @@
+using XRemoting.Data;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -6,7 +7,6 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
-using XRemoting.Data;
 using Resources = OblaRel.Resources.Zenvirel;
 
 namespace App.Selection

@@ -4,7 +4,7 @@ using beeUI;
 using DataFeed;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
-using SymbolManagerConnector.UnderlyingGrid;
+using static SymbolManagerConnector.UnderlyingGrid;
 using System;
 using System.Drawing;
 using System.Windows.Forms;

@@ -60,17 +60,13 @@ namespace UnderlyingSymbols.Ui
         }
 
         [System.Security.SecuritySafeCritical]
-        internal static void LoadSharedData<T0>(T0 connection, short keyA, char keyB) where T0 : MySqlConnection
+        internal static void LoadSharedData<T0>(MySqlConnection connection, short keyA, char keyB)
         {
             SymbolManagerConnector.Connection.ReadSharedData(connection);
         }
 
         [System.Security.SecuritySafeCritical]
-        internal static void PreloadSecurities<T0, T1, T2, T3>(T3 connection, T1 first, T2 second, T0 third, char keyA, char keyB)
-            where T0 : class
-            where T1 : class
-            where T2 : class
-            where T3 : MySqlConnection
+        internal static void PreloadSecurities<T0, T1, T2, T3>(MySqlConnection connection, T1 first, T2 second, T0 third, char keyA, char keyB) where T0 : class where T1 : class where T2 : class
         {
             SymbolManagerConnector.UnderlyingGrid.PreloadSecurities(connection, (string)(object)first, (string)(object)second, (string)(object)third);
         }

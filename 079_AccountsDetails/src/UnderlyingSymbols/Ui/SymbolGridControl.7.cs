@@ -1,3 +1,4 @@
+using XRemoting.Data;
 using System;
 using System.Threading;
 using System.Collections.Concurrent;
@@ -11,13 +12,11 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid.Style;
 using DevComponents.Editors;
 
-using XRemoting.Data;
 
 namespace UnderlyingSymbols.Ui
 {
     internal sealed partial class SymbolGridControl : UserControl
     {
-        private System.Threading.Timer refreshTimer;
 
         [System.Security.SecuritySafeCritical]
         internal static double GetFieldAsDouble<T0>(T0 field, int key1, char key2) where T0 : XRemoting.Data.Field
@@ -84,7 +83,7 @@ namespace UnderlyingSymbols.Ui
         }
 
         [System.Security.SecuritySafeCritical]
-        internal static SQLiteTransaction BeginConnectionTransaction<T0>(T0 connection, int key1, int key2) where T0 : SQLiteConnection
+        internal static SQLiteTransaction BeginConnectionTransaction<T0>(SQLiteConnection connection, int key1, int key2)
         {
             // The returned transaction belongs to the caller, who must commit or roll it back and
             // dispose it.
@@ -100,7 +99,7 @@ namespace UnderlyingSymbols.Ui
         }
 
         [System.Security.SecuritySafeCritical]
-        internal static SQLiteParameterCollection GetCommandParameters<T0>(T0 command, char key1, int key2) where T0 : SQLiteCommand
+        internal static SQLiteParameterCollection GetCommandParameters<T0>(SQLiteCommand command, char key1, int key2)
         {
             return command.Parameters;
         }

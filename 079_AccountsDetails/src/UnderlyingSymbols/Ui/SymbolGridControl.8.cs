@@ -1,12 +1,11 @@
+using OblaRel.Properties;
 using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
 using System.Windows.Forms;
 
-using Dividends;
 using DevComponents.DotNetBar.SuperGrid;
-using OblaRel.Properties;
 using OblaRel.Resources;
 using SymbolManagerConnector;
 using System.Reflection;

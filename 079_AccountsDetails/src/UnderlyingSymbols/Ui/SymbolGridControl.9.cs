@@ -2,7 +2,7 @@ using DataFeed;
 using DevComponents.DotNetBar.SuperGrid;
 using System.ComponentModel;
 using System.Windows.Forms;
-using SymbolManagerConnector.UnderlyingGrid;
+using static SymbolManagerConnector.UnderlyingGrid;
 
 namespace UnderlyingSymbols.Ui
 {

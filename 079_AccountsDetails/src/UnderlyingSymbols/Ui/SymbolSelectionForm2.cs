@@ -1,3 +1,4 @@
+using XRemoting.Data;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -11,7 +12,6 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar.Rendering;
 
-using XRemoting.Data;
 
 using OblaRel;
 

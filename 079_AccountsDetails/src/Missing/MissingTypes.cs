@@ -1,0 +1,88 @@
+// Classes the files of this part name and the tree does not hold, written from their callers: only
+// the members that are called. The obfuscator's string and resource tables they read are not in
+// the source, so their decoders return no text.
+using System;
+
+namespace OblaRel.Properties
+{
+    internal static partial class Resources
+    {
+        internal sealed class FeedResourceTable
+        {
+        }
+    }
+}
+
+namespace AccountsDetails
+{
+    internal enum MessageTypes
+    {
+        OrderStatus
+    }
+
+    internal sealed partial class SymbolSelectionControl
+    {
+        internal sealed class ControlGroup
+        {
+        }
+    }
+
+    internal sealed partial class BalanceGridControl
+    {
+        internal sealed class FormState
+        {
+        }
+    }
+}
+
+namespace App.Selection
+{
+    internal sealed partial class ConverterHelper : System.Windows.Forms.UserControl
+    {
+    }
+
+    internal sealed partial class DataReaderHelper : System.Windows.Forms.UserControl
+    {
+    }
+}
+
+namespace DataImport
+{
+    internal static partial class Resources
+    {
+        internal sealed class ResourceSettings
+        {
+        }
+    }
+
+    internal sealed partial class MarketOrderForm
+    {
+        internal sealed class ControlBag
+        {
+        }
+    }
+
+    internal sealed partial class SymbolDetailsPanel
+    {
+        internal sealed class FormControls
+        {
+        }
+    }
+
+    internal sealed partial class StrategyOrderEditor
+    {
+        internal sealed class Amount
+        {
+        }
+    }
+}
+
+namespace UnderlyingSymbols.Ui
+{
+    internal sealed partial class ControlHelper
+    {
+        internal sealed class ColumnState
+        {
+        }
+    }
+}
