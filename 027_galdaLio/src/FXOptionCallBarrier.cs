@@ -37,21 +37,21 @@ using galdaLio.Options.FX; using galdaLio.Strategies; using galdaLio.Trades; usi
        
         protected override double GetVolatility()
         {
-            if (Calculator == null) return 0.0;
+            if (m_calculator == null) return 0.0;
 
             double profitLoss = GetProfitLossPrice();
 
             // A zero or negative profit/loss is not solved for; a greek value from the calculator
             // is returned instead.
             if (profitLoss < double.Epsilon)
-                return OptionFutureBinomialCall.GetGreek(Calculator, 'ʃ', '˝');
+                return m_calculator.Volatility;
 
             if ((m_underlying != null) &&
                 FXOptionFendetixBlackScholesPutCrypto.IsValidPriceRange(m_underlying.HistoricalVolatility, 342, 368))
             {
                 // Searches from 0.33 to 3 times historical volatility, seeded at it. With 30 that
                 // gives 9.9 to 90.
-                return Calculator.CalculateVolatility(profitLoss, true, PriceDecimalDigits,
+                return m_calculator.CalculateVolatility(profitLoss, true, PriceDecimalDigits,
                        m_underlying.HistoricalVolatility * 0.33,
                        m_underlying.HistoricalVolatility * 3.00,
                        m_underlying.HistoricalVolatility);
@@ -75,7 +75,7 @@ using galdaLio.Options.FX; using galdaLio.Strategies; using galdaLio.Trades; usi
             }
 
             // If neither range check passes, the bounds stay NaN and no seed is given.
-            return Calculator.CalculateVolatility(profitLoss, true, PriceDecimalDigits, ul, ul1, double.NaN);
+            return m_calculator.CalculateVolatility(profitLoss, true, PriceDecimalDigits, ul, ul1, double.NaN);
         }
 
         /// <summary>
@@ -90,9 +90,9 @@ using galdaLio.Options.FX; using galdaLio.Strategies; using galdaLio.Trades; usi
         {
             res = 0.0;
 
-            if (Calculator == null) return false;
+            if (m_calculator == null) return false;
 
-            using (OptionCalc OV = CreateOptionCalcCopy(true)) 
+            using (OptionCalc OV = CreateOptionCalcCopy()) 
             {
                 if (OV == null) return false;
 
@@ -109,7 +109,7 @@ using galdaLio.Options.FX; using galdaLio.Strategies; using galdaLio.Trades; usi
                         return false;
                     }
 
-                    res = OptionFutureBinomialCall.GetGreek(OV, 'Û', '\u0085');
+                    res = OV.Volatility;
                     return false;
                 }
 

@@ -253,7 +253,7 @@ namespace galdaLio
                     // shared Calculator.
                     using (OptionCalc cOpz = CreateOptionCalcCopy(true))
                     {
-                        FXOptionTouchPut.SetCalcEnabled<OptionCalc>(cOpz, false, '»', '®');
+                        FXOptionTouchPut.SetCalcEnabled(cOpz, false, '»', '®');
                         galdaLio.Resources.SecurityTooltip_it.SetAnalysisDate<OptionCalc>(cOpz, analysisDate, 'Ø', 211);
                         // A recalculated volatility below epsilon falls back to the underlying's
                         // historical volatility. With no underlying, the small value is kept.
@@ -265,7 +265,7 @@ namespace galdaLio
 
                         OptionFutureBinomialCall.SetUnderlyingPrice<OptionCalc>(cOpz, xPrice, 'ɝ', 620);
 
-                        FXOptionTouchPut.SetCalcEnabled<OptionCalc>(cOpz, true, 'ȑ', 'Ȅ');
+                        FXOptionTouchPut.SetCalcEnabled(cOpz, true, 'ȑ', 'Ȅ');
 
                         // This equals (model price - avgCost) * total. Example: price 0.30,
                         // avgCost 0.25 and total 1000 give 50.
@@ -340,7 +340,7 @@ namespace galdaLio
                 Parallel.For(0, PayoffChartData.GetParallelism(811, 889), (a) =>
                 {
                     opts[a] = CreateOptionCalcCopy(true);
-                    FXOptionTouchPut.SetCalcEnabled<OptionCalc>(opts[a], false, '(', '=');
+                    FXOptionTouchPut.SetCalcEnabled(opts[a], false, '(', '=');
                 });
 
                 // Work is split into equal chunks per worker and the last chunk also takes the
@@ -360,12 +360,12 @@ namespace galdaLio
 
                     for (int s = m; s < n; s++)
                     {
-                        FXOptionTouchPut.SetCalcEnabled<OptionCalc>(calc, false, '˚', 'ˏ');
+                        FXOptionTouchPut.SetCalcEnabled(calc, false, '˚', 'ˏ');
                         galdaLio.Resources.SecurityTooltip_it.SetAnalysisDate<OptionCalc>(calc, analysisDate, 'ʹ', 895);
                         OptionFutureBinomialCall.SetUnderlyingPrice<OptionCalc>(calc, xMin + step * s, '\u035A', 875);
-                        if (OptionFutureBinomialCall.GetGreek<OptionCalc>(calc, '\u0362', '\u033C') < double.Epsilon && m_underlying != null)
+                        if (calc.Volatility < double.Epsilon && m_underlying != null)
                             FXOptionTouchPut.SetVolatility<OptionCalc>(calc, m_underlying.HistoricalVolatility, 48, 44);
-                        FXOptionTouchPut.SetCalcEnabled<OptionCalc>(calc, true, '\u0099', '\u008C');
+                        FXOptionTouchPut.SetCalcEnabled(calc, true, '\u0099', '\u008C');
 
                         curvet[s] = curvet[s] + calc.Price * total;
                     }
@@ -398,13 +398,13 @@ namespace galdaLio
             // or to historical volatility when that reads below epsilon.
             if (galdaLio.Underlying.IsInvalidNumber(volatility, 981, 961) || volatility < double.Epsilon)
             {
-                if (OptionFutureBinomialCall.GetGreek<OptionCalc>(Calculator, 'ʠ', '˾') < double.Epsilon)
+                if (Calculator.Volatility < double.Epsilon)
                 {
                     if (m_underlying != null)
                         volatility = m_underlying.HistoricalVolatility;
                 }
                 else
-                    volatility = OptionFutureBinomialCall.GetGreek<OptionCalc>(Calculator, 'ů', 'ı');
+                    volatility = Calculator.Volatility;
             }
 
             // The volatility is checked before numSteps, so an unusable volatility returns null
@@ -451,7 +451,7 @@ namespace galdaLio
                 Parallel.For(0, PayoffChartData.GetParallelism(306, 352), (a) =>
                 {
                     opts[a] = CreateOptionCalcCopy(true);
-                    FXOptionTouchPut.SetCalcEnabled<OptionCalc>(opts[a], false, 'γ', 'Φ');
+                    FXOptionTouchPut.SetCalcEnabled(opts[a], false, 'γ', 'Φ');
                 });
 
                 int iSteps = numSteps / PayoffChartData.GetParallelism(580, 534);
@@ -467,13 +467,13 @@ namespace galdaLio
 
                     for (int s = m; s < n; s++)
                     {
-                        FXOptionTouchPut.SetCalcEnabled<OptionCalc>(calc, false, 'Ƌ', 'ƞ');
+                        FXOptionTouchPut.SetCalcEnabled(calc, false, 'Ƌ', 'ƞ');
                         galdaLio.Resources.SecurityTooltip_it.SetAnalysisDate<OptionCalc>(calc, analysisDate, '\u0015', 30);
                         OptionFutureBinomialCall.SetUnderlyingPrice<OptionCalc>(calc, xMin + stepvol * s, 'ʭ', 668);
                         // The fixed volatility is set on every step, replacing whatever the copy
                         // carried.
                         FXOptionTouchPut.SetVolatility<OptionCalc>(calc, volatility, 745, 757);
-                        FXOptionTouchPut.SetCalcEnabled<OptionCalc>(calc, true, '\u0334', '\u0321');
+                        FXOptionTouchPut.SetCalcEnabled(calc, true, '\u0334', '\u0321');
                         curvevol[s] = curvevol[s] + calc.Price * total;
                     }
                 });
@@ -550,7 +550,7 @@ namespace galdaLio
             Parallel.For(0, PayoffChartData.GetParallelism(924, 974), (a) =>
             {
                 centralOpts[a] = CreateOptionCalcCopy(true);
-                FXOptionTouchPut.SetCalcEnabled<OptionCalc>(centralOpts[a], false, 'y', 'l');
+                FXOptionTouchPut.SetCalcEnabled(centralOpts[a], false, 'y', 'l');
                 // The copies all start from the recalculated volatility. There is no fallback at
                 // creation; it is applied per step below.
                 centralOpts[a].Volatility = fHV;
@@ -571,14 +571,14 @@ namespace galdaLio
 
                     for (int s = m; s < n; s++)
                     {
-                        FXOptionTouchPut.SetCalcEnabled<OptionCalc>(calc, false, 'ǧ', 'ǲ');
+                        FXOptionTouchPut.SetCalcEnabled(calc, false, 'ǧ', 'ǲ');
                         galdaLio.Resources.SecurityTooltip_it.SetAnalysisDate<OptionCalc>(calc, expiry, 'Ő', 347);
                         OptionFutureBinomialCall.SetUnderlyingPrice<OptionCalc>(calc, xMin + stepT * s, 'è', 217);
                         // A reading below epsilon is replaced by historical volatility only when
                         // an underlying exists.
-                        if (OptionFutureBinomialCall.GetGreek<OptionCalc>(calc, 'y', '\'') < double.Epsilon && m_underlying != null)
+                        if (calc.Volatility < double.Epsilon && m_underlying != null)
                             FXOptionTouchPut.SetVolatility<OptionCalc>(calc, m_underlying.HistoricalVolatility, 192, 220);
-                        FXOptionTouchPut.SetCalcEnabled<OptionCalc>(calc, true, 'ʤ', 'ʱ');
+                        FXOptionTouchPut.SetCalcEnabled(calc, true, 'ʤ', 'ʱ');
 
                         chartDataT.AtExpiry[s] = chartDataT.AtExpiry[s] + calc.Price * total;
                     }
@@ -603,12 +603,12 @@ namespace galdaLio
                 // or pass stays on that copy.
                 for (int s = m; s < n; s++)
                 {
-                    FXOptionTouchPut.SetCalcEnabled<OptionCalc>(calc, false, 'Ũ', 'Ž');
+                    FXOptionTouchPut.SetCalcEnabled(calc, false, 'Ũ', 'Ž');
                     galdaLio.Resources.SecurityTooltip_it.SetAnalysisDate<OptionCalc>(calc, atNow, 'Ħ', 301);
                     OptionFutureBinomialCall.SetUnderlyingPrice<OptionCalc>(calc, xMin + stepT * s, 'ĥ', 276);
-                    if (OptionFutureBinomialCall.GetGreek<OptionCalc>(calc, 'Ɖ', 'Ǘ') < double.Epsilon && m_underlying != null)
+                    if (calc.Volatility < double.Epsilon && m_underlying != null)
                         FXOptionTouchPut.SetVolatility<OptionCalc>(calc, m_underlying.HistoricalVolatility, 1, 29);
-                    FXOptionTouchPut.SetCalcEnabled<OptionCalc>(calc, true, 'Ǣ', 'Ƿ');
+                    FXOptionTouchPut.SetCalcEnabled(calc, true, 'Ǣ', 'Ƿ');
 
                     chartDataT.AtNow[s] = chartDataT.AtNow[s] + ItemSnapshot.Ⴓ<OptionCalc>(calc, 'ǌ', 'Ɖ') * total;
                     // Curves
@@ -648,12 +648,12 @@ namespace galdaLio
 
                     for (int s = m; s < n; s++)
                     {
-                        FXOptionTouchPut.SetCalcEnabled<OptionCalc>(calc, false, 'ŗ', 'ł');
+                        FXOptionTouchPut.SetCalcEnabled(calc, false, 'ŗ', 'ł');
                         galdaLio.Resources.SecurityTooltip_it.SetAnalysisDate<OptionCalc>(calc, monteCarlo, 'Ǐ', 452);
                         OptionFutureBinomialCall.SetUnderlyingPrice<OptionCalc>(calc, xMin + stepT * s, 'Ϧ', 983);
-                        if (OptionFutureBinomialCall.GetGreek<OptionCalc>(calc, 'ʝ', '˃') < double.Epsilon && m_underlying != null)
+                        if (calc.Volatility < double.Epsilon && m_underlying != null)
                             FXOptionTouchPut.SetVolatility<OptionCalc>(calc, m_underlying.HistoricalVolatility, 229, 249);
-                        FXOptionTouchPut.SetCalcEnabled<OptionCalc>(calc, true, 'Ǖ', 'ǀ');
+                        FXOptionTouchPut.SetCalcEnabled(calc, true, 'Ǖ', 'ǀ');
 
                         chartDataT.AtMontecarlo[s] = chartDataT.AtMontecarlo[s] + calc.Price * total;
                     }

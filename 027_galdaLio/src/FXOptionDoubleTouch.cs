@@ -300,7 +300,7 @@ namespace galdaLio
 						// A reading below epsilon is replaced by the underlying's historical
 						// volatility for this point. When m_underlying is null, the value is left
 						// as it is.
-						if (OptionFutureBinomialCall.GetGreek(calc, '\u013F', '\u0161') < double.Epsilon && m_underlying != null)
+						if (calc.Volatility < double.Epsilon && m_underlying != null)
 						{
 							FXOptionTouchPut.SetVolatility(calc, m_underlying.HistoricalVolatility, 851, 847);
 						}
@@ -339,13 +339,13 @@ namespace galdaLio
 			// value remains, the method returns null rather than a zero curve.
 			if (galdaLio.Underlying.IsInvalidNumber(volatility, 39, 51) || volatility < double.Epsilon)
 			{
-				if (OptionFutureBinomialCall.GetGreek(Calculator, '\u027E', '\u0220') < double.Epsilon && m_underlying != null)
+				if (Calculator.Volatility < double.Epsilon && m_underlying != null)
 				{
 					volatility = m_underlying.HistoricalVolatility;
 				}
 				else
 				{
-					volatility = OptionFutureBinomialCall.GetGreek(Calculator, '\u03B9', '\u03E7');
+					volatility = Calculator.Volatility;
 				}
 			}
 			if (galdaLio.Underlying.IsInvalidNumber(volatility, 465, 453) || volatility < double.Epsilon)
@@ -508,7 +508,7 @@ namespace galdaLio
 						FXOptionTouchPut.SetCalcEnabled(calc, false, '\u02B6', '\u02A3');
 						galdaLio.Resources.SecurityTooltip_it.SetAnalysisDate(calc, expiry, '\u0270', 635);
 						OptionFutureBinomialCall.SetUnderlyingPrice(calc, xMin + step * n, '\u0117', 294);
-						if (OptionFutureBinomialCall.GetGreek(calc, '\u0221', '\u027F') < double.Epsilon && m_underlying != null)
+						if (calc.Volatility < double.Epsilon && m_underlying != null)
 						{
 							FXOptionTouchPut.SetVolatility(calc, m_underlying.HistoricalVolatility, 145, 141);
 						}
@@ -536,7 +536,7 @@ namespace galdaLio
 					FXOptionTouchPut.SetCalcEnabled(calc, false, '\u016E', '\u017B');
 					galdaLio.Resources.SecurityTooltip_it.SetAnalysisDate(calc, atNow, '\u02BE', 693);
 					OptionFutureBinomialCall.SetUnderlyingPrice(calc, xMin + step * n, '\u03B9', 904);
-					if (OptionFutureBinomialCall.GetGreek(calc, '\u00AB', '\u00F5') < double.Epsilon && m_underlying != null)
+					if (calc.Volatility < double.Epsilon && m_underlying != null)
 					{
 						FXOptionTouchPut.SetVolatility(calc, m_underlying.HistoricalVolatility, 422, 442);
 					}
@@ -582,7 +582,7 @@ namespace galdaLio
 						FXOptionTouchPut.SetCalcEnabled(calc, false, 'B', 'W');
 						galdaLio.Resources.SecurityTooltip_it.SetAnalysisDate(calc, monteCarlo, '\u03ED', 998);
 						OptionFutureBinomialCall.SetUnderlyingPrice(calc, xMin + step * n, '\u00F0', 193);
-						if (OptionFutureBinomialCall.GetGreek(calc, '\u024F', '\u0211') < double.Epsilon && m_underlying != null)
+						if (calc.Volatility < double.Epsilon && m_underlying != null)
 						{
 							FXOptionTouchPut.SetVolatility(calc, m_underlying.HistoricalVolatility, 178, 174);
 						}

@@ -29,7 +29,7 @@ namespace galdaLio
 
             // With no profit/loss price a greek is returned instead of solving.
             if (profitLossPrice < double.Epsilon)
-                return OptionFutureBinomialCall.GetGreek(Calculator, 'ϑ', 'Ώ');
+                return Calculator.Volatility;
 
             OptionCalc optionCalc = Calculator;
 
@@ -85,7 +85,7 @@ namespace galdaLio
                         return false;
                     }
 
-                    res = OptionFutureBinomialCall.GetGreek(calc, 'ζ', 'Ϩ');
+                    res = calc.Volatility;
                     return false;
                 }
 

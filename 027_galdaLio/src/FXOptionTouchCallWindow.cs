@@ -7,7 +7,7 @@ namespace galdaLio
 {
 namespace Options.FX
 {
-	public class FXOptionTouchCallWindow : FXOptionCall
+	public partial class FXOptionTouchCallWindow : FXOptionCall
 	{
 		protected override void InitDynamicProperties()
 		{

@@ -14,7 +14,7 @@ using galdaLio.Options.FX; using galdaLio.Strategies; using galdaLio.Trades; usi
 
 namespace galdaLio
 {
-    public class GammaScalping : IDisposable
+    public partial class GammaScalping : IDisposable
     {
         private static Logger logger = null;
 

@@ -2,7 +2,7 @@ using System.Runtime.Serialization;
 
 namespace galdaLio
 {
-    public class GreeksComposition
+    public partial class GreeksComposition
     {
         public double Delta { get; set; }
         public double Theta { get; set; }

@@ -9,7 +9,7 @@ namespace galdaLio
     /// Event data for a suggested delta hedge. Setters are internal, so only this assembly fills it
     /// in.
     /// </summary>
-    public class OnGammaScalpingSuggestedTradeEventArgs : EventArgs
+    public partial class OnGammaScalpingSuggestedTradeEventArgs : EventArgs
     {
         /// <summary>
         /// Runs once before the type is first used, so the resource hook is in place before any

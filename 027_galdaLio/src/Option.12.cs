@@ -244,7 +244,7 @@ namespace galdaLio
 		{
 			// An attached calculator takes precedence, even when an underlying is also present.
 			if (Calculator != null)
-				return OptionFutureBinomialCall.GetGreek(Calculator, '\n', 'T');
+				return Calculator.Volatility;
 			return (m_underlying == null)                       ? 20
 			                                                    : m_underlying.HistoricalVolatility;
 		}

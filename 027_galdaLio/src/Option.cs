@@ -349,7 +349,7 @@ namespace galdaLio
             get
             {
                 if (Calculator != null)
-                    return OptionFutureBinomialCall.GetGreek(Calculator, 'V', '\u0008');
+                    return Calculator.Volatility;
 
                 // Without a calculator, the volatility comes from GetVolatility instead of from
                 // the pricing model.

@@ -78,10 +78,10 @@ namespace galdaLio
         #region new prices
         protected override void SetStrike(double value)
         {
-            if (FOpz == null)
+            if (m_calculator == null)
                 return;
 
-            FOpz.Strike = value;
+            m_calculator.Strike = value;
 
             // A band is set only when neither threshold has been set. An existing band is never
             // overwritten by a strike change.
@@ -108,17 +108,17 @@ namespace galdaLio
             if (double.IsNaN(settlement) || double.IsInfinity(settlement))
                 return 0;
 
-            if (FOpz == null)
+            if (m_calculator == null)
                 return 0;
 
             double a;
-            if (settlement <= FOpz.Strike)
+            if (settlement <= m_calculator.Strike)
             {
                 a = 0;
             }
             else
             {
-                a = Math.Abs(settlement - FOpz.Strike);
+                a = Math.Abs(settlement - m_calculator.Strike);
 
                 // Intrinsic value is rounded to the finer of the option's and the underlying's
                 // price precision.
@@ -146,13 +146,13 @@ namespace galdaLio
         {
             // ATM is returned when there is no contract or underlying to compare.
             OptionMoneyness ret = OptionMoneyness.ATM;
-            if (FOpz == null)
+            if (m_calculator == null)
                 return ret;
 
             if (m_underlying == null)
                 return ret;
 
-            double strike = FOpz.Strike;
+            double strike = m_calculator.Strike;
             double underlyingPrice = m_underlying.GetNetPrice(analysisDate, TradingClass, ExpiryDate, m_underlying.Last);
 
             // A strike equal to the underlying price counts as OTM unless the ATM checks below
@@ -194,26 +194,26 @@ namespace galdaLio
             double b = AverageLoadPrice;
             // A missing or zero average price falls back to the average daily cost.
             if (double.IsNaN(b) || Math.Abs(b) < double.Epsilon)
-                b = GetProfitLossPrice(ProfitLossPrice.AverageDailyCost);
+                b = GetProfitLossPrice(ProfitLossPrice.AVERAGE);
 
             return ret + b;
         }
 
         protected override double GetContractBreakEvenPoint(double avgPrice = double.NaN)
         {
-            if (FOpz == null)
+            if (m_calculator == null)
                 return 0;
 
-            double ret = FOpz.Strike;
+            double ret = m_calculator.Strike;
             if (double.IsNaN(avgPrice) || double.IsInfinity(avgPrice))
             {
                 // When the theoretical quote exists, its net price replaces the daily cost. A
                 // non-positive price gives the strike alone.
-                avgPrice = GetProfitLossPrice(ProfitLossPrice.AverageDailyCost);
+                avgPrice = GetProfitLossPrice(ProfitLossPrice.AVERAGE);
 
                 if (theoreticalQuote != null)
                 {
-                    avgPrice = theoreticalQuote.TheoreticalPriceNet;
+                    avgPrice = theoreticalQuote.Price;
                     if (avgPrice < double.Epsilon)
                         return ret;
                 }
@@ -268,7 +268,7 @@ namespace galdaLio
                 // Closer than that, intrinsic value is used.
                 if (deltaTime.TotalDays >= 0.5)
                 {
-                    OptionCalc calcTemp = CreateOptionCalcCopy(true);
+                    OptionCalc calcTemp = CreateOptionCalcCopy();
                     try
                     {
                         calcTemp.CalcEnabled = false;
@@ -303,8 +303,8 @@ namespace galdaLio
                 double pnl = -averageLoadPrice * mul;
                 // Subtracting (strike − x) adds x − strike. A price at or below the strike adds
                 // nothing and leaves −cost.
-                if (xPrice > FOpz.Strike)
-                    pnl -= (FOpz.Strike - xPrice) * mul;
+                if (xPrice > m_calculator.Strike)
+                    pnl -= (m_calculator.Strike - xPrice) * mul;
                 ret = pnl;
             }
             catch (Exception e)
@@ -376,7 +376,7 @@ namespace galdaLio
 
             Parallel.For(0, parallelism, i =>
             {
-                calcs[i] = CreateOptionCalcCopy(true);
+                calcs[i] = CreateOptionCalcCopy();
                 calcs[i].CalcEnabled = false;
                 calcs[i].Volatility = volatility;
             });
@@ -426,7 +426,7 @@ namespace galdaLio
             if (IsDisposed)
                 return null;
 
-            if (FOpz == null)
+            if (m_calculator == null)
                 return null;
 
             // NaN or zero falls back to the option's own volatility, then to the underlying's
@@ -434,7 +434,7 @@ namespace galdaLio
             // curve.
             if (double.IsNaN(volatility) || Math.Abs(volatility) < double.Epsilon)
             {
-                volatility = FOpz.Volatility;
+                volatility = m_calculator.Volatility;
                 if (volatility < double.Epsilon && m_underlying != null)
                     volatility = m_underlying.HistoricalVolatility;
             }
@@ -489,7 +489,7 @@ namespace galdaLio
 
             Parallel.For(0, parallelism, i =>
             {
-                calcs[i] = CreateOptionCalcCopy(true);
+                calcs[i] = CreateOptionCalcCopy();
                 calcs[i].CalcEnabled = false;
             });
 
@@ -529,7 +529,7 @@ namespace galdaLio
             if (IsDisposed)
                 return null;
 
-            if (FOpz == null)
+            if (m_calculator == null)
                 return null;
 
             if (numSteps < 1)
@@ -566,7 +566,7 @@ namespace galdaLio
 
             Parallel.For(0, parallelism, i =>
             {
-                calcs[i] = CreateOptionCalcCopy(true);
+                calcs[i] = CreateOptionCalcCopy();
                 calcs[i].CalcEnabled = false;
                 calcs[i].Volatility = volatility;
 
@@ -726,7 +726,7 @@ namespace galdaLio
 
                 var v1 = new Vector<double>(dummy);
                 var v2 = new Vector<double>(step * delta);
-                var v4 = new Vector<double>(FOpz.Strike);
+                var v4 = new Vector<double>(m_calculator.Strike);
                 var v5 = new Vector<double>(multiplier);
 
                 int m = 0;
@@ -747,8 +747,8 @@ namespace galdaLio
                 // Remainder when numSteps is not a multiple of Vector<double>.Count.
                 for (; m < numSteps; ++m)
                 {
-                    if (x > FOpz.Strike)
-                        dstBuffer[m] = dstBuffer[m] - (FOpz.Strike - x) * multiplier;
+                    if (x > m_calculator.Strike)
+                        dstBuffer[m] = dstBuffer[m] - (m_calculator.Strike - x) * multiplier;
                     x += step;
                 }
 
@@ -757,8 +757,8 @@ namespace galdaLio
 
             for (int i = 0; i < numSteps; ++i)
             {
-                if (x > FOpz.Strike)
-                    dstBuffer[i] = dstBuffer[i] - (FOpz.Strike - x) * multiplier;
+                if (x > m_calculator.Strike)
+                    dstBuffer[i] = dstBuffer[i] - (m_calculator.Strike - x) * multiplier;
                 x += step;
             }
         }

@@ -503,7 +503,7 @@ namespace galdaLio
         {
             get
             {
-                return FXPremiumConvention.None;
+                return FXPremiumConvention.DOMESTIC_PER_FOREIGN;
             }
             set
             {
@@ -514,7 +514,7 @@ namespace galdaLio
         {
             get
             {
-                return FXDeltaConvention.None;
+                return FXDeltaConvention.DELTA_SPOT_PIPS;
             }
             set
             {
@@ -526,7 +526,7 @@ namespace galdaLio
         {
             get
             {
-                return FXPremiumConvention.None;
+                return FXPremiumConvention.DOMESTIC_PER_FOREIGN;
             }
             set
             {
@@ -538,7 +538,7 @@ namespace galdaLio
         {
             get
             {
-                return FXPaymentForeignDomesticEnum.None;
+                return FXPaymentForeignDomesticEnum.DOMESTIC;
             }
             set
             {

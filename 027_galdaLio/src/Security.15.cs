@@ -36,7 +36,7 @@ namespace galdaLio
                 // Luminance above 127 is read as a light canvas; 127 or below picks the colour
                 // meant for a dark theme.
                 Color backColor = ChainDownloadStatus.GetColorLuminance(canvasColor) > 127
-                    ? WarrantCall.ResolveColor()
+                    ? Color.White
                     : FXOptionBinaryPut.PickColor();
 
                 // Color1 and Color2 are set equal so the gradient fill draws as a flat colour.
@@ -44,7 +44,7 @@ namespace galdaLio
                 row.CellStyles.Default.Background.Color2 = backColor;
                 cell.CellStyles.Default.Background.Color1 = backColor;
                 cell.CellStyles.Default.Background.Color2 = backColor;
-                cell.CellStyles.Default.TextColor = Underlying.InvertColor(backColor);
+                cell.CellStyles.Default.TextColor = calneVo.Extensions.Inverse(backColor);
                 return;
             }
 

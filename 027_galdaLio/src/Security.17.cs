@@ -434,12 +434,12 @@ namespace galdaLio
          // two decimal places. For example, components 14 and 5 give 1405. The scaling leaves no
          // room for a later component above 99, and a leading zero on the earlier one is dropped,
          // so 0 and 7 give "7".
-         int value = SymbolsChangedWithPendingOrdersEventArgs.ReadDateComponent(ref tick, 723, 688) * 100;
+         int value = tick.Hour * 100;
          // ReadDateComponent takes the DateTime by ref, so the local copy is reloaded from
          // BidLastTick before the second read. That way the second component comes from the
          // property value rather than from whatever the first call left in the copy.
          tick = BidLastTick;
-         value += SymbolsChangedWithPendingOrdersEventArgs.ReadDateComponent(ref tick, 910, 1002);
+         value += tick.Minute;
          return value.ToString();
       }
 
@@ -449,11 +449,11 @@ namespace galdaLio
          // multiplied by 100 and the later one is added. Keeping all three tick columns on this
          // scheme keeps their text comparable.
          DateTime tick = AskLastTick;
-         int value = SymbolsChangedWithPendingOrdersEventArgs.ReadDateComponent(ref tick, 157, 254) * 100;
+         int value = tick.Hour * 100;
          // The copy is reloaded because the previous call received it by ref. The second component
          // must come from AskLastTick as it stands.
          tick = AskLastTick;
-         value += SymbolsChangedWithPendingOrdersEventArgs.ReadDateComponent(ref tick, 66, 38);
+         value += tick.Minute;
          return value.ToString();
       }
 
@@ -461,11 +461,11 @@ namespace galdaLio
       {
          // This uses the same earlier*100 + later encoding as the bid and ask ticks.
          DateTime tick = LastLastTick;
-         int value = SymbolsChangedWithPendingOrdersEventArgs.ReadDateComponent(ref tick, 655, 748) * 100;
+         int value = tick.Hour * 100;
          // The copy is refreshed from LastLastTick after the by-ref read, for the same reason as
          // on the bid and ask ticks.
          tick = LastLastTick;
-         value += SymbolsChangedWithPendingOrdersEventArgs.ReadDateComponent(ref tick, 0, 100);
+         value += tick.Minute;
          return value.ToString();
       }
    }

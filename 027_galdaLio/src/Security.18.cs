@@ -191,7 +191,7 @@ namespace galdaLio
         private string WindowEndDateText() => (WindowEndDate == DateTime.MinValue) ? String.Empty : WindowEndDate.ToString("yyyy.MM.dd [ddd] HH:mm:ss");
 
         // Notional Mode
-        private string NotionalModeText() => NotionalMode.EnumToString();
+        private string NotionalModeText() => calneVo.Extensions.EnumToString(NotionalMode);
 
         //
         // Trade Properties

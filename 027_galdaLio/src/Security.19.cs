@@ -623,33 +623,33 @@ public partial class Security : IDisposable
         // example, 14 and 35 give 1435. This only stays unambiguous while the second component is
         // below 100.
         DateTime d = BidLastTick;
-        int num = SymbolsChangedWithPendingOrdersEventArgs.ReadDateComponent(ref d, 395, 488) * 100;
+        int num = d.Hour * 100;
         // The DateTime is passed by ref, so it is reloaded from the property before the second
         // read. The second component is then taken from the property's value, not from whatever
         // the first call left in d. The property is read twice, so both parts come from the same
         // moment only if it does not change between the reads.
         d = BidLastTick;
-        return num + SymbolsChangedWithPendingOrdersEventArgs.ReadDateComponent(ref d, 829, 857);
+        return num + d.Minute;
     }
 
     private object ReadAskLastTickValue()
     {
         DateTime dateTime = AskLastTick;
         // Same packing as the bid time: first component * 100 + second component.
-        int num = SymbolsChangedWithPendingOrdersEventArgs.ReadDateComponent(ref dateTime, 26, 121) * 100;
+        int num = dateTime.Hour * 100;
         // Reloaded before the second by-ref read, as for the bid time.
         dateTime = AskLastTick;
-        return num + SymbolsChangedWithPendingOrdersEventArgs.ReadDateComponent(ref dateTime, 847, 811);
+        return num + dateTime.Minute;
     }
 
     private object ReadLastLastTickValue()
     {
         DateTime dateTime = LastLastTick;
         // Same packing as the bid time: first component * 100 + second component.
-        int num = SymbolsChangedWithPendingOrdersEventArgs.ReadDateComponent(ref dateTime, 712, 683) * 100;
+        int num = dateTime.Hour * 100;
         // Reloaded before the second by-ref read, as for the bid time.
         dateTime = LastLastTick;
-        return num + SymbolsChangedWithPendingOrdersEventArgs.ReadDateComponent(ref dateTime, 387, 487);
+        return num + dateTime.Minute;
     }
 
     private object ReadSampledRTVolatility()

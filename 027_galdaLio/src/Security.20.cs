@@ -603,7 +603,7 @@ namespace galdaLio
                 // example, component 9 and minute 7 give 9 * 100 + 7 = 907, which prints as "907"
                 // with no leading zero. The minute stays in the last two digits only while the
                 // component is zero or positive.
-                int code = galdaLio.Strategies.SymbolsChangedWithPendingOrdersEventArgs.ReadDateComponent(ref timestamp, 123, 24) * 100 + timestamp.Minute;
+                int code = timestamp.Hour * 100 + timestamp.Minute;
                 return code.ToString();
             }
             internal string EmptyText37()
@@ -836,7 +836,7 @@ namespace galdaLio
                 // This is the same formula as FormatTimeStamp, and the ref call again runs before
                 // Minute is read. Here the result is a boxed int rather than text, so comparing it
                 // with FormatTimeStamp's output needs a conversion on one side.
-                return galdaLio.Strategies.SymbolsChangedWithPendingOrdersEventArgs.ReadDateComponent(ref timestamp, 722, 689) * 100 + timestamp.Minute;
+                return timestamp.Hour * 100 + timestamp.Minute;
             }
             internal object GetDefaultValue34()
             {

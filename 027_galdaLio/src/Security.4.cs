@@ -170,12 +170,12 @@ namespace galdaLio
                 }
 
                 // first flat the entire position
-                posA.SetOrderStatus(OrderStatus.PENDING, true);
+                posA.SetOrderStatus(OrderStatus.InBook, true);
                 Trades.AddTrade(posA);
                 tradeList.Add(posA);
 
                 // then open the opposite exposure
-                posB.SetOrderStatus(OrderStatus.PENDING, true);
+                posB.SetOrderStatus(OrderStatus.InBook, true);
                 Trades.AddTrade(posB);
                 tradeList.Add(posB);
             }
@@ -192,7 +192,7 @@ namespace galdaLio
 
                 // ensure the order status is considered well treated on the
                 // trading engine
-                trade.SetOrderStatus(OrderStatus.PENDING, true);
+                trade.SetOrderStatus(OrderStatus.InBook, true);
 
                 // now try actually adding the order
                 Trades.AddTrade(trade);

@@ -384,28 +384,28 @@ namespace galdaLio
 
             switch (type)
             {
-                case TradeLimitPrice.Natural:
+                case TradeLimitPrice.HIT_TAKE:
                 case TradeLimitPrice.MARKET:
                     // Buys take the ask and sells take the bid.
                     return qty > 0.0 ? dAsk : dBid;
-                case TradeLimitPrice.Passive:
+                case TradeLimitPrice.JOIN:
                     return qty > 0.0 ? dBid : dAsk;
-                case TradeLimitPrice.PassiveImproved:
+                case TradeLimitPrice.IMPROVE:
                     // One tick inside the passive side. For example, with bid 10.00 and tick 0.01,
                     // a buy is priced at 10.01.
                     return qty > 0.0 ? dBid + dMinTick : dAsk - dMinTick;
-                case TradeLimitPrice.Mid:
+                case TradeLimitPrice.SPLIT:
                     // The midpoint is rounded to a whole number of ticks, whatever the side. For
                     // example, bid 10.00, ask 10.06 and tick 0.05 give 10.03 / 0.05 = 200.6,
                     // rounded to 201, so the price is 10.05.
                     return (int)Math.Round((dBid + dAsk) / 2.0 / dMinTick, 0) * dMinTick;
-                case TradeLimitPrice.NaturalImproved:
+                case TradeLimitPrice.HIT_TAKE_PLUS:
                     return qty > 0.0 ? dAsk - dMinTick : dBid + dMinTick;
                 case TradeLimitPrice.Aggressive:
                     // One tick beyond the crossing side. For example, with ask 10.05 and tick
                     // 0.01, a buy is priced at 10.06.
                     return qty > 0.0 ? dAsk + dMinTick : dBid - dMinTick;
-                case TradeLimitPrice.Fixed:
+                case TradeLimitPrice.USER_DEFINED_PRICE:
                     return price;
                 default:
                     return 0.0;

@@ -173,7 +173,7 @@ namespace galdaLio
                     return 0.0;
                 // A long position is valued at the Bid it could sell at, a short one at the Ask it
                 // could buy back at. A flat position, or one with no trades, uses Last.
-                case ProfitLossPrice.ClosePosition:
+                case ProfitLossPrice.MARKET:
                     if (m_trades == null)
                     {
                         return GetProfitLossPrice(ProfitLossPrice.LAST);
@@ -198,7 +198,7 @@ namespace galdaLio
                     return GetProfitLossPrice(ProfitLossPrice.LAST);
                 // The opposite side to ClosePosition: a long position uses Ask and a short one
                 // uses Bid.
-                case ProfitLossPrice.OpenPosition:
+                case ProfitLossPrice.AVERAGE:
                     if (m_trades == null)
                     {
                         return GetProfitLossPrice(ProfitLossPrice.LAST);

@@ -111,7 +111,7 @@ namespace galdaLio
         /// <summary>
         /// With no strategy, profit and loss is priced at the bid/ask mid.
         /// </summary>
-        public virtual ProfitLossPrice ProfitLossPriceType { get { return m_strategy != null ? m_strategy.ProfitLossMode : ProfitLossPrice.BidAskMid ; } }
+        public virtual ProfitLossPrice ProfitLossPriceType { get { return m_strategy != null ? m_strategy.ProfitLossMode : ProfitLossPrice.MEDIAN ; } }
         public virtual double ProfitLossPriceValue { get { return prop_ProfitLossPriceValue; } }
 
         public virtual double CurrentPositionMaxProfit_AssetCurrency { get { return m_currentPositionMaxProfit; } }

@@ -410,6 +410,6 @@ namespace galdaLio
         /// Average price scaled by the position multiplier; for example, an average of 12.5 with a
         /// multiplier of 100 gives 1250.
         /// </summary>
-        public virtual double AverageAmount_AssetCurrency => GetProfitLossPrice(DataFeed.ProfitLossPrice.AveragePrice) * PositionMultiplier;
+        public virtual double AverageAmount_AssetCurrency => GetProfitLossPrice(global::DataFeed.ProfitLossPrice.AVERAGE) * PositionMultiplier;
     }
 }

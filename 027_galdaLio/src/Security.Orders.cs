@@ -66,7 +66,7 @@ namespace galdaLio
                 // account on either side is accepted.
                 if (Options.FX.FXOptionFendetixBlackScholesCallCrypto.CompareSymbols(m_symbol, single.Symbol, 214, 'Ñ') != 0)
                 {
-                    string orderAccount = m_datafeed.GetAccountString(single.BrokerOrderParameters) as string;
+                    string orderAccount = m_datafeed.GetAccountString(single.Request.BrokerParameters) as string;
                     string symbolAccount = m_datafeed.GetAccountString(m_symbol.BrokerOrderParameters) as string;
 
                     if (orderAccount != symbolAccount && !string.IsNullOrEmpty(orderAccount) && !string.IsNullOrEmpty(symbolAccount))
@@ -96,7 +96,7 @@ namespace galdaLio
                 zalneBex.Logger.Iceberg.Debug("Order update for: " + Name);
 
                 // Unknown orders in any other status are ignored and create no trade.
-                if (single.Status == global::DataFeed.OrderStatus.Filled || single.Status == global::DataFeed.OrderStatus.Partial || single.Status == global::DataFeed.OrderStatus.New)
+                if (single.Status == global::DataFeed.OrderStatus.Filled || single.Status == global::DataFeed.OrderStatus.Partial || single.Status == global::DataFeed.OrderStatus.Created)
                 {
                     trade = CreateTradeFromOrderStatusNotification(single);
                     // Add before Calculate so the new trade is included. The event fires last, so

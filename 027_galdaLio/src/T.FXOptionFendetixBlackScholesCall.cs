@@ -44,7 +44,7 @@ namespace galdaLio
 		public FXOptionFendetixBlackScholesCall() : base()
 		{
 			m_securityType = SecurityType.FX_OPTION_BLACKSCHOLES_CALL_FENDETIX;
-			Calculator = new OptionCalcBlackScholesCall();
+			m_calculator = new OptionCalcBlackScholesCall();
 
 			// These hooks keep the non-USD fields in step whenever a theoretical price is set.
 			// Every constructor must install them.
@@ -60,7 +60,7 @@ namespace galdaLio
 			: base(df, ss)
 		{
 			m_securityType = SecurityType.FX_OPTION_BLACKSCHOLES_CALL_FENDETIX;
-			Calculator = new OptionCalcBlackScholesCall();
+			m_calculator = new OptionCalcBlackScholesCall();
 
 			OnSettingTheoreticalAskPrice = SetNonUSDTheoreticalAskPrice;
 			OnSettingTheoreticalBidPrice = SetNonUSDTheoreticalBidPrice;
@@ -75,10 +75,10 @@ namespace galdaLio
 		{
 			m_securityType = SecurityType.FX_OPTION_BLACKSCHOLES_CALL_FENDETIX;
 			// The calculator is cloned so the copy never shares its state with rhs.
-			if (rhs != null && rhs.Calculator != null)
-				Calculator = (OptionCalc) rhs.Calculator.Clone();
+			if (rhs != null && rhs.m_calculator != null)
+				m_calculator = (OptionCalc) rhs.m_calculator.Clone();
 			else
-				Calculator = new OptionCalcBlackScholesCall();
+				m_calculator = new OptionCalcBlackScholesCall();
 
 			OnSettingTheoreticalAskPrice = SetNonUSDTheoreticalAskPrice;
 			OnSettingTheoreticalBidPrice = SetNonUSDTheoreticalBidPrice;
@@ -402,7 +402,7 @@ namespace galdaLio
 			
 			// Without a calculator or a usable underlying, the yearly price and time value are
 			// reset to 0. _NonUSD_ProfitLossPriceValue keeps its previous value.
-			if (Calculator == null || !FXOptionFendetixBlackScholesPutCrypto.IsValidPriceRange(unprice, 915, 949))
+			if (m_calculator == null || !FXOptionFendetixBlackScholesPutCrypto.IsValidPriceRange(unprice, 915, 949))
 			{
 				ScratchValueD = ScratchValueC = 0d;
 				return;
@@ -410,8 +410,8 @@ namespace galdaLio
 
 			double tick = GetMinTick();
 
-			ScratchValueC = Resources.SecurityTooltip_it.RoundToTick(Calculator.YearlyPrice / unprice, tick, 177, 235);
-			ScratchValueD = Resources.SecurityTooltip_it.RoundToTick(Calculator.TimeValue / unprice, tick, 643, 729);
+			ScratchValueC = Resources.SecurityTooltip_it.RoundToTick(m_calculator.YearlyPrice / unprice, tick, 177, 235);
+			ScratchValueD = Resources.SecurityTooltip_it.RoundToTick(m_calculator.TimeValue / unprice, tick, 643, 729);
 			_NonUSD_ProfitLossPriceValue = Resources.SecurityTooltip_it.RoundToTick(prop_ProfitLossPriceValue / unprice, tick, 979, 905);
 
 			this.prop_PositionDelta *= unprice;
@@ -586,7 +586,7 @@ namespace galdaLio
 		public override double GetLimitPrice(TradeLimitPrice type, double price, double qty)
 		{
 			if (Math.Abs(qty) < double.Epsilon) return 0.0;
-			if (type == TradeLimitPrice.IGNORE_LIMIT_PRICE) return price;
+			if (type == TradeLimitPrice.MARKET) return price;
 
 			// Limit prices are worked out in coin units. Bid and ask default to the stored non-USD
 			// values, which are already coin prices.
@@ -621,28 +621,28 @@ namespace galdaLio
 						return ask;
 					else
 						return bid;
-				case TradeLimitPrice.ASK_BID:
+				case TradeLimitPrice.HIT_TAKE:
 					if (qty > 0.0)
 						return bid;
 					else
 						return ask;
-				case TradeLimitPrice.ASK_BID_PLUS_ONE_TICK:
+				case TradeLimitPrice.HIT_TAKE_PLUS:
 					if (qty > 0.0)
 						return bid + PRICE_TICK;
 					else
 						return ask - PRICE_TICK;
-				case TradeLimitPrice.MID:
+				case TradeLimitPrice.SPLIT:
 					// MID is the only case snapped to the PRICE_TICK grid. Example: bid 0.0512 and
 					// ask 0.0531 give 0.05215, which is 104.3 ticks; that rounds to 104 ticks, or
 					// 0.052. The one-tick offsets in the other cases are added to bid or ask as
 					// they are, without rounding.
 					return (int)Math.Round((bid + ask) * 0.5 / PRICE_TICK, 0) * PRICE_TICK;
-				case TradeLimitPrice.BID_ASK_MINUS_ONE_TICK:
+				case TradeLimitPrice.SHAVE:
 					if (qty > 0.0)
 						return ask - PRICE_TICK;
 					else
 						return bid + PRICE_TICK;
-				case TradeLimitPrice.BID_ASK_PLUS_ONE_TICK:
+				case TradeLimitPrice.IMPROVE:
 					if (qty > 0.0)
 						return ask + PRICE_TICK;
 					else
@@ -806,7 +806,7 @@ namespace galdaLio
 
 			// The average price in the second currency is preferred. The plain average is used
 			// only when it is absent.
-			double? avfxpx = p.AveragePriceSecondCurrency;
+			double? avfxpx = p.AveragePrice;
 
 			if (!avfxpx.HasValue)
 				return p.AveragePrice;
@@ -918,11 +918,11 @@ namespace galdaLio
 
 				// Trades are marked CREATING and added to the list before any Calculate or event,
 				// so listeners find them in Trades.
-				otd.SetOrderStatus(OrderStatus.CREATING, true);
+				otd.SetOrderStatus(OrderStatus.Created, true);
 				Trades.AddTrade(otd);
 				result.Add(otd);
 
-				ntd.SetOrderStatus(OrderStatus.CREATING, true);
+				ntd.SetOrderStatus(OrderStatus.Created, true);
 				Trades.AddTrade(ntd);
 				result.Add(ntd);
 			}
@@ -935,7 +935,7 @@ namespace galdaLio
 				if (nt == null)
 					return null;
 
-				nt.SetOrderStatus(OrderStatus.CREATING, true);
+				nt.SetOrderStatus(OrderStatus.Created, true);
 				Trades.AddTrade(nt);
 
 				result.Add(nt);
@@ -1126,7 +1126,7 @@ namespace galdaLio
 		/// </summary>
 		internal static renlaVel.Dividends ReadDividends<T0>(T0 reader, int unusedA, char unusedB) where T0 : BinaryReader
 		{
-			return SerializationSupport.ReadDividends(reader) as renlaVel.Dividends;
+			return reader.ReadDividends() as renlaVel.Dividends;
 		}
 		/// <summary>
 		/// Shows a control.

@@ -12,7 +12,7 @@ using galdaLio.Options.FX; using galdaLio.Strategies; using galdaLio.Trades; usi
 
 namespace galdaLio
 {
-    public class UnderlyingFutureFendetixCrypto : UnderlyingFuture
+    public partial class UnderlyingFutureFendetixCrypto : UnderlyingFuture
     {
         /// <summary>
         /// Refreshed by Calculate; PositionDelta_AssetCurrency and everything built on it read
@@ -143,7 +143,7 @@ namespace galdaLio
             if (double.IsNaN(qty2))
             {
                 var trade1 = new PaperTrade2(this, qty1, priceType, price, source);
-                trade1.SetOrderStatus(OrderStatus.READY, true);
+                trade1.SetOrderStatus(OrderStatus.InBasket, true);
                 Trades.AddTrade(trade1);
                 trades.Add(trade1);
             }
@@ -154,11 +154,11 @@ namespace galdaLio
                 var trade2 = new PaperTrade2(this, qty2, priceType, price, source);
                 var trade1 = new PaperTrade2(this, qty1, priceType, price, source);
 
-                trade2.SetOrderStatus(OrderStatus.READY, true);
+                trade2.SetOrderStatus(OrderStatus.InBasket, true);
                 Trades.AddTrade(trade2);
                 trades.Add(trade2);
 
-                trade1.SetOrderStatus(OrderStatus.READY, true);
+                trade1.SetOrderStatus(OrderStatus.InBasket, true);
                 Trades.AddTrade(trade1);
                 trades.Add(trade1);
             }
@@ -290,7 +290,7 @@ namespace galdaLio
             if (showDividends && n > 0)
             {
                 if (m_dividends != null)
-                    dividends = m_dividends.GetPrice(DateTime.Now, analysisDate) * n;
+                    dividends = m_dividends.Sum(DateTime.Now, analysisDate) * n;
             }
             // Coin payoff of an inverse contract. Example: avg 40000, x 50000, n 10 gives
             // (0.000025 - 0.00002) * 10 = 0.00005. Dividends are added only for long positions.
@@ -341,7 +341,7 @@ namespace galdaLio
             if (showDividends && n > 0)
             {
                 if (m_dividends != null)
-                    dividends = m_dividends.GetPrice(DateTime.Now, analysisDate) * n;
+                    dividends = m_dividends.Sum(DateTime.Now, analysisDate) * n;
             }
 
             // Points start at xMin and never reach xMax. Example: 100 to 200 in 4 steps gives 100,
@@ -411,7 +411,7 @@ namespace galdaLio
             // Unlike GetPayoffAt, dividends here are always applied to long positions, dated from
             // atnowDate to expiryDate.
             if (n > 0 && m_dividends != null)
-                dividends = m_dividends.GetPrice(atnowDate, expiryDate) * n;
+                dividends = m_dividends.Sum(atnowDate, expiryDate) * n;
 
             var deltaPrice = (xMax - xMin) / numSteps;
             var x = xMin;

@@ -72,13 +72,13 @@ namespace galdaLio
                         {
                             _Notes = string.Empty;
                         }
-                        SerializationSupport.WriteWhatIfPlanConditions(bw, _Conditions);
+                        galdaLio.Serialization.SerializationSupport.WriteWhatIfPlanConditions(bw, _Conditions);
                         // Only Ticks are stored, so a reloaded time has Kind Unspecified even
                         // though the constructor set it from UtcNow.
                         bw.Write(_CreationDateTime.Ticks);
                         bw.Write(_Notes);
-                        SerializationSupport.WriteStrategyContextSnapshot(bw, _Snapshot);
-                        SerializationSupport.WriteWhatIfPlanItemSnapshots(bw, _Child);
+                        galdaLio.Serialization.SerializationSupport.WriteStrategyContextSnapshot(bw, _Snapshot);
+                        galdaLio.Serialization.SerializationSupport.WriteWhatIfPlanItemSnapshots(bw, _Child);
                         LoadSave.Write(br, ms);
                     }
                 }
@@ -111,11 +111,11 @@ namespace galdaLio
                         // misread.
                         return new WhatIfPlanItemSnapshots
                         {
-                            Conditions = SerializationSupport.ReadWhatIfPlanConditions(bw),
+                            Conditions = galdaLio.Serialization.SerializationSupport.ReadWhatIfPlanConditions(bw),
                             CreationDateTime = new DateTime(bw.ReadInt64()),
                             Notes = bw.ReadString(),
-                            Snapshot = SerializationSupport.ReadStrategyContextSnapshot(bw),
-                            Child = SerializationSupport.ReadWhatIfPlanItemSnapshots(bw)
+                            Snapshot = galdaLio.Serialization.SerializationSupport.ReadStrategyContextSnapshot(bw),
+                            Child = galdaLio.Serialization.SerializationSupport.ReadWhatIfPlanItemSnapshots(bw)
                         };
                     }
                 }

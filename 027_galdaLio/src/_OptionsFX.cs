@@ -31,7 +31,7 @@ namespace galdaLio
             /// and WindowEndDate. The window dates and the Vanna-Volga inputs live in the
             /// calculator.
             /// </summary>
-            public class FXOptionCallWindowBarrierUpOut : FXOptionCallBarrier
+            public partial class FXOptionCallWindowBarrierUpOut : FXOptionCallBarrier
             {
                 protected override void InitDynamicProperties ()
                 {
@@ -166,7 +166,7 @@ namespace galdaLio
                 { 
                     // The security type and knock-out type are set again here even though the base
                     // constructor has already run.
-                    m_securityType       = global::DataFeed.SecurityType.FXOptionCallWindowBarrierUpOut; 
+                    m_securityType       = global::DataFeed.SecurityType.FX_OPTION_CALL_WINDOW_UP_OUT; 
                     m_upperBarrierType   = elbeRen.BarrierKnockInOutEnum.KnockOut;
                     m_calculator = new elbeRen.FX.Barrier.European.FXOptionCalcBarrierEuropeanCallWindowUpOut();
                 }
@@ -177,7 +177,7 @@ namespace galdaLio
                     :
                     base (df, ss)
                 {
-                    m_securityType = global::DataFeed.SecurityType.FXOptionCallWindowBarrierUpOut; 
+                    m_securityType = global::DataFeed.SecurityType.FX_OPTION_CALL_WINDOW_UP_OUT; 
                     m_upperBarrierType   = elbeRen.BarrierKnockInOutEnum.KnockOut;
                     m_calculator = new elbeRen.FX.Barrier.European.FXOptionCalcBarrierEuropeanCallWindowUpOut();
                 }
@@ -188,7 +188,7 @@ namespace galdaLio
                     :
                     base (rhs)
                 {
-                    m_securityType       = global::DataFeed.SecurityType.FXOptionCallWindowBarrierUpOut; 
+                    m_securityType       = global::DataFeed.SecurityType.FX_OPTION_CALL_WINDOW_UP_OUT; 
                     m_upperBarrierType   = elbeRen.BarrierKnockInOutEnum.KnockOut;
                     // The source calculator is copied while its lock is held, so its state is not
                     // read mid-update. Without a source calculator a fresh engine is built.

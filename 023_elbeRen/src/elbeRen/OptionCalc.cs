@@ -159,6 +159,8 @@ namespace elbeRen
         public DateTime AnalysisDate { get => m_analysisDate; set { m_analysisDate = value; Calculate(); } }
         public DateTime ExpiryDate { get => m_expiryDate; set { m_expiryDate = value; Calculate(); } }
         public double YearsToExpiry => m_yearsToExpiry;
+        /// <summary>The price per year to expiry (the price itself once expired).</summary>
+        public double YearlyPrice => m_yearsToExpiry > 0.0 ? Price / m_yearsToExpiry : Price;
 
         /// <summary>Domestic risk-free rate in percent.</summary>
         public double RiskFreeRate
@@ -185,6 +187,7 @@ namespace elbeRen
         public virtual DateTime WindowEndDate { get => m_windowEndDate; set { m_windowEndDate = value; Calculate(); } }
         public virtual bool UseSimulatedGreeks { get => false; set { } }
         public BarrierKnockInOutEnum BarrierKIO { get => m_barrierKIO; set { m_barrierKIO = value; Calculate(); } }
+        public KnockOutTypeEnum BarrierKnockOutType { get; set; }
         public BarrierActiveEnum BarrierActive { get => m_barrierActive; set { m_barrierActive = value; Calculate(); } }
         public FXPaymentForeignDomesticEnum BarrierForeignDomestic { get => m_barrierForeignDomestic; set { m_barrierForeignDomestic = value; Calculate(); } }
         public FXDeltaConvention DeltaConvention { get => m_deltaConvention; set { m_deltaConvention = value; Calculate(); } }
@@ -243,6 +246,9 @@ namespace elbeRen
 
         /// <summary>Price less the intrinsic value (the payoff at expiry at today's spot).</summary>
         public double TimeValue { get; protected set; }
+
+        /// <summary>The underlying price at which the option pays back its price at expiry.</summary>
+        public double BreakEvenPoint => m_series == OptionSeries.PUT ? m_strike - Price : m_strike + Price;
 
         protected virtual void CalculateTimeValue()
         {

@@ -6,6 +6,7 @@ namespace elbeRen
     {
         KnockIn,
         KnockOut,
+        None,
     }
 
     public enum BarrierActiveEnum

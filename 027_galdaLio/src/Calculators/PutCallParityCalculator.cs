@@ -53,7 +53,7 @@ namespace galdaLio.Calculators
             var optionDaysToExpiry = expiry - analysisDate;
             // This is the discount factor, not a year fraction. Example: rate 5, 365 calendar days
             // gives exp(-0.05) = 0.9512, so strike 100 discounts to 95.12.
-            var optionTimeYearFraction = Math.Exp(-1.0 * (riskFreeRate / 100.0) * (optionDaysToExpiry.TotalCalendarDays() / 365.0));
+            var optionTimeYearFraction = Math.Exp(-1.0 * (riskFreeRate / 100.0) * (optionDaysToExpiry.TotalDays / 365.0));
 
             // Example: call 7, put 3, strike 100, factor 0.9512 gives 4 + 95.12 = 99.12.
             var parity = (callZeroDividend - putZeroDividend) + (strike * optionTimeYearFraction);

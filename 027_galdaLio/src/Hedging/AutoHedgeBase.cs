@@ -82,7 +82,7 @@ namespace galdaLio.Hedging
                   if (trade.CompletionReason != CompletionReason.REASON_NONE)
                     continue;
 
-                  if (trade.OrderStatus != OrderStatus.None)
+                  if (trade.OrderStatus != OrderStatus.NoStatus)
                     continue;
 
                   trades.Add(trade as Trade);
@@ -219,13 +219,13 @@ namespace galdaLio.Hedging
 
               double quantity = ((Security)item).CorrectionQuantity;
 
-              if (((Security)item).HedgePriceType == TradeLimitPrice.Static)
+              if (((Security)item).HedgePriceType == TradeLimitPrice.USER_DEFINED_PRICE)
               {
-                trades = ((Security)item).AddTrade(quantity, TradeLimitPrice.Static, 0.0, OrderSource.HEDGING);
+                trades = ((Security)item).AddTrade(quantity, TradeLimitPrice.USER_DEFINED_PRICE, 0.0, OrderSource.HEDGING);
               }
               else
               {
-                double limitPrice = ((Security)item).GetLimitPrice(((Security)item).HedgePriceType, ((Security)item).GetProfitLossPrice(ProfitLossPrice.MarkPrice), quantity);
+                double limitPrice = ((Security)item).GetLimitPrice(((Security)item).HedgePriceType, ((Security)item).GetProfitLossPrice(ProfitLossPrice.MARKET), quantity);
                 // A non-positive limit price means no usable price was found. No trade is added,
                 // and trades still holds the cancelled pending list.
                 if (limitPrice > double.Epsilon)
@@ -365,7 +365,7 @@ namespace galdaLio.Hedging
 
           if (!(item as Security).UseForHedge) continue;
 
-          if ((item as Security).HedgePriority != HedgePriority.HEDGE_PRIORITY_FIRST) continue;
+          if ((item as Security).HedgePriority != HedgePriority.HEDGE_PRIORITY_PRIMARY) continue;
 
           filtered.Add(item as Security);
         }
@@ -558,7 +558,7 @@ namespace galdaLio.Hedging
 
           if ((item as Security).IsDisposed) continue;
 
-          if ((item as Security).HedgeOrderDirection != HedgeOrderDirection.HEDGE_ORDER_DIRECTION_LONG_AND_SHORT) continue;
+          if ((item as Security).HedgeOrderDirection != HedgeOrderDirection.HEDGE_ORDER_DIRECTION_BOTH) continue;
 
           filtered.Add(item as Security);
         }

@@ -53,7 +53,7 @@ namespace galdaLio.Hedging
             catch (Exception ex)
             {
                 // Any failure counts as "conditions not met", so no hedge is placed.
-                Logger.Instance.Error(ex);
+                Logger.Main.Error(ex);
                 chkHedgeConditions = false;
             }
 
@@ -105,7 +105,7 @@ namespace galdaLio.Hedging
             }
             catch (System.Exception exc)
             {
-                Logger.Instance.Error(exc);
+                Logger.Main.Error(exc);
             }
         }
 
@@ -159,7 +159,7 @@ namespace galdaLio.Hedging
             }
             catch (Exception ex)
             {
-                Logger.Instance.Error(ex);
+                Logger.Main.Error(ex);
                 return 0;
             }
         }

@@ -33,7 +33,7 @@ namespace galdaLio.Hedging
             }
             catch (Exception x)
             {
-                x.Catch();
+                zalneBex.Logger.Main.Error(x);
                 ReturnValue = false;
             }
 
@@ -61,7 +61,7 @@ namespace galdaLio.Hedging
             }
             catch (Exception x)
             {
-                x.Error();
+                zalneBex.Logger.Main.Error(x);
             }
         }
 
@@ -106,7 +106,7 @@ namespace galdaLio.Hedging
             {
                 // On failure the total falls back to 0, which reads the same as "nothing to
                 // hedge".
-                x.Catch();
+                zalneBex.Logger.Main.Error(x);
                 return 0d;
             }
         }

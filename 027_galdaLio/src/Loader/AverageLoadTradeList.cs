@@ -216,9 +216,9 @@ namespace Loader
                 {
                     UnderlyingNetPrice = o.UnderlyingNetPrice;
 
-                    TradeDelta = galdaLio.Strategies.SymbolsChangedWithPendingOrdersEventArgs.GetQuotationValue<beeTheoreticals.TheoreticalQuotation>(o.OptionGreeks, 699, 752);
+                    TradeDelta = o.OptionGreeks.Delta;
                     TradeGamma = galdaLio.GreeksComposition.GetGamma<beeTheoreticals.TheoreticalQuotation>(o.OptionGreeks, 'ǜ', 389);
-                    TradeTheta = galdaLio.Strategies.SymbolsChangedWithPendingOrdersEventArgs.GetQuotationValue<beeTheoreticals.TheoreticalQuotation>(o.OptionGreeks, 887, 827);
+                    TradeTheta = o.OptionGreeks.Theta;
                     TradeVega = galdaLio.Hedging.AutoHedgeNormalLogDelta.ComputeQuotationValue<beeTheoreticals.TheoreticalQuotation>(o.OptionGreeks, 'ȩ', 'ɪ');
                     TradeRho = galdaLio.Options.WarrantPut.CalculateRho<beeTheoreticals.TheoreticalQuotation>(o.OptionGreeks, 24, 10);
 
@@ -462,25 +462,25 @@ namespace Loader
                         // BID, ASK and LAST set a fixed limit at the instrument's non-USD quote.
                         // The other types only pick the limit mode and leave the request price at
                         // 0.
-                        limitPrice = TradeLimitPrice.FIXED;
+                        limitPrice = TradeLimitPrice.USER_DEFINED_PRICE;
                         requestPrice = fendetixCall != null ? fendetixCall.NonUSDBid : fendetixPut.NonUSDBid;
                         break;
                     case ProfitLossPrice.ASK:
-                        limitPrice = TradeLimitPrice.FIXED;
+                        limitPrice = TradeLimitPrice.USER_DEFINED_PRICE;
                         requestPrice = fendetixCall != null ? fendetixCall.NonUSDAsk : fendetixPut.NonUSDAsk;
                         break;
                     case ProfitLossPrice.LAST:
-                        limitPrice = TradeLimitPrice.FIXED;
+                        limitPrice = TradeLimitPrice.USER_DEFINED_PRICE;
                         requestPrice = fendetixCall != null ? fendetixCall.NonUSDLast : fendetixPut.NonUSDLast;
                         break;
                     case ProfitLossPrice.MEDIAN:
-                        limitPrice = TradeLimitPrice.MID;
+                        limitPrice = TradeLimitPrice.SPLIT;
                         break;
                     case ProfitLossPrice.THEORETICAL:
-                        limitPrice = TradeLimitPrice.THEORETICAL;
+                        limitPrice = TradeLimitPrice.USER_DEFINED_PRICE;
                         break;
-                    case ProfitLossPrice.MARK:
-                        limitPrice = TradeLimitPrice.MARK;
+                    case ProfitLossPrice.MARKET:
+                        limitPrice = TradeLimitPrice.MARKET;
                         break;
                     case ProfitLossPrice.NONE:
                         limitPrice = TradeLimitPrice.NONE;

@@ -16,7 +16,7 @@ namespace Loader {
     /// <summary>
     /// Trade list that is saved to and loaded from a binary format
     /// </summary>
-    sealed class BinaryTradeList : galdaLio.Trades.TradeList {
+    sealed partial class BinaryTradeList : galdaLio.Trades.TradeList {
         private bool disposed;
 
 

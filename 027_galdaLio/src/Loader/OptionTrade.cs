@@ -42,7 +42,7 @@ namespace Loader
                 if (option.Underlying == null)
                     return notional;
 
-                price = option.Underlying.GetProfitLossPrice(ProfitLossPrice.TheoPrice);
+                price = option.Underlying.GetProfitLossPrice(ProfitLossPrice.THEORETICAL);
                 if (FXOptionEuropeanVanillaPut.ToInt64Value(price, 'ɴ', 524))
                     return notional / price;
 

@@ -127,7 +127,7 @@ namespace Loader
 				double prev_filled = FilledPrice2;
 				int sign;
 
-				switch (order.Side)
+				switch (order.RequestSide)
 				{
 					case Side.Buy:
 					case Side.BuyToCover:
@@ -158,13 +158,13 @@ namespace Loader
 
 				switch (order.Status)
 				{
-					case OrderStatus.OS_PARTIALLY_PARTIALLY_EXECUTED:
+					case OrderStatus.Partial:
 						ApplyFill(order, f_price_map, filled_quantity, filled_second_currency);
 						UpdateExchangeRate();
 						break;
 
 					case OrderStatus.Filled:
-					case OrderStatus.Partial:
+					case OrderStatus.PartialAndConcluded:
 						ApplyFill(order, f_price_map, filled_quantity, filled_second_currency);
 
 						EndDate = DateTime.Now;
@@ -185,7 +185,7 @@ namespace Loader
 						break;
 
 					case OrderStatus.Cancelled:
-					case OrderStatus.OS_REJECTED:
+					case OrderStatus.NoExec:
 						// A cancel or reject clears the fill and the position, so GetQuantity and
 						// GetFilledQuantity then report 0.
 						FilledPrice3 = 0d;
@@ -302,13 +302,13 @@ namespace Loader
 
 			switch (Status2)
 			{
-				case OrderStatus.OS_PARTIALLY_PARTIALLY_EXECUTED:
+				case OrderStatus.Partial:
 				case OrderStatus.Filled:
 					q = FilledQuantityPosition;
 					break;
 
 				case OrderStatus.Cancelled:
-				case OrderStatus.OS_REJECTED:
+				case OrderStatus.NoExec:
 					q = 0;
 					break;
 			}
@@ -322,9 +322,9 @@ namespace Loader
 
 			switch (Status2)
 			{
-				case OrderStatus.OS_PARTIALLY_PARTIALLY_EXECUTED:
-				case OrderStatus.Filled:
 				case OrderStatus.Partial:
+				case OrderStatus.Filled:
+				case OrderStatus.PartialAndConcluded:
 					double position = FilledQuantityPosition;
 
 					if (Math.Abs(position) > double.Epsilon)
@@ -333,7 +333,7 @@ namespace Loader
 					break;
 
 				case OrderStatus.Cancelled:
-				case OrderStatus.OS_REJECTED:
+				case OrderStatus.NoExec:
 					f_q = 0;
 					break;
 			}
@@ -524,7 +524,7 @@ namespace Loader
 
 				if (FilledPrice3 < double.Epsilon)
 				{
-					SetOrderStatus(OrderStatus.OS_REJECTED, true);
+					SetOrderStatus(OrderStatus.NoExec, true);
 					return false;
 				}
 

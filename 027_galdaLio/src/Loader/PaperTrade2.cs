@@ -21,7 +21,7 @@ namespace Loader
     /// <summary>
     ///     Class encapsulating a single trade.
     /// </summary>
-    internal sealed class PaperTrade2 : Trade
+    internal sealed partial class PaperTrade2 : Trade
     {
         private const int StreamMarker = 498853391;
 
@@ -82,11 +82,11 @@ namespace Loader
                 if (Instrument.Trades == null)
                     return;
 
-                var opSts = order.OrderStatus;
+                var opSts = order.Status;
 
                 // Only fill-type statuses carry a fill price. The base handler still runs for
                 // every status, and also after an exception, because it sits outside the try.
-                if (opSts != OrderStatus.Partial && opSts != OrderStatus.Filled && opSts != OrderStatus.Suspended)
+                if (opSts != OrderStatus.Partial && opSts != OrderStatus.Filled && opSts != OrderStatus.Hidden)
                     return;
 
                 // A notification with no filled quantity keeps the previously stored price.
@@ -169,11 +169,11 @@ namespace Loader
             {
                 case OrderStatus.Partial:
                 case OrderStatus.Filled:
-                case OrderStatus.Suspended:
+                case OrderStatus.Hidden:
                     res = FilledQuantityPosition;
                     break;
                 case OrderStatus.Cancelled:
-                case OrderStatus.NotPlaced:
+                case OrderStatus.InBasket:
                     res = 0;
                     break;
             }
@@ -189,13 +189,13 @@ namespace Loader
             {
                 case OrderStatus.Partial:
                 case OrderStatus.Filled:
-                case OrderStatus.Suspended:
+                case OrderStatus.Hidden:
                     tmp = FilledQuantityPosition;
                     if (Math.Abs(tmp) > double.Epsilon)
                         res = tmp;
                     break;
                 case OrderStatus.Cancelled:
-                case OrderStatus.NotPlaced:
+                case OrderStatus.InBasket:
                     res = 0;
                     break;
             }
@@ -216,7 +216,7 @@ namespace Loader
             if (uO == null) return false;
             var q = uO.UnderlyingNetPrice;
             if (!calneVo.Extensions.IsValidPrice(q)) return false;
-            if (LimitPrice == TradeLimitPrice.ORDER_FLOW)
+            if (LimitPrice == TradeLimitPrice.MARKET)
             {
                 // Order-flow trades fill at the Commission value and carry no slippage.
                 SetFilledPrice(Commission, Commission * q);
@@ -240,7 +240,7 @@ namespace Loader
                         SetFilledPrice(uO.TheoreticalQuote.Price, uO.TheoreticalQuote.Price * q);
                     if (FilledPrice3 < double.Epsilon)
                     {
-                        SetOrderStatus(OrderStatus.NotPlaced);
+                        SetOrderStatus(OrderStatus.InBasket);
                         return false;
                     }
                     if (Instrument != null && Instrument.Strategy != null && Instrument.Strategy.MonetaryExchangeInfo != null)
@@ -322,7 +322,7 @@ namespace Loader
                     {
                         var q = value/f;
                         if (uO.Symbol != null)
-                            q = uO.Symbol.RoundToTick(q);
+                            q = uO.Symbol.RoundTick(q);
                         StoreFilledPrice(Math.Round(q, 2));
                     }
                 }
@@ -337,11 +337,11 @@ namespace Loader
         public override double GetFilledPriceDisplay()
         {
             // Order-flow trades show their stored price even when it is zero.
-            if (LimitPrice == TradeLimitPrice.ORDER_FLOW)
+            if (LimitPrice == TradeLimitPrice.MARKET)
                 return FilledPrice3;
             if (FilledPrice3 > 0)
                 return FilledPrice3;
-            if (Status2 == OrderStatus.NotPlaced || Status2 == OrderStatus.Cancelled)
+            if (Status2 == OrderStatus.InBasket || Status2 == OrderStatus.Cancelled)
                 return 0;
             var callOption = Instrument as FXOptionFendetixBlackScholesCall;
             var putOption = Instrument as FXOptionFendetixBlackScholesPut;
@@ -396,7 +396,7 @@ namespace Loader
             {
                 var o = Instrument as Option;
                 if (o != null && o.Underlying != null)
-                    fallback = o.Underlying.GetLimitPrice(TradeLimitPrice.TRADING_POINT_IN_TERMS_OF_UNDERLYING, 0d, closePosition);
+                    fallback = o.Underlying.GetLimitPrice(TradeLimitPrice.MARKET, 0d, closePosition);
             }
             // The opening leg prefers the earlier mean underlying. The closing leg always uses the
             // fallback price.
@@ -410,7 +410,7 @@ namespace Loader
             switch (value)
             {
                 case OrderStatus.Filled:
-                case OrderStatus.Suspended:
+                case OrderStatus.Hidden:
                     // Recording stops without notification when there is no instrument. The
                     // Status2 value set above is kept.
                     if (Instrument == null) return;
@@ -465,7 +465,7 @@ namespace Loader
                         q.Changed = true;
                     return;
                 case OrderStatus.Cancelled:
-                case OrderStatus.NotPlaced:
+                case OrderStatus.InBasket:
                     // Cancelling or not placing a trade clears its fill price, filled amount and
                     // commission.
                     FilledPrice3 = 0;
@@ -501,7 +501,7 @@ namespace Loader
             realized = deltaPart = residual = thetaPart = vegaPart = rhoPart = other = 0d;
 
             var status = OrderStatus;
-            if (status == OrderStatus.Cancelled || status == OrderStatus.NotPlaced)
+            if (status == OrderStatus.Cancelled || status == OrderStatus.InBasket)
                 return;
 
             // A zero quantity argument falls back to RequestQuantity. If that is also zero there
@@ -558,7 +558,7 @@ namespace Loader
             if (!calneVo.Extensions.IsValidPrice(fallback)) fallback = UnderlyingRawPrice;
             if (!calneVo.Extensions.IsValidPrice(fallback))
             {
-                if (uO.Underlying != null) fallback = uO.Underlying.GetLimitPrice(TradeLimitPrice.TRADING_POINT_IN_TERMS_OF_UNDERLYING, 0d, closePosition);
+                if (uO.Underlying != null) fallback = uO.Underlying.GetLimitPrice(TradeLimitPrice.MARKET, 0d, closePosition);
             }
             // The opening leg uses the mean underlying of earlier trades when that is valid.
             // Otherwise it uses the same fallback as the closing leg.
@@ -585,7 +585,7 @@ namespace Loader
                 var scenarios = new OptionCalc[4];
                 Parallel.For(0, 4, index =>
                 {
-                    scenarios[index] = calc.Copy();
+                    scenarios[index] = calc.CreateCopy();
                     switch (index)
                     {
                         case 0:

@@ -22,7 +22,7 @@ using Trade = galdaLio.Trades.Trade;
 
 namespace Loader
 {
-    internal sealed class PaperTrade3 : Trade
+    internal sealed partial class PaperTrade3 : Trade
     {
         private bool _disposed;
 
@@ -49,12 +49,12 @@ namespace Loader
                 if (trade == null)
                     return;
 
-                Logger.Feed_DEBUG("Notification: order:" + (trade == null ? "na" : trade.ToString()));
+                Logger.Main.Debug("Notification: order:" + (trade == null ? "na" : trade.ToString()));
                 // Only notifications for the order this trade placed are handled. A trade without
                 // a feed order id never matches.
                 if (DataFeedOrderIDValue == Guid.Empty)
                     return;
-                if (trade.DataFeedOrderID != DataFeedOrderIDValue)
+                if (trade.ID != DataFeedOrderIDValue)
                     return;
                 if (Instrument == null)
                     return;
@@ -68,7 +68,7 @@ namespace Loader
 
                 double mul;
 
-                if (trade.Side == Side.Buy || trade.Side == Side.BuyToOpen || trade.Side == Side.BuyToClose)
+                if (trade.RequestSide == Side.Buy || trade.RequestSide == Side.BuyToOpen || trade.RequestSide == Side.BuyToClose)
                     mul = 1;
                 else
                     mul = -1;
@@ -85,17 +85,17 @@ namespace Loader
                 if (Math.Abs(q2) < double.Epsilon)
                     return;
 
-                Status2 = trade.OrderStatus;
+                Status2 = trade.Status;
 
                 switch (Status2)
                 {
                     case OrderStatus.Filled:
-                    case OrderStatus.EXPIRED:
+                    case OrderStatus.PartialAndConcluded:
                         if (Math.Abs(trade.FilledQuantity) > double.Epsilon)
                         {
                             // The price is kept only when there was an actual fill, so an expiry
                             // with zero fill keeps the earlier price and quantities.
-                            FilledPrice3 = trade.GetFilledPrice();
+                            FilledPrice3 = trade.FilledPrice;
                             if (funcBid != null)
                                 FilledPrice3 = funcBid(FilledPrice3);
                             FilledPrice2 = q1;
@@ -120,10 +120,10 @@ namespace Loader
                         }
                         break;
                     case OrderStatus.Partial:
-                    case OrderStatus.PENDING_CANCEL:
+                    case OrderStatus.InBook:
                         if (Math.Abs(trade.FilledQuantity) > double.Epsilon)
                         {
-                            FilledPrice3 = trade.GetFilledPrice();
+                            FilledPrice3 = trade.FilledPrice;
                             if (funcBid != null)
                                 FilledPrice3 = funcBid(FilledPrice3);
                             FilledPrice2 = q1;
@@ -135,7 +135,7 @@ namespace Loader
                         break;
                     // A rejected or cancelled order clears its fill and leaves before any netting
                     // or recalculation.
-                    case OrderStatus.REJECTED:
+                    case OrderStatus.NoExec:
                     case OrderStatus.Cancelled:
                         FilledPrice3 = 0;
                         FilledPrice2 = 0;
@@ -379,10 +379,10 @@ namespace Loader
             {
                 case OrderStatus.Partial:
                 case OrderStatus.Filled:
-                case OrderStatus.EXPIRED:
+                case OrderStatus.PartialAndConcluded:
                     quantity = FilledQuantityPosition;
                     break;
-                case OrderStatus.REJECTED:
+                case OrderStatus.NoExec:
                 case OrderStatus.Cancelled:
                     quantity = 0;
                     break;
@@ -404,7 +404,7 @@ namespace Loader
             {
                 case OrderStatus.Partial:
                 case OrderStatus.Filled:
-                case OrderStatus.EXPIRED:
+                case OrderStatus.PartialAndConcluded:
                     var q = FilledQuantityPosition;
                     // A zero filled position falls back to the ordered Quantity. GetQuantity does
                     // not do this and returns the zero.
@@ -413,7 +413,7 @@ namespace Loader
                         quantity = q;
                     }
                     break;
-                case OrderStatus.REJECTED:
+                case OrderStatus.NoExec:
                 case OrderStatus.Cancelled:
                     quantity = 0;
                     break;
@@ -473,7 +473,7 @@ namespace Loader
         {
             // Only completed fills can have their filled quantity overwritten. Any other status is
             // left unchanged.
-            if (Status2 != OrderStatus.Filled && Status2 != OrderStatus.EXPIRED)
+            if (Status2 != OrderStatus.Filled && Status2 != OrderStatus.PartialAndConcluded)
                 return;
 
             Commission2 = quantity;

@@ -23,7 +23,7 @@ namespace Loader
     public partial class PayoffState
     {
         public double WinProbability;
-        public List<DateTime> Trades;
+        public List<Trade> Trades;
         public double KellyScore;
         public double WinLossRatio;
         public double Expectancy;

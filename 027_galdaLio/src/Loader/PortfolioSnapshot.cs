@@ -143,10 +143,10 @@ namespace Loader
                 // names, view settings.
                 OptionFutureBlackScholesPut.WriteValue(buffer, FileSignature, 983, 'ϒ');
                 OptionFutureBlackScholesPut.WriteValue(buffer, FileVersion, 541, 'Ș');
-                SerializationSupport.WritePortfolioData(buffer, GetData());
+                galdaLio.Serialization.SerializationSupport.WritePortfolioData(buffer, GetData());
                 LoadSave.WriteObject(buffer, GetEntries());
                 LoadSave.WriteObject(buffer, GetNames());
-                SerializationSupport.WritePortfolioViewSettings(buffer, GetViewSettings());
+                galdaLio.Serialization.SerializationSupport.WritePortfolioViewSettings(buffer, GetViewSettings());
                 UnderlyingFutureFendetix.WriteStreamData(writer, stream, 596, 538);
             }
         }
@@ -173,10 +173,10 @@ namespace Loader
                     }
                     FXOptionDoubleNoTouchWindow.ReadBinaryInt32(buffer, 861, 779);
                     PortfolioSnapshot snapshot = new PortfolioSnapshot();
-                    snapshot.SetData(SerializationSupport.ReadPortfolioData(buffer));
+                    snapshot.SetData(galdaLio.Serialization.SerializationSupport.ReadPortfolioData(buffer));
                     snapshot.SetEntries(LoadSave.ReadObject<Dictionary<string, List<byte>>>(buffer));
                     snapshot.SetNames(LoadSave.ReadObject<List<string>>(buffer));
-                    snapshot.SetViewSettings(SerializationSupport.ReadPortfolioViewSettings(buffer));
+                    snapshot.SetViewSettings(galdaLio.Serialization.SerializationSupport.ReadPortfolioViewSettings(buffer));
                     // The stream may hold null collections, so this keeps the same non-null
                     // guarantee as the OnDeserialized path.
                     snapshot.EnsureCollections();

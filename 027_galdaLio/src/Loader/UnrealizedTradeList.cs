@@ -38,7 +38,7 @@ namespace Loader
 				double avgloadprice = Double.NaN;
 
 				if (this.Instrument != null)
-					avgloadprice = Instrument.GetProfitLossPrice(DataFeed.ProfitLossPrice.Average);
+					avgloadprice = Instrument.GetProfitLossPrice(DataFeed.ProfitLossPrice.AVERAGE);
 
 				// With no instrument the average price stays NaN, and with a tiny average price
 				// the raw negated quantity is returned instead of dividing by it.

@@ -54,7 +54,7 @@ namespace galdaLio.Misc
                     var h_y = y as DataFeed.SymbolSelection;
                     if (h_y != null)
                     {
-                        return h_x.CompareTo(h_y);
+                        return h_x.CompareForRealtime(h_y);
                     }
                 }
                 

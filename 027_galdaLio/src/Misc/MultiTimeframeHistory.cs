@@ -11,7 +11,7 @@ using DataFeed;
 namespace galdaLio.Misc
 {
     // Maintains historical values for multiple time frames and returns the data on demand for the period that contains the analysisDate.
-    public class MultiTimeframeHistory<T>
+    public partial class MultiTimeframeHistory<T>
     {
         /// <summary>
         /// The interval constants are set once per closed generic type. Only the minute intervals
@@ -221,7 +221,7 @@ namespace galdaLio.Misc
             {
                 case Periodicity.Minutely:
                 {
-                    switch (periodicity.Val)
+                    switch (periodicity.Interval)
                     {
                         case 1:
                         {
@@ -251,7 +251,7 @@ namespace galdaLio.Misc
 
                 case Periodicity.Hourly:
                 {
-                    switch (periodicity.Val)
+                    switch (periodicity.Interval)
                     {
                         case 1:
                         {
@@ -302,12 +302,12 @@ namespace galdaLio.Misc
             {
                 case Periodicity.Minutely:
                 {
-                    return NormalizeByTimeFrame(analysisDate, periodicity.Val);
+                    return NormalizeByTimeFrame(analysisDate, periodicity.Interval);
                 }
 
                 case Periodicity.Hourly:
                 {
-                    return GetFirstPeriodOfHours(analysisDate, periodicity.Val);
+                    return GetFirstPeriodOfHours(analysisDate, periodicity.Interval);
                 }
 
                 case Periodicity.Daily:
@@ -619,7 +619,7 @@ namespace galdaLio.Misc
             foreach (var item in history.OrderBy(v => v.Key))
             {
                 bw.Write(item.Key.Ticks);
-                SerializationSupport.WritePortfolioHedgeHistoryData(bw, item.Value);
+                galdaLio.Serialization.SerializationSupport.WritePortfolioHedgeHistoryData(bw, item.Value);
             }
         }
 
@@ -728,7 +728,7 @@ namespace galdaLio.Misc
                 // far the reader got.
                 try
                 {
-                    PortfolioHedgeHistoryData history = SerializationSupport.ReadPortfolioHedgeHistoryData(br);
+                    PortfolioHedgeHistoryData history = galdaLio.Serialization.SerializationSupport.ReadPortfolioHedgeHistoryData(br);
 
                     if (history != null && time < limit)
                         result.AddOrUpdate(time, history, (d, v) => { return history; });

@@ -24,9 +24,9 @@ namespace galdaLio.Misc
             new PeriodicityPair(Periodicity.Hourly, 2),
             new PeriodicityPair(Periodicity.Hourly, 4),
             
-            // Session and daily periodicities
-            new PeriodicityPair(Periodicity.Session, 1),
-            new PeriodicityPair(Periodicity.Daily, 1)
+            // Daily and weekly periodicities
+            new PeriodicityPair(Periodicity.Daily, 1),
+            new PeriodicityPair(Periodicity.Weekly, 1)
         };
         
         /// <summary>

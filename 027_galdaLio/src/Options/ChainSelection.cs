@@ -57,24 +57,24 @@ namespace galdaLio.Options
                 {
                     // A missing trading class is replaced with an empty string so a text field is
                     // always written; this also changes the object itself.
-                    if(TradingClass.IsMissing())
+                    if(string.IsNullOrEmpty(TradingClass))
                     {
                         TradingClass = string.Empty;
                     }
 
                     // The header value and version number lead every record; a reader depends on
                     // this exact order: header, version, trading class, count, then each expiry.
-                    binaryWriter.WriteField(915179490);
-                    binaryWriter.WriteField(1);
-                    binaryWriter.WriteField(TradingClass);
+                    binaryWriter.Write(915179490);
+                    binaryWriter.Write(1);
+                    binaryWriter.Write(TradingClass);
 
                     int entries = Expiries.Count;
                     
-                    binaryWriter.WriteField(entries);
+                    binaryWriter.Write(entries);
 
                     foreach(System.DateTime expiry in Expiries)
                     {
-                        binaryWriter.WriteField(expiry.Serialize());
+                        binaryWriter.Write(expiry.Ticks);
                     }
 
                     // All fields are built in a separate memory stream first and handed over in
@@ -100,6 +100,13 @@ namespace galdaLio.Options
         {
             calc.UnderlyingPrice = underlyingPrice;
         }
+
+        // the same two calls in their obfuscated form (the trailing keys are ignored)
+        internal static void ReadInto<T0, T1>(T1 reader, T0 memoryStream, char key1, int key2) where T0 : System.IO.MemoryStream where T1 : System.IO.BinaryReader => ReadInto(reader, memoryStream);
+
+        internal static void SetUnderlyingPrice<T0>(T0 calc, double underlyingPrice, int key1, int key2) where T0 : elbeRen.OptionCalc => SetUnderlyingPrice(calc, underlyingPrice);
+
+        internal static bool HasPrefix<T0, T1>(T0 text, T1 prefix, int key1, int key2) => HasPrefix(System.Convert.ToString(text), System.Convert.ToString(prefix));
 
         internal static bool IsEnumDefined(System.Type enumType, object value)
         {

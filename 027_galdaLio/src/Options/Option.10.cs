@@ -99,9 +99,9 @@ namespace galdaLio.Options
 
                         // The underlying net price is fetched only when no usable underlying price
                         // is already set.
-                        if (!UnderlyingPrice.IsValuable() && m_underlying != null)
+                        if (!UnderlyingPrice.IsValidPrice() && m_underlying != null)
                         {
-                            var profitLossPrice = m_underlying.GetProfitLossPrice(ProfitLossPrice.Modified);
+                            var profitLossPrice = m_underlying.GetProfitLossPrice(ProfitLossPrice.LAST);
                             UnderlyingPrice = m_underlying.GetNetPrice(analysisDate, TradingClass, ExpiryDate, profitLossPrice);
                         } // if
 
@@ -110,7 +110,7 @@ namespace galdaLio.Options
                         var hasVolatility = false;
                         // A usable fixed volatility skips the market-based volatility search
                         // entirely.
-                        if (m_fixedVolatility.IsValuable())
+                        if (m_fixedVolatility.IsValidPrice())
                         {
                             optionValue = m_fixedVolatility;
                             hasVolatility = true;
@@ -137,7 +137,7 @@ namespace galdaLio.Options
                                 if (ProfitLossPriceType != ProfitLossPrice.MEDIAN)
                                 {
                                     lastPrice = GetProfitLossPrice(ProfitLossPriceType);
-                                    if (!lastPrice.IsValuable())
+                                    if (!lastPrice.IsValidPrice())
                                     {
                                         lastPrice = optionLastPrice;
                                     } // if
@@ -180,7 +180,7 @@ namespace galdaLio.Options
                             m_calculator.Volatility = ((TheoreticalQuotation) quote).ImplVolatility;
                         }
                         else if (m_calculator != null
-                            && optionValue.IsValuable()
+                            && optionValue.IsValidPrice()
                             && Math.Abs(m_calculator.Volatility - optionValue) > double.Epsilon)
                         {
                             m_calculator.Volatility = optionValue;
@@ -267,7 +267,7 @@ namespace galdaLio.Options
                             // In spot moneyness mode the last underlying price is used with
                             // dividends to expiry. Otherwise the net price derived from the last
                             // price is used.
-                            if ((m_strategy?.Settings?.MoneynessMode).GetValueOrDefault() == StrategyMoneynessMode.Spot)
+                            if ((m_strategy?.Settings?.MoneynessMode).GetValueOrDefault() == StrategyMoneynessMode.UNDERLYING_WITH_DIVIDENDS)
                             {
                                 m_calculator.Dividends = m_underlying.GetDividendsForDate(ExpiryDate);
                             }
@@ -286,7 +286,7 @@ namespace galdaLio.Options
                             }
                             else
                             {
-                                volatility = m_underlying.GetOptionVolatility(m_calculator.Strike, TradingClass, m_calculator.ExpiryDate, analysisDate, m_calculator.UnderlyingPrice);
+                                volatility = m_underlying.GetOptionVolatility(Series, TradingClass, m_calculator.ExpiryDate, analysisDate, m_calculator.Strike);
                                 volatility += TheoreticalVolatilityAdjustment;
                             } // if
 
@@ -298,7 +298,7 @@ namespace galdaLio.Options
                             var theoreticalPrice = m_calculator.Price;
                             if (m_symbol != null)
                             {
-                                theoreticalPrice = m_symbol.RoundToTick(theoreticalPrice);
+                                theoreticalPrice = m_symbol.RoundTick(theoreticalPrice);
                             } // if
 
                             // In what-if mode the theoretical price becomes bid, ask and last

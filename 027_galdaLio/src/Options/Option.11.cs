@@ -62,7 +62,7 @@ namespace galdaLio.Options
                 DateTime analysisDate;
                 TimeSpan dateShift;
                 analysisDate = calc.AnalysisDate;
-                dateShift = calc.ExpirationDate - analysisDate;
+                dateShift = calc.ExpiryDate - analysisDate;
                 analysisDate = analysisDate.AddDays(dateShift.TotalDays * 0.01);
                 calc.AnalysisDate = analysisDate;
                 calc.CalcEnabled = true;
@@ -115,9 +115,9 @@ namespace galdaLio.Options
             {
                 double r;
 
-                r = calc.FreeRate;
+                r = calc.RiskFreeRate;
                 r = r + 1;
-                calc.FreeRate = r;
+                calc.RiskFreeRate = r;
                 calc.CalcEnabled = true;
                 pm = ((calc.Price - static_pr) * PositionMultiplier);
             }
@@ -238,7 +238,7 @@ namespace galdaLio.Options
             double volatility = 0;
             lock (m_calculatorLock)
             {
-                volatility = m_underlying.GetOptionVolatility(Series, TradingClass, m_calculator.ExpirationDate, analysisDate, m_calculator.Strike);
+                volatility = m_underlying.GetOptionVolatility(Series, TradingClass, m_calculator.ExpiryDate, analysisDate, m_calculator.Strike);
             }
 
             // cachedDelta2 is added as an offset only when it is a finite number.

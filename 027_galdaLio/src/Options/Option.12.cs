@@ -24,9 +24,9 @@ namespace galdaLio.Options
 				{
 					if (expression != null)
 					{
-						expression.SetStrike(strike);
+						expression.Strike = strike;
 						FX.FXOptionCallWindowBarrierUpIn.SetCalcEnabled(expression, true, '\u015A', 359);
-						var theoretical = PutCallParity.PutCallParity.RoundValue(expression.Profit, GetDecimalDigits(GetMinTick(expression.Profit)), 759, 659);
+						var theoretical = PutCallParity.PutCallParity.RoundValue(expression.Price, GetDecimalDigits(GetMinTick(expression.Price)), 759, 659);
 						OnSettingTheoreticalAskPrice?.Invoke(theoretical);
 						OnSettingTheoreticalBidPrice?.Invoke(theoretical);
 						OnSettingTheoreticalLastPrice?.Invoke(theoretical);
@@ -146,7 +146,7 @@ namespace galdaLio.Options
 
 				// Mid needs both sides live; otherwise it falls back to last, then ask, then bid,
 				// then zero. Example: bid 1.20 and ask 1.30 give 1.25.
-				case ProfitLossPrice.BID_ASK:
+				case ProfitLossPrice.MEDIAN:
 					{
 						if (Math.Abs(this.Bid) > double.Epsilon && Math.Abs(Ask) > double.Epsilon && !bidExpired && !askExpired)
 							return (this.Bid + Ask) / 2.0;
@@ -162,7 +162,7 @@ namespace galdaLio.Options
 
 				// Prices a long position at the ask and a short one at the bid; with no trades or
 				// a flat quantity it uses the mid rule.
-				case ProfitLossPrice.BEST:
+				case ProfitLossPrice.IMPROVE:
 					{
 						if (m_trades == null)
 							break;
@@ -183,7 +183,7 @@ namespace galdaLio.Options
 
 				// The reverse of the best case: a long position is priced at the bid, a short one
 				// at the ask.
-				case ProfitLossPrice.WORST:
+				case ProfitLossPrice.SHAVE:
 					{
 						if (m_trades == null)
 							break;
@@ -209,7 +209,7 @@ namespace galdaLio.Options
 			// Bid, ask and last cases that find no usable price, and the best and worst cases,
 			// fall back to the mid rule; it never recurses further because the mid case always
 			// returns.
-			return GetProfitLossPrice(ProfitLossPrice.BID_ASK, inSession, bidExpired, askExpired, lastExpired);
+			return GetProfitLossPrice(ProfitLossPrice.MEDIAN, inSession, bidExpired, askExpired, lastExpired);
 		}
 	}
 }

@@ -34,7 +34,7 @@ namespace galdaLio.Options
                         return this.GetProfitLossPrice(ProfitLossPrice.MEDIAN);
                     }
                 case ProfitLossPrice.LAST:
-                case ProfitLossPrice.Close:
+                case ProfitLossPrice.PREV_SETTLE:
                     {
                         if (Math.Abs(this.Last) > double.Epsilon)
                         {
@@ -44,7 +44,7 @@ namespace galdaLio.Options
                     }
                 // Optimistic values a long position at the ask and a short at the bid; a flat
                 // position, no trades, or a zero side uses Midpoint.
-                case ProfitLossPrice.Optimistic:
+                case ProfitLossPrice.IMPROVE:
                     {
                         if (this.m_trades != null)
                         {
@@ -68,7 +68,7 @@ namespace galdaLio.Options
                     }
                 // Pessimistic mirrors Optimistic: long at the bid, short at the ask, otherwise
                 // Midpoint.
-                case ProfitLossPrice.Pessimistic:
+                case ProfitLossPrice.SHAVE:
                     {
                         if (this.m_trades != null)
                         {
@@ -138,7 +138,7 @@ namespace galdaLio.Options
             // scaling.
             lock (m_calculatorLock)
             {
-                val = m_calculator.Numeraire;
+                val = m_calculator.TimeValue;
             }
             // A zero Numeraire falls back to the theoretical quote's time value when one exists.
             if (val < double.Epsilon && theoreticalQuote != null)
@@ -166,7 +166,7 @@ namespace galdaLio.Options
             }
             lock (m_calculatorLock)
             {
-                delta = m_calculator.Numeraire;
+                delta = m_calculator.Strike;
             }
             if (delta < double.Epsilon)
             {

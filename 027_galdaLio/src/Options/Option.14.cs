@@ -130,7 +130,7 @@ namespace galdaLio.Options
             // the lock.
             if (m_underlying != null)
             {
-                double profitLossPrice = m_underlying.GetProfitLossPrice(ProfitLossPrice.HSTheoretical);
+                double profitLossPrice = m_underlying.GetProfitLossPrice(ProfitLossPrice.THEORETICAL);
                 num = m_underlying.GetNetPrice(PortfolioViewMarginsPieChartSettings.GetCurrentTime(801, 769), TradingClass, ExpiryDate, profitLossPrice);
             }
             // A NaN from both sources falls back to UnderlyingPrice.
@@ -247,11 +247,11 @@ namespace galdaLio.Options
             {
                 time = PortfolioViewMarginsPieChartSettings.GetCurrentTime(608, 576);
             }
-            double num = m_underlying.GetNetPrice(time, TradingClass, ExpiryDate, m_underlying.GetProfitLossPrice(ProfitLossPrice.HSTheoretical));
+            double num = m_underlying.GetNetPrice(time, TradingClass, ExpiryDate, m_underlying.GetProfitLossPrice(ProfitLossPrice.THEORETICAL));
             NotionalMode notionalMode = NotionalMode;
             switch (notionalMode)
             {
-                case NotionalMode.Monetary:
+                case NotionalMode.NOTIONAL_STRIKE:
                     {
                         if (FXOptionEuropeanVanillaPut.ToInt64Value(Strike, 'ϳ', 907))
                         {
@@ -264,11 +264,11 @@ namespace galdaLio.Options
                         return Delta * PointValue * LotSize * num * Quantity;
                     }
 
-                case NotionalMode.Asset:
+                case NotionalMode.NOTIONAL_NORMAL:
                     // The asset figure is the position delta times the underlying net price.
                     return deltaPositionCurrency * num;
 
-                case NotionalMode.Contract:
+                case NotionalMode.NOTIONAL_PORTFOLIO:
                     return deltaPositionCurrency;
 
                 default:
@@ -292,19 +292,19 @@ namespace galdaLio.Options
             {
                 return notionalDeltaAssetCurrency;
             }
-            m_underlying.GetNetPrice(PortfolioViewMarginsPieChartSettings.GetCurrentTime(896, 928), TradingClass, ExpiryDate, m_underlying.GetProfitLossPrice(ProfitLossPrice.HSTheoretical));
+            m_underlying.GetNetPrice(PortfolioViewMarginsPieChartSettings.GetCurrentTime(896, 928), TradingClass, ExpiryDate, m_underlying.GetProfitLossPrice(ProfitLossPrice.THEORETICAL));
             switch (NotionalMode)
             {
                 default:
                     return base.GetNotionalDelta(notionalDeltaAssetCurrency, exchangeRate);
 
-                case NotionalMode.Monetary:
+                case NotionalMode.NOTIONAL_STRIKE:
                     return notionalDeltaAssetCurrency * exchangeRate;
 
-                case NotionalMode.Asset:
+                case NotionalMode.NOTIONAL_NORMAL:
                     return notionalDeltaAssetCurrency * exchangeRate;
 
-                case NotionalMode.Contract:
+                case NotionalMode.NOTIONAL_PORTFOLIO:
                     // Contract mode returns PositionDelta directly and ignores both the
                     // asset-currency figure and the exchange rate.
                     return PositionDelta;

@@ -129,7 +129,7 @@ namespace galdaLio.Options
 				return null;
 			}
 			// Held disabled while dividends are attached. Callers re-enable it per point.
-			FXOptionCallWindowBarrierUpIn.SetCalcEnabled<OptionCalc>(optionCalc, false, '\n', 55);
+			FXOptionCallWindowBarrierUpIn.SetCalcEnabled(optionCalc, false, '\n', 55);
 			Underlying underlying = m_underlying;
 			Dividends dividends = null;
 			if (underlying != null)
@@ -198,16 +198,16 @@ namespace galdaLio.Options
 			OptionCalc calc = CreateOptionCalcCopy();
 			try
 			{
-				FXOptionCallWindowBarrierUpIn.SetCalcEnabled<OptionCalc>(calc, false, 'ȿ', 514);
+				FXOptionCallWindowBarrierUpIn.SetCalcEnabled(calc, false, 'ȿ', 514);
 				FXOptionDoubleTouchWindow.SetAnalysisDate<OptionCalc>(calc, analysisDate, 960, 974);
 				for (int i = 0; i < numSteps; i++)
 				{
 					// Disabled while the price changes, then enabled so the value is read only
 					// after the new price is in place.
-					FXOptionCallWindowBarrierUpIn.SetCalcEnabled<OptionCalc>(calc, false, '\u0006', 59);
+					FXOptionCallWindowBarrierUpIn.SetCalcEnabled(calc, false, '\u0006', 59);
 					ChainSelection.SetUnderlyingPrice<OptionCalc>(calc, price, 796, 876);
-					FXOptionCallWindowBarrierUpIn.SetCalcEnabled<OptionCalc>(calc, true, 'ξ', 899);
-					curve[i] = FXOptionTouchPutWindow.GetGreek<OptionCalc>(calc, 'ʻ', 764) * prop_PositionMultiplier;
+					FXOptionCallWindowBarrierUpIn.SetCalcEnabled(calc, true, 'ξ', 899);
+					curve[i] = calc.Delta * prop_PositionMultiplier;
 					price += step;
 				}
 			}
@@ -246,13 +246,13 @@ namespace galdaLio.Options
 			OptionCalc calc = CreateOptionCalcCopy();
 			try
 			{
-				FXOptionCallWindowBarrierUpIn.SetCalcEnabled<OptionCalc>(calc, false, 'ȳ', 526);
+				FXOptionCallWindowBarrierUpIn.SetCalcEnabled(calc, false, 'ȳ', 526);
 				FXOptionDoubleTouchWindow.SetAnalysisDate<OptionCalc>(calc, analysisDate, 826, 820);
 				for (int i = 0; i < numSteps; i++)
 				{
-					FXOptionCallWindowBarrierUpIn.SetCalcEnabled<OptionCalc>(calc, false, 'ǃ', 510);
+					FXOptionCallWindowBarrierUpIn.SetCalcEnabled(calc, false, 'ǃ', 510);
 					ChainSelection.SetUnderlyingPrice<OptionCalc>(calc, price, 325, 309);
-					FXOptionCallWindowBarrierUpIn.SetCalcEnabled<OptionCalc>(calc, true, 'Τ', 921);
+					FXOptionCallWindowBarrierUpIn.SetCalcEnabled(calc, true, 'Τ', 921);
 					curve[i] = OptionVolatilitySnapshot.GetOptionValue<OptionCalc>(calc, 248, 'å') * prop_PositionMultiplier;
 					price += step;
 				}
@@ -292,13 +292,13 @@ namespace galdaLio.Options
 			OptionCalc calc = CreateOptionCalcCopy();
 			try
 			{
-				FXOptionCallWindowBarrierUpIn.SetCalcEnabled<OptionCalc>(calc, false, 'Ē', 303);
+				FXOptionCallWindowBarrierUpIn.SetCalcEnabled(calc, false, 'Ē', 303);
 				FXOptionDoubleTouchWindow.SetAnalysisDate<OptionCalc>(calc, analysisDate, 746, 740);
 				for (int i = 0; i < numSteps; i++)
 				{
-					FXOptionCallWindowBarrierUpIn.SetCalcEnabled<OptionCalc>(calc, false, '̱', 780);
+					FXOptionCallWindowBarrierUpIn.SetCalcEnabled(calc, false, '̱', 780);
 					ChainSelection.SetUnderlyingPrice<OptionCalc>(calc, price, 867, 787);
-					FXOptionCallWindowBarrierUpIn.SetCalcEnabled<OptionCalc>(calc, true, '\r', 48);
+					FXOptionCallWindowBarrierUpIn.SetCalcEnabled(calc, true, '\r', 48);
 					curve[i] = WarrantPut.CalculateGreek<OptionCalc>(calc, 130, 194) * prop_PositionMultiplier;
 					price += step;
 				}

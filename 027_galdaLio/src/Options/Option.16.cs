@@ -44,16 +44,16 @@ namespace galdaLio.Options
 
 			try
 			{
-				l_elbeRen.SetQuoteRepoCurvesDependingOnSettings(false);
+				l_elbeRen.CalcEnabled = false;
 				l_elbeRen.AnalysisDate = analysisDate;
 				for (n1 = 0; n1 < numSteps; n1++)
 				{
 					// Each point keeps this order: the setting is switched off, the price is set,
 					// then the setting is switched back on before the Greek is read. Changing the
 					// order changes which settings apply to the value.
-					l_elbeRen.SetQuoteRepoCurvesDependingOnSettings(false);
+					l_elbeRen.CalcEnabled = false;
 					l_elbeRen.UnderlyingPrice = l_curUnderPrice;
-					l_elbeRen.SetQuoteRepoCurvesDependingOnSettings(true);
+					l_elbeRen.CalcEnabled = true;
 					// Scaling by the position multiplier gives the value for the whole position
 					// rather than for one contract.
 					res[n1] = l_elbeRen.Vega * prop_PositionMultiplier;
@@ -90,13 +90,13 @@ namespace galdaLio.Options
 			int n1;
 			try
 			{
-				l_elbeRen.SetQuoteRepoCurvesDependingOnSettings(false);
+				l_elbeRen.CalcEnabled = false;
 				l_elbeRen.AnalysisDate = analysisDate;
 				for (n1 = 0; n1 < numSteps; n1++)
 				{
-					l_elbeRen.SetQuoteRepoCurvesDependingOnSettings(false);
+					l_elbeRen.CalcEnabled = false;
 					l_elbeRen.UnderlyingPrice = l_curUnderPrice;
-					l_elbeRen.SetQuoteRepoCurvesDependingOnSettings(true);
+					l_elbeRen.CalcEnabled = true;
 					res[n1] = l_elbeRen.Rho * prop_PositionMultiplier;
 					l_curUnderPrice += l_step;
 				}
@@ -130,13 +130,13 @@ namespace galdaLio.Options
             int n1;
             try
             {
-                l_elbeRen.SetQuoteRepoCurvesDependingOnSettings(false);
+                l_elbeRen.CalcEnabled = false;
                 l_elbeRen.AnalysisDate = analysisDate;
                 for (n1 = 0; n1 < numSteps; n1++)
                 {
-                    l_elbeRen.SetQuoteRepoCurvesDependingOnSettings(false);
+                    l_elbeRen.CalcEnabled = false;
                     l_elbeRen.UnderlyingPrice = l_curUnderPrice;
-                    l_elbeRen.SetQuoteRepoCurvesDependingOnSettings(true);
+                    l_elbeRen.CalcEnabled = true;
                     res[n1] = l_elbeRen.Vanna * prop_PositionMultiplier;
                     l_curUnderPrice += l_step;
                 }
@@ -170,13 +170,13 @@ namespace galdaLio.Options
             int n1;
             try
             {
-                l_elbeRen.SetQuoteRepoCurvesDependingOnSettings(false);
+                l_elbeRen.CalcEnabled = false;
                 l_elbeRen.AnalysisDate = analysisDate;
                 for (n1 = 0; n1 < numSteps; n1++)
                 {
-                    l_elbeRen.SetQuoteRepoCurvesDependingOnSettings(false);
+                    l_elbeRen.CalcEnabled = false;
                     l_elbeRen.UnderlyingPrice = l_curUnderPrice;
-                    l_elbeRen.SetQuoteRepoCurvesDependingOnSettings(true);
+                    l_elbeRen.CalcEnabled = true;
                     res[n1] = l_elbeRen.Charm * prop_PositionMultiplier;
                     l_curUnderPrice += l_step;
                 }
@@ -210,13 +210,13 @@ namespace galdaLio.Options
             int n1;
             try
             {
-                l_elbeRen.SetQuoteRepoCurvesDependingOnSettings(false);
+                l_elbeRen.CalcEnabled = false;
                 l_elbeRen.AnalysisDate = analysisDate;
                 for (n1 = 0; n1 < numSteps; n1++)
                 {
-                    l_elbeRen.SetQuoteRepoCurvesDependingOnSettings(false);
+                    l_elbeRen.CalcEnabled = false;
                     l_elbeRen.UnderlyingPrice = l_curUnderPrice;
-                    l_elbeRen.SetQuoteRepoCurvesDependingOnSettings(true);
+                    l_elbeRen.CalcEnabled = true;
                     res[n1] = l_elbeRen.Speed * prop_PositionMultiplier;
                     l_curUnderPrice += l_step;
                 }

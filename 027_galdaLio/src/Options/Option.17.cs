@@ -52,12 +52,12 @@ namespace galdaLio.Options
                // Calculation is switched off while the underlying price changes and back on before
                // the greek is read, so each point is computed once at the new price.
                optionCalc.CalcEnabled = false;
-               optionCalc.SetValue(SecurityOptionCalcType.UnderlyingPrice, price);
+               optionCalc.UnderlyingPrice = price;
                optionCalc.CalcEnabled = true;
 
                // Per-unit greek scaled by the position multiplier to give the position's exposure
                // at this price.
-               curve[index] = optionCalc.ZommaInd() * PositionMultiplier;
+               curve[index] = optionCalc.Zomma * PositionMultiplier;
             }
          }
 
@@ -91,10 +91,10 @@ namespace galdaLio.Options
 
             for (; index < numSteps; price += delta, ++index) {
                optionCalc.CalcEnabled = false;
-               optionCalc.SetValue(SecurityOptionCalcType.UnderlyingPrice, price);
+               optionCalc.UnderlyingPrice = price;
                optionCalc.CalcEnabled = true;
 
-               curve[index] = optionCalc.ColorInd() * PositionMultiplier;
+               curve[index] = optionCalc.Color * PositionMultiplier;
             }
          }
 
@@ -128,7 +128,7 @@ namespace galdaLio.Options
 
             for (; index < numSteps; price += delta, ++index) {
                optionCalc.CalcEnabled = false;
-               optionCalc.SetValue(SecurityOptionCalcType.UnderlyingPrice, price);
+               optionCalc.UnderlyingPrice = price;
                optionCalc.CalcEnabled = true;
 
                curve[index] = optionCalc.Veta() * PositionMultiplier;
@@ -165,7 +165,7 @@ namespace galdaLio.Options
 
             for (; index < numSteps; price += delta, ++index) {
                optionCalc.CalcEnabled = false;
-               optionCalc.SetValue(SecurityOptionCalcType.UnderlyingPrice, price);
+               optionCalc.UnderlyingPrice = price;
                optionCalc.CalcEnabled = true;
 
                curve[index] = optionCalc.Vomma() * PositionMultiplier;
@@ -202,7 +202,7 @@ namespace galdaLio.Options
 
             for (; index < numSteps; price += delta, ++index) {
                optionCalc.CalcEnabled = false;
-               optionCalc.SetValue(SecurityOptionCalcType.UnderlyingPrice, price);
+               optionCalc.UnderlyingPrice = price;
                optionCalc.CalcEnabled = true;
 
                curve[index] = optionCalc.Ultima() * PositionMultiplier;

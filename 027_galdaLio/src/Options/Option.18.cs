@@ -40,20 +40,20 @@ namespace galdaLio.Options
             using (OptionCalc calc = CreateOptionCalcCopy())
             {
                 int i = 0;
-                calc.UsePositionMultiplier = false;
-                calc.SetForExpiry(analysisDate, true);
+                calc.CalcEnabled = false;
+                calc.AnalysisDate = analysisDate;
 
                 while (i < numSteps)
                 {
                     // The underlying value is set with the position multiplier off and the price
                     // is read with it on, and this toggle is repeated on every step so that each
                     // sample is computed the same way.
-                    calc.UsePositionMultiplier = false;
-                    calc.SetUnderlyingValue(x);
-                    calc.UsePositionMultiplier = true;
+                    calc.CalcEnabled = false;
+                    calc.UnderlyingPrice = x;
+                    calc.CalcEnabled = true;
                     // The amount is scaled by prop_PositionMultiplier as well as by the
                     // calculator's own multiplier.
-                    res[i] = calc.TheoreticalPriceAmount * prop_PositionMultiplier;
+                    res[i] = calc.Price * prop_PositionMultiplier;
                     x += xStep;
                     i++;
                 }
@@ -73,7 +73,7 @@ namespace galdaLio.Options
                 if (m_calculator == null)
                     volatility = m_underlying == null ? 20d : m_underlying.HistoricalVolatility;
 
-                else volatility = m_calculator.ImpliedVolatility;
+                else volatility = m_calculator.Volatility;
             }
             return volatility;
 
@@ -130,53 +130,53 @@ namespace galdaLio.Options
                     // fields in exactly this order.
                     bw1.Write(18);//version
                     bw1.Write(m_id.ToByteArray());
-                    LoadSave.Write(bw1, m_symbol);
+                    bw1.Write(m_symbol);
                     bw1.Write((int)m_securityType);
                     LoadSave.Write(bw1, m_brokerCosts);
-                    SerializationSupport.WriteTradeList(bw1, m_trades);
+                    galdaLio.Serialization.SerializationSupport.WriteTradeList(bw1, m_trades);
                     // Three null ValueItem slots are written so that the layout keeps its position
                     // for the fields that follow.
-                    LoadSave.Write(bw1, (ValueItem)null);
-                    LoadSave.Write(bw1, (ValueItem)null);
-                    LoadSave.Write(bw1, (ValueItem)null);
-                    LoadSave.Write(bw1, m_bidSize);
-                    LoadSave.Write(bw1, m_askSize);
-                    LoadSave.Write(bw1, m_tradeVolume);
+                    bw1.Write((ValueItem)null);
+                    bw1.Write((ValueItem)null);
+                    bw1.Write((ValueItem)null);
+                    bw1.Write(m_bidSize);
+                    bw1.Write(m_askSize);
+                    bw1.Write(m_tradeVolume);
                     bw1.Write(m_connected);
-                    LoadSave.Write(bw1, m_name);
-                    LoadSave.Write(bw1, m_expiryDate);
+                    bw1.Write(m_name);
+                    bw1.Write(m_expiryDate.Ticks);
                     bw1.Write((int)ProfitLossPriceType);
-                    LoadSave.Write(bw1, m_currentPositionMaxProfit);
+                    bw1.Write(m_currentPositionMaxProfit);
                     bw1.Write(m_canTrade);
-                    LoadSave.Write(bw1, m_hedgingWeightPercent);
+                    bw1.Write(m_hedgingWeightPercent);
                     bw1.Write(m_useForHedge);
                     bw1.Write(m_canShort);
                     bw1.Write((int)m_hedgePriority);
                     bw1.Write((int)m_hedgePriceType);
-                    LoadSave.Write(bw1, m_hedgeSmartMove);
+                    bw1.Write(m_hedgeSmartMove);
                     bw1.Write((int)m_hedgeOrderDirection);
-                    LoadSave.Write(bw1, m_hedgeMinQuantity);
-                    LoadSave.Write(bw1, m_sampledRTVolatility);
+                    bw1.Write(m_hedgeMinQuantity);
+                    bw1.Write(m_sampledRTVolatility);
                     bw1.Write(Proto_legColor);
                     // The calculator is serialized under its lock so that it is not replaced or
                     // changed while it is being written.
                     lock (m_calculatorLock)
                     {
-                        LoadSave.Write(bw1, m_calculator);
+                        bw1.Write(m_calculator);
                     }
                     bw1.Write(settlement);
                     bw1.Write(thresholdON);
                     bw1.Write(thresholdOFF);
                     bw1.Write(lastThresholdValue);
-                    LoadSave.Write(bw1, theoreticalQuote);
+                    bw1.Write(theoreticalQuote);
                     bw1.Write(isGreeksValid);
                     bw1.Write(hedgingEnabled);
                     bw1.Write(m_numTimesThresholdOn);
                     bw1.Write(m_numTimesThresholdOff);
-                    SerializationSupport.WriteDoubleHistory(bw1, m_impliedVolatilityHistory);
-                    LoadSave.Write(bw1, m_lightAsk);
-                    LoadSave.Write(bw1, m_lightBid);
-                    LoadSave.Write(bw1, m_lightLast);
+                    galdaLio.Serialization.SerializationSupport.WriteDoubleHistory(bw1, m_impliedVolatilityHistory);
+                    bw1.Write(m_lightAsk);
+                    bw1.Write(m_lightBid);
+                    bw1.Write(m_lightLast);
                     bw1.Write(m_lightUnRealized);
                     bw1.Write(m_lightAskLastTick.Ticks);
                     bw1.Write(m_lightBidLastTick.Ticks);
@@ -228,7 +228,7 @@ namespace galdaLio.Options
             {
                 // The whole length-framed block is read into memory before deserialization, so a
                 // bad payload cannot leave the outer reader partway through a record.
-                LoadSave.ReadBinaryData(bw, (System.IO.MemoryStream)bw1);
+                LoadSave.Read(bw, (System.IO.MemoryStream)bw1);
                 return DeserializeOption(bw1 as System.IO.MemoryStream) as Option;
             }
             finally

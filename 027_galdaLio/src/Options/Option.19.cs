@@ -84,7 +84,7 @@ namespace galdaLio.Options
         {
             // With no theoretical quote the text is empty, while GetTheoreticalQuote returns 0.0
             // instead, so a missing quote reads as blank text but as zero in the raw value.
-            return (theoreticalQuote != null) ? theoreticalQuote.TheoPrice.ToString(Resources.Strategy.NumberFormatString, CultureInfo.InvariantCulture) : string.Empty;
+            return (theoreticalQuote != null) ? theoreticalQuote.Price.ToString(Resources.Strategy.NumberFormatString, CultureInfo.InvariantCulture) : string.Empty;
         }
 
         private string FormatThresholdStatus()
@@ -239,7 +239,7 @@ namespace galdaLio.Options
         private object GetTheoreticalQuote()
         {
             // The result is a boxed double in both branches, so a caller always receives a double.
-            return (theoreticalQuote != null) ? theoreticalQuote.TheoPrice : default(double);
+            return (theoreticalQuote != null) ? theoreticalQuote.Price : default(double);
         }
 
         private object GetThresholdActive()

@@ -169,11 +169,11 @@ public partial class Option : Security
                     // calculator copy, not from this object, so they reflect the state captured
                     // when the copy was created.
                     command.Parameters.Add(new SQLiteParameter("@OptionClass")
-                        { DbType = DbType.Int32, Value = (int)m_elbeRenCopy.OptionClass });
+                        { DbType = DbType.Int32, Value = (int)m_elbeRenCopy.Class });
                     command.Parameters.Add(new SQLiteParameter("@OptionSeries")
-                        { DbType = DbType.Int32, Value = (int)m_elbeRenCopy.OptionSeries });
+                        { DbType = DbType.Int32, Value = (int)m_elbeRenCopy.Series });
                     command.Parameters.Add(new SQLiteParameter("@CalcMethod")
-                        { DbType = DbType.Int32, Value = (int)m_elbeRenCopy.CalcMethod });
+                        { DbType = DbType.Int32, Value = (int)m_elbeRenCopy.Method });
                     command.Parameters.Add(new SQLiteParameter("@settlement")
                         { DbType = DbType.Double, Value = settlement });
                     command.Parameters.Add(new SQLiteParameter("@Bid") { DbType = DbType.Double, Value = Bid });

@@ -144,14 +144,14 @@ namespace galdaLio.Options
         /// These three getters read the calculator without taking m_calculatorLock, unlike the
         /// other accessors.
         /// </summary>
-        public virtual OptionSeries Series => ((this.m_calculator == null) ? OptionSeries.CALL : this.m_calculator.OptionSeries);
-        public virtual OptionClass Class => ((this.m_calculator == null) ? OptionClass.Plain_Vanilla : this.m_calculator.OptionClass);
-        public virtual OptionCalcMethod Method => ((this.m_calculator == null) ? OptionCalcMethod.ClosedForm : this.m_calculator.OptionCalcMethod);
+        public virtual OptionSeries Series => ((this.m_calculator == null) ? OptionSeries.CALL : this.m_calculator.Series);
+        public virtual OptionClass Class => ((this.m_calculator == null) ? OptionClass.EUROPEAN : this.m_calculator.Class);
+        public virtual OptionCalcMethod Method => ((this.m_calculator == null) ? OptionCalcMethod.BLACKSCHOLES : this.m_calculator.Method);
 
         /// <summary>
         /// False whenever there is no calculator.
         /// </summary>
-        public virtual Boolean FutureOption => ((this.m_calculator != null) && this.m_calculator.OnFuture);
+        public virtual Boolean FutureOption => ((this.m_calculator != null) && this.m_calculator.FutureOption);
 
         public virtual double Strike
         {
@@ -208,7 +208,7 @@ namespace galdaLio.Options
             {
                 lock (m_calculatorLock)
                 {
-                    return ((this.m_calculator == null) ? 0 : this.m_calculator.StrikeUnderlying);
+                    return ((this.m_calculator == null) ? 0 : this.m_calculator.Strike);
                 }
             }
         }
@@ -221,7 +221,7 @@ namespace galdaLio.Options
                 {
                     // All calculator-derived figures here return 0 when no calculator is attached,
                     // so 0 cannot be told apart from a genuine zero result.
-                    return ((this.m_calculator == null) ? 0.0d : this.m_calculator.CalcYearlyPrice);
+                    return ((this.m_calculator == null) ? 0.0d : this.m_calculator.YearlyPrice);
                 }
             }
         }
@@ -236,7 +236,7 @@ namespace galdaLio.Options
             {
                 lock (m_calculatorLock)
                 {
-                    return ((this.m_calculator == null) ? 0.0d : this.m_calculator.CalcGamma);
+                    return ((this.m_calculator == null) ? 0.0d : this.m_calculator.Gamma);
                 }
             }
         }
@@ -247,7 +247,7 @@ namespace galdaLio.Options
             {
                 lock (m_calculatorLock)
                 {
-                    return ((this.m_calculator == null) ? 0.0d : this.m_calculator.CalcTheta);
+                    return ((this.m_calculator == null) ? 0.0d : this.m_calculator.Theta);
                 }
             }
         }
@@ -262,8 +262,8 @@ namespace galdaLio.Options
                     // null underlying or a NaN multiplier leaves the raw value. For example, a raw
                     // vega of 0.12 with a multiplier of 100 gives 12.
                     return ((this.m_calculator == null) ? 0.0d :
-                            (((this.Underlying == null) || double.IsNaN(this.Underlying.VegaMultiplier)) ? this.m_calculator.CalcVega :
-                             (this.Underlying.VegaMultiplier * this.m_calculator.CalcVega)));
+                            (((this.Underlying == null) || double.IsNaN(this.Underlying.VegaMultiplier)) ? this.m_calculator.Vega :
+                             (this.Underlying.VegaMultiplier * this.m_calculator.Vega)));
                 }
             }
         }
@@ -274,7 +274,7 @@ namespace galdaLio.Options
             {
                 lock (m_calculatorLock)
                 {
-                    return ((this.m_calculator == null) ? 0.0d : this.m_calculator.CalcRho);
+                    return ((this.m_calculator == null) ? 0.0d : this.m_calculator.Rho);
                 }
             }
         }

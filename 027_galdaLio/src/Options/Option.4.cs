@@ -27,7 +27,7 @@ namespace galdaLio.Options
                     // With no calculator attached the getter returns KnockOutTypeEnum.None instead
                     // of throwing, so callers cannot tell "no calculator" from "no knock-out
                     // barrier".
-                    return ( m_calculator == null ? KnockOutTypeEnum.None : (m_calculator.BarrierKnockOutType) );
+                    return ( m_calculator == null ? KnockOutTypeEnum.REGULAR : (m_calculator.BarrierKnockOutType) );
                 }
             }
             set
@@ -56,7 +56,7 @@ namespace galdaLio.Options
                 {
                     // NotAssigned is the fallback when no calculator is attached, so it also
                     // stands for "unknown" here.
-                    return ( m_calculator == null ? BarrierKnockInOutEnum.NotAssigned : (m_calculator.BarrierKIO) );
+                    return ( m_calculator == null ? BarrierKnockInOutEnum.None : (m_calculator.BarrierKIO) );
                 }
             }
             set
@@ -81,7 +81,7 @@ namespace galdaLio.Options
             {
                 lock ( m_calculatorLock )
                 {
-                    return ( m_calculator == null ? BarrierActiveEnum.None : (m_calculator.BarrierActive) );
+                    return ( m_calculator == null ? BarrierActiveEnum.CONTINUOS : (m_calculator.BarrierActive) );
                 }
             }
             set
@@ -266,7 +266,7 @@ namespace galdaLio.Options
                 lock ( m_calculatorLock )
                 {
                     // Falls back to OptPrem_Outright when no calculator is attached.
-                    return ( m_calculator == null ? FXPremiumConvention.OptPrem_Outright : m_calculator.OptionPremiumConvention );
+                    return ( m_calculator == null ? FXPremiumConvention.DOMESTIC_PER_FOREIGN : m_calculator.PremiumConvention );
                 }
 
             }
@@ -278,7 +278,7 @@ namespace galdaLio.Options
                     {
                         return;
                     }
-                    m_calculator.OptionPremiumConvention = value;
+                    m_calculator.PremiumConvention = value;
                 }
             }
 
@@ -294,7 +294,7 @@ namespace galdaLio.Options
                 lock ( m_calculatorLock )
                 {
                     // Falls back to Delta_Spot when no calculator is attached.
-                    return ( m_calculator == null ? FXDeltaConvention.Delta_Spot : m_calculator.OptionDeltaConvention );
+                    return ( m_calculator == null ? FXDeltaConvention.DELTA_SPOT_PIPS : m_calculator.DeltaConvention );
                 }
 
             }
@@ -306,7 +306,7 @@ namespace galdaLio.Options
                     {
                         return;
                     }
-                    m_calculator.OptionDeltaConvention = value;
+                    m_calculator.DeltaConvention = value;
                 }
             }
         }
@@ -324,7 +324,7 @@ namespace galdaLio.Options
                 {
                     // Falls back to Payment_Domestic when no calculator is attached; setting the
                     // value without a calculator has no effect.
-                    return ( m_calculator == null ? FXPaymentForeignDomesticEnum.Payment_Domestic : m_calculator.OptionPaymentForeignDomestic );
+                    return ( m_calculator == null ? FXPaymentForeignDomesticEnum.DOMESTIC : m_calculator.BarrierForeignDomestic );
                 }
 
             }
@@ -336,7 +336,7 @@ namespace galdaLio.Options
                     {
                         return;
                     }
-                    m_calculator.OptionPaymentForeignDomestic = value;
+                    m_calculator.BarrierForeignDomestic = value;
                 }
             }
         }

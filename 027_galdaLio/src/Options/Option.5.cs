@@ -57,7 +57,7 @@ namespace galdaLio.Options
                     return ConvertToStrategyCurrency(Commitment_AssetCurrency);
                 // In REGULAR notional mode a currency cross commitment is scaled by the spot. For
                 // example, 100000 × 1.10 = 110000 before conversion to the strategy currency.
-                if (NotionalMode == global::DataFeed.NotionalMode.REGULAR)
+                if (NotionalMode == global::DataFeed.NotionalMode.NOTIONAL_NORMAL)
                     return ConvertToStrategyCurrency(Commitment_AssetCurrency * UnderlyingPrice);
                 return ConvertToStrategyCurrency(Commitment_AssetCurrency);
             }

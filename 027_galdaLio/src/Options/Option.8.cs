@@ -72,14 +72,14 @@ namespace galdaLio.Options
       if (checkConnectionStatus && !m_connected)             return false;
       if (m_whatIfAnalysis)                                  return false;
       if (tick == null)                                      return false;
-      if (tick.Symbol == null)                               return false;
+      if (tick.SymbolSelection == null)                               return false;
       if (m_datafeed == null)                                return false;
       if (m_symbol == null)                                  return false;
       if (!InSession)                                        return false;
       // A finite settlement at or below epsilon rejects the tick; NaN or infinite settlement lets
       // it through.
       if (!double.IsInfinity(settlement) && !double.IsNaN(settlement) && settlement <= double.Epsilon) return false;
-      if (m_symbol.CompareTo(tick.Symbol) != 0)              return false;
+      if (m_symbol.CompareForRealtime(tick.SymbolSelection) != 0)              return false;
 
       // Fields of a tick at or below epsilon are treated as absent and leave the previous value in
       // place, so a partial tick never zeroes a quote.

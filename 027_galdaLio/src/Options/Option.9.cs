@@ -43,7 +43,7 @@ namespace galdaLio.Options
 
 			// The reset happens outside the lock, so callers that read theoreticalQuote can see it
 			// cleared before it is filled again.
-			theoreticalQuote.Reset();
+			theoreticalQuote.Clear();
 
 			if (m_underlying == null || m_zeroed)
 			{
@@ -65,11 +65,11 @@ namespace galdaLio.Options
 					(calc as OptionCalc).Volatility = realMarketVolatility;
 					(calc as OptionCalc).CalcEnabled = true;
 
-					double price = ((OptionCalc)calc).Value;
+					double price = ((OptionCalc)calc).Price;
 
 					if (m_symbol != null)
 					{
-						price = m_symbol.RoundToTick(price);
+						price = m_symbol.RoundTick(price);
 					}
 
 					// Prices under 0.00005, for example 0.00003 left after tick rounding, are
@@ -111,12 +111,12 @@ namespace galdaLio.Options
 					newCalc.ExpiryDate = m_calculator.ExpiryDate;
 					newCalc.AnalysisDate = m_calculator.AnalysisDate;
 					newCalc.Strike = m_calculator.Strike;
-					newCalc.Premium = m_calculator.Premium;
+					newCalc.Price = m_calculator.Price;
 					// Dividends are copied, so the new calculator does not share the old one's
 					// list.
 					newCalc.Dividends = m_calculator.Dividends != null ? new Dividends(m_calculator.Dividends) : null;
-					newCalc.Steps = m_calculator.Steps;
-					newCalc.KikoLevel = m_calculator.KikoLevel;
+					newCalc.NumSteps = m_calculator.NumSteps;
+					newCalc.UpperBarrier = m_calculator.UpperBarrier;
 					newCalc.TheoreticalDividends = m_calculator.TheoreticalDividends;
 					newCalc.UnderlyingPrice = m_calculator.UnderlyingPrice;
 					newCalc.Volatility = m_calculator.Volatility;
@@ -181,8 +181,8 @@ namespace galdaLio.Options
 							{
 								calc.Volatility = vol;
 
-								base.Bid = calc.Value;
-								base.Ask = calc.Value;
+								base.Bid = calc.Price;
+								base.Ask = calc.Price;
 
 								earlyExerciseFlagged = true;
 								bawState.IsExotic = true;

@@ -6,7 +6,7 @@ namespace galdaLio.Options {
     /// Call priced under European exercise with the binomial method; only the exercise rule differs
     /// from the American call.
     /// </summary>
-    public class OptionBinomialEuropeanCall : OptionCall {
+    public partial class OptionBinomialEuropeanCall : OptionCall {
 
         public OptionBinomialEuropeanCall()
             : base() {

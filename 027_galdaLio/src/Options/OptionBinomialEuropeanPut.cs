@@ -15,7 +15,7 @@ namespace galdaLio.Options
     /// Summary description for OptionBinomialEuropeanPut.
     /// </summary>
     ///
-    public class OptionBinomialEuropeanPut : OptionPut
+    public partial class OptionBinomialEuropeanPut : OptionPut
     {
         #region Constructors
 
@@ -73,7 +73,7 @@ namespace galdaLio.Options
             where T0 : OrderSmartMove
             where T1 : BinaryWriter
         {
-            SerializationSupport.Write(writer, smartMove);
+            writer.Write(smartMove);
         }
 
         /// <summary>

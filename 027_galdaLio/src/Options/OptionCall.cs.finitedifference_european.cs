@@ -9,7 +9,7 @@ namespace galdaLio.Options
     /// Tags: REF -> Option European Call Equivalence to Obligation
     /// Type:CallClass
     /// </summary>
-	public class OptionFiniteDiffEuropeanCall : OptionCall
+	public partial class OptionFiniteDiffEuropeanCall : OptionCall
 	{
         #region Constructors
 

@@ -7,7 +7,7 @@ namespace galdaLio.Options
     /// American call priced by finite differences; each constructor sets its own security kind and
     /// calculator.
     /// </summary>
-    public class OptionFiniteDiffAmericanCall : OptionCall
+    public partial class OptionFiniteDiffAmericanCall : OptionCall
     {
         
         public OptionFiniteDiffAmericanCall()

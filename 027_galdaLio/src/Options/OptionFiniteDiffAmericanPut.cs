@@ -7,7 +7,7 @@ namespace galdaLio.Options
     /// American put counterpart of the finite-difference call; only the series, security kind and
     /// tag differ.
     /// </summary>
-    public class OptionFiniteDiffAmericanPut : OptionPut
+    public partial class OptionFiniteDiffAmericanPut : OptionPut
     {
         
         public OptionFiniteDiffAmericanPut()

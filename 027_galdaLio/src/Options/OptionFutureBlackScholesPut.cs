@@ -14,14 +14,14 @@ namespace galdaLio.Options
 		public OptionFutureBlackScholesPut()
 		{
 			m_securityType = SecurityType.OPTION_FUTURE_EUROPEAN_PUT;
-			m_calculator = FXOptionPutWindowBarrierUpIn.CreateCalculator(OptionClass.EUROPEAN, OptionSeries.VanillaVanilla, OptionCalcMethod.Parity, 58, 127);
+			m_calculator = FXOptionPutWindowBarrierUpIn.CreateCalculator(OptionClass.EUROPEAN, OptionSeries.PUT, OptionCalcMethod.FUTUREBLACKSCHOLES, 58, 127);
 		}
 
 		public OptionFutureBlackScholesPut(IDataFeed df, SymbolSelection ss)
 			: base(df, ss)
 		{
 			m_securityType = SecurityType.OPTION_FUTURE_EUROPEAN_PUT;
-			m_calculator = FXOptionPutWindowBarrierUpIn.CreateCalculator(OptionClass.EUROPEAN, OptionSeries.VanillaVanilla, OptionCalcMethod.Parity, 496, 437);
+			m_calculator = FXOptionPutWindowBarrierUpIn.CreateCalculator(OptionClass.EUROPEAN, OptionSeries.PUT, OptionCalcMethod.FUTUREBLACKSCHOLES, 496, 437);
 		}
 
 		public OptionFutureBlackScholesPut(OptionFutureBlackScholesPut rhs)
@@ -30,7 +30,7 @@ namespace galdaLio.Options
 			m_securityType = SecurityType.OPTION_FUTURE_EUROPEAN_PUT;
 			// Replaces any calculator set by the base copy, so the copy never shares the source's
 			// calculator.
-			m_calculator = FXOptionPutWindowBarrierUpIn.CreateCalculator(OptionClass.EUROPEAN, OptionSeries.VanillaVanilla, OptionCalcMethod.Parity, 49, 116);
+			m_calculator = FXOptionPutWindowBarrierUpIn.CreateCalculator(OptionClass.EUROPEAN, OptionSeries.PUT, OptionCalcMethod.FUTUREBLACKSCHOLES, 49, 116);
 		}
 
 		internal override void WriteBinaryState(BinaryWriter wtr)

@@ -287,7 +287,7 @@ namespace galdaLio.Options
                             volatility = m_underlying.HistoricalVolatility;
 
                         calc.Volatility = volatility;
-                        calc.Underlying = xPrice;
+                        calc.UnderlyingPrice = xPrice;
                         calc.CalcEnabled = true;
 
                         // Payoff = (model price - average load price) * quantity * point value *
@@ -416,7 +416,7 @@ namespace galdaLio.Options
                     // all its inputs set.
                     s.CalcEnabled = false;
                     s.AnalysisDate = analysisDate;
-                    s.Underlying = xMin + step * i;
+                    s.UnderlyingPrice = xMin + step * i;
                     s.CalcEnabled = true;
                     ret[i] += s.Price * mult;
                 }
@@ -541,7 +541,7 @@ namespace galdaLio.Options
                 {
                     s.CalcEnabled = false;
                     s.AnalysisDate = analysisDate;
-                    s.Underlying = xMin + step * i;
+                    s.UnderlyingPrice = xMin + step * i;
                     // The fixed volatility is reapplied at every point, so it stays in force for
                     // the whole curve.
                     s.Volatility = volatility;
@@ -624,7 +624,7 @@ namespace galdaLio.Options
                 for (int i = startPos; i < num; i++)
                 {
                     s.CalcEnabled = false;
-                    s.Underlying = xMin + step * i;
+                    s.UnderlyingPrice = xMin + step * i;
 
                     if (s.Volatility < double.Epsilon && m_underlying != null)
                         s.Volatility = m_underlying.HistoricalVolatility;
@@ -869,7 +869,7 @@ namespace galdaLio.Options
 			// The quantity is converted from contracts to units of the underlying.
 			thisQty *= LotSize;
             // Exercising the put sells the underlying at the strike.
-            List<Trade> Trade = m_underlying.Sell(thisQty, TradeLimitPrice.LAST_1, Strike, source);
+            List<Trade> Trade = m_underlying.Sell(thisQty, TradeLimitPrice.USER_DEFINED_PRICE, Strike, source);
 
             if (Trade == null)
                 return;

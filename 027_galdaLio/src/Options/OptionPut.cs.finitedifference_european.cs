@@ -8,7 +8,7 @@ namespace galdaLio.Options
     /// Tags: REF -> Option European Put Equivalence to Obligation
     /// Type:PutClass
     /// </summary>
-    public class OptionFiniteDiffEuropeanPut : OptionPut
+    public partial class OptionFiniteDiffEuropeanPut : OptionPut
 	{
         #region Constructors
 

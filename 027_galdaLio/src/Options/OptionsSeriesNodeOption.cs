@@ -23,7 +23,7 @@ namespace galdaLio.Options
 			// Only currency-cross underlyings with contract-terms notional (strategy setting
 			// first, else the option's own) are scaled by the underlying price; otherwise the
 			// commitment is the position-scaled delta alone.
-			if ((notional ?? NotionalMode) == NotionalMode.ContractTerms)
+			if ((notional ?? NotionalMode) == NotionalMode.NOTIONAL_STRIKE)
 				return UnderlyingPrice * delta;
 
 			return delta;

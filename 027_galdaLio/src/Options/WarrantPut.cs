@@ -43,7 +43,7 @@ namespace galdaLio.Options
             // Every constructor sets the warrant type and calculator after the base constructor
             // runs, so these values replace whatever the base class assigned.
             m_calculator = FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(
-                global::DataFeed.OptionClass.EUROPEAN, global::DataFeed.OptionSeries.PUT, global::DataFeed.OptionCalcMethod.WindowBarrier, 178, 247
+                global::DataFeed.OptionClass.EUROPEAN, global::DataFeed.OptionSeries.PUT, global::DataFeed.OptionCalcMethod.BLACKSCHOLES, 178, 247
             );
         }
 
@@ -51,7 +51,7 @@ namespace galdaLio.Options
         {
             m_securityType = global::DataFeed.SecurityType.WARRANT_EUROPEAN_PUT;
             m_calculator = FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(
-                global::DataFeed.OptionClass.EUROPEAN, global::DataFeed.OptionSeries.PUT, global::DataFeed.OptionCalcMethod.WindowBarrier, 382, 315
+                global::DataFeed.OptionClass.EUROPEAN, global::DataFeed.OptionSeries.PUT, global::DataFeed.OptionCalcMethod.BLACKSCHOLES, 382, 315
             );
         }
         /// <summary>
@@ -61,7 +61,7 @@ namespace galdaLio.Options
         {
             m_securityType = global::DataFeed.SecurityType.WARRANT_EUROPEAN_PUT;
             m_calculator = FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(
-                global::DataFeed.OptionClass.EUROPEAN, global::DataFeed.OptionSeries.PUT, global::DataFeed.OptionCalcMethod.WindowBarrier, 769, 836
+                global::DataFeed.OptionClass.EUROPEAN, global::DataFeed.OptionSeries.PUT, global::DataFeed.OptionCalcMethod.BLACKSCHOLES, 769, 836
             );
         }
         

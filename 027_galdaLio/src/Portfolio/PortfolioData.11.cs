@@ -126,7 +126,7 @@ namespace galdaLio.Portfolio
                 }
                 catch (Exception ex)
                 {
-                    Logger.Instance.Error(ex);
+                    Logger.Main.Error(ex);
                 }
 
                 try
@@ -137,7 +137,7 @@ namespace galdaLio.Portfolio
                 }
                 catch (Exception ex)
                 {
-                    Logger.Instance.Error(ex);
+                    Logger.Main.Error(ex);
                 }
             }
         }

@@ -78,17 +78,17 @@ namespace galdaLio.Portfolio
 					binaryWriter.Write((int)GroupingPeriod);
 					binaryWriter.Write(MarginAdjustment);
 					binaryWriter.Write(Title);
-					SerializationSupport.WritePortfolioViewSettings(binaryWriter, ChartsViewSettings);
+					galdaLio.Serialization.SerializationSupport.WritePortfolioViewSettings(binaryWriter, ChartsViewSettings);
 					LoadSave.WriteObject(binaryWriter, state.Payloads);
-					SerializationSupport.WritePortfolioHistory(binaryWriter, HistoryData);
+					galdaLio.Serialization.SerializationSupport.WritePortfolioHistory(binaryWriter, HistoryData);
 					LoadSave.WriteObject(binaryWriter, HedgeStrategyNames);
 					LoadSave.WriteObject(binaryWriter, HedgeWeights);
 					binaryWriter.Write(HedgeTargetDelta);
 					binaryWriter.Write(HedgeDeltaThreshold);
 					binaryWriter.Write(HedgeEnabled);
-					SerializationSupport.WritePortfolioHedgeHistory(binaryWriter, HedgeHistoryData);
+					galdaLio.Serialization.SerializationSupport.WritePortfolioHedgeHistory(binaryWriter, HedgeHistoryData);
 					binaryWriter.Write(CashAmount);
-					SerializationSupport.WritePortfolioSimulationParameters(binaryWriter, SimulationParameters);
+					galdaLio.Serialization.SerializationSupport.WritePortfolioSimulationParameters(binaryWriter, SimulationParameters);
 					binaryWriter.Write(UseCorrelationForMontecarloResults);
 					binaryWriter.Write(state.LastError);
 					binaryWriter.Write(UseBondsDeltaRatio);
@@ -99,7 +99,7 @@ namespace galdaLio.Portfolio
 					binaryWriter.Write(Revision);
 					binaryWriter.Write(UserDefinedRealized);
 					binaryWriter.Write(PortfolioFileName);
-					SerializationSupport.WritePortfolioLayout(binaryWriter, this.PortfolioLayout);
+					galdaLio.Serialization.SerializationSupport.WritePortfolioLayout(binaryWriter, this.PortfolioLayout);
 					// A null alert collection is written as a count of zero, so a reader sees an
 					// empty list.
 					int e = HistoricalDataProfitLossAlerts != null ? HistoricalDataProfitLossAlerts.Count : 0;

@@ -36,7 +36,7 @@ namespace galdaLio.Portfolio
 
             using (MemoryStream decompressedData = new MemoryStream())
             {
-                input.Decompress(decompressedData);
+                LoadSave.Read(input, decompressedData);
 
                 // Decompression leaves the position at the end of the buffer. It has to be rewound
                 // before the header can be read.
@@ -52,12 +52,12 @@ namespace galdaLio.Portfolio
                         portfolioData = new PortfolioData()
                         {
                             portfolioId = new Guid(br.ReadBytes(16)),
-                            Name = br.ReadDictAsciiString(),
-                            Notes = br.ReadDictAsciiString(),
+                            Name = br.ReadString(),
+                            Notes = br.ReadString(),
                             StrategyNames = LoadSave.ReadObject<List<string>>(br),
                             GroupingPeriod = (PortfolioGroupByPeriod)br.ReadInt32(),
                             MarginAdjustment = br.ReadDouble(),
-                            Title = br.ReadDictAsciiString(),
+                            Title = br.ReadString(),
                             ChartsViewSettings = galdaLio.Serialization.SerializationSupport.ReadPortfolioViewSettings(br)
                         };
 
@@ -124,7 +124,7 @@ namespace galdaLio.Portfolio
                             portfolioData.UseCorrelationForMontecarloResults = br.ReadBoolean();
                             // The last error is part of the saved state from version 5 on, so a
                             // reloaded portfolio can show the error it was saved with.
-                            portfolioData.state.LastError = br.ReadDictAsciiString();
+                            portfolioData.state.LastError = br.ReadString();
                         }
                         if (version > 5)
                             portfolioData.UseBondsDeltaRatio = br.ReadBoolean();

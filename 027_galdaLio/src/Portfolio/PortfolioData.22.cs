@@ -159,7 +159,7 @@ namespace galdaLio.Portfolio
                 Dictionary<string, double> volatilities = GetHistoricalVolatilities();
                 // A mode other than Coherent or Correlated leaves dates null when
                 // CalculateStrategies is called.
-                if (parameters.Mode == PortfolioSimulationMode.Coherent)
+                if (parameters.Mode == PortfolioSimulationMode.Correlated)
                 {
                     dates = BuildTradingDates(parameters, ref launcher.Progress);
                 }

@@ -182,8 +182,8 @@ namespace galdaLio.Portfolio
                     return;
                 }
                 PortfolioHistoryData found = history
-                    .Select(DelegateCache.abt ?? (DelegateCache.abt = new Func<KeyValuePair<DateTime, PortfolioHistoryData>, PortfolioHistoryData>(DelegateCache.BarDateExtractor.SelectHistoryValue)))
-                    .FirstOrDefault(DelegateCache.abu ?? (DelegateCache.abu = new Func<PortfolioHistoryData, bool>(DelegateCache.BarDateExtractor.IsNotAccountedHistory)));
+                    .Select(DelegateCache.HistorySelector ?? (DelegateCache.HistorySelector = new Func<KeyValuePair<DateTime, PortfolioHistoryData>, PortfolioHistoryData>(DelegateCache.BarDateExtractor.SelectHistoryValue)))
+                    .FirstOrDefault(DelegateCache.HistoryFilter ?? (DelegateCache.HistoryFilter = new Func<PortfolioHistoryData, bool>(DelegateCache.BarDateExtractor.IsNotAccountedHistory)));
                 if (found != null)
                 {
                     IsFound = true;
@@ -297,7 +297,7 @@ namespace galdaLio.Portfolio
                         {
                             if (security != null && security.DataFeed != null)
                             {
-                                concurrentDictionary.AddOrUpdate(security.DataFeed.DataFeedName, 1, DelegateCache.abw ?? (DelegateCache.abw = new Func<string, int, int>(DelegateCache.BarDateExtractor.DefaultCount)));
+                                concurrentDictionary.AddOrUpdate(security.DataFeed.DataFeedName, 1, DelegateCache.WeightSelector2 ?? (DelegateCache.WeightSelector2 = new Func<string, int, int>(DelegateCache.BarDateExtractor.DefaultCount)));
                             }
                         }
                         // If any feed is not connected, the strategy is closed and not added, and

@@ -38,7 +38,7 @@ namespace galdaLio.Portfolio
                 {
                     // Marks a load as active; the finally block below undoes it, so the count is
                     // restored even when loading throws.
-                    Owner.ActiveCount.TestAndSet((DelegateCache.cachedHasCoverage ?? (DelegateCache.cachedHasCoverage = new Func<int, bool>(DelegateCache.BarDateExtractor.HasCoverage))), (DelegateCache.cachedIncrementValue ?? (DelegateCache.cachedIncrementValue = new Func<int, int>(DelegateCache.BarDateExtractor.IncrementValue))));
+                    Owner.ActiveCount.TestAndSet((DelegateCache.IntFilter2 ?? (DelegateCache.IntFilter2 = new Func<int, bool>(DelegateCache.BarDateExtractor.HasCoverage))), (DelegateCache.IntSelector ?? (DelegateCache.IntSelector = new Func<int, int>(DelegateCache.BarDateExtractor.IncrementValue))));
                     CorrelationData correlation = new CorrelationData(SeriesByName, (EventHandler<int>)null, Horizon);
                     PricingCache cache = new PricingCache
                     {
@@ -131,7 +131,7 @@ namespace galdaLio.Portfolio
                 }
                 finally
                 {
-                    Owner.ActiveCount.TestAndSet(DelegateCache.cachedIsAllowed ?? (DelegateCache.cachedIsAllowed = new Func<int, bool>(DelegateCache.BarDateExtractor.IsAllowed)), (DelegateCache.cachedDecrementValue ?? (DelegateCache.cachedDecrementValue = new Func<int, int>(DelegateCache.BarDateExtractor.DecrementValue))));
+                    Owner.ActiveCount.TestAndSet(DelegateCache.IntFilter3 ?? (DelegateCache.IntFilter3 = new Func<int, bool>(DelegateCache.BarDateExtractor.IsAllowed)), (DelegateCache.IntSelector2 ?? (DelegateCache.IntSelector2 = new Func<int, int>(DelegateCache.BarDateExtractor.DecrementValue))));
                 }
             }
         }

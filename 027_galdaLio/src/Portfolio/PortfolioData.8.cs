@@ -51,7 +51,7 @@ namespace galdaLio.Portfolio
 				StrategyContext strategyContext = StrategyContext.LoadFromFile(orderBook);
 				if (strategyContext == null)
 				{
-					Logger.Iceberg.Error(OptionVolatilitySnapshot.GetCachedString(7, 11, 16, 1108836719), orderBook);
+					Logger.Iceberg.ErrorFormat(OptionVolatilitySnapshot.GetCachedString(7, 11, 16, 1108836719), orderBook);
 					return false;
 				}
 

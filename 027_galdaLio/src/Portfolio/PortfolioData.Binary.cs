@@ -48,7 +48,7 @@ namespace galdaLio.Portfolio
 				}
 
 				// save to outer writer
-				writer.Write(ms);
+				calneVo.LoadSave.Write(writer, ms);
 			}
 		}
 
@@ -62,7 +62,7 @@ namespace galdaLio.Portfolio
 
 			using (var ms = new MemoryStream())
 			{
-				reader.Read(ms);
+				calneVo.LoadSave.Read(reader, ms);
 
 				// The inner reader must start at the identifier, so the buffer filled above is
 				// rewound before parsing.

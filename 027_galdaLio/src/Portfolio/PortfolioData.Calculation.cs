@@ -153,7 +153,7 @@ namespace galdaLio.Portfolio
                 OptionCashSettlement = 1E-323;
 
             // Trade cash difference to realize profit/loss
-            var trades = option.AddTrade(-option.Quantity, TradeLimitPrice.TRADABLE_AT_MARKET, OptionCashSettlement, OrderSource.SETTLEMENT);
+            var trades = option.AddTrade(-option.Quantity, TradeLimitPrice.USER_DEFINED_PRICE, OptionCashSettlement, OrderSource.SETTLEMENT);
 
             if (trades is List<Trade> && ((List<Trade>)trades).Count > 0)
             {
@@ -187,7 +187,7 @@ namespace galdaLio.Portfolio
             }
 
             // Add Trade to realize profit as per cash settled contract
-            var trades = future.AddTrade(-future.Quantity, TradeLimitPrice.TRADABLE_AT_MARKET, dSettlementPrice, OrderSource.SETTLEMENT);
+            var trades = future.AddTrade(-future.Quantity, TradeLimitPrice.USER_DEFINED_PRICE, dSettlementPrice, OrderSource.SETTLEMENT);
 
             if (trades is List<Trade> && ((List<Trade>)trades).Count > 0)
             {

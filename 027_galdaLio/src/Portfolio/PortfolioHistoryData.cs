@@ -7,7 +7,7 @@ using DevComponents.DotNetBar.Controls;
 
 namespace galdaLio.Portfolio
 {
-    public class PortfolioHistoryData
+    public partial class PortfolioHistoryData
     {
         public PortfolioHistoryData()
         {

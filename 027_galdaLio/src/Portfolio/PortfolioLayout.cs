@@ -292,7 +292,7 @@ namespace galdaLio.Portfolio
             {
                 // Parsing works on an in-memory copy, so reading the header can't leave the source
                 // reader partly consumed.
-                br.CopyTo(ms);
+                LoadSave.Read(br, ms);
                 ms.Seek(0, System.IO.SeekOrigin.Begin);
 
                 using (var br2 = new System.IO.BinaryReader(ms as System.IO.MemoryStream))

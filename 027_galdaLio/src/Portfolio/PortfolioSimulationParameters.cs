@@ -179,7 +179,7 @@ namespace galdaLio.Portfolio
             {
                 // The record on the wire is compressed; it is inflated into memory first so the
                 // fields can be read back in the same order Serialize wrote them.
-                LoadSave.CopyCompressedStreamToStream(br, (MemoryStream)mem);
+                LoadSave.Read(br, (MemoryStream)mem);
                 mem.Seek(0, SeekOrigin.Begin);
 
                 using (BinaryReader reader = new BinaryReader(mem))

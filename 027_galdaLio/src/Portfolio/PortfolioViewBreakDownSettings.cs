@@ -39,20 +39,20 @@ namespace galdaLio.Portfolio
             this.mDataSource = new FXOptionFendetixBlackScholesCall.ColorSettings();
 
             this.mDataSource.AvailableColor = PortfolioViewCashFlowSettings.PickFallbackColor(823, 854);
-            this.mDataSource.BackgroundBottomColor = WhatIfPlanSnapshots.ChooseColor(668, '\u028E');
+            this.mDataSource.BackgroundBottomColor = Color.Black;
             this.mDataSource.BackgroundTopColor = FXOptionEuropeanVanillaCall.CreateColor(31, 50, 56, 135, '\u0086');
-            this.mDataSource.CashColor = Loader.CorrelationTracker.ChooseColor('f', 70);
-            this.mDataSource.ForegroundColor = WhatIfPlanSnapshots.ChooseColor(280, '\u010B');
-            this.mGridColor = PayoffChartTemplate.SelectSeriesColor('\u0276', 606);
+            this.mDataSource.CashColor = Color.Gold;
+            this.mDataSource.ForegroundColor = Color.White;
+            this.mGridColor = Color.DimGray;
             // A fresh instance counts as default until UpdateIsDefault compares it against a newer
             // one.
             this.mDataSource.IsDefault = true;
-            this.mNegativeColor = Loader.CorrelationTracker.ChooseColor('\u02B0', 657);
+            this.mNegativeColor = Color.Crimson;
             this.mOptionsIncomeColor = PortfolioViewCommitmentSettings.ResolveColor(819, 843);
-            this.mOptionsMarkToMarketColor = PayoffChartTemplate.SelectSeriesColor('\u0143', 362);
+            this.mOptionsMarkToMarketColor = Color.SlateBlue;
             this.mDataSource.OptionsOutcomeColor = PortfolioViewCashFlowSettings.ResolveNamedColor(29, '3');
             this.mDataSource.UnderlyingsIncomeColor = PortfolioViewCommitmentSettings.ResolveColor(820, 845);
-            this.mDataSource.UnderlyingsMarkToMarketColor = WhatIfPlanSnapshots.ChooseColor(266, '\u011D');
+            this.mDataSource.UnderlyingsMarkToMarketColor = Color.RoyalBlue;
             this.mUnderlyingsOutcomeColor = PortfolioViewCashFlowSettings.PickFallbackColor(549, 583);
 
             MetroColorGeneratorParameters parameters = PayoffChartTemplate.GetMetroColorParameters('\u02D5', 697);
@@ -69,9 +69,9 @@ namespace galdaLio.Portfolio
             // anything else gets the lighter set.
             if (canvasBrightness > 127)
             {
-                this.mDataSource.ForegroundColor = WhatIfPlanSnapshots.ChooseColor(798, '\u030C');
-                this.mGridColor = WhatIfPlanSnapshots.ChooseColor(401, '\u0185');
-                this.mDataSource.CashColor = PayoffChartTemplate.SelectSeriesColor('\u011B', 305);
+                this.mDataSource.ForegroundColor = Color.Black;
+                this.mGridColor = Color.Gainsboro;
+                this.mDataSource.CashColor = Color.DarkGoldenrod;
                 this.mDataSource.UnderlyingsIncomeColor = Color.ForestGreen;
                 this.mUnderlyingsOutcomeColor = Color.Crimson;
                 this.mOptionsIncomeColor = Color.Green;
@@ -82,9 +82,9 @@ namespace galdaLio.Portfolio
             }
             else
             {
-                this.mDataSource.ForegroundColor = WhatIfPlanSnapshots.ChooseColor(708, '\u02D7');
-                this.mGridColor = PayoffChartTemplate.SelectSeriesColor('\u0318', 816);
-                this.mDataSource.CashColor = Loader.CorrelationTracker.ChooseColor('\u0297', 695);
+                this.mDataSource.ForegroundColor = Color.White;
+                this.mGridColor = Color.DimGray;
+                this.mDataSource.CashColor = Color.Gold;
                 this.mDataSource.UnderlyingsIncomeColor = Color.SpringGreen;
                 this.mUnderlyingsOutcomeColor = Color.OrangeRed;
                 this.mOptionsIncomeColor = Color.PaleGreen;

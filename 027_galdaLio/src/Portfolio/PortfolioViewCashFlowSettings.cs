@@ -41,15 +41,15 @@ namespace galdaLio.Portfolio
         public PortfolioViewCashFlowSettings()
         {
             this.appearance = new UnderlyingStock.AppearanceSettings();
-            this.backgroundBottomColor = WhatIfPlanSnapshots.ChooseColor(64, 'R');
+            this.backgroundBottomColor = Color.Black;
             this.appearance.BackColor = FXOptionEuropeanVanillaCall.CreateColor(31, 50, 56, 647, '\u0286');
-            this.differenceColor = WarrantCall.ResolveColor(933, 983);
+            this.differenceColor = Color.Yellow;
             this.differenceTransparency = 192;
-            this.appearance.ForeColor = PayoffChartTemplate.SelectSeriesColor('\u0193', 443);
+            this.appearance.ForeColor = Color.DimGray;
             this.appearance.BorderColor = FXOptionEuropeanVanillaCall.CreateColor(152, 152, 251, 827, '\u033A');
             this.appearance.BorderWidth = 192;
-            this.foregroundColor = WhatIfPlanSnapshots.ChooseColor(81, 'B');
-            this.gridColor = PayoffChartTemplate.SelectSeriesColor('\u03DF', 1015);
+            this.foregroundColor = Color.White;
+            this.gridColor = Color.DimGray;
             this.incomeCallTransparency = 192;
             this.appearance.GradientColor = PortfolioViewCommitmentSettings.ResolveColor(265, 369);
             this.appearance.HoverColor = FXOptionEuropeanVanillaCall.CreateColor(184, 255, 184, 350, '\u015F');
@@ -60,7 +60,7 @@ namespace galdaLio.Portfolio
             this.appearance.ShadowColor = ResolveNamedColor(101, 'K');
             this.appearance.TextColor = ResolveNamedColor(962, '\u03EC');
             this.outcomeTransparency = 192;
-            this.appearance.LineColor = WhatIfPlanSnapshots.ChooseColor(168, '\u00BB');
+            this.appearance.LineColor = Color.White;
 
             DevComponents.DotNetBar.Metro.ColorTables.MetroColorGeneratorParameters parameters = PayoffChartTemplate.GetMetroColorParameters('\u00E0', 140);
             int luminance = ChainDownloadStatus.GetColorLuminance(FXOptionEuropeanCallBarrierUpOut.GetCanvasColor(ref parameters, 25, 102), 264, 311);
@@ -74,13 +74,13 @@ namespace galdaLio.Portfolio
             parameters = PayoffChartTemplate.GetMetroColorParameters('\u00C4', 168);
             this.backgroundBottomColor = FXOptionEuropeanCallBarrierUpOut.GetCanvasColor(ref parameters, 574, 577);
 
-            this.foregroundColor = lightCanvas ? WhatIfPlanSnapshots.ChooseColor(828, '\u032E') : WhatIfPlanSnapshots.ChooseColor(867, '\u0370');
-            this.gridColor = lightCanvas ? WhatIfPlanSnapshots.ChooseColor(797, '\u0309') : PayoffChartTemplate.SelectSeriesColor('\u0222', 522);
+            this.foregroundColor = lightCanvas ? Color.Black : Color.White;
+            this.gridColor = lightCanvas ? Color.Gainsboro : Color.DimGray;
             // Copies the foreground colour chosen just above, so it must stay after that
             // assignment. The same holds for TextColor after ShadowColor and ForeColor after
             // gridColor.
             this.appearance.LineColor = this.foregroundColor;
-            this.appearance.ShadowColor = lightCanvas ? WhatIfPlanSnapshots.ChooseColor(99, 'u') : ResolveNamedColor(718, '\u02E0');
+            this.appearance.ShadowColor = lightCanvas ? Color.Gray : ResolveNamedColor(718, '\u02E0');
             this.appearance.GradientColor = lightCanvas ? FXOptionBinaryPut.PickColor(969, 926) : PortfolioViewCommitmentSettings.ResolveColor(68, 60);
             this.appearance.HoverColor = lightCanvas ? Color.FromArgb(0, 0, 192) : Color.FromArgb(192, 255, 255);
             this.appearance.PressedColor = lightCanvas ? Color.FromArgb(192, 64, 0) : Color.FromArgb(255, 192, 128);

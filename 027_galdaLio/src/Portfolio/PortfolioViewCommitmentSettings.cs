@@ -17,7 +17,7 @@ namespace galdaLio.Portfolio
     /// Colour settings for the holdings view; BackgroundBottomColor and ForegroundColor are stored
     /// in the ColorPair as FirstColor and SecondColor.
     /// </summary>
-    public class PortfolioViewCommitmentSettings
+    public partial class PortfolioViewCommitmentSettings
     {
         private Color _BackgroundTopColor;
         /// <summary>
@@ -35,9 +35,9 @@ namespace galdaLio.Portfolio
             _Colors = new WhatIfPlanConditions.ColorPair();
 
             #region Preset
-            _Colors.FirstColor = WhatIfPlanSnapshots.ChooseColor(711, '\u02D5');
+            _Colors.FirstColor = Color.Black;
             _BackgroundTopColor = FXOptionEuropeanVanillaCall.CreateColor(31, 50, 56, 742, '\u02E7');
-            _Colors.SecondColor = WhatIfPlanSnapshots.ChooseColor(298, '\u0139');
+            _Colors.SecondColor = Color.White;
             _IsDefault = true;
             _NotesColor = FXOptionEuropeanVanillaCall.CreateColor(255, 255, 192, 200, '\u00C9');
             #endregion

@@ -81,12 +81,12 @@ namespace galdaLio.Portfolio
             backgroundTopColor = FXOptionEuropeanCallBarrierUpOut.GetCanvasColor(ref parameters, 94, 33);
             parameters = PayoffChartTemplate.GetMetroColorParameters('b', 14);
             colors.ProfitColor = FXOptionEuropeanCallBarrierUpOut.GetCanvasColor(ref parameters, 642, 765);
-            colors.LossColor = isLightCanvas ? WhatIfPlanSnapshots.ChooseColor(109, '\u007F') : WhatIfPlanSnapshots.ChooseColor(1011, 'Ϡ');
-            gridColor = isLightCanvas ? WhatIfPlanSnapshots.ChooseColor(570, 'Ȯ') : PayoffChartTemplate.SelectSeriesColor('ƥ', 397);
+            colors.LossColor = isLightCanvas ? Color.Black : Color.White;
+            gridColor = isLightCanvas ? Color.Gainsboro : Color.DimGray;
             // At construction the disabled colour always equals the grid colour.
             disabledColor = gridColor;
             incomeColor = isLightCanvas ? FXOptionBinaryPut.PickColor(547, 628) : PortfolioViewCommitmentSettings.ResolveColor(606, 550);
-            colors.SelectionColor = isLightCanvas ? WhatIfPlanSnapshots.ChooseColor(47, '9') : PortfolioViewCashFlowSettings.ResolveNamedColor(949, 'Λ');
+            colors.SelectionColor = isLightCanvas ? Color.Gray : PortfolioViewCashFlowSettings.ResolveNamedColor(949, 'Λ');
             colors.GridColor = isLightCanvas ? Color.Navy : Color.LightSkyBlue;
             // The outcome colours carry their own alpha of 192, separate from the transparency
             // values below.

@@ -43,23 +43,23 @@ namespace galdaLio.Portfolio
         {
             m_ColorScheme = new UnderlyingForward.ChartColorScheme();
 
-            m_BackgroundBottomColor = WhatIfPlanSnapshots.ChooseColor(670, 'ʌ');
+            m_BackgroundBottomColor = Color.Black;
             m_BackgroundTopColor = Color.FromArgb(31, 50, 56);
 
             m_ColorScheme.HeaderColor = PortfolioViewCommitmentSettings.ResolveColor(369, 265);
             m_ColorScheme.BorderWidth = 192;
-            m_ColorScheme.BackColor = PayoffChartTemplate.SelectSeriesColor('Ĩ', 256);
-            m_ColorScheme.TextColor = WhatIfPlanSnapshots.ChooseColor(505, 'Ǫ');
+            m_ColorScheme.BackColor = Color.DimGray;
+            m_ColorScheme.TextColor = Color.White;
             m_GammaColor = Color.FromArgb(251, 152, 152);
             m_GammaTransparency = 192;
-            m_ColorScheme.GridColor = PayoffChartTemplate.SelectSeriesColor('4', 28);
+            m_ColorScheme.GridColor = Color.DimGray;
             m_IsDefault = true;
 
             m_ColorScheme.AxisColor = PortfolioViewCashFlowSettings.ResolveNamedColor(74, 'd');
-            m_ColorScheme.SelectionColor = WhatIfPlanSnapshots.ChooseColor(931, 'ΰ');
+            m_ColorScheme.SelectionColor = Color.White;
             m_ColorScheme.HighlightColor = Color.FromArgb(251, 251, 152);
             m_ColorScheme.Padding = 192;
-            m_ColorScheme.LineColor = WhatIfPlanSnapshots.ChooseColor(775, '̒');
+            m_ColorScheme.LineColor = Color.Orange;
             m_ThetaTransparency = 192;
             m_ColorScheme.ShadowColor = Color.FromArgb(152, 152, 251);
             m_ColorScheme.Radius = 192;
@@ -76,8 +76,8 @@ namespace galdaLio.Portfolio
             // Above 127 the canvas is treated as light, so the darker series colours are chosen.
             if (luminance > 127)
             {
-                m_ColorScheme.TextColor = WhatIfPlanSnapshots.ChooseColor(46, '<');
-                m_ColorScheme.GridColor = WhatIfPlanSnapshots.ChooseColor(701, 'ʩ');
+                m_ColorScheme.TextColor = Color.Black;
+                m_ColorScheme.GridColor = Color.Gainsboro;
                 m_ColorScheme.HeaderColor = FXOptionBinaryPut.PickColor(26, 77);
 
                 m_GammaColor = Color.FromArgb(103, 4, 4);
@@ -93,8 +93,8 @@ namespace galdaLio.Portfolio
             }
             else
             {
-                m_ColorScheme.TextColor = WhatIfPlanSnapshots.ChooseColor(64, 'S');
-                m_ColorScheme.GridColor = PayoffChartTemplate.SelectSeriesColor('Ʉ', 620);
+                m_ColorScheme.TextColor = Color.White;
+                m_ColorScheme.GridColor = Color.DimGray;
                 m_ColorScheme.HeaderColor = PortfolioViewCommitmentSettings.ResolveColor(513, 633);
                 m_GammaColor = Color.FromArgb(251, 152, 152);
 

@@ -60,12 +60,12 @@ namespace galdaLio.Portfolio
 		public PortfolioViewHedgeHistoryDataSettings()
 		{
 			atNow = PortfolioViewCommitmentSettings.ResolveColor(159, 231);
-			colors.BackgroundBottom = WhatIfPlanSnapshots.ChooseColor(168, 'º');
+			colors.BackgroundBottom = Color.Black;
 			backgroundTop = FXOptionEuropeanVanillaCall.CreateColor(31, 50, 56, 686, 'ʯ');
-			colors.Crosshair = WhatIfPlanSnapshots.ChooseColor(375, 'Ť');
-			disabled = PayoffChartTemplate.SelectSeriesColor('̨', 768);
-			colors.Foreground = WhatIfPlanSnapshots.ChooseColor(999, 'ϴ');
-			colors.Grid = PayoffChartTemplate.SelectSeriesColor('Ϡ', 968);
+			colors.Crosshair = Color.White;
+			disabled = Color.DimGray;
+			colors.Foreground = Color.White;
+			colors.Grid = Color.DimGray;
 			colors.IsDefault = true;
 			markToMarket = FXOptionEuropeanVanillaCall.CreateColor(251, 251, 152, 212, 'Õ');
 			colors.Negative = PortfolioViewCashFlowSettings.ResolveNamedColor(1009, 'ϟ');
@@ -82,8 +82,8 @@ namespace galdaLio.Portfolio
 			backgroundTop = FXOptionEuropeanCallBarrierUpOut.GetCanvasColor(ref payoffChartTemplate, 908, 1011);
 			payoffChartTemplate = PayoffChartTemplate.GetMetroColorParameters('S', 63);
 			colors.BackgroundBottom = FXOptionEuropeanCallBarrierUpOut.GetCanvasColor(ref payoffChartTemplate, 515, 636);
-			colors.Foreground = luminance > 127 ? WhatIfPlanSnapshots.ChooseColor(467, 'ǁ') : WhatIfPlanSnapshots.ChooseColor(197, 'Ö');
-            colors.Grid = luminance > 127 ? WhatIfPlanSnapshots.ChooseColor(613, 'ɱ') : PayoffChartTemplate.SelectSeriesColor('ϐ', 1016);
+			colors.Foreground = luminance > 127 ? Color.Black : Color.White;
+            colors.Grid = luminance > 127 ? Color.Gainsboro : Color.DimGray;
             // Disabled follows Grid, Crosshair follows Foreground and AtNow follows Positive in
             // the defaults.
             disabled = colors.Grid;

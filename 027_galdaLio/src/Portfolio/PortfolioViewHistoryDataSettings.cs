@@ -38,27 +38,27 @@ namespace galdaLio.Portfolio
         {
             BackgroundColor = PortfolioViewCommitmentSettings.ResolveColor( 955, 963 ),
             ForegroundColor = Color.FromArgb( 152, 152, 152 ),
-            BorderColor = WhatIfPlanSnapshots.ChooseColor( 863, '͍' ),
+            BorderColor = Color.Black,
             GridColor = Color.FromArgb( 31, 50, 56 ),
             HeaderColor = Color.FromArgb( 152, 152, 251 ),
-            SelectionColor = WhatIfPlanSnapshots.ChooseColor( 658, 'ʁ' ),
+            SelectionColor = Color.White,
             HoverColor = PortfolioViewCommitmentSettings.ResolveColor( 893, 773 ),
-            TextColor = PayoffChartTemplate.SelectSeriesColor( '́', 873 ),
+            TextColor = Color.Gainsboro,
             AccentColor = Color.FromArgb( 251, 152, 152 ),
-            ShadowColor = PayoffChartTemplate.SelectSeriesColor( 'ϲ', 986 ),
+            ShadowColor = Color.DimGray,
             LightColor = Color.FromArgb( 251, 251, 152 ),
             DarkColor = PortfolioViewCashFlowSettings.ResolveNamedColor( 522, 'Ȥ' ),
             LinkColor = PortfolioViewCommitmentSettings.ResolveColor( 317, 325 ),
-            ErrorColor = WhatIfPlanSnapshots.ChooseColor( 327, 'Œ' ),
+            ErrorColor = Color.Orange,
             WarningColor = Color.FromArgb( 251, 251, 152 ),
-            SuccessColor = WhatIfPlanSnapshots.ChooseColor( 724, 'ˁ' ),
+            SuccessColor = Color.Orange,
             InfoColor = Color.FromArgb( 255, 0, 255 ),
             RowHeight = 21,
             ColumnWidth = 21,
             Opacity = 1d
         };
 
-        private Color foregroundColor = WhatIfPlanSnapshots.ChooseColor( 640, 'ʓ' );
+        private Color foregroundColor = Color.White;
 
         /// <summary>
         /// Starts true. A stream older than version 6 has no flag, so it stays true and Load
@@ -401,15 +401,15 @@ namespace galdaLio.Portfolio
             parameters = PayoffChartTemplate.GetMetroColorParameters( 'ɽ', 529 );
             colorScheme.BorderColor = FXOptionEuropeanCallBarrierUpOut.GetCanvasColor( ref parameters, 546, 605 );
 
-            foregroundColor = lightCanvas ? WhatIfPlanSnapshots.ChooseColor( 492, 'Ǿ' ) : WhatIfPlanSnapshots.ChooseColor( 510, 'ǭ' );
-            colorScheme.ShadowColor = lightCanvas ? WhatIfPlanSnapshots.ChooseColor( 27, '\u000F' ) : PayoffChartTemplate.SelectSeriesColor( 'ʳ', 667 );
+            foregroundColor = lightCanvas ? Color.Black : Color.White;
+            colorScheme.ShadowColor = lightCanvas ? Color.Gainsboro : Color.DimGray;
             // DisabledColor always matches GridColor by default.
             colorScheme.TextColor = colorScheme.ShadowColor;
 
             colorScheme.HoverColor = lightCanvas ? FXOptionBinaryPut.PickColor( 918, 961 ) : PortfolioViewCommitmentSettings.ResolveColor( 667, 739 );
             colorScheme.AccentColor = lightCanvas ? Color.FromArgb( 103, 4, 4 ) : Color.FromArgb( 251, 152, 152 );
-            colorScheme.SuccessColor = lightCanvas ? PortfolioViewCashFlowSettings.ResolveNamedColor( 909, '\u03A2' ) : WhatIfPlanSnapshots.ChooseColor( 471, 'ǂ' );
-            vegaColor = lightCanvas ? PayoffChartTemplate.SelectSeriesColor( 'ʶ', 671 ) : Color.FromArgb( 152, 152, 251 );
+            colorScheme.SuccessColor = lightCanvas ? PortfolioViewCashFlowSettings.ResolveNamedColor( 909, '\u03A2' ) : Color.Orange;
+            vegaColor = lightCanvas ? Color.SlateBlue : Color.FromArgb( 152, 152, 251 );
             colorScheme.WarningColor = lightCanvas ? Color.FromArgb( 103, 103, 4 ) : Color.FromArgb( 251, 251, 152 );
 
             // These slots copy ones assigned above, so they must stay after them. AtNow and

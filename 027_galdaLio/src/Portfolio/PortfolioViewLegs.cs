@@ -36,11 +36,11 @@ namespace galdaLio.Portfolio
 
         public PortfolioViewLegs()
         {
-            style.Background = WhatIfPlanSnapshots.ChooseColor(246, '\u00E4');
+            style.Background = Color.Black;
             backgroundTopColor = FXOptionEuropeanVanillaCall.CreateColor(31, 50, 56, 259, '\u0102');
-            style.Foreground = PayoffChartTemplate.SelectSeriesColor('\u0353', 891);
-            style.Border = WhatIfPlanSnapshots.ChooseColor(444, '\u01AF');
-            gridColor = PayoffChartTemplate.SelectSeriesColor('\u00A5', 141);
+            style.Foreground = Color.DimGray;
+            style.Border = Color.White;
+            gridColor = Color.DimGray;
             // A new instance always counts as using default colours.
             style.IsHighlighted = true;
             negativeValueColor = PortfolioViewCashFlowSettings.ResolveNamedColor(927, '\u03B1');

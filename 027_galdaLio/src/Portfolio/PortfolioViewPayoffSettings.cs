@@ -23,7 +23,7 @@ namespace galdaLio.Portfolio
    /// theme. mCustomMetroColor marks whether the colours were at those defaults when last saved, so
    /// that on load they can be replaced by the defaults of the theme active then.
    /// </summary>
-   public class PortfolioViewPayoffSettings
+   public partial class PortfolioViewPayoffSettings
    {
       #region[Declaration]
       private System.Drawing.Color mAtExpiryColor;
@@ -55,13 +55,13 @@ namespace galdaLio.Portfolio
          mAtExpiryWidth = 4;
          mAtNowColor = FXOptionEuropeanVanillaCall.CreateColor(247, 50, 70, 968, '\u03C9');
          mAtNowWidth = 2;
-         mBackgroundBottomColor = WhatIfPlanSnapshots.ChooseColor(17, '\u0003');
+         mBackgroundBottomColor = Color.Black;
          mBackgroundTopColor = FXOptionEuropeanVanillaCall.CreateColor(31, 50, 56, 545, '\u0220');
-         mCenterLineColor = WarrantCall.ResolveColor(656, 738);
+         mCenterLineColor = Color.Yellow;
          mCenterLineWidth = 1;
-         mDisabledColor = PayoffChartTemplate.SelectSeriesColor('\u00EB', 195);
-         mForegroundColor = WhatIfPlanSnapshots.ChooseColor(359, '\u0174');
-         mGridColor = PayoffChartTemplate.SelectSeriesColor('\u00EF', 199);
+         mDisabledColor = Color.DimGray;
+         mForegroundColor = Color.White;
+         mGridColor = Color.DimGray;
          // True means the colours are taken as theme defaults. A version-1 stream has no stored
          // flag, so it keeps this value and its colours are replaced by current defaults on load.
          mCustomMetroColor = true;
@@ -81,7 +81,7 @@ namespace galdaLio.Portfolio
          mBackgroundBottomColor = FXOptionEuropeanCallBarrierUpOut.GetCanvasColor(ref a, 828, 835);
          if (luminance > 127)
          {
-            mForegroundColor = WhatIfPlanSnapshots.ChooseColor(5, '\u0017');
+            mForegroundColor = Color.Black;
             mGridColor = Color.Silver;
             mAtNowColor = Color.Red;
             mCenterLineColor = Color.DarkOrange;
@@ -90,8 +90,8 @@ namespace galdaLio.Portfolio
          } // if
          else
          {
-            mForegroundColor = WhatIfPlanSnapshots.ChooseColor(721, '\u02C2');
-            mGridColor = PayoffChartTemplate.SelectSeriesColor('\u034D', 869);
+            mForegroundColor = Color.White;
+            mGridColor = Color.DimGray;
             mAtNowColor = Color.Orange;
             mCenterLineColor = Color.Yellow;
             mPositiveValueColor = Color.PaleGreen;

@@ -17,7 +17,7 @@ namespace galdaLio.Portfolio
     /// Display settings of a portfolio view. They are saved as one versioned, marker-checked block
     /// and deep-copied through that same format.
     /// </summary>
-    public class PortfolioViewSettings : ICloneable
+    public partial class PortfolioViewSettings : ICloneable
     {
         private PortfolioViewCashFlowSettings cashflow;
 
@@ -316,24 +316,24 @@ namespace galdaLio.Portfolio
                     // This order is the format, and ReadState reads in exactly this sequence.
                     // ExposureByExpiry and ExposureByUnderlying share a type, as do the three
                     // greeks settings, so only their position tells them apart.
-                    SerializationSupport.WritePortfolioViewPayoffSettings(binaryWriter, this.Payoff);
-                    SerializationSupport.WritePortfolioViewCashFlowSettings(binaryWriter, this.Cashflow);
-                    SerializationSupport.WritePortfolioViewExposureSettings(binaryWriter, this.ExposureByExpiry);
-                    SerializationSupport.WritePortfolioViewExposureSettings(binaryWriter, this.ExposureByUnderlying);
-                    SerializationSupport.WritePortfolioViewCommitmentSettings(binaryWriter, this.Commitment);
-                    SerializationSupport.WritePortfolioViewMarginsHistogramSettings(binaryWriter, this.MarginsHistogram);
-                    SerializationSupport.WritePortfolioViewMarginsPieChartSettings(binaryWriter, this.MarginsPieChart);
-                    SerializationSupport.WritePortfolioViewGreeksSettings(binaryWriter, this.UnRealizedGreeks);
-                    SerializationSupport.WritePortfolioViewGreeksSettings(binaryWriter, this.RealizedGreeks);
+                    galdaLio.Serialization.SerializationSupport.WritePortfolioViewPayoffSettings(binaryWriter, this.Payoff);
+                    galdaLio.Serialization.SerializationSupport.WritePortfolioViewCashFlowSettings(binaryWriter, this.Cashflow);
+                    galdaLio.Serialization.SerializationSupport.WritePortfolioViewExposureSettings(binaryWriter, this.ExposureByExpiry);
+                    galdaLio.Serialization.SerializationSupport.WritePortfolioViewExposureSettings(binaryWriter, this.ExposureByUnderlying);
+                    galdaLio.Serialization.SerializationSupport.WritePortfolioViewCommitmentSettings(binaryWriter, this.Commitment);
+                    galdaLio.Serialization.SerializationSupport.WritePortfolioViewMarginsHistogramSettings(binaryWriter, this.MarginsHistogram);
+                    galdaLio.Serialization.SerializationSupport.WritePortfolioViewMarginsPieChartSettings(binaryWriter, this.MarginsPieChart);
+                    galdaLio.Serialization.SerializationSupport.WritePortfolioViewGreeksSettings(binaryWriter, this.UnRealizedGreeks);
+                    galdaLio.Serialization.SerializationSupport.WritePortfolioViewGreeksSettings(binaryWriter, this.RealizedGreeks);
                     binaryWriter.Write(this.Correlation);
-                    SerializationSupport.WritePortfolioViewLegs(binaryWriter, this.Legs);
-                    SerializationSupport.WritePortfolioViewHistoryDataSettings(binaryWriter, this.HistoryChart);
-                    SerializationSupport.WritePayoffChartTemplate(binaryWriter, this.VerticalCharts);
-                    SerializationSupport.WritePortfolioViewHedgeHistoryDataSettings(binaryWriter, this.HedgeHistoryChart);
-                    SerializationSupport.WritePortfolioViewBreakDownSettings(binaryWriter, this.BreakDownChart);
-                    SerializationSupport.WritePortfolioViewGreeksSettings(binaryWriter, this.TotalsGreeks);
+                    galdaLio.Serialization.SerializationSupport.WritePortfolioViewLegs(binaryWriter, this.Legs);
+                    galdaLio.Serialization.SerializationSupport.WritePortfolioViewHistoryDataSettings(binaryWriter, this.HistoryChart);
+                    galdaLio.Serialization.SerializationSupport.WritePayoffChartTemplate(binaryWriter, this.VerticalCharts);
+                    galdaLio.Serialization.SerializationSupport.WritePortfolioViewHedgeHistoryDataSettings(binaryWriter, this.HedgeHistoryChart);
+                    galdaLio.Serialization.SerializationSupport.WritePortfolioViewBreakDownSettings(binaryWriter, this.BreakDownChart);
+                    galdaLio.Serialization.SerializationSupport.WritePortfolioViewGreeksSettings(binaryWriter, this.TotalsGreeks);
                 }
-                A_0.Write(memoryStream);
+                calneVo.LoadSave.Write(A_0, memoryStream);
             }
         }
 
@@ -347,7 +347,7 @@ namespace galdaLio.Portfolio
             {
                 // The whole block is pulled into its own stream first, so parsing only ever sees
                 // this object's bytes.
-                A_0.Read(memoryStream);
+                calneVo.LoadSave.Read(A_0, memoryStream);
                 memoryStream.Seek(0L, SeekOrigin.Begin);
                 using (BinaryReader binaryReader = new BinaryReader(memoryStream))
                 {
@@ -360,19 +360,19 @@ namespace galdaLio.Portfolio
                         // then overwrites the fields present in every version.
                         PortfolioViewSettings portfolioViewSettings = new PortfolioViewSettings
                         {
-                            Payoff = SerializationSupport.ReadPortfolioViewPayoffSettings(binaryReader),
-                            Cashflow = SerializationSupport.ReadPortfolioViewCashFlowSettings(binaryReader),
-                            ExposureByExpiry = SerializationSupport.ReadPortfolioViewExposureSettings(binaryReader),
-                            ExposureByUnderlying = SerializationSupport.ReadPortfolioViewExposureSettings(binaryReader),
-                            Commitment = SerializationSupport.ReadPortfolioViewCommitmentSettings(binaryReader),
-                            MarginsHistogram = SerializationSupport.ReadPortfolioViewMarginsHistogramSettings(binaryReader),
-                            MarginsPieChart = SerializationSupport.ReadPortfolioViewMarginsPieChartSettings(binaryReader),
-                            UnRealizedGreeks = SerializationSupport.ReadPortfolioViewGreeksSettings(binaryReader),
-                            RealizedGreeks = SerializationSupport.ReadPortfolioViewGreeksSettings(binaryReader),
+                            Payoff = galdaLio.Serialization.SerializationSupport.ReadPortfolioViewPayoffSettings(binaryReader),
+                            Cashflow = galdaLio.Serialization.SerializationSupport.ReadPortfolioViewCashFlowSettings(binaryReader),
+                            ExposureByExpiry = galdaLio.Serialization.SerializationSupport.ReadPortfolioViewExposureSettings(binaryReader),
+                            ExposureByUnderlying = galdaLio.Serialization.SerializationSupport.ReadPortfolioViewExposureSettings(binaryReader),
+                            Commitment = galdaLio.Serialization.SerializationSupport.ReadPortfolioViewCommitmentSettings(binaryReader),
+                            MarginsHistogram = galdaLio.Serialization.SerializationSupport.ReadPortfolioViewMarginsHistogramSettings(binaryReader),
+                            MarginsPieChart = galdaLio.Serialization.SerializationSupport.ReadPortfolioViewMarginsPieChartSettings(binaryReader),
+                            UnRealizedGreeks = galdaLio.Serialization.SerializationSupport.ReadPortfolioViewGreeksSettings(binaryReader),
+                            RealizedGreeks = galdaLio.Serialization.SerializationSupport.ReadPortfolioViewGreeksSettings(binaryReader),
                             Correlation = binaryReader.ReadCorrelationChartTemplate(),
-                            Legs = SerializationSupport.ReadPortfolioViewLegs(binaryReader),
-                            HistoryChart = SerializationSupport.ReadPortfolioViewHistoryDataSettings(binaryReader),
-                            VerticalCharts = SerializationSupport.ReadPayoffChartTemplate(binaryReader)
+                            Legs = galdaLio.Serialization.SerializationSupport.ReadPortfolioViewLegs(binaryReader),
+                            HistoryChart = galdaLio.Serialization.SerializationSupport.ReadPortfolioViewHistoryDataSettings(binaryReader),
+                            VerticalCharts = galdaLio.Serialization.SerializationSupport.ReadPayoffChartTemplate(binaryReader)
                         };
                         // Blocks below version 5 hold an Int32 count at this point, followed by
                         // that many Int32 values. They are read and thrown away only to reach the
@@ -392,15 +392,15 @@ namespace galdaLio.Portfolio
                         // matching guard added here.
                         if (num > 1)
                         {
-                            portfolioViewSettings.HedgeHistoryChart = SerializationSupport.ReadPortfolioViewHedgeHistoryDataSettings(binaryReader);
+                            portfolioViewSettings.HedgeHistoryChart = galdaLio.Serialization.SerializationSupport.ReadPortfolioViewHedgeHistoryDataSettings(binaryReader);
                         }
                         if (num > 2)
                         {
-                            portfolioViewSettings.BreakDownChart = SerializationSupport.ReadPortfolioViewBreakDownSettings(binaryReader);
+                            portfolioViewSettings.BreakDownChart = galdaLio.Serialization.SerializationSupport.ReadPortfolioViewBreakDownSettings(binaryReader);
                         }
                         if (num > 3)
                         {
-                            portfolioViewSettings.TotalsGreeks = SerializationSupport.ReadPortfolioViewGreeksSettings(binaryReader);
+                            portfolioViewSettings.TotalsGreeks = galdaLio.Serialization.SerializationSupport.ReadPortfolioViewGreeksSettings(binaryReader);
                         }
                         return portfolioViewSettings;
                     }

@@ -120,7 +120,7 @@ namespace galdaLio.Resources
 namespace galdaLio
 {
     // The string table this decoder reads is not in the source, so it returns no text.
-    internal static class Strings
+    internal static partial class Strings
     {
         internal static string GetString(int index, Type type) => "";
     }

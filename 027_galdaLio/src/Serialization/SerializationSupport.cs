@@ -927,75 +927,75 @@ namespace galdaLio.Serialization
         {
             if (br == null || br.ReadBoolean())
                 return null;
-            return WhatIfPlanElement.FromBinaryReader(br);
+            return WhatIfPlanElement.Deserialize(br);
         }
 
         internal static WhatIfPlanConditions ReadWhatIfPlanConditions(this BinaryReader br)
         {
             if (br == null || br.ReadBoolean())
                 return null;
-            return WhatIfPlanConditions.FromBinaryReader(br);
+            return WhatIfPlanConditions.Deserialize(br);
         }
 
         internal static WhatIfPlanItem ReadWhatIfPlanItem(this BinaryReader br)
         {
             if (br == null || br.ReadBoolean())
                 return null;
-            return WhatIfPlanItem.FromBinaryReader(br);
+            return WhatIfPlanItem.Load(br);
         }
         internal static WhatIfPlan ReadWhatIfPlan(this BinaryReader br)
         {
             if (br == null || br.ReadBoolean())
                 return null;
-            return WhatIfPlan.FromBinaryReader(br);
+            return WhatIfPlan.Deserialize(br);
         }
         internal static WhatIfPlanItemSnapshots ReadWhatIfPlanItemSnapshots(this BinaryReader br)
         {
             if (br == null || br.ReadBoolean())
                 return null;
-            return WhatIfPlanItemSnapshots.FromBinaryReader(br);
+            return WhatIfPlanItemSnapshots.Deserialize(br);
         }
 
         internal static WhatIfPlanSnapshots ReadWhatIfPlanSnapshots(this BinaryReader br)
         {
             if (br == null || br.ReadBoolean())
                 return null;
-            return WhatIfPlanSnapshots.FromBinaryReader(br);
+            return WhatIfPlanSnapshots.Load(br);
         }
 
         internal static PortfolioViewPayoffSettings ReadPortfolioViewPayoffSettings(this BinaryReader br)
         {
             if (br == null || br.ReadBoolean())
                 return null;
-            return PortfolioViewPayoffSettings.FromBinaryReader(br);
+            return PortfolioViewPayoffSettings.Deserialize(br);
         }
 
         internal static PortfolioViewLegs ReadPortfolioViewLegs(this BinaryReader br)
         {
             if (br == null || br.ReadBoolean())
                 return null;
-            return PortfolioViewLegs.FromBinaryReader(br);
+            return PortfolioViewLegs.LoadState(br);
         }
 
         internal static PortfolioViewCashFlowSettings ReadPortfolioViewCashFlowSettings(this BinaryReader br)
         {
             if (br == null || br.ReadBoolean())
                 return null;
-            return PortfolioViewCashFlowSettings.FromBinaryReader(br);
+            return PortfolioViewCashFlowSettings.Load(br);
         }
 
         internal static PortfolioViewExposureSettings ReadPortfolioViewExposureSettings(this BinaryReader br)
         {
             if (br == null || br.ReadBoolean())
                 return null;
-            return PortfolioViewExposureSettings.FromBinaryReader(br);
+            return PortfolioViewExposureSettings.Deserialize(br);
         }
 
         internal static PortfolioViewCommitmentSettings ReadPortfolioViewCommitmentSettings(this BinaryReader br)
         {
             if (br == null || br.ReadBoolean())
                 return null;
-            return PortfolioViewCommitmentSettings.FromBinaryReader(br);
+            return PortfolioViewCommitmentSettings.Deserialize(br);
         }
 
         internal static PortfolioViewMarginsHistogramSettings ReadPortfolioViewMarginsHistogramSettings(this BinaryReader br)
@@ -1009,41 +1009,41 @@ namespace galdaLio.Serialization
         {
             if (br == null || br.ReadBoolean())
                 return null;
-            return PortfolioViewMarginsPieChartSettings.FromBinaryReader(br);
+            return PortfolioViewMarginsPieChartSettings.Deserialize(br);
         }
 
         internal static PortfolioViewGreeksSettings ReadPortfolioViewGreeksSettings(this BinaryReader br)
         {
             if (br == null || br.ReadBoolean())
                 return null;
-            return PortfolioViewGreeksSettings.FromBinaryReader(br);
+            return PortfolioViewGreeksSettings.ReadSettings(br);
         }
         internal static PortfolioViewHistoryDataSettings ReadPortfolioViewHistoryDataSettings(this BinaryReader br)
         {
             if (br == null || br.ReadBoolean())
                 return null;
-            return PortfolioViewHistoryDataSettings.FromBinaryReader(br);
+            return PortfolioViewHistoryDataSettings.Load(br);
         }
 
         internal static PortfolioViewHedgeHistoryDataSettings ReadPortfolioViewHedgeHistoryDataSettings(this BinaryReader br)
         {
             if (br == null || br.ReadBoolean())
                 return null;
-            return PortfolioViewHedgeHistoryDataSettings.FromBinaryReader(br);
+            return PortfolioViewHedgeHistoryDataSettings.LoadSettings(br);
         }
 
         internal static PortfolioViewSettings ReadPortfolioViewSettings(this BinaryReader br)
         {
             if (br == null || br.ReadBoolean())
                 return null;
-            return PortfolioViewSettings.FromBinaryReader(br);
+            return PortfolioViewSettings.ReadState(br);
         }
 
         internal static PortfolioViewBreakDownSettings ReadPortfolioViewBreakDownSettings(this BinaryReader br)
         {
             if (br == null || br.ReadBoolean())
                 return null;
-            return PortfolioViewBreakDownSettings.FromBinaryReader(br);
+            return PortfolioViewBreakDownSettings.Load(br);
         }
 
         internal static PortfolioHedgeHistoryData ReadPortfolioHedgeHistoryData(this BinaryReader br)
@@ -1144,7 +1144,7 @@ namespace galdaLio.Serialization
         {
             if (br == null || br.ReadBoolean())
                 return null;
-            return GammaScalping.Deserialize(br, context);
+            return GammaScalping.Load(br, context);
         }
 
         internal static GammaScalpingStartStatus ReadGammaScalpingStartStatus(this BinaryReader br)

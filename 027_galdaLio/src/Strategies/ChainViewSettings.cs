@@ -154,7 +154,7 @@ namespace galdaLio.Strategies
                 {
                     foreach (var item in CustomStrikeRanges)
                     {
-                        SerializationSupport.WriteChainStrikeRangeSettings(wr, item);
+                        galdaLio.Serialization.SerializationSupport.WriteChainStrikeRangeSettings(wr, item);
                     }
                 }
 
@@ -250,7 +250,7 @@ namespace galdaLio.Strategies
                         var strikeCount = r.ReadInt32();
                         for (int p = 0; p < strikeCount; p++)
                         {
-                            var csr = SerializationSupport.ReadChainStrikeRangeSettings(r);
+                            var csr = galdaLio.Serialization.SerializationSupport.ReadChainStrikeRangeSettings(r);
                             // Ranges that read back as null are skipped, so the loaded list can
                             // hold fewer entries than the stored count.
                             if (csr != null)

@@ -177,14 +177,14 @@ namespace galdaLio.Strategies
             // Text color follows background brightness: a luminance above 127 (light canvas)
             // selects one foreground, otherwise the other, keeping labels readable on both.
             ForegroundColor = galdaLio.Underlyings.ChainDownloadStatus.GetColorLuminance(BackgroundColorTop, 291, 284) > 127
-                ? galdaLio.WhatIf.WhatIfPlanSnapshots.Ⴍ(639, 'ɭ')
-                : galdaLio.WhatIf.WhatIfPlanSnapshots.Ⴍ(1017, 'Ϫ');
+                ? Color.Black
+                : Color.White;
 
             // Same brightness test as above for the grid: Silver on a light canvas, a different
             // color on a dark one.
             GridColor = galdaLio.Underlyings.ChainDownloadStatus.GetColorLuminance(BackgroundColorTop, 197, 250) > 127
                 ? Color.Silver
-                : PayoffChartTemplate.SelectSeriesColor('\u007F', 87);
+                : Color.DimGray;
 
             // Cursor and zero lines share the foreground, so they contrast with the background in
             // the same way as the text.

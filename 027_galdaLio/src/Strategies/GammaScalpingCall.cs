@@ -10,7 +10,7 @@ using galdaLio.Underlyings;
 
 namespace galdaLio.Strategies
 {
-	public class GammaScalpingCall : GammaScalpingSeries
+	public partial class GammaScalpingCall : GammaScalpingSeries
 	{
 		private const string PriceFormat = "0.#####";
 		private const string DefaultStrategyName = "AA";
@@ -27,7 +27,7 @@ namespace galdaLio.Strategies
 			: base()
 		{
 			levelSpacing = double.NaN;
-			Series = OptionSeries.GammaScalpingCall;
+			Series = OptionSeries.CALL;
 		}
 
 		//====================================================================================
@@ -36,7 +36,7 @@ namespace galdaLio.Strategies
 			: base()
 		{
 			levelSpacing = double.NaN;
-			Series = OptionSeries.GammaScalpingCall;
+			Series = OptionSeries.CALL;
 			levelsMultiplier = multiplier;
 			// With no option or no levels, Levels stays null, and TryCheckTrade then reports "no
 			// levels" on every call.

@@ -19,7 +19,7 @@ namespace galdaLio.Strategies
 
 
   // -----------------------------------------------------------------
-  public class GammaScalpingPut : GammaScalpingSeries
+  public partial class GammaScalpingPut : GammaScalpingSeries
   {
     private const    int          ProtocolMarker          = 323012214;
     private const    int          ProtocolVersion         = 2;

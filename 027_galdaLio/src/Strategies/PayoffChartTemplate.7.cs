@@ -118,7 +118,7 @@ namespace galdaLio.Strategies
           binaryWriter.Write(this.TriggerLevelsRounding);
           // LastSelectedTimeFrame goes through SerializationSupport rather than a direct
           // BinaryWriter call.
-          SerializationSupport.Write(binaryWriter, this.LastSelectedTimeFrame);
+          binaryWriter.Write(this.LastSelectedTimeFrame);
           binaryWriter.Write(this.GetGammaScalpingLevelsColorArgb());
           binaryWriter.Write(this.GammaScalpingEnabled);
           binaryWriter.Write(this.GetGammaScalpingPayoffLineColorArgb());

@@ -171,7 +171,7 @@ namespace galdaLio.Strategies
                     {
                         // The time frame is read through the shared periodicity helper, so it must
                         // stay in step with the matching write helper.
-                        payoffChartTemplate2.LastSelectedTimeFrame = SerializationSupport.ReadPeriodicityPair(binaryReader);
+                        payoffChartTemplate2.LastSelectedTimeFrame = binaryReader.ReadPeriodicityPair();
                     }
                     if (num > 13)
                     {

@@ -82,7 +82,8 @@ namespace galdaLio.Strategies
             [Display(Name = "Gamma Exposure")]
             GammaExposure,
             [Display(Name = "GEX History")]
-            GexHistory
+            GexHistory,
+            Volume
         }
 
         public enum InfoBarData

@@ -11,7 +11,7 @@ using beeUI;
 
 namespace galdaLio.Strategies
 {
-    public class PayoffHighlightElement
+    public partial class PayoffHighlightElement
     {
         private Guid id_ = Guid.Empty;
         private string name_ = string.Empty;

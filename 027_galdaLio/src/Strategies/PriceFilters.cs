@@ -170,7 +170,7 @@ namespace galdaLio.Strategies
 
             using (MemoryStream m = new MemoryStream())
             {
-                LoadSave.Copy(br, m);
+                LoadSave.Read(br, m);
                 // Rewind after the copy so reading starts at the magic number instead of at the
                 // end of the copied data.
                 m.Seek(0, SeekOrigin.Begin);

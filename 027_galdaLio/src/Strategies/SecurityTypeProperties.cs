@@ -6,7 +6,7 @@ using Loader;
 namespace galdaLio.Strategies
 {
     [Serializable]
-    public class SecurityTypeProperties
+    public partial class SecurityTypeProperties
     {
         public SecurityTypeProperties()
         {

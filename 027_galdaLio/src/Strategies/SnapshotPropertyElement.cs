@@ -5,7 +5,7 @@ using DataFeed;
 
 namespace galdaLio.Strategies
 {
-    public class SnapshotPropertyElement
+    public partial class SnapshotPropertyElement
     {
         private readonly List<Type> _transports;
 

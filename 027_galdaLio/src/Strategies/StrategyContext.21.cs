@@ -81,7 +81,7 @@ namespace galdaLio.Strategies
                     }
 
                     var optionStyle = OptionClass.EUROPEAN;
-                    var optionMethod = OptionCalcMethod.Approx;
+                    var optionMethod = OptionCalcMethod.BAW;
 
                     if (underlying != null && underlying.Symbol != null && underlying.Symbol.OptionsData != null)
                     {

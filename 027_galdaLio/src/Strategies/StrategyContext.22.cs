@@ -47,7 +47,7 @@ namespace galdaLio.Strategies
                         continue;
 
                     if ((obj as Underlying).Options == null) continue;
-                    if (((Underlying)obj).Symbol.CompareTo(underlying.Symbol) != 0)
+                    if (((Underlying)obj).Symbol.CompareForRealtime(underlying.Symbol) != 0)
                         continue;
 
                     options = new List<Option>(((Underlying)obj).Options);

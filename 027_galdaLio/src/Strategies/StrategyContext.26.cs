@@ -138,7 +138,7 @@ namespace galdaLio.Strategies
                         continue;
                     // Underlyings are matched to the source strategy by symbol, so those without a
                     // symbol are skipped.
-                    var b = sourceStrategy.FindUnderlying(item.Symbol);
+                    var b = sourceStrategy.FindUnderlying(item.Symbol.TradingClass);
                     if (b != null)
                     {
                         (item as Underlying).AbortDownloadThread();

@@ -37,7 +37,7 @@ namespace galdaLio.Strategies
             var str = String.Empty;
             // Only an unnamed strategy gets a generated name built from the current time. A named
             // strategy returns its name unchanged and untrimmed.
-            if (Name.NotNammedStrategy())
+            if (string.IsNullOrWhiteSpace(Name))
             {
                 // With no main underlying, the name is a fixed prefix plus a formatted date.
                 // Otherwise it starts with the underlying's name.
@@ -61,7 +61,7 @@ namespace galdaLio.Strategies
             if (MonetaryExchangeInfo == null) return 1;
             // Both a missing exchange setup and a zero rate give 1. Callers that multiply by the
             // result therefore never get zero.
-            if (MonetaryExchangeInfo.CurrentExchangeRate.IsEquallyTo(0.0)) return 1;
+            if (Math.Abs(MonetaryExchangeInfo.CurrentExchangeRate) < double.Epsilon) return 1;
             return MonetaryExchangeInfo.CurrentExchangeRate;
         }
 
@@ -157,7 +157,7 @@ namespace galdaLio.Strategies
                 {
                     // A STATIC exchange mode leaves the offset unconverted. Every other mode
                     // multiplies it by a factor x, which starts at 1.
-                    if (MonetaryExchangeInfo.ExchangeMode != StrategyMonetaryExchangeMode.STATIC)
+                    if (MonetaryExchangeInfo.ExchangeMode != StrategyMonetaryExchangeMode.FIXED)
                     {
                         double x = 1.0;
                         bool useExchangeRate = true;
@@ -181,7 +181,7 @@ namespace galdaLio.Strategies
                             // A zero rate is treated as 1 so the offset is never zeroed and the
                             // reciprocal never divides by zero. For example, a rate of 0 gives x =
                             // 1, and a rate of 1.25 with ReciprocatePrice gives x = 0.8.
-                            if (x.IsEquallyTo(0.0)) x = 1.0;
+                            if (Math.Abs(x) < double.Epsilon) x = 1.0;
                             if (MonetaryExchangeInfo.ReciprocatePrice) x = 1.0 / x;
                         }
                         (data as SuspendedStrategyData).PayoffOffset *= x;                       

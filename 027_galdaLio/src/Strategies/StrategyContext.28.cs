@@ -138,7 +138,7 @@ public partial class StrategyContext : IDisposable
 				DateTime expirationDateTime = DateTime.MaxValue;
 				if (optionChainTradingClassExpirySelection != null)
 				{
-					expirationDateTime = optionChainTradingClassExpirySelection.ExpirationDateTime;
+					expirationDateTime = optionChainTradingClassExpirySelection.Expiry;
 				}
 				// Strict less-than keeps the first option seen when several share the earliest
 				// expiry. Returns null when no open option exists.

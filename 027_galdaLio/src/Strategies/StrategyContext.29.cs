@@ -23,7 +23,7 @@ namespace galdaLio.Strategies
             // once, so repeated selections are harmless.
             Action<OptionChainTradingClassExpirySelection> setExpiries = expiry =>
             {
-                if (retVal.TryGetValue(expiry.OptionChainSymbol, out var expirySet))
+                if (retVal.TryGetValue(expiry.TradingClass, out var expirySet))
                 {
                     if (!expirySet.Contains(expiry.Expiry))
                     {
@@ -33,7 +33,7 @@ namespace galdaLio.Strategies
                 else
                 {
                     expirySet = new HashSet<DateTime> { expiry.Expiry };
-                    retVal.TryAdd(expiry.OptionChainSymbol, expirySet);
+                    retVal.TryAdd(expiry.TradingClass, expirySet);
                 }
             };
 
@@ -41,7 +41,7 @@ namespace galdaLio.Strategies
             {
                 // Sorting by expiry first lets Take(NumExpiries) and Take(3) below pick the
                 // nearest dates across all chains, not per chain.
-                ocSettings = ocSettings.OrderBy(x => x.Expiry).ThenBy(x => x.OptionChainSymbol).ToList();
+                ocSettings = ocSettings.OrderBy(x => x.Expiry).ThenBy(x => x.TradingClass).ToList();
 
                 var td = Expiries;
 
@@ -71,7 +71,7 @@ namespace galdaLio.Strategies
                                 continue;
                             }
 
-                            List<DateTime> expiries = ocSettings.Where(x => x.OptionChainSymbol == kvp.Key)
+                            List<DateTime> expiries = ocSettings.Where(x => x.TradingClass == kvp.Key)
                                 .Select(x => x.Expiry).ToList();
                             expiries.Sort();
 

@@ -47,7 +47,7 @@ namespace galdaLio.Strategies
                     // Uses the earliest ExpiryTS among the chain selections; with no selections it
                     // falls back to the reference date.
                     var expiry          = state.ChainSelections != null && state.ChainSelections.Count > 0
-                        ? state.ChainSelections.Select(t => t.ExpiryTS).OrderBy(ts => ts).FirstOrDefault()
+                        ? state.ChainSelections.Select(t => t.Expiry).OrderBy(ts => ts).FirstOrDefault()
                         : defaultExpiry;
                     foreach (var item in securities)
                     {

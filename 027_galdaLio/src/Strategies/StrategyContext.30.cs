@@ -95,7 +95,7 @@ namespace galdaLio.Strategies
 			}
 			catch (Exception ex)
 			{
-				Logger.GetInstance().WriteError(ex);
+				Logger.Main.Error(ex);
 			}
 			return results;
 		}

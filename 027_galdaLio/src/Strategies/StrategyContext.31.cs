@@ -159,7 +159,7 @@ namespace galdaLio.Strategies
 
                 // Only one callback may run at a time; an overlapping timer tick returns without
                 // work.
-                if (!activeRequests.Set(0, 1))
+                if (!activeRequests.TestAndSet(0, 1))
                     return;
 
                 try
@@ -173,7 +173,7 @@ namespace galdaLio.Strategies
                 {
                     // Runs in finally so an exception in recalculation cannot leave the guard set
                     // and block later callbacks.
-                    activeRequests.Set(1, 0);
+                    activeRequests.TestAndSet(1, 0);
                 }
             }
             catch (Exception e)

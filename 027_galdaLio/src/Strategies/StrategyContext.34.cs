@@ -194,8 +194,8 @@ namespace galdaLio.Strategies
                     var isOption = security is Option;
                     // Options are flagged separately in the session check. The first security
                     // found out of session is logged and stops the check with false.
-                    if (security.Symbol.InSession(now, minutesOffset, isOption)) continue;
-                    Iceberg.Error("Analysis was requested at a time when the underlying is not operating. Strategy: {0}, security: {1}", GetSuggestedName(), security.Name);
+                    if (security.Symbol.IsInSession(now, minutesOffset, isOption)) continue;
+                    Iceberg.ErrorFormat("Analysis was requested at a time when the underlying is not operating. Strategy: {0}, security: {1}", GetSuggestedName(), security.Name);
                     return false;
                 }
                 return true;
@@ -245,14 +245,14 @@ namespace galdaLio.Strategies
                 // returns true as soon as any one security is in session.
                 Parallel.ForEach(securitiesToCheck, (security) =>
                 {
-                    if (security.Symbol.InSession(analysisDate, 0, security is Option))
+                    if (security.Symbol.IsInSession(analysisDate, 0, security is Option))
                     {
-                        Iceberg.Info("Analysis suspended by time. Underlying operates at the time of analysis. Security - {0}, time - {1}.", security.Name, analysisDate);
+                        Iceberg.InfoFormat("Analysis suspended by time. Underlying operates at the time of analysis. Security - {0}, time - {1}.", security.Name, analysisDate);
                         anyInSession = true;
                     }
                     else
                     {
-                        Iceberg.Info("Analysis suspended by time. Underlying is not operating. Security - {0}, time - {1}.", security.Name, analysisDate);
+                        Iceberg.InfoFormat("Analysis suspended by time. Underlying is not operating. Security - {0}, time - {1}.", security.Name, analysisDate);
                         allInSession = false;
                     }
                 });
@@ -264,7 +264,7 @@ namespace galdaLio.Strategies
             }
             if (anyInSession) return true;
             if (errors != null)
-                errors.Add(Properties.Resources.EconNothingToDo);
+                errors.Add(galdaLio.Resources.Resources.EconNothingToDo);
             return false;
         }
     }

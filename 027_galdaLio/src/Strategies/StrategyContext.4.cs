@@ -205,17 +205,17 @@ namespace galdaLio.Strategies
             {
                 if (desiredTime == DateTime.MinValue)
                 {
-                    return WhatIfPlanSnapshots.GetColor(172, 'º');
+                    return Color.Gray;
                 }
 
                 if (desiredTime == DateTime.MaxValue)
                 {
-                    return WhatIfPlanSnapshots.GetColor(343, 'Ł');
+                    return Color.Gray;
                 }
 
                 if (FXOptionEuropeanVanillaCall.IsAfter(desiredTime, referenceTime, '\u03F6', 931))
                 {
-                    return FXOptionCallBarrier.PickColor(473, 492);
+                    return Color.Green;
                 }
 
                 // The age that maps to full red. Smaller ages blend linearly from green to red.
@@ -223,12 +223,12 @@ namespace galdaLio.Strategies
                 var timeSpan = referenceTime - desiredTime;
                 if (FXOptionCallWindowBarrierUpIn.TimeSpanToValue(ref timeSpan, 107, '\u0002') < 0)
                 {
-                    return WhatIfPlanSnapshots.GetColor(343, 'Ł');
+                    return Color.Gray;
                 }
 
                 if (FXOptionCallWindowBarrierUpIn.TimeSpanToValue(ref timeSpan, 241, '\u0098') > days)
                 {
-                    return WhatIfPlanSnapshots.GetColor(435, 'ƥ');
+                    return Color.Gray;
                 }
 
                 // Example: an age of 30000 gives round(30000*255/60000) = 128, so the colour is

@@ -26,7 +26,7 @@ namespace galdaLio.Strategies
 			double num;
 			if (a == null)
 			{
-				Logger.Iceberg.Warning("Strategy.EncodeStrategyContext(a=null), returning...");
+				Logger.Iceberg.Warn("Strategy.EncodeStrategyContext(a=null), returning...");
 				return;
 			}
 			using (MemoryStream memoryStream = new MemoryStream())
@@ -68,21 +68,21 @@ namespace galdaLio.Strategies
 						InputExpWriter.Write(IsComparison);
 						InputExpWriter.Write(GetColorIndex());
 						InputExpWriter.Write((int)profitLossPrice);
-						SerializationSupport.WriteStrategySettings(InputExpWriter, Settings);
-						SerializationSupport.WritePayoffChartTemplate(InputExpWriter, PayoffTemplate);
-						SerializationSupport.WriteEquityChartTemplate(InputExpWriter, EquityTemplate);
-						SerializationSupport.WriteSecurityPropertiesList(InputExpWriter, MixedViewColumns);
-						SerializationSupport.WriteTradePropertiesList(InputExpWriter, TradeViewColumns);
-						SerializationSupport.WriteStrategyContextPropertiesList(InputExpWriter, StrategyViewColumns);
-						SerializationSupport.WriteTradePropertiesList(InputExpWriter, DailyRealizedTradesViewColumns);
+						galdaLio.Serialization.SerializationSupport.WriteStrategySettings(InputExpWriter, Settings);
+						galdaLio.Serialization.SerializationSupport.WritePayoffChartTemplate(InputExpWriter, PayoffTemplate);
+						galdaLio.Serialization.SerializationSupport.WriteEquityChartTemplate(InputExpWriter, EquityTemplate);
+						galdaLio.Serialization.SerializationSupport.WriteSecurityPropertiesList(InputExpWriter, MixedViewColumns);
+						galdaLio.Serialization.SerializationSupport.WriteTradePropertiesList(InputExpWriter, TradeViewColumns);
+						galdaLio.Serialization.SerializationSupport.WriteStrategyContextPropertiesList(InputExpWriter, StrategyViewColumns);
+						galdaLio.Serialization.SerializationSupport.WriteTradePropertiesList(InputExpWriter, DailyRealizedTradesViewColumns);
 						LoadSave.WriteObject(InputExpWriter, extensionData);
 						LoadSave.WriteObject(InputExpWriter, simulationParameters.dailyValues);
 						LoadSave.WriteObject(InputExpWriter, RealizedEquityPoints_AssetCurrency);
 						// These slots always hold an empty value but keep their place, so later
 						// fields stay at the same offsets.
-						SerializationSupport.WriteGreeksCompositionHistory(InputExpWriter, null);
-						SerializationSupport.WriteChainViewSettings(InputExpWriter, this.ChainViewSettings);
-						SerializationSupport.WriteWhatIfPlan(InputExpWriter, null);
+						galdaLio.Serialization.SerializationSupport.WriteGreeksCompositionHistory(InputExpWriter, null);
+						galdaLio.Serialization.SerializationSupport.WriteChainViewSettings(InputExpWriter, this.ChainViewSettings);
+						galdaLio.Serialization.SerializationSupport.WriteWhatIfPlan(InputExpWriter, null);
 						InputExpWriter.Write(isClosed);
 						InputExpWriter.Write(StrategyId.ToByteArray());
 						LoadSave.WriteObject(InputExpWriter, chainColumnsLayout);
@@ -94,18 +94,18 @@ namespace galdaLio.Strategies
 						{
 							foreach (Underlying pw2 in UnderlyingList)
 							{
-								SerializationSupport.WriteUnderlying(InputExpWriter, pw2);
+								galdaLio.Serialization.SerializationSupport.WriteUnderlying(InputExpWriter, pw2);
 							}
 						}
 						int num2 = 0;
 						// A fixed count of zero keeps a slot in the layout with no items after it.
 						InputExpWriter.Write(num2);
-						SerializationSupport.WritePortfolioHistory(InputExpWriter, HistoryData);
+						galdaLio.Serialization.SerializationSupport.WritePortfolioHistory(InputExpWriter, HistoryData);
 						InputExpWriter.Write(b);
 						InputExpWriter.Write(BaseRealized);
 						ChartState.WriteSpline(InputExpWriter, InitialExposure, '\u02AB', 682);
 						InputExpWriter.Write(simulationParameters.lastValue);
-						SerializationSupport.WriteStrategyMonetaryExchangeInfo(InputExpWriter, MonetaryExchangeInfo);
+						galdaLio.Serialization.SerializationSupport.WriteStrategyMonetaryExchangeInfo(InputExpWriter, MonetaryExchangeInfo);
 						LoadSave.WriteObject(InputExpWriter, RealizedEquityPoints);
 						InputExpWriter.Write(isEnabled);
 						InputExpWriter.Write(num);
@@ -119,11 +119,11 @@ namespace galdaLio.Strategies
 							foreach (KeyValuePair<DateTime, StrategyContextSnapshot> value3 in Snapshots)
 							{
 								InputExpWriter.Write(value3.Key.ToBinary());
-								SerializationSupport.WriteStrategyContextSnapshot(InputExpWriter, value3.Value);
+								galdaLio.Serialization.SerializationSupport.WriteStrategyContextSnapshot(InputExpWriter, value3.Value);
 							}
 						}
-						SerializationSupport.WriteStrategyContextSnapshot(InputExpWriter, CurrentSnapshot);
-						SerializationSupport.WriteWhatIfPlanSnapshots(InputExpWriter, WhatIfPlanWithSnapshots);
+						galdaLio.Serialization.SerializationSupport.WriteStrategyContextSnapshot(InputExpWriter, CurrentSnapshot);
+						galdaLio.Serialization.SerializationSupport.WriteWhatIfPlanSnapshots(InputExpWriter, WhatIfPlanWithSnapshots);
 						num3 = (HistoricalDataProfitLossAlerts != null) ? HistoricalDataProfitLossAlerts.Count : 0;
 						InputExpWriter.Write(num3);
 						if (num3 > 0)
@@ -135,7 +135,7 @@ namespace galdaLio.Strategies
 						}
 						InputExpWriter.Write(MaxOpenPositionProfit_AssetCurrency);
 						InputExpWriter.Write(MaxOpenPositionProfit);
-						SerializationSupport.WriteGammaScalping(InputExpWriter, this.GammaScalping);
+						galdaLio.Serialization.SerializationSupport.WriteGammaScalping(InputExpWriter, this.GammaScalping);
 						InputExpWriter.Write(PortfolioNonSignaledQuickAlertColor.ToArgb());
 						InputExpWriter.Write(PortfolioSignaledQuickAlertColor.ToArgb());
 						// Reached only after every field succeeded; this is the single write to a.

@@ -69,7 +69,7 @@ namespace galdaLio.Strategies
                 // The whole input is copied into memory first, so a failure partway through
                 // reading leaves the caller's reader with nothing half-consumed to deal with. It
                 // also means a read past the end throws here and ends up in the catch.
-                a.GenericCopyTo(ms);
+                LoadSave.Read(a, ms);
                 ms.Seek(0, SeekOrigin.Begin);
                 using (var MsBinaryReader = new BinaryReader(ms as MemoryStream))
                 {
@@ -90,34 +90,34 @@ namespace galdaLio.Strategies
                     LoadedContext.ResetState();
                     LoadedContext.simulationParameters.Id = new Guid(MsBinaryReader.ReadBytes(16));
                     LoadedContext.fallbackAnalysisDate = new DateTime(MsBinaryReader.ReadInt64());
-                    LoadedContext.Name = MsBinaryReader.ReadFixedLenghtString(35);
-                    LoadedContext.Notes = MsBinaryReader.ReadFixedLenghtString(20);
+                    LoadedContext.Name = MsBinaryReader.ReadString();
+                    LoadedContext.Notes = MsBinaryReader.ReadString();
                     LoadedContext.IsComparison = MsBinaryReader.ReadBoolean();
                     LoadedContext.SetColorIndex(MsBinaryReader.ReadInt32());
                     LoadedContext.profitLossPrice = (ProfitLossPrice)(MsBinaryReader.ReadInt32());
-                    LoadedContext.Settings = SerializationSupport.ReadStrategySettings(MsBinaryReader);
-                    LoadedContext.PayoffTemplate = SerializationSupport.ReadPayoffChartTemplate(MsBinaryReader);
-                    LoadedContext.EquityTemplate = SerializationSupport.ReadEquityChartTemplate(MsBinaryReader);
+                    LoadedContext.Settings = galdaLio.Serialization.SerializationSupport.ReadStrategySettings(MsBinaryReader);
+                    LoadedContext.PayoffTemplate = galdaLio.Serialization.SerializationSupport.ReadPayoffChartTemplate(MsBinaryReader);
+                    LoadedContext.EquityTemplate = galdaLio.Serialization.SerializationSupport.ReadEquityChartTemplate(MsBinaryReader);
                     // These two property lists are still stored in the file but are no longer
                     // kept. They must still be read, or every later field would be taken from the
                     // wrong offset.
-                    SerializationSupport.ReadSecurityPropertiesList(MsBinaryReader);
-                    SerializationSupport.ReadSecurityPropertiesList(MsBinaryReader);
-                    LoadedContext.MixedViewColumns = SerializationSupport.ReadSecurityPropertiesList(MsBinaryReader);
-                    LoadedContext.TradeViewColumns = SerializationSupport.ReadTradePropertiesList(MsBinaryReader);
-                    LoadedContext.StrategyViewColumns = SerializationSupport.ReadStrategyContextPropertiesList(MsBinaryReader);
+                    galdaLio.Serialization.SerializationSupport.ReadSecurityPropertiesList(MsBinaryReader);
+                    galdaLio.Serialization.SerializationSupport.ReadSecurityPropertiesList(MsBinaryReader);
+                    LoadedContext.MixedViewColumns = galdaLio.Serialization.SerializationSupport.ReadSecurityPropertiesList(MsBinaryReader);
+                    LoadedContext.TradeViewColumns = galdaLio.Serialization.SerializationSupport.ReadTradePropertiesList(MsBinaryReader);
+                    LoadedContext.StrategyViewColumns = galdaLio.Serialization.SerializationSupport.ReadStrategyContextPropertiesList(MsBinaryReader);
                     if (version > 22)
                     {
-                        LoadedContext.DailyRealizedTradesViewColumns = SerializationSupport.ReadTradePropertiesList(MsBinaryReader);
+                        LoadedContext.DailyRealizedTradesViewColumns = galdaLio.Serialization.SerializationSupport.ReadTradePropertiesList(MsBinaryReader);
                     }
                     LoadedContext.extensionData = LoadSave.ReadObject<Dictionary<string, List<byte>>>(MsBinaryReader);
                     LoadedContext.simulationParameters.EquityPoints = LoadSave.ReadObject<ConcurrentDictionary<DateTime, double>>(MsBinaryReader);
                     LoadedContext.RealizedEquityPoints_AssetCurrency = LoadSave.ReadObject<ConcurrentDictionary<DateTime, double>>(MsBinaryReader);
                     // This is read only to move past it. The same applies to the WhatIf plan two
                     // lines below.
-                    SerializationSupport.ReadGreeksCompositionHistory(MsBinaryReader);
-                    LoadedContext.ChainViewSettings = SerializationSupport.ReadChainViewSettings(MsBinaryReader);
-                    SerializationSupport.ReadWhatIfPlan(MsBinaryReader);
+                    galdaLio.Serialization.SerializationSupport.ReadGreeksCompositionHistory(MsBinaryReader);
+                    LoadedContext.ChainViewSettings = galdaLio.Serialization.SerializationSupport.ReadChainViewSettings(MsBinaryReader);
+                    galdaLio.Serialization.SerializationSupport.ReadWhatIfPlan(MsBinaryReader);
                     // Settings can come back null, and the owner back-reference below is set only
                     // when it does not.
                     if (LoadedContext.Settings != null)
@@ -145,7 +145,7 @@ namespace galdaLio.Strategies
                     int underlyingCount = MsBinaryReader.ReadInt32();
                     for (int i = 0; i < underlyingCount; i++)
                     {
-                        Object item = SerializationSupport.ReadUnderlying(MsBinaryReader, true);
+                        Object item = galdaLio.Serialization.SerializationSupport.ReadUnderlying(MsBinaryReader, true);
                         // Entries that do not read back as an Underlying are skipped. The reader
                         // has still moved past them, so the count stays in step with the stream.
                         if (item is Underlying)
@@ -163,7 +163,7 @@ namespace galdaLio.Strategies
                             (item as veltaNix.AlertBase).Dispose();
                     }
                     if (version > 4)
-                        LoadedContext.HistoryData = SerializationSupport.ReadPortfolioHistory(MsBinaryReader);
+                        LoadedContext.HistoryData = galdaLio.Serialization.SerializationSupport.ReadPortfolioHistory(MsBinaryReader);
                     bool suspended = false;
                     if (version > 5)
                         suspended = MsBinaryReader.ReadBoolean();
@@ -173,7 +173,7 @@ namespace galdaLio.Strategies
                     }
                     if (version > 7)
                     {
-                        LoadedContext.InitialExposure = MsBinaryReader.ReadGreekVector().ToArray();
+                        LoadedContext.InitialExposure = MsBinaryReader.ReadSpline();
                     }
                     if (version > 8)
                     {
@@ -181,7 +181,7 @@ namespace galdaLio.Strategies
                     }
                     if (version > 9)
                     {
-                        LoadedContext.MonetaryExchangeInfo = SerializationSupport.ReadStrategyMonetaryExchangeInfo(MsBinaryReader, LoadedContext);
+                        LoadedContext.MonetaryExchangeInfo = galdaLio.Serialization.SerializationSupport.ReadStrategyMonetaryExchangeInfo(MsBinaryReader, LoadedContext);
                     }
                     if (version > 10)
                     {
@@ -195,7 +195,7 @@ namespace galdaLio.Strategies
                         BackwardCompatiblePreviousExecMainUnderlyingPrice = MsBinaryReader.ReadDouble();
                     if (version > 13)
                     {
-                        LoadedContext.AssemblyTag = MsBinaryReader.ReadFixedLenghtString(7);
+                        LoadedContext.AssemblyTag = MsBinaryReader.ReadString();
                     }
                     else
                     {
@@ -210,7 +210,7 @@ namespace galdaLio.Strategies
                         for (int i = 0; i < ToLoadFromFile; i++)
                         {
                             DateTime LoadedDateTime = new DateTime(MsBinaryReader.ReadInt64());
-                            object ReadSnapshot = SerializationSupport.ReadStrategyContextSnapshot(MsBinaryReader);
+                            object ReadSnapshot = galdaLio.Serialization.SerializationSupport.ReadStrategyContextSnapshot(MsBinaryReader);
                             if (ReadSnapshot is StrategyContextSnapshot)
                             {
                                 if (LoadedContext.Snapshots.ContainsKey(LoadedDateTime))
@@ -232,17 +232,17 @@ namespace galdaLio.Strategies
                     // 16-character field.
                     if (version > 15 && version < 17)
                     {
-                        MsBinaryReader.ReadFixedLenghtString(16); //no longer used
+                        MsBinaryReader.ReadString(); //no longer used
                     }
                     // No version reads anything here at exactly 17. Versions 18 and up have the
                     // current snapshot next.
                     if (version > 17)
                     {
-                        LoadedContext.CurrentSnapshot = SerializationSupport.ReadStrategyContextSnapshot(MsBinaryReader);
+                        LoadedContext.CurrentSnapshot = galdaLio.Serialization.SerializationSupport.ReadStrategyContextSnapshot(MsBinaryReader);
                     }
                     if (version > 18)
                     {
-                        LoadedContext.WhatIfPlanWithSnapshots = SerializationSupport.ReadWhatIfPlanSnapshots(MsBinaryReader);
+                        LoadedContext.WhatIfPlanWithSnapshots = galdaLio.Serialization.SerializationSupport.ReadWhatIfPlanSnapshots(MsBinaryReader);
                     }
                     if (version > 19)
                     {
@@ -256,7 +256,7 @@ namespace galdaLio.Strategies
                             LoadedContext.HistoricalDataProfitLossAlerts.Clear();
                             for (int i = 0; i < HisPLAlertRead; i++)
                             {
-                                object mmm = MsBinaryReader.ReadIntPairWithOptionalCustomFlag();
+                                object mmm = MsBinaryReader.ReadPeriodicityPair();
                                 if (mmm is DataFeed.PeriodicityPair)
                                     LoadedContext.HistoricalDataProfitLossAlerts.Add((DataFeed.PeriodicityPair)mmm);
                             }
@@ -278,7 +278,7 @@ namespace galdaLio.Strategies
                             LoadedContext.GammaScalping.Dispose();
                             LoadedContext.GammaScalping = null;
                         }
-                        LoadedContext.GammaScalping = SerializationSupport.ReadGammaScalping(MsBinaryReader, LoadedContext);
+                        LoadedContext.GammaScalping = galdaLio.Serialization.SerializationSupport.ReadGammaScalping(MsBinaryReader, LoadedContext);
                         // The handler is attached only to the newly read instance, and only when
                         // the read returned one. This keeps exactly one subscription.
                         if (LoadedContext.GammaScalping != null)

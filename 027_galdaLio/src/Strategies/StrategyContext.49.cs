@@ -129,7 +129,7 @@ VALUES(@valuationDate,@RicHash, @RefreshDate, @T_B, @L_RX, @R_Split, @F_Div_UN, 
             }
             switch (MonetaryExchangeInfo.ExchangeMode)
             {
-                case StrategyMonetaryExchangeMode.DOMESTIC:
+                case StrategyMonetaryExchangeMode.NONE:
                 {
                     break;
                 }

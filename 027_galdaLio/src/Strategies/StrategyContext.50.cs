@@ -158,7 +158,7 @@ namespace galdaLio.Strategies
 
                 if (!_Security.IsDisposed)
                 {
-                    _Payoff = _Security.GetPayoffAt(xPrice, referencePrice, analysisDate, showDividends, selection);
+                    _Payoff = _Security.GetPayoffAt(xPrice, analysisDate, referencePrice, showDividends, selection);
 
                     double _Impact;
 

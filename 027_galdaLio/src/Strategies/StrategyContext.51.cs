@@ -42,19 +42,19 @@ namespace galdaLio.Strategies
 				double xmax0 = xmax;
 				switch (antype)
 				{
-					case AnalysisMeasureType.DELTA:
+					case AnalysisMeasureType.Delta:
 						arr = ss.GetCurveDelta(xmin0, xmax0, nsteps, analysisDate);
 						break;
-					case AnalysisMeasureType.GAMMA:
+					case AnalysisMeasureType.Gamma:
 						arr = ss.GetCurveGamma(xmin0, xmax0, nsteps, analysisDate);
 						break;
-					case AnalysisMeasureType.THETA:
+					case AnalysisMeasureType.Theta:
 						arr = ss.GetCurveTheta(xmin0, xmax0, nsteps, analysisDate);
 						break;
-					case AnalysisMeasureType.VEGA:
+					case AnalysisMeasureType.Vega:
 						arr = ss.GetCurveVega(xmin0, xmax0, nsteps, analysisDate);
 						break;
-					case AnalysisMeasureType.RHO:
+					case AnalysisMeasureType.Rho:
 						arr = ss.GetCurveRho(xmin0, xmax0, nsteps, analysisDate);
 						break;
 				}
@@ -95,24 +95,24 @@ namespace galdaLio.Strategies
 		}
 		public double[] GetCurveDelta(double xMin, double xMax, int numSteps, DateTime analysisDate, bool applyCurrencyConversion = true)
 		{
-			return ComputeCurve(AnalysisMeasureType.DELTA, xMin, xMax, numSteps, analysisDate, applyCurrencyConversion);
+			return ComputeCurve(AnalysisMeasureType.Delta, xMin, xMax, numSteps, analysisDate, applyCurrencyConversion);
 		}
 		public double[] GetCurveGamma(double xMin, double xMax, int numSteps, DateTime analysisDate, bool applyCurrencyConversion = true)
 		{
-			return ComputeCurve(AnalysisMeasureType.GAMMA, xMin, xMax, numSteps, analysisDate, applyCurrencyConversion);
+			return ComputeCurve(AnalysisMeasureType.Gamma, xMin, xMax, numSteps, analysisDate, applyCurrencyConversion);
 		}
 		public double[] GetCurveTheta(double xMin, double xMax, int numSteps, DateTime analysisDate, bool applyCurrencyConversion = true)
 		{
-			var res = ComputeCurve(AnalysisMeasureType.THETA, xMin, xMax, numSteps, analysisDate, applyCurrencyConversion);
+			var res = ComputeCurve(AnalysisMeasureType.Theta, xMin, xMax, numSteps, analysisDate, applyCurrencyConversion);
 			return res;
 		}
 		public double[] GetCurveVega(double xMin, double xMax, int numSteps, DateTime analysisDate, bool applyCurrencyConversion = true)
 		{
-			return ComputeCurve(AnalysisMeasureType.VEGA , xMin, xMax, numSteps, analysisDate, applyCurrencyConversion);
+			return ComputeCurve(AnalysisMeasureType.Vega , xMin, xMax, numSteps, analysisDate, applyCurrencyConversion);
 		}
 		public double[] GetCurveRho(double xMin, double xMax, int numSteps, DateTime analysisDate, bool applyCurrencyConversion = true)
 		{
-			return ComputeCurve(AnalysisMeasureType.RHO, xMin, xMax, numSteps, analysisDate, applyCurrencyConversion);
+			return ComputeCurve(AnalysisMeasureType.Rho, xMin, xMax, numSteps, analysisDate, applyCurrencyConversion);
 		}
 		/// <summary>
 		/// Builds the combined chart for all positions. The date arguments are passed by ref to

@@ -51,7 +51,7 @@ namespace galdaLio.Strategies {
 
                     ((AnalysisPointData)Data).Date = dt.ToOADate();
 
-                    ((AnalysisPointData)Data).UnderlyingPrice = UserDefinedMainUnderlying.GetProfitLossPrice(DataFeed.ProfitLossPrice.CLOSE);
+                    ((AnalysisPointData)Data).UnderlyingPrice = UserDefinedMainUnderlying.GetProfitLossPrice(DataFeed.ProfitLossPrice.LAST);
 
                     // The last historical bar's close takes priority over the close-price lookup.
                     // The lookup value is used only when there is no history or no last bar.
@@ -96,7 +96,7 @@ namespace galdaLio.Strategies {
                             switch ((AnalysisMeasureType)iGreek) {
                                 // NPV has no field in the snapshot, and measures not listed fall
                                 // through to the default, so neither adds anything.
-                                case AnalysisMeasureType.NPV: {
+                                case AnalysisMeasureType.AtNow: {
                                         break;
                                     }
                                 case AnalysisMeasureType.Ultima: {

@@ -489,7 +489,7 @@ namespace galdaLio.Strategies
                         // The chain is checked again after StartDownload. If it is still null, the
                         // flags are reset to RequestChain alone, which drops any flags kept from
                         // an earlier underlying.
-                        if (underlying.OptionsChain == null) cFlags = OptionsChainDownloadFlags.RequestChain;
+                        if (underlying.OptionsChain == null) cFlags = OptionsChainDownloadFlags.IGNORE_CACHE;
                         // Without settings, the chain download is never started; only the plain
                         // and historical downloads run.
                         if ((this.Settings != null))
@@ -497,7 +497,7 @@ namespace galdaLio.Strategies
                             // In the Simple chain view, last prices are requested together with
                             // the chain.
                             if (Settings.ChainView == ChainViewMode.Simple)
-                                cFlags |= OptionsChainDownloadFlags.RequestLastPrices;
+                                cFlags |= OptionsChainDownloadFlags.FORCE_FAST_DOWNLOAD;
                             underlying.StartDownloadChain(cFlags);
                         }
                         if (underlying.HistoricalData == null) underlying.StartDownloadHistoricalData();

@@ -96,7 +96,7 @@ namespace galdaLio.Strategies
             // The set drops repeated dates, so legs that share an expiry show that date once. The
             // ordinal sort on the formatted strings sets the display order.
             HashSet<string> expiryStrings = new HashSet<string>();
-            foreach (DateTime expiry in Expiries.Select(e => e.ToDateTime()))
+            foreach (DateTime expiry in Expiries.Select(e => e.Expiry))
             {
                 DateTime date = expiry;
                 expiryStrings.Add(StrategyMoneynessModeExtensions.FormatDate(ref date, FXOptionFendetixBlackScholesPut.DecodeLookupString(8, typeof(FXOptionDoubleTouch.MonteCarloCurveWorker), 1921023399), 611, 527));
@@ -175,16 +175,16 @@ namespace galdaLio.Strategies
             if (null == Expiries || Expiries.Count < 1)
                 return string.Empty;
 
-            List<DateTime> daysToExpiryList = new List<DateTime>(Expiries.Select(e => e.ToDateTime()));
+            List<DateTime> daysToExpiryList = new List<DateTime>(Expiries.Select(e => e.Expiry));
 
             DateTime analysisDate = AtNowAnalysisDate;
             // An analysis date at DateTime.MinValue, at DateTime.MaxValue or whose year component
             // reads 1970 counts as unset, so the stored fallback date is tried in its place.
-            if (galdaLio.Resources.Security.AreEqual(analysisDate, DateTime.MinValue, 820, '\u0367') || galdaLio.Resources.Security.AreEqual(analysisDate, DateTime.MaxValue, 959, 'Ϭ') || SymbolsChangedWithPendingOrdersEventArgs.ReadDateComponent(ref analysisDate, 571, 601) == 1970)
+            if (galdaLio.Resources.Security.AreEqual(analysisDate, DateTime.MinValue, 820, '\u0367') || galdaLio.Resources.Security.AreEqual(analysisDate, DateTime.MaxValue, 959, 'Ϭ') || analysisDate.Year == 1970)
                 analysisDate = fallbackAnalysisDate;
             // The fallback date passes the same unset test; if it fails too, the current date is
             // used, so the subtraction below always has a usable reference date.
-            if (galdaLio.Resources.Security.AreEqual(analysisDate, DateTime.MinValue, 667, 'ˈ') || galdaLio.Resources.Security.AreEqual(analysisDate, DateTime.MaxValue, 496, 'ƣ') || SymbolsChangedWithPendingOrdersEventArgs.ReadDateComponent(ref analysisDate, 854, 820) == 1970)
+            if (galdaLio.Resources.Security.AreEqual(analysisDate, DateTime.MinValue, 667, 'ˈ') || galdaLio.Resources.Security.AreEqual(analysisDate, DateTime.MaxValue, 496, 'ƣ') || analysisDate.Year == 1970)
                 analysisDate = PortfolioViewMarginsPieChartSettings.GetCurrentDate(502, 470);
 
             // Expiries are sorted ascending so the first one still in the future is the nearest

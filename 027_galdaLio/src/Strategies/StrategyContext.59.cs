@@ -17,7 +17,7 @@ namespace galdaLio.Strategies
             if (Expiries == null || Expiries.Count < 1)
                 return string.Empty;
 
-            List<DateTime> expiryDates = new List<DateTime>(Expiries.Select(expiry => expiry.Maturity));
+            List<DateTime> expiryDates = new List<DateTime>(Expiries.Select(expiry => expiry.Expiry));
 
             // A set keeps each day count only once, so two expiries with the same maturity produce
             // one entry.

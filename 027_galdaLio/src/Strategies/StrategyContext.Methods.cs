@@ -222,7 +222,7 @@ namespace galdaLio.Strategies
 
                 if (payoffAttributes.ChainSelections != null && payoffAttributes.ChainSelections.Count > 0)
                 {
-                    tenor = payoffAttributes.ChainSelections.Select(expSelection => expSelection.ႷႰ).Max();
+                    tenor = payoffAttributes.ChainSelections.Select(expSelection => expSelection.Expiry).Max();
                     // The settle date never goes beyond the latest selected chain expiry.
                     if (FXOptionEuropeanVanillaCall.IsAfter(expDateDelta, tenor, 'ͮ', 827)) expDateDelta = tenor;
                 }

@@ -61,7 +61,7 @@ namespace galdaLio.Strategies
             {
                 if (Expiries != null && Expiries.Count > 0)
                 {
-                    List<DateTime> expiries = Expiries.Select(selection => selection.ExpiryDate).Where(expiry => expiry >= today).ToList();
+                    List<DateTime> expiries = Expiries.Select(selection => selection.Expiry).Where(expiry => expiry >= today).ToList();
 
                     if (expiries != null && expiries.Count > 0)
                     {
@@ -87,7 +87,7 @@ namespace galdaLio.Strategies
 
             // This is the reference price for percentage ranges. It is read before the loop
             // overwrites the underlying's Last, Bid and Ask, so it must keep this position.
-            double dc = underlying.GetProfitLossPrice(DataFeed.ProfitLossPrice.MIDPRICE_OR_LAST);
+            double dc = underlying.GetProfitLossPrice(DataFeed.ProfitLossPrice.MEDIAN);
 
             if (double.IsNaN(dc))
                 return list;
@@ -453,7 +453,7 @@ namespace galdaLio.Strategies
                                         {
                                             switch (type)
                                             {
-                                                case AnalysisMeasureType.PAYOFF:
+                                                case AnalysisMeasureType.AtNow:
                                                     {
                                                         double underlyingPrice = _ud;
 
@@ -471,7 +471,7 @@ namespace galdaLio.Strategies
                                                             underlyingPrice = UnderlyingForward.CalculateForwardPayoff(scenarioDate, underlyingForward.ExpiryDate, underlyingPrice, underlyingForward.RiskFreeRate, underlyingForward.ForeignRiskFreeRate, 1d);
 
                                                         else if (security is Underlying plainUnderlying)
-                                                            underlyingPrice = plainUnderlying.GetNetPrice(scenarioDate, date, plainUnderlying.GetProfitLossPrice(DataFeed.ProfitLossPrice.MIDPRICE_OR_LAST));
+                                                            underlyingPrice = plainUnderlying.GetNetPrice(scenarioDate, date, plainUnderlying.GetProfitLossPrice(DataFeed.ProfitLossPrice.MEDIAN));
 
                                                         else if (option != null)
                                                         {
@@ -533,18 +533,18 @@ namespace galdaLio.Strategies
                                                         break;
                                                     }
 
-                                                case AnalysisMeasureType.DELTA:
+                                                case AnalysisMeasureType.Delta:
                                                     {
                                                         double delta = security.Delta * multiplier;
 
                                                         // A notional-mode delta is divided by the option's
                                                         // underlying net price, or by the forward strike
                                                         // when it is a number.
-                                                        if (security.NotionalMode == NotionalMode.NOTIONAL)
+                                                        if (security.NotionalMode == NotionalMode.NOTIONAL_NORMAL)
                                                         {
                                                             if (option != null && option.Underlying != null)
                                                             {
-                                                                double vx = option.Underlying.GetNetPrice(scenarioDate, option.TradingClass, option.ExpiryDate, option.Underlying.GetProfitLossPrice(DataFeed.ProfitLossPrice.MIDPRICE_OR_LAST));
+                                                                double vx = option.Underlying.GetNetPrice(scenarioDate, option.TradingClass, option.ExpiryDate, option.Underlying.GetProfitLossPrice(DataFeed.ProfitLossPrice.MEDIAN));
 
                                                                 if (!double.IsNaN(vx))
                                                                     delta /= vx;
@@ -560,7 +560,7 @@ namespace galdaLio.Strategies
                                                         break;
                                                     }
 
-                                                case AnalysisMeasureType.GAMMA:
+                                                case AnalysisMeasureType.Gamma:
                                                     {
                                                         double gamma = security.Gamma * multiplier;
 
@@ -570,7 +570,7 @@ namespace galdaLio.Strategies
                                                         break;
                                                     }
 
-                                                case AnalysisMeasureType.THETA:
+                                                case AnalysisMeasureType.Theta:
                                                     {
                                                         double theta = security.Theta * multiplier;
 
@@ -580,7 +580,7 @@ namespace galdaLio.Strategies
                                                         break;
                                                     }
 
-                                                case AnalysisMeasureType.VEGA:
+                                                case AnalysisMeasureType.Vega:
                                                     {
                                                         double vega = security.Vega * multiplier;
 
@@ -590,7 +590,7 @@ namespace galdaLio.Strategies
                                                         break;
                                                     }
 
-                                                case AnalysisMeasureType.RHO:
+                                                case AnalysisMeasureType.Rho:
                                                     {
                                                         double rho = security.Rho * multiplier;
 
@@ -600,7 +600,7 @@ namespace galdaLio.Strategies
                                                         break;
                                                     }
 
-                                                case AnalysisMeasureType.VANNA:
+                                                case AnalysisMeasureType.Vanna:
                                                     {
                                                         double vanna = security.Vanna * multiplier;
 
@@ -610,7 +610,7 @@ namespace galdaLio.Strategies
                                                         break;
                                                     }
 
-                                                case AnalysisMeasureType.CHARM:
+                                                case AnalysisMeasureType.Charm:
                                                     {
                                                         double charm = security.Charm * multiplier;
 
@@ -620,7 +620,7 @@ namespace galdaLio.Strategies
                                                         break;
                                                     }
 
-                                                case AnalysisMeasureType.SPEED:
+                                                case AnalysisMeasureType.Speed:
                                                     {
                                                         double speed = security.Speed * multiplier;
 
@@ -630,7 +630,7 @@ namespace galdaLio.Strategies
                                                         break;
                                                     }
 
-                                                case AnalysisMeasureType.ZOMMA:
+                                                case AnalysisMeasureType.Zomma:
                                                     {
                                                         double zomma = security.Zomma * multiplier;
 
@@ -640,7 +640,7 @@ namespace galdaLio.Strategies
                                                         break;
                                                     }
 
-                                                case AnalysisMeasureType.COLOR:
+                                                case AnalysisMeasureType.Color:
                                                     {
                                                         double colour = security.ColorGreek * multiplier;
 
@@ -650,7 +650,7 @@ namespace galdaLio.Strategies
                                                         break;
                                                     }
 
-                                                case AnalysisMeasureType.VETA:
+                                                case AnalysisMeasureType.Veta:
                                                     {
                                                         double veta = security.Veta * multiplier;
 
@@ -660,7 +660,7 @@ namespace galdaLio.Strategies
                                                         break;
                                                     }
 
-                                                case AnalysisMeasureType.VOMMA:
+                                                case AnalysisMeasureType.Vomma:
                                                     {
                                                         double vomma = security.Vomma * multiplier;
 
@@ -670,7 +670,7 @@ namespace galdaLio.Strategies
                                                         break;
                                                     }
 
-                                                case AnalysisMeasureType.ULTIMA:
+                                                case AnalysisMeasureType.Ultima:
                                                     {
                                                         double ultima = security.Ultima * multiplier;
 
@@ -680,7 +680,7 @@ namespace galdaLio.Strategies
                                                         break;
                                                     }
 
-                                                case AnalysisMeasureType.TIME_VALUE:
+                                                case AnalysisMeasureType.TimeValue:
                                                     {
                                                         double timeValue = security.TimeValue * multiplier;
 
@@ -692,7 +692,7 @@ namespace galdaLio.Strategies
 
                                                 // Commitment and the percent measures are summed
                                                 // without the multiplier.
-                                                case AnalysisMeasureType.COMMITMENT:
+                                                case AnalysisMeasureType.Commitment:
                                                     {
                                                         double commitment = security.Commitment;
 
@@ -702,7 +702,7 @@ namespace galdaLio.Strategies
                                                         break;
                                                     }
 
-                                                case AnalysisMeasureType.DELTA_PERCENT:
+                                                case AnalysisMeasureType.DeltaPercent:
                                                     {
                                                         double delta = security.Delta;
 
@@ -712,7 +712,7 @@ namespace galdaLio.Strategies
                                                         break;
                                                     }
 
-                                                case AnalysisMeasureType.GAMMA_PERCENT:
+                                                case AnalysisMeasureType.GammaPercent:
                                                     {
                                                         double gamma = security.GammaPercent;
 
@@ -722,7 +722,7 @@ namespace galdaLio.Strategies
                                                         break;
                                                     }
 
-                                                case AnalysisMeasureType.THETA_PERCENT:
+                                                case AnalysisMeasureType.ThetaPercent:
                                                     {
                                                         double theta = security.ThetaPercent;
 
@@ -732,7 +732,7 @@ namespace galdaLio.Strategies
                                                         break;
                                                     }
 
-                                                case AnalysisMeasureType.VEGA_PERCENT:
+                                                case AnalysisMeasureType.VegaPercent:
                                                     {
                                                         double vega = security.VegaPercent;
 
@@ -742,7 +742,7 @@ namespace galdaLio.Strategies
                                                         break;
                                                     }
 
-                                                case AnalysisMeasureType.RHO_PERCENT:
+                                                case AnalysisMeasureType.RhoPercent:
                                                     {
                                                         double rho = security.RhoPercent;
 
@@ -752,7 +752,7 @@ namespace galdaLio.Strategies
                                                         break;
                                                     }
 
-                                                case AnalysisMeasureType.NOTIONAL_DELTA:
+                                                case AnalysisMeasureType.NotionalDelta:
                                                     {
                                                         double deltaNotional = security.NotionalDelta;
 

@@ -260,7 +260,7 @@ namespace galdaLio.Strategies
                     // baseDate, the value stays 0.
                     DaysToExpiry = 0;
                     if (result.ChainSelections.Count >= 1)
-                        foreach (var d in result.ChainSelections.Select(e => e.DateTime).OrderBy(date => date))
+                        foreach (var d in result.ChainSelections.Select(e => e.Expiry).OrderBy(date => date))
                         {
                             var days = (d - baseDate).TotalDays;
 

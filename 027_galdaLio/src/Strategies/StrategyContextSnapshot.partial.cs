@@ -392,7 +392,7 @@ namespace galdaLio.Strategies
                 if (StrategyCurrency == null)
                     StrategyCurrency = string.Empty;
                 wr.Write(SnapshotDateTime.Ticks);
-                SerializationSupport.WritePayoffChartData(wr, PayoffData);
+                galdaLio.Serialization.SerializationSupport.WritePayoffChartData(wr, PayoffData);
                 var strategyPropertiesCount = 0;
                 if (StrategyProperties != null)
                     strategyPropertiesCount = StrategyProperties.Count;
@@ -402,7 +402,7 @@ namespace galdaLio.Strategies
                     foreach (var i in StrategyProperties)
                     {
                         wr.Write((int) i.Key);
-                        SerializationSupport.WriteSnapshotPropertyElement(wr, i.Value);
+                        galdaLio.Serialization.SerializationSupport.WriteSnapshotPropertyElement(wr, i.Value);
                     }
 
                 var securitiesPropertiesCount = 0;
@@ -424,7 +424,7 @@ namespace galdaLio.Strategies
                         foreach (var j in i.Value)
                         {
                             wr.Write((int) j.Key);
-                            SerializationSupport.WriteSnapshotPropertyElement(wr, j.Value);
+                            galdaLio.Serialization.SerializationSupport.WriteSnapshotPropertyElement(wr, j.Value);
                         }
                     }
 
@@ -445,7 +445,7 @@ namespace galdaLio.Strategies
                         foreach (var j in i.Value)
                         {
                             wr.Write((int) j.Key);
-                            SerializationSupport.WriteSnapshotPropertyElement(wr, j.Value);
+                            galdaLio.Serialization.SerializationSupport.WriteSnapshotPropertyElement(wr, j.Value);
                         }
                     }
 
@@ -471,7 +471,7 @@ namespace galdaLio.Strategies
                 LoadSave.WriteObject(wr, LegsColumns);
                 LoadSave.WriteObject(wr, TradesColumns);
                 LoadSave.WriteObject(wr, StrategyColumns);
-                SerializationSupport.WritePayoffChartTemplate(wr, PayoffTemplate);
+                galdaLio.Serialization.SerializationSupport.WritePayoffChartTemplate(wr, PayoffTemplate);
                 // Nothing reaches the outer writer until the whole payload is built, so a failure
                 // partway through leaves the outer writer untouched.
                 LoadSave.Write(writer, mem);
@@ -492,7 +492,7 @@ namespace galdaLio.Strategies
             // outer reader.
             using (var mem = new MemoryStream())
             {
-                mem.WriteStream(reader);
+                LoadSave.Read(reader, mem);
                 mem.Seek(0, SeekOrigin.Begin);
                 using (var r = new BinaryReader(mem))
                 {
@@ -507,12 +507,12 @@ namespace galdaLio.Strategies
                     // The private constructor leaves every collection at its field initializer, so
                     // any section a version does not carry stays empty rather than null.
                     var snapshot = new StrategyContextSnapshot {SnapshotDateTime = new DateTime(r.ReadInt64())};
-                    snapshot.PayoffData = SerializationSupport.ReadPayoffChartData(r);
+                    snapshot.PayoffData = galdaLio.Serialization.SerializationSupport.ReadPayoffChartData(r);
                     var i = r.ReadInt32();
                     for (var k = 0; k < i; k++)
                     {
                         var type = (StrategyContext.Properties) r.ReadInt32();
-                        var obj = SerializationSupport.ReadSnapshotPropertyElement(r);
+                        var obj = galdaLio.Serialization.SerializationSupport.ReadSnapshotPropertyElement(r);
                         // Duplicate keys keep the first element read; later ones are still read so
                         // the stream position stays in step.
                         if (snapshot.StrategyProperties.ContainsKey(type))
@@ -529,7 +529,7 @@ namespace galdaLio.Strategies
                         for (var n = 0; n < m; n++)
                         {
                             var type = (Security.Properties) r.ReadInt32();
-                            var obj = SerializationSupport.ReadSnapshotPropertyElement(r);
+                            var obj = galdaLio.Serialization.SerializationSupport.ReadSnapshotPropertyElement(r);
                             if (propertiesList.ContainsKey(type))
                                 continue;
                             propertiesList.Add(type, (SnapshotPropertyElement) obj);
@@ -556,7 +556,7 @@ namespace galdaLio.Strategies
                             for (var n = 0; n < m; n++)
                             {
                                 var type = (Trade.Properties) r.ReadInt32();
-                                var obj = SerializationSupport.ReadSnapshotPropertyElement(r);
+                                var obj = galdaLio.Serialization.SerializationSupport.ReadSnapshotPropertyElement(r);
                                 if (propertiesList.ContainsKey(type))
                                     continue;
                                 propertiesList.Add(type, (SnapshotPropertyElement) obj);
@@ -597,7 +597,7 @@ namespace galdaLio.Strategies
                     // The payoff template exists only from version 3 on. Older snapshots load with
                     // a null template.
                     if (fileVersion > 2)
-                        snapshot.PayoffTemplate = SerializationSupport.ReadPayoffChartTemplate(r);
+                        snapshot.PayoffTemplate = galdaLio.Serialization.SerializationSupport.ReadPayoffChartTemplate(r);
                     return snapshot;
                 }
             }

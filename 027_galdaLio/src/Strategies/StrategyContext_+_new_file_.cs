@@ -172,7 +172,7 @@ namespace galdaLio.Strategies
             if (useMontecarloMaxProfitLoss)
                 maxProfitLoss = StrategyContext.Properties.ValueAtRisk;
             else
-                maxProfitLoss = StrategyContext.Properties.HighestAtNow;
+                maxProfitLoss = StrategyContext.Properties.MaxProfit;
 
             StrategyContext.Properties upsideBreakEven;
             if (useMontecarloMaxProfitLoss)

@@ -11,7 +11,7 @@ using SymbolManagerConnector;
 
 namespace galdaLio.Strategies
 {
-    public class StrategyMonetaryExchangeInfo : IDisposable
+    public partial class StrategyMonetaryExchangeInfo : IDisposable
     {
         private StrategyMonetaryExchangeMode _exchangeMode;
 
@@ -431,13 +431,13 @@ namespace galdaLio.Strategies
 
         private void _onNewQuote(Tick tick) 
         {
-            if (tick == null || tick.Symbol == null)
+            if (tick == null || tick.SymbolSelection == null)
                 return;
             
             if (_fState.Symbol == null)
                 return;
             
-            if (_fState.Symbol.CompareTo(tick.Symbol) != 0)
+            if (_fState.Symbol.CompareForRealtime(tick.SymbolSelection) != 0)
                 return;
             
             // A valid last price always overwrites the stored value.
@@ -732,7 +732,7 @@ namespace galdaLio.Strategies
                     
                     info._fixedRate = streamReader.ReadDouble();
 
-                    info._fState.Symbol = streamReader.ReadDEB(true) as SymbolSelection;
+                    info._fState.Symbol = streamReader.ReadSymbolSelection(true);
                     
                     info._fState.ISOCurrencyCode = streamReader.ReadString();
                     

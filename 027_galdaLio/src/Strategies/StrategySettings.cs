@@ -125,7 +125,7 @@ namespace galdaLio.Strategies
 				if (value && (Owner?.AutoHedge != null))
 					Owner.AutoHedge.OnHedgeEnabledEventHandler();
 				hedgeEnabled = value;
-				$"{(Owner != null ? Owner.Name : string.Empty)} - Hedge {(value ? "Enabled" : "Disabled")}".DebugFormat();
+				Logger.Main.Debug($"{(Owner != null ? Owner.Name : string.Empty)} - Hedge {(value ? "Enabled" : "Disabled")}");
 			} 
 			get { return hedgeEnabled; } 
 		}
@@ -579,14 +579,14 @@ namespace galdaLio.Strategies
 				writer.Write(autoFinalizeIntervalMinutes);
 				writer.Write(DisableTheoreticals);
 				writer.Write(AutoFinalizePaperTrading);
-				OrderSmartMove.Save(writer, HedgingSmartMove);
+				writer.Write(HedgingSmartMove);
 				writer.Write(ProcessOrdersOnlyFromThisStrategy);
 				writer.Write(CanExecuteManualOrders);
 				writer.Write(STRATEGY_SEARCH);
 				// This is a placeholder for the legacy threshold slot and must stay so the read
 				// order matches. A value of zero leaves the hedge frequency unchanged on load.
 				writer.Write(0.0);
-				SerializationSupport.WritePortfolioViewHistoryDataSettings(writer, HistoryDataSettings);
+				galdaLio.Serialization.SerializationSupport.WritePortfolioViewHistoryDataSettings(writer, HistoryDataSettings);
 				writer.Write(MontecarloDays);
 				writer.Write(MontecarloStandardDeviations);
 				writer.Write(AutoHedgeIntervalSeconds);
@@ -602,14 +602,14 @@ namespace galdaLio.Strategies
 				{
 					writer.Write(CustomSessions.Count);
 					foreach (CustomMarketSessionTimes item in CustomSessions)
-						SerializationSupport.WriteCustomMarketSessionTimes(writer, item);
+						galdaLio.Serialization.SerializationSupport.WriteCustomMarketSessionTimes(writer, item);
 				}
 				writer.Write((int)ChainView);
 				writer.Write(HistoryDataMovingAveragePeriods);				
 				writer.Write(VerifyOptionsBidAskDistanceInTicks);
 				writer.Write(MaxOptionsBidAskDistanceInTicks);
 				writer.Write(VerifyBidAskPricesMustBeDifferent);
-				SerializationSupport.Write(writer, Filters);
+				galdaLio.Serialization.SerializationSupport.Write(writer, Filters);
 
 				writer.Write((int)WhatIfSettlementMethod);
 				// A presence flag precedes the optional mode, so null round-trips as null.
@@ -628,7 +628,7 @@ namespace galdaLio.Strategies
 
 			using (MemoryStream memory = new MemoryStream())
 			{
-				LoadSave.ReadObject(reader, memory);
+				LoadSave.Read(reader, memory);
 				memory.Seek(0, SeekOrigin.Begin);
 				using (BinaryReader buffer = new BinaryReader(memory))
 				{
@@ -727,7 +727,7 @@ namespace galdaLio.Strategies
 					settings.autoFinalizeIntervalMinutes = buffer.ReadInt32();
 					settings.DisableTheoreticals = buffer.ReadBoolean();
 					settings.AutoFinalizePaperTrading = buffer.ReadBoolean();
-					settings.HedgingSmartMove = OrderSmartMove.Load(buffer);
+					settings.HedgingSmartMove = buffer.ReadOrderSmartMove();
 
 					if (version < 12)
 						LoadSave.ReadObject<List<DateTime>>(buffer);
@@ -755,7 +755,7 @@ namespace galdaLio.Strategies
 					}
 
 					if (version > 5)
-						settings.HistoryDataSettings = SerializationSupport.ReadPortfolioViewHistoryDataSettings(buffer);
+						settings.HistoryDataSettings = galdaLio.Serialization.SerializationSupport.ReadPortfolioViewHistoryDataSettings(buffer);
 
 					if (version > 6)
 					{
@@ -786,14 +786,14 @@ namespace galdaLio.Strategies
 								settings.CustomSessions = new List<CustomMarketSessionTimes>();
 							for (int i = 0; i < count; i++)
 							{
-								var item = SerializationSupport.ReadCustomMarketSessionTimes(buffer);
+								var item = galdaLio.Serialization.SerializationSupport.ReadCustomMarketSessionTimes(buffer);
 								if (item != null)
 									settings.CustomSessions.Add(item);
 							}
 						}
 					}
 					else
-						settings.MarketSessionTimesMode = early_close ? StrategyMarketSessionTimesMode.EARLY_CLOSE_DIALOG : StrategyMarketSessionTimesMode.IGNORE_EARLY_CLOSE;
+						settings.MarketSessionTimesMode = early_close ? StrategyMarketSessionTimesMode.SYMBOL_MANAGER : StrategyMarketSessionTimesMode.ALWAYS_ON;
 
 					if (version > 12)
 						settings.ChainView = (ChainViewMode)buffer.ReadInt32();
@@ -814,7 +814,7 @@ namespace galdaLio.Strategies
 					// values read above. Those were applied to the filters created by the
 					// constructor.
 					if (version > 17)
-						settings.Filters = SerializationSupport.ReadPriceFilters(buffer);
+						settings.Filters = galdaLio.Serialization.SerializationSupport.ReadPriceFilters(buffer);
 
 					if (version > 18)
 						settings.WhatIfSettlementMethod = (WhatIfSettlementMethod)buffer.ReadInt32();
@@ -848,7 +848,7 @@ namespace galdaLio.Strategies
 			if (GlobalHedgeEnable)
 			{
 				string name = (Owner != null) ? Owner.Name : string.Empty;
-				$"{name} - Hedge Enabled".DebugFormat();
+				Logger.Main.Debug($"{name} - Hedge Enabled");
 			}
 
 			if (HistoryDataSettings == null)

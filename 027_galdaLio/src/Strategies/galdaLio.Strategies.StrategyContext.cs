@@ -69,7 +69,7 @@ namespace galdaLio.Strategies
 
                         MainUnderlying = u;
                         ec.MainUnderlyingPrice =
-                            u.GetNetPrice(aad, eoaad, u.GetProfitLossPrice(DataFeed.ProfitLossPrice.NetPrice));
+                            u.GetNetPrice(aad, eoaad, u.GetProfitLossPrice(DataFeed.ProfitLossPrice.LAST));
 
                         // Clearing suggestions, running the analysis and re-suggesting all happen
                         // under one lock, so other holders of syncRoot never see the suggestions

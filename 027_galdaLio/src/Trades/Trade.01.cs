@@ -149,10 +149,10 @@ namespace galdaLio.Trades
                                 // Calculation is switched off while the inputs are set and
                                 // switched on again afterwards, so the new underlying price and
                                 // analysis date are applied together.
-                                galdaLio.Options.FX.FXOptionCallWindowBarrierUpIn.SetCalcEnabled<OptionCalc>(optionCalc, false, 'ƚ', 423);
+                                galdaLio.Options.FX.FXOptionCallWindowBarrierUpIn.SetCalcEnabled(optionCalc, false, 'ƚ', 423);
                                 galdaLio.Options.ChainSelection.SetUnderlyingPrice<OptionCalc>(optionCalc, UnderlyingNetPrice, 508, 396);
                                 galdaLio.Options.FX.FXOptionDoubleTouchWindow.SetAnalysisDate<OptionCalc>(optionCalc, EndDate, 714, 708);
-                                galdaLio.Options.FX.FXOptionCallWindowBarrierUpIn.SetCalcEnabled<OptionCalc>(optionCalc, true, '¥', 152);
+                                galdaLio.Options.FX.FXOptionCallWindowBarrierUpIn.SetCalcEnabled(optionCalc, true, '¥', 152);
                                 double minVolatility;
                                 double maxVolatility;
                                 double implVolatilityInput;
@@ -187,11 +187,11 @@ namespace galdaLio.Trades
                                 // quotation, so the values stored below describe the fill rather
                                 // than the market quote. This also changes the Quotation object
                                 // the trade holds, not only the saved row.
-                                galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.ApplyDelta<TheoreticalQuotation>(Quotation, galdaLio.Options.FX.FXOptionTouchPutWindow.GetGreek<OptionCalc>(optionCalc, 'Ğ', 345), 'ʍ', 744);
+                                galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.ApplyDelta<TheoreticalQuotation>(Quotation, optionCalc.Delta, 'ʍ', 744);
                                 galdaLio.Options.OptionBinomialEuropeanPut.ApplyGamma<TheoreticalQuotation>(Quotation, global::Loader.OptionVolatilitySnapshot.GetOptionValue<OptionCalc>(optionCalc, 986, 'χ'), 88, 20);
                                 galdaLio.Resources.GammaScalping.Ⴄ<TheoreticalQuotation>(Quotation, global::Loader.ChartState.ReadVolatility<OptionCalc>(optionCalc, 'Ϭ', 1015), '?', 107);
                                 galdaLio.Options.OptionBinomialEuropeanCall.SetPriceAndTheta<TheoreticalQuotation>(Quotation, galdaLio.WhatIf.WhatIfPlanItem.Ⴃ<OptionCalc>(optionCalc, 658, '˹'), 19, 86);
-                                galdaLio.Strategies.DailyRealizedTrade.SetRho<TheoreticalQuotation>(Quotation, galdaLio.Options.FX.FXOptionTouchPutWindow.GetGreek<OptionCalc>(optionCalc, 'ǖ', 414), 626, 627);
+                                galdaLio.Strategies.DailyRealizedTrade.SetRho<TheoreticalQuotation>(Quotation, optionCalc.Rho, 626, 627);
                                 galdaLio.Portfolio.PortfolioViewLegs.ႷႠ<TheoreticalQuotation>(Quotation, galdaLio.Hedging.AutoHedgeNormalLogDelta.ComputeOptionValue<OptionCalc>(optionCalc, 975, 1010), 290, 353);
                                 galdaLio.Options.OptionBinomialEuropeanCall.SetPriceAndTheta<TheoreticalQuotation>(Quotation, galdaLio.Options.WarrantPut.CalculateGreek<OptionCalc>(optionCalc, 984, 920), 13, 75);
                                 galdaLio.Underlyings.DownloadData.Ⴜ<TheoreticalQuotation>(Quotation, global::Loader.OptionVolatilitySnapshot.GetOptionValue<OptionCalc>(optionCalc, 742, '˸'), 'É', 171);
@@ -204,7 +204,7 @@ namespace galdaLio.Trades
                         command.Parameters.Add(new SQLiteParameter(global::Loader.OptionVolatilitySnapshot.GetCachedString(2, 8, 1, 1108839003))
                         {
                             DbType = DbType.Double,
-                            Value = galdaLio.Strategies.SymbolsChangedWithPendingOrdersEventArgs.GetQuotationValue<TheoreticalQuotation>(Quotation, 475, 400)
+                            Value = Quotation.Delta
                         });
                         command.Parameters.Add(new SQLiteParameter(galdaLio.Underlyings.UnderlyingForward.DecodeString(1195225822, 0, 1L))
                         {

@@ -34,7 +34,7 @@ namespace galdaLio.Trades
 				}
 
 				// The notification has to belong to this trade's order.
-				if (status.RequestId != this.DataFeedOrderIDValue)
+				if (status.ID != this.DataFeedOrderIDValue)
 				{
 					return;
 				}
@@ -51,7 +51,7 @@ namespace galdaLio.Trades
 				// new.
 				double cfillQ = this.FilledPrice2;
 
-				DFeed.Side side = status.Side;
+				DFeed.Side side = status.RequestSide;
 				// Sell sides give a positive quantity and every other side, buys included, a
 				// negative one, e.g. selling 5 lots stores +5 and buying 5 stores -5.
 				int sign = 0;
@@ -88,16 +88,16 @@ namespace galdaLio.Trades
 
 				switch (status.Status)
 				{
-					case DFeed.OrderStatus.None:
-					case DFeed.OrderStatus.PendingSubmit:
-					case DFeed.OrderStatus.PendingCancel:
+					case DFeed.OrderStatus.NoStatus:
+					case DFeed.OrderStatus.InBasket:
+					case DFeed.OrderStatus.Editing:
 						return;
 
 					case DFeed.OrderStatus.Filled:
-					case DFeed.OrderStatus.Rejected:
+					case DFeed.OrderStatus.NoExec:
 						if (Math.Abs(status.FilledQuantity) > double.Epsilon)
 						{
-							FilledPrice3 = status.AverageFillPrice;
+							FilledPrice3 = status.FilledPrice;
 							if (filledPriceCalcFunc != null)
 							{
 								FilledPrice3 = filledPriceCalcFunc(FilledPrice3);
@@ -169,7 +169,7 @@ namespace galdaLio.Trades
 					case DFeed.OrderStatus.Partial:
 						if (Math.Abs(status.FilledQuantity) > double.Epsilon)
 						{
-							FilledPrice3 = status.AverageFillPrice;
+							FilledPrice3 = status.FilledPrice;
 							if (filledPriceCalcFunc != null)
 							{
 								FilledPrice3 = filledPriceCalcFunc(FilledPrice3);
@@ -188,7 +188,7 @@ namespace galdaLio.Trades
 						}
 						break;
 
-					case DFeed.OrderStatus.Submitted:
+					case DFeed.OrderStatus.InBook:
 					case DFeed.OrderStatus.Cancelled:
 						// Submitted and Cancelled clear the recorded fill and return without
 						// recalculating the position or notifying the strategy.
@@ -206,7 +206,7 @@ namespace galdaLio.Trades
 				 */
 				Trade existingTrade;
 
-				if (!TradesById.TryGetValue(status.RequestId, out existingTrade))
+				if (!TradesById.TryGetValue(status.ID, out existingTrade))
 				{
 					existingTrade = null;
 				}
@@ -219,7 +219,7 @@ namespace galdaLio.Trades
 					if (Math.Abs(FilledPrice2) >= Math.Abs(existingTrade.FilledPrice2))
 					{
 						Instrument.Trades.RemoveTrade(existingTrade, true);
-						TradesById.TryRemove(status.RequestId, out Trade dummy);
+						TradesById.TryRemove(status.ID, out Trade dummy);
 					}
 					else
 					{

@@ -120,7 +120,7 @@ namespace galdaLio.Trades
                 return rateo;
             if (Strategy != null)
                 if (Strategy.MonetaryExchangeInfo != null)
-                    if (Strategy.MonetaryExchangeInfo.ExchangeMode != StrategyMonetaryExchangeInfo.Modes.PUT)
+                    if (Strategy.MonetaryExchangeInfo.ExchangeMode != StrategyMonetaryExchangeMode.NONE)
                         rateo = Strategy.MonetaryExchangeInfo.CurrentExchangeRate;
             if (Math.Abs(rateo) > double.Epsilon)
                 return rateo;

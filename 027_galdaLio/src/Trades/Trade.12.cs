@@ -110,7 +110,7 @@ namespace galdaLio.Trades
 		    
 		    writer.Write(Revision);
 		    
-		    SerializationSupport.Write(writer, Quotation);
+		    writer.Write(Quotation);
 		    
 		    writer.Write(UnderlyingRawPrice);
 		    writer.Write(ExchangeRate);

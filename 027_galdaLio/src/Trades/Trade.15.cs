@@ -29,7 +29,7 @@ namespace galdaLio.Trades
             // Same option-only guard as the quotation value.
             if (Quotation == null || Instrument == null || !(Instrument is Option))
                 return string.Empty;
-            double value = SymbolsChangedWithPendingOrdersEventArgs.GetQuotationValue(Quotation, 144, 219);
+            double value = Quotation.Delta;
             return value.ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(1, typeof(FXOptionEuropeanCallBarrierDownIn), 1921023579), CultureInfo.InvariantCulture);
         }
 
@@ -47,7 +47,7 @@ namespace galdaLio.Trades
             // Same option-only guard as the quotation value.
             if (Quotation == null || Instrument == null || !(Instrument is Option))
                 return string.Empty;
-            double value = SymbolsChangedWithPendingOrdersEventArgs.GetQuotationValue(Quotation, 479, 403);
+            double value = Quotation.Theta;
             return value.ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(4, typeof(OptionPut.CurvePayoffState), 1921023582), CultureInfo.InvariantCulture);
         }
 

@@ -152,7 +152,7 @@ namespace galdaLio.Trades
         {
             if (!HasOptionQuotation())
                 return null;
-            return SymbolsChangedWithPendingOrdersEventArgs.GetQuotationValue<TheoreticalQuotation>(Quotation, 279, 348);
+            return Quotation.Delta;
         }
 
         private object GetLhGreeksComposition()
@@ -166,7 +166,7 @@ namespace galdaLio.Trades
         {
             if (!HasOptionQuotation())
                 return null;
-            return SymbolsChangedWithPendingOrdersEventArgs.GetQuotationValue<TheoreticalQuotation>(Quotation, 290, 366);
+            return Quotation.Theta;
         }
 
         private object GetLhNormalLogDelta()

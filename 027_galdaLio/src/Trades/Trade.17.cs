@@ -85,7 +85,7 @@ namespace galdaLio.Trades
 			// The same guard as in QuotationText; each quotation column repeats it so it never
 			// reads a missing quotation.
 			if ((object)Quotation == null || Instrument == null || !(Instrument is Option)) return string.Empty;
-			return SymbolsChangedWithPendingOrdersEventArgs.GetQuotationValue<TheoreticalQuotation>(Quotation, 450, 393).ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(4, typeof(FXOptionCallWindowBarrierUpOut), 1921023582), CultureInfo.InvariantCulture);
+			return Quotation.Delta.ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(4, typeof(FXOptionCallWindowBarrierUpOut), 1921023582), CultureInfo.InvariantCulture);
 		}
 
 		private string GreeksText()
@@ -97,7 +97,7 @@ namespace galdaLio.Trades
 		private string SecurityQuotationText()
 		{
 			if ((object)Quotation == null || Instrument == null || !(Instrument is Option)) return string.Empty;
-			return SymbolsChangedWithPendingOrdersEventArgs.GetQuotationValue<TheoreticalQuotation>(Quotation, 289, 365).ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(2, typeof(UnderlyingFutureFendetix), 1921023576), CultureInfo.InvariantCulture);
+			return Quotation.Theta.ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(2, typeof(UnderlyingFutureFendetix), 1921023576), CultureInfo.InvariantCulture);
 		}
 
 		private string OptionQuotationText()

@@ -76,7 +76,7 @@ namespace galdaLio.Trades
                 Comment = string.Empty;
                 IsClosed = false;
                 Source = source;
-                Status2 = OrderStatus.PENDING;
+                Status2 = OrderStatus.InBook;
                 CorrectionType2 = OrderCorrectionType.NONE;
                 CompletionReason2 = OrderCompletionReason.NONE;
                 SmartMove2 = null;
@@ -143,9 +143,9 @@ namespace galdaLio.Trades
                     FilledPrice2 = 0d;
                     Commission2 = null;
                     FilledPrice3 = order.FilledPrice;
-                    CreatedAt = order.RequestTime;
+                    CreatedAt = order.RequestDateTime;
                     EndDate = order.FilledDateTime;
-                    Status2 = order.OrderStatus;
+                    Status2 = order.Status;
                     Commission = order.GetRequestPrice().GetValueOrDefault();
                     DataFeedOrderIDValue = order.OrderID;
                     if (security != null)
@@ -166,7 +166,7 @@ namespace galdaLio.Trades
                     LimitPrice = TradeLimitPrice.MARKET;
                     FilledPrice3 = 0d;
                     Commission = 0d;
-                    Status2 = OrderStatus.PENDING;
+                    Status2 = OrderStatus.InBook;
                     DataFeedOrderIDValue = Guid.Empty;
                 }
                 Instrument = security;
@@ -295,7 +295,7 @@ namespace galdaLio.Trades
                 Comment = string.Empty;
                 IsClosed = false;
                 Source = OrderSource.MANUAL;
-                Status2 = OrderStatus.PENDING;
+                Status2 = OrderStatus.InBook;
                 CorrectionType2 = OrderCorrectionType.NONE;
                 CompletionReason2 = OrderCompletionReason.NONE;
                 SmartMove2 = null;
@@ -372,14 +372,14 @@ namespace galdaLio.Trades
             {
                 case OrderStatus.Partial:
                 case OrderStatus.Filled:
-                case OrderStatus.WHAT_IF:
+                case OrderStatus.Editing:
                     // For filled, partially filled and what-if statuses this returns FilledPrice2
                     // even when it is zero. GetFilledQuantity instead falls back to Quantity in
                     // that case.
                     qty = FilledPrice2;
                     break;
                 case OrderStatus.Cancelled:
-                case OrderStatus.REJECTED:
+                case OrderStatus.NoExec:
                     qty = 0d;
                     break;
                 default:
@@ -393,13 +393,13 @@ namespace galdaLio.Trades
             // A FILLED price type returns the stored filled price as is, even zero. Otherwise a
             // positive stored price wins, rejected or canceled trades report 0, and only then is
             // the instrument asked for a price.
-            if (LimitPrice == TradeLimitPrice.FILLED)
+            if (LimitPrice == TradeLimitPrice.NONE)
                 return FilledPrice3;
 
             if (FilledPrice3 > 0d)
                 return FilledPrice3;
 
-            if (Status2 == OrderStatus.REJECTED)
+            if (Status2 == OrderStatus.NoExec)
                 return 0d;
 
             if (Status2 == OrderStatus.Cancelled)
@@ -434,17 +434,17 @@ namespace galdaLio.Trades
             {
                 case OrderStatus.Partial:
                 case OrderStatus.Filled:
-                case OrderStatus.WHAT_IF:
+                case OrderStatus.Editing:
                     // FilledPrice2 is used only when it is nonzero. For example, a FILLED trade
                     // with Quantity 5 and FilledPrice2 0 reports 5.
                     if (Math.Abs(FilledPrice2) > double.Epsilon)
                         qty = FilledPrice2;
                     break;
                 case OrderStatus.Cancelled:
-                case OrderStatus.REJECTED:
+                case OrderStatus.NoExec:
                 // STOP_PENDING counts as zero here, while GetQuantity still reports the requested
                 // Quantity for it.
-                case OrderStatus.STOP_PENDING:
+                case OrderStatus.InBook:
                     qty = 0d;
                     break;
                 default:

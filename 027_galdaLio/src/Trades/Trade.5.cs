@@ -108,7 +108,7 @@ namespace galdaLio.Trades
                     return;
                 }
                 case DataFeed.OrderStatus.Cancelled:
-                case DataFeed.OrderStatus.Rejected:
+                case DataFeed.OrderStatus.NoExec:
                 {
                     // A cancelled or rejected order drops its fill values and commission, so it no
                     // longer adds to costs or to P&L.
@@ -149,11 +149,11 @@ namespace galdaLio.Trades
         }
         public static string OrderStatusString(DataFeed.OrderStatus status)
         {
-            return status.EnumToString();
+            return calneVo.Extensions.EnumToString(status);
         }
         public static string TradeLimitPriceString(TradeLimitPrice priceType)
         {
-            return priceType.EnumToString();
+            return calneVo.Extensions.EnumToString(priceType);
         }
         internal void UpdateBrokerCosts(double a = 0)
         {

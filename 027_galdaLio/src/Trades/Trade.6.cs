@@ -133,8 +133,8 @@ namespace galdaLio.Trades
                 optionCalc0.CalcEnabled = false;
                 optionCalc0.AnalysisDate = filledDateTime;
                 optionCalc0.RiskFreeRate = funcRiskFreeRate;
-                optionCalc0.UnderlyingNetPrice = atNowUnderlyingNetPrice;
-                optionCalc0.ImpliedVolatility = funcVolatility;
+                optionCalc0.UnderlyingPrice = atNowUnderlyingNetPrice;
+                optionCalc0.Volatility = funcVolatility;
                 optionCalc0.CalcEnabled = true;
 
                 OptionCalc[] optionCalcs = new OptionCalc[4];
@@ -143,18 +143,18 @@ namespace galdaLio.Trades
                 // isolates one factor.
                 Parallel.For(0, 4, x =>
                 {
-                    var calcCopy = optionCalc0.GetCalcObjectCopy();
+                    var calcCopy = optionCalc0.CreateCopy();
 
                     switch (x)
                     {
                         case 0:
-                            calcCopy.UnderlyingNetPrice = spotPrice;
+                            calcCopy.UnderlyingPrice = spotPrice;
                             break;
                         case 1:
                             calcCopy.AnalysisDate = now;
                             break;
                         case 2:
-                            calcCopy.ImpliedVolatility = volatility;
+                            calcCopy.Volatility = volatility;
                             break;
                         case 3:
                             calcCopy.RiskFreeRate = riskFreeRate;
@@ -164,10 +164,10 @@ namespace galdaLio.Trades
                     optionCalcs[x] = calcCopy;
                 });
 
-                deltaAtNow = (optionCalcs[0].TheoreticalPrice - optionCalc0.TheoreticalPrice) * prevValue;
-                thetaAtNow = (optionCalcs[1].TheoreticalPrice - optionCalc0.TheoreticalPrice) * prevValue;
-                vegaAtNow = (optionCalcs[2].TheoreticalPrice - optionCalc0.TheoreticalPrice) * prevValue;
-                rhoAtNow = (optionCalcs[3].TheoreticalPrice - optionCalc0.TheoreticalPrice) * prevValue;
+                deltaAtNow = (optionCalcs[0].Price - optionCalc0.Price) * prevValue;
+                thetaAtNow = (optionCalcs[1].Price - optionCalc0.Price) * prevValue;
+                vegaAtNow = (optionCalcs[2].Price - optionCalc0.Price) * prevValue;
+                rhoAtNow = (optionCalcs[3].Price - optionCalc0.Price) * prevValue;
                 // Whatever the four single-factor moves do not explain is held in gamma, the cross
                 // effect.
                 gammaAtNow = Instrument.UnRealized_AssetCurrency - deltaAtNow - thetaAtNow - vegaAtNow - rhoAtNow;

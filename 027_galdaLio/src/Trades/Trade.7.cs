@@ -24,7 +24,7 @@ namespace galdaLio.Trades
       if (Math.Abs(Quantity) < double.Epsilon)
         return false;
 
-      if (LimitPrice == TradeLimitPrice.SETTLEMENT)
+      if (LimitPrice == TradeLimitPrice.EXERCISE_PRICE)
       {
         // Settlement orders take Commission as the filled price and carry no slippage.
         FilledPrice3 = Commission;
@@ -51,7 +51,7 @@ namespace galdaLio.Trades
 
             if (FilledPrice3 < double.Epsilon)
             {
-              SetOrderStatus(DataFeed.OrderStatus.Rejected, true);
+              SetOrderStatus(DataFeed.OrderStatus.NoExec, true);
               return false;
             }
           }
@@ -73,7 +73,7 @@ namespace galdaLio.Trades
         // is EMPTY are reduced, and only when their sign matches the remaining quantity.
         foreach (Trade t in Instrument.Trades.Trades.OrderBy(obj => obj.FilledDate))
         {
-          if (t.CompletionReason == OrderCompletionReason.EMPTY)
+          if (t.CompletionReason == OrderCompletionReason.NONE)
           {
             if (t.Quantity > 0 && quantity > 0)
             {
@@ -119,18 +119,18 @@ namespace galdaLio.Trades
     public virtual bool Place(FormStartPosition startupPosition = FormStartPosition.CenterScreen)
     {
       // Any order that is not NEW counts as already handled and returns true without placing.
-      if (Status2 != DataFeed.OrderStatus.NEW)
+      if (Status2 != DataFeed.OrderStatus.Created)
         return true;
       if (Instrument == null)
       {
-        SetOrderStatus(DataFeed.OrderStatus.Rejected, true);
+        SetOrderStatus(DataFeed.OrderStatus.NoExec, true);
         return false;
       }
       if (Instrument.Trades == null)
         return false;
       if (Instrument.DataFeed == null)
       {
-        SetOrderStatus(DataFeed.OrderStatus.Rejected, true);
+        SetOrderStatus(DataFeed.OrderStatus.NoExec, true);
         return false;
       }
 

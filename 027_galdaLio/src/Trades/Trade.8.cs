@@ -69,7 +69,7 @@ namespace galdaLio.Trades
             limitPrice = 0;
 
             // TradeLimitPrice.Best is always a market order
-            if (LimitPrice == TradeLimitPrice.Best)
+            if (LimitPrice == TradeLimitPrice.IMPROVE)
             {
                 order = (dataFeed as IDataFeed).GetDefaultMarketOrder(Instrument.Symbol, Quantity);
             }
@@ -95,18 +95,18 @@ namespace galdaLio.Trades
                     return false;
                 }
 
-                orderType = OrderType.StopLimit;
+                orderType = OrderType.STOP;
                 // A buy with its limit above the market, or a sell with its limit below it,
                 // becomes LimitStop. Every other case stays StopLimit, including a zero quantity,
                 // whose sign is 0. Example: buy 10 at limit 101 with bid 100 gives LimitStop. Buy
                 // 10 at limit 99 gives StopLimit.
                 if (Math.Sign(Quantity) == 1 && limitPrice > marketPrice)
                 {
-                    orderType = OrderType.LimitStop;
+                    orderType = OrderType.STOP;
                 }
                 if (Math.Sign(Quantity) == -1 && limitPrice < marketPrice)
                 {
-                    orderType = OrderType.LimitStop;
+                    orderType = OrderType.STOP;
                 }
 
                 order = (dataFeed as IDataFeed).GetDefaultOrder(Instrument.Symbol, Quantity, limitPrice, marketPrice, orderType);
@@ -297,7 +297,7 @@ namespace galdaLio.Trades
 
             // FILLED, CANCELLED, REJECTED and EXPIRED are the only statuses treated as finished.
             // Any other status counts as still working.
-            if (status == OrderStatus.Filled || status == OrderStatus.Cancelled || status == OrderStatus.REJECTED || status == OrderStatus.EXPIRED)
+            if (status == OrderStatus.Filled || status == OrderStatus.Cancelled || status == OrderStatus.NoExec || status == OrderStatus.PartialAndConcluded)
             {
                 complete = true;
             }

@@ -28,7 +28,7 @@ namespace galdaLio.Trades
             totalRealized_AssetCurrency = deltaRealized = gammaRealized = thetaRealized = vegaRealized = rhoRealized = bondRateoRealized = 0;
 
             OrderStatus status = OrderStatus;
-            if (status == OrderStatus.New || status == OrderStatus.Error)
+            if (status == OrderStatus.Created || status == OrderStatus.NoExec)
                 return;
 
             // A zero quantity argument falls back to the requested quantity.

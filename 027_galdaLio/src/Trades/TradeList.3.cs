@@ -176,7 +176,7 @@ namespace galdaLio.Trades
             if (Trades2 == null)
             {
                 Trades2 = new List<Trade>();
-                SharedMethods.WriteToStatusBox(Logger.LogLevel.STATUS, "Checking account for pending orders...please wait.");
+                Logger.Main.Info("Checking account for pending orders...please wait.");
             }
 
             // Iterates over a copy, so changes to the list during the loop do not break the
@@ -205,7 +205,7 @@ namespace galdaLio.Trades
             if (Trades2 == null)
             {
                 Trades2 = new List<Trade>();
-                SharedMethods.WriteToStatusBox(Logger.LogLevel.STATUS, "Checking account for pending orders...please wait.");
+                Logger.Main.Info("Checking account for pending orders...please wait.");
             }
 
             // Only completed trades count; a single trade of each completion kind is enough for a

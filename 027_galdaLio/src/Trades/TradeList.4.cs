@@ -45,7 +45,7 @@ namespace galdaLio.Trades
             }
 
             bool f = false;
-            TradeLimitPrice tt = TradeLimitPrice.BBO;
+            TradeLimitPrice tt = TradeLimitPrice.BID_ASK;
             double price = 0;
             if (changePrices) 
             {
@@ -60,19 +60,19 @@ namespace galdaLio.Trades
                         switch (Instrument.ProfitLossPriceType)
                         {
                             //Bid
-                            case ProfitLossPrice.BID: tt = TradeLimitPrice.ExchangeLimit; price = Instrument.Bid; break;
+                            case ProfitLossPrice.BID: tt = TradeLimitPrice.LIMIT_PRICE; price = Instrument.Bid; break;
                             //Ask
-                            case ProfitLossPrice.ASK: tt = TradeLimitPrice.ExchangeLimit; price = Instrument.Ask; break;
+                            case ProfitLossPrice.ASK: tt = TradeLimitPrice.LIMIT_PRICE; price = Instrument.Ask; break;
                             //Last
-                            case ProfitLossPrice.LAST: tt = TradeLimitPrice.ExchangeLimit; price = Instrument.Last; break;
+                            case ProfitLossPrice.LAST: tt = TradeLimitPrice.LIMIT_PRICE; price = Instrument.Last; break;
                             //Mid-market
-                            case ProfitLossPrice.MEDIAN: tt = TradeLimitPrice.MID; break;
+                            case ProfitLossPrice.MEDIAN: tt = TradeLimitPrice.SPLIT; break;
                             //OTC
-                            case ProfitLossPrice.OTC: tt = TradeLimitPrice.OTC; break;
+                            case ProfitLossPrice.MARKET: tt = TradeLimitPrice.MARKET; break;
                             //Prev Settle
-                            case ProfitLossPrice.PrevSettle: tt = TradeLimitPrice.LastBBO; break;
+                            case ProfitLossPrice.PREV_SETTLE: tt = TradeLimitPrice.BID_ASK; break;
                             //No price override
-                            case ProfitLossPrice.None: tt = TradeLimitPrice.BBO; break;
+                            case ProfitLossPrice.NONE: tt = TradeLimitPrice.BID_ASK; break;
                         }
                     }
                 }
@@ -106,7 +106,7 @@ namespace galdaLio.Trades
             if (Trades2 == null)
             {
                 Trades2 = new List<Trade>();
-                Logger.Add("FindTrade", Caller.CODE_DEBUG_NOTME + "find trade count:");
+                Logger.Main.Debug("FindTrade: find trade count:");
             }
             // Returns the first match by ObjectID, or null when none is found.
             foreach (object itm in Trades2)
@@ -133,7 +133,7 @@ namespace galdaLio.Trades
             if (Trades2 == null)
             {
                 Trades2 = new List<Trade>();
-                Logger.Add(Logger.METHOD_START, Caller.CODE_DEBUG_NOTME + "create trades");
+                Logger.Main.Debug("create trades");
             }
             // Trades not in this list are ignored, so no recalculation or event happens for them.
             if (!Trades2.Contains(t))
@@ -161,7 +161,7 @@ namespace galdaLio.Trades
 			if (Trades2 == null)
 			{
 			    Trades2 = new List<Trade>();
-			    Logger.Add(Logger.METHOD_START, Caller.CODE_DEBUG_NOTME + "create trades");
+			    Logger.Main.Debug("create trades");
 			}
             //if it's already added just leave
             foreach (object obj in Trades2)
@@ -180,7 +180,7 @@ namespace galdaLio.Trades
 		{
             if (Trades2 == null) 		
                 Trades2 = new List<Trade>();
-            Logger.Add(String.Format("clear trades:{0}", Trades2.Count), Caller.CODE_DEBUG_ME);
+            Logger.Main.Debug(String.Format("clear trades:{0}", Trades2.Count));
             // Iterates over a copy so that disposing a trade cannot disturb the enumeration of
             // Trades2; null entries are skipped.
             List<Trade> l = new List<Trade>(Trades2);
@@ -206,14 +206,14 @@ namespace galdaLio.Trades
                 foreach (object itm in Trades2)
                 {
                     if (itm is Trade)
-                        if ((itm as Trade).OrderStatus == OrderStatus.Complete)
+                        if ((itm as Trade).OrderStatus == OrderStatus.Filled)
                             l.Add(itm as Trade);
                 }
             }
             else
             {
                 Trades2 = new List<Trade>();
-                Logger.Add(Logger.METHOD_START, Caller.CODE_DEBUG_NOTME + "create trades");
+                Logger.Main.Debug("create trades");
             }
             // When nothing matched, the strategy is not marked changed.
             if (l.Count > 0)

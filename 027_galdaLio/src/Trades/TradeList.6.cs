@@ -225,7 +225,7 @@ namespace galdaLio.Trades
 				priceExchangeRate = 1D;
 
 			// An unusable rate falls back to 1, which leaves the values in asset currency.
-			if (!priceExchangeRate.IsValid())
+			if (!priceExchangeRate.IsValidPrice())
 				priceExchangeRate = 1D;
 
 			UnRealizedDeltaValue = DeltaRealized * priceExchangeRate;
@@ -240,7 +240,7 @@ namespace galdaLio.Trades
 		{
 			// An unusable or infinite price zeroes both unrealized values rather than leaving
 			// stale ones.
-			if (!currentPrice.IsValid() || double.IsInfinity(currentPrice))
+			if (!currentPrice.IsValidPrice() || double.IsInfinity(currentPrice))
 			{
 				UnRealizedValue = 0;
 				UnRealizedAssetValue = 0;
@@ -249,7 +249,7 @@ namespace galdaLio.Trades
 
 			UnRealizedAssetValue = GetUnRealized_AssetCurrency(currentPrice);
 
-			if (!UnRealizedAssetValue.IsValid())
+			if (!UnRealizedAssetValue.IsFinite())
 			{
 				UnRealizedValue = 0;
 				UnRealizedAssetValue = 0;
@@ -265,7 +265,7 @@ namespace galdaLio.Trades
 					exchangeRate = Instrument.GetStrategyCurrencyExchangeRate();
 				else
 					exchangeRate = 1D;
-				if (!exchangeRate.IsValid())
+				if (!exchangeRate.IsValidPrice())
 					exchangeRate = 1D;
 
 				UnRealizedValue = UnRealizedAssetValue * exchangeRate;
@@ -296,10 +296,10 @@ namespace galdaLio.Trades
 
 			double filledExchangeRate = lastTrade.FilledExchangeRate;
 			// Without a valid fill rate, the entry side is converted at the current strategy rate.
-			if (!filledExchangeRate.IsValid())
+			if (!filledExchangeRate.IsValidPrice())
 				filledExchangeRate = strategyCurrencyExchangeRate;
 
-			if (!strategyCurrencyExchangeRate.IsValid())
+			if (!strategyCurrencyExchangeRate.IsValidPrice())
 				strategyCurrencyExchangeRate = 1D;
 			// Entry and current price are converted at their own rates. For example, a load price
 			// of 100 at 1.1 and a current price of 105 at 1.2 give 110 - 126 = -16.

@@ -47,7 +47,7 @@ namespace galdaLio.Trades
 				if (item != null)
 				{
 					item.CompletionReason = OrderCompletionReason.NONE;
-					item.SetOrderStatus(OrderStatus.NONE, true);
+					item.SetOrderStatus(OrderStatus.NoStatus, true);
 					item.SetFilledPrice(0);
 				}
 			#endregion
@@ -57,7 +57,7 @@ namespace galdaLio.Trades
 				if (item is Trade)
 				{
 					(item as Trade).CompletionReason = OrderCompletionReason.NONE;
-					(item as Trade).SetOrderStatus(OrderStatus.NONE, true);
+					(item as Trade).SetOrderStatus(OrderStatus.NoStatus, true);
 					(item as Trade).SetFilledPrice(0);
 				}
 			}
@@ -100,7 +100,7 @@ namespace galdaLio.Trades
 						writer.Write(Trades2.Count);
 
 						for (int i = 0; i < Trades2.Count; i++)
-							SerializationSupport.WriteTrade(writer, Trades2[i]);
+							galdaLio.Serialization.SerializationSupport.WriteTrade(writer, Trades2[i]);
 					}
 					#endregion
 					#region Short Trades
@@ -111,7 +111,7 @@ namespace galdaLio.Trades
 						writer.Write(ArchivedTrades.Count);
 
 						for (int i = 0; i < ArchivedTrades.Count; i++)
-							SerializationSupport.WriteTrade(writer, ArchivedTrades[i]);
+							galdaLio.Serialization.SerializationSupport.WriteTrade(writer, ArchivedTrades[i]);
 					}
 					#endregion
 
@@ -207,7 +207,7 @@ namespace galdaLio.Trades
 			{
 				for (int i = 0; i < count; i++)
 				{
-					object item = SerializationSupport.ReadTrade(reader);
+					object item = galdaLio.Serialization.SerializationSupport.ReadTrade(reader);
 					// Null trades are dropped, so the list can end up shorter than the stored
 					// count.
 					if (((Trade)item) != null)
@@ -224,7 +224,7 @@ namespace galdaLio.Trades
 			{
 				for (int i = 0; i < count; i++)
 				{
-					object item = SerializationSupport.ReadTrade(reader);
+					object item = galdaLio.Serialization.SerializationSupport.ReadTrade(reader);
 					if (((Trade)item) != null)
 						tradeList.ArchivedTrades.Add(((Trade)item));
 				}

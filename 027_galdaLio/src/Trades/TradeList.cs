@@ -450,7 +450,7 @@ namespace galdaLio.Trades
                 if (Trades2 == null)
                 {
                     Trades2 = new List<Trade>();
-                    Logger.Iceberg.Log(Logging.LogLevels.Debug1, Instrument.Name);
+                    Logger.Iceberg.Debug(Instrument.Name);
                 }
                 // Every open trade is pointed at the new owner so that trade and list agree on the
                 // security.

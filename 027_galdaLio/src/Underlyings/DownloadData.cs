@@ -12,7 +12,7 @@ namespace galdaLio.Underlyings
     /// Downloads the option chain and daily history for one underlying. Progress is tracked with a
     /// counter of pending requests.
     /// </summary>
-    public class DownloadData
+    public partial class DownloadData
     {
         readonly ThreadSafeBool _securityDownload = new ThreadSafeBool(false);
         readonly ThreadSafeLong _downloaders = new ThreadSafeLong(0L);
@@ -556,7 +556,7 @@ namespace galdaLio.Underlyings
                 return;
             }
 
-            Logger.Iceberg.Info(String.Format("OptionChain: {0} : {1}", _underlying.Name, chain != null ? chain.Count : 0));
+            Logger.Iceberg.Info(String.Format("OptionChain: {0} : {1}", _underlying.Name, chain != null ? chain.OptionsCount : 0));
             repack.FirstId = Guid.Empty;
 
             // The chain flag is cleared before handlers run, so a handler may request the chain

@@ -137,10 +137,10 @@ namespace galdaLio.Underlyings
             // The flags start at 0 and each ignore option is OR-ed in separately, so either one or
             // both can be set.
             if (ignoreMinNumExpiries)
-                parms.Flags |= TheoreticalParametricAcquisitionFlags.IGNORE_MIN_EXPIRIES;
+                parms.Flags |= TheoreticalParametricAcquisitionFlags.IgnoreMinNumExpiries;
 
             if (ignoreMinNumStrikes)
-                parms.Flags |= TheoreticalParametricAcquisitionFlags.IGNORE_MIN_STRIKES;
+                parms.Flags |= TheoreticalParametricAcquisitionFlags.IgnoreMinNumStrikes;
 
             return GetParametricVolatilityCurvesFromMarket(parms, notifySink, ctsCancel, out outSurfaces);
         }
@@ -205,8 +205,8 @@ namespace galdaLio.Underlyings
                         GetNetPriceFunction = fPnl,
                         NotificationCallback = sink,
                         CtsCancel = ctsCancel,
-                        Flags = TheoreticalParametricAcquisitionFlags.IGNORE_MIN_EXPIRIES
-                            | TheoreticalParametricAcquisitionFlags.IGNORE_MIN_STRIKES
+                        Flags = TheoreticalParametricAcquisitionFlags.IgnoreMinNumExpiries
+                            | TheoreticalParametricAcquisitionFlags.IgnoreMinNumStrikes
                             | TheoreticalParametricAcquisitionFlags.MARKET,
                         DailySeries = this.HistoricalData,
                     };

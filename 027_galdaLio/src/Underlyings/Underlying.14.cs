@@ -211,7 +211,7 @@ namespace galdaLio.Underlyings
                     if (!theoreticalSurfaces.Surfaces.TryGetValue(tradingClass, out undefinedSurface))
                         undefinedSurface = null;
                     if (undefinedSurface != null)
-                        surface = ((series == OptionSeries.Monthly) ? undefinedSurface.Item2 : undefinedSurface.Item1);
+                        surface = ((series == OptionSeries.CALL) ? undefinedSurface.Item2 : undefinedSurface.Item1);
                 }
             // With no entry for this trading class, the default surfaces of the collection are
             // used instead.
@@ -224,7 +224,7 @@ namespace galdaLio.Underlyings
             // Time to expiry is passed in days. An expiration earlier than now gives a negative
             // value, which goes through as it is.
             TimeSpan time = expiration - now;
-            double spot = GetProfitLossPrice(ProfitLossPrice.Prices);
+            double spot = GetProfitLossPrice(ProfitLossPrice.MEDIAN);
             // The scalar volatility is passed along with the time, spot and strike.
             return surface.GetBlendedVolatility(time.TotalDays, spot, strike, result);
 		}
@@ -254,7 +254,7 @@ namespace galdaLio.Underlyings
                 surfaces = new Tuple<TheoreticalSurface, TheoreticalSurface>(theoreticalSurfaces.GetDefaultFirstMonthlySurface(), theoreticalSurfaces.GetDefaultMonthlySurface());
 
             // Here a Monthly series returns Item1 and any other series returns Item2.
-            return (series != OptionSeries.Monthly) ? surfaces.Item2 : surfaces.Item1;
+            return (series != OptionSeries.CALL) ? surfaces.Item2 : surfaces.Item1;
 		}
 
 		/// <summary>
@@ -269,7 +269,7 @@ namespace galdaLio.Underlyings
 				return null;
 
 			Tuple<TheoreticalSurface, TheoreticalSurface> surfaces = new Tuple<TheoreticalSurface, TheoreticalSurface>(theoreticalSurfaces.GetDefaultFirstMonthlySurface(), theoreticalSurfaces.GetDefaultMonthlySurface());
-			return (series != OptionSeries.Monthly) ? surfaces.Item2 : surfaces.Item1;
+			return (series != OptionSeries.CALL) ? surfaces.Item2 : surfaces.Item1;
 		}
 
 		/// <summary>

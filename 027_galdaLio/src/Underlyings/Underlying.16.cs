@@ -52,7 +52,7 @@ namespace galdaLio.Underlyings
                             ix = UnderlyingFuture.LoadFromStream(buffer, initializeStrategies);
                             break;
                         case 515801659:
-                            ix = UnderlyingIndex.Deserialize6(buffer, initializeStrategies);
+                            ix = UnderlyingIndex.Load(buffer, initializeStrategies);
                             break;
                         case 342762119:
                             ix = UnderlyingStock.ReadBinaryData(buffer, initializeStrategies);

@@ -68,7 +68,7 @@ namespace galdaLio.Underlyings
                 #region version 1
                 m_id = new Guid(objId);
 
-                string tempString = Security.ReadBinaryReaderString(b, reloadSymbolFromSymbolManager);
+                var tempString = Security.ReadBinaryReaderString(b, reloadSymbolFromSymbolManager);
                 m_symbol = tempString;
 
                 m_securityType = (SecurityType)ReadBinaryReaderInt(b);

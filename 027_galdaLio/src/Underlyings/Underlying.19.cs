@@ -29,14 +29,14 @@ namespace galdaLio.Underlyings
                     // Looks up the chain element by the option's own trading class, expiry, strike
                     // and series, so an option with no match in the chain keeps its current
                     // symbol.
-                    var ce = Chain.GetOptionChainElement(i.TradingClass, i.ExpiryDate, i.Strike, i.Series);
+                    var ce = Chain.GetElement(i.TradingClass, i.ExpiryDate, i.Strike, i.Series);
 
                     if (!(ce is OptionChainElement oce) || oce.Symbol == null)
                         continue;
 
                     // Skipping equal symbols leaves live data subscriptions untouched when the
                     // chain has nothing new for this option.
-                    if (oce.Symbol.CompareTo(i.Symbol) == 0)
+                    if (oce.Symbol.CompareForRealtime(i.Symbol) == 0)
                         continue;
 
                     // The broker order parameters belong to the old symbol; they are read before
@@ -62,7 +62,7 @@ namespace galdaLio.Underlyings
                     // One sent order is enough to flag the refresh; the break stops the scan of
                     // this option's trades, and the outer loop still moves the remaining options.
                     foreach (var trd in i.Trades.Trades)
-                        if (trd != null && trd.OrderStatus == OrderStatus.Sent)
+                        if (trd != null && trd.OrderStatus == OrderStatus.InBook)
                         {
                             IsRefreshed = true;
                             break;
@@ -139,7 +139,7 @@ namespace galdaLio.Underlyings
                 if (Owner.PricingState.DownloadStopped.Get())
                     return;
 
-                var flags = OptionsChainDownloadFlags.None;
+                var flags = (OptionsChainDownloadFlags)0;
 
                 // Explicit flags win; otherwise the strategy's Simple chain view selects the
                 // Simple download, and anything else downloads with no flags.
@@ -148,7 +148,7 @@ namespace galdaLio.Underlyings
 
                 else if (Owner.m_strategy?.Settings != null &&
                          Owner.m_strategy.Settings.ChainView == ChainViewMode.Simple)
-                    flags = OptionsChainDownloadFlags.Simple;
+                    flags = OptionsChainDownloadFlags.FORCE_FAST_DOWNLOAD;
 
                 Owner.downloader.StartAll(flags);
             }
@@ -255,7 +255,7 @@ namespace galdaLio.Underlyings
             {
                 // Net price is valued as of today with the underlying's price for a 20 percent
                 // down move.
-                return Owner.GetNetPrice(DateTime.Today, symbol, date, Owner.GetProfitLossPrice(ProfitLossPrice.Down20Percent));
+                return Owner.GetNetPrice(DateTime.Today, symbol, date, Owner.GetProfitLossPrice(ProfitLossPrice.LAST));
             }
         }
 
@@ -273,7 +273,7 @@ namespace galdaLio.Underlyings
                     Target.Callback.Invoke(message, step, current, total);
 
                 else
-                    Logger.Instance.Info(message);
+                    Logger.Main.Info(message);
 
                 FirstValue = current;
                 SecondValue = total;
@@ -287,7 +287,7 @@ namespace galdaLio.Underlyings
 
             internal double GetProfitLoss(string symbol, DateTime date)
             {
-                return Owner.GetProfitLossPrice(ProfitLossPrice.Down20Percent);
+                return Owner.GetProfitLossPrice(ProfitLossPrice.LAST);
             }
 
             internal Dividends GetDividends(string symbol, DateTime date)
@@ -308,7 +308,7 @@ namespace galdaLio.Underlyings
                     Target.Callback.Invoke(message, step, current, total);
 
                 else
-                    Logger.Instance.Info(message);
+                    Logger.Main.Info(message);
 
                 FirstValue = current;
                 SecondValue = total;
@@ -322,7 +322,7 @@ namespace galdaLio.Underlyings
 
             internal double ComputeNetPrice(string symbol, DateTime date)
             {
-                return Owner.GetNetPrice(DateTime.Today, symbol, date, Owner.GetProfitLossPrice(ProfitLossPrice.Down20Percent));
+                return Owner.GetNetPrice(DateTime.Today, symbol, date, Owner.GetProfitLossPrice(ProfitLossPrice.LAST));
             }
         }
 

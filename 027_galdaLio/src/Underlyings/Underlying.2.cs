@@ -356,7 +356,7 @@ namespace galdaLio.Underlyings
             // Precedence is (empty bars while the source had bars) OR no chain OR empty chain. So
             // a missing or empty chain always starts a download, even when bars were copied.
             if ((barSeries == null || barSeries.Count < 1) && rhs.barSeries != null
-                || optionChain == null || optionChain.Count < 1)
+                || optionChain == null || optionChain.OptionsCount < 1)
                 StartDownload(null);
             CachedStdDev = rhs.CachedStdDev;
             PricingState.CurrentValue = rhs.PricingState.CurrentValue;

@@ -24,7 +24,7 @@ namespace galdaLio.Underlyings
                 DateTime openPositionDateTime = (m_trades == null ? DateTime.MinValue : m_trades.OpenPositionDateTime);
                 if (openPositionDateTime != DateTime.MinValue)
                 {
-                    double dividendAmount = m_dividends.GetActualExpectedDividendPerUnitForQuantity(openPositionDateTime, analysisDate, Quantity, PointValue, LotSize, GetStrategyCurrencyExchangeRate());
+                    double dividendAmount = m_dividends.Realize(openPositionDateTime, analysisDate, Quantity, PointValue, LotSize, GetStrategyCurrencyExchangeRate());
                     if (Math.Abs(dividendAmount) > double.Epsilon)
                     {
                         if (m_strategy != null)
@@ -42,7 +42,7 @@ namespace galdaLio.Underlyings
                     }
                 }
 
-                m_nextDividendAmount = m_dividends.GetNextDividendAmount();
+                m_nextDividendAmount = m_dividends.NextDividendAmount;
 
                 double expectedDividend = 0.0;
 
@@ -54,7 +54,7 @@ namespace galdaLio.Underlyings
                     preferredAnalysisDate = m_dividends.Items.Keys.OrderBy(dt => dt).LastOrDefault();
 
                 if (preferredAnalysisDate > analysisDate)
-                    expectedDividend = m_dividends.ComputeSum(analysisDate, preferredAnalysisDate);
+                    expectedDividend = m_dividends.Sum(analysisDate, preferredAnalysisDate);
 
                 // Only long positions accrue expected dividends; a flat or short quantity gives
                 // zero.
@@ -172,7 +172,7 @@ namespace galdaLio.Underlyings
                     }
                     catch (Exception ex)
                     {
-                        Logger.Instance.LogException(ex);
+                        Logger.Main.Error(ex);
                     }
                 }
             }
@@ -195,7 +195,7 @@ namespace galdaLio.Underlyings
             // Nominal mode scales by the last price; otherwise commitment is lot size times point
             // value times quantity. The strategy setting takes precedence over this security's own
             // mode.
-            if (mode == NotionalMode.Nominal)
+            if (mode == NotionalMode.NOTIONAL_NORMAL)
                 return GetProfitLossPrice(ProfitLossPrice.LAST) * LotSize * PointValue * m_trades.Quantity;
 
             return LotSize * PointValue * m_trades.Quantity;

@@ -53,7 +53,7 @@ namespace galdaLio.Underlyings
 
             if(OptionsChain != null)
             {
-                tradingClass = OptionsChain.GetTradingClassOfParityTrade();
+                tradingClass = OptionsChain.GetDefaultTradingClass();
             }
 
             // Only consult the chain's trading classes when no selected expiry matched, so an
@@ -225,7 +225,7 @@ namespace galdaLio.Underlyings
             if(HistoricalData == null)
                 return 0.0;
 
-            num = HistoricalData.Last();
+            num = HistoricalData.GetLastPrice();
             tick = GetMinTick(num);
 
             num = num.RoundTick(tick);
@@ -366,7 +366,7 @@ namespace galdaLio.Underlyings
 			if(m_dividends != null)
 			{
 				dividendsAsBaseValue = m_dividends.
-					GetProfitLoss(TradeSelection.ALL);
+					TotalRealized_AssetCurrency;
 			}
 
             return dividendsAsBaseValue + base.GetRealized_AssetCurrency();
@@ -379,7 +379,7 @@ namespace galdaLio.Underlyings
 			if(m_dividends != null)
 			{
 				dividendsAsBaseValue = m_dividends.
-					GetProfitLoss(TradeSelection.ALL);
+					TotalRealized;
 			}
 
             return dividendsAsBaseValue + base.GetRealized();

@@ -141,7 +141,7 @@ namespace galdaLio.Underlyings
 
         public double GetPutCallParityValue(double strike, double callPrice, double putPrice, double timeToExpiry)
         {
-            bool isTotalReturn = m_symbol != null && m_symbol.IsTotalReturn();
+            bool isTotalReturn = m_symbol != null && m_symbol.TotalReturn;
             IOptionPosition calculator = AssemblyResolver.CreateMoneynessMode(StrategyMoneynessMode.PUT_CALL_PARITY, this, isTotalReturn) as IOptionPosition;
             // When no put-call-parity calculator can be created, the last price stands in as the
             // moneyness price.
@@ -165,7 +165,7 @@ namespace galdaLio.Underlyings
 
         public double GetTheoreticalDividendsPrice(double strike, double callPrice, double putPrice, double timeToExpiry)
         {
-            bool isTotalReturn = m_symbol != null && m_symbol.IsTotalReturn();
+            bool isTotalReturn = m_symbol != null && m_symbol.TotalReturn;
             object obj = AssemblyResolver.CreateMoneynessMode(StrategyMoneynessMode.THEORETICAL_DIVIDENDS, this, isTotalReturn);
             if (!(obj is IOptionPosition))
             {

@@ -72,7 +72,7 @@ namespace galdaLio.Underlyings
             if (showDividends)
                 if (quantity > 0)
                     if (m_dividends != null)
-                        dividendValues = m_dividends.ႣႴ(DateTime.Today, analysisDate) * quantity;
+                        dividendValues = m_dividends.Sum(DateTime.Today, analysisDate) * quantity;
 
             result = ((xPrice - avgLoadPrice) * quantity) + dividendValues;
 
@@ -138,7 +138,7 @@ namespace galdaLio.Underlyings
             if (showDividends)
                 if (quantity > 0)
                     if (m_dividends != null)
-                        dividendValues = m_dividends.ႣႴ(DateTime.Today, analysisDate) * quantity;
+                        dividendValues = m_dividends.Sum(DateTime.Today, analysisDate) * quantity;
 
             // The step is the range divided by numSteps, so the last point stays one step short of
             // xMax. For example, xMin 90, xMax 110 and numSteps 4 give a step of 5 and points at
@@ -463,7 +463,7 @@ namespace galdaLio.Underlyings
                 // This amount is computed from the dividend data alone. Unlike GetPayoffAt and
                 // GetCurvePayoff, it is not multiplied by the quantity.
                 dividendValues =
-                    m_dividends.ႣႴ(atnowDate, expiryDate);
+                    m_dividends.Sum(atnowDate, expiryDate);
 
                 // add the dividends the expiry date
                 if (dividendValues != 0.0)
@@ -472,7 +472,7 @@ namespace galdaLio.Underlyings
 
                 // add the dividends the montecarlo date
                 if (montecarloDate >= expiryDate)
-                    dividendValues = m_dividends.ႣႴ(atnowDate, montecarloDate);
+                    dividendValues = m_dividends.Sum(atnowDate, montecarloDate);
 
                 if (dividendValues != 0.0)
                     PayoffChartData.AddValueToArray(ref result.AtMontecarlo,

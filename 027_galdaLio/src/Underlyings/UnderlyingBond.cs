@@ -75,9 +75,9 @@ namespace galdaLio.Underlyings
             //let E = B / C;
             //let F = Redemption value/C;
 
-            if (annualInterestRate.IsZeroOrLess() ||
-                yieldToMaturity.IsZeroOrLess()||
-                redemptionValue.IsZeroOrLess()||
+            if (annualInterestRate <= 0.0 ||
+                yieldToMaturity <= 0.0||
+                redemptionValue <= 0.0||
                 analysisDate == DateTime.MinValue || 
                 analysisDate == DateTime.MaxValue ||
                 expiryDate == DateTime.MinValue ||
@@ -86,7 +86,7 @@ namespace galdaLio.Underlyings
                 return 0d;
 
             // Time to maturity counts 360 days to a year, so 180 days between the dates gives 0.5.
-            timeToMaturity = (expiryDate - analysisDate).GetDays() / 360d;
+            timeToMaturity = (expiryDate - analysisDate).TotalDays / 360d;
 
             B = annualInterestRate * redemptionValue * timeToMaturity;
             // The discount factor compounds once a year at the yield, e.g. (1 + 0.05)^0.5 is about

@@ -10,7 +10,7 @@ namespace galdaLio.Underlyings
     /// <summary>
     /// Commodity underlying whose Type property always shows the commodity label.
     /// </summary>
-    public class UnderlyingCommodity : Underlying
+    public partial class UnderlyingCommodity : Underlying
     {
         private const int BinarySignature = 515801659;
         private const int StructVersion = 1;

@@ -155,7 +155,7 @@ namespace galdaLio.Underlyings
             if (m_dividends == null)
                 return string.Empty;
 
-            var dt = m_dividends.LastRealizedDate;
+            var dt = m_dividends.LastRealizedDateTime;
             if (dt == DateTime.MinValue)
                 return string.Empty;
 
@@ -223,7 +223,7 @@ namespace galdaLio.Underlyings
             if (m_dividends == null)
                 return DateTime.MinValue;
 
-            return m_dividends.LastRealizedDate;
+            return m_dividends.LastRealizedDateTime;
         }
 
         private object GetDividendYield()
@@ -321,7 +321,7 @@ namespace galdaLio.Underlyings
                         {
                             cmd.Parameters.Add(new SQLiteParameter("@id") { DbType = System.Data.DbType.String, Value = m_id.ToString() });
                             cmd.Parameters.Add(new SQLiteParameter("@currency") { DbType = System.Data.DbType.Double, Value = m_brokerCosts.CommissionsCurrency });
-                            cmd.Parameters.Add(new SQLiteParameter("@value") { DbType = System.Data.DbType.Double, Value = m_brokerCosts.Commissions });
+                            cmd.Parameters.Add(new SQLiteParameter("@value") { DbType = System.Data.DbType.Double, Value = m_brokerCosts.Value });
                             cmd.Parameters.Add(new SQLiteParameter("@number") { DbType = System.Data.DbType.String, Value = m_brokerCosts.AccountNumber });
                             cmd.Parameters.Add(new SQLiteParameter("@multiple") { DbType = System.Data.DbType.Int32, Value = m_brokerCosts.StandardMultipleCurrencyAccounts ? 1 : 0 });
 
@@ -658,7 +658,7 @@ namespace galdaLio.Underlyings
 
 		protected override double GetDeltaPercent(DateTime analysisDate)
 		{
-			double oneDeltaPercent = 0.01 * GetNetPrice(analysisDate, DateTime.MaxValue, GetProfitLossPrice(DataFeed.ProfitLossPrice.Last));
+			double oneDeltaPercent = 0.01 * GetNetPrice(analysisDate, DateTime.MaxValue, GetProfitLossPrice(global::DataFeed.ProfitLossPrice.LAST));
 
 			// Delta times the factor cancels back to 1 when the factor is non-zero. The result is
 			// 1% of the net last price times the position multiplier. Example: a price of 50 gives
@@ -678,7 +678,7 @@ namespace galdaLio.Underlyings
 
             // The notional is scaled by the linked underlying's net last price, taken up to this
             // fund's expiry date.
-            double exchangeMultiplier = m_underlying.GetNetPrice(DateTime.Now, ExpiryDate, m_underlying.GetProfitLossPrice(DataFeed.ProfitLossPrice.Last));
+            double exchangeMultiplier = m_underlying.GetNetPrice(DateTime.Now, ExpiryDate, m_underlying.GetProfitLossPrice(global::DataFeed.ProfitLossPrice.LAST));
 
             return PositionDelta_AssetCurrency * exchangeMultiplier;
 		}
@@ -739,7 +739,7 @@ namespace galdaLio.Underlyings
                 {
                     // Net dividends from now to the analysis date raise the effective entry price,
                     // which lowers the P&L by that amount per unit.
-                    etfAdjust = m_dividends.GetNetAmount(DateTime.Now, analysisDate);
+                    etfAdjust = m_dividends.Sum(DateTime.Now, analysisDate);
                     avgPrice += etfAdjust;
 				}
             }
@@ -806,7 +806,7 @@ namespace galdaLio.Underlyings
                 // Unlike GetPayoffAt, the dividend adjustment is applied only to long quantities.
                 // A short position keeps the unadjusted average price.
                 if (null != m_dividends && trdQ > 0)
-                    adjust = m_dividends.GetNetAmount(DateTime.Now, analysisDate);
+                    adjust = m_dividends.Sum(DateTime.Now, analysisDate);
             }
 
 			// in ETF terms
@@ -863,7 +863,7 @@ namespace galdaLio.Underlyings
 			if (m_underlying != null && m_underlying.Dividends != null)
 			{
 				// Adjustments due to stock & index dividends, calculated on a daily resolution
-				var eft_adjust_now = m_underlying.Dividends.GetNetAmount(atnowDate, m_expiryDate);
+				var eft_adjust_now = m_underlying.Dividends.Sum(atnowDate, m_expiryDate);
 
 				xMax -= eft_adjust_now;
 				xMin -= eft_adjust_now;
@@ -889,7 +889,7 @@ namespace galdaLio.Underlyings
 			// Adjustments due to stock & index dividends, calculated on a daily resolution
 			if (null != m_dividends)
 			{
-				var dividendsAmount = m_dividends.GetNetAmount(atnowDate, expiryDate);
+				var dividendsAmount = m_dividends.Sum(atnowDate, expiryDate);
 				if (Math.Sign(dividendsAmount) != 0)
 					PayoffChartData.AddValueToArray(ref res.AtExpiry, dividendsAmount);
 
@@ -897,7 +897,7 @@ namespace galdaLio.Underlyings
 				// date. The amount is then the same as the at-expiry adjustment.
 				if (montecarloDate == expiryDate)
 				{
-					dividendsAmount = m_dividends.GetNetAmount(atnowDate, montecarloDate);
+					dividendsAmount = m_dividends.Sum(atnowDate, montecarloDate);
 					if (Math.Sign(dividendsAmount) != 0)
 						PayoffChartData.AddValueToArray(ref res.AtMontecarlo, dividendsAmount);
 				}

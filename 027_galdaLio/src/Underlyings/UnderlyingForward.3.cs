@@ -121,7 +121,7 @@ namespace galdaLio.Underlyings
         {
             get
             {
-                if (NotionalMode == NotionalMode.CONTRACT_VALUE && FXOptionEuropeanVanillaPut.ToInt64Value(Strike, 'ţ', 283))
+                if (NotionalMode == NotionalMode.NOTIONAL_STRIKE && FXOptionEuropeanVanillaPut.ToInt64Value(Strike, 'ţ', 283))
                     return base.PositionDelta_AssetCurrency / Strike;
 
                 return base.PositionDelta_AssetCurrency;
@@ -135,7 +135,7 @@ namespace galdaLio.Underlyings
             // A never-calculated object has the MinValue date and falls back to the end of today
             // in UTC. Otherwise the last analysis date is reused.
             if (m_lastCalcAnalysisDate == DateTime.MinValue)
-                _analysisDate = calneVo.Extensions.GetEndOfTodayUTC();
+                _analysisDate = DateTime.UtcNow.Date.AddDays(1).AddTicks(-1);
             else
                 _analysisDate = m_lastCalcAnalysisDate;
 
@@ -223,7 +223,7 @@ namespace galdaLio.Underlyings
 
             // Other underlyings are scaled by their net price to expiry as of the end of today in
             // UTC, so the result is independent of the analysis date.
-            price = Underlying.GetNetPrice(calneVo.Extensions.GetEndOfTodayUTC(), ExpiryDate, Underlying.GetProfitLossPrice(ProfitLossPrice.LAST));
+            price = Underlying.GetNetPrice(DateTime.UtcNow.Date.AddDays(1).AddTicks(-1), ExpiryDate, Underlying.GetProfitLossPrice(ProfitLossPrice.LAST));
 
             return PositionDelta_AssetCurrency * price;
         }
@@ -247,11 +247,11 @@ namespace galdaLio.Underlyings
 
             // Currency crosses not in contract-value mode skip the conversion entirely and return
             // the position delta.
-            if (Underlying.NotionalMode != NotionalMode.CONTRACT_VALUE)
+            if (Underlying.NotionalMode != NotionalMode.NOTIONAL_STRIKE)
                 return PositionDelta;
 
             tmp = GetNotionalDelta_AssetCurrency(exchangeRate);
-            background = Underlying.GetNetPrice(calneVo.Extensions.GetEndOfTodayUTC(), ExpiryDate, Underlying.GetProfitLossPrice(ProfitLossPrice.LAST));
+            background = Underlying.GetNetPrice(DateTime.UtcNow.Date.AddDays(1).AddTicks(-1), ExpiryDate, Underlying.GetProfitLossPrice(ProfitLossPrice.LAST));
 
             if (FXOptionEuropeanVanillaPut.ToInt64Value(background, 'Ʀ', 478))
                 return tmp * background;

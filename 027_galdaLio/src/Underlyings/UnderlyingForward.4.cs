@@ -75,7 +75,7 @@ namespace galdaLio.Underlyings
 					// The profit is divided by the price at each point.
 					double inversePrice = 1d / price;
 					double forwardPrice = ApplyForwardFactors(price, timeRiskTerm, stateValue);
-					if (FXOptionEuropeanVanillaPut.ToInt64Value(forwardPrice))
+					if (calneVo.Extensions.IsFinite(forwardPrice))
 					{
 						calculator.chartData.AtMontecarlo[i] = (forwardPrice - calculator.strike) * calculator.scale * inversePrice;
 					}

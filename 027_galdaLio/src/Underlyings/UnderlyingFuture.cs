@@ -190,7 +190,7 @@ VALUES (@ID, @BrokerCostsMinimum, @BrokerCostsAmount, @BrokerCostsPerLot, @Broke
                         oInsertCommand.Parameters.Add(new SQLiteParameter("@ID") { DbType = System.Data.DbType.String, Value = m_id.ToString() });                        
                         oInsertCommand.Parameters.Add(new SQLiteParameter("@BrokerCostsMinimum") { DbType = System.Data.DbType.Double, Value = Loader.DerivedPointSnapshot.GetMinimum(m_brokerCosts, '\u0331', '\u0351') });
                         oInsertCommand.Parameters.Add(new SQLiteParameter("@BrokerCostsAmount") { DbType = System.Data.DbType.Double, Value = Loader.PaperTrade.ComputeBrokerCost(m_brokerCosts, 691, 734) });
-                        oInsertCommand.Parameters.Add(new SQLiteParameter("@BrokerCostsPerLot") { DbType = System.Data.DbType.Int32, Value = m_brokerCosts.PerLot ? 1 : 0 });
+                        oInsertCommand.Parameters.Add(new SQLiteParameter("@BrokerCostsPerLot") { DbType = System.Data.DbType.Int32, Value = m_brokerCosts.PerUnit ? 1 : 0 });
                         oInsertCommand.Parameters.Add(new SQLiteParameter("@BrokerCostsValueBased") { DbType = System.Data.DbType.Int32, Value = UnderlyingFutureFendetixCrypto.IsValueBased(m_brokerCosts, 661, 704) ? 1 : 0 });
                         oInsertCommand.Parameters.Add(new SQLiteParameter("@BrokerCosts") { DbType = System.Data.DbType.Double, Value = m_brokerCosts.Value });
                         oInsertCommand.ExecuteNonQuery();
@@ -625,7 +625,7 @@ VALUES (@ID, @Date, @Dividend, @Quantity, @LotSize, @PointValue, @RealizedPNL)",
             if (m_underlying != null)
             {
                 // The underlying is priced at best bid/offer, while the future itself uses Last.
-                underlyingPrice = m_underlying.GetProfitLossPrice(ProfitLossPrice.BestBidOffer);
+                underlyingPrice = m_underlying.GetProfitLossPrice(ProfitLossPrice.MEDIAN);
                 // The net price is computed only for a real expiry, so the annualized premium
                 // receives NaN and returns 0 when the expiry is unset.
                 if (m_expiryDate > DateTime.MinValue && m_expiryDate < DateTime.MaxValue)
@@ -683,7 +683,7 @@ VALUES (@ID, @Date, @Dividend, @Quantity, @LotSize, @PointValue, @RealizedPNL)",
             // Outside stock mode, delta percent is scaled by the underlying's net price to expiry.
             // The 0.01 turns that into one percent of the price.
             if (m_futureMode != FutureMode.TreatAsStock)
-                netPriceAssetCurrency = GetNetPrice(analysisDate, ExpiryDate, GetProfitLossPrice(ProfitLossPrice.BestBidOffer)) * 0.01;
+                netPriceAssetCurrency = GetNetPrice(analysisDate, ExpiryDate, GetProfitLossPrice(ProfitLossPrice.MEDIAN)) * 0.01;
             else
                 return base.GetDeltaPercent(analysisDate);
             return Delta * PositionMultiplier * netPriceAssetCurrency;
@@ -693,8 +693,8 @@ VALUES (@ID, @Date, @Dividend, @Quantity, @LotSize, @PointValue, @RealizedPNL)",
         {
             switch (NotionalMode)
             {
-                case NotionalMode.Default:
-                case NotionalMode.Notional:
+                case NotionalMode.NOTIONAL_NORMAL:
+                case NotionalMode.NOTIONAL_STRIKE:
                     if (m_underlying == null)
                         return base.GetNotionalDelta_AssetCurrency(exchangeRate);
                     // For a currency-cross underlying the asset-currency delta is used directly,
@@ -703,9 +703,9 @@ VALUES (@ID, @Date, @Dividend, @Quantity, @LotSize, @PointValue, @RealizedPNL)",
                         return this.PositionDelta_AssetCurrency;
                     // Notional is the delta times the underlying's net price to expiry, priced at
                     // best bid/offer as of now.
-                    double theoreticalIndexAssetCurrency = m_underlying.GetNetPrice(DateTime.Now, ExpiryDate, m_underlying.GetProfitLossPrice(ProfitLossPrice.BestBidOffer));
+                    double theoreticalIndexAssetCurrency = m_underlying.GetNetPrice(DateTime.Now, ExpiryDate, m_underlying.GetProfitLossPrice(ProfitLossPrice.MEDIAN));
                     return this.PositionDelta_AssetCurrency * theoreticalIndexAssetCurrency;
-                case NotionalMode.Delta:
+                case NotionalMode.NOTIONAL_PORTFOLIO:
                     return this.PositionDelta_AssetCurrency;
                 default:
                     return 0.0;

@@ -22,7 +22,7 @@ namespace galdaLio.Underlyings
             get
                 {
                 // Floating profit/loss price scaled to asset currency by point value and lot size.
-                return GetProfitLossPrice(ProfitLossPrice.FLOATING_PROFIT_LOSS) * PointValue  * LotSize;
+                return GetProfitLossPrice(ProfitLossPrice.MARKET) * PointValue  * LotSize;
                 }
             } // AverageAmount_AssetCurrency
 

@@ -68,10 +68,10 @@ namespace galdaLio.Underlyings
 					using (var cmd = new SQLiteCommand("insert into brokercosts (securityid, fixedminimum, fixedmaximum, bp, valuebased, activestatus) values (@securityid, @fixedminimum, @fixedmaximum, @bp, @valuebased, @activestatus)", connection))
 					{
 						cmd.Parameters.Add(new SQLiteParameter("@securityid") { DbType = System.Data.DbType.String, Value = m_id.ToString() });
-						cmd.Parameters.Add(new SQLiteParameter("@fixedminimum") { DbType = System.Data.DbType.Double, Value = m_brokerCosts.FixedMinimum });
-						cmd.Parameters.Add(new SQLiteParameter("@fixedmaximum") { DbType = System.Data.DbType.Double, Value = m_brokerCosts.FixedMaximum });
+						cmd.Parameters.Add(new SQLiteParameter("@fixedminimum") { DbType = System.Data.DbType.Double, Value = m_brokerCosts.Min });
+						cmd.Parameters.Add(new SQLiteParameter("@fixedmaximum") { DbType = System.Data.DbType.Double, Value = m_brokerCosts.Max });
 						cmd.Parameters.Add(new SQLiteParameter("@bp") { DbType = System.Data.DbType.Double, Value = m_brokerCosts.BP });
-						cmd.Parameters.Add(new SQLiteParameter("@valuebased") { DbType = System.Data.DbType.Int32, Value = m_brokerCosts.IsValueBased ? 1 : 0 });
+						cmd.Parameters.Add(new SQLiteParameter("@valuebased") { DbType = System.Data.DbType.Int32, Value = m_brokerCosts.ValueBased ? 1 : 0 });
 						cmd.Parameters.Add(new SQLiteParameter("@activestatus") { DbType = System.Data.DbType.Int32, Value = m_brokerCosts.ActiveStatus ? 1 : 0 });
 
 						cmd.ExecuteNonQuery();

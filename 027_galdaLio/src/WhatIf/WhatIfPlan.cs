@@ -28,13 +28,13 @@ namespace galdaLio.WhatIf
                     bw2.Write(Items.Count);
                     foreach (WhatIfPlanItem item in Items)
                     {
-                        SerializationSupport.WriteWhatIfPlanItem(bw2, item);
+                        galdaLio.Serialization.SerializationSupport.WriteWhatIfPlanItem(bw2, item);
                     }
                 }
                 else bw2.Write((int)0);
                 // The plan goes through a memory stream so it can be written as one counted block,
                 // and a reader always moves past exactly this block.
-                bw.WriteCountedBytes(ms);
+                calneVo.LoadSave.Write(bw, ms);
             }
         }
         internal static WhatIfPlan Deserialize(BinaryReader br)
@@ -43,7 +43,7 @@ namespace galdaLio.WhatIf
 
             using (MemoryStream ms = new MemoryStream())
             {
-                br.ReadCountedBytes(ms);
+                calneVo.LoadSave.Read(br, ms);
                 ms.Seek(0, SeekOrigin.Begin);
                 using (BinaryReader br2 = new BinaryReader(ms))
                 {
@@ -59,7 +59,7 @@ namespace galdaLio.WhatIf
                     {
                         for (int i = 0; i < TTN; i++)
                         {
-                            WhatIfPlanItem item = SerializationSupport.ReadWhatIfPlanItem(br2);
+                            WhatIfPlanItem item = galdaLio.Serialization.SerializationSupport.ReadWhatIfPlanItem(br2);
                             // Null items are dropped, so the list can be shorter than the stored
                             // count.
                             if (item != null) d.Items.Add(item);

@@ -13,7 +13,7 @@ namespace galdaLio.WhatIf
     /// UnRealized are kept in fields of a hedge record under other names, so go by the property
     /// names, not the record's.
     /// </summary>
-    public class WhatIfPlanElement
+    public partial class WhatIfPlanElement
     {
         public WhatIfPlanElement()
         {
@@ -151,7 +151,7 @@ namespace galdaLio.WhatIf
             MemoryStream m = new MemoryStream();
             try
             {
-                reader.Bundle(m);
+                LoadSave.Read(reader, m);
                 m.Seek(0, SeekOrigin.Begin);
 
                 using (var version_reader = new BinaryReader(m))

@@ -11,7 +11,7 @@ namespace galdaLio.WhatIf
     /// One planned trade with its conditions, elements, notes and an optional follow-up plan in
     /// Child. Save and Load must handle the fields in the same order.
     /// </summary>
-    public class WhatIfPlanItem
+    public partial class WhatIfPlanItem
     {
         /// <summary>
         /// Written as the first Int32 of every record; Load returns null when it reads any other
@@ -52,7 +52,7 @@ namespace galdaLio.WhatIf
                 {
                     writer.Write(SerializationSignature);
                     writer.Write(SerializationVersion);
-                    SerializationSupport.WriteWhatIfPlanConditions(writer, Conditions);
+                    galdaLio.Serialization.SerializationSupport.WriteWhatIfPlanConditions(writer, Conditions);
                     // Only ticks are stored, so Load returns the time with
                     // DateTimeKind.Unspecified.
                     writer.Write(CreationDateTime.Ticks);
@@ -68,10 +68,10 @@ namespace galdaLio.WhatIf
                         writer.Write(Elements.Count);
                         foreach (object value in Elements)
                         {
-                            SerializationSupport.WriteWhatIfPlanElement(writer, (WhatIfPlanElement)value);
+                            galdaLio.Serialization.SerializationSupport.WriteWhatIfPlanElement(writer, (WhatIfPlanElement)value);
                         }
                     }
-                    SerializationSupport.WriteWhatIfPlanItem(writer, Child);
+                    galdaLio.Serialization.SerializationSupport.WriteWhatIfPlanItem(writer, Child);
                     LoadSave.Write(bw, ms);
                 }
             }
@@ -98,7 +98,7 @@ namespace galdaLio.WhatIf
                         reader.ReadInt32();
                         result = new WhatIfPlanItem()
                         {
-                            Conditions = SerializationSupport.ReadWhatIfPlanConditions(reader),
+                            Conditions = galdaLio.Serialization.SerializationSupport.ReadWhatIfPlanConditions(reader),
                             CreationDateTime = new DateTime(reader.ReadInt64()),
                             Notes = reader.ReadString(),
                         };
@@ -106,7 +106,7 @@ namespace galdaLio.WhatIf
                         int count = reader.ReadInt32();
                         for (int i = 0; i < count; i++)
                         {
-                            object element = SerializationSupport.ReadWhatIfPlanElement(reader);
+                            object element = galdaLio.Serialization.SerializationSupport.ReadWhatIfPlanElement(reader);
                             // Null elements are skipped, so the loaded list can be shorter than
                             // the stored count.
                             if (element != null)
@@ -114,7 +114,7 @@ namespace galdaLio.WhatIf
                                 (result as WhatIfPlanItem).Elements.Add((WhatIfPlanElement)element);
                             }
                         }
-                        (result as WhatIfPlanItem).Child = SerializationSupport.ReadWhatIfPlanItem(reader);
+                        (result as WhatIfPlanItem).Child = galdaLio.Serialization.SerializationSupport.ReadWhatIfPlanItem(reader);
                         return result as WhatIfPlanItem;
                     }
                 }

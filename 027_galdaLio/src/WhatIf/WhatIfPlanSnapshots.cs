@@ -8,7 +8,7 @@ using System.IO;
 using System.Linq;
 namespace galdaLio.WhatIf
 {
-	public class WhatIfPlanSnapshots
+	public partial class WhatIfPlanSnapshots
 	{
 		public List<WhatIfPlanItemSnapshots> Items
 		{

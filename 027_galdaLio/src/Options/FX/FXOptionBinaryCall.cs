@@ -83,7 +83,7 @@ namespace galdaLio.Options.FX {
 
         public FXOptionBinaryCall() {
             m_securityType = SecurityType.FX_OPTION_BINARY_CALL;
-            ExoticType = ExoticType.ONE_TOUCH_BETWEEN;
+            ExoticType = ExoticType.BINARY;
 
             m_calculator = new elbeRen.FX.Binary.FXOptionCalcBinaryCall();
         }
@@ -91,7 +91,7 @@ namespace galdaLio.Options.FX {
         public FXOptionBinaryCall(IDataFeed df, SymbolSelection ss)
             : base(df, ss) {
             m_securityType = SecurityType.FX_OPTION_BINARY_CALL;
-            ExoticType = ExoticType.ONE_TOUCH_BETWEEN;
+            ExoticType = ExoticType.BINARY;
 
             m_calculator = new elbeRen.FX.Binary.FXOptionCalcBinaryCall();
         }
@@ -101,7 +101,7 @@ namespace galdaLio.Options.FX {
             m_securityType = SecurityType.FX_OPTION_BINARY_CALL;
             // The type and exotic type are set after the base copy, so this class's values always
             // win.
-            ExoticType = ExoticType.ONE_TOUCH_BETWEEN;
+            ExoticType = ExoticType.BINARY;
 
             if (rhs != null && rhs.m_calculator != null) {
                 // The source calculator is cloned under its lock so this copy does not share state

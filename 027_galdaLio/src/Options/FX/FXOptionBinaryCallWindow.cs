@@ -12,7 +12,7 @@ using galdaLio.Underlyings;
 namespace galdaLio.Options.FX
 {
 	[Serializable,OptionClass]
-	public class FXOptionBinaryCallWindow : FXOptionCall
+	public partial class FXOptionBinaryCallWindow : FXOptionCall
 	{
 		protected override void InitDynamicProperties()
 		{
@@ -150,7 +150,7 @@ namespace galdaLio.Options.FX
                 // expiry gives 0.2, which selects the matching volatility term.
                 var yearsToExpiry = (ExpiryDate - date).TotalDays / 365d;
 
-                var volTerm = vol.TryGetTerm(yearsToExpiry);
+                var volTerm = vol.GetVolatilityTermByExpiry(yearsToExpiry);
 
                 // Only a VolatilityTerm result feeds the calculator. Any other result, including
                 // null, leaves the previous vanna-volga inputs in place.
@@ -172,7 +172,7 @@ namespace galdaLio.Options.FX
             base()
         {
             this.m_securityType = SecurityType.FX_OPTION_BINARY_CALL_WINDOW;
-            ExoticType = ExoticType.European_Plain;
+            ExoticType = ExoticType.BINARY;
             // Each constructor installs the window-specific calculator, which the property
             // accessors above read and write.
             m_calculator = new FXOptionCalcBinaryCallWindow();
@@ -182,7 +182,7 @@ namespace galdaLio.Options.FX
             base(df, ss)
         {
             this.m_securityType = SecurityType.FX_OPTION_BINARY_CALL_WINDOW;
-            ExoticType = ExoticType.European_Plain;
+            ExoticType = ExoticType.BINARY;
             m_calculator = new FXOptionCalcBinaryCallWindow();
         }
 
@@ -194,7 +194,7 @@ namespace galdaLio.Options.FX
             base(rhs)
         {
             this.m_securityType = SecurityType.FX_OPTION_BINARY_CALL_WINDOW;
-            ExoticType = ExoticType.European_Plain;
+            ExoticType = ExoticType.BINARY;
 
             // The calculator is cloned under the source's lock so the copy gets a consistent
             // snapshot, and the two instances never share a calculator.
@@ -246,7 +246,7 @@ namespace galdaLio.Options.FX
 
         string formattedExoticPayout_AssetCurrency()
         {
-            return GetStrategyCurrencyString(ExoticPayout_AssetCurrency, CurrencySymbol);
+            return calneVo.Extensions.ToCurrencyString(ExoticPayout_AssetCurrency, CurrencySymbol);
         }
 
         object fieldBarrier()

@@ -53,7 +53,7 @@ namespace galdaLio.Options.FX
             m_formattedPropertiesMap.Add(Properties.BarrierType, () => { return ExoticType.ToString(); });
 
             m_formattedPropertiesMap.Add(Properties.ExoticPayout, () => { return GetStrategyCurrencyString(ExoticPayout); });
-            m_formattedPropertiesMap.Add(Properties.ExoticPayout_AssetCurrency, () => { return GetStrategyCurrencyString(ExoticPayout_AssetCurrency, CurrencySymbol); });
+            m_formattedPropertiesMap.Add(Properties.ExoticPayout_AssetCurrency, () => { return calneVo.Extensions.ToCurrencyString(ExoticPayout_AssetCurrency, CurrencySymbol); });
 
             m_propertiesMap.Add(Properties.Barrier, () => { return LowerBarrier; });
             m_propertiesMap.Add(Properties.BarrierType, () => { return ExoticType; });
@@ -93,7 +93,7 @@ namespace galdaLio.Options.FX
                 {
                     lock (m_calculatorLock)
                     {
-                        m_calculator.WindowStartTime = value;
+                        m_calculator.WindowStartDate = value;
                     }
                 }
             }
@@ -112,7 +112,7 @@ namespace galdaLio.Options.FX
                 {
                     lock (m_calculatorLock)
                     {
-                        m_calculator.WindowEndTime = value;
+                        m_calculator.WindowEndDate = value;
                     }
                 }
             }
@@ -140,14 +140,14 @@ namespace galdaLio.Options.FX
                     {
                         // Prefer the date of the last analysis run so the volatilities match that
                         // run, and fall back to the current local time when none has run yet.
-                        var calcDate = m_lastCalcAnalysisDate != DateTime.MinValue ? m_lastCalcAnalysisDate : DateTime.UtcNow.ToLocal();
+                        var calcDate = m_lastCalcAnalysisDate != DateTime.MinValue ? m_lastCalcAnalysisDate : DateTime.UtcNow.ToLocalTime();
 
                         // Time to expiry in years on a 365-day basis, e.g. 73 days before expiry
                         // gives 0.2. A calculation date after expiry gives a negative T.
                         var T = ((ExpiryDate - calcDate).TotalDays) / 365.0;
 
                         // Volatility Term for FX Calculators or Vanna Volga...
-                        var volatilityTerm = term.GetVolatility(T);
+                        var volatilityTerm = term.GetVolatilityTermByExpiry(T);
 
                         // The smile fields are only copied when the term structure returns a
                         // VolatilityTerm; otherwise the calculator keeps its previous vanna-volga
@@ -194,7 +194,7 @@ namespace galdaLio.Options.FX
             {
                 lock (rhs.m_calculatorLock)
                 {
-                    m_calculator = rhs.m_calculator.Copy();
+                    m_calculator = rhs.m_calculator.CreateCopy();
                 }
             }
             else

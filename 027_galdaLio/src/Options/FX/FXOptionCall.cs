@@ -37,7 +37,7 @@ namespace galdaLio.Options.FX
 				// In Underlying mode the base figure is divided by spot to express it per unit of
 				// underlying. Any other mode, or a spot that fails the helper check, returns the
 				// base value unchanged. Every Greek and the commitment below follow the same rule.
-				if (NotionalMode != NotionalMode.Underlying)
+				if (NotionalMode != NotionalMode.NOTIONAL_NORMAL)
 					return base.PositionDelta_AssetCurrency;
 				else if (!FXOptionEuropeanVanillaPut.ToInt64Value(spot, 'Ė', 366))
 					return base.PositionDelta_AssetCurrency;
@@ -53,7 +53,7 @@ namespace galdaLio.Options.FX
 			get
 			{
 				double spot = UnderlyingPrice;
-				if (NotionalMode == NotionalMode.Underlying && FXOptionEuropeanVanillaPut.ToInt64Value(spot, 'ɶ', 526))
+				if (NotionalMode == NotionalMode.NOTIONAL_NORMAL && FXOptionEuropeanVanillaPut.ToInt64Value(spot, 'ɶ', 526))
 					return base.PositionGamma_AssetCurrency / spot;
 				
 				return base.PositionGamma_AssetCurrency;
@@ -69,7 +69,7 @@ namespace galdaLio.Options.FX
 			{
 				double spot = UnderlyingPrice;
 
-				if (NotionalMode == NotionalMode.Underlying && FXOptionEuropeanVanillaPut.ToInt64Value(spot, '˥', 669))
+				if (NotionalMode == NotionalMode.NOTIONAL_NORMAL && FXOptionEuropeanVanillaPut.ToInt64Value(spot, '˥', 669))
 					return base.PositionTheta_AssetCurrency / spot;
 
 				return base.PositionTheta_AssetCurrency;
@@ -84,7 +84,7 @@ namespace galdaLio.Options.FX
 			get
 			{
 				double spot = UnderlyingPrice;
-				if (NotionalMode == NotionalMode.Underlying && FXOptionEuropeanVanillaPut.ToInt64Value(spot, 'ȣ', 603))
+				if (NotionalMode == NotionalMode.NOTIONAL_NORMAL && FXOptionEuropeanVanillaPut.ToInt64Value(spot, 'ȣ', 603))
 					return base.PositionVega_AssetCurrency/spot;
 
 				return base.PositionVega_AssetCurrency;
@@ -100,7 +100,7 @@ namespace galdaLio.Options.FX
 			{
 				double spot = UnderlyingPrice;
 
-				if (NotionalMode == NotionalMode.Underlying && FXOptionEuropeanVanillaPut.ToInt64Value(spot, '\u0087', 255))
+				if (NotionalMode == NotionalMode.NOTIONAL_NORMAL && FXOptionEuropeanVanillaPut.ToInt64Value(spot, '\u0087', 255))
 					return base.PositionRho_AssetCurrency/spot;
 
 				return base.PositionRho_AssetCurrency;
@@ -115,7 +115,7 @@ namespace galdaLio.Options.FX
 			get
 			{
 				double spot = UnderlyingPrice;
-				if (NotionalMode == NotionalMode.Underlying && FXOptionEuropeanVanillaPut.ToInt64Value(spot, 'Ǎ', 437))
+				if (NotionalMode == NotionalMode.NOTIONAL_NORMAL && FXOptionEuropeanVanillaPut.ToInt64Value(spot, 'Ǎ', 437))
 					return base.PositionVanna_AssetCurrency / spot;
 
 				return base.PositionVanna_AssetCurrency;
@@ -130,7 +130,7 @@ namespace galdaLio.Options.FX
 			get
 			{
 				double spot = UnderlyingPrice;
-				if (NotionalMode == NotionalMode.Underlying && FXOptionEuropeanVanillaPut.ToInt64Value(spot, 'Ϧ', 926))
+				if (NotionalMode == NotionalMode.NOTIONAL_NORMAL && FXOptionEuropeanVanillaPut.ToInt64Value(spot, 'Ϧ', 926))
 					return base.PositionVomma_AssetCurrency / spot;
 
 				return base.PositionVomma_AssetCurrency;
@@ -145,7 +145,7 @@ namespace galdaLio.Options.FX
 			get
 			{
 				double spot = UnderlyingPrice;
-				if (NotionalMode == NotionalMode.Underlying && FXOptionEuropeanVanillaPut.ToInt64Value(spot, 'ɵ', 525))
+				if (NotionalMode == NotionalMode.NOTIONAL_NORMAL && FXOptionEuropeanVanillaPut.ToInt64Value(spot, 'ɵ', 525))
 					return base.PositionCharm_AssetCurrency / spot;
 
 				return base.PositionCharm_AssetCurrency;
@@ -161,7 +161,7 @@ namespace galdaLio.Options.FX
 			{
 				double spot = UnderlyingPrice;
 
-				if (NotionalMode != NotionalMode.Underlying)
+				if (NotionalMode != NotionalMode.NOTIONAL_NORMAL)
 					return base.PositionVeta_AssetCurrency;
 				else if (!FXOptionEuropeanVanillaPut.ToInt64Value(spot, 'ǒ', 426))
 					return base.PositionVeta_AssetCurrency;
@@ -179,7 +179,7 @@ namespace galdaLio.Options.FX
 			{
 				double spot = UnderlyingPrice;
 
-				if (NotionalMode != NotionalMode.Underlying)
+				if (NotionalMode != NotionalMode.NOTIONAL_NORMAL)
 					return base.PositionColor_AssetCurrency;
 				else if (!FXOptionEuropeanVanillaPut.ToInt64Value(spot, 'ť', 285))
 					return base.PositionColor_AssetCurrency;
@@ -196,7 +196,7 @@ namespace galdaLio.Options.FX
 			get
 			{
 				double spot = UnderlyingPrice;
-				if (NotionalMode == NotionalMode.Underlying && FXOptionEuropeanVanillaPut.ToInt64Value(spot, '˚', 674))
+				if (NotionalMode == NotionalMode.NOTIONAL_NORMAL && FXOptionEuropeanVanillaPut.ToInt64Value(spot, '˚', 674))
 					return base.PositionSpeed_AssetCurrency / spot;
 
 				return base.PositionSpeed_AssetCurrency;
@@ -211,7 +211,7 @@ namespace galdaLio.Options.FX
 			get
 			{
 				double spot = UnderlyingPrice;
-				if (NotionalMode == NotionalMode.Underlying && FXOptionEuropeanVanillaPut.ToInt64Value(spot, 'Ĝ', 356))
+				if (NotionalMode == NotionalMode.NOTIONAL_NORMAL && FXOptionEuropeanVanillaPut.ToInt64Value(spot, 'Ĝ', 356))
 					return base.PositionUltima_AssetCurrency / spot;
 
 				return base.PositionUltima_AssetCurrency;
@@ -227,7 +227,7 @@ namespace galdaLio.Options.FX
 			{
 				double spot = UnderlyingPrice;
 
-				if (NotionalMode != NotionalMode.Underlying)
+				if (NotionalMode != NotionalMode.NOTIONAL_NORMAL)
 					return base.PositionZomma_AssetCurrency;
 				else if (!FXOptionEuropeanVanillaPut.ToInt64Value(spot, 'ğ', 359))
 					return base.PositionZomma_AssetCurrency;
@@ -248,7 +248,7 @@ namespace galdaLio.Options.FX
 			get
 			{
 				double spot = UnderlyingPrice;
-				if (NotionalMode == NotionalMode.Underlying && FXOptionEuropeanVanillaPut.ToInt64Value(spot, '+', 83))
+				if (NotionalMode == NotionalMode.NOTIONAL_NORMAL && FXOptionEuropeanVanillaPut.ToInt64Value(spot, '+', 83))
 					return base.DeltaPercent/spot;
 
 				return base.DeltaPercent;
@@ -263,7 +263,7 @@ namespace galdaLio.Options.FX
 			get
 			{
 				double spot = UnderlyingPrice;
-				if (NotionalMode == NotionalMode.Underlying && FXOptionEuropeanVanillaPut.ToInt64Value(spot, '̊', 882))
+				if (NotionalMode == NotionalMode.NOTIONAL_NORMAL && FXOptionEuropeanVanillaPut.ToInt64Value(spot, '̊', 882))
 					return base.GammaPercent/spot;
 
 				return base.GammaPercent;
@@ -278,7 +278,7 @@ namespace galdaLio.Options.FX
 			get
 			{
 				double spot = UnderlyingPrice;
-				if (NotionalMode == NotionalMode.Underlying && FXOptionEuropeanVanillaPut.ToInt64Value(spot, '̡', 857))
+				if (NotionalMode == NotionalMode.NOTIONAL_NORMAL && FXOptionEuropeanVanillaPut.ToInt64Value(spot, '̡', 857))
 					return base.ThetaPercent/spot;
 
 				return base.ThetaPercent;
@@ -293,7 +293,7 @@ namespace galdaLio.Options.FX
 			get
 			{
 				double spot = UnderlyingPrice;
-				if (NotionalMode == NotionalMode.Underlying && FXOptionEuropeanVanillaPut.ToInt64Value(spot, 'ť', 285))
+				if (NotionalMode == NotionalMode.NOTIONAL_NORMAL && FXOptionEuropeanVanillaPut.ToInt64Value(spot, 'ť', 285))
 					return base.VegaPercent/spot;
 
 				return base.VegaPercent;
@@ -308,7 +308,7 @@ namespace galdaLio.Options.FX
 			get
 			{
 				double spot = UnderlyingPrice;
-				if (NotionalMode == NotionalMode.Underlying && FXOptionEuropeanVanillaPut.ToInt64Value(spot, '!', 89))
+				if (NotionalMode == NotionalMode.NOTIONAL_NORMAL && FXOptionEuropeanVanillaPut.ToInt64Value(spot, '!', 89))
 					return base.RhoPercent/spot;
 
 				return base.RhoPercent;
@@ -330,7 +330,7 @@ namespace galdaLio.Options.FX
 				
 				// Commitment follows the same spot division as the Greeks, so in Underlying mode
 				// its units stay consistent with the position Greeks.
-				if (NotionalMode == NotionalMode.Underlying && FXOptionEuropeanVanillaPut.ToInt64Value(spot, 'Ǉ', 447))
+				if (NotionalMode == NotionalMode.NOTIONAL_NORMAL && FXOptionEuropeanVanillaPut.ToInt64Value(spot, 'Ǉ', 447))
 					return base.Commitment_AssetCurrency/spot;
 				
 				return base.Commitment_AssetCurrency;
@@ -387,11 +387,11 @@ namespace galdaLio.Options.FX
 				// A tie goes to Underlying, because the test is a strict less-than.
 				if ((Math.Abs(absTheta - TargetPositionTheta.Value) < Math.Abs(percTheta - TargetPositionTheta.Value)))
 				{
-					NotionalMode = NotionalMode.StrategyCurrency;
+					NotionalMode = NotionalMode.NOTIONAL_STRIKE;
 				}
 				else
 				{
-					NotionalMode = NotionalMode.Underlying;
+					NotionalMode = NotionalMode.NOTIONAL_NORMAL;
 				}
 
 				// reset targets
@@ -416,11 +416,11 @@ namespace galdaLio.Options.FX
 
 				if ((Math.Abs(absVega - TargetPositionVega.Value) < Math.Abs(percVega - TargetPositionVega.Value)))
 				{
-					NotionalMode = NotionalMode.StrategyCurrency;
+					NotionalMode = NotionalMode.NOTIONAL_STRIKE;
 				}
 				else
 				{
-					NotionalMode = NotionalMode.Underlying;
+					NotionalMode = NotionalMode.NOTIONAL_NORMAL;
 				}
 			}
 
@@ -439,7 +439,7 @@ namespace galdaLio.Options.FX
 			// in, so break-even still moves with the model. For example, a strike of 1.10 plus a
 			// premium of 0.02 gives 1.12.
 			if (!FXOptionEuropeanVanillaPut.ToInt64Value(avgPrice, 'ɬ', 532))
-				avgPrice = this.GetProfitLossPrice(ProfitLossPrice.BLACK_SCHOLES);
+				avgPrice = this.GetProfitLossPrice(ProfitLossPrice.THEORETICAL);
 
 			// The premium is scaled by the average exchange rate before it is added to the strike,
 			// so both are in the same currency.
@@ -469,7 +469,7 @@ namespace galdaLio.Options.FX
 			// flags it. A near-zero result then falls back to the theoretical quote, if one
 			// exists.
 			if (CustomMarketSessionTimes.IsInfinite(avgPrice, 'Α', 996))
-                avgPrice = GetProfitLossPrice(ProfitLossPrice.BLACK_SCHOLES);
+                avgPrice = GetProfitLossPrice(ProfitLossPrice.THEORETICAL);
 
 			if (avgPrice < double.Epsilon && theoreticalQuote != null)
 				avgPrice = FXOptionBinaryPut.GetQuotationPrice(theoreticalQuote, 460, 469);
@@ -1022,7 +1022,7 @@ namespace galdaLio.Options.FX
 			if ((check ^ key) != 2)
 				return null;
 
-			return SerializationSupport.ReadTheoreticalQuotation(reader);
+			return reader.ReadTheoreticalQuotation();
 		}
 
 		[System.Security.SecuritySafeCritical]

@@ -83,7 +83,7 @@ namespace galdaLio.Options.FX
                 if (m_calculator != null)
                 {
                     lock (m_calculatorLock)
-                        m_calculator.WindowStart = value;
+                        m_calculator.WindowStartDate = value;
                 }
             }
         }
@@ -100,7 +100,7 @@ namespace galdaLio.Options.FX
                 if (m_calculator != null)
                 {
                     lock (m_calculatorLock)
-                        m_calculator.WindowEnd = value;
+                        m_calculator.WindowEndDate = value;
                 }
             }
         }
@@ -122,7 +122,7 @@ namespace galdaLio.Options.FX
                 // a term structure and a smile; otherwise the previous values stay.
                 if (m_calculator != null)
                 {
-                    object termStructure = FXVolatilityTermStructure.GetVolatilityTermStructure(new FXPairIdentifier(value.Name).ResolveIdentifier(), true);
+                    object termStructure = FXVolatilityTermStructure.GetInstance(new FXPairIdentifier(value.Name).ToString(), true);
 
                     if (!(termStructure is FXVolatilityTermStructure))
                         return;
@@ -132,7 +132,7 @@ namespace galdaLio.Options.FX
                     DateTime analysisDate = m_lastCalcAnalysisDate == DateTime.MinValue ? DateTime.Now : m_lastCalcAnalysisDate;
                     double time = (ExpiryDate - analysisDate).TotalDays / 365d;
 
-                    object smile = (termStructure as FXVolatilityTermStructure).GetSmile(time);
+                    object smile = (termStructure as FXVolatilityTermStructure).GetVolatilityTermByExpiry(time);
 
                     if (!(smile is VolatilityTerm))
                         return;

@@ -11,6 +11,6 @@ namespace galdaLio.Options.FX
     public partial class FXOptionCallWindowBarrierUpIn
     {
         internal static double TimeSpanToValue(ref TimeSpan span, int key1, char key2) => span.TotalSeconds;
-        internal static void SetCalcEnabled(elbeRen.OptionCalc calc, bool enabled, char key1, int key2) => calc.Enabled = enabled;
+        internal static void SetCalcEnabled(elbeRen.OptionCalc calc, bool enabled, char key1, int key2) => calc.CalcEnabled = enabled;
     }
 }

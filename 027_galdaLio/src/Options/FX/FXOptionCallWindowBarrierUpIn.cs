@@ -120,7 +120,7 @@ namespace galdaLio.Options.FX
 
             // After loading, the upper barrier type is reset to Undefined, just as every
             // constructor does, so a saved value is never kept.
-            m_upperBarrierType = BarrierKnockInOutEnum.Undefined;
+            m_upperBarrierType = BarrierKnockInOutEnum.None;
         }
 
         #endregion Protected Methods
@@ -144,7 +144,7 @@ namespace galdaLio.Options.FX
                     return;
 
                 lock (m_calculatorLock)
-                    m_calculator.SetAnalysisDateTime<FXOptionCalcBarrier>(value, nameof(AnalysisDateTime.FendetixFXWindowBarrierContractStart));
+                    m_calculator.WindowStartDate = value;
             }
         }
 
@@ -162,7 +162,7 @@ namespace galdaLio.Options.FX
                     return;
 
                 lock (m_calculatorLock)
-                    m_calculator.SetAnalysisDateTime<FXOptionCalcBarrier>(value, nameof(AnalysisDateTime.FendetixFXWindowBarrierContractEnd));
+                    m_calculator.WindowEndDate = value;
             }
         }
 
@@ -197,7 +197,7 @@ namespace galdaLio.Options.FX
                 // past expiry gives a negative value.
                 double timeToMaturity = (ExpiryDate - now).TotalDays / 365d;
 
-                Object tvv = ((FXVolatilityTermStructure)fxnvts).VolatilitySurface(timeToMaturity);
+                Object tvv = ((FXVolatilityTermStructure)fxnvts).GetVolatilityTermByExpiry(timeToMaturity);
 
                 if (tvv is VolatilityTerm)
                 {
@@ -223,7 +223,7 @@ namespace galdaLio.Options.FX
         public FXOptionCallWindowBarrierUpIn()
         {
             m_securityType = SecurityType.FX_OPTION_CALL_WINDOW_UP_IN;
-            m_upperBarrierType = BarrierKnockInOutEnum.Undefined;
+            m_upperBarrierType = BarrierKnockInOutEnum.None;
 
             m_calculator = new FXOptionCalcBarrierEuropeanCallWindowUpIn();
         }
@@ -234,7 +234,7 @@ namespace galdaLio.Options.FX
         public FXOptionCallWindowBarrierUpIn(IDataFeed df, SymbolSelection ss) : base(df, ss)
         {
             m_securityType = SecurityType.FX_OPTION_CALL_WINDOW_UP_IN;
-            m_upperBarrierType = BarrierKnockInOutEnum.Undefined;
+            m_upperBarrierType = BarrierKnockInOutEnum.None;
 
             m_calculator = new FXOptionCalcBarrierEuropeanCallWindowUpIn();
         }
@@ -245,7 +245,7 @@ namespace galdaLio.Options.FX
         public FXOptionCallWindowBarrierUpIn(FXOptionCallWindowBarrierUpIn rhs) : base(rhs)
         {
             m_securityType = SecurityType.FX_OPTION_CALL_WINDOW_UP_IN;
-            m_upperBarrierType = BarrierKnockInOutEnum.Undefined;
+            m_upperBarrierType = BarrierKnockInOutEnum.None;
 
             // A copy gets its own clone of the source calculator, taken under the source's lock; a
             // null source or one without a calculator gets a new calculator.

@@ -16,7 +16,7 @@ namespace galdaLio.Options.FX
 	/// Position in a double no-touch FX option: both barriers are always knock-out, and the
 	/// calculator is always an FXOptionCalcDoubleNoTouch, which the casts in this class rely on.
 	/// </summary>
-	public class FXOptionDoubleNoTouch : Option
+	public partial class FXOptionDoubleNoTouch : Option
 	{
 		protected override void InitDynamicProperties()
 		{
@@ -173,8 +173,8 @@ namespace galdaLio.Options.FX
 				{
 						using (var calculator = (FXOptionCalcDoubleNoTouch)(CreateOptionCalcCopy()))
 						{
-							calculator.CalculatesDividends = false;
-							calculator.SetValuationDateTime(analysisDate);
+							calculator.CalcEnabled = false;
+							calculator.AnalysisDate = analysisDate;
 
 							// The volatility comes from the reference price. Zero or a negative
 							// value falls back to the underlying's historical volatility. If there
@@ -187,11 +187,11 @@ namespace galdaLio.Options.FX
 							}
 
 							calculator.Volatility = calculatorPrice;
-							calculator.AssetPrice = xPrice;
+							calculator.UnderlyingPrice = xPrice;
 							// Dividends are switched off while the date and inputs are set and
 							// switched back on just before Price is read. Every pricing loop below
 							// keeps this same order.
-							calculator.CalculatesDividends = true;
+							calculator.CalcEnabled = true;
 							// Profit is the model value minus the cost, both scaled by q. Example:
 							// load price 0.40, price 0.55 and q = 1000 give -400 + 550 = 150.
 							result = (-averageLoadPrice * q) + (calculator.Price * q);
@@ -286,7 +286,7 @@ namespace galdaLio.Options.FX
 			Parallel.For(0, Environment.ProcessorCount, a =>
 				{
 					calculators[a] = CreateOptionCalcCopy();
-					calculators[a].CalculatesDividends = false;
+					calculators[a].CalcEnabled = false;
 				}
 			);
 
@@ -305,16 +305,16 @@ namespace galdaLio.Options.FX
 				var calculator = calculators[currentThread];
 				for (int p = pbeg; p < pend; p++)
 				{
-					calculator.CalculatesDividends = false;
-					calculator.SetValuationDateTime(analysisDate);
-					calculator.AssetPrice = xMin + step * p;
+					calculator.CalcEnabled = false;
+					calculator.AnalysisDate = analysisDate;
+					calculator.UnderlyingPrice = xMin + step * p;
 
 					// A calculator with no volatility takes the underlying's historical volatility
 					// before it is priced.
 					if (calculator.Volatility < double.Epsilon && m_underlying != null)
 						calculator.Volatility = m_underlying.HistoricalVolatility;
 
-					calculator.CalculatesDividends = true;
+					calculator.CalcEnabled = true;
 					result[p] += calculator.Price * q;
 				}
 			});
@@ -408,7 +408,7 @@ namespace galdaLio.Options.FX
 			Parallel.For(0, Environment.ProcessorCount, a =>
 			{
 				calculators[a] = CreateOptionCalcCopy();
-				calculators[a].CalculatesDividends = false;
+				calculators[a].CalcEnabled = false;
 			});
 
 			var stepsPerThread = numSteps / Environment.ProcessorCount;
@@ -422,11 +422,11 @@ namespace galdaLio.Options.FX
 				var calculator = calculators[currentThread];
 				for (int p = pbeg; p < pend; p++)
 				{
-					calculator.CalculatesDividends = false;
-					calculator.SetValuationDateTime(analysisDate);
-					calculator.AssetPrice = xMin + step * p;
+					calculator.CalcEnabled = false;
+					calculator.AnalysisDate = analysisDate;
+					calculator.UnderlyingPrice = xMin + step * p;
 					calculator.Volatility = volatility;
-					calculator.CalculatesDividends = true;
+					calculator.CalcEnabled = true;
 
 					result[p] += calculator.Price * q;
 				}
@@ -487,7 +487,7 @@ namespace galdaLio.Options.FX
 			Parallel.For(0, Environment.ProcessorCount, a =>
 				{
 					calculators[a] = CreateOptionCalcCopy();
-					calculators[a].CalculatesDividends = false;
+					calculators[a].CalcEnabled = false;
 					// All copies are priced with the volatility taken from the reference price, so
 					// the expiry, today and simulation curves share one volatility unless it is
 					// zero.
@@ -512,14 +512,14 @@ namespace galdaLio.Options.FX
 						var calculator = calculators[currentThread];
 						for (int p = pbeg; p < pend; p++)
 						{
-							calculator.CalculatesDividends = false;
-							calculator.SetValuationDateTime(expiryDateValue);
-							calculator.AssetPrice = xMin + step * p;
+							calculator.CalcEnabled = false;
+							calculator.AnalysisDate = expiryDateValue;
+							calculator.UnderlyingPrice = xMin + step * p;
 
 							if (calculator.Volatility < double.Epsilon && m_underlying != null)
 								calculator.Volatility = m_underlying.HistoricalVolatility;
 
-							calculator.CalculatesDividends = true;
+							calculator.CalcEnabled = true;
 							payoffChartData.AtExpiry[p] += calculator.Price * quantity;
 						}
 					}
@@ -538,14 +538,14 @@ namespace galdaLio.Options.FX
 					var calculator = calculators[currentThread];
 					for (int p = pbeg; p < pend; p++)
 					{
-						calculator.CalculatesDividends = false;
-						calculator.SetValuationDateTime(atnowDateValue);
-						calculator.AssetPrice = xMin + step * p;
+						calculator.CalcEnabled = false;
+						calculator.AnalysisDate = atnowDateValue;
+						calculator.UnderlyingPrice = xMin + step * p;
 
 						if (calculator.Volatility < double.Epsilon && m_underlying != null)
 							calculator.Volatility = m_underlying.HistoricalVolatility;
 
-						calculator.CalculatesDividends = true;
+						calculator.CalcEnabled = true;
 
 						payoffChartData.AtNow[p] += calculator.Price * quantity;
 
@@ -586,14 +586,14 @@ namespace galdaLio.Options.FX
 					var calculator = calculators[currentThread];
 					for (int p = pbeg; p < pend; p++)
 					{
-						calculator.CalculatesDividends = false;
-						calculator.SetValuationDateTime(montecarloDateValue);
-						calculator.AssetPrice = xMin + step * p;
+						calculator.CalcEnabled = false;
+						calculator.AnalysisDate = montecarloDateValue;
+						calculator.UnderlyingPrice = xMin + step * p;
 
 						if (calculator.Volatility < double.Epsilon && m_underlying != null)
 							calculator.Volatility = m_underlying.HistoricalVolatility;
 
-						calculator.CalculatesDividends = true;
+						calculator.CalcEnabled = true;
 						payoffChartData.AtMontecarlo[p] += calculator.Price * quantity;
 					}
 				};

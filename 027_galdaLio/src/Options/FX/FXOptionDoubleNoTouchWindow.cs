@@ -105,7 +105,7 @@ namespace galdaLio.Options.FX
 
 			// After deserialization the exotic and barrier types are reset to the same defaults
 			// the constructors use.
-			ExoticType = ExoticType.FX;							// Default
+			ExoticType = ExoticType.TOUCH;							// Default
 			m_lowerBarrierType = BarrierKnockInOutEnum.KnockIn;	// Default
 			m_upperBarrierType = BarrierKnockInOutEnum.KnockIn;	// Default
 		}
@@ -180,7 +180,7 @@ namespace galdaLio.Options.FX
 				{
 					// The lookup result is not strongly typed. The vanna-volga inputs are copied
 					// only when a term structure and a volatility term are actually returned.
-					Object volTs = new FXPairIdentifier(value.Name).ToString().LookForVolTermStructureTicker(true);
+					Object volTs = FXVolatilityTermStructure.GetInstance(new FXPairIdentifier(value.Name).ToString(), true);
 					if (volTs is FXVolatilityTermStructure)
 					{
 						DateTime dt = m_lastCalcAnalysisDate;
@@ -194,7 +194,7 @@ namespace galdaLio.Options.FX
 						// 0.2.
 						double ttE = ts.TotalDays / 365.0;
 
-						object interpolation = (volTs as FXVolatilityTermStructure).GetVolatilityAt(ttE);
+						object interpolation = (volTs as FXVolatilityTermStructure).GetVolatilityTermByExpiry(ttE);
 						if (interpolation is VolatilityTerm)
 						{
 							lock (m_calculatorLock)
@@ -217,7 +217,7 @@ namespace galdaLio.Options.FX
 			: base()
 		{
 			m_securityType = SecurityType.FX_OPTION_DOUBLE_NO_TOUCH_WINDOW;
-			ExoticType = ExoticType.FX;							// Default
+			ExoticType = ExoticType.TOUCH;							// Default
 			m_lowerBarrierType = BarrierKnockInOutEnum.KnockIn;	// Default
 			m_upperBarrierType = BarrierKnockInOutEnum.KnockIn;	// Default
 
@@ -229,7 +229,7 @@ namespace galdaLio.Options.FX
 			: base(df, ss)
 		{
 			m_securityType = SecurityType.FX_OPTION_DOUBLE_NO_TOUCH_WINDOW;
-			ExoticType = ExoticType.FX;							// Default
+			ExoticType = ExoticType.TOUCH;							// Default
 			m_lowerBarrierType = BarrierKnockInOutEnum.KnockIn;	// Default
 			m_upperBarrierType = BarrierKnockInOutEnum.KnockIn;	// Default
 
@@ -242,7 +242,7 @@ namespace galdaLio.Options.FX
 			// this class copy constructor
 			m_securityType = SecurityType.FX_OPTION_DOUBLE_NO_TOUCH_WINDOW;
 
-			ExoticType = ExoticType.FX;							// Default
+			ExoticType = ExoticType.TOUCH;							// Default
 			m_lowerBarrierType = BarrierKnockInOutEnum.KnockIn;	// Default
 			m_upperBarrierType = BarrierKnockInOutEnum.KnockIn;	// Default
 

@@ -69,8 +69,8 @@ namespace galdaLio.Options.FX
             // run the constructors.
             ExoticType = ExoticType.TOUCH;
 
-            m_lowerBarrierType = BarrierKnockInOutEnum.Unknown;
-            m_upperBarrierType = BarrierKnockInOutEnum.Unknown;
+            m_lowerBarrierType = BarrierKnockInOutEnum.None;
+            m_upperBarrierType = BarrierKnockInOutEnum.None;
         }
 
         /// <summary>Sets current strike value.</summary>
@@ -92,8 +92,8 @@ namespace galdaLio.Options.FX
             m_securityType = SecurityType.FX_OPTION_DOUBLE_TOUCH;
             ExoticType = ExoticType.TOUCH;
 
-            m_lowerBarrierType = BarrierKnockInOutEnum.Unknown;
-            m_upperBarrierType = BarrierKnockInOutEnum.Unknown;
+            m_lowerBarrierType = BarrierKnockInOutEnum.None;
+            m_upperBarrierType = BarrierKnockInOutEnum.None;
 
             // Create internal option calculator instance.
             m_calculator = new FXOptionCalcDoubleTouch();
@@ -108,8 +108,8 @@ namespace galdaLio.Options.FX
             m_securityType = SecurityType.FX_OPTION_DOUBLE_TOUCH;
             ExoticType = ExoticType.TOUCH;
 
-            m_lowerBarrierType = BarrierKnockInOutEnum.Unknown;
-            m_upperBarrierType = BarrierKnockInOutEnum.Unknown;
+            m_lowerBarrierType = BarrierKnockInOutEnum.None;
+            m_upperBarrierType = BarrierKnockInOutEnum.None;
 
             // Create internal option calculator instance.
             m_calculator = new FXOptionCalcDoubleTouch();
@@ -122,8 +122,8 @@ namespace galdaLio.Options.FX
             m_securityType = SecurityType.FX_OPTION_DOUBLE_TOUCH;
             ExoticType = ExoticType.TOUCH;
 
-            m_lowerBarrierType = BarrierKnockInOutEnum.Unknown;
-            m_upperBarrierType = BarrierKnockInOutEnum.Unknown;
+            m_lowerBarrierType = BarrierKnockInOutEnum.None;
+            m_upperBarrierType = BarrierKnockInOutEnum.None;
 
             // Create internal option calculator instance.
             if (rhs != null && rhs.m_calculator != null)
@@ -213,7 +213,7 @@ namespace galdaLio.Options.FX
                 {
                     using (OptionCalc t = CreateOptionCalcCopy() as OptionCalc)
                     {
-                        t.BreakeComputations = false;
+                        t.CalcEnabled = false;
                         t.AnalysisDate = analysisDate;
 
                         // Volatility comes from the reference price and falls back to the
@@ -225,10 +225,10 @@ namespace galdaLio.Options.FX
 
                         t.UnderlyingPrice = xPrice;
 
-                        t.BreakeComputations = true;
+                        t.CalcEnabled = true;
                         // The result is (EODPrice - averageLoad) * qty * PointValue * LotSize.
                         // Example: EODPrice 0.6, averageLoad 0.4 and realizedLoad 1000 give 200.
-                        value = (0 - averageLoad) * realizedLoad + (t as FXOptionCalcDoubleTouch).EODPrice * realizedLoad;
+                        value = (0 - averageLoad) * realizedLoad + (t as FXOptionCalcDoubleTouch).Price * realizedLoad;
                     }
 
                     return value;
@@ -330,7 +330,7 @@ namespace galdaLio.Options.FX
             System.Threading.Tasks.Parallel.For(0, copies.Length, a =>
             {
                 copies[a] = CreateOptionCalcCopy() as OptionCalc;
-                copies[a].BreakeComputations = false;
+                copies[a].CalcEnabled = false;
             });
 
             // Integer division truncates; the last worker's range absorbs what is left over.
@@ -348,7 +348,7 @@ namespace galdaLio.Options.FX
                 // read, so Price reflects all of the new inputs together.
                 for (Int32 i = u * nStep; i < e; i++)
                 {
-                    (t as OptionCalc).BreakeComputations = false;
+                    (t as OptionCalc).CalcEnabled = false;
                     (t as OptionCalc).AnalysisDate = analysisDate;
                     (t as OptionCalc).UnderlyingPrice = atNow + step * i;
                     // Volatility is taken from the copy. If it is below Double.Epsilon it is
@@ -358,7 +358,7 @@ namespace galdaLio.Options.FX
                     {
                         (t as OptionCalc).Volatility = m_underlying.HistoricalVolatility;
                     }
-                    (t as OptionCalc).BreakeComputations = true; 
+                    (t as OptionCalc).CalcEnabled = true; 
                     // Each worker writes only its own index range, so the shared result array
                     // needs no locking.
                     retVal[i] = retVal[i] + (t as OptionCalc).Price * realizedLoad;
@@ -465,7 +465,7 @@ namespace galdaLio.Options.FX
             System.Threading.Tasks.Parallel.For(0, copies.Length, a =>
             {
                 copies[a] = CreateOptionCalcCopy() as OptionCalc;
-                copies[a].BreakeComputations = false;
+                copies[a].CalcEnabled = false;
             });
 
             Int32 nStep = numSteps / copies.Length;
@@ -476,12 +476,12 @@ namespace galdaLio.Options.FX
 
                 for (Int32 i = u * nStep; i < e; i++)
                 {
-                    (t as OptionCalc).BreakeComputations = false;
+                    (t as OptionCalc).CalcEnabled = false;
                     (t as OptionCalc).AnalysisDate = analysisDate;
                     (t as OptionCalc).UnderlyingPrice = atNow + step * i;
                     (t as OptionCalc).Volatility = volatility;
 
-                    (t as OptionCalc).BreakeComputations = true;
+                    (t as OptionCalc).CalcEnabled = true;
                     retVal[i] = retVal[i] + (t as OptionCalc).Price * realizedLoad;
                 }
             });
@@ -539,7 +539,7 @@ namespace galdaLio.Options.FX
             System.Threading.Tasks.Parallel.For(0, copies.Length, a =>
             {
                 copies[a] = CreateOptionCalcCopy() as OptionCalc;
-                copies[a].BreakeComputations = false;
+                copies[a].CalcEnabled = false;
                 // Every copy starts with the volatility from the reference price. A value below
                 // Double.Epsilon is replaced per point with historical volatility when an
                 // underlying exists.
@@ -560,12 +560,12 @@ namespace galdaLio.Options.FX
 
                     for (Int32 i = u * nStep; i < e; i++)
                     {
-                        (t as OptionCalc).BreakeComputations = false;
+                        (t as OptionCalc).CalcEnabled = false;
                         (t as OptionCalc).AnalysisDate = expiryAnalysisDate;
                         (t as OptionCalc).UnderlyingPrice = x + step * i;
                         if ((t as OptionCalc).Volatility < Double.Epsilon && m_underlying != null)
                             (t as OptionCalc).Volatility = m_underlying.HistoricalVolatility;
-                        (t as OptionCalc).BreakeComputations = true;
+                        (t as OptionCalc).CalcEnabled = true;
                         retVal.AtExpiry[i] = retVal.AtExpiry[i] + (t as OptionCalc).Price * realizedLoad;
                     }
                 });
@@ -580,15 +580,15 @@ namespace galdaLio.Options.FX
 
                 for (Int32 i = u * nStep; i < e; i++)
                 {
-                    (t as OptionCalc).BreakeComputations = false;
+                    (t as OptionCalc).CalcEnabled = false;
                     (t as OptionCalc).AnalysisDate = nowAnalysisDate;
                     (t as OptionCalc).UnderlyingPrice = x + step * i;
                     if ((t as OptionCalc).Volatility < Double.Epsilon && m_underlying != null)
                         (t as OptionCalc).Volatility = m_underlying.HistoricalVolatility;
-                    (t as OptionCalc).BreakeComputations = true;
+                    (t as OptionCalc).CalcEnabled = true;
                     // The "now" curve uses EODPrice while the expiry and simulation curves use
                     // Price. The greeks are scaled by position size in the same way as the payoff.
-                    retVal.AtNow[i] = retVal.AtNow[i] + (t as OptionCalc).EODPrice * realizedLoad;
+                    retVal.AtNow[i] = retVal.AtNow[i] + (t as OptionCalc).Price * realizedLoad;
                     retVal.DeltaCurve[i] = FXOptionCalcBase.GetDelta(t as OptionCalc) * realizedLoad;
                     retVal.GammaCurve[i] = FXOptionCalcBase.GetGamma(t as OptionCalc) * realizedLoad;
                     retVal.ThetaCurve[i] = FXOptionCalcBase.GetTheta(t as OptionCalc) * realizedLoad;
@@ -622,12 +622,12 @@ namespace galdaLio.Options.FX
 
                     for (Int32 i = u * nStep; i < e; i++)
                     {
-                        t.BreakeComputations = false;
+                        t.CalcEnabled = false;
                         t.AnalysisDate = montecarloAnalysisDate;
                         t.UnderlyingPrice = x + step * i;
                         if (t.Volatility < Double.Epsilon && m_underlying != null)
                             t.Volatility = m_underlying.HistoricalVolatility;
-                        t.BreakeComputations = true;
+                        t.CalcEnabled = true;
                         retVal.AtMontecarlo[i] = retVal.AtMontecarlo[i] + t.Price * realizedLoad;
                     }
                 });
@@ -709,7 +709,7 @@ namespace galdaLio.Options.FX
             return doubleValue.ToString(valueFormat, System.Globalization.CultureInfo.InvariantCulture); 
         }
 
-        private String GetExoticPayoutAssetCurrency() { return GetStrategyCurrencyString(ExoticPayout_AssetCurrency, CurrencySymbol); }
+        private String GetExoticPayoutAssetCurrency() { return calneVo.Extensions.ToCurrencyString(ExoticPayout_AssetCurrency, CurrencySymbol); }
 
         private Object GetBarrierType() { return ExoticType; }
 

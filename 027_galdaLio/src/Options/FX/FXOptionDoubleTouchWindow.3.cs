@@ -74,7 +74,7 @@ namespace galdaLio.Options.FX
 			{
 				OptionCalc calc = CreateOptionCalcCopy() as OptionCalc;
 				if (calc != null)
-					calc.RecalculateVolatility = recalc_volatility;
+					calc.Volatility = recalc_volatility;
 				calculators[loopIndex] = calc;
 			});
 
@@ -184,7 +184,7 @@ namespace galdaLio.Options.FX
 
 			for (i = 0; i < numSteps; i++)
 			{
-				dstBuffer[i] += calc.CalculatePayoffAtExpiry(x) * multiplier;
+				dstBuffer[i] += calc.GetPayoffAtExpiry(x) * multiplier;
 				x += step;
 			}
 		}

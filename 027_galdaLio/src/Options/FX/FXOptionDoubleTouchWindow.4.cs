@@ -216,7 +216,7 @@ namespace galdaLio.Options.FX
                     // AtNow accumulates across calls, while the Greek curves are assigned, so each
                     // Greek curve holds only the last position written to that point.
                     Context.Chart.AtNow[i] += WhatIfPlanItem.GetPrice(calc, 241, '\u009A') * Context.Scale;
-                    Context.Chart.DeltaCurve[i] = FXOptionTouchPutWindow.GetGreek(calc, 'Æ', 129) * Context.Scale;
+                    Context.Chart.DeltaCurve[i] = calc.Delta * Context.Scale;
                     Context.Chart.GammaCurve[i] = OptionVolatilitySnapshot.GetOptionValue(calc, 433, 'Ƭ') * Context.Scale;
                     Context.Chart.ThetaCurve[i] = WarrantPut.CalculateGreek(calc, 214, 150) * Context.Scale;
                     Context.Chart.VegaCurve[i] = calc.Vega * Context.Scale;

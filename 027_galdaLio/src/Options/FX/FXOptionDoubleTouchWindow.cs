@@ -77,8 +77,8 @@ namespace galdaLio.Options.FX
             // Deserialized state is forced back to this product's shape: always a double touch
             // window with undefined knock-in/out barrier types.
             ExoticType = ExoticType.TOUCH;
-            m_lowerBarrierType = BarrierKnockInOutEnum.Undefined;
-            m_upperBarrierType = BarrierKnockInOutEnum.Undefined;
+            m_lowerBarrierType = BarrierKnockInOutEnum.None;
+            m_upperBarrierType = BarrierKnockInOutEnum.None;
         }
 
         /// <summary>
@@ -196,8 +196,8 @@ namespace galdaLio.Options.FX
         {
             m_securityType = SecurityType.FX_OPTION_DOUBLE_TOUCH_WINDOW;
             ExoticType = ExoticType.TOUCH;
-            m_lowerBarrierType = BarrierKnockInOutEnum.Undefined;
-            m_upperBarrierType = BarrierKnockInOutEnum.Undefined;
+            m_lowerBarrierType = BarrierKnockInOutEnum.None;
+            m_upperBarrierType = BarrierKnockInOutEnum.None;
             m_calculator = new FXOptionCalcDoubleTouchWindow();
         }
 
@@ -206,8 +206,8 @@ namespace galdaLio.Options.FX
         {
             m_securityType = SecurityType.FX_OPTION_DOUBLE_TOUCH_WINDOW;
             ExoticType = ExoticType.TOUCH;
-            m_lowerBarrierType = BarrierKnockInOutEnum.Undefined;
-            m_upperBarrierType = BarrierKnockInOutEnum.Undefined;
+            m_lowerBarrierType = BarrierKnockInOutEnum.None;
+            m_upperBarrierType = BarrierKnockInOutEnum.None;
             m_calculator = new FXOptionCalcDoubleTouchWindow();
         }
 
@@ -216,8 +216,8 @@ namespace galdaLio.Options.FX
         {
             m_securityType = SecurityType.FX_OPTION_DOUBLE_TOUCH_WINDOW;
             ExoticType = ExoticType.TOUCH;
-            m_lowerBarrierType = BarrierKnockInOutEnum.Undefined;
-            m_upperBarrierType = BarrierKnockInOutEnum.Undefined;
+            m_lowerBarrierType = BarrierKnockInOutEnum.None;
+            m_upperBarrierType = BarrierKnockInOutEnum.None;
 
             // The copy constructor clones the source calculator under the source's lock so its
             // state is read consistently; with no source calculator a fresh one is made.
@@ -225,7 +225,7 @@ namespace galdaLio.Options.FX
             {
                 lock (rhs.m_calculatorLock)
                 {
-                    m_calculator = rhs.m_calculator.Copy() as OptionCalc;
+                    m_calculator = rhs.m_calculator.CreateCopy() as OptionCalc;
                 }
             }
             else
@@ -292,7 +292,7 @@ namespace galdaLio.Options.FX
                     // never alters the shared calculator; the using block disposes the copy.
                     using (OptionCalc lifetimeCalculator = CreateOptionCalcCopy())
                     {
-                        (lifetimeCalculator as OptionCalc).XPriceChanged = false;
+                        (lifetimeCalculator as OptionCalc).CalcEnabled = false;
 
                         SetKnowledgeDate((OptionCalc)lifetimeCalculator, analysisDate);
 
@@ -310,9 +310,9 @@ namespace galdaLio.Options.FX
 
                         (lifetimeCalculator as OptionCalc).Volatility = volatility;
 
-                        (lifetimeCalculator as OptionCalc).XPrice = xPrice;
+                        (lifetimeCalculator as OptionCalc).UnderlyingPrice = xPrice;
 
-                        (lifetimeCalculator as OptionCalc).XPriceChanged = true;
+                        (lifetimeCalculator as OptionCalc).CalcEnabled = true;
 
                         // Profit or loss equals the model price minus the average load price,
                         // times quantity scaled by point value and lot size; e.g. price 0.30, avg

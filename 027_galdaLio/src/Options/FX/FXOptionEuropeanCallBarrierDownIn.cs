@@ -51,7 +51,7 @@ namespace galdaLio.Options.FX
                         // gives t = 91 / 365 ≈ 0.2493.
                         double t = (double)ts.Days / 365d;
 
-                        object fxVolatilityTerm = volatilityTermStructure.Interpolate(t);
+                        object fxVolatilityTerm = volatilityTermStructure.GetVolatilityTermByExpiry(t);
 
                         // Anything other than a VolatilityTerm from Interpolate leaves the
                         // previous smile inputs in place.
@@ -164,7 +164,7 @@ namespace galdaLio.Options.FX
                 {
                     Monitor.Enter(localLock, ref lockWasTaken);
 
-                    m_calculator = rhs.m_calculator.Copy();
+                    m_calculator = rhs.m_calculator.CreateCopy();
                 }
                 finally 
                 {

@@ -48,7 +48,7 @@ namespace galdaLio.Options.FX
                         // t ≈ 0.4986.
                         double t = (double)ts.Days / 365d;
 
-                        object fxVolatilityTerm = volatilityTermStructure.Interpolate(t);
+                        object fxVolatilityTerm = volatilityTermStructure.GetVolatilityTermByExpiry(t);
 
                         // Only a VolatilityTerm result updates the calculator; other results keep
                         // the previous smile.
@@ -164,7 +164,7 @@ namespace galdaLio.Options.FX
                 {
                     Monitor.Enter(localLock, ref lockWasTaken);
 
-                    m_calculator = rhs.m_calculator.Copy();
+                    m_calculator = rhs.m_calculator.CreateCopy();
                 }
                 finally
                 {

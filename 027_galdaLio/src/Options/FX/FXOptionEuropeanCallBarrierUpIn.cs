@@ -5,7 +5,7 @@ using System.Threading;
 
 namespace galdaLio.Options.FX
 {
-	public class FXOptionEuropeanCallBarrierUpIn : FXOptionCallBarrier
+	public partial class FXOptionEuropeanCallBarrierUpIn : FXOptionCallBarrier
 	{
 		#region Properties
 

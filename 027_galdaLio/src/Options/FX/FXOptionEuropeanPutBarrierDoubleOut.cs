@@ -58,7 +58,7 @@ namespace galdaLio.Options.FX
                             // Actual/365 year fraction, e.g. 73 days to expiry gives 0.2.
                             double daystoexpiryyearfrac = (daystoexpiry.TotalDays / 365.0);
 
-                            object vol = fxvolatilitytermstructure.GetVolatility(daystoexpiryyearfrac);
+                            object vol = fxvolatilitytermstructure.GetVolatilityTermByExpiry(daystoexpiryyearfrac);
 
                             // The cast throws if the surface returns something other than a
                             // VolatilityTerm, so the term structure must hand back that type or

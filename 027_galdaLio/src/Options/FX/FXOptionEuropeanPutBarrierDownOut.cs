@@ -49,7 +49,7 @@ namespace galdaLio.Options.FX
                         // value, which is passed on unchanged.
                         double   days         = ts.TotalDays / 365.0;
 
-                        object? atResult = term.GetATVolatilityAt(days);
+                        object? atResult = term.GetVolatilityTermByExpiry(days);
 
                         if (atResult is VolatilityTerm vol)
                         {

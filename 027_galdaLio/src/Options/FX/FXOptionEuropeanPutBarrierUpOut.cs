@@ -146,7 +146,7 @@ namespace galdaLio.Options.FX
             {
                 lock (rhs.m_calculatorLock)
                 {
-                    m_calculator = new FXOptionCalcBarrierEuropeanPutUpOut(rhs.m_calculator);
+                    m_calculator = new FXOptionCalcBarrierEuropeanPutUpOut((FXOptionCalcBarrierEuropeanPutUpOut)rhs.m_calculator);
                 }
             }
             else

@@ -47,7 +47,7 @@ namespace galdaLio.Options.FX
                 {
                     // Build a separate pricer from the source's, so the copy never shares a
                     // calculator with the original.
-                    this.m_calculator = new FXOptionCalcVanillaBlackScholesCall(rhs.m_calculator);
+                    this.m_calculator = new FXOptionCalcVanillaBlackScholesCall((FXOptionCalcVanillaBlackScholesCall)rhs.m_calculator);
                 }
             }
             else

@@ -17,7 +17,7 @@ using Trade = galdaLio.Trades.Trade;
 
 namespace galdaLio.Options.FX
 {
-	public class FXOptionFendetixBlackScholesCallCrypto : OptionCall
+	public partial class FXOptionFendetixBlackScholesCallCrypto : OptionCall
 	{
 		#region Construction / destruction
 
@@ -248,17 +248,17 @@ namespace galdaLio.Options.FX
 				// gives a close of -3 and a reverse of -2.
 				Trade closeTrade = new OptionTrade(this, -account.Quantity, priceType, price, source);
 				Trade reverseTrade = new OptionTrade(this, currentQty + account.Quantity, priceType, price, source);
-				closeTrade.SetOrderStatus(OrderStatus.NEW, true);
+				closeTrade.SetOrderStatus(OrderStatus.Created, true);
 				Trades.AddTrade(closeTrade);
 				orders.Add(closeTrade);
-				reverseTrade.SetOrderStatus(OrderStatus.NEW, true);
+				reverseTrade.SetOrderStatus(OrderStatus.Created, true);
 				Trades.AddTrade(reverseTrade);
 				orders.Add(reverseTrade);
 			}
 			else
 			{
 				Trade newTrade = new OptionTrade(this, currentQty, priceType, price, source);
-				newTrade.SetOrderStatus(OrderStatus.NEW, true);
+				newTrade.SetOrderStatus(OrderStatus.Created, true);
 				Trades.AddTrade(newTrade);
 				orders.Add(newTrade);
 			}
@@ -339,7 +339,7 @@ namespace galdaLio.Options.FX
 			        return 0.0;
 			    }
 
-			    if (Resources.Security.IsEqual(analysisDate, DateTime.MinValue))
+			    if (analysisDate == DateTime.MinValue)
 			    {
 			        return 0.0;
 			    }
@@ -349,8 +349,8 @@ namespace galdaLio.Options.FX
 			    {
 			        using (var option = CreateOptionCalcCopy() as FXOptionCalcBlackScholesCallFendetix)
 			        {
-			            option.IsCallOption = false;
-			            option.SetCalculationDate(analysisDate);
+			            option.CalcEnabled = false;
+			            option.AnalysisDate = analysisDate;
 			            var volatility = PayoffRecalculateVolatility(referencePrice);
 			            if (volatility < double.Epsilon)
 			            {
@@ -363,7 +363,7 @@ namespace galdaLio.Options.FX
 
 			            option.Volatility = volatility;
 			            option.UnderlyingPrice = xPrice;
-			            option.IsCallOption = true;
+			            option.CalcEnabled = true;
 			            // The double negation adds the calculator's break-even point back: result
 			            // = (BreakEvenPoint - avgPrice) * ptValue.
 			            finalPrice = -avgPrice * ptValue - -option.BreakEvenPoint * ptValue;

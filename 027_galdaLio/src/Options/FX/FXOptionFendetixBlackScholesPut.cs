@@ -463,7 +463,7 @@ namespace galdaLio.Options.FX
         public override double GetLimitPrice(TradeLimitPrice type, double price, double qty)
         {
             if (System.Math.Abs(qty) < double.Epsilon) return 0;
-            if (type == TradeLimitPrice.Executable) return price;
+            if (type == TradeLimitPrice.MARKET) return price;
 
             double nonUsdBidPrice = m_nonUSDBid;
             double nonUsdAskPrice = SpareValueOne;
@@ -486,17 +486,17 @@ namespace galdaLio.Options.FX
                 case TradeLimitPrice.Aggressive:
                 case TradeLimitPrice.MARKET:
                     return qty > 0 ? nonUsdAskPrice : nonUsdBidPrice;
-                case TradeLimitPrice.Passive:
+                case TradeLimitPrice.JOIN:
                     return qty > 0 ? nonUsdBidPrice : nonUsdAskPrice;
-                case TradeLimitPrice.Sweet:
+                case TradeLimitPrice.SPLIT:
                     return (int)System.Math.Round((nonUsdBidPrice + nonUsdAskPrice) * 0.5 / 0.0005, 0) * 0.0005;
-                case TradeLimitPrice.PassivePlusOneTick:
+                case TradeLimitPrice.IMPROVE:
                     return qty > 0 ? nonUsdBidPrice + 0.0005 : nonUsdAskPrice - 0.0005;
-                case TradeLimitPrice.AggressiveMinusOneTick:
+                case TradeLimitPrice.SHAVE:
                     return qty > 0 ? nonUsdAskPrice - 0.0005 : nonUsdBidPrice + 0.0005;
-                case TradeLimitPrice.AggressivePlusOneTick:
+                case TradeLimitPrice.HIT_TAKE_PLUS:
                     return qty > 0 ? nonUsdAskPrice + 0.0005 : nonUsdBidPrice - 0.0005;
-                case TradeLimitPrice.Limit:
+                case TradeLimitPrice.LIMIT_PRICE:
                     return price;
                 default:
                     return 0;
@@ -511,7 +511,7 @@ namespace galdaLio.Options.FX
             {
                 SingleRealMarketOrder rmOrder = order as SingleRealMarketOrder;
                 if (rmOrder == null || rmOrder.Symbol == null || m_symbol == null) return;
-                if (m_symbol.CompareTo(rmOrder.Symbol) != 0) return;
+                if (m_symbol.CompareForOrders(rmOrder.Symbol) != 0) return;
 
                 if (m_trades == null)
                 {
@@ -531,9 +531,9 @@ namespace galdaLio.Options.FX
 
                 zalneBex.Logger.Iceberg.Debug("Order notification: " + rmOrder.ToString());
 
-                if (rmOrder.BrokerOrderParameters != null && m_symbol.BrokerOrderParameters != null)
+                if (rmOrder.Request.BrokerParameters != null && m_symbol.BrokerOrderParameters != null)
                 {
-                    string orderAccount = m_datafeed.GetAccountString(rmOrder.BrokerOrderParameters);
+                    string orderAccount = m_datafeed.GetAccountString(rmOrder.Request.BrokerParameters);
                     string symbolAccount = m_datafeed.GetAccountString(m_symbol.BrokerOrderParameters);
 
                     if (orderAccount != symbolAccount && !string.IsNullOrEmpty(orderAccount) && !string.IsNullOrEmpty(symbolAccount))
@@ -557,7 +557,7 @@ namespace galdaLio.Options.FX
 
                 zalneBex.Logger.Iceberg.Debug("Iceberg Order!" + Name);
 
-                if (rmOrder.Status != OrderStatus.Partial && rmOrder.Status != OrderStatus.Submitted && rmOrder.Status != OrderStatus.PreSubmitted) return;
+                if (rmOrder.Status != OrderStatus.Partial && rmOrder.Status != OrderStatus.InBook && rmOrder.Status != OrderStatus.InBook) return;
 
                 newTrade = new Trade(this, rmOrder);
                 var filledPrice = newTrade.GetFilledPrice();
@@ -584,7 +584,7 @@ namespace galdaLio.Options.FX
         {
             if (p == null) return double.NaN;
 
-            double? aveContractPriceInUnderlyingCurrency = p.AveragePriceSecondCurrency;
+            double? aveContractPriceInUnderlyingCurrency = p.AveragePrice;
             if (aveContractPriceInUnderlyingCurrency.HasValue) return aveContractPriceInUnderlyingCurrency.GetValueOrDefault();
 
             return p.AveragePrice;

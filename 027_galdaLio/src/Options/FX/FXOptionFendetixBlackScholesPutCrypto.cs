@@ -105,7 +105,7 @@ namespace galdaLio.Options.FX
             if (avgPrice < double.Epsilon)
             {
                 if (this.theoreticalQuote != null)
-                    avgPrice = this.theoreticalQuote.Last;
+                    avgPrice = this.theoreticalQuote.Price;
             }
             double underlyingValue = m_underlying.GetNetPrice(m_lastCalcAnalysisDate, TradingClass, ExpiryDate, m_underlying.Last);
             value -= (avgPrice * underlyingValue);
@@ -228,10 +228,10 @@ namespace galdaLio.Options.FX
 
                 // The closing leg is added before the opening leg, and the result keeps that
                 // order.
-                closingTrade.SetOrderStatus(OrderStatus.New, true);
+                closingTrade.SetOrderStatus(OrderStatus.Created, true);
                 Trades.AddTrade(closingTrade);
                 res.Add(closingTrade);
-                openingTrade.SetOrderStatus(OrderStatus.New, true);
+                openingTrade.SetOrderStatus(OrderStatus.Created, true);
                 Trades.AddTrade(openingTrade);
                 res.Add(openingTrade);
             }
@@ -241,7 +241,7 @@ namespace galdaLio.Options.FX
                 if (S == null)
                     return (null);
 
-                S.SetOrderStatus(OrderStatus.New, true);
+                S.SetOrderStatus(OrderStatus.Created, true);
                 Trades.AddTrade(S as OptionTrade);
                 res.Add(S);
             }
@@ -330,7 +330,7 @@ namespace galdaLio.Options.FX
                     using (System.IDisposable clonedThis = this.CreateOptionCalcCopy())
                     {
                         OptionCalc calce = clonedThis as OptionCalc;
-                        FXOptionCallWindowBarrierUpIn.SetCalcEnabled<OptionCalc>(calce, false, '˾', 707);
+                        FXOptionCallWindowBarrierUpIn.SetCalcEnabled(calce, false, '˾', 707);
                         FXOptionDoubleTouchWindow.SetAnalysisDate<OptionCalc>(calce, analysisDate, 428, 418);
                         double vol = PayoffRecalculateVolatility(referencePrice);
                         // With no recalculated volatility, the underlying's historical volatility
@@ -339,10 +339,10 @@ namespace galdaLio.Options.FX
                             vol = m_underlying.HistoricalVolatility;
                         FXOptionCallWindowBarrierDownIn.ApplyCalculatorInputs<OptionCalc>(calce, vol, 291, 323);
                         ChainSelection.SetUnderlyingPrice<OptionCalc>(calce, xPrice, 154, 234);
-                        FXOptionCallWindowBarrierUpIn.SetCalcEnabled<OptionCalc>(calce, true, '¥', 152);
+                        FXOptionCallWindowBarrierUpIn.SetCalcEnabled(calce, true, '¥', 152);
                         // Premium paid subtracted from the model value of the copy, both scaled by
                         // the multiplier.
-                        res = -value * multiplier - -calce.Value * multiplier;
+                        res = -value * multiplier - -calce.Price * multiplier;
                     }
                     return (res);
                 }

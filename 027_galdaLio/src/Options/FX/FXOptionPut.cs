@@ -29,7 +29,7 @@ namespace galdaLio.Options.FX
                 {
                     // Only the quote-currency notional needs rescaling. Every other mode falls
                     // through to the unscaled base value.
-                    case NotionalMode.QUOTE_CURRENCY:
+                    case NotionalMode.NOTIONAL_STRIKE:
                         {
                             if (FXOptionEuropeanVanillaPut.ToInt64Value(underlyingPrice, 'a', 25))
                                 return base.PositionDelta_AssetCurrency / underlyingPrice;
@@ -46,7 +46,7 @@ namespace galdaLio.Options.FX
                 double underlyingPrice = UnderlyingPrice;
                 switch (NotionalMode)
                 {
-                    case NotionalMode.QUOTE_CURRENCY:
+                    case NotionalMode.NOTIONAL_STRIKE:
                         {
                             if (FXOptionEuropeanVanillaPut.ToInt64Value(underlyingPrice, '\u0015', 109))
                                 return base.PositionGamma_AssetCurrency / underlyingPrice;
@@ -63,7 +63,7 @@ namespace galdaLio.Options.FX
                 double underlyingPrice = UnderlyingPrice;
                 switch (NotionalMode)
                 {
-                    case NotionalMode.QUOTE_CURRENCY:
+                    case NotionalMode.NOTIONAL_STRIKE:
                         {
                             if (FXOptionEuropeanVanillaPut.ToInt64Value(underlyingPrice, 'Ͼ', 902))
                                 return base.PositionTheta_AssetCurrency / underlyingPrice;
@@ -80,7 +80,7 @@ namespace galdaLio.Options.FX
                 double underlyingPrice = UnderlyingPrice;
                 switch (NotionalMode)
                 {
-                    case NotionalMode.QUOTE_CURRENCY:
+                    case NotionalMode.NOTIONAL_STRIKE:
                         {
                             if (FXOptionEuropeanVanillaPut.ToInt64Value(underlyingPrice, 'ʢ', 730))
                                 return base.PositionVega_AssetCurrency / underlyingPrice;
@@ -97,7 +97,7 @@ namespace galdaLio.Options.FX
                 double underlyingPrice = UnderlyingPrice;
                 switch (NotionalMode)
                 {
-                    case NotionalMode.QUOTE_CURRENCY:
+                    case NotionalMode.NOTIONAL_STRIKE:
                         {
                             if (FXOptionEuropeanVanillaPut.ToInt64Value(underlyingPrice, '̗', 879))
                                 return base.PositionRho_AssetCurrency / underlyingPrice;
@@ -114,7 +114,7 @@ namespace galdaLio.Options.FX
                 double underlyingPrice = UnderlyingPrice;
                 switch (NotionalMode)
                 {
-                    case NotionalMode.QUOTE_CURRENCY:
+                    case NotionalMode.NOTIONAL_STRIKE:
                         {
                             if (FXOptionEuropeanVanillaPut.ToInt64Value(underlyingPrice, 'Ϧ', 926))
                                 return base.PositionVanna_AssetCurrency / underlyingPrice;
@@ -131,7 +131,7 @@ namespace galdaLio.Options.FX
                 double underlyingPrice = UnderlyingPrice;
                 switch (NotionalMode)
                 {
-                    case NotionalMode.QUOTE_CURRENCY:
+                    case NotionalMode.NOTIONAL_STRIKE:
                         {
                             if (FXOptionEuropeanVanillaPut.ToInt64Value(underlyingPrice, '-', 85))
                                 return base.PositionVomma_AssetCurrency / underlyingPrice;
@@ -148,7 +148,7 @@ namespace galdaLio.Options.FX
                 double underlyingPrice = UnderlyingPrice;
                 switch (NotionalMode)
                 {
-                    case NotionalMode.QUOTE_CURRENCY:
+                    case NotionalMode.NOTIONAL_STRIKE:
                         {
                             if (FXOptionEuropeanVanillaPut.ToInt64Value(underlyingPrice, 'û', 131))
                                 return base.PositionCharm_AssetCurrency / underlyingPrice;
@@ -165,7 +165,7 @@ namespace galdaLio.Options.FX
                 double underlyingPrice = UnderlyingPrice;
                 switch (NotionalMode)
                 {
-                    case NotionalMode.QUOTE_CURRENCY:
+                    case NotionalMode.NOTIONAL_STRIKE:
                         {
                             if (FXOptionEuropeanVanillaPut.ToInt64Value(underlyingPrice, 'ǅ', 445))
                                 return base.PositionVeta_AssetCurrency / underlyingPrice;
@@ -182,7 +182,7 @@ namespace galdaLio.Options.FX
                 double underlyingPrice = UnderlyingPrice;
                 switch (NotionalMode)
                 {
-                    case NotionalMode.QUOTE_CURRENCY:
+                    case NotionalMode.NOTIONAL_STRIKE:
                         {
                             if (FXOptionEuropeanVanillaPut.ToInt64Value(underlyingPrice, 'ʞ', 742))
                                 return base.PositionColor_AssetCurrency / underlyingPrice;
@@ -199,7 +199,7 @@ namespace galdaLio.Options.FX
                 double underlyingPrice = UnderlyingPrice;
                 switch (NotionalMode)
                 {
-                    case NotionalMode.QUOTE_CURRENCY:
+                    case NotionalMode.NOTIONAL_STRIKE:
                         {
                             if (FXOptionEuropeanVanillaPut.ToInt64Value(underlyingPrice, '\u0018', 96))
                                 return base.PositionSpeed_AssetCurrency / underlyingPrice;
@@ -216,7 +216,7 @@ namespace galdaLio.Options.FX
                 double underlyingPrice = UnderlyingPrice;
                 switch (NotionalMode)
                 {
-                    case NotionalMode.QUOTE_CURRENCY:
+                    case NotionalMode.NOTIONAL_STRIKE:
                         {
                             if (FXOptionEuropeanVanillaPut.ToInt64Value(underlyingPrice, 'ǽ', 389))
                                 return base.PositionUltima_AssetCurrency / underlyingPrice;
@@ -233,7 +233,7 @@ namespace galdaLio.Options.FX
                 double underlyingPrice = UnderlyingPrice;
                 switch (NotionalMode)
                 {
-                    case NotionalMode.QUOTE_CURRENCY:
+                    case NotionalMode.NOTIONAL_STRIKE:
                         {
                             if (FXOptionEuropeanVanillaPut.ToInt64Value(underlyingPrice, 'Í', 181))
                                 return base.PositionZomma_AssetCurrency / underlyingPrice;
@@ -258,7 +258,7 @@ namespace galdaLio.Options.FX
                 double underlyingPrice = UnderlyingPrice;
                 switch (NotionalMode)
                 {
-                    case NotionalMode.QUOTE_CURRENCY:
+                    case NotionalMode.NOTIONAL_STRIKE:
                         {
                             if (FXOptionEuropeanVanillaPut.ToInt64Value(underlyingPrice, 'Ǐ', 439))
                                 return base.DeltaPercent / underlyingPrice;
@@ -275,7 +275,7 @@ namespace galdaLio.Options.FX
                 double underlyingPrice = UnderlyingPrice;
                 switch (NotionalMode)
                 {
-                    case NotionalMode.QUOTE_CURRENCY:
+                    case NotionalMode.NOTIONAL_STRIKE:
                         {
                             if (FXOptionEuropeanVanillaPut.ToInt64Value(underlyingPrice, '̍', 885))
                                 return base.GammaPercent / underlyingPrice;
@@ -292,7 +292,7 @@ namespace galdaLio.Options.FX
                 double underlyingPrice = UnderlyingPrice;
                 switch (NotionalMode)
                 {
-                    case NotionalMode.QUOTE_CURRENCY:
+                    case NotionalMode.NOTIONAL_STRIKE:
                         {
                             if (FXOptionEuropeanVanillaPut.ToInt64Value(underlyingPrice, 'Ə', 503))
                                 return base.ThetaPercent / underlyingPrice;
@@ -309,7 +309,7 @@ namespace galdaLio.Options.FX
                 double underlyingPrice = UnderlyingPrice;
                 switch (NotionalMode)
                 {
-                    case NotionalMode.QUOTE_CURRENCY:
+                    case NotionalMode.NOTIONAL_STRIKE:
                         {
                             if (FXOptionEuropeanVanillaPut.ToInt64Value(underlyingPrice, 'ǈ', 432))
                                 return base.VegaPercent / underlyingPrice;
@@ -326,7 +326,7 @@ namespace galdaLio.Options.FX
                 double underlyingPrice = UnderlyingPrice;
                 switch (NotionalMode)
                 {
-                    case NotionalMode.QUOTE_CURRENCY:
+                    case NotionalMode.NOTIONAL_STRIKE:
                         {
                             if (FXOptionEuropeanVanillaPut.ToInt64Value(underlyingPrice, 'Ƚ', 581))
                                 return base.RhoPercent / underlyingPrice;
@@ -348,7 +348,7 @@ namespace galdaLio.Options.FX
                 double underlyingPrice = UnderlyingPrice;
                 switch (NotionalMode)
                 {
-                    case NotionalMode.QUOTE_CURRENCY:
+                    case NotionalMode.NOTIONAL_STRIKE:
                         {
                             if (FXOptionEuropeanVanillaPut.ToInt64Value(underlyingPrice, 'œ', 299))
                                 return (base.Commitment_AssetCurrency / underlyingPrice);
@@ -398,11 +398,11 @@ namespace galdaLio.Options.FX
                     // 7, so BASE_CURRENCY wins. A tie goes to QUOTE_CURRENCY.
                     if (Math.Abs(actualTheta - TargetPositionTheta.Value) < Math.Abs(maxAssetThetaPerPosition - TargetPositionTheta.Value))
                     {
-                        NotionalMode = NotionalMode.BASE_CURRENCY;
+                        NotionalMode = NotionalMode.NOTIONAL_NORMAL;
                     }
                     else
                     {
-                        NotionalMode = NotionalMode.QUOTE_CURRENCY;
+                        NotionalMode = NotionalMode.NOTIONAL_STRIKE;
                     }
 
                     // Both targets are cleared after one use. This stops a later Calculate from
@@ -422,11 +422,11 @@ namespace galdaLio.Options.FX
 
                     if (Math.Abs(actualVega - TargetPositionVega.Value) < Math.Abs(maxAssetVegaPerPosition - TargetPositionVega.Value))
                     {
-                        NotionalMode = NotionalMode.BASE_CURRENCY;
+                        NotionalMode = NotionalMode.NOTIONAL_NORMAL;
                     }
                     else
                     {
-                        NotionalMode = NotionalMode.QUOTE_CURRENCY;
+                        NotionalMode = NotionalMode.NOTIONAL_STRIKE;
                     }
 
                     TargetPositionTheta = null;
@@ -447,7 +447,7 @@ namespace galdaLio.Options.FX
             double avgPrice = AverageLoadPrice;
 
             if (!FXOptionEuropeanVanillaPut.ToInt64Value(avgPrice, 'p', 8))
-                avgPrice = GetProfitLossPrice(ProfitLossPrice.AVERAGE_PRICE);
+                avgPrice = GetProfitLossPrice(ProfitLossPrice.AVERAGE);
 
             if (FXOptionEuropeanVanillaPut.ToInt64Value(AverageExchangeRate, '\u009F', 231))
             {
@@ -478,7 +478,7 @@ namespace galdaLio.Options.FX
             // A NaN (the default) or infinite average price is replaced by the average profit/loss
             // price.
             if (FXOptionEuropeanVanillaPut.ToInt64Value(avgPrice, 'Ɉ', 561) || CustomMarketSessionTimes.IsInfinite(avgPrice, '̕', 864))
-                avgPrice = GetProfitLossPrice(ProfitLossPrice.AVERAGE_PRICE);
+                avgPrice = GetProfitLossPrice(ProfitLossPrice.AVERAGE);
 
             // A price that is still zero or negative falls back to the theoretical quote, when one
             // exists.
@@ -581,7 +581,7 @@ namespace galdaLio.Options.FX
                         FXOptionCallWindowBarrierUpIn.SetCalcEnabled(calc, true, '̋', 822);
                         // The payoff is the premium paid subtracted from the current put value,
                         // both scaled by the multiplier.
-                        result = -avgPrice * multiplier + calc.GetPut() * multiplier;
+                        result = -avgPrice * multiplier + calc.Price * multiplier;
                     }
                 }
                 else
@@ -696,7 +696,7 @@ namespace galdaLio.Options.FX
 
             using (var calc = CreateOptionCalcCopy() as OptionCalc)
             {
-                var value = calc.GetPayoffArray(xMin, xMax, numSteps, analysisDate);
+                var value = calc.GetPayoff(xMin, xMax, numSteps, analysisDate);
                 // A missing or short array from the calculator leaves only the premium baseline.
                 // This avoids reading past the end of the array.
                 if (value == null)
@@ -849,7 +849,7 @@ namespace galdaLio.Options.FX
                 // calculator keeps its own volatility.
                 FXOptionCallWindowBarrierDownIn.ApplyCalculatorInputs(calc, volatility, 576, 544);
 
-                var payoff = calc.GetPayoffArray(xMin, xMax, numSteps, analysisDate);
+                var payoff = calc.GetPayoff(xMin, xMax, numSteps, analysisDate);
 
                 if (payoff == null)
                 {

@@ -12,7 +12,7 @@ using System.Windows.Forms;
 
 namespace galdaLio.Options.FX
 {
-    public abstract class FXOptionPutBarrier : FXOptionPut
+    public abstract partial class FXOptionPutBarrier : FXOptionPut
     {
         /// <summary>
         /// Constructor

@@ -61,7 +61,7 @@ namespace galdaLio.Options.FX
             base.INT_OnDeserialized();
             // The lower barrier type is set again after deserialization, so the saved value never
             // replaces the fixed knock-in type.
-            m_lowerBarrierType = elbeRen.BarrierKnockInOutEnum.KnockInOut;
+            m_lowerBarrierType = elbeRen.BarrierKnockInOutEnum.KnockIn;
         }
 
         #endregion
@@ -146,21 +146,21 @@ namespace galdaLio.Options.FX
             : base()
         {
             m_securityType = SecurityType.FX_OPTION_PUT_WINDOW_DOWN_IN;
-            m_lowerBarrierType = elbeRen.BarrierKnockInOutEnum.KnockInOut;
+            m_lowerBarrierType = elbeRen.BarrierKnockInOutEnum.KnockIn;
             m_calculator = new FXOptionCalcBarrierEuropeanPutWindowDownIn();
         }
         public FXOptionPutWindowBarrierDownIn(IDataFeed df, SymbolSelection ss)
             : base(df, ss)
         {
             m_securityType = SecurityType.FX_OPTION_PUT_WINDOW_DOWN_IN;
-            m_lowerBarrierType = elbeRen.BarrierKnockInOutEnum.KnockInOut;
+            m_lowerBarrierType = elbeRen.BarrierKnockInOutEnum.KnockIn;
             m_calculator = new FXOptionCalcBarrierEuropeanPutWindowDownIn();
         }
         public FXOptionPutWindowBarrierDownIn(FXOptionPutWindowBarrierDownIn rhs)
             : base(rhs)
         {
             m_securityType = SecurityType.FX_OPTION_PUT_WINDOW_DOWN_IN;
-            m_lowerBarrierType = elbeRen.BarrierKnockInOutEnum.KnockInOut;
+            m_lowerBarrierType = elbeRen.BarrierKnockInOutEnum.KnockIn;
             // Copies take a clone of the source calculator under the source's lock, so the two
             // options never share calculator state.
             if (rhs != null && rhs.m_calculator != null)

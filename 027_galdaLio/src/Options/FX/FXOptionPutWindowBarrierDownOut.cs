@@ -143,7 +143,7 @@ namespace galdaLio.Options.FX
                                  var age = m_lastCalcAnalysisDate != DateTime.MinValue ? (ExpiryDate - m_lastCalcAnalysisDate) : (ExpiryDate - DateTime.Today);
                                  double years = age.TotalDays / 365.0;
 
-                                 var vol = vs.GetVolatility(years);
+                                 var vol = vs.GetVolatilityTermByExpiry(years);
                                  if (vol != null)
                                      return (volatilitySurface, m_lastCalcAnalysisDate, vol as VolatilityTerm);
 

@@ -153,7 +153,7 @@ namespace galdaLio.Options.FX
                 // selects the volatility term from the structure.
                 double months = tsMonths.TotalDays / 365d;
                   
-                object fxVolatilityTerm = (vol as FXVolatilityTermStructure).Retrieve(months);
+                object fxVolatilityTerm = (vol as FXVolatilityTermStructure).GetVolatilityTermByExpiry(months);
 
                 if (fxVolatilityTerm == null) return;
                     

@@ -169,17 +169,17 @@ namespace galdaLio.Options.FX
                // Quotes are looked up by the pair's identifier built from the underlying name; if
                // no term structure or no term for that tenor comes back, the calculator keeps its
                // previous vanna-volga inputs.
-               object let = FXVolatilityTermStructure.GetVolatilityTermStruct(new FXPairIdentifier(value.Name).ToString(), true);
+               object let = FXVolatilityTermStructure.GetInstance(new FXPairIdentifier(value.Name).ToString(), true);
 
                if (let is FXVolatilityTermStructure)
                {
                   // The volatility term is picked by time to expiry in years, counted from the
                   // last analysis date when one is set, otherwise from today; e.g. 73 days to
                   // expiry gives 73 / 365 = 0.2 years.
-                  DateTime conserveDateFromNow = (m_lastCalcAnalysisDate != DateTime.MinValue) ? m_lastCalcAnalysisDate : Strategies.StrategyMoneynessMode.Today;
+                  DateTime conserveDateFromNow = (m_lastCalcAnalysisDate != DateTime.MinValue) ? m_lastCalcAnalysisDate : DateTime.Today;
                   double conserveFromNow = (ExpiryDate - conserveDateFromNow).TotalDays / 365.0;
 
-                  object s = (let as FXVolatilityTermStructure).GetVolatilityTerm(conserveFromNow);
+                  object s = (let as FXVolatilityTermStructure).GetVolatilityTermByExpiry(conserveFromNow);
 
                   if (s is VolatilityTerm)
                   {

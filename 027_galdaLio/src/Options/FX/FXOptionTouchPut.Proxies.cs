@@ -10,6 +10,6 @@ namespace galdaLio.Options.FX
     // int/char arguments are obfuscation and ignored. A decoder's table is not in the source, so it returns no text.
     public partial class FXOptionTouchPut
     {
-        internal static void SetCalcEnabled(elbeRen.OptionCalc calc, bool enabled, char key1, char key2) => calc.Enabled = enabled;
+        internal static void SetCalcEnabled(elbeRen.OptionCalc calc, bool enabled, char key1, char key2) => calc.CalcEnabled = enabled;
     }
 }

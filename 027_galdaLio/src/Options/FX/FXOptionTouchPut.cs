@@ -172,7 +172,7 @@ namespace galdaLio.Options.FX
                 try
                 {
                     Monitor.Enter(calculatorLock, ref lockTaken);
-                    m_calculator = rhs.m_calculator.Copy();
+                    m_calculator = rhs.m_calculator.CreateCopy();
                 }
                 finally
                 {

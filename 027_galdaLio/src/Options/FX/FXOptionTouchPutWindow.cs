@@ -49,7 +49,7 @@ namespace galdaLio.Options.FX
             this.m_formattedPropertiesMap.Add(galdaLio.Security.Properties.Barrier, () => LowerBarrier.ToString("F" + (PriceDecimalDigits + 1).ToString(), System.Globalization.CultureInfo.InvariantCulture));
             this.m_formattedPropertiesMap.Add(galdaLio.Security.Properties.BarrierType, () => ExoticType.ToString());
             m_formattedPropertiesMap.Add(galdaLio.Security.Properties.ExoticPayout, () => GetStrategyCurrencyString(ExoticPayout));
-            m_formattedPropertiesMap.Add(galdaLio.Security.Properties.ExoticPayout_AssetCurrency, () => GetStrategyCurrencyString(this.ExoticPayout_AssetCurrency, this.CurrencySymbol));
+            m_formattedPropertiesMap.Add(galdaLio.Security.Properties.ExoticPayout_AssetCurrency, () => calneVo.Extensions.ToCurrencyString(this.ExoticPayout_AssetCurrency, this.CurrencySymbol));
             m_propertiesMap.Add(galdaLio.Security.Properties.Barrier, () => LowerBarrier);
             m_propertiesMap.Add(galdaLio.Security.Properties.BarrierType, () => ExoticType);
             m_propertiesMap.Add(galdaLio.Security.Properties.ExoticPayout, () => this.ExoticPayout);
@@ -81,7 +81,7 @@ namespace galdaLio.Options.FX
                 {
                     elbeRen.OptionCalc tmp = m_calculator;
                     // Without a calculator there is no window, so DateTime.MinValue is returned.
-                    return tmp == null ? DateTime.MinValue : tmp.WindowStart; 
+                    return tmp == null ? DateTime.MinValue : tmp.WindowStartDate; 
                 }
             }
             set
@@ -92,7 +92,7 @@ namespace galdaLio.Options.FX
                 {
                     lock (m_calculatorLock)
                     {
-                        m_calculator.WindowStart = value;
+                        m_calculator.WindowStartDate = value;
                     }
                 }
             }
@@ -107,7 +107,7 @@ namespace galdaLio.Options.FX
                 lock (m_calculatorLock)
                 {
                     elbeRen.OptionCalc tmp = m_calculator;
-                    return tmp == null ? DateTime.MinValue : tmp.WindowEnd; 
+                    return tmp == null ? DateTime.MinValue : tmp.WindowEndDate; 
                 }
             }
             set
@@ -116,7 +116,7 @@ namespace galdaLio.Options.FX
                 {
                     lock (m_calculatorLock)
                     {
-                        m_calculator.WindowEnd = value;
+                        m_calculator.WindowEndDate = value;
                     }
                 }
             }

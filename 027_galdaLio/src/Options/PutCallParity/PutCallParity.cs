@@ -335,7 +335,7 @@ namespace galdaLio.Options.PutCallParity
                     // get a new calculator with its change handler attached.
                     if (calculators.TryGetValue(expiry, out AssemblyResolver calculator) && calculator != null) continue;
                     // The total-return flag is false when the underlying has no Symbol.
-                    calculator = new AssemblyResolver(UTL, kvp.Key, expiry, UTL.Symbol != null && UTL.Symbol.IsTotalReturn);
+                    calculator = new AssemblyResolver(UTL, kvp.Key, expiry, UTL.Symbol != null && UTL.Symbol.TotalReturn);
                     calculators.Add(expiry, calculator);
                     calculator.AddChangedHandler(OnPutCallParityReceived_EventHandler);
                 }
@@ -470,7 +470,7 @@ namespace galdaLio.Options.PutCallParity
             if (br == null) return null;
             using (MemoryStream memoryStream = new MemoryStream())
             {
-                LoadSave.Copy(br, memoryStream);
+                LoadSave.Read(br, memoryStream);
                 memoryStream.Seek(0, SeekOrigin.Begin);
                 // Twelve bytes is the smallest valid record: a tag, a version and a class count,
                 // each an Int32.

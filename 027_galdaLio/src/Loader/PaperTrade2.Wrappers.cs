@@ -1,0 +1,18 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using DataFeed;
+
+namespace Loader
+{
+    // Proxy wrappers the callers name in this class: each does what its name and arguments say; the trailing
+    // int/char arguments are obfuscation and ignored. A decoder's table is not in the source, so it returns no text.
+    internal partial class PaperTrade2
+    {
+        internal static double GetRealizedAmount(galdaLio.Strategies.DailyRealizedDividend dividend, int key1, int key2) => dividend.Realized;
+        internal static double GetRealizedAmount(renlaVel.RealizedDividend dividend, int key1, int key2) => dividend.Realized;
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using DataFeed;
+
+namespace galdaLio.Options.FX
+{
+    // Proxy wrappers the callers name in this class: each does what its name and arguments say; the trailing
+    // int/char arguments are obfuscation and ignored. A decoder's table is not in the source, so it returns no text.
+    public partial class FXOptionBinaryCallWindow
+    {
+        internal static void ShowErrorForm<T0, T1, T2>(T1 caption, T2 text, bool modal, T0 owner, int key1, char key2) where T0 : System.Windows.Forms.IWin32Window => beeUI.beeDialogs.ShowTaskError((string)(object)caption, (string)(object)text, modal, owner);
+        internal static void ShowErrorForm<T0, T1, T2>(T0 owner, T2 text, bool modal, object none, int key1, char key2) where T0 : System.Windows.Forms.IWin32Window => beeUI.beeDialogs.ShowTaskError(string.Empty, (string)(object)text, modal, owner);
+    }
+}

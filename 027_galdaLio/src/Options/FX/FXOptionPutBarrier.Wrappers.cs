@@ -1,0 +1,17 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using DataFeed;
+
+namespace galdaLio.Options.FX
+{
+    // Proxy wrappers the callers name in this class: each does what its name and arguments say; the trailing
+    // int/char arguments are obfuscation and ignored. A decoder's table is not in the source, so it returns no text.
+    public partial class FXOptionPutBarrier
+    {
+        internal static bool SymbolsDiffer(SymbolSelection a, SymbolSelection b, char key1, int key2) => !Equals(a, b);
+    }
+}

@@ -1,0 +1,17 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using DataFeed;
+
+namespace galdaLio.Options
+{
+    // Proxy wrappers the callers name in this class: each does what its name and arguments say; the trailing
+    // int/char arguments are obfuscation and ignored. A decoder's table is not in the source, so it returns no text.
+    public partial class OptionBinomialEuropeanCall
+    {
+        internal static void SetPriceAndTheta<T0>(T0 quotation, double value, int key1, int key2) where T0 : beeTheoreticals.TheoreticalQuotation => quotation.Price = value;
+    }
+}

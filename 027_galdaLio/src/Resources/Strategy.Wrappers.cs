@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using DataFeed;
+
+namespace galdaLio.Resources
+{
+    // Proxy wrappers the callers name in this class: each does what its name and arguments say; the trailing
+    // int/char arguments are obfuscation and ignored. A decoder's table is not in the source, so it returns no text.
+    internal partial class Strategy
+    {
+        internal static string OpenStrategyTitle() => "";
+        internal static string OpenStrategyErrorFormat() => "";
+        internal static string DataFeedsNotConnectedFormat() => "";
+        internal static string DataFeedsErrorTitle() => "";
+    }
+}

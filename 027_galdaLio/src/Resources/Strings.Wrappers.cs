@@ -1,0 +1,42 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using DataFeed;
+
+namespace galdaLio
+{
+    // Proxy wrappers the callers name in this class: each does what its name and arguments say; the trailing
+    // int/char arguments are obfuscation and ignored. A decoder's table is not in the source, so it returns no text.
+    internal static partial class Strings
+    {
+        internal static string Miscellaneous => "";
+        internal static string _Inputs => "";
+        internal static string TaxationPercentColumnHeader => "";
+        internal static string TaxColumnHeader => "";
+        internal static string StrategyColumnHeader => "";
+        internal static string SecurityColumnHeader => "";
+        internal static string RealizedDividendColumnHeader => "";
+        internal static string QuantityColumnHeader => "";
+        internal static string PortfolioColumnHeader => "";
+        internal static string PointValueColumnHeader => "";
+        internal static string LotSizeColumnHeader => "";
+        internal static string ExchangeRateColumnHeader => "";
+        internal static string DividendColumnHeader => "";
+        internal static string CurrencyColumnHeader => "";
+        internal static string TaxesAmountTooltip => "";
+        internal static string TaxationPercentTooltip => "";
+        internal static string QuantityTooltip => "";
+        internal static string PointValueTooltip => "";
+        internal static string LotSizeTooltip => "";
+        internal static string ExchangeRateTooltip => "";
+        internal static string DividendsStrategyNameTooltip => "";
+        internal static string DividendsSecurityNameTooltip => "";
+        internal static string DividendsRealizedTooltip => "";
+        internal static string DividendsRealizedAssetCurrencyTooltip => "";
+        internal static string DividendsPortfolioNameTooltip => "";
+        internal static string DividendValueTooltip => "";
+    }
+}
