@@ -442,5 +442,15 @@ namespace garraTra
             internal DataFeed.SymbolSelection selection;
             internal System.Nullable<DataFeed.ProfitLossPrice> profitLoss;
         }
+
+        internal static void SetGridReadOnly<T0>(T0 panel, bool readOnly, int key1, char key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridPanel
+        {
+            panel.ReadOnly = readOnly;
+        }
+
+        internal static string GetDataPath(char key1, int key2)
+        {
+            return calneVo.brameDorFolders.rootFolder;
+        }
     }
 }

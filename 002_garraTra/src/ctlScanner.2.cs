@@ -37,7 +37,7 @@ namespace garraTra
             {
                 ScanCompleted(this, EventArgs.Empty);
             }
-            new Indicators.frmAlertCreator().BtnNewAlert_Click(null, null);
+            jallaLix.frmEditor.Instance.BtnNewAlert_Click(null, null);
         }
 
         public void RemoveCondition()
@@ -100,7 +100,7 @@ namespace garraTra
 
                     if (dlg.result != null)
                     {
-                        var newtitle = dlg.result.Name;
+                        var newtitle = dlg.result.AlertName;
                         // A name that is already a header adds nothing, because removal relies on
                         // names being unique.
                         var col_enum = superGrid.PrimaryGrid.Columns.GetEnumerator();
@@ -117,7 +117,7 @@ namespace garraTra
                             }
                         }
 
-                        Columns.ListView.Items.Add(dlg.result.Name);
+                        Columns.ListView.Items.Add(dlg.result.AlertName);
                         var prop = new GridColumn();
                         prop.HeaderText = newtitle;
                         Columns.Columns.Add(prop);

@@ -58,7 +58,7 @@ namespace garraTra
                     // unchanged.
                     if (frm.result == null) return;
 
-                    string oldid = frm.result.ID;
+                    string oldid = frm.result.AlertName;
 
                     foreach (GridColumn gclm in superGrid.PrimaryGrid.Columns)
                     {
@@ -97,7 +97,7 @@ namespace garraTra
 
         public void AddSymbols()
         {
-            IDataFeed df = ChartHost.SelectedDataFeed as IDataFeed;
+            IDataFeed df = DataManager.SelectDataFeed() as IDataFeed;
             if (df == null) return;
             object obj = df.SelectSymbols(SymbolSelectionFlags.MultiSelect, null, null);
 
@@ -129,7 +129,7 @@ namespace garraTra
                 return;
             }
 
-            IDataFeed df = TabWorkspace.GetWorkspaceDataFeed(selection.DataFeed);
+            IDataFeed df = AvailableDataFeeds.GetByName(selection.DataFeed);
             // With no workspace feed, no row is added.
             if (df == null) return;
             GridRow row = new GridRow();

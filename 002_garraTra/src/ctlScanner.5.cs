@@ -60,12 +60,12 @@ namespace garraTra
                 if (rowWithLoader is null) return;
                 rowWithLoader.Cells[Columns.ColumnFirst].Tag = null;
 
-                var cs = ((RowTag)s).Item;
+                var cs = ((RowTag)s).GetBars();
                 // Histories with three or fewer records leave the cells showing the text set when
                 // loading began.
                 if (!(cs is BarSerie records) || records.Count <= 3) return;
 
-                var c = (double)records.Common(2);
+                var c = (double)records.GetLastPrice();
 
                 rowWithLoader.Cells[Columns.ColumnThird].Value = c;
 
@@ -78,12 +78,12 @@ namespace garraTra
 
                     if (!(column.Tag is PrinoTec.EasyScript.Alert template)) continue;
 
-                    // A new Alert is built for each column, copying only the name. The template
-                    // held in the column tag never receives these records.
-                    var alert = new PrinoTec.EasyScript.Alert { m_alertname = template.m_alertname, m_records = records };
+                    // A new Alert is built for each column from the template's name and script. The
+                    // template held in the column tag never receives these records.
+                    var alert = new PrinoTec.EasyScript.Alert { AlertName = template.AlertName, AlertScript = template.AlertScript, m_records = records };
                     FeedXmlReader.RunAlertScript(alert, garraTra.Resources.CommonWatchlistScanner.GetUserFunctionManager(114, 66), 284, 346);
 
-                    if (alert.InitialCheck())
+                    if (alert.Checked)
                     {
                         cell.Value = ScannerText.LocalizedText23;
                         cell.CellStyles.Default.Background.Color1 = Color.Lime;

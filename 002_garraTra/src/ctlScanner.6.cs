@@ -91,13 +91,13 @@ namespace garraTra
                 {
                     if (id is AlertIdentification)
                     {
-                        Alert a = Session.Instance.AlertWatcher.Get(id);
+                        Alert a = jallaLix.EditorUtils.GenerateAlert(id);
                         // Alerts that AlertWatcher no longer resolves are skipped, so the next
                         // GetWorkspaceData call leaves them out.
                         if (!(a is Alert))
                             continue;
-                        Columns.ListView.Items.Add(a.Name);
-                        DevComponents.DotNetBar.SuperGrid.GridColumn col = new DevComponents.DotNetBar.SuperGrid.GridColumn(a.Name);
+                        Columns.ListView.Items.Add(a.AlertName);
+                        DevComponents.DotNetBar.SuperGrid.GridColumn col = new DevComponents.DotNetBar.SuperGrid.GridColumn(a.AlertName);
                         this.ConfigureColumn(col, false);
                         this.ConfigureColumn(col, true);
                         col.MinimumWidth = 100;

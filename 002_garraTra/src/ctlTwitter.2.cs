@@ -12,6 +12,11 @@ namespace garraTra
 {
     public partial class ctlTwitter
     {
+        internal static void SetEnabledState<T0>(T0 control, bool enabled, int key1, int key2) where T0 : Control
+        {
+            control.Enabled = enabled;
+        }
+
         /// <summary>
         /// Flags shared with the reader; IsRssDate and IsAtomDate describe only the element most
         /// recently checked by IsStartElement.

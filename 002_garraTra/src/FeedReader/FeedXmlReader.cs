@@ -95,6 +95,16 @@ namespace FeedReader
         private readonly string[] atomDateElements;
         private garraTra.ctlTwitter.ReaderFlags flags;
 
+        internal static void SetLongValue(calneVo.ThreadSafeLong target, long value, int key1, int key2)
+        {
+            target.Value = value;
+        }
+
+        internal static bool RunAlertScript(PrinoTec.EasyScript.Alert alert, beeUserFunctionManager.UserFunctionManager functionManager, int key1, int key2)
+        {
+            return alert.RunScript(functionManager);
+        }
+
         private sealed class KeywordFilter
         {
             public string Keyword;

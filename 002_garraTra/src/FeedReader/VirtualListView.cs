@@ -10,7 +10,7 @@ namespace FeedReader
 	/// <summary>
 	/// A virtual, details-view list whose columns size themselves from ColumnSettingsByIndex.
 	/// </summary>
-	internal sealed class VirtualListView : ListViewEx
+	internal sealed partial class VirtualListView : ListViewEx
 	{
 		public VirtualListView()
 		{
@@ -209,6 +209,11 @@ namespace FeedReader
 		internal static bool TryParseDate<T0>(T0 text, ref DateTime date, int key1, int key2) where T0 : class
 		{
 			return DateTime.TryParse(text as string, out date);
+		}
+
+		internal static void GetCellVisualStyle<T0>(T0 editor, bool value, char key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridButtonXEditControl
+		{
+			editor.UseCellValueAsButtonText = value;
 		}
 
 		private readonly Dictionary<int, ColumnSettings> columnSettings = new Dictionary<int, ColumnSettings>();

@@ -22,6 +22,16 @@ namespace garraTra.Resources
         internal static string GetMessageNine() { return ""; }
         internal static string GetMessageTen() { return ""; }
 
+        internal static void ApplyGridPanelOptions<T0>(T0 panel, bool value, int key1, char key2) where T0 : GridPanel
+        {
+            ctlTwitterStatus.ApplyGridPanelOptions(panel, value, (char)key1, key2);
+        }
+
+        internal static beeUserFunctionManager.UserFunctionManager GetUserFunctionManager(int key1, int key2)
+        {
+            return beeUserFunctionManager.UserFunctionManager.Instance;
+        }
+
         internal static int GetLuminance(Color color, int key1, int key2)
         {
             // Perceived brightness from 0 (black) to 255 (white).

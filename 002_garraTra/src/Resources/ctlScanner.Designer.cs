@@ -176,6 +176,10 @@ namespace garraTra.Resources {
             }
         }
         
+        internal static void ApplyColumnEditing<T0>(T0 column, bool allowEdit, int key1, char key2) where T0 : global::DevComponents.DotNetBar.SuperGrid.GridColumn {
+            column.AllowEdit = allowEdit;
+        }
+        
         internal static string LocalizedText23 {
             get {
                 return ResourceManager.GetString(global::FeedReader.VirtualListView.ColumnSettings.DecodeString(null, 7, 897508498, 'Î'), resourceCulture);

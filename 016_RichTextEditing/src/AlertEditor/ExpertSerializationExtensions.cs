@@ -32,28 +32,28 @@ namespace AlertEditor
             // The flag is false here, so the body written by the next call follows the marker.
             // Keep this order, since the reader checks the marker first.
             beeExpertGenerator.PlanningRunner.ႤႣ<BinaryWriter>(writer, false, '\u00C2', 200);
-            data.ႠႨ(writer);
+            data.WriteTo(writer);
         }
         public static void WriteChartIndicator(this BinaryWriter writer, beeExpertGenerator.ChartIndicator indicator)
         {
             if (writer == null) return;
             if (indicator == null) { beeExpertGenerator.PlanningRunner.ႤႣ<BinaryWriter>(writer, true, '\u02E3', 745); return; }
             beeExpertGenerator.PlanningRunner.ႤႣ<BinaryWriter>(writer, false, '\u02A1', 683);
-            indicator.ႨႷ(writer);
+            indicator.Serialize(writer);
         }
         public static void WriteConditionData(this BinaryWriter writer, beeExpertGenerator.ConditionData condition)
         {
             if (writer == null) return;
             if (condition == null) { beeExpertGenerator.PlanningRunner.ႤႣ<BinaryWriter>(writer, true, '\u0393', 921); return; }
             beeExpertGenerator.PlanningRunner.ႤႣ<BinaryWriter>(writer, false, '\u00B8', 178);
-            condition.ႤႨ(writer);
+            condition.Serialize(writer);
         }
         public static void WriteGeneratorData(this BinaryWriter writer, beeExpertGenerator.GeneratorData data)
         {
             if (writer == null) return;
             if (data == null) { beeExpertGenerator.PlanningRunner.ႤႣ<BinaryWriter>(writer, true, '\u03FC', 1014); return; }
             beeExpertGenerator.PlanningRunner.ႤႣ<BinaryWriter>(writer, false, '*', 32);
-            data.ႣႨ(writer);
+            data.Serialize(writer);
         }
 
         /// <summary>
@@ -62,22 +62,22 @@ namespace AlertEditor
         /// </summary>
         public static beeExpertGenerator.UnconditionedData ReadUnconditionedData(this BinaryReader reader)
         {
-            if (reader != null && !beeExpertGenerator.ConditionData.ႨႥ<BinaryReader>(reader, 17, 81)) return beeExpertGenerator.UnconditionedData.ႠႼ(reader);
+            if (reader != null && !beeExpertGenerator.ConditionData.ReadFlag<BinaryReader>(reader, 17, 81)) return beeExpertGenerator.UnconditionedData.ReadFrom(reader);
             return null;
         }
         public static beeExpertGenerator.ChartIndicator ReadChartIndicator(this BinaryReader reader)
         {
-            if (reader != null && !beeExpertGenerator.ConditionData.ႨႥ<BinaryReader>(reader, 384, 448)) return beeExpertGenerator.ChartIndicator.ႨႳ(reader);
+            if (reader != null && !beeExpertGenerator.ConditionData.ReadFlag<BinaryReader>(reader, 384, 448)) return beeExpertGenerator.ChartIndicator.Deserialize(reader);
             return null;
         }
         public static beeExpertGenerator.ConditionData ReadConditionData(this BinaryReader reader)
         {
-            if (reader != null && !beeExpertGenerator.ConditionData.ႨႥ<BinaryReader>(reader, 233, 169)) return beeExpertGenerator.ConditionData.ႤႤ(reader);
+            if (reader != null && !beeExpertGenerator.ConditionData.ReadFlag<BinaryReader>(reader, 233, 169)) return beeExpertGenerator.ConditionData.Deserialize(reader);
             return null;
         }
         public static beeExpertGenerator.GeneratorData ReadGeneratorData(this BinaryReader reader)
         {
-            if (reader != null && !beeExpertGenerator.ConditionData.ႨႥ<BinaryReader>(reader, 289, 353)) return beeExpertGenerator.GeneratorData.ႣႷ(reader);
+            if (reader != null && !beeExpertGenerator.ConditionData.ReadFlag<BinaryReader>(reader, 289, 353)) return beeExpertGenerator.GeneratorData.Deserialize(reader);
             return null;
         }
 

@@ -13,7 +13,9 @@ namespace RichTextEditing
 {
     internal sealed partial class AlertScriptEditor : UserControl
     {
-        private struct BraceToken
+        internal sealed class DelegateCache { }
+
+        internal struct BraceToken
         {
             public int Line;
             public int Char;
@@ -133,7 +135,7 @@ namespace RichTextEditing
                     EventHandler eventHandler = controls.ChangeHandler;
                     if (eventHandler != null)
                     {
-                        ChartSettingsControl.ႣႥ<EventArgs, object, EventHandler>(eventHandler, this, EventArgs.Empty, 440, 462);
+                        ChartSettingsControl.InvokeHandler<EventArgs, object, EventHandler>(eventHandler, this, EventArgs.Empty, 440, 462);
                     }
                 }
                 if (e.KeyCode == Keys.A)
@@ -530,7 +532,7 @@ namespace RichTextEditing
             {
                 return;
             }
-            ChartSettingsControl.ႣႥ<EventArgs, object, EventHandler>(eventHandler, this, EventArgs.Empty, 84, 34);
+            ChartSettingsControl.InvokeHandler<EventArgs, object, EventHandler>(eventHandler, this, EventArgs.Empty, 84, 34);
         }
 
         /// <summary>

@@ -486,7 +486,7 @@ namespace RichTextEditing
 		
 		private CountInputForm.FormControls formControls;
 		
-		private static class TabColors
+		internal static class TabColors
 		{
 			private static eTabItemColor[] colors;
 			
@@ -514,7 +514,7 @@ namespace RichTextEditing
 			}
 		}
 		
-		private sealed class TabFactory
+		internal sealed class TabFactory
 		{
 			/// <summary>
 			/// Used as the AddOrUpdate update factory; it ignores the existing editor and always
@@ -528,7 +528,7 @@ namespace RichTextEditing
 			public AlertScriptEditor Tab;
 		}
 		
-		private sealed class TabItemBridge
+		internal sealed class TabItemBridge
 		{
 			internal void RaiseHostChanged(object sender, EventArgs e)
 			{

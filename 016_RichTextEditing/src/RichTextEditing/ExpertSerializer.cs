@@ -268,7 +268,7 @@ namespace RichTextEditing
         [System.Security.SecuritySafeCritical]
         internal static void WriteAlertScript<T0, T1>(T1 writer, T0 script, short key1, char key2) where T0 : AlertScript where T1 : System.IO.BinaryWriter
         {
-            SerializationSupport.Write((System.IO.BinaryWriter)writer, (AlertScript)script);
+            beeScripts.SerializationSupport.Write((System.IO.BinaryWriter)writer, (AlertScript)script);
         }
     }
 }

@@ -12,6 +12,8 @@ namespace RichTextEditing
 {
 	internal sealed partial class GeneratorPanel : UserControl
 	{
+		internal sealed class ႰႤႷႷ { }
+
 		internal enum PanelMode
 		{
 			Expert,

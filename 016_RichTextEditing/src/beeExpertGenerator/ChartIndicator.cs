@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace beeExpertGenerator
 {
-    public class ChartIndicator
+    public partial class ChartIndicator
     {
         // Properties
 		public brameDor.ScriptedIndicator Script { get; set; }
@@ -67,7 +67,7 @@ namespace beeExpertGenerator
 					if (string.IsNullOrEmpty(GroupName))
 		                GroupName = string.Empty;
 
-                    UnconditionedData.Write(w, Script);
+                    brameDor.SerializationSupport.Write(w, Script);
 					w.Write(GroupName);
 
 					calneVo.LoadSave.WriteObject(w, SeriesNames);
@@ -103,7 +103,7 @@ namespace beeExpertGenerator
 
  					ChartIndicator item = new ChartIndicator()
 					{
-						Script = UnconditionedData.Load(r),
+						Script = brameDor.SerializationSupport.ReadScriptedIndicator(r),
 						GroupName = r.ReadString(),
 						SeriesNames = calneVo.LoadSave.ReadObject<Dictionary<string, string>>(r),
 						Panel = r.ReadInt32()

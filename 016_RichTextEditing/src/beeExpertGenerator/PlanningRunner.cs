@@ -395,7 +395,7 @@ namespace beeExpertGenerator
 
         internal sealed class PanelState
         {
-            internal ConditionTabsControl? Values;
+            internal RichTextEditing.ConditionTabsControl? Values;
             internal string? Title;
             internal DevComponents.DotNetBar.PanelEx? Panel;
         }

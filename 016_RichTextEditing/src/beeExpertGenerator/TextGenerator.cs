@@ -11,6 +11,8 @@ namespace beeExpertGenerator
 {
     public class TextGenerator
     {
+        internal sealed class DelegateCache { }
+
         #region Variables
 
         private string name = string.Empty;

@@ -8,7 +8,7 @@ namespace beeExpertGenerator.Forms
   /// <summary>
   /// Should contain the data required to create desired chart image.
   /// </summary>
-  public class CreateChartImageEventArgs : EventArgs
+  public partial class CreateChartImageEventArgs : EventArgs
   {
     /// <summary>
     /// Only mutable member: starts empty from the constructor and is set after the picture has been

@@ -166,7 +166,7 @@ namespace beeExpertGenerator.Properties {
 
         internal static void SetAttachedControl<T0, T1>(T0 @this, T1 value, short range, short mod) where T0 : global::DevComponents.DotNetBar.SuperTabItem where T1 : global::System.Windows.Forms.Control {
             if (((mod ^ range) - 88) == 0) {
-                @this.AttachedControl = value;
+                @this.AttachedControl = (global::DevComponents.DotNetBar.SuperTabControlPanel)(object)value;
             }
         }
 
