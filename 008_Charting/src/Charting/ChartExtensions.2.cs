@@ -137,9 +137,9 @@ namespace Charting
 		}
 
 		[System.Security.SecuritySafeCritical]
-		internal static void ApplyRibbonImages<T0, T1>(T1 ribbon, T0 images, char key1, short key2) where T0 : System.Windows.Forms.ImageList where T1 : DevComponents.DotNetBar.RibbonControl
+		internal static void ApplyRibbonImages<T0, T1>(T1 ribbon, T0 images, char key1, short key2) where T0 : System.ComponentModel.Component where T1 : DevComponents.DotNetBar.RibbonControl
         {
-			((DevComponents.DotNetBar.RibbonControl)ribbon).ImagesMedium = images;
+			((DevComponents.DotNetBar.RibbonControl)ribbon).ImagesMedium = (System.Windows.Forms.ImageList)(object)images;
 		}
 
 		[System.Security.SecuritySafeCritical]
@@ -187,9 +187,9 @@ namespace Charting
 		}
 
 		[System.Security.SecuritySafeCritical]
-		internal static System.Windows.Forms.ImageList.ImageCollection GetImageCollection<T0>(T0 imageList, short key1, short key2) where T0 : System.Windows.Forms.ImageList
+		internal static System.Windows.Forms.ImageList.ImageCollection GetImageCollection<T0>(T0 imageList, short key1, short key2) where T0 : System.ComponentModel.Component
         {
-			return imageList.Images;
+			return ((System.Windows.Forms.ImageList)(object)imageList).Images;
         }
 
 		[System.Security.SecuritySafeCritical]

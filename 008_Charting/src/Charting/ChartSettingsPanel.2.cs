@@ -6,6 +6,7 @@ using beeUI;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.Editors;
+using ComboItem = DevComponents.Editors.ComboItem;
 
 namespace Charting
 {

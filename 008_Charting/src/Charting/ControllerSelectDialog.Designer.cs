@@ -171,8 +171,8 @@ namespace Charting {
             return System.Drawing.ColorTranslator.ToOle(color);
         }
 
-        internal static void SetImageStreamer<T0, T1>(T1 imageList, T0 streamer, char p, char x) where T0 : System.Windows.Forms.ImageListStreamer where T1 : System.Windows.Forms.ImageList {
-            imageList.ImageStream = streamer;
+        internal static void SetImageStreamer<T0, T1>(T1 imageList, T0 streamer, char p, char x) where T0 : class where T1 : System.ComponentModel.Component {
+            ((System.Windows.Forms.ImageList)(object)imageList).ImageStream = (System.Windows.Forms.ImageListStreamer)(object)streamer;
         }
 
         internal static bool GetBoolValue<T0>(T0 value, int e, int p) where T0 : calneVo.ThreadSafeBool {

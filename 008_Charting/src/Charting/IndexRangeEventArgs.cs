@@ -14,7 +14,6 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Rendering;
 using DevComponents.DotNetBar.SuperGrid;
 
-using beeChart.Properties;
 
 using beeScripts;
 

@@ -2,6 +2,7 @@ using beeUI;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.Editors;
+using ComboItem = DevComponents.Editors.ComboItem;
 using System;
 using System.ComponentModel;
 using System.Drawing;

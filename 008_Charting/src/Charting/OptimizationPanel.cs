@@ -242,9 +242,9 @@ namespace Charting
 		[SecuritySafeCritical]
 		internal static void AddRangeHandler<T0, T1>(T0 slider, T1 handler, char key1, char key2)
 			where T0 : Nevron.UI.WinForm.Controls.NRangeSlider
-			where T1 : Nevron.UI.WinForm.Controls.RangeSliderEventHandler
+			where T1 : class
 		{
-			slider.RangeChanged += handler;
+			slider.RangeChanged += (Nevron.UI.WinForm.Controls.RangeSliderEventHandler)(object)handler;
 		}
 
 		[SecuritySafeCritical]

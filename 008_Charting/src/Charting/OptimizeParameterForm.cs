@@ -13,6 +13,7 @@ using DataFeed;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.Editors;
+using ComboItem = DevComponents.Editors.ComboItem;
 
 namespace Charting
 {

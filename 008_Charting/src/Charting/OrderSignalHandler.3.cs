@@ -14,7 +14,6 @@ using DataFeed;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
 using jallaLix;
-using beeHistoricalData;
 
 namespace Charting
 {

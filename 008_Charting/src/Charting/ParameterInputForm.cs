@@ -429,8 +429,8 @@ namespace Charting {
             timer.Enabled = enabled;
         }
         [System.Security.SecuritySafeCritical]
-        internal static void RemoveOrderStatusHandler<T0, T1>(T1 source, T0 handler, char code1, short code2) where T0 : DataFeed.OrderStatusNotificationHandler where T1 : DataFeed.IChartSource {
-            ((DataFeed.IChartSource)source).OnOrderStatusNotification -= (DataFeed.OrderStatusNotificationHandler)handler;
+        internal static void RemoveOrderStatusHandler<T0, T1>(T1 source, T0 handler, char code1, short code2) where T0 : class where T1 : DataFeed.IChartSource {
+            ((DataFeed.IChartSource)source).OnOrderStatusNotification -= (DataFeed.OrderStatusNotificationHandler)(object)handler;
         }
         /// <summary>
         /// Formats with the current thread culture, unlike the constructor branches, which pass a
@@ -464,8 +464,8 @@ namespace Charting {
             return ((System.Windows.Forms.Screen)screen).Bounds;
         }
         [System.Security.SecuritySafeCritical]
-        internal static void AddValueChangedHandler<T0, T1>(T1 slider, T0 handler, char code1, char code2) where T0 : Nevron.UI.WinForm.Controls.RangeSliderEventHandler where T1 : Nevron.UI.WinForm.Controls.NRangeSlider {
-            ((Nevron.UI.WinForm.Controls.NRangeSlider)slider).ValueChanged += (Nevron.UI.WinForm.Controls.RangeSliderEventHandler)handler;
+        internal static void AddValueChangedHandler<T0, T1>(T1 slider, T0 handler, char code1, char code2) where T0 : class where T1 : Nevron.UI.WinForm.Controls.NRangeSlider {
+            ((Nevron.UI.WinForm.Controls.NRangeSlider)slider).ValueChanged += (Nevron.UI.WinForm.Controls.RangeSliderEventHandler)(object)handler;
         }
         [System.Security.SecuritySafeCritical]
         internal static void SetTextAlign<T0>(T0 label, System.Drawing.ContentAlignment alignment, short code1, char code2) where T0 : System.Windows.Forms.Label {

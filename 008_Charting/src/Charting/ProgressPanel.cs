@@ -38,9 +38,9 @@ namespace Charting
             return result as Form;
         }
 
-        internal static void SetFolderDescription<T0, T1>(T1 dialog, T0 description, short key, short salt) where T0 : class where T1 : FolderBrowserDialog
+        internal static void SetFolderDescription<T0, T1>(T1 dialog, T0 description, short key, short salt) where T0 : class where T1 : CommonDialog
         {
-            dialog.Description = (string)(object)description;
+            ((FolderBrowserDialog)(object)dialog).Description = (string)(object)description;
         }
 
         /// <summary>

@@ -542,9 +542,9 @@ namespace Charting
             return slider.Maximum;
         }
 
-        internal static void SetShowNewFolderButton<TDialog>(TDialog dialog, bool show, int key, char salt) where TDialog : FolderBrowserDialog
+        internal static void SetShowNewFolderButton<TDialog>(TDialog dialog, bool show, int key, char salt) where TDialog : CommonDialog
         {
-            dialog.ShowNewFolderButton = show;
+            ((FolderBrowserDialog)(object)dialog).ShowNewFolderButton = show;
         }
 
         internal static void SetFormSize<TForm>(TForm form, Size size, char key, int salt) where TForm : Form

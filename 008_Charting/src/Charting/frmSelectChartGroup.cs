@@ -3,7 +3,6 @@ namespace Charting {
   using DevComponents.DotNetBar;
   using beeOptimizer;
   using lorreRia;
-  using beeHistoricalData;
   using beeUI;
   using beeUserFunctionManager;
   using DevComponents.DotNetBar.SuperGrid;

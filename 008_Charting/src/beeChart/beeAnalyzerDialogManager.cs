@@ -1,5 +1,4 @@
 using beeAnalyzer;
-using beeAnalyzer.controller;
 using System.Windows.Forms;
 namespace beeChart
 {

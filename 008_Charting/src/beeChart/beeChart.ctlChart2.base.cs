@@ -8,7 +8,6 @@ using DataFeed;
 using STOCKCHARTXLib;
 
 using PrinoTec.EasyScript;
-using PrinoTec.WebChart;
 
 using zalneBex;
 using calneVo;

@@ -1,6 +1,6 @@
 using beeAnalyzer;
 using beeChart;
-using beeOptimizer.ResultAnalyzer;
+using static beeOptimizer.ResultAnalyzer;
 using System.Windows.Forms;
 
 namespace beeChart

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using beeAnalyzer;
 using calneVo;
-using raltaNix;
 using beeChart.Resources;
 using zalneBex;
 using beeScripts;

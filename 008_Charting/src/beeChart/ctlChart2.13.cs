@@ -16,7 +16,6 @@ namespace beeChart
 {
     public partial class ctlChart2 : UserControl
     {
-        public Guid ID { get; set; }
 
         /// <summary>
         /// Pushes a scripted indicator's computed outputs and per-bar colours into the chart

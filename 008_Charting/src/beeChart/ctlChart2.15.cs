@@ -9,7 +9,6 @@ using calneVo;
 using zalneBex;
 using DataFeed;
 using System.Reflection;
-using raltaNix;
 using Charting;
 
 namespace beeChart

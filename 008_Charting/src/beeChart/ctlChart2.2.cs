@@ -69,35 +69,20 @@ namespace beeChart {
             remove { RemoveHandler(ref activeChartGetter, value); }
         }
 
-        private System.Collections.Concurrent.ConcurrentDictionary<System.Guid, TChartIndicator> indicators;
         
-        private STOCKCHARTXLib.PriceStyle priceStyle;
         
-        private bool isLoaded2;
         
-        private int zoomLevel;
         
-        private System.Collections.Concurrent.ConcurrentDictionary<string, ChartHLine> horizontalLines;
 
-        private System.Threading.Timer refreshTimer;
 
-        private System.EventHandler loadedHandler;
         
-        private System.EventHandler StateChanged2;
         
-        private System.EventHandler ChartChanged;
         
-        private System.EventHandler createOrderManagerHandler;
         
-        private static System.EventHandler<string> MessageRaised;
         
-        private static System.EventHandler GlobalRefresh;
         
-        private static System.EventHandler<string> statusChanged;
         
-        private static ctlChart2.OnGetActiveChartDelegate activeChartGetter;
         
-        private beeChart.Resources.chartBacktest.BacktestState backtest;
 
         /// <summary>
         /// Lock-free add: combines onto a snapshot and publishes it with CompareExchange only if

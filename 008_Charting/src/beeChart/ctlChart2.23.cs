@@ -7,7 +7,6 @@ using System.Diagnostics;
 using System.Threading;
 using System.Collections.Concurrent;
 
-using raltaNix;
 
 using fenviLin;
 using AxSTOCKCHARTXLib;

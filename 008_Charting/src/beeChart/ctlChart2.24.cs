@@ -1,5 +1,4 @@
 using Nevron.GraphicsCore;
-using Nevron.Rendering;
 using Nevron.UI.WinForm.Controls;
 using System;
 using System.Collections.Concurrent;

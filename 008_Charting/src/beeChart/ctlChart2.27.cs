@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using beeChart.Resources;
 using lorreRia;
-using beeHistoricalData;
 using beeUserFunctionManager;
 using Charting;
 using DevComponents.DotNetBar;

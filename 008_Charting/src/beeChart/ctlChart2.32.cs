@@ -11,7 +11,6 @@ using DataFeed;
 using brameDor;
 using renlaVel;
 using MetaStockDataFeed;
-using fenviLin.Indicators;
 using beeUserFunctionManager;
 using zalneBex;
 

@@ -6,12 +6,8 @@ namespace beeChart
 {
 	public partial class ctlChart2 : UserControl
 	{
-		private sealed class BarLoader
+		private sealed partial class BarLoader
 		{
-			public List<BarInterface> Bars;
-
-			public ctlChart2.ChartRenderer Handler;
-
 			internal void LoadBars()
 			{
 				// Without a list, the chart's existing history is left untouched.

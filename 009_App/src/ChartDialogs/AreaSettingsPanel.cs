@@ -39,7 +39,7 @@ namespace ChartDialogs
         {
             _InitializeComponent();
 
-            this.PriceStyle = PriceStyleEnum.Area;
+            this.PriceStyle = PriceStyleEnum.psArea;
 
             this.cmbLinesStyle.Items.Clear();
             this.cmbLastPriceLineStyle.Items.Clear();

@@ -17,7 +17,7 @@ namespace ChartDialogs
             // assigns controls into its fields.
             designer = new ChartGroupPickerForm.DesignerControls();
             InitializeComponent();
-            PriceStyle = StockChartDX.PriceStyleEnum.Candles;
+            PriceStyle = StockChartDX.PriceStyleEnum.psCandleChart;
 
             // Clear first so the combo holds only the dash styles added below.
             this.designer.SourceComboBox.Items.Clear();

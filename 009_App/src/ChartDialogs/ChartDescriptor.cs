@@ -96,7 +96,7 @@ namespace ChartDialogs {
         }
         
         [global::System.Security.SecuritySafeCritical]
-        internal static global::System.Guid GetOrderId<T0>(T0 trailingStop, char keyA, char keyB) where T0 : global::miraFen.ChartTrailingStop {
+        internal static global::System.Guid GetOrderId<T0>(T0 trailingStop, char keyA, char keyB) where T0 : global::DataFeed.ChartTrailingStop {
             return trailingStop.OrderID;
         }
         

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using calneVo;
 using zalneBex;
 using DataFeed;
-using DataFeedUI.TextBoxPriceControl;
+using static DataFeedUI.TextBoxPriceControl;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Rendering;
 using Color = System.Drawing.Color;

@@ -8,7 +8,6 @@ namespace ChartDialogs
     using System.ComponentModel;
     using DataFeed;
     using MetaStockDataFeed;
-    using beeHistoricalData;
     using StockChartDX;
     using calneVo;
     using unvell.D2DLib;

@@ -30,7 +30,7 @@ namespace ChartDialogs
         {
             // Must run first: the tab control and its panels used below are created here.
             InitializeComponent();
-            base.PriceStyle = PriceStyleEnum.TPO;
+            base.PriceStyle = PriceStyleEnum.psTPO;
 
             var chartProfileSettings = new TpoSettingsForm(a)
             {

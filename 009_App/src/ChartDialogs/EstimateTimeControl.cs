@@ -14,7 +14,6 @@ using calneVo;
 using unvell.D2DLib;
 using beeAnalyzer;
 using beeUserFunctionManager;
-using beeHistoricalData;
 using zalneBex;
 using beeScripts;
 using miraFen;

@@ -40,7 +40,7 @@ namespace ChartDialogs
         {
             this.InitializeComponent();
 
-            this.PriceStyle = PriceStyleEnum.Heatmap;
+            this.PriceStyle = PriceStyleEnum.psHeatmap;
 
             // The item list is cleared before the dash styles are added, so the list holds only
             // the styles that GetAvailableItems returns.

@@ -35,7 +35,7 @@ namespace ChartDialogs
         {
             // Controls must exist before the combo is filled and the handlers are attached below.
             this.InitializeComponent();
-            this.PriceStyle = StockChartDX.PriceStyleEnum.HeikinAshi;
+            this.PriceStyle = StockChartDX.PriceStyleEnum.psHeikinAshi;
             // Clear first so the list holds only the styles returned here, with no designer items
             // and no duplicates.
             this.lastPriceStyleComboBox.Items.Clear();

@@ -51,7 +51,7 @@ namespace ChartDialogs
 			: base(selection)
 		{
 			InitializeComponent();
-			PriceStyle = PriceStyleEnum.CandlesImbalance;
+			PriceStyle = PriceStyleEnum.psCandleImbalance;
 			SortedDictionary<string, SupportResistanceZonesLength> sortedDictionary = new SortedDictionary<string, SupportResistanceZonesLength>();
 			using (IEnumerator<SupportResistanceZonesLength> enumerator = SupportResistanceZonesLengthExtensions.GetAvailableItems().GetEnumerator())
 			{

@@ -41,7 +41,7 @@ namespace ChartDialogs
         {
             InitializeComponent();
 
-            PriceStyle = PriceStyleEnum.Kagi;
+            PriceStyle = PriceStyleEnum.psKagi;
 
             // Epsilon is the smallest positive double, so the fixed and percent box sizes can
             // never be zero or negative.

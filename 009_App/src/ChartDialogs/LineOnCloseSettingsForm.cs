@@ -29,7 +29,7 @@ namespace ChartDialogs
 
             // The base class uses this to know which price style the panel edits, so it is set
             // before any parameters are loaded.
-            this.PriceStyle = PriceStyleEnum.LineOnClose;
+            this.PriceStyle = PriceStyleEnum.psLineOnClose;
 
             this.OverlayStyleComboBox.Items.Clear();
             foreach (var item in LineOnCloseParameters.GetAvailDrawingMode())
@@ -727,12 +727,12 @@ namespace ChartDialogs
             }
         }
 
-        internal static void DisposeConnection<T0>(T0 a, char c, short e) where T0 : System.Data.SQLite.SQLiteConnection
+        internal static void DisposeConnection<T0>(T0 a, char c, short e) where T0 : System.Data.Common.DbConnection
         {
             switch ((int)((int)c ^ (int)e) - 115)
             {
                 case 0:
-                    ((System.Data.SQLite.SQLiteConnection)a).Dispose();
+                    ((System.Data.SQLite.SQLiteConnection)(object)a).Dispose();
                     break;
             }
         }

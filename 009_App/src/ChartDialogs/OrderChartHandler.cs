@@ -167,9 +167,9 @@ namespace ChartDialogs
             return lastItem as BarInterface;
         }
         [SecuritySafeCritical]
-        internal static void AttachImportHandler<T0, T1>(T1 importer, T0 handler, char key, int check) where T0 : MetastockImporter_.ImportCompletedEventHandler where T1 : MetastockImporter_
+        internal static void AttachImportHandler<T0, T1>(T1 importer, T0 handler, char key, int check) where T0 : class where T1 : MetastockImporter_
         {
-            importer.ImportCompleted += handler;
+            importer.ImportCompleted += (MetastockImporter_.ImportCompletedEventHandler)(object)handler;
         }
         [SecuritySafeCritical]
         internal static void SetCellValue<T0, T1>(T0 cell, T1 value, int key, char check) where T0 : GridCell

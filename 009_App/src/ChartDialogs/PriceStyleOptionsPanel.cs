@@ -33,7 +33,7 @@ namespace ChartDialogs
         {
             this.InitializeComponent();
 
-            this.PriceStyle = PriceStyleEnum.CandlesVolume;
+            this.PriceStyle = PriceStyleEnum.psCandleVolume;
 
             // The list is cleared first so that only the dash styles added below are offered.
             _cbLastPriceLineStyle.Items.Clear();

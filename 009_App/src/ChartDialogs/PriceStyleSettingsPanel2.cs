@@ -74,7 +74,7 @@ namespace ChartDialogs
 		{
 			this.gr = new miraFen.beeAnalyzerDialogManager.AnalyzerDialogControls();
 			this.InitializeComponent();
-			this.PriceStyle = PriceStyleEnum.CandlesFootprint;
+			this.PriceStyle = PriceStyleEnum.psCandleFootprint;
 
 			SortedDictionary<string, TradesAndVolumesTotalCandleDisplayItem> totalItems = new SortedDictionary<string, TradesAndVolumesTotalCandleDisplayItem>();
 			foreach (TradesAndVolumesTotalCandleDisplayItem item in TradesAndVolumesTotalCandleDisplayItemExtensions.GetAvailableItems())

@@ -15,7 +15,7 @@ namespace ChartDialogs
 		{
 			InitializeComponent();
 
-			PriceStyle = StockChartDX.PriceStyleEnum.ThreeLineBreak;
+			PriceStyle = StockChartDX.PriceStyleEnum.psThreeLineBreak;
 
 			cmbLineStyle.Items.Clear();
 			// Items are rebuilt from the available dash styles. Each item stores the enum value as

@@ -6,7 +6,6 @@ using System.Threading;
 using System.Windows.Forms;
 using App.Charting;
 using beeAnalyzer;
-using beeAnalyzer.controller;
 
 namespace miraFen
 {

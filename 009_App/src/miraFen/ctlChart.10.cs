@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using App.Charting;
-using raltaNix;
 using zalneBex;
 using DataFeed;
 

@@ -5,48 +5,19 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Metro.ColorTables;
 using DataFeed;
-using DataFeed.Strategies;
 using calneVo;
 using StockChartDX;
 using StockChartDX.PriceStyles.Settings;
-using beeSearch;
-using Chart.Items;
 using System.Timers;
 using beeAnalyzer;
-using beeUI.Interfaces;
 using beeUI;
-using beeUI.ChartControls;
-using beeUI.Elements.Charts;
 using miraFen.Forms;
 using fenviLin;
-using DataFeed.Backtest;
-using raltaNix.Configs;
 using System.Media;
-using beeHistoricalData;
-using DataFeed.RealTime;
-using beeBookDX.Processor.RealtimeContextManager;
-using DataFeed.RealTime.LiveBroker;
-using DataFeed.RealTime.Broker2DataFeedAdapter;
-using DataFeed.RealTime.Alert;
-using beeBookDX.Processor.AlertsContextManager;
-using DataFeed.RealTime.Alert.AlertFile;
-using DataFeed.RealTime.Alert.AlertTimeBased;
-using DataFeed.RealTime.Alert.AlertIndicatorBased;
-using DataFeed.RealTime.Alert.AlertStrategyBased;
-using VCScript;
-using DataFeed.Settings;
-using DataFeed.Tick;
-using beeBookDX.Processor.TPOContextManager;
+using static DataFeed.Tick;
 using beeScripts;
-using beeScripts.Modules.Orders;
-using StockChartDX.TPO.Settings;
-using VCScript.Settings;
-using DataFeed.Strategies.Templates;
-using Utils;
 using System.Web;
 using P=miraFen.Properties;
-using DomObject;
-using miraFen.Forms.FormStrategySettings;
 using System.Collections.Concurrent;
 using unvell.D2DLib;
 
@@ -145,35 +116,35 @@ namespace miraFen
                             // Only the price styles that return parameters of the expected type
                             // are recoloured. A style whose parameters are null or of another type
                             // is skipped.
-                            CandlesParameters candlesParameters = miraFen.Resources.frmStrategySettings.GetPriceStyleParameters<StockChartControl>(StockChartX1, PriceStyleEnum.Candles, 'ñ', 'õ') as CandlesParameters;
+                            CandlesParameters candlesParameters = miraFen.Resources.frmStrategySettings.GetPriceStyleParameters<StockChartControl>(StockChartX1, PriceStyleEnum.psCandleChart, 'ñ', 'õ') as CandlesParameters;
                             if (candlesParameters != null)
                                 App.Charting.ObjectPropertiesDialog.SetCandleColors<CandlesParameters>(candlesParameters, seriesD2DColor, 'Ų', 313);
 
-                            LineOnCloseParameters lineOnCloseParameters = miraFen.Resources.frmStrategySettings.GetPriceStyleParameters<StockChartControl>(StockChartX1, PriceStyleEnum.LineOnClose, '˅', 'ˁ') as LineOnCloseParameters;
+                            LineOnCloseParameters lineOnCloseParameters = miraFen.Resources.frmStrategySettings.GetPriceStyleParameters<StockChartControl>(StockChartX1, PriceStyleEnum.psLineOnClose, '˅', 'ˁ') as LineOnCloseParameters;
                             if (lineOnCloseParameters != null)
                                 miraFen.Resources.Images.SetLineOnCloseColor<LineOnCloseParameters>(lineOnCloseParameters, seriesD2DColor, 'ɶ', 555);
 
-                            AreaParameters areaParameters = miraFen.Resources.frmStrategySettings.GetPriceStyleParameters<StockChartControl>(StockChartX1, PriceStyleEnum.Area, 'ǭ', 'ǩ') as AreaParameters;
+                            AreaParameters areaParameters = miraFen.Resources.frmStrategySettings.GetPriceStyleParameters<StockChartControl>(StockChartX1, PriceStyleEnum.psArea, 'ǭ', 'ǩ') as AreaParameters;
                             if (areaParameters != null)
                                 miraFen.Resources.frmStrategySettings.SetLineColor<AreaParameters>(areaParameters, seriesD2DColor, 682, 721);
 
-                            HeikinAshiParameters heikinAshiParameters = miraFen.Resources.frmStrategySettings.GetPriceStyleParameters<StockChartControl>(StockChartX1, PriceStyleEnum.HeikinAshi, '¹', '½') as HeikinAshiParameters;
+                            HeikinAshiParameters heikinAshiParameters = miraFen.Resources.frmStrategySettings.GetPriceStyleParameters<StockChartControl>(StockChartX1, PriceStyleEnum.psHeikinAshi, '¹', '½') as HeikinAshiParameters;
                             if (heikinAshiParameters != null)
                                 App.Charting.EquiVolumeShadowOptionsPanel.ApplyShadowColor<HeikinAshiParameters>(heikinAshiParameters, seriesD2DColor, 983, 973);
 
-                            CandlesVolumeParameters candlesVolumeParameters = miraFen.Resources.frmStrategySettings.GetPriceStyleParameters<StockChartControl>(StockChartX1, PriceStyleEnum.CandlesVolume, '[', '_') as CandlesVolumeParameters;
+                            CandlesVolumeParameters candlesVolumeParameters = miraFen.Resources.frmStrategySettings.GetPriceStyleParameters<StockChartControl>(StockChartX1, PriceStyleEnum.psCandleVolume, '[', '_') as CandlesVolumeParameters;
                             if (candlesVolumeParameters != null)
                                 miraFen.Resources.frmStrategySettings.SetShadowColor<CandlesVolumeParameters>(candlesVolumeParameters, seriesD2DColor, 682, 682);
 
-                            EquiVolumeShadowParameters equiVolumeShadowParameters = miraFen.Resources.frmStrategySettings.GetPriceStyleParameters<StockChartControl>(StockChartX1, PriceStyleEnum.EquiVolumeShadow, 'ς', 'φ') as EquiVolumeShadowParameters;
+                            EquiVolumeShadowParameters equiVolumeShadowParameters = miraFen.Resources.frmStrategySettings.GetPriceStyleParameters<StockChartControl>(StockChartX1, PriceStyleEnum.psEquiVolumeShadow, 'ς', 'φ') as EquiVolumeShadowParameters;
                             if (equiVolumeShadowParameters != null)
                                 App.Charting.IntrabarsVolumeEditor.SetShadowColor<EquiVolumeShadowParameters>(equiVolumeShadowParameters, seriesD2DColor, 646, 'ʐ');
 
-                            RenkoParameters renkoParameters = miraFen.Resources.frmStrategySettings.GetPriceStyleParameters<StockChartControl>(StockChartX1, PriceStyleEnum.Renko, 'λ', 'ο') as RenkoParameters;
+                            RenkoParameters renkoParameters = miraFen.Resources.frmStrategySettings.GetPriceStyleParameters<StockChartControl>(StockChartX1, PriceStyleEnum.psRenko, 'λ', 'ο') as RenkoParameters;
                             if (renkoParameters != null)
                                 miraFen.Resources.frmSelectChartGroup.SetBorderColor<RenkoParameters>(renkoParameters, seriesD2DColor, 523, 562);
 
-                            ThreeLineBreakParameters threeLineBreakParameters = miraFen.Resources.frmStrategySettings.GetPriceStyleParameters<StockChartControl>(StockChartX1, PriceStyleEnum.ThreeLineBreak, 'H', 'L') as ThreeLineBreakParameters;
+                            ThreeLineBreakParameters threeLineBreakParameters = miraFen.Resources.frmStrategySettings.GetPriceStyleParameters<StockChartControl>(StockChartX1, PriceStyleEnum.psThreeLineBreak, 'H', 'L') as ThreeLineBreakParameters;
                             if (threeLineBreakParameters != null)
                                 miraFen.Forms.FormOpenPositionSettings.SetThreeLineBorderColor<ThreeLineBreakParameters>(threeLineBreakParameters, seriesD2DColor, 425, 'ƴ');
 
@@ -358,8 +329,8 @@ namespace miraFen
                                 ChartSelection previousSelection = currentSelection;
                                 // TPO is switched back to Candles before falling back, so the
                                 // previous selection is reloaded with a standard price style.
-                                if (StockChartX1.PriceStyle == PriceStyleEnum.TPO)
-                                    StockChartX1.PriceStyle = PriceStyleEnum.Candles;
+                                if (StockChartX1.PriceStyle == PriceStyleEnum.psTPO)
+                                    StockChartX1.PriceStyle = PriceStyleEnum.psCandleChart;
                                 // currentSelection is nulled before ChangeChartSelection so that a
                                 // second failure in that reload takes the branch for no previous
                                 // selection. That branch shows no error dialog and does not try to

@@ -6,7 +6,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using App.Charting;
-using raltaNix;
 using renlaVel;
 using zalneBex;
 using DataFeed;

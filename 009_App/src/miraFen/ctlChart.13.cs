@@ -3,7 +3,6 @@ using beeAnalyzer;
 using fenviLin;
 using calneVo;
 using miraFen.Resources;
-using raltaNix;
 using lorreRia;
 using renlaVel;
 using beeOptimizer;

@@ -1,5 +1,4 @@
 using App.Charting;
-using raltaNix;
 using lorreRia;
 using zalneBex;
 using DataFeed;

@@ -5,12 +5,10 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
-using raltaNix;
 using DataFeed;
 using calneVo;
 using StockChartDX;
 using unvell.D2DLib;
-using StockChartDX.Extensions;
 using App.Charting;
 
 namespace miraFen

@@ -1,5 +1,3 @@
-using beeCore;
-using beeScripts.Helpers;
 using DataFeed;
 using DevComponents.DotNetBar;
 using PrinoTec.EasyScript;
@@ -12,7 +10,6 @@ using System.Linq;
 using System.Windows.Forms;
 using unvell.D2DLib;
 using beeOptimizer;
-using beeOrder;
 using System.Runtime.CompilerServices;
 namespace miraFen
 {

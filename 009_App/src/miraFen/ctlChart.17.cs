@@ -1,7 +1,4 @@
-using ChartPlayground.Helpers;
-using ChartPlayground.Objects;
 using DataFeed;
-using Global;
 using MetaStockDataFeed;
 using StockChartDX;
 using System;
@@ -16,18 +13,13 @@ using Rectangle = System.Drawing.Rectangle;
 using System.Runtime.InteropServices;
 using System.Media;
 using renlaVel;
-using Trader;
 using brameDor;
-using ScriptManager;
-using EasyScript;
 using DevComponents.WinForms;
 using System.IO;
 using DevComponents.DotNetBar;
 using DevComponents.Editors;
-using Library;
 using beeAnalyzer;
 using System.Reflection;
-using QuantDataManager;
 using miraFen.Resources;
 using zalneBex;
 using DevComponents.Instrumentation;
@@ -35,27 +27,17 @@ using fenviLin;
 using jallaLix;
 using beeOptimizer;
 using System.Linq.Expressions;
-using beeAnalyzerClasses;
 using DevComponents.DotNetBar.Controls;
-using beeScripts.Commands;
-using d2d.Utils;
 using System.Drawing.Imaging;
-using QuantDataManager.Library;
 using DevComponents.DotNetBar.SuperGrid;
-using Settings;
 using System.Web;
 using System.Data.SQLite;
-using AFDX;
 using calneVo;
 using beeScripts;
 using beeUI;
-using BookDX;
 using TradingRoom;
-using d2d;
-using beeInstruments;
 using App.Charting;
 using static miraFen.FileTreeMgr;
-using Settings.Library;
 
 namespace miraFen
 {
@@ -78,7 +60,6 @@ namespace miraFen
         private static OnGetActiveChartDelegate activeChartGetter;
         private static System.EventHandler activeChartChanged;
         private frmObjectProperties.ChartWorkerState objectProperties;
-        public ConcurrentDictionary<Guid, TChartIndicator> Indicators { get; } = new ConcurrentDictionary<Guid, TChartIndicator>();
         private System.EventHandler selectionChanged;
 
         /// <summary>

@@ -19,8 +19,6 @@ using calneVo;
 using zalneBex;
 using beeUI;
 using DevComponents.DotNetBar;
-using raltaNix;
-using beeHistoricalData;
 using renlaVel;
 using App.Charting;
 

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using App.Charting;
 using calneVo;
 using miraFen.Forms;
-using raltaNix;
 using DataFeed;
 using StockChartDX;
 

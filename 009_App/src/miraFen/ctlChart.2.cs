@@ -1,22 +1,13 @@
-using beeBarFormulaLibrary;
 using calneVo;
-using raltaNix;
-using raltaNix.Controls;
-using beeChartTest;
 using lorreRia;
 using renlaVel;
-using beeErrorGroup;
-using beeEventsPanel;
-using beeModalDialog;
-using beeNews;
 using beeOptimizer;
 using beeScripts;
 using App.Charting;
 using DataFeed;
 using PrinoTec.EasyScript;
 using StockChartDX;
-using StockChartDX.Drawings;
-using StockChartDX.Indicators;
+using static StockChartDX.Indicators;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -28,8 +19,6 @@ using Point = System.Drawing.Point;
 using Size = System.Drawing.Size;
 using MetaStockDataFeed;
 using TradingRoom;
-using beeRiskGroup;
-using beePrinoTecTemplate;
 
 namespace miraFen
 {

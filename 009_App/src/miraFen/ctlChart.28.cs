@@ -6,7 +6,6 @@ using System.Threading;
 using System.Windows.Forms;
 using App.Charting;
 using miraFen.Forms.SubViews;
-using raltaNix;
 using DataFeed;
 using StockChartDX;
 using unvell.D2DLib;

@@ -1,6 +1,5 @@
 using App.Charting;
 using calneVo;
-using raltaNix;
 using renlaVel;
 using beeUI;
 using DataFeed;

@@ -282,7 +282,7 @@ namespace miraFen
 		{
 			public OrderSettings PrimaryStore;
 
-			public TradeState SecondaryStore;
+			public App.ChartSettings.TradeState SecondaryStore;
 
 			public string CacheLabel = string.Empty;
 		}

@@ -10,78 +10,20 @@ using System.Collections.Concurrent;
 using System.Drawing.Imaging;
 using DataFeed;
 using System.Threading;
-using D2DWinForm;
-using raltaNix;
 using App.Charting;
 
 namespace miraFen
 {
     public partial class ctlChart : UserControl
     {
-        /// <summary>
-        /// Live orders can arrive from threads other than the UI thread. A ConcurrentQueue lets any
-        /// thread enqueue and the consumer dequeue without sharing a lock. Items come out in the
-        /// order they were added.
-        /// </summary>
-        readonly ConcurrentQueue<RealMarketOrder> pendingOrders = new ConcurrentQueue<RealMarketOrder>();
-        /// <summary>
-        /// Dividend updates are queued separately from orders, so draining one queue never blocks
-        /// or reorders the other.
-        /// </summary>
-        readonly ConcurrentQueue<Dividends> dividendQueue = new ConcurrentQueue<Dividends>();
-        /// <summary>
-        /// Completed bar-series loads are queued as the importer's event args. The consumer gets
-        /// the same object the importer raised, not a copy of its fields.
-        /// </summary>
-        readonly ConcurrentQueue<MetastockImporter_.GeneraBarSeriesCompletedEventArg> barSeriesCompletedQueue = new ConcurrentQueue<MetastockImporter_.GeneraBarSeriesCompletedEventArg>();
 
-        /// <summary>
-        /// This is a shared flag that threads read and set without holding syncRoot. Its meaning
-        /// depends on code that checks it. Keep every check-and-set on this one object rather than
-        /// adding a second plain bool.
-        /// </summary>
-        private readonly ThreadSafeBool busyFlag = new ThreadSafeBool(false);
 
-        /// <summary>
-        /// Each price update is an unnamed tuple of a host, two doubles, a bool and an optional
-        /// double. Producers and the consumer depend only on position, so changing the order or
-        /// types of Item1 to Item5 must be done on both sides at once.
-        /// </summary>
-        readonly ConcurrentQueue<Tuple<OrderChartHost, double, double, bool, double?>> pendingPriceUpdates = new ConcurrentQueue<Tuple<OrderChartHost, double, double, bool, double?>>();
-        /// <summary>
-        /// This is static, so one value is shared by every chart instance in the process.
-        /// </summary>
-        private static string defaultChartName;
 
-        private string lastSymbol;
 
-        /// <summary>
-        /// This is a private lock object, so outside code cannot take the same lock and deadlock
-        /// against this control.
-        /// </summary>
-        private readonly object syncRoot = new object();
 
-        private double lastPrice;
 
-        internal MainTabsControl chartHost;
 
-        private System.EventHandler selectionChanged;
-        private System.EventHandler ChartDisposing;
-        private System.EventHandler<int> addIndicatorHandler;
-        /// <summary>
-        /// The fields from here down are static. Subscribers attached through any instance are
-        /// shared by all charts. They stay referenced until removed, even after the chart that
-        /// added them is disposed.
-        /// </summary>
-        private static System.EventHandler<string> messageRaised;
-        private static System.EventHandler ChartClosed;
-        private static System.EventHandler<string> ErrorRaised;
-        private static OnGetActiveChartDelegate activeChartGetter;
-        private static OnGetCrosshairStatusDelegate crosshairStatusHandler;
-        private static System.EventHandler<bool> ActiveChangedHandler;
-        private static System.EventHandler activeChartChanged;
 
-        private frmObjectProperties.ChartWorkerState objectProperties;
 
         /// <summary>
         /// Subscribers to this event are stored in the ChartDisposing field, not in a field of

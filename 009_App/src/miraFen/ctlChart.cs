@@ -12,21 +12,20 @@ using App.Charting;
 using fenviLin;
 using calneVo;
 using renlaVel;
-using beeHistoricalData;
 using zalneBex;
 using beeOptimizer;
 using beeSettings;
 using beeUI;
 using DataFeed;
 using DevComponents.DotNetBar;
-using MetaStockDataFeed.MetastockImporter_;
+using static MetaStockDataFeed.MetastockImporter_;
 using TradingRoom;
 using Color = System.Drawing.Color;
 using Size = System.Drawing.Size;
 using Message = System.Windows.Forms.Message;
 using Point = System.Drawing.Point;
 using Rectangle = System.Drawing.Rectangle;
-using ThreadSafeBool = beeBaseItems.ThreadSafeBool;
+using ThreadSafeBool = calneVo.ThreadSafeBool;
 using Timer = System.Threading.Timer;
 
 #pragma warning disable 1591
@@ -34,26 +33,16 @@ namespace miraFen
 {
     public partial class ctlChart : UserControl
     {
-        internal readonly HandleRef ChartHandle;
         private string chartTitle;
-        private readonly ConcurrentQueue<DataFeed.RealMarketOrder> pendingOrders;
         private readonly ConcurrentQueue<Tuple<Guid, DataFeed.BarSerie>> barSeriesQueue;
-        private readonly ConcurrentQueue<renlaVel.Dividends> dividendQueue;
-        private readonly ConcurrentQueue<GeneraBarSeriesCompletedEventArg> barSeriesCompletedQueue;
         private readonly ConcurrentQueue<Tuple<ChartTemplate, int, bool>> templateQueue;
-        private readonly ThreadSafeBool busyFlag;
-        private readonly ConcurrentQueue<Tuple<OrderChartHost, double, double, bool, double?>> pendingPriceUpdates;
         private readonly ConcurrentQueue<Tuple<DataFeed.IDataFeed, DataFeed.RealMarketOrder>> feedOrderQueue;
         private readonly ThreadSafeObject<Tuple<double, double, double>> PriceBounds;
-        private static string defaultChartName;
         private static readonly bool debugMode;
         private bool isInitialized2;
         private ConcurrentDictionary<Guid, TChartIndicator> indicatorsById;
         private int barIndex;
-        private string lastSymbol;
         private int RefreshInterval;
-        private readonly object syncRoot;
-        private double lastPrice;
         private DataFeed.ChartSelection currentSelection;
         private readonly ThreadSafeObject<DataFeed.OpenPosition> openPosition;
         private ConcurrentQueue<DataFeed.Tick> tickQueue;
@@ -63,8 +52,6 @@ namespace miraFen
         private int pendingCount;
         private readonly ChartTrailingStop trailingStop;
         private ObjectSettings activeDrawingObject;
-        private readonly ConcurrentQueue<PendingAction> pendingActions2;
-        private readonly ThreadSafeObject<DataFeed.Tick> lastTick;
         private bool isBusy;
         private readonly ConcurrentQueue<PendingAction2> pendingActions;
         private long lastUpdateTicks;
@@ -72,7 +59,6 @@ namespace miraFen
         private Timer refreshTimer;
         private Timer refreshTimer2;
         private readonly ConcurrentDictionary<DataFeed.PeriodicityPair, List<PanelData>> panelsByPeriodicity;
-        internal MainTabsControl chartHost;
         public readonly ThreadSafeBool LoadingData;
         public readonly ThreadSafeBool Closing;
         public bool RealTimeUpdates;
@@ -83,17 +69,14 @@ namespace miraFen
         private bool isInitialized;
         private string statusText;
         private EventHandler ChartRefreshed;
-        private EventHandler selectionChanged;
         private EventHandler ChartDisposing;
         private EventHandler<int> addIndicatorHandler;
         private static EventHandler<string> messageRaised;
         private static EventHandler ChartClosed;
         private static EventHandler<string> ErrorRaised;
-        private static OnGetActiveChartDelegate activeChartGetter;
         private static OnGetCrosshairStatusDelegate crosshairStatusHandler;
         private static EventHandler<bool> ActiveChangedHandler;
         private static OnGetTwitterStatusDelegate TwitterStatusProvider;
-        private static EventHandler activeChartChanged;
         private static EventHandler<string> MessageHandler;
         private static OnGetSpeechStatusDelegate GetSpeechStatus;
         private static EventHandler<bool> SpeechToggled;
@@ -146,12 +129,10 @@ namespace miraFen
         private ToolStripMenuItem mnuZoomIn;
         private ToolStripMenuItem mnuZoomOut;
         private ToolStripMenuItem mnuCancelOrder;
-        public StockChartDX.StockChartControl StockChartX1;
         private PanelEx loadingPanel;
         internal PanelEx ChartPanel;
         private beeTableLayoutPanel layoutPanel;
         private static readonly string SettingsFileName;
-        private global::miraFen.Resources.frmObjectProperties.ChartWorkerState objectProperties;
 
         /// <summary>
         /// Reading Value on a null nullable Guid throws, so this expects the worker state to

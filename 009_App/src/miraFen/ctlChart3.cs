@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using DataFeed;
-using raltaNix;
 using calneVo;
 using beeScripts;
 using System.Data;
@@ -223,7 +222,7 @@ namespace miraFen
         {
             GetHorizontalLines().Clear();
         }
-        public void RestoreHLines(ConcurrentDictionary<string, raltaNix.ChartHLine> lines)
+        public void RestoreHLines(ConcurrentDictionary<string, ChartHLine> lines)
         {
             if (lines == null)
                 return;

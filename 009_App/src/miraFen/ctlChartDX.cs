@@ -1,10 +1,6 @@
-using beeAlertSystem;
 using calneVo;
-using beeChartElements;
-using beeChartIndicators;
 using renlaVel;
 using beeScripts;
-using beeTASystem;
 using DataFeed;
 using DevComponents.DotNetBar;
 using MetaStockDataFeed;
@@ -24,7 +20,6 @@ using System.Windows.Input;
 using TradingRoom;
 using unvell.D2DLib;
 
-using LineStyle = beeChartElements.LineStyle;
 using Color = System.Drawing.Color;
 using Brush = System.Drawing.Brush;
 using Brushes = System.Drawing.Brushes;
@@ -33,9 +28,7 @@ using Cursor = System.Windows.Forms.Cursor;
 using Cursors = System.Windows.Forms.Cursors;
 using IContainer = System.ComponentModel.IContainer;
 using System.Timers;
-using beeBaseUI;
 using System.Security.AccessControl;
-using beeOptimization;
 using MainSettings = beeSettings.Settings;
 using ScriptedIndicator = brameDor.ScriptedIndicator;
 

@@ -1,6 +1,5 @@
 using App.Charting;
 using calneVo;
-using raltaNix;
 using zalneBex;
 using DataFeed;
 using StockChartDX;

@@ -267,9 +267,9 @@ namespace App.Optimization
 			input.MaxValue = maxValue;
 		}
 
-		internal static void SetTransparentColor<T0>(T0 imageList, Color color, short key, char check) where T0 : ImageList
+		internal static void SetTransparentColor<T0>(T0 imageList, Color color, short key, char check) where T0 : System.ComponentModel.Component
 		{
-			imageList.TransparentColor = color;
+			((ImageList)(object)imageList).TransparentColor = color;
 		}
 
 		internal static void SetDate<T0>(T0 bar, DateTime date, int key, short check) where T0 : DataFeed.BarInterface
@@ -307,9 +307,9 @@ namespace App.Optimization
 			chart.FirstVisibleRecord = record;
 		}
 
-		internal static void SetShowNewFolderButton<T0>(T0 dialog, bool show, short key, int check) where T0 : FolderBrowserDialog
+		internal static void SetShowNewFolderButton<T0>(T0 dialog, bool show, short key, int check) where T0 : CommonDialog
 		{
-			dialog.ShowNewFolderButton = show;
+			((FolderBrowserDialog)(object)dialog).ShowNewFolderButton = show;
 		}
 
 		#endregion

@@ -210,13 +210,13 @@ namespace App.Optimization
         /// <summary>
         /// Returns the dialog's selected path only when check XOR key is 44; otherwise null.
         /// </summary>
-        internal static string GetSelectedFolder<TDialog>(TDialog dialog, short key, short check) where TDialog : System.Windows.Forms.FolderBrowserDialog
+        internal static string GetSelectedFolder<TDialog>(TDialog dialog, short key, short check) where TDialog : System.Windows.Forms.CommonDialog
         {
             if ((check ^ key) != 44)
             {
                 return null;
             }
-            return dialog.SelectedPath;
+            return ((System.Windows.Forms.FolderBrowserDialog)(object)dialog).SelectedPath;
         }
 
         internal static void SetVisible<TControl>(TControl control, bool visible, char key, short check) where TControl : Control

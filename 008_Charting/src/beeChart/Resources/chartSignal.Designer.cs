@@ -106,8 +106,8 @@ namespace beeChart.Resources {
             return (global::PrinoTec.EasyScript.Trade)script.BackTest2Step(status, bars, flag, index);
         }
         
-        internal static void SubscribeItemRightClick<T0, T1>(T0 chart, T1 handler, int unused1, int unused2) where T0 : global::AxSTOCKCHARTXLib.AxStockChartX where T1 : global::AxSTOCKCHARTXLib._DStockChartXEvents_ItemRightClickEventHandler {
-            chart.ItemRightClick += handler;
+        internal static void SubscribeItemRightClick<T0, T1>(T0 chart, T1 handler, int unused1, int unused2) where T0 : global::AxSTOCKCHARTXLib.AxStockChartX where T1 : class {
+            chart.ItemRightClick += (global::AxSTOCKCHARTXLib._DStockChartXEvents_ItemRightClickEventHandler)(object)handler;
         }
         
         internal static int GetDecimalPlaces(double value, int unused1, short unused2) {

@@ -21,7 +21,7 @@ namespace App.ChartSettings
         public BarStylePanel()
         {
             this.InitializeComponent();
-            this.SetPriceStyle(StockChartDX.PriceStyleEnum.Kagi);
+            this.SetPriceStyle(StockChartDX.PriceStyleEnum.psKagi);
 
             // double.Epsilon is the smallest positive double, so the point and percent box sizes
             // may be tiny but never zero or negative.

@@ -26,7 +26,7 @@ namespace App.ChartSettings
         {
             controls = new miraFen.Resources.CtlPriceStyleCandlesFootprint.Ⴜ();
             InitializeComponent();
-            SetPriceStyle(PriceStyleEnum.Candles);
+            SetPriceStyle(PriceStyleEnum.psCandleChart);
             lastPriceLineStyleComboBox.Items.Clear();
             // The items must exist before SetComboItem below can select one and before the
             // owner-draw handler can read them.

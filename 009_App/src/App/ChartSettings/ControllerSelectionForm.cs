@@ -8,7 +8,6 @@ using beeUI;
 using fenviLin;
 using TradingRoom;
 using zalneBex;
-using EasyScript;
 using miraFen.Resources;
 
 namespace App.ChartSettings

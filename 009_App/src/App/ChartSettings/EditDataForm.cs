@@ -4,7 +4,6 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
-using miraFen.Resources.frmEditData_it;
 
 namespace App.ChartSettings {
 	

@@ -46,7 +46,7 @@ namespace App.ChartSettings
             // method assigns controls into its fields.
             controls = new LastPriceLineSettingsPanel.PanelControls();
             InitializeComponent();
-            SetPriceStyle(PriceStyleEnum.EquiVolumeShadow);
+            SetPriceStyle(PriceStyleEnum.psEquiVolumeShadow);
 
             //StyleLastPriceLine
             MarkerStyleComboBox.Items.Clear();

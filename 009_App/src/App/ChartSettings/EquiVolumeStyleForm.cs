@@ -16,7 +16,7 @@ namespace App.ChartSettings
 		public EquiVolumeStyleForm()
 		{
 			InitializeComponent();
-			SetPriceStyle(PriceStyleEnum.EquiVolume);
+			SetPriceStyle(PriceStyleEnum.psEquiVolume);
             this.SizeComboBox.Items.Clear();
             foreach (var e in D2DDashStyleExtensions.GetAvailableItems(false))
             {

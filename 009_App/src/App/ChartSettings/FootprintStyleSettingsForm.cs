@@ -23,7 +23,7 @@ namespace App.ChartSettings {
         public FootprintStyleSettingsForm()
         {
             InitializeComponent();
-            SetPriceStyle(PriceStyleEnum.CandlesFootprint);
+            SetPriceStyle(PriceStyleEnum.psCandleFootprint);
 
             // Load total candle styles.
             SortedDictionary<string, TradesAndVolumesTotalCandleDisplayItem> totalPriceStyles = new SortedDictionary<string, TradesAndVolumesTotalCandleDisplayItem>();

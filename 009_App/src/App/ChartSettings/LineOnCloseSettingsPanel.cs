@@ -19,7 +19,7 @@ namespace App.ChartSettings
         public LineOnCloseSettingsPanel()
         {
             this.InitializeComponent();
-            this.SetPriceStyle(PriceStyleEnum.LineOnClose);
+            this.SetPriceStyle(PriceStyleEnum.psLineOnClose);
             this.VolumeStyleComboBox.Items.Clear();
             // Each item stores the mode as an int in ComboItem.Value.
             foreach (KeyValuePair<string, LineOnCloseParameters.DrawingModeEnum> entry in LineOnCloseParameters.GetAvailDrawingMode())

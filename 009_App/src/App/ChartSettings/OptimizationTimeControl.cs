@@ -19,7 +19,7 @@ namespace App.ChartSettings
 {
     internal sealed class OptimizationTimeControl : UserControl, IEstimateTimeShower
     {
-        private ctlChart ctlChart;
+        private miraFen.ctlChart ctlChart;
         private StrategySettings optimizationSettings;
         private StrategyScript strategyScript;
         private beeOptimizerTimeEstimator timeEstimator;
@@ -64,7 +64,7 @@ namespace App.ChartSettings
             this.m_context.Post(new SendOrPostCallback(OnEstimateTimeReceived), data);
         }
 
-        public void BindSource(ctlChart chart, StrategyScript script, StrategySettings optimizationSettings)
+        public void BindSource(miraFen.ctlChart chart, StrategyScript script, StrategySettings optimizationSettings)
         {
             this.ctlChart = chart;
             this.strategyScript = script;

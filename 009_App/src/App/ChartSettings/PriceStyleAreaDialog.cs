@@ -21,7 +21,7 @@ namespace App.ChartSettings
         public PriceStyleAreaDialog()
         {
             InitializeComponent();
-            SetPriceStyle(PriceStyleEnum.LineOnColse);
+            SetPriceStyle(PriceStyleEnum.psLineOnClose);
 
             cmbType.Items.Clear();
             cmbFont.Items.Clear();

@@ -40,7 +40,7 @@ namespace App.ChartSettings
         {
             InitializeComponent();
 
-            this.SetPriceStyle(SC.PriceStyleEnum.OHLC);
+            this.SetPriceStyle(SC.PriceStyleEnum.psOHLCBars);
 
             this.cmbLastPriceLineStyle.Items.Clear();
 

@@ -172,42 +172,42 @@ namespace App.ChartSettings
       PriceStyleSettingsPanel ps = null;
       switch (s)
       {
-        case PriceStyleEnum.Candles:
+        case PriceStyleEnum.psCandleChart:
           ps = new CandlesFootprintStyleEditor();
           break;
-        case PriceStyleEnum.Imbalance:
+        case PriceStyleEnum.psCandleImbalance:
           ps = new ImbalanceSettingsControl();
           break;
-        case PriceStyleEnum.PointAndFigure:
+        case PriceStyleEnum.psPointAndFigure:
           ps = new PointAndFigureStyleForm();
           break;
-        case PriceStyleEnum.LineOnClose:
+        case PriceStyleEnum.psLineOnClose:
           ps = new LineOnCloseSettingsPanel();
           break;
         case PriceStyleEnum.Bars:
           ps = new BarStylePanel();
           break;
-        case PriceStyleEnum.Renko:
+        case PriceStyleEnum.psRenko:
           ps = new RenkoStyleEditor();
           break;
-        case PriceStyleEnum.EquiVolume:
+        case PriceStyleEnum.psEquiVolume:
           ps = new EquiVolumeStyleForm();
           break;
         // CandleVolume maps to EquiVolumeSettingsPanel, while EquiVolume itself maps to
         // EquiVolumeStyleForm; the two styles use different editors.
-        case PriceStyleEnum.CandleVolume:
+        case PriceStyleEnum.psCandleVolume:
           ps = new EquiVolumeSettingsPanel();
           break;
         case PriceStyleEnum.Line:
           ps = new LastPriceLineSettingsPanel();
           break;
-        case PriceStyleEnum.HeikinAshi:
+        case PriceStyleEnum.psHeikinAshi:
           ps = new HeikinAshiStyleForm();
           break;
-        case PriceStyleEnum.Heatmap:
+        case PriceStyleEnum.psHeatmap:
           ps = new HeatmapSettingsForm();
           break;
-        case PriceStyleEnum.Footprint:
+        case PriceStyleEnum.psCandleFootprint:
           ps = new FootprintStyleSettingsForm();
           break;
         // HollowCandles uses PriceStyleOptionsControl rather than the candle editor used for
@@ -215,13 +215,13 @@ namespace App.ChartSettings
         case PriceStyleEnum.HollowCandles:
           ps = new PriceStyleOptionsControl();
           break;
-        case PriceStyleEnum.TPO:
+        case PriceStyleEnum.psTPO:
           ps = new TpoStylePanel();
           break;
-        case PriceStyleEnum.ThreeLineBreak:
+        case PriceStyleEnum.psThreeLineBreak:
           ps = new ThreeLineBreakStyleForm();
           break;
-        case PriceStyleEnum.Area:
+        case PriceStyleEnum.psArea:
           ps = new PriceStyleAreaDialog();
           break;
       }

@@ -32,7 +32,7 @@ namespace App.ChartSettings
         public RenkoStyleEditor()
         {
             InitializeComponent();
-            SetPriceStyle(StockChartDX.PriceStyleEnum.Renko);
+            SetPriceStyle(StockChartDX.PriceStyleEnum.psRenko);
             // double.Epsilon is the smallest positive double, so zero and negative box sizes are
             // rejected while any positive size stays allowed.
             panelControls.DoubleInput.MinValue = double.Epsilon;

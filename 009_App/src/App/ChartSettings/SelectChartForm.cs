@@ -1,4 +1,4 @@
-using miraFen.Resources.frmSelectChart;
+using static miraFen.Resources.frmSelectChart;
 using DevComponents.DotNetBar.Metro;
 using System.Windows.Forms;
 

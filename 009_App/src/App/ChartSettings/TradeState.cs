@@ -12,6 +12,7 @@ using DataFeed;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.Editors;
+using ComboItem = DevComponents.Editors.ComboItem;
 using StockChartDX;
 using StockChartDX.Headers;
 

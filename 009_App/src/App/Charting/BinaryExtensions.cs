@@ -60,9 +60,9 @@ namespace App.Charting
     }
 
     [SecuritySafeCritical]
-    internal static void BindDrawItem<T0, T1>(T1 comboBox, T0 handler, short key1, short key2) where T0 : DrawItemEventHandler where T1 : ComboBox
+    internal static void BindDrawItem<T0, T1>(T1 comboBox, T0 handler, short key1, short key2) where T0 : class where T1 : ComboBox
     {
-      comboBox.DrawItem += handler;
+      comboBox.DrawItem += (DrawItemEventHandler)(object)handler;
     }
 
     [SecuritySafeCritical]
@@ -113,10 +113,10 @@ namespace App.Charting
     }
 
     [SecuritySafeCritical]
-    internal static int AddParameter<T0, T1>(T0 parameters, T1 parameter, char key1, char key2) where T0 : SQLiteParameterCollection where T1 : SQLiteParameter
+    internal static int AddParameter<T0, T1>(T0 parameters, T1 parameter, char key1, char key2) where T0 : System.Data.Common.DbParameterCollection where T1 : System.Data.Common.DbParameter
     {
       // Returns the index that the collection's Add reports.
-      return parameters.Add(parameter);
+      return ((SQLiteParameterCollection)(object)parameters).Add((SQLiteParameter)(object)parameter);
     }
 
     [SecuritySafeCritical]

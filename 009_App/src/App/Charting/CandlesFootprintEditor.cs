@@ -52,7 +52,7 @@ namespace App.Charting
         {
             this.buttonColors1 = new miraFen.Resources.frmEditData.EditDataControls();
             InitializeComponent();
-            this.SetPriceStyle(PriceStyleEnum.CandlesFootprint);
+            this.SetPriceStyle(PriceStyleEnum.psCandleFootprint);
 
             // Volumes
             var volumesSelector = new SortedDictionary<string, TradesAndVolumesTotalCandleDisplayItem>();

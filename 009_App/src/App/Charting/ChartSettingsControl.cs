@@ -1,9 +1,7 @@
 using System.Windows.Forms;
 using System.Drawing;
 using StockChartDX;
-using raltaNix;
 using calneVo;
-using beeHistoricalData;
 using beeAnalyzer;
 using DevComponents.DotNetBar;
 using TradingRoom;

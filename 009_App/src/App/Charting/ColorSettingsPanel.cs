@@ -41,7 +41,7 @@ namespace App.Charting
         }
 
         [System.Security.SecuritySafeCritical]
-        internal static void SetRiskPercent<T>(T a, double c, int e, short pt) where T : miraFen.ChartTrailingStop {
+        internal static void SetRiskPercent<T>(T a, double c, int e, short pt) where T : global::DataFeed.ChartTrailingStop {
             if ((e ^ pt) - 42 == 0) a.RiskPercent = c;
         }
 

@@ -78,7 +78,7 @@ namespace App.Charting
         }
 
         [System.Security.SecuritySafeCritical]
-        internal static double GetRiskPercent<T0>(T0 trailingStop, char keyA, char keyB) where T0 : miraFen.ChartTrailingStop
+        internal static double GetRiskPercent<T0>(T0 trailingStop, char keyA, char keyB) where T0 : global::DataFeed.ChartTrailingStop
         {
             return trailingStop.RiskPercent;
         }

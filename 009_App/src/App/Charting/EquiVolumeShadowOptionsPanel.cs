@@ -36,7 +36,7 @@ namespace App.Charting
 			// members and would otherwise dereference null.
 			controls = new StrategySettingsDialog.ChartOptionControls();
 			InitializeComponent();
-			SetPriceStyle(PriceStyleEnum.EquiVolumeShadow);
+			SetPriceStyle(PriceStyleEnum.psEquiVolumeShadow);
 			// Items are filled after InitializeComponent; each item's value is the dash style cast
 			// to int, which the draw handler and GetComboValue cast back.
 			this.cboLastPriceLineStyle.Items.Clear();

@@ -17,7 +17,7 @@ namespace App.Charting
 		{
 			this.optionControls = new global::miraFen.Resources.ctlChart.ChartOptionsControls();
 			this.InitializeComponent();
-			this.SetPriceStyle(PriceStyleEnum.EquiVolume);
+			this.SetPriceStyle(PriceStyleEnum.psEquiVolume);
 			this.optionControls.SeriesComboBox.Items.Clear();
 			foreach (System.Collections.Generic.KeyValuePair<string, D2DDashStyle> keyValuePair in D2DDashStyleExtensions.GetAvailableItems(false))
 			{

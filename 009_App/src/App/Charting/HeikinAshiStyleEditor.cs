@@ -53,7 +53,7 @@ namespace App.Charting
       : base(symbolSelection)
     {
       initializeComponents();
-      SetPriceStyle(PriceStyleEnum.HeikinAshi);
+      SetPriceStyle(PriceStyleEnum.psHeikinAshi);
       // Load and init styles.
       ExitComboBox.Items.Clear();
       // Each entry stores the dash style as an int value. Both the owner-draw handler and

@@ -24,7 +24,7 @@ namespace App.Charting
         public LastPriceLineSettingsForm(DataFeed.SymbolSelection selection) : base(selection)
         {
             this.InitializeComponent();
-            this.SetPriceStyle(PriceStyleEnum.Candles_Volume);
+            this.SetPriceStyle(PriceStyleEnum.psCandleVolume);
 
             #region Dash Style
             this.comboBox.Items.Clear();

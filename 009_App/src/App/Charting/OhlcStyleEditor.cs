@@ -30,7 +30,7 @@ namespace App.Charting
         public OhlcStyleEditor(SymbolSelection symbol) : base(symbol)
         {
             InitializeComponent();
-            SetPriceStyle(PriceStyleEnum.OHLC);
+            SetPriceStyle(PriceStyleEnum.psOHLCBars);
             lineStyleComboBox.Items.Clear();
             foreach (KeyValuePair<string, D2DDashStyle> item in D2DDashStyleExtensions.GetAvailableItems(false))
             {

@@ -5,6 +5,7 @@ namespace App.Charting
     using DevComponents.DotNetBar;
     using DevComponents.DotNetBar.Controls;
     using DevComponents.Editors;
+    using ComboItem = DevComponents.Editors.ComboItem;
     using StockChartDX;
     using System;
     using System.ComponentModel;

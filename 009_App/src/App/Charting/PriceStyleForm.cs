@@ -25,7 +25,7 @@ namespace App.Charting
 		{
 			this.InitializeComponent();
 			// The price style is fixed to TPO before any editor is built.
-			base.SetPriceStyle(StockChartDX.PriceStyleEnum.TPO);
+			base.SetPriceStyle(StockChartDX.PriceStyleEnum.psTPO);
 			TpoPriceStyleEditor tpoEditor = new TpoPriceStyleEditor(portfBase);
 			miraFen.Resources.CtlPriceSyleTPOOther.SetDock(tpoEditor, DockStyle.Fill, 699, 'ʋ');
 			this.tabs.Ⴓ = tpoEditor;

@@ -79,9 +79,9 @@ namespace App.Charting
         {
             return System.Math.Max(first, second);
         }
-        internal static System.Data.SQLite.SQLiteParameterCollection GetParameters<T0>(T0 command, char keyA, char keyB) where T0 : System.Data.SQLite.SQLiteCommand
+        internal static System.Data.SQLite.SQLiteParameterCollection GetParameters<T0>(T0 command, char keyA, char keyB) where T0 : System.Data.Common.DbCommand
         {
-            return command.Parameters;
+            return ((System.Data.SQLite.SQLiteCommand)(object)command).Parameters;
         }
         internal static DevComponents.Instrumentation.GaugePin GetMaxPin<T0>(T0 scale, short keyA, char keyB) where T0 : DevComponents.Instrumentation.GaugeScale
         {

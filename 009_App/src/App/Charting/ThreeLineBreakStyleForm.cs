@@ -22,7 +22,7 @@ namespace App.Charting
         {
             InitializeComponent();
 
-            SetPriceStyle(PriceStyleEnum.ThreeLineBreak);
+            SetPriceStyle(PriceStyleEnum.psThreeLineBreak);
             ModeComboBox.Items.Clear();
 
             foreach (var kv in D2DDashStyleExtensions.GetAvailableItems(false))

@@ -39,7 +39,7 @@ namespace App.Charting
             : base(symbol)
         {
             this.InitializeComponent();
-            this.SetPriceStyle(PriceStyleEnum.LineOnClose);
+            this.SetPriceStyle(PriceStyleEnum.psLineOnClose);
 
             // Each combo item stores the enum value as an int. Later reads cast that int straight
             // back to the enum, so the items and the enum must stay in step.

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using jallaLix.ExpertAdvisor;
+using static jallaLix.ExpertAdvisor;
 
 namespace App.PriceStyles
 {

@@ -38,7 +38,7 @@ namespace App.PriceStyles
             // fields. Otherwise those assignments would throw a NullReferenceException.
             this.controls = new AreaSeriesEditor.ControlSet();
             this.InitializeComponent();
-            this.SetPriceStyle(PriceStyleEnum.Candles);
+            this.SetPriceStyle(PriceStyleEnum.psCandleChart);
             this.comboboxexLineTyle.Items.Clear();
             // Each combo item stores the dash style as an int. SetComboItem and GetComboValue rely
             // on this mapping to convert between the item and D2DDashStyle.

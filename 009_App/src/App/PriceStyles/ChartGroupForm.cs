@@ -3,7 +3,7 @@ using System.Security;
 namespace App.PriceStyles
 {
     using System;
-    using miraFen.Resources.frmSelectChartGroup;
+    using static miraFen.Resources.frmSelectChartGroup;
     using DevComponents.DotNetBar.Metro;
 
     /// <summary>

@@ -63,7 +63,7 @@ namespace App.PriceStyles
 		{
 			InitializeComponent();
 
-			this.SetPriceStyle(PriceStyleEnum.CandlesFootprint);
+			this.SetPriceStyle(PriceStyleEnum.psCandleFootprint);
 			// SortedDictionary keys on the display name, so the combos list items alphabetically
 			// rather than in enum order, and two items sharing a display name make Add throw
 			// during construction.

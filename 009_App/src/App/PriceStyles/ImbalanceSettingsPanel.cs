@@ -32,7 +32,7 @@ namespace App.PriceStyles {
 		public ImbalanceSettingsPanel() {
 			this.controls = new AlertEditorForm.DesignControls();
 			this.InitializeComponent();
-			this.SetPriceStyle(PriceStyleEnum.CandlesImbalance);
+			this.SetPriceStyle(PriceStyleEnum.psCandleImbalance);
 			// The zone lengths are keyed by their display text, so the combo lists them in text
 			// order, not enum order. If two lengths format to the same text, Add throws
 			// ArgumentException and the panel fails to construct.

@@ -165,7 +165,7 @@ namespace App.PriceStyles
             return candles.DownOutlineColor;
         }
 
-        internal static void SaveBarHistory<T>(T selection, ref List<Bar> bars, short code1, char code2) where T : ChartSelection
+        internal static void SaveBarHistory<T>(T selection, ref List<DataFeed.Bar> bars, short code1, char code2) where T : ChartSelection
         {
             selection.SaveHistory(ref bars);
         }

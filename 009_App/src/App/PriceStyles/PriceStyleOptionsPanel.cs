@@ -171,7 +171,7 @@ namespace App.PriceStyles
             // result before adding the panel to a form or calling its methods.
             switch (style)
             {
-                case PriceStyleEnum.Candles:
+                case PriceStyleEnum.psCandleChart:
                     panel = new CandlesPriceStyleForm();
                     break;
                 case PriceStyleEnum.Bars:
@@ -180,43 +180,43 @@ namespace App.PriceStyles
                 case PriceStyleEnum.Line:
                     panel = new PriceStyleSettingsForm();
                     break;
-                case PriceStyleEnum.HeikinAshi:
+                case PriceStyleEnum.psHeikinAshi:
                     panel = new PriceStyleSettingsForm2();
                     break;
-                case PriceStyleEnum.Kagi:
+                case PriceStyleEnum.psKagi:
                     panel = new KagiStyleSettingsForm();
                     break;
-                case PriceStyleEnum.Renko:
+                case PriceStyleEnum.psRenko:
                     panel = new RenkoSettingsControl();
                     break;
-                case PriceStyleEnum.ThreeLineBreak:
+                case PriceStyleEnum.psThreeLineBreak:
                     panel = new ThreeLineBreakSettingsPanel();
                     break;
-                case PriceStyleEnum.PointAndFigure:
+                case PriceStyleEnum.psPointAndFigure:
                     panel = new LastPriceLineSettingsForm();
                     break;
-                case PriceStyleEnum.CandleVolume:
+                case PriceStyleEnum.psCandleVolume:
                     panel = new CandlesVolumeStyleForm();
                     break;
-                case PriceStyleEnum.EquiVolume:
+                case PriceStyleEnum.psEquiVolume:
                     panel = new PriceStyleSettingsForm3();
                     break;
-                case PriceStyleEnum.LineOnClose:
+                case PriceStyleEnum.psLineOnClose:
                     panel = new LineOnCloseSettingsForm();
                     break;
-                case PriceStyleEnum.Footprint:
+                case PriceStyleEnum.psCandleFootprint:
                     panel = new FootprintSettingsForm();
                     break;
-                case PriceStyleEnum.Imbalance:
+                case PriceStyleEnum.psCandleImbalance:
                     panel = new ImbalanceSettingsPanel();
                     break;
-                case PriceStyleEnum.TPO:
+                case PriceStyleEnum.psTPO:
                     panel = new TpoSettingsForm();
                     break;
-                case PriceStyleEnum.Heatmap:
+                case PriceStyleEnum.psHeatmap:
                     panel = new HeatmapSettingsPanel();
                     break;
-                case PriceStyleEnum.Area:
+                case PriceStyleEnum.psArea:
                     panel = new AreaSettingsForm();
                     break;
             }

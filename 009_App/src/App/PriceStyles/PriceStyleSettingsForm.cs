@@ -22,7 +22,7 @@ namespace App.PriceStyles {
         public PriceStyleSettingsForm() {
             InitializeComponent();
 
-            SetPriceStyle(PriceStyleEnum.PointAndFigure);
+            SetPriceStyle(PriceStyleEnum.psPointAndFigure);
 
             // Inputs start at the smallest positive double, so the value shows no spurious zero
             // until ApplyParameters writes the real box size and percentage.

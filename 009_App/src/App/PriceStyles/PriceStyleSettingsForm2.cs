@@ -45,7 +45,7 @@ namespace App.PriceStyles
         public PriceStyleSettingsForm2()
         {
             InitializeComponent();
-            SetPriceStyle(PriceStyleEnum.HeikinAshi);
+            SetPriceStyle(PriceStyleEnum.psHeikinAshi);
 
             cboLastPriceLineStyle.Items.Clear();
             foreach (KeyValuePair<string, D2DDashStyle> item in D2DDashStyleExtensions.GetAvailableItems(false))

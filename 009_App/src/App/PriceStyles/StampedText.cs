@@ -100,11 +100,11 @@ internal sealed class StampedText
 		return args.Index;
 	}
 
-	internal static System.Data.SQLite.SQLiteDataReader ExecuteDataReader<T0>(T0 command, short keyA, char keyB) where T0 : System.Data.SQLite.SQLiteCommand
+	internal static System.Data.SQLite.SQLiteDataReader ExecuteDataReader<T0>(T0 command, short keyA, char keyB) where T0 : System.Data.Common.DbCommand
 	{
 		// The caller owns the returned reader and must dispose it; the command's connection has to
 		// be open beforehand.
-		return command.ExecuteReader();
+		return ((System.Data.SQLite.SQLiteCommand)(object)command).ExecuteReader();
 	}
 
 	internal static void SetTickLength<T0>(T0 layout, float length, char keyA, short keyB) where T0 : DevComponents.Instrumentation.TickMarkLayout

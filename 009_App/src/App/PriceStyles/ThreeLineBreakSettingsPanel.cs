@@ -54,7 +54,7 @@ namespace App.PriceStyles
             InitializeComponent();
 
             // Tags this panel with the style it edits.
-            SetPriceStyle(PriceStyleEnum.ThreeLineBreak);
+            SetPriceStyle(PriceStyleEnum.psThreeLineBreak);
 
             // Clears any designer-time entries so the list holds only the dash styles added below,
             // each carrying its D2DDashStyle as an int value.

@@ -143,7 +143,7 @@ namespace miraFen.Resources {
         }
         
         [global::System.Security.SecuritySafeCritical]
-        internal static void UpdateRiskTicks<T0>(T0 trailingStop, long riskTicks, short checkA, short checkB) where T0 : ChartTrailingStop {
+        internal static void UpdateRiskTicks<T0>(T0 trailingStop, long riskTicks, short checkA, short checkB) where T0 : global::DataFeed.ChartTrailingStop {
             trailingStop.RiskTicks = riskTicks;
         }
         

@@ -129,7 +129,7 @@ namespace miraFen.Resources
 		}
 
 		[SecuritySafeCritical]
-		internal static double GetLastOrderPrice<T0>(T0 trailingStop, short key1, char key2) where T0 : ChartTrailingStop
+		internal static double GetLastOrderPrice<T0>(T0 trailingStop, short key1, char key2) where T0 : global::DataFeed.ChartTrailingStop
 		{
 			return trailingStop.LastOrderPrice;
 		}

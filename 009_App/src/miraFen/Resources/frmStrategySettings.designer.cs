@@ -215,7 +215,7 @@ namespace miraFen.Resources
 		}
 
 		[SecuritySafeCritical]
-		internal static bool ValidateTrailingStop<T0>(T0 trailingStop, short key1, int key2) where T0 : ChartTrailingStop
+		internal static bool ValidateTrailingStop<T0>(T0 trailingStop, short key1, int key2) where T0 : global::DataFeed.ChartTrailingStop
 		{
 			if (((key1 ^ key2) - 125) == 0)
 			{

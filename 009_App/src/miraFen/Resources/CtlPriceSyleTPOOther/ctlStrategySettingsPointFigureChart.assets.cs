@@ -1,15 +1,16 @@
-namespace miraFen.Resources.CtlPriceSyleTPOOther {
+namespace miraFen.Resources {
     using DevComponents.DotNetBar;
     using DevComponents.DotNetBar.Controls;
     using DevComponents.Editors;
     using System.Windows.Forms;
     using StockChartDX;
+    partial class CtlPriceSyleTPOOther {
 
     /// <summary>
     /// Controls held outside the form's own fields; the form and its designer code reach them
     /// through this object.
     /// </summary>
-    sealed class TpoOtherOptions {
+    internal sealed class TpoOtherOptions {
         /// <summary>
         /// Parameter object that ReadParameters fills in place; set only by SetParameters.
         /// </summary>
@@ -28,4 +29,5 @@ namespace miraFen.Resources.CtlPriceSyleTPOOther {
         internal Label LineStyleLabel { get; set; }
         internal ColorPickerButton _UpColor { get; set; }
     }
+}
 }

@@ -1,0 +1,16 @@
+// The delegate types of ctlChart's static events (no file holds them); signatures from the handlers
+// the main form registers (033 MainForm.7.cs / MainForm.8.cs) and from the Invoke sites.
+using System;
+using DevComponents.DotNetBar;
+
+namespace miraFen
+{
+    public partial class ctlChart
+    {
+        public delegate ctlChart OnGetActiveChartDelegate();
+        public delegate bool OnGetCrosshairStatusDelegate();
+        public delegate bool OnGetTwitterStatusDelegate();
+        public delegate bool OnGetSpeechStatusDelegate();
+        public delegate void OnReloadIndicatorButtonDelegate(ButtonItem button, EventHandler handler);
+    }
+}

@@ -1,0 +1,83 @@
+using System;
+using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
+using App.Charting;
+using App.ChartSettings;
+using calneVo;
+using ChartDialogs;
+using miraFen;
+using Xunit;
+
+namespace Tests.StepQ009
+{
+    /// <summary>The chart dialogs and panels of 009_App that build so far (the chart control itself waits for 080).</summary>
+    public class StepQ009Tests
+    {
+        private static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
+        }
+
+        [Fact]
+        public void ChartGroupDialog_Ok_WritesTheSharingFlagsBackToTheGroup()
+        {
+            ChartGroup group = (ChartGroup)Activator.CreateInstance(typeof(ChartGroup), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { 9, Color.Blue }, null);
+            group.Name = "Blue";
+            group.TimeFrame = false;
+            group.Template = true;
+            using (SelectChartGroupForm form = new SelectChartGroupForm(group))
+            {
+                Assert.Equal("Blue", Field<Label>(form, "txtName").Text);
+                Assert.True(Field<DevComponents.DotNetBar.Controls.CheckBoxX>(form, "btnSymbol").Checked);
+                Field<DevComponents.DotNetBar.Controls.CheckBoxX>(form, "btnSymbol").Checked = false;
+                Field<DevComponents.DotNetBar.Controls.CheckBoxX>(form, "cbIndicators").Checked = true;
+                // The form is not shown, so the OK button's Click handler is called directly.
+                typeof(SelectChartGroupForm).GetMethod("btnOK_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
+            }
+            Assert.False(group.Symbol);
+            Assert.False(group.TimeFrame);
+            Assert.True(group.Indicators);
+            Assert.True(group.Template);
+        }
+
+        [Fact]
+        public void OptimizationProgress_ShowsRunsAndRemainingTime_IgnoresLateReports()
+        {
+            using (OptimizationProgressPanel panel = new OptimizationProgressPanel())
+            {
+                panel.UpdateProgress(0, 40);
+                Assert.Equal("0 / 40", panel.ProgressLabel.Text);
+                Assert.Equal("-", panel.ElapsedLabel.Text);
+
+                typeof(OptimizationProgressPanel).GetField("startedTime", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(panel, DateTime.Now.AddSeconds(-30));
+                panel.UpdateProgress(10, 40);
+                Assert.Equal("10 / 40", panel.ProgressLabel.Text);
+                // 30 s for 10 of 40 runs leaves about 90 s.
+                TimeSpan remaining = TimeSpan.Parse(panel.ElapsedLabel.Text);
+                Assert.InRange(remaining.TotalSeconds, 89, 92);
+
+                panel.UpdateProgress(5, 40);
+                Assert.Equal("10 / 40", panel.ProgressLabel.Text);
+            }
+        }
+
+        [Fact]
+        public void SignalColours_RoundTrip_EntryColourGoesToLongAndShort()
+        {
+            ChartSignalsStyle style = new ChartSignalsStyle();
+            style.ColorLongPrimary = Color.Lime;
+            style.ColorLongExact = Color.Orange;
+            style.ColorShortExact = Color.Purple;
+            using (SignalStylePanel panel = new SignalStylePanel())
+            {
+                panel.SetColorsFromStyle(style);
+                ChartSignalsStyle read = new ChartSignalsStyle();
+                panel.ReadColorsIntoStyle(read);
+                Assert.Equal(Color.Lime.ToArgb(), read.ColorLongPrimary.ToArgb());
+                Assert.Equal(Color.Orange.ToArgb(), read.ColorLongExact.ToArgb());
+                Assert.Equal(Color.Orange.ToArgb(), read.ColorShortExact.ToArgb());
+            }
+        }
+    }
+}
