@@ -23,7 +23,7 @@ namespace Cointegration {
 
             try {
                 // Check if there is enough bars in both series 
-                if (serieCur == null || serieBase == null || serieCur.Count() < 10 || serieBase.Count() < 10) return false;
+                if (serieCur == null || serieBase == null || serieCur.Count < 10 || serieBase.Count < 10) return false;
 
                 if (datesAndPricesCur == null || datesAndPricesBase == null) return false;
 
@@ -49,7 +49,7 @@ namespace Cointegration {
                 double[] vo = null;
 
                 // Get series data
-                PairSettings.FillBarArrays(serieCur, serieCur.Count(), ref d0, ref op, ref hi, ref lo, ref cl, ref vo, '\u0097', 136);
+                PairSettings.FillBarArrays(serieCur, serieCur.Count, ref d0, ref op, ref hi, ref lo, ref cl, ref vo, '\u0097', 136);
 
                 int x = d0.Length;
                 int ind = x - 1;
@@ -81,7 +81,7 @@ namespace Cointegration {
                 }
 
                 // Same for base asset 
-                PairSettings.FillBarArrays(serieBase, serieBase.Count(), ref d0, ref op, ref hi, ref lo, ref cl, ref vo, 'ǣ', 508);
+                PairSettings.FillBarArrays(serieBase, serieBase.Count, ref d0, ref op, ref hi, ref lo, ref cl, ref vo, 'ǣ', 508);
 
                 x = d0.Length;
                 ind = x - 1;
@@ -133,8 +133,8 @@ namespace Cointegration {
                 }
 
                 // Check whether a series has a bar among its last bars
-                int i_min = serieCur.Count() - 11;
-                int i_max = serieCur.Count() - 2;
+                int i_min = serieCur.Count - 11;
+                int i_max = serieCur.Count - 2;
 
                 // The current map only holds surviving, deduplicated buckets, so this looks at
                 // each bucket's last bar index, not at every bar.
@@ -149,8 +149,8 @@ namespace Cointegration {
                 // The base series is only checked when the current series has no recent bar;
                 // either one is enough to set the flag.
                 if (common == false) {
-                    i_min = serieBase.Count() - 11;
-                    i_max = serieBase.Count() - 2;
+                    i_min = serieBase.Count - 11;
+                    i_max = serieBase.Count - 2;
 
                     foreach (var curData in datesAndPricesBase) {
                         var index = curData.Value.Item1;

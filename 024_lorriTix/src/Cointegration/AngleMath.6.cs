@@ -63,7 +63,7 @@ namespace Cointegration
 
 				// The factor depends only on the period, interpolated between the listed points;
 				// for example, a period of 14 gives 0.27.
-				splineFactor = spline.Interpolate(period);
+				splineFactor = spline.Get(period);
 
 				var value = 0d;
 				var offset = 0;

@@ -54,7 +54,7 @@ namespace Cointegration {
             return result;
         }
 
-        private static void RunZScoreBacktest(double[] zScores, double[] seriesA, double[] seriesB, int startIndex, ref lorriTix.ZScoreBacktestResult best, ref lorriTix.ZScoreBacktestResult fixedLevels)
+        internal static void RunZScoreBacktest(double[] zScores, double[] seriesA, double[] seriesB, int startIndex, ref lorriTix.ZScoreBacktestResult best, ref lorriTix.ZScoreBacktestResult fixedLevels)
         {
             best = new lorriTix.ZScoreBacktestResult();
             fixedLevels = new lorriTix.ZScoreBacktestResult();

@@ -60,14 +60,14 @@ namespace Cointegration
             return result;
         }
 
-        private static double RadiansToDegrees(double c)
+        internal static double RadiansToDegrees(double c)
         {
             double num = WrapAngle(c, -3.1415926535897931, 3.1415926535897931, 6.2831853071795862);
             double num2 = 180.0;
             return num * num2 / 3.1415926535897931;
         }
 
-        private static double DegreesToRadians(double c)
+        internal static double DegreesToRadians(double c)
         {
             return WrapAngle(c, -180.0, 180.0, 360.0) * 3.1415926535897931 / 180.0;
         }

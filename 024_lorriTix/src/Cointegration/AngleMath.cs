@@ -224,7 +224,7 @@ namespace Cointegration
                 BuildQqPlot(ref cointegration);
 
                 //calculate extra lazy results only if asked
-                if (((int)calculation & (int)CointegrationCalculation.AUTO_CORREL) > 0)
+                if (((int)calculation & (int)CointegrationCalculation.STATISTICAL) > 0)
                 {
                     // The TALNOTIX and PACF figures are built from this derived series and its rolling
                     // mean, not from the spread itself.
@@ -267,7 +267,7 @@ namespace Cointegration
 
                 // The sine wave, MACD, RSI and stochastic RSI are all computed from the z-score,
                 // each with its own clamped period.
-                if (((int)calculation & (int)CointegrationCalculation.SINEWAVE) > 0)
+                if (((int)calculation & (int)CointegrationCalculation.TECHNICAL) > 0)
                 {
                     ComputeCycleSinCos(cointegration.zscore
                                        , requested.paramSineWavePeriod

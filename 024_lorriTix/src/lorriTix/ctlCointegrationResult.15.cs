@@ -13,7 +13,7 @@ namespace lorriTix
 	/// User control that displays cointegration scan results for instrument pairs. Here it supplies
 	/// the full column catalogue for the result grid.
 	/// </summary>
-	public class ctlCointegrationResult : UserControl
+	public partial class ctlCointegrationResult : UserControl
 	{
 		/// <summary>
 		/// Returns every column the cointegration result grid can show, in declaration order.

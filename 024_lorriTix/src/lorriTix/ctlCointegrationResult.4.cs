@@ -17,32 +17,6 @@ namespace lorriTix
 
     private const string HeaderMeasureFormat = "HEADER_MEASURE_FORMAT";
 
-    protected int m_guiThreadID;
-
-    internal ConcurrentDictionary<string, ChartFeedSubscriber> PairCache;
-
-    internal CointegrationResultForm ColumnHelper;
-
-    internal List<CointegrationPair> Pairs;
-
-    protected List<CointegrationPair> _filteredResults;
-
-    private OnCreateViewDelegate onCreateView;
-
-    private OnRemovePairDelegate onRemovePair;
-
-    private OnFiltersSaveDelegate onFiltersSave;
-
-    private OnOpenAlertsSettingsDelegate onOpenAlertsSettings;
-
-    private ToolStripMenuItem columnsMenuItem;
-
-    private Panel contentPanel;
-
-    protected internal SuperGridControl grd;
-
-    internal Label statusLabel2;
-
     protected void SetColumnsLayout(List<Tuple<object, string>> selected)
     {
       // An empty or null selection leaves the current layout as it is, rather than hiding every

@@ -8,8 +8,8 @@ using beeUI;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar.SuperGrid.Style;
-using Extensions = beeBaseItems.Extensions;
-using LoadSave = beeBaseItems.LoadSave;
+using Extensions = calneVo.Extensions;
+using LoadSave = calneVo.LoadSave;
 using System.Windows.Forms.DataVisualization.Charting;
 
 namespace lorriTix

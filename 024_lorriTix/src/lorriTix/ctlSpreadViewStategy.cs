@@ -12,7 +12,7 @@ using System.Windows.Forms;
 
 namespace lorriTix
 {
-    public class ctlSpreadViewStategy : ctlSpreadViewControl, IDisposable
+    public partial class ctlSpreadViewStategy : ctlSpreadViewControl, IDisposable
     {
         private IContainer components = null;
 

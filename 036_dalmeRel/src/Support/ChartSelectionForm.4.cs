@@ -96,7 +96,7 @@ where T1 : global::zalneBex.Logger
 
 		[System.Security.SecuritySafeCritical]
 		internal static void AddOpenDomHandler<T0, T1>(T1 e, T0 m, int n, char a)
-where T0 : global::DataFeed.ctlBaseOrderManager.OnOpenDOMDelegate
+where T0 : System.Delegate
 where T1 : global::DataFeed.ctlBaseOrderManager
 		{
 			if ((a ^ n) - 37 == 0)

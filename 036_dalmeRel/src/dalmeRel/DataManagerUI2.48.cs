@@ -18,7 +18,7 @@ namespace dalmeRel
 {
 	public partial class DataManagerUI2 : ctlWatchlist, IDisposable
 	{
-		private sealed class InvokeContext
+		private sealed partial class InvokeContext
 		{
 			public List<RowTag> Rows;
 

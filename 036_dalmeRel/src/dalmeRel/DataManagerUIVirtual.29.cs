@@ -297,15 +297,6 @@ namespace dalmeRel
 
         private sealed partial class OrderProcessor
         {
-            /// <summary>
-            /// Keyed by string. Its values are what RefreshScripts publishes to ScanResults.
-            /// </summary>
-            public ConcurrentDictionary<string, Support.PortfolioLoadForm.PortfolioItem> OrdersByKey;
-            public DataManagerUIVirtual Owner;
-            public ConcurrentDictionary<Guid, int> CountsById;
-            public ThreadSafeLong Counter;
-            public Action Callback;
-
             internal void RefreshScripts()
             {
                 // An empty dictionary publishes nothing, and ScanResults keeps whatever list it

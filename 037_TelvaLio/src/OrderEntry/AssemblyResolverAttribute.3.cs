@@ -2,9 +2,6 @@ namespace OrderEntry
 {
     internal sealed partial class AssemblyResolverAttribute : System.Attribute
     {
-        private static bool initialized;
-        private static readonly System.Array lookupArray;
-
         [System.Security.SecuritySafeCritical]
         internal static string FormatString<T0, T1>(T0 e, T1 m, short u, char @as)
         where T0 : class

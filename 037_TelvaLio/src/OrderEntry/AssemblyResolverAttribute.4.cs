@@ -11,10 +11,6 @@ namespace OrderEntry
 {
 	internal sealed partial class AssemblyResolverAttribute : Attribute
 	{
-		private static bool initialized;
-
-		private static readonly Array lookupArray;
-
 		[System.Security.SecuritySafeCritical]
 		internal static DateTime GetBarDate<T0>(T0 bar, int key, char check) where T0 : BarInterface
 		{

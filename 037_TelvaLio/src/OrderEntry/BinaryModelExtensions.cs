@@ -10,6 +10,22 @@ namespace OrderEntry
     /// </summary>
     static class BinaryModelExtensions
     {
+        /// <summary>
+        /// Writes the presence flag that leads each entry (true: no body follows).
+        /// </summary>
+        internal static void WriteBinaryWriter(this BinaryWriter w, bool absent)
+        {
+            w.Write(absent);
+        }
+
+        /// <summary>
+        /// Reads the presence flag written by WriteBinaryWriter.
+        /// </summary>
+        internal static bool ReadBinaryReader(this BinaryReader r)
+        {
+            return r.ReadBoolean();
+        }
+
         internal static void WriteInstrumentModel(this BinaryWriter w, InstrumentModel m)
         {
             // A null writer writes nothing, not even the flag, so the stream silently lacks this

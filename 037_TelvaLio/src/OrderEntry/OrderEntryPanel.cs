@@ -500,7 +500,7 @@ namespace OrderEntry
 		{
 			return ((DevComponents.AdvTree.ElementStyleCollection)styles).Add((ElementStyle)style);
 		}
-		internal static void AddBeforeExpandHandler<T0, T1>(T1 tree, T0 handler, int key, char check) where T0 : DevComponents.AdvTree.AdvTreeNodeCancelEventHandler where T1 : DevComponents.AdvTree.AdvTree
+		internal static void AddBeforeExpandHandler<T0, T1>(T1 tree, T0 handler, int key, char check) where T0 : System.Delegate where T1 : DevComponents.AdvTree.AdvTree
 		{
 			((DevComponents.AdvTree.AdvTree)tree).BeforeExpand += (DevComponents.AdvTree.AdvTreeNodeCancelEventHandler)handler;
 		}

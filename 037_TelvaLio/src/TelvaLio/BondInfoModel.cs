@@ -1,4 +1,5 @@
 using System.IO;
+using calneVo;
 
 namespace TelvaLio
 {
@@ -20,14 +21,13 @@ namespace TelvaLio
                 return;
 
             using var ms = new MemoryStream();
-            // The inner writer is disposed before ms is handed to bw, so both Int32 values are
-            // flushed into ms first.
+            // ms is handed to bw while the inner writer is still open: disposing the writer closes ms.
             using (var writer = new BinaryWriter(ms))
             {
                 writer.Write(MAGIC_NUMBER);
                 writer.Write(BINARYWRITER_VERSION);
+                bw.Write(ms);
             }
-            bw.Write(ms);
         }
         internal static BondInfoModel ReadBinaryReader(BinaryReader br)
         {

@@ -1,7 +1,6 @@
 using calneVo;
 using DataFeed;
 using historicdata;
-using Logger;
 using Newtonsoft.Json;
 using OrderEntry;
 using SymbolManagerConnector;

@@ -7,7 +7,7 @@ using zalneBex;
 using DataFeed;
 using MySql.Data.MySqlClient;
 using Newtonsoft.Json;
-using SymbolManagerConnector.Connection;
+using static SymbolManagerConnector.Connection;
 
 namespace TelvaLio
 {

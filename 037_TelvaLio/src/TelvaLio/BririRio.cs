@@ -22,11 +22,6 @@ namespace TelvaLio
 
         public const string DATAFEED_NAME = "BririRio";
 
-        /// <summary>
-        /// Static, so every BririRio instance exposes the same configuration through CONFIG.
-        /// </summary>
-        private static readonly DataFeedConfig Config;
-
         public string DataFeedName => DATAFEED_NAME;
 
         public string ShortDataFeedName => "BririRio";
@@ -37,79 +32,19 @@ namespace TelvaLio
         /// </summary>
         public IList<string> AllDataFeedNames => EndpointUrls;
 
-        private static readonly string[] EndpointUrls;
-
-        private static readonly string ConfigKey;
-
         /// <summary>
         /// Shared between the streaming callbacks and the caller, so it is kept in a ThreadSafeBool
         /// rather than a plain bool.
         /// </summary>
         internal readonly ThreadSafeBool IsStreaming = new ThreadSafeBool(initialState: false);
 
-        internal static readonly SortedDictionary<string, string> ExchangeCodes;
-
-        private static readonly SortedDictionary<int, string> PeriodNames;
-
-        private static readonly Dictionary<string, string> AliasMap;
-
-        /// <summary>
-        /// Keyed by string and written from more than one thread; a repeated key replaces the
-        /// earlier parameters rather than adding a second entry.
-        /// </summary>
-        internal readonly ConcurrentDictionary<string, BrokerOrderParameters> OrderParameters = new ConcurrentDictionary<string, BrokerOrderParameters>();
-
-        private SessionState connectionInfo;
-
         private readonly ConcurrentDictionary<string, string> requestHeaders;
-
-        /// <summary>
-        /// Static lock object, so a lock on it serialises work across all instances, not just one
-        /// connection.
-        /// </summary>
-        private static readonly object syncRoot;
-
-        /// <summary>
-        /// Static and concurrent: symbol selections are shared by all instances and may be touched
-        /// from several threads.
-        /// </summary>
-        private static readonly ConcurrentDictionary<string, SymbolSelection> symbolSelections;
-
-        internal static readonly InstrumentModelsCache InstrumentCache;
-
-        /// <summary>
-        /// Plain HashSets are not thread-safe, so any access from more than one thread has to be
-        /// coordinated by the caller.
-        /// </summary>
-        private static readonly HashSet<string> ActiveAccountNames;
-
-        private static readonly HashSet<string> ActiveSymbols;
-
-        private static readonly ConcurrentDictionary<string, List<string>> AccountCache;
-
-        internal static ErrorMessageModel LastError;
-
-        private HubConnection hubConnection;
 
         private readonly List<string> subscribedSymbols;
 
         private bool connectionActive;
 
         private SecurityProtocolType securityProtocol;
-
-        /// <summary>
-        /// One busy flag per instance; the static busyFlag2 below is a single flag shared by every
-        /// instance.
-        /// </summary>
-        private readonly ThreadSafeBool busyFlag = new ThreadSafeBool(initialState: false);
-
-        private static readonly HashSet<DateTime> tradingDays;
-
-        private static readonly ThreadSafeBool busyFlag2;
-
-        private static SymbolSelectionCache selectionCache;
-
-        private static Dictionary<string, int> symbolIndexes;
 
         /// <summary>
         /// Backing delegate for OnOrderStatusNotification, kept on this instance rather than in
@@ -121,12 +56,6 @@ namespace TelvaLio
         /// Backing delegate for OnLogOut, also kept on this instance rather than in uiResources.
         /// </summary>
         private EventHandler LoggedOut;
-
-        /// <summary>
-        /// Holds the backing delegates for most of the public events below. Subscribing to those
-        /// events dereferences this field, so it must be assigned before any handler is added.
-        /// </summary>
-        private DialogHelpers.HandlerCache uiResources;
 
         public event NewQuoteHandler OnNewQuote
         {

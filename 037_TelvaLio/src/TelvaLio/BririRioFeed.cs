@@ -91,20 +91,6 @@ namespace TelvaLio
 			//Not supported
 			Task.Run(() => callback?.Invoke(this, Guid.Empty, OpenPosition.Empty));
 		}
-
-		/// <summary>
-		/// The result, the local Guid and the message from ModifyOrder are passed to the callback
-		/// on a pool thread. An exception in ModifyOrder is not caught here, so the callback would
-		/// not run.
-		/// </summary>
-		public void ModifyOrderAsync(Guid requestId, OrderRequest orderRequest, OnModifyOrderCompleteDelegate onModifyOrderDelegate)
-		{
-			Task.Run(() =>
-			{
-				var result = ModifyOrder(requestId, orderRequest, out Guid localGuid, out string message);
-				onModifyOrderDelegate?.Invoke(requestId, result, localGuid, message);
-			});
-		}
 	}
 
 	/// <summary>

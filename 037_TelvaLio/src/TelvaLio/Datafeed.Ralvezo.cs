@@ -5,6 +5,7 @@ using beeSettings;
 using beeUI;
 using DataFeed;
 using DevComponents.DotNetBar;
+using Bar = DataFeed.Bar;
 using Microsoft.AspNetCore.SignalR.Client;
 using Newtonsoft.Json;
 using SymbolManagerConnector;

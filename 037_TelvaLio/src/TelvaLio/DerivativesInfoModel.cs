@@ -79,7 +79,7 @@ namespace TelvaLio
 				return null;
 
 			using (MemoryStream memoryStream = new MemoryStream ()) {
-				LoadSave.CopyMemoryStream (br, memoryStream, 0, true);
+				LoadSave.Read (br, memoryStream);
 				memoryStream.Seek (0, SeekOrigin.Begin);
 
 				using (BinaryReader brChild = new BinaryReader (memoryStream)) {

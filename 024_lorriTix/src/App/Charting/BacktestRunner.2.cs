@@ -187,7 +187,7 @@ namespace App.Charting {
 					return result;
 
 				sampleSize = c.Length;
-				tmp = CreateFilledArray(sampleSize, double.NaN);
+				tmp = Cointegration.AngleMath.CreateFilled(sampleSize, double.NaN);
 				tmpLength = e;
 				for (int i = 0; i < tmpLength; i++)
 					tmp[i] = double.NaN;
@@ -251,7 +251,7 @@ namespace App.Charting {
 
 				sample = c.Length;
 				t = MovingAverage(c, e);
-				v = CreateFilledArray(sample, double.NaN);
+				v = Cointegration.AngleMath.CreateFilled(sample, double.NaN);
 
 				// Starts at e to match MovingAverage, whose earlier entries are NaN.
 				for (int i = e; i < sample; i++)
@@ -326,7 +326,7 @@ namespace App.Charting {
 				// Under 3 values return null instead of an array.
 				if (c != null && 3 <= c.Length) {
 					int num = c.Length;
-					double[] array = CreateFilledArray(num, double.NaN);
+					double[] array = Cointegration.AngleMath.CreateFilled(num, double.NaN);
 					for (int i = 0; i < num; i++) {
 						array[i] = ctlSpreadViewStategy.ComputeRoot(c[i], 41, 55);
 					}

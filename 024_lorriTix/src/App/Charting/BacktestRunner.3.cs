@@ -31,7 +31,7 @@ namespace App.Charting
 
                 // Results are NaN-filled, so any slot not computed reads as missing rather than
                 // zero.
-                double[] result = CreateFilledArray(count, double.NaN);
+                double[] result = Cointegration.AngleMath.CreateFilled(count, double.NaN);
 
                 for (int i = 1; i < count; i++)
                     result[i] = Math.Log(values[i] / values[i - 1]);
@@ -81,7 +81,7 @@ namespace App.Charting
                 if (Math.Abs(baseValue) < double.Epsilon)
                     return null;
 
-                double[] result = CreateFilledArray(count, double.NaN);
+                double[] result = Cointegration.AngleMath.CreateFilled(count, double.NaN);
 
                 // The first slot is fixed at 100 rather than computed, so the base point is exact.
                 // Each later point is its value as a percentage of the base, e.g. base 50 and
@@ -114,7 +114,7 @@ namespace App.Charting
                 // two and the older points of the longer series are dropped.
                 int count = Math.Min(Math.Min(firstIndex.Length, secondIndex.Length), indexLength);
 
-                double[] result = CreateFilledArray(count, double.NaN);
+                double[] result = Cointegration.AngleMath.CreateFilled(count, double.NaN);
 
                 int firstOffset = 0, secondOffset = 0;
 
@@ -174,7 +174,7 @@ namespace App.Charting
 
                 int count = values.Length;
 
-                double[] result = CreateFilledArray(count, double.NaN);
+                double[] result = Cointegration.AngleMath.CreateFilled(count, double.NaN);
 
                 for (int i = 0; i < count; i++)
                 {
@@ -216,7 +216,7 @@ namespace App.Charting
 
                 int count = first.Length;
 
-                double[] result = CreateFilledArray(count, double.NaN);
+                double[] result = Cointegration.AngleMath.CreateFilled(count, double.NaN);
 
                 for (int i = 0; i < count; i++)
                 {
@@ -263,8 +263,8 @@ namespace App.Charting
 
                 int count = values.Length;
 
-                inverses = CreateFilledArray(count, double.NaN);
-                scaled = CreateFilledArray(count, double.NaN);
+                inverses = Cointegration.AngleMath.CreateFilled(count, double.NaN);
+                scaled = Cointegration.AngleMath.CreateFilled(count, double.NaN);
 
                 for (int i = 0; i < count; i++)
                 {

@@ -45,9 +45,9 @@ namespace App.Charting
                 if (start >= n)
                     return null;
 
-                double[] pacf = CreateFilledArray(window, double.NaN);
-                double[] g = CreateFilledArray(window + 1, double.NaN);
-                double[] kkk = CreateFilledArray(window + 1, double.NaN);
+                double[] pacf = Cointegration.AngleMath.CreateFilled(window, double.NaN);
+                double[] g = Cointegration.AngleMath.CreateFilled(window + 1, double.NaN);
+                double[] kkk = Cointegration.AngleMath.CreateFilled(window + 1, double.NaN);
 
                 // autocorrelation for every lag
                 for (int lag = 0; lag <= window; lag++)
@@ -208,8 +208,8 @@ namespace App.Charting
                     return null;
 
                 // The number of lags is fixed at 21 (lags 0 to 20), whatever is passed as window.
-                double[] g = CreateFilledArray(21, double.NaN);
-                double[] res = CreateFilledArray(21, double.NaN);
+                double[] g = Cointegration.AngleMath.CreateFilled(21, double.NaN);
+                double[] res = Cointegration.AngleMath.CreateFilled(21, double.NaN);
 
                 for (int lll = 0; lll <= 20; lll++)
                 {

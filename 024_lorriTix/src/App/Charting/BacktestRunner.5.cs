@@ -28,10 +28,10 @@ namespace App.Charting
 					return;
 				}
 				int count = values.Length;
-				slopes = CreateFilledArray(count, double.NaN);
-				intercepts = CreateFilledArray(count, double.NaN);
-				regressionValues = CreateFilledArray(count, double.NaN);
-				rSquared = CreateFilledArray(count, double.NaN);
+				slopes = Cointegration.AngleMath.CreateFilled(count, double.NaN);
+				intercepts = Cointegration.AngleMath.CreateFilled(count, double.NaN);
+				regressionValues = Cointegration.AngleMath.CreateFilled(count, double.NaN);
+				rSquared = Cointegration.AngleMath.CreateFilled(count, double.NaN);
 				var spline = new Spline();
 				ctlSpreadViewTechnical_it.AddSplinePoint(spline, 5.0, 0.77, 'ō', 367);
 				ctlSpreadViewTechnical_it.AddSplinePoint(spline, 10.0, 0.4, 'æ', 196);
@@ -121,8 +121,8 @@ namespace App.Charting
 					return;
 				}
 				int count = values.Length;
-				difference = CreateFilledArray(count, double.NaN);
-				histogram = CreateFilledArray(count, double.NaN);
+				difference = Cointegration.AngleMath.CreateFilled(count, double.NaN);
+				histogram = Cointegration.AngleMath.CreateFilled(count, double.NaN);
 				// A signal period equal to the fast period is bumped by one, so the two averages
 				// never share a length.
 				if (signalPeriod == fastPeriod)
@@ -181,7 +181,7 @@ namespace App.Charting
 					return null;
 				}
 				int count = values.Length;
-				double[] array = CreateFilledArray(count, double.NaN);
+				double[] array = Cointegration.AngleMath.CreateFilled(count, double.NaN);
 				double averageGain = 0.0;
 				double averageLoss = 0.0;
 				// Seeds the averages from the first period changes; a missing value skips its
@@ -268,8 +268,8 @@ namespace App.Charting
 					return;
 				}
 				int count = values.Length;
-				lows = CreateFilledArray(count, double.NaN);
-				highs = CreateFilledArray(count, double.NaN);
+				lows = Cointegration.AngleMath.CreateFilled(count, double.NaN);
+				highs = Cointegration.AngleMath.CreateFilled(count, double.NaN);
 				// First full window ends at index period-1, so output starts one bar earlier than
 				// in the regression.
 				for (int index = period - 1; index < count; index++)

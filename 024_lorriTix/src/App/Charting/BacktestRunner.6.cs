@@ -51,7 +51,7 @@ namespace App.Charting
 
 				// Leading gaps are dropped, so index 0 of sine and leadSine matches values[start],
 				// not values[0].
-				double[] trimmed = CreateFilledArray(length, double.NaN);
+				double[] trimmed = Cointegration.AngleMath.CreateFilled(length, double.NaN);
 				for (int j = 0; j < length; j++)
 				{
 					trimmed[j] = values[j + start];
@@ -59,17 +59,17 @@ namespace App.Charting
 
 				count = length;
 				values = trimmed;
-				double[] delta = CreateFilledArray(count, 0.0);
-				double[] inPhase = CreateFilledArray(count, 0.0);
-				double[] quadrature = CreateFilledArray(count, 0.0);
-				double[] smoothedPeriod = CreateFilledArray(count, 0.0);
-				double[] smoothedInPhase = CreateFilledArray(count, 0.0);
-				double[] smoothedQuadrature = CreateFilledArray(count, 0.0);
-				double[] phase = CreateFilledArray(count, 0.0);
-				double[] deltaPhase = CreateFilledArray(count, 0.0);
+				double[] delta = Cointegration.AngleMath.CreateFilled(count, 0.0);
+				double[] inPhase = Cointegration.AngleMath.CreateFilled(count, 0.0);
+				double[] quadrature = Cointegration.AngleMath.CreateFilled(count, 0.0);
+				double[] smoothedPeriod = Cointegration.AngleMath.CreateFilled(count, 0.0);
+				double[] smoothedInPhase = Cointegration.AngleMath.CreateFilled(count, 0.0);
+				double[] smoothedQuadrature = Cointegration.AngleMath.CreateFilled(count, 0.0);
+				double[] phase = Cointegration.AngleMath.CreateFilled(count, 0.0);
+				double[] deltaPhase = Cointegration.AngleMath.CreateFilled(count, 0.0);
 				int[] instPeriod = new int[count];
-				sine = CreateFilledArray(count, double.NaN);
-				leadSine = CreateFilledArray(count, double.NaN);
+				sine = Cointegration.AngleMath.CreateFilled(count, double.NaN);
+				leadSine = Cointegration.AngleMath.CreateFilled(count, double.NaN);
 				for (int k = 0; k < count; k++)
 				{
 					if (k < period)
@@ -96,7 +96,7 @@ namespace App.Charting
 					smoothedQuadrature[k] = 0.2 * quadrature[k] + 0.8 * smoothedQuadrature[k - 1];
 					if (lorriTix.Resources.Forms.MainForm.Scanner_it.ComputeAbsoluteValue(smoothedInPhase[k] + smoothedInPhase[k - 1], 'Η', 'ϸ') > double.Epsilon)
 					{
-						phase[k] = ToDegrees(SpreadChartControl4.ApplyMathFunction(lorriTix.Resources.Forms.MainForm.Scanner_it.ComputeAbsoluteValue(smoothedQuadrature[k] + smoothedQuadrature[k - 1], 'ƫ', 'Ǆ') / (smoothedInPhase[k] + smoothedInPhase[k - 1]), 'ɼ', 'ɾ'));
+						phase[k] = Cointegration.AngleMath.RadiansToDegrees(SpreadChartControl4.ApplyMathFunction(lorriTix.Resources.Forms.MainForm.Scanner_it.ComputeAbsoluteValue(smoothedQuadrature[k] + smoothedQuadrature[k - 1], 'ƫ', 'Ǆ') / (smoothedInPhase[k] + smoothedInPhase[k - 1]), 'ɼ', 'ɾ'));
 					}
 
 					// Folds the first-quadrant phase into 0..360 by the signs of the smoothed
@@ -169,14 +169,14 @@ namespace App.Charting
 					// small-imaginary branch below is taken.
 					for (int n = 0; n < cyclePeriod; n++)
 					{
-						realPart += lorriTix.Resources.Controls.ctlSpreadViewTechnical_it.ComputeSmoothedValue(ToRadians(360 * n / divisor), '\u0087', '§') * values[k - n];
-						imagPart += lorriTix.Resources.Controls.ctlSpreadViewTechnical.TransformValue(ToRadians(360 * n / divisor), 203, '«') * values[k - n];
+						realPart += lorriTix.Resources.Controls.ctlSpreadViewTechnical_it.ComputeSmoothedValue(Cointegration.AngleMath.DegreesToRadians(360 * n / divisor), '\u0087', '§') * values[k - n];
+						imagPart += lorriTix.Resources.Controls.ctlSpreadViewTechnical.TransformValue(Cointegration.AngleMath.DegreesToRadians(360 * n / divisor), 203, '«') * values[k - n];
 					}
 
 					double dcPhase;
 					if (lorriTix.Resources.Forms.MainForm.Scanner_it.ComputeAbsoluteValue(imagPart, 'Ĳ', 'ŝ') > 0.001)
 					{
-						dcPhase = ToDegrees(SpreadChartControl4.ApplyMathFunction(realPart / imagPart, '\u0097', '\u0095'));
+						dcPhase = Cointegration.AngleMath.RadiansToDegrees(SpreadChartControl4.ApplyMathFunction(realPart / imagPart, '\u0097', '\u0095'));
 					}
 					else
 					{
@@ -196,8 +196,8 @@ namespace App.Charting
 						dcPhase -= 360.0;
 					}
 
-					sine[k] = Math.Sin(ToRadians(dcPhase));
-					leadSine[k] = Math.Sin(ToRadians(dcPhase + 45.0));
+					sine[k] = Math.Sin(Cointegration.AngleMath.DegreesToRadians(dcPhase));
+					leadSine[k] = Math.Sin(Cointegration.AngleMath.DegreesToRadians(dcPhase + 45.0));
 				}
 			}
 			catch (Exception ex)
@@ -221,7 +221,7 @@ namespace App.Charting
 				}
 
 				int count = values.Length;
-				double[] ratios = CreateFilledArray(count, double.NaN);
+				double[] ratios = Cointegration.AngleMath.CreateFilled(count, double.NaN);
 				int i = 1;
 				do
 				{

@@ -18,12 +18,12 @@ namespace App.Charting
 					return null;
 				}
 				int length = c.Length;
-				double[] array = CreateFilledArray(length, double.NaN);
+				double[] array = Cointegration.AngleMath.CreateFilled(length, double.NaN);
 				double[] array2 = ComputeRelativeStrength(c, e) as double[];
 				double[] array3;
 				double[] array4;
 				ComputeExtremes(array2, e, out array3, out array4);
-				double[] array5 = CreateFilledArray(length, double.NaN);
+				double[] array5 = Cointegration.AngleMath.CreateFilled(length, double.NaN);
 				for (int i = e - 1; i < length; i++)
 				{
 					if (frmOverspreadNotification.IsNotNumber(array3[i], 440, 'ǌ'))
@@ -82,7 +82,7 @@ namespace App.Charting
 							// copied whole, as is a series whose first value is valid.
 							if (num2 == 0)
 							{
-								c.qqplot.samples = CreateFilledArray(num, double.NaN);
+								c.qqplot.samples = Cointegration.AngleMath.CreateFilled(num, double.NaN);
 								CointegrationGridPanel.CopyArray<System.Array, System.Array>(c.zscore, c.qqplot.samples, num, 463, 497);
 							}
 							else
@@ -90,17 +90,17 @@ namespace App.Charting
 								// Leading invalid z-scores are dropped so that sorting and the
 								// plotting positions cover only the valid tail.
 								int num4 = num - num2;
-								double[] array = CreateFilledArray(num4, double.NaN);
+								double[] array = Cointegration.AngleMath.CreateFilled(num4, double.NaN);
 								for (int i = 0; i < num4; i++)
 								{
 									array[i] = c.zscore[i + num2];
 								}
 								num = num4;
-								c.qqplot.samples = CreateFilledArray(num, double.NaN);
+								c.qqplot.samples = Cointegration.AngleMath.CreateFilled(num, double.NaN);
 								CointegrationGridPanel.CopyArray<System.Array, System.Array>(array, c.qqplot.samples, num, 997, 987);
 							}
 							Array.Sort<double>(c.qqplot.samples);
-							c.qqplot.theoretical = CreateFilledArray(num, double.NaN);
+							c.qqplot.theoretical = Cointegration.AngleMath.CreateFilled(num, double.NaN);
 							for (int j = 0; j < num; j++)
 							{
 								// Plotting positions (j + 0.5) / n never reach 0 or 1, so each

@@ -58,7 +58,7 @@ namespace App.Charting
                     {
 
                         //create index price; indexedSerie0 and indexedSerie1 are used to align prices lengths 
-                        if (!AlignSeries(serie0, serie1, periodicity, ref indexedSerie0, ref indexedSerie1, ref indexedDates, ref localSeriesPointer0, ref localSeriesPointer1, out cointegrationResults.historicalDataLastBarsWarning, ref cointegrationResults.cointegrationDivisor))
+                        if (!Cointegration.AngleMath.AlignSeries(serie0, serie1, periodicity, ref indexedSerie0, ref indexedSerie1, ref indexedDates, ref localSeriesPointer0, ref localSeriesPointer1, out cointegrationResults.historicalDataLastBarsWarning, ref cointegrationResults.cointegrationDivisor))
                             return;
 
                         // numBars is one less than the aligned length and caps every period below,
@@ -121,7 +121,7 @@ namespace App.Charting
                         ComputeReciprocalRanges(cointegrationResults.beta, ref cointegrationResults.weight0, ref cointegrationResults.weight1);
                         // The backtest trades on the z-score and the indexed legs filled by
                         // CombineWeightedSeries, so it must run after that call.
-                        RunBacktest(cointegrationResults.zscore, cointegrationResults.indexed0, cointegrationResults.indexed1, cointegrationParameters.paramStatisticsPeriods, ref cointegrationResults.optimalResult, ref cointegrationResults.standardResult);
+                        Cointegration.AngleMath.RunZScoreBacktest(cointegrationResults.zscore, cointegrationResults.indexed0, cointegrationResults.indexed1, cointegrationParameters.paramStatisticsPeriods, ref cointegrationResults.optimalResult, ref cointegrationResults.standardResult);
                         // Reads fields already set on the results object, so it has to stay after
                         // the backtest.
                         FillCrossingStatistics(ref cointegrationResults);
@@ -153,7 +153,7 @@ namespace App.Charting
                         // Flag test on the calculation mask; when the flag is absent the TALNOTIX and
                         // PACF outputs are set to null or NaN so no previous values remain
                         // visible.
-                        if ((signalCalculations & CointegrationCalculation.TALNOTIX) > 0)
+                        if ((signalCalculations & CointegrationCalculation.STATISTICAL) > 0)
                         {
                             var standardSpread = ComputeRatioSeries(cointegrationResults.spread);
                             var mean = MovingAverage(standardSpread, cointegrationParameters.paramStatisticsPeriods);
@@ -179,7 +179,7 @@ namespace App.Charting
 
                         // The sine wave, MACD, RSI and stochastic RSI are all driven by this one
                         // flag and are nulled together when it is absent.
-                        if ((signalCalculations & CointegrationCalculation.SineWave) > 0)
+                        if ((signalCalculations & CointegrationCalculation.TECHNICAL) > 0)
                         {
                             ComputeIndicatorSeries(cointegrationResults.zscore, cointegrationParameters.paramSineWavePeriod, out cointegrationResults.sineWave, out cointegrationResults.leadSineWave);
                             ComputeDeviations(cointegrationResults.zscore, cointegrationParameters.paramMACDShortCycle, cointegrationParameters.paramMACDLongCycle, cointegrationParameters.paramMACDSignal, out cointegrationResults.macd, out cointegrationResults.macdSignal, out cointegrationResults.macdHistogram);

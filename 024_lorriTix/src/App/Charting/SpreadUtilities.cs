@@ -60,7 +60,7 @@ namespace App.Charting
             {
                 // Nothing else is computed when alignment fails; the results then carry only what
                 // AlignSeries wrote, such as the last-bars warning and the divisor.
-                if (BacktestRunner.AlignSeries(serie0, serie1, periodicity, ref prices0, ref prices1, ref times, ref bars0, ref bars1, out results.historicalDataLastBarsWarning, ref results.cointegrationDivisor))
+                if (Cointegration.AngleMath.AlignSeries(serie0, serie1, periodicity, ref prices0, ref prices1, ref times, ref bars0, ref bars1, out results.historicalDataLastBarsWarning, ref results.cointegrationDivisor))
                 {
                     BacktestRunner.FillResults(ref results, ref parameters, serie0, serie1, periodicity, multiplier0, multiplier1, calculation, ref bars0, ref bars1);
 
@@ -142,13 +142,13 @@ namespace App.Charting
                     double[] changes1 = BacktestRunner.ComputeRelativeChanges(prices1, 30, 365, 2);
                     // With no computed change, 20 is used so the leg values below can still be
                     // formed.
-                    change0 = BacktestRunner.LastValueOrDefault(changes0, 20.0);
-                    change1 = BacktestRunner.LastValueOrDefault(changes1, 20.0);
+                    change0 = Cointegration.AngleMath.LastValueOrDefault(changes0, 20.0);
+                    change1 = Cointegration.AngleMath.LastValueOrDefault(changes1, 20.0);
 
                     // Each leg's value is last price times multiplier times recent change; an
                     // empty price series gives NaN, which the check below rejects.
-                    value0 = BacktestRunner.LastValueOrDefault(prices0, System.Double.NaN) * multiplier0 * change0;
-                    value1 = BacktestRunner.LastValueOrDefault(prices1, System.Double.NaN) * multiplier1 * change1;
+                    value0 = Cointegration.AngleMath.LastValueOrDefault(prices0, System.Double.NaN) * multiplier0 * change0;
+                    value1 = Cointegration.AngleMath.LastValueOrDefault(prices1, System.Double.NaN) * multiplier1 * change1;
 
                     // Ratios are only set when both values are numbers and non-zero, which also
                     // keeps the divisions below from dividing by zero; otherwise they keep their
@@ -175,7 +175,7 @@ namespace App.Charting
                     }
 
                     double coefficient = 0;
-                    results.halfLife = BacktestRunner.ComputeScaledSpread(results.zscore, out coefficient);
+                    results.halfLife = Cointegration.AngleMath.ComputeScaledMean(results.zscore, out coefficient);
                     // Dividing by ln 2 turns the coefficient returned alongside the half-life into
                     // the reported mean-reversion speed.
                     results.meanReversionCoefficient = coefficient / System.Math.Log(2);

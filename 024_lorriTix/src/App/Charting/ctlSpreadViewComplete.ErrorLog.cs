@@ -16,7 +16,7 @@ namespace App.Charting
     /// Grid of the two legs of a cointegration pair. Each leg is one top-level row whose only child
     /// is a SpreadPanel listing that leg's trades.
     /// </summary>
-    internal sealed class CointegrationGridPanel : GridPanel
+    internal sealed partial class CointegrationGridPanel : GridPanel
     {
         /// <summary>
         /// SetRowValues casts each column tag's columnID to this enum, so these values must match

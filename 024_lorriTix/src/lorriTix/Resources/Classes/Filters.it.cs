@@ -12,7 +12,7 @@ using System.Drawing;
 namespace lorriTix.Resources.Classes
 {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
-    internal sealed class Filters_it
+    internal sealed partial class Filters_it
     {
         private static global::System.Resources.ResourceManager resourceMan;
         private static global::System.Globalization.CultureInfo resourceCulture;

@@ -4,7 +4,7 @@ namespace lorriTix.Resources.Forms
 {
 
 	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
-	internal sealed class frmManualPair_it
+	internal sealed partial class frmManualPair_it
 	{
 		private static global::System.Resources.ResourceManager resourceMan_it;
 

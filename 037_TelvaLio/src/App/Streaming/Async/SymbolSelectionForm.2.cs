@@ -6,7 +6,7 @@ namespace App.Streaming.Async
     using DataFeed;
     using DevComponents.AdvTree;
     using TelvaLio;
-    using TelvaLio.BririRio;
+    using static TelvaLio.BririRio;
     using zalneBex;
     using beeUI;
     using Newtonsoft.Json;
