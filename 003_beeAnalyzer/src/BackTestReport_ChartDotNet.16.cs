@@ -4,7 +4,7 @@ namespace beeAnalyzer
 {
     public partial class BackTestReport_ChartDotNet : BackTestReportBase_Signal
     {
-        public class TagPerPoints
+        public partial class TagPerPoints
         {
             private bool _IsPositivePeak;
 

@@ -24,7 +24,7 @@ namespace beeAnalyzer
     /// Chart control that carries the display settings for both single-signal and aggregate charts,
     /// so one control type serves either kind of chart.
     /// </summary>
-    public class MyChart_ : Chart
+    public class MyChart : Chart
     {
         /// <summary>
         /// Hidden from the property grid and never written into designer code, so a form holds no
@@ -38,11 +38,19 @@ namespace beeAnalyzer
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public Aggregate_Chart_Settings My_Aggregate_Chart_Settings;
 
-        public MyChart_()
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public Aggregate_Chart_CHARTS_Settings My_Aggregate_Chart_CHARTS_Settings = Aggregate_Chart_CHARTS_Settings.Default_Aggregate_Chart_Charts_Settings;
+
+        [Browsable(false)]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+        public Aggregate_Chart_GANTT_Settings My_Aggregate_Chart_GANTT_Settings = Aggregate_Chart_GANTT_Settings.Default_Aggregate_Chart_GANTT_Settings;
+
+        public MyChart()
         {
             // Both fields are set in the constructor, so neither is null once the chart exists;
             // whether they share one object with the static default depends on the settings types.
-            My_SingleSignal_Chart_Settings = SingleSignal_Chart_Settings.Default_SingleSignal_Chart_Settings;
+            My_SingleSignal_Chart_Settings = SingleSignal_Chart_Settings.Default_Single_Chart_Settings;
 
             My_Aggregate_Chart_Settings = Aggregate_Chart_Settings.Default_Aggregate_Chart_Settings;
         }

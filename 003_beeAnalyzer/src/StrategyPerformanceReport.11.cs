@@ -480,32 +480,32 @@ namespace beeAnalyzer
             for (int i = 0; i <= maxAnalizedStrategyCount - 1; i++)
             {
                 //REAL INIT WITH NAN
-                _Summary_LongTrades_TotalNetProfit.Add(Tools.GetNotANumberDouble());
+                _Summary_LongTrades_TotalNetProfit.Add(fenviLin.Tools.GetNotANumberDouble());
                 // Every statistic starts as NaN rather than zero, so a strategy that has not been
                 // analysed yet can be told apart from one whose real result is 0.
-                _Summary_LongTrades_GrossProfit.Add(Tools.GetNotANumberDouble());
-                _Summary_LongTrades_Commission.Add(Tools.GetNotANumberDouble());
-                _Summary_LongTrades_ToltaNumOfTrades.Add(Tools.GetNotANumberDouble());
-                _Summary_LongTrades_NumberWinningTrades.Add(Tools.GetNotANumberDouble());
-                _Summary_LongTrades_AllTradeLargestWinningTrade.Add(Tools.GetNotANumberDouble());
-                _Summary_LongTrades_AverageWinningTrade.Add(Tools.GetNotANumberDouble());
-                _Summary_LongTrades_RatioAvgWinOnAvgLoss.Add(Tools.GetNotANumberDouble());
-                _Summary_LongTrades_MaxConsecutiveWinners.Add(Tools.GetNotANumberDouble());
-                _Summary_LongTrades_AvgNumBarWinners.Add(Tools.GetNotANumberDouble());
-                _Summary_LongTrades_MaxIntradayDrowDonn.Add(Tools.GetNotANumberDouble());
-                _Summary_LongTrades_ProfiFactor.Add(Tools.GetNotANumberDouble());
-                _Summary_LongTrades_AccountSizeRequired.Add(Tools.GetNotANumberDouble());
-                _Summary_LongTrades_OpenPositionPL.Add(Tools.GetNotANumberDouble());
-                _Summary_LongTrades_GrossLoss.Add(Tools.GetNotANumberDouble());
-                _Summary_LongTrades_PercentProfitable.Add(Tools.GetNotANumberDouble());
-                _Summary_LongTrades_NumberLosingTrade.Add(Tools.GetNotANumberDouble());
-                _Summary_LongTrades_LargestLosingTrade.Add(Tools.GetNotANumberDouble());
-                _Summary_LongTrades_AverageLosingTrade.Add(Tools.GetNotANumberDouble());
-                _Summary_LongTrades_AvgTradeWinLoss.Add(Tools.GetNotANumberDouble());
-                _Summary_LongTrades_MaxConsecLosers.Add(Tools.GetNotANumberDouble());
-                _Summary_LongTrades_AvgNumBarsInLosers.Add(Tools.GetNotANumberDouble());
-                _Summary_LongTrades_MaxNumContractsHelds.Add(Tools.GetNotANumberDouble());
-                _Summary_LongTrades_ReturnOnAccount.Add(Tools.GetNotANumberDouble());
+                _Summary_LongTrades_GrossProfit.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Summary_LongTrades_Commission.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Summary_LongTrades_ToltaNumOfTrades.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Summary_LongTrades_NumberWinningTrades.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Summary_LongTrades_AllTradeLargestWinningTrade.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Summary_LongTrades_AverageWinningTrade.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Summary_LongTrades_RatioAvgWinOnAvgLoss.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Summary_LongTrades_MaxConsecutiveWinners.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Summary_LongTrades_AvgNumBarWinners.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Summary_LongTrades_MaxIntradayDrowDonn.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Summary_LongTrades_ProfiFactor.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Summary_LongTrades_AccountSizeRequired.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Summary_LongTrades_OpenPositionPL.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Summary_LongTrades_GrossLoss.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Summary_LongTrades_PercentProfitable.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Summary_LongTrades_NumberLosingTrade.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Summary_LongTrades_LargestLosingTrade.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Summary_LongTrades_AverageLosingTrade.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Summary_LongTrades_AvgTradeWinLoss.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Summary_LongTrades_MaxConsecLosers.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Summary_LongTrades_AvgNumBarsInLosers.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Summary_LongTrades_MaxNumContractsHelds.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Summary_LongTrades_ReturnOnAccount.Add(fenviLin.Tools.GetNotANumberDouble());
                 
             }
         }

@@ -370,18 +370,18 @@ namespace beeAnalyzer
                 // The minimum date stands for "no date yet". It is the same value
                 // AtCursorIndex_Time_EquityCurveAnalysis_MaximumEquityRunUpDaily_2Value returns
                 // when no cursor is set, so both cases compare equal.
-                _Time_EquityCurveAnalysis_MaximumEquityRunUpDaily_2Value.Add(fenviLin.Tools.GetMinimumPossibleDateTime());
+                _Time_EquityCurveAnalysis_MaximumEquityRunUpDaily_2Value.Add(fenviLin.Tools.GetNotANumberDATETIME());
                 _Time_EquityCurveAnalysis_MaximumEquityRunUpDaily_3Value.Add(-1);
 
                 _Time_EquityCurveAnalysis_MaximumEquitydrawDownDaily_1Value.Add(-1);
-                _Time_EquityCurveAnalysis_MaximumEquitydrawDownDaily_2Value.Add(fenviLin.Tools.GetMinimumPossibleDateTime());
+                _Time_EquityCurveAnalysis_MaximumEquitydrawDownDaily_2Value.Add(fenviLin.Tools.GetNotANumberDATETIME());
                 _Time_EquityCurveAnalysis_MaximumEquitydrawDownDaily_3Value.Add(-1);
 
                 // NaN marks a return that has not been computed. Every comparison with NaN is
                 // false, and any sum or average that includes it also becomes NaN. Filter these
                 // slots out before aggregating.
-                _Time_EquityCurveAnalysis_AverageMonthlyReturn.Add(Tools.GetNotANumberDouble());
-                _Time_EquityCurveAnalysis_StandardDeviationOfMonthlyReturns.Add(Tools.GetNotANumberDouble());
+                _Time_EquityCurveAnalysis_AverageMonthlyReturn.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Time_EquityCurveAnalysis_StandardDeviationOfMonthlyReturns.Add(fenviLin.Tools.GetNotANumberDouble());
             }
         }
 
@@ -763,7 +763,7 @@ namespace beeAnalyzer
                 if (CursorIndexProperty != -1)
                     _x = _Time_EquityCurveAnalysis_MaximumEquityRunUpDaily_2Value[CursorIndexProperty];
                 else
-                    _x = fenviLin.Tools.GetMinimumPossibleDateTime();
+                    _x = fenviLin.Tools.GetNotANumberDATETIME();
 
 
 				return _x;

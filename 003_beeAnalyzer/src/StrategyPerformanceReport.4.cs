@@ -14,14 +14,6 @@ namespace beeAnalyzer
     /// </summary>
     public partial class StrategyPerformanceReport : IDisposable
     {
-        /// <summary>
-        /// A cursor of -1 means no run is selected, and the getter then returns 0 instead of
-        /// indexing; any other value is used as a list index with no range check, so it must be
-        /// below the list's Count.
-        /// </summary>
-        public double AtCursorIndex_Time_TimeAnalisys_TradingPeriod_Years => this.CursorIndexProperty != -1 ?
-        this._Time_TimeAnalisys_TradingPeriod_Years[CursorIndexProperty] : default;
-
 
         /// <summary>
         /// The setter swaps in the caller's list without copying it, so the report and the caller
@@ -142,17 +134,17 @@ namespace beeAnalyzer
                 // Each slot starts as not-a-number from Tools.GetNotANumberDouble, not zero, so a
                 // run that never had its figures written can be told apart from one whose real
                 // value is zero.
-                this._WinLoss_LosingTradeAnalysis_NumberoOfLosingTrades.Add(Tools.GetNotANumberDouble());
-                this._WinLoss_LosingTradeAnalysis_AvgLosingTrade.Add(Tools.GetNotANumberDouble());
+                this._WinLoss_LosingTradeAnalysis_NumberoOfLosingTrades.Add(fenviLin.Tools.GetNotANumberDouble());
+                this._WinLoss_LosingTradeAnalysis_AvgLosingTrade.Add(fenviLin.Tools.GetNotANumberDouble());
 
-                this._WinLoss_LosingTradeAnalysis_1StdDeviationSTDEV.Add(Tools.GetNotANumberDouble());
-                this._WinLoss_LosingTradeAnalysis_LargestLoss.Add(Tools.GetNotANumberDouble());
-                this._WinLoss_LosingTradeAnalysis_PercOfNetProfit_LargestLoss.Add(Tools.GetNotANumberDouble());
-                this._WinLoss_LosingTradeAnalysis_AvgLoss1STDEV_1Value.Add(Tools.GetNotANumberDouble());
-                this._WinLoss_LosingTradeAnalysis_AvgLoss1STDEV_2Value.Add(Tools.GetNotANumberDouble());
-                this._WinLoss_LosingTradeAnalysis_CoefficientOfVariation.Add(Tools.GetNotANumberDouble());
-                this._WinLoss_LosingTradeAnalysis_LargestConsecLoss.Add(Tools.GetNotANumberDouble());
-                this._WinLoss_LosingTradeAnalysis_PercOfNetProfit_LargestConsecLoss.Add(Tools.GetNotANumberDouble());
+                this._WinLoss_LosingTradeAnalysis_1StdDeviationSTDEV.Add(fenviLin.Tools.GetNotANumberDouble());
+                this._WinLoss_LosingTradeAnalysis_LargestLoss.Add(fenviLin.Tools.GetNotANumberDouble());
+                this._WinLoss_LosingTradeAnalysis_PercOfNetProfit_LargestLoss.Add(fenviLin.Tools.GetNotANumberDouble());
+                this._WinLoss_LosingTradeAnalysis_AvgLoss1STDEV_1Value.Add(fenviLin.Tools.GetNotANumberDouble());
+                this._WinLoss_LosingTradeAnalysis_AvgLoss1STDEV_2Value.Add(fenviLin.Tools.GetNotANumberDouble());
+                this._WinLoss_LosingTradeAnalysis_CoefficientOfVariation.Add(fenviLin.Tools.GetNotANumberDouble());
+                this._WinLoss_LosingTradeAnalysis_LargestConsecLoss.Add(fenviLin.Tools.GetNotANumberDouble());
+                this._WinLoss_LosingTradeAnalysis_PercOfNetProfit_LargestConsecLoss.Add(fenviLin.Tools.GetNotANumberDouble());
             }
         }
 

@@ -38,16 +38,16 @@ namespace beeAnalyzer
             {
                 // Each list gets exactly one entry per pass, so all ten lists keep the same length
                 // and share the same run index.
-                this._WinLoss_WinningTradeAnalysis_NumberoOfWinningTrades.Add(Tools.GetNotANumberDouble());
-                this._WinLoss_WinningTradeAnalysis_AvgWinningTrade.Add(Tools.GetNotANumberDouble());
-                this._WinLoss_WinningTradeAnalysis_1StdDeviationSTDEV.Add(Tools.GetNotANumberDouble());
-                this._WinLoss_WinningTradeAnalysis_LargestProfit.Add(Tools.GetNotANumberDouble());
-                this._WinLoss_WinningTradeAnalysis_LargestProfit_PercOfNetProfit.Add(Tools.GetNotANumberDouble());
-                this._WinLoss_WinningTradeAnalysis_AvgWin1STDEV_1Value.Add(Tools.GetNotANumberDouble());
-                this._WinLoss_WinningTradeAnalysis_AvgWin1STDEV_2Value.Add(Tools.GetNotANumberDouble());
-                this._WinLoss_WinningTradeAnalysis_CoefficientOfVariation.Add(Tools.GetNotANumberDouble());
-                this._WinLoss_WinningTradeAnalysis_LargestConsecutiveProfit.Add(Tools.GetNotANumberDouble());
-                this._WinLoss_WinningTradeAnalysis_LargestConsecutiveProfit_PercOfNetProfit.Add(Tools.GetNotANumberDouble());
+                this._WinLoss_WinningTradeAnalysis_NumberoOfWinningTrades.Add(fenviLin.Tools.GetNotANumberDouble());
+                this._WinLoss_WinningTradeAnalysis_AvgWinningTrade.Add(fenviLin.Tools.GetNotANumberDouble());
+                this._WinLoss_WinningTradeAnalysis_1StdDeviationSTDEV.Add(fenviLin.Tools.GetNotANumberDouble());
+                this._WinLoss_WinningTradeAnalysis_LargestProfit.Add(fenviLin.Tools.GetNotANumberDouble());
+                this._WinLoss_WinningTradeAnalysis_LargestProfit_PercOfNetProfit.Add(fenviLin.Tools.GetNotANumberDouble());
+                this._WinLoss_WinningTradeAnalysis_AvgWin1STDEV_1Value.Add(fenviLin.Tools.GetNotANumberDouble());
+                this._WinLoss_WinningTradeAnalysis_AvgWin1STDEV_2Value.Add(fenviLin.Tools.GetNotANumberDouble());
+                this._WinLoss_WinningTradeAnalysis_CoefficientOfVariation.Add(fenviLin.Tools.GetNotANumberDouble());
+                this._WinLoss_WinningTradeAnalysis_LargestConsecutiveProfit.Add(fenviLin.Tools.GetNotANumberDouble());
+                this._WinLoss_WinningTradeAnalysis_LargestConsecutiveProfit_PercOfNetProfit.Add(fenviLin.Tools.GetNotANumberDouble());
             }
         }
 
@@ -66,7 +66,7 @@ namespace beeAnalyzer
                 if (CursorIndexProperty != -1)
                     Result = _WinLoss_WinningTradeAnalysis_LargestConsecutiveProfit_PercOfNetProfit[CursorIndexProperty];
                 else
-                    Result = Tools.GetNotANumberDouble();
+                    Result = fenviLin.Tools.GetNotANumberDouble();
                 return Result;
             }
         }
@@ -83,7 +83,7 @@ namespace beeAnalyzer
                 if (CursorIndexProperty != -1)
                     Result = _WinLoss_WinningTradeAnalysis_LargestConsecutiveProfit[CursorIndexProperty];
                 else
-                    Result = Tools.GetNotANumberDouble();
+                    Result = fenviLin.Tools.GetNotANumberDouble();
                 return Result;
             }
         }
@@ -100,7 +100,7 @@ namespace beeAnalyzer
                 if (CursorIndexProperty != -1)
                     Result = _WinLoss_WinningTradeAnalysis_CoefficientOfVariation[CursorIndexProperty];
                 else
-                    Result = Tools.GetNotANumberDouble();
+                    Result = fenviLin.Tools.GetNotANumberDouble();
                 return Result;
             }
         }
@@ -113,7 +113,7 @@ namespace beeAnalyzer
                 if (CursorIndexProperty != -1)
                     Result = _WinLoss_WinningTradeAnalysis_AvgWin1STDEV_2Value[CursorIndexProperty];
                 else
-                    Result = Tools.GetNotANumberDouble();
+                    Result = fenviLin.Tools.GetNotANumberDouble();
                 return Result;
             }
         }
@@ -126,7 +126,7 @@ namespace beeAnalyzer
                 if (CursorIndexProperty != -1)
                     Result = _WinLoss_WinningTradeAnalysis_AvgWin1STDEV_1Value[CursorIndexProperty];
                 else
-                    Result = Tools.GetNotANumberDouble();
+                    Result = fenviLin.Tools.GetNotANumberDouble();
                 return Result;
             }
         }
@@ -140,7 +140,7 @@ namespace beeAnalyzer
                     Result = _WinLoss_WinningTradeAnalysis_LargestProfit_PercOfNetProfit[CursorIndexProperty];
 
                 else
-                    Result = Tools.GetNotANumberDouble();
+                    Result = fenviLin.Tools.GetNotANumberDouble();
                 return Result;
             }
         }
@@ -153,7 +153,7 @@ namespace beeAnalyzer
                 if (CursorIndexProperty != -1)
                     Result = _WinLoss_WinningTradeAnalysis_LargestProfit[CursorIndexProperty];
                 else
-                    Result = Tools.GetNotANumberDouble();
+                    Result = fenviLin.Tools.GetNotANumberDouble();
                 return Result;
             }
         }
@@ -166,7 +166,7 @@ namespace beeAnalyzer
                 if (CursorIndexProperty != -1)
                     Result = _WinLoss_WinningTradeAnalysis_1StdDeviationSTDEV[CursorIndexProperty];
                 else
-                    Result = Tools.GetNotANumberDouble();
+                    Result = fenviLin.Tools.GetNotANumberDouble();
                 return Result;
             }
         }
@@ -179,7 +179,7 @@ namespace beeAnalyzer
                 if (CursorIndexProperty != -1)
                     Result = _WinLoss_WinningTradeAnalysis_AvgWinningTrade[CursorIndexProperty];
                 else
-                    Result = Tools.GetNotANumberDouble();
+                    Result = fenviLin.Tools.GetNotANumberDouble();
                 return Result;
             }
         }
@@ -196,7 +196,7 @@ namespace beeAnalyzer
                 if (CursorIndexProperty != -1)
                     Result = _WinLoss_WinningTradeAnalysis_NumberoOfWinningTrades[CursorIndexProperty];
                 else
-                    Result = Tools.GetNotANumberDouble();
+                    Result = fenviLin.Tools.GetNotANumberDouble();
                 return Result;
             }
         }
@@ -379,13 +379,13 @@ namespace beeAnalyzer
             for (int i = 0; i <= num; i++)
             {
 
-                _Analysis_OpenPositionAnalysis_UnrealizedPL_OpenPosition.Add(Tools.GetNotANumberDouble());
-                _Analysis_OpenPositionAnalysis_UnrealizedPL_AverageTrade.Add(Tools.GetNotANumberDouble());
-                _Analysis_OpenPositionAnalysis_UnrealizedPL_PercentOfAverage.Add(Tools.GetNotANumberDouble());
+                _Analysis_OpenPositionAnalysis_UnrealizedPL_OpenPosition.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Analysis_OpenPositionAnalysis_UnrealizedPL_AverageTrade.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Analysis_OpenPositionAnalysis_UnrealizedPL_PercentOfAverage.Add(fenviLin.Tools.GetNotANumberDouble());
 
-                _Analysis_OpenPositionAnalysis_TimeInTrade_OpenPosition.Add(Tools.GetNotANumberDouble());
-                _Analysis_OpenPositionAnalysis_TimeInTrade_AverageTrade.Add(Tools.GetNotANumberDouble());
-                _Analysis_OpenPositionAnalysis_TimeInTrade_PercentOfAverage.Add(Tools.GetNotANumberDouble());
+                _Analysis_OpenPositionAnalysis_TimeInTrade_OpenPosition.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Analysis_OpenPositionAnalysis_TimeInTrade_AverageTrade.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Analysis_OpenPositionAnalysis_TimeInTrade_PercentOfAverage.Add(fenviLin.Tools.GetNotANumberDouble());
 
 
             }
@@ -403,7 +403,7 @@ namespace beeAnalyzer
                 if (CursorIndexProperty != -1)
                     Result = _Analysis_OpenPositionAnalysis_TimeInTrade_PercentOfAverage[CursorIndexProperty];
                 else
-                    Result = Tools.GetNotANumberDouble();
+                    Result = fenviLin.Tools.GetNotANumberDouble();
                 return Result;
             }
         }
@@ -419,7 +419,7 @@ namespace beeAnalyzer
                 if (CursorIndexProperty != -1)
                     Result = _Analysis_OpenPositionAnalysis_TimeInTrade_AverageTrade[CursorIndexProperty];
                 else
-                    Result = Tools.GetNotANumberDouble();
+                    Result = fenviLin.Tools.GetNotANumberDouble();
                 return Result;
             }
         }
@@ -436,7 +436,7 @@ namespace beeAnalyzer
                 if (CursorIndexProperty != -1)
                     Result = _Analysis_OpenPositionAnalysis_TimeInTrade_OpenPosition[CursorIndexProperty];
                 else
-                    Result = Tools.GetNotANumberDouble();
+                    Result = fenviLin.Tools.GetNotANumberDouble();
                 return Result;
             }
         }

@@ -226,16 +226,16 @@ namespace beeAnalyzer
                 // position is filled in, it reads as "no value" and not as a real zero. Callers
                 // must test with double.IsNaN, because NaN never compares equal to anything,
                 // itself included.
-                _Analysis_StrategyAnalysis_ProfitFactor.Add(Tools.GetNotANumberDouble());
-                _Analysis_StrategyAnalysis_AdjystedProfitFactor.Add(Tools.GetNotANumberDouble());
-                _Analysis_StrategyAnalysis_SharpeRatio.Add(Tools.GetNotANumberDouble());
-                _Analysis_StrategyAnalysis_ReturnRetracementRatio.Add(Tools.GetNotANumberDouble());
-                _Analysis_StrategyAnalysis_KRatio.Add(Tools.GetNotANumberDouble());
-                _Analysis_StrategyAnalysis_RINAIndex.Add(Tools.GetNotANumberDouble());
-                _Analysis_StrategyAnalysis_PercentInTheMarket.Add(Tools.GetNotANumberDouble());
-                _Analysis_StrategyAnalysis_SelectNetProfit.Add(Tools.GetNotANumberDouble());
-                _Analysis_StrategyAnalysis_SelectGrossProfit.Add(Tools.GetNotANumberDouble());
-                _Analysis_StrategyAnalysis_SelectGrossLoss.Add(Tools.GetNotANumberDouble());
+                _Analysis_StrategyAnalysis_ProfitFactor.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Analysis_StrategyAnalysis_AdjystedProfitFactor.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Analysis_StrategyAnalysis_SharpeRatio.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Analysis_StrategyAnalysis_ReturnRetracementRatio.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Analysis_StrategyAnalysis_KRatio.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Analysis_StrategyAnalysis_RINAIndex.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Analysis_StrategyAnalysis_PercentInTheMarket.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Analysis_StrategyAnalysis_SelectNetProfit.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Analysis_StrategyAnalysis_SelectGrossProfit.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Analysis_StrategyAnalysis_SelectGrossLoss.Add(fenviLin.Tools.GetNotANumberDouble());
             }
         }
 
@@ -255,7 +255,7 @@ namespace beeAnalyzer
                 // negative numbers, throws ArgumentOutOfRangeException.
                 if (CursorIndexProperty == -1)
                 {
-                    FuncReturn = Tools.GetNotANumberDouble();
+                    FuncReturn = fenviLin.Tools.GetNotANumberDouble();
                 }
                 else
                 {
@@ -280,7 +280,7 @@ namespace beeAnalyzer
 
                 if (CursorIndexProperty == -1)
                 {
-                    FuncReturn = Tools.GetNotANumberDouble();
+                    FuncReturn = fenviLin.Tools.GetNotANumberDouble();
                 }
                 else
                 {
@@ -302,7 +302,7 @@ namespace beeAnalyzer
 
                 if (CursorIndexProperty == -1)
                 {
-                    FuncReturn = Tools.GetNotANumberDouble();
+                    FuncReturn = fenviLin.Tools.GetNotANumberDouble();
                 }
                 else
                 {
@@ -325,7 +325,7 @@ namespace beeAnalyzer
 
                 if (CursorIndexProperty == -1)
                 {
-                    FuncReturn = Tools.GetNotANumberDouble();
+                    FuncReturn = fenviLin.Tools.GetNotANumberDouble();
                 }
                 else
                 {
@@ -347,7 +347,7 @@ namespace beeAnalyzer
 
                 if (CursorIndexProperty == -1)
                 {
-                    FuncReturn = Tools.GetNotANumberDouble();
+                    FuncReturn = fenviLin.Tools.GetNotANumberDouble();
                 }
                 else
                 {
@@ -369,7 +369,7 @@ namespace beeAnalyzer
 
                 if (CursorIndexProperty == -1)
                 {
-                    FuncReturn = Tools.GetNotANumberDouble();
+                    FuncReturn = fenviLin.Tools.GetNotANumberDouble();
                 }
                 else
                 {
@@ -392,7 +392,7 @@ namespace beeAnalyzer
 
                 if (CursorIndexProperty == -1)
                 {
-                    FuncReturn = Tools.GetNotANumberDouble();
+                    FuncReturn = fenviLin.Tools.GetNotANumberDouble();
                 }
                 else
                 {
@@ -414,7 +414,7 @@ namespace beeAnalyzer
 
                 if (CursorIndexProperty == -1)
                 {
-                    FuncReturn = Tools.GetNotANumberDouble();
+                    FuncReturn = fenviLin.Tools.GetNotANumberDouble();
                 }
                 else
                 {

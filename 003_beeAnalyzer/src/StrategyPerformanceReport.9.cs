@@ -373,15 +373,15 @@ namespace beeAnalyzer
                 // The remaining nine figures are filled with the value Tools.GetNotANumberDouble
                 // returns for every period. Readers of these lists get that value back at any
                 // valid cursor index rather than a computed figure.
-                _Summary_ShortTrades_PercentProfitable.Add(Tools.GetNotANumberDouble());
-                _Summary_ShortTrades_NumberLosingTrade.Add(Tools.GetNotANumberDouble());
-                _Summary_ShortTrades_LargestLosingTrade.Add(Tools.GetNotANumberDouble());
-                _Summary_ShortTrades_AverageLosingTrade.Add(Tools.GetNotANumberDouble());
-                _Summary_ShortTrades_AvgTradeWinLoss.Add(Tools.GetNotANumberDouble());
-                _Summary_ShortTrades_MaxConsecLosers.Add(Tools.GetNotANumberDouble());
-                _Summary_ShortTrades_AvgNumBarsInLosers.Add(Tools.GetNotANumberDouble());
-                _Summary_ShortTrades_MaxNumContractsHelds.Add(Tools.GetNotANumberDouble());
-                _Summary_ShortTrades_ReturnOnAccount.Add(Tools.GetNotANumberDouble());
+                _Summary_ShortTrades_PercentProfitable.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Summary_ShortTrades_NumberLosingTrade.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Summary_ShortTrades_LargestLosingTrade.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Summary_ShortTrades_AverageLosingTrade.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Summary_ShortTrades_AvgTradeWinLoss.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Summary_ShortTrades_MaxConsecLosers.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Summary_ShortTrades_AvgNumBarsInLosers.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Summary_ShortTrades_MaxNumContractsHelds.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Summary_ShortTrades_ReturnOnAccount.Add(fenviLin.Tools.GetNotANumberDouble());
             }
         }
 

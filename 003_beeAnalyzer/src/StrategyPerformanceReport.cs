@@ -51,10 +51,10 @@ namespace beeAnalyzer
                 // The last four loser statistics start at the value from Tools.GetNotANumberDouble
                 // instead of 0.0. Until they are filled in, a read therefore returns that value
                 // rather than a real zero. Callers comparing these to 0.0 must allow for it.
-                _Summary_Piramiding_AverageLosingTrade.Add(Tools.GetNotANumberDouble());
-                _Summary_Piramiding_AvgTradeWinLoss.Add(Tools.GetNotANumberDouble());
-                _Summary_Piramiding_MaxConsecLosers.Add(Tools.GetNotANumberDouble());
-                _Summary_Piramiding_AvgNumBarsInLosers.Add(Tools.GetNotANumberDouble());
+                _Summary_Piramiding_AverageLosingTrade.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Summary_Piramiding_AvgTradeWinLoss.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Summary_Piramiding_MaxConsecLosers.Add(fenviLin.Tools.GetNotANumberDouble());
+                _Summary_Piramiding_AvgNumBarsInLosers.Add(fenviLin.Tools.GetNotANumberDouble());
             }
         }
 

@@ -35,20 +35,20 @@ namespace beeAnalyzer
 
             // The time frame of the source series goes into the report unchanged. Period
             // breakdowns built from this report assume the same bar size.
-            TimeFrame tf = _mybtresult._SerieDati.TimeFrame;
+            TimeFrame tf = _mybtresult._SerieDati.TimeFrameMin;
 
 
             // The constructor arguments are positional. Keep this order, because several of them
             // share a type and a swap would still compile.
             StrategyPerformanceReport MyReport = new StrategyPerformanceReport(MyBackTestResult._RelatedSubOrder,
-                    MyBackTestResult._002_5_AllTradePercentage,
+                    MyBackTestResult._506_1_PercentProfitable,
                     0,
                     (_MyBackTester as BackTester)._Slippage,
                     MyBackTestResult._003_3_LongTradeCommission,
-                   ((BackTester)_MyBackTester)._InitialCapital,
+                   Convert.ToDouble(((BackTester)_MyBackTester).CapitaleIniziale),
                     MyBackTestResult._001_1_TotalNetProfit,
-                    MyBackTestResult._002_6_LongTradePercentage,
-                    MyBackTestResult._002_7_ShortTradePercentage,
+                    MyBackTestResult._200_026_LT_PercentProfitable,
+                    MyBackTestResult._201_026_ST_PercentProfitable,
                     MyBackTestResult._TS_ID,
                     tf,
                     MyStartDate,

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 
 namespace beeAnalyzer;
-public class Tools
+public partial class Tools
 {
     /// <summary>
     /// Adds quarter labels on row 1 and, when CreateYear is set, year labels on row 2. Each label

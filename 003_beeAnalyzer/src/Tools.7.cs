@@ -1,4 +1,3 @@
-using beeAnalyzerUI;
 using System;
 using System.Drawing;
 using System.Windows.Forms.DataVisualization.Charting;

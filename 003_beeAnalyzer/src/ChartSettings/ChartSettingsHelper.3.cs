@@ -122,7 +122,7 @@ namespace ChartSettings
                 // Titles with a null Tag keep their existing colour.
                 if (item.Tag != null)
                 {
-                    if (item.Tag is Tools.TagPerTitle && ((Tools.TagPerTitle)item.Tag).IsFiligrane)
+                    if (item.Tag is beeAnalyzer.Tools.TagPerTitle && ((beeAnalyzer.Tools.TagPerTitle)item.Tag).IsFiligrane)
                     {
                         // Alpha 30 of 255, about 12% opacity, keeps watermark titles faint while
                         // matching the text colour's RGB.
