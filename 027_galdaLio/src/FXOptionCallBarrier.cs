@@ -142,9 +142,9 @@ using galdaLio.Options.FX; using galdaLio.Strategies; using galdaLio.Trades; usi
                 if ((res <= 0.2) &&
                     FXOptionPutBarrier.SymbolsDiffer(m_symbol, (SymbolSelection)null, 'ϓ', 927) &&
                     (SecurityTypeProperties.ReadOptionMetric(OV, 'ι', 930) > double.Epsilon) &&
-                    (ItemSnapshot.ReadOptionPrice(OV, 'R', '\u0017') > double.Epsilon))
+                    (OV.Price > double.Epsilon))
                 {
-                    double marketPrice = ItemSnapshot.ReadOptionPrice(OV, '\u0368', '\u032D');
+                    double marketPrice = OV.Price;
                     double minTick = CustomMarketSessionTimes.GetMinTickValue(m_symbol, marketPrice, 503, 'Ə');
 
                     marketPrice = SecurityTooltip_it.RoundToTick(marketPrice, minTick, 532, 590);

@@ -9,7 +9,7 @@ using DataFeed;
 namespace galdaLio.Options.FX
 {
     // Proxy wrappers the callers name in this class: each does what its name and arguments say; the trailing
-    // int/char arguments are obfuscation and ignored. A decoder's table is not in the source, so it returns no text.
+    // int/char arguments are obfuscation and ignored.
     public partial class FXOptionCallWindowBarrierUpOut
     {
         internal static void SetChartSymbol<T0, T1>(T1 dom, T0 symbol, int key1, int key2) where T0 : SymbolSelection where T1 : FrmBaseDOM { } // FrmBaseDOM (038) has no member for the chart symbol yet

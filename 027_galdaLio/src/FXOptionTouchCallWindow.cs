@@ -53,7 +53,7 @@ namespace Options.FX
 			}));
 			m_formattedPropertiesMap.Add(Properties.ExoticPayout_AssetCurrency, new Func<string>(() =>
 			{
-				return GetStrategyCurrencyString2(ExoticPayout_AssetCurrency, CurrencySymbol);
+				return calneVo.Extensions.ToCurrencyString(ExoticPayout_AssetCurrency, CurrencySymbol);
 			}));
 			m_formattedPropertiesMap.Add(Properties.WindowStartDate, new Func<string>(() =>
 			{
@@ -128,7 +128,7 @@ namespace Options.FX
 					// 25-delta risk reversal and 25-delta butterfly into the calculator's
 					// vanna-volga inputs; if the surface or the interpolated term is missing, the
 					// calculator keeps its previous inputs.
-					var av = FXOptionTouchPutWindow.GetVolatilityTermStructure(Underlyings.UnderlyingCommodity.ResolveIdentifier(new elbeRen.FX.FXPairIdentifier(value.Name), 140, 210), true, 'Ä', '§') as elbeRen.FX.FXVolatilityTermStructure;
+					var av = FXOptionTouchPutWindow.GetVolatilityTermStructure(Underlyings.UnderlyingCommodity.ResolveIdentifier(new elbeRen.FXPairIdentifier(value.Name), 140, 210), true, 'Ä', '§') as elbeRen.FXVolatilityTermStructure;
 					if (av != null)
 					{
 						// Time to expiry is measured from the last analysis date when one was set,
@@ -136,7 +136,7 @@ namespace Options.FX
 						// expiry 73 days ahead gives t = 0.2.
 						var w = m_lastCalcAnalysisDate != DateTime.MinValue ? m_lastCalcAnalysisDate : Portfolio.Portfolio.CurrentDate;
 						var t = (ExpiryDate - w).TotalDays / 365d;
-						var vi = av.Interpolate(t);
+						var vi = av.GetVolatilityTermByExpiry(t);
 						if (vi != null)
 						{
 							lock (m_calculatorLock)

@@ -24,7 +24,7 @@ namespace galdaLio
             {
                 // The logger is created on first use. Its file name carries the date of that
                 // moment and is kept for the life of the process.
-                string logsFolder = Path.Combine(AverageLoadTradeList.GetDocumentsFolder(731, 'ˁ'), "Logs");
+                string logsFolder = Path.Combine(Loader.AverageLoadTradeList.GetDocumentsFolder(731, 'ˁ'), "Logs");
                 logger = new Logger(Path.Combine(logsFolder, $"GammaScalping_{DateTime.Now:yyyyMMdd}.log"));
             }
 
@@ -96,7 +96,7 @@ namespace galdaLio
                 // The checks run in a fixed order, and only the first failing one sets the status.
                 // Permission and the started flag are checked before anything touches the
                 // strategy.
-                if (!UserInfo.HasPermission(UserPermissions.PreviewTradingFeatures))
+                if (!UserInfo.HasPermission(UserPermissions.GAMMA_SCALPING))
                 {
                     status = GammaScalpingStatus.Unauthorized;
                 }
@@ -896,9 +896,9 @@ namespace galdaLio
                     // back as Guid.Empty and does not look up.
                     subWriter.Write(TradeUnderlying?.ID.ToByteArray() ?? new byte[16]);
 
-                    SerializationSupport.WriteGammaScalpingStartStatus(subWriter, StartStatus);
-                    SerializationSupport.WriteGammaScalpingCall(subWriter, this.Call);
-                    SerializationSupport.WriteGammaScalpingPut(subWriter, this.Put);
+                    Serialization.SerializationSupport.WriteGammaScalpingStartStatus(subWriter, StartStatus);
+                    Serialization.SerializationSupport.WriteGammaScalpingCall(subWriter, this.Call);
+                    Serialization.SerializationSupport.WriteGammaScalpingPut(subWriter, this.Put);
                     subWriter.Write(AlertSound);
                     subWriter.Write(state.LowerBound);
                     subWriter.Write(state.UpperBound);
@@ -959,9 +959,9 @@ namespace galdaLio
                             s.TradeUnderlying = owner.FindSecurity(id) as Underlying;
                         }
 
-                        s.StartStatus = SerializationSupport.ReadGammaScalpingStartStatus(subReader);
-                        s.Call = SerializationSupport.ReadGammaScalpingCall(subReader, owner);
-                        s.Put = SerializationSupport.ReadGammaScalpingPut(subReader, owner);
+                        s.StartStatus = Serialization.SerializationSupport.ReadGammaScalpingStartStatus(subReader);
+                        s.Call = Serialization.SerializationSupport.ReadGammaScalpingCall(subReader, owner);
+                        s.Put = Serialization.SerializationSupport.ReadGammaScalpingPut(subReader, owner);
 
                         if (s.Call != null)
                         {
@@ -995,7 +995,7 @@ namespace galdaLio
 
                         // A session saved as running resumes only if the user still holds the
                         // preview permission.
-                        s.Started = wasStarted && UserInfo.HasPermission(UserPermissions.PreviewTradingFeatures);
+                        s.Started = wasStarted && UserInfo.HasPermission(UserPermissions.GAMMA_SCALPING);
                         // A restored session waits 60 cycles before it can signal.
                         s.WaitCycle = 60;
 

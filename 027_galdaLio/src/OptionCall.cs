@@ -166,7 +166,7 @@ namespace galdaLio
             // RoundToStrike.
             if (m_underlying.IsDownloadingData || m_underlying.OptionsChain == null)
             {
-                double rounded = StrategySettings.RoundToStrike(underlyingPrice, -1d, true);
+                double rounded = galdaLio.Options.WarrantPut.Round(underlyingPrice, -1, true);
                 if (Math.Abs(strike - rounded) < double.Epsilon)
                     ret = OptionMoneyness.ATM;
 

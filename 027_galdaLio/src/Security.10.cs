@@ -558,10 +558,10 @@ namespace galdaLio
         public virtual double AnalysisPriceMultiplier
         {
             get { return m_analysisPriceMultiplier; }
-            // A value that Wrapper.IsGreater does not count as above zero resets the multiplier to
+            // A value that is not above zero resets the multiplier to
             // 1. For example, setting 0 or -2 stores 1, so prices scaled by this value never
             // become zero or change sign.
-            set { if (Wrapper.IsGreater(value, 0.0)) m_analysisPriceMultiplier = value; else m_analysisPriceMultiplier = 1; }
+            set { if (value > 0.0) m_analysisPriceMultiplier = value; else m_analysisPriceMultiplier = 1; }
         }
 
 
@@ -570,7 +570,7 @@ namespace galdaLio
             get { return m_importPriceMultiplier; }
             // This follows the same rule as AnalysisPriceMultiplier: zero or negative input is
             // stored as 1, never as given.
-            set { if (Wrapper.IsGreater(value, 0.0)) m_importPriceMultiplier = value; else m_importPriceMultiplier = 1; }
+            set { if (value > 0.0) m_importPriceMultiplier = value; else m_importPriceMultiplier = 1; }
         }
 
 

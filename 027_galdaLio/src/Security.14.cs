@@ -88,7 +88,7 @@ namespace galdaLio
 							if (cell is MarketPressureCell gridMarketPressureCell)
 							{
 								gridMarketPressureCell.BidSize = security.BidSize;
-								gridMarketPressureCell.Asksize = security.AskSize;
+								gridMarketPressureCell.AskSize = security.AskSize;
 							}
 						}
 						else if (columnID == Security.Properties.BidAskVolume)

@@ -35,9 +35,9 @@ namespace galdaLio
                 Color canvasColor = StyleManager.MetroColorGeneratorParameters.CanvasColor;
                 // Luminance above 127 is read as a light canvas; 127 or below picks the colour
                 // meant for a dark theme.
-                Color backColor = ChainDownloadStatus.GetColorLuminance(canvasColor) > 127
+                Color backColor = calneVo.Extensions.Luminance(canvasColor) > 127
                     ? Color.White
-                    : FXOptionBinaryPut.PickColor();
+                    : Color.Black;
 
                 // Color1 and Color2 are set equal so the gradient fill draws as a flat colour.
                 row.CellStyles.Default.Background.Color1 = backColor;

@@ -340,13 +340,13 @@ namespace galdaLio
         private string GetDeltaPercentText()
         {
             double value = DeltaPercent;
-            return value.ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(5, typeof(StrategySettings), 1921023583), CultureInfo.InvariantCulture);
+            return value.ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(5, typeof(galdaLio.Strategies.StrategySettings), 1921023583), CultureInfo.InvariantCulture);
         }
 
         private string GetGammaPercentText()
         {
             double value = GammaPercent;
-            return value.ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(2, typeof(Underlying.FixedValueProvider), 1921023576), CultureInfo.InvariantCulture);
+            return value.ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(2, typeof(Underlying), 1921023576), CultureInfo.InvariantCulture);
         }
 
         private string GetLotSizeText()

@@ -22,7 +22,7 @@ namespace galdaLio
       /// </summary>
       private string FormatThetaPercent()
       {
-         return ThetaPercent.ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(3, typeof(PortfolioData.NotionalDeltaAccumulator), 1921023577),
+         return ThetaPercent.ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(3, typeof(PortfolioData), 1921023577),
             (IFormatProvider)SuspendedStrategyData.GetInvariantCulture(440, '\u01D7'));
       }
 
@@ -133,7 +133,7 @@ namespace galdaLio
          // into an outer template. The separator inside the number therefore does not depend on
          // the user's locale.
          return string.Format(OptionVolatilitySnapshot.GetCachedString(5, 11, 13, 1108836444),
-            m_hedgingWeightPercent.ToString(StrategyResources.GetResourceString(2, typeof(StrategiesManagement.StrategyRealTimeStopper), 1625827200),
+            m_hedgingWeightPercent.ToString(StrategyResources.GetResourceString(2, typeof(StrategiesManagement), 1625827200),
                (IFormatProvider)SuspendedStrategyData.GetInvariantCulture(626, '\u021D')));
       }
 
@@ -200,13 +200,13 @@ namespace galdaLio
 
       private string FormatCharm()
       {
-         return Charm.ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(7, typeof(MultiTimeframeHistory<>.ValueHolder), 1921023581),
+         return Charm.ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(7, typeof(MultiTimeframeHistory<>), 1921023581),
             (IFormatProvider)SuspendedStrategyData.GetInvariantCulture(157, '\u00F2'));
       }
 
       private string FormatSpeed()
       {
-         return Speed.ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(6, typeof(PortfolioData.ValueCapture), 1921023580),
+         return Speed.ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(6, typeof(PortfolioData), 1921023580),
             (IFormatProvider)SuspendedStrategyData.GetInvariantCulture(562, '\u025D'));
       }
 
@@ -218,19 +218,19 @@ namespace galdaLio
 
       private string FormatColorGreek()
       {
-         return ColorGreek.ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(1, typeof(Underlying.FixedValueProvider), 1921023579),
+         return ColorGreek.ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(1, typeof(Underlying), 1921023579),
             (IFormatProvider)SuspendedStrategyData.GetInvariantCulture(270, '\u0161'));
       }
 
       private string FormatVeta()
       {
-         return Veta.ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(6, typeof(FXOptionDoubleTouch.FixedVolatilityCurveState), 1921023580),
+         return Veta.ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(6, typeof(FXOptionDoubleTouch), 1921023580),
             (IFormatProvider)SuspendedStrategyData.GetInvariantCulture(842, '\u0325'));
       }
 
       private string FormatVomma()
       {
-         return Vomma.ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(4, typeof(MultiTimeframeHistory<>.KeySelectors), 1921023582),
+         return Vomma.ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(4, typeof(MultiTimeframeHistory<>), 1921023582),
             (IFormatProvider)SuspendedStrategyData.GetInvariantCulture(112, '\u001F'));
       }
 

@@ -64,12 +64,12 @@ namespace galdaLio
 
       StopRealTime(true);
       m_symbol = value;
-      m_datafeed = DataFeedManager.Datafeeds.GetFeed(m_symbol);
+      m_datafeed = DataManager.SelectDataFeed(m_symbol);
       if (m_symbol != null)
       {
-        m_name = SecurityTooltip.MakeHumanUnderlyingName(m_symbol);
+        m_name = m_symbol.Name;
         if (m_symbol.BrokerCostsID > 0)
-          m_brokerCosts = BrokerCostsManager.DAL.GetByID(m_symbol.BrokerCostsID);
+          m_brokerCosts = SymbolManagerConnector.Connection.GetBrokerCosts(m_symbol.BrokerCostsID);
         else
           m_brokerCosts = null;
 

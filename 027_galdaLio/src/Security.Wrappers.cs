@@ -9,7 +9,8 @@ using DataFeed;
 namespace galdaLio
 {
     // Proxy wrappers the callers name in this class: each does what its name and arguments say; the trailing
-    // int/char arguments are obfuscation and ignored. A decoder's table is not in the source, so it returns no text.
+    // int/char arguments are obfuscation and ignored. The text table of its decoders and resource texts is not in
+    // the source, so they return no text.
     public partial class Security
     {
         internal static void LogError(string message) => zalneBex.Logger.Iceberg.Error(message);

@@ -680,7 +680,7 @@ namespace galdaLio
 
 				if (m_trades == null)
 				{
-					FXOptionCall.LogMessage<object, zalneBex.Logger>(OptionBinomialAmericanCall.GetIcebergLogger('͢', '͜'), Portfolio.PortfolioViewBreakDownSettings.ႳႥ(typeof(StrategiesManagement.DelegateCache), 2001572328, 4), 213, '\u0097');
+					FXOptionCall.LogMessage<object, zalneBex.Logger>(OptionBinomialAmericanCall.GetIcebergLogger('͢', '͜'), Portfolio.PortfolioViewBreakDownSettings.ႳႥ(typeof(StrategiesManagement), 2001572328, 4), 213, '\u0097');
 					return;
 				}
 
@@ -719,13 +719,13 @@ namespace galdaLio
 						// through.
 						if (!string.Equals(_orderAccount, _symbolAccount) && !string.IsNullOrEmpty(_orderAccount) && !string.IsNullOrEmpty(_symbolAccount))
 						{
-							FXOptionCall.LogMessage<object, zalneBex.Logger>(OptionBinomialAmericanCall.GetIcebergLogger('\0', '>'), AutoHedgeThreshold.FormatMessage<string, object, object>(ChainViewSettings.LookupString(1243080720, null, 4, typeof(PutCallParity.DividendUpdater)), _orderAccount, _symbolAccount, 201, 219), 188, 'ý');
+							FXOptionCall.LogMessage<object, zalneBex.Logger>(OptionBinomialAmericanCall.GetIcebergLogger('\0', '>'), galdaLio.Hedging.AutoHedgeThreshold.FormatMessage<string, object, object>(ChainViewSettings.LookupString(1243080720, null, 4, typeof(PutCallParity.DividendUpdater)), _orderAccount, _symbolAccount, 201, 219), 188, 'ý');
 							return;
 						}
 					}
 
 					if (string.IsNullOrEmpty(Resources.TradeTooltip.ႠႤ<RealMarketOrder>(single, 138, 170)) && m_strategy != null)
-						PaperTrade3.SetStrategyName<RealMarketOrder, string>(single, m_strategy.Name, '̝', 784);
+						Loader.PaperTrade3.SetStrategyName<RealMarketOrder, string>(single, m_strategy.Name, '̝', 784);
 				}
 
 				#endregion
@@ -871,13 +871,13 @@ namespace galdaLio
 				// user is an administrator who confirms the dialog. Only the answer 100 continues.
 				if (!UnderlyingForward.IsAdministrator(734, 737))
 				{
-					string message = AutoHedgeThreshold.FormatMessage<string, object, object>(Resources.Security.ႼႣ(), Name, m_strategy.GetSuggestedName(), 590, 604);
+					string message = galdaLio.Hedging.AutoHedgeThreshold.FormatMessage<string, object, object>(Resources.Security.ႼႣ(), Name, m_strategy.GetSuggestedName(), 590, 604);
 
 					FXOptionEuropeanPutBarrierDownOut.ShowTaskDialog<string, IWin32Window, string>(Resources.Security.ႭႷ(), message, false, null, 'Ī', 313);
 					return null;
 				}
 
-				string prompt = AutoHedgeThreshold.FormatMessage<string, object, object>(Resources.Security.ႼႠ(), Name, m_strategy.GetSuggestedName(), 741, 759);
+				string prompt = galdaLio.Hedging.AutoHedgeThreshold.FormatMessage<string, object, object>(Resources.Security.ႼႠ(), Name, m_strategy.GetSuggestedName(), 741, 759);
 
 				if (WarrantPut.ShowDialog<string, string, string, string, string, IWin32Window>(Resources.Security.ႼႠ(), prompt, new string[] { Resources.Security.ႼႤ(), Resources.Security.ႼႰ() }, null, EquityChartTemplate.ResolveText(2, null, 129501551, 9), EquityChartTemplate.ResolveText(0, null, 129501549, 22), false, EquityChartTemplate.ResolveText(6, null, 129501547, 20), 865, 847) != 100)
 					return null;
@@ -903,8 +903,8 @@ namespace galdaLio
 				// in a separate trade.
 				double diff = amt - op.Quantity;
 				double comp = -op.Quantity;
-				PaperTrade3 otd = new PaperTrade3(this, comp, priceType, price, source);
-				PaperTrade3 ntd = new PaperTrade3(this, diff, priceType, price, source);
+				Loader.PaperTrade3 otd = new Loader.PaperTrade3(this, comp, priceType, price, source);
+				Loader.PaperTrade3 ntd = new Loader.PaperTrade3(this, diff, priceType, price, source);
 
 				if (otd == null || ntd == null)
 				{
@@ -930,7 +930,7 @@ namespace galdaLio
 			{
 				#region Create the new trade.
 
-				PaperTrade3 nt = new PaperTrade3(this, amt, priceType, price, source);
+				Loader.PaperTrade3 nt = new Loader.PaperTrade3(this, amt, priceType, price, source);
 
 				if (nt == null)
 					return null;
@@ -964,11 +964,11 @@ namespace galdaLio
 		{
 			// AverageLoadTradeList supplies the AverageLoadPrice used by the average price
 			// properties.
-			return new AverageLoadTradeList(this as Security);
+			return new Loader.AverageLoadTradeList(this as Security);
 		}
 		protected override TradeList GetNewTradeListInstance(TradeList rhs)
 		{
-			return new AverageLoadTradeList(this as Security, rhs);
+			return new Loader.AverageLoadTradeList(this as Security, rhs);
 		}
 		internal override void WriteBinary(BinaryWriter w)
 		{
@@ -1005,7 +1005,7 @@ namespace galdaLio
 		/// <returns></returns>
 		private string NonUSDAsk_Formatted()
 		{
-			string format = FXOptionEuropeanCallBarrierUpOut.DecodeString(4, 2061786912, null, typeof(PortfolioData.HistoryFilterClosure));
+			string format = FXOptionEuropeanCallBarrierUpOut.DecodeString(4, 2061786912, null, typeof(PortfolioData));
 
 			return NonUSDAsk.ToString(format + GetDecimalDigits(double.NaN).ToString(), CultureInfo.InvariantCulture);
 		}

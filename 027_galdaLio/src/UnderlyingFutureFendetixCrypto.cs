@@ -142,7 +142,7 @@ namespace galdaLio
 
             if (double.IsNaN(qty2))
             {
-                var trade1 = new PaperTrade2(this, qty1, priceType, price, source);
+                var trade1 = new Loader.PaperTrade2(this, qty1, priceType, price, source);
                 trade1.SetOrderStatus(OrderStatus.InBasket, true);
                 Trades.AddTrade(trade1);
                 trades.Add(trade1);
@@ -151,8 +151,8 @@ namespace galdaLio
             {
                 // trade2 closes the open position and is added before trade1, so the close is
                 // queued ahead of the part that opens the reverse side.
-                var trade2 = new PaperTrade2(this, qty2, priceType, price, source);
-                var trade1 = new PaperTrade2(this, qty1, priceType, price, source);
+                var trade2 = new Loader.PaperTrade2(this, qty2, priceType, price, source);
+                var trade1 = new Loader.PaperTrade2(this, qty1, priceType, price, source);
 
                 trade2.SetOrderStatus(OrderStatus.InBasket, true);
                 Trades.AddTrade(trade2);
@@ -188,7 +188,7 @@ namespace galdaLio
         }
         protected override Trade CreateTradeFromOrderStatusNotification(SingleRealMarketOrder order)
         {
-            return new PaperTrade2(this, order);
+            return new Loader.PaperTrade2(this, order);
         }
         public override void Calculate(DateTime analysisDate, bool fastCalculations = false)
         {

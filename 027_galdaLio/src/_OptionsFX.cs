@@ -131,8 +131,8 @@ namespace galdaLio
                         // The market volatility surface is looked up by the underlying's name.
                         // Anything that is not an FX volatility term structure leaves the
                         // calculator inputs unchanged.
-                        object item = Underlyings.UnderlyingCommodity.GetFXVolatilityTermStructure(new elbeRen.FX.FXPairIdentifier(value.Name), true);
-                        if (!(item is elbeRen.FX.FXVolatilityTermStructure))
+                        object item = Underlyings.UnderlyingCommodity.GetFXVolatilityTermStructure(new elbeRen.FXPairIdentifier(value.Name), true);
+                        if (!(item is elbeRen.FXVolatilityTermStructure))
                             return;
 
                         DateTime lastCalcAnalysisDate = m_lastCalcAnalysisDate;
@@ -144,7 +144,7 @@ namespace galdaLio
                         // e.g. 73 days before expiry gives 73 / 365 = 0.2. If expiry has already
                         // passed the value is negative and still goes to Interpolate.
                         double texp = (ExpiryDate - lastCalcAnalysisDate).TotalDays / 365d;
-                        object lv = (item as elbeRen.FX.FXVolatilityTermStructure).Interpolate(texp);
+                        object lv = (item as elbeRen.FXVolatilityTermStructure).GetVolatilityTermByExpiry(texp);
                         // Only the mid quotes of the interpolated ATM, 25-delta risk reversal and
                         // 25-delta butterfly are copied. A non-matching result keeps the previous
                         // Vanna-Volga inputs.
@@ -195,7 +195,7 @@ namespace galdaLio
                     if (rhs != null && rhs.m_calculator != null)
                     {
                         lock (rhs.m_calculatorLock)
-                            m_calculator = new elbeRen.FX.Barrier.European.FXOptionCalcBarrierEuropeanCallWindowUpOut(rhs.m_calculator);
+                            m_calculator = rhs.m_calculator.Clone();
                     }
                     else
                         m_calculator = new elbeRen.FX.Barrier.European.FXOptionCalcBarrierEuropeanCallWindowUpOut();

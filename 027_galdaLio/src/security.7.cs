@@ -229,7 +229,7 @@ namespace galdaLio
         {
             // Reset first so a ticker dropped from the cache cannot leave a stale ratio behind.
             m_bondsDeltaRatio = double.NaN;
-            if (m_symbol == null || string.IsNullOrEmpty(m_symbol.ImportTicker) || bondsDeltaCache == null || !bondsDeltaCache.TryGetValue(m_symbol.ImportTicker, out double val))
+            if (m_symbol == null || string.IsNullOrEmpty(m_symbol.ImportTicker) || StandardPayoffStrikesCache == null || !StandardPayoffStrikesCache.TryGetValue(m_symbol.ImportTicker, out double val))
                 val = double.NaN;
             // Only a value passing IsValidPrice replaces NaN; callers must treat NaN as "no
             // ratio".
@@ -246,7 +246,7 @@ namespace galdaLio
             if (bdata == null || bdata.BloombergRatesData == null)
                 return;
             // Cleared only after a successful read, so a failed read keeps the previous ratios.
-            bondsDeltaCache.Clear();
+            StandardPayoffStrikesCache.Clear();
             foreach (var metadata in bdata.BloombergRatesData)
             {
                 if (metadata == null)
@@ -254,7 +254,7 @@ namespace galdaLio
                 // A missing ratio counts as 1. Duplicate tickers overwrite, so the last entry
                 // wins.
                 var ratio = metadata.Ratio.GetValueOrDefault(1d);
-                bondsDeltaCache.AddOrUpdate(metadata.Ticker, ratio, (k, v) => ratio);
+                StandardPayoffStrikesCache.AddOrUpdate(metadata.Ticker, ratio, (k, v) => ratio);
             }
         }
 
@@ -270,22 +270,22 @@ namespace galdaLio
                 // Lock-free subscribe: the swap is retried until no other thread changed the
                 // handler list between the read and the exchange, so concurrent adds are never
                 // lost.
-                OnAddRemoveTradeDelegate current = addTradeHandler, previous;
+                OnAddRemoveTradeDelegate current = onAddTrade, previous;
                 do
                 {
                     previous = current;
-                    current = System.Threading.Interlocked.CompareExchange(ref addTradeHandler, (OnAddRemoveTradeDelegate)Delegate.Combine(previous, value), previous);
+                    current = System.Threading.Interlocked.CompareExchange(ref onAddTrade, (OnAddRemoveTradeDelegate)Delegate.Combine(previous, value), previous);
                 } while (current != previous);
             }
             remove
             {
                 // Same retry loop as add; removing a handler that is not subscribed leaves the
                 // list unchanged.
-                OnAddRemoveTradeDelegate current = addTradeHandler, previous;
+                OnAddRemoveTradeDelegate current = onAddTrade, previous;
                 do
                 {
                     previous = current;
-                    current = System.Threading.Interlocked.CompareExchange(ref addTradeHandler, (OnAddRemoveTradeDelegate)Delegate.Remove(previous, value), previous);
+                    current = System.Threading.Interlocked.CompareExchange(ref onAddTrade, (OnAddRemoveTradeDelegate)Delegate.Remove(previous, value), previous);
                 } while (current != previous);
             }
         }
@@ -294,22 +294,22 @@ namespace galdaLio
         {
             add
             {
-                // Removal subscribers are stored in TradeChangeDelegate, not in a field of their
-                // own, so anything invoking that field reaches OnRemoveTrade listeners.
-                OnAddRemoveTradeDelegate current = TradeChangeDelegate, previous;
+                // Removal subscribers are stored in onRemoveTrade, so anything invoking that
+                // field reaches OnRemoveTrade listeners.
+                OnAddRemoveTradeDelegate current = onRemoveTrade, previous;
                 do
                 {
                     previous = current;
-                    current = System.Threading.Interlocked.CompareExchange(ref TradeChangeDelegate, (OnAddRemoveTradeDelegate)Delegate.Combine(previous, value), previous);
+                    current = System.Threading.Interlocked.CompareExchange(ref onRemoveTrade, (OnAddRemoveTradeDelegate)Delegate.Combine(previous, value), previous);
                 } while (current != previous);
             }
             remove
             {
-                OnAddRemoveTradeDelegate current = TradeChangeDelegate, previous;
+                OnAddRemoveTradeDelegate current = onRemoveTrade, previous;
                 do
                 {
                     previous = current;
-                    current = System.Threading.Interlocked.CompareExchange(ref TradeChangeDelegate, (OnAddRemoveTradeDelegate)Delegate.Remove(previous, value), previous);
+                    current = System.Threading.Interlocked.CompareExchange(ref onRemoveTrade, (OnAddRemoveTradeDelegate)Delegate.Remove(previous, value), previous);
                 } while (current != previous);
             }
         }
@@ -318,7 +318,7 @@ namespace galdaLio
         {
             // The handler reference is read once, so a concurrent unsubscribe cannot null it
             // between the check and the call.
-            addTradeHandler?.Invoke(this, t);
+            onAddTrade?.Invoke(this, t);
         }
 
 

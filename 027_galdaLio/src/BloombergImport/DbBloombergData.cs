@@ -163,7 +163,7 @@ namespace galdaLio.BloombergImport
                                 // it, and sections already processed, stay in the dictionaries.
                                 // Later sections stay empty. The dialog text ends with the
                                 // duplicate key.
-                                beeDialogs.ShowTaskError("Lettura dati Bloomberg", galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.DecodeLookupString(1, typeof(galdaLio.Underlyings.UnderlyingStock.PropertyDelegates), 1921023150) + el.Pattern, true, null);
+                                beeDialogs.ShowTaskError("Lettura dati Bloomberg", galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.DecodeLookupString(1, typeof(galdaLio.Underlyings.UnderlyingStock), 1921023150) + el.Pattern, true, null);
                                 return false;
                             }
                         }

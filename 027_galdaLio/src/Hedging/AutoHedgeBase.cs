@@ -79,7 +79,7 @@ namespace galdaLio.Hedging
                   if (trade.OrderSource != OrderSource.HEDGING)
                     continue;
 
-                  if (trade.CompletionReason != CompletionReason.REASON_NONE)
+                  if (trade.CompletionReason != galdaLio.Trades.OrderCompletionReason.NONE)
                     continue;
 
                   if (trade.OrderStatus != OrderStatus.NoStatus)

@@ -9,7 +9,7 @@ using System.Linq;
 
 namespace galdaLio.Hedging
 {
-    public class AutoHedgeThreshold : AutoHedgeBase
+    public partial class AutoHedgeThreshold : AutoHedgeBase
     {
         public AutoHedgeThreshold(StrategyContext str) : base(str) { }
 

@@ -193,7 +193,7 @@ namespace Loader
 
             // The pricer is rebuilt whenever its moneyness mode differs from the requested one; a
             // null pricer compares as mode 0.
-            if ((int)(pricer?.Moneyness() ?? 0) != (int)moneynessMode)
+            if ((int)(pricer?.Moneyness ?? 0) != (int)moneynessMode)
                 pricer = GetMoneynessMode();
 
             if (pricer == null)
@@ -280,23 +280,23 @@ namespace Loader
 
             // The model inputs are set in this order before Recalculate; Recalculate must run
             // after all of them, or it prices with stale inputs.
-            pricer.Delta(lastPrice);
+            pricer.Delta = lastPrice;
 
-            pricer.Gamma(context.Price);
+            pricer.Gamma = context.Price;
 
-            pricer.Theta(primaryPrice);
+            pricer.Theta = primaryPrice;
 
-            pricer.Vega(secondaryPrice);
+            pricer.Vega = secondaryPrice;
 
-            pricer.Rho(years);
+            pricer.Rho = years;
 
-            pricer.Volatility(underlying.RiskFreeRate);
+            pricer.Volatility = underlying.RiskFreeRate;
 
-            pricer.BreakEven(underlying.ForeignRiskFreeRate);
+            pricer.BreakEven = underlying.ForeignRiskFreeRate;
 
             pricer.Recalculate();
 
-            var parity = pricer.Underlying();
+            var parity = pricer.Underlying;
 
             if (!FXOptionEuropeanVanillaPut.ToInt64Value(parity, 'ͪ', 786))
                 return;
@@ -305,9 +305,9 @@ namespace Loader
             // and a parity of 100 give 1.5.
             var lastToParityDifference = lastPrice - parity;
 
-            var theoreticalDividends = pricer.Price();
+            var theoreticalDividends = pricer.Price;
 
-            var impliedRiskFreeRate = pricer.Quantity();
+            var impliedRiskFreeRate = pricer.Quantity;
 
             // The flag is cleared only on a full successful pass, after the parity check; every
             // early return leaves it unchanged.

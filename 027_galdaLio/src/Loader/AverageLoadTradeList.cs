@@ -14,7 +14,7 @@ namespace Loader
     /// Trade list that also keeps the quantity-weighted average underlying price over its paper
     /// trades, exposed as AverageLoadPricePosition.
     /// </summary>
-    internal sealed class AverageLoadTradeList : galdaLio.Trades.TradeList
+    internal sealed partial class AverageLoadTradeList : galdaLio.Trades.TradeList
     {
         #region Private fields
 

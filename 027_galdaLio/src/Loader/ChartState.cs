@@ -223,8 +223,8 @@ namespace Loader
 		{
 			// Rates are given in percent, so 0.01 scales them; for example Volatility 5 and Rho 2
 			// give an exponent of -0.1.
-			double num = StrategySettings.ComputeExponential(-this.Volatility * 0.01 * this.Rho, 274, 297);
-			double num2 = StrategySettings.ComputeExponential(this.BreakEven * 0.01 * this.Rho, 656, 683);
+			double num = galdaLio.Strategies.StrategySettings.ComputeExponential(-this.Volatility * 0.01 * this.Rho, 274, 297);
+			double num2 = galdaLio.Strategies.StrategySettings.ComputeExponential(this.BreakEven * 0.01 * this.Rho, 656, 683);
 			double num3 = 1.0 / num2;
 			// Theta minus Vega is the net premium difference used on both sides of the parity
 			// relation.

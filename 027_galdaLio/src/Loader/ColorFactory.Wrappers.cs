@@ -9,7 +9,7 @@ using DataFeed;
 namespace Loader
 {
     // Proxy wrappers the callers name in this class: each does what its name and arguments say; the trailing
-    // int/char arguments are obfuscation and ignored. A decoder's table is not in the source, so it returns no text.
+    // int/char arguments are obfuscation and ignored.
     partial class ColorFactory
     {
         internal static string StripMarkup(string text, int key1, char key2) => text == null ? null : System.Text.RegularExpressions.Regex.Replace(text, "<[^>]*>", string.Empty);

@@ -19,7 +19,7 @@ namespace Loader
         {
             DateTime now = PortfolioViewMarginsPieChartSettings.GetNow(387, 419);
             // Only the low 32 bits of the tick count seed the generator.
-            Random random = new Random((int) (DateEncoder.GetTicks(ref now, 'õ', 'ª') & uint.MaxValue));
+            Random random = new Random((int) (now.Ticks & uint.MaxValue));
             int red = 128 + DailyRealizedItem.NextRandom<Random>(random, 127, 569, 569);
             int green = 128 + DailyRealizedItem.NextRandom<Random>(random, 127, 777, 777);
             // Blue uses random.Next(127), which gives 0 to 126, so blue is 128 to 254; each

@@ -9,7 +9,7 @@ using DataFeed;
 namespace Loader
 {
     // Proxy wrappers the callers name in this class: each does what its name and arguments say; the trailing
-    // int/char arguments are obfuscation and ignored. A decoder's table is not in the source, so it returns no text.
+    // int/char arguments are obfuscation and ignored.
     internal partial class GreeksSnapshot
     {
         internal static object GetTickFromCache<T0>(T0 key, int key1, int key2) => TickCache.GetCacheDataByKey((string)(object)key);

@@ -117,7 +117,7 @@ namespace Loader
 
         public override string ToString()
         {
-            return FXOptionFendetixBlackScholesPut.DecodeLookupString(7, typeof(galdaLio.Underlyings.Underlying.ForwardingCallback), 1921023650);
+            return FXOptionFendetixBlackScholesPut.DecodeLookupString(7, typeof(galdaLio.Underlyings.Underlying), 1921023650);
         }
 
         public void Recalculate()

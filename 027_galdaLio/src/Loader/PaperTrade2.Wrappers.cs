@@ -9,7 +9,7 @@ using DataFeed;
 namespace Loader
 {
     // Proxy wrappers the callers name in this class: each does what its name and arguments say; the trailing
-    // int/char arguments are obfuscation and ignored. A decoder's table is not in the source, so it returns no text.
+    // int/char arguments are obfuscation and ignored.
     internal partial class PaperTrade2
     {
         internal static double GetRealizedAmount(galdaLio.Strategies.DailyRealizedDividend dividend, int key1, int key2) => dividend.Realized;

@@ -108,7 +108,7 @@ namespace Loader
         public double ႼႼ;
         public double ႼႭ;
         public double ႨႨ;
-        public double SpotProperties;
+        public SecurityTypeProperties SpotProperties = new SecurityTypeProperties();
         public dynamic HedgeProperties;
         public double ႷႣႳ;
         public double ႷႷႠ;
@@ -165,7 +165,7 @@ namespace Loader
         public double BoundsWidthPercent;
         public double LowerBound;
         public double UpperBound;
-        public double Prices;
+        public List<double> Prices = new List<double>();
         public double StrategyCurrencyExchangeRate;
         public double NetPrice;
         public bool IsActive;

@@ -42,7 +42,7 @@ namespace Loader
 
 				// With no instrument the average price stays NaN, and with a tiny average price
 				// the raw negated quantity is returned instead of dividing by it.
-				if (coreMath.TooSmall(avgloadprice))
+				if (Math.Abs(avgloadprice) < double.Epsilon)
 					return result;
 				else
 					return result / avgloadprice;
@@ -99,7 +99,7 @@ namespace Loader
 
 			// A missing or near-zero exchange rate falls back to 1, leaving amounts in asset
 			// currency.
-			if (coreMath.TooSmall(xchrate))
+			if (Math.Abs(xchrate) < double.Epsilon)
 				xchrate = 1.0d;
 
 			this.UnRealizedDeltaValue = this.DeltaRealized * xchrate;
@@ -113,7 +113,7 @@ namespace Loader
 		{
 			// Zero, near-zero or infinite prices give no unrealized value instead of a division by
 			// zero in the inverse formula.
-			if (coreMath.TooSmall(price) || Double.IsInfinity(price))
+			if (Math.Abs(price) < double.Epsilon || Double.IsInfinity(price))
 			{
 				this.UnRealizedValue = this.UnRealizedAssetValue = 0.0d;
 				return;
@@ -121,7 +121,7 @@ namespace Loader
 
 			UnRealizedAssetValue = GetUnRealized_AssetCurrency(price);
 
-			if (!coreMath.TooSmall(UnRealizedAssetValue))
+			if (!(Math.Abs(UnRealizedAssetValue) < double.Epsilon))
 			{
 				Double xchrate;
 				if (Instrument == null)
@@ -129,7 +129,7 @@ namespace Loader
 				else
 					xchrate = Instrument.GetStrategyCurrencyExchangeRate();
 
-				if (coreMath.TooSmall(xchrate))
+				if (Math.Abs(xchrate) < double.Epsilon)
 					xchrate = 1.0d;
 
 				this.UnRealizedValue = this.UnRealizedAssetValue * xchrate;
@@ -144,12 +144,12 @@ namespace Loader
 		/// <param name="price">Price</param>
 		public override Double GetUnRealized_AssetCurrency(Double price)
 		{
-			if (coreMath.TooSmall(price) || Double.IsInfinity(price))
+			if (Math.Abs(price) < double.Epsilon || Double.IsInfinity(price))
 				return 0.0;
 
 			Double ppcf = (Instrument == null ? 0.0 : (Double)Instrument.PointValue * (Double)Instrument.LotSize * Quantity);
 
-			if (coreMath.TooSmall(ppcf))
+			if (Math.Abs(ppcf) < double.Epsilon)
 				return 0.0;
 
 			// Inverse quoting: profit per contract is 1/entry − 1/price. Example: entry 40000,

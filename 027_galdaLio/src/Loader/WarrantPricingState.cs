@@ -180,7 +180,7 @@ public void Recalculate()
 {
 // Rho is scaled by 0.01 with Volatility, and the same 0.01 * Rho divides the log term below, so
 // Rho of zero gives a division by zero there.
-double growth = StrategySettings.ComputeExponential(this.Volatility * 0.01 * this.Rho, 948, 911);
+double growth = galdaLio.Strategies.StrategySettings.ComputeExponential(this.Volatility * 0.01 * this.Rho, 948, 911);
 double v = 1 / growth;
 double carry = this.Theta - this.Vega;
 // Underlying is set before Price, so reading Vega or Rho afterwards still sees the inputs, not the

@@ -9,7 +9,7 @@ using DataFeed;
 namespace galdaLio.Misc
 {
     // Proxy wrappers the callers name in this class: each does what its name and arguments say; the trailing
-    // int/char arguments are obfuscation and ignored. A decoder's table is not in the source, so it returns no text.
+    // int/char arguments are obfuscation and ignored.
     public partial class GenericComparer
     {
         internal static bool ReadFlag<T0>(T0 reader, char key1, int key2) where T0 : BinaryReader => reader.ReadBoolean();

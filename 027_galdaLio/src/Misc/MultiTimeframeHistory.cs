@@ -352,7 +352,7 @@ namespace galdaLio.Misc
             }
             catch (Exception ex)
             {
-                Logger.Logger.CreateLog(Logger.LogLevels.logERROR).Error(ex);
+                zalneBex.Logger.Iceberg.Error(ex);
             }
         }
 

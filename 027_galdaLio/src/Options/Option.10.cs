@@ -170,7 +170,7 @@ namespace galdaLio.Options
 
                         if (quote is TheoreticalQuotation theoreticalQuotation)
                         {
-                            theoreticalQuotation.Price = RoundToTick(theoreticalQuotation.Price, GetMinTick(theoreticalQuotation.Price));
+                            theoreticalQuotation.Price = calneVo.Extensions.RoundTick(theoreticalQuotation.Price, GetMinTick(theoreticalQuotation.Price));
                         } // if
 
                         // Without an obtained volatility, the calculator takes the implied

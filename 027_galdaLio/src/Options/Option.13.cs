@@ -210,11 +210,11 @@ namespace galdaLio.Options
         private DateTime GetEffectiveExpiry()
         {
             // An unset expiry time (DateTime.MinValue) is treated as expiring now.
-            if (ExpiryTime == DateTime.MinValue)
+            if (ExpiryDate == DateTime.MinValue)
             {
                 return DateTime.Now;
             }
-            return ExpiryTime;
+            return ExpiryDate;
         }
 
         private string BuildOptionName()

@@ -115,7 +115,7 @@ namespace galdaLio.Options
             try
             {
                 FXOptionBinaryPut.EnterLock<object>(calculatorLock, ref lockTaken, 'Ω', 922);
-                num = DateEncoder.GetCalculatorValue<OptionCalc>(m_calculator, 'ϖ', 'Ϧ');
+                num = m_calculator.UnderlyingPrice;
             }
             finally
             {
@@ -159,7 +159,7 @@ namespace galdaLio.Options
                 FXOptionBinaryPut.EnterLock<object>(calculatorLock, ref lockTaken, 'Ϻ', 969);
                 if ((object)m_calculator != null)
                 {
-                    return DateEncoder.GetCalculatorValue<OptionCalc>(m_calculator, 'Ǯ', 'Ǟ');
+                    return m_calculator.UnderlyingPrice;
                 }
             }
             finally
@@ -240,7 +240,7 @@ namespace galdaLio.Options
                 return base.GetNotionalDelta_AssetCurrency(exchangeRate);
             }
             double deltaPositionCurrency = PositionDelta_AssetCurrency;
-            DateTime time = base.valuationDate;
+            DateTime time = m_lastCalcAnalysisDate;
             // MinValue and MaxValue mean the valuation date is unset, so the current time is used
             // instead.
             if (Resources.Security.AreEqual(time, DateTime.MinValue, 848, '̃') || Resources.Security.AreEqual(time, DateTime.MaxValue, 254, '\u00AD'))

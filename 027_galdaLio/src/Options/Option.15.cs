@@ -167,7 +167,7 @@ namespace galdaLio.Options
 			// If no entry is found, the previous open interest is kept rather than cleared.
 			if (element is OptionChainElement)
 			{
-				m_openInterest = element.OpenInterest;
+				m_OpenInterest = element.OpenInterest;
 			}
 		}
 

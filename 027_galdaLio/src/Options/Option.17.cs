@@ -131,7 +131,7 @@ namespace galdaLio.Options
                optionCalc.UnderlyingPrice = price;
                optionCalc.CalcEnabled = true;
 
-               curve[index] = optionCalc.Veta() * PositionMultiplier;
+               curve[index] = optionCalc.Veta * PositionMultiplier;
             }
          }
 
@@ -168,7 +168,7 @@ namespace galdaLio.Options
                optionCalc.UnderlyingPrice = price;
                optionCalc.CalcEnabled = true;
 
-               curve[index] = optionCalc.Vomma() * PositionMultiplier;
+               curve[index] = optionCalc.Vomma * PositionMultiplier;
             }
          }
 
@@ -205,7 +205,7 @@ namespace galdaLio.Options
                optionCalc.UnderlyingPrice = price;
                optionCalc.CalcEnabled = true;
 
-               curve[index] = optionCalc.Ultima() * PositionMultiplier;
+               curve[index] = optionCalc.Ultima * PositionMultiplier;
             }
          }
 

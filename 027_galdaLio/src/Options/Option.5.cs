@@ -216,7 +216,7 @@ namespace galdaLio.Options
             )
         {
             // DateTime.MinValue serves as the not-set value for this field.
-            cl = DateTime.MinValue;
+            m_lastCalcAnalysisDate = DateTime.MinValue;
 
             fixedWhatIfVolatility = double.NaN;
 
@@ -234,7 +234,7 @@ namespace galdaLio.Options
         /// </summary>
         protected Option(IDataFeed df, SymbolSelection ss) : base(df, ss)
         {
-            cl = DateTime.MinValue;
+            m_lastCalcAnalysisDate = DateTime.MinValue;
 
             fixedWhatIfVolatility = double.NaN;
 
@@ -270,7 +270,7 @@ namespace galdaLio.Options
 
             // The copy resets these transient fields to their defaults instead of taking them from
             // the source.
-            cl = DateTime.MinValue;
+            m_lastCalcAnalysisDate = DateTime.MinValue;
 
             fixedWhatIfVolatility = double.NaN;
 

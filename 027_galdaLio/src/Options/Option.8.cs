@@ -85,7 +85,7 @@ namespace galdaLio.Options
       // place, so a partial tick never zeroes a quote.
       if (tick.BidPrice > double.Epsilon) 
       { 
-        base.BidPrice = m_invertedPrices ? 1 / tick.BidPrice : tick.BidPrice;
+        base.Bid = m_invertedPrices ? 1 / tick.BidPrice : tick.BidPrice;
         earlyExerciseFlagged = false;
         m_zeroed = false;
         m_bidTickCount++;
@@ -93,7 +93,7 @@ namespace galdaLio.Options
 
       if (tick.AskPrice > double.Epsilon) 
       { 
-        base.AskPrice = m_invertedPrices ? 1 / tick.AskPrice : tick.AskPrice;
+        base.Ask = m_invertedPrices ? 1 / tick.AskPrice : tick.AskPrice;
         bawState.IsExotic = false;
         m_zeroed = false;
         m_askTickCount++;

@@ -104,7 +104,7 @@ namespace galdaLio.Options
 
 			lock (m_calculatorLock)
 			{
-				newCalc = new OptionCalc(optclass, m_calculator.Series, optmethod);
+				newCalc = FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(optclass, m_calculator.Series, optmethod, 0, 0);
 				if (newCalc != null)
 				{
 					newCalc.CalcEnabled = false;

@@ -18,23 +18,21 @@ namespace galdaLio.Options
 		public OptionBAWCall()
 		{
 			m_securityType = SecurityType.OPTION_BAW_CALL;
-			// If the factory's result is not an IBinomialOption, the cast yields null and the next
-			// line throws.
-			m_calculator = OptionFactory.Create(OptionClass.AMERICAN, OptionSeries.CALL) as IBinomialOption;
+			m_calculator = galdaLio.Options.FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(OptionClass.AMERICAN, OptionSeries.CALL, OptionCalcMethod.BAW, 0, 0);
 			m_calculator.OnExoticAliveChanged += OnExoticAliveChangedHandler;
 		}
 
 		public OptionBAWCall( IDataFeed df, SymbolSelection ss ) : base( df, ss )
 		{
 			m_securityType = SecurityType.OPTION_BAW_CALL;
-			m_calculator = OptionFactory.Create(OptionClass.AMERICAN, OptionSeries.CALL) as IBinomialOption;
+			m_calculator = galdaLio.Options.FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(OptionClass.AMERICAN, OptionSeries.CALL, OptionCalcMethod.BAW, 0, 0);
 			m_calculator.OnExoticAliveChanged += OnExoticAliveChangedHandler;
 		}
 
 		public OptionBAWCall( OptionBAWCall rhs ) : base( rhs )
 		{
 			m_securityType = SecurityType.OPTION_BAW_CALL;
-			m_calculator = OptionFactory.Create(OptionClass.AMERICAN, OptionSeries.CALL) as IBinomialOption;
+			m_calculator = galdaLio.Options.FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(OptionClass.AMERICAN, OptionSeries.CALL, OptionCalcMethod.BAW, 0, 0);
 			// The copy gets its own calculator instead of sharing the source's, so each instance
 			// has its own alive-notification subscription.
 			m_calculator.OnExoticAliveChanged += OnExoticAliveChangedHandler;

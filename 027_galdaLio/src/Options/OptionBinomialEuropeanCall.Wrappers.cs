@@ -9,7 +9,7 @@ using DataFeed;
 namespace galdaLio.Options
 {
     // Proxy wrappers the callers name in this class: each does what its name and arguments say; the trailing
-    // int/char arguments are obfuscation and ignored. A decoder's table is not in the source, so it returns no text.
+    // int/char arguments are obfuscation and ignored.
     public partial class OptionBinomialEuropeanCall
     {
         internal static void SetPriceAndTheta<T0>(T0 quotation, double value, int key1, int key2) where T0 : beeTheoreticals.TheoreticalQuotation => quotation.Price = value;

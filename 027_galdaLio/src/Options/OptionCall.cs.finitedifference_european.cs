@@ -20,7 +20,7 @@ namespace galdaLio.Options
         public OptionFiniteDiffEuropeanCall()
 		{
 			m_securityType = SecurityType.OPTION_FINITEDIFF_EUROPEAN_CALL;
-			m_calculator = OptionCalculatorFactory.GetOptionCalculator( OptionClass.EUROPEAN, OptionSeries.CALL, OptionCalcMethod.FINITEDIFF );
+			m_calculator = galdaLio.Options.FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(OptionClass.EUROPEAN, OptionSeries.CALL, OptionCalcMethod.FINITEDIFF, 0, 0);
             
             m_calculator.OnExoticAliveChanged += new EventHandler(OnExoticAliveChangedHandler);
 		}
@@ -31,7 +31,7 @@ namespace galdaLio.Options
 			// This runs after the base constructor, so these assignments override whatever the
 			// base set.
 			m_securityType = SecurityType.OPTION_FINITEDIFF_EUROPEAN_CALL;
-			m_calculator = OptionCalculatorFactory.GetOptionCalculator( OptionClass.EUROPEAN, OptionSeries.CALL, OptionCalcMethod.FINITEDIFF );
+			m_calculator = galdaLio.Options.FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(OptionClass.EUROPEAN, OptionSeries.CALL, OptionCalcMethod.FINITEDIFF, 0, 0);
 
             m_calculator.OnExoticAliveChanged += new EventHandler(OnExoticAliveChangedHandler);
 		}
@@ -44,7 +44,7 @@ namespace galdaLio.Options
 			: base( rhs )
 		{
 			m_securityType = SecurityType.OPTION_FINITEDIFF_EUROPEAN_CALL;
-			m_calculator = OptionCalculatorFactory.GetOptionCalculator( OptionClass.EUROPEAN, OptionSeries.CALL, OptionCalcMethod.FINITEDIFF );
+			m_calculator = galdaLio.Options.FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(OptionClass.EUROPEAN, OptionSeries.CALL, OptionCalcMethod.FINITEDIFF, 0, 0);
 
             m_calculator.OnExoticAliveChanged += new EventHandler(OnExoticAliveChangedHandler);
 		}

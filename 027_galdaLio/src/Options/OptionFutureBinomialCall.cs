@@ -26,14 +26,14 @@ namespace galdaLio.Options
 		public OptionFutureBinomialCall()
 		{
 			m_securityType = SecurityType.OPTION_FUTURE_BINOMIAL_CALL;
-			m_calculator = new OptionFutureBinomialCallCalc(OptionClass.AMERICAN, OptionSeries.CALL, OptionCalcMethod.BINOMIAL);
+			m_calculator = new elbeRen.OptionCalcFutureBinomialCall();
             m_calculator.OnExoticAliveChanged += OnExoticAliveChangedHandler;
 		}
 		
         public OptionFutureBinomialCall(IDataFeed df, SymbolSelection ss) : base(df, ss)
 		{
 			m_securityType = SecurityType.OPTION_FUTURE_BINOMIAL_CALL;
-			m_calculator = new OptionFutureBinomialCallCalc(OptionClass.AMERICAN, OptionSeries.CALL, OptionCalcMethod.BINOMIAL);
+			m_calculator = new elbeRen.OptionCalcFutureBinomialCall();
             m_calculator.OnExoticAliveChanged += OnExoticAliveChangedHandler;
 		}
 
@@ -44,7 +44,7 @@ namespace galdaLio.Options
         public OptionFutureBinomialCall(OptionFutureBinomialCall rhs) : base(rhs)
         {
 			m_securityType = SecurityType.OPTION_FUTURE_BINOMIAL_CALL;
-			m_calculator = new OptionFutureBinomialCallCalc(OptionClass.AMERICAN, OptionSeries.CALL, OptionCalcMethod.BINOMIAL);
+			m_calculator = new elbeRen.OptionCalcFutureBinomialCall();
             m_calculator.OnExoticAliveChanged += OnExoticAliveChangedHandler;
         }
 		#endregion

@@ -21,14 +21,14 @@ namespace galdaLio.Options
 			m_securityType = SecurityType.OPTION_FUTURE_BINOMIAL_PUT;
 			// The put's calculator is built with the American series while the binomial call uses
 			// European, so early exercise enters only the put price.
-			m_calculator = new OptionFutureBinomialPutCalc(OptionClass.AMERICAN, OptionSeries.PUT, OptionCalcMethod.BINOMIAL);
+			m_calculator = new elbeRen.OptionCalcFutureBinomialPut();
             m_calculator.OnExoticAliveChanged += OnExoticAliveChangedHandler;
 		}
 		
         public OptionFutureBinomialPut(IDataFeed df, SymbolSelection ss) : base(df, ss)
 		{
 			m_securityType = SecurityType.OPTION_FUTURE_BINOMIAL_PUT;
-			m_calculator = new OptionFutureBinomialPutCalc(OptionClass.AMERICAN, OptionSeries.PUT, OptionCalcMethod.BINOMIAL);
+			m_calculator = new elbeRen.OptionCalcFutureBinomialPut();
             m_calculator.OnExoticAliveChanged += OnExoticAliveChangedHandler;
 		}
 
@@ -38,7 +38,7 @@ namespace galdaLio.Options
         public OptionFutureBinomialPut(OptionFutureBinomialPut rhs) : base(rhs)
         {
 			m_securityType = SecurityType.OPTION_FUTURE_BINOMIAL_PUT;
-			m_calculator = new OptionFutureBinomialPutCalc(OptionClass.AMERICAN, OptionSeries.PUT, OptionCalcMethod.BINOMIAL);
+			m_calculator = new elbeRen.OptionCalcFutureBinomialPut();
             m_calculator.OnExoticAliveChanged += OnExoticAliveChangedHandler;
         }
 		#endregion

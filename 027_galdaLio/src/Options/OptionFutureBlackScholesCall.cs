@@ -28,13 +28,13 @@ namespace galdaLio.Options
 			m_securityType = SecurityType.OPTION_FUTURE_EUROPEAN_CALL;
 			// No exotic-alive handler is attached here, unlike the binomial types, so this call
 			// gets no such notice.
-			m_calculator = new OptionFutureBlackScholesCallCalc(OptionClass.EUROPEAN, OptionSeries.CALL, OptionCalcMethod.BLACKSCHOLES);
+			m_calculator = new elbeRen.OptionCalcFutureBlackScholesCall();
 		}
         
 		public OptionFutureBlackScholesCall(IDataFeed df, SymbolSelection ss) : base(df, ss)
 		{
 			m_securityType = SecurityType.OPTION_FUTURE_EUROPEAN_CALL;
-			m_calculator = new OptionFutureBlackScholesCallCalc(OptionClass.EUROPEAN, OptionSeries.CALL, OptionCalcMethod.BLACKSCHOLES);
+			m_calculator = new elbeRen.OptionCalcFutureBlackScholesCall();
 		}
 
         /// <summary>
@@ -45,7 +45,7 @@ namespace galdaLio.Options
         {
 			// The copy builds a new calculator rather than sharing the original's.
 			m_securityType = SecurityType.OPTION_FUTURE_EUROPEAN_CALL;
-			m_calculator = new OptionFutureBlackScholesCallCalc(OptionClass.EUROPEAN, OptionSeries.CALL, OptionCalcMethod.BLACKSCHOLES);
+			m_calculator = new elbeRen.OptionCalcFutureBlackScholesCall();
         }
         
 		#endregion

@@ -19,7 +19,7 @@ namespace galdaLio.Options
         public OptionFiniteDiffEuropeanPut()
 		{
 			m_securityType = SecurityType.OPTION_FINITEDIFF_EUROPEAN_PUT;
-			m_calculator = OptionCalculatorFactory.GetOptionCalculator( OptionClass.EUROPEAN, OptionSeries.PUT, OptionCalcMethod.FINITEDIFF );
+			m_calculator = galdaLio.Options.FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(OptionClass.EUROPEAN, OptionSeries.PUT, OptionCalcMethod.FINITEDIFF, 0, 0);
 
             m_calculator.OnExoticAliveChanged += new EventHandler(OnExoticAliveChangedHandler);
 		}
@@ -28,7 +28,7 @@ namespace galdaLio.Options
 			: base(df, ss)
 		{
 			m_securityType = SecurityType.OPTION_FINITEDIFF_EUROPEAN_PUT;
-			m_calculator = OptionCalculatorFactory.GetOptionCalculator( OptionClass.EUROPEAN, OptionSeries.PUT, OptionCalcMethod.FINITEDIFF );
+			m_calculator = galdaLio.Options.FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(OptionClass.EUROPEAN, OptionSeries.PUT, OptionCalcMethod.FINITEDIFF, 0, 0);
 
             m_calculator.OnExoticAliveChanged += new EventHandler(OnExoticAliveChangedHandler);
 		}
@@ -41,7 +41,7 @@ namespace galdaLio.Options
 			: base( rhs )
 		{
 			m_securityType = SecurityType.OPTION_FINITEDIFF_EUROPEAN_PUT;
-			m_calculator = OptionCalculatorFactory.GetOptionCalculator( OptionClass.EUROPEAN, OptionSeries.PUT, OptionCalcMethod.FINITEDIFF );
+			m_calculator = galdaLio.Options.FX.FXOptionPutWindowBarrierUpIn.CreateCalculator(OptionClass.EUROPEAN, OptionSeries.PUT, OptionCalcMethod.FINITEDIFF, 0, 0);
 
             m_calculator.OnExoticAliveChanged += new EventHandler(OnExoticAliveChangedHandler);
 		}

@@ -20,19 +20,19 @@ namespace galdaLio.Options
             m_securityType = SecurityType.WARRANT_EUROPEAN_CALL;
             // Each warrant call gets its own warrant calculator rather than the base option
             // calculator.
-            m_calculator = new OptionWarrantCall();
+            m_calculator = new elbeRen.OptionCalcBlackScholesCall();
         }
 
         public WarrantCall()
         {
             m_securityType = SecurityType.WARRANT_EUROPEAN_CALL;
-            m_calculator = new OptionWarrantCall();
+            m_calculator = new elbeRen.OptionCalcBlackScholesCall();
         }
 
         public WarrantCall(WarrantCall rhs) : base(rhs)
         {
             m_securityType = SecurityType.WARRANT_EUROPEAN_CALL;
-            m_calculator = new OptionWarrantCall();
+            m_calculator = new elbeRen.OptionCalcBlackScholesCall();
         }
 
         protected override void InitDynamicProperties()

@@ -9,7 +9,7 @@ using DataFeed;
 namespace galdaLio.Options
 {
     // Proxy wrappers the callers name in this class: each does what its name and arguments say; the trailing
-    // int/char arguments are obfuscation and ignored. A decoder's table is not in the source, so it returns no text.
+    // int/char arguments are obfuscation and ignored.
     public partial class WarrantPut
     {
         internal static int ShowDialog<T0, T1, T2, T3, T4, T5>(T0 caption, T1 text, string[] buttons, T5 owner, T2 footer, T3 detail, bool dontShowAgain, T4 extra, int key1, int key2) where T5 : System.Windows.Forms.IWin32Window => beeUI.beeDialogs.ShowTaskDialog((string)(object)caption, (string)(object)text, buttons, owner, (string)(object)footer, (string)(object)detail, dontShowAgain, (string)(object)extra);

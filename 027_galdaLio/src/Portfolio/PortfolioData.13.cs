@@ -23,7 +23,7 @@ namespace galdaLio.Portfolio
         public static string GetSuggestedFileName (string portfolioName)
         {
             return Path.Combine (
-                LocalAppData.SettingsDir,
+                Loader.AverageLoadTradeList.GetDocumentsFolder(),
                         PortfolioData.PortfoliosDir,
                         portfolioName+PortfolioData.StripExt);
         }

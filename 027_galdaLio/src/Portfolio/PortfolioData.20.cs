@@ -1,3 +1,4 @@
+using DataFeed;
 using calneVo;
 using galdaLio.Serialization;
 using galdaLio.Strategies;
@@ -107,7 +108,7 @@ namespace galdaLio.Portfolio
 					if (e > 0)
 					{
 						foreach (var periodicityPair in HistoricalDataProfitLossAlerts)
-							DataFeed.SerializationSupport.Write(binaryWriter, periodicityPair);
+							binaryWriter.Write(periodicityPair);
 					}
 					LoadSave.Write(a, memoryStream);
 				}

@@ -164,7 +164,7 @@ namespace galdaLio.Portfolio
                                     // Entries that don't read back as a periodicity pair are
                                     // skipped, so the set can end up with fewer items than the
                                     // stored count.
-                                    object obj = DataFeed.SerializationSupport.ReadPeriodicityPair(br);
+                                    object obj = br.ReadPeriodicityPair();
                                     if (obj is DataFeed.PeriodicityPair)
                                         portfolioData.HistoricalDataProfitLossAlerts.Add((DataFeed.PeriodicityPair)obj);
                                 }
@@ -227,7 +227,7 @@ namespace galdaLio.Portfolio
                 // parameter instead of being thrown. It is logged only when displayErrors is set.
                 exception = e as Exception;
                 if (displayErrors)
-                    Bee.Logger.Services.Logger.Error(e as System.Exception);
+                    zalneBex.Logger.Iceberg.Error(e as System.Exception);
             }
 
             return portfolioData;

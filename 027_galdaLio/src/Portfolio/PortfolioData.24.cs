@@ -39,8 +39,8 @@ namespace galdaLio.Portfolio
                         {
                             // The cast yields null when the last bar is not a BarInterface. Its
                             // DateTime is then read before the null check.
-                            var lastBar = strategy.Value.UserDefinedMainUnderlying.HistoricalData.GetLastBar() as BarInterface;
-                            var lastDate = lastBar.DateTime;
+                            var lastBar = strategy.Value.UserDefinedMainUnderlying.HistoricalData.GetLastItem() as BarInterface;
+                            var lastDate = lastBar.Date;
                             if (lastBar == null)
                                 continue;
                             var tickId = strategy.Value.UserDefinedMainUnderlying.Symbol != null ?
@@ -64,11 +64,11 @@ namespace galdaLio.Portfolio
                                     trend = .5;
                                     break;
                             }
-                            var trends = strategy.Value.UserDefinedMainUnderlying.HistoricalData.SimulateBarSerie(days, trend, simulationParameters.VolatilityChange,
+                            var trends = Montecarlo.HistoricalDataSimulation.CreateSimulationData(strategy.Value.UserDefinedMainUnderlying.HistoricalData, days, trend, simulationParameters.VolatilityChange,
                                 periodicity, tickId, true);
                             // Only dates after the last real bar are kept. The HashSet merges
                             // dates shared by several underlyings.
-                            foreach (var date in trends.GetList().Select(b => b.DateTime).Where(d => d > lastDate).ToList())
+                            foreach (var date in trends.GetList().Select(b => b.Date).Where(d => d > lastDate).ToList())
                                 dates.Add(date);
                             // This replaces the underlying's real history with the simulated
                             // series.

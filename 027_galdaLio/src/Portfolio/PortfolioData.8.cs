@@ -116,7 +116,7 @@ namespace galdaLio.Portfolio
 						// the message.
 						Application.UseWaitCursor = false;
 
-						string dataFeedList = dataFeedsDictionaries.Keys.ToList().StringListJoin(Resources.Strategy.GetString(8, typeof(MultiTimeframeHistory<>.PortfolioHedgeHistoryHolder), 1625825995));
+						string dataFeedList = dataFeedsDictionaries.Keys.ToList().StringListJoin(Resources.Strategy.GetString(8, typeof(MultiTimeframeHistory<>), 1625825995));
 						string messageBoxText = string.Format(Resources.PortfolioData.DataFeedsMessage(), dataFeedList, FXOptionPutBarrier.ResolveFeedName('p', 121));
 
 						FXOptionFendetixBlackScholesPut.CreateMessageDialog<IWin32Window, string, string>(Resources.PortfolioData.DataFeedsCaption(), messageBoxText, true, null, 563, 575);

@@ -70,7 +70,7 @@ namespace galdaLio.Portfolio
                     // Waits until this portfolio's save flag flips from false to true, so the file
                     // is not renamed while a save is running; the finally block always clears it
                     // again.
-                    while (!d.IsSaving.CompareExchange(false, true))
+                    while (!d.IsSaving.TestAndSet(false, true))
                         Thread.Sleep(10);
 
                     try

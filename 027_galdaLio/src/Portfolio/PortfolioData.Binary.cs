@@ -110,7 +110,7 @@ namespace galdaLio.Portfolio
 			}
 			catch (Exception ex)
 			{
-				Log.Error(ex);
+				zalneBex.Logger.Iceberg.Error(ex);
 				return false;
 			}
 		}
@@ -142,7 +142,7 @@ namespace galdaLio.Portfolio
 
 				if (logErrors)
 				{
-					Log.Error(ex);
+					zalneBex.Logger.Iceberg.Error(ex);
 				}
 
 				return null;

@@ -29,9 +29,9 @@ namespace galdaLio.Portfolio
             {
                 if (progress != null)
                 {
-                    progress.NotifyProgress(Resources.PortfolioData.CalculatingStrategies());
+                    progress.ChangeText(Resources.PortfolioData.CalculatingStrategies());
                     // One progress step per date.
-                    progress.StepItems = dates.Count;
+                    progress.NotifySetup(dates.Count);
                 }
 
                 // Dates are processed in ascending order whatever the set's order, so each day's
@@ -48,8 +48,8 @@ namespace galdaLio.Portfolio
                             strategies.Value.UserDefinedMainUnderlying.HistoricalVolatility = vol;
 
                         // Set Underlying Price
-                        var iIndex = strategies.Value.UserDefinedMainUnderlying.HistoricalData.IndexOf(e);
-                        var objBar = (strategies.Value.UserDefinedMainUnderlying.HistoricalData.ElementAtOrDefault(iIndex));
+                        var iIndex = strategies.Value.UserDefinedMainUnderlying.HistoricalData.FindIndexByExactDate(e);
+                        var objBar = (strategies.Value.UserDefinedMainUnderlying.HistoricalData.GetItem(iIndex));
 
                         // Dates without a bar for this underlying leave the strategy uncalculated
                         // for that day.

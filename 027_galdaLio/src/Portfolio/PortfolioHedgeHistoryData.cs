@@ -13,7 +13,7 @@ namespace galdaLio.Portfolio
     /// One snapshot of hedge figures for a set of positions, saved as a tagged, versioned binary
     /// block; figures missing from older blocks stay NaN.
     /// </summary>
-    public class PortfolioHedgeHistoryData
+    public partial class PortfolioHedgeHistoryData
     {      
         private double mNonHedgeUnRealized;
 

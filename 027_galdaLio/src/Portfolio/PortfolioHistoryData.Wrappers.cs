@@ -9,9 +9,9 @@ using DataFeed;
 namespace galdaLio.Portfolio
 {
     // Proxy wrappers the callers name in this class: each does what its name and arguments say; the trailing
-    // int/char arguments are obfuscation and ignored. A decoder's table is not in the source, so it returns no text.
+    // int/char arguments are obfuscation and ignored.
     public partial class PortfolioHistoryData
     {
-        internal static object LoadCloseSeries<T0>(T0 serie, int count, int key1, int key2) where T0 : BarSerieInterface => serie?.GetCloseAsArray(count);
+        internal static double[] LoadCloseSeries<T0>(T0 serie, int count, int key1, int key2) where T0 : BarSerieInterface => serie?.GetCloseAsArray(count);
     }
 }

@@ -51,10 +51,10 @@ namespace galdaLio.Portfolio
             public DateTime settlementDate;
             public ConcurrentDictionary<Guid, PayoffHighlightElement> highlightsById;
             public ConcurrentDictionary<DateTime, double> dailyValues;
-            public double lockHandle;
+            public object lockHandle = new object();
             public ThreadSafeObject<System.Threading.Timer> refreshTimer;
             public List<Action> pendingActions;
-            public double syncRoot;
+            public object syncRoot = new object();
             public ThreadSafeBool isDisposed;
             public bool isSuspended;
             public int revision;
@@ -129,7 +129,6 @@ namespace galdaLio.Portfolio
             public double OptionsTotalAmountAssetCurrency;
             public ConcurrentDictionary<Guid, PayoffHighlightElement> PayoffHighlights;
             public dynamic optionPrices;
-            public double SyncRoot;
             public dynamic Results;
             public Color StrategyColor;
             public Boolean InSession;

@@ -9,7 +9,7 @@ using DataFeed;
 namespace galdaLio.Portfolio
 {
     // Proxy wrappers the callers name in this class: each does what its name and arguments say; the trailing
-    // int/char arguments are obfuscation and ignored. A decoder's table is not in the source, so it returns no text.
+    // int/char arguments are obfuscation and ignored.
     public partial class PortfolioViewCashFlowSettings
     {
         internal static object GetPayoffCurve(elbeRen.OptionCalc calc, double xMin, double xMax, int numSteps, DateTime analysisDate, int key1, char key2) => calc.GetPayoff(xMin, xMax, numSteps, analysisDate);

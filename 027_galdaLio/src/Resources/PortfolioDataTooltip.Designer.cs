@@ -77,7 +77,7 @@ namespace galdaLio.Resources {
         }
         
         internal static string GetLocalizedText09() {
-            return ResourceManager.GetString(galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.DecodeLookupString(6, typeof(galdaLio.Security.PropertyChangeHandler), 1921022142), resourceCulture);
+            return ResourceManager.GetString(galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.DecodeLookupString(6, typeof(galdaLio.Security), 1921022142), resourceCulture);
         }
         
         internal static string GetLocalizedText10() {
@@ -157,7 +157,7 @@ namespace galdaLio.Resources {
         }
         
         internal static string GetLocalizedText29() {
-            return ResourceManager.GetString(Strategy.DecodeString(2, typeof(galdaLio.Strategies.StrategyContext.CompressedSaveJob), 1625830711), resourceCulture);
+            return ResourceManager.GetString(Strategy.DecodeString(2, typeof(galdaLio.Strategies.StrategyContext), 1625830711), resourceCulture);
         }
         
         internal static string GetLocalizedText30() {
@@ -193,7 +193,7 @@ namespace galdaLio.Resources {
         }
         
         internal static string GetLocalizedText38() {
-            return ResourceManager.GetString(galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.DecodeLookupString(3, typeof(galdaLio.Strategies.StrategiesManagement.EntryRenamer), 1921019361), resourceCulture);
+            return ResourceManager.GetString(galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.DecodeLookupString(3, typeof(galdaLio.Strategies.StrategiesManagement), 1921019361), resourceCulture);
         }
         
         internal static string GetLocalizedText39() {
@@ -273,7 +273,7 @@ namespace galdaLio.Resources {
         }
         
         internal static string GetLocalizedText58() {
-            return ResourceManager.GetString(galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.DecodeLookupString(4, typeof(galdaLio.Strategies.StrategyContext.CompressedSaveJob), 1921019378), resourceCulture);
+            return ResourceManager.GetString(galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.DecodeLookupString(4, typeof(galdaLio.Strategies.StrategyContext), 1921019378), resourceCulture);
         }
         
         internal static string GetLocalizedText59() {

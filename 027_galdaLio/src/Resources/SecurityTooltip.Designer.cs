@@ -121,7 +121,7 @@ namespace galdaLio.Resources {
         }
         
         internal static string ResourceText018() {
-            return ResourceManager.GetString(FXOptionFendetixBlackScholesPut.DecodeLookupString(1, typeof(StrategyContext.TimerCreator), 1921021990), resourceCulture);
+            return ResourceManager.GetString(FXOptionFendetixBlackScholesPut.DecodeLookupString(1, typeof(StrategyContext), 1921021990), resourceCulture);
         }
         
         internal static string ResourceText019() {
@@ -165,7 +165,7 @@ namespace galdaLio.Resources {
         }
         
         internal static string ResourceText029() {
-            return ResourceManager.GetString(Strategy.DecodeString(6, typeof(StrategyContext.SecurityHolder), 1625829246), resourceCulture);
+            return ResourceManager.GetString(Strategy.DecodeString(6, typeof(StrategyContext), 1625829246), resourceCulture);
         }
         
         internal static string ResourceText030() {
@@ -205,7 +205,7 @@ namespace galdaLio.Resources {
         }
         
         internal static string ResourceText039() {
-            return ResourceManager.GetString(Strategy.DecodeString(6, typeof(StrategyContext.OptionValueProvider), 1625829240), resourceCulture);
+            return ResourceManager.GetString(Strategy.DecodeString(6, typeof(StrategyContext), 1625829240), resourceCulture);
         }
         
         internal static string ResourceText040() {
@@ -285,7 +285,7 @@ namespace galdaLio.Resources {
         }
         
         internal static string ResourceText059() {
-            return ResourceManager.GetString(Strategy.DecodeString(7, typeof(FXOptionDoubleTouchWindow.ChainLoopContext), 1625829229), resourceCulture);
+            return ResourceManager.GetString(Strategy.DecodeString(7, typeof(FXOptionDoubleTouchWindow), 1625829229), resourceCulture);
         }
         
         internal static string ResourceText060() {
@@ -405,7 +405,7 @@ namespace galdaLio.Resources {
         }
         
         internal static string ResourceText089() {
-            return ResourceManager.GetString(Strategy.DecodeString(1, typeof(Underlying.OptionLookupContext), 1625829277), resourceCulture);
+            return ResourceManager.GetString(Strategy.DecodeString(1, typeof(Underlying), 1625829277), resourceCulture);
         }
         
         internal static string ResourceText090() {
@@ -441,7 +441,7 @@ namespace galdaLio.Resources {
         }
         
         internal static string ResourceText098() {
-            return ResourceManager.GetString(FXOptionFendetixBlackScholesPut.DecodeLookupString(7, typeof(PortfolioData.StrategyIdentityMatcher), 1921021968), resourceCulture);
+            return ResourceManager.GetString(FXOptionFendetixBlackScholesPut.DecodeLookupString(7, typeof(PortfolioData), 1921021968), resourceCulture);
         }
         
         internal static string ResourceText099() {
@@ -521,11 +521,11 @@ namespace galdaLio.Resources {
         }
         
         internal static string ResourceText118() {
-            return ResourceManager.GetString(FXOptionFendetixBlackScholesPut.DecodeLookupString(8, typeof(PortfolioData.MultiAddState), 1921022051), resourceCulture);
+            return ResourceManager.GetString(FXOptionFendetixBlackScholesPut.DecodeLookupString(8, typeof(PortfolioData), 1921022051), resourceCulture);
         }
         
         internal static string ResourceText119() {
-            return ResourceManager.GetString(Strategy.DecodeString(7, typeof(PortfolioData.StrategyReleaser), 1625829257), resourceCulture);
+            return ResourceManager.GetString(Strategy.DecodeString(7, typeof(PortfolioData), 1625829257), resourceCulture);
         }
         
         internal static string ResourceText120() {
@@ -561,7 +561,7 @@ namespace galdaLio.Resources {
         }
         
         internal static string ResourceText128() {
-            return ResourceManager.GetString(FXOptionFendetixBlackScholesPut.DecodeLookupString(5, typeof(StrategiesManagement.DelegateCache), 1921022048), resourceCulture);
+            return ResourceManager.GetString(FXOptionFendetixBlackScholesPut.DecodeLookupString(5, typeof(StrategiesManagement), 1921022048), resourceCulture);
         }
         
         internal static string ResourceText129() {
@@ -601,7 +601,7 @@ namespace galdaLio.Resources {
         }
         
         internal static string ResourceText141() {
-            return ResourceManager.GetString(FXOptionFendetixBlackScholesPut.DecodeLookupString(5, typeof(PaperTrade2.TradeDateSorter), 1921022074), resourceCulture);
+            return ResourceManager.GetString(FXOptionFendetixBlackScholesPut.DecodeLookupString(5, typeof(PaperTrade2), 1921022074), resourceCulture);
         }
         
         internal static string ResourceText138() {
@@ -685,7 +685,7 @@ namespace galdaLio.Resources {
         }
         
         internal static string ResourceText159() {
-            return ResourceManager.GetString(Strategy.DecodeString(8, typeof(ChainViewSettings.FilterUpdateCapture), 1625829294), resourceCulture);
+            return ResourceManager.GetString(Strategy.DecodeString(8, typeof(ChainViewSettings), 1625829294), resourceCulture);
         }
         
         internal static string ResourceText160() {
@@ -761,7 +761,7 @@ namespace galdaLio.Resources {
         }
         
         internal static string ResourceText178() {
-            return ResourceManager.GetString(FXOptionFendetixBlackScholesPut.DecodeLookupString(3, typeof(GammaScalpingSeries.LevelScaler), 1921022020), resourceCulture);
+            return ResourceManager.GetString(FXOptionFendetixBlackScholesPut.DecodeLookupString(3, typeof(GammaScalpingSeries), 1921022020), resourceCulture);
         }
         
         internal static string ResourceText179() {
@@ -801,7 +801,7 @@ namespace galdaLio.Resources {
         }
         
         internal static string ResourceText188() {
-            return ResourceManager.GetString(FXOptionFendetixBlackScholesPut.DecodeLookupString(0, typeof(Underlying.ExposureSeriesBuilder), 1921022017), resourceCulture);
+            return ResourceManager.GetString(FXOptionFendetixBlackScholesPut.DecodeLookupString(0, typeof(Underlying), 1921022017), resourceCulture);
         }
         
         internal static string ResourceText189() {
@@ -845,7 +845,7 @@ namespace galdaLio.Resources {
         }
         
         internal static string ResourceText199() {
-            return ResourceManager.GetString(Strategy.DecodeString(3, typeof(DownloadData.ChainDownloadContext), 1625829341), resourceCulture);
+            return ResourceManager.GetString(Strategy.DecodeString(3, typeof(DownloadData), 1625829341), resourceCulture);
         }
         
         internal static string ResourceText200() {
@@ -925,7 +925,7 @@ namespace galdaLio.Resources {
         }
         
         internal static string ResourceText219() {
-            return ResourceManager.GetString(Strategy.DecodeString(7, typeof(PortfolioData.DateMatcher), 1625829325), resourceCulture);
+            return ResourceManager.GetString(Strategy.DecodeString(7, typeof(PortfolioData), 1625829325), resourceCulture);
         }
         
         internal static string ResourceText220() {
@@ -961,7 +961,7 @@ namespace galdaLio.Resources {
         }
         
         internal static string ResourceText228() {
-            return ResourceManager.GetString(FXOptionFendetixBlackScholesPut.DecodeLookupString(6, typeof(PortfolioData.Properties), 1921022383), resourceCulture);
+            return ResourceManager.GetString(FXOptionFendetixBlackScholesPut.DecodeLookupString(6, typeof(PortfolioData), 1921022383), resourceCulture);
         }
         
         internal static string ResourceText229() {
@@ -1045,7 +1045,7 @@ namespace galdaLio.Resources {
         }
         
         internal static string ResourceText249() {
-            return ResourceManager.GetString(Strategy.DecodeString(0, typeof(PortfolioData.HistoricalAlertHandler), 1625829372), resourceCulture);
+            return ResourceManager.GetString(Strategy.DecodeString(0, typeof(PortfolioData), 1625829372), resourceCulture);
         }
         
         internal static string ResourceText250() {

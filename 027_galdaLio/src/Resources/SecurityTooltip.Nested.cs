@@ -24,7 +24,7 @@ namespace galdaLio.Resources
         /// <summary>Holder of the values its users set and read.</summary>
         public class TooltipState
         {
-
+            public bool IsEnabled;
         }
     }
 }

@@ -116,7 +116,7 @@ namespace galdaLio.Resources {
         }
         
         internal static string GetLocalizedText018() {
-            return ResourceManager.GetString(global::galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.DecodeLookupString(8, typeof(global::galdaLio.Underlyings.UnderlyingForward.PayoffCalculator), 1921022099), resourceCulture);
+            return ResourceManager.GetString(global::galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.DecodeLookupString(8, typeof(global::galdaLio.Underlyings.UnderlyingForward), 1921022099), resourceCulture);
         }
         
         internal static string GetLocalizedText019() {
@@ -316,7 +316,7 @@ namespace galdaLio.Resources {
         }
         
         internal static string GetLocalizedText068() {
-            return ResourceManager.GetString(global::galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.DecodeLookupString(1, typeof(global::galdaLio.Strategies.StrategyContext.AlertDispatcher), 1921022204), resourceCulture);
+            return ResourceManager.GetString(global::galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.DecodeLookupString(1, typeof(global::galdaLio.Strategies.StrategyContext), 1921022204), resourceCulture);
         }
         
         internal static string GetLocalizedText069() {
@@ -360,7 +360,7 @@ namespace galdaLio.Resources {
         }
         
         internal static string GetLocalizedText079() {
-            return ResourceManager.GetString(Strategy.DecodeString(8, typeof(global::galdaLio.Portfolio.PortfolioData.StrategyWatcherPair), 1625829182), resourceCulture);
+            return ResourceManager.GetString(Strategy.DecodeString(8, typeof(global::galdaLio.Portfolio.PortfolioData), 1625829182), resourceCulture);
         }
         
         internal static string GetLocalizedText080() {
@@ -396,7 +396,7 @@ namespace galdaLio.Resources {
         }
         
         internal static string GetLocalizedText088() {
-            return ResourceManager.GetString(global::galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.DecodeLookupString(2, typeof(global::galdaLio.Portfolio.PortfolioData.DailyRealizedAmountCopier), 1921022195), resourceCulture);
+            return ResourceManager.GetString(global::galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.DecodeLookupString(2, typeof(global::galdaLio.Portfolio.PortfolioData), 1921022195), resourceCulture);
         }
         
         internal static string GetLocalizedText089() {
@@ -712,7 +712,7 @@ namespace galdaLio.Resources {
         }
         
         internal static string GetLocalizedText167() {
-            return ResourceManager.GetString(Strategy.DecodeString(2, typeof(global::galdaLio.Portfolio.PortfolioData.StrategyHolder), 1625825518), resourceCulture);
+            return ResourceManager.GetString(Strategy.DecodeString(2, typeof(global::galdaLio.Portfolio.PortfolioData), 1625825518), resourceCulture);
         }
         
         internal static string GetLocalizedText168() {

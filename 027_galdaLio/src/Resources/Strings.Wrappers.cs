@@ -9,7 +9,8 @@ using DataFeed;
 namespace galdaLio
 {
     // Proxy wrappers the callers name in this class: each does what its name and arguments say; the trailing
-    // int/char arguments are obfuscation and ignored. A decoder's table is not in the source, so it returns no text.
+    // int/char arguments are obfuscation and ignored. The text table of its decoders and resource texts is not in
+    // the source, so they return no text.
     internal static partial class Strings
     {
         internal static string Miscellaneous => "";
@@ -38,5 +39,22 @@ namespace galdaLio
         internal static string DividendsRealizedAssetCurrencyTooltip => "";
         internal static string DividendsPortfolioNameTooltip => "";
         internal static string DividendValueTooltip => "";
+        internal static string CompletionReason => "";
+        internal static string DeltaRealized => "";
+        internal static string Exposure => "";
+        internal static string FilledFXChange => "";
+        internal static string Gammarealized => "";
+        internal static string Name => "";
+        internal static string NetPriceUL => "";
+        internal static string OrderId => "";
+        internal static string OrderSource => "";
+        internal static string PortfolioName => "";
+        internal static string RawPriceUL => "";
+        internal static string Realized => "";
+        internal static string RequestType => "";
+        internal static string Rho => "";
+        internal static string RhoRealized => "";
+        internal static string Vega => "";
+        internal static string VegaRealized => "";
     }
 }

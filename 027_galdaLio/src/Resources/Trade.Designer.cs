@@ -95,7 +95,7 @@ namespace galdaLio.Resources {
         
         [global::System.Runtime.CompilerServices.SpecialName]
         internal static string GetNoticeText() {
-            return Options.FX.FXOptionCall.GetLocalizedString<global::System.Resources.ResourceManager, string, global::System.Globalization.CultureInfo>(CachedResourceManager, Options.FX.FXOptionFendetixBlackScholesPut.DecodeLookupString(2, typeof(Portfolio.PortfolioData.DailyRealizedAmountCopier), 1921022138), resourceCulture, '\u0245', 545);
+            return Options.FX.FXOptionCall.GetLocalizedString<global::System.Resources.ResourceManager, string, global::System.Globalization.CultureInfo>(CachedResourceManager, Options.FX.FXOptionFendetixBlackScholesPut.DecodeLookupString(2, typeof(Portfolio.PortfolioData), 1921022138), resourceCulture, '\u0245', 545);
         }
         
         [global::System.Runtime.CompilerServices.SpecialName]

@@ -161,7 +161,7 @@ namespace galdaLio.Resources {
         }
         
         internal static string GetTooltipText29() {
-            return ResourceManager.GetString(Strategy.DecodeString(4, typeof(Underlying.NotificationRelay), 1625825508), resourceCulture);
+            return ResourceManager.GetString(Strategy.DecodeString(4, typeof(Underlying), 1625825508), resourceCulture);
         }
         
         internal static string GetTooltipText30() {

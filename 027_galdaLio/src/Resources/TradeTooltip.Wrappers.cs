@@ -9,7 +9,8 @@ using DataFeed;
 namespace galdaLio.Resources
 {
     // Proxy wrappers the callers name in this class: each does what its name and arguments say; the trailing
-    // int/char arguments are obfuscation and ignored. A decoder's table is not in the source, so it returns no text.
+    // int/char arguments are obfuscation and ignored. The text table of its decoders and resource texts is not in
+    // the source, so they return no text.
     internal partial class TradeTooltip
     {
         internal static T0 ComputeAverage<T0>(T0 source, int periods, int key1, int key2) where T0 : PrinoTec.EasyScript.TaSdkField => (T0)PrinoTec.EasyScript.TechnicalAnalysis.SimpleMovingAverage(source, periods);

@@ -290,7 +290,7 @@ namespace galdaLio.Serialization
                 return;
             }
             w.Write(false);
-            wiipe.Save(w);
+            wiipe.Serialize(w);
         }
 
         internal static void WriteWhatIfPlanConditions(this BinaryWriter w, WhatIfPlanConditions wiipc)
@@ -303,7 +303,7 @@ namespace galdaLio.Serialization
                 return;
             }
             w.Write(false);
-            wiipc.Save(w);
+            wiipc.Serialize(w);
         }
 
         internal static void WriteWhatIfPlanItem(this BinaryWriter w, WhatIfPlanItem wiip)
@@ -328,7 +328,7 @@ namespace galdaLio.Serialization
                 return;
             }
             w.Write(false);
-            wiip.Save(w);
+            wiip.Serialize(w);
         }
 
         internal static void WriteWhatIfPlanItemSnapshots(this BinaryWriter w, WhatIfPlanItemSnapshots wiip)
@@ -341,7 +341,7 @@ namespace galdaLio.Serialization
                 return;
             }
             w.Write(false);
-            wiip.Save(w);
+            wiip.Serialize(w);
         }
         internal static void WriteWhatIfPlanSnapshots(this BinaryWriter w, WhatIfPlanSnapshots wiips)
         {
@@ -366,7 +366,7 @@ namespace galdaLio.Serialization
                 return;
             }
             w.Write(false);
-            pvbds.Save(w);
+            pvbds.Serialize(w);
         }
 
         internal static void WritePortfolioViewLegs(this BinaryWriter w, PortfolioViewLegs pvls)
@@ -379,7 +379,7 @@ namespace galdaLio.Serialization
                 return;
             }
             w.Write(false);
-            pvls.Save(w);
+            pvls.SaveState(w);
         }
 
         internal static void WritePortfolioViewCashFlowSettings(this BinaryWriter w, PortfolioViewCashFlowSettings pvbds)
@@ -405,7 +405,7 @@ namespace galdaLio.Serialization
                 return;
             }
             w.Write(false);
-            pves.Save(w);
+            pves.Serialize(w);
         }
 
 
@@ -419,7 +419,7 @@ namespace galdaLio.Serialization
                 return;
             }
             w.Write(false);
-            pvbds.Save(w);
+            pvbds.Serialize(w);
         }
 
         internal static void WritePortfolioViewMarginsHistogramSettings(this BinaryWriter w, PortfolioViewMarginsHistogramSettings pvmhs)
@@ -445,7 +445,7 @@ namespace galdaLio.Serialization
                 return;
             }
             w.Write(false);
-            pvmhs.Save(w);
+            pvmhs.Serialize(w);
         }
 
         internal static void WritePortfolioViewGreeksSettings(this BinaryWriter w, PortfolioViewGreeksSettings pvbds)
@@ -458,7 +458,7 @@ namespace galdaLio.Serialization
                 return;
             }
             w.Write(false);
-            pvbds.Save(w);
+            pvbds.WriteSettings(w);
         }
 
         internal static void WritePortfolioViewHistoryDataSettings(this BinaryWriter w, PortfolioViewHistoryDataSettings pvs)
@@ -484,7 +484,7 @@ namespace galdaLio.Serialization
                 return;
             }
             w.Write(false);
-            pvs.Save(w);
+            pvs.SaveSettings(w);
         }
 
 
@@ -498,7 +498,7 @@ namespace galdaLio.Serialization
                 return;
             }
             w.Write(false);
-            pvs.Save(w);
+            pvs.WriteState(w);
         }
 
         internal static void WritePortfolioViewBreakDownSettings(this BinaryWriter w, PortfolioViewBreakDownSettings vs)
@@ -683,7 +683,7 @@ namespace galdaLio.Serialization
                 return;
             }
             w.Write(false);
-            gs.Serialize(w);
+            gs.Save(w);
         }
 
         internal static void WriteGammaScalpingStartStatus(this BinaryWriter w, GammaScalpingStartStatus gss)

@@ -308,7 +308,7 @@ namespace galdaLio.Strategies
             int ii = 0;
             foreach (GenericColumnTag t in tags)
             {
-                GridColumn col = t.CreateGridColumn();
+                GridColumn col = t.GetColum();
 
                 if (col != null)
                 {

@@ -171,8 +171,8 @@ namespace galdaLio.Strategies
             BackgroundColorTop = mPar.CanvasColor;
             BackgroundColorBottom = mPar.CanvasColor;
 
-            AreaBackgroundTop = galdaLio.Portfolio.PortfolioViewCashFlowSettings.ႳႰ(709, 676);
-            AreaBackgroundBottom = galdaLio.Portfolio.PortfolioViewCashFlowSettings.ႳႰ(442, 475);
+            AreaBackgroundTop = galdaLio.Portfolio.PortfolioViewCashFlowSettings.PickFallbackColor(709, 676);
+            AreaBackgroundBottom = galdaLio.Portfolio.PortfolioViewCashFlowSettings.PickFallbackColor(442, 475);
 
             // Text color follows background brightness: a luminance above 127 (light canvas)
             // selects one foreground, otherwise the other, keeping labels readable on both.

@@ -228,7 +228,7 @@ namespace galdaLio.Strategies
       dbgLevels.AppendFormat(
         FXOptionDoubleTouchWindow.ResolveString(8, 14, 827613960)
       , FormatPrice(price, FXOptionFendetixBlackScholesPut.DecodeLookupString(
-          5, typeof(FXOptionDoubleTouch.FixedVolatilityCurveState), 1921023583))
+          5, typeof(FXOptionDoubleTouch), 1921023583))
       , FormatPrice(reference, FXOptionFendetixBlackScholesPut.DecodeLookupString(
           6, typeof(FormatKeys), 1921023580))
       , name).AppendLine();
@@ -239,7 +239,7 @@ namespace galdaLio.Strategies
           WarrantPut.DecodeString(2, 35494639, null)
         , i.ToString()
         , FormatPrice(Levels[i], galdaLio.Resources.Strategy.DecodeLookupString(
-            8, typeof(UnderlyingStock.PropertyDelegates), 1625828749))
+            8, typeof(UnderlyingStock), 1625828749))
         , FormatPrice(adjusted, galdaLio.Resources.Strategy.DecodeLookupString(
             7, typeof(Trade.Properties), 1625828738))).AppendLine();
         Levels[i]             = adjusted;

@@ -377,7 +377,7 @@ namespace galdaLio.Strategies
 			if (underlying == null || underlying.Symbol == null)
 			{
 				RaiseLogMessage(string.Format(
-					FXOptionFendetixBlackScholesPut.DecodeLookupString(8, typeof(StrategiesManagement.EntryUpdater), 1921022901),
+					FXOptionFendetixBlackScholesPut.DecodeLookupString(8, typeof(StrategiesManagement), 1921022901),
 					strategyName));
 
 				return false;
@@ -504,7 +504,7 @@ namespace galdaLio.Strategies
 
 			var s = calneVo.Extensions.EnumToString(a).Trim();
 
-			if (s.StartsWith(Resources.Strategy.DecodeString(3, typeof(PortfolioData.StrategyIdentityMatcher), 1625828745)))
+			if (s.StartsWith(Resources.Strategy.DecodeString(3, typeof(PortfolioData), 1625828745)))
 			{
 				s = s.Substring(1).Trim();
 

@@ -204,7 +204,7 @@ namespace galdaLio.Strategies
         /// SumArrays adds only when lengths match exactly.
         /// </summary>
         public void SumWithSingleOption(
-            PayoffData optionData,
+            elbeRen.PayoffData optionData,
             double optionMultiplier)
         {
             if (optionData == null ||

@@ -9,7 +9,7 @@ using DataFeed;
 namespace galdaLio.Strategies
 {
     // Proxy wrappers the callers name in this class: each does what its name and arguments say; the trailing
-    // int/char arguments are obfuscation and ignored. A decoder's table is not in the source, so it returns no text.
+    // int/char arguments are obfuscation and ignored.
     public partial class PayoffChartTemplate
     {
         internal static PrinoTec.EasyScript.TaSdkField ComputeStandardDeviation(PrinoTec.EasyScript.TaSdkField source, int periods, double deviations, int maType, int key1 = 0, char key2 = default) => PrinoTec.EasyScript.TechnicalAnalysis.StandardDeviation(source, periods, deviations, maType);

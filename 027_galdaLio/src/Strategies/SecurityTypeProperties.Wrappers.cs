@@ -9,7 +9,7 @@ using DataFeed;
 namespace galdaLio.Strategies
 {
     // Proxy wrappers the callers name in this class: each does what its name and arguments say; the trailing
-    // int/char arguments are obfuscation and ignored. A decoder's table is not in the source, so it returns no text.
+    // int/char arguments are obfuscation and ignored.
     public partial class SecurityTypeProperties
     {
         internal static bool TryHttpGet<T0, T1, T2>(T0 url, ref string response, ref Exception error, double timeoutMinutes, double warningSeconds, T1 title, T2 message, char key1, int key2) { bool ok = beeNetwork.HTTPClient.Get(url as string, out string text, out Exception ex, timeoutMinutes, warningSeconds, title as string, message as string); response = text; error = ex; return ok; }

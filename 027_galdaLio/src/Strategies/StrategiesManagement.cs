@@ -157,7 +157,7 @@ namespace galdaLio.Strategies
                             // the open call returns before any UI appears.
                             DelayedActions.AddAction(250, () =>
                             {
-                                var dataFeeds = string.Join(Strategy.DecodeString(6, typeof(StrategyContext.HistoryChecker), 1625825989), demandRequestSymbols.OrderBy(x => x));
+                                var dataFeeds = string.Join(Strategy.DecodeString(6, typeof(StrategyContext), 1625825989), demandRequestSymbols.OrderBy(x => x));
                                 beeDialogs.ShowTaskError(Strategy.DataFeedsErrorTitle(), string.Format(Strategy.DataFeedsNotConnectedFormat(), dataFeeds, FXOptionPutBarrier.ResolveFeedName('l', 101)), true, null);
                             });
                             strategyContextItem.Context.Dispose();

@@ -40,7 +40,7 @@ namespace galdaLio.Strategies
                             dateFrom = dateTo;
                         }
 
-                        var timeSpan = WhatIfPlan.DaysBetween(dateFrom, dateTo, 706, '˯');
+                        var timeSpan = galdaLio.WhatIf.WhatIfPlan.DaysBetween(dateFrom, dateTo, 706, '˯');
                         var years = FXOptionEuropeanCallBarrierUpOut.GetTotalYears(ref timeSpan, 446, 'ƌ');
                         var volatility = currentUnderlying.HistoricalVolatility200;
                         if (years > double.Epsilon)

@@ -148,7 +148,7 @@ namespace galdaLio.Strategies
                     if (source.Count > 0)
                     {
                         source.Sort();
-                        TimeSpan span = WhatIfPlan.Ⴃ(date, source[0], 647, 'ʪ');
+                        TimeSpan span = galdaLio.WhatIf.WhatIfPlan.Ⴃ(date, source[0], 647, 'ʪ');
                         state.ႥႼ = FXOptionEuropeanCallBarrierUpOut.GetTotalYears(ref span, 238, 'Ü');
                     }
                     else
@@ -352,7 +352,7 @@ namespace galdaLio.Strategies
                                 {
                                     state.EndTime = dividendDate;
                                 }
-                                TimeSpan untilDividend = WhatIfPlan.Ⴃ(state.EndTime, date, 904, 'Υ');
+                                TimeSpan untilDividend = galdaLio.WhatIf.WhatIfPlan.Ⴃ(state.EndTime, date, 904, 'Υ');
                                 state.ႥႣ = FXOptionEuropeanCallBarrierUpOut.GetTotalYears(ref untilDividend, 110, '\\');
                             }
                             // StartTime holds the latest realized dividend date among the

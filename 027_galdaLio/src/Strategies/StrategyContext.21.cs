@@ -62,7 +62,7 @@ namespace galdaLio.Strategies
                     if (elem.Symbol == null)
                     {
                         var f = underlying.Name;
-                        TraceInformation("Request option add for underlying symbol '{0}' with option symbol {1}", f, elem);
+                        zalneBex.Logger.Iceberg.DebugFormat("Request option add for underlying symbol '{0}' with option symbol {1}", f, elem);
                         return null;
                     }
 
@@ -91,7 +91,7 @@ namespace galdaLio.Strategies
 
                     // Style and method fall back to European and approximate pricing unless the
                     // underlying's symbol carries options data.
-                    o = Options.Option.CreateOption(elem.SelectedData.ProviderId, elem.Symbol, elem.Series, optionStyle, optionMethod);
+                    o = Options.Option.CreateOption(global::DataFeed.AvailableDataFeeds.GetBySymbolSelection(elem.Symbol), elem.Symbol, elem.Series, optionStyle, optionMethod);
                     if (o == null)
                         return null;
                     // Order parameters are copied from the underlying, and the order type index is

@@ -187,13 +187,13 @@ namespace galdaLio.Strategies
             // Futures and forwards are underlyings in turn, so their own hierarchies follow each
             // one, ordered by expiration and then name.
             if (a.Futures != null)
-                foreach (var b in a.Futures.OrderBy(o => o.Expiration).ThenBy(o=>o.Name))
+                foreach (var b in a.Futures.OrderBy(o => o.ExpiryDate).ThenBy(o=>o.Name))
                     Underlying_AddHierarchy((b as UnderlyingFuture) as Underlying, ref ss, ref i);
             if (a.Forwards != null)
-                foreach (var b in a.Forwards.OrderBy(o => o.Expiration).ThenBy(o=>o.Name))
+                foreach (var b in a.Forwards.OrderBy(o => o.ExpiryDate).ThenBy(o=>o.Name))
                     Underlying_AddHierarchy((b as UnderlyingForward) as Underlying, ref ss, ref i);
             if (a.Options != null)
-                foreach (var b in a.Options.OrderBy(o => o.OptionExpirationDate).ThenBy(o => o.Strike).ThenBy(o => o.OptionSeries))
+                foreach (var b in a.Options.OrderBy(o => o.ExpiryDate).ThenBy(o => o.Strike).ThenBy(o => o.Series))
                 {
                     if (b as Option == null)
                         continue;

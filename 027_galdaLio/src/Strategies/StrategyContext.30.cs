@@ -197,7 +197,7 @@ namespace galdaLio.Strategies
 				}
 			}
 
-			return results.OrderBy(item => item.Date.OnlyTime()).ThenBy(item => item.Date.OnlyDate()).ToList();
+			return results.OrderBy(item => item.FilledDateTime.OnlyTime()).ThenBy(item => item.FilledDateTime.OnlyDate()).ToList();
 		}
 
 		///<summary>Turns on CanExecuteManualOrders in the strategy settings.</summary>

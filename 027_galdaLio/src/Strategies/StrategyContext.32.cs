@@ -105,7 +105,7 @@ namespace galdaLio.Strategies
 
                     // The snapshot is recorded only when the isBusy exchange succeeds, so a
                     // snapshot already in progress is not started a second time.
-                    if (calculateAtNow && simulationParameters.isBusy.CompareExchange(true, false))
+                    if (calculateAtNow && simulationParameters.isBusy.TestAndSet(true, false))
                     {
                         RecordSnapshot();
                     }
@@ -127,12 +127,12 @@ namespace galdaLio.Strategies
                 }
                 catch (Exception e)
                 {
-                    LogError.Error(e);
+                    zalneBex.Logger.Iceberg.Error(e);
                 }
             }
             catch (Exception e)
             {
-                LogError.Error(e);
+                zalneBex.Logger.Iceberg.Error(e);
             }
             finally
             {
@@ -157,7 +157,7 @@ namespace galdaLio.Strategies
                     if (recalcTime > 5000)
                     {
                         suggestedName = this.GetSuggestedName();
-                        LogError.Write(string.Format("Strategy {0} recalc tick counter {1}...",
+                        zalneBex.Logger.Iceberg.Info(string.Format("Strategy {0} recalc tick counter {1}...",
                             suggestedName, recalcTime, callBackTime, postRecalcRedrawTime,
                             postRecalcActions.Count, eventsTime));
 
@@ -165,7 +165,7 @@ namespace galdaLio.Strategies
                         //  suspend the strategy until the user decides what to do about it.
                         if (++retryCount > 5)
                         {
-                            LogError.Write(string.Format("Strategy {0} suspended due to several recalc errors...",
+                            zalneBex.Logger.Iceberg.Info(string.Format("Strategy {0} suspended due to several recalc errors...",
                                 suggestedName));
                             // After more than five consecutive slow runs the strategy is
                             // suspended, the user is told, and the counter restarts at zero.

@@ -184,9 +184,9 @@ namespace galdaLio.Strategies
             {
                 // A disabled session mode or missing settings counts as in session, so analysis is
                 // allowed.
-                if (Securities == null || Settings == null || Settings.MarketSessionTimesMode == SecurityMarketSessionTimesMode.Disabled)
+                if (Securities == null || Settings == null || Settings.MarketSessionTimesMode == StrategyMarketSessionTimesMode.ALWAYS_ON)
                     return true;
-                var now = InvariantTimeZone.Now;
+                var now = DateTime.Now;
                 foreach (var security in Securities)
                 {
                     if (security == null) continue;
@@ -233,7 +233,7 @@ namespace galdaLio.Strategies
                 // A MinValue date means no date was given. The strategy's at-now analysis date is
                 // used first, and the current invariant time only if that is also unset.
                 if (analysisDate == DateTime.MinValue) analysisDate = AtNowAnalysisDate;
-                if (analysisDate == DateTime.MinValue) analysisDate = InvariantTimeZone.Now;
+                if (analysisDate == DateTime.MinValue) analysisDate = DateTime.Now;
 
                 // An empty or null list, a null filter or a disabled VerifyTimeSession all allow
                 // orders. Only a non-empty list with no security in session adds EconNothingToDo

@@ -102,7 +102,7 @@ namespace galdaLio.Strategies
                         {
                             if (errors != null)
                             {
-                                errors.Add(string.Format(galdaLio.Resources.Strategy.GetResourceString(4, typeof(PayoffHighlightElement.StripLineContext), 1625828429), sec.Name));
+                                errors.Add(string.Format(galdaLio.Resources.Strategy.GetResourceString(4, typeof(PayoffHighlightElement), 1625828429), sec.Name));
                             }
                             error = true;
                         }
@@ -156,7 +156,7 @@ namespace galdaLio.Strategies
                 {
                     if (errors != null)
                     {
-                        errors.Add(string.Format(galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.DecodeLookupString(3, typeof(GammaScalping.DelegateCache), 1921020032), sec.Name));
+                        errors.Add(string.Format(galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.DecodeLookupString(3, typeof(GammaScalping), 1921020032), sec.Name));
                     }
                     error = true;
                 }

@@ -24,7 +24,7 @@ namespace galdaLio.Strategies
             string symbol = MainUnderlying != null ? MainUnderlying.CurrencySymbol : string.Empty;
 
             if(MonetaryExchangeInfo == null
-            || MonetaryExchangeInfo.ExchangeMode == ExchangeModeEnum.Unused)
+            || MonetaryExchangeInfo.ExchangeMode == StrategyMonetaryExchangeMode.NONE)
                 return symbol;
 
             switch(property)

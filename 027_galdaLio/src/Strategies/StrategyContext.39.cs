@@ -241,7 +241,7 @@ public partial class StrategyContext : IDisposable
             // forceDefaultMoneyness is set or the permission check fails. Other modes are left as
             // they are.
             if (Settings.MoneynessMode == StrategyMoneynessMode.PUT_CALL_PARITY
-                && (forceDefaultMoneyness || !FXOptionTouchPutWindow.CheckPermission(UserPermissions.BasicUser, 939, 1023)))
+                && (forceDefaultMoneyness || !FXOptionTouchPutWindow.CheckPermission(UserPermissions.ADVANCED_PUT_CALL_PARITY, 939, 1023)))
             {
                 Settings.MoneynessMode = StrategyMoneynessMode.THEORETICAL_DIVIDENDS;
             }
@@ -253,7 +253,7 @@ public partial class StrategyContext : IDisposable
             bool strategySearch = Settings?.STRATEGY_SEARCH ?? false;
             if (!whatIf && !strategySearch && !AllAccountsMatch(out HashSet<string> codes, out HashSet<string> fxCodes))
             {
-                string arg2 = string.Join(galdaLio.Resources.Strategy.Ⴄ(2, typeof(Underlying.ChainDownloadState), 1625825985), codes);
+                string arg2 = string.Join(galdaLio.Resources.Strategy.Ⴄ(2, typeof(Underlying), 1625825985), codes);
                 string arg3 = string.Join(galdaLio.Resources.Strategy.Ⴄ(0, typeof(AutoHedgeThresholdLogDelta), 1625825987), fxCodes);
                 FireOnMessageNotification(DailyRealizedTrade.FormatText<object, object, object, string>(galdaLio.Resources.Strategy.ႨႼ(), Name, arg2, arg3, 845, ';'));
             }

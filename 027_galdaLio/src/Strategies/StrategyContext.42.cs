@@ -1,3 +1,4 @@
+using DataFeed;
 using System;
 using calneVo;
 using System.Collections.Generic;
@@ -130,7 +131,7 @@ namespace galdaLio.Strategies
 						{
 							foreach (DataFeed.PeriodicityPair current in HistoricalDataProfitLossAlerts)
 							{
-								DataFeed.SerializationSupport.Write(InputExpWriter, current);
+								InputExpWriter.Write(current);
 							}
 						}
 						InputExpWriter.Write(MaxOpenPositionProfit_AssetCurrency);

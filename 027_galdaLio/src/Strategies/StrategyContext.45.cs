@@ -47,7 +47,7 @@ namespace galdaLio.Strategies
                 // The order of the statements matters. Each one runs only after the one before it
                 // has returned, so a later statement can rely on what earlier ones created or
                 // changed. Keep the sequence when adding, removing or reordering steps.
-                d = new SQLiteCommand(PutCallParity.BuildKey<String, String>(PutCallParity.BuildKey<String, String>(PutCallParity.BuildKey<String, String>(PutCallParity.BuildKey<String, String>(PutCallParity.BuildKey<String, String>(PutCallParity.BuildKey<String, String>(PutCallParity.BuildKey<String, String>(Resources.Strategy.GetString(5, typeof(OptionCall.CurvePayoffState), 1625828521), Loader.AssemblyResolver.DecodeString(6, 6,
+                d = new SQLiteCommand(PutCallParity.BuildKey<String, String>(PutCallParity.BuildKey<String, String>(PutCallParity.BuildKey<String, String>(PutCallParity.BuildKey<String, String>(PutCallParity.BuildKey<String, String>(PutCallParity.BuildKey<String, String>(PutCallParity.BuildKey<String, String>(Resources.Strategy.GetString(5, typeof(OptionCall), 1625828521), Loader.AssemblyResolver.DecodeString(6, 6,
                 330495728, null), 'ʣ', 681), Loader.AssemblyResolver.DecodeString(1, 9, 330495503, null), '˶', 764), Loader.AssemblyResolver.DecodeString(1, 1, 330495529,
                 null), 'Ƕ', 508), Loader.AssemblyResolver.DecodeString(4, 5, 330495578, null), 'ȕ', 543), Loader.AssemblyResolver.DecodeString(0, 4, 330495565, null), 'ɖ', 604), Loader.AssemblyResolver.DecodeString(5,
                 3, 330495607, null), 'ń', 334), Loader.AssemblyResolver.DecodeString(5, 2, 330495589, null), '\u0094', 158), a);
@@ -179,7 +179,7 @@ namespace galdaLio.Strategies
                     }
                 }
                 u = new SQLiteCommand(PutCallParity.BuildKey<String, String>(PortfolioViewHistoryDataSettings.DecodeString(356347073, 8, 8, null),
-                FXOptionFendetixBlackScholesPut.DecodeLookupString(5, typeof(FXOptionDoubleTouch.ExpiryCurveWorker), 1921020168), 'ɫ', 609), a);
+                FXOptionFendetixBlackScholesPut.DecodeLookupString(5, typeof(FXOptionDoubleTouch), 1921020168), 'ɫ', 609), a);
                 try
                 {
                     ((SQLiteCommand)u).ExecuteNonQuery();
@@ -222,7 +222,7 @@ namespace galdaLio.Strategies
                 }
                 y = new SQLiteCommand(PutCallParity.BuildKey<String, String>(PutCallParity.BuildKey<String, String>(PutCallParity.BuildKey<String,
                 String>(PutCallParity.BuildKey<String, String>(PutCallParity.BuildKey<String, String>(PutCallParity.BuildKey<String, String>(Resources.Strategy.GetString(5,
-                typeof(PutCallParity.DividendHolder), 1625828143), Loader.AssemblyResolver.DecodeString(5, 2, 330495378, null), 'ë', 225),
+                typeof(PutCallParity), 1625828143), Loader.AssemblyResolver.DecodeString(5, 2, 330495378, null), 'ë', 225),
                 FXOptionPutWindowBarrierUpIn.LookupString(7, 13, 1070610488), 'ʒ', 664), Loader.AssemblyResolver.DecodeString(7, 3, 330495169, null), '˵',
                 767), Loader.AssemblyResolver.DecodeString(6, 14, 330495014, null), 'Ŵ', 382), Loader.AssemblyResolver.DecodeString(5, 1, 330495287, null), '͔', 862),
                 Loader.AssemblyResolver.DecodeString(7, 11, 330495337, null), '\u0010', 26), a);
@@ -258,11 +258,11 @@ namespace galdaLio.Strategies
                 }
                 br = new SQLiteCommand(String.Concat(String.Concat(String.Concat(String.Concat(String.Concat(String.Concat(String.Concat(String.Concat(
                 String.Concat(String.Concat(PortfolioViewHistoryDataSettings.DecodeString(356347001, 20, 6, null), Loader.AssemblyResolver.DecodeString(6, 11, 330495377, null)), FXOptionPutWindowBarrierUpIn.LookupString(1, 10, 1070610494)),
-                FXOptionFendetixBlackScholesPut.DecodeLookupString(8, typeof(PortfolioViewPayoffSettings), 1921020250)), FXOptionFendetixBlackScholesPut.DecodeLookupString(5, typeof(FXOptionDoubleNoTouchWindow.FixedVolatilityCurveContext),
+                FXOptionFendetixBlackScholesPut.DecodeLookupString(8, typeof(PortfolioViewPayoffSettings), 1921020250)), FXOptionFendetixBlackScholesPut.DecodeLookupString(5, typeof(FXOptionDoubleNoTouchWindow),
                 1921020640)), FXOptionFendetixBlackScholesPut.DecodeLookupString(1, typeof(PortfolioLayout), 1921020428)), FXOptionFendetixBlackScholesPut.DecodeLookupString(1, typeof(Loader.IOptionPosition), 1921020481)),
-                FXOptionFendetixBlackScholesPut.DecodeLookupString(7, typeof(PortfolioData.ProgressDialogLauncher), 1921020822)), Loader.AssemblyResolver.DecodeString(7, 6, 330495285,
-                null)), FXOptionFendetixBlackScholesPut.DecodeLookupString(4, typeof(Underlying.OptionLookupContext), 1921020712)), FXOptionFendetixBlackScholesPut.DecodeLookupString(1,
-                typeof(PortfolioData.EventRelay), 1921020765)), a);
+                FXOptionFendetixBlackScholesPut.DecodeLookupString(7, typeof(PortfolioData), 1921020822)), Loader.AssemblyResolver.DecodeString(7, 6, 330495285,
+                null)), FXOptionFendetixBlackScholesPut.DecodeLookupString(4, typeof(Underlying), 1921020712)), FXOptionFendetixBlackScholesPut.DecodeLookupString(1,
+                typeof(PortfolioData), 1921020765)), a);
                 try
                 {
                     ((DbCommand)(SQLiteCommand)br).ExecuteNonQuery();

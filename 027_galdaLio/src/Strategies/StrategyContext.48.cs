@@ -47,26 +47,26 @@ namespace galdaLio.Strategies
           // name every parameter added below.
           string insertSql = AssemblyResolver.GetString(2, 15, 330492907, null);
           insertSql = PutCallParity.BuildKey(insertSql, galdaLio.Resources.Strategy.GetTypedString(7, typeof(FXOptionCallWindowBarrierDownOut), 1625828330), 'ͦ', 876);
-          insertSql = PutCallParity.BuildKey(insertSql, galdaLio.Resources.Strategy.GetTypedString(8, typeof(OptionPut.FixedVolatilityCurveState), 1625827899), 'Û', 209);
+          insertSql = PutCallParity.BuildKey(insertSql, galdaLio.Resources.Strategy.GetTypedString(8, typeof(OptionPut), 1625827899), 'Û', 209);
           insertSql = PutCallParity.BuildKey(insertSql, galdaLio.Resources.Strategy.GetTypedString(3, typeof(WhatIfPlanConditions), 1625827923), 'ƅ', 399);
-          insertSql = PutCallParity.BuildKey(insertSql, galdaLio.Resources.Strategy.GetTypedString(1, typeof(StrategyContext.FutureStateUpdate), 1625827961), '¡', 171);
-          insertSql = PutCallParity.BuildKey(insertSql, galdaLio.Resources.Strategy.GetTypedString(4, typeof(MultiTimeframeHistory<>.GreeksHolder), 1625827973), '́', 843);
+          insertSql = PutCallParity.BuildKey(insertSql, galdaLio.Resources.Strategy.GetTypedString(1, typeof(StrategyContext), 1625827961), '¡', 171);
+          insertSql = PutCallParity.BuildKey(insertSql, galdaLio.Resources.Strategy.GetTypedString(4, typeof(MultiTimeframeHistory<>), 1625827973), '́', 843);
           insertSql = PutCallParity.BuildKey(insertSql, galdaLio.Resources.Strategy.GetTypedString(6, typeof(WarrantPricingState), 1625828050), '\u008A', 128);
-          insertSql = PutCallParity.BuildKey(insertSql, galdaLio.Resources.Strategy.GetTypedString(2, typeof(StrategyContext.SecurityFlagHolder), 1625827607), 'ʩ', 675);
+          insertSql = PutCallParity.BuildKey(insertSql, galdaLio.Resources.Strategy.GetTypedString(2, typeof(StrategyContext), 1625827607), 'ʩ', 675);
           insertSql = PutCallParity.BuildKey(insertSql, galdaLio.Resources.Strategy.GetTypedString(5, typeof(PortfolioData.DelegateCache), 1625827669), 'È', 194);
           insertSql = PutCallParity.BuildKey(insertSql, galdaLio.Resources.Strategy.GetTypedString(2, typeof(Security.OnAddRemoveTradeDelegate), 1625827737), '̓', 793);
-          insertSql = PutCallParity.BuildKey(insertSql, galdaLio.Resources.Strategy.GetTypedString(8, typeof(FXOptionDoubleTouch.MonteCarloCurveWorker), 1625827800), 'ʰ', 698);
+          insertSql = PutCallParity.BuildKey(insertSql, galdaLio.Resources.Strategy.GetTypedString(8, typeof(FXOptionDoubleTouch), 1625827800), 'ʰ', 698);
           insertSql = PutCallParity.BuildKey(insertSql, galdaLio.Resources.Strategy.GetTypedString(2, typeof(KIKOStatus), 1625827816), 'Γ', 921);
           insertSql = PutCallParity.BuildKey(insertSql, galdaLio.Resources.Strategy.GetTypedString(6, typeof(PaperTrade), 1625827374), 'ϼ', 1014);
-          insertSql = PutCallParity.BuildKey(insertSql, galdaLio.Resources.Strategy.GetTypedString(6, typeof(Underlying.ForwardingCallback), 1625827438), 'Ď', 260);
+          insertSql = PutCallParity.BuildKey(insertSql, galdaLio.Resources.Strategy.GetTypedString(6, typeof(Underlying), 1625827438), 'Ď', 260);
           insertSql = PutCallParity.BuildKey(insertSql, galdaLio.Resources.Strategy.GetTypedString(1, typeof(AutoOrdersPlaceMode), 1625827496), 'U', 95);
-          insertSql = PutCallParity.BuildKey(insertSql, galdaLio.Resources.Strategy.GetTypedString(5, typeof(StrategyContext.PriorityMessageClosure), 1625827569), 'i', 99);
+          insertSql = PutCallParity.BuildKey(insertSql, galdaLio.Resources.Strategy.GetTypedString(5, typeof(StrategyContext), 1625827569), 'i', 99);
           insertSql = PutCallParity.BuildKey(insertSql, galdaLio.Resources.Strategy.GetTypedString(8, typeof(GammaScalpingSeries), 1625831182), 'Ͽ', 1013);
           insertSql = PutCallParity.BuildKey(insertSql, galdaLio.Resources.Strategy.GetTypedString(6, typeof(PortfolioData.OnDividendPaymentDelegate), 1625831261), ';', 884);
           insertSql = PutCallParity.BuildKey(insertSql, galdaLio.Resources.Strategy.GetTypedString(0, typeof(FXOptionEuropeanPutBarrierDoubleOut), 1625831271), '̭', 807);
           insertSql = PutCallParity.BuildKey(insertSql, galdaLio.Resources.Strategy.GetTypedString(7, typeof(WhatIfPlanItem), 1625831345), 'ʎ', 644);
-          insertSql = PutCallParity.BuildKey(insertSql, galdaLio.Resources.Strategy.GetTypedString(0, typeof(Underlying.SeriesIdProvider), 1625831368), 'ǅ', 463);
-          insertSql = PutCallParity.BuildKey(insertSql, galdaLio.Resources.Strategy.GetTypedString(0, typeof(StrategyContext.SecurityHolder), 1625830931), 'ϐ', 986);
+          insertSql = PutCallParity.BuildKey(insertSql, galdaLio.Resources.Strategy.GetTypedString(0, typeof(Underlying), 1625831368), 'ǅ', 463);
+          insertSql = PutCallParity.BuildKey(insertSql, galdaLio.Resources.Strategy.GetTypedString(0, typeof(StrategyContext), 1625830931), 'ϐ', 986);
           insertSql = PutCallParity.BuildKey(insertSql, galdaLio.Resources.Strategy.GetTypedString(7, typeof(StrategyRedrawMode), 1625830955), 'Ƹ', 434);
           insertSql = PutCallParity.BuildKey(insertSql, galdaLio.Resources.Strategy.GetTypedString(3, typeof(OptionFutureBlackScholesPut), 1625831058), 'Ö', 220);
           // Parameters are added by name, so the order of the Add calls does not matter, but each
@@ -78,7 +78,7 @@ namespace galdaLio.Strategies
               DbType = DbType.Double,
               Value = (object) PnlHistory.Current.Value01
             });
-            command.Parameters.Add(new SQLiteParameter(FXOptionFendetixBlackScholesPut.DecodeLookupString(7, typeof(PortfolioData.DateMatcher), 1921018989))
+            command.Parameters.Add(new SQLiteParameter(FXOptionFendetixBlackScholesPut.DecodeLookupString(7, typeof(PortfolioData), 1921018989))
             {
               // Booleans are stored as integers, 1 for true and 0 for false; Flag2 further down
               // follows the same rule.
@@ -94,7 +94,7 @@ namespace galdaLio.Strategies
                 DbType = DbType.Double,
                 Value = (object) PnlHistory.Current.AxisRange.XMin
               });
-              command.Parameters.Add(new SQLiteParameter(galdaLio.Resources.Strategy.GetTypedString(3, typeof(PortfolioData.WatcherHolder), 1625831054))
+              command.Parameters.Add(new SQLiteParameter(galdaLio.Resources.Strategy.GetTypedString(3, typeof(PortfolioData), 1625831054))
               {
                 DbType = DbType.Double,
                 Value = (object) PnlHistory.Current.AxisRange.XMax
@@ -184,7 +184,7 @@ namespace galdaLio.Strategies
               DbType = DbType.Double,
               Value = (object) PnlHistory.Current.Value15
             });
-            command.Parameters.Add(new SQLiteParameter(FXOptionFendetixBlackScholesPut.DecodeLookupString(5, typeof(PortfolioData.NotionalDeltaAccumulator), 1921019001))
+            command.Parameters.Add(new SQLiteParameter(FXOptionFendetixBlackScholesPut.DecodeLookupString(5, typeof(PortfolioData), 1921019001))
             {
               DbType = DbType.Double,
               Value = (object) PnlHistory.Current.Value16
@@ -432,7 +432,7 @@ namespace galdaLio.Strategies
               DbType = DbType.Double,
               Value = (object) PnlHistory.Current.Value52
             });
-            command.Parameters.Add(new SQLiteParameter(FXOptionFendetixBlackScholesPut.DecodeLookupString(8, typeof(MultiTimeframeHistory<>.DoubleHolder), 1921023557))
+            command.Parameters.Add(new SQLiteParameter(FXOptionFendetixBlackScholesPut.DecodeLookupString(8, typeof(MultiTimeframeHistory<>), 1921023557))
             {
               DbType = DbType.Double,
               Value = (object) PnlHistory.Current.Value53

@@ -179,7 +179,7 @@ namespace galdaLio.Strategies
             {
                 if (InitialExposure != null)
                 {
-                    _Result += InitialExposure.Value(xPrice);
+                    _Result += InitialExposure.Get(xPrice);
                 }
             }
 

@@ -26,7 +26,7 @@ namespace galdaLio.Strategies
             // Counts this call as in flight for its whole duration. The paired decrement sits in
             // finally, so the count returns to its prior value even when generation throws or is
             // cancelled through cts.
-            Interlocked.Increment(ref activeRequests.value);
+            activeRequests.Increment();
             try
             {
                 return GenerateAnalysisPoints(underlyingRange,
@@ -43,7 +43,7 @@ namespace galdaLio.Strategies
             {
                 // Must run exactly once per increment, otherwise the in-flight count drifts
                 // upward.
-                Interlocked.Decrement(ref activeRequests.value);
+                activeRequests.Decrement();
             }
         }
     }

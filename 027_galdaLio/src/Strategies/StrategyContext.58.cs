@@ -99,7 +99,7 @@ namespace galdaLio.Strategies
             foreach (DateTime expiry in Expiries.Select(e => e.Expiry))
             {
                 DateTime date = expiry;
-                expiryStrings.Add(StrategyMoneynessModeExtensions.FormatDate(ref date, FXOptionFendetixBlackScholesPut.DecodeLookupString(8, typeof(FXOptionDoubleTouch.MonteCarloCurveWorker), 1921023399), 611, 527));
+                expiryStrings.Add(StrategyMoneynessModeExtensions.FormatDate(ref date, FXOptionFendetixBlackScholesPut.DecodeLookupString(8, typeof(FXOptionDoubleTouch), 1921023399), 611, 527));
             }
             return string.Join(WarrantPut.DecodeString(7, 35493735, null), expiryStrings.OrderBy(s => s));
         }

@@ -181,7 +181,7 @@ namespace galdaLio.Strategies
             // Without settings there is no multiplier, so fixed resource text is returned instead
             // of a number.
             if (Settings == null)
-                return galdaLio.Resources.Strategy.ResolveText(6, typeof(galdaLio.Portfolio.PortfolioData.DailyRealizedAggregator), 1625829194);
+                return galdaLio.Resources.Strategy.ResolveText(6, typeof(galdaLio.Portfolio.PortfolioData), 1625829194);
 
             // The setting is a percentage where 100 means no change, so only the excess is shown.
             // For example, 125 shows 25, 100 shows 0 and 80 shows -20.
@@ -242,7 +242,7 @@ namespace galdaLio.Strategies
             if (lastRealizedDividendDate == DateTime.MinValue)
                 return string.Empty;
 
-            return lastRealizedDividendDate.ToString(galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.DecodeLookupString(6, typeof(StrategiesManagement.StrategyRealTimeStopper), 1921023401));
+            return lastRealizedDividendDate.ToString(galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.DecodeLookupString(6, typeof(StrategiesManagement), 1921023401));
         }
 
         private string GetDividendYieldText()

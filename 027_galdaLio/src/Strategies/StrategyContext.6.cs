@@ -129,7 +129,7 @@ namespace galdaLio.Strategies
             {
                 // Exceptions are logged and not rethrown. Fields assigned before the failure keep
                 // their new values, and the rest keep their old ones.
-                LogProvider.IOLogger.Error(ex);
+                zalneBex.Logger.Iceberg.Error(ex);
             }
         }
 
@@ -173,7 +173,7 @@ namespace galdaLio.Strategies
             {
                 // On failure, the previous cache stays in place because the assignment above never
                 // ran.
-                LogProvider.IOLogger.Error(ex);
+                zalneBex.Logger.Iceberg.Error(ex);
             }
         }
 

@@ -26,7 +26,7 @@ public partial class StrategyContext : IDisposable
             object points;
             // The simulation results are read under the simulation's SyncRoot, so Results can't be
             // replaced between the null check and the read.
-            lock (simulationParameters.SyncRoot)
+            lock (simulationParameters.syncRoot)
             {
                 points = simulationParameters.Results == null ? null : simulationParameters.Results.MarginPoints;
             }
@@ -424,7 +424,7 @@ public partial class StrategyContext : IDisposable
             object payoff;
             // Takes the same lock as MarginPoints for the same reason. Missing results or a
             // payload of another type give null.
-            lock (simulationParameters.SyncRoot)
+            lock (simulationParameters.syncRoot)
             {
                 payoff = simulationParameters.Results == null ? null : simulationParameters.Results.Payoff;
             }

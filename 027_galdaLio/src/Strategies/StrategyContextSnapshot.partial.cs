@@ -12,7 +12,7 @@ namespace galdaLio.Strategies
     /// <summary>
     /// Container for serialized strategy context snapshot
     /// </summary>
-    public class StrategyContextSnapshot
+    public partial class StrategyContextSnapshot
     {
         /// <summary>
         /// Binary format signature

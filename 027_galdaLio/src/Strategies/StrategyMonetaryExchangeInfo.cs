@@ -317,7 +317,7 @@ namespace galdaLio.Strategies
             if (_fState.Symbol == null || _exchangeMode != StrategyMonetaryExchangeMode.SYMBOL)
                 return;
             
-            IDataFeed feed = DataFeedManager.FindProvider(_fState.Symbol);
+            IDataFeed feed = DataManager.SelectDataFeed(_fState.Symbol);
             if (feed == null)
                 return;
 		
@@ -337,7 +337,7 @@ namespace galdaLio.Strategies
             if (_fState.Symbol == null)
                 return;
             
-            IDataFeed feed = DataFeedManager.FindProvider(_fState.Symbol);
+            IDataFeed feed = DataManager.SelectDataFeed(_fState.Symbol);
             if (feed == null)
                 return;
             
@@ -358,7 +358,7 @@ namespace galdaLio.Strategies
             
             if (_fState.Symbol != null)
             {
-                IDataFeed feed = DataFeedManager.FindProvider(_fState.Symbol);
+                IDataFeed feed = DataManager.SelectDataFeed(_fState.Symbol);
                 if (feed != null && !_subscribed)
                 {
                     feed.OnNewQuote += new NewQuoteHandler(_onNewQuote);

@@ -11,6 +11,6 @@ namespace galdaLio.Strategies
     public partial class SuspendedStrategyData
     {
         internal static CultureInfo GetInvariantCulture(int key1, char key2) => CultureInfo.InvariantCulture;
-        internal static object FormatText<T0, T1, T2>(T1 format, T0 arg0, T2 arg1, int key1, int key2) where T1 : class => string.Format((string)(object)format, arg0, arg1);
+        internal static string FormatText<T0, T1, T2>(T1 format, T0 arg0, T2 arg1, int key1, int key2) where T1 : class => string.Format((string)(object)format, arg0, arg1);
     }
 }

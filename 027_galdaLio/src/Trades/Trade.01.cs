@@ -216,12 +216,12 @@ namespace galdaLio.Trades
                             DbType = DbType.Double,
                             Value = Quotation.Theta
                         });
-                        command.Parameters.Add(new SQLiteParameter(galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.DecodeLookupString(8, typeof(galdaLio.Strategies.PayoffChartData.MergeContext), 1921022667))
+                        command.Parameters.Add(new SQLiteParameter(galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.DecodeLookupString(8, typeof(galdaLio.Strategies.PayoffChartData), 1921022667))
                         {
                             DbType = DbType.Double,
                             Value = Quotation.Vega
                         });
-                        command.Parameters.Add(new SQLiteParameter(galdaLio.Resources.Strategy.Ⴄ(1, typeof(galdaLio.Portfolio.PortfolioData.StrategyWatcherPair), 1625829055))
+                        command.Parameters.Add(new SQLiteParameter(galdaLio.Resources.Strategy.Ⴄ(1, typeof(galdaLio.Portfolio.PortfolioData), 1625829055))
                         {
                             DbType = DbType.Double,
                             Value = Quotation.Rho
@@ -262,7 +262,7 @@ namespace galdaLio.Trades
                             DbType = DbType.Double,
                             Value = 0
                         });
-                        command.Parameters.Add(new SQLiteParameter(galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.DecodeLookupString(7, typeof(galdaLio.Strategies.StrategyContext.MessageClosure), 1921022660))
+                        command.Parameters.Add(new SQLiteParameter(galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.DecodeLookupString(7, typeof(galdaLio.Strategies.StrategyContext), 1921022660))
                         {
                             DbType = DbType.Double,
                             Value = 0

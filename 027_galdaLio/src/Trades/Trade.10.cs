@@ -235,7 +235,7 @@ namespace galdaLio.Trades
 					// Check that the same transaction is not counted twice amongst separate events.
 					double excessV = FilledPrice2 - cfillQ;
 					var temporarilyRemoveTrades = new List<Trade>();
-					var orderedTrades = Instrument.Trades.Trades.OrderBy(t => t.RequestDate);
+					var orderedTrades = Instrument.Trades.Trades.OrderBy(t => t.RequestDateTime);
 
 					foreach (Trade temp in orderedTrades)
 					{

@@ -49,7 +49,7 @@ namespace galdaLio.Trades
                 // executed
                 return true;
             }
-            logger.Logger.Info("DELETE REQUEST REJECTED " + result);
+            zalneBex.Logger.Iceberg.Info("DELETE REQUEST REJECTED " + result);
             // not possible, send an alert to user to manual close
             beeDialogs.ShowTaskError(Resources.Trade.Trade_UnregEvents_Error, String.Format(Resources.Trade.TradeError_CloseOrder_Close_Format, result), true);
             return false;
@@ -64,7 +64,7 @@ namespace galdaLio.Trades
             string title = Instrument.Name;
 
             // if manual cancellation ask for confirmation
-            if (userCancel && beeDialogs.ShowTaskInterrogation(Resources.Trade.Cancellation, String.Format(Resources.Trade.Trade_MarkOrderAsCancelled_Continue_Format, title), new string[] { String.Format(Resources.Trade.Continue, title), Resources.Trade.Decide_Later }, Form.ActiveForm, string.Empty, string.Empty, false, string.Empty) != 100) return;
+            if (userCancel && beeDialogs.ShowTaskDialog(Resources.Trade.Cancellation, String.Format(Resources.Trade.Trade_MarkOrderAsCancelled_Continue_Format, title), new string[] { String.Format(Resources.Trade.Continue, title), Resources.Trade.Decide_Later }, Form.ActiveForm, string.Empty, string.Empty, false, string.Empty) != 100) return;
 
             // request an order delete task
             List<Guid> pendingorders = DataFeed.DataManager.GetPendingOrders(Instrument.Symbol);

@@ -122,13 +122,13 @@ namespace galdaLio.Trades
                     { Properties.RequestDateTime, OptionBAWCall.DecodeString(15, 8, 1462270606) },
                     { Properties.RequestQuantity, WarrantPut.DecodeString(6, 35495405, null) },
                     { Properties.RequestPriceType, galdaLio.Portfolio.PortfolioViewHistoryDataSettings.DecodeString(356348720, 3, 6, null) },
-                    { Properties.RequestPrice, Resources.Strategy.DecodeString(8, typeof(StrategyContext.FutureStateUpdate), 1625829086) },
+                    { Properties.RequestPrice, Resources.Strategy.DecodeString(8, typeof(StrategyContext), 1625829086) },
                     { Properties.FilledDateTime, OptionVolatilitySnapshot.GetCachedString(1, 5, 4, 1108838953) },
                     { Properties.FilledQuantity, OptionBAWCall.DecodeString(8, 5, 1462270847) },
                     { Properties.FilledPrice, WarrantPut.DecodeString(3, 35495387, null) },
                     { Properties.Notes, galdaLio.Portfolio.PortfolioViewHistoryDataSettings.DecodeString(356349563, 4, 1, null) },
                     { Properties.Status, FXOptionPutWindowBarrierUpIn.LookupString(6, 11, 1070609839) },
-                    { Properties.Datafeed, Resources.Strategy.DecodeString(8, typeof(StrategyContext.AlertDispatcher.PortfolioNameHolder), 1625827259) },
+                    { Properties.Datafeed, Resources.Strategy.DecodeString(8, typeof(StrategyContext.PortfolioNameHolder), 1625827259) },
                     { Properties.Symbol, OptionVolatilitySnapshot.GetCachedString(0, 5, 5, 1108838390) },
                     { Properties.Name, WarrantPut.DecodeString(0, 35493884, null) },
                     { Properties.BrokerCosts, OptionBAWCall.DecodeString(14, 5, 1462268197) },
@@ -141,13 +141,13 @@ namespace galdaLio.Trades
                     { Properties.Volatility, UnderlyingForward.DecodeString(1195227135, 3, 1L) },
                     { Properties.Delta, WarrantPut.DecodeString(3, 35493853, null) },
                     { Properties.Gamma, galdaLio.Portfolio.PortfolioViewHistoryDataSettings.DecodeString(356351857, 22, 6, null) },
-                    { Properties.Theta, Resources.Strategy.DecodeString(5, typeof(UnderlyingStock.PropertyDelegates), 1625827311) },
+                    { Properties.Theta, Resources.Strategy.DecodeString(5, typeof(UnderlyingStock), 1625827311) },
                     { Properties.Vega, OptionVolatilitySnapshot.GetCachedString(6, 14, 8, 1108838301) },
                     { Properties.Rho, OptionBAWCall.DecodeString(12, 1, 1462268176) },
                     { Properties.Completed, FXOptionDoubleTouchWindow.ResolveString(1, 0, 827617239) },
                     { Properties.Realized, OptionVolatilitySnapshot.GetCachedString(6, 2, 26, 1108838278) },
                     { Properties.SecurityType, galdaLio.Portfolio.PortfolioViewHistoryDataSettings.DecodeString(356348695, 24, 2, null) },
-                    { Properties.Strike, Resources.Strategy.DecodeString(7, typeof(UnderlyingForward.PayoffCalculator), 1625826954) },
+                    { Properties.Strike, Resources.Strategy.DecodeString(7, typeof(UnderlyingForward), 1625826954) },
                     { Properties.Expiry, FXOptionFendetixBlackScholesPut.DecodeLookupString(7, typeof(FXOptionDoubleNoTouch), 1921022410) },
                     { Properties.DeltaRealized, galdaLio.Portfolio.PortfolioViewHistoryDataSettings.DecodeString(356351056, 11, 2, null) },
                     { Properties.ThetaRealized, Resources.Strategy.DecodeString(2, typeof(AverageLoadTradeList), 1625827069) },
@@ -162,7 +162,7 @@ namespace galdaLio.Trades
                     { Properties.UnderlyingRawPrice, OptionBAWCall.DecodeString(4, 5, 1462270785) },
                     { Properties.NotionalExposure, OptionBAWCall.DecodeString(2, 6, 1462268491) },
                     { Properties.FilledExchangeRate, galdaLio.Portfolio.PortfolioViewHistoryDataSettings.DecodeString(356348784, 9, 5, null) },
-                    { Properties.Amount_SecurityCurrency, Resources.Strategy.DecodeString(8, typeof(StrategyContext.FallbackResolver), 1625829092) },
+                    { Properties.Amount_SecurityCurrency, Resources.Strategy.DecodeString(8, typeof(StrategyContext), 1625829092) },
                     { Properties.Realized_SecurityCurrency, galdaLio.Portfolio.PortfolioViewHistoryDataSettings.DecodeString(356351318, 22, 1, null) },
                     { Properties.DeltaRealized_SecurityCurrency, OptionVolatilitySnapshot.GetCachedString(3, 9, 10, 1108837238) },
                     { Properties.ThetaRealized_SecurityCurrency, OptionBAWCall.DecodeString(4, 1, 1462268968) },
@@ -245,14 +245,14 @@ namespace galdaLio.Trades
         {
             // CreatedAt goes by ref, so the formatter works on the field itself rather than on a
             // copy.
-            return StrategyMoneynessModeExtensions.FormatDate<string>(ref CreatedAt, FXOptionFendetixBlackScholesPut.DecodeLookupString(2, typeof(Misc.MultiTimeframeHistory<>.ValueHolder), 1921022679), 249, 149);
+            return StrategyMoneynessModeExtensions.FormatDate<string>(ref CreatedAt, FXOptionFendetixBlackScholesPut.DecodeLookupString(2, typeof(Misc.MultiTimeframeHistory<>), 1921022679), 249, 149);
         }
 
         private string FormatNumericText()
         {
             // Invariant culture keeps the quantity digits and separators independent of the user's
             // locale.
-            return Quantity.ToString(Portfolio.PortfolioViewHistoryDataSettings.DecodeString(356351907, 27, 1, null), SuspendedStrategyData.GetInvariantCulture(411, 'Ǵ'));
+            return Quantity.ToString(galdaLio.Portfolio.PortfolioViewHistoryDataSettings.DecodeString(356351907, 27, 1, null), SuspendedStrategyData.GetInvariantCulture(411, 'Ǵ'));
         }
 
         private string GetLimitPriceText()
@@ -278,7 +278,7 @@ namespace galdaLio.Trades
         {
             // Uses the filled quantity computed by GetFilledQuantity, not the stored Quantity
             // field, so partial fills show what has actually executed.
-            return GetFilledQuantity(). ToString(Portfolio.PortfolioViewHistoryDataSettings.DecodeString(356351906, 17, 0, null), SuspendedStrategyData.GetInvariantCulture(499, 'Ɯ') );
+            return GetFilledQuantity(). ToString(galdaLio.Portfolio.PortfolioViewHistoryDataSettings.DecodeString(356351906, 17, 0, null), SuspendedStrategyData.GetInvariantCulture(499, 'Ɯ') );
         }
 
         private string GetFilledPriceText()
@@ -292,7 +292,7 @@ namespace galdaLio.Trades
             // A filled price at or below double.Epsilon, which includes zero and any negative
             // value, counts as not filled and shows the substitute text instead of a number.
             return price <= double.Epsilon ?
-                Portfolio.PortfolioViewHistoryDataSettings.DecodeString(356351600, 4, 0, null) :
+                galdaLio.Portfolio.PortfolioViewHistoryDataSettings.DecodeString(356351600, 4, 0, null) :
                 price.ToString(SuspendedStrategyData.GetInvariantCulture(775, 'ͨ'));
         }
 
@@ -399,17 +399,17 @@ namespace galdaLio.Trades
         {
             // Enum values are turned into display text by EnumToString for source, correction type
             // and completion reason alike.
-            return Source.EnumToString();
+            return calneVo.Extensions.EnumToString(Source);
         }
 
         private string GetCorrectionTypeText()
         {
-            return CorrectionType2.EnumToString();
+            return calneVo.Extensions.EnumToString(CorrectionType2);
         }
 
         private string GetCompletionReasonText()
         {
-            return CompletionReason2.EnumToString();
+            return calneVo.Extensions.EnumToString(CompletionReason2);
         }
 
         private string GetIdText()

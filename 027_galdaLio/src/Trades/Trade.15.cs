@@ -21,7 +21,7 @@ namespace galdaLio.Trades
             double value = FXOptionPutWindowBarrierUpIn.GetImpliedVolatility(Quotation, 'ϖ', 915);
             // Invariant culture keeps the decimal separator the same whatever the user's regional
             // settings are.
-            return value.ToString(galdaLio.Resources.Strategy.DecodeLookupString(8, typeof(StrategiesManagement.DataFeedSetHolder), 1625827210), CultureInfo.InvariantCulture);
+            return value.ToString(galdaLio.Resources.Strategy.DecodeLookupString(8, typeof(StrategiesManagement), 1625827210), CultureInfo.InvariantCulture);
         }
 
         private string FormatQuotationSummary()
@@ -66,7 +66,7 @@ namespace galdaLio.Trades
             if (Quotation == null || Instrument == null || !(Instrument is Option))
                 return string.Empty;
             double value = WarrantPut.CalculateRho(Quotation, 849, 835);
-            return value.ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(0, typeof(galdaLio.Portfolio.PortfolioData.SuspendedStrategyHolder), 1921023578), CultureInfo.InvariantCulture);
+            return value.ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(0, typeof(galdaLio.Portfolio.PortfolioData), 1921023578), CultureInfo.InvariantCulture);
         }
 
         /// <summary>

@@ -216,7 +216,7 @@ namespace galdaLio.Trades
 
         private string FormatStrategyKey()
         {
-            return StrategyMoneynessModeExtensions.FormatDate<string>(ref CreatedAt, FXOptionFendetixBlackScholesPut.DecodeLookupString(4, typeof(PortfolioData.StrategyEntry), 1921022673), 840, 804);
+            return StrategyMoneynessModeExtensions.FormatDate<string>(ref CreatedAt, FXOptionFendetixBlackScholesPut.DecodeLookupString(4, typeof(PortfolioData), 1921022673), 840, 804);
         }
 
         private string FormatCurrentValue()
@@ -241,7 +241,7 @@ namespace galdaLio.Trades
 
         private string FormatKyKey()
         {
-            return StrategyMoneynessModeExtensions.FormatDate<string>(ref EndDate, FXOptionFendetixBlackScholesPut.DecodeLookupString(2, typeof(StrategyContext.ExpiryTimerState), 1921022679), 857, 821);
+            return StrategyMoneynessModeExtensions.FormatDate<string>(ref EndDate, FXOptionFendetixBlackScholesPut.DecodeLookupString(2, typeof(StrategyContext), 1921022679), 857, 821);
         }
 
         /// <summary>

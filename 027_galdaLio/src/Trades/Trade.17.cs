@@ -52,17 +52,17 @@ namespace galdaLio.Trades
 		{
 			// The enum name is passed with ',' and '.', the pair used for the other enum text
 			// columns.
-			return StrategyMoneynessModeExtensions.ReplaceChars<string>(Source.EnumToString(), ',', '.', 986, 1004);
+			return StrategyMoneynessModeExtensions.ReplaceChars<string>(calneVo.Extensions.EnumToString(Source), ',', '.', 986, 1004);
 		}
 
 		private string OrderCorrectionTypeText()
 		{
-			return StrategyMoneynessModeExtensions.ReplaceChars<string>(CorrectionType2.EnumToString(), ',', '.', 927, 937);
+			return StrategyMoneynessModeExtensions.ReplaceChars<string>(calneVo.Extensions.EnumToString(CorrectionType2), ',', '.', 927, 937);
 		}
 
 		private string OrderCompletionReasonText()
 		{
-			return StrategyMoneynessModeExtensions.ReplaceChars<string>(CompletionReason2.EnumToString(), ',', '.', 213, 227);
+			return StrategyMoneynessModeExtensions.ReplaceChars<string>(calneVo.Extensions.EnumToString(CompletionReason2), ',', '.', 213, 227);
 		}
 
 		private string IdText()
@@ -91,7 +91,7 @@ namespace galdaLio.Trades
 		private string GreeksText()
 		{
 			if ((object)Quotation == null || Instrument == null || !(Instrument is Option)) return string.Empty;
-			return GreeksComposition.ႤႰ<TheoreticalQuotation>(Quotation, 'ͱ', 808).ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(4, typeof(PortfolioData.ContextMatcher), 1921023582), CultureInfo.InvariantCulture);
+			return GreeksComposition.ႤႰ<TheoreticalQuotation>(Quotation, 'ͱ', 808).ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(4, typeof(PortfolioData), 1921023582), CultureInfo.InvariantCulture);
 		}
 
 		private string SecurityQuotationText()
@@ -103,7 +103,7 @@ namespace galdaLio.Trades
 		private string OptionQuotationText()
 		{
 			if ((object)Quotation == null || Instrument == null || !(Instrument is Option)) return string.Empty;
-			return AutoHedgeNormalLogDelta.ComputeQuotationValue<TheoreticalQuotation>(Quotation, 'Q', '\u0012').ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(7, typeof(Underlying.DownloadContext), 1921023581), CultureInfo.InvariantCulture);
+			return AutoHedgeNormalLogDelta.ComputeQuotationValue<TheoreticalQuotation>(Quotation, 'Q', '\u0012').ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(7, typeof(Underlying), 1921023581), CultureInfo.InvariantCulture);
 		}
 
 		private string ValueQuotationText()

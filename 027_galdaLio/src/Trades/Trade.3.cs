@@ -50,7 +50,7 @@ namespace galdaLio.Trades
 				columnID = Properties.Name,
 				AutoSize = false,
 				Alignment = Alignment.MiddleLeft,
-				HeaderText = Options.Messages.Strings.Name,
+				HeaderText = galdaLio.Strings.Name,
 				Nome = Properties.Name.ToString(),
 				ReadOnly = true
 			});
@@ -82,7 +82,7 @@ namespace galdaLio.Trades
 				columnID = Properties.UnderlyingNetPrice,
 				AutoSize = false,
 				Alignment = Alignment.MiddleRight,
-				HeaderText = Options.Messages.Strings.NetPriceUL,
+				HeaderText = galdaLio.Strings.NetPriceUL,
 				Nome = Context.UnderlyingNetPrice,
 				ReadOnly = false,
 				EditorType = typeof(beeGridDoubleInputEditControl)
@@ -126,7 +126,7 @@ namespace galdaLio.Trades
 				columnID = Properties.UnderlyingRawPrice,
 				AutoSize = false,
 				Alignment = Alignment.MiddleRight,
-				HeaderText = Options.Messages.Strings.RawPriceUL,
+				HeaderText = galdaLio.Strings.RawPriceUL,
 				Nome = Context.UnderlyingRawPrice,
 				ReadOnly = false,
 				EditorType = typeof(beeGridDoubleInputEditControl)
@@ -161,7 +161,7 @@ namespace galdaLio.Trades
 				AutoSize = false,
 				Alignment = Alignment.MiddleRight,
 				HeaderText = "Realized",
-				Nome = Options.Messages.Strings.Realized,
+				Nome = galdaLio.Strings.Realized,
 				ReadOnly = true,
 				CellType = typeof(CurrencyGridCell)
 			});
@@ -207,7 +207,7 @@ namespace galdaLio.Trades
 				columnID = Properties.Vega,
 				AutoSize = false,
 				Alignment = Alignment.MiddleRight,
-				HeaderText = Options.Messages.Strings.Vega,
+				HeaderText = galdaLio.Strings.Vega,
 				Nome = Properties.Vega.ToString(),
 				ReadOnly = false,
 				EditorType = typeof(beeGridDoubleInputEditControl)
@@ -216,7 +216,7 @@ namespace galdaLio.Trades
 				columnID = Properties.Rho,
 				AutoSize = false,
 				Alignment = Alignment.MiddleRight,
-				HeaderText = Options.Messages.Strings.Rho,
+				HeaderText = galdaLio.Strings.Rho,
 				Nome = Properties.Rho.ToString(),
 				ReadOnly = false,
 				EditorType = typeof(beeGridDoubleInputEditControl)
@@ -243,7 +243,7 @@ namespace galdaLio.Trades
 				columnID = Properties.CompletionReason,
 				AutoSize = false,
 				Alignment = Alignment.MiddleLeft,
-				HeaderText = Options.Messages.Strings.CompletionReason,
+				HeaderText = galdaLio.Strings.CompletionReason,
 				Nome = Properties.CompletionReason.ToString(),
 				ReadOnly = false,
 				EditorType = typeof(GridComboBoxExEditControl)
@@ -271,15 +271,15 @@ namespace galdaLio.Trades
 				columnID = Properties.DatafeedOrderID,
 				AutoSize = false,
 				Alignment = Alignment.MiddleLeft,
-				HeaderText = Options.Messages.Strings.OrderId,
-				Nome = Options.Messages.Strings.OrderId,
+				HeaderText = galdaLio.Strings.OrderId,
+				Nome = galdaLio.Strings.OrderId,
 				ReadOnly = true
 			});
 			genericColumnTagList.Add(new GenericColumnTag {
 				columnID = Properties.OrderSource,
 				AutoSize = false,
 				Alignment = Alignment.MiddleLeft,
-				HeaderText = Options.Messages.Strings.OrderSource,
+				HeaderText = galdaLio.Strings.OrderSource,
 				Nome = Properties.OrderSource.ToString(),
 				ReadOnly = true
 			});
@@ -296,8 +296,8 @@ namespace galdaLio.Trades
 				columnID = Properties.RequestPriceType,
 				AutoSize = false,
 				Alignment = Alignment.MiddleLeft,
-				HeaderText = Options.Messages.Strings.RequestType,
-				Nome = Options.Messages.Strings.RequestType,
+				HeaderText = galdaLio.Strings.RequestType,
+				Nome = galdaLio.Strings.RequestType,
 				ReadOnly = true
 			});
 			genericColumnTagList.Add(new GenericColumnTag {
@@ -349,7 +349,7 @@ namespace galdaLio.Trades
 				AutoSize = false,
 				Alignment = Alignment.MiddleRight,
 				HeaderText = "Delta Realized",
-				Nome = Options.Messages.Strings.DeltaRealized,
+				Nome = galdaLio.Strings.DeltaRealized,
 				ReadOnly = true,
 				CellType = typeof(CurrencyGridCell)
 			});
@@ -367,7 +367,7 @@ namespace galdaLio.Trades
 				AutoSize = false,
 				Alignment = Alignment.MiddleRight,
 				HeaderText = "Vega Realized",
-				Nome = Options.Messages.Strings.VegaRealized,
+				Nome = galdaLio.Strings.VegaRealized,
 				ReadOnly = true,
 				CellType = typeof(CurrencyGridCell)
 			});
@@ -376,7 +376,7 @@ namespace galdaLio.Trades
 				AutoSize = false,
 				Alignment = Alignment.MiddleRight,
 				HeaderText = "Rho Realized",
-				Nome = Options.Messages.Strings.RhoRealized,
+				Nome = galdaLio.Strings.RhoRealized,
 				ReadOnly = true,
 				CellType = typeof(CurrencyGridCell)
 			});
@@ -384,7 +384,7 @@ namespace galdaLio.Trades
 				columnID = Properties.GammaRealized,
 				AutoSize = false,
 				Alignment = Alignment.MiddleRight,
-				HeaderText = Options.Messages.Strings.Gammarealized,
+				HeaderText = galdaLio.Strings.Gammarealized,
 				Nome = Properties.GammaRealized.ToString(),
 				ReadOnly = true,
 				CellType = typeof(CurrencyGridCell)
@@ -417,8 +417,8 @@ namespace galdaLio.Trades
 				columnID = Properties.NotionalExposure,
 				AutoSize = false,
 				Alignment = Alignment.MiddleRight,
-				HeaderText = galdaLio.Portfolio.Messages.Strings.Exposure,
-				Nome = galdaLio.Portfolio.Messages.Strings.Exposure,
+				HeaderText = galdaLio.Strings.Exposure,
+				Nome = galdaLio.Strings.Exposure,
 				ReadOnly = true,
 				CellType = typeof(CurrencyGridCell)
 			});
@@ -426,7 +426,7 @@ namespace galdaLio.Trades
 				columnID = Properties.FilledExchangeRate,
 				AutoSize = false,
 				Alignment = Alignment.MiddleRight,
-				HeaderText = Options.Messages.Strings.FilledFXChange,
+				HeaderText = galdaLio.Strings.FilledFXChange,
 				Nome = Properties.FilledExchangeRate.ToString(),
 				ReadOnly = false,
 				EditorType = typeof(beeGridDoubleInputEditControl)
@@ -523,7 +523,7 @@ namespace galdaLio.Trades
 				columnID = Properties.PortfolioName,
 				AutoSize = false,
 				Alignment = Alignment.MiddleLeft,
-				HeaderText = galdaLio.Portfolio.Messages.Strings.PortfolioName,
+				HeaderText = galdaLio.Strings.PortfolioName,
 				Nome = Properties.PortfolioName.ToString(),
 				ReadOnly = true
 			});

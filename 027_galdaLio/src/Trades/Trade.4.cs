@@ -120,7 +120,7 @@ namespace galdaLio.Trades
             {
                 if (order != null)
                 {
-                    Id = order.OrderID;
+                    Id = order.ID;
                     // Direction follows the sign of the filled quantity, not the requested side.
                     if (order.FilledQuantity < 0d)
                         Direction = 2;
@@ -147,7 +147,7 @@ namespace galdaLio.Trades
                     EndDate = order.FilledDateTime;
                     Status2 = order.Status;
                     Commission = order.GetRequestPrice().GetValueOrDefault();
-                    DataFeedOrderIDValue = order.OrderID;
+                    DataFeedOrderIDValue = order.ID;
                     if (security != null)
                     {
                         FilledAsk = security.Ask;

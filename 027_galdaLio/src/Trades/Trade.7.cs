@@ -71,7 +71,7 @@ namespace galdaLio.Trades
         double quantity = FilledPrice2;
         // Open trades are consumed oldest first by FilledDate; only trades whose CompletionReason
         // is EMPTY are reduced, and only when their sign matches the remaining quantity.
-        foreach (Trade t in Instrument.Trades.Trades.OrderBy(obj => obj.FilledDate))
+        foreach (Trade t in Instrument.Trades.Trades.OrderBy(obj => obj.FilledDateTime))
         {
           if (t.CompletionReason == OrderCompletionReason.NONE)
           {
@@ -163,7 +163,7 @@ namespace galdaLio.Trades
 
       FlaggedForReview = true;
       Logger logger = OptionFutureBinomialCall.ResolveLogger('¡', 240);
-      logger.Debug(FXOptionFendetixBlackScholesPut.DecodeLookupString(4, typeof(Underlying.SeriesIdHolder), 1921022308) + Instrument.Trades.Quantity);
+      logger.Debug(FXOptionFendetixBlackScholesPut.DecodeLookupString(4, typeof(Underlying), 1921022308) + Instrument.Trades.Quantity);
 
       dom.SetTargetQuantity(Instrument.Trades.Quantity);
       dom.Show();

@@ -36,7 +36,7 @@ namespace galdaLio.Trades
 
             if (Math.Abs(filledQuantity) < double.Epsilon)
             {
-                filledQuantity = this.ReferencePrice;
+                filledQuantity = this.Quantity;
             }
 
             if (Math.Abs(filledQuantity) < double.Epsilon)
@@ -83,7 +83,7 @@ namespace galdaLio.Trades
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         public virtual void GetRealizedParts(ref double totalRealized_AssetCurrency, ref double deltaRealized, ref double gammaRealized, ref double thetaRealized, ref double vegaRealized, ref double rhoRealized, ref double bondRateoRealized)
         {
-            var t = this.ReferenceAmount;
+            var t = this.FilledPrice2;
 
             INT_GetRealizedParts(t, ref totalRealized_AssetCurrency, ref deltaRealized, ref gammaRealized, ref thetaRealized, ref vegaRealized, ref rhoRealized, ref bondRateoRealized);
         }

@@ -42,7 +42,7 @@ namespace galdaLio.Trades
             lock (trades)
             {
                 // Trades are processed in fill-date order.
-                foreach (object o in trades.OrderBy(t => t.FilledDate))
+                foreach (object o in trades.OrderBy(t => t.FilledDateTime))
                 {
                     if (o is Trade)
                     {

@@ -54,7 +54,7 @@ namespace galdaLio.Trades
             // A hedging trade counts as pending only while it has neither a completion reason nor
             // an order status.
             foreach (var trade in Trades2)
-                if (trade is Trade && (trade as Trade).OrderSource == OrderSource.HEDGING && (trade as Trade).CompletionReason == TradeCompletedReason.NoStatus && (trade as Trade).OrderStatus == OrderStatus.NoStatus)
+                if (trade is Trade && (trade as Trade).OrderSource == OrderSource.HEDGING && (trade as Trade).CompletionReason == OrderCompletionReason.NONE && (trade as Trade).OrderStatus == OrderStatus.NoStatus)
                     listTrades.Add((Trade)trade);
 
             var strategyContext = Strategy;
@@ -91,7 +91,7 @@ namespace galdaLio.Trades
             foreach (var trade in Trades2)
                 if (trade == null)
                     continue;
-                else if (trade.OrderSource == OrderSource.HEDGING && trade.CompletionReason == TradeCompletedReason.NoStatus && trade.OrderStatus == OrderStatus.NoStatus)
+                else if (trade.OrderSource == OrderSource.HEDGING && trade.CompletionReason == OrderCompletionReason.NONE && trade.OrderStatus == OrderStatus.NoStatus)
                     listTrades.Add(trade as Trade);
 
             return (listTrades);
@@ -103,7 +103,7 @@ namespace galdaLio.Trades
                 Trades2 = new List<Trade>();
 
             // Assigns a new sorted list, so references to the old Trades2 keep the old order.
-            Trades2 = Trades2.OrderBy(x => x.DateTimeFilled).ToList();
+            Trades2 = Trades2.OrderBy(x => x.FilledDateTime).ToList();
             this.ReCalculate();
         }
     }

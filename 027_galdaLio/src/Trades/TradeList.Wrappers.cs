@@ -9,9 +9,9 @@ using DataFeed;
 namespace galdaLio.Trades
 {
     // Proxy wrappers the callers name in this class: each does what its name and arguments say; the trailing
-    // int/char arguments are obfuscation and ignored. A decoder's table is not in the source, so it returns no text.
+    // int/char arguments are obfuscation and ignored.
     public partial class TradeList
     {
-        internal static void AddOrReplaceMemoryStreamInBinaryWriter(BinaryWriter writer, MemoryStream stream) { byte[] data = stream.ToArray(); writer.Write(data.Length); writer.Write(data); }
+        internal static void AddOrReplaceMemoryStreamInBinaryWriter(BinaryWriter writer, MemoryStream stream) => calneVo.LoadSave.Write(writer, stream);
     }
 }

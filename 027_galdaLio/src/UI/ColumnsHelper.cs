@@ -357,7 +357,7 @@ namespace galdaLio.UI
                 // A new GridColumn is built from its tag on each call, so every panel gets its own
                 // column objects. If GetGridColumn returned something other than a GridColumn, the
                 // cast would give null and the next line would throw.
-                var column = ct.GetGridColumn() as GridColumn;
+                var column = ct.GetColum() as GridColumn;
                 // Display order follows the order of sColumns. Moving an entry in the catalogue
                 // moves its column on screen.
                 column.DisplayIndex = idx++;
@@ -460,7 +460,7 @@ namespace galdaLio.UI
 
                 // A fresh column is built per call from the tag. A tag whose GetGridColumn does
                 // not return a GridColumn would give null and throw on the next line.
-                var column = ct.GetGridColumn() as GridColumn;
+                var column = ct.GetColum() as GridColumn;
                 // DisplayIndex advances only for columns that pass the filter, so there are no
                 // gaps in the display order.
                 column.DisplayIndex = idx++;

@@ -103,7 +103,7 @@ namespace galdaLio.Underlyings
         {
             get
             {
-                ChartSelection result = HistoryContextManager.GetProperChartSelectionForQuery(DailyID);
+                ChartSelection result = HistoryContextManager.GetChartSelection(DailyID);
                 return result;
             }
         }

@@ -277,7 +277,7 @@ namespace galdaLio.Underlyings
         {
             if (dailyHistory != null)
             {
-                OnBarSeriesUpdated(null, dailyHistory);
+                OnPriceChanged(null, dailyHistory);
             }
 
             // Prices are rebuilt even when dailyHistory is null, recalculating from whatever bar
@@ -290,7 +290,7 @@ namespace galdaLio.Underlyings
         {
             // Surfaces are refreshed even for a null chain; prices are rebuilt only when a chain
             // is supplied.
-            RefreshSurfaces(null, chain);
+            OnOptionChainChanged(null, chain);
             if (chain != null)
             {
                 ReloadPrices(false);

@@ -45,7 +45,7 @@ namespace galdaLio.Underlyings
 
                 if (_e is TaSdkField tasdk)
                 {
-                    if (tasdk.Size <= 0)
+                    if (tasdk.DataLength <= 0)
                         return;
                     double volatility = PortfolioSimulationParameters.GetSdkFieldValue(tasdk, 1012, 933);
                     // A zero or negative result keeps the previous value.

@@ -146,7 +146,7 @@ namespace galdaLio.Underlyings
                             // though the surfaces are already stored.
                             SaveVolatilitySurfaces(outSurfaces);
 
-                            m_symbol.Fill(chain as OptionChain, DateTime.Now, closePrice);
+                            global::DataFeed.OpenInterest.SaveOpenInterest(m_symbol, chain as OptionChain, DateTime.Now, closePrice);
 
                             foreach (Option option in OptionList)
                             {
@@ -273,7 +273,7 @@ namespace galdaLio.Underlyings
                         {
                             // Runs only when the fit returned at least one surface, so an empty
                             // fit leaves the recorded chain and open interest unchanged.
-                            m_symbol.Fill(chain as OptionChain, DateTime.Now, closePrice);
+                            global::DataFeed.OpenInterest.SaveOpenInterest(m_symbol, chain as OptionChain, DateTime.Now, closePrice);
 
                             foreach (var option in OptionList)
                             {

@@ -109,7 +109,7 @@ namespace galdaLio.Underlyings
 				if (System.IO.File.Exists(fileName))
 					surfaces = TheoreticalVolatilityCurvesCache.ImportVolatilitySurfacesFromFile(symbol.Name, fileName);
 				else
-					surfaces = symbol.ExportPredefinedVolatilitySurfaces();
+					surfaces = symbol.ExportPredefinedVolatilitySurfaces() as TheoreticalSurfacesCollection;
 				if (surfaces != null)
 				{
 					string theoreticalName = string.Empty;

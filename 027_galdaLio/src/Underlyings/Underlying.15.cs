@@ -140,7 +140,7 @@ namespace galdaLio.Underlyings
                 // The bar series is written under syncLock, which keeps it from being changed by
                 // another thread while it is serialized.
                 lock (syncLock)
-                    global::DataFeed.SerializationSupport.Write(bw, this.barSeries);
+                    bw.Write(this.barSeries);
                 bw.Write((int)m_notionalMode);
                 bw.Write(this.m_bondCoupon);
                 bw.Write((int)OptionPremiumConvention);

@@ -72,7 +72,7 @@ namespace galdaLio.Underlyings
                 m_symbol = tempString;
 
                 m_securityType = (SecurityType)ReadBinaryReaderInt(b);
-                m_brokerCosts = ReadBinaryReaderDouble(b);
+                m_brokerCosts = b.ReadBoolean() ? calneVo.BrokerCosts.ReadBinaryReader(b) : null;
 
                 m_trades = galdaLio.Serialization.SerializationSupport.ReadTradeList(b);
                 // These three doubles are read only to advance the stream and their values are
@@ -111,7 +111,7 @@ namespace galdaLio.Underlyings
                 m_canShort = b.ReadBoolean();
                 m_hedgePriority = (HedgePriority)ReadBinaryReaderInt(b);
                 m_hedgePriceType = (TradeLimitPrice)ReadBinaryReaderInt(b);
-                m_hedgeSmartMove = b.ReadBoolean();
+                m_hedgeSmartMove = b.ReadOrderSmartMove();
                 m_hedgeOrderDirection = (HedgeOrderDirection)ReadBinaryReaderInt(b);
 
                 // Int before version 13, double from then on.
@@ -128,7 +128,7 @@ namespace galdaLio.Underlyings
 
                 Proto_legColor = ReadBinaryReaderInt(b);
 
-                m_dividends = ReadBinaryReaderList<DividendBase>(b);
+                m_dividends = ReadBinaryReaderList<renlaVel.DividendEntry>(b);
 
                 // Before version 19 the two surfaces were stored inline and go under the
                 // empty-string key, replacing any pair already there; downloadFlag is set for
@@ -266,13 +266,13 @@ namespace galdaLio.Underlyings
 
                 if (version > 5)
                 {
-                    OnBarSeriesUpdated(null, global::DataFeed.SerializationSupport.ReadBarSerie(b) as global::DataFeed.BarSerie);
+                    OnPriceChanged(null, b.ReadBarSerie() as global::DataFeed.BarSerie);
 
                     // Before version 17 a second bar series follows; it is read only to advance
                     // the stream.
                     if (version < 17)
                     {
-                        global::DataFeed.SerializationSupport.ReadBarSerie(b);
+                        b.ReadBarSerie();
                     }
                 }
 

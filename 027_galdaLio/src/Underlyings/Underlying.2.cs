@@ -258,7 +258,7 @@ namespace galdaLio.Underlyings
             m_useForHedge = true;
             // The symbol selection is cloned, so later changes to the caller's instance do not
             // reach this underlying.
-            DataSymbol = ss != null ? ss.Clone() : null;
+            DataSymbol = ss != null ? ss.CreateCopy() : null;
             PutCallParityCalculator = new PutCallParity(this);
             SetupDownloader();
             InitDynamicProperties();
@@ -373,7 +373,7 @@ namespace galdaLio.Underlyings
             // the source's target or identity.
             PricingState.Target = null;
             Identifier = Guid.Empty;
-            DataSymbol = rhs.DataSymbol?.Clone();
+            DataSymbol = rhs.DataSymbol?.CreateCopy();
             PricingState.LastDate = rhs.PricingState.LastDate;
 
             m_expectedDividends = rhs.m_expectedDividends;

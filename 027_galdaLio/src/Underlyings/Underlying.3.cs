@@ -128,11 +128,11 @@ namespace galdaLio.Underlyings
 						downloader.OnAllDataAvailable -=
 							HandleAllDataAvailable;
 						downloader.OnDailyHistoryAvailable -=
-							OnBarSeriesUpdated;
+							OnPriceChanged;
 						downloader.OnChainAvailable -=
-							RefreshSurfaces;
+							OnOptionChainChanged;
 						downloader.OnChainDownloadProgress -=
-							NotifyChainDownloadStatus;
+							UpdateChainDownloadStatus;
 						downloader = null;
 					}
 
@@ -295,7 +295,7 @@ namespace galdaLio.Underlyings
 			{
 				// Any failure is logged and reported as false. The target may already be partly
 				// overwritten at that point.
-				Logger.Error(er);
+				zalneBex.Logger.Iceberg.Error(er);
 				return false;
 			}
 		}

@@ -123,7 +123,7 @@ namespace galdaLio.Underlyings
                 {
                     // The element before the last is taken as the previous bar, so at least two
                     // bars must exist; with fewer, both values stay at the zero set just above.
-                    if (barSeries[barSeries.Count - 2] is BarInterface previousBar)
+                    if (barSeries.GetItem(barSeries.Count - 2) is BarInterface previousBar)
                     {
                         double previousClose = previousBar.Close;
                         if (calneVo.Extensions.IsValidPrice(previousClose))

@@ -195,9 +195,9 @@ namespace galdaLio.Underlyings
             bool shouldUpdateChainSymbols = m_strategy != null && m_strategy.IsChainUpdateRequired;
             downloader = new DownloadData(this, shouldUpdateChainSymbols);
             downloader.OnAllDataAvailable += new EventHandler<EventArgs>(this.HandleAllDataAvailable);
-            downloader.OnDailyHistoryAvailable += new EventHandler<BarSerie>(OnBarSeriesUpdated);
-            downloader.OnChainAvailable += new EventHandler<DataFeed.OptionChain>(RefreshSurfaces);
-            downloader.OnChainDownloadProgress += NotifyChainDownloadStatus;
+            downloader.OnDailyHistoryAvailable += new EventHandler<BarSerie>(OnPriceChanged);
+            downloader.OnChainAvailable += new EventHandler<DataFeed.OptionChain>(OnOptionChainChanged);
+            downloader.OnChainDownloadProgress += UpdateChainDownloadStatus;
         }
 
         private void HandleAllDataAvailable(object sender, EventArgs e)

@@ -41,15 +41,15 @@ namespace galdaLio.Underlyings
 		{
 			try
 			{
-				if (it) return;
+				if (IsDisposed) return;
 
-				lock (ij)
+				lock (syncLock)
 				{
 					// A series whose count check is not positive does not replace the stored one,
 					// but the update time is still set.
 					if (e != null && FXOptionPutWindowBarrierUpIn.GetBarCount<BarSerieInterface>(e, 278, '\u0157') > 0)
 					{
-						ik = e;
+						barSeries = e;
 					}
 
 					SetLastUpdate();
@@ -96,7 +96,7 @@ namespace galdaLio.Underlyings
 
 				// The statistics are computed outside the lock and only stored under it, which
 				// keeps the lock short.
-				lock (ij)
+				lock (syncLock)
 				{
 					if (TaSdkFieldShort != null)
 					{
@@ -107,7 +107,7 @@ namespace galdaLio.Underlyings
 							var tmpVolShortS = PortfolioSimulationParameters.GetSdkFieldValue(TaSdkFieldShort, 356, 309);
 							if (tmpVolShortS > double.Epsilon)
 							{
-								hw = tmpVolShortS;
+								HistoricalVolatility2 = tmpVolShortS;
 							}
 						}
 					}
@@ -119,7 +119,7 @@ namespace galdaLio.Underlyings
 							var tmpVolShortM = PortfolioSimulationParameters.GetSdkFieldValue(TaSdkFieldMedium, 972, 925);
 							if (tmpVolShortM > double.Epsilon)
 							{
-								hx = tmpVolShortM;
+								ReferenceVolatility = tmpVolShortM;
 							}
 						}
 					}
@@ -131,7 +131,7 @@ namespace galdaLio.Underlyings
 							var tmpVolShortL = PortfolioSimulationParameters.GetSdkFieldValue(TaSdkFieldLong, 751, 702);
 							if (tmpVolShortL > double.Epsilon)
 							{
-								hy = tmpVolShortL;
+								ReferenceRate = tmpVolShortL;
 							}
 						}
 					}
@@ -143,7 +143,7 @@ namespace galdaLio.Underlyings
 							var tmpStandarDev = TASD_kStrategy.Value;
 							if (tmpStandarDev > double.Epsilon)
 							{
-								ႤႰ.PreviousValue = tmpStandarDev;
+								PricingState.PreviousValue = tmpStandarDev;
 							}
 						}
 					}
@@ -155,7 +155,7 @@ namespace galdaLio.Underlyings
 							var tmpMonthlyDev = TASD_k.Value;
 							if (tmpMonthlyDev > double.Epsilon)
 							{
-								hz = tmpMonthlyDev;
+								lastValueD = tmpMonthlyDev;
 							}
 						}
 					}
@@ -175,25 +175,25 @@ namespace galdaLio.Underlyings
 
 			try
 			{
-				if (it) return;
+				if (IsDisposed) return;
 
-				lock (ij)
+				lock (syncLock)
 				{
 					// Set the new option chain.
 					if (optionChainClosure.Chain != null && PortfolioViewHistoryDataSettings.GetExpiriesCount(optionChainClosure.Chain, 840, 855) > 0)
 					{
-						Ⴅ = optionChainClosure.Chain;
+						optionChain = optionChainClosure.Chain;
 					}
 				}
 
-				if (il && Ⴓ != null && optionChainClosure.Chain != null)
+				if (il && theoreticalSurfaces != null && optionChainClosure.Chain != null)
 				{
 					// Get the theoretivalSurface min, max tenor strikes values
 					Tuple<TheoreticalSurface, TheoreticalSurface> stddev_values;
 
 					// The surface pair under the empty key serves as the template for every
 					// trading class.
-					if (!Ⴓ.Surfaces.TryGetValue(string.Empty, out stddev_values)) stddev_values = null;
+					if (!theoreticalSurfaces.Surfaces.TryGetValue(string.Empty, out stddev_values)) stddev_values = null;
 
 					if (stddev_values != null && stddev_values.Item1 != null && stddev_values.Item2 != null)
 					{
@@ -204,7 +204,7 @@ namespace galdaLio.Underlyings
 						{
 							// Clearing is safe because the template pair is already held in
 							// stddev_values.
-							Ⴓ.Surfaces.Clear();
+							theoreticalSurfaces.Surfaces.Clear();
 							foreach (var tradingClass in tradingClasses)
 							{
 								// An empty trading class maps back to the empty key. For a
@@ -212,10 +212,10 @@ namespace galdaLio.Underlyings
 								// present.
 								var surfaceKey = galdaLio.Resources.Strategy.IsEmptyString(tradingClass, 862, 808) ? string.Empty : tradingClass;
 								var standardDeviations = new Tuple<TheoreticalSurface, TheoreticalSurface>(new TheoreticalSurface(stddev_values.Item1), new TheoreticalSurface(stddev_values.Item2));
-								Ⴓ.Surfaces.AddOrUpdate(surfaceKey, standardDeviations, (k, v) => v);
+								theoreticalSurfaces.Surfaces.AddOrUpdate(surfaceKey, standardDeviations, (k, v) => v);
 							}
 
-							DerivedPointSnapshot.BuildMergedSurfaces(Ⴓ, '\u032D', '\u0337');
+							DerivedPointSnapshot.BuildMergedSurfaces(theoreticalSurfaces, '\u032D', '\u0337');
 
 							// Set the theoretical surfaces names to the new trading class
 							string surfaces_name = string.Empty;
@@ -224,7 +224,7 @@ namespace galdaLio.Underlyings
 							if (!galdaLio.Resources.Strategy.IsEmptyString(WhatIfPlanSnapshots.GetSurfaceName(stddev_values.Item1, '\u0352', 778), 346, 300)) surfaces_name = WhatIfPlanSnapshots.GetSurfaceName(stddev_values.Item1, '\u0116', 334);
 							else if (!galdaLio.Resources.Strategy.IsEmptyString(WhatIfPlanSnapshots.GetSurfaceName(stddev_values.Item2, '\u028E', 726), 750, 664)) surfaces_name = WhatIfPlanSnapshots.GetSurfaceName(stddev_values.Item2, '\u029D', 709);
 
-							if (!galdaLio.Resources.Strategy.IsEmptyString(surfaces_name, 457, 447)) Ⴓ.SetSurfacesName(surfaces_name);
+							if (!galdaLio.Resources.Strategy.IsEmptyString(surfaces_name, 457, 447)) theoreticalSurfaces.SetSurfacesName(surfaces_name);
 						}
 					}
 				}

@@ -187,12 +187,12 @@ namespace galdaLio.Underlyings
 
         private string ExpectedDividends_AssetCurrencyToString()
         {
-            return FormatCurrency(ExpectedDividends_AssetCurrency, CurrencySymbol);
+            return calneVo.Extensions.ToCurrencyString(ExpectedDividends_AssetCurrency, CurrencySymbol);
         }
 
         private string RealizedDividends_AssetCurrencyToString()
         {
-            return FormatCurrency(RealizedDividends_AssetCurrency, CurrencySymbol);
+            return calneVo.Extensions.ToCurrencyString(RealizedDividends_AssetCurrency, CurrencySymbol);
         }
 
         private object GetETFFactor()

@@ -88,7 +88,7 @@ namespace galdaLio.Underlyings
 
                     SaveBinaryWriterBase(binaryWriter);
 
-                    SerializationSupport.StreamWrite(writer, memoryStream, null);
+                    calneVo.LoadSave.Write(writer, memoryStream);
                 }
             }
             catch (Exception ex)

@@ -70,7 +70,7 @@ namespace galdaLio.Underlyings
 						cmd.Parameters.Add(new SQLiteParameter("@securityid") { DbType = System.Data.DbType.String, Value = m_id.ToString() });
 						cmd.Parameters.Add(new SQLiteParameter("@fixedminimum") { DbType = System.Data.DbType.Double, Value = m_brokerCosts.Min });
 						cmd.Parameters.Add(new SQLiteParameter("@fixedmaximum") { DbType = System.Data.DbType.Double, Value = m_brokerCosts.Max });
-						cmd.Parameters.Add(new SQLiteParameter("@bp") { DbType = System.Data.DbType.Double, Value = m_brokerCosts.BP });
+						cmd.Parameters.Add(new SQLiteParameter("@bp") { DbType = System.Data.DbType.Double, Value = m_brokerCosts.Value });
 						cmd.Parameters.Add(new SQLiteParameter("@valuebased") { DbType = System.Data.DbType.Int32, Value = m_brokerCosts.ValueBased ? 1 : 0 });
 						cmd.Parameters.Add(new SQLiteParameter("@activestatus") { DbType = System.Data.DbType.Int32, Value = m_brokerCosts.ActiveStatus ? 1 : 0 });
 

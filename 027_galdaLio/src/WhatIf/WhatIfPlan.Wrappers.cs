@@ -9,7 +9,7 @@ using DataFeed;
 namespace galdaLio.WhatIf
 {
     // Proxy wrappers the callers name in this class: each does what its name and arguments say; the trailing
-    // int/char arguments are obfuscation and ignored. A decoder's table is not in the source, so it returns no text.
+    // int/char arguments are obfuscation and ignored.
     public partial class WhatIfPlan
     {
         internal static TimeSpan GetDateDifference(DateTime a, DateTime b, int key1, char key2) => a - b;
@@ -19,5 +19,7 @@ namespace galdaLio.WhatIf
         internal static string Ⴀ<T0, T1>(T0 a, T1 b, int key1, int key2) => string.Concat(a, b);
         internal static object GetPayoffData(elbeRen.OptionCalc calc, double xMin, double xMax, int numSteps, DateTime expiryDate, DateTime atNowDate, DateTime montecarloDate, int key1, int key2) => calc.GetPayoffData(xMin, xMax, numSteps, expiryDate, atNowDate, montecarloDate);
         internal static DateTime m_executionStartTime => DateTime.Now;
+        internal static TimeSpan DaysBetween(DateTime a, DateTime b, int key1, char key2) => b - a;
+        internal static TimeSpan Ⴃ(DateTime a, DateTime b, int key1, char key2) => a - b;
     }
 }

@@ -9,7 +9,7 @@ using DataFeed;
 namespace galdaLio.WhatIf
 {
     // Proxy wrappers the callers name in this class: each does what its name and arguments say; the trailing
-    // int/char arguments are obfuscation and ignored. A decoder's table is not in the source, so it returns no text.
+    // int/char arguments are obfuscation and ignored.
     public partial class WhatIfPlanElement
     {
         internal static double ႤႥ<T0>(T0 spline, double x, char key1, char key2) where T0 : calneVo.Spline => spline.GetPoint(x);

@@ -53,7 +53,7 @@ namespace galdaLio.Options.FX {
             });
 
             m_formattedPropertiesMap.Add(Security.Properties.ExoticPayout_AssetCurrency, () => {
-                return Strategy.CreateStrategyCurrencyString(ExoticPayout_AssetCurrency, CurrencySymbol);
+                return calneVo.Extensions.ToCurrencyString(ExoticPayout_AssetCurrency, CurrencySymbol);
             });
 
             // The raw map follows the same remove-then-add rule and must report the same keys as
@@ -85,7 +85,7 @@ namespace galdaLio.Options.FX {
             m_securityType = SecurityType.FX_OPTION_BINARY_CALL;
             ExoticType = ExoticType.BINARY;
 
-            m_calculator = new elbeRen.FX.Binary.FXOptionCalcBinaryCall();
+            m_calculator = new elbeRen.FXOptionCalcBinaryCall();
         }
 
         public FXOptionBinaryCall(IDataFeed df, SymbolSelection ss)
@@ -93,7 +93,7 @@ namespace galdaLio.Options.FX {
             m_securityType = SecurityType.FX_OPTION_BINARY_CALL;
             ExoticType = ExoticType.BINARY;
 
-            m_calculator = new elbeRen.FX.Binary.FXOptionCalcBinaryCall();
+            m_calculator = new elbeRen.FXOptionCalcBinaryCall();
         }
 
         public FXOptionBinaryCall(FXOptionBinaryCall rhs)
@@ -113,7 +113,7 @@ namespace galdaLio.Options.FX {
             else {
                 // With a null source or a source without a calculator, a fresh binary-call
                 // calculator is used.
-                m_calculator = new elbeRen.FX.Binary.FXOptionCalcBinaryCall();
+                m_calculator = new elbeRen.FXOptionCalcBinaryCall();
             }
         }
 

@@ -1,3 +1,4 @@
+using elbeRen.FX.Binary;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

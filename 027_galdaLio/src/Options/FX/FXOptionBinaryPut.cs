@@ -125,7 +125,7 @@ namespace galdaLio.Options.FX
             if (PriceDecimalDigits > 0)
             {
                 // With PriceDecimalDigits = 2, three '#' characters are appended.
-                format = ChainDownloadStatus.JoinStrings<string, string, string>(format, Strategy.DecryptString(2, typeof(OptionBAWCall), 1625827166), new string('#', PriceDecimalDigits + 1), 577, 533);
+                format = ChainDownloadStatus.JoinStrings<string, string, string>(format, galdaLio.Resources.Strategy.GetTypedString(2, typeof(OptionBAWCall), 1625827166), new string('#', PriceDecimalDigits + 1), 577, 533);
             }
             // The barrier shown for this option is always LowerBarrier.
             double lowerBarrier = LowerBarrier;

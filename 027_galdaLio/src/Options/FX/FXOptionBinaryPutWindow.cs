@@ -1,3 +1,4 @@
+using elbeRen.FX.Binary;
 using zalneBex;
 using elbeRen;
 using elbeRen.FX;
@@ -83,7 +84,7 @@ namespace galdaLio.Options.FX
                 // Reads take the calculator lock and return DateTime.MinValue when there is no
                 // calculator.
                 lock (m_calculatorLock)
-                    return m_calculator?.WindowStartTime ?? DateTime.MinValue;
+                    return m_calculator?.WindowStartDate ?? DateTime.MinValue;
             }
             set 
             {
@@ -104,7 +105,7 @@ namespace galdaLio.Options.FX
             get
             {
                 lock (m_calculatorLock)
-                    return m_calculator?.WindowEndTime ?? DateTime.MinValue;
+                    return m_calculator?.WindowEndDate ?? DateTime.MinValue;
             }
             set 
             {

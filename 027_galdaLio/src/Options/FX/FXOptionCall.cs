@@ -925,7 +925,7 @@ namespace galdaLio.Options.FX
 					{ FXOptionCallWindowBarrierDownIn.ApplyCalculatorInputs(coc, m_underlying.HistoricalVolatility, 624, 528); }
 				}
 
-				PayoffData t = WhatIfPlan.GetPayoffData(coc, xMin, xMax, numSteps, expiryDate, atnowDate, montecarloDate, 97, 7) as PayoffData;
+				elbeRen.PayoffData t = WhatIfPlan.GetPayoffData(coc, xMin, xMax, numSteps, expiryDate, atnowDate, montecarloDate, 97, 7) as elbeRen.PayoffData;
                 if (t != null)
 					resData.SumWithSingleOption(t, realized);
 

@@ -1,3 +1,4 @@
+using elbeRen.FX.Barrier.European;
 using System;
 using System.Collections.Generic;
 using DataFeed;
@@ -255,7 +256,7 @@ namespace galdaLio.Options.FX
             // date gives an empty string.
             if (WindowStartDate != System.DateTime.MinValue)
                 val = WindowStartDate;
-            return val.ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(4, typeof(Underlying.SeriesIdProvider), 1921023403), System.Globalization.CultureInfo.InvariantCulture);
+            return val.ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(4, typeof(Underlying), 1921023403), System.Globalization.CultureInfo.InvariantCulture);
         }
 
         string FormattedWindowEndDate()

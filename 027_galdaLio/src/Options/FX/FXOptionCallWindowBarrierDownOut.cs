@@ -1,3 +1,4 @@
+using elbeRen.FX.Barrier.European;
 using elbeRen;
 using elbeRen.FX;
 using elbeRen;
@@ -75,7 +76,7 @@ namespace galdaLio.Options.FX
             get
             {
                 lock (m_calculatorLock)
-                    return m_calculator?.WindowStart ?? DateTime.MinValue;
+                    return m_calculator?.WindowStartDate ?? DateTime.MinValue;
             }
             // Setting a window date with no calculator is silently ignored.
             set
@@ -93,7 +94,7 @@ namespace galdaLio.Options.FX
             get
             {
                 lock (m_calculatorLock)
-                    return m_calculator?.WindowEnd ?? DateTime.MinValue;
+                    return m_calculator?.WindowEndDate ?? DateTime.MinValue;
             }
             set
             {

@@ -1,3 +1,4 @@
+using elbeRen.FX.Barrier.European;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -134,7 +135,7 @@ namespace galdaLio.Options.FX
             get
             {
                 lock (m_calculatorLock)
-                    return m_calculator?.AnalysisDateTime.FendetixFXWindowBarrierContractStart ?? DateTime.MinValue;
+                    return m_calculator?.WindowStartDate ?? DateTime.MinValue;
             }
 
             set
@@ -153,7 +154,7 @@ namespace galdaLio.Options.FX
             get
             {
                 lock (m_calculatorLock)
-                    return m_calculator?.AnalysisDateTime.FendetixFXWindowBarrierContractEnd ?? DateTime.MinValue;
+                    return m_calculator?.WindowEndDate ?? DateTime.MinValue;
             }
 
             set
@@ -184,7 +185,7 @@ namespace galdaLio.Options.FX
                 // The term structure is looked up by the pair identifier built from the
                 // underlying's name; any result that is not an FXVolatilityTermStructure leaves
                 // the calculator's vanna-volga inputs unchanged.
-                Object fxnvts = FXOptionCalcFendetix.DataManager?.GetForexVolatilityTermStructure(new FXPairIdentifier(value.Name).ToString(), true);
+                Object fxnvts = elbeRen.FXVolatilityTermStructure.GetInstance(new FXPairIdentifier(value.Name).ToString(), true);
 
                 if (!(fxnvts is FXVolatilityTermStructure))
                     return;

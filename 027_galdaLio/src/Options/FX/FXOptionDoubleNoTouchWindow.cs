@@ -1,3 +1,4 @@
+using elbeRen.FX.Binary;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -804,7 +805,7 @@ namespace galdaLio.Options.FX
 
 		private String Formatted_ExoticPayoutCurrency()
 		{
-			return StringHelper.GetStrategyCurrencyString(ExoticPayout_AssetCurrency, CurrencySymbol);
+			return calneVo.Extensions.ToCurrencyString(ExoticPayout_AssetCurrency, CurrencySymbol);
 		}
 		#endregion
 

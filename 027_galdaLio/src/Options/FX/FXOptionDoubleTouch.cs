@@ -589,9 +589,9 @@ namespace galdaLio.Options.FX
                     // The "now" curve uses EODPrice while the expiry and simulation curves use
                     // Price. The greeks are scaled by position size in the same way as the payoff.
                     retVal.AtNow[i] = retVal.AtNow[i] + (t as OptionCalc).Price * realizedLoad;
-                    retVal.DeltaCurve[i] = FXOptionCalcBase.GetDelta(t as OptionCalc) * realizedLoad;
-                    retVal.GammaCurve[i] = FXOptionCalcBase.GetGamma(t as OptionCalc) * realizedLoad;
-                    retVal.ThetaCurve[i] = FXOptionCalcBase.GetTheta(t as OptionCalc) * realizedLoad;
+                    retVal.DeltaCurve[i] = (t as OptionCalc).Delta * realizedLoad;
+                    retVal.GammaCurve[i] = (t as OptionCalc).Gamma * realizedLoad;
+                    retVal.ThetaCurve[i] = (t as OptionCalc).Theta * realizedLoad;
                     retVal.VegaCurve[i] = (t as OptionCalc).Vega * realizedLoad;
                     retVal.RhoCurve[i] = (t as OptionCalc).Rho * realizedLoad;
                 }
@@ -696,7 +696,7 @@ namespace galdaLio.Options.FX
             Double doubleValue = LowerBarrier;
             // The lower barrier uses 7 and the upper uses 8 as the first argument, each with the
             // price decimal digits. Invariant culture keeps the decimal separator fixed.
-            String valueFormat = "F" + beeBook.Strategy.Format.PriceDecimalDigitToString(7, m_priceDecimalDigits);
+            String valueFormat = "F" + beeBook.Strategy.Format.PriceDecimalDigitToString(7, PriceDecimalDigits);
 
             return doubleValue.ToString(valueFormat, System.Globalization.CultureInfo.InvariantCulture);
         }
@@ -704,7 +704,7 @@ namespace galdaLio.Options.FX
         private String GetUpperBarrier() 
         { 
             Double doubleValue = UpperBarrier;
-            String valueFormat = "F" + beeBook.Strategy.Format.PriceDecimalDigitToString(8, m_priceDecimalDigits);
+            String valueFormat = "F" + beeBook.Strategy.Format.PriceDecimalDigitToString(8, PriceDecimalDigits);
 
             return doubleValue.ToString(valueFormat, System.Globalization.CultureInfo.InvariantCulture); 
         }

@@ -1,3 +1,4 @@
+using elbeRen.FX.Binary;
 using System;
 using DataFeed;
 using galdaLio.Trades;

@@ -50,7 +50,7 @@ namespace galdaLio.Options.FX
           // Years on an Actual/365 basis, e.g. 73 days gives 0.2.
           var ttm = ts.TotalDays / 365.0;
 
-          var vt = (smile as FXVolatilityTermStructure)?.GetVolatility(ttm);
+          var vt = (smile as FXVolatilityTermStructure)?.GetVolatilityTermByExpiry(ttm);
 
           // Only a VolatilityTerm result supplies the ATM, 25-delta risk reversal and butterfly
           // mids for vanna-volga; otherwise the calculator keeps its previous values.

@@ -36,7 +36,7 @@ namespace galdaLio.Options.FX
                 // unchanged.
                 if (value != null && m_calculator != null)
                 {
-                    FXVolatilityTermStructure volatilityTermStructure = GetFXVolatilityTermStructure(value.Name) as FXVolatilityTermStructure;
+                    FXVolatilityTermStructure volatilityTermStructure = galdaLio.Underlyings.UnderlyingCommodity.GetFXVolatilityTermStructure(new elbeRen.FXPairIdentifier(value.Name), true) as FXVolatilityTermStructure;
 
                     if (volatilityTermStructure != null)
                     {

@@ -33,7 +33,7 @@ namespace galdaLio.Options.FX
 
                 if (value != null && m_calculator != null)
                 {
-                    FXVolatilityTermStructure volatilityTermStructure = GetFXVolatilityTermStructure(value.Name) as FXVolatilityTermStructure;
+                    FXVolatilityTermStructure volatilityTermStructure = galdaLio.Underlyings.UnderlyingCommodity.GetFXVolatilityTermStructure(new elbeRen.FXPairIdentifier(value.Name), true) as FXVolatilityTermStructure;
 
                     if (volatilityTermStructure != null)
                     {

@@ -25,9 +25,9 @@ namespace galdaLio.Options.FX
 				// Runs only when both the new underlying and the calculator exist; if the pair has
 				// no volatility term structure, or no term for this expiry, the calculator keeps
 				// its previous smile inputs.
-				object volatilityTermStructure = FXOptionTouchPutWindow.GetVolatilityTermStructure<string>(galdaLio.Underlyings.UnderlyingCommodity.ResolveIdentifier<elbeRen.FX.FXPairIdentifier>(new elbeRen.FX.FXPairIdentifier(value.Name), 500, 426), true, 'X', ';');
+				object volatilityTermStructure = FXOptionTouchPutWindow.GetVolatilityTermStructure<string>(galdaLio.Underlyings.UnderlyingCommodity.ResolveIdentifier<elbeRen.FXPairIdentifier>(new elbeRen.FXPairIdentifier(value.Name), 500, 426), true, 'X', ';');
 
-				if (volatilityTermStructure as elbeRen.FX.FXVolatilityTermStructure == null)
+				if (volatilityTermStructure as elbeRen.FXVolatilityTermStructure == null)
 					return;
 
 				// The expiry term is chosen from the last calculation's analysis date so the smile
@@ -42,7 +42,7 @@ namespace galdaLio.Options.FX
 				// Time to maturity in years on a 365-day basis: an expiry 73 days after the
 				// analysis date gives 73 / 365 = 0.2.
 				double ttm = expiryTime.TotalDays / 365.0;
-				object volatilityTerm = ((elbeRen.FX.FXVolatilityTermStructure)volatilityTermStructure).GetVolatilityTermByExpiry(ttm);
+				object volatilityTerm = ((elbeRen.FXVolatilityTermStructure)volatilityTermStructure).GetVolatilityTermByExpiry(ttm);
 
 				if (volatilityTerm as elbeRen.FX.VolatilityTerm == null)
 					return;
@@ -109,7 +109,7 @@ namespace galdaLio.Options.FX
 			m_securityType = global::DataFeed.SecurityType.FX_OPTION_EUROPEAN_CALL_UP_IN;
 			m_upperBarrierType = elbeRen.BarrierKnockInOutEnum.KnockOut;
 
-			m_calculator = new elbeRen.FX.Barrier.European.FXOptionCalcBarrierEuropeanCallUpIn();
+			m_calculator = new elbeRen.FXOptionCalcBarrierEuropeanCallUpIn();
 		}
 
 		public FXOptionEuropeanCallBarrierUpIn(DataFeed.IDataFeed df, DataFeed.SymbolSelection ss) : base(df, ss)
@@ -117,7 +117,7 @@ namespace galdaLio.Options.FX
 			m_securityType = global::DataFeed.SecurityType.FX_OPTION_EUROPEAN_CALL_UP_IN;
 			m_upperBarrierType = elbeRen.BarrierKnockInOutEnum.KnockOut;
 
-			m_calculator = new elbeRen.FX.Barrier.European.FXOptionCalcBarrierEuropeanCallUpIn();
+			m_calculator = new elbeRen.FXOptionCalcBarrierEuropeanCallUpIn();
 		}
 
 		public FXOptionEuropeanCallBarrierUpIn(FXOptionEuropeanCallBarrierUpIn rhs) : base((FXOptionCallBarrier)rhs)
@@ -135,7 +135,7 @@ namespace galdaLio.Options.FX
 				}
 			}
 			else
-				m_calculator = new elbeRen.FX.Barrier.European.FXOptionCalcBarrierEuropeanCallUpIn();
+				m_calculator = new elbeRen.FXOptionCalcBarrierEuropeanCallUpIn();
 		}
 
 		#endregion
@@ -194,7 +194,7 @@ namespace galdaLio.Options.FX
 		#endregion
 
 		[System.Security.SecuritySafeCritical]
-		internal static elbeRen.FXVolatilityTermStructure.VolatilityTerm FindVolatilityTerm<T0>(T0 termStructure, double timeToMaturity, int key, char check) where T0 : elbeRen.FXVolatilityTermStructure
+		internal static elbeRen.FX.VolatilityTerm FindVolatilityTerm<T0>(T0 termStructure, double timeToMaturity, int key, char check) where T0 : elbeRen.FXVolatilityTermStructure
 		{
 			if (((check ^ key) - 75) != 0)
 				return null;

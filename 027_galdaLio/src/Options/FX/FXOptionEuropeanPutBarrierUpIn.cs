@@ -44,7 +44,7 @@ namespace galdaLio.Options.FX
                 // Remaining life is in years on a 365-day basis, e.g. 73 days to expiry gives 0.2.
                 var timeToExpiry = timeToExpiryTimeSpan.TotalDays / 365.0;
 
-                var fXVol = (vol as FXVolatilityTermStructure).Interpolation(timeToExpiry);
+                var fXVol = (vol as FXVolatilityTermStructure).GetVolatilityTermByExpiry(timeToExpiry);
 
                 if (!(fXVol is VolatilityTerm))
                     return;

@@ -35,7 +35,7 @@ namespace galdaLio.Options.FX
                         // current time instead.
                         if (dt == DateTime.MinValue)
                         {
-                            dt = WhatIfPlan.DateTimeNow;
+                            dt = DateTime.Now;
                         }
                         
                         // volatility calculation based on remaining term to expiry
@@ -44,7 +44,7 @@ namespace galdaLio.Options.FX
                         // expiry gives a negative term.
                         double termYears = ts.TotalDays / 365.0;
 
-                        VolatilityTerm values = (term as FXVolatilityTermStructure).GetVolatility(termYears);
+                        VolatilityTerm values = (term as FXVolatilityTermStructure).GetVolatilityTermByExpiry(termYears);
 
                         if (values != null)
                         {

@@ -24,8 +24,8 @@ namespace galdaLio.Options.FX
         /// <summary>Holder of the values its users set and read.</summary>
         public class IntListPair
         {
-            public dynamic SecondaryIndices;
-            public dynamic PrimaryIndices;
+            public List<int> SecondaryIndices;
+            public List<int> PrimaryIndices;
         }
     }
 }

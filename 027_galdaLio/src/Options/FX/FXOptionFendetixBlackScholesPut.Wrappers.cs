@@ -9,7 +9,7 @@ using DataFeed;
 namespace galdaLio.Options.FX
 {
     // Proxy wrappers the callers name in this class: each does what its name and arguments say; the trailing
-    // int/char arguments are obfuscation and ignored. A decoder's table is not in the source, so it returns no text.
+    // int/char arguments are obfuscation and ignored.
     public partial class FXOptionFendetixBlackScholesPut
     {
         internal static void CreateMessageDialog<T0, T1, T2>(T1 caption, T2 text, bool modal, T0 owner, int key1, int key2) where T0 : System.Windows.Forms.IWin32Window => beeUI.beeDialogs.ShowTaskMessage((string)(object)caption, (string)(object)text, modal, owner);

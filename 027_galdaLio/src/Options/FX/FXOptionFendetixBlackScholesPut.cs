@@ -140,7 +140,7 @@ namespace galdaLio.Options.FX
         public FXOptionFendetixBlackScholesPut()
         {
             m_securityType = SecurityType.FX_OPTION_BLACKSCHOLES_PUT_FENDETIX;
-            m_calculator = new elbeRen.BlackScholes.OptionCalcBlackScholesPut();
+            m_calculator = new elbeRen.OptionCalcBlackScholesPut();
             OnSettingTheoreticalAskPrice = OnSettingTheoreticalAskPriceMethodHandler;
             OnSettingTheoreticalBidPrice = OnSettingTheoreticalBidPriceMethodHandler;
             OnSettingTheoreticalLastPrice = OnSettingTheoreticalLastPriceMethodHandler;
@@ -151,7 +151,7 @@ namespace galdaLio.Options.FX
         public FXOptionFendetixBlackScholesPut(IDataFeed df, SymbolSelection ss) : base(df, ss)
         {
             m_securityType = SecurityType.FX_OPTION_BLACKSCHOLES_PUT_FENDETIX;
-            m_calculator = new elbeRen.BlackScholes.OptionCalcBlackScholesPut();
+            m_calculator = new elbeRen.OptionCalcBlackScholesPut();
             OnSettingTheoreticalAskPrice = OnSettingTheoreticalAskPriceMethodHandler;
             OnSettingTheoreticalBidPrice = OnSettingTheoreticalBidPriceMethodHandler;
             OnSettingTheoreticalLastPrice = OnSettingTheoreticalLastPriceMethodHandler;
@@ -164,7 +164,7 @@ namespace galdaLio.Options.FX
             m_securityType = SecurityType.FX_OPTION_BLACKSCHOLES_PUT_FENDETIX;
             if (rhs != null && rhs.m_calculator != null)
                 lock (rhs.m_calculatorLock) m_calculator = (elbeRen.OptionCalc)(rhs.m_calculator.Clone());
-            else m_calculator = new elbeRen.BlackScholes.OptionCalcBlackScholesPut();
+            else m_calculator = new elbeRen.OptionCalcBlackScholesPut();
             OnSettingTheoreticalAskPrice = OnSettingTheoreticalAskPriceMethodHandler;
             OnSettingTheoreticalBidPrice = OnSettingTheoreticalBidPriceMethodHandler;
             OnSettingTheoreticalLastPrice = OnSettingTheoreticalLastPriceMethodHandler;
@@ -338,12 +338,12 @@ namespace galdaLio.Options.FX
 
                 lock (m_calculatorLock)
                 {
-                    m_yearlyPrice.Price = calneVo.Math.Round(m_calculator.YearlyPrice / netPrice, minTick);
-                    SpareValueFour = calneVo.Math.Round(m_calculator.TimeValue / netPrice, minTick);
+                    m_yearlyPrice.Price = calneVo.Extensions.RoundTick(m_calculator.YearlyPrice / netPrice, minTick);
+                    SpareValueFour = calneVo.Extensions.RoundTick(m_calculator.TimeValue / netPrice, minTick);
                 }
 
                 // Convert values
-                SpareValueFive = calneVo.Math.Round(prop_ProfitLossPriceValue / netPrice, minTick);
+                SpareValueFive = calneVo.Extensions.RoundTick(prop_ProfitLossPriceValue / netPrice, minTick);
                 prop_PositionDelta *= netPrice;
                 prop_PositionTimeValue *= netPrice;
                 prop_ContractDelta *= netPrice;
@@ -374,7 +374,7 @@ namespace galdaLio.Options.FX
             double undPrice = UnderlyingPrice;
             double tmpBid = undPrice > 0 ? value / undPrice : value;
 
-            m_nonUSDBid = calneVo.Math.Round(tmpBid, GetMinTick(tmpBid));
+            m_nonUSDBid = calneVo.Extensions.RoundTick(tmpBid, GetMinTick(tmpBid));
         }
 
         //                                                                        // galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.OnSettingTheoreticalAskPriceMethodHandler
@@ -384,7 +384,7 @@ namespace galdaLio.Options.FX
             double undPrice = UnderlyingPrice;
             double tmpAsk = undPrice > 0 ? value / undPrice : value;
 
-            SpareValueOne = calneVo.Math.Round(tmpAsk, GetMinTick(tmpAsk));
+            SpareValueOne = calneVo.Extensions.RoundTick(tmpAsk, GetMinTick(tmpAsk));
         }
 
         //                                                                        // galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.OnSettingTheoreticalLastPriceMethodHandler
@@ -394,7 +394,7 @@ namespace galdaLio.Options.FX
             double undPrice = UnderlyingPrice;
             double tmpLast = undPrice > 0 ? value / undPrice : value;
 
-            SpareValueTwo = calneVo.Math.Round(tmpLast, GetMinTick(tmpLast));
+            SpareValueTwo = calneVo.Extensions.RoundTick(tmpLast, GetMinTick(tmpLast));
         }
 
         //                                                                        // galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.GetAmountByPriceQuantity
@@ -624,7 +624,7 @@ namespace galdaLio.Options.FX
                 }
 
                 string confirmation = string.Format(galdaLio.Resources.Security.ManualOrderConfirmation, Name, m_strategy.GetSuggestedName());
-                if (beeUI.beeDialogs.ShowTaskMessage(galdaLio.Resources.Security.ManualOrderConfirmation, confirmation, new string[] { galdaLio.Resources.Security.ApplyManual, galdaLio.Resources.Security.CancelManual }, null, "ManualOrderConfirmation", "Updated", false, "ApplyManual") != 100)
+                if (beeUI.beeDialogs.ShowTaskDialog(galdaLio.Resources.Security.ManualOrderConfirmation, confirmation, new string[] { galdaLio.Resources.Security.ApplyManual, galdaLio.Resources.Security.CancelManual }, null, "ManualOrderConfirmation", "Updated", false, "ApplyManual") != 100)
                     return null;
 
                 m_strategy.OverrideCanExecuteManualOrders();

@@ -910,7 +910,7 @@ namespace galdaLio.Options.FX
             if (Quantity == 0)
                 return retValue;
 
-            PayoffData optionPayoff;
+            elbeRen.PayoffData optionPayoff;
             double multiplier;
 
             double avgPrice = AverageLoadPrice;

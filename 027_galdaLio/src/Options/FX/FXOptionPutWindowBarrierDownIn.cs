@@ -1,3 +1,4 @@
+using elbeRen.FX.Barrier.European;
 using System;
 using System.Collections.Generic;
 using elbeRen;
@@ -75,14 +76,14 @@ namespace galdaLio.Options.FX
                 // With no calculator, both window dates read as DateTime.MinValue, which the
                 // formatted getters show as an empty string.
                 lock (m_calculatorLock)
-                    return m_calculator != null ? ((FXOptionCalcBarrierEuropeanPutWindowDownIn)m_calculator).StartDate : DateTime.MinValue;
+                    return m_calculator != null ? ((FXOptionCalcBarrierEuropeanPutWindowDownIn)m_calculator).WindowStartDate : DateTime.MinValue;
             }
             set
             {
                 // Setting a window date with no calculator does nothing and the value is dropped.
                 if (m_calculator != null)
                     lock (m_calculatorLock)
-                        ((FXOptionCalcBarrierEuropeanPutWindowDownIn)m_calculator).StartDate = value;
+                        ((FXOptionCalcBarrierEuropeanPutWindowDownIn)m_calculator).WindowStartDate = value;
             }
         }
         public override DateTime WindowEndDate
@@ -90,13 +91,13 @@ namespace galdaLio.Options.FX
             get
             {
                 lock (m_calculatorLock)
-                    return m_calculator != null ? ((FXOptionCalcBarrierEuropeanPutWindowDownIn)m_calculator).EndDate : DateTime.MinValue;
+                    return m_calculator != null ? ((FXOptionCalcBarrierEuropeanPutWindowDownIn)m_calculator).WindowEndDate : DateTime.MinValue;
             }
             set
             {
                 if (m_calculator != null)
                     lock (m_calculatorLock)
-                        ((FXOptionCalcBarrierEuropeanPutWindowDownIn)m_calculator).EndDate = value;
+                        ((FXOptionCalcBarrierEuropeanPutWindowDownIn)m_calculator).WindowEndDate = value;
             }
         }
         public override Underlyings.Underlying Underlying
@@ -111,7 +112,7 @@ namespace galdaLio.Options.FX
                 if (value == null || m_calculator == null)
                     return;
 
-                var volatilityStructure = FXStrategy.FindVolatilityTermStructure(Underlyings.UnderlyingFX.FormatFXPair(new elbeRen.FX.FXPairIdentifier(value.Name)), true);
+                var volatilityStructure = FXStrategy.FindVolatilityTermStructure(Underlyings.UnderlyingFX.FormatFXPair(new elbeRen.FXPairIdentifier(value.Name)), true);
                 if (volatilityStructure == null)
                     return;
 
@@ -126,7 +127,7 @@ namespace galdaLio.Options.FX
                 // Years use an Actual/365 count: 73 days gives 0.2 years. A past expiry gives a
                 // negative value.
                 var tauYears = ts.TotalDays / 365.0;
-                var term = ((elbeRen.FX.FXVolatilityTermStructure)volatilityStructure).TryInterpolate(tauYears);
+                var term = ((elbeRen.FXVolatilityTermStructure)volatilityStructure).GetVolatilityTermByExpiry(tauYears);
                 // If interpolation gives no VolatilityTerm, the calculator keeps its previous
                 // vanna-volga inputs.
                 if (!(term is elbeRen.FX.VolatilityTerm))

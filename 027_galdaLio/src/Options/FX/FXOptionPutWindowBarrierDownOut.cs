@@ -85,7 +85,7 @@ namespace galdaLio.Options.FX
                 m_propertiesMap.Add(Security.Properties.BarrierType, () => this.LowerBarrierType);
                 // The barrier is formatted with invariant culture and the price's decimal digits,
                 // so the text does not vary by machine locale.
-                m_formattedPropertiesMap.Add(Security.Properties.Barrier, () => this.LowerBarrier.ToString(Strategy.CurrencyFormat(PriceDecimalDigits), CultureInfo.InvariantCulture));
+                m_formattedPropertiesMap.Add(Security.Properties.Barrier, () => this.LowerBarrier.ToString("F" + PriceDecimalDigits, CultureInfo.InvariantCulture));
                 m_formattedPropertiesMap.Add(Security.Properties.BarrierType, () => this.LowerBarrierType.ToString());
 
                 m_propertiesMap.Remove(Security.Properties.WindowStartDate);
@@ -110,15 +110,15 @@ namespace galdaLio.Options.FX
              // The window dates live in the calculator, not on this object; with no calculator the
              // start reads as DateTime.MinValue, which the formatted property shows as an empty
              // string.
-             get { lock (m_calculatorLock) { return m_calculator == null ? DateTime.MinValue : (m_calculator as FXOptionCalcBarrierEuropeanWindow).StartMonitorDate; } }
+             get { lock (m_calculatorLock) { return m_calculator == null ? DateTime.MinValue : m_calculator.WindowStartDate; } }
              // Setting a date with no calculator is silently dropped.
-             set { lock (m_calculatorLock) { if (m_calculator != null) (m_calculator as FXOptionCalcBarrierEuropeanWindow).StartMonitorDate = value; } }
+             set { lock (m_calculatorLock) { if (m_calculator != null) m_calculator.WindowStartDate = value; } }
         }
 
         public override DateTime WindowEndDate
         {
-             get { lock (m_calculatorLock) { return m_calculator == null ? DateTime.MinValue : (m_calculator as FXOptionCalcBarrierEuropeanWindow).EndMonitorDate; } }
-             set { lock (m_calculatorLock) { if (m_calculator != null) (m_calculator as FXOptionCalcBarrierEuropeanWindow).EndMonitorDate = value; } }
+             get { lock (m_calculatorLock) { return m_calculator == null ? DateTime.MinValue : m_calculator.WindowEndDate; } }
+             set { lock (m_calculatorLock) { if (m_calculator != null) m_calculator.WindowEndDate = value; } }
         }
 
         public override Underlying Underlying

@@ -9,7 +9,7 @@ using DataFeed;
 namespace galdaLio.Options.FX
 {
     // Proxy wrappers the callers name in this class: each does what its name and arguments say; the trailing
-    // int/char arguments are obfuscation and ignored. A decoder's table is not in the source, so it returns no text.
+    // int/char arguments are obfuscation and ignored.
     public partial class FXOptionPutWindowBarrierUpIn
     {
         internal static int GetBarCount<T0>(T0 serie, int key1, char key2) where T0 : BarSerieInterface => serie.Count;

@@ -32,7 +32,7 @@ namespace galdaLio.Options.FX
                 if (m_calculator == null)
                     return;
 
-                var ts = (elbeRen.FX.FXVolatilityTermStructure)FXOptionTouchPutWindow.GetVolatilityTermStructure(UnderlyingCommodity.ResolveIdentifier(new elbeRen.FX.FXPairIdentifier(value.Name), 125, 35), true, 'ϔ', 'η');
+                var ts = (elbeRen.FXVolatilityTermStructure)FXOptionTouchPutWindow.GetVolatilityTermStructure(UnderlyingCommodity.ResolveIdentifier(new elbeRen.FXPairIdentifier(value.Name), 125, 35), true, 'ϔ', 'η');
                 // If no term structure or volatility term is found, the calculator keeps whatever
                 // volatilities it already had.
                 if (ts != null)
@@ -114,14 +114,14 @@ namespace galdaLio.Options.FX
             m_securityType = SecurityType.FX_OPTION_TOUCH_CALL;
             // Every constructor fixes the type to one-touch, whatever the base constructor set.
             this.ExoticType = elbeRen.ExoticType.TOUCH;
-            this.m_calculator = new elbeRen.FX.Binary.FXOptionCalcTouchCall();
+            this.m_calculator = new elbeRen.FXOptionCalcTouchCall();
         }
 
         public FXOptionTouchCall(IDataFeed df, SymbolSelection ss) : base(df, ss)
         {
             m_securityType = SecurityType.FX_OPTION_TOUCH_CALL;
             this.ExoticType = elbeRen.ExoticType.TOUCH;
-            this.m_calculator = new elbeRen.FX.Binary.FXOptionCalcTouchCall();
+            this.m_calculator = new elbeRen.FXOptionCalcTouchCall();
         }
 
         public FXOptionTouchCall(FXOptionTouchCall rhs): base(rhs)
@@ -134,14 +134,14 @@ namespace galdaLio.Options.FX
                 // cannot change mid-copy.
                 lock (rhs.m_calculatorLock)
                 {
-                    m_calculator = rhs.m_calculator.Clone() as elbeRen.FX.Binary.FXOptionCalcTouchCall;
+                    m_calculator = rhs.m_calculator.Clone() as elbeRen.FXOptionCalcTouchCall;
                 }
             }
             else
             {
                 // A null source, or one without a calculator, yields a fresh calculator with
                 // default inputs.
-                this.m_calculator = new elbeRen.FX.Binary.FXOptionCalcTouchCall();
+                this.m_calculator = new elbeRen.FXOptionCalcTouchCall();
             }
         }
         #endregion

@@ -1,3 +1,4 @@
+using elbeRen.FX.Binary;
 using System;
 using System.Collections.Generic;
 
@@ -142,9 +143,9 @@ namespace galdaLio.Options.FX
                     // The term structure is looked up by the pair identifier built from the
                     // underlying's name; the result is type-checked because it may not be a term
                     // structure.
-                    object maybeFXVolatility = elbeRen.FX.FXVolatilityTermStructure.GetInstance(new elbeRen.FX.FXPairIdentifier(value.Name).ToString(), true);
+                    object maybeFXVolatility = elbeRen.FXVolatilityTermStructure.GetInstance(new elbeRen.FXPairIdentifier(value.Name).ToString(), true);
 
-                    if (maybeFXVolatility is elbeRen.FX.FXVolatilityTermStructure)
+                    if (maybeFXVolatility is elbeRen.FXVolatilityTermStructure)
                     {
                         DateTime lastCalcDate = m_lastCalcAnalysisDate != DateTime.MinValue ? m_lastCalcAnalysisDate : DateTime.Now;
                         // Time to expiry in years on a 365-day basis, e.g. 73 days gives 0.2. It
@@ -153,7 +154,7 @@ namespace galdaLio.Options.FX
                         double expiryYears = (ExpiryDate - lastCalcDate).TotalDays / 365;
                         var volAccess = 
                             (maybeFXVolatility as
-                            elbeRen.FX.FXVolatilityTermStructure).GetTerm(expiryYears);
+                            elbeRen.FXVolatilityTermStructure).GetVolatilityTermByExpiry(expiryYears);
 
                         if (volAccess is elbeRen.FX.VolatilityTerm)
                         {

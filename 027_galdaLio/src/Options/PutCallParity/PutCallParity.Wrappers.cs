@@ -9,7 +9,7 @@ using DataFeed;
 namespace galdaLio.Options.PutCallParity
 {
     // Proxy wrappers the callers name in this class: each does what its name and arguments say; the trailing
-    // int/char arguments are obfuscation and ignored. A decoder's table is not in the source, so it returns no text.
+    // int/char arguments are obfuscation and ignored.
     public partial class PutCallParity
     {
         internal static double RoundValue(double value, int digits, int key1, int key2) => Math.Round(value, Math.Max(0, Math.Min(15, digits)));

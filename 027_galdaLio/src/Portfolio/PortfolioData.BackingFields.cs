@@ -1,0 +1,39 @@
+using System;
+using System.Collections.Generic;
+using DataFeed;
+using calneVo;
+using galdaLio.Strategies;
+
+namespace galdaLio.Portfolio
+{
+    public partial class PortfolioData
+    {
+        // The backing fields of the properties in PortfolioData.2.cs, which no piece declares.
+        private double ႣႨ;
+        private double ႣႰ;
+        private double ႣႣ;
+        private DateTime aaw;
+        private double ႳႤ;
+        private PortfolioSimulationParameters aaz;
+        private double ႳႥ;
+        private double ႳႭ;
+        private double ႳႷ;
+        private double ႳႠ;
+        private double ႳႨ;
+        private int aba;
+        private double zk;
+        private double zl;
+        private double ႳႳ;
+        private double ႼႤ;
+        private bool abb;
+        private string abc;
+        private VARConfidenceLevel zm;
+        private int Ⴍ;
+        private double zx;
+        private int zn;
+        private HashSet<PeriodicityPair> abd;
+        private double ႼႥ;
+        private double abe;
+        private static PropertyCategory<Properties> abf;
+    }
+}

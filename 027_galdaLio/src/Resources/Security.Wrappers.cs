@@ -1,0 +1,17 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using DataFeed;
+
+namespace galdaLio.Resources
+{
+    // Proxy wrappers the callers name in this class: each does what its name and arguments say; the trailing
+    // int/char arguments are obfuscation and ignored.
+    internal partial class Security
+    {
+        internal static bool IsSameDate(DateTime a, DateTime b) => IsSameDate(a, b, 0, default(char));
+    }
+}

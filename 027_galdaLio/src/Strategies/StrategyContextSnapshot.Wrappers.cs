@@ -1,0 +1,17 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using DataFeed;
+
+namespace galdaLio.Strategies
+{
+    // Proxy wrappers the callers name in this class: each does what its name and arguments say; the trailing
+    // int/char arguments are obfuscation and ignored.
+    public partial class StrategyContextSnapshot
+    {
+        internal static double ComputeOrderAmount(SymbolSelection symbol, double units, double rate) => units * rate;
+    }
+}

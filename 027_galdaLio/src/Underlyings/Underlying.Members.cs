@@ -1,0 +1,9 @@
+namespace galdaLio.Underlyings
+{
+    public partial class Underlying
+    {
+        // Fields the Underlying pieces read and write and no piece declares (written from those callers).
+        private double m_scaleFactor;
+        private double vegaMultiplier;
+    }
+}
