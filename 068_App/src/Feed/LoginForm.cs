@@ -12,7 +12,7 @@ namespace App.Feed
 	/// Login panel for the feed: collects product ID and password, and reports continue or cancel
 	/// through the base control's events.
 	/// </summary>
-	internal sealed class LoginForm : DataFeed.LoginControl
+	internal class LoginForm : DataFeed.LoginControl
 	{
 		private beeTableLayoutPanel groupPanel;
 

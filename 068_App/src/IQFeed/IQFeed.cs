@@ -37,6 +37,12 @@ namespace IQFeed
 
         public const string DATAFEED_NAME = "IQFeed";
 
+        // The feed protocol version the level 1 connection asks for.
+        internal const string ProtocolLevel = "6.2";
+
+        // The address of the feed's local service: the IQFeedHost application setting, this machine by default.
+        internal static string Host => System.Configuration.ConfigurationManager.AppSettings["IQFeedHost"] ?? "127.0.0.1";
+
         private static readonly DataFeedConfig _CONFIG;
 
         private static readonly string[] _ALL_DATA_FEED_NAMES;
@@ -246,8 +252,8 @@ namespace IQFeed
                                                                                 'ǯ', 474),
                                                                             'ˀ', 'ˉ'),
                                                                         755, 689);
-            FeedSocketClient.AppendValue<object, StringBuilder, string>(arguments, LoginPanel.LookupCachedString(null, 4, 559565602, null), ls.UserName(), 823, 885);
-            FeedSocketClient.AppendValue<object, StringBuilder, string>(arguments, LoginPanel.LookupCachedString(null, 6, 559565618, null), ls.Password(), 215, 149);
+            FeedSocketClient.AppendValue<object, StringBuilder, string>(arguments, LoginPanel.LookupCachedString(null, 4, 559565602, null), ls.GetUserName(), 823, 885);
+            FeedSocketClient.AppendValue<object, StringBuilder, string>(arguments, LoginPanel.LookupCachedString(null, 6, 559565618, null), ls.GetPassword(), 215, 149);
 
             SubscriptionManager.StartProcess<string, string>(_dataFeedFolder,
                                                             FeedSocketClient.TrimText<string>(SubscriptionManager.ToStringValue<object>(arguments, 'Ģ', 'ī'), 822, 855),
@@ -284,11 +290,11 @@ namespace IQFeed
                 this.state.OptionsReady = new AutoResetEvent(false);
 
                 this._subscriptionManager = new SubscriptionManager(this);
-                this.state.Session = new FeedSession(ls.RememberLogin(), this._subscriptionManager);
+                this.state.Session = new FeedSession(ls.GetRememberMe(), this._subscriptionManager);
 
-                this.state.Session.AddStateChanged(new FeedSession.StateChangedHandler(this.StoreHistory));
-                this.state.Session.AddPriceChanged(new FeedSession.ConnectionWorker2(this.StoreSymbolList));
-                this.state.Session.AddErrorOccurred(new FeedSession.ErrorHandler(this.StoreOptionChain));
+                this.state.Session.stateChanged += new FeedSession.StateChangedHandler(this.StoreHistory);
+                this.state.Session.priceChanged += new FeedSession.ConnectionWorker2(this.StoreSymbolList);
+                this.state.Session.errorOccurred += new FeedSession.ErrorHandler(this.StoreOptionChain);
             }
             catch (Exception ex)
             {
@@ -626,9 +632,9 @@ namespace IQFeed
                 {
                     result = history.Bars;
 
-                    if (!SubscriptionManager.IsNullOrEmptyValue<string>(history.Title(), ';', '\u0006'))
+                    if (!SubscriptionManager.IsNullOrEmptyValue<string>(history.Title, ';', '\u0006'))
                     {
-                        Error = history.Title();
+                        Error = history.Title;
                     }
                 }
             }
@@ -701,7 +707,7 @@ namespace IQFeed
             {
                 if (selection == null || selection.SymbolSelection == null || state.Session == null)
                 {
-                    result.set_Title(SelectionWindowHelpers.LookupString(typeof(FeedSession.ConnectionWorker), 1, 1477615423));
+                    result.Title = SelectionWindowHelpers.LookupString(typeof(FeedSession.ConnectionWorker), 1, 1477615423);
                     return result;
                 }
 
@@ -727,13 +733,13 @@ namespace IQFeed
                         key = state.Session.CreateChartKey(selection);
                         break;
                     default:
-                        result.set_Title(SelectionWindowHelpers.LookupString(typeof(FeedSession.ConnectionWorker), 1, 1477615473));
+                        result.Title = SelectionWindowHelpers.LookupString(typeof(FeedSession.ConnectionWorker), 1, 1477615473);
                         return result;
                 }
 
                 if (SubscriptionManager.IsNullOrEmptyValue<string>(key, 'ϫ', 'ϖ'))
                 {
-                    result.set_Title(LoginPanel.LookupCachedString(null, 0, 559565594, null));
+                    result.Title = LoginPanel.LookupCachedString(null, 0, 559565594, null);
                     return result;
                 }
 
@@ -760,7 +766,7 @@ namespace IQFeed
 
                 if (cached == null || cached.Bars == null)
                 {
-                    result.set_Title(SelectionWindowHelpers.LookupString(typeof(FeedSession.PendingSymbol), 5, 1477615469));
+                    result.Title = SelectionWindowHelpers.LookupString(typeof(FeedSession.PendingSymbol), 5, 1477615469);
                     return result;
                 }
 
@@ -815,7 +821,7 @@ namespace IQFeed
 
                             if (!SubscriptionManager.IsNullOrEmptyValue<string>(error, 'ǭ', 'ǐ'))
                             {
-                                result.set_Title(error);
+                                result.Title = error;
                             }
                         }
 
@@ -827,7 +833,7 @@ namespace IQFeed
 
                     if (merged == null || merged.Count < 1)
                     {
-                        result.set_Title(SelectionWindowHelpers.LookupString(typeof(SymbolListContext), 5, 1477615469));
+                        result.Title = SelectionWindowHelpers.LookupString(typeof(SymbolListContext), 5, 1477615469);
                         return result;
                     }
 
@@ -952,7 +958,7 @@ namespace IQFeed
             }
             catch (Exception ex)
             {
-                result.set_Title(ex.Message);
+                result.Title = ex.Message;
                 Logger.DFIQFeed.Error(ex);
                 return result;
             }
@@ -1000,7 +1006,7 @@ namespace IQFeed
             var result = 0;
 
             if (_subscriptionManager != null)
-                result += _subscriptionManager.SubscriptionCount();
+                result += _subscriptionManager.SubscriptionCount;
 
             return result;
         }
@@ -1542,7 +1548,7 @@ namespace IQFeed
             internal double SelectValue(Bar bar) => Resources.IQFeed.GetVolume<BarInterface>(bar, 962, 946);
         }
 
-        private sealed class OpenPositionCompletion
+        internal sealed class OpenPositionCompletion
         {
             public OnGetOpenPositionBySymbolAsyncCompletedDelegate onCompleted;
             public IQFeed feed;
@@ -1556,7 +1562,7 @@ namespace IQFeed
             }
         }
 
-        private sealed class AllOpenPositionsCompletion
+        internal sealed class AllOpenPositionsCompletion
         {
             public OnGetAllOpenPositionsAsyncCompletedDelegate onCompleted;
             public IQFeed feed;
@@ -1567,7 +1573,7 @@ namespace IQFeed
             }
         }
 
-        private sealed class SymbolsWithOpenPositionCompletion
+        internal sealed class SymbolsWithOpenPositionCompletion
         {
             public OnGetSymbolsWithOpenPositionCompletedDelegate onCompleted;
             public IQFeed feed;

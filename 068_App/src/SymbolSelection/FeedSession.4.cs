@@ -247,11 +247,11 @@ namespace App.SymbolSelection
 
                 // Once 100 or more subscriptions are open, the loop waits for ReadyCount to drop
                 // to zero before subscribing further symbols.
-                if (client.SubscriptionCount() >= 100)
+                if (client.SubscriptionCount >= 100)
                 {
                     int started = QuoteRecord.GetTickSince('̀', '͊');
 
-                    while (client.ReadyCount() > 0)
+                    while (client.ReadyCount > 0)
                     {
                         // The wait is capped at 30000 ticks from the start of this wait. Past
                         // that, the whole load is abandoned.

@@ -47,14 +47,14 @@ namespace App.SymbolSelection
                     continue;
                 }
                 client.Subscribe(new DataFeed.SymbolSelection { Symbol = symbol, DataFeed = SelectionWindowHelpers.LookupString(typeof(SelectionWindowHelpers.MultiSelectApplier), 7, 1477613972) }, true, null);
-                if (client.SubscriptionCount() < 100)
+                if (client.SubscriptionCount < 100)
                     continue;
 
                 int startTicks = Environment.TickCount;
                 // Once 100 or more subscriptions are outstanding, waits for the ready count to
                 // drain to zero before subscribing further, so the feed never holds an unbounded
                 // number of pending requests.
-                while (client.ReadyCount() > 0)
+                while (client.ReadyCount > 0)
                 {
                     // The subtraction stays correct when Environment.TickCount wraps past
                     // int.MaxValue, because the difference is still a small positive span. The
@@ -105,7 +105,7 @@ namespace App.SymbolSelection
                     continue;
 
                 DataFeed.SymbolSelection extraDefSymbol = new DataFeed.SymbolSelection { Symbol = symbol, DataFeed = SelectionWindowHelpers.LookupString(typeof(SelectionWindowHelpers.RefreshContext), 1, 1477613970), Expiry = optionData.ExpectedAt, Strike = optionData.Drawdown, PointValue = optionData.Ratio, TradingClass = optionData.Category };
-                OptionChainElement extraDefData = new OptionChainElement { Expiry = optionData.ExpectedAt, Strike = optionData.Drawdown, Symbol = extraDefSymbol, Series = isCall ? OptionSeries.Call : OptionSeries.Put };
+                OptionChainElement extraDefData = new OptionChainElement { Expiry = optionData.ExpectedAt, Strike = optionData.Drawdown, Symbol = extraDefSymbol, Series = isCall ? OptionSeries.CALL : OptionSeries.PUT };
                 data.Add(extraDefData);
             }
         }

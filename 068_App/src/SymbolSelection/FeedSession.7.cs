@@ -59,11 +59,11 @@ namespace App.SymbolSelection
 										// ones are added.
 										cmd.Parameters.Clear();
 										// defaults
-										cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@date", System.Data.DbType.String)).Value = dv[0];
-										cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@last", System.Data.DbType.String)).Value = dv[1];
-										cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@lastsize", System.Data.DbType.String)).Value = dv[2];
-										cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@totalvol", System.Data.DbType.String)).Value = dv[3];
-										cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@bid", System.Data.DbType.String)).Value = dv[4];
+										cmd.Parameters.Add("@date", System.Data.DbType.String).Value = dv[0];
+										cmd.Parameters.Add("@last", System.Data.DbType.String).Value = dv[1];
+										cmd.Parameters.Add("@lastsize", System.Data.DbType.String).Value = dv[2];
+										cmd.Parameters.Add("@totalvol", System.Data.DbType.String).Value = dv[3];
+										cmd.Parameters.Add("@bid", System.Data.DbType.String).Value = dv[4];
 										// optionals
 										object ask = DBNull.Value;
 										object askmx = DBNull.Value;
@@ -75,9 +75,9 @@ namespace App.SymbolSelection
 										if (dv.Length > 6) askmx = dv[6];
 										if (dv.Length > 7) bidmx = dv[7];
 										// add values
-										cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@ask", System.Data.DbType.String)).Value = ask;
-										cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@lastmx", System.Data.DbType.String)).Value = askmx;
-										cmd.Parameters.Add(new System.Data.SQLite.SQLiteParameter("@dailyvol", System.Data.DbType.String)).Value = bidmx;
+										cmd.Parameters.Add("@ask", System.Data.DbType.String).Value = ask;
+										cmd.Parameters.Add("@lastmx", System.Data.DbType.String).Value = askmx;
+										cmd.Parameters.Add("@dailyvol", System.Data.DbType.String).Value = bidmx;
 										cmd.ExecuteNonQuery();
 									}
 								}

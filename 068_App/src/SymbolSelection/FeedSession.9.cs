@@ -54,7 +54,7 @@ namespace App.SymbolSelection
             }
         }
 
-        private sealed class PendingSymbol
+        internal sealed class PendingSymbol
         {
             public QuoteRecord Target;
 
@@ -64,7 +64,7 @@ namespace App.SymbolSelection
             }
         }
 
-        private sealed class ConnectionWorker
+        internal sealed class ConnectionWorker
         {
             public FeedSession Owner;
             public string Symbol;
@@ -115,7 +115,7 @@ namespace App.SymbolSelection
             }
         }
 
-        private sealed class UiDispatcher
+        internal sealed class UiDispatcher
         {
             public MainForm Window;
             public MethodInvoker InvokeDelegate;

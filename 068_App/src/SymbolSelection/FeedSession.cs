@@ -44,8 +44,8 @@ namespace App.SymbolSelection
             session.NegativeResponseEvt += FlushCommands;
             session.Socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 
-            IPAddress _ip = IPAddress.Parse("127.0.0.1");
-            int _port = IQFeed.IQFeed.GetInstalledVersion(IQFeed.IQFeed.PortType.Lookup);
+            IPAddress _ip = IPAddress.Parse(IQFeed.IQFeed.Host);
+            int _port = IQFeed.IQFeed.GetInstalledVersion(FeedPort.Lookup);
             var ep = new IPEndPoint(_ip, _port);
 
             // A failed connect is only logged, so construction still completes and the payloads
@@ -57,7 +57,7 @@ namespace App.SymbolSelection
             }
             catch (SocketException ex)
             {
-                IQFeed.Resources.IQFeed.GetLogger().LogError(ex);
+                IQFeed.Resources.IQFeed.GetLogger(0, 0).Error(ex);
             }
 
             // The caller's flag becomes the pending state before Connect runs, so Connect sees it.

@@ -317,7 +317,7 @@ namespace App.SymbolSelection
             SQLiteParameterCollection GetParameters<T0>(T0 command, char key1, short key2)
             where T0 : global::System.Data.Common.DbCommand
         {
-            return ((global::System.Data.SQLite.SQLiteCommand)command).Parameters;
+            return ((global::System.Data.SQLite.SQLiteCommand)(object)command).Parameters;
         }
 
         [global::System.Security.SecuritySafeCritical]
@@ -399,7 +399,7 @@ namespace App.SymbolSelection
             where T0 : global::System.Data.Common.DbCommand
         {
             // The returned reader holds its command's connection busy until CloseReader is called.
-            return ((global::System.Data.SQLite.SQLiteCommand)command).ExecuteReader();
+            return ((global::System.Data.SQLite.SQLiteCommand)(object)command).ExecuteReader();
         }
 
         [global::System.Security.SecuritySafeCritical]
@@ -609,7 +609,7 @@ namespace App.SymbolSelection
         /// </summary>
         internal sealed class FeedSession
         {
-            internal ClientSession Context;
+            internal FeedSession2 Context;
             internal IQFeed.IQFeed Feed;
             internal object Token;
             internal global::System.Collections.Concurrent

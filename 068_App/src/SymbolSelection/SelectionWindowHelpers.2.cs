@@ -11,6 +11,7 @@ using beeUI;
 
 namespace App.SymbolSelection
 {
+	using SymbolSelection = DataFeed.SymbolSelection;
 	internal sealed partial class SelectionWindowHelpers : SymbolSelectionWindow
 	{
 		private void PopulateComboBox()

@@ -49,7 +49,7 @@ namespace App.SymbolSelection
             header.RowHeight = rowHeight;
         }
 
-        private sealed class CachedPage
+        internal sealed class CachedPage
         {
             public string FirstText;
             public string SecondText;
@@ -61,7 +61,7 @@ namespace App.SymbolSelection
             public string EighthText;
         }
 
-        private sealed class FeedQueries
+        internal sealed class FeedQueries
         {
             public SymbolSelection Selection;
             public SelectionWindowHelpers Owner;
@@ -77,7 +77,7 @@ namespace App.SymbolSelection
             }
         }
 
-        private sealed class MultiSelectApplier
+        internal sealed class MultiSelectApplier
         {
             public SelectionWindowHelpers Owner;
             public bool IsMultiSelect;
@@ -89,7 +89,7 @@ namespace App.SymbolSelection
             }
         }
 
-        private sealed class RefreshContext
+        internal sealed class RefreshContext
         {
             public SelectionWindowHelpers Owner;
             public object Sender;
@@ -104,7 +104,7 @@ namespace App.SymbolSelection
             }
         }
 
-        private sealed class QueryContext
+        internal sealed class QueryContext
         {
             public string CommandText;
             public SelectionWindowHelpers Owner;
@@ -162,7 +162,7 @@ namespace App.SymbolSelection
             }
         }
 
-        private sealed class SymbolListRefresher
+        internal sealed class SymbolListRefresher
         {
             public List<string> Symbols;
             public QueryContext Query;
@@ -206,7 +206,7 @@ namespace App.SymbolSelection
             }
         }
 
-        private sealed class CachedEntryResolver
+        internal sealed class CachedEntryResolver
         {
             public CachedPage CachedEntry;
 
@@ -219,7 +219,7 @@ namespace App.SymbolSelection
             }
         }
 
-        private sealed class GridEventForwarder
+        internal sealed class GridEventForwarder
         {
             public SelectionWindowHelpers Owner;
             public object Sender;

@@ -17,7 +17,7 @@ namespace App.SymbolSelection
     using DataFeed;
     using SymbolSelection = DataFeed.SymbolSelection;
 
-    internal sealed class SubscriptionManager : IDisposable
+    internal sealed partial class SubscriptionManager : IDisposable
     {
         private SymbolSelectionCache SymbolToSelection;
         private ConcurrentDictionary<string, QuoteRecord> Level1;
@@ -51,8 +51,8 @@ namespace App.SymbolSelection
             Session.Context.Socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 
             // The port comes from the installed feed for the Level1 port type; the service is
-            // always reached on the local loopback address.
-            EndPoint endpoint = new IPEndPoint(IPAddress.Parse("127.0.0.1"), IQFeed.IQFeed.GetInstalledVersion(IQFeed.IQFeed.PortType.Level1));
+            // reached at the Host setting's address (this machine by default).
+            EndPoint endpoint = new IPEndPoint(IPAddress.Parse(IQFeed.IQFeed.Host), IQFeed.IQFeed.GetInstalledVersion(FeedPort.Level1));
             try
             {
                 // If the connection fails, the commands and the worker start are skipped and the
@@ -135,7 +135,7 @@ namespace App.SymbolSelection
             if (selection == null)
             {
                 if (onSubscriptionCompleted != null)
-                    onSubscriptionCompleted(null, SubscriptionConnectionResult.BadSymbol);
+                    onSubscriptionCompleted(null, SubscriptionConnectionResult.NOT_CONNECTED);
                 return;
             }
             bool isNew = true;
@@ -160,7 +160,7 @@ namespace App.SymbolSelection
                 SendCommand(string.Format("w{0}", selection.Symbol));
             }
             if (onSubscriptionCompleted != null)
-                onSubscriptionCompleted(selection, SubscriptionConnectionResult.Success);
+                onSubscriptionCompleted(selection, SubscriptionConnectionResult.CONNECTED);
         }
 
         /// <summary>
@@ -236,7 +236,7 @@ namespace App.SymbolSelection
                     SymbolSelection = selection,
                     Name = selection.Name,
                     Symbol = selection.Identifier,
-                    Function = ConnectedItemFunction.Quotes
+                    Function = ConnectedItemFunction.REALTIME
                 };
                 ret.Add(info);
             }
