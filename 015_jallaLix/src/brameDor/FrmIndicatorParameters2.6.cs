@@ -26,39 +26,39 @@ namespace brameDor
 			this.layoutPanel = new beeTableLayoutPanel();
 			this.chkAlternate = new CheckBoxX();
 			this.chkOverlap = new CheckBoxX();
-			this.context.chkExtra = new CheckBoxX();
+			this.context.enableCheck = new CheckBoxX();
 			this.parameterGrid = new beeSuperGrid();
 			this.valueGridColumn = new GridColumn();
-			this.context.nameGridColumn = new GridColumn();
+			this.context.gridColumn = new GridColumn();
 			this.outputEditor = new ctlIndicatorOutput();
 			this.outputControl = new ctlIndicatorOutput();
 			this.plotOutput6 = new ctlIndicatorOutput();
-			this.context.indicatorOutput4 = new ctlIndicatorOutput();
-			this.context.indicatorOutput5 = new ctlIndicatorOutput();
-			this.context.indicatorOutput6 = new ctlIndicatorOutput();
-			this.context.indicatorOutput7 = new ctlIndicatorOutput();
-			this.context.indicatorOutput8 = new ctlIndicatorOutput();
-			this.context.mainLayoutPanel = new beeTableLayoutPanel();
+			this.context.firstOutput = new ctlIndicatorOutput();
+			this.context.secondOutput = new ctlIndicatorOutput();
+			this.context.thirdOutput = new ctlIndicatorOutput();
+			this.context.fourthOutput = new ctlIndicatorOutput();
+			this.context.fifthOutput = new ctlIndicatorOutput();
+			this.context.layoutPanel = new beeTableLayoutPanel();
 			this.tabControl = new SuperTabControl();
-			this.context.parametersPanel = new SuperTabControlPanel();
+			this.context.tabPanel = new SuperTabControlPanel();
 			this.bottomPanel = new PanelEx();
 			this.parametersTab = new SuperTabItem();
 			this.tabPanel = new SuperTabControlPanel();
-			this.context.outputsPanel = new PanelEx();
-			this.context.outputsTab = new SuperTabItem();
+			this.context.panel = new PanelEx();
+			this.context.tabItem = new SuperTabItem();
 			this.applyButton = new ButtonX();
 			this.applyItem = new ButtonItem();
-			this.context.nameColumn = new DataGridViewTextBoxColumn();
+			this.context.textColumn = new DataGridViewTextBoxColumn();
 			this.valueColumn = new DataGridViewTextBoxColumn();
 			this.topPanel = new PanelEx();
 			this.layoutPanel.SuspendLayout();
-			this.context.mainLayoutPanel.SuspendLayout();
+			this.context.layoutPanel.SuspendLayout();
 			((ISupportInitialize)(this.tabControl)).BeginInit();
 			this.tabControl.SuspendLayout();
-			this.context.parametersPanel.SuspendLayout();
+			this.context.tabPanel.SuspendLayout();
 			this.bottomPanel.SuspendLayout();
 			this.tabPanel.SuspendLayout();
-			this.context.outputsPanel.SuspendLayout();
+			this.context.panel.SuspendLayout();
 			this.topPanel.SuspendLayout();
 			this.SuspendLayout();
 			// 
@@ -85,7 +85,7 @@ namespace brameDor
 			resources.ApplyResources(this.layoutPanel, jallaLix.Resources.Editors.ctlEditorExpert.DecodeString(21, 3, 1311664132));
 			this.layoutPanel.Controls.Add(this.chkAlternate, 1, 2);
 			this.layoutPanel.Controls.Add(this.chkOverlap, 1, 1);
-			this.layoutPanel.Controls.Add(this.context.chkExtra, 2, 1);
+			this.layoutPanel.Controls.Add(this.context.enableCheck, 2, 1);
 			this.layoutPanel.Controls.Add(this.parameterGrid, 1, 0);
 			this.layoutPanel.Name = jallaLix.Resources.Editors.ctlEditorExpert.DecodeString(17, 1, 1311664134);
 			// 
@@ -105,10 +105,10 @@ namespace brameDor
 			// 
 			// chkExtra
 			// 
-			resources.ApplyResources(this.context.chkExtra, jallaLix.Resources.Editors.ctlEditorIndicator.ResolveCachedString(15, 2, 1659749053));
-			this.context.chkExtra.BackgroundStyle.CornerType = eCornerType.Square;
-			this.context.chkExtra.Name = jallaLix.Resources.Editors.ctlEditorIndicator.ResolveCachedString(4, 5, 1659749050);
-			this.context.chkExtra.Style = eDotNetBarStyle.StyleManagerControlled;
+			resources.ApplyResources(this.context.enableCheck, jallaLix.Resources.Editors.ctlEditorIndicator.ResolveCachedString(15, 2, 1659749053));
+			this.context.enableCheck.BackgroundStyle.CornerType = eCornerType.Square;
+			this.context.enableCheck.Name = jallaLix.Resources.Editors.ctlEditorIndicator.ResolveCachedString(4, 5, 1659749050);
+			this.context.enableCheck.Style = eDotNetBarStyle.StyleManagerControlled;
 			// 
 			// parameterGrid
 			// 
@@ -126,7 +126,7 @@ namespace brameDor
 			this.parameterGrid.PrimaryGrid.ColumnAutoSizeMode = ColumnAutoSizeMode.Fill;
 			this.parameterGrid.PrimaryGrid.ColumnHeader.RowHeight = 40;
 			this.parameterGrid.PrimaryGrid.Columns.Add(this.valueGridColumn);
-			this.parameterGrid.PrimaryGrid.Columns.Add(this.context.nameGridColumn);
+			this.parameterGrid.PrimaryGrid.Columns.Add(this.context.gridColumn);
 			jallaLix.ctlIndicatorOutput.SetRowHeights(this.parameterGrid.PrimaryGrid, 24, 15, 5);
 			jallaLix.Resources.Editors.ctlIndicatorOutput.SetExpandButtonType(this.parameterGrid.PrimaryGrid, ExpandButtonType.Circle, 482, 494);
 			this.parameterGrid.PrimaryGrid.FilterLevel = FilterLevel.None;
@@ -153,11 +153,11 @@ namespace brameDor
 			// 
 			// nameGridColumn
 			// 
-			this.context.nameGridColumn.AutoSizeMode = ColumnAutoSizeMode.AllCellsExceptHeader;
-			this.context.nameGridColumn.ColumnSortMode = ColumnSortMode.None;
-			resources.ApplyResources(this.context.nameGridColumn, jallaLix.Resources.Editors.ctlEditorIndicator.ResolveCachedString(9, 4, 1659750399));
-			this.context.nameGridColumn.Name = jallaLix.Resources.Editors.ctlEditorIndicator.ResolveCachedString(7, 5, 1659752189);
-			this.context.nameGridColumn.SortIndicator = SortIndicator.None;
+			this.context.gridColumn.AutoSizeMode = ColumnAutoSizeMode.AllCellsExceptHeader;
+			this.context.gridColumn.ColumnSortMode = ColumnSortMode.None;
+			resources.ApplyResources(this.context.gridColumn, jallaLix.Resources.Editors.ctlEditorIndicator.ResolveCachedString(9, 4, 1659750399));
+			this.context.gridColumn.Name = jallaLix.Resources.Editors.ctlEditorIndicator.ResolveCachedString(7, 5, 1659752189);
+			this.context.gridColumn.SortIndicator = SortIndicator.None;
 			// 
 			// outputEditor
 			// 
@@ -182,61 +182,61 @@ namespace brameDor
 			// 
 			// indicatorOutput4
 			// 
-			this.context.indicatorOutput4.Active = false;
-			this.context.indicatorOutput4.BackColor = jallaLix.Resources.Editors.ctlEditorIndicator.ResolveColor('ϩ', 930);
-			resources.ApplyResources(this.context.indicatorOutput4, jallaLix.Resources.Editors.ctlEditorExpert.DecodeString(25, 4, 1311664176));
-			this.context.indicatorOutput4.Name = jallaLix.Resources.Editors.ctlEditorExpert.DecodeString(7, 3, 1311664183);
+			this.context.firstOutput.Active = false;
+			this.context.firstOutput.BackColor = jallaLix.Resources.Editors.ctlEditorIndicator.ResolveColor('ϩ', 930);
+			resources.ApplyResources(this.context.firstOutput, jallaLix.Resources.Editors.ctlEditorExpert.DecodeString(25, 4, 1311664176));
+			this.context.firstOutput.Name = jallaLix.Resources.Editors.ctlEditorExpert.DecodeString(7, 3, 1311664183);
 			// 
 			// indicatorOutput5
 			// 
-			this.context.indicatorOutput5.Active = false;
-			this.context.indicatorOutput5.BackColor = jallaLix.Resources.Editors.ctlEditorIndicator.ResolveColor('¾', 245);
-			resources.ApplyResources(this.context.indicatorOutput5, jallaLix.Resources.Editors.ctlEditorExpert.DecodeString(21, 7, 1311664355));
-			this.context.indicatorOutput5.Name = jallaLix.Resources.Editors.ctlEditorExpert.DecodeString(7, 7, 1311664355);
+			this.context.secondOutput.Active = false;
+			this.context.secondOutput.BackColor = jallaLix.Resources.Editors.ctlEditorIndicator.ResolveColor('¾', 245);
+			resources.ApplyResources(this.context.secondOutput, jallaLix.Resources.Editors.ctlEditorExpert.DecodeString(21, 7, 1311664355));
+			this.context.secondOutput.Name = jallaLix.Resources.Editors.ctlEditorExpert.DecodeString(7, 7, 1311664355);
 			// 
 			// indicatorOutput6
 			// 
-			this.context.indicatorOutput6.Active = false;
-			this.context.indicatorOutput6.BackColor = jallaLix.Resources.Editors.ctlEditorIndicator.ResolveColor('\u008E', 197);
-			resources.ApplyResources(this.context.indicatorOutput6, jallaLix.Resources.Editors.ctlEditorExpert.DecodeString(19, 8, 1311664361));
-			this.context.indicatorOutput6.Name = jallaLix.Resources.Editors.ctlEditorExpert.DecodeString(13, 6, 1311664359);
+			this.context.thirdOutput.Active = false;
+			this.context.thirdOutput.BackColor = jallaLix.Resources.Editors.ctlEditorIndicator.ResolveColor('\u008E', 197);
+			resources.ApplyResources(this.context.thirdOutput, jallaLix.Resources.Editors.ctlEditorExpert.DecodeString(19, 8, 1311664361));
+			this.context.thirdOutput.Name = jallaLix.Resources.Editors.ctlEditorExpert.DecodeString(13, 6, 1311664359);
 			// 
 			// indicatorOutput7
 			// 
-			this.context.indicatorOutput7.Active = false;
-			this.context.indicatorOutput7.BackColor = jallaLix.Resources.Editors.ctlEditorIndicator.ResolveColor('\u008B', 192);
-			resources.ApplyResources(this.context.indicatorOutput7, jallaLix.Resources.Editors.ctlEditorIndicator.ResolveCachedString(10, 2, 1659752140));
-			this.context.indicatorOutput7.Name = jallaLix.Resources.Editors.ctlEditorIndicator.ResolveCachedString(15, 7, 1659752137);
+			this.context.fourthOutput.Active = false;
+			this.context.fourthOutput.BackColor = jallaLix.Resources.Editors.ctlEditorIndicator.ResolveColor('\u008B', 192);
+			resources.ApplyResources(this.context.fourthOutput, jallaLix.Resources.Editors.ctlEditorIndicator.ResolveCachedString(10, 2, 1659752140));
+			this.context.fourthOutput.Name = jallaLix.Resources.Editors.ctlEditorIndicator.ResolveCachedString(15, 7, 1659752137);
 			// 
 			// indicatorOutput8
 			// 
-			this.context.indicatorOutput8.Active = false;
-			this.context.indicatorOutput8.BackColor = jallaLix.Resources.Editors.ctlEditorIndicator.ResolveColor('ĩ', 354);
-			resources.ApplyResources(this.context.indicatorOutput8, IndicatorSerialization.LookupException.LookupString(1351680327, 3, null));
-			this.context.indicatorOutput8.Name = IndicatorSerialization.LookupException.LookupString(1351680332, 8, null);
+			this.context.fifthOutput.Active = false;
+			this.context.fifthOutput.BackColor = jallaLix.Resources.Editors.ctlEditorIndicator.ResolveColor('ĩ', 354);
+			resources.ApplyResources(this.context.fifthOutput, IndicatorSerialization.LookupException.LookupString(1351680327, 3, null));
+			this.context.fifthOutput.Name = IndicatorSerialization.LookupException.LookupString(1351680332, 8, null);
 			// 
 			// mainLayoutPanel
 			// 
-			this.context.mainLayoutPanel.BackColor = jallaLix.Resources.Editors.ctlEditorIndicator.ResolveColor('Ʀ', 493);
-			resources.ApplyResources(this.context.mainLayoutPanel, IndicatorSerialization.LookupException.LookupString(1351681890, 2, null));
-			this.context.mainLayoutPanel.Controls.Add(this.tabControl, 0, 0);
-			this.context.mainLayoutPanel.Controls.Add(this.cancelButton, 3, 2);
-			this.context.mainLayoutPanel.Controls.Add(this.okButton, 2, 2);
-			this.context.mainLayoutPanel.Controls.Add(this.applyButton, 0, 2);
-			this.context.mainLayoutPanel.Name = IndicatorSerialization.LookupException.LookupString(1351681888, 0, null);
+			this.context.layoutPanel.BackColor = jallaLix.Resources.Editors.ctlEditorIndicator.ResolveColor('Ʀ', 493);
+			resources.ApplyResources(this.context.layoutPanel, IndicatorSerialization.LookupException.LookupString(1351681890, 2, null));
+			this.context.layoutPanel.Controls.Add(this.tabControl, 0, 0);
+			this.context.layoutPanel.Controls.Add(this.cancelButton, 3, 2);
+			this.context.layoutPanel.Controls.Add(this.okButton, 2, 2);
+			this.context.layoutPanel.Controls.Add(this.applyButton, 0, 2);
+			this.context.layoutPanel.Name = IndicatorSerialization.LookupException.LookupString(1351681888, 0, null);
 			// 
 			// tabControl
 			// 
 			this.tabControl.BackColor = jallaLix.frmSignalNotification.GetForeColor(49, 81);
 			this.tabControl.CloseButtonOnTabsAlwaysDisplayed = false;
-			this.context.mainLayoutPanel.SetColumnSpan(this.tabControl, 4);
+			this.context.layoutPanel.SetColumnSpan(this.tabControl, 4);
 			this.tabControl.ControlBox.CloseBox.Name = jallaLix.Resources.Editors.ctlEditorExpert.DecodeString(7, 1, 1311664555);
 			this.tabControl.ControlBox.MenuBox.Name = jallaLix.Resources.Editors.ctlEditorExpert.DecodeString(29, 6, 1311664556);
 			this.tabControl.ControlBox.Name = jallaLix.Resources.Editors.ctlEditorExpert.DecodeString(25, 8, 1311664546);
 			this.tabControl.ControlBox.SubItems.AddRange(new BaseItem[] {
 				this.tabControl.ControlBox.MenuBox,
 				this.tabControl.ControlBox.CloseBox});
-			this.tabControl.Controls.Add(this.context.parametersPanel);
+			this.tabControl.Controls.Add(this.context.tabPanel);
 			this.tabControl.Controls.Add(this.tabPanel);
 			resources.ApplyResources(this.tabControl, jallaLix.Resources.Editors.ctlEditorExpert.DecodeString(12, 4, 1311665798));
 			this.tabControl.ForeColor = jallaLix.ctlEditorFunction.GetContrastColor('\u0378', 802);
@@ -246,15 +246,15 @@ namespace brameDor
 			this.tabControl.TabLayoutType = eSuperTabLayoutType.MultiLine;
 			this.tabControl.Tabs.AddRange(new BaseItem[] {
 				this.parametersTab,
-				this.context.outputsTab});
+				this.context.tabItem});
 			this.tabControl.TabStyle = eSuperTabStyle.VisualStudio2008Dock;
 			// 
 			// parametersPanel
 			// 
-			this.context.parametersPanel.Controls.Add(this.bottomPanel);
-			resources.ApplyResources(this.context.parametersPanel, jallaLix.Resources.Editors.ctlIndicatorOutput.DecodeString(1, null, 630845872, null));
-			this.context.parametersPanel.Name = jallaLix.Resources.Editors.ctlIndicatorOutput.DecodeString(4, null, 630845877, null);
-			this.context.parametersPanel.TabItem = this.parametersTab;
+			this.context.tabPanel.Controls.Add(this.bottomPanel);
+			resources.ApplyResources(this.context.tabPanel, jallaLix.Resources.Editors.ctlIndicatorOutput.DecodeString(1, null, 630845872, null));
+			this.context.tabPanel.Name = jallaLix.Resources.Editors.ctlIndicatorOutput.DecodeString(4, null, 630845877, null);
+			this.context.tabPanel.TabItem = this.parametersTab;
 			// 
 			// bottomPanel
 			// 
@@ -273,7 +273,7 @@ namespace brameDor
 			// 
 			// parametersTab
 			// 
-			this.parametersTab.AttachedControl = this.context.parametersPanel;
+			this.parametersTab.AttachedControl = this.context.tabPanel;
 			this.parametersTab.GlobalItem = false;
 			this.parametersTab.Name = jallaLix.Resources.Editors.ctlEditorIndicator.ResolveCachedString(3, 5, 1659752128);
 			this.parametersTab.PredefinedColor = eTabItemColor.Teal;
@@ -281,40 +281,40 @@ namespace brameDor
 			// 
 			// tabPanel
 			// 
-			this.tabPanel.Controls.Add(this.context.outputsPanel);
+			this.tabPanel.Controls.Add(this.context.panel);
 			resources.ApplyResources(this.tabPanel, jallaLix.Resources.Editors.ctlEditorIndicator.ResolveCachedString(0, 6, 1659749101));
 			this.tabPanel.Name = jallaLix.Resources.Editors.ctlEditorIndicator.ResolveCachedString(14, 4, 1659749103);
-			this.tabPanel.TabItem = this.context.outputsTab;
+			this.tabPanel.TabItem = this.context.tabItem;
 			// 
 			// outputsPanel
 			// 
-			this.context.outputsPanel.CanvasColor = SystemColors.Control;
-			this.context.outputsPanel.ColorSchemeStyle = eDotNetBarStyle.StyleManagerControlled;
-			this.context.outputsPanel.Controls.Add(this.outputEditor);
-			this.context.outputsPanel.Controls.Add(this.outputControl);
-			this.context.outputsPanel.Controls.Add(this.plotOutput6);
-			this.context.outputsPanel.Controls.Add(this.context.indicatorOutput4);
-			this.context.outputsPanel.Controls.Add(this.context.indicatorOutput5);
-			this.context.outputsPanel.Controls.Add(this.context.indicatorOutput6);
-			this.context.outputsPanel.Controls.Add(this.context.indicatorOutput7);
-			this.context.outputsPanel.Controls.Add(this.context.indicatorOutput8);
-			this.context.outputsPanel.DisabledBackColor = Color.Empty;
-			resources.ApplyResources(this.context.outputsPanel, jallaLix.Resources.Editors.ctlIndicatorOutput.DecodeString(8, null, 630846846, null));
-			this.context.outputsPanel.Name = jallaLix.Resources.Editors.ctlIndicatorOutput.DecodeString(1, null, 630846839, null);
-			this.context.outputsPanel.Style.Alignment = StringAlignment.Center;
-			this.context.outputsPanel.Style.BackColor1.ColorSchemePart = eColorSchemePart.PanelBackground;
-			this.context.outputsPanel.Style.Border = eBorderType.SingleLine;
-			this.context.outputsPanel.Style.BorderColor.ColorSchemePart = eColorSchemePart.PanelBorder;
-			this.context.outputsPanel.Style.ForeColor.ColorSchemePart = eColorSchemePart.PanelText;
-			this.context.outputsPanel.Style.GradientAngle = 90;
+			this.context.panel.CanvasColor = SystemColors.Control;
+			this.context.panel.ColorSchemeStyle = eDotNetBarStyle.StyleManagerControlled;
+			this.context.panel.Controls.Add(this.outputEditor);
+			this.context.panel.Controls.Add(this.outputControl);
+			this.context.panel.Controls.Add(this.plotOutput6);
+			this.context.panel.Controls.Add(this.context.firstOutput);
+			this.context.panel.Controls.Add(this.context.secondOutput);
+			this.context.panel.Controls.Add(this.context.thirdOutput);
+			this.context.panel.Controls.Add(this.context.fourthOutput);
+			this.context.panel.Controls.Add(this.context.fifthOutput);
+			this.context.panel.DisabledBackColor = Color.Empty;
+			resources.ApplyResources(this.context.panel, jallaLix.Resources.Editors.ctlIndicatorOutput.DecodeString(8, null, 630846846, null));
+			this.context.panel.Name = jallaLix.Resources.Editors.ctlIndicatorOutput.DecodeString(1, null, 630846839, null);
+			this.context.panel.Style.Alignment = StringAlignment.Center;
+			this.context.panel.Style.BackColor1.ColorSchemePart = eColorSchemePart.PanelBackground;
+			this.context.panel.Style.Border = eBorderType.SingleLine;
+			this.context.panel.Style.BorderColor.ColorSchemePart = eColorSchemePart.PanelBorder;
+			this.context.panel.Style.ForeColor.ColorSchemePart = eColorSchemePart.PanelText;
+			this.context.panel.Style.GradientAngle = 90;
 			// 
 			// outputsTab
 			// 
-			this.context.outputsTab.AttachedControl = this.tabPanel;
-			this.context.outputsTab.GlobalItem = false;
-			this.context.outputsTab.Name = jallaLix.Resources.Editors.ctlEditorIndicator.ResolveCachedString(10, 1, 1659748509);
-			this.context.outputsTab.PredefinedColor = eTabItemColor.Silver;
-			resources.ApplyResources(this.context.outputsTab, jallaLix.Resources.Editors.ctlEditorExpert.DecodeString(7, 3, 1311665841));
+			this.context.tabItem.AttachedControl = this.tabPanel;
+			this.context.tabItem.GlobalItem = false;
+			this.context.tabItem.Name = jallaLix.Resources.Editors.ctlEditorIndicator.ResolveCachedString(10, 1, 1659748509);
+			this.context.tabItem.PredefinedColor = eTabItemColor.Silver;
+			resources.ApplyResources(this.context.tabItem, jallaLix.Resources.Editors.ctlEditorExpert.DecodeString(7, 3, 1311665841));
 			// 
 			// applyButton
 			// 
@@ -335,10 +335,10 @@ namespace brameDor
 			// 
 			// nameColumn
 			// 
-			this.context.nameColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
-			resources.ApplyResources(this.context.nameColumn, jallaLix.Resources.Editors.ctlIndicatorOutput.DecodeString(2, null, 630846957, null));
-			this.context.nameColumn.Name = jallaLix.Resources.Editors.ctlIndicatorOutput.DecodeString(0, null, 630846392, null);
-			this.context.nameColumn.ReadOnly = true;
+			this.context.textColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
+			resources.ApplyResources(this.context.textColumn, jallaLix.Resources.Editors.ctlIndicatorOutput.DecodeString(2, null, 630846957, null));
+			this.context.textColumn.Name = jallaLix.Resources.Editors.ctlIndicatorOutput.DecodeString(0, null, 630846392, null);
+			this.context.textColumn.ReadOnly = true;
 			// 
 			// valueColumn
 			// 
@@ -350,7 +350,7 @@ namespace brameDor
 			// 
 			this.topPanel.CanvasColor = SystemColors.Control;
 			this.topPanel.ColorSchemeStyle = eDotNetBarStyle.StyleManagerControlled;
-			this.topPanel.Controls.Add(this.context.mainLayoutPanel);
+			this.topPanel.Controls.Add(this.context.layoutPanel);
 			this.topPanel.DisabledBackColor = Color.Empty;
 			resources.ApplyResources(this.topPanel, jallaLix.Resources.Editors.ctlEditorIndicator.ResolveCachedString(0, 4, 1659748996));
 			this.topPanel.Name = jallaLix.Resources.Editors.ctlEditorIndicator.ResolveCachedString(6, 4, 1659748996);
@@ -373,13 +373,13 @@ namespace brameDor
 			this.Name = jallaLix.Resources.Editors.ctlEditorIndicator.ResolveCachedString(15, 3, 1659752153);
 			this.layoutPanel.ResumeLayout(false);
 			this.layoutPanel.PerformLayout();
-			this.context.mainLayoutPanel.ResumeLayout(false);
+			this.context.layoutPanel.ResumeLayout(false);
 			((ISupportInitialize)(this.tabControl)).EndInit();
 			this.tabControl.ResumeLayout(false);
-			this.context.parametersPanel.ResumeLayout(false);
+			this.context.tabPanel.ResumeLayout(false);
 			this.bottomPanel.ResumeLayout(false);
 			this.tabPanel.ResumeLayout(false);
-			this.context.outputsPanel.ResumeLayout(false);
+			this.context.panel.ResumeLayout(false);
 			this.topPanel.ResumeLayout(false);
 			this.ResumeLayout(false);
 		}

@@ -4,6 +4,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using System.Windows.Forms;
 using DevComponents.DotNetBar;
 
 namespace brameDor
@@ -18,6 +19,19 @@ namespace brameDor
         internal static string ConvertCase<T0>(T0 text, int key1, int key2) where T0 : class => (text as string).ToLowerInvariant();
 
         internal static Assembly GetAssembly(Type type, int key1, int key2) => type.Assembly;
+
+        /// <summary>Logs a failure of the named step.</summary>
+        private static void log(string source, Exception ex) => zalneBex.Logger.Main.Error(source, ex);
+
+        /// <summary>Gives the form's track bars the background of their container, so they blend with a dark theme.</summary>
+        private static void SetDarkTrackbar(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                if (child is TrackBar) child.BackColor = control.BackColor;
+                SetDarkTrackbar(child);
+            }
+        }
 
         /// <summary>Sets one of the dock bar's switches, chosen by the key pair.</summary>
         internal static void ApplyBarOptions<T0>(T0 bar, bool value, int key1, int key2) where T0 : Bar

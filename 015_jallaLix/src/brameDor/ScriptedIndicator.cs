@@ -477,7 +477,7 @@ namespace brameDor
                 if (!withWatchlistFolders && directory.Trim().ToUpper() == @"@")
                     continue;
 
-                foreach (var item in GetIndicatorsByDirectory(folder + directory, withWatchlistFolders))
+                foreach (var item in GetIndicatorsByDirectory(Path.Combine(folder, directory), withWatchlistFolders))
                 {
                     indicators.Add(Path.GetFileName(item));
                 }
@@ -493,6 +493,9 @@ namespace brameDor
 
             return indicators;
         }
+
+        /// <summary>Sets whether the indicator draws over the price chart.</summary>
+        internal static void ConfigureIndicator<T0>(T0 script, bool overlay, int key1, int key2) where T0 : IndicatorScript => script.Overlay = overlay;
 
         public static List<string> GetIndicators(bool withWatchlistFolders)
         {

@@ -8,7 +8,7 @@ using calneVo;
 
 namespace brameDor
 {
-    internal static class frmIndicatorSearch
+    public partial class frmIndicatorSearch
     {
         internal static void HideAndSuspend<T0>(T0 control, char key1, int key2) where T0 : Control
         {

@@ -1,5 +1,5 @@
-// The alert and expert generation of EditorUtils, moved here from EditorUtils.cs unchanged: it needs the
-// EasyScript engine (041: Alert, AlertIdentification) and the ExpertAdvisor class, so it stays out of the build until 041 builds.
+// The alert and expert generation of EditorUtils, moved here from EditorUtils.cs: it uses the
+// EasyScript engine (041: Alert, AlertIdentification) and the ExpertAdvisor class.
 using calneVo;
 using beeScriptEditor;
 using beeScripts;
@@ -67,7 +67,7 @@ namespace jallaLix
             
             var akey = new Alert();
 
-            akey.identification.Identity = name;
+            akey.identification.ScriptName = name;
 
             // The display name lists the values in ascending key order followed by a newline, e.g.
             // "Cross(14,3)" plus NewLine.
@@ -98,14 +98,14 @@ namespace jallaLix
             if (ai == null)
                 return null;
 
-            var alert = EditorFileList.GetAlert(ai.Identity);
+            var alert = EditorFileList.GetAlert(ai.ScriptName);
 
             if (alert == null || !(alert is AlertScript))
                 return null;
 
             var akey = new Alert();
 
-            akey.identification.Identity = ai.Identity;
+            akey.identification.ScriptName = ai.ScriptName;
 
             // With no parameters the script template is used unchanged and the name is the bare
             // identity, with no trailing newline.
@@ -121,7 +121,7 @@ namespace jallaLix
                 }
 
                 akey.AlertName = string.Format("{0}({1}){2}",
-                                            ai.Identity,
+                                            ai.ScriptName,
                                              pars.StringListJoin(","),
                                              Environment.NewLine);
 
@@ -137,7 +137,7 @@ namespace jallaLix
             }
             else
             {
-                akey.AlertName = ai.Identity;
+                akey.AlertName = ai.ScriptName;
 
                 akey.AlertScript = (alert as AlertScript).Script0;
             }
@@ -194,7 +194,7 @@ namespace jallaLix
                 exp.identification.Parameters.Add(key, value);
             }
 
-            exp.identification.Identity = name;
+            exp.identification.ScriptName = name;
 
             if (pars.Count > 0)
                 exp.Name = string.Format("{0}({1}){2}", 
@@ -227,14 +227,14 @@ namespace jallaLix
             if (ai == null)
                 return null;
 
-            var expert = (ExpertScript)EditorFileList.GetExpert(ai.Identity);
+            var expert = (ExpertScript)EditorFileList.GetExpert(ai.ScriptName);
 
             if (expert == null)
                 return null;
 
             var exp = new ExpertAdvisor();
             
-            exp.identification.Identity = ai.Identity;
+            exp.identification.ScriptName = ai.ScriptName;
 
             if (ai.Parameters.Count > 0)
             {
@@ -248,7 +248,7 @@ namespace jallaLix
                 }
 
                 exp.Name = string.Format("{0}({1}){2}",
-                                            ai.Identity,
+                                            ai.ScriptName,
                                              pars.StringListJoin(","),
                                              Environment.NewLine);
 
@@ -268,7 +268,7 @@ namespace jallaLix
             }
             else
             {
-                exp.Name = ai.Identity;
+                exp.Name = ai.ScriptName;
 
                 exp.BuyScript = expert.Script_Buy;
                 exp.SellScript = expert.Script_Sell;

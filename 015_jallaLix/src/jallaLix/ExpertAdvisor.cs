@@ -73,13 +73,13 @@ namespace jallaLix
         }
         public string BuyScript
         {
-            get { return alertBuy.Script; }
-            set { alertBuy.Script = value; }
+            get { return alertBuy.AlertScript; }
+            set { alertBuy.AlertScript = value; }
         }
         public string SellScript
         {
-            get { return alertSell.Script; }
-            set { alertSell.Script = value; }
+            get { return alertSell.AlertScript; }
+            set { alertSell.AlertScript = value; }
         }
         public string Message
         {
@@ -276,7 +276,7 @@ namespace jallaLix
 
         public void RunScript()
         {
-            if (alertBuy.Main(Bars) == true)
+            if (alertBuy.RunScript(beeUserFunctionManager.UserFunctionManager.Instance) == true)
             {
                 Signal = BuyOrSell.Buy;
                 // Buy stamps LocalSettings.LocalTime while sell stamps DateTime.Now, so the two
@@ -299,7 +299,7 @@ namespace jallaLix
 
             // The sell script is checked even after a buy fired. If both fire on the same bars,
             // Sell overwrites Signal, SignalDateTime and AdvisorMessage.
-            if (alertSell.Main(Bars) == true)
+            if (alertSell.RunScript(beeUserFunctionManager.UserFunctionManager.Instance) == true)
             {
                 Signal = BuyOrSell.Sell;
                 SignalDateTime = DateTime.Now;

@@ -147,7 +147,7 @@ namespace jallaLix
             // Selecting the combo entry first rebuilds the grid with defaults; the loop below then
             // overwrites only the rows whose name matches a stored parameter. Parameters with no
             // matching row are dropped, and unmatched rows keep their defaults.
-            int com = comboAlerts.Items.IndexOf(a.identification.Name);
+            int com = comboAlerts.Items.IndexOf(a.identification.ScriptName);
             if (com >= 0)
                 comboAlerts.SelectedIndex = com;
 
@@ -201,7 +201,7 @@ namespace jallaLix
 
                 gridMain.PrimaryGrid.Rows.Add(newRow);
 
-                (newRow as GridRow).Cells[colOptionName].Value = par.DeclarationName;
+                (newRow as GridRow).Cells[colOptionName].Value = par.Name;
                 (newRow as GridRow).Cells[colOptionValue].Value = par.Value;
             }
             gridMain.PrimaryGrid.EndDataUpdate();
@@ -227,18 +227,18 @@ namespace jallaLix
 
             // Only a non-empty formula is validated; a non-empty result from Validator is treated
             // as an error message, and the dialog stays open.
-            if (!string.IsNullOrEmpty(a.Formula))
+            if (!string.IsNullOrEmpty(a.AlertScript))
             {
-                res = new Validator().Execute(a.Formula, EditorFileList.GetInstance());
+                res = new Validator().Validate(a.AlertScript, beeUserFunctionManager.UserFunctionManager.Instance);
 
                 if (!string.IsNullOrEmpty(res))
                 {
-                    ctlDebugEasyScriptWindows.ShowWarning(brameDor.ScriptedIndicator.InvalidParameter, brameDor.ScriptedIndicator.InvalidParameterMessage + res, true, null);
+                    beeUI.beeDialogs.ShowTaskError(brameDor.ScriptedIndicator.InvalidParameter, brameDor.ScriptedIndicator.InvalidParameterMessage + res, true, null);
                     return;
                 }
             }
 
-            a.identification.Name = name;
+            a.identification.ScriptName = name;
             // Parameters are rebuilt from the grid; rows with fewer than two cells or a null name
             // or value are skipped. Duplicate names would make Dictionary-style Add throw.
             a.identification.Parameters.Clear();
@@ -413,6 +413,9 @@ namespace jallaLix
             this.tlpMain.Controls.Add(this.btnNewAlert, 3, 1);
             this.tlpMain.Controls.Add(this.gridMain, 1, 2);
             this.tlpMain.Name = "tlpMain";
+            // the table's row and column styles (their resx layout settings are not in the source; Mono cannot apply them from a resx)
+            foreach (SizeType sizeType in new[] { SizeType.AutoSize, SizeType.AutoSize, SizeType.Percent, SizeType.AutoSize, SizeType.AutoSize }) this.tlpMain.RowStyles.Add(new RowStyle(sizeType, 100F));
+            foreach (SizeType sizeType in new[] { SizeType.AutoSize, SizeType.Percent, SizeType.AutoSize, SizeType.AutoSize }) this.tlpMain.ColumnStyles.Add(new ColumnStyle(sizeType, 100F));
             // 
             // chkShowParameters
             // 

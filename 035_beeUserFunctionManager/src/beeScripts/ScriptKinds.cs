@@ -32,6 +32,12 @@ namespace beeScripts
             ValueType = valueType;
         }
 
+        /// <summary>A copy of another parameter (the generators copy a script's parameters this way).</summary>
+        public Param(Param src)
+            : this(src.Name, src.Description, src.Min, src.Max, src.Step, src.Optimize, src.ValueObj, src.Group, src.ValueType)
+        {
+        }
+
         /// <summary>The value as an indicator's title shows it.</summary>
         public string GetParamAsString() => Value;
 
@@ -123,6 +129,10 @@ namespace beeScripts
     {
         public string Script0 = "";
 
+        public AlertScript() { }
+
+        public AlertScript(string script) { Script0 = script; }
+
         public object Clone() { return MemberwiseClone(); }
     }
 
@@ -150,7 +160,7 @@ namespace beeScripts
         public object Clone() { return MemberwiseClone(); }
     }
 
-    /// <summary>Binary writing and reading of indicator scripts and outputs inside other records.</summary>
+    /// <summary>Binary writing and reading of indicator and alert scripts and outputs inside other records.</summary>
     public static class SerializationSupport
     {
         public static void Write(this BinaryWriter bw, IndicatorScript script)
@@ -162,6 +172,25 @@ namespace beeScripts
         public static object ReadIndicatorScript(this BinaryReader br)
         {
             return br.ReadBoolean() ? null : IndicatorScript.ReadAsBinary(br);
+        }
+
+        public static void Write(this BinaryWriter bw, AlertScript script)
+        {
+            bw.Write(script == null);
+            if (script == null) return;
+            using (var ms = new MemoryStream())
+            {
+                new BinaryFormatter().Serialize(ms, script);
+                bw.Write((int)ms.Length);
+                bw.Write(ms.ToArray());
+            }
+        }
+
+        public static AlertScript ReadAlertScript(this BinaryReader br)
+        {
+            if (br.ReadBoolean()) return null;
+            using (var ms = new MemoryStream(br.ReadBytes(br.ReadInt32())))
+                return (AlertScript)new BinaryFormatter().Deserialize(ms);
         }
 
         public static void Write(this BinaryWriter bw, TIndicatorOutput output)

@@ -161,5 +161,8 @@ namespace jallaLix.Resources.Editors {
         internal static void CommitTransaction<T0>(T0 transaction, char code1, short code2) where T0 : global::System.Data.Common.DbTransaction {
             transaction.Commit();
         }
+
+        /// <summary>The connection string of a SQLite database file.</summary>
+        internal static object ConnectionParameter(string path) => "Data Source=" + path + ";Version=3;";
     }
 }
