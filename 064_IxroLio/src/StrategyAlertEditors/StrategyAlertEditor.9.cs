@@ -109,7 +109,7 @@ namespace StrategyAlertEditors
 		[SecuritySafeCritical]
 		internal static void DetachStatusMessage<T0, T1>(T1 m, T0 x, int y, int z) where T0 : class where T1 : Designer
 		{
-			m.StatusMessage -= (Designer.StatusMessageDelegate)(object)x;
+			m.StatusMessage -= (StatusMessageDelegate)(object)x;
 		}
 
 		[SecuritySafeCritical]

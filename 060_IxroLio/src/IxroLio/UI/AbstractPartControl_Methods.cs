@@ -58,15 +58,6 @@ namespace IxroLio.UI
                 trade.Cancel();
         }
 
-        /// <summary>
-        /// Always White, whatever the arguments.
-        /// </summary>
-        internal static Color GetDefaultColor(short first, short second)
-        {
-            return
-                Color.White;
-        }
-
         internal static Color GetSelectedColor<T0>(T0 dialog, short first, int second) where T0 : frmColorSelection
         {
             return

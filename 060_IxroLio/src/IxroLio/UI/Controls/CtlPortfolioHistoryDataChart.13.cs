@@ -87,23 +87,6 @@ namespace IxroLio.UI.Controls
             return rowStyles.Add(rowStyle);
         }
 
-        internal static Color PickSeriesColor(char first, int second)
-        {
-            // Only first XOR second in 15..17 yields a color; anything else returns
-            // default(Color), which is empty rather than black.
-            switch ((first ^ second) - 15)
-            {
-                case 0:
-                    return Color.DarkGoldenrod;
-                case 1:
-                    return Color.Cyan;
-                case 2:
-                    return Color.Navy;
-                default:
-                    return default(Color);
-            }
-        }
-
         internal static void SetTitleText<T0, T1>(T0 title, T1 text, char first, int second) where T0 : Title where T1 : class
         {
             // A text argument that is not a string sets the title text to null.

@@ -45,14 +45,6 @@ namespace IxroLio.UI.Controls
                 }
             }
 
-            /// <summary>
-            /// keyA and keyB do not affect the result; the same folder is always returned.
-            /// </summary>
-            internal static string GetAppDataPath(short keyA, short keyB)
-            {
-                return UserFolders.AppData;
-            }
-
             internal static Underlying GetUnderlying<T0>(T0 future, int keyA, int keyB) where T0 : UnderlyingFuture
             {
                 return future.Underlying;

@@ -202,11 +202,6 @@ namespace IxroLio.UI.Controls
             internal Label MaxLabel;
         }
 
-        internal sealed class ToggleState
-        {
-            internal bool IsEnabled;
-        }
-
         /// <summary>
         /// Selects what the Greeks chart shows; values are numbered from zero in declaration order,
         /// so reordering them changes any stored numeric value.

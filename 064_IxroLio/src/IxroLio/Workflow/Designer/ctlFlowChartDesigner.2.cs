@@ -293,16 +293,16 @@ namespace IxroLio.Workflow.Designer
 
                 switch (designerState.Designer.Document.Action)
                 {
-                    case DesignerAction.None:
+                    case DesignerAction.Select:
                         ApplyStrategyAction();
                         break;
-                    case DesignerAction.AddElement:
+                    case DesignerAction.Add:
                         ApplyElementType(designerState.Designer.Document.ElementType);
                         break;
-                    case DesignerAction.AddConnection:
+                    case DesignerAction.Delete:
                         RefreshDocumentView();
                         break;
-                    case DesignerAction.EditElement:
+                    case DesignerAction.Connect:
                         RaiseDesignerAction();
                         break;
                 }
@@ -326,7 +326,7 @@ namespace IxroLio.Workflow.Designer
                 // this does nothing.
                 if (isDirty)
                 {
-                    designerState.Designer.Document.Action = DesignerAction.None;
+                    designerState.Designer.Document.Action = DesignerAction.Select;
                 }
             }
             catch (Exception ex)
@@ -380,7 +380,7 @@ namespace IxroLio.Workflow.Designer
 
                 // Action is set before ElementType, so a PropertyChanged raised by the first
                 // assignment sees the type that was already there.
-                designerState.Designer.Document.Action = DesignerAction.AddElement;
+                designerState.Designer.Document.Action = DesignerAction.Add;
                 designerState.Designer.Document.ElementType = type;
 
             }

@@ -51,7 +51,7 @@ namespace IxroLio.Workflow.Designer
         }
 
         /// <summary>
-        /// Marks the current document with the TransactionLinkDrawnEnd action; runs only while
+        /// Marks the current document with the Connect action; runs only while
         /// isDirty is set.
         /// </summary>
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -61,7 +61,7 @@ namespace IxroLio.Workflow.Designer
             {
                 if (isDirty)
                 {
-                    StrategyAlertEditors.StrategyAlertEditor.SetAction(IxroLio.Workflow.Designer.Resources.ctlWorkflowProperties.GetDocument(designerState.Designer, 710, 661), DesignerAction.TransactionLinkDrawnEnd, '\u02AC', 690);
+                    StrategyAlertEditors.StrategyAlertEditor.SetAction(IxroLio.Workflow.Designer.Resources.ctlWorkflowProperties.GetDocument(designerState.Designer, 710, 661), DesignerAction.Connect, '\u02AC', 690);
                 }
             }
             catch (Exception e)

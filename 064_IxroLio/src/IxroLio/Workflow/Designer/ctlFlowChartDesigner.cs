@@ -29,9 +29,9 @@ namespace IxroLio.Workflow.Designer
 					StrategyAlertEditor.UpdateElementConnected(designerState.Designer, new IxroLio.Workflow.Diagram.Designer.ElementConnectEventHandler(OnElementConnected), 504, 399);
 					IxroLio.Workflow.Designer.Resources.ctlConditionEditor.RemoveElementSelection(designerState.Designer, new IxroLio.Workflow.Diagram.Designer.ElementSelectionEventHandler(OnElementSelected), 1014, '\u03ED');
 					StrategyAlertPanel.RemoveElementAddedHandler(designerState.Designer, new IxroLio.Workflow.Diagram.Designer.ElementAddedEventHandler(OnElementAdded), '\u00B5', 197);
-					IxroLio.Workflow.Designer.Resources.ctlStrategyQuickAlerts.UnsubscribeElementDeleted(designerState.Designer, new IxroLio.Workflow.Diagram.Designer.ElementDeletedEventHandler(OnElementRemoved), 131, 133);
+					IxroLio.Workflow.Designer.Resources.ctlStrategyQuickAlerts.UnsubscribeElementDeleted(designerState.Designer, new IxroLio.Workflow.Diagram.ElementDeletedEventHandler(OnElementRemoved), 131, 133);
 					IxroLio.Workflow.Designer.Resources.ctlWorkflowProperties.RemoveMouseUpHandler(designerState.Designer, new MouseEventHandler(HandleDesignerMouseDown), '5', 88);
-					StrategyAlertEditor.DetachStatusMessage(designerState.Designer, new IxroLio.Workflow.Diagram.Designer.StatusMessageDelegate(SetStatusText), 707, 704);
+					StrategyAlertEditor.DetachStatusMessage(designerState.Designer, new IxroLio.Workflow.Diagram.StatusMessageDelegate(SetStatusText), 707, 704);
 				}
 
 				if (actionEditor != null)
@@ -227,7 +227,7 @@ namespace IxroLio.Workflow.Designer
 				// if nothing is selected - nothing to do here
 				if (designerState.Designer.Document.SelectedElements.Count == 1)
 				{
-					designerState.Designer.BringToFrontElement(designerState.Designer.Document.SelectedElements[0]);
+					designerState.Designer.Document.BringToFrontElement(designerState.Designer.Document.SelectedElements[0]);
 
 					// A refresh is needed because reordering does not repaint the z-order change
 					// by itself.
@@ -251,7 +251,7 @@ namespace IxroLio.Workflow.Designer
 				// if nothing is selected - nothing to do here
 				if (designerState.Designer.Document.SelectedElements.Count == 1)
 				{
-					designerState.Designer.SendToBackElement(designerState.Designer.Document.SelectedElements[0]);
+					designerState.Designer.Document.SendToBackElement(designerState.Designer.Document.SelectedElements[0]);
 
 					designerState.Designer.Refresh();
 				}
@@ -273,7 +273,7 @@ namespace IxroLio.Workflow.Designer
 				// if nothing is selected - nothing to do here
 				if (designerState.Designer.Document.SelectedElements.Count == 1)
 				{
-					designerState.Designer.MoveUpElement(designerState.Designer.Document.SelectedElements[0]);
+					designerState.Designer.Document.MoveUpElement(designerState.Designer.Document.SelectedElements[0]);
 
 					designerState.Designer.Refresh();
 				}
@@ -295,7 +295,7 @@ namespace IxroLio.Workflow.Designer
 				// if nothing is selected - nothing to do here
 				if (designerState.Designer.Document.SelectedElements.Count == 1)
 				{
-					designerState.Designer.MoveDownElement(designerState.Designer.Document.SelectedElements[0]);
+					designerState.Designer.Document.MoveDownElement(designerState.Designer.Document.SelectedElements[0]);
 
 					designerState.Designer.Refresh();
 				}

@@ -20,7 +20,7 @@ namespace IxroLio.UI.Controls.Parts
     /// show, and the control sizes its own height to the header, one data row and the horizontal
     /// scroll bar.
     /// </summary>
-    public class CtlStrategyPropertiesHorizontalSnapshot : AbstractPartControl
+    public partial class CtlStrategyPropertiesHorizontalSnapshot : AbstractPartControl
     {
         /// <summary>
         /// Private window messages posted to this control's own handle. They defer the work until

@@ -787,11 +787,6 @@ namespace IxroLio.UI.Forms.Portfolio
             series.ChartArea = chartArea as string;
         }
 
-        internal static string GetDocumentsFolder(int check1, char check2)
-        {
-            return UserFolders.Documents;
-        }
-
         internal static double GetTaValue<TField>(TField field, int check1, short check2) where TField : PrinoTec.EasyScript.TaSdkField
         {
             return field.Value;

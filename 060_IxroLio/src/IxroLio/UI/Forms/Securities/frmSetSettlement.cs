@@ -26,7 +26,7 @@ using zalneBex;
 
 namespace IxroLio.UI.Forms.Securities
 {
-    public class frmSetSettlement : MetroForm
+    public partial class frmSetSettlement : MetroForm
     {
 
         Option beOption;

@@ -11,7 +11,7 @@ using IxroLio.UI.Controls.Parts;
 
 namespace IxroLio.UI.Forms.Securities
 {
-    public class frmShortPutExercise : MetroForm
+    public partial class frmShortPutExercise : MetroForm
     {
         public frmShortPutExercise(TShortPutExercisePosition standard, TShortPutExercisePosition optimized, string currencySymbol)
         {

@@ -1,0 +1,13 @@
+using System.Drawing;
+
+namespace App.OptionStrategyEditors
+{
+    // Colour proxy: the table that maps its keys to a colour is not in the source, so it gives no colour.
+    internal sealed partial class DividendsEditor
+    {
+        internal static Color ChooseColor(char key1, int key2)
+        {
+            return Color.Empty;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace IxroLio.UI.Controls
+{
+    public partial class CtlStrategyGreeksChart
+    {
+        internal sealed class ToggleState
+        {
+            internal bool IsEnabled;
+        }
+    }
+}

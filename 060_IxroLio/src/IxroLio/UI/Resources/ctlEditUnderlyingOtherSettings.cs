@@ -1,0 +1,20 @@
+using System.Drawing;
+using calneVo;
+
+namespace IxroLio.UI.Resources
+{
+    // Holds proxy wrappers of this part that no file of the tree declares. The string table DecodeString reads is not in
+    // the source, so it gives no text.
+    internal static partial class ctlEditUnderlyingOtherSettings
+    {
+        internal static string DecodeString(int id, long key1, int key2, int key3)
+        {
+            return "";
+        }
+
+        internal static int GetColorLuminance(Color color, int key1, int key2)
+        {
+            return color.Luminance();
+        }
+    }
+}
