@@ -178,7 +178,7 @@ namespace Charting
                 if (area.DrawLastPriceLine)
                 {
                     float lastPriceY = (float)Owner.ConvertToPixel(SupportResistanceZonesLengthExtensions.GetLastPriceValue<BarSerieInterface>(bars, 971, 'δ'));
-                    int right = Chart.ChartWidth - Chart.PriceAxisWidth;
+                    int right = Chart.plotWidth - Chart.PriceAxisWidth;
                     g.DrawLine(0f, lastPriceY, right, lastPriceY, area.LastPriceLineColor, area.LastPriceLineWidth, area.LastPriceLineStyle, D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null);
                 }
             }
@@ -193,7 +193,7 @@ namespace Charting
             // Bars share the width left after the price axis and right offset. Bar number 1 sits
             // at x = 0 and each further bar moves one step right; with no visible bars every x is
             // 0.
-            double available = Chart.ChartWidth - Chart.PriceAxisWidth - Chart.RightOffset;
+            double available = Chart.plotWidth - Chart.PriceAxisWidth - Chart.RightOffset;
             double step = 0d;
             int visibleBars = Chart.GetVisibleBarCount();
             if (visibleBars > 0)

@@ -16,7 +16,7 @@ namespace Charting
 		{
 			bool result = false;
 
-			if (chart.HitTest(mouse_loc))
+			if (_quoteViewerOverlay.HitTest(mouse_loc))
 			{
 				return true;
 			}

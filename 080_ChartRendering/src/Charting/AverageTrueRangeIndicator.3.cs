@@ -92,7 +92,7 @@ namespace Charting
                 Interlocked.Exchange(ref _settings.EndTicks, 0L);
                 Volatile.Write(ref IsDirty, true);
 
-                var buffer = _settings.Context?.BuildDepthBuffer(marketDepth) as SeriesBuffer;
+                var buffer = _settings.Context?.ApplyMarketDepth(marketDepth) as SeriesBuffer;
                 if (buffer == null) return;
 
                 ApplyIndicatorSeries(buffer, -1);
@@ -110,12 +110,12 @@ namespace Charting
         private void ProcessTimeAndSales(object sender, TimeAndSalesItem tasItem)
         {
             TimeAndSales tas = sender as TimeAndSales;
-            if (tas?.SymbolSelection == null) return;
+            if (tas?.Symbol == null) return;
             if (tasItem == null) return;
 
             SymbolSelection symbolSelection = GetFillColor();
             if (symbolSelection == null) return;
-            if (symbolSelection != tas.SymbolSelection) return;
+            if (symbolSelection != tas.Symbol) return;
 
             // Every matching trade print updates the volume levels before it is queued for the
             // trade log.
@@ -186,7 +186,7 @@ namespace Charting
 
         private ValuePanelElement GetOverlayRenderer()
         {
-            VolumeOverlay overlay = GetHost()?.Chart?.activeVolumeOverlay ?? default(VolumeOverlay);
+            VolumeOverlay overlay = base.GetHost()?.Chart?.activeVolumeOverlay ?? default(VolumeOverlay);
             ValuePanelElement renderer;
             // Yields null when the active overlay has no cached renderer.
             if (!_coloredAreaItems.TryGetValue(overlay, out renderer))

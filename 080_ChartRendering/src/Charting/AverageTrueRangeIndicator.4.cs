@@ -54,7 +54,7 @@ namespace Charting
             lastTick.TradeVolume = tick.TradeVolume;
             // The chart is only repainted while this indicator is the active one. The tick data
             // above is still recorded when it is not.
-            var isActive = Chart?.ActiveIndicator?.GetHost() == true;
+            var isActive = Chart?.ActiveIndicator?.GetEnabled() == true;
             if (!isActive)
                 return;
             Chart.Update();

@@ -122,7 +122,7 @@ namespace Charting
             }
 
             bool isCurrentBar = VolumeByPriceParameters.BarColoringEnumExtensions.IsAfter(CandlesVolumeParameters.OffsetDateTime(ref lastDate, period, '\u014F', 370), now, 769, 777);
-            object buffers = _settings.Context.GetSecondaryColor();
+            object buffers = _settings.Context.LoadPages();
             if (!(buffers is List<SeriesBuffer>) || ((List<SeriesBuffer>)buffers).Count < 1)
             {
                 return;

@@ -22,25 +22,25 @@ namespace Charting
                 switch (item)
                 {
                     case TradesAndVolumesDisplayItem.TotalTrades:
-                        return absolute ? Math.Abs(this.IndexSum()) : this.IndexSum();
+                        return absolute ? Math.Abs(this.IndexSum) : this.IndexSum;
                     case TradesAndVolumesDisplayItem.BuyTrades:
                         return absolute ? Math.Abs(this.StartIndex) : this.StartIndex;
                     case TradesAndVolumesDisplayItem.SellTrades:
                         return absolute ? Math.Abs(this.SpanLength) : this.SpanLength;
                     case TradesAndVolumesDisplayItem.TotalVolume:
-                        return absolute ? Math.Abs(this.BoundsSum()) : this.BoundsSum();
+                        return absolute ? Math.Abs(this.BoundsSum) : this.BoundsSum;
                     case TradesAndVolumesDisplayItem.BuyVolume:
                         return absolute ? Math.Abs(this.UpperBound) : this.UpperBound;
                     case TradesAndVolumesDisplayItem.SellVolume:
                         return absolute ? Math.Abs(this.LowerBound) : this.LowerBound;
                     case TradesAndVolumesDisplayItem.BuyVolumePercent:
-                        return absolute ? Math.Abs(this.UpperPercent()) : this.UpperPercent();
+                        return absolute ? Math.Abs(this.UpperPercent) : this.UpperPercent;
                     case TradesAndVolumesDisplayItem.SellVolumePercent:
-                        return absolute ? Math.Abs(this.LowerPercent()) : this.LowerPercent();
+                        return absolute ? Math.Abs(this.LowerPercent) : this.LowerPercent;
                     case TradesAndVolumesDisplayItem.Delta:
-                        return absolute ? Math.Abs(this.Range()) : this.Range();
+                        return absolute ? Math.Abs(this.Range) : this.Range;
                     case TradesAndVolumesDisplayItem.DeltaPercent:
-                        return absolute ? Math.Abs(this.RangePercent()) : this.RangePercent();
+                        return absolute ? Math.Abs(this.RangePercent) : this.RangePercent;
                     // None and any unlisted item yield 0 rather than throwing, so callers always
                     // get a number.
                     case TradesAndVolumesDisplayItem.None:

@@ -73,14 +73,14 @@ namespace Charting
 
                     // The fade extends below the zone low by ZoneDepthFactor of that price, e.g. a
                     // low of 100 with a factor of 0.05 fades down to 95.
-                    double fadeBottom = this.ConvertToPixel(zoneLow - zoneLow * this.Chart.ZoneDepthFactor);
+                    double fadeBottom = this.ConvertToPixel(zoneLow - zoneLow * this.Chart.DarvasStopPercent);
                     D2DRect fadeRect = new D2DRect(left, bottom, right - left + 2, (float)fadeBottom - bottom);
 
                     D2DGradientStop[] lastStops = new D2DGradientStop[2];
                     lastStops[0] = new D2DGradientStop(0f, new D2DColor(0.2f, D2DColor.White));
                     lastStops[1] = new D2DGradientStop(1f, new D2DColor(0.2f, D2DColor.Red));
 
-                    using (var brush = LineSegment.CreateGradientBrush<D2DDevice>(SpeedLinesTool.GetDevice<D2DControl>(this.GetHost().RenderControl, '¶', 221), fadeRect.left, fadeRect.top, fadeRect.left, fadeRect.bottom, lastStops, D2DGradientExtendMode.Clamp, default(D2DGradientGamma), 'Ȃ', 'Ɉ'))
+                    using (var brush = LineSegment.CreateGradientBrush<D2DDevice>(SpeedLinesTool.GetDevice<D2DControl>(this.Chart, '¶', 221), fadeRect.left, fadeRect.top, fadeRect.left, fadeRect.bottom, lastStops, D2DGradientExtendMode.Clamp, default(D2DGradientGamma), 'Ȃ', 'Ɉ'))
                     {
                         FibonacciTimeZones.FillRectangleWithBrush<D2DGraphics, D2DBrush>(g, fadeRect, brush, '˹', 658);
                     }
@@ -166,7 +166,7 @@ namespace Charting
                     int left = (int)OhlcSeriesPainter.RoundValue(this.Chart.XPixelFromPeriod(startIndex, false), 'Ě', 333);
                     int right = (int)OhlcSeriesPainter.RoundValue(this.Chart.XPixelFromPeriod(p, false), 'Ð', 135);
                     int top = (int)OhlcSeriesPainter.RoundValue(this.ConvertToPixel(zoneHigh), 'Ȃ', 597);
-                    float bottom = (float)this.ConvertToPixel(zoneLow - zoneLow * this.Chart.ZoneDepthFactor);
+                    float bottom = (float)this.ConvertToPixel(zoneLow - zoneLow * this.Chart.DarvasStopPercent);
                     D2DRect zoneRect = new D2DRect(left, top, right - left, bottom - top);
 
                     D2DGradientStop[] stops = new D2DGradientStop[2];
@@ -197,7 +197,7 @@ namespace Charting
                 return;
 
             // Depth data is marked as not ready until the new subscription delivers.
-            TrendLineTool.WriteFlag(ref this.depthReady, false, 361, 292);
+            TrendLineTool.WriteFlag(ref this.IsDirty, false, 361, 292);
             this.SetStateIndex(levels);
             this._datafeed.SubscribeMarketDepth(this.GetFillColor(), levels, null);
         }
@@ -237,8 +237,8 @@ namespace Charting
 
         public void SetOpenPosition(bool show, DataFeed.OpenPosition position)
         {
-            this.chart.IsVisible(show);
-            this.chart.SetPosition(position);
+            this._quoteViewerOverlay.IsVisible(show);
+            this._quoteViewerOverlay.SetPosition(position);
         }
     }
 }

@@ -101,7 +101,7 @@ namespace Charting
         public bool HasPendingChanges()
         {
             long endTicks = SpeedLinesTool.ReadLong(ref this._settings.EndTicks, 888, 804);
-            bool flag = AreaSeriesRenderer2.ReadFlag(ref this.fillColor, 579, 582);
+            bool flag = AreaSeriesRenderer2.ReadFlag(ref this.IsDirty, 579, 582);
             // Pending only when the end tick count is above 1 and the flag is clear; a count of 0
             // or 1 always reports false.
             if (endTicks <= 1L)
@@ -153,7 +153,7 @@ namespace Charting
                     this._settings.Feed.OnNewQuote -= new DataFeed.NewQuoteHandler(this.ProcessTick);
                 if (this._datafeed != null)
                     this._datafeed.OnUpdateMarketDepth -= new DataFeed.UpdateMarketDepthHandler(this.ProcessMarketDepth);
-                this.DetachFeeds(true);
+                this.UnsubscribeMarketDepth(true);
                 if (this._settings.PollTimer != null)
                 {
                     this._settings.PollTimer.Dispose();

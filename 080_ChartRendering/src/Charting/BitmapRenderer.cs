@@ -10,7 +10,7 @@ namespace Charting
     /// </summary>
     internal sealed class BitmapRenderer : IDisposable
     {
-        internal static object FormatText<T0, T1>(T0 format, T1 arg, int key, char salt) where T0 : class => string.Format(format as string, arg);
+        internal static string FormatText<T0, T1>(T0 format, T1 arg, int key, char salt) where T0 : class => string.Format(format as string, arg);
 
         private D2DBitmapGraphics _graphics;
         private bool _disposed;

@@ -30,7 +30,7 @@ if(spacing>20d)spacing=20d;
 if(spacing>Chart.MaxCandleSpacing)Chart.MaxCandleSpacing=(int)OhlcSeriesPainter.RoundValue(spacing,'ɂ',533);
 // Bodies use three quarters of the gap, e.g. 3 becomes 2.25 before normalising, leaving visible
 // space between neighbouring candles.
-spacing=StockChartDX.PriceStyles.Settings.CandlesFootprintImbalanceAborptionParameters.NormalizeValue(spacing*0.75,'Ȏ','ɀ');
+spacing=StockChartDX.CandlesFootprintImbalanceAborptionParameters.NormalizeValue(spacing*0.75,'Ȏ','ɀ');
 if(spacing>Chart.MaxCandleSpacing)Chart.MaxCandleSpacing=(int)OhlcSeriesPainter.RoundValue(spacing,'ś',268);
 var upcolor=parameters.UpColor;
 var downcolor=parameters.DownColor;

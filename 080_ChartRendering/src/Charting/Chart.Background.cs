@@ -72,9 +72,8 @@ namespace Charting
 
 				var endY = PriceToY( endValue );
 				var startY = PriceToY( startValue );
-				if ( !QuadrantLinesSeries.IsUnbounded( endValue, '\u0238', 602 ) )
-					return;
-				if ( StockChartDX.Resources.Cursors.IsValidPriceValue( startValue, '"', 33 ) )
+				// Nothing is drawn when both ends of the range are infinite.
+				if ( QuadrantLinesSeries.IsUnbounded( endValue, '\u0238', 602 ) && StockChartDX.Resources.Cursors.IsValidPriceValue( startValue, '"', 33 ) )
 					return;
 
 				if ( OnSeriesMovedEventArgs.AreColorsDifferent( Chart.BackGradientTop, Chart.BackGradientBottom, '\u0247', '\u0262' ) )

@@ -16,6 +16,7 @@ namespace Charting
         internal static double Abs(double value, int key, int salt) => Math.Abs(value);
         internal static double AbsValue(double value, int key, int salt) => Math.Abs(value);
         internal static float AbsoluteValue(float value, int key, int salt) => Math.Abs(value);
+        internal static double AbsoluteValue(double value, int key, int salt) => Math.Abs(value);
         internal static double Ⴄ(double value, int key, int salt) => Math.Abs(value);
         /// <summary>The semilog price axis works on the decimal logarithm of the price.</summary>
         internal static double Transform(double value, int key, int salt) => Math.Log10(value);
@@ -58,6 +59,7 @@ namespace Charting
         internal static Cursor GetResizeCursor(char key, int salt) => Cursors.SizeWE;
         internal static D2DColor InvertColor(ref D2DColor color, char key, char salt) => new D2DColor(color.a, 1f - color.r, 1f - color.g, 1f - color.b);
         internal static bool ReadFlag(ref bool location, int key, int salt) => Volatile.Read(ref location);
+        internal static IDataFeed GetDataFeed<T0>(T0 symbol, int key, char salt) where T0 : SymbolSelection => AvailableDataFeeds.GetBySymbolSelection(symbol);
     }
 
     internal static class VolumeOverlayExtensions
@@ -73,7 +75,7 @@ namespace Charting
 
     internal sealed partial class TrendLineTool
     {
-        internal static void DisposeQuietly<T0>(T0 item, char key, int salt) => (item as IDisposable)?.Dispose();
+        internal static void DisposeQuietly<T0>(T0 item, char key, int salt) => GC.SuppressFinalize(item);
         internal static void WriteFlag(ref bool location, bool value, int key, int salt) => Volatile.Write(ref location, value);
     }
 

@@ -15,7 +15,7 @@ namespace Charting
     /// </summary>
     internal sealed class ChartIndicator : ChartIndicator2
     {
-        internal static global::unvell.D2DLib.D2DPoint ToPoint(System.Drawing.PointF point, int key, int salt) => new global::unvell.D2DLib.D2DPoint(point.X, point.Y);
+        internal static System.Drawing.Point ToPoint(System.Drawing.PointF point, int key, int salt) => System.Drawing.Point.Round(point);
         internal static string TrimValue(string value, int key, char salt) => value.Trim();
 
         #region factory
@@ -452,7 +452,7 @@ namespace Charting
             }
         }
 
-        private sealed class LabelCreator
+        internal sealed class LabelCreator
         {
             public IndicatorDrawer Label = null;
 

@@ -117,7 +117,7 @@ namespace Charting
                 Cursors.HeightRatio = Height / Chart.ChartWidth;
             }
 
-            float panelHeight = Renderer.Offset();
+            float panelHeight = Renderer.Offset;
             // When the renderer reports no height, the collapsed height comes from the font, or 9
             // if none is found, plus 10. With no font that gives 19.
             if (panelHeight < float.Epsilon)

@@ -17,7 +17,7 @@ namespace Charting
             {
                 var line = entry.Value;
                 if (line == null) continue;
-                line.OnMouseMove(point);
+                line.OnPointerMove(point);
             }
             foreach (var entry in this.Annotations)
             {

@@ -172,7 +172,7 @@ namespace Charting
             }
 
             // Highest ZOrder is tested first, so the topmost hit indicator consumes the move.
-            foreach (var si in Indicators2.OrderByDescending(item => item.Value.ZOrder))
+            foreach (var si in Indicators2.OrderByDescending(item => item.Value.GetZOrder()))
             {
                 if (si.Value is ChartIndicator2 vd)
                 {

@@ -147,7 +147,7 @@ namespace Charting
                     continue;
                 }
 
-                int remaining = RemoveIndicatorSeries(name);
+                int remaining = RemoveChartIndicator(name);
                 Chart.RaiseDeleteSeries(name);
                 // With one visible series or fewer there is no neighbour to absorb the space, so
                 // the bounds are left as they are.
@@ -414,7 +414,7 @@ namespace Charting
             }
             if (Lines.TryGetValue(a, out tool))
             {
-                return tool.Color();
+                return tool.Color;
             }
             if (Annotations.TryGetValue(a, out drawingObject))
             {

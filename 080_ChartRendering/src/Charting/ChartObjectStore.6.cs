@@ -22,7 +22,7 @@ namespace Charting
 
             if (Lines.TryGetValue(name, out DrawingTool line))
             {
-                line.Color(color);
+                line.Color = color;
                 return true;
             }
 

@@ -102,7 +102,7 @@ namespace Charting
                 bool hasIndicators = Indicators2.Keys.Any(DelegateCache.Instance.IsIndicatorKey)
                                      || Indicators2.Values.Any(DelegateCache.Instance.IsDerivedEntryItem);
 
-                D2DRect valueArea = MeasureValueArea(g);
+                D2DRect valueArea = DrawPriceAxis(g);
 
                 D2DRect p2 = default(D2DRect);
 

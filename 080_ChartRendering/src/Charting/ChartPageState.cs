@@ -6,6 +6,7 @@ namespace Charting
     internal sealed class ChartPageState
     {
         internal static double ComputeAbsoluteDelta(double value, int key, int salt) => global::System.Math.Abs(value);
+        internal static int ComputeAbsoluteDelta(int value, int key, int salt) => global::System.Math.Abs(value);
         internal static bool IsBold<T0>(T0 font, int key, char salt) where T0 : class => (font as global::System.Drawing.Font).Bold;
         internal static bool IsFontBold<T0>(T0 font, int key, char salt) where T0 : class => (font as global::System.Drawing.Font).Bold;
 

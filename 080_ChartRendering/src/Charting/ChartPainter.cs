@@ -451,7 +451,9 @@ namespace Charting
 
         internal static int ScaleForDpi<T0>(T0 control, int keyA, short keyB) where T0 : Control
         {
-            return control.DeviceDpi;
+            // Mono's Control has no DeviceDpi: the DPI is read from the control's graphics
+            using (var g = control.CreateGraphics())
+                return (int)Math.Round(g.DpiX);
         }
 
         internal static D2DPoint GetCenter(ref D2DRect rect, short keyA, char keyB)

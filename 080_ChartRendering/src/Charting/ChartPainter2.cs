@@ -76,7 +76,7 @@ namespace Charting
             if (labels.Count < 1) return;
 
             // Vertical limits for the whole label stack within this pane.
-            float top = (float)(store.LowerBound + store.Offset + store.Renderer.GetTopMargin());
+            float top = (float)(store.LowerBound + store.Offset + store.Renderer.Offset);
             float bottom = (float)store.Height;
             float maxSizeWidth = float.NegativeInfinity;
             float maxBoundsWidth = float.NegativeInfinity;
@@ -358,7 +358,7 @@ namespace Charting
 
                     DateTime date = default(DateTime);
                     double open = 0d, high = 0d, low = 0d, close = 0d, volume = 0d;
-                    PointAndFigureParameters.ReadBar(bar, ref date, ref open, ref high, ref low, ref close, ref volume, 520, 592);
+                    PointAndFigureParameters.ExtractBarValues(bar, ref date, ref open, ref high, ref low, ref close, ref volume, 520, 592);
 
                     // The label anchors at the bar's OHLC mean. For open 10, high 12, low 9 and
                     // close 11 this gives 42 * 0.25 = 10.5.
@@ -494,7 +494,7 @@ namespace Charting
                 // are none, and a tool with neither is skipped.
                 if (properties != null && properties.Count > 0)
                 {
-                    label = new LabelEntry { Color = tool.Color(), Price = price };
+                    label = new LabelEntry { Color = tool.Color, Price = price };
                     foreach (var item in properties)
                     {
                         label.AddLabel(item.Key, item.Value);
@@ -504,7 +504,7 @@ namespace Charting
                 {
                     string text = tool.GetDisplayText();
                     if (string.IsNullOrEmpty(text)) continue;
-                    label = new LabelEntry { Color = tool.Color(), Title = text, Price = price };
+                    label = new LabelEntry { Color = tool.Color, Title = text, Price = price };
                 }
 
                 while (result.ContainsKey(price))

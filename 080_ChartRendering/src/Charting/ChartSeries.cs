@@ -41,7 +41,7 @@ namespace Charting
         {
             get
             {
-                return owner?.labels;
+                return owner?.Chart;
             }
         }
 
@@ -54,7 +54,7 @@ namespace Charting
                     return null;
                 }
 
-                return owner.GetPanel();
+                return owner.GetHost();
             }
         }
 
@@ -247,7 +247,7 @@ namespace Charting
             ChartObjectStore panel = Panel;
             StockChartControl chart = Chart;
 
-            if(g == null || chart == null || panel == null || owner == null || !owner.Selected)
+            if(g == null || chart == null || panel == null || owner == null || !owner.IsLocked)
             {
                 return;
             }
@@ -348,7 +348,7 @@ namespace Charting
 
             IList<double> seriesValues = GetValues();
 
-            if(!owner.Visible || !owner.Selectable)
+            if(!owner.IsEnabled || !owner.IsVisible)
             {
                 return false;
             }
@@ -378,12 +378,12 @@ namespace Charting
             if(point.y < Math.Max(y1, y2) && point.y >= Math.Min(y1, y2))
             {
                 chart.ResetDirtyFlags();
-                owner.Selected = true;
+                owner.IsLocked = true;
                 changed = true;
             }
             else if(chart.CountIndicatorEntries() > 0)
             {
-                owner.Selected = false;
+                owner.IsLocked = false;
                 changed = true;
             }
 

@@ -87,7 +87,7 @@ namespace Charting
                     a.CanCustomize = c;
                     break;
                 case 2:
-                    ((Bar)a).TabStop = c;
+                    ((DevComponents.DotNetBar.Bar)(object)a).TabStop = c;
                     break;
             }
         }
@@ -111,7 +111,7 @@ namespace Charting
             // returned.
             if ((e ^ c) - 39 == 0)
             {
-                result = ((SQLiteConnection)a).BeginTransaction();
+                result = ((SQLiteConnection)(object)a).BeginTransaction();
             }
             return result as SQLiteTransaction;
         }
@@ -123,7 +123,7 @@ namespace Charting
             // not added and 3 is returned.
             if ((f ^ e) - 39 == 0)
             {
-                return ((SQLiteParameterCollection)a).Add((SQLiteParameter)c);
+                return ((SQLiteParameterCollection)(object)a).Add((SQLiteParameter)(object)c);
             }
             return 3;
         }

@@ -382,7 +382,7 @@ namespace Charting
                 List<double> dates = null, open = null, high = null, low = null, close = null, volume = null;
                 // A -1 argument is passed so GetDataArrays fills all six lists. Only the one
                 // matching the element is returned.
-                bars.GetDataArrays(-1, ref dates, ref open, ref high, ref low, ref close, ref volume);
+                bars.GetArrays(-1, ref dates, ref open, ref high, ref low, ref close, ref volume);
                 // The element is lowercased before it is compared, so the resource strings are
                 // expected in lowercase. A null element throws here.
                 string value = element.ToLower();

@@ -17,7 +17,7 @@ namespace Charting
 	///////////////////////////////////////////////////////////////////////////////////
 	internal abstract class DrawingObjectBase : IDisposable
 	{
-		internal static double FormatScaled(double value, int digits, int key, int salt) => global::System.Math.Round(value, digits);
+		internal static string FormatScaled(double value, int digits, int key, int salt) => global::System.Math.Round(value, digits).ToString();
 		internal static double RoundToTick(double value, double tick, int key, char salt) => global::System.Math.Round(value / tick) * tick;
 
 		#region protected vars
@@ -235,7 +235,7 @@ namespace Charting
 			var result = new DrawingObject()
 			{
 				Key = Key,
-				Color = Color.ToColor(),
+				Color = Color.ToColor().ToArgb(),
 				FillStyle = Fill,
 				LineStyle = ((int)Stroke),
 				LineWidth = LineWidth,
@@ -259,7 +259,7 @@ namespace Charting
 				{ 
 					// Null items are stored as NaN so each parameter keeps its position in the
 					// list.
-					result.Parameters.Add(o != null ? (o.Value2Double()) : double.NaN); 
+					result.Parameters.Add(o != null ? (calneVo.Extensions.ConvertToDouble(o)) : double.NaN); 
 				}
 			}
 			int count = Chart?.Timestamps?.Count ?? 0;
@@ -683,13 +683,13 @@ namespace Charting
 					int cnt = bars?.Count ?? 0;
 					// The index is range-checked against this serie's own count, because series
 					// can differ in length from each other and from the chart.
-					if (iFrom >= 0 && iFrom < cnt && bars[iFrom] is BarInterface oBar)
+					if (iFrom >= 0 && iFrom < cnt && bars.GetItem(iFrom) is BarInterface oBar)
 					{
 						PointAndFigureParameters.GetOHLCPoints(oBar, out _, out var pOpen, out var pHigh, out var pLow, out var pClose, out _);
 						arrSer.Add(pOpen); arrSer.Add(pHigh); arrSer.Add(pLow);
 						arrSer.Add(pClose);
 					}
-					if (iTo >= 0 && iTo < cnt && bars[iTo] is BarInterface oBarTo)
+					if (iTo >= 0 && iTo < cnt && bars.GetItem(iTo) is BarInterface oBarTo)
 					{
 						PointAndFigureParameters.GetOHLCPoints(oBarTo, out _, out var pOpen1, out var pHigh1, out var pLow1, out var pClose1, out _);
 						arrDat.Add(pOpen1); arrDat.Add(pHigh1); arrDat.Add(pLow1);
@@ -770,7 +770,7 @@ namespace Charting
 				{
 					BarSerie bars = atr.GetLineWidth();
 					int cnt = bars?.Count ?? 0;
-					if (iFrom >= 0 && iFrom < cnt && bars[iFrom] is BarInterface oBar)
+					if (iFrom >= 0 && iFrom < cnt && bars.GetItem(iFrom) is BarInterface oBar)
 					{
 						PointAndFigureParameters.GetOHLCPoints(oBar, out _, out var pOpen, out var pHigh, out var pLow, out var pClose, out _);
 						arrSer.Add(pOpen); arrSer.Add(pHigh); arrSer.Add(pLow);

@@ -344,7 +344,7 @@ namespace Charting
 
 		public void Dispose()
 		{
-			// Chart references are dropped before the quiet disposal call runs on this instance.
+			// Chart references are dropped before finalization of this instance is suppressed.
 			ReleaseResources(true);
 			TrendLineTool.DisposeQuietly<object>(this, 'Ɯ', 418);
 		}

@@ -31,7 +31,7 @@ namespace Charting
 
         private StockChartControl Chart => context.Renderer?.Chart;
 
-        private ChartObjectStore ObjectStore => context.Renderer?.GetObjectStore();
+        private ChartObjectStore ObjectStore => context.Renderer?.GetHost();
 
         /// <summary>
         /// Draws nothing unless the graphics, the object store and the chart are all present, and

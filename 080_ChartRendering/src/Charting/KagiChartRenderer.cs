@@ -291,7 +291,7 @@ namespace Charting
                 {
                     // The last-price line runs from the left edge to the start of the right scale,
                     // at the last close.
-                    float y = (float)Owner.ConvertToPixel(serie.Last.Close);
+                    float y = (float)Owner.ConvertToPixel(serie.GetLastItem().Close);
                     var width = Chart.RenderWidth - Chart.RightScaleWidth;
                     g.DrawLine(0, y, width, y,
                         parameters.LastPriceLineColor, parameters.LastPriceLineWidth, parameters.LastPriceLineStyle,
@@ -413,14 +413,14 @@ namespace Charting
                     // the OHLC average.
                     if (parameters.PriceSource == default)
                     {
-                        value = serie.Last.Close;
+                        value = serie.GetLastItem().Close;
                         var percentValue = parameters.PercentBoxSize;
                         // Percent of the last close, e.g. close 200 with 1.5 percent gives a step
                         // of 3.
                         return value * percentValue * 0.01;
                     }
 
-                    serie.Last.GetOHLCValues(out _, out openValue, out highValue, out lowValue, out closeValue, out _);
+                    serie.GetLastItem().GetValues(out _, out openValue, out highValue, out lowValue, out closeValue, out _);
                     // Percent of the last bar's OHLC average, e.g. O 10, H 12, L 8, C 10 give 40 *
                     // 0.25 = 10, and 2 percent of that is 0.2.
                     return (closeValue + highValue + lowValue + openValue) * 0.25 * parameters.PercentBoxSize * 0.01;
@@ -441,7 +441,7 @@ namespace Charting
                 return null;
 
             // Returns null when the registered style is not Kagi parameters.
-            if (Chart.PriceStyles.TryGetValue(PriceStyleEnum.psKagi, out parameters))
+            if (Chart.priceStyleParameters.TryGetValue(PriceStyleEnum.psKagi, out parameters))
                 return parameters as KagiParameters;
 
             else

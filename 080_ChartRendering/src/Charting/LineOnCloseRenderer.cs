@@ -171,7 +171,7 @@ namespace Charting
                     var priceY = (float)Owner.ConvertToPixel(SupportResistanceZonesLengthExtensions.GetLastPriceValue<BarSerieInterface>((BarSerie)bars, 990, '\u03A1'));
                     // The line stops at the price scale. Unlike GetBarX, it does not subtract
                     // RightMargin.
-                    var right = Chart.ChartWidth - Chart.PriceScaleWidth;
+                    var right = Chart.plotWidth - Chart.PriceScaleWidth;
                     graphics.DrawLine(0f, priceY, (float)right, priceY, parameters.LastPriceLineColor, parameters.LastPriceLineWidth, parameters.LastPriceLineStyle, D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null);
                 }
             }
@@ -191,7 +191,7 @@ namespace Charting
         {
             double step = 0d;
             var visibleBars = Chart.GetVisibleBarCount();
-            double width = Chart.ChartWidth - Chart.PriceScaleWidth - Chart.RightMargin;
+            double width = Chart.plotWidth - Chart.PriceScaleWidth - Chart.RightMargin;
             if (visibleBars > 0)
                 step = width / visibleBars;
             return (barNumber - 1) * step;

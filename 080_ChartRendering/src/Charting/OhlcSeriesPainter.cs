@@ -203,7 +203,7 @@ namespace Charting
                 return null;
 
             PriceStyleParameters parameters;
-            if (!Chart.PriceStyleParameters.TryGetValue(PriceStyleEnum.psOHLCBars, out parameters))
+            if (!Chart.priceStyleParameters.TryGetValue(PriceStyleEnum.psOHLCBars, out parameters))
                 parameters = null;
 
             return parameters as OHLCParameters;

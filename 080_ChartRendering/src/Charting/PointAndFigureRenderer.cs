@@ -201,7 +201,7 @@ namespace Charting
 				D2DColor upColor = parameters.UpColor;
 				D2DColor downColor = parameters.DownColor;
 				// The right margin is subtracted here and again when the column width is computed.
-				int width = base.Chart.ChartWidth - base.Chart.PriceScaleWidth - base.Chart.RightMargin;
+				int width = base.Chart.plotWidth - base.Chart.PriceScaleWidth - base.Chart.RightMargin;
 				double left = 0.0;
 				double right = 0.0;
 				double lowerY = 0.0;
@@ -479,7 +479,7 @@ namespace Charting
 				if (parameters.DrawLastPriceLine)
 				{
 					float lastPriceY = (float)Owner.ConvertToPixel(((DataFeed.BarSerieInterface)indicator.GetLineWidth()).GetLastPrice());
-					width = base.Chart.ChartWidth - base.Chart.PriceScaleWidth;
+					width = base.Chart.plotWidth - base.Chart.PriceScaleWidth;
 					graphics.DrawLine(0f, lastPriceY, (float)width, lastPriceY, parameters.LastPriceLineColor, parameters.LastPriceLineWidth, parameters.LastPriceLineStyle, D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null);
 				}
 			}
@@ -539,7 +539,7 @@ namespace Charting
 				}
 				D2DColor upColor = parameters.UpColor;
 				D2DColor downColor = parameters.DownColor;
-				int width = base.Chart.ChartWidth - base.Chart.PriceScaleWidth - base.Chart.RightMargin;
+				int width = base.Chart.plotWidth - base.Chart.PriceScaleWidth - base.Chart.RightMargin;
 				double left = 0.0;
 				double right = 0.0;
 				double lowerY = 0.0;
@@ -774,7 +774,7 @@ namespace Charting
 				if (parameters.DrawLastPriceLine)
 				{
 					float lastPriceY = (float)Owner.ConvertToPixel(((DataFeed.BarSerieInterface)indicator.GetLineWidth()).GetLastPrice());
-					width = base.Chart.ChartWidth - base.Chart.PriceScaleWidth;
+					width = base.Chart.plotWidth - base.Chart.PriceScaleWidth;
 					graphics.DrawLine(0f, lastPriceY, (float)width, lastPriceY, parameters.LastPriceLineColor, parameters.LastPriceLineWidth, parameters.LastPriceLineStyle, D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null);
 				}
 			}

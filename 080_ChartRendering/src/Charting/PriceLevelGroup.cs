@@ -26,7 +26,7 @@ namespace Charting
 			IEnumerable<ControlHelpers> inRange = this.Items
 				.SelectMany(layer => layer.Controls)
 				.Where(item => item.Helpers.Low - offset <= this.Threshold && this.Threshold <= item.Helpers.High + offset);
-			this.TotalValue = inRange.Sum(item => item.Helpers.Value);
+			this.TotalValue = inRange.Sum(item => item.Helpers.Step);
 
 			// Counts layers, not the controls summed above.
 			this.Summary.Count = this.Items.Count<ChartLayer>();

@@ -105,6 +105,11 @@ namespace Charting
 			}
 		}
 
+		// the drawing and object edit mode is the pinned flag (ChartMode.Pinned)
+		public bool IsDrawingMode() => IsPinned;
+
+		public bool IsEditingEnabled() => IsPinned;
+
 		/// <summary>
 		/// Clears all six flags at once, including the write-only enabled and highlighted bits.
 		/// </summary>

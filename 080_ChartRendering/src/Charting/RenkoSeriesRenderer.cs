@@ -368,7 +368,7 @@ namespace Charting
 					return Settings.PointsBoxSize;
 				case RenkoParameters.BoxSizeMode.Percent:
 					{
-						if (Settings.PriceSource == BoxPriceSource.Close)
+						if (Settings.PriceSource == RenkoParameters.PriceSourceEnum.Close)
 						{
 							// In percent mode the box size is that percentage of the last price.
 							// For example, a price of 200 at 2% gives 4.

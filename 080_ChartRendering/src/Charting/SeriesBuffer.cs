@@ -8,7 +8,7 @@ namespace Charting {
     /// Holds two parallel arrays of depth levels, entries and state.Items, always swapped together
     /// under the lock so both have count elements.
     /// </summary>
-    internal sealed class SeriesBuffer {
+    internal sealed partial class SeriesBuffer {
         internal static int ColorToIndex(ref global::unvell.D2DLib.D2DColor color, char key, int salt) => color.ToInt();
         internal static global::unvell.D2DLib.D2DColor MakeColor(int alpha, int red, int green, int blue, int key, int salt) => global::unvell.D2DLib.D2DColor.FromArgb(alpha, red, green, blue);
 

@@ -58,7 +58,7 @@ namespace Charting
                 if (barCount < 1) return;
                 var parameters = GetParameters();
                 if (parameters == null) return;
-                var len = Chart.ChartWidth - Chart.ChartBorder - Chart.RightScaleBorder;
+                var len = Chart.plotWidth - Chart.ChartBorder - Chart.RightScaleBorder;
 
                 double boxLeft = 0;
                 var k = GetNumLines(parameters);
@@ -316,7 +316,7 @@ namespace Charting
                     var lastLinePos = (float)Owner.ConvertToPixel(SupportResistanceZonesLengthExtensions.GetLastPriceValue<BarSerieInterface>(barSeries, 603, 'Ȥ'));
                     // The last-price line spans the width including the right scale, unlike the
                     // boxes.
-                    len = Chart.ChartWidth - Chart.ChartBorder;
+                    len = Chart.plotWidth - Chart.ChartBorder;
                     g.DrawLine(0, lastLinePos, len, lastLinePos, parameters.LastPriceLineColor, parameters.LastPriceLineWidth, parameters.LastPriceLineStyle,
                         D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null);
                 }

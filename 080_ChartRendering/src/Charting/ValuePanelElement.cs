@@ -66,7 +66,7 @@ namespace Charting
 
             // Nothing is drawn until the host chain and its fx are available, since every size and
             // colour below comes from fx.
-            if (((ChartIndicator2)this.host)?.GetHost()?.fx == null) return;
+            if (((ChartIndicator2)this.host)?.GetHost()?.Chart == null) return;
 
             // Keys and values are joined in one string each, so the panel shows every label on one
             // line and every value on a second text run, both in dictionary order. A null
@@ -74,8 +74,8 @@ namespace Charting
             string label = string.Join(":", dicTooltips.Keys);
             string txt = string.Join(",", dicTooltips.Values);
 
-            D2DSize sizeLabel = ((ChartIndicator2)this.host).GetHost().fx.MeasureString(g, label, ((ChartIndicator2)this.host).GetHost().fx.Font);
-            D2DSize sizeValue = ((ChartIndicator2)this.host).GetHost().fx.MeasureString(g, txt, ((ChartIndicator2)this.host).GetHost().fx.Font);
+            D2DSize sizeLabel = ((ChartIndicator2)this.host).GetHost().Chart.MeasureString(g, label, ((ChartIndicator2)this.host).GetHost().Chart.Font);
+            D2DSize sizeValue = ((ChartIndicator2)this.host).GetHost().Chart.MeasureString(g, txt, ((ChartIndicator2)this.host).GetHost().Chart.Font);
             // The 8 pixels are the gap between the label column and the value column; the height
             // is the taller of the two measured strings.
             D2DSize sizePanel = new D2DSize(sizeLabel.width + 8 + sizeValue.width, Math.Max(sizeLabel.height, sizeValue.height));
@@ -85,10 +85,10 @@ namespace Charting
             // price panel, it is pushed left so its right edge, plus 8 pixels of padding, meets
             // that panel.
             float pl = pos.x + 10;
-            if (pl + sizePanel.width + 8 > ((ChartIndicator2)this.host).GetHost().fx.PanelWidth - ((ChartIndicator2)this.host).GetHost().fx.RightPanelWidth)
+            if (pl + sizePanel.width + 8 > ((ChartIndicator2)this.host).GetHost().Chart.PanelWidth - ((ChartIndicator2)this.host).GetHost().Chart.RightPanelWidth)
             {
                 // no more, layout to right
-                pl = ((ChartIndicator2)this.host).GetHost().fx.PanelWidth - ((ChartIndicator2)this.host).GetHost().fx.RightPanelWidth - sizePanel.width - 8;
+                pl = ((ChartIndicator2)this.host).GetHost().Chart.PanelWidth - ((ChartIndicator2)this.host).GetHost().Chart.RightPanelWidth - sizePanel.width - 8;
             }
 
             // The panel starts 21 pixels below the mouse and is moved up when its bottom would
@@ -108,7 +108,7 @@ namespace Charting
             // runs never overlap.
             D2DRect rtWhite = new D2DRect(pl + 2 + sizeLabel.width + 8, pt + 2, sizeValue.width + 4, sizePanel.height + 4);
 
-            D2DColor clrBack = ((ChartIndicator2)this.host).GetHost().fx.ValuePanelBackgroundColor;
+            D2DColor clrBack = ((ChartIndicator2)this.host).GetHost().Chart.ValuePanelBackgroundColor;
             g.FillRectangle(rtPanel, clrBack);
 
             // The text colour is derived from the background so it stays readable; alpha is then
@@ -116,8 +116,8 @@ namespace Charting
             D2DColor clrFore = AreaSeriesRenderer2.InvertColor(ref clrBack, 'j', 'b');
             clrFore.a = 1;
 
-            g.DrawText(label, clrFore, ((ChartIndicator2)this.host).GetHost().fx.Font, rtGray, DWriteTextAlignment.Leading, DWriteParagraphAlignment.Center, ((ChartIndicator2)this.host).GetHost().fx.Font.Bold ? DWriteFontWeight.Bold : DWriteFontWeight.Normal, (((ChartIndicator2)this.host).GetHost().fx.Font.Italic ? DWriteFontStyle.Italic : DWriteFontStyle.Normal), DWriteFontStretch.Normal, DWriteWordWrapping.NoWrap, DWriteTextOptions.Clip);
-            g.DrawText(txt, clrFore, ((ChartIndicator2)this.host).GetHost().fx.Font, rtWhite, DWriteTextAlignment.Leading, DWriteParagraphAlignment.Center, ((ChartIndicator2)this.host).GetHost().fx.Font.Bold ? DWriteFontWeight.Bold : DWriteFontWeight.Normal, (((ChartIndicator2)this.host).GetHost().fx.Font.Italic ? DWriteFontStyle.Italic : DWriteFontStyle.Normal), DWriteFontStretch.Normal, DWriteWordWrapping.NoWrap, DWriteTextOptions.Clip);
+            g.DrawText(label, clrFore, ((ChartIndicator2)this.host).GetHost().Chart.Font, rtGray, DWriteTextAlignment.Leading, DWriteParagraphAlignment.Center, ((ChartIndicator2)this.host).GetHost().Chart.Font.Bold ? DWriteFontWeight.Bold : DWriteFontWeight.Normal, (((ChartIndicator2)this.host).GetHost().Chart.Font.Italic ? DWriteFontStyle.Italic : DWriteFontStyle.Normal), DWriteFontStretch.Normal, DWriteWordWrapping.NoWrap, DWriteTextOptions.Clip);
+            g.DrawText(txt, clrFore, ((ChartIndicator2)this.host).GetHost().Chart.Font, rtWhite, DWriteTextAlignment.Leading, DWriteParagraphAlignment.Center, ((ChartIndicator2)this.host).GetHost().Chart.Font.Bold ? DWriteFontWeight.Bold : DWriteFontWeight.Normal, (((ChartIndicator2)this.host).GetHost().Chart.Font.Italic ? DWriteFontStyle.Italic : DWriteFontStyle.Normal), DWriteFontStretch.Normal, DWriteWordWrapping.NoWrap, DWriteTextOptions.Clip);
         }
 
         /// <summary>

@@ -175,7 +175,7 @@ namespace Charting
             object o = this.annotation.Text;
             // When no cached label text exists, the date is derived from the current x position
             // instead.
-            if (RenkoParameters.IsEmptyString<string>(o as string, 719, 648))
+            if (RenkoParameters.IsEmptyString(o as string, 719, 648))
                 o = this.Chart.FormatJulianDate(this.Chart.GetJDate((int)OhlcSeriesPainter.RoundValue(this.Chart.FirstVisibleIndex + this.Chart.XValueFromPixel(this.StartPoint.x) + 1d, 'ɠ', 567)));
             global::System.Drawing.ContentAlignment alignment = this.GetLabelAlignment();
             // The label box is the font height scaled by 92/76 wide and the object height tall,

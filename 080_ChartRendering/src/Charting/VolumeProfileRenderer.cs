@@ -15,7 +15,7 @@ namespace Charting
     /// Implements the <see cref="ValuePanelElement" />
     /// </summary>
     /// <seealso cref="ValuePanelElement" />
-    internal sealed class VolumeProfileRenderer : ValuePanelElement
+    internal sealed partial class VolumeProfileRenderer : ValuePanelElement
     {
         /// <summary>
         /// Initializes new instance of the <see
@@ -78,8 +78,8 @@ namespace Charting
             // This uses the same 15% strip that Render draws in, on the side set by DrawSide. The
             // anchor is cleared when the point falls outside that strip, so no tooltip is shown
             // there.
-            bool isOverBars = realTimeVolumeParams.DrawSide == ChartSide.Left ? point.x < width : point.x > w - width;
-            this.SetAnchor(isOverBars ? point : D2DPoint.NaN);
+            bool isOverBars = realTimeVolumeParams.DrawSide == RealTimeVolumeParameters.DrawSideEnum.Left ? point.x < width : point.x > w - width;
+            this.Anchor = isOverBars ? point : D2DPoint.NaN;
 
             var price = store.YToPrice(point.y);
             if (VolumeOverlayParameters.IsInvalidValue(price, 310, 361) || OnExceptionEventArgs.IsInfiniteValue(price, 632, 'ȳ'))
@@ -172,7 +172,7 @@ namespace Charting
             var maxColor = new D2DColor(0.36f, @params.MaxVolumeColor);
             var maxHoverColor = new D2DColor(0.6f, @params.MaxVolumeColor);
             // The text is aligned toward the chart edge the bars grow from.
-            var alignment = @params.DrawSide == ChartSide.Left ? DWriteTextAlignment.Trailing : DWriteTextAlignment.Leading;
+            var alignment = @params.DrawSide == RealTimeVolumeParameters.DrawSideEnum.Left ? DWriteTextAlignment.Trailing : DWriteTextAlignment.Leading;
 
             // The label colour is derived from the bar colour so that the text stands out against
             // the fill.
@@ -233,7 +233,7 @@ namespace Charting
                 // plot, maxWidth is 90, so a level holding half the maximum volume is drawn 45
                 // pixels long.
                 float width = (float)(maxWidth * (kvp.Value / max));
-                float x = @params.DrawSide == ChartSide.Left
+                float x = @params.DrawSide == RealTimeVolumeParameters.DrawSideEnum.Left
                               ? 1f
                               : w - width;
 
@@ -268,7 +268,7 @@ namespace Charting
         /// <param name="graphics">Direct2D graphics object.</param>
         public override void RenderOverlay(D2DGraphics graphics)
         {
-            var anchor = this.GetAnchor();
+            var anchor = this.Anchor;
             if (graphics == null)
                 return;
 

@@ -4,6 +4,8 @@ namespace StockChartDX
     internal static class CandlesFootprintImbalanceAborptionParameters
     {
         internal static double TruncateValue(double value, char key, char salt) => global::System.Math.Truncate(value);
+        internal static double NormalizeValue(double value, char key, char salt) => global::System.Math.Floor(value);
+        internal static double RoundValue(double value, char key, char salt) => global::System.Math.Round(value, 2);
 
         internal static string DecodeString(int index, object key, int seed) => string.Empty;
         internal static string GetString(int index, object key, int seed) => string.Empty;

@@ -25,7 +25,7 @@ namespace StockChartDX
     /// <summary>
     /// Args for changing of panel indexes
     /// </summary>
-    public class OnPanelsIndexesChangedArgs : EventArgs
+    public partial class OnPanelsIndexesChangedArgs : EventArgs
     {
         internal static object FormatDate(ref global::System.DateTime date, string format, char key, int salt) => date.ToString(format);
         internal static global::unvell.D2DLib.D2DPoint OffsetPoint(ref global::unvell.D2DLib.D2DPoint point, float dx, float dy, int key, char salt) => new global::unvell.D2DLib.D2DPoint(point.x + dx, point.y + dy);

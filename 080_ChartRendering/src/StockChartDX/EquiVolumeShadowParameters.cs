@@ -125,7 +125,7 @@ namespace StockChartDX
                 KagiParameters.WriteValue<BinaryWriter>(writer, 583362779, 319, 'ŷ');
                 KagiParameters.WriteValue<BinaryWriter>(writer, 1, 771, '͋');
 
-                OnFlatOpenPositionArgs.WriteFlag<BinaryWriter>(writer, DrawLastPriceLine, 'Η', 'Ά');
+                OnFlatOpenPositionArgs.WriteFlag(writer, DrawLastPriceLine, 'Η', 'Ά');
                 D2DColor color = LastPriceLineColor;
                 KagiParameters.WriteValue<BinaryWriter>(writer, SeriesBuffer.ColorToIndex(ref color, 'è', 141), 908, 'τ');
 

@@ -15,6 +15,7 @@ namespace StockChartDX
 
         private GroupingTimeFrameEnum _GroupingTimeFrame;
         private OnHLineMovedEventArgs.ParameterValues _MaxVolume;
+        private D2DColor OverlayColor;
 
         public GroupingTimeFrameEnum GroupingTimeFrame
         {

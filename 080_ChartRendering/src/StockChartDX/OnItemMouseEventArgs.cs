@@ -164,7 +164,7 @@ namespace StockChartDX
             internal string DrawingKey;
             internal string Version;
             internal string WatermarkText;
-            internal DateTime BarStartTime;
+            internal double BarStartTime;
             internal double YScaleMinTick;
             internal bool IsPanning;
             internal bool IsResizing;

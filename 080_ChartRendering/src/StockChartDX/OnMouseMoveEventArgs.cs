@@ -43,7 +43,7 @@ namespace StockChartDX
         internal static ChartSelection ReadChartSelectionFrom<T0>(T0 reader, short key1, int key2)
             where T0 : BinaryReader
         {
-            return SerializationSupport.ReadChartSelection(reader);
+            return reader.ReadChartSelection();
         }
 
         /// <summary>

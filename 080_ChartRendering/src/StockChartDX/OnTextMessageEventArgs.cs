@@ -5,7 +5,7 @@ namespace StockChartDX
     /// <summary>
     /// Carries a plain text message from the chart control to its host.
     /// </summary>
-    public class OnTextMessageEventArgs : EventArgs
+    public partial class OnTextMessageEventArgs : EventArgs
     {
         public string TextMessage;
     }

@@ -10,7 +10,7 @@ namespace StockChartDX
 	/// <summary> 
 	/// Point and Figure style parameters
 	/// </summary>  
-	public class PointAndFigureParameters : PriceStyleParameters
+	public partial class PointAndFigureParameters : PriceStyleParameters
 	{
 		internal static int GetThreadId(global::System.Threading.Thread thread, char key, char salt) => thread.ManagedThreadId;
 		internal static bool HitTestPoint(ref global::unvell.D2DLib.D2DPoint point, float x, float y, int radius, int key, char salt) => global::System.Math.Abs(point.x - x) <= radius && global::System.Math.Abs(point.y - y) <= radius;
@@ -18,7 +18,7 @@ namespace StockChartDX
 		internal static bool IsPointNear(ref global::unvell.D2DLib.D2DPoint point, float x, float y, int radius, int key, char salt) => global::System.Math.Abs(point.x - x) <= radius && global::System.Math.Abs(point.y - y) <= radius;
 		internal static bool ႨႣ(ref global::unvell.D2DLib.D2DPoint point, float x, float y, int radius, int key, char salt) => global::System.Math.Abs(point.x - x) <= radius && global::System.Math.Abs(point.y - y) <= radius;
 		internal static void DrawStyledEllipse<T0>(T0 g, float x, float y, float width, float height, global::unvell.D2DLib.D2DColor color, float weight, global::unvell.D2DLib.D2DDashStyle dash, global::unvell.D2DLib.D2DCapStyle startCap, global::unvell.D2DLib.D2DCapStyle endCap, global::unvell.D2DLib.D2DCapStyle dashCap, global::unvell.D2DLib.D2DLineJoinStyle join, float[] dashes, int key, int salt) where T0 : global::unvell.D2DLib.D2DGraphics => g.DrawEllipse(x, y, width, height, color, weight, dash, startCap, endCap, dashCap, join, dashes);
-		internal static void ExtractBarValues<T0>(T0 bar, ref global::System.DateTime time, ref double open, ref double high, ref double low, ref double close, ref double volume, int key, int salt) where T0 : global::DataFeed.BarInterface { time = bar.DateTime; open = bar.Open; high = bar.High; low = bar.Low; close = bar.Close; volume = bar.Volume; }
+		internal static void ExtractBarValues<T0>(T0 bar, ref global::System.DateTime time, ref double open, ref double high, ref double low, ref double close, ref double volume, int key, int salt) where T0 : global::DataFeed.BarInterface { time = bar.Date; open = bar.Open; high = bar.High; low = bar.Low; close = bar.Close; volume = bar.Volume; }
 
 		/// <summary>
 		/// Calculation modes for the box size. 

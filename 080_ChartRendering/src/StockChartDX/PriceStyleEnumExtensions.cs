@@ -5,7 +5,7 @@ using Charting;
 
 namespace StockChartDX
 {
-	public static class PriceStyleEnumExtensions
+	public static partial class PriceStyleEnumExtensions
 	{
 		internal static double FloorValue(double value, int key, int salt) => global::System.Math.Floor(value);
 		internal static global::System.DayOfWeek GetCalendarDayOfWeek<T0>(T0 calendar, global::System.DateTime date, int key, char salt) where T0 : global::System.Globalization.Calendar => calendar.GetDayOfWeek(date);
@@ -176,7 +176,7 @@ namespace StockChartDX
 				error = LocalizedStrings.GetAreaText();
 				return false;
 			}
-			var df = context.GetSecondaryColor()?.SymbolSelection?.DataFeed;
+			var df = DataFeed.AvailableDataFeeds.GetByChartSelection(context.GetSecondaryColor());
 			if (df == null)
 			{
 				error = LocalizedStrings.GetImbalanceAltText();
@@ -189,7 +189,7 @@ namespace StockChartDX
                     {
 						// Heatmap checks the feed from GetFillColor, not the one from
 						// GetSecondaryColor tested above; both must be non-null to reach here.
-						df = context.GetFillColor()?.DataFeed;
+						df = DataFeed.AvailableDataFeeds.GetBySymbolSelection(context.GetFillColor());
 						if (df == null)
 						{
 							error = LocalizedStrings.GetImbalanceAltText();
@@ -232,7 +232,7 @@ namespace StockChartDX
 					// Footprint and imbalance also read the feed from GetFillColor and need both
 					// Volume and LastTradeAggressor; a missing aggressor reports the same message
 					// as missing volume.
-					df = context.GetFillColor()?.DataFeed;
+					df = DataFeed.AvailableDataFeeds.GetBySymbolSelection(context.GetFillColor());
 					if (df == null)
 					{
 						error = LocalizedStrings.GetImbalanceAltText();

@@ -126,7 +126,7 @@ namespace StockChartDX
     /// <item><see cref="StockChartDX.PriceStyles.Settings.AreaParameters"/></item>
     /// </list>
     /// </summary>
-    public abstract class PriceStyleParameters
+    public abstract partial class PriceStyleParameters
     {
         internal static string BuildSafeFileName(string name, string replacement, int key, char salt) { foreach (char c in System.IO.Path.GetInvalidFileNameChars()) name = name.Replace(c.ToString(), replacement); return name; }
         internal static bool IsPointClicked(ref global::unvell.D2DLib.D2DPoint point, global::unvell.D2DLib.D2DPoint location, int radius, int key, char salt) => global::System.Math.Abs(point.x - location.x) <= radius && global::System.Math.Abs(point.y - location.y) <= radius;

@@ -463,7 +463,7 @@ namespace StockChartDX
 
                 // While the chart state reports that an update is in progress, the series are not
                 // rebuilt here. Only the redraw flag is set and the control is invalidated.
-                if (!chartState.IsUpdating)
+                if (!chartState.IsUpdating.Value)
                     RefreshSeries(true);
 
                 needsRedraw = true;
@@ -487,7 +487,7 @@ namespace StockChartDX
             {
                 fillColor = value;
 
-                if (!chartState.IsUpdating)
+                if (!chartState.IsUpdating.Value)
                     RefreshSeries(true);
 
                 needsRedraw = true;
@@ -515,7 +515,7 @@ namespace StockChartDX
             {
                 yAxisScale = value;
 
-                if (!chartState.IsUpdating)
+                if (!chartState.IsUpdating.Value)
                     RefreshSeries(true);
 
                 needsRedraw = true;

@@ -64,7 +64,7 @@ namespace StockChartDX
 
                 // While the chart is inside a batch update, the series refresh is left for the end
                 // of that update.
-                if (!chartState.IsUpdating)
+                if (!chartState.IsUpdating.Value)
                     RefreshSeries(true);
 
                 // The repaint is queued even during a batch update, so the control still paints
@@ -132,7 +132,7 @@ namespace StockChartDX
 
                 // Skipped during a batch update; the update's end is expected to refresh the
                 // series.
-                if (!chartState.IsUpdating)
+                if (!chartState.IsUpdating.Value)
                     RefreshSeries(true);
 
                 Invalidate();
@@ -191,7 +191,7 @@ namespace StockChartDX
 
             // During a batch update the series refresh is deferred. The chart items above are
             // still recalculated.
-            if (!chartState.IsUpdating)
+            if (!chartState.IsUpdating.Value)
                 RefreshSeries(true);
         }
 

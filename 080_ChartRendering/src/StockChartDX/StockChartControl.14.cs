@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
+using Charting;
 using System.Windows.Forms;
 using unvell.D2DLib;
 using unvell.D2DLib.WinForm;

@@ -152,7 +152,7 @@ namespace StockChartDX
 				if (!hasMouse)
 					return;
 
-				if (!chartState.IsLoading && !CustomCursors.ReadFlag(chartState.IsUpdating, 490, 393))
+				if (!chartState.IsLoading.Value && !CustomCursors.ReadFlag(chartState.IsUpdating, 490, 393))
 				{
 					List<int> scheduledToUnloading = new List<int>();
 

@@ -94,7 +94,7 @@ namespace StockChartDX
          {
             // The watermark is drawn only when the user has the ShowWatermark permission and is
             // not an admin.
-            if (gs is not null && OnTextMessageEventArgs.CheckPermission(UserPermissions.ShowWatermark, 'ͯ', 797) && !PageCache2.IsUserAdmin(510, 'ƨ'))
+            if (gs is not null && OnTextMessageEventArgs.CheckPermission(UserPermissions.FREE_LICENSE, 'ͯ', 797) && !PageCache2.IsUserAdmin(510, 'ƨ'))
             {
                var foreColor = LineOnCloseParameters.ToGdiColor(ref ForeColor, 'K', '.');
                var watermarkColor = SeriesBuffer.MakeColor(12, foreColor.R, foreColor.G, foreColor.B, 822, 812);

@@ -28,7 +28,7 @@ namespace StockChartDX
 				bool pointerHandled = AxisHelper.OnMouseMove(mouseLoc);
 				// While an axis drag is in progress, the crosshair, cursor and selection are left
 				// untouched.
-				if (AxisHelper.IsDragging())
+				if (AxisHelper.IsDragging)
 					return;
 
 				Legend.UpdateDrag(mouseLoc);
@@ -178,7 +178,7 @@ namespace StockChartDX
 
 			if (en != null)
 			{
-				chartState.MouseEventParams.Value = en;
+				chartState.PendingMouseMove.Value = en;
 				MathHelpers.SendMessage(windowHandle, 1030u, IntPtr.Zero, IntPtr.Zero);
 			}
 

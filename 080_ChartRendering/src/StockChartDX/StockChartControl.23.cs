@@ -72,7 +72,7 @@ namespace StockChartDX
                     {
                         series.IsDirty = true;
                     }
-                    series.DrawContent(graphics);
+                    series.RenderIfDirty(graphics);
                 }
 
                 Legend.DrawChart(graphics, this);
@@ -150,7 +150,7 @@ namespace StockChartDX
                 {
                     if (series != null && series.IsCrosshairVisible)
                     {
-                        series.DrawCrossHairValues(graphics, index);
+                        series.DrawRenderer(graphics, index);
                     }
                 }
 

@@ -208,7 +208,7 @@ namespace StockChartDX
                             ActiveIndicator = new MathHelpers2();
                             break;
                         case PriceStyleEnum.psCandleImbalance:
-                            ActiveIndicator = new CandlesImbalanceRenderer();
+                            ActiveIndicator = new ImbalanceSeries();
                             break;
                         case PriceStyleEnum.psTPO:
                             ActiveIndicator = new ChartTooltipProvider();

@@ -245,7 +245,7 @@ namespace StockChartDX
                                     ColoredAreaRenderer areaRenderer;
                                     current.Subscriptions.TryRemove(current3, out areaRenderer);
                                 }
-                                if (current.HasSeriesWithName(name) == PanelBase.SeriesLocation.slNone)
+                                if (current.RemoveChartIndicator(name) == 0)
                                 {
                                     if (this.CountVisibleSeries() > 1)
                                     {

@@ -28,6 +28,9 @@ namespace StockChartDX
                 PendingMouseMove = new ThreadSafeObject<MouseEventArgs>(null),
 				IsRendering = new ThreadSafeBool(false),
 				IsUpdating = new ThreadSafeBool(false),
+				IsLoading = new ThreadSafeBool(false),
+				RecalculatePending = new ThreadSafeBool(false),
+				RedrawPending = new ThreadSafeBool(false),
 				SyncRoot = new object(),
 				PositionSettings = new
 				OpenPositionSettings(),

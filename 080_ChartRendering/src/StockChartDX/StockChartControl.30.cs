@@ -49,7 +49,7 @@ namespace StockChartDX
                             if (indicator.GetPrimaryColor() == id ||
                               indicator.GetPrimaryColor() == secondaryID)
                             {
-                                indicator.DisplayOpenPosition(displayOpenPosition, openPosition);
+                                indicator.SetOpenPosition(displayOpenPosition, openPosition);
                                 return;
                             }
                         }

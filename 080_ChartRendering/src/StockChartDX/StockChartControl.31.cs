@@ -332,7 +332,7 @@ namespace StockChartDX
             {
                 return;
             }
-            value.SetGroup(group);
+            value.ChartGroup(group);
         }
 
         /// <summary>

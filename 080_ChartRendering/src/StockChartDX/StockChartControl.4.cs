@@ -34,18 +34,18 @@ namespace StockChartDX
 
 				// The buffer is replaced only when its size no longer matches. It is not created
 				// while either dimension is zero, for example when the control is minimized.
-				if (chartState.Renderer != null &&
-					(Math.Abs(chartState.Renderer.GetSize().width - width) > float.Epsilon ||
-					 Math.Abs(chartState.Renderer.GetSize().height - bitmapHeight) > float.Epsilon))
+				if (chartState.OffscreenRenderer != null &&
+					(Math.Abs(chartState.OffscreenRenderer.GetSize().width - width) > float.Epsilon ||
+					 Math.Abs(chartState.OffscreenRenderer.GetSize().height - bitmapHeight) > float.Epsilon))
 				{
-					chartState.Renderer.Dispose();
-					chartState.Renderer = null;
+					chartState.OffscreenRenderer.Dispose();
+					chartState.OffscreenRenderer = null;
 				}
 
-				if (chartState.Renderer == null && width > 0 && bitmapHeight > 0)
+				if (chartState.OffscreenRenderer == null && width > 0 && bitmapHeight > 0)
 				{
 					var size = new D2DSize(width, bitmapHeight);
-					chartState.Renderer = new BitmapRenderer(Device.CreateBitmapGraphics(size), size);
+					chartState.OffscreenRenderer = new BitmapRenderer(Device.CreateBitmapGraphics(size), size);
 				}
 
 				Legend?.ClearState();
@@ -100,7 +100,7 @@ namespace StockChartDX
 
 						if (panel.PanelStatus == ChartPanelStatus.Minimized)
 						{
-							panel.Height = panel.LowerBound + panel.Renderer.GetHeaderHeight();
+							panel.Height = panel.LowerBound + panel.Renderer.Offset;
 						}
 
 						bottom = panel.Height;

@@ -11,8 +11,8 @@ namespace StockChartDX
         internal int FirstVisibleBar { get => FirstVisibleIndex; set => FirstVisibleIndex = value; }
         internal int StartIndex { get => FirstVisibleIndex; set => FirstVisibleIndex = value; }
         internal int StartBar { get => FirstVisibleIndex; set => FirstVisibleIndex = value; }
-        internal int FirstBarInPane => FirstVisibleIndex;
-        internal int MinimumVisibleBarNumber => FirstVisibleIndex;
+        internal int FirstBarInPane { get => FirstVisibleIndex; set => FirstVisibleIndex = value; }
+        internal int MinimumVisibleBarNumber { get => FirstVisibleIndex; set => FirstVisibleIndex = value; }
         internal int FirstBarIndex { get => FirstVisibleIndex; set => FirstVisibleIndex = value; }
 
         internal int LastVisibleBar => LastIndex;
@@ -24,8 +24,9 @@ namespace StockChartDX
         internal int LastBarInPane => LastIndex;
         internal int LastBarIndex => LastIndex;
 
-        internal int ChartAreaWidth => ChartWidth;
-        internal int ClientWidth => ChartWidth;
+        // the width of the chart (ChartWidth holds its height)
+        internal int ChartAreaWidth => plotWidth;
+        internal int ClientWidth => plotWidth;
         internal int PlotWidth => plotWidth;
         internal int PriceScaleWidth => rightPadding;
         internal int PriceAxisWidth => rightPadding;
@@ -72,7 +73,6 @@ namespace StockChartDX
         internal Dictionary<PriceStyleEnum, PriceStyleParameters> ChartStyleParameters => priceStyleParameters;
         internal Dictionary<PriceStyleEnum, PriceStyleParameters> StyleSwitcher => priceStyleParameters;
         internal Dictionary<PriceStyleEnum, PriceStyleParameters> StylesParameters => priceStyleParameters;
-        internal Dictionary<PriceStyleEnum, PriceStyleParameters> PriceStyles => priceStyleParameters;
 
         internal List<D2DColor> BarColors => colorPalette;
         internal List<D2DColor> DefaultColors => colorPalette;
@@ -110,5 +110,76 @@ namespace StockChartDX
         internal void ႷႠႳ(D2DGraphics graphics, D2DPoint[] points, D2DColor color, float width) => graphics.DrawLines(points, color, width);
         internal void DrawPolyline(D2DGraphics graphics, D2DPoint[] points, D2DColor color, float width) => graphics.DrawLines(points, color, width);
         internal void FillPolygon(D2DGraphics graphics, D2DPoint[] points, D2DColor color, float width) => graphics.DrawPolygon(points, color, width, D2DDashStyle.Solid, color);
+
+        // the height of the plot: the control's own pieces keep it in ChartWidth
+        internal int PlotHeight => ChartWidth;
+
+        // the user's bar spacing (BarWidth, 1 to 49) each renderer subtracts from a period's span
+        internal int BarSpacing => BarWidth;
+        internal int BarGap => BarWidth;
+
+        // the widest half bar any renderer has drawn
+        private int maxHalfBarWidth;
+        internal int MaxCandleSpacing { get => maxHalfBarWidth; set => maxHalfBarWidth = value; }
+        internal int MaxBodyOffset { get => maxHalfBarWidth; set => maxHalfBarWidth = value; }
+        internal int MaxTickWidth { get => maxHalfBarWidth; set => maxHalfBarWidth = value; }
+        internal int BarHalfWidth { get => maxHalfBarWidth; set => maxHalfBarWidth = value; }
+
+        // the number of columns, boxes or lines a non-time style (kagi, point and figure, renko,
+        // three line break) has laid out
+        private int plottedColumns;
+        internal int KagiOccurances { get => plottedColumns; set => plottedColumns = value; }
+        internal int ColumnCount { get => plottedColumns; set => plottedColumns = value; }
+        internal int PlottedBarsCount { get => plottedColumns; set => plottedColumns = value; }
+        internal int BoxCount { get => plottedColumns; set => plottedColumns = value; }
+
+        // the space kept right of the last bar, as the other renderers subtract it
+        internal int LeftScaleWidth => chartHeight;
+        internal int LeftOffset => chartHeight;
+        internal int LeftMargin => rightPadding;
+        internal int LegendRightMargin => rightPadding;
+
+        // the renderers draw the Darvas boxes behind the bars when these are set
+        internal bool ShowIndicatorOverlay => DarvasBoxes;
+        internal bool ShowBackground => DarvasBoxes;
+        internal bool HighlightSessions => DarvasBoxes;
+        internal bool ShowGrid => DarvasBoxes;
+        internal bool OverlayEnabled => DarvasBoxes;
+        internal double ZoneDepthFactor => DarvasStopPercent;
+
+        internal bool UseGradientBars => ThreeDStyle;
+        internal bool PanelSeparatorsVisible => horizontalSeparatorsEnabled;
+        internal PriceStyleEnum PanelsSettingsManager => priceStyle;
+
+        // set while a panel draws; cleared when it is done
+        private bool isDrawing;
+        internal bool LockDrawing { get => isDrawing; set => isDrawing = value; }
+
+        /// <summary>
+        /// Time labels with the time of day for intraday series, set by the owner of the chart.
+        /// </summary>
+        public bool RealTimeXLabels { get; set; }
+
+        internal int GetReferencePeriod() => GetVisibleCount2();
+        internal int CalculateXOffset() => GetVisibleCount2();
+        internal void ClearObjectSelection() => ResetDirtyFlags();
+        internal int DrawMainTitle(D2DGraphics g, D2DRect rect) => DrawAxisLabel(g, rect);
+        internal void DrawIndicators(D2DGraphics g, D2DRect rect, int top) => DrawTitle(g, rect, top);
+        internal void DrawAreas(D2DGraphics g, D2DRect rect) => DrawItemTooltip(g, rect);
+
+        // the width of the chart and of the price scale right of it, as the value panel names them
+        internal int PanelWidth => plotWidth;
+        internal int RightPanelWidth => rightPadding;
+        internal D2DSize MeasureString(D2DGraphics graphics, string text, System.Drawing.Font font) => MeasureText(graphics, text, font);
+
+        // Mono's Control has no DeviceDpi: the DPI is read from the control's graphics
+        internal new int DeviceDpi
+        {
+            get
+            {
+                using (var g = CreateGraphics())
+                    return (int)Math.Round(g.DpiX);
+            }
+        }
     }
 }

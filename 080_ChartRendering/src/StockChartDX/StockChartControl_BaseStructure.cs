@@ -36,7 +36,7 @@ namespace StockChartDX
                     case ObjectType.otExitShortSymbolObject:
                     case ObjectType.otSignalSymbolObject:
                         foreach (ChartObjectStore panel in seriesList)
-                            result += panel.Lines.Count(t => t.Value.GetObjectType() == type);
+                            result += panel.Lines.Count(t => t.Value.Kind == type);
                         break;
 
                     // Counts every entry in Annotations2 without checking its type.
@@ -58,12 +58,12 @@ namespace StockChartDX
                     case ObjectType.otCandleChart:
                     case ObjectType.otIndicator:
                         foreach (ChartObjectStore panel in seriesList)
-                            result += panel.Indicators2.Count(t => t.Value.GetObjectType() == type);
+                            result += panel.Indicators2.Count(t => t.Value.Kind == type);
                         break;
                     // Only entries whose type is exactly otLineStudyObject are counted.
                     case ObjectType.otLineStudyObject:
                         foreach (ChartObjectStore panel in seriesList)
-                            result += panel.Annotations.Count(t => t.Value.GetObjectType() == type);
+                            result += panel.Annotations.Count(t => t.Value.ObjectKind == type);
                         break;
 
                     // Unlisted types, including otUndefined, yield 0.
@@ -243,7 +243,7 @@ namespace StockChartDX
 
                     // The total net profit is handed to SetTickSize.
                     series.SetTickSize(totalNetProfit);
-                    series.SetOpenPosition(openPosition);
+                    series.Offset(openPosition);
                 }
 
                 return true;

@@ -110,7 +110,7 @@ namespace StockChartDX.Resources {
         ///   Looks up a localized resource of type System.Byte[].
         /// </summary>
         internal static byte[] GetCursorBytes07() {
-            object obj = ResourceManager.GetObject(TradesAndVolumesTotalCandleDisplayItemExtensions.ResolveText(typeof(global::Charting.ChartItemBase), 1, 1772198466), resourceCulture);
+            object obj = ResourceManager.GetObject(TradesAndVolumesTotalCandleDisplayItemExtensions.ResolveText(typeof(ChartItemBase), 1, 1772198466), resourceCulture);
             return ((byte[])(obj));
         }
 
