@@ -60,7 +60,7 @@ using galdaLio.Options.FX; using galdaLio.Strategies; using galdaLio.Trades; usi
             double ul = double.NaN, ul1 = double.NaN;
 
             if (FXOptionFendetixBlackScholesPutCrypto.IsValidPriceRange(Underlying.HistoricalVolatility, 467, 501) &&
-                (PersistentTradeList.TransformValue(Underlying.HistoricalVolatility - 20.0, 14, 'C') > double.Epsilon))
+                (Loader.CorrelationTracker.AbsoluteValue(Underlying.HistoricalVolatility - 20.0, 'C', 14) > double.Epsilon))
             {
                 ul = Underlying.HistoricalVolatility * 0.33;
                 ul1 = Underlying.HistoricalVolatility * 3.00;

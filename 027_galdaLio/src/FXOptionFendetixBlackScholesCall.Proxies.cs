@@ -12,5 +12,7 @@ namespace galdaLio
     {
         internal static string FormatCurrency(double value, string currency, int key1, char key2) => calneVo.Extensions.ToCurrencyString(value, currency);
         internal static string FormatCurrency<T0>(double value, T0 currency, int key1, char key2) where T0 : class => calneVo.Extensions.ToCurrencyString(value, (string)(object)currency);
+        // The inverse of GetTradePriceFromBrokerPrice: a trade price in underlying units.
+        public double GetBrokerPriceFromTradePrice(double tradePrice) => tradePrice / UnderlyingPrice;
     }
 }

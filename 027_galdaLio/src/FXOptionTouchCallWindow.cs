@@ -132,9 +132,9 @@ namespace Options.FX
 					if (av != null)
 					{
 						// Time to expiry is measured from the last analysis date when one was set,
-						// else from the portfolio's current date, as a year fraction of 365 days;
+						// else from now, as a year fraction of 365 days;
 						// expiry 73 days ahead gives t = 0.2.
-						var w = m_lastCalcAnalysisDate != DateTime.MinValue ? m_lastCalcAnalysisDate : Portfolio.Portfolio.CurrentDate;
+						var w = m_lastCalcAnalysisDate != DateTime.MinValue ? m_lastCalcAnalysisDate : DateTime.Now;
 						var t = (ExpiryDate - w).TotalDays / 365d;
 						var vi = av.GetVolatilityTermByExpiry(t);
 						if (vi != null)

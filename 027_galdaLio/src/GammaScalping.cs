@@ -185,8 +185,8 @@ namespace galdaLio
                         {
                             double startHv = StartStatus.UnderlyingHistoricalVolatility;
                             double hv = Owner.UserDefinedMainUnderlying.HistoricalVolatility;
-                            Call.SetLevelRange(startHv, hv);
-                            Put.SetLevelRange(startHv, hv);
+                            Call.RecalculateLevels(startHv, hv);
+                            Put.RecalculateLevels(startHv, hv);
                             // The new volatility becomes the reference, so a later rescale is
                             // relative to this value rather than to the one at start.
                             StartStatus.UnderlyingHistoricalVolatility = hv;
@@ -258,9 +258,9 @@ namespace galdaLio
                                 status = GammaScalpingStatus.TradeUnderlyingNotInStrategy;
                                 ReportError(string.Format("{0} - {1}", Resources.GammaScalping.ErrorTradeUnderlyingNotInStrategy, strategyName));
                             }
-                            else if (Put.LastLevelCrossed <= 0 && Call.TryApplyTrade(TradeUnderlying, underlyingPriceFromChain, levelMultiplier, ref state.IsEnabled))
+                            else if (Put.LastLevelCrossed <= 0 && Call.TryCheckTrade(TradeUnderlying, underlyingPriceFromChain, levelMultiplier, ref state.IsEnabled))
                             {
-                                RequiredPortfolioQuantity = Call.GetGammaValue();
+                                RequiredPortfolioQuantity = Call.ReadPrevDistance();
                                 status = GammaScalpingStatus.CallSignal;
                                 // After a signal, the next 59 calls to Calculate report
                                 // WaitingForNextOperation. The 60th call decrements to 0 and runs
@@ -268,9 +268,9 @@ namespace galdaLio
                                 WaitCycle = 60;
                                 PlayAlertSound();
                             }
-                            else if (Call.LastLevelCrossed <= 0 && Put.TryApplyTrade(TradeUnderlying, underlyingPriceFromChain, levelMultiplier, ref state.IsEnabled))
+                            else if (Call.LastLevelCrossed <= 0 && Put.TryCheckTrade(TradeUnderlying, underlyingPriceFromChain, levelMultiplier, ref state.IsEnabled))
                             {
-                                RequiredPortfolioQuantity = Put.GetGammaValue();
+                                RequiredPortfolioQuantity = Put.ReadPrevDistance();
                                 status = GammaScalpingStatus.PutSignal;
                                 WaitCycle = 60;
                                 PlayAlertSound();
@@ -280,7 +280,7 @@ namespace galdaLio
                                 // When there is no signal, the required quantity is the sum of
                                 // both sides' gamma values. On a signal it is the signalling
                                 // side's value alone.
-                                RequiredPortfolioQuantity = Call.GetGammaValue() + Put.GetGammaValue();
+                                RequiredPortfolioQuantity = Call.ReadPrevDistance() + Put.ReadPrevDistance();
                                 status = GammaScalpingStatus.RunningNoSignal;
                             }
                         }
@@ -380,7 +380,7 @@ namespace galdaLio
                 return payoff;
             }
 
-            double[] callPayoff = Call?.GenerateLevels(xmin, xmax, numPoints, StartStatus.StrategyExpiry);
+            double[] callPayoff = Call?.ComputeLevelValues(xmin, xmax, numPoints, StartStatus.StrategyExpiry);
 
             // A series curve is added only when it has exactly numPoints values, e.g. realized 120
             // with call -30 and put 10 at one point gives 100.
@@ -389,7 +389,7 @@ namespace galdaLio
                 payoff = payoff.Zip(callPayoff, (a, b) => a + b).ToArray();
             }
 
-            double[] putPayoff = Put?.GenerateLevels(xmin, xmax, numPoints, StartStatus.StrategyExpiry);
+            double[] putPayoff = Put?.ComputeLevelValues(xmin, xmax, numPoints, StartStatus.StrategyExpiry);
 
             if (putPayoff != null && putPayoff.Length == numPoints)
             {
@@ -794,14 +794,14 @@ namespace galdaLio
                     this.Call.OnTradeSuggested += this.OnSeriesTradeSuggested;
                     this.Call.OnLogMessage += OnSeriesLogMessage;
 
-                    state.LowerBound = Call.GetDeltaValue();
+                    state.LowerBound = Call.ReadVolatility();
 
                     // The put is handled the same way using UpperBound.
                     this.Put = new GammaScalpingPut(foundPut, underlyingPrice, historicalVolatility, this.NumLevels, this.Multiplier, state.UpperBound);
                     this.Put.OnTradeSuggested += this.OnSeriesTradeSuggested;
                     this.Put.OnLogMessage += OnSeriesLogMessage;
 
-                    state.UpperBound = Put.GetDeltaValue();
+                    state.UpperBound = Put.ReadVolatility();
 
                     // we need the current risk-free rate as it might have changed when we started
 

@@ -93,7 +93,7 @@ namespace galdaLio
 
         public static PropertyCategory<Properties> Categories
         {
-            get { return propertyCategories; }
+            get { return categories; }
         }
 
         /// <summary>

@@ -78,7 +78,7 @@ namespace galdaLio
                 tag.ReadOnly = true;
 
                 PropertyChangeHandler handler;
-                propertyHandlers.TryGetValue(p.Key, out handler);
+                propertyChangeHandlers.TryGetValue(p.Key, out handler);
                 if (handler != null)
                 {
                     if (handler.CellType != null)

@@ -26,7 +26,7 @@ namespace galdaLio
             if (grid == null)
                 return;
 
-            var cell = FXOptionFendetixBlackScholesPutCrypto.FindGridCell(grid, row, Properties.Name) as GridCell;
+            var cell = grid.GetCell(row, (object)Properties.Name) as GridCell;
             if (cell == null)
                 return;
 

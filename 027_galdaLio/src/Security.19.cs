@@ -507,7 +507,7 @@ public partial class Security : IDisposable
         // double.
         if (HedgeSmartMove != null)
         {
-            key = PortfolioData.GetSmartMoveCount(HedgeSmartMove, 90, '\v');
+            key = galdaLio.Resources.PortfolioData.GetSmartMoveCount(HedgeSmartMove, 90, '\v');
         }
         else
         {

@@ -719,7 +719,7 @@ namespace galdaLio
 						// through.
 						if (!string.Equals(_orderAccount, _symbolAccount) && !string.IsNullOrEmpty(_orderAccount) && !string.IsNullOrEmpty(_symbolAccount))
 						{
-							FXOptionCall.LogMessage<object, zalneBex.Logger>(OptionBinomialAmericanCall.GetIcebergLogger('\0', '>'), galdaLio.Hedging.AutoHedgeThreshold.FormatMessage<string, object, object>(ChainViewSettings.LookupString(1243080720, null, 4, typeof(PutCallParity.DividendUpdater)), _orderAccount, _symbolAccount, 201, 219), 188, 'ý');
+							FXOptionCall.LogMessage<object, zalneBex.Logger>(OptionBinomialAmericanCall.GetIcebergLogger('\0', '>'), galdaLio.Hedging.AutoHedgeThreshold.FormatMessage<string, object, object>(ChainViewSettings.LookupString(1243080720, null, 4, typeof(galdaLio.Options.PutCallParity.PutCallParity)), _orderAccount, _symbolAccount, 201, 219), 188, 'ý');
 							return;
 						}
 					}
@@ -738,13 +738,13 @@ namespace galdaLio
 					// A trade that is already known processes the update itself.
 					// GetTradePriceFromBrokerPrice is passed in so its coin fill prices are turned
 					// into USD.
-					newtrade.OnOrderStatusNotification(sender, single, GetTradePriceFromBrokerPrice, ႳႭ);
+					newtrade.OnOrderStatusNotification(sender, single, GetTradePriceFromBrokerPrice, GetBrokerPriceFromTradePrice);
 
 					Calculate();
 					return;
 				}
 
-				zalneBex.Logger.Iceberg.Debug(ParameterBuilder.Ⴍ(1550697219, 1, 8L) + Name);
+				zalneBex.Logger.Iceberg.Debug(galdaLio.Underlyings.UnderlyingForward.DecodeString(1550697219, 1, 8L) + Name);
 
 				// Only canceled, filled or partially filled orders create a new trade here. Other
 				// statuses are passed on only for trades that are already known.
@@ -909,9 +909,9 @@ namespace galdaLio
 				if (otd == null || ntd == null)
 				{
 					if (otd != null)
-						otd.Close();
+						otd.Dispose();
 					if (ntd != null)
-						ntd.Close();
+						ntd.Dispose();
 
 					return null;
 				}

@@ -249,12 +249,12 @@ namespace galdaLio
                 string GetFormattedProperty_WindowStartDate ()
                 {
                     // Unset dates show as empty text rather than the minimum date.
-                    return WindowStartDate == DateTime.MinValue ? string.Empty : WindowStartDate.ToString(Common.DateTimeExtension.DefaultLongDateTimeFormatString);
+                    return WindowStartDate == DateTime.MinValue ? string.Empty : WindowStartDate.ToString(WHATIF_PLAN_SNAPSHOT_DATETIME_FORMAT);
                 }
                 
                 string GetFormattedProperty_WindowEndDate ()
                 {
-                    return WindowEndDate == DateTime.MinValue ? string.Empty : WindowEndDate.ToString(Common.DateTimeExtension.DefaultLongDateTimeFormatString);
+                    return WindowEndDate == DateTime.MinValue ? string.Empty : WindowEndDate.ToString(WHATIF_PLAN_SNAPSHOT_DATETIME_FORMAT);
                 }
                 object GetProperty_WindowStartDate ()
                 {

@@ -10,6 +10,6 @@ namespace galdaLio.Hedging
     // int/char arguments are obfuscation and ignored. A decoder's table is not in the source, so it returns no text.
     public partial class AutoHedgeNormalLogDelta
     {
-        internal static bool TryAcquire<T0>(T0 flag, bool expected, bool value, char key1, int key2) where T0 : calneVo.ThreadSafeBool => flag.CompareExchange(value, expected) == expected;
+        internal static bool TryAcquire<T0>(T0 flag, bool expected, bool value, char key1, int key2) where T0 : calneVo.ThreadSafeBool => flag.TestAndSet(expected, value);
     }
 }

@@ -428,7 +428,7 @@ namespace Loader
         {
             if (trades == null) return;
 
-            FXOptionFendetixBlackScholesCall fendetixCall = Instrument as FXOptionFendetixBlackScholesCall;
+            galdaLio.FXOptionFendetixBlackScholesCall fendetixCall = Instrument as galdaLio.FXOptionFendetixBlackScholesCall;
             FXOptionFendetixBlackScholesPut fendetixPut = Instrument as FXOptionFendetixBlackScholesPut;
 
             if (fendetixCall == null && fendetixPut == null) return;

@@ -122,7 +122,7 @@ namespace Loader
 
         public override string ToString()
         {
-            return FXOptionFendetixBlackScholesPut.DecodeLookupString(4, typeof(SnapshotLabels), 1921023381);
+            return FXOptionFendetixBlackScholesPut.DecodeLookupString(4, typeof(DerivedPointSnapshot), 1921023381);
         }
 
         public void Recalculate()

@@ -424,7 +424,7 @@ namespace Loader
                         UnderlyingRawPrice = uO.UnderlyingRawPrice;
                         Quotation = new TheoreticalQuotation
                         {
-                            ImpliedVolatility = uO.Volatility,
+                            ImplVolatility = uO.Volatility,
                             Delta = uO.Delta,
                             Gamma = uO.Gamma,
                             Theta = uO.Theta,

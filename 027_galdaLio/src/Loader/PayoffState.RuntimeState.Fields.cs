@@ -18,7 +18,6 @@ public calneVo.ThreadSafeBool IsRunning;
 public bool IsClosing;
 public System.Collections.Concurrent.ConcurrentDictionary<galdaLio.Strategies.StrategyContext, int> ContextRefCounts;
 public double DailyPnlHigh;
-public dynamic Currencies;
 public double MaxProfit;
 public double MaxRisk;
 public double TotalCredit;
@@ -44,17 +43,14 @@ public double AtNowPercentOnMaxRisk;
 public bool ႤႥ;
 public System.EventHandler<galdaLio.Strategies.StrategyContext> ContextChanged;
 public System.EventHandler<string> ErrorRaised;
-public dynamic Ⴓ;
-public dynamic Ⴈ;
+public calneVo.ThreadSafeBool Ⴈ = new calneVo.ThreadSafeBool();
 public string SelectedStrategyName;
 public string LastMessage;
 public double LastTotal;
 public double ScaleFactor;
 public System.DateTime LastLoadTime;
 public string FilePath;
-public dynamic ႷႼ;
 public bool IsDisposed;
-public dynamic Pricing;
 public bool InVirtualCloneMode;
 }
 }

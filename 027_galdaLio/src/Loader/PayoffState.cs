@@ -109,7 +109,7 @@ namespace Loader
         public double ႼႭ;
         public double ႨႨ;
         public SecurityTypeProperties SpotProperties = new SecurityTypeProperties();
-        public dynamic HedgeProperties;
+        public SecurityTypeProperties HedgeProperties = new SecurityTypeProperties();
         public double ႷႣႳ;
         public double ႷႷႠ;
         public double ႷႷႤ;
@@ -182,7 +182,7 @@ namespace Loader
         public double TotalRealized;
         public double TotalCosts;
         public double UnRealizedBondRateoValue;
-        public double? CachedTotal;
+        public double CachedTotal;
         public double MainPrice;
         public Boolean IsCalendar;
         public double BrokerCosts;
@@ -217,7 +217,7 @@ namespace Loader
         public double ExpectedMaxLoss;
         public double Multiplier;
         public double StartXValue;
-        public TimeSpan SettleTime;
+        public DateTime SettleTime;
         public double RangeStartXValue;
         public double RangeEndXValue;
         public double UnderlyingYield;

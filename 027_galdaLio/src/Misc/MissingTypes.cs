@@ -102,3 +102,65 @@ namespace beeBaseItems
         internal const string Greeker = "0.0000";
     }
 }
+
+namespace galdaLio
+{
+    /// <summary>The date helpers the core calls in extension form (written from their callers).</summary>
+    public static class DateTimeHelpers
+    {
+        public static DateTime OnlyDate(this DateTime value) => value.Date;
+        public static TimeSpan OnlyTime(this DateTime value) => value.TimeOfDay;
+        public static string GetDateAbbreviation(this DateTime value) => value.ToString("ddMMMyy", System.Globalization.CultureInfo.InvariantCulture).ToUpperInvariant();
+        public static string SerializeDate(this DateTime value) => value.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
+        public static string FormatIcebergString(this DateTime value) => value.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
+    }
+}
+
+namespace galdaLio
+{
+    /// <summary>The decimal digits of a currency, from the cultures that use it (written from its callers).</summary>
+    internal static class Currencies
+    {
+        internal static bool TryGetCurrencyDigitsFromSymbol(string symbol, out int digits) => TryFind(symbol, c => c.NumberFormat.CurrencySymbol, out digits);
+
+        internal static bool TryGetCurrencyDigits(string currency, out int digits) => TryFind(currency, c => new System.Globalization.RegionInfo(c.Name).ISOCurrencySymbol, out digits);
+
+        private static bool TryFind(string value, Func<System.Globalization.CultureInfo, string> key, out int digits)
+        {
+            digits = 0;
+            if (string.IsNullOrEmpty(value))
+                return false;
+            foreach (var culture in System.Globalization.CultureInfo.GetCultures(System.Globalization.CultureTypes.SpecificCultures))
+            {
+                try
+                {
+                    if (key(culture) == value)
+                    {
+                        digits = culture.NumberFormat.CurrencyDecimalDigits;
+                        return true;
+                    }
+                }
+                catch (ArgumentException)
+                {
+                }
+            }
+            return false;
+        }
+    }
+}
+
+namespace Loader
+{
+    /// <summary>Number formats the paper trades export with (written from their callers).</summary>
+    internal static class DecimalEx
+    {
+        internal static string NoFormat() => "G";
+        internal static string P6() => "0.######";
+    }
+
+    internal static class DataParser
+    {
+        internal static readonly System.Globalization.NumberFormatInfo NumberFormatInfoPoint = new System.Globalization.NumberFormatInfo { NumberDecimalSeparator = ".", NumberGroupSeparator = "" };
+        internal static readonly System.Globalization.NumberFormatInfo NumberFormatInfoComma = new System.Globalization.NumberFormatInfo { NumberDecimalSeparator = ",", NumberGroupSeparator = "" };
+    }
+}

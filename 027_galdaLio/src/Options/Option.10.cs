@@ -153,7 +153,7 @@ namespace galdaLio.Options
 
                                 // retries once after processing the latest cached tick
                                 if (m_symbol != null
-                                    && GetCachedTick(m_symbol.Identifier) is Tick tick
+                                    && global::DataFeed.TickCache.GetCacheDataByKey(m_symbol.Identifier) is Tick tick
                                     && OnNewQuoteProcessing(tick, false))
                                 {
                                     // Expiry flags are recomputed because the processed tick may
@@ -333,7 +333,7 @@ namespace galdaLio.Options
 
                     cachedPrice = GetDelta(); // use net delta
                     // Position delta is delta times net quantity, so 0.4 × 10 gives 4.
-                    prop_PositionDelta = Delta * GetNetQuantity();
+                    prop_PositionDelta = Delta * Quantity;
                     bawState.PositionDelta = prop_PositionDelta;
                     cachedDeltaValue = GetDeltaToProtect(cachedPrice);
 

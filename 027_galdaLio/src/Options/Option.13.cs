@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Text;
 using DataFeed;
 using galdaLio.Strategies;
+using galdaLio.Underlyings;
 using calneVo;
 
 namespace galdaLio.Options
@@ -223,7 +224,7 @@ namespace galdaLio.Options
             Underlying underlying = this.m_underlying;
             if ((underlying != null) && (underlying.Symbol != null))
             {
-                val = underlying.Symbol.GetSymbolDetails(strict: true);
+                val = underlying.Symbol.Symbol;
             }
             // An empty symbol still adds a leading separator, so the name then starts with a
             // space.
@@ -251,14 +252,14 @@ namespace galdaLio.Options
             OptionChain chain = (m_underlying != null) ? m_underlying.OptionsChain : null;
             if (chain == null)
             {
-                val.AppendFormat(Resources.SymbolTextSVFormat, TradingClass);
+                val.AppendFormat(Resources.Resources.SymbolTextSVFormat, TradingClass);
             }
             else
             {
                 tc = chain.GetTradingClasses();
                 if ((tc != null) && (tc.Count > 1))
                 {
-                    val.AppendFormat(Resources.SymbolTextSVFormat, TradingClass);
+                    val.AppendFormat(Resources.Resources.SymbolTextSVFormat, TradingClass);
                 }
             }
             return val.ToString();

@@ -44,7 +44,7 @@ namespace galdaLio.Options
 
           break;
               case SecurityType.FX_OPTION_BLACKSCHOLES_CALL_FENDETIX:
-          option = new FX.FXOptionFendetixBlackScholesCall(df, symbolSelection) as Option;
+          option = new galdaLio.FXOptionFendetixBlackScholesCall(df, symbolSelection) as Option;
 
           break;
               case SecurityType.FX_OPTION_BLACKSCHOLES_PUT_FENDETIX:

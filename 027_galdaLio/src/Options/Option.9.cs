@@ -164,7 +164,7 @@ namespace galdaLio.Options
 			{
 				if (m_symbol != null)
 				{
-					object s = DataProvider.GetLastTick(m_symbol.ID);
+					object s = global::DataFeed.TickCache.GetCurrentSnapshot(m_symbol);
 
 					if (s is Tick)
 					{
@@ -175,7 +175,7 @@ namespace galdaLio.Options
 					{
 						if (m_underlying != null)
 						{
-							var vol = m_underlying.GetOptionVolatility(Series, TradingClass, ExpiryDate, Portfolio.Portfolio.Context.AnalysisTime, Strike);
+							var vol = m_underlying.GetOptionVolatility(Series, TradingClass, ExpiryDate, DateTime.Now, Strike);
 
 							using (var calc = CreateOptionCalcCopy())
 							{
@@ -236,13 +236,12 @@ namespace galdaLio.Options
 
 		public override void Calculate()
 		{
-			// Reuses the date of the last calculation, falling back to the portfolio analysis
-			// time.
+			// Reuses the date of the last calculation, falling back to now.
 			DateTime analysisDate = m_lastCalcAnalysisDate;
 
 			if (analysisDate == DateTime.MinValue)
 			{
-				analysisDate = Portfolio.Portfolio.Context.AnalysisTime;
+				analysisDate = DateTime.Now;
 			}
 
 			Calculate(analysisDate, false);

@@ -1,3 +1,4 @@
+using System;
 using System.Globalization;
 
 namespace galdaLio.Options
@@ -12,6 +13,30 @@ namespace galdaLio.Options
         public virtual int ThresholdOFF => NumTimesThresholdOFF;
         public virtual double BreakEvenPoint => m_calculator != null ? m_calculator.BreakEvenPoint : double.NaN;
         public virtual double TimeValueStrikeRatio => GetTimeValueStrikeRatio(TimeValue);
+
+        // The tables the SQL export (Option.2.cs) writes the option and its commission costs to.
+        internal const string TABLE_NAME = "Options";
+        private static class BrokerCommissionCosts { internal const string TABLE_NAME = "BrokerCommissionCosts"; }
+
+        // A property's current value from the property map (null when the map has no entry for it).
+        protected object GetPropertyFromMap(Properties property) => m_propertiesMap.TryGetValue(property, out Func<object> get) ? get() : null;
+
+        // Display formats the FX option pieces name (written from those callers).
+        protected const string TimeFormat = "yyyy-MM-dd HH:mm";
+        protected const string WHATIF_PLAN_SNAPSHOT_DATETIME_FORMAT = "yyyy-MM-dd HH:mm:ss";
+        protected string FormatPrice => "F" + PriceDecimalDigits;
+        protected string FormattingString => FormatPrice;
+        protected static readonly NumberFormatInfo numberFormatInfo = CultureInfo.InvariantCulture.NumberFormat;
+
+        // The values Calculate stores (Option.10) under the names the property maps read.
+        protected DateTime m_calculationDate;
+        protected double m_contractExerciseValue, m_contractExerciseValueAmount, m_averageContractAmount;
+        public virtual double BreakEvenPercent => cachedDelta;
+        public virtual double Elasticity => bawState.Elasticity;
+        public virtual OptionMoneyness Moneyness => bawState.Moneyness;
+        public virtual double AnnualTimeValueStrikeRatio => cachedTheta;
+        public override double ContractExerciseValue_AssetCurrency => m_contractExerciseValue;
+        public override double PositionExerciseValue_AssetCurrency => m_contractExerciseValueAmount;
 
         // The share of the delta that hedging covers: the security's hedging weight in percent.
         protected double GetHedgeFactor() => m_hedgingWeightPercent / 100.0;

@@ -192,7 +192,7 @@ namespace galdaLio.Options
 				return 0;
 
 			// Only the pending remainder of bought trades counts towards pending exposure.
-			double delta = m_trades.Trades.Where(t => t.Direction == Direction.Bought).Select(t => t.RemainedPending).Sum();
+			double delta = m_trades.Trades.Where(t => t.Direction == 1).Select(t => t.RemainedPending).Sum();
 
 			if (Math.Abs(delta) < double.Epsilon)
 				return 0;

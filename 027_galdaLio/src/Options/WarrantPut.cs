@@ -78,7 +78,7 @@ namespace galdaLio.Options
             switch ((key ^ selector) - 26)
             {
                 case 0:
-                    return calc.DaysToExpiry;
+                    return calc.YearsToExpiry * 365d;
                 case 1:
                     return calc.YearlyPrice;
                 case 2:

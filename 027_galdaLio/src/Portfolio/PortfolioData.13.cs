@@ -190,7 +190,7 @@ namespace galdaLio.Portfolio
 
             OptionFutureBinomialCall.ResolveLogger ('ĳ', 354).Warn (
                 string.Format (
-                    bee.PortfolioUI.Default.WarningBookEditStrategyModified,
+                    galdaLio.Resources.PortfolioData.WarningBookEditStrategyModified,
                     e.FileName));
 
             if (!Strategies.ContainsKey (e.FileName))
@@ -205,7 +205,7 @@ namespace galdaLio.Portfolio
 
             OptionFutureBinomialCall.ResolveLogger ('̞', 847).Info (
                 String.Format (
-                    bee.PortfolioUI.Default.PortfolioReplaceStrategy,
+                    galdaLio.Resources.PortfolioData.PortfolioReplaceStrategy,
                     Name, 
                     e.FileName));
             // Remove first, then add from the file, so the stale context is gone before the edited

@@ -194,7 +194,7 @@ namespace galdaLio.Portfolio
           object currencySymbol = context.CurrencySymbol;
           // Each strategy's currency symbol is recorded, even when its digit count cannot be
           // found.
-          this.state.Currencies.Add((string) currencySymbol);
+          this.state.ActiveKeys.Add((string) currencySymbol);
           int digits;
           if (Currencies.TryGetCurrencyDigitsFromSymbol((string) currencySymbol, out digits))
             this.CurrencyDecimalDigits = Math.Max(this.CurrencyDecimalDigits, digits);

@@ -153,7 +153,7 @@ namespace galdaLio.Portfolio
 
             internal DateTime GetBarTime(BarInterface bar)
             {
-                return Loader.HedgeParameters.GetBarDate<BarInterface>(bar, 'ě', 338);
+                return (bar).Date;
             }
 
             internal DateTime PassThroughBarTime(DateTime time)
@@ -348,8 +348,8 @@ namespace galdaLio.Portfolio
                     entry.Watcher.EnableRaisingEvents = true;
                     // A watcher already stored under this name is replaced by the new one; the old
                     // watcher is not disposed here.
-                    Owner.state.Ⴓ.AddOrUpdate(fileName, entry.Watcher, new Func<string, FileSystemWatcher, FileSystemWatcher>(entry.GetWatcher));
-                    Owner.state.ႷႼ?.Invoke(Owner, entry.Context);
+                    Owner.state.FileWatchers.AddOrUpdate(fileName, entry.Watcher, new Func<string, FileSystemWatcher, FileSystemWatcher>(entry.GetWatcher));
+                    Owner.state.ContextChanged?.Invoke(Owner, entry.Context);
                 }
                 catch (Exception ex)
                 {

@@ -84,7 +84,7 @@ namespace galdaLio.Portfolio {
                     watcherHolder.Watcher.EnableRaisingEvents = true;
                     // The new watcher replaces any earlier one for this path in the map; the
                     // earlier watcher is not disposed here.
-                    Owner.state.Ⴓ.AddOrUpdate(path, watcherHolder.Watcher, watcherHolder.GetWatcher);
+                    Owner.state.FileWatchers.AddOrUpdate(path, watcherHolder.Watcher, watcherHolder.GetWatcher);
 
                 } catch (Exception ex) {
 
@@ -261,7 +261,7 @@ namespace galdaLio.Portfolio {
                     subscriber.Watcher.Deleted += new FileSystemEventHandler(Services.GetData().OnFileChanged);
                     subscriber.Watcher.Renamed += new RenamedEventHandler(Services.GetData().OnFileRenamed);
                     subscriber.Watcher.EnableRaisingEvents = true;
-                    Services.GetData().state.Ⴓ.AddOrUpdate(entry.Key, subscriber.Watcher, subscriber.GetWatcher);
+                    Services.GetData().state.FileWatchers.AddOrUpdate(entry.Key, subscriber.Watcher, subscriber.GetWatcher);
 
                 } catch (Exception ex) {
 

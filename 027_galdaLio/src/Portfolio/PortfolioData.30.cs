@@ -122,7 +122,7 @@ namespace galdaLio.Portfolio
 
                     // Published only after every entry is filled, so readers never see a partly
                     // built cache.
-                    Owner.state.Pricing.Value = cache;
+                    Owner.state.SyncState.Value = cache;
                 }
                 catch (Exception ex)
                 {

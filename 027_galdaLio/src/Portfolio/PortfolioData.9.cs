@@ -53,7 +53,7 @@ namespace galdaLio.Portfolio
                     // The new name is formatted only once, so every portfolio that holds the
                     // strategy uses the same file name, placed in the folder of its old file.
                     if (string.IsNullOrWhiteSpace(newFullFileName))
-                        newFullFileName = StrategyFormatFileName(newStrategyName, out _);
+                        newFullFileName = newStrategyName + Path.GetExtension(kvp.Key);
                     newFullFileName = Path.Combine(Path.GetDirectoryName(kvp.Key), newFullFileName);
 
                     // The check runs inside the loop, so for a second portfolio it also sees the

@@ -8,6 +8,9 @@ namespace galdaLio.Portfolio
 {
     public partial class PortfolioData
     {
+        // The date format PortfolioData.26.cs shows expiries in.
+        private static System.Globalization.DateTimeFormatInfo DateFormat => System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat;
+
         // The backing fields of the properties in PortfolioData.2.cs, which no piece declares.
         private double ႣႨ;
         private double ႣႰ;

@@ -90,7 +90,7 @@ namespace galdaLio.Portfolio
                     Calculate(e);
 
                     if (progress != null)
-                        progress.NotifyItemCompleted(e.ToString(ႰႣႳႤ.ႠႼ));
+                        progress.NotifyItemCompleted(e.ToString(galdaLio.Resources.ColumnsHelper.DefaultDateTimeFormat));
                 }
             }
             catch (Exception exc)

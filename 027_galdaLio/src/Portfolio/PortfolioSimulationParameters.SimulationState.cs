@@ -22,15 +22,34 @@ namespace galdaLio.Portfolio
     public partial class PortfolioSimulationParameters
     {
         /// <summary>The run-time state of a strategy's simulation: the fields StrategyContext keeps here.</summary>
+        /// <summary>The dividend figures of a strategy the dividend properties read.</summary>
+        public class DividendSummary
+        {
+            public double TotalExpectedAmount, TotalRealizedAmount, DividendYield, DaysForward, DividendAmount;
+            public DateTime DividendDate, LastDividendDate;
+        }
+
+        /// <summary>The dividend and Monte Carlo figures of the last simulation.</summary>
+        public class StrategyStatistics
+        {
+            public double ExpectedDividends, RealizedDividends, MontecarloMinPrice, MontecarloMaxPrice;
+            public DateTime MontecarloExpiry;
+        }
+
+        /// <summary>The simulation's result payloads (margin points, payoff); readers check their type.</summary>
+        public class SimulationResults
+        {
+            public object MarginPoints;
+            public object Payoff;
+        }
+
         public partial class SimulationState
         {
-            public StrategyContext owner;
+            public object owner;
             public double ႳႤ;
             public double Ⴗ;
             public double Ⴜ;
             public double ႤႣ;
-            public double Ⴓ;
-            public List<DateTime> ႳႣ;
             public bool isDirty;
             public Color highlightColor;
             public EventHandler<EventArgs> onChanged;
@@ -64,7 +83,7 @@ namespace galdaLio.Portfolio
             public bool isActive;
             public galdaLio.Strategies.StrategySettings strategySettings;
             public List<string> symbolNames;
-            public EquityChartTemplate chartTemplate;
+            public PayoffChartTemplate chartTemplate;
             public bool showLegend;
             public string displayTitle;
             public double zoomLevel;
@@ -80,9 +99,9 @@ namespace galdaLio.Portfolio
             public double UnRealizedDelta;
             public double UnRealizedRho;
             public DateTime LastTickTime;
-            public dynamic DividendData;
+            public DividendSummary DividendData;
             public bool HasQuickAlerts;
-            public dynamic QuickAlertsFlag;
+            public ThreadSafeBool QuickAlertsFlag = new ThreadSafeBool();
             public double AtNowPercent;
             public double AtNowPercentOnMaxRisk;
             public Spline InitialExposure;
@@ -107,7 +126,7 @@ namespace galdaLio.Portfolio
             public double OptionsMarkToMarket;
             public double RealizedVega;
             public double MarginBaseline;
-            public dynamic Statistics;
+            public StrategyStatistics Statistics;
             public double NotionalDeltaAssetCurrency;
             public double TotalAmountAssetCurrency;
             public double TotalAmount;
@@ -128,8 +147,8 @@ namespace galdaLio.Portfolio
             public double UnderlyingsTotalAmountAssetCurrency;
             public double OptionsTotalAmountAssetCurrency;
             public ConcurrentDictionary<Guid, PayoffHighlightElement> PayoffHighlights;
-            public dynamic optionPrices;
-            public dynamic Results;
+            public ConcurrentDictionary<Option, double> optionPrices;
+            public SimulationResults Results;
             public Color StrategyColor;
             public Boolean InSession;
             public DateTime AtNowAnalysisDate;

@@ -10,7 +10,10 @@ namespace galdaLio.Resources
     // int/char arguments are obfuscation and ignored. A decoder's table is not in the source, so it returns no text.
     internal partial class PortfolioData
     {
+        internal static int GetSmartMoveCount(OrderSmartMove smartMove, int key1, char key2) => smartMove.MoveTicks;
         internal static string AutoSaveAsFailed => "";
+        internal static string WarningBookEditStrategyModified => "";
+        internal static string PortfolioReplaceStrategy => "";
         internal static string DataFeedsNotConnectedCaption => "";
         internal static string DataFeedsNotConnectedMessage => "";
         internal static string MissingStrategiesCancel => "";

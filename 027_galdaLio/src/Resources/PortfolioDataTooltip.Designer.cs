@@ -237,7 +237,7 @@ namespace galdaLio.Resources {
         }
         
         internal static string GetLocalizedText49() {
-            return ResourceManager.GetString(Strategy.DecodeString(0, typeof(global::Loader.PaperTrade2.TradeDateSorter), 1625830689), resourceCulture);
+            return ResourceManager.GetString(Strategy.DecodeString(0, typeof(global::Loader.PaperTrade2), 1625830689), resourceCulture);
         }
         
         internal static string GetLocalizedText50() {
@@ -277,7 +277,7 @@ namespace galdaLio.Resources {
         }
         
         internal static string GetLocalizedText59() {
-            return ResourceManager.GetString(Strategy.DecodeString(8, typeof(galdaLio.Strategies.OnGammaScalpingSuggestedTradeEventArgs), 1625830703), resourceCulture);
+            return ResourceManager.GetString(Strategy.DecodeString(8, typeof(galdaLio.OnGammaScalpingSuggestedTradeEventArgs), 1625830703), resourceCulture);
         }
         
         internal static string GetLocalizedText60() {
@@ -317,7 +317,7 @@ namespace galdaLio.Resources {
         }
         
         internal static string GetLocalizedText69() {
-            return ResourceManager.GetString(Strategy.DecodeString(0, typeof(global::Loader.LookupEntry), 1625830701), resourceCulture);
+            return ResourceManager.GetString(Strategy.DecodeString(0, typeof(PortfolioDataTooltip), 1625830701), resourceCulture);
         }
         
         internal static string GetLocalizedText70() {

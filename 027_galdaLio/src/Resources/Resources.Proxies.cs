@@ -92,6 +92,14 @@ namespace galdaLio.Resources
 
     internal sealed partial class Resources
     {
+        internal static string SymbolTextSVFormat => "";
+    }
+
+    // Type labels of the underlyings; the resource table is not in the source, so they give no text.
+    internal static class BaseStrings
+    {
+        internal static string commodity => "";
+        internal static string bond => "";
     }
 }
 
@@ -112,8 +120,8 @@ namespace galdaLio.Resources
         internal static string ReasonLevelCrossed => "";
         internal static string ReasonManual => "";
         internal static string ReasonTimeElapsed => "";
-        internal static string Ⴄ => "";
-        internal static string Ⴅ => "";
+        internal static void Ⴄ<T0>(T0 quote, double volatility, char key1, int key2) where T0 : beeTheoreticals.TheoreticalQuotation => quote.ImplVolatility = volatility;
+        internal static double Ⴅ<T0>(T0 order, int key1, int key2) where T0 : DataFeed.RealMarketOrder => order.FilledQuantity;
     }
 }
 

@@ -55,7 +55,7 @@ namespace galdaLio.Resources {
             lock (typeof(SecurityTooltip_it)) {
                 if (!resourceResolveHooked) {
                     resourceResolveHooked = true;
-                    AppDomain.CurrentDomain.ResourceResolve += new ResolveEventHandler(GammaScalpingCall.ResolveResource);
+                    AppDomain.CurrentDomain.ResourceResolve += new ResolveEventHandler(galdaLio.Strategies.GammaScalpingCall.ResolveResource);
                 }
             }
         }

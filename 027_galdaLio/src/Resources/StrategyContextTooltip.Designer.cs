@@ -80,7 +80,7 @@ namespace galdaLio.Resources {
         }
         
         internal static string GetLocalizedText009() {
-            return ResourceManager.GetString(Strategy.DecodeString(5, typeof(global::galdaLio.Strategies.PayoffChartData.MergeContext), 1625825520), resourceCulture);
+            return ResourceManager.GetString(Strategy.DecodeString(5, typeof(global::galdaLio.Strategies.PayoffChartData), 1625825520), resourceCulture);
         }
         
         internal static string GetLocalizedText010() {
@@ -120,7 +120,7 @@ namespace galdaLio.Resources {
         }
         
         internal static string GetLocalizedText019() {
-            return ResourceManager.GetString(Strategy.DecodeString(7, typeof(global::galdaLio.Strategies.StrategyContext.MessageClosure), 1625829141), resourceCulture);
+            return ResourceManager.GetString(Strategy.DecodeString(7, typeof(global::galdaLio.Strategies.StrategyContext), 1625829141), resourceCulture);
         }
         
         internal static string GetLocalizedText020() {
@@ -156,11 +156,11 @@ namespace galdaLio.Resources {
         }
         
         internal static string GetLocalizedText028() {
-            return ResourceManager.GetString(global::galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.DecodeLookupString(8, typeof(global::galdaLio.Strategies.StrategiesManagement.StrategyRealTimeStopper), 1921022109), resourceCulture);
+            return ResourceManager.GetString(global::galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.DecodeLookupString(8, typeof(global::galdaLio.Strategies.StrategiesManagement), 1921022109), resourceCulture);
         }
         
         internal static string GetLocalizedText029() {
-            return ResourceManager.GetString(Strategy.DecodeString(0, typeof(global::Loader.KeyTypeMarkerC), 1625829144), resourceCulture);
+            return ResourceManager.GetString(Strategy.DecodeString(0, typeof(StrategyContextTooltip), 1625829144), resourceCulture);
         }
         
         internal static string GetLocalizedText030() {
@@ -356,7 +356,7 @@ namespace galdaLio.Resources {
         }
         
         internal static string GetLocalizedText078() {
-            return ResourceManager.GetString(global::galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.DecodeLookupString(3, typeof(global::Loader.KeyTypeMarkerG), 1921022196), resourceCulture);
+            return ResourceManager.GetString(global::galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.DecodeLookupString(3, typeof(StrategyContextTooltip), 1921022196), resourceCulture);
         }
         
         internal static string GetLocalizedText079() {
@@ -400,7 +400,7 @@ namespace galdaLio.Resources {
         }
         
         internal static string GetLocalizedText089() {
-            return ResourceManager.GetString(Strategy.DecodeString(0, typeof(global::galdaLio.Options.FX.FXOptionDoubleTouch.MonteCarloCurveWorker), 1625829180), resourceCulture);
+            return ResourceManager.GetString(Strategy.DecodeString(0, typeof(global::galdaLio.Options.FX.FXOptionDoubleTouch), 1625829180), resourceCulture);
         }
         
         internal static string GetLocalizedText090() {
@@ -560,7 +560,7 @@ namespace galdaLio.Resources {
         }
         
         internal static string GetLocalizedText129() {
-            return ResourceManager.GetString(Strategy.DecodeString(5, typeof(global::Loader.KeyTypeMarkerD), 1625829163), resourceCulture);
+            return ResourceManager.GetString(Strategy.DecodeString(5, typeof(StrategyContextTooltip), 1625829163), resourceCulture);
         }
         
         internal static string GetLocalizedText130() {
@@ -676,11 +676,11 @@ namespace galdaLio.Resources {
         }
         
         internal static string GetLocalizedText158() {
-            return ResourceManager.GetString(global::galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.DecodeLookupString(1, typeof(global::galdaLio.Options.FX.FXOptionDoubleNoTouch.FixedVolatilityContext), 1921022168), resourceCulture);
+            return ResourceManager.GetString(global::galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.DecodeLookupString(1, typeof(global::galdaLio.Options.FX.FXOptionDoubleNoTouch), 1921022168), resourceCulture);
         }
         
         internal static string GetLocalizedText159() {
-            return ResourceManager.GetString(Strategy.DecodeString(0, typeof(global::Loader.TertiaryBuffer), 1625829210), resourceCulture);
+            return ResourceManager.GetString(Strategy.DecodeString(0, typeof(StrategyContextTooltip), 1625829210), resourceCulture);
         }
         
         internal static string GetLocalizedText160() {
@@ -708,7 +708,7 @@ namespace galdaLio.Resources {
         }
         
         internal static string GetLocalizedText166() {
-            return ResourceManager.GetString(global::galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.DecodeLookupString(3, typeof(global::Loader.KeyTypeMarkerE), 1921022082), resourceCulture);
+            return ResourceManager.GetString(global::galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.DecodeLookupString(3, typeof(StrategyContextTooltip), 1921022082), resourceCulture);
         }
         
         internal static string GetLocalizedText167() {

@@ -52,6 +52,10 @@ namespace galdaLio
         internal static string RawPriceUL => "";
         internal static string Realized => "";
         internal static string RequestType => "";
+        internal static string FilledBid => "";
+        internal static string Status => "";
+        internal static string PortfolioViewHistoryDataSettings_16 => "";
+        internal static string BondAccruedRateo => "";
         internal static string Rho => "";
         internal static string RhoRealized => "";
         internal static string Vega => "";

@@ -250,7 +250,7 @@ namespace galdaLio.Strategies
                 PropertiesMap.Add(Properties.Quantity,                    () => Quantity );
                 PropertiesMap.Add(Properties.PointValue,                  () => PointValue);
                 PropertiesMap.Add(Properties.LotSize,                     () => LotSize );
-                PropertiesMap.Add(Properties.RealizedAssetCurrency   ,    () => AssetCurrency );
+                PropertiesMap.Add(Properties.RealizedAssetCurrency   ,    () => RealizedAssetCurrency );
                 PropertiesMap.Add(Properties.TaxationPercent         ,    () => TaxationPercent );
                 PropertiesMap.Add(Properties.TaxesAmount             ,    () => TaxesAmount );
                 PropertiesMap.Add(Properties.ExchangeRate            ,    () => ExchangeRate );
@@ -266,7 +266,7 @@ namespace galdaLio.Strategies
                 FormattedPropertiesMap.Add(Properties.Quantity,                 () => Quantity.ToString(Formats.F0, CultureInfo.InvariantCulture)  );
                 FormattedPropertiesMap.Add(Properties.PointValue,               () => PointValue.ToString(Formats.BB2, CultureInfo.InvariantCulture));
                 FormattedPropertiesMap.Add(Properties.LotSize,                  () => LotSize.ToString(Formats.BB2, CultureInfo.InvariantCulture) );
-                FormattedPropertiesMap.Add(Properties.RealizedAssetCurrency,    () => AssetCurrency.ToCurrencyString(Security?.CurrencySymbol ?? string.Empty) );
+                FormattedPropertiesMap.Add(Properties.RealizedAssetCurrency,    () => RealizedAssetCurrency.ToCurrencyString(Security?.CurrencySymbol ?? string.Empty) );
                 // Always one decimal with a literal percent sign, e.g. 12.5 becomes "12.5%",
                 // whereas the grid column uses "0.0#'%'" and can show two decimals, e.g. "12.55%".
                 FormattedPropertiesMap.Add(Properties.TaxationPercent,          () => TaxationPercent.ToString("0.0", CultureInfo.InvariantCulture) + "%"  );

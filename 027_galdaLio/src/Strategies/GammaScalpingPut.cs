@@ -230,7 +230,7 @@ namespace galdaLio.Strategies
       , FormatPrice(price, FXOptionFendetixBlackScholesPut.DecodeLookupString(
           5, typeof(FXOptionDoubleTouch), 1921023583))
       , FormatPrice(reference, FXOptionFendetixBlackScholesPut.DecodeLookupString(
-          6, typeof(FormatKeys), 1921023580))
+          6, typeof(GammaScalpingPut), 1921023580))
       , name).AppendLine();
       for (int i = 0; i < Levels.Length; ++i)
       {

@@ -436,7 +436,7 @@ namespace galdaLio.Strategies
                 cachedValue = state.ႤႰ - state.Ⴀ;
                 simulationParameters.Ⴜ = state.ႤႤ - state.Ⴅ;
                 simulationParameters.ႤႣ = state.ႤႠ - state.Ⴅ;
-                if (simulationParameters.Ⴓ && simulationParameters.ႳႣ != null)
+                if (simulationParameters.isDirty && simulationParameters.dailyValues != null)
                 {
                     // History is keyed to the minute: seconds and milliseconds are dropped, so
                     // several recalculations within one minute update a single entry. Each entry
@@ -446,18 +446,18 @@ namespace galdaLio.Strategies
                     try
                     {
                         DateTime key = new DateTime(date.Year, date.Month, date.Day, date.Hour, date.Minute, 0, 0);
-                        simulationParameters.ႳႣ.AddOrUpdate(key, sample.Value, sample.GetStoredValue);
+                        simulationParameters.dailyValues.AddOrUpdate(key, sample.Value, sample.GetStoredValue);
                         // The history is capped at 15000 entries. When it is over the cap, the
                         // oldest keys are removed first, found by sorting a snapshot of the keys.
                         // Errors here are logged and do not stop the status update below.
-                        if (simulationParameters.ႳႣ.Count > 15000)
+                        if (simulationParameters.dailyValues.Count > 15000)
                         {
-                            List<DateTime> keys = simulationParameters.ႳႣ.Keys.ToList();
+                            List<DateTime> keys = simulationParameters.dailyValues.Keys.ToList();
                             keys.Sort();
-                            while (simulationParameters.ႳႣ.Count > 15000)
+                            while (simulationParameters.dailyValues.Count > 15000)
                             {
                                 double removed;
-                                simulationParameters.ႳႣ.TryRemove(keys[0], out removed);
+                                simulationParameters.dailyValues.TryRemove(keys[0], out removed);
                                 keys.RemoveAt(0);
                             }
                         }

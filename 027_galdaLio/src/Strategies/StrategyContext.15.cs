@@ -139,7 +139,7 @@ namespace galdaLio.Strategies
                 // added, so each average includes the latest snapshot.
                 HistoryData.ExecMethodForEachTimeFrame((periodicity, dictionary) =>
                                                 {
-                                                    dictionary.CalcMovingAverage( periodicity , periods );
+                                                    UpdateRunningAverages( dictionary , periods , false );
                                                 });
             }
             catch ( Exception e )

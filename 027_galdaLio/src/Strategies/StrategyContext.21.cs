@@ -41,7 +41,7 @@ namespace galdaLio.Strategies
                     {
                         // The chain entry must match trading class, expiry, exact strike and
                         // series; with no match the result is null.
-                        var element = (from k in u.OptionsChain where k.TradingClass == tradingClass && k.Expiry == expiry && k.Strike == strike && k.Series == optionType select k).FirstOrDefault();
+                        var element = (from k in u.OptionsChain.GetElementsAsList() where k.TradingClass == tradingClass && k.Expiry == expiry && k.Strike == strike && k.Series == optionType select k).FirstOrDefault();
                         if (element is OptionChainElement c)
                             return CreateOption(u, c, autoStartReatTime, hidden);
                     }
@@ -91,7 +91,7 @@ namespace galdaLio.Strategies
 
                     // Style and method fall back to European and approximate pricing unless the
                     // underlying's symbol carries options data.
-                    o = Options.Option.CreateOption(global::DataFeed.AvailableDataFeeds.GetBySymbolSelection(elem.Symbol), elem.Symbol, elem.Series, optionStyle, optionMethod);
+                    o = galdaLio.Options.Option.CreateOption(global::DataFeed.AvailableDataFeeds.GetBySymbolSelection(elem.Symbol), elem.Symbol, elem.Series, optionStyle, optionMethod);
                     if (o == null)
                         return null;
                     // Order parameters are copied from the underlying, and the order type index is

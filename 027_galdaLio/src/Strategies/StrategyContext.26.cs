@@ -23,7 +23,7 @@ namespace galdaLio.Strategies
             // logs nothing.
             if (UnderlyingList == null)
                 return;
-            Logger.Iceberg.DebugFormat(Langauge.PortfolioViewHistoryDataSettings_16, UnderlyingList.Count);
+            Logger.Iceberg.DebugFormat(galdaLio.Strings.PortfolioViewHistoryDataSettings_16, UnderlyingList.Count);
             try
             {
                 // Every underlying loses its user-defined main link first, so only the one picked

@@ -146,7 +146,7 @@ public partial class StrategyContext : IDisposable
 				{
 					optionChainTradingClassExpirySelection = new OptionChainTradingClassExpirySelection()
 					{
-						ExpirationDateTime = option.ExpiryDate,
+						Expiry = option.ExpiryDate,
 						TradingClass = option.TradingClass
 					};
 				}

@@ -108,7 +108,7 @@ namespace galdaLio.Strategies
                 return true;
 
             // Uses the symbol's feed, not the security's own DataFeed used by AllAccountsMatch.
-            var feed = requestSecurity.Symbol.DataFeed;
+            var feed = global::DataFeed.AvailableDataFeeds.GetBySymbolSelection(requestSecurity.Symbol);
             if (feed == null)
                 return true;
 

@@ -83,7 +83,7 @@ namespace galdaLio.Strategies
                 // Real-time updates are switched off for these securities while they are
                 // recalculated. The inner finally switches them back on, on every exit after this
                 // point, including the early returns and exceptions.
-                this.SetRealTimeEnabled((IList<Security>)securities, false);
+                SetRealTimeEnabled((IList<Security>)securities, false);
                 bool flag1 = false;
                 object lockObject2;
                 try
@@ -104,7 +104,7 @@ namespace galdaLio.Strategies
                     // A full recalculation runs when processing the securities reports a change or
                     // a full recalc was flagged. The flag is read under the instance lock, where
                     // other threads may set it.
-                    if (this.TryProcessSecurities((IList<Security>)securities) || flag1)
+                    if (TryProcessSecurities((IList<Security>)securities) || flag1)
                     {
                         this.Calculate(analysisDate, StrategyCalculationMode.CALCULATE_NORMAL);
                         return true;
@@ -196,7 +196,7 @@ namespace galdaLio.Strategies
                 }
                 finally
                 {
-                    this.SetRealTimeEnabled((IList<Security>)securities, true);
+                    SetRealTimeEnabled((IList<Security>)securities, true);
                 }
             }
             catch (Exception ex)

@@ -48,7 +48,7 @@ namespace galdaLio.Strategies
                 simulationParameters.refreshTimer = new ThreadSafeObject<Timer>(null);
             // The test-and-set creates a timer only while the slot holds null. A repeat call keeps
             // the existing timer and ignores the new dueTime and period.
-            simulationParameters.refreshTimer.TestAndSet(timer => timer == null, timer => new Timer(OnRefreshTimerElapsed, null, dueTime, period));
+            simulationParameters.refreshTimer.TestAndSet(timer => timer == null, timer => new Timer(HandleFailure, null, dueTime, period));
         }
 
         /// <summary>
@@ -110,18 +110,18 @@ namespace galdaLio.Strategies
                 // Only underlyings active for hedging contribute. Their futures, forwards and
                 // options count only when WillBeHedged is true, and a null WillBeHedged counts as
                 // false.
-                underlyings = underlyings.Where(f => f.ActiveForHedging).ToList();
+                underlyings = underlyings.Where(f => f.UseForHedge).ToList();
                 foreach (var @object in underlyings)
                 {
                     if (!(@object is Underlying underlying)) continue;
                     if (underlying.IsDisposed) continue;
                     securities.Add(underlying);
                     if (underlying.Futures != null)
-                        securities.AddRange(underlying.Futures.Where(f => f.WillBeHedged.GetValueOrDefault()));
+                        securities.AddRange(underlying.Futures.Where(f => f.UseForHedge));
                     if (underlying.Forwards != null)
-                        securities.AddRange(underlying.Forwards.Where(f => f.WillBeHedged.GetValueOrDefault()));
+                        securities.AddRange(underlying.Forwards.Where(f => f.UseForHedge));
                     if (underlying.Options != null)
-                        securities.AddRange(underlying.Options.Where(f => f.WillBeHedged.GetValueOrDefault()));
+                        securities.AddRange(underlying.Options.Where(f => f.UseForHedge));
                 }
                 // This last filter drops the underlying itself as well when it is not
                 // user-analyzed. An exception at any point here returns the securities gathered so

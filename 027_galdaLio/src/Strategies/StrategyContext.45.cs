@@ -152,7 +152,7 @@ namespace galdaLio.Strategies
                     }
                 }
                 s = new SQLiteCommand(PutCallParity.BuildKey<String, String>(PutCallParity.BuildKey<String, String>(PutCallParity.BuildKey<String, String>(
-                PutCallParity.BuildKey<String, String>(Resources.Strategy.GetString(8, typeof(Loader.SqlFragments), 1625828595), Loader.AssemblyResolver.DecodeString(7, 6, 330495376, null), 'ʈ', 642), Loader.AssemblyResolver.DecodeString(1, 15, 330495430, null), 'ƭ', 423), Loader.AssemblyResolver.DecodeString(6, 15,
+                PutCallParity.BuildKey<String, String>(Resources.Strategy.GetString(8, typeof(Loader.AssemblyResolver), 1625828595), Loader.AssemblyResolver.DecodeString(7, 6, 330495376, null), 'ʈ', 642), Loader.AssemblyResolver.DecodeString(1, 15, 330495430, null), 'ƭ', 423), Loader.AssemblyResolver.DecodeString(6, 15,
                 330495284, null), 'ʧ', 685), Loader.AssemblyResolver.DecodeString(0, 10, 330495342, null), 'Ϲ', 1011), a);
                 try
                 {

@@ -149,7 +149,7 @@ namespace galdaLio.Strategies
               DbType = DbType.Double,
               Value = (object) PnlHistory.Current.Value08
             });
-            command.Parameters.Add(new SQLiteParameter(galdaLio.Resources.Strategy.GetTypedString(2, typeof(ResourceKey), 1625831097))
+            command.Parameters.Add(new SQLiteParameter(galdaLio.Resources.Strategy.GetTypedString(2, typeof(StrategyContext), 1625831097))
             {
               DbType = DbType.Double,
               Value = (object) PnlHistory.Current.Value09

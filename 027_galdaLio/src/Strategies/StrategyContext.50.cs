@@ -158,7 +158,7 @@ namespace galdaLio.Strategies
 
                 if (!_Security.IsDisposed)
                 {
-                    _Payoff = _Security.GetPayoffAt(xPrice, analysisDate, referencePrice, showDividends, selection);
+                    _Payoff = new[] { _Security.GetPayoffAt(xPrice, analysisDate, referencePrice, showDividends, selection) };
 
                     double _Impact;
 

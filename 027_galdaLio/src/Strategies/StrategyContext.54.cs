@@ -49,7 +49,7 @@ namespace galdaLio.Strategies {
 
                     DateTime dt = analysisDate.Date;
 
-                    ((AnalysisPointData)Data).Date = dt.ToOADate();
+                    ((AnalysisPointData)Data).AnalysisDate = dt.ToOADate();
 
                     ((AnalysisPointData)Data).UnderlyingPrice = UserDefinedMainUnderlying.GetProfitLossPrice(DataFeed.ProfitLossPrice.LAST);
 

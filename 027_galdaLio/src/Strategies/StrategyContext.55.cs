@@ -142,7 +142,7 @@ namespace galdaLio.Strategies
                 // none. Every other mode uses the symbol stored on the exchange info.
                 if (this.MonetaryExchangeInfo == null) return string.Empty;
 
-                if (MonetaryExchangeInfo.ExchangeMode == MonetaryExchangeMode.FX)
+                if (MonetaryExchangeInfo.ExchangeMode == StrategyMonetaryExchangeMode.UNDERLYING)
                 {
                     if (this.MainUnderlying != null) return this.MainUnderlying.CurrencySymbol;
 
@@ -498,7 +498,7 @@ namespace galdaLio.Strategies
                             // the chain.
                             if (Settings.ChainView == ChainViewMode.Simple)
                                 cFlags |= OptionsChainDownloadFlags.FORCE_FAST_DOWNLOAD;
-                            underlying.StartDownloadChain(cFlags);
+                            underlying.StartDownloadChain(cFlags, null);
                         }
                         if (underlying.HistoricalData == null) underlying.StartDownloadHistoricalData();
                     }

@@ -275,8 +275,8 @@ namespace galdaLio.Strategies
                         // Entries that are not StrategyExtension are skipped and are not recorded
                         // in Added.
                         if (!(Ext is StrategyExtension)) { continue; }
-                        var S = (Ext as StrategyExtension).SymbolSelection_V4.ExpirationString;
-                        // Saved data is keyed by the extension's expiration string. A key stored
+                        var S = Ext.GetType().FullName;
+                        // Saved data is keyed by the extension's full type name. A key stored
                         // with a null list counts as having no data.
                         if (extensionData.TryGetValue(S, out List<byte> dtx) && dtx != null)
                         {

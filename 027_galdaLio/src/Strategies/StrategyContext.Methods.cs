@@ -186,7 +186,7 @@ namespace galdaLio.Strategies
                     iterations /= 2;
                 }
 
-                if (MontecarloSimulation == null) MontecarloSimulation = MontecarloSimulator.Create(underlying);
+                if (MontecarloSimulation == null) MontecarloSimulation = new Montecarlo.Montecarlo();
 
                 if (MontecarloSimulation == null) return;
 

@@ -301,7 +301,7 @@ namespace galdaLio.Strategies
                                     // The raw range values are stored, not the derived price or
                                     // the clamped rates.
                                     scenario.UnderlyingPrice = ud;
-                                    scenario.Date = trigger;
+                                    scenario.AnalysisDate = trigger;
                                     scenario.Volatility = volatilityShift;
                                     scenario.RiskFreeRate = riskFreeRate;
                                     scenario.ForeignRiskFreeRate = foreignRiskFreeRate;

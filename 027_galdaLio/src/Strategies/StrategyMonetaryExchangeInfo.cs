@@ -407,7 +407,7 @@ namespace galdaLio.Strategies
                         price = Double.NaN;
                         if (_fState.Symbol != null)
                         {
-                            Tick tick = DataFeedManager.GetTick(_fState.Symbol.ToString());
+                            Tick tick = global::DataFeed.TickCache.GetCurrentSnapshot(_fState.Symbol);
                             if (tick != null)
                                 price = tick.Price;
                         }
@@ -695,7 +695,7 @@ namespace galdaLio.Strategies
                     
                     // The fields are buffered in a separate stream and written to the outer writer
                     // in one block, which Load reads back with
-                    // MemoryStreamHelper.LoadStreamFromDB.
+                    // calneVo.LoadSave.Read.
                     calneVo.LoadSave.Write(writer, stream);
                 }
             }
@@ -708,7 +708,7 @@ namespace galdaLio.Strategies
             
             using (MemoryStream stream = new MemoryStream())
             {
-                MemoryStreamHelper.LoadStreamFromDB(reader, stream);
+                calneVo.LoadSave.Read(reader, stream);
                 stream.Seek(0, SeekOrigin.Begin);
                 using (BinaryReader streamReader = new BinaryReader(stream))
                 {

@@ -11,5 +11,8 @@ namespace galdaLio.Strategies
     public partial class StrategySettings
     {
         internal static double ComputeExponential(double value, int key1, int key2) => Math.Exp(value);
+
+        // The "don't ask again" answer of the order confirmation dialog (Trade.8.cs passes it by ref).
+        public bool SkipConfirmation;
     }
 }

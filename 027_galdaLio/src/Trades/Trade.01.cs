@@ -55,7 +55,7 @@ namespace galdaLio.Trades
                         DbType = DbType.Double,
                         Value = GetFilledPrice()
                     });
-                    command.Parameters.Add(new SQLiteParameter(galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.DecodeLookupString(7, typeof(global::Loader.PaperTrade2.GreeksCalcState), 1921022708))
+                    command.Parameters.Add(new SQLiteParameter(galdaLio.Options.FX.FXOptionFendetixBlackScholesPut.DecodeLookupString(7, typeof(global::Loader.PaperTrade2), 1921022708))
                     {
                         DbType = DbType.Double,
                         Value = RequestUserPrice

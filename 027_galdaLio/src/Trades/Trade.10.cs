@@ -124,7 +124,7 @@ namespace galdaLio.Trades
 
 								Quotation = new TheoreticalLib.TheoreticalQuotation
 								{
-									Volatility = trackerInstrument.Volatility,
+									ImplVolatility = trackerInstrument.Volatility,
 									Delta = trackerInstrument.Delta,
 									Gamma = trackerInstrument.Gamma,
 									Theta = trackerInstrument.Theta,

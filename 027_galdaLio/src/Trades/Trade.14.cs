@@ -128,7 +128,7 @@ namespace galdaLio.Trades
                     { Properties.FilledPrice, WarrantPut.DecodeString(3, 35495387, null) },
                     { Properties.Notes, galdaLio.Portfolio.PortfolioViewHistoryDataSettings.DecodeString(356349563, 4, 1, null) },
                     { Properties.Status, FXOptionPutWindowBarrierUpIn.LookupString(6, 11, 1070609839) },
-                    { Properties.Datafeed, Resources.Strategy.DecodeString(8, typeof(StrategyContext.PortfolioNameHolder), 1625827259) },
+                    { Properties.Datafeed, Resources.Strategy.DecodeString(8, typeof(StrategyContext), 1625827259) },
                     { Properties.Symbol, OptionVolatilitySnapshot.GetCachedString(0, 5, 5, 1108838390) },
                     { Properties.Name, WarrantPut.DecodeString(0, 35493884, null) },
                     { Properties.BrokerCosts, OptionBAWCall.DecodeString(14, 5, 1462268197) },

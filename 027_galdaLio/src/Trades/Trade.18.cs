@@ -133,7 +133,7 @@ namespace galdaLio.Trades
 
             // Removal happens only when the dialog returns 100; any other result, including
             // closing the dialog, leaves the trade in the list.
-            if (galdaLio.Dialogs.ConfirmDelete.ShowMessageBoxAreYouSure(
+            if (beeUI.beeDialogs.ShowTaskDialog(
                     galdaLio.Resources.Trade.ControlItemDelete,
                     string.Format(galdaLio.Resources.Trade.ControlItemDeleteConfirm, name),
                     new string[] { galdaLio.Resources.Trade.ControlItemYes, galdaLio.Resources.Trade.ControlItemNo },

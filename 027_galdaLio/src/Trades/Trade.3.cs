@@ -83,7 +83,7 @@ namespace galdaLio.Trades
 				AutoSize = false,
 				Alignment = Alignment.MiddleRight,
 				HeaderText = galdaLio.Strings.NetPriceUL,
-				Nome = Context.UnderlyingNetPrice,
+				Nome = Properties.UnderlyingNetPrice.ToString(),
 				ReadOnly = false,
 				EditorType = typeof(beeGridDoubleInputEditControl)
 			});
@@ -117,7 +117,7 @@ namespace galdaLio.Trades
 				columnID = Properties.FilledBid,
 				AutoSize = false,
 				Alignment = Alignment.MiddleRight,
-				HeaderText = SecurityRelatedResources.FilledBid,
+				HeaderText = galdaLio.Strings.FilledBid,
 				Nome = Properties.FilledBid.ToString(),
 				ReadOnly = false,
 				EditorType = typeof(beeGridDoubleInputEditControl)
@@ -127,7 +127,7 @@ namespace galdaLio.Trades
 				AutoSize = false,
 				Alignment = Alignment.MiddleRight,
 				HeaderText = galdaLio.Strings.RawPriceUL,
-				Nome = Context.UnderlyingRawPrice,
+				Nome = Properties.UnderlyingRawPrice.ToString(),
 				ReadOnly = false,
 				EditorType = typeof(beeGridDoubleInputEditControl)
 			});
@@ -314,7 +314,7 @@ namespace galdaLio.Trades
 				columnID = Properties.Status,
 				AutoSize = false,
 				Alignment = Alignment.MiddleLeft,
-				HeaderText = Strategies.Strategy.Strings.Status,
+				HeaderText = galdaLio.Strings.Status,
 				Nome = Properties.Status.ToString(),
 				ReadOnly = true
 			});
@@ -497,7 +497,7 @@ namespace galdaLio.Trades
 				columnID = Properties.BondAccruedRateo_SecurityCurrency,
 				AutoSize = false,
 				Alignment = Alignment.MiddleRight,
-				HeaderText = Strategies.Strategy.Strings.BondAccruedRateo,
+				HeaderText = galdaLio.Strings.BondAccruedRateo,
 				Nome = Properties.BondAccruedRateo_SecurityCurrency.ToString(),
 				ReadOnly = true,
 				CellType = typeof(CurrencyGridCell)
@@ -506,7 +506,7 @@ namespace galdaLio.Trades
 				columnID = Properties.BondAccruedRateo,
 				AutoSize = false,
 				Alignment = Alignment.MiddleRight,
-				HeaderText = Strategies.Strategy.Strings.BondAccruedRateo,
+				HeaderText = galdaLio.Strings.BondAccruedRateo,
 				Nome = Properties.BondAccruedRateo.ToString(),
 				ReadOnly = true,
 				CellType = typeof(CurrencyGridCell)
@@ -535,7 +535,7 @@ namespace galdaLio.Trades
 			{
 				// All remaining column settings, such as alignment, editor, cell type and format,
 				// are applied from the tag by SetupColumn.
-				GridColumn gridColumn = GridColumnUtils.SetupColumn(genericColumnTag);
+				GridColumn gridColumn = genericColumnTag.GetColum();
 				// The index follows the list order exactly, from 0 up to the column count minus
 				// one, with no gaps.
 				gridColumn.DisplayIndex = index++;

@@ -61,7 +61,7 @@ namespace galdaLio.Trades
                         UnderlyingRawPrice = option.UnderlyingRawPrice;
                         Quotation = new TheoreticalQuotation()
                         {
-                            Volatility = option.Volatility,
+                            ImplVolatility = option.Volatility,
                             Delta = option.Delta,
                             Gamma = option.Gamma,
                             Theta = option.Theta,
@@ -136,9 +136,9 @@ namespace galdaLio.Trades
             if (Math.Abs(q) < double.Epsilon)
                 q = GetFilledQuantity();
             if (q > 0)
-                b.Append(OrderDirection.Buy.EnumToString().ToLower());
+                b.Append(global::DataFeed.Side.Buy.EnumToString().ToLower());
             else
-                b.Append(OrderDirection.Sell.EnumToString().ToLower());
+                b.Append(global::DataFeed.Side.Sell.EnumToString().ToLower());
             if (q < 0)
                 q = -q;
             b.Append(q.ToString("0.####", System.Globalization.CultureInfo.InvariantCulture)).Append(' ');

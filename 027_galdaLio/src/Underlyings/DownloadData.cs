@@ -502,7 +502,7 @@ namespace galdaLio.Underlyings
                 return null;
             }
 
-            var dataFeed = DataSource.Default.GetExternalFeed(_underlying.HistoricalDataSymbol);
+            var dataFeed = global::DataFeed.AvailableDataFeeds.GetBySymbolSelection(_underlying.HistoricalDataSymbol);
 
             if ((dataFeed == null) || (dataFeed.IsConnected() == false))
             {

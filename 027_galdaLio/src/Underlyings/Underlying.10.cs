@@ -135,7 +135,7 @@ namespace galdaLio.Underlyings
                     return;
                 }
 
-                DateTime barDate = HedgeParameters.GetBarDate<BarInterface>(lastBar as BarInterface, 'ɩ', 544);
+                DateTime barDate = (lastBar as BarInterface).Date;
                 barDate = TruncateDate(ref barDate, 382, 'Ņ');
 
                 // LastDate is the day after the last loaded bar, e.g. a bar on 14 March gives 15

@@ -115,7 +115,7 @@ namespace galdaLio.Underlyings
                             // in place.
                             theoreticalSurfaces = acquisition.Surfaces;
 
-                            outSurfaces.Fill(m_name, DateTime.Now);
+                            outSurfaces.SetSurfacesName(m_name, DateTime.Now);
 
                             foreach (var surface in acquisition.Surfaces.Surfaces)
                             {

@@ -100,14 +100,14 @@ namespace galdaLio.Underlyings
 				}
 				// The feed's predefined surfaces are created before the cache is read, so the
 				// export below has something to return when no file exists.
-				IDataFeed feed = GetAppropriateFeedFor(symbol);
+				IDataFeed feed = global::DataFeed.AvailableDataFeeds.GetBySymbolSelection(symbol);
 				if (null != feed)
 					feed.CreatePredefinedVolatilitySurfaces(symbol);
 				string fileName = GetTheoreticalVolatilityCurvesCacheFileName(symbol);
 
 				// A cached file takes precedence over the predefined surfaces.
 				if (System.IO.File.Exists(fileName))
-					surfaces = TheoreticalVolatilityCurvesCache.ImportVolatilitySurfacesFromFile(symbol.Name, fileName);
+					surfaces = TheoreticalSurfacesCollection.LoadFromFile(fileName);
 				else
 					surfaces = symbol.ExportPredefinedVolatilitySurfaces() as TheoreticalSurfacesCollection;
 				if (surfaces != null)
@@ -251,7 +251,7 @@ namespace galdaLio.Underlyings
             // trading class is looked up as the empty key, because TryGetValue throws on a null
             // key.
             if (!theoreticalSurfaces.Surfaces.TryGetValue(tradingClass, out surfaces) || surfaces == null)
-                surfaces = new Tuple<TheoreticalSurface, TheoreticalSurface>(theoreticalSurfaces.GetDefaultFirstMonthlySurface(), theoreticalSurfaces.GetDefaultMonthlySurface());
+                surfaces = new Tuple<TheoreticalSurface, TheoreticalSurface>(TheoreticalSurface.CreateDefaultSurface(OptionSeries.CALL), TheoreticalSurface.CreateDefaultSurface(OptionSeries.PUT));
 
             // Here a Monthly series returns Item1 and any other series returns Item2.
             return (series != OptionSeries.CALL) ? surfaces.Item2 : surfaces.Item1;
@@ -268,7 +268,7 @@ namespace galdaLio.Underlyings
 			if (theoreticalSurfaces == null)
 				return null;
 
-			Tuple<TheoreticalSurface, TheoreticalSurface> surfaces = new Tuple<TheoreticalSurface, TheoreticalSurface>(theoreticalSurfaces.GetDefaultFirstMonthlySurface(), theoreticalSurfaces.GetDefaultMonthlySurface());
+			Tuple<TheoreticalSurface, TheoreticalSurface> surfaces = new Tuple<TheoreticalSurface, TheoreticalSurface>(TheoreticalSurface.CreateDefaultSurface(OptionSeries.CALL), TheoreticalSurface.CreateDefaultSurface(OptionSeries.PUT));
 			return (series != OptionSeries.CALL) ? surfaces.Item2 : surfaces.Item1;
 		}
 
@@ -286,7 +286,7 @@ namespace galdaLio.Underlyings
 			if (theoreticalSurfaces == null)
 				theoreticalSurfaces = new TheoreticalSurfacesCollection(surfaces);
 			else
-				theoreticalSurfaces.Copy(surfaces, false);
+				theoreticalSurfaces.CopyFrom(surfaces, false);
 		}
 
 		#endregion

@@ -153,10 +153,10 @@ namespace galdaLio.Underlyings
                 HistoricalVolatility2 = ReadBinaryReaderDouble(b);
                 ReferenceVolatility = ReadBinaryReaderDouble(b);
                 ReferenceRate = ReadBinaryReaderDouble(b);
-                PricingState.SecondValue = ReadBinaryReaderDouble(b);
+                PricingState.PreviousValue = ReadBinaryReaderDouble(b);
                 HistoricalPrices = calneVo.LoadSave.ReadObject<ConcurrentDictionary<DateTime, double>>(b);
                 CachedStdDev = ReadBinaryReaderDouble(b);
-                PricingState.FirstValue = ReadBinaryReaderDouble(b);
+                PricingState.CurrentValue = ReadBinaryReaderDouble(b);
 
                 var underlyingIdBytes = b.ReadBytes(16);
                 Identifier = new Guid(underlyingIdBytes);

@@ -136,7 +136,7 @@ namespace galdaLio.Underlyings
                 if (Owner.IsDisposed)
                     return;
 
-                if (Owner.PricingState.DownloadStopped.Get())
+                if (Owner.PricingState.IsRunning.Value)
                     return;
 
                 var flags = (OptionsChainDownloadFlags)0;
@@ -159,7 +159,7 @@ namespace galdaLio.Underlyings
                     return;
 
                 // Clears the downloading state only while the owner is alive.
-                Owner.PricingState.Downloading.Set(false);
+                Owner.PricingState.IsCancelled.Value = false;
             }
         }
 
@@ -185,7 +185,7 @@ namespace galdaLio.Underlyings
 
                 // When downloads are stopped or StartChain reports it did not start, Completed is
                 // raised here so it still fires once.
-                if (!Owner.PricingState.DownloadStopped.Get())
+                if (!Owner.PricingState.IsRunning.Value)
                     started = Owner.downloader.StartChain(Flags, Completed);
 
                 if (!started)
@@ -197,7 +197,7 @@ namespace galdaLio.Underlyings
                 if (Owner.IsDisposed)
                     return;
 
-                Owner.PricingState.Downloading.Set(false);
+                Owner.PricingState.IsCancelled.Value = false;
             }
         }
 

@@ -218,7 +218,7 @@ namespace galdaLio.Underlyings
                     {
                         continue;
                     }
-                    if (entry.Value.Item1.IsSurfaceFlat() || entry.Value.Item2.IsSurfaceFlat())
+                    if (entry.Value.Item1.IsFlat || entry.Value.Item2.IsFlat)
                     {
                         reloadSurfaces = true;
                         break;

@@ -57,12 +57,12 @@ namespace galdaLio.Underlyings
 
 				if (e == null) return;
 
-				if (ii != null)
+				if (downloader != null)
 				{
 					var dailySeriesId = new SeriesIdProvider();
 					var dailyPeriodicity = new PeriodicityPair(Periodicity.Daily, 1);
-					dailySeriesId.SeriesId = ii.DailyID;
-					ie.AddOrUpdate(dailyPeriodicity, dailySeriesId.SeriesId, dailySeriesId.GetSeriesId);
+					dailySeriesId.SeriesId = downloader.DailyID;
+					DownloadIds.AddOrUpdate(dailyPeriodicity, dailySeriesId.SeriesId, dailySeriesId.GetSeriesId);
 				}
 
 				// Determine the standard deviation period

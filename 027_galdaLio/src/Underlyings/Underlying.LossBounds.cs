@@ -11,7 +11,7 @@ namespace galdaLio.Underlyings
             lowerBound = 0;
 
             // When this quantity check fails, both bounds stay at zero.
-            if (PersistentTradeList.TransformValue(Quantity, 902, 'ϋ') < double.Epsilon)
+            if (Loader.CorrelationTracker.AbsoluteValue(Quantity, 'ϋ', 902) < double.Epsilon)
                 return;
 
             if (Quantity > 0)

@@ -5,5 +5,8 @@ namespace galdaLio.Underlyings
         // Fields the Underlying pieces read and write and no piece declares (written from those callers).
         private double m_scaleFactor;
         private double vegaMultiplier;
+
+        // The date format the FX option pieces show window dates in.
+        public virtual string DateFormat => System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern;
     }
 }

@@ -12,7 +12,15 @@ private partial class OptionChainClosure
 public DataFeed.OptionChain Chain;
 public galdaLio.Underlyings.Underlying Owner;
 public bool IsRefreshed;
-public dynamic NotifyOptionLists;
+// Moves the options of both of the owner's lists onto the refreshed chain's symbols.
+internal void NotifyOptionLists() { ApplyOptions(Owner.Options); ApplyOptions(Owner.HiddenOptions); }
+}
+
+// The series id OnPriceChanged stores for a periodicity (written from that caller).
+private sealed class SeriesIdProvider
+{
+public Guid SeriesId;
+internal Guid GetSeriesId(DataFeed.PeriodicityPair periodicity, Guid existing) => SeriesId;
 }
 }
 }

@@ -48,11 +48,11 @@ namespace galdaLio.Underlyings
             
             m_formattedPropertiesMap.Add(Security.Properties.DaysToExpiry, GetExpiryDaysString);
             m_formattedPropertiesMap.Add(Security.Properties.Type,
-                delegate() { return LblType; });
+                delegate() { return Resources.BaseStrings.bond; });
 
             m_propertiesMap.Add(Security.Properties.DaysToExpiry, GetExpiryDaysObject);
             m_propertiesMap.Add(Security.Properties.Type,
-                delegate() { return LblType; });
+                delegate() { return Resources.BaseStrings.bond; });
             
         }
 
@@ -240,8 +240,8 @@ namespace galdaLio.Underlyings
                             s = new UnderlyingBond();
                             // The version read from the stream tells the base reader how to read
                             // the rest of the state.
-                            s.ReadBinaryReaderBase(r, version, deserialize);
-                            s.INT_OnDeserialized();
+                            ((UnderlyingBond)s).ReadBinaryReaderBase(r, version, deserialize);
+                            ((UnderlyingBond)s).INT_OnDeserialized();
                         }
                     }
                 }

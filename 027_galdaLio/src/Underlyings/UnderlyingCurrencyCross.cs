@@ -140,7 +140,7 @@ namespace galdaLio.Underlyings
             {
                 if ( ms == null )
                 {
-                    Resources.Security.Ⴀ<object, Logger>( OptionFutureBinomialCall.ResolveLogger( '\u0311', 832 ), Resources.Strategy.Ⴄ( 4, typeof( UnderlyingForward.DelegateCache ), 1625825935 ), 293, '\u0104' );
+                    Resources.Security.Ⴀ<object, Logger>( OptionFutureBinomialCall.ResolveLogger( '\u0311', 832 ), Resources.Strategy.Ⴄ( 4, typeof( UnderlyingForward ), 1625825935 ), 293, '\u0104' );
                     return null;
                 }
 

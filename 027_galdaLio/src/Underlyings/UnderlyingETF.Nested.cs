@@ -21,16 +21,20 @@ namespace galdaLio.Underlyings
 {
     public partial class UnderlyingETF
     {
+        // The Type column shows the instrument kind, as the root-namespace copy of the class does.
+        private string TypeToString() => "ETF";
+        private object GetSecurityType() => "ETF";
+
         /// <summary>Holder of the values its users set and read.</summary>
         public class SubscriptionState
         {
-            public dynamic Selection;
+            public SymbolSelection Selection;
             public Guid SecondId;
             public EventHandler<OptionChain> OptionChainUpdated;
             public bool IsEnabled;
-            public dynamic FirstId;
+            public Guid FirstId;
             public ThreadSafeBool IsBusy;
-            public dynamic Label;
+            public string Label;
         }
     }
 }

@@ -40,7 +40,7 @@ namespace galdaLio.Underlyings
 			// 108.
 			if (baseUnderlying != null && baseUnderlying.Dividends != null)
 			{
-				double dividendSum = PayoffHighlightElement.ComputeSum(baseUnderlying.Dividends, atnowDate, m_expiryDate);
+				double dividendSum = baseUnderlying.Dividends.Sum(atnowDate, m_expiryDate);
 				xMax -= dividendSum;
 				calculator.spotPrice -= dividendSum;
 			}

@@ -135,7 +135,7 @@ namespace galdaLio.Options.FX
                 if (value == null || m_calculator == null)
                     return;
 
-                var vol = m_securityDefinitionProvider.OptionVolatility(value.Name)
+                var vol = FXVolatilityTermStructure.GetInstance(new FXPairIdentifier(value.Name).ToString(), true)
                     as FXVolatilityTermStructure;
 
                 if (vol == null)

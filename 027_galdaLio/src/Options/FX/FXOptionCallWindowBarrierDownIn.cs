@@ -264,7 +264,7 @@ namespace galdaLio.Options.FX
             if (WindowEndDate == System.DateTime.MinValue)
                 return string.Empty;
             DateTime val = WindowEndDate;
-            return val.ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(7, typeof(Loader.ႠႷႼ), 1921023400));
+            return val.ToString(FXOptionFendetixBlackScholesPut.DecodeLookupString(7, typeof(FXOptionCallWindowBarrierDownIn), 1921023400));
         }
 
         object GetWindowStartDate()

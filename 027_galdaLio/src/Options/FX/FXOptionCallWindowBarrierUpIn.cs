@@ -96,14 +96,14 @@ namespace galdaLio.Options.FX
                 if (WindowStartDate == DateTime.MinValue)
                     return String.Empty;
 
-                return WindowStartDate.ToString(new String(Strings.GetString(8, typeof(Strategies.TemplateFX)).ToCharArray()));
+                return WindowStartDate.ToString(new String(Strings.GetString(8, typeof(FXOptionCallWindowBarrierUpIn)).ToCharArray()));
             });
             m_formattedPropertiesMap.Add(Security.Properties.WindowEndDate, () =>
             {
                 if (WindowEndDate == DateTime.MinValue)
                     return String.Empty;
 
-                return WindowEndDate.ToString(new String(Strings.GetString(8, typeof(Strategies.TemplateFX)).ToCharArray()));
+                return WindowEndDate.ToString(new String(Strings.GetString(8, typeof(FXOptionCallWindowBarrierUpIn)).ToCharArray()));
             });
             m_propertiesMap.Add(Security.Properties.WindowStartDate, () =>
             {

@@ -694,9 +694,9 @@ namespace galdaLio.Options.FX
         private String GetLowerBarrier()
         {
             Double doubleValue = LowerBarrier;
-            // The lower barrier uses 7 and the upper uses 8 as the first argument, each with the
-            // price decimal digits. Invariant culture keeps the decimal separator fixed.
-            String valueFormat = "F" + beeBook.Strategy.Format.PriceDecimalDigitToString(7, PriceDecimalDigits);
+            // Both barriers show the price decimal digits. Invariant culture keeps the decimal
+            // separator fixed.
+            String valueFormat = "F" + PriceDecimalDigits.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
             return doubleValue.ToString(valueFormat, System.Globalization.CultureInfo.InvariantCulture);
         }
@@ -704,7 +704,7 @@ namespace galdaLio.Options.FX
         private String GetUpperBarrier() 
         { 
             Double doubleValue = UpperBarrier;
-            String valueFormat = "F" + beeBook.Strategy.Format.PriceDecimalDigitToString(8, PriceDecimalDigits);
+            String valueFormat = "F" + PriceDecimalDigits.ToString(System.Globalization.CultureInfo.InvariantCulture);
 
             return doubleValue.ToString(valueFormat, System.Globalization.CultureInfo.InvariantCulture); 
         }

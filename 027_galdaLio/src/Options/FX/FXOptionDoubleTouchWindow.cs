@@ -164,8 +164,8 @@ namespace galdaLio.Options.FX
 
                 // Only commodity underlyings with a volatility model give a surface; anything else
                 // leaves the calculator's vanna-volga inputs unchanged.
-                var volSurface = (value as UnderlyingCommodity)?.VolatilityModel?
-                    .VolatilitySurfaceProvider(new FXPairIdentifier(value.Name));
+                var volSurface = value is UnderlyingCommodity
+                    ? FXVolatilityTermStructure.GetInstance(new FXPairIdentifier(value.Name).ToString(), true) : null;
 
                 if (!(volSurface is FXVolatilityTermStructure))
                 {
@@ -177,7 +177,7 @@ namespace galdaLio.Options.FX
                 var maxDate = m_lastCalcAnalysisDate != DateTime.MinValue ? m_lastCalcAnalysisDate : DateTime.Today;
                 var timeToMaturity = (ExpiryDate - maxDate).TotalDays / 365.0d;
 
-                object volatilityTerm = (volSurface as FXVolatilityTermStructure).Evaluate(timeToMaturity);
+                object volatilityTerm = (volSurface as FXVolatilityTermStructure).GetVolatilityTermByExpiry(timeToMaturity);
 
                 // The ATM, 25-delta risk reversal and 25-delta butterfly mid quotes for that
                 // maturity feed the calculator's vanna-volga inputs.
@@ -295,7 +295,7 @@ namespace galdaLio.Options.FX
                     {
                         (lifetimeCalculator as OptionCalc).CalcEnabled = false;
 
-                        SetKnowledgeDate((OptionCalc)lifetimeCalculator, analysisDate);
+                        ((OptionCalc)lifetimeCalculator).AnalysisDate = analysisDate;
 
                         double volatility = PayoffRecalculateVolatility(referencePrice);
 

@@ -42,7 +42,7 @@ namespace galdaLio.Options.FX
                         // the maturity measured from a real date instead of DateTime.MinValue.
                         if (lastCalcAnalysisDate == DateTime.MinValue)
                         {
-                            lastCalcAnalysisDate = AnalysisDate;
+                            lastCalcAnalysisDate = GetCalculationAnalysisDate();
                         }
                         // Maturity is in years on a 365-day basis, for example 182.5 days gives
                         // 0.5. An expiry before the reference date gives a negative value.

@@ -41,17 +41,17 @@ namespace galdaLio.Options.FX
                     {
                         FXVolatilityTermStructure fxvolatilitytermstructure = null;
 
-                        fxvolatilitytermstructure = value.PairsFXVolatilitySurfaceMap[new FXPairIdentifier(value.Name)] as FXVolatilityTermStructure;
+                        fxvolatilitytermstructure = FXVolatilityTermStructure.GetInstance(new FXPairIdentifier(value.Name).ToString(), true) as FXVolatilityTermStructure;
 
                         if (fxvolatilitytermstructure != null)
                         {
-                            // Falls back to the settings' calc date until an analysis date has
+                            // Falls back to the calculation analysis date until an analysis date has
                             // been recorded, so a first assignment still has a valid reference
                             // date.
                             DateTime lastcalcanalysisdate = m_lastCalcAnalysisDate;
 
                             if (lastcalcanalysisdate == DateTime.MinValue)
-                                lastcalcanalysisdate = m_underlyingSettings.CalcDate;
+                                lastcalcanalysisdate = GetCalculationAnalysisDate();
 
                             TimeSpan daystoexpiry = ExpiryDate - lastcalcanalysisdate;
 

@@ -33,7 +33,7 @@ namespace galdaLio.Options.FX
         public class BarrierInputs
         {
             public double Time;
-            public dynamic ChangeHandler;
+            public EventHandler<string> ChangeHandler;
             public OptionSeries Series;
             public double Volatility;
             public double[] Weights;

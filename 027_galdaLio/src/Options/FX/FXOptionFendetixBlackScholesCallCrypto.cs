@@ -114,7 +114,7 @@ namespace galdaLio.Options.FX
             // quote exists.
             if (avgPrice < double.Epsilon)
             {
-                avgPrice = theoreticalQuote != null ? theoreticalQuote.GetPriceCalculated(true, false) : avgPrice;
+                avgPrice = theoreticalQuote != null ? theoreticalQuote.GetDisplayPrice() : avgPrice;
             }
             undPrice = m_underlying.GetNetPrice(m_lastCalcAnalysisDate, TradingClass, ExpiryDate, m_underlying.Last);
             point += avgPrice * undPrice;

@@ -11,5 +11,7 @@ namespace galdaLio.Options.FX
     public partial class FXOptionFendetixBlackScholesPut
     {
         internal static string DecodeLookupString(int a0, Type a1, int a2) => "";
+        // The inverse of GetTradePriceFromBrokerPrice: a trade price in underlying units.
+        public double GetBrokerPriceFromTradePrice(double tradePrice) => tradePrice / UnderlyingPrice;
     }
 }

@@ -112,7 +112,7 @@ namespace galdaLio.Options.FX
                 if (value == null || m_calculator == null)
                     return;
 
-                var volatilityStructure = FXStrategy.FindVolatilityTermStructure(Underlyings.UnderlyingFX.FormatFXPair(new elbeRen.FXPairIdentifier(value.Name)), true);
+                var volatilityStructure = elbeRen.FXVolatilityTermStructure.GetInstance(new elbeRen.FXPairIdentifier(value.Name).ToString(), true);
                 if (volatilityStructure == null)
                     return;
 

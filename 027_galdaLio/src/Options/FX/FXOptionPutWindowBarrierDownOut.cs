@@ -134,7 +134,7 @@ namespace galdaLio.Options.FX
                             // The surface is looked up under the identifier built from the
                             // underlying's name, so a pair change selects that pair's surface.
                             var vidSurface = new FXPairIdentifier(value.Name).ToString();
-                            var volatilitySurface = OptionsManager.Instance.GetSecurity(vidSurface, true);
+                            var volatilitySurface = FXVolatilityTermStructure.GetInstance(vidSurface, true);
                             if (volatilitySurface is FXVolatilityTermStructure vs)
                             {
                                  // Time to expiry counts from the last analysis date when one is

@@ -138,14 +138,14 @@ namespace galdaLio.Options.FX
 
                 // The cast with "as" gives null for any other underlying type, so the call below
                 // throws rather than skipping.
-                object vol = (value as UnderlyingCurrencyCross).RetrieveVolatilityTermStructure(BINGetMarketVolatilityTermStructureAnalysisDate());
+                object vol = elbeRen.FXVolatilityTermStructure.GetInstance(new elbeRen.FXPairIdentifier(value.Name).ToString(), true);
 
                 if (vol == null) return;
 
-                // The analysis date of the last calculation wins; the shared
-                // FXVanillaOption.CalcAnalysisDate is used only when no calculation has run yet.
+                // The analysis date of the last calculation wins; now is used only when no
+                // calculation has run yet.
                 DateTime analysisDate = (m_lastCalcAnalysisDate != DateTime.MinValue) ?
-                    m_lastCalcAnalysisDate : FXVanillaOption.CalcAnalysisDate;
+                    m_lastCalcAnalysisDate : DateTime.Now;
 
                 TimeSpan tsMonths = ExpiryDate - analysisDate;
 

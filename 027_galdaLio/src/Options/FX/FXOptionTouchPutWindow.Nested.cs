@@ -27,11 +27,11 @@ namespace galdaLio.Options.FX
             public DateTime StartDate;
             public string Label;
             public DateTime EndDate;
-            public dynamic IsActive;
-            public dynamic Price;
-            public dynamic Selection;
-            public dynamic FirstElement;
-            public dynamic SecondElement;
+            public bool IsActive;
+            public double Price;
+            public SymbolSelection Selection;
+            public OptionChainElement FirstElement;
+            public OptionChainElement SecondElement;
         }
     }
 }

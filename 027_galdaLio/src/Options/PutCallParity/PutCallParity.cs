@@ -22,6 +22,8 @@ namespace galdaLio.Options.PutCallParity
         private Dictionary<string, List<DateTime>> selections = new Dictionary<string, List<DateTime>>();
         public Dictionary<string, List<DateTime>> SelectedExpiries { get { return selections; } private set { selections = value; } }
 
+        public double RiskFreeRate { get; set; } = 0.0;
+
         private bool disposed;
         private Dividends dvds;
         private double putCallParityOffset;
@@ -379,7 +381,7 @@ namespace galdaLio.Options.PutCallParity
                     // Entries are keyed by the expiry shifted by -60 through
                     // ChartState.OffsetDateTime rather than by the raw expiry. Two expiries that
                     // shift to the same time share one buffer slot.
-                    DateTime time = ChartState.OffsetDateTime(ref expiry, -60d);
+                    DateTime time = expiry.AddMinutes(-60d);
                     double value = spot - item.Value.GetParityResults().Parity;
                     // Two parity results that map to the same time are averaged pairwise, so for
                     // three results the first two are halved together before the third joins. For
@@ -404,7 +406,7 @@ namespace galdaLio.Options.PutCallParity
                     // value smaller than an earlier one gives a negative amount.
                     double dividendValue = kvp.Value - previousValue;
                     previousValue = kvp.Value;
-                    DividendEntry entry = new DividendEntry { Amount = dividendValue, TaxationPercent = 0, FromPutCallParity = true };
+                    DividendEntry entry = new DividendEntry { DividendAmount = dividendValue, TaxationPercent = 0, IsFromPutCallParity = true };
                     dvds.Items.AddOrUpdate(kvp.Key, entry, (key, oldValue) => { return entry; });
                 }
             }
