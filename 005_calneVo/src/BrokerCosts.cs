@@ -19,6 +19,20 @@ namespace calneVo
         public double Min { get; set; }
         public double Max { get; set; }
 
+        // Further terms some symbol tables keep beside the rule: the broker account they belong to,
+        // the commissions currency, whether that account holds several currencies, whether the
+        // costs are active, and the future/forward terms (fixed cost on loss and on trade, cost and
+        // margin ratios, and whether opening a position costs margin).
+        public string AccountNumber { get; set; }
+        public double CommissionsCurrency { get; set; }
+        public bool StandardMultipleCurrencyAccounts { get; set; }
+        public bool ActiveStatus { get; set; }
+        public double FutureFixedTCLoss { get; set; }
+        public double FutureFixedTC { get; set; }
+        public double RatioTC { get; set; }
+        public double RatioMargin { get; set; }
+        public bool HasFutureMarginPositionOpeningCosts { get; set; }
+
         public BrokerCosts()
         {
             Name = string.Empty;
@@ -35,6 +49,15 @@ namespace calneVo
             Value = rhs.Value;
             Min = rhs.Min;
             Max = rhs.Max;
+            AccountNumber = rhs.AccountNumber;
+            CommissionsCurrency = rhs.CommissionsCurrency;
+            StandardMultipleCurrencyAccounts = rhs.StandardMultipleCurrencyAccounts;
+            ActiveStatus = rhs.ActiveStatus;
+            FutureFixedTCLoss = rhs.FutureFixedTCLoss;
+            FutureFixedTC = rhs.FutureFixedTC;
+            RatioTC = rhs.RatioTC;
+            RatioMargin = rhs.RatioMargin;
+            HasFutureMarginPositionOpeningCosts = rhs.HasFutureMarginPositionOpeningCosts;
         }
 
         public double Calculate(double qty, double price, double pointValue, double lotSize)

@@ -289,7 +289,7 @@ namespace calneVo
         <typeparam name="T">Enum type.</typeparam>
         <param name="value">Enum value.</param>
         <returns>String of enum value.</returns> */
-        public static string EnumToString<T>(T value) where T : System.Enum
+        public static string EnumToString<T>(this T value) where T : System.Enum
         {
             var name = value.ToString();
             // Combined flag values print as "A, B", which names no member. First then throws

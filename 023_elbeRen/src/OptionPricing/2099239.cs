@@ -125,8 +125,8 @@ namespace OptionPricing
 			double premiumPerSpot = value / spot;
 			switch (premiumConvention)
 			{
-			case FXPremiumConvention.SPOT_DELTA_NON_PREMIUM_ADJUSTED:
-			case FXPremiumConvention.SPOT_DELTA_PREMIUM_ADJUSTED:
+			case FXPremiumConvention.PERCENT_FOREIGN:
+			case FXPremiumConvention.PERCENT:
 				premium = premiumPerSpot;
 				break;
 			}
@@ -181,108 +181,6 @@ namespace OptionPricing
 				result = date.AddMonths(months);
 			}
 			return result;
-		}
-	}
-}
-namespace elbeRen.FX.Binary
-{
-
-	using DataFeed;
-
-	using OptionPricing;
-
-	public class FXOptionCalcTouchCall : OptionCalc
-	{
-		private bool m_useSimulatedGreeks = true;
-
-		public override double GetPayoffAtExpiry(double underlyingPrice)
-		{
-			return OptionPricer3.DigitalPayoff(Strike, underlyingPrice);
-		}
-
-		protected override bool CalculateMethod()
-		{
-			// The foreign rate is scaled by 100 here, while the domestic rate is passed on
-			// unchanged.
-			OptionPricer3.PricingResult result = OptionPricer3.CalculateOptionResult(m_underlyingPrice, m_strike, m_LLRiskFreeRate, m_LLForeignRiskFreeRate * 100.0, m_yearsToExpiry, Volatility, m_deltaConvention, m_premiumConvention, m_barrierForeignDomestic);
-			Price = result.Premium;
-			Delta = result.Delta;
-			Gamma = result.Gamma;
-			Vega = result.Vega;
-			Theta = result.Theta;
-			Rho = result.Rho;
-			ႨႼ();
-			return result.IsValid;
-		}
-
-		public override double LowerBarrier
-		{
-			get
-			{
-				return 0.0;
-			}
-			set
-			{
-			}
-		}
-
-		public override double UpperBarrier
-		{
-			get
-			{
-				return Strike;
-			}
-			set
-			{
-				Strike = value;
-			}
-		}
-
-		public override bool UseSimulatedGreeks
-		{
-			get
-			{
-				return m_useSimulatedGreeks;
-			}
-			set
-			{
-				m_useSimulatedGreeks = value;
-			}
-		}
-
-		public override bool IsFX => true;
-
-		public FXOptionCalcTouchCall()
-		{
-			m_class = OptionClass.FX;
-			m_series = OptionSeries.EUROPEAN;
-			m_method = OptionCalcMethod.FX_CLOSED_FORM;
-			m_futureOption = false;
-			m_exotic = true;
-			m_barrierActive = BarrierActiveEnum.CONTINUOS;
-			m_barrierKIO = BarrierKnockInOutEnum.KnockIn;
-			m_exoticType = ExoticType.TOUCH;
-			ForeignRiskFreeRate = DEFAULT_FOREIGN_RISK_FREE_RATE;
-		}
-
-		public FXOptionCalcTouchCall(FXOptionCalcTouchCall rhs)
-			: base(rhs)
-		{
-			m_class = OptionClass.FX;
-			m_series = OptionSeries.EUROPEAN;
-			m_method = OptionCalcMethod.FX_CLOSED_FORM;
-			m_futureOption = false;
-			m_useSimulatedGreeks = rhs.m_useSimulatedGreeks;
-		}
-
-		public override OptionCalc CreateCopy()
-		{
-			return new FXOptionCalcTouchCall(this);
-		}
-
-		internal override void SaveState(System.IO.BinaryWriter writer)
-		{
-			Ⴗ(writer, 789985890);
 		}
 	}
 }

@@ -1,6 +1,5 @@
 using System;
 using elbeRen;
-using elbeRen.FutureBinomial;
 
 namespace OptionPricing
 {

@@ -71,7 +71,7 @@ namespace OptionPricing
 
             // The price is the put value less the difference of the two window-time call values,
             // floored at zero.
-            double price = BlackScholesPricing.PutPrice(s, k, yearsToExpiry, rd, rf, vol)
+            double price = OptionCalc.BS_Put(s, k, yearsToExpiry, rd, rf, vol)
                 - (OptionPricer2.EvaluateCallValue(s, k, h, windowEnd, vol, rd, rf)
                    - OptionPricer2.EvaluateCallValue(s, k, h, windowStart, vol, rd, rf));
             if (price < 0d)
@@ -89,7 +89,7 @@ namespace OptionPricing
                 case FXPremiumConvention.PERCENT_DOMESTIC:
                     premium = price / k;
                     break;
-                case FXPremiumConvention.PIPS_FOREIGN:
+                case FXPremiumConvention.FOREIGN_PER_DOMESTIC:
                     premium = price / (s * k);
                     break;
             }
@@ -99,7 +99,7 @@ namespace OptionPricing
             result.IsValid = true;
 
             double first, second, third, fourth;
-            OptionPricer2.ComputeGreeks(s, k, h, vol, rd, rf, yearsToExpiry, windowStart, windowEnd, true, OptionSeries.EUROPEAN, out first, out second, out third, out fourth);
+            OptionPricer2.ComputeGreeks(s, k, h, vol, rd, rf, yearsToExpiry, windowStart, windowEnd, true, OptionSeries.NONE, out first, out second, out third, out fourth);
             // The delta convention is applied only to the first output of ComputeGreeks, using the
             // spot-based premium.
             OptionPricer2.ApplyDeltaConvention(ref first, deltaConvention, s, k, vol, rd, rf, yearsToExpiry, premiumPerSpot);

@@ -1,5 +1,7 @@
 using System;
 using System.Security;
+using elbeRen;
+
 namespace OptionPricing
 {
     /// <summary>
@@ -50,8 +52,8 @@ namespace OptionPricing
             double foreignRate = OptionPricer2.PercentToFactor(foreignRatePercent);
             // Clamping keeps the window inside the option's life: the start is bounded by zero and
             // the end by the time to expiry.
-            windowStart = elbeRen.FX.Binary.FXOptionCalcBinaryCall.Clamp(0d, windowStart, 'ʄ', 696);
-            windowEnd = elbeRen.FX.Binary.FXOptionCalcBinaryCall.Clamp(yearsToExpiry, windowEnd, 'x', 68);
+            windowStart = elbeRen.FXOptionCalcBinaryCall.Clamp(0d, windowStart, 'ʄ', 696);
+            windowEnd = elbeRen.FXOptionCalcBinaryCall.Clamp(yearsToExpiry, windowEnd, 'x', 68);
 
             double valueToEnd = OptionPricer2.EvaluateOptionValue(spot, strike, barrier, windowEnd, volatility, rate, foreignRate);
             double valueToStart = OptionPricer2.EvaluateOptionValue(spot, strike, barrier, windowStart, volatility, rate, foreignRate);
@@ -70,13 +72,13 @@ namespace OptionPricing
             // and 0.018 as foreign pips.
             switch (premiumConvention)
             {
-                case DataFeed.FXPremiumConvention.ForeignPercent:
+                case DataFeed.FXPremiumConvention.PERCENT_FOREIGN:
                     premium = premiumPercentForeign;
                     break;
-                case DataFeed.FXPremiumConvention.DomesticPercent:
+                case DataFeed.FXPremiumConvention.PERCENT_DOMESTIC:
                     premium = value / strike;
                     break;
-                case DataFeed.FXPremiumConvention.ForeignPips:
+                case DataFeed.FXPremiumConvention.FOREIGN_PER_DOMESTIC:
                     premium = value / (spot * strike);
                     break;
             }
@@ -85,7 +87,7 @@ namespace OptionPricing
             result.IsValid = true;
 
             double greek1, greek2, greek3, greek4;
-            OptionPricer2.ComputeGreeks(spot, strike, barrier, volatility, rate, foreignRate, yearsToExpiry, windowStart, windowEnd, false, DataFeed.OptionSeries.Put, out greek1, out greek2, out greek3, out greek4);
+            OptionPricer2.ComputeGreeks(spot, strike, barrier, volatility, rate, foreignRate, yearsToExpiry, windowStart, windowEnd, false, DataFeed.OptionSeries.PUT, out greek1, out greek2, out greek3, out greek4);
             // The foreign-percent premium is passed in, so delta is adjusted using the premium
             // quoted in that form whatever the chosen convention.
             OptionPricer2.ApplyDeltaConvention(ref greek1, deltaConvention, spot, strike, volatility, rate, foreignRate, yearsToExpiry, premiumPercentForeign);

@@ -61,9 +61,9 @@ namespace OptionPricing
             // exp(0) = 1. A type other than call or put pays 0.
             if (maturity <= 0)
             {
-                if (type == OptionSeries.EUROPEANCALL)
+                if (type == OptionSeries.CALL)
                     probability = spot >= strike ? 1.0 : 0.0;
-                else if (type == OptionSeries.EUROPEANPUT)
+                else if (type == OptionSeries.PUT)
                     probability = spot <= strike ? 1.0 : 0.0;
 
                 return discount * probability;
@@ -74,7 +74,7 @@ namespace OptionPricing
             // strike 0 never pays.
             if (Math.Abs(strike) < double.Epsilon)
             {
-                if (type == OptionSeries.EUROPEANPUT)
+                if (type == OptionSeries.PUT)
                     return 0;
 
                 theta = discount * domesticRate;
@@ -87,7 +87,7 @@ namespace OptionPricing
             double d2 = d1 - volatility * sqrtT;
             // phi is +1 for a call and -1 for any other type. This one sign flips N(d2) and every
             // Greek between the call and put forms.
-            int phi = type == OptionSeries.EUROPEANCALL ? 1 : -1;
+            int phi = type == OptionSeries.CALL ? 1 : -1;
             double densityD2 = NormalDensity(d2);
 
             probability = NormalCdf(phi * d2);
@@ -119,7 +119,7 @@ namespace OptionPricing
 
             if (maturity <= 0)
             {
-                if ((type == OptionSeries.EUROPEANCALL && spot >= strike) || (type == OptionSeries.EUROPEANPUT && spot <= strike))
+                if ((type == OptionSeries.CALL && spot >= strike) || (type == OptionSeries.PUT && spot <= strike))
                 {
                     delta = discount;
                     value = spot;
@@ -132,7 +132,7 @@ namespace OptionPricing
             // delta is the foreign discount factor.
             if (Math.Abs(strike) < double.Epsilon)
             {
-                if (type == OptionSeries.EUROPEANPUT)
+                if (type == OptionSeries.PUT)
                     return 0;
 
                 delta = discount;
@@ -144,7 +144,7 @@ namespace OptionPricing
             double logMoneyness = Math.Log(spot / strike);
             double d1 = (logMoneyness + (domesticRate - foreignRate + 0.5 * volatility * volatility) * maturity) / (volatility * sqrtT);
             double d2 = d1 - volatility * sqrtT;
-            int phi = type == OptionSeries.EUROPEANCALL ? 1 : -1;
+            int phi = type == OptionSeries.CALL ? 1 : -1;
             double densityD1 = NormalDensity(d1);
             double probability = NormalCdf(phi * d1);
 
@@ -191,15 +191,15 @@ namespace OptionPricing
             // a lower barrier it is a call digital.
             if (lowerBarrier <= 0 && upperBarrier <= 0)
             {
-                price = ForeignDomesticPrice(spot, volatility, domesticRate, foreignRate, maturity, 0, OptionSeries.EUROPEANCALL, payment, out delta, out gamma, out theta, out vega, out rho);
+                price = ForeignDomesticPrice(spot, volatility, domesticRate, foreignRate, maturity, 0, OptionSeries.CALL, payment, out delta, out gamma, out theta, out vega, out rho);
             }
             else if (lowerBarrier <= 0 && upperBarrier > 0)
             {
-                price = ForeignDomesticPrice(spot, volatility, domesticRate, foreignRate, maturity, upperBarrier, OptionSeries.EUROPEANPUT, payment, out delta, out gamma, out theta, out vega, out rho);
+                price = ForeignDomesticPrice(spot, volatility, domesticRate, foreignRate, maturity, upperBarrier, OptionSeries.PUT, payment, out delta, out gamma, out theta, out vega, out rho);
             }
             else if (lowerBarrier > 0 && upperBarrier <= 0)
             {
-                price = ForeignDomesticPrice(spot, volatility, domesticRate, foreignRate, maturity, lowerBarrier, OptionSeries.EUROPEANCALL, payment, out delta, out gamma, out theta, out vega, out rho);
+                price = ForeignDomesticPrice(spot, volatility, domesticRate, foreignRate, maturity, lowerBarrier, OptionSeries.CALL, payment, out delta, out gamma, out theta, out vega, out rho);
             }
             else if (lowerBarrier > 0 && upperBarrier > 0)
             {
@@ -211,8 +211,8 @@ namespace OptionPricing
                 }
                 else
                 {
-                    double belowUpper = ForeignDomesticPrice(spot, volatility, domesticRate, foreignRate, maturity, upperBarrier, OptionSeries.EUROPEANPUT, payment, out double upperDelta, out double upperGamma, out double upperTheta, out double upperVega, out double upperRho);
-                    double belowLower = ForeignDomesticPrice(spot, volatility, domesticRate, foreignRate, maturity, lowerBarrier, OptionSeries.EUROPEANPUT, payment, out double lowerDelta, out double lowerGamma, out double lowerTheta, out double lowerVega, out double lowerRho);
+                    double belowUpper = ForeignDomesticPrice(spot, volatility, domesticRate, foreignRate, maturity, upperBarrier, OptionSeries.PUT, payment, out double upperDelta, out double upperGamma, out double upperTheta, out double upperVega, out double upperRho);
+                    double belowLower = ForeignDomesticPrice(spot, volatility, domesticRate, foreignRate, maturity, lowerBarrier, OptionSeries.PUT, payment, out double lowerDelta, out double lowerGamma, out double lowerTheta, out double lowerVega, out double lowerRho);
 
                     // The range digital equals "ends below U" minus "ends below L", and every
                     // Greek is differenced the same way.
@@ -238,7 +238,7 @@ namespace OptionPricing
             if (strike < 0) return 0;
 
             double price = 0;
-            int phi = type == OptionSeries.EUROPEANCALL ? 1 : -1;
+            int phi = type == OptionSeries.CALL ? 1 : -1;
 
             // With a zero strike or zero maturity, d1 cannot be formed. The vanilla is then priced
             // by parity as phi*asset - K*cash, using the digitals' own edge handling.
@@ -292,11 +292,11 @@ namespace OptionPricing
             if (strike < 0) return 0;
             if (barrier < 0) return 0;
 
-            int phi = type == OptionSeries.EUROPEANCALL ? 1 : -1;
+            int phi = type == OptionSeries.CALL ? 1 : -1;
             double price = 0;
             // For a call, a barrier at or below the strike lies outside the payoff region, and for
             // a put, at or above it. In that case the barrier does not cut the payoff.
-            bool barrierOutOfRange = (type == OptionSeries.EUROPEANCALL && barrier <= strike) || (type == OptionSeries.EUROPEANPUT && barrier >= strike);
+            bool barrierOutOfRange = (type == OptionSeries.CALL && barrier <= strike) || (type == OptionSeries.PUT && barrier >= strike);
 
             if (knockOutType == KnockOutTypeEnum.REGULAR)
             {
@@ -331,10 +331,10 @@ namespace OptionPricing
                 }
                 else
                 {
-                    double assetAtStrike = VanillaPutGreeks(spot, volatility, domesticRate, foreignRate, maturity, strike, OptionSeries.EUROPEANCALL, out double assetStrikeDelta, out double assetStrikeGamma, out double assetStrikeTheta, out double assetStrikeVega, out double assetStrikeRho);
-                    double assetAtBarrier = VanillaPutGreeks(spot, volatility, domesticRate, foreignRate, maturity, barrier, OptionSeries.EUROPEANCALL, out double assetBarrierDelta, out double assetBarrierGamma, out double assetBarrierTheta, out double assetBarrierVega, out double assetBarrierRho);
-                    double cashAtStrike = VanillaCallGreeks(spot, volatility, domesticRate, foreignRate, maturity, strike, OptionSeries.EUROPEANCALL, out double cashStrikeDelta, out double cashStrikeGamma, out double cashStrikeTheta, out double cashStrikeVega, out double cashStrikeRho);
-                    double cashAtBarrier = VanillaCallGreeks(spot, volatility, domesticRate, foreignRate, maturity, barrier, OptionSeries.EUROPEANCALL, out double cashBarrierDelta, out double cashBarrierGamma, out double cashBarrierTheta, out double cashBarrierVega, out double cashBarrierRho);
+                    double assetAtStrike = VanillaPutGreeks(spot, volatility, domesticRate, foreignRate, maturity, strike, OptionSeries.CALL, out double assetStrikeDelta, out double assetStrikeGamma, out double assetStrikeTheta, out double assetStrikeVega, out double assetStrikeRho);
+                    double assetAtBarrier = VanillaPutGreeks(spot, volatility, domesticRate, foreignRate, maturity, barrier, OptionSeries.CALL, out double assetBarrierDelta, out double assetBarrierGamma, out double assetBarrierTheta, out double assetBarrierVega, out double assetBarrierRho);
+                    double cashAtStrike = VanillaCallGreeks(spot, volatility, domesticRate, foreignRate, maturity, strike, OptionSeries.CALL, out double cashStrikeDelta, out double cashStrikeGamma, out double cashStrikeTheta, out double cashStrikeVega, out double cashStrikeRho);
+                    double cashAtBarrier = VanillaCallGreeks(spot, volatility, domesticRate, foreignRate, maturity, barrier, OptionSeries.CALL, out double cashBarrierDelta, out double cashBarrierGamma, out double cashBarrierTheta, out double cashBarrierVega, out double cashBarrierRho);
 
                     // The price is (asset digital at K - asset digital at B) - K * (cash digital
                     // at K - cash digital at B), which is the call payoff on K to B.
@@ -369,14 +369,14 @@ namespace OptionPricing
             {
                 // A call with an upper barrier, or a put with a lower barrier, is a reverse
                 // knock-out. The other two pairings are regular.
-                if (type == OptionSeries.EUROPEANCALL)
+                if (type == OptionSeries.CALL)
                     price = KnockOutAtMaturityGreeks(spot, volatility, domesticRate, foreignRate, maturity, strike, upperBarrier, type, KnockOutTypeEnum.REVERSE, out delta, out gamma, out theta, out vega, out rho);
                 else
                     price = KnockOutAtMaturityGreeks(spot, volatility, domesticRate, foreignRate, maturity, strike, upperBarrier, type, KnockOutTypeEnum.REGULAR, out delta, out gamma, out theta, out vega, out rho);
             }
             else if (lowerBarrier > 0 && upperBarrier <= 0)
             {
-                if (type == OptionSeries.EUROPEANCALL)
+                if (type == OptionSeries.CALL)
                     price = KnockOutAtMaturityGreeks(spot, volatility, domesticRate, foreignRate, maturity, strike, lowerBarrier, type, KnockOutTypeEnum.REGULAR, out delta, out gamma, out theta, out vega, out rho);
                 else
                     price = KnockOutAtMaturityGreeks(spot, volatility, domesticRate, foreignRate, maturity, strike, lowerBarrier, type, KnockOutTypeEnum.REVERSE, out delta, out gamma, out theta, out vega, out rho);
@@ -389,7 +389,7 @@ namespace OptionPricing
                 }
                 else
                 {
-                    int phi = type == OptionSeries.EUROPEANCALL ? 1 : -1;
+                    int phi = type == OptionSeries.CALL ? 1 : -1;
                     double lowerValue = KnockOutAtMaturityGreeks(spot, volatility, domesticRate, foreignRate, maturity, strike, lowerBarrier, type, KnockOutTypeEnum.REGULAR, out double lowerDelta, out double lowerGamma, out double lowerTheta, out double lowerVega, out double lowerRho);
                     double upperValue = KnockOutAtMaturityGreeks(spot, volatility, domesticRate, foreignRate, maturity, strike, upperBarrier, type, KnockOutTypeEnum.REGULAR, out double upperDelta, out double upperGamma, out double upperTheta, out double upperVega, out double upperRho);
 
@@ -658,7 +658,7 @@ namespace OptionPricing
         }
 
         // Digital barrier option paying one unit when the barrier condition holds.
-        public static double BarrierOptionGreeks(double spot, double volatility, double domesticRate, double foreignRate, double maturity, double lowerBarrier, double upperBarrier, FXPaymentForeignDomesticEnum payment, BarrierKnockInOutEnum knockInOut, BarrierActiveEnum barrierActive, out double delta, out double gamma, out double theta, out double vega, out double rho, OptionSeries type = OptionSeries.EUROPEANCALL)
+        public static double BarrierOptionGreeks(double spot, double volatility, double domesticRate, double foreignRate, double maturity, double lowerBarrier, double upperBarrier, FXPaymentForeignDomesticEnum payment, BarrierKnockInOutEnum knockInOut, BarrierActiveEnum barrierActive, out double delta, out double gamma, out double theta, out double vega, out double rho, OptionSeries type = OptionSeries.CALL)
         {
             delta = gamma = theta = vega = rho = 0;
 
@@ -722,7 +722,7 @@ namespace OptionPricing
             if (Math.Abs(rebate) > double.Epsilon)
             {
                 BarrierKnockInOutEnum rebateKnock = knockInOut == BarrierKnockInOutEnum.KnockIn ? BarrierKnockInOutEnum.KnockIn : BarrierKnockInOutEnum.KnockOut;
-                double rebateValue = BarrierOptionGreeks(spot, volatility, domesticRate, foreignRate, maturity, lowerBarrier, upperBarrier, payment, rebateKnock, barrierActive, out double rebateDelta, out double rebateGamma, out double rebateTheta, out double rebateVega, out double rebateRho, OptionSeries.EUROPEANCALL);
+                double rebateValue = BarrierOptionGreeks(spot, volatility, domesticRate, foreignRate, maturity, lowerBarrier, upperBarrier, payment, rebateKnock, barrierActive, out double rebateDelta, out double rebateGamma, out double rebateTheta, out double rebateVega, out double rebateRho, OptionSeries.CALL);
 
                 price += rebate * rebateValue;
                 delta += rebate * rebateDelta;

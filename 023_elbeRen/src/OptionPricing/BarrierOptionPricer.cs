@@ -3,7 +3,6 @@ using DataFeed;
 using calneVo;
 using elbeRen;
 using elbeRen.FX.Barrier.European;
-using elbeRen.FX.BlackScholes;
 
 namespace OptionPricing
 {

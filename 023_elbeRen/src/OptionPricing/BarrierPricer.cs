@@ -4,7 +4,6 @@ using DataFeed;
 
 using elbeRen;
 using elbeRen.FX.Binary;
-using elbeRen.FutureBinomial;
 
 namespace OptionPricing
 {

@@ -4,7 +4,7 @@ using System.Security;
 using DataFeed;
 using elbeRen;
 using static System.Math;
-using PriceExtensions = beeBaseItems.Extensions;
+using PriceExtensions = calneVo.Extensions;
 
 
 namespace OptionPricing

@@ -64,7 +64,7 @@ namespace OptionPricing
             windowStart = FXOptionCalcBinaryCall.MaximumOf(0d, windowStart, 'Ϸ', 971);
             windowEnd = FXOptionCalcBinaryCall.MaximumOf(yearsToExpiry, windowEnd, 'ʛ', 679);
 
-            double value = OptionPricer2.EvaluateAsianCall(underlyingPrice, strike, barrier, time, vol, rate, foreignRate, OptionSeries.EUROPEAN, foreignPayment);
+            double value = OptionPricer2.EvaluateAsianCall(underlyingPrice, strike, barrier, time, vol, rate, foreignRate, OptionSeries.NONE, foreignPayment);
 
             double price = value;
             // This is the value expressed in foreign units; it is also passed to the delta
@@ -76,13 +76,13 @@ namespace OptionPricing
             // 0.5 / 1.5 ≈ 0.333.
             switch (premiumConvention)
             {
-                case FXPremiumConvention.FOREIGN_PERCENT:
+                case FXPremiumConvention.PERCENT_FOREIGN:
                     price = valueInForeign;
                     break;
-                case FXPremiumConvention.DOMESTIC_PERCENT:
+                case FXPremiumConvention.PERCENT_DOMESTIC:
                     price = value / strike;
                     break;
-                case FXPremiumConvention.FOREIGN_PIPS:
+                case FXPremiumConvention.FOREIGN_PER_DOMESTIC:
                     price = value / (underlyingPrice * strike);
                     break;
             }
@@ -91,7 +91,7 @@ namespace OptionPricing
             result.IsValid = true;
 
             double delta, gamma, vega, theta;
-            OptionPricer2.ComputeSensitivities(underlyingPrice, strike, barrier, vol, rate, foreignRate, time, windowStart, windowEnd, true, false, OptionSeries.EUROPEAN, foreignPayment, out delta, out gamma, out vega, out theta);
+            OptionPricer2.ComputeSensitivities(underlyingPrice, strike, barrier, vol, rate, foreignRate, time, windowStart, windowEnd, true, false, OptionSeries.NONE, foreignPayment, out delta, out gamma, out vega, out theta);
             OptionPricer2.ApplyDeltaConvention(ref delta, deltaConvention, underlyingPrice, strike, vol, rate, foreignRate, time, valueInForeign);
 
             result.Delta = delta;

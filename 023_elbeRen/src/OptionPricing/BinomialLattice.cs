@@ -2,7 +2,6 @@ using System.Security;
 using calneVo;
 using elbeRen;
 using elbeRen.FX.Barrier.European;
-using elbeRen.FX.BlackScholes;
 
 namespace OptionPricing
 {

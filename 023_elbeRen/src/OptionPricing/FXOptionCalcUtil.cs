@@ -1,6 +1,5 @@
 using System;
 using DataFeed;
-using renlaVel.Calendar;
 using elbeRen;
 using elbeRen.FX.Binary;
 
@@ -49,9 +48,9 @@ namespace OptionPricing
 
             // Closes over strike, T, q and the payment side so that each bump varies only spot,
             // rate or volatility.
-            Func<double, double, double, double> function = (s, rate, vol) => OptionPricer2.EvaluateDigital(s, strike, T, vol, rate, q, OptionSeries.AMERICAN, isForeign);
+            Func<double, double, double, double> function = (s, rate, vol) => OptionPricer2.EvaluateDigital(s, strike, T, vol, rate, q, OptionSeries.NONE, isForeign);
 
-            double value = OptionPricer2.EvaluateDigital(SAdj, strike, T, sigmaAdj, r, q, OptionSeries.AMERICAN, isForeign);
+            double value = OptionPricer2.EvaluateDigital(SAdj, strike, T, sigmaAdj, r, q, OptionSeries.NONE, isForeign);
 
             double premium = value;
             // The premium conventions rescale the raw value, e.g. PIPS_FOREIGN with a value of
@@ -61,7 +60,7 @@ namespace OptionPricing
             {
                 case FXPremiumConvention.PERCENT_FOREIGN: premium = premiumOverSpot; break;
                 case FXPremiumConvention.PERCENT_DOMESTIC: premium = value / strike; break;
-                case FXPremiumConvention.PIPS_FOREIGN: premium = value / (SAdj * strike); break;
+                case FXPremiumConvention.FOREIGN_PER_DOMESTIC: premium = value / (SAdj * strike); break;
             }
 
             valueResults.Price = premium;
@@ -93,7 +92,7 @@ namespace OptionPricing
             // give a negative time.
             if (T > dt)
             {
-                double prevValue1Day = OptionPricer2.EvaluateDigital(SAdj, strike, T - dt, sigmaAdj, r, q, OptionSeries.AMERICAN, isForeign);
+                double prevValue1Day = OptionPricer2.EvaluateDigital(SAdj, strike, T - dt, sigmaAdj, r, q, OptionSeries.NONE, isForeign);
                 // dt is 1/365, so the one-day change is divided by dt and then by 365, giving
                 // theta per day.
                 valueResults.Theta = (prevValue1Day - valAtStartValue) / dt / 365.0;
@@ -177,8 +176,8 @@ namespace OptionPricing
             WindowStartLeftInDays = FXOptionCalcBinaryCall.LimitWindowTime(0, WindowStartLeftInDays, '\u001B', 39);
             WindowEndLeftInDays = FXOptionCalcBinaryCall.LimitWindowTime(TAdj, WindowEndLeftInDays, '\u034E', 882);
 
-            double endValue = OptionPricer2.EvaluateAsianPut(SAdj, KAdj, barrier, WindowEndLeftInDays, sigmaAdj, r, q, OptionSeries.AMERICAN, isForeign);
-            double startValue = OptionPricer2.EvaluateAsianPut(SAdj, KAdj, barrier, WindowStartLeftInDays, sigmaAdj, r, q, OptionSeries.AMERICAN, isForeign);
+            double endValue = OptionPricer2.EvaluateAsianPut(SAdj, KAdj, barrier, WindowEndLeftInDays, sigmaAdj, r, q, OptionSeries.NONE, isForeign);
+            double startValue = OptionPricer2.EvaluateAsianPut(SAdj, KAdj, barrier, WindowStartLeftInDays, sigmaAdj, r, q, OptionSeries.NONE, isForeign);
             // The window value is the value up to the window end minus the value up to the window
             // start, floored at 0 so that a reversed or degenerate window never prices negative.
             double DenominatorVal = endValue - startValue;
@@ -195,7 +194,7 @@ namespace OptionPricing
             {
                 case FXPremiumConvention.PERCENT_FOREIGN: premium = premiumOverSpot; break;
                 case FXPremiumConvention.PERCENT_DOMESTIC: premium = DenominatorVal / KAdj; break;
-                case FXPremiumConvention.PIPS_FOREIGN: premium = DenominatorVal / (SAdj * KAdj); break;
+                case FXPremiumConvention.FOREIGN_PER_DOMESTIC: premium = DenominatorVal / (SAdj * KAdj); break;
             }
 
             valueResults.Price = premium;
@@ -203,7 +202,7 @@ namespace OptionPricing
 
             double delta, gamma, theta, vega;
             // All sensitivities come from one call using the limited window offsets.
-            OptionPricer2.ComputeSensitivities(SAdj, KAdj, barrier, sigmaAdj, r, q, TAdj, WindowStartLeftInDays, WindowEndLeftInDays, false, false, OptionSeries.AMERICAN, isForeign, out delta, out gamma, out theta, out vega);
+            OptionPricer2.ComputeSensitivities(SAdj, KAdj, barrier, sigmaAdj, r, q, TAdj, WindowStartLeftInDays, WindowEndLeftInDays, false, false, OptionSeries.NONE, isForeign, out delta, out gamma, out theta, out vega);
             OptionPricer2.ApplyDeltaConvention(ref delta, deltaConvention, SAdj, KAdj, sigmaAdj, r, q, TAdj, premiumOverSpot);
 
             valueResults.Delta = delta;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using renlaVel;
 using elbeRen.FX.Barrier.European;
-using elbeRen.FiniteDifference;
 
 namespace OptionPricing
 {

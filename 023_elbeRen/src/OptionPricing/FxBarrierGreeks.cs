@@ -1,5 +1,4 @@
 using elbeRen.FX.Barrier.European;
-using elbeRen.FX.BlackScholes;
 
 namespace OptionPricing
 {

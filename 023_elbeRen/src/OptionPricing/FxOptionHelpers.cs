@@ -70,18 +70,18 @@ namespace OptionPricing
 			double foreignPercent = value / spot;
 			switch (premiumConvention)
 			{
-			case FXPremiumConvention.ForeignPercent:
+			case FXPremiumConvention.PERCENT_FOREIGN:
 				premium = foreignPercent;
 				break;
-			case FXPremiumConvention.DomesticPercent:
+			case FXPremiumConvention.PERCENT_DOMESTIC:
 				premium = value / strikePrice;
 				break;
-			case FXPremiumConvention.ForeignPips:
+			case FXPremiumConvention.FOREIGN_PER_DOMESTIC:
 				premium = value / (spot * strikePrice);
 				break;
 			// Points scale the value by 0.01, so 0.02 becomes 0.0002. Unlisted conventions keep
 			// the raw value.
-			case FXPremiumConvention.Points:
+			case FXPremiumConvention.PERCENT:
 				premium = value * 0.01;
 				break;
 			}

@@ -5,7 +5,6 @@ using System.Data.SQLite;
 using System.Security;
 using elbeRen;
 using elbeRen.FX.Barrier.European;
-using elbeRen.FX.BlackScholes;
 using DataFeed;
 
 #endregion
@@ -199,7 +198,7 @@ namespace OptionPricing
         }
 
         [SecuritySafeCritical]
-        internal static SQLiteParameterCollection GetCommandParameters<T0>(T0 command, int key, short salt) where T0 : SQLiteCommand
+        internal static System.Data.Common.DbParameterCollection GetCommandParameters<T0>(T0 command, int key, short salt) where T0 : System.Data.Common.DbCommand
         {
             // The parameters are returned only when key XOR salt equals 63; otherwise the result
             // is null.

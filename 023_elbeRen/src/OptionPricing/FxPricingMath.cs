@@ -20,7 +20,7 @@ namespace OptionPricing
           return 0.0;
         return Math.Max(underlying - strike, 0.0);
       }
-      return elbeRen.FX.Binary.FXOptionCalcBinaryCall.Ⴃ(underlying - strike, 0.0, '\u0353', 879);
+      return elbeRen.FXOptionCalcBinaryCall.Ⴃ(underlying - strike, 0.0, '\u0353', 879);
     }
 
     /// <summary>
@@ -70,16 +70,16 @@ namespace OptionPricing
       }
       if (timeToExpiry <= 0.0)
       {
-        result.Delta = elbeRen.FX.Binary.FXOptionCalcBinaryCall.Ⴃ(0.0, underlying - strike, 'ϻ', 967);
+        result.Delta = elbeRen.FXOptionCalcBinaryCall.Ⴃ(0.0, underlying - strike, 'ϻ', 967);
         result.IsValid = true;
         return result;
       }
-      startTime = elbeRen.FX.Binary.FXOptionCalcBinaryCall.Ⴃ(0.0, startTime, 'τ', 1016);
-      deliveryTime = elbeRen.FX.Binary.FXOptionCalcBinaryCall.Ⴃ(timeToExpiry, deliveryTime, 'ɺ', 582);
+      startTime = elbeRen.FXOptionCalcBinaryCall.Ⴃ(0.0, startTime, 'τ', 1016);
+      deliveryTime = elbeRen.FXOptionCalcBinaryCall.Ⴃ(timeToExpiry, deliveryTime, 'ɺ', 582);
 
       double rate = domesticRate;
       double foreign = OptionPricer2.PercentToFactor(foreignRate);
-      double value = OptionPricer2.EvaluateOptionSeries(underlying, strike, barrier, vol, rate, foreign, timeToExpiry, startTime, deliveryTime, false, DataFeed.OptionSeries.Call);
+      double value = OptionPricer2.EvaluateOptionSeries(underlying, strike, barrier, vol, rate, foreign, timeToExpiry, startTime, deliveryTime, false, DataFeed.OptionSeries.CALL);
       double convertedPremium, altPremium1, altPremium2, altPremium3;
       OptionPricer2.ConvertPremium(value, underlying, strike, premiumConvention, out convertedPremium, out altPremium1, out altPremium2, out altPremium3);
       // Premium as a fraction of spot, fed to the delta convention adjustment below; this divides
@@ -87,7 +87,7 @@ namespace OptionPricing
       double premiumRatio = value / underlying;
 
       double greekA, greekB, greekC, greekD;
-      OptionPricer2.ComputeGreeks(underlying, strike, barrier, vol, rate, foreign, timeToExpiry, startTime, deliveryTime, false, DataFeed.OptionSeries.Call, out greekA, out greekB, out greekC, out greekD);
+      OptionPricer2.ComputeGreeks(underlying, strike, barrier, vol, rate, foreign, timeToExpiry, startTime, deliveryTime, false, DataFeed.OptionSeries.CALL, out greekA, out greekB, out greekC, out greekD);
       // Must run after ComputeGreeks, since it rewrites greekA in place according to the chosen
       // delta convention.
       OptionPricer2.ApplyDeltaConvention(ref greekA, deltaConvention, underlying, strike, vol, rate, foreign, timeToExpiry, premiumRatio);

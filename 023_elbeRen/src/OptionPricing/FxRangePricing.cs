@@ -1,6 +1,5 @@
 using elbeRen.FX.Barrier;
 using elbeRen.FX.Barrier.European;
-using elbeRen.FX.BlackScholes;
 
 namespace OptionPricing
 {

@@ -1,6 +1,5 @@
 using System;
 using elbeRen;
-using elbeRen.FutureBinomial;
 using elbeRen.FX.Binary;
 using DataFeed;
 

@@ -1,5 +1,6 @@
 using System;
-using elbeRen.FutureBinomial;
+
+using elbeRen;
 
 namespace OptionPricing
 {
@@ -32,7 +33,7 @@ namespace OptionPricing
         /// <param name="v">This value represents the number of standard deviations from the mean.</param>
         public static double StandardNormalDensity(double v)
         {
-            return (1 / (OptionCalcFutureBinomialCall.ScaleValue(2 * Math.PI, 947, 919))) * Math.Exp(-0.5 * v * v);
+            return (1 / (Math.Sqrt(2 * Math.PI))) * Math.Exp(-0.5 * v * v);
         }
 
         /// <summary>
@@ -59,7 +60,7 @@ namespace OptionPricing
 
             // The fifth-degree polynomial in k is scaled by 0.3989423 and subtracted from 1, so h
             // is the upper-side estimate before symmetry is applied.
-            h = 1.0D - (0.3989423 * OptionCalcFutureBinomialCall.ScaleValue(-(v * v * 0.5), 158, 187)) * (((((1.330274429 * k + -1.821255978) * k + 1.781477937) * k + -0.356563782) * k + 0.31938153) * k);
+            h = 1.0D - (0.3989423 * Math.Exp(-(v * v * 0.5))) * (((((1.330274429 * k + -1.821255978) * k + 1.781477937) * k + -0.356563782) * k + 0.31938153) * k);
 
             // Negative inputs use the symmetry Φ(-v) = 1 - Φ(v). An input giving h = 0.84
             // therefore returns 0.16 when v is negative.

@@ -1,8 +1,6 @@
 namespace OptionPricing
 {
     using renlaVel;
-    using elbeRen.FiniteDifference;
-    using elbeRen.FutureBinomial;
     using elbeRen.FX.Barrier.European;
     using elbeRen.FX.Binary;
     using System;

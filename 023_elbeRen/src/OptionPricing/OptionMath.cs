@@ -68,15 +68,15 @@ namespace OptionPricing
             // Any other premium convention keeps the raw price.
             switch (premiumConvention)
             {
-                case FXPremiumConvention.PC_FOREIGN_PERCENT_SPOT:
+                case FXPremiumConvention.PERCENT_FOREIGN:
                     premium = premiumPerSpot;
                     break;
 
-                case FXPremiumConvention.PC_DOMESTIC_PERCENT_FORWARD:
+                case FXPremiumConvention.PERCENT_DOMESTIC:
                     premium = price;
                     break;
 
-                case FXPremiumConvention.PC_FOREIGN_UNITS_SPOT:
+                case FXPremiumConvention.FOREIGN_PER_DOMESTIC:
                     premium = price / spot;
                     break;
             }

@@ -1,14 +1,14 @@
 using System;
 using System.Runtime.CompilerServices;
 using DataFeed;
-using elbeRen.BlackScholes;
-using elbeRen.FutureBinomial;
 using elbeRen.FX.Barrier.European;
 using elbeRen.FX.Binary;
 
+using elbeRen;
+
 namespace OptionPricing
 {
-    internal static class OptionPricer2
+    internal static partial class OptionPricer2
     {
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         internal static double DriftTerm(double volatilityPercent, double rate, double yield)
@@ -87,7 +87,7 @@ namespace OptionPricing
                 return 0d;
             }
 
-            double sqrtTime = OptionCalcFutureBinomialCall.ScaleValue(time, 523, 559);
+            double sqrtTime = Math.Sqrt(time);
             double stdDev = volatility * sqrtTime;
             double lambda = ForwardRatio(rate, yield, volatility);
             double d1 = (BinomialPricer.TransformValue(spot / strike, 'Ό', 906) + (rate - yield + 0.5 * volatility * volatility) * time) / stdDev;
@@ -96,8 +96,8 @@ namespace OptionPricing
             // built from d1 and d2, and the barrier does not enter.
             if (strike >= barrier)
             {
-                return spot * OptionCalcFutureBinomialCall.ScaleValue(-yield * time, 626, 599) * NormalDistribution.NormalCumulativeDistribution(d1)
-                    - strike * OptionCalcFutureBinomialCall.ScaleValue(-rate * time, 399, 426) * NormalDistribution.NormalCumulativeDistribution(d2);
+                return spot * Math.Exp(-yield * time) * NormalDistribution.NormalCumulativeDistribution(d1)
+                    - strike * Math.Exp(-rate * time) * NormalDistribution.NormalCumulativeDistribution(d2);
             }
 
             double e1 = (BinomialPricer.TransformValue(spot / barrier, 'ȡ', 551) + (rate - yield + 0.5 * volatility * volatility) * time) / stdDev;
@@ -125,8 +125,8 @@ namespace OptionPricing
                 return 0d;
             }
 
-            double rateDiscount = OptionCalcFutureBinomialCall.ScaleValue(-rate * time, 700, 665);
-            double yieldDiscount = OptionCalcFutureBinomialCall.ScaleValue(-yield * time, 618, 591);
+            double rateDiscount = Math.Exp(-rate * time);
+            double yieldDiscount = Math.Exp(-yield * time);
             double ratio = barrier / spot;
             double power = FxPricingMath.PowerOf(ratio, 2d * lambda, 44, '\r');
             double powerLess = FxPricingMath.PowerOf(ratio, 2d * lambda - 2d, 36, '\u0005');
@@ -182,11 +182,11 @@ namespace OptionPricing
                 return 0d;
             }
 
-            double sqrtTime = OptionCalcFutureBinomialCall.ScaleValue(time, 620, 584);
+            double sqrtTime = Math.Sqrt(time);
             double stdDev = volatility * sqrtTime;
             double lambda = ForwardRatio(rate, yield, volatility);
-            double rateDiscount = OptionCalcFutureBinomialCall.ScaleValue(-rate * time, 576, 613);
-            double yieldDiscount = OptionCalcFutureBinomialCall.ScaleValue(-yield * time, 559, 522);
+            double rateDiscount = Math.Exp(-rate * time);
+            double yieldDiscount = Math.Exp(-yield * time);
             // At or above the barrier only the reflected term is returned. That value is zeroed
             // when EvaluateFlag or IsInfinite rejects it, and in this branch that check replaces
             // the NaN and infinity test at the end.
@@ -268,11 +268,11 @@ namespace OptionPricing
                 return 0d;
             }
 
-            double sqrtTime = OptionCalcFutureBinomialCall.ScaleValue(time, 198, 226);
+            double sqrtTime = Math.Sqrt(time);
             double stdDev = volatility * sqrtTime;
             double lambda = ForwardRatio(rate, yield, volatility);
-            double rateDiscount = OptionCalcFutureBinomialCall.ScaleValue(-rate * time, 248, 221);
-            double yieldDiscount = OptionCalcFutureBinomialCall.ScaleValue(-yield * time, 45, 8);
+            double rateDiscount = Math.Exp(-rate * time);
+            double yieldDiscount = Math.Exp(-yield * time);
             double price;
             // The comparison is barrier <= strike here, while EvaluateCallValue uses barrier <
             // strike. A barrier exactly at the strike therefore takes different branches in the
@@ -347,11 +347,11 @@ namespace OptionPricing
                 return 0d;
             }
 
-            double sqrtTime = OptionCalcFutureBinomialCall.ScaleValue(time, 645, 673);
+            double sqrtTime = Math.Sqrt(time);
             double stdDev = volatility * sqrtTime;
             double lambda = ForwardRatio(rate, yield, volatility);
-            double rateDiscount = OptionCalcFutureBinomialCall.ScaleValue(-rate * time, 931, 902);
-            double yieldDiscount = OptionCalcFutureBinomialCall.ScaleValue(-yield * time, 314, 287);
+            double rateDiscount = Math.Exp(-rate * time);
+            double yieldDiscount = Math.Exp(-yield * time);
             double price;
             if (barrier < strike)
             {
@@ -417,13 +417,13 @@ namespace OptionPricing
             extra3 = 0d;
             switch (convention)
             {
-                case FXPremiumConvention.PercentForeign:
+                case FXPremiumConvention.PERCENT_FOREIGN:
                     converted = perSpot;
                     return;
-                case FXPremiumConvention.PercentDomestic:
+                case FXPremiumConvention.PERCENT_DOMESTIC:
                     converted = premium / strike;
                     return;
-                case FXPremiumConvention.ForeignPips:
+                case FXPremiumConvention.FOREIGN_PER_DOMESTIC:
                     converted = premium / (spot * strike);
                     return;
             }
@@ -433,22 +433,22 @@ namespace OptionPricing
         {
             // The forward is spot scaled by the rate difference over time. It is used only by the
             // Simple convention.
-            double forward = spot * OptionCalcFutureBinomialCall.ScaleValue((domesticRate - foreignRate) * time, 437, 400);
+            double forward = spot * Math.Exp((domesticRate - foreignRate) * time);
             switch (convention)
             {
-                case FXDeltaConvention.SpotPremiumAdjusted:
+                case FXDeltaConvention.DELTA_SPOT_PERCENT:
                     // The premium-adjusted conventions subtract the premium from delta. The
                     // forward conventions then multiply the result by a factor built from the
                     // foreign rate and time. Any other convention leaves delta unchanged.
                     delta = delta - premium;
                     return;
-                case FXDeltaConvention.Forward:
-                    delta = OptionCalcFutureBinomialCall.ScaleValue(foreignRate * time, 550, 515) * delta;
+                case FXDeltaConvention.DELTA_FORWARD_PIPS:
+                    delta = Math.Exp(foreignRate * time) * delta;
                     return;
-                case FXDeltaConvention.ForwardPremiumAdjusted:
-                    delta = OptionCalcFutureBinomialCall.ScaleValue(foreignRate * time, 322, 359) * (delta - premium);
+                case FXDeltaConvention.DELTA_FORWARD_PERCENT:
+                    delta = Math.Exp(foreignRate * time) * (delta - premium);
                     return;
-                case FXDeltaConvention.Simple:
+                case FXDeltaConvention.DELTA_SIMPLE:
                     {
                         // The Simple convention discards the incoming delta. It recomputes delta
                         // from forward, strike, volatility and time, and a zero time or volatility
@@ -512,9 +512,9 @@ namespace OptionPricing
 
         internal static double EvaluateOptionSeries(double spot, double strike, double barrier, double volatility, double rate, double yield, double time, double windowStart, double windowEnd, bool isDown, OptionSeries series)
         {
-            double vanilla = series == OptionSeries.Call
-                ? BlackScholesPricing.CallPrice(spot, strike, time, rate, yield, volatility)
-                : BlackScholesPricing.PutPrice(spot, strike, time, rate, yield, volatility);
+            double vanilla = series == OptionSeries.CALL
+                ? OptionCalc.BS_Call(spot, strike, time, rate, yield, volatility)
+                : OptionCalc.BS_Put(spot, strike, time, rate, yield, volatility);
 
             double knockedInEnd;
             double knockedInStart;
@@ -523,7 +523,7 @@ namespace OptionPricing
             // this mapping changes which formula prices each product.
             if (isDown)
             {
-                if (series == OptionSeries.Call)
+                if (series == OptionSeries.CALL)
                 {
                     knockedInEnd = EvaluatePutPrice(spot, strike, barrier, windowEnd, volatility, rate, yield);
                     knockedInStart = EvaluatePutPrice(spot, strike, barrier, windowStart, volatility, rate, yield);
@@ -536,7 +536,7 @@ namespace OptionPricing
             }
             else
             {
-                if (series == OptionSeries.Call)
+                if (series == OptionSeries.CALL)
                 {
                     knockedInEnd = EvaluateOptionPrice(spot, strike, barrier, windowEnd, volatility, rate, yield);
                     knockedInStart = EvaluateOptionPrice(spot, strike, barrier, windowStart, volatility, rate, yield);
@@ -565,18 +565,18 @@ namespace OptionPricing
                 return 0d;
             }
 
-            double sqrtTime = OptionCalcFutureBinomialCall.ScaleValue(time, 225, 197);
+            double sqrtTime = Math.Sqrt(time);
             // Time or volatility at or below zero returns zero before this division. There is no
             // guard on strike, so a zero strike is not caught here.
             double d2 = (BinomialPricer.TransformValue(spot / strike, 'Ɋ', 588) + (rate - yield - 0.5 * volatility * volatility) * time) / (volatility * sqrtTime);
             double d1 = d2 + volatility * sqrtTime;
-            if (series == OptionSeries.Call)
+            if (series == OptionSeries.CALL)
             {
                 if (assetOrNothing)
                 {
-                    return spot * OptionCalcFutureBinomialCall.ScaleValue(-yield * time, 545, 516) * NormalDistribution.NormalCumulativeDistribution(d1);
+                    return spot * Math.Exp(-yield * time) * NormalDistribution.NormalCumulativeDistribution(d1);
                 }
-                return OptionCalcFutureBinomialCall.ScaleValue(-rate * time, 915, 950) * NormalDistribution.NormalCumulativeDistribution(d2);
+                return Math.Exp(-rate * time) * NormalDistribution.NormalCumulativeDistribution(d2);
             }
 
             if (assetOrNothing)
@@ -585,7 +585,7 @@ namespace OptionPricing
                 // go through ScaleValue.
                 return spot * Math.Exp(-yield * time) * NormalDistribution.NormalCumulativeDistribution(-d1);
             }
-            return OptionCalcFutureBinomialCall.ScaleValue(-rate * time, 508, 473) * NormalDistribution.NormalCumulativeDistribution(-d2);
+            return Math.Exp(-rate * time) * NormalDistribution.NormalCumulativeDistribution(-d2);
         }
 
         internal static double EvaluateBarrier(double spot, double barrier, double time, double volatility, double rate, double yield, bool isUp, bool payBarrierLevel)
@@ -611,8 +611,8 @@ namespace OptionPricing
             // The exponent combination mu ± lambda comes from the drift and rate terms. The first
             // ratio and the second ratio are computed identically, so z1 and z2 differ only in the
             // sign of the lambda term.
-            double lambda = OptionCalcFutureBinomialCall.ScaleValue(driftLess * driftLess + 2d * volatility * volatility * rate, 361, 333) / (volatility * volatility);
-            double sqrtTime = OptionCalcFutureBinomialCall.ScaleValue(time, 505, 477);
+            double lambda = Math.Sqrt(driftLess * driftLess + 2d * volatility * volatility * rate) / (volatility * volatility);
+            double sqrtTime = Math.Sqrt(time);
             double firstRatio = isUp ? spot / barrier : barrier / spot;
             double z1 = (BinomialPricer.TransformValue(firstRatio, '\u0007', 1) - lambda * volatility * volatility * time) / (volatility * sqrtTime);
             double secondRatio = isUp ? spot / barrier : barrier / spot;
@@ -659,13 +659,13 @@ namespace OptionPricing
             for (int k = -terms; k <= terms; k++)
             {
                 double a1 = (BinomialPricer.TransformValue(spot * FxPricingMath.PowerOf(upperBarrier / lowerBarrier, 2d * k, 627, 'ɒ') / upperBarrier, 'ή', 936) + drift * time)
-                    / (volatility * OptionCalcFutureBinomialCall.ScaleValue(time, 443, 415));
+                    / (volatility * Math.Sqrt(time));
                 double a2 = (BinomialPricer.TransformValue(spot * FxPricingMath.PowerOf(upperBarrier / lowerBarrier, 2d * k, 572, 'ȝ') / lowerBarrier, '̀', 838) + drift * time)
-                    / (volatility * OptionCalcFutureBinomialCall.ScaleValue(time, 150, 178));
+                    / (volatility * Math.Sqrt(time));
                 double b1 = (BinomialPricer.TransformValue(FxPricingMath.PowerOf(lowerBarrier, 2d * k + 2d, 821, '̔') / (spot * FxPricingMath.PowerOf(upperBarrier, 2d * k, 125, '\\') * upperBarrier), 'Ό', 906) + drift * time)
-                    / (volatility * OptionCalcFutureBinomialCall.ScaleValue(time, 854, 882));
+                    / (volatility * Math.Sqrt(time));
                 double b2 = (BinomialPricer.TransformValue(FxPricingMath.PowerOf(lowerBarrier, 2d * k + 2d, 904, 'Ω') / (spot * FxPricingMath.PowerOf(upperBarrier, 2d * k, 129, '\u00A0') * lowerBarrier), 'Ť', 354) + drift * time)
-                    / (volatility * OptionCalcFutureBinomialCall.ScaleValue(time, 51, 23));
+                    / (volatility * Math.Sqrt(time));
                 sum += FxPricingMath.PowerOf(upperBarrier / lowerBarrier, 2d * k * drift / (volatility * volatility), 231, 'Æ')
                         * (NormalDistribution.NormalCumulativeDistribution(a2) - NormalDistribution.NormalCumulativeDistribution(a1))
                     - Math.Pow(Math.Pow(lowerBarrier, (double)(k + 1)) / (spot * Math.Pow(upperBarrier, (double)k)), 2d * drift / (volatility * volatility))
@@ -698,7 +698,7 @@ namespace OptionPricing
             // The survival value is taken at zero rate and then multiplied by a rate-based factor,
             // and the result is subtracted from 1. A spot on or outside the barriers counts as
             // already touched and returns 1.
-            return 1d - EvaluateGamma(spot, lowerBarrier, upperBarrier, time, volatility, 0d, yield) * OptionCalcFutureBinomialCall.ScaleValue(rate * time, 994, 967);
+            return 1d - EvaluateGamma(spot, lowerBarrier, upperBarrier, time, volatility, 0d, yield) * Math.Exp(rate * time);
         }
 
         internal static double EvaluateAsianCall(double spot, double strike, double barrier, double time, double volatility, double rate, double yield, OptionSeries series, bool assetOrNothing)
@@ -722,27 +722,27 @@ namespace OptionPricing
             // The mirrored spot is barrier² / spot. For example, barrier 1.0 and spot 1.25 give
             // 0.8. The power (barrier/spot)^(2λ) weights the digital priced at this mirrored spot.
             double mirrored = barrier * barrier / spot;
-            if (series == OptionSeries.Call)
+            if (series == OptionSeries.CALL)
             {
                 if (barrier <= strike)
                 {
                     return FxPricingMath.PowerOf(barrier / spot, 2d * lambda, 327, 'Ŧ')
-                        * EvaluateDigital(mirrored, strike, time, volatility, rate, yield, OptionSeries.Call, assetOrNothing);
+                        * EvaluateDigital(mirrored, strike, time, volatility, rate, yield, OptionSeries.CALL, assetOrNothing);
                 }
-                return EvaluateDigital(spot, barrier, time, volatility, rate, yield, OptionSeries.Call, assetOrNothing)
+                return EvaluateDigital(spot, barrier, time, volatility, rate, yield, OptionSeries.CALL, assetOrNothing)
                     + FxPricingMath.PowerOf(barrier / spot, 2d * lambda, 391, 'Ʀ')
-                    * (EvaluateDigital(mirrored, strike, time, volatility, rate, yield, OptionSeries.Call, assetOrNothing)
-                       - EvaluateDigital(mirrored, barrier, time, volatility, rate, yield, OptionSeries.Call, assetOrNothing));
+                    * (EvaluateDigital(mirrored, strike, time, volatility, rate, yield, OptionSeries.CALL, assetOrNothing)
+                       - EvaluateDigital(mirrored, barrier, time, volatility, rate, yield, OptionSeries.CALL, assetOrNothing));
             }
 
             if (barrier >= strike)
             {
-                return EvaluateDigital(spot, strike, time, volatility, rate, yield, OptionSeries.Put, assetOrNothing);
+                return EvaluateDigital(spot, strike, time, volatility, rate, yield, OptionSeries.PUT, assetOrNothing);
             }
-            return EvaluateDigital(spot, barrier, time, volatility, rate, yield, OptionSeries.Put, assetOrNothing)
+            return EvaluateDigital(spot, barrier, time, volatility, rate, yield, OptionSeries.PUT, assetOrNothing)
                 + FxPricingMath.PowerOf(barrier / spot, 2d * lambda, 601, 'ɸ')
-                * (EvaluateDigital(mirrored, strike, time, volatility, rate, yield, OptionSeries.Put, assetOrNothing)
-                   - EvaluateDigital(mirrored, barrier, time, volatility, rate, yield, OptionSeries.Put, assetOrNothing));
+                * (EvaluateDigital(mirrored, strike, time, volatility, rate, yield, OptionSeries.PUT, assetOrNothing)
+                   - EvaluateDigital(mirrored, barrier, time, volatility, rate, yield, OptionSeries.PUT, assetOrNothing));
         }
 
         internal static double EvaluateAsianPut(double spot, double strike, double barrier, double time, double volatility, double rate, double yield, OptionSeries series, bool assetOrNothing)
@@ -765,27 +765,27 @@ namespace OptionPricing
 
             double lambda = ForwardRatioAlt(rate, yield, volatility);
             double mirrored = barrier * barrier / spot;
-            if (series == OptionSeries.Call)
+            if (series == OptionSeries.CALL)
             {
                 if (barrier <= strike)
                 {
-                    return EvaluateDigital(spot, strike, time, volatility, rate, yield, OptionSeries.Call, assetOrNothing);
+                    return EvaluateDigital(spot, strike, time, volatility, rate, yield, OptionSeries.CALL, assetOrNothing);
                 }
-                return EvaluateDigital(spot, barrier, time, volatility, rate, yield, OptionSeries.Call, assetOrNothing)
+                return EvaluateDigital(spot, barrier, time, volatility, rate, yield, OptionSeries.CALL, assetOrNothing)
                     + FxPricingMath.PowerOf(barrier / spot, 2d * lambda, 295, 'Ć')
-                    * (EvaluateDigital(mirrored, strike, time, volatility, rate, yield, OptionSeries.Call, assetOrNothing)
-                       - EvaluateDigital(mirrored, barrier, time, volatility, rate, yield, OptionSeries.Call, assetOrNothing));
+                    * (EvaluateDigital(mirrored, strike, time, volatility, rate, yield, OptionSeries.CALL, assetOrNothing)
+                       - EvaluateDigital(mirrored, barrier, time, volatility, rate, yield, OptionSeries.CALL, assetOrNothing));
             }
 
             if (barrier >= strike)
             {
                 return FxPricingMath.PowerOf(barrier / spot, 2d * lambda, 93, '|')
-                    * EvaluateDigital(mirrored, strike, time, volatility, rate, yield, OptionSeries.Put, assetOrNothing);
+                    * EvaluateDigital(mirrored, strike, time, volatility, rate, yield, OptionSeries.PUT, assetOrNothing);
             }
-            return EvaluateDigital(spot, barrier, time, volatility, rate, yield, OptionSeries.Put, assetOrNothing)
+            return EvaluateDigital(spot, barrier, time, volatility, rate, yield, OptionSeries.PUT, assetOrNothing)
                 + FxPricingMath.PowerOf(barrier / spot, 2d * lambda, 858, 'ͻ')
-                * (EvaluateDigital(mirrored, strike, time, volatility, rate, yield, OptionSeries.Put, assetOrNothing)
-                   - EvaluateDigital(mirrored, barrier, time, volatility, rate, yield, OptionSeries.Put, assetOrNothing));
+                * (EvaluateDigital(mirrored, strike, time, volatility, rate, yield, OptionSeries.PUT, assetOrNothing)
+                   - EvaluateDigital(mirrored, barrier, time, volatility, rate, yield, OptionSeries.PUT, assetOrNothing));
         }
 
         internal static void ComputeSensitivities(double spot, double strike, double barrier, double volatility, double rate, double yield, double time, double windowStart, double windowEnd, bool isDown, bool isTouch, OptionSeries series, bool assetOrNothing, out double delta, out double gamma, out double vega, out double theta)

@@ -89,7 +89,7 @@ internal static class OptionPricingMath
             case FXPremiumConvention.PERCENT_DOMESTIC:
                 premium = value / strike;
                 break;
-            case FXPremiumConvention.PIPS_FOREIGN:
+            case FXPremiumConvention.FOREIGN_PER_DOMESTIC:
                 premium = value / (spot * strike);
                 break;
         }
@@ -99,7 +99,7 @@ internal static class OptionPricingMath
 
         double delta, vega, gamma, rho;
         OptionPricer2.ComputeGreeks(spot, strike, barrier, vol, domestic, foreign, yearsToExpiry,
-                                    windowStart, windowEnd, true, OptionSeries.EUROPEAN,
+                                    windowStart, windowEnd, true, OptionSeries.NONE,
                                     out delta, out vega, out gamma, out rho);
 
         OptionPricer2.ApplyDeltaConvention(ref delta, deltaConvention, spot, strike, vol, domestic, foreign,

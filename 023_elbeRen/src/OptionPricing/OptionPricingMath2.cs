@@ -85,13 +85,13 @@ namespace OptionPricing
 			// value of 0.02, spot 1.25 and strike 1.30, BASE_CCY gives 0.016.
 			switch (premiumConvention)
 			{
-				case FXPremiumConvention.BASE_CCY:
+				case FXPremiumConvention.PERCENT_FOREIGN:
 					prc = prcOfSpot;
 					break;
-				case FXPremiumConvention.DOMESTIC:
+				case FXPremiumConvention.PERCENT_DOMESTIC:
 					prc = scC / K;
 					break;
-				case FXPremiumConvention.DOMESTICxBASE_CCY:
+				case FXPremiumConvention.FOREIGN_PER_DOMESTIC:
 					prc = scC / (S * K);
 					break;
 			}
@@ -103,7 +103,7 @@ namespace OptionPricing
 			double gamma;
 			double vega;
 			double theta;
-			OptionPricer2.ComputeSensitivities(S, K, K, greekCalcVolatility, B, Bf, t2m, windowStart, windowEnd, false, true, OptionSeries.Cash, foreignPayment, out delta, out gamma, out vega, out theta);
+			OptionPricer2.ComputeSensitivities(S, K, K, greekCalcVolatility, B, Bf, t2m, windowStart, windowEnd, false, true, OptionSeries.NONE, foreignPayment, out delta, out gamma, out vega, out theta);
 			// Delta is adjusted with the spot-percent premium whatever premium convention was
 			// picked.
 			OptionPricer2.ApplyDeltaConvention(ref delta, deltaConvention, S, K, greekCalcVolatility, B, Bf, t2m, prcOfSpot);

@@ -69,13 +69,13 @@ namespace OptionPricing
             // Any convention not listed leaves the premium as the raw price.
             switch (premiumConvention)
             {
-                case FXPremiumConvention.FOREIGN:
+                case FXPremiumConvention.PERCENT_FOREIGN:
                     premium = spotPremium;
                     break;
-                case FXPremiumConvention.DOMESTIC:
+                case FXPremiumConvention.PERCENT_DOMESTIC:
                     premium = price / strike;
                     break;
-                case FXPremiumConvention.FX:
+                case FXPremiumConvention.FOREIGN_PER_DOMESTIC:
                     premium = price / (spot * strike);
                     break;
             }
@@ -85,7 +85,7 @@ namespace OptionPricing
 
             double delta, gamma, theta, vega;
             OptionPricer2.ComputeSensitivities(spot, strike, strike, rate, term, vol, scale, lowerLevel, upperLevel,
-                true, true, OptionSeries.Put, foreignPayment, out delta, out gamma, out theta, out vega);
+                true, true, OptionSeries.PUT, foreignPayment, out delta, out gamma, out theta, out vega);
             OptionPricer2.ApplyDeltaConvention(ref delta, deltaConvention, spot, strike, rate, term, vol, scale, spotPremium);
 
             result.Delta = delta;

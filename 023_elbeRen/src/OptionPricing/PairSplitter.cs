@@ -4,8 +4,6 @@ using elbeRen;
 using elbeRen.FX;
 using elbeRen.FX.Barrier.European;
 using elbeRen.FX.Binary;
-using elbeRen.FiniteDifference;
-using elbeRen.FutureBinomial;
 
 
 namespace OptionPricing

@@ -1,11 +1,7 @@
 using renlaVel;
 using elbeRen;
-using elbeRen.BAW;
 using elbeRen.FX;
-using elbeRen.FX.BlackScholes;
 using elbeRen.FX.Barrier.European;
-using elbeRen.FiniteDifference;
-using elbeRen.FutureBinomial;
 
 using DataFeed;
 using System;

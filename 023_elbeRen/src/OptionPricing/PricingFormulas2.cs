@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using elbeRen.FiniteDifference;
-using elbeRen.FutureBinomial;
 using elbeRen.FX.Barrier.European;
 
 namespace OptionPricing

@@ -1,7 +1,6 @@
 using System;
 using DataFeed;
 using elbeRen;
-using elbeRen.FutureBinomial;
 
 namespace OptionPricing
 {

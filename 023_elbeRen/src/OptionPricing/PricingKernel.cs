@@ -1,13 +1,15 @@
 using System;
 using System.Linq;
 
+using elbeRen;
+
 namespace OptionPricing
 {
   /// <summary>
   /// This file contains code related to FX option analytical valuations. These functions are in a separate file
   /// only to keep the overall code structure manageable.
   /// </summary>
-  static class PricingKernel
+  static partial class PricingKernel
   {
     #region internal static members
 
@@ -98,7 +100,7 @@ namespace OptionPricing
       // zero defaults.
       if (sigma <= 0.0)
       {
-        result.Price = elbeRen.FX.Binary.FXOptionCalcBinaryCall.Ⴃ(0.0, strike - spot, '\u0344', 888);
+        result.Price = elbeRen.FXOptionCalcBinaryCall.Ⴃ(0.0, strike - spot, '\u0344', 888);
         result.IsValid = true;
         return result;
       }
@@ -112,12 +114,12 @@ namespace OptionPricing
       }
 
       tau = OptionPricer2.PercentToFactor(expiry);
-      lowerLevel = elbeRen.FX.Binary.FXOptionCalcBinaryCall.Ⴃ(0.0, lowerLevel, 'ʲ', 654);
-      upperLevel = elbeRen.FX.Binary.FXOptionCalcBinaryCall.Ⴃ(rate, upperLevel, 'Ġ', 284);
+      lowerLevel = elbeRen.FXOptionCalcBinaryCall.Ⴃ(0.0, lowerLevel, 'ʲ', 654);
+      upperLevel = elbeRen.FXOptionCalcBinaryCall.Ⴃ(rate, upperLevel, 'Ġ', 284);
 
       // The value is the put price minus the difference of the two level terms; a negative result
       // is floored to zero next.
-      value = BlackScholesPricing.PutPrice(spot, strike, rate, time, tau, sigma)
+      value = OptionCalc.BS_Put(spot, strike, rate, time, tau, sigma)
         - (OptionPricer2.EvaluateOptionValue(spot, strike, barrier, upperLevel, sigma, time, tau)
           - OptionPricer2.EvaluateOptionValue(spot, strike, barrier, lowerLevel, sigma, time, tau));
 
@@ -134,13 +136,13 @@ namespace OptionPricing
       // percentDomestic.
       switch (premiumConvention)
       {
-        case DataFeed.FXPremiumConvention.percentForeign:
+        case DataFeed.FXPremiumConvention.PERCENT_FOREIGN:
           premium = premiumPerSpot;
           break;
-        case DataFeed.FXPremiumConvention.percentDomestic:
+        case DataFeed.FXPremiumConvention.PERCENT_DOMESTIC:
           premium = value / strike;
           break;
-        case DataFeed.FXPremiumConvention.pipsForeign:
+        case DataFeed.FXPremiumConvention.FOREIGN_PER_DOMESTIC:
           premium = value / (spot * strike);
           break;
       }
@@ -150,7 +152,7 @@ namespace OptionPricing
 
       // Greeks are computed after the price so the delta adjustment can use the per-spot premium
       // derived above.
-      OptionPricer2.ComputeGreeks(spot, strike, barrier, sigma, time, tau, rate, lowerLevel, upperLevel, false, DataFeed.OptionSeries.put, out delta, out gamma, out vega, out theta);
+      OptionPricer2.ComputeGreeks(spot, strike, barrier, sigma, time, tau, rate, lowerLevel, upperLevel, false, DataFeed.OptionSeries.PUT, out delta, out gamma, out vega, out theta);
       OptionPricer2.ApplyDeltaConvention(ref delta, deltaConvention, spot, strike, sigma, time, tau, rate, premiumPerSpot);
 
       result.Delta = delta;

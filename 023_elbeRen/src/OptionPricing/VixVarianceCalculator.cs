@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Security;
 using DataFeed;
-using elbeRen.FutureBinomial;
 
 namespace OptionPricing
 {

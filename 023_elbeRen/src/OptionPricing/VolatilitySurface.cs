@@ -1,3 +1,5 @@
+using elbeRen;
+
 namespace OptionPricing
 {
     using elbeRen.FX;
@@ -91,7 +93,7 @@ namespace OptionPricing
                 WriteTransaction(_SQLITE_CONN);
                 using (System.Data.SQLite.SQLiteCommand _SQL_COMMAND = new System.Data.SQLite.SQLiteCommand($"SELECT use_days_to_0d,bidatm,atm,bidrr,rr,bidbf,bf from tEURUSD WHERE currencypair=@cp order by use_days_to_0d desc", _SQLITE_CONN))
                 {
-                    _SQL_COMMAND.Parameters.Add(new SQLiteParameter("@cp", System.Data.DbType.String)).Value = Name;
+                    _SQL_COMMAND.Parameters.Add(new SQLiteParameter("@cp", System.Data.DbType.String) { Value = Name });
                     using (var _READ = _SQL_COMMAND.ExecuteReader())
                     {
                         while (_READ.Read())
@@ -154,7 +156,7 @@ namespace OptionPricing
                     {
                         using (System.Data.SQLite.SQLiteCommand _SQL_COMMAND = new System.Data.SQLite.SQLiteCommand(_QUERY_SELECT, _SQLITE_CONN))
                         {
-                            _SQL_COMMAND.Parameters.Add(new SQLiteParameter("@cp", System.Data.DbType.String)).Value = Name;
+                            _SQL_COMMAND.Parameters.Add(new SQLiteParameter("@cp", System.Data.DbType.String) { Value = Name });
                             _SQL_COMMAND.ExecuteNonQuery();
                         }
 
@@ -167,7 +169,7 @@ namespace OptionPricing
                                 _SQLITE_PARAM_BIDRR = new System.Data.SQLite.SQLiteParameter("@bidrr", System.Data.DbType.Double),
                                 _SQLITE_PARAM_BF25 = new System.Data.SQLite.SQLiteParameter("@bf", System.Data.DbType.Double),
                                 _SQLITE_PARAM_BIDBF = new System.Data.SQLite.SQLiteParameter("@bidbf", System.Data.DbType.Double);
-                            _SQL_COMMAND.Parameters.Add(new SQLiteParameter("@cp", System.Data.DbType.String)).Value = Name;
+                            _SQL_COMMAND.Parameters.Add(new SQLiteParameter("@cp", System.Data.DbType.String) { Value = Name });
                             _SQL_COMMAND.Parameters.Add(_SQLITE_PARAM_EXPIRY_DATE_CODE);
                             _SQL_COMMAND.Parameters.Add(_SQLITE_PARAM_ATM);
                             _SQL_COMMAND.Parameters.Add(_SQLITE_PARAM_BIDATM);

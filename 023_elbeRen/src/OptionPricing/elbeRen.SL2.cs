@@ -1,5 +1,7 @@
 using System;
 
+using elbeRen;
+
 namespace OptionPricing
 {
     /// <summary>

@@ -8,7 +8,7 @@ namespace elbeRen
     /// Up-and-in European call: the option only comes alive if the rate reaches UpperBarrier. The
     /// lower barrier is pinned to zero, so only the upper level takes part in pricing.
     /// </summary>
-    public class FXOptionCalcBarrierEuropeanCallUpIn : FXOptionCalcBarrier
+    public partial class FXOptionCalcBarrierEuropeanCallUpIn : FXOptionCalcBarrier
     {
         internal const int MAGIC_NUMBER = 0x370D634D;
         /// <summary>

@@ -8,7 +8,7 @@ namespace elbeRen
     /// European up-and-out put valued by closed form as a reflected put difference; price, delta,
     /// gamma and rho come from the shared barrier routine.
     /// </summary>
-    public class FXOptionCalcBarrierEuropeanPutUpOut : FXOptionCalcBarrier
+    public partial class FXOptionCalcBarrierEuropeanPutUpOut : FXOptionCalcBarrier
     {
         /// <summary>
         /// Type tag for binary persistence; it must stay stable for saved files to load.

@@ -11,7 +11,7 @@ namespace elbeRen
 	/// Binary call paying 1.0 when spot finishes at or above the strike, which doubles as the upper
 	/// barrier; the lower barrier is fixed at 0.
 	/// </summary>
-	public class FXOptionCalcBinaryCall : OptionCalc
+	public partial class FXOptionCalcBinaryCall : OptionCalc
 	{
 		internal const int MAGIC_NUMBER = 0x2E64C5E;
 

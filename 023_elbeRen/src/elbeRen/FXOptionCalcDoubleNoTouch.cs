@@ -8,7 +8,7 @@ namespace elbeRen
     /// Double-no-touch FX option: pays 1 at expiry only if spot stays between the two barriers;
     /// knocked out once either barrier is reached.
     /// </summary>
-    public class FXOptionCalcDoubleNoTouch : OptionCalc
+    public partial class FXOptionCalcDoubleNoTouch : OptionCalc
     {
         internal const int MAGIC_NUMBER = 280582628;
         public override double LowerBarrier { 

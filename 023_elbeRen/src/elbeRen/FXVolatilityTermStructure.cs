@@ -5,6 +5,7 @@ using System.Data;
 using System.Data.SQLite;
 using System.IO;
 using System.Linq;
+using elbeRen.FX;
 
 namespace elbeRen
 {
@@ -345,21 +346,6 @@ namespace elbeRen
             var distanceT = Math.Abs(ret - vT);
 
             return distanceS < distanceT ? ret * signS : ret * signT;
-        }
-
-        public class BidAskQuote
-        {
-            public double Bid;
-            public double Ask;
-            public double Mid => (Bid + Ask) * 0.5;
-            public double Spread => Ask - Bid;
-        }
-
-        public class VolatilityTerm
-        {
-            public BidAskQuote ATM = new BidAskQuote();
-            public BidAskQuote RR25 = new BidAskQuote();
-            public BidAskQuote BF25 = new BidAskQuote();
         }
 
         /// <summary>

@@ -162,6 +162,22 @@ namespace elbeRen
         /// <summary>The price per year to expiry (the price itself once expired).</summary>
         public double YearlyPrice => m_yearsToExpiry > 0.0 ? Price / m_yearsToExpiry : Price;
 
+        /// <summary>
+        /// The value at the given underlying price and analysis date of the given units, each paying the given
+        /// payout: the calculator prices one unit of payout.
+        /// </summary>
+        public double CalculatePrice(double underlyingPrice, double units, DateTime analysisDate, double payout)
+        {
+            CalcEnabled = false;
+            UnderlyingPrice = underlyingPrice;
+            AnalysisDate = analysisDate;
+            CalcEnabled = true;
+            return Price * units * payout;
+        }
+
+        /// <summary>The year fractions count calendar days over a 365-day year.</summary>
+        public DayCountConvention DayCountConvention => DayCountConvention.ACT_365;
+
         /// <summary>Domestic risk-free rate in percent.</summary>
         public double RiskFreeRate
         {

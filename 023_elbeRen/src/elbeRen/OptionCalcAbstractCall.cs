@@ -8,7 +8,7 @@ namespace elbeRen
    /// Base for call options: sets the series to Call and builds value curves on an evenly spaced
    /// grid of underlying prices.
    /// </summary>
-   public abstract class OptionCalcAbstractCall: OptionCalc
+   public abstract partial class OptionCalcAbstractCall: OptionCalc
    {  
       protected OptionCalcAbstractCall()
       {

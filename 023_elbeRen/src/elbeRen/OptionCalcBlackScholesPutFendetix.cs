@@ -7,7 +7,7 @@ namespace elbeRen
 	/// <summary>
 	/// Summary description for OptionCalcBlackScholesPutFendetix.
 	/// </summary>
-	public class OptionCalcBlackScholesPutFendetix : OptionCalcBlackScholesPut
+	public partial class OptionCalcBlackScholesPutFendetix : OptionCalcBlackScholesPut
 	{		
 		/// <summary>
 		/// Stream tag for this class, distinct from the plain put; saved data depends on it staying

@@ -28,6 +28,11 @@ namespace elbeRen
         REVERSE,
     }
 
+    public enum DayCountConvention
+    {
+        ACT_365,
+    }
+
     public enum ExoticType
     {
         BARRIER,

@@ -11,7 +11,7 @@ namespace elbeRen
 	/// American put priced on an explicit finite-difference grid; sensitivities come from a
 	/// binomial tree with the full step count.
 	/// </summary>
-	public class OptionCalcFiniteDiffAmericanPut : OptionCalc
+	public partial class OptionCalcFiniteDiffAmericanPut : OptionCalc
 	{
 		/// <summary>
 		/// Type identifier written on save; keep it distinct from the other engines' values.

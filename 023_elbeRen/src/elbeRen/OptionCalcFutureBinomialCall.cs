@@ -10,7 +10,7 @@ namespace elbeRen
 	/// <summary>
 	/// American call on a futures contract, priced and sensitised on a binomial tree.
 	/// </summary>
-	public class OptionCalcFutureBinomialCall : OptionCalc
+	public partial class OptionCalcFutureBinomialCall : OptionCalc
 	{
 		internal const int MAGIC_NUMBER = 492209744;
 

@@ -1,6 +1,4 @@
 using System.IO;
-using elbeRen.BlackScholes;
-using OptionPricing;
 
 namespace elbeRen
 {
@@ -14,11 +12,11 @@ namespace elbeRen
             // A flag is written before the model so a null model round-trips as null without
             // writing any state.
             if(calc == null)
-                BinaryPricing.WriteFlag(bw, true, 158, 173);
+                bw.Write(true);
             else
             {
-                BinaryPricing.WriteFlag(bw, false, 548, 535);
-                calc.WriteState(bw);
+                bw.Write(false);
+                calc.SaveBinaryWriter(bw);
             }
 
         }
@@ -27,7 +25,7 @@ namespace elbeRen
             if (br == null)
                 return null;
             // A set flag means a null model was stored, so nothing else is read.
-            if (OptionCalcBlackScholesPut.ReadFlags(br, 71, 41))
+            if (br.ReadBoolean())
                 return null;
 
             return OptionCalc.Read(br);

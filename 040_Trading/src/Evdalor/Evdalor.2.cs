@@ -29,10 +29,10 @@ namespace Evdalor
 			}
 			// When the nested symbol selection is null, the request is rebuilt on a copy so the
 			// caller's selection is not changed, and the method runs again.
-			if (Selection.SymbolSelection.SymbolSelection == null)
+			if (Selection.SymbolSelection == null)
 			{
 				selection = new ChartSelection(Selection);
-				selection.SymbolSelection = Selection.SymbolSelection.SymbolSelection;
+				selection.SymbolSelection = Selection.SymbolSelection;
 				return GetHistory(selection, out Error, HistoryContextID);
 			}
 			// Any periodicity not listed here falls through to the generic download below.
@@ -118,7 +118,7 @@ namespace Evdalor
 			{
 			// Bars arrive stamped at the start of their period. With interval 5, a bar at 10:00
 			// becomes 10:05.
-			case Periodicity.Minute:
+			case Periodicity.Minutely:
 				using (List<Bar>.Enumerator enumerator = bars.GetEnumerator())
 				{
 					while (enumerator.MoveNext())

@@ -27,7 +27,7 @@ namespace Evdalor
             ChartSelection DailyRequest = new ChartSelection
             {
                 SymbolSelection = selection.SymbolSelection,
-                Periodicity = Periodicity.Day,
+                Periodicity = Periodicity.Daily,
                 Interval = 1,
                 BarsCount = selection.BarsCount * 7
             };
@@ -41,7 +41,7 @@ namespace Evdalor
 
             // Daily dates are adjusted before grouping, so week numbers come from the adjusted
             // dates.
-            AdjustHistoryDateTime(Data, Periodicity.Day, 1);
+            AdjustHistoryDateTime(Data, Periodicity.Daily, 1);
 
             GregorianCalendar instance = new GregorianCalendar();
 
@@ -113,7 +113,7 @@ namespace Evdalor
             ChartSelection TBTrequest = new ChartSelection
             {
                 SymbolSelection = selection.SymbolSelection,
-                Periodicity = Periodicity.Tick,
+                Periodicity = Periodicity.Ticks,
                 Interval = 1,
                 BarsCount = selection.BarsCount * selection.Interval
             };
@@ -209,27 +209,27 @@ namespace Evdalor
                 switch (Counter)
                 {
                     case 0:
-                        RequestTimeFrame.Periodicity = Periodicity.Tick;
+                        RequestTimeFrame.Periodicity = Periodicity.Ticks;
                         RequestTimeFrame.Interval = 1;
                         break;
 
                     case 1:
-                        RequestTimeFrame.Periodicity = Periodicity.Minute;
+                        RequestTimeFrame.Periodicity = Periodicity.Minutely;
                         RequestTimeFrame.Interval = 1;
                         break;
 
                     case 2:
-                        RequestTimeFrame.Periodicity = Periodicity.Minute;
+                        RequestTimeFrame.Periodicity = Periodicity.Minutely;
                         RequestTimeFrame.Interval = 5;
                         break;
 
                     case 3:
-                        RequestTimeFrame.Periodicity = Periodicity.Minute;
+                        RequestTimeFrame.Periodicity = Periodicity.Minutely;
                         RequestTimeFrame.Interval = 30;
                         break;
 
                     case 4:
-                        RequestTimeFrame.Periodicity = Periodicity.Day;
+                        RequestTimeFrame.Periodicity = Periodicity.Daily;
                         RequestTimeFrame.Interval = 1;
                         break;
 

@@ -176,7 +176,7 @@ namespace Evdalor
             {
                 Logger dfEvdalor = ConfigLoader.GetLogger(496, 'Ʀ');
                 string log = MarketDataFeed.LookupString(325514311, 'j', 8);
-                Guid orderID = toCancel.OrderID;
+                Guid orderID = toCancel.ID;
                 ConfigLoader.LogDebug<Logger, object>(dfEvdalor, ErrorMessages.JoinStrings<string, string>(log, orderID.ToString(), 327, 267), 713, 657);
 
                 RealMarketOrder tmp = null;
@@ -288,9 +288,9 @@ namespace Evdalor
                 // is given to OnComplete, and a faulted task is logged and reported.
                 Task.Run(() =>
                 {
-                    Result = this.EditOrder(PreviousOrderID, Request, out OrderID, out Error);
+                    Result = this.ModifyOrder(PreviousOrderID, Request, out OrderID, out Error);
                     OnComplete?.Invoke(Result, Request, OrderID, Error);
-                }).ContinueWith(t => { Logger.Error("Unhandled exception here"); FrmBaseDOM.ReportException(t.Exception); }, TaskContinuationOptions.OnlyOnFaulted);
+                }).ContinueWith(t => { Logger.DFEvdalor.Error("Unhandled exception here"); Logger.DFEvdalor.Error(t.Exception); }, TaskContinuationOptions.OnlyOnFaulted);
                 return true;
             }
 
@@ -389,9 +389,9 @@ namespace Evdalor
 
                     // The broker edit runs off the UI thread; OnComplete is called from this
                     // worker thread, not from the thread that called EditOrder.
-                    Result = this.EditOrder(PreviousOrderID, editedRequest, out OrderID, out Error);
+                    Result = this.ModifyOrder(PreviousOrderID, editedRequest, out OrderID, out Error);
                     OnComplete?.Invoke(Result, Request, OrderID, Error);
-                }).ContinueWith(t => { Logger.Error("Unhandled exception here"); FrmBaseDOM.ReportException(t.Exception); }, TaskContinuationOptions.OnlyOnFaulted);
+                }).ContinueWith(t => { Logger.DFEvdalor.Error("Unhandled exception here"); Logger.DFEvdalor.Error(t.Exception); }, TaskContinuationOptions.OnlyOnFaulted);
                 // True here means only that the edit was started; the real outcome comes later
                 // through OnComplete.
                 return true;

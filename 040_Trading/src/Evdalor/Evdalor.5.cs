@@ -37,7 +37,7 @@ if (ErrorMessages.IsPaperTradingOnly())
 Error = BracketOrderForm.GetPaperTradingMessage();
 Logger.DFEvdalor.Error(Error);
 ChartDataSource.SetRejectedReason(singleRealMarketOrder, Error);
-singleRealMarketOrder.SetStatus(OrderStatus.Error);
+singleRealMarketOrder.Status = OrderStatus.Error;
 return false;
 }
 
@@ -45,7 +45,7 @@ return false;
 // repeated.
 if (singleRealMarketOrder.Symbol == null)
 {
-singleRealMarketOrder.Symbol = Request.Symbol;
+singleRealMarketOrder.Symbol = Request.SymbolSelection;
 }
 
 if (singleRealMarketOrder.Symbol == null)
@@ -94,12 +94,12 @@ return;
 // one of the two is ever set.
 switch (OrderType)
 {
-case OrderType.Market:
-case OrderType.Limit:
+case OrderType.MARKET:
+case OrderType.LIMIT:
 Request.LimitPrice = OrderPrice;
 Request.StopPrice = null;
 break;
-case OrderType.Stop:
+case OrderType.STOP:
 case OrderType.StopLimit:
 Request.StopPrice = OrderPrice;
 Request.LimitPrice = null;
@@ -173,7 +173,7 @@ if (singleRealMarketOrder == null)
 Error = ErrorMessages.ERR55_RMO_Not_Found;
 return false;
 }
-if (((RealMarketOrder)singleRealMarketOrder).OrderStatus == OrderStatus.PendingRequest)
+if (((RealMarketOrder)singleRealMarketOrder).Status == OrderStatus.PendingRequest)
 {
 Error = ErrorMessages.ERR65_RMO_Has_Not_Been_Sent;
 return false;
@@ -205,7 +205,7 @@ if (!INT_CancelAndWait(PreviousOrderID, out double executedQty, out Error))
 {
 return false;
 }
-if (singleRealMarketOrder.OrderStatus == OrderStatus.Executed)
+if (singleRealMarketOrder.Status == OrderStatus.Filled)
 {
 // Fills are compared by absolute size. For example, a request of 10 with an executed quantity of
 // -4 leaves 6, and anything at or below zero is clamped to 0.
@@ -223,7 +223,7 @@ if (!INT_CancelAndWait(((RealMarketOrder)singleRealMarketOrder2).ID, out execute
 {
 return false;
 }
-if (singleRealMarketOrder2.OrderStatus == OrderStatus.Executed)
+if (singleRealMarketOrder2.Status == OrderStatus.Filled)
 {
 double siblingRemainingQty = siblingRequest.Quantity - Math.Abs(executedQty);
 if (siblingRemainingQty <= 0d)
@@ -296,7 +296,7 @@ if (!INT_CancelAndWait(PreviousOrderID, out var ExecutedQty, out Error))
 {
 return false;
 }
-if (singleRealMarketOrder.OrderStatus == OrderStatus.Executed)
+if (singleRealMarketOrder.Status == OrderStatus.Filled)
 {
 // A partial fill during the cancel shrinks the replacement. For example, a request of 5 with 2
 // executed is resent as 3.

@@ -71,9 +71,9 @@ namespace Evdalor
 
                 // Set before the status check, so a failed cancel still reports the executed
                 // volume from the notification.
-                filled = result.oldNotify.ExecutedVolume;
+                filled = result.oldNotify.FilledQuantity;
 
-                if (result.oldNotify.OrderStatus == OrderStatus.Cancelled || result.oldNotify.OrderStatus == OrderStatus.Rejected)
+                if (result.oldNotify.Status == OrderStatus.Cancelled || result.oldNotify.Status == OrderStatus.NoExec)
                 {
                     zalneBex.Logger.DFEvdalor.Debug($"Evdalor.CancelOrder: REAL Notification Success, orderId = {result.oldNotify.ID}");
                     return true;
@@ -207,7 +207,7 @@ namespace Evdalor
 
                         // The key is prefixed with EvdalorSymbol_, so "ABC" becomes
                         // "EvdalorSymbol_ABC".
-                        var item = new ConnectedItemInfo() { Key = $"EvdalorSymbol_{sKey}", Function = ConnectedItemFunction.RealtimeMarketData, NumSubscriptions = numSubs, Name = symbolName, Symbol = symbol?.ToString(), DataFeed = this, SymbolSelection = symbol };
+                        var item = new ConnectedItemInfo() { Key = $"EvdalorSymbol_{sKey}", Function = ConnectedItemFunction.REALTIME, NumSubscriptions = numSubs, Name = symbolName, Symbol = symbol?.ToString(), DataFeed = this, SymbolSelection = symbol };
 
                         results.Add(item);
                     }
@@ -223,7 +223,7 @@ namespace Evdalor
             if (m_datafeedSocket == null || Selection == null || CtlLogin.IsEmptyOrDirectory(PriceSnapshot.NormalizeText(Selection.Symbol)))
             {
                 if (onComplete != null)
-                    onComplete(Selection, SubscriptionConnectionResult.UnspecifiedFailure);
+                    onComplete(Selection, SubscriptionConnectionResult.NOT_CONNECTED);
 
                 return;
             }
@@ -239,7 +239,7 @@ namespace Evdalor
         public void Subscribe(MultiLegSymbol Selection, bool withPreciseVolume = true, bool withCache = true, OnMultiLegSubscriptionCompletedDelegate onComplete = null)
         {
             if (onComplete != null)
-                onComplete(Selection, SubscriptionConnectionResult.UnspecifiedFailure);
+                onComplete(Selection, SubscriptionConnectionResult.NOT_CONNECTED);
         }
 
         public void SubscribeMarketDepth(SymbolSelection Selection, int numRows, OnSubscriptionCompletedDelegate onComplete = null)
@@ -248,7 +248,7 @@ namespace Evdalor
             if (m_datafeedSocket == null || Selection == null || CtlLogin.IsEmptyOrDirectory(Selection.Symbol))
             {
                 if (onComplete != null)
-                    onComplete(Selection, SubscriptionConnectionResult.UnspecifiedFailure);
+                    onComplete(Selection, SubscriptionConnectionResult.NOT_CONNECTED);
 
                 return;
             }
@@ -261,7 +261,7 @@ namespace Evdalor
         public void SubscribeMarketDepth(MultiLegSymbol Selection, int numRows, OnMultiLegSubscriptionCompletedDelegate onComplete = null)
         {
             if (onComplete != null)
-                onComplete(Selection, SubscriptionConnectionResult.UnspecifiedFailure);
+                onComplete(Selection, SubscriptionConnectionResult.NOT_CONNECTED);
         }
 
         public void UnSubscribe(SymbolSelection Selection)

@@ -80,27 +80,27 @@ namespace Evdalor
             var minTick = GetMinTick(selection, price);
             // Snaps price to the step grid and then adds one step. With a step of 0.05, 10.02
             // becomes the grid value plus 0.05.
-            return price.Multiple(minTick) + minTick;
+            return price.RoundTick(minTick) + minTick;
         }
 
         public double GetNextTick(MultiLegSymbol selection, double price)
         {
             var minTick = GetMinTick(selection, price);
-            return price.Multiple(minTick) + minTick;
+            return price.RoundTick(minTick) + minTick;
         }
 
         public double GetPrevTick(SymbolSelection selection, double price)
         {
             var minTick = GetMinTick(selection, price);
             // The result is one step below the snapped price rather than below the raw price.
-            var modVal = price.Multiple(minTick);
+            var modVal = price.RoundTick(minTick);
             return modVal - minTick;
         }
 
         public double GetPrevTick(MultiLegSymbol selection, double price)
         {
             var minTick = GetMinTick(selection, price);
-            return price.Multiple(minTick) - minTick;
+            return price.RoundTick(minTick) - minTick;
         }
 
         public int GetSubscribedCount()
@@ -156,7 +156,7 @@ namespace Evdalor
         public double RoundTick( DataFeed.SymbolSelection Selection, double Price )
         {
             double adjusted = GetMinTick( Selection, Price );
-            Price = Price.Multiple( adjusted );
+            Price = Price.RoundTick( adjusted );
 
             return Price;
         }
@@ -164,7 +164,7 @@ namespace Evdalor
         public double RoundTick(DataFeed.MultiLegSymbol Selection, double Price)
         {
             double adjusted = GetMinTick(Selection, Price);
-            Price = Price.Multiple(adjusted);
+            Price = Price.RoundTick(adjusted);
 
             return Price;
         }
@@ -182,7 +182,7 @@ namespace Evdalor
                 StopDatafeedSocket();
             m_datafeedSocket = new MarketDataFeed( this, port );
             m_datafeedSocket.AddNewQuote( new DataFeed.NewQuoteHandler( OnQuoteReceived ) );
-            m_datafeedSocket.AddDepthUpdated( new DataFeed.UpdateMarketDepthHandler( OnUpdateMarketDepth ) );
+            m_datafeedSocket.AddDepthUpdated( new DataFeed.UpdateMarketDepthHandler( OnDepthReceived ) );
         }
 
         private void StopDatafeedSocket()
@@ -301,7 +301,7 @@ namespace Evdalor
                 if (s == null)
                     continue;
                 // Each future gets its own clone of the default account, or null when none is set.
-                s.BrokerOrderParameters = m_defaultAccount?.Clone();
+                s.BrokerOrderParameters = m_defaultAccount?.CreateCopy();
                 list.Add(s);
             }
 

@@ -30,7 +30,7 @@ namespace Evdalor
 				{
 					if (Feed.m_tradingSocket != null)
 					{
-						List<SymbolSelection> symbols = Feed.m_tradingSocket.GetSymbolsWithOpenPositions();
+						List<SymbolSelection> symbols = Feed.m_tradingSocket.GetSymbols();
 						if (symbols != null)
 						{
 							foreach (SymbolSelection symbol in symbols)
@@ -38,7 +38,7 @@ namespace Evdalor
 								if (symbol == null)
 									continue;
 
-								OpenPosition position = Feed.m_tradingSocket.GetOpenPositionBySymbol(symbol);
+								OpenPosition position = Feed.m_tradingSocket.GetOpenPosition(symbol);
 								// Positions whose quantity is zero (within double.Epsilon either
 								// side) are left out, so only symbols with a live holding reach
 								// the callback.
@@ -271,12 +271,12 @@ namespace Evdalor
 					{
 						SocketErrorHandler = new EventHandler<string>(OnSocketError);
 					}
-					socket.AddErrorHandler(SocketErrorHandler);
+					socket.AddMessageHandler(SocketErrorHandler);
 					if (SocketClosedHandler == null)
 					{
 						SocketClosedHandler = new EventHandler(OnSocketClosed);
 					}
-					socket.remove_Loaded(SocketClosedHandler);
+					socket.Loaded += SocketClosedHandler;
 					socket.RequestBars(Selection);
 				}
 				else
@@ -390,7 +390,7 @@ namespace Evdalor
 
 			internal void OnSubmit(object ss, EventArgs ee)
 			{
-				editedRequest = EditControl.GetOrderRequest();
+				editedRequest = EditControl.Result;
 				editComplete.Value = true;
 			}
 

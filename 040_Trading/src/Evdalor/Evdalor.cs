@@ -51,27 +51,14 @@ namespace Evdalor
         /// <summary>
         /// Default Features of Evdalor
         /// </summary>
-        private static readonly DataFeed.DatafeedFeatures m_features = new DataFeed.DatafeedFeatures
-        {
-            UsingBrokerAccounts = true,
-        };
+        private static readonly DataFeed.DatafeedFeatures m_features = DataFeed.DatafeedFeatures.AccountDetails;
 
         /// <summary>
-        /// IDataFeed. Configurations.
+        /// IDataFeed. Configurations: broker accounts, quotes with equity depth, historical data and trading.
         /// </summary>
         private static readonly DataFeedConfig M_CONFIG = new DataFeedConfig
         {
-            DataFeedType = DatafeedType.eAssetType_Single,
-            Features = m_features,
-            ConfigurationDefaults = new ConfigurationDefaults
-            {
-                enabledData = HistoricalQueryData.HistoricalData | HistoricalQueryData.Splits | HistoricalQueryData.Dividends,
-                liveData = LiveDataType.Quotes | LiveDataType.EquityMarketDepth,
-                multileg = MultiLegLiveDataType.Quotes,
-                enabledEqData = EquityHistoricalDataCategoryType.Intraday | EquityHistoricalDataCategoryType.EODUnadjusted,
-                enabledBinPeriods = EnabledHistoricalBinPeriod.Daily | EnabledHistoricalBinPeriod.Hour1,
-            },
-            MenuDisabled = null
+            Features = m_features | DatafeedFeatures.Realtime | DatafeedFeatures.DOM | DatafeedFeatures.HistoricalData | DatafeedFeatures.Trade,
         };
         #endregion Config, Settings and specs
 
@@ -471,7 +458,7 @@ namespace Evdalor
         public Logger GetLoggerInstance()
         {
             // The logger name comes from resource 306, with "Evdalor" used as the fallback text.
-            return Logger.GetInstance(ResString.ReadString(306, "Evdalor"));
+            return Logger.DFEvdalor;
         }
 
         /// <summary>

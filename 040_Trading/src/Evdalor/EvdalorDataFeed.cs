@@ -12,7 +12,7 @@ namespace Evdalor
     public partial class Evdalor : DataFeed.IDataFeed
     {
         // Downloads the option chain for a given underlying symbol.
-        public DataFeed.OptionChain GetOptionChain(DataFeed.SymbolSelection selection, DataFeed.OptionsChainDownloadFlags flags = DataFeed.OptionsChainDownloadFlags.None, DataFeed.ChainDownloadProgressDelegate OnProgress = null, Guid? requestId = null)
+        public DataFeed.OptionChain GetOptionChain(DataFeed.SymbolSelection selection, DataFeed.OptionsChainDownloadFlags flags = 0, DataFeed.ChainDownloadProgressDelegate OnProgress = null, Guid? requestId = null)
         {
             List<InstrumentRecord> optionItems = null;
             string underlyingName;
@@ -141,11 +141,11 @@ namespace Evdalor
 
                 if (str3.StartsWith("C"))
                 {
-                    right = DataFeed.OptionSeries.Call;
+                    right = DataFeed.OptionSeries.CALL;
                 }
                 else if (str3.StartsWith("P"))
                 {
-                    right = DataFeed.OptionSeries.Put;
+                    right = DataFeed.OptionSeries.PUT;
                 }
 
                 if (right == null)
@@ -155,7 +155,7 @@ namespace Evdalor
 
                 // The side is stored on the selection as well, so the chain element's Symbol
                 // carries both the side and the strike.
-                foundSelection.Right = right == DataFeed.OptionSeries.Call ? "C" : "P";
+                foundSelection.Right = right == DataFeed.OptionSeries.CALL ? "C" : "P";
 
                 double strike;
 
@@ -233,10 +233,10 @@ namespace Evdalor
                 // Create the UI and display it.
                 using (var selectionWindow = new SymbolSelectionUI.FrmSymbolSelection(this))
                 {
-                    selectionWindow.MultiSelect = (flags & DataFeed.SymbolSelectionFlags.MultiSelection) == DataFeed.SymbolSelectionFlags.MultiSelection;
-                    selectionWindow.ShowOnlyOptions = (flags & DataFeed.SymbolSelectionFlags.OptionsOnly) == DataFeed.SymbolSelectionFlags.OptionsOnly;
-                    selectionWindow.ShowOnlyPredefined = (flags & DataFeed.SymbolSelectionFlags.PredefinedOnly) == DataFeed.SymbolSelectionFlags.PredefinedOnly;
-                    selectionWindow.MultiSelect = (flags & DataFeed.SymbolSelectionFlags.MultiLeg) == DataFeed.SymbolSelectionFlags.MultiLeg;
+                    selectionWindow.SupportMultiple = (flags & DataFeed.SymbolSelectionFlags.MultiSelect) == DataFeed.SymbolSelectionFlags.MultiSelect;
+                    selectionWindow.ShowOnlyOptions = (flags & DataFeed.SymbolSelectionFlags.OnlyOptions) == DataFeed.SymbolSelectionFlags.OnlyOptions;
+                    selectionWindow.ShowOnlyPredefined = (flags & DataFeed.SymbolSelectionFlags.OnlyPredefined) == DataFeed.SymbolSelectionFlags.OnlyPredefined;
+                    selectionWindow.SupportMultiple = (flags & DataFeed.SymbolSelectionFlags.MultiLeg) == DataFeed.SymbolSelectionFlags.MultiLeg;
 
                     selectionWindow.FilterCategories = filterCategories;
 
@@ -244,7 +244,7 @@ namespace Evdalor
                     {
                         // Preselects the earlier choice only. A null value leaves the dialog's
                         // default.
-                        selectionWindow.Symbol = previousSymbol; // focus on previous symbol, if provided
+                        selectionWindow.Initialize(previousSymbol); // focus on previous symbol, if provided
                     }
                     // If the user clicks OK in the window..
                     if (selectionWindow.ShowDialog() == DialogResult.OK)

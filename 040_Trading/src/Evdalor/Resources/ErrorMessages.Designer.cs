@@ -9,7 +9,7 @@ using DevComponents.DotNetBar.SuperGrid;
 namespace Evdalor.Resources
 {
     [System.CodeDom.Compiler.GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
-    internal sealed class ErrorMessages
+    internal sealed partial class ErrorMessages
     {
         private static System.Resources.ResourceManager resourceMan;
         private static System.Globalization.CultureInfo resourceCulture;
@@ -278,7 +278,7 @@ namespace Evdalor.Resources
             return cell.Value;
         }
 
-        internal static DataFeed.OrderRequest GetOrderRequest<T0>(T0 order, short dummy1, int dummy2) where T0 : DataFeed.SingleRealMarketOrder
+        internal static DataFeed.OrderRequest GetOrderRequest<T0>(T0 order, short dummy1 = 0, int dummy2 = 0) where T0 : DataFeed.SingleRealMarketOrder
         {
             return order.Request as DataFeed.OrderRequest;
         }
@@ -333,7 +333,7 @@ namespace Evdalor.Resources
             return (string)(object)first != (string)(object)second;
         }
 
-        internal static bool IsPaperTradingOnly(char dummy1, char dummy2)
+        internal static bool IsPaperTradingOnly(char dummy1 = default, char dummy2 = default)
         {
             return beeSettings.brameDor.PaperTradingOnly;
         }
@@ -343,7 +343,7 @@ namespace Evdalor.Resources
             order.RequestQuantity = quantity;
         }
 
-        internal static bool EditOrderRequest<T0, T1, T2>(T1 feed, T0 originalOrder, T2 editedOrder, char dummy1, short dummy2) where T0 : DataFeed.SingleRealMarketOrder where T1 : DataFeed.IDataFeed where T2 : DataFeed.SingleRealMarketOrder
+        internal static bool EditOrderRequest<T0, T1, T2>(T1 feed, T0 originalOrder, T2 editedOrder, char dummy1 = default, short dummy2 = 0) where T0 : DataFeed.SingleRealMarketOrder where T1 : DataFeed.IDataFeed where T2 : DataFeed.SingleRealMarketOrder
         {
             return DataFeed.SingleRealMarketOrder.EditOrder(feed, originalOrder, editedOrder);
         }

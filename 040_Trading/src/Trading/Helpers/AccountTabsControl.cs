@@ -12,7 +12,7 @@ using Evdalor.Resources;
 
 namespace Trading.Helpers
 {
-	internal sealed class AccountTabsControl : AccountsDetailsControl
+	internal sealed partial class AccountTabsControl : AccountsDetailsControl
 	{
 		private System.ComponentModel.IContainer components;
 

@@ -135,7 +135,7 @@ namespace Trading.Helpers
             string message = string.Empty;
             switch (request.GenericOrderType.Value)
             {
-                case OrderType.Limit:
+                case OrderType.LIMIT:
                     {
                         string format = QuoteSnapshot.DecodeString(6, 8, 1590637235, 4);
                         object[] args = new object[5];
@@ -151,7 +151,7 @@ namespace Trading.Helpers
                         message = InstrumentRecord.FormatMessage<string>(format, args, 46, 56);
                         break;
                     }
-                case OrderType.Market:
+                case OrderType.MARKET:
                     {
                         string format = MarketDataFeed.LookupString(325513361, 'Ö', 1);
                         object[] args = new object[4];
@@ -162,7 +162,7 @@ namespace Trading.Helpers
                         message = InstrumentRecord.FormatMessage<string>(format, args, 164, 178);
                         break;
                     }
-                case OrderType.Stop:
+                case OrderType.STOP:
                     {
                         string format = QuoteSnapshot.DecodeString(8, 13, 1590637238, 1);
                         object[] args = new object[5];
@@ -334,7 +334,7 @@ namespace Trading.Helpers
                 return;
             }
 
-            string[] parts = ChartDataSource.SplitText<string>(message, Delimiters, StringSplitOptions.None, 389, 'Ʈ');
+            string[] parts = ChartDataSource.SplitText(message, Delimiters, StringSplitOptions.None, 389, 'Ʈ');
             if (parts == null || parts.Length < 1)
             {
                 return;
@@ -492,7 +492,7 @@ namespace Trading.Helpers
             {
                 if (AccountTabsControl.IndexOfText<string>(text, '>', 926, 'Ή') >= 0)
                 {
-                    string[] range = ChartDataSource.SplitText<string>(text, RangeSeparators, StringSplitOptions.None, 810, '\u0301');
+                    string[] range = ChartDataSource.SplitText(text, RangeSeparators, StringSplitOptions.None, 810, '\u0301');
                     if (range != null && range.Length > 1)
                     {
                         ParseArgument(ref range, 1, out snapshot.ThirdValue, 0d);
@@ -589,7 +589,7 @@ namespace Trading.Helpers
             int code = 0;
             if (!CtlLogin.IsEmptyOrDirectory<string>(PriceSnapshot.NormalizeText<string>(parts[3], 'ʲ', 678), 386, 475))
             {
-                if (!ChartDataSource.TryParseInt<string>(PriceSnapshot.NormalizeText<string>(parts[3], '\u034A', 862), ref code, 924, 998))
+                if (!ChartDataSource.TryParseInt(PriceSnapshot.NormalizeText<string>(parts[3], '\u034A', 862), ref code, 924, 998))
                 {
                     code = 0;
                 }
@@ -633,12 +633,12 @@ namespace Trading.Helpers
             {
                 return;
             }
-            if (MarketDataFeed.GetOrderStatus<RealMarketOrder>(order, 242, 178) == OrderStatus.Rejected)
+            if (MarketDataFeed.GetOrderStatus<RealMarketOrder>(order, 242, 178) == OrderStatus.NoExec)
             {
                 return;
             }
 
-            MetricsSnapshot.SetOrderStatus<RealMarketOrder>(order, OrderStatus.Rejected, 618, 'ȇ');
+            MetricsSnapshot.SetOrderStatus<RealMarketOrder>(order, OrderStatus.NoExec, 618, 'ȇ');
             order.RejectedReason = PriceSnapshot.NormalizeText<string>(parts[7], 'Ä', 208);
             // Listeners are told before the dialog is shown. The dialog runs on the thread that
             // received the message.
@@ -701,11 +701,11 @@ namespace Trading.Helpers
             {
                 return;
             }
-            if (MarketDataFeed.GetOrderStatus<RealMarketOrder>(order, 259, 323) == OrderStatus.Rejected)
+            if (MarketDataFeed.GetOrderStatus<RealMarketOrder>(order, 259, 323) == OrderStatus.NoExec)
             {
                 return;
             }
-            MetricsSnapshot.SetOrderStatus<RealMarketOrder>(order, OrderStatus.Rejected, 962, 'ί');
+            MetricsSnapshot.SetOrderStatus<RealMarketOrder>(order, OrderStatus.NoExec, 962, 'ί');
             order.RejectedReason = Evdalor.Resources.Evdalor.GetMessage27();
             m_orderStatusNotificationHandler?.Invoke(null, order);
         }
@@ -737,12 +737,12 @@ namespace Trading.Helpers
                 case 3000:
                     // The broker reference is set and the brackets are started only on the first
                     // change to Opened, so a repeated open message does nothing.
-                    if (MarketDataFeed.GetOrderStatus<RealMarketOrder>(order, 520, 584) != OrderStatus.Opened)
+                    if (MarketDataFeed.GetOrderStatus<RealMarketOrder>(order, 520, 584) != OrderStatus.InBook)
                     {
-                        MetricsSnapshot.SetOrderStatus<RealMarketOrder>(order, OrderStatus.Opened, 873, '\u0304');
+                        MetricsSnapshot.SetOrderStatus<RealMarketOrder>(order, OrderStatus.InBook, 873, '\u0304');
                         UiHelpers.SetOrderId<SingleRealMarketOrder, string>(order, reference, 491, 493);
                         changed = true;
-                        ChartDataSource.PrepareMarketOrder<RealMarketOrder>(order, 508, 449);
+                        ChartDataSource.PrepareMarketOrder(order, 508, 449);
                         PriceSnapshot.StartOrderBrackets<RealMarketOrder>(order, 175, '\u008A');
                     }
                     break;
@@ -766,7 +766,7 @@ namespace Trading.Helpers
                         }
                         // A remaining quantity below double.Epsilon marks the order as fully
                         // executed.
-                        OrderStatus status = UiHelpers.AbsoluteValue(remaining, 638, 598) < double.Epsilon ? OrderStatus.Executed : OrderStatus.PartiallyExecuted;
+                        OrderStatus status = UiHelpers.AbsoluteValue(remaining, 638, 598) < double.Epsilon ? OrderStatus.Filled : OrderStatus.Partial;
                         if (order.Status != status)
                         {
                             changed = true;
@@ -778,7 +778,7 @@ namespace Trading.Helpers
                     {
                         // A cancelled order that already has fills is kept apart from one that was
                         // never filled.
-                        OrderStatus status = Math.Abs(order.FilledQuantity) > double.Epsilon ? OrderStatus.PartiallyExecutedAndDeleted : OrderStatus.Deleted;
+                        OrderStatus status = Math.Abs(order.FilledQuantity) > double.Epsilon ? OrderStatus.PartialAndConcluded : OrderStatus.Cancelled;
                         if (order.Status != status)
                         {
                             changed = true;
@@ -814,7 +814,7 @@ namespace Trading.Helpers
             {
                 return string.Empty;
             }
-            string[] parts = ChartDataSource.SplitText<string>(key, KeySeparators, StringSplitOptions.None, 592, 'ɻ');
+            string[] parts = ChartDataSource.SplitText(key, KeySeparators, StringSplitOptions.None, 592, 'ɻ');
             if (parts == null || parts.Length < 1)
             {
                 return string.Empty;

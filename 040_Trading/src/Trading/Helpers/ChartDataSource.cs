@@ -165,11 +165,11 @@ namespace Trading.Helpers
 			request.Message = string.Empty;
 			switch (chartSelection.Periodicity)
 			{
-				case Periodicity.Tick:
+				case Periodicity.Ticks:
 					request.Message = QuoteSnapshot.FormatMessage(MarketDataFeed.LookupString(325514890, ' ', 6), chartSelection.SymbolSelection.Symbol, 189, 187);
 					break;
-				case Periodicity.Minute:
-				case Periodicity.Hour:
+				case Periodicity.Minutely:
+				case Periodicity.Hourly:
 				{
 					int timeframe = PriceSnapshot.GetPeriodicity(chartSelection, 288, 'Ą');
 					int days = GetDaysToRequest(chartSelection);
@@ -179,8 +179,8 @@ namespace Trading.Helpers
 					request.Message = ValueHelpers.FormatMessage<object, object, object, string>(QuoteSnapshot.DecodeString(11, 11, 1590637419, 4), chartSelection.SymbolSelection.Symbol, days.ToString(), timeframe, 517, 563);
 					break;
 				}
-				case Periodicity.Day:
-				case Periodicity.Week:
+				case Periodicity.Daily:
+				case Periodicity.Weekly:
 				{
 					int timeframe = PriceSnapshot.GetPeriodicity(chartSelection, 79, 'k');
 					int days = GetDaysToRequest(chartSelection);
@@ -277,22 +277,22 @@ namespace Trading.Helpers
 			int days = 1;
 			switch (chartSelection.Periodicity)
 			{
-				case Periodicity.Minute:
+				case Periodicity.Minutely:
 					// Minute bars are converted to days of history, plus one spare day. For
 					// example, interval 5 with 300 bars gives 5/1440*300 + 1 = 2.04, which rounds
 					// to 2.
 					days = (int)RoundValue(chartSelection.Interval / 1440d * chartSelection.BarsCount + 1d, 'ϥ', 957);
 					break;
-				case Periodicity.Hour:
+				case Periodicity.Hourly:
 					// Hour bars get three spare days. For example, interval 1 with 100 bars gives
 					// 100/24 + 3 = 7.17, which rounds to 7.
 					days = (int)RoundValue(chartSelection.Interval / 24d * chartSelection.BarsCount + 3d, '\u0304', 860);
 					break;
-				case Periodicity.Day:
+				case Periodicity.Daily:
 					// For example, 100 daily bars ask for 105 days.
 					days = chartSelection.BarsCount + 5;
 					break;
-				case Periodicity.Week:
+				case Periodicity.Weekly:
 					// Weeks are counted with three spare weeks and turned into days. For example,
 					// 52 bars ask for (52+3)*7 = 385 days.
 					days = (chartSelection.BarsCount + 3) * 7;
@@ -329,7 +329,7 @@ namespace Trading.Helpers
 		}
 
 		[SecuritySafeCritical]
-		internal static bool IsValidPriceValue(double value, short key1, char key2)
+		internal static bool IsValidPriceValue(double value, short key1 = 0, char key2 = default)
 		{
 			return calneVo.Extensions.IsValidPrice(value);
 		}
@@ -497,7 +497,7 @@ namespace Trading.Helpers
 		}
 
 		[SecuritySafeCritical]
-		internal static void SetRejectedReason(RealMarketOrder order, string reason, short key1, int key2)
+		internal static void SetRejectedReason(RealMarketOrder order, string reason, short key1 = 0, int key2 = 0)
 		{
 			order.RejectedReason = reason;
 		}

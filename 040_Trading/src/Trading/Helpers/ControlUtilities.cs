@@ -233,7 +233,7 @@ internal sealed class ControlUtilities
 	}
 
 	[SecuritySafeCritical]
-	internal static void SetThreadSafeValue<T0>(T0 flag, bool value, short key1, char key2) where T0 : ThreadSafeBool
+	internal static void SetThreadSafeValue<T0>(T0 flag, bool value, short key1 = 0, char key2 = default) where T0 : ThreadSafeBool
 	{
 		flag.Value = value;
 	}

@@ -3,7 +3,7 @@ using System.Collections.Concurrent;
 
 namespace Trading.Helpers
 {
-    internal sealed class QuoteSnapshot
+    internal sealed partial class QuoteSnapshot
     {
         public double Price;
 

@@ -2,7 +2,7 @@ using System;
 
 namespace Trading.Helpers
 {
-	internal sealed class InstrumentRecord
+	internal sealed partial class InstrumentRecord
 	{
 		public string Id;
 		public string Symbol;

@@ -223,7 +223,7 @@ namespace Trading.Helpers
             {
                 string line = lines[lineIndex];
                 var updater = new BucketUpdater();
-                string[] parts = ChartDataSource.SplitText<string>(line, TcpConnection.Delimiters, System.StringSplitOptions.None, 211, 'ø');
+                string[] parts = ChartDataSource.SplitText(line, TcpConnection.Delimiters, System.StringSplitOptions.None, 211, 'ø');
                 if (parts == null)
                 {
                     continue;

@@ -137,7 +137,7 @@ namespace Trading.Helpers
 		}
 
 		[global::System.Security.SecuritySafeCritical]
-		internal static string NormalizeText<T>(T text, char key1, short key2) where T : class
+		internal static string NormalizeText<T>(T text, char key1 = default, short key2 = 0) where T : class
         {
 			// ToUpper uses the current culture, so the result can vary between locales. A null
 			// text throws NullReferenceException.

@@ -28,44 +28,44 @@ namespace Trading.Helpers
             // its columns, and the sort still runs.
             if (quote != null)
             {
-                GridRowCollection rows = this.superGrid.PrimaryGrid.Rows;
+                GridItemsCollection rows = this.superGrid.PrimaryGrid.Rows;
                 object[] values = new object[] { Evdalor.Resources.Evdalor.GetMessage04(), quote.Label };
                 rows.Add(new GridRow(values));
-                GridRowCollection rowss = this.superGrid.PrimaryGrid.Rows;
+                GridItemsCollection rowss = this.superGrid.PrimaryGrid.Rows;
                 // Last uses the currency format with four decimals, while bid, price and ask use
                 // "0.0#", which always shows one decimal and at most two.
                 object[] objArray2 = new object[] { Evdalor.Resources.Evdalor.GetMessage01(), quote.Last.ToString("C4", BracketOrderForm.GetCultureInfo(873, 860)) };
                 rowss.Add(new GridRow(objArray2));
-                GridRowCollection rowsss = this.superGrid.PrimaryGrid.Rows;
+                GridItemsCollection rowsss = this.superGrid.PrimaryGrid.Rows;
                 object[] objArray3 = new object[] { Evdalor.Resources.Evdalor.GetMessage02(), quote.Bid.ToString("0.0#", BracketOrderForm.GetCultureInfo(377, 332)) };
                 rowsss.Add(new GridRow(objArray3));
-                GridRowCollection rowssss = this.superGrid.PrimaryGrid.Rows;
+                GridItemsCollection rowssss = this.superGrid.PrimaryGrid.Rows;
                 object[] objArray4 = new object[] { Evdalor.Resources.Evdalor.GetMessage03(), quote.Price.ToString("0.0#", BracketOrderForm.GetCultureInfo(854, 867)) };
                 rowssss.Add(new GridRow(objArray4));
-                GridRowCollection rowsssss = this.superGrid.PrimaryGrid.Rows;
+                GridItemsCollection rowsssss = this.superGrid.PrimaryGrid.Rows;
                 object[] objArray5 = new object[] { Evdalor.Resources.Evdalor.GetMessage05(), quote.Ask.ToString("0.0#", BracketOrderForm.GetCultureInfo(271, 314)) };
                 rowsssss.Add(new GridRow(objArray5));
             }
             if (metrics != null)
             {
-                GridRowCollection rows = this.superGrid.PrimaryGrid.Rows;
+                GridItemsCollection rows = this.superGrid.PrimaryGrid.Rows;
                 // Scale and ratio use "0.00", so they always show exactly two decimals; weight
                 // shows one or two.
                 object[] values = new object[] { Evdalor.Resources.Evdalor.GetMessage06(), metrics.Scale.ToString("0.00", BracketOrderForm.GetCultureInfo(26, 47)) };
                 rows.Add(new GridRow(values));
-                GridRowCollection rowss = this.superGrid.PrimaryGrid.Rows;
+                GridItemsCollection rowss = this.superGrid.PrimaryGrid.Rows;
                 object[] objArray2 = new object[] { Evdalor.Resources.Evdalor.GetMessage07(), metrics.Weight.ToString("0.0#", BracketOrderForm.GetCultureInfo(781, 824)) };
                 rowss.Add(new GridRow(objArray2));
-                GridRowCollection rowsss = this.superGrid.PrimaryGrid.Rows;
+                GridItemsCollection rowsss = this.superGrid.PrimaryGrid.Rows;
                 object[] objArray3 = new object[] { Evdalor.Resources.Evdalor.GetMessage08(), metrics.Ratio.ToString("0.00", BracketOrderForm.GetCultureInfo(664, 685)) };
                 rowsss.Add(new GridRow(objArray3));
-                GridRowCollection rowssss = this.superGrid.PrimaryGrid.Rows;
+                GridItemsCollection rowssss = this.superGrid.PrimaryGrid.Rows;
                 // Offset and threshold are formatted with the invariant culture, unlike the other
                 // values, so their decimal separator does not follow the culture chosen for the
                 // rows above.
                 object[] objArray4 = new object[] { Evdalor.Resources.Evdalor.GetMessage09(), metrics.Offset.ToString(QuoteSnapshot.DecodeString(12, 15, 1590636644, 8), CultureInfo.InvariantCulture) };
                 rowssss.Add(new GridRow(objArray4));
-                GridRowCollection rowsssss = this.superGrid.PrimaryGrid.Rows;
+                GridItemsCollection rowsssss = this.superGrid.PrimaryGrid.Rows;
                 object[] objArray5 = new object[] { Evdalor.Resources.Evdalor.GetMessage10(), metrics.Threshold.ToString(QuoteSnapshot.DecodeString(9, 13, 1590636652, 0), CultureInfo.InvariantCulture) };
                 rowsssss.Add(new GridRow(objArray5));
             }
@@ -99,22 +99,22 @@ namespace Trading.Helpers
             QuoteSnapshot.SetCanvasColor<PanelEx>(this.panelEx1, Evdalor.Resources.ErrorMessages.ChooseBackColor(142, 139), '\u02B5', 647);
             ConfigLoader.SetColorSchemeStyle<PanelEx>(this.panelEx1, eDotNetBarStyle.StyleManagerControlled, '\u01FE', 427);
             this.panelEx1.Controls.Add(this.superGrid);
-            ChartDataSource.ApplyDisabledColor<PanelEx>(this.panelEx1, Color.Empty, 165, 149);
-            ChartDataSource.ApplyDock<Control>(this.panelEx1, DockStyle.Fill, 478, 405);
+            ChartDataSource.ApplyDisabledColor(this.panelEx1, Color.Empty, 165, 149);
+            ChartDataSource.ApplyDock(this.panelEx1, DockStyle.Fill, 478, 405);
             AccountTabsControl.SetLocation<Control>(this.panelEx1, new Point(0, 0), 410, 472);
             AccountTabsControl.SetName<string, Control>(this.panelEx1, ConfigLoader.DecodeString(null, 8, 1, 939903940), 834, '\u0353');
             ControlUtilities.SetSize<Control>(this.panelEx1, new Size(701, 366), '\u02CD', 730);
-            ControlUtilities.SetAlignment<ItemStyle>(ChartDataSource.GetPanelStyle<PanelEx>(this.panelEx1, '\u0258', 525), StringAlignment.Center, 597, '\u0217');
-            BracketOrderForm.SetColorSchemePart<ColorEx>(PriceSnapshot.GetBackColor<ItemStyle>(ChartDataSource.GetPanelStyle<PanelEx>(this.panelEx1, '\u00FE', 171), '\u0357', '\u0366'), eColorSchemePart.PanelBackground, 169, 195);
-            InstrumentRecord.ApplyBorderStyle<ItemStyle>(ChartDataSource.GetPanelStyle<PanelEx>(this.panelEx1, '\u01DD', 392), eBorderType.SingleLine, 1017, 898);
-            BracketOrderForm.SetColorSchemePart<ColorEx>(InstrumentRecord.GetBorderColor<ItemStyle>(ChartDataSource.GetPanelStyle<PanelEx>(this.panelEx1, '\u028F', 730), '\u021B', 625), eColorSchemePart.PanelBorder, 624, 538);
-            BracketOrderForm.SetColorSchemePart<ColorEx>(Evdalor.Resources.ErrorMessages.GetForeColor<ItemStyle>(ChartDataSource.GetPanelStyle<PanelEx>(this.panelEx1, '\u03E0', 949), 643, '\u0287'), eColorSchemePart.PanelText, 913, 1019);
-            ValueHelpers.SetGradientAngle<ItemStyle>(ChartDataSource.GetPanelStyle<PanelEx>(this.panelEx1, '\u0101', 340), 90, 47, 15);
+            ControlUtilities.SetAlignment<ItemStyle>(ChartDataSource.GetPanelStyle(this.panelEx1, '\u0258', 525), StringAlignment.Center, 597, '\u0217');
+            BracketOrderForm.SetColorSchemePart<ColorEx>(PriceSnapshot.GetBackColor<ItemStyle>(ChartDataSource.GetPanelStyle(this.panelEx1, '\u00FE', 171), '\u0357', '\u0366'), eColorSchemePart.PanelBackground, 169, 195);
+            InstrumentRecord.ApplyBorderStyle<ItemStyle>(ChartDataSource.GetPanelStyle(this.panelEx1, '\u01DD', 392), eBorderType.SingleLine, 1017, 898);
+            BracketOrderForm.SetColorSchemePart<ColorEx>(InstrumentRecord.GetBorderColor<ItemStyle>(ChartDataSource.GetPanelStyle(this.panelEx1, '\u028F', 730), '\u021B', 625), eColorSchemePart.PanelBorder, 624, 538);
+            BracketOrderForm.SetColorSchemePart<ColorEx>(Evdalor.Resources.ErrorMessages.GetForeColor<ItemStyle>(ChartDataSource.GetPanelStyle(this.panelEx1, '\u03E0', 949), 643, '\u0287'), eColorSchemePart.PanelText, 913, 1019);
+            ValueHelpers.SetGradientAngle<ItemStyle>(ChartDataSource.GetPanelStyle(this.panelEx1, '\u0101', 340), 90, 47, 15);
             AccountTabsControl.SetTabIndex<Control>(this.panelEx1, 5, '\u0336', '\u0334');
             InstrumentRecord.ApplyBackColor<Control>(this.superGrid, Evdalor.Resources.ErrorMessages.ChooseBackColor(322, 326), '\u0326', 888);
-            ChartDataSource.ApplyDock<Control>(this.superGrid, DockStyle.Fill, 807, 876);
+            ChartDataSource.ApplyDock(this.superGrid, DockStyle.Fill, 807, 876);
             ConfigLoader.SetExpandButtonType<SuperGridControl>(this.superGrid, ExpandButtonType.None, 229, '\u00C6');
-            ChartDataSource.ApplyForeColor<Control>(this.superGrid, Evdalor.Resources.ErrorMessages.ChooseStatusColor('\u016B', 297), 137, 203);
+            ChartDataSource.ApplyForeColor(this.superGrid, Evdalor.Resources.ErrorMessages.ChooseStatusColor('\u016B', 297), 137, 203);
             UiHelpers.SetLicenseKey<string, SuperGridControl>(this.superGrid, MarketDataFeed.LookupString(325513761, '\u00AE', 4), 374, 355);
             AccountTabsControl.SetLocation<Control>(this.superGrid, new Point(0, 0), 548, 614);
             AccountTabsControl.SetName<string, Control>(this.superGrid, ConfigLoader.DecodeString(null, 8, 8, 939903999), 403, '\u0182');

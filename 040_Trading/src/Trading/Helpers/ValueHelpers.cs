@@ -14,7 +14,7 @@ using Evdalor.Controls;
 
 namespace Trading.Helpers
 {
-    internal static class ValueHelpers
+    internal static partial class ValueHelpers
     {
         #region parsing
 
@@ -40,7 +40,7 @@ namespace Trading.Helpers
             int result = 0;
             // A failed parse leaves the result unused and falls back to the caller's default, so
             // invalid text and empty text give the same answer.
-            if (ChartDataSource.TryParseInt<string>(value, ref result, 666, 736))
+            if (ChartDataSource.TryParseInt(value, ref result, 666, 736))
                 return result;
 
             return defaultValue;

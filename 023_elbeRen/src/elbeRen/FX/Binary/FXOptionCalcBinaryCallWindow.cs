@@ -9,7 +9,7 @@ namespace elbeRen.FX.Binary
 	/// <summary>
 	/// Implements a FX window binary call, which pays out if the underlying remains above barrier for a period of time.
 	/// </summary>
-	public class FXOptionCalcBinaryCallWindow : OptionCalc
+	public partial class FXOptionCalcBinaryCallWindow : OptionCalc
 	{
         #region Attributes
         protected DateTime m_windowStartDate;
@@ -34,7 +34,7 @@ namespace elbeRen.FX.Binary
                 TimeSpan windowStartLeft = FXOptionCalcBarrierEuropeanCallUpIn.TimeBetween(WindowStartDate, m_analysisDate, 853, '\u0345');
                 // Days are scaled to years with 1/365, so a window start 73 days away gives 0.2;
                 // an unset or sentinel date leaves 0.
-                windowStartLeftInDays = FiniteDifference.OptionCalcFiniteDiffAmericanPut.ComputeDayFraction(ref windowStartLeft, 762, 661) * (1.0 / 365);
+                windowStartLeftInDays = OptionCalcFiniteDiffAmericanPut.ComputeDayFraction(ref windowStartLeft, 762, 661) * (1.0 / 365);
             }
             double windowEndLeftInDays = 0;
             // As with the start, an unset end date leaves the offset at 0, and the pricer then
@@ -42,7 +42,7 @@ namespace elbeRen.FX.Binary
             if (WindowEndDate != DateTime.MinValue && WindowEndDate != DateTime.MaxValue)
             {
                 TimeSpan windowEndLeft = FXOptionCalcBarrierEuropeanCallUpIn.TimeBetween(WindowEndDate, m_analysisDate, 12, '\u001C');
-                windowEndLeftInDays = FiniteDifference.OptionCalcFiniteDiffAmericanPut.ComputeDayFraction(ref windowEndLeft, 602, 565) * (1.0 / 365);
+                windowEndLeftInDays = OptionCalcFiniteDiffAmericanPut.ComputeDayFraction(ref windowEndLeft, 602, 565) * (1.0 / 365);
             }
             
             // The foreign rate is multiplied by 100 here because the pricer divides its scalar by
@@ -68,7 +68,7 @@ namespace elbeRen.FX.Binary
 
             // Runs after all greeks are assigned so that post-processing sees the complete result
             // set.
-            postCalculate();
+            CalculateThirdOrderGreeksFX();
             // The greeks are assigned even when the pricer reports invalid input; callers must
             // check this flag before using them.
             return valueResults.IsValid;
@@ -98,7 +98,7 @@ namespace elbeRen.FX.Binary
 
                 m_windowStartDate = value;
                 // Expiry-derived values are recomputed only when the date really changes.
-                calculateDaysTillExpiry();
+                Calculate();
             }
         }
         public override DateTime WindowEndDate
@@ -118,7 +118,7 @@ namespace elbeRen.FX.Binary
                     return;
 
                 m_windowEndDate = value;
-                calculateDaysTillExpiry();
+                Calculate();
             }
         }
         public override double LowerBarrier
@@ -174,9 +174,9 @@ namespace elbeRen.FX.Binary
         // Default constructor.
         public FXOptionCalcBinaryCallWindow() : base()
 		{
-			m_class = OptionClass.BINARY;
-			m_series = OptionSeries.AMERICAN;
-			m_method = OptionCalcMethod.HAUG;	// By Default!
+			m_class = OptionClass.EUROPEAN;
+			m_series = OptionSeries.CALL;
+			m_method = OptionCalcMethod.BLACKSCHOLES;	// By Default!
 			m_futureOption = false;
 			m_exotic = true;
 			// The barrier-monitoring setting is ignored by the window pricer.
@@ -195,9 +195,9 @@ namespace elbeRen.FX.Binary
         /// </summary>
         public FXOptionCalcBinaryCallWindow(FXOptionCalcBinaryCallWindow rhs) : base(rhs)
         {
-            m_class = OptionClass.BINARY;
-            m_series = OptionSeries.AMERICAN;
-            m_method = OptionCalcMethod.HAUG;	// By Default!
+            m_class = OptionClass.EUROPEAN;
+            m_series = OptionSeries.CALL;
+            m_method = OptionCalcMethod.BLACKSCHOLES;	// By Default!
             m_futureOption = false;
             m_windowStartDate = rhs.m_windowStartDate;
             m_windowEndDate = rhs.m_windowEndDate;
@@ -218,10 +218,10 @@ namespace elbeRen.FX.Binary
 
 		#region Additional Serialization Support
 
-		internal override void WriteState(System.IO.BinaryWriter writer)
+		internal override void SaveBinaryWriter(System.IO.BinaryWriter writer)
 		{
 			// Write the checksum that identifies this type upon deserialization.
-			WriteChecksum(writer, 596251779);
+			SaveBinaryWriter(writer, 596251779);
 		}
 		#endregion Additional Serialization Support
 	}

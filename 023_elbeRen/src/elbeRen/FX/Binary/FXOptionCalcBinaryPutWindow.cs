@@ -31,10 +31,10 @@ namespace elbeRen.FX.Binary
                 windowStart = 0;
             else
             {
-                dtdays = Barrier.European.FXOptionCalcBarrierEuropeanCallUpIn.TimeBetween(WindowStartDate, m_analysisDate, 805, '\u0335');
+                dtdays = elbeRen.FXOptionCalcBarrierEuropeanCallUpIn.TimeBetween(WindowStartDate, m_analysisDate, 805, '\u0335');
                 // The day span is turned into a year fraction on a 365-day basis, so 73 days gives
                 // 0.2 years.
-                windowStart = FiniteDifference.OptionCalcFiniteDiffAmericanPut.ComputeDayFraction(ref dtdays, 824, 855) * (1.0 / 365);
+                windowStart = OptionCalcFiniteDiffAmericanPut.ComputeDayFraction(ref dtdays, 824, 855) * (1.0 / 365);
             }
 
             // An unset end date also becomes zero; CalculateGreeks then raises it to the time to
@@ -44,8 +44,8 @@ namespace elbeRen.FX.Binary
                 windowEnd = 0;
             else
             {
-                dtdays = Barrier.European.FXOptionCalcBarrierEuropeanCallUpIn.TimeBetween(WindowEndDate, m_analysisDate, 646, 'ʖ');
-                windowEnd = FiniteDifference.OptionCalcFiniteDiffAmericanPut.ComputeDayFraction(ref dtdays, 1015, 920) * (1.0 / 365);
+                dtdays = elbeRen.FXOptionCalcBarrierEuropeanCallUpIn.TimeBetween(WindowEndDate, m_analysisDate, 646, 'ʖ');
+                windowEnd = OptionCalcFiniteDiffAmericanPut.ComputeDayFraction(ref dtdays, 1015, 920) * (1.0 / 365);
             }
 
             // The foreign rate is passed scaled by 100 and CalculateGreeks multiplies it back by
@@ -73,7 +73,7 @@ namespace elbeRen.FX.Binary
             Rho = results.Rho;
 
             // Runs after the analytic greeks are stored.
-            CalculateSimulatedGreeks();
+            CalculateThirdOrderGreeksFX();
 
             // When inputs are rejected, the stored greeks come from a default result, so they are
             // all zero; callers should check this flag.
@@ -92,14 +92,14 @@ namespace elbeRen.FX.Binary
 
                 // Only dates whose year-fraction distance from the analysis date is under 1.0 in
                 // absolute value are accepted; any other value is dropped without notice.
-                TimeSpan dtdays = Barrier.European.FXOptionCalcBarrierEuropeanCallUpIn.TimeBetween(value, m_analysisDate, 9, '\u0019');
-                if (!(Math.Abs(Barrier.European.FXOptionCalcBarrierEuropeanPutUpOut.ToYearFraction(ref dtdays, 662, 694)) < 1.0))
+                TimeSpan dtdays = elbeRen.FXOptionCalcBarrierEuropeanCallUpIn.TimeBetween(value, m_analysisDate, 9, '\u0019');
+                if (!(Math.Abs(elbeRen.FXOptionCalcBarrierEuropeanPutUpOut.ToYearFraction(ref dtdays, 662, 694)) < 1.0))
                     return;
 
                 m_windowStartDate = value;
                 // Fires only when the stored value actually changes, because every rejected input
                 // returns before this line.
-                NotifyDataItemChanged();
+                Calculate();
             }
             get
             {
@@ -118,12 +118,12 @@ namespace elbeRen.FX.Binary
 
                 // Same rule as the start date: the end date must lie within one year of the
                 // analysis date.
-                TimeSpan dtdays = Barrier.European.FXOptionCalcBarrierEuropeanCallUpIn.TimeBetween(value, m_analysisDate, 395, 'ƛ');
-                if (!(Math.Abs(Barrier.European.FXOptionCalcBarrierEuropeanPutUpOut.ToYearFraction(ref dtdays, 639, 607)) < 1.0))
+                TimeSpan dtdays = elbeRen.FXOptionCalcBarrierEuropeanCallUpIn.TimeBetween(value, m_analysisDate, 395, 'ƛ');
+                if (!(Math.Abs(elbeRen.FXOptionCalcBarrierEuropeanPutUpOut.ToYearFraction(ref dtdays, 639, 607)) < 1.0))
                     return;
 
                 m_windowEndDate = value;
-                NotifyDataItemChanged();
+                Calculate();
             }
             get
             {
@@ -181,9 +181,9 @@ namespace elbeRen.FX.Binary
         {
             // The class is set to CALL_OPTION even though the payoff pays 1 at or below the
             // strike.
-            m_class = OptionClass.CALL_OPTION;
-            m_series = OptionSeries.EUROPEAN;
-            m_method = OptionCalcMethod.ANALYTIC;
+            m_class = OptionClass.EUROPEAN;
+            m_series = OptionSeries.PUT;
+            m_method = OptionCalcMethod.BLACKSCHOLES;
             m_futureOption = false;
             m_exotic = true;
             m_barrierActive = BarrierActiveEnum.CONTINUOS;
@@ -203,9 +203,9 @@ namespace elbeRen.FX.Binary
         public FXOptionCalcBinaryPutWindow(FXOptionCalcBinaryPutWindow rhs)
             : base(rhs)
         {
-            m_class = OptionClass.CALL_OPTION;
-            m_series = OptionSeries.EUROPEAN;
-            m_method = OptionCalcMethod.ANALYTIC;
+            m_class = OptionClass.EUROPEAN;
+            m_series = OptionSeries.PUT;
+            m_method = OptionCalcMethod.BLACKSCHOLES;
             m_futureOption = false;
             m_windowStartDate = rhs.m_windowStartDate;
             m_windowEndDate = rhs.m_windowEndDate;
@@ -218,17 +218,17 @@ namespace elbeRen.FX.Binary
             return clone;
         }
 
-        internal override void WriteBinaryState(System.IO.BinaryWriter fileWriter)
+        internal override void SaveBinaryWriter(System.IO.BinaryWriter fileWriter)
         {
             // This type id marks the class in the binary state; changing it stops saved data from
             // being matched to this class.
-            WriteTypeId(fileWriter, 571034325);
+            SaveBinaryWriter(fileWriter, 571034325);
         }
 
         [System.Security.SecuritySafeCritical]
         internal static int AddParameter<T0, T1>(T1 parameters, T0 parameter, int key1, char key2)
-            where T0 : SQLiteParameter
-            where T1 : SQLiteParameterCollection
+            where T0 : System.Data.Common.DbParameter
+            where T1 : System.Data.Common.DbParameterCollection
         {
             return parameters.Add(parameter);
         }

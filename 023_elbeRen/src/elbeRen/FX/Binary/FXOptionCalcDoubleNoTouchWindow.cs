@@ -1,12 +1,8 @@
 using System;
 using System.IO;
 
-using elbeRen.BAW;
 using elbeRen.FX.Barrier;
 using elbeRen.FX.Barrier.European;
-using elbeRen.FX.BlackScholes;
-using elbeRen.FiniteDifference;
-using elbeRen.FutureBinomial;
 using OptionPricing;
 
 
@@ -71,7 +67,7 @@ namespace elbeRen.FX.Binary
 
             // Listeners are notified even when the result is invalid; the return value carries
             // validity.
-            NotifyCalculated();
+            CalculateThirdOrderGreeksFX();
             return result.IsValid;
         }
 
@@ -99,7 +95,7 @@ namespace elbeRen.FX.Binary
                     return;
 
                 m_windowStartDate = value;
-                Recalculate();
+                Calculate();
             }
         }
 
@@ -121,7 +117,7 @@ namespace elbeRen.FX.Binary
                     return;
 
                 m_windowEndDate = value;
-                Recalculate();
+                Calculate();
             }
         }
 
@@ -208,9 +204,9 @@ namespace elbeRen.FX.Binary
         public
         FXOptionCalcDoubleNoTouchWindow()
         {
-            m_class = DataFeed.OptionClass.FX_DOUBLE_DIGITAL_NO_TOUCH_WINDOW;
-            m_series = DataFeed.OptionSeries.DoubleKO1;    //"N";
-            m_method = DataFeed.OptionCalcMethod.FENMENIX_FX_DOUBLENOTOUCH_WINDOW;
+            m_class = DataFeed.OptionClass.EUROPEAN;
+            m_series = DataFeed.OptionSeries.NONE;    //"N";
+            m_method = DataFeed.OptionCalcMethod.BLACKSCHOLES;
             m_futureOption = false;
             m_exotic = true;
             m_barrierActive = BarrierActiveEnum.CONTINUOS;
@@ -225,9 +221,9 @@ namespace elbeRen.FX.Binary
         public
         FXOptionCalcDoubleNoTouchWindow(FXOptionCalcDoubleNoTouchWindow rhs) : base(rhs)
         {
-            m_class = DataFeed.OptionClass.FX_DOUBLE_DIGITAL_NO_TOUCH_WINDOW;
-            m_series = DataFeed.OptionSeries.DoubleKO1;    //"N";
-            m_method = DataFeed.OptionCalcMethod.FENMENIX_FX_DOUBLENOTOUCH_WINDOW;
+            m_class = DataFeed.OptionClass.EUROPEAN;
+            m_series = DataFeed.OptionSeries.NONE;    //"N";
+            m_method = DataFeed.OptionCalcMethod.BLACKSCHOLES;
             m_futureOption = false;
 
             // Window dates and the Greeks mode are copied explicitly since they belong to this
@@ -242,9 +238,9 @@ namespace elbeRen.FX.Binary
             return new FXOptionCalcDoubleNoTouchWindow(this);
         }
 
-        internal override void WriteState(BinaryWriter bw)
+        internal override void SaveBinaryWriter(BinaryWriter bw)
         {
-            WriteClassTag(bw, 201126337);
+            SaveBinaryWriter(bw, 201126337);
         }
 
 

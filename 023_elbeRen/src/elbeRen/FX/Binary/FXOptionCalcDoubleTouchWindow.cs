@@ -2,10 +2,7 @@ using System;
 using System.IO;
 using DataFeed;
 using OptionPricing;
-using elbeRen.FiniteDifference;
-using elbeRen.FutureBinomial;
 using elbeRen.FX.Binary;
-using elbeRen.FX.BlackScholes;
 using elbeRen.FX.Barrier.European;
 
 namespace elbeRen.FX.Binary
@@ -18,9 +15,9 @@ namespace elbeRen.FX.Binary
 
         public FXOptionCalcDoubleTouchWindow() : base()
         {
-            m_class = DataFeed.OptionClass.FX;
-            m_series = OptionSeries.Binary;
-            m_method = OptionCalcMethod.ANALYTIC;
+            m_class = OptionClass.EUROPEAN;
+            m_series = OptionSeries.NONE;
+            m_method = OptionCalcMethod.BLACKSCHOLES;
             m_futureOption = false;
             m_exotic = true;
             m_barrierActive = BarrierActiveEnum.CONTINUOS;
@@ -34,9 +31,9 @@ namespace elbeRen.FX.Binary
 
         public FXOptionCalcDoubleTouchWindow(FXOptionCalcDoubleTouchWindow rhs) : base(rhs)
         {
-            m_class = DataFeed.OptionClass.FX;
-            m_series = OptionSeries.Binary;
-            m_method = OptionCalcMethod.ANALYTIC;
+            m_class = OptionClass.EUROPEAN;
+            m_series = OptionSeries.NONE;
+            m_method = OptionCalcMethod.BLACKSCHOLES;
             m_futureOption = false;
             m_windowStartDate = rhs.m_windowStartDate;
             m_windowEndDate = rhs.m_windowEndDate;
@@ -90,7 +87,7 @@ namespace elbeRen.FX.Binary
             this.Vega = price.Rho;
             this.Theta = price.Theta;
             this.Rho = price.Vanna;
-            CalculationComplete();
+            CalculateThirdOrderGreeksFX();
             // The results are copied before the validity flag is returned, so the fields are set
             // even when the result is invalid.
             return price.IsValid;
@@ -125,7 +122,7 @@ namespace elbeRen.FX.Binary
                     return;
                 }
                 m_windowStartDate = value;
-                ResetCalc();
+                Calculate();
             }
         }
 
@@ -150,7 +147,7 @@ namespace elbeRen.FX.Binary
                     return;
                 }
                 m_windowEndDate = value;
-                ResetCalc();
+                Calculate();
             }
         }
 
@@ -250,9 +247,9 @@ namespace elbeRen.FX.Binary
 
         #region Serialization Support 
 
-        internal override void WriteState(BinaryWriter s)
+        internal override void SaveBinaryWriter(BinaryWriter s)
         {
-            BaseWrite(s, 253845724);
+            SaveBinaryWriter(s, 253845724);
         }
 
 

@@ -2,7 +2,6 @@ using System;
 using DataFeed;
 using OptionPricing;
 using elbeRen.FX.Barrier.European;
-using elbeRen.FiniteDifference;
 
 namespace elbeRen.FX.Binary
 {
@@ -10,7 +9,7 @@ namespace elbeRen.FX.Binary
 	/// Touch call priced only over a window inside the option's life. The window bounds are set as
 	/// dates and turned into year fractions from the analysis date each time it is calculated.
 	/// </summary>
-	public class FXOptionCalcTouchCallWindow : OptionCalc
+	public partial class FXOptionCalcTouchCallWindow : OptionCalc
 	{
 		protected DateTime m_windowStartDate;
 		protected DateTime m_windowEndDate;
@@ -79,7 +78,7 @@ namespace elbeRen.FX.Binary
 			this.Rho = greeks.Rho;
 
 			// Runs after every result field is set, so it sees this run's numbers.
-			FinishCalculation();
+			CalculateThirdOrderGreeksFX();
 			return greeks.Valid;
 		}
 
@@ -111,7 +110,7 @@ namespace elbeRen.FX.Binary
 				}
 
 				m_windowStartDate = value;
-				ValidateBarrier();
+				Calculate();
 			}
 		}
 
@@ -139,7 +138,7 @@ namespace elbeRen.FX.Binary
 				}
 
 				m_windowEndDate = value;
-				ValidateBarrier();
+				Calculate();
 			}
 		}
 
@@ -197,9 +196,9 @@ namespace elbeRen.FX.Binary
 
 		public FXOptionCalcTouchCallWindow() : base()
 		{    		
-			m_class = OptionClass.Call;
-            m_series = OptionSeries.Cash;
-			m_method = OptionCalcMethod.EUROPEAN;
+			m_class = OptionClass.EUROPEAN;
+            m_series = OptionSeries.CALL;
+			m_method = OptionCalcMethod.BLACKSCHOLES;
 			m_futureOption = false;
             m_exotic = true;
             m_barrierActive = BarrierActiveEnum.CONTINUOS;
@@ -217,9 +216,9 @@ namespace elbeRen.FX.Binary
 		/// </summary>
 		public FXOptionCalcTouchCallWindow(FXOptionCalcTouchCallWindow rhs) : base(rhs)
 		{
-			m_class = OptionClass.Call;
-			m_series = OptionSeries.Cash;
-			m_method = OptionCalcMethod.EUROPEAN;
+			m_class = OptionClass.EUROPEAN;
+			m_series = OptionSeries.CALL;
+			m_method = OptionCalcMethod.BLACKSCHOLES;
 			m_futureOption = false;
 
             m_windowStartDate = rhs.m_windowStartDate;

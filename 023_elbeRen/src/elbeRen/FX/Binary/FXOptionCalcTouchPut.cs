@@ -4,149 +4,6 @@ using DataFeed;
 
 using OptionPricing;
 
-namespace elbeRen.FX.Binary
-{
-    public class FXOptionCalcTouchPut : OptionCalc
-    {
-        private WindowPricing.WindowFlag m_simulatedGreeks;
-
-        #region Binary Payoff
-
-
-        public override double GetPayoffAtExpiry(double underlyingPrice)
-        {
-            return BarrierPricer2.ComputePayoff(Strike, underlyingPrice);
-        }
-
-        #endregion Binary Payoff
-        #region Calculations
-
-        protected override Boolean CalculateMethod()
-        {
-            BarrierPricer2.PricingResult results = BarrierPricer2.CalculateGreeks(m_underlyingPrice,
-                             m_strike,
-                             m_LLRiskFreeRate,
-                             m_LLForeignRiskFreeRate * 100, 
-                             m_yearsToExpiry,
-                             Volatility,
-                             m_deltaConvention,
-                             m_premiumConvention,
-                             m_barrierForeignDomestic) ;
-
-            this.Price = results.Price;
-            this.Delta = results.Delta;
-            this.Gamma = results.Gamma;
-            this.Vega  = results.Theta;
-            this.Theta = results.Vega;
-            this.Rho   = results.Rho;
-
-            ႨႼ();
-
-            // Prices and greeks are copied before validity is checked, so invalid input leaves
-            // them at zero.
-            return results.IsValid;
-        }
-        #endregion Calculations
-
-        #region Properties
-
-        /// <summary>
-        /// The lower barrier and the strike are the same value, so setting either moves both.
-        /// </summary>
-        public override double LowerBarrier
-        {
-            get
-            {
-                return this.Strike;
-            }
-            set
-            {
-                this.Strike = value;
-            }
-        }
-        /// <summary>
-        /// There is no upper barrier. Reads always return 0 and writes are discarded.
-        /// </summary>
-        public override double UpperBarrier
-        {
-            get
-            {
-                return 0.0;
-            }
-            set
-            {
-                // Do nothing  
-            }
-        }
-        public override bool UseSimulatedGreeks
-        {
-            get
-            {
-                return m_simulatedGreeks.Value;
-            }
-            set
-            {
-                this.m_simulatedGreeks.Value = value;
-            }
-        }
-        public override bool IsFX
-        {
-            get
-            {
-                return true;
-            }
-        }
-
-        #endregion Properties
-        #region Construction
-
-        public FXOptionCalcTouchPut()
-        {
-            this.m_simulatedGreeks.Value = true;
-
-            this.m_class = OptionClass.FX;
-            this.m_series = OptionSeries.Eu;
-            this.m_method = OptionCalcMethod.BlackScholes;
-            this.m_futureOption = false;
-            this.m_exotic = true;
-            this.m_barrierActive = BarrierActiveEnum.CONTINUOS;
-            this.m_barrierKIO = BarrierKnockInOutEnum.KnockIn;
-            this.m_exoticType = ExoticType.TOUCH;
-
-            this.ForeignRiskFreeRate = OptionCalc.DEFAULT_FOREIGN_RISK_FREE_RATE;
-        }
-
-        public FXOptionCalcTouchPut(FXOptionCalcTouchPut   rhs)
-            : base(rhs)
-        {
-            this.m_simulatedGreeks.Value = true;
-
-            this.m_class = OptionClass.FX;
-            this.m_series = OptionSeries.Eu;
-            this.m_method = OptionCalcMethod.BlackScholes;
-            this.m_futureOption = false;
-
-            // The copy ends with rhs's simulated-greeks setting, replacing the true set above.
-            Boolean useSim = rhs.m_simulatedGreeks.Value;
-            this.m_simulatedGreeks.Value = useSim;
-        }
-
-        public override OptionCalc CreateCopy()
-        {
-            return new FXOptionCalcTouchPut(this);
-        }
-
-        #endregion Construction
-        #region Serialization
-
-        
-        internal override void WriteBinary (BinaryWriter   writer)
-        {
-            Ⴗ(writer, 429279704);
-        }
-        #endregion Serialization
-    };
-};
 namespace OptionPricing
 {
 	internal static class BarrierPricer2
@@ -278,12 +135,12 @@ namespace OptionPricing
 
             switch(premiumConvention)
 			{
-				case FXPremiumConvention.Percent     : premium = premiumPercent  ; break;
-				case FXPremiumConvention.Pips        : premium = price  ; break;
-				case FXPremiumConvention.PercentDomestic: premium = price / inputs.Strike  ; break;
+				case FXPremiumConvention.PERCENT_FOREIGN     : premium = premiumPercent  ; break;
+				case FXPremiumConvention.DOMESTIC_PER_FOREIGN        : premium = price  ; break;
+				case FXPremiumConvention.PERCENT_DOMESTIC: premium = price / inputs.Strike  ; break;
 				// The price is divided by spot times strike. At spot 1.25 and strike 1.20, 0.45
 				// becomes 0.30.
-				case FXPremiumConvention.PercentForeign: premium = (price / (currentPrice * inputs.Strike)) ; break;
+				case FXPremiumConvention.FOREIGN_PER_DOMESTIC: premium = (price / (currentPrice * inputs.Strike)) ; break;
 				default               : premium = price   ; break;
 			};
 
@@ -390,9 +247,9 @@ namespace elbeRen.FX.Binary
 				Double                                  startYears;
 
 
-				startSpan = elbeRen.FX.Barrier.European.FXOptionCalcBarrierEuropeanCallUpIn.TimeBetween(WindowStartDate, m_analysisDate, 156, '\u008C');
+				startSpan = elbeRen.FXOptionCalcBarrierEuropeanCallUpIn.TimeBetween(WindowStartDate, m_analysisDate, 156, '\u008C');
 				// The day count is turned into years on a 365-day basis.
-				startYears = elbeRen.FiniteDifference.OptionCalcFiniteDiffAmericanPut.ComputeDayFraction(ref startSpan, 974, 929) / 365.0;  
+				startYears = elbeRen.OptionCalcFiniteDiffAmericanPut.ComputeDayFraction(ref startSpan, 974, 929) / 365.0;  
 				
 				windowStart = startYears;
 			}
@@ -407,8 +264,8 @@ namespace elbeRen.FX.Binary
 				TimeSpan                                   endSpan;
 				Double                                        endYears;
 
-				endSpan = elbeRen.FX.Barrier.European.FXOptionCalcBarrierEuropeanCallUpIn.TimeBetween(WindowEndDate, m_analysisDate, 484, '\u01F4');
-				endYears = elbeRen.FiniteDifference.OptionCalcFiniteDiffAmericanPut.ComputeDayFraction(ref endSpan, 283, 372) / 365.0;
+				endSpan = elbeRen.FXOptionCalcBarrierEuropeanCallUpIn.TimeBetween(WindowEndDate, m_analysisDate, 484, '\u01F4');
+				endYears = elbeRen.OptionCalcFiniteDiffAmericanPut.ComputeDayFraction(ref endSpan, 283, 372) / 365.0;
 				windowEnd = endYears;
 			}
 
@@ -436,7 +293,7 @@ namespace elbeRen.FX.Binary
 			this.Theta = results.Vega;
 			this.Rho   = results.Rho;
 
-			ႨႼ();
+			CalculateThirdOrderGreeksFX();
 
 			return results.IsValid;
 		}
@@ -462,11 +319,11 @@ namespace elbeRen.FX.Binary
 					return;
 				}
 
-				span = elbeRen.FX.Barrier.European.FXOptionCalcBarrierEuropeanCallUpIn.TimeBetween(value, m_analysisDate, 27, '\u000B');
+				span = elbeRen.FXOptionCalcBarrierEuropeanCallUpIn.TimeBetween(value, m_analysisDate, 27, '\u000B');
 
 				// A date is also ignored when its span from m_analysisDate gives a ToYearFraction
 				// magnitude below 1.0.
-				if (Math.Abs(elbeRen.FX.Barrier.European.FXOptionCalcBarrierEuropeanPutUpOut.ToYearFraction(ref span, 319, 287)) < 1.0)
+				if (Math.Abs(elbeRen.FXOptionCalcBarrierEuropeanPutUpOut.ToYearFraction(ref span, 319, 287)) < 1.0)
 				{
 					return;
 				}
@@ -474,7 +331,7 @@ namespace elbeRen.FX.Binary
 				// The date is stored and ႷႠ() runs only once the value has passed both checks.
 				this.m_windowStartDate = value;
 					
-				ႷႠ();
+				Calculate();
 
 			}
 		}
@@ -495,16 +352,16 @@ namespace elbeRen.FX.Binary
 					return;
 				}
 
-				span = elbeRen.FX.Barrier.European.FXOptionCalcBarrierEuropeanCallUpIn.TimeBetween(value, m_analysisDate, 124, 'l');
+				span = elbeRen.FXOptionCalcBarrierEuropeanCallUpIn.TimeBetween(value, m_analysisDate, 124, 'l');
 
-				if (Math.Abs(elbeRen.FX.Barrier.European.FXOptionCalcBarrierEuropeanPutUpOut.ToYearFraction(ref span, 222, 254)) < 1.0)
+				if (Math.Abs(elbeRen.FXOptionCalcBarrierEuropeanPutUpOut.ToYearFraction(ref span, 222, 254)) < 1.0)
 				{
 					return;
 				}
 
 				this.m_windowEndDate = value;
 					
-					ႷႠ();
+					Calculate();
 			}
 		}
 
@@ -553,9 +410,9 @@ namespace elbeRen.FX.Binary
 		#region Construction & Destruction
 		public FXOptionCalcTouchPutWindow()
 		{
-			this.m_class = OptionClass.FX;
-			this.m_series = OptionSeries.Eu;
-			this.m_method = OptionCalcMethod.BlackScholes;
+			this.m_class = DataFeed.OptionClass.EUROPEAN;
+			this.m_series = DataFeed.OptionSeries.PUT;
+			this.m_method = DataFeed.OptionCalcMethod.BLACKSCHOLES;
 			this.m_futureOption = false;
 			this.m_exotic = true;
 			this.m_barrierActive = BarrierActiveEnum.CONTINUOS;
@@ -571,9 +428,9 @@ namespace elbeRen.FX.Binary
 		}
 		public FXOptionCalcTouchPutWindow(FXOptionCalcTouchPutWindow rhs) : base(rhs)
 		{
-			this.m_class = OptionClass.FX;
-			this.m_series = OptionSeries.Eu;
-			this.m_method = OptionCalcMethod.BlackScholes;
+			this.m_class = DataFeed.OptionClass.EUROPEAN;
+			this.m_series = DataFeed.OptionSeries.PUT;
+			this.m_method = DataFeed.OptionCalcMethod.BLACKSCHOLES;
 			this.m_futureOption = false;
 			this.m_windowStartDate = rhs.m_windowStartDate;
 			this.m_windowEndDate = rhs.m_windowEndDate;
@@ -597,9 +454,9 @@ namespace elbeRen.FX.Binary
 		/// such that the write begins at the proper place in the stream
 		/// </summary>
 		/// <param name="writer">The <see cref="BinaryWriter"/> to write to</param>
-		internal override void WriteBinary (System.IO.BinaryWriter writer)
+		internal override void SaveBinaryWriter(System.IO.BinaryWriter writer)
 		{
-			Ⴗ(writer, 139336454);
+			SaveBinaryWriter(writer, 139336454);
 		}
 		#endregion Serialization
 

@@ -40,7 +40,7 @@ namespace elbeRen.FX.Barrier.European
             payoff = WindowPayoffs.PutPayoffWindow(LowerBarrier, Strike, underlyingPrice, inWindow);
             // The raw payoff still goes through AdjustPayoff, so callers always see the adjusted
             // figure.
-            return AdjustPayoff(payoff);
+            return ConvertPayoffWithPremiumConvention(payoff);
         }
 
         protected override bool CalculateMethod()
@@ -61,7 +61,7 @@ namespace elbeRen.FX.Barrier.European
                 span = FXOptionCalcBarrierEuropeanCallUpIn.TimeBetween(WindowStartDate, m_analysisDate, 440, 'ƨ');
                 // The day fraction is scaled by 0.0027397260273972603, which is 1/365. For
                 // example, 73 days gives 0.2 years.
-                windowStartYears = elbeRen.FiniteDifference.OptionCalcFiniteDiffAmericanPut.ComputeDayFraction(ref span, 683, 708) * 0.0027397260273972603;
+                windowStartYears = elbeRen.OptionCalcFiniteDiffAmericanPut.ComputeDayFraction(ref span, 683, 708) * 0.0027397260273972603;
             }
             //check that window end-date is possible to convert to TimeSpan
             //if inf then the conversion should not be made because it can never occur.
@@ -76,7 +76,7 @@ namespace elbeRen.FX.Barrier.European
                 span = FXOptionCalcBarrierEuropeanCallUpIn.TimeBetween(WindowEndDate, m_analysisDate, 976, 'π');
                 // Uses the same 1/365 day-to-year scaling as the start date, so both window bounds
                 // share one time basis.
-                windowEndYears = elbeRen.FiniteDifference.OptionCalcFiniteDiffAmericanPut.ComputeDayFraction(ref span, 991, 944) * 0.0027397260273972603;
+                windowEndYears = elbeRen.OptionCalcFiniteDiffAmericanPut.ComputeDayFraction(ref span, 991, 944) * 0.0027397260273972603;
             }
             // Both window lengths in years go to the shared routine together with the knock-in and
             // barrier-active settings. The routine returns price, risk figures and a validity flag
@@ -126,7 +126,7 @@ namespace elbeRen.FX.Barrier.European
                 }
                 m_windowStartDate = value;
                 // Time to expiry is recomputed only when the stored date actually changes.
-                CalculateTimeToExpiry();
+                Calculate();
             }
         }
         public override DateTime WindowEndDate
@@ -151,7 +151,7 @@ namespace elbeRen.FX.Barrier.European
                     return;
                 }
                 m_windowEndDate = value;
-                CalculateTimeToExpiry();
+                Calculate();
             }
         }
         public override double UpperBarrier
@@ -188,9 +188,9 @@ namespace elbeRen.FX.Barrier.European
         {
             // A down-in call monitored continuously and priced with the numeric-integration
             // method.
-            m_class = OptionClass.CALL;
-            m_series = OptionSeries.EUROPEAN;
-            m_method = OptionCalcMethod.NUMERIC_INT_F_ANALYTIC;
+            m_class = OptionClass.EUROPEAN;
+            m_series = OptionSeries.CALL;
+            m_method = OptionCalcMethod.BLACKSCHOLES;
             //FX options can't be a future option contract
             m_futureOption = false;
 
@@ -222,11 +222,11 @@ namespace elbeRen.FX.Barrier.European
             //
             // All members that aren't primitive types need to be copied.
             //
-            m_class = OptionClass.CALL;
+            m_class = OptionClass.EUROPEAN;
             // Class, series and method are set again here, so the copy stays a European call even
             // if the base copy differs.
-            m_series = OptionSeries.EUROPEAN;
-            m_method = OptionCalcMethod.NUMERIC_INT_F_ANALYTIC;
+            m_series = OptionSeries.CALL;
+            m_method = OptionCalcMethod.BLACKSCHOLES;
             //FX options can't be a future option contract
             m_futureOption = false;
 
@@ -255,11 +255,11 @@ namespace elbeRen.FX.Barrier.European
         // INPUT
         //  v   binary object to be serialized
         //
-        internal override void SerializeState(BinaryWriter v)
+        internal override void SaveBinaryWriter(BinaryWriter v)
         {
             // Only base state is written under this type's tag. The window dates and the
             // simulated-greeks flag are not written.
-            WriteBaseState(v, 710293841);
+            SaveBinaryWriter(v, 710293841);
             return;
         }
     }

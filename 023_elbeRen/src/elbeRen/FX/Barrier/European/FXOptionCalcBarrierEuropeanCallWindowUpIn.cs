@@ -4,7 +4,7 @@ using System;
 
 namespace elbeRen.FX.Barrier.European
 {
-    public class FXOptionCalcBarrierEuropeanCallWindowUpIn : FXOptionCalcBarrier
+    public partial class FXOptionCalcBarrierEuropeanCallWindowUpIn : FXOptionCalcBarrier
     {
         protected DateTime m_windowStartDate;
 
@@ -22,7 +22,7 @@ namespace elbeRen.FX.Barrier.European
 
             payoff = FxOptionHelpers.CallPayoff(UpperBarrier, Strike, underlyingPrice, inWindow);
 
-            return NaNCheck(payoff);
+            return ConvertPayoffWithPremiumConvention(payoff);
         }        
 
         protected override bool CalculateMethod()
@@ -107,7 +107,7 @@ namespace elbeRen.FX.Barrier.European
                     // The date is stored before OnParameterChanged runs, so handlers see the new
                     // value.
                     m_windowStartDate = value;
-                    OnParameterChanged();
+                    Calculate();
                 }
         }
 
@@ -130,7 +130,7 @@ namespace elbeRen.FX.Barrier.European
                     }
 
                     m_windowEndDate = value;
-                    OnParameterChanged();
+                    Calculate();
                 }
         }
 
@@ -151,9 +151,9 @@ namespace elbeRen.FX.Barrier.European
         public FXOptionCalcBarrierEuropeanCallWindowUpIn()
             : base()
         {
-            m_class = OptionClass.EUROPEANCALL;
+            m_class = OptionClass.EUROPEAN;
             m_series = OptionSeries.CALL;
-            m_method = OptionCalcMethod.ANALYTICALBENCH;
+            m_method = OptionCalcMethod.BLACKSCHOLES;
 
             m_futureOption = false;
 
@@ -176,9 +176,9 @@ namespace elbeRen.FX.Barrier.European
         public FXOptionCalcBarrierEuropeanCallWindowUpIn(FXOptionCalcBarrierEuropeanCallWindowUpIn rhs)
             : base(rhs)
         {
-            m_class = OptionClass.EUROPEANCALL;
+            m_class = OptionClass.EUROPEAN;
             m_series = OptionSeries.CALL;
-            m_method = OptionCalcMethod.ANALYTICALBENCH;
+            m_method = OptionCalcMethod.BLACKSCHOLES;
 
             m_futureOption = false;
 

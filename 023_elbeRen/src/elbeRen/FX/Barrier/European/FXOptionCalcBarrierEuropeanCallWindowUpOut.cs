@@ -14,9 +14,9 @@ namespace elbeRen.FX.Barrier.European
 		{
 			// The barrier only counts while the analysis date lies in the window, inclusive at
 			// both ends. Outside the window the payoff helper receives isInWindow false.
-			bool isInWindow = global::elbeRen.FX.Binary.FXOptionCalcDoubleNoTouch.IsOnOrAfter(m_analysisDate, m_windowStartDate, 91, 76) && m_analysisDate <= m_windowEndDate;
+			bool isInWindow = global::elbeRen.FXOptionCalcDoubleNoTouch.IsOnOrAfter(m_analysisDate, m_windowStartDate, 91, 76) && m_analysisDate <= m_windowEndDate;
 			double num = FxPricingMath.CallPayoff(UpperBarrier, Strike, underlyingPrice, isInWindow);
-			return PriceFloor(num);
+			return ConvertPayoffWithPremiumConvention(num);
 		}
 
 		protected override bool CalculateMethod()
@@ -28,7 +28,7 @@ namespace elbeRen.FX.Barrier.European
 			if (WindowStartDate != DateTime.MinValue && WindowStartDate != DateTime.MaxValue)
 			{
 				TimeSpan t = FXOptionCalcBarrierEuropeanCallUpIn.TimeBetween(WindowStartDate, m_analysisDate, 146, '\u0082');
-				num = global::elbeRen.FiniteDifference.OptionCalcFiniteDiffAmericanPut.ComputeDayFraction(ref t, 50, 93) * (1.0 / 365.0);
+				num = global::elbeRen.OptionCalcFiniteDiffAmericanPut.ComputeDayFraction(ref t, 50, 93) * (1.0 / 365.0);
 			}
 			else
 			{
@@ -41,7 +41,7 @@ namespace elbeRen.FX.Barrier.European
 			if (WindowEndDate != DateTime.MinValue && WindowEndDate != DateTime.MaxValue)
 			{
 				TimeSpan t2 = FXOptionCalcBarrierEuropeanCallUpIn.TimeBetween(WindowEndDate, m_analysisDate, 197, '\u00D5');
-				num3 = global::elbeRen.FiniteDifference.OptionCalcFiniteDiffAmericanPut.ComputeDayFraction(ref t2, 678, 713) * (1.0 / 365.0);
+				num3 = global::elbeRen.OptionCalcFiniteDiffAmericanPut.ComputeDayFraction(ref t2, 678, 713) * (1.0 / 365.0);
 			}
 			else
 			{
@@ -85,7 +85,7 @@ namespace elbeRen.FX.Barrier.European
 					if (Math.Abs(FXOptionCalcBarrierEuropeanPutUpOut.ToYearFraction(ref span, 203, 235)) >= 1.0)
 					{
 						m_windowStartDate = value;
-						SetNotCalculated();
+						Calculate();
 					}
 				}
 			}
@@ -106,7 +106,7 @@ namespace elbeRen.FX.Barrier.European
 					if (Math.Abs(FXOptionCalcBarrierEuropeanPutUpOut.ToYearFraction(ref span, 986, 1018)) >= 1.0)
 					{
 						m_windowEndDate = value;
-						SetNotCalculated();
+						Calculate();
 					}
 				}
 			}
@@ -142,7 +142,7 @@ namespace elbeRen.FX.Barrier.European
 		{
 			m_class = OptionClass.EUROPEAN;
 			m_series = OptionSeries.CALL;
-			m_method = OptionCalcMethod.ClosedForm;
+			m_method = OptionCalcMethod.BLACKSCHOLES;
 			m_futureOption = false;
 			m_exotic = true;
 			m_barrierActive = BarrierActiveEnum.CONTINUOS;
@@ -164,7 +164,7 @@ namespace elbeRen.FX.Barrier.European
 		{
 			m_class = OptionClass.EUROPEAN;
 			m_series = OptionSeries.CALL;
-			m_method = OptionCalcMethod.ClosedForm;
+			m_method = OptionCalcMethod.BLACKSCHOLES;
 			m_futureOption = false;
 			m_windowStartDate = rhs.m_windowStartDate;
 			m_windowEndDate = rhs.m_windowEndDate;
@@ -176,9 +176,9 @@ namespace elbeRen.FX.Barrier.European
 			return new FXOptionCalcBarrierEuropeanCallWindowUpOut(this);
 		}
 
-		internal override void SerializeTo(BinaryWriter file)
+		internal override void SaveBinaryWriter(BinaryWriter file)
 		{
-			Serializable_Serialize(file, 55632187);
+			SaveBinaryWriter(file, 55632187);
 		}
 
 		internal static bool IsBeforeOrEqual(DateTime first, DateTime second, short key, char salt)

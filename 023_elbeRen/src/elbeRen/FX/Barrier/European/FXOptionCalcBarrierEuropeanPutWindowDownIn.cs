@@ -15,7 +15,7 @@ namespace elbeRen.FX.Barrier.European
 			// underlying price.
 			bool isInWindow = m_analysisDate >= m_windowStartDate && m_analysisDate <= m_windowEndDate;
 			payoff = OptionPricingMath.PositivePayoff(LowerBarrier, Strike, underlyingPrice, isInWindow);
-			return ႠႷ(payoff);
+			return ConvertPayoffWithPremiumConvention(payoff);
 		}
 		protected override bool CalculateMethod()
 		{
@@ -84,7 +84,7 @@ namespace elbeRen.FX.Barrier.European
 				}
 				// The field is only written once the value passes both checks.
 				m_windowStartDate = value;
-				ႷႠ();
+				Calculate();
 			}
 		}
 		public override DateTime WindowEndDate
@@ -107,7 +107,7 @@ namespace elbeRen.FX.Barrier.European
 					return;
 				}
 				m_windowEndDate = value;
-				ႷႠ();
+				Calculate();
 			}
 		}
 		/// <summary>
@@ -137,9 +137,9 @@ namespace elbeRen.FX.Barrier.European
 		}
 		public FXOptionCalcBarrierEuropeanPutWindowDownIn() : base()
 		{
-			m_class = DataFeed.OptionClass.European;
-			m_series = DataFeed.OptionSeries.Put;
-			m_method = DataFeed.OptionCalcMethod.HESTON_1993;
+			m_class = DataFeed.OptionClass.EUROPEAN;
+			m_series = DataFeed.OptionSeries.PUT;
+			m_method = DataFeed.OptionCalcMethod.BLACKSCHOLES;
 			m_futureOption = false;
 			m_exotic = true;
 			m_barrierActive = BarrierActiveEnum.CONTINUOS;
@@ -154,9 +154,9 @@ namespace elbeRen.FX.Barrier.European
 		}
 		public FXOptionCalcBarrierEuropeanPutWindowDownIn(FXOptionCalcBarrierEuropeanPutWindowDownIn rhs) : base(rhs)
 		{
-			m_class = DataFeed.OptionClass.European;
-			m_series = DataFeed.OptionSeries.Put;
-			m_method = DataFeed.OptionCalcMethod.HESTON_1993;
+			m_class = DataFeed.OptionClass.EUROPEAN;
+			m_series = DataFeed.OptionSeries.PUT;
+			m_method = DataFeed.OptionCalcMethod.BLACKSCHOLES;
 			m_futureOption = false;
 			m_windowStartDate = rhs.m_windowStartDate;
 			m_windowEndDate = rhs.m_windowEndDate;
@@ -166,9 +166,9 @@ namespace elbeRen.FX.Barrier.European
 		{
 			return new FXOptionCalcBarrierEuropeanPutWindowDownIn(this);
 		}
-		internal override void WriteTo(BinaryWriter writer)
+		internal override void SaveBinaryWriter(BinaryWriter writer)
 		{
-			base.Ⴗ(writer, 932415063);
+			SaveBinaryWriter(writer, 932415063);
 		}
 	}
 }

@@ -22,7 +22,7 @@ namespace elbeRen.FX.Barrier.European
 ///                   shift window               payoff at expiry = intrinsic value
 ///
 /// </remarks>
-public class FXOptionCalcBarrierEuropeanPutWindowDownOut : FXOptionCalcBarrier
+public partial class FXOptionCalcBarrierEuropeanPutWindowDownOut : FXOptionCalcBarrier
 {
     /// <summary>
     /// Stays DateTime.MinValue until a setter accepts a date; CalculateMethod then treats the
@@ -40,7 +40,7 @@ public class FXOptionCalcBarrierEuropeanPutWindowDownOut : FXOptionCalcBarrier
         var insideWindow = m_analysisDate >= m_windowStartDate && m_analysisDate <= m_windowEndDate;
         double payoff = BarrierMath.ComputeVanillaPayoff(LowerBarrier, Strike, underlyingPrice, insideWindow);
 
-        return ProcessPayoff(payoff);
+        return ConvertPayoffWithPremiumConvention(payoff);
     }
 
     protected override bool CalculateMethod()
@@ -127,7 +127,7 @@ public class FXOptionCalcBarrierEuropeanPutWindowDownOut : FXOptionCalcBarrier
             m_windowStartDate = value;
             
             // Recalculation is triggered only when the stored date actually changes.
-            RecalculateNotify();
+            Calculate();
         }
     }
 
@@ -150,7 +150,7 @@ public class FXOptionCalcBarrierEuropeanPutWindowDownOut : FXOptionCalcBarrier
 
             m_windowEndDate = value;
             
-            RecalculateNotify();
+            Calculate();
         }
     }
 
@@ -172,9 +172,9 @@ public class FXOptionCalcBarrierEuropeanPutWindowDownOut : FXOptionCalcBarrier
     /// </summary>
     public                                      FXOptionCalcBarrierEuropeanPutWindowDownOut() : base()
     {
-        m_class                 = DataFeed.OptionClass.PUT;
-        m_series                = DataFeed.OptionSeries.EUROPEAN;
-        m_method                = DataFeed.OptionCalcMethod.BAW;
+        m_class                 = DataFeed.OptionClass.EUROPEAN;
+        m_series                = DataFeed.OptionSeries.PUT;
+        m_method                = DataFeed.OptionCalcMethod.BLACKSCHOLES;
         m_futureOption          = false;
         m_exotic                = true;
 
@@ -198,9 +198,9 @@ public class FXOptionCalcBarrierEuropeanPutWindowDownOut : FXOptionCalcBarrier
     /// </summary>
     public                                      FXOptionCalcBarrierEuropeanPutWindowDownOut(FXOptionCalcBarrierEuropeanPutWindowDownOut rhs) : base(rhs)
     {
-        m_class                 = DataFeed.OptionClass.PUT;
-        m_series                = DataFeed.OptionSeries.EUROPEAN;
-        m_method                = DataFeed.OptionCalcMethod.BAW;
+        m_class                 = DataFeed.OptionClass.EUROPEAN;
+        m_series                = DataFeed.OptionSeries.PUT;
+        m_method                = DataFeed.OptionCalcMethod.BLACKSCHOLES;
         m_futureOption          = false;
 
         m_windowStartDate       = rhs.m_windowStartDate;
@@ -210,7 +210,7 @@ public class FXOptionCalcBarrierEuropeanPutWindowDownOut : FXOptionCalcBarrier
     }
 
     public override OptionCalc                  CreateCopy()            { return new FXOptionCalcBarrierEuropeanPutWindowDownOut(this); }
-    internal override void                      SerializeState(BinaryWriter w)   { Write(w, 927351195); }
+    internal override void                      SaveBinaryWriter(BinaryWriter w)   { SaveBinaryWriter(w, 927351195); }
 }
 
 }

@@ -2,7 +2,6 @@ using System;
 using System.Data.SQLite;
 using DataFeed;
 using System.IO;
-using elbeRen.FiniteDifference;
 
 namespace elbeRen.FX.Barrier.European
 {
@@ -17,7 +16,7 @@ namespace elbeRen.FX.Barrier.European
             // both ends included.
             var df = m_analysisDate >= m_windowStartDate && m_analysisDate <= m_windowEndDate;
             var clippedSpot = global::OptionPricing.BarrierMath2.CallPayoff(UpperBarrier, Strike, underlyingPrice, df);
-            return GetPayoffPrice(clippedSpot);
+            return ConvertPayoffWithPremiumConvention(clippedSpot);
         }
 
         protected override bool CalculateMethod()
@@ -65,7 +64,7 @@ namespace elbeRen.FX.Barrier.European
                 if (Math.Abs(FXOptionCalcBarrierEuropeanPutUpOut.ToYearFraction(ref diff, 250, 218)) < 1.0)
                     return;
                 m_windowStartDate = value;
-                CDispatch();
+                Calculate();
             }
         }
 
@@ -80,7 +79,7 @@ namespace elbeRen.FX.Barrier.European
                 if (Math.Abs(FXOptionCalcBarrierEuropeanPutUpOut.ToYearFraction(ref daysDiff, 804, 772)) < 1.0)
                     return;
                 m_windowEndDate = value;
-                CDispatch();
+                Calculate();
             }
         }
 
@@ -104,9 +103,9 @@ namespace elbeRen.FX.Barrier.European
 
         public FXOptionCalcBarrierEuropeanPutWindowUpIn()
         {
-            m_class = DataFeed.OptionClass.PUT;
-            m_series = DataFeed.OptionSeries.EUROPEAN;
-            m_method = OptionCalcMethod.METHOD_ANALYTIC_ADJUSTED;
+            m_class = OptionClass.EUROPEAN;
+            m_series = OptionSeries.PUT;
+            m_method = OptionCalcMethod.BLACKSCHOLES;
             m_futureOption = false;
             m_exotic = true;
             m_barrierActive = BarrierActiveEnum.CONTINUOS;
@@ -124,9 +123,9 @@ namespace elbeRen.FX.Barrier.European
         public FXOptionCalcBarrierEuropeanPutWindowUpIn(FXOptionCalcBarrierEuropeanPutWindowUpIn rhs)
             : base(rhs)
         {
-            m_class = DataFeed.OptionClass.PUT;
-            m_series = DataFeed.OptionSeries.EUROPEAN;
-            m_method = OptionCalcMethod.METHOD_ANALYTIC_ADJUSTED;
+            m_class = OptionClass.EUROPEAN;
+            m_series = OptionSeries.PUT;
+            m_method = OptionCalcMethod.BLACKSCHOLES;
             m_futureOption = false;
             // The copy takes the window dates and greek mode from the source; exotic and barrier
             // settings come from the base copy.
@@ -140,10 +139,10 @@ namespace elbeRen.FX.Barrier.European
             return new FXOptionCalcBarrierEuropeanPutWindowUpIn(this);
         }
 
-        override internal void WriteState(BinaryWriter bw)
+        override internal void SaveBinaryWriter(BinaryWriter bw)
         {
             // derived classes need to use their own identifier to identify the type
-            WriteHeader(bw, 0x62BAF1E);
+            SaveBinaryWriter(bw, 0x62BAF1E);
         }
     }
 }

@@ -15,9 +15,9 @@ namespace elbeRen.FX.Barrier.European
 		/// </summary>
 		public FXOptionCalcBarrierEuropeanPutWindowUpOut()
 		{
-			m_class = DataFeed.OptionClass.European;
-			m_series = DataFeed.OptionSeries.Put;
-			m_method = DataFeed.OptionCalcMethod.Analytic;
+			m_class = DataFeed.OptionClass.EUROPEAN;
+			m_series = DataFeed.OptionSeries.PUT;
+			m_method = DataFeed.OptionCalcMethod.BLACKSCHOLES;
 			m_futureOption = false;
 			m_exotic = true;
 			// The barrier is marked continuous, but only the window dates decide when it is
@@ -38,9 +38,9 @@ namespace elbeRen.FX.Barrier.European
 		/// </summary>
 		public FXOptionCalcBarrierEuropeanPutWindowUpOut(FXOptionCalcBarrierEuropeanPutWindowUpOut rhs) : base(rhs)
 		{
-			m_class = DataFeed.OptionClass.European;
-			m_series = DataFeed.OptionSeries.Put;
-			m_method = DataFeed.OptionCalcMethod.Analytic;
+			m_class = DataFeed.OptionClass.EUROPEAN;
+			m_series = DataFeed.OptionSeries.PUT;
+			m_method = DataFeed.OptionCalcMethod.BLACKSCHOLES;
 			m_futureOption = false;
 			m_windowStartDate = rhs.m_windowStartDate;
 			m_windowEndDate = rhs.m_windowEndDate;
@@ -63,7 +63,7 @@ namespace elbeRen.FX.Barrier.European
 			else
 			{
 				span = FXOptionCalcBarrierEuropeanCallUpIn.TimeBetween(WindowStartDate, m_analysisDate, 186, 'ª');
-				windowStartYears = elbeRen.FiniteDifference.OptionCalcFiniteDiffAmericanPut.ComputeDayFraction(ref span, 1013, 922) * 0.0027397260273972603;
+				windowStartYears = elbeRen.OptionCalcFiniteDiffAmericanPut.ComputeDayFraction(ref span, 1013, 922) * 0.0027397260273972603;
 			}
 
 			double windowEndYears;
@@ -76,7 +76,7 @@ namespace elbeRen.FX.Barrier.European
 			else
 			{
 				span = FXOptionCalcBarrierEuropeanCallUpIn.TimeBetween(WindowEndDate, m_analysisDate, 946, '\u03A2');
-				windowEndYears = elbeRen.FiniteDifference.OptionCalcFiniteDiffAmericanPut.ComputeDayFraction(ref span, 295, 328) * 0.0027397260273972603;
+				windowEndYears = elbeRen.OptionCalcFiniteDiffAmericanPut.ComputeDayFraction(ref span, 295, 328) * 0.0027397260273972603;
 			}
 
 			// The kernel's result fields are assigned to this object's greeks under different
@@ -107,12 +107,12 @@ namespace elbeRen.FX.Barrier.European
 			bool inWindow = false;
 			// The barrier counts as active only when the analysis date lies on or between the
 			// window start and end dates.
-			if (elbeRen.FX.Binary.FXOptionCalcDoubleNoTouch.IsOnOrAfter(m_analysisDate, m_windowStartDate, 780, 795))
+			if (elbeRen.FXOptionCalcDoubleNoTouch.IsOnOrAfter(m_analysisDate, m_windowStartDate, 780, 795))
 			{
 				inWindow = FXOptionCalcBarrierEuropeanCallWindowUpOut.IsBeforeOrEqual(m_analysisDate, m_windowEndDate, 66, '\u0004');
 			}
 			double payoff = PricingKernel.FxOptionPayoff(UpperBarrier, Strike, underlyingPrice, inWindow);
-			return AdjustPayoff(payoff);
+			return ConvertPayoffWithPremiumConvention(payoff);
 		}
 
 		/// <summary>
@@ -141,7 +141,7 @@ namespace elbeRen.FX.Barrier.European
 				// Only a date that passes both checks is stored and invalidates the cached
 				// results.
 				m_windowStartDate = value;
-				Invalidate();
+				Calculate();
 			}
 		}
 
@@ -168,7 +168,7 @@ namespace elbeRen.FX.Barrier.European
 					return;
 				}
 				m_windowEndDate = value;
-				Invalidate();
+				Calculate();
 			}
 		}
 
@@ -212,9 +212,9 @@ namespace elbeRen.FX.Barrier.European
 			return new FXOptionCalcBarrierEuropeanPutWindowUpOut(this);
 		}
 
-		internal override void WriteBinary(System.IO.BinaryWriter writer)
+		internal override void SaveBinaryWriter(System.IO.BinaryWriter writer)
 		{
-			WriteTypeTag(writer, 793209659);
+			SaveBinaryWriter(writer, 793209659);
 		}
 
 		protected DateTime m_windowStartDate;

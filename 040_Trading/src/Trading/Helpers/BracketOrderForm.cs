@@ -1,0 +1,6 @@
+namespace Trading.Helpers
+{
+    internal sealed partial class BracketOrderForm
+    {
+    }
+}
