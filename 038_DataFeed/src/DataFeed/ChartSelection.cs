@@ -517,7 +517,11 @@ namespace DataFeed
                 case Periodicity.Hourly:
                     Sample = 3600 * BarSize;
                     break;
+                case Periodicity.Second:
+                    Sample = BarSize;
+                    break;
                 case Periodicity.Daily:
+                case Periodicity.EOD:
                     Sample = 86400 * BarSize;
                     break;
                 case Periodicity.Weekly:

@@ -33,4 +33,6 @@ public enum DatafeedFeatures
     DOM = 4194304,
     HistoryUpdates = 8388608,
     ClusterCharts = 16777216,
+    Volume = 33554432,
+    LastTradeAggressor = 67108864,
 }

@@ -218,7 +218,8 @@ namespace DataFeed {
     public enum OrderType {
 		LIMIT,
 		STOP,
-		MARKET
+		MARKET,
+		StopLimit
 	}
 
 	public enum TradeLimitPrice {
@@ -281,12 +282,17 @@ namespace DataFeed {
         Editing,
         // Read by the order manager and the composite chart source; values after the last one above.
         NoStatus,
-        Created
+        Created,
+        PendingCancel,
+        Error,
+        Waiting,
+        PendingRequest,
+        New
     }
 
 	/// <summary>
-	/// Negative values mark non-time-based modes; time-based ones start at Ticks = 0 and grow with
-	/// bar length.
+	/// Negative values mark non-time-based modes and Second; the other time-based ones start at
+	/// Ticks = 0 and grow with bar length.
 	/// </summary>
 	public enum Periodicity {
 		All = -1,
@@ -297,7 +303,12 @@ namespace DataFeed {
 		Hourly = 2,
 		Daily = 3,
 		Weekly = 4,
-		Monthly = 5
+		Monthly = 5,
+		// Second sorts below Ticks, so the intraday checks (< Minutely, < Daily) hold for it.
+		Second = -4,
+		Range = -5,
+		TickByTick = -6,
+		EOD = 6
 	}
 
 	/// <summary>
@@ -320,7 +331,8 @@ namespace DataFeed {
 		MultiSelect = 1,
 		OnlyOptions = 2,
 		OnlyPredefined = 4,
-		OnlyCustom = 8
+		OnlyCustom = 8,
+		MultiLeg = 16
 	}
 
 	public enum WhatIfSettlementMethod

@@ -11,6 +11,8 @@ namespace DataFeed
         public static readonly OpenPosition Empty = new OpenPosition();
 
         public double Quantity { get; set; }
+        /// <summary>The quantity in the second currency of a forex pair; null when the feed gives none.</summary>
+        public double? QuantitySecondCurrency { get; set; }
         public double AveragePrice { get; set; }
         public double ProfitLoss { get; set; }
 

@@ -11,6 +11,7 @@ namespace DataFeed
 		private const int MAGIC_NUMBER = 997981161;
 		private const int BINARYWRITER_VERSION = 1;
 		
+		public static readonly PeriodicityPair tf10Seconds;
 		public static readonly PeriodicityPair tf1Minute;
 		public static readonly PeriodicityPair tf5Minutes;
 		public static readonly PeriodicityPair tf10Minutes;		
@@ -27,6 +28,7 @@ namespace DataFeed
 
 		static PeriodicityPair()
 		{
+			tf10Seconds = new PeriodicityPair(Periodicity.Second, 10);
 			tf1Minute = new PeriodicityPair(Periodicity.Minutely, 1);
 			tf5Minutes = new PeriodicityPair(Periodicity.Minutely, 5);
 			tf10Minutes = new PeriodicityPair(Periodicity.Minutely, 10);

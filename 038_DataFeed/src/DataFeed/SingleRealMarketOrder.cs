@@ -25,6 +25,34 @@ namespace DataFeed
             return m_notifications.Values.OfType<SingleRealMarketOrder>().FirstOrDefault(o => o.Request == request);
         }
 
+        /// <summary>
+        /// Links a prepared replacement to the order it edits, before the old one is cancelled: the new
+        /// order takes over the feed, parent, children, siblings, OCO links, bracket role and strategy, so
+        /// cancelling the old order no longer cancels its children. False when an order is missing.
+        /// </summary>
+        public static bool EditOrder(IDataFeed feed, SingleRealMarketOrder order, SingleRealMarketOrder newOrder)
+        {
+            if (feed == null || order == null || newOrder == null)
+                return false;
+            newOrder.DataFeed = feed;
+            if (order.ParentOrder != null)
+                newOrder.SetParentOrder(order.ParentOrder);
+            foreach (RealMarketOrder child in order.Childs.ToList())
+                child.SetParentOrder(newOrder);
+            order.Childs.Clear();
+            foreach (RealMarketOrder sibling in order.Siblings)
+            {
+                sibling.Siblings.Remove(order);
+                sibling.Siblings.Add(newOrder);
+                newOrder.Siblings.Add(sibling);
+            }
+            foreach (var oco in order.OcoIDs)
+                newOrder.OcoIDs[oco.Key] = oco.Value;
+            newOrder.BracketOrderType = order.BracketOrderType;
+            newOrder.StrategyName = order.StrategyName;
+            return true;
+        }
+
         /// <summary>The pending orders of a symbol.</summary>
         public static List<SingleRealMarketOrder> GetPendingOrdersForSymbol(SymbolSelection symbol)
         {
