@@ -112,7 +112,7 @@ namespace beeOptimizer
 
             // The series is chosen by both symbol and time frame; the first match wins if the list
             // holds duplicates.
-            var _serie = DataSeries.FirstOrDefault(x => x.Symbol == NomeSottostante && x.TimeFrameMin == TimeFrame);
+            var _serie = DataSeries.FirstOrDefault(x => x.Sottostante == NomeSottostante && x.TimeFrameMin == TimeFrame);
             // A missing series and an empty series are rejected with distinct messages so the
             // caller can tell the two cases apart.
             if (_serie == null) throw new ArgumentException("Serie non trovata");
@@ -150,10 +150,9 @@ namespace beeOptimizer
         /// <param name="TassoInteressePercentuale"></param>
         public beeOptimizerBase(List<string> Scripts, List<Param> ParamsDefinition, SortedList<DateTime, Bar> Bars, double Quantity, double Amount, double LotSize, double PointValue, string TS_ID, TimeFrame TimeFrame, string NomeSottostante, double TassoInteressePercentuale, IProgress<Tuple<int, int, TimeSpan>> ProgressManager, CancellationTokenSource CancellationTokenSource,BrokerCosts Commissione)
         {
-            // Scripts must hold at least four entries in this fixed order: parameter definition,
-            // parameter, orders definition and orders script; fewer entries throw
-            // ArgumentOutOfRangeException.
-            _ScriptStrategy = new StrategyScript() { ParamDefinitionScript = Scripts[0], ParamScript = Scripts[1], OrdersDefinitionScript = Scripts[2], OrdersScript = Scripts[3], Params = ParamsDefinition };
+            // Scripts must hold at least four entries in this fixed order: buy, sell, exit long
+            // and exit short script; fewer entries throw ArgumentOutOfRangeException.
+            _ScriptStrategy = new StrategyScript() { Script0_Buy = Scripts[0], Script1_Sell = Scripts[1], Script2_ExitLong = Scripts[2], Script3_ExitShort = Scripts[3], Params = ParamsDefinition };
             _Bars = Bars;
             if (_Bars == null) throw new ArgumentException("Serie " + NomeSottostante + " non trovata");
             _Quantity = Quantity;
@@ -190,9 +189,9 @@ namespace beeOptimizer
 
             // Same fixed order of the four script texts as in the constructor taking Bars
             // directly.
-            _ScriptStrategy = new StrategyScript() { ParamDefinitionScript = Scripts[0], ParamScript = Scripts[1], OrdersDefinitionScript = Scripts[2], OrdersScript = Scripts[3], Params = ParamsDefinition };
+            _ScriptStrategy = new StrategyScript() { Script0_Buy = Scripts[0], Script1_Sell = Scripts[1], Script2_ExitLong = Scripts[2], Script3_ExitShort = Scripts[3], Params = ParamsDefinition };
 
-            var _serie = DataSeries.FirstOrDefault(x => x.Symbol == NomeSottostante && x.TimeFrameMin == TimeFrame);
+            var _serie = DataSeries.FirstOrDefault(x => x.Sottostante == NomeSottostante && x.TimeFrameMin == TimeFrame);
             if (_serie == null) throw new ArgumentException("Serie " + NomeSottostante + " non trovata");
             if (_serie.SerieDati.Keys.Count == 0) throw new ArgumentException("Serie dei dati vuota");
 
@@ -260,11 +259,11 @@ namespace beeOptimizer
                         // count, not only read. A negative step with Max below Min is left as is
                         // and still yields a positive span divided by a negative step only if the
                         // signs agree.
-                        if (p.ParamMax < p.ParamMin && p.ParamStep > 0)
+                        if (p.EndValue < p.StartValue && p.ParamStep > 0)
                         {
-                            double d = p.ParamMax;
-                            p.ParamMax = p.ParamMin;
-                            p.ParamMin = d;
+                            double d = p.EndValue;
+                            p.EndValue = p.StartValue;
+                            p.StartValue = d;
                         }
                         // Multiplies the running product by the number of grid points for this
                         // parameter: floor((Max - Min) / Step) + 1. Example: Min 10, Max 50, Step
@@ -272,7 +271,7 @@ namespace beeOptimizer
                         // combinations. The checked cast throws OverflowException when the product
                         // no longer fits in an int, and the catch below turns that into an
                         // ArgumentException.
-                        res2 = checked((int)Math.Round(res2 * (Conversion.Int((p.ParamMax - p.ParamMin) / p.ParamStep) + 1)));
+                        res2 = checked((int)Math.Round(res2 * (Conversion.Int((p.EndValue - p.StartValue) / p.ParamStep) + 1)));
                     }
                 }
 

@@ -16,6 +16,12 @@ namespace beeUserFunctionManager
 {
     public class Tools
     {
+        /// <summary>A factory for background work on the default scheduler (the optimizer's time estimate runs on it).</summary>
+        public static TaskFactory NewTaskFactory()
+        {
+            return new TaskFactory(TaskScheduler.Default);
+        }
+
         /// <summary>
         /// Round-trips obj through BinaryFormatter in memory to get a deep copy, so the whole
         /// object graph must be serializable. A null obj makes Serialize throw.

@@ -29,6 +29,9 @@ namespace beeScripts
     {
         public List<Param> Params = new List<Param>();
 
+        /// <summary>The script texts the parameters' names are replaced in (one per script the kind holds).</summary>
+        public virtual List<string> ScriptList => new List<string>();
+
         public static T LoadFromFile<T>(string fileName) where T : ScriptBase
         {
             return LoadEncriptedScriptBaseFromFile<T>(fileName, "").Get_ScriptBase();

@@ -41,6 +41,14 @@ namespace beeScripts
         /// <summary>The value as an indicator's title shows it.</summary>
         public string GetParamAsString() => Value;
 
+        /// <summary>The range an optimisation runs the parameter over: first value, last value and step (held in Min, Max, Step).</summary>
+        public double StartValue { get { return Min; } set { Min = value; } }
+        public double EndValue { get { return Max; } set { Max = value; } }
+        public double ParamStep { get { return Step; } set { Step = value; } }
+
+        /// <summary>Empty for a parameter the optimizer varies (GetCombinationCount counts only those); nothing in the tree sets it yet.</summary>
+        public string ParamName = "";
+
         /// <summary>The value as the editors show it (it is held in ValueObj).</summary>
         public string Value
         {
@@ -156,6 +164,9 @@ namespace beeScripts
         public string Script1_Sell = "";
         public string Script2_ExitLong = "";
         public string Script3_ExitShort = "";
+
+        /// <summary>The four scripts in the order the backtest takes them (buy, sell, exit long, exit short).</summary>
+        public override List<string> ScriptList => new List<string> { Script0_Buy, Script1_Sell, Script2_ExitLong, Script3_ExitShort };
 
         public object Clone() { return MemberwiseClone(); }
     }
