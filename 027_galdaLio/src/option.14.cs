@@ -1,8 +1,13 @@
 using System;
 using System.IO;
-using App.Trading;
+using DataFeed;
+using calneVo;
+using veltaNix;
+using beeTheoreticals;
+using elbeRen;
+using galdaLio.Options.FX; using galdaLio.Strategies; using galdaLio.Trades; using galdaLio.Underlyings; using galdaLio.Portfolio;
 
-namespace galdaLio
+namespace galdaLio.Options
 {
     public partial class Option : Security
     {
@@ -13,7 +18,7 @@ namespace galdaLio
 
             // The stream is rewound first, so a snapshot that was just written or partly read
             // still deserializes from its header.
-            GenericComparer.Seek<Stream>(myStrem, 0L, SeekOrigin.Begin, 401, '\u01BE');
+            myStrem.Seek(0L, SeekOrigin.Begin);
             // Disposing the BinaryReader also closes the underlying stream, so the caller cannot
             // reuse myStrem after this call.
             using (BinaryReader BinStream = new BinaryReader(myStrem))
@@ -21,7 +26,7 @@ namespace galdaLio
                 // The leading int selects the concrete option class. Its value must match the
                 // writer's code for the same class, or the snapshot restores as the wrong pricing
                 // model.
-                int typeCode = PositionTradeList.ReadHeaderInt<BinaryReader>(BinStream, '\u0321', '\u032E');
+                int typeCode = BinStream.ReadInt32();
                 object MySerializer;
                 switch (typeCode)
                 {
@@ -32,28 +37,26 @@ namespace galdaLio
                         MySerializer = new FXOptionEuropeanCallBarrierUpOut();
                         break;
                     case 69622297:
-                        // Some codes do not name a class directly. They compute an index from a
-                        // lookup table entry and resolve it through CreateFromTableIndex, so
-                        // changing those tables changes which class these codes produce.
-                        MySerializer = CreateFromTableIndex(PayoffData.PayoffOffsets[173] - 31116);
+                        // Each code is the MAGIC_NUMBER the class's SaveBinaryWriter writes.
+                        MySerializer = new OptionBlackScholesCall();
                         break;
                     case 125173085:
                         MySerializer = new FXOptionFendetixBlackScholesCall();
                         break;
                     case 127368665:
-                        MySerializer = CreateFromTableIndex(PortfolioHistoryData.HistoryOffsets[113] - 15129);
+                        MySerializer = new FXOptionEuropeanVanillaCall();
                         break;
                     case 139403814:
-                        MySerializer = CreateFromTableIndex(galdaLio.Underlyings.DownloadData.DownloadOffsets[234] - 39458);
+                        MySerializer = new WarrantCall();
                         break;
                     case 141559412:
                         MySerializer = new OptionFiniteDiffAmericanPut();
                         break;
                     case 151185132:
-                        MySerializer = CreateFromTableIndex(LookupTables.Characters[76] - 43122);
+                        MySerializer = new FXOptionEuropeanCallBarrierUpIn();
                         break;
                     case 155423978:
-                        MySerializer = CreateFromTableIndex(AutoHedgeNormalLogDelta.AutoHedgeOffsets[175] - 48);
+                        MySerializer = new OptionFiniteDiffEuropeanCall();
                         break;
                     case 174819939:
                         MySerializer = new FXOptionEuropeanPutBarrierDoubleOut();
@@ -65,13 +68,13 @@ namespace galdaLio
                         MySerializer = new FXOptionEuropeanCallBarrierDownOut();
                         break;
                     case 345447346:
-                        MySerializer = CreateFromTableIndex(FXOptionTouchCall.TouchCallOffsets[27] - 39);
+                        MySerializer = new FXOptionFendetixBlackScholesPutCrypto();
                         break;
                     case 355151084:
-                        MySerializer = CreateFromTableIndex(ChainDownloadStatus.ChainStatusOffsets[240] - 161);
+                        MySerializer = new FXOptionFendetixBlackScholesCallCrypto();
                         break;
                     case 355334157:
-                        MySerializer = CreateFromTableIndex(galdaLio.Underlyings.DownloadData.DownloadOffsets[481] - 57187);
+                        MySerializer = new OptionFutureBinomialPut();
                         break;
                     case 364257236:
                         MySerializer = new FXOptionDoubleNoTouch();
@@ -80,7 +83,7 @@ namespace galdaLio
                         MySerializer = new FXOptionTouchCall();
                         break;
                     case 502811505:
-                        MySerializer = CreateFromTableIndex(galdaLio.Underlyings.DownloadData.DownloadOffsets[148] - 48728);
+                        MySerializer = new OptionFiniteDiffEuropeanPut();
                         break;
                     case 511416319:
                         MySerializer = new OptionFiniteDiffAmericanCall();
@@ -95,40 +98,40 @@ namespace galdaLio
                         MySerializer = new OptionBinomialAmericanPut();
                         break;
                     case 602247420:
-                        MySerializer = CreateFromTableIndex(galdaLio.Underlyings.DownloadData.DownloadOffsets[623] - 63573);
+                        MySerializer = new OptionBinomialAmericanCall();
                         break;
                     case 643549868:
-                        MySerializer = CreateFromTableIndex(FXOptionTouchCall.TouchCallOffsets[72] + FXOptionTouchCall.TouchCallOffsets[202]);
+                        MySerializer = new FXOptionEuropeanVanillaPut();
                         break;
                     case 650714457:
                         MySerializer = new FXOptionEuropeanCallBarrierDownIn();
                         break;
                     case 658629696:
-                        MySerializer = CreateFromTableIndex(PayoffData.PayoffOffsets[228] - 46308);
+                        MySerializer = new OptionBinomialEuropeanPut();
                         break;
                     case 670639096:
                         MySerializer = new FXOptionTouchPut();
                         break;
                     case 696016247:
-                        MySerializer = CreateFromTableIndex(UnderlyingBond.BondOffsets[160] - 47659);
+                        MySerializer = new OptionBAWPut();
                         break;
                     case 702887555:
                         MySerializer = new FXOptionEuropeanPutBarrierUpOut();
                         break;
                     case 763225163:
-                        MySerializer = CreateFromTableIndex(FXOptionFendetixBlackScholesCallCrypto.CryptoCallOffsets[234] + 73);
+                        MySerializer = new FXOptionEuropeanPutBarrierDownIn();
                         break;
                     case 765557342:
-                        MySerializer = CreateFromTableIndex(galdaLio.WhatIf.WhatIfPlanItemSnapshots.WhatIfPlanOffsets[35]);
+                        MySerializer = new OptionFutureBinomialCall();
                         break;
                     case 778959944:
                         MySerializer = new OptionFutureBlackScholesCall();
                         break;
                     case 785634307:
-                        MySerializer = CreateFromTableIndex(PortfolioHistoryData.HistoryOffsets[49] - 27262);
+                        MySerializer = new FXOptionBinaryPut();
                         break;
                     case 788327126:
-                        MySerializer = CreateFromTableIndex(UnderlyingBond.BondOffsets[418] - 16553);
+                        MySerializer = new FXOptionEuropeanPutBarrierDownOut();
                         break;
                     case 842283876:
                         MySerializer = new FXOptionDoubleTouch();
@@ -140,13 +143,13 @@ namespace galdaLio
                         MySerializer = new OptionBinomialEuropeanCall();
                         break;
                     case 920204962:
-                        MySerializer = CreateFromTableIndex(StrategyContextSnapshot.SnapshotSymbols[10] - 21497);
+                        MySerializer = new OptionBAWCall();
                         break;
                     case 949046945:
-                        MySerializer = CreateFromTableIndex(LookupTables.Characters[16] - 27427);
+                        MySerializer = new FXOptionEuropeanCallBarrierDoubleOut();
                         break;
                     case 952028587:
-                        MySerializer = CreateFromTableIndex(ChainDownloadStatus.ChainStatusOffsets[176] - 86);
+                        MySerializer = new OptionFutureBlackScholesPut();
                         break;
                     // An unknown type code yields null, and the method then returns null without
                     // reading further.
@@ -163,97 +166,97 @@ namespace galdaLio
 
                 // The format version follows the type code. Every optional block below depends on
                 // it, so it must be read before any field.
-                int version = PositionTradeList.ReadHeaderInt<BinaryReader>(BinStream, '\u00F9', '\u00F6');
+                int version = BinStream.ReadInt32();
                 // The deserializing and deserialized hooks bracket all field reads.
                 // INT_OnDeserialized runs only after the last field is assigned.
                 ret.INT_OnDeserializing();
                 // The id is read as exactly 16 bytes, the size Guid's byte-array constructor
                 // takes.
-                ret.m_id = new Guid(galdaLio.Portfolio.PortfolioViewCashFlowSettings.ReadByteArray<BinaryReader>(BinStream, 16, 924, '\u03F2'));
-                ret.m_symbol = galdaLio.Resources.Trade.ReadSymbol<BinaryReader>(BinStream, false, '\u024D', 632);
-                ret.m_securityType = (DataFeed.SecurityType)PositionTradeList.ReadHeaderInt<BinaryReader>(BinStream, '\u034F', '\u0300');
-                ret.m_brokerCosts = galdaLio.Resources.SecurityTooltip.ReadBrokerCosts<BinaryReader>(BinStream, 20, '\u001B');
-                ret.m_trades = SerializationSupport.ReadTrades(BinStream);
+                ret.m_id = new Guid(BinStream.ReadBytes(16));
+                ret.m_symbol = BinStream.ReadSymbolSelection(false);
+                ret.m_securityType = (DataFeed.SecurityType)BinStream.ReadInt32();
+                ret.m_brokerCosts = BinStream.ReadBrokerCosts();
+                ret.m_trades = galdaLio.Serialization.SerializationSupport.ReadTradeList(BinStream);
                 // These three values are skipped in every version, but they occupy space in the
                 // stream, so the skips must stay in this order.
-                FXOptionTouchPut.SkipValue<BinaryReader>(BinStream, 358, 336);
-                FXOptionTouchPut.SkipValue<BinaryReader>(BinStream, 529, 551);
-                FXOptionTouchPut.SkipValue<BinaryReader>(BinStream, 135, 177);
+                BinStream.ReadValueItem();
+                BinStream.ReadValueItem();
+                BinStream.ReadValueItem();
 
                 // Versions 13 and later store bid size, ask size and trade volume as doubles.
                 // Older snapshots store them as 64-bit integers, so the version chooses how many
                 // bytes these three fields use.
                 if (version >= 13)
                 {
-                    ret.m_bidSize = PutCallParity.ReadDoubleValue<BinaryReader>(BinStream, 1005, 993);
-                    ret.m_askSize = PutCallParity.ReadDoubleValue<BinaryReader>(BinStream, 67, 79);
-                    ret.m_tradeVolume = PutCallParity.ReadDoubleValue<BinaryReader>(BinStream, 190, 178);
+                    ret.m_bidSize = BinStream.ReadDouble();
+                    ret.m_askSize = BinStream.ReadDouble();
+                    ret.m_tradeVolume = BinStream.ReadDouble();
                 }
                 else
                 {
-                    ret.m_bidSize = galdaLio.WhatIf.WhatIfPlanElement.ReadInt64Value<BinaryReader>(BinStream, 86, 'T');
-                    ret.m_askSize = galdaLio.WhatIf.WhatIfPlanElement.ReadInt64Value<BinaryReader>(BinStream, 81, 'S');
-                    ret.m_tradeVolume = galdaLio.WhatIf.WhatIfPlanElement.ReadInt64Value<BinaryReader>(BinStream, 821, '\u0337');
+                    ret.m_bidSize = BinStream.ReadInt64();
+                    ret.m_askSize = BinStream.ReadInt64();
+                    ret.m_tradeVolume = BinStream.ReadInt64();
                 }
 
-                ret.m_connected = galdaLio.Portfolio.PortfolioViewPayoffSettings.ReadBooleanValue<BinaryReader>(BinStream, 81, 29);
-                ret.m_name = OptionFiniteDiffAmericanCall.ReadStringValue<BinaryReader>(BinStream, 944, '\u03D7');
+                ret.m_connected = BinStream.ReadBoolean();
+                ret.m_name = BinStream.ReadString();
                 // Dates are stored as tick counts and rebuilt with the DateTime(long) constructor.
-                ret.m_expiryDate = new DateTime(galdaLio.WhatIf.WhatIfPlanElement.ReadInt64Value<BinaryReader>(BinStream, 818, '\u0330'));
+                ret.m_expiryDate = new DateTime(BinStream.ReadInt64());
                 // This header int is read and discarded. It still has to be consumed to keep the
                 // following fields aligned.
-                PositionTradeList.ReadHeaderInt<BinaryReader>(BinStream, '\u0177', '\u0178');
-                ret.m_currentPositionMaxProfit = PutCallParity.ReadDoubleValue<BinaryReader>(BinStream, 734, 722);
-                ret.m_canTrade = galdaLio.Portfolio.PortfolioViewPayoffSettings.ReadBooleanValue<BinaryReader>(BinStream, 773, 841);
-                ret.m_hedgingWeightPercent = PutCallParity.ReadDoubleValue<BinaryReader>(BinStream, 541, 529);
-                ret.m_useForHedge = galdaLio.Portfolio.PortfolioViewPayoffSettings.ReadBooleanValue<BinaryReader>(BinStream, 757, 697);
-                ret.m_canShort = galdaLio.Portfolio.PortfolioViewPayoffSettings.ReadBooleanValue<BinaryReader>(BinStream, 531, 607);
-                ret.m_hedgePriority = (HedgePriority)PositionTradeList.ReadHeaderInt<BinaryReader>(BinStream, 'M', 'B');
-                ret.m_hedgePriceType = (DataFeed.TradeLimitPrice)PositionTradeList.ReadHeaderInt<BinaryReader>(BinStream, '\u00E2', '\u00ED');
-                ret.m_hedgeSmartMove = galdaLio.Resources.Security.ReadHedgeSmartMove<BinaryReader>(BinStream, '\u027B', 588);
-                ret.m_hedgeOrderDirection = (HedgeOrderDirection)PositionTradeList.ReadHeaderInt<BinaryReader>(BinStream, '\u01E5', '\u01EA');
+                BinStream.ReadInt32();
+                ret.m_currentPositionMaxProfit = BinStream.ReadDouble();
+                ret.m_canTrade = BinStream.ReadBoolean();
+                ret.m_hedgingWeightPercent = BinStream.ReadDouble();
+                ret.m_useForHedge = BinStream.ReadBoolean();
+                ret.m_canShort = BinStream.ReadBoolean();
+                ret.m_hedgePriority = (HedgePriority)BinStream.ReadInt32();
+                ret.m_hedgePriceType = (DataFeed.TradeLimitPrice)BinStream.ReadInt32();
+                ret.m_hedgeSmartMove = BinStream.ReadOrderSmartMove();
+                ret.m_hedgeOrderDirection = (HedgeOrderDirection)BinStream.ReadInt32();
 
                 // From version 14 the minimum hedge quantity is a double. Earlier versions stored
                 // it as an int, which is widened here.
                 if (version >= 14)
-                    ret.m_hedgeMinQuantity = PutCallParity.ReadDoubleValue<BinaryReader>(BinStream, 827, 823);
+                    ret.m_hedgeMinQuantity = BinStream.ReadDouble();
                 else
-                    ret.m_hedgeMinQuantity = PositionTradeList.ReadHeaderInt<BinaryReader>(BinStream, '\u03F6', '\u03F9');
+                    ret.m_hedgeMinQuantity = BinStream.ReadInt32();
 
-                ret.m_sampledRTVolatility = PutCallParity.ReadDoubleValue<BinaryReader>(BinStream, 453, 457);
-                ret.Proto_legColor = PositionTradeList.ReadHeaderInt<BinaryReader>(BinStream, 'g', 'h');
-                ret.m_optionCalc = UnderlyingIndex.ReadOptionCalc<BinaryReader>(BinStream, '\u02A4', '\u02AC');
+                ret.m_sampledRTVolatility = BinStream.ReadDouble();
+                ret.Proto_legColor = BinStream.ReadInt32();
+                ret.m_calculator = BinStream.ReadOptionCalc();
                 // The exotic alive-changed handler is attached once the fenmenix is read, so
                 // changes raised by that calc reach this option.
-                UnderlyingPhysical.AddExoticAliveChanged<elbeRen.OptionCalc, EventHandler>(ret.m_optionCalc, new EventHandler(ret.OnExoticAliveChangedHandler), 512, 534);
-                ret.settlement = PutCallParity.ReadDoubleValue<BinaryReader>(BinStream, 395, 391);
-                ret.thresholdON = PutCallParity.ReadDoubleValue<BinaryReader>(BinStream, 916, 920);
-                ret.thresholdOFF = PutCallParity.ReadDoubleValue<BinaryReader>(BinStream, 919, 923);
-                ret.lastThresholdValue = galdaLio.Portfolio.PortfolioViewPayoffSettings.ReadBooleanValue<BinaryReader>(BinStream, 285, 337);
-                ret.theoreticalQuote = galdaLio.Underlying.ReadQuoteValue<BinaryReader>(BinStream, 776, '\u0301');
-                ret.m_theoreticalQuoteFlag = galdaLio.Portfolio.PortfolioViewPayoffSettings.ReadBooleanValue<BinaryReader>(BinStream, 958, 1010);
-                ((Security)ret).m_securityFlag = galdaLio.Portfolio.PortfolioViewPayoffSettings.ReadBooleanValue<BinaryReader>(BinStream, 469, 409);
-                ret.m_numTimesThresholdOn = PositionTradeList.ReadHeaderInt<BinaryReader>(BinStream, '\u01F1', '\u01FE');
-                ret.m_numTimesThresholdOff = PositionTradeList.ReadHeaderInt<BinaryReader>(BinStream, '\u033A', '\u0335');
-                ret.m_impliedVolatilityHistory = SerializationSupport.ReadImpliedVolatilityHistory(BinStream);
+                ret.m_calculator.OnExoticAliveChanged += new EventHandler(ret.OnExoticAliveChangedHandler);
+                ret.settlement = BinStream.ReadDouble();
+                ret.thresholdON = BinStream.ReadDouble();
+                ret.thresholdOFF = BinStream.ReadDouble();
+                ret.lastThresholdValue = BinStream.ReadBoolean();
+                ret.theoreticalQuote = BinStream.ReadTheoreticalQuotation();
+                ret.isGreeksValid = BinStream.ReadBoolean();
+                ret.hedgingEnabled = BinStream.ReadBoolean();
+                ret.m_numTimesThresholdOn = BinStream.ReadInt32();
+                ret.m_numTimesThresholdOff = BinStream.ReadInt32();
+                ret.m_impliedVolatilityHistory = galdaLio.Serialization.SerializationSupport.ReadDoubleHistory(BinStream);
 
                 // Version 1 snapshots have no light quote block. Unrealized is zeroed, and all
                 // three last-tick times share one default date instead of being left at
                 // DateTime.MinValue.
                 if (version > 1)
                 {
-                    ret.m_lightAsk = PutCallParity.ReadDoubleValue<BinaryReader>(BinStream, 572, 560);
-                    ret.m_lightBid = PutCallParity.ReadDoubleValue<BinaryReader>(BinStream, 280, 276);
-                    ret.m_lightLast = PutCallParity.ReadDoubleValue<BinaryReader>(BinStream, 669, 657);
-                    ret.m_lightUnRealized = PutCallParity.ReadDoubleValue<BinaryReader>(BinStream, 88, 84);
-                    ret.m_lightAskLastTick = new DateTime(galdaLio.WhatIf.WhatIfPlanElement.ReadInt64Value<BinaryReader>(BinStream, 1016, '\u03FA'));
-                    ret.m_lightBidLastTick = new DateTime(galdaLio.WhatIf.WhatIfPlanElement.ReadInt64Value<BinaryReader>(BinStream, 462, '\u01CC'));
-                    ret.m_lightLastLastTick = new DateTime(galdaLio.WhatIf.WhatIfPlanElement.ReadInt64Value<BinaryReader>(BinStream, 22, '\u0014'));
+                    ret.m_lightAsk = BinStream.ReadDouble();
+                    ret.m_lightBid = BinStream.ReadDouble();
+                    ret.m_lightLast = BinStream.ReadDouble();
+                    ret.m_lightUnRealized = BinStream.ReadDouble();
+                    ret.m_lightAskLastTick = new DateTime(BinStream.ReadInt64());
+                    ret.m_lightBidLastTick = new DateTime(BinStream.ReadInt64());
+                    ret.m_lightLastLastTick = new DateTime(BinStream.ReadInt64());
                 }
                 else
                 {
                     ret.m_lightUnRealized = 0d;
-                    DateTime defaultTick = galdaLio.Resources.PortfolioData.GetDefaultDate('B', 85);
+                    DateTime defaultTick = galdaLio.Portfolio.PortfolioViewMarginsPieChartSettings.GetDefaultDate('B', 85);
                     ret.m_lightLastLastTick = defaultTick;
                     ret.m_lightBidLastTick = defaultTick;
                     ret.m_lightAskLastTick = defaultTick;
@@ -331,6 +334,15 @@ namespace galdaLio
                     ret.m_netProfitLossOnDeserialization = BinStream.ReadDouble();
                     if (double.IsInfinity(ret.m_netProfitLossOnDeserialization) || double.IsNaN(ret.m_netProfitLossOnDeserialization))
                         ret.m_netProfitLossOnDeserialization = 0d;
+                }
+
+                // Version 18 adds the position theta and vega targets, each a presence flag and its value.
+                if (version > 17)
+                {
+                    if (BinStream.ReadBoolean())
+                        ret.TargetPositionTheta = BinStream.ReadDouble();
+                    if (BinStream.ReadBoolean())
+                        ret.TargetPositionVega = BinStream.ReadDouble();
                 }
 
                 ret.INT_OnDeserialized();

@@ -222,7 +222,7 @@ namespace beeTheoreticals
 
                     foreach (var strike in strikes)
                     {
-                        settings.Chain.TryGenerateOptionChainElement(tradingClassAndExpiry.Key, exp, strike, out OptionChainElement call, out OptionChainElement put);
+                        OptionChainElement call = settings.Chain.GetElement(tradingClassAndExpiry.Key, exp, strike, OptionSeries.CALL), put = settings.Chain.GetElement(tradingClassAndExpiry.Key, exp, strike, OptionSeries.PUT);
                         if (call != null)
                         {
                             optionChainElements.Add(call);
@@ -550,7 +550,7 @@ namespace beeTheoreticals
             state.elements = new List<OptionChainElement>();
             foreach (var strike in strikes)
             {
-                settings.Chain.TryGenerateOptionChainElement(tradingClass, expiry, strike, out OptionChainElement elementCall, out OptionChainElement elementPut);
+                OptionChainElement elementCall = settings.Chain.GetElement(tradingClass, expiry, strike, OptionSeries.CALL), elementPut = settings.Chain.GetElement(tradingClass, expiry, strike, OptionSeries.PUT);
 
                 if (elementCall != null)
                 {
@@ -592,7 +592,7 @@ namespace beeTheoreticals
             // stopped the loop. The per-element finally already removes normal entries.
             foreach (var subscribed in state.subscribedSymbols)
             {
-                var dataFeed = subscribed.Key?.DataFeed;
+                var dataFeed = AvailableDataFeeds.GetBySymbolSelection(subscribed.Key);
                 if (dataFeed != null)
                 {
                     dataFeed.UnSubscribe(subscribed.Key);
@@ -641,7 +641,7 @@ namespace beeTheoreticals
                     }
 
                     previousStrike = nearestStrike;
-                    settings.Chain.TryGenerateOptionChainElement(tradingClass, expiry, nearestStrike, out OptionChainElement call, out OptionChainElement put);
+                    OptionChainElement call = settings.Chain.GetElement(tradingClass, expiry, nearestStrike, OptionSeries.CALL), put = settings.Chain.GetElement(tradingClass, expiry, nearestStrike, OptionSeries.PUT);
 
                     if (call?.Symbol == null || put?.Symbol == null)
                     {
@@ -690,7 +690,7 @@ namespace beeTheoreticals
                     attempts--;
                 }
 
-                zalneBex.Logger.Iceberg.Debug($"[{nameof(TheoreticalParametricAcquisition)}] {expiry} spot {settings.UnderlyingSymbol.FormatPrice(spot)}");
+                zalneBex.Logger.Iceberg.Debug($"[{nameof(TheoreticalParametricAcquisition)}] {expiry} spot {settings.UnderlyingSymbol.GetPriceString(spot)}");
             }
 
             if (state.dividends != null)
@@ -834,7 +834,7 @@ namespace beeTheoreticals
             {
                 AskPrice = t.AskPrice,
                 BidPrice = t.BidPrice,
-                LastPrice = t.LastPrice,
+                LastPrice = t.Price,
                 OpenInterest = t.OpenInterest,
                 DailyVolume = t.DailyVolume
             };
@@ -869,7 +869,7 @@ namespace beeTheoreticals
                     existing.BidPrice = t.BidPrice;
                 }
 
-                var last = t.LastPrice;
+                var last = t.Price;
                 if (last > Double.Epsilon)
                 {
                     existing.LastPrice = last;
@@ -920,7 +920,7 @@ namespace beeTheoreticals
             var now = DateTime.Now;
             var ret = 0D;
 
-            using (var optCalc = OptionCalc.Create(optionChainElement))
+            using (var optCalc = OptionCalcFactory.Create(optionChainElement))
             {                
                 if (optCalc == null)
                 {
@@ -929,36 +929,36 @@ namespace beeTheoreticals
 
                 // Calculation stays off while inputs are set one by one and is switched on only
                 // once all of them are in place.
-                optCalc.SetCalcEnabled(false);
+                optCalc.CalcEnabled = false;
                 var decimals = -1;
                 if (optionChainElement.Symbol != null)
                 {
-                    var minimumTick = optionChainElement.Symbol.GetMinimumTick(strikeWeightedMid);
+                    var minimumTick = optionChainElement.Symbol.GetMinTick(strikeWeightedMid);
                     if (!minimumTick.IsInvalidNumber())
                     {
-                        decimals = minimumTick.CountDecimalDigits();
+                        decimals = minimumTick.GetDecimalDigits();
                     }
                 }
 
-                optCalc.SetTodayDate(now);
-                optCalc.SetExpiryDate(optionChainElement.Expiry);
-                optCalc.SetStrike(optionChainElement.Strike);
-                optCalc.SetUnderlyingPrice(spot);
-                optCalc.SetRiskFreeRate(riskFreeRate);
-                optCalc.SetForeignRiskFreeRate(riskFreeRateForeign);
+                optCalc.AnalysisDate = now;
+                optCalc.ExpiryDate = optionChainElement.Expiry;
+                optCalc.Strike = optionChainElement.Strike;
+                optCalc.UnderlyingPrice = spot;
+                optCalc.RiskFreeRate = riskFreeRate;
+                optCalc.ForeignRiskFreeRate = riskFreeRateForeign;
                 if (dividendData != null)
                 {
                     // A copy is passed so this calculator does not work on the shared per-class
                     // Dividends, which other threads also read.
-                    optCalc.SetDividends(new Dividends(dividendData));
+                    optCalc.Dividends = new Dividends(dividendData);
                 }
 
-                optCalc.SetCalcEnabled(true);
+                optCalc.CalcEnabled = true;
 
                 var volatility = 0D;
                 if (strikeWeightedMid > Double.Epsilon)
                 {
-                    volatility = optCalc.PriceToIV(strikeWeightedMid, true, decimals, double.NaN, double.NaN, double.NaN);
+                    volatility = optCalc.CalculateVolatility(strikeWeightedMid, true, decimals, double.NaN, double.NaN, double.NaN);
 
                     // Refines the implied volatility to the upper edge of the quote's tick.
                     // Volatility steps up by 0.1 until the model price reaches half a tick above
@@ -967,13 +967,13 @@ namespace beeTheoreticals
                     if (volatility <= 1000.0 && optionChainElement.Symbol != null)
                     {
                         var price = optCalc.Price;
-                        var tick = optionChainElement.Symbol.GetMinimumTick(price);
-                        price = price.RoundToTick(tick);
+                        var tick = optionChainElement.Symbol.GetMinTick(price);
+                        price = price.RoundTick(tick);
                         var upperPrice = price + tick / 2D;
 
                         while (true)
                         {
-                            optCalc.SetCurrentIVUsedInCalcs(optCalc.Volatility + 0.1);
+                            optCalc.SetVolatility(optCalc.Volatility + 0.1, false);
                             if (optCalc.Price >= upperPrice)
                             {
                                 volatility = optCalc.Volatility - 0.1;
@@ -991,7 +991,7 @@ namespace beeTheoreticals
                 {
                     // Without a usable mid, the Greeks are computed at a fixed 0.2 volatility and
                     // the method returns 0.
-                    optCalc.SetCurrentIVUsedInCalcs(0.2);
+                    optCalc.SetVolatility(0.2, false);
                 }
 
                 if (cardinalResult != null && insertStatement != null && syncObject != null)
@@ -1174,7 +1174,7 @@ namespace beeTheoreticals
                     // subscribing.
                     element.Expiry = this.expiryDate;
                     element.Symbol.Expiry = this.expiryDate;
-                    var dp = element.Symbol.DataFeed;
+                    var dp = AvailableDataFeeds.GetBySymbolSelection(element.Symbol);
                     if (dp == null)
                     {
                         // Elements without a feed are reported but never subscribed; they still

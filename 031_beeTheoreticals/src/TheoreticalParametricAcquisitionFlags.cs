@@ -36,6 +36,26 @@ namespace beeTheoreticals
         /// <summary>
         /// Don't save the resulting data to the database
         /// </summary>
-        DontSaveToDatabase = 0x10
+        DontSaveToDatabase = 0x10,
+
+        /// <summary>
+        /// The fit runs on the market's quotes (the surface refresh of an underlying asks for it).
+        /// </summary>
+        MARKET = 0x20,
+
+        /// <summary>
+        /// Implied volatilities are solved with Newton-Raphson.
+        /// </summary>
+        SolveIVUsingNewtonRaphson = 0x40,
+
+        /// <summary>
+        /// Where Newton-Raphson does not converge, the implied volatility falls back to a binary search.
+        /// </summary>
+        SolveIVUsingNewtonRaphsonFallbackBinarySearch = 0x80,
+
+        /// <summary>
+        /// Expiries are taken by date, without their time of day.
+        /// </summary>
+        UseApproximateExpirations = 0x100
     }
 }

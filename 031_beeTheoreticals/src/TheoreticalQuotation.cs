@@ -134,6 +134,9 @@ namespace beeTheoreticals
 
 
 
+        /// <summary>The underlying price the quote was computed at.</summary>
+        public double UnderlyingPrice { get; set; }
+
         double _ti_displayPrice;
 
 
@@ -239,6 +242,7 @@ namespace beeTheoreticals
                 RiskFreeRate = rhs.RiskFreeRate;
 
                 DisplayPrice = rhs.DisplayPrice;
+                UnderlyingPrice = rhs.UnderlyingPrice;
             }
         }
 
@@ -282,6 +286,7 @@ namespace beeTheoreticals
                 RiskFreeRate = rhs.RiskFreeRate;
 
                 DisplayPrice = rhs.DisplayPrice;
+                UnderlyingPrice = rhs.UnderlyingPrice;
             }
         }
 

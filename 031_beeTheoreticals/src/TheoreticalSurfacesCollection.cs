@@ -94,6 +94,20 @@ namespace beeTheoreticals
             }
         }
 
+        /// <summary>
+        /// The call and put surfaces of the collection's unnamed class, created at the given volatility when missing.
+        /// </summary>
+        public Tuple<TheoreticalSurface, TheoreticalSurface> GetContainer(double volatility)
+        {
+            return Surfaces.GetOrAdd(string.Empty, key =>
+            {
+                TheoreticalSurface call = TheoreticalSurface.CreateDefaultSurface(OptionSeries.CALL), put = TheoreticalSurface.CreateDefaultSurface(OptionSeries.PUT);
+                call.Flat(volatility);
+                put.Flat(volatility);
+                return Tuple.Create(call, put);
+            });
+        }
+
         public void SetSurfacesName(string name)
         {
             if (Surfaces == null) return;

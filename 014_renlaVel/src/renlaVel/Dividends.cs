@@ -6,7 +6,7 @@ using System.Collections.Concurrent;
 
 namespace renlaVel
 {
-    public class Dividends
+    public class Dividends : IDisposable
     {
         /// <summary>
         /// Older or partial loads may leave the dictionaries null; this restores empty ones so the
@@ -127,6 +127,14 @@ namespace renlaVel
                 Items.Clear();
             if (RealizedDividends != null)
                 RealizedDividends.Clear();
+        }
+
+        /// <summary>
+        /// The owner drops its dividends: the entries are cleared.
+        /// </summary>
+        public virtual void Dispose()
+        {
+            Clear();
         }
 
         /// <summary>

@@ -36,6 +36,10 @@ namespace Loader
         {
         }
 
+        internal PaperTrade2(Security security, SingleRealMarketOrder order) : base(security, order)
+        {
+        }
+
         internal PaperTrade2(Trade trade) : base(trade)
         {
             // Only a PaperTrade2 source carries a primary-currency fill price to copy. Any other

@@ -254,7 +254,7 @@ namespace galdaLio.Portfolio
                     return 1.0;
                 }
                 
-                double value = pricingCache.Correlation.GetCurrentCorrelation(underlyingName, this.state.LastError);
+                double value = pricingCache.Correlation.GetValue(underlyingName, this.state.LastError);
                 
                 if (Math.Abs(value) < double.Epsilon)
                 {

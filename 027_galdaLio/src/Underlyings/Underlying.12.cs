@@ -234,7 +234,7 @@ namespace galdaLio.Underlyings
                     // the options.
                     if (paql != null
                         && paql.Surfaces != null
-                        && paql.Surfaces.Count > 0)
+                        && paql.Surfaces.Surfaces.Count > 0)
                     {
                         Portfolio.PortfolioViewSettings.CalculateTheoreticalSurfaces(
                             m_symbol,

@@ -82,13 +82,13 @@ namespace galdaLio.Underlyings
 
                 Func<string, DateTime, double> getNetPriceFunction = (symbol, expiration) =>
                 {
-                    // A null net price is turned into 0, so the fit always receives a number.
-                    var result = this.m_currency.CalculateNetPrice(Symbol, symbol, expiration) ?? 0;
+                    // The net price as of today, from the last price (as NetPriceProvider).
+                    var result = this.GetNetPrice(DateTime.Today, symbol, expiration, GetProfitLossPrice(ProfitLossPrice.LAST));
 
                     return result;
                 };
 
-                var getDividendsFunction = new Func<string, DateTime, Dividends>((symbol, expiry) => { return this.GetDividends(symbol, expiry); });
+                var getDividendsFunction = new Func<string, DateTime, Dividends>((symbol, expiry) => { return this.GetDividendsForDate(expiry); });
 
                 if (chain != null)
                 {
@@ -125,14 +125,14 @@ namespace galdaLio.Underlyings
                                     {
                                         // Both counters are still 0 here, so every fitted surface
                                         // is stamped with 0 acquired and 0 total points.
-                                        surface.Value.Item1.AcquiredPoints = acquiredPoints;
-                                        surface.Value.Item1.TotalPoints = totalPoints;
+                                        surface.Value.Item1.ValidAcquiredPoints = acquiredPoints;
+                                        surface.Value.Item1.AcquiredPoints = totalPoints;
                                     }
 
                                     if (surface.Value.Item2 != null)
                                     {
-                                        surface.Value.Item2.AcquiredPoints = acquiredPoints;
-                                        surface.Value.Item2.TotalPoints = totalPoints;
+                                        surface.Value.Item2.ValidAcquiredPoints = acquiredPoints;
+                                        surface.Value.Item2.AcquiredPoints = totalPoints;
                                     }
 
                                     // Success needs just one non-null entry; entries with null
@@ -218,7 +218,7 @@ namespace galdaLio.Underlyings
 
                 Func<string, DateTime, double> getNetPriceFunction = (symbol, expiration) =>
                 {
-                    var result = this.m_currency.CalculateNetPrice(Symbol, symbol, expiration) ?? 0;
+                    var result = this.GetNetPrice(DateTime.Today, symbol, expiration, GetProfitLossPrice(ProfitLossPrice.LAST));
 
                     return result;
                 };

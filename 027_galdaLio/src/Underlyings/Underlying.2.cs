@@ -267,7 +267,7 @@ namespace galdaLio.Underlyings
             if (ss != null)
             {
                 // init dividends
-                m_dividends = DividendHelper.GetDividendsForSecurity(ss.SecurityID);
+                m_dividends = SymbolManagerConnector.Connection.GetDividendsObjectBySecurityID(ss.SecurityID);
             }
             // The download starts last, after the maps, downloader and dividends are ready, so
             // completion handlers see a fully built object.

@@ -186,7 +186,7 @@ namespace galdaLio.Underlyings
 					}
 				}
 
-				if (il && theoreticalSurfaces != null && optionChainClosure.Chain != null)
+				if (downloadFlag && theoreticalSurfaces != null && optionChainClosure.Chain != null)
 				{
 					// Get the theoretivalSurface min, max tenor strikes values
 					Tuple<TheoreticalSurface, TheoreticalSurface> stddev_values;

@@ -183,7 +183,7 @@ namespace galdaLio.Underlyings
             {
                 return null;
             }
-            return (TaSdkField)PrinoTec.EasyScript.TASDK.HistoricalVolatility((TaSdkField)field, periods);
+            return (TaSdkField)PrinoTec.EasyScript.TechnicalAnalysis.HistoricalVolatility((TaSdkField)field, periods);
         }
 
         [System.Security.SecuritySafeCritical]

@@ -225,7 +225,7 @@ namespace galdaLio.Options.FX
             {
                 return null;
             }
-            object result = TASDK.HistoricalVolatility(field, periods, barHistory, standardDeviations);
+            object result = TechnicalAnalysis.HistoricalVolatility(field, periods, barHistory, standardDeviations);
             return result as TaSdkField;
         }
 
