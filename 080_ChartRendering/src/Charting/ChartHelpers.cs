@@ -19,7 +19,8 @@ namespace Charting
         internal static double AbsoluteValue(double value, int key, int salt) => Math.Abs(value);
         internal static double Ⴄ(double value, int key, int salt) => Math.Abs(value);
         /// <summary>The semilog price axis works on the decimal logarithm of the price.</summary>
-        internal static double Transform(double value, int key, int salt) => Math.Log10(value);
+        // key ^ salt picks the operation, as in DoubleHelper.Evaluate: 27 the decimal logarithm, otherwise the absolute value.
+        internal static double Transform(double value, int key, int salt) => (key ^ salt) == 27 ? Math.Log10(value) : Math.Abs(value);
         internal static double RoundToTick(double value, int key, int salt) => Math.Round(value);
         internal static void OffsetRect(ref D2DRect rect, float dx, float dy, char key, int salt) { rect.left += dx; rect.right += dx; rect.top += dy; rect.bottom += dy; }
         internal static void EndRendering(D2DGraphics g, int key, char salt) => g.EndRender();
@@ -34,7 +35,8 @@ namespace Charting
         internal static extern bool PostMessage(HandleRef hWnd, uint msg, IntPtr wParam, IntPtr lParam);
     }
 
-    internal static class MathHelpers2
+    // The candle-footprint price style's renderer (StockChartControl.PriceStyle); its drawing members are not in the tree.
+    internal sealed class MathHelpers2 : SeriesIndicator
     {
         internal static float Min(float first, float second, char key, int salt) => Math.Min(first, second);
         internal static float MinOf(float first, float second, char key, int salt) => Math.Min(first, second);
@@ -52,7 +54,8 @@ namespace Charting
         internal static double Magnitude(double value, int key, int salt) => Math.Abs(value);
     }
 
-    internal sealed partial class AreaSeriesRenderer2
+    // The candle-volume price style's renderer (StockChartControl.PriceStyle); its drawing members are not in the tree.
+    internal sealed partial class AreaSeriesRenderer2 : SeriesIndicator
     {
         internal static Calendar GetCalendar<T0>(T0 culture, char key, int salt) where T0 : CultureInfo => culture.Calendar;
         internal static double GetDepthPrice(MarketDepthItem item, int key, int salt) => item.Price;
@@ -66,9 +69,12 @@ namespace Charting
     {
         internal static void InvalidateControl<T0>(T0 control, char key, char salt) where T0 : D2DControl => control.Invalidate();
         internal static double ReadBidPrice<T0>(T0 tick, int key, char salt) where T0 : Tick => tick.BidPrice;
+        // Every VolumeOverlay member in declaration order, as SupportResistanceZonesLengthExtensions.GetAvailableItems does.
+        internal static System.Collections.Generic.IEnumerable<StockChartDX.VolumeOverlay> GetAvailableItems() => System.Linq.Enumerable.Cast<StockChartDX.VolumeOverlay>(Enum.GetValues(typeof(StockChartDX.VolumeOverlay)));
     }
 
-    internal static class DomHeatmapIndicator
+    // The heatmap price style's renderer (StockChartControl.PriceStyle); its drawing members are not in the tree.
+    internal sealed class DomHeatmapIndicator : SeriesIndicator
     {
         internal static bool IsInvalidSize(ref D2DSize size, int key, char salt) => float.IsNaN(size.width) || float.IsNaN(size.height);
     }

@@ -202,7 +202,7 @@ namespace StockChartDX
 							return false;
 						}
 
-						if (!df.CONFIG.Features.HasFlag(DataFeed.DatafeedFeatures.StreamingLevelTwo))
+						if (!df.CONFIG.Features.HasFlag(DataFeed.DatafeedFeatures.DOM))
 						{
 							error = LocalizedStrings.GetStyleAltText();
 							return false;

@@ -128,12 +128,12 @@ namespace StockChartDX
             int result;
             try
             {
-                // -1 means the index is out of range, the panel is null, or the panel is not
-                // linked or not visible; the same value is returned on error.
+                // -1 means the index is out of range, the panel is null, or the panel is
+                // released (its flag set by Release) or not visible; the same value is returned on error.
                 if (Panel > -1 && Panel < this.seriesList.Count)
                 {
                     ChartObjectStore ind = this.seriesList[Panel];
-                    if (ind != null && ind.ReadLinkedFlag() && ind.IsCrosshairVisible)
+                    if (ind != null && !ind.ReadLinkedFlag() && ind.IsCrosshairVisible)
                     {
                         num = (int)Math.Round(ind.PriceToY(Value));
                     }
