@@ -39,6 +39,8 @@ namespace calneVo
         GAMMA_EXPOSURE_HEDGE = 97,
         CONVERSION_STRATEGY_FINDER = 98,
         ADVANCED_PUT_CALL_PARITY = 99,
-        PREMIUM_INTELLIGENCE = 100
+        PREMIUM_INTELLIGENCE = 100,
+        // its code is not in the source: a number no licence grants, so the Bloomberg data check refuses
+        BLOOMBERG_DATA = 1000
     }
 }
