@@ -24,7 +24,7 @@ namespace lorreRia
             if (tick.SymbolSelection == null) return;
             if (ChartSelection == null) return;
             if (ChartSelection.SymbolSelection == null) return;
-            if (tick.SymbolSelection.CompareTo(ChartSelection.SymbolSelection) != 0) return;
+            if (tick.SymbolSelection.CompareForRealtime(ChartSelection.SymbolSelection) != 0) return;
 
             // The session filter is skipped for ticks without a time, so those always pass.
             if (tick.Time != DateTime.MinValue)
@@ -127,7 +127,7 @@ namespace lorreRia
                         {
                             try
                             {
-                                m_SGrid.Refresh();
+                                gridRow?.DataGridView?.Refresh();
                             }
                             catch (Exception ex)
                             {
@@ -161,7 +161,7 @@ namespace lorreRia
             m_rangeBarsMaxConsecutiveReds = 0;
             m_rangeBarsTotalNumSwings = 0;
 
-            double[] closes = m_Bars.Close;
+            double[] closes = m_Bars.GetCloseAsArray(0);
             if (closes == null || closes.Length < 3)
                 return;
 
@@ -274,7 +274,7 @@ namespace lorreRia
                     {
                         // Only bars dated on this day, as given by
                         // DataManager.UTCDateTimeFromEastEurope, are counted.
-                        DateTime todayUtc = DataManager.UTCDateTimeFromEastEurope.Date;
+                        DateTime todayUtc = DataFeed.DataManager.UTCDateTimeFromEastEurope.Date;
 
                         foreach (BarInterface bar in bars)
                         {

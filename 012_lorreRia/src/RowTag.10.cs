@@ -42,7 +42,7 @@ namespace lorreRia
 					if (UserNotes == null) UserNotes = String.Empty;
 
 					// Current Chart Selection
-					deserializeBw.Write((int)ChartSelection);
+					deserializeBw.Write(ChartSelection);
 					deserializeBw.Write(BarsCount);
 
 					deserializeBw.Write((int)this.PLMode);
@@ -54,7 +54,7 @@ namespace lorreRia
 					deserializeBw.Write(this.TrailingStopRiskPercent.Value);
 					deserializeBw.Write(this.AskMoneyManagementConfirmation);
 
-					this.m_manualPosition.Save(deserializeBw);
+					deserializeBw.Write(this.m_manualPosition);
 
 					if (this.m_bid != null)
 					{
@@ -165,7 +165,7 @@ namespace lorreRia
 					// writes them; changing that order breaks all saved rows.
 					RowTag rt = new RowTag()
 					{
-						ChartSelection = (ChartSelection)sBr.ReadInt32(),
+						ChartSelection = sBr.ReadChartSelection(),
 						BarsCount = sBr.ReadInt32(),
 						PLMode = (ProfitLossCalcMode)sBr.ReadInt32(),
 						UserNotes = sBr.ReadString()
@@ -177,7 +177,7 @@ namespace lorreRia
 					rt.TrailingStopRiskPercent.Value = sBr.ReadDouble();
 					rt.AskMoneyManagementConfirmation = sBr.ReadBoolean();
 
-					rt.m_manualPosition = WatchlistItemIndicators.ReadOpenPosition(sBr);
+					rt.m_manualPosition = sBr.ReadPortfolioItem();
 
 					// Version 1 rows hold no price slot identifiers, so all six stay null; from
 					// version 2 on exactly six 16-byte identifiers follow, in bid, ask, last,
@@ -187,42 +187,42 @@ namespace lorreRia
 						Guid bidID = new Guid(sBr.ReadBytes(16));
 						if (bidID != Guid.Empty)
 						{
-							rt.m_bid = new ValueItem(default(double));
+							rt.m_bid = new ValueItem();
 							rt.m_bid.SetID(bidID);
 						}
 
 						Guid askID = new Guid(sBr.ReadBytes(16));
 						if (askID != Guid.Empty)
 						{
-							rt.m_ask = new ValueItem(default(double));
+							rt.m_ask = new ValueItem();
 							rt.m_ask.SetID(askID);
 						}
 
 						Guid lastID = new Guid(sBr.ReadBytes(16));
 						if (lastID != Guid.Empty)
 						{
-							rt.m_last = new ValueItem(default(double));
+							rt.m_last = new ValueItem();
 							rt.m_last.SetID(lastID);
 						}
 
 						Guid plID = new Guid(sBr.ReadBytes(16));
 						if (plID != Guid.Empty)
 						{
-							rt.m_profitLoss = new ValueItem(default(double));
+							rt.m_profitLoss = new ValueItem();
 							rt.m_profitLoss.SetID(plID);
 						}
 
 						Guid averagePriceID = new Guid(sBr.ReadBytes(16));
 						if (averagePriceID != Guid.Empty)
 						{
-							rt.m_averagePrice = new ValueItem(default(double));
+							rt.m_averagePrice = new ValueItem();
 							rt.m_averagePrice.SetID(averagePriceID);
 						}
 
 						Guid quantityID = new Guid(sBr.ReadBytes(16));
 						if (quantityID != Guid.Empty)
 						{
-							rt.m_quantity = new ValueItem(default(double));
+							rt.m_quantity = new ValueItem();
 							rt.m_quantity.SetID(quantityID);
 						}
 					}

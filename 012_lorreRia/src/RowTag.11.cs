@@ -74,7 +74,7 @@ namespace lorreRia
                     return 0d;
                 }
 
-                AveragePrice = openPos.GetAveragePrice(ChartSelection.SymbolSelection);
+                AveragePrice = openPos.GetRealAveragePrice(ChartSelection.SymbolSelection);
                 Quantity = openPos.Quantity;
 
                 double price = Last;
@@ -109,12 +109,12 @@ namespace lorreRia
 
                 if (!price.IsValidPrice() && ChartSelection != null && ChartSelection.SymbolSelection != null)
                 {
-                    DataFeed.Tick lastTick = GetLastTick(ChartSelection.SymbolSelection.ToString());
+                    DataFeed.Tick lastTick = DataFeed.TickCache.GetCurrentSnapshot(ChartSelection.SymbolSelection);
                     if (lastTick != null)
-                        price = lastTick.GetPrice();
+                        price = lastTick.TryGetLast();
                 }
 
-                double profitLoss = openPos.CalcProfitLoss(ChartSelection.SymbolSelection, price);
+                double profitLoss = ChartSelection.SymbolSelection.GetProfitLoss(openPos.Quantity, AveragePrice, price);
                 ProfitLoss = profitLoss;
                 CurrentProfitLoss.Value = profitLoss;
                 // MaxProfit only ever rises while a position stays open; it resets when the

@@ -326,7 +326,7 @@ namespace lorreRia
 				m_realMarketOpenPosition.Value = null;
 				// The portfolio handler is removed from the feed, so the feed no longer holds a
 				// reference to a removed row.
-				IDataFeed dataFeed = WatchlistItem.GetDataFeed(ChartSelection);
+				IDataFeed dataFeed = AvailableDataFeeds.GetByChartSelection(ChartSelection);
 				if (dataFeed != null)
 				{
 					dataFeed.OnPortfolioChanged -= Df_OnPortfolioChanged;

@@ -39,7 +39,7 @@ namespace lorreRia
 
                 DateTime startTime, endTime;
 
-                ChartSelection.SymbolSelection.GetTradingPeriod(currentDateTime, out startTime, out endTime);
+                ChartSelection.SymbolSelection.GetCurrentTimeSession(currentDateTime, out startTime, out endTime);
 
                 // The filter is applied only when both session bounds are real dates. If either is
                 // MinValue or MaxValue, nothing changes and the running history context keeps

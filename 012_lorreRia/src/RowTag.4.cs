@@ -58,7 +58,7 @@ namespace lorreRia
                 m_historyContextIDToStop = Guid.Empty;
             }
 
-            Control control = DataManager.mainForm;
+            Control control = beeUI.Globals.MainFormInstance;
             // Without a main form handle nothing can be marshalled to the UI thread, so the result
             // is dropped and the finally block is not reached.
             if (control == null || !control.IsHandleCreated)
@@ -91,7 +91,7 @@ namespace lorreRia
                     m_historicalDataError.Value = error;
                     Logger.Main.DebugFormat("61301bcc hist request failed, code=[{0}]", error);
 
-                    IDataFeed dataFeed = ChartSelection.DataFeed;
+                    IDataFeed dataFeed = AvailableDataFeeds.GetByChartSelection(ChartSelection);
                     if (dataFeed == null)
                         return;
 

@@ -261,7 +261,7 @@ namespace lorreRia
 
             const int numLastRBsToCheck = 25;
 
-            var values = m_Bars.GetValues();
+            var values = m_Bars.GetCloseAsArray(0);
             if (values == null || values.Length < 3)
                 return;
 
@@ -343,7 +343,7 @@ namespace lorreRia
 
         private void StartGetOpenPosition(bool subscribeEvent = true)
         {
-            var df = ChartSelection;
+            var df = AvailableDataFeeds.GetByChartSelection(ChartSelection);
             if (df == null)
                 return;
 
@@ -351,8 +351,7 @@ namespace lorreRia
             // subscribeEvent true would attach the handler again.
             DelayedActions.AddAction(250, () =>
                 {
-                    if (subscribeEvent)
-                        df.SymbolSelection.OnPortfolioChanged += Df_OnPortfolioChanged;
+                    SubscribeRealMarketPositionUpdate(subscribeEvent, df);
                 });
         }
 

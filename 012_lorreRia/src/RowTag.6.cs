@@ -19,7 +19,7 @@ namespace lorreRia
                 price = (Ask > double.Epsilon && Bid > double.Epsilon) ? (Ask + Bid) / 2 : (Ask > double.Epsilon ? Ask : Bid);
             // A result of 0 means no quote and no bars were available.
             if (price < double.Epsilon && m_Bars != null)
-                price = m_Bars.LastPrice;
+                price = m_Bars.GetLastPrice();
             return price;
         }
 
@@ -41,7 +41,7 @@ namespace lorreRia
             OpenPosition openPos = null;
             // The price is read when the lambda runs, not when it is created. A null position
             // yields 0.
-            Func<double> profitOf = () => openPos?.CurrentProfit(GetLastPrice()) ?? 0;
+            Func<double> profitOf = () => openPos == null ? 0 : ChartSelection.SymbolSelection.GetProfitLoss(openPos.Quantity, openPos.GetRealAveragePrice(ChartSelection.SymbolSelection), GetLastPrice());
             if (m_manualPosition != null)
             {
                 openPos = m_manualPosition;
@@ -60,11 +60,11 @@ namespace lorreRia
         {
             // Without a provider, order status can't be resolved, so the row reports no pending
             // orders.
-            if (ChartSelection.Provider != null)
+            if (AvailableDataFeeds.GetByChartSelection(ChartSelection) != null)
             {
                 foreach (var orderId in Orders)
                 {
-                    SingleRealMarketOrder sRMOrder = ChartSelection.Provider.GetSingleRealMarketOrderFromID(orderId.Key);
+                    SingleRealMarketOrder sRMOrder = AvailableDataFeeds.GetByChartSelection(ChartSelection).GetSingleRealMarketOrderFromID(orderId.Key);
                     // Pending, Working and WorkingStop all count as open. IDs the provider can't
                     // resolve are ignored.
                     if (sRMOrder != null && (sRMOrder.Status == OrderStatus.Pending || sRMOrder.Status == OrderStatus.Working || sRMOrder.Status == OrderStatus.WorkingStop))

@@ -46,7 +46,7 @@ namespace lorreRia
 			if (ChartSelection.SymbolSelection == null)
 				return false;
 			
-			IDataFeed dataFeed = ChartSelection.DataFeed;
+			IDataFeed dataFeed = AvailableDataFeeds.GetByChartSelection(ChartSelection);
 
 			if (dataFeed == null)
 			{
@@ -193,7 +193,7 @@ namespace lorreRia
 			if (ChartSelection.SymbolSelection == null)
 				return errMsgs;
 
-			IDataFeed dataFeed = ChartSelection.DataFeed;
+			IDataFeed dataFeed = AvailableDataFeeds.GetByChartSelection(ChartSelection);
 			if (dataFeed == null)
 				return errMsgs;
 

@@ -182,7 +182,7 @@ namespace lorreRia
             if (double.IsNaN(last) || last < Double.Epsilon)
             {
               if (m_Bars != null)
-                last = m_Bars.LastPrice;
+                last = m_Bars.GetLastPrice();
             }
 
             if (double.IsNaN(last) || last < Double.Epsilon)
@@ -191,7 +191,7 @@ namespace lorreRia
             }
             else
             {
-              IDataFeed df = ChartSelection.DataFeed;
+              IDataFeed df = AvailableDataFeeds.GetByChartSelection(ChartSelection);
               if (df == null)
               {
                 return 6;
@@ -247,7 +247,7 @@ namespace lorreRia
     /// <summary>
     /// This returns the bars count, a value that determines how much historical data was downloaded.
     /// </summary>
-    public int EffectiveBarsCount => m_Bars == null ? 0 : m_Bars.LastIndex;
+    public int EffectiveBarsCount => m_Bars == null ? 0 : m_Bars.Count - 1;
 
     /// <summary>
     /// The range percent indicates the percentage of the rangeof the Bar Serie. It is used to calculate indicators such as RangeBars, Greens etc.

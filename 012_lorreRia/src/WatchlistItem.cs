@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using calneVo;
 using zalneBex;
+using DataFeed;
 
 namespace lorreRia
 {
@@ -394,7 +395,7 @@ namespace lorreRia
                 if (ChartSelection.SymbolSelection == null)
                     return;
 
-                if (tick.SymbolSelection.CompareTo(ChartSelection.SymbolSelection) != 0)
+                if (tick.SymbolSelection.CompareForRealtime(ChartSelection.SymbolSelection) != 0)
                     return;
             }
 
@@ -563,7 +564,7 @@ namespace lorreRia
                     if (b is not DataFeed.BarInterface bar)
                         continue;
 
-                    if (bar.BeginningTime.Date != currentDay)
+                    if (bar.Date.Date != currentDay)
                         continue;
 
                     totalVolume += bar.Volume;
@@ -578,7 +579,7 @@ namespace lorreRia
         public string GetPriceHTMLString(double price)
         {
             if (ChartSelection != null && ChartSelection.SymbolSelection != null)
-                return ChartSelection.SymbolSelection.FormatPrice(price);
+                return ChartSelection.SymbolSelection.GetPriceString(price);
             return price.ToString(PriceFormat, CultureInfo.InvariantCulture);
         }
 
@@ -604,7 +605,7 @@ namespace lorreRia
             if (!(last > 0))
             {
                 if (DataFeed.HistoryContextManager.GetBarSeries(internalID) is DataFeed.BarSerie bars)
-                    last = ((DataFeed.BarSerieInterface)bars).LastClose;
+                    last = ((DataFeed.BarSerieInterface)bars).GetLastPrice();
             }
 
             if (!(last > 0))
@@ -646,7 +647,7 @@ namespace lorreRia
             if (currentDateTime == DateTime.MinValue)
                 currentDateTime = DateTime.Now;
 
-            ChartSelection.SymbolSelection.GetCurrentSessionTimes(currentDateTime, out start, out end);
+            ChartSelection.SymbolSelection.GetCurrentTimeSession(currentDateTime, out start, out end);
             if (start == DateTime.MinValue)
                 return;
 
@@ -757,7 +758,7 @@ namespace lorreRia
                     // as Read expects.
                     double tmp = RangeBars == null ? 1 : RangeBars.RangePercent;
 
-                    DataFeed.SerializationSupport.Write(bin, ChartSelection);
+                    bin.Write(ChartSelection);
                     bin.Write(UserNotes);
 
                     SerializationSupport.Write(bin, MoneyManagement);
@@ -799,7 +800,7 @@ namespace lorreRia
                         WatchlistItem item = new WatchlistItem
                         {
                             //! ChartSelection
-                            ChartSelection = DataFeed.SerializationSupport.ReadChartSelection(bin)
+                            ChartSelection = bin.ReadChartSelection()
                         };
 
                         // This integer is read only to advance the stream; its value is not used.
@@ -869,7 +870,7 @@ namespace lorreRia
 
                     WatchlistItem buffer = new WatchlistItem
                     {
-                        ChartSelection = DataFeed.SerializationSupport.ReadChartSelection(bin),
+                        ChartSelection = bin.ReadChartSelection(),
                         UserNotes = bin.ReadString(),
                         MoneyManagement = SerializationSupport.ReadWatchlistMoneyManagement(bin)
                     };

@@ -196,7 +196,7 @@ namespace lorreRia
             if (!indiResults.TryGetValue(outputIndex, out double value)) 
                 return null;
 
-            var dataFeed = m_owner?.ChartSelection?.SymbolSelection?.Feed;
+            var dataFeed = AvailableDataFeeds.GetBySymbolSelection(m_owner?.ChartSelection?.SymbolSelection);
 
             // Without a data feed, no tick precision is known and the value is not returned.
             if (null == dataFeed as IDataFeed)

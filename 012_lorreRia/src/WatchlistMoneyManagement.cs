@@ -426,7 +426,7 @@ namespace lorreRia
                         currentPrice = last;
 
 
-                    double profit = pi.CalculatePriceProfitLoss(mSelection, currentPrice);
+                    double profit = mSelection.GetProfitLoss(pi.Quantity, AveragePrice, currentPrice);
                     ProfitLoss = profit;
                     CurrentProfitLoss.Value = profit;
                     // MaxProfit only ratchets upward here. It is reset only by Clear or when no
@@ -505,7 +505,7 @@ namespace lorreRia
             bw.Write(TrailingStopRiskPercent.Value);
             bw.Write(AskMoneyManagementConfirmation.Value);
             bw.Write(MoneyManagementEnabled.Value);
-            DataFeed.SerializationSupport.Write(bw, ManualOpenPosition.Value);
+            bw.Write(ManualOpenPosition.Value);
 
 
             LoadSave.Write(a, ms);
@@ -541,7 +541,7 @@ namespace lorreRia
                 mm.TrailingStopRiskPercent.Value = br.ReadDouble();
                 mm.AskMoneyManagementConfirmation.Value = br.ReadBoolean();
                 mm.MoneyManagementEnabled.Value = br.ReadBoolean(); 
-                mm.ManualOpenPosition.Value = DataFeed.SerializationSupport.ReadPortfolioItem(br);
+                mm.ManualOpenPosition.Value = br.ReadPortfolioItem();
                 
                 res = mm;
             }

@@ -333,7 +333,7 @@ namespace lorreRia
 
 			// Reads from the reader's current position; a mismatched gate returns before anything
 			// is consumed from the stream.
-			return DataFeed.SerializationSupport.ReadChartSelection(reader) as DataFeed.ChartSelection;
+			return reader.ReadChartSelection() as DataFeed.ChartSelection;
 		}
 
 		[SecuritySafeCritical]

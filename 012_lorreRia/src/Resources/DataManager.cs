@@ -5,9 +5,28 @@ using System.Security;
 
 namespace lorreRia.Resources
 {
+    // The table behind the named texts and string ids below (Price_*, Average_*, DM_*, Status*, GetString) is not in the source: they return no text.
     [System.CodeDom.Compiler.GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
     internal sealed class DataManager
     {
+        internal static string Price_Bid => null;
+        internal static string Price_Ask => null;
+        internal static string Price_Last => null;
+        internal static string Price_DailyProfitLoss => null;
+        internal static string Average_Price => null;
+        internal static string Average_Lots => null;
+        internal static string DM_Caption => null;
+        internal static string DM_NoChartSelection => null;
+        internal static string DM_DataFeedNotOpen => null;
+        internal static string DM_OpenCloseFailed => null;
+        internal static string DM_MoneyMgmtSignalFailed => null;
+        internal static string DM_PlaceOrderFailed => null;
+        internal static string StatusNotStarted() => null;
+        internal static string StatusDownloading() => null;
+        internal static string StatusOk() => null;
+        internal static string StatusError() => null;
+        internal static string GetString(int id) => null;
+
         private static global::System.Resources.ResourceManager resourceMan;
         private static CultureInfo resourceCulture;
 
@@ -235,7 +254,7 @@ namespace lorreRia.Resources
         {
             if ((e ^ g) != 108)
                 return d;
-            return a.GetProfitLoss(c, d);
+            return c.GetProfitLoss(a.Quantity, a.GetRealAveragePrice(c), d);
         }
 
         [SecuritySafeCritical]
@@ -406,5 +425,10 @@ namespace lorreRia.Resources
                 return null;
             return DataFeed.TickCache.GetCurrentSnapshot(a);
         }
+    }
+
+    internal static class DataManager_StringConsts
+    {
+        internal const int String_Loc_11 = 11, String_Loc_12 = 12, String_Loc_22 = 22, String233 = 233, String234 = 234;
     }
 }
