@@ -6,7 +6,6 @@ using fenviLin;
 using System.Threading;
 using beeUserFunctionManager;
 using calneVo;
-using Debugger = zalneBex.Debugger;
 
 namespace beeOptimizer
 {

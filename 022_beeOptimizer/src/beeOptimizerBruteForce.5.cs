@@ -131,12 +131,12 @@ namespace beeOptimizer
             }
             catch (Exception ex2)
             {
-                Logger.Instance.Error(ex2);
+                Logger.Main.Error(ex2);
             }
             var aroBarSerie = new BarSerie();
             foreach (Bar iBar in Bars.Values)
             {
-                aroBarSerie.Add(iBar.DateTime, iBar.Open, iBar.High, iBar.Low, iBar.Close, iBar.Volume);
+                aroBarSerie.Append(iBar.Date, iBar.Open, iBar.High, iBar.Low, iBar.Close, iBar.Volume);
             }
 
             ctx.cx = new ReadOnlyBarSerie(aroBarSerie);
@@ -149,7 +149,7 @@ namespace beeOptimizer
             ctx.Ⴅ = 0;
             var ay = new Serie(_NomeSottostante, _NomeSottostante, _NomeSottostante, Bars, _TimeFrame);
             var az = new List<Serie> { ay };
-            Ⴄ = new BackTesterOptimizer(_TS_ID, _Amount, _TassoInteressePercentuale, az, _NomeSottostante, _TimeFrame, _Amount, _Quantity);
+            optimizer = new BackTesterOptimizer(_TS_ID, _Amount, _TassoInteressePercentuale, az, _NomeSottostante, _TimeFrame, _Amount, _Quantity);
             ctx.Ⴗ = new ParallelOptions
             {
                 CancellationToken = _CancellationTokenSource.Token,

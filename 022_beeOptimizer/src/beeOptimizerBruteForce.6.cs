@@ -6,8 +6,6 @@ using fenviLin.TradingObjects;
 using calneVo;
 using beeUserFunctionManager;
 using System.Windows.Forms;
-using beeOptimizer.DNA;
-using beeOptimizer.GA;
 
 namespace beeOptimizer
 {
@@ -33,8 +31,8 @@ namespace beeOptimizer
             {
                 // Ottengo i dati per il BackTestOptimizzazione
                 double conto = 0d;
-                double fixedcost = strategyStatus.OneWayCommission;
-                double varcost = strategyStatus.SlipPage;
+                double fixedcost = strategyStatus.PointValue;
+                double varcost = strategyStatus.LotSize;
                 LinkedList<Order> ListaOrdini = new LinkedList<Order>();
                 for (Int32 i = 0; i <= trds.Count - 1; i += 1)
                 {
@@ -56,17 +54,17 @@ namespace beeOptimizer
                     }
                     switch (trd.Signal)
                     {
-                        case PrinoTec.EasyScript.SignalType.BuyLong:
+                        case PrinoTec.EasyScript.SignalType.BUY:
                             {
-                                signalType = SignalType.BuyLong;
+                                signalType = SignalType.ST_Buy;
                                 q = quantita;
                                 conto += quantita;
                                 break;
                             }
 
-                        case PrinoTec.EasyScript.SignalType.SellShort:
+                        case PrinoTec.EasyScript.SignalType.SELL:
                             {
-                                signalType = SignalType.SellShort;
+                                signalType = SignalType.ST_Short;
                                 // q is negated here rather than set from quantita, so a
                                 // zero-quantity SellShort keeps the flattening amount (conto)
                                 // while conto itself is left unchanged.
@@ -75,17 +73,17 @@ namespace beeOptimizer
                                 break;
                             }
 
-                        case PrinoTec.EasyScript.SignalType.SquareOpenPosition:
+                        case PrinoTec.EasyScript.SignalType.EXIT:
                             {
-                                signalType = SignalType.GenericClose;
+                                signalType = SignalType.ST_EXIT;
                                 q = -conto;
                                 conto = 0d;
                                 break;
                             }
 
-                        case PrinoTec.EasyScript.SignalType.SellLongPositionStop:
+                        case PrinoTec.EasyScript.SignalType.EXIT_LONG:
                             {
-                                signalType = SignalType.SellStopLong;
+                                signalType = SignalType.ST_ExitLong;
                                 // A positive quantity closes part of the long, clamped to the open
                                 // amount: with conto 3 and quantity 5, q is -3 and conto becomes
                                 // 0. A zero or negative quantity closes the whole position.
@@ -106,9 +104,9 @@ namespace beeOptimizer
                                 break;
                             }
 
-                        case PrinoTec.EasyScript.SignalType.CoverShortPositionStop:
+                        case PrinoTec.EasyScript.SignalType.EXIT_SHORT:
                             {
-                                signalType = SignalType.CoverStopShort;
+                                signalType = SignalType.ST_ExitShort;
                                 if (quantita > 0.0d)
                                 {
                                     // Clamped against the absolute size of the short: with conto
@@ -130,33 +128,33 @@ namespace beeOptimizer
 
                         // No branch sets signalType here, so the order keeps the zero SignalType
                         // value and the q computed before the switch.
-                        case PrinoTec.EasyScript.SignalType.ShortFutureRolloverPlus:
+                        case PrinoTec.EasyScript.SignalType.NO_TRADE:
                             {
                                 break;
                             }
 
-                        case PrinoTec.EasyScript.SignalType.BuyAtMarket:
+                        case PrinoTec.EasyScript.SignalType.STOP_LOSS:
                             {
-                                // These market and MIT cases never open a position from quantita:
+                                // These stop, target and trailing cases never open a position from quantita:
                                 // q is the negation of the open position, so the order flattens it
                                 // and conto resets to 0.
-                                signalType = SignalType.MarketLongEntry;
+                                signalType = SignalType.ST_StopLoss;
                                 q = -conto;
                                 conto = 0.0d;
                                 break;
                             }
 
-                        case PrinoTec.EasyScript.SignalType.SellAtMarket:
+                        case PrinoTec.EasyScript.SignalType.TAKE_PROFIT:
                             {
-                                signalType = SignalType.MarketShortEntry;
+                                signalType = SignalType.ST_TakeProfit;
                                 q = -conto;
                                 conto = 0.0d;
                                 break;
                             }
 
-                        case PrinoTec.EasyScript.SignalType.BuyMitLimitOrder:
+                        case PrinoTec.EasyScript.SignalType.TRAILING_STOP:
                             {
-                                signalType = SignalType.BuyMitLimitOrder;
+                                signalType = SignalType.ST_TrailingStop;
                                 q = -conto;
                                 conto = 0.0d;
                                 break;
@@ -168,7 +166,7 @@ namespace beeOptimizer
                     }
                     // One order per trade, with price repeated for all four price fields and the
                     // same date for both dates. Commission is computed on the signed q with the
-                    // strategy's one-way commission and slippage.
+                    // strategy's point value and lot size.
                     Order o = new Order(_TS_ID,
                                         _TimeFrame,
                                         0,
@@ -182,7 +180,7 @@ namespace beeOptimizer
                                         prezzo,
                                         q,
                                         varcost,
-                                        _Commissione.CalcolaCommissioni(q, prezzo, fixedcost, varcost),
+                                        _Commissione.Calculate(q, prezzo, fixedcost, varcost),
                                         fixedcost,
                                         record,
                                         (double?)null);
@@ -196,7 +194,7 @@ namespace beeOptimizer
                 // same outcome the caller gets when there are no trades.
                 try
                 {
-                    r = Ⴄ.Calcola_ByTrade(_NomeSottostante, _TS_ID, _TimeFrame, Guid.Empty, BeckTestEngineOptions.SemitrustedParsedOn_Very_Fast, ListaOrdini, NonUsareIlChartAdapter);
+                    r = optimizer.Calcola_ByTrade(_NomeSottostante, _TS_ID, _TimeFrame, Guid.Empty, BeckTestEngineOptions.CalcoliBase | BeckTestEngineOptions.CalcoliAvanzati, ListaOrdini, NonUsareIlChartAdapter);
                 }
                 catch (Exception ex)
                 {
