@@ -15,6 +15,8 @@ namespace DataFeed
         public double? QuantitySecondCurrency { get; set; }
         public double AveragePrice { get; set; }
         public double ProfitLoss { get; set; }
+        /// <summary>The account parameters of the position (not serialized).</summary>
+        public BrokerOrderParameters BrokerParameters { get; set; }
 
         /// <summary>The average price of the position in the given symbol.</summary>
         public double GetRealAveragePrice(SymbolSelection symbol) => AveragePrice;

@@ -18,6 +18,8 @@ namespace DataFeed
         public virtual string DataFeedName { get; set; }
         public virtual string DataFeedSymbol { get; set; }
         public virtual string SymbolName { get; set; }
+        /// <summary>The account parameters the order was placed with.</summary>
+        public virtual BrokerOrderParameters BrokerParameters { get; set; }
 
         /// <summary>The order placed for the given request, or null.</summary>
         public static RealMarketOrder GetByOrderRequest(OrderRequest request)

@@ -26,7 +26,7 @@ namespace SaxoBank
         public bool ModifyOrder(Guid PreviousOrderID, MultiLegOrderRequest Request, out Guid OrderID, out string Error)
         {
             OrderID = Guid.Empty;
-            if (!allowTrading)
+            if (AuthFlow.CheckPermission())
             {
                 Error = Resources.SaxoBank.GetPaperTradingMessage(266, 265);
                 logger.Error(Error);
@@ -57,7 +57,7 @@ namespace SaxoBank
             MultiLegOrderRequest result;
 
             error = string.Empty;
-            if (!allowTrading)
+            if (AuthFlow.CheckPermission())
             {
                 error = Resources.SaxoBank.GetPaperTradingMessage(160, 163);
                 logger.Error(error);
@@ -67,7 +67,7 @@ namespace SaxoBank
 
             // Only single orders whose request is multi-leg can be edited here; anything else ends
             // with a message.
-            SingleRealMarketOrder previousOrder = realMarketOrders[PreviousOrderID] as SingleRealMarketOrder;
+            SingleRealMarketOrder previousOrder = RealMarketOrder.GetByID(PreviousOrderID) as SingleRealMarketOrder;
             if (previousOrder == null)
             {
                 error = Resources.SaxoBank.LocalizedText37();
@@ -107,7 +107,7 @@ namespace SaxoBank
                     OnComplete?.Invoke(false, null, Guid.Empty, error);
                     return false;
                 }
-                result = dlg.newRequest as MultiLegOrderRequest;
+                result = dlg.Result as MultiLegOrderRequest;
             }
 
             if (result == null)
@@ -140,7 +140,7 @@ namespace SaxoBank
             state.orderId = Guid.Empty;
             state.errorMessage = string.Empty;
 
-            if (!allowTrading)
+            if (AuthFlow.CheckPermission())
             {
                 state.errorMessage = Resources.SaxoBank.GetPaperTradingMessage(1000, 1003);
                 logger.Error(state.errorMessage);
@@ -157,7 +157,7 @@ namespace SaxoBank
                 return false;
             }
 
-            state.singleMarketOrder = realMarketOrders[state.requestId] as SingleRealMarketOrder;
+            state.singleMarketOrder = RealMarketOrder.GetByID(state.requestId) as SingleRealMarketOrder;
             if (state.singleMarketOrder == null)
             {
                 state.errorMessage = Resources.SaxoBank.LocalizedText37();
@@ -199,7 +199,7 @@ namespace SaxoBank
             Error = string.Empty;
             slOrderID = tpOrderID = Guid.Empty;
 
-            if (!allowTrading)
+            if (AuthFlow.CheckPermission())
             {
                 Error = Resources.SaxoBank.GetPaperTradingMessage(656, 659);
                 logger.Error(Error);

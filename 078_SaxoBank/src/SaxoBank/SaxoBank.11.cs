@@ -19,7 +19,7 @@ namespace SaxoBank
             {
                 if (this.Logger != null)
                 {
-                    this.Logger.LogWarning("Simple market order");
+                    this.Logger.Warn("Simple market order");
                 }
                 return null;
             }
@@ -29,13 +29,13 @@ namespace SaxoBank
             {
                 if (this.Logger != null)
                 {
-                    this.Logger.LogWarning(string.Format("Selected quantity is {0:#,0.###}.", Quantity));
+                    this.Logger.Warn(string.Format("Selected quantity is {0:#,0.###}.", Quantity));
                 }
                 return null;
             }
             var order = new MarketOrderDraft();
             ((OrderRequest)order).SymbolSelection = null;
-            order.Symbol = Selection;
+            order.MultiLeg = Selection;
             // The sign of the quantity carries the side; the order itself always holds a positive
             // size.
             order.Side = ((Quantity > 0) ? Side.Buy : Side.Sell);
@@ -187,15 +187,15 @@ namespace SaxoBank
                 if (mlorder.Childs == null)
                     continue;
                 // Keeps only parents that have at least one child without an order.
-                if (!mlorder.Childs.Any(x => x.Order == null))
+                if (!mlorder.Childs.Any(x => (x as SingleRealMarketOrder)?.Request == null))
                     continue;
-                var orq = mlorder.Order as MultiLegOrderRequest;
+                var orq = mlorder.Request as MultiLegOrderRequest;
                 if (orq == null)
                     continue;
-                if (orq.Symbol == null)
+                if (orq.MultiLeg == null)
                     continue;
                 // Combinations are matched by identifier, not by reference.
-                if (orq.Symbol.Identifier != Selection.Identifier)
+                if (orq.MultiLeg.Identifier != Selection.Identifier)
                     continue;
                 result.Add(mlorder);
             }
@@ -208,7 +208,7 @@ namespace SaxoBank
             if (Selection.Count < 1)
                 return false;
             // A combination built for another data feed is rejected.
-            if (Selection.Datafeed != this)
+            if (Selection.DataFeed != this)
                 return false;
             foreach (var sel in Selection)
             {

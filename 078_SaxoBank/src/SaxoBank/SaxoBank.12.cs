@@ -29,16 +29,16 @@ namespace SaxoBank
         private static string GetDistinctBrokerParameter(DataFeed.MultiLegOrderRequest request)
         {
             var activeAccountGroup = string.Empty;
-            var trades = request as ConcurrentDictionary<DataFeed.SymbolSelection, double>;
+            var trades = request?.MultiLeg;
             if (request != null && trades != null)
             {
                 var accountGroups = new HashSet<string>();
                 foreach (var trade in trades)
                 {
-                    if (trade.Key == null || trade.Key.BrokerOrderParameters == null || string.IsNullOrEmpty(trade.Key.BrokerOrderParameters.SelectedAccountGroup()))
+                    if (trade.Key == null || trade.Key.BrokerOrderParameters == null || string.IsNullOrEmpty(trade.Key.BrokerOrderParameters.Account))
                         continue;
 
-                    accountGroups.Add(trade.Key.BrokerOrderParameters.SelectedAccountGroup());
+                    accountGroups.Add(trade.Key.BrokerOrderParameters.Account);
                 }
 
                 // Exactly one distinct group is required; a mixed request gets no group.
@@ -67,11 +67,11 @@ namespace SaxoBank
                 if (string.IsNullOrEmpty(accountKey))
                 {
                     canceledOrderDetails = global::SaxoBank.Resources.SaxoBank.LocalizedText23();
-                    zalneBex.Logger.DFSaxo.Error(LogSeverity.Error, string.Format("Order cancel failed: {0} ({1})", canceledOrderDetails, OrderEx.GetSaxoOrderID(realOrder)));
+                    zalneBex.Logger.DFSaxo.Error(string.Format("Order cancel failed: {0} ({1})", canceledOrderDetails, realOrder.OrderID));
                     return false;
                 }
 
-                var saxoOrderID = OrderEx.GetSaxoOrderID(realOrder);
+                var saxoOrderID = realOrder.OrderID;
                 var url = $"{OrderManager.cancelAllOrdersURL}/{saxoOrderID}";
 
                 var request = new RestRequest(url, Method.DELETE);
@@ -81,14 +81,14 @@ namespace SaxoBank
                 if (response == null)
                 {
                     canceledOrderDetails = global::SaxoBank.Resources.SaxoBank.LocalizedText38();
-                    zalneBex.Logger.DFSaxo.Error(LogSeverity.Error, string.Format(global::SaxoBank.Resources.SaxoBank.Order_Cancel_Failed_Debug1, canceledOrderDetails, url, accountKey));
+                    zalneBex.Logger.DFSaxo.Error(string.Format(global::SaxoBank.Resources.SaxoBank.Order_Cancel_Failed_Debug1, canceledOrderDetails, url, accountKey));
                     return false;
                 }
 
                 if (response.StatusCode != HttpStatusCode.OK)
                 {
                     canceledOrderDetails = string.Format(global::SaxoBank.Resources.SaxoBank.LocalizedText22(), response.StatusCode.ToString());
-                    zalneBex.Logger.DFSaxo.Error(LogSeverity.Error, string.Format(global::SaxoBank.Resources.SaxoBank.Order_Cancel_Failed_Debug2, canceledOrderDetails, url, accountKey));
+                    zalneBex.Logger.DFSaxo.Error(string.Format(global::SaxoBank.Resources.SaxoBank.Order_Cancel_Failed_Debug2, canceledOrderDetails, url, accountKey));
                     return false;
                 }
 
@@ -110,7 +110,7 @@ namespace SaxoBank
                 if (canceledOrders == null || canceledOrders.Orders == null || canceledOrders.Orders.Length < 1)
                 {
                     canceledOrderDetails = string.Format(global::SaxoBank.Resources.SaxoBank.LocalizedText20(), response.Content);
-                    zalneBex.Logger.DFSaxo.Error(LogSeverity.Error, string.Format(global::SaxoBank.Resources.SaxoBank.Order_Cancel_Failed_Debug3, canceledOrderDetails, url, accountKey));
+                    zalneBex.Logger.DFSaxo.Error(string.Format(global::SaxoBank.Resources.SaxoBank.Order_Cancel_Failed_Debug3, canceledOrderDetails, url, accountKey));
                     return false;
                 }
 
@@ -118,8 +118,8 @@ namespace SaxoBank
                 // as a failed cancel.
                 if (canceledOrders.Orders.FirstOrDefault<Order>(o => o.OrderID == saxoOrderID) == null)
                 {
-                    canceledOrderDetails = string.Format(global::SaxoBank.Resources.SaxoBank.LocalizedText36(), OrderEx.GetSaxoOrderID(realOrder));
-                    zalneBex.Logger.DFSaxo.Error(LogSeverity.Error, string.Format(global::SaxoBank.Resources.SaxoBank.Order_Cancel_Failed_Debug4, canceledOrderDetails, url, accountKey));
+                    canceledOrderDetails = string.Format(global::SaxoBank.Resources.SaxoBank.LocalizedText36(), realOrder.OrderID);
+                    zalneBex.Logger.DFSaxo.Error(string.Format(global::SaxoBank.Resources.SaxoBank.Order_Cancel_Failed_Debug4, canceledOrderDetails, url, accountKey));
                     return false;
                 }
 

@@ -53,7 +53,7 @@ namespace SaxoBank
             if (AuthFlow.CheckPermission())
             {
                 context.ErrorMessage = Resources.SaxoBank.GetPaperTradingMessage();
-                Logger.ERROR(Cs.log_from_this_feed, context.ErrorMessage);
+                Logger.Error(context.ErrorMessage);
                 context.Callback?.Invoke(context.Succeeded, context.Request, context.OrderId, context.ErrorMessage);
                 return false;
             }
@@ -86,14 +86,14 @@ namespace SaxoBank
 
                 // The order can fill or cancel while the dialog is open, so liveness is checked
                 // again after OK and a dead order is not submitted.
-                if (!TypedOrder.IsLive)
+                if (!TypedOrder.IsPending)
                 {
                     context.Callback?.Invoke(context.Succeeded, context.Request, context.OrderId, context.ErrorMessage);
                     return false;
                 }
 
                 // Read the edited order before the using block disposes the form.
-                context.Request = f.Order;
+                context.Request = f.Result;
             }
 
             if (context.Request == null)
@@ -129,7 +129,7 @@ namespace SaxoBank
             if (AuthFlow.CheckPermission())
             {
                 context.ErrorMessage = Resources.SaxoBank.GetPaperTradingMessage();
-                Logger.ERROR(Cs.log_from_this_feed, context.ErrorMessage);
+                Logger.Error(context.ErrorMessage);
                 context.SubmitCallback?.Invoke(context.Submitted, context.ResultRequest, context.OrderId, context.ErrorMessage);
                 return false;
             }
@@ -191,27 +191,27 @@ namespace SaxoBank
         {
             if (Selection == null)
             {
-                Logger.ERROR(Cs.log_from_this_feed, Resources.Strings.GiveMeCompleteSelectionState);
+                Logger.Error(Resources.Strings.GiveMeCompleteSelectionState);
                 return null;
             }
             // Math.Abs(q) < double.Epsilon holds only for zero, so any nonzero finite quantity is
             // accepted.
             if (double.IsInfinity(Quantity) || double.IsNaN(Quantity) || Math.Abs(Quantity) < double.Epsilon)
             {
-                Logger.ERROR(Cs.log_from_this_feed, Resources.Strings.GiveMeNonZeroQuantity);
+                Logger.Error(Resources.Strings.GiveMeNonZeroQuantity);
                 return null;
             }
 
             MarginResponse Result = new MarginResponse();
 
-            Result.Symbol           = Selection;
+            Result.SymbolSelection  = Selection;
             // The sign selects the side and the magnitude becomes the quantity: -5 gives Sell 5.
             Result.Side             = (Quantity > 0 ? Side.Buy : Side.Sell); 
             Result.Quantity         = Math.Abs(Quantity);
             // The broker order type is stored as the enum's integer written as a string.
             Result.BrokerOrderType  = ((int)DataModel.EntryOrderType.Market).ToString(); 
             Result.ExpirationDate   = DateTime.MaxValue; 
-            Result.GenericOrderType = OrderType.Market;
+            Result.GenericOrderType = DataFeed.OrderType.MARKET;
 
             return Result;
         }

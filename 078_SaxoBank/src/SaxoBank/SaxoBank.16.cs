@@ -85,7 +85,7 @@ namespace SaxoBank
 		{
 			// Returns empty when the stored order is not a SingleRealMarketOrder or has no
 			// request.
-			RealMarketOrder order = Orders[OrderID] as SingleRealMarketOrder;
+			RealMarketOrder order = RealMarketOrder.GetByID(OrderID) as SingleRealMarketOrder;
 
 			if (order is SingleRealMarketOrder && (order as SingleRealMarketOrder).Request != null)
 				return GetOrderType((order as SingleRealMarketOrder).Request);
@@ -94,7 +94,7 @@ namespace SaxoBank
 
 		public SingleRealMarketOrder GetSingleRealMarketOrderFromID(Guid OrderID)
 		{
-			return (Orders[OrderID] as SingleRealMarketOrder);
+			return (RealMarketOrder.GetByID(OrderID) as SingleRealMarketOrder);
 		}
 
 		public StrategyOrderParameters GetStrategyOrderParametersControl()
@@ -127,7 +127,7 @@ namespace SaxoBank
 			{
 				// ModifyOrder overwrites g with its own order ID, so the callback may receive a
 				// different ID than the one returned to the caller.
-				OnComplete(g, ModifyOrder(PreviousOrderID, Request, out g, out var Error), Error);
+				OnComplete(PreviousOrderID, ModifyOrder(PreviousOrderID, Request, out g, out var Error), g, Error);
 			});
 
 			return g; 

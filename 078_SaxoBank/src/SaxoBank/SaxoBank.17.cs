@@ -145,8 +145,8 @@ namespace SaxoBank
       Request.BrokerParameters = account.GetBrokerOrderParameters();
       order = new SingleRealMarketOrder
       {
-        UserArgument = Request.Tag,
-        AddedInPortfolioCommission = 0,
+        Tag = Request.Tag,
+        BrokerCosts = 0,
         FilledQuantity = 0,
         OrderID = NotBookedDetailPanel.DecodeString(null, 4, 26, 226538347)
       };

@@ -44,7 +44,7 @@ namespace SaxoBank
                     return false;
                 }
 
-                var symbolSelection = Request.LastSymbolSelection();
+                var symbolSelection = Request.SymbolSelection;
                 if (symbolSelection == null)
                 {
                     Error = Resources.SaxoBank.LocalizedText30();
@@ -204,7 +204,7 @@ namespace SaxoBank
                 }
                 catch (Exception exception)
                 {
-                    Logger.DFSaxo.Error(exception);
+                    Logger.Error(exception);
                     messageResponse = null;
                 }
 
@@ -264,7 +264,7 @@ namespace SaxoBank
                 }
                 catch (Exception exception)
                 {
-                    Logger.DFSaxo.Error(exception);
+                    Logger.Error(exception);
                 }
                 
                 return saxoOrderRequest.PreCheck.IsOK;
@@ -273,7 +273,7 @@ namespace SaxoBank
             {
                 // Any other exception fails the pre-check, and its message is passed back through
                 // Error.
-                Logger.DFSaxo.Error(exception);
+                Logger.Error(exception);
                 Error = exception.Message;
                 return false;
             }

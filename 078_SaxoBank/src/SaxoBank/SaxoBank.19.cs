@@ -37,7 +37,7 @@ namespace SaxoBank
                 return false;
             }
 
-            SingleRealMarketOrder aRealMarketOrder = SharedMethods.RealMarketOrder(OrderID) as SingleRealMarketOrder;
+            SingleRealMarketOrder aRealMarketOrder = RealMarketOrder.GetByID(OrderID) as SingleRealMarketOrder;
 
             if (aRealMarketOrder == null)
             {
@@ -59,7 +59,7 @@ namespace SaxoBank
 
             // The symbol from the request is used only when the stored order has none.
             if (aRealMarketOrder.Symbol == null)
-                aRealMarketOrder.SymbolSelection = Request.SymbolSelection;
+                aRealMarketOrder.Symbol = Request.SymbolSelection;
 
             if (aRealMarketOrder.Symbol == null || String.IsNullOrEmpty(aRealMarketOrder.Symbol.LocalSymbol))
             {

@@ -37,19 +37,19 @@ namespace SaxoBank
 
             switch (OrderType)
             {
-                case DataFeed.OrderType.Limit:
+                case DataFeed.OrderType.LIMIT:
                     Request.BrokerOrderType = "Limit";
                     Request.LimitPrice = OrderPrice;
                     Request.StopPrice = default;
                     break;
 
-                case DataFeed.OrderType.Stop:
+                case DataFeed.OrderType.STOP:
                     Request.BrokerOrderType = JsonRestSerializer.LookupCachedString(1039703621, null, 0);
                     Request.StopPrice = OrderPrice;
                     Request.LimitPrice = default;
                     break;
 
-                case DataFeed.OrderType.Market:
+                case DataFeed.OrderType.MARKET:
                     Request.BrokerOrderType = "Market";
                     Request.LimitPrice = default;
                     Request.StopPrice = default;
@@ -91,7 +91,7 @@ namespace SaxoBank
                 }
 
                 // An order that is already fully filled cannot be modified.
-                if (BalanceDetailsControl.GetOrderStatus<RealMarketOrder>(order, 745, 657) == OrderStatus.Filled)
+                if (BalanceDetailsControl.GetOrderStatus<RealMarketOrder>(order, 745, 657) == DataFeed.OrderStatus.Filled)
                 {
                     BrokerResponse = global::SaxoBank.Resources.SaxoBank.LocalizedText39();
                     return false;

@@ -150,7 +150,7 @@ namespace SaxoBank
 
             try
             {
-                fillContext.Order = RealMarketOrders.GetByIDTS(realMarketOrderId) as SingleRealMarketOrder;
+                fillContext.Order = RealMarketOrder.GetByID(realMarketOrderId) as SingleRealMarketOrder;
 
                 if (fillContext.Order == null)
                 {

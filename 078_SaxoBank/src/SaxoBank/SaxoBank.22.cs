@@ -74,7 +74,7 @@ namespace SaxoBank
 
                 // The callback is marshalled to the main thread so handlers can update the UI. The
                 // returned id lets the caller match the callback to its request.
-                BackgroundExecuter.AddToMainThreadQueue(() => { onCompleted(this, new GetOpenPositionBySymbolAsyncCompletedEventArgs(id, Selection, position)); });
+                Globals.BeginInvokeMainThread(new Action(() => { onCompleted(this, id, position); }));
             });
 
             t.Start();
@@ -126,7 +126,7 @@ namespace SaxoBank
             Task t = new Task(() =>
             {
                 var temp = this.GetSymbolsWithOpenPosition();
-                BackgroundExecuter.AddToMainThreadQueue(() => { onCompleted(this, new GetSymbolsWithOpenPositionCompletedEventArgs(g, temp)); });
+                Globals.BeginInvokeMainThread(new Action(() => { onCompleted(this, g, temp); }));
             });
 
             t.Start();
@@ -150,15 +150,15 @@ namespace SaxoBank
                     // Unlike the other async methods, results are sent to the async thread pool
                     // rather than the main thread, so the callback must not touch UI controls
                     // directly.
-                    BackgroundExecuter.AddToAsyncThreadPool(()=>
+                    Task.Run(()=>
                     {
-                        // The positions argument is null when nothing is open, not an empty array.
-                        onCompleted(this, new GetAllOpenPositionsAsyncCompletedEventArgs(requestId, selections, null));
+                        // The positions argument is null when nothing is open, not an empty dictionary.
+                        onCompleted(this, requestId, null);
                     });
                     return;
                 }
 
-                List<OpenPosition> positions = new List<OpenPosition>(selections.Length);
+                var positions = new ConcurrentDictionary<SymbolSelection, OpenPosition>();
 
                 for (int i = 0; i < selections.Length; i++)
                 {
@@ -166,15 +166,14 @@ namespace SaxoBank
 
                     OpenPosition position = this.GetOpenPositionBySymbol(selection);
                     // Reference comparison with the Empty sentinel, so a position can drop out
-                    // between listing and lookup and be skipped. The selections array is passed on
-                    // unfiltered, so it can be longer than the positions array.
+                    // between listing and lookup and be skipped.
                     if (position == OpenPosition.Empty)
                         continue;
 
-                    positions.Add(position);
+                    positions[selection] = position;
                 }
 
-                BackgroundExecuter.AddToAsyncThreadPool(() => { onCompleted(this, new GetAllOpenPositionsAsyncCompletedEventArgs(requestId, selections, positions.ToArray())); });
+                Task.Run(() => { onCompleted(this, requestId, positions); });
             });
 
             task.Start();

@@ -26,7 +26,7 @@ namespace SaxoBank
                 return null;
 
             DateTime now = Resources.SaxoBank.GetCurrentTime(615, 593);
-            bool forceDownload = flags.HasFlag(OptionsChainDownloadFlags.DownloadAllOptionChain);
+            bool forceDownload = flags.HasFlag(OptionsChainDownloadFlags.IGNORE_CACHE);
 
             // The cache file name is built from the security type and local symbol, so each
             // underlying has its own file.
@@ -292,7 +292,7 @@ namespace SaxoBank
                 if (chainResponseDeserialized.PriceToContractFactor.HasValue)
                     priceFactor = (double)chainResponseDeserialized.PriceToContractFactor.Value / lotFactor;
 
-                var symbolCurrencyC = SymbolManagerConnector.Connection.currencies.Where(x => x.Value.ShortName == chainResponseDeserialized.CurrencyCode).FirstOrDefault();
+                var symbolCurrencyC = SymbolManagerConnector.Connection.currencies.Where(x => x.Value.Name == chainResponseDeserialized.CurrencyCode).FirstOrDefault();
                 // If no currency matches CurrencyCode, FirstOrDefault yields a default pair, and
                 // the ID becomes 0.
                 int symbolCurrencyID = symbolCurrencyC.Key;

@@ -29,13 +29,13 @@ namespace SaxoBank
         {
 
 
-            frmProgress frm = new frmProgress();
+            frmProgress frm = new frmProgress(string.Empty);
             try
             {
                 frm.progressBar1.BackColor = System.Drawing.Color.FromArgb(0x61, 0xD0, 0xF5);
                 frm.progressBar1.ProgressTextVisible = true;
                 frm.Width = 400;
-                frm.OnlyText = false;
+                frm.progressBar1.Visible = true;
                 SQLiteConnection conn = new SQLiteConnection(string.Format(Others.ConnectionStringSQLite, GetDatabasePath()));
                 using (conn)
                 {
@@ -257,7 +257,7 @@ namespace SaxoBank
                         // nothing, the set is empty and no country survives, so the stored country
                         // list is wiped on the next save.
                         lstCountry = (from x in lstCountry
-                                      where hs.Contains(x.ISO2LettersCode)
+                                      where hs.Contains(x.CountryCode)
                                       orderby x.GetCountryName()
                                       select x).ToList();
                         countries.AddRange(lstCountry);
@@ -352,7 +352,7 @@ namespace SaxoBank
             // Runs whether or not the sync succeeded, because the outer catch only logs.
             new Action(frm.Close).Invoke();
             // Started on a worker task so the caller does not wait on it.
-            System.Threading.Tasks.Task.Run(() => DataFeed.IDataFeed.SetInfoProvider("Saxo"));
+            System.Threading.Tasks.Task.Run(() => SetInfoProvider("Saxo"));
 
 
         }

@@ -120,7 +120,7 @@ namespace SaxoBank
                                     var strs = str.Split('|');
                                     if (strs.Length >= 2)
                                     {
-                                        var assetType = strs[0].AssetType();
+                                        var assetType = App.Streaming.ComboBoxHelper.ToAssetType(strs[0]);
                                         if (assetType == null)
                                             continue;
 
@@ -165,7 +165,7 @@ namespace SaxoBank
         internal static string GetDatabasePath()
         {
             var localAppData = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Data");
-            localAppData.EnsureDirectory();
+            Directory.CreateDirectory(localAppData);
             return Path.Combine(localAppData, "SaxoBank");
         }
 

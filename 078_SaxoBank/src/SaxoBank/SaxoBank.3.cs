@@ -91,7 +91,7 @@ namespace SaxoBank
                         {
                             DateTime from;
                             DateTime to;
-                            Selection.SymbolSelection.ExchangeSessions.GetFromToDatesInCompleteDays(DateTime.UtcNow, out from, out to);
+                            Selection.SymbolSelection.ExchangeSessions.GetCurrentTimeSession(DateTime.UtcNow, out from, out to);
 
                             // MinValue or MaxValue means the session range could not be resolved,
                             // so the 24-hour default is kept.

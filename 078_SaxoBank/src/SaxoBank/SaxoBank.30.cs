@@ -196,7 +196,7 @@ namespace SaxoBank
             }
         }
 
-        private sealed class EditOrderWithControlState
+        internal sealed class EditOrderWithControlState
         {
             public CtlGenericEditOrder orderControl;
             public SaxoBank owner;

@@ -133,7 +133,7 @@ namespace SaxoBank
             {
                 // Read here, while still on the UI thread, because the control is disposed once
                 // SubmitEdit resumes.
-                SubmittedRequest = EditControl.GetOrderRequest();
+                SubmittedRequest = EditControl.Result;
                 IsOpen.Value = true;
             }
 

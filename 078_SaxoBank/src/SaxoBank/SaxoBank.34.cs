@@ -148,7 +148,7 @@ namespace SaxoBank
             /// Unlike the quote handlers, depth events are forwarded without an initialization
             /// check or exception guard, so a listener exception reaches the streaming client.
             /// </summary>
-            internal void OnMarketDepth(MarketDepth args)
+            internal void OnMarketDepth(DataFeed.MarketDepth args)
             {
                 if (args == null)
                     return;
@@ -216,7 +216,7 @@ namespace SaxoBank
             }
         }
 
-        private sealed class LogOutState
+        internal sealed class LogOutState
         {
             public ThreadSafeBool ReadyFlag;
 

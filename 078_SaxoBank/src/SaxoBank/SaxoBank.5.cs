@@ -214,11 +214,11 @@ namespace SaxoBank
  #region "Helper Methods"
         private static string FormatSymbolSelection(SymbolSelection symbol)
         {
-            // A null selection or empty ExchangeSymbol yields an empty key rather than an
+            // A null selection or empty LocalSymbol yields an empty key rather than an
             // exception.
             if (symbol == null) return string.Empty;
-            if (!string.IsNullOrEmpty(symbol.ExchangeSymbol))
-                return parsePattern.Replace(symbol.ExchangeSymbol, "");
+            if (!string.IsNullOrEmpty(symbol.LocalSymbol))
+                return parsePattern.Replace(symbol.LocalSymbol, "");
             else
                 return string.Empty;
         }

@@ -95,7 +95,7 @@ namespace SaxoBank
 					}
 					if (!ClientDetailsPanel.IsNullOrEmptyString<string>(cashSymbol, 'ș', 570))
 					{
-						cashRequired = ClientDetailsPanel.FormatCurrency<string>(commission.Value, cashSymbol, 267, 322);
+						cashRequired = ClientDetailsPanel.FormatCurrency<string>((double)commission.Value, cashSymbol, 267, 322);
 					}
 				}
 				items.Add(StreamingClient.DecodeString(null, typeof(ErrorCode), 377744812, 0), cashRequired);
@@ -188,37 +188,37 @@ namespace SaxoBank
 			commission = preCheck.MarginImpactBuySell.InitialMarginAvailableBuy;
 			if (commission.HasValue)
 			{
-				items.Add(ComboBoxHelper.DecodeString(null, 8, 1590168860), ClientDetailsPanel.FormatCurrency<string>(commission.Value, symbol, 668, 725));
+				items.Add(ComboBoxHelper.DecodeString(null, 8, 1590168860), ClientDetailsPanel.FormatCurrency<string>((double)commission.Value, symbol, 668, 725));
 			}
 			commission = preCheck.MarginImpactBuySell.InitialMarginAvailableCurrent;
 			if (commission.HasValue)
 			{
-				items.Add(JsonRestSerializer.LookupCachedName(1906112845, 4, null), ClientDetailsPanel.FormatCurrency<string>(commission.Value, symbol, 965, 908));
+				items.Add(JsonRestSerializer.LookupCachedName(1906112845, 4, null), ClientDetailsPanel.FormatCurrency<string>((double)commission.Value, symbol, 965, 908));
 			}
 			commission = preCheck.MarginImpactBuySell.InitialMarginAvailableSell;
 			if (commission.HasValue)
 			{
-				items.Add(AppHelpers.ResolveText(null, 595815643, 6, null), ClientDetailsPanel.FormatCurrency<string>(commission.Value, symbol, 132, 205));
+				items.Add(AppHelpers.ResolveText(null, 595815643, 6, null), ClientDetailsPanel.FormatCurrency<string>((double)commission.Value, symbol, 132, 205));
 			}
 			commission = preCheck.MarginImpactBuySell.InitialMarginBuy;
 			if (commission.HasValue)
 			{
-				items.Add(AppHelpers.ResolveLabel(199654329, null, 1), ClientDetailsPanel.FormatCurrency<string>(commission.Value, symbol, 827, 882));
+				items.Add(AppHelpers.ResolveLabel(199654329, null, 1), ClientDetailsPanel.FormatCurrency<string>((double)commission.Value, symbol, 827, 882));
 			}
 			commission = preCheck.MarginImpactBuySell.InitialMarginSell;
 			if (commission.HasValue)
 			{
-				items.Add(StreamingClient.DecodeString(null, typeof(AccountType), 377744770, 4), ClientDetailsPanel.FormatCurrency<string>(commission.Value, symbol, 720, 665));
+				items.Add(StreamingClient.DecodeString(null, typeof(AccountType), 377744770, 4), ClientDetailsPanel.FormatCurrency<string>((double)commission.Value, symbol, 720, 665));
 			}
 			commission = preCheck.MarginImpactBuySell.MaintenanceMarginBuy;
 			if (commission.HasValue)
 			{
-				items.Add(JsonRestSerializer.LookupCachedString(1039703197, null, 5), ClientDetailsPanel.FormatCurrency<string>(commission.Value, symbol, 132, 205));
+				items.Add(JsonRestSerializer.LookupCachedString(1039703197, null, 5), ClientDetailsPanel.FormatCurrency<string>((double)commission.Value, symbol, 132, 205));
 			}
 			commission = preCheck.MarginImpactBuySell.MaintenanceMarginSell;
 			if (commission.HasValue)
 			{
-				items.Add(PayloadAttribute.DecodeString(null, 1173310309, 5), ClientDetailsPanel.FormatCurrency<string>(commission.Value, symbol, 665, 720));
+				items.Add(PayloadAttribute.DecodeString(null, 1173310309, 5), ClientDetailsPanel.FormatCurrency<string>((double)commission.Value, symbol, 665, 720));
 			}
 			commission = preCheck.MarginImpactBuySell.MarginBuy;
 			if (commission.HasValue)

@@ -81,8 +81,8 @@ namespace SaxoBank
                 // Sorting puts the bars in the order Bar defines, and the delete range below is
                 // taken from the first and last element, so that order must follow OpenTime.
                 bars.Sort();
-                DateTime firstTime = bars[0].OpenTime;
-                DateTime lastTime = bars[bars.Count - 1].OpenTime;
+                DateTime firstTime = bars[0].Date;
+                DateTime lastTime = bars[bars.Count - 1].Date;
 
                 // Deleting before inserting makes a re-saved range replace the stored bars instead
                 // of duplicating them. Both ends are inclusive, and times are compared as Ticks (1
@@ -110,7 +110,7 @@ namespace SaxoBank
                         // be cleared first.
                         insertCommand.Parameters.Clear();
                         insertCommand.Parameters.Add(new SQLiteParameter("?Symbol", DbType.String) { Value = symbol });
-                        insertCommand.Parameters.Add(new SQLiteParameter("?OpenTime", DbType.Int64) { Value = bar.OpenTime.Ticks });
+                        insertCommand.Parameters.Add(new SQLiteParameter("?OpenTime", DbType.Int64) { Value = bar.Date.Ticks });
                         insertCommand.Parameters.Add(new SQLiteParameter("?Open", DbType.Double) { Value = bar.Open });
                         insertCommand.Parameters.Add(new SQLiteParameter("?High", DbType.Double) { Value = bar.High });
                         insertCommand.Parameters.Add(new SQLiteParameter("?Low", DbType.Double) { Value = bar.Low });

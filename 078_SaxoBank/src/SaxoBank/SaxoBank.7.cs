@@ -208,7 +208,7 @@ namespace SaxoBank
 
             if (BaseSettings.Settings.PretradeAnalitics && !SaxoOrdersCache.Instance.GetTrading(out Error))
             {
-                Logger.Sockets.Debug(Error);
+                Logger.Debug(Error);
                 return false;
             }
 

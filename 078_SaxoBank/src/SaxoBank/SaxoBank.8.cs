@@ -50,7 +50,7 @@ namespace SaxoBank
                     return false;
                 }
 
-                if (Request.OrderItems == null || !(Request.OrderItems.Count >= 1))
+                if (Request.MultiLeg == null || !(Request.MultiLeg.Count >= 1))
                 {
                     Error = global::SaxoBank.Resources.SaxoBank.LocalizedText30();
                     return false;
@@ -58,7 +58,7 @@ namespace SaxoBank
 
                 // Every leg must resolve to one account key. An empty result stops the check
                 // before anything is sent.
-                var accountKey = this.GetDistinctBrokerParameter(Request);
+                var accountKey = GetDistinctBrokerParameter(Request);
                 if (string.IsNullOrEmpty(accountKey))
                 {
                     Error = global::SaxoBank.Resources.SaxoBank.LocalizedText23();
@@ -75,11 +75,11 @@ namespace SaxoBank
                     quantity = (decimal)(-1 * Math.Abs(Request.Quantity));
 
 
-                // The legs keep the order of Request.OrderItems. The first invalid item aborts the
+                // The legs keep the order of Request.MultiLeg. The first invalid item aborts the
                 // whole check.
                 List<OrderLeg> orderLegs = new List<OrderLeg>();
 
-                foreach (var item in Request.OrderItems)
+                foreach (var item in Request.MultiLeg)
                 {
                     if (item.Key == null || !App.Streaming.AccountDetailsPanel.IsValidPrice(item.Value, 855, 872))
                     {

@@ -45,12 +45,12 @@ namespace SaxoBank
                 return false;
             }
 
-            if (Request.Symbols == null)
+            if (Request.MultiLeg == null)
             {
                 return false;
             }
 
-            if (Request.Symbols.Count < 1)
+            if (Request.MultiLeg.Count < 1)
             {
                 Error = global::SaxoBank.Resources.SaxoBank.LocalizedText28();
                 return false;
@@ -115,7 +115,7 @@ namespace SaxoBank
 
 
 
-            foreach (var kvp in Request.Symbols)
+            foreach (var kvp in Request.MultiLeg)
             {
                 if (kvp.Key == null)
                 {

@@ -40,6 +40,18 @@ namespace SaxoBank
         internal RestSharp.RestClient RestClient { get { return restClient; } }
         internal ClientDetailsResponse Client { get { return clientDetails; } }
 
+        /// <summary>The feed's log (the pieces name it both ways).</summary>
+        internal zalneBex.Logger Logger { get { return zalneBex.Logger.DFSaxo; } }
+        private zalneBex.Logger logger { get { return zalneBex.Logger.DFSaxo; } }
+
+        /// <summary>The feed whose reference data was last synced into the symbols database.</summary>
+        internal static string InfoProvider;
+
+        internal static void SetInfoProvider(string feedName)
+        {
+            InfoProvider = feedName;
+        }
+
         internal AuthFlow GetConnectionInfo()
         {
             return connectionManager;
@@ -134,6 +146,21 @@ namespace SaxoBank
         {
             add { historicalDataHandler += value; }
             remove { historicalDataHandler -= value; }
+        }
+    }
+
+    /// <summary>The lock the bar cache pieces share around the database.</summary>
+    internal static class SyncLocks
+    {
+        internal static readonly object Lock = new object();
+    }
+
+    internal static class StringExtensions
+    {
+        /// <summary>The text with its first letter lowered.</summary>
+        internal static string LowerFirstChar(this string text)
+        {
+            return string.IsNullOrEmpty(text) ? text : char.ToLowerInvariant(text[0]) + text.Substring(1);
         }
     }
 }

@@ -28,7 +28,7 @@ namespace SaxoBank
 			}
 			// The double cast yields null for any order that is not a SingleRealMarketOrder, so
 			// those are reported as not found.
-			SingleRealMarketOrder order = OrderMgr.FindOrder(OrderID) as RealMarketOrder as SingleRealMarketOrder;
+			SingleRealMarketOrder order = RealMarketOrder.GetByID(OrderID) as SingleRealMarketOrder;
 			if (order == null)
 			{
 				Error = "Order not found.";
@@ -43,7 +43,7 @@ namespace SaxoBank
 				order.Status = DataFeed.OrderStatus.NoExec;
 				return false;
 			}
-			if (Request.Legs == null)
+			if (Request.MultiLeg == null)
 			{
 				Error = Resources.SaxoBank.LocalizedText30();
 				Logger.DFSaxo.ErrorFormat("{0}", Error);
@@ -68,7 +68,7 @@ namespace SaxoBank
 				quantity = Convert.ToDecimal(-Math.Abs(Request.Quantity));
 			}
 			List<OrderLeg> legs = new List<OrderLeg>();
-			foreach (KeyValuePair<SymbolSelection, double> leg in Request.Legs)
+			foreach (KeyValuePair<SymbolSelection, double> leg in Request.MultiLeg)
 			{
 				if (leg.Key == null || !AccountDetailsPanel.IsValidPrice(leg.Value, 627, 588) || string.IsNullOrEmpty(leg.Key.SecurityType) || string.IsNullOrEmpty(leg.Key.LocalSymbol))
 				{

@@ -108,13 +108,13 @@ namespace SaxoBank
 
             SymbolSelection symbol = new SymbolSelection()
             {
-                DataFeed = SaxoBank.feedSource,
+                DataFeed = SaxoBank.DataFeedName,
                 SecurityType = this.AssetType.Value.ToString(),
                 LocalSymbol = this.Identifier.Value.ToString(),
                 Symbol = this.Symbol,
                 CurrencyID = currencyID,
                 Currency = this.CurrencyCode,
-                Description = this.Description,
+                Name = this.Description,
                 Exchange = this.ExchangeName,
                 PrimaryExchange = this.ExchangeID,
             };

@@ -202,19 +202,19 @@ namespace OblaRel
                 if (StrategyParametersForm.GetOrderStatus(singleRealMarketOrder, '\u00A7', 143) == OrderStatus.New)
                 {
                     Logger.DFZenvirel.Debug(AccountTabsControl.LookupString(null, 3, 1658871802, null) + singleRealMarketOrder.ID);
-                    singleRealMarketOrder.SetStatus(OrderStatus.Deleted);
+                    singleRealMarketOrder.Status = OrderStatus.Cancelled;
                     NotifyOrderFilled(singleRealMarketOrder);
                     return true;
                 }
-                if (StrategyParametersForm.GetOrderStatus(singleRealMarketOrder, '\u014A', 354) == OrderStatus.PendingDelete)
+                if (StrategyParametersForm.GetOrderStatus(singleRealMarketOrder, '\u014A', 354) == OrderStatus.PendingCancel)
                 {
                     Error = ComponentHelpers.ResolveCachedString(1714043866, 7, null);
                     Logger.DFZenvirel.Debug(NamedEntry.DecodeString(1292040572, null, 5, 4) + Error);
                     return false;
                 }
                 // The status is set before the broker call, so a second cancel of the same order
-                // stops at the PendingDelete check above.
-                singleRealMarketOrder.SetStatus(OrderStatus.PendingDelete);
+                // stops at the PendingCancel check above.
+                singleRealMarketOrder.Status = OrderStatus.PendingCancel;
                 string orderPath = ComponentHelpers.GetOrderId(singleRealMarketOrder, 232, '\u008E');
                 // When the check holds for the order ID, the trigger ID is used instead. If it
                 // holds for that as well, the cancel fails.

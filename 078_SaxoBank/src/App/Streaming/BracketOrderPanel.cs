@@ -98,7 +98,7 @@ namespace App.Streaming
             // Market is left out of the order-type list, so only priced order types can be chosen.
             orderTypeCombo.Items.Clear();
             foreach (DataFeed.OrderType order in Enum.GetValues(typeof(DataFeed.OrderType)))
-                if (order != DataFeed.OrderType.Market)
+                if (order != DataFeed.OrderType.MARKET)
                     orderTypeCombo.Items.Add(order);
             if (orderTypeCombo.Items.Count > 0)
                 orderTypeCombo.SelectedIndex = 0;
@@ -175,7 +175,7 @@ namespace App.Streaming
                         orderButton.Text = SaxoBank.Resources.SaxoBank.LocalizedText07();
                         // For a buy, an entry above the last price defaults to Stop, otherwise
                         // Limit; for a sell the comparison is reversed.
-                        SetOrderTypeCombo(orderTypeCombo, price > last ? DataFeed.OrderType.Stop : DataFeed.OrderType.Limit);
+                        SetOrderTypeCombo(orderTypeCombo, price > last ? DataFeed.OrderType.STOP : DataFeed.OrderType.LIMIT);
                         break;
                     }
                 case Side.Sell:
@@ -199,7 +199,7 @@ namespace App.Streaming
                             orderButton.MouseEnter += SellButtonDarkEnter;
                             orderButton.MouseLeave += SellButtonDarkLeave;
                         }
-                        SetOrderTypeCombo(orderTypeCombo, price < last ? DataFeed.OrderType.Stop : DataFeed.OrderType.Limit);
+                        SetOrderTypeCombo(orderTypeCombo, price < last ? DataFeed.OrderType.STOP : DataFeed.OrderType.LIMIT);
                         orderButton.Text = SaxoBank.Resources.SaxoBank.LocalizedText52();
                         break;
                     }

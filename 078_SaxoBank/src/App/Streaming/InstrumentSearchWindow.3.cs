@@ -17,13 +17,13 @@ namespace App.Streaming
         /// </summary>
         private void AddAssetGroups(AssetType assetType, Node parentNode)
         {
-	        if (searchState.Bank == null || searchState.Bank.AllInstrumentTypesDictionary == null)
+	        if (searchState.Bank == null || searchState.Bank.instrumentsByAssetType == null)
                 return;
 
             if (parentNode == null)
                 return;
 
-            if (!searchState.Bank.AllInstrumentTypesDictionary.TryGetValue(assetType, out List<SearchInstrumentsDescription> descriptions))
+            if (!searchState.Bank.instrumentsByAssetType.TryGetValue(assetType, out List<SearchInstrumentsDescription> descriptions))
                 return;
 
             if (descriptions == null || descriptions.Count < 1)
@@ -73,13 +73,13 @@ namespace App.Streaming
 
             string exchName = instrumentDescription.ExchangeName;
 
-            if (searchState.Bank != null && searchState.Bank.AllExchanges != null)
+            if (searchState.Bank != null && searchState.Bank.exchanges != null)
             {
                 // If there is no exchange name, it is looked up from the bank's exchange list by
                 // id.
-                if(string.IsNullOrEmpty(exchName) && searchState.Bank.AllExchanges != null)
+                if(string.IsNullOrEmpty(exchName) && searchState.Bank.exchanges != null)
                 {
-                    object objOwner = searchState.Bank.AllExchanges.FirstOrDefault(e => e.ExchangeId == instrumentDescription.ExchangeID);
+                    object objOwner = searchState.Bank.exchanges.FirstOrDefault(e => e.ExchangeID == instrumentDescription.ExchangeID);
                     if (objOwner is ExchangeDescription)
                     {
                         exchName = (objOwner as ExchangeDescription).Name;
@@ -109,7 +109,7 @@ namespace App.Streaming
             if (settings == null)
                 return null;
 
-            if (searchState.Bank == null || searchState.Bank.AllInstrumentTypesDictionary == null)
+            if (searchState.Bank == null || searchState.Bank.instrumentsByAssetType == null)
                 return null;
 
             var resultNode = new Node()
@@ -134,7 +134,7 @@ namespace App.Streaming
                     // instrument identifier. Both must be present, or the order is skipped.
                     var assetType = (AssetType)container.GetLimit().Value;
 
-                    if (!searchState.Bank.AllInstrumentTypesDictionary.TryGetValue(assetType, out List<SearchInstrumentsDescription> containers))
+                    if (!searchState.Bank.instrumentsByAssetType.TryGetValue(assetType, out List<SearchInstrumentsDescription> containers))
                         continue;
 
                     if (containers == null)

@@ -28,7 +28,7 @@ namespace App.Streaming
             if (searchState.Bank == null)
                 return;
 
-            if (searchState.Bank.al == null)
+            if (searchState.Bank.instrumentsByAssetType == null)
                 return;
 
             // Repainting is suspended while the whole tree is rebuilt and resumed below.
@@ -87,7 +87,7 @@ namespace App.Streaming
                 return;
 
             List<SearchInstrumentsDescription> list;
-            if (searchState.Bank.al == null || searchState.Bank.al.TryGetValue(AssetType.ContractFutures, out list) == false)
+            if (searchState.Bank.instrumentsByAssetType == null || searchState.Bank.instrumentsByAssetType.TryGetValue(AssetType.ContractFutures, out list) == false)
                 list = null;
 
             if (list == null)
@@ -122,7 +122,7 @@ namespace App.Streaming
                 return;
 
             List<SearchInstrumentsDescription> list;
-            if (searchState.Bank.al == null || searchState.Bank.al.TryGetValue(AssetType.CfdOnFutures, out list) == false)
+            if (searchState.Bank.instrumentsByAssetType == null || searchState.Bank.instrumentsByAssetType.TryGetValue(AssetType.CfdOnFutures, out list) == false)
                 list = null;
 
             if (list == null)

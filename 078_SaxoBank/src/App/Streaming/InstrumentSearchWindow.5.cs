@@ -118,10 +118,10 @@ internal sealed partial class InstrumentSearchWindow : SymbolSelectionWindow
         {
             // Null means no cache is available; callers must tell this apart from an empty match
             // list.
-            if (searchState.Bank == null || searchState.Bank.al == null)
+            if (searchState.Bank == null || searchState.Bank.instrumentsByAssetType == null)
                 return null;
 
-            if (!searchState.Bank.al.TryGetValue(assetType, out var searchInstrumentsDescriptions))
+            if (!searchState.Bank.instrumentsByAssetType.TryGetValue(assetType, out var searchInstrumentsDescriptions))
                 searchInstrumentsDescriptions = null;
 
             if (searchInstrumentsDescriptions == null)
@@ -155,13 +155,13 @@ internal sealed partial class InstrumentSearchWindow : SymbolSelectionWindow
         {
             if (searchState.Bank == null)
                 result = null;
-            else if (searchState.Bank.al == null)
+            else if (searchState.Bank.instrumentsByAssetType == null)
                 result = null;
             else
             {
                 List<SearchInstrumentsDescription> forReturn = new();
 
-                foreach (var reference in searchState.Bank.al)
+                foreach (var reference in searchState.Bank.instrumentsByAssetType)
                 {
                     // Entries whose value is not a list are skipped, so a null list for one asset
                     // type does not stop the others.

@@ -27,9 +27,9 @@ namespace App.Streaming
                     return;
                 if (searchState.Bank == null)
                     return;
-                if (searchState.Bank.al == null)
+                if (searchState.Bank.instrumentsByAssetType == null)
                     return;
-                if (!GridPanelConfigurator.GetThreadSafeValue<calneVo.ThreadSafeBool>(searchState.Bank.am, 484, '\u01C4'))
+                if (!GridPanelConfigurator.GetThreadSafeValue<calneVo.ThreadSafeBool>(searchState.Bank.Preloaded, 484, '\u01C4'))
                     return;
 
                 // Grid work must run on the UI thread; off that thread the call is marshalled
@@ -176,8 +176,8 @@ namespace App.Streaming
                 if (ClientDetailsPanel.IsNullOrEmptyString<string>(exchangeName, '\u0113', 304))
                 {
                     ExchangeDescription exchange = null;
-                    if (searchState.Bank.aj != null)
-                        exchange = searchState.Bank.aj.FirstOrDefault(a => a.ExchangeID == instrument.ExchangeID);
+                    if (searchState.Bank.exchanges != null)
+                        exchange = searchState.Bank.exchanges.FirstOrDefault(a => a.ExchangeID == instrument.ExchangeID);
                     if (exchange != null)
                         exchangeName = exchange.Name;
                 }

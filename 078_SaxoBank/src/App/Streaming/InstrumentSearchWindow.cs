@@ -94,7 +94,7 @@ namespace App.Streaming
                     // Only accounts with a non-empty ClientKey are listed, ordered by AccountID,
                     // so the index tracked here is a position in that filtered order rather than
                     // in c.accounts.
-                    foreach (AccountDetails account in c.accounts.Where(account => account.ClientKey != default(Guid)).OrderBy(account => account.AccountID))
+                    foreach (AccountDetails account in c.accounts.Where(account => !string.IsNullOrEmpty(account.ClientKey)).OrderBy(account => account.AccountID))
                     {
                         searchState.SymbolComboBox.Items.Add(account);
 
@@ -122,9 +122,9 @@ namespace App.Streaming
                         // The first exchange entry is the title text, acting as a no-filter
                         // choice, so real exchanges start at index 1.
                         exchangeComboBox.Items.Add(searchState.Title);
-                        // Exchanges with a blank Symbol are skipped and the rest are sorted by
-                        // Symbol.
-                        foreach (SaxoBank.ExchangeDescription transactionExchange in c.exchanges.Where(transactionExchange => !string.IsNullOrWhiteSpace(transactionExchange.Symbol)).OrderBy(transactionExchange => transactionExchange.Symbol))
+                        // Exchanges with a blank ExchangeID are skipped and the rest are sorted by
+                        // ExchangeID.
+                        foreach (SaxoBank.ExchangeDescription transactionExchange in c.exchanges.Where(transactionExchange => !string.IsNullOrWhiteSpace(transactionExchange.ExchangeID)).OrderBy(transactionExchange => transactionExchange.ExchangeID))
                         {
                             exchangeComboBox.Items.Add(transactionExchange);
                         }

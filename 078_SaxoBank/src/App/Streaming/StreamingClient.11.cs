@@ -11,7 +11,7 @@ namespace App.Streaming
     using SymbolSelection = DataFeed.SymbolSelection;
     internal sealed partial class StreamingClient : IDisposable
     {
-        private sealed class QuoteSubscription
+        internal sealed class QuoteSubscription
         {
             private AssetType? assetType;
             private readonly string referenceKey;
@@ -95,7 +95,7 @@ namespace App.Streaming
             }
         }
 
-        private sealed class MultiLegSubscription
+        internal sealed class MultiLegSubscription
         {
             private readonly MultiLegSymbol symbol;
             public PriceSubscriptionMultiLegRequest request;
@@ -257,7 +257,7 @@ namespace App.Streaming
                 owner.socket.SslConfiguration.EnabledSslProtocols = SslProtocols.Tls11 | SslProtocols.Tls12 | SslProtocols.Tls13;
                 // Session headers are sent with the handshake, so the session must be set up
                 // before connecting.
-                owner.socket.CustomHeaders = owner.session.CustomHttpHeaders;
+                owner.socket.CustomHeaders = owner.session.Headers;
                 // The handler is created once and cached, so later connections attach the same
                 // delegate instead of a new one each time.
                 owner.socket.OnOpen += Callbacks.OpenHandler ?? (Callbacks.OpenHandler = Callbacks.Instance.OnOpened);

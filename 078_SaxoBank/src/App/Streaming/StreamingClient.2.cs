@@ -37,7 +37,7 @@ namespace  App.Streaming  {
               Key  =   "L1: "   +   e  .  Value   .   Selection   (   )  .  LocalSymbol  ,
               Function  =   ConnectedItemFunction  .  DynamicSubscription  ,
               NumSubscriptions  =   e  .  Value  .  Revision  ,
-              Name  =   e  .  Value   .   Selection   (   )  .  Description  ,
+              Name  =   e  .  Value   .   Selection   (   )  .  Name  ,
               Symbol  =   string  .  Format   (   "{0}:{1}"  ,   e  .  Value   .   Selection   (   )  .  SecurityType  ,   e  .  Value   .   Selection   (   )  .  LocalSymbol   )  ,
               SymbolSelection  =   e  .  Value   .   Selection   (   )  ,
               DataFeed  =   session  .  Feed
@@ -56,7 +56,7 @@ namespace  App.Streaming  {
            // MultiLegSymbol instead.
            var  subscription  =   new   ConnectedItemInfo   
          {
-              Key  =   "L2: "   +   contractStreamingSubscription  .  Value   .   Symbol   (   )  .  LocalSymbol  ,
+              Key  =   "L2: "   +   contractStreamingSubscription  .  Value   .   Symbol   (   )  .  Identifier  ,
               Function  =   ConnectedItemFunction  .  DynamicSubscription  ,
               NumSubscriptions  =   contractStreamingSubscription  .  Value  .  revision  ,
               Name  =   contractStreamingSubscription  .  Value   .   Symbol   (   )  .  Description  ,
@@ -95,7 +95,7 @@ namespace  App.Streaming  {
      {
            // Dequeues until the queue is empty, so items enqueued while draining are handled in
            // the same call. An empty queue returns at once.
-           while  (   session  .  ActivityOrders  .  TryDequeue  (   out  var  newSubscription  )  )   
+           while  (   session  .  OrderQueue  .  TryDequeue  (   out  var  newSubscription  )  )   
          {
               ProcessOrderUpdate   (   newSubscription   ) ;
         }

@@ -79,7 +79,7 @@ namespace App.Streaming
 			// Both 202 and 204 count as a successful unsubscribe; any other status is logged, not
 			// retried, and local state is already removed.
 			if ( _restResponse.StatusCode != HttpStatusCode.Accepted && _restResponse.StatusCode != HttpStatusCode.NoContent )
-				logger.ErrorFormat( "HttpStatus : {0}, {1}", _restResponse.StatusCode.ToString(), _url );
+				zalneBex.Logger.DFSaxo.ErrorFormat( "HttpStatus : {0}, {1}", _restResponse.StatusCode.ToString(), _url );
 		}
 		private void SubscribeMultiLeg( MultiLegSymbol p_symbolSelID )
 		{
@@ -131,7 +131,7 @@ namespace App.Streaming
 		{
 			if ( p_symbolSelected == null || session.Connection == null || session.Connection.RestClient == null ) return;
 
-			string storedKey = p_symbolSelected.GetMultiKey();
+			string storedKey = p_symbolSelected.Identifier;
 
 			if ( !multiLegSubscriptions.TryGetValue( storedKey, out MultiLegSubscription _priceMulti ) || _priceMulti == null ) return;
 
@@ -150,7 +150,7 @@ namespace App.Streaming
 			IRestRequest _restRequest  = new RestRequest( _url, Method.DELETE );
 			IRestResponse _restResponse = session.Connection.RestClient.Execute( _restRequest );
 			if ( _restResponse.StatusCode != HttpStatusCode.Accepted && _restResponse.StatusCode != HttpStatusCode.NoContent )
-				logger.ErrorFormat( "HttpStatus : {0}, {1}", _restResponse.StatusCode.ToString(), _url );
+				zalneBex.Logger.DFSaxo.ErrorFormat( "HttpStatus : {0}, {1}", _restResponse.StatusCode.ToString(), _url );
 		}
 		private void SubscribePositions()
 		{

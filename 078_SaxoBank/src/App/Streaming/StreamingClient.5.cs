@@ -38,7 +38,7 @@ namespace App.Streaming
         /// </summary>
         private void ResetSubscriptions(WebSocketMessage c)
         {
-            object stream = (object)this.DeserializePayload<ResetSubscriptionsControlMessage>(c);
+            object stream = (object)DeserializePayload<ResetSubscriptionsControlMessage>(c);
             // If the payload does not deserialize to a reset message or lists no targets, nothing
             // is reset.
             if (!(stream is ResetSubscriptionsControlMessage) || (stream as ResetSubscriptionsControlMessage).TargetReferenceIDs == null)

@@ -77,7 +77,7 @@ namespace App.Streaming {
                 // Bid, ask and mid come from the quote when it is present and stay 0 otherwise;
                 // volume, askSize and bidSize are never set here, so the tick always carries 0 for
                 // them.
-                Object tick = new MultiLegTick(subscription.Symbol, mid, global::SaxoBank.Resources.SaxoBank.GetCurrentTime(476, 490), volume, ask, bid, askSize, bidSize);
+                Object tick = new MultiLegTick(subscription.Symbol(), mid, global::SaxoBank.Resources.SaxoBank.GetCurrentTime(476, 490), volume, ask, bid, askSize, bidSize);
 
                 // The delegate is copied to a local before the null check, so a handler that
                 // unsubscribes between the check and the call cannot cause a null reference.
@@ -97,20 +97,20 @@ namespace App.Streaming {
                 // side of the book as it was.
                 if (Math.Abs(ask) > double.Epsilon || Math.Abs(askSize) > double.Epsilon)
                 {
-                    if (((DataFeed.MarketDepth)subscription.MultiLegDepth).AskOrders != null)
+                    if (((DataFeed.MarketDepth)subscription.MultiLegDepth()).AskOrders != null)
                     {
                         // Only level 0, the best ask, is updated from a multi-leg quote; deeper
                         // levels are never touched here.
-                        if (((DataFeed.MarketDepth)subscription.MultiLegDepth).AskOrders.TryGetValue(0, out askItem) == false)
+                        if (((DataFeed.MarketDepth)subscription.MultiLegDepth()).AskOrders.TryGetValue(0, out askItem) == false)
                             askItem = null;
                     }
                 }
 
                 if (Math.Abs(bid) > double.Epsilon || Math.Abs(bidSize) > double.Epsilon)
                 {
-                    if (((DataFeed.MarketDepth)subscription.MultiLegDepth).BidOrders != null)
+                    if (((DataFeed.MarketDepth)subscription.MultiLegDepth()).BidOrders != null)
                     {
-                        if (((DataFeed.MarketDepth)subscription.MultiLegDepth).BidOrders.TryGetValue(0, out bidItem) == false)
+                        if (((DataFeed.MarketDepth)subscription.MultiLegDepth()).BidOrders.TryGetValue(0, out bidItem) == false)
                             bidItem = null;
                     }
                 }
@@ -155,7 +155,7 @@ namespace App.Streaming {
                 {
                     DataFeed.UpdateMultiLegMarketDepthHandler depthHandler = MultiLegDepthUpdated;
                     if (depthHandler != null)
-                        depthHandler(subscription.MultiLegDepth);
+                        depthHandler(subscription.MultiLegDepth());
                 }
 
             }

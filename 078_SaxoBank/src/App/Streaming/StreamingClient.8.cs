@@ -22,7 +22,7 @@ internal sealed partial class StreamingClient : IDisposable
 
             if (this.session.Feed == null)
                 return;
-            if (this.session.Feed.Orders == null)
+            if (this.session.Feed.orders == null)
                 return;
             if (c == null)
                 return;
@@ -55,7 +55,7 @@ internal sealed partial class StreamingClient : IDisposable
             c = oldBarItem as ActivityOrderResponse;
 
             // Updates for orders unknown to the local book are dropped silently.
-            if (!this.session.Feed.Orders.TryGetValue(c.OrderID, out vault))
+            if (!this.session.Feed.orders.TryGetValue(c.OrderID, out vault))
                 return;
 
             DateTime now = DateTime.Now;
@@ -81,9 +81,9 @@ internal sealed partial class StreamingClient : IDisposable
             {
                 double averagePrice = Convert.ToDouble(c.AveragePrice.Value);
 
-                if (Math.Abs(averagePrice - vault.AverageFillPrice) > double.Epsilon)
+                if (Math.Abs(averagePrice - vault.FilledPrice) > double.Epsilon)
                 {
-                    vault.AverageFillPrice = averagePrice;
+                    vault.FilledPrice = averagePrice;
                     vault.FilledDateTime = now;
                     changed = true;
                 }
@@ -147,7 +147,7 @@ internal sealed partial class StreamingClient : IDisposable
                         // move to PartiallyFilled, and is raised before OrderStatusChanged.
                         if (changed)
                         {
-                            this.OrderCompleted?.Invoke(this, vault.Guid);
+                            this.OrderCompleted?.Invoke(this, vault.ID);
                         }
                         break;
 

@@ -93,7 +93,7 @@ namespace App.Streaming
             }
             catch (Exception exc)
             {
-                Logger.DFSaxo.Error(exc as Exception);
+                zalneBex.Logger.DFSaxo.Error(exc as Exception);
             }
         }
         #endregion Private Methods

@@ -207,14 +207,14 @@ namespace App.Streaming
                 // its body and reported as failure.
                 if (response.StatusCode != HttpStatusCode.Accepted)
                 {
-                    Logger.DFSaxo.Error(string.Format(NotBookedDetailPanel.DecodeString(null, 4, 16, 226540681), response.StatusCode.ToString(), response.Content));
+                    zalneBex.Logger.DFSaxo.Error(string.Format(NotBookedDetailPanel.DecodeString(null, 4, 16, 226540681), response.StatusCode.ToString(), response.Content));
                     return false;
                 }
                 // The header is added only after the service answers 202 Accepted; any other
                 // status or an exception leaves the headers unchanged.
                 this.session.Headers.AddOrUpdate(AppHelpers.ResolveLabel(199655107, null, 4), closure.Text, new Func<string, string, string>(closure.GetText));
 
-                Logger.DFSaxo.Debug(DecodeString(null, typeof(BalanceDetailsControl.BalanceBinder), 377741636, 3));
+                zalneBex.Logger.DFSaxo.Debug(DecodeString(null, typeof(BalanceDetailsControl.BalanceBinder), 377741636, 3));
                 // Copies the headers to the socket, so socket must already be set by Connect; if
                 // it is null the exception is caught and false is returned.
                 socket.CustomHeaders = this.session.Headers;
@@ -222,7 +222,7 @@ namespace App.Streaming
             }
             catch (Exception Exception)
             {
-                Logger.DFSaxo.Error(Exception);
+                zalneBex.Logger.DFSaxo.Error(Exception);
                 // Every failure, including missing controller pieces, is reported as false rather
                 // than thrown.
                 return false;

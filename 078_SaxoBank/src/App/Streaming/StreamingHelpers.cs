@@ -239,6 +239,17 @@ namespace App.Streaming
             return "";
         }
 
+        /// <summary>Links the prepared replacement to the order it replaces (SingleRealMarketOrder.EditOrder).</summary>
+        internal static bool ReplaceOrder<T0, T1, T2>(T1 feed, T0 order, T2 newOrder, int keyA, int keyB) where T0 : SingleRealMarketOrder where T1 : IDataFeed where T2 : SingleRealMarketOrder
+        {
+            return SingleRealMarketOrder.EditOrder(feed, order, newOrder);
+        }
+
+        internal static bool TryLinkOrders(IDataFeed feed, SingleRealMarketOrder order, SingleRealMarketOrder newOrder, int keyA, int keyB)
+        {
+            return SingleRealMarketOrder.EditOrder(feed, order, newOrder);
+        }
+
         /// <summary>The broker's asset type of a security type (the name the symbols carry), or null.</summary>
         internal static AssetType? ToAssetType(string securityType)
         {

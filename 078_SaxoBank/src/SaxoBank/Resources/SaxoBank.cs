@@ -43,6 +43,13 @@ namespace SaxoBank.Resources
 			set { resourceCulture = value; }
 		}
 
+		internal static string SaxoBank_ClosePositions_ErrorFormatTrace { get { return ResourceManager.GetString("SaxoBank_ClosePositions_ErrorFormatTrace", resourceCulture); } }
+		internal static string SaxoBank_ClosePositions_ErrorFormatTraceTwoParameters { get { return ResourceManager.GetString("SaxoBank_ClosePositions_ErrorFormatTraceTwoParameters", resourceCulture); } }
+		internal static string SaxoBank_SendPreparedOrder_OrderAddedWithId { get { return ResourceManager.GetString("SaxoBank_SendPreparedOrder_OrderAddedWithId", resourceCulture); } }
+		internal static string Order_Cancel_Failed_Debug1 { get { return ResourceManager.GetString("Order_Cancel_Failed_Debug1", resourceCulture); } }
+		internal static string Order_Cancel_Failed_Debug2 { get { return ResourceManager.GetString("Order_Cancel_Failed_Debug2", resourceCulture); } }
+		internal static string Order_Cancel_Failed_Debug3 { get { return ResourceManager.GetString("Order_Cancel_Failed_Debug3", resourceCulture); } }
+		internal static string Order_Cancel_Failed_Debug4 { get { return ResourceManager.GetString("Order_Cancel_Failed_Debug4", resourceCulture); } }
 		internal static string LocalizedText01() { return ResourceManager.GetString("LocalizedText01", resourceCulture); }
 		internal static string LocalizedText02() { return ResourceManager.GetString("LocalizedText02", resourceCulture); }
 		internal static string LocalizedText03() { return ResourceManager.GetString("LocalizedText03", resourceCulture); }
@@ -194,7 +201,7 @@ namespace SaxoBank.Resources
 			return Process.Start((string)(object)fileName);
 		}
 
-		internal static string GetPaperTradingMessage(int selector, short key)
+		internal static string GetPaperTradingMessage(int selector = 0, short key = 0)
 		{
 			if (((key ^ selector) - 2) == 0)
 			{

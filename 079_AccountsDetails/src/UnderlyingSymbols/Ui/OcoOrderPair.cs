@@ -435,7 +435,7 @@ namespace UnderlyingSymbols.Ui
             ActiveOrders.AddOrUpdate(newOrder.ID, this, (id, obj) => this);
 
 
-            if(!state.Feed.ReplaceOrder(existingOrder, newOrder))
+            if(!SingleRealMarketOrder.EditOrder(state.Feed, existingOrder, newOrder))
             {
                 error = ControlHelper.ႠႤ(1, 1052495016, 13, 2);
                 Logger.DFZenvirel.Error(error);
