@@ -139,7 +139,7 @@ namespace IB
                             if (sit.Value == null) continue;
 
                             SymbolSelection symSel;
-                            if (!data.tempSubscribersMap.TryGetValue(sit.Key, out symSel))
+                            if (!data.tempSubscribersMap.TryGetValue(sit.Key.ToString(), out symSel))
                                 symSel = null;
 
                             if (symSel != null)
@@ -151,7 +151,7 @@ namespace IB
                             if (mit.Value == null) continue;
 
                             SymbolSelection symSel;
-                            if (!data.tempSubscribersMap.TryGetValue(mit.Key, out symSel))
+                            if (!data.tempSubscribersMap.TryGetValue(mit.Key.ToString(), out symSel))
                                 symSel = null;
 
                             MarketDepth depth;

@@ -140,7 +140,7 @@ namespace IB
             if (price <= 0) return price;
             if (calculator.selection == null) return price;
 
-            this.AdjustFTMIBFutures(calculator.selection);
+            AdjustFTMIBFutures(calculator.selection);
             return SymbolManagerConnector.Connection.GetNextTick(calculator.ComputeMinTick, price);
         }
 
@@ -151,7 +151,7 @@ namespace IB
             if (price <= 0) return price;
             if (calculator.selection == null) return price;
 
-            this.AdjustFTMIBFutures(calculator.selection);
+            AdjustFTMIBFutures(calculator.selection);
             return SymbolManagerConnector.Connection.GetPrevTick(calculator.ComputeMinTickAlt, price);
         }
 
@@ -174,8 +174,8 @@ namespace IB
 
                 if (notification != null)
                 {
-                    notification.ErrorMessage = Error;
-                    notification.Status = OrderStatus.REJECTED;
+                    notification.RejectedReason = Error;
+                    notification.Status = OrderStatus.NoExec;
                 }
 
                 return false;
@@ -232,7 +232,7 @@ namespace IB
 
             // Quantity is rounded to the symbol's quantity decimal digits, or to 0 digits when
             // there is no symbol.
-            Request.Quantity = Request.Quantity.RoundTo(Request.SymbolSelection == null ? 0 : Request.SymbolSelection.OrdersQuantityDecimalDigits);
+            Request.Quantity = Math.Round(Request.Quantity, Request.SymbolSelection == null ? 0 : Request.SymbolSelection.OrdersQuantityDecimalDigits);
 
 
             // The broker order id text is the numeric id followed by "-". For example, 57 gives
@@ -241,12 +241,12 @@ namespace IB
             {
                 OrderID = OrderID + "-",
                 Tag = Request.Tag,
-                AverageFilledPrice = 0,
+                FilledPrice = 0,
                 FilledQuantity = 0,
                 RequestDateTime = DateTime.Now,
                 RequestSide = Request.Side,
                 RequestQuantity = Request.Quantity,
-                Status = OrderStatus.NEW,
+                Status = OrderStatus.New,
                 Symbol = Request.SymbolSelection,
                 Request = Request
             };

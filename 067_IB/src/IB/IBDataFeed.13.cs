@@ -43,7 +43,7 @@ namespace IB
 				return false;
             }
 
-			if (!(DataHelper.FindMarketOrder(OrderID, 'z', '\u0016') is SingleRealMarketOrder sMO))
+			if (!(RealMarketOrder.GetByID(OrderID) is SingleRealMarketOrder sMO))
             {
                 Error = "ERROR - Order request is not of type SingleRealMarketOrder.";
 				Logger.DFIB.Error(Error);
@@ -57,16 +57,16 @@ namespace IB
                 Error = $"IBDataFeed: {OrderID} - trading is currently disabled.";
                 Logger.DFIB.Error(Error);
                 sMO.RejectedReason = Error;
-                sMO.Status = OrderStatus.Rejected;
+                sMO.Status = OrderStatus.NoExec;
                 return false;
             }
 
 			// The request's symbol selection is used only when the order has none. The next check
 			// fails when both are missing.
-			if (sMO.SymbolSelection == null)
-				sMO.SymbolSelection = Request.SymbolSelection;
+			if (sMO.Symbol == null)
+				sMO.Symbol = Request.SymbolSelection;
 
-			if (sMO.SymbolSelection == null)
+			if (sMO.Symbol == null)
             {
                 Error = "ERROR - Order has no symbol selection.";
                 Logger.DFIB.Error(Error);
@@ -78,15 +78,15 @@ namespace IB
 			// When SystemID ends with the suffix checked here, the part before its last six
 			// characters is parsed as the IB order id, so an edited order goes out under its
 			// earlier id.
-			if (sMO.SystemID.EndsWith(ctlBookSettings.DecryptString(3, 1650087690, null)))
-				int.TryParse(sMO.SystemID.Substring(0, sMO.SystemID.Length - 6).Trim(), out orderID);
+			if (sMO.OrderID.EndsWith(ctlBookSettings.DecryptString(3, 1650087690, null)))
+				int.TryParse(sMO.OrderID.Substring(0, sMO.OrderID.Length - 6).Trim(), out orderID);
 
 			// A failed parse leaves orderID at 0. Any value below 1 then takes the next id from
 			// m_OrderID, which advances after it is used.
 			if (orderID < 1)
 				orderID = m_OrderID++;
 
-			sMO.SystemID = orderID.ToString();
+			sMO.OrderID = orderID.ToString();
 			m_orderMap.TryAdd(orderID, sMO);
 
 			// Add Request
@@ -211,7 +211,7 @@ namespace IB
         public string GetOrderType(Guid OrderID)
         {
             // This returns an empty string when the order is not found or has no request.
-            if (!(DataHelper.FindMarketOrder(OrderID, 'ʏ', 'ˣ') is SingleRealMarketOrder single))
+            if (!(RealMarketOrder.GetByID(OrderID) is SingleRealMarketOrder single))
                 return string.Empty;
             return single.Request != null ? GetOrderType(single.Request) : string.Empty;
         }
@@ -233,7 +233,7 @@ namespace IB
 				return false;
             }
 
-            if (!(DataHelper.FindMarketOrder(OrderID, '˅', 'ʩ') is SingleRealMarketOrder single))
+            if (!(RealMarketOrder.GetByID(OrderID) is SingleRealMarketOrder single))
             {
 				Error = $"IBDataFeed.CancelOrder: ordergather find error - {OrderID}";
 				Logger.DFIB.Debug("CancelOrder failed: " + Error);
@@ -263,12 +263,12 @@ namespace IB
 
 			// Without a positive numeric SystemID there is no IB order id to cancel, so the order
 			// is marked Rejected and listeners are told.
-			if (!int.TryParse(single.SystemID, out int systemId) || systemId <= 0)
+			if (!int.TryParse(single.OrderID, out int systemId) || systemId <= 0)
             {
 				Error = "IBDataFeed.CancelOrder: single no systemid";
 				Logger.DFIB.DebugFormat("IBDataFeed.CancelOrder - {0}", Error);
 				single.RejectedReason = Error;
-				single.Status = OrderStatus.Rejected;
+				single.Status = OrderStatus.NoExec;
 				FireOrderStatusNotification(this, single);
 				return false;
 			}

@@ -24,9 +24,9 @@ namespace IB
         private const int MAX_ITEMS_PER_INSERT = 30;
         public bool EditOrder(Guid PreviousOrderID, Action<bool, OrderRequest, Guid, string> OnComplete)
         {
-            SingleRealMarketOrder oldNotify = PreviousOrderID.RequestOrder() as SingleRealMarketOrder;
+            SingleRealMarketOrder oldNotify = RealMarketOrder.GetByID(PreviousOrderID) as SingleRealMarketOrder;
             if (oldNotify == null) { OnComplete?.Invoke(false, null, Guid.Empty, "A Market order with the specified ID could not be found for editing."); return false; }
-            OrderRequest originalRequest = oldNotify.OriginalRequest();
+            OrderRequest originalRequest = oldNotify.Request;
 
             if (originalRequest == null) { OnComplete?.Invoke(false, null, Guid.Empty, "The Original Order Request could not be found"); return false; }
             using (FrmGenericEditOrder frm = new FrmGenericEditOrder(originalRequest, this))
@@ -88,9 +88,9 @@ namespace IB
             while (true)
             {
                 if (parentControl == null) { Error = "The Edit Window Parent Control has not been set."; break; }
-                oldNotify = PreviousOrderID.RequestOrder() as SingleRealMarketOrder;
+                oldNotify = RealMarketOrder.GetByID(PreviousOrderID) as SingleRealMarketOrder;
                 if (oldNotify == null) { Error = "A Market order with the specified ID could not be found for editing."; break; }
-                OrderRequest originalRequest = oldNotify.OriginalRequest();
+                OrderRequest originalRequest = oldNotify.Request;
                 if (originalRequest == null) { Error = "The Original Order Request could not be found"; break; }
                 calneVo.ThreadSafeBool editComplete = new calneVo.ThreadSafeBool(false);
                 OrderRequest editedRequest = null;
@@ -117,7 +117,7 @@ namespace IB
                 Task.Run(() =>
                 {
                     (editControl as dynamic).GetOrderParameters(originalRequest);
-                    while (editComplete == false || editedRequest == null)
+                    while (editComplete.Value == false || editedRequest == null)
                         Thread.Sleep(100);
                     Result = EditOrder(oldNotify as RealMarketOrder, editedRequest).Key;
                     return Result;
@@ -214,11 +214,11 @@ namespace IB
             Request.BrokerOrderType = BrokerOrderType.Market.ToString();
             Request.ExpirationDate = DateTime.Now;
 
-            Request.GenericOrderType = OrderType.Market;
+            Request.GenericOrderType = OrderType.MARKET;
             if (Quantity > 0)
-                Request.Side = Side.BUY; 
+                Request.Side = Side.Buy; 
             else
-                Request.Side = Side.SELL;
+                Request.Side = Side.Sell;
             Request.BrokerParameters.Account = account;
             return Request;
         }        

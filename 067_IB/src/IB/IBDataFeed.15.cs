@@ -171,7 +171,7 @@ namespace IB
 
             // A new entry starts as null, and the loop below treats null as "no answer yet", so
             // the callback must store a non-null OrderState under this id.
-            m_marginsRequests.AddOrUpdate(reqID, null, (k, v) => new OrderState());
+            m_marginsRequests.AddOrUpdate(reqID, (OrderState)null, (k, v) => new OrderState());
 
             m_clientSender?.EnqueuePlaceOrder(reqID, contract, order);
 
@@ -278,7 +278,7 @@ namespace IB
         {
             try
             {
-                SymbolSelectionPanel.SetThreadSafeValue(m_connectionInitiated, true, 184, '°');
+                m_connectionInitiated.Value = true;
                 // Later order and what-if ids count up from the id the gateway reports here.
                 m_OrderID = orderId;
             }

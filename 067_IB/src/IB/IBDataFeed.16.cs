@@ -50,14 +50,14 @@ namespace IB
 					newSingle.OrderId = orderId.ToString();
 					newSingle.FilledPrice = 0;
 					newSingle.RequestQuantity = 0;
-					newSingle.Status = OrderStatus.Unknown;
-					newSingle.Date = DateTime.Now;
+					newSingle.Status = OrderStatus.NoStatus;
+					newSingle.RequestDateTime = DateTime.Now;
 					newSingle.RequestSide = Side.Buy;
 					newSingle.RequestQuantity = 0;
 					newSingle.RequestPrice = null;
 					newSingle.RequestTrigger = null;
 					newSingle.BrokerParameters.Account = order.Account;
-					newSingle.RequestSymbol = GetSymbolSelectionFromContract(contract, null, true);
+					newSingle.Symbol = GetSymbolSelectionFromContract(contract, null, true);
 
 					// A locally recorded request overrides whatever is parsed from the broker's
 					// order, including the symbol.
@@ -65,7 +65,7 @@ namespace IB
 					{
 						newSingle.RequestSide = req.Side;
 						newSingle.RequestQuantity = req.Quantity;
-						newSingle.RequestSymbol = req.Symbol;
+						newSingle.Symbol = req.SymbolSelection;
 						newSingle.RequestPrice = req.LimitPrice;
 						newSingle.RequestTrigger = req.StopPrice;
 					}
@@ -92,7 +92,7 @@ namespace IB
 					}
 				}
 
-				if (newSingle != null && newSingle.Status == OrderStatus.Unknown)
+				if (newSingle != null && newSingle.Status == OrderStatus.NoStatus)
 				{
 					newSingle.Status = OrderStatus.New;
 					flag = true;

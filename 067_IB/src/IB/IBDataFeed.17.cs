@@ -104,7 +104,7 @@ namespace IB
                     notif.FilledQuantity = (double)execution.CumQty;
                     notif.FilledDateTime = execTime;
                     notif.FilledPrice = execution.AvgPrice;
-                    notif.Status = ((double)execution.CumQty >= multi.Quantity) ? OrderStatus.Filled : OrderStatus.PartlyFilled;
+                    notif.Status = ((double)execution.CumQty >= multi.Quantity) ? OrderStatus.Filled : OrderStatus.Partial;
                 }
                 else
                 {
@@ -135,7 +135,7 @@ namespace IB
                         RequestDateTime = execTime,
                         RequestSide = request.Side,
                         RequestQuantity = multi.Quantity,
-                        Status = ((double)execution.CumQty >= multi.Quantity) ? OrderStatus.Filled : OrderStatus.PartlyFilled,
+                        Status = ((double)execution.CumQty >= multi.Quantity) ? OrderStatus.Filled : OrderStatus.Partial,
                         Symbol = symbol,
                         BrokerParameters = symbol.BrokerOrderParameters,
                         Request = request

@@ -36,7 +36,7 @@ namespace IB
 				m_orderMap.TryGetValue(orderId, out var myOrder);
 				if (myOrder is RealMarketOrder)
 				{
-					var orderStatus = OrderStatus.Undefined;
+					var orderStatus = OrderStatus.NoStatus;
 					var filledDateTime = myOrder.FilledDateTime;
 					switch (status)
 					{
@@ -58,7 +58,7 @@ namespace IB
 							// A cancel after some quantity has filled keeps that fill and becomes
 							// PartiallyFilledCancelled rather than Cancelled.
 							orderStatus = Math.Abs(myOrder.FilledQuantity) > double.Epsilon
-								? OrderStatus.PartiallyFilledCancelled
+								? OrderStatus.PartialAndConcluded
 								: OrderStatus.Cancelled;
 							if (myOrder.Status == orderStatus)
 								return;
@@ -75,7 +75,7 @@ namespace IB
 							{
 								if (Math.Abs(filled) > double.Epsilon)
 								{
-									orderStatus = OrderStatus.PartiallyFilled;
+									orderStatus = OrderStatus.Partial;
 									if (myOrder.Status == orderStatus
 										&& Math.Abs(myOrder.FilledQuantity - filled) < double.Epsilon
 										&& Math.Abs(myOrder.FilledPrice - avgFillPrice) < double.Epsilon)
@@ -86,7 +86,7 @@ namespace IB
 								}
 								else
 								{
-									orderStatus = OrderStatus.Submitted;
+									orderStatus = OrderStatus.InBook;
 									if (myOrder.Status == orderStatus)
 										return;
 								}
@@ -206,7 +206,7 @@ namespace IB
 		{
 			try
 			{
-				zalneBex.Logger.DFIB.Debug(ResourceBatch
+				zalneBex.Logger.DFIB.DebugFormat(ResourceBatch
 						.IBDataFeed_securityDefinitionOptionParameter_OptionChain_Arrived__Request__,
 					reqId,
 					exchange,
@@ -220,7 +220,7 @@ namespace IB
 				m_detailsRequests.TryGetValue(reqId, out var request);
 				if (request == null)
 				{
-					zalneBex.Logger.DFIB.Error(
+					zalneBex.Logger.DFIB.ErrorFormat(
 						ResourceBatch.IBDataFeed_securityDefinitionOptionParameter_OptionChain_Arrived__without_call_,
 						reqId);
 					return;
@@ -253,12 +253,12 @@ namespace IB
 		{
 			try
 			{
-				zalneBex.Logger.DFIB.Debug(ResourceBatch.IBDataFeed_securityDefinitionOptionParameterEnd_ReqId__0_End_arrived_,
+				zalneBex.Logger.DFIB.DebugFormat(ResourceBatch.IBDataFeed_securityDefinitionOptionParameterEnd_ReqId__0_End_arrived_,
 					reqId);
 				m_detailsRequests.TryGetValue(reqId, out var request);
 				if (request == null)
 				{
-					zalneBex.Logger.DFIB.Error(ResourceBatch.IBDataFeed_securityDefinitionOptionParameter_End_arrived_invalid_reqID__0_,
+					zalneBex.Logger.DFIB.ErrorFormat(ResourceBatch.IBDataFeed_securityDefinitionOptionParameter_End_arrived_invalid_reqID__0_,
 						reqId);
 					return;
 				}

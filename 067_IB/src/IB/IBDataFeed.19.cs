@@ -23,12 +23,12 @@ namespace IB
                 // cached.
                 if (!m_detailsRequests.TryGetValue(reqId, out ContractDetailsRequest c))
                 {
-                    zalneBex.Logger.DFIB.Debug("symbolSamples: Failed --> requestId: ", reqId.ToString());
+                    zalneBex.Logger.DFIB.DebugFormat("symbolSamples: Failed --> requestId: ", reqId.ToString());
                     return;
                 }
                 else if (c is null)
                 {
-                    zalneBex.Logger.DFIB.Debug("symbolSamples: Failed --> requestId: ", reqId.ToString());
+                    zalneBex.Logger.DFIB.DebugFormat("symbolSamples: Failed --> requestId: ", reqId.ToString());
                     return;
                 }
 

@@ -81,7 +81,7 @@ namespace IB
                     Strike = src.Strike,
                     TradingClass = src.TradingClass,
                     ConId = src.ConId,
-                    Expiry = src.Expiry
+                    LastTradeDateOrContractMonth = src.LastTradeDateOrContractMonth
                 };
 
                 if (src.ComboLegs == null) { Result.ComboLegs = null; }

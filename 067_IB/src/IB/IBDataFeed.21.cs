@@ -165,7 +165,7 @@ namespace IB
                                 sTm += @" 16:00";
                         }
 
-                        if (Extensions.TryParse(sTm, USCulture, DateTimeStyles.None, out DateTime sDateTm))
+                        if (DateTime.TryParse(sTm, USCulture, DateTimeStyles.None, out DateTime sDateTm))
                         {
                             sDateTm = DateTime.SpecifyKind(sDateTm, sTz != null ? DateTimeKind.Utc : DateTimeKind.Local);
 
@@ -182,7 +182,7 @@ namespace IB
                     else if (parts.Length == 3)
                     {
                         var sTz = GetTimeZoneInfo(parts[2]);
-                        if (sTz != null && Extensions.TryParse(parts[0], USCulture, DateTimeStyles.AssumeLocal, out DateTime sDateTm))
+                        if (sTz != null && DateTime.TryParse(parts[0], USCulture, DateTimeStyles.AssumeLocal, out DateTime sDateTm))
                         {
                             sDateTm = DateTime.SpecifyKind(sDateTm, DateTimeKind.Local);
                             var tzDateTm = TimeZoneInfo.ConvertTime(sDateTm, TimeZoneInfo.Local, sTz);

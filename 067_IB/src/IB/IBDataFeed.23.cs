@@ -73,7 +73,7 @@ namespace IB
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         private static bool IsLocalHost(string ip)
         {
-            if (ip.IsNullOrEmpty()) return false;
+            if (string.IsNullOrEmpty(ip)) return false;
             if (ip == "127.0.0.1" || ip == "::1" || ip == "localhost") return true;
             return false;
         }
@@ -96,7 +96,7 @@ namespace IB
             try
             {
                 // INFO: get main order
-                SingleRealMarketOrder origin_decidable_order = FindMarketOrder(PreviousOrderID) as SingleRealMarketOrder;
+                SingleRealMarketOrder origin_decidable_order = RealMarketOrder.GetByID(PreviousOrderID) as SingleRealMarketOrder;
                 if (origin_decidable_order == null)
                 {
                     Error = "Unknown internal error (original decidable order isn't found and is null)";
@@ -126,10 +126,10 @@ namespace IB
                     }
                     // OrderID is set before the cancel, so the partial-fill path below returns
                     // this ID even when no new order is sent.
-                    OrderID = decidable.OrderID;
+                    OrderID = decidable.ID;
                     // The edit is checked before anything is cancelled, so a refused edit leaves
                     // the live order untouched.
-                    if (!MaybeEditOrder(origin_decidable_order, decidable))
+                    if (!SingleRealMarketOrder.EditOrder(this, origin_decidable_order, decidable))
                     {
                         Error = "Order editing isn't possible for this order";
                         zalneBex.Logger.DFIB.Error(Error);
@@ -143,7 +143,7 @@ namespace IB
                         return false;
                     }
 
-                    if (origin_decidable_order.Status == OrderStatus.PartiallyFilled)
+                    if (origin_decidable_order.Status == OrderStatus.Partial)
                     {
                         // qtyToReplace counts as already filled. For example, request 100 with 40
                         // filled resubmits 60, and request 100 with 100 filled sends nothing.
@@ -152,7 +152,7 @@ namespace IB
                         {
                             // INFO: All requested shares are filled so we don't need to place any new order
                             zalneBex.Logger.DFIB.Debug("Edited order quantity is already filled, no new order is placed");
-                            beeDialogs.ShowTaskMessage(ResourceBatch.LocalizedText10(), string.Format(ResourceBatch.LocalizedText08(), (object)origin_decidable_order.Symbol, (object)diff), true, null);
+                            beeDialogs.ShowTaskMessage(ResourceBatch.LocalizedText10, string.Format(ResourceBatch.LocalizedText08, (object)origin_decidable_order.Symbol, (object)diff), true, null);
                             Error = string.Empty;
                             return true;
                         }
@@ -160,7 +160,7 @@ namespace IB
                         // reduced quantity.
                         Request.Quantity = diff;
                     }
-                    return SendPreparedOrder(Request, decidable.OrderID, out Error);
+                    return SendPreparedOrder(Request, decidable.ID, out Error);
                 }
 
                 SingleRealMarketOrder bracketStopLoss = origin_decidable_order.Siblings.FirstOrDefault() as SingleRealMarketOrder;
@@ -191,7 +191,7 @@ namespace IB
                 {
                     return false;
                 }
-                if (origin_decidable_order.Status == OrderStatus.PartiallyFilled)
+                if (origin_decidable_order.Status == OrderStatus.Partial)
                 {
                     double mainQty = Request.Quantity - Math.Abs(canceledQty);
                     if (mainQty <= 0.0)
@@ -200,11 +200,11 @@ namespace IB
                         Request.Quantity = mainQty;
                 }
 
-                if (!INT_CancelAndWait(bracketStopLoss.OrderID, out canceledQty, out Error))
+                if (!INT_CancelAndWait(bracketStopLoss.ID, out canceledQty, out Error))
                 {
                     return false;
                 }
-                if (bracketStopLoss.Status == OrderStatus.PartiallyFilled)
+                if (bracketStopLoss.Status == OrderStatus.Partial)
                 {
                     double bracketQty = bracketRequest.Quantity - Math.Abs(canceledQty);
                     if (bracketQty <= 0.0)
@@ -222,7 +222,7 @@ namespace IB
                 if (Math.Abs(quantity) < double.Epsilon)
                 {
                     zalneBex.Logger.DFIB.Debug("Edited bracket quantity is zero, no new orders are placed");
-                    beeDialogs.ShowTaskMessage(ResourceBatch.LocalizedText10(), ResourceBatch.LocalizedText09(), true, null);
+                    beeDialogs.ShowTaskMessage(ResourceBatch.LocalizedText10, ResourceBatch.LocalizedText09, true, null);
                     OrderID = Guid.Empty;
                     Error = string.Empty;
                     return true;

@@ -56,8 +56,8 @@ namespace IB
                 if (autoReconnectData == null)
                 {
                     m_reconnecting.Value = false;
-                    Logger.DFIB.Error(ResourceBatch.LocalizedText17());
-                    beeDialogs.ShowTaskError(ResourceBatch.LocalizedText18(), ResourceBatch.LocalizedText17(), false, null);
+                    Logger.DFIB.Error(ResourceBatch.LocalizedText17);
+                    beeDialogs.ShowTaskError(ResourceBatch.LocalizedText18, ResourceBatch.LocalizedText17, false, null);
                     return;
                 }
 
@@ -79,14 +79,14 @@ namespace IB
                     var subscribers = autoReconnectData.subscriptionData;
                     if (subscribers != null) { subscribers.Clear(); }
                     autoReconnectData.subscriptionData = null;
-                    Logger.DFIB.Fatal(ResourceBatch.LocalizedText27());
+                    Logger.DFIB.Fatal(ResourceBatch.LocalizedText27);
 
                     if (m_showAutoReconnectResult)
                     {
                         // The success notice is shown once per armed flag.
                         m_showAutoReconnectResult = false;
-                        Form autoReconnectSuccessMessage = beeDialogs.ShowTaskMessage(ResourceBatch.LocalizedText28(),
-                            ResourceBatch.LocalizedText27(), false, null);
+                        Form autoReconnectSuccessMessage = beeDialogs.ShowTaskMessage(ResourceBatch.LocalizedText28,
+                            ResourceBatch.LocalizedText27, false, null);
 
                         if (autoReconnectSuccessMessage != null)
                         {
@@ -111,14 +111,14 @@ namespace IB
                 }
 
                 m_reconnecting.Value = false;
-                Logger.DFIB.Error(ResourceBatch.LocalizedText11());
+                Logger.DFIB.Error(ResourceBatch.LocalizedText11);
 
 #pragma warning disable 4014
                 // Only one reconnect error dialog is open at a time.
                 if (m_autoReconnectErrorShown.TestAndSet(false, true))
 #pragma warning restore 4014
                 {
-                    var message = beeDialogs.ShowTaskError(ResourceBatch.LocalizedText18(), ResourceBatch.LocalizedText11(),
+                    var message = beeDialogs.ShowTaskError(ResourceBatch.LocalizedText18, ResourceBatch.LocalizedText11,
                         false, null);
 
                     if (message != null)
@@ -143,20 +143,20 @@ namespace IB
             // Fires once after 3 seconds (3000 ms). Period Infinite means it never repeats by
             // itself.
             m_timerAutoReconnect.TestAndSet(x => x != null, x => new System.Threading.Timer(OnTimerAutoReconnect, autoReconnectData,
-                3.Seconds().Milliseconds(), System.Threading.Timeout.Infinite));
+                (int)TimeSpan.FromSeconds(3).TotalMilliseconds, System.Threading.Timeout.Infinite));
         }
         private void OnConnectionClosed(int errorCode, string errorMsg)
         {
             m_connected.Value = false;
 
-            bool autoReconnect = ContractQuote.IsAutoReconnectEnabled();
+            bool autoReconnect = beeSettings.IB.AutoReconnect;
 
             // show connection lost message
             if (m_disconnectedWindowShown.TestAndSet(false, true))
             {
-                string message = autoReconnect ? ResourceBatch.LocalizedText46() :
-                    ResourceBatch.LocalizedText45();
-                Form disconnectedMessage = beeDialogs.ShowTaskMessage(ResourceBatch.LocalizedText47(), message, false, null);
+                string message = autoReconnect ? ResourceBatch.LocalizedText46 :
+                    ResourceBatch.LocalizedText45;
+                Form disconnectedMessage = beeDialogs.ShowTaskMessage(ResourceBatch.LocalizedText47, message, false, null);
 
                 if (disconnectedMessage != null)
                 {
@@ -181,7 +181,7 @@ namespace IB
             else
             {
                 Logger.DFIB.ErrorFormat(ResourceBatch.LoggingConnectToServerFailMessage_, errorCode.ToString(), errorMsg);
-                beeDialogs.ShowTaskError(ResourceBatch.LocalizedText18(), ResourceBatch.LocalizedText11(), false, null);
+                beeDialogs.ShowTaskError(ResourceBatch.LocalizedText18, ResourceBatch.LocalizedText11, false, null);
             }
         }
         private bool PacingViolationWarning
@@ -266,7 +266,7 @@ namespace IB
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         public string GetHistoricalDataFilteredWarningMessage()
         {
-            return ResourceBatch.LocalizedText19();
+            return ResourceBatch.LocalizedText19;
         }
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         public Guid GetImpliedVolatilityHistory(SymbolSelection underlyingSymbol, OnGetImpliedVolatilityHistoryDelegate onComplete)
@@ -279,7 +279,7 @@ namespace IB
                 SymbolSelection = underlyingSymbol,
                 BarsCount = 1000,
                 DatafeedKeepUpToDate = false,
-                Periodicity = Periodicity.Day,
+                Periodicity = Periodicity.Daily,
                 Interval = 1
             };
 

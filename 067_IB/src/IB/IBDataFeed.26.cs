@@ -123,23 +123,23 @@ namespace IB
                 {
                     // A null Selection skips interval validation and goes straight to the
                     // connection check.
-                    if (Selection.Periodicity == DataFeed.Periodicity.Minute &&
+                    if (Selection.Periodicity == DataFeed.Periodicity.Minutely &&
                         !HistoryValidMinutes.Contains(Selection.Interval))
                     {
-                        Error = IB.Resources.ResourceBatch.LocalizedText23();
+                        Error = IB.Resources.ResourceBatch.LocalizedText23;
                         return null;
                     }
-                    if (Selection.Periodicity == DataFeed.Periodicity.Hour &&
+                    if (Selection.Periodicity == DataFeed.Periodicity.Hourly &&
                         !HistoryValidHours.Contains(Selection.Interval))
                     {
-                        Error = IB.Resources.ResourceBatch.LocalizedText23();
+                        Error = IB.Resources.ResourceBatch.LocalizedText23;
                         return null;
                     }
                 }
         
                 if (!m_connected.Value)
                 {
-                    Error = IB.Resources.ResourceBatch.LocalizedText20();
+                    Error = IB.Resources.ResourceBatch.LocalizedText20;
                     return null;
                 }
         
@@ -164,13 +164,13 @@ namespace IB
                         HistoryResponse Response;
                         if (!m_threadHistoryResults.TryRemove(threadrequestid, out Response))
                         {
-                            Error = IB.Resources.ResourceBatch.LocalizedText21();
+                            Error = IB.Resources.ResourceBatch.LocalizedText21;
                             return null;
                         }
 
                         if (Response == null)
                         {
-                            Error = IB.Resources.ResourceBatch.LocalizedText21();
+                            Error = IB.Resources.ResourceBatch.LocalizedText21;
                             return null;
                         }
 
@@ -194,7 +194,7 @@ namespace IB
                 }
 
                 // Reached only after EXIT_THREADS is set while still waiting.
-                Error = IB.Resources.ResourceBatch.LocalizedText22();
+                Error = IB.Resources.ResourceBatch.LocalizedText22;
                 return null;
                 
             }

@@ -33,22 +33,22 @@ namespace IB
                 {
                     // Only minute and hourly intervals are checked against the allowed lists;
                     // other periodicities pass unchecked, as does a null Selection.
-                    if (Selection.Periodicity == Periodicity.Minute && !HistoryValidMinutes.Contains(Selection.Interval))
+                    if (Selection.Periodicity == Periodicity.Minutely && !HistoryValidMinutes.Contains(Selection.Interval))
                     {
-                        Error = Resources.ResourceBatch.IB_ErrorIntervalsNotValid();
+                        Error = Resources.ResourceBatch.IB_ErrorIntervalsNotValid;
                         return null;
                     }
 
                     else if (Selection.Periodicity == Periodicity.Hourly && !HistoryValidHours.Contains(Selection.Interval))
                     {
-                        Error = Resources.ResourceBatch.IB_ErrorIntervalsNotValid();
+                        Error = Resources.ResourceBatch.IB_ErrorIntervalsNotValid;
                         return null;
                     }
                 }
 
                 if (!m_connected.Value)
                 {
-                    Error = Resources.ResourceBatch.IB_ConnectBeforeGettingHistory();
+                    Error = Resources.ResourceBatch.IB_ConnectBeforeGettingHistory;
                     return null;
                 }
 
@@ -67,7 +67,7 @@ namespace IB
                 {
                     if (EXIT_THREADS.Value)
                     {
-                        Error = Resources.ResourceBatch.IB_DataFeed_Exit();
+                        Error = Resources.ResourceBatch.IB_DataFeed_Exit;
                         return null;
                     }
 
@@ -89,7 +89,7 @@ namespace IB
                             break;
                         }
 
-                        Error = Resources.ResourceBatch.IB_ErrorHistoryNoResult();
+                        Error = Resources.ResourceBatch.IB_ErrorHistoryNoResult;
                         return null;
                     }
 
@@ -114,7 +114,7 @@ namespace IB
             }
             catch (Exception ex)
             {
-                Logger.DFIB.WriteException(ex);
+                Logger.DFIB.Error(ex);
                 // An exception yields an empty list rather than null, so callers can't tell a
                 // thrown failure from no data by null alone; Error may still be empty here.
                 retList = new List<Bar>();

@@ -78,7 +78,7 @@ namespace IB
       int intYears = (int)Math.Ceiling(ts.TotalDays / 365d);
       switch (Selection.Periodicity)
       {
-        case Periodicity.Tick:
+        case Periodicity.Ticks:
           // Tick history under 3 days old is topped up by days; anything older is dropped and the
           // default tick duration is used.
           if (intDays < 3)
@@ -87,7 +87,7 @@ namespace IB
           }
           clearHistory = true;
           return Consts.DURATION_TICKS_DEFAULT;
-        case Periodicity.Minute:
+        case Periodicity.Minutely:
           int barsInDay = 480 / duration;
           // Integer division truncates before the 7/5 calendar-day factor, for example 5-minute
           // bars give 96 per day, and Max 1000 gives 1000 / 96 = 10, so 14 days.

@@ -252,7 +252,7 @@ namespace IB
                 // NotConnected instead of throwing.
                 if (worker.Selection is null)
                 {
-                    worker.onComplete?.Invoke(worker.Selection, SubscriptionConnectionResult.NotConnected);
+                    worker.onComplete?.Invoke(worker.Selection, SubscriptionConnectionResult.NOT_CONNECTED);
 
                     return;
                 }
@@ -260,7 +260,7 @@ namespace IB
                 if (!m_connected.Value)
                 {
                     Logger.DFIB.DebugFormat(OrderEntry.IBAccountParametersPanel.DecodeString(417368041, '\u000E', 5), worker.Selection);
-                    worker.onComplete?.Invoke(worker.Selection, SubscriptionConnectionResult.NotConnected);
+                    worker.onComplete?.Invoke(worker.Selection, SubscriptionConnectionResult.NOT_CONNECTED);
                     return;
                 }
 

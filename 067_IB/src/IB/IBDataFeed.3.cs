@@ -49,7 +49,7 @@ namespace IB
                 // hash, so lookups by either key find it later.
                 if (c.ConId > 0)
                 {
-                    var contractNoId = ContractToString(c, isWithContractID: false, isWithDateAmendmenent: false);
+                    var contractNoId = ContractToString(c, false, false);
                     SaveToContractIdCache(contractNoId, c.ConId, expDt);
                     SaveToContractIdCache(cItemHash, c.ConId, expDt);
                     res = c.ConId;
@@ -81,7 +81,7 @@ namespace IB
                     return c.ConId;
 
                 int res = -1;
-                var contractKey = ContractToString(c, isWithContractID: false, isWithDateAmendmenent: false);
+                var contractKey = ContractToString(c, false, false);
                 if (!m_cacheContractsIDs.TryGetValue(contractKey, out res))
                     res = -1;
 

@@ -137,14 +137,14 @@ namespace IB
 
         if (ctlBookSettings.IsPaperTradingOnly())
         {
-          Error = OptionChainSelectionSnapshot.GetPaperMessage();
+          Error = DataFeed.DataFeedUtils.GetPaperTradingOnlyMessage();
           Logger.DFIB.Error(Error);
           if (notification != null)
           {
             // The order that was already announced is marked RequestReject so listeners see it
             // end.
             frmLoginNotice.SetOrderMessage(notification, Error);
-            ((RealMarketOrder)notification).Status = OrderStatus.RequestReject;
+            ((RealMarketOrder)notification).Status = OrderStatus.NoExec;
           }
 
           return false;
@@ -174,26 +174,26 @@ namespace IB
             Error = String.Empty;
             if (Request == null)
             {
-                Error = Resources.ResourceBatch.LocalizedText16();
+                Error = Resources.ResourceBatch.LocalizedText16;
                 return false;
             }
 
             if (Request.MultiLeg == null)
             {
-                Error = Resources.ResourceBatch.LocalizedText16();
+                Error = Resources.ResourceBatch.LocalizedText16;
                 return false;
             }
 
             if (((ConcurrentDictionary<SymbolSelection, Double>)Request.MultiLeg).Count < 1)
             {
-                Error = Resources.ResourceBatch.LocalizedText16();
+                Error = Resources.ResourceBatch.LocalizedText16;
                 return false;
             }
 
             // Only a zero quantity is rejected; the sign is allowed through.
             if (Math.Abs(Request.Quantity) < double.Epsilon)
             {
-                Error = Resources.ResourceBatch.LocalizedText16();
+                Error = Resources.ResourceBatch.LocalizedText16;
                 return false;
             }
 
@@ -218,16 +218,16 @@ namespace IB
             int orderId = m_OrderID++;
             SingleRealMarketOrder xq = new SingleRealMarketOrder();
             xq.Tag = Request.Tag;
-            OptionChainSelectionSnapshot.SetFilledPrice(xq, 0d);
-            ((RealMarketOrder)xq).Quantity = 0d;
-            ProgressForm.SetOrderId(xq, orderId.ToString() + ctlBookSettings.DecryptString(1, 1650087688, null));
-            ((RealMarketOrder)xq).Side = Request.Side;
-            ((RealMarketOrder)xq).Quantity = Request.Quantity;
-            MarketOrderForm.SetOrderDates(xq, OptionChainSelectionSnapshot.GetCurrentTime());
+            ((RealMarketOrder)xq).FilledPrice = 0d;
+            ((RealMarketOrder)xq).RequestQuantity = 0d;
+            ((RealMarketOrder)xq).OrderID = orderId.ToString() + ctlBookSettings.DecryptString(1, 1650087688, null);
+            ((RealMarketOrder)xq).RequestSide = Request.Side;
+            ((RealMarketOrder)xq).RequestQuantity = Request.Quantity;
+            ((RealMarketOrder)xq).RequestDateTime = DateTime.Now;
             ((RealMarketOrder)xq).RequestPrice = Request.LimitPrice;
             ((RealMarketOrder)xq).RequestTrigger = Request.StopPrice;
-            xq.OrderRequest = Request;
-            ((RealMarketOrder)xq).Status = OrderStatus.None;
+            xq.Request = Request;
+            ((RealMarketOrder)xq).Status = OrderStatus.NoStatus;
             xq.Symbol = null;
             notification = xq;
             string Account = string.Empty;

@@ -41,10 +41,10 @@ namespace IB
             if (Request == null)
             {
                 Error = Properties.Resources.Request_parameter_is_null;
-                Logger.DFIB.Error(Properties.Resources.SendOrder, Error);
+                Logger.DFIB.ErrorFormat(Properties.Resources.SendOrder, Error);
                 return false;
             }
-            if (!(m_OrderManager.TryGet(OrderID) is SingleRealMarketOrder msgObj))
+            if (!(RealMarketOrder.GetByID(OrderID) is SingleRealMarketOrder msgObj))
             {
                 Error = Properties.Resources.UnableToLocateOrder;
                 Logger.DFIB.Error(Error);
@@ -56,32 +56,32 @@ namespace IB
             {
                 Error = Properties.Resources.PaperTradingOnly;
                 Logger.DFIB.Error(Error);
-                msgObj.StatusMessage = Error;
-                msgObj.Status = OrderStatus.Rejected;
+                msgObj.RejectedReason = Error;
+                msgObj.Status = OrderStatus.NoExec;
                 return false;
             }
             if (Request.MultiLeg == null)
             {
                 Error = Properties.Resources.MultiLeg_parameter_is_null;
-                Logger.DFIB.Error(Properties.Resources.SendOrder, Error);
+                Logger.DFIB.ErrorFormat(Properties.Resources.SendOrder, Error);
                 return false;
             }
             // A combo without guaranteed execution goes out only when the dialog returns 100. Any
             // other answer rejects the order and reports the rejection.
             if (!Request.MultiLeg.IsGuaranteed &&
                 ShowTaskDialogAndGetResult(
-                    ResourceBatch.LocalizedText33(),
-                    ResourceBatch.LocalizedText31(),
-                    new[] { ResourceBatch.LocalizedText35(), ResourceBatch.LocalizedText32() },
+                    ResourceBatch.LocalizedText33,
+                    ResourceBatch.LocalizedText31,
+                    new[] { ResourceBatch.LocalizedText35, ResourceBatch.LocalizedText32 },
                     null,
-                    ResourceBatch.LocalizedText30(),
+                    ResourceBatch.LocalizedText30,
                     Properties.Resources.NonGuaranteedComboFooter,
                     false,
                     Properties.Resources.NonGuaranteedComboKey) != 100)
             {
-                Error = ResourceBatch.LocalizedText34();
-                msgObj.StatusMessage = Error;
-                msgObj.Status = OrderStatus.Rejected;
+                Error = ResourceBatch.LocalizedText34;
+                msgObj.RejectedReason = Error;
+                msgObj.Status = OrderStatus.NoExec;
                 FireOrderStatusNotification(this, msgObj);
                 return false;
             }
@@ -89,7 +89,7 @@ namespace IB
             if (contractReq == null)
             {
                 Error = Properties.Resources.MultiLeg_parameter_is_null;
-                Logger.DFIB.Error(Properties.Resources.SendOrder, Error);
+                Logger.DFIB.ErrorFormat(Properties.Resources.SendOrder, Error);
                 return false;
             }
             var orderReq = GetOrder(Request);
@@ -101,11 +101,11 @@ namespace IB
             }
             // Every order needs an account from its broker parameters. A missing parameter object
             // or an empty account rejects the send.
-            var paramsObj = msgObj.GetOrderParameters<BrokerOrderParameters>();
+            var paramsObj = msgObj.BrokerParameters;
             if (string.IsNullOrEmpty(paramsObj?.Account))
             {
                 Error = Properties.Resources.InvalidTradingGroup;
-                Logger.DFIB.Error(Properties.Resources.SendOrder, Error, OrderID.ToString());
+                Logger.DFIB.ErrorFormat(Properties.Resources.SendOrder, Error, OrderID.ToString());
                 return false;
             }
 
@@ -264,7 +264,7 @@ namespace IB
                 return false;
             }
 
-            if (!(m_OrderManager.TryGet(editContext.PreviousOrderID) is SingleRealMarketOrder exitingOrderObj))
+            if (!(RealMarketOrder.GetByID(editContext.PreviousOrderID) is SingleRealMarketOrder exitingOrderObj))
             {
                 editContext.Error = Properties.Resources.OrderIDNotFound;
                 editContext.OnComplete?.Invoke(editContext.Result, editContext.Request, editContext.OrderID, editContext.Error);

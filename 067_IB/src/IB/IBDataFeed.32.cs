@@ -26,7 +26,7 @@ namespace IB
 
             if (ctlBookSettings.IsPaperTradingOnly())
             {
-                Error = OptionChainSelectionSnapshot.GetPaperMessage();
+                Error = DataFeed.DataFeedUtils.GetPaperTradingOnlyMessage();
                 AccountDetailsView.LogError(MarketOrderForm.GetLogger(), Error);
                 OnComplete?.Invoke(Result, Request, OrderID, Error);
                 return false;
@@ -39,7 +39,7 @@ namespace IB
                 return false;
             }
 
-            SingleRealMarketOrder oldNotify = DataHelper.FindMarketOrder(PreviousOrderID) as SingleRealMarketOrder;
+            SingleRealMarketOrder oldNotify = RealMarketOrder.GetByID(PreviousOrderID) as SingleRealMarketOrder;
 
             if (oldNotify == null)
             {
@@ -48,7 +48,7 @@ namespace IB
                 return false;
             }
 
-            MultiLegOrderRequest originalRequest = oldNotify.OrderRequest as MultiLegOrderRequest;
+            MultiLegOrderRequest originalRequest = oldNotify.Request as MultiLegOrderRequest;
 
             if (originalRequest == null)
             {
@@ -106,7 +106,7 @@ namespace IB
             // shown. The edit result arrives later through OnComplete.
             Task.Run(() =>
             {
-                editComplete.WaitForSet(); //parent window has been openned and is waiting here
+                while (!editComplete.Value) Thread.Sleep(100); //parent window has been openned and is waiting here
                 
             }).ContinueWith(t =>
             {
@@ -123,7 +123,7 @@ namespace IB
             
             if (ctlBookSettings.IsPaperTradingOnly())
             {
-                Error = OptionChainSelectionSnapshot.GetPaperMessage();
+                Error = DataFeed.DataFeedUtils.GetPaperTradingOnlyMessage();
                 AccountDetailsView.LogError(MarketOrderForm.GetLogger(), Error);
                 return false;
             }
@@ -207,7 +207,7 @@ namespace IB
 
             // The entry is seeded with null before sending. The loop below treats null as still
             // pending.
-            m_marginsRequests.AddOrUpdate(requestID, null, (key, oldValue) => null);
+            m_marginsRequests.AddOrUpdate(requestID, (OrderState)null, (key, oldValue) => null);
 
             m_clientSender?.EnqueuePlaceOrder(requestID, multilegContract, ibOrder);
 
@@ -322,7 +322,7 @@ namespace IB
         public double RoundTick(MultiLegSymbol Selection, double Price)
         {
             double tick = GetMinTick(Selection, Price);
-            return NorsaTor.Math.Big.RoundTick(Price, tick);
+            return Price.RoundTick(tick);
         }
 
         /// <summary>

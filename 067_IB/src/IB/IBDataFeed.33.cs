@@ -82,7 +82,7 @@ namespace IB
                     keyValuePair.Key.Exchange = "SMART";
                     keyValuePair.Key.PrimaryExchange = primaryExchange;
                 }
-                Logger.DFIB.Debug("[GetMultiLegContract]: constructing for {0}", stringBuilder);
+                Logger.DFIB.DebugFormat("[GetMultiLegContract]: constructing for {0}", stringBuilder);
                 var keyValuePair2 = Selection.FirstOrDefault();
                 if (keyValuePair2.Key == null)
                 {
@@ -142,7 +142,7 @@ namespace IB
         {
             var order = new Order
             {
-                Action = Request.Side == Side.BUY ? "BUY" : "SELL",
+                Action = Request.Side == Side.Buy ? "BUY" : "SELL",
                 TotalQuantity = Convert.ToDecimal(Request.Quantity),
                 OrderType = Request.BrokerOrderType,
                 LmtPrice = 0.0,

@@ -46,7 +46,7 @@ namespace IB
             {
                 // This fails both when no entry has this ID and when the entry is not a
                 // SingleRealMarketOrder.
-                if (!(m_currentOrders.FirstOrDefault(o => o.Key == PreviousOrderID).Value is SingleRealMarketOrder MainQuoteParent))
+                if (!(RealMarketOrder.Notifications.FirstOrDefault(o => o.Key == PreviousOrderID).Value is SingleRealMarketOrder MainQuoteParent))
                 {
                     Error = string.Format(Strings.PrevOrderNotFound, PreviousOrderID.ToString());
 
@@ -120,7 +120,7 @@ namespace IB
 
                     // The child's replacement is cut the same way from its own request, which was
                     // copied before either cancel.
-                    if (!INT_CancelAndWait(ChildOrder.DFOrderID, out Cancelled, out Error))
+                    if (!INT_CancelAndWait(ChildOrder.ID, out Cancelled, out Error))
                     {
                         return false;
                     }
@@ -148,7 +148,7 @@ namespace IB
                     if (Math.Abs(CommonQuantity) < double.Epsilon)
                     {
                         Logger.DFIB.Debug("No quantity left to send for the order and its sibling");
-                        beeDialogs.ShowTaskMessage(ResourceBatch.LocalizedText10(), ResourceBatch.LocalizedText09(), true, null);
+                        beeDialogs.ShowTaskMessage(ResourceBatch.LocalizedText10, ResourceBatch.LocalizedText09, true, null);
 
                         OrderID = Guid.Empty;
                         Error = string.Empty;
@@ -204,7 +204,7 @@ namespace IB
                     return false;
                 }
 
-                OrderID = newParentOrder.DFOrderID;
+                OrderID = newParentOrder.ID;
 
                 if (!this.SetChildOrders(MainQuoteParent, newParentOrder))
                 {
@@ -226,7 +226,7 @@ namespace IB
                     if (LeftToSend <= 0)
                     {
                         Logger.DFIB.Debug("Unable to convert order from order type to sibling");
-                        beeDialogs.ShowTaskMessage(ResourceBatch.LocalizedText10(), string.Format(ResourceBatch.LocalizedText08(), MainQuoteParent.DFOrderID, LeftToSend), true, null);
+                        beeDialogs.ShowTaskMessage(ResourceBatch.LocalizedText10, string.Format(ResourceBatch.LocalizedText08, MainQuoteParent.ID, LeftToSend), true, null);
 
                         Error = string.Empty;
 
@@ -236,7 +236,7 @@ namespace IB
                     Request.Quantity = LeftToSend;
                 }
 
-                return SendPreparedOrder(Request, newParentOrder.DFOrderID, out Error);
+                return SendPreparedOrder(Request, newParentOrder.ID, out Error);
             }
             catch (Exception ex)
             {
@@ -254,7 +254,7 @@ namespace IB
         /// </summary>
         public void DisableRealTimeNotifications()
         {
-            RealTimeNotifications.SetValue(false);
+            RealTimeNotifications.Value = false;
         }
 
         /// <summary>
@@ -262,7 +262,7 @@ namespace IB
         /// </summary>
         public void EnableRealTimeNotifications()
         {
-            RealTimeNotifications.SetValue(true);
+            RealTimeNotifications.Value = true;
         }
 
         /// <summary>
@@ -279,7 +279,7 @@ namespace IB
                 if (onComplete != null)
                 {
                     // The callback receives the null selection as given.
-                    onComplete(Selection, SubscriptionConnectionResult.Failed);
+                    onComplete(Selection, SubscriptionConnectionResult.NOT_CONNECTED);
                 }
 
                 return;
@@ -291,13 +291,13 @@ namespace IB
 
                 // While disconnected, nothing is recorded, so no later UnSubscribe is needed to
                 // balance this call.
-                if (!m_connected.GetValue())
+                if (!m_connected.Value)
                 {
-                    Logger.DFIB.Debug($"Unable to Subscribe {Selection.SymbolName}@{Selection.Exchange} due Datafeed connection status");
+                    Logger.DFIB.Debug($"Unable to Subscribe {Selection.Name}@{Selection.Exchange} due Datafeed connection status");
 
                     if (onComplete != null)
                     {
-                        onComplete(Selection, SubscriptionConnectionResult.Failed);
+                        onComplete(Selection, SubscriptionConnectionResult.NOT_CONNECTED);
                     }
 
                     return;
@@ -305,7 +305,7 @@ namespace IB
 
                 // The first selection stored for a symbol name is kept, and later ones do not
                 // replace it.
-                _ = m_SubscribersMap.AddOrUpdate(Selection.SymbolName, Selection, (key, oldValue) => oldValue);
+                _ = m_SubscribersMap.AddOrUpdate(Selection.Name, Selection, (key, oldValue) => oldValue);
 
                 m_lastQuoteDateTime = DateTime.Now;
 
@@ -325,7 +325,7 @@ namespace IB
                 {
                     if (onComplete != null)
                     {
-                        onComplete(Selection, SubscriptionConnectionResult.AlreadySubscribed);
+                        onComplete(Selection, SubscriptionConnectionResult.ALREADY_IN_USE);
                     }
 
                     return;
@@ -337,7 +337,7 @@ namespace IB
 
                 if (subsciber == newItem)
                 {
-                    if (RealTimeNotifications.GetValue())
+                    if (RealTimeNotifications.Value)
                     {
                         _ = InMemoryBasedTimeFrameManager.BuildTimeFrames(Selection, FireOnNewQuote);
                     }
@@ -353,7 +353,7 @@ namespace IB
 
                 if (onComplete != null)
                 {
-                    onComplete(Selection, SubscriptionConnectionResult.AlreadySubscribed);
+                    onComplete(Selection, SubscriptionConnectionResult.ALREADY_IN_USE);
                 }
             }
             catch (Exception ex)
@@ -378,9 +378,9 @@ namespace IB
                 AdjustFTMIBFutures(Selection);
 
                 // While disconnected, the reference count is not decremented.
-                if (!m_connected.GetValue())
+                if (!m_connected.Value)
                 {
-                    Logger.DFIB.Debug($"Unable to UnSubscribe {Selection.SymbolName}@{Selection.Exchange} due Datafeed connection status");
+                    Logger.DFIB.Debug($"Unable to UnSubscribe {Selection.Name}@{Selection.Exchange} due Datafeed connection status");
 
                     return;
                 }

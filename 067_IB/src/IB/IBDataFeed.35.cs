@@ -20,7 +20,7 @@ namespace IB
             {
                 if (onComplete != null)
                 {
-                    onComplete.Invoke(Selection, SubscriptionConnectionResult.Error);
+                    onComplete.Invoke(Selection, SubscriptionConnectionResult.NOT_CONNECTED);
                 }
             }
             else
@@ -36,7 +36,7 @@ namespace IB
                         ProgressForm.LogDebugFormat<object, string, Logger, object>(dfib, "SubscribeMarketDepth: Subscribe {0} {1}", SymbolDetailsPanel.GetSymbolName<SymbolSelection>(Selection, 'û', '¢'), Selection.Identifier, 760, 'ʣ');
                         if (onComplete != null)
                         {
-                            onComplete.Invoke(Selection, SubscriptionConnectionResult.Error);
+                            onComplete.Invoke(Selection, SubscriptionConnectionResult.NOT_CONNECTED);
                         }
                     }
                     else
@@ -79,7 +79,7 @@ namespace IB
                         // call sent a new request or joined an existing one.
                         if (onComplete != null)
                         {
-                            onComplete.Invoke(Selection, SubscriptionConnectionResult.Ok);
+                            onComplete.Invoke(Selection, SubscriptionConnectionResult.CONNECTED);
                         }
                     }
                 }
@@ -194,7 +194,7 @@ namespace IB
                             {
                                 ConnectedItemInfo item = new ConnectedItemInfo {
                                     Key = "mid-" + pair.Key,
-                                    Function = ConnectedItemFunction.SubscribedToSymbol,
+                                    Function = ConnectedItemFunction.REALTIME,
                                     NumSubscriptions = pair.Value.Subscribers,
                                     Name = SymbolDetailsPanel.GetSymbolName<SymbolSelection>(pair.Key, 'ϧ', 'ξ'),
                                     Symbol = pair.Key.Identifier,
@@ -219,7 +219,7 @@ namespace IB
                         {
                             ConnectedItemInfo info2 = new ConnectedItemInfo {
                                 Key = "mkd-" + pair2.Key,
-                                Function = ConnectedItemFunction.MarketDepthSubscribedToSymbol,
+                                Function = ConnectedItemFunction.DOM,
                                 NumSubscriptions = pair2.Value.Subscribers,
                                 Name = SymbolDetailsPanel.GetSymbolName<SymbolSelection>(pair2.Key, 'K', '\u0012'),
                                 Symbol = pair2.Key.Identifier,

@@ -190,7 +190,7 @@ namespace IB
                 {
                     MultiLegTick tick2 = new MultiLegTick(tick1);
                     ObjectFactory<Tick>.Release(tick1);
-                    if (this.RealTimeNotifications)
+                    if (this.RealTimeNotifications.Value)
                     {
                         NewMultiLegQuoteHandler? handler = this.newMultiLegQuoteHandler;
                         handler?.Invoke(tick2);
@@ -202,7 +202,7 @@ namespace IB
                 // The original goes back to the pool and only the copy reaches listeners and
                 // TickCache. TickCache runs even when real-time notifications are off.
                 ObjectFactory<Tick>.Release(tick);
-                if (this.RealTimeNotifications)
+                if (this.RealTimeNotifications.Value)
                 {
                     NewQuoteHandler? handler = this.newQuoteHandler;
                     handler?.Invoke(args);

@@ -218,7 +218,7 @@ namespace IB
                 if (tick == null) return;
                 if (tick.SymbolSelection == null) return;
 
-                Logger.CurrentLogger.InfoFormat("Market data type ({0}) received for {1} {2}", marketDataTypeStr, tick.Name, tick.SymbolSelection.ID);
+                Logger.DFIB.InfoFormat("Market data type ({0}) received for {1} {2}", marketDataTypeStr, tick.SymbolSelection.Name, tick.SymbolSelection.ID);
             }
             catch (Exception ex) { Logger.DFIB.Error(ex); }
         }

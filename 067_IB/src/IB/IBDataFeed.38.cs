@@ -39,7 +39,7 @@ namespace IB
                 MarketDepthOperation action = (MarketDepthOperation)operation;
                 switch (action)
                 {
-                    case MarketDepthOperation.Insert:
+                    case MarketDepthOperation.Add:
                         if (position >= 0)
                         {
                             // The upper bound is inclusive, so NumRows = 10 accepts positions 0
@@ -52,7 +52,7 @@ namespace IB
                         }
 
                         break;
-                    case MarketDepthOperation.Delete:
+                    case MarketDepthOperation.Remove:
                         // Has no range check, and removing a missing key does nothing.
                         marketDepth.TryRemove(position, out var _);
                         break;
@@ -66,8 +66,8 @@ namespace IB
                                 if (itemExist && updateMDeI != null)
                                 {
                                     // Update Existing
-                                    updateMDeI.DepthSize = size;
-                                    updateMDeI.DepthPrice = price;
+                                    updateMDeI.Size = size;
+                                    updateMDeI.Price = price;
                                 }
                                 else
                                 {
@@ -265,11 +265,11 @@ namespace IB
                         NotifyTick(current);
                         break;
                     case 5:
-                        current.LastSize = (double)size;
+                        current.TradeVolume = (double)size;
                         NotifyTick(current);
                         break;
                     case 8:
-                        current.Volume = (double)size;
+                        current.DailyVolume = (double)size;
                         NotifyTick(current);
                         break;
                     // These fields are received but deliberately not stored.
@@ -293,8 +293,8 @@ namespace IB
                     default:
                         // The match is exact and case-sensitive, with no trimming, unlike the
                         // negative-price check.
-                        var isFutureOrForex = (current.SecurityType == "FUT" || current.SecurityType == "FOP"
-                            || current.SecurityType == "CASH" || current.SecurityType == "CFD");
+                        var isFutureOrForex = (current.SymbolSelection.SecurityType == "FUT" || current.SymbolSelection.SecurityType == "FOP"
+                            || current.SymbolSelection.SecurityType == "CASH" || current.SymbolSelection.SecurityType == "CFD");
 
                         if (isFutureOrForex == true)
                         {

@@ -124,7 +124,7 @@ namespace IB
 
                         // The PnL map is keyed by position, so the position is found by scanning
                         // for the request id.
-                        var acc_pnlReq = m_pnlRequests.FirstOrDefault(psr => psr.Value == pnlData.reqId);
+                        var acc_pnlReq = m_pnlRequests.FirstOrDefault(psr => psr.Value == pnlData.Level);
                         var symbolKey = acc_pnlReq.Key;
 
                         if (!portfolio.TryGetValue(symbolKey, out OpenPosition openPosition))

@@ -39,7 +39,7 @@ namespace IB
             bool flag1 = OrderEntry.IBAccountParametersPanel.GetFutureChainMode(916, 962) == 1;
 
             bool flag2 = selection.SecurityType.Equals("IND") || selection.SecurityType.Equals("CFD");
-            if (selection.OptionsData.ChainDownloadMode == OptionsChainDownloadMode.TWS_CONTRACT_DETAILS || flags.HasFlag(OptionsChainDownloadFlags.Fast))
+            if (selection.OptionsData.ChainDownloadMode == OptionsChainDownloadMode.TWS_CONTRACT_DETAILS || flags.HasFlag(OptionsChainDownloadFlags.FORCE_FAST_DOWNLOAD))
             {
                 Stopwatch watch = new Stopwatch();
                 watch.Start();
@@ -138,7 +138,7 @@ namespace IB
                                             foreach (OptionChainElement elementToAdd in elementsAsList)
                                             {
                                                 if (elementToAdd != null)
-                                                    result.AddOrUpdateElement(elementToAdd);
+                                                    result.Add(elementToAdd);
                                             }
                                         }
                                     }

@@ -103,15 +103,15 @@ namespace IB
             // Waits until the request is picked up. The sleep grows by 1 ms per pass (50, 51,
             // 52...), so polling slows the longer it waits. EXIT_THREADS is checked only in this
             // loop, not while waiting for completion.
-            while (!optionsChainDetailsRequest.Started)
+            while (!optionsChainDetailsRequest.Started.Value)
             {
-                if (EXIT_THREADS)
+                if (EXIT_THREADS.Value)
                 {
                     return null;
                 }
                 Thread.Sleep(waitTime++);
             }
-            if (EXIT_THREADS)
+            if (EXIT_THREADS.Value)
             {
                 return null;
             }
@@ -122,7 +122,7 @@ namespace IB
             int allContractsCount = 0;
             // Reports progress only when the received count changes, so the caller is not flooded
             // with repeated messages.
-            while (!optionsChainDetailsRequest.Completed)
+            while (!optionsChainDetailsRequest.Completed.Value)
             {
                 int contractsCount = optionsChainDetailsRequest.ContractsCount;
                 if (contractsCount != allContractsCount)
@@ -135,7 +135,7 @@ namespace IB
             // for StrikeMultiplier
             double localMultiplier = selection.OptionsData.IB_Symbol.StrikeMultiplier;
             // A zero StrikeMultiplier would zero every strike, so it is treated as 1.
-            if (localMultiplier.IsZero()) localMultiplier = 1;
+            if (localMultiplier == 0) localMultiplier = 1;
 
             // Contracts is read under the request's lock.
             lock (optionsChainDetailsRequest.Locker)

@@ -264,7 +264,7 @@ namespace IB
                         if (elements == null) continue;
                         if (elements.Count < 1) continue;
 
-                        foreach (var element in elements) output.AddElement(element);
+                        foreach (var element in elements) output.Add(element);
                         done++;
                     }
                 }

@@ -261,12 +261,12 @@ namespace IB
                             // Exchange is also replaced when it holds the default exchange, while
                             // PrimaryExchange is replaced only when IsNNW matches.
                             if (selection.OptionsData.IB_Symbol.Exchange.Like(ibDefaultExchange) ||
-                                selection.OptionsData.IB_Symbol.Exchange.IsNNW()) 
+                                !string.IsNullOrWhiteSpace(selection.OptionsData.IB_Symbol.Exchange)) 
                             {
                                 selection.OptionsData.IB_Symbol.Exchange = contract.Exchange;
                             }
 
-                            if (selection.OptionsData.IB_Symbol.PrimaryExchange.IsNNW()) {
+                            if (!string.IsNullOrWhiteSpace(selection.OptionsData.IB_Symbol.PrimaryExchange)) {
                                 selection.OptionsData.IB_Symbol.PrimaryExchange = contract.PrimaryExch;
                             }
                         }

@@ -156,7 +156,7 @@ namespace IB
                     return string.Empty;
 
 
-                var cacheFolder = AppDomain.CurrentDomain.BaseDirectory + $@"\{Resources.Cache}";
+                var cacheFolder = AppDomain.CurrentDomain.BaseDirectory + $@"\{Properties.Resources.Cache}";
                 Directory.CreateDirectory(cacheFolder);
                 var checkRegex = new Regex(string.Format(invalidFilenameRegex));
                 // The name is only the security id, with no extension; for example, 1234 gives the
@@ -189,7 +189,7 @@ namespace IB
                 if (iB_Symbol == null)
                     return string.Empty;
 
-                var cacheFolder = AppDomain.CurrentDomain.BaseDirectory + $@"\{Resources.Cache}";
+                var cacheFolder = AppDomain.CurrentDomain.BaseDirectory + $@"\{Properties.Resources.Cache}";
                 Directory.CreateDirectory(cacheFolder);
                 var checkRegex = new Regex(string.Format(invalidFilenameRegex));
 

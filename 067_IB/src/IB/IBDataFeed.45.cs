@@ -194,7 +194,7 @@ namespace IB
         {
             try
             {
-                if ((chain != null) && (chain.Count > 0) && (fileName != null) && (fileName.Length > 0))
+                if ((chain != null) && (chain.OptionsCount > 0) && (fileName != null) && (fileName.Length > 0))
                 {
                     bool success = false;
                     object fileLocker = m_localCacheLocker;

@@ -44,7 +44,7 @@ namespace IB
 					if (tradingClasses == null)
 						return;
 
-					Logger.DFIB.Debug("{0}: Getting options chain for contract {1}: {2}, trading classes={3} priceMagnifier={4}", selection, ContractToString(underlyingContract), contractId,
+					Logger.DFIB.DebugFormat("{0}: Getting options chain for contract {1}: {2}, trading classes={3} priceMagnifier={4}", selection, ContractToString(underlyingContract, false, true), contractId,
 						String.Join(",", tradingClasses), retrievePriceMagnifier);
 
 					// This filter is built before the symbol transformations and SMART clearing
@@ -87,7 +87,7 @@ namespace IB
 					// request info about all option chains
 					if (!request.Wait())
 					{
-						Logger.DFIB.Error("{0}: Timeout getting options chain for contract {1}: {2}", selection, contractId, ContractToString(underlyingContract));
+						Logger.DFIB.ErrorFormat("{0}: Timeout getting options chain for contract {1}: {2}", selection, contractId, ContractToString(underlyingContract, false, true));
 						return;
 					}
 
@@ -186,7 +186,7 @@ namespace IB
 											Right = "C"
 										};
 
-										Logger.DFIB.Debug("Get contract details details for ContractDetailsRequest: {0}", ContractToString(opt));
+										Logger.DFIB.DebugFormat("Get contract details details for ContractDetailsRequest: {0}", ContractToString(opt, false, true));
 
 										ContractDetailsRequest request2 = new ContractDetailsRequest
 										{
@@ -198,15 +198,15 @@ namespace IB
 
 										// wait for price magnifier retrieved
 										if (!request2.Wait())
-											Logger.DFIB.Debug("Timeout getting details for ContractDetailsRequest: {0}", ContractToString(opt));
+											Logger.DFIB.DebugFormat("Timeout getting details for ContractDetailsRequest: {0}", ContractToString(opt, false, true));
 										else
 										{
 											if (request2.Contracts == null)
-												Logger.DFIB.Debug("There are no contract details for ContractDetailsRequest: {0}", ContractToString(opt));
+												Logger.DFIB.DebugFormat("There are no contract details for ContractDetailsRequest: {0}", ContractToString(opt, false, true));
 											else
 											{
 												if (request2.Contracts.Count < 1)
-													Logger.DFIB.Debug("There are no contract details for ContractDetailsRequest: {0}", ContractToString(opt));
+													Logger.DFIB.DebugFormat("There are no contract details for ContractDetailsRequest: {0}", ContractToString(opt, false, true));
 												else
 												{
 													foreach (ContractDetails condet in request2.Contracts)

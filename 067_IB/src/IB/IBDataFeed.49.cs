@@ -45,7 +45,7 @@ namespace IB
                     if (selectionFilter.IsClosing()) break;
                     var fList = feed.GetFuturesChain(selection.SymbolSelection, false);
                     // A symbol counts as a futures chain only when no option chain was found.
-                    if (oc != null && oc.Count() > 0) optionChainsFound++;
+                    if (oc != null && oc.OptionsCount > 0) optionChainsFound++;
                     else if (fList != null && fList.Count > 0) futuresChainsFound++;
                     selectionFilter.UpdateProgress(selectionsHandled, lista.Selections.Count);
                     Task ss = Task.Delay(2000);
@@ -57,8 +57,8 @@ namespace IB
                 }
                 selectionFilter.IsClosing();
                 selectionFilter.CloseFormSafely();
-                string res = string.Format(Resources.ResourceBatch.LocalizedText25(), Path.GetFileName(fileName2), selectionsHandled, optionChainsFound, futuresChainsFound);
-                beeDialogs.ShowTaskMessage(Resources.ResourceBatch.LocalizedText26(), res, true, null);
+                string res = string.Format(Resources.ResourceBatch.LocalizedText25, Path.GetFileName(fileName2), selectionsHandled, optionChainsFound, futuresChainsFound);
+                beeDialogs.ShowTaskMessage(Resources.ResourceBatch.LocalizedText26, res, true, null);
             }
         }
 
@@ -241,7 +241,7 @@ namespace IB
                     Contract contract = Owner.GetMultiLegContract(Selection);
                     if (contract == null)
                     {
-                        onComplete?.Invoke(Selection, SubscriptionConnectionResult.Failed);
+                        onComplete?.Invoke(Selection, SubscriptionConnectionResult.NOT_CONNECTED);
                         return;
                     }
 

@@ -104,7 +104,7 @@ namespace IB
 							// A missing or unparsable expiry counts as never expiring.
 							DateTime expires = DateTime.MaxValue;
 							string expiresText = dataReader.IsDBNull(3) ? string.Empty : dataReader.GetString(3);
-							if(!expiresText.IsNullOrEmpty() && !DateTime.TryParseExact(
+							if(!string.IsNullOrEmpty(expiresText) && !DateTime.TryParseExact(
 								expiresText,
 								DateTimeFormatInfo.InvariantInfo.SortableDateTimePattern,
 								CultureInfo.InvariantCulture,

@@ -156,7 +156,7 @@ namespace IB
                     {
                         Expiry = expiryDateTime,
                         Strike = strike * chainContext.request.strikeMultiplier,
-                        Series = right == "C" ? OptionSeries.Call : OptionSeries.Put,
+                        Series = right == "C" ? OptionSeries.CALL : OptionSeries.PUT,
                         Symbol = symbolSel
                     };
 
@@ -201,7 +201,7 @@ namespace IB
                     var sb = new StringBuilder();
                     // The name is built from the scaled strike, e.g. a call at 4500 expiring gives
                     // "C4500 " followed by the European-format date.
-                    sb.Append(optionElement.Series == OptionSeries.Call ? "C" : "P");
+                    sb.Append(optionElement.Series == OptionSeries.CALL ? "C" : "P");
                     sb.Append(optionElement.Strike.ToString(CultureInfo.InvariantCulture));
                     sb.Append(' ');
                     sb.Append(optionElement.Expiry.DateFromAmericanToEuropeanDDMMYYYY());

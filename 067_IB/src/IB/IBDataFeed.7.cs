@@ -69,7 +69,7 @@ namespace IB
                     {
                         if (progress != null)
                         {
-                            progress.NotifyMessage(Resources.ctlIBAccounts_INT_DownloadAndMergeContractsCache_Downloadingcha);
+                            progress.NotifyMessage(Properties.Resources.ctlIBAccounts_INT_DownloadAndMergeContractsCache_Downloadingcha);
                         }
                         // This is midnight at the start of the day three days before today. A run
                         // at any hour on day D gives the start of D minus 3.
@@ -92,7 +92,7 @@ namespace IB
                         }
                         if (progress != null)
                         {
-                            progress.NotifyMessage(Resources.ctlIBAccounts_INT_DownloadAndMergeContractsCache_Clearingup);
+                            progress.NotifyMessage(Properties.Resources.ctlIBAccounts_INT_DownloadAndMergeContractsCache_Clearingup);
                         }
                         // Used only as the progress total. A null count gives 0.
                         int results_count = 0;
@@ -115,7 +115,7 @@ namespace IB
                         {
                             // Starts the progress bar at 0 of the expected row count.
                             progress.NotifyProgress(0L, results_count);
-                            progress.NotifyMessage(Resources.ctlIBAccounts_INT_DownloadAndMergeContractsCache_Clearingup);
+                            progress.NotifyMessage(Properties.Resources.ctlIBAccounts_INT_DownloadAndMergeContractsCache_Clearingup);
                         }
                         long total_count = 0L;
                         int limit_start = 0;

@@ -23,9 +23,9 @@ namespace IB
             // Rejected before any socket or thread is created.
             if (SymbolSelectionFile.HasUserPermission(UserPermissions.AlwaysUsesSplit, 912, 910))
             {
-                string error = ResourceBatch.LocalizedText36();
+                string error = ResourceBatch.LocalizedText36;
                 Logger.DFIB.Error(error);
-                beeDialogs.ShowTaskMessage(ResourceBatch.LocalizedText18(), error, true, null);
+                beeDialogs.ShowTaskMessage(ResourceBatch.LocalizedText18, error, true, null);
                 return false;
             }
 
@@ -83,13 +83,13 @@ namespace IB
                         try
                         {
 
-                            Signal.WaitForSignal();
+                            Signal.waitForSignal();
 
                             reader.processMsgs();
                         }
                         catch (Exception e)
                         {
-                            Logger.DFIB.ErrorFormatEx(e, "ProcessChartMsgs: ошибка обработки входящих сообщений от IB-шлюза.");
+                            Logger.DFIB.Error("ProcessChartMsgs: ошибка обработки входящих сообщений от IB-шлюза.", e);
                         }
                     }
                 })
@@ -154,16 +154,16 @@ namespace IB
                 EXIT_THREADS.Value = false;
 
                 // Start history thread in background for requests with no end date-time(current time will be used as endTime)
-                m_historyThread = new Thread(HistoryThreadFunc) { Priority = ThreadPriority.BelowNormal, Name = "HistoryThreadFunc" };
+                m_historyThread = new Thread(THREAD_GetHistory) { Priority = ThreadPriority.BelowNormal, Name = "HistoryThreadFunc" };
                 m_historyThread.Start();
 
                 // Start history thread in background for requests with end date/time
-                m_asyncHistoryThread = new Thread(AsyncHistoryThreadFunc) { Priority = ThreadPriority.BelowNormal, Name = "AsyncHistoryThreadFunc" };
+                m_asyncHistoryThread = new Thread(THREAD_AsyncGetHistory) { Priority = ThreadPriority.BelowNormal, Name = "AsyncHistoryThreadFunc" };
                 m_asyncHistoryThread.Start();
 
                 this.m_openOrdersEvent = new ManualResetEvent(false);
 
-                m_contractDetailsThread = new Thread(ContractDetailsRequestFunc)
+                m_contractDetailsThread = new Thread(ContractDetailsThread)
                 {
                     Name = "Contract Details Thread",
                     IsBackground = true
@@ -172,10 +172,10 @@ namespace IB
 
                 // History, portfolio and realtime threads are foreground threads, so they keep the
                 // process alive until they exit. The reader and contract-details threads do not.
-                m_updatePortfolioThread = new Thread(UpdatePortfolio) { Name = "Update Portfolio Thread", Priority = ThreadPriority.BelowNormal };
+                m_updatePortfolioThread = new Thread(UpdatePortfolioThread) { Name = "Update Portfolio Thread", Priority = ThreadPriority.BelowNormal };
                 m_updatePortfolioThread.Start();
 
-                m_realTimeNotifyThread = new Thread(RealtimeDataMessageProcessing) { Name = "Realtime Notify Thread", Priority = ThreadPriority.BelowNormal };
+                m_realTimeNotifyThread = new Thread(RealTimeNotificationThread) { Name = "Realtime Notify Thread", Priority = ThreadPriority.BelowNormal };
                 m_realTimeNotifyThread.Start();
 
                 m_timerKeepAlive = new Timer(OnTimerKeepAlive, null, CHAIN_REQUEST_PARALLEL_TIMEOUT, CHAIN_REQUEST_PARALLEL_TIMEOUT);
@@ -186,7 +186,7 @@ namespace IB
                 // An old gateway version only triggers a message. Login still succeeds.
                 if (IB_Client.ServerVersion < 142)
                 {
-                    beeDialogs.ShowTaskMessage(ResourceBatch.LocalizedText49(), ResourceBatch.LocalizedText48(), false, null);
+                    beeDialogs.ShowTaskMessage(ResourceBatch.LocalizedText49, ResourceBatch.LocalizedText48, false, null);
                 }
 
                 m_receivedErrorCode504.Value = false;

@@ -34,6 +34,7 @@ namespace IB
             public int Timeout = -1;
             public int TimeoutParallel = -1;
             public long FirstReplyDelay = -1;
+            public string Error;
             public readonly object Locker = new object();
             public readonly List<ContractDetails> Contracts = new List<ContractDetails>();
             public readonly List<OptionsChainSimpleResult> ChainParts = new List<OptionsChainSimpleResult>();
@@ -131,6 +132,7 @@ namespace IB
             public readonly Guid Uuid = Guid.NewGuid();
             public MultiLegSymbol Symbol;
             public Contract Contract;
+            public int Subscribers = 1;
         }
 
         /// <summary>A copy of the subscriptions, taken to subscribe them again after a reconnect.</summary>
@@ -140,6 +142,14 @@ namespace IB
             public readonly Dictionary<SymbolSelection, Subscriber> tempSymbolMarketDepthSubscribers = new Dictionary<SymbolSelection, Subscriber>();
             public readonly Dictionary<int, MarketDepth> tempSymbolMarketDepths = new Dictionary<int, MarketDepth>();
             public readonly ConcurrentDictionary<string, SymbolSelection> tempSubscribersMap = new ConcurrentDictionary<string, SymbolSelection>();
+
+            public void Clear()
+            {
+                tempSymbolIDs.Clear();
+                tempSymbolMarketDepthSubscribers.Clear();
+                tempSymbolMarketDepths.Clear();
+                tempSubscribersMap.Clear();
+            }
         }
 
         /// <summary>State of the automatic reconnection timer: attempts left and the subscriptions to restore.</summary>
@@ -166,6 +176,7 @@ namespace IB
             public List<Bar> Data = new List<Bar>();
             public string Error = string.Empty;
             public object Parameters;
+            public readonly int StartTime = Environment.TickCount;
             public readonly ThreadSafeBool Completed = new ThreadSafeBool(false);
             public readonly ThreadSafeBool Working = new ThreadSafeBool(false);
         }

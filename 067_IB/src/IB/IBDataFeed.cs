@@ -113,7 +113,7 @@ namespace IB
 						{
 							continue;
 						}
-						Logger.DFIB.Debug("842b8b67-9239-470f-ea52-2a3a1218cdbf", text);
+						Logger.DFIB.DebugFormat("842b8b67-9239-470f-ea52-2a3a1218cdbf", text);
 					}
 					foreach (string key in list)
 					{

@@ -44,7 +44,7 @@ namespace IB
                         //wait till cancellation is final
                         while (oldNotify != null && 
                             oldNotify.BrokerOrderStatus != OrderStatus.Cancelled &&
-                            oldNotify.BrokerOrderStatus != OrderStatus.Canceled)
+                            oldNotify.BrokerOrderStatus != OrderStatus.Cancelled)
                         {
                             zalneBex.Logger.DFIB.Debug("Waiting OrderID: " + OrderID.ToString() + " In cancellation state");
                             Thread.Sleep(500);
@@ -58,7 +58,7 @@ namespace IB
                         // A rejected order is restored too, even though the loop above only ends
                         // on a cancelled status or a missing notification.
                         if (oldNotify.BrokerOrderStatus == OrderStatus.Cancelled ||
-                            oldNotify.BrokerOrderStatus == OrderStatus.Canceled ||
+                            oldNotify.BrokerOrderStatus == OrderStatus.Cancelled ||
                             oldNotify.State == DataFeed.PortfolioState.Rejected)
                         {
                             restorePortfolioNotification(OrderID);
@@ -100,8 +100,8 @@ namespace IB
                 // when the order was not cancelled.
                 filled = oldNotify.FilledQuantity;
 
-                if (oldNotify.OrderStatus != OrderStatus.Canceled &&
-                    oldNotify.OrderStatus != OrderStatus.Cancelled)
+                if (oldNotify.Status != OrderStatus.Cancelled &&
+                    oldNotify.Status != OrderStatus.Cancelled)
                 {
                     Error = "The order was not cancelled";
                     zalneBex.Logger.DFIB.Error("(INT_CancelAndWait) " + Error);
@@ -127,11 +127,11 @@ namespace IB
             message = message.Replace(ctlBookSettings.GetAppDataFolder(), "%APPDATA%");
             zalneBex.Logger.DFIB.Debug(message);
 
-            if (notification.OrderStatus == OrderStatus.Filled ||
-                notification.OrderStatus == OrderStatus.PartiallyFilled ||
-                notification.OrderStatus == OrderStatus.Cancelled)
+            if (notification.Status == OrderStatus.Filled ||
+                notification.Status == OrderStatus.Partial ||
+                notification.Status == OrderStatus.Cancelled)
             {
-                var multiLegRequest = notification.OrderRequest as MultiLegOrderRequest;
+                var multiLegRequest = notification.Request as MultiLegOrderRequest;
 
                 if (multiLegRequest != null && multiLegRequest.SubOrderRequests != null)
                 {

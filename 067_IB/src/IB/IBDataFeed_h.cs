@@ -61,19 +61,19 @@ namespace IB
                         switch (n)
                         {
                             case 0:
-                                newSelection.Periodicity = Periodicity.Tick;
+                                newSelection.Periodicity = Periodicity.Ticks;
                                 newSelection.Interval = 1;
                                 break;
                             case 1:
-                                newSelection.Periodicity = Periodicity.Minute;
+                                newSelection.Periodicity = Periodicity.Minutely;
                                 newSelection.Interval = 1;
                                 break;
                             case 2:
-                                newSelection.Periodicity = Periodicity.Minute;
+                                newSelection.Periodicity = Periodicity.Minutely;
                                 newSelection.Interval = MAX_ITEMS_PER_INSERT;
                                 break;
                             case 3:
-                                newSelection.Periodicity = Periodicity.Day;
+                                newSelection.Periodicity = Periodicity.Daily;
                                 newSelection.Interval = 1;
                                 break;
                         }
@@ -252,7 +252,7 @@ namespace IB
                 var tradingHours = Selection.DatafeedTradingHours != false ? 1 : 0;
                 // Both values are stored per request below so incoming data can be parsed with the
                 // matching format.
-                formatDate = Selection.Periodicity < Periodicity.Day ? 2 : 1;
+                formatDate = Selection.Periodicity < Periodicity.Daily ? 2 : 1;
                 string durationString = null;
                 if (impliedVolatility)
                 {
@@ -422,7 +422,7 @@ namespace IB
 
                 // Tick interval 1 returns raw ticks. Larger intervals group ticks into bars of
                 // Interval ticks each.
-                if (Selection.Periodicity == Periodicity.Tick)
+                if (Selection.Periodicity == Periodicity.Ticks)
                 {
                     if (Selection.Interval <= 1)
                     {

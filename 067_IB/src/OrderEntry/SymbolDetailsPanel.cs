@@ -16,5 +16,13 @@ namespace OrderEntry
             else
                 client.setServerLogLevel(id);
         }
+
+        /// <summary>The login panel's user name box and the credentials layout holding it.</summary>
+        internal struct ControlGroup
+        {
+            internal DevComponents.DotNetBar.Controls.TextBoxX LotSizeBox;
+
+            internal beeUI.beeTableLayoutPanel LayoutPanel;
+        }
     }
 }

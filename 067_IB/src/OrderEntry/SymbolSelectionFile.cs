@@ -13,7 +13,7 @@ namespace OrderEntry
     /// Layout inside the compressed payload: stamp, format version 1, count, then one record per
     /// selection.
     /// </summary>
-    static class SymbolSelectionFile
+    static partial class SymbolSelectionFile
     {
 
         static internal void WriteSymbolSelections(List<SymbolSelection> contracts, BinaryWriter binWriter)

@@ -63,9 +63,9 @@ namespace IB
 			{
 				using (SymbolSelectionForm symbolSelectionWindow = new SymbolSelectionForm(this))
 				{
-					symbolSelectionWindow.SupportMultiple = (flags & SymbolSelectionFlags.ContractSearch_MultipleSelection) == SymbolSelectionFlags.ContractSearch_MultipleSelection;
+					symbolSelectionWindow.SupportMultiple = (flags & SymbolSelectionFlags.MultiSelect) == SymbolSelectionFlags.MultiSelect;
 					symbolSelectionWindow.ShowOnlyOptions = (flags & SymbolSelectionFlags.OnlyOptions) == SymbolSelectionFlags.OnlyOptions;
-					symbolSelectionWindow.SupportMultiple = (flags & SymbolSelectionFlags.OptionsChain_MultipleSelection) == SymbolSelectionFlags.OptionsChain_MultipleSelection;
+					symbolSelectionWindow.SupportMultiple = (flags & SymbolSelectionFlags.MultiSelect) == SymbolSelectionFlags.MultiSelect;
 					symbolSelectionWindow.ShowOnlyCustom = (flags & SymbolSelectionFlags.OnlyCustom) == SymbolSelectionFlags.OnlyCustom;
 					symbolSelectionWindow.FilterCategories = filterCategories;
 					if (previousSymbol != null)
@@ -219,7 +219,7 @@ namespace IB
 
 		public DataFeed.OptionChain GetOptionChain(SymbolSelection selection, OptionsChainDownloadFlags flags = default(OptionsChainDownloadFlags), ChainDownloadProgressDelegate OnProgress = null, System.Guid? requestId = default(System.Guid?))
 		{
-			zalneBex.Logger.DFIB.Debug("GetOptionChain: Symbol={0}, Flags={1}", (selection != null) ? selection.Symbol : null, flags);
+			zalneBex.Logger.DFIB.DebugFormat("GetOptionChain: Symbol={0}, Flags={1}", (selection != null) ? selection.Symbol : null, flags);
 			DataFeed.OptionChain result = null;
 			try
 			{

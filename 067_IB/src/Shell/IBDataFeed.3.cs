@@ -70,7 +70,7 @@ namespace IB
 
 				#region symbol
 
-				if (!s1.Symbol.Empty() && !s2.Symbol.Empty())
+				if (!string.IsNullOrEmpty(s1.Symbol) && !string.IsNullOrEmpty(s2.Symbol))
 				{
 					ret = String.CompareOrdinal(s1.Symbol, s2.Symbol);
 					if (ret != 0)
@@ -81,7 +81,7 @@ namespace IB
 
 				#region securityType
 
-				if (!s1.SecurityType.Empty() && !s2.SecurityType.Empty())
+				if (!string.IsNullOrEmpty(s1.SecurityType) && !string.IsNullOrEmpty(s2.SecurityType))
 				{
 					ret = String.CompareOrdinal(s1.SecurityType, s2.SecurityType);
 					if (ret != 0)
@@ -92,7 +92,7 @@ namespace IB
 
 				#region currency
 
-				if (!s1.Currency.Empty() && !s2.Currency.Empty())
+				if (!string.IsNullOrEmpty(s1.Currency) && !string.IsNullOrEmpty(s2.Currency))
 				{
 					ret = String.CompareOrdinal(s1.Currency, s2.Currency);
 					if (ret != 0)
@@ -109,7 +109,7 @@ namespace IB
 				Action<HashSet<string>, SymbolSelection> add = (set, s) =>
 				{
 					set.Add(s.Symbol + '#' + s.SecurityType + '#' + s.Currency);
-					set.Add(s.Symbol + '#' + s.SecurityType + '#' + (s.Exchange.Empty() ? s.PrimaryExchange : s.Exchange));
+					set.Add(s.Symbol + '#' + s.SecurityType + '#' + (string.IsNullOrEmpty(s.Exchange) ? s.PrimaryExchange : s.Exchange));
 				};
 
 				add(set1, s1);
@@ -129,7 +129,7 @@ namespace IB
 				#endregion localSymbol / exchange / tradingClass
 				#region expiry
 
-				if (!s1.strExpiry.Empty() && !s2.strExpiry.Empty())
+				if (!string.IsNullOrEmpty(s1.strExpiry) && !string.IsNullOrEmpty(s2.strExpiry))
 				{
 					ret = String.CompareOrdinal(s1.strExpiry, s2.strExpiry);
 					if (ret != 0)
@@ -140,7 +140,7 @@ namespace IB
 
 				#region multiplier
 
-				if (!s1.Multiplier.Empty() && !s2.Multiplier.Empty())
+				if (!string.IsNullOrEmpty(s1.Multiplier) && !string.IsNullOrEmpty(s2.Multiplier))
 				{
 					ret = String.CompareOrdinal(s1.Multiplier, s2.Multiplier);
 					if (ret != 0)
@@ -262,7 +262,7 @@ namespace IB
 				int ID;
 				string symbol = a[0];
 
-				if (!a[1].TryInt(out ID))
+				if (!int.TryParse(a[1], out ID))
 					continue;
 				if(!m_contractsMap.TryGetValue(ID, out var v) || v is null)
 					continue;

@@ -68,18 +68,18 @@ namespace IB
 					if (m_subscriptionsCallbacks.TryGetValue(id, out tuple) && tuple?.Item2 != null)
 					{
 						tuple.Item2
-							.ForEach(x =>
+							.ToList().ForEach(x =>
 								x?.Invoke(tuple.Item1
-									, SubscriptionConnectionResult.ConnectionError));
+									, SubscriptionConnectionResult.NOT_CONNECTED));
 					}
 					else
 					{
 						if (m_multilegSubscriptionsCallbacks.TryGetValue(id, out var tupleBasket) && tupleBasket?.Item2 != null)
 						{
 							tupleBasket.Item2
-								.ForEach(x =>
+								.ToList().ForEach(x =>
 									x?.Invoke(tupleBasket.Item1
-										, SubscriptionConnectionResult.ConnectionError));
+										, SubscriptionConnectionResult.NOT_CONNECTED));
 						}
 					}
 				}
@@ -108,7 +108,7 @@ namespace IB
 					lock (req.Locker)
 					{
 						req.Error = $"[{errorCode}]: [{errorMsg}]";
-						req.Completed.Assign(true);
+						req.Completed.Value = true;
 					}
 				}
 
@@ -119,7 +119,7 @@ namespace IB
 				if (historyRequests.TryRemove(id, out response) && response != null)
 				{
 					response.Error = $"[{errorCode}]: [{errorMsg}]";
-					response.Completed.Assign(true);
+					response.Completed.Value = true;
 
 					Logger.DFIB.ErrorFormat("[{0}] Completed with [{1}]", id, response.Error);
 				}
@@ -132,10 +132,10 @@ namespace IB
 					// OrderErrorCodes. The order stays pending and only the code is logged.
 					if (errorCode != 202 && errorCode != 2137 && errorCode != 399 && OrderErrorCodes.Contains(errorCode))
 					{
-						order.Status = OrderStatus.Rejected;
+						order.Status = OrderStatus.NoExec;
 						order.RejectedReason = errorMsg;
 						FireOrderStatusNotification(this, order);
-						beeDialogs.ShowTaskMessage(Resources.ResourceBatch.LocalizedText18(), errorMsg, false, null);
+						beeDialogs.ShowTaskMessage(Resources.ResourceBatch.LocalizedText18, errorMsg, false, null);
 					}
 					else
 						Logger.DFIB.ErrorFormat("[{0}]", errorCode);

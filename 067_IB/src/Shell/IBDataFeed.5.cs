@@ -67,7 +67,7 @@ namespace IB
             res = new SymbolSelection()
             {
                 Symbol = c.Symbol,
-                SecurityType = c.SecurityType,
+                SecurityType = c.SecType,
                 strExpiry = c.LastTradeDateOrContractMonth,
                 Strike = c.Strike,
                 Right = string.Equals(c.Right, IB.Resources.ResourceBatch.NoneDesc) ? string.Empty : c.Right,
@@ -92,7 +92,7 @@ namespace IB
             if (string.IsNullOrEmpty(res.Exchange))
                 res.Exchange = res.PrimaryExchange;
 
-            string securityType = c.SecurityType;
+            string securityType = c.SecType;
             // CASH and FUTURE store the multiplier as PointValue and OPTION stores it as LotSize.
             // Other types get neither.
             if (IB.Resources.ResourceBatch.Equals(securityType, SecurityType.CASH))

@@ -157,11 +157,11 @@ public partial class IBDataFeed : IDataFeed, EWrapper
         switch (Selection.Periodicity)
         {
             case Periodicity.Ticks:
-            case Periodicity.Seconds:
+            case Periodicity.Second:
                 barSize = ProgressForm.DecodeString(10L, 2, 1883872033);
                 break;
 
-            case Periodicity.Minutes:
+            case Periodicity.Minutely:
                 duration = 1;
                 var validMinutes = HistoryValidMinutes;
 
@@ -178,7 +178,7 @@ public partial class IBDataFeed : IDataFeed, EWrapper
                 barSize = duration + (duration == 1 ? @"_MIN" : @"_MINS");
                 break;
 
-            case Periodicity.Hours:
+            case Periodicity.Hourly:
                 duration = 1;
                 var validHours = HistoryValidHours;
 
@@ -195,15 +195,15 @@ public partial class IBDataFeed : IDataFeed, EWrapper
                 break;
 
             case Periodicity.Range:
-            case Periodicity.Days:
+            case Periodicity.Daily:
                 barSize = ChartOrderForm.DecodeResourceString(null, 32552099, 2, 15L);
                 break;
 
-            case Periodicity.Weeks:
+            case Periodicity.Weekly:
                 barSize = IBAccountParametersPanel.DecodeString(417367050, 'k', 2);
                 break;
 
-            case Periodicity.Months:
+            case Periodicity.Monthly:
                 barSize = ctlBookSettings.DecryptString(6, 1650087170, null);
                 break;
         }
@@ -229,7 +229,7 @@ public partial class IBDataFeed : IDataFeed, EWrapper
 
         switch (Selection.Periodicity)
         {
-            case Periodicity.Minutes:
+            case Periodicity.Minutely:
                 // A day is taken as 480 minutes of trading, and 7/5 turns trading days into
                 // calendar days. count / barsPerDay is integer division: count 1000 with 5-minute
                 // bars gives 1000/96 = 10, then 14 days, so the result is "15 D".
@@ -250,7 +250,7 @@ public partial class IBDataFeed : IDataFeed, EWrapper
 
                 return string.Format(ProgressForm.DecodeString(7L, 6, 1883872042), numberOfYears);
 
-            case Periodicity.Hours:
+            case Periodicity.Hourly:
                 var barsPerDayForChart = 8 / duration;
                 var numberOfMonthsForChart = (int)Math.Ceiling(count / barsPerDayForChart * 7d / 5d) / MAX_ITEMS_PER_INSERT;
                 numberOfMonthsForChart = Math.Max(1, numberOfMonthsForChart);
@@ -264,7 +264,7 @@ public partial class IBDataFeed : IDataFeed, EWrapper
                 return string.Format(ProgressForm.DecodeString(12L, 0, 1883872044), numberOfYearsForChart);
 
             case Periodicity.Range:
-            case Periodicity.Days:
+            case Periodicity.Daily:
                 // Assumes about 220 daily bars a year. For example, 500 bars gives "3 Y".
                 var numberOfYearsDay = (int)Math.Ceiling(count / 220d);
                 numberOfYearsDay = Math.Max(numberOfYearsDay, 1);
@@ -272,7 +272,7 @@ public partial class IBDataFeed : IDataFeed, EWrapper
 
                 return $"{numberOfYearsDay} Y";
 
-            case Periodicity.Weeks:
+            case Periodicity.Weekly:
                 // Assumes about 50 weekly bars a year.
                 var numberOfYearsWeek = (int)Math.Ceiling(count / 50d);
                 numberOfYearsWeek = Math.Max(numberOfYearsWeek, 1);
@@ -280,7 +280,7 @@ public partial class IBDataFeed : IDataFeed, EWrapper
 
                 return $"{numberOfYearsWeek} Y";
 
-            case Periodicity.Months:
+            case Periodicity.Monthly:
                 var numberOfYearsMonth = (int)Math.Ceiling(count / 10d);
                 numberOfYearsMonth = Math.Max(numberOfYearsMonth, 1);
                 numberOfYearsMonth = Math.Min(numberOfYearsMonth, maxCount);

@@ -22,10 +22,10 @@ namespace IB
             {
                 if (pair.Value == null)
                     continue;
-                if (!pair.Value.IsActive())
+                if (!pair.Value.IsPending)
                     continue;
 
-                MultiLegOrderRequest spread = pair.Value.OrderRequest as MultiLegOrderRequest;
+                MultiLegOrderRequest spread = pair.Value.Request as MultiLegOrderRequest;
                 if (spread == null)
                     continue;
                 if (spread.Selection == null)

@@ -12,7 +12,7 @@ namespace IB.Resources {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal sealed class ResourceBatch {
+    internal sealed partial class ResourceBatch {
         
         private static global::System.Resources.ResourceManager resourceMan;
         
