@@ -7,6 +7,8 @@ using App.ChartSettings;
 using calneVo;
 using ChartDialogs;
 using miraFen;
+using StockChartDX;
+using unvell.D2DLib;
 using Xunit;
 
 namespace Tests.StepQ009
@@ -78,6 +80,24 @@ namespace Tests.StepQ009
                 Assert.Equal(Color.Orange.ToArgb(), read.ColorLongExact.ToArgb());
                 Assert.Equal(Color.Orange.ToArgb(), read.ColorShortExact.ToArgb());
             }
+        }
+            [Fact]
+        public void OpenPositionColours_OkWritesThePickedColoursIntoTheChartSettings()
+        {
+            OpenPositionSettings settings = new OpenPositionSettings();
+            settings.LongPositionBackground = D2DColor.FromGDIColor(Color.Green);
+            settings.BordersColor = D2DColor.FromGDIColor(Color.Gray);
+            using (miraFen.Forms.FormOpenPositionSettings form = new miraFen.Forms.FormOpenPositionSettings(settings))
+            {
+                DevComponents.DotNetBar.ColorPickerButton longBack = Field<DevComponents.DotNetBar.ColorPickerButton>(form, "LongPositionBackgroundColorButton");
+                Assert.Equal(Color.Green.ToArgb(), longBack.SelectedColor.ToArgb());
+                longBack.SelectedColor = Color.Red;
+                Assert.Equal(Color.Green.ToArgb(), settings.LongPositionBackground.ToGDIColor().ToArgb());
+                typeof(miraFen.Forms.FormOpenPositionSettings).GetMethod("OkayButton_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+            }
+            Assert.Equal(Color.Red.ToArgb(), settings.LongPositionBackground.ToGDIColor().ToArgb());
+            Assert.Equal(Color.Gray.ToArgb(), settings.BordersColor.ToGDIColor().ToArgb());
         }
     }
 }

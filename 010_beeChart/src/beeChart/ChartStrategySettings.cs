@@ -6,9 +6,7 @@ using System.Text;
 using System.Windows.Forms;
 using calneVo;
 using lorreRia;
-using beeGlobals;
 using zalneBex;
-using beeUtils;
 using DataFeed;
 using PrinoTec.EasyScript;
 using StockChartDX;
@@ -48,7 +46,7 @@ namespace beeChart
         /// </summary>
         public bool HasBacktestOpenPosition
         {
-            get => _hasBacktestOpenPosition;
+            get => _hasBacktestOpenPosition.Value;
             set => _hasBacktestOpenPosition.Value = value;
         }
 
@@ -57,7 +55,7 @@ namespace beeChart
         /// </summary>
         public bool RealMarket
         {
-            get => _realMarket;
+            get => _realMarket.Value;
             set => _realMarket.Value = value;
         }
 
@@ -152,7 +150,7 @@ namespace beeChart
 
                 if (count > 0)
                     foreach (var order in Orders)
-                        order.Write(bw1);
+                        bw1.Write(order);
 
                 // These two flags must stay last, after the orders, to match the read order in
                 // LoadBinaryReader.
@@ -203,7 +201,7 @@ namespace beeChart
                     var nOrders = bw.ReadInt32();
                     for (var counter = 0; counter < nOrders; ++counter)
                     {
-                        var ordr = Serialization.DeSerializeObjectBinary<Trade>(bw);
+                        var ordr = bw.ReadScriptTrade();
                         if (ordr != null)
                             chartSettings.Orders.Add(ordr);
                     }
@@ -268,7 +266,7 @@ namespace beeChart
         /// <summary>
         /// Reads a chart font from the binary stream
         /// </summary>
-        internal static ChartFont ReadChartFont(BinaryReader reader)
+        internal static StockChartDX.ChartFont ReadChartFont(BinaryReader reader)
         {
             return ChartFontSerializationSupport.ReadChartFont(reader);
         }
@@ -284,7 +282,7 @@ namespace beeChart
         /// <summary>
         /// Writes a drawing object to the binary stream
         /// </summary>
-        internal static void WriteDrawingObject(BinaryWriter writer, DrawingObject drawingObject)
+        internal static void WriteDrawingObject(BinaryWriter writer, StockChartDX.DrawingObject drawingObject)
         {
             DrawingObjectSerializationSupport.Write(writer, drawingObject);
         }
@@ -292,7 +290,7 @@ namespace beeChart
         /// <summary>
         /// Reads a drawing object from the binary stream
         /// </summary>
-        internal static DrawingObject ReadDrawingObject(BinaryReader reader)
+        internal static StockChartDX.DrawingObject ReadDrawingObject(BinaryReader reader)
         {
             return DrawingObjectSerializationSupport.ReadDrawingObject(reader);
         }

@@ -10,7 +10,7 @@ namespace beeChart
     /// part's own payload; a reader must use the matching Read method in the same order as the
     /// writes.
     /// </summary>
-    public static class SerializationSupport
+    public static partial class SerializationSupport
     {
         public static void Write(this BinaryWriter bw, ChartFont f)
         {

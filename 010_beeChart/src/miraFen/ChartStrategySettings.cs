@@ -173,7 +173,7 @@ namespace miraFen
                 {
                     foreach (var order in Orders)
                     {
-                        SerializationSupport.Save(bw, order);
+                        PrinoTec.EasyScript.SerializationSupport.Write(bw, order);
                     }
                 }
 
@@ -229,7 +229,7 @@ namespace miraFen
                             Trade order = null;
                             for (int i = 0; i < count; ++i)
                             {
-                                order = beeChart.SerializationSupport.ReadTrade(br);
+                                order = PrinoTec.EasyScript.SerializationSupport.ReadScriptTrade(br);
                                 // A trade that reads back as null is dropped, so Orders can end up
                                 // shorter than the stored count.
                                 if (order != null)

@@ -532,7 +532,7 @@ namespace miraFen
             }
             catch (Exception ex)
             {
-                Logger.Error("", ex);
+                Logger.Main.Error("", ex);
                 beeDialogs.ShowTaskError(raltaNix.Resources.Common.ErrorCaptionTemplate, raltaNix.Resources.Common.ChartTemplateSaveErrorMessage, true, null);
             }
         }
@@ -640,36 +640,36 @@ namespace miraFen
         /// </summary>
         private static PriceStyleEnum GetPriceStyle(STOCKCHARTXLib.PriceStyle ps, SeriesType st)
         {
-            PriceStyleEnum result = PriceStyleEnum.PriceStyleCandles;
+            PriceStyleEnum result = PriceStyleEnum.psCandleChart;
             switch (ps)
             {
                 case STOCKCHARTXLib.PriceStyle.psStandard:
                     if (st == SeriesType.stLine || st == SeriesType.stArea)
-                        result = PriceStyleEnum.PriceStyleLine;
+                        result = PriceStyleEnum.psLineOnClose;
                     break;
                 case STOCKCHARTXLib.PriceStyle.psKagi:
-                    result = PriceStyleEnum.PriceStyleKagi;
+                    result = PriceStyleEnum.psKagi;
                     break;
                 case STOCKCHARTXLib.PriceStyle.psSwingChart:
                     result = PriceStyleEnum.PriceStyleSwingChart;
                     break;
                 case STOCKCHARTXLib.PriceStyle.psRenko:
-                    result = PriceStyleEnum.PriceStyleRenko;
+                    result = PriceStyleEnum.psRenko;
                     break;
                 case STOCKCHARTXLib.PriceStyle.psThreeLineBreak:
-                    result = PriceStyleEnum.PriceStyleLineBreak;
+                    result = PriceStyleEnum.psThreeLineBreak;
                     break;
                 case STOCKCHARTXLib.PriceStyle.psPointAndFigure:
-                    result = PriceStyleEnum.PriceStylePointFigure;
+                    result = PriceStyleEnum.psPointAndFigure;
                     break;
                 case STOCKCHARTXLib.PriceStyle.psCandleVolume:
-                    result = PriceStyleEnum.PriceStyleCandleVolume;
+                    result = PriceStyleEnum.psCandleVolume;
                     break;
                 case STOCKCHARTXLib.PriceStyle.psEquiVolume:
-                    result = PriceStyleEnum.PriceStyleEquiVolume;
+                    result = PriceStyleEnum.psEquiVolume;
                     break;
                 case STOCKCHARTXLib.PriceStyle.psEquiVolumeShadow:
-                    result = PriceStyleEnum.PriceStyleEquiVolumeShadow;
+                    result = PriceStyleEnum.psEquiVolumeShadow;
                     break;
             }
 
@@ -852,7 +852,7 @@ namespace miraFen
                 return null;
             using (var ms = new MemoryStream())
             {
-                beeLoadSave.Write(br, ms);
+                LoadSave.Read(br, ms);
                 ms.Seek(0, SeekOrigin.Begin);
                 using (var reader = new BinaryReader(ms))
                 {
@@ -902,7 +902,7 @@ namespace miraFen
                         PriceElement = (ChartPriceElement) reader.ReadInt32(),
                         ShowIndicatorsInPanelTitle = reader.ReadBoolean(),
                         ShowIndicatorsOnAxis = reader.ReadBoolean(),
-                        OrdersSymbol = reader.ReadReadSymbolSelectionOrNull(true),
+                        OrdersSymbol = reader.ReadSymbolSelection(true),
                         ShowOrdersAccount = reader.ReadBoolean()
                     };
                     String groupName = reader.ReadString();
@@ -939,7 +939,7 @@ namespace miraFen
                     {
                         for (Int32 i = 0; i < nManualOrders; i++)
                         {
-                            Trade t = reader.ReadTradeOrNull();
+                            Trade t = reader.ReadScriptTrade();
                             if (t != null) 
                                 chartTemplate.ManualChartOrders.Add(t);
                         }

@@ -140,8 +140,8 @@ namespace miraFen
         private static FillStyle ConvertFillStyle(STOCKCHARTXLib.FillStyle fs)
         {
             if (fs == STOCKCHARTXLib.FillStyle.CHART_FILL_NONE)
-                return FillStyle.CHART_FILL_NONE;
-            return FillStyle.CHART_FILL_SOLID;
+                return FillStyle.fsTransparent;
+            return FillStyle.fsOpaque;
         }
 
         private static ZOrder ConvertZOrder(STOCKCHARTXLib.ZOrder z)
@@ -151,8 +151,8 @@ namespace miraFen
             if((int)z == -1)
                 return (ZOrder)(-1);
             if(z == STOCKCHARTXLib.ZOrder.CHART_BRING_TOP)
-                return ZOrder.CHART_BRING_TOP;
-            return ZOrder.CHART_SEND_BOTTOM;
+                return ZOrder.zOrderFront;
+            return ZOrder.zOrderBack;
         }
 
         /// <summary>
@@ -264,7 +264,7 @@ namespace miraFen
                 if (n > 0)
                 {
                     foreach (DrawingObject dobj in DrawingObjects)
-                        dobj.SaveBinaryWriter(bwgz);
+                        DrawingObjectSerializationSupport.Write(bwgz, dobj);
                 }
 
                 n = 0;
@@ -322,7 +322,7 @@ namespace miraFen
                     // lower than n. A negative n reads no drawings.
                     for (int i = 0; i < n; i ++ )
                     {
-                        var dobj = DrawingObject.ReadBinaryReader(brgz);
+                        var dobj = DrawingObjectSerializationSupport.ReadDrawingObject(brgz);
                         if (dobj != null)
                             pd.DrawingObjects.Add(dobj);
                     }

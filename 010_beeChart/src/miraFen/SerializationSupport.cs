@@ -15,7 +15,7 @@ namespace miraFen
     /// </summary>
     public static class SerializationSupport
     {
-        public static void Write(this System.IO.BinaryWriter bw, PrinoTec.EasyScript.PanelData p)
+        public static void Write(this System.IO.BinaryWriter bw, PanelData p)
         {
             // A null writer writes nothing at all, not even the flag, so the stream then holds no
             // entry for this part.

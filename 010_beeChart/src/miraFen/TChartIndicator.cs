@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using unvell.D2DLib;
+using brameDor;
 
 namespace miraFen
 {
@@ -97,7 +98,7 @@ namespace miraFen
                         GroupName = string.Empty;
                     }
 
-                    Script.Write(binarywriter);
+                    binarywriter.Write(Script);
                     binarywriter.Write(GroupName);
                     calneVo.LoadSave.WriteObject(binarywriter, SeriesNames);
                     binarywriter.Write(PanelIndex);

@@ -1,6 +1,5 @@
 using calneVo;
 using raltaNix.Resources;
-using EasyScript;
 using System.IO;
 using System.Runtime.Serialization;
 

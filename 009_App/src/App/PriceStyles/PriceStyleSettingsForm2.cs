@@ -50,7 +50,7 @@ namespace App.PriceStyles
             cboLastPriceLineStyle.Items.Clear();
             foreach (KeyValuePair<string, D2DDashStyle> item in D2DDashStyleExtensions.GetAvailableItems(false))
             {
-                ComboItem.AddComboItem(cboLastPriceLineStyle, item.Key, (int)item.Value);
+                beeUI.ComboItem.AddComboItem(cboLastPriceLineStyle, item.Key, (int)item.Value);
             }
             // Index 2 is the default style before any parameters are loaded; ReadParameters also
             // falls back to 2, so the two should stay the same.
@@ -102,7 +102,7 @@ namespace App.PriceStyles
             // raised to at least 1 to match the input's MinValue; 2.6 shows as 3, and 0.4 or a
             // negative width shows as 1.
             intLastPriceLineWidth.Value = Math.Max((int)Math.Round((double)p.LastPriceLineWidth), 1);
-            ComboItem.SetComboItem(cboLastPriceLineStyle, (int)p.LastPriceLineStyle);
+            beeUI.ComboItem.SetComboItem(cboLastPriceLineStyle, (int)p.LastPriceLineStyle);
 
             // Setting Checked in code may leave the dependent controls' Enabled state out of step,
             // so both handlers are run directly to match the enabled state to the loaded values.
@@ -131,7 +131,7 @@ namespace App.PriceStyles
             heikinAshiParameters.LastPriceLineWidth = (float)intLastPriceLineWidth.Value;
             // Falls back to 2 if the combo value cannot be read, matching the default index set in
             // the constructor.
-            heikinAshiParameters.LastPriceLineStyle = (D2DDashStyle)ComboItem.GetComboValue(cboLastPriceLineStyle, 2);
+            heikinAshiParameters.LastPriceLineStyle = (D2DDashStyle)beeUI.ComboItem.GetComboValue(cboLastPriceLineStyle, 2);
             return heikinAshiParameters;
         }
 
@@ -171,7 +171,7 @@ namespace App.PriceStyles
                 if (combo == null || e.Index < 0)
                     return;
 
-                ComboItem item = combo.Items[e.Index] as ComboItem;
+                beeUI.ComboItem item = combo.Items[e.Index] as beeUI.ComboItem;
                 if (item == null)
                     return;
 
