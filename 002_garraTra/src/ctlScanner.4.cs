@@ -41,7 +41,7 @@ namespace garraTra
 			{
 				return;
 			}
-			object feed = ((selection.SymbolSelection is IDataFeed) ? selection.SymbolSelection : null);
+			object feed = AvailableDataFeeds.GetBySymbolSelection(selection.SymbolSelection);
 			if (feed == null)
 			{
 				return;

@@ -126,6 +126,9 @@ namespace calneVo
                    && !decimal.Equals(price, decimal.MaxValue);
         }
 
+        /// <summary>True when the two values differ by less than double.Epsilon.</summary>
+        public static bool IsEqual(this double value, double other) => Math.Abs(value - other) < double.Epsilon;
+
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         public static bool IsFinite(this double value)
         {

@@ -52,7 +52,7 @@ namespace lorreRia
 
             this.ID = src.ID;
             this.m_identification = src.m_identification;
-            m_script = m_identification.toAlert();
+            m_script = jallaLix.EditorUtils.GenerateAlert(m_identification);
             this.Cell2 = src.Cell2;
 
             this.ShowParametersInTitle = src.ShowParametersInTitle;
@@ -72,7 +72,7 @@ namespace lorreRia
         private void ProtoAfterDeserialization()
         {
             m_script =
-                (m_identification == null ? null : m_identification.toAlert());
+                (m_identification == null ? null : jallaLix.EditorUtils.GenerateAlert(m_identification));
         }
 
         [OnDeserialized]

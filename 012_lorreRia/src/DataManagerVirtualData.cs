@@ -351,7 +351,7 @@ namespace lorreRia
 
                             foreach (RowTag tag in tags)
                             {
-                                WatchlistItem wli = tag.Item;
+                                WatchlistItem wli = WatchlistItem.FromRowTag(tag);
 
                                 if (wli != null)
                                 {

@@ -84,14 +84,14 @@ namespace lorreRia
                         else
                         {
                             // the color values are from easy script editor
-                            cell.CellStyles.Default.Background.Color1 = Color.FromArgb(255, StyleSheet.GetColorFromPOEditorToSuperGrid(color));
+                            cell.CellStyles.Default.Background.Color1 = Color.FromArgb(255, Color.FromArgb(color));
                             // Both gradient stops get the same colour so the background is solid,
                             // and selection keeps the same colours so a selected row does not hide
                             // the script's colour.
                             cell.CellStyles.Default.Background.Color2 = cell.CellStyles.Default.Background.Color1;
                             // Text colour comes from the background so the value stays readable on
                             // any script colour.
-                            cell.CellStyles.Default.TextColor = StyleSheet.GetContrastColor(cell.CellStyles.Default.Background.Color1);
+                            cell.CellStyles.Default.TextColor = calneVo.Extensions.InverseBW(cell.CellStyles.Default.Background.Color1);
                             cell.CellStyles.Selected.Background.Color1 = cell.CellStyles.Default.Background.Color1;
                             cell.CellStyles.Selected.Background.Color2 = cell.CellStyles.Default.Background.Color1;
                             cell.CellStyles.Selected.TextColor = cell.CellStyles.Default.TextColor;

@@ -132,7 +132,7 @@ namespace lorreRia
             get
             {
                 // Returns the default direction when the last trade is not time-and-sales data.
-                if (ChartSelection.SymbolSelection.LastTrade() is not DataFeed.TimeAndSales ts)
+                if (DataFeed.TimeAndSalesCollection.GetTimeAndSales(ChartSelection.SymbolSelection) is not DataFeed.TimeAndSales ts)
                     return default;
                 return ts.LastTradeDirection;
             }
@@ -819,7 +819,7 @@ namespace lorreRia
                             item.MoneyManagement.TrailingStopAmount.Value = bin.ReadDouble();
                             item.MoneyManagement.TrailingStopRiskPercent.Value = bin.ReadDouble();
                             item.MoneyManagement.AskMoneyManagementConfirmation.Value = bin.ReadBoolean();
-                            item.MoneyManagement.ManualOpenPosition.Value = bin.ReadDouble();
+                            item.MoneyManagement.ManualOpenPosition.Value = bin.ReadPortfolioItem();
                         }
 
                         //! ID

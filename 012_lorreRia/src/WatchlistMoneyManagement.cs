@@ -381,8 +381,8 @@ namespace lorreRia
                     if (lastTrade is Tick)
                     {
                         last = lastTrade.Price;
-                        bid = (lastTrade as Tick).Bid;
-                        ask = (lastTrade as Tick).Ask;
+                        bid = (lastTrade as Tick).BidPrice;
+                        ask = (lastTrade as Tick).AskPrice;
                     }
 
                     // The last traded price is the fallback whenever the chosen bid or ask is

@@ -27,6 +27,9 @@ namespace PrinoTec.EasyScript
     {
         internal sealed class SourceContext { }
 
+        /// <summary>Facts on the series; [0] is the count of filled bars (the length of Data).</summary>
+        public int[] MetaArray => new[] { DataLength };
+
         internal void Initialize(int index, double value = 0.0) { this[index] = value; }
     }
 

@@ -121,4 +121,19 @@ namespace DataFeed
         /// <summary>The value rounded to the nearest multiple of the unit.</summary>
         internal static double RoundToUnit(double value, double unit) => Math.Round(value / unit) * unit;
     }
+
+    public partial class SymbolSelection
+    {
+        /// <summary>The last trade of this symbol: the snapshot tick the TickCache holds for it (null before any).</summary>
+        public Tick LastTrade() => TickCache.GetCurrentSnapshot(this);
+
+        public Tick GetLastTradedPrice() => LastTrade();
+    }
+
+    public partial class DataManager
+    {
+        /// <summary>The current time on the East European clock (Windows or IANA zone id), taken from UTC.</summary>
+        public static DateTime UTCDateTimeFromEastEurope => TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow,
+            System.Linq.Enumerable.FirstOrDefault(TimeZoneInfo.GetSystemTimeZones(), z => z.Id == "E. Europe Standard Time" || z.Id == "Europe/Bucharest") ?? TimeZoneInfo.Utc);
+    }
 }
