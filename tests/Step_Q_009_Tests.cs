@@ -99,5 +99,23 @@ namespace Tests.StepQ009
             Assert.Equal(Color.Red.ToArgb(), settings.LongPositionBackground.ToGDIColor().ToArgb());
             Assert.Equal(Color.Gray.ToArgb(), settings.BordersColor.ToGDIColor().ToArgb());
         }
+
+        [Fact]
+        public void PriceStyleParameters_SaveAndLoad_KeepTheStyleAndTheTpoSettings()
+        {
+            TPOParameters tpo = new TPOParameters { TpoTimeFrame = 15, IBAndORPosition = TPOParameters.RaceAndORPositionEnum.Hidden };
+            using (System.IO.MemoryStream ms = new System.IO.MemoryStream())
+            {
+                System.IO.BinaryWriter bw = new System.IO.BinaryWriter(ms);
+                PriceStyleParametersSerialization.Write(bw, tpo);
+                PriceStyleParametersSerialization.Write(bw, new CandlesParameters());
+                ms.Position = 0;
+                System.IO.BinaryReader br = new System.IO.BinaryReader(ms);
+                TPOParameters read = Assert.IsType<TPOParameters>(PriceStyleParametersSerialization.ReadPriceStyleParameters(br));
+                Assert.Equal(15, read.TpoTimeFrame);
+                Assert.Equal(TPOParameters.RaceAndORPositionEnum.Hidden, read.IBAndORPosition);
+                Assert.IsType<CandlesParameters>(PriceStyleParametersSerialization.ReadPriceStyleParameters(br));
+            }
+        }
     }
 }

@@ -49,7 +49,7 @@ namespace beeChart
 		{
 			// Label order: group name, then the first series key, then the type name when both are
 			// empty.
-			if (!groupName.IsEmpty()) return groupName;
+			if (!string.IsNullOrEmpty(groupName)) return groupName;
 
 			string[] names = System.Linq.Enumerable.ToArray<string>(seriesNames.Keys);
 			if (names.Length > 0) 
@@ -75,13 +75,13 @@ namespace beeChart
 					indW.Write(BINARYWRITER_VERSION);
 
 					// Stores string.Empty here so the field written next is never null.
-					if ( groupName.IsEmpty() )
+					if ( string.IsNullOrEmpty(groupName) )
 						groupName = string.Empty;
 			
 					// The script comes first, then the group, then the series map, then the panel;
 					// ReadBinaryReader reads them back in the same order.
-					indW	.Write(script)
-							.Write(groupName);
+					indW	.Write(script);
+					indW	.Write(groupName);
 
 					LoadSave.WriteObject( indW, seriesNames );
 					indW.Write( panel );
@@ -101,7 +101,7 @@ namespace beeChart
 			using (MemoryStream ms = new MemoryStream())
 			{
 				// reads ms from BinaryReader stream.
-				br.Operate_Stream<MemoryStream, BinaryReader>(ms);
+				LoadSave.Read(br, ms);
 					
 				// set position as 0 to prepare to read true position.
 				ms.Seek(0, SeekOrigin.Begin);
@@ -117,8 +117,8 @@ namespace beeChart
 					
 					TChartIndicator ind = new TChartIndicator
 					{
-						script		= indr.TradingScript(),
-						groupName	= indr.Group(),
+						script		= indr.ReadScriptedIndicator(),
+						groupName	= indr.ReadString(),
 						seriesNames	= LoadSave.ReadObject<Dictionary<string, string>>(indr),
 						panel		= indr.ReadInt32()
 					};

@@ -15,6 +15,7 @@ using System.Linq;
 using System.Runtime.Serialization;
 using System.Text;
 using PrinoTec.EasyScript;
+using raltaNix.Resources;
 using DevComponents.DotNetBar;
 namespace beeChart
 {
@@ -138,7 +139,7 @@ namespace beeChart
       // A null selection is left null rather than being copied through a constructor.
       if (rhs.m_selection.Value != null)
         this.m_selection.Value = new ChartSelection(rhs.m_selection.Value);
-      this.m_ordersSymbol.Value = rhs.m_ordersSymbol.Value?.Clone() as SymbolSelection;
+      this.m_ordersSymbol.Value = rhs.m_ordersSymbol.Value?.CreateCopy();
       this.PriceStyle = rhs.PriceStyle;
       this.SeriesType = rhs.SeriesType;
       this.PriceStyleParameter1 = rhs.PriceStyleParameter1;
@@ -222,7 +223,7 @@ namespace beeChart
     {
       if (t == null)
         return;
-      int intensity = StyleManager.MetroColorGeneratorParameters.CanvasColor.ColorIntensity();
+      int intensity = StyleManager.MetroColorGeneratorParameters.CanvasColor.Luminance();
       Color color1;
       Color color2;
       if (intensity > 127)
@@ -270,7 +271,7 @@ namespace beeChart
       }
       catch (Exception ex)
       {
-        Logger.Instance.LogException(ex);
+        Logger.Main.Error(ex);
         beeDialogs.ShowTaskError("Save", "Cannot write the theme file.", true, (System.Windows.Forms.IWin32Window) null);
       }
     }
@@ -309,7 +310,7 @@ namespace beeChart
     public override string ToString()
     {
       StringBuilder stringBuilder = new StringBuilder();
-      stringBuilder.Append("Selection:").AppendLine(this.Selection.ToStringNotNull("null"));
+      stringBuilder.Append("Selection:").AppendLine(this.Selection?.ToString() ?? "null");
       stringBuilder.Append("PriceStyle:").AppendLine(((object) this.PriceStyle).ToString());
       stringBuilder.Append("SeriesType:").AppendLine(((object) this.SeriesType).ToString());
       stringBuilder.Append("PriceStyleParameter1:").AppendLine(this.PriceStyleParameter1.ToString((IFormatProvider) Common.NumberFormatInfo));
@@ -332,7 +333,7 @@ namespace beeChart
       stringBuilder.Append("ShadowColor:").AppendLine(this.ShadowColor.ToString());
       stringBuilder.Append("SeparatorColor:").AppendLine(this.SeparatorColor.ToString());
       stringBuilder.Append("VolumeColor:").AppendLine(this.VolumeColor.ToString());
-      stringBuilder.Append("ChartFont:").AppendLine(this.ChartFont.ToStringNotNull("null"));
+      stringBuilder.Append("ChartFont:").AppendLine(this.ChartFont?.ToString() ?? "null");
       stringBuilder.Append("ShowBackgroundSymbol:").AppendLine(this.ShowBackgroundSymbol.ToString());
       stringBuilder.Append("FirstVisibleRecord:").AppendLine(this.FirstVisibleRecord.ToString());
       stringBuilder.Append("ScrollLastVisibleRecord:").AppendLine(this.ScrollLastVisibleRecord.ToString());
@@ -340,7 +341,7 @@ namespace beeChart
       stringBuilder.Append("Panels=").AppendLine(this.Panels.Count.ToString());
       int panelIndex = 0;
       foreach (PanelData panel in this.Panels)
-        stringBuilder.Append("Panels[").Append(panelIndex++).Append("]=").AppendLine(panel.ToStringNotNull("null"));
+        stringBuilder.Append("Panels[").Append(panelIndex++).Append("]=").AppendLine(panel?.ToString() ?? "null");
       stringBuilder.Append("Indicators=").AppendLine(this.Indicators.Count.ToString());
       int indicatorIndex = 0;
       foreach (KeyValuePair<Guid, TChartIndicator> indicator in (IEnumerable<KeyValuePair<Guid, TChartIndicator>>) this.Indicators)
@@ -359,7 +360,7 @@ namespace beeChart
 
     /// <summary>
     /// Builds the whole payload in memory first, then hands it to LoadSave.Write on the outer
-    /// writer in one call. ReadBinaryReader reverses this with WriteStreamLen, so both sides must
+    /// writer in one call. ReadBinaryReader reverses this with LoadSave.Read, so both sides must
     /// keep the same framing.
     /// </summary>
     internal void SaveBinaryWriter(BinaryWriter bw)
@@ -497,7 +498,7 @@ namespace beeChart
       {
         // Copies the framed payload into memory so the source-header peek further down can seek
         // back.
-        memoryStream.WriteStreamLen(br);
+        LoadSave.Read(br, memoryStream);
         memoryStream.Seek(0L, SeekOrigin.Begin);
         using (BinaryReader binaryReader = new BinaryReader((Stream) memoryStream))
         {
@@ -543,11 +544,11 @@ namespace beeChart
             if (chartTemplate.BacktestSettings == null)
               chartTemplate.BacktestSettings = new ChartBacktestSettings();
             chartTemplate.StrategySettings.Name = binaryReader.ReadString();
-            chartTemplate.StrategySettings.Settings.QuantityMode = binaryReader.ReadBoolean() ? calneVo.QuantityAmountMode.Amount : calneVo.QuantityAmountMode.Quantity;
-            chartTemplate.StrategySettings.Settings.QuantityValue = binaryReader.ReadDouble();
+            chartTemplate.StrategySettings.Settings.QuantityAmountMode = binaryReader.ReadBoolean() ? calneVo.QuantityAmountMode.Amount : calneVo.QuantityAmountMode.FixedQuantity;
+            chartTemplate.StrategySettings.Settings.QuantityAmount = binaryReader.ReadDouble();
             chartTemplate.BacktestSettings.Name = binaryReader.ReadString();
-            chartTemplate.BacktestSettings.Settings.QuantityMode = binaryReader.ReadBoolean() ? calneVo.QuantityAmountMode.Amount : calneVo.QuantityAmountMode.Quantity;
-            chartTemplate.BacktestSettings.Settings.QuantityValue = binaryReader.ReadDouble();
+            chartTemplate.BacktestSettings.Settings.QuantityAmountMode = binaryReader.ReadBoolean() ? calneVo.QuantityAmountMode.Amount : calneVo.QuantityAmountMode.FixedQuantity;
+            chartTemplate.BacktestSettings.Settings.QuantityAmount = binaryReader.ReadDouble();
             Dictionary<string, string> backtestParameters = LoadSave.ReadObject<Dictionary<string, string>>(binaryReader);
             if (backtestParameters != null)
               chartTemplate.BacktestSettings.Parameters = new ConcurrentDictionary<string, string>((IEnumerable<KeyValuePair<string, string>>) backtestParameters);
@@ -587,7 +588,7 @@ namespace beeChart
           chartTemplate.PriceElement = (ChartPriceElement) binaryReader.ReadInt32();
           chartTemplate.ShowIndicatorsInPanelTitle = binaryReader.ReadBoolean();
           chartTemplate.ShowIndicatorsOnAxis = binaryReader.ReadBoolean();
-          chartTemplate.OrdersSymbol = SerializationSupport.ReadSymbolSelection(binaryReader);
+          chartTemplate.OrdersSymbol = binaryReader.ReadSymbolSelection(true);
           chartTemplate.ShowOrdersAccount = binaryReader.ReadBoolean();
           // From version 4 the group is stored by name and resolved against ChartGroup.Groups. An
           // empty name, or a name with no match, leaves ChartGroup null.

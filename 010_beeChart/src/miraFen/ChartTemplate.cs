@@ -252,9 +252,9 @@ namespace miraFen
                 return;
             if (rhs.m_selection.Value != null)
                 m_selection.Value = new ChartSelection(rhs.m_selection.Value);
-            m_ordersSymbol.Value = rhs.m_ordersSymbol.Value?.Clone();
+            m_ordersSymbol.Value = rhs.m_ordersSymbol.Value?.CreateCopy();
             PriceStyle = rhs.PriceStyle;
-            PriceStyleParameters = rhs.PriceStyleParameters?.Clone();
+            PriceStyleParameters = rhs.PriceStyleParameters?.CreateCopy();
             RightEmptySpace = rhs.RightEmptySpace;
             ThreeDBars = rhs.ThreeDBars;
             ShowXLine = rhs.ShowXLine;
@@ -981,7 +981,7 @@ namespace miraFen
                                 if (magic == 351571227 || magic == 587011323)
                                 {
                                     ms.Seek(dataPos, SeekOrigin.Begin);
-                                    chartTemplate.Source = SerializationSupport.ReadIChartSource(reader);
+                                    chartTemplate.Source = IChartSourceSerializationSupport.ReadIChartSource(reader);
                                 }
                                 else
                                 {

@@ -156,7 +156,7 @@ namespace miraFen
         }
 
         /// <summary>
-        /// Maps each old object type to the new type of the same name. Any value not listed here
+        /// Maps each old object type to the new type of the same kind. Any value not listed here
         /// becomes a horizontal line.
         /// </summary>
         private static ObjectType ConvertObjectType(STOCKCHARTXLib.SelectedObjectType t)
@@ -169,7 +169,7 @@ namespace miraFen
                 case STOCKCHARTXLib.SelectedObjectType.CHART_ARROW_MARK: return ObjectType.CHART_ARROW_MARK;
                 case STOCKCHARTXLib.SelectedObjectType.CHART_BARS_PATTERN: return ObjectType.CHART_BARS_PATTERN;
                 case STOCKCHARTXLib.SelectedObjectType.CHART_BET: return ObjectType.CHART_BET;
-                case STOCKCHARTXLib.SelectedObjectType.CHART_BUY: return ObjectType.CHART_BUY;
+                case STOCKCHARTXLib.SelectedObjectType.CHART_BUY: return ObjectType.otBuySymbolObject;
                 case STOCKCHARTXLib.SelectedObjectType.CHART_CB: return ObjectType.CHART_CB;
                 case STOCKCHARTXLib.SelectedObjectType.CHART_COLORED_AREA: return ObjectType.CHART_COLORED_AREA;
                 case STOCKCHARTXLib.SelectedObjectType.CHART_CROSS_MARK: return ObjectType.CHART_CROSS_MARK;
@@ -177,15 +177,15 @@ namespace miraFen
                 case STOCKCHARTXLib.SelectedObjectType.CHART_DOWN_ARROW: return ObjectType.CHART_DOWN_ARROW;
                 case STOCKCHARTXLib.SelectedObjectType.CHART_DOWN_FRACTAL: return ObjectType.CHART_DOWN_FRACTAL;
                 case STOCKCHARTXLib.SelectedObjectType.CHART_ENVELOPE: return ObjectType.CHART_ENVELOPE;
-                case STOCKCHARTXLib.SelectedObjectType.CHART_FIBO_ARC: return ObjectType.CHART_FIBO_ARC;
-                case STOCKCHARTXLib.SelectedObjectType.CHART_FIBO_FAN: return ObjectType.CHART_FIBO_FAN;
-                case STOCKCHARTXLib.SelectedObjectType.CHART_FIBO_RETRACEMENT: return ObjectType.CHART_FIBO_RETRACEMENT;
-                case STOCKCHARTXLib.SelectedObjectType.CHART_FIBO_TIME_ZONE: return ObjectType.CHART_FIBO_TIME_ZONE;
-                case STOCKCHARTXLib.SelectedObjectType.CHART_GANN_FAN: return ObjectType.CHART_GANN_FAN;
+                case STOCKCHARTXLib.SelectedObjectType.CHART_FIBO_ARC: return ObjectType.otFibonacciArcs;
+                case STOCKCHARTXLib.SelectedObjectType.CHART_FIBO_FAN: return ObjectType.otFibonacciFan;
+                case STOCKCHARTXLib.SelectedObjectType.CHART_FIBO_RETRACEMENT: return ObjectType.otFibonacciRetracements;
+                case STOCKCHARTXLib.SelectedObjectType.CHART_FIBO_TIME_ZONE: return ObjectType.otFibonacciTimeZones;
+                case STOCKCHARTXLib.SelectedObjectType.CHART_GANN_FAN: return ObjectType.otGannFan;
                 case STOCKCHARTXLib.SelectedObjectType.CHART_GANN_SQUARE_FIN: return ObjectType.CHART_GANN_SQUARE_FIN;
                 case STOCKCHARTXLib.SelectedObjectType.CHART_GANN_SQUARE_MID: return ObjectType.CHART_GANN_SQUARE_MID;
                 case STOCKCHARTXLib.SelectedObjectType.CHART_GRAPH_PAPER: return ObjectType.CHART_GRAPH_PAPER;
-                case STOCKCHARTXLib.SelectedObjectType.CHART_HORIZONTAL_LINE: return ObjectType.CHART_HORIZONTAL_LINE;
+                case STOCKCHARTXLib.SelectedObjectType.CHART_HORIZONTAL_LINE: return ObjectType.otHorizontalLine;
                 case STOCKCHARTXLib.SelectedObjectType.CHART_KLINEPATTERN: return ObjectType.CHART_KLINEPATTERN;
                 case STOCKCHARTXLib.SelectedObjectType.CHART_LINEARREGR: return ObjectType.CHART_LINEARREGR;
                 case STOCKCHARTXLib.SelectedObjectType.CHART_LINEARREGRSLOPE: return ObjectType.CHART_LINEARREGRSLOPE;
@@ -193,30 +193,30 @@ namespace miraFen
                 case STOCKCHARTXLib.SelectedObjectType.CHART_MESSAGE_MARK: return ObjectType.CHART_MESSAGE_MARK;
                 case STOCKCHARTXLib.SelectedObjectType.CHART_MOVING_AVERAGE: return ObjectType.CHART_MOVING_AVERAGE;
                 case STOCKCHARTXLib.SelectedObjectType.CHART_MULTIPLE_LINE_MARK: return ObjectType.CHART_MULTIPLE_LINE_MARK;
-                case STOCKCHARTXLib.SelectedObjectType.CHART_NO_OBJECT: return ObjectType.CHART_NO_OBJECT;
+                case STOCKCHARTXLib.SelectedObjectType.CHART_NO_OBJECT: return ObjectType.otUndefined;
                 case STOCKCHARTXLib.SelectedObjectType.CHART_PARALLEL_LINES: return ObjectType.CHART_PARALLEL_LINES;
                 case STOCKCHARTXLib.SelectedObjectType.CHART_PITCH_FORK: return ObjectType.CHART_PITCH_FORK;
                 case STOCKCHARTXLib.SelectedObjectType.CHART_RAY: return ObjectType.CHART_RAY;
-                case STOCKCHARTXLib.SelectedObjectType.CHART_RECTANGLE: return ObjectType.CHART_RECTANGLE;
+                case STOCKCHARTXLib.SelectedObjectType.CHART_RECTANGLE: return ObjectType.otRectangle;
                 case STOCKCHARTXLib.SelectedObjectType.CHART_ROTATED_RECTANGLE: return ObjectType.CHART_ROTATED_RECTANGLE;
                 case STOCKCHARTXLib.SelectedObjectType.CHART_SAR: return ObjectType.CHART_SAR;
                 case STOCKCHARTXLib.SelectedObjectType.CHART_SCHIFF: return ObjectType.CHART_SCHIFF;
                 case STOCKCHARTXLib.SelectedObjectType.CHART_SCHIFF_MODIFIED: return ObjectType.CHART_SCHIFF_MODIFIED;
-                case STOCKCHARTXLib.SelectedObjectType.CHART_SELL: return ObjectType.CHART_SELL;
+                case STOCKCHARTXLib.SelectedObjectType.CHART_SELL: return ObjectType.otSellSymbolObject;
                 case STOCKCHARTXLib.SelectedObjectType.CHART_SPINNING_TOP: return ObjectType.CHART_SPINNING_TOP;
                 case STOCKCHARTXLib.SelectedObjectType.CHART_STAR: return ObjectType.CHART_STAR;
                 case STOCKCHARTXLib.SelectedObjectType.CHART_SUHINN: return ObjectType.CHART_SUHINN;
-                case STOCKCHARTXLib.SelectedObjectType.CHART_TEXT: return ObjectType.CHART_TEXT;
+                case STOCKCHARTXLib.SelectedObjectType.CHART_TEXT: return ObjectType.otTextArea;
                 case STOCKCHARTXLib.SelectedObjectType.CHART_TRANSPARENT_RECTANGLE: return ObjectType.CHART_TRANSPARENT_RECTANGLE;
-                case STOCKCHARTXLib.SelectedObjectType.CHART_TREND_LINE: return ObjectType.CHART_TREND_LINE;
+                case STOCKCHARTXLib.SelectedObjectType.CHART_TREND_LINE: return ObjectType.otTrendLine;
                 case STOCKCHARTXLib.SelectedObjectType.CHART_TRIANGLE: return ObjectType.CHART_TRIANGLE;
                 case STOCKCHARTXLib.SelectedObjectType.CHART_UP_ARROW: return ObjectType.CHART_UP_ARROW;
                 case STOCKCHARTXLib.SelectedObjectType.CHART_UP_FRACTAL: return ObjectType.CHART_UP_FRACTAL;
-                case STOCKCHARTXLib.SelectedObjectType.CHART_VERTICAL_LINE: return ObjectType.CHART_VERTICAL_LINE;
+                case STOCKCHARTXLib.SelectedObjectType.CHART_VERTICAL_LINE: return ObjectType.otVerticalLine;
                 case STOCKCHARTXLib.SelectedObjectType.CHART_WAVE_ELLIOTT: return ObjectType.CHART_WAVE_ELLIOTT;
                 case STOCKCHARTXLib.SelectedObjectType.CHART_WAVE_ELLIOTT_EXT: return ObjectType.CHART_WAVE_ELLIOTT_EXT;
             }
-            return ObjectType.CHART_HORIZONTAL_LINE;
+            return ObjectType.otHorizontalLine;
         }
         #endregion
 
@@ -334,7 +334,7 @@ namespace miraFen
                         n = brgz.ReadInt32();
                         for (int i = 0; i < n; i++)
                         {
-                            var dobj = ColoredAreaData.ReadBinaryReader(brgz);
+                            var dobj = ColoredAreaData.ReadColoredArea(brgz);
                             if (dobj != null)
                                 pd.ColoredAreas.Add(dobj);
                         }

@@ -6,6 +6,9 @@ namespace raltaNix.Resources
         // The culture the resources are read in (null: the current UI culture), also used to format prices.
         internal static System.Globalization.CultureInfo Instance { get; set; }
 
+        // The number format of that culture (ChartTemplate.ToString prints its price style parameters with it).
+        internal static System.Globalization.NumberFormatInfo NumberFormatInfo => (Instance ?? System.Globalization.CultureInfo.CurrentCulture).NumberFormat;
+
         internal static string ErrorCaptionTemplate => "";
 
         internal static string ChartTemplateSaveErrorMessage => "";

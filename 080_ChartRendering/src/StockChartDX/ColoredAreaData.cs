@@ -95,7 +95,7 @@ namespace StockChartDX
             }
         }
         const int SERIALIZATION_VERSION = 1;
-        internal static ColoredAreaData ReadColoredArea(BinaryReader br)
+        public static ColoredAreaData ReadColoredArea(BinaryReader br)
         {
             object result = null;
 

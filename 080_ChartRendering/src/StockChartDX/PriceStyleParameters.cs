@@ -98,7 +98,12 @@ namespace StockChartDX
         /// <summary>
         /// Creates new object of type <see cref="EquiVolumeParameters"/>.
         /// </summary>
-        psEquiVolume = 20
+        psEquiVolume = 20,
+
+        /// <summary>
+        /// The old chart's swing chart (miraFen.ChartTemplate converts it); no parameters class, so none is created.
+        /// </summary>
+        PriceStyleSwingChart = 21
     }
 
     #endregion
@@ -296,6 +301,29 @@ namespace StockChartDX
         /// Maps each style value to a new, unfilled parameters object; callers are expected to call
         /// SetDefault or load saved values afterwards.
         /// </summary>
+        private static int StyleOfMarker(int marker)
+        {
+            foreach (PriceStyleEnum style in System.Enum.GetValues(typeof(PriceStyleEnum)))
+            {
+                PriceStyleParameters p = CreateParameters(style);
+                if (p == null)
+                    continue;
+                using (MemoryStream block = new MemoryStream())
+                {
+                    p.SaveBinaryWriter(new BinaryWriter(block));
+                    block.Seek(0, SeekOrigin.Begin);
+                    using (MemoryStream inner = new MemoryStream())
+                    {
+                        DateTimeConversions.ReadIntoStream(new BinaryReader(block), inner);
+                        inner.Seek(0, SeekOrigin.Begin);
+                        if (new BinaryReader(inner).ReadInt32() == marker)
+                            return (int)style;
+                    }
+                }
+            }
+            return -1;
+        }
+
         private static PriceStyleParameters CreateParameters(PriceStyleEnum style)
         {
             // The switch always enters case 0, so the chain of style checks below is the whole
@@ -427,7 +455,7 @@ namespace StockChartDX
 
             object psp;
 
-            // The saved block is copied into its own stream so the style tag can be read and then
+            // The saved block is copied into its own stream so the marker can be read and then
             // re-read from the start by the matching loader.
             using (MemoryStream ms = new MemoryStream())
             {
@@ -436,8 +464,7 @@ namespace StockChartDX
                 DateTimeConversions.ReadIntoStream(br, ms);
                 ms.Seek(0L, SeekOrigin.Begin);
 
-                // First four bytes of the block hold the style as a little-endian Int32; for
-                // example bytes 10 00 00 00 give 16, psRenko.
+                // First four bytes of the block hold the parameters class's marker.
                 int dwStyle = 0;
 
                 // leaveOpen is true so disposing this reader does not close ms, which the loaders
@@ -446,6 +473,9 @@ namespace StockChartDX
                 {
                     dwStyle = br2.ReadInt32();
                 }
+                // Each class's block starts with its own marker, not a style number: the style is
+                // the one whose parameters class writes that marker.
+                dwStyle = StyleOfMarker(dwStyle);
 
                 // Rewinds to the start, so each loader receives the block including the style tag
                 // it was saved with and must read that tag itself.

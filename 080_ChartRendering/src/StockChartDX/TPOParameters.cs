@@ -15,6 +15,8 @@ namespace StockChartDX
 
         public enum ScaleOnEnum { Price, Volume }
 
+        public enum RaceAndORPositionEnum { Left, Right, Hidden }
+
         public bool GroupByWeek { get; set; } = false;
         public int TpoTimeFrame { get; set; } = 30;
         public bool AutomaticPriceStep { get; set; } = true;
@@ -61,6 +63,7 @@ namespace StockChartDX
         public float LastPriceLineWidth { get; set; } = 2;
         public D2DDashStyle LastPriceLineStyle { get; set; } = D2DDashStyle.Dot;
         public bool LastPriceLineFullWidth { get; set; } = false;
+        public RaceAndORPositionEnum IBAndORPosition { get; set; } = RaceAndORPositionEnum.Left;
 
         public List<TPOOptionsReferenceLine> ReferenceLines { get; set; } = new List<TPOOptionsReferenceLine>();
 
@@ -109,7 +112,7 @@ namespace StockChartDX
                 using (var bw2 = new BinaryWriter(ms))
                 {
                     bw2.Write(1414549327);
-                    bw2.Write(1);
+                    bw2.Write(2);
                     bw2.Write(GroupByWeek);
                     bw2.Write(TpoTimeFrame);
                     bw2.Write(AutomaticPriceStep);
@@ -159,6 +162,7 @@ namespace StockChartDX
                     bw2.Write(ReferenceLines.Count);
                     foreach (var line in ReferenceLines)
                         line.Serialize(bw2);
+                    bw2.Write((int)IBAndORPosition);
                     Charting.DateTimeConversions.WriteStream(bw, ms);
                 }
             }
@@ -173,7 +177,7 @@ namespace StockChartDX
             {
                 if (br.ReadInt32() != 1414549327)
                     return null;
-                br.ReadInt32();
+                int version = br.ReadInt32();
                 var p = new TPOParameters();
                 p.GroupByWeek = br.ReadBoolean();
                 p.TpoTimeFrame = br.ReadInt32();
@@ -224,6 +228,8 @@ namespace StockChartDX
                 int count = br.ReadInt32();
                 for (int i = 0; i < count; i++)
                     p.ReferenceLines.Add(TPOOptionsReferenceLine.Deserialize(br));
+                if (version >= 2)
+                    p.IBAndORPosition = (RaceAndORPositionEnum)br.ReadInt32();
                 return p;
             }
         }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace StockChartDX
 {
@@ -6,5 +8,25 @@ namespace StockChartDX
     public static class TradesAndVolumesTotalCandleDisplayItemExtensions
     {
         internal static string ResolveText(Type owner, int index, int seed) => string.Empty;
+
+        public static string AsText(this TradesAndVolumesTotalCandleDisplayItem item)
+        {
+            switch (item)
+            {
+                case TradesAndVolumesTotalCandleDisplayItem.TotalTrades: return "Total trades";
+                case TradesAndVolumesTotalCandleDisplayItem.TotalVolume: return "Total volume";
+                case TradesAndVolumesTotalCandleDisplayItem.Delta: return "Delta";
+                case TradesAndVolumesTotalCandleDisplayItem.TotalBuyVolume: return "Total buy volume";
+                case TradesAndVolumesTotalCandleDisplayItem.TotalSellVolume: return "Total sell volume";
+                case TradesAndVolumesTotalCandleDisplayItem.DeltaPercent: return "Delta %";
+                case TradesAndVolumesTotalCandleDisplayItem.None: return "None";
+                default: return string.Empty;
+            }
+        }
+
+        public static IEnumerable<TradesAndVolumesTotalCandleDisplayItem> GetAvailableItems()
+        {
+            return Enum.GetValues(typeof(TradesAndVolumesTotalCandleDisplayItem)).Cast<TradesAndVolumesTotalCandleDisplayItem>();
+        }
     }
 }
