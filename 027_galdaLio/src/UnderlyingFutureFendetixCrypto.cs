@@ -180,11 +180,11 @@ namespace galdaLio
         }
         protected override TradeList GetNewTradeListInstance()
         {
-            return new PositionTradeList2(this);
+            return new Loader.UnrealizedTradeList(this);
         }
         protected override TradeList GetNewTradeListInstance(TradeList rhs)
         {
-            return new PositionTradeList2(this, rhs);
+            return new Loader.UnrealizedTradeList(this, rhs);
         }
         protected override Trade CreateTradeFromOrderStatusNotification(SingleRealMarketOrder order)
         {

@@ -46,6 +46,9 @@ namespace galdaLio.Options
                     case 127368665:
                         MySerializer = new FXOptionEuropeanVanillaCall();
                         break;
+                    case 139336455:
+                        MySerializer = new FXOptionTouchPutWindow();
+                        break;
                     case 139403814:
                         MySerializer = new WarrantCall();
                         break;
@@ -61,8 +64,14 @@ namespace galdaLio.Options
                     case 174819939:
                         MySerializer = new FXOptionEuropeanPutBarrierDoubleOut();
                         break;
+                    case 201126338:
+                        MySerializer = new FXOptionDoubleNoTouchWindow();
+                        break;
                     case 236095039:
                         MySerializer = new FXOptionEuropeanPutBarrierUpIn();
+                        break;
+                    case 253845725:
+                        MySerializer = new FXOptionDoubleTouchWindow();
                         break;
                     case 334891306:
                         MySerializer = new FXOptionEuropeanCallBarrierDownOut();
@@ -85,6 +94,24 @@ namespace galdaLio.Options
                     case 502811505:
                         MySerializer = new OptionFiniteDiffEuropeanPut();
                         break;
+                    case 502938471:
+                        MySerializer = new FXOptionCallWindowBarrierDownOut();
+                        break;
+                    case 502938474:
+                        MySerializer = new FXOptionPutWindowBarrierUpOut();
+                        break;
+                    case 502938475:
+                        MySerializer = new FXOptionCallWindowBarrierDownIn();
+                        break;
+                    case 502938476:
+                        MySerializer = new FXOptionCallWindowBarrierUpIn();
+                        break;
+                    case 502938477:
+                        MySerializer = new FXOptionPutWindowBarrierDownIn();
+                        break;
+                    case 502938478:
+                        MySerializer = new FXOptionPutWindowBarrierUpIn();
+                        break;
                     case 511416319:
                         MySerializer = new OptionFiniteDiffAmericanCall();
                         break;
@@ -96,6 +123,9 @@ namespace galdaLio.Options
                         break;
                     case 548262163:
                         MySerializer = new OptionBinomialAmericanPut();
+                        break;
+                    case 571034326:
+                        MySerializer = new FXOptionBinaryPutWindow();
                         break;
                     case 602247420:
                         MySerializer = new OptionBinomialAmericanCall();

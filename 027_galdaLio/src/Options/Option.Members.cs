@@ -8,6 +8,11 @@ namespace galdaLio.Options
         // The threshold and ratio values the property maps and the hedging rules read (written from those callers).
         protected double m_OpenInterest;
 
+        // Set by the chain/hedging/strategy-leg panels (047, 050, 060) when the user adds the option by hand; a
+        // manually added option stays in the strategy with no trades. IsRemoved: the pending-trade scan skips it.
+        public bool ManuallyAdded { get; set; }
+        public bool IsRemoved { get; set; }
+
         public virtual bool ThresholdActive => lastThresholdValue;
         public virtual int ThresholdON => NumTimesThresholdON;
         public virtual int ThresholdOFF => NumTimesThresholdOFF;

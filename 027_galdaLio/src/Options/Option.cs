@@ -87,7 +87,7 @@ namespace galdaLio.Options
         /// the formatter does not run the initializer.
         /// </summary>
         [NonSerialized]
-        private readonly ThreadSafeLong pendingCounter;
+        private readonly ThreadSafeLong pendingCounter = new ThreadSafeLong();
         [NonSerialized]
         private bool earlyExerciseFlagged;
         [NonSerialized]

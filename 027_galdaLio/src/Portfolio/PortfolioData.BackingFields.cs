@@ -8,6 +8,12 @@ namespace galdaLio.Portfolio
 {
     public partial class PortfolioData
     {
+        // The set function of RunGuardedUpdate (as the root copy's ClearStrategyLink): drops the pricing sync object.
+        private int UpdatePortfolio(int value)
+        {
+            state.SyncState.Value = null;
+            return value;
+        }
         // The date format PortfolioData.26.cs shows expiries in.
         private static System.Globalization.DateTimeFormatInfo DateFormat => System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat;
 

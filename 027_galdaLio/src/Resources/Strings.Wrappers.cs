@@ -13,6 +13,7 @@ namespace galdaLio
     // the source, so they return no text.
     internal static partial class Strings
     {
+        internal static string Theoreticals_Name => "";
         internal static string Miscellaneous => "";
         internal static string _Inputs => "";
         internal static string TaxationPercentColumnHeader => "";

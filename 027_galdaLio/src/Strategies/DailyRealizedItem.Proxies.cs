@@ -11,6 +11,6 @@ namespace galdaLio.Strategies
     public partial class DailyRealizedItem
     {
         internal static bool AreStringsEqual<T0, T1>(T0 a, T1 b, char key1, int key2) where T0 : class where T1 : class => string.Equals((string)(object)a, (string)(object)b);
-        internal static int NextRandom<T0>(T0 random, int min, int max, int key) where T0 : Random => random.Next(min, max);
+        internal static int NextRandom<T0>(T0 random, int maxValue, int key1, int key2) where T0 : Random => random.Next(maxValue);
     }
 }

@@ -30,7 +30,7 @@ namespace galdaLio.Strategies
 		/// match the property (for example ShowAtExpiry uses ShowGrid and BepColor uses TextColor).
 		/// Two templates sharing one instance would share all of these values.
 		/// </summary>
-		private SymbolsChangedWithPendingOrdersEventArgs.ChartStyle pendingOrderArgs;
+		private SymbolsChangedWithPendingOrdersEventArgs.ChartStyle pendingOrderArgs = new SymbolsChangedWithPendingOrdersEventArgs.ChartStyle();
 
 		#region Styles and properties
 

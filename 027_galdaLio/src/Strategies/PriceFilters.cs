@@ -154,11 +154,10 @@ namespace galdaLio.Strategies
                     w.Write(VerifyBidAskPricesMustBeDifferent);
                     w.Write(VerifyOptionsBidAskDistanceInTicks);
                     w.Write(MaxOptionsBidAskDistanceInTicks);
-                }
 
-                // The inner writer's using block has already ended here, so every field has been
-                // flushed into m before m is handed on.
-                LoadSave.Write(bw, m);
+                    // Handed on while the inner writer (which closes m when disposed) is still open.
+                    LoadSave.Write(bw, m);
+                }
             }
         }
 

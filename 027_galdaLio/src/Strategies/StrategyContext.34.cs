@@ -126,7 +126,7 @@ namespace galdaLio.Strategies
                 // This last filter drops the underlying itself as well when it is not
                 // user-analyzed. An exception at any point here returns the securities gathered so
                 // far.
-                securities = securities.Where(o => o.Settings.Analysis.WillBeUserAnalyzed).ToList();
+                securities = securities.Where(o => o.WillBeUserAnalyzed).ToList();
             }
             catch (Exception exception)
             {

@@ -116,6 +116,13 @@ namespace galdaLio.Strategies
         /// currency conversion, then realized, so the realized amount is never capped or converted.
         /// </summary>
         public double GetPayoffAt(double xPrice, DateTime analysisDate, double referencePrice, bool showDividends = true, bool withRealized = true, TradeSelection selection = TradeSelection.ALL, bool withInitialExposure = true, bool applyCurrencyConversion = true)
+            => GetPayoffAt(xPrice, analysisDate, referencePrice, Securities, showDividends, withRealized, selection, withInitialExposure, applyCurrencyConversion);
+
+        /// <summary>GetPayoffAt over the given securities only (a node's options, a snapshot's deals), each at xPrice.</summary>
+        public double GetPayoffAt(double xPrice, DateTime analysisDate, List<Security> securities, bool showDividends = true, bool withRealized = true, TradeSelection selection = TradeSelection.ALL, bool withInitialExposure = true, bool applyCurrencyConversion = true)
+            => GetPayoffAt(xPrice, analysisDate, xPrice, securities, showDividends, withRealized, selection, withInitialExposure, applyCurrencyConversion);
+
+        private double GetPayoffAt(double xPrice, DateTime analysisDate, double referencePrice, List<Security> securities, bool showDividends, bool withRealized, TradeSelection selection, bool withInitialExposure, bool applyCurrencyConversion)
         {            
             double _Realized = 0, _ExchangeRate;
 
@@ -145,7 +152,7 @@ namespace galdaLio.Strategies
             }
 
             // Copying the list lets the parallel loop run over a fixed snapshot of Securities.
-            var _Securities = new List<Security>(Securities);
+            var _Securities = new List<Security>(securities);
 
             if (UserDefinedMainUnderlying == null)
                 return _Result;

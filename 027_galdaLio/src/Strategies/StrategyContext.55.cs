@@ -138,11 +138,12 @@ namespace galdaLio.Strategies
         {
             get
             {
-                // In FX mode the symbol comes from the main underlying, and is empty if there is
-                // none. Every other mode uses the symbol stored on the exchange info.
+                // In FX mode, and with no conversion (whose exchange info asks the strategy back), the
+                // symbol comes from the main underlying, and is empty if there is none. Every other
+                // mode uses the symbol stored on the exchange info.
                 if (this.MonetaryExchangeInfo == null) return string.Empty;
 
-                if (MonetaryExchangeInfo.ExchangeMode == StrategyMonetaryExchangeMode.UNDERLYING)
+                if (MonetaryExchangeInfo.ExchangeMode == StrategyMonetaryExchangeMode.UNDERLYING || MonetaryExchangeInfo.ExchangeMode == StrategyMonetaryExchangeMode.NONE)
                 {
                     if (this.MainUnderlying != null) return this.MainUnderlying.CurrencySymbol;
 

@@ -229,14 +229,14 @@ namespace galdaLio.Strategies
         [NonSerialized]
         private double MarginBaselineNet;
 
-        private static readonly ConcurrentDictionary<StrategyContext, int> instanceViewCounts;
+        private static readonly ConcurrentDictionary<StrategyContext, int> instanceViewCounts = new ConcurrentDictionary<StrategyContext, int>();
 
-        public static ConcurrentDictionary<StrategyContext, int> StrategyViews;
+        public static ConcurrentDictionary<StrategyContext, int> StrategyViews = new ConcurrentDictionary<StrategyContext, int>();
 
-        private static readonly ConcurrentDictionary<StrategyContext, int> Instances;
+        private static readonly ConcurrentDictionary<StrategyContext, int> Instances = new ConcurrentDictionary<StrategyContext, int>();
 
-        public static int RECALC_TIME;
-        public static int MIN_RECALC_TIME;
+        public static int RECALC_TIME = 500;
+        public static int MIN_RECALC_TIME = 500;
 
         /// <summary>
         /// Profit/loss mode used when none is chosen.

@@ -162,16 +162,8 @@ namespace galdaLio.Trades
             string result = this.CurrencySymbol;
 
             bool monetary;
-            // Which branch is taken depends on the declared order of the Properties enum values,
-            // so reordering the enum changes which properties count as monetary.
-            if (property <= Properties.Accrued)
-            {
-                monetary = (property >= Properties.Return && property <= Properties.Theoretical) || property == Properties.Realized;
-            }
-            else
-            {
-                monetary = (property >= Properties.VEGA && property <= Properties.Theta) || property == Properties.NotionalExposure || property != Properties.BondAccruedRateo;
-            }
+            // The monetary figures of the root copy's list, by this enum's names.
+            monetary = property == Properties.FilledPrice || property == Properties.UnderlyingNetPrice || property == Properties.Realized || property == Properties.BrokerCosts || property == Properties.Amount || property == Properties.NotionalExposure || property == Properties.BondAccruedRateo;
             if (!monetary)
             {
                 return result;

@@ -4,6 +4,9 @@ namespace galdaLio.Trades
 {
     public partial class Trade
     {
+        // The requested quantity not yet filled (OptionsSeriesNodeOption sums it as the pending exposure).
+        public virtual double RemainedPending => RequestQuantity - FilledQuantity;
+
         // The state INT_GetRealizedParts (Trade.9.cs) hands to its parallel loop (written from that caller,
         // in the form Trade.6.cs uses): each copy of the template calc moves one input to the value at the
         // fill, so each price difference isolates one factor.

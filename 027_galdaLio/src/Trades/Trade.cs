@@ -172,7 +172,7 @@ namespace galdaLio.Trades
         /// <summary>
         /// List containing the IDs of child trades.
         /// </summary>
-        private readonly List<Guid> childTradeIds;
+        private readonly List<Guid> childTradeIds = new List<Guid>();
 
         /// <summary>
         /// Indicates trade properties.
@@ -183,19 +183,19 @@ namespace galdaLio.Trades
         /// Maps trade properties to routines which returns
         /// the actual value of the desired property.
         /// </summary>
-        public readonly Dictionary<Properties, Func<object>> PropertiesMap;
+        public readonly Dictionary<Properties, Func<object>> PropertiesMap = new Dictionary<Properties, Func<object>>();
 
         /// <summary>
         /// Maps trade properties to routines which returns the
         /// actual value of the desired property in a formatted string.
         /// </summary>
-        public readonly Dictionary<Properties, Func<string>> FormattedPropertiesMap;
+        public readonly Dictionary<Properties, Func<string>> FormattedPropertiesMap = new Dictionary<Properties, Func<string>>();
 
         /// <summary>
         /// Maps trade properties to routines which returns the
         /// actual value of the desired property in a CSV string.
         /// </summary>
-        public readonly Dictionary<Properties, Func<string>> CSVPropertiesMap;
+        public readonly Dictionary<Properties, Func<string>> CSVPropertiesMap = new Dictionary<Properties, Func<string>>();
 
         /// <summary>
         /// Column headers of trade properties.
@@ -209,7 +209,7 @@ namespace galdaLio.Trades
 
         private bool disposed;
 
-        private TradePosition.HedgeSettingsBlock filledPrices;
+        private TradePosition.HedgeSettingsBlock filledPrices = new TradePosition.HedgeSettingsBlock();
 
         /// <summary>
         /// Gets/sets SmartMove based order type.

@@ -175,9 +175,9 @@ namespace galdaLio.Trades
 					else if (mm == 625335828)
 						return TradePosition.ReadBinary(mstr) as TradeList;
 					else if (mm == 622492692)
-						return UnrealizedTradeList.ReadBinary(mstr) as TradeList;
-					else if (mm == 800772236)
 						return AverageLoadTradeList.LoadBinary(mstr) as TradeList;
+					else if (mm == 800772236)
+						return UnrealizedTradeList.ReadBinary(mstr) as TradeList;
 					else if (mm == 959009068)
 						return BinaryTradeList.ReadFromStream(mstr) as TradeList;
 					#endregion

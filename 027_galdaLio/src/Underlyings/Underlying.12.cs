@@ -183,9 +183,8 @@ namespace galdaLio.Underlyings
 
                     Func<string, DateTime, double> fPnl = (tc, ed) =>
                     {
-                        // The net PnL for each trading class and expiry is tagged "OI-ACQ" and
-                        // uses the symbol's fendetixOIDiscountLevel.
-                        return this.GetOptionsNetPnl("OI-ACQ", tc, ed, this.Symbol.fendetixOIDiscountLevel);
+                        // The net price of each trading class and expiry, as the other acquisitions take it.
+                        return this.GetNetPrice(DateTime.Today, tc, ed, GetProfitLossPrice(ProfitLossPrice.LAST));
                     };
 
                     double lastPrice = this.GetProfitLossPrice();
@@ -229,18 +228,13 @@ namespace galdaLio.Underlyings
                     TheoreticalParametricAcquisition paql =
                         new TheoreticalParametricAcquisition(parms);
 
-                    // Surfaces are recalculated and open interest refreshed only when at least one
-                    // surface was produced; otherwise the method returns false without touching
-                    // the options.
+                    // Open interest is recorded and refreshed only when at least one surface was
+                    // produced; otherwise the method returns false without touching the options.
                     if (paql != null
                         && paql.Surfaces != null
                         && paql.Surfaces.Surfaces.Count > 0)
                     {
-                        Portfolio.PortfolioViewSettings.CalculateTheoreticalSurfaces(
-                            m_symbol,
-                            chain,
-                            ResourcePortfolio.GetSettings().DefaultNumberOfStrikes,
-                            lastPrice);
+                        global::DataFeed.OpenInterest.SaveOpenInterest(m_symbol, chain, DateTime.Now, lastPrice);
 
                         foreach (Option option in OptionList)
                         {

@@ -138,7 +138,7 @@ namespace galdaLio.Underlyings
 					{
 						System.IO.FileInfo fi = new System.IO.FileInfo(fileName);
 						DateTime fileDate = fi != null ? fi.LastWriteTime : DateTime.Now;
-						theoreticalName = string.Format(Resources.Strings.Theoreticals_Name, symbol.Name, fileDate.ToString(DateTimeFormats.DateTimeSeconds, System.Threading.Thread.CurrentThread.CurrentUICulture));
+						theoreticalName = string.Format(galdaLio.Strings.Theoreticals_Name, symbol.Name, fileDate.ToString(DateTimeFormats.DateTimeSeconds, System.Threading.Thread.CurrentThread.CurrentUICulture));
 					}
 
 					surfaces.SetSurfacesName(theoreticalName as string);

@@ -66,7 +66,7 @@ namespace galdaLio.Underlyings
             m_formattedPropertiesMap.Add(Security.Properties.Strike, StrikeText);
             // The lambda reads Type at display time, so later changes to Type show without
             // rebuilding the map.
-            m_formattedPropertiesMap.Add(Security.Properties.Type, () => Formatters.OptionStrategyTypeFormatters.XLongName(Type));
+            m_formattedPropertiesMap.Add(Security.Properties.Type, () => "Forward");
             m_formattedPropertiesMap.Add(Security.Properties.ForeignRiskFreeRate, ForeignRiskFreeRateText);
             m_formattedPropertiesMap.Add(Security.Properties.TheoreticalForwardValue, ForwardValueText);
 
@@ -74,7 +74,7 @@ namespace galdaLio.Underlyings
             m_propertiesMap.Add(Security.Properties.Underlying, UnderlyingLabel);
             m_propertiesMap.Add(Security.Properties.UnderlyingPrice, GetUnderlyingLast);
             m_propertiesMap.Add(Security.Properties.Strike, GetStrike);
-            m_propertiesMap.Add(Security.Properties.Type, () => Type);
+            m_propertiesMap.Add(Security.Properties.Type, () => "Forward");
             m_propertiesMap.Add(Security.Properties.ForeignRiskFreeRate, GetForeignRiskFreeRate);
             m_propertiesMap.Add(Security.Properties.TheoreticalForwardValue, GetTheoreticalForwardValue);
         }

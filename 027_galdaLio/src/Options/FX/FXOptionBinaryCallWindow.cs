@@ -208,11 +208,11 @@ namespace galdaLio.Options.FX
 
         /// <summary>
         /// Binary state is written only through SaveBinaryWriter, with no extra fields for this
-        /// class.
+        /// class. No file names this class's save code: 0 is read back as an unknown code (null).
         /// </summary>
         internal override void WriteBinaryState(BinaryWriter sw)
         {
-            SaveBinaryWriter(sw);
+            SaveBinaryWriter(sw, 0);
         }
 
         /// <summary>

@@ -55,9 +55,10 @@ namespace galdaLio.Options.FX
         }
 
         /// <summary>
-        /// State is written through the shared binary writer.
+        /// State is written through the shared binary writer. No file names this class's save code:
+        /// 0 is read back as an unknown code (null).
         /// </summary>
-        internal override void WriteBinaryState(BinaryWriter aWriter) { SaveBinaryWriter(aWriter); }
+        internal override void WriteBinaryState(BinaryWriter aWriter) { SaveBinaryWriter(aWriter, 0); }
 
         protected override void InitDynamicProperties()
         {
