@@ -37,7 +37,7 @@ namespace ddfplus
 
         public class ErrorEventArgs : EventArgs
         {
-            public string Error;
+            public string Description;
         }
 
         public class NewMessageEventArgs : EventArgs

@@ -26,7 +26,7 @@ namespace BarChart
                     return false;
                 }
 
-                XElement loginResult = XDocument.Load(string.Format("https://userinfo.example/getuserinfo?username={0}&password={1}", Uri.EscapeDataString(loginCtl.GetUserName() ?? string.Empty), Uri.EscapeDataString(loginCtl.GetPassword() ?? string.Empty))).Element("UserInfo");
+                XElement loginResult = XDocument.Load(string.Format("https://{2}/getuserinfo?username={0}&password={1}", Uri.EscapeDataString(loginCtl.GetUserName() ?? string.Empty), Uri.EscapeDataString(loginCtl.GetPassword() ?? string.Empty), BarChartSettings.Default.UserInfoServer)).Element("UserInfo");
 
                 if (loginResult == null)
                 {
@@ -213,7 +213,7 @@ namespace BarChart
 
                 if (onCompleted != null)
                     onCompleted(
-                        result
+                        this, Guid.Empty, result
                     );
 
             });
@@ -238,7 +238,7 @@ namespace BarChart
 
                 if (onCompleted != null)
                     onCompleted(
-                        result
+                        this, Guid.Empty, result
                     );
 
             });
@@ -253,11 +253,11 @@ namespace BarChart
             System.Threading.Tasks.Task.Run(() =>
             {
 
-                List<OpenPosition> result = new List<OpenPosition>();
+                var result = new System.Collections.Concurrent.ConcurrentDictionary<DataFeed.SymbolSelection, OpenPosition>();
 
                 if (onCompleted != null)
                     onCompleted(
-                        result
+                        this, Guid.Empty, result
                     );
 
             });

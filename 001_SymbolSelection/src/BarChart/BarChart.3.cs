@@ -148,7 +148,7 @@ namespace BarChart
                 while ((DateTime.Now - st).TotalSeconds <= 10)
                 {
                     Thread.Sleep(50);
-                    if (CURRENT_STATUS == Net.Status.CONNECTED)
+                    if (CURRENT_STATUS == ddfplus.Net.Status.CONNECTED)
                         break;
                 }
 
@@ -167,7 +167,7 @@ namespace BarChart
                 if (Selection == null)
                 {
                     Logger.DFBarChart.Error("Bad subscription");
-                    onComplete?.Invoke(Selection, SubscriptionConnectionResult.Failed);
+                    onComplete?.Invoke(Selection, SubscriptionConnectionResult.NOT_CONNECTED);
                     return;
                 }
                 var counter = m_connectedSymbols.AddOrUpdate(Selection, 1, (selection, i) => ++i);
@@ -184,7 +184,7 @@ namespace BarChart
                 if ((withCache || counter > 1) && RealTimeNotifications)
                     TickCache.SendDelayedSnapshot(Selection, FireOnNewQuote);
 
-                onComplete?.Invoke(Selection, SubscriptionConnectionResult.Subscribed);
+                onComplete?.Invoke(Selection, SubscriptionConnectionResult.CONNECTED);
             }
             catch (Exception ex)
             {
@@ -221,7 +221,7 @@ namespace BarChart
         public void SubscribeMarketDepth(SymbolSelection Selection, int numRows, OnSubscriptionCompletedDelegate onComplete = null)
         {
             // Market depth is not provided, so every request is reported as failed.
-            onComplete?.Invoke(Selection,  SubscriptionConnectionResult.Failed);
+            onComplete?.Invoke(Selection,  SubscriptionConnectionResult.NOT_CONNECTED);
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -265,7 +265,7 @@ namespace BarChart
                     continue;
                 var ci = new ConnectedItemInfo()
                 {
-                    Function = ConnectedItemFunction.Quote,
+                    Function = ConnectedItemFunction.REALTIME,
                     NumSubscriptions = item.Value,
                     Name = string.Empty,
                     Symbol = item.Key.Symbol,

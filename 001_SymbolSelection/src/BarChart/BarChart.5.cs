@@ -81,25 +81,25 @@ namespace BarChart
                         switch (i)
                         {
                             case 0:
-                                symSel.Periodicity = Periodicity.Tick;
+                                symSel.Periodicity = Periodicity.Ticks;
                                 symSel.Interval = 1;
 
                                 break;
                             case 1:
 
-                                symSel.Periodicity = Periodicity.Minute;
+                                symSel.Periodicity = Periodicity.Minutely;
                                 symSel.Interval = 1;
 
                                 break;
                             case 2:
 
-                                symSel.Periodicity = Periodicity.Minute;
+                                symSel.Periodicity = Periodicity.Minutely;
                                 symSel.Interval = 5;
 
                                 break;
                             case 3:
 
-                                symSel.Periodicity = Periodicity.Minute;
+                                symSel.Periodicity = Periodicity.Minutely;
                                 symSel.Interval = 30;
 
                                 break;
@@ -114,7 +114,7 @@ namespace BarChart
                         // recursive call always takes the single-request branch. Error is
                         // overwritten by every sub-call, so only the last call's message survives.
                         selections[i] = GetHistory(symSel, out Error, HistoryContextID);
-                        totalSum += selections[i].Select(b => (double)b.Vol).Sum();
+                        totalSum += selections[i].Select(b => (double)b.Volume).Sum();
 
                         if (totalSum > requiredSum)
                         {
@@ -175,7 +175,7 @@ namespace BarChart
                             accumulator.High = Math.Max(price, accumulator.High);
                             accumulator.Low = Math.Min(price, accumulator.Low);
                             accumulator.Close = price;
-                            accumulator.Vol = accumulator.Vol + bar.Vol;
+                            accumulator.Volume = accumulator.Volume + bar.Volume;
 
                             // Volume beyond Interval is split off into new bars priced at the
                             // current source bar's close. For example, with Interval 100 and an
@@ -183,10 +183,10 @@ namespace BarChart
                             // forward. Because the test is strictly greater-than, a bar holding
                             // exactly Interval is not emitted until more volume arrives or the
                             // loop ends.
-                            while (accumulator.Vol > Selection.Interval)
+                            while (accumulator.Volume > Selection.Interval)
                             {
-                                var rest = accumulator.Vol - Selection.Interval;
-                                accumulator.Vol = Selection.Interval;
+                                var rest = accumulator.Volume - Selection.Interval;
+                                accumulator.Volume = Selection.Interval;
                                 newMergedSel.Add(accumulator);
 
                                 accumulator = new Bar(bar.Date, price, price, price, price, rest, 1);
@@ -217,16 +217,16 @@ namespace BarChart
 
                     switch (Selection.Periodicity)
                     {
-                        case Periodicity.Tick:
+                        case Periodicity.Ticks:
                             barsEp = SymbolPickerWindow.GetString2(null, 2, 1427521238);
 
                             break;
-                        case Periodicity.Minute:
+                        case Periodicity.Minutely:
                             barsEp = SymbolPickerWindow.GetString2(null, 1, 1427521224);
                             dataType = SymbolPickerWindow.GetString2(null, 2, 1427521210);
 
                             break;
-                        case Periodicity.Hour:
+                        case Periodicity.Hourly:
 
                             barsEp = SymbolPickerWindow.GetString2(null, 7, 1427521230);
                             dataType = SymbolPickerWindow.GetString2(null, 6, 1427521214);
@@ -299,7 +299,7 @@ namespace BarChart
                             m_LoginControl.GetPassword(),
                             Selection.SymbolSelection.Symbol,
                             fstBarTime.ToString(dateFormat),
-                            Selection.Interval * (Selection.Periodicity == Periodicity.Hour ? 60 : 1),
+                            Selection.Interval * (Selection.Periodicity == Periodicity.Hourly ? 60 : 1),
                             dataType);
                     }
                     else
@@ -312,7 +312,7 @@ namespace BarChart
                             m_LoginControl.GetPassword(),
                             Selection.SymbolSelection.Symbol,
                             Selection.BarsCount,
-                            Selection.Interval * (Selection.Periodicity == Periodicity.Hour ? 60 : 1),
+                            Selection.Interval * (Selection.Periodicity == Periodicity.Hourly ? 60 : 1),
                             dataType);
                     }
 
@@ -350,7 +350,7 @@ namespace BarChart
                     // goes on to finalization.
                     if (resData.Length > 0 && !resData[0].Contains(SymbolPickerWindow.GetString2(null, 2, 1427520998)))
                     {
-                        if (Selection.Periodicity == Periodicity.Tick)
+                        if (Selection.Periodicity == Periodicity.Ticks)
                         {
                             foreach (var l in resData)
                             {
@@ -451,7 +451,7 @@ namespace BarChart
                                         accumulator.High = Math.Max(price, accumulator.High);
                                         accumulator.Low = Math.Min(price, accumulator.Low);
                                         accumulator.Close = price;
-                                        accumulator.Vol = accumulator.Vol + bar.Vol;
+                                        accumulator.Volume = accumulator.Volume + bar.Volume;
 
                                         count++;
 

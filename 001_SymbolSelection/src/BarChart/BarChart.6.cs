@@ -33,7 +33,7 @@ namespace BarChart
 				{
 					// A null result or any exception ends the task silently, and onCompleted is
 					// then never called, so callers cannot rely on a completion for every request.
-					List<Bar> result = BarChartManager.GetHistoricalQuotesFromFile(Selection.Currency, Selection.Symbol, Selection.Interval, 3, Selection.RegularSessionOnly);
+					List<Bar> result = BarChartManager.GetHistoricalQuotesFromFile(Selection.SymbolSelection.Currency, Selection.SymbolSelection.Symbol, Selection.Interval, 3, Selection.DatafeedTradingHours);
 
 					if (result == null)
 						return;
@@ -42,11 +42,9 @@ namespace BarChart
 					// first conversion keeps the clock values and only marks them as UTC.
 					TimeZoneInfo tz = TimeZoneInfo.Utc;
 
-					// Selection is passed by ref, so a FirstBarDateTime rewritten during
-					// finalization is what the callback receives.
 					result = BarChart.HistoryFinalization(ref result, ref Selection, tz);
 
-					onCompleted(false, ref Selection, result, null, this, HistoryContextID);
+					onCompleted(this, HistoryContextID, result, null);
 				}
 				catch (Exception)
 				{
@@ -86,7 +84,7 @@ namespace BarChart
 			{
 				// The callback always reports failure with null data, on a worker thread rather
 				// than the caller's.
-				onComplete(false, null, null, null);
+				onComplete(this, id, false, null, null);
 			});
 
 			return id;
@@ -308,7 +306,7 @@ namespace BarChart
 				// the localized error, on a worker thread.
 				bool res = this.ModifyOrder(PreviousOrderID, Request, out Guid OrdID, out string error);
 
-				OnComplete(res, Request, OrdID, error);
+				OnComplete(PreviousOrderID, res, OrdID, error);
 			});
 
 			// Like the other async ids, this one is not passed to OnComplete.
@@ -482,7 +480,7 @@ namespace BarChart
 		[MethodImpl(MethodImplOptions.AggressiveInlining)]
 		public Logger GetLoggerInstance()
 		{
-			return Settings.Default.Logger;
+			return Logger.DFBarChart;
 		}
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]

@@ -187,7 +187,7 @@ namespace BarChart
         public Guid GetOpenPositionByMultiLegSymbolAsync(MultiLegSymbol Selection, OnGetOpenPositionBySymbolAsyncCompletedDelegate onCompleted)
         {
             if (onCompleted != null)
-                AsyncPool.ResolveAsync(() => onCompleted(Selection, OpenPosition.Empty));
+                AsyncPool.ResolveAsync(() => onCompleted(this, Guid.Empty, OpenPosition.Empty));
             return Guid.Empty;
         }
         [MethodImpl(MethodImplOptions.AggressiveInlining)]

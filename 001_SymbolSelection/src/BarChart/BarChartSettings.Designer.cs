@@ -31,5 +31,16 @@ namespace BarChart {
                 this["Password"] = value;
             }
         }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("127.0.0.1")]
+        public string UserInfoServer {
+            get {
+                return ((string)(this["UserInfoServer"]));
+            }
+            set {
+                this["UserInfoServer"] = value;
+            }
+        }
     }
 }

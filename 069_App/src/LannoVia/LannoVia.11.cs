@@ -353,7 +353,7 @@ public partial class LannoVia : IDataFeed
     {
         // The callback runs synchronously before returning, and the returned request id is
         // Guid.Empty, so there is no pending request to match later.
-        onCompleted?.Invoke(OpenPosition.Empty, null);
+        onCompleted?.Invoke(this, Guid.Empty, OpenPosition.Empty);
         return Guid.Empty;
     }
 

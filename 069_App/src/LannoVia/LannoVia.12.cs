@@ -34,7 +34,7 @@ namespace LannoVia
 
 			// Construct URL and get response 
 			string url = string.Format(
-				LannoVia.Properties.Resources.GetSymbolUrl,
+				global::LannoVia.Properties.Resources.GetSymbolUrl,
 				m_LoginControl.GetIP(),
 				selection.Symbol);
 			string responseHtml = string.Empty;
@@ -46,14 +46,14 @@ namespace LannoVia
 				//Check if the response is valid
 				if (ex != null)
 				{
-					Logger.LogMessage(LannoVia.Properties.Resources.WebErrorMsg, ex);
+					Logger.LogMessage(global::LannoVia.Properties.Resources.WebErrorMsg, ex);
 				}
 				return 0;
 			}
 
 			// Parse the HTML text search for the actual price
 			responseHtml = responseHtml.Replace(Environment.NewLine, "").Replace(
-				LannoVia.Resources.ErrCodes.DecodeString(268001071, 2, 7, 2),
+				global::LannoVia.Resources.ErrCodes.DecodeString(268001071, 2, 7, 2),
 				QuoteRecord.DecodeString(8, 1849357031, '\u000E'));
 			if (responseHtml.Contains(QuoteRecord.DecodeString(2, 1849356586, 'J'))) return 0;
 
@@ -120,7 +120,7 @@ namespace LannoVia
 			}
 
 			string url = string.Format(
-				LannoVia.Resources.LannoVia.GetSymbolOptionsTemplate,
+				global::LannoVia.Resources.LannoVia.GetSymbolOptionsTemplate,
 				m_LoginControl.GetIP(),
 				symbol,
 				minStrike.ToString(CultureInfo.InvariantCulture),
@@ -141,11 +141,11 @@ namespace LannoVia
 				}
 				return -1;
 			}
-			if (request.Contains(LannoVia.Resources.LannoVia.NoResultFound)) return -1;
+			if (request.Contains(global::LannoVia.Resources.LannoVia.NoResultFound)) return -1;
 
 			//-511: the range is split in two halves
 			int ret = -1;
-			if (request.StartsWith(LannoVia.Resources.ErrCodes.errGADD0))
+			if (request.StartsWith(global::LannoVia.Resources.ErrCodes.errGADD0))
 			{
 				// The error code is the text after the first character and before the first '}'.
 				// If there is no '}', IndexOf returns -1 and Substring throws.
@@ -193,7 +193,7 @@ namespace LannoVia
 				if (!double.TryParse(fields[2], NumberStyles.Any, CultureInfo.InvariantCulture, out strike)) continue;
 
 				DateTime expiry = DateTime.MinValue;
-				if (!DateTime.TryParseExact(fields[3], LannoVia.Resources.ErrCodes.DecodeString(268001166, 6, 6, 4),
+				if (!DateTime.TryParseExact(fields[3], global::LannoVia.Resources.ErrCodes.DecodeString(268001166, 6, 6, 4),
 					CultureInfo.InvariantCulture, DateTimeStyles.None, out expiry)) continue;
 
 				//Expiry time is the closing time of the market on the expiry day
@@ -217,7 +217,7 @@ namespace LannoVia
 				string ticker = fields[6];
 				string name = type == OrderEntryPanel.DecodeString('Å', 0, 1955416957)
 					? OrderEntryPanel.DecodeString('Ñ', 5, 1955416722)
-					: LannoVia.Resources.ErrCodes.DecodeString(268001182, 12, 1, 9);
+					: global::LannoVia.Resources.ErrCodes.DecodeString(268001182, 12, 1, 9);
 				name = string.Concat(
 					name,
 					strike.ToString(CultureInfo.InvariantCulture),
@@ -226,7 +226,7 @@ namespace LannoVia
 
 				OptionChainElement option = new OptionChainElement()
 				{
-					Series = type == OrderEntryPanel.DecodeString('\u0093', 3, 1955416958) ? OptionSeries.Call : OptionSeries.Put,
+					Series = type == OrderEntryPanel.DecodeString('\u0093', 3, 1955416958) ? OptionSeries.CALL : OptionSeries.PUT,
 					Strike = strike,
 					Expiry = expiryClose,
 					Symbol = new SymbolSelection()

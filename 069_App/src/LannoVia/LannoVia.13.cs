@@ -126,15 +126,15 @@ namespace LannoVia
                     if (!Int32.TryParse(optDatafeedCodeText, out Int32 code)) { code = 0; }
                     if (code == 0) { continue; }
 
-                    OptionSeries optionSeries = OptionSeries.Call;
+                    OptionSeries optionSeries = OptionSeries.CALL;
                     Boolean isValidSeries = true;
                     // Field 11 holds the series code: 1, 3 and 6 are calls, 2 and 7 are puts. Any
                     // other code, including an unparsable 0, skips the line.
                     switch (code)
                     {
-                        case 1: case 3: case 6: optionSeries = OptionSeries.Call;
+                        case 1: case 3: case 6: optionSeries = OptionSeries.CALL;
                         break;
-                        case 2: case 7: optionSeries = OptionSeries.Put;
+                        case 2: case 7: optionSeries = OptionSeries.PUT;
                         break;
                         default: isValidSeries = false;
                         break;
@@ -162,7 +162,7 @@ namespace LannoVia
                         opzione.Symbol.BrokerCostsID = selection.OptionsData.BrokerCostsID;
                     }
 
-                    String optSymbolName = (opzione.Series == OptionSeries.Call) ? "Error code" : "";
+                    String optSymbolName = (opzione.Series == OptionSeries.CALL) ? "Error code" : "";
                     optSymbolName = optSymbolName + optStrike.ToString(CultureInfo.InvariantCulture) + " " + optExpiryDate.ToString("yyyyMM");
                     opzione.Symbol.Name = optSymbolName;
                     if (selection.OptionsMarketIDs != null)
@@ -200,7 +200,7 @@ namespace LannoVia
             Parallel.ForEach(expiriesToBeSearched, AnalyzeMonthOptionChain);
 
             // Failed months are silently skipped, so -1 means no month produced any option.
-            if (result.Count <= 0) {  return -1; }
+            if (result.OptionsCount <= 0) {  return -1; }
 
             return 0;
 
@@ -311,11 +311,11 @@ namespace LannoVia
                     {
                         switch (code)
                         {
-                            case  1: case  2: case 3: optDatfeedSeries = OptionSeries.Call;
+                            case  1: case  2: case 3: optDatfeedSeries = OptionSeries.CALL;
                             break;
-                            case 4: case 5: optDatfeedSeries = OptionSeries.Put;
+                            case 4: case 5: optDatfeedSeries = OptionSeries.PUT;
                             break;
-                            case 6: case 7: optDatfeedSeries = OptionSeries.Call;
+                            case 6: case 7: optDatfeedSeries = OptionSeries.CALL;
                             break;
 
                         }

@@ -67,7 +67,7 @@ namespace LannoVia
                     if (!INT_CancelAndWait(PreviousOrderID, out executed1, out Error))
                         return false;
 
-                    if (iori.Status == OrderStatus.Executed)
+                    if (iori.Status == OrderStatus.Filled)
                     {
                         // The fill reported by the cancel is subtracted from the requested
                         // quantity: a request for 100 with 40 already filled sends 60; with 100 or
@@ -125,7 +125,7 @@ namespace LannoVia
                     if (!INT_CancelAndWait(PreviousOrderID, out executed1, out Error))
                         return false;
 
-                    if (iori.Status == OrderStatus.Executed)
+                    if (iori.Status == OrderStatus.Filled)
                     {
                         executed2 = Request.Quantity - Math.Abs(executed1);
                         if (executed2 <= 0)
@@ -137,7 +137,7 @@ namespace LannoVia
                     if (!INT_CancelAndWait(previousBracket.ID, out executed1, out Error))
                         return false;
 
-                    if (previousBracket.Status == OrderStatus.Executed)
+                    if (previousBracket.Status == OrderStatus.Filled)
                     {
                         executed2 = bracket.Quantity - Math.Abs(executed1);
                         if (executed2 <= 0)
@@ -262,8 +262,8 @@ namespace LannoVia
                 filled = (first.oldNotify as RealMarketOrder).LastExecutedQty;
                 // Executed counts as a confirmed outcome as well as Canceled, since an order that
                 // filled before the cancel is also final; any other status is a rejection.
-                if (first.oldNotify.Status != OrderStatus.Canceled
-                    && first.oldNotify.Status != OrderStatus.Executed)
+                if (first.oldNotify.Status != OrderStatus.Cancelled
+                    && first.oldNotify.Status != OrderStatus.Filled)
                 {
                     Error = Properties.Resources.cancelOrderConfirmationRejected;
                     Logger.DFIWBank.Error(Resources.ErrCodes.finishedOK + Error);

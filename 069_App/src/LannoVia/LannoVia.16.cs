@@ -144,17 +144,17 @@ public partial class LannoVia : IDataFeed
 							}
 							else
 							{
-								orderStatus = OrderStatus.Rejected;
+								orderStatus = OrderStatus.NoExec;
 							}
 						}
 						else if (notes == QuoteRecord.DecodeString(5, 1849358110, 'u') || notes == OrderEntryPanel.DecodeString('H', 7, 1955417563))
 						{
-							orderStatus = OrderStatus.Working;
+							orderStatus = OrderStatus.InBook;
 						}
 						else if (notes == SymbolDetailsPanel.DecodeString(1063058890, 4, 25))
 						{
 							value.FilledDateTime = DateTime.Now;
-							orderStatus = OrderStatus.PartiallyFilled;
+							orderStatus = OrderStatus.Partial;
 						}
 						else if (notes == SymbolDetailsPanel.DecodeString(1063058929, 1, 26))
 						{

@@ -175,7 +175,7 @@ namespace LannoVia
             inSecondsPeriodicity = 24 * 60 * 60;
             switch (Periodicity)
             {
-                case Periodicity.Minute:
+                case Periodicity.Minutely:
                     {
                         for (int i = 0; i < allowedIntervals.Length; i++)
                         {
@@ -187,26 +187,26 @@ namespace LannoVia
 
                         break;
                     }
-                case Periodicity.Hour:
+                case Periodicity.Hourly:
                     {
                         result = Resources.Logging.DFIWBank0002;
                         inSecondsPeriodicity = 60 * 60;
 
                         break;
                     }
-                case Periodicity.Day:
+                case Periodicity.Daily:
                     {
                         result = Resources.Logging.DFIWBank0001;
                         break;
                     }
-                case Periodicity.Week:
+                case Periodicity.Weekly:
                     {
                         inSecondsPeriodicity = 60 * 60 * 24 * 7;
                         result = Resources.Logging.DFIWBank0005;
 
                         break;
                     }
-                case Periodicity.Month:
+                case Periodicity.Monthly:
                     {
                         inSecondsPeriodicity = 60 * 60 * 24 * 30;
                         result = Resources.Logging.DFIWBank0004;

@@ -54,7 +54,7 @@ namespace LannoVia
 
                 var freq = Selection.Periodicity;
 
-                if (freq == Periodicity.DailyVolume || freq == Periodicity.Tick || freq == Periodicity.Volume)
+                if (freq == Periodicity.DailyVolume || freq == Periodicity.Ticks || freq == Periodicity.Volume)
                 {
                     var historiesList = new List<Bar>[4];
 
@@ -72,17 +72,17 @@ namespace LannoVia
                         switch (idx)
                         {
                             case 0:
-                                barSelection.Periodicity = Periodicity.Minute;
+                                barSelection.Periodicity = Periodicity.Minutely;
                                 barSelection.Interval = 1;
                                 break;
 
                             case 1:
-                                barSelection.Periodicity = Periodicity.Minute;
+                                barSelection.Periodicity = Periodicity.Minutely;
                                 barSelection.Interval = 5;
                                 break;
 
                             case 2:
-                                barSelection.Periodicity = Periodicity.Minute;
+                                barSelection.Periodicity = Periodicity.Minutely;
                                 barSelection.Interval = 30;
                                 break;
 

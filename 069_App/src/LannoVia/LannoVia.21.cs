@@ -95,8 +95,8 @@ namespace LannoVia
             string durationString = Selection.Interval.ToString();
             switch (Selection.Periodicity)
             {
-                case Periodicity.Tick:
-                case Periodicity.Secondly:
+                case Periodicity.Ticks:
+                case Periodicity.Second:
                     durationString = OrderEntryPanel.DecodeString('À', 7, 1955417240);
                     break;
                 case Periodicity.Minutely:

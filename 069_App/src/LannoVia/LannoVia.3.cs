@@ -161,7 +161,7 @@ namespace LannoVia
                         continue;
                     // Works on a clone so the broker parameters of this position do not change the
                     // cached symbol.
-                    symbolSelected = symbolSelected.Clone();
+                    symbolSelected = symbolSelected.CreateCopy();
                     if (element.Value.BrokerParameters != null)
                         symbolSelected.BrokerOrderParameters = BrokerOrderParameters.CreateCopyOrEmpty(element.Value.BrokerParameters);
                     list.Add(symbolSelected);
@@ -196,7 +196,7 @@ namespace LannoVia
                        retVal = new List<SymbolSelection>();
                    }
 
-                   onCompleted(id, retVal);
+                   onCompleted(this, id, retVal);
                }
            ).BeginInvoke(null, null);
 
@@ -239,7 +239,7 @@ namespace LannoVia
                        retVal = OpenPosition.Empty;
                    }
 
-                   onCompleted(id, retVal == null ? OpenPosition.Empty : retVal);
+                   onCompleted(this, id, retVal == null ? OpenPosition.Empty : retVal);
                }
 
             ).BeginInvoke(null, null);
@@ -272,7 +272,7 @@ namespace LannoVia
                    }
                    finally
                    {
-                       onCompleted(id, retVal);
+                       onCompleted(this, id, retVal);
                    }
                }
             ).BeginInvoke(null, null);

@@ -63,7 +63,7 @@ namespace LannoVia
         Error = OrderEntryForm.GetPaperTradingMessage(62, 71);
         Logger.DFIWBank.Error(Error);
         Order.RejectedReason = Error;
-        Order.Status = OrderStatus.Rejected;
+        Order.Status = OrderStatus.NoExec;
         return false;
       }
 
@@ -74,7 +74,7 @@ namespace LannoVia
         Error = OrderEntryPanel.DecodeString('\u001C', 3, 1955416915);
         //Logger
         Logger.DFIWBank.Error(Error);
-        Order.Status = OrderStatus.Rejected;
+        Order.Status = OrderStatus.NoExec;
         Order.RejectedReason = Error;
         return false;
       }
@@ -85,7 +85,7 @@ namespace LannoVia
         // This security type is refused before any price handling or network call.
         Logger.DFIWBank.Error(string.Format(Resources.ErrCodes.DecodeString(267999596, 3, 4, 2), Request.SymbolSelection.ToString()));
         Error = QuoteRecord.DecodeString(0, 1849356357, 's');
-        Order.Status = OrderStatus.Rejected;
+        Order.Status = OrderStatus.NoExec;
         Order.RejectedReason = Error;
         return false;
       }
@@ -182,7 +182,7 @@ namespace LannoVia
           Error = ex != null ? SymbolSelectionForm.GetExceptionText(ex, -1, '\u000B', 69) : QuoteRecord.DecodeString(1, 1849356346, 'x');
           Logger.DFIWBank.Error(OrderEntryPanel.DecodeString('H', 5, 1955416956) + Error);
           Message = string.Empty;
-          Order.Status = OrderStatus.Rejected;
+          Order.Status = OrderStatus.NoExec;
           Order.RejectedReason = Error;
         }
 
@@ -275,7 +275,7 @@ namespace LannoVia
         if (!Result)
         {
           //We are now rejected
-          Order.Status = OrderStatus.Rejected;
+          Order.Status = OrderStatus.NoExec;
           // RejectedReason is overwritten only when there is text, so a reason already set by a
           // failed send is kept.
           if (!string.IsNullOrEmpty(Error))
@@ -355,7 +355,7 @@ namespace LannoVia
         }
 
         //Call oncompleted
-        OnComplete(success, asyncID, Request, error);        
+        OnComplete(PreviousOrderID, success, newOrderID, error);        
       };
 
       //Do the action async

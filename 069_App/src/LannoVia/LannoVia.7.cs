@@ -121,7 +121,7 @@ namespace LannoVia
                         newStopLossOrder.RequestQuantity = slRequest.Quantity;
                         newStopLossOrder.RequestDateTime = DateTime.Now;
                         newStopLossOrder.Request = slRequest;
-                        newStopLossOrder.Status = DataFeed.OrderStatus.Submitted;
+                        newStopLossOrder.Status = DataFeed.OrderStatus.PendingRequest;
                         newStopLossOrder.Symbol = slRequest.SymbolSelection;
                         newStopLossOrder.RequestPrice = slRequest.LimitPrice;
                         newStopLossOrder.RequestTrigger = slRequest.StopPrice;
@@ -144,7 +144,7 @@ namespace LannoVia
                         newTakeProfitOrder.RequestQuantity = tpRequest.Quantity;
                         newTakeProfitOrder.RequestDateTime = DateTime.Now;
                         newTakeProfitOrder.Request = tpRequest;
-                        newTakeProfitOrder.Status = DataFeed.OrderStatus.Submitted;
+                        newTakeProfitOrder.Status = DataFeed.OrderStatus.PendingRequest;
                         newTakeProfitOrder.Symbol = tpRequest.SymbolSelection;
                         newTakeProfitOrder.RequestPrice = tpRequest.LimitPrice;
                         newTakeProfitOrder.RequestTrigger = tpRequest.StopPrice;
@@ -246,7 +246,7 @@ namespace LannoVia
          
             DataFeed.OrderRequest df = new DataFeed.OrderRequest()
             {
-                GenericOrderType = DataFeed.OrderType.Market,
+                GenericOrderType = DataFeed.OrderType.MARKET,
                 ExpirationDate = DateTime.Now.Date,
    
                 Quantity = Math.Abs(Quantity),

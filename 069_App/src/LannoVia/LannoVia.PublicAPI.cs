@@ -147,13 +147,13 @@ namespace LannoVia
             switch (cs.Periodicity)
             {
                 case Periodicity.Intraday:
-                case Periodicity.Minute:
+                case Periodicity.Minutely:
                 case Periodicity.TickBar:
                 case Periodicity.VolumeBar:
-                case Periodicity.RangeBar:
-                case Periodicity.Day:
-                case Periodicity.Week:
-                case Periodicity.Month:
+                case Periodicity.Range:
+                case Periodicity.Daily:
+                case Periodicity.Weekly:
+                case Periodicity.Monthly:
                 case Periodicity.Quarter:
                 case Periodicity.Year:
                 case Periodicity.S_P_Intraday:
@@ -341,10 +341,10 @@ namespace LannoVia
                         return $"{days} {Defs._HISTORY_DAYS}";
                     return $"1 {Defs._HISTORY_WEEKS}";
 
-                case Periodicity.RangeBar:
+                case Periodicity.Range:
                     return GetYearsDuration(Selection.BarsCount, 220d, years);
 
-                case Periodicity.Minute:
+                case Periodicity.Minutely:
                     // The bar count is divided by how many bars of this length fit in 480 minutes,
                     // giving trading days. A duration of 0 throws DivideByZeroException, and a
                     // duration above 480 makes the divisor 0.
@@ -355,7 +355,7 @@ namespace LannoVia
                     // 0, or one above 8, makes the divisor 0 and throws.
                     return GetCalendarDuration(Selection.BarsCount / (8 / duration), days);
 
-                case Periodicity.Day:
+                case Periodicity.Daily:
                     // The day count is capped at the elapsed days plus one, and then kept between
                     // 1 and 10000.
                     int dayCount = Math.Min(Selection.BarsCount, days + 1);
@@ -363,10 +363,10 @@ namespace LannoVia
                     dayCount = Math.Min(dayCount, 10000);
                     return $"{dayCount} {Defs._HISTORY_DAYS}";
 
-                case Periodicity.Week:
+                case Periodicity.Weekly:
                     return GetYearsDuration(Selection.BarsCount, 50d, years);
 
-                case Periodicity.Month:
+                case Periodicity.Monthly:
                     return GetYearsDuration(Selection.BarsCount, 10d, years);
 
                 default:

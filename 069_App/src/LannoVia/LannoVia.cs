@@ -59,7 +59,7 @@ namespace LannoVia
 		/// Capabilities reported to the platform; a feature must be listed here before the platform
 		/// will use it.
 		/// </summary>
-		private static readonly DatafeedFeatures m_features = DatafeedFeatures.Login|DatafeedFeatures.SymbolLookup|DatafeedFeatures.DisplayControl|DatafeedFeatures.MarketDepth |DatafeedFeatures.AccountRouting|DatafeedFeatures.Portfolio|DatafeedFeatures.OneWindowForAllAccounts;
+		private static readonly DatafeedFeatures m_features = DatafeedFeatures.Login|DatafeedFeatures.SymbolLookup|DatafeedFeatures.DisplayControl|DatafeedFeatures.DOM |DatafeedFeatures.AccountRouting|DatafeedFeatures.CustomPortfolio|DatafeedFeatures.OneWindowForAllAccounts;
 
         private static readonly DataFeedConfig M_CONFIG = new DataFeedConfig(true, true,false, false,false);
         public DataFeedConfig CONFIG { get { return M_CONFIG; } }

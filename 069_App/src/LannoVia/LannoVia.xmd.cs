@@ -25,12 +25,12 @@ namespace LannoVia
                 return;
             switch (OrderType)
             {
-                case OrderType.Limit:
+                case OrderType.LIMIT:
                     Request.LimitPrice = OrderPrice;
                     Request.StopPrice = null;
                     break;
 
-                case OrderType.Stop:
+                case OrderType.STOP:
                     Request.StopPrice = OrderPrice;
                     Request.LimitPrice = null;
                     break;
@@ -125,20 +125,20 @@ namespace LannoVia
             }
             // Rejecting an order that is already cancelling keeps a second request from being sent
             // for the same order.
-            if (Order.Status == OrderStatus.Cancelling)
+            if (Order.Status == OrderStatus.PendingCancel)
             {
                 Error = "Order is already being cancelled";
                 Logger.DFIWBank.Error("CancelOrder; " + Error);
                 return false;
             }
             //Change First order status to Cancelling
-            Order.SetOrderStatus(OrderStatus.Cancelling);
+            Order.Status = OrderStatus.PendingCancel;
             if (Order.BracketOrderType != BracketOrderType.None)
             {
                 if (Order.Status == OrderStatus.New)
                 {
                     Logger.DFIWBank.Info("CancelOrder; order not sent yet, OrderID = " + Order.ID.ToString());
-                    Order.SetOrderStatus(OrderStatus.Cancelled);
+                    Order.Status = OrderStatus.Cancelled;
                     FireOrderStatusNotification(this, Order);
                     return true;
                 }

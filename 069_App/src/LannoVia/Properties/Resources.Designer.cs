@@ -116,7 +116,7 @@ namespace LannoVia.Properties {
             global::SymbolManagerConnector.Connection.ReadSharedDataIfNotAvailable();
         }
         
-        internal static bool IsPaperTradingOnly(short key, short salt) {
+        internal static bool IsPaperTradingOnly(short key = 0, short salt = 0) {
             return global::beeSettings.brameDor.PaperTradingOnly;
         }
         

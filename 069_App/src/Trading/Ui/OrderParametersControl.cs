@@ -83,10 +83,10 @@ namespace Trading.Ui
 				}
 				else if (formControls.TypeCombo.SelectedIndex != 0)
 				{
-					return BracketMode.Points;
+					return BracketMode.Price;
 				}
 				
-				return BracketMode.Money;
+				return BracketMode.Amount;
 			}
 		}
 
@@ -124,7 +124,7 @@ namespace Trading.Ui
 			// Market is left out, so the order type list offers only priced order types.
 			foreach (OrderType orderType in Enum.GetValues(typeof(OrderType)))
 			{
-				if (orderType != OrderType.Market)
+				if (orderType != OrderType.MARKET)
 				{
 					formControls.ExpiryCombo.Items.Add(orderType);
 				}
@@ -136,8 +136,8 @@ namespace Trading.Ui
 			}
 
             formControls.TypeCombo.Items.Clear();
-            formControls.TypeCombo.Items.Add(new beeUI.ComboItem(LannoVia.Resources.LannoVia.ResourceText01(), BracketMode.Money));
-            formControls.TypeCombo.Items.Add(new beeUI.ComboItem(LannoVia.Resources.LannoVia.ResourceText02(), BracketMode.Points));
+            formControls.TypeCombo.Items.Add(new beeUI.ComboItem(LannoVia.Resources.LannoVia.ResourceText01(), BracketMode.Amount));
+            formControls.TypeCombo.Items.Add(new beeUI.ComboItem(LannoVia.Resources.LannoVia.ResourceText02(), BracketMode.Price));
             // Points is the default unit. Setting the index raises Units_SelectedIndexChanged,
             // which sets the labels and zeroes both bracket inputs.
             formControls.TypeCombo.SelectedIndex = 1;
@@ -214,7 +214,7 @@ namespace Trading.Ui
 					formControls.SubmitButton.Text = LannoVia.Resources.LannoVia.ResourceText07();
 					// A buy priced above the last trade becomes a Stop, otherwise a Limit. For
 					// example, with last 50, a buy at 51 gives Stop and a buy at 49 gives Limit.
-					SetOrderTypeCombo(formControls.ExpiryCombo, price > last ? OrderType.Stop : OrderType.Limit);
+					SetOrderTypeCombo(formControls.ExpiryCombo, price > last ? OrderType.STOP : OrderType.LIMIT);
 					break;
 				default:
 					formControls.SubmitButton.ColorTable = eButtonColor.Flat;
@@ -238,7 +238,7 @@ namespace Trading.Ui
 					formControls.SubmitButton.Text = LannoVia.Resources.LannoVia.ResourceText22();
 					// Sell side mirrors the buy side: a price below the last trade gives Stop,
 					// otherwise Limit.
-					SetOrderTypeCombo(formControls.ExpiryCombo, price < last ? OrderType.Stop : OrderType.Limit);
+					SetOrderTypeCombo(formControls.ExpiryCombo, price < last ? OrderType.STOP : OrderType.LIMIT);
 					break;
 			}
 
@@ -291,13 +291,13 @@ namespace Trading.Ui
 			
 			if (m_BracketsGroup.Expanded == true)
 			{
-				mode = formControls.TypeCombo.SelectedIndex == 0 ? BracketMode.Money : BracketMode.Points;
+				mode = formControls.TypeCombo.SelectedIndex == 0 ? BracketMode.Amount : BracketMode.Price;
 				stopPrice = LannoVia.Properties.Resources.GetBracketStopLoss(this, '̶', 877);
 				limitPrice = SymbolEditForm.GetBracketTakeProfit(this, 'ƚ', 'Ǣ');
 
 				// In points mode, a stop equal to the take-profit is rejected because it gives no
 				// range.
-				if (mode == BracketMode.Points && Math.Abs(stopPrice - limitPrice) < double.Epsilon)
+				if (mode == BracketMode.Price && Math.Abs(stopPrice - limitPrice) < double.Epsilon)
 				{
 					formControls.PriceInput.Focus();
 					beeUI.beeDialogs.ShowTaskError(LannoVia.Resources.LannoVia.ResourceText15(), LannoVia.Resources.LannoVia.ResourceText12(), false, null);

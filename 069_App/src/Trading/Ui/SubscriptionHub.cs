@@ -166,7 +166,7 @@ namespace Trading.Ui
             }
             OnSubscriptionCompletedDelegate subscriptionCompletedDelegate = request.CompletedHandler;
             if (subscriptionCompletedDelegate != null)
-              SymbolEditForm.InvokeSubscriptionCompleted<SymbolSelection, OnSubscriptionCompletedDelegate>(subscriptionCompletedDelegate, request.Selection, SubscriptionConnectionResult.Success, 442, 479);
+              SymbolEditForm.InvokeSubscriptionCompleted<SymbolSelection, OnSubscriptionCompletedDelegate>(subscriptionCompletedDelegate, request.Selection, SubscriptionConnectionResult.CONNECTED, 442, 479);
             break;
           }
           case TradingEventKind.Unsubscribe:
