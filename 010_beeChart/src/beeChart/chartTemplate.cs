@@ -509,7 +509,7 @@ namespace beeChart
           // the saved values. The theme defaults come back only through ProtoAfterDeserialization.
           ChartTemplate chartTemplate = new ChartTemplate()
           {
-            Selection = LoadSave.ReadObject<ChartSelection>(binaryReader),
+            Selection = binaryReader.ReadChartSelection(),
             PriceStyle = (PriceStyle) binaryReader.ReadInt32(),
             SeriesType = (SeriesType) binaryReader.ReadInt32(),
             PriceStyleParameter1 = binaryReader.ReadDouble(),

@@ -1,4 +1,5 @@
 using System.IO;
+using calneVo;
 using System.Windows.Forms;
 
 namespace DataFeed
@@ -8,7 +9,7 @@ namespace DataFeed
     /// SerializationSupport writes them, and the proxy wrappers its callers name here (trailing
     /// char/int arguments are obfuscation and are ignored). Written from its callers.
     /// </summary>
-    internal static class IChartSourceSerializationSupport
+    public static class IChartSourceSerializationSupport
     {
         internal static void Write(BinaryWriter bw, ChartSourceAssetElement value)
         {
@@ -26,6 +27,31 @@ namespace DataFeed
         {
             bw.Write(value == null);
             value?.Serialize(bw);
+        }
+
+        public static void Write(BinaryWriter bw, IChartSource value)
+        {
+            bw.Write(value == null);
+            value?.WriteState(bw);
+        }
+
+        public static IChartSource ReadIChartSource(BinaryReader br)
+        {
+            if (br.ReadBoolean())
+            {
+                return null;
+            }
+            MemoryStream stream = new MemoryStream();
+            br.Read(stream);
+            stream.Seek(0L, SeekOrigin.Begin);
+            // The source's own marker leads its state: it picks the loader.
+            int magic = stream.Length >= 4 ? new BinaryReader(stream).ReadInt32() : 0;
+            switch (magic)
+            {
+                case 587011323: return ChartSources.SingleAsset.LoadFromStream(stream);
+                case 351571227: return ChartSources.CompositeAsset.Deserialize(stream);
+                default: return null;
+            }
         }
 
         internal static ChartSourceAssetElement ReadChartSourceAssetElement(BinaryReader br) => br.ReadBoolean() ? null : ChartSourceAssetElement.ReadFrom(br);
