@@ -11,6 +11,7 @@ using DataFeed;
 using DevComponents.DotNetBar;
 using IxroLio.StrategyEvolution;
 using IxroLio.UI;
+using Bar = DevComponents.DotNetBar.Bar;
 
 namespace Analysis.Snapshots
 {

@@ -12,6 +12,7 @@ using DevComponents.DotNetBar;
 using DevComponents.Editors;
 using IxroLio.UI;
 using Charting = System.Windows.Forms.DataVisualization.Charting;
+using Bar = DevComponents.DotNetBar.Bar;
 
 namespace IxroLio.StrategyEvolution.Resources
 {
