@@ -37,7 +37,7 @@ namespace GammaScalping.Views
             }
 
             CtlGammaScalpingView.ComboHelpers.Ⴃ<string, Control>(summaryLabel,
-                CtlSettingsAndStatus.ႤႰ<galdaLio.GammaScalping>(
+                CtlSettingsAndStatus.ႤႰ<galdaLio.Strategies.GammaScalping>(
                     CtlSettingsAndStatus.Ⴄ<galdaLio.StrategyContext>(CtlGammaScalpingView.ႠႭ<AbstractPartControl>(this, 691, '˙'), 424, 419),
                     689, 741),
                 994, 942);
@@ -47,14 +47,14 @@ namespace GammaScalping.Views
             CtlGammaScalpingView.ControlHelpers.Ⴐ<Control>(applyButton2, true, 851, 874);
 
             CtlGammaScalpingView.ViewHelpers.ႥႥ<DevComponents.Editors.IntegerInput>(intervalInput,
-                CtlGammaScalpingView.ႠႥ<galdaLio.GammaScalping>(
+                CtlGammaScalpingView.ႠႥ<galdaLio.Strategies.GammaScalping>(
                     CtlSettingsAndStatus.Ⴄ<galdaLio.StrategyContext>(CtlGammaScalpingView.ႠႭ<AbstractPartControl>(this, 925, 'Ϸ'), 262, 269),
                     1016, 984),
                 'ž', 300);
 
             // The stored multiplier is matched against the combo items by value, not by position,
             // so the list order can change without breaking the selection.
-            galdaLio.GammaScalpingLevelsMultiplier multi = CtlGammaScalpingView.ControlHelpers.Ⴗ<galdaLio.GammaScalping>(
+            galdaLio.Strategies.GammaScalpingLevelsMultiplier multi = CtlGammaScalpingView.ControlHelpers.Ⴗ<galdaLio.Strategies.GammaScalping>(
                 CtlSettingsAndStatus.Ⴄ<galdaLio.StrategyContext>(CtlGammaScalpingView.ႠႭ<AbstractPartControl>(this, 928, 'ϊ'), 724, 735),
                 850, '̣');
 
@@ -66,7 +66,7 @@ namespace GammaScalping.Views
                 object item = CtlSettingsAndStatus.ႤႣ<DevComponents.DotNetBar.Controls.ComboBoxEx>(viewState.ႥႤ, 80, 97)[itemIndex] as beeUI.ComboItem;
                 // Items that are not ComboItem are skipped; a ComboItem whose Value is not a
                 // GammaScalpingLevelsMultiplier throws on the cast.
-                if (item is beeUI.ComboItem && (galdaLio.GammaScalpingLevelsMultiplier)((beeUI.ComboItem)item).Value == multi)
+                if (item is beeUI.ComboItem && (galdaLio.Strategies.GammaScalpingLevelsMultiplier)((beeUI.ComboItem)item).Value == multi)
                 {
                     index = itemIndex;
                     break;
@@ -79,22 +79,22 @@ namespace GammaScalping.Views
             // below.
             RefreshUnderlyings();
             CtlGammaScalpingView.ComboHelpers.Ⴃ<string, Control>(viewState.ႣႥ,
-                CtlSettingsAndStatus.ႤႰ<galdaLio.GammaScalping>(
+                CtlSettingsAndStatus.ႤႰ<galdaLio.Strategies.GammaScalping>(
                     CtlSettingsAndStatus.Ⴄ<galdaLio.StrategyContext>(CtlGammaScalpingView.ႠႭ<AbstractPartControl>(this, 716, 'ʦ'), 665, 658),
                     702, 747),
                 303, 355);
             CtlGammaScalpingView.ControlHelpers.Ⴀ<DevComponents.DotNetBar.Controls.CheckBoxX>(viewState.ႣႣ,
-                CtlSettingsAndStatus.Ⴈ<galdaLio.GammaScalping>(
+                CtlSettingsAndStatus.Ⴈ<galdaLio.Strategies.GammaScalping>(
                     CtlSettingsAndStatus.Ⴄ<galdaLio.StrategyContext>(CtlGammaScalpingView.ႠႭ<AbstractPartControl>(this, 553, 'Ƀ'), 191, 180),
                     648, 'ˑ'),
                 'ų', 'ĵ');
 
             // The locked status view needs both the flag and a start status; if the start status
             // is null, the inputs stay editable even when the flag is set.
-            if (CtlSettingsAndStatus.Ⴈ<galdaLio.GammaScalping>(
+            if (CtlSettingsAndStatus.Ⴈ<galdaLio.Strategies.GammaScalping>(
                     CtlSettingsAndStatus.Ⴄ<galdaLio.StrategyContext>(CtlGammaScalpingView.ႠႭ<AbstractPartControl>(this, 192, 'ª'), 43, 32),
                     475, 'Ɓ')
-                && CtlGammaScalpingView.ControlHelpers.Ⴓ<galdaLio.GammaScalping>(
+                && CtlGammaScalpingView.ControlHelpers.Ⴓ<galdaLio.Strategies.GammaScalping>(
                     CtlSettingsAndStatus.Ⴄ<galdaLio.StrategyContext>(CtlGammaScalpingView.ႠႭ<AbstractPartControl>(this, 955, 'ϑ'), 889, 882),
                     'Ď', 282) != null)
             {
@@ -109,8 +109,8 @@ namespace GammaScalping.Views
                 CtlGammaScalpingView.ControlHelpers.Ⴐ<Control>(applyButton, false, 595, 618);
                 CtlGammaScalpingView.ControlHelpers.Ⴐ<Control>(viewState.ႣႣ, false, 292, 285);
 
-                double startPrice = CtlGammaScalpingView.ControlHelpers.Ⴜ<galdaLio.GammaScalpingStartStatus>(
-                    CtlGammaScalpingView.ControlHelpers.Ⴓ<galdaLio.GammaScalping>(
+                double startPrice = CtlGammaScalpingView.ControlHelpers.Ⴜ<galdaLio.Strategies.GammaScalpingStartStatus>(
+                    CtlGammaScalpingView.ControlHelpers.Ⴓ<galdaLio.Strategies.GammaScalping>(
                         CtlSettingsAndStatus.Ⴄ<galdaLio.StrategyContext>(CtlGammaScalpingView.ႠႭ<AbstractPartControl>(this, 381, 'ė'), 83, 88),
                         '¦', 178),
                     771, 819);
@@ -131,33 +131,33 @@ namespace GammaScalping.Views
                 CtlGammaScalpingView.ComboHelpers.Ⴃ<string, Control>(notesLabel, priceText, 71, 11);
 
                 CtlGammaScalpingView.ComboHelpers.Ⴃ<string, Control>(viewState.ႥႨ, FormatNumber(
-                    CtlGammaScalpingView.ControlHelpers.Ⴜ<galdaLio.GammaScalpingStartStatus>(
-                        CtlGammaScalpingView.ControlHelpers.Ⴓ<galdaLio.GammaScalping>(
+                    CtlGammaScalpingView.ControlHelpers.Ⴜ<galdaLio.Strategies.GammaScalpingStartStatus>(
+                        CtlGammaScalpingView.ControlHelpers.Ⴓ<galdaLio.Strategies.GammaScalping>(
                             CtlSettingsAndStatus.Ⴄ<galdaLio.StrategyContext>(CtlGammaScalpingView.ႠႭ<AbstractPartControl>(this, 450, 'ƨ'), 342, 349),
                             'Ϻ', 1006),
                         774, 823), 3), 989, 913);
                 CtlGammaScalpingView.ComboHelpers.Ⴃ<string, Control>(viewState.ႥႳ, FormatNumber(
-                    CtlGammaScalpingView.ControlHelpers.Ⴜ<galdaLio.GammaScalpingStartStatus>(
-                        CtlGammaScalpingView.ControlHelpers.Ⴓ<galdaLio.GammaScalping>(
+                    CtlGammaScalpingView.ControlHelpers.Ⴜ<galdaLio.Strategies.GammaScalpingStartStatus>(
+                        CtlGammaScalpingView.ControlHelpers.Ⴓ<galdaLio.Strategies.GammaScalping>(
                             CtlSettingsAndStatus.Ⴄ<galdaLio.StrategyContext>(CtlGammaScalpingView.ႠႭ<AbstractPartControl>(this, 392, 'Ǣ'), 788, 799),
                             'ʕ', 641),
                         616, 602), 3), 744, 676);
 
                 // The call block is filled only when the call series exists; without it, its four
                 // labels are cleared so no stale values remain.
-                if (CtlGammaScalpingView.ႰႠ<galdaLio.GammaScalping>(
+                if (CtlGammaScalpingView.ႰႠ<galdaLio.Strategies.GammaScalping>(
                         CtlSettingsAndStatus.Ⴄ<galdaLio.StrategyContext>(CtlGammaScalpingView.ႠႭ<AbstractPartControl>(this, 164, 'Î'), 917, 926),
                         991, 1003) != null)
                 {
                     CtlGammaScalpingView.ComboHelpers.Ⴃ<string, Control>(this.gridLabel, FormatNumber(
-                        CtlGammaScalpingView.ႰႰ<galdaLio.GammaScalpingSeries>(
-                            CtlGammaScalpingView.ႰႠ<galdaLio.GammaScalping>(
+                        CtlGammaScalpingView.ႰႰ<galdaLio.Strategies.GammaScalpingSeries>(
+                            CtlGammaScalpingView.ႰႠ<galdaLio.Strategies.GammaScalping>(
                                 CtlSettingsAndStatus.Ⴄ<galdaLio.StrategyContext>(CtlGammaScalpingView.ႠႭ<AbstractPartControl>(this, 106, '\0'), 434, 441),
                                 730, 750),
                             939, 'Κ'), 5), 436, 504);
                     CtlGammaScalpingView.ComboHelpers.Ⴃ<string, Control>(viewState.ႥႷ, FormatNumber(
-                        CtlGammaScalpingView.ႰႰ<galdaLio.GammaScalpingSeries>(
-                            CtlGammaScalpingView.ႰႠ<galdaLio.GammaScalping>(
+                        CtlGammaScalpingView.ႰႰ<galdaLio.Strategies.GammaScalpingSeries>(
+                            CtlGammaScalpingView.ႰႠ<galdaLio.Strategies.GammaScalping>(
                                 CtlSettingsAndStatus.Ⴄ<galdaLio.StrategyContext>(CtlGammaScalpingView.ႠႭ<AbstractPartControl>(this, 1010, 'Θ'), 1006, 997),
                                 871, 851),
                             602, 'ɨ'), 0), 439, 507);
@@ -165,8 +165,8 @@ namespace GammaScalping.Views
                     // The call value is shown as a percent of the start price, e.g. 2.5 against a
                     // start of 100 gives 2.5. A start price of zero gives infinity or NaN, not an
                     // exception.
-                    double callRatio = CtlGammaScalpingView.ႰႰ<galdaLio.GammaScalpingSeries>(
-                        CtlGammaScalpingView.ႰႠ<galdaLio.GammaScalping>(
+                    double callRatio = CtlGammaScalpingView.ႰႰ<galdaLio.Strategies.GammaScalpingSeries>(
+                        CtlGammaScalpingView.ႰႠ<galdaLio.Strategies.GammaScalping>(
                             CtlSettingsAndStatus.Ⴄ<galdaLio.StrategyContext>(CtlGammaScalpingView.ႠႭ<AbstractPartControl>(this, 402, 'Ǹ'), 750, 741),
                             255, 203),
                         988, 'ϯ') / startPrice * 100;
@@ -186,8 +186,8 @@ namespace GammaScalping.Views
                             CtlSettingsAndStatus.Ⴃ<galdaLio.Security>(
                                 CtlGammaScalpingView.ControlHelpers.Ⴄ<galdaLio.StrategyContext>(CtlGammaScalpingView.ႠႭ<AbstractPartControl>(this, 513, 'ɫ'), 932, 951),
                                 'ś', 375),
-                            CtlGammaScalpingView.ႰႰ<galdaLio.GammaScalpingSeries>(
-                                CtlGammaScalpingView.ႰႠ<galdaLio.GammaScalping>(
+                            CtlGammaScalpingView.ႰႰ<galdaLio.Strategies.GammaScalpingSeries>(
+                                CtlGammaScalpingView.ႰႠ<galdaLio.Strategies.GammaScalping>(
                                     CtlSettingsAndStatus.Ⴄ<galdaLio.StrategyContext>(CtlGammaScalpingView.ႠႭ<AbstractPartControl>(this, 11, 'a'), 826, 817),
                                     719, 763),
                                 928, 'Δ'),
@@ -196,8 +196,8 @@ namespace GammaScalping.Views
                     else
                     {
                         CtlGammaScalpingView.ComboHelpers.Ⴃ<string, Control>(gammaLabel, FormatNumber(
-                            CtlGammaScalpingView.ႰႰ<galdaLio.GammaScalpingSeries>(
-                                CtlGammaScalpingView.ႰႠ<galdaLio.GammaScalping>(
+                            CtlGammaScalpingView.ႰႰ<galdaLio.Strategies.GammaScalpingSeries>(
+                                CtlGammaScalpingView.ႰႠ<galdaLio.Strategies.GammaScalping>(
                                     CtlSettingsAndStatus.Ⴄ<galdaLio.StrategyContext>(CtlGammaScalpingView.ႠႭ<AbstractPartControl>(this, 763, 'ʑ'), 364, 359),
                                     714, 766),
                                 532, 'Ƞ'), 3), 974, 898);
@@ -212,26 +212,26 @@ namespace GammaScalping.Views
                 }
 
                 // Same pattern as the call block, for the put series.
-                if (CtlGammaScalpingView.ႰႣ<galdaLio.GammaScalping>(
+                if (CtlGammaScalpingView.ႰႣ<galdaLio.Strategies.GammaScalping>(
                         CtlSettingsAndStatus.Ⴄ<galdaLio.StrategyContext>(CtlGammaScalpingView.ႠႭ<AbstractPartControl>(this, 894, '̔'), 256, 267),
                         '>', '\u0014') != null)
                 {
                     CtlGammaScalpingView.ComboHelpers.Ⴃ<string, Control>(statusLabel, FormatNumber(
-                        CtlGammaScalpingView.ႰႰ<galdaLio.GammaScalpingSeries>(
-                            CtlGammaScalpingView.ႰႣ<galdaLio.GammaScalping>(
+                        CtlGammaScalpingView.ႰႰ<galdaLio.Strategies.GammaScalpingSeries>(
+                            CtlGammaScalpingView.ႰႣ<galdaLio.Strategies.GammaScalping>(
                                 CtlSettingsAndStatus.Ⴄ<galdaLio.StrategyContext>(CtlGammaScalpingView.ႠႭ<AbstractPartControl>(this, 227, '\u0089'), 908, 903),
                                 '\u0016', '<'),
                             447, 'Ǝ'), 5), 335, 259);
                     CtlGammaScalpingView.ComboHelpers.Ⴃ<string, Control>(symbolLabel, FormatNumber(
-                        CtlGammaScalpingView.ႰႰ<galdaLio.GammaScalpingSeries>(
-                            CtlGammaScalpingView.ႰႣ<galdaLio.GammaScalping>(
+                        CtlGammaScalpingView.ႰႰ<galdaLio.Strategies.GammaScalpingSeries>(
+                            CtlGammaScalpingView.ႰႣ<galdaLio.Strategies.GammaScalping>(
                                 CtlSettingsAndStatus.Ⴄ<galdaLio.StrategyContext>(CtlGammaScalpingView.ႠႭ<AbstractPartControl>(this, 700, '˖'), 140, 135),
                                 'ɬ', 'Ɇ'),
                             700, 'ʎ'), 0), 942, 994);
 
                     // Same percent-of-start example as callRatio: 4 against 200 gives 2.
-                    double putRatio = CtlGammaScalpingView.ႰႰ<galdaLio.GammaScalpingSeries>(
-                        CtlGammaScalpingView.ႰႣ<galdaLio.GammaScalping>(
+                    double putRatio = CtlGammaScalpingView.ႰႰ<galdaLio.Strategies.GammaScalpingSeries>(
+                        CtlGammaScalpingView.ႰႣ<galdaLio.Strategies.GammaScalping>(
                             CtlSettingsAndStatus.Ⴄ<galdaLio.StrategyContext>(CtlGammaScalpingView.ႠႭ<AbstractPartControl>(this, 939, 'ρ'), 387, 392),
                             '3', '\u0019'),
                         467, 'Ǡ') / startPrice * 100;

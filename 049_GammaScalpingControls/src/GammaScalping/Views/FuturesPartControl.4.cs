@@ -52,11 +52,11 @@ namespace GammaScalping.Views
             {
                 return;
             }
-            galdaLio.GammaScalpingLevelsMultiplier multiplier;
+            galdaLio.Strategies.GammaScalpingLevelsMultiplier multiplier;
 
             // The cast assumes every ComboItem in this combo holds a GammaScalpingLevelsMultiplier
             // value.
-            multiplier = (galdaLio.GammaScalpingLevelsMultiplier)comboItem.Value;
+            multiplier = (galdaLio.Strategies.GammaScalpingLevelsMultiplier)comboItem.Value;
 
             Strategy.GammaScalping.Multiplier = multiplier;
         }

@@ -71,12 +71,12 @@ namespace GammaScalping.Views
 			set
 			{
 				base.Strategy = value;
-				galdaLio.GammaScalping gammaScalping = (value != null) ? CtlSettingsAndStatus.GetGammaScalping<StrategyContext>(value, 255, 245) : null;
-				if ((gammaScalping != null) && CtlSettingsAndStatus.IsMovingTimeNow<galdaLio.GammaScalping>(gammaScalping, 531, 'ɋ'))
+				galdaLio.Strategies.GammaScalping gammaScalping = (value != null) ? CtlSettingsAndStatus.GetGammaScalping<StrategyContext>(value, 255, 245) : null;
+				if ((gammaScalping != null) && CtlSettingsAndStatus.IsMovingTimeNow<galdaLio.Strategies.GammaScalping>(gammaScalping, 531, 'ɋ'))
 				{
 					// Moving-time mode is switched off on the incoming strategy, and a countdown
 					// of 10 is set in the view state.
-					CtlSettingsAndStatus.SetMovingTimeNow<galdaLio.GammaScalping>(CtlSettingsAndStatus.GetGammaScalping<StrategyContext>(value, 941, 934), false, 'Ɯ', 460);
+					CtlSettingsAndStatus.SetMovingTimeNow<galdaLio.Strategies.GammaScalping>(CtlSettingsAndStatus.GetGammaScalping<StrategyContext>(value, 941, 934), false, 'Ɯ', 460);
 					this.viewState.redrawCountdown = 10;
 				}
 				// A full redraw is always requested when the strategy changes, including when it
