@@ -81,4 +81,245 @@ namespace Tests.StepK080
             }
         }
     }
+
+    /// <summary>
+    /// The chart control on a form, given bars the test makes: it draws each bar as a candle in the
+    /// up or down colour and an indicator line over them; the non-time price styles (renko, three
+    /// line break) lay the bars out as boxes and lines by their rules.
+    /// </summary>
+    public class ChartDrawingTests
+    {
+        private const System.Reflection.BindingFlags Any = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public;
+
+        // Puts a chart with the bars on a form, lets the control's queue load the series and draw, then hands it
+        // to check; style parameters are set first by setup.
+        private static void WithChart(PriceStyleEnum style, DataFeed.BarSerie bars, DataFeed.ChartSelection selection, double price,
+            System.Action<StockChartControl, int> check, System.Action<PriceStyleParameters> setup = null)
+        {
+            using (var form = new System.Windows.Forms.Form { Width = 800, Height = 500 })
+            {
+                var chart = new StockChartControl { Dock = System.Windows.Forms.DockStyle.Fill };
+                form.Controls.Add(chart);
+                form.Show();
+                System.Windows.Forms.Application.DoEvents();
+                int panel = chart.AddChartPanel();
+                var parameters = (System.Collections.Generic.Dictionary<PriceStyleEnum, PriceStyleParameters>)typeof(StockChartControl).GetField("priceStyleParameters", Any).GetValue(chart);
+                setup?.Invoke(parameters[style]);
+                chart.PriceStyle = style;
+                chart.AddHistoricalSeries(Guid.NewGuid(), Guid.Empty, bars, selection, null, panel, out string name);
+                chart.SetFirstLastVisibleRecord(0, bars.Count - 1);
+                var watch = System.Diagnostics.Stopwatch.StartNew();
+                do
+                {
+                    chart.Invalidate();
+                    System.Windows.Forms.Application.DoEvents();
+                    System.Threading.Thread.Sleep(20);
+                } while (chart.GetYPixel(panel, price) <= 0 && watch.ElapsedMilliseconds < 3000);
+                chart.Refresh();
+                check(chart, panel);
+            }
+        }
+
+        // One daily bar per close, opening at the close before.
+        private static void WithChart(PriceStyleEnum style, double[] closes, System.Action<StockChartControl, int> check, System.Action<PriceStyleParameters> setup = null)
+        {
+            var bars = new DataFeed.BarSerie();
+            for (int i = 0; i < closes.Length; i++)
+            {
+                double open = i == 0 ? closes[0] : closes[i - 1];
+                bars.Append(new DateTime(2024, 1, 1).AddDays(i), open, Math.Max(open, closes[i]) + 0.5, Math.Min(open, closes[i]) - 0.5, closes[i], 1000);
+            }
+            WithChart(style, bars, new DataFeed.ChartSelection { Periodicity = DataFeed.Periodicity.Daily, Interval = 1 }, closes[0], check, setup);
+        }
+
+        private static int Plotted(StockChartControl chart) => (int)typeof(StockChartControl).GetProperty("PlottedBarsCount", Any).GetValue(chart);
+
+        [Fact]
+        public void CandlesTakeTheUpOrDownColourAndTheIndicatorLineIsDrawnOverThem()
+        {
+            double[] closes = { 100, 104, 101, 106, 102, 107, 103, 108, 104, 109, 105, 110 };
+            WithChart(PriceStyleEnum.psCandleChart, closes, (chart, panel) =>
+            {
+                var line = new System.Collections.Generic.List<double>();
+                foreach (double c in closes) line.Add(c - 1);
+                chart.AddIndicatorGroup("k80", "K80", "", new System.Collections.Generic.List<string>(), panel);
+                string name = chart.AddIndicatorLine("k80", "k80", "Line", unvell.D2DLib.D2DColor.Yellow, 2);
+                chart.SetIndicatorValues("k80", name, line, null);
+                chart.Refresh();
+                using (var bmp = new System.Drawing.Bitmap(chart.Width, chart.Height))
+                {
+                    chart.DrawToBitmap(bmp, new System.Drawing.Rectangle(0, 0, chart.Width, chart.Height));
+                    // Bar 3 rises 101 -> 106, bar 4 falls 106 -> 102: their bodies hold the colours at 103.5 (the line is at 105 and 101 there).
+                    Assert.Equal(System.Drawing.Color.PaleGreen.ToArgb(), bmp.GetPixel(chart.GetXPixel(3), chart.GetYPixel(panel, 103.5)).ToArgb());
+                    Assert.Equal(System.Drawing.Color.Coral.ToArgb(), bmp.GetPixel(chart.GetXPixel(4), chart.GetYPixel(panel, 103.5)).ToArgb());
+                    // The line passes through bar 6's value (102) at its x.
+                    int x = chart.GetXPixel(6), y = chart.GetYPixel(panel, 102);
+                    bool yellow = false;
+                    for (int dy = -2; dy <= 2; dy++)
+                    {
+                        var c = bmp.GetPixel(x, y + dy);
+                        yellow |= c.R > 200 && c.G > 200 && c.B < 80;
+                    }
+                    Assert.True(yellow, "no indicator line at bar 6");
+                }
+            });
+        }
+
+        [Fact]
+        public void OhlcBarsOfTheChartsOwnSymbolTakeTheUpOrDownColour()
+        {
+            var bars = new DataFeed.BarSerie();
+            double[] closes = { 100, 104, 101, 106, 102, 107 };
+            for (int i = 0; i < closes.Length; i++)
+            {
+                double open = i == 0 ? closes[0] : closes[i - 1];
+                bars.Append(new DateTime(2024, 1, 1).AddDays(i), open, Math.Max(open, closes[i]) + 0.5, Math.Min(open, closes[i]) - 0.5, closes[i], 1000);
+            }
+            var selection = new DataFeed.ChartSelection { SymbolSelection = new DataFeed.SymbolSelection { Symbol = "K80O" }, Periodicity = DataFeed.Periodicity.Daily, Interval = 1 };
+            OHLCParameters ohlc = null;
+            WithChart(PriceStyleEnum.psOHLCBars, bars, selection, 100, (chart, panel) =>
+            {
+                // The chart shows the series' own symbol; bar colours apply only to the series they are given for.
+                chart.Symbol = "K80O";
+                chart.Refresh();
+                using (var bmp = new System.Drawing.Bitmap(chart.Width, chart.Height))
+                {
+                    chart.DrawToBitmap(bmp, new System.Drawing.Rectangle(0, 0, chart.Width, chart.Height));
+                    Assert.Equal(ohlc.UpColor.ToGDIColor().ToArgb(), bmp.GetPixel(chart.GetXPixel(3), chart.GetYPixel(panel, 103.5)).ToArgb());
+                    Assert.Equal(ohlc.DownColor.ToGDIColor().ToArgb(), bmp.GetPixel(chart.GetXPixel(4), chart.GetYPixel(panel, 103.5)).ToArgb());
+                }
+            }, p => ohlc = (OHLCParameters)p);
+        }
+
+        [Fact]
+        public void RenkoAddsOneBoxPerBarOnlyBeyondAFullBoxAndSkipsTheLastBar()
+        {
+            // Box size 2; the first close seeds an up box 100-102 (counted, not drawn). 105 and 107.5
+            // add a box each; 108 is exactly one box beyond 106 and adds none; 103 stays inside;
+            // 98 and 97 add a down box each; the last bar (90) is never used.
+            double[] closes = { 100, 101, 105, 107.5, 108, 103, 98, 97, 90 };
+            WithChart(PriceStyleEnum.psRenko, closes, (chart, panel) => Assert.Equal(5, Plotted(chart)), p =>
+            {
+                var renko = (RenkoParameters)p;
+                renko.SizeMode = RenkoParameters.BoxSizeMode.Points;
+                renko.PointsBoxSize = 2;
+            });
+        }
+
+        [Fact]
+        public void PointAndFigureStartsANewColumnOnlyOnAReversalOfThreeBoxes()
+        {
+            // Box 1, reversal 3, on the highs and lows (close +- 0.5): the X column rises to 105.5, the
+            // pull-back to 103 is two boxes and is no reversal, 106.5 extends the column, the fall to
+            // 100.5 (six boxes) starts an O column; the last bar is not counted.
+            double[] closes = { 100, 105, 103.5, 106, 101, 102 };
+            WithChart(PriceStyleEnum.psPointAndFigure, closes, (chart, panel) => Assert.Equal(2, Plotted(chart)), p =>
+            {
+                var pnf = (PointAndFigureParameters)p;
+                pnf.SizeMode = PointAndFigureParameters.BoxSizeMode.Points;
+                pnf.PointsBoxSize = 1;
+                pnf.ReversalSize = 3;
+            });
+        }
+
+        // A symbol trading around the clock, so every bar is in session.
+        private sealed class AllDaySymbol : DataFeed.SymbolSelection
+        {
+            public override void GetTradingHours(DateTime date, out TimeSpan start, out TimeSpan end, out bool inSession)
+            {
+                start = TimeSpan.Zero;
+                end = TimeSpan.FromHours(24);
+                inSession = true;
+            }
+        }
+
+        [Fact]
+        public void TpoStyleBuildsADayProfileWithItsPointOfControlAndValueArea()
+        {
+            // The TPO letters come from an obfuscated string table that is not in the source: the test hands one.
+            Type provider = typeof(StockChartControl).Assembly.GetType("Charting.ChartTooltipProvider");
+            provider.GetField("PrimaryLabel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, "ABCDEFGHIJKLMNOPQRSTUVWXYZ");
+            // Day 1 is partial and skipped. Day 2 has four half-hour periods A 100-104, B 102-108, C 103-105,
+            // D 101-104 (19 letters; levels 103 and 104 both reached four times, 104 nearest the middle).
+            // Day 3 is the open profile.
+            var bars = new DataFeed.BarSerie();
+            var day2 = new DateTime(2024, 1, 3, 10, 0, 0);
+            bars.Append(day2.AddDays(-1), 100, 101, 99, 100, 100);
+            bars.Append(day2.AddDays(-1).AddMinutes(30), 100, 101, 99, 100, 100);
+            bars.Append(day2, 101, 104, 100, 103, 100);
+            bars.Append(day2.AddMinutes(30), 103, 108, 102, 104, 100);
+            bars.Append(day2.AddMinutes(60), 104, 105, 103, 104, 100);
+            bars.Append(day2.AddMinutes(90), 104, 104, 101, 102, 100);
+            bars.Append(day2.AddDays(1), 102, 103, 101, 102, 100);
+            var selection = new DataFeed.ChartSelection { SymbolSelection = new AllDaySymbol { Symbol = "K80TPO" }, Periodicity = DataFeed.Periodicity.Minutely, Interval = 30 };
+            WithChart(PriceStyleEnum.psTPO, bars, selection, 103, (chart, panel) =>
+            {
+                Assert.Equal(2, Plotted(chart));
+                object renderer = typeof(StockChartControl).GetField("ActiveIndicator", Any)?.GetValue(chart) ?? typeof(StockChartControl).GetProperty("ActiveIndicator", Any).GetValue(chart);
+                object profile = System.Linq.Enumerable.First(System.Linq.Enumerable.Cast<object>((System.Collections.IEnumerable)provider.GetField("items", Any).GetValue(renderer)));
+                object Get(object o, string field) => o.GetType().GetField(field, Any).GetValue(o);
+                double Bound(string area, string side) => (double)Get(profile, area).GetType().GetMethod(side).Invoke(Get(profile, area), null);
+
+                Assert.Equal(19, (int)Get(profile, "HitCount"));
+                Assert.Equal(104.5, (double)Get(profile, "Volume"));
+                // The value area grows from level 104 to the side with more letters, both sides on a tie,
+                // until it holds 70 % (13) of the letters: levels 100 to 106.
+                Assert.Equal(107, Bound("Focus", "GetUpper"));
+                Assert.Equal(100, Bound("Focus", "GetLower"));
+            }, p =>
+            {
+                var tpo = (TPOParameters)p;
+                tpo.AutomaticPriceStep = false;
+                tpo.MinPriceStep = 1;
+                tpo.TpoTimeFrame = 20;
+                tpo.OpenRangeDurationInMin = 20;
+            });
+        }
+
+        [Fact]
+        public void TpoStyleKeepsDayProfilesWhenBarsOfNewDaysArrive()
+        {
+            Type provider = typeof(StockChartControl).Assembly.GetType("Charting.ChartTooltipProvider");
+            provider.GetField("PrimaryLabel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, "ABCDEFGHIJKLMNOPQRSTUVWXYZ");
+            // Wednesday 3 January 2024 (partial, skipped), Thursday and Friday: two day profiles. Then bars of
+            // Saturday and Sunday arrive (same week): the profiles after the cached ones are rebuilt by day.
+            var bars = new DataFeed.BarSerie();
+            var wednesday = new DateTime(2024, 1, 3, 10, 0, 0);
+            void AddDay(int day)
+            {
+                for (int k = 0; k < 3; k++)
+                    bars.Append(wednesday.AddDays(day).AddMinutes(30 * k), 100, 102 + k, 99, 101, 100);
+            }
+            for (int day = 0; day < 3; day++)
+                AddDay(day);
+            var selection = new DataFeed.ChartSelection { SymbolSelection = new AllDaySymbol { Symbol = "K80TPW" }, Periodicity = DataFeed.Periodicity.Minutely, Interval = 30 };
+            WithChart(PriceStyleEnum.psTPO, bars, selection, 100, (chart, panel) =>
+            {
+                // The renderer keeps the closed profiles between draws while the chart has not had the focus.
+                typeof(StockChartControl).GetField("HasFocus", Any).SetValue(chart, false);
+                chart.Refresh();
+                Assert.Equal(2, Plotted(chart));
+                AddDay(3);
+                AddDay(4);
+                chart.SetFirstLastVisibleRecord(0, bars.Count - 1);
+                chart.Refresh();
+                Assert.Equal(4, Plotted(chart));
+            }, p =>
+            {
+                var tpo = (TPOParameters)p;
+                tpo.AutomaticPriceStep = false;
+                tpo.MinPriceStep = 1;
+            });
+        }
+
+        [Fact]
+        public void ThreeLineBreakReversesOnlyWhenTheCloseBreaksTheLastThreeLines()
+        {
+            // Up lines at 12, 13, 14 (after the seed 10-11); 12.5 and 10.5 stay above the lowest of the last
+            // three lines (10) and draw nothing; 9 breaks it: a down line. Seed, three up lines, the down
+            // line that closes the run and the open line give 5.
+            double[] closes = { 10, 11, 12, 13, 14, 12.5, 10.5, 9 };
+            WithChart(PriceStyleEnum.psThreeLineBreak, closes, (chart, panel) => Assert.Equal(5, Plotted(chart)), p => ((ThreeLineBreakParameters)p).NumLines = 3);
+        }
+    }
 }

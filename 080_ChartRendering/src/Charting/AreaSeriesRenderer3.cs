@@ -11,6 +11,8 @@ namespace Charting
 
     internal sealed class AreaSeriesRenderer3 : SeriesIndicator
     {
+        internal static D2DSize GetRectSize(ref D2DRect rect, int key1, int key2) => rect.Size;
+
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         public override void Draw(D2DGraphics g, bool v = false)
         {

@@ -122,7 +122,7 @@ namespace Charting
         }
     }
 
-    internal sealed class PageCache2
+    internal sealed partial class PageCache2
     {
         internal static bool AreStringsEqual<T0, T1>(T0 first, T1 second, int key, int salt) => string.Equals(first as string, second as string);
 

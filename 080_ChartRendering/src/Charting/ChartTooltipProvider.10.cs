@@ -110,28 +110,28 @@ namespace Charting
                     var box = column.AddOrUpdate(level, new PlotBox(), (key, existing) => existing);
                     if (box != null)
                     {
-                        if (OnItemMouseEventArgs.CompareDates(barTime, box.StartTime, 557, 'Ȣ'))
-                            box.StartTime = barTime;
+                        if (OnItemMouseEventArgs.CompareDates(barTime, box.StartTime(), 557, 'Ȣ'))
+                            box.StartTime(barTime);
 
-                        if (VolumeByPriceParameters.BarColoringEnumExtensions.IsAfter(barTime, box.EndTime, 503, 510))
-                            box.EndTime = barTime;
+                        if (VolumeByPriceParameters.BarColoringEnumExtensions.IsAfter(barTime, box.EndTime(), 503, 510))
+                            box.EndTime(barTime);
 
-                        box.LevelIndex = level;
+                        box.Position(level);
                         // Bounds are rebuilt from the level index on every visit, so a box's range
                         // always follows from its level and the interval.
-                        box.LowPrice = level * actualPriceInterval;
-                        box.HighPrice = box.LowPrice + actualPriceInterval;
-                        box.LetterColor = parameters.SpecificLetterColor == TPOParameters.SpecificLetterColorEnum.Custom
+                        box.Minimum(level * actualPriceInterval);
+                        box.Maximum(box.Minimum() + actualPriceInterval);
+                        box.Background(parameters.SpecificLetterColor == TPOParameters.SpecificLetterColorEnum.Custom
                             ? AverageTrueRangeIndicator.ConvertColor(parameters.LetterColor, 'Ǭ', 477)
-                            : DefaultFillPalette[period % DefaultFillPalette.Length];
-                        box.OutlineColor = parameters.SpecificLetterColor == TPOParameters.SpecificLetterColorEnum.Custom
+                            : DefaultFillPalette[period % DefaultFillPalette.Length]);
+                        box.BorderColor(parameters.SpecificLetterColor == TPOParameters.SpecificLetterColorEnum.Custom
                             ? AverageTrueRangeIndicator.ConvertColor(parameters.LetterColor, 'ʳ', 642)
-                            : DefaultOutlinePalette[period % DefaultOutlinePalette.Length];
+                            : DefaultOutlinePalette[period % DefaultOutlinePalette.Length]);
                         // Letters cycle through the label string by period. The string length
                         // therefore must not be zero.
-                        box.Letter = ICandleColorsParametersExtensions.ReadCharAt<string>(letters, period % PriceRange.GetTextLength<string>(letters, 465, 452), 436, 386);
-                        box.Period = period;
-                        box.Volume += volumePerLevel;
+                        box.Marker(ICandleColorsParametersExtensions.ReadCharAt<string>(letters, period % PriceRange.GetTextLength<string>(letters, 465, 452), 436, 386));
+                        box.Count(period);
+                        box.Scale(box.Scale() + volumePerLevel);
 
                         lastBox = box;
                     }
@@ -139,16 +139,16 @@ namespace Charting
                     var settings = state.Prices.bars.AddOrUpdate(level, new PlotSettings(), (key, existing) => existing);
                     if (settings != null)
                     {
-                        settings.Minimum = level * actualPriceInterval;
-                        settings.Maximum = settings.Minimum + actualPriceInterval;
-                        settings.Spacing += volumePerLevel;
-                        settings.BackColor = parameters.SpecificLetterColor == TPOParameters.SpecificLetterColorEnum.Custom
+                        settings.Threshold(level * actualPriceInterval);
+                        settings.Lower(settings.Minimum() + actualPriceInterval);
+                        settings.Weight(settings.Spacing() + volumePerLevel);
+                        settings.Color(parameters.SpecificLetterColor == TPOParameters.SpecificLetterColorEnum.Custom
                             ? AverageTrueRangeIndicator.ConvertColor(parameters.LetterColor, 'ϴ', 965)
-                            : DefaultFillPalette[period % DefaultFillPalette.Length];
-                        settings.BorderColor = parameters.SpecificLetterColor == TPOParameters.SpecificLetterColorEnum.Custom
+                            : DefaultFillPalette[period % DefaultFillPalette.Length]);
+                        settings.BrushColor(parameters.SpecificLetterColor == TPOParameters.SpecificLetterColorEnum.Custom
                             ? AverageTrueRangeIndicator.ConvertColor(parameters.LetterColor, 'Ζ', 935)
-                            : DefaultOutlinePalette[period % DefaultOutlinePalette.Length];
-                        settings.LevelIndex = level;
+                            : DefaultOutlinePalette[period % DefaultOutlinePalette.Length]);
+                        settings.Period(level);
 
                         lastSettings = settings;
                     }
@@ -157,10 +157,10 @@ namespace Charting
                 state.Prices.Bias += volume;
 
                 if (lastBox != null)
-                    lastBox.Volume += remainder;
+                    lastBox.Scale(lastBox.Scale() + remainder);
 
                 if (lastSettings != null)
-                    lastSettings.Spacing += remainder;
+                    lastSettings.Weight(lastSettings.Spacing() + remainder);
             }
 
             // This counts all occupied period/level cells across every column.
@@ -175,15 +175,15 @@ namespace Charting
             var oldest = state.Prices.FindOldestPage();
             if (oldest != null)
             {
-                oldest.Letter = 'O';
-                oldest.LetterColor = AverageTrueRangeIndicator.ConvertColor(parameters.OpenLetterColor, 'ǟ', 494);
+                oldest.Marker('O');
+                oldest.Background(AverageTrueRangeIndicator.ConvertColor(parameters.OpenLetterColor, 'ǟ', 494));
             }
 
             var newest = state.Prices.FindNewestPage();
             if (newest != null)
             {
-                newest.Letter = '#';
-                newest.LetterColor = AverageTrueRangeIndicator.ConvertColor(parameters.ClosePriceColor, 'Z', 107);
+                newest.Marker('#');
+                newest.Background(AverageTrueRangeIndicator.ConvertColor(parameters.ClosePriceColor, 'Z', 107));
             }
 
             state.Prices.Open = ChartStateRecord.GetClosePrice<BarInterface>(bars[bars.Count - 1], 471, 456);

@@ -50,12 +50,12 @@ internal sealed partial class ChartTooltipProvider : SeriesIndicator
 
 		internal int GetFirstKey(PageCache2 page)
 		{
-			return page.PageIndex();
+			return page.PageIndex;
 		}
 
 		internal int GetSecondKey(PageCache2 page)
 		{
-			return page.Depth();
+			return page.Depth;
 		}
 
 		internal int GetOuterKey(KeyValuePair<int, ConcurrentDictionary<int, PlotBox>> entry)
@@ -101,12 +101,12 @@ internal sealed partial class ChartTooltipProvider : SeriesIndicator
 
 		internal double GetMax(KeyValuePair<int, PlotBox> entry)
 		{
-			return entry.Value.GetUpperValue();
+			return entry.Value.Maximum();
 		}
 
 		internal double GetMin(KeyValuePair<int, PlotBox> entry)
 		{
-			return entry.Value.GetLowerValue();
+			return entry.Value.Minimum();
 		}
 
 		internal int IdentityInt(int value)
@@ -116,12 +116,12 @@ internal sealed partial class ChartTooltipProvider : SeriesIndicator
 
 		internal double GetTotal(KeyValuePair<int, PlotBox> entry)
 		{
-			return entry.Value.GetUpperValue();
+			return entry.Value.Maximum();
 		}
 
 		internal double GetAverage(KeyValuePair<int, PlotBox> entry)
 		{
-			return entry.Value.GetLowerValue();
+			return entry.Value.Minimum();
 		}
 	}
 
@@ -205,9 +205,9 @@ internal sealed partial class ChartTooltipProvider : SeriesIndicator
 		{
 			// The page passes only when its index reaches Minimum and its depth is at most
 			// Maximum; both bounds are inclusive.
-			if (page.PageIndex() >= Minimum)
+			if (page.PageIndex >= Minimum)
 			{
-				return page.Depth() <= Maximum;
+				return page.Depth <= Maximum;
 			}
 			return false;
 		}
@@ -223,9 +223,9 @@ internal sealed partial class ChartTooltipProvider : SeriesIndicator
 		{
 			// Pages before the chart's first visible index are rejected, and the depth bound is
 			// inclusive.
-			if (page.PageIndex() >= ((SeriesIndicator)Owner).Chart.FirstVisibleIndex)
+			if (page.PageIndex >= ((SeriesIndicator)Owner).Chart.FirstVisibleIndex)
 			{
-				return page.Depth() <= Limit;
+				return page.Depth <= Limit;
 			}
 			return false;
 		}

@@ -57,7 +57,7 @@ namespace Charting
 				if (itemCount - range.Maximum < 2)
 				{
 					range.Maximum = itemCount - 1;
-					range.Minimum = pages[pages.Count - 1].PageIndex();
+					range.Minimum = pages[pages.Count - 1].PageIndex;
 				}
 				else
 				{
@@ -153,8 +153,8 @@ namespace Charting
 						if (box.Value == null)
 							continue;
 
-						min = OnFlatOpenPositionArgs.SelectMathResult(min, box.Value.GetLow(), 146, 162);
-						max = RectangleTool.ClampMax(max, box.Value.GetHigh(), 403, 'Ə');
+						min = OnFlatOpenPositionArgs.SelectMathResult(min, box.Value.Minimum(), 146, 162);
+						max = RectangleTool.ClampMax(max, box.Value.Maximum(), 403, 'Ə');
 					}
 				}
 			}

@@ -8,7 +8,6 @@ namespace Charting
 
     internal sealed partial class ChartTooltipProvider : SeriesIndicator
     {
-        private unvell.D2DLib.D2DRect TitleRect;
 
         public override bool ContainsRect(unvell.D2DLib.D2DGraphics g, unvell.D2DLib.D2DRect rect)
         {
@@ -78,8 +77,8 @@ namespace Charting
                 PlotBox box = page == null ? null : page.FindOldestPage();
                 if (box != null)
                 {
-                    DateTime startDate = box.GetStartDate();
-                    string resolvedLabelText = OnPanelsIndexesChangedArgs.FormatDate<string>(ref startDate, AverageTrueRangeIndicator.DisplayItemState.LookupString(7, null, 371910446), 'Ɗ', 456) as string;
+                    DateTime startDate = box.StartTime();
+                    string resolvedLabelText = OnPanelsIndexesChangedArgs.FormatDate(ref startDate, AverageTrueRangeIndicator.DisplayItemState.LookupString(7, null, 371910446), 'Ɗ', 456) as string;
                     // The label is inset 3 px on each side of its column. Adding the 3 back on
                     // line 87 recovers the column's left edge.
                     unvell.D2DLib.D2DRect labelRect = new unvell.D2DLib.D2DRect(columnLeft + 3f, rect.top, columnWidth - 6f, PlotBox.ScaleHeight(ref rect, 16, 43));

@@ -121,15 +121,15 @@ namespace Charting
 			items = visiblePages;
 
 			var summary = new ProfileSummary();
-			summary.VisibleCount = Chart.VisibleProfileCount;
-			summary.ScrollOffset = Chart.ScrollOffset;
-			summary.ScrollPosition = Chart.ScrollPosition;
-			summary.FirstPage = visiblePages.Select(DelegateCache.Instance.GetFirstKey).Min();
-			summary.LastPage = visiblePages.Select(DelegateCache.Instance.GetSecondKey).Max();
+			summary.SetStart(Chart.VisibleProfileCount);
+			summary.SetOffset(Chart.ScrollOffset);
+			summary.SetLower(Chart.ScrollPosition);
+			summary.SetUpper(visiblePages.Select(DelegateCache.Instance.GetFirstKey).Min());
+			summary.SetAnchor(visiblePages.Select(DelegateCache.Instance.GetSecondKey).Max());
 			Summary = summary;
 
 			float offset = 0f;
-			float width = Chart.ChartWidth - Chart.PriceAxisWidth - Chart.ChartMargin;
+			float width = Chart.PlotWidth - Chart.PriceAxisWidth - Chart.ChartMargin;
 
 			// When the info panel is shown, the profiles start 4 pixels right of it and the panel
 			// width is taken from the space they share.

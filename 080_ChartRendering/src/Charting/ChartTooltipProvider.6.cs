@@ -103,7 +103,7 @@ namespace Charting
       this.DrawInitialBalance(g, c, page, initialBalanceX, initialBalanceWidth, profileX, profileWidth, yByPrice);
       this.DrawValueArea(g, c, page, valueAreaX, valueAreaWidth, yByPrice);
       this.DrawPocLines(g, c, page, profileX, profileWidth, yByPrice);
-      if (page.IsLocked())
+      if (page.IsLocked)
         this.DrawLastPriceLine(g, c, page, profileX, profileWidth, Math.Min(lastY1, lastY2), lastX, yByPrice);
     }
   }

@@ -54,11 +54,11 @@ namespace Charting
 
             if (c.IsPOCLineVisible)
             {
-                Action(e.Volume(), "poc", D2DColor.FromGDIColor(c.POCColor));
+                Action(e.Volume, "poc", D2DColor.FromGDIColor(c.POCColor));
             }
             if (c.IsPOCVolumeLineVisible)
             {
-                Action(e.Score(), "vol", D2DColor.FromGDIColor(c.POCVolumeLineColor));
+                Action(e.Score, "vol", D2DColor.FromGDIColor(c.POCVolumeLineColor));
             }
         }
 
@@ -68,7 +68,7 @@ namespace Charting
         /// </summary>
         private void DrawLastPriceLine(D2DGraphics a, TPOParameters c, PageCache2 e, float f, float g, Single m, Single o, Dictionary<Double, Single> p)
         {
-            var sell_price = GetOrCacheValue(e.Open(), p);
+            var sell_price = GetOrCacheValue(e.Open, p);
 
             var color = D2DColor.FromGDIColor(c.ClosePriceColor);
             var after_Center_symbol = new D2DRect(f + g - o, sell_price - o * 0.5f, o, o);
@@ -99,7 +99,7 @@ namespace Charting
                 {
                     if (e.FindNewestPage() != null)
                     {
-                        min_x = e.FindNewestPage().GetAnchor().right;
+                        min_x = e.FindNewestPage().Bounds().right;
                         if (!DateTimeConversions.IsSignificantSingle(min_x))
                         {
                             min_x = 0;
@@ -107,7 +107,7 @@ namespace Charting
                     }
                 }
                 // Ends one pixel short of the marker so the line does not overdraw it.
-                a.DrawLine(min_x, center_symbol.y, after_Center_symbol.left - 1, center_symbol.y, c.LastPriceLineColor, c.LastPriceLineWidth, c.LastPriceLineStyle, 
+                a.DrawLine(min_x, center_symbol.y, after_Center_symbol.left - 1, center_symbol.y, D2DColor.FromGDIColor(c.LastPriceLineColor), c.LastPriceLineWidth, c.LastPriceLineStyle, 
                     D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null);
             }
         }
@@ -249,10 +249,10 @@ namespace Charting
                         // Rebuilding starts from the stored priority, the page index of the block
                         // left out of the cache, so that block is recomputed together with any
                         // newer ones.
-                        added = BuildTpoPeriodsFrom(c, a, cached.Priority, cached.Ratio);
+                        added = BuildAreas(c, a, cached.Priority, cached.Ratio);
                         break;
                     default:
-                        added = BuildAreas(c, a, cached.Priority, cached.Ratio);
+                        added = BuildTpoPeriodsFrom(c, a, cached.Priority, cached.Ratio);
                         break;
                 }
 
@@ -292,7 +292,7 @@ namespace Charting
             }
             // With a single block, no items are cached and the priority is that block's page
             // index.
-            state.Priority = result[result.Count - 1].PageIndex();
+            state.Priority = result[result.Count - 1].PageIndex;
             Layout.Source = state;
             return result;
         }

@@ -109,12 +109,12 @@ namespace Charting
             PageCache2 item = BuildProfile(list, startBar, indicator, parameters, step);
             if (item != null)
             {
-                item.IsLocked(true);
+                item.IsLocked = true;
                 result.Add(item);
             }
             else if (result.Count > 0)
             {
-                result[result.Count - 1].IsLocked(true);
+                result[result.Count - 1].IsLocked = true;
             }
             return result;
         }
@@ -201,12 +201,12 @@ namespace Charting
             PageCache2 item = BuildProfile(list, startBar, indicator, parameters, step);
             if (item != null)
             {
-                item.IsLocked(true);
+                item.IsLocked = true;
                 result.Add(item);
             }
             else if (result.Count > 0)
             {
-                result[result.Count - 1].IsLocked(true);
+                result[result.Count - 1].IsLocked = true;
             }
             return result;
         }

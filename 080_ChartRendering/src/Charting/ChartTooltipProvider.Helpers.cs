@@ -68,7 +68,7 @@ namespace Charting
                 // precision. The y position above still uses the unrounded price.
                 price = ChartUtilities.GetRoundedPrice<SymbolSelection>(this.DataSource.GetSecondaryColor().SymbolSelection, price, 146, 167);
                 object text = PriceHelpers.FormatPrice<SymbolSelection>(this.DataSource.GetSecondaryColor().SymbolSelection, price, 214, 144);
-                if (!RenkoParameters.IsEmptyString<string>(caption, 618, 557))
+                if (!RenkoParameters.IsEmptyString(caption, 618, 557))
                 {
                     text = VolumeOverlayParameters.FormatText<object, object, string>(TradesAndVolumesTotalCandleDisplayItemExtensions.ResolveText(typeof(VolumeByPriceTool.DelegateCache), 1, 1772198482), caption, (string)text, 975, 960);
                 }

@@ -87,7 +87,7 @@ namespace Charting
                         else
                             currentLeft = left + symbolSize.width * column;
 
-                        float top = GetOrCacheValue(innerPair.Value.PriceLevel(), priceCache);
+                        float top = GetOrCacheValue(innerPair.Value.Minimum(), priceCache);
 
                         // A price that maps to an infinite Y coordinate skips only this block.
                         if (StockChartDX.Resources.Cursors.IsInfiniteValue(top, 658, 645))
@@ -98,7 +98,7 @@ namespace Charting
                         if (ChartUtilities.IsInvalidValue(top, '}', 76))
                             break;
 
-                        float bottom = GetOrCacheValue(innerPair.Value.PriceLevelMax(), priceCache);
+                        float bottom = GetOrCacheValue(innerPair.Value.Maximum(), priceCache);
 
                         if (StockChartDX.Resources.Cursors.IsInfiniteValue(bottom, 694, 673) ||
                             ChartUtilities.IsInvalidValue(bottom, '1', 0))
@@ -117,7 +117,7 @@ namespace Charting
                         {
                             // The font is sized to fit the block, and the letter's measured size
                             // is received for the resize below.
-                            fontSize = Chart.TextFitter.FitFontSize(g, Chart, AreaSeriesRenderer3.GetRectSize(ref area, 395, 412), out symbolSize);
+                            fontSize = Chart.Crosshair.FitFontSize(g, Chart, AreaSeriesRenderer3.GetRectSize(ref area, 395, 412), out symbolSize);
 
                             if (fontSize > 0f)
                             {
@@ -136,7 +136,7 @@ namespace Charting
                         symbolSize = AreaSeriesRenderer3.GetRectSize(ref area, 16, 7);
                         // The bounds are stored with the block after any resize, so they match the
                         // rectangle that is drawn.
-                        innerPair.Value.SetBounds(area);
+                        innerPair.Value.Bounds(area);
 
                         StockChartDX.VolumeByPriceParameters.BarColoringEnumExtensions.FillRect<D2DGraphics>(g, area, innerPair.Value.FillColor(), 'ß', 132);
                         StockChartDX.AreaOpacityEnumExtensions.DrawRectangleStyled<D2DGraphics>(g, area, innerPair.Value.StrokeColor(), 1f,
@@ -163,11 +163,11 @@ namespace Charting
 
                         // The letters 'O' and '*' are drawn bold even when the chart font is
                         // regular.
-                        bool bold = innerPair.Value.Symbol() == 'O' ||
-                                    innerPair.Value.Symbol() == '*' ||
+                        bool bold = innerPair.Value.Marker() == 'O' ||
+                                    innerPair.Value.Marker() == '*' ||
                                     font.Bold;
 
-                        D2DWinFormExtensions.DrawText(g, new string(innerPair.Value.Symbol(), 1), Chart.ChartForeColor, font, area,
+                        D2DWinFormExtensions.DrawText(g, new string(innerPair.Value.Marker(), 1), Chart.ChartForeColor, font, area,
                             DWriteTextAlignment.Center, DWriteParagraphAlignment.Center,
                             bold ? DWriteFontWeight.Bold : DWriteFontWeight.Normal,
                             font.Italic ? DWriteFontStyle.Italic : DWriteFontStyle.Normal,

@@ -45,8 +45,8 @@ namespace Charting
 				D2DColor.FromArgb(170, 225, 90),
 				D2DColor.FromArgb(200, 255, 120)
 			};
-			PrimaryLabel = CandlesFootprintImbalanceAborptionParameters.ႤႤ(4, null, 1181158710);
-			AlternateLabel = CandlesFootprintImbalanceAborptionParameters.ႤႤ(4, null, 1181158671);
+			PrimaryLabel = CandlesFootprintImbalanceAborptionParameters.DecodeString(4, null, 1181158710);
+			AlternateLabel = CandlesFootprintImbalanceAborptionParameters.DecodeString(4, null, 1181158671);
 			DefaultFillPalette = new D2DColor[DefaultOutlinePalette.Length];
 			for (int i = 0; i < DefaultOutlinePalette.Length; i++)
 			{
@@ -72,8 +72,8 @@ namespace Charting
 			}
 			// Any periodicity other than minute, or minute bars coarser than ten minutes, forces a
 			// reload.
-			bool needsReload = selection.Periodicity != Periodicity.Minute;
-			needsReload |= selection.Periodicity == Periodicity.Minute && selection.Interval > 10;
+			bool needsReload = selection.Periodicity != Periodicity.Minutely;
+			needsReload |= selection.Periodicity == Periodicity.Minutely && selection.Interval > 10;
 			// Minute data of ten minutes or less still reloads when fewer than 5000 bars are
 			// loaded.
 			if (!needsReload && selection.BarsCount < 5000)
@@ -89,7 +89,7 @@ namespace Charting
 			ChartSelection reloadSelection = new ChartSelection(selection)
 			{
 				BarsCount = 5000,
-				Periodicity = Periodicity.Minute,
+				Periodicity = Periodicity.Minutely,
 				Interval = 5,
 				FilterData = false
 			};

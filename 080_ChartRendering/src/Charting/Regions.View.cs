@@ -56,32 +56,32 @@ namespace Charting
                     if (v.Value == null) continue;
                     // Levels with zero or negative volume would give empty or inverted bars and
                     // would still shift the column total, so they are skipped.
-                    if (v.Value.GetVolume() < double.Epsilon) continue;
+                    if (v.Value.Scale() < double.Epsilon) continue;
 
                     // Prices are turned into screen y through the shared cache, so repeated prices
                     // are only converted once per draw.
-                    var top = GetOrCacheValue(v.Value.GetHigh(), typicals);
+                    var top = GetOrCacheValue(v.Value.Maximum(), typicals);
                     if (Cursors.IsInfiniteValue(top, 255, 232)) continue;
                     if (ChartUtilities.IsInvalidValue(top, 'ɼ', 589)) continue;
-                    var bottom = GetOrCacheValue(v.Value.GetLow(), typicals);
+                    var bottom = GetOrCacheValue(v.Value.Minimum(), typicals);
                     if (Cursors.IsInfiniteValue(bottom, 358, 369)) continue;
                     if (ChartUtilities.IsInvalidValue(bottom, '̱', 768)) continue;
 
                     // Bar length is this price level's volume as a share of the largest bar value,
                     // scaled to the panel width; e.g. volume 500, max 2000, width 120 gives a
                     // 30-pixel bar.
-                    var volume = (float)(v.Value.GetVolume() / max * width);
+                    var volume = (float)(v.Value.Scale() / max * width);
                     // Each column keeps a running total of the lengths already drawn, so the next
                     // level in that column starts where the previous one ended and the bars stack
                     // outward.
-                    if (!totals.TryGetValue(v.Value.GetColumn(), out float max_volume))
+                    if (!totals.TryGetValue(v.Value.Position(), out float max_volume))
                     {
                         max_volume = 0;
                     }
                     // The column's entry is replaced rather than updated in place; removing a
                     // missing key is harmless, so the first level of a column also works.
-                    totals.Remove(v.Value.GetColumn());
-                    totals.Add(v.Value.GetColumn(), max_volume + volume);
+                    totals.Remove(v.Value.Position());
+                    totals.Add(v.Value.Position(), max_volume + volume);
 
                     // With w = -1 the stack grows leftward from the right edge, so ex ends up
                     // smaller than bx.
@@ -92,7 +92,7 @@ namespace Charting
                     bx = MathHelpers2.MinOf(bx, ex, '\u001A', 87);
                     // The drawn bounds are stored on the item, so they reflect the last draw of
                     // that item.
-                    v.Value.SetClipBounds(new D2DRect(bx, top, volume, bottom - top));
+                    v.Value.Viewport(new D2DRect(bx, top, volume, bottom - top));
                     VolumeByPriceParameters.BarColoringEnumExtensions.FillRect<D2DGraphics>(g, v.Value.ClipBounds(), v.Value.FillColor(), 'ű', 298);
                     g.DrawRectangle(v.Value.ClipBounds(), v.Value.StrokeColor(), 1, D2DDashStyle.Solid, D2DCapStyle.Flat, D2DCapStyle.Flat, D2DCapStyle.Round, D2DLineJoinStyle.Miter, null);
                 }
@@ -124,47 +124,47 @@ namespace Charting
             // an earlier one and the opening range ends on top.
             if (parameters.IsInitialBalance3Visible)
             {
-                if (stat.Selection() != null)
+                if (stat.Selection != null)
                 {
-                    if (Cursors.IsValidPriceValue(stat.Selection().Upper(), '\u0016', 20))
-                        if (Cursors.IsValidPriceValue(stat.Selection().Lower(), 'Ĺ', 315))
-                            DrawIB(stat.Selection().Upper(), stat.Selection().Lower(), AverageTrueRangeIndicator.ConvertColor(parameters.InitialBalance3Color, '\u0081', 176), !parameters.HideIBLabels);
+                    if (Cursors.IsValidPriceValue(stat.Selection.GetUpper(), '\u0016', 20))
+                        if (Cursors.IsValidPriceValue(stat.Selection.GetLower(), 'Ĺ', 315))
+                            DrawIB(stat.Selection.GetUpper(), stat.Selection.GetLower(), AverageTrueRangeIndicator.ConvertColor(parameters.InitialBalance3Color, '\u0081', 176), !parameters.HideIBLabels);
                 }
             }
             if (parameters.IsInitialBalance2Visible)
             {
-                if (stat.Leader() != null)
+                if (stat.Leader != null)
                 {
-                    if (Cursors.IsValidPriceValue(stat.Leader().Upper(), 'ĥ', 295))
-                        if (Cursors.IsValidPriceValue(stat.Leader().Lower(), 'W', 85))
-                            DrawIB(stat.Leader().Upper(), stat.Leader().Lower(), AverageTrueRangeIndicator.ConvertColor(parameters.InitialBalance2Color, 'Ƿ', 454), !parameters.HideIBLabels);
+                    if (Cursors.IsValidPriceValue(stat.Leader.GetUpper(), 'ĥ', 295))
+                        if (Cursors.IsValidPriceValue(stat.Leader.GetLower(), 'W', 85))
+                            DrawIB(stat.Leader.GetUpper(), stat.Leader.GetLower(), AverageTrueRangeIndicator.ConvertColor(parameters.InitialBalance2Color, 'Ƿ', 454), !parameters.HideIBLabels);
                 }
             }
             if (parameters.IsInitialBalance1Visible)
             {
-                if (stat.Anchor() != null)
+                if (stat.Anchor != null)
                 {
-                    if (Cursors.IsValidPriceValue(stat.Anchor().Upper(), '˫', 745))
-                        if (Cursors.IsValidPriceValue(stat.Anchor().Lower(), 'ĭ', 303))
-                            DrawIB(stat.Anchor().Upper(), stat.Anchor().Lower(), AverageTrueRangeIndicator.ConvertColor(parameters.InitialBalance1Color, 'ƒ', 419), !parameters.HideIBLabels);
+                    if (Cursors.IsValidPriceValue(stat.Anchor.GetUpper(), '˫', 745))
+                        if (Cursors.IsValidPriceValue(stat.Anchor.GetLower(), 'ĭ', 303))
+                            DrawIB(stat.Anchor.GetUpper(), stat.Anchor.GetLower(), AverageTrueRangeIndicator.ConvertColor(parameters.InitialBalance1Color, 'ƒ', 419), !parameters.HideIBLabels);
                 }
             }
             if (parameters.IsInitialBalanceVisible)
             {
-                if (stat.Extent() != null)
+                if (stat.Extent != null)
                 {
-                    if (Cursors.IsValidPriceValue(stat.Extent().Lower(), '̀', 834))
-                        if (Cursors.IsValidPriceValue(stat.Extent().Upper(), 'Ǐ', 461))
-                            DrawIB(stat.Extent().Upper(), stat.Extent().Lower(), AverageTrueRangeIndicator.ConvertColor(parameters.InitialBalanceColor, 'ĉ', 312), !parameters.HideIBLabels);
+                    if (Cursors.IsValidPriceValue(stat.Extent.GetLower(), '̀', 834))
+                        if (Cursors.IsValidPriceValue(stat.Extent.GetUpper(), 'Ǐ', 461))
+                            DrawIB(stat.Extent.GetUpper(), stat.Extent.GetLower(), AverageTrueRangeIndicator.ConvertColor(parameters.InitialBalanceColor, 'ĉ', 312), !parameters.HideIBLabels);
                 }
             }
             if (parameters.IsOpenRangeLineVisible)
             {
-                if (stat.Window() != null)
+                if (stat.Window != null)
                 {
-                    if (calneVo.Extensions.IsValidPrice(stat.Window().Upper()))
-                        if (calneVo.Extensions.IsValidPrice(stat.Window().Lower()))
-                            DrawIB(stat.Window().Upper(), stat.Window().Lower(), D2DColor.FromGDIColor(parameters.OpenRangeColor), false);
+                    if (calneVo.Extensions.IsValidPrice(stat.Window.GetUpper()))
+                        if (calneVo.Extensions.IsValidPrice(stat.Window.GetLower()))
+                            DrawIB(stat.Window.GetUpper(), stat.Window.GetLower(), D2DColor.FromGDIColor(parameters.OpenRangeColor), false);
                 }
             }
         }
@@ -190,21 +190,21 @@ namespace Charting
 
             if (parameters.IsValueAreaVisible)
             {
-                if (stat.Focus() != null)
+                if (stat.Focus != null)
                 {
-                    if (Cursors.IsValidPriceValue(stat.Focus().Upper(), 'Ǫ', 488))
-                        if (Cursors.IsValidPriceValue(stat.Focus().Lower(), '´', 182))
-                            DrawTVA(stat.Focus().Upper(), stat.Focus().Lower(), AverageTrueRangeIndicator.ConvertColor(parameters.ValueAreaColor, 'Í', 252));
+                    if (Cursors.IsValidPriceValue(stat.Focus.GetUpper(), 'Ǫ', 488))
+                        if (Cursors.IsValidPriceValue(stat.Focus.GetLower(), '´', 182))
+                            DrawTVA(stat.Focus.GetUpper(), stat.Focus.GetLower(), AverageTrueRangeIndicator.ConvertColor(parameters.ValueAreaColor, 'Í', 252));
                 }
             }
 
             if (parameters.IsValueAreaVolumeVisible)
             {
-                if (stat.Pivot() != null)
+                if (stat.Pivot != null)
                 {
-                    if (Cursors.IsValidPriceValue(stat.Pivot().Upper(), 'đ', 275))
-                        if (Cursors.IsValidPriceValue(stat.Pivot().Lower(), '̏', 781))
-                            DrawTVA(stat.Pivot().Upper(), stat.Pivot().Lower(), D2DColor.FromGDIColor(parameters.ValueAreaVolumeColor));
+                    if (Cursors.IsValidPriceValue(stat.Pivot.GetUpper(), 'đ', 275))
+                        if (Cursors.IsValidPriceValue(stat.Pivot.GetLower(), '̏', 781))
+                            DrawTVA(stat.Pivot.GetUpper(), stat.Pivot.GetLower(), D2DColor.FromGDIColor(parameters.ValueAreaVolumeColor));
                 }
             }
         }

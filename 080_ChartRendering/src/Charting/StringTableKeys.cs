@@ -19,9 +19,15 @@ namespace Charting
         internal sealed class SortKeyCache { }
     }
 
+    internal sealed class VolumeByPriceTool
+    {
+        internal sealed class DelegateCache { }
+    }
+
     internal static class ChartTypes
     {
         internal enum SideKind { }
+        internal enum TpoTexts { }
     }
 
     internal sealed class ႳႥႥ { }

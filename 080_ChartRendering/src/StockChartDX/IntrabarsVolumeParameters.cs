@@ -91,6 +91,8 @@ namespace StockChartDX
         /// </summary>
         public static class GroupingTimeFrameEnumExtensions
         {
+            internal static void SetRectWidth(ref unvell.D2DLib.D2DRect rect, float width, int key1, char key2) => rect.Width = width;
+
             /// <summary>
             /// Translate to NON-localized user visible text
             /// </summary>

@@ -64,10 +64,11 @@ namespace StockChartDX
 
         internal string MainSymbol => Symbol;
         internal string SymbolName => Symbol;
-        internal string InstrumentSymbol => Symbol;
         internal string ChartStyleName => Symbol;
         internal string ColorSchemeName => Symbol;
         internal string StyleName => Symbol;
+        // the name of the series the bar colours are given for, as ImbalanceSeries reads it
+        internal string InstrumentSymbol => StatusText;
 
         internal Dictionary<PriceStyleEnum, PriceStyleParameters> PriceStyleSettings => priceStyleParameters;
         internal Dictionary<PriceStyleEnum, PriceStyleParameters> ChartStyleParameters => priceStyleParameters;
@@ -132,6 +133,13 @@ namespace StockChartDX
         internal int ColumnCount { get => plottedColumns; set => plottedColumns = value; }
         internal int PlottedBarsCount { get => plottedColumns; set => plottedColumns = value; }
         internal int BoxCount { get => plottedColumns; set => plottedColumns = value; }
+
+        // the TPO style: the visible bar range its profiles are taken from, the x of each bar by
+        // the profile that holds it, and the number of profiles laid out
+        internal int ScrollPosition { get => LastIndex; set => LastIndex = value; }
+        internal int ScrollOffset { get => FirstVisibleIndex; set => FirstVisibleIndex = value; }
+        internal SortedDictionary<int, double> ProfilePositions => priceLevels;
+        internal int VisibleProfileCount { get => plottedColumns; set => plottedColumns = value; }
 
         // the space kept right of the last bar, as the other renderers subtract it
         internal int LeftScaleWidth => chartHeight;
