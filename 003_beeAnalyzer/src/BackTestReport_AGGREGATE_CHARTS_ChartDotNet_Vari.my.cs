@@ -8,7 +8,7 @@ public partial class BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari : BackTest
 	/// Chart label tied to a month number; the constructor always starts a new label with both
 	/// flags cleared, so callers set them afterwards.
 	/// </summary>
-	public class TagPerPoints
+	public partial class TagPerPoints
 	{
 		private string testo;
 

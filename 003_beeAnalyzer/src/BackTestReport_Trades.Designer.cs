@@ -5,25 +5,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
-using fenviLin.Backtest._Log;
-using fenviLin.Backtest.Report_.Sub_Reports_;
-using fenviLin.GlobalObjects.Operands;
-using fenviLin.NodeFunctions;
-using fenviLin.NodeFunctions.MarketRegimes._2__Marketregime_NEW;
-using fenviLin.Reporting.Charts;
-using fenviLin.Reporting.Items.Utility;
-using fenviLin.Reporting.TableComponent;
-using fenviLin.Reporting.Timeranges.Scheduled;
-using fenviLin.Reporting.Timeranges.Scheduled.Cell;
-using fenviLin.Reporting.Timeranges.Scheduled.Columns;
-using fenviLin.Reporting.Timeranges.Scheduled.Columns.TWR;
-using fenviLin.Reporting.Timeranges.Scheduled.SuperGrid;
-using fenviLin.Reporting.Timeranges.Scheduled.UI_Controller;
-using fenviLin.Reporting.Timeranges.Scheduled.UI_Grid;
-using fenviLin.Reporting.Timeranges.Scheduled.UI_Label;
-using fenviLin.Reporting.Timeranges.Scheduled.UI_Labels_;
-using fenviLin.Services;
-using beeUI.Main_UI.Config.Analyzer.Common.Ranking;
 using beeUI.Resources;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
@@ -32,9 +13,6 @@ using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.Instrumentation;
 using Nevron.UI.WinForm.Controls;
 using beeAnalyzer.My;
-using fenviLin.Backtest.Report_;
-using fenviLin.Reporting.HTML;
-using fenviLin.Resources;
 
 namespace beeAnalyzer
 {

@@ -1,11 +1,9 @@
 using fenviLin;
 using calneVo;
-using beeScripts.Interfaces;
 using beeUI;
 using DevComponents.AdvTree;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Ribbon;
-using Nevron.UI.Adapter;
 using Nevron.UI.WinForm.Controls;
 using System.Windows.Forms;
 
@@ -16,7 +14,7 @@ namespace beeAnalyzer
     /// Tree node whose child nodes, at fixed positions, open the summary, trades and chart reports
     /// of one strategy.
     /// </summary>
-    public class MyNTreeNode_RootSignal : MyNTreeNode
+    public partial class MyNTreeNode_RootSignal : MyNTreeNode
 
     {
 

@@ -313,9 +313,7 @@ namespace beeTheoreticals
                 return (TheoreticalCurve)null;
             using (MemoryStream memoryStream = new MemoryStream())
             {
-                // This copies everything left in the base stream, not just this curve's block. The
-                // reader ends up at the end of its stream.
-                br.BaseStream.CopyTo((Stream)memoryStream);
+                br.Read(memoryStream);
                 memoryStream.Seek(0L, SeekOrigin.Begin);
                 using (BinaryReader binaryReader = new BinaryReader((Stream)memoryStream))
                 {

@@ -51,7 +51,7 @@ internal sealed class DataHelper
         where T0 : beeUI.beeSuperGrid
         where T2 : GridRow
     {
-        return grid.GetStringCell(row, column);
+        return grid.GetCell(row, column)?.Value?.ToString();
     }
 
     internal static void SetAlignment<T0>(T0 style, System.Drawing.StringAlignment alignment, short key1, int key2) where T0 : ItemStyle
@@ -182,7 +182,7 @@ internal sealed class DataHelper
         where T0 : System.IO.BinaryWriter
         where T1 : DataFeed.SymbolSelection
     {
-        DataFeed.SerializationSupport.Write(writer, selection);
+        OrderEntry.Utils.WriteSymbolSelection(writer, selection);
     }
 
     internal static void SetTextLineAlignment<T0>(T0 style, eStyleTextAlignment alignment, char key1, char key2) where T0 : ElementStyle

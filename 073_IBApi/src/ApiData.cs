@@ -347,6 +347,10 @@ namespace IBApi
         public double LowEdge { get; set; }
         public double Increment { get; set; }
 
+        public PriceIncrement()
+        {
+        }
+
         public PriceIncrement(double lowEdge, double increment)
         {
             LowEdge = lowEdge;

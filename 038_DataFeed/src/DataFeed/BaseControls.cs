@@ -30,6 +30,24 @@ namespace DataFeed
     /// </summary>
     public partial class ctlInfoFutureBlock : UserControl
     {
+        /// <summary>The future the block shows (set by its owner before the feed fills it).</summary>
+        public FuturesSymbol Symbol;
+
+        /// <summary>The block's title and the height its content needs; each feed adds the rows it fills.</summary>
+        public string Title = string.Empty;
+        public int IdealHeight;
+
+        public TextBox txtSymbol = new TextBox(), txt6 = new TextBox(), txt7 = new TextBox(), txt8 = new TextBox(), txt9 = new TextBox(), txt10 = new TextBox();
+        public Label label6 = new Label(), label7 = new Label(), label8 = new Label(), label9 = new Label(), label10 = new Label();
+
+        public ctlInfoFutureBlock()
+        {
+            var table = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, AutoScroll = true };
+            table.Controls.AddRange(new Control[] { new Label(), txtSymbol, label6, txt6, label7, txt7, label8, txt8, label9, txt9, label10, txt10 });
+            foreach (Control c in new Control[] { label6, label7, label8, label9, label10, txt6, txt7, txt8, txt9, txt10 })
+                c.Visible = false;
+            Controls.Add(table);
+        }
     }
 
     /// <summary>

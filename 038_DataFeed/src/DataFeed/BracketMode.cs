@@ -8,4 +8,6 @@ public enum BracketMode
     Price = 0,
     Amount = 1,
     None = 2,
+    FixedStep = 3,
+    Quote = 4,
 }

@@ -8,7 +8,10 @@ namespace DataFeed {
 	public enum OptionSeries {
 		CALL = 'C',
 		PUT = 'P',
-		NONE = 'N'
+		NONE = 'N',
+		// Set by the IB feed on futures option chains from the trading class: weekly or monthly series.
+		opmWeekly = 'W',
+		opmMonthly = 'M'
 	}
 
     public enum OptionClass {
@@ -176,7 +179,8 @@ namespace DataFeed {
 
     public enum OptionsChainDownloadMode {
        REGULAR,
-       FAST
+       FAST,
+       TWS_CONTRACT_DETAILS
     }
 
 	/// <summary>
@@ -187,7 +191,11 @@ namespace DataFeed {
 		IGNORE_CACHE = 1,
 		INCLUDE_LEAPS = 2,
 		FORCE_FAST_DOWNLOAD = 4,
-		AVOID_UI = 8
+		AVOID_UI = 8,
+		Default = 0,
+		ShowCboeButton = 16,
+		IsOnlyCloseOptionDownload = 32,
+		UseRemoteCache = 64
 	}
 
     /// <summary>
@@ -219,7 +227,10 @@ namespace DataFeed {
 		LIMIT,
 		STOP,
 		MARKET,
-		StopLimit
+		StopLimit,
+		OTC_LMT,
+		OTC_STP,
+		OTC_PASSIVE
 	}
 
 	public enum TradeLimitPrice {
@@ -308,7 +319,10 @@ namespace DataFeed {
 		Second = -4,
 		Range = -5,
 		TickByTick = -6,
-		EOD = 6
+		EOD = 6,
+		// Bars of a fixed volume (intraday) and of a day's volume; the IB feed builds them from minute bars.
+		Volume = -7,
+		DailyVolume = 7
 	}
 
 	/// <summary>
@@ -319,7 +333,9 @@ namespace DataFeed {
 		CONNECTED = 1,
 		DELAYED = 2,
         NOT_CONNECTED = 3,
-        ALREADY_IN_USE = 4
+        ALREADY_IN_USE = 4,
+        Pending = 5,
+        NoContent = 6
 	}
 	
 	/// <summary>

@@ -81,6 +81,9 @@ namespace DataFeed
             set { guaranteed = value; }
         }
 
+        /// <summary>A spread the exchange lists itself: two or more legs, all futures of one symbol on one exchange.</summary>
+        public bool IsIntradaySpreadSymbols => Count > 1 && Keys.All(s => s.SecurityType == "FUT" && s.Symbol == Keys.First().Symbol && s.Exchange == Keys.First().Exchange);
+
         public MultiLegSymbol() : base()
         {
         }

@@ -333,6 +333,12 @@ namespace DataFeed
 
 		public bool SmartExchangeCombo { get; set; } = true;
 
+		/// <summary>Routed by the broker's smart router rather than to one exchange.</summary>
+		public bool IsSmartRouted => string.Equals( Exchange, "SMART", StringComparison.OrdinalIgnoreCase );
+
+		/// <summary>Has an expiry (not the unset 1970/MinValue dates) that lies before today.</summary>
+		public bool IsExpired => Expiry != DateTime.MinValue && Expiry.Year != 1970 && Expiry.Date < DateTime.Today;
+
 		public OptionClass? OptionExerciseStyle { get; set; } = null;
 
 		public OptionCalcMethod? OptionCalcMethod { get; set; } = null;

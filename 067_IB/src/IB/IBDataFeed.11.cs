@@ -221,7 +221,7 @@ namespace IB
                 SymbolSelection? ss = pair.Value;
                 if (ss == null) continue;
 
-                ss = SymbolSelection.Create(ss);
+                ss = ss.CreateCopy();
                 if (ss == null) continue;
 
                 data.tempSubscribersMap.AddOrUpdate(pair.Key, ss, (_, _) => ss!);

@@ -74,7 +74,7 @@ namespace IB
                     SymbolSelection s = GetSymbolSelectionFromContract(c, ContractID, true);
                     if (s == null) continue;
                     s.BrokerOrderParameters = parameters;
-                    if (Selection.CompareTo(s) != 0) continue;
+                    if (CompareOrderSymbols(Selection, s) != 0) continue;
                     var da = p.Value;
 
                     return da;
@@ -93,7 +93,7 @@ namespace IB
             ThreadPool.QueueUserWorkItem(delegate
             {
                 var r = this.GetOpenPositionBySymbol(Selection);
-                onCompleted(id, r);
+                onCompleted(this, id, r);
             });
 
             return id;
@@ -105,7 +105,7 @@ namespace IB
 
             ThreadPool.QueueUserWorkItem(delegate
             {
-                onCompleted(id, Error.PORTFOLIO_UNDEFINED, this.portfolio.Values.ToList());
+                onCompleted(this, id, new ConcurrentDictionary<SymbolSelection, OpenPosition>(GetSymbolsWithOpenPosition().Distinct().ToDictionary(s => s, s => GetOpenPositionBySymbol(s))));
             });
 
             return id;

@@ -41,7 +41,7 @@ namespace IB
                     // Only RealMarketOrder instances take the edited request. Any other kind ends
                     // with a failure that has an empty message.
                     if (oldNotify is RealMarketOrder)
-                        originalRequest = frm.Request();
+                        originalRequest = frm.Result;
                     else
                     {
                         OnComplete?.Invoke(false, null, Guid.Empty, string.Empty);
@@ -102,7 +102,7 @@ namespace IB
                     // completion callback stores the request first and then raises the flag.
                     parentControl.Invoke(new MethodInvoker(() =>
                     {
-                        editControl = parentControl.CreateControlWithPosition(parentPosition);
+                        editControl = parentControl.CreateControlWithPosition(parentPosition, this);
                         editControl.OrderPropertiesPopulated();
                         (editControl as dynamic).OnModifyOrderComplete = new Action<OrderRequest>((modifiedRequest) =>
                         {
@@ -148,11 +148,11 @@ namespace IB
             while (true)
             {
                 if (slRequest == null || tpRequest == null) { Error = "Both Target Profit and Stop Loss Orders are required in order to place an OCO order."; break; }
-                if (!PrepareOrder(slRequest, out slOrder, out Error)) { Logging.Instance.Log(nameof(PlaceTakeProfitStopLoss), Error); break; }
-                if (!PrepareOrder(tpRequest, out tpOrder, out Error)) { Logging.Instance.Log(nameof(PlaceTakeProfitStopLoss), Error); break; }
+                if (!PrepareOrder(slRequest, out slOrder, out Error)) { Logger.DFIB.Error(nameof(PlaceTakeProfitStopLoss) + ": " + Error); break; }
+                if (!PrepareOrder(tpRequest, out tpOrder, out Error)) { Logger.DFIB.Error(nameof(PlaceTakeProfitStopLoss) + ": " + Error); break; }
 
-                slOrder.PrepareBracketOrder(BracketOrderType.TakeProfit);
-                tpOrder.PrepareBracketOrder(BracketOrderType.StopLoss);
+                slOrder.BracketOrderType = BracketOrderType.StopLoss;
+                tpOrder.BracketOrderType = BracketOrderType.TakeProfit;
 
                 // Each order lists the other as its OCO partner, mapped to this feed. An existing
                 // entry keeps its current value.
@@ -211,7 +211,7 @@ namespace IB
             OrderRequest Request = new OrderRequest();
             DriverFactory.AssignMinimumPropertiesToOrderRequest(Request, Selection);
             Request.Quantity = Math.Abs(Quantity);
-            Request.BrokerOrderType = BrokerOrderType.Market.ToString();
+            Request.BrokerOrderType = Resources.ResourceBatch.Market;
             Request.ExpirationDate = DateTime.Now;
 
             Request.GenericOrderType = OrderType.MARKET;

@@ -109,10 +109,10 @@ namespace IB
             // order is in m_orderMap and still pending.
             foreach (var kvp in m_orderRequests)
             {
-                if (!(kvp.Value is MultiLegOrderRequest request) || request?.Components == null)
+                if (!(kvp.Value is MultiLegOrderRequest request) || request?.MultiLeg == null)
                     continue;
 
-                foreach (var pair in request.Components)
+                foreach (var pair in request.MultiLeg)
                 {
                     if (SymbolSelectionFile.CompareSymbolSelections(symbol, pair.Key, 242, 226) != 0)
                         continue;
@@ -159,7 +159,7 @@ namespace IB
             // nextValidId seeds.
             var reqID = m_OrderID++;
 
-            Contract contract = GetContract(Request.References.Item1, false);
+            Contract contract = GetContract(Request.SymbolSelection, false);
             Order order = GetOrder(Request);
 
             if (contract == null || order == null)

@@ -36,7 +36,7 @@ namespace IB
                         return;
                 }
 
-                if (contract.SecType == MarketConnectionBase.AvaTradeUnderlyingIndicator)
+                if (contract.SecType == "BAG")
                 {
                     // The combo execution only registers its order id (the value 0 is unused, and
                     // an existing entry is kept). Leg executions of that id pass the check below
@@ -69,7 +69,7 @@ namespace IB
                     if (multiLeg == null)
                         continue;
 
-                    if (multiLeg.Legs == null)
+                    if (multiLeg.MultiLeg == null)
                         continue;
 
                     market = order;
@@ -88,7 +88,7 @@ namespace IB
 
                 // Key per order, leg symbol and account, so each leg keeps its own notification
                 // across repeated executions.
-                string key = string.Format("{0}@{1}@{2}", execution.OrderId, symbol.EniyamSymbol, execution.AcctNumber);
+                string key = string.Format("{0}@{1}@{2}", execution.OrderId, symbol.Identifier, execution.AcctNumber);
 
                 SingleRealMarketOrder notif;
                 if (!m_multiLegExecDetailsOrders.TryGetValue(key, out notif))
@@ -111,7 +111,7 @@ namespace IB
                     double legValue = double.NaN;
                     // A leg missing from multi.Legs leaves legValue as NaN, which the price check
                     // below rejects.
-                    var leg = multi.Legs.FirstOrDefault(s => s.Key == symbol);
+                    var leg = multi.MultiLeg.FirstOrDefault(s => s.Key == symbol);
                     if (leg.Key != null)
                         legValue = leg.Value;
 

@@ -33,11 +33,11 @@ namespace IB
             DownloadAndMergeContractsCache();
             ReadContractsCache();
             m_contractsCacheReady.Value = true;
-            Logger.DFIB.Write(ctlBookSettings.DecryptString(7, 1650086172, null), Logger.Priority.Medium);
+            Logger.DFIB.Info(ctlBookSettings.DecryptString(7, 1650086172, null));
             uploader.actUpload = null;
             uploader.actUpload = new Action(uploader.UploadCachedContracts);
             // The first upload of cached contracts is delayed by 600000 ms, which is ten minutes.
-            frmCustomFilterExpiries.RunDelayed(600000, uploader.actUpload);
+            DelayedActions.AddAction(600000, uploader.actUpload);
 
             // A null slot means no request of that kind is held. The loop dequeues a new request
             // of a kind only while its slot is null.
@@ -108,7 +108,7 @@ namespace IB
                                     }
                                 }
 
-                                Logger.DFIB.Write(string.Concat(req.RequestId.ToString(), " -> reqSecDefOptParams: ", req.Contract.Symbol, " | ", secType, " | ", exchange, " | switching to UnderlyingContractId: ", req.UnderlyingContractId.ToString()), Logger.Priority.Medium);
+                                Logger.DFIB.Info(string.Concat(req.RequestId.ToString(), " -> reqSecDefOptParams: ", req.Contract.Symbol, " | ", secType, " | ", exchange, " | switching to UnderlyingContractId: ", req.UnderlyingContractId.ToString()));
                                 m_clientSender?.EnqueueAccountSummary(req.RequestId, req.Contract.Symbol, exchange, secType, req.UnderlyingContractId);
                             }
                             else

@@ -158,7 +158,7 @@ namespace IB
             // A missing or empty selection returns before the progress form is shown.
             if (state.lista == null || state.lista.Selections == null || state.lista.Selections.Count < 1) return;
 
-            state.selectionFilter = new ProgressForm();
+            state.selectionFilter = CreateContractsCacheProgress();
             state.selectionFilter.Show();
 
             // Preloading runs on the thread pool after the form is shown on the calling thread.

@@ -220,7 +220,7 @@ namespace IB
             xq.Tag = Request.Tag;
             ((RealMarketOrder)xq).FilledPrice = 0d;
             ((RealMarketOrder)xq).RequestQuantity = 0d;
-            ((RealMarketOrder)xq).OrderID = orderId.ToString() + ctlBookSettings.DecryptString(1, 1650087688, null);
+            ((SingleRealMarketOrder)xq).OrderID = orderId.ToString() + ctlBookSettings.DecryptString(1, 1650087688, null);
             ((RealMarketOrder)xq).RequestSide = Request.Side;
             ((RealMarketOrder)xq).RequestQuantity = Request.Quantity;
             ((RealMarketOrder)xq).RequestDateTime = DateTime.Now;
@@ -250,11 +250,11 @@ namespace IB
                 }
             }
 
-            if (((RealMarketOrder)notification).BrokerParameters == (BrokerOrderParameters)null)
+            if (((SingleRealMarketOrder)notification).BrokerParameters == (BrokerOrderParameters)null)
             {
-              ((RealMarketOrder)notification).BrokerParameters = (BrokerOrderParameters)new IBDataFeed.IBBrokerOrderParameters();
+              ((SingleRealMarketOrder)notification).BrokerParameters = (BrokerOrderParameters)new IBDataFeed.IBBrokerOrderParameters();
             }
-            ((RealMarketOrder)notification).BrokerParameters.Account = Account;
+            ((SingleRealMarketOrder)notification).BrokerParameters.Account = Account;
             OrderStatusNotificationHandler ya = orderStatusHandler;
             // With no handler attached the order is still reported as prepared.
             if (ya == null)

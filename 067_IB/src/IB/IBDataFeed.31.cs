@@ -68,8 +68,8 @@ namespace IB
             }
             // A combo without guaranteed execution goes out only when the dialog returns 100. Any
             // other answer rejects the order and reports the rejection.
-            if (!Request.MultiLeg.IsGuaranteed &&
-                ShowTaskDialogAndGetResult(
+            if (!Request.MultiLeg.Guaranteed &&
+                beeUI.beeDialogs.ShowTaskDialog(
                     ResourceBatch.LocalizedText33,
                     ResourceBatch.LocalizedText31,
                     new[] { ResourceBatch.LocalizedText35, ResourceBatch.LocalizedText32 },
@@ -194,7 +194,7 @@ namespace IB
             var orderType = new StringBuilder();
             orderType.Append(Request.BrokerOrderType);
 
-            if (!Request.UseBrackets)
+            if (!Request.HasBrackets)
                 return orderType.ToString();
 
             // Quote-mode levels are formatted with the currency symbol of the first leg whose
@@ -294,7 +294,7 @@ namespace IB
                     return false;
                 }
 
-                editContext.Request = form.Request as MultiLegOrderRequest;
+                editContext.Request = form.Result as MultiLegOrderRequest;
             }
 
             if (editContext.Request != null)

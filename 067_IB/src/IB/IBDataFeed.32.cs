@@ -80,7 +80,7 @@ namespace IB
                 {
                     // The previous order is cancelled only after the replacement is placed, so a
                     // failed placement leaves the original order live.
-                    if (PlaceOrder(ctl.Request, out string ExecutionError))
+                    if (PlaceOrder(ctl.Request, out Guid _, out string ExecutionError))
                     {
                         CancelOrder(PreviousOrderID, out string CancelError);
                     }
@@ -193,7 +193,7 @@ namespace IB
             int requestID = m_OrderID++;
 
             // The contract is built from the first matched symbol's key only.
-            Contract multilegContract = GetMultiLegContract(Request.MatchSymbols?.FirstOrDefault().Key);
+            Contract multilegContract = GetMultiLegContract(Request.MultiLeg);
             if (multilegContract == null)
                 return null;
 

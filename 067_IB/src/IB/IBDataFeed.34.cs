@@ -48,7 +48,7 @@ namespace IB
                 // SingleRealMarketOrder.
                 if (!(RealMarketOrder.Notifications.FirstOrDefault(o => o.Key == PreviousOrderID).Value is SingleRealMarketOrder MainQuoteParent))
                 {
-                    Error = string.Format(Strings.PrevOrderNotFound, PreviousOrderID.ToString());
+                    Error = string.Format(Resources.ResourceBatch.Previous_order_not_found, PreviousOrderID.ToString());
 
                     return false;
                 }
@@ -62,7 +62,7 @@ namespace IB
 
                 if (MainQuoteParent.Status == OrderStatus.Filled)
                 {
-                    Error = string.Format(Strings.PrevOrderNotFound, PreviousOrderID.ToString());
+                    Error = string.Format(Resources.ResourceBatch.Previous_order_not_found, PreviousOrderID.ToString());
                     Logger.DFIB.Error(Error);
 
                     return false;
@@ -206,7 +206,7 @@ namespace IB
 
                 OrderID = newParentOrder.ID;
 
-                if (!this.SetChildOrders(MainQuoteParent, newParentOrder))
+                if (!SingleRealMarketOrder.EditOrder(this, MainQuoteParent, newParentOrder))
                 {
                     return false;
                 }

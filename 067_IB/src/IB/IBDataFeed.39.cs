@@ -184,7 +184,7 @@ namespace IB
                         continue;
                     }
 
-                    contract.BrokerOrderParameters = (BrokerOrderParameters)item.BrokerParameters.Clone();
+                    contract.BrokerOrderParameters = (BrokerOrderParameters)item.BrokerParameters.CreateCopy();
 
                     // Same account_conId format as the PnL request keys, so PnL updates land on
                     // this position.
@@ -213,7 +213,7 @@ namespace IB
 
                     if (changed)
                     {
-                        Logger.DFIB.DebugFormat("Position updated: {0}, account {1}, quantity {2}, average price {3}, contract {4}", contract.Text, contract.BrokerOrderParameters == null ? "" : contract.BrokerOrderParameters.AccountString, item.Quantity.ToString("", CultureInfo.InvariantCulture), item.AveragePrice.ToString(CultureInfo.InvariantCulture), ContractToString(posData.Instrument, false, true));
+                        Logger.DFIB.DebugFormat("Position updated: {0}, account {1}, quantity {2}, average price {3}, contract {4}", contract.ToString(), contract.BrokerOrderParameters == null ? "" : contract.BrokerOrderParameters.AccountString, item.Quantity.ToString("", CultureInfo.InvariantCulture), item.AveragePrice.ToString(CultureInfo.InvariantCulture), ContractToString(posData.Instrument, false, true));
                         //OpenPosition updated
                         FirePortfolioChanged(contract, item.Quantity, item.AveragePrice, prevOpenPosition);
                     }

@@ -155,7 +155,7 @@ namespace IB
                     acceptedSelectionItem.PriceMagnifier = contractDetails.PriceMagnifier;
                     // A magnifier of 0 is replaced by 1.
                     if (acceptedSelectionItem.PriceMagnifier == 0) acceptedSelectionItem.PriceMagnifier = 1;
-                    acceptedSelectionItem.Category = selection.OptionsData.IB_Symbol.Category;
+                    acceptedSelectionItem.CategoryID = selection.OptionsData.IB_Symbol.CategoryID;
 
                     OptionChainElement optionChainItem = new OptionChainElement
                     {

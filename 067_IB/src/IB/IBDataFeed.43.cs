@@ -238,7 +238,7 @@ namespace IB
 
             // Expired options are pruned first, so the exchanges come only from contracts still in
             // the chain.
-            chain.PruneExpiredOptions();
+            chain.RemoveExpiredOptions();
             
             List<OptionChainElement> theList = chain.GetElementsAsList();
 

@@ -126,7 +126,7 @@ namespace IB
                 if (o.Symbol.TicksMap != null)
                     return;
                 if (maps.TryGetValue(o.Symbol.TradingClass, out var t))
-                    o.Symbol.TicksMap = t;
+                    o.Symbol.SetTicksMap(t);
             });
         }
 

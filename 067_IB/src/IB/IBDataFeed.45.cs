@@ -52,8 +52,8 @@ namespace IB
                     OptionChain chain = null;
                     try
                     {
-                        string cacheKey = OptionChainSelectionSnapshot.ApplyStringOperation(
-                            OptionChainSelectionSnapshot.ApplyStringOperation(cacheFileName));
+                        string cacheKey = System.Web.HttpUtility.UrlEncode(
+                            Path.GetFileNameWithoutExtension(cacheFileName));
 
                         // First check the remote cache.
                         string tmpRemoteFile = string.Format(

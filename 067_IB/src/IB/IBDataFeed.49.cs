@@ -363,7 +363,7 @@ namespace IB
 
             internal void OnSubmitEdit(object ss, EventArgs ee)
             {
-                editedRequest = EditControl.GetOrderRequest() as MultiLegOrderRequest;
+                editedRequest = EditControl.Result as MultiLegOrderRequest;
                 editComplete.Value = true;
             }
 

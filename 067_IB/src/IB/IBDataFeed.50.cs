@@ -178,7 +178,7 @@ namespace IB
                     return;
                 // The tick list string is passed through unchanged. A null sender skips the
                 // request silently.
-                Feed.m_clientSender?.RequestMarketData(this.Subscriber.id, _contract, "100,101,104,107,318,356,387", false, false, null);
+                Feed.m_clientSender?.EnqueueMarketData(this.Subscriber.id, _contract, "100,101,104,107,318,356,387", false, false, null);
             }
         }
 
@@ -192,7 +192,7 @@ namespace IB
             {
                 // Not guarded: an exception from GetContract reaches the caller.
                 Contract contract = GetContract(Selection, false);
-                Feed.m_clientSender?.RequestMarketDepth(subscriber.id, contract, subscriber.NumRows, false, null);
+                Feed.m_clientSender?.EnqueueMarketDepth(subscriber.id, contract, subscriber.NumRows, false, null);
             }
         }
 

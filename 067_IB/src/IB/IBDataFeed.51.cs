@@ -68,7 +68,7 @@ namespace IB
                     // setting is absent.
                     var errorMessage = $"Upload du cache {fileName2} sur le serveur ({url})";
 
-                    Logger.Instance.Error(errorMessage, ex);
+                    Logger.DFIB.Error(errorMessage, ex);
                 }
 
                 finally
@@ -150,7 +150,7 @@ namespace IB
                     if (symbolSel.PriceMagnifier == 0)
                         symbolSel.PriceMagnifier = 1;
 
-                    symbolSel.IsSmartExchangeCombo = selection.OptionsData.IB_Symbol.IsSmartExchangeCombo;
+                    symbolSel.SmartExchangeCombo = selection.OptionsData.IB_Symbol.SmartExchangeCombo;
 
                     var optionElement = new OptionChainElement
                     {

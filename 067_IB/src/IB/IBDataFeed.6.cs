@@ -166,7 +166,7 @@ VALUES (@conid,@lmdate,@days)
                 // The window is created on the active form's UI thread. ShowDialog is queued with
                 // BeginInvoke because it blocks until closed, which lets this thread go on with
                 // the download.
-                owner = ShellForm.GetActiveForm();
+                owner = Form.ActiveForm;
                 if (owner != null)
                 {
                     owner.Invoke(new MethodInvoker(delegate

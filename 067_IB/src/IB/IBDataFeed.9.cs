@@ -21,7 +21,7 @@ namespace IB
         public bool Login(LoginControl ctl)
         {
             // Rejected before any socket or thread is created.
-            if (SymbolSelectionFile.HasUserPermission(UserPermissions.AlwaysUsesSplit, 912, 910))
+            if (SymbolSelectionFile.HasUserPermission(UserPermissions.FENDETIX_ONLY, 912, 910))
             {
                 string error = ResourceBatch.LocalizedText36;
                 Logger.DFIB.Error(error);

@@ -159,6 +159,13 @@ namespace IB
 
         [UserScopedSetting, DefaultSettingValue("True")]
         public bool NeedSettingsUpdate { get => (bool)this[nameof(NeedSettingsUpdate)]; set => this[nameof(NeedSettingsUpdate)] = value; }
+
+        [UserScopedSetting, DefaultSettingValue("False")]
+        public bool AllowOutsideRth { get => (bool)this[nameof(AllowOutsideRth)]; set => this[nameof(AllowOutsideRth)] = value; }
+
+        /// <summary>How futures chains are downloaded: 1 = one contract details request per chain.</summary>
+        [UserScopedSetting, DefaultSettingValue("0")]
+        public int FutureChainMode { get => (int)this[nameof(FutureChainMode)]; set => this[nameof(FutureChainMode)] = value; }
     }
 
     /// <summary>Marker written in place of a symbol or exchange that the contract id cache keeps no entry for.</summary>
@@ -172,7 +179,7 @@ namespace IB
 namespace OrderEntry
 {
     // Obfuscator proxies named ChartOrderForm; the string table of DecodeResourceString is not in the source.
-    internal static class ChartOrderForm
+    internal sealed partial class ChartOrderForm
     {
         internal static string DecodeResourceString(object owner, int key, int a, long b) => "";
 
@@ -226,6 +233,8 @@ namespace OrderEntry
 
         internal static string DecodeString(int key, char a, int b) => "";
 
+        internal static int GetFutureChainMode(int a, int b) => IB.IBSettings.Default.FutureChainMode;
+
         internal static double GetMaxCommission(IBApi.OrderState info, int a, char b) => info.MaxCommissionAndFees;
 
         internal static Cursor GetCursor(char a, int b) => Cursors.Default;
@@ -250,7 +259,7 @@ namespace OrderEntry
 namespace IB
 {
     // More obfuscator proxies the feed calls on ctlBookSettings.
-    internal static partial class ctlBookSettings
+    internal partial class ctlBookSettings
     {
         internal static bool IsPaperTradingOnly(int key1 = 0, int key2 = 0) => beeSettings.brameDor.PaperTradingOnly;
 
@@ -276,7 +285,7 @@ namespace OrderEntry
         internal static void LogError<T0, T1>(T0 logger, T1 message, char key1 = '\0', int key2 = 0) => (logger as Logger)?.Error(message);
     }
 
-    static partial class SymbolDetailsPanel
+    partial class SymbolDetailsPanel
     {
         internal static double GetMinCommission(IBApi.OrderState info, char key1, int key2) => info.MinCommissionAndFees;
 

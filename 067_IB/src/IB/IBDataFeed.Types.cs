@@ -74,15 +74,18 @@ namespace IB
             }
 
             /// <summary>
-            /// Waits until the request is completed. The timeout (the given one, else the request's)
-            /// counts from the last reply, so a long answer arriving piece by piece is not cut off;
-            /// it starts only once the dispatcher has sent the request. False on timeout.
+            /// Waits until the request is completed. The request's timeout counts from the last
+            /// reply, so a long answer arriving piece by piece is not cut off; it starts only once
+            /// the dispatcher has sent the request. False on timeout, or when the dispatcher slot
+            /// given no longer holds this request.
             /// </summary>
-            public bool Wait(int? timeout = null)
+            public bool Wait(ThreadSafeObject<ContractDetailsRequest> slot = null)
             {
                 while (!Completed.Value)
                 {
-                    int limit = timeout ?? Timeout;
+                    if (slot != null && slot.Value != this)
+                        return false;
+                    int limit = Timeout;
                     if (Started.Value && limit > 0 && GetElapsedMSec() > limit)
                         return false;
                     Thread.Sleep(10);
@@ -170,7 +173,7 @@ namespace IB
         }
 
         /// <summary>The bars of one historical data request, filled by the historicalData callbacks.</summary>
-        private sealed class HistoryResponse
+        internal sealed class HistoryResponse
         {
             public readonly int ID = NextRequestId();
             public List<Bar> Data = new List<Bar>();

@@ -29,26 +29,25 @@ namespace IB
 
             try
             {
-                cancelTask = DoIfIBPortfolioPending(() =>
+                cancelTask = Task.Run(() =>
                     {
-                        if (IBOrderCancel(OrderID, out taskError))
+                        if (CancelOrder(OrderID, out taskError))
                             taskResult = true;
                         else
                             taskResult = false;
                     })
                     .ContinueWith(_ =>
                     {
-                        if (cache != null && cache.portfolio != null)
-                            oldNotify = cache.portfolio.GetPortfolioNotification(OrderID);
+                        oldNotify = RealMarketOrder.GetByID(OrderID);
 
                         //wait till cancellation is final
                         while (oldNotify != null && 
-                            oldNotify.BrokerOrderStatus != OrderStatus.Cancelled &&
-                            oldNotify.BrokerOrderStatus != OrderStatus.Cancelled)
+                            oldNotify.Status != OrderStatus.Cancelled &&
+                            oldNotify.Status != OrderStatus.Cancelled)
                         {
                             zalneBex.Logger.DFIB.Debug("Waiting OrderID: " + OrderID.ToString() + " In cancellation state");
                             Thread.Sleep(500);
-                            oldNotify = cache.portfolio.GetPortfolioNotification(OrderID);
+                            oldNotify = RealMarketOrder.GetByID(OrderID);
                         }
 
                         //no need to wait anymore
@@ -57,11 +56,11 @@ namespace IB
 
                         // A rejected order is restored too, even though the loop above only ends
                         // on a cancelled status or a missing notification.
-                        if (oldNotify.BrokerOrderStatus == OrderStatus.Cancelled ||
-                            oldNotify.BrokerOrderStatus == OrderStatus.Cancelled ||
-                            oldNotify.State == DataFeed.PortfolioState.Rejected)
+                        if (oldNotify.Status == OrderStatus.Cancelled ||
+                            oldNotify.Status == OrderStatus.Cancelled ||
+                            oldNotify.Status == OrderStatus.NoExec)
                         {
-                            restorePortfolioNotification(OrderID);
+                            FireOrderStatusNotification(this, oldNotify as SingleRealMarketOrder);
                         }
                     });
 
@@ -133,9 +132,9 @@ namespace IB
             {
                 var multiLegRequest = notification.Request as MultiLegOrderRequest;
 
-                if (multiLegRequest != null && multiLegRequest.SubOrderRequests != null)
+                if (multiLegRequest != null && multiLegRequest.MultiLeg != null)
                 {
-                    foreach (var item in multiLegRequest.SubOrderRequests)
+                    foreach (var item in multiLegRequest.MultiLeg)
                     {
                         if (item.Key is null)
                             continue;
@@ -216,7 +215,7 @@ namespace IB
 
             try
             {
-                m_editedSymbols = SerializationSupport.Attempt(() => new SymbolSelectionCache().Deserialize(path) as SymbolSelectionCache);
+                m_editedSymbols = SerializationSupport.Attempt(() => SymbolSelectionCache.LoadFromFile(path));
             }
             catch (Exception e)
             {
@@ -237,7 +236,7 @@ namespace IB
 
             try
             {
-                m_editedSymbols.Serialize(path);
+                m_editedSymbols.SaveToFile(path);
             }
             catch (Exception e)
             {

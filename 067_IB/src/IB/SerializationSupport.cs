@@ -9,7 +9,7 @@ namespace IB
 	/// Each item is a bool marker then its body. True means null with no body, so Reads must mirror
 	/// Writes in the same order.
 	/// </summary>
-	public static class SerializationSupport
+	public static partial class SerializationSupport
 	{
 		internal static string Ⴃ(int key1, object key2, int key3)
 		{

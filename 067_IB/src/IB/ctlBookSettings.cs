@@ -4,7 +4,7 @@ namespace IB
 {
     // Holder of obfuscator proxies named ctlBookSettings; its string table is not in the source,
     // so its decoder returns no text.
-    internal static partial class ctlBookSettings
+    internal partial class ctlBookSettings
     {
         internal static string ႠႥ(int key1, char key2)
         {

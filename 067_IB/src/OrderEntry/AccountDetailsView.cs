@@ -75,7 +75,7 @@ namespace OrderEntry
                 try
                 {
                     int requestId = Counters.ReadCounter();
-                    c?.EnqueueScannerRequest(requestId, "$LEDGER:ALL", ContractQuote.GetDefaultLocation());
+                    c?.EnqueueScannerRequest(requestId, "$LEDGER:ALL", IBApi.AccountSummaryTags.GetAllTags());
 
                     int tout = Environment.TickCount;
                     // Polls every 50 ms for up to 30000 ms. Subtracting TickCount values keeps the

@@ -18,7 +18,7 @@ using System.Threading;
 
 namespace OrderEntry
 {
-	internal static class ContractCache
+	internal static partial class ContractCache
 	{
 		static ContractCache()
 		{

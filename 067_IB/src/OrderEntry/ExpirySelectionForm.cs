@@ -156,7 +156,7 @@ namespace OrderEntry
             controls.mainPanel.PrimaryGrid.Rows.Clear();
             // Rows are sorted by expiry date, with trading class breaking ties. This makes the
             // four pre-ticked rows the earliest expiries.
-            var ordered = options.OrderBy(option => option.ExpirationDate).ThenBy(option => option.TradingClass);
+            var ordered = options.OrderBy(option => option.Expiry).ThenBy(option => option.TradingClass);
             {
                 var index = 0;
 

@@ -5,7 +5,7 @@ namespace OrderEntry
 {
     // Holder of obfuscator helpers named ItemGridControl; its string table is not in the source,
     // so its decoders return no text.
-    internal static partial class ItemGridControl
+    internal partial class ItemGridControl
     {
         /// <summary>The dispatcher's client socket and its sending thread.</summary>
         internal sealed class ConnectionState2

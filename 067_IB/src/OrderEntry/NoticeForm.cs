@@ -11,7 +11,7 @@ using DevComponents.DotNetBar.Metro;
 
 namespace OrderEntry
 {
-	internal sealed class NoticeForm : MetroForm
+	internal sealed partial class NoticeForm : MetroForm
 	{
 		private NoticeForm()
 		{

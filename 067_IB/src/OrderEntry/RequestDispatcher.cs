@@ -9,13 +9,13 @@ using zalneBex;
 
 namespace OrderEntry
 {
-	internal sealed class RequestDispatcher
+	internal sealed partial class RequestDispatcher
 	{
 		/// <summary>
 		/// One queued call to the client. Each subclass holds its arguments as public fields so
 		/// they appear in the JSON debug log written before sending.
 		/// </summary>
-		private abstract class Request
+		internal abstract class Request
 		{
 			public abstract void Send(EClientSocket client);
 		}
@@ -371,7 +371,7 @@ namespace OrderEntry
 			}
 		}
 
-		private sealed class ServerLogRequest : Request
+		internal sealed class ServerLogRequest : Request
 		{
 			public int Value;
 

@@ -3,7 +3,7 @@ using IBApi;
 namespace OrderEntry
 {
     // Holder of obfuscator proxies named SymbolDetailsPanel (the class of that name is not in this part).
-    internal static partial class SymbolDetailsPanel
+    internal partial class SymbolDetailsPanel
     {
         /// <summary>
         /// Selector proxy: keys giving 39 cancel a single-position PnL subscription, 40 set the

@@ -266,10 +266,10 @@ namespace IB
 					continue;
 				if(!m_contractsMap.TryGetValue(ID, out var v) || v is null)
 					continue;
-				SymbolSelection ss = v.Clone();
+				SymbolSelection ss = v.CreateCopy();
 				if (ss is null)
 					continue;
-				if (m_editedSymbols.TryGetValue(ss.SecurityID, out var t) &&
+				if (m_editedSymbols.TryGetValue(ss.ToString(), out var t) &&
 					t is not null)
 				{
 					ss = t;
@@ -292,7 +292,7 @@ namespace IB
 		{
 			Guid id = Guid.NewGuid();
 
-			Threads.ProcessAsync(() =>
+			System.Threading.Tasks.Task.Run(() =>
 			{
 				NotifyGetSymbolsWithOpenPositionCompleted(onCompleted, id, GetSymbolsWithOpenPosition());
 			});

@@ -96,7 +96,7 @@ namespace IB
 					var sub = subscriber.Key;
 
 					Logger.DFIB.ErrorFormat("[{0}] | [{1}] | [{2}] | [{3}] | [{4}]", id, errorCode, errorMsg,
-						sub.Symbol ?? string.Empty, sub.CFI ?? string.Empty);
+						sub.Symbol ?? string.Empty, sub.SecurityType ?? string.Empty);
 				}
 				else
 				{

@@ -17,7 +17,7 @@ namespace IB
             if (m_orderMap == null || Selection == null || Selection.Count < 1)
                 return orders;
 
-            string selKey = Selection.ToString_();
+            string selKey = Selection.ToString();
             foreach (KeyValuePair<int, SingleRealMarketOrder> pair in m_orderMap)
             {
                 if (pair.Value == null)
@@ -28,10 +28,10 @@ namespace IB
                 MultiLegOrderRequest spread = pair.Value.Request as MultiLegOrderRequest;
                 if (spread == null)
                     continue;
-                if (spread.Selection == null)
+                if (spread.MultiLeg == null)
                     continue;
 
-                if (spread.Selection.ToString_() == selKey)
+                if (spread.MultiLeg.ToString() == selKey)
                     orders.Add(pair.Value);
             }
 
@@ -114,7 +114,7 @@ namespace IB
                 OpenPosition op = GetOpenPositionByMultiLegSymbol(Selection);
                 // This runs on a thread-pool thread, so a Windows Forms caller must marshal to the
                 // UI thread itself.
-                onCompleted?.Invoke(Selection, op, id, null, null);
+                onCompleted?.Invoke(this, id, op);
             }
 
             Task.Run(new Action(Task_));

@@ -13,7 +13,7 @@ namespace IB
 {
     public partial class IBDataFeed : DataFeed.IDataFeed, IBApi.EWrapper
     {
-        private sealed partial class BarFunctions
+        internal sealed partial class BarFunctions
         {
             /// <summary>
             /// Update functions for AddOrUpdate that return the existing value unchanged, so an
@@ -369,7 +369,7 @@ namespace IB
                             // Clones the shared contract-map entry so that setting
                             // BrokerOrderParameters below never changes m_contractsMap. A contract
                             // id missing from the map skips the entry.
-                            DataFeed.SymbolSelection selection = contractSelection != null ? (DataFeed.SymbolSelection)contractSelection.Clone() : null;
+                            DataFeed.SymbolSelection selection = contractSelection != null ? (DataFeed.SymbolSelection)contractSelection.CreateCopy() : null;
                             if (selection == null)
                                 continue;
 

@@ -61,6 +61,9 @@ namespace IBApi
         /// Contract's trading class
         /// </summary>
         public string TradingClass { get; set; }
+
+        /// <summary>Description of the legs of a combination contract (the IB feed reads it).</summary>
+        public string ComboLegsDescription { get; set; }
         /// <summary>
         /// If not null then it specifies
         /// Standard = Ordinary cash settlement
