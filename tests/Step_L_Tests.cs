@@ -1,4 +1,9 @@
 using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using DataFeed;
 using galdaLio.Options;
 using galdaLio.Strategies;
@@ -18,6 +23,7 @@ namespace Tests.StepL
             var strategy = new StrategyContext();
             var stock = new UnderlyingStock(null, new SymbolSelection());
             Assert.True(strategy.AddSecurity(stock));
+            stock.Last = 100;
             longCall = AddCall(strategy, stock, 100, 1, 5);
             shortCall = AddCall(strategy, stock, 110, -1, 2);
             return strategy;
@@ -27,6 +33,7 @@ namespace Tests.StepL
         {
             var call = new OptionBlackScholesCall(null, new SymbolSelection());
             call.Strike = strike;
+            call.FixedVolatility = 20;
             call.ExpiryDate = Expiry;
             call.Underlying = stock;
             Assert.True(strategy.AddSecurity(call));
@@ -44,6 +51,94 @@ namespace Tests.StepL
             Assert.Equal(7, longCall.GetPayoffAt(120, Expiry, 120) + shortCall.GetPayoffAt(120, Expiry, 120), 6);
             Assert.Equal(2, longCall.GetPayoffAt(105, Expiry, 105) + shortCall.GetPayoffAt(105, Expiry, 105), 6);
             Assert.Equal(-3, longCall.GetPayoffAt(90, Expiry, 90) + shortCall.GetPayoffAt(90, Expiry, 90), 6);
+        }
+
+        [Fact]
+        public void StrategyGivesPayoffGreeksAndProfitLossAtADate()
+        {
+            var strategy = MakeSpread(out var longCall, out var shortCall);
+            strategy.Calculate(DateTime.Today);
+
+            Assert.Equal(7, strategy.GetPayoffAt(120, Expiry, 120), 6);
+            Assert.Equal(-3, strategy.GetPayoffAt(90, Expiry, 90), 6);
+            // The strategy's greeks are its legs' position greeks summed: long the 100 call, short the 110 call.
+            Assert.InRange(longCall.PositionDelta, 0.01, 1.0);
+            Assert.Equal(longCall.PositionDelta_AssetCurrency + shortCall.PositionDelta_AssetCurrency, strategy.Delta, 9);
+            Assert.Equal(longCall.PositionVega_AssetCurrency + shortCall.PositionVega_AssetCurrency, strategy.Vega, 9);
+            Assert.NotEqual(0, strategy.Vega);
+            // Before expiry the spread is worth its theoretical value: above the expiry payoff at 105 (2), below the cap (7).
+            DateTime date = Expiry.AddDays(-120);
+            double pnl = strategy.GetPayoffAt(105, date, 105);
+            Assert.Equal(longCall.GetPayoffAt(105, date, 105) + shortCall.GetPayoffAt(105, date, 105), pnl, 9);
+            Assert.InRange(pnl, -3.0, 7.0);
+            Assert.NotEqual(2, pnl, 3);
+        }
+
+        [Fact]
+        public void OptionsOnAnIndexThatIsNotUsedForHedgingStillMakeTheStrategyPayoff()
+        {
+            var strategy = new StrategyContext();
+            var index = new UnderlyingIndex(null, new SymbolSelection());
+            Assert.True(strategy.AddSecurity(index));
+            Assert.False(index.UseForHedge);
+            AddCall(strategy, index, 100, 1, 5);
+            strategy.Calculate(DateTime.Today);
+
+            Assert.Equal(15, strategy.GetPayoffAt(120, Expiry, 120), 6);
+        }
+
+        [Fact]
+        public void RiskFreeRateKeepsAValidRateAndFallsBackOnAnInvalidOne()
+        {
+            var stock = new UnderlyingStock(null, new SymbolSelection());
+            double fallback = stock.RiskFreeRate;
+            stock.RiskFreeRate = fallback + 1.5;
+            Assert.Equal(fallback + 1.5, stock.RiskFreeRate);
+            stock.RiskFreeRate = double.NaN;
+            Assert.Equal(fallback, stock.RiskFreeRate);
+            stock.RiskFreeRate = double.PositiveInfinity;
+            Assert.Equal(fallback, stock.RiskFreeRate);
+        }
+
+        // A connected feed answering nothing, so a loaded security finds its feed without asking the user.
+        private sealed class FeedProxy : RealProxy
+        {
+            public FeedProxy() : base(typeof(IDataFeed)) { }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                var ret = ((MethodInfo)call.MethodBase).ReturnType;
+                object value = call.MethodName == "get_DataFeedName" ? "T027" : ret.IsValueType && ret != typeof(void) ? Activator.CreateInstance(ret) : null;
+                return new ReturnMessage(value, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        [Fact]
+        public void SavedStrategyFileLoadsBackWithItsLegsAndTrades()
+        {
+            var strategy = MakeSpread(out _, out _);
+            string file = Path.GetTempFileName();
+            DataManager.ConnectedDataFeeds["T027"] = (IDataFeed)new FeedProxy().GetTransparentProxy();
+            try
+            {
+                Assert.True(strategy.SaveToFile(file, false));
+                var loaded = StrategyContext.LoadFromFile(file);
+
+                Assert.NotNull(loaded);
+                Assert.Single(loaded.Underlyings.OfType<UnderlyingStock>());
+                var legs = loaded.GetOrderedSecuritiesList().OfType<Option>().OrderBy(o => o.Strike).ToList();
+                Assert.Equal(new[] { 100.0, 110.0 }, legs.Select(o => o.Strike));
+                Assert.Equal(new[] { 1.0, -1.0 }, legs.Select(o => o.Quantity));
+                Assert.Equal(Expiry, legs[0].ExpiryDate);
+                loaded.Calculate(DateTime.Today);
+                Assert.Equal(7, loaded.GetPayoffAt(120, Expiry, 120), 6);
+            }
+            finally
+            {
+                DataManager.ConnectedDataFeeds.TryRemove("T027", out _);
+                File.Delete(file);
+            }
         }
 
         [Fact]

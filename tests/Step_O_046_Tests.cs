@@ -23,9 +23,9 @@ namespace Tests.Step_O_046
         }
 
         [Fact]
-        public void PluginDllInPluginsFolder_IsNotRegisteredWithoutTheExtensionsPermission()
+        public void PluginDllInPluginsFolder_IsLoadedButNotRegisteredWithoutTheExtensionsPermission()
         {
-            // The loader reads Plugins/*.dll, but the licence's extensions permission decides: no user
+            // The loader loads Plugins/*.dll, but the licence's extensions permission decides: no user
             // holds it here, so the plug-in's type stays unregistered.
             string folder = Path.Combine(Path.GetTempPath(), "Plugins_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
@@ -34,6 +34,7 @@ namespace Tests.Step_O_046
             var bar = new RibbonBar();
             var container = new ItemContainer();
             using (new IxroLio.IcebergExtensionsManager(bar, container)) { }
+            Assert.Contains(AppDomain.CurrentDomain.GetAssemblies(), a => a.GetName().Name == "DeniedTestExtension");
             Assert.DoesNotContain(IxroLio.IcebergExtension.RegisteredExtensions, t => t.Name == "DeniedTestExtension");
             Assert.Empty(container.SubItems);
         }

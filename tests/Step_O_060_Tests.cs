@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Metro.ColorTables;
 using IxroLio.UI;
@@ -119,6 +120,39 @@ namespace Tests.StepO060
             Assert.Equal("alert 2", second.Value);
             Assert.Equal(2, otherReads);
             Assert.Equal(ms.Length, ms.Position);
+        }
+    }
+
+    public class AbstractPartControlTests
+    {
+        private sealed class Part : AbstractPartControl
+        {
+            public int FullDraws, FastDraws;
+            protected override void INT_FullRedraw() { FullDraws++; }
+            protected override void INT_Redraw() { FastDraws++; }
+        }
+
+        [Fact]
+        public void AShownPartRedrawsFullyFirstThenFastAndADisposedPartDrawsNothing()
+        {
+            using (var form = new Form())
+            {
+                var part = new Part();
+                form.Controls.Add(part);
+                form.Show();
+                int fullEvents = 0;
+                part.AfterFullRedraw += (s, e) => fullEvents++;
+
+                part.FastRedraw();   // a full redraw is pending at the start
+                part.FastRedraw();
+                Assert.Equal(1, part.FullDraws);
+                Assert.Equal(1, part.FastDraws);
+                Assert.Equal(1, fullEvents);
+
+                part.Dispose();
+                part.FullRedraw();
+                Assert.Equal(1, part.FullDraws);
+            }
         }
     }
 }

@@ -1,8 +1,11 @@
 using System;
 using System.Drawing;
 using System.Reflection;
+using System.Windows.Forms;
 using App.GridEditing;
 using DevComponents.DotNetBar.Controls;
+using MySql.Data.MySqlClient;
+using SymbolManagerConnector;
 using Xunit;
 
 namespace Tests.StepS
@@ -39,6 +42,88 @@ namespace Tests.StepS
                 dialog.UpdateProgress(-5);
                 Assert.Equal(0, bar.Value);
                 Assert.Equal("0", bar.Text);
+            }
+        }
+    }
+
+    public class SymbolDatabaseEditorTests
+    {
+        static SymbolDatabaseEditorTests()
+        {
+            // The CI's MariaDB listens on 3306 (the code's own port is 6033).
+            ConnectionSettings.Port = 3306;
+        }
+
+        [Fact]
+        public void Connect_dialog_refuses_an_empty_server_and_keeps_the_settings()
+        {
+            beeUI.beeDialogs.Initialize();
+            string server = ConnectionSettings.Server;
+            using (var dialog = new ConnectDialog())
+            {
+                dialog.Show();
+                dialog.HostTextBox.Text = "  ";
+                dialog.OkButton.PerformClick();
+                Assert.NotEqual(DialogResult.OK, dialog.DialogResult);
+                Assert.Equal(server, ConnectionSettings.Server);
+            }
+            beeUI.beeDialogs.Terminate();
+        }
+
+        private static object ReadRow(MySqlConnection conn, string name)
+        {
+            using (var cmd = new MySqlCommand("SELECT Currency FROM tbl_virtual_securities WHERE Name = @n", conn))
+            {
+                cmd.Parameters.AddWithValue("@n", name);
+                return cmd.ExecuteScalar();
+            }
+        }
+
+        private static void Save(SecurityDetailsPanel panel, int id, string currency, string name)
+        {
+            panel.RecordCount = id;
+            panel.Caption = currency;
+            panel.InitialText = name;
+            panel.ShowInitialText();
+            typeof(SecurityDetailsPanel).GetMethod("SaveButton_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(panel, new object[] { null, EventArgs.Empty });
+        }
+
+        [Fact]
+        public void A_security_added_and_then_edited_in_the_details_panel_is_read_back_from_the_database()
+        {
+            string name = "Step S " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var conn = new MySqlConnection(Connection.GetConnectionString(Connection.ForcedDBPermissions.READ_WRITE));
+            conn.Open();
+            AppSettings.ConnectionPrimary = conn;
+            try
+            {
+                using (var panel = new SecurityDetailsPanel())
+                {
+                    int saved = 0;
+                    panel.SaveRequested += (sender, e) => saved++;
+                    Save(panel, 0, "EUR", name);
+                    Assert.Equal("EUR", ReadRow(conn, name));
+
+                    int id;
+                    using (var cmd = new MySqlCommand("SELECT ID_Sec FROM tbl_virtual_securities WHERE Name = @n", conn))
+                    {
+                        cmd.Parameters.AddWithValue("@n", name);
+                        id = Convert.ToInt32(cmd.ExecuteScalar());
+                    }
+                    Save(panel, id, "USD", name);
+                    Assert.Equal("USD", ReadRow(conn, name));
+                    Assert.Equal(2, saved);
+                }
+            }
+            finally
+            {
+                using (var cmd = new MySqlCommand("DELETE FROM tbl_virtual_securities WHERE Name = @n", conn))
+                {
+                    cmd.Parameters.AddWithValue("@n", name);
+                    cmd.ExecuteNonQuery();
+                }
+                AppSettings.ConnectionPrimary = null;
+                conn.Dispose();
             }
         }
     }

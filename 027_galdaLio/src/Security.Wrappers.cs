@@ -14,7 +14,7 @@ namespace galdaLio
     public partial class Security
     {
         internal static void LogError(string message) => zalneBex.Logger.Iceberg.Error(message);
-        internal static SymbolSelection ReadBinaryReaderString(BinaryReader reader, bool reloadFromSymbolManager) => SymbolSelection.ReadBinaryReader(reader, reloadFromSymbolManager);
+        internal static SymbolSelection ReadBinaryReaderString(BinaryReader reader, bool reloadFromSymbolManager) => reader.ReadSymbolSelection(reloadFromSymbolManager);
         internal static System.Windows.Forms.IWin32Window ActiveWindow() => System.Windows.Forms.Form.ActiveForm;
         internal static void PrintLine(string text) => System.Diagnostics.Debug.WriteLine(text);
         internal static DateTime GetCalculationAnalysisDate() => DateTime.Now;

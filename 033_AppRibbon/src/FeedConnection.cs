@@ -45,5 +45,14 @@ namespace App.Ribbon
             }
             handler(this, EventArgs.Empty);
         }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string DecodeString(int id, object unused, int salt)
+        {
+            return string.Empty;
+        }
     }
 }

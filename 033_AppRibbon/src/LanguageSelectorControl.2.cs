@@ -81,5 +81,14 @@ namespace App.Ribbon
             this.mainLayout.PerformLayout();
             base.ResumeLayout(false);
         }   
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string GetTempFileOrTag()
+        {
+            return string.Empty;
+        }
     }
 }

@@ -272,5 +272,14 @@ namespace App.Ribbon
         }
 
         #endregion
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string DecodeString(int id, int salt, long length, int extra)
+        {
+            return string.Empty;
+        }
     }
 }

@@ -110,5 +110,14 @@ namespace App.Ribbon
             this.layoutPanel.PerformLayout();
             this.ResumeLayout(false);
         }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string DecodeString(int id, int salt, int length, int extra)
+        {
+            return string.Empty;
+        }
     }
 }

@@ -371,5 +371,14 @@ namespace App.Ribbon
             tableLayoutPanel.PerformLayout();
             ResumeLayout(false);
         }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string DecodeString(int id, int salt, long length, char key)
+        {
+            return string.Empty;
+        }
     }
 }

@@ -170,5 +170,17 @@ namespace App.Ribbon
 		{
 			return string.Empty;
 		}
+
+		/// <summary>
+		/// The controls and state of a ProgressPanel: its two labels, its window handle and the
+		/// message shared between threads (written from ProgressPanel's uses).
+		/// </summary>
+		internal sealed class ViewState
+		{
+			internal Label statusLabel;
+			internal Label messageLabel;
+			internal System.Runtime.InteropServices.HandleRef handleRef;
+			internal calneVo.ThreadSafeObject<Tuple<string, int, int>> sharedState;
+		}
 	}
 }

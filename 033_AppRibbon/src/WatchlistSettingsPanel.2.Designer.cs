@@ -219,5 +219,14 @@ namespace App.Ribbon
             optionsTableLayout.PerformLayout();
             ResumeLayout(false);
         }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string GetCachedString(int id, object unused, System.Type keyType, int salt)
+        {
+            return string.Empty;
+        }
     }
 }

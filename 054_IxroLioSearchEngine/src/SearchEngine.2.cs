@@ -1,21 +1,10 @@
 using System;
-using IxroLio.Search.Engine.User;
 using IxroLio.UI;
-using IxroLio.Search.KPI;
-using IxroLio.Search.KPI.Models;
-using IxroLio.Utils.Monitoring;
 using zalneBex;
 using System.Threading.Tasks;
 using System.Dynamic;
 using System.Linq;
 using SymbolManagerConnector2;
-using IxroLio.Search.Engine.Portfolio;
-using IxroLio.Search.Database.Models;
-using IxroLio.Search.Engine.ExpiryDates;
-using IxroLio.Search.Engine.Result;
-using IxroLio.Search.Engine.Level1;
-using IxroLio.Search.Engine.OptionModels;
-using IxroLio.Utils.Reporting;
 using calneVo;
 using beeTheoreticals;
 using DataFeed;
@@ -24,7 +13,6 @@ using galdaLio.Options;
 using galdaLio.Underlyings;
 using elbeRen;
 using beeUserFunctionManager;
-using galdaLio.Events;
 using static System.Runtime.CompilerServices.RuntimeHelpers;
 using System.Collections.Generic;
 using System.Collections.Concurrent;
@@ -32,15 +20,10 @@ using renlaVel;
 using beeHistoricalData;
 using EasyScript;
 using System.Threading;
-using IxroLioUI;
 using System.Windows;
 using System.Data;
 using System.Data.SQLite;
 using System.IO.Compression;
-using OpenInterestHandle;
-using IxroLio.UI.Utils.Timers;
-using IxroLio.Utils.Scripting;
-using IxroLio.UI.Utils.Charts;
 
 #pragma warning disable 1591
 

@@ -5,24 +5,14 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using DataFeed;
 using calneVo;
-using beeBaseItems.OptionChainParameters;
 using beeHistoricalData;
 using zalneBex;
 using elbeRen;
-using elbeRen.Result;
 using galdaLio;
-using galdaLio.Managers;
 using galdaLio.Options;
-using galdaLio.Positions;
-using galdaLio.Securities;
-using galdaLio.Spreads;
 using galdaLio.Strategies;
 using galdaLio.Underlyings;
-using galdaLio.Univers;
-using galdaLio.WSh.xUtils;
-using galdaLio.WSh.xUtils.Managers;
 using beeTheoreticals;
-using beeTheoreticals.MonteCarlo;
 using SymbolManagerConnector2;
 
 namespace IxroLio.Search.Engine

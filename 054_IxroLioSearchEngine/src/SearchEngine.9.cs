@@ -4,7 +4,6 @@ using System.Linq;
 using calneVo;
 using PrinoTec.EasyScript;
 using DataFeed;
-using beeOptions;
 using zalneBex;
 using beeUserFunctionManager;
 

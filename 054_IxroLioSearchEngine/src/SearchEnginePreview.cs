@@ -7,7 +7,6 @@ namespace IxroLio.Search.Engine
     using DataFeed;
     using IxroLio.Search.Engine.AutoBrief2;
     using IxroLio.Search.Engine.Resources;
-    using dsFuturesTrading.OpenInterest;
     using System.ComponentModel.DataAnnotations;
     using elbeRen;
 }

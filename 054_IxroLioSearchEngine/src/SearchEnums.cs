@@ -1,5 +1,3 @@
-using beeOption;
-using beeUtils;
 using System.ComponentModel.DataAnnotations;
 
 namespace IxroLio.Search.Engine {

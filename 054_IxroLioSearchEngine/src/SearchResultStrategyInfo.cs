@@ -9,7 +9,6 @@ using System.Linq;
 using System.Text;
 using calneVo;
 using zalneBex;
-using galdaLio.ExchangeConnectors;
 using galdaLio.Strategies;
 using DataFeed;
 using IxroLio.Search.Engine.Resources;

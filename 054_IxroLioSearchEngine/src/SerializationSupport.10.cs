@@ -1,7 +1,5 @@
 using calneVo;
 using galdaLio;
-using galdaLio.Managers;
-using galdaLio.Searching;
 using galdaLio.Strategies;
 using DataFeed;
 using IxroLio.Search.Engine.AutoBrief2;

@@ -1,9 +1,6 @@
 using calneVo;
 using galdaLio;
-using galdaLio.Managers;
-using galdaLio.Searching;
 using galdaLio.Strategies;
-using galdaLio.Structures;
 using DataFeed;
 using IxroLio.Search.Engine.AutoBrief2;
 

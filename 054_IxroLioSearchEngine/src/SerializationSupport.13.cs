@@ -1,5 +1,4 @@
 using calneVo;
-using galdaLio.Searching;
 using galdaLio.Strategies;
 using IxroLio.Search.Engine.AutoBrief;
 using IxroLio.Search.Engine.AutoBrief2;

@@ -1,6 +1,4 @@
 using galdaLio;
-using galdaLio.Managers;
-using galdaLio.Searching;
 using galdaLio.Strategies;
 using DataFeed;
 using IxroLio.Search.Engine.AutoBrief2;

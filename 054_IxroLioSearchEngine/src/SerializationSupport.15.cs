@@ -1,6 +1,5 @@
 using calneVo;
 using galdaLio;
-using galdaLio.Securities;
 using galdaLio.Strategies;
 using galdaLio.Underlyings;
 using DataFeed;

@@ -1,6 +1,4 @@
 using calneVo;
-using galdaLio.Searching;
-using galdaLio.Securities;
 using galdaLio.Strategies;
 using galdaLio.Underlyings;
 using DataFeed;

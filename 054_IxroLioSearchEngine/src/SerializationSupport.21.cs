@@ -1,6 +1,5 @@
 using calneVo;
 using galdaLio;
-using galdaLio.Securities;
 using IxroLio.Search.Engine.AutoBrief;
 using IxroLio.Search.Engine.AutoBrief2;
 

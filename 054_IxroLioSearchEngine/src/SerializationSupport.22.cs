@@ -1,11 +1,7 @@
 using calneVo;
 using elbeRen;
 using galdaLio;
-using galdaLio.Collections;
-using galdaLio.Managers;
-using galdaLio.Securities;
 using galdaLio.Strategies;
-using galdaLio.Structures;
 using DataFeed;
 using IxroLio.Search.Engine.AutoBrief;
 

@@ -2,8 +2,6 @@ using System;
 using System.Globalization;
 using calneVo;
 using galdaLio;
-using galdaLio.Managers;
-using galdaLio.Searching;
 using galdaLio.Strategies;
 using galdaLio.Underlyings;
 using DataFeed;

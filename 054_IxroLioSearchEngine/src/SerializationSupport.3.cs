@@ -1,5 +1,4 @@
 using calneVo;
-using galdaLio.Searching;
 using IxroLio.Search.Engine.AutoBrief2;
 
 namespace IxroLio.Search.Engine

@@ -1,6 +1,4 @@
 using calneVo;
-using galdaLio.Searching;
-using galdaLio.Securities;
 using IxroLio.Search.Engine.AutoBrief2;
 
 namespace IxroLio.Search.Engine

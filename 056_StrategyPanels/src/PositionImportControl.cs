@@ -1,4 +1,4 @@
-using System;using System.Windows.Forms;using IxroLio.Chain.Controls;using IxroLio.Payoff.Controls;using IxroLio.Strategy.Forms.Settings;using IxroLio.Strategy.Resources;using IxroLio.Strategy.Resources.Forms;using IxroLio.UI.Forms.Securities;using galdaLio;namespace StrategyPanels{internal sealed partial class PositionImportControl:IxroLio.UI.AbstractPartControl{
+using System;using System.Windows.Forms;using IxroLio.Chain.Controls;using IxroLio.Payoff.Controls;using IxroLio.Strategy.Forms.Settings;using IxroLio.Strategy.Resources;using IxroLio.Strategy.Resources.Forms;using IxroLio.UI.Forms.Securities;using galdaLio;using galdaLio.Underlyings;namespace StrategyPanels{internal sealed partial class PositionImportControl:IxroLio.UI.AbstractPartControl{
 public void ResizeChain(){ if(this.ChainControl!=null){ChainLayoutHelper.ResizeChain(this.ChainControl,90,65);}}
 public void ApplyChainLayout(){if(this.ChainControl!=null){PendingOrdersForm.RefreshChain(this.ChainControl,'\u000F','c');}}
 public void ApplyChainTheme(){if(this.ChainControl!=null){PendingOrdersForm.RefreshChain(this.ChainControl,'\u0128','\u0145');}}

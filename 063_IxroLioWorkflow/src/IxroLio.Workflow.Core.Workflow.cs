@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 
-using beeUI.UserInterfaceController;
 using galdaLio.Strategies;
 using DataFeed;
 using zalneBex;
@@ -9,7 +8,6 @@ using beeSettings;
 using System.IO;
 
 using IxroLio.UI;
-using IxroLio.Workflow.WorkflowInfrastructure;
 using IxroLio.Workflow.Edit.Frames;
 using IxroLio.Workflow.Executors;
 
@@ -18,7 +16,6 @@ using System.Net.NetworkInformation;
 
 using System.Windows.Forms;
 using IxroLio.Workflow.Core.Forms;
-using IxroLio.Workflow.Core.Resources;
 
 namespace IxroLio.Workflow
 {

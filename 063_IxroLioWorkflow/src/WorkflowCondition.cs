@@ -5,8 +5,6 @@ using System.Globalization;
 using System.IO;
 using System.Text;
 using IxroLio.UI;
-using galdaLio.DataStructures.DataTable;
-using galdaLio.DataStructures.TimeSeries;
 using galdaLio.Strategies;
 
 namespace IxroLio.Workflow

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using galdaLio;
+using galdaLio.Strategies;
 using IxroLio.Workflow.Diagram;
 
 namespace IxroLio.Workflow

@@ -3,15 +3,12 @@ using zalneBex;
 using galdaLio;
 using galdaLio.Strategies;
 using beeSettings;
-using IxroLio.Workflow.Activation;
 using IxroLio.Workflow.Diagram;
 using IxroLio.Workflow.Executors;
-using IxroLio.Workflow.Notifications;
 using IxroLio.Workflow.Edit;
 using System;
 using System.Collections.Generic;
 using System.Collections;
-using IxroLio.Workflow.Core.Resources;
 
 namespace IxroLio.Workflow
 {

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using calneVo;
 using zalneBex;
 using galdaLio;
-using galdaLio.Executors;
 using galdaLio.Serialization;
 using galdaLio.Strategies;
 using IxroLio.UI;
@@ -441,8 +440,8 @@ namespace IxroLio.Workflow
 			WorkflowItem self = this;
 			// After loading, executors and conditions get this item as owner again and the
 			// rectangle counters are linked, since owners are not part of the saved data.
-			if (Document != null && Document.AllElements != null) {
-				foreach (BaseElement be in Document.AllElements) {
+			if (Document != null && Document.Elements != null) {
+				foreach (BaseElement be in Document.Elements) {
 					RectangleNode r = be as RectangleNode;
 					if (r != null) {
 						WorkflowExecutor we = r.Tag as WorkflowExecutor;
@@ -521,13 +520,13 @@ namespace IxroLio.Workflow
 						Dictionary<Guid, WorkflowCondition> conditions = new Dictionary<Guid, WorkflowCondition>();
 						Dictionary<Guid, WorkflowExecutor> actions = new Dictionary<Guid, WorkflowExecutor>();
 
-						foreach (BaseElement be in rhs.Document.AllElements) {
+						foreach (BaseElement be in rhs.Document.Elements) {
 							if (be.Tag == null)
 								continue;
 							if (be is RhomboidNode
 							    && be.Tag is WorkflowCondition) {
 								WorkflowCondition c = be.Tag as WorkflowCondition;
-								conditions.Add(be.UID, c);
+								conditions.Add(be.ID, c);
 								// Tags are taken off before the document is saved to bytes, so the
 								// copy gets only the shapes; conditions and executors are put back
 								// by UID below.
@@ -538,7 +537,7 @@ namespace IxroLio.Workflow
 							if (r != null
 							    && be.Tag is WorkflowExecutor) {
 								WorkflowExecutor e = be.Tag as WorkflowExecutor;
-								actions.Add(be.UID, e);
+								actions.Add(be.ID, e);
 								be.Tag = null;
 								r.WorkflowCounter = e;
 							}
@@ -580,7 +579,7 @@ namespace IxroLio.Workflow
 			if (!disposedValue) {
 				if (disposing) {
 					if (Document != null) {
-						Document.Clear();
+						Document.Dispose();
 						Document = null;
 					}
 				}
@@ -614,7 +613,7 @@ namespace IxroLio.Workflow
 				StrategyContext sc = Strategy;
 				if (sc == null)
 					return false;
-				if (sc.StrategySettings == null)
+				if (sc.Settings == null)
 					return false;
 				if (Document == null)
 					return false;
@@ -622,9 +621,9 @@ namespace IxroLio.Workflow
 					return false;
 				// Profit robot strategies skip both the common price filters and the interval
 				// wait, so for them every call runs the flowchart and m_lastCheck is never moved.
-				if (!sc.StrategySettings.IsProfitRobot) {
-					List<string> filtersErrors;
-					if (!sc.ApplyCommonFilters(Filters, out filtersErrors)) {
+				if (!sc.Settings.IsProfitRobot) {
+					List<string> filtersErrors = null;
+					if (!sc.CheckFilters(Filters, ref filtersErrors)) {
 						FiltersErrors = filtersErrors;
 						return false;
 					}
@@ -673,7 +672,7 @@ namespace IxroLio.Workflow
 				StrategyContext sc = Strategy;
 				if (sc == null)
 					return false;
-				if (sc.StrategySettings == null)
+				if (sc.Settings == null)
 					return false;
 				if (Document == null)
 					return false;
@@ -732,7 +731,7 @@ namespace IxroLio.Workflow
 		{
 			if (Document == null)
 				return;
-			foreach (BaseElement be in Document.AllElements) {
+			foreach (BaseElement be in Document.Elements) {
 				if (be == null)
 					continue;
 				WorkflowCondition wc = be.Tag as WorkflowCondition;
@@ -976,14 +975,14 @@ namespace IxroLio.Workflow
 			if (actions == null)
 				return;
 
-			foreach (BaseElement be in document.AllElements)
+			foreach (BaseElement be in document.Elements)
 			{
 				// Elements are matched by UID, which the document copy keeps; a UID found in the
 				// wrong map or on the wrong node type is skipped.
-				if (conditions.ContainsKey(be.UID) && be is RhomboidNode)
+				if (conditions.ContainsKey(be.ID) && be is RhomboidNode)
 				{
 					WorkflowCondition c;
-					if (conditions.TryGetValue(be.UID, out c))
+					if (conditions.TryGetValue(be.ID, out c))
 					{
 						be.Tag = (copy) ? new WorkflowCondition(ref c) : c;
 						WorkflowCondition ce = be.Tag as WorkflowCondition;
@@ -993,10 +992,10 @@ namespace IxroLio.Workflow
 					continue;
 				}
 
-				if (!actions.ContainsKey(be.UID) || !(be is RectangleNode))
+				if (!actions.ContainsKey(be.ID) || !(be is RectangleNode))
 					continue;
 				WorkflowExecutor e;
-				if (!actions.TryGetValue(be.UID, out e))
+				if (!actions.TryGetValue(be.ID, out e))
 					continue;
 				be.Tag = (copy) ? WorkflowExecutor.CreateExecutorCopy(ref e) : e;
 
@@ -1044,9 +1043,9 @@ namespace IxroLio.Workflow
 		private void ClearConditionsStatus() {
 			if (Document == null)
 				return;
-			if (Document.AllElements == null)
+			if (Document.Elements == null)
 				return;
-			foreach (BaseElement be in Document.AllElements) {
+			foreach (BaseElement be in Document.Elements) {
 				if (!(be is RhomboidNode))
 					continue;
 				WorkflowCondition wc = be.Tag as WorkflowCondition;
@@ -1157,7 +1156,7 @@ namespace IxroLio.Workflow
 						m_intervalMinutes = er.ReadInt32(),
 						m_lastCheck = new DateTime(er.ReadInt64()),
 						OrdersPlaceMode = (AutoOrdersPlaceMode)er.ReadInt32(),
-						Document = IxroLio.Workflow.Diagram.Document.ReadFromStream(er)
+						Document = IxroLio.Workflow.Diagram.SerializationSupport.ReadDocument(er)
 					};
 
 					// Version 1 files end after the document, and version 2 adds seconds but not

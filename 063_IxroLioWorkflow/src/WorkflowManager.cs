@@ -8,7 +8,6 @@ using System.Security.Permissions;
 using System.IO;
 
 using galdaLio;
-using galdaLio.Securities;
 using galdaLio.Strategies;
 
 using calneVo;
@@ -337,7 +336,7 @@ namespace IxroLio.Workflow
 				if (m_strategy == null)
 					return;
 
-				if (Strategy.StrategyUnderlying == null)
+				if (Strategy.MainUnderlying == null)
 					return;
 
 				if (m_enabled == false)
@@ -402,18 +401,18 @@ namespace IxroLio.Workflow
 				if (m_strategy == null)
 					return;
 
-				if (Strategy.StrategyUnderlying == null)
+				if (Strategy.MainUnderlying == null)
 					return;
 
 				if (QuickAlerts == null)
 					return;
 
-				if (Strategy.StrategySettings.QuickAlertsEnabled == false)
+				if (Strategy.Settings.QuickAlertsEnabled == false)
 					return;
 
 				// When intraday alerts are off, quick alerts run only while the strategy is
 				// inactive.
-				if (Strategy.StrategySettings.IntradayQuickAlertsEnabled == false && Strategy.IsActive == true)
+				if (Strategy.Settings.IntradayQuickAlertsEnabled == false && Strategy.IsActive == true)
 					return;
 
 				if (analysisDate < m_minValidDateTime)

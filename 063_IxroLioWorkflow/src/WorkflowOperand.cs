@@ -155,7 +155,7 @@ namespace IxroLio.Workflow
             // Without a WorkflowExtension service the manager and owner are cleared, so
             // workflow-sourced operands then evaluate to NaN. A null strategy is ignored and
             // changes nothing.
-            WorkflowExtension owner = strategy.GetService(typeof(WorkflowExtension)) as WorkflowExtension;
+            WorkflowExtension owner = strategy.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;
             if (owner != null)
                 m_manager = owner.Manager;
             else
@@ -230,7 +230,7 @@ namespace IxroLio.Workflow
                     {
                         Security security = null;
                         if (m_strategy != null)
-                            security = m_strategy.GetSecurity(m_sourceSecurityID);
+                            security = m_strategy.FindSecurity(m_sourceSecurityID);
 
                         if (security != null)
                         {
@@ -331,7 +331,7 @@ namespace IxroLio.Workflow
             {
                 case WorkflowItemSource.AssetsProperties:
                     {
-                        Security security = strategy.GetSecurity(m_sourceSecurityID);
+                        Security security = strategy.FindSecurity(m_sourceSecurityID);
 
                         if (security == null)
                             return double.NaN;

@@ -94,3 +94,11 @@ CREATE TABLE IF NOT EXISTS market_name (
   description VARCHAR(64) NOT NULL,
   language_code CHAR(2) NOT NULL
 );
+
+-- 083 (the symbol database editor): the virtual securities that SecurityDetailsPanel adds and edits.
+CREATE TABLE IF NOT EXISTS tbl_virtual_securities (
+  ID_Sec INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  ID_Wizard INT NOT NULL,
+  Currency VARCHAR(10) NOT NULL,
+  Name VARCHAR(255) NOT NULL
+);

@@ -36,7 +36,7 @@ namespace Charting
         private int _lastBarCount;
         private int _uiThreadId;
 
-        private event EventHandler<string> StatusChanged;
+        internal event EventHandler<string> StatusChanged;
 
         private System.ComponentModel.IContainer components = null;
         private ButtonX btnNew;
@@ -977,6 +977,29 @@ namespace Charting
             this.tlpSound.ResumeLayout(false);
             this.panelMain.ResumeLayout(false);
             this.ResumeLayout(false);
+        }
+
+        /// <summary>
+        /// Types callers pass only as string-decoder keys.
+        /// </summary>
+        internal sealed class SendAlertClosure
+        {
+        }
+
+        internal sealed class ListItemClosure
+        {
+        }
+
+        internal sealed class CounterCache
+        {
+        }
+
+        internal sealed class AlertEditClosure
+        {
+        }
+
+        internal sealed class LoadAlertsClosure
+        {
         }
     }
 }

@@ -99,12 +99,12 @@ namespace Charting
 			this.textColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
 			this.textColumn.Frozen = true;
 			componentResourceManager.ApplyResources(this.textColumn, IndexRangeEventArgs.ResolveString(31, 0, 1836971444, 6L));
-			this.textColumn.Name = SignalsStyleEditor.DecodeString(2, 1637665801, 4, 0L);
+			this.textColumn.Name = SignalColorEditor.DecodeString(2, 1637665801, 4, 0L);
 			this.textColumn.ReadOnly = true;
 			this.imageList.ImageStream = (ImageListStreamer)componentResourceManager.GetObject(beeChart.Resources.frmOptimizeParameter.DecodeString(78270670, null, 3, 'ö'));
 			this.imageList.TransparentColor = beeChart.Resources.frmEditData.PickColor(':', 95);
 			this.imageList.Images.SetKeyName(0, beeChart.Resources.frmOptimizeParameter.DecodeString(78271747, null, 7, '\u009E'));
-			this.imageList.Images.SetKeyName(1, SignalsStyleEditor.DecodeString(2, 1637666514, 17, 14L));
+			this.imageList.Images.SetKeyName(1, SignalColorEditor.DecodeString(2, 1637666514, 17, 14L));
 			this.imageList.Images.SetKeyName(2, beeChart.Resources.frmOrderCancelOrder.DecodeString(771366486, 2, 1));
 			this.newScriptAlertButton.AccessibleRole = AccessibleRole.PushButton;
 			componentResourceManager.ApplyResources(this.newScriptAlertButton, IndexRangeEventArgs.ResolveString(29, 6, 1836971433, 3L));
@@ -112,7 +112,7 @@ namespace Charting
 			this.newScriptAlertButton.Style = eDotNetBarStyle.StyleManagerControlled;
 			this.newScriptAlertButton.Click += new EventHandler(this.OnNewScriptAlertClick);
 			this.deleteButton.AccessibleRole = AccessibleRole.PushButton;
-			componentResourceManager.ApplyResources(this.deleteButton, SignalsStyleEditor.DecodeString(0, 1637666105, 12, 0L));
+			componentResourceManager.ApplyResources(this.deleteButton, SignalColorEditor.DecodeString(0, 1637666105, 12, 0L));
 			this.deleteButton.Name = "btnDelete";
 			this.deleteButton.Style = eDotNetBarStyle.StyleManagerControlled;
 			this.deleteButton.Click += new EventHandler(this.OnDeleteClick);
@@ -190,7 +190,7 @@ namespace Charting
 			this.notificationGroup.Controls.Add(this.notificationLayout);
 			this.notificationGroup.DisabledBackColor = Color.Empty;
 			componentResourceManager.ApplyResources(this.notificationGroup, "var_65");
-			this.notificationGroup.Name = SignalsStyleEditor.DecodeString(1, 1637666059, 9, 12L);
+			this.notificationGroup.Name = SignalColorEditor.DecodeString(1, 1637666059, 9, 12L);
 			this.notificationGroup.Style.BackColor2SchemePart = eColorSchemePart.PanelBackground2;
 			this.notificationGroup.Style.BackColorGradientAngle = 90;
 			this.notificationGroup.Style.BackColorSchemePart = eColorSchemePart.PanelBackground;

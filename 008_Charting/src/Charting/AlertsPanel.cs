@@ -283,7 +283,7 @@ namespace Charting
 					EventHandler<string> handler = NotifiedHandlers;
 					if (handler != null)
 					{
-						handler(this, string.Concat(SignalsStyleEditor.DecodeString(7, 1637666044, 24, 8L), name, ControllerSelectionForm.LookupString('¬', 1, 1681118798), beeChart.Resources.frmStrategySettings.ResolveChartName(chart.Source, false, 211, 129)));
+						handler(this, string.Concat(SignalColorEditor.DecodeString(7, 1637666044, 24, 8L), name, ControllerSelectionForm.LookupString('¬', 1, 1681118798), beeChart.Resources.frmStrategySettings.ResolveChartName(chart.Source, false, 211, 129)));
 					}
 				}
 				catch

@@ -710,5 +710,17 @@ namespace Charting
             RebuildSignalSeries(true, true);
             ApplyBrokerCosts();
         }
+
+        internal static double GetFilledPrice<T0>(T0 order, int key1, int key2) where T0 : DataFeed.RealMarketOrder
+        {
+            return order.FilledPrice;
+        }
+
+        /// <summary>
+        /// A type callers pass only as a string-decoder key.
+        /// </summary>
+        internal sealed class CompletedRelay
+        {
+        }
     }
 }

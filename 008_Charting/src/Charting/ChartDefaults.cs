@@ -18,7 +18,7 @@ namespace Charting
 		/// </summary>
 		public SymbolType SymbolKind = SymbolType.WithTime;
 
-		public string Title = beeChart.Resources.ctlChartRibbon.CreateGuid(947, 'ΰ').ToString(SignalsStyleEditor.DecodeString(2, 1637666661, 29, 7L));
+		public string Title = beeChart.Resources.ctlChartRibbon.CreateGuid(947, 'ΰ').ToString(SignalColorEditor.DecodeString(2, 1637666661, 29, 7L));
 
 		public string Label = string.Empty;
 
@@ -30,7 +30,7 @@ namespace Charting
 
 		public bool IsReadOnly;
 
-		public string Identifier = beeChart.Resources.ctlChartRibbon.CreateGuid(256, 'ă').ToString(SignalsStyleEditor.DecodeString(5, 1637666658, 27, 12L));
+		public string Identifier = beeChart.Resources.ctlChartRibbon.CreateGuid(256, 'ă').ToString(SignalColorEditor.DecodeString(5, 1637666658, 27, 12L));
 
 		public bool IsActive;
 	}

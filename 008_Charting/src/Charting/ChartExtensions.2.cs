@@ -6,58 +6,9 @@ namespace Charting
     using System.Collections.Generic;
     using System.Collections;
 
-    static class ChartExtensions
+    static partial class ChartExtensions
     {
 		#region Own methods
-
-		/// <summary>
-		/// Maps a chart selection to a time frame counted in minutes, e.g. a 4-hour selection
-		/// becomes 240.
-		/// </summary>
-		public static fenviLin.TimeFrame ToTimeFrame(this DataFeed.ChartSelection c)
-        {
-			switch (c.Periodicity)
-            {
-				case DataFeed.Periodicity.Minute:
-					return (fenviLin.TimeFrame)c.Interval;
-				case DataFeed.Periodicity.Hour:
-					// Hour intervals are scaled to minutes, so 2 hours gives 120.
-					return (fenviLin.TimeFrame)(c.Interval * 60);
-				case DataFeed.Periodicity.Day:
-					// Day, week and month ignore the interval and always give one unit: 1440 = 24
-					// × 60, 10080 = 7 × 1440, and 44640 = 31 × 1440 for a month.
-					return (fenviLin.TimeFrame)1440;
-				case DataFeed.Periodicity.Week:
-					return (fenviLin.TimeFrame)10080;
-				case DataFeed.Periodicity.Month:
-					return (fenviLin.TimeFrame)44640;
-				// Any other periodicity is treated as tick data.
-				default:
-					return fenviLin.TimeFrame.Tick;
-            }
-        }
-
-		/// <summary>
-		/// Same mapping as for a chart selection, with the interval read from a periodicity pair.
-		/// </summary>
-		public static fenviLin.TimeFrame ToTimeFrame(this DataFeed.PeriodicityPair c)
-        {
-			switch (c.Periodicity)
-            {
-				case DataFeed.Periodicity.Minute:
-					return (fenviLin.TimeFrame)ParamEditorForm.GetInterval<DataFeed.PeriodicityPair>(c, 543, 524);
-				case DataFeed.Periodicity.Hour:
-					return (fenviLin.TimeFrame)(ParamEditorForm.GetInterval<DataFeed.PeriodicityPair>(c, 503, 484) * 60);
-				case DataFeed.Periodicity.Day:
-					return (fenviLin.TimeFrame)1440;
-				case DataFeed.Periodicity.Week:
-					return (fenviLin.TimeFrame)10080;
-				case DataFeed.Periodicity.Month:
-					return (fenviLin.TimeFrame)44640;
-				default:
-					return fenviLin.TimeFrame.Tick;
-            }
-        }
 
 		/// <summary>
 		/// Builds an analysis series keyed by bar date, with the time frame taken from the chart

@@ -14,7 +14,7 @@ using DevComponents.Editors;
 
 namespace Charting;
 
-internal static class ChartExtensions
+internal static partial class ChartExtensions
 {
     public static TimeFrame ToTimeFrame(this ChartSelection c)
     {
@@ -66,7 +66,7 @@ internal static class ChartExtensions
         var timeFrame = e.ToTimeFrame();
         // Bars are keyed by timestamp, so the series comes out in time order whatever order the
         // source yields them in.
-        var sortedList = new SortedList<System.DateTime, Bar>();
+        var sortedList = new SortedList<System.DateTime, DataFeed.Bar>();
         var num = chartStrategy.ႷႷ(c, 597, 539);
         for (var i = 0; i < num; i++)
         {
@@ -85,7 +85,7 @@ internal static class ChartExtensions
             // The bar's own date is rewritten only when it moved, so the stored Bar and its key
             // carry the same time.
             if (shifted) ChartSettingsForm.SetBarDate(bar, dateTime, 372, 334);
-            sortedList.Add(dateTime, new Bar(bar));
+            sortedList.Add(dateTime, new DataFeed.Bar(bar));
         }
 
         // The symbol is passed twice, once in each of the two key positions of Serie.
@@ -101,7 +101,7 @@ internal static class ChartExtensions
         var periodicityPair = (PeriodicityPair)beeChart.frmSelectChartGroup.ႰႼ(e, 703, 704);
         if (periodicityPair == null) return null;
         var interval = periodicityPair.ToTimeFrame();
-        var sortedList = new SortedList<System.DateTime, Bar>();
+        var sortedList = new SortedList<System.DateTime, DataFeed.Bar>();
         var num = chartStrategy.ႷႷ(c, 714, 644);
         for (var i = 0; i < num; i++)
         {
@@ -117,7 +117,7 @@ internal static class ChartExtensions
             }
 
             if (shifted) ChartSettingsForm.SetBarDate(bar, dateTime, 810, 784);
-            sortedList.Add(dateTime, new Bar(bar));
+            sortedList.Add(dateTime, new DataFeed.Bar(bar));
         }
 
         // The chart's symbol key fills both key positions. It is null if the key is not a string.
@@ -268,5 +268,35 @@ internal static class ChartExtensions
         internal Label TitleLabel;
         internal PanelEx PanelContainer;
         internal TextBoxX ValueTextBox;
+    }
+
+    /// <summary>The controls of StrategyPanel's layout (its designer creates them).</summary>
+    internal sealed class OptionsPanelControls
+    {
+        internal System.ComponentModel.IContainer components;
+        internal beeUI.beeTableLayoutPanel tableLayout;
+        internal beeUI.beeTableLayoutPanel buttonLayout;
+        internal ButtonX cancelButton;
+        internal ButtonX okButton;
+        internal ButtonX applyButton;
+        internal Label label;
+        internal ImageList imageList;
+        internal GroupPanel mainGroupPanel;
+        internal GroupPanel sideGroupPanel;
+        internal GroupPanel footerGroupPanel;
+        internal PanelEx panel;
+    }
+
+    internal static bool IsStringEmpty<T0>(T0 text, int key1, int key2) where T0 : class
+    {
+        return string.IsNullOrEmpty(text as string);
+    }
+
+    /// <summary>
+    /// The time frame of a periodicity pair (the same mapping as ToTimeFrame).
+    /// </summary>
+    public static fenviLin.TimeFrame PeriodicityPairToTimeFrame(DataFeed.PeriodicityPair c)
+    {
+        return c.ToTimeFrame();
     }
 }

@@ -221,5 +221,10 @@ namespace Charting
 
 			internal CheckBoxX templateCheckBox;
 		}
+
+		internal static zalneBex.Logger GetLogger(int key1, int key2)
+		{
+		    return zalneBex.Logger.Main;
+		}
 	}
 }

@@ -43,7 +43,7 @@ namespace Charting
 
         private SuperTabItem signalsTab;
 
-        private SignalsStyleEditor signalsEditor;
+        private SignalColorEditor signalsEditor;
 
         private PanelEx contentPanel;
 
@@ -125,7 +125,7 @@ namespace Charting
             Color[] backgroundColors = new Color[1];
             MetroColorGeneratorParameters metroParams = beeChart.Resources.DataManager.GetMetroColorParameters('Î', 231);
             backgroundColors[0] = beeChart.Resources.ctlSidebarBacktest.GetCanvasColor(ref metroParams, 980, 956);
-            BarSeriesEditorForm.SetGradientColors<SuperTabLinearGradientColorTable>(backgroundTable, backgroundColors, 139, 175);
+            DataEditForm.SetGradientColors<SuperTabLinearGradientColorTable>(backgroundTable, backgroundColors, 139, 175);
             SuperTabControlBoxStateColorTable controlBoxTable = MainTabsControl.GetControlBoxColors<SuperTabColorTable>(ChartOrder.GetTabColorTable<SuperTabControl>(this.tabControl, 431, 'Ɗ'), 'ˮ', 739);
             metroParams = beeChart.Resources.DataManager.GetMetroColorParameters('õ', 220);
             // The control-box color is chosen by the same light/dark test so it contrasts with the
@@ -275,7 +275,7 @@ namespace Charting
                 }
             }
             // c is null-checked here, although the earlier reads of c.StockChartX1 are not.
-            this.signalsEditor.ApplyColors(c != null ? c.SignalsStyle : null);
+            this.signalsEditor.ApplyStyle(c != null ? c.SignalsStyle : null);
         }
 
         private void OnResetClick(object c, EventArgs e)
@@ -330,7 +330,7 @@ namespace Charting
                 }
             }
             // The signal styles are reset by the signals editor's own handler.
-            this.signalsEditor.OnResetClick(this, EventArgs.Empty);
+            this.signalsEditor.OnResetClicked(this, EventArgs.Empty);
         }
 
         private void OnParamsClick(object c, EventArgs e)
@@ -429,7 +429,7 @@ namespace Charting
             // settings are applied later, after this handler has returned.
             ChartExtensions.HideControl<Control>(this, 'Ϊ', 900);
             // Signal styles are written back on every OK, with or without a source change.
-            this.signalsEditor.ReadColors(this.state.Chart.SignalsStyle);
+            this.signalsEditor.ReadStyle(this.state.Chart.SignalsStyle);
             if (sourceChanged)
             {
                 // Changes go onto a copy of the source, so the chart's current source stays as it
@@ -610,6 +610,16 @@ namespace Charting
         static ChartOptionsForm()
         {
             ChartGroupForm.ChartGroupEditor();
+        }
+
+        internal static void ApplyResources<T0, T1, T2>(T0 resources, T1 target, T2 name, int key1, int key2) where T0 : System.ComponentModel.ComponentResourceManager where T1 : class where T2 : class
+        {
+            resources.ApplyResources(target, name as string);
+        }
+
+        internal static void SetCornerType<T0>(T0 style, DevComponents.DotNetBar.eCornerType cornerType, char key1, int key2) where T0 : DevComponents.DotNetBar.ElementStyle
+        {
+            style.CornerType = cornerType;
         }
     }
 }

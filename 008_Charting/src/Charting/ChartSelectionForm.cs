@@ -49,7 +49,7 @@ namespace Charting
                         OrderQuantityView current = enumerator.Current;
                         if (current.Order != null)
                         {
-                            IComparable text = BarSeriesEditorForm.GetOrderText(current.Order, 1008, '϶');
+                            IComparable text = DataEditForm.GetOrderText(current.Order, 1008, '϶');
                             this.comboTarget.Items.Add(new ComboItem(text as string, current));
                             this.editorControls.ChartComboBox.Items.Add(new ComboItem(text as string, current));
                         }
@@ -104,7 +104,7 @@ namespace Charting
                     {
                         ProgressPanel.ShowTaskDialog<string, IWin32Window, string>(beeChart.Resources.frmOrderCancelOrder.GetLocalizedMessage(), beeChart.Resources.frmOrderCancelOrder.GetLocalizedLabel(), true, null, 190, 221);
                     }
-                    else if (first.OrderId() == second.OrderId())
+                    else if (first.OrderId == second.OrderId)
                     {
                         ProgressPanel.ShowTaskDialog<string, IWin32Window, string>(beeChart.Resources.frmOrderCancelOrder.GetLocalizedMessage(), beeChart.Resources.frmOrderCancelOrder.GetLocalizedLabel(), true, null, 383, 284);
                     }
@@ -146,9 +146,9 @@ namespace Charting
                                     // entry for the same partner ID instead of adding a duplicate,
                                     // so linking the same pair again only refreshes the stored
                                     // feed.
-                                    first.Order.OcoIDs.AddOrUpdate(second.OrderId(), feed2, (k, o) => feed2);
-                                    second.Order.OcoIDs.AddOrUpdate(first.OrderId(), feed, (k, o) => feed);
-                                    string text = string.Format(beeChart.Resources.frmOrderCancelOrder.GetLocalizedString(), new object[] { first.ToString(), second.ToString(), first.OrderId().ToString(), second.OrderId().ToString() });
+                                    first.Order.OcoIDs.AddOrUpdate(second.OrderId, feed2, (k, o) => feed2);
+                                    second.Order.OcoIDs.AddOrUpdate(first.OrderId, feed, (k, o) => feed);
+                                    string text = string.Format(beeChart.Resources.frmOrderCancelOrder.GetLocalizedString(), new object[] { first.ToString(), second.ToString(), first.OrderId.ToString(), second.OrderId.ToString() });
                                     zalneBex.Logger.Main.Info(text);
                                     // Setting DialogResult closes the modal dialog with OK. Every
                                     // failed check above only shows a message and leaves the
@@ -217,11 +217,11 @@ namespace Charting
             this.editorControls.CancelButton.Style = eDotNetBarStyle.Metro;
             this.editorControls.LayoutPanel.SetColumnSpan(this.comboTarget, 3);
             this.comboTarget.DisplayMember = IndexRangeEventArgs.ResolveString(3, 5, 1836971506, 15L);
-            resources.ApplyResources(this.comboTarget, SignalsStyleEditor.DecodeString(5, 1637666664, 5, 13L));
+            resources.ApplyResources(this.comboTarget, SignalColorEditor.DecodeString(5, 1637666664, 5, 13L));
             this.comboTarget.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
             this.comboTarget.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.comboTarget.FormattingEnabled = true;
-            this.comboTarget.Name = SignalsStyleEditor.DecodeString(4, 1637666665, 26, 2L);
+            this.comboTarget.Name = SignalColorEditor.DecodeString(4, 1637666665, 26, 2L);
             this.comboTarget.Style = eDotNetBarStyle.Metro;
             this.editorControls.LayoutPanel.SetColumnSpan(this.editorControls.ChartComboBox, 3);
             this.editorControls.ChartComboBox.DisplayMember = IndexRangeEventArgs.ResolveString(11, 5, 1836971506, 7L);
@@ -249,11 +249,18 @@ namespace Charting
             this.DoubleBuffered = true;
             base.MaximizeBox = false;
             base.MinimizeBox = false;
-            base.Name = SignalsStyleEditor.DecodeString(3, 1637666215, 13, 9L);
+            base.Name = SignalColorEditor.DecodeString(3, 1637666215, 13, 9L);
             this.editorControls.LayoutPanel.ResumeLayout(false);
             this.editorControls.LayoutPanel.PerformLayout();
             this.panel1.ResumeLayout(false);
             base.ResumeLayout(false);
+        }
+
+        /// <summary>
+        /// A type callers pass only as a string-decoder key.
+        /// </summary>
+        internal sealed class SortKeyCache
+        {
         }
     }
 }

@@ -330,5 +330,10 @@ namespace Charting
 
         #endregion
 
+
+        internal static bool IsStringEmpty<T0>(T0 text, char key1, int key2) where T0 : class
+        {
+            return string.IsNullOrEmpty(text as string);
+        }
     }
 }

@@ -201,5 +201,24 @@ namespace Charting
 			formControls.layoutPanel.PerformLayout();
 			ResumeLayout(false);
 		}
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string LookupString(int id, int salt, int length)
+        {
+            return string.Empty;
+        }
+
+		internal static void ApplyVisibility<T0>(T0 control, bool visible, char key1, char key2) where T0 : System.Windows.Forms.Control
+		{
+		    control.Visible = visible;
+		}
+
+		internal static System.Reflection.Assembly GetTypeAssembly<T0>(T0 type, int key1, int key2) where T0 : System.Type
+		{
+		    return type.Assembly;
+		}
 	}
 }

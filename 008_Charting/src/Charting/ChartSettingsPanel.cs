@@ -238,8 +238,8 @@ namespace Charting
             // 
             this.optionCheckBox.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.layoutPanel.SetColumnSpan(this.optionCheckBox, 2);
-            resources.ApplyResources(this.optionCheckBox, SignalsStyleEditor.DecodeString(2, 1637666135, 10, 12L));
-            this.optionCheckBox.Name = SignalsStyleEditor.DecodeString(5, 1637666128, 6, 9L);
+            resources.ApplyResources(this.optionCheckBox, SignalColorEditor.DecodeString(2, 1637666135, 10, 12L));
+            this.optionCheckBox.Name = SignalColorEditor.DecodeString(5, 1637666128, 6, 9L);
             this.optionCheckBox.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
             // 
             // ChartSettingsPanel

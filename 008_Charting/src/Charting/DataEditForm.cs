@@ -18,7 +18,7 @@ namespace Charting
 {
     internal sealed partial class DataEditForm : MetroForm
     {
-        private enum ColumnId
+        internal enum ColumnId
         {
             Date,
             Open,
@@ -464,6 +464,23 @@ namespace Charting
             DoubleBuffered = true;
             Name = ChartSettingsPanel.LookupString(1142325730, 10, 0);
             ResumeLayout(false);
+        }
+
+        internal static void SetGradientColors<T0>(T0 table, System.Drawing.Color[] colors, int key1, int key2) where T0 : DevComponents.DotNetBar.Rendering.SuperTabLinearGradientColorTable
+        {
+            table.Colors = colors;
+        }
+
+        internal static void SetColumnCount<T0>(T0 panel, int count, char key1, int key2) where T0 : System.Windows.Forms.TableLayoutPanel
+        {
+            panel.ColumnCount = count;
+        }
+
+        /// <summary>
+        /// A type callers pass only as a string-decoder key.
+        /// </summary>
+        internal sealed class BarDateFilter
+        {
         }
     }
 }

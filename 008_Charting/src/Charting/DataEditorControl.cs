@@ -141,5 +141,10 @@ namespace Charting
             {
             }
         }
+
+        internal static DataFeed.PeriodicityPair FindPeriodicity<T0>(T0 source, int key1, int key2) where T0 : DataFeed.IChartSource
+        {
+            return source.GetTimeFrame();
+        }
     }
 }

@@ -582,7 +582,7 @@ namespace Charting
 			string folder = brameDorFolders.expertListFolder;
 			beeChart.beeOptimizationDialogManager.CreateDirectoryFrom(folder, 903, 950);
 
-			string path = TradeParams.ShowSaveDialog(filter, folder, beeChart.Resources.frmEditData.DecodeString(typeof(SignalsStyleEditor), 1554630103, 1), 623, 'ɡ');
+			string path = TradeParams.ShowSaveDialog(filter, folder, beeChart.Resources.frmEditData.DecodeString(typeof(SignalColorEditor), 1554630103, 1), 623, 'ɡ');
 			if (ChartExtensions.IsStringEmpty(path, 316, 378))
 				return;
 
@@ -671,8 +671,8 @@ namespace Charting
 			signalLabel.Layout.ForeColor = ChartSettingsPanel.PickChartColor(839, 877);
 			signalLabel.Layout.Placement = DisplayPlacement.Center;
 			signalLabel.Layout.ScaleOffset = -1.85F;
-			signalLabel.Name = SignalsStyleEditor.DecodeString(8, 1637665852, 29, 15L);
-			signalLabel.Text = SignalsStyleEditor.DecodeString(6, 1637665853, 3, 14L);
+			signalLabel.Name = SignalColorEditor.DecodeString(8, 1637665852, 29, 15L);
+			signalLabel.Text = SignalColorEditor.DecodeString(6, 1637665853, 3, 14L);
 			signalLabel.TickMark.Visible = false;
 			signalLabel.Value = 50D;
 			signalScale.CustomLabels.AddRange(new GaugeCustomLabel[] { signalLabel });
@@ -773,7 +773,7 @@ namespace Charting
 			profitScale.StartAngle = 270F;
 			profitScale.SweepAngle = 330F;
 			this.Gauge.CircularScales.AddRange(new GaugeCircularScale[] { signalScale, profitScale });
-			resources.ApplyResources(this.Gauge, SignalsStyleEditor.DecodeString(4, 1637666665, 28, 13L));
+			resources.ApplyResources(this.Gauge, SignalColorEditor.DecodeString(4, 1637666665, 28, 13L));
 			frameBackFill.Color1 = Color.FromArgb(0, 100, 150);
 			frameBackFill.Color2 = ChartOrder.PickColor(158, 'î');
 			frameBackFill.GradientFillType = GradientFillType.Center;
@@ -792,7 +792,7 @@ namespace Charting
 			ChartPropertyApplier.SetGaugeFrameStyle(this.Gauge.Frame, 0F, 505, 424);
 			beeChart.Resources.DataManager.SetGaugeFrameStyle(this.Gauge.Frame, GaugeFrameStyle.Circular, 'Ȅ', 534);
 			beeChart.Resources.frmSelectChart.SetLicenseKey(this.Gauge, beeChart.Resources.frmEditData.DecodeString(typeof(ctlChart2.PanelContext), 1554630098, 8), 972, 1002);
-			this.Gauge.Name = SignalsStyleEditor.DecodeString(2, 1637666671, 30, 12L);
+			this.Gauge.Name = SignalColorEditor.DecodeString(2, 1637666671, 30, 12L);
 			// 
 			// btnDelete
 			// 
@@ -829,16 +829,16 @@ namespace Charting
 			// btnSave
 			// 
 			this.btnSave.AccessibleRole = AccessibleRole.PushButton;
-			resources.ApplyResources(this.btnSave, SignalsStyleEditor.DecodeString(7, 1637666051, 21, 11L));
-			this.btnSave.Name = SignalsStyleEditor.DecodeString(0, 1637666052, 0, 10L);
+			resources.ApplyResources(this.btnSave, SignalColorEditor.DecodeString(7, 1637666051, 21, 11L));
+			this.btnSave.Name = SignalColorEditor.DecodeString(0, 1637666052, 0, 10L);
 			this.btnSave.Style = eDotNetBarStyle.StyleManagerControlled;
 			this.btnSave.Click += new EventHandler(this.menuSave_Click);
 			// 
 			// btnLoad
 			// 
 			this.btnLoad.AccessibleRole = AccessibleRole.PushButton;
-			resources.ApplyResources(this.btnLoad, SignalsStyleEditor.DecodeString(4, 1637666059, 26, 1L));
-			this.btnLoad.Name = SignalsStyleEditor.DecodeString(7, 1637666056, 21, 7L);
+			resources.ApplyResources(this.btnLoad, SignalColorEditor.DecodeString(4, 1637666059, 26, 1L));
+			this.btnLoad.Name = SignalColorEditor.DecodeString(7, 1637666056, 21, 7L);
 			this.btnLoad.Style = eDotNetBarStyle.StyleManagerControlled;
 			this.btnLoad.Click += new EventHandler(this.menuLoad_Click);
 			// 
@@ -944,13 +944,32 @@ namespace Charting
 			this.Controls.Add(this.panelMain);
 			this.DoubleBuffered = true;
 			resources.ApplyResources(this, beeChart.Resources.frmOrderCancelOrder.DecodeCachedString(8, 13L, 1442576934, 4));
-			this.Name = SignalsStyleEditor.DecodeString(6, 1637665799, 7, 12L);
+			this.Name = SignalColorEditor.DecodeString(6, 1637665799, 7, 12L);
 			((System.ComponentModel.ISupportInitialize)(this.Gauge)).EndInit();
 			this.tableLayout.ResumeLayout(false);
 			this.grpList.ResumeLayout(false);
 			this.grpGauge.ResumeLayout(false);
 			this.panelMain.ResumeLayout(false);
 			this.ResumeLayout(false);
+		}
+
+		/// <summary>
+		/// Types callers pass only as string-decoder keys.
+		/// </summary>
+		internal sealed class InvokeClosure
+		{
+		}
+
+		internal sealed class AlertClosure
+		{
+		}
+
+		internal sealed class NotificationClosure
+		{
+		}
+
+		internal sealed class ExpertClosure
+		{
 		}
 	}
 }

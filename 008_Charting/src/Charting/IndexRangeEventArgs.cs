@@ -45,6 +45,25 @@ namespace Charting
             StartIndex = startIndex;
             EndIndex = endIndex;
         }
+
+        /// <summary>
+        /// String decoders callers name in this class; their table is not in the source, so they
+        /// return no text.
+        /// </summary>
+        internal static string ResolveString(int id, int salt, int length, long extra)
+        {
+            return string.Empty;
+        }
+
+        internal static void ApplyControlSize<T0>(T0 control, System.Drawing.Size size, char key1, char key2) where T0 : System.Windows.Forms.Control
+        {
+            control.Size = size;
+        }
+
+        internal static int GetFirstVisibleRecord(AxSTOCKCHARTXLib.AxStockChartX chart, int key1, char key2)
+        {
+            return chart.FirstVisibleRecord;
+        }
     }
 
     #endregion

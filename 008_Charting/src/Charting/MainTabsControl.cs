@@ -330,7 +330,7 @@ namespace Charting
       this.panels.LeftPanel.DisabledBackColor = Color.Empty;
       this.panels.LeftPanel.Dock = DockStyle.Fill;
       this.panels.LeftPanel.Location = new Point(0, 0);
-      this.panels.LeftPanel.Name = SignalsStyleEditor.DecodeString(4, 1637666065, 6, 4L);
+      this.panels.LeftPanel.Name = SignalColorEditor.DecodeString(4, 1637666065, 6, 4L);
       this.panels.LeftPanel.Size = new Size(363, 453);
       this.panels.LeftPanel.Style.Alignment = StringAlignment.Center;
       this.panels.LeftPanel.Style.BackColor1.ColorSchemePart = eColorSchemePart.PanelBackground;
@@ -369,7 +369,7 @@ namespace Charting
       this.panels.FooterPanel.TabIndex = 0;
       this.OverviewTab.AttachedControl = (Control) this.overviewTabPanel;
       this.OverviewTab.GlobalItem = false;
-      this.OverviewTab.Name = SignalsStyleEditor.DecodeString(2, 1637666026, 2, 14L);
+      this.OverviewTab.Name = SignalColorEditor.DecodeString(2, 1637666026, 2, 14L);
       this.OverviewTab.PredefinedColor = eTabItemColor.LemonLime;
       this.OverviewTab.Text = IndexRangeEventArgs.ResolveString(31, 7, 1836971684, 3L);
       this.panels.BodyPanel.CanvasColor = SystemColors.Control;

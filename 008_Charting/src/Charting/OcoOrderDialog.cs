@@ -82,7 +82,7 @@ namespace Charting
             // OrderId() equality rejects linking an order with itself, which is possible because
             // both lists hold the same editors and cbSecond falls back to index 0 when there is
             // only one order.
-            if (first.OrderId().Equals(second.OrderId()))
+            if (first.OrderId.Equals(second.OrderId))
             {
                 frmStrategySettings.ShowErrorMessage(beeChart.Resources.frmOrderCancelOrder.ႤႥ(), beeChart.Resources.frmOrderCancelOrder.ႤႤ(), true, null);
                 return;
@@ -119,14 +119,14 @@ namespace Charting
             // The link is written on both orders, each keyed by the other's id and holding the
             // other's feed. Linking the same pair again replaces the stored feed instead of adding
             // a duplicate.
-            first.Order.OcoIDs.AddOrUpdate(second.OrderId(), secondFeed, (id, feed) => secondFeed);
-            second.Order.OcoIDs.AddOrUpdate(first.OrderId(), firstFeed, (id, feed) => firstFeed);
+            first.Order.OcoIDs.AddOrUpdate(second.OrderId, secondFeed, (id, feed) => secondFeed);
+            second.Order.OcoIDs.AddOrUpdate(first.OrderId, firstFeed, (id, feed) => firstFeed);
 
             var msg = string.Format(beeChart.Resources.frmOrderCancelOrder.ႤႭ(),
                 first.ToString(),
                 second.ToString(),
-                first.OrderId().ToString(),
-                second.OrderId().ToString());
+                first.OrderId.ToString(),
+                second.OrderId.ToString());
 
             Logger.Main.Info(msg);
             // Setting DialogResult closes the modal dialog; the error paths leave it open.

@@ -201,7 +201,7 @@ namespace Charting
             this.ResumeLayout(false);
         }
 
-        private sealed class EstimateTimeState
+        internal sealed class EstimateTimeState
         {
             public TimeSpan Duration;
             public TimeSpan Remaining;
@@ -231,5 +231,19 @@ namespace Charting
         private beeOptimizerTimeEstimator m_estimator;
         private beeUI.beeTableLayoutPanel panelEx2;
         private System.Threading.SynchronizationContext m_context;
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string GetLookupString(int id, int salt, int length, object unused)
+        {
+            return string.Empty;
+        }
+
+        internal static void SetSelectedIndex<T0>(T0 list, int index, char key1, int key2) where T0 : System.Windows.Forms.ListControl
+        {
+            list.SelectedIndex = index;
+        }
     }
 }

@@ -415,5 +415,14 @@ namespace Charting
 			{
 			}
 		}
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string ResolveString(int id, int salt, int length)
+        {
+            return string.Empty;
+        }
 	}
 }

@@ -123,9 +123,9 @@ namespace Charting
 			OrderSignalHandler.SetControlName<string, Control>(tablePanel, beeChart.Resources.frmOrderCancelOrder.DecodeString(771366044, 1, 5), 109, 81);
 			ChartOptionsForm.ApplyResources<ComponentResourceManager, object, string>(componentResourceManager, timeFrameLabel, beeChart.Resources.frmOptimizeParameter.DecodeString(78271719, null, 7, '\u009A'), 584, 634);
 			OrderSignalHandler.SetControlName<string, Control>(timeFrameLabel, beeChart.Resources.frmOptimizeParameter.DecodeString(78271712, null, 0, '\u0004'), 294, 282);
-			ChartOptionsForm.ApplyResources<ComponentResourceManager, object, string>(componentResourceManager, optionCheck4, SignalsStyleEditor.DecodeString(2, 1637666671, 24, 11L), 395, 441);
+			ChartOptionsForm.ApplyResources<ComponentResourceManager, object, string>(componentResourceManager, optionCheck4, SignalColorEditor.DecodeString(2, 1637666671, 24, 11L), 395, 441);
 			ChartOptionsForm.SetCornerType<DevComponents.DotNetBar.ElementStyle>(beeChart.Resources.beeOptimizationDialogManager.GetBackgroundStyle<DevComponents.DotNetBar.BaseItemControl>(optionCheck4, '̣', 807), (DevComponents.DotNetBar.eCornerType)1, 'h', 20);
-			OrderSignalHandler.SetControlName<string, Control>(optionCheck4, SignalsStyleEditor.DecodeString(0, 1637666669, 4, 3L), 1002, 982);
+			OrderSignalHandler.SetControlName<string, Control>(optionCheck4, SignalColorEditor.DecodeString(0, 1637666669, 4, 3L), 1002, 982);
 			ChartOptionsForm.ApplyResources<ComponentResourceManager, object, string>(componentResourceManager, optionCheck3, beeChart.Resources.frmOrderCancelOrder.DecodeString(771366025, 8, 20), 458, 504);
 			ChartOptionsForm.SetCornerType<DevComponents.DotNetBar.ElementStyle>(beeChart.Resources.beeOptimizationDialogManager.GetBackgroundStyle<DevComponents.DotNetBar.BaseItemControl>(optionCheck3, 'Ŋ', 334), (DevComponents.DotNetBar.eCornerType)1, 'Î', 178);
 			OrderSignalHandler.SetControlName<string, Control>(optionCheck3, beeChart.Resources.frmOrderCancelOrder.DecodeString(771366023, 6, 3), 158, 162);
@@ -154,7 +154,7 @@ namespace Charting
 			((ComboBox)timeFrameCombo).DropDownStyle = ComboBoxStyle.DropDownList;
 			((ListControl)timeFrameCombo).FormattingEnabled = true;
 			timeFrameCombo.Items.AddRange(new object[6] { timeFrameItem1, timeFrameItem2, timeFrameItem3, timeFrameItem4, timeFrameItem5, ticksItem });
-			((Control)timeFrameCombo).Name = beeChart.Resources.frmEditData.DecodeString(typeof(SignalsStyleEditor), 1554630097, 4);
+			((Control)timeFrameCombo).Name = beeChart.Resources.frmEditData.DecodeString(typeof(SignalColorEditor), 1554630097, 4);
 			timeFrameCombo.Style = (DevComponents.DotNetBar.eDotNetBarStyle)9;
 			componentResourceManager.ApplyResources(timeFrameItem1, beeChart.Resources.frmEditData.DecodeString(typeof(ChartSelectionForm.SortKeyCache), 1554630097, 0));
 			componentResourceManager.ApplyResources(timeFrameItem2, beeChart.Resources.frmOrderCancelOrder.DecodeString(771366856, 5, 10));

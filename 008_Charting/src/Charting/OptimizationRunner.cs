@@ -342,7 +342,7 @@ namespace Charting
 				foreach (string name in ruleList)
 				{
 					Param param = TextWrapper.FindScriptParam<ScriptBase, string>(script, name, 'Ť', 326) as Param;
-					optimizerRanges.Add(new Param(ExportHelpers.GetDeclarationName(param, 'ƒ', 436), BarSeriesEditorForm.GetParamLabel(param, 593, 517), ChartOrder.GetStartValue(param, 813, '\u0307'), beeChart.Resources.frmOrderCancelOrder.GetParamValue(param, 895, '\u031C'), beeChart.Resources.frmOrderCancelOrder.GetParamValue(param, 971, 'ί'), TradeParams.ReadAutoOptimize(param, 509, 'Ƶ'), IndexRangeEventArgs.GetParamText(param, '\u0326', 'ʹ'), IndexRangeEventArgs.GetParamText(param, '˃', 'ʐ')));
+					optimizerRanges.Add(new Param(ExportHelpers.GetDeclarationName(param, 'ƒ', 436), DataEditForm.GetParamLabel(param, 593, 517), ChartOrder.GetStartValue(param, 813, '\u0307'), beeChart.Resources.frmOrderCancelOrder.GetParamValue(param, 895, '\u031C'), beeChart.Resources.frmOrderCancelOrder.GetParamValue(param, 971, 'ί'), TradeParams.ReadAutoOptimize(param, 509, 'Ƶ'), IndexRangeEventArgs.GetParamText(param, '\u0326', 'ʹ'), IndexRangeEventArgs.GetParamText(param, '˃', 'ʐ')));
 				}
 				// Raised before the task starts, so listeners can update their state before any
 				// progress arrives.
@@ -492,7 +492,7 @@ namespace Charting
 			{
 				PrinoTec.EasyScript.Script.debugOptimizing = false;
 				result.Result = null;
-				result.ErrorMessage = cancellationSource.IsCancellationRequested ? SignalsStyleEditor.DecodeString(8, 1637666591, 24, 10L) : ex.ExtendedMessage(-1);
+				result.ErrorMessage = cancellationSource.IsCancellationRequested ? SignalColorEditor.DecodeString(8, 1637666591, 24, 10L) : ex.ExtendedMessage(-1);
 			}
 			return result;
 		}
@@ -507,7 +507,7 @@ namespace Charting
 			PrinoTec.EasyScript.Script.debugOptimizing = false;
 			// Set to null so the finished search's token source is not used again.
 			cancellationSource = null;
-			if (beeChart.Resources.ctlSidebarBacktest.TextMatches(optres.ErrorMessage, SignalsStyleEditor.DecodeString(4, 1637666579, 26, 12L), 554, 'Ȧ'))
+			if (beeChart.Resources.ctlSidebarBacktest.TextMatches(optres.ErrorMessage, SignalColorEditor.DecodeString(4, 1637666579, 26, 12L), 554, 'Ȧ'))
 			{
 				statusHandler?.Invoke(this, EventArgs.Empty);
 				ProgressPanel.ShowTaskDialog<string, IWin32Window, string>(beeChart.Resources.chartBacktest.ResourceText11(), beeChart.Resources.chartBacktest.ResourceText12(), true, null, 852, 823);
@@ -774,6 +774,17 @@ namespace Charting
 			public double Limit;
 			public TimeFrame Frame;
 			public string ErrorMessage;
+		}
+
+		/// <summary>
+		/// Types callers pass only as string-decoder keys.
+		/// </summary>
+		internal sealed class ProgressReporter
+		{
+		}
+
+		internal sealed class RowSelectionHandler
+		{
 		}
 	}
 }

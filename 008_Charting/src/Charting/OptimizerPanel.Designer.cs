@@ -1,6 +1,6 @@
 namespace Charting
 {
-    partial class OptimizerPanel
+    partial class OptimizerSettingsPanel
     {
         /// <summary> 
         /// Required designer variable.
@@ -28,7 +28,7 @@ namespace Charting
         /// </summary>
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OptimizerPanel));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OptimizerSettingsPanel));
             this.layout = new beeUI.beeTableLayoutPanel();
             this.StartAveraging = new System.Windows.Forms.Label();
             this.showAdjusted = new DevComponents.DotNetBar.Controls.CheckBoxX();
@@ -145,7 +145,7 @@ namespace Charting
             // 
             resources.ApplyResources(this.cmbItem26, "cmbItem26");
             // 
-            // OptimizerPanel
+            // OptimizerSettingsPanel
             // 
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;

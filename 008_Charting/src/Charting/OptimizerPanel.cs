@@ -8,7 +8,7 @@ using beeChart.Resources;
 namespace Charting
 {
     #pragma warning disable 1591
-    internal sealed partial class OptimizerPanel : UserControl
+    internal sealed partial class OptimizerSettingsPanel : UserControl
     {
         /// <summary>
         /// Filled only by CollectValues, five entries per call in the order read by the
@@ -16,7 +16,7 @@ namespace Charting
         /// </summary>
         public List<double> SettingValues;
 
-        public OptimizerPanel(Color color, int firstValue, int secondValue, bool initit, Font font = null, double? width = null, 
+        public OptimizerSettingsPanel(Color color, int firstValue, int secondValue, bool initit, Font font = null, double? width = null, 
                     bool hasRestoredParams = false, List<double> MMess = null, bool isSlidingFilter = false, bool settings = false)
         {
             SettingValues = new List<double>();

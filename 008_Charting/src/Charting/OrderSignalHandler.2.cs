@@ -40,7 +40,7 @@ internal sealed partial class OrderSignalHandler : BacktestChartPanel
 	/// position. Returns 0 when the chart has no data source; when the strategy is not running it
 	/// reruns the signals instead and returns the portfolio quantity.
 	/// </summary>
-	protected override double ProcessTrades(List<PrinoTec.EasyScript.Trade> tradeList)
+	protected override double RunBacktest(List<PrinoTec.EasyScript.Trade> tradeList)
 	{
 		beeChart.ctlStrategySettingsBrokerCosts.SetBoolValue(base.isRunning, true, 'ͧ', 795);
 		Started?.Invoke(this, EventArgs.Empty);
@@ -83,7 +83,7 @@ internal sealed partial class OrderSignalHandler : BacktestChartPanel
 			strategyName.Value = statusMessage;
 			try
 			{
-				RefreshState();
+				RunAndReport();
 				AssignPlToChart();
 				beeChart.Properties.Resources.ConfigureStockChart(Chart().StockChartX1, false, 'Γ', 'ϊ');
 				ChartSettingsPanel.ResetChartSeries(Chart().StockChartX1, 881, 795);
@@ -133,7 +133,7 @@ internal sealed partial class OrderSignalHandler : BacktestChartPanel
 
 			if (beeChart.Resources.frmOrderCancelOrder.GetThreadSafeValue(netPosition, 717, 726) > 0d)
 			{
-				changeY = BarSeriesEditorForm.ReadBarValue(barInterface, 135, 152);
+				changeY = DataEditForm.ReadBarValue(barInterface, 135, 152);
 			}
 			else
 			{
@@ -158,7 +158,7 @@ internal sealed partial class OrderSignalHandler : BacktestChartPanel
 					break;
 
 				case SignalType.Short:
-					changeY = BarSeriesEditorForm.ReadBarValue(barInterface, 715, 724);
+					changeY = DataEditForm.ReadBarValue(barInterface, 715, 724);
 					stringY = IndexRangeEventArgs.ResolveString(13, 8, 1836971088, 7L);
 					symbolType = SymbolType.soSellSymbolObject;
 					// The same rule for shorts: from +2, a Short of 3 gives an order of -5 and a
@@ -231,7 +231,7 @@ internal sealed partial class OrderSignalHandler : BacktestChartPanel
 				case SignalType.StopLoss:
 					// Stop, take-profit and trailing-stop prices are rounded to the source's tick
 					// before being drawn and labelled, and each of them closes the whole position.
-					price = BarSeriesEditorForm.GetRoundedTick(Chart().Source, price, 630, 517);
+					price = DataEditForm.GetRoundedTick(Chart().Source, price, 630, 517);
 					stringY = beeChart.Resources.frmOptimizeParameter.DecodeString(78271615, null, 0, ':');
 					symbolType = SymbolType.soExitSymbolObject;
 					orderQty = -beeChart.Resources.frmOrderCancelOrder.GetThreadSafeValue(netPosition, 333, 342);
@@ -240,7 +240,7 @@ internal sealed partial class OrderSignalHandler : BacktestChartPanel
 					break;
 
 				case SignalType.TakeProfit:
-					price = BarSeriesEditorForm.GetRoundedTick(Chart().Source, price, 502, 389);
+					price = DataEditForm.GetRoundedTick(Chart().Source, price, 502, 389);
 					stringY = IndexRangeEventArgs.ResolveString(16, 8, 1836971078, 1L);
 					symbolType = SymbolType.soExitSymbolObject;
 					orderQty = -beeChart.Resources.frmOrderCancelOrder.GetThreadSafeValue(netPosition, 209, 202);
@@ -249,7 +249,7 @@ internal sealed partial class OrderSignalHandler : BacktestChartPanel
 					break;
 
 				case SignalType.TrailingStop:
-					price = BarSeriesEditorForm.GetRoundedTick(Chart().Source, price, 729, 682);
+					price = DataEditForm.GetRoundedTick(Chart().Source, price, 729, 682);
 					stringY = ControllerSelectionForm.LookupString('Î', 3, 1681117881);
 					symbolType = SymbolType.soExitSymbolObject;
 					orderQty = -beeChart.Resources.frmOrderCancelOrder.GetThreadSafeValue(netPosition, 112, 107);
@@ -309,7 +309,7 @@ internal sealed partial class OrderSignalHandler : BacktestChartPanel
 		// true) before the loop.
 		try
 		{
-			RefreshState();
+			RunAndReport();
 			AssignPlToChart();
 			Chart().StockChartX1.Freeze(false);
 			Chart().StockChartX1.Update();
@@ -320,4 +320,9 @@ internal sealed partial class OrderSignalHandler : BacktestChartPanel
 
 		return netPosition.Value;
 	}
+
+    internal static void SetControlName<T0, T1>(T1 control, T0 name, int key1, int key2) where T0 : class where T1 : System.Windows.Forms.Control
+    {
+        control.Name = name as string;
+    }
 }

@@ -19,7 +19,7 @@ namespace Charting
 {
     sealed partial class OrderSignalHandler : BacktestChartPanel
     {
-        public override bool Process(bool skipConfirm, string message, SuperGridControl grid, List<Trade> trades)
+        public override bool ValidateTrades(bool skipConfirm, string message, SuperGridControl grid, List<Trade> trades)
         {
             // Each guard below returns false before any state changes. The checks cover a missing
             // chart or source, certain live controls, a chart that is closing, an empty message
@@ -100,10 +100,10 @@ namespace Charting
             // scripts still contains its marker text after position 0.
             hasChanges = false;
             // A match at index 0 does not count, because the test is strictly greater than 0.
-            hasChanges |= DataEditorControl.IndexOfText<string, string>(chartHost.BuyScript, SignalsStyleEditor.DecodeString(3, 1637666768, 3, 10L), 422, 'ǹ') > 0;
-            hasChanges |= DataEditorControl.IndexOfText<string, string>(entrySignal, SignalsStyleEditor.DecodeString(7, 1637666772, 27, 13L), 333, 'Ē') > 0;
-            hasChanges |= DataEditorControl.IndexOfText<string, string>(exitSignal, SignalsStyleEditor.DecodeString(3, 1637666768, 17, 1L), 723, 'ʌ') > 0;
-            hasChanges |= DataEditorControl.IndexOfText<string, string>(chartHost.CoverScript, SignalsStyleEditor.DecodeString(8, 1637666779, 8, 11L), 849, '̎') > 0;
+            hasChanges |= DataEditorControl.IndexOfText<string, string>(chartHost.BuyScript, SignalColorEditor.DecodeString(3, 1637666768, 3, 10L), 422, 'ǹ') > 0;
+            hasChanges |= DataEditorControl.IndexOfText<string, string>(entrySignal, SignalColorEditor.DecodeString(7, 1637666772, 27, 13L), 333, 'Ē') > 0;
+            hasChanges |= DataEditorControl.IndexOfText<string, string>(exitSignal, SignalColorEditor.DecodeString(3, 1637666768, 17, 1L), 723, 'ʌ') > 0;
+            hasChanges |= DataEditorControl.IndexOfText<string, string>(chartHost.CoverScript, SignalColorEditor.DecodeString(8, 1637666779, 8, 11L), 849, '̎') > 0;
             if (hasChanges)
                 IsDeferred = false;
             TimeFrame timeFrame = ChartExtensions.PeriodicityPairToTimeFrame(Chart().TimeFrame);
@@ -192,7 +192,7 @@ namespace Charting
         /// <summary>
         /// progress is -1 while the export text is built. After that it holds lastBarIndex.
         /// </summary>
-        public override string Process(bool standalone, ref int progress)
+        public override string GetTitleText(bool standalone, ref int progress)
         {
 
             progress = -1;

@@ -25,7 +25,7 @@ namespace Charting
 
             object obj = beeChart.Resources.chartSignal.RunBackTest(chartHost.Script, strategyStatus, barSeries, for_last_bar_only, ((BarSerieInterface)barSeries).Count);
             // State is refreshed even when no trade comes back, so profit figures track every run.
-            RefreshState();
+            RunAndReport();
             if (!(obj is Trade))
                 return string.Empty;
 
@@ -70,7 +70,7 @@ namespace Charting
             return FormatCsvRow(t.Date, t.Record, beeChart.frmSelectChartGroup.GetTradeSignalText(t), t.Price, t.Quantity, bar.Close, bar.High, bar.Low);
         }
 
-        protected override void RefreshState()
+        protected override void RunAndReport()
         {
             double last_open_pl = openPositionPl.Value;
             double last_net_profit = netProfit.Value;
@@ -92,6 +92,13 @@ namespace Charting
             // captured before the reset.
             if (Math.Abs(last_net_profit - net_profit) > Double.Epsilon || Math.Abs(last_open_pl - open_pl) > Double.Epsilon)
                 AssignPlToChart();
+        }
+
+        /// <summary>
+        /// A type callers pass only as a string-decoder key.
+        /// </summary>
+        internal sealed class ႣႳႣ
+        {
         }
     }
 }

@@ -168,7 +168,7 @@ namespace Charting
                 secondaryColor = Chart().SignalsStyle.ColorLongSecondary;
                 exactColor = Chart().SignalsStyle.ColorLongExact;
             }
-            else if (name == SignalsStyleEditor.DecodeString(6, 1637666739, 31, 0L))
+            else if (name == SignalColorEditor.DecodeString(6, 1637666739, 31, 0L))
             {
                 // When the short marker price is not valid, the marker goes to the bar's high so
                 // it sits above the bar.
@@ -212,7 +212,7 @@ namespace Charting
                 if (IsRunning.Value)
                     label = string.Concat(label, ControllerSelectionForm.LookupString('\u00C8', 6, 1681117876));
                 else
-                    label = string.Concat(label, base.barIndex.ToString(), SignalsStyleEditor.DecodeString(7, 1637666588, 4, 8L));
+                    label = string.Concat(label, base.barIndex.ToString(), SignalColorEditor.DecodeString(7, 1637666588, 4, 8L));
                 symbolType = SymbolType.soExitSymbolObject;
                 tradeSignal = TradeSignalType.Exit;
                 orderType = OrderSignalType.Exit;
@@ -305,7 +305,7 @@ namespace Charting
                 if (IsRunning.Value)
                     label = string.Concat(label, beeChart.Resources.frmOptimizeParameter.DecodeString(78271613, null, 2, '\u00EF'));
                 else
-                    label = string.Concat(label, base.barIndex.ToString(), SignalsStyleEditor.DecodeString(1, 1637666748, 24, 3L));
+                    label = string.Concat(label, base.barIndex.ToString(), SignalColorEditor.DecodeString(1, 1637666748, 24, 3L));
                 price = Chart().Source.RoundToValidPrice(price);
                 symbolType = SymbolType.soExitSymbolObject;
                 tradeSignal = TradeSignalType.StopLoss;
@@ -320,7 +320,7 @@ namespace Charting
                 if (IsRunning.Value)
                     label = string.Concat(label, ControllerSelectionForm.LookupString('\u0099', 6, 1681117884));
                 else
-                    label = string.Concat(label, base.barIndex.ToString(), SignalsStyleEditor.DecodeString(2, 1637666786, 24, 15L));
+                    label = string.Concat(label, base.barIndex.ToString(), SignalColorEditor.DecodeString(2, 1637666786, 24, 15L));
                 price = Chart().Source.RoundToValidPrice(price);
                 symbolType = SymbolType.soExitSymbolObject;
                 tradeSignal = TradeSignalType.TrailingStop;

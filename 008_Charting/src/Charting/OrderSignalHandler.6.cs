@@ -52,7 +52,7 @@ namespace Charting
                 PrepareArguments(chart, tickmap, settingsIndex);
             }
 
-            this.RefreshState();
+            this.RunAndReport();
             AssignPlToChart();
         }
 
@@ -61,7 +61,7 @@ namespace Charting
             string[] parsedTickMap = tickmap.Split(',');
 
             // Only the second field is replaced; the other fields pass through unchanged.
-            parsedTickMap[1] = SignalsStyleEditor.DecodeString(6, 1637666699, 9, 2L);
+            parsedTickMap[1] = SignalColorEditor.DecodeString(6, 1637666699, 9, 2L);
 
             tickmap = string.Join(beeChart.Resources.frmOptimizeParameter.DecodeString(78271536, null, 6, '\u0005'), parsedTickMap);
 

@@ -132,7 +132,7 @@ namespace Charting
 			}
 		}
 
-		private sealed class ChartContext
+		internal sealed class ChartContext
 		{
 			public ctlChart2 Chart;
 			public OrderSignalHandler Owner;
@@ -149,7 +149,7 @@ namespace Charting
 
 			internal void Refresh()
 			{
-				this.Owner.RefreshState();
+				this.Owner.RunAndReport();
 			}
 		}
 

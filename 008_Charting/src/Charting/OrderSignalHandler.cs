@@ -63,7 +63,7 @@ namespace Charting
                     // currently long.
                     if (bar != null)
                     {
-                        if (netPosition.Value > 0) barValue = BarSeriesEditorForm.ReadBarValue<DataFeed.BarInterface>(bar, 492, 499);
+                        if (netPosition.Value > 0) barValue = DataEditForm.ReadBarValue<DataFeed.BarInterface>(bar, 492, 499);
                         else barValue = beeChart.Resources.beeAnalyzerDialogManager.ComputeBarValue<DataFeed.BarInterface>(bar, 603, 'Ⱦ');
                     }
 
@@ -86,7 +86,7 @@ namespace Charting
                             exactColor = this.Chart().SignalsStyle.ColorLongExact;
                             break;
                         case PrinoTec.EasyScript.SignalType.EnterShort:
-                            barValue = BarSeriesEditorForm.ReadBarValue<DataFeed.BarInterface>(bar, 19, 12);
+                            barValue = DataEditForm.ReadBarValue<DataFeed.BarInterface>(bar, 19, 12);
                             // Mirror of the long case: only an entry from flat or long starts a
                             // new numbered short position.
                             if (netPosition.Value >= 0) base.barIndex++;
@@ -106,7 +106,7 @@ namespace Charting
                             // Exits against a flat position are skipped entirely. No symbol, entry
                             // or order is recorded, and lastTrade keeps its previous value.
                             if (netPosition.Value == 0) continue;
-                            text = beeChart.Resources.frmOrderCancelOrder.OpenDialogText<string, string, string>(text, base.barIndex.ToString(), SignalsStyleEditor.DecodeString(7, 1637666588, 9, 1L), 'λ', 986);
+                            text = beeChart.Resources.frmOrderCancelOrder.OpenDialogText<string, string, string>(text, base.barIndex.ToString(), SignalColorEditor.DecodeString(7, 1637666588, 9, 1L), 'λ', 986);
                             symbolType = STOCKCHARTXLib.SymbolType.soExitSymbolObject;
                             buysell = -netPosition.Value;
                             netPosition.Value = 0;
@@ -160,7 +160,7 @@ namespace Charting
                             // Stop, target and trailing exit prices are rounded to the source's
                             // tick before they are drawn and costed. Entries and plain exits keep
                             // the raw trade price.
-                            price = BarSeriesEditorForm.GetRoundedTick<DataFeed.IChartSource>(Chart().Source, price, 302, 349);
+                            price = DataEditForm.GetRoundedTick<DataFeed.IChartSource>(Chart().Source, price, 302, 349);
                             text = beeChart.Resources.frmOrderCancelOrder.OpenDialogText<string, string, string>(text, base.barIndex.ToString(), ControllerSelectionForm.LookupString('~', 7, 1681117912), '\u0090', 241);
                             symbolType = STOCKCHARTXLib.SymbolType.soExitSymbolObject;
                             signalType = fenviLin.SignalType.StopLoss;
@@ -172,7 +172,7 @@ namespace Charting
                             break;
                         case PrinoTec.EasyScript.SignalType.TakeProfit:
                             if (netPosition.Value == 0) continue;
-                            price = BarSeriesEditorForm.GetRoundedTick<DataFeed.IChartSource>(Chart().Source, price, 612, 535);
+                            price = DataEditForm.GetRoundedTick<DataFeed.IChartSource>(Chart().Source, price, 612, 535);
                             text = beeChart.Resources.frmOrderCancelOrder.OpenDialogText<string, string, string>(text, base.barIndex.ToString(), beeChart.Resources.frmOrderCancelOrder.DecodeString(771365977, 1, 12), 'Ƙ', 505);
                             symbolType = STOCKCHARTXLib.SymbolType.soExitSymbolObject;
                             signalType = fenviLin.SignalType.TakeProfit;
@@ -182,8 +182,8 @@ namespace Charting
                             break;
                         case PrinoTec.EasyScript.SignalType.TrailingStop:
                             if (netPosition.Value == 0) continue;
-                            price = BarSeriesEditorForm.GetRoundedTick<DataFeed.IChartSource>(Chart().Source, price, 69, 54);
-                            text = beeChart.Resources.frmOrderCancelOrder.OpenDialogText<string, string, string>(text, base.barIndex.ToString(), SignalsStyleEditor.DecodeString(4, 1637666788, 29, 14L), 'T', 53);
+                            price = DataEditForm.GetRoundedTick<DataFeed.IChartSource>(Chart().Source, price, 69, 54);
+                            text = beeChart.Resources.frmOrderCancelOrder.OpenDialogText<string, string, string>(text, base.barIndex.ToString(), SignalColorEditor.DecodeString(4, 1637666788, 29, 14L), 'T', 53);
                             symbolType = STOCKCHARTXLib.SymbolType.soExitSymbolObject;
                             signalType = fenviLin.SignalType.TrailingStop;
                             buysell = -netPosition.Value;
@@ -196,9 +196,9 @@ namespace Charting
                     // shows the signed size actually traded, so a closing exit reads as the amount
                     // that was closed.
                     if (quantity != 0)
-                        text = SignalsStyleEditor.ConcatStrings<string, string, string, string>(text, quantity.ToString(), IndexRangeEventArgs.ResolveString(17, 7, 1836971053, 15L), price.ToString((IFormatProvider)beeChart.Resources.beeOptimizationDialogManager.ResolveCulture('}', 'w')), 338, 'Ů');
+                        text = SignalColorEditor.ConcatStrings<string, string, string, string>(text, quantity.ToString(), IndexRangeEventArgs.ResolveString(17, 7, 1836971053, 15L), price.ToString((IFormatProvider)beeChart.Resources.beeOptimizationDialogManager.ResolveCulture('}', 'w')), 338, 'Ů');
                     else
-                        text = SignalsStyleEditor.ConcatStrings<string, string, string, string>(text, buysell.ToString(), IndexRangeEventArgs.ResolveString(24, 7, 1836971053, 13L), price.ToString((IFormatProvider)beeChart.Resources.beeOptimizationDialogManager.ResolveCulture('Ġ', 'Ī')), 279, 'ī');
+                        text = SignalColorEditor.ConcatStrings<string, string, string, string>(text, buysell.ToString(), IndexRangeEventArgs.ResolveString(24, 7, 1836971053, 13L), price.ToString((IFormatProvider)beeChart.Resources.beeOptimizationDialogManager.ResolveCulture('Ġ', 'Ī')), 279, 'ī');
 
                     // The chart symbol is drawn only when the trade's date matched a bar. The
                     // entry, trade and order below are still recorded for unmatched dates, at

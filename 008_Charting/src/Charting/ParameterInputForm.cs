@@ -76,7 +76,7 @@ namespace Charting {
                 ChartSettingsPanel.ApplyVisibility<System.Windows.Forms.Control>(FirstValueBox, true, 'ϣ', 'Ϙ');
                 ChartSettingsPanel.ApplyVisibility<System.Windows.Forms.Control>(ValueLabel, true, 'Γ', 'Ψ');
                 FirstUnitLabel.Text = beeChart.Resources.frmOptimizeParameter.DecodeString(78272016, null, 2, '\u0013');
-            } else if (beeChart.Resources.ctlSidebarBacktest.TextMatches<string, string>(kind, SignalsStyleEditor.DecodeString(5, 1637666302, 5, 12L), 125, 'q')) {
+            } else if (beeChart.Resources.ctlSidebarBacktest.TextMatches<string, string>(kind, SignalColorEditor.DecodeString(5, 1637666302, 5, 12L), 125, 'q')) {
                 // The value is formatted with the invariant culture, so the decimal separator does
                 // not depend on the user's regional settings.
                 FirstValueBox.Text = values[0].ToString(ControllerSelectionForm.LookupString('\u001D', 3, 1681117544), System.Globalization.CultureInfo.InvariantCulture);
@@ -224,7 +224,7 @@ namespace Charting {
             CodeEventArgs.ApplyCursor<System.Windows.Forms.Cursor, System.Windows.Forms.Control>(StartLabel, beeChart.Resources.frmEditData.GetCursor('Ɍ', 612), 883, '̧');
             beeChart.Resources.beeAnalyzerDialogManager.ApplyDock<System.Windows.Forms.Control>(StartLabel, System.Windows.Forms.DockStyle.Fill, 'ɾ', 611);
             beeChart.Resources.frmSelectChartGroup.SetControlLocation<System.Windows.Forms.Control>(StartLabel, new System.Drawing.Point(11, 60), '÷', 185);
-            OrderSignalHandler.SetControlName<string, System.Windows.Forms.Control>(StartLabel, SignalsStyleEditor.DecodeString(3, 1637666670, 24, 11L), 188, 128);
+            OrderSignalHandler.SetControlName<string, System.Windows.Forms.Control>(StartLabel, SignalColorEditor.DecodeString(3, 1637666670, 24, 11L), 188, 128);
             beeChart.Resources.ctlChartRibbon.SetRightToLeft<System.Windows.Forms.Control>(StartLabel, System.Windows.Forms.RightToLeft.No, 789, 884);
             IndexRangeEventArgs.ApplyControlSize<System.Windows.Forms.Control>(StartLabel, new System.Drawing.Size(116, 26), 'Ȧ', 'ɴ');
             OptimizationPanel.ApplyPosition<System.Windows.Forms.Control>(StartLabel, 26, 869, '\u0344');
@@ -261,12 +261,12 @@ namespace Charting {
             // LayoutPanel
             // 
             SetBackColor<System.Windows.Forms.Control>(controls.LayoutPanel, beeChart.Resources.frmEditData.PickColor('ǿ', 410), 316, 'ķ');
-            BarSeriesEditorForm.SetColumnCount<System.Windows.Forms.TableLayoutPanel>(controls.LayoutPanel, 5, '\u0098', 163);
-            ControllerSelectionForm.AddColumnStyle<System.Windows.Forms.ColumnStyle, System.Windows.Forms.TableLayoutColumnStyleCollection>(BarSeriesEditorForm.GetColumnStyles<System.Windows.Forms.TableLayoutPanel>(controls.LayoutPanel, 68, 54), new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 8f), 562, 577);
-            ControllerSelectionForm.AddColumnStyle<System.Windows.Forms.ColumnStyle, System.Windows.Forms.TableLayoutColumnStyleCollection>(BarSeriesEditorForm.GetColumnStyles<System.Windows.Forms.TableLayoutPanel>(controls.LayoutPanel, 55, 69), new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50f), 701, 718);
-            ControllerSelectionForm.AddColumnStyle<System.Windows.Forms.ColumnStyle, System.Windows.Forms.TableLayoutColumnStyleCollection>(BarSeriesEditorForm.GetColumnStyles<System.Windows.Forms.TableLayoutPanel>(controls.LayoutPanel, 686, 732), new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 100f), 34, 81);
-            ControllerSelectionForm.AddColumnStyle<System.Windows.Forms.ColumnStyle, System.Windows.Forms.TableLayoutColumnStyleCollection>(BarSeriesEditorForm.GetColumnStyles<System.Windows.Forms.TableLayoutPanel>(controls.LayoutPanel, 91, 41), new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50f), 857, 810);
-            ControllerSelectionForm.AddColumnStyle<System.Windows.Forms.ColumnStyle, System.Windows.Forms.TableLayoutColumnStyleCollection>(BarSeriesEditorForm.GetColumnStyles<System.Windows.Forms.TableLayoutPanel>(controls.LayoutPanel, 883, 769), new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 8f), 833, 818);
+            DataEditForm.SetColumnCount<System.Windows.Forms.TableLayoutPanel>(controls.LayoutPanel, 5, '\u0098', 163);
+            ControllerSelectionForm.AddColumnStyle<System.Windows.Forms.ColumnStyle, System.Windows.Forms.TableLayoutColumnStyleCollection>(DataEditForm.GetColumnStyles<System.Windows.Forms.TableLayoutPanel>(controls.LayoutPanel, 68, 54), new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 8f), 562, 577);
+            ControllerSelectionForm.AddColumnStyle<System.Windows.Forms.ColumnStyle, System.Windows.Forms.TableLayoutColumnStyleCollection>(DataEditForm.GetColumnStyles<System.Windows.Forms.TableLayoutPanel>(controls.LayoutPanel, 55, 69), new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50f), 701, 718);
+            ControllerSelectionForm.AddColumnStyle<System.Windows.Forms.ColumnStyle, System.Windows.Forms.TableLayoutColumnStyleCollection>(DataEditForm.GetColumnStyles<System.Windows.Forms.TableLayoutPanel>(controls.LayoutPanel, 686, 732), new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 100f), 34, 81);
+            ControllerSelectionForm.AddColumnStyle<System.Windows.Forms.ColumnStyle, System.Windows.Forms.TableLayoutColumnStyleCollection>(DataEditForm.GetColumnStyles<System.Windows.Forms.TableLayoutPanel>(controls.LayoutPanel, 91, 41), new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50f), 857, 810);
+            ControllerSelectionForm.AddColumnStyle<System.Windows.Forms.ColumnStyle, System.Windows.Forms.TableLayoutColumnStyleCollection>(DataEditForm.GetColumnStyles<System.Windows.Forms.TableLayoutPanel>(controls.LayoutPanel, 883, 769), new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 8f), 833, 818);
             ProgressPanel2.AddToLayout<System.Windows.Forms.TableLayoutControlCollection, System.Windows.Forms.Control>(beeChart.Resources.frmOptimizeParameter.GetControls<System.Windows.Forms.TableLayoutPanel>(controls.LayoutPanel, 116, 'd'), OkButton, 2, 5, 'Β', 948);
             ProgressPanel2.AddToLayout<System.Windows.Forms.TableLayoutControlCollection, System.Windows.Forms.Control>(beeChart.Resources.frmOptimizeParameter.GetControls<System.Windows.Forms.TableLayoutPanel>(controls.LayoutPanel, 607, 'ɏ'), StartLabel, 1, 3, 'Ø', 254);
             ProgressPanel2.AddToLayout<System.Windows.Forms.TableLayoutControlCollection, System.Windows.Forms.Control>(beeChart.Resources.frmOptimizeParameter.GetControls<System.Windows.Forms.TableLayoutPanel>(controls.LayoutPanel, 766, 'ˮ'), MiddleLabel, 1, 2, 'Ň', 353);
@@ -299,7 +299,7 @@ namespace Charting {
             OrderSignalHandler.SetControlName<string, System.Windows.Forms.Control>(FirstUnitLabel, beeChart.Resources.frmEditData.DecodeString(typeof(beeChart.ctlChart2.ChartRenderer), 1554630103, 2), 74, 118);
             IndexRangeEventArgs.ApplyControlSize<System.Windows.Forms.Control>(FirstUnitLabel, new System.Drawing.Size(116, 26), 'ɮ', 'ȼ');
             OptimizationPanel.ApplyPosition<System.Windows.Forms.Control>(FirstUnitLabel, 33, 889, '͘');
-            beeChart.Resources.ctlSidebarAlerts.SetControlText<string, System.Windows.Forms.Control>(FirstUnitLabel, SignalsStyleEditor.DecodeString(6, 1637666566, 20, 4L), 364, 287);
+            beeChart.Resources.ctlSidebarAlerts.SetControlText<string, System.Windows.Forms.Control>(FirstUnitLabel, SignalColorEditor.DecodeString(6, 1637666566, 20, 4L), 364, 287);
             SetTextAlign<System.Windows.Forms.Label>(FirstUnitLabel, System.Drawing.ContentAlignment.MiddleLeft, 723, '˫');
             // 
             // SecondUnitLabel
@@ -307,7 +307,7 @@ namespace Charting {
             ChartSettingsPanel.ApplyVisibility<System.Windows.Forms.Control>(SecondUnitLabel, true, '\u0097', '«');
             beeChart.Resources.beeAnalyzerDialogManager.ApplyDock<System.Windows.Forms.Control>(SecondUnitLabel, System.Windows.Forms.DockStyle.Fill, '\u0099', 132);
             beeChart.Resources.frmSelectChartGroup.SetControlLocation<System.Windows.Forms.Control>(SecondUnitLabel, new System.Drawing.Point(233, 34), '¦', 232);
-            OrderSignalHandler.SetControlName<string, System.Windows.Forms.Control>(SecondUnitLabel, SignalsStyleEditor.DecodeString(0, 1637666075, 22, 2L), 982, 1002);
+            OrderSignalHandler.SetControlName<string, System.Windows.Forms.Control>(SecondUnitLabel, SignalColorEditor.DecodeString(0, 1637666075, 22, 2L), 982, 1002);
             IndexRangeEventArgs.ApplyControlSize<System.Windows.Forms.Control>(SecondUnitLabel, new System.Drawing.Size(116, 26), 'ϫ', 'ι');
             OptimizationPanel.ApplyPosition<System.Windows.Forms.Control>(SecondUnitLabel, 34, 178, '\u0093');
             beeChart.Resources.ctlSidebarAlerts.SetControlText<string, System.Windows.Forms.Control>(SecondUnitLabel, beeChart.Resources.frmOptimizeParameter.DecodeString(78271638, null, 6, 'z'), 275, 352);
@@ -397,9 +397,9 @@ namespace Charting {
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = SignalsStyleEditor.DecodeString(3, 1637666240, 10, 6L);
+            this.Name = SignalColorEditor.DecodeString(3, 1637666240, 10, 6L);
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Text = SignalsStyleEditor.DecodeString(6, 1637666251, 25, 15L);
+            this.Text = SignalColorEditor.DecodeString(6, 1637666251, 25, 15L);
             this.Shown += new System.EventHandler(OnShown);
             controls.LayoutPanel.ResumeLayout(false);
             controls.LayoutPanel.PerformLayout();

@@ -71,7 +71,7 @@ namespace Charting
             resources.ApplyResources(this, beeChart.Resources.frmOrderCancelOrder.DecodeCachedString(5, 1L, 1442576929, 3));
             AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             Controls.Add(containerPanel);
-            Name = SignalsStyleEditor.DecodeString(5, 1637666662, 12, 12L);
+            Name = SignalColorEditor.DecodeString(5, 1637666662, 12, 12L);
             layout.Panel.ResumeLayout(false);
             layout.Panel.PerformLayout();
             containerPanel.ResumeLayout(false);

@@ -212,5 +212,10 @@ namespace Charting
             panelX1.ResumeLayout (false);
             ResumeLayout (false);
         }
+
+        internal static void AddToLayout<T0, T1>(T0 controls, T1 control, int column, int row, char key1, int key2) where T0 : System.Windows.Forms.TableLayoutControlCollection where T1 : System.Windows.Forms.Control
+        {
+            controls.Add(control, column, row);
+        }
     }
 }

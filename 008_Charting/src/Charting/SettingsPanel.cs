@@ -217,17 +217,17 @@ namespace Charting
             resources.ApplyResources(this.primaryItem3, beeChart.Resources.frmEditData.DecodeString(typeof(OrderQuantityView), 1554630100, 1));
             resources.ApplyResources(this.formControls.ShortItem, beeChart.Resources.frmEditData.DecodeString(typeof(ExpertListControl.NotificationClosure), 1554630332, 8));
             resources.ApplyResources(this.primaryItem5, ControllerSelectionForm.LookupString('x', 0, 1681117336));
-            resources.ApplyResources(this.primaryItem6, SignalsStyleEditor.DecodeString(0, 1637666278, 3, 8L));
+            resources.ApplyResources(this.primaryItem6, SignalColorEditor.DecodeString(0, 1637666278, 3, 8L));
             resources.ApplyResources(this.formControls.LongItem, beeChart.Resources.frmOrderCancelOrder.DecodeString(771366874, 6, 1));
             resources.ApplyResources(this.primaryItem8, beeChart.Resources.frmOptimizeParameter.DecodeString(78272049, null, 6, '`'));
             resources.ApplyResources(this.formControls.StopItem, beeChart.Resources.frmEditData.DecodeString(typeof(beeChart.ctlChart2.OnGetActiveChartDelegate), 1554630380, 5));
-            resources.ApplyResources(this.primaryItem10, SignalsStyleEditor.DecodeString(3, 1637666072, 3, 11L));
+            resources.ApplyResources(this.primaryItem10, SignalColorEditor.DecodeString(3, 1637666072, 3, 11L));
             // 
             // applyButton
             // 
             this.applyButton.AccessibleRole = AccessibleRole.PushButton;
             resources.ApplyResources(this.applyButton, beeChart.Resources.frmEditData.DecodeString(typeof(beeChart.Resources.frmSelectChart), 1554630333, 7));
-            this.applyButton.Name = beeChart.Resources.frmEditData.DecodeString(typeof(BarSeriesEditorForm), 1554630332, 6);
+            this.applyButton.Name = beeChart.Resources.frmEditData.DecodeString(typeof(DataEditForm), 1554630332, 6);
             this.applyButton.Style = eDotNetBarStyle.StyleManagerControlled;
             // 
             // secondaryCombo
@@ -281,8 +281,8 @@ namespace Charting
             // 
             this.enableCheck.BackgroundStyle.CornerType = eCornerType.Square;
             this.layoutPanel.SetColumnSpan(this.enableCheck, 2);
-            resources.ApplyResources(this.enableCheck, SignalsStyleEditor.DecodeString(4, 1637666109, 21, 3L));
-            this.enableCheck.Name = SignalsStyleEditor.DecodeString(4, 1637666109, 11, 0L);
+            resources.ApplyResources(this.enableCheck, SignalColorEditor.DecodeString(4, 1637666109, 21, 3L));
+            this.enableCheck.Name = SignalColorEditor.DecodeString(4, 1637666109, 11, 0L);
             this.enableCheck.Style = eDotNetBarStyle.StyleManagerControlled;
             // 
             // quaternaryCombo
@@ -379,8 +379,8 @@ namespace Charting
             // 
             this.optionCheckTen.BackgroundStyle.CornerType = eCornerType.Square;
             this.layoutPanel.SetColumnSpan(this.optionCheckTen, 2);
-            resources.ApplyResources(this.optionCheckTen, SignalsStyleEditor.DecodeString(6, 1637666131, 23, 0L));
-            this.optionCheckTen.Name = SignalsStyleEditor.DecodeString(3, 1637666134, 4, 2L);
+            resources.ApplyResources(this.optionCheckTen, SignalColorEditor.DecodeString(6, 1637666131, 23, 0L));
+            this.optionCheckTen.Name = SignalColorEditor.DecodeString(3, 1637666134, 4, 2L);
             this.optionCheckTen.Style = eDotNetBarStyle.StyleManagerControlled;
             // 
             // optionCheckEleven

@@ -387,5 +387,44 @@ namespace Charting
         }
 
         #endregion
+
+        /// <summary>
+        /// String decoder callers name in this class; its table is not in the source, so it returns no
+        /// text.
+        /// </summary>
+        internal static string DecodeString(int id, int salt, int length, long extra)
+        {
+            return string.Empty;
+        }
+
+        internal static string ConcatStrings<T0, T1, T2, T3>(T0 first, T1 second, T2 third, T3 fourth, int key1, char key2) where T0 : class where T1 : class where T2 : class where T3 : class
+        {
+            return string.Concat(first, second, third, fourth);
+        }
+
+        internal static DateTime AddMilliseconds(ref DateTime time, double milliseconds, int key1, int key2)
+        {
+            return time.AddMilliseconds(milliseconds);
+        }
+
+        internal static double ConvertTimeSpan(ref TimeSpan span, int key1, int key2)
+        {
+            return span.TotalMinutes;
+        }
+
+        internal static int GetBottomOf(ref System.Drawing.Rectangle bounds, int key1, char key2)
+        {
+            return bounds.Bottom;
+        }
+
+        internal static System.Drawing.Point PointToScreenOf<T0>(T0 control, System.Drawing.Point point, int key1, int key2) where T0 : Control
+        {
+            return control.PointToScreen(point);
+        }
+
+        internal static string SubstringOf<T0>(T0 text, int start, char key1, int key2) where T0 : class
+        {
+            return (text as string).Substring(start);
+        }
     }
 }

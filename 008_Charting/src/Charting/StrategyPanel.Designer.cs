@@ -68,14 +68,14 @@ namespace Charting
             // tableLayout
             // 
             ui.tableLayout.BackColor = System.Drawing.Color.Transparent;
-            resources.ApplyResources(ui.tableLayout, SignalsStyleEditor.DecodeString(3, 1637666067, 11, 14L));
+            resources.ApplyResources(ui.tableLayout, SignalColorEditor.DecodeString(3, 1637666067, 11, 14L));
             ui.tableLayout.Controls.Add(ui.cancelButton, 2, 2);
             ui.tableLayout.Controls.Add(modeLabel, 1, 3);
             ui.tableLayout.Controls.Add(sourceCombo, 1, 1);
             ui.tableLayout.Controls.Add(orderTypeCombo, 2, 3);
             ui.tableLayout.Controls.Add(neverAskLabel, 1, 4);
             ui.tableLayout.Controls.Add(neverAskCheck, 2, 4);
-            ui.tableLayout.Name = SignalsStyleEditor.DecodeString(2, 1637666066, 11, 9L);
+            ui.tableLayout.Name = SignalColorEditor.DecodeString(2, 1637666066, 11, 9L);
             // 
             // cancelButton
             // 
@@ -178,8 +178,8 @@ namespace Charting
             // reportButton
             // 
             reportButton.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
-            resources.ApplyResources(reportButton, SignalsStyleEditor.DecodeString(8, 1637666661, 10, 11L));
-            reportButton.Name = SignalsStyleEditor.DecodeString(3, 1637666670, 4, 3L);
+            resources.ApplyResources(reportButton, SignalColorEditor.DecodeString(8, 1637666661, 10, 11L));
+            reportButton.Name = SignalColorEditor.DecodeString(3, 1637666670, 4, 3L);
             reportButton.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
             reportButton.Click += new System.EventHandler(OnStartClicked);
             // 
@@ -196,7 +196,7 @@ namespace Charting
             ui.imageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject(beeChart.Resources.frmOptimizeParameter.DecodeString(78272298, null, 1, '\u00D4'))));
             ui.imageList.TransparentColor = System.Drawing.Color.Transparent;
             ui.imageList.Images.SetKeyName(0, beeChart.Resources.frmOptimizeParameter.DecodeString(78271748, null, 0, '\u00A0'));
-            ui.imageList.Images.SetKeyName(1, SignalsStyleEditor.DecodeString(1, 1637666513, 4, 13L));
+            ui.imageList.Images.SetKeyName(1, SignalColorEditor.DecodeString(1, 1637666513, 4, 13L));
             ui.imageList.Images.SetKeyName(2, beeChart.Resources.frmOrderCancelOrder.DecodeString(771366484, 0, 26));
             // 
             // optionsButton
@@ -305,7 +305,7 @@ namespace Charting
             nameColumn.AllowEdit = false;
             nameColumn.AutoSizeMode = DevComponents.DotNetBar.SuperGrid.ColumnAutoSizeMode.Fill;
             nameColumn.ColumnSortMode = DevComponents.DotNetBar.SuperGrid.ColumnSortMode.None;
-            resources.ApplyResources(nameColumn, SignalsStyleEditor.DecodeString(4, 1637666048, 21, 6L));
+            resources.ApplyResources(nameColumn, SignalColorEditor.DecodeString(4, 1637666048, 21, 6L));
             nameColumn.Name = beeChart.Resources.frmOptimizeParameter.DecodeString(78272313, null, 5, '%');
             nameColumn.ReadOnly = true;
             nameColumn.SortIndicator = DevComponents.DotNetBar.SuperGrid.SortIndicator.None;
@@ -327,8 +327,8 @@ namespace Charting
             mainLayout.SetColumnSpan(ui.footerGroupPanel, 4);
             ui.footerGroupPanel.Controls.Add(quantityLayout);
             ui.footerGroupPanel.DisabledBackColor = System.Drawing.Color.Empty;
-            resources.ApplyResources(ui.footerGroupPanel, SignalsStyleEditor.DecodeString(4, 1637666059, 21, 6L));
-            ui.footerGroupPanel.Name = SignalsStyleEditor.DecodeString(0, 1637666063, 27, 15L);
+            resources.ApplyResources(ui.footerGroupPanel, SignalColorEditor.DecodeString(4, 1637666059, 21, 6L));
+            ui.footerGroupPanel.Name = SignalColorEditor.DecodeString(0, 1637666063, 27, 15L);
             ui.footerGroupPanel.Style.BackColor2SchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground2;
             ui.footerGroupPanel.Style.BackColorGradientAngle = 90;
             ui.footerGroupPanel.Style.BackColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;

@@ -280,7 +280,7 @@ namespace Charting
             // SetEditable and OnOrderTypeChanged enable the never-ask confirmation controls.
             Engine.IsDeferred = orderTypeCombo.SelectedIndex == 1;
 
-            bool ret = Engine.Process(
+            bool ret = Engine.ValidateTrades(
                 applyLayoutSettings,
                 sourceCombo.Text,
                 parameterGrid,
@@ -380,7 +380,7 @@ namespace Charting
 
         public string ReadSignal(bool force, ref int count)
         {
-            return Engine.Process(force, ref count);
+            return Engine.GetTitleText(force, ref count);
         }
 
         public void BindChart(ctlChart2 chart, string indyName, int indyCount)

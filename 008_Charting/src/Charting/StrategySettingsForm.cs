@@ -141,7 +141,7 @@ namespace Charting
             selectChartControl.Dock = DockStyle.Fill;
             controls.Buffers = selectChartControl;
 
-            OptimizerPanel optimizerPanel = new OptimizerPanel(c, lw, ts, showfoOptWithLotSizeCondition, f, cs,
+            OptimizerSettingsPanel optimizerPanel = new OptimizerSettingsPanel(c, lw, ts, showfoOptWithLotSizeCondition, f, cs,
                 useStopLossAndTakeProfit, sltp, showOptimizeDisplayTargetParamMode, showRestricitonAndWeightForOptimization);
             optimizerPanel.Dock = DockStyle.Fill;
             controls.Settings = optimizerPanel;
@@ -371,6 +371,11 @@ namespace Charting
             internal ViewControls()
             {
             }
+        }
+
+        internal static int ReadRecordCount<T0>(T0 chart, int key1 = 0, char key2 = '\0') where T0 : AxSTOCKCHARTXLib.AxStockChartX
+        {
+            return chart.RecordCount;
         }
     }
 }

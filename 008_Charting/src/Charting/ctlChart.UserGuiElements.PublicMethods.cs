@@ -125,7 +125,7 @@ namespace Charting
 			{
 				// A mismatched pair returns a fixed type instead of the value's type; on a match a
 				// null value throws.
-				return typeof(BarSeriesEditorForm.BarDateFilter);
+				return typeof(DataEditForm.BarDateFilter);
 			}
 			return ((object)value).GetType();
 		}

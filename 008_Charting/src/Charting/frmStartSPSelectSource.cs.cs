@@ -188,5 +188,14 @@ namespace Charting
             this.pnlMain.ResumeLayout(false);
             this.ResumeLayout(false);
         }
+
+        /// <summary>
+        /// String decoders callers name in this class; their table is not in the source, so they
+        /// return no text.
+        /// </summary>
+        internal static string LookupString(char key, int id, int salt)
+        {
+            return string.Empty;
+        }
     }
 }

@@ -1,4 +1,5 @@
 using beeAnalyzer;
+using static beeAnalyzer.controller;
 using System.Windows.Forms;
 namespace beeChart
 {
@@ -48,15 +49,15 @@ namespace beeChart
                 // falls through to Cancel.
                 if (dialogResult == 100)
                 {
-                    result = RichiestaSalvataggioSuChiusuraReport_ReturnValues.Yes;
+                    result = RichiestaSalvataggioSuChiusuraReport_ReturnValues.OK_SalvaIlReportPrimaDiChiudere;
                     break;
                 }
                 if (dialogResult == 101)
                 {
-                    result = RichiestaSalvataggioSuChiusuraReport_ReturnValues.No;
+                    result = RichiestaSalvataggioSuChiusuraReport_ReturnValues.No_ChiudiLlReportSubitoeNONSalvareIlReportCorrente;
                     break;
                 }
-                result = RichiestaSalvataggioSuChiusuraReport_ReturnValues.Cancel;
+                result = RichiestaSalvataggioSuChiusuraReport_ReturnValues.CancellaRichiesta;
                 break;
             }
             return result;
@@ -78,17 +79,17 @@ namespace beeChart
                 }, form, Resources.frmEditData.DecodeString(typeof(Charting.MainTabsControl), 1554630110, 8), Resources.frmEditData.DecodeString(typeof(ctlChart2.OnGetCrosshairStatusDelegate), 1554630098, 4), false, Resources.frmEditData.DecodeString(typeof(Charting.ChartDefaults), 1554630096, 6), '\b', 70);
                 if (dialogResult == 100)
                 {
-                    result = MostraRichiestaSalvataggioSuReportAperto_ReturnValues.Yes;
+                    result = MostraRichiestaSalvataggioSuReportAperto_ReturnValues.SalvaPrimaDiChiudere;
                     break;
                 }
                 if (dialogResult == 101)
                 {
-                    result = MostraRichiestaSalvataggioSuReportAperto_ReturnValues.No;
+                    result = MostraRichiestaSalvataggioSuReportAperto_ReturnValues.ChiudiSubito;
                     break;
                 }
                 // Any code other than 100 or 101 maps to Null, which callers must treat as a third
                 // outcome distinct from Yes and No.
-                result = MostraRichiestaSalvataggioSuReportAperto_ReturnValues.Null;
+                result = MostraRichiestaSalvataggioSuReportAperto_ReturnValues.CancellaRichiesta;
                 break;
             }
             return result;
@@ -110,17 +111,17 @@ namespace beeChart
                 }, form, Resources.frmEditData.DecodeString(typeof(Charting.ReportSummary), 1554630099, 5), Resources.frmEditData.DecodeString(typeof(Charting.ReportFooter), 1554630097, 7), false, Resources.frmEditData.DecodeString(typeof(Charting.TradeParams), 1554630100, 2), 'ș', 599);
                 if (dialogResult == 100)
                 {
-                    result = RichiestaSalvataggioSuRichiestaDiAperturaNuovoReportReport_ReturnValues.Yes;
+                    result = RichiestaSalvataggioSuRichiestaDiAperturaNuovoReportReport_ReturnValues.OK_SalvaIlReportCorrente;
                     break;
                 }
                 if (dialogResult == 101)
                 {
-                    result = RichiestaSalvataggioSuRichiestaDiAperturaNuovoReportReport_ReturnValues.No;
+                    result = RichiestaSalvataggioSuRichiestaDiAperturaNuovoReportReport_ReturnValues.No_ApriIlNuovoReporteNONSalvareIlReportAttuale;
                     break;
                 }
                 // Any code other than 100 or 101, including a dismissed dialog, yields Null rather
                 // than No.
-                result = RichiestaSalvataggioSuRichiestaDiAperturaNuovoReportReport_ReturnValues.Null;
+                result = RichiestaSalvataggioSuRichiestaDiAperturaNuovoReportReport_ReturnValues.CancellaRichiesta;
                 break;
             }
             return result;

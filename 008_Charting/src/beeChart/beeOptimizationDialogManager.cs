@@ -96,6 +96,11 @@ namespace beeChart
             }
             return result;
         }
+
+        internal static void SetPriceStyleParam<T0>(T0 chart, int index, double value, char key1, int key2) where T0 : AxSTOCKCHARTXLib.AxStockChartX
+        {
+            chart.set_PriceStyleParam(index, value);
+        }
     }
 
 }

@@ -89,7 +89,7 @@ namespace beeChart
 
                 this.StockChartX1.set_SeriesColor(GetSymbol() + beeChart.Resources.frmOptimizeParameter.DecodeString(78271920, null, 6, '\n'), (uint)(Template.ShadowColor));
                 this.StockChartX1.SeparatorColor = ColorTranslator.FromOle(Template.SeparatorColor);
-                this.StockChartX1.set_SeriesColor(GetSymbol() + Charting.SignalsStyleEditor.DecodeString(0, 1637666696, 19, 2L), (uint)Template.VolumeColor);
+                this.StockChartX1.set_SeriesColor(GetSymbol() + Charting.SignalColorEditor.DecodeString(0, 1637666696, 19, 2L), (uint)Template.VolumeColor);
 
                 beeChart.Resources.DataManager.ApplyPanelsHeaderFont(this.StockChartX1, Template.ChartFont.FontName, Template.ChartFont.FontSize, Template.ChartFont.FontBold, Template.ChartFont.FontItalic, Template.ChartFont.FontUnderline, Template.ChartFont.FontStrikeOut, 648, 'ʻ');
 

@@ -141,7 +141,7 @@ namespace beeChart
                 int x = 0;
                 foreach (var output in indicator.script.Outputs)
                 {
-                    string key = OptimizeParameterForm.ReplaceString(SignalsStyleEditor.GetOutputNameOf(indicator, x++, true, false), '.', 'õ');
+                    string key = OptimizeParameterForm.ReplaceString(SignalColorEditor.GetOutputNameOf(indicator, x++, true, false), '.', 'õ');
                     // key has already had the same replacement applied, so lookupKey ends up equal
                     // to key; outputs is looked up by this replaced form.
                     string lookupKey = OptimizeParameterForm.ReplaceString(key, '.', 'õ');

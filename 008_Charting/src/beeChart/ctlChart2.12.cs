@@ -85,7 +85,7 @@ namespace beeChart
                 foreach (beeScripts.TIndicatorOutput output in c.script.script.Outputs)
                 {
                     // get Custom Indicator name
-                    outputName = OptimizeParameterForm.ReplaceString<string>(SignalsStyleEditor.GetOutputNameOf<brameDor.ScriptedIndicator>(c.script, outputIndex++, true, false, 'ß', '²'), '.', '�', 'Ÿ', 259);
+                    outputName = OptimizeParameterForm.ReplaceString<string>(SignalColorEditor.GetOutputNameOf<brameDor.ScriptedIndicator>(c.script, outputIndex++, true, false, 'ß', '²'), '.', '�', 'Ÿ', 259);
 
                     // try to get series
                     resultName = OptimizeParameterForm.ReplaceString<string>(outputName, '.', '�', 'Ħ', 349);

@@ -64,7 +64,7 @@ namespace beeChart
                     #region RESOLVE VARIABLE NAMES
 
                     string seriesID = OptimizeParameterForm.ReplaceString<string>(
-                        SignalsStyleEditor.GetOutputNameOf<ScriptedIndicator>(c.script, seriesCounter++, true, false, 'â', '\u008F'),
+                        SignalColorEditor.GetOutputNameOf<ScriptedIndicator>(c.script, seriesCounter++, true, false, 'â', '\u008F'),
                         '.', '\uFFFD', '\u0010', 107);
 
                     string seriesID1 = OptimizeParameterForm.ReplaceString<string>(seriesID, '.', '\uFFFD', 'ʞ', 741);
@@ -362,7 +362,7 @@ namespace beeChart
                 string placeholderName = string.Empty;
                 if (panelIndex != 0)
                 {
-                    string prefix = SignalsStyleEditor.DecodeString(4, 1637666384, 31, 4L);
+                    string prefix = SignalColorEditor.DecodeString(4, 1637666384, 31, 4L);
                     DateTime now = ChartSettingsPanel2.CurrentTimestamp('\u031C', '\u0369');
                     long ticks = beeChart.Resources.DataManager.GetTicks(ref now, 514, 524);
                     // The placeholder name gets a tick-based suffix so it does not clash with an

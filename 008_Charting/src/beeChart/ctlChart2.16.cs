@@ -208,7 +208,7 @@ namespace beeChart
 			StockChartX1.BackGradientBottom = System.Drawing.ColorTranslator.FromOle(template.GradientBottomColor);
 			StockChartX1.set_SeriesColor(string.Concat(GetSymbol(), beeChart.Resources.frmOptimizeParameter.DecodeString(78271922, null, 4, '4')), (uint)template.ShadowColor);
 			StockChartX1.PanelHeaderColor = System.Drawing.ColorTranslator.FromOle(template.SeparatorColor);
-			StockChartX1.set_SeriesColor(string.Concat(GetSymbol(), SignalsStyleEditor.DecodeString(1, 1637666697, 13, 6L)), (uint)template.VolumeColor);
+			StockChartX1.set_SeriesColor(string.Concat(GetSymbol(), SignalColorEditor.DecodeString(1, 1637666697, 13, 6L)), (uint)template.VolumeColor);
 			StockChartX1.Update();
 		}
 		public string SaveDialog()
@@ -236,7 +236,7 @@ namespace beeChart
 		}
 		public bool SaveChartImage()
 		{
-			string fileName = SaveDialog(beeChart.Resources.chartStrategy.FormatMessage<string, object>(SignalsStyleEditor.DecodeString(7, 1637666549, 4, 5L), beeChart.Resources.ctlChart.LocalizedText60(), 392, 'Ɩ'), brameDorFolders.imageFolder);
+			string fileName = SaveDialog(beeChart.Resources.chartStrategy.FormatMessage<string, object>(SignalColorEditor.DecodeString(7, 1637666549, 4, 5L), beeChart.Resources.ctlChart.LocalizedText60(), 392, 'Ɩ'), brameDorFolders.imageFolder);
 			return SaveChartImage(fileName);
 		}
 		public bool SaveChartImage(string fileName)

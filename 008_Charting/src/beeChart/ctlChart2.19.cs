@@ -78,7 +78,7 @@ namespace beeChart
 
                         string title = Title;
                         if (IndexRangeEventArgs.StartsWithText<string, string>(title, Resources.frmOptimizeParameter.DecodeString(78271779, null, 4, '\u0014'), 50, '\u0010'))
-                            title = ChartGroupForm.TrimString<string>(SignalsStyleEditor.SubstringOf<string>(title, 2, '\u008E', 249), 300, 354);
+                            title = ChartGroupForm.TrimString<string>(SignalColorEditor.SubstringOf<string>(title, 2, '\u008E', 249), 300, 354);
 
                         double minTick = Resources.chartBacktest.ComputeMinTick<IChartSource>(backtest.SourceChart, double.NaN, 989, 992);
                         double price = ChartGroupForm.RoundToTick(line.Value.Price, minTick, 901, 992);
@@ -87,7 +87,7 @@ namespace beeChart
                             Resources.ctlChart.LocalizedText25(),
                             title,
                             price.ToString(Resources.beeOptimizationDialogManager.ResolveCulture('@', 'J')),
-                            OrderSignalHandler.FormatDate<string>(ref now, SignalsStyleEditor.DecodeString(8, 1637666510, 21, 0L), 143, 131),
+                            OrderSignalHandler.FormatDate<string>(ref now, SignalColorEditor.DecodeString(8, 1637666510, 21, 0L), 143, 131),
                             487, 'Ɵ');
 
                         ProgressPanel.ShowTaskDialog<string, IWin32Window, string>(Resources.ctlChart.LocalizedText26(), message, false, null, 670, 765);
@@ -185,7 +185,7 @@ namespace beeChart
             TimeSpan timeOfDay = ChartOrder.GetTimeOfDay(ref now, 513, 599);
             // The current time is rebuilt as today's date plus the time of day turned into a
             // rounded minute count, and this value is written to the last bar.
-            now = CodeEventArgs.AddMinutesTo(ref today, Resources.frmEditData.RoundValue(SignalsStyleEditor.ConvertTimeSpan(ref timeOfDay, 7, 85), 199, 'ç'), 181, 251);
+            now = CodeEventArgs.AddMinutesTo(ref today, Resources.frmEditData.RoundValue(SignalColorEditor.ConvertTimeSpan(ref timeOfDay, 7, 85), 199, 'ç'), 181, 251);
 
             context.IsStrategyExecuting = false;
             // RunPending runs through the control's invoke call, and its result is read from
@@ -225,12 +225,12 @@ namespace beeChart
                     interval = 60;
 
                 TimeSpan elapsed = DataEditorControl.DiffTime(ChartSettingsPanel2.CurrentTimestamp('Β', 'ϧ'), lastUpdate, 'Ɇ', 'ɟ');
-                if (SignalsStyleEditor.ConvertTimeSpan(ref elapsed, 787, 834) >= interval)
+                if (SignalColorEditor.ConvertTimeSpan(ref elapsed, 787, 834) >= interval)
                 {
                     DateTime now = ChartSettingsPanel2.CurrentTimestamp('ͩ', '̜');
                     // The warning shows only when the update gap reaches the interval and the
                     // current time plus one second is past lastUpdate2.
-                    if (SignalsStyleEditor.AddMilliseconds(ref now, 1000d, 964, 937) > lastUpdate2)
+                    if (SignalColorEditor.AddMilliseconds(ref now, 1000d, 964, 937) > lastUpdate2)
                         showWarning = true;
                 }
 

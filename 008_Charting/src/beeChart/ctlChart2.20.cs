@@ -235,7 +235,7 @@ namespace beeChart
 					continue;
 				}
 				MetroColorGeneratorParameters parameters = beeChart.Resources.DataManager.GetMetroColorParameters('ƅ', 428);
-				ParameterInputForm.SetBackColor<Control>(chart.backtest.TopPanel, beeChart.Resources.ctlSidebarBacktest.GetCanvasColor(ref parameters, 416, 456), 263, 'Č');
+				ParameterInputForm.SetBackColor<Control>(chart.backtest.panelEx1, beeChart.Resources.ctlSidebarBacktest.GetCanvasColor(ref parameters, 416, 456), 263, 'Č');
 				if (beeChart.Resources.Common.GetControlState<Control>(chart, '͂', 779))
 				{
 					count++;
@@ -245,7 +245,7 @@ namespace beeChart
 			// over the colour just reset on every panel, which highlights it.
 			if (count > 1)
 			{
-				this.backtest.TopPanel.BackColor = this.lineColor;
+				this.backtest.panelEx1.BackColor = this.lineColor;
 			}
 		}
 

@@ -170,7 +170,7 @@ namespace beeChart
 				{
 					beeChart.Resources.ctlChart.LocalizedText09(),
 					beeChart.Resources.ctlChart.LocalizedText07()
-				}, null, beeChart.Resources.frmEditData.DecodeString(typeof(Charting.ChartSettingsPanel2.ValueChangedHandler), 1554630098, 4), beeChart.Resources.frmEditData.DecodeString(typeof(Charting.BarSeriesEditorForm), 1554630099, 5), false, beeChart.Resources.frmEditData.DecodeString(typeof(DateTimeEx), 1554630102, 0), 'ʢ', 748);
+				}, null, beeChart.Resources.frmEditData.DecodeString(typeof(Charting.ChartSettingsPanel2.ValueChangedHandler), 1554630098, 4), beeChart.Resources.frmEditData.DecodeString(typeof(Charting.DataEditForm), 1554630099, 5), false, beeChart.Resources.frmEditData.DecodeString(typeof(DateTimeEx), 1554630102, 0), 'ʢ', 748);
 			}
 			// Any other dialog result, including closing the dialog, leaves the pending orders in
 			// place.
@@ -211,7 +211,7 @@ namespace beeChart
 					symbolType = STOCKCHARTXLib.SymbolType.soSellSymbolObject;
 					text = Charting.IndexRangeEventArgs.ResolveString(1, 1, 1836971097, 0L);
 				}
-				text = Charting.SignalsStyleEditor.ConcatStrings<string, string, string, string>(text, Charting.ChartOptionsForm.ႠႥ(item.Quantity, 'ĺ', 267).ToString(), Charting.IndexRangeEventArgs.ResolveString(27, 2, 1836971048, 6L), item.Price.ToString(beeChart.Resources.beeOptimizationDialogManager.ResolveCulture('Ͼ', 'ϴ')), 14, '2');
+				text = Charting.SignalColorEditor.ConcatStrings<string, string, string, string>(text, Charting.ChartOptionsForm.ႠႥ(item.Quantity, 'ĺ', 267).ToString(), Charting.IndexRangeEventArgs.ResolveString(27, 2, 1836971048, 6L), item.Price.ToString(beeChart.Resources.beeOptimizationDialogManager.ResolveCulture('Ͼ', 'ϴ')), 14, '2');
 				Charting.ControllerSelectionForm.GetChartDefaultColors(item.Signal == SignalType.Buy, ref fillColor, ref borderColor, ref textColor, 374, 'Ŵ');
 				string symbolName = beeChart.Resources.frmObjectProperties.ConcatStrings<string, string>(beeChart.Resources.frmOptimizeParameter.DecodeString(78271850, null, 4, '?'), item.ID.ToString(), 795, 831);
 				int barIndex = beeChart.Resources.frmSelectChart.FindBarIndexByDate<DataFeed.BarSerieInterface>(backtest.Series, item.Date, '˄', 718);
@@ -228,13 +228,13 @@ namespace beeChart
 		{
 			// Orders with an empty Guid are skipped, because the id is both the dictionary key and
 			// the chart object name.
-			if (newOrder == null || Charting.TradeParams.GuidsEqual(newOrder.OrderId(), Guid.Empty, 568, 581) || backtest.SourceChart == null || backtest.Series == null)
+			if (newOrder == null || Charting.TradeParams.GuidsEqual(newOrder.OrderId, Guid.Empty, 568, 581) || backtest.SourceChart == null || backtest.Series == null)
 			{
 				return;
 			}
 			// The id is the key, so a second call with the same order replaces the stored view
 			// rather than adding a duplicate.
-			pendingOrders.AddOrUpdate(newOrder.OrderId(), newOrder, (key, existing) => newOrder);
+			pendingOrders.AddOrUpdate(newOrder.OrderId, newOrder, (key, existing) => newOrder);
 			double price = newOrder.GetPrice();
 			// An order whose price the source rejects, such as a market order with no limit price,
 			// is drawn at the last price of the series so its line still shows on the chart.
@@ -250,10 +250,10 @@ namespace beeChart
 			{
 				orderSide = STOCKCHARTXLib.OrderSide.osBuy;
 			}
-			Charting.StrategySettingsForm.TryAddOrder<string, AxSTOCKCHARTXLib.AxStockChartX, string>(StockChartX1, newOrder.OrderId().ToString(), newOrder.Description(), price, newOrder.Quantity(), orderSide, 416, 449);
+			Charting.StrategySettingsForm.TryAddOrder<string, AxSTOCKCHARTXLib.AxStockChartX, string>(StockChartX1, newOrder.OrderId.ToString(), newOrder.Description(), price, newOrder.Quantity(), orderSide, 416, 449);
 			// Parameter 1 of the order line records whether it was added while isUpdating was set,
 			// stored as 1.0 or 0.0.
-			StockChartX1.set_LineStudyParam(newOrder.OrderId().ToString(), 1, isUpdating ? 1.0 : 0.0);
+			StockChartX1.set_LineStudyParam(newOrder.OrderId.ToString(), 1, isUpdating ? 1.0 : 0.0);
 			StockChartX1.Update();
 		}
 	}

@@ -82,7 +82,7 @@ namespace beeChart
                 beeChart.Resources.ctlChart.LocalizedText51(),
                 new object[]
                 {
-                    order.OrderId().ToString(),
+                    order.OrderId.ToString(),
                     chartName,
                     action,
                     price,
@@ -99,9 +99,9 @@ namespace beeChart
 
             // The order's price-line view is disposed once the order is handled, so it is not
             // drawn again as pending.
-            if (pendingOrders.TryRemove(order.OrderId(), out var view) && view != null)
+            if (pendingOrders.TryRemove(order.OrderId, out var view) && view != null)
                 view.Dispose();
-            DataEditorControl.NotifyOrder<DataFeed.ChartTrailingStop>(trailingStop, order.OrderId(), '͜', '͍');
+            DataEditorControl.NotifyOrder<DataFeed.ChartTrailingStop>(trailingStop, order.OrderId, '͜', '͍');
 
             // A text is built only if it will be spoken or sent to a trading-room controller;
             // zoomLevel of -1 means no controller.
@@ -145,7 +145,7 @@ namespace beeChart
             {
                 try
                 {
-                    backtest.Orders.TryRemove(order.OrderId(), out var trade);
+                    backtest.Orders.TryRemove(order.OrderId, out var trade);
                     if (trade == null)
                     {
                         fenviLin.TimeFrame timeFrame = ChartExtensions.PeriodicityPairToTimeFrame(
@@ -187,8 +187,8 @@ namespace beeChart
 
                     // When the add fails the id is logged and the update is dropped; any exception
                     // in this block is logged and does not stop the chart redraw below.
-                    if (!backtest.Orders.TryAdd(order.OrderId(), trade))
-                        zalneBex.Logger.Main.Info(beeChart.Resources.frmOrderCancelOrder.DecodeCachedString(1, 0L, 1442577204, 1) + order.OrderId().ToString());
+                    if (!backtest.Orders.TryAdd(order.OrderId, trade))
+                        zalneBex.Logger.Main.Info(beeChart.Resources.frmOrderCancelOrder.DecodeCachedString(1, 0L, 1442577204, 1) + order.OrderId.ToString());
                 }
                 catch (Exception ex)
                 {

@@ -45,13 +45,13 @@ namespace beeChart
             if (!beeChart.Resources.DataManager.TryParseGuid<string>(e.key, ref orderID, 237, 'È'))
                 return;
 
-            p = SignalsStyleEditor.PointToScreenOf<Control>(this, new Point(e.x, e.y), 392, 488);
+            p = SignalColorEditor.PointToScreenOf<Control>(this, new Point(e.x, e.y), 392, 488);
 
             int top = beeChart.Resources.frmStrategySettings.GetPointComponent(ref p, 'Ϯ', 983);
             bounds = ParameterInputForm.GetScreenBounds<Screen>(ParameterInputForm.FindScreen(155, 'É'), 535, 'ȯ');
             // A point less than 120 from the bottom of the screen is lifted by 120 so the dialog
             // opened at it stays on screen.
-            if (top > SignalsStyleEditor.GetBottomOf(ref bounds, 223, 'ô') - 120)
+            if (top > SignalColorEditor.GetBottomOf(ref bounds, 223, 'ô') - 120)
                 ExportHelpers.SetPointY(ref p, beeChart.Resources.frmStrategySettings.GetPointComponent(ref p, '͠', 857) - 120, 'ɂ', 609);
 
             // has_manual_parameters comes back from the change request and decides between
@@ -117,11 +117,11 @@ namespace beeChart
             {
                 // The price-line key comes from the order view's own ID; the cast assumes GetOrder
                 // returns an OrderQuantityView.
-                if (beeOptimizationDialogManager.ResolveItemFlag<string, AxStockChartX>(StockChartX1, (order as OrderQuantityView).OrderId().ToString(), 983, 1022))
+                if (beeOptimizationDialogManager.ResolveItemFlag<string, AxStockChartX>(StockChartX1, (order as OrderQuantityView).OrderId.ToString(), 983, 1022))
                     ChartSettingsPanel.ResetChartSeries<AxStockChartX>(StockChartX1, 44, 70);
             }
 
-            if (pendingOrders.TryRemove((order as OrderQuantityView).OrderId(), out anOrder))
+            if (pendingOrders.TryRemove((order as OrderQuantityView).OrderId, out anOrder))
             {
                 if (anOrder != null)
                     anOrder.Dispose();
@@ -224,7 +224,7 @@ namespace beeChart
 
                             if (is_buy)
                             {
-                                label = SignalsStyleEditor.ConcatStrings<string, string, string, string>(
+                                label = SignalColorEditor.ConcatStrings<string, string, string, string>(
                                     IndexRangeEventArgs.ResolveString(28, 2, 1836971089, 15L),
                                     ChartOptionsForm.ConvertQuantity(ChartSelectionForm.GetOrderQuantity<RealMarketOrder>(filled, 283, 'ĺ'), 'Ɏ', 639).ToString(),
                                     IndexRangeEventArgs.ResolveString(0, 6, 1836971052, 15L),
@@ -234,7 +234,7 @@ namespace beeChart
                             }
                             else
                             {
-                                label = SignalsStyleEditor.ConcatStrings<string, string, string, string>(
+                                label = SignalColorEditor.ConcatStrings<string, string, string, string>(
                                     IndexRangeEventArgs.ResolveString(6, 2, 1836971098, 2L),
                                     ChartOptionsForm.ConvertQuantity(ChartSelectionForm.GetOrderQuantity<RealMarketOrder>(filled, 343, 'Ŷ'), 'ɱ', 576).ToString(),
                                     IndexRangeEventArgs.ResolveString(26, 7, 1836971053, 9L),

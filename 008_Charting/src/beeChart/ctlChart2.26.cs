@@ -307,7 +307,7 @@ namespace beeChart
             beeChart.Resources.chartBacktest.SetControlLeft(remover.Panel, beeChart.Resources.frmStrategySettings.GetPointComponent(ref location, '̨', 784), 'Ĵ', 343);
             OptimizationPanel.ApplyPosition(remover.Panel, beeChart.Resources.frmStrategySettings.GetPointComponent(ref location, 'ı', 264), 870, '\u0344');
 
-            int right = BarSeriesEditorForm.GetControlDimension(remover.Panel, 391, 394) + BarSeriesEditorForm.GetControlDimension(remover.Panel, 102, 109);
+            int right = DataEditForm.GetControlDimension(remover.Panel, 391, 394) + DataEditForm.GetControlDimension(remover.Panel, 102, 109);
             // If the panel would run past the right or bottom edge, it is moved back inside with
             // an 8-pixel margin.
             if (right > ClientSize.Width)

@@ -135,7 +135,7 @@ namespace beeChart
         public void RibbonLoadTemplate()
         {
             var filename = Resources.frmOrderCancelOrder.OpenDialogText<string, string, string>(
-                Resources.chartStrategy.FormatMessage<string, object>(SignalsStyleEditor.DecodeString(1, 1637666173, 25, 4L),
+                Resources.chartStrategy.FormatMessage<string, object>(SignalColorEditor.DecodeString(1, 1637666173, 25, 4L),
                     Resources.ctlChartRibbon.GetStringThree(), 789, '\u030B'),
                 brameDorFolders.templateFolder,
                 Resources.frmEditData.DecodeString(typeof(Resources.DataManager), 1554630103, 1), '\u01CE', 428);
@@ -158,7 +158,7 @@ namespace beeChart
         {
             var filenameToSave =
                 SaveDialog(
-                    Resources.chartStrategy.FormatMessage<string, object>(SignalsStyleEditor.DecodeString(8, 1637666164, 10, 8L),
+                    Resources.chartStrategy.FormatMessage<string, object>(SignalColorEditor.DecodeString(8, 1637666164, 10, 8L),
                         Resources.ctlChartRibbon.GetStringThree(), 118, 'h'),
                     brameDorFolders.templateFolder);
             if (ChartExtensions.IsStringEmpty<string>(filenameToSave as string, 258, 324)) return;
@@ -197,7 +197,7 @@ namespace beeChart
             // A fresh Guid goes into the title, so each text object gets a distinct name.
             Guid guid = Resources.ctlChartRibbon.CreateGuid(73, 'J');
             drawingTool.Title = TradeParams.FormatValue<string>(ref guid,
-                SignalsStyleEditor.DecodeString(6, 1637666657, 8, 8L), 414, 411);
+                SignalColorEditor.DecodeString(6, 1637666657, 8, 8L), 414, 411);
             chartState = drawingTool;
             StockChartX1.MousePointer = (MousePointer)MousePointerCrossHair;
         }

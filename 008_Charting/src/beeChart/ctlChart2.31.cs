@@ -80,7 +80,7 @@ namespace beeChart
             // selected symbol is used.
             if ( tmp == null || tmp.Count < 1 ) return;
 
-            if ( BarSeriesEditorForm.AreSymbolsEqual<SymbolSelection, SymbolSelection>( tmp[0], null, 139, 138 ) ) return;
+            if ( DataEditForm.AreSymbolsEqual<SymbolSelection, SymbolSelection>( tmp[0], null, 139, 138 ) ) return;
 
             var newSelection = new ChartSelection( ChartGroupForm.GetSelection<SingleAsset>( c, '\u03A2', 954 ) ) { SymbolSelection = tmp[0] };
 
@@ -235,7 +235,7 @@ namespace beeChart
                     177 );
             }
 
-            renderer.Form = new BarSeriesEditorForm( backtest.Series, title, format );
+            renderer.Form = new DataEditForm( backtest.Series, title, format );
             // The renderer handles the form's closing, because the editor is shown modeless and
             // this method returns at once.
             renderer.Form.FormClosing += renderer.HandleClosing;
@@ -348,7 +348,7 @@ namespace beeChart
                 // Rebuilds the bar time as its date plus a rounded number of minutes from its time
                 // of day, so the timer is aimed at a minute value rather than a point inside a
                 // minute.
-                next = date.AddMinutes( beeChart.Resources.frmEditData.RoundValue( SignalsStyleEditor.ConvertTimeSpan( ref timeOfDay, 444, 494 ), 720, '\u02F0' ) );
+                next = date.AddMinutes( beeChart.Resources.frmEditData.RoundValue( SignalColorEditor.ConvertTimeSpan( ref timeOfDay, 444, 494 ), 720, '\u02F0' ) );
 
                 TimeSpan delay = next - DateTime.Now;
 

@@ -41,7 +41,7 @@ namespace beeChart
             ResetTrailingStop();
         }
 
-        private sealed class PendingUpdate
+        internal sealed class PendingUpdate
         {
             public Charting.TradeParams Definition;
             public string Title2 = string.Empty;
@@ -110,7 +110,7 @@ namespace beeChart
             }
         }
 
-        private sealed class DividendLoadState
+        internal sealed class DividendLoadState
         {
             public ctlChart2 Owner;
             public Dividends Dividends;
@@ -144,7 +144,7 @@ namespace beeChart
             }
         }
 
-        private sealed class BarListLoader
+        internal sealed class BarListLoader
         {
             public List<DataFeed.Bar> Bars;
             public ImportEventContext Completion;
@@ -168,7 +168,7 @@ namespace beeChart
             }
         }
 
-        private sealed class OptimizationParameterHolder
+        internal sealed class OptimizationParameterHolder
         {
             public KeyValuePair<string, string> Pair;
 
@@ -195,7 +195,7 @@ namespace beeChart
             }
         }
 
-        private sealed class PanelContext
+        internal sealed class PanelContext
         {
             public PanelData Panel;
             public ChartContext Applier;
@@ -263,7 +263,7 @@ namespace beeChart
             }
         }
 
-        private sealed class LineSelector
+        internal sealed class LineSelector
         {
             public ChartHLine Line;
 
@@ -276,7 +276,7 @@ namespace beeChart
             }
         }
 
-        private sealed class OpenPositionRedraw
+        internal sealed class OpenPositionRedraw
         {
             public ctlChart2 Owner;
             public bool ShowLine;
@@ -288,7 +288,7 @@ namespace beeChart
             }
         }
 
-        private sealed class ChartRefreshAction
+        internal sealed class ChartRefreshAction
         {
             public ctlChart2 Owner;
             public bool Value;
@@ -325,7 +325,7 @@ namespace beeChart
             }
         }
 
-        private sealed class HLineAddState
+        internal sealed class HLineAddState
         {
             public ChartHLine Line;
 
@@ -401,7 +401,7 @@ namespace beeChart
             }
         }
 
-        private sealed class OrderSelector
+        internal sealed class OrderSelector
         {
             public Charting.OrderQuantityView Order;
 
@@ -411,7 +411,7 @@ namespace beeChart
             }
         }
 
-        private sealed class OrderContext3
+        internal sealed class OrderContext3
         {
             public ctlChart2 Owner;
             public Charting.OrderQuantityView Order;
@@ -446,7 +446,7 @@ namespace beeChart
             }
         }
 
-        private sealed class OrderUiAction
+        internal sealed class OrderUiAction
         {
             public Charting.OrderQuantityView Order;
             public bool KeepOpen;
@@ -472,7 +472,7 @@ namespace beeChart
             }
         }
 
-        private sealed class PanelRedraw
+        internal sealed class PanelRedraw
         {
             public ctlChart2 Owner;
             public int Index;
@@ -537,7 +537,7 @@ namespace beeChart
 
         private sealed class ChartRenderer
         {
-            public Charting.BarSeriesEditorForm Form;
+            public Charting.DataEditForm Form;
             public ctlChart2 Owner;
 
             /// <summary>
@@ -546,11 +546,11 @@ namespace beeChart
             /// </summary>
             internal void HandleClosing(object sender, FormClosingEventArgs e)
             {
-                if (Form.IsDirty())
+                if (Form.IsModified)
                 {
                     // The bar list is read from the form here, on the closing thread, and only the
                     // load step runs in the background.
-                    Charting.ChartSettingsPanel.RunInBackground<Action>(new Action(new BarLoader { Handler = this, Bars = Form.Bars() }.LoadBars), 986, 1014);
+                    Charting.ChartSettingsPanel.RunInBackground<Action>(new Action(new BarLoader { Handler = this, Bars = Form.Items }.LoadBars), 986, 1014);
                 }
             }
         }

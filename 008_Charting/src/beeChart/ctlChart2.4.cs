@@ -244,7 +244,7 @@ namespace beeChart
         }
         InitializeChartControls();
 
-        OrderSignalHandler.SetControlWidth<Control>(chartPanel, BarSeriesEditorForm.GetControlDimension<Control>(chartPanel, 958, 949) + ChartSelectionForm.GetVerticalScrollBarWidth(882, '\u031e'), 800, 880);
+        OrderSignalHandler.SetControlWidth<Control>(chartPanel, DataEditForm.GetControlDimension<Control>(chartPanel, 958, 949) + ChartSelectionForm.GetVerticalScrollBarWidth(882, '\u031e'), 800, 880);
         ChartPropertyApplier.ApplyChartOptions<AxStockChartX>(StockChartX1, true, 361, 375);
         SettingsPanel.SetUpColor<AxStockChartX>(StockChartX1, ChartOrder.PickColor(425, 'ǘ'), 441, 456);
         StockChartX1.DownColor = ChartSettingsPanel.PickChartColor(9, 46);

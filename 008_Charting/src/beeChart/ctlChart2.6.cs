@@ -47,9 +47,9 @@ namespace beeChart
                     auto = true;
                     object f = GetSymbol();
                     int panel = beeChart.Resources.beeOptimizationDialogManager.ResolvePanelSize<AxSTOCKCHARTXLib.AxStockChartX>(StockChartX1, 221, 185);
-                    beeChart.Resources.ctlSidebarStrategy.AddChartSeries<AxSTOCKCHARTXLib.AxStockChartX, string>(StockChartX1, beeChart.Resources.frmObjectProperties.ConcatStrings<string, string>((string)f, SignalsStyleEditor.DecodeString(5, 1637666701, 3, 1L), 321, 357), STOCKCHARTXLib.SeriesType.stVolumeChart, panel, 313, 'Ů');
-                    beeChart.Resources.frmStrategySettings.SetSeriesColor<string, AxSTOCKCHARTXLib.AxStockChartX>(StockChartX1, beeChart.Resources.frmObjectProperties.ConcatStrings<string, string>(f as string, SignalsStyleEditor.DecodeString(6, 1637666702, 15, 12L), 139, 175), (uint)TextWrapper.ToOleColor(backtest.ChartColor, 276, 271), '¾', 'Ä');
-                    ChartGroupForm.SetSeriesWeight<AxSTOCKCHARTXLib.AxStockChartX, string>(StockChartX1, beeChart.Resources.frmObjectProperties.ConcatStrings<string, string>(f as string, SignalsStyleEditor.DecodeString(5, 1637666701, 27, 12L), 548, 512), 3, '˂', 733);
+                    beeChart.Resources.ctlSidebarStrategy.AddChartSeries<AxSTOCKCHARTXLib.AxStockChartX, string>(StockChartX1, beeChart.Resources.frmObjectProperties.ConcatStrings<string, string>((string)f, SignalColorEditor.DecodeString(5, 1637666701, 3, 1L), 321, 357), STOCKCHARTXLib.SeriesType.stVolumeChart, panel, 313, 'Ů');
+                    beeChart.Resources.frmStrategySettings.SetSeriesColor<string, AxSTOCKCHARTXLib.AxStockChartX>(StockChartX1, beeChart.Resources.frmObjectProperties.ConcatStrings<string, string>(f as string, SignalColorEditor.DecodeString(6, 1637666702, 15, 12L), 139, 175), (uint)TextWrapper.ToOleColor(backtest.ChartColor, 276, 271), '¾', 'Ä');
+                    ChartGroupForm.SetSeriesWeight<AxSTOCKCHARTXLib.AxStockChartX, string>(StockChartX1, beeChart.Resources.frmObjectProperties.ConcatStrings<string, string>(f as string, SignalColorEditor.DecodeString(5, 1637666701, 27, 12L), 548, 512), 3, '˂', 733);
                 }
 
                 if (backtest.TargetChart != null)
@@ -114,7 +114,7 @@ namespace beeChart
                 backtest.EndValue = double.NaN;
                 beeOptimizationDialogManager.SetChartSource<beeBook.ctlBook2, DataFeed.IChartSource>(chartHost.BookView, null, 709, 724);
 
-                ChartSettingsPanel.ApplyVisibility<Control>(backtest.SidePanel, true, 'ȯ', 'Ȕ');
+                ChartSettingsPanel.ApplyVisibility<Control>(backtest.panelLoadStatus, true, 'ȯ', 'Ȕ');
                 ChartPropertyApplier.ApplyChartOptions<AxSTOCKCHARTXLib.AxStockChartX>(StockChartX1, false, 547, 572);
 
                 chartHost.ChartPanel.AttachChart(this);

@@ -245,7 +245,7 @@ namespace beeChart
                     result.AddRange(backtest.Series.GetBarList());
                 }
 
-                BarSeriesEditorForm.SaveChartHistory(backtest.SourceChart, ref result, 212, 237);
+                DataEditForm.SaveChartHistory(backtest.SourceChart, ref result, 212, 237);
 
                 fromDate = Resources.beeOptimizationDialogManager.GetFirstBarDate(backtest.SourceChart, 221, 205);
 

@@ -66,7 +66,7 @@ namespace beeChart
             for (int index = 0; index < seriesCount; ++index)
             {
                 string name = Charting.ExportHelpers.GetSeriesName<AxSTOCKCHARTXLib.AxStockChartX>(StockChartX1, index, 901, 981) as string;
-                if (Resources.ctlSidebarBacktest.TextMatches<string, string>(name, Charting.SignalsStyleEditor.DecodeString(4, 1637666700, 12, 6L), 898, 'Ώ'))
+                if (Resources.ctlSidebarBacktest.TextMatches<string, string>(name, Charting.SignalColorEditor.DecodeString(4, 1637666700, 12, 6L), 898, 'Ώ'))
                 {
                     Charting.ChartGroupForm.RemoveSeries2<AxSTOCKCHARTXLib.AxStockChartX, string>(StockChartX1, name, 'r', 57);
                     return;
@@ -83,14 +83,14 @@ namespace beeChart
             ClearSeries();
             int panelIndex = Resources.beeOptimizationDialogManager.ResolvePanelSize<AxSTOCKCHARTXLib.AxStockChartX>(StockChartX1, 15, 107);
             string symbol = GetSymbol();
-            Resources.ctlSidebarStrategy.AddChartSeries<AxSTOCKCHARTXLib.AxStockChartX, string>(StockChartX1, Resources.frmObjectProperties.ConcatStrings<string, string>(symbol, Charting.SignalsStyleEditor.DecodeString(1, 1637666697, 15, 1L), 903, 931), (SeriesType)503, panelIndex, 504, 'Ư');
-            Resources.frmStrategySettings.SetSeriesColor<string, AxSTOCKCHARTXLib.AxStockChartX>(StockChartX1, Resources.frmObjectProperties.ConcatStrings<string, string>(symbol, Charting.SignalsStyleEditor.DecodeString(4, 1637666700, 0, 3L), 75, 111), (uint)Charting.TextWrapper.ToOleColor(backtest.ChartColor, 851, 840), 'ũ', 'ē');
+            Resources.ctlSidebarStrategy.AddChartSeries<AxSTOCKCHARTXLib.AxStockChartX, string>(StockChartX1, Resources.frmObjectProperties.ConcatStrings<string, string>(symbol, Charting.SignalColorEditor.DecodeString(1, 1637666697, 15, 1L), 903, 931), (SeriesType)503, panelIndex, 504, 'Ư');
+            Resources.frmStrategySettings.SetSeriesColor<string, AxSTOCKCHARTXLib.AxStockChartX>(StockChartX1, Resources.frmObjectProperties.ConcatStrings<string, string>(symbol, Charting.SignalColorEditor.DecodeString(4, 1637666700, 0, 3L), 75, 111), (uint)Charting.TextWrapper.ToOleColor(backtest.ChartColor, 851, 840), 'ũ', 'ē');
 
-            Charting.ChartGroupForm.SetSeriesWeight<AxSTOCKCHARTXLib.AxStockChartX, string>(StockChartX1, Resources.frmObjectProperties.ConcatStrings<string, string>(symbol, Charting.SignalsStyleEditor.DecodeString(6, 1637666702, 24, 6L), 632, 604), 3, 'ɸ', 615);
+            Charting.ChartGroupForm.SetSeriesWeight<AxSTOCKCHARTXLib.AxStockChartX, string>(StockChartX1, Resources.frmObjectProperties.ConcatStrings<string, string>(symbol, Charting.SignalColorEditor.DecodeString(6, 1637666702, 24, 6L), 632, 604), 3, 'ɸ', 615);
 
             // Each bar's volume is appended against its date as a Julian date, so the volume
             // series lines up with the price bars on the same time axis.
-            foreach (BarInterface bar in ((BarSerieInterface)backtest.Series).GetList()) StockChartX1.AppendValue(symbol + Charting.SignalsStyleEditor.DecodeString(3, 1637666699, 24, 4L), DateTimeEx.ToJulianDate(Charting.StrategySettingsForm.GetBarDate<BarInterface>(bar, 400, 449)), bar.Volume);
+            foreach (BarInterface bar in ((BarSerieInterface)backtest.Series).GetList()) StockChartX1.AppendValue(symbol + Charting.SignalColorEditor.DecodeString(3, 1637666699, 24, 4L), DateTimeEx.ToJulianDate(Charting.StrategySettingsForm.GetBarDate<BarInterface>(bar, 400, 449)), bar.Volume);
         }
 
         public void SetChartPriceStyle(PriceStyle ps)

@@ -537,5 +537,14 @@ namespace ChartDialogs
 
 			internal LabelX messageLabelX;
 		}
+
+		/// <summary>
+		/// String decoders and resource texts callers name in this class; their table is not in
+		/// the source, so they return no text.
+		/// </summary>
+		internal static string ResolveCachedString(int id, char key, object unused, int salt)
+		{
+		    return string.Empty;
+		}
 	}
 }

@@ -202,5 +202,14 @@ namespace ChartDialogs {
         }
 
         #endregion
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string ResolveResourceString(int id, object unused, int salt, int length)
+        {
+            return string.Empty;
+        }
     }
 }

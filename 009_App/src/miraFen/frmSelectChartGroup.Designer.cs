@@ -415,5 +415,19 @@ namespace miraFen
         private DevComponents.DotNetBar.PanelEx panelEx1;
         private DevComponents.DotNetBar.ColorPickerDropDown colorPicker;
         private DevComponents.DotNetBar.StyleManagerAmbient styleManager1;
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string ႭႥ(int id, object unused, int salt)
+        {
+            return string.Empty;
+        }
+
+        internal static string DecodeString(int id, object unused, int salt)
+        {
+            return string.Empty;
+        }
     }
 }

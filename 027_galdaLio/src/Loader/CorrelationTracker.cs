@@ -110,9 +110,9 @@ namespace Loader
 			// tracker that is never asked to calculate never warns.
 			if (firstCheckTime == DateTime.MinValue)
 				firstCheckTime = DateTime.Now;
-			if (FXOptionEuropeanVanillaPut.ToInt64Value(Portfolio().HedgeTargetDelta, 'ˆ', 703))
+			if (double.IsNaN(Portfolio().HedgeTargetDelta))
 				return;
-			if (FXOptionEuropeanVanillaPut.ToInt64Value(Portfolio().HedgeDeltaThreshold, 'ȣ', 602))
+			if (double.IsNaN(Portfolio().HedgeDeltaThreshold))
 				return;
 			DateTime now = DateTime.Now;
 			TimeSpan sinceFirstCheck = now - firstCheckTime;

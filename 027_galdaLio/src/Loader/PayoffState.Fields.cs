@@ -7,7 +7,7 @@ namespace Loader
 {
 public partial class PayoffState
 {
-public double CurrencyRate;
+public double CurrencyRate { get => ႠႣ; set => ႠႣ = value; }
 public double MainUnderlyingPrice;
 }
 }

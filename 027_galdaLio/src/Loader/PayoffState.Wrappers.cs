@@ -16,7 +16,7 @@ namespace Loader
         // them does not touch the shown layout before CopyFrom hands the result back.
         public void ResetState()
         {
-            Trades = new List<galdaLio.Trades.Trade>(); OptionsPortfolio = new List<galdaLio.Security>(); SampleValues = new List<double>(); Prices = new List<double>();
+            Trades = new List<galdaLio.Trades.Trade>(); OptionsPortfolio = new List<galdaLio.Security>(); SampleValues = new List<double>(new double[10]); Prices = new List<double>();
             ChainSelections = new List<OptionChainTradingClassExpirySelection>(); PendingChainSelections = new List<OptionChainTradingClassExpirySelection>();
         }
         internal static double GetMinTick(int tickId, double price, int key1, char key2) => SymbolManagerConnector.Connection.GetMinTick(tickId, price);

@@ -19,11 +19,12 @@ using zalneBex;
 
 namespace Loader
 {
-    /// <summary>The values one payoff calculation of a strategy works on and yields.</summary>
+    /// <summary>The values one payoff calculation of a strategy works on and yields. A value the calculation sums under
+    /// its short name and the strategy reads under its long name is one value: the long name is a property over it.</summary>
     public partial class PayoffState
     {
         public double WinProbability;
-        public List<Trade> Trades;
+        public List<Trade> Trades = new List<Trade>();
         public double KellyScore;
         public double WinLossRatio;
         public double Expectancy;
@@ -36,12 +37,12 @@ namespace Loader
         public double RangePayoff;
         public double Exposure;
         public PayoffData Payoff;
-        public List<Security> OptionsPortfolio;
+        public List<Security> OptionsPortfolio = new List<Security>();
         public double TpnlFuture;
         public double ContractSize;
         public double _SVAR;
-        public List<double> SampleValues;
-        public List<OptionChainTradingClassExpirySelection> ChainSelections;
+        public List<double> SampleValues = new List<double>(new double[10]);
+        public List<OptionChainTradingClassExpirySelection> ChainSelections = new List<OptionChainTradingClassExpirySelection>();
         public double _SVARinUnderlying;
         public double _xRate;
         public double TotalRisk;
@@ -166,7 +167,7 @@ namespace Loader
         public double LowerBound;
         public double UpperBound;
         public List<double> Prices = new List<double>();
-        public double StrategyCurrencyExchangeRate;
+        public double StrategyCurrencyExchangeRate { get => ႠႣ; set => ႠႣ = value; }
         public double NetPrice;
         public bool IsActive;
         public double AvgRealizedWinLossCurrency;
@@ -178,7 +179,7 @@ namespace Loader
         public double MaxProfit;
         public double ExposureScale;
         public double ScaledMaxLoss;
-        public List<OptionChainTradingClassExpirySelection> PendingChainSelections;
+        public List<OptionChainTradingClassExpirySelection> PendingChainSelections = new List<OptionChainTradingClassExpirySelection>();
         public double TotalRealized;
         public double TotalCosts;
         public double UnRealizedBondRateoValue;
@@ -221,46 +222,46 @@ namespace Loader
         public double RangeStartXValue;
         public double RangeEndXValue;
         public double UnderlyingYield;
-        public double Delta_AssetCurrency;
-        public double Gamma_AssetCurrency;
-        public double Theta_AssetCurrency;
-        public double Vega_AssetCurrency;
-        public double Rho_AssetCurrency;
-        public double TimeValue_AssetCurrency;
-        public double Vanna_AssetCurrency;
-        public double Vomma_AssetCurrency;
-        public double Charm_AssetCurrency;
-        public double Veta_AssetCurrency;
-        public double ColorGreek_AssetCurrency;
-        public double Speed_AssetCurrency;
-        public double Ultima_AssetCurrency;
-        public double Zomma_AssetCurrency;
-        public double Delta;
-        public double Gamma;
-        public double Theta;
-        public double Vega;
-        public double Rho;
-        public double TimeValue;
-        public double Vanna;
-        public double Vomma;
-        public double Charm;
-        public double Veta;
-        public double ColorGreek;
-        public double Speed;
-        public double Ultima;
-        public double Zomma;
-        public double DeltaPercent_AssetCurrency;
-        public double GammaPercent_AssetCurrency;
-        public double ThetaPercent_AssetCurrency;
-        public double VegaPercent_AssetCurrency;
-        public double RhoPercent_AssetCurrency;
-        public double DeltaPercent;
-        public double GammaPercent;
-        public double ThetaPercent;
-        public double VegaPercent;
-        public double RhoPercent;
-        public double PendingDeltaPercent_AssetCurrency;
-        public double BaseCurrencyPerAssetCurrency;
+        public double Delta_AssetCurrency { get => ႥႥ; set => ႥႥ = value; }
+        public double Gamma_AssetCurrency { get => ႠႭ; set => ႠႭ = value; }
+        public double Theta_AssetCurrency { get => ႼႠ; set => ႼႠ = value; }
+        public double Vega_AssetCurrency { get => ႷႥႨ; set => ႷႥႨ = value; }
+        public double Rho_AssetCurrency { get => ႭႰ; set => ႭႰ = value; }
+        public double TimeValue_AssetCurrency { get => ႼႳ; set => ႼႳ = value; }
+        public double Vanna_AssetCurrency { get => ႷႥႰ; set => ႷႥႰ = value; }
+        public double Vomma_AssetCurrency { get => ႷႠႥ; set => ႷႠႥ = value; }
+        public double Charm_AssetCurrency { get => Ⴜ; set => Ⴜ = value; }
+        public double Veta_AssetCurrency { get => ႷႠႣ; set => ႷႠႣ = value; }
+        public double ColorGreek_AssetCurrency { get => ႷႷ; set => ႷႷ = value; }
+        public double Speed_AssetCurrency { get => ႭႭ; set => ႭႭ = value; }
+        public double Ultima_AssetCurrency { get => ႷႣႠ; set => ႷႣႠ = value; }
+        public double Zomma_AssetCurrency { get => ႷႠႨ; set => ႷႠႨ = value; }
+        public double Delta { get => ႥႷ; set => ႥႷ = value; }
+        public double Gamma { get => ႠႳ; set => ႠႳ = value; }
+        public double Theta { get => ႼႥ; set => ႼႥ = value; }
+        public double Vega { get => ႷႥႤ; set => ႷႥႤ = value; }
+        public double Rho { get => ႭႠ; set => ႭႠ = value; }
+        public double TimeValue { get => ႼႨ; set => ႼႨ = value; }
+        public double Vanna { get => ႷႥႠ; set => ႷႥႠ = value; }
+        public double Vomma { get => ႷႠႷ; set => ႷႠႷ = value; }
+        public double Charm { get => Ⴍ; set => Ⴍ = value; }
+        public double Veta { get => ႷႥႼ; set => ႷႥႼ = value; }
+        public double ColorGreek { get => ႷႣ; set => ႷႣ = value; }
+        public double Speed { get => ႭႳ; set => ႭႳ = value; }
+        public double Ultima { get => ႷႣႥ; set => ႷႣႥ = value; }
+        public double Zomma { get => ႷႠႤ; set => ႷႠႤ = value; }
+        public double DeltaPercent_AssetCurrency { get => ႥႰ; set => ႥႰ = value; }
+        public double GammaPercent_AssetCurrency { get => ႰႣ; set => ႰႣ = value; }
+        public double ThetaPercent_AssetCurrency { get => ႼႤ; set => ႼႤ = value; }
+        public double VegaPercent_AssetCurrency { get => ႷႥႭ; set => ႷႥႭ = value; }
+        public double RhoPercent_AssetCurrency { get => ႭႨ; set => ႭႨ = value; }
+        public double DeltaPercent { get => ႥႠ; set => ႥႠ = value; }
+        public double GammaPercent { get => ႠႼ; set => ႠႼ = value; }
+        public double ThetaPercent { get => ႼႰ; set => ႼႰ = value; }
+        public double VegaPercent { get => ႷႥႳ; set => ႷႥႳ = value; }
+        public double RhoPercent { get => ႭႤ; set => ႭႤ = value; }
+        public double PendingDeltaPercent_AssetCurrency { get => ႨႰ; set => ႨႰ = value; }
+        public double BaseCurrencyPerAssetCurrency { get => ႠႣ; set => ႠႣ = value; }
         public double DownsideBreakEven;
         public double UpsideBreakEven;
         public double WorkingArea;
@@ -282,11 +283,11 @@ namespace Loader
         public double ReturnRateToExpiry;
         public double Commitment_AssetCurrency;
         public double ValueAtRisk_AssetCurrency;
-        public double UnRealized_AssetCurrency;
+        public double UnRealized_AssetCurrency { get => ႷႣႤ; set => ႷႣႤ = value; }
         public double ValueAtRisk;
-        public double UnRealized;
-        public double MarkToMarket_AssetCurrency;
-        public double MarkToMarket;
+        public double UnRealized { get => ႷႣႰ; set => ႷႣႰ = value; }
+        public double MarkToMarket_AssetCurrency { get => ႰႨ; set => ႰႨ = value; }
+        public double MarkToMarket { get => ႰႤ; set => ႰႤ = value; }
         public double ToCorrect_AssetCurrency;
         public double ToCorrect;
         public double PortfolioValue_AssetCurrency;
@@ -305,19 +306,19 @@ namespace Loader
         public double RealizedVega;
         public double RealizedRho;
         public double RealizedGamma;
-        public double UnRealizedDelta_AssetCurrency;
-        public double UnRealizedTheta_AssetCurrency;
-        public double UnRealizedVega_AssetCurrency;
-        public double UnRealizedRho_AssetCurrency;
-        public double UnRealizedGamma_AssetCurrency;
-        public double UnRealizedDelta;
-        public double UnRealizedTheta;
-        public double UnRealizedVega;
-        public double UnRealizedRho;
-        public double UnRealizedGamma;
+        public double UnRealizedDelta_AssetCurrency { get => ႷႣႳ; set => ႷႣႳ = value; }
+        public double UnRealizedTheta_AssetCurrency { get => ႷႷႠ; set => ႷႷႠ = value; }
+        public double UnRealizedVega_AssetCurrency { get => ႷႷႤ; set => ႷႷႤ = value; }
+        public double UnRealizedRho_AssetCurrency { get => ႷႷႷ; set => ႷႷႷ = value; }
+        public double UnRealizedGamma_AssetCurrency { get => ႷႣႼ; set => ႷႣႼ = value; }
+        public double UnRealizedDelta { get => ႷႣႨ; set => ႷႣႨ = value; }
+        public double UnRealizedTheta { get => ႷႷႥ; set => ႷႷႥ = value; }
+        public double UnRealizedVega { get => ႷႷႰ; set => ႷႷႰ = value; }
+        public double UnRealizedRho { get => ႷႷႣ; set => ႷႷႣ = value; }
+        public double UnRealizedGamma { get => ႷႣႭ; set => ႷႣႭ = value; }
         public double ElapsedDays;
-        public double DeltaProtect_AssetCurrency;
-        public double DeltaProtect;
+        public double DeltaProtect_AssetCurrency { get => ႥႨ; set => ႥႨ = value; }
+        public double DeltaProtect { get => ႥႤ; set => ႥႤ = value; }
         public double AtExpiry_AssetCurrency;
         public double AtExpiry;
         public double PayoffLowerBound;

@@ -15,7 +15,7 @@ namespace galdaLio.Options
 	{
 		private void UpdateTheoreticalQuotation(double strike)
 		{
-			if (FX.FXOptionEuropeanVanillaPut.ToInt64Value(strike, '\u0306', 895) || strike < double.Epsilon || strike > 20000.0)
+			if (double.IsNaN(strike) || strike < double.Epsilon || strike > 20000.0)
 				return;
 
 			try

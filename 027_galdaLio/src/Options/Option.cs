@@ -50,7 +50,7 @@ namespace galdaLio.Options
         [OptionalField(VersionAdded = 2)]
         protected int m_numTimesThresholdOff;        
         [OptionalField(VersionAdded = 3)]
-        protected MultiTimeframeHistory<double> m_impliedVolatilityHistory;
+        protected MultiTimeframeHistory<double> m_impliedVolatilityHistory = new MultiTimeframeHistory<double>();
         /// <summary>
         /// The NaN initializer runs only on construction. The formatter does not run field
         /// initializers, so a stream without this field gives 0, not NaN.

@@ -89,7 +89,7 @@ namespace galdaLio.Strategies
                     continue;
                 }
 
-                if (FXOptionEuropeanVanillaPut.ToInt64Value(previous.AtNowUnAccountedAverage, '\u0328', 849) ||
+                if (double.IsNaN(previous.AtNowUnAccountedAverage) ||
                     CustomMarketSessionTimes.IsInfinite(previous.AtNowUnAccountedAverage, '\u032D', 856))
                 {
                     offset++;
@@ -98,14 +98,14 @@ namespace galdaLio.Strategies
 
                 bool invalid;
                 if (assetCurrency)
-                    invalid = FXOptionEuropeanVanillaPut.ToInt64Value(previous.AtNow_AssetCurrency, 'ë', 146) ||
+                    invalid = double.IsNaN(previous.AtNow_AssetCurrency) ||
                               CustomMarketSessionTimes.IsInfinite(previous.AtNow_AssetCurrency, 'ϧ', 914) ||
-                              FXOptionEuropeanVanillaPut.ToInt64Value(previous.UnAccounted_AssetCurrency, 'D', 61) ||
+                              double.IsNaN(previous.UnAccounted_AssetCurrency) ||
                               CustomMarketSessionTimes.IsInfinite(previous.UnAccounted_AssetCurrency, 'Ƭ', 473);
                 else
-                    invalid = FXOptionEuropeanVanillaPut.ToInt64Value(previous.AtNow, 'ȟ', 614) ||
+                    invalid = double.IsNaN(previous.AtNow) ||
                               CustomMarketSessionTimes.IsInfinite(previous.AtNow, 'ɣ', 534) ||
-                              FXOptionEuropeanVanillaPut.ToInt64Value(previous.UnAccounted, '\u0364', 797) ||
+                              double.IsNaN(previous.UnAccounted) ||
                               CustomMarketSessionTimes.IsInfinite(previous.UnAccounted, 'ċ', 382);
                 if (invalid)
                 {

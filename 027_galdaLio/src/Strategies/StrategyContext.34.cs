@@ -107,21 +107,19 @@ namespace galdaLio.Strategies
                 var underlyings = new List<Underlying>();
                 if (UnderlyingList != null)
                     underlyings.AddRange(UnderlyingList);
-                // Only underlyings active for hedging contribute. Their futures, forwards and
-                // options count only when WillBeHedged is true, and a null WillBeHedged counts as
-                // false.
-                underlyings = underlyings.Where(f => f.UseForHedge).ToList();
+                // Every underlying contributes with its futures, forwards and options; being used
+                // for hedging (UseForHedge) is a trading setting and does not limit the analysis.
                 foreach (var @object in underlyings)
                 {
                     if (!(@object is Underlying underlying)) continue;
                     if (underlying.IsDisposed) continue;
                     securities.Add(underlying);
                     if (underlying.Futures != null)
-                        securities.AddRange(underlying.Futures.Where(f => f.UseForHedge));
+                        securities.AddRange(underlying.Futures);
                     if (underlying.Forwards != null)
-                        securities.AddRange(underlying.Forwards.Where(f => f.UseForHedge));
+                        securities.AddRange(underlying.Forwards);
                     if (underlying.Options != null)
-                        securities.AddRange(underlying.Options.Where(f => f.UseForHedge));
+                        securities.AddRange(underlying.Options);
                 }
                 // This last filter drops the underlying itself as well when it is not
                 // user-analyzed. An exception at any point here returns the securities gathered so

@@ -76,7 +76,7 @@ namespace galdaLio.Strategies
                 {
                     double snap = points[0];
 
-                    if (double.IsInfinity(snap) || FXOptionEuropeanVanillaPut.ToInt64Value(snap, 'Ű', 265))
+                    if (double.IsInfinity(snap) || double.IsNaN(snap))
                         return;
 
                     double step = snap * 0.03;

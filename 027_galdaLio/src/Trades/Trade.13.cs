@@ -34,8 +34,8 @@ namespace galdaLio.Trades
             trade.SmartMove2 = SuspendedStrategyData.ReadSmartMove(reader, 128, 174);
             new Guid(reader.ReadBytes(16));
             trade.Id = new Guid(reader.ReadBytes(16));
-            trade.CreatedAt = new DateTime(reader.ReadInt64());
-            trade.EndDate = new DateTime(reader.ReadInt64());
+            trade.CreatedAt = DateTime.FromBinary(reader.ReadInt64());
+            trade.EndDate = DateTime.FromBinary(reader.ReadInt64());
             trade.Direction = reader.ReadInt32();
             trade.Slippage = reader.ReadDouble();
             trade.AverageLoadPrice = reader.ReadDouble();

@@ -198,7 +198,7 @@ namespace Loader
             double exchangeRate;
             // Price a is screened before any division, and a price that fails the checks leaves
             // both unrealized values at zero.
-            if (FXOptionEuropeanVanillaPut.ToInt64Value(a, 'ϼ', 901) || CustomMarketSessionTimes.IsInfinite(a, 'ŗ', 290))
+            if (double.IsNaN(a) || CustomMarketSessionTimes.IsInfinite(a, 'ŗ', 290))
             {
                 UnRealizedValue = 0d;
                 UnRealizedAssetValue = 0d;

@@ -41,7 +41,7 @@ namespace galdaLio.Underlyings
                 // The version number must stay the first value written. Fields are read back
                 // purely by position, so adding, removing or reordering any write below means
                 // changing this number and the matching reader together.
-                bw.Write(1001);  // indicates version
+                bw.Write(23);  // indicates version
                 bw.Write(this.m_id.ToByteArray());
                 FXOptionDoubleNoTouch.WriteSymbolSelection(bw, this.m_symbol, 20, '4');
                 bw.Write((Int32)this.m_securityType);

@@ -19,6 +19,7 @@ using beeTheoreticals;
 using elbeRen;
 using DevComponents.DotNetBar.SuperGrid;
 using galdaLio.Analysis;
+using veltaNix;
 
 namespace galdaLio.Underlyings
 {
@@ -75,11 +76,11 @@ namespace galdaLio.Underlyings
                 m_brokerCosts = b.ReadBoolean() ? calneVo.BrokerCosts.ReadBinaryReader(b) : null;
 
                 m_trades = galdaLio.Serialization.SerializationSupport.ReadTradeList(b);
-                // These three doubles are read only to advance the stream and their values are
+                // These three value items are read only to advance the stream and their values are
                 // discarded.
-                ReadBinaryReaderDouble(b);
-                ReadBinaryReaderDouble(b);
-                ReadBinaryReaderDouble(b);
+                b.ReadValueItem();
+                b.ReadValueItem();
+                b.ReadValueItem();
 
                 // Sizes and volume were written as Int64 before version 12 and as doubles from
                 // then on; both forms load into the same fields.

@@ -121,13 +121,13 @@ namespace galdaLio.Underlyings
             if (CustomMarketSessionTimes.IsInfinite(lastvalue, 'Ǉ', 434) == true)
                 return;
 
-            if (FXOptionEuropeanVanillaPut.ToInt64Value(lastvalue, '̯', 854) == true)
+            if (double.IsNaN(lastvalue) == true)
                 return;
 
             if (CustomMarketSessionTimes.IsInfinite(a, 'Ǟ', 427) == true)
                 return;
 
-            if (FXOptionEuropeanVanillaPut.ToInt64Value(a, '\u0015', 108) == true)
+            if (double.IsNaN(a) == true)
                 return;
 
             // The sign is old minus new, so a falling price raises the offset.

@@ -3,8 +3,8 @@ namespace galdaLio.Underlyings
     public partial class Underlying
     {
         // Fields the Underlying pieces read and write and no piece declares (written from those callers).
+        // m_scaleFactor (1 from the constructors) is the vega multiplier VegaMultiplier reads and the stream saves.
         private double m_scaleFactor;
-        private double vegaMultiplier;
 
         // The pending-trade scan (StrategyContext.30) skips issuer underlyings; nothing marks one yet.
         public bool IsIssuer { get; set; }

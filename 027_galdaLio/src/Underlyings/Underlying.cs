@@ -338,8 +338,8 @@ namespace galdaLio.Underlyings
 
 		public double VegaMultiplier
 		{
-			get => vegaMultiplier;
-			set => vegaMultiplier = value;
+			get => m_scaleFactor;
+			set => m_scaleFactor = value;
 		}
 
 		public ChainDownloadStatus OptionsChainDownloadStatus

@@ -10,5 +10,24 @@ namespace brameDor
         {
             return string.Empty;
         }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string GetString(int id, int salt, int length)
+        {
+            return string.Empty;
+        }
+
+        internal static string DecodeText(int id, int salt, int length)
+        {
+            return string.Empty;
+        }
+
+        internal static string ResolveText(int id, int salt, int length)
+        {
+            return string.Empty;
+        }
     }
 }

@@ -16,14 +16,6 @@ namespace OptionChainGrid
 {
     internal sealed partial class ChainGridPanel : AbstractPartControl
     {
-        private OptionSeries optionSeries;
-        private readonly ConcurrentDictionary<OptionChainTradingClassExpirySelection, ConcurrentDictionary<double, OptionChainRow>> strikeCache;
-        private readonly ConcurrentDictionary<OptionChainRow, HashSet<GridCell>> CellsByItem;
-        private List<double> strikes;
-        private readonly Color highlightColor;
-        private OptionChainTradingClassExpirySelection expirySelection;
-        private beeSuperGrid grid;
-        private ToolStripMenuItem clearMenuItem;
 
         /// <summary>
         /// Clears the cached values of every cached row; selections and rows stay in the cache.

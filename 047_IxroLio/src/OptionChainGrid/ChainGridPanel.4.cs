@@ -2,7 +2,6 @@ using DataFeed;
 using beeUI;
 using calneVo;
 using IxroLio.Chain.Controls;
-using IxroLio.Chain.Models;
 using IxroLio.Chain.Resources;
 using DevComponents.DotNetBar.SuperGrid;
 using IxroLio.UI;

@@ -33,7 +33,7 @@ namespace OptionChainGrid
 {
 	internal sealed partial class ChainGridPanel : AbstractPartControl
 	{
-		private enum ColumnId
+		internal enum ColumnId
 		{
 			First = 1,
 			Second,

@@ -13,7 +13,6 @@ using beeUI;
 using beeTheoreticals;
 using IxroLio.UI;
 using IxroLio.Chain.Resources;
-using IxroLio.Workflow.Core;
 using IxroLio.Chain.Forms;
 using IxroLio.Chain.Controls;
 

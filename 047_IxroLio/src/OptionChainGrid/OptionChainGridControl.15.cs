@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using galdaLio.Options;
-using galdaLio.Security;
 using galdaLio.Strategies;
 using galdaLio.Trades;
 using galdaLio.Underlyings;
@@ -168,7 +167,7 @@ namespace OptionChainGrid
 		}
 
 		[System.Security.SecuritySafeCritical]
-		internal static void SubscribeRemoveTrade<T0>(T0 context, OnAddRemoveTradeDelegate handler, int keyA, short keyB) where T0 : StrategyContext
+		internal static void SubscribeRemoveTrade<T0>(T0 context, galdaLio.Security.OnAddRemoveTradeDelegate handler, int keyA, short keyB) where T0 : StrategyContext
 		{
 			if ((keyA ^ keyB) - 25 == 0)
 			{

@@ -18,9 +18,7 @@ namespace OptionChainGrid
 
     internal sealed partial class OptionChainGridControl : IxroLio.UI.AbstractPartControl
     {
-        private readonly ThreadSafeObject<List<GridRow>> gridRows;
 
-        private List<StrategyContext> strategyContexts;
         private int visibleLevel;
         private ConcurrentDictionary<GridCell, int> cellStates;
         private readonly Color cellBackColor;
@@ -32,7 +30,6 @@ namespace OptionChainGrid
         private ToolStripMenuItem visibleLevelMenu;
         private ToolStripMenuItem visibleLevel17Menu;
         private ToolStripMenuItem visibleLevelAllMenu;
-        private ToolStripSeparator menuSeparator;
         private ToolStripMenuItem additionalMenu;
         private ToolTip toolTip;
         private IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.FormControls formControls;

@@ -5,7 +5,6 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using calneVo;
-using beeHistoricalData;
 using zalneBex;
 using elbeRen;
 using galdaLio;
@@ -63,7 +62,7 @@ internal sealed partial class GammaExposureChartControl : AbstractPartControl
         chart.ChartAreas[1].AxisX.Maximum = view.StrikeRangeSlider.Range.End;
 
         chart.ResetAutoValues();
-        chart.AutoRecalculateYScale(-1, false, AxisType.Secondary, true, 0d, true);
+        beeUI.UIExtensions.AutoRecalculateYScale(chart, -1, false, AxisType.Secondary, true, 0d, true);
     }
 
     void OnChartMouseMove(object m, MouseEventArgs am)

@@ -65,7 +65,7 @@ namespace GammaExposureCharts
                             var rowTradingClass = CtlStrikes.GetTradingClass(tradingClassSelection, '\u015E', 303) as string;
                             if (CtlStrikes.IsEmptyOrMissingFile(rowTradingClass, 853, 864)) { rowTradingClass = string.Empty; }
 
-                            if (GammaExposureData.AreStringsEqual(selectedTradingClass, rowTradingClass, 118, 'p') || CtlTradingClassExpiry.IsDateComparison(oiRow.Expiry, GammaExposureData.GetExpiry(tradingClassSelection, 199, '\u00A0'), '\u0134', 278)) { continue; }
+                            if (!GammaExposureData.AreStringsEqual(selectedTradingClass, rowTradingClass, 118, 'p') || !CtlTradingClassExpiry.IsDateComparison(oiRow.Expiry, GammaExposureData.GetExpiry(tradingClassSelection, 199, '\u00A0'), '\u0134', 278)) { continue; }
                         }
 
                         // The chain is fetched again for every row.
@@ -158,10 +158,9 @@ namespace GammaExposureCharts
                     var rowTradingClass = CtlStrikes.GetTradingClass(this._worker.Selection, '\u0013', 98) as string;
                     if (CtlStrikes.IsEmptyOrMissingFile(rowTradingClass, 888, 845)) { rowTradingClass = string.Empty; }
 
-                    // The row is skipped when either helper returns true. The same test is used in
-                    // the constructor and in the by-expiry pass, so all three must change
-                    // together.
-                    if (GammaExposureData.AreStringsEqual(selectedTradingClass, rowTradingClass, 1006, '\u03E8') || CtlTradingClassExpiry.IsDateComparison(gexData.Expiry, GammaExposureData.GetExpiry(this._worker.Selection, 725, '\u02B2'), '\u0169', 331)) { continue; }
+                    // The row is skipped when its trading class or its expiry differs from the
+                    // selection. The same test is used in the constructor and in the by-expiry pass.
+                    if (!GammaExposureData.AreStringsEqual(selectedTradingClass, rowTradingClass, 1006, '\u03E8') || !CtlTradingClassExpiry.IsDateComparison(gexData.Expiry, GammaExposureData.GetExpiry(this._worker.Selection, 725, '\u02B2'), '\u0169', 331)) { continue; }
                 }
 
                 // The per-row exposure is Gamma × OpenInterest × Multiplier × two values from the
@@ -178,7 +177,7 @@ namespace GammaExposureCharts
                 // Sum gamma exposure for call and put options.
                 if (gammaExposure == null) { continue; }
                 // Any series other than Call is summed into Put.
-                if (gexData.Series == OptionSeries.Call) { gammaExposure.Call += totalGammaExposure; }
+                if (gexData.Series == OptionSeries.CALL) { gammaExposure.Call += totalGammaExposure; }
                 else { gammaExposure.Put += totalGammaExposure; }
             }
 
@@ -209,7 +208,7 @@ namespace GammaExposureCharts
                     var rowTradingClass = CtlStrikes.GetTradingClass(this._worker.Selection, '\u0099', 232) as string;
                     if (CtlStrikes.IsEmptyOrMissingFile(rowTradingClass, 82, 103)) { rowTradingClass = string.Empty; }
 
-                    if (GammaExposureData.AreStringsEqual(selectedTradingClass, rowTradingClass, 317, '\u013B') || CtlTradingClassExpiry.IsDateComparison(gexData.Expiry, GammaExposureData.GetExpiry(this._worker.Selection, 148, '\u00F3'), '\u025F', 637)) { continue; }
+                    if (!GammaExposureData.AreStringsEqual(selectedTradingClass, rowTradingClass, 317, '\u013B') || !CtlTradingClassExpiry.IsDateComparison(gexData.Expiry, GammaExposureData.GetExpiry(this._worker.Selection, 148, '\u00F3'), '\u025F', 637)) { continue; }
                 }
 
                 var totalGammaExposure = gexData.Gamma * gexData.OpenInterest * gexData.Multiplier * CtlTradingClassExpiry.GetOptionCalcValue(gexData.GetCalc(), 204, 210) * CtlTradingClassExpiry.GetOptionCalcValue(gexData.GetCalc(), 23, 9) * .01;
@@ -225,7 +224,7 @@ namespace GammaExposureCharts
 
                 // Sum gamma exposure for call and put options.
                 if (gammaExposure == null) { continue; }
-                if (gexData.Series == OptionSeries.Call) { gammaExposure.Call += totalGammaExposure; }
+                if (gexData.Series == OptionSeries.CALL) { gammaExposure.Call += totalGammaExposure; }
                 else { gammaExposure.Put += totalGammaExposure; }
             }
 
@@ -279,7 +278,7 @@ namespace GammaExposureCharts
                 do
                 {
                     initialHandler = comparandHandler;
-                    EventHandler newHandler = (EventHandler)SyntheticGexEstimator.ApplyDelegateChange<Delegate, Delegate>(initialHandler, value, 72, 27);
+                    EventHandler newHandler = (EventHandler)Delegate.Remove(initialHandler, value);
                     comparandHandler = Interlocked.CompareExchange(ref this._worker.Handler, newHandler, initialHandler);
                 }
                 while ((object)initialHandler != (object)comparandHandler);

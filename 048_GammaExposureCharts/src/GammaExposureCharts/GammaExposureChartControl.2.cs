@@ -183,8 +183,8 @@ namespace GammaExposureCharts
             this.view.SignalsMenuItem.Enabled = false;
             this.resetMenuItem.Click += new EventHandler(OnChangedNotified);
             this.view.StrikesMenuItem.Click += new EventHandler(OnSecondaryEventFired);
-            // The strikes menu item is shown only to users who hold the s340 permission.
-            this.view.StrikesMenuItem.Visible = UserInfo.HasPermission(UserPermissions.s340);
+            // The strikes menu item is shown only to users who hold permission 340.
+            this.view.StrikesMenuItem.Visible = UserInfo.HasPermission((UserPermissions)340);
 
             UIStyler.SetMetroStyle(this.view.StrikeRangeSlider);
             this.view.StrikeRangeSlider.Minimum = 0.0;

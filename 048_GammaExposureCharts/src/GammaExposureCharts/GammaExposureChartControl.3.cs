@@ -160,7 +160,7 @@ namespace GammaExposureCharts
 					chart.Titles[3].Visible = false;
 
 					ApplyRangeToAxes();
-					chart.AutoRecalculateYScale(-1, false, AxisType.Secondary, true, 0d, true);
+					beeUI.UIExtensions.AutoRecalculateYScale(chart, -1, false, AxisType.Secondary, true, 0d, true);
 				}
 			}
 		}

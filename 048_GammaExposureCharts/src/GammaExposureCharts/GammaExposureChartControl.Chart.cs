@@ -112,8 +112,7 @@ namespace GammaExposureCharts
                 GammaExposurePanel.ApplyMathOperation(slider.Range.Begin + cMin,
                     CtlTradingClassExpiry.GetRangeSliderValue(slider, 881, 775), 16, 28), 732, 741);
             end = (int)CtlTradingClassExpiry.ApplyMathOperation(
-                GammaExposurePanel.ApplyMathOperation(slider.Range.End + cMax,
-                    CtlTradingClassExpiry.GetRangeSliderValue(slider, 907, 1020), 90, 87), 249, 192);
+                Math.Min(slider.Range.End + cMax, slider.Maximum), 249, 192);
 
             // A slider range that collapses to empty or inverts is dropped, leaving the slider and
             // axes as they were.
@@ -139,7 +138,7 @@ namespace GammaExposureCharts
             if (CtlTradingClassExpiry.ApplyMathOperation(slider.Range.Begin
                     - CtlTradingClassExpiry.GetRangeSliderValue(slider, 872, 798), 957, 903) > double.Epsilon
                 || CtlTradingClassExpiry.ApplyMathOperation(slider.Range.End
-                    - CtlTradingClassExpiry.GetRangeSliderValue(slider, 517, 626), 653, 695) > double.Epsilon)
+                    - slider.Maximum, 653, 695) > double.Epsilon)
             {
                 chart.ChartAreas[0].AxisX.Minimum = begin;
                 chart.ChartAreas[0].AxisX.Maximum = end;

@@ -17,13 +17,11 @@ namespace GammaExposureCharts
     {
         private const int WM_PLOTGAMMA = 0x0401;
 
-        private ManualResetEvent ResetSignal;
-
         #region Strategy.
 
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public override StrategyContext ActiveStrategy
+        public override StrategyContext Strategy
         {
             get
             {

@@ -70,20 +70,20 @@ namespace GammaExposureCharts
             {
                 if (title != null)
                 {
-                    IxroLio.GammaExposure.Resources.CtlTradingClassExpiry.SetTitleForeColor(title, GammaExposurePanel.ColorWithAlpha(64, IxroLio.GammaExposure.Classes.SyntheticGexEstimator.SelectChartColor(IxroLio.GammaExposure.Classes.GammaExposureData.GetPayoffTemplate(this.strategy, 'ȿ', 'ɑ'), 712, 766), 293, 326), 950, 902);
+                    IxroLio.GammaExposure.Resources.CtlTradingClassExpiry.SetTitleForeColor(title, GammaExposurePanel.ColorWithAlpha(64, this.strategy.PayoffTemplate.ForegroundColor, 293, 326), 950, 902);
                 }
             }
-            IxroLio.GammaExposure.Resources.CtlTradingClassExpiry.SetTitleForeColor(((Collection<Title>)IxroLio.GammaExposure.Resources.CtlViewGammaExposure.GetTitles(this.chart, 517, 589))[0], IxroLio.GammaExposure.Classes.SyntheticGexEstimator.SelectChartColor(IxroLio.GammaExposure.Classes.GammaExposureData.GetPayoffTemplate(this.strategy, 'ƈ', 'Ǧ'), 158, 168), 340, 356);
+            IxroLio.GammaExposure.Resources.CtlTradingClassExpiry.SetTitleForeColor(((Collection<Title>)IxroLio.GammaExposure.Resources.CtlViewGammaExposure.GetTitles(this.chart, 517, 589))[0], this.strategy.PayoffTemplate.ForegroundColor, 340, 356);
             // Each of the four series is coloured by two calls in a row, on indices 0, 0, 1, 1, 2,
             // 2, 3, 3. Keep them paired when adding or reordering series.
-            IxroLio.GammaExposure.Resources.CtlTradingClassExpiry.SetDataPointColor(((Collection<Series>)IxroLio.GammaExposure.Resources.CtlTradingClassExpiry.GetChartSeries(this.chart, 'Ƞ', 626))[0], IxroLio.GammaExposure.Classes.SyntheticGexEstimator.SelectChartColor(IxroLio.GammaExposure.Classes.GammaExposureData.GetPayoffTemplate(this.strategy, '̓', 'ͽ'), 579, 628), 988, 943);
-            IxroLio.GammaExposure.Resources.CtlTradingClassExpiry.SetDataPointColor(((Collection<Series>)IxroLio.GammaExposure.Resources.CtlTradingClassExpiry.GetChartSeries(this.chart, 'ȡ', 627))[0], IxroLio.GammaExposure.Classes.SyntheticGexEstimator.SelectChartColor(IxroLio.GammaExposure.Classes.GammaExposureData.GetPayoffTemplate(this.strategy, 'Ý', '³'), 886, 846), 359, 275);
-            IxroLio.GammaExposure.Resources.CtlTradingClassExpiry.SetDataPointColor(((Collection<Series>)IxroLio.GammaExposure.Resources.CtlTradingClassExpiry.GetChartSeries(this.chart, 'ƫ', 505))[1], IxroLio.GammaExposure.Classes.SyntheticGexEstimator.SelectChartColor(IxroLio.GammaExposure.Classes.GammaExposureData.GetPayoffTemplate(this.strategy, 'ɡ', 'ȏ'), 396, 437), 957, 974);
-            IxroLio.GammaExposure.Resources.CtlTradingClassExpiry.SetDataPointColor(((Collection<Series>)IxroLio.GammaExposure.Resources.CtlTradingClassExpiry.GetChartSeries(this.chart, 'Ø', 138))[1], IxroLio.GammaExposure.Classes.SyntheticGexEstimator.SelectChartColor(IxroLio.GammaExposure.Classes.GammaExposureData.GetPayoffTemplate(this.strategy, '˻', 'ʕ'), 253, 199), 343, 291);
-            IxroLio.GammaExposure.Resources.CtlTradingClassExpiry.SetDataPointColor(((Collection<Series>)IxroLio.GammaExposure.Resources.CtlTradingClassExpiry.GetChartSeries(this.chart, 'ˏ', 669))[2], IxroLio.GammaExposure.Classes.SyntheticGexEstimator.SelectChartColor(IxroLio.GammaExposure.Classes.GammaExposureData.GetPayoffTemplate(this.strategy, 'ϭ', '\u0383'), 945, 906), 739, 656);
-            IxroLio.GammaExposure.Resources.CtlTradingClassExpiry.SetDataPointColor(((Collection<Series>)IxroLio.GammaExposure.Resources.CtlTradingClassExpiry.GetChartSeries(this.chart, 'ʳ', 737))[2], IxroLio.GammaExposure.Classes.SyntheticGexEstimator.SelectChartColor(IxroLio.GammaExposure.Classes.GammaExposureData.GetPayoffTemplate(this.strategy, 'ʋ', '˥'), 446, 386), 105, 29);
-            IxroLio.GammaExposure.Resources.CtlTradingClassExpiry.SetDataPointColor(((Collection<Series>)IxroLio.GammaExposure.Resources.CtlTradingClassExpiry.GetChartSeries(this.chart, 'ʞ', 716))[3], IxroLio.GammaExposure.Classes.SyntheticGexEstimator.SelectChartColor(IxroLio.GammaExposure.Classes.GammaExposureData.GetPayoffTemplate(this.strategy, 'Ι', 'Ϸ'), 266, 311), 372, 263);
-            IxroLio.GammaExposure.Resources.CtlTradingClassExpiry.SetDataPointColor(((Collection<Series>)IxroLio.GammaExposure.Resources.CtlTradingClassExpiry.GetChartSeries(this.chart, 'ƹ', 491))[3], IxroLio.GammaExposure.Classes.SyntheticGexEstimator.SelectChartColor(IxroLio.GammaExposure.Classes.GammaExposureData.GetPayoffTemplate(this.strategy, 'b', '\u000C'), 979, 1005), 952, 972);
+            IxroLio.GammaExposure.Resources.CtlTradingClassExpiry.SetDataPointColor(((Collection<Series>)IxroLio.GammaExposure.Resources.CtlTradingClassExpiry.GetChartSeries(this.chart, 'Ƞ', 626))[0], this.strategy.PayoffTemplate.GexCallColor, 988, 943);
+            this.chart.Series[0].BackSecondaryColor = this.strategy.PayoffTemplate.GexCallColor;
+            IxroLio.GammaExposure.Resources.CtlTradingClassExpiry.SetDataPointColor(((Collection<Series>)IxroLio.GammaExposure.Resources.CtlTradingClassExpiry.GetChartSeries(this.chart, 'ƫ', 505))[1], this.strategy.PayoffTemplate.GexPutColor, 957, 974);
+            this.chart.Series[1].BackSecondaryColor = this.strategy.PayoffTemplate.GexPutColor;
+            IxroLio.GammaExposure.Resources.CtlTradingClassExpiry.SetDataPointColor(((Collection<Series>)IxroLio.GammaExposure.Resources.CtlTradingClassExpiry.GetChartSeries(this.chart, 'ˏ', 669))[2], this.strategy.PayoffTemplate.GexNetColor, 739, 656);
+            this.chart.Series[2].BackSecondaryColor = this.strategy.PayoffTemplate.GexNetColor;
+            IxroLio.GammaExposure.Resources.CtlTradingClassExpiry.SetDataPointColor(((Collection<Series>)IxroLio.GammaExposure.Resources.CtlTradingClassExpiry.GetChartSeries(this.chart, 'ʞ', 716))[3], this.strategy.PayoffTemplate.GexAggColor, 372, 263);
+            this.chart.Series[3].BackSecondaryColor = this.strategy.PayoffTemplate.GexAggColor;
             ((Collection<Series>)IxroLio.GammaExposure.Resources.CtlTradingClassExpiry.GetChartSeries(this.chart, 'ɻ', 553))[0].BorderColor = this.strategy.PayoffTemplate.GexCallColor;
             this.chart.Series[1].BorderColor = this.strategy.PayoffTemplate.GexPutColor;
             this.chart.Series[2].BorderColor = this.strategy.PayoffTemplate.GexNetColor;
@@ -119,11 +119,11 @@ namespace GammaExposureCharts
         /// </summary>
         private void OnTimerTick(object state)
         {
-            if (IxroLio.GammaExposure.Resources.CtlViewGammaExposure.ReadControlFlag(this, 'Ť', 295))
+            if (this.IsDisposed)
             {
                 return;
             }
-            if (IxroLio.GammaExposure.Resources.CtlViewGammaExposure.ReadControlFlag(this, 'Ǆ', 384))
+            if (this.Disposing)
             {
                 return;
             }

@@ -206,38 +206,6 @@ namespace GammaExposureCharts
         }
 
         [SecuritySafeCritical]
-        internal static bool NeedsFullRecalc<T>(T context, int keyA, char keyB) where T : StrategyContext
-        {
-            // A key mismatch reports that a full recalculation is needed, so a wrong pair costs
-            // extra work but never skips a recalculation.
-            if ((keyB ^ keyA) - 20 != 0)
-            {
-                return true;
-            }
-            return context.FullRecalcFromCalendar;
-        }
-
-        [SecuritySafeCritical]
-        internal static void SetDataPointLabel<TValue, TTarget>(TTarget target, TValue value, char keyA, short keyB) where TValue : class where TTarget : DataPointCustomProperties
-        {
-            // A key result of 0, 1 or 2 picks the axis label, custom properties or legend text.
-            // Any other result leaves the target unchanged. The value is cast to string, so it
-            // must be a string or null.
-            switch ((keyB ^ keyA) - 29)
-            {
-                case 0:
-                    target.AxisLabel = (string)(object)value;
-                    break;
-                case 1:
-                    target.CustomProperties = (string)(object)value;
-                    break;
-                case 2:
-                    target.LegendText = (string)(object)value;
-                    break;
-            }
-        }
-
-        [SecuritySafeCritical]
         internal static NRange1DD GetSliderRange<T>(T slider, char keyA, short keyB) where T : NRangeSlider
         {
             // On a key mismatch this returns the default range, not the slider's range.

@@ -107,12 +107,6 @@ namespace GammaExposureCharts
         }
 
         [SecuritySafeCritical]
-        internal static OptionCalc GetOptionCalc<T0>(T0 chainElement, char key1, int key2) where T0 : OptionChainElement
-        {
-            return OptionCalc.CreateOptionCalc(chainElement);
-        }
-
-        [SecuritySafeCritical]
         internal static void SetAnalysisDate<T0>(T0 optionCalc, DateTime analysisDate, char key1, short key2) where T0 : OptionCalc
         {
             optionCalc.AnalysisDate = analysisDate;

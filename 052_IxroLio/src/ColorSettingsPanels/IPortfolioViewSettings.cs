@@ -1,4 +1,5 @@
 using galdaLio;
+using galdaLio.Strategies;
 
 namespace ColorSettingsPanels
 {

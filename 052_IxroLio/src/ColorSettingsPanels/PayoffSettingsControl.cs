@@ -7,9 +7,10 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 
 using galdaLio;
+using galdaLio.Strategies;
 using galdaLio.Portfolio;
 using beeUI;
-using static galdaLio.PayoffChartTemplate;
+using static galdaLio.Strategies.PayoffChartTemplate;
 
 namespace ColorSettingsPanels {
     internal sealed class PayoffSettingsControl : UserControl, IPortfolioViewSettings {

@@ -7,6 +7,7 @@ using IxroLio.Payoff.Controls;
 using IxroLio.Payoff.Forms;
 using IxroLio.Payoff.Resources;
 using galdaLio;
+using galdaLio.Strategies;
 
 namespace ColorSettingsPanels
 {

@@ -5,11 +5,11 @@ namespace PayoffSettingsUI
 	/// </summary>
 	internal interface IPayoffSettingsView
 	{
-		void DisplaySettings(galdaLio.StrategyContext context, galdaLio.PayoffChartTemplate settings, galdaLio.Portfolio.PortfolioViewHistoryDataSettings parentSettings);
+		void DisplaySettings(galdaLio.Strategies.StrategyContext context, galdaLio.Strategies.PayoffChartTemplate settings, galdaLio.Portfolio.PortfolioViewHistoryDataSettings parentSettings);
 
 		/// <summary>
 		/// Reports through its return value whether the edited settings were applied.
 		/// </summary>
-		bool ApplySettings(galdaLio.StrategyContext context, galdaLio.PayoffChartTemplate settings, galdaLio.Portfolio.PortfolioViewHistoryDataSettings parentSettings);
+		bool ApplySettings(galdaLio.Strategies.StrategyContext context, galdaLio.Strategies.PayoffChartTemplate settings, galdaLio.Portfolio.PortfolioViewHistoryDataSettings parentSettings);
 	}
 }

@@ -3,6 +3,7 @@ using DevComponents.DotNetBar;
 
 
 using galdaLio;
+using galdaLio.Strategies;
 using System.Runtime;
 using System.Windows.Forms;
 using System.Drawing;
@@ -21,7 +22,7 @@ namespace  PayoffSettingsUI
 
         }
 
-        public void DisplaySettings(StrategyContext context, PayoffChartTemplate settings,Portfolio.PortfolioViewHistoryDataSettings h)
+        public void DisplaySettings(StrategyContext context, PayoffChartTemplate settings,galdaLio.Portfolio.PortfolioViewHistoryDataSettings h)
         {
             // With no context or template nothing is loaded and the pickers keep their previous
             // colours.
@@ -46,7 +47,7 @@ namespace  PayoffSettingsUI
             this.transparencySlider.Value = settings.CrosshairBackground.A;
         }
 
-        public bool ApplySettings(StrategyContext context, PayoffChartTemplate settings,Portfolio.PortfolioViewHistoryDataSettings h)
+        public bool ApplySettings(StrategyContext context, PayoffChartTemplate settings,galdaLio.Portfolio.PortfolioViewHistoryDataSettings h)
         {
 
             // Returns false without touching the template, so none of the colours are written.

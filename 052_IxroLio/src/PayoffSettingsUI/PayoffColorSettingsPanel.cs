@@ -27,7 +27,7 @@ namespace PayoffSettingsUI
                 this.tlpDataColors.RowStyles[5].Height = 0;
         }
 
-        public void DisplaySettings(galdaLio.StrategyContext context, galdaLio.PayoffChartTemplate payoffTemplate, galdaLio.Portfolio.PortfolioViewHistoryDataSettings appSettings)
+        public void DisplaySettings(galdaLio.Strategies.StrategyContext context, galdaLio.Strategies.PayoffChartTemplate payoffTemplate, galdaLio.Portfolio.PortfolioViewHistoryDataSettings appSettings)
         {
             // With no context or template the pickers keep whatever colours they showed before.
             if (context == null || payoffTemplate == null) return;
@@ -54,7 +54,7 @@ namespace PayoffSettingsUI
             this.colorOptionsExcursions.SelectedColor = payoffTemplate.TheoreticalExcursionLineColor;
         }
 
-        public bool ApplySettings(galdaLio.StrategyContext context, galdaLio.PayoffChartTemplate payoffTemplate, galdaLio.Portfolio.PortfolioViewHistoryDataSettings appSettings)
+        public bool ApplySettings(galdaLio.Strategies.StrategyContext context, galdaLio.Strategies.PayoffChartTemplate payoffTemplate, galdaLio.Portfolio.PortfolioViewHistoryDataSettings appSettings)
         {
             // Returning false here leaves every colour in the template untouched.
             if (context == null || payoffTemplate == null)

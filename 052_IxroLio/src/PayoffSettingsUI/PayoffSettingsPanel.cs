@@ -8,6 +8,7 @@ namespace PayoffSettingsUI
 {
     using DevComponents.DotNetBar.Controls;
     using galdaLio;
+    using galdaLio.Strategies;
     using galdaLio.Portfolio;
     using beeUI;
     using IxroLio.Tools;

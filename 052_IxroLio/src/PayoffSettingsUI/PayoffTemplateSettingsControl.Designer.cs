@@ -12,6 +12,7 @@ namespace PayoffSettingsUI {
     using DevComponents.Editors;
     using IxroLio.Payoff.Forms;
     using galdaLio;
+    using galdaLio.Strategies;
     using beeUI;
     using Charting = System.Windows.Forms.DataVisualization.Charting;
 
@@ -188,7 +189,7 @@ namespace PayoffSettingsUI {
         }
 
         [SecuritySafeCritical]
-        internal static DashStyle GetStrategyDashStyle<T0>(T0 settings, short key, int salt) where T0 : Portfolio.PortfolioViewPayoffSettings {
+        internal static DashStyle GetStrategyDashStyle<T0>(T0 settings, short key, int salt) where T0 : galdaLio.Portfolio.PortfolioViewPayoffSettings {
             if ((key ^ salt) - 7 == 0) {
                 return settings.SingleStrategyDashStyle;
             }
@@ -204,7 +205,7 @@ namespace PayoffSettingsUI {
         }
 
         [SecuritySafeCritical]
-        internal static Color GetPayoffSettingsColor<T0>(T0 settings, char key, short salt) where T0 : Portfolio.PortfolioViewPayoffSettings {
+        internal static Color GetPayoffSettingsColor<T0>(T0 settings, char key, short salt) where T0 : galdaLio.Portfolio.PortfolioViewPayoffSettings {
             switch ((salt ^ key) - 124) {
                 case 0:
                     return settings.PositiveValueColor;
@@ -260,7 +261,7 @@ namespace PayoffSettingsUI {
         }
 
         [SecuritySafeCritical]
-        internal static Color GetHistoryNegativeColor<T0>(T0 settings, char key, int salt) where T0 : Portfolio.PortfolioViewHistoryDataSettings {
+        internal static Color GetHistoryNegativeColor<T0>(T0 settings, char key, int salt) where T0 : galdaLio.Portfolio.PortfolioViewHistoryDataSettings {
             if ((key ^ salt) - 44 == 0) {
                 return settings.NegativeColor;
             }

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using zalneBex;
 using galdaLio;
+using galdaLio.Strategies;
 using beeUI;
 using DevComponents.DotNetBar;
 
@@ -22,7 +23,7 @@ namespace PayoffSettingsUI
         /// <summary>
         /// A null context or template leaves the pickers showing whatever they held before.
         /// </summary>
-        public void DisplaySettings(StrategyContext context, PayoffChartTemplate template, Portfolio.PortfolioViewHistoryDataSettings settings)
+        public void DisplaySettings(StrategyContext context, PayoffChartTemplate template, galdaLio.Portfolio.PortfolioViewHistoryDataSettings settings)
         {
             if (context == null || template == null) return;
 
@@ -38,7 +39,7 @@ namespace PayoffSettingsUI
         /// Returns false without touching the template when either argument is null; only a null
         /// template is logged.
         /// </summary>
-        public bool ApplySettings(StrategyContext context, PayoffChartTemplate template, Portfolio.PortfolioViewHistoryDataSettings settings)
+        public bool ApplySettings(StrategyContext context, PayoffChartTemplate template, galdaLio.Portfolio.PortfolioViewHistoryDataSettings settings)
         {
             if (context == null) return false;
             if (template == null)

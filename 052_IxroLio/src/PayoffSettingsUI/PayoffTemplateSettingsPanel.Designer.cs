@@ -1,5 +1,6 @@
 using System;
 using galdaLio;
+using galdaLio.Strategies;
 
 namespace PayoffSettingsUI
 {
@@ -76,7 +77,7 @@ namespace PayoffSettingsUI
             chkOpenExposure.Visible = calneVo.UserInfo.HasPermission(calneVo.UserPermissions.RiskRewardXHistory);
             ComboEnableCheckBox.CheckedChanged += new EventHandler(chkSmile_CheckedChanged);
         }
-        public void DisplaySettings(StrategyContext sc, PayoffChartTemplate template, Portfolio.PortfolioViewHistoryDataSettings Settings)
+        public void DisplaySettings(StrategyContext sc, PayoffChartTemplate template, galdaLio.Portfolio.PortfolioViewHistoryDataSettings Settings)
         {
             RiskRewardCheckBox.Checked = template.ShowProfitLossBetweenPayoffLines;
             ComboEnableCheckBox.Checked = template.ShowTradingDayCountForPeriods;
@@ -94,7 +95,7 @@ namespace PayoffSettingsUI
         /// <summary>
         /// Returns whether changes are valid.
         /// </summary>
-        public bool ApplySettings(StrategyContext sc, PayoffChartTemplate template, Portfolio.PortfolioViewHistoryDataSettings Settings)
+        public bool ApplySettings(StrategyContext sc, PayoffChartTemplate template, galdaLio.Portfolio.PortfolioViewHistoryDataSettings Settings)
         {
             if (sc == null || template == null)
                 return false;

@@ -1,5 +1,6 @@
 using System.Windows.Forms;
 using galdaLio;
+using galdaLio.Strategies;
 
 namespace PayoffSettingsUI
 {
@@ -17,7 +18,7 @@ namespace PayoffSettingsUI
             InitializeComponent();
         }
 
-        public void DisplaySettings(StrategyContext context, PayoffChartTemplate template, Portfolio.PortfolioViewHistoryDataSettings settings)
+        public void DisplaySettings(StrategyContext context, PayoffChartTemplate template, galdaLio.Portfolio.PortfolioViewHistoryDataSettings settings)
         {
             if (context == null || template == null)
                 return;
@@ -30,7 +31,7 @@ namespace PayoffSettingsUI
             negativeNumbersColorPicker.SelectedColor = template.GreeksNegativeNumbersColor;
         }
 
-        public bool ApplySettings(StrategyContext context, PayoffChartTemplate template, Portfolio.PortfolioViewHistoryDataSettings settings)
+        public bool ApplySettings(StrategyContext context, PayoffChartTemplate template, galdaLio.Portfolio.PortfolioViewHistoryDataSettings settings)
         {
             // A missing context or template is reported as a failed apply, logged and returned
             // false, while DisplaySettings silently ignores the same case.

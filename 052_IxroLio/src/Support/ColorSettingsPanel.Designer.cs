@@ -2,7 +2,7 @@ namespace Support
 {
     using beeUI;
 
-    internal sealed class ColorSettingsPanel : System.Windows.Forms.UserControl
+    internal sealed partial class ColorSettingsPanel : System.Windows.Forms.UserControl
     {
         private System.Windows.Forms.Label lblPutOiColor;
         private System.Windows.Forms.Label lblCallGexColor;

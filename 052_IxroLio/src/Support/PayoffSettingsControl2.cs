@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using galdaLio.Strategies;
 using galdaLio.Portfolio;
+using galdaLio;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using IxroLio.Payoff.Controls;

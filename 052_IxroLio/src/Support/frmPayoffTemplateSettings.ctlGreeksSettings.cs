@@ -51,7 +51,6 @@ namespace Support
             t.GreeksVegaColor = this.btnVegaColor.SelectedColor;
             t.GreeksRhoColor = this.btnRhoColor.SelectedColor;
             t.GreeksNegativeNumbersColor = this.btnGreeksNegativeColor.SelectedColor;
-            t.GreeksGammaColor = new PayoffChartTemplate().GreeksGammaColor;
             return true;
         }
 

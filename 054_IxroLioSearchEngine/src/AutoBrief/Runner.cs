@@ -1,4 +1,3 @@
-using BrokerageCachedFeedModule.DAL;
 using DataFeed;
 using HistoricalData;
 using OpenInterest;
@@ -8,14 +7,12 @@ using System.ComponentModel;
 using System.Linq;
 using System.Threading;
 using Theoreticals = beeTheoreticals.TheoreticalsModule;
-using IxroLio.Search.EntLev;
 using System.Diagnostics;
 using System.Data;
 using System.Data.Common;
 using System.Data.SQLite;
 using zalneBex;
 using elbeRen;
-using renlaVel.Structures;
 
 namespace IxroLio.Search.Engine.AutoBrief
 {

@@ -1,4 +1,6 @@
 using galdaLio;
+using galdaLio.Underlyings;
+using galdaLio.Strategies;
 using DataFeed;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;

@@ -11,7 +11,7 @@ namespace StrategyHelpers
 {
     internal sealed partial class StrategyPanel2 : UserControl
     {
-        protected galdaLio.StrategyContext strategyContext;
+        protected galdaLio.Strategies.StrategyContext strategyContext;
         private beeTableLayoutPanel beeTableLayoutPanelOptions;
         private Label labelOptions;
         private PanelEx panelExRoot;
@@ -40,7 +40,7 @@ namespace StrategyHelpers
         }
 
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public galdaLio.StrategyContext Context
+        public galdaLio.Strategies.StrategyContext Context
         {
             get
             {

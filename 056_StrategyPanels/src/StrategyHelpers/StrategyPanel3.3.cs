@@ -1,4 +1,6 @@
 using galdaLio;
+using galdaLio.Underlyings;
+using galdaLio.Options;
 using DataFeed;
 using IxroLio.UI;
 using System;

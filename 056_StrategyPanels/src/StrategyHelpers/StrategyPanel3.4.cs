@@ -2,8 +2,8 @@ namespace StrategyHelpers
 {
     using elbeRen;
     using galdaLio;
+    using galdaLio.Underlyings;
     using IxroLio.Chain.Controls;
-    using IxroLio.Strategy.Controls.Equity;
     using IxroLio.Strategy.Forms.Basket;
     using IxroLio.Strategy.Forms.Securities;
     using IxroLio.Strategy.Forms.Settings;

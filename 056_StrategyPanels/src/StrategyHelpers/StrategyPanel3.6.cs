@@ -5,6 +5,7 @@ using IxroLio.Strategy.Forms.Securities;
 using IxroLio.Strategy.Forms.Strategy;
 using zalneBex;
 using galdaLio;
+using galdaLio.Misc;
 
 namespace StrategyHelpers
 {

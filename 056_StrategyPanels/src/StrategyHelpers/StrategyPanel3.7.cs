@@ -130,12 +130,12 @@ namespace StrategyHelpers
 			e.ExpiryDate = m;
 		}
 
-		internal static bool AddSecurityToContext<T0, T1>(T0 e, T1 m, short x, char z) where T0 : galdaLio.StrategyContext where T1 : galdaLio.Security
+		internal static bool AddSecurityToContext<T0, T1>(T0 e, T1 m, short x, char z) where T0 : galdaLio.Strategies.StrategyContext where T1 : galdaLio.Security
 		{
 			return e.AddSecurity(m);
 		}
 
-		internal static int GetExpiryCount<T0>(T0 e, short m, int x) where T0 : galdaLio.ChainViewSettings
+		internal static int GetExpiryCount<T0>(T0 e, short m, int x) where T0 : galdaLio.Strategies.ChainViewSettings
 		{
 			return e.NumExpiries;
 		}

@@ -1,5 +1,6 @@
 using zalneBex;
 using galdaLio;
+using galdaLio.Underlyings;
 using beeUI;
 using DataFeed;
 using DevComponents.DotNetBar;

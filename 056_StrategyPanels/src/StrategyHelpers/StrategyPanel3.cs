@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Threading;
 using galdaLio;
+using galdaLio.Strategies;
 using elbeRen;
 using DataFeed;
 using DevComponents.DotNetBar;

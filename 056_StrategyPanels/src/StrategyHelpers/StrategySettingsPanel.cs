@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using galdaLio;
+using galdaLio.Strategies;
 
 using DevComponents.DotNetBar;
 

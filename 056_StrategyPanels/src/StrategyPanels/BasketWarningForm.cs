@@ -7,6 +7,8 @@ using System.Security;
 using System.Threading;
 using System.Windows.Forms;
 using galdaLio;
+using galdaLio.Underlyings;
+using galdaLio.Strategies;
 using beeUI;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;

@@ -8,7 +8,6 @@ using beeUI;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar.Metro;
-using IxroLio.Strategy.Controls.Equity;
 using IxroLio.Strategy.Controls.Views;
 using IxroLio.Strategy.Forms.Strategy;
 using IxroLio.Strategy.Resources.Forms;

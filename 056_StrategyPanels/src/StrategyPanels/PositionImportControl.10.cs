@@ -18,7 +18,7 @@ namespace StrategyPanels
             public bool IsActive;
             public Action<PositionImportControl.ImportAction> OnCompleted;
             public Guid RequestId;
-            public galdaLio.Underlying Instrument;
+            public galdaLio.Underlyings.Underlying Instrument;
             public DispatchContext()
             {
             }

@@ -4,6 +4,8 @@ using System.Windows.Forms;
 using zalneBex;
 using elbeRen;
 using galdaLio;
+using galdaLio.Underlyings;
+using galdaLio.Options;
 using DataFeed;
 using IxroLio.UI;
 

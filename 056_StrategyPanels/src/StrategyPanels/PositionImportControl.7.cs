@@ -37,17 +37,17 @@ namespace StrategyPanels
         }
 
         [System.Security.SecuritySafeCritical]
-        internal static galdaLio.UnderlyingFuture CreateUnderlyingFuture<T0>(T0 item, char key1, int key2)
+        internal static galdaLio.Underlyings.UnderlyingFuture CreateUnderlyingFuture<T0>(T0 item, char key1, int key2)
             where T0 : DataFeed.SymbolSelection
         {
             // Declared as the base Underlying so that a mismatch leaves null, and the final "as"
             // cast also yields null if the created object is not an UnderlyingFuture.
-            galdaLio.Underlying underlying = null;
+            galdaLio.Underlyings.Underlying underlying = null;
             if ((key2 ^ key1) - 115 == 0)
             {
-                underlying = galdaLio.UnderlyingFuture.CreateFuture(item);
+                underlying = galdaLio.Underlyings.UnderlyingFuture.CreateFuture(item);
             }
-            return underlying as galdaLio.UnderlyingFuture;
+            return underlying as galdaLio.Underlyings.UnderlyingFuture;
         }
 
         [System.Security.SecuritySafeCritical]
@@ -139,7 +139,7 @@ namespace StrategyPanels
 
         [System.Security.SecuritySafeCritical]
         internal static bool IsUnderlyingDownloading<T0>(T0 item, int key1, char key2)
-            where T0 : galdaLio.Underlying
+            where T0 : galdaLio.Underlyings.Underlying
         {
             // A mismatch returns true, so a caller waiting for the download to finish would treat
             // the underlying as still busy.
@@ -220,8 +220,8 @@ namespace StrategyPanels
         }
 
         [System.Security.SecuritySafeCritical]
-        internal static galdaLio.VARConfidenceLevel GetConfidenceLevel<T0>(T0 item, char key1, char key2)
-            where T0 : galdaLio.StrategySettings
+        internal static galdaLio.Strategies.VARConfidenceLevel GetConfidenceLevel<T0>(T0 item, char key1, char key2)
+            where T0 : galdaLio.Strategies.StrategySettings
         {
             // A mismatch returns the enum's zero value, which may still be a valid confidence
             // level.
@@ -229,7 +229,7 @@ namespace StrategyPanels
             {
                 return item.ConfidenceLevel;
             }
-            return default(galdaLio.VARConfidenceLevel);
+            return default(galdaLio.Strategies.VARConfidenceLevel);
         }
     }
 }

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 
 using galdaLio;
+using galdaLio.Underlyings;
+using galdaLio.Strategies;
 
 using DevComponents.DotNetBar.SuperGrid.Style;
 

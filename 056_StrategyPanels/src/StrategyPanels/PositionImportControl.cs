@@ -1,5 +1,6 @@
 using elbeRen;
 using galdaLio;
+using galdaLio.Strategies;
 using DataFeed;
 using DevComponents.DotNetBar;
 using IxroLio.Chain.Controls;

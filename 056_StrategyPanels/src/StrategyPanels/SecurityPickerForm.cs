@@ -5,6 +5,8 @@ using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
 using galdaLio;
+using galdaLio.Trades;
+using galdaLio.Strategies;
 using beeUI;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Metro.ColorTables;

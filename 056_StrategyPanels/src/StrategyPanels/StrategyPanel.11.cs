@@ -1,6 +1,7 @@
 using IxroLio.UI.Forms.Security_Editors;
 using renlaVel;
 using galdaLio;
+using galdaLio.Strategies;
 using beeUI;
 using System;
 using System.ComponentModel;

@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Windows.Forms;
 using zalneBex;
 using galdaLio;
+using galdaLio.Underlyings;
 using beeUI;
 using DevComponents.Editors.DateTimeAdv;
 using IxroLio.Strategy.Controls.Basket;

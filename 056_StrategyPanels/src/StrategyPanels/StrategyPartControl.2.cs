@@ -17,7 +17,6 @@ using IxroLio.Strategy;
 using IxroLio.Strategy.Classes;
 using IxroLio.Strategy.Controls;
 using IxroLio.Strategy.Controls.Basket;
-using IxroLio.Strategy.Controls.Equity;
 using IxroLio.Strategy.Controls.Views;
 using IxroLio.Strategy.Forms;
 using IxroLio.Strategy.Forms.Basket;

@@ -71,7 +71,7 @@ namespace StrategyPanels
 		/// Reloads the chain controls only when no underlying is held yet or the same underlying is
 		/// passed again; a different underlying skips the reload.
 		/// </summary>
-		public void SetUnderlying(galdaLio.Underlying underlying)
+		public void SetUnderlying(galdaLio.Underlyings.Underlying underlying)
 		{
 			object current = default(object);
 			if (eventSlots.ExpandHandler != null)
@@ -81,11 +81,11 @@ namespace StrategyPanels
 				BeginInvoke(new System.Windows.Forms.MethodInvoker(AttachFilterHandlers));
 			}
 			current = StrategyData.Underlying;
-			if (!(current is galdaLio.Underlying) || current == underlying)
+			if (!(current is galdaLio.Underlyings.Underlying) || current == underlying)
 			{
 				if (ChainControl != null)
 				{
-					TradesPanel.ApplyChainData<IxroLio.Chain.Controls.ctlChain, galdaLio.Underlying, DataFeed.OptionChain>(ChainControl, underlying, IxroLio.Strategy.Controls.Views.ctlPayoff.GetOptionChain<galdaLio.Underlying>(underlying, 'Ȫ', 618), true, 132, '¸');
+					TradesPanel.ApplyChainData<IxroLio.Chain.Controls.ctlChain, galdaLio.Underlyings.Underlying, DataFeed.OptionChain>(ChainControl, underlying, IxroLio.Strategy.Controls.Views.ctlPayoff.GetOptionChain<galdaLio.Underlyings.Underlying>(underlying, 'Ȫ', 618), true, 132, '¸');
 				}
 				if (SimpleChainControl != null)
 				{
@@ -105,7 +105,7 @@ namespace StrategyPanels
 		/// Returns null when there is no strategy, no underlying, or no symbol selection for the
 		/// underlying; otherwise the new security is cast to Option.
 		/// </summary>
-		public galdaLio.Option AddOption(galdaLio.Underlying underlying, string symbol, DataFeed.OptionSeries series, double strike, System.DateTime expiry)
+		public galdaLio.Options.Option AddOption(galdaLio.Underlyings.Underlying underlying, string symbol, DataFeed.OptionSeries series, double strike, System.DateTime expiry)
 		{
 			galdaLio.Security s = default(galdaLio.Security);
 			if (strategy == null)
@@ -121,14 +121,14 @@ namespace StrategyPanels
 				return null;
 			}
 			s = strategy.AddOption(IxroLio.Strategy.Controls.Basket.ctlBasket.GetSelectionSymbol<DataFeed.SymbolSelection>(StrategySettingsPanel2.GetSymbolSelection<galdaLio.Security>(underlying, 256, 'Ŭ'), 70, 'w'), symbol, series, strike, expiry, true, false);
-			return (galdaLio.Option)s;
+			return (galdaLio.Options.Option)s;
 		}
 
 		/// <summary>
 		/// Trades only the difference between the target quantity and the current average position,
 		/// e.g. a target of 5 with a position of 3 adds a trade of 2.
 		/// </summary>
-		public System.Collections.Generic.List<galdaLio.Trade> AddOptionTrade(galdaLio.Option option, double quantity)
+		public System.Collections.Generic.List<galdaLio.Trade> AddOptionTrade(galdaLio.Options.Option option, double quantity)
 		{
 			double amount = default(double);
 			double s = default(double);
@@ -154,7 +154,7 @@ namespace StrategyPanels
 			// triggers a recalc request instead.
 			if (System.Math.Abs(amount) < double.Epsilon)
 			{
-				if (IxroLio.Strategy.Forms.Securities.FrmAddOTCVanilla.IsExpired<galdaLio.Option>(option, 383, 351))
+				if (IxroLio.Strategy.Forms.Securities.FrmAddOTCVanilla.IsExpired<galdaLio.Options.Option>(option, 383, 351))
 				{
 					return null;
 				}
@@ -309,13 +309,13 @@ namespace StrategyPanels
 		{
 			galdaLio.Security underlying = default(galdaLio.Security);
 			underlying = StrategyData.Underlying;
-			if (!(underlying is galdaLio.Underlying))
+			if (!(underlying is galdaLio.Underlyings.Underlying))
 			{
 				return;
 			}
 			if (ChainControl != null)
 			{
-				TradesPanel.ApplyChainData<IxroLio.Chain.Controls.ctlChain, galdaLio.Underlying, DataFeed.OptionChain>(ChainControl, underlying as galdaLio.Underlying, IxroLio.Strategy.Controls.Views.ctlPayoff.GetOptionChain<galdaLio.Underlying>(underlying as galdaLio.Underlying, 'ț', 603), true, 710, '˺');
+				TradesPanel.ApplyChainData<IxroLio.Chain.Controls.ctlChain, galdaLio.Underlyings.Underlying, DataFeed.OptionChain>(ChainControl, underlying as galdaLio.Underlyings.Underlying, IxroLio.Strategy.Controls.Views.ctlPayoff.GetOptionChain<galdaLio.Underlyings.Underlying>(underlying as galdaLio.Underlyings.Underlying, 'ț', 603), true, 710, '˺');
 			}
 			SimpleChainControl?.FullRedraw();
 		}
@@ -352,7 +352,7 @@ namespace StrategyPanels
 			IxroLio.Strategy.Classes.ImportPosition.ImportInto<IxroLio.UI.AbstractPartControl>(this, true, 474, 502);
 		}
 
-		public galdaLio.Underlying GetUnderlying()
+		public galdaLio.Underlyings.Underlying GetUnderlying()
 		{
 			return StrategyData.Underlying;
 		}

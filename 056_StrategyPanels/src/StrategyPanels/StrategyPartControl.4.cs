@@ -5,6 +5,7 @@ namespace StrategyPanels
     using System;
     using System.Windows.Forms;
     using galdaLio;
+    using galdaLio.Underlyings;
     using IxroLio.Chain.Controls;
     using IxroLio.Payoff.Controls;
     using IxroLio.Strategy.UI;

@@ -3,7 +3,6 @@ using galdaLio;
 using beeUI;
 using DataFeed;
 using IxroLio.Strategy.Forms.Strategy;
-using IxroLio.Strategy.IO;
 using IxroLio.Strategy.Resources;
 using IxroLio.UI;
 using System;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using zalneBex;
 using galdaLio;
+using galdaLio.Misc;
 using IxroLio.UI;
 using IxroLio.UI.Controls.Parts;
 

@@ -7,6 +7,7 @@ using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar.SuperGrid.Style;
 using calneVo;
 using galdaLio;
+using galdaLio.Trades;
 using IxroLio.Chain;
 using IxroLio.Chain.Controls;
 using IxroLio.Hedging.Views;

@@ -4,13 +4,14 @@ using System.Drawing;
 using System.Windows.Forms;
 using DataFeed;
 using galdaLio;
+using galdaLio.Underlyings;
+using galdaLio.Strategies;
 using beeUI;
 using DevComponents.DotNetBar.SuperGrid.Style;
 using DevComponents.Editors;
 using DevComponents.Editors.DateTimeAdv;
 using IxroLio.Strategy.Classes;
 using IxroLio.Strategy.Controls.Basket;
-using IxroLio.Strategy.Properties;
 using IxroLio.UI;
 using IxroLio.UI.Forms.Securities;
 

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using zalneBex;
 
 using galdaLio;
+using galdaLio.Underlyings;
 
 using beeUI;
 

@@ -34,7 +34,7 @@ namespace StrategyPanels
     	private TradesPanel.SplitterLayout eventSlots;
     	[Browsable(false)]
     	[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-    	public override galdaLio.StrategyContext Strategy
+    	public override galdaLio.Strategies.StrategyContext Strategy
     	{
     		get { return strategy; }
     		// Unhooks the previous strategy before swapping so ImportPositions is never left

@@ -1,5 +1,6 @@
 using calneVo;
 using galdaLio;
+using galdaLio.Strategies;
 using beeUI;
 using DevComponents.DotNetBar;
 using IxroLio.Strategy.Forms.Settings;

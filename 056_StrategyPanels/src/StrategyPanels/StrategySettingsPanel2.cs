@@ -9,7 +9,6 @@ using DevComponents.DotNetBar.Controls;
 using DevComponents.Editors;
 using DevComponents.Editors.DateTimeAdv;
 using IxroLio.Strategy.Controls.Basket;
-using IxroLio.Strategy.Properties;
 using IxroLio.Strategy.Resources.Forms;
 
 namespace StrategyPanels

@@ -1,4 +1,5 @@
 using galdaLio;
+using galdaLio.Strategies;
 using beeUI;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;

@@ -17,7 +17,6 @@ using IxroLio.Strategy.Controls.Views;
 using IxroLio.Strategy.Forms.Basket;
 using IxroLio.Strategy.Forms.Securities;
 using IxroLio.Tools;
-using IxroLio.GammaScalping.Views;
 using IxroLio.Hedging.Views;
 using IxroLio.StrategyEvolution;
 using IxroLio.Volatility.Controls;

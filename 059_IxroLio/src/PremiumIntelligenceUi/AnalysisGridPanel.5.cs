@@ -22,11 +22,6 @@ namespace PremiumIntelligenceUi
         }
 
         [System.Security.SecuritySafeCritical]
-        internal static double ReadVolatility<TOption>(TOption option, short key1, char key2) where TOption : galdaLio.Options.Option
-        {
-            return option.Volatility;
-        }
-
         [System.Security.SecuritySafeCritical]
         internal static void ApplyTitleForeColor<TTitle>(TTitle title, System.Drawing.Color color, char key1, short key2) where TTitle : System.Windows.Forms.DataVisualization.Charting.Title
         {

@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace PremiumIntelligenceUi
 {
-   internal sealed class PremiumEntryList : List<PIEntry>
+   internal sealed partial class PremiumEntryList : List<PIEntry>
     {
         private readonly List<double> _shortHistory = new List<double>();
 

@@ -1,6 +1,5 @@
 using zalneBex;
 using galdaLio.Strategies;
-using IxroLio.Workflow.Core.Properties;
 using IxroLio.Workflow.Edit.Frames;
 
 namespace IxroLio.Workflow.Executors

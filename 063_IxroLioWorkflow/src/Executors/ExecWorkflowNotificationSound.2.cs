@@ -1,4 +1,3 @@
-using IxroLio.Workflow.Core.Properties;
 using IxroLio.Workflow.Edit.Frames;
 
 namespace IxroLio.Workflow.Executors

@@ -1,6 +1,5 @@
 using calneVo;
 using IxroLio.UI;
-using IxroLio.Workflow.Core.Resources;
 using IxroLio.Workflow.Diagram;
 using System.Collections.Generic;
 using System.Drawing;

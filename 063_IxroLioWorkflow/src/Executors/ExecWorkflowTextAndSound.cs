@@ -15,9 +15,7 @@ using galdaLio;
 
 using System.Threading.Tasks;
 
-using IxroLio.Workflow.Core.Interface;
 using IxroLio.Workflow.Core.Forms;
-using IxroLio.Workflow.Core.SaveLoadAdaptors;
 using IxroLio.Workflow.Edit.Frames;
 using calneVo;
 

@@ -1,12 +1,9 @@
 using calneVo;
 using zalneBex;
 using galdaLio;
-using galdaLio.Math;
 using galdaLio.Strategies;
 using galdaLio.Trades;
-using IxroLio.Workflow.Common.Resources;
 using IxroLio.Workflow.Edit.Frames;
-using IxroLio.Workflow.Edit.Resources;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -8,7 +8,6 @@ using zalneBex;
 using galdaLio;
 using galdaLio.Strategies;
 using galdaLio.Trades;
-using IxroLio.Workflow.Base;
 using IxroLio.Workflow.Edit.Frames;
 
 namespace IxroLio.Workflow.Executors

@@ -61,13 +61,13 @@ namespace StrategyViewerOffline
         {
             // The state is saved always, but position and size only when the window is Normal, so
             // a maximized or minimized window does not overwrite the restored bounds.
-            brameDor.Window.State = (int)this.WindowState;
+            beeSettings.brameDor.Window.State = (int)this.WindowState;
 
             if (this.WindowState == FormWindowState.Normal)
             {
-                brameDor.Window.Position = ViewerHelpers.FormatPoint(this.Location);
+                beeSettings.brameDor.Window.Position = ViewerHelpers.FormatPoint(this.Location);
 
-                brameDor.Window.Size = ViewerHelpers.FormatSize(this.Size);
+                beeSettings.brameDor.Window.Size = ViewerHelpers.FormatSize(this.Size);
             }
         }
 

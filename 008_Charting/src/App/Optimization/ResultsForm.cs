@@ -272,5 +272,12 @@ namespace App.Optimization
 		private DevComponents.DotNetBar.SuperGrid.GridColumn gridColumn2											;
 		private Timer RefreshTimer																					;
 		private ImageList SmallImageList																			;
+
+		/// <summary>
+		/// A type callers pass only as a string-decoder key.
+		/// </summary>
+		internal sealed class StaticHolder
+		{
+		}
 	}
 }

@@ -46,7 +46,7 @@ ctlChart
 
         internal static string LocalizedText01()
         {
-            return frmOptimizeParameter.LookupResourceString<string, System.Resources.ResourceManager, System.Globalization.CultureInfo>(ResourceManager, SignalsStyleEditor.DecodeString(2, 1637666054, 0, 4), resourceCulture, 'Ō', 'Ĕ');
+            return frmOptimizeParameter.LookupResourceString<string, System.Resources.ResourceManager, System.Globalization.CultureInfo>(ResourceManager, SignalColorEditor.DecodeString(2, 1637666054, 0, 4), resourceCulture, 'Ō', 'Ĕ');
         }
 
         internal static string LocalizedText02()
@@ -81,7 +81,7 @@ ctlChart
 
         internal static string LocalizedText08()
         {
-            return frmOptimizeParameter.LookupResourceString<string, System.Resources.ResourceManager, System.Globalization.CultureInfo>(ResourceManager, SignalsStyleEditor.DecodeString(6, 1637666057, 0, 15), resourceCulture, '{', '#');
+            return frmOptimizeParameter.LookupResourceString<string, System.Resources.ResourceManager, System.Globalization.CultureInfo>(ResourceManager, SignalColorEditor.DecodeString(6, 1637666057, 0, 15), resourceCulture, '{', '#');
         }
 
         internal static string LocalizedText09()
@@ -116,7 +116,7 @@ ctlChart
 
         internal static string LocalizedText15()
         {
-            return frmOptimizeParameter.LookupResourceString<string, System.Resources.ResourceManager, System.Globalization.CultureInfo>(ResourceManager, SignalsStyleEditor.DecodeString(5, 1637666063, 2, 5), resourceCulture, '¦', 'þ');
+            return frmOptimizeParameter.LookupResourceString<string, System.Resources.ResourceManager, System.Globalization.CultureInfo>(ResourceManager, SignalColorEditor.DecodeString(5, 1637666063, 2, 5), resourceCulture, '¦', 'þ');
         }
 
         internal static string LocalizedText16()
@@ -161,7 +161,7 @@ ctlChart
 
         internal static string LocalizedText24()
         {
-            return frmOptimizeParameter.LookupResourceString<string, System.Resources.ResourceManager, System.Globalization.CultureInfo>(ResourceManager, SignalsStyleEditor.DecodeString(6, 1637666101, 21, 11), resourceCulture, 'ʚ', '˂');
+            return frmOptimizeParameter.LookupResourceString<string, System.Resources.ResourceManager, System.Globalization.CultureInfo>(ResourceManager, SignalColorEditor.DecodeString(6, 1637666101, 21, 11), resourceCulture, 'ʚ', '˂');
         }
 
         internal static string LocalizedText25()
@@ -186,7 +186,7 @@ ctlChart
 
         internal static string LocalizedText29()
         {
-            return frmOptimizeParameter.LookupResourceString<string, System.Resources.ResourceManager, System.Globalization.CultureInfo>(ResourceManager, SignalsStyleEditor.DecodeString(2, 1637666071, 12, 2), resourceCulture, 'ľ', 'Ŧ');
+            return frmOptimizeParameter.LookupResourceString<string, System.Resources.ResourceManager, System.Globalization.CultureInfo>(ResourceManager, SignalColorEditor.DecodeString(2, 1637666071, 12, 2), resourceCulture, 'ľ', 'Ŧ');
         }
 
         internal static string LocalizedText30()
@@ -236,7 +236,7 @@ ctlChart
 
         internal static string LocalizedText39()
         {
-            return frmOptimizeParameter.LookupResourceString<string, System.Resources.ResourceManager, System.Globalization.CultureInfo>(ResourceManager, SignalsStyleEditor.DecodeString(3, 1637666134, 26, 7), resourceCulture, '[', '\u0003');
+            return frmOptimizeParameter.LookupResourceString<string, System.Resources.ResourceManager, System.Globalization.CultureInfo>(ResourceManager, SignalColorEditor.DecodeString(3, 1637666134, 26, 7), resourceCulture, '[', '\u0003');
         }
 
         internal static string LocalizedText40()
@@ -271,7 +271,7 @@ ctlChart
 
         internal static string LocalizedText46()
         {
-            return frmOptimizeParameter.LookupResourceString<string, System.Resources.ResourceManager, System.Globalization.CultureInfo>(ResourceManager, SignalsStyleEditor.DecodeString(6, 1637666104, 19, 14), resourceCulture, 'À', '\u0098');
+            return frmOptimizeParameter.LookupResourceString<string, System.Resources.ResourceManager, System.Globalization.CultureInfo>(ResourceManager, SignalColorEditor.DecodeString(6, 1637666104, 19, 14), resourceCulture, 'À', '\u0098');
         }
 
         internal static string LocalizedText47()
@@ -296,7 +296,7 @@ ctlChart
 
         internal static string LocalizedText51()
         {
-            return frmOptimizeParameter.LookupResourceString<string, System.Resources.ResourceManager, System.Globalization.CultureInfo>(ResourceManager, SignalsStyleEditor.DecodeString(2, 1637666107, 31, 9), resourceCulture, 'ɤ', 'ȼ');
+            return frmOptimizeParameter.LookupResourceString<string, System.Resources.ResourceManager, System.Globalization.CultureInfo>(ResourceManager, SignalColorEditor.DecodeString(2, 1637666107, 31, 9), resourceCulture, 'ɤ', 'ȼ');
         }
 
         internal static string LocalizedText52()
@@ -361,7 +361,7 @@ ctlChart
 
         internal static string LocalizedText64()
         {
-            return frmOptimizeParameter.LookupResourceString<string, System.Resources.ResourceManager, System.Globalization.CultureInfo>(ResourceManager, SignalsStyleEditor.DecodeString(0, 1637666064, 22, 5), resourceCulture, 'Ɔ', 'Ǟ');
+            return frmOptimizeParameter.LookupResourceString<string, System.Resources.ResourceManager, System.Globalization.CultureInfo>(ResourceManager, SignalColorEditor.DecodeString(0, 1637666064, 22, 5), resourceCulture, 'Ɔ', 'Ǟ');
         }
 
         internal static string LocalizedText65()
@@ -391,7 +391,7 @@ ctlChart
 
         internal static string LocalizedText70()
         {
-            return frmOptimizeParameter.LookupResourceString<string, System.Resources.ResourceManager, System.Globalization.CultureInfo>(ResourceManager, SignalsStyleEditor.DecodeString(7, 1637666076, 24, 10), resourceCulture, 'ɒ', 'Ȋ');
+            return frmOptimizeParameter.LookupResourceString<string, System.Resources.ResourceManager, System.Globalization.CultureInfo>(ResourceManager, SignalColorEditor.DecodeString(7, 1637666076, 24, 10), resourceCulture, 'ɒ', 'Ȋ');
         }
 
         internal static string LocalizedText71()

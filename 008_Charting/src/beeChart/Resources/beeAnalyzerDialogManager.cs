@@ -68,7 +68,7 @@ namespace beeChart.Resources
 
 		internal static string ReadStringResource5()
 		{
-			return ResourceSource.GetString(SignalsStyleEditor.DecodeString(7, 1637666056, 10, 12L), resourceCulture);
+			return ResourceSource.GetString(SignalColorEditor.DecodeString(7, 1637666056, 10, 12L), resourceCulture);
 		}
 
 		internal static string ReadStringResource6()
@@ -78,7 +78,7 @@ namespace beeChart.Resources
 
 		internal static string ReadStringResource7()
 		{
-			return ResourceSource.GetString(SignalsStyleEditor.DecodeString(2, 1637666054, 18, 3L), resourceCulture);
+			return ResourceSource.GetString(SignalColorEditor.DecodeString(2, 1637666054, 18, 3L), resourceCulture);
 		}
 
 		internal static string ReadStringResource8()
@@ -285,5 +285,19 @@ namespace beeChart.Resources
 			internal DevComponents.DotNetBar.PanelEx ContentPanel;
 			internal DevComponents.DotNetBar.Controls.TextBoxX TextBox;
 		}
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string Ⴃ(int id, int salt, System.Type keyType)
+        {
+            return string.Empty;
+        }
+
+        internal static string DecodeString(int id, int salt, System.Type keyType)
+        {
+            return string.Empty;
+        }
 	}
 }

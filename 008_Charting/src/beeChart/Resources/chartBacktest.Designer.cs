@@ -45,7 +45,7 @@ namespace beeChart.Resources {
         }
         
         internal static string ResourceText01() {
-            return ResourceCache.GetString(global::Charting.SignalsStyleEditor.DecodeString(4, 1637666665, 21, 14L), resourceCulture);
+            return ResourceCache.GetString(global::Charting.SignalColorEditor.DecodeString(4, 1637666665, 21, 14L), resourceCulture);
         }
         
         internal static string ResourceText02() {
@@ -65,15 +65,15 @@ namespace beeChart.Resources {
         }
         
         internal static string ResourceText06() {
-            return ResourceCache.GetString(global::Charting.SignalsStyleEditor.DecodeString(4, 1637666079, 15, 0L), resourceCulture);
+            return ResourceCache.GetString(global::Charting.SignalColorEditor.DecodeString(4, 1637666079, 15, 0L), resourceCulture);
         }
         
         internal static string ResourceText07() {
-            return ResourceCache.GetString(frmEditData.DecodeString(typeof(global::Charting.BarSeriesEditorForm.BarDateFilter), 1554630332, 8), resourceCulture);
+            return ResourceCache.GetString(frmEditData.DecodeString(typeof(global::Charting.DataEditForm.BarDateFilter), 1554630332, 8), resourceCulture);
         }
         
         internal static string ResourceText08() {
-            return ResourceCache.GetString(global::Charting.SignalsStyleEditor.DecodeString(4, 1637666274, 6, 2L), resourceCulture);
+            return ResourceCache.GetString(global::Charting.SignalColorEditor.DecodeString(4, 1637666274, 6, 2L), resourceCulture);
         }
         
         internal static string ResourceText09() {
@@ -97,7 +97,7 @@ namespace beeChart.Resources {
         }
         
         internal static string ResourceText14() {
-            return ResourceCache.GetString(frmEditData.DecodeString(typeof(global::Charting.SignalsStyleEditor), 1554630283, 0), resourceCulture);
+            return ResourceCache.GetString(frmEditData.DecodeString(typeof(global::Charting.SignalColorEditor), 1554630283, 0), resourceCulture);
         }
         
         internal static string ResourceText15() {
@@ -117,7 +117,7 @@ namespace beeChart.Resources {
         }
         
         internal static string ResourceText19() {
-            return ResourceCache.GetString(global::Charting.SignalsStyleEditor.DecodeString(8, 1637666072, 22, 1L), resourceCulture);
+            return ResourceCache.GetString(global::Charting.SignalColorEditor.DecodeString(8, 1637666072, 22, 1L), resourceCulture);
         }
         
         internal static string ResourceText20() {
@@ -208,6 +208,50 @@ namespace beeChart.Resources {
             
             internal BacktestState() {
             }
+
+            internal global::System.Guid OptionsStrategyLinkID;
+            internal DevComponents.DotNetBar.PanelEx panelEx1;
+            internal DevComponents.DotNetBar.PanelEx panelLoadStatus;
+            internal DevComponents.DotNetBar.PanelEx panelStockChart;
+            internal global::System.Windows.Forms.ToolStripMenuItem mnuBuyHereSub;
+            internal global::System.Windows.Forms.ToolStripMenuItem mnuBuyStop2;
+            internal global::System.Windows.Forms.ToolStripMenuItem mnuSellLimit2;
+            internal global::System.Windows.Forms.ToolStripMenuItem mnuLineOptions2;
+            internal global::System.Windows.Forms.ToolStripSeparator mnuSellStop2;
+
+            // Other pieces of ctlChart2 name the source chart and its bars ChartSource, Source and Bars.
+            internal DataFeed.IChartSource ChartSource { get => SourceChart; set => SourceChart = value; }
+            internal DataFeed.IChartSource Source { get => SourceChart; set => SourceChart = value; }
+            internal DataFeed.BarSerie Bars => Series;
+        }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string GetOptimizeMarker()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetText(int id, int salt)
+        {
+            return string.Empty;
+        }
+
+        internal static string GetString(int id, long salt, int length)
+        {
+            return string.Empty;
+        }
+
+        internal static string DecodeText(int id, long salt, int length)
+        {
+            return string.Empty;
+        }
+
+        internal static string Decode(int id, long salt, int length)
+        {
+            return string.Empty;
         }
     }
 }

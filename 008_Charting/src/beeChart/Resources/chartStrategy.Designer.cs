@@ -87,7 +87,7 @@ namespace beeChart.Resources
 
         internal static string GetResourceText11()
         {
-            return Lookup(global::Charting.SignalsStyleEditor.DecodeString(1, 1637666132, 12, 14L), '͵', '̭');
+            return Lookup(global::Charting.SignalColorEditor.DecodeString(1, 1637666132, 12, 14L), '͵', '̭');
         }
 
         internal static string GetResourceText12()
@@ -97,7 +97,7 @@ namespace beeChart.Resources
 
         internal static string GetResourceText13()
         {
-            return Lookup(global::Charting.SignalsStyleEditor.DecodeString(1, 1637666065, 1, 10L), 'Ţ', 'ĺ');
+            return Lookup(global::Charting.SignalColorEditor.DecodeString(1, 1637666065, 1, 10L), 'Ţ', 'ĺ');
         }
 
         internal static string GetResourceText14()
@@ -147,7 +147,7 @@ namespace beeChart.Resources
 
         internal static string GetResourceText23()
         {
-            return Lookup(global::Charting.SignalsStyleEditor.DecodeString(6, 1637666060, 10, 10L), 'Ĭ', 'Ŵ');
+            return Lookup(global::Charting.SignalColorEditor.DecodeString(6, 1637666060, 10, 10L), 'Ĭ', 'Ŵ');
         }
 
         internal static string GetResourceText24()
@@ -212,7 +212,7 @@ namespace beeChart.Resources
 
         internal static string GetResourceText36()
         {
-            return Lookup(global::Charting.SignalsStyleEditor.DecodeString(4, 1637666103, 14, 13L), '̅', '͝');
+            return Lookup(global::Charting.SignalColorEditor.DecodeString(4, 1637666103, 14, 13L), '̅', '͝');
         }
 
         internal static string GetResourceText37()
@@ -222,7 +222,7 @@ namespace beeChart.Resources
 
         internal static string GetResourceText38()
         {
-            return Lookup(frmEditData.DecodeString(typeof(global::Charting.SignalsStyleEditor), 1554630298, 2), 'ʞ', 'ˆ');
+            return Lookup(frmEditData.DecodeString(typeof(global::Charting.SignalColorEditor), 1554630298, 2), 'ʞ', 'ˆ');
         }
 
         internal static string GetResourceText39()
@@ -232,7 +232,7 @@ namespace beeChart.Resources
 
         internal static string GetResourceText40()
         {
-            return Lookup(global::Charting.SignalsStyleEditor.DecodeString(0, 1637666069, 8, 10L), 'ǀ', 'Ƙ');
+            return Lookup(global::Charting.SignalColorEditor.DecodeString(0, 1637666069, 8, 10L), 'ǀ', 'Ƙ');
         }
 
         internal static string GetResourceText41()
@@ -348,6 +348,160 @@ namespace beeChart.Resources
         internal static global::System.TimeSpan GetTimeDifference(ref global::System.DateTime time, global::System.DateTime other, int check1, short check2)
         {
             return time.Subtract(other);
+        }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string GetStartMessage()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetCompletedMessage()
+        {
+            return string.Empty;
+        }
+
+        internal static string SignalIgnoredLog()
+        {
+            return string.Empty;
+        }
+
+        internal static string OrderCreateFailedTitle()
+        {
+            return string.Empty;
+        }
+
+        internal static string OrderCreateFailedMessage()
+        {
+            return string.Empty;
+        }
+
+        internal static string OrderPlaceFailedTitle()
+        {
+            return string.Empty;
+        }
+
+        internal static string OrderPlaceFailedMessage()
+        {
+            return string.Empty;
+        }
+
+        internal static string OrderPlacedLog()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetErrorTitle()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetErrorMessageFormat()
+        {
+            return string.Empty;
+        }
+
+        internal static string OpenPositionText()
+        {
+            return string.Empty;
+        }
+
+        internal static string NoPositionText()
+        {
+            return string.Empty;
+        }
+
+        internal static string BacktestStartedLog()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetDrawnFormat()
+        {
+            return string.Empty;
+        }
+
+        internal static string FinishedMessage()
+        {
+            return string.Empty;
+        }
+
+        internal static string LogMessage()
+        {
+            return string.Empty;
+        }
+
+        internal static string ReadyText()
+        {
+            return string.Empty;
+        }
+
+        internal static string PendingEditTitle()
+        {
+            return string.Empty;
+        }
+
+        internal static string PendingEditText()
+        {
+            return string.Empty;
+        }
+
+        internal static string ReplaceScriptTitle()
+        {
+            return string.Empty;
+        }
+
+        internal static string ReplaceScriptText()
+        {
+            return string.Empty;
+        }
+
+        internal static string OpenPositionTitle()
+        {
+            return string.Empty;
+        }
+
+        internal static string RunningTitle()
+        {
+            return string.Empty;
+        }
+
+        internal static string BacktestLogFormat()
+        {
+            return string.Empty;
+        }
+
+        internal static string RunningFormat()
+        {
+            return string.Empty;
+        }
+
+        internal static string FinishedFormat()
+        {
+            return string.Empty;
+        }
+
+        internal static string LogFormat()
+        {
+            return string.Empty;
+        }
+
+        internal static double GetValue<T0>(T0 value, int key1, int key2) where T0 : calneVo.ThreadSafeDouble
+        {
+            return value.Value;
+        }
+
+        internal static double GetDoubleValue<T0>(T0 value, int key1, int key2) where T0 : calneVo.ThreadSafeDouble
+        {
+            return value.Value;
+        }
+
+        internal static int ႷႷ(DataFeed.BarSerieInterface serie, int key1, int key2)
+        {
+            return serie.Count;
         }
     }
 }

@@ -83,7 +83,7 @@ namespace beeChart.Resources {
         }
         
         internal static string GetStringEight() {
-            return frmOptimizeParameter.LookupResourceString<string, global::System.Resources.ResourceManager, global::System.Globalization.CultureInfo>(ResourceManager, global::Charting.SignalsStyleEditor.DecodeString(0, 1637666105, 14, 10L), resourceCulture, 'n', '6');
+            return frmOptimizeParameter.LookupResourceString<string, global::System.Resources.ResourceManager, global::System.Globalization.CultureInfo>(ResourceManager, global::Charting.SignalColorEditor.DecodeString(0, 1637666105, 14, 10L), resourceCulture, 'n', '6');
         }
         
         internal static string GetStringNine() {

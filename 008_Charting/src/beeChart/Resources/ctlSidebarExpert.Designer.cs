@@ -46,7 +46,7 @@ namespace beeChart.Resources {
         }
         
         internal static string ResourceTextOne() {
-            return frmOptimizeParameter.LookupResourceString<string, System.Resources.ResourceManager, System.Globalization.CultureInfo>(ResourceManager, global::Charting.SignalsStyleEditor.DecodeString(6, 1637666104, 11, 1L), Culture, 'ȍ', 'ɕ');
+            return frmOptimizeParameter.LookupResourceString<string, System.Resources.ResourceManager, System.Globalization.CultureInfo>(ResourceManager, global::Charting.SignalColorEditor.DecodeString(6, 1637666104, 11, 1L), Culture, 'ȍ', 'ɕ');
         }
         
         internal static string ResourceTextTwo() {
@@ -67,6 +67,35 @@ namespace beeChart.Resources {
         
         internal static string ResourceTextSix() {
             return frmOptimizeParameter.LookupResourceString<string, System.Resources.ResourceManager, System.Globalization.CultureInfo>(ResourceManager, frmOrderCancelOrder.DecodeCachedString(12, 0L, 1442576585, 1), Culture, '*', 'r');
+        }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string ႰႰ()
+        {
+            return string.Empty;
+        }
+
+        internal static string ႰႨ()
+        {
+            return string.Empty;
+        }
+
+        internal static string ႰႥ()
+        {
+            return string.Empty;
+        }
+
+        internal static string Ⴃ()
+        {
+            return string.Empty;
+        }
+
+        internal static string ႰႷ()
+        {
+            return string.Empty;
         }
     }
 }

@@ -132,5 +132,10 @@ namespace beeChart.Resources
         {
             return alert.RunScript(functionManager);
         }
+
+        internal static bool AreEqual<T0, T1>(T0 first, T1 second, char key1, int key2) where T0 : class where T1 : class
+        {
+            return string.Equals(first as string, second as string);
+        }
     }
 }

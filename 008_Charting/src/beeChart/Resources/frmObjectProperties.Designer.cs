@@ -135,5 +135,10 @@ namespace beeChart.Resources {
 		internal static void SetAutoSizeMode<T0>(T0 arg0, System.Windows.Forms.DataGridViewAutoSizeColumnMode arg1, short arg2, char arg3) where T0:System.Windows.Forms.DataGridViewColumn {
 				arg0.AutoSizeMode = arg1;
 			}
+
+		internal static string JoinText<T0, T1, T2>(T0 first, T1 second, T2 third, int key1, int key2) where T0 : class where T1 : class where T2 : class
+		{
+		    return string.Concat(first, second, third);
+		}
 	}
 }

@@ -32,7 +32,7 @@ namespace beeChart.Resources {
         }
 
         internal static string GetLocalizedString() {
-            return frmOptimizeParameter.LookupResourceString<string, global::System.Resources.ResourceManager, global::System.Globalization.CultureInfo>(ResourceManager, global::Charting.SignalsStyleEditor.DecodeString( 4 , 1637666103 , 0 , 3L ), resourceCulture, '˝', 'ʅ');
+            return frmOptimizeParameter.LookupResourceString<string, global::System.Resources.ResourceManager, global::System.Globalization.CultureInfo>(ResourceManager, global::Charting.SignalColorEditor.DecodeString( 4 , 1637666103 , 0 , 3L ), resourceCulture, '˝', 'ʅ');
         }
 
         internal static string GetLocalizedTitle() {

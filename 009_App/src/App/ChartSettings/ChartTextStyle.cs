@@ -77,5 +77,14 @@ namespace App.ChartSettings
         {
             internal ThreadSafeObject<miraFen.ctlChart> Chart;
         }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string DecodeString(char key, int id, int salt)
+        {
+            return string.Empty;
+        }
     }
 }

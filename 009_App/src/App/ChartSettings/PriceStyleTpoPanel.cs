@@ -95,5 +95,14 @@ namespace App.ChartSettings
             panel.ResumeLayout(false);
             ResumeLayout(false);
         }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string DecodeString(System.Type keyType, int id, int salt, int length)
+        {
+            return string.Empty;
+        }
     }
 }

@@ -201,5 +201,14 @@ namespace App.Charting
             {
             }
         }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string DecodeString(int id, char key, int salt)
+        {
+            return string.Empty;
+        }
     }
 }

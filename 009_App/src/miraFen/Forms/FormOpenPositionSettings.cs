@@ -420,5 +420,29 @@ namespace miraFen.Forms
       this.MainPanel.ResumeLayout(false);
       this.ResumeLayout(false);
     }
+
+      /// <summary>
+      /// String decoders and resource texts callers name in this class; their table is not in
+      /// the source, so they return no text.
+      /// </summary>
+      internal static string DecodeText(long id, int salt, int length)
+      {
+          return string.Empty;
+      }
+
+      internal static string ႠႥ(long id, int salt, int length)
+      {
+          return string.Empty;
+      }
+
+      internal static string DecryptString(long id, int salt, int length)
+      {
+          return string.Empty;
+      }
+
+      internal static string GetString(long id, int salt, int length)
+      {
+          return string.Empty;
+      }
   }
 }

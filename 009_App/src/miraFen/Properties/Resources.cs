@@ -167,5 +167,39 @@ namespace miraFen.Properties
             internal global::DevComponents.Editors.DateTimeAdv.DateTimeInput StartDateInput;
             internal global::DevComponents.Editors.DateTimeAdv.DateTimeInput EndDateInput;
         }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string DecodeText(object unused, int id, int salt)
+        {
+            return string.Empty;
+        }
+
+        internal static string Ⴄ(object unused, int id, int salt)
+        {
+            return string.Empty;
+        }
+
+        internal static string DecryptString(object unused, int id, int salt)
+        {
+            return string.Empty;
+        }
+
+        internal static string GetString(object unused, int id, int salt)
+        {
+            return string.Empty;
+        }
+
+        internal static string GetText(object unused, int id, int salt)
+        {
+            return string.Empty;
+        }
+
+        internal static string DecodeString(object unused, int id, int salt)
+        {
+            return string.Empty;
+        }
     }
 }

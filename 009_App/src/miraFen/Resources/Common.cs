@@ -201,5 +201,14 @@ namespace miraFen.Resources {
             internal global::System.Windows.Forms.Label ValueLabel;
             internal global::DevComponents.Editors.IntegerInput CountInput;
         }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string GetLocalizedText8()
+        {
+            return string.Empty;
+        }
     }
 }

@@ -246,5 +246,59 @@ namespace miraFen.Resources {
         {
             costs.Max = value;
         }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string SaveErrorTitle()
+        {
+            return string.Empty;
+        }
+
+        internal static string SaveErrorMessage()
+        {
+            return string.Empty;
+        }
+
+        internal static string SaveReportTitle()
+        {
+            return string.Empty;
+        }
+
+        internal static string SaveReportMessage()
+        {
+            return string.Empty;
+        }
+
+        internal static string NewReportTitle()
+        {
+            return string.Empty;
+        }
+
+        internal static string NewReportMessage()
+        {
+            return string.Empty;
+        }
+
+        internal static string DecodeText(object unused, int id, int salt, long length)
+        {
+            return string.Empty;
+        }
+
+        internal static string DecryptString(object unused, int id, int salt, long length)
+        {
+            return string.Empty;
+        }
+
+        internal static string GetText(object unused, int id, int salt, long length)
+        {
+            return string.Empty;
+        }
+
+        internal static string DecodeString(object unused, int id, int salt, long length)
+        {
+            return string.Empty;
+        }
     }
 }

@@ -143,5 +143,19 @@ namespace miraFen.Resources {
                 }
             }
         }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string GetString(int id, object unused, int salt)
+        {
+            return string.Empty;
+        }
+
+        internal static string Ⴈ(int id, object unused, int salt)
+        {
+            return string.Empty;
+        }
     }
 }

@@ -219,5 +219,19 @@ namespace miraFen.Resources {
             internal ControlHolder() {
             }
         }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string ႼႳ()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetMarkerText()
+        {
+            return string.Empty;
+        }
     }
 }

@@ -513,5 +513,24 @@ namespace miraFen.Resources {
             internal ColorPickerControls() {
             }
         }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string DecodeText(int id, int salt, object unused, object unused2)
+        {
+            return string.Empty;
+        }
+
+        internal static string DecryptString(int id, int salt, object unused, object unused2)
+        {
+            return string.Empty;
+        }
+
+        internal static string GetString(int id, int salt, object unused, object unused2)
+        {
+            return string.Empty;
+        }
     }
 }

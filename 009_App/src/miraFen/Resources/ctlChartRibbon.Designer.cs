@@ -297,6 +297,35 @@ namespace miraFen.Resources {
             internal RibbonComponentHolder() {
             }
         }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string DecodeText(int id, int salt, int length)
+        {
+            return string.Empty;
+        }
+
+        internal static string GetString(int id, int salt, int length)
+        {
+            return string.Empty;
+        }
+
+        internal static string Ⴐ(int id, int salt, int length)
+        {
+            return string.Empty;
+        }
+
+        internal static string DecryptString(int id, int salt, int length)
+        {
+            return string.Empty;
+        }
+
+        internal static string GetText(int id, int salt, int length)
+        {
+            return string.Empty;
+        }
     }
 }
 

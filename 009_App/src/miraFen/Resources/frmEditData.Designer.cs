@@ -234,5 +234,79 @@ namespace miraFen.Resources
 			{
 			}
 		}
+
+		/// <summary>
+		/// String decoders and resource texts callers name in this class; their table is not in
+		/// the source, so they return no text.
+		/// </summary>
+		internal static string ႷႰ()
+		{
+		    return string.Empty;
+		}
+
+		internal static string ႨႣ()
+		{
+		    return string.Empty;
+		}
+
+		internal static string ႷႣ()
+		{
+		    return string.Empty;
+		}
+
+		internal static string ႨႰ()
+		{
+		    return string.Empty;
+		}
+
+		internal static string ႷႤ()
+		{
+		    return string.Empty;
+		}
+
+		internal static string ႨႼ()
+		{
+		    return string.Empty;
+		}
+
+		internal static string ႨႥ()
+		{
+		    return string.Empty;
+		}
+
+		internal static string ColumnTimeStamp()
+		{
+		    return string.Empty;
+		}
+
+		internal static string ColumnOpen()
+		{
+		    return string.Empty;
+		}
+
+		internal static string ColumnHigh()
+		{
+		    return string.Empty;
+		}
+
+		internal static string ColumnLow()
+		{
+		    return string.Empty;
+		}
+
+		internal static string ColumnClose()
+		{
+		    return string.Empty;
+		}
+
+		internal static string ColumnVolume()
+		{
+		    return string.Empty;
+		}
+
+		internal static string ColumnTickCount()
+		{
+		    return string.Empty;
+		}
 	}
 }

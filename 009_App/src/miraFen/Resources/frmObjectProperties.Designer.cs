@@ -188,5 +188,34 @@ namespace miraFen.Resources {
             internal OptimizerViewControls() {
             }
         }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string LineStyleDash()
+        {
+            return string.Empty;
+        }
+
+        internal static string LineStyleDot()
+        {
+            return string.Empty;
+        }
+
+        internal static string LineStyleDashDot()
+        {
+            return string.Empty;
+        }
+
+        internal static string LineStyleDashDotDot()
+        {
+            return string.Empty;
+        }
+
+        internal static string LineStyleSolid()
+        {
+            return string.Empty;
+        }
     }
 }

@@ -222,5 +222,59 @@ namespace miraFen.Resources
 		{
 			logger.InfoFormat((string)(object)format, (object)arg);
 		}
+
+		/// <summary>
+		/// String decoders and resource texts callers name in this class; their table is not in
+		/// the source, so they return no text.
+		/// </summary>
+		internal static string PeriodicityTick()
+		{
+		    return string.Empty;
+		}
+
+		internal static string PeriodicityMinus2()
+		{
+		    return string.Empty;
+		}
+
+		internal static string PeriodicityMinus3()
+		{
+		    return string.Empty;
+		}
+
+		internal static string Periodicity1()
+		{
+		    return string.Empty;
+		}
+
+		internal static string Periodicity2()
+		{
+		    return string.Empty;
+		}
+
+		internal static string Periodicity3()
+		{
+		    return string.Empty;
+		}
+
+		internal static string Periodicity4()
+		{
+		    return string.Empty;
+		}
+
+		internal static string Periodicity5()
+		{
+		    return string.Empty;
+		}
+
+		internal static string HistoricalDataTitle()
+		{
+		    return string.Empty;
+		}
+
+		internal static string HistoryParametersTitle()
+		{
+		    return string.Empty;
+		}
 	}
 }

@@ -188,5 +188,14 @@ namespace miraFen.Resources
 			{
 			}
 		}
+
+		/// <summary>
+		/// String decoders and resource texts callers name in this class; their table is not in
+		/// the source, so they return no text.
+		/// </summary>
+		internal static string Ⴀ(int id, int salt, long length)
+		{
+		    return string.Empty;
+		}
 	}
 }

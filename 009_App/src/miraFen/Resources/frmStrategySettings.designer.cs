@@ -243,5 +243,34 @@ namespace miraFen.Resources
 			}
 			return 7;
 		}
+
+		/// <summary>
+		/// String decoders and resource texts callers name in this class; their table is not in
+		/// the source, so they return no text.
+		/// </summary>
+		internal static string ႷႤ()
+		{
+		    return string.Empty;
+		}
+
+		internal static string StopLossWarningText()
+		{
+		    return string.Empty;
+		}
+
+		internal static string WarningTitleText()
+		{
+		    return string.Empty;
+		}
+
+		internal static string ႨႨ()
+		{
+		    return string.Empty;
+		}
+
+		internal static string ႨႤ()
+		{
+		    return string.Empty;
+		}
 	}
 }

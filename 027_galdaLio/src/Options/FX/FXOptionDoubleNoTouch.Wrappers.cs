@@ -12,6 +12,6 @@ namespace galdaLio.Options.FX
     // int/char arguments are obfuscation and ignored.
     public partial class FXOptionDoubleNoTouch
     {
-        internal static void WriteSymbolSelection(BinaryWriter writer, SymbolSelection symbol, int key1, char key2) { writer.Write(symbol != null); if (symbol != null) symbol.SaveBinaryWriter(writer); }
+        internal static void WriteSymbolSelection(BinaryWriter writer, SymbolSelection symbol, int key1, char key2) => writer.Write(symbol);
     }
 }

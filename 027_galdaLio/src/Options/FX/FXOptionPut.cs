@@ -477,7 +477,7 @@ namespace galdaLio.Options.FX
 
             // A NaN (the default) or infinite average price is replaced by the average profit/loss
             // price.
-            if (FXOptionEuropeanVanillaPut.ToInt64Value(avgPrice, 'Ɉ', 561) || CustomMarketSessionTimes.IsInfinite(avgPrice, '̕', 864))
+            if (double.IsNaN(avgPrice) || CustomMarketSessionTimes.IsInfinite(avgPrice, '̕', 864))
                 avgPrice = GetProfitLossPrice(ProfitLossPrice.AVERAGE);
 
             // A price that is still zero or negative falls back to the theoretical quote, when one
@@ -754,7 +754,7 @@ namespace galdaLio.Options.FX
             if (this.IsDisposed)
                 return null;
 
-            if (FXOptionEuropeanVanillaPut.ToInt64Value(volatility, 'Ο', 998) || CustomMarketSessionTimes.IsInfinite(volatility, 'Ȼ', 590) || volatility < double.Epsilon)
+            if (double.IsNaN(volatility) || CustomMarketSessionTimes.IsInfinite(volatility, 'Ȼ', 590) || volatility < double.Epsilon)
             {
                 lock (m_calculatorLock)
                 {
@@ -766,7 +766,7 @@ namespace galdaLio.Options.FX
             }
 
             // If no usable volatility remains after the fallback, no curve is returned.
-            if (FXOptionEuropeanVanillaPut.ToInt64Value(volatility, 'Ō', 309) || CustomMarketSessionTimes.IsInfinite(volatility, 'Ų', 263) || volatility < double.Epsilon)
+            if (double.IsNaN(volatility) || CustomMarketSessionTimes.IsInfinite(volatility, 'Ų', 263) || volatility < double.Epsilon)
                 return null;
 
             double openQuantity = 0;

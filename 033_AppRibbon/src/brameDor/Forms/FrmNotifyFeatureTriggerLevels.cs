@@ -164,5 +164,29 @@ namespace brameDor.Forms
             this.ResumeLayout(false);
 
         }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string Ⴜ(int id, object unused, int salt, object unused2)
+        {
+            return string.Empty;
+        }
+
+        internal static string DecodeString(int id, object unused, int salt, object unused2)
+        {
+            return string.Empty;
+        }
+
+        internal static string GetText(int id, object unused, int salt, object unused2)
+        {
+            return string.Empty;
+        }
+
+        internal static string GetResourceString(int id, object unused, int salt, object unused2)
+        {
+            return string.Empty;
+        }
     }
 }

@@ -1,7 +1,5 @@
 using zalneBex;
-using beeScript.Attributes;
 using galdaLio;
-using beeUI.Constants;
 using DevComponents.DotNetBar;
 using IxroLio.OpenInterest;
 using IxroLio.OpenInterest.Resources;
@@ -9,8 +7,6 @@ using IxroLio.Payoff.Forms;
 using IxroLio.Payoff.Resources;
 using IxroLio.Tools;
 using IxroLio.UI;
-using IxroLio.UI.Constants;
-using IxroLio.UI.Formatters;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -9,15 +9,12 @@ using galdaLio;
 
 using DataFeed;
 
-using IxroLio.Payoff.Properties;
 using IxroLio.Tools;
 using IxroLio.UI;
 
-using Interfaces;
 
 using System.Windows.Forms.DataVisualization.Charting;
 using Axis = System.Windows.Forms.DataVisualization.Charting.Axis;
-using IxroLio.OpenInterest.Lib;
 using IxroLio.Payoff.Controls;
 
 #endregion

@@ -1,11 +1,9 @@
 using calneVo;
 using zalneBex;
 using galdaLio;
-using EasyScript.NET;
 using IxroLio.Payoff.Controls;
 using IxroLio.UI;
 using IxroLio.Payoff.Resources;
-using IxroLio.Payoff.Structs;
 using Montecarlo;
 using System;
 using System.Collections.Concurrent;

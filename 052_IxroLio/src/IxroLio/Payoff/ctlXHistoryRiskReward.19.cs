@@ -1,5 +1,6 @@
 using calneVo;
 using galdaLio;
+using galdaLio.Strategies;
 using IxroLio.Payoff.Forms;
 using IxroLio.UI;
 using System;

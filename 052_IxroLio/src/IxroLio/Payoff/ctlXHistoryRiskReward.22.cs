@@ -14,6 +14,7 @@ using IxroLio.Tools;
 using IxroLio.UI;
 using PrinoTec.EasyScript;
 using galdaLio;
+using galdaLio.Strategies;
 
 namespace IxroLio.Payoff
 {

@@ -12,7 +12,6 @@ using DataFeed;
 using DevComponents.DotNetBar.Metro.ColorTables;
 using IxroLio.UI;
 using Nevron.GraphicsCore;
-using PayoffInternals;
 
 namespace IxroLio.Payoff
 {

@@ -6,11 +6,12 @@ using System.Windows.Forms.DataVisualization.Charting;
 using System.Drawing;
 using calneVo;
 using galdaLio;
+using galdaLio.Underlyings;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Metro.ColorTables;
 using IxroLio.Tools;
 using IxroLio.UI;
-using StrategyContext = galdaLio.StrategyContext;
+using StrategyContext = galdaLio.Strategies.StrategyContext;
 using PayoffResources = IxroLio.Payoff.Resources;
 
 namespace IxroLio.Payoff

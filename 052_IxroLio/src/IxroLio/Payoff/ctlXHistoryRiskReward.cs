@@ -200,7 +200,7 @@ namespace IxroLio.Payoff
     }
     private ConcurrentQueue<RedrawRequest> m_redrawQueue;
     [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-    public override galdaLio.StrategyContext Strategy
+    public override galdaLio.Strategies.StrategyContext Strategy
     {
       get => strategy;
       set
@@ -210,7 +210,7 @@ namespace IxroLio.Payoff
         if (strategy != null)
         {
           strategy.OnSecurityAdded -= new EventHandler<EventArgs>(Strategy_OnSecurityAdded);
-          strategy.OnMainUnderlyingChanged -= new galdaLio.StrategyContext.OnMainUnderlyingChangedDelegate(Strategy_OnMainUnderlyingChanged);
+          strategy.OnMainUnderlyingChanged -= new galdaLio.Strategies.StrategyContext.OnMainUnderlyingChangedDelegate(Strategy_OnMainUnderlyingChanged);
         }
         // The risk calculator and trigger levels calculator belong to the previous strategy, so
         // both are disposed and cleared before the new strategy is stored.
@@ -242,7 +242,7 @@ namespace IxroLio.Payoff
         if (strategy != null)
         {
           strategy.OnSecurityAdded += new EventHandler<EventArgs>(Strategy_OnSecurityAdded);
-          strategy.OnMainUnderlyingChanged += new galdaLio.StrategyContext.OnMainUnderlyingChangedDelegate(Strategy_OnMainUnderlyingChanged);
+          strategy.OnMainUnderlyingChanged += new galdaLio.Strategies.StrategyContext.OnMainUnderlyingChangedDelegate(Strategy_OnMainUnderlyingChanged);
         }
             
         // Any strategy assignment, including the same one or null, marks the whole chart for a

@@ -6,6 +6,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using galdaLio;
+using galdaLio.Strategies;
 using beeUI;
 using System.Linq;
 using calneVo;

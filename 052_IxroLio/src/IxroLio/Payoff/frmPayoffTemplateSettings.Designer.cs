@@ -2,7 +2,7 @@ using calneVo;
 using galdaLio;
 using DevComponents.DotNetBar;
 
-namespace IxroLio.Payoff
+namespace IxroLio.Payoff.Forms
 {
     partial class frmPayoffTemplateSettings
     {

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using galdaLio;
+using galdaLio.Strategies;
 using calneVo;
 using beeUI;
 using System.Drawing;
@@ -10,7 +11,7 @@ using zalneBex;
 using System.Linq;
 using System.Collections.Generic;
 
-namespace IxroLio.Payoff
+namespace IxroLio.Payoff.Forms
 {
     /// <summary>
     /// Form allowing define payoff template to be used in calculating payoff chart

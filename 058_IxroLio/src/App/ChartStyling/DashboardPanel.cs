@@ -9,7 +9,6 @@ using DevComponents.DotNetBar.Controls;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using System.Linq;
-using IxroLio.StrategyEvolution.Properties;
 using DataFeed;
 using System.Collections.Concurrent;
 using System.Drawing.Drawing2D;

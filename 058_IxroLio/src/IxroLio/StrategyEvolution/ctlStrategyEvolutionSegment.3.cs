@@ -16,16 +16,6 @@ namespace IxroLio.StrategyEvolution
 {
   public partial class ctlStrategyEvolutionSegment : AbstractPartControl
   {
-    private Series FirstSeries = null;
-    private Series SecondSeries = null;
-    private Series ThirdSeries = null;
-    private int crosshairIndex = 0;
-    private bool isCrosshairActive = false;
-    private EventHandler<double> crosshairHandler = null;
-    private IContainer components = null;
-    private Timer refreshTimer = null;
-    private Label axisLabel = null;
-    private ctlStrategyEvolutionSegment.ChartState state = (ctlStrategyEvolutionSegment.ChartState) null;
 
     private void OnRefreshTimerTick(object k, EventArgs l)
     {

@@ -137,16 +137,6 @@ namespace IxroLio.StrategyEvolution
         }
 
         [System.Security.SecuritySafeCritical]
-        internal static Bars GetBars<T0>(T0 manager, short selector1, char selector2) where T0 : DotNetBarManager
-        {
-            if ((selector1 ^ selector2) == 101)
-            {
-                return manager.Bars;
-            }
-            return null;
-        }
-
-        [System.Security.SecuritySafeCritical]
         internal static System.Windows.Forms.Control GetDockContainerControl<T0>(T0 item, int selector1, char selector2) where T0 : DockContainerItem
         {
             if ((selector1 ^ selector2) == 122)

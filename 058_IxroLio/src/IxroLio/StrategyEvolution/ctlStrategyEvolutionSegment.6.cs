@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using DevComponents.DotNetBar;
-using IxroLio.Utils;
 using IxroLio.UI;
 using galdaLio;
 using galdaLio.Strategies;

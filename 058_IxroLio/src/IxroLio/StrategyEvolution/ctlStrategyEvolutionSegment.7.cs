@@ -1,5 +1,4 @@
 using zalneBex;
-using galdaLio.Constants;
 using galdaLio.Strategies;
 using DevComponents.DotNetBar;
 using IxroLio.UI;
@@ -122,15 +121,15 @@ namespace IxroLio.StrategyEvolution
             /// </summary>
             internal static void SubscribeDockTabEvents<T0, T1>(T0 manager, T1 handler, short key1, int key2)
                 where T0 : DotNetBarManager
-                where T1 : DockTabClosingEventHandler
+                where T1 : Delegate
             {
                 switch ((key1 ^ key2) - 12)
                 {
                     case 0:
-                        manager.DockTabClosing += handler;
+                        manager.DockTabClosing += handler as DockTabClosingEventHandler;
                         break;
                     case 1:
-                        manager.DockTabClosed += handler;
+                        manager.DockTabClosed += handler as DockTabClosingEventHandler;
                         break;
                 }
             }

@@ -5,7 +5,6 @@ namespace IxroLio.StrategyEvolution
 	using System.Drawing;
 	using System.Windows.Forms;
 	using System.Windows.Forms.DataVisualization.Charting;
-	using galdaLio.Securities;
 	using galdaLio.Strategies;
 	using beeUI;
 	using Resources;

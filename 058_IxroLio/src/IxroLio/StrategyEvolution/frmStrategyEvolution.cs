@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Rendering;
 using DevComponents.Editors;
-using galdaLio.Portfolios;
 using galdaLio.Strategies;
 using IxroLio.UI;
 using IxroLio.StrategyEvolution.Resources;
@@ -16,7 +15,6 @@ using zalneBex;
 using galdaLio;
 using System.IO;
 using System.Resources;
-using galdaLio.DataFeed;
 using System.Threading;
 
 namespace IxroLio.StrategyEvolution

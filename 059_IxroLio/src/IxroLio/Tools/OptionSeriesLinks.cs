@@ -33,7 +33,7 @@ namespace IxroLio.Tools
                         {
                             // Distance of |delta| from 0.25, so calls and puts are ranked the same
                             // way. Example: delta -0.31 gives 0.06.
-                            double num5 = Math.Abs(Math.Abs(security.Delta.Value) - 0.25);
+                            double num5 = Math.Abs(Math.Abs(security.Delta) - 0.25);
                             // With a strict less-than, a tie keeps the lower index.
                             if (num5 < num2)
                             {
@@ -87,7 +87,7 @@ namespace IxroLio.Tools
                 {
                     return 0.0;
                 }
-                return Options[0].StrikePrice;
+                return Options[0].Strike;
             }
         }
 
@@ -99,7 +99,7 @@ namespace IxroLio.Tools
                 {
                     return 0.0;
                 }
-                return Options[1].StrikePrice;
+                return Options[1].Strike;
             }
         }
 
@@ -111,7 +111,7 @@ namespace IxroLio.Tools
                 {
                     return 0.0;
                 }
-                return Options[2].StrikePrice;
+                return Options[2].Strike;
             }
         }
 
@@ -123,7 +123,7 @@ namespace IxroLio.Tools
                 {
                     return 0.0;
                 }
-                return Options[1].Volatility.Value;
+                return Options[1].Volatility;
             }
         }
 
@@ -135,7 +135,7 @@ namespace IxroLio.Tools
                 {
                     return 0.0;
                 }
-                return Options[1].Delta.Value;
+                return Options[1].Delta;
             }
         }
 
@@ -270,7 +270,7 @@ namespace IxroLio.Tools
                     // A call delta above 0.25 means the 25-delta point lies at a higher strike, so
                     // the middle and upper options bracket it. Otherwise the lower and middle
                     // options do.
-                    if (Options[1].Delta.Value > 0.25)
+                    if (Options[1].Delta > 0.25)
                     {
                         result = InterpolateVolatility(Options[1], Options[2], out interpolatedStrike);
                     }
@@ -279,13 +279,15 @@ namespace IxroLio.Tools
                         result = InterpolateVolatility(Options[0], Options[1], out interpolatedStrike);
                     }
                 }
-                else if (Options[1].Delta.Value < -0.25)
+                // A put's delta grows in size with the strike: below -0.25 the 25-delta point lies at a
+                // lower strike, so the lower and middle options bracket it.
+                else if (Options[1].Delta < -0.25)
                 {
-                    result = InterpolateVolatility(Options[1], Options[2], out interpolatedStrike);
+                    result = InterpolateVolatility(Options[0], Options[1], out interpolatedStrike);
                 }
                 else
                 {
-                    result = InterpolateVolatility(Options[0], Options[1], out interpolatedStrike);
+                    result = InterpolateVolatility(Options[1], Options[2], out interpolatedStrike);
                 }
             }
             catch (Exception e)
@@ -309,8 +311,9 @@ namespace IxroLio.Tools
                 double num4;
                 if (lowerOption != null && upperOption != null)
                 {
-                    num3 = lowerOption.Delta.Value;
-                    num4 = upperOption.Delta.Value;
+                    // Delta sizes, so a put wing interpolates toward -0.25 as a call wing does toward 0.25.
+                    num3 = Math.Abs(lowerOption.Delta);
+                    num4 = Math.Abs(upperOption.Delta);
                 }
                 else
                 {
@@ -335,8 +338,8 @@ namespace IxroLio.Tools
                     // Linear blend of the two options, weighted by that fraction. With weights
                     // 0.25 and 0.75, vols 0.30 and 0.24 give 0.255, and strikes 100 and 110 give
                     // 107.5.
-                    double num6 = lowerOption.Volatility.Value * num2 + upperOption.Volatility.Value * num;
-                    interpolatedStrike = lowerOption.StrikePrice * num2 + upperOption.StrikePrice * num;
+                    double num6 = lowerOption.Volatility * num2 + upperOption.Volatility * num;
+                    interpolatedStrike = lowerOption.Strike * num2 + upperOption.Strike * num;
                     result = num6;
                 }
             }

@@ -12,7 +12,7 @@ using System.Web;
 
 namespace IxroLio.Tools
 {
-	public static class SerializationSupport
+	public static partial class SerializationSupport
 	{
 		public static void Write(this BinaryWriter bw, DpdWorkspaceData d)
 		{

@@ -171,12 +171,12 @@ namespace IxroLio.Tools
                         // Rolling upward starts from the current highest call strike and rolling
                         // downward from the current lowest one, so the set only ever grows at its
                         // edge.
-                        AddNextStrike(FindHigherStrikeElement(state.SeriesLinks.HighestStrike, OptionSeries.Call), state.SeriesLinks, direction);
+                        AddNextStrike(FindHigherStrikeElement(state.SeriesLinks.HighestStrike, OptionSeries.CALL), state.SeriesLinks, direction);
 
                         break;
                     case StrikeDirection.DECREASE:
 
-                        AddNextStrike(FindLowerStrikeElement(state.SeriesLinks.LowestStrike, OptionSeries.Call), state.SeriesLinks, direction);
+                        AddNextStrike(FindLowerStrikeElement(state.SeriesLinks.LowestStrike, OptionSeries.CALL), state.SeriesLinks, direction);
                         break;
                 }
                 LastCallStrikeDirection = direction;
@@ -186,12 +186,12 @@ namespace IxroLio.Tools
                 {
                     case StrikeDirection.INCREASE:
 
-                        AddNextStrike(FindHigherStrikeElement(putLinks.HighestStrike, OptionSeries.Put), putLinks, putDirection);
+                        AddNextStrike(FindHigherStrikeElement(putLinks.HighestStrike, OptionSeries.PUT), putLinks, putDirection);
 
                         break;
                     case StrikeDirection.DECREASE:
 
-                        AddNextStrike(FindLowerStrikeElement(putLinks.LowestStrike, OptionSeries.Put), putLinks, putDirection);
+                        AddNextStrike(FindLowerStrikeElement(putLinks.LowestStrike, OptionSeries.PUT), putLinks, putDirection);
                         break;
                 }
                 LastPutStrikeDirection = putDirection;
@@ -266,7 +266,7 @@ namespace IxroLio.Tools
                 {
                     var key = item.Key;
 
-                    var callElement = PremiumIntelligenceData.GetOptionsChain(state.StrategyContext.UserDefinedMainUnderlying, 411, 'ǲ').GetElement(tradingClass, expiry, key, OptionSeries.Call);
+                    var callElement = PremiumIntelligenceData.GetOptionsChain(state.StrategyContext.UserDefinedMainUnderlying, 411, 'ǲ').GetElement(tradingClass, expiry, key, OptionSeries.CALL);
 
                     if ((callElement) == null)
                         continue;
@@ -289,7 +289,7 @@ namespace IxroLio.Tools
                 {
                     var key = item.Key;
 
-                    var putElement = PremiumIntelligenceData.GetOptionsChain(state.StrategyContext.UserDefinedMainUnderlying, 201, '\u00A0').GetElement(tradingClass, expiry, key, OptionSeries.Put);
+                    var putElement = PremiumIntelligenceData.GetOptionsChain(state.StrategyContext.UserDefinedMainUnderlying, 201, '\u00A0').GetElement(tradingClass, expiry, key, OptionSeries.PUT);
 
                     if (putElement != null)
                     {
@@ -318,7 +318,7 @@ namespace IxroLio.Tools
                     return null;
                 if (!frmOptionEvaluator.IsValidPrice(atmStrike, 549, 520))
                     return null;
-                if (series == OptionSeries.None)
+                if (series == OptionSeries.NONE)
                     return null;
 
                 var underlying = state.StrategyContext?.UserDefinedMainUnderlying;
@@ -354,7 +354,7 @@ namespace IxroLio.Tools
                     return null;
                 if (!frmOptionEvaluator.IsValidPrice(atmStrike, 927, 946))
                     return null;
-                if (series == OptionSeries.None)
+                if (series == OptionSeries.NONE)
                     return null;
 
                 var underlying = state.StrategyContext?.UserDefinedMainUnderlying;
@@ -540,8 +540,8 @@ namespace IxroLio.Tools
         public SkewCalculator()
         {
             state = new Resources.ctlMarketStrategy.StrategyInputs();
-            state.SeriesLinks = new OptionSeriesLinks() { Series = OptionSeries.Call };
-            putLinks = new OptionSeriesLinks() { Series = OptionSeries.Put };
+            state.SeriesLinks = new OptionSeriesLinks() { Series = OptionSeries.CALL };
+            putLinks = new OptionSeriesLinks() { Series = OptionSeries.PUT };
             state.Skewness = new SkewnessStatus();
         }
 
@@ -572,7 +572,7 @@ namespace IxroLio.Tools
 
         internal static bool PostWindowMessage(HandleRef handle, uint message, char key1, int key2)
         {
-            return beeUI.UIExtensions.PostMessage(handle, message);
+            return beeUI.UIExtensions.PostMessage(handle, message, IntPtr.Zero, IntPtr.Zero);
         }
 
         internal static void SetBorderTop<T0>(T0 border, DevComponents.DotNetBar.SuperGrid.Style.LinePattern pattern, char key1, short key2) where T0 : DevComponents.DotNetBar.SuperGrid.Style.BorderPattern

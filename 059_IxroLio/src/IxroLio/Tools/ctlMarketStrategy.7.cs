@@ -57,27 +57,6 @@ namespace IxroLio.Tools
         }
 
         /// <summary>
-        /// The selector is the XOR of the two chars minus 26: 0 gives days, 1 milliseconds, 2
-        /// minutes. For example, 'A' (65) XOR '[' (91) is 26, which selects days.
-        /// </summary>
-        internal static double GetDurationInUnit(ref TimeSpan duration, char unitA, char unitB)
-        {
-            switch ((unitB ^ unitA) - 26)
-            {
-                case 0:
-                    return duration.TotalDays;
-                case 1:
-                    return duration.TotalMilliseconds;
-                case 2:
-                    return duration.TotalMinutes;
-                // Any other pair returns this fixed constant instead of throwing, so callers must
-                // pass a matching pair.
-                default:
-                    return 0.37628684045982375;
-            }
-        }
-
-        /// <summary>
         /// Returns null when the tag's column is not a GridColumn.
         /// </summary>
         internal static GridColumn GetGridColumn<T0>(T0 columnTag, int keyA, short keyB) where T0 : GenericColumnTag

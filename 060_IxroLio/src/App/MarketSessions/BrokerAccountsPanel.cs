@@ -13,6 +13,7 @@ using calneVo;
 using galdaLio;
 
 using DataFeed;
+using galdaLio.Underlyings;
 
 namespace App.MarketSessions
 {

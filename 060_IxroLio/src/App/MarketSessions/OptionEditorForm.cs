@@ -26,7 +26,7 @@ namespace App.MarketSessions
         }
 
         private OptionEditorForm.ControlSet controls;
-        public OptionEditorForm(galdaLio.Option opt)
+        public OptionEditorForm(galdaLio.Options.Option opt)
         {
             // Must run before InitializeComponent, which assigns into these fields.
             this.controls = new OptionEditorForm.ControlSet();
@@ -176,7 +176,7 @@ namespace App.MarketSessions
             return security.IsDisposed;
         }
         [System.Security.SecuritySafeCritical]
-        internal static double GetHistoricalVolatility<T0>(T0 underlying, int key1, int key2) where T0 : galdaLio.Underlying
+        internal static double GetHistoricalVolatility<T0>(T0 underlying, int key1, int key2) where T0 : galdaLio.Underlyings.Underlying
         {
             return underlying.HistoricalVolatility;
         }

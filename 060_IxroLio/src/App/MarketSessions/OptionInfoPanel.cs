@@ -6,6 +6,9 @@ using DevComponents.Editors;
 using galdaLio;
 using beeUI;
 using DataFeed;
+using galdaLio.Portfolio;
+using galdaLio.Strategies;
+using galdaLio.Trades;
 using Charting = System.Windows.Forms.DataVisualization.Charting;
 
 namespace App.MarketSessions
@@ -132,7 +135,7 @@ namespace App.MarketSessions
             return (key ^ check) == 27 ? form.SelectedColor : default(System.Drawing.Color);
         }
 
-        internal static galdaLio.Option FindOption<T0, T1, T2>(T1 context, T2 underlying, T0 optionClass, OptionSeries series, double strike, DateTime expiry, char check, char key)
+        internal static galdaLio.Options.Option FindOption<T0, T1, T2>(T1 context, T2 underlying, T0 optionClass, OptionSeries series, double strike, DateTime expiry, char check, char key)
             where T0 : class
             where T1 : StrategyContext
             where T2 : class
@@ -143,7 +146,7 @@ namespace App.MarketSessions
                 return null;
             // The underlying and class arguments are cast to string, so they must be strings or
             // null at run time or the cast throws.
-            return (galdaLio.Option)context.FindOption((string)(object)underlying, (string)(object)optionClass, series, strike, expiry);
+            return (galdaLio.Options.Option)context.FindOption((string)(object)underlying, (string)(object)optionClass, series, strike, expiry);
         }
 
         internal static void SetLastValue<T>(T security, double value, short check, char key)

@@ -4,8 +4,6 @@ namespace App.OptionInfo
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;
-    using beeDevelop;
-    using beeDevelop.Connectors;
     using beeUI;
     using galdaLio;
     using DataFeed;

@@ -3,6 +3,9 @@ using System.Windows.Forms;
 using galdaLio;
 using beeUI;
 using DataFeed;
+using galdaLio.Options;
+using galdaLio.Trades;
+using galdaLio.Strategies;
 
 namespace App.OptionInfo
 {

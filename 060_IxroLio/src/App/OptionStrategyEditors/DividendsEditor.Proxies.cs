@@ -9,5 +9,10 @@ namespace App.OptionStrategyEditors
         {
             return Color.Empty;
         }
+
+        internal static void SetControlName<T0, T1>(T1 control, T0 name, int key1, int key2) where T1 : System.Windows.Forms.Control
+        {
+            control.Name = name as string;
+        }
     }
 }

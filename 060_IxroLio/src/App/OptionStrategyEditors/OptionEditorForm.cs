@@ -14,7 +14,7 @@ namespace App.OptionStrategyEditors
     /// Dialog for picking a selection width for one option; the caller reads ReadDoubleValue after
     /// an OK result.
     /// </summary>
-    internal sealed class OptionEditorForm: MetroForm
+    internal sealed partial class OptionEditorForm: MetroForm
     {
         private IContainer components = null;
         private PanelEx panelExMainContainerPanel;

@@ -9,5 +9,10 @@ namespace App.OptionStrategyEditors
 		{
 			return parameters.CanvasColor;
 		}
+
+		internal static void ShowControl<T0>(T0 control, int key1, int key2) where T0 : System.Windows.Forms.Control
+		{
+			control.Show();
+		}
 	}
 }

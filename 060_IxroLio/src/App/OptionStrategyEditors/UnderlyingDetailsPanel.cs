@@ -22,7 +22,7 @@ namespace App.OptionStrategyEditors
 	/// Read-only panel showing contract data for one symbol; ShowSymbolDetails is the only member
 	/// that writes to it, and every text box is set ReadOnly.
 	/// </summary>
-	internal sealed class UnderlyingDetailsPanel : UserControl
+	internal sealed partial class UnderlyingDetailsPanel : UserControl
 	{
 		[StructLayout(LayoutKind.Auto)]
 		internal struct DetailControls
@@ -339,14 +339,6 @@ namespace App.OptionStrategyEditors
 		{
 			// Notes are cleared to null when the value passed is not a string.
 			trade.Notes = notes as string;
-		}
-
-		[SecuritySafeCritical]
-		internal static bool SendWindowMessage(HandleRef handle, uint message, IntPtr wParam, IntPtr lParam, char seed1, short seed2)
-		{
-			// PostMessage queues the message and returns without waiting for it to be handled; the
-			// result only reports whether it was posted.
-			return UIExtensions.PostMessage(handle, message, wParam, lParam);
 		}
 
 		[SecuritySafeCritical]

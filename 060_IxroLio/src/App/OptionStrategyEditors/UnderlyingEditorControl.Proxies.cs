@@ -9,5 +9,10 @@ namespace App.OptionStrategyEditors
         {
             return Color.Empty;
         }
+
+        internal static void RefreshControlLayout<T0>(T0 control, int key1, char key2) where T0 : System.Windows.Forms.Control
+        {
+            control.SuspendLayout();
+        }
     }
 }

@@ -130,11 +130,6 @@ namespace IxroLio.UI
                 pattern;
         }
 
-        internal static void InitializeFutureBlock<T0, T1, T2>(T0 block, T2 selection, T1 symbol, short first, char second) where T0 : ctlInfoFutureBlock where T1 : FuturesSymbol where T2 : SymbolSelection
-        {
-            block.Initialize(selection, symbol);
-        }
-
         /// <summary>
         /// Handled = true stops further processing of the key by the control that raised the event.
         /// </summary>

@@ -133,7 +133,6 @@ namespace IxroLio.UI
         internal ToolStripMenuItem chartPrintMenuItem;
         internal ToolStripMenuItem chartCopyMenuItem;
         internal ToolStripMenuItem chartSettingsMenuItem;
-        internal CtlPortfolioHistoryDataInfoPanel portfolioInfoPanel;
         internal ToolStripSeparator chartMenuSeparator;
         internal IContainer designerComponents;
         /// <summary>

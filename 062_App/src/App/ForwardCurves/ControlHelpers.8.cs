@@ -8,10 +8,10 @@ using DevComponents.DotNetBar.Rendering;
 
 using calneVo;
 using galdaLio;
+using galdaLio.Strategies;
 using beeHistoricalData;
 
 using beeUI;
-using beeUI.Settings;
 using DataFeed;
 using DevComponents.DotNetBar.SuperGrid;
 using IxroLio.Payoff;

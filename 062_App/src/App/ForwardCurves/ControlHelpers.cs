@@ -12,6 +12,7 @@ using Dev = DevComponents.DotNetBar.SuperGrid;
 using IxroLio.WhatIf;
 using IxroLio.WhatIf.Resources;
 using galdaLio;
+using galdaLio.Strategies;
 using DataFeed;
 
 namespace App.ForwardCurves

@@ -8,6 +8,8 @@ using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using calneVo;
 using galdaLio;
+using galdaLio.Underlyings;
+using galdaLio.Strategies;
 using beeTheoreticalsUI.Forms;
 using beeUI;
 using DataFeed;
@@ -727,15 +729,15 @@ namespace App.ForwardCurves
         }
 
         /// <summary>
-        /// Returns null when the future's underlying is not a galdaLio.Underlying. Compare
+        /// Returns null when the future's underlying is not a galdaLio.Underlyings.Underlying. Compare
         /// GetOptionUnderlying, whose direct cast throws instead.
         /// </summary>
-        internal static galdaLio.Underlying GetFutureUnderlying<T>(T future, short key1, int key2) where T : UnderlyingFuture
+        internal static galdaLio.Underlyings.Underlying GetFutureUnderlying<T>(T future, short key1, int key2) where T : UnderlyingFuture
         {
-            return future.Underlying as galdaLio.Underlying;
+            return future.Underlying as galdaLio.Underlyings.Underlying;
         }
 
-        internal static double CalculateNetPrice<T>(T underlying, DateTime from, DateTime to, double price, short key1, short key2) where T : galdaLio.Underlying
+        internal static double CalculateNetPrice<T>(T underlying, DateTime from, DateTime to, double price, short key1, short key2) where T : galdaLio.Underlyings.Underlying
         {
             return underlying.GetNetPrice(from, to, price);
         }
@@ -748,9 +750,9 @@ namespace App.ForwardCurves
         /// <summary>
         /// A direct cast throws InvalidCastException when the underlying has another type.
         /// </summary>
-        internal static galdaLio.Underlying GetOptionUnderlying<T>(T option, short key1, char key2) where T : galdaLio.Option
+        internal static galdaLio.Underlyings.Underlying GetOptionUnderlying<T>(T option, short key1, char key2) where T : galdaLio.Options.Option
         {
-            return (galdaLio.Underlying)option.Underlying;
+            return (galdaLio.Underlyings.Underlying)option.Underlying;
         }
 
         internal static int GetSelectedTabIndex<T>(T tabControl, char key1, int key2) where T : SuperTabControl

@@ -1,7 +1,6 @@
 using beeUI;
 using DataFeed;
 using IxroLio.WhatIf;
-using IxroLio.WhatIf.Properties;
 using System;
 using System.Drawing;
 using System.Drawing.Printing;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 using zalneBex;
 using galdaLio;
+using galdaLio.Strategies;
 using DataFeed;
 using IxroLio.WhatIf;
 

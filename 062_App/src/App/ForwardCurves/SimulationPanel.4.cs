@@ -173,7 +173,7 @@ namespace App.ForwardCurves
         /// Only a change to the strategy this simulation holds triggers regeneration. Changes to
         /// other strategy contexts are ignored by reference comparison.
         /// </summary>
-        private void OnStrategyChanged(galdaLio.StrategyContext p)
+        private void OnStrategyChanged(galdaLio.Strategies.StrategyContext p)
         {
             if ((object)p == null)
             {
@@ -242,7 +242,7 @@ namespace App.ForwardCurves
         {
             if ((object)strategy != null)
             {
-                if (ExtensionMethods.GetStrategyRedrawMode<galdaLio.StrategyContext>(strategy, 676, '˔') == StrategyRedrawMode.RecalculateAndRedraw)
+                if (ExtensionMethods.GetStrategyRedrawMode<galdaLio.Strategies.StrategyContext>(strategy, 676, '˔') == StrategyRedrawMode.RecalculateAndRedraw)
                 {
                     this.INT_FullRedraw();
 
@@ -345,14 +345,14 @@ namespace App.ForwardCurves
             curveEditor.DeleteSegmentFromGrid();
         }
         
-        public void LoadUnderlying(galdaLio.StrategyContext p)
+        public void LoadUnderlying(galdaLio.Strategies.StrategyContext p)
         {
             if ((object)p == null)
             {
                 return;
             }
 
-            var underlying = IxroLio.WhatIf.Resources.ctlForwardTest.GetStrategyUnderlying<galdaLio.StrategyContext>(p, 55, 'e');
+            var underlying = IxroLio.WhatIf.Resources.ctlForwardTest.GetStrategyUnderlying<galdaLio.Strategies.StrategyContext>(p, 55, 'e');
 
             if ((object)underlying != null)
             {

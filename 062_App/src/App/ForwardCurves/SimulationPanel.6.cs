@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using galdaLio;
+using galdaLio.Strategies;
 using IxroLio.UI;
 
 namespace App.ForwardCurves

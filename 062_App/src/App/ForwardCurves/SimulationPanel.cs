@@ -2,6 +2,7 @@ using calneVo;
 using beeHistoricalData;
 using zalneBex;
 using galdaLio;
+using galdaLio.Strategies;
 using beeUI;
 using DataFeed;
 using DevComponents.DotNetBar;

@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using galdaLio;
+using galdaLio.Strategies;
 using beeUI;
 using zalneBex;
 using calneVo;
@@ -18,8 +19,6 @@ using DevComponents.DotNetBar.SuperGrid;
 
 using IxroLio.Workflow;
 using IxroLio.Workflow.Diagram;
-using IxroLio.Workflow.Diagram.Designer;
-using IxroLio.Workflow.Styles;
 using IxroLio.Workflow.Designer;
 
 using System.Linq;

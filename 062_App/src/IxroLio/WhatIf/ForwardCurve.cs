@@ -7,7 +7,6 @@ using System.Collections.Concurrent;
 using PrinoTec.EasyScript;
 using galdaLio.Strategies;
 using galdaLio;
-using galdaLio.Underlyings.Misc;
 using DataFeed;
 using ForwardTestUi;
 

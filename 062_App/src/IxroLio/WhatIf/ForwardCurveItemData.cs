@@ -2,11 +2,9 @@ using System;
 
 using System.IO;
 
-using BOOST.EasyScript.NET.Values;
 using calneVo;
 
 namespace IxroLio.WhatIf {
-    using Resources;
     
 	[Serializable()]
     public class ForwardCurveItemData {

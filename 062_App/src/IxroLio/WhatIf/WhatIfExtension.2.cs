@@ -1,6 +1,7 @@
 #region Using directives
 
 using galdaLio;
+using galdaLio.Strategies;
 using System;
 using System.Collections.Generic;
 

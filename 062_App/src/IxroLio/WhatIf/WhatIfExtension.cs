@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using beeTheoretical.Forward;
-using beeTheoretical.Generator;
 using beeTheoreticalsUI;
 using DataFeed;
-using beeTheoretical;
 
 namespace IxroLio.WhatIf
 {

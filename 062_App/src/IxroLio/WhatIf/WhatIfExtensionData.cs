@@ -1,5 +1,4 @@
 using zalneBex;
-using IxroLio.WhatIf.BinaryExtensions;
 using ForwardTestUi;
 using System;
 using System.IO;

@@ -4,7 +4,6 @@ using beeUI;
 using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.Editors;
 using IxroLio.Workflow.Diagram;
-using IxroLio.Workflow.Elements;
 
 namespace IxroLio.Workflow.Edit.Frames
 {

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.Editors;
 using IxroLio.Workflow.Executors;
-using IxroLio.Workflow.Core.Resources;
 
 namespace IxroLio.Workflow.Edit.Frames
 {

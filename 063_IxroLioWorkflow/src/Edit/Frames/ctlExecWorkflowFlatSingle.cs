@@ -5,7 +5,6 @@ using System.Runtime.InteropServices;
 using DevComponents.Editors;
 using DevComponents.DotNetBar;
 using beeUI;
-using IxroLio.Workflow.Core.Resources;
 using IxroLio.Workflow.Executors;
 using galdaLio;
 using galdaLio.Strategies;

@@ -1,8 +1,6 @@
-using beeUtility;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.Editors;
-using IxroLio.Workflow.Core.Resources;
 using IxroLio.Workflow.Executors;
 using System;
 using System.ComponentModel;

@@ -8,7 +8,6 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.Editors;
 using IxroLio.Workflow.Core.Forms;
-using IxroLio.Workflow.Core.Resources;
 using IxroLio.Workflow.Executors;
 
 #endregion

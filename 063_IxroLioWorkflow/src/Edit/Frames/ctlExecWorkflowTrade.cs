@@ -12,7 +12,6 @@ using DevComponents.DotNetBar.Controls;
 using DevComponents.Editors;
 using IxroLio.Workflow.Diagram;
 using IxroLio.Workflow.Executors;
-using IxroLio.Workflow.Core.Resources;
 using ComboItem = beeUI.ComboItem;
 
 namespace IxroLio.Workflow.Edit.Frames

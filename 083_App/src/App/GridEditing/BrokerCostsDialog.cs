@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace App.GridEditing
 {
-	internal sealed class BrokerCostsDialog : DevComponents.DotNetBar.Metro.MetroForm
+	internal sealed partial class BrokerCostsDialog : DevComponents.DotNetBar.Metro.MetroForm
 	{
 		private System.ComponentModel.IContainer components;
 

@@ -34,7 +34,9 @@ namespace App.GridEditing
 				this.CreateHandle();
 			}
 			_ = base.Handle;
-			this.Icon = new Icon(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, DataFeedForm.DecodeString(0, 1L, 1083098823), FormWizardCommissioni.DecodeString(235219373, 'Ý', 7)));
+			// The icon's name is in the encoded string table, which is not in the source: a missing file keeps the default icon.
+			string iconPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, DataFeedForm.DecodeString(0, 1L, 1083098823), FormWizardCommissioni.DecodeString(235219373, 'Ý', 7));
+			if (File.Exists(iconPath)) this.Icon = new Icon(iconPath);
 			MetroColorGeneratorParameters colorParameters = FrmDataLogin.GetMetroColorParameters('ϙ', 983);
 			// A canvas luminance above 127 counts as a light theme and picks the first logo path;
 			// 127 or below picks the second.

@@ -59,8 +59,8 @@ namespace SymbolManager2.Forms
 
             if (_CurrentLogin != null)
             {
-                _CurrentLogin.LoginOfflineClickEvent = _BT_LoginOffline_Click;
-                _CurrentLogin.LoginClickEvent = _Login_Click;
+                _CurrentLogin.OnCancel += _BT_LoginOffline_Click;
+                _CurrentLogin.OnContinue += _Login_Click;
 
                 _CurrentLogin.Dock = DockStyle.Fill;
                 // The panel takes the login control's own size before docking, so each feed
@@ -130,7 +130,7 @@ namespace SymbolManager2.Forms
             // loads a list.
             void PreloadIfValid()
             {
-                _up.IsLoginValid = _up.Manager.OpenConnection(_CurrentLogin);
+                _up.IsLoginValid = _up.Manager.Login(_CurrentLogin);
 
                 if (_up.IsLoginValid)
                 {

@@ -51,5 +51,24 @@ namespace brameDor.Forms.Subviews
         private beeTableLayoutPanel beeTableLayoutPanel1;
         private DevComponents.DotNetBar.Controls.CheckBoxX SpeechEnabled;
         private System.Windows.Forms.Label labelX2;
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string DecodeString(int id, long salt, int length)
+        {
+            return string.Empty;
+        }
+
+        internal static string GetText(int id, long salt, int length)
+        {
+            return string.Empty;
+        }
+
+        internal static string GetResourceString(int id, long salt, int length)
+        {
+            return string.Empty;
+        }
     }
 }

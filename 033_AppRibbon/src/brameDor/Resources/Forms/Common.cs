@@ -34,5 +34,64 @@ namespace brameDor.Resources.Forms
         {
             return control.IsHandleCreated;
         }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string GetNoticeText()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetTitleText()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetPromptText()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetHintText()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetDialogText()
+        {
+            return string.Empty;
+        }
+
+        internal static string DataFeedsNotConnectedMessage()
+        {
+            return string.Empty;
+        }
+
+        internal static string DataFeedsNotConnectedCaption()
+        {
+            return string.Empty;
+        }
+
+        internal static string DataFeedsNotConnectedTitle()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetFeedsNotConnectedMessage()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetFeedsNotConnectedTitle()
+        {
+            return string.Empty;
+        }
+
+        internal static string ExportFailedTitle()
+        {
+            return string.Empty;
+        }
     }
 }

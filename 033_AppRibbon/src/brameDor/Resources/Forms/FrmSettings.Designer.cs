@@ -154,5 +154,44 @@ namespace brameDor.Resources.Forms {
                     return null;
             }
         }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string ChainMode1()
+        {
+            return string.Empty;
+        }
+
+        internal static string ChainMode2()
+        {
+            return string.Empty;
+        }
+
+        internal static string ChainMode3()
+        {
+            return string.Empty;
+        }
+
+        internal static string RestoreHedgingCaption()
+        {
+            return string.Empty;
+        }
+
+        internal static string RestoreHedgingInstructions()
+        {
+            return string.Empty;
+        }
+
+        internal static string RestorePlanningCaption()
+        {
+            return string.Empty;
+        }
+
+        internal static string RestorePlanningInstructions()
+        {
+            return string.Empty;
+        }
     }
 }

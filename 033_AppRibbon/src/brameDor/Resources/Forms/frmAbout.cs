@@ -68,5 +68,14 @@ namespace brameDor.Resources.Forms
 		{
 			return LocalizationManager.GetString(global::App.Ribbon.SplashForm.DecodeString(15L, ')', 7, 727892902), resourceCulture);
 		}
+
+		/// <summary>
+		/// String decoders and resource texts callers name in this class; their table is not in
+		/// the source, so they return no text.
+		/// </summary>
+		internal static string ResolveCharPairText(char key, char key2)
+		{
+		    return string.Empty;
+		}
 	}
 }

@@ -329,5 +329,24 @@ namespace brameDor.Resources.Forms {
             internal LoginControls() {
             }
         }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string GetConnectionTitle()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetReconnectMessage()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetReconnectResultFormat()
+        {
+            return string.Empty;
+        }
     }
 }

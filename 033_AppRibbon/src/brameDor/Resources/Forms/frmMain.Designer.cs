@@ -646,5 +646,169 @@ namespace brameDor.Resources.Forms {
         internal static void RemoveSubItem<T0, T1>(T0 items, T1 item, char key, int salt) where T0 : global::DevComponents.DotNetBar.SubItemsCollection where T1 : global::DevComponents.DotNetBar.BaseItem {
             items.Remove(item);
         }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string PortfolioTooltipFormat()
+        {
+            return string.Empty;
+        }
+
+        internal static string Ⴍ(char key, int id, int salt)
+        {
+            return string.Empty;
+        }
+
+        internal static string DecodeString(char key, int id, int salt)
+        {
+            return string.Empty;
+        }
+
+        internal static string GetScannerTitle()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetWelcomeTitle()
+        {
+            return string.Empty;
+        }
+
+        internal static string ႼႼ()
+        {
+            return string.Empty;
+        }
+
+        internal static string DecodeText(char key, int id, int salt)
+        {
+            return string.Empty;
+        }
+
+        internal static string ႠႭႤ()
+        {
+            return string.Empty;
+        }
+
+        internal static string ႠႭႭ()
+        {
+            return string.Empty;
+        }
+
+        internal static string MessageTitle()
+        {
+            return string.Empty;
+        }
+
+        internal static string MessageFormat()
+        {
+            return string.Empty;
+        }
+
+        internal static string ႼႰ()
+        {
+            return string.Empty;
+        }
+
+        internal static string ႨႼ()
+        {
+            return string.Empty;
+        }
+
+        internal static string ႨႣ()
+        {
+            return string.Empty;
+        }
+
+        internal static string ScannerTitle()
+        {
+            return string.Empty;
+        }
+
+        internal static string OtherInstancesWarning()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetLinkedTooltipFormat()
+        {
+            return string.Empty;
+        }
+
+        internal static string ႳႷႭ()
+        {
+            return string.Empty;
+        }
+
+        internal static string ႳႷႨ()
+        {
+            return string.Empty;
+        }
+
+        internal static string ႰႭ()
+        {
+            return string.Empty;
+        }
+
+        internal static string ႣႼ()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetTitle()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetString(char key, int id, int salt)
+        {
+            return string.Empty;
+        }
+
+        internal static string DpdTitleFormat()
+        {
+            return string.Empty;
+        }
+
+        internal static string MarketStrategyTitleFormat()
+        {
+            return string.Empty;
+        }
+
+        internal static string TwitterTitle()
+        {
+            return string.Empty;
+        }
+
+        internal static string ႠႳႳ()
+        {
+            return string.Empty;
+        }
+
+        internal static string ႠႭႨ()
+        {
+            return string.Empty;
+        }
+
+        internal static string ReadString(char key, int id, int salt)
+        {
+            return string.Empty;
+        }
+
+        internal static string ႼႤ()
+        {
+            return string.Empty;
+        }
+
+        internal static string ႼႷ()
+        {
+            return string.Empty;
+        }
+
+        internal static string ExportFailedMessage()
+        {
+            return string.Empty;
+        }
     }
 }

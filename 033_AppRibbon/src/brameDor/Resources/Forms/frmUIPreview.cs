@@ -21,5 +21,29 @@ namespace brameDor.Resources.Forms
         {
             return System.IO.Directory.GetFiles(path as string, pattern as string, option);
         }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string Ⴍ(int id, object unused, int salt)
+        {
+            return string.Empty;
+        }
+
+        internal static string GetThemeChangedTitle()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetThemeChangedMessage()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetText(int id, object unused, int salt)
+        {
+            return string.Empty;
+        }
     }
 }

@@ -19,5 +19,29 @@ namespace brameDor.Resources.UserControls
         {
             task.Wait();
         }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string ResolveDataFeedName(char key, int id)
+        {
+            return string.Empty;
+        }
+
+        internal static string WelcomePortfolio()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetText(int id, object unused, int salt, int length)
+        {
+            return string.Empty;
+        }
+
+        internal static string GetString(int id, object unused, int salt, int length)
+        {
+            return string.Empty;
+        }
     }
 }

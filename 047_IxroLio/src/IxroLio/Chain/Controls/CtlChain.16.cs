@@ -5,31 +5,17 @@ using DevComponents.DotNetBar;
 using System.Drawing;
 using beeUI;
 using elbeRen;
-using beeGlobal;
 using galdaLio;
-using beeTheoreticals.TreeBuilders;
 using galdaLio.Options;
-using elbeRen.Pricers;
-using beeUI.ComponentModel;
-using beeTheoreticals.PricingProjections;
-using beeTheoreticals.EffectiveEngines;
-using beeUI.Modals;
 using zalneBex;
 using DevComponents.DotNetBar.SuperGrid;
 using IxroLio.UI;
 using IxroLio.Chain.Resources;
 using IxroLio.Chain.Forms;
 using beeSettings;
-using IxroLio.Chain.ChartPainters;
-using IxroLio.Chain.RiskStatistics;
-using IxroLio.Chain.FlowVisualizers;
-using EasyScript;
 using IxroLio.Payoff;
-using beeHistory;
 using beeTheoreticals;
-using IxroLio.Chain.Screeners;
 using System.Xml.Serialization;
-using IxroLio.Chain.Controls.Tool;
 
 namespace IxroLio.Chain.Controls
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using zalneBex;
 using galdaLio.Underlyings;
-using galdaLio.Options.Chains;
 using galdaLio.Options;
 using IxroLio.UI;
 using System.Collections.Generic;

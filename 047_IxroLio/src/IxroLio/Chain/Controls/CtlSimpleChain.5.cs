@@ -1,4 +1,3 @@
-using BaseSlemma.Extensions;
 using elbeRen;
 using galdaLio;
 using galdaLio.Options;
@@ -9,15 +8,9 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar.SuperGrid.Style;
-using IxroLio.Chain.Entities;
 using IxroLio.Chain.Forms;
-using IxroLio.Chain.Grid.CellEditors;
-using IxroLio.Chain.Grid.Columns;
-using IxroLio.Chain.Grid.Forms;
-using IxroLio.Chain.Grid.Rows;
 using IxroLio.UI;
 using IxroLio.UI.Controls;
-using SolsaRio;
 using System;
 using System.Collections.Concurrent;
 using System.Drawing;
@@ -26,7 +19,6 @@ using System.Windows.Forms;
 
 namespace IxroLio.Chain.Controls {
   public partial class CtlSimpleChain : AbstractPartControl {
-    private System.Windows.Forms.Label StatusLabel;
 
     /// <summary>
     /// The extra parameters are not read; only c is used.

@@ -15,7 +15,6 @@ namespace IxroLio.Chain.Controls
 {
     public partial class CtlSimpleChain : AbstractPartControl
     {
-        private Label StatusLabel;
 
         internal static void DetachFormClosed<TForm>(TForm form, FormClosedEventHandler handler, short key1, short key2)
             where TForm : Form

@@ -6,28 +6,15 @@ using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar.SuperGrid.Style;
 using IxroLio.Chain.Resources;
 using calneVo;
-using beeHistoricalData;
-using beeHistoricalData.Exposures;
-using beeHistoricalData.Volatility;
 using zalneBex;
 using elbeRen;
-using elbeRen.Models;
-using elbeRen.Models.Interpolation;
 using galdaLio.Options;
 using galdaLio.Underlyings;
 using beeSettings;
-using beeUI.ChainControl.Events;
-using beeUI.LiveFeedAdapters;
-using IxroLio.Chain.Configuration;
-using IxroLio.Chain.Plugins;
 using IxroLio.UI;
-using IxroLio.UI.PositionsManager;
-using IxroLio.Workflow.Core;
 using IxroLio.Chain.Forms;
-using IxroLio.Chain.Underlyings;
 using DevComponents.DotNetBar;
 using OptionChain = DataFeed.OptionChain;
-using beeUI.ChainControl;
 using galdaLio;
 
 namespace IxroLio.Chain.Controls

@@ -102,7 +102,7 @@ namespace IxroLio.Chain.Controls
                     OnGetDownloadStatusDelegate ongetDownloadStatusDelegate = this.downloadStatusHandler;
                     if (ongetDownloadStatusDelegate != null)
                     {
-                        ongetDownloadStatusDelegate(this, out data_in_progress, out update_error, out state_message);
+                        ongetDownloadStatusDelegate(this, ref data_in_progress, ref update_error, ref state_message);
                     }
                     if (data_in_progress)
                     {

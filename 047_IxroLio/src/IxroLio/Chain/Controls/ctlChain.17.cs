@@ -6,15 +6,9 @@ namespace IxroLio.Chain.Controls
 {
     public partial class ctlChain : IxroLio.UI.AbstractPartControl
     {
-        internal System.Windows.Forms.ToolStripMenuItem viewModeMenuItem;
 
         private System.ComponentModel.IContainer components = null;
 
-        private beeUI.beeSuperGrid superGrid;
-        private System.Windows.Forms.ToolStripSeparator menuSeparator;
-        private System.Windows.Forms.ToolStripMenuItem refreshMenuItem2;
-        private DevComponents.DotNetBar.PanelEx headerPanel;
-        private System.Windows.Forms.ToolStripMenuItem refreshMenuItem;
 
         private OnStrategyChangedDelegate strategyChangedHandler = null;
         private System.EventHandler layoutChangedHandler = null;

@@ -15,22 +15,8 @@ namespace IxroLio.Chain.Controls;
 /// </summary>
 public partial class ctlChain : AbstractPartControl
 {
-    internal ToolStripMenuItem viewModeMenuItem;
 
-    private IContainer components;
-    private beeSuperGrid superGrid;
-    private ToolStripSeparator menuSeparator;
-    private ToolStripMenuItem collapseAllMenuItem;
-    private beeTableLayoutPanel layoutPanel2;
-    private ToolStripMenuItem exportMenuItem;
-    private PanelEx headerPanel;
-    private beeTableLayoutPanel layoutPanel;
     public bool WhatIf { get; set; }
-    private OnStrategyChangedDelegate strategyChangedHandler;
-    private EventHandler<OnOptionChainSetOptionPriceEventArgs> optionPriceHandler;
-    private Underlying underlying;
-    private GridRow selectedRow;
-    private ctlWhatIfPlanner.PlannerState planner;
 
     private void UpdateContextMenu(object sender, GridCellMouseEventArgs e)
     {

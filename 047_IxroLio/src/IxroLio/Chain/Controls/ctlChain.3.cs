@@ -13,16 +13,9 @@ using elbeRen;
 using galdaLio.Options;
 using beeSettings;
 using DevComponents.DotNetBar.Rendering;
-using IxroLio.Chain.Dashboards;
 using DevComponents.Editors.DateTimeAdv;
-using IxroLio.Chain.Forms.Comparison;
 using galdaLio;
-using EasyScript.Events.EventArgs;
-using galdaLio.Backtest;
-using IxroLio.Workflow.Events;
-using IxroLio.StrategyEvolution.Forms;
 using IxroLio.Payoff.Controls;
-using IxroLio.Chain.EventArgs;
 
 namespace IxroLio.Chain.Controls
 {

@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 using beeUI;
 using DataFeed;
-using galdaLio.Greeks;
-using galdaLio.StrategyDescription;
 using galdaLio.Options;
 using DevComponents.DotNetBar.SuperGrid;
 using IxroLio.UI;

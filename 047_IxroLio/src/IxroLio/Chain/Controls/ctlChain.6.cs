@@ -1,5 +1,4 @@
 using System;
-using beeOCL.Options.Chains;
 using galdaLio.Options;
 using IxroLio.UI;
 using System.Windows.Forms;

@@ -22,7 +22,6 @@ namespace IxroLio.Chain.Controls
 {
     public partial class ctlChain : AbstractPartControl
     {
-        private IContainer components;
         private beeSuperGrid superGrid;
         private ToolStripMenuItem compareMenuItem;
         private ToolStripMenuItem menuItemPrint;
@@ -76,10 +75,7 @@ namespace IxroLio.Chain.Controls
         private EventHandler<int> numStrikesFilterHandler;
         private EventHandler detachHandler;
         private OnEditOptionVolatilityAdjustmentDelegate editVolatilityAdjustmentHandler;
-        private OnStrategyChangedDelegate strategyChangedHandler;
         private EventHandler changedHandler;
-        private EventHandler layoutChangedHandler;
-        private OnGetDownloadStatusDelegate downloadStatusHandler;
         private EventHandler<OnOptionChainSetOptionPriceEventArgs> optionPriceHandler;
 
         private readonly ThreadSafeObject<Tuple<Underlying, OptionChain, bool>> chainState = new ThreadSafeObject<Tuple<Underlying, OptionChain, bool>>();

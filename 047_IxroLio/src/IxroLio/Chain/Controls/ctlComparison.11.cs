@@ -3,7 +3,6 @@ namespace IxroLio.Chain.Controls
     using galdaLio;
     using galdaLio.Strategies;
     using beeUI;
-    using beeUI.EventArgs;
     using DataFeed;
     using DevComponents.DotNetBar;
     using DevComponents.DotNetBar.SuperGrid;

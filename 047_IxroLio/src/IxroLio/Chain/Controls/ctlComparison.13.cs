@@ -13,10 +13,6 @@ using IxroLio.Chain.Forms;
 using IxroLio.UI.Forms.Chain;
 using elbeRen;
 using DataFeed;
-using DataFeed.Extensions;
-using Extensions.Utils;
-using IxroLio.Payoffs.Models;
-using beeUtilities;
 using static IxroLio.Chain.Forms.FrmSelectChainViewMode;
 
 namespace IxroLio.Chain.Controls

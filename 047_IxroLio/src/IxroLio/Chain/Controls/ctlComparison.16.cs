@@ -270,7 +270,6 @@ namespace IxroLio.Chain.Controls
 
 		private sealed class ChainDownloadContext
 		{
-			public ctlComparison Owner;
 
 			public Underlying Underlying;
 
@@ -315,7 +314,6 @@ namespace IxroLio.Chain.Controls
 
 		private sealed class CustomFilterExpiriesHandler
 		{
-			public ctlComparison Owner;
 
 			public FrmCustomFilterExpiries ExpiriesForm;
 
@@ -345,7 +343,6 @@ namespace IxroLio.Chain.Controls
 
 		private sealed partial class CustomFilterStrikesContext
 		{
-			public ctlComparison Owner;
 
 			public frmCustomFilterStrikes Form;
 		}

@@ -8,10 +8,8 @@ namespace IxroLio.Chain.Controls
 {
     public partial class ctlComparison : AbstractPartControl
     {
-        private sealed class CustomFilterStrikesContext
+        private sealed partial class CustomFilterStrikesContext
         {
-            public ctlComparison Owner;
-            public frmCustomFilterStrikes Form;
 
             internal void ApplyCustomFilterStrikes(object sender, EventArgs e)
             {
@@ -41,7 +39,6 @@ namespace IxroLio.Chain.Controls
 
         private sealed class DetachChainCapture
         {
-            public ctlComparison Owner;
             public FrmExtendedChain DetachedChain2;
 
             internal void CaptureDetachedChain()

@@ -12,7 +12,6 @@ using galdaLio.Underlyings;
 using IxroLio.Chain.Forms;
 using IxroLio.UI.Controls.Parts;
 using IxroLio.Payoff.Controls;
-using IxroLio.Workflow;
 using IxroLio.UI;
 
 namespace IxroLio.Chain.Controls

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
 using IxroLio.Payoff;
-using IxroLio.Chain.Classes;
 using DevComponents.Instrumentation;
 using System.Collections.Concurrent;
 using IxroLio.Chain.Forms;
@@ -11,18 +10,9 @@ using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar;
 using calneVo;
 using System.Drawing.Drawing2D;
-using IxroLio.Payoff.BetweenTheBells;
-using IxroLio.Payoff.BetweenTheBells.Tools;
-using IxroLio.Workflow.Core.Quik.QuikEngine;
-using IxroLio.Chain.Forms.BrokerChains;
-using beeBaseItems.NewStuff;
 using beeUI;
 using DevComponents.DotNetBar.Layout;
-using IxroLio.Slice3D;
 using ProgressBar = System.Windows.Forms.ProgressBar;
-using IxroLio.Workflow.Core.IBapi.IBapiEngine;
-using IxroLio.Workflow.Core.OrderingService;
-using IxroLio.Workflow.Core.BrokerFactory;
 
 namespace IxroLio.Chain.Controls
 {

@@ -15,7 +15,6 @@ using IxroLio.Chain.Resources;
 using IxroLio.Payoff.Controls;
 using IxroLio.UI;
 using IxroLio.UI.Controls.Parts;
-using IxroLio.Workflow.Core.Stages.StrategyEvolution;
 
 using OptionChainGrid;
 
@@ -25,7 +24,6 @@ using galdaLio;
 using galdaLio.Strategies;
 using galdaLio.Trades;
 using galdaLio.Underlyings;
-using galdaLio.Strategies.Ranges;
 using beeTheoreticals;
 
 namespace IxroLio.Chain.Controls

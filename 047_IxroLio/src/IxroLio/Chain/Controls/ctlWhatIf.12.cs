@@ -4,19 +4,14 @@ using System.Windows.Forms;
 using zalneBex;
 using beeUI;
 using galdaLio;
-using galdaLio.AccountsPortfolios;
 using DataFeed;
-using beeHistoricalData;
 
 using IxroLio.Chain.Resources;
 using galdaLio.Underlyings;
-using galdaLio.Instrument_Selector;
 using galdaLio.Options;
 using galdaLio.Trades;
 using galdaLio.Strategies;
 using IxroLio.Chain.Forms;
-using galdaLio.Instruments;
-using galdaLio.Exceptions;
 
 namespace IxroLio.Chain.Controls
 {

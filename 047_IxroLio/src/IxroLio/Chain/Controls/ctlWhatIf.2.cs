@@ -14,12 +14,8 @@ using zalneBex;
 using galdaLio;
 using galdaLio.Strategies;
 using galdaLio.Options;
-using galdaLio.PricingVolatility;
 
 using elbeRen;
-using elbeRen.Exp;
-using elbeRen.Strategies;
-using elbeRen.Binomial;
 
 using IxroLio.UI;
 using IxroLio.UI.Controls.Parts;

@@ -14,7 +14,6 @@ using DataFeed;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar.SuperGrid;
 using IxroLio.UI;
-using IxroLio.Workflow.Core;
 using IxroLio.Chain.Controls;
 using OptionChainGrid;
 

@@ -24,6 +24,7 @@ using IxroLio.Chain.Forms;
 using MathNet.Numerics;
 using MathNet.Numerics.LinearRegression;
 using OptionChainGrid;
+using Control = System.Windows.Forms.Control;
 
 namespace IxroLio.Chain.Controls
 {

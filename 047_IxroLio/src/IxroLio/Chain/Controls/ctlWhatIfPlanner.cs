@@ -4,14 +4,9 @@ using System.Windows.Forms;
 using System.Drawing;
 using beeUI;
 
-using beeOption;
 using DevComponents.DotNetBar.SuperGrid.Style;
-using IxroLio.Chain.TrackVolatility;
 using IxroLio.Chain.Resources;
-using IxroLio.Chain.LiveAdvisor;
 using IxroLio.Chain.Forms;
-using IxroLio.Workflow.Core;
-using Beltefen.ThirdParty;
 using System.Runtime.CompilerServices;
 
 namespace IxroLio.Chain.Controls

@@ -14,7 +14,7 @@ namespace IxroLio.GammaExposure.Classes
     /// Gamma exposure at one price level, split into call and put sides; no range or sign is
     /// enforced on either side.
     /// </summary>
-    public class GammaExposureData
+    public partial class GammaExposureData
     {
         public double Call
         {
@@ -55,49 +55,5 @@ namespace IxroLio.GammaExposure.Classes
         private double call;
 
         private double put;
-
-        /// <summary>
-        /// Shared state of the exposure chart view, kept as plain fields with no synchronization of
-        /// its own.
-        /// </summary>
-        internal sealed class FormControls
-        {
-            internal EventHandler OnLoadHandler;
-            internal EventHandler OnClickHandler;
-            internal EventHandler OnCloseHandler;
-            internal EventHandler OnResizeHandler;
-            internal Color BackgroundColor;
-            internal int SelectedIndex;
-            internal Control HostControl;
-            internal DateTime LastUpdate;
-            internal string StatusText;
-            /// <summary>
-            /// Lets other threads block until the view signals it is ready.
-            /// </summary>
-            internal ManualResetEvent ReadyEvent;
-            internal StripLine ThresholdLine;
-            internal Func<double, string> LabelFormatter;
-            /// <summary>
-            /// Data reached from several threads goes through this wrapper, while Data holds a
-            /// separate reference.
-            /// </summary>
-            internal ThreadSafeObject<SyntheticGexData> SharedData;
-            internal SyntheticGexData Data;
-            internal NHRangeSlider StrikeSlider;
-            internal ToolStripMenuItem ExportMenuItem;
-            internal ToolStripMenuItem RefreshMenuItem;
-            internal ToolStripSeparator MenuSeparator;
-            internal ToolStripMenuItem SettingsMenuItem;
-            internal Chart ExposureChart;
-            internal PanelEx ChartPanel;
-            internal Label TitleLabel;
-            internal Label NetLabel;
-            internal Label SummaryLabel;
-            internal ToolStripMenuItem CopyMenuItem;
-            internal ToolStripMenuItem SaveMenuItem;
-            internal ToolStripMenuItem PrintMenuItem;
-            internal Label CallLabel;
-            internal Label PutLabel;
-        }
     }
 }

@@ -5,7 +5,6 @@ using System.Runtime.CompilerServices;
 
 using zalneBex;
 using galdaLio.Underlyings;
-using galdaLio.Structures;
 using DataFeed;
 
 namespace IxroLio.GammaExposure.Classes

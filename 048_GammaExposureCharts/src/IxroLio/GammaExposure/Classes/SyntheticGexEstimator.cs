@@ -7,7 +7,7 @@ namespace IxroLio.GammaExposure.Classes
     /// <summary>
     /// Estimates total dealer gamma exposure from underlying bar series.
     /// </summary>
-    public static class SyntheticGexEstimator
+    public static partial class SyntheticGexEstimator
     {
         /// <summary>
         /// Returns one value per bar of <paramref name="series"/>; bars without enough
@@ -31,14 +31,14 @@ namespace IxroLio.GammaExposure.Classes
 
             for (int i = 0; i < series.Count; i++)
             {
-                DataFeed.BarInterface bar = series[i];
+                DataFeed.BarInterface bar = series.GetItem(i);
                 if (bar == null)
                     continue;
 
                 // Bars after the reference date are not estimated; the reference bar takes the known exposure.
                 if (gexDateTime != DateTime.MinValue)
                 {
-                    if (bar.dtOpen.Date == gexDateTime.Date)
+                    if (bar.Date.Date == gexDateTime.Date)
                     {
                         // The reference bar stores only the sign; the final scaling by the
                         // magnitude turns it into totalGex itself. For example, totalGex = -3e9
@@ -47,11 +47,11 @@ namespace IxroLio.GammaExposure.Classes
                         break;
                     }
 
-                    if (bar.dtOpen.Date > gexDateTime.Date)
+                    if (bar.Date.Date > gexDateTime.Date)
                         break;
                 }
 
-                double volume = bar.volume;
+                double volume = bar.Volume;
                 // Volume below 1 or not finite is floored to 1, giving a weight of log(2) ≈ 0.693,
                 // so the log never sees zero or negative input.
                 if (double.IsNaN(volume) || double.IsInfinity(volume) || Math.Abs(volume) < 1)

@@ -91,32 +91,5 @@ namespace IxroLio.GammaExposure.Views
                 return ResourceExpiry.ApplyMathOperation(value - ReferenceValue, 52, 14);
             }
         }
-
-        internal sealed class ViewControls
-        {
-            internal Color PositiveColor;
-            internal Color NegativeColor;
-            internal System.Threading.Timer RefreshTimer;
-            internal int Offset;
-            internal bool IsLoading;
-            internal StripLine ZeroLine;
-            internal int Index;
-            internal System.Windows.Forms.Timer UiTimer;
-            internal EventHandler StrikesClicked;
-            internal EventHandler ExpiriesClicked;
-            internal EventHandler HistoryClicked;
-            internal ToolStripMenuItem StrikesMenuItem;
-            internal ContextMenuStrip ViewContextMenu;
-            internal ToolStripMenuItem SignalsMenuItem;
-            internal PanelEx ChartPanel;
-            internal beeTableLayoutPanel LayoutPanel;
-            internal Label TitleLabel;
-            internal Label StatusLabel;
-            internal NHRangeSlider StrikeRangeSlider;
-
-            internal ViewControls()
-            {
-            }
-        }
     }
 }

@@ -6,13 +6,11 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar.Metro;
 using galdaLio.Strategies;
 using zalneBex;
-using galdaLio.Data.Collector;
 using IxroLio.UI.Controls;
 using IxroLio.UI.Forms.Portfolio;
 using IxroLio.UI;
 using IxroLio.OpenInterest.Views;
 using IxroLio.GammaExposure.Views;
-using IxroLio.Tools.Styles;
 
 
 namespace IxroLio.Payoff.Controls

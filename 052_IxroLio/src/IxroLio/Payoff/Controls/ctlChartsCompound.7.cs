@@ -88,7 +88,7 @@ namespace IxroLio.Payoff.Controls
         }
 
         internal static bool GetWhatIfFlag<T0>(T0 settings, char key1, int key2)
-            where T0 : StrategySettings
+            where T0 : galdaLio.Strategies.StrategySettings
         {
             return settings.WHATIF;
         }

@@ -8,14 +8,11 @@ namespace IxroLio.Payoff.Controls;
 
 public partial class ctlCombinedPayoff : IxroLio.UI.AbstractPartControl
 {
-	private System.Drawing.Color ChartHelpers;
 
 	/// <summary>
 	/// Static, so one flag is shared by every instance of the control rather than held per chart.
 	/// </summary>
-	private static readonly ThreadSafeBool calculatingFlag;
 
-	private static readonly ConcurrentDictionary<ctlCombinedPayoff, int> activeInstances;
 
 	static ctlCombinedPayoff()
 	{

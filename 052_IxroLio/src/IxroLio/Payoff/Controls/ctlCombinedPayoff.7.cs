@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using System.Collections.Concurrent;
 using calneVo;
-using beeHistoricalData;
 using galdaLio;
 using galdaLio.Portfolio;
 using DataFeed;

@@ -14,17 +14,6 @@ namespace IxroLio.Payoff.Controls
 {
 public partial class ctlComparisonPayoff : AbstractPartControl
 {
-    private List<StrategyContext> strategyContexts;
-    private readonly Series primarySeries;
-    private readonly Series secondarySeries;
-    private bool excursionEnabled;
-    private readonly CrossHairHelper crossHairHelper;
-    private System.Threading.AutoResetEvent redrawSignal2;
-    private System.Windows.Forms.Label statusLabel;
-    private ComboBoxEx expiryComboBox;
-    private System.Windows.Forms.Panel chartPanel;
-    private System.Windows.Forms.Panel chartPanel2;
-    private ctlPayoffTemplateGammaExposure.ChartControls exposure;
 
     protected override void INT_Redraw()
     {

@@ -1,22 +1,14 @@
 #define TRACE
 
 using calneVo;
-using beeControls;
-using beeDevelop.cs;
-using beeExit.Tools;
 using zalneBex;
 using galdaLio;
 using galdaLio.Strategies;
 using beeUI;
 using DataFeed;
-using DataFeed.Expiries;
-using DataFeed.Greek.Equity;
-using DataFeed.Symbols;
-using DataFeed.TWS.Groups;
 using DevComponents.DotNetBar.Controls;
 using IxroLio.Payoff.Forms;
 using IxroLio.UI;
-using Nevron.Nov.Chart;
 using SymbolManagerConnector;
 using System;
 using System.Collections.Generic;

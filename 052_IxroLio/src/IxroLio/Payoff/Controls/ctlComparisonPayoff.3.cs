@@ -9,7 +9,6 @@ using DataFeed;
 using galdaLio.Strategies;
 using beeUI;
 using IxroLio.Payoff.Resources;
-using IxroLio.Tools.Data;
 using zalneBex;
 using System.Diagnostics;
 using IxroLio.Payoff.Forms;

@@ -6,23 +6,15 @@ using System.Windows.Forms;
 using System.Data;
 using galdaLio;
 using galdaLio.Strategies;
-using galdaLio.Tools;
 using zalneBex;
 using IxroLio.Payoff.Resources;
 using Security = galdaLio.Security;
 using IxroLio.Payoff.Forms;
-using IxroLio.Tools.Tools;
 using System.Drawing;
-using beeHistoricalData;
-using beeUI.Symbols;
 using static System.Linq.Queryable;
 using System.Windows.Forms.DataVisualization.Charting;
 using calneVo;
-using EasyScript;
-using IxroLio.GammaExposure.Controls;
 using beeUI;
-using IxroLio.OpenInterest.Controls;
-using IxroLio.OpenInterest;
 
 namespace IxroLio.Payoff.Controls
 {

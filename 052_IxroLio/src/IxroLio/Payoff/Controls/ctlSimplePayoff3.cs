@@ -76,7 +76,6 @@ namespace IxroLio.Payoff.Controls
         private Label footerLabel;
         private Label titleLabel2;
         private ToolTip toolTip;
-        private global::Support.PayoffSettingsControl.ChartState chartView;
 
         [DllImport("user32.dll", EntryPoint = "GetFocus")]
         private static extern IntPtr GetFocus();

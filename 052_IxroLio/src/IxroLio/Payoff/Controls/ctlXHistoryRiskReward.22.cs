@@ -15,11 +15,6 @@ namespace IxroLio.Payoff.Controls
         private readonly ThreadSafeObject<ChartState> sharedState = new ThreadSafeObject<ChartState>();
 
         //Variables
-        private RiskRewardCache chartState;
-        private bool isLoaded;
-        private double lastValue;
-        private PanelEx infoPanel;
-        private ColorSettingsControl.FormState chartContext;
 
     }
 }

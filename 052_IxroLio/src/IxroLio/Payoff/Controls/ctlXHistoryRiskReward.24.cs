@@ -19,10 +19,5 @@ namespace IxroLio.Payoff.Controls
         /// Chart data reached from more than one thread goes through this wrapper, so reads and
         /// writes should use it rather than hold the inner state directly.
         /// </summary>
-        private readonly ThreadSafeObject<ChartState> sharedState;
-        private RiskRewardCache chartState;
-        private bool isLoaded;
-        private DevComponents.DotNetBar.PanelEx infoPanel;
-        private Support.ColorSettingsControl.FormState chartContext;
     }
 }

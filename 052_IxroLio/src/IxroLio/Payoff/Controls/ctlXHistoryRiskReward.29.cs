@@ -15,10 +15,8 @@ namespace IxroLio.Payoff.Controls
         /// Predicate that keeps a chart point only when its first Y value lies in the closed range
         /// from MinY to Lower.
         /// </summary>
-        private sealed class PointFilter
+        private sealed partial class PointFilter
         {
-            public double MinY;
-            public double Lower;
 
             internal bool IsWithinRange(DataPoint point)
             {

@@ -24,8 +24,6 @@ namespace IxroLio.Payoff.Controls
     {
         #region Windows API
 
-        [DllImport("user32.dll", CharSet = CharSet.Auto, ExactSpelling = true)]
-        private static extern IntPtr GetFocus();
 
         #endregion Windows API
 

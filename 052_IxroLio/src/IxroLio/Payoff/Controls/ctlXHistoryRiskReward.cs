@@ -7,7 +7,6 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using calneVo;
-using beeHistoricalData;
 using galdaLio.Strategies;
 using galdaLio.Underlyings;
 using beeUI;
@@ -25,7 +24,6 @@ namespace IxroLio.Payoff.Controls
 {
 	public partial class ctlXHistoryRiskReward : AbstractPartControl
 	{
-		private readonly ThreadSafeObject<ChartState> sharedState;
 
 		protected Control m_lastFocusedControl;
 

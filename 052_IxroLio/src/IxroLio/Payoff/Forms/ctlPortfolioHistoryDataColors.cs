@@ -5,7 +5,7 @@ using DevComponents.DotNetBar;
 
 namespace IxroLio.Payoff.Forms;
 
-public partial class ctlPortfolioHistoryDataColors : UserControl, Support.IPortfolioSettingsView
+public partial class ctlPortfolioHistoryDataColors : UserControl, ColorSettingsPanels.IPortfolioViewSettings
 {
     private Label captionLabel;
     private Label colorsLabelTwo;

@@ -6,7 +6,7 @@ namespace IxroLio.Payoff.Resources
     /// <summary>
     /// Holds no members; it only shares the control's name in the resources namespace.
     /// </summary>
-    internal static class ctlSimplePayoff
+    internal static partial class ctlSimplePayoff
     {
     }
 }

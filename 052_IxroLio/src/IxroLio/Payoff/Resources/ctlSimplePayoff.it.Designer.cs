@@ -134,15 +134,15 @@ namespace IxroLio.Payoff.Resources {
             return flag.Set(value);
         }
         
-        internal static global::DataFeed.BarSerie GetHistoricalBarSeries<T0>(T0 underlying, int key1, int key2) where T0 : global::galdaLio.Underlying {
+        internal static global::DataFeed.BarSerie GetHistoricalBarSeries<T0>(T0 underlying, int key1, int key2) where T0 : global::galdaLio.Underlyings.Underlying {
             return (global::DataFeed.BarSerie)underlying.HistoricalData;
         }
         
-        internal static global::galdaLio.GammaScalpingCall GetCall<T0>(T0 scalping, char key1, int key2) where T0 : global::galdaLio.GammaScalping {
-            return (global::galdaLio.GammaScalpingCall)scalping.Call;
+        internal static global::galdaLio.Strategies.GammaScalpingCall GetCall<T0>(T0 scalping, char key1, int key2) where T0 : global::galdaLio.GammaScalping {
+            return (global::galdaLio.Strategies.GammaScalpingCall)scalping.Call;
         }
         
-        internal static double[] GetLevels<T0>(T0 series, char key1, short key2) where T0 : global::galdaLio.GammaScalpingSeries {
+        internal static double[] GetLevels<T0>(T0 series, char key1, short key2) where T0 : global::galdaLio.Strategies.GammaScalpingSeries {
             return series.Levels as double[];
         }
         
@@ -186,7 +186,7 @@ namespace IxroLio.Payoff.Resources {
             style.CornerDiameter = diameter;
         }
         
-        internal static int GetStddevDays<T0>(T0 template, short key1, char key2) where T0 : global::galdaLio.PayoffChartTemplate {
+        internal static int GetStddevDays<T0>(T0 template, short key1, char key2) where T0 : global::galdaLio.Strategies.PayoffChartTemplate {
             return template.StddevDays;
         }
         

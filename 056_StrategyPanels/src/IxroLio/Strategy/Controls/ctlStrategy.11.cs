@@ -7,7 +7,6 @@ using zalneBex;
 using elbeRen;
 using galdaLio;
 using galdaLio.Strategies;
-using galdaLio.Strategies.StrategiesManagement;
 using galdaLio.Underlyings;
 using DevComponents.DotNetBar;
 using IxroLio.UI;

@@ -3,7 +3,6 @@ using zalneBex;
 using galdaLio;
 using galdaLio.Options;
 using galdaLio.Strategies;
-using galdaLio.Strategies.StrategiesManagement;
 using galdaLio.Trades;
 using galdaLio.Underlyings;
 using DataFeed;

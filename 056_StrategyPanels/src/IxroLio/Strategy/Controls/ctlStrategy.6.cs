@@ -7,7 +7,6 @@ using galdaLio.Underlyings;
 using beeUI;
 using DataFeed;
 using IxroLio.Chain.Controls;
-using IxroLio.GammaScalping.Views;
 using IxroLio.Strategy.Controls.Views;
 using IxroLio.Tools;
 using IxroLio.UI;

@@ -11,7 +11,6 @@ using IxroLio.Tools;
 using IxroLio.Strategy.Forms.Strategy;
 using IxroLio.Volatility.Controls;
 using IxroLio.Workflow.Designer;
-using IxroLio.GammaScalping.Views;
 using IxroLio.Hedging.Views;
 
 using StrategyPanels;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using IxroLio.Chain.Controls;
 using IxroLio.Chain.Forms;
-using IxroLio.GammaScalping.Views;
 using IxroLio.Hedging.Views;
 using IxroLio.Strategy.Forms.Settings;
 using IxroLio.Tools;

@@ -8,7 +8,7 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
     /// absent; every Write here pairs with the Read of the same type, and the two must stay in step
     /// or every later field in the stream is misread.
     /// </summary>
-    public static class SerializationSupport
+    public static partial class SerializationSupport
     {
         internal static void WriteSymbolDefinition(this BinaryWriter writer, SymbolDefinition value, bool withOptionsChain = false)
         {

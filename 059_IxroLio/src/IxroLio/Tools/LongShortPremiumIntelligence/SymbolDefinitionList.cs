@@ -7,7 +7,7 @@ using IxroLio;
 
 namespace IxroLio.Tools.LongShortPremiumIntelligence
 {
-    public class SymbolDefinitionList
+    public partial class SymbolDefinitionList
     {
         private const int FileSignature = 565104629;
         private const int FileVersion = 1;

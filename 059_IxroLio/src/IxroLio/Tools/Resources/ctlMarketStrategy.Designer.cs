@@ -10,7 +10,7 @@ namespace IxroLio.Tools.Resources
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal sealed class ctlMarketStrategy {
+    internal sealed partial class ctlMarketStrategy {
         
         private static global::System.Resources.ResourceManager resourceMan;
         
@@ -81,19 +81,6 @@ namespace IxroLio.Tools.Resources
         
         internal static string GetLabelText() {
             return ResourceManager.GetString(global::IxroLio.Tools.LongShortPremiumIntelligence.SymbolDefinitionList.DecodeString(0, null, 235148623), resourceCulture);
-        }
-        
-        internal sealed class StrategyInputs {
-            internal global::IxroLio.Tools.OptionSeriesLinks SeriesLinks;
-            internal global::DataFeed.OptionChainTradingClassExpirySelection ExpirySelection;
-            internal global::galdaLio.Strategies.StrategyContext StrategyContext;
-            internal global::IxroLio.Tools.SkewnessStatus Skewness;
-            internal double Amount;
-            internal StrikeDirection Direction;
-            internal StrikeDirection SecondaryDirection;
-            
-            internal StrategyInputs() {
-            }
         }
     }
 }

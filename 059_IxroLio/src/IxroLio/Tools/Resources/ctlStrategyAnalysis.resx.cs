@@ -20,7 +20,7 @@ namespace IxroLio.Tools.Resources {
     // Per aggiungere o rimuovere un membro, modificare il file con estensione ResX ed eseguire nuovamente ResGen
     // con l'opzione /str oppure ricompilare il progetto VS.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class ctlStrategyEvaluator {
+    internal sealed partial class ctlStrategyEvaluator {
         
         private static global::System.Resources.ResourceManager resourceMan;
         
@@ -162,12 +162,6 @@ namespace IxroLio.Tools.Resources {
         }
         
         [global::System.Security.SecuritySafeCritical]
-        internal static double CalculateNetPrice<T0, T1>(T1 underlying, global::System.DateTime firstDate, T0 text, global::System.DateTime secondDate, double value, int code1, short code2) where T0 : class where T1 : global::galdaLio.Underlyings.Underlying {
-            // The text argument is cast to string through object. Anything other than a string or
-            // null throws InvalidCastException here, before GetNetPrice runs. The dates and value
-            // go to the underlying unchanged.
-            return underlying.GetNetPrice(firstDate, (string)(object)text, secondDate, value);
-        }
         
         [global::System.Security.SecuritySafeCritical]
         internal static int GetDataLength<T0>(T0 field, short code1, short code2) where T0 : global::PrinoTec.EasyScript.TaSdkField {

@@ -15,7 +15,7 @@ using zalneBex;
 
 namespace IxroLio.UI.Controls
 {
-    public sealed partial class CtlChainPreview : IxroLio.UI.Controls.AbstractPartControl
+    public sealed partial class CtlChainPreview : IxroLio.UI.AbstractPartControl
     {
         /// <summary>
         /// Rebuilds the whole chain preview: one expanded row per selected expiry, with a child row

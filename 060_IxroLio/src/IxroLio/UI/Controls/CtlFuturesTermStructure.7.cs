@@ -33,14 +33,6 @@ namespace IxroLio.UI.Controls
         }
 
         [System.Security.SecuritySafeCritical]
-        internal static bool EvaluateControlState<T0>(T0 d, short e, short m) where T0 : Control
-        {
-            // Returns the result of Focus(), which is false when the control cannot receive focus,
-            // for example when it is hidden or disabled.
-            return d.Focus();
-        }
-
-        [System.Security.SecuritySafeCritical]
         internal static void SetDateTimePickerFormat<T0>(T0 d, DateTimePickerFormat e, short m, char t) where T0 : DateTimePicker
         {
             d.Format = e;

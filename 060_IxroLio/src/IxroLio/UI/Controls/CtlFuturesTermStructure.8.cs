@@ -7,7 +7,6 @@ using DataFeed;
 using System.Drawing.Imaging;
 using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar.SuperGrid.Style;
-using RenlaVel;
 using beeUI.Controls;
 using App.OptionStrategyEditors;
 

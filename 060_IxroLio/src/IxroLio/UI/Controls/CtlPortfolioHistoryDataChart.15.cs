@@ -9,14 +9,10 @@ using DataFeed;
 using galdaLio.Portfolio;
 using galdaLio.Strategies;
 using calneVo;
-using BetterMessageDialog;
 using galdaLio;
 
 using Console = BetterConsole.BetterConsole;
-using beeTheoreticals.Strategies.Meissner;
 using elbeRen;
-using beeStrategies.Volatilities;
-using beeStrategies.Volatilities.VolatilitySurface;
 using static System.StringComparer;
 
 namespace IxroLio.UI.Controls

@@ -12,7 +12,6 @@ using galdaLio.Portfolio;
 using IxroLio.UI.Controls;
 using IxroLio.UI.Controls.Parts;
 using IxroLio.UI.Forms.Portfolio;
-using IxroLio.UI.Properties;
 using App.OptionStrategyEditors;
 
 namespace IxroLio.UI.Controls {

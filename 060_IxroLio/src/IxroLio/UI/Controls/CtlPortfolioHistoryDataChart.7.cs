@@ -4,21 +4,11 @@ using zalneBex;
 using galdaLio;
 using galdaLio.Portfolio;
 using galdaLio.Strategies;
-using IxroLio.Business;
 using IxroLio.Classes;
-using IxroLio.UI.Business;
-using IxroLio.UI.Classes;
 using IxroLio.UI.Forms;
 using IxroLio.UI.Resources;
-using IxroLio.UI.Settings;
-using IxroLioUI.Classes;
 using Nevron.GraphicsCore;
 using System.Windows.Forms.DataVisualization.Charting;
-using beeLiteUI.Controls.DataGrids;
-using IxroLio.RiskNavigator.Descriptions;
-using IxroLio.UI.Classes.Implementation;
-using IxroLio.UI.Controls.Dialogs;
-using IxroLio.UI.Controls.Forms;
 
 namespace IxroLio.UI.Controls
 {

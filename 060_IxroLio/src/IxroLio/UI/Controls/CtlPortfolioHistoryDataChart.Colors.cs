@@ -1,10 +1,22 @@
 using System.Drawing;
+using System.Windows.Forms;
 using calneVo;
 
 namespace IxroLio.UI.Controls
 {
+    // DecodeString: the string table it reads is not in the source, so it returns no text.
     public sealed partial class CtlPortfolioHistoryDataChart
     {
+        internal static string DecodeString(int id, int key1, int key2, int key3)
+        {
+            return "";
+        }
+
+        internal static int GetMessageId(ref Message m, int key1, char key2)
+        {
+            return m.Msg;
+        }
+
         internal static Color PickSeriesColor(char first, int second)
         {
             // Only first XOR second in 15..17 yields a color; anything else returns
@@ -31,6 +43,11 @@ namespace IxroLio.UI.Controls
             {
                 return UserFolders.AppData;
             }
+        }
+
+        // Key types the string decoders are called with.
+        internal sealed class ChartSelectors
+        {
         }
     }
 }

@@ -5,7 +5,6 @@ using Nevron.GraphicsCore;
 using galdaLio.Strategies;
 using galdaLio.Options;
 using galdaLio;
-using IxroLio.UI.Diagram.DataSources;
 using System.Collections.Concurrent;
 using IxroLio.UI.Controls.Parts;
 using System.Windows.Forms;

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using App.OptionStrategyEditors;
-using beeGlobal;
 using IxroLio.UI.Forms.Portfolio;
 using IxroLio.UI.Forms.Securities;
 

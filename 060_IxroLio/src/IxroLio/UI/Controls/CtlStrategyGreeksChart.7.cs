@@ -1,4 +1,3 @@
-using IxroLio.UI.Common;
 using System;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
@@ -9,35 +8,24 @@ using beeUI;
 using DevComponents.DotNetBar.SuperGrid;
 using renlaVel;
 using IxroLio.UI.Controls;
-using IxroLio.UI.Controls.Models;
 using DevComponents.DotNetBar.SuperGrid.Style;
 using DataFeed;
-using IxroLio.UI.Data.Parameters;
-using Module;
-using beeGlobals;
 using SymbolManagerConnector2;
 using DevComponents.DotNetBar.SuperGrid.Cells;
-using IxroLio.UI.Forms.Strategies;
 using DevComponents.Editors;
-using IxroLio.UI.Utility;
-using IxroLio.UI.Data.Common.Grid;
 using DevComponents.DotNetBar.SuperGrid.Tree;
-using IxroLio.UI.Forms.MarketMaking;
 using IxroLio.UI.Forms;
-using IxroLio.Common.Parameters;
-using IxroLio.UI.Forms.Charts;
 using zalneBex;
 using System.Drawing;
 using Drawing = System.Drawing;
 using System.Drawing.Printing;
 using System.Data.OleDb;
 using DevComponents.DotNetBar;
-using DataFeed.Finam;
 using IxroLio.UI.Forms.Securities;
 
 namespace IxroLio.UI.Controls
 {
-    public partial class CtlStrategyGreeksChart : Module.AbstractPartControl
+    public partial class CtlStrategyGreeksChart : AbstractPartControl
     {
         /// <summary>
         /// The key arguments in these helpers are not read unless a switch below uses them; callers

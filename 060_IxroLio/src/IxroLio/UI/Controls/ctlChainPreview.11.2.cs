@@ -11,6 +11,8 @@ using DataFeed;
 using DevComponents.DotNetBar.SuperGrid;
 using IxroLio.UI.Controls.Parts;
 using IxroLio.UI.Forms.Chain;
+using galdaLio.Options;
+using galdaLio.Underlyings;
 
 namespace IxroLio.UI.Controls
 {

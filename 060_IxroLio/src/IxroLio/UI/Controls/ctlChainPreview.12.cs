@@ -10,6 +10,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using galdaLio.Strategies;
+using galdaLio.Underlyings;
 
 namespace IxroLio.UI.Controls
 {
@@ -140,7 +142,7 @@ namespace IxroLio.UI.Controls
 			if (columnInfo.eventOnAddOption == null) return false;
 			var option = GlobalEvents.ResolveActiveOptionInstanceFromUnderlying(strategy, selectedUnderlying, element.Symbol?.TradingClass, element.Series, element.Strike, element.Expiry);
 			// Only a resolved Option of type NA blocks the event. Any other result passes.
-			if (option is galdaLio.Option options && options.Type == OptionType.NA)  return false;
+			if (option is galdaLio.Options.Option options && options.Type == OptionType.NA)  return false;
 			// The sender is the chain element, not this control.
 			columnInfo.eventOnAddOption.Invoke(element, EventArgs.Empty);
 			return true;

@@ -22,7 +22,7 @@ namespace IxroLio.UI.Controls
             DevComponents.DotNetBar.SuperGrid.GridRow strikeRow;
             DevComponents.DotNetBar.SuperGrid.GridCell expiryCell;
             System.Collections.Generic.List<double> strikes;
-            System.Collections.Generic.List<galdaLio.Option> optionsForExpiry;
+            System.Collections.Generic.List<galdaLio.Options.Option> optionsForExpiry;
             int iCol;
 
             // The call and put found in the chain for the current strike
@@ -66,7 +66,7 @@ namespace IxroLio.UI.Controls
                     return;
                 }
 
-                if (!IxroLio.UI.Forms.Securities.frmSetSettlement.ႰႨ<galdaLio.Underlying>(context.Underlying, 457, 'Ǒ'))
+                if (!IxroLio.UI.Forms.Securities.frmSetSettlement.ႰႨ<galdaLio.Underlyings.Underlying>(context.Underlying, 457, 'Ǒ'))
                 {
                     superGrid.PrimaryGrid.NoRowsText = IxroLio.UI.Resources.frmSelectOptions.Ⴅ(null, 5, typeof(App.OptionInfo.AxisHelpers), 452560375);
                     m_fullRedrawRequired = true;
@@ -91,7 +91,7 @@ namespace IxroLio.UI.Controls
                     return;
                 }
 
-                lastUpdated = App.OptionInfo.StrategyContexts.ႷႰ<galdaLio.StrategyContext>(strategy, 254, '«');
+                lastUpdated = App.OptionInfo.StrategyContexts.ႷႰ<galdaLio.Strategies.StrategyContext>(strategy, 254, '«');
                 underlyingValue = IxroLio.UI.Resources.ctlStrategyHistoricalGreeksComposition.ႰႳ<galdaLio.Security>(context.Underlying, 238, 138);
 
                 // Price the whole chain in parallel before the rows are built
@@ -176,9 +176,9 @@ namespace IxroLio.UI.Controls
                     {
                         optionsForExpiry = strategy.Options.Where(matcher.MatchesExpiry).ToList();
 
-                        foreach (galdaLio.Option eachOption in optionsForExpiry)
+                        foreach (galdaLio.Options.Option eachOption in optionsForExpiry)
                         {
-                            if (eachOption is galdaLio.Option)
+                            if (eachOption is galdaLio.Options.Option)
                             {
                                 if (strikes.Contains(eachOption.Strike) == false)
                                 {

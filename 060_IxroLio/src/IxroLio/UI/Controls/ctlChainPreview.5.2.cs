@@ -11,6 +11,8 @@ using DevComponents.DotNetBar.SuperGrid;
 using IxroLio.UI.Controls.Parts;
 using DataFeed;
 using App.OptionInfo;
+using galdaLio.Strategies;
+using galdaLio.Underlyings;
 
 namespace IxroLio.UI.Controls
 {

@@ -5,6 +5,8 @@ using System;
 using System.Drawing;
 using DataFeed;
 using App.OptionInfo;
+using galdaLio.Underlyings;
+using galdaLio.Options;
 
 namespace IxroLio.UI.Controls
 {

@@ -14,6 +14,8 @@ using TextBox = System.Windows.Forms.TextBox;
 using IxroLio.UI.Forms.Chain;
 using IxroLio.UI.Resources;
 using beeBook;
+using galdaLio.Options;
+using galdaLio.Underlyings;
 
 namespace IxroLio.UI.Controls
 {

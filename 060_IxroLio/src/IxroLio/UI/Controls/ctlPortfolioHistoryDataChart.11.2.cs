@@ -1,6 +1,5 @@
 using galdaLio;
 using IxroLio.UI.Forms.Portfolio;
-using IxroLio.UI.Utils;
 using System;
 using System.Collections.Concurrent;
 using System.ComponentModel;

@@ -8,6 +8,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 using DevComponents.DotNetBar.SuperGrid.Style;
 
 using galdaLio;
+using galdaLio.Portfolio;
 
 namespace IxroLio.UI.Controls
 {

@@ -11,6 +11,8 @@ using beeUI;
 using DataFeed;
 using Nevron.UI.WinForm.Controls;
 using App.OptionInfo;
+using galdaLio.Portfolio;
+using galdaLio.Strategies;
 
 namespace IxroLio.UI.Controls
 {

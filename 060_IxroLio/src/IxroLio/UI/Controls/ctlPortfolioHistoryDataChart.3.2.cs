@@ -10,6 +10,7 @@ using System.Collections.Concurrent;
 using System.Windows.Forms;
 using IxroLio.UI.Controls.Parts;
 using System.Windows.Forms.DataVisualization.Charting;
+using galdaLio.Portfolio;
 
 #endregion
 

@@ -10,6 +10,7 @@ using galdaLio;
 using PrinoTec.EasyScript;
 using DataFeed;
 using App.OptionInfo;
+using galdaLio.Portfolio;
 
 namespace IxroLio.UI.Controls {
     public partial class ctlPortfolioHistoryDataChart : AbstractPartControl {

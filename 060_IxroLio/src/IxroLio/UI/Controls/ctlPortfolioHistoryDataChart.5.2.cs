@@ -10,13 +10,12 @@ using DataFeed;
 using IxroLio.UI.Forms.Chain;
 using IxroLio.UI.Forms.Security_Editors;
 using IxroLio.UI.Forms.Securities;
-using Utils.Calendar;
 
 namespace IxroLio.UI.Controls
 {
 	public partial class ctlPortfolioHistoryDataChart : AbstractPartControl
 	{
-		private galdaLio.PortfolioData portfolioData;
+		private galdaLio.Portfolio.PortfolioData portfolioData;
 		private PeriodicityPair periodicity;
 		private string caption;
 		private Series primarySeries;

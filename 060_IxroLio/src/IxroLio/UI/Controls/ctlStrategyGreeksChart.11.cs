@@ -43,7 +43,7 @@ namespace IxroLio.UI.Controls
 			set { SetChartType(value); }
 		}
 
-		public override galdaLio.StrategyContext Strategy
+		public override galdaLio.Strategies.StrategyContext Strategy
 		{
 			get
 			{

@@ -1,6 +1,5 @@
 using galdaLio;
 using DevComponents.DotNetBar;
-using IxroLio.Data;
 using IxroLio.UI.Controls.Parts;
 using IxroLio.UI.Resources;
 using Nevron.GraphicsCore;

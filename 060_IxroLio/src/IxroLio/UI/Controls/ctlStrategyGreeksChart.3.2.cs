@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms.DataVisualization.Charting;
 using galdaLio;
 using Nevron.GraphicsCore;
+using galdaLio.Options;
 
 namespace IxroLio.UI.Controls
 {

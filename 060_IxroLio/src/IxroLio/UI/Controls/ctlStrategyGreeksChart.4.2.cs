@@ -1,6 +1,5 @@
 using beeBook;
 using galdaLio;
-using galdaLio.GreeksCalculation;
 using Nevron.GraphicsCore;
 using Nevron.UI.WinForm.Controls;
 using System;
@@ -10,9 +9,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using IxroLio.UI;
-using IxroLio.UI.Connectors;
 using IxroLio.UI.Controls.Parts;
-using IxroLio.UI.Shared_Classes;
 using IxroLio.UI.Forms;
 
 

@@ -12,6 +12,11 @@ namespace IxroLio.UI.Resources
             return "";
         }
 
+        internal static string Ⴈ(int id, long key1, int key2, int key3)
+        {
+            return "";
+        }
+
         internal static int GetColorLuminance(Color color, int key1, int key2)
         {
             return color.Luminance();

@@ -24,7 +24,17 @@ namespace IxroLio.Workflow.Diagram
 	[Serializable]
 	public abstract class BaseElement : IDisposable
 	{
-		private const int BINARYWRITER_VERSION = 1;
+		private const int BINARYWRITER_VERSION = 2;
+
+		public delegate List<byte> OnSerializeTagHandler(object tag);
+		public delegate object OnDeserializeTagHandler(List<byte> data);
+
+		/// <summary>
+		/// Turn an element's Tag into bytes and back when a document is saved and loaded; the program that keeps its
+		/// objects in the tags sets them. Without them tags are not saved.
+		/// </summary>
+		public static OnSerializeTagHandler OnSerializeTag;
+		public static OnDeserializeTagHandler OnDeserializeTag;
 
 		protected Point location;
 		protected Size size;
@@ -42,7 +52,31 @@ namespace IxroLio.Workflow.Diagram
 
 		internal bool IsInvalidated = true;
 
+		[NonSerialized]
+		private object tag;
+
+		[NonSerialized]
+		private BaseElement treeSourceElement;
+
 		public Guid ID { get { return id; } }
+
+		/// <summary>
+		/// The program's object held by the element (a workflow's condition or action).
+		/// </summary>
+		public object Tag { get { return tag; } set { tag = value; } }
+
+		/// <summary>
+		/// The element a walk of the document came from to reach this one.
+		/// </summary>
+		public BaseElement TreeSourceElement { get { return treeSourceElement; } set { treeSourceElement = value; } }
+
+		/// <summary>
+		/// One step back along the walk that reached this element.
+		/// </summary>
+		public BaseElement Ascend()
+		{
+			return treeSourceElement;
+		}
 
 		internal Document ParentDocument { get { return parentDocument; } set { parentDocument = value; } }
 
@@ -133,13 +167,17 @@ namespace IxroLio.Workflow.Diagram
 			b.Write(borderColor.ToArgb());
 			b.Write(borderWidth);
 			b.Write(opacity);
+			List<byte> tagData = (tag != null && OnSerializeTag != null) ? OnSerializeTag(tag) : null;
+			b.Write(tagData != null ? tagData.Count : 0);
+			if (tagData != null)
+				b.Write(tagData.ToArray());
 		}
 
 		internal virtual void INT_ReadBinaryReader(BinaryReader b)
 		{
 			if (b == null)
 				return;
-			b.ReadInt32();
+			int version = b.ReadInt32();
 			id = new Guid(b.ReadBytes(16));
 			location = new Point(b.ReadInt32(), b.ReadInt32());
 			size = new Size(b.ReadInt32(), b.ReadInt32());
@@ -147,6 +185,11 @@ namespace IxroLio.Workflow.Diagram
 			borderColor = Color.FromArgb(b.ReadInt32());
 			borderWidth = b.ReadInt32();
 			opacity = b.ReadInt32();
+			if (version < 2)
+				return;
+			int count = b.ReadInt32();
+			List<byte> tagData = new List<byte>(b.ReadBytes(count));
+			tag = (count > 0 && OnDeserializeTag != null) ? OnDeserializeTag(tagData) : null;
 		}
 
 		/// <summary>

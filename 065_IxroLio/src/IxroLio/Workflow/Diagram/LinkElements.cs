@@ -524,6 +524,14 @@ namespace IxroLio.Workflow.Diagram
 		[NonSerialized]
 		private ResourceText controller;
 
+		[NonSerialized]
+		private IxroLio.UI.IWorkflowIterationCounter workflowCounter;
+
+		/// <summary>
+		/// The action of the node, asked for the run count drawn in the node's corner.
+		/// </summary>
+		public IxroLio.UI.IWorkflowIterationCounter WorkflowCounter { get { return workflowCounter; } set { workflowCounter = value; } }
+
 		public RectangleNode() : this(0, 0, 100, 100)
 		{
 		}
@@ -556,6 +564,12 @@ namespace IxroLio.Workflow.Diagram
 			IsInvalidated = false;
 			rectangle.Draw(g);
 			DrawText(g, GetUnsignedRectangle());
+			int counter;
+			if (workflowCounter != null && workflowCounter.GetDisplayCounter(out counter))
+			{
+				Rectangle r = GetUnsignedRectangle();
+				g.DrawString(counter.ToString(), SystemFonts.DefaultFont, Brushes.Black, r.Right - 20, r.Top + 2);
+			}
 		}
 
 		/// <summary>

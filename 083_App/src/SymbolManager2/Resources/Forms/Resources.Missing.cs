@@ -14,8 +14,19 @@ namespace SymbolManager2.Resources.Forms
         }
     }
 
+    // Its resource texts are not in the source: the lookups return no text.
     internal static class FormCurrencies
     {
+        internal static string GetCurrencyFormat()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetCurrencyDisplay()
+        {
+            return string.Empty;
+        }
+
         internal static System.Reflection.Assembly GetTypeAssembly<T0>(T0 type, char key1, int key2) where T0 : System.Type
         {
             return type.Assembly;

@@ -488,5 +488,19 @@ namespace brameDor.Resources.Forms.Ribbon {
         internal static void CancelAllSpeech(global::System.Speech.Synthesis.SpeechSynthesizer synthesizer, int key, int salt) {
             synthesizer.SpeakAsyncCancelAll();
         }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string GetText(int id, int salt, object unused)
+        {
+            return string.Empty;
+        }
+
+        internal static string GetString(int id, int salt, object unused)
+        {
+            return string.Empty;
+        }
     }
 }

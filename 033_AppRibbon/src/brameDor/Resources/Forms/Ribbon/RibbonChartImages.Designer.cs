@@ -222,5 +222,29 @@ namespace brameDor.Resources.Forms.Ribbon {
         internal static void SetAllowItemResize<T0>(T0 item, bool allow, char keyA, short keyB) where T0 : global::DevComponents.DotNetBar.ControlContainerItem {
             item.AllowItemResize = allow;
         }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string Ⴈ(int id, char key, int salt)
+        {
+            return string.Empty;
+        }
+
+        internal static string DecodeString(int id, char key, int salt)
+        {
+            return string.Empty;
+        }
+
+        internal static string GetText(int id, char key, int salt)
+        {
+            return string.Empty;
+        }
+
+        internal static string GetString(int id, char key, int salt)
+        {
+            return string.Empty;
+        }
     }
 }

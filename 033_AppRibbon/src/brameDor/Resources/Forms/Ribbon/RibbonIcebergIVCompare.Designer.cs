@@ -44,5 +44,54 @@ namespace brameDor.Resources.Forms.Ribbon {
                 resourceCulture = value;
             }
         }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string GetCloneSuffix(int id, int salt, int length, int extra)
+        {
+            return string.Empty;
+        }
+
+        internal static string Ⴀ(int id, int salt, int length, int extra)
+        {
+            return string.Empty;
+        }
+
+        internal static string GetTitle()
+        {
+            return string.Empty;
+        }
+
+        internal static string DecodeString(int id, int salt)
+        {
+            return string.Empty;
+        }
+
+        internal static string DecodeString(int id, int salt, int length, int extra)
+        {
+            return string.Empty;
+        }
+
+        internal static string GetText()
+        {
+            return string.Empty;
+        }
+
+        internal static string ႥႠ()
+        {
+            return string.Empty;
+        }
+
+        internal static string ႭႷ()
+        {
+            return string.Empty;
+        }
+
+        internal static string DecodeText(int id, int salt, int length, int extra)
+        {
+            return string.Empty;
+        }
     }
 }

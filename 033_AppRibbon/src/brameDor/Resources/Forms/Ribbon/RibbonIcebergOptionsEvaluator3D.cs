@@ -213,5 +213,14 @@ namespace brameDor.Resources.Forms.Ribbon {
                     break;
             }
         }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string GetString(int id, int salt)
+        {
+            return string.Empty;
+        }
     }
 }

@@ -230,5 +230,14 @@ namespace brameDor.Resources.Forms.Ribbon {
         internal static void SetHotTrackingStyle<T0>(T0 button, global::DevComponents.DotNetBar.eHotTrackingStyle style, short code, char salt) where T0 : global::DevComponents.DotNetBar.ButtonItem {
             button.HotTrackingStyle = style;
         }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string GetStatusText(char key, char key2)
+        {
+            return string.Empty;
+        }
     }
 }

@@ -17,5 +17,31 @@ namespace brameDor.Resources.Forms.Ribbon
         {
             return Path.Combine(first as string, second as string, third as string);
         }
+
+        /// <summary>
+        /// The state a SuperGridView keeps: its changed handler, the id of the thread that built it,
+        /// its bold key-column font and a resource it disposes (written from SuperGridView's uses).
+        /// </summary>
+        internal sealed class ChartsState
+        {
+            internal System.EventHandler Ⴍ;
+            internal int Ⴄ;
+            internal System.Drawing.Font ns;
+            internal System.IDisposable Ⴅ;
+        }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string LocalizedText()
+        {
+            return string.Empty;
+        }
+
+        internal static string ႥႣ()
+        {
+            return string.Empty;
+        }
     }
 }

@@ -101,5 +101,14 @@ namespace brameDor.Resources.Forms.Ribbon {
         internal static bool IsStringEmpty<T>(T value, int key, int salt) where T : class {
             return string.IsNullOrEmpty(value as string);
         }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string GetString(int id, char key)
+        {
+            return string.Empty;
+        }
     }
 }

@@ -219,5 +219,19 @@ namespace brameDor.Resources.Forms.Ribbon {
             internal ResultsState() {
             }
         }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string ႭႷ()
+        {
+            return string.Empty;
+        }
+
+        internal static string ႠႼ()
+        {
+            return string.Empty;
+        }
     }
 }

@@ -132,5 +132,114 @@ namespace brameDor.Resources.Forms.Ribbon {
         internal static string LookupTextTwentyTwo() {
             return ResourceLookup.GetString("", resourceCulture);
         }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string GetMessageCaption()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetUnderlyingRangeMessage()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetUnderlyingStepMessage()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetExpiryRangeMessage()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetExpiryStepMessage()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetVolatilityRangeMessage()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetVolatilityStepMessage()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetRateRangeMessage()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetRateStepMessage()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetForeignRateRangeMessage()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetForeignRateStepMessage()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetUnderlyingRangeError()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetUnderlyingStepError()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetTimeToExpiryRangeError()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetTimeToExpiryStepError()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetVolatilityRangeError()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetVolatilityStepError()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetRiskFreeRateRangeError()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetRiskFreeRateStepError()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetForeignRiskFreeRateRangeError()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetForeignRiskFreeRateStepError()
+        {
+            return string.Empty;
+        }
     }
 }

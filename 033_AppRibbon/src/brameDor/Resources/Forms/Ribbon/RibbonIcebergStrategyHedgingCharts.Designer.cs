@@ -140,5 +140,14 @@ namespace brameDor.Resources.Forms.Ribbon {
         internal static void AddUnderlyingSymbol<T0>(T0 control, short key1, int key2) where T0 : global::IxroLio.Volatility.Controls.Comparison.CtlHistoricalImpliedComparison {
             control.AddUnderlying();
         }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string DecodeString(int id, int salt, int length)
+        {
+            return string.Empty;
+        }
     }
 }

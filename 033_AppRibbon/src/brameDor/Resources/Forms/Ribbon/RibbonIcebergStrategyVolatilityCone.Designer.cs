@@ -255,5 +255,29 @@ namespace brameDor.Resources.Forms.Ribbon {
 
             spreadView.SaveTemplate();
         }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string DecodeString(int id, int salt, object unused, object unused2)
+        {
+            return string.Empty;
+        }
+
+        internal static string Ⴍ(int id, int salt, object unused, object unused2)
+        {
+            return string.Empty;
+        }
+
+        internal static string GetText(int id, int salt, object unused, object unused2)
+        {
+            return string.Empty;
+        }
+
+        internal static string GetString(int id, int salt, object unused, object unused2)
+        {
+            return string.Empty;
+        }
     }
 }

@@ -208,5 +208,34 @@ namespace brameDor.Resources.Forms.Ribbon {
             internal WhatIfControls() {
             }
         }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string Ⴅ(int id, long salt, int length, int extra)
+        {
+            return string.Empty;
+        }
+
+        internal static string DecodeString(int id, long salt, int length, int extra)
+        {
+            return string.Empty;
+        }
+
+        internal static string GetText(int id, long salt, int length, int extra)
+        {
+            return string.Empty;
+        }
+
+        internal static string GetString(int id, long salt, int length, int extra)
+        {
+            return string.Empty;
+        }
+
+        internal static string GetTextKey(int id, long salt, int length, int extra)
+        {
+            return string.Empty;
+        }
     }
 }

@@ -239,5 +239,29 @@ namespace brameDor.Resources.Forms.Ribbon {
         internal static void SetControlVisible<T>(T control, bool visible, int key, int salt) where T : global::System.Windows.Forms.Control {
             control.Visible = visible;
         }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string GetMonitorTitleFormat()
+        {
+            return string.Empty;
+        }
+
+        internal static string ႷႷႠ()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetNoPairsText()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetNoPairsTitle()
+        {
+            return string.Empty;
+        }
     }
 }

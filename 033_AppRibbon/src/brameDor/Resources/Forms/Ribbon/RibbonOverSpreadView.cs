@@ -244,5 +244,74 @@ namespace brameDor.Resources.Forms.Ribbon{
                     break;
             }
         }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string SpreadViewMessageTitle()
+        {
+            return string.Empty;
+        }
+
+        internal static string SpreadViewMessageText()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetTechnicalTitle()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetStatisticalTitle()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetCompleteTitle()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetStrategyTitle()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetAssetsZScoreTitle()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetTitleFormat()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetTechnicalCaption()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetStatisticalCaption()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetZScoreCaption()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetStrategyCaption()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetCompleteCaption()
+        {
+            return string.Empty;
+        }
     }
 }

@@ -358,5 +358,29 @@ namespace brameDor.Resources.Forms.Ribbon {
         internal struct TabControlHolder {
             internal global::DevComponents.DotNetBar.SuperTabControl TabControl;
         }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string DecodeString(int id, int salt, object unused)
+        {
+            return string.Empty;
+        }
+
+        internal static string GetResourceString(int id, int salt, object unused)
+        {
+            return string.Empty;
+        }
+
+        internal static string GetFileFilter(int id, int salt, object unused)
+        {
+            return string.Empty;
+        }
+
+        internal static string GetText(int id, int salt, object unused)
+        {
+            return string.Empty;
+        }
     }
 }

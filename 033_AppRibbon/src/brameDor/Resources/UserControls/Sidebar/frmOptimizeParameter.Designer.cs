@@ -40,5 +40,34 @@ namespace brameDor.Resources.UserControls.Sidebar
                 resourceCulture = value;
             }
         }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string DecodeString(int id, object unused, int salt, long length)
+        {
+            return string.Empty;
+        }
+
+        internal static string Ⴃ(int id, object unused, int salt, long length)
+        {
+            return string.Empty;
+        }
+
+        internal static string GetText(int id, object unused, int salt)
+        {
+            return string.Empty;
+        }
+
+        internal static string Ⴓ(int id, object unused, int salt)
+        {
+            return string.Empty;
+        }
+
+        internal static string GetString(int id, object unused, int salt, long length)
+        {
+            return string.Empty;
+        }
     }
 }

@@ -58,5 +58,14 @@ namespace brameDor.Resources.UserControls.Sidebar
             internal DevComponents.Editors.ComboItem comboItem2;
             internal DevComponents.DotNetBar.StyleManagerAmbient styleManagerAmbient;
         }
+
+        /// <summary>
+        /// String decoders and resource texts callers name in this class; their table is not in
+        /// the source, so they return no text.
+        /// </summary>
+        internal static string DecodeString(int id, int salt, int length, object unused)
+        {
+            return string.Empty;
+        }
     }
 }

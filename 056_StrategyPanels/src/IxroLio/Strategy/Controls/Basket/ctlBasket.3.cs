@@ -9,12 +9,9 @@ using System;
 using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
-using Utilities.Extensions;
 using TWS = DataFeed.IB.Interaction;
 using galdaLio.Strategies;
 using IxroLio.Strategy.Forms;
-using IxroLio.Strategy.Modules.Strategy.Features.Settings;
-using beeUI.Utilities.Extensions;
 using IxroLio.Strategy.Controls.Views;
 
 namespace IxroLio.Strategy.Controls.Basket

@@ -2,7 +2,6 @@ using DevComponents.DotNetBar;
 using galdaLio;
 using System;
 using System.Windows.Forms;
-using beeUI.Extensions;
 using galdaLio.Strategies;
 using IxroLio.UI.Forms.Security_Editors;
 using IxroLio.UI.Forms.Basket;
@@ -10,9 +9,7 @@ using elbeRen;
 using calneVo;
 using galdaLio.Options;
 using galdaLio.Underlyings;
-using galdaLio.Portfolios;
 using galdaLio.Trades;
-using beeUI.News;
 using App.OptionStrategyEditors;
 
 namespace IxroLio.UI.Controls.Parts;

@@ -25,14 +25,14 @@ namespace IxroLio.UI.Controls.Parts
             if (string.IsNullOrEmpty(file))
                 return;
 
-            // A null result means the load failed; LoadSave.LastException, when set, supplies the
+            // A null result means the load failed; LoadSave.GetLastException(), when set, supplies the
             // reason appended to the message.
             var t = LoadSave.LoadFromFile<List<int>>(file);
 
             if (t == null)
             {
                 var error = Resources.Language.sUnableToLoadLayout;
-                var ex = LoadSave.LastException;
+                var ex = LoadSave.GetLastException();
 
                 if (ex != null)
                 {
@@ -89,7 +89,7 @@ namespace IxroLio.UI.Controls.Parts
                 return;
 
             var error = Resources.Language.sUnableToSaveLayout;
-            var ex = LoadSave.LastException;
+            var ex = LoadSave.GetLastException();
 
             if (ex != null)
             {

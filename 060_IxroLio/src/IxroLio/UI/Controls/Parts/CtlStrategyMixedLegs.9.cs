@@ -5,7 +5,6 @@ using System.Security;
 using System.Windows.Forms;
 using galdaLio;
 using galdaLio.Options;
-using galdaLio.Parsers;
 using galdaLio.Underlyings;
 using DataFeed;
 using DevComponents.DotNetBar.SuperGrid;

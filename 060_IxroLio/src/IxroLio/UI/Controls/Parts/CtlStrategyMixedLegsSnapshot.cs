@@ -179,7 +179,7 @@ namespace IxroLio.UI.Controls.Parts
                     // The row tag holds the whole property set, so the formatter can look up the
                     // reference price of the same security.
                     row.Tag = properties;
-                    GridStyle.CreateRowCells(row, grd.PrimaryGrid);
+                    GenericColumnTag.CreateRowCells(row, grd.PrimaryGrid);
 
                     foreach (GridColumn column in grd.PrimaryGrid.Columns)
                     {
@@ -298,7 +298,7 @@ namespace IxroLio.UI.Controls.Parts
                 // Without the permission, RestrictedColumn and the inclusive range
                 // FirstRestrictedColumn..LastRestrictedColumn stay hidden even when the layout or
                 // a saved file asks for them.
-                if (!FDBPermissions.IsChecked(RestrictedColumnsPermission)
+                if (!UserInfo.HasPermission(RestrictedColumnsPermission)
                     && (l == RestrictedColumn || (l >= FirstRestrictedColumn && l <= LastRestrictedColumn)))
                     continue;
                 col.Visible = true;
@@ -352,7 +352,7 @@ namespace IxroLio.UI.Controls.Parts
             }
 
             //without the permission, the category reserved to it is removed
-            if (!FDBPermissions.IsChecked(RestrictedColumnsPermission))
+            if (!UserInfo.HasPermission(RestrictedColumnsPermission))
             {
                 PropertyCategory<Security.Properties> toremove = Security.Categories.SubItems.FirstOrDefault(scat => scat.Tag is UserPermissions && (UserPermissions)scat.Tag == RestrictedColumnsPermission);
                 if (toremove != null)
@@ -422,7 +422,7 @@ namespace IxroLio.UI.Controls.Parts
                 return;
 
             string message = IxroLio.UI.Resources.ctlStrategyMixedLegs.LocalizedText13();
-            Exception exp = LoadSave.LastException;
+            Exception exp = LoadSave.GetLastException();
             if (exp != null)
             {
                 Logger.Iceberg.Error(exp);
@@ -447,7 +447,7 @@ namespace IxroLio.UI.Controls.Parts
             if (result == null)
             {
                 string message = IxroLio.UI.Resources.ctlStrategyMixedLegs.LocalizedText12();
-                Exception exp = LoadSave.LastException;
+                Exception exp = LoadSave.GetLastException();
                 if (exp != null)
                 {
                     Logger.Iceberg.Error(exp);

@@ -9,5 +9,15 @@ namespace IxroLio.UI.Controls.Parts
         {
             return Color.Empty;
         }
+
+        internal static bool IsHandleReady<T0>(T0 control, int key1, char key2) where T0 : System.Windows.Forms.Control
+        {
+            return control.IsHandleCreated;
+        }
+
+        internal static Color GetColor(int key1, char key2)
+        {
+            return Color.Empty;
+        }
     }
 }

@@ -13,7 +13,6 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 
-using static IxroLio.UI.BaseFunctions;
 
 namespace IxroLio.UI.Controls.Parts
 {

@@ -7,12 +7,10 @@ using beeUI;
 using System.Linq;
 using galdaLio;
 using IxroLio.UI.Resources;
-using IxroLio.UI.Properties;
 using IxroLio.UI.Forms.Securities;
 using galdaLio.Strategies;
 using DevComponents.DotNetBar;
 using elbeRen;
-using IxroLio.UI.Controls.Strategies;
 using System.Globalization;
 using galdaLio.Options;
 using IxroLio.UI.Forms.Portfolio;
@@ -20,7 +18,6 @@ using galdaLio.Underlyings;
 using IxroLio.UI.Forms.Chain;
 using IxroLio.UI.Forms.Security_Editors;
 using DevComponents.DotNetBar.Metro;
-using IxroLio.UI.Controls.Parts.Options;
 
 namespace IxroLio.UI.Controls.Parts
 {

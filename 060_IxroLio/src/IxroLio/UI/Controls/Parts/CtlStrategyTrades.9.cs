@@ -4,20 +4,13 @@ using System.Collections.Generic;
 using System.Timers;
 using System.Windows.Forms;
 using calneVo;
-using IxroLio.UI.Controls.Base;
-using IxroLio.UI.Forms.Base;
-using beeBook.Options;
 using zalneBex;
 using elbeRen;
 using galdaLio;
-using galdaLio.Calculations;
-using galdaLio.Markets;
 using galdaLio.Strategies;
-using galdaLio.Strategies.KnowledgeStore;
 using galdaLio.Trades;
 using beeUI;
 using DevComponents.DotNetBar;
-using IxroLio.UI.Components;
 
 namespace IxroLio.UI.Controls.Parts
 {

@@ -8,6 +8,8 @@ using beeUI;
 using System.Collections.Generic;
 using zalneBex;
 using renlaVel;
+using galdaLio.Trades;
+using galdaLio.Underlyings;
 
 namespace IxroLio.UI.Controls.Parts
 {

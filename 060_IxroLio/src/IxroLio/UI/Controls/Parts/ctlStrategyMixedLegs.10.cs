@@ -5,6 +5,9 @@ using IxroLio.UI.Forms.Security_Editors;
 using App.OptionInfo;
 using System;
 using System.Windows.Forms;
+using galdaLio.Options;
+using galdaLio.Trades;
+using galdaLio.Underlyings;
 
 namespace IxroLio.UI.Controls.Parts
 {

@@ -7,24 +7,18 @@ using galdaLio;
 using elbeRen;
 using DataFeed;
 using zalneBex;
-using IxroLio.Code;
-using IxroLio.Forms;
 using renlaVel;
 using System.Drawing.Drawing2D;
 using DevComponents.DotNetBar;
 using beeTheoreticals;
-using Nevron.Chart.Chart2D;
 using Nevron.Chart;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar.Metro;
 using EasyScript;
 using calneVo;
-using beeUI.beeHints;
 using IxroLio.UI.Forms.Securities;
 using IxroLio.UI.Forms.Portfolio;
-using beeUI.beeDataFilter;
-using beeUI.beeReports;
 
 namespace IxroLio.UI.Controls.Parts
 {

@@ -12,6 +12,8 @@ using galdaLio;
 using beeUI;
 
 using IxroLio.UI.Forms.Securities;
+using galdaLio.Options;
+using galdaLio.Underlyings;
 
 namespace IxroLio.UI.Controls.Parts
 {
@@ -24,12 +26,12 @@ namespace IxroLio.UI.Controls.Parts
                 return;
 
             // A null result means the load failed; the reason, if any, is read from
-            // LoadSave.LastException just below.
+            // LoadSave.GetLastException() just below.
             List<int> indexes = LoadSave.LoadFromFile<List<int>>(fileName);
             if (indexes == null)
             {
                 string message = IxroLio.UI.Resources.ctlStrategyMixedLegs.LoadLayoutError;
-                Exception error = LoadSave.LastException;
+                Exception error = LoadSave.GetLastException();
                 if (error != null)
                 {
                     Logger.Iceberg.Error(error);
@@ -85,7 +87,7 @@ namespace IxroLio.UI.Controls.Parts
                 return;
 
             string message = IxroLio.UI.Resources.ctlStrategyMixedLegs.SaveLayoutError;
-            Exception error = LoadSave.LastException;
+            Exception error = LoadSave.GetLastException();
             if (error != null)
             {
                 Logger.Iceberg.Error(error);

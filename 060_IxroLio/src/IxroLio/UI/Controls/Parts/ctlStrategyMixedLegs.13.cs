@@ -39,7 +39,7 @@ namespace IxroLio.UI.Controls.Parts
                 string key = pair[0];
                 string data = pair[1];
 
-                galdaLio.Underlying underlying = strategy.GetUnderlyingByIdentifier(key) as galdaLio.Underlying;
+                galdaLio.Underlyings.Underlying underlying = strategy.GetUnderlyingByIdentifier(key) as galdaLio.Underlyings.Underlying;
 
                 if (underlying == null || underlying.OptionChain == null)
                     continue;
@@ -51,10 +51,10 @@ namespace IxroLio.UI.Controls.Parts
 
                 // A chain entry already in the strategy is skipped, so it is neither added twice
                 // nor marked as manually added.
-                if (strategy.GetOption(key, (DataFeed.OptionChainElement)element) is galdaLio.Option)
+                if (strategy.GetOption(key, (DataFeed.OptionChainElement)element) is galdaLio.Options.Option)
                     continue;
 
-                galdaLio.Option security = AddOptionToStrategy(key, (DataFeed.OptionChainElement)element);
+                galdaLio.Options.Option security = AddOptionToStrategy(key, (DataFeed.OptionChainElement)element);
 
                 if (security != null)
                 {
@@ -68,7 +68,7 @@ namespace IxroLio.UI.Controls.Parts
                 strategy.Changed = true;
         }
 
-        public galdaLio.Option AddOptionToStrategy(string underlyingIdentifier, DataFeed.OptionChainElement elem)
+        public galdaLio.Options.Option AddOptionToStrategy(string underlyingIdentifier, DataFeed.OptionChainElement elem)
         {
             if (strategy == null)
                 return null;
@@ -79,12 +79,12 @@ namespace IxroLio.UI.Controls.Parts
             if (elem.Symbol == null)
                 return null;
 
-            galdaLio.Option opt = strategy.GetOption(underlyingIdentifier, elem);
+            galdaLio.Options.Option opt = strategy.GetOption(underlyingIdentifier, elem);
 
             if (opt != null)
                 return opt;
 
-            galdaLio.Underlying sec = strategy.GetUnderlyingByIdentifier(underlyingIdentifier) as galdaLio.Underlying;
+            galdaLio.Underlyings.Underlying sec = strategy.GetUnderlyingByIdentifier(underlyingIdentifier) as galdaLio.Underlyings.Underlying;
 
             if (sec == null)
                 return null;
@@ -92,7 +92,7 @@ namespace IxroLio.UI.Controls.Parts
             // Every series other than Call becomes a put.
             opt = elem.Series == DataFeed.OptionSeries.Call
                     ? new OptionBlackScholesCall(elem.Symbol.Identifier, elem.Symbol)
-                    : (galdaLio.Option)new OptionBlackScholesPut(elem.Symbol.Identifier, elem.Symbol);
+                    : (galdaLio.Options.Option)new OptionBlackScholesPut(elem.Symbol.Identifier, elem.Symbol);
 
             // The underlying's order settings are copied through a serialize and deserialize round
             // trip. Deposit and order type are then assigned directly, so they match the
@@ -116,7 +116,7 @@ namespace IxroLio.UI.Controls.Parts
             return opt;
         }
 
-        public galdaLio.Underlying GetSelectedUnderlying()
+        public galdaLio.Underlyings.Underlying GetSelectedUnderlying()
         {
             var selectedRow = grid.PrimaryGrid.ActiveRow as DevComponents.DotNetBar.SuperGrid.GridRow;
 

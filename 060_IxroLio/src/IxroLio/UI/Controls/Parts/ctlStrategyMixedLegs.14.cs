@@ -2,6 +2,7 @@
 
 using galdaLio;
 using System;
+using galdaLio.Strategies;
 
 #endregion
 

@@ -7,6 +7,8 @@ using System.Windows.Forms;
 using galdaLio;
 using elbeRen;
 using DevComponents.DotNetBar.SuperGrid;
+using galdaLio.Strategies;
+using galdaLio.Underlyings;
 
 namespace IxroLio.UI.Controls.Parts
 {

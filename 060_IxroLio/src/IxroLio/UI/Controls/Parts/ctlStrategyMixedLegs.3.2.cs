@@ -228,10 +228,10 @@ namespace IxroLio.UI.Controls.Parts
             object o = strategy.GetSecurity(ser, underlying, side, expiration, vdate);
             // Only option securities are updated; anything else found, or nothing found, is
             // ignored.
-            if (!(o is galdaLio.Option))
+            if (!(o is galdaLio.Options.Option))
                 return;
 
-            galdaLio.Option oo = (galdaLio.Option)o;
+            galdaLio.Options.Option oo = (galdaLio.Options.Option)o;
             oo.Volatility = u;
         }
 
@@ -240,10 +240,10 @@ namespace IxroLio.UI.Controls.Parts
             if (strategy == null)
                 return;
             object o = strategy.GetSecurity(ser, underlying, side, expiration, vdate);
-            if (!(o is galdaLio.Option))
+            if (!(o is galdaLio.Options.Option))
                 return;
 
-            ((galdaLio.Option)o).SetPrices(bid, ask, last);
+            ((galdaLio.Options.Option)o).SetPrices(bid, ask, last);
         }
 
     }

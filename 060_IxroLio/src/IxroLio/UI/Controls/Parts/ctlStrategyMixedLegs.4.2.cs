@@ -6,6 +6,7 @@ using beeUI;
 using calneVo;
 using galdaLio;
 using DataFeed;
+using galdaLio.Options;
 using GridColumn = DevComponents.DotNetBar.SuperGrid.GridColumn;
 
 namespace IxroLio.UI.Controls.Parts

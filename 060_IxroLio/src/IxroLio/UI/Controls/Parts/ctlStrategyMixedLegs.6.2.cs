@@ -5,6 +5,8 @@ using beeUI;
 using galdaLio;
 using DataFeed;
 using calneVo;
+using galdaLio.Options;
+using galdaLio.Trades;
 
 namespace IxroLio.UI.Controls.Parts
 {

@@ -7,7 +7,6 @@ using galdaLio;
 using galdaLio.Analysis;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
-using IxroLio.UI.Controls.Dialogs;
 using IxroLio.UI.Forms.Basket;
 using IxroLio.UI.Forms.Chain;
 using IxroLio.UI.Forms.Security_Editors;

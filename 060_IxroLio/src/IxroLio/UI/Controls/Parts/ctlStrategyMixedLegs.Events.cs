@@ -5,6 +5,8 @@ using galdaLio;
 using DevComponents.DotNetBar.SuperGrid;
 using IxroLio.UI.Resources;
 using App.OptionInfo;
+using galdaLio.Options;
+using galdaLio.Underlyings;
 
 namespace IxroLio.UI.Controls.Parts {
     public partial class ctlStrategyMixedLegs : AbstractPartControl {

@@ -13,6 +13,7 @@ using DataFeed;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
 using zalneBex;
+using galdaLio.Strategies;
 
 namespace IxroLio.UI.Controls.Parts
 {
@@ -848,7 +849,7 @@ namespace IxroLio.UI.Controls.Parts
 			{
 				return;
 			}
-			Exception saveError = calneVo.LoadSave.LastError as Exception;
+			Exception saveError = calneVo.LoadSave.GetLastException();
 			if (saveError == null)
 			{
 				beeDialogs.ShowTaskError("Error", "Unable to save the columns layout.", true, null);

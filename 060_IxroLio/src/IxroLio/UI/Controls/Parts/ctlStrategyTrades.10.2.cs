@@ -11,12 +11,10 @@ using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar;
 using beeBook;
 using beeUI;
-using elbeRen.Volatility;
 using galdaLio.Analysis;
 using DevComponents.AdvTree;
 using System.Windows.Forms.DataVisualization.Charting;
 using DevComponents.DotNetBar.Controls;
-using beeTheoreticals.Models;
 
 namespace IxroLio.UI.Controls.Parts
 {

@@ -14,6 +14,8 @@ using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using galdaLio.Strategies;
+using galdaLio.Trades;
 
 #endregion
 

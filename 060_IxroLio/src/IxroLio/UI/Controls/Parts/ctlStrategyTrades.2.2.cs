@@ -11,10 +11,11 @@ using renlaVel;
 using zalneBex;
 using System.Resources;
 using IxroLio.UI.Resources;
+using galdaLio.Trades;
 
 namespace IxroLio.UI.Controls.Parts
 {
-    public partial class ctlStrategyTrades : IxroLio.UI.Controls.Parts.AbstractPartControl
+    public partial class ctlStrategyTrades : IxroLio.UI.AbstractPartControl
     {
         #region Publics
 

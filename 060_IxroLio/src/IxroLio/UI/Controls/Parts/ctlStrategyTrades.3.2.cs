@@ -8,6 +8,8 @@ using DevComponents.DotNetBar.SuperGrid;
 using calneVo;
 using System.Globalization;
 using App.OptionInfo;
+using galdaLio.Trades;
+using galdaLio.Options;
 
 namespace IxroLio.UI.Controls.Parts
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using zalneBex;
 using beeUI;
-using IxroLio.UI.Properties;
 using IxroLio.UI.Resources;
 using DevComponents.DotNetBar.SuperGrid;
 using galdaLio;
@@ -16,12 +15,12 @@ namespace IxroLio.UI.Controls.Parts
     public virtual List<int> GetCurrentLayout()
     {
       List<int> result = new List<int>();
-      List<galdaLio.Trade.Properties> layout = GetColumnsLayout();
+      List<galdaLio.Trades.Trade.Properties> layout = GetColumnsLayout();
 
       // A null layout yields an empty list.
-      if (layout != default(List<galdaLio.Trade.Properties>)) 
+      if (layout != default(List<galdaLio.Trades.Trade.Properties>)) 
       {
-        foreach (galdaLio.Trade.Properties item in layout) 
+        foreach (galdaLio.Trades.Trade.Properties item in layout) 
         {
           result.Add((int)item);
         }      
@@ -30,7 +29,7 @@ namespace IxroLio.UI.Controls.Parts
       return result;
     }
 
-    public virtual void SetColumnsLayout(List<galdaLio.Trade.Properties> layout) 
+    public virtual void SetColumnsLayout(List<galdaLio.Trades.Trade.Properties> layout) 
     {
       // A null or empty layout leaves the grid as it is instead of hiding every column.
       if ((layout == null) || (layout.Count < 1)) return;
@@ -41,7 +40,7 @@ namespace IxroLio.UI.Controls.Parts
         foreach (GridColumn column in Grid.PrimaryGrid.Columns)
           column.Visible = false;
 
-        foreach (galdaLio.Trade.Properties item in layout) 
+        foreach (galdaLio.Trades.Trade.Properties item in layout) 
         {
           // Tags are compared with object.Equals, so a column matches only if its Tag holds this
           // same Trade.Properties value. Codes with no matching column are skipped and take no
@@ -81,10 +80,10 @@ namespace IxroLio.UI.Controls.Parts
 
       try 
       {
-        List<galdaLio.Trade.Properties> _columns = new List<galdaLio.Trade.Properties>();
+        List<galdaLio.Trades.Trade.Properties> _columns = new List<galdaLio.Trades.Trade.Properties>();
         foreach (int item in layout) 
         {
-          _columns.Add((galdaLio.Trade.Properties)item);
+          _columns.Add((galdaLio.Trades.Trade.Properties)item);
         }
 
         SetColumnsLayout(_columns);
@@ -127,10 +126,10 @@ namespace IxroLio.UI.Controls.Parts
       if (!show_hidden)
         return;
 
-      List<galdaLio.Trade.Properties> _columns = new List<galdaLio.Trade.Properties>();
+      List<galdaLio.Trades.Trade.Properties> _columns = new List<galdaLio.Trades.Trade.Properties>();
       foreach (var item in layout) 
       {
-        _columns.Add((galdaLio.Trade.Properties)item.Item1);
+        _columns.Add((galdaLio.Trades.Trade.Properties)item.Item1);
       }
 
       if (strategy != null)

@@ -10,7 +10,7 @@ using calneVo;
 using galdaLio;
 
 using zalneBex;
-using Trade = galdaLio.Trade;
+using Trade = galdaLio.Trades.Trade;
 using DevComponents.DotNetBar.SuperGrid;
 
 

@@ -10,6 +10,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using galdaLio.Trades;
 
 
 namespace IxroLio.UI.Controls.Parts

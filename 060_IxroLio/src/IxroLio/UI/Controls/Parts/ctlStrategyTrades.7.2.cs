@@ -4,6 +4,7 @@ using DevComponents.DotNetBar.SuperGrid;
 using galdaLio;
 using DataFeed;
 using beeUI;
+using galdaLio.Trades;
 
 namespace IxroLio.UI.Controls.Parts
 {

@@ -3,6 +3,7 @@ using DevComponents.DotNetBar.SuperGrid;
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
+using galdaLio.Trades;
 
 namespace IxroLio.UI.Controls.Parts
 {

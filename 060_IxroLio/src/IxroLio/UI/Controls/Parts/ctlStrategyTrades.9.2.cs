@@ -10,6 +10,9 @@ using galdaLio;
 using beeUI;
 
 using DevComponents.DotNetBar.SuperGrid;
+using galdaLio.Trades;
+using galdaLio.Options;
+using galdaLio.Underlyings;
 
 namespace IxroLio.UI.Controls.Parts
 {

@@ -7,6 +7,8 @@ using System.Drawing;
 
 using calneVo;
 using galdaLio;
+using galdaLio.Strategies;
+using galdaLio.Trades;
 using beeUI;
 using zalneBex;
 
@@ -22,6 +24,8 @@ namespace IxroLio.UI.Controls.Parts
 	public class ctlStrategyTradesSnapshot : AbstractPartControl
 	{
 		private System.ComponentModel.IContainer components;
+		private System.Windows.Forms.ContextMenuStrip contextMenuStrip1;
+		private System.Windows.Forms.ToolStripMenuItem mnuDisplayProperties;
 		private System.Windows.Forms.ToolStripMenuItem mnuLoadColumnsLayout;
 		private System.Windows.Forms.ToolStripMenuItem mnuSaveColumnsLayout;
 		private DevComponents.DotNetBar.PanelEx panelEx1;
@@ -167,7 +171,7 @@ namespace IxroLio.UI.Controls.Parts
 							continue;
 
 						if (gridCell is PriceGridCell pcell)
-							pcell.EnableIndicator(false);
+							pcell.EnableHighlight = false;
 
 						if (col == null)
 							continue;

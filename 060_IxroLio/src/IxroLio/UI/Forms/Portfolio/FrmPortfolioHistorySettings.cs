@@ -8,7 +8,7 @@ namespace IxroLio.UI.Forms.Portfolio
     /// <summary>
     /// Dialog for portfolio history settings
     /// </summary>
-    public class FrmPortfolioHistorySettings : DevComponents.DotNetBar.Metro.MetroForm
+    public partial class FrmPortfolioHistorySettings : DevComponents.DotNetBar.Metro.MetroForm
     {
       
       private DevComponents.DotNetBar.ButtonX buttonOK;

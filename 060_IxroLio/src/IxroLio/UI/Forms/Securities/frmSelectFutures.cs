@@ -18,7 +18,7 @@ using DevComponents.DotNetBar.SuperGrid.Style;
 
 namespace IxroLio.UI.Forms.Securities
 {
-    public class frmSelectFutures : MetroForm
+    public partial class frmSelectFutures : MetroForm
     {
         /// <summary>
         /// Private window messages just above WM_USER (0x0400). The loader thread sends them so
@@ -284,7 +284,7 @@ namespace IxroLio.UI.Forms.Securities
             int index = 0;
             foreach (GenericColumnTag genericColumnTag in list)
             {
-                GridColumn column = genericColumnTag.GetColumn();
+                GridColumn column = genericColumnTag.GetColum();
                 column.DisplayIndex = index++;
                 _futuresGrid.PrimaryGrid.Columns.Add(column);
             }
@@ -311,7 +311,7 @@ namespace IxroLio.UI.Forms.Securities
                 return;
             }
 
-            IDataFeed obj = selection.GetDataFeed() as IDataFeed;
+            IDataFeed obj = AvailableDataFeeds.GetBySymbolSelection(selection) as IDataFeed;
             if (obj == null)
             {
                 handle.UpdateSymbols();

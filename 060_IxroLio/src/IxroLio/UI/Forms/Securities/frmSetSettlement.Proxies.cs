@@ -8,5 +8,15 @@ namespace IxroLio.UI.Forms.Securities
         {
             calneVo.LoadSave.Read(reader, buffer);
         }
+
+        /// <summary>The resource table this resolver would serve is not in the source, so it registers nothing.</summary>
+        internal static void RegisterResourceResolver()
+        {
+        }
+
+        // Key types the string decoders are called with.
+        internal sealed class SettlementLabel
+        {
+        }
     }
 }

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace IxroLio.UI.Forms.Securities
 {
-    public class frmUnderlyingInfo : DevComponents.DotNetBar.Metro.MetroForm
+    public partial class frmUnderlyingInfo : DevComponents.DotNetBar.Metro.MetroForm
     {
         #region variables
 

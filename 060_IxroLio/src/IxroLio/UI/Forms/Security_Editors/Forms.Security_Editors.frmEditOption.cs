@@ -26,7 +26,7 @@ namespace IxroLio.UI.Forms.Security_Editors
     /// Dialog hosting three editor pages that share one option and strategy; only a valid confirm
     /// saves and raises OnSubmit.
     /// </summary>
-    public class frmEditOption : MetroForm
+    public partial class frmEditOption : MetroForm
     {
         private OptionEditorControl ctlEditOptionChain1;
         private StrategyEditorControl ctlEditOptionGeneral1;

@@ -1,0 +1,16 @@
+using System;
+
+namespace App.Optimization
+{
+    /// <summary>
+    /// String decoders and resource texts the chart code calls (the class was not in the source);
+    /// their string table and resources are not in the source, so they return no text.
+    /// </summary>
+    internal static partial class OcoPairDialog
+    {
+        internal static string DecodeString(int id, object unused, int salt, int length)
+        {
+            return string.Empty;
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+
+namespace beeChart.Resources
+{
+    /// <summary>
+    /// String decoders and resource texts the chart code calls (the class was not in the source);
+    /// their string table and resources are not in the source, so they return no text.
+    /// </summary>
+    internal static partial class frmSelectChart
+    {
+        internal static string LocalizedLabel()
+        {
+            return string.Empty;
+        }
+
+        internal static string LocalizedTitle()
+        {
+            return string.Empty;
+        }
+    }
+}

@@ -1,0 +1,74 @@
+// The IxroLio.GammaExposure.Resources proxy classes the charts call (no file of the part holds them): each member does
+// what its name and arguments say; the trailing char/int arguments are obfuscation and are ignored.
+using System;
+using System.Collections.Concurrent;
+using System.Drawing;
+using System.Threading;
+using System.Windows.Forms.DataVisualization.Charting;
+using calneVo;
+using elbeRen;
+using DataFeed;
+using galdaLio.Strategies;
+using galdaLio.Underlyings;
+using IxroLio.GammaExposure.Classes;
+
+namespace IxroLio.GammaExposure.Resources
+{
+    /// <summary>Text proxies of the strikes view; the decoder's string table is not in the source, so it gives no text.</summary>
+    internal static class CtlStrikes
+    {
+        internal static string DecodeString(int id, object context, int key) { return string.Empty; }
+
+        internal static bool IsEmptyOrMissingFile(string value, int key1, int key2) { return string.IsNullOrEmpty(value); }
+
+        internal static object GetTradingClass(OptionChainTradingClassExpirySelection selection, char key1, int key2) { return selection.TradingClass; }
+
+        internal static Underlying GetUserDefinedUnderlying(StrategyContext strategy, char key1, int key2) { return strategy.UserDefinedMainUnderlying; }
+
+        // resource texts: the resource table is not in the source
+        internal static string GetResourceText01() { return string.Empty; }
+        internal static string GetResourceText05() { return string.Empty; }
+        internal static string GetResourceText08() { return string.Empty; }
+        internal static string GetResourceText09() { return string.Empty; }
+    }
+
+    internal static class CtlTradingClassExpiry
+    {
+        internal static bool IsDateComparison(DateTime first, DateTime second, char key1, int key2) { return first == second; }
+
+        internal static double GetOptionCalcValue(OptionCalc calc, int key1, int key2) { return calc.UnderlyingPrice; }
+
+        internal static double ApplyMathOperation(double value, int key1, int key2) { return Math.Abs(value); }
+
+        internal static double GetRangeSliderValue(Nevron.UI.WinForm.Controls.NRangeSlider slider, int key1, int key2) { return slider.Minimum; }
+
+        internal static SeriesCollection GetChartSeries(Chart chart, char key1, int key2) { return chart.Series; }
+
+        internal static void SetDataPointColor(DataPointCustomProperties point, Color color, int key1, int key2) { point.Color = color; }
+
+        internal static void SetTitleForeColor(Title title, Color color, int key1, int key2) { title.ForeColor = color; }
+
+        // a resource text: the resource table is not in the source
+        internal static string GetResourceString() { return string.Empty; }
+    }
+
+    internal static class CtlViewGammaExposure
+    {
+        internal static TitleCollection GetTitles(Chart chart, int key1, int key2) { return chart.Titles; }
+
+        /// <summary>The value in millions with the given decimals, as the charts' titles show it (2.5e6 -> "2.50M").</summary>
+        internal static object FormatScaled(double value, int decimals, int key1, int key2) { return (value / 1000000.0).ToString("F" + decimals) + "M"; }
+
+        /// <summary>State of the gamma exposure calculator's worker thread.</summary>
+        internal sealed class WorkerState
+        {
+            internal ManualResetEvent StopSignal;
+            internal ThreadSafeBool RunningFlag;
+            internal OptionChainTradingClassExpirySelection Selection;
+            internal Thread WorkerThread;
+            internal EventHandler Handler;
+            internal ConcurrentDictionary<double, GammaExposureData> DataByPrice;
+            internal ConcurrentDictionary<OptionChainTradingClassExpirySelection, GammaExposureData> DataBySelection;
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+
+namespace IxroLio.UI.Forms.Securities
+{
+    // String decoders: the table they read is not in the source, so they return no text.
+    public partial class frmUnderlyingInfo
+    {
+        internal static string DecryptString(int id, Type key1, object key2, int key3)
+        {
+            return "";
+        }
+
+        internal static string DecodeString(int id, Type key1, object key2, int key3)
+        {
+            return "";
+        }
+
+        internal static string ႠႤ(int id, Type key1, object key2, int key3)
+        {
+            return "";
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace IxroLio.UI
+{
+    // String decoder: the table it reads is not in the source, so it returns no text.
+    public static partial class SerializationSupport
+    {
+        internal static string Ⴄ(object key1, int id, int key2, int key3)
+        {
+            return "";
+        }
+    }
+}

@@ -1,0 +1,169 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using calneVo;
+using DataFeed;
+using GammaExposureCharts;
+using galdaLio.Underlyings;
+using OpenInterest;
+using Xunit;
+
+namespace Tests.StepP
+{
+    /// <summary>048: the gamma exposure of an underlying's option chain, from the open interest stored for it.</summary>
+    public class GammaExposureTests
+    {
+        // Stores one day of open interest (trading class ABC; rows: expiry, strike, series, open interest, gamma; multiplier 100)
+        // and gives an underlying whose chain holds an element for each row.
+        private static UnderlyingStock MakeUnderlying(SymbolSelection symbol, params (DateTime, double, OptionSeries, double, double)[] rows)
+        {
+            var chain = new OptionChain();
+            using (var db = OpenInterestDB.OpenDb(symbol))
+            {
+                Assert.True(OpenInterestDB.CreateDailyOptionsTable(db, DateTime.Now, out string table));
+                using (var insert = new OpenInterestInsertStatement(db, table))
+                {
+                    foreach (var row in rows)
+                    {
+                        insert.TradingClass.Value = "ABC";
+                        insert.Expiry.Value = row.Item1.GetUnixTimestampMillis();
+                        insert.Strike.Value = row.Item2;
+                        insert.Series.Value = (int)row.Item3;
+                        insert.OpenInterest.Value = row.Item4;
+                        insert.Gamma.Value = row.Item5;
+                        insert.GammaPercent.Value = 0.0;
+                        insert.Multiplier.Value = 100.0;
+                        insert.Execute();
+                        chain.Add(new OptionChainElement { Expiry = row.Item1, Strike = row.Item2, Series = row.Item3, Symbol = new SymbolSelection { TradingClass = "ABC" } });
+                    }
+                }
+            }
+            var underlying = new UnderlyingStock(null, symbol);
+            underlying.SetOptionsChain(chain);
+            return underlying;
+        }
+
+        private static void Run(SymbolSelection symbol, Action body)
+        {
+            string file = OpenInterestDB.GetDbFileName(symbol);
+            try { body(); }
+            finally
+            {
+                System.Data.SQLite.SQLiteConnection.ClearAllPools();
+                foreach (var f in new[] { file, file + "-wal", file + "-shm" })
+                    if (File.Exists(f))
+                        File.Delete(f);
+            }
+        }
+
+        // Hands the calculator the underlying's price and waits for its worker to finish the exposure.
+        private static void Compute(GammaExposureCalculator calculator, double price)
+        {
+            using (var done = new ManualResetEventSlim(false))
+            {
+                calculator.Completed += (s, e) => done.Set();
+                calculator.ComputeGamma(price);
+                Assert.True(done.Wait(5000));
+            }
+        }
+
+        [Fact]
+        public void ExposurePerStrikeIsGammaTimesOpenInterestTimesMultiplierTimesPriceSquaredPercent()
+        {
+            var symbol = new SymbolSelection { ImportTicker = "GEXTEST" + Guid.NewGuid().ToString("N") };
+            Run(symbol, () =>
+            {
+                DateTime expiry = DateTime.UtcNow.Date.AddDays(30);
+                var underlying = MakeUnderlying(symbol,
+                    (expiry, 100.0, OptionSeries.CALL, 1000.0, 0.02),
+                    (expiry, 100.0, OptionSeries.PUT, 500.0, 0.01),
+                    (expiry, 110.0, OptionSeries.CALL, 200.0, 0.03));
+                using (var calculator = new GammaExposureCalculator(underlying, null, GammaExposureCalculator.GexOptions.None))
+                {
+                    Compute(calculator, 50.0);
+                    var byStrike = calculator.StrikeTotals;
+                    Assert.Equal(new[] { 100.0, 110.0 }, byStrike.Keys.OrderBy(k => k));
+                    // 0.02 x 1000 x 100 x 50 x 50 x 0.01 = 50,000 on the call side, 0.01 x 500 x 100 x 2500 x 0.01 = 12,500 on the put side.
+                    Assert.Equal(50000.0, byStrike[100.0].Call, 6);
+                    Assert.Equal(12500.0, byStrike[100.0].Put, 6);
+                    Assert.Equal(37500.0, byStrike[100.0].Net, 6);
+                    Assert.Equal(15000.0, byStrike[110.0].Call, 6);
+                    Assert.Single(calculator.ExpiryTotals);
+                }
+            });
+        }
+
+        [Fact]
+        public void ASelectedExpiryLeavesTheOtherExpiriesOut()
+        {
+            var symbol = new SymbolSelection { ImportTicker = "GEXTEST" + Guid.NewGuid().ToString("N") };
+            Run(symbol, () =>
+            {
+                DateTime near = DateTime.UtcNow.Date.AddDays(10), far = DateTime.UtcNow.Date.AddDays(40);
+                var underlying = MakeUnderlying(symbol,
+                    (near, 100.0, OptionSeries.CALL, 1000.0, 0.02),
+                    (far, 100.0, OptionSeries.CALL, 1000.0, 0.05),
+                    (far, 120.0, OptionSeries.PUT, 100.0, 0.01));
+                var selection = new OpenInterestByExpiryDB(symbol).GetExpiries().Single(s => s.Expiry.Date == far);
+                using (var calculator = new GammaExposureCalculator(underlying, selection, GammaExposureCalculator.GexOptions.None))
+                {
+                    Compute(calculator, 10.0);
+                    var byStrike = calculator.StrikeTotals;
+                    Assert.Equal(new[] { 100.0, 120.0 }, byStrike.Keys.OrderBy(k => k));
+                    // Only the far expiry: 0.05 x 1000 x 100 x 100 x 0.01 = 5,000 and 0.01 x 100 x 100 x 100 x 0.01 = 100.
+                    Assert.Equal(5000.0, byStrike[100.0].Call, 6);
+                    Assert.Equal(100.0, byStrike[120.0].Put, 6);
+                    Assert.Equal(far, calculator.ExpiryTotals.Keys.Single().Expiry.Date);
+                }
+            });
+        }
+    }
+}
+
+namespace Tests.StepP
+{
+    /// <summary>048: the synthetic gamma exposure history estimated from an underlying's daily bars.</summary>
+    public class SyntheticGexTests
+    {
+        private static BarSerie Bars(int count, Func<int, double> close)
+        {
+            var bars = new BarSerie();
+            for (int i = 0; i < count; i++)
+            {
+                double c = close(i);
+                bars.Append(new DateTime(2030, 1, 1).AddDays(i), c, c * 1.01, c * 0.99, c, 1000 + 10 * i);
+            }
+            return bars;
+        }
+
+        [Fact]
+        public void TheReferenceBarTakesTheKnownExposureAndLaterBarsAreNotEstimated()
+        {
+            var bars = Bars(30, i => 100 + 5 * Math.Sin(i * 0.7) + i * 0.3);
+            var z = IxroLio.GammaExposure.Classes.SyntheticGexEstimator.Calculate(bars, 5, -3e9, new DateTime(2030, 1, 21));
+            Assert.Equal(30, z.Count);
+            // Scores start once both flow windows and the score window are full: bar 2 x 5 - 2.
+            Assert.All(z.Take(8), v => Assert.True(double.IsNaN(v)));
+            Assert.False(double.IsNaN(z[8]));
+            Assert.Equal(-3e9, z[20]);
+            Assert.All(z.Skip(21), v => Assert.True(double.IsNaN(v)));
+            Assert.Null(IxroLio.GammaExposure.Classes.SyntheticGexEstimator.Calculate(Bars(4, i => 100), 5, 1e9, DateTime.MinValue));
+        }
+
+        [Fact]
+        public void ScoresScaleWithTheExposureSizeButNotItsSign()
+        {
+            var bars = Bars(25, i => 100 + 4 * Math.Cos(i * 0.9));
+            var plus = IxroLio.GammaExposure.Classes.SyntheticGexEstimator.Calculate(bars, 4, 1e9, DateTime.MinValue);
+            var minus = IxroLio.GammaExposure.Classes.SyntheticGexEstimator.Calculate(bars, 4, -1e9, DateTime.MinValue);
+            var twice = IxroLio.GammaExposure.Classes.SyntheticGexEstimator.Calculate(bars, 4, 2e9, DateTime.MinValue);
+            Assert.Contains(plus, v => !double.IsNaN(v) && v != 0);
+            for (int i = 0; i < plus.Count; i++)
+            {
+                Assert.Equal(plus[i], minus[i]);
+                Assert.Equal(2 * plus[i], twice[i], 3);
+            }
+        }
+    }
+}
