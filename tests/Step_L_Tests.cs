@@ -6,6 +6,7 @@ using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using DataFeed;
 using galdaLio.Options;
+using galdaLio.Portfolio;
 using galdaLio.Strategies;
 using galdaLio.Underlyings;
 using Xunit;
@@ -88,6 +89,22 @@ namespace Tests.StepL
         }
 
         [Fact]
+        public void LegWithoutQuotesOrFixedVolatilityIsPricedFromItsTheoreticalQuote()
+        {
+            var strategy = new StrategyContext();
+            var stock = new UnderlyingStock(null, new SymbolSelection());
+            Assert.True(strategy.AddSecurity(stock));
+            stock.Last = 100;
+            var call = AddCall(strategy, stock, 100, 1, 5);
+            call.FixedVolatility = double.NaN;
+            strategy.Calculate(DateTime.Today);
+
+            Assert.NotNull(call.TheoreticalQuote);
+            Assert.InRange(call.Delta, 0.05, 0.99);
+            Assert.Equal(call.PositionDelta_AssetCurrency, strategy.Delta, 9);
+        }
+
+        [Fact]
         public void RiskFreeRateKeepsAValidRateAndFallsBackOnAnInvalidOne()
         {
             var stock = new UnderlyingStock(null, new SymbolSelection());
@@ -118,6 +135,7 @@ namespace Tests.StepL
         public void SavedStrategyFileLoadsBackWithItsLegsAndTrades()
         {
             var strategy = MakeSpread(out _, out _);
+            strategy.Calculate(DateTime.Today);
             string file = Path.GetTempFileName();
             DataManager.ConnectedDataFeeds["T027"] = (IDataFeed)new FeedProxy().GetTransparentProxy();
             try
@@ -137,6 +155,38 @@ namespace Tests.StepL
             finally
             {
                 DataManager.ConnectedDataFeeds.TryRemove("T027", out _);
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void TradeAddedToAPortfolioStrategyShowsInItsOptionPositions()
+        {
+            var strategy = MakeSpread(out _, out _);
+            string file = Path.Combine(Path.GetTempPath(), "StepL_" + Guid.NewGuid().ToString("N") + ".strategy");
+            Assert.True(strategy.SaveToFile(file, false));
+            var portfolio = new PortfolioData();
+            DataManager.ConnectedDataFeeds["T027"] = (IDataFeed)new FeedProxy().GetTransparentProxy();
+            try
+            {
+                Assert.True(portfolio.AddStrategy(file));
+                var context = Assert.Single(portfolio.Strategies.Values);
+                var legs = context.GetOrderedSecuritiesList().OfType<Option>().OrderBy(o => o.Strike).ToList();
+                portfolio.Calculate(DateTime.Today);
+                Assert.Equal(legs.Sum(o => o.PositionDelta_AssetCurrency), portfolio.OptionsDelta, 9);
+
+                // Two more of the 100 call: the leg holds three, and the portfolio's option delta follows.
+                Assert.NotNull(legs[0].AddTrade(2, TradeLimitPrice.USER_DEFINED_PRICE, 5));
+                Assert.Equal(3, legs[0].Quantity);
+                context.Calculate(DateTime.Today);
+                portfolio.Calculate(DateTime.Today);
+                Assert.Equal(legs.Sum(o => o.PositionDelta_AssetCurrency), portfolio.OptionsDelta, 9);
+                Assert.True(portfolio.OptionsDelta > 1.0);
+            }
+            finally
+            {
+                DataManager.ConnectedDataFeeds.TryRemove("T027", out _);
+                portfolio.Dispose();
                 File.Delete(file);
             }
         }

@@ -1,4 +1,8 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using DataFeed;
 using lorriTix;
 using Xunit;
 
@@ -27,6 +31,48 @@ namespace Tests.Step_M_024
             calneVo.LoadSave.Write(new BinaryWriter(other), inner);
             other.Position = 0;
             Assert.Null(TFilterElement.ReadBinaryReader(new BinaryReader(other)));
+        }
+    }
+
+    // 024_lorriTix: the cointegration of two bar series, as CointegrationPair.FullRecalc computes it.
+    public class CointegrationTests
+    {
+        private static BarSerie Serie(double[] closes)
+        {
+            return new BarSerie(closes.Select((c, i) => new Bar(new DateTime(2024, 1, 1).AddDays(i), c, c, c, c, 100)).ToList());
+        }
+
+        private static JohansenCointegrationResults Compute(double[] a, double[] b)
+        {
+            var m0 = new Dictionary<long, Tuple<int, double>>(); var m1 = new Dictionary<long, Tuple<int, double>>();
+            return App.Charting.SpreadUtilities.ComputeCointegration(Serie(a), Serie(b), new PeriodicityPair(Periodicity.Daily, 1), 1, 1,
+                new CointegrationParams(), CointegrationCalculation.FULL, ref m0, ref m1);
+        }
+
+        [Fact]
+        public void CointegratedPairScoresAboveIndependentOneAndFindsItsHedgeRatio()
+        {
+            var rnd = new Random(7);
+            int n = 400;
+            double[] b = new double[n], a = new double[n], c = new double[n];
+            double noise = 0, wb = 100, wc = 100;
+            for (int i = 0; i < n; i++)
+            {
+                wb += rnd.NextDouble() - 0.5;
+                wc += rnd.NextDouble() - 0.45;
+                noise = 0.5 * noise + (rnd.NextDouble() - 0.5);
+                b[i] = wb; c[i] = wc; a[i] = 2 * wb + noise; // a = 2 b + a stationary spread
+            }
+
+            JohansenCointegrationResults pair = Compute(a, b);
+            JohansenCointegrationResults independent = Compute(c, b);
+
+            Assert.Equal(n, pair.zscore.Length);
+            Assert.InRange(pair.beta[n - 1], 1.9, 2.1);
+            Assert.True(pair.numCrossingsZScore > 20);
+            Assert.True(pair.cointegrationFactor > 0.2);
+            Assert.True(independent.cointegrationFactor < pair.cointegrationFactor);
+            Assert.True(independent.numCrossingsZScore < pair.numCrossingsZScore);
         }
     }
 }

@@ -34,6 +34,9 @@ namespace beeUI
 
         public bool AutoInvalidate { get; set; } = true;
 
+        /// <summary>Whether a double click on the cell opens its underlying (snapshot views turn it off).</summary>
+        public bool DoubleClickUnderlyingDefault { get; set; } = true;
+
         public bool SupportsNeutral { get => m_supportsNeutral; set => m_supportsNeutral = value; }
 
         /// <summary>Text colour used for a value that is not current; empty for none.</summary>

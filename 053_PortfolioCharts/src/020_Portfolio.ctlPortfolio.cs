@@ -21,7 +21,7 @@ namespace PortfolioCharts
             HedgeSimulation,
             SeriesOnly}
 
-        private galdaLio.PortfolioData portfolio;
+        private galdaLio.Portfolio.PortfolioData portfolio;
 
         //series
         private Series primarySeries;
@@ -54,7 +54,7 @@ namespace PortfolioCharts
 
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public galdaLio.PortfolioData Portfolio{
+        public galdaLio.Portfolio.PortfolioData Portfolio{
             get { return portfolio;}
             set {
                 // Setting the same portfolio again is a no-op. Only a real change reapplies
@@ -69,7 +69,7 @@ namespace PortfolioCharts
         }
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public override galdaLio.StrategyContext ActiveContext
+        public override galdaLio.Strategies.StrategyContext ActiveContext
         {
             // This part has no strategy context. The getter always returns null and the setter
             // ignores its value.

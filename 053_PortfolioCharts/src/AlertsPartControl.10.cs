@@ -6,6 +6,7 @@ using zalneBex;
 using galdaLio;
 using DataFeed;
 using IxroLio.Portfolio.Import;
+using galdaLio.Portfolio;
 using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Resources.Forms;
 

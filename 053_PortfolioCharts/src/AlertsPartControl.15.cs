@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using calneVo;
-using beeMessageBox;
 using galdaLio;
 using DevComponents.DotNetBar.SuperGrid;
 using IxroLio.Portfolio.Resources.Controls;

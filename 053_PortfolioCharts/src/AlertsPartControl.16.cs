@@ -2,9 +2,9 @@ using System;
 using calneVo;
 using galdaLio;
 using DevComponents.DotNetBar.SuperGrid;
-using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.UI;
 using IxroLio.Workflow;
+using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts
 {

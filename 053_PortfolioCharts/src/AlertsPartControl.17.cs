@@ -15,21 +15,16 @@ using beeUI;
 using beeCorrelation;
 using beeHistoricalData;
 using elbeRen;
-using elbeRen.Interfaces;
-using elbeRen.Risk;
 using galdaLio.Analysis;
 using renlaVel;
 
 using DataFeed;
 
 using IxroLio.Workflow;
-using IxroLio.Workflow.Controls;
-using IxroLio.Workflow.Diagram.Base;
 using IxroLio.UI;
 using IxroLio.Tools;
 using IxroLio.Payoff;
 using IxroLio.Workflow.Executors;
-using IxroLio.Workflow.Controls.Uploading;
 
 using PortfolioResources = IxroLio.Portfolio.Resources.Controls.ctlPortfolio;
 

@@ -1,9 +1,9 @@
 using System;
 using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.Workflow;
 using IxroLio.Workflow.Executors;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts;
 

@@ -14,6 +14,7 @@ namespace PortfolioCharts
     using IxroLio.UI;
     using beeUI;
     using IxroLio.Portfolio.Resources.Controls;
+    using galdaLio.Strategies;
 
     internal sealed partial class AlertsPartControl
        : AbstractPartControl

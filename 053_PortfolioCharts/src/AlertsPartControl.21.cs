@@ -7,6 +7,7 @@ namespace PortfolioCharts {
     using IxroLio.Workflow;
     using DevComponents.DotNetBar.SuperGrid;
     using galdaLio;
+    using galdaLio.Strategies;
 
     internal sealed partial class AlertsPartControl: AbstractPartControl {
         private sealed partial class AlertGridPanel: GridPanel{

@@ -8,6 +8,7 @@ using DevComponents.DotNetBar.SuperGrid;
 using zalneBex;
 
 using IxroLio.UI;
+using galdaLio.Strategies;
 using AbstractPartControl = IxroLio.UI.AbstractPartControl;
 
 

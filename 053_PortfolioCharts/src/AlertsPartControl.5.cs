@@ -1,7 +1,6 @@
 using galdaLio;
 using DevComponents.DotNetBar.SuperGrid;
 using IxroLio.UI;
-using IxroLio.UI.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -2,12 +2,13 @@ using zalneBex;
 using galdaLio;
 using beeUI;
 using DevComponents.DotNetBar.SuperGrid;
-using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.Portfolio.Simulation.Views;
 using IxroLio.UI;
 using System;
 using System.Globalization;
+using galdaLio.Strategies;
+using IxroLio.Portfolio.Resources.Controls;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

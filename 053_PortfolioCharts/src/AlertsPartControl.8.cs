@@ -4,6 +4,7 @@ using zalneBex;
 using galdaLio;
 using beeUI;
 using DevComponents.DotNetBar.SuperGrid;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

@@ -12,6 +12,7 @@ using IxroLio.UI;
 using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Views;
 using IxroLio.Portfolio.Simulation.Views;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

@@ -5,6 +5,7 @@ using DataFeed;
 using DevComponents.DotNetBar.SuperGrid;
 using IxroLio.UI;
 using galdaLio;
+using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using zalneBex;
 using galdaLio;
 using beeUI;
+using galdaLio.Strategies;
 using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Resources.Forms;
 

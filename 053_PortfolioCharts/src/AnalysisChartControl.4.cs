@@ -9,8 +9,8 @@ namespace PortfolioCharts
     using calneVo;
     using zalneBex;
     using IxroLio.Portfolio.Import;
-    using IxroLio.Portfolio.Resources.Controls;
     using IxroLio.Portfolio.Simulation.Views;
+    using IxroLio.Portfolio.Resources.Controls;
 
     internal sealed partial class AnalysisChartControl : UserControl
     {

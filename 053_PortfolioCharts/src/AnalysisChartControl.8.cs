@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using zalneBex;
 using galdaLio;
 using DataFeed;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

@@ -1,7 +1,6 @@
 using beeHistoricalData;
 using zalneBex;
 using galdaLio;
-using IxroLio.Workflow.Core.Extensions;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Forms;

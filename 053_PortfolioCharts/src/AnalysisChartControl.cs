@@ -11,6 +11,7 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar.SuperGrid.Style;
 using Nevron.Chart.WinForm;
+using galdaLio.Portfolio;
 
 // ReSharper disable once CheckNamespace
 namespace PortfolioCharts

@@ -749,7 +749,7 @@ namespace PortfolioCharts
 
     internal sealed class ChartState
     {
-      internal galdaLio.PortfolioData Portfolio;
+      internal galdaLio.Portfolio.PortfolioData Portfolio;
       internal Charting.Series ReferenceSeries;
       internal Charting.Series UnderlyingSeries;
       internal Charting.Series PayoffSeries;

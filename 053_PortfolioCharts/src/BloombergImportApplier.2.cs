@@ -9,7 +9,7 @@ namespace PortfolioCharts
     {
         /// <summary>Restituisce il Forward</summary>
         public override galdaLio.Security CreateStock(
-          ref galdaLio.Underlying underlying,
+          ref galdaLio.Underlyings.Underlying underlying,
           ref OptionSeriesSnapshot series
         )
         {
@@ -86,7 +86,7 @@ namespace PortfolioCharts
         }
 
         public override galdaLio.Security CreateScaledSecurity(
-          ref galdaLio.Underlying underlying,
+          ref galdaLio.Underlyings.Underlying underlying,
           ref OptionSeriesSnapshot series,
           double factor
         )
@@ -168,7 +168,7 @@ namespace PortfolioCharts
         }
 
         public override galdaLio.Security CreateForward(
-          ref galdaLio.Underlying underlying,
+          ref galdaLio.Underlyings.Underlying underlying,
           ref OptionSeriesSnapshot series
         )
         {

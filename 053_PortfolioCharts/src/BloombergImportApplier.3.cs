@@ -1,7 +1,7 @@
 using System;
 using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.Portfolio.Views;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {
@@ -11,7 +11,7 @@ namespace PortfolioCharts
         /// Builds a binary call or put from one quote row and attaches it to the underlying. Any
         /// missing or invalid input returns null and nothing is attached.
         /// </summary>
-        public override galdaLio.Security CreateSwaption(ref galdaLio.Underlying underlying, ref OptionSeriesSnapshot snapshot)
+        public override galdaLio.Security CreateSwaption(ref galdaLio.Underlyings.Underlying underlying, ref OptionSeriesSnapshot snapshot)
         {
             if (underlying == null)
                 return null;
@@ -110,7 +110,7 @@ namespace PortfolioCharts
         /// the row's exchange and currency text. Rejected rows return null without attaching
         /// anything.
         /// </summary>
-        public override galdaLio.Security CreateBond(ref galdaLio.Underlying underlying, ref OptionSeriesSnapshot snapshot)
+        public override galdaLio.Security CreateBond(ref galdaLio.Underlyings.Underlying underlying, ref OptionSeriesSnapshot snapshot)
         {
             if (underlying == null)
                 return null;

@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.Drawing;
 using galdaLio;
 using galdaLio.BloombergImport;
+using galdaLio.Strategies;
+using galdaLio.Underlyings;
+using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {

@@ -5,7 +5,7 @@ namespace PortfolioCharts {
             target.Value = value;
         }
         [System.Security.SecuritySafeCritical]
-        internal static bool NeedsFullRedraw<T0>(T0 data, short keyA, char keyB) where T0 : galdaLio.PortfolioData {
+        internal static bool NeedsFullRedraw<T0>(T0 data, short keyA, char keyB) where T0 : galdaLio.Portfolio.PortfolioData {
             return data.FullRedrawRequired;
         }
         [System.Security.SecuritySafeCritical]

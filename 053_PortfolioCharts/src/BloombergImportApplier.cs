@@ -5,6 +5,8 @@ using galdaLio;
 using galdaLio.BloombergImport;
 using System;
 using System.Windows.Forms;
+using galdaLio.Strategies;
+using galdaLio.Underlyings;
 
 namespace PortfolioCharts
 {

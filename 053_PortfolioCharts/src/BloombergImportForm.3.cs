@@ -4,10 +4,10 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar.Metro;
 using DevComponents.DotNetBar.SuperGrid;
 
-using IxroLio.Portfolio.Resources.Controls;
 
 using calneVo;
 using zalneBex;
+using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts
 {

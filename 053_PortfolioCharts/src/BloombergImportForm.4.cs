@@ -18,6 +18,8 @@ using calneVo;
 using zalneBex;
 using galdaLio;
 using beeUI;
+using galdaLio.Strategies;
+using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {

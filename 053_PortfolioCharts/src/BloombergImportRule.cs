@@ -8,8 +8,8 @@ using galdaLio.Strategies;
 using galdaLio.Underlyings;
 using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.Portfolio.Views;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts {
 	internal partial class BloombergImportRule : UnderlyingSecurityFactory {

@@ -5,6 +5,8 @@ using System.Text.RegularExpressions;
 using galdaLio;
 using galdaLio.BloombergImport;
 using DataFeed;
+using galdaLio.Strategies;
+using galdaLio.Underlyings;
 
 namespace PortfolioCharts
 {

@@ -10,6 +10,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
+using galdaLio.Strategies;
+using galdaLio.Underlyings;
 
 
 namespace PortfolioCharts

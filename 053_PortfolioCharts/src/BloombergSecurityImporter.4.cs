@@ -2,6 +2,8 @@ using galdaLio;
 using DataFeed;
 using System;
 using System.Globalization;
+using galdaLio.Strategies;
+using galdaLio.Underlyings;
 
 namespace PortfolioCharts
 {

@@ -12,7 +12,7 @@ namespace PortfolioCharts
 	{
 		private readonly SecurityFactory scratch = new SecurityFactory();
 
-		public override galdaLio.Security CreateStock(ref galdaLio.StrategyContext context, ref galdaLio.Underlying underlying, ref OptionPanelState entry)
+		public override galdaLio.Security CreateStock(ref galdaLio.Strategies.StrategyContext context, ref galdaLio.Underlyings.Underlying underlying, ref OptionPanelState entry)
 		{
 			if (context == null)
 			{
@@ -56,7 +56,7 @@ namespace PortfolioCharts
 			return underlyingStock;
 		}
 
-		public override galdaLio.Security CreateOption(ref galdaLio.Underlying underlying, ref OptionPanelState entry)
+		public override galdaLio.Security CreateOption(ref galdaLio.Underlyings.Underlying underlying, ref OptionPanelState entry)
 		{
 			if (underlying == null)
 			{

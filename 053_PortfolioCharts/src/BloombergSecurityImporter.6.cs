@@ -7,6 +7,8 @@ using DevComponents.Editors;
 using calneVo;
 using galdaLio;
 using SymbolManagerConnector;
+using galdaLio.Strategies;
+using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {
@@ -56,7 +58,7 @@ namespace PortfolioCharts
             args.Cancel = cancel;
         }
 
-        internal static DataFeed.OptionSeries FindOptionSeries<T0>(T0 option, int key, short salt) where T0 : galdaLio.Option
+        internal static DataFeed.OptionSeries FindOptionSeries<T0>(T0 option, int key, short salt) where T0 : galdaLio.Options.Option
         {
             return option.Series;
         }

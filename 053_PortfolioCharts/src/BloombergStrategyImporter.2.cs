@@ -9,6 +9,8 @@ using galdaLio;
 using galdaLio.BloombergImport;
 using DataFeed;
 using IxroLio.Portfolio.Forms;
+using galdaLio.Strategies;
+using galdaLio.Underlyings;
 
 namespace PortfolioCharts
 {

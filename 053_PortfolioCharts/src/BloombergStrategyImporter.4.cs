@@ -3,10 +3,11 @@ using galdaLio;
 using DataFeed;
 using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.Portfolio.Views;
 using System;
 using System.Globalization;
+using galdaLio.Underlyings;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

@@ -9,8 +9,10 @@ using DevComponents.DotNetBar;
 using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Resources;
 using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.Tools;
+using galdaLio.Strategies;
+using galdaLio.Underlyings;
+using IxroLio.Portfolio.Resources.Forms;
 
 
 namespace PortfolioCharts

@@ -15,8 +15,10 @@ namespace PortfolioCharts
 
     using IxroLio.Portfolio.Import;
     using IxroLio.Portfolio.Resources.Controls;
-    using IxroLio.Portfolio.Resources.Forms;
     using IxroLio.Portfolio.Simulation.Views;
+    using galdaLio.Strategies;
+    using galdaLio.Underlyings;
+    using IxroLio.Portfolio.Resources.Forms;
 
     internal sealed partial class BloombergStrategyImporter : SecurityImporterBase
     {

@@ -12,6 +12,8 @@ using DataFeed;
 
 using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Resources.Controls;
+using galdaLio.Strategies;
+using galdaLio.Underlyings;
 using IxroLio.Portfolio.Resources.Forms;
 
 using ImportHelpers = IxroLio.Portfolio.Resources.Import;

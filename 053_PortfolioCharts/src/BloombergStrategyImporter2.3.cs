@@ -12,6 +12,8 @@ using galdaLio.BloombergImport;
 using DataFeed;
 using IxroLio.Strategy;
 using SymbolManagerConnector;
+using galdaLio.Strategies;
+using galdaLio.Underlyings;
 
 #endregion
 

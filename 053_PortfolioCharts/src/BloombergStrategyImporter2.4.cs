@@ -3,8 +3,10 @@ using galdaLio;
 using elbeRen;
 using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.Portfolio.Views;
+using galdaLio.Strategies;
+using galdaLio.Underlyings;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

@@ -7,7 +7,7 @@ namespace PortfolioCharts
     {
         private IxroLio.Portfolio.Simulation.Views.ctlSimulationSummary.SimulationSummaryData simulationSummary;
 
-        public override galdaLio.Security BuildHedgePosition(ref galdaLio.StrategyContext context, ref galdaLio.Underlying underlying, ref ChartSettings settings)
+        public override galdaLio.Security BuildHedgePosition(ref galdaLio.Strategies.StrategyContext context, ref galdaLio.Underlyings.Underlying underlying, ref ChartSettings settings)
         {
             // Any failed check returns null before anything is built or added, so the context only
             // ever receives a complete stock.
@@ -44,7 +44,7 @@ namespace PortfolioCharts
             return stock;
         }
 
-        public override galdaLio.Security CreateForward(ref galdaLio.Underlying underlying, ref ChartSettings settings)
+        public override galdaLio.Security CreateForward(ref galdaLio.Underlyings.Underlying underlying, ref ChartSettings settings)
         {
             if (underlying == null
                 || PortfolioSettingsControl2.IsInvalid<galdaLio.Security>(underlying, 376, 322)

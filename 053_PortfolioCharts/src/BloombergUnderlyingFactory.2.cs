@@ -6,8 +6,10 @@ using zalneBex;
 using galdaLio;
 using galdaLio.BloombergImport;
 using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.Portfolio.Simulation.Views;
+using galdaLio.Strategies;
+using galdaLio.Underlyings;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

@@ -25,6 +25,8 @@ using System.Diagnostics.CodeAnalysis;
 
 
 using DevComponents.DotNetBar;
+using galdaLio.Strategies;
+using galdaLio.Underlyings;
 
 namespace PortfolioCharts
 {

@@ -9,6 +9,8 @@ using galdaLio.BloombergImport;
 using DataFeed;
 using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Resources.Controls;
+using galdaLio.Strategies;
+using galdaLio.Underlyings;
 using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts

@@ -17,6 +17,8 @@ using IxroLio.Workflow;
 using IxroLio.Workflow.Designer;
 using Nevron.UI.WinForm.Controls;
 using SymbolManagerConnector;
+using IxroLio.Payoff.Controls;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

@@ -7,8 +7,8 @@ using System.Globalization;
 using System.Text.RegularExpressions;
 using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.Portfolio.Simulation.Views;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {
@@ -20,7 +20,7 @@ namespace PortfolioCharts
         /// has expired, or when the result is not an underlying. The bond path also rewrites the
         /// caller's notionalMode.
         /// </summary>
-        public override galdaLio.Underlying CreateUnderlying(ref galdaLio.StrategyContext context, string ticker, string description, ref OptionSeriesSnapshot snapshot, object source, ref NotionalMode notionalMode, FXPremiumConvention? premiumConvention, FXDeltaConvention? deltaConvention, DbBloombergData bloombergData, bool overwrite)
+        public override galdaLio.Underlyings.Underlying CreateUnderlying(ref galdaLio.Strategies.StrategyContext context, string ticker, string description, ref OptionSeriesSnapshot snapshot, object source, ref NotionalMode notionalMode, FXPremiumConvention? premiumConvention, FXDeltaConvention? deltaConvention, DbBloombergData bloombergData, bool overwrite)
         {
             // The snapshot is checked here because every branch below reads it.
             if (context == null || frmHedgeSettings.IsLocked<galdaLio.StrategyContext>(context, 52, 62) || snapshot == null)

@@ -1,10 +1,10 @@
 using galdaLio.Portfolio;
 using beeUI;
 using DevComponents.DotNetBar;
-using IxroLio.Portfolio.Resources.Controls;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts
 {
@@ -15,7 +15,7 @@ namespace PortfolioCharts
 	/// </summary>
 	internal sealed class BreakDownSettingsPanel : global::System.Windows.Forms.UserControl
 	{
-		protected global::galdaLio.PortfolioData portfolioData;
+		protected global::galdaLio.Portfolio.PortfolioData portfolioData;
 
 		private global::System.ComponentModel.IContainer components;
 
@@ -73,7 +73,7 @@ namespace PortfolioCharts
 
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public global::galdaLio.PortfolioData Portfolio
+		public global::galdaLio.Portfolio.PortfolioData Portfolio
 		{
 			get
 			{
@@ -88,7 +88,7 @@ namespace PortfolioCharts
 			}
 		}
 
-		public BreakDownSettingsPanel(global::galdaLio.PortfolioData data)
+		public BreakDownSettingsPanel(global::galdaLio.Portfolio.PortfolioData data)
 		{
 			// This must run before LoadSettings, because the picker buttons it fills are created
 			// here.

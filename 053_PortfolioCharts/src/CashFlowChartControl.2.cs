@@ -7,10 +7,10 @@ using calneVo;
 using IxroLio.UI;
 using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Views;
-using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 using Nevron.GraphicsCore;
 using Nevron.UI.WinForm.Controls;
+using IxroLio.Portfolio.Resources.Controls;
+using IxroLio.Portfolio.Resources.Forms;
 using Series = System.Windows.Forms.DataVisualization.Charting.Series;
 
 namespace PortfolioCharts

@@ -6,12 +6,12 @@ using galdaLio.Portfolio;
 using galdaLio.Strategies;
 using galdaLio.Underlyings;
 using DataFeed;
-using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.UI;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using IxroLio.Portfolio.Resources.Controls;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

@@ -3,9 +3,6 @@ namespace PortfolioCharts {
     using System.Collections.Generic;
     using System.Linq;
     using System.Windows.Forms.DataVisualization.Charting;
-    using IxroLio.Portfolio.Resources;
-    using IxroLio.Portfolio.Resources.Controls;
-    using IxroLio.Portfolio.Resources.Forms;
     using IxroLio.Portfolio.Views;
     using IxroLio.UI;
     using calneVo;
@@ -15,6 +12,9 @@ namespace PortfolioCharts {
     using beeUI;
     using Nevron.GraphicsCore;
     using Nevron.UI.WinForm.Controls;
+    using IxroLio.Portfolio.Resources;
+    using IxroLio.Portfolio.Resources.Controls;
+    using IxroLio.Portfolio.Resources.Forms;
 
     internal sealed partial class CashFlowChartPanel : AbstractPartControl {
         /// <summary>

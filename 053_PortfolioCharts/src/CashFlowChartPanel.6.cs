@@ -3,9 +3,9 @@ using System.Windows.Forms.DataVisualization.Charting;
 using galdaLio;
 using galdaLio.Portfolio;
 using IxroLio.Portfolio.Import;
+using IxroLio.UI;
 using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Resources.Forms;
-using IxroLio.UI;
 
 namespace PortfolioCharts;
 

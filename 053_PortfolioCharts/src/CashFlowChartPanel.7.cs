@@ -1,7 +1,6 @@
 using System;
 using IxroLio.UI;
 using Nevron.Chart;
-using beeUI.ChartingUI;
 using beeUI;
 using System.Windows.Forms.DataVisualization.Charting;
 using calneVo;

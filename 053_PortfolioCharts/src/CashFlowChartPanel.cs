@@ -9,6 +9,8 @@ using IxroLio.UI;
 using IxroLio.Portfolio.Resources.Controls;
 using calneVo;
 using galdaLio;
+using galdaLio.Strategies;
+using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {

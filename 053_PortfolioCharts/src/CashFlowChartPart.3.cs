@@ -1,5 +1,4 @@
 using calneVo;
-using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.UI;
 using Nevron.GraphicsCore;
 using Nevron.UI.WinForm.Controls;
@@ -8,6 +7,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
+using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts
 {

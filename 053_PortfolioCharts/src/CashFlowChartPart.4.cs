@@ -3,13 +3,11 @@ using System.Drawing;
 
 using calneVo;
 using elbeRen;
-using elbeRen.Core;
 
 using DevComponents.DotNetBar;
 
 using IxroLio.Portfolio.Properties;
 using IxroLio.UI;
-using IxroLio.UI.Configuration;
 
 using Nevron.Chart;
 using Nevron.UI.WinForm.Controls;

@@ -10,6 +10,8 @@ using calneVo;
 using galdaLio;
 using IxroLio.UI;
 using Nevron.UI.WinForm.Controls;
+using galdaLio.Strategies;
+using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {

@@ -4,8 +4,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using galdaLio;
 using DataFeed;
-using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.UI;
+using galdaLio.Strategies;
+using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts
 {

@@ -10,6 +10,8 @@ using System.Windows.Forms.DataVisualization.Charting;
 using calneVo;
 using zalneBex;
 using galdaLio;
+using galdaLio.Strategies;
+using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {

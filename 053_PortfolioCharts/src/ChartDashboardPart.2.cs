@@ -6,9 +6,9 @@ using System.Windows.Forms.DataVisualization.Charting;
 using zalneBex;
 using galdaLio;
 using IxroLio.Portfolio.Import;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.Portfolio.Views;
 using IxroLio.UI;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

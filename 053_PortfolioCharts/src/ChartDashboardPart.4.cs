@@ -9,6 +9,7 @@ using DataFeed;
 using galdaLio;
 
 using IxroLio.UI;
+using galdaLio.Strategies;
 
 using Color = System.Drawing.Color;
 

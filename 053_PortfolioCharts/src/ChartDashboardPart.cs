@@ -10,6 +10,8 @@ using calneVo;
 using zalneBex;
 using galdaLio;
 using IxroLio.UI;
+using galdaLio.Strategies;
+using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {

@@ -3,8 +3,8 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
-using IxroLio.Portfolio.Resources.Forms;
 using Nevron.GraphicsCore;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

@@ -5,9 +5,9 @@ using System.Windows.Forms.DataVisualization.Charting;
 using calneVo;
 using zalneBex;
 using galdaLio;
-using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.UI;
 using Nevron.GraphicsCore;
+using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts
 {

@@ -1,12 +1,12 @@
 using galdaLio;
 using IxroLio.Portfolio.Import;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.UI;
 using Nevron.GraphicsCore;
 using System;
 using System.Diagnostics;
 using System.Linq;
 using System.Windows.Forms.DataVisualization.Charting;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

@@ -1,12 +1,12 @@
 using galdaLio;
 using beeUI;
-using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.UI;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Drawing;
 using System.Windows.Forms.DataVisualization.Charting;
+using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts
 {

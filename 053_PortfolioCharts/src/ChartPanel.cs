@@ -8,6 +8,8 @@ using System.Drawing;
 using galdaLio;
 using beeUI;
 using Nevron.UI.WinForm.Controls;
+using galdaLio.Strategies;
+using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {

@@ -1,7 +1,6 @@
 using calneVo;
 using galdaLio;
 using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.UI;
 using Nevron.UI.WinForm.Controls;
 using System;
@@ -13,6 +12,9 @@ using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
+using galdaLio.Strategies;
+using galdaLio.Portfolio;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

@@ -1,6 +1,4 @@
 using DevComponents.DotNetBar;
-using Diagram;
-using IxroLio.Diagram.Viewer;
 using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Properties;
 using IxroLio.Portfolio.Resources.Controls;
@@ -19,6 +17,8 @@ using calneVo;
 using galdaLio;
 using DataPoint = System.Windows.Forms.DataVisualization.Charting.DataPoint;
 using System.Collections.Generic;
+using galdaLio.Strategies;
+using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {

@@ -8,9 +8,9 @@ using IxroLio.UI;
 using zalneBex;
 
 using galdaLio;
-
 using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Resources.Forms;
+
 
 namespace PortfolioCharts
 {

@@ -2,10 +2,10 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using calneVo;
-using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.UI;
 using Nevron.GraphicsCore;
 using Nevron.UI.WinForm.Controls;
+using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts
 {

@@ -1,14 +1,14 @@
 using galdaLio.Portfolio;
 using DevComponents.DotNetBar;
 using IxroLio.Portfolio.Import;
-using IxroLio.Portfolio.Resources.Controls.Simulation;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.Portfolio.Simulation.Views;
 using IxroLio.Portfolio.Views;
 using IxroLio.UI;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
+using IxroLio.Portfolio.Resources.Controls.Simulation;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

@@ -17,6 +17,8 @@ using IxroLio.Payoff;
 using galdaLio;
 using calneVo;
 using beeUI;
+using galdaLio.Underlyings;
+using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {
@@ -76,7 +78,7 @@ namespace PortfolioCharts
             portfolio.AutoSetHedgeWeights();
         }
 
-        internal static void ApplySimulatedGreeks<T0>(T0 option, bool useSimulated, short key1, int key2) where T0 : galdaLio.Option
+        internal static void ApplySimulatedGreeks<T0>(T0 option, bool useSimulated, short key1, int key2) where T0 : galdaLio.Options.Option
         {
             option.UseSimulatedGreeks = useSimulated;
         }

@@ -2,11 +2,11 @@ using galdaLio;
 using galdaLio.Portfolio;
 using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.UI;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

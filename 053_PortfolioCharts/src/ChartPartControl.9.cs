@@ -1,12 +1,12 @@
 using DataFeed;
 using IxroLio.Portfolio.Import;
-using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Views;
 using IxroLio.UI;
 using galdaLio;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts
 {

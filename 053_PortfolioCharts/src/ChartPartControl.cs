@@ -7,8 +7,8 @@ using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using galdaLio.Portfolio;
-using IxroLio.Portfolio.Resources.Controls.Simulation;
 using Nevron.UI.WinForm.Controls;
+using IxroLio.Portfolio.Resources.Controls.Simulation;
 
 namespace PortfolioCharts
 {

@@ -6,6 +6,8 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Windows.Forms.DataVisualization.Charting;
+using galdaLio.Strategies;
+using galdaLio.Portfolio;
 
 
 namespace PortfolioCharts

@@ -6,11 +6,11 @@ using System.Linq;
 using System.Windows.Forms.DataVisualization.Charting;
 using DataFeed;
 using IxroLio.UI;
-using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Views;
 using calneVo;
 using zalneBex;
 using galdaLio;
+using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts
 {

@@ -2,12 +2,12 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using IxroLio.UI;
-using IxroLio.Portfolio.Resources;
 using Nevron.UI.WinForm.Controls;
 using System.Windows.Forms.DataVisualization.Charting;
 using calneVo;
 using galdaLio;
 using Nevron.GraphicsCore;
+using IxroLio.Portfolio.Resources;
 
 namespace PortfolioCharts
 {

@@ -5,6 +5,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 using zalneBex;
 using galdaLio;
 using IxroLio.UI;
+using galdaLio.Portfolio;
 using IxroLio.Portfolio.Resources.Controls;
 using DataPoint = System.Windows.Forms.DataVisualization.Charting.DataPoint;
 using Series = System.Windows.Forms.DataVisualization.Charting.Series;

@@ -15,6 +15,8 @@ using IxroLio.UI;
 
 
 using System.IO;
+using galdaLio.Options;
+using galdaLio.Strategies;
 
 
 namespace PortfolioCharts

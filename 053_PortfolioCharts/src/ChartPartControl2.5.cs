@@ -3,9 +3,9 @@ using System.Windows.Forms.DataVisualization.Charting;
 using galdaLio;
 using galdaLio.Portfolio;
 using IxroLio.Portfolio.Import;
+using IxroLio.Portfolio.Views;
 using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Resources.Forms;
-using IxroLio.Portfolio.Views;
 
 namespace PortfolioCharts
 {

@@ -1,10 +1,12 @@
 using galdaLio;
 using IxroLio.Portfolio.Import;
-using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.UI;
 using System;
 using System.Globalization;
 using System.Windows.Forms.DataVisualization.Charting;
+using galdaLio.Options;
+using galdaLio.Underlyings;
+using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts
 {

@@ -1,6 +1,7 @@
 using System.Security;
 using galdaLio;
 using IxroLio.UI;
+using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {

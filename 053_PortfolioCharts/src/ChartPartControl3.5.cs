@@ -73,7 +73,7 @@ namespace PortfolioCharts
 		}
 
 		[SecuritySafeCritical]
-		internal static void SetSimulationMode<T0>(T0 parameters, galdaLio.PortfolioSimulationMode mode, int key1, short key2) where T0 : galdaLio.PortfolioSimulationParameters
+		internal static void SetSimulationMode<T0>(T0 parameters, galdaLio.Portfolio.PortfolioSimulationMode mode, int key1, short key2) where T0 : galdaLio.Portfolio.PortfolioSimulationParameters
 		{
 			parameters.Mode = mode;
 		}
@@ -88,13 +88,13 @@ namespace PortfolioCharts
 		/// Assigns the rate as given; no range or sign check is made here.
 		/// </summary>
 		[SecuritySafeCritical]
-		internal static void SetFixedRate<T0>(T0 exchangeInfo, double rate, short key1, int key2) where T0 : galdaLio.StrategyMonetaryExchangeInfo
+		internal static void SetFixedRate<T0>(T0 exchangeInfo, double rate, short key1, int key2) where T0 : galdaLio.Strategies.StrategyMonetaryExchangeInfo
 		{
 			exchangeInfo.FixedRate = rate;
 		}
 
 		[SecuritySafeCritical]
-		internal static void SetForwardRiskFreeRate<T0>(T0 forward, double rate, char key1, short key2) where T0 : galdaLio.UnderlyingForward
+		internal static void SetForwardRiskFreeRate<T0>(T0 forward, double rate, char key1, short key2) where T0 : galdaLio.Underlyings.UnderlyingForward
 		{
 			forward.RiskFreeRate = rate;
 		}
@@ -104,7 +104,7 @@ namespace PortfolioCharts
 		/// to end.
 		/// </summary>
 		[SecuritySafeCritical]
-		internal static void AbortUnderlyingDownload<T0>(T0 underlying, int key1, int key2) where T0 : galdaLio.Underlying
+		internal static void AbortUnderlyingDownload<T0>(T0 underlying, int key1, int key2) where T0 : galdaLio.Underlyings.Underlying
 		{
 			underlying.AbortDownloadThread();
 		}
@@ -113,7 +113,7 @@ namespace PortfolioCharts
 		/// Futures and forwards carry their own RiskFreeRate, so each type has a separate setter.
 		/// </summary>
 		[SecuritySafeCritical]
-		internal static void SetFutureRiskFreeRate<T0>(T0 future, double rate, char key1, short key2) where T0 : galdaLio.UnderlyingFuture
+		internal static void SetFutureRiskFreeRate<T0>(T0 future, double rate, char key1, short key2) where T0 : galdaLio.Underlyings.UnderlyingFuture
 		{
 			future.RiskFreeRate = rate;
 		}

@@ -4,6 +4,7 @@ using System;
 using System.Security;
 using System.Text.RegularExpressions;
 using IxroLio.UI;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {
@@ -30,7 +31,7 @@ namespace PortfolioCharts
         }
 
         [SecuritySafeCritical]
-        internal static void ApplyBondsDeltaRatio<T0>(T0 data, bool useRatio, char seed, char token) where T0 : galdaLio.PortfolioData
+        internal static void ApplyBondsDeltaRatio<T0>(T0 data, bool useRatio, char seed, char token) where T0 : galdaLio.Portfolio.PortfolioData
         {
             data.UseBondsDeltaRatio = useRatio;
         }
@@ -61,7 +62,7 @@ namespace PortfolioCharts
             {
             }
 
-            internal string FormatLabel(galdaLio.StrategyContext context)
+            internal string FormatLabel(galdaLio.Strategies.StrategyContext context)
             {
                 return TextDecoder.GetStrategyName<galdaLio.StrategyContext>(context, 619, 'ɲ');
             }

@@ -1,6 +1,4 @@
 using IxroLio.Portfolio;
-using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.Portfolio.Simulation.Views;
 using IxroLio.Portfolio.Views;
 using IxroLio.UI;
@@ -10,6 +8,8 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
+using IxroLio.Portfolio.Resources.Controls;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

@@ -7,8 +7,8 @@ using System.Windows.Forms.DataVisualization.Charting;
 using galdaLio.Portfolio;
 using galdaLio.Strategies;
 using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.UI;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

@@ -8,7 +8,6 @@ using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Views;
 using IxroLio.Portfolio.Resources.Controls;
 using galdaLio.Strategies;
-using IxroLio.Portfolio.Forms.HedgeSettings;
 using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts

@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using System.Linq;
 using IxroLio.Portfolio.Import;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.Portfolio.Resources.Controls;
 using xForm = IxroLio.Portfolio.Resources.Forms;
 using calneVo;
@@ -12,6 +11,7 @@ using DataFeed;
 using galdaLio.Underlyings;
 using xSim = IxroLio.Portfolio.Resources.Controls.Simulation;
 using galdaLio.Strategies;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

@@ -113,12 +113,12 @@ namespace PortfolioCharts
             if (CurrentPortfolio == null)
                 return;
 
-            if (CurrentPortfolio.ViewSettings == null)
+            if (CurrentPortfolio.ChartsViewSettings == null)
                 return;
 
             // The type pattern also rejects null, so no separate null check is needed for
             // HistoryDataSettings.
-            switch (CurrentPortfolio.ViewSettings.HistoryDataSettings)
+            switch (CurrentPortfolio.ChartsViewSettings.HistoryChart)
             {
                 case PortfolioViewHistoryDataSettings settings:
                     // Pickers 1 to 9 are read through static helpers rather than properties. Each
@@ -161,10 +161,10 @@ namespace PortfolioCharts
             if (CurrentPortfolio == null)
                 return;
 
-            if (CurrentPortfolio.ViewSettings == null)
+            if (CurrentPortfolio.ChartsViewSettings == null)
                 return;
 
-            switch (CurrentPortfolio.ViewSettings.HistoryDataSettings)
+            switch (CurrentPortfolio.ChartsViewSettings.HistoryChart)
             {
                 case PortfolioViewHistoryDataSettings settings:
                     // Save order mirrors the load order above, one call per numbered picker.

@@ -9,7 +9,7 @@ namespace PortfolioCharts
     internal sealed class CorrelationSettingsControl : System.Windows.Forms.UserControl
     {
 
-        protected galdaLio.PortfolioData CurrentPortfolio;
+        protected galdaLio.Portfolio.PortfolioData CurrentPortfolio;
 
         private System.ComponentModel.IContainer components = null;
         private beeUI.beeTableLayoutPanel TableLayoutPanel2;
@@ -34,7 +34,7 @@ namespace PortfolioCharts
         private DevComponents.DotNetBar.ColorPickerButton Correlation_Chart_PropertiesGrid_CorrelationSaturationColor;
         private DevComponents.DotNetBar.ColorPickerButton Correlation_Chart_PropertiesGrid_CorrelationSaturationColor2;
 
-        public CorrelationSettingsControl(galdaLio.PortfolioData mPort)
+        public CorrelationSettingsControl(galdaLio.Portfolio.PortfolioData mPort)
         {
             InitializeComponent();
 
@@ -69,7 +69,7 @@ namespace PortfolioCharts
         System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Hidden),
         System.ComponentModel.Browsable(false)
         ]
-        public galdaLio.PortfolioData Portfolio
+        public galdaLio.Portfolio.PortfolioData Portfolio
         {
             get
             {
@@ -380,7 +380,7 @@ namespace PortfolioCharts
         /// </summary>
         internal sealed class ChartControls
         {
-            internal galdaLio.PortfolioData Portfolio;
+            internal galdaLio.Portfolio.PortfolioData Portfolio;
             internal System.Windows.Forms.DataVisualization.Charting.Series FirstSeries;
             internal System.Windows.Forms.DataVisualization.Charting.Series SecondSeries;
             internal System.Windows.Forms.DataVisualization.Charting.Series ThirdSeries;

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Runtime.InteropServices;
 using galdaLio;
 using IxroLio.UI;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

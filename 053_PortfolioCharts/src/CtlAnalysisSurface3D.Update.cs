@@ -15,9 +15,9 @@ namespace PortfolioCharts
     using zalneBex;
     using galdaLio;
     using beeUI;
-
     using IxroLio.Portfolio.Resources.Controls;
     using IxroLio.Portfolio.Resources.Forms;
+
 
     using static IxroLio.Portfolio.Properties.Resources;
 

@@ -5,12 +5,11 @@ using calneVo;
 using DevComponents.Editors;
 using DevComponents.Tree;
 using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.Portfolio.Views;
-using IxroLio.Tools.MathTools;
 using galdaLio.BloombergImport;
 using galdaLio.Portfolio;
 using beeUI;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

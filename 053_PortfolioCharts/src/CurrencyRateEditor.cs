@@ -166,7 +166,7 @@ namespace PortfolioCharts
             return document.DefaultPageSettings;
         }
 
-        internal static galdaLio.Underlying GetUnderlying<T0>(T0 etf, short code, short key) where T0 : galdaLio.UnderlyingETF
+        internal static galdaLio.Underlyings.Underlying GetUnderlying<T0>(T0 etf, short code, short key) where T0 : galdaLio.Underlyings.UnderlyingETF
         {
             return (galdaLio.Underlying)etf.Underlying;
         }
@@ -181,7 +181,7 @@ namespace PortfolioCharts
             return result.Series;
         }
 
-        internal static void SetReferenceUnderlying<T0, T1>(T0 parameters, T1 value, short code, short key) where T0 : galdaLio.PortfolioSimulationParameters where T1 : class
+        internal static void SetReferenceUnderlying<T0, T1>(T0 parameters, T1 value, short code, short key) where T0 : galdaLio.Portfolio.PortfolioSimulationParameters where T1 : class
         {
             // The double cast compiles for any reference type, but it throws InvalidCastException
             // at run time unless the value is a string or null.
@@ -229,7 +229,7 @@ namespace PortfolioCharts
             settings.BackgroundBottomColor = color;
         }
 
-        internal static void SetGridColor<T0>(T0 template, System.Drawing.Color color, short code, char key) where T0 : galdaLio.PayoffChartTemplate
+        internal static void SetGridColor<T0>(T0 template, System.Drawing.Color color, short code, char key) where T0 : galdaLio.Strategies.PayoffChartTemplate
         {
             template.GridColor = color;
         }
@@ -251,7 +251,7 @@ namespace PortfolioCharts
 
         internal sealed class ControlReferences
         {
-            internal galdaLio.PortfolioData portfolioData;
+            internal galdaLio.Portfolio.PortfolioData portfolioData;
             internal beeUI.beeSuperGrid superGrid;
         }
     }

@@ -6,6 +6,7 @@ using zalneBex;
 using galdaLio;
 using DataFeed;
 using IxroLio.UI;
+using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {

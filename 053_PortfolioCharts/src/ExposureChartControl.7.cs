@@ -1,17 +1,12 @@
 using System;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using beeBaseItems.Positions;
-using beeBaseItems.Securities;
 using renlaVel;
-using elbeRen.Calculator;
-using elbeRen.Calculator.StrategyParameters;
 using galdaLio;
 using galdaLio.Analysis;
 using beeUI;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.UI;
-using SymbolManagerConnector2.Equity;
+using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.Portfolio.Resources.Images;
 
 namespace PortfolioCharts

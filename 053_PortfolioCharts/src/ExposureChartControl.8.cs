@@ -11,6 +11,8 @@ using System.Windows.Forms.DataVisualization.Charting;
 using calneVo;
 using galdaLio;
 using Nevron.UI.WinForm.Controls;
+using galdaLio.Strategies;
+using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {

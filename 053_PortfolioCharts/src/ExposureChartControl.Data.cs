@@ -5,8 +5,8 @@ using galdaLio;
 using galdaLio.Options;
 using galdaLio.Strategies;
 using IxroLio.Portfolio.Import;
-using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.UI;
+using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts
 {

@@ -532,7 +532,7 @@ namespace PortfolioCharts
         }
 
         [System.Security.SecuritySafeCritical]
-        internal static System.Drawing.Color GetPopupColor<T0>(T0 template, char key1, int key2) where T0 : galdaLio.PayoffChartTemplate
+        internal static System.Drawing.Color GetPopupColor<T0>(T0 template, char key1, int key2) where T0 : galdaLio.Strategies.PayoffChartTemplate
         {
             return template.CrossedUpBarColor;
         }
@@ -596,7 +596,7 @@ namespace PortfolioCharts
         /// </summary>
         internal sealed class ControlSet
         {
-            internal galdaLio.PortfolioData Portfolio;
+            internal galdaLio.Portfolio.PortfolioData Portfolio;
             internal PortfolioColorPanel Components;
             internal PortfolioDashboard ColorPanel;
             internal PortfolioTabView2 ThetaLabel;

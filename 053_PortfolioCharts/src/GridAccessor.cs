@@ -16,6 +16,7 @@ using galdaLio;
 using beeUI;
 using zalneBex;
 using IxroLio.Workflow;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

@@ -5,9 +5,9 @@ using System.Text;
 using zalneBex;
 using galdaLio;
 
+using IxroLio.Portfolio.Views;
 using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Resources.Forms;
-using IxroLio.Portfolio.Views;
 
 namespace PortfolioCharts
 {

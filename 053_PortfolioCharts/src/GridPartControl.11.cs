@@ -11,13 +11,11 @@ using zalneBex;
 using renlaVel;
 using beeCorrelation;
 using beeHistoricalData;
-using beeDataFeedConnector;
 
 using IxroLio.Tools;
 using IxroLio.Payoff;
 using IxroLio.Portfolio;
 using IxroLio.UI;
-using IxroLio.Workflow.Model;
 
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Layout;
@@ -27,6 +25,7 @@ using DevComponents.AdvTree;
 
 using Nevron.Chart.WinForm;
 using SymbolManagerConnector;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

@@ -5,12 +5,12 @@ namespace PortfolioCharts
 	using DevComponents.DotNetBar.SuperGrid;
 	using DevComponents.DotNetBar.SuperGrid.Primitives;
 	using IxroLio.Portfolio.Resources.Controls;
-	using IxroLio.Portfolio.Resources.Forms;
 	using IxroLio.UI;
 	using IxroLio.Workflow;
 	using System;
 	using System.Collections.Generic;
 	using System.Drawing;
+	using IxroLio.Portfolio.Resources.Forms;
 
 	internal sealed partial class GridPartControl : IxroLio.UI.AbstractPartControl
 	{
@@ -28,7 +28,7 @@ namespace PortfolioCharts
 			/// A null container is allowed: the panel then builds its own font and is not added to
 			/// any row collection.
 			/// </summary>
-			public AlertGridPanel(galdaLio.StrategyContext context, DevComponents.DotNetBar.SuperGrid.GridContainer container)
+			public AlertGridPanel(galdaLio.Strategies.StrategyContext context, DevComponents.DotNetBar.SuperGrid.GridContainer container)
 			{
 				host.Context = context;
 				host.Container = container;

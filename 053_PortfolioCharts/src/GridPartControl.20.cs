@@ -50,7 +50,7 @@ namespace PortfolioCharts
             private Font titleFont;
             private readonly bool isReadOnly;
             private FormRenameStrategy.ColumnRenameStrategy holder;
-            public ColumnGridPanel(galdaLio.StrategyContext m, GridContainer @as)
+            public ColumnGridPanel(galdaLio.Strategies.StrategyContext m, GridContainer @as)
             {
                 holder = new FormRenameStrategy.ColumnRenameStrategy();
                 holder.Context = m;

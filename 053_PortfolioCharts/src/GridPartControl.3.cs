@@ -7,9 +7,10 @@ using DevComponents.DotNetBar.SuperGrid.Primitives;
 using beeUI;
 using galdaLio;
 using IxroLio.UI;
-using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Simulation;
 using IxroLio.Portfolio.Simulation.Views;
+using galdaLio.Strategies;
+using IxroLio.Portfolio.Resources.Controls;
 
 
 

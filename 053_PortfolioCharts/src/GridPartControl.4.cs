@@ -4,7 +4,6 @@ using beeUI;
 using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar.SuperGrid.Style;
 using IxroLio.Portfolio.Import;
-using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.UI;
 using System;
 using System.Collections.Generic;
@@ -13,8 +12,9 @@ using System.Drawing;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using IxroLio.Portfolio.Resources.Controls;
 using static System.ComponentModel.TypeDescriptor;
-using static galdaLio.StrategyContext;
+using static galdaLio.Strategies.StrategyContext;
 
 namespace PortfolioCharts
 {

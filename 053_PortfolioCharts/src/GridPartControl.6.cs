@@ -6,10 +6,11 @@ using IxroLio.UI;
 using calneVo;
 using galdaLio;
 using beeUI;
-using IxroLio.Portfolio.Resources.Controls;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
 using zalneBex;
+using galdaLio.Strategies;
+using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts
 {

@@ -13,7 +13,7 @@ namespace PortfolioCharts
         /// Fills one on-screen row from suspended strategy data. Exceptions are logged and
         /// swallowed, so a failure partway through leaves earlier cells already updated.
         /// </summary>
-        void ApplyPropertiesToRow(DevComponents.DotNetBar.SuperGrid.GridRow AbstrRow, galdaLio.SuspendedStrategyData suspended)
+        void ApplyPropertiesToRow(DevComponents.DotNetBar.SuperGrid.GridRow AbstrRow, galdaLio.Strategies.SuspendedStrategyData suspended)
         {
             if (AbstrRow == null)
                 return;

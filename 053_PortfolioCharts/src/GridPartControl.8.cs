@@ -5,7 +5,7 @@ namespace PortfolioCharts
         /// <summary>
         /// Opens a context that is already in memory through its key in the portfolio map.
         /// </summary>
-        private void OpenStrategy(galdaLio.StrategyContext m)
+        private void OpenStrategy(galdaLio.Strategies.StrategyContext m)
         {
             try
             {
@@ -49,7 +49,7 @@ namespace PortfolioCharts
         /// copy. The copy's name is built from the main underlying's symbol and a timestamp, a
         /// fixed prefix and a timestamp, or the strategy's own name, depending on the test below.
         /// </summary>
-        private void SaveStrategy(galdaLio.StrategyContext m)
+        private void SaveStrategy(galdaLio.Strategies.StrategyContext m)
         {
             try
             {

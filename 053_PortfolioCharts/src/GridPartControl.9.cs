@@ -9,7 +9,7 @@ using IxroLio.UI;
 using galdaLio;
 using beeUI;
 using DataFeed;
-using PortfolioProperties = galdaLio.PortfolioData.Properties;
+using PortfolioProperties = galdaLio.Portfolio.PortfolioData.Properties;
 
 namespace PortfolioCharts
 {

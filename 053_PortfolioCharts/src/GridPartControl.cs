@@ -11,6 +11,8 @@ using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Resources.Controls;
 using calneVo;
 using galdaLio;
+using galdaLio.Strategies;
+using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {

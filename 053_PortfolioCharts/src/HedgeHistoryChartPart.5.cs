@@ -4,8 +4,8 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using DataFeed;
-using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.UI;
+using IxroLio.Portfolio.Resources.Controls;
 
 #endregion
 

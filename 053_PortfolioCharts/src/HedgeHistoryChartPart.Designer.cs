@@ -1,5 +1,4 @@
 using IxroLio.Portfolio.Import;
-using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Simulation.Views;
 using IxroLio.UI;
 using galdaLio;
@@ -9,6 +8,7 @@ using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.Linq;
 using System.Windows.Forms.DataVisualization.Charting;
+using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts
 {

@@ -43,7 +43,7 @@ namespace PortfolioCharts
         [System.ComponentModel.Browsable(false)]
         [System.ComponentModel.DesignerSerializationVisibility(
             System.ComponentModel.DesignerSerializationVisibility.Hidden)]
-        public override galdaLio.StrategyContext ActiveStrategy
+        public override galdaLio.Strategies.StrategyContext ActiveStrategy
         {
             // Assignments are ignored, and the value always comes from the base Strategy.
             get { return base.Strategy; }
@@ -52,7 +52,7 @@ namespace PortfolioCharts
         [System.ComponentModel.Browsable(false)]
         [System.ComponentModel.DesignerSerializationVisibility(
             System.ComponentModel.DesignerSerializationVisibility.Hidden)]
-        public galdaLio.PortfolioData Portfolio
+        public galdaLio.Portfolio.PortfolioData Portfolio
         {
             get { return chartControls.Portfolio; }
             set

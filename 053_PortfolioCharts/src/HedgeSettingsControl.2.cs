@@ -7,9 +7,9 @@ namespace PortfolioCharts
 {
     internal sealed partial class HedgeSettingsControl : UserControl
     {
-        private galdaLio.PortfolioData Portfolio = null;
+        private galdaLio.Portfolio.PortfolioData Portfolio = null;
 
-        public void SetPortfolio(galdaLio.PortfolioData p) { SetData(p); }
+        public void SetPortfolio(galdaLio.Portfolio.PortfolioData p) { SetData(p); }
 
         public HedgeSettingsControl()
         {
@@ -38,7 +38,7 @@ namespace PortfolioCharts
             Portfolio.CorrelationMainUnderlying = string.Empty;
         }
 
-        private void SetData(galdaLio.PortfolioData m)
+        private void SetData(galdaLio.Portfolio.PortfolioData m)
         {
             // A null portfolio makes ApplyCorrelationSettings do nothing, but the combo keeps its
             // previous items.

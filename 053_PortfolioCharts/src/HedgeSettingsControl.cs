@@ -2,6 +2,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using galdaLio;
 using beeUI;
+using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {

@@ -257,7 +257,7 @@ namespace PortfolioCharts
             item.Size = size;
         }
 
-        internal static void SetMontecarloDays<T0>(T0 settings, int days, char unused1, short unused2) where T0 : galdaLio.StrategySettings
+        internal static void SetMontecarloDays<T0>(T0 settings, int days, char unused1, short unused2) where T0 : galdaLio.Strategies.StrategySettings
         {
             settings.MontecarloDays = days;
         }
@@ -288,7 +288,7 @@ namespace PortfolioCharts
         /// </summary>
         internal sealed class TabPageContext
         {
-            internal galdaLio.PortfolioData Portfolio;
+            internal galdaLio.Portfolio.PortfolioData Portfolio;
             internal beeUI.FontData Font;
             internal System.EventHandler Handler;
             internal System.ComponentModel.IContainer Components;

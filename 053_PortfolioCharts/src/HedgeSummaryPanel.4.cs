@@ -5,10 +5,10 @@ using System.Windows.Forms;
 using IxroLio.UI;
 using IxroLio.Payoff.Controls;
 using IxroLio.Portfolio.Views;
-using IxroLio.Portfolio.Resources.Forms;
 
 using galdaLio.Strategies;
 using galdaLio.Portfolio;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

@@ -9,9 +9,9 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
 
 using IxroLio.Payoff.Controls;
+using IxroLio.UI;
 using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Resources.Forms;
-using IxroLio.UI;
 
 namespace PortfolioCharts;
 

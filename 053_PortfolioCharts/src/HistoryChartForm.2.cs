@@ -11,6 +11,7 @@ using galdaLio.Portfolio;
 using DevComponents.DotNetBar;
 
 using IxroLio.UI.Controls;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

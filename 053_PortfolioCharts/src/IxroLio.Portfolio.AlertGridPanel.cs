@@ -183,7 +183,7 @@ namespace PortfolioCharts
         }
 
 
-        private static System.Collections.Generic.List<galdaLio.StrategyContext.Properties> ReadProperties(System.IO.BinaryReader reader)
+        private static System.Collections.Generic.List<galdaLio.Strategies.StrategyContext.Properties> ReadProperties(System.IO.BinaryReader reader)
         {
             var result = null as System.Collections.Generic.List<galdaLio.StrategyContext.Properties>;
 
@@ -259,7 +259,7 @@ namespace PortfolioCharts
         }
 
 
-        private static System.Collections.Generic.List<galdaLio.StrategyContext.Properties> LoadFromFile(string file, bool logerr, out System.Exception er)
+        private static System.Collections.Generic.List<galdaLio.Strategies.StrategyContext.Properties> LoadFromFile(string file, bool logerr, out System.Exception er)
         {
             er = null;
             // A blank path returns null with er left null, with nothing logged.

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using AppCore.Messages;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using beeUI;

@@ -148,7 +148,7 @@ namespace PortfolioCharts
         }
 
         [System.Security.SecuritySafeCritical]
-        internal static double CalculateNetPrice<T0, T1>( T1 underlying, System.DateTime date, T0 currency, System.DateTime expiry, double price, int key, short salt ) where T0 : class where T1 : galdaLio.Underlying
+        internal static double CalculateNetPrice<T0, T1>( T1 underlying, System.DateTime date, T0 currency, System.DateTime expiry, double price, int key, short salt ) where T0 : class where T1 : galdaLio.Underlyings.Underlying
         {
             return underlying.GetNetPrice( date, (string)(object)currency, expiry, price );
         }
@@ -166,7 +166,7 @@ namespace PortfolioCharts
         }
 
         [System.Security.SecuritySafeCritical]
-        internal static System.DateTime GetNowAnalysisDate<T0>( T0 context, short key, int salt ) where T0 : galdaLio.StrategyContext
+        internal static System.DateTime GetNowAnalysisDate<T0>( T0 context, short key, int salt ) where T0 : galdaLio.Strategies.StrategyContext
         {
             return context.AtNowAnalysisDate;
         }

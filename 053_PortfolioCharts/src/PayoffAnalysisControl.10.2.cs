@@ -1,7 +1,4 @@
 using galdaLio;
-using IxroLio.Portfolio.Resources;
-using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.Portfolio.Views;
 using System;
 using System.Collections.Generic;
@@ -9,6 +6,9 @@ using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
+using IxroLio.Portfolio.Resources;
+using IxroLio.Portfolio.Resources.Controls;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

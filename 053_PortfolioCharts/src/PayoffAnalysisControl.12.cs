@@ -11,6 +11,7 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar.SuperGrid.Style;
+using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {

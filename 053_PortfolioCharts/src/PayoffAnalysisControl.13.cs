@@ -22,6 +22,8 @@ using Nevron.Chart.WinForm;
 using Nevron.Chart.Windows;
 using Nevron.Dom;
 using Nevron.GraphicsCore;
+using galdaLio.Strategies;
+using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {

@@ -7,10 +7,10 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using calneVo;
 using zalneBex;
-using IxroLio.Portfolio.Resources.Forms;
 using galdaLio;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
+using IxroLio.Portfolio.Resources.Forms;
 
 #endregion
 

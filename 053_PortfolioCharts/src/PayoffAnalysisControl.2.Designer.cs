@@ -1,7 +1,6 @@
 namespace PortfolioCharts
 {
 	using IxroLio.Portfolio.Properties;
-	using IxroLio.Portfolio.Resources.Controls;
 	using System.Drawing;
 
     using System.ComponentModel;
@@ -11,6 +10,7 @@ namespace PortfolioCharts
 	using DevComponents.DotNetBar.SuperGrid;
 	using Nevron.Chart.WinForm;
 	using beeUI;
+	using IxroLio.Portfolio.Resources.Controls;
 
     internal sealed partial class PayoffAnalysisControl : UserControl
     {

@@ -12,8 +12,8 @@ using DevComponents.DotNetBar.SuperGrid;
 using zalneBex;
 using galdaLio.Analysis;
 
-using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Views;
+using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts
 {

@@ -6,11 +6,11 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using zalneBex;
 using galdaLio;
-using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.Tools;
 using IxroLio.UI;
 using Nevron.GraphicsCore;
+using IxroLio.Portfolio.Resources.Controls;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

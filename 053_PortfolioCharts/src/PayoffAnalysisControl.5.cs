@@ -1,11 +1,11 @@
 using System.Drawing;
 using System.Windows.Forms;
-using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 using Nevron.Chart;
 using Nevron.Chart.WinForm;
 using Nevron.Dom;
 using Nevron.GraphicsCore;
+using IxroLio.Portfolio.Resources.Controls;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts;
 

@@ -1,10 +1,10 @@
-using IxroLio.Portfolio.Resources.Controls;
 using Nevron.Chart;
 using Nevron.Dom;
 using Nevron.GraphicsCore;
 using beeUI;
 using System.Drawing;
 using System.Windows.Forms;
+using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts {
 

@@ -2,11 +2,11 @@ using System.Windows.Forms;
 using Nevron.Chart;
 using Nevron.Chart.WinForm;
 using galdaLio.Analysis;
-using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Workflow.Core;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.Portfolio.Import;
 using beeUI;
+using IxroLio.Portfolio.Resources.Controls;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

@@ -4,9 +4,10 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using zalneBex;
-using IxroLio.Portfolio.Resources.Controls;
 using galdaLio;
 using DataFeed;
+using galdaLio.Strategies;
+using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts
 {

@@ -2,12 +2,12 @@ using zalneBex;
 using galdaLio.Analysis;
 using galdaLio.Strategies;
 using DataFeed;
-using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Views;
 using System;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts
 {

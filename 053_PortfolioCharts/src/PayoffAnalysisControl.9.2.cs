@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using galdaLio;
 using beeUI;
+using galdaLio.Strategies;
 using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts

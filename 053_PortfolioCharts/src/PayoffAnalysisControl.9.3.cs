@@ -73,7 +73,7 @@ namespace PortfolioCharts
 			/// <summary>
 			/// These static delegate fields start null; each must be assigned before it is invoked.
 			/// </summary>
-			public static Func<System.Collections.Generic.KeyValuePair<string, galdaLio.StrategyContext>, galdaLio.StrategyContext> StrategyContextSelector;
+			public static Func<System.Collections.Generic.KeyValuePair<string, galdaLio.Strategies.StrategyContext>, galdaLio.Strategies.StrategyContext> StrategyContextSelector;
 
 			public static Action<galdaLio.AnalysisPointData> PointSink;
 
@@ -123,7 +123,7 @@ namespace PortfolioCharts
 			/// <summary>
 			/// Drops the key and keeps only the strategy context.
 			/// </summary>
-			internal galdaLio.StrategyContext SelectStrategyContext(System.Collections.Generic.KeyValuePair<string, galdaLio.StrategyContext> m)
+			internal galdaLio.Strategies.StrategyContext SelectStrategyContext(System.Collections.Generic.KeyValuePair<string, galdaLio.Strategies.StrategyContext> m)
 			{
 				return m.Value;
 			}
@@ -227,7 +227,7 @@ namespace PortfolioCharts
 			/// </summary>
 			public PayoffAnalysisControl Host;
 
-			public Dictionary<string, galdaLio.StrategyContext> StrategyContexts;
+			public Dictionary<string, galdaLio.Strategies.StrategyContext> StrategyContexts;
 
 			public PayoffAnalysisControl.AnalysisSnapshot State;
 

@@ -1,13 +1,8 @@
 #region
 
-using beeBaseItems.Asset;
 using galdaLio.Analysis;
-using galdaLio.Analysis.HoldingPeriodReturns;
-using galdaLio.Analysis.HoldingPeriodReturns.Options;
-using galdaLio.Internals;
 using galdaLio.Strategies;
 using beeUI;
-using IxroLio.Portfolio.Resources.Forms;
 using Nevron.Chart;
 using System;
 using System.Collections.Generic;
@@ -15,6 +10,7 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
+using IxroLio.Portfolio.Resources.Forms;
 using Color = System.Drawing.Color;
 using Font = System.Drawing.Font;
 using Legend = System.Windows.Forms.DataVisualization.Charting.Legend;

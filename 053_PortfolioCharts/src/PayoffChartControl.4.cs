@@ -9,12 +9,12 @@ using beeUI;
 
 using DevComponents.DotNetBar;
 
-using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Views;
 
 using Nevron.Chart;
 using Nevron.Dom;
 using Nevron.GraphicsCore;
+using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts
 {

@@ -3,8 +3,6 @@ using galdaLio;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Metro;
 using IxroLio.Portfolio.Import;
-using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.Portfolio.Views;
 using Nevron.Chart;
 using System;
@@ -14,6 +12,9 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using IxroLio.Payoff.Controls;
+using galdaLio.Strategies;
+using IxroLio.Portfolio.Resources.Controls;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

@@ -11,6 +11,7 @@ namespace PortfolioCharts
     using System.Reflection;
     using System.Threading.Tasks;
     using System.Windows.Forms;
+    using galdaLio.Portfolio;
 
     internal sealed class PayoffColorPanel : UserControl
     {

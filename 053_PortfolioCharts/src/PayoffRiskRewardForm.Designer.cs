@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Metro;
 using galdaLio;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {
@@ -23,7 +24,7 @@ namespace PortfolioCharts
 
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public galdaLio.StrategyContext ActiveStrategy
+        public galdaLio.Strategies.StrategyContext ActiveStrategy
         {
             get
             {

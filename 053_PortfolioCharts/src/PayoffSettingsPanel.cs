@@ -8,6 +8,7 @@ using beeUI;
 using DevComponents.Editors;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
+using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {

@@ -6,7 +6,7 @@ namespace PortfolioCharts
 {
     internal sealed class PieChartSettingsPanel : System.Windows.Forms.UserControl
     {
-        protected galdaLio.PortfolioData portfolioData;
+        protected galdaLio.Portfolio.PortfolioData portfolioData;
         private IContainer components = null;
 
         private beeUI.beeTableLayoutPanel tlpMain;
@@ -25,9 +25,9 @@ namespace PortfolioCharts
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [Browsable(false)]
-        public galdaLio.PortfolioData Portfolio { get { return this.portfolioData; } set { this.portfolioData = value; this.display(); } }
+        public galdaLio.Portfolio.PortfolioData Portfolio { get { return this.portfolioData; } set { this.portfolioData = value; this.display(); } }
 
-        public PieChartSettingsPanel(galdaLio.PortfolioData portfolio)
+        public PieChartSettingsPanel(galdaLio.Portfolio.PortfolioData portfolio)
         {
             InitializeComponent();
             this.portfolioData = portfolio;

@@ -173,11 +173,11 @@ namespace PortfolioCharts
     }
 
     [System.Security.SecuritySafeCritical]
-    internal static elbeRen.FX.FXVolatilityTermStructure GetVolatilityTermStructure<T>(T name, bool create, char key, short salt) where T : class
+    internal static elbeRen.FXVolatilityTermStructure GetVolatilityTermStructure<T>(T name, bool create, char key, short salt) where T : class
     {
       // The as cast returns null when the instance found is not an FXVolatilityTermStructure, so
       // callers must handle null as well as a missing name.
-      return elbeRen.FX.FXVolatilityTermStructure.GetInstance((string)(object)name, create) as elbeRen.FX.FXVolatilityTermStructure;
+      return elbeRen.FXVolatilityTermStructure.GetInstance((string)(object)name, create) as elbeRen.FXVolatilityTermStructure;
     }
 
     [System.Security.SecuritySafeCritical]

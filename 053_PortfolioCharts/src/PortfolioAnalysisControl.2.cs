@@ -7,11 +7,11 @@ using galdaLio;
 using DevComponents.DotNetBar.Metro.ColorTables;
 using IxroLio.Portfolio.Forms;
 using IxroLio.Portfolio.Import;
-using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.Portfolio.Views;
 using Nevron.Chart;
 using Nevron.Chart.WinForm;
+using IxroLio.Portfolio.Resources.Controls;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

@@ -8,6 +8,8 @@ using beeUI;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar.Metro.ColorTables;
 using DevComponents.DotNetBar.Rendering;
+using galdaLio.Portfolio;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

@@ -8,6 +8,7 @@ using galdaLio.Portfolio;
 using DevComponents.DotNetBar.SuperGrid;
 using IxroLio.Workflow.Executors;
 using Nevron.Chart;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

@@ -10,10 +10,10 @@ using Nevron.Chart;
 
 using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Views;
-using IxroLio.Portfolio.Resources.Forms;
-using IxroLio.Portfolio.Resources.Controls;
 
 using zalneBex;
+using IxroLio.Portfolio.Resources.Forms;
+using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts
 {

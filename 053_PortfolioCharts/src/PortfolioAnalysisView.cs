@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {

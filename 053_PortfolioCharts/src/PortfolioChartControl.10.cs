@@ -4,11 +4,11 @@ using System.Linq;
 using System.Windows.Forms.DataVisualization.Charting;
 using zalneBex;
 using galdaLio;
+using IxroLio.UI;
+using Nevron.GraphicsCore;
 using IxroLio.Portfolio.Resources;
 using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Resources.Forms;
-using IxroLio.UI;
-using Nevron.GraphicsCore;
 
 namespace PortfolioCharts
 {

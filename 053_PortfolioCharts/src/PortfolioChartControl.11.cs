@@ -9,6 +9,8 @@ using System.Drawing;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
+using galdaLio.Strategies;
+using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {

@@ -9,8 +9,8 @@ using DevComponents.DotNetBar.Metro.ColorTables;
 using Nevron.GraphicsCore;
 using IxroLio.Payoff;
 using IxroLio.Portfolio.Import;
-using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.UI;
+using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts
 {

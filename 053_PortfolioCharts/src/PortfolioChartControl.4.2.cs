@@ -2,7 +2,6 @@ using IxroLio.Tools;
 using IxroLio.UI;
 using IxroLio.Portfolio.Import;
 using IxroLio.Workflow.Core;
-using IxroLio.Workflow.QuickActions;
 using System;
 using System.Drawing;
 using System.Linq;

@@ -3,13 +3,13 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 
-using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Views;
 using IxroLio.UI;
 
 using zalneBex;
 using galdaLio;
 using beeUI;
+using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts
 {

@@ -10,6 +10,7 @@ using DataFeed;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
 using IxroLio.UI;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts {
   internal sealed partial class PortfolioChartControl2:AbstractPartControl {

@@ -5,9 +5,11 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using DataFeed;
-using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.UI;
 using galdaLio;
+using galdaLio.Strategies;
+using galdaLio.Portfolio;
+using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts
 {

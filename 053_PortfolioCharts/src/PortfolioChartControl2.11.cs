@@ -1,4 +1,6 @@
 using System; using System.Collections.Generic; using System.Windows.Forms; using System.Windows.Forms.DataVisualization.Charting; using galdaLio; using IxroLio.UI;
+using galdaLio.Portfolio;
+using galdaLio.Strategies;
 namespace PortfolioCharts
 {
 	internal sealed partial class PortfolioChartControl2 : AbstractPartControl

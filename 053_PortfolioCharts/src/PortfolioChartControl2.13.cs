@@ -18,6 +18,8 @@ using IxroLio.UI;
 using IxroLio.UI.Forms.Portfolio;
 using Nevron.GraphicsCore;
 using Nevron.UI.WinForm.Controls;
+using galdaLio.Strategies;
+using galdaLio.Portfolio;
 
 namespace PortfolioCharts;
 

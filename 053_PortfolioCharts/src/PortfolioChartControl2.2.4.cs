@@ -7,8 +7,8 @@ using System.Windows.Forms.DataVisualization.Charting;
 using zalneBex;
 using galdaLio;
 using IxroLio.Portfolio.Properties;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.UI;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

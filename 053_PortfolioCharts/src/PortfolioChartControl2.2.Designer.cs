@@ -5,10 +5,10 @@ using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Properties;
-using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.Portfolio.Views;
 using IxroLio.UI;
+using IxroLio.Portfolio.Resources.Controls;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

@@ -7,8 +7,9 @@ namespace PortfolioCharts
     using galdaLio;
     using DataFeed;
     using IxroLio.Portfolio.Import;
-    using IxroLio.Portfolio.Resources.Controls;
     using IxroLio.UI;
+    using galdaLio.Portfolio;
+    using IxroLio.Portfolio.Resources.Controls;
 
     internal sealed partial class PortfolioChartControl2 : AbstractPartControl
     {

@@ -7,6 +7,7 @@ using galdaLio;
 using IxroLio.UI;
 using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Views;
+using galdaLio.Portfolio;
 using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts {

@@ -1,9 +1,9 @@
 using IxroLio.UI;
-using IxroLio.Portfolio.Resources.Controls;
 using Nevron.UI.WinForm.Controls;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms.DataVisualization.Charting;
+using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts
 {

@@ -4,19 +4,14 @@ using beeHistoricalData;
 using zalneBex;
 using beeNetwork;
 using galdaLio;
-using galdaLio.Magnitude;
 using galdaLio.Portfolio;
-using galdaLio.Value;
 using beeUI;
 using DataFeed;
-using IxroLio.Payoff.Views.beeBase;
-using IxroLio.Portfolio.Components.Simulation;
 using IxroLio.Portfolio.Forms;
 using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Properties;
 using IxroLio.Portfolio.Resources;
 using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.UI;
 using IxroLio.Workflow.Core;
 using Nevron.GraphicsCore;
@@ -26,6 +21,7 @@ using System.Collections.Generic;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

@@ -10,6 +10,8 @@ using IxroLio.UI;
 using galdaLio;
 using galdaLio.Portfolio;
 using beeUI;
+using galdaLio.Strategies;
+using galdaLio.Underlyings;
 
 namespace PortfolioCharts
 {

@@ -4,10 +4,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using IxroLio.UI;
-using IxroLio.Tools.Log;
-using beeBaseItems.ExtensionMethods.SpecializedTypes;
 using calneVo;
-using beeCommons;
 using IxroLio.Tools;
 
 namespace PortfolioCharts

@@ -7,13 +7,13 @@ using DevComponents.DotNetBar.Controls;
 using galdaLio;
 using galdaLio.Portfolio;
 using calneVo;
-using zalneBex.UI;
 using elbeRen;
-using IxroLio.Portfolio.Resources;
 using beeUI;
 using beeSettings;
-using beeSettings.Prompt;
-using beeSettings.Repository.Exceptions.BeeSetting;
+using galdaLio.Options;
+using galdaLio.Strategies;
+using galdaLio.Underlyings;
+using IxroLio.Portfolio.Resources;
 
 namespace PortfolioCharts
 {      

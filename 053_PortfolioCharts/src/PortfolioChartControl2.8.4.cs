@@ -7,6 +7,7 @@ namespace PortfolioCharts
 	using galdaLio;
 
 	using IxroLio.UI;
+	using galdaLio.Strategies;
 
 	internal sealed partial class PortfolioChartControl2 : AbstractPartControl
 	{
@@ -109,7 +110,7 @@ namespace PortfolioCharts
 		[Serializable]
 		internal sealed class DelegateCache
 		{
-			internal string GetStrategyLabel(global::System.Collections.Generic.KeyValuePair<string, global::galdaLio.StrategyContext> entry)
+			internal string GetStrategyLabel(global::System.Collections.Generic.KeyValuePair<string, global::galdaLio.Strategies.StrategyContext> entry)
 			{
 				return global::PortfolioCharts.StrategyHelpers.ႥႠ<global::galdaLio.StrategyContext>(entry.Value, 513, 'ɿ');
 			}
@@ -121,12 +122,12 @@ namespace PortfolioCharts
 				return date;
 			}
 
-			internal global::System.DateTime GetEntryDate(global::System.Collections.Generic.KeyValuePair<global::System.DateTime, global::galdaLio.PortfolioHistoryData> entry)
+			internal global::System.DateTime GetEntryDate(global::System.Collections.Generic.KeyValuePair<global::System.DateTime, global::galdaLio.Portfolio.PortfolioHistoryData> entry)
 			{
 				return entry.Key;
 			}
 
-			internal global::galdaLio.PortfolioHistoryData GetEntryData(global::System.Collections.Generic.KeyValuePair<global::System.DateTime, global::galdaLio.PortfolioHistoryData> entry)
+			internal global::galdaLio.Portfolio.PortfolioHistoryData GetEntryData(global::System.Collections.Generic.KeyValuePair<global::System.DateTime, global::galdaLio.Portfolio.PortfolioHistoryData> entry)
 			{
 				return entry.Value;
 			}
@@ -139,12 +140,12 @@ namespace PortfolioCharts
 				return global::PortfolioCharts.SecurityPricer.ComputeAbsoluteValue(global::PortfolioCharts.StrategyGridForm.GetYValues<global::System.Windows.Forms.DataVisualization.Charting.DataPoint>(point, 408, 441)[0], 34, 99) > double.Epsilon;
 			}
 
-			internal global::System.DateTime GetEntryKey(global::System.Collections.Generic.KeyValuePair<global::System.DateTime, global::galdaLio.PortfolioHistoryData> entry)
+			internal global::System.DateTime GetEntryKey(global::System.Collections.Generic.KeyValuePair<global::System.DateTime, global::galdaLio.Portfolio.PortfolioHistoryData> entry)
 			{
 				return entry.Key;
 			}
 
-			internal global::galdaLio.PortfolioHistoryData GetEntryValue(global::System.Collections.Generic.KeyValuePair<global::System.DateTime, global::galdaLio.PortfolioHistoryData> entry)
+			internal global::galdaLio.Portfolio.PortfolioHistoryData GetEntryValue(global::System.Collections.Generic.KeyValuePair<global::System.DateTime, global::galdaLio.Portfolio.PortfolioHistoryData> entry)
 			{
 				return entry.Value;
 			}
@@ -159,20 +160,20 @@ namespace PortfolioCharts
 
 			public static global::System.Func<global::System.DateTime, global::System.DateTime> DateIdentity;
 
-			public static global::System.Func<global::System.Collections.Generic.KeyValuePair<global::System.DateTime, global::galdaLio.PortfolioHistoryData>, global::System.DateTime> HistoryEntryDate;
+			public static global::System.Func<global::System.Collections.Generic.KeyValuePair<global::System.DateTime, global::galdaLio.Portfolio.PortfolioHistoryData>, global::System.DateTime> HistoryEntryDate;
 
-			public static global::System.Func<global::System.Collections.Generic.KeyValuePair<global::System.DateTime, global::galdaLio.PortfolioHistoryData>, global::galdaLio.PortfolioHistoryData> HistoryEntryValue;
+			public static global::System.Func<global::System.Collections.Generic.KeyValuePair<global::System.DateTime, global::galdaLio.Portfolio.PortfolioHistoryData>, global::galdaLio.Portfolio.PortfolioHistoryData> HistoryEntryValue;
 
 			public static global::System.Func<global::System.Windows.Forms.DataVisualization.Charting.DataPoint, bool> HasPositiveValue;
 
-			public static global::System.Func<global::System.Collections.Generic.KeyValuePair<global::System.DateTime, global::galdaLio.PortfolioHistoryData>, global::System.DateTime> HistoryEntryKey;
+			public static global::System.Func<global::System.Collections.Generic.KeyValuePair<global::System.DateTime, global::galdaLio.Portfolio.PortfolioHistoryData>, global::System.DateTime> HistoryEntryKey;
 
-			public static global::System.Func<global::System.Collections.Generic.KeyValuePair<global::System.DateTime, global::galdaLio.PortfolioHistoryData>, global::galdaLio.PortfolioHistoryData> HistoryEntryData;
+			public static global::System.Func<global::System.Collections.Generic.KeyValuePair<global::System.DateTime, global::galdaLio.Portfolio.PortfolioHistoryData>, global::galdaLio.Portfolio.PortfolioHistoryData> HistoryEntryData;
 		}
 
 		private sealed class DateFilter
 		{
-			internal bool MatchesDate(global::System.Collections.Generic.KeyValuePair<global::System.DateTime, global::galdaLio.PortfolioHistoryData> entry)
+			internal bool MatchesDate(global::System.Collections.Generic.KeyValuePair<global::System.DateTime, global::galdaLio.Portfolio.PortfolioHistoryData> entry)
 			{
 				// Keeps an entry whose key falls on or before TargetDate, so an entry dated
 				// exactly on the target date is included. The result rests on how IsOnOrBefore
@@ -186,7 +187,7 @@ namespace PortfolioCharts
 			/// </summary>
 			public global::System.DateTime TargetDate;
 
-			public global::System.Func<global::System.Collections.Generic.KeyValuePair<global::System.DateTime, global::galdaLio.PortfolioHistoryData>, bool> DateFilter2;
+			public global::System.Func<global::System.Collections.Generic.KeyValuePair<global::System.DateTime, global::galdaLio.Portfolio.PortfolioHistoryData>, bool> DateFilter2;
 		}
 
 		private sealed class LegendCellHolder
@@ -203,7 +204,7 @@ namespace PortfolioCharts
 
 		private sealed class CutoffDateFilter
 		{
-			internal bool MatchesCutoff(global::System.Collections.Generic.KeyValuePair<global::System.DateTime, global::galdaLio.PortfolioHistoryData> entry)
+			internal bool MatchesCutoff(global::System.Collections.Generic.KeyValuePair<global::System.DateTime, global::galdaLio.Portfolio.PortfolioHistoryData> entry)
 			{
 				// Uses the same on-or-before rule as DateFilter.MatchesDate, here against
 				// CutoffDate, so an entry keyed on the cutoff itself stays in the result.
@@ -225,7 +226,7 @@ namespace PortfolioCharts
 
 			public global::PortfolioCharts.PortfolioChartControl2 Owner;
 
-			public global::galdaLio.StrategyContext Context;
+			public global::galdaLio.Strategies.StrategyContext Context;
 		}
 	}
 }

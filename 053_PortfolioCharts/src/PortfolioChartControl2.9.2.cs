@@ -4,6 +4,8 @@ using System.Windows.Forms.DataVisualization.Charting;
 using DevComponents.DotNetBar;
 using galdaLio;
 using IxroLio.UI;
+using galdaLio.Portfolio;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {
@@ -28,7 +30,7 @@ namespace PortfolioCharts
         }
 
         [System.Security.SecuritySafeCritical]
-        internal static void ApplyExchangeMode<T0>(T0 exchangeInfo, StrategyMonetaryExchangeMode mode, short key, char keyChar) where T0 : galdaLio.StrategyMonetaryExchangeInfo
+        internal static void ApplyExchangeMode<T0>(T0 exchangeInfo, StrategyMonetaryExchangeMode mode, short key, char keyChar) where T0 : galdaLio.Strategies.StrategyMonetaryExchangeInfo
         {
             exchangeInfo.ExchangeMode = mode;
         }

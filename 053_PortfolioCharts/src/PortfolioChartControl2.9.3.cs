@@ -2,6 +2,8 @@ using IxroLio.UI;
 using galdaLio;
 using System.Security;
 using System.Text;
+using galdaLio.Strategies;
+using galdaLio.Underlyings;
 
 namespace PortfolioCharts
 {

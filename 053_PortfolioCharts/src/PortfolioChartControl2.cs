@@ -2,7 +2,6 @@ using calneVo;
 using galdaLio.Portfolio;
 using galdaLio.Strategies;
 using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.UI;
 using Nevron.UI.WinForm.Controls;
 using System;
@@ -13,6 +12,7 @@ using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
+using IxroLio.Portfolio.Resources.Forms;
 using Series = System.Windows.Forms.DataVisualization.Charting.Series;
 
 namespace PortfolioCharts;

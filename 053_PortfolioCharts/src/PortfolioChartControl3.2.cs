@@ -15,9 +15,12 @@ using beeUI;
 
 using IxroLio.UI;
 using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.Portfolio.Simulation.Views;
 using IxroLio.Portfolio.Import;
+using galdaLio.Options;
+using galdaLio.Strategies;
+using galdaLio.Underlyings;
+using IxroLio.Portfolio.Resources.Forms;
 
 using ResourceImport = IxroLio.Portfolio.Resources.Import;
 

@@ -14,6 +14,10 @@ using System.Windows.Forms.DataVisualization.Charting;
 using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.UI;
+using galdaLio.Options;
+using galdaLio.Strategies;
+using galdaLio.Underlyings;
+using galdaLio.Portfolio;
 using portfolioview = galdaLio.Portfolio.PortfolioViewMarginsPieChartSettings;
 
 namespace PortfolioCharts

@@ -16,6 +16,7 @@ using IxroLio.Portfolio.Resources.Controls;
 using galdaLio;
 using galdaLio.Portfolio;
 using beeUI;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

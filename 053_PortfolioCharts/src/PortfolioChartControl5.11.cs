@@ -9,6 +9,8 @@ using beeHistoricalData;
 using BaseItems = beeBaseItems.Items;
 using calneVo;
 using IxroLio.UI;
+using galdaLio.Portfolio;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

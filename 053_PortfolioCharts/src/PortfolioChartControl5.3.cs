@@ -9,6 +9,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 using DataFeed;
 using galdaLio;
 using System.Collections.Concurrent;
+using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {

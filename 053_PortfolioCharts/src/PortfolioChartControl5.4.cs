@@ -6,19 +6,15 @@ using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using zalneBex;
 using elbeRen;
-using elbeRen.Definitions;
-using elbeRen.Levy_Saucier.Structs;
-using elbeRen.Structs;
 using galdaLio;
 using galdaLio.Analysis;
 using beeUI;
 using DevComponents.DotNetBar;
 using IxroLio.Portfolio;
-using IxroLio.Portfolio.Common.AnalysisComponents;
-using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.UI;
 using Nevron.GraphicsCore;
 using Nevron.UI.WinForm.Controls;
+using IxroLio.Portfolio.Resources.Controls;
 
 #endregion
 

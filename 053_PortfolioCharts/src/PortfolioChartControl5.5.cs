@@ -4,8 +4,8 @@ using System.Windows.Forms.DataVisualization.Charting;
 using IxroLio.UI;
 using galdaLio.Portfolio;
 using IxroLio.Portfolio.Simulation.Views;
-using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Import;
+using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Resources;
 
 #pragma warning disable 0618

@@ -19,6 +19,9 @@ using IxroLio.UI;
 using IxroLio.UI.Forms.Portfolio;
 using Nevron.GraphicsCore;
 using Nevron.UI.WinForm.Controls;
+using IxroLio.Payoff.Controls;
+using galdaLio.Strategies;
+using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {

@@ -1,13 +1,13 @@
 namespace PortfolioCharts {
 	using System;
 
-	using IxroLio.Portfolio.Resources.Forms;
 	using IxroLio.Portfolio.Views;
 	using IxroLio.UI;
 
 	using System.Windows.Forms.DataVisualization.Charting;
 
 	using galdaLio.Portfolio;
+	using IxroLio.Portfolio.Resources.Forms;
 
 	internal sealed partial class CashFlowChartControl : AbstractPartControl {
 		/// <summary>

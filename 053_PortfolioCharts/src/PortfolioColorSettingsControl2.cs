@@ -60,12 +60,12 @@ namespace PortfolioCharts
 
         private void UpdateSetting()
         {
-            if (PortfolioValue != null && PortfolioValue.ViewSettings != null)
+            if (PortfolioValue != null && PortfolioValue.ChartsViewSettings != null)
             {
                 // Only the concrete PortfolioViewBreakDownSettings type is read. If the breakdown
                 // settings are another type or null, the buttons keep whatever colours they
                 // already show.
-                PortfolioViewBreakDownSettings settingView = PortfolioValue.ViewSettings.BreakDownSettings as PortfolioViewBreakDownSettings;
+                PortfolioViewBreakDownSettings settingView = PortfolioValue.ChartsViewSettings.BreakDownSettings as PortfolioViewBreakDownSettings;
 
                 if (settingView != null)
                 {
@@ -95,11 +95,11 @@ namespace PortfolioCharts
         /// </summary>
         public void SaveSettingsFromControls()
         {
-            if (PortfolioValue != null && PortfolioValue.ViewSettings != null)
+            if (PortfolioValue != null && PortfolioValue.ChartsViewSettings != null)
             {
                 // The same type test as the load path applies here. When it fails, nothing is
                 // written, and the user's picks are dropped without notice.
-                PortfolioViewBreakDownSettings settingView = PortfolioValue.ViewSettings.BreakDownSettings as PortfolioViewBreakDownSettings;
+                PortfolioViewBreakDownSettings settingView = PortfolioValue.ChartsViewSettings.BreakDownSettings as PortfolioViewBreakDownSettings;
 
                 if (settingView != null)
                 {

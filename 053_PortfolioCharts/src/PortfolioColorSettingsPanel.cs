@@ -10,7 +10,7 @@ namespace PortfolioCharts
 	{
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public galdaLio.PortfolioData Portfolio
+		public galdaLio.Portfolio.PortfolioData Portfolio
 		{
 			get
 			{
@@ -25,7 +25,7 @@ namespace PortfolioCharts
 			}
 		}
 
-		protected galdaLio.PortfolioData Data;
+		protected galdaLio.Portfolio.PortfolioData Data;
 
 		private System.ComponentModel.IContainer components;
 
@@ -77,7 +77,7 @@ namespace PortfolioCharts
 
 		private DevComponents.DotNetBar.ColorPickerButton btnMarkToMarket;
 
-		public PortfolioColorSettingsPanel(galdaLio.PortfolioData portfolio)
+		public PortfolioColorSettingsPanel(galdaLio.Portfolio.PortfolioData portfolio)
 		{
 			// The colour buttons are created here, so this must run before LoadViewSettings, or
 			// the assignments there would hit null fields.

@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using galdaLio;
+using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {

@@ -12,7 +12,7 @@ namespace PortfolioCharts {
 	internal sealed class PortfolioDashboard : System.Windows.Forms.UserControl {
 		private ExposureSettingsControl expiryExposure;
 		private BreakDownSettingsPanel breakDown;
-		protected galdaLio.PortfolioData Portfolio;
+		protected galdaLio.Portfolio.PortfolioData Portfolio;
 		private DevComponents.DotNetBar.SuperTabControl tabControl;
 		private DevComponents.DotNetBar.SuperTabControlPanel cashFlowTabPanel;
 		private DevComponents.DotNetBar.SuperTabControlPanel quickAlertsTabPanel;
@@ -35,7 +35,7 @@ namespace PortfolioCharts {
 		/// Gets portfolio
 		/// </summary>
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public galdaLio.PortfolioData DataSource {
+		public galdaLio.Portfolio.PortfolioData DataSource {
 			get { return Portfolio; }
 		}
 		#endregion
@@ -44,7 +44,7 @@ namespace PortfolioCharts {
 			ChartPartControl.AttachResourceResolver();
 		}
 
-		public PortfolioDashboard(galdaLio.PortfolioData portfolio) {
+		public PortfolioDashboard(galdaLio.Portfolio.PortfolioData portfolio) {
 			InitializeComponent();
 			SuperTabLinearGradientColorTable background = tabControl.TabStripColorTable.Background;
 			MetroColorGeneratorParameters metroColors = StyleManager.MetroColorGeneratorParameters;
@@ -276,7 +276,7 @@ namespace PortfolioCharts {
 			if ((key1 ^ key2) == 92) area.AlignWithChartArea = (string)(object)alignWith;
 		}
 
-		internal static renlaVel.Dividends GetDividends<T0>(T0 underlying, char key1, short key2) where T0 : galdaLio.Underlying {
+		internal static renlaVel.Dividends GetDividends<T0>(T0 underlying, char key1, short key2) where T0 : galdaLio.Underlyings.Underlying {
 			return (key1 ^ key2) == 50 ? underlying.Dividends : null;
 		}
 
@@ -309,7 +309,7 @@ namespace PortfolioCharts {
 			return (key1 ^ key2) == 46 ? args.KeyChar : '\u0088';
 		}
 
-		internal static DataFeed.SymbolSelection GetHistoricalSymbol<T0>(T0 underlying, char key1, int key2) where T0 : galdaLio.Underlying {
+		internal static DataFeed.SymbolSelection GetHistoricalSymbol<T0>(T0 underlying, char key1, int key2) where T0 : galdaLio.Underlyings.Underlying {
 			return (key1 ^ key2) == 97 ? underlying.HistoricalDataSymbol : null;
 		}
 

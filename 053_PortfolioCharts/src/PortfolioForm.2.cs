@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Metro;
 using galdaLio;
+using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {

@@ -9,6 +9,7 @@ using zalneBex;
 using galdaLio;
 using beeUI;
 using DevComponents.DotNetBar.SuperGrid;
+using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {
@@ -32,7 +33,7 @@ namespace PortfolioCharts
 		#region Public properties
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden),
 		 Browsable(false)]
-		public galdaLio.PortfolioData Portfolio
+		public galdaLio.Portfolio.PortfolioData Portfolio
 		{
 			get { return m_portfolio; }
 			set{

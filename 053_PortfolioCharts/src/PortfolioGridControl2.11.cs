@@ -6,7 +6,6 @@ using beeUI;
 using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar.SuperGrid.Style;
 using IxroLio.Portfolio;
-using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Tools;
 using IxroLio.UI;
 using IxroLio.Workflow;
@@ -15,6 +14,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using galdaLio.Strategies;
+using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts
 {

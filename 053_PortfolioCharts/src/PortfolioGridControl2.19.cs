@@ -1,10 +1,10 @@
 using galdaLio;
 using DataFeed;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.UI;
 using IxroLio.Workflow;
 using IxroLio.Workflow.Executors;
 using System;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

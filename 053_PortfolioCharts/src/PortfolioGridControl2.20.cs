@@ -5,6 +5,7 @@ using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar.SuperGrid.Style;
 using galdaLio;
 using IxroLio.Workflow;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

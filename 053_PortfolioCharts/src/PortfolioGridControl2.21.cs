@@ -1,5 +1,4 @@
 using galdaLio;
-using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.UI;
 using System;
 using System.Collections.Generic;
@@ -7,6 +6,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using DevComponents.DotNetBar.SuperGrid;
+using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts
 {

@@ -1,5 +1,4 @@
 using DevComponents.DotNetBar.SuperGrid;
-using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Tools;
 using IxroLio.UI;
 using DataFeed;
@@ -9,6 +8,7 @@ using System.Collections.Generic;
 using zalneBex;
 using beeUI;
 using calneVo;
+using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts
 {

@@ -9,6 +9,7 @@ using DevComponents.DotNetBar.Metro.ColorTables;
 using DevComponents.DotNetBar.SuperGrid;
 using IxroLio.Workflow;
 using IxroLio.Workflow.Executors;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

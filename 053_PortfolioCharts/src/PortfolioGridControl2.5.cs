@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using galdaLio;
 using DevComponents.DotNetBar.SuperGrid;
-using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.UI;
+using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts
 {

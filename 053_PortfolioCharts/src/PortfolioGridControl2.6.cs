@@ -6,6 +6,7 @@ using galdaLio;
 using beeUI;
 
 using DevComponents.DotNetBar.SuperGrid;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

@@ -10,6 +10,7 @@ using beeUI;
 using DevComponents.DotNetBar;
 
 using IxroLio.UI;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

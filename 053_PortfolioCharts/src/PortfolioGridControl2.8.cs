@@ -6,9 +6,9 @@ using zalneBex;
 using galdaLio;
 using beeUI;
 using IxroLio.Portfolio.Import;
+using IxroLio.UI;
 using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Resources.Forms;
-using IxroLio.UI;
 
 namespace PortfolioCharts
 {

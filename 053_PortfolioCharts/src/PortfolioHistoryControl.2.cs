@@ -12,8 +12,8 @@ using galdaLio.Misc;
 using galdaLio.Portfolio;
 using galdaLio.Strategies;
 using DataFeed;
-using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.UI;
+using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts
 {

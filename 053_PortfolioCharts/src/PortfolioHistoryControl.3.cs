@@ -2,12 +2,12 @@ namespace PortfolioCharts
 {
     using calneVo;
     using zalneBex;
-    using IxroLio.Portfolio.Resources.Controls;
     using IxroLio.UI;
     using Nevron.GraphicsCore;
 	using System;
 	using System.Collections.Generic;
     using System.Windows.Forms.DataVisualization.Charting;
+    using IxroLio.Portfolio.Resources.Controls;
 
 	internal sealed partial class PortfolioHistoryControl : AbstractPartControl
 	{

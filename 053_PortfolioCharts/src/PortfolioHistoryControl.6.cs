@@ -7,9 +7,9 @@ using System.Windows.Forms;
 
 using IxroLio.UI;
 using IxroLio.Tools;
+using galdaLio.Strategies;
 using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Resources.Forms;
-using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

@@ -1,18 +1,11 @@
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Charting;
 using DevComponents.DotNetBar.SuperGrid;
-using IxroLio.Quotes;
 using IxroLio.Strategy;
-using IxroLio.Tools.lib;
 using IxroLio.UI;
-using IxroLio.UI.Chart;
-using IxroLio.UI.CommonForms;
 using IxroLio.UI.Forms;
 using IxroLio.UI.Forms.Portfolio;
-using IxroLio.UI.Forms.Strategy;
 using IxroLio.Workflow.Core;
-using IxroLio.Workflow.Core.Services;
-using IxroLio.Workflow.Designer.Forms;
 using Nevron.GraphicsCore;
 using Nevron.UI.WinForm.Controls;
 using System;
@@ -20,22 +13,9 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using System.Xml.Serialization;
-using galdaLio.Analysis.StrategyContextScenarioGraph;
-using galdaLio.Analysis.StrategyContextScenarioGraph.Functions;
-using galdaLio.Analysis.StrategyRiskGraph;
 using galdaLio.Strategies;
-using galdaLio.Strategies.Filters;
-using IxroLio.Payoff.Services;
 using IxroLio.Portfolio.Resources;
-using IxroLio.Tools.XML;
-using IxroLio.UI.Forms.Strategy.HedgeMatrix;
-using IxroLio.UI.Forms.Strategy.HedgeMatrix.Strategy;
-using IxroLio.UI.PortfolioMvcControls;
-using IxroLio.Workflow.Core.Templates;
-using beeBaseItems.Areas.Patterns;
-using beeHistoricalData.SecurityDto;
 using elbeRen;
-using elbeRen.Greeks;
 
 namespace PortfolioCharts
 {

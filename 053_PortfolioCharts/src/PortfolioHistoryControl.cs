@@ -12,7 +12,6 @@ using calneVo;
 using galdaLio;
 using galdaLio.Misc;
 using galdaLio.Strategies;
-using IxroLio.Payoff.ExpirationCycle;
 using System.Linq;
 
 namespace PortfolioCharts

@@ -69,15 +69,15 @@ namespace PortfolioCharts
         {
             // When the portfolio, its view settings or a PortfolioViewLegs instance is missing,
             // nothing is loaded and the pickers keep their designer defaults.
-            if (Portfolio != null) if (Portfolio.ViewSettings != null) if (Portfolio.ViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs != null)
+            if (Portfolio != null) if (Portfolio.ChartsViewSettings != null) if (Portfolio.ChartsViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs != null)
                     {
-                        SelColBackTop.SelectedColor = (Portfolio.ViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).BackgroundTopColor;
-                        SelColBackBottom.SelectedColor = (Portfolio.ViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).BackgroundBottomColor;
-                        SelColFore.SelectedColor = (Portfolio.ViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).ForegroundColor;
-                        SelColNeg.SelectedColor = (Portfolio.ViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).NegativeValueColor;
-                        SelColGrid.SelectedColor = (Portfolio.ViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).GridColor;
-                        SelColPos.SelectedColor = (Portfolio.ViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).PositiveValueColor;
-                        SelColDiseabled.SelectedColor = (Portfolio.ViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).DisabledColor;
+                        SelColBackTop.SelectedColor = (Portfolio.ChartsViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).BackgroundTopColor;
+                        SelColBackBottom.SelectedColor = (Portfolio.ChartsViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).BackgroundBottomColor;
+                        SelColFore.SelectedColor = (Portfolio.ChartsViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).ForegroundColor;
+                        SelColNeg.SelectedColor = (Portfolio.ChartsViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).NegativeValueColor;
+                        SelColGrid.SelectedColor = (Portfolio.ChartsViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).GridColor;
+                        SelColPos.SelectedColor = (Portfolio.ChartsViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).PositiveValueColor;
+                        SelColDiseabled.SelectedColor = (Portfolio.ChartsViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).DisabledColor;
                     }
         }
 
@@ -90,16 +90,16 @@ namespace PortfolioCharts
             // Uses the same guard as FormatColor, so with no PortfolioViewLegs the call does
             // nothing and the chosen colours are dropped without any error.
             if (Portfolio != null)
-                if (Portfolio.ViewSettings != null)
-                    if (Portfolio.ViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs != null)
+                if (Portfolio.ChartsViewSettings != null)
+                    if (Portfolio.ChartsViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs != null)
                     {
-                        (Portfolio.ViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).BackgroundTopColor = SelColBackTop.SelectedColor;
-                        (Portfolio.ViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).BackgroundBottomColor = SelColBackBottom.SelectedColor;
-                        (Portfolio.ViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).ForegroundColor = SelColFore.SelectedColor;
-                        (Portfolio.ViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).NegativeValueColor = SelColNeg.SelectedColor;
-                        (Portfolio.ViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).GridColor = SelColGrid.SelectedColor;
-                        (Portfolio.ViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).PositiveValueColor = SelColPos.SelectedColor;
-                        (Portfolio.ViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).DisabledColor = SelColDiseabled.SelectedColor;
+                        (Portfolio.ChartsViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).BackgroundTopColor = SelColBackTop.SelectedColor;
+                        (Portfolio.ChartsViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).BackgroundBottomColor = SelColBackBottom.SelectedColor;
+                        (Portfolio.ChartsViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).ForegroundColor = SelColFore.SelectedColor;
+                        (Portfolio.ChartsViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).NegativeValueColor = SelColNeg.SelectedColor;
+                        (Portfolio.ChartsViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).GridColor = SelColGrid.SelectedColor;
+                        (Portfolio.ChartsViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).PositiveValueColor = SelColPos.SelectedColor;
+                        (Portfolio.ChartsViewSettings.Legs as galdaLio.Portfolio.PortfolioViewLegs).DisabledColor = SelColDiseabled.SelectedColor;
                     }
 
         }

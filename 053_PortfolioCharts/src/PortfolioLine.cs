@@ -11,10 +11,12 @@ using beeUI;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Rendering;
 using DevComponents.DotNetBar.SuperGrid;
-using IxroLio.Portfolio.Resources.Controls;
 using Nevron.Chart;
 using Nevron.Chart.WinForm;
 using RestSharp;
+using elbeRen;
+using galdaLio.Underlyings;
+using IxroLio.Portfolio.Resources.Controls;
 using IContainer = System.ComponentModel.IContainer;
 
 namespace PortfolioCharts;

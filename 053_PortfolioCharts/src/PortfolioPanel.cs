@@ -74,12 +74,12 @@ namespace PortfolioCharts
             {
                 if (strategy.Value == null)
                     continue;
-                var underlying = strategy.Value.Underlying;
+                var underlying = strategy.Value.MainUnderlying;
                 if (underlying == null)
                     continue;
                 // Two strategies on the same underlying each add its symbol, so a symbol can
                 // appear more than once.
-                comboUnderlying.Items.Add(underlying.Symbol);
+                comboUnderlying.Items.Add(underlying.Symbol.Name);
             }
 
             if (comboUnderlying.Items.Count > 0)

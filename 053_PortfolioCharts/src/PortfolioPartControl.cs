@@ -12,11 +12,12 @@ using beeUI;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
 using IxroLio.Portfolio.Import;
-using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.Portfolio.Simulation.Views;
 using IxroLio.Portfolio.Views;
 using IxroLio.UI;
+using galdaLio.Portfolio;
+using IxroLio.Portfolio.Resources.Controls;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

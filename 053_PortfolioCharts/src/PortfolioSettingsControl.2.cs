@@ -9,6 +9,7 @@ namespace PortfolioCharts {
 	using DevComponents.Editors;
 	using galdaLio;
 	using beeUI;
+	using galdaLio.Portfolio;
 
 	internal sealed class PortfolioSettingsControl : UserControl
     {

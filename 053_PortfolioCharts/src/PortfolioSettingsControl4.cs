@@ -8,6 +8,8 @@ using galdaLio.Portfolio;
 using beeUI;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
+using galdaLio.Strategies;
+using galdaLio.Underlyings;
 
 namespace PortfolioCharts
 {
@@ -308,7 +310,7 @@ namespace PortfolioCharts
             }
         }
 
-        internal static double GetBreakEvenPercent<T>(T option, char key, short check) where T : galdaLio.Option
+        internal static double GetBreakEvenPercent<T>(T option, char key, short check) where T : galdaLio.Options.Option
         {
             // The option is read only when the XOR equals 8.
             if ((key ^ check) == 8)

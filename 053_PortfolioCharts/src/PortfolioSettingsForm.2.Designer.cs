@@ -4,7 +4,7 @@ namespace PortfolioCharts
 
     internal sealed partial class PortfolioSettingsForm : DevComponents.DotNetBar.Metro.MetroForm
     {
-        private galdaLio.PortfolioData objPortfolio;
+        private galdaLio.Portfolio.PortfolioData objPortfolio;
         private PayoffSettingsPanel ctlPayoffSettings;
         private PortfolioSettingsPanel3 ctlLegendSettings;
         private PortfolioView ctlPortfolioView;

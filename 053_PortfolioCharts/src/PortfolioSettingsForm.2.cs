@@ -10,6 +10,7 @@ namespace PortfolioCharts
     using System.IO;
     using System.Security.Principal;
     using System.Windows.Forms;
+    using galdaLio.Portfolio;
 
     internal sealed partial class PortfolioSettingsForm : DevComponents.DotNetBar.Metro.MetroForm
     {

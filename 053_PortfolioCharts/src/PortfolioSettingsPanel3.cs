@@ -6,10 +6,10 @@ namespace PortfolioCharts
 	using galdaLio.Portfolio;
 	using IxroLio.UI;
 	using IxroLio.Portfolio.Import;
-	using IxroLio.Portfolio.Resources;
-	using IxroLio.Portfolio.Resources.Controls;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
+using IxroLio.Portfolio.Resources;
+using IxroLio.Portfolio.Resources.Controls;
 
 	/// <summary>
 	/// User control with one colour picker per colour of the portfolio's leg view settings. The

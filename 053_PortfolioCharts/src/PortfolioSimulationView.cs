@@ -10,13 +10,13 @@ using DevComponents.DotNetBar;
 	    internal sealed class PortfolioSimulationView: UserControl
 	    {
 		        private PortfolioSettingsPanel3 _scenario;
-		        protected galdaLio.PortfolioData Portfolio;
+		        protected galdaLio.Portfolio.PortfolioData Portfolio;
 		        private ExposureSettingsView SummaryPanel;
 		        private ExposureSettingsView PositionPanel;
 		        private PortfolioSettingsPanel4 OutputPanel;
 		        private PortfolioColorSettingsControl2 BalanceSheetPanel;
 		
-		        public PortfolioSimulationView(galdaLio.PortfolioData m)
+		        public PortfolioSimulationView(galdaLio.Portfolio.PortfolioData m)
 		            : base()
 		        {
 		
@@ -94,7 +94,7 @@ using DevComponents.DotNetBar;
                 
                 [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
                 [Browsable(false)]
-                public galdaLio.PortfolioData CurrentPortfolio { get { return Portfolio; }}
+                public galdaLio.Portfolio.PortfolioData CurrentPortfolio { get { return Portfolio; }}
 
                 /// <summary>
                 /// Saves what each panel holds back through its own save method; it reloads

@@ -2,6 +2,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using galdaLio;
+using galdaLio.Portfolio;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

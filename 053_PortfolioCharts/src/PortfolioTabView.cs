@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using galdaLio;
+using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {

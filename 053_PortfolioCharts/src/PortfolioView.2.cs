@@ -11,6 +11,7 @@ using galdaLio;
 using beeUI;
 using IxroLio.Portfolio;
 using IxroLio.Portfolio.Resources.Controls;
+using galdaLio.Portfolio;
 using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts

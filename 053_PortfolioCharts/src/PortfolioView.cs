@@ -18,6 +18,7 @@ using beeUI;
 
 using Nevron.Chart.Windows;
 using Nevron.GraphicsCore;
+using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {

@@ -10,6 +10,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using galdaLio;
+using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {

@@ -11,6 +11,7 @@ using calneVo;
 using galdaLio;
 using zalneBex;
 using IxroLio.Portfolio.Forms;
+using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {

@@ -10,6 +10,7 @@ using beeUI;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
 using IxroLio.Portfolio.Forms;
+using galdaLio.Portfolio;
 
 #endregion
 

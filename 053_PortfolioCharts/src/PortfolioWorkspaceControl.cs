@@ -5,16 +5,16 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Metro.ColorTables;
 using DevComponents.DotNetBar.Rendering;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.Portfolio.Simulation.Views;
 using IxroLio.Portfolio.Views;
 using IxroLio.UI;
 using galdaLio.Portfolio;
 using galdaLio.Strategies;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {
-    internal sealed class PortfolioWorkspaceControl : AbstractPartControl
+    internal sealed partial class PortfolioWorkspaceControl : AbstractPartControl
     {
         protected PortfolioData CurrentPortfolio;
 

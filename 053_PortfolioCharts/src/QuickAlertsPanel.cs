@@ -71,11 +71,11 @@ namespace PortfolioCharts
         {
             // With no portfolio or view settings the pickers keep whatever colours they already
             // show.
-            if (Portfolio == null || Portfolio.ViewSettings == null)
+            if (Portfolio == null || Portfolio.ChartsViewSettings == null)
                 return;
             // The cast fails with an exception if CommitmentSettings holds some other type; a null
             // value passes the cast and is skipped below.
-            var objectValue = (PortfolioViewCommitmentSettings) Portfolio.ViewSettings.CommitmentSettings;
+            var objectValue = (PortfolioViewCommitmentSettings) Portfolio.ChartsViewSettings.Commitment;
             if (objectValue != null)
             {
                 colorPickerTop.SelectedColor = objectValue.BackgroundTopColor;
@@ -91,9 +91,9 @@ namespace PortfolioCharts
         /// </summary>
         public void SaveSettings()
         {
-            if (Portfolio == null || Portfolio.ViewSettings == null)
+            if (Portfolio == null || Portfolio.ChartsViewSettings == null)
                 return;
-            var objectValue = (PortfolioViewCommitmentSettings) Portfolio.ViewSettings.CommitmentSettings;
+            var objectValue = (PortfolioViewCommitmentSettings) Portfolio.ChartsViewSettings.Commitment;
             if (objectValue != null)
             {
                 objectValue.BackgroundTopColor = colorPickerTop.SelectedColor;

@@ -15,6 +15,7 @@ using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.Editors;
 using RestSharp;
+using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {

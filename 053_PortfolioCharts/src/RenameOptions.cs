@@ -144,7 +144,7 @@ namespace PortfolioCharts
             return target.GridColumn;
         }
 
-        internal static int GetCurrencyDigits<T0>(T0 target, short key1, short key2) where T0 : galdaLio.PortfolioData
+        internal static int GetCurrencyDigits<T0>(T0 target, short key1, short key2) where T0 : galdaLio.Portfolio.PortfolioData
         {
             return target.CurrencyDecimalDigits;
         }
@@ -157,7 +157,7 @@ namespace PortfolioCharts
         /// <summary>
         /// Returns whatever RemoveSecurity reports, with flag passed straight through.
         /// </summary>
-        internal static bool TryRemoveSecurity<T0, T1>(T0 context, T1 security, bool flag, int key1, short key2) where T0 : galdaLio.StrategyContext where T1 : galdaLio.Security
+        internal static bool TryRemoveSecurity<T0, T1>(T0 context, T1 security, bool flag, int key1, short key2) where T0 : galdaLio.Strategies.StrategyContext where T1 : galdaLio.Security
         {
             return context.RemoveSecurity(security, flag);
         }
@@ -214,7 +214,7 @@ namespace PortfolioCharts
         /// </summary>
         internal sealed class PortfolioSettingsModel
         {
-            internal galdaLio.PortfolioData Portfolio;
+            internal galdaLio.Portfolio.PortfolioData Portfolio;
             internal System.Windows.Forms.Label CaptionLabel;
             internal DevComponents.DotNetBar.ColorPickerButton ColorPicker1;
             internal DevComponents.DotNetBar.ColorPickerButton ColorPicker2;

@@ -9,6 +9,8 @@ using DevComponents.DotNetBar.Metro;
 using IxroLio.Payoff;
 using calneVo;
 using galdaLio;
+using IxroLio.Payoff.Controls;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {
@@ -25,7 +27,7 @@ namespace PortfolioCharts
 
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public galdaLio.StrategyContext Strategy
+		public galdaLio.Strategies.StrategyContext Strategy
 		{
 			get
 			{

@@ -6,6 +6,8 @@ using galdaLio.BloombergImport;
 using IxroLio.Portfolio;
 using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Resources.Controls;
+using galdaLio.Strategies;
+using galdaLio.Underlyings;
 
 namespace PortfolioCharts
 {

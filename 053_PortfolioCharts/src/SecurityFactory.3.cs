@@ -3,8 +3,8 @@ using DataFeed;
 using IxroLio.Portfolio;
 using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 using System;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {
@@ -16,7 +16,7 @@ namespace PortfolioCharts
 		/// StepSize or LowerBound fails the positivity check, or the expiry check against the
 		/// current timestamp holds.
 		/// </summary>
-		public override galdaLio.Security CreateForwardSecurity(ref galdaLio.Underlying m, ref OptionPanelState state)
+		public override galdaLio.Security CreateForwardSecurity(ref galdaLio.Underlyings.Underlying m, ref OptionPanelState state)
 		{
 			if (m == null)
 			{
@@ -85,7 +85,7 @@ namespace PortfolioCharts
 		/// Builds a vanilla European FX call or put. The series must be Call or Put; the other
 		/// checks are the same as for forwards.
 		/// </summary>
-		public override galdaLio.Security CreateOptionSecurity(ref galdaLio.Underlying m, ref OptionPanelState state, double price)
+		public override galdaLio.Security CreateOptionSecurity(ref galdaLio.Underlyings.Underlying m, ref OptionPanelState state, double price)
 		{
 			if (m == null)
 			{
@@ -165,7 +165,7 @@ namespace PortfolioCharts
 		/// Beyond the vanilla checks, Gamma, the barrier level, must pass the positivity check, and
 		/// the subtitle must match one of the four barrier labels for the series.
 		/// </summary>
-		public override galdaLio.Security CreateNoSecurity(ref galdaLio.Underlying m, ref OptionPanelState state)
+		public override galdaLio.Security CreateNoSecurity(ref galdaLio.Underlyings.Underlying m, ref OptionPanelState state)
 		{
 			if (m == null)
 			{

@@ -3,6 +3,7 @@ using DataFeed;
 using galdaLio;
 using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Resources.Controls;
+using galdaLio.Underlyings;
 using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts

@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using galdaLio;
 using DataFeed;
+using galdaLio.Underlyings;
 
 namespace PortfolioCharts
 {

@@ -5,8 +5,10 @@ using galdaLio;
 using galdaLio.BloombergImport;
 using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Views;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.Portfolio.Resources.Controls;
+using galdaLio.Strategies;
+using galdaLio.Underlyings;
+using IxroLio.Portfolio.Resources.Forms;
 
 
 namespace PortfolioCharts

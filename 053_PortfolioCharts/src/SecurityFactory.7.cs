@@ -101,7 +101,7 @@ namespace PortfolioCharts
             return ret_color;
         }
       
-        internal static double GetBreakEvenPercent<T0>(T0 opt, short percent, char x) where T0 : galdaLio.Option
+        internal static double GetBreakEvenPercent<T0>(T0 opt, short percent, char x) where T0 : galdaLio.Options.Option
         {
             switch ((x ^ percent) - 100)
             {
@@ -136,7 +136,7 @@ namespace PortfolioCharts
             return ret_color;
         }       
 
-        internal static void UnsubscribeDividendPayment<T0, T1>(T1 pd, T0 cbk, short index, int x) where T0 : galdaLio.PortfolioData.OnDividendPaymentDelegate where T1 : galdaLio.PortfolioData
+        internal static void UnsubscribeDividendPayment<T0, T1>(T1 pd, T0 cbk, short index, int x) where T0 : galdaLio.Portfolio.PortfolioData.OnDividendPaymentDelegate where T1 : galdaLio.Portfolio.PortfolioData
         {
             // Removing a handler that was never attached leaves the event as it was, so a repeated
             // call does no harm.
@@ -192,7 +192,7 @@ namespace PortfolioCharts
                 as IxroLio.Payoff.ctlXHistoryRiskReward.InfoBarData; 
         }
 
-        internal static void SetReferenceUnderlying<T0, T1>(T1 sp, T0 val, char key, short x) where T0 : class where T1 : galdaLio.PortfolioSimulationParameters
+        internal static void SetReferenceUnderlying<T0, T1>(T1 sp, T0 val, char key, short x) where T0 : class where T1 : galdaLio.Portfolio.PortfolioSimulationParameters
         {
             switch ((x ^ key) - 33)
             {

@@ -19,7 +19,7 @@ namespace PortfolioCharts
         /// 87.
         /// </summary>
         [System.Security.SecuritySafeCritical]
-        internal static void ApplyGridColor<T0>(T0 template, System.Drawing.Color color, char firstKey, int secondKey) where T0 : galdaLio.PayoffChartTemplate
+        internal static void ApplyGridColor<T0>(T0 template, System.Drawing.Color color, char firstKey, int secondKey) where T0 : galdaLio.Strategies.PayoffChartTemplate
         {
             if ((secondKey ^ firstKey) == 87)
             {

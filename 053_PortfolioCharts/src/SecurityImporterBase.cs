@@ -5,7 +5,6 @@ using galdaLio;
 using DataFeed;
 using IxroLio.Portfolio.Resources;
 using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.Portfolio.Simulation.Views;
 using IxroLio.Portfolio.Views;
 using System;
@@ -17,6 +16,9 @@ using System.IO;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
+using galdaLio.Strategies;
+using galdaLio.Underlyings;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

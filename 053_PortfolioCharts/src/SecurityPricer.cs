@@ -14,6 +14,8 @@ using galdaLio;
 using galdaLio.BloombergImport;
 using DataFeed;
 using IxroLio.Portfolio.Resources.Controls;
+using galdaLio.Strategies;
+using galdaLio.Underlyings;
 using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts

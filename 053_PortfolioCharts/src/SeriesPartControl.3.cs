@@ -2,15 +2,15 @@ using System;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using System.Drawing;
-using IxroLio.Portfolio.Resources.Controls;
 using System.Linq;
 using Nevron;
-using IxroLio.Portfolio.Resources.Forms;
 using System.Collections.ObjectModel;
 using calneVo;
 using galdaLio;
 using IxroLio.Portfolio.Import;
 using DevComponents.DotNetBar;
+using IxroLio.Portfolio.Resources.Controls;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

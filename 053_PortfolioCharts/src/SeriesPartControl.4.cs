@@ -4,8 +4,8 @@ using System.Windows.Forms;
 using IxroLio.UI;
 using calneVo;
 using System.Windows.Forms.DataVisualization.Charting;
-using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Views;
+using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts
 {

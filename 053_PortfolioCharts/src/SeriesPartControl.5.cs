@@ -1,11 +1,11 @@
 using galdaLio;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.Portfolio.Import;
-using IxroLio.Portfolio.Resources.Controls;
 using System.Drawing;
 using System.Windows.Forms.DataVisualization.Charting;
 using IxroLio.Portfolio.Properties;
 using galdaLio.Portfolio;
+using IxroLio.Portfolio.Resources.Forms;
+using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts
 {

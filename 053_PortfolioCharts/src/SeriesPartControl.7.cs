@@ -6,13 +6,11 @@ using elbeRen;
 using galdaLio;
 using galdaLio.Analysis;
 using IxroLio.UI;
-using IxroLio.UI.MISC;
 using Nevron.Chart;
 using Nevron.Presentation;
 using System;
 using System.Collections.Concurrent;
 using SuperGridLib = DevComponents.DotNetBar.SuperGrid;
-using galdaLio.Enums;
 
 namespace PortfolioCharts
 {

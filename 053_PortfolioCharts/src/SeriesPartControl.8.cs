@@ -6,9 +6,9 @@ using zalneBex;
 using galdaLio;
 using DataFeed;
 using IxroLio.Portfolio.Import;
-using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Views;
 using IxroLio.UI;
+using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts
 {

@@ -11,8 +11,10 @@ using galdaLio;
 using System.Threading.Tasks;
 using IxroLio.UI;
 using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 using Nevron.UI.WinForm.Controls;
+using galdaLio.Strategies;
+using galdaLio.Portfolio;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

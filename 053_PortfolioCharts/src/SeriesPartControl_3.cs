@@ -6,7 +6,6 @@ using beeHistoricalData;
 using beeNetwork;
 using galdaLio.Analysis;
 using beeUI;
-using beeUI.SecuritySelector;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar.SuperGrid.Style;

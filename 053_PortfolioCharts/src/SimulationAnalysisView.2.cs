@@ -1,12 +1,12 @@
 using zalneBex;
 using galdaLio;
-using IxroLio.Portfolio.Resources.Controls;
 using Nevron.Chart;
 using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts
 {

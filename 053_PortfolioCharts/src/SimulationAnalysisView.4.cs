@@ -3,12 +3,12 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
-using IxroLio.Portfolio.Resources.Controls;
 using Nevron.Chart;
 using Nevron.Chart.WinForm;
 using Nevron.Chart.Windows;
 using Nevron.GraphicsCore;
 using galdaLio;
+using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts
 {

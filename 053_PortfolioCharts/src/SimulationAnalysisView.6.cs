@@ -80,7 +80,7 @@ namespace PortfolioCharts
         }
 
         [System.Security.SecuritySafeCritical]
-        internal static void SetPortfolioValues<T>(T portfolio, double value, short first, short second) where T : global::galdaLio.PortfolioData
+        internal static void SetPortfolioValues<T>(T portfolio, double value, short first, short second) where T : global::galdaLio.Portfolio.PortfolioData
         {
             // The XOR of the selectors chooses the field. For example, 100 ^ 8 = 108 sets
             // CashAmount, and a result of 109 sets MontecarloAnalysisStdDevs. Any other result
@@ -97,7 +97,7 @@ namespace PortfolioCharts
         }
 
         [System.Security.SecuritySafeCritical]
-        internal static void SetPayoffPortfolio<T0, T1>(T1 payoff, T0 portfolio, char first, short second) where T0 : global::galdaLio.PortfolioData where T1 : global::IxroLio.Payoff.Controls.ctlCombinedPayoff
+        internal static void SetPayoffPortfolio<T0, T1>(T1 payoff, T0 portfolio, char first, short second) where T0 : global::galdaLio.Portfolio.PortfolioData where T1 : global::IxroLio.Payoff.Controls.ctlCombinedPayoff
         {
             payoff.Portfolio = portfolio;
         }

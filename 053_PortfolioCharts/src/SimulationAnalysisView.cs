@@ -9,8 +9,9 @@ using galdaLio;
 using beeUI;
 using DevComponents.DotNetBar;
 using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 using Nevron.Chart.WinForm;
+using galdaLio.Portfolio;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

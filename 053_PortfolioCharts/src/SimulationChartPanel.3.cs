@@ -8,6 +8,7 @@ namespace PortfolioCharts
     using galdaLio;
 
     using IxroLio.UI;
+    using galdaLio.Strategies;
 
     internal sealed partial class SimulationChartPanel : AbstractPartControl
     {

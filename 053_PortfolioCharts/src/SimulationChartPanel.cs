@@ -12,9 +12,10 @@ using galdaLio;
 using beeUI;
 using IxroLio.Portfolio.Properties;
 using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Controls.Simulation;
 using IxroLio.UI;
 using System.Windows.Forms.DataVisualization.Charting;
+using galdaLio.Strategies;
+using IxroLio.Portfolio.Resources.Controls.Simulation;
 
 namespace PortfolioCharts
 {
@@ -22,7 +23,7 @@ namespace PortfolioCharts
 	{
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public galdaLio.PortfolioData Portfolio
+		public galdaLio.Portfolio.PortfolioData Portfolio
 		{
 			get { return simulation.PortfolioData; }
 			set { simulation.PortfolioData = value; }

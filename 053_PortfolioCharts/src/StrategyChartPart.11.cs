@@ -10,8 +10,8 @@ using DevComponents.DotNetBar.SuperGrid;
 using IxroLio.Workflow;
 using IxroLio.Workflow.Designer;
 using IxroLio.Workflow.Executors;
-using elbeRen.Equations.Model;
 using galdaLio;
+using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {

@@ -9,12 +9,8 @@ using System.Windows.Forms.DataVisualization.Charting;
 
 using IxroLio.UI;
 using beeUI;
-using beeUI.ObjectModel;
-using beeUI.Extensions;
 
 using galdaLio;
-using galdaLio.Data;
-using galdaLio.Structures;
 
 using calneVo;
 

@@ -12,7 +12,7 @@ namespace PortfolioCharts
 	{
 		private static double averageElapsedMs;
 
-		private galdaLio.PortfolioData portfolio;
+		private galdaLio.Portfolio.PortfolioData portfolio;
 
 		private Series PrimarySeries;
 
@@ -47,7 +47,7 @@ namespace PortfolioCharts
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		[Browsable(false)]
-		public galdaLio.PortfolioData Portfolio
+		public galdaLio.Portfolio.PortfolioData Portfolio
 		{
 			get
 			{
@@ -67,7 +67,7 @@ namespace PortfolioCharts
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		[Browsable(false)]
-		public override galdaLio.StrategyContext ActiveStrategy
+		public override galdaLio.Strategies.StrategyContext ActiveStrategy
 		{
 			get
 			{

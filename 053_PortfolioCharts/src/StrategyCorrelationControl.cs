@@ -3,6 +3,7 @@ using IxroLio.Portfolio.Import;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {

@@ -1,7 +1,6 @@
 #region Using
 
 using galdaLio;
-using galdaLio.Simulation;
 using DevComponents.DotNetBar.SuperGrid;
 using System;
 using System.Collections.Generic;
@@ -9,6 +8,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using galdaLio.Strategies;
 
 #endregion
 

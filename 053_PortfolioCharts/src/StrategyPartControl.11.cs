@@ -12,8 +12,8 @@ using beeUI;
 using IxroLio.UI;
 
 using IxroLio.Portfolio.Import;
-using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Views;
+using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts
 {

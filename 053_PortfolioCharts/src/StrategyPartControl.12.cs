@@ -14,11 +14,11 @@ using galdaLio.Underlyings;
 using beeUI;
 using IxroLio.Payoff;
 using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.Portfolio.Views;
 using IxroLio.Strategy;
 using IxroLio.Tools;
 using IxroLio.UI;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

@@ -11,10 +11,10 @@ using galdaLio.Strategies;
 using galdaLio.Underlyings;
 
 using IxroLio.Portfolio.Import;
-using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.Portfolio.Views;
 using IxroLio.UI;
+using IxroLio.Portfolio.Resources.Controls;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

@@ -6,10 +6,10 @@ using galdaLio.Underlyings;
 using DevComponents.DotNetBar.SuperGrid;
 using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.UI;
 using IxroLio.Workflow;
 using IxroLio.Workflow.Executors;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

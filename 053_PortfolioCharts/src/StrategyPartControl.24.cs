@@ -5,13 +5,13 @@ namespace PortfolioCharts
     using galdaLio.Underlyings;
     using DevComponents.DotNetBar.SuperGrid;
     using IxroLio.Portfolio.Import;
-    using IxroLio.Portfolio.Resources.Forms;
     using IxroLio.UI;
     using IxroLio.Workflow;
     using IxroLio.Workflow.Executors;
     using System;
     using System.Collections.Generic;
     using System.Drawing;
+    using IxroLio.Portfolio.Resources.Forms;
 
     internal sealed partial class StrategyPartControl : AbstractPartControl
     {

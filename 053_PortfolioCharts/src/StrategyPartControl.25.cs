@@ -1,34 +1,22 @@
 using galdaLio.Analysis;
-using galdaLio.Positions;
 using galdaLio.Strategies;
 
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar.SuperGrid.Style;
 
-using IxroLio.DataFeed;
-using IxroLio.DataStore;
-using IxroLio.PayOff;
-using IxroLio.PayOff.Engine;
-using IxroLio.Payoff.PayoffData.Models.PayoffAlertsClass;
-using IxroLio.Portfolio.DataProvider;
 using IxroLio.Portfolio.Resources;
-using IxroLio.Portfolio.Resources.Charts;
 using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Strategy;
-using IxroLio.Strategy.Editor;
-using IxroLio.Strategy.Models;
 using IxroLio.Tools;
 using IxroLio.UI;
-using IxroLio.Utils;
-using IxroLio.Utils.Dialogs;
 
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using IxroLio.Portfolio.Resources.Charts;
 
-using SymbolManager;
 
 using Point = System.Drawing.Point;
 

@@ -13,9 +13,9 @@ using galdaLio;
 using galdaLio.Strategies;
 
 using galdaLio.Portfolio;
-using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.UI;
 using zalneBex;
+using IxroLio.Portfolio.Resources.Controls;
 
 #endregion
 

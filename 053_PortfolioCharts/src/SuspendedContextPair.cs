@@ -11,6 +11,8 @@ using System;
 using System.Drawing;
 using System.Security;
 using System.Windows.Forms;
+using galdaLio.Strategies;
+using galdaLio.Underlyings;
 using Charting = System.Windows.Forms.DataVisualization.Charting;
 
 namespace PortfolioCharts

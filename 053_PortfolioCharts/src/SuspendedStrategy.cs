@@ -5,13 +5,13 @@ namespace PortfolioCharts
     /// <summary>
     /// Holds a suspended strategy together with its strategy context and its suspended data
     /// </summary>
-    internal sealed class SuspendedStrategy : Tuple<galdaLio.StrategyContext, galdaLio.SuspendedStrategyData>
+    internal sealed class SuspendedStrategy : Tuple<galdaLio.Strategies.StrategyContext, galdaLio.Strategies.SuspendedStrategyData>
     {
         /// <summary>
         /// Gets the strategy context
         /// </summary>
         /// <returns></returns>
-        public galdaLio.StrategyContext Context()
+        public galdaLio.Strategies.StrategyContext Context()
         {
             // Context and data are fixed at construction because the Tuple items are read-only,
             // whereas Note stays a writable field.
@@ -22,7 +22,7 @@ namespace PortfolioCharts
         /// Gets the suspended strategy's data
         /// </summary>
         /// <returns></returns>
-        public galdaLio.SuspendedStrategyData Data()
+        public galdaLio.Strategies.SuspendedStrategyData Data()
         {
             return this.Item2;
         }
@@ -38,7 +38,7 @@ namespace PortfolioCharts
         /// <param name="note">Note attached to the suspended strategy</param>
         /// <param name="context">Strategy context</param>
         /// <param name="data">Suspended strategy's data</param>
-        public SuspendedStrategy(string note, galdaLio.StrategyContext context, galdaLio.SuspendedStrategyData data)
+        public SuspendedStrategy(string note, galdaLio.Strategies.StrategyContext context, galdaLio.Strategies.SuspendedStrategyData data)
             : base(context, data)
         {
             // This replaces the empty-string initializer, so a null note leaves Note null.
@@ -184,7 +184,7 @@ namespace PortfolioCharts
         /// <summary>
         /// Sets the reference underlying of the simulation parameters
         /// </summary>
-        internal static void ApplyReferenceUnderlying<T0, T1>(T0 parameters, T1 underlying, char key1, short key2) where T0 : galdaLio.PortfolioSimulationParameters where T1 : class
+        internal static void ApplyReferenceUnderlying<T0, T1>(T0 parameters, T1 underlying, char key1, short key2) where T0 : galdaLio.Portfolio.PortfolioSimulationParameters where T1 : class
         {
             // The cast through object lets a null underlying pass through as null. Any other
             // non-string value throws InvalidCastException.
@@ -220,7 +220,7 @@ namespace PortfolioCharts
         /// </summary>
         internal sealed class UiState
         {
-            internal galdaLio.PortfolioData portfolioData;
+            internal galdaLio.Portfolio.PortfolioData portfolioData;
             internal System.Threading.Timer timer;
             internal System.Windows.Forms.ToolStripMenuItem firstMenuItem;
             internal System.Windows.Forms.ToolStripMenuItem secondMenuItem;

@@ -5,15 +5,15 @@ namespace PortfolioCharts
 	/// Tuple keeps both parts immutable after construction; only Label stays assignable, so the
 	/// pair itself never changes.
 	/// </summary>
-	internal sealed class SuspendedStrategyPair : Tuple<galdaLio.StrategyContext, galdaLio.SuspendedStrategyData>
+	internal sealed class SuspendedStrategyPair : Tuple<galdaLio.Strategies.StrategyContext, galdaLio.Strategies.SuspendedStrategyData>
 	{
-		public galdaLio.StrategyContext GetContext()
+		public galdaLio.Strategies.StrategyContext GetContext()
 		{
 			var result = Item1;
 			return result;
 		}
 
-		public galdaLio.SuspendedStrategyData GetSuspendedData()
+		public galdaLio.Strategies.SuspendedStrategyData GetSuspendedData()
 		{
 			var result = Item2;
 			return result;
@@ -21,7 +21,7 @@ namespace PortfolioCharts
 
 		public string Label = string.Empty;
 
-		public SuspendedStrategyPair(string m, galdaLio.StrategyContext n, galdaLio.SuspendedStrategyData @as) : base(n, @as)
+		public SuspendedStrategyPair(string m, galdaLio.Strategies.StrategyContext n, galdaLio.Strategies.SuspendedStrategyData @as) : base(n, @as)
 		{
 			Label = m;
 		}

@@ -164,7 +164,7 @@ namespace PortfolioCharts {
             return null;
         }
         [System.Security.SecuritySafeCritical]
-        internal static string GetStrategyName<T0>(T0 m, short @as, char by) where T0 : galdaLio.StrategyContext {
+        internal static string GetStrategyName<T0>(T0 m, short @as, char by) where T0 : galdaLio.Strategies.StrategyContext {
             if ((by ^ @as) - 25 == 0) {
                 return m.Name;
             }
@@ -276,7 +276,7 @@ namespace PortfolioCharts {
             return false;
         }
         [System.Security.SecuritySafeCritical]
-        internal static double GetValueAtRisk<T0>(T0 m, int @as, char by) where T0 : galdaLio.StrategyContext {
+        internal static double GetValueAtRisk<T0>(T0 m, int @as, char by) where T0 : galdaLio.Strategies.StrategyContext {
             // A selector of 0 reads the asset-currency delta percent and a selector of 1 reads the
             // value at risk. Any other value returns a fixed constant rather than zero.
             int selector = (by ^ @as) - 44;
@@ -301,7 +301,7 @@ namespace PortfolioCharts {
         /// up together. It has no behaviour of its own.
         /// </summary>
         internal sealed class HedgeSettingsControls {
-            internal galdaLio.PortfolioData PortfolioData;
+            internal galdaLio.Portfolio.PortfolioData PortfolioData;
             internal System.ComponentModel.IContainer Components;
             internal DevComponents.DotNetBar.PanelEx Panel;
             internal beeUI.beeTableLayoutPanel TableLayout;
@@ -320,7 +320,7 @@ namespace PortfolioCharts {
         /// portfolio data.
         /// </summary>
         internal sealed class ComboSettingsControls {
-            internal galdaLio.PortfolioData PortfolioData;
+            internal galdaLio.Portfolio.PortfolioData PortfolioData;
             internal System.ComponentModel.IContainer Components;
             internal System.Windows.Forms.Label NameLabel;
             internal System.Windows.Forms.Label ValueLabel;

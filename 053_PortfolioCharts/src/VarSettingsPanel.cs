@@ -1,6 +1,7 @@
 using galdaLio;
 using calneVo;
 using System.Windows.Forms;
+using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {

@@ -10,9 +10,10 @@ namespace PortfolioCharts
 	using calneVo;
 	using beeUI;
 	using DevComponents.DotNetBar;
+	using IxroLio.Portfolio.Simulation.Views;
+	using galdaLio.Portfolio;
 	using IxroLio.Portfolio.Resources;
 	using IxroLio.Portfolio.Resources.Controls;
-	using IxroLio.Portfolio.Simulation.Views;
 
 	internal sealed partial class PortfolioAnalysisControl : UserControl
 	{

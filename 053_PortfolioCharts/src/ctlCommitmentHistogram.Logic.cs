@@ -16,8 +16,9 @@ using galdaLio;
 using galdaLio.Portfolio;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Metro.ColorTables;
-using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.UI;
+using galdaLio.Strategies;
+using IxroLio.Portfolio.Resources.Controls;
 
 #endregion
 

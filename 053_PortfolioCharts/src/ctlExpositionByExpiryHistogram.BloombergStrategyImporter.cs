@@ -13,6 +13,7 @@ namespace PortfolioCharts
     using System.Text.RegularExpressions;
     using System.Windows.Forms;
     using System.Windows.Forms.DataVisualization.Charting;
+    using galdaLio.Portfolio;
 
     internal sealed partial class BloombergStrategyImporter : SecurityImporterBase
     {

@@ -2,9 +2,8 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
-using IxroLio.Portfolio.Forms.HedgeSettings;
-using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Views;
+using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts
 {

@@ -4,10 +4,10 @@ using System.Linq;
 using System.Windows.Forms.DataVisualization.Charting;
 using calneVo;
 using galdaLio;
-using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.UI;
 using Nevron.GraphicsCore;
 using Nevron.UI.WinForm.Controls;
+using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts {
     internal sealed partial class ChartPartControl : AbstractPartControl {

@@ -14,27 +14,21 @@ using renlaVel;
 using beeHistoricalData;
 using zalneBex;
 using beeNetwork;
-using beeNetwork.DR;
 using galdaLio;
 using galdaLio.Analysis;
 using beeSettings;
 using beeUI;
 using IxroLio.Payoff;
-using IxroLio.Portfolio.Export;
-using IxroLio.Portfolio.Files.Reporting;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.Strategy;
-using IxroLio.Tools.GraphRenderer;
 using Strategy = IxroLio.Strategy.Strategy;
 using elbeRen;
-using IxroLio.Portfolio.Analysis;
 using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.ServiceClientManager;
 using IxroLio.Workflow;
 using IxroLio.Workflow.Core;
 using IxroLio.Workflow.Designer;
 using Nevron.Chart.WinForm;
 using IxroLio.Portfolio.Import;
+using IxroLio.Portfolio.Resources.Forms;
 using Point = System.Drawing.Point;
 
 namespace PortfolioCharts{

@@ -7,6 +7,7 @@ using beeUI;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
 using IxroLio.UI;
+using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {

@@ -9,15 +9,10 @@ using zalneBex;
 using beeUI;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
-using IxroLio.Strategy.Run;
-using IxroLio.Strategy.Sync;
 using IxroLio.Strategy.UI;
-using IxroLio.Tools.System;
 using IxroLio.UI;
 using IxroLio.Workflow.Core;
-using IxroLio.Workflow.Core.Workflow;
-using IxroLio.Workflow.Core.Workflow.Workflows;
-using IxroLio.Workflow.Designer.Extension;
+using galdaLio.Strategies;
 
 #endregion
 

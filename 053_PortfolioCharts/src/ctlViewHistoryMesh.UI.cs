@@ -7,6 +7,7 @@ namespace PortfolioCharts
     using zalneBex;
     using galdaLio;
     using IxroLio.UI;
+    using galdaLio.Strategies;
 
     internal sealed partial class AlertsPartControl : AbstractPartControl
     {

@@ -5,11 +5,11 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using IxroLio.Portfolio.Import;
-using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.Portfolio.Views;
 using IxroLio.UI;
 using galdaLio;
+using IxroLio.Portfolio.Resources.Controls;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts;
 

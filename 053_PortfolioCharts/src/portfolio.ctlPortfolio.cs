@@ -1,9 +1,8 @@
-using galdaLio.StrategyContext;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.UI;
 using System;
 using System.Collections.Generic;
 using System.IO;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

@@ -599,7 +599,7 @@ namespace DevComponents.DotNetBar
         public DotNetBarManager(IContainer container) : this() { container?.Add(this); }
         public List<Bar> Bars { get; } = new List<Bar>();
         public bool EnableFullSizeDock { get; set; } = true;
-        public bool AutoDispatchShortcuts { get; set; } = true;
+        public ShortcutsCollection AutoDispatchShortcuts { get; } = new ShortcutsCollection();
         /// <summary>The bar holding the item (directly or inside a container item), or null.</summary>
         public Bar GetItemBar(BaseItem item) { for (var i = item; i != null; i = i.Parent) if (i.HostControl is Bar b) return b; return Bars.FirstOrDefault(b => b.Items.Contains(item)); }
         public Form ParentForm { get; set; }

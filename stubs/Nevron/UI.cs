@@ -128,6 +128,8 @@ namespace Nevron.UI.WinForm.Controls
     public class NProgressBase : ProgressBar
     {
         public NControlBorder Border { get; } = new NControlBorder();
+        public NPalette Palette { get; set; } = new NPalette();
+        public PaletteInheritance PaletteInheritance { get; set; }
     }
     public class NProgressBar : NProgressBase
     {

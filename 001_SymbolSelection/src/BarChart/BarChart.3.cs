@@ -66,7 +66,7 @@ namespace BarChart
             using (SymbolSettingsForm ssw = new SymbolSettingsForm(this, Selection))
                 if (ssw.ShowDialog() == DialogResult.OK)
                 {
-                    var key = Selection.ToStringEx();
+                    var key = Selection.ToString();
                     // Keyed by ToStringEx, so a later edit of the same symbol replaces the earlier
                     // one before the set is saved.
                     m_editedSymbols.AddOrUpdate(key, Selection, (s, info) => Selection);

@@ -493,7 +493,7 @@ namespace BarChart
 		public void Subscribe(MultiLegSymbol Selection, bool withPreciseVolume = true, bool withCache = true, OnMultiLegSubscriptionCompletedDelegate onComplete = null)
 		{
 			// Multi-leg subscriptions are always refused, and the callback runs synchronously.
-			onComplete?.Invoke(Selection, SubscriptionConnectionResult.Unsuported);
+			onComplete?.Invoke(Selection, SubscriptionConnectionResult.NotSupported);
 		}
 
 		#endregion EXTENDED_DATAFEED_FUNCTIONALITY

@@ -187,7 +187,7 @@ namespace SymbolSelection
         {
             // The value is boxed before the search; the returned int comes straight from
             // SearchForGroup.
-            return grid.SearchForGroup(items, index, (object)value, recursive);
+            return grid.SearchForGroup(items, index, (Enum)(object)value, recursive);
         }
     }
 }

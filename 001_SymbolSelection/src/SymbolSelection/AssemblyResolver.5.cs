@@ -44,11 +44,11 @@ namespace SymbolSelection
             return stream.ToArray();
         }
 
-        internal static DevComponents.Editors.ComboItem AddComboBoxItem<TComboBox, TText>(TComboBox comboBox, TText text, int value, short selectorA, int selectorB)
+        internal static beeUI.ComboItem AddComboBoxItem<TComboBox, TText>(TComboBox comboBox, TText text, int value, short selectorA, int selectorB)
             where TComboBox : ComboBoxEx
             where TText : class
         {
-            return ComboItem.AddComboItem(comboBox, (string)(object)text, value);
+            return beeUI.ComboItem.AddComboItem(comboBox, (string)(object)text, value);
         }
 
         internal static int GetControlHeight<TControl>(TControl control, short selectorA, short selectorB)

@@ -6,13 +6,9 @@ using MessageBox = DevComponents.DotNetBar.MessageBoxEx;
 using System.Resources;
 
 using beeBook.Resources;
-using static beeBook.beeConst;
 using static DevComponents.DotNetBar.Bar;
 
 
-using BOOK_INFO = beeBook.bookInfo2Item;
-using static beeBook.bookFormatFunctions;
-using static beeBook.GuiSkins;
 
 using System.Windows.Forms;
 using DataFeedUI;

@@ -42,7 +42,7 @@ namespace beeBook
                             if (depth == null)
                                 continue;
 
-                            FillDepthRow(depth, price, MarketDepthSide.Buy);
+                            FillDepthRow(depth, price, MarketDepthSide.Bid);
 
                             #region DOM
 
@@ -51,7 +51,7 @@ namespace beeBook
                             // loops.
                             if (price == 0)
                             {
-                                if (double.IsNaN(depth.Last))
+                                if (double.IsNaN(depth.Price))
                                 {
                                     gotBid = true;
 
@@ -59,13 +59,13 @@ namespace beeBook
                                     // waiting in tickQueue.
                                     if (tickQueue.IsEmpty)
                                     {
-                                        askPrice2.Value = depth.Last;
+                                        askPrice2.Value = depth.Price;
                                     }
                                 }
 
                                 // Any positive Last on the 0 entry sets recenter, which alone is
                                 // enough to skip the top-row update below.
-                                if (depth.Last > 0)
+                                if (depth.Price > 0)
                                 {
                                     recenter = true;
                                 }
@@ -89,7 +89,7 @@ namespace beeBook
                             if (depth == null)
                                 continue;
 
-                            FillDepthRow(depth, price, MarketDepthSide.Sell);
+                            FillDepthRow(depth, price, MarketDepthSide.Ask);
 
                             #region DOM
 
@@ -97,17 +97,17 @@ namespace beeBook
                             // side's 0 entry.
                             if (price == 0)
                             {
-                                if (double.IsNaN(depth.Last))
+                                if (double.IsNaN(depth.Price))
                                 {
                                     gotAsk = true;
 
                                     if (tickQueue.IsEmpty)
                                     {
-                                        askPrice.Value = depth.Last;
+                                        askPrice.Value = depth.Price;
                                     }
                                 }
 
-                                if (depth.Last > 0)
+                                if (depth.Price > 0)
                                 {
                                     recenter = true;
                                 }
@@ -130,10 +130,10 @@ namespace beeBook
                         bool bidMissing = book.BidOrders == null || !book.BidOrders.ContainsKey(pr);
 
                         if (askMissing)
-                            ClearDepthRow(pr, MarketDepthSide.Sell);
+                            ClearDepthRow(pr, MarketDepthSide.Ask);
 
                         if (bidMissing)
-                            ClearDepthRow(pr, MarketDepthSide.Buy);
+                            ClearDepthRow(pr, MarketDepthSide.Bid);
                     }
                 }
                 catch (Exception ex)

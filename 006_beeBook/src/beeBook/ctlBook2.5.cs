@@ -108,7 +108,7 @@ public partial class ctlBook2 : UserControl
         // always changes to name the mode, even when the price does not.
         switch (ProfitLossPriceMode)
         {
-            case ProfitLossPrice.Bid:
+            case ProfitLossPrice.BID:
                 {
                     double num7 = ButtonStyle.ControlHelpers.GetThreadSafeValue(askPrice2, 972, 'γ');
                     if (bookView.ChartSource.IsValidPrice(num7))
@@ -118,7 +118,7 @@ public partial class ctlBook2 : UserControl
                     text = Resources.beeBook.BidPriceTitle();
                     break;
                 }
-            case ProfitLossPrice.Ask:
+            case ProfitLossPrice.ASK:
                 {
                     double num8 = ButtonStyle.ControlHelpers.GetThreadSafeValue(askPrice, 254, '\u0081');
                     if (bookView.ChartSource.IsValidPrice(num8))
@@ -128,7 +128,7 @@ public partial class ctlBook2 : UserControl
                     text = Resources.beeBook.AskPriceTitle();
                     break;
                 }
-            case ProfitLossPrice.Mid:
+            case ProfitLossPrice.MEDIAN:
                 {
                     double num12 = ButtonStyle.ControlHelpers.GetThreadSafeValue(askPrice, 853, '̪');
                     double num13 = ButtonStyle.ControlHelpers.GetThreadSafeValue(askPrice2, 75, '4');
@@ -149,7 +149,7 @@ public partial class ctlBook2 : UserControl
                     text = Resources.beeBook.MidPriceTitle();
                     break;
                 }
-            case ProfitLossPrice.Exit:
+            case ProfitLossPrice.MARKET:
                 {
                     // Exit pricing applies only to a nonzero position. A long position (Quantity >
                     // 0) uses askPrice2 and a short position uses askPrice. With a flat or missing
@@ -216,7 +216,7 @@ public partial class ctlBook2 : UserControl
             }
             else
             {
-                num6 = openPosition.ProfitLoss.GetValueOrDefault();
+                num6 = openPosition.ProfitLoss;
             }
         }
         else

@@ -56,8 +56,8 @@ namespace beeBook
                 {
                     // A side whose orders are null counts as zero volume. With asks only the bar
                     // shows 0, and with bids only it shows 100.
-                    double askTotal = depth.AskOrders != null ? depth.AskOrders.Sum(item => item.Value.Volume) : 0d;
-                    double bidTotal = depth.BidOrders != null ? depth.BidOrders.Sum(item => item.Value.Volume) : 0d;
+                    double askTotal = depth.AskOrders != null ? depth.AskOrders.Sum(item => item.Value.Size) : 0d;
+                    double bidTotal = depth.BidOrders != null ? depth.BidOrders.Sum(item => item.Value.Size) : 0d;
                     double total = askTotal + bidTotal;
 
                     // The bid share is rounded to a whole percent. For example, with bid 300 and

@@ -89,7 +89,7 @@ namespace beeBook
 
             OrderSmartMove smartMove = new OrderSmartMove();
             smartMove.Enabled = true;
-            smartMove.Ticks = quantityInput.Value;
+            smartMove.MoveTicks = quantityInput.Value;
 
             // Splits durationInput seconds into a TimeSpan, e.g. 3725 seconds gives 1 hour, 2
             // minutes, 5 seconds.
@@ -136,7 +136,7 @@ namespace beeBook
             }
 
             List<string> combinedErrors = new List<string>();
-            if (combOrder.PlaceRealMarketOrder(ref combinedErrors, ref bookView.IsRunning))
+            if (combOrder.PlaceRealMarket(ref combinedErrors, ref bookView.IsRunning))
                 return;
 
             // If placement fails with no messages, a generic BadOrder text is shown so the dialog
@@ -156,7 +156,7 @@ namespace beeBook
             if (bookView.ChartSource == null)
                 return;
 
-            OpenPosition p = bookView.ChartSource.FindOpenPosition();
+            OpenPosition p = bookView.ChartSource.GetOpenPosition();
             if (p == null)
                 return;
 

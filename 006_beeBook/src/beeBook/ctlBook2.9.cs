@@ -31,7 +31,7 @@ namespace beeBook
 
             // Only the most recently placed pending order is edited, and only when it is a
             // combined order; a single-leg latest order shows the message instead.
-            var lastbestAsk = orders.OrderBy(p => p.DatePlaced).LastOrDefault() as ComboRealMarketOrder;
+            var lastbestAsk = orders.OrderBy(p => p.RequestDateTime).LastOrDefault() as ComboRealMarketOrder;
             if (lastbestAsk == null)
             {
                 global::beeBook.Resources.beeBook.ControlAccessors.ShowTaskDialog<string, IWin32Window, string>(global::beeBook.Resources.beeBook.OrderEditMessage(), global::beeBook.Resources.beeBook.OrderEditCaption(), true, null, '\u01D7', 400);

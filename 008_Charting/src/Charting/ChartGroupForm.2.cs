@@ -226,5 +226,10 @@ namespace Charting
 		{
 		    return zalneBex.Logger.Main;
 		}
+
+		internal static double RoundToTick(double value, double tickSize, int key1, int key2)
+		{
+		    return calneVo.Extensions.RoundTick(value, tickSize);
+		}
 	}
 }

@@ -259,5 +259,10 @@ namespace Charting
             this.ResumeLayout(false);
 
         }
+
+        internal static System.DateTime GetBarDate<T0>(T0 bar, int key1, char key2) where T0 : DataFeed.BarInterface
+        {
+            return bar.Date;
+        }
     }
 }

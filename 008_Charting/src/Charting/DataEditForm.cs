@@ -482,5 +482,10 @@ namespace Charting
         internal sealed class BarDateFilter
         {
         }
+
+        internal static int GetSeriesCount<T0>(T0 serie, char key1, int key2) where T0 : DataFeed.BarSerieInterface
+        {
+            return serie.Count;
+        }
     }
 }

@@ -146,5 +146,10 @@ namespace Charting
         {
             return source.GetTimeFrame();
         }
+
+        internal static string ConvertToText(int value, int key1, int key2)
+        {
+            return value.ToString();
+        }
     }
 }

@@ -245,5 +245,10 @@ namespace Charting
         {
             list.SelectedIndex = index;
         }
+
+        internal static DataFeed.BarInterface GetBarItem<T0>(T0 serie, int index, int key1, int key2) where T0 : DataFeed.BarSerieInterface
+        {
+            return serie.GetItem(index);
+        }
     }
 }

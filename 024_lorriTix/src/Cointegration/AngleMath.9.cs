@@ -18,7 +18,7 @@ namespace Cointegration
                 }
 
                 meanRatio = ComputeMeanReturnRatio(data);
-                double lastValue = MainForm.Scanner_it.Ⴐ(LastValueOrDefault(data, double.NaN), 165, 188);
+                double lastValue = lorriTix.Resources.Forms.MainForm.Scanner_it.Ⴐ(LastValueOrDefault(data, double.NaN), 165, 188);
 
                 int length = data.Length;
                 double sum = 0.0;
@@ -30,7 +30,7 @@ namespace Cointegration
                         continue;
                     }
 
-                    sum += MainForm.Scanner_it.Ⴐ(data[index], 144, 137);
+                    sum += lorriTix.Resources.Forms.MainForm.Scanner_it.Ⴐ(data[index], 144, 137);
                     count++;
                 }
 

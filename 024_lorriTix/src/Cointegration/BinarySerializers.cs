@@ -11,7 +11,7 @@ namespace Cointegration
     /// Each Write method pairs with the Read method of the same item and must be called in the same
     /// order.
     /// </summary>
-    static class BinarySerializers
+    static partial class BinarySerializers
     {
         internal static void WriteGridState(this System.IO.BinaryWriter c,
             PairPosition e)

@@ -7,11 +7,12 @@ namespace galdaLio.Misc
 {
     public partial class MultiTimeframeHistory<T>
     {
-        // Version 1 layout (written from the SerializationSupport callers): the version number, then the
+        // Layout (written from the SerializationSupport callers): the entry layout version, then the
         // 1-minute points in the layout of the typed Save/Load pair; the other periods are rebuilt from them.
+        // The typed writers write the current entry layout: for PortfolioHistoryData that is ReadState's version 9.
         internal void Save(BinaryWriter bw)
         {
-            bw.Write(1);
+            bw.Write(9);
             switch ((object)Data_1Minute)
             {
                 case ConcurrentDictionary<DateTime, double> d: Save(bw, d); break;

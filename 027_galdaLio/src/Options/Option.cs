@@ -40,7 +40,7 @@ namespace galdaLio.Options
         protected double thresholdON;
         protected double thresholdOFF;
         protected bool lastThresholdValue;
-        protected TheoreticalQuotation theoreticalQuote;
+        protected TheoreticalQuotation theoreticalQuote = new TheoreticalQuotation();
         /// <summary>
         /// The OptionalField fields below let older serialized streams that lack them still load.
         /// Such a field is then left at its type default, for example 0, null or false.

@@ -91,6 +91,12 @@ namespace DataFeed
 
         public bool DontAskOrderConfirmation;
 
+        // The LannoVia feed (069): the bank's id of a position's order, and values kept per key (the operator login's
+        // account string), read back through the indexer. Not serialized.
+        public string BrokerOrderID = string.Empty;
+        public Dictionary<string, string> Data = new Dictionary<string, string>();
+        public string this[string key] { get { string value; return key != null && Data.TryGetValue(key, out value) ? value : null; } }
+
         /// <summary>
         /// Custom readers keyed by the leading magic number of a saved record. ReadBinaryReader
         /// consults this dictionary before falling back to the built-in format.

@@ -10,6 +10,24 @@ namespace DataFeed
         public int HistoryTimeout;
         public bool KeepUpToDate;
 
+        // Settings of the BarChart feed (001), written from its initialiser: what the feed allows (symbols, portfolios,
+        // orders), its history limits and periods, market depth rows and news window. Equality still keys on the fields above.
+        public const int Unlimited = int.MaxValue;
+        public bool AddSymbols, RemoveSymbols, AddPortfolios, RemoveOrders, UseOrderParameters, ModifyOrders, Spreads, TradeHistory;
+        public int HistoricalData_Maximum, HistoricalData_MaxPeriodCountLimit, MarketDepth_Maximum;
+        public HistoricalDataConfig.PeriodType HistoricalData_PeriodType;
+        public HistoricalDataConfig.Periodicity[] HistoricalData_PeriodicityList;
+        public System.TimeSpan NewsHistoryWindow;
+        public bool AllowPlacingTrailingStop, AllowChangingStopPriceForPendingOrders, AllowChangingStopPriceForFilledOrders,
+            AllowChangingLimitPriceForPendingOrders, AllowChangingLimitPriceForFilledOrders, AllowsPlacingStopAndLimitOrders,
+            AllowsUpdateHistoricalDataMaximum;
+
+        public static class HistoricalDataConfig
+        {
+            public enum PeriodType { Ticks }
+            public enum Periodicity { Minute, Day, Week, Month }
+        }
+
         /// <summary>
         /// Equality compares the private key string, so two configs that differ only in
         /// KeepUpToDate compare equal.

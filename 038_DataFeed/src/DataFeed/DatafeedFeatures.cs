@@ -35,4 +35,10 @@ public enum DatafeedFeatures
     ClusterCharts = 16777216,
     Volume = 33554432,
     LastTradeAggressor = 67108864,
+    // Used by the LannoVia feed (069).
+    Login = 4096,
+    SymbolLookup = 134217728,
+    DisplayControl = 268435456,
+    AccountRouting = 536870912,
+    OneWindowForAllAccounts = 1073741824,
 }

@@ -195,7 +195,9 @@ namespace DataFeed {
 		Default = 0,
 		ShowCboeButton = 16,
 		IsOnlyCloseOptionDownload = 32,
-		UseRemoteCache = 64
+		UseRemoteCache = 64,
+		OpenInterest = 128,
+		ModelData = 256
 	}
 
     /// <summary>
@@ -298,7 +300,8 @@ namespace DataFeed {
         Error,
         Waiting,
         PendingRequest,
-        New
+        New,
+        WorkInProgress
     }
 
 	/// <summary>
@@ -322,7 +325,14 @@ namespace DataFeed {
 		EOD = 6,
 		// Bars of a fixed volume (intraday) and of a day's volume; the IB feed builds them from minute bars.
 		Volume = -7,
-		DailyVolume = 7
+		DailyVolume = 7,
+		// Used by the LannoVia feed (069): adjusted/unadjusted minute bars, regular-trading-hours bars and spread series sort as
+		// intraday (below Ticks), calendar quarters/years and the implied volatility series above the daily ones.
+		Minute_Unadjusted = -8, Minute_Split_Adjusted = -9, Minute_Split_Dividend_Adjusted = -10, Minute_Dividend_Adjusted = -11,
+		S_P_Intraday = -12, TickBar_RTH = -13, VolumeBar_RTH = -14, RangeBar_RTH = -15,
+		Quarter = 8, Year = 9, S_P_Spread = 10, S_P_Ratio = 11, ImpliedVolatility = 12,
+		// The BarChart feed's (001) latest-ticks series (intraday).
+		LastTick = -16
 	}
 
 	/// <summary>
@@ -335,7 +345,10 @@ namespace DataFeed {
         NOT_CONNECTED = 3,
         ALREADY_IN_USE = 4,
         Pending = 5,
-        NoContent = 6
+        NoContent = 6,
+        NotSupported = 7,
+        NotAvailable = 8,
+        Disabled = 9
 	}
 	
 	/// <summary>
@@ -348,7 +361,16 @@ namespace DataFeed {
 		OnlyOptions = 2,
 		OnlyPredefined = 4,
 		OnlyCustom = 8,
-		MultiLeg = 16
+		MultiLeg = 16,
+		Browser = 32,
+		AutoComplete = 64,
+		FilterSelection = 128,
+		InstrumentType = 256,
+		// The BarChart feed's (001) picker filters.
+		Futures = 512,
+		Stock = 1024,
+		Index = 2048,
+		Forex = 4096
 	}
 
 	public enum WhatIfSettlementMethod

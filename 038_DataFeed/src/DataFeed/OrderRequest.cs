@@ -23,6 +23,9 @@ namespace DataFeed
         /// </summary>
         public readonly Guid ID = Guid.NewGuid();
 
+        // The order a modify replaced this request's order with (set by the LannoVia feed, 069).
+        public Guid OrderID;
+
         /// <summary>
         /// How long the order should stay active before being automatically canceled.
         /// </summary>

@@ -53,7 +53,7 @@ namespace OptionChainGrid
             {
                 ((SuperGridControl)grid).BeginUpdate();
                 ClearChainView();
-                if (optionSeries == OptionSeries.None)
+                if (optionSeries == OptionSeries.NONE)
                     return;
 
                 grid.PrimaryGrid.NoRowsText = IxroLio.Chain.Resources.ctlChain.GetChainString01();

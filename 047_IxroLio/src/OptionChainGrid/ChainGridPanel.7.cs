@@ -59,7 +59,7 @@
 			// Calls are in the money when the underlying is at or above the strike, puts when at
 			// or below; equality counts as in the money for both, e.g. strike 100 with underlying
 			// 100.
-			bool is_itm = (Series == OptionSeries.Call) ? underlying_price >= strike : underlying_price <= strike;
+			bool is_itm = (Series == OptionSeries.CALL) ? underlying_price >= strike : underlying_price <= strike;
 
 			var order_col_color = is_itm ? beeUI.beeSuperGrid.ITM_BackColor : beeUI.beeSuperGrid.OTM_BackColor;
 

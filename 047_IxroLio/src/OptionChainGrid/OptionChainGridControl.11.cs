@@ -83,7 +83,7 @@ internal sealed partial class OptionChainGridControl : AbstractPartControl
             case ColumnId.CallLeg1:
                 if (option == null)
                 {
-                    option = FindOptionForSeries(strategyContexts[0], option.TradingClass, OptionSeries.Call, strike,
+                    option = FindOptionForSeries(strategyContexts[0], option.TradingClass, OptionSeries.CALL, strike,
                         ((Security)option).ExpiryDate);
                 }
 
@@ -91,7 +91,7 @@ internal sealed partial class OptionChainGridControl : AbstractPartControl
             case ColumnId.CallLeg2:
                 if (option == null)
                 {
-                    option = FindOptionForSeries(strategyContexts[1], option.TradingClass, OptionSeries.Call, strike,
+                    option = FindOptionForSeries(strategyContexts[1], option.TradingClass, OptionSeries.CALL, strike,
                         ((Security)option).ExpiryDate);
                 }
 
@@ -99,7 +99,7 @@ internal sealed partial class OptionChainGridControl : AbstractPartControl
             case ColumnId.CallLeg3:
                 if (option == null)
                 {
-                    option = FindOptionForSeries(strategyContexts[2], option.TradingClass, OptionSeries.Call, strike,
+                    option = FindOptionForSeries(strategyContexts[2], option.TradingClass, OptionSeries.CALL, strike,
                         ((Security)option).ExpiryDate);
                 }
 
@@ -107,7 +107,7 @@ internal sealed partial class OptionChainGridControl : AbstractPartControl
             case ColumnId.CallLeg4:
                 if (option == null)
                 {
-                    option = FindOptionForSeries(strategyContexts[3], option.TradingClass, OptionSeries.Call, strike,
+                    option = FindOptionForSeries(strategyContexts[3], option.TradingClass, OptionSeries.CALL, strike,
                         ((Security)option).ExpiryDate);
                 }
 
@@ -115,7 +115,7 @@ internal sealed partial class OptionChainGridControl : AbstractPartControl
             case ColumnId.PutLeg1:
                 if (option == null)
                 {
-                    option = FindOptionForSeries(strategyContexts[0], option.TradingClass, OptionSeries.Put, strike,
+                    option = FindOptionForSeries(strategyContexts[0], option.TradingClass, OptionSeries.PUT, strike,
                         ((Security)option).ExpiryDate);
                 }
 
@@ -123,7 +123,7 @@ internal sealed partial class OptionChainGridControl : AbstractPartControl
             case ColumnId.PutLeg2:
                 if (option == null)
                 {
-                    option = FindOptionForSeries(strategyContexts[1], option.TradingClass, OptionSeries.Put, strike,
+                    option = FindOptionForSeries(strategyContexts[1], option.TradingClass, OptionSeries.PUT, strike,
                         ((Security)option).ExpiryDate);
                 }
 
@@ -131,7 +131,7 @@ internal sealed partial class OptionChainGridControl : AbstractPartControl
             case ColumnId.PutLeg3:
                 if (option == null)
                 {
-                    option = FindOptionForSeries(strategyContexts[2], option.TradingClass, OptionSeries.Put, strike,
+                    option = FindOptionForSeries(strategyContexts[2], option.TradingClass, OptionSeries.PUT, strike,
                         ((Security)option).ExpiryDate);
                 }
 
@@ -139,7 +139,7 @@ internal sealed partial class OptionChainGridControl : AbstractPartControl
             case ColumnId.PutLeg4:
                 if (option == null)
                 {
-                    option = FindOptionForSeries(strategyContexts[3], option.TradingClass, OptionSeries.Put, strike,
+                    option = FindOptionForSeries(strategyContexts[3], option.TradingClass, OptionSeries.PUT, strike,
                         ((Security)option).ExpiryDate);
                 }
 

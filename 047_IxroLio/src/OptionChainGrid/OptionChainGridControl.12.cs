@@ -78,52 +78,52 @@ namespace OptionChainGrid
                     return;
 
                 case ColumnId.Call4Minus:
-                    bump = SelectAdjustTarget(closure, row, 3, OptionSeries.Call, strike, ColumnId.Call4Quantity, -1d);
+                    bump = SelectAdjustTarget(closure, row, 3, OptionSeries.CALL, strike, ColumnId.Call4Quantity, -1d);
                     break;
                 case ColumnId.Call4Plus:
-                    bump = SelectAdjustTarget(closure, row, 3, OptionSeries.Call, strike, ColumnId.Call4Quantity, 1d);
+                    bump = SelectAdjustTarget(closure, row, 3, OptionSeries.CALL, strike, ColumnId.Call4Quantity, 1d);
                     break;
                 case ColumnId.Call3Minus:
-                    bump = SelectAdjustTarget(closure, row, 2, OptionSeries.Call, strike, ColumnId.Call3Quantity, -1d);
+                    bump = SelectAdjustTarget(closure, row, 2, OptionSeries.CALL, strike, ColumnId.Call3Quantity, -1d);
                     break;
                 case ColumnId.Call3Plus:
-                    bump = SelectAdjustTarget(closure, row, 2, OptionSeries.Call, strike, ColumnId.Call3Quantity, 1d);
+                    bump = SelectAdjustTarget(closure, row, 2, OptionSeries.CALL, strike, ColumnId.Call3Quantity, 1d);
                     break;
                 case ColumnId.Call2Minus:
-                    bump = SelectAdjustTarget(closure, row, 1, OptionSeries.Call, strike, ColumnId.Call2Quantity, -1d);
+                    bump = SelectAdjustTarget(closure, row, 1, OptionSeries.CALL, strike, ColumnId.Call2Quantity, -1d);
                     break;
                 case ColumnId.Call2Plus:
-                    bump = SelectAdjustTarget(closure, row, 1, OptionSeries.Call, strike, ColumnId.Call2Quantity, 1d);
+                    bump = SelectAdjustTarget(closure, row, 1, OptionSeries.CALL, strike, ColumnId.Call2Quantity, 1d);
                     break;
                 case ColumnId.Call1Minus:
-                    bump = SelectAdjustTarget(closure, row, 0, OptionSeries.Call, strike, ColumnId.Call1Quantity, -1d);
+                    bump = SelectAdjustTarget(closure, row, 0, OptionSeries.CALL, strike, ColumnId.Call1Quantity, -1d);
                     break;
                 case ColumnId.Call1Plus:
-                    bump = SelectAdjustTarget(closure, row, 0, OptionSeries.Call, strike, ColumnId.Call1Quantity, 1d);
+                    bump = SelectAdjustTarget(closure, row, 0, OptionSeries.CALL, strike, ColumnId.Call1Quantity, 1d);
                     break;
                 case ColumnId.Put1Minus:
-                    bump = SelectAdjustTarget(closure, row, 0, OptionSeries.Put, strike, ColumnId.Put1Quantity, -1d);
+                    bump = SelectAdjustTarget(closure, row, 0, OptionSeries.PUT, strike, ColumnId.Put1Quantity, -1d);
                     break;
                 case ColumnId.Put1Plus:
-                    bump = SelectAdjustTarget(closure, row, 0, OptionSeries.Put, strike, ColumnId.Put1Quantity, 1d);
+                    bump = SelectAdjustTarget(closure, row, 0, OptionSeries.PUT, strike, ColumnId.Put1Quantity, 1d);
                     break;
                 case ColumnId.Put2Minus:
-                    bump = SelectAdjustTarget(closure, row, 1, OptionSeries.Put, strike, ColumnId.Put2Quantity, -1d);
+                    bump = SelectAdjustTarget(closure, row, 1, OptionSeries.PUT, strike, ColumnId.Put2Quantity, -1d);
                     break;
                 case ColumnId.Put2Plus:
-                    bump = SelectAdjustTarget(closure, row, 1, OptionSeries.Put, strike, ColumnId.Put2Quantity, 1d);
+                    bump = SelectAdjustTarget(closure, row, 1, OptionSeries.PUT, strike, ColumnId.Put2Quantity, 1d);
                     break;
                 case ColumnId.Put3Minus:
-                    bump = SelectAdjustTarget(closure, row, 2, OptionSeries.Put, strike, ColumnId.Put3Quantity, -1d);
+                    bump = SelectAdjustTarget(closure, row, 2, OptionSeries.PUT, strike, ColumnId.Put3Quantity, -1d);
                     break;
                 case ColumnId.Put3Plus:
-                    bump = SelectAdjustTarget(closure, row, 2, OptionSeries.Put, strike, ColumnId.Put3Quantity, 1d);
+                    bump = SelectAdjustTarget(closure, row, 2, OptionSeries.PUT, strike, ColumnId.Put3Quantity, 1d);
                     break;
                 case ColumnId.Put4Minus:
-                    bump = SelectAdjustTarget(closure, row, 3, OptionSeries.Put, strike, ColumnId.Put4Quantity, -1d);
+                    bump = SelectAdjustTarget(closure, row, 3, OptionSeries.PUT, strike, ColumnId.Put4Quantity, -1d);
                     break;
                 case ColumnId.Put4Plus:
-                    bump = SelectAdjustTarget(closure, row, 3, OptionSeries.Put, strike, ColumnId.Put4Quantity, 1d);
+                    bump = SelectAdjustTarget(closure, row, 3, OptionSeries.PUT, strike, ColumnId.Put4Quantity, 1d);
                     break;
             }
 

@@ -68,97 +68,97 @@ namespace OptionChainGrid
 			{
 			case ColumnId.Call4Minus:
 				contextIndex = 3;
-				series = DataFeed.OptionSeries.Call;
+				series = DataFeed.OptionSeries.CALL;
 				num = -1.0;
 				valueColumn = ColumnId.Call4Value;
 				break;
 			case ColumnId.Call4Plus:
 				contextIndex = 3;
-				series = DataFeed.OptionSeries.Call;
+				series = DataFeed.OptionSeries.CALL;
 				num = 1.0;
 				valueColumn = ColumnId.Call4Value;
 				break;
 			case ColumnId.Call3Minus:
 				contextIndex = 2;
-				series = DataFeed.OptionSeries.Call;
+				series = DataFeed.OptionSeries.CALL;
 				num = -1.0;
 				valueColumn = ColumnId.Call3Value;
 				break;
 			case ColumnId.Call3Plus:
 				contextIndex = 2;
-				series = DataFeed.OptionSeries.Call;
+				series = DataFeed.OptionSeries.CALL;
 				num = 1.0;
 				valueColumn = ColumnId.Call3Value;
 				break;
 			case ColumnId.Call2Minus:
 				contextIndex = 1;
-				series = DataFeed.OptionSeries.Call;
+				series = DataFeed.OptionSeries.CALL;
 				num = -1.0;
 				valueColumn = ColumnId.Call2Value;
 				break;
 			case ColumnId.Call2Plus:
 				contextIndex = 1;
-				series = DataFeed.OptionSeries.Call;
+				series = DataFeed.OptionSeries.CALL;
 				num = 1.0;
 				valueColumn = ColumnId.Call2Value;
 				break;
 			case ColumnId.Call1Minus:
 				contextIndex = 0;
-				series = DataFeed.OptionSeries.Call;
+				series = DataFeed.OptionSeries.CALL;
 				num = -1.0;
 				valueColumn = ColumnId.Call1Value;
 				break;
 			case ColumnId.Call1Plus:
 				contextIndex = 0;
-				series = DataFeed.OptionSeries.Call;
+				series = DataFeed.OptionSeries.CALL;
 				num = 1.0;
 				valueColumn = ColumnId.Call1Value;
 				break;
 			case ColumnId.Put1Minus:
 				contextIndex = 0;
-				series = DataFeed.OptionSeries.Put;
+				series = DataFeed.OptionSeries.PUT;
 				num = -1.0;
 				valueColumn = ColumnId.Put1Value;
 				break;
 			case ColumnId.Put1Plus:
 				contextIndex = 0;
-				series = DataFeed.OptionSeries.Put;
+				series = DataFeed.OptionSeries.PUT;
 				num = 1.0;
 				valueColumn = ColumnId.Put1Value;
 				break;
 			case ColumnId.Put2Minus:
 				contextIndex = 1;
-				series = DataFeed.OptionSeries.Put;
+				series = DataFeed.OptionSeries.PUT;
 				num = -1.0;
 				valueColumn = ColumnId.Put2Value;
 				break;
 			case ColumnId.Put2Plus:
 				contextIndex = 1;
-				series = DataFeed.OptionSeries.Put;
+				series = DataFeed.OptionSeries.PUT;
 				num = 1.0;
 				valueColumn = ColumnId.Put2Value;
 				break;
 			case ColumnId.Put3Minus:
 				contextIndex = 2;
-				series = DataFeed.OptionSeries.Put;
+				series = DataFeed.OptionSeries.PUT;
 				num = -1.0;
 				valueColumn = ColumnId.Put3Value;
 				break;
 			case ColumnId.Put3Plus:
 				contextIndex = 2;
-				series = DataFeed.OptionSeries.Put;
+				series = DataFeed.OptionSeries.PUT;
 				num = 1.0;
 				valueColumn = ColumnId.Put3Value;
 				break;
 			case ColumnId.Put4Minus:
 				contextIndex = 3;
-				series = DataFeed.OptionSeries.Put;
+				series = DataFeed.OptionSeries.PUT;
 				num = -1.0;
 				valueColumn = ColumnId.Put4Value;
 				break;
 			case ColumnId.Put4Plus:
 				contextIndex = 3;
-				series = DataFeed.OptionSeries.Put;
+				series = DataFeed.OptionSeries.PUT;
 				num = 1.0;
 				valueColumn = ColumnId.Put4Value;
 				break;

@@ -107,10 +107,10 @@ namespace OptionChainGrid
                         continue;
 
                     Security call = IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.FindOptionSeries(Strategy,
-                        underlying, selection, DataFeed.OptionSeries.Call, strike, expiration, 196, '¹');
+                        underlying, selection, DataFeed.OptionSeries.CALL, strike, expiration, 196, '¹');
 
                     Security put = IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.FindOptionSeries(Strategy,
-                        underlying, selection, DataFeed.OptionSeries.Put, strike, expiration, 124, '\u0001');
+                        underlying, selection, DataFeed.OptionSeries.PUT, strike, expiration, 124, '\u0001');
 
                     // When no option is found at this strike and expiration, one is added to the
                     // chain so that every kept strategy has an entry.
@@ -118,14 +118,14 @@ namespace OptionChainGrid
                     {
                         call = PropertyGridCell.AddOptionToChain(Strategy,
                             FrmExtendedChain.GetSymbolIdentifier(symbolSelection, 395, 'Ǉ'), selection,
-                            DataFeed.OptionSeries.Call, strike, expiration, false, true, 'ä', 144);
+                            DataFeed.OptionSeries.CALL, strike, expiration, false, true, 'ä', 144);
                     }
 
                     if (put == null)
                     {
                         put = PropertyGridCell.AddOptionToChain(Strategy,
                             FrmExtendedChain.GetSymbolIdentifier(symbolSelection, 408, 'ǔ'), selection,
-                            DataFeed.OptionSeries.Put, strike, expiration, false, true, 'ɂ', 566);
+                            DataFeed.OptionSeries.PUT, strike, expiration, false, true, 'ɂ', 566);
                     }
 
                     callOptions.Add(call as Option);

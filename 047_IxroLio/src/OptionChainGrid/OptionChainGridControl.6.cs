@@ -88,43 +88,43 @@ namespace OptionChainGrid
                     if (option != null)
                         value = IxroLio.Chain.Controls.ctlQuickComparison.GetSecurityValue<galdaLio.Security>(option, 219, 133);
                     else
-                        value = GetOptionValue(strategy, symbol, DataFeed.OptionSeries.Call, strike, option.ExpiryDate);
+                        value = GetOptionValue(strategy, symbol, DataFeed.OptionSeries.CALL, strike, option.ExpiryDate);
                     break;
                 case ColumnId.CallScenario1:
                     if (option != null)
                         value = IxroLio.Chain.Controls.ctlQuickComparison.GetSecurityValue<galdaLio.Security>(option, 864, 830);
                     else
-                        value = GetOptionValue(strategyContexts[0], symbol, DataFeed.OptionSeries.Call, strike, option.ExpiryDate);
+                        value = GetOptionValue(strategyContexts[0], symbol, DataFeed.OptionSeries.CALL, strike, option.ExpiryDate);
                     break;
                 case ColumnId.CallScenario2:
                     if (option != null)
                         value = IxroLio.Chain.Controls.ctlQuickComparison.GetSecurityValue<galdaLio.Security>(option, 224, 190);
                     else
-                        value = GetOptionValue(strategyContexts[1], symbol, DataFeed.OptionSeries.Call, strike, option.ExpiryDate);
+                        value = GetOptionValue(strategyContexts[1], symbol, DataFeed.OptionSeries.CALL, strike, option.ExpiryDate);
                     break;
                 case ColumnId.CallScenario3:
                     if (option != null)
                         value = IxroLio.Chain.Controls.ctlQuickComparison.GetSecurityValue<galdaLio.Security>(option, 780, 850);
                     else
-                        value = GetOptionValue(strategyContexts[2], symbol, DataFeed.OptionSeries.Call, strike, option.ExpiryDate);
+                        value = GetOptionValue(strategyContexts[2], symbol, DataFeed.OptionSeries.CALL, strike, option.ExpiryDate);
                     break;
                 case ColumnId.CallScenario4:
                     if (option != null)
                         value = IxroLio.Chain.Controls.ctlQuickComparison.GetSecurityValue<galdaLio.Security>(option, 514, 604);
                     else
-                        value = GetOptionValue(strategyContexts[3], symbol, DataFeed.OptionSeries.Call, strike, option.ExpiryDate);
+                        value = GetOptionValue(strategyContexts[3], symbol, DataFeed.OptionSeries.CALL, strike, option.ExpiryDate);
                     break;
                 case ColumnId.PutCurrent:
                     if (option != null)
                         value = IxroLio.Chain.Controls.ctlQuickComparison.GetSecurityValue<galdaLio.Security>(option, 388, 474);
                     else
-                        value = GetOptionValue(strategy, symbol, DataFeed.OptionSeries.Put, strike, option.ExpiryDate);
+                        value = GetOptionValue(strategy, symbol, DataFeed.OptionSeries.PUT, strike, option.ExpiryDate);
                     break;
                 case ColumnId.PutScenario1:
                     if (option != null)
                         value = IxroLio.Chain.Controls.ctlQuickComparison.GetSecurityValue<galdaLio.Security>(option, 739, 701);
                     else
-                        value = GetOptionValue(strategyContexts[0], symbol, DataFeed.OptionSeries.Put, strike, option.ExpiryDate);
+                        value = GetOptionValue(strategyContexts[0], symbol, DataFeed.OptionSeries.PUT, strike, option.ExpiryDate);
                     break;
                 case ColumnId.PutScenario2:
                     // For PutScenario2 to PutScenario4 a tagged option supplies its Quantity, not
@@ -132,19 +132,19 @@ namespace OptionChainGrid
                     if (option != null)
                         value = option.Quantity;
                     else
-                        value = GetOptionValue(strategyContexts[1], symbol, DataFeed.OptionSeries.Put, strike, option.ExpiryDate);
+                        value = GetOptionValue(strategyContexts[1], symbol, DataFeed.OptionSeries.PUT, strike, option.ExpiryDate);
                     break;
                 case ColumnId.PutScenario3:
                     if (option != null)
                         value = option.Quantity;
                     else
-                        value = GetOptionValue(strategyContexts[2], symbol, DataFeed.OptionSeries.Put, strike, option.ExpiryDate);
+                        value = GetOptionValue(strategyContexts[2], symbol, DataFeed.OptionSeries.PUT, strike, option.ExpiryDate);
                     break;
                 case ColumnId.PutScenario4:
                     if (option != null)
                         value = option.Quantity;
                     else
-                        value = GetOptionValue(strategyContexts[3], symbol, DataFeed.OptionSeries.Put, strike, option.ExpiryDate);
+                        value = GetOptionValue(strategyContexts[3], symbol, DataFeed.OptionSeries.PUT, strike, option.ExpiryDate);
                     break;
                 // Columns outside the call and put what-if set are not written, so their cell
                 // values stay as they are.

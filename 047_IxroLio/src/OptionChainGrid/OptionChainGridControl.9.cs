@@ -59,34 +59,34 @@ namespace OptionChainGrid
 					switch (columnId)
 					{
 					case ColumnId.CallMain:
-						value = GetOptionValue(strategy, tradingClass, DataFeed.OptionSeries.Call, strike, expiry);
+						value = GetOptionValue(strategy, tradingClass, DataFeed.OptionSeries.CALL, strike, expiry);
 						break;
 					case ColumnId.CallCompare1:
-						value = GetOptionValue(strategyContexts[0], tradingClass, DataFeed.OptionSeries.Call, strike, expiry);
+						value = GetOptionValue(strategyContexts[0], tradingClass, DataFeed.OptionSeries.CALL, strike, expiry);
 						break;
 					case ColumnId.CallCompare2:
-						value = GetOptionValue(strategyContexts[1], tradingClass, DataFeed.OptionSeries.Call, strike, expiry);
+						value = GetOptionValue(strategyContexts[1], tradingClass, DataFeed.OptionSeries.CALL, strike, expiry);
 						break;
 					case ColumnId.CallCompare3:
-						value = GetOptionValue(strategyContexts[2], tradingClass, DataFeed.OptionSeries.Call, strike, expiry);
+						value = GetOptionValue(strategyContexts[2], tradingClass, DataFeed.OptionSeries.CALL, strike, expiry);
 						break;
 					case ColumnId.CallCompare4:
-						value = GetOptionValue(strategyContexts[3], tradingClass, DataFeed.OptionSeries.Call, strike, expiry);
+						value = GetOptionValue(strategyContexts[3], tradingClass, DataFeed.OptionSeries.CALL, strike, expiry);
 						break;
 					case ColumnId.PutMain:
-						value = GetOptionValue(strategy, tradingClass, DataFeed.OptionSeries.Put, strike, expiry);
+						value = GetOptionValue(strategy, tradingClass, DataFeed.OptionSeries.PUT, strike, expiry);
 						break;
 					case ColumnId.PutCompare1:
-						value = GetOptionValue(strategyContexts[0], tradingClass, DataFeed.OptionSeries.Put, strike, expiry);
+						value = GetOptionValue(strategyContexts[0], tradingClass, DataFeed.OptionSeries.PUT, strike, expiry);
 						break;
 					case ColumnId.PutCompare2:
-						value = GetOptionValue(strategyContexts[1], tradingClass, DataFeed.OptionSeries.Put, strike, expiry);
+						value = GetOptionValue(strategyContexts[1], tradingClass, DataFeed.OptionSeries.PUT, strike, expiry);
 						break;
 					case ColumnId.PutCompare3:
-						value = GetOptionValue(strategyContexts[2], tradingClass, DataFeed.OptionSeries.Put, strike, expiry);
+						value = GetOptionValue(strategyContexts[2], tradingClass, DataFeed.OptionSeries.PUT, strike, expiry);
 						break;
 					case ColumnId.PutCompare4:
-						value = GetOptionValue(strategyContexts[3], tradingClass, DataFeed.OptionSeries.Put, strike, expiry);
+						value = GetOptionValue(strategyContexts[3], tradingClass, DataFeed.OptionSeries.PUT, strike, expiry);
 						break;
 					}
 					switch (columnId)

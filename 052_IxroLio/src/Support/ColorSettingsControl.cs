@@ -12,7 +12,7 @@ namespace Support
     /// template and the pickers; the history settings argument is accepted by both interface
     /// methods but not read.
     /// </summary>
-    internal sealed class ColorSettingsControl : UserControl, IPayoffSettingsView
+    internal sealed partial class ColorSettingsControl : UserControl, IPayoffSettingsView
     {
         private Label upBarLabel;
         private Label callColorLabel;

@@ -19,7 +19,7 @@ namespace Support
     /// button in column three, one row per colour. The buttons are split between this class's
     /// fields and the colorControls holder, and both sets live in the same table layout.
     /// </summary>
-    internal sealed class PayoffSettingsControl : UserControl, IPayoffSettingsView
+    internal sealed partial class PayoffSettingsControl : UserControl, IPayoffSettingsView
     {
         private System.Windows.Forms.Label lblDividends;
         private System.Windows.Forms.Label lblRowThree;
@@ -443,7 +443,7 @@ namespace Support
         /// A holder of chart, timer and UI fields; nothing in this class reads or writes them, and
         /// its constructor does no setup.
         /// </summary>
-        internal sealed class ChartState
+        internal sealed partial class ChartState
         {
             internal calneVo.ThreadSafeObject<System.Tuple<System.Windows.Forms.MouseEventArgs, double, double>> PendingMouseMove;
             internal double CursorX;

@@ -42,8 +42,8 @@ namespace StrategyHelpers
 			if (File.Exists(iconPath)) {Icon = new Icon(iconPath);}
 			Text = useStrategyTitle ? StrategyPanel.ResolveString(typeof(IxroLio.Strategy.Resources.Forms.frmStrategySettings), 509906341, null, 2) : StrategyPanel.ResolveString(typeof(IxroLio.Strategy.Controls.Basket.ctlBasket.BasketState), 509906355, null, 1);
 			cmbSeries.Items.Clear();
-			cmbSeries.Items.Add(OptionSeries.Call);
-			cmbSeries.Items.Add(OptionSeries.Put);
+			cmbSeries.Items.Add(OptionSeries.CALL);
+			cmbSeries.Items.Add(OptionSeries.PUT);
 			cmbSeries.SelectedIndex = 0;
 			// The default expiry is thirty days from today's date, so it passes the
 			// not-in-the-past check as given.
@@ -101,7 +101,7 @@ namespace StrategyHelpers
 			}
 			// The combo holds only Call and Put as filled in the constructor, so None can only
 			// appear if the item list is changed elsewhere.
-			if ((OptionSeries)cmbSeries.SelectedItem == OptionSeries.None)
+			if ((OptionSeries)cmbSeries.SelectedItem == OptionSeries.NONE)
 			{
 				cmbSeries.Focus();
 				return;

@@ -76,8 +76,8 @@ internal sealed class EnterVolatilityForm : MetroForm
         // is_put only chooses the title text. The selection below always starts on Call.
         Text = is_put ? IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.Ⴅ(454222948, 1, 5) : IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.Ⴅ(454222967, 16, 5);
         comboBox.Items.Clear();
-        comboBox.Items.Add(OptionSeries.Call);
-        comboBox.Items.Add(OptionSeries.Put);
+        comboBox.Items.Add(OptionSeries.CALL);
+        comboBox.Items.Add(OptionSeries.PUT);
         comboBox.SelectedIndex = 0;
         // The default expiry is thirty days after today. If today is 1 March, it shows 31 March.
         expiryInput.Value = DateTime.Now.Date.AddDays(30.0);
@@ -110,7 +110,7 @@ internal sealed class EnterVolatilityForm : MetroForm
         {
             secondaryVolatilityInput.Focus();
         }
-        else if ((OptionSeries)comboBox.SelectedItem == OptionSeries.None)
+        else if ((OptionSeries)comboBox.SelectedItem == OptionSeries.NONE)
         {
             comboBox.Focus();
         }

@@ -34,8 +34,8 @@ namespace StrategyPanels
             Text = CloseBasket ? "" : "";
 
             cmbSeries.Items.Clear();
-            cmbSeries.Items.Add(OptionSeries.Call);
-            cmbSeries.Items.Add(OptionSeries.Put);
+            cmbSeries.Items.Add(OptionSeries.CALL);
+            cmbSeries.Items.Add(OptionSeries.PUT);
             // Call is preselected so the type check passes unless the selection is cleared.
             cmbSeries.SelectedIndex = 0;
 
@@ -72,7 +72,7 @@ namespace StrategyPanels
                 dblBestMove.Focus();
             else if (dblShortInside.Value < double.Epsilon)
                 dblShortInside.Focus();
-            else if ((OptionSeries) cmbSeries.SelectedItem == OptionSeries.None)
+            else if ((OptionSeries) cmbSeries.SelectedItem == OptionSeries.NONE)
                 cmbSeries.Focus();
             else
             {

@@ -23,8 +23,8 @@ namespace StrategyPanels
 			Text = fromOpenOrders ? Strings.FRM_ADD_OTC_VANILLA_OPTION_TITLE : Strings.FRM_ADD_OTC_VANILLA_OPTION_TITLE_CHECK;
 
 			combo_Strategies.Items.Clear();
-			combo_Strategies.Items.Add(OptionSeries.Call);
-			combo_Strategies.Items.Add(OptionSeries.Put);
+			combo_Strategies.Items.Add(OptionSeries.CALL);
+			combo_Strategies.Items.Add(OptionSeries.PUT);
 			combo_Strategies.SelectedIndex = 0;
 
 			date_Expiration.Value = DateTime.Now.Date.AddDays(30);
@@ -80,7 +80,7 @@ namespace StrategyPanels
 				return;
 			}
 
-			if ((OptionSeries)combo_Strategies.SelectedItem == OptionSeries.None)
+			if ((OptionSeries)combo_Strategies.SelectedItem == OptionSeries.NONE)
 			{
 				combo_Strategies.Focus();
 				return;

@@ -50,8 +50,8 @@ namespace StrategyPanels
             // Only Call and Put are listed, and index 0 is selected, so the getter casts find an
             // item unless the selection is cleared later.
             ComboBoxEx1.Items.Clear();
-            ComboBoxEx1.Items.Add(OptionSeries.Call);
-            ComboBoxEx1.Items.Add(OptionSeries.Put);
+            ComboBoxEx1.Items.Add(OptionSeries.CALL);
+            ComboBoxEx1.Items.Add(OptionSeries.PUT);
             ComboBoxEx1.SelectedIndex = 0;
             cbStopFilter.Items.Clear();
             cbStopFilter.Items.Add(BarrierKnockInOutEnum.KnockOut);
@@ -144,7 +144,7 @@ namespace StrategyPanels
 
             var series = (OptionSeries)ComboBoxEx1.SelectedItem;
 
-            if (series == OptionSeries.None)
+            if (series == OptionSeries.NONE)
             {
                 ComboBoxEx1.Focus();
                 return;
@@ -152,7 +152,7 @@ namespace StrategyPanels
 
             // A call needs the barrier strictly above the strike, and a put strictly below it. For
             // example, with strike 100, a call barrier of 100 is rejected and 101 is accepted.
-            if (series == OptionSeries.Call)
+            if (series == OptionSeries.CALL)
             {
                 if (txtGivenVolatility.Value <= txtStrikeGreaterThan.Value)
                 {
@@ -160,7 +160,7 @@ namespace StrategyPanels
                     return;
                 }
             }
-            if (series == OptionSeries.Put)
+            if (series == OptionSeries.PUT)
             {
                 if (txtGivenVolatility.Value >= txtStrikeGreaterThan.Value)
                 {

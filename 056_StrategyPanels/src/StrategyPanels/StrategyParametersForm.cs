@@ -42,7 +42,7 @@ namespace StrategyPanels
             }
 
             // Items are enum values, so the getters below can cast SelectedItem straight back.
-            this.cbTypes.Items.Clear(); this.cbTypes.Items.Add(DataFeed.OptionSeries.Call); this.cbTypes.Items.Add(DataFeed.OptionSeries.Put);
+            this.cbTypes.Items.Clear(); this.cbTypes.Items.Add(DataFeed.OptionSeries.CALL); this.cbTypes.Items.Add(DataFeed.OptionSeries.PUT);
             this.cbTypes.SelectedIndex = 0;
 
             this.cbKnockInOut.Items.Clear();
@@ -134,7 +134,7 @@ namespace StrategyPanels
             // below is reached only if other items are added.
             DataFeed.OptionSeries series = (DataFeed.OptionSeries)this.cbTypes.SelectedItem;
 
-            if (series == DataFeed.OptionSeries.None)
+            if (series == DataFeed.OptionSeries.NONE)
             {
                 this.cbTypes.Focus();
 
@@ -143,14 +143,14 @@ namespace StrategyPanels
 
             // For a call the maximum price must lie strictly above the minimum; for a put the
             // order is reversed, so equal prices always fail.
-            if (series == DataFeed.OptionSeries.Call && this.tbStockPriceTo.Value <= this.tbStockPriceFrom.Value)
+            if (series == DataFeed.OptionSeries.CALL && this.tbStockPriceTo.Value <= this.tbStockPriceFrom.Value)
             {
                 this.tbStockPriceTo.Focus();
 
                 return;
             }
 
-            if (series == DataFeed.OptionSeries.Put && this.tbStockPriceTo.Value >= this.tbStockPriceFrom.Value)
+            if (series == DataFeed.OptionSeries.PUT && this.tbStockPriceTo.Value >= this.tbStockPriceFrom.Value)
             {
                 this.tbStockPriceTo.Focus();
 

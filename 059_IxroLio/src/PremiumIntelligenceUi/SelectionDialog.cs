@@ -17,7 +17,7 @@ namespace PremiumIntelligenceUi
 	/// Modal picker over a set of symbols; SelectedKey holds the pick only when the primary button
 	/// confirms a non-empty value.
 	/// </summary>
-	internal sealed class SelectionDialog : MetroForm
+	internal sealed partial class SelectionDialog : MetroForm
 	{
 		
 		public SelectionDialog(HashSet<string> symbols=null)

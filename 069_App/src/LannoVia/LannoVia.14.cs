@@ -42,14 +42,14 @@ namespace LannoVia
                 {
                     if (!PrepareOrder(Request, out newIori, out Error))
                     {
-                        Logger.DFIWBank.ProcessException(Error);
+                        Logger.DFIWBank.Error(Error);
                         return false;
                     }
 
                     if (newIori == null)
                     {
                         Error = "prepared order is missing";
-                        Logger.DFIWBank.ProcessException(Error);
+                        Logger.DFIWBank.Error(Error);
                         return false;
                     }
 
@@ -57,7 +57,7 @@ namespace LannoVia
                     if (!ReplaceLiveOrder(iori, newIori))
                     {
                         Error = "unable to replace the live order";
-                        Logger.DFIWBank.ProcessException(Error);
+                        Logger.DFIWBank.Error(Error);
                         return false;
                     }
 
@@ -77,7 +77,7 @@ namespace LannoVia
                         {
                             Logger.DFIWBank.Info("order already executed, nothing left to send");
                             beeDialogs.ShowTaskMessage(Resources.LannoVia.ResourceText10(),
-                                string.Format(Resources.LannoVia.ResourceText08(), iori.LastExecutedQty, executed2),
+                                string.Format(Resources.LannoVia.ResourceText08(), iori.FilledQuantity, executed2),
                                 true,
                                 null);
                             Error = string.Empty;
@@ -232,7 +232,7 @@ namespace LannoVia
                 if (task == null)
                 {
                     Error = Properties.Resources.cancelRequestNotSent;
-                    Logger.DFIWBank.ProcessException(Error);
+                    Logger.DFIWBank.Error(Error);
                     return false;
                 }
 
@@ -241,25 +241,25 @@ namespace LannoVia
                 if (!task.Wait(30000))
                 {
                     Error = Properties.Resources.cancelConfirmationTimeout;
-                    Logger.DFIWBank.ProcessException(Error);
+                    Logger.DFIWBank.Error(Error);
                     return false;
                 }
 
                 if (!first.taskResult)
                 {
                     Error = first.taskError;
-                    Logger.DFIWBank.ProcessException(Error);
+                    Logger.DFIWBank.Error(Error);
                     return false;
                 }
 
                 if (first.oldNotify == null)
                 {
                     Error = "cancel call returned no error but current order request didn't get cancel confirmation";
-                    Logger.DFIWBank.ProcessException(Error);
+                    Logger.DFIWBank.Error(Error);
                     return false;
                 }
 
-                filled = (first.oldNotify as RealMarketOrder).LastExecutedQty;
+                filled = (first.oldNotify as RealMarketOrder).FilledQuantity;
                 // Executed counts as a confirmed outcome as well as Canceled, since an order that
                 // filled before the cancel is also final; any other status is a rejection.
                 if (first.oldNotify.Status != OrderStatus.Cancelled

@@ -105,7 +105,7 @@ public partial class LannoVia : IDataFeed
 						value = new SingleRealMarketOrder
 						{
 							Symbol = symbolSelection,
-							Id = text,
+							OrderID = text,
 							RequestDateTime = DateTime.Now,
 							RequestQuantity = quantity,
 							RequestPrice = price,

@@ -68,7 +68,7 @@ namespace LannoVia
 
 		public bool ValidateLoginParameters(LoginControl ctl)
 		{
-			return null != ctl && ((ctlLogin)ctl).IsSettingsOK();
+			return null != ctl && ((ctlLogin)ctl).ValidateLoginParameters();
 		}
 
 		private readonly ThreadSafeBool m_readMifidTicks = new ThreadSafeBool(false);

@@ -93,18 +93,18 @@ namespace LannoVia
         /// </summary>
         public void FillInfoFutureBlock(ctlInfoFutureBlock control)
         {
-            if (control == null || control.GetMoreInfo() == null)
+            if (control == null || control.Symbol == null)
                 return;
 
-            control.txtSymbol.SetText(string.Join("", control.GetMoreInfo().IW_Search).TrimExt(false));
-            control.label6.SetText(Properties.Resources.DecryptString(864817672, 8L, null, 4));
-            control.label7.SetText(ErrCod.DecodeString(267999568, 24, 8, 5));
-            control.txt6.SetText(control.GetMoreInfo().IW_Market.TrimExt(false));
+            control.txtSymbol.Text = string.Join("", control.Symbol.IW_Search).TrimExt(false);
+            control.label6.Text = Properties.Resources.DecryptString(864817672, 8L, null, 4);
+            control.label7.Text = ErrCod.DecodeString(267999568, 24, 8, 5);
+            control.txt6.Text = control.Symbol.IW_Market.TrimExt(false);
 
             string type = string.Empty;
             // If the type code has no entry in the futures type table, the raw code is shown.
-            if (!tipiFutures.TryGetValue(control.GetMoreInfo().IW_Type, out type))
-                type = control.GetMoreInfo().IW_Type;
+            if (!tipiFutures.TryGetValue(control.Symbol.IW_Type, out type))
+                type = control.Symbol.IW_Type;
             control.txt7.Text = type.TrimExt(false);
 
             control.label6.Visible = true;

@@ -319,7 +319,7 @@ namespace LannoVia
             realMarketOrder.Tag = Request.Tag;
             PropertyGridControl.SetFilledPrice<RealMarketOrder>(realMarketOrder, 0.0, 687, '\u02B5');
             ((RealMarketOrder)realMarketOrder).FilledQuantity = 0.0;
-            ((RealMarketOrder)realMarketOrder).OrderID = string.Empty;
+            realMarketOrder.OrderID = string.Empty;
             ((RealMarketOrder)realMarketOrder).RequestSide = Request.Side;
             ((RealMarketOrder)realMarketOrder).RequestQuantity = Request.Quantity;
             ((RealMarketOrder)realMarketOrder).RequestDateTime = DateTime.Now;

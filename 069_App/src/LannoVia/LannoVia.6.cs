@@ -22,7 +22,7 @@ namespace LannoVia
 
             if (Properties.Resources.IsPaperTradingOnly()) {
                 Error = OrderEntryForm.GetPaperTradingMessage();
-                Logger.Error(Error);
+                Logger.DFIWBank.Error(Error);
                 if (OnComplete != null) OnComplete(Result, Request, OrderID, Error);
                 return false;
             }
@@ -66,7 +66,7 @@ namespace LannoVia
                     return false;
                 }
 
-                Request = o.Request;
+                Request = o.Result;
             }
             finally
             {
@@ -102,7 +102,7 @@ namespace LannoVia
             if (Properties.Resources.IsPaperTradingOnly())
             {
                 Error = OrderEntryForm.GetPaperTradingMessage();
-                Logger.Error(Error);
+                Logger.DFIWBank.Error(Error);
                 if (OnComplete != null) OnComplete(Result, Request, OrderID, Error);
                 return false;
             }

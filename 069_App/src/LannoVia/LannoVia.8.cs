@@ -23,7 +23,7 @@ namespace LannoVia
 
             foreach (string accountCurrency in m_Accounts)
             {
-                var parameters = new BrokerOrderParameters { AccountCurrency = accountCurrency };
+                var parameters = new BrokerOrderParameters { Account = accountCurrency };
                 string account = GetAccountString(parameters);
                 // Different currencies may map to the same account string, so duplicates are
                 // skipped before sorting.
@@ -42,7 +42,7 @@ namespace LannoVia
 
             foreach (string account in m_Accounts)
             {
-                var parameters = new BrokerOrderParameters { AccountCurrency = account };
+                var parameters = new BrokerOrderParameters { Account = account };
 
                 list.Add(parameters);
             }

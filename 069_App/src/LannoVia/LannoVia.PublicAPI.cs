@@ -146,10 +146,10 @@ namespace LannoVia
 
             switch (cs.Periodicity)
             {
-                case Periodicity.Intraday:
+                case Periodicity.Hourly:
                 case Periodicity.Minutely:
-                case Periodicity.TickBar:
-                case Periodicity.VolumeBar:
+                case Periodicity.Ticks:
+                case Periodicity.Volume:
                 case Periodicity.Range:
                 case Periodicity.Daily:
                 case Periodicity.Weekly:
@@ -335,8 +335,8 @@ namespace LannoVia
 
             switch (Selection.Periodicity)
             {
-                case Periodicity.TickBar:
-                case Periodicity.VolumeBar:
+                case Periodicity.Ticks:
+                case Periodicity.Volume:
                     if (days < 7)
                         return $"{days} {Defs._HISTORY_DAYS}";
                     return $"1 {Defs._HISTORY_WEEKS}";
@@ -350,7 +350,7 @@ namespace LannoVia
                     // duration above 480 makes the divisor 0.
                     return GetCalendarDuration(Selection.BarsCount / (480 / duration), days);
 
-                case Periodicity.Intraday:
+                case Periodicity.Hourly:
                     // Here the bar count is divided by how many bars fit in 8 units. A duration of
                     // 0, or one above 8, makes the divisor 0 and throws.
                     return GetCalendarDuration(Selection.BarsCount / (8 / duration), days);

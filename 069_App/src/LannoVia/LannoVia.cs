@@ -61,7 +61,7 @@ namespace LannoVia
 		/// </summary>
 		private static readonly DatafeedFeatures m_features = DatafeedFeatures.Login|DatafeedFeatures.SymbolLookup|DatafeedFeatures.DisplayControl|DatafeedFeatures.DOM |DatafeedFeatures.AccountRouting|DatafeedFeatures.CustomPortfolio|DatafeedFeatures.OneWindowForAllAccounts;
 
-        private static readonly DataFeedConfig M_CONFIG = new DataFeedConfig(true, true,false, false,false);
+        private static readonly DataFeedConfig M_CONFIG = new DataFeedConfig { Features = m_features };
         public DataFeedConfig CONFIG { get { return M_CONFIG; } }
 
         // logon

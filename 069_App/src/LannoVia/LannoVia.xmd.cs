@@ -60,11 +60,11 @@ namespace LannoVia
             {
                 // Normal brackets show stop-loss and take-profit as currency amounts. The currency
                 // symbol stays empty when the instrument's currency is not in the table.
-                if (Request.Brackets.Mode == BracketMode.Normal)
+                if (Request.Brackets.Mode == BracketMode.Amount)
                 {
                     string tick = string.Empty;
                     CurrencyDescription Currency = null;
-                    int CurrencyID = Request.GetInstrument().CurrencyID;
+                    int CurrencyID = Request.GetCurrencyID();
                     if (Connection.currencies.TryGetValue(CurrencyID, out Currency) && Currency != null)
                         tick = Currency.Symbol;
                     GenericOrderType.Append(" STP" + OrderEntryForm.FormatCurrency(Request.Brackets.StopLoss, tick));

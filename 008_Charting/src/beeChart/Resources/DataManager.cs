@@ -23,6 +23,11 @@ namespace beeChart.Resources
             return beeUI.beeDialogs.ShowTaskDialog(title as string, message as string, buttons, owner, footerText as string, iconPath as string, dontShowAgain, footerSymbol as string);
         }
 
+        internal static bool TryParseGuid<T0>(T0 text, ref Guid id, int key1, char key2) where T0 : class
+        {
+            return Guid.TryParse(text as string, out id);
+        }
+
         internal static string LookupHint()
         {
             return string.Empty;

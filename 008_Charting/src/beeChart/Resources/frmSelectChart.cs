@@ -3,11 +3,16 @@ using System;
 namespace beeChart.Resources
 {
     /// <summary>
-    /// String decoders and resource texts the chart code calls (the class was not in the source);
-    /// their string table and resources are not in the source, so they return no text.
+    /// String decoders, resource texts and call wrappers the chart code calls (the class was not in
+    /// the source); the string table and resources are not in the source, so the texts are empty.
     /// </summary>
     internal static partial class frmSelectChart
     {
+        internal static double ReadQuantityAmount(calneVo.StrategySettings settings, char key1, int key2)
+        {
+            return settings.QuantityAmount;
+        }
+
         internal static string LocalizedLabel()
         {
             return string.Empty;

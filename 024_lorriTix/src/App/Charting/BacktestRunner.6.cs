@@ -170,7 +170,7 @@ namespace App.Charting
 					for (int n = 0; n < cyclePeriod; n++)
 					{
 						realPart += lorriTix.Resources.Controls.ctlSpreadViewTechnical_it.ComputeSmoothedValue(Cointegration.AngleMath.DegreesToRadians(360 * n / divisor), '\u0087', '§') * values[k - n];
-						imagPart += lorriTix.Resources.Controls.ctlSpreadViewTechnical.TransformValue(Cointegration.AngleMath.DegreesToRadians(360 * n / divisor), 203, '«') * values[k - n];
+						imagPart += System.Math.Cos(Cointegration.AngleMath.DegreesToRadians(360 * n / divisor)) * values[k - n];
 					}
 
 					double dcPhase;

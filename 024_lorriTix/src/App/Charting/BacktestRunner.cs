@@ -69,13 +69,10 @@ namespace App.Charting
                         else
                             return;
 
-                        // When the first series' count check exceeds 3 the method returns with
-                        // nothing computed; the warning flag is raised only when the second series
-                        // passes the same threshold too.
-                        if (ctlSpreadViewStrategy_it.GetSeriesCount(serie0, '2', 19) > 3)
+                        // A series of three bars or fewer raises the warning and nothing is computed.
+                        if (ctlSpreadViewStrategy_it.GetSeriesCount(serie0, '2', 19) <= 3 || ctlSpreadViewStrategy_it.GetSeriesCount(serie1, 'ȋ', 554) <= 3)
                         {
-                            if (ctlSpreadViewStrategy_it.GetSeriesCount(serie1, 'ȋ', 554) > 3)
-                                cointegrationResults.historicalDataWarning = true;
+                            cointegrationResults.historicalDataWarning = true;
                             return;
                         }
 

@@ -14,7 +14,7 @@ namespace App.Charting
 	/// Confirmation dialog whose OK and Cancel buttons set DialogResult, so ShowDialog returns the
 	/// user's choice.
 	/// </summary>
-	internal sealed class CointegrationForm : MetroForm
+	internal sealed partial class CointegrationForm : MetroForm
 	{
 		private IContainer components;
 

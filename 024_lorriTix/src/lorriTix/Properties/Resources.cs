@@ -9,7 +9,7 @@ namespace lorriTix.Properties
         /// "lorriTix.Properties.Resources".
         /// </summary>
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-        internal sealed class Resources
+        internal sealed partial class Resources
         {
 
             /// <summary>

@@ -22,7 +22,7 @@ namespace galdaLio.Options.FX
     public partial class FXOptionEuropeanPutBarrierUpOut
     {
         /// <summary>Holder of the values its users set and read.</summary>
-        public class ChartStyle
+        public struct ChartStyle
         {
             public Color Background;
             public Color Foreground;

@@ -22,7 +22,7 @@ namespace galdaLio.Options.FX
     public partial class FXOptionFendetixBlackScholesPut
     {
         /// <summary>Holder of the values its users set and read.</summary>
-        public class IntListPair
+        public struct IntListPair
         {
             public List<int> SecondaryIndices;
             public List<int> PrimaryIndices;

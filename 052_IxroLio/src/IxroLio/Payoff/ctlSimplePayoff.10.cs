@@ -129,14 +129,14 @@ namespace IxroLio.Payoff
 							double[] levels = this.StrategyContext.GammaScalping.Call.GetHedgingLevels();
 							for (int i = 0; i < levels.Length; i++)
 							{
-								GammaScalpingLine line = new GammaScalpingLine(this.CHT_XHistory_PayoffData.CHT_XHistory_Chart, OptionSeries.Call, levels[i], this.StrategyContext.PayoffTemplate);
+								GammaScalpingLine line = new GammaScalpingLine(this.CHT_XHistory_PayoffData.CHT_XHistory_Chart, OptionSeries.CALL, levels[i], this.StrategyContext.PayoffTemplate);
 								this.LST_GammaScalpingLines.Add(line);
 							}
 
 							// The reference price gets its own line after the hedging levels. It
 							// is given a highlight fill derived from its border colour so it
 							// stands apart from them.
-							GammaScalpingLine referenceLine = new GammaScalpingLine(this.CHT_XHistory_PayoffData.CHT_XHistory_Chart, OptionSeries.Call, this.StrategyContext.GammaScalping.Call.ReferencePrice, this.StrategyContext.PayoffTemplate);
+							GammaScalpingLine referenceLine = new GammaScalpingLine(this.CHT_XHistory_PayoffData.CHT_XHistory_Chart, OptionSeries.CALL, this.StrategyContext.GammaScalping.Call.ReferencePrice, this.StrategyContext.PayoffTemplate);
 							if ((object)referenceLine.GetStripLine() != null)
 							{
 								StripLine stripLine = referenceLine.GetStripLine();
@@ -154,11 +154,11 @@ namespace IxroLio.Payoff
 							double[] levels = this.StrategyContext.GammaScalping.Put.GetHedgingLevels();
 							for (int i = 0; i < levels.Length; i++)
 							{
-								GammaScalpingLine line = new GammaScalpingLine(this.CHT_XHistory_PayoffData.CHT_XHistory_Chart, OptionSeries.Put, levels[i], this.StrategyContext.PayoffTemplate);
+								GammaScalpingLine line = new GammaScalpingLine(this.CHT_XHistory_PayoffData.CHT_XHistory_Chart, OptionSeries.PUT, levels[i], this.StrategyContext.PayoffTemplate);
 								this.LST_GammaScalpingLines.Add(line);
 							}
 
-							GammaScalpingLine referenceLine = new GammaScalpingLine(this.CHT_XHistory_PayoffData.CHT_XHistory_Chart, OptionSeries.Put, this.StrategyContext.GammaScalping.Put.ReferencePrice, this.StrategyContext.PayoffTemplate);
+							GammaScalpingLine referenceLine = new GammaScalpingLine(this.CHT_XHistory_PayoffData.CHT_XHistory_Chart, OptionSeries.PUT, this.StrategyContext.GammaScalping.Put.ReferencePrice, this.StrategyContext.PayoffTemplate);
 							if ((object)referenceLine.GetStripLine() != null)
 							{
 								StripLine stripLine = referenceLine.GetStripLine();

@@ -87,23 +87,23 @@ namespace IxroLio.Payoff
                     Ⴐ.ct.AxisX.LabelStyle.Format = "dd-MMM-yy HH:mm";
                     break;
 
-                case Periodicity.Minute:
+                case Periodicity.Minutely:
                     Ⴐ.ct.AxisX.LabelStyle.Format = "dd-MMM-yy HH:mm";
                     break;
 
-                case Periodicity.Hour:
+                case Periodicity.Hourly:
                     Ⴐ.ct.AxisX.LabelStyle.Format = "dd-MMM-yyyy HH:mm";
                     break;
 
-                case Periodicity.Day:
+                case Periodicity.Daily:
                     Ⴐ.ct.AxisX.LabelStyle.Format = "dd-MMM-yyyy HH:mm";
                     break;
 
-                case Periodicity.Tick:
+                case Periodicity.Ticks:
                     Ⴐ.ct.AxisX.LabelStyle.Format = "dd-MMM-yyyy";
                     break;
 
-                case Periodicity.Week:
+                case Periodicity.Weekly:
                     Ⴐ.ct.AxisX.LabelStyle.Format = "dd-MMM-yyyy";
                     break;
 

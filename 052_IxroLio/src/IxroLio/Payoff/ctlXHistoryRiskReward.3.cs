@@ -33,7 +33,7 @@ namespace IxroLio.Payoff
     public ctlXHistoryRiskReward()
     {
       fields.SubscriptionId = Guid.Empty;
-      fields.Periodicity = new PeriodicityPair(Periodicity.Day, 1);
+      fields.Periodicity = new PeriodicityPair(Periodicity.Daily, 1);
       fields.MaxBars = 1000;
       fields.RefreshInterval = 1000;
       // NaN bounds on the value, time and open interest ranges are left in place until real data
@@ -160,16 +160,16 @@ namespace IxroLio.Payoff
 
       // Each menu item carries its bar period in Tag; the periodicity handler reads the period
       // back from there, so a new item needs a tag here too.
-      ctlComparisonPayoff.SetTag<ToolStripItem, object>(oneMinuteItem, new PeriodicityPair(Periodicity.Minute, 1), 847, 843);
-      ctlComparisonPayoff.SetTag<ToolStripItem, object>(fields.FiveMinutesItem, new PeriodicityPair(Periodicity.Minute, 5), 833, 837);
-      ctlComparisonPayoff.SetTag<ToolStripItem, object>(fields.TenMinutesItem, new PeriodicityPair(Periodicity.Minute, 10), 975, 971);
-      ctlComparisonPayoff.SetTag<ToolStripItem, object>(fields.FifteenMinutesItem, new PeriodicityPair(Periodicity.Minute, 15), 640, 644);
-      ctlComparisonPayoff.SetTag<ToolStripItem, object>(thirtyMinutesItem, new PeriodicityPair(Periodicity.Minute, 30), 244, 240);
-      ctlComparisonPayoff.SetTag<ToolStripItem, object>(fields.OneHourItem, new PeriodicityPair(Periodicity.Hour, 1), 710, 706);
-      ctlComparisonPayoff.SetTag<ToolStripItem, object>(fields.TwoHoursItem, new PeriodicityPair(Periodicity.Hour, 2), 6, 2);
-      ctlComparisonPayoff.SetTag<ToolStripItem, object>(fourHoursItem, new PeriodicityPair(Periodicity.Hour, 4), 954, 958);
-      fields.DailyItem.Tag = new PeriodicityPair(Periodicity.Day, 1);
-      fields.WeeklyItem.Tag = new PeriodicityPair(Periodicity.Week, 1);
+      ctlComparisonPayoff.SetTag<ToolStripItem, object>(oneMinuteItem, new PeriodicityPair(Periodicity.Minutely, 1), 847, 843);
+      ctlComparisonPayoff.SetTag<ToolStripItem, object>(fields.FiveMinutesItem, new PeriodicityPair(Periodicity.Minutely, 5), 833, 837);
+      ctlComparisonPayoff.SetTag<ToolStripItem, object>(fields.TenMinutesItem, new PeriodicityPair(Periodicity.Minutely, 10), 975, 971);
+      ctlComparisonPayoff.SetTag<ToolStripItem, object>(fields.FifteenMinutesItem, new PeriodicityPair(Periodicity.Minutely, 15), 640, 644);
+      ctlComparisonPayoff.SetTag<ToolStripItem, object>(thirtyMinutesItem, new PeriodicityPair(Periodicity.Minutely, 30), 244, 240);
+      ctlComparisonPayoff.SetTag<ToolStripItem, object>(fields.OneHourItem, new PeriodicityPair(Periodicity.Hourly, 1), 710, 706);
+      ctlComparisonPayoff.SetTag<ToolStripItem, object>(fields.TwoHoursItem, new PeriodicityPair(Periodicity.Hourly, 2), 6, 2);
+      ctlComparisonPayoff.SetTag<ToolStripItem, object>(fourHoursItem, new PeriodicityPair(Periodicity.Hourly, 4), 954, 958);
+      fields.DailyItem.Tag = new PeriodicityPair(Periodicity.Daily, 1);
+      fields.WeeklyItem.Tag = new PeriodicityPair(Periodicity.Weekly, 1);
       // Overlay items carry their overlay kind in Tag the same way.
       noOverlayItem.Tag = PayoffChartTemplate.VerticalOverlay.None;
       fields.VolumeOverlayItem.Tag = PayoffChartTemplate.VerticalOverlay.Volume;
@@ -185,16 +185,16 @@ namespace IxroLio.Payoff
       // above, the Day and Week case always runs here.
       switch (fields.Periodicity.Periodicity)
       {
-        case Periodicity.Tick:
-        case Periodicity.Minute:
-        case Periodicity.Hour:
+        case Periodicity.Ticks:
+        case Periodicity.Minutely:
+        case Periodicity.Hourly:
           valueArea.Area.AxisX.LabelStyle.Format = IxroLio.Payoff.Controls.ctlChartsCompound.GetString(633275643, '§', 6);
           break;
-        case Periodicity.Day:
-        case Periodicity.Week:
+        case Periodicity.Daily:
+        case Periodicity.Weekly:
           valueArea.Area.AxisX.LabelStyle.Format = ChartAccess.GetString(8, 895128864, 6, '\u0098');
           break;
-        case Periodicity.Month:
+        case Periodicity.Monthly:
           valueArea.Area.AxisX.LabelStyle.Format = IxroLio.Payoff.Controls.ctlChartsCompound.GetString(633275401, '\n', 3);
           break;
       }

@@ -141,8 +141,8 @@ namespace IxroLio.Payoff
                         continue;
                     }
 
-                    AddOpenInterestSeries(OptionSeries.Call, item.Key, item.Value.Call);
-                    AddOpenInterestSeries(OptionSeries.Put, item.Key, item.Value.Put);
+                    AddOpenInterestSeries(OptionSeries.CALL, item.Key, item.Value.Call);
+                    AddOpenInterestSeries(OptionSeries.PUT, item.Key, item.Value.Put);
                 }
 
                 // With no data the maximum stays negative infinity, which falls through to the
@@ -182,10 +182,10 @@ namespace IxroLio.Payoff
                 return;
             }
 
-            Color backSecondaryColor = optionSeries == OptionSeries.Call
+            Color backSecondaryColor = optionSeries == OptionSeries.CALL
                 ? strategy.PayoffChartTemplate.OpenInterestCallColor
                 : strategy.PayoffChartTemplate.OpenInterestColor;
-            Color color = optionSeries == OptionSeries.Call
+            Color color = optionSeries == OptionSeries.CALL
                 ? strategy.PayoffChartTemplate.OpenInterestColor
                 : strategy.PayoffChartTemplate.OpenInterestPutColor;
             Color borderColor = strategy.PayoffChartTemplate.OpenInterestColor;
@@ -211,7 +211,7 @@ namespace IxroLio.Payoff
 
             ႥႳ.Series.Add(series);
             // Calls and puts go to separate collections so each side can be handled apart.
-            if (optionSeries == OptionSeries.Call)
+            if (optionSeries == OptionSeries.CALL)
             {
                 Ⴐ.cz.Add(series);
             }

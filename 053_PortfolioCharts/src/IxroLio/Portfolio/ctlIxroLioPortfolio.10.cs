@@ -3,7 +3,6 @@ namespace IxroLio.Portfolio
     using galdaLio.Portfolio;
     using galdaLio.Strategies;
     using IxroLio.Portfolio.Import;
-    using IxroLio.Portfolio.Resources.Forms;
     using IxroLio.Portfolio.Views;
     using IxroLio.UI;
     using PortfolioCharts;
@@ -11,6 +10,7 @@ namespace IxroLio.Portfolio
     using System.Collections.Generic;
     using System.IO;
     using System.Linq;
+    using IxroLio.Portfolio.Resources.Forms;
     
     
     public partial class ctlIxroLioPortfolio : AbstractPartControl

@@ -3,14 +3,13 @@ using galdaLio.Portfolio;
 using galdaLio.Strategies;
 using DevComponents.DotNetBar;
 using IxroLio.Portfolio.Forms;
-using IxroLio.Portfolio.Forms.HedgeSettings;
-using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.UI;
 using PortfolioCharts;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Threading;
+using IxroLio.Portfolio.Resources.Controls;
 
 namespace IxroLio.Portfolio
 {

@@ -1,18 +1,8 @@
-using IxroLio.Core;
 using IxroLio.Payoff.Controls;
 using IxroLio.Tools.Resources;
 using IxroLio.UI;
 using IxroLio.UI.Controls;
-using IxroLio.Portfolio.Core.BarRenderers;
-using IxroLio.Portfolio.Core.Engines;
-using IxroLio.Portfolio.Core.Repositories;
-using IxroLio.Portfolio.Core.Serializers;
-using IxroLio.Portfolio.Core.Services;
-using IxroLio.Portfolio.Core.ViewModels;
-using IxroLio.Portfolio.Resources;
-using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Simulation.Views;
-using IxroLio.Portfolio.StrategyClipboard;
 using IxroLio.Portfolio.Views;
 using System;
 using System.Collections.Concurrent;
@@ -27,15 +17,15 @@ using galdaLio.Portfolio;
 using galdaLio.Strategies;
 using System.Windows.Forms.DataVisualization.Charting;
 using calneVo;
-using IxroLio.Payoff.Common;
-using IxroLio.Portfolio.Resources.Forms;
-using IxroLio.Tools.Entries.Views;
 using zalneBex;
 using IxroLio.Portfolio;
-using IxroLio.Portfolio.Resources.Simulation.Controls;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Metro;
 using PortfolioCharts;
+using IxroLio.Portfolio.Resources;
+using IxroLio.Portfolio.Resources.Controls;
+using IxroLio.Portfolio.Resources.Forms;
+using IxroLio.Portfolio.Resources.Simulation.Controls;
 
 namespace IxroLio.Portfolio
 {

@@ -15,10 +15,10 @@ using IxroLio.UI;
 using IxroLio.UI.Controls;
 using DevComponents.DotNetBar;
 using IxroLio.Payoff.Controls;
-using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Simulation.Views;
 using IxroLio.Portfolio.Views;
 using PortfolioCharts;
+using IxroLio.Portfolio.Resources.Controls;
 
 namespace IxroLio.Portfolio
 {

@@ -2,22 +2,17 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
-using amRealTrack.SecurityManager;
 using galdaLio.Portfolio;
-using galdaLio.Accumulators;
 using galdaLio.Strategies;
-using IxroLio.Excel;
-using IxroLio.Portfolio.Resources.Forms.Graphs;
-using IxroLio.Portfolio.Resources.Forms;
 using calneVo;
 using Nevron.Chart;
 using Nevron.GraphicsCore;
 using Nevron.Chart.Windows;
-using beeCommon.Connection;
 using galdaLio;
 using DevComponents.DotNetBar.SuperGrid.Style;
 using IxroLio.UI;
-using galdaLio.AnalysisGrid;
+using IxroLio.Portfolio.Resources.Forms.Graphs;
+using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.Portfolio.Resources.Controls;
 
 namespace IxroLio.Portfolio

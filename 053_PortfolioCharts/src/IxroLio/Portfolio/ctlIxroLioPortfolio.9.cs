@@ -8,10 +8,10 @@ using IxroLio.UI;
 
 using DevComponents.DotNetBar;
 using IxroLio.Payoff.Controls;
-using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Views;
 using DevComponents.DotNetBar.SuperGrid;
+using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.Portfolio.Resources;
 

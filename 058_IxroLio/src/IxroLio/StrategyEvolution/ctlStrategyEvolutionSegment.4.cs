@@ -153,7 +153,7 @@ namespace IxroLio.StrategyEvolution
             }
         }
 
-        internal static void ApplySnapshot<T0, T1>(T1 tradesControl, T0 snapshot, int selector, int key) where T0 : StrategyContextSnapshot where T1 : CtlStrategyTradesSnapshot
+        internal static void ApplySnapshot<T0, T1>(T1 tradesControl, T0 snapshot, int selector, int key) where T0 : StrategyContextSnapshot where T1 : ctlStrategyTradesSnapshot
         {
             if ((key ^ selector) - 27 == 0)
             {

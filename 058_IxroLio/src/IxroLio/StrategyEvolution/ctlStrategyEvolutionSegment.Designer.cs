@@ -27,7 +27,7 @@ namespace IxroLio.StrategyEvolution
             internal PanelEx MiddlePanel;
             internal PanelEx BottomPanel;
             internal ExpandableSplitter Splitter;
-            internal CtlStrategyTradesSnapshot TradesSnapshot;
+            internal ctlStrategyTradesSnapshot TradesSnapshot;
 
             internal ChartState()
             {

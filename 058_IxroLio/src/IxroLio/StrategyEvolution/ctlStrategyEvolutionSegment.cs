@@ -24,9 +24,9 @@ namespace IxroLio.StrategyEvolution
 			set
 			{
 				state.ContextSnapshot = value as StrategyContextSnapshot;
-				mixedLegsView.Item = value;
-				state.TradesSnapshot.Item = value;
-				state.PropertiesPanel.Item = value;
+				mixedLegsView.Snapshot = value;
+				state.TradesSnapshot.Snapshot = value;
+				state.PropertiesPanel.Snapshot = value;
 				// The message is posted, not sent, so it is handled later on the UI thread, after
 				// all three views have received the new snapshot.
 				UIExtensions.PostMessage(HWND, 0x2B11, IntPtr.Zero, IntPtr.Zero);

@@ -12,7 +12,7 @@ namespace IxroLio.Tools
     /// Results stays empty when any check in either constructor fails, so callers must treat an
     /// empty map as "no estimate".
     /// </summary>
-    public class ProbabilityMapCalculator
+    public partial class ProbabilityMapCalculator
     {
 
         public ConcurrentDictionary<double, double> Results = new ConcurrentDictionary<double, double>();

@@ -898,7 +898,7 @@ namespace IxroLio.Tools
             // on _HistorySymbolId, so data from an earlier request is dropped.
             var v8 = new DataFeed.ChartSelection();
             v8.SymbolSelection = ((galdaLio.Security)_Strategy.UserDefinedMainUnderlying).Symbol;
-            v8.Periodicity = DataFeed.Periodicity.Minute;
+            v8.Periodicity = DataFeed.Periodicity.Minutely;
             v8.Interval = 1;
             v8.BarsCount = 500;
 

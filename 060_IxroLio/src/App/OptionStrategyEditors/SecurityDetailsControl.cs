@@ -11,7 +11,7 @@ using DevComponents.DotNetBar.Controls;
 
 namespace App.OptionStrategyEditors
 {
-    internal sealed class SecurityDetailsControl
+    internal sealed partial class SecurityDetailsControl
 		: UserControl
     {
 		//
@@ -379,21 +379,6 @@ namespace App.OptionStrategyEditors
             // Each helper below acts only when key1 ^ key2 equals its own constant. Otherwise it
             // returns null or a fallback, or does nothing. Callers must pass a matching pair.
             return (key1 ^ key2) == 27 ? args.GridCell : null;
-        }
-
-        internal static string ResolveFilePath<T0, T1, T2>(T0 path1, T1 path2, T2 path3, char key1, int key2) where T0 : class where T1 : class where T2 : class
-        {
-            // A difference of 0 opens a dialog and a difference of 1 combines the three paths. Any
-            // other difference yields null.
-            switch ((key2 ^ key1) - 17)
-            {
-                case 0:
-                    return beeUI.Globals.OpenDialog((string)(object)path1, (string)(object)path2, (string)(object)path3);
-                case 1:
-                    return System.IO.Path.Combine((string)(object)path1, (string)(object)path2, (string)(object)path3);
-                default:
-                    return null;
-            }
         }
 
         internal static string ReplaceInText<T0>(T0 text, char oldChar, char newChar, int key1, int key2) where T0 : class

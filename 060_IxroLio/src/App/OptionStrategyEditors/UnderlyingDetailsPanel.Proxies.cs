@@ -15,5 +15,11 @@ namespace App.OptionStrategyEditors
 			// result only reports whether it was posted.
 			return UIExtensions.PostMessage(handle, message, wParam, lParam);
 		}
-	}
+
+		[SecuritySafeCritical]
+		internal static Exception GetLastException(short seed1, char seed2)
+		{
+			return calneVo.LoadSave.GetLastException() as Exception;
+		}
+    }
 }

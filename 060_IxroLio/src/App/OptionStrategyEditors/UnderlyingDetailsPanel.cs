@@ -347,12 +347,6 @@ namespace App.OptionStrategyEditors
 			return trade.CompletionReason;
 		}
 
-		[SecuritySafeCritical]
-		internal static Exception GetLastException(short seed1, char seed2)
-		{
-			return calneVo.LoadSave.GetLastException() as Exception;
-		}
-
 		/// <summary>
 		/// The selector is (seed2 ^ seed1) - 112.
 		/// </summary>

@@ -8,5 +8,10 @@ namespace App.OptionStrategyEditors
         {
             return "";
         }
+
+        internal static object GetElementValue(galdaLio.Strategies.SnapshotPropertyElement element, char key1, int key2)
+        {
+            return element.ElementValue;
+        }
     }
 }

@@ -109,7 +109,7 @@ namespace App.ForwardCurves
                     if (!((ForwardCurveSegment)segment).IsValid)
                         continue;
 
-                    if (((ForwardCurveSegment)segment).TimeFrame.Periodicity != Periodicity.Tick)
+                    if (((ForwardCurveSegment)segment).TimeFrame.Periodicity != Periodicity.Ticks)
                     {
                         state.manipulatingPreview = true;
 

@@ -11,7 +11,7 @@ namespace LannoVia.Resources {
     // Ha módosítani szeretne egy tagot, törölje a ResGen futtatására okot adó .ResX fájlt,
     // majd ismét futtassa a ResGen eszközt a ResX fájlon, vagy hozza létre újból a VS C#-projektet.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class LannoVia {
+    internal sealed partial class LannoVia {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

@@ -16,7 +16,7 @@ namespace lorriTix.Resources.Controls
     using global::DevComponents.DotNetBar.SuperGrid;
     using global::System.Diagnostics;
     [GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
-    internal sealed class CtlPairsPortfolio_it
+    internal sealed partial class CtlPairsPortfolio_it
     {
         private static ResourceManager resourceMan;
 

@@ -16,7 +16,7 @@ namespace lorriTix.Resources.Controls
     using beeUI;
 
     [GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
-    internal sealed class ctlSpreadViewComplete_it
+    internal sealed partial class ctlSpreadViewComplete_it
     {
         private static ResourceManager resourceManager;
         private static CultureInfo culture;

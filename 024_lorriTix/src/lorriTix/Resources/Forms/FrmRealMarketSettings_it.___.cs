@@ -15,7 +15,7 @@ namespace lorriTix.Resources.Forms
     using DevComponents.DotNetBar.SuperGrid;
 
     [GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
-    internal sealed class FrmRealMarketSettings_it
+    internal sealed partial class FrmRealMarketSettings_it
     {
         private static System.Resources.ResourceManager resourceMan;
 

@@ -103,8 +103,8 @@ namespace IxroLio.Chain.Controls
                 return;
             }
 
-            chainPanel.Series = OptionSeries.Call;
-            comparisonPanel.PutChain.Series = OptionSeries.Put;
+            chainPanel.Series = OptionSeries.CALL;
+            comparisonPanel.PutChain.Series = OptionSeries.PUT;
             chainPanel.AddRowHandler(OnItemsChanged);
             comparisonPanel.PutChain.AddRowHandler(OnItemsRefreshed);
             chainPanel.AddRenderHandler(OnEnabledChanged);

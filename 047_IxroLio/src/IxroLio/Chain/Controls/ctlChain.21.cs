@@ -161,7 +161,7 @@ namespace IxroLio.Chain.Controls
 			if (addOptionHandler != null && row != null && sourceOpt != null && underlying != null)
 			{
 				Option result = addOptionHandler(underlying, ((Security)sourceOpt).Symbol?.TradingClass, sourceOpt.Series, ctlWhatIfPlanner.GetOptionStrike<Option>(sourceOpt, 220, 213), IxroLio.Chain.Resources.ctlWhatIfPlanner.ReadExpiryDate<Security>(sourceOpt, 'ĝ', 'ĉ'));
-				if (sourceOpt.Series == OptionSeries.Call)
+				if (sourceOpt.Series == OptionSeries.CALL)
 				{
 					ProcessLeftRow(row);
 				}
@@ -207,7 +207,7 @@ namespace IxroLio.Chain.Controls
 				qty = System.Math.Round(qty);
 			}
 			List<Trade> result = setOptionQuantityHandler(destOption, qty);
-			if (sourceOpt.Series == OptionSeries.Call)
+			if (sourceOpt.Series == OptionSeries.CALL)
 			{
 				ProcessLeftRow(row);
 			}

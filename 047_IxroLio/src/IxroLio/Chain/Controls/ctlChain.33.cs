@@ -96,7 +96,7 @@ namespace IxroLio.Chain.Controls
                     // Each strike row holds the call in Item1 and the put in Item2, so the series
                     // picks which side to inspect; a null side means no listed option for that
                     // series at this strike.
-                    var option = optionSeries == OptionSeries.Call ? options.Item1 : options.Item2;
+                    var option = optionSeries == OptionSeries.CALL ? options.Item1 : options.Item2;
                     if (option == null || option.Symbol == null) continue;
                     if (option.Symbol.TradingClass != tradingClass) continue;
                     // The strike is matched only when equal to within double.Epsilon, so this is

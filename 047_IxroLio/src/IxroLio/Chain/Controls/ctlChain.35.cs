@@ -208,7 +208,7 @@ namespace IxroLio.Chain.Controls
                     {
                         // Each strike row holds a tuple with the call in Item1 and the put in
                         // Item2.
-                        if (sourceOption.Right == OptionSeries.Call)
+                        if (sourceOption.Right == OptionSeries.CALL)
                             editingOption = value.Item1;
                         else
                             editingOption = value.Item2;

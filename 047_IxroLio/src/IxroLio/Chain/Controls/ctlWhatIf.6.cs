@@ -103,11 +103,11 @@ namespace IxroLio.Chain.Controls
                     // At the money counts as out of the money: a call needs price strictly above
                     // strike, a put strictly below, so strike 100 at price 100 is closed flat.
                     bool inTheMoney = false;
-                    if (frmQuickComparison.GetOptionSeries<Option>(opt, 567, 'ɪ') == OptionSeries.Call)
+                    if (frmQuickComparison.GetOptionSeries<Option>(opt, 567, 'ɪ') == OptionSeries.CALL)
                     {
                         inTheMoney = frmQuickComparison.GetUnderlyingPrice<Option>(opt, 'ȷ', 'ɔ') > ctlWhatIfPlanner.GetOptionStrike<Option>(opt, 599, 606);
                     }
-                    else if (frmQuickComparison.GetOptionSeries<Option>(opt, 29, '@') == OptionSeries.Put)
+                    else if (frmQuickComparison.GetOptionSeries<Option>(opt, 29, '@') == OptionSeries.PUT)
                     {
                         inTheMoney = frmQuickComparison.GetUnderlyingPrice<Option>(opt, 'ı', 'Œ') < ctlWhatIfPlanner.GetOptionStrike<Option>(opt, 778, 771);
                     }

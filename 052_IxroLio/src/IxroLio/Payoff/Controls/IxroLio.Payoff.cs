@@ -90,7 +90,7 @@ public partial class ctlSimplePayoff : IxroLio.UI.AbstractPartControl
         try
         {
             // Nothing is painted in the designer or while the view is suspended.
-            if (DesignMode || chartView.IsSuspended)
+            if (DesignMode || chartView.IsSuspended.Value)
             {
                 return;
             }
@@ -151,7 +151,7 @@ public partial class ctlSimplePayoff : IxroLio.UI.AbstractPartControl
             // drawn.
             if (HasCrosshair && GetChartZoom() >= 0 && GetChartOffset() >= 0)
             {
-                chartView.Crosshair.Paint(e.Graphics, e.ClipRectangle, Font, ForeColor, GetChartZoom(), GetChartOffset(), plotArea);
+                chartView.CrossHair.Paint(e.Graphics, e.ClipRectangle, Font, ForeColor, GetChartZoom(), GetChartOffset(), plotArea);
             }
         }
         catch (Exception ex)
@@ -172,6 +172,6 @@ public partial class ctlSimplePayoff : IxroLio.UI.AbstractPartControl
             IxroLio.Payoff.Resources.ctlXHistoryRiskReward.ResetAxisScale(IxroLio.Payoff.Forms.frmComparisonPayoffSettings.GetChartAxis(chart.ChartAreas[0], 'Ɇ', 592), 801, '̡');
         }
 
-        chartView.CrosshairLine.IntervalOffset = double.NegativeInfinity;
+        chartView.CursorStripLine.IntervalOffset = double.NegativeInfinity;
     }
 }

@@ -136,11 +136,11 @@ public partial class ctlSimplePayoff : AbstractPartControl
         Tuple<MouseEventArgs, double, double> zoomArgs = new Tuple<MouseEventArgs, double, double>(e, minDefLimit, maxDefLimit);
         // Each wheel event replaces the pending timer, so only the last event within 100 ms is
         // drawn.
-        if (this.chartView.RedrawTimer != null)
-            ColorSettingsPanel.DisposeObject<System.Threading.Timer>(this.chartView.RedrawTimer, 990, 941);
+        if (this.chartView.DragTimer != null)
+            ColorSettingsPanel.DisposeObject<System.Threading.Timer>(this.chartView.DragTimer, 990, 941);
 
         // Period -1 makes this a one-shot callback on a thread-pool thread.
-        this.chartView.RedrawTimer = new System.Threading.Timer(new System.Threading.TimerCallback(this.OnDragTimer), (object)zoomArgs, 100, -1);
+        this.chartView.DragTimer = new System.Threading.Timer(new System.Threading.TimerCallback(this.OnDragTimer), (object)zoomArgs, 100, -1);
     }
 
     private void OnDragTimer(object s)
@@ -156,15 +156,15 @@ public partial class ctlSimplePayoff : AbstractPartControl
         // The timer is kept here because it is disposed when the GUI thread runs this path.
         if (m_guiThreadID != ctlXHistoryRiskReward.GetManagedThreadId(ctlXHistoryRiskReward.GetCurrentThread(57, 63), 810, '\u0332'))
         {
-            this.chartView.RedrawParams.Set(tuple);
+            this.chartView.PendingMouseMove.Set(tuple);
             IxroLio.Payoff.Resources.ctlXHistoryRiskReward.PostWindowMessage(HWND, 1029u, IntPtr.Zero, IntPtr.Zero, 334, 293);
             return;
         }
 
-        if (this.chartView.RedrawTimer != null)
+        if (this.chartView.DragTimer != null)
         {
-            ColorSettingsPanel.DisposeObject<System.Threading.Timer>(this.chartView.RedrawTimer, 688, 707);
-            this.chartView.RedrawTimer = (System.Threading.Timer)null;
+            ColorSettingsPanel.DisposeObject<System.Threading.Timer>(this.chartView.DragTimer, 688, 707);
+            this.chartView.DragTimer = (System.Threading.Timer)null;
         }
 
         // Skips ranges that are empty or inverted after zooming.

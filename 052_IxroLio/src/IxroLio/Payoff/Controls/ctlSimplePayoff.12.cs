@@ -33,7 +33,7 @@ public partial class ctlSimplePayoff : AbstractPartControl
 		// cleared even when no zoom was active.
 		if (chartView.IsZoomed)
 		{
-			chartView.RedrawEvent.Set();
+			chartView.RedrawSignal.Set();
 			Support.AddOrUpdate(this, 1, (control, count) => count + 1);
 			m_fullRedrawRequired = true;
 		}

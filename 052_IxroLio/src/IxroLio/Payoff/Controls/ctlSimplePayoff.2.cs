@@ -62,11 +62,11 @@ namespace IxroLio.Payoff.Controls
                 chartView.RefreshTimer?.Dispose();
                 chartView.RefreshTimer = null;
 
-                chartView.DrawSignal?.Dispose();
-                chartView.DrawSignal = null;
+                chartView.RedrawSignal?.Dispose();
+                chartView.RedrawSignal = null;
 
-                chartView.AtNowSignal?.Dispose();
-                chartView.AtNowSignal = null;
+                chartView.UpdateSignal?.Dispose();
+                chartView.UpdateSignal = null;
 
                 calcSignal?.Dispose();
                 calcSignal = null;
@@ -97,7 +97,7 @@ namespace IxroLio.Payoff.Controls
                 chartView.CursorStripLine = null;
                 chartView.CursorSeries = null;
                 chartView.HoverSeries = null;
-                chartView.ProbabilitySeries = null;
+                chartView.Series5 = null;
                 chartView.HistorySeries = null;
                 payoffSeries = null;
                 breakEvenSeries = null;
@@ -153,8 +153,8 @@ namespace IxroLio.Payoff.Controls
                     var signaled = false;
                     // WaitOne(0) polls without blocking the UI thread; once DrawSignal is disposed
                     // and nulled, isRedrawing becomes false.
-                    if (chartView.DrawSignal != null)
-                        signaled = chartView.DrawSignal.WaitOne(0);
+                    if (chartView.RedrawSignal != null)
+                        signaled = chartView.RedrawSignal.WaitOne(0);
                     isRedrawing.Value = signaled;
                     break;
                 case WM_USER + 7:

@@ -69,11 +69,11 @@ namespace IxroLio.Payoff.Controls
 
             // Only one pending redraw timer is kept: a new one is created only when none exists,
             // so repeated label updates under a crosshair do not stack timers.
-            if (HasCrosshair && chartView.RedrawTimer == null)
+            if (HasCrosshair && chartView.HoverTimer == null)
             {
                 // One-shot timer: it fires once after 100 ms and, with a period of -1, never
                 // repeats until recreated.
-                chartView.RedrawTimer = new System.Threading.Timer(OnTimerTick, null, 100, -1);
+                chartView.HoverTimer = new System.Threading.Timer(OnTimerTick, null, 100, -1);
             }
         }
 
@@ -96,10 +96,10 @@ namespace IxroLio.Payoff.Controls
             {
                 // Disposing and clearing the timer lets the next crosshair update schedule a fresh
                 // one.
-                if (chartView.RedrawTimer != null)
+                if (chartView.HoverTimer != null)
                 {
-                    global::Support.ColorSettingsPanel.DisposeTimer(chartView.RedrawTimer, 77, 62);
-                    chartView.RedrawTimer = null;
+                    global::Support.ColorSettingsPanel.DisposeTimer(chartView.HoverTimer, 77, 62);
+                    chartView.HoverTimer = null;
                 }
 
                 double offset = 0d;
@@ -109,7 +109,7 @@ namespace IxroLio.Payoff.Controls
                 {
                     offset = chartView.OffsetValue;
                 }
-                chartView.Strip.IntervalOffset = offset;
+                chartView.CursorStripLine.IntervalOffset = offset;
             }
             catch (Exception ex) { Logger.Iceberg.Error(ex); }
         }

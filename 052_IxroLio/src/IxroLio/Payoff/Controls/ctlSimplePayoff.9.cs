@@ -90,12 +90,12 @@ public partial class ctlSimplePayoff : AbstractPartControl
     this.ZeroLine.BorderColor = strategy.PayoffTemplate.TheoreticalExcursionLineColor;
     this.chartView.TheoreticalStripLine.BackColor = strategy.PayoffTemplate.TheoreticalExcursionLineColor;
     this.chartView.TheoreticalStripLine.BorderColor = strategy.PayoffTemplate.TheoreticalExcursionLineColor;
-    this.chartView.InfoPanel.BackColor = strategy.PayoffTemplate.BackgroundColorBottom;
+    this.chartView.ChartPanel.BackColor = strategy.PayoffTemplate.BackgroundColorBottom;
     this.titleLabel.ForeColor = strategy.PayoffTemplate.ForegroundColor;
-    this.chartView.InfoLabel.ForeColor = strategy.PayoffTemplate.ForegroundColor;
+    this.chartView.FirstInfoLabel.ForeColor = strategy.PayoffTemplate.ForegroundColor;
     this.breakEvenLabel.ForeColor = strategy.PayoffTemplate.ForegroundColor;
     this.greekLabel.ForeColor = strategy.PayoffTemplate.ForegroundColor;
-    this.chartView.InfoLabel2.ForeColor = strategy.PayoffTemplate.ForegroundColor;
+    this.chartView.SecondInfoLabel.ForeColor = strategy.PayoffTemplate.ForegroundColor;
     this.HasInfoBar = strategy.PayoffTemplate.ShowInfoBar;
     // Chart data may be absent, for example before any data has been bound; the fixed analysis
     // date is then not passed on by this call.
@@ -156,7 +156,7 @@ public partial class ctlSimplePayoff : AbstractPartControl
     // the reset anchor takes effect.
     if (strategy != null)
       ctlPayoffTemplateGammaExposure.SetChanged<StrategyContext>(strategy, true, 36, 91);
-    ctlXHistoryRiskReward.SignalWaitHandle<EventWaitHandle>(this.chartView.RedrawEvent, 497, 463);
+    ctlXHistoryRiskReward.SignalWaitHandle<EventWaitHandle>(this.chartView.RedrawSignal, 497, 463);
     this.Support.AddOrUpdate(this, 1, Callbacks.Instance.IncrementWithByteCopy);
   }
 }

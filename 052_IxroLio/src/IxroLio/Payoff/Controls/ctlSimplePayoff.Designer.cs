@@ -44,55 +44,55 @@ namespace IxroLio.Payoff.Controls
             global::System.Windows.Forms.DataVisualization.Charting.Title title4 = new global::System.Windows.Forms.DataVisualization.Charting.Title();
             global::System.Windows.Forms.DataVisualization.Charting.Title title5 = new global::System.Windows.Forms.DataVisualization.Charting.Title();
             this.ChartContextMenu = new global::System.Windows.Forms.ContextMenuStrip(this.components);
-            this.chartView.refreshMenuItem = new global::System.Windows.Forms.ToolStripMenuItem();
-            this.chartView.exportMenuItem = new global::System.Windows.Forms.ToolStripMenuItem();
+            this.chartView.FirstMenuItem = new global::System.Windows.Forms.ToolStripMenuItem();
+            this.chartView.SecondMenuItem = new global::System.Windows.Forms.ToolStripMenuItem();
             this.menuSeparator = new global::System.Windows.Forms.ToolStripSeparator();
-            this.chartView.saveImageMenuItem = new global::System.Windows.Forms.ToolStripMenuItem();
-            this.chartView.printMenuItem = new global::System.Windows.Forms.ToolStripMenuItem();
+            this.chartView.ThirdMenuItem = new global::System.Windows.Forms.ToolStripMenuItem();
+            this.chartView.FourthMenuItem = new global::System.Windows.Forms.ToolStripMenuItem();
             this.saveImageDialog = new global::System.Windows.Forms.SaveFileDialog();
-            this.chartView.infoPanel = new global::System.Windows.Forms.Panel();
-            this.chartView.infoTable = new global::beeUI.beeTableLayoutPanel();
+            this.chartView.ChartPanel = new global::System.Windows.Forms.Panel();
+            this.chartView.InfoLayout = new global::beeUI.beeTableLayoutPanel();
             this.titleLabel = new global::System.Windows.Forms.Label();
-            this.chartView.secondCaptionLabel = new global::System.Windows.Forms.Label();
+            this.chartView.FirstInfoLabel = new global::System.Windows.Forms.Label();
             this.breakEvenLabel = new global::System.Windows.Forms.Label();
             this.greekLabel = new global::System.Windows.Forms.Label();
-            this.chartView.titleValueLabel = new global::System.Windows.Forms.Label();
-            this.chartView.secondValueLabel = new global::System.Windows.Forms.Label();
+            this.chartView.SecondInfoLabel = new global::System.Windows.Forms.Label();
+            this.chartView.ThirdInfoLabel = new global::System.Windows.Forms.Label();
             this.dateLabel = new global::System.Windows.Forms.Label();
             this.footerLabel = new global::System.Windows.Forms.Label();
-            this.chartView.payoffChart = new global::System.Windows.Forms.DataVisualization.Charting.Chart();
+            this.chartView.Chart = new global::System.Windows.Forms.DataVisualization.Charting.Chart();
             this.titleLabel2 = new global::System.Windows.Forms.Label();
-            this.chartView.mainPanel = new global::DevComponents.DotNetBar.PanelEx();
+            this.chartView.HeaderPanel = new global::DevComponents.DotNetBar.PanelEx();
             this.toolTip = new global::System.Windows.Forms.ToolTip(this.components);
             this.ChartContextMenu.SuspendLayout();
-            this.chartView.infoPanel.SuspendLayout();
-            this.chartView.infoTable.SuspendLayout();
-            ((global::System.ComponentModel.ISupportInitialize)(this.chartView.payoffChart)).BeginInit();
-            this.chartView.mainPanel.SuspendLayout();
+            this.chartView.ChartPanel.SuspendLayout();
+            this.chartView.InfoLayout.SuspendLayout();
+            ((global::System.ComponentModel.ISupportInitialize)(this.chartView.Chart)).BeginInit();
+            this.chartView.HeaderPanel.SuspendLayout();
             this.SuspendLayout();
             // 
             // ChartContextMenu
             // 
             this.ChartContextMenu.Items.AddRange(new global::System.Windows.Forms.ToolStripItem[] {
-            this.chartView.refreshMenuItem,
-            this.chartView.exportMenuItem,
+            this.chartView.FirstMenuItem,
+            this.chartView.SecondMenuItem,
             this.menuSeparator,
-            this.chartView.saveImageMenuItem,
-            this.chartView.printMenuItem});
+            this.chartView.ThirdMenuItem,
+            this.chartView.FourthMenuItem});
             this.ChartContextMenu.Name = ctlChartsCompound.DecodeStringTable(null, 6, 12L, 925478431);
             resources.ApplyResources(this.ChartContextMenu, ctlChartsCompound.DecodeStringTable(null, 7, 6L, 925478430));
             // 
             // refreshMenuItem
             // 
-            this.chartView.refreshMenuItem.Name = ctlChartsCompound.DecodeStringTable(null, 0, 0L, 925478834);
-            resources.ApplyResources(this.chartView.refreshMenuItem, global::IxroLio.Payoff.Forms.frmComparisonPayoffSettings.DecodeString(null, 1854201770, 4));
-            this.chartView.refreshMenuItem.Click += new global::System.EventHandler(this.RaiseChanged);
+            this.chartView.FirstMenuItem.Name = ctlChartsCompound.DecodeStringTable(null, 0, 0L, 925478834);
+            resources.ApplyResources(this.chartView.FirstMenuItem, global::IxroLio.Payoff.Forms.frmComparisonPayoffSettings.DecodeString(null, 1854201770, 4));
+            this.chartView.FirstMenuItem.Click += new global::System.EventHandler(this.RaiseChanged);
             // 
             // exportMenuItem
             // 
-            this.chartView.exportMenuItem.Name = ctlXHistoryRiskReward.DecodeString(14, 2, 1851093472);
-            resources.ApplyResources(this.chartView.exportMenuItem, ctlXHistoryRiskReward.DecodeString(10, 7, 1851094143));
-            this.chartView.exportMenuItem.Click += new global::System.EventHandler(this.ExportPayoffData);
+            this.chartView.SecondMenuItem.Name = ctlXHistoryRiskReward.DecodeString(14, 2, 1851093472);
+            resources.ApplyResources(this.chartView.SecondMenuItem, ctlXHistoryRiskReward.DecodeString(10, 7, 1851094143));
+            this.chartView.SecondMenuItem.Click += new global::System.EventHandler(this.ExportPayoffData);
             // 
             // menuSeparator
             // 
@@ -101,15 +101,15 @@ namespace IxroLio.Payoff.Controls
             // 
             // saveImageMenuItem
             // 
-            this.chartView.saveImageMenuItem.Name = global::IxroLio.Payoff.Forms.frmComparisonPayoffSettings.DecodeString(null, 1854201734, 8);
-            resources.ApplyResources(this.chartView.saveImageMenuItem, ctlChartsCompound.DecodeStringTable(null, 1, 0L, 925478418));
-            this.chartView.saveImageMenuItem.Click += new global::System.EventHandler(this.HandleSaveImageClick);
+            this.chartView.ThirdMenuItem.Name = global::IxroLio.Payoff.Forms.frmComparisonPayoffSettings.DecodeString(null, 1854201734, 8);
+            resources.ApplyResources(this.chartView.ThirdMenuItem, ctlChartsCompound.DecodeStringTable(null, 1, 0L, 925478418));
+            this.chartView.ThirdMenuItem.Click += new global::System.EventHandler(this.HandleSaveImageClick);
             // 
             // printMenuItem
             // 
-            this.chartView.printMenuItem.Name = ctlChartsCompound.DecodeStringTable(null, 4, 15L, 925478191);
-            resources.ApplyResources(this.chartView.printMenuItem, global::IxroLio.Payoff.Forms.frmComparisonPayoffSettings.DecodeString(null, 1854201768, 1));
-            this.chartView.printMenuItem.Click += new global::System.EventHandler(this.HandlePrintClick);
+            this.chartView.FourthMenuItem.Name = ctlChartsCompound.DecodeStringTable(null, 4, 15L, 925478191);
+            resources.ApplyResources(this.chartView.FourthMenuItem, global::IxroLio.Payoff.Forms.frmComparisonPayoffSettings.DecodeString(null, 1854201768, 1));
+            this.chartView.FourthMenuItem.Click += new global::System.EventHandler(this.HandlePrintClick);
             // 
             // saveImageDialog
             // 
@@ -119,23 +119,23 @@ namespace IxroLio.Payoff.Controls
             // 
             // infoPanel
             // 
-            this.chartView.infoPanel.Controls.Add(this.chartView.infoTable);
-            resources.ApplyResources(this.chartView.infoPanel, global::IxroLio.Payoff.Forms.frmComparisonPayoffSettings.DecodeString(null, 1854201799, 5));
-            this.chartView.infoPanel.Name = global::IxroLio.Payoff.Forms.frmComparisonPayoffSettings.DecodeString(null, 1854201797, 7);
+            this.chartView.ChartPanel.Controls.Add(this.chartView.InfoLayout);
+            resources.ApplyResources(this.chartView.ChartPanel, global::IxroLio.Payoff.Forms.frmComparisonPayoffSettings.DecodeString(null, 1854201799, 5));
+            this.chartView.ChartPanel.Name = global::IxroLio.Payoff.Forms.frmComparisonPayoffSettings.DecodeString(null, 1854201797, 7);
             // 
             // infoTable
             // 
-            global::IxroLio.Payoff.Forms.frmPayoffTemplateSettings.SetControlColor<global::System.Windows.Forms.Control>(this.chartView.infoTable, global::Support.ColorSettingsControl.ResolveSeriesColor(262, 294), ';', 95);
-            resources.ApplyResources(this.chartView.infoTable, ctlChartsCompound.DecodeStringTable(null, 5, 8L, 925478171));
-            this.chartView.infoTable.Controls.Add(this.titleLabel, 0, 0);
-            this.chartView.infoTable.Controls.Add(this.chartView.secondCaptionLabel, 2, 0);
-            this.chartView.infoTable.Controls.Add(this.breakEvenLabel, 4, 0);
-            this.chartView.infoTable.Controls.Add(this.greekLabel, 6, 0);
-            this.chartView.infoTable.Controls.Add(this.chartView.titleValueLabel, 1, 0);
-            this.chartView.infoTable.Controls.Add(this.chartView.secondValueLabel, 3, 0);
-            this.chartView.infoTable.Controls.Add(this.dateLabel, 5, 0);
-            this.chartView.infoTable.Controls.Add(this.footerLabel, 7, 0);
-            this.chartView.infoTable.Name = ctlChartsCompound.DecodeStringTable(null, 7, 13L, 925478169);
+            global::IxroLio.Payoff.Forms.frmPayoffTemplateSettings.SetControlColor<global::System.Windows.Forms.Control>(this.chartView.InfoLayout, global::Support.ColorSettingsControl.ResolveSeriesColor(262, 294), ';', 95);
+            resources.ApplyResources(this.chartView.InfoLayout, ctlChartsCompound.DecodeStringTable(null, 5, 8L, 925478171));
+            this.chartView.InfoLayout.Controls.Add(this.titleLabel, 0, 0);
+            this.chartView.InfoLayout.Controls.Add(this.chartView.FirstInfoLabel, 2, 0);
+            this.chartView.InfoLayout.Controls.Add(this.breakEvenLabel, 4, 0);
+            this.chartView.InfoLayout.Controls.Add(this.greekLabel, 6, 0);
+            this.chartView.InfoLayout.Controls.Add(this.chartView.SecondInfoLabel, 1, 0);
+            this.chartView.InfoLayout.Controls.Add(this.chartView.ThirdInfoLabel, 3, 0);
+            this.chartView.InfoLayout.Controls.Add(this.dateLabel, 5, 0);
+            this.chartView.InfoLayout.Controls.Add(this.footerLabel, 7, 0);
+            this.chartView.InfoLayout.Name = ctlChartsCompound.DecodeStringTable(null, 7, 13L, 925478169);
             // 
             // titleLabel
             // 
@@ -144,8 +144,8 @@ namespace IxroLio.Payoff.Controls
             // 
             // secondCaptionLabel
             // 
-            resources.ApplyResources(this.chartView.secondCaptionLabel, global::IxroLio.Payoff.Forms.frmComparisonPayoffSettings.DecodeString(null, 1854201088, 4));
-            this.chartView.secondCaptionLabel.Name = global::IxroLio.Payoff.Forms.frmComparisonPayoffSettings.DecodeString(null, 1854201091, 7);
+            resources.ApplyResources(this.chartView.FirstInfoLabel, global::IxroLio.Payoff.Forms.frmComparisonPayoffSettings.DecodeString(null, 1854201088, 4));
+            this.chartView.FirstInfoLabel.Name = global::IxroLio.Payoff.Forms.frmComparisonPayoffSettings.DecodeString(null, 1854201091, 7);
             // 
             // breakEvenLabel
             // 
@@ -159,13 +159,13 @@ namespace IxroLio.Payoff.Controls
             // 
             // titleValueLabel
             // 
-            resources.ApplyResources(this.chartView.titleValueLabel, global::IxroLio.Payoff.Forms.frmComparisonPayoffSettings.DecodeString(null, 1854201140, 7));
-            this.chartView.titleValueLabel.Name = global::IxroLio.Payoff.Forms.frmComparisonPayoffSettings.DecodeString(null, 1854201139, 0);
+            resources.ApplyResources(this.chartView.SecondInfoLabel, global::IxroLio.Payoff.Forms.frmComparisonPayoffSettings.DecodeString(null, 1854201140, 7));
+            this.chartView.SecondInfoLabel.Name = global::IxroLio.Payoff.Forms.frmComparisonPayoffSettings.DecodeString(null, 1854201139, 0);
             // 
             // secondValueLabel
             // 
-            resources.ApplyResources(this.chartView.secondValueLabel, global::IxroLio.Payoff.Forms.frmComparisonPayoffSettings.DecodeString(null, 1854201136, 8));
-            this.chartView.secondValueLabel.Name = global::IxroLio.Payoff.Forms.frmComparisonPayoffSettings.DecodeString(null, 1854201146, 2);
+            resources.ApplyResources(this.chartView.ThirdInfoLabel, global::IxroLio.Payoff.Forms.frmComparisonPayoffSettings.DecodeString(null, 1854201136, 8));
+            this.chartView.ThirdInfoLabel.Name = global::IxroLio.Payoff.Forms.frmComparisonPayoffSettings.DecodeString(null, 1854201146, 2);
             // 
             // dateLabel
             // 
@@ -179,11 +179,11 @@ namespace IxroLio.Payoff.Controls
             // 
             // payoffChart
             // 
-            global::IxroLio.Payoff.Forms.frmPayoffTemplateSettings.SetControlColor<global::System.Windows.Forms.Control>(this.chartView.payoffChart, global::Support.PayoffTemplateControl.MakeColor(40, 40, 40, 535, 589), 'ţ', 263);
-            this.chartView.payoffChart.BackGradientStyle = global::System.Windows.Forms.DataVisualization.Charting.GradientStyle.TopBottom;
-            this.chartView.payoffChart.BackImageAlignment = global::System.Windows.Forms.DataVisualization.Charting.ChartImageAlignmentStyle.Center;
-            this.chartView.payoffChart.BackImageWrapMode = global::System.Windows.Forms.DataVisualization.Charting.ChartImageWrapMode.Unscaled;
-            global::Support.ColorSettingsPanel.SetChartBackColor<global::System.Windows.Forms.DataVisualization.Charting.Chart>(this.chartView.payoffChart, global::Support.PayoffTemplateControl.MakeColor(20, 20, 20, 569, 611), '\u008A', 233);
+            global::IxroLio.Payoff.Forms.frmPayoffTemplateSettings.SetControlColor<global::System.Windows.Forms.Control>(this.chartView.Chart, global::Support.PayoffTemplateControl.MakeColor(40, 40, 40, 535, 589), 'ţ', 263);
+            this.chartView.Chart.BackGradientStyle = global::System.Windows.Forms.DataVisualization.Charting.GradientStyle.TopBottom;
+            this.chartView.Chart.BackImageAlignment = global::System.Windows.Forms.DataVisualization.Charting.ChartImageAlignmentStyle.Center;
+            this.chartView.Chart.BackImageWrapMode = global::System.Windows.Forms.DataVisualization.Charting.ChartImageWrapMode.Unscaled;
+            global::Support.ColorSettingsPanel.SetChartBackColor<global::System.Windows.Forms.DataVisualization.Charting.Chart>(this.chartView.Chart, global::Support.PayoffTemplateControl.MakeColor(20, 20, 20, 569, 611), '\u008A', 233);
             ctlXHistoryRiskReward.ApplyAxisOptions<global::System.Windows.Forms.DataVisualization.Charting.Axis>(global::IxroLio.Payoff.Forms.frmComparisonPayoffSettings.GetChartAxis<global::System.Windows.Forms.DataVisualization.Charting.ChartArea>(chartArea1, 'ë', 255), false, 308, 'ġ');
             ctlXHistoryRiskReward.ApplyAxisOptions<global::System.Windows.Forms.DataVisualization.Charting.Axis>(global::IxroLio.Payoff.Forms.frmComparisonPayoffSettings.GetChartAxis<global::System.Windows.Forms.DataVisualization.Charting.ChartArea>(chartArea1, 'ϟ', 971), false, 568, 'Ȯ');
             global::IxroLio.Payoff.Forms.frmComparisonPayoffSettings.GetChartAxis<global::System.Windows.Forms.DataVisualization.Charting.ChartArea>(chartArea1, 'ǯ', 507).LabelStyle.Font = new global::System.Drawing.Font(global::IxroLio.Payoff.Forms.frmComparisonPayoffSettings.DecodeString(null, 1854201402, 7), 9F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
@@ -286,8 +286,8 @@ namespace IxroLio.Payoff.Controls
             chartArea1.BackImageWrapMode = global::System.Windows.Forms.DataVisualization.Charting.ChartImageWrapMode.Unscaled;
             global::IxroLio.Payoff.Forms.ctlPayoffTemplateGammaExposure.SetBackSecondaryColor<global::System.Windows.Forms.DataVisualization.Charting.ChartArea>(chartArea1, global::Support.ColorSettingsControl.ResolveSeriesColor(151, 183), 407, 425);
             chartArea1.Name = global::IxroLio.Payoff.Forms.frmComparisonPayoffSettings.DecodeString(null, 1854201390, 4);
-            this.chartView.payoffChart.ChartAreas.Add(chartArea1);
-            resources.ApplyResources(this.chartView.payoffChart, ctlChartsCompound.DecodeStringTable(null, 6, 2L, 925478173));
+            this.chartView.Chart.ChartAreas.Add(chartArea1);
+            resources.ApplyResources(this.chartView.Chart, ctlChartsCompound.DecodeStringTable(null, 6, 2L, 925478173));
             global::IxroLio.Payoff.Forms.frmPayoffTemplateSettings.SetLegendAlignment<global::System.Windows.Forms.DataVisualization.Charting.Legend>(legend1, global::System.Drawing.StringAlignment.Center, 217, 172);
             ctlChartsCompound.SetLegendBackColor<global::System.Windows.Forms.DataVisualization.Charting.Legend>(legend1, global::Support.ColorSettingsControl.ResolveSeriesColor(33, 1), 168, '\u0099');
             legend1.Docking = global::System.Windows.Forms.DataVisualization.Charting.Docking.Top;
@@ -295,8 +295,8 @@ namespace IxroLio.Payoff.Controls
             global::IxroLio.Payoff.Forms.ctlPortfolioHistoryDataColors.ApplyLegendColors<global::System.Windows.Forms.DataVisualization.Charting.Legend>(legend1, ctlChartsCompound.GetLookupColor('ų', 'Ľ'), 435, 'ƨ');
             global::Support.PayoffTemplateSettings.SetLegendEnabled<global::System.Windows.Forms.DataVisualization.Charting.Legend>(legend1, false, 381, 363);
             legend1.Name = ctlChartsCompound.DecodeStringTable(null, 1, 14L, 925478765);
-            this.chartView.payoffChart.Legends.Add(legend1);
-            this.chartView.payoffChart.Name = ctlChartsCompound.DecodeStringTable(null, 1, 1L, 925478170);
+            this.chartView.Chart.Legends.Add(legend1);
+            this.chartView.Chart.Name = ctlChartsCompound.DecodeStringTable(null, 1, 1L, 925478170);
             ctlXHistoryRiskReward.SetDataPointBorderColors<global::System.Windows.Forms.DataVisualization.Charting.DataPointCustomProperties>(series1, global::Support.ColorSettingsControl.ResolveColor('ϻ', 959), 149, 232);
             global::Support.PayoffSettingsControl2.ApplyMarkerStyle<global::System.Windows.Forms.DataVisualization.Charting.DataPointCustomProperties>(series1, 2, 810, 800);
             global::IxroLio.Payoff.Resources.ctlSimplePayoff.SetSeriesChartArea<string, global::System.Windows.Forms.DataVisualization.Charting.Series>(series1, global::IxroLio.Payoff.Forms.frmComparisonPayoffSettings.DecodeString(null, 1854201388, 6), '̧', 844);
@@ -430,18 +430,18 @@ namespace IxroLio.Payoff.Controls
             series12.LegendText = ctlXHistoryRiskReward.DecodeString(6, 0, 1851094640);
             series12.Name = global::IxroLio.Payoff.Forms.frmComparisonPayoffSettings.DecodeString(null, 1854201224, 8);
             series12.YAxisType = global::System.Windows.Forms.DataVisualization.Charting.AxisType.Secondary;
-            this.chartView.payoffChart.Series.Add(series1);
-            this.chartView.payoffChart.Series.Add(series2);
-            this.chartView.payoffChart.Series.Add(series3);
-            this.chartView.payoffChart.Series.Add(series4);
-            this.chartView.payoffChart.Series.Add(series5);
-            this.chartView.payoffChart.Series.Add(series6);
-            this.chartView.payoffChart.Series.Add(series7);
-            this.chartView.payoffChart.Series.Add(series8);
-            this.chartView.payoffChart.Series.Add(series9);
-            this.chartView.payoffChart.Series.Add(series10);
-            this.chartView.payoffChart.Series.Add(series11);
-            this.chartView.payoffChart.Series.Add(series12);
+            this.chartView.Chart.Series.Add(series1);
+            this.chartView.Chart.Series.Add(series2);
+            this.chartView.Chart.Series.Add(series3);
+            this.chartView.Chart.Series.Add(series4);
+            this.chartView.Chart.Series.Add(series5);
+            this.chartView.Chart.Series.Add(series6);
+            this.chartView.Chart.Series.Add(series7);
+            this.chartView.Chart.Series.Add(series8);
+            this.chartView.Chart.Series.Add(series9);
+            this.chartView.Chart.Series.Add(series10);
+            this.chartView.Chart.Series.Add(series11);
+            this.chartView.Chart.Series.Add(series12);
             title1.Alignment = global::System.Drawing.ContentAlignment.BottomLeft;
             title1.DockedToChartArea = global::IxroLio.Payoff.Forms.frmComparisonPayoffSettings.DecodeString(null, 1854201389, 7);
             title1.Docking = global::System.Windows.Forms.DataVisualization.Charting.Docking.Bottom;
@@ -470,18 +470,18 @@ namespace IxroLio.Payoff.Controls
             title5.Name = global::IxroLio.Payoff.Forms.frmComparisonPayoffSettings.DecodeString(null, 1854201263, 5);
             title5.Text = ctlChartsCompound.DecodeStringTable(null, 6, 2L, 925478236);
             title5.Visible = false;
-            this.chartView.payoffChart.Titles.Add(title1);
-            this.chartView.payoffChart.Titles.Add(title2);
-            this.chartView.payoffChart.Titles.Add(title3);
-            this.chartView.payoffChart.Titles.Add(title4);
-            this.chartView.payoffChart.Titles.Add(title5);
-            this.chartView.payoffChart.CustomizeLegend += new global::System.EventHandler<global::System.Windows.Forms.DataVisualization.Charting.CustomizeLegendEventArgs>(this.BuildLegend);
-            this.chartView.payoffChart.Paint += new global::System.Windows.Forms.PaintEventHandler(this.DrawOverlay);
-            this.chartView.payoffChart.MouseDown += new global::System.Windows.Forms.MouseEventHandler(this.BeginMouseDrag);
-            this.chartView.payoffChart.MouseEnter += new global::System.EventHandler(this.HandleFocusRefresh);
-            this.chartView.payoffChart.MouseLeave += new global::System.EventHandler(this.ResetDisplay);
-            this.chartView.payoffChart.MouseMove += new global::System.Windows.Forms.MouseEventHandler(this.HandleChartMouseAction);
-            this.chartView.payoffChart.MouseUp += new global::System.Windows.Forms.MouseEventHandler(this.HandleChartClick);
+            this.chartView.Chart.Titles.Add(title1);
+            this.chartView.Chart.Titles.Add(title2);
+            this.chartView.Chart.Titles.Add(title3);
+            this.chartView.Chart.Titles.Add(title4);
+            this.chartView.Chart.Titles.Add(title5);
+            this.chartView.Chart.CustomizeLegend += new global::System.EventHandler<global::System.Windows.Forms.DataVisualization.Charting.CustomizeLegendEventArgs>(this.BuildLegend);
+            this.chartView.Chart.Paint += new global::System.Windows.Forms.PaintEventHandler(this.DrawOverlay);
+            this.chartView.Chart.MouseDown += new global::System.Windows.Forms.MouseEventHandler(this.BeginMouseDrag);
+            this.chartView.Chart.MouseEnter += new global::System.EventHandler(this.HandleFocusRefresh);
+            this.chartView.Chart.MouseLeave += new global::System.EventHandler(this.ResetDisplay);
+            this.chartView.Chart.MouseMove += new global::System.Windows.Forms.MouseEventHandler(this.HandleChartMouseAction);
+            this.chartView.Chart.MouseUp += new global::System.Windows.Forms.MouseEventHandler(this.HandleChartClick);
             // 
             // titleLabel2
             // 
@@ -491,34 +491,34 @@ namespace IxroLio.Payoff.Controls
             // 
             // mainPanel
             // 
-            this.chartView.mainPanel.CanvasColor = global::System.Drawing.Color.Empty;
-            this.chartView.mainPanel.ColorSchemeStyle = global::DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-            this.chartView.mainPanel.Controls.Add(this.chartView.payoffChart);
-            this.chartView.mainPanel.Controls.Add(this.titleLabel2);
-            this.chartView.mainPanel.Controls.Add(this.chartView.infoPanel);
-            this.chartView.mainPanel.DisabledBackColor = global::System.Drawing.Color.Empty;
-            resources.ApplyResources(this.chartView.mainPanel, global::IxroLio.Payoff.Forms.frmComparisonPayoffSettings.DecodeString(null, 1854200925, 8));
-            this.chartView.mainPanel.Name = global::IxroLio.Payoff.Forms.frmComparisonPayoffSettings.DecodeString(null, 1854200917, 0);
-            this.chartView.mainPanel.Style.Alignment = global::System.Drawing.StringAlignment.Center;
-            this.chartView.mainPanel.Style.BackColor1.ColorSchemePart = global::DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
-            this.chartView.mainPanel.Style.Border = global::DevComponents.DotNetBar.eBorderType.SingleLine;
-            this.chartView.mainPanel.Style.BorderColor.ColorSchemePart = global::DevComponents.DotNetBar.eColorSchemePart.PanelBorder;
-            this.chartView.mainPanel.Style.ForeColor.ColorSchemePart = global::DevComponents.DotNetBar.eColorSchemePart.PanelText;
-            this.chartView.mainPanel.Style.GradientAngle = 90;
+            this.chartView.HeaderPanel.CanvasColor = global::System.Drawing.Color.Empty;
+            this.chartView.HeaderPanel.ColorSchemeStyle = global::DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.chartView.HeaderPanel.Controls.Add(this.chartView.Chart);
+            this.chartView.HeaderPanel.Controls.Add(this.titleLabel2);
+            this.chartView.HeaderPanel.Controls.Add(this.chartView.ChartPanel);
+            this.chartView.HeaderPanel.DisabledBackColor = global::System.Drawing.Color.Empty;
+            resources.ApplyResources(this.chartView.HeaderPanel, global::IxroLio.Payoff.Forms.frmComparisonPayoffSettings.DecodeString(null, 1854200925, 8));
+            this.chartView.HeaderPanel.Name = global::IxroLio.Payoff.Forms.frmComparisonPayoffSettings.DecodeString(null, 1854200917, 0);
+            this.chartView.HeaderPanel.Style.Alignment = global::System.Drawing.StringAlignment.Center;
+            this.chartView.HeaderPanel.Style.BackColor1.ColorSchemePart = global::DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
+            this.chartView.HeaderPanel.Style.Border = global::DevComponents.DotNetBar.eBorderType.SingleLine;
+            this.chartView.HeaderPanel.Style.BorderColor.ColorSchemePart = global::DevComponents.DotNetBar.eColorSchemePart.PanelBorder;
+            this.chartView.HeaderPanel.Style.ForeColor.ColorSchemePart = global::DevComponents.DotNetBar.eColorSchemePart.PanelText;
+            this.chartView.HeaderPanel.Style.GradientAngle = 90;
             // 
             // ctlSimplePayoff
             // 
             resources.ApplyResources(this, ctlXHistoryRiskReward.DecodeString(1, 2, 1851094021));
             this.AutoScaleMode = global::System.Windows.Forms.AutoScaleMode.Font;
             this.ContextMenuStrip = this.ChartContextMenu;
-            this.Controls.Add(this.chartView.mainPanel);
+            this.Controls.Add(this.chartView.HeaderPanel);
             this.Name = ctlChartsCompound.DecodeStringTable(null, 0, 11L, 925478219);
             this.ChartContextMenu.ResumeLayout(false);
-            this.chartView.infoPanel.ResumeLayout(false);
-            this.chartView.infoTable.ResumeLayout(false);
-            this.chartView.infoTable.PerformLayout();
-            ((global::System.ComponentModel.ISupportInitialize)(this.chartView.payoffChart)).EndInit();
-            this.chartView.mainPanel.ResumeLayout(false);
+            this.chartView.ChartPanel.ResumeLayout(false);
+            this.chartView.InfoLayout.ResumeLayout(false);
+            this.chartView.InfoLayout.PerformLayout();
+            ((global::System.ComponentModel.ISupportInitialize)(this.chartView.Chart)).EndInit();
+            this.chartView.HeaderPanel.ResumeLayout(false);
             this.ResumeLayout(false);
 
         }

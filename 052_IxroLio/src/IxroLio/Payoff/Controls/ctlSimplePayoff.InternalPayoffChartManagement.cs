@@ -525,28 +525,28 @@ namespace IxroLio.Payoff.Controls
 					// Only as many trigger lines as are available are set; extra levels are
 					// ignored. Lines past the count of levels keep their previous offsets, and
 					// null level lists set no lines.
-					int minCount = Math.Min (chartView.UpperTriggerLines.Length, oneS is IList <double> ? oneS.Count : 0);
+					int minCount = Math.Min (chartView.UpperStripLines.Length, oneS is IList <double> ? oneS.Count : 0);
 
 					for (int i = 0; i < minCount; i++)
 					{
-						chartView.UpperTriggerLines [i].IntervalOffset = oneS [i];
+						chartView.UpperStripLines [i].IntervalOffset = oneS [i];
 					}
 
-					minCount = Math.Min (chartView.LowerTriggerLines.Length, twoS != null ? twoS.Count : 0);
+					minCount = Math.Min (chartView.LowerStripLines.Length, twoS != null ? twoS.Count : 0);
 
 					for (int i = 0; i < minCount; i++)
 					{
-						chartView.LowerTriggerLines [i].IntervalOffset = twoS [i];
+						chartView.LowerStripLines [i].IntervalOffset = twoS [i];
 					}
 				}
 				else
 				{
-					foreach (var x in chartView.UpperTriggerLines)
+					foreach (var x in chartView.UpperStripLines)
 					{
 						x.IntervalOffset = double.NegativeInfinity;
 					}
 
-					foreach (var x in chartView.LowerTriggerLines)
+					foreach (var x in chartView.LowerStripLines)
 					{
 						x.IntervalOffset = double.NegativeInfinity;
 					}

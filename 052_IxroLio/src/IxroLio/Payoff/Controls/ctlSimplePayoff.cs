@@ -39,7 +39,7 @@ namespace IxroLio.Payoff.Controls
 		{
 			chartView = new PayoffSettingsControl.ChartState();
 			sharedState = new ThreadSafeObject<PayoffState2>(null);
-			chartView.LastMouseEvent = new ThreadSafeObject<Tuple<MouseEventArgs, double, double>>(null);
+			chartView.PendingMouseMove = new ThreadSafeObject<Tuple<MouseEventArgs, double, double>>(null);
 			isRedrawing = new ThreadSafeBool(false);
 			syncRoot = new object();
 			anchorX = double.NaN;
@@ -69,22 +69,22 @@ namespace IxroLio.Payoff.Controls
 			// Series are taken by position, so their order in the chart must match these indices.
 			// Reordering them swaps roles silently.
 			SeriesCollection series = chartView.Chart.Series;
-			chartView.TodayPayOff = series[0];
-			chartView.ExpiryPayOff = series[1];
-			chartView.MaxLossOff = series[2];
-			chartView.MaxProfit = series[3];
-			chartView.ProbabilitySeries = series[4];
+			chartView.Series1 = series[0];
+			chartView.Series2 = series[1];
+			chartView.Series3 = series[2];
+			chartView.Series4 = series[3];
+			chartView.Series5 = series[4];
 			payoffSeries = series[5];
 			breakEvenSeries = series[6];
 			CurrentPriceSeries = series[7];
-			chartView.MarkerSeries = series[8];
+			chartView.Series6 = series[8];
 			currentSeries = series[9];
-			chartView.UpperSeries = series[10];
-			chartView.LowerSeries = series[11];
+			chartView.Series7 = series[10];
+			chartView.Series8 = series[11];
 
 			ChartArea chartArea = chartView.Chart.ChartAreas[0];
 			PriceMarker = new HorizontalValueMarker(frmComparisonPayoffSettings.GetChartAxis(chartArea, '\u01A7', 435), AxisType.Primary, ctlChartsCompound.GetLookupColor('\u0200', '\u024E'), frmComparisonPayoffSettings.DecodeString(null, 1854200925, 7));
-			chartView.CursorMarker = new HorizontalValueMarker(frmComparisonPayoffSettings.GetChartAxis(chartArea, '6', 34), AxisType.Primary, ctlChartsCompound.GetLookupColor('\u01BE', '\u01F0'), frmComparisonPayoffSettings.DecodeString(null, 1854200914, 8));
+			chartView.ValueMarker = new HorizontalValueMarker(frmComparisonPayoffSettings.GetChartAxis(chartArea, '6', 34), AxisType.Primary, ctlChartsCompound.GetLookupColor('\u01BE', '\u01F0'), frmComparisonPayoffSettings.DecodeString(null, 1854200914, 8));
 
 			// Strip lines are also bound by position, and the eleven indices must match the order
 			// they were added in.
@@ -116,8 +116,8 @@ namespace IxroLio.Payoff.Controls
 
 			// Eight pairs of extra lines, each hidden by the same negative-infinity offset. Index
 			// 0 uses the base colour, 1 to 3 use green shades and 4 to 7 use red shades.
-			chartView.SL1_StripLine = new StripLine[8];
-			chartView.SL2_StripLine = new StripLine[8];
+			chartView.UpperStripLines = new StripLine[8];
+			chartView.LowerStripLines = new StripLine[8];
 			Color c1;
 			for (int i = 0; i < 8; i++)
 			{
@@ -152,28 +152,28 @@ namespace IxroLio.Payoff.Controls
 					Text = string.Empty
 				};
 
-				chartView.SL1_StripLine[i] = s1;
-				chartView.SL2_StripLine[i] = s2;
+				chartView.UpperStripLines[i] = s1;
+				chartView.LowerStripLines[i] = s2;
 
 				chartView.Chart.ChartAreas[0].AxisX.StripLines.Add(s1);
 				chartView.Chart.ChartAreas[0].AxisX.StripLines.Add(s2);
 			}
-			chartView.CH = new CrossHairHelper();
-			chartView.lblProfitLoss.Text = chartView.lblPrice.Text = footerLabel.Text = dateLabel.Text = string.Empty;
+			chartView.CrossHair = new CrossHairHelper();
+			chartView.SecondInfoLabel.Text = chartView.ThirdInfoLabel.Text = footerLabel.Text = dateLabel.Text = string.Empty;
 			// In the designer, no wait handles, worker or timer are created, so the design surface
 			// starts no background work.
 			if (LicenseManager.UsageMode != LicenseUsageMode.Designtime)
 			{
-				chartView.ExpiryPayOff.Points.Clear();
-				chartView.PayOffResetEvent = new AutoResetEvent(false);
-				chartView.ResetExternalTriggerEvent = new AutoResetEvent(false);
+				chartView.Series2.Points.Clear();
+				chartView.RedrawSignal = new AutoResetEvent(false);
+				chartView.UpdateSignal = new AutoResetEvent(false);
 
 				// Must exist before the worker starts, since the worker waits on it.
 				calcSignal = new AutoResetEvent(false);
 				StartWorkerThread();
 				// Fires every second, starting one second after construction, on a thread-pool
 				// thread, not the UI thread.
-				chartView.tmrChangedPrice = new System.Threading.Timer(ProcessTimerEvents, null, 1000, 1000);
+				chartView.RefreshTimer = new System.Threading.Timer(ProcessTimerEvents, null, 1000, 1000);
 			}
 		}
 

@@ -213,14 +213,14 @@ namespace IxroLio.Payoff.Controls
                 // is collapsed and the value is dropped.
                 if (strategy == null || strategy.PayoffTemplate == null)
                 {
-                    this.chartView.InfoBar.Height = 0;
+                    this.chartView.ChartPanel.Height = 0;
                     return;
                 }
 
                 strategy.PayoffTemplate.ShowInfoBar = value;
 
                 // The info bar is 26 pixels tall when shown and 0 when hidden.
-                this.chartView.InfoBar.Height = value ? 26 : 0;
+                this.chartView.ChartPanel.Height = value ? 26 : 0;
             }
         }
 

@@ -26,7 +26,7 @@ public partial class ctlXHistoryRiskReward : AbstractPartControl
 			return;
 		}
 		Color backSecondaryColor;
-		if (e == OptionSeries.Call)
+		if (e == OptionSeries.CALL)
 		{
 			backSecondaryColor = ColorSettingsPanel.GetTemplateColor(strategy.PayoffChartTemplate, 628, 637);
 		}
@@ -35,7 +35,7 @@ public partial class ctlXHistoryRiskReward : AbstractPartControl
 			backSecondaryColor = ctlSimplePayoff.GetPayoffChartColor(strategy.PayoffChartTemplate, 'Ϩ', 'ϵ');
 		}
 		Color seriesColor;
-		if (e == OptionSeries.Call)
+		if (e == OptionSeries.CALL)
 		{
 			seriesColor = ColorSettingsPanel.GetTemplateColor(strategy.PayoffChartTemplate, 20, 31);
 		}
@@ -62,7 +62,7 @@ public partial class ctlXHistoryRiskReward : AbstractPartControl
 		chart.Series.Add(series);
 		// Call lines go into AreaSeries and put lines into PointSeries, so each legend label
 		// toggles only its own kind.
-		if (e == OptionSeries.Call)
+		if (e == OptionSeries.CALL)
 		{
 			seriesState.AreaSeries.Add(series);
 		}

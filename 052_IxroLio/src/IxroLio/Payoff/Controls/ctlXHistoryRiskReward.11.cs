@@ -155,9 +155,9 @@ namespace IxroLio.Payoff.Controls
                     // skipped, so all three series share the same set of strikes.
                     if (!(Math.Abs(kvpData.Value.CallGamma) < double.Epsilon) || !(Math.Abs(kvpData.Value.PutGamma) < double.Epsilon))
                     {
-                        AddPayoffSeries(OptionSeries.Call, kvpData.Key, kvpData.Value.CallGamma);
-                        AddPayoffSeries(OptionSeries.Put, kvpData.Key, -kvpData.Value.PutGamma);
-                        AddPayoffSeries(OptionSeries.None, kvpData.Key, kvpData.Value.NetGamma);
+                        AddPayoffSeries(OptionSeries.CALL, kvpData.Key, kvpData.Value.CallGamma);
+                        AddPayoffSeries(OptionSeries.PUT, kvpData.Key, -kvpData.Value.PutGamma);
+                        AddPayoffSeries(OptionSeries.NONE, kvpData.Key, kvpData.Value.NetGamma);
                     }
                 }
 

@@ -36,12 +36,12 @@ namespace IxroLio.Payoff.Controls
 			}
 			else
 			{
-				if (optionSeries == OptionSeries.Call)
+				if (optionSeries == OptionSeries.CALL)
 					backColor = ColorSettingsPanel.GetTemplateColor(template, 866, 878);
 				else
 					backColor = ctlPortfolioHistoryDataColors.GetTemplateColor(template, 465, 'Ǝ');
 
-				if (optionSeries == OptionSeries.Call)
+				if (optionSeries == OptionSeries.CALL)
 					color = ctlSimplePayoff.GetPayoffChartColor(template, 'ƞ', 'ƾ');
 				else
 					color = ColorSettingsPanel.GetTemplateColor(template, 278, 283);
@@ -69,7 +69,7 @@ namespace IxroLio.Payoff.Controls
 
 			// Calls go to ClearedSeries, nets to LineSeries and puts to ActiveSeries, and each
 			// toggle method below works on one of these lists.
-			if (optionSeries == OptionSeries.Call)
+			if (optionSeries == OptionSeries.CALL)
 			{
 				seriesState.ClearedSeries.Add(series);
 			}
@@ -77,7 +77,7 @@ namespace IxroLio.Payoff.Controls
 			{
 				seriesState.LineSeries.Add(series);
 			}
-			else if (optionSeries == OptionSeries.Put)
+			else if (optionSeries == OptionSeries.PUT)
 			{
 				seriesState.ActiveSeries.Add(series);
 			}
@@ -179,12 +179,12 @@ namespace IxroLio.Payoff.Controls
 					if (Math.Sign(point.XValue) == 0)
 						continue;
 
-					if (optionSeries == OptionSeries.Call || optionSeries == OptionSeries.Net)
+					if (optionSeries == OptionSeries.CALL || optionSeries == OptionSeries.Net)
 					{
 						value = point.XValue;
 						break;
 					}
-					if (optionSeries == OptionSeries.Put)
+					if (optionSeries == OptionSeries.PUT)
 					{
 						// Put amounts are shown without sign.
 						value = Math.Abs(point.XValue);

@@ -70,8 +70,8 @@ namespace IxroLio.Payoff.Controls
                 if (seriesState.ClearedSeries.Contains(series) || seriesState.LineSeries.Contains(series) || seriesState.ActiveSeries.Contains(series))
                 {
                     double gexValue = series.Points[hitTestResult.PointIndex].YValues[0];
-                    UpdateLabelText(chartContext.SecondCaption, seriesState.ClearedSeries, gexValue, OptionSeries.Call);
-                    UpdateLabelText(chartContext.ThirdCaption, seriesState.LineSeries, gexValue, OptionSeries.Put);
+                    UpdateLabelText(chartContext.SecondCaption, seriesState.ClearedSeries, gexValue, OptionSeries.CALL);
+                    UpdateLabelText(chartContext.ThirdCaption, seriesState.LineSeries, gexValue, OptionSeries.PUT);
                     UpdateLabelText(captionLabelOne, seriesState.ActiveSeries, gexValue, OptionSeries.Net);
                 }
             }

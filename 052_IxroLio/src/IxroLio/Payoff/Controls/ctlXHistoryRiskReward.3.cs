@@ -35,7 +35,7 @@ namespace IxroLio.Payoff.Controls
             // zero default.
             lastValue = double.NaN;
             chartContext.SessionId = Guid.Empty;
-            periodicity = new DataFeed.PeriodicityPair(DataFeed.Periodicity.Day, 1);
+            periodicity = new DataFeed.PeriodicityPair(DataFeed.Periodicity.Daily, 1);
             // Request count and step both start at 1000.
             chartContext.RequestCount = 1000;
             chartContext.Step = 1000;
@@ -175,16 +175,16 @@ namespace IxroLio.Payoff.Controls
 
             // Each time-frame menu item carries its periodicity in its tag; the matching click
             // handler reads it back, so a new item needs a tag too.
-            Resources.ctlSimplePayoff.SetToolStripItemTag(chartContext.FirstMenuItem, new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minute, 1), 508, 421);
-            Resources.ctlSimplePayoff.SetToolStripItemTag(menuItemCopy, new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minute, 5), 302, 375);
-            Resources.ctlSimplePayoff.SetToolStripItemTag(chartContext.SeventhMenuItem, new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minute, 10), 374, 303);
-            Resources.ctlSimplePayoff.SetToolStripItemTag(menuItemExport, new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minute, 15), 666, 707);
-            Resources.ctlSimplePayoff.SetToolStripItemTag(contextMenuItem, new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minute, 30), 979, 906);
-            Resources.ctlSimplePayoff.SetToolStripItemTag(hideMenuItem, new DataFeed.PeriodicityPair(DataFeed.Periodicity.Hour, 1), 646, 735);
-            Resources.ctlSimplePayoff.SetToolStripItemTag(chartContext.SecondMenuItem, new DataFeed.PeriodicityPair(DataFeed.Periodicity.Hour, 2), 959, 998);
-            Resources.ctlSimplePayoff.SetToolStripItemTag(chartContext.ThirdMenuItem, new DataFeed.PeriodicityPair(DataFeed.Periodicity.Hour, 4), 763, 674);
-            Resources.ctlSimplePayoff.SetToolStripItemTag(chartContext.FourthMenuItem, new DataFeed.PeriodicityPair(DataFeed.Periodicity.Day, 1), 164, 253);
-            Resources.ctlSimplePayoff.SetToolStripItemTag(chartContext.FifthMenuItem, new DataFeed.PeriodicityPair(DataFeed.Periodicity.Week, 1), 459, 402);
+            Resources.ctlSimplePayoff.SetToolStripItemTag(chartContext.FirstMenuItem, new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minutely, 1), 508, 421);
+            Resources.ctlSimplePayoff.SetToolStripItemTag(menuItemCopy, new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minutely, 5), 302, 375);
+            Resources.ctlSimplePayoff.SetToolStripItemTag(chartContext.SeventhMenuItem, new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minutely, 10), 374, 303);
+            Resources.ctlSimplePayoff.SetToolStripItemTag(menuItemExport, new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minutely, 15), 666, 707);
+            Resources.ctlSimplePayoff.SetToolStripItemTag(contextMenuItem, new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minutely, 30), 979, 906);
+            Resources.ctlSimplePayoff.SetToolStripItemTag(hideMenuItem, new DataFeed.PeriodicityPair(DataFeed.Periodicity.Hourly, 1), 646, 735);
+            Resources.ctlSimplePayoff.SetToolStripItemTag(chartContext.SecondMenuItem, new DataFeed.PeriodicityPair(DataFeed.Periodicity.Hourly, 2), 959, 998);
+            Resources.ctlSimplePayoff.SetToolStripItemTag(chartContext.ThirdMenuItem, new DataFeed.PeriodicityPair(DataFeed.Periodicity.Hourly, 4), 763, 674);
+            Resources.ctlSimplePayoff.SetToolStripItemTag(chartContext.FourthMenuItem, new DataFeed.PeriodicityPair(DataFeed.Periodicity.Daily, 1), 164, 253);
+            Resources.ctlSimplePayoff.SetToolStripItemTag(chartContext.FifthMenuItem, new DataFeed.PeriodicityPair(DataFeed.Periodicity.Weekly, 1), 459, 402);
 
             // Overlay items carry a VerticalOverlay value; "none" clears the overlays and each
             // other item toggles its own.
@@ -223,20 +223,20 @@ namespace IxroLio.Payoff.Controls
             // starting daily periodicity reaches this point from the constructor.
             switch (periodicity.Periodicity)
             {
-                case DataFeed.Periodicity.Tick:
-                case DataFeed.Periodicity.Minute:
-                case DataFeed.Periodicity.Hour:
+                case DataFeed.Periodicity.Ticks:
+                case DataFeed.Periodicity.Minutely:
+                case DataFeed.Periodicity.Hourly:
                     {
                         seriesState.chartArea.AxisX.LabelStyle.Format = frmComparisonPayoffSettings.DecodeString(null, 1854201364, 1);
                     }
                     break;
-                case DataFeed.Periodicity.Day:
-                case DataFeed.Periodicity.Week:
+                case DataFeed.Periodicity.Daily:
+                case DataFeed.Periodicity.Weekly:
                     {
                         seriesState.chartArea.AxisX.LabelStyle.Format = ctlChartsCompound.DecodeStringTable(null, 6, 13L, 925478704);
                     }
                     break;
-                case DataFeed.Periodicity.Month:
+                case DataFeed.Periodicity.Monthly:
                     {
                         seriesState.chartArea.AxisX.LabelStyle.Format = frmComparisonPayoffSettings.DecodeString(null, 1854201354, 2);
                     }

@@ -16,123 +16,123 @@ namespace IxroLio.Payoff.Forms {
         private void InitializeLayout() 
         {
             global::System.ComponentModel.ComponentResourceManager resources = new global::System.ComponentModel.ComponentResourceManager(typeof(ctlPortfolioHistoryDataColors));
-            this.riskRewardPanel.LayoutPanel = new beeUI.beeTableLayoutPanel();
+            this.riskRewardPanel.MainLayout = new beeUI.beeTableLayoutPanel();
             this.captionLabel = new System.Windows.Forms.Label();
             this.colorsLabelTwo = new System.Windows.Forms.Label();
             this.noteLabel = new System.Windows.Forms.Label();
             this.hintLabel = new System.Windows.Forms.Label();
-            this.riskRewardPanel.SixthLabel = new System.Windows.Forms.Label();
+            this.riskRewardPanel.DateLabel = new System.Windows.Forms.Label();
             this.colorsLabelThree = new System.Windows.Forms.Label();
-            this.riskRewardPanel.TenthLabel = new System.Windows.Forms.Label();
-            this.riskRewardPanel.EleventhLabel = new System.Windows.Forms.Label();
-            this.riskRewardPanel.TwelfthLabel = new System.Windows.Forms.Label();
+            this.riskRewardPanel.MaxLossLabel = new System.Windows.Forms.Label();
+            this.riskRewardPanel.BreakevenLabel = new System.Windows.Forms.Label();
+            this.riskRewardPanel.ProfitLabel = new System.Windows.Forms.Label();
             this.detailLabel = new System.Windows.Forms.Label();
-            this.riskRewardPanel.FourteenthLabel = new System.Windows.Forms.Label();
-            this.riskRewardPanel.FifteenthLabel = new System.Windows.Forms.Label();
-            this.riskRewardPanel.SixteenthLabel = new System.Windows.Forms.Label();
+            this.riskRewardPanel.LossLabel = new System.Windows.Forms.Label();
+            this.riskRewardPanel.RiskLabel = new System.Windows.Forms.Label();
+            this.riskRewardPanel.RewardLabel = new System.Windows.Forms.Label();
             this.legendLabel = new System.Windows.Forms.Label();
-            this.riskRewardPanel.EighteenthLabel = new System.Windows.Forms.Label();
-            this.riskRewardPanel.FifthLabel = new System.Windows.Forms.Label();
+            this.riskRewardPanel.NoteLabel = new System.Windows.Forms.Label();
+            this.riskRewardPanel.HeaderLabel = new System.Windows.Forms.Label();
             this.footnoteLabel = new System.Windows.Forms.Label();
-            this.riskRewardPanel.EighthLabel = new System.Windows.Forms.Label();
+            this.riskRewardPanel.MaxProfitLabel = new System.Windows.Forms.Label();
             this.chartColorPicker = new DevComponents.DotNetBar.ColorPickerButton();
             this.gridColorPicker = new DevComponents.DotNetBar.ColorPickerButton();
             this.lineColorPicker = new DevComponents.DotNetBar.ColorPickerButton();
             this.fillColorPicker = new DevComponents.DotNetBar.ColorPickerButton();
             this.borderColorPicker = new DevComponents.DotNetBar.ColorPickerButton();
-            this.riskRewardPanel.SixthColorPicker = new DevComponents.DotNetBar.ColorPickerButton();
-            this.riskRewardPanel.SeventhColorPicker = new DevComponents.DotNetBar.ColorPickerButton();
+            this.riskRewardPanel.ProfitColorButton = new DevComponents.DotNetBar.ColorPickerButton();
+            this.riskRewardPanel.LossColorButton = new DevComponents.DotNetBar.ColorPickerButton();
             this.accentColorPicker = new DevComponents.DotNetBar.ColorPickerButton();
             this.atNowColorPicker = new DevComponents.DotNetBar.ColorPickerButton();
-            this.riskRewardPanel.TenthColorPicker = new DevComponents.DotNetBar.ColorPickerButton();
+            this.riskRewardPanel.BreakevenColorButton = new DevComponents.DotNetBar.ColorPickerButton();
             this.realizedColorPicker = new DevComponents.DotNetBar.ColorPickerButton();
-            this.riskRewardPanel.TwelfthColorPicker = new DevComponents.DotNetBar.ColorPickerButton();
+            this.riskRewardPanel.RiskColorButton = new DevComponents.DotNetBar.ColorPickerButton();
             this.markToMarketColorPicker = new DevComponents.DotNetBar.ColorPickerButton();
             this.deltaColorPicker = new DevComponents.DotNetBar.ColorPickerButton();
-            this.riskRewardPanel.FifteenthColorPicker = new DevComponents.DotNetBar.ColorPickerButton();
+            this.riskRewardPanel.RewardColorButton = new DevComponents.DotNetBar.ColorPickerButton();
             this.thetaColorPicker = new DevComponents.DotNetBar.ColorPickerButton();
             this.vegaColorPicker = new DevComponents.DotNetBar.ColorPickerButton();
-            this.riskRewardPanel.EighteenthColorPicker = new DevComponents.DotNetBar.ColorPickerButton();
-            this.riskRewardPanel.LayoutPanel.SuspendLayout();
+            this.riskRewardPanel.BackgroundColorButton = new DevComponents.DotNetBar.ColorPickerButton();
+            this.riskRewardPanel.MainLayout.SuspendLayout();
             this.SuspendLayout();
             // 
             // LayoutPanel
             // 
-            this.riskRewardPanel.LayoutPanel.BackColor = global::Support.ColorSettingsControl.ResolveSeriesColor(751, 719);
-            this.riskRewardPanel.LayoutPanel.ColumnCount = 6;
-            this.riskRewardPanel.LayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 8F));
-            this.riskRewardPanel.LayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 50F));
-            this.riskRewardPanel.LayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
-            this.riskRewardPanel.LayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 50F));
-            this.riskRewardPanel.LayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
-            this.riskRewardPanel.LayoutPanel.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 8F));
-            this.riskRewardPanel.LayoutPanel.Controls.Add(this.captionLabel, 1, 1);
-            this.riskRewardPanel.LayoutPanel.Controls.Add(this.colorsLabelTwo, 1, 2);
-            this.riskRewardPanel.LayoutPanel.Controls.Add(this.noteLabel, 1, 3);
-            this.riskRewardPanel.LayoutPanel.Controls.Add(this.hintLabel, 1, 4);
-            this.riskRewardPanel.LayoutPanel.Controls.Add(this.riskRewardPanel.SixthLabel, 1, 6);
-            this.riskRewardPanel.LayoutPanel.Controls.Add(this.colorsLabelThree, 1, 9);
-            this.riskRewardPanel.LayoutPanel.Controls.Add(this.riskRewardPanel.TenthLabel, 1, 10);
-            this.riskRewardPanel.LayoutPanel.Controls.Add(this.riskRewardPanel.EleventhLabel, 1, 11);
-            this.riskRewardPanel.LayoutPanel.Controls.Add(this.riskRewardPanel.TwelfthLabel, 1, 12);
-            this.riskRewardPanel.LayoutPanel.Controls.Add(this.detailLabel, 1, 13);
-            this.riskRewardPanel.LayoutPanel.Controls.Add(this.riskRewardPanel.FourteenthLabel, 1, 14);
-            this.riskRewardPanel.LayoutPanel.Controls.Add(this.riskRewardPanel.FifteenthLabel, 1, 15);
-            this.riskRewardPanel.LayoutPanel.Controls.Add(this.riskRewardPanel.SixteenthLabel, 1, 16);
-            this.riskRewardPanel.LayoutPanel.Controls.Add(this.legendLabel, 1, 17);
-            this.riskRewardPanel.LayoutPanel.Controls.Add(this.riskRewardPanel.EighteenthLabel, 1, 18);
-            this.riskRewardPanel.LayoutPanel.Controls.Add(this.riskRewardPanel.FifthLabel, 1, 5);
-            this.riskRewardPanel.LayoutPanel.Controls.Add(this.footnoteLabel, 1, 7);
-            this.riskRewardPanel.LayoutPanel.Controls.Add(this.riskRewardPanel.EighthLabel, 1, 8);
-            this.riskRewardPanel.LayoutPanel.Controls.Add(this.chartColorPicker, 3, 1);
-            this.riskRewardPanel.LayoutPanel.Controls.Add(this.gridColorPicker, 3, 2);
-            this.riskRewardPanel.LayoutPanel.Controls.Add(this.lineColorPicker, 3, 3);
-            this.riskRewardPanel.LayoutPanel.Controls.Add(this.fillColorPicker, 3, 4);
-            this.riskRewardPanel.LayoutPanel.Controls.Add(this.borderColorPicker, 3, 5);
-            this.riskRewardPanel.LayoutPanel.Controls.Add(this.riskRewardPanel.SixthColorPicker, 3, 6);
-            this.riskRewardPanel.LayoutPanel.Controls.Add(this.riskRewardPanel.SeventhColorPicker, 3, 7);
-            this.riskRewardPanel.LayoutPanel.Controls.Add(this.accentColorPicker, 3, 8);
-            this.riskRewardPanel.LayoutPanel.Controls.Add(this.atNowColorPicker, 3, 9);
-            this.riskRewardPanel.LayoutPanel.Controls.Add(this.riskRewardPanel.TenthColorPicker, 3, 10);
-            this.riskRewardPanel.LayoutPanel.Controls.Add(this.realizedColorPicker, 3, 11);
-            this.riskRewardPanel.LayoutPanel.Controls.Add(this.riskRewardPanel.TwelfthColorPicker, 3, 12);
-            this.riskRewardPanel.LayoutPanel.Controls.Add(this.markToMarketColorPicker, 3, 13);
-            this.riskRewardPanel.LayoutPanel.Controls.Add(this.deltaColorPicker, 3, 14);
-            this.riskRewardPanel.LayoutPanel.Controls.Add(this.riskRewardPanel.FifteenthColorPicker, 3, 15);
-            this.riskRewardPanel.LayoutPanel.Controls.Add(this.thetaColorPicker, 3, 16);
-            this.riskRewardPanel.LayoutPanel.Controls.Add(this.vegaColorPicker, 3, 17);
-            this.riskRewardPanel.LayoutPanel.Controls.Add(this.riskRewardPanel.EighteenthColorPicker, 3, 18);
-            this.riskRewardPanel.LayoutPanel.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.riskRewardPanel.LayoutPanel.Location = new System.Drawing.Point(0, 0);
-            this.riskRewardPanel.LayoutPanel.Name = ctlChartsCompound.DecodeStringTable(null, 8, 6L, 925477685);
-            this.riskRewardPanel.LayoutPanel.RowCount = 20;
-            this.riskRewardPanel.LayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 8F));
-            this.riskRewardPanel.LayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
-            this.riskRewardPanel.LayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
-            this.riskRewardPanel.LayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
-            this.riskRewardPanel.LayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
-            this.riskRewardPanel.LayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
-            this.riskRewardPanel.LayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
-            this.riskRewardPanel.LayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
-            this.riskRewardPanel.LayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
-            this.riskRewardPanel.LayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
-            this.riskRewardPanel.LayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
-            this.riskRewardPanel.LayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
-            this.riskRewardPanel.LayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
-            this.riskRewardPanel.LayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
-            this.riskRewardPanel.LayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
-            this.riskRewardPanel.LayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
-            this.riskRewardPanel.LayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
-            this.riskRewardPanel.LayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
-            this.riskRewardPanel.LayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
-            this.riskRewardPanel.LayoutPanel.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.riskRewardPanel.LayoutPanel.Size = new System.Drawing.Size(318, 486);
-            this.riskRewardPanel.LayoutPanel.TabIndex = 0;
+            this.riskRewardPanel.MainLayout.BackColor = global::Support.ColorSettingsControl.ResolveSeriesColor(751, 719);
+            this.riskRewardPanel.MainLayout.ColumnCount = 6;
+            this.riskRewardPanel.MainLayout.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 8F));
+            this.riskRewardPanel.MainLayout.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 50F));
+            this.riskRewardPanel.MainLayout.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+            this.riskRewardPanel.MainLayout.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 50F));
+            this.riskRewardPanel.MainLayout.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+            this.riskRewardPanel.MainLayout.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 8F));
+            this.riskRewardPanel.MainLayout.Controls.Add(this.captionLabel, 1, 1);
+            this.riskRewardPanel.MainLayout.Controls.Add(this.colorsLabelTwo, 1, 2);
+            this.riskRewardPanel.MainLayout.Controls.Add(this.noteLabel, 1, 3);
+            this.riskRewardPanel.MainLayout.Controls.Add(this.hintLabel, 1, 4);
+            this.riskRewardPanel.MainLayout.Controls.Add(this.riskRewardPanel.DateLabel, 1, 6);
+            this.riskRewardPanel.MainLayout.Controls.Add(this.colorsLabelThree, 1, 9);
+            this.riskRewardPanel.MainLayout.Controls.Add(this.riskRewardPanel.MaxLossLabel, 1, 10);
+            this.riskRewardPanel.MainLayout.Controls.Add(this.riskRewardPanel.BreakevenLabel, 1, 11);
+            this.riskRewardPanel.MainLayout.Controls.Add(this.riskRewardPanel.ProfitLabel, 1, 12);
+            this.riskRewardPanel.MainLayout.Controls.Add(this.detailLabel, 1, 13);
+            this.riskRewardPanel.MainLayout.Controls.Add(this.riskRewardPanel.LossLabel, 1, 14);
+            this.riskRewardPanel.MainLayout.Controls.Add(this.riskRewardPanel.RiskLabel, 1, 15);
+            this.riskRewardPanel.MainLayout.Controls.Add(this.riskRewardPanel.RewardLabel, 1, 16);
+            this.riskRewardPanel.MainLayout.Controls.Add(this.legendLabel, 1, 17);
+            this.riskRewardPanel.MainLayout.Controls.Add(this.riskRewardPanel.NoteLabel, 1, 18);
+            this.riskRewardPanel.MainLayout.Controls.Add(this.riskRewardPanel.HeaderLabel, 1, 5);
+            this.riskRewardPanel.MainLayout.Controls.Add(this.footnoteLabel, 1, 7);
+            this.riskRewardPanel.MainLayout.Controls.Add(this.riskRewardPanel.MaxProfitLabel, 1, 8);
+            this.riskRewardPanel.MainLayout.Controls.Add(this.chartColorPicker, 3, 1);
+            this.riskRewardPanel.MainLayout.Controls.Add(this.gridColorPicker, 3, 2);
+            this.riskRewardPanel.MainLayout.Controls.Add(this.lineColorPicker, 3, 3);
+            this.riskRewardPanel.MainLayout.Controls.Add(this.fillColorPicker, 3, 4);
+            this.riskRewardPanel.MainLayout.Controls.Add(this.borderColorPicker, 3, 5);
+            this.riskRewardPanel.MainLayout.Controls.Add(this.riskRewardPanel.ProfitColorButton, 3, 6);
+            this.riskRewardPanel.MainLayout.Controls.Add(this.riskRewardPanel.LossColorButton, 3, 7);
+            this.riskRewardPanel.MainLayout.Controls.Add(this.accentColorPicker, 3, 8);
+            this.riskRewardPanel.MainLayout.Controls.Add(this.atNowColorPicker, 3, 9);
+            this.riskRewardPanel.MainLayout.Controls.Add(this.riskRewardPanel.BreakevenColorButton, 3, 10);
+            this.riskRewardPanel.MainLayout.Controls.Add(this.realizedColorPicker, 3, 11);
+            this.riskRewardPanel.MainLayout.Controls.Add(this.riskRewardPanel.RiskColorButton, 3, 12);
+            this.riskRewardPanel.MainLayout.Controls.Add(this.markToMarketColorPicker, 3, 13);
+            this.riskRewardPanel.MainLayout.Controls.Add(this.deltaColorPicker, 3, 14);
+            this.riskRewardPanel.MainLayout.Controls.Add(this.riskRewardPanel.RewardColorButton, 3, 15);
+            this.riskRewardPanel.MainLayout.Controls.Add(this.thetaColorPicker, 3, 16);
+            this.riskRewardPanel.MainLayout.Controls.Add(this.vegaColorPicker, 3, 17);
+            this.riskRewardPanel.MainLayout.Controls.Add(this.riskRewardPanel.BackgroundColorButton, 3, 18);
+            this.riskRewardPanel.MainLayout.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.riskRewardPanel.MainLayout.Location = new System.Drawing.Point(0, 0);
+            this.riskRewardPanel.MainLayout.Name = ctlChartsCompound.DecodeStringTable(null, 8, 6L, 925477685);
+            this.riskRewardPanel.MainLayout.RowCount = 20;
+            this.riskRewardPanel.MainLayout.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 8F));
+            this.riskRewardPanel.MainLayout.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
+            this.riskRewardPanel.MainLayout.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
+            this.riskRewardPanel.MainLayout.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
+            this.riskRewardPanel.MainLayout.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
+            this.riskRewardPanel.MainLayout.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
+            this.riskRewardPanel.MainLayout.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
+            this.riskRewardPanel.MainLayout.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
+            this.riskRewardPanel.MainLayout.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
+            this.riskRewardPanel.MainLayout.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
+            this.riskRewardPanel.MainLayout.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
+            this.riskRewardPanel.MainLayout.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
+            this.riskRewardPanel.MainLayout.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
+            this.riskRewardPanel.MainLayout.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
+            this.riskRewardPanel.MainLayout.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
+            this.riskRewardPanel.MainLayout.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
+            this.riskRewardPanel.MainLayout.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
+            this.riskRewardPanel.MainLayout.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
+            this.riskRewardPanel.MainLayout.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
+            this.riskRewardPanel.MainLayout.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
+            this.riskRewardPanel.MainLayout.Size = new System.Drawing.Size(318, 486);
+            this.riskRewardPanel.MainLayout.TabIndex = 0;
             // 
             // captionLabel
             // 
             this.captionLabel.AutoSize = true;
-            this.riskRewardPanel.LayoutPanel.SetColumnSpan(this.captionLabel, 2);
+            this.riskRewardPanel.MainLayout.SetColumnSpan(this.captionLabel, 2);
             this.captionLabel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.captionLabel.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.captionLabel.Location = new System.Drawing.Point(11, 8);
@@ -145,7 +145,7 @@ namespace IxroLio.Payoff.Forms {
             // colorsLabelTwo
             // 
             this.colorsLabelTwo.AutoSize = true;
-            this.riskRewardPanel.LayoutPanel.SetColumnSpan(this.colorsLabelTwo, 2);
+            this.riskRewardPanel.MainLayout.SetColumnSpan(this.colorsLabelTwo, 2);
             this.colorsLabelTwo.Dock = System.Windows.Forms.DockStyle.Fill;
             this.colorsLabelTwo.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.colorsLabelTwo.Location = new System.Drawing.Point(11, 34);
@@ -158,7 +158,7 @@ namespace IxroLio.Payoff.Forms {
             // noteLabel
             // 
             this.noteLabel.AutoSize = true;
-            this.riskRewardPanel.LayoutPanel.SetColumnSpan(this.noteLabel, 2);
+            this.riskRewardPanel.MainLayout.SetColumnSpan(this.noteLabel, 2);
             this.noteLabel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.noteLabel.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.noteLabel.Location = new System.Drawing.Point(11, 60);
@@ -171,7 +171,7 @@ namespace IxroLio.Payoff.Forms {
             // hintLabel
             // 
             this.hintLabel.AutoSize = true;
-            this.riskRewardPanel.LayoutPanel.SetColumnSpan(this.hintLabel, 2);
+            this.riskRewardPanel.MainLayout.SetColumnSpan(this.hintLabel, 2);
             this.hintLabel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.hintLabel.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.hintLabel.Location = new System.Drawing.Point(11, 86);
@@ -183,21 +183,21 @@ namespace IxroLio.Payoff.Forms {
             // 
             // SixthLabel
             // 
-            this.riskRewardPanel.SixthLabel.AutoSize = true;
-            this.riskRewardPanel.LayoutPanel.SetColumnSpan(this.riskRewardPanel.SixthLabel, 2);
-            this.riskRewardPanel.SixthLabel.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.riskRewardPanel.SixthLabel.ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.riskRewardPanel.SixthLabel.Location = new System.Drawing.Point(11, 138);
-            this.riskRewardPanel.SixthLabel.Name = ctlXHistoryRiskReward.DecodeString(11, 2, 1851093180);
-            this.riskRewardPanel.SixthLabel.Size = new System.Drawing.Size(145, 26);
-            this.riskRewardPanel.SixthLabel.TabIndex = 4;
-            this.riskRewardPanel.SixthLabel.Text = ctlChartsCompound.DecodeStringTable(null, 8, 2L, 925476392);
-            this.riskRewardPanel.SixthLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.riskRewardPanel.DateLabel.AutoSize = true;
+            this.riskRewardPanel.MainLayout.SetColumnSpan(this.riskRewardPanel.DateLabel, 2);
+            this.riskRewardPanel.DateLabel.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.riskRewardPanel.DateLabel.ImeMode = System.Windows.Forms.ImeMode.NoControl;
+            this.riskRewardPanel.DateLabel.Location = new System.Drawing.Point(11, 138);
+            this.riskRewardPanel.DateLabel.Name = ctlXHistoryRiskReward.DecodeString(11, 2, 1851093180);
+            this.riskRewardPanel.DateLabel.Size = new System.Drawing.Size(145, 26);
+            this.riskRewardPanel.DateLabel.TabIndex = 4;
+            this.riskRewardPanel.DateLabel.Text = ctlChartsCompound.DecodeStringTable(null, 8, 2L, 925476392);
+            this.riskRewardPanel.DateLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // colorsLabelThree
             // 
             this.colorsLabelThree.AutoSize = true;
-            this.riskRewardPanel.LayoutPanel.SetColumnSpan(this.colorsLabelThree, 2);
+            this.riskRewardPanel.MainLayout.SetColumnSpan(this.colorsLabelThree, 2);
             this.colorsLabelThree.Dock = System.Windows.Forms.DockStyle.Fill;
             this.colorsLabelThree.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.colorsLabelThree.Location = new System.Drawing.Point(11, 216);
@@ -209,47 +209,47 @@ namespace IxroLio.Payoff.Forms {
             // 
             // TenthLabel
             // 
-            this.riskRewardPanel.TenthLabel.AutoSize = true;
-            this.riskRewardPanel.LayoutPanel.SetColumnSpan(this.riskRewardPanel.TenthLabel, 2);
-            this.riskRewardPanel.TenthLabel.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.riskRewardPanel.TenthLabel.ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.riskRewardPanel.TenthLabel.Location = new System.Drawing.Point(11, 242);
-            this.riskRewardPanel.TenthLabel.Name = frmComparisonPayoffSettings.DecodeString(null, 1854200702, 8);
-            this.riskRewardPanel.TenthLabel.Size = new System.Drawing.Size(145, 26);
-            this.riskRewardPanel.TenthLabel.TabIndex = 6;
-            this.riskRewardPanel.TenthLabel.Text = ctlXHistoryRiskReward.DecodeString(7, 7, 1851094778);
-            this.riskRewardPanel.TenthLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.riskRewardPanel.MaxLossLabel.AutoSize = true;
+            this.riskRewardPanel.MainLayout.SetColumnSpan(this.riskRewardPanel.MaxLossLabel, 2);
+            this.riskRewardPanel.MaxLossLabel.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.riskRewardPanel.MaxLossLabel.ImeMode = System.Windows.Forms.ImeMode.NoControl;
+            this.riskRewardPanel.MaxLossLabel.Location = new System.Drawing.Point(11, 242);
+            this.riskRewardPanel.MaxLossLabel.Name = frmComparisonPayoffSettings.DecodeString(null, 1854200702, 8);
+            this.riskRewardPanel.MaxLossLabel.Size = new System.Drawing.Size(145, 26);
+            this.riskRewardPanel.MaxLossLabel.TabIndex = 6;
+            this.riskRewardPanel.MaxLossLabel.Text = ctlXHistoryRiskReward.DecodeString(7, 7, 1851094778);
+            this.riskRewardPanel.MaxLossLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // EleventhLabel
             // 
-            this.riskRewardPanel.EleventhLabel.AutoSize = true;
-            this.riskRewardPanel.LayoutPanel.SetColumnSpan(this.riskRewardPanel.EleventhLabel, 2);
-            this.riskRewardPanel.EleventhLabel.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.riskRewardPanel.EleventhLabel.ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.riskRewardPanel.EleventhLabel.Location = new System.Drawing.Point(11, 268);
-            this.riskRewardPanel.EleventhLabel.Name = frmComparisonPayoffSettings.DecodeString(null, 1854200703, 1);
-            this.riskRewardPanel.EleventhLabel.Size = new System.Drawing.Size(145, 26);
-            this.riskRewardPanel.EleventhLabel.TabIndex = 7;
-            this.riskRewardPanel.EleventhLabel.Text = ctlChartsCompound.DecodeStringTable(null, 4, 8L, 925476358);
-            this.riskRewardPanel.EleventhLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.riskRewardPanel.BreakevenLabel.AutoSize = true;
+            this.riskRewardPanel.MainLayout.SetColumnSpan(this.riskRewardPanel.BreakevenLabel, 2);
+            this.riskRewardPanel.BreakevenLabel.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.riskRewardPanel.BreakevenLabel.ImeMode = System.Windows.Forms.ImeMode.NoControl;
+            this.riskRewardPanel.BreakevenLabel.Location = new System.Drawing.Point(11, 268);
+            this.riskRewardPanel.BreakevenLabel.Name = frmComparisonPayoffSettings.DecodeString(null, 1854200703, 1);
+            this.riskRewardPanel.BreakevenLabel.Size = new System.Drawing.Size(145, 26);
+            this.riskRewardPanel.BreakevenLabel.TabIndex = 7;
+            this.riskRewardPanel.BreakevenLabel.Text = ctlChartsCompound.DecodeStringTable(null, 4, 8L, 925476358);
+            this.riskRewardPanel.BreakevenLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // TwelfthLabel
             // 
-            this.riskRewardPanel.TwelfthLabel.AutoSize = true;
-            this.riskRewardPanel.LayoutPanel.SetColumnSpan(this.riskRewardPanel.TwelfthLabel, 2);
-            this.riskRewardPanel.TwelfthLabel.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.riskRewardPanel.TwelfthLabel.ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.riskRewardPanel.TwelfthLabel.Location = new System.Drawing.Point(11, 294);
-            this.riskRewardPanel.TwelfthLabel.Name = frmComparisonPayoffSettings.DecodeString(null, 1854201811, 0);
-            this.riskRewardPanel.TwelfthLabel.Size = new System.Drawing.Size(145, 26);
-            this.riskRewardPanel.TwelfthLabel.TabIndex = 8;
-            this.riskRewardPanel.TwelfthLabel.Text = ctlChartsCompound.DecodeStringTable(null, 5, 0L, 925476364);
-            this.riskRewardPanel.TwelfthLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.riskRewardPanel.ProfitLabel.AutoSize = true;
+            this.riskRewardPanel.MainLayout.SetColumnSpan(this.riskRewardPanel.ProfitLabel, 2);
+            this.riskRewardPanel.ProfitLabel.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.riskRewardPanel.ProfitLabel.ImeMode = System.Windows.Forms.ImeMode.NoControl;
+            this.riskRewardPanel.ProfitLabel.Location = new System.Drawing.Point(11, 294);
+            this.riskRewardPanel.ProfitLabel.Name = frmComparisonPayoffSettings.DecodeString(null, 1854201811, 0);
+            this.riskRewardPanel.ProfitLabel.Size = new System.Drawing.Size(145, 26);
+            this.riskRewardPanel.ProfitLabel.TabIndex = 8;
+            this.riskRewardPanel.ProfitLabel.Text = ctlChartsCompound.DecodeStringTable(null, 5, 0L, 925476364);
+            this.riskRewardPanel.ProfitLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // detailLabel
             // 
             this.detailLabel.AutoSize = true;
-            this.riskRewardPanel.LayoutPanel.SetColumnSpan(this.detailLabel, 2);
+            this.riskRewardPanel.MainLayout.SetColumnSpan(this.detailLabel, 2);
             this.detailLabel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.detailLabel.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.detailLabel.Location = new System.Drawing.Point(11, 320);
@@ -261,47 +261,47 @@ namespace IxroLio.Payoff.Forms {
             // 
             // FourteenthLabel
             // 
-            this.riskRewardPanel.FourteenthLabel.AutoSize = true;
-            this.riskRewardPanel.LayoutPanel.SetColumnSpan(this.riskRewardPanel.FourteenthLabel, 2);
-            this.riskRewardPanel.FourteenthLabel.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.riskRewardPanel.FourteenthLabel.ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.riskRewardPanel.FourteenthLabel.Location = new System.Drawing.Point(11, 346);
-            this.riskRewardPanel.FourteenthLabel.Name = ctlChartsCompound.DecodeStringTable(null, 0, 8L, 925478428);
-            this.riskRewardPanel.FourteenthLabel.Size = new System.Drawing.Size(145, 26);
-            this.riskRewardPanel.FourteenthLabel.TabIndex = 10;
-            this.riskRewardPanel.FourteenthLabel.Text = frmComparisonPayoffSettings.DecodeString(null, 1854200986, 6);
-            this.riskRewardPanel.FourteenthLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.riskRewardPanel.LossLabel.AutoSize = true;
+            this.riskRewardPanel.MainLayout.SetColumnSpan(this.riskRewardPanel.LossLabel, 2);
+            this.riskRewardPanel.LossLabel.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.riskRewardPanel.LossLabel.ImeMode = System.Windows.Forms.ImeMode.NoControl;
+            this.riskRewardPanel.LossLabel.Location = new System.Drawing.Point(11, 346);
+            this.riskRewardPanel.LossLabel.Name = ctlChartsCompound.DecodeStringTable(null, 0, 8L, 925478428);
+            this.riskRewardPanel.LossLabel.Size = new System.Drawing.Size(145, 26);
+            this.riskRewardPanel.LossLabel.TabIndex = 10;
+            this.riskRewardPanel.LossLabel.Text = frmComparisonPayoffSettings.DecodeString(null, 1854200986, 6);
+            this.riskRewardPanel.LossLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // FifteenthLabel
             // 
-            this.riskRewardPanel.FifteenthLabel.AutoSize = true;
-            this.riskRewardPanel.LayoutPanel.SetColumnSpan(this.riskRewardPanel.FifteenthLabel, 2);
-            this.riskRewardPanel.FifteenthLabel.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.riskRewardPanel.FifteenthLabel.ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.riskRewardPanel.FifteenthLabel.Location = new System.Drawing.Point(11, 372);
-            this.riskRewardPanel.FifteenthLabel.Name = frmComparisonPayoffSettings.DecodeString(null, 1854201761, 5);
-            this.riskRewardPanel.FifteenthLabel.Size = new System.Drawing.Size(145, 26);
-            this.riskRewardPanel.FifteenthLabel.TabIndex = 11;
-            this.riskRewardPanel.FifteenthLabel.Text = frmComparisonPayoffSettings.DecodeString(null, 1854200961, 5);
-            this.riskRewardPanel.FifteenthLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.riskRewardPanel.RiskLabel.AutoSize = true;
+            this.riskRewardPanel.MainLayout.SetColumnSpan(this.riskRewardPanel.RiskLabel, 2);
+            this.riskRewardPanel.RiskLabel.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.riskRewardPanel.RiskLabel.ImeMode = System.Windows.Forms.ImeMode.NoControl;
+            this.riskRewardPanel.RiskLabel.Location = new System.Drawing.Point(11, 372);
+            this.riskRewardPanel.RiskLabel.Name = frmComparisonPayoffSettings.DecodeString(null, 1854201761, 5);
+            this.riskRewardPanel.RiskLabel.Size = new System.Drawing.Size(145, 26);
+            this.riskRewardPanel.RiskLabel.TabIndex = 11;
+            this.riskRewardPanel.RiskLabel.Text = frmComparisonPayoffSettings.DecodeString(null, 1854200961, 5);
+            this.riskRewardPanel.RiskLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // SixteenthLabel
             // 
-            this.riskRewardPanel.SixteenthLabel.AutoSize = true;
-            this.riskRewardPanel.LayoutPanel.SetColumnSpan(this.riskRewardPanel.SixteenthLabel, 2);
-            this.riskRewardPanel.SixteenthLabel.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.riskRewardPanel.SixteenthLabel.ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.riskRewardPanel.SixteenthLabel.Location = new System.Drawing.Point(11, 398);
-            this.riskRewardPanel.SixteenthLabel.Name = frmComparisonPayoffSettings.DecodeString(null, 1854201766, 8);
-            this.riskRewardPanel.SixteenthLabel.Size = new System.Drawing.Size(145, 26);
-            this.riskRewardPanel.SixteenthLabel.TabIndex = 12;
-            this.riskRewardPanel.SixteenthLabel.Text = frmComparisonPayoffSettings.DecodeString(null, 1854200968, 4);
-            this.riskRewardPanel.SixteenthLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.riskRewardPanel.RewardLabel.AutoSize = true;
+            this.riskRewardPanel.MainLayout.SetColumnSpan(this.riskRewardPanel.RewardLabel, 2);
+            this.riskRewardPanel.RewardLabel.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.riskRewardPanel.RewardLabel.ImeMode = System.Windows.Forms.ImeMode.NoControl;
+            this.riskRewardPanel.RewardLabel.Location = new System.Drawing.Point(11, 398);
+            this.riskRewardPanel.RewardLabel.Name = frmComparisonPayoffSettings.DecodeString(null, 1854201766, 8);
+            this.riskRewardPanel.RewardLabel.Size = new System.Drawing.Size(145, 26);
+            this.riskRewardPanel.RewardLabel.TabIndex = 12;
+            this.riskRewardPanel.RewardLabel.Text = frmComparisonPayoffSettings.DecodeString(null, 1854200968, 4);
+            this.riskRewardPanel.RewardLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // legendLabel
             // 
             this.legendLabel.AutoSize = true;
-            this.riskRewardPanel.LayoutPanel.SetColumnSpan(this.legendLabel, 2);
+            this.riskRewardPanel.MainLayout.SetColumnSpan(this.legendLabel, 2);
             this.legendLabel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.legendLabel.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.legendLabel.Location = new System.Drawing.Point(11, 424);
@@ -313,34 +313,34 @@ namespace IxroLio.Payoff.Forms {
             // 
             // EighteenthLabel
             // 
-            this.riskRewardPanel.EighteenthLabel.AutoSize = true;
-            this.riskRewardPanel.LayoutPanel.SetColumnSpan(this.riskRewardPanel.EighteenthLabel, 2);
-            this.riskRewardPanel.EighteenthLabel.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.riskRewardPanel.EighteenthLabel.ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.riskRewardPanel.EighteenthLabel.Location = new System.Drawing.Point(11, 450);
-            this.riskRewardPanel.EighteenthLabel.Name = frmComparisonPayoffSettings.DecodeString(null, 1854201775, 6);
-            this.riskRewardPanel.EighteenthLabel.Size = new System.Drawing.Size(145, 26);
-            this.riskRewardPanel.EighteenthLabel.TabIndex = 14;
-            this.riskRewardPanel.EighteenthLabel.Text = frmComparisonPayoffSettings.DecodeString(null, 1854201019, 0);
-            this.riskRewardPanel.EighteenthLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.riskRewardPanel.NoteLabel.AutoSize = true;
+            this.riskRewardPanel.MainLayout.SetColumnSpan(this.riskRewardPanel.NoteLabel, 2);
+            this.riskRewardPanel.NoteLabel.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.riskRewardPanel.NoteLabel.ImeMode = System.Windows.Forms.ImeMode.NoControl;
+            this.riskRewardPanel.NoteLabel.Location = new System.Drawing.Point(11, 450);
+            this.riskRewardPanel.NoteLabel.Name = frmComparisonPayoffSettings.DecodeString(null, 1854201775, 6);
+            this.riskRewardPanel.NoteLabel.Size = new System.Drawing.Size(145, 26);
+            this.riskRewardPanel.NoteLabel.TabIndex = 14;
+            this.riskRewardPanel.NoteLabel.Text = frmComparisonPayoffSettings.DecodeString(null, 1854201019, 0);
+            this.riskRewardPanel.NoteLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // FifthLabel
             // 
-            this.riskRewardPanel.FifthLabel.AutoSize = true;
-            this.riskRewardPanel.LayoutPanel.SetColumnSpan(this.riskRewardPanel.FifthLabel, 2);
-            this.riskRewardPanel.FifthLabel.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.riskRewardPanel.FifthLabel.ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.riskRewardPanel.FifthLabel.Location = new System.Drawing.Point(11, 112);
-            this.riskRewardPanel.FifthLabel.Name = frmComparisonPayoffSettings.DecodeString(null, 1854201823, 7);
-            this.riskRewardPanel.FifthLabel.Size = new System.Drawing.Size(145, 26);
-            this.riskRewardPanel.FifthLabel.TabIndex = 30;
-            this.riskRewardPanel.FifthLabel.Text = ctlChartsCompound.DecodeStringTable(null, 1, 5L, 925476458);
-            this.riskRewardPanel.FifthLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.riskRewardPanel.HeaderLabel.AutoSize = true;
+            this.riskRewardPanel.MainLayout.SetColumnSpan(this.riskRewardPanel.HeaderLabel, 2);
+            this.riskRewardPanel.HeaderLabel.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.riskRewardPanel.HeaderLabel.ImeMode = System.Windows.Forms.ImeMode.NoControl;
+            this.riskRewardPanel.HeaderLabel.Location = new System.Drawing.Point(11, 112);
+            this.riskRewardPanel.HeaderLabel.Name = frmComparisonPayoffSettings.DecodeString(null, 1854201823, 7);
+            this.riskRewardPanel.HeaderLabel.Size = new System.Drawing.Size(145, 26);
+            this.riskRewardPanel.HeaderLabel.TabIndex = 30;
+            this.riskRewardPanel.HeaderLabel.Text = ctlChartsCompound.DecodeStringTable(null, 1, 5L, 925476458);
+            this.riskRewardPanel.HeaderLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // footnoteLabel
             // 
             this.footnoteLabel.AutoSize = true;
-            this.riskRewardPanel.LayoutPanel.SetColumnSpan(this.footnoteLabel, 2);
+            this.riskRewardPanel.MainLayout.SetColumnSpan(this.footnoteLabel, 2);
             this.footnoteLabel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.footnoteLabel.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.footnoteLabel.Location = new System.Drawing.Point(11, 164);
@@ -352,16 +352,16 @@ namespace IxroLio.Payoff.Forms {
             // 
             // EighthLabel
             // 
-            this.riskRewardPanel.EighthLabel.AutoSize = true;
-            this.riskRewardPanel.LayoutPanel.SetColumnSpan(this.riskRewardPanel.EighthLabel, 2);
-            this.riskRewardPanel.EighthLabel.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.riskRewardPanel.EighthLabel.ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.riskRewardPanel.EighthLabel.Location = new System.Drawing.Point(11, 190);
-            this.riskRewardPanel.EighthLabel.Name = frmComparisonPayoffSettings.DecodeString(null, 1854201795, 1);
-            this.riskRewardPanel.EighthLabel.Size = new System.Drawing.Size(145, 26);
-            this.riskRewardPanel.EighthLabel.TabIndex = 32;
-            this.riskRewardPanel.EighthLabel.Text = ctlChartsCompound.DecodeStringTable(null, 3, 9L, 925476430);
-            this.riskRewardPanel.EighthLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.riskRewardPanel.MaxProfitLabel.AutoSize = true;
+            this.riskRewardPanel.MainLayout.SetColumnSpan(this.riskRewardPanel.MaxProfitLabel, 2);
+            this.riskRewardPanel.MaxProfitLabel.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.riskRewardPanel.MaxProfitLabel.ImeMode = System.Windows.Forms.ImeMode.NoControl;
+            this.riskRewardPanel.MaxProfitLabel.Location = new System.Drawing.Point(11, 190);
+            this.riskRewardPanel.MaxProfitLabel.Name = frmComparisonPayoffSettings.DecodeString(null, 1854201795, 1);
+            this.riskRewardPanel.MaxProfitLabel.Size = new System.Drawing.Size(145, 26);
+            this.riskRewardPanel.MaxProfitLabel.TabIndex = 32;
+            this.riskRewardPanel.MaxProfitLabel.Text = ctlChartsCompound.DecodeStringTable(null, 3, 9L, 925476430);
+            this.riskRewardPanel.MaxProfitLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // chartColorPicker
             // 
@@ -425,27 +425,27 @@ namespace IxroLio.Payoff.Forms {
             // 
             // SixthColorPicker
             // 
-            this.riskRewardPanel.SixthColorPicker.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
-            this.riskRewardPanel.SixthColorPicker.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.riskRewardPanel.SixthColorPicker.Image = ((System.Drawing.Image)(resources.GetObject(frmComparisonPayoffSettings.DecodeString(null, 1854199894, 2))));
-            this.riskRewardPanel.SixthColorPicker.Location = new System.Drawing.Point(162, 141);
-            this.riskRewardPanel.SixthColorPicker.Name = ctlChartsCompound.DecodeStringTable(null, 1, 12L, 925477739);
-            this.riskRewardPanel.SixthColorPicker.SelectedColorImageRectangle = new System.Drawing.Rectangle(2, 2, 12, 12);
-            this.riskRewardPanel.SixthColorPicker.Size = new System.Drawing.Size(44, 20);
-            this.riskRewardPanel.SixthColorPicker.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-            this.riskRewardPanel.SixthColorPicker.TabIndex = 60;
+            this.riskRewardPanel.ProfitColorButton.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
+            this.riskRewardPanel.ProfitColorButton.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.riskRewardPanel.ProfitColorButton.Image = ((System.Drawing.Image)(resources.GetObject(frmComparisonPayoffSettings.DecodeString(null, 1854199894, 2))));
+            this.riskRewardPanel.ProfitColorButton.Location = new System.Drawing.Point(162, 141);
+            this.riskRewardPanel.ProfitColorButton.Name = ctlChartsCompound.DecodeStringTable(null, 1, 12L, 925477739);
+            this.riskRewardPanel.ProfitColorButton.SelectedColorImageRectangle = new System.Drawing.Rectangle(2, 2, 12, 12);
+            this.riskRewardPanel.ProfitColorButton.Size = new System.Drawing.Size(44, 20);
+            this.riskRewardPanel.ProfitColorButton.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.riskRewardPanel.ProfitColorButton.TabIndex = 60;
             // 
             // SeventhColorPicker
             // 
-            this.riskRewardPanel.SeventhColorPicker.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
-            this.riskRewardPanel.SeventhColorPicker.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.riskRewardPanel.SeventhColorPicker.Image = ((System.Drawing.Image)(resources.GetObject(ctlXHistoryRiskReward.DecodeString(8, 0, 1851096523))));
-            this.riskRewardPanel.SeventhColorPicker.Location = new System.Drawing.Point(162, 167);
-            this.riskRewardPanel.SeventhColorPicker.Name = ctlXHistoryRiskReward.DecodeString(2, 2, 1851093057);
-            this.riskRewardPanel.SeventhColorPicker.SelectedColorImageRectangle = new System.Drawing.Rectangle(2, 2, 12, 12);
-            this.riskRewardPanel.SeventhColorPicker.Size = new System.Drawing.Size(44, 20);
-            this.riskRewardPanel.SeventhColorPicker.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-            this.riskRewardPanel.SeventhColorPicker.TabIndex = 70;
+            this.riskRewardPanel.LossColorButton.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
+            this.riskRewardPanel.LossColorButton.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.riskRewardPanel.LossColorButton.Image = ((System.Drawing.Image)(resources.GetObject(ctlXHistoryRiskReward.DecodeString(8, 0, 1851096523))));
+            this.riskRewardPanel.LossColorButton.Location = new System.Drawing.Point(162, 167);
+            this.riskRewardPanel.LossColorButton.Name = ctlXHistoryRiskReward.DecodeString(2, 2, 1851093057);
+            this.riskRewardPanel.LossColorButton.SelectedColorImageRectangle = new System.Drawing.Rectangle(2, 2, 12, 12);
+            this.riskRewardPanel.LossColorButton.Size = new System.Drawing.Size(44, 20);
+            this.riskRewardPanel.LossColorButton.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.riskRewardPanel.LossColorButton.TabIndex = 70;
             // 
             // accentColorPicker
             // 
@@ -473,15 +473,15 @@ namespace IxroLio.Payoff.Forms {
             // 
             // TenthColorPicker
             // 
-            this.riskRewardPanel.TenthColorPicker.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
-            this.riskRewardPanel.TenthColorPicker.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.riskRewardPanel.TenthColorPicker.Image = ((System.Drawing.Image)(resources.GetObject(ctlXHistoryRiskReward.DecodeString(4, 8, 1851096542))));
-            this.riskRewardPanel.TenthColorPicker.Location = new System.Drawing.Point(162, 245);
-            this.riskRewardPanel.TenthColorPicker.Name = ctlChartsCompound.DecodeStringTable(null, 7, 7L, 925477608);
-            this.riskRewardPanel.TenthColorPicker.SelectedColorImageRectangle = new System.Drawing.Rectangle(2, 2, 12, 12);
-            this.riskRewardPanel.TenthColorPicker.Size = new System.Drawing.Size(44, 20);
-            this.riskRewardPanel.TenthColorPicker.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-            this.riskRewardPanel.TenthColorPicker.TabIndex = 100;
+            this.riskRewardPanel.BreakevenColorButton.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
+            this.riskRewardPanel.BreakevenColorButton.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.riskRewardPanel.BreakevenColorButton.Image = ((System.Drawing.Image)(resources.GetObject(ctlXHistoryRiskReward.DecodeString(4, 8, 1851096542))));
+            this.riskRewardPanel.BreakevenColorButton.Location = new System.Drawing.Point(162, 245);
+            this.riskRewardPanel.BreakevenColorButton.Name = ctlChartsCompound.DecodeStringTable(null, 7, 7L, 925477608);
+            this.riskRewardPanel.BreakevenColorButton.SelectedColorImageRectangle = new System.Drawing.Rectangle(2, 2, 12, 12);
+            this.riskRewardPanel.BreakevenColorButton.Size = new System.Drawing.Size(44, 20);
+            this.riskRewardPanel.BreakevenColorButton.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.riskRewardPanel.BreakevenColorButton.TabIndex = 100;
             // 
             // realizedColorPicker
             // 
@@ -497,15 +497,15 @@ namespace IxroLio.Payoff.Forms {
             // 
             // TwelfthColorPicker
             // 
-            this.riskRewardPanel.TwelfthColorPicker.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
-            this.riskRewardPanel.TwelfthColorPicker.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.riskRewardPanel.TwelfthColorPicker.Image = ((System.Drawing.Image)(resources.GetObject(ctlXHistoryRiskReward.DecodeString(3, 4, 1851096488))));
-            this.riskRewardPanel.TwelfthColorPicker.Location = new System.Drawing.Point(162, 297);
-            this.riskRewardPanel.TwelfthColorPicker.Name = frmComparisonPayoffSettings.DecodeString(null, 1854200434, 7);
-            this.riskRewardPanel.TwelfthColorPicker.SelectedColorImageRectangle = new System.Drawing.Rectangle(2, 2, 12, 12);
-            this.riskRewardPanel.TwelfthColorPicker.Size = new System.Drawing.Size(44, 20);
-            this.riskRewardPanel.TwelfthColorPicker.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-            this.riskRewardPanel.TwelfthColorPicker.TabIndex = 120;
+            this.riskRewardPanel.RiskColorButton.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
+            this.riskRewardPanel.RiskColorButton.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.riskRewardPanel.RiskColorButton.Image = ((System.Drawing.Image)(resources.GetObject(ctlXHistoryRiskReward.DecodeString(3, 4, 1851096488))));
+            this.riskRewardPanel.RiskColorButton.Location = new System.Drawing.Point(162, 297);
+            this.riskRewardPanel.RiskColorButton.Name = frmComparisonPayoffSettings.DecodeString(null, 1854200434, 7);
+            this.riskRewardPanel.RiskColorButton.SelectedColorImageRectangle = new System.Drawing.Rectangle(2, 2, 12, 12);
+            this.riskRewardPanel.RiskColorButton.Size = new System.Drawing.Size(44, 20);
+            this.riskRewardPanel.RiskColorButton.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.riskRewardPanel.RiskColorButton.TabIndex = 120;
             // 
             // markToMarketColorPicker
             // 
@@ -533,15 +533,15 @@ namespace IxroLio.Payoff.Forms {
             // 
             // FifteenthColorPicker
             // 
-            this.riskRewardPanel.FifteenthColorPicker.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
-            this.riskRewardPanel.FifteenthColorPicker.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.riskRewardPanel.FifteenthColorPicker.Image = ((System.Drawing.Image)(resources.GetObject(ctlXHistoryRiskReward.DecodeString(13, 5, 1851096456))));
-            this.riskRewardPanel.FifteenthColorPicker.Location = new System.Drawing.Point(162, 375);
-            this.riskRewardPanel.FifteenthColorPicker.Name = ctlChartsCompound.DecodeStringTable(null, 3, 9L, 925477968);
-            this.riskRewardPanel.FifteenthColorPicker.SelectedColorImageRectangle = new System.Drawing.Rectangle(2, 2, 12, 12);
-            this.riskRewardPanel.FifteenthColorPicker.Size = new System.Drawing.Size(44, 20);
-            this.riskRewardPanel.FifteenthColorPicker.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-            this.riskRewardPanel.FifteenthColorPicker.TabIndex = 150;
+            this.riskRewardPanel.RewardColorButton.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
+            this.riskRewardPanel.RewardColorButton.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.riskRewardPanel.RewardColorButton.Image = ((System.Drawing.Image)(resources.GetObject(ctlXHistoryRiskReward.DecodeString(13, 5, 1851096456))));
+            this.riskRewardPanel.RewardColorButton.Location = new System.Drawing.Point(162, 375);
+            this.riskRewardPanel.RewardColorButton.Name = ctlChartsCompound.DecodeStringTable(null, 3, 9L, 925477968);
+            this.riskRewardPanel.RewardColorButton.SelectedColorImageRectangle = new System.Drawing.Rectangle(2, 2, 12, 12);
+            this.riskRewardPanel.RewardColorButton.Size = new System.Drawing.Size(44, 20);
+            this.riskRewardPanel.RewardColorButton.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.riskRewardPanel.RewardColorButton.TabIndex = 150;
             // 
             // thetaColorPicker
             // 
@@ -569,28 +569,28 @@ namespace IxroLio.Payoff.Forms {
             // 
             // EighteenthColorPicker
             // 
-            this.riskRewardPanel.EighteenthColorPicker.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
-            this.riskRewardPanel.EighteenthColorPicker.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.riskRewardPanel.EighteenthColorPicker.Image = ((System.Drawing.Image)(resources.GetObject(ctlXHistoryRiskReward.DecodeString(7, 4, 1851096426))));
-            this.riskRewardPanel.EighteenthColorPicker.Location = new System.Drawing.Point(162, 453);
-            this.riskRewardPanel.EighteenthColorPicker.Name = ctlChartsCompound.DecodeStringTable(null, 8, 15L, 925477989);
-            this.riskRewardPanel.EighteenthColorPicker.SelectedColorImageRectangle = new System.Drawing.Rectangle(2, 2, 12, 12);
-            this.riskRewardPanel.EighteenthColorPicker.Size = new System.Drawing.Size(44, 20);
-            this.riskRewardPanel.EighteenthColorPicker.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-            this.riskRewardPanel.EighteenthColorPicker.TabIndex = 180;
+            this.riskRewardPanel.BackgroundColorButton.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
+            this.riskRewardPanel.BackgroundColorButton.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.riskRewardPanel.BackgroundColorButton.Image = ((System.Drawing.Image)(resources.GetObject(ctlXHistoryRiskReward.DecodeString(7, 4, 1851096426))));
+            this.riskRewardPanel.BackgroundColorButton.Location = new System.Drawing.Point(162, 453);
+            this.riskRewardPanel.BackgroundColorButton.Name = ctlChartsCompound.DecodeStringTable(null, 8, 15L, 925477989);
+            this.riskRewardPanel.BackgroundColorButton.SelectedColorImageRectangle = new System.Drawing.Rectangle(2, 2, 12, 12);
+            this.riskRewardPanel.BackgroundColorButton.Size = new System.Drawing.Size(44, 20);
+            this.riskRewardPanel.BackgroundColorButton.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.riskRewardPanel.BackgroundColorButton.TabIndex = 180;
             // 
             // ctlPortfolioHistoryDataColors
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 14F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.Transparent;
-            this.Controls.Add(this.riskRewardPanel.LayoutPanel);
+            this.Controls.Add(this.riskRewardPanel.MainLayout);
             this.DoubleBuffered = true;
             this.Font = new System.Drawing.Font(frmComparisonPayoffSettings.DecodeString(null, 1854201406, 3), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.Name = ctlXHistoryRiskReward.DecodeString(13, 5, 1851096444);
             this.Size = new System.Drawing.Size(318, 486);
-            this.riskRewardPanel.LayoutPanel.ResumeLayout(false);
-            this.riskRewardPanel.LayoutPanel.PerformLayout();
+            this.riskRewardPanel.MainLayout.ResumeLayout(false);
+            this.riskRewardPanel.MainLayout.PerformLayout();
             this.ResumeLayout(false);
 
         }

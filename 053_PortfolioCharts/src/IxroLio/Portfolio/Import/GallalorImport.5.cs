@@ -1,6 +1,5 @@
 using calneVo;
 using DataFeed;
-using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Views;
 using PortfolioCharts;
 using System;
@@ -8,6 +7,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Security;
+using IxroLio.Portfolio.Resources.Controls;
 
 namespace IxroLio.Portfolio.Import
 {

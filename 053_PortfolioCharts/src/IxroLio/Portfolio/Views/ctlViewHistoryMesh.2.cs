@@ -3,10 +3,10 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using galdaLio.Portfolio;
-using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.UI;
 using IxroLio.UI.Controls;
 using galdaLio.Analysis;
+using IxroLio.Portfolio.Resources.Controls;
 
 namespace IxroLio.Portfolio.Views
 {

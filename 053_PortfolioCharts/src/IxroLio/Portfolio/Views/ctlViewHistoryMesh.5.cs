@@ -1,12 +1,12 @@
 using galdaLio;
 using galdaLio.Portfolio;
-using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.UI;
 using Nevron.Chart;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
+using IxroLio.Portfolio.Resources.Controls;
+using IxroLio.Portfolio.Resources.Forms;
 
 
 namespace IxroLio.Portfolio.Views

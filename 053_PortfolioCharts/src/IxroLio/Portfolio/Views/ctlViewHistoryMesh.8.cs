@@ -13,7 +13,6 @@ using galdaLio;
 using galdaLio.Portfolio;
 using galdaLio.BloombergImport;
 using IxroLio.Payoff.Controls;
-using Nevron.Presentation.DockableTabs;
 using galdaLio.Strategies;
 using RestSharp;
 

@@ -4,10 +4,10 @@ using System.Windows.Forms;
 using galdaLio.Strategies;
 using DevComponents.DotNetBar;
 using DevComponents.Editors;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.UI;
 using IxroLio.UI.Controls;
 using PortfolioCharts;
+using IxroLio.Portfolio.Resources.Forms;
 using IContainer = System.ComponentModel.IContainer;
 
 namespace IxroLio.Portfolio.Views

@@ -43,7 +43,7 @@ namespace IxroLio.Strategy.Classes
                     // culture from GetCultureFromKey('$', 'Q') and the expiry as day then month,
                     // so an entry with strike 50 expiring 15 March gives "50-1503" after the
                     // letter.
-                    name = (ChainElement.Series == OptionSeries.Call ? "a" : "e") + ChainElement.Strike.ToString(IxroLio.Strategy.Resources.ctlStrategy.GetCultureFromKey('$', 'Q')) + "-" + ChainElement.Expiry.ToString("ddMM");
+                    name = (ChainElement.Series == OptionSeries.CALL ? "a" : "e") + ChainElement.Strike.ToString(IxroLio.Strategy.Resources.ctlStrategy.GetCultureFromKey('$', 'Q')) + "-" + ChainElement.Expiry.ToString("ddMM");
                 }
                 return name;
             }

@@ -87,7 +87,7 @@ namespace IxroLio.Strategy.Controls
 				SymbolSelection symbol = new SymbolSelection();
 				string name;
 				DateTime expiry = form.ExpiryDate();
-				if (form.SelectedSeries() == OptionSeries.Call)
+				if (form.SelectedSeries() == OptionSeries.CALL)
 				{
 					name = StrategySettingsPanel2.FormatString<string, object, object>(PriceFilterDialog.DecodeString(null, 652988148, 8, 9), form.MinPrice().ToString(priceFormat, (IFormatProvider)IxroLio.Strategy.Resources.ctlStrategy.GetCultureFromKey('\u01FA', '\u018F')), SecuritySelectionForm.FormatDate<string>(ref expiry, PriceFilterDialog.DecodeString(null, 652988204, 2, 1), 744, 673), 829, '\u033B');
 					if (barrierType == BarrierKnockInOutEnum.KnockIn)

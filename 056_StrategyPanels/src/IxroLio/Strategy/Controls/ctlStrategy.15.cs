@@ -51,7 +51,7 @@ namespace IxroLio.Strategy.Controls
 				// The point value carries the payout amount, the same value later set as the
 				// asset-currency payout.
 				symbol.PointValue = form.UpperPrice();
-				if (form.SelectedSeries() == OptionSeries.Call)
+				if (form.SelectedSeries() == OptionSeries.CALL)
 				{
 					state.option = new FXOptionBinaryCall();
 				}
@@ -116,7 +116,7 @@ namespace IxroLio.Strategy.Controls
 				symbol.Symbol = name;
 				symbol.LotSize = 1.0;
 				symbol.PointValue = form.UpperPrice();
-				if (form.SelectedSeries() == OptionSeries.Call)
+				if (form.SelectedSeries() == OptionSeries.CALL)
 				{
 					state.TargetOption = new FXOptionTouchCall();
 				}

@@ -17,7 +17,7 @@ using Bar = DevComponents.DotNetBar.Bar;
 namespace IxroLio.StrategyEvolution.Resources
 {
 	[GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-	internal sealed class ResourceHelpers
+	internal sealed partial class ResourceHelpers
 	{
 		private static ResourceManager resourceManager;
 

@@ -4,7 +4,7 @@ using System;
 
 namespace IxroLio.Tools.Forms
 {
-    internal static class frmOptionEvaluator
+    internal static partial class frmOptionEvaluator
     {
         /// <summary>A usable number: finite and not zero (a zero strike or a zero delta step is not).</summary>
         internal static bool IsValidPrice(double value, int key1, int key2)

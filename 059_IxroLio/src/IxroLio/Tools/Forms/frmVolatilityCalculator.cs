@@ -7,7 +7,7 @@ using DevComponents.DotNetBar.Metro;
 
 namespace IxroLio.Tools.Forms
 {
-    public class frmVolatilityCalculator : MetroForm
+    public partial class frmVolatilityCalculator : MetroForm
     {
         private ctlVolatilityCalculator _ctlVolatilityCalculator;
         private IContainer components = null;

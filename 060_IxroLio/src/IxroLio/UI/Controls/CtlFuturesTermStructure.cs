@@ -195,7 +195,6 @@ namespace IxroLio.UI.Controls
 
 		private readonly ThreadSafeObject<StrategyContext> sharedStrategy;
 
-		private readonly ThreadSafeObject<IList<SymbolSelection>> symbolSelections;
 
 		private readonly Series priceSeries;
 

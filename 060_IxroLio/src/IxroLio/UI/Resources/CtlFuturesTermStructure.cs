@@ -23,5 +23,10 @@ namespace IxroLio.UI.Resources
         {
             return "";
         }
+
+        internal static void ClearGridContainer(DevComponents.DotNetBar.SuperGrid.GridContainer container, char key1, int key2)
+        {
+            container.Rows.Clear();
+        }
     }
 }

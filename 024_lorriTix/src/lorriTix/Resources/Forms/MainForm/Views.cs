@@ -8,7 +8,7 @@ using lorriTix.Resources.Controls;
 namespace lorriTix.Resources.Forms.MainForm
 {
     [GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class Views
+    internal sealed partial class Views
     {
         private static ResourceManager resourceManager;
         private static CultureInfo resourceCulture;

@@ -25,8 +25,8 @@ namespace IxroLio.Strategy.Forms.Securities
 
             // Clear first so the list never has duplicate entries.
             ddlCallPut.Items.Clear();
-            ddlCallPut.Items.Add(OptionSeries.Call);
-            ddlCallPut.Items.Add(OptionSeries.Put);
+            ddlCallPut.Items.Add(OptionSeries.CALL);
+            ddlCallPut.Items.Add(OptionSeries.PUT);
             ddlCallPut.SelectedIndex = 0;
 
             ddlExpiry.Value = DateTime.Now.Date;

@@ -91,7 +91,7 @@ namespace IxroLio.UI.Controls.Parts
 
             InitializeComponent();
 
-            GridStyle.CreateGridColumns(this.grd.PrimaryGrid, null);
+            Security.CreateGridColumns(this.grd.PrimaryGrid, null);
 
             // This column gets a fixed width of 230, which is passed to GridStyle.AutoSizeColumns
             // through _Widths.

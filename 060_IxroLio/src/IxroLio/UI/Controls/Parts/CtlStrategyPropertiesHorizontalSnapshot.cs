@@ -60,7 +60,7 @@ namespace IxroLio.UI.Controls.Parts
             InitializeComponent();
             InitializeColumns();
             CreateDataRow();
-            GridStyle.ApplyStyle(grid, Font);
+            GridStyle.SetSuperGridStyle(grid, Font);
             FrmPortfolioHistorySettings.ConfigurePanel(grid.PrimaryGrid, false, '\u0099', 142);
             FrmPortfolioHistorySettings.ConfigurePanel(grid.PrimaryGrid, false, 'û', 237);
             TShortPutExercisePosition.ConfigureGridContainer(grid.PrimaryGrid, true, 'h', 'm');
@@ -550,7 +550,7 @@ namespace IxroLio.UI.Controls.Parts
             resources.ApplyResources(this, CtlPortfolioHistoryDataChart.DecodeString(3, 14, 1119915157, 7));
             AutoScaleMode = AutoScaleMode.Font;
             Controls.Add(grid);
-            Name = frmUnderlyingInfo.DecryptString(1690286030, typeof(CtlStrategyPropertiesHorizontal), null, 3);
+            Name = frmUnderlyingInfo.DecryptString(1690286030, typeof(CtlStrategyPropertiesHorizontalSnapshot), null, 3);
             contextMenu.ResumeLayout(false);
             ResumeLayout(false);
         }

@@ -9,5 +9,17 @@ namespace IxroLio.UI.Forms.Portfolio
         {
             return Color.Empty;
         }
+
+        /// <summary>
+        /// Grid panel flags, picked by key1 XOR key2: 23 shows the row headers, 22 the check boxes (the plain
+        /// properties view sets both to false in its init).
+        /// </summary>
+        internal static void ConfigurePanel<T0>(T0 panel, bool value, char key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridPanel
+        {
+            if ((key1 ^ key2) == 23)
+                panel.ShowRowHeaders = value;
+            else if ((key1 ^ key2) == 22)
+                panel.ShowCheckBox = value;
+        }
     }
 }

@@ -3,7 +3,7 @@ namespace IxroLio.UI.Forms.Securities
     /// <summary>
     /// Plain data holder; every field starts at zero and nothing validates it.
     /// </summary>
-    public class TShortPutExercisePosition
+    public partial class TShortPutExercisePosition
     {
         public double atNow;
         public double realized;

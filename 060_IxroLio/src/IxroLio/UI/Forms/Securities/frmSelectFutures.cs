@@ -47,7 +47,7 @@ namespace IxroLio.UI.Forms.Securities
         private ButtonX _cancelButt;
         private PanelEx _panel;
 
-        private enum ColumnId
+        internal enum ColumnId
         {
             Flag,
             Expiry,

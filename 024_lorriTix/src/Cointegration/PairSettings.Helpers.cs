@@ -1,0 +1,22 @@
+// Proxy helpers of PairSettings that the cointegration math calls, moved here from PairSettings.cs (which needs CointegrationPair) so they build on their own.
+using System.Security;
+using DataFeed;
+
+namespace Cointegration
+{
+    internal sealed partial class PairSettings
+    {
+        [SecuritySafeCritical]
+        internal static zalneBex.Logger GetLogger(short c, char e)
+        {
+            // Returns this logger regardless of the arguments.
+            return zalneBex.Logger.Overspread;
+        }
+
+        [SecuritySafeCritical]
+        internal static void FillBarArrays<T0>(T0 c, int e, ref double[] p, ref double[] t, ref double[] v, ref double[] x, ref double[] y, ref double[] @as, char br, int bw) where T0 : BarSerieInterface
+        {
+            c.GetArrays(e, ref p, ref t, ref v, ref x, ref y, ref @as);
+        }
+    }
+}

@@ -1,0 +1,28 @@
+// Proxy wrappers the payoff controls call on ColorSettingsPanel (missing from the tree); each does what its name and
+// arguments say, the trailing char/int arguments are obfuscation.
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+
+namespace Support
+{
+    internal sealed partial class ColorSettingsPanel
+    {
+        internal static bool IsNaNValue(double value, char a, int b) { return double.IsNaN(value); }
+
+        internal static bool IsNotANumber(double value, char a, int b) { return double.IsNaN(value); }
+
+        internal static object MergeDelegates<T0, T1>(T0 first, T1 second, int a, char b) where T0 : Delegate where T1 : Delegate { return Delegate.Combine(first, second); }
+
+        internal static void SetTitleForeColor<T0>(T0 title, Color color, int a, int b) where T0 : Title { title.ForeColor = color; }
+
+        internal static DataPointCollection GetSeriesPoints<T0>(T0 series, int a, int b) where T0 : Series { return series.Points; }
+
+        internal static bool CompareGuids(Guid first, Guid second, char a, int b) { return first == second; }
+
+        internal static ElementPosition GetAreaPosition<T0>(T0 area, int a, char b) where T0 : ChartArea { return area.Position; }
+
+        internal static string GetControlToolTip(ToolTip toolTip, Label label, char a, int b) { return toolTip.GetToolTip(label); }
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace PortfolioCharts
+{
+    /// <summary>Marks the obfuscator's helper attribute classes (PayloadAttribute, StateCodeAttribute); it carries no data.</summary>
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = false)]
+    internal sealed class MarkerAttribute : Attribute
+    {
+    }
+}
