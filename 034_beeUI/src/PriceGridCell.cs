@@ -46,6 +46,14 @@ namespace beeUI
 
         public Color DownColor { get; set; } = Color.FromArgb(200, 0, 0);
 
+        /// <summary>Marks a price that has working orders; painted with OrdersBackgroundColor.</summary>
+        public bool HighlightOrders { get; set; }
+
+        public Color OrdersBackgroundColor { get; set; } = Color.Khaki;
+
+        /// <summary>Format of the shown number; empty for Digits decimals.</summary>
+        public string PriceFormatString { get; set; }
+
         public HighlighStatus HighlightStatus => m_prevHighlistStatus;
 
         public double PreviousValue => m_prevValue;
@@ -105,13 +113,16 @@ namespace beeUI
             InvalidateRender();
         }
 
-        public string FormattedPrice => double.IsNaN(m_prevValue) ? Convert.ToString(Value) ?? "" : m_prevValue.ToString("N" + Math.Max(0, Digits), CultureInfo.CurrentCulture);
+        public string FormattedPrice => double.IsNaN(m_prevValue) ? Convert.ToString(Value) ?? "" : m_prevValue.ToString(string.IsNullOrEmpty(PriceFormatString) ? "N" + Math.Max(0, Digits) : PriceFormatString, CultureInfo.CurrentCulture);
 
         protected override void RenderOverride(GridRenderInfo renderInfo)
         {
             var g = renderInfo.Graphics;
             if (IsHighlighted)
                 using (var b = new SolidBrush(m_prevHighlistStatus == HighlighStatus.UP ? UpColor : DownColor))
+                    g.FillRectangle(b, Bounds);
+            else if (HighlightOrders)
+                using (var b = new SolidBrush(OrdersBackgroundColor))
                     g.FillRectangle(b, Bounds);
             var style = CellStyles.Default;
             Color text = IsHighlighted ? Color.White : !ExpiredColor.IsEmpty ? ExpiredColor : !style.TextColor.IsEmpty ? style.TextColor : SuperGrid?.ForeColor ?? SystemColors.ControlText;

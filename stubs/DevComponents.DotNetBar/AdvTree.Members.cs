@@ -119,6 +119,7 @@ namespace DevComponents.AdvTree
         public CellCollection() { }
         public CellCollection(Node owner) { this.owner = owner; }
         public void AddRange(Cell[] cells) { foreach (var c in cells) Add(c); }
+        public new int Add(Cell cell) { base.Add(cell); return Count - 1; }
         protected override void InsertItem(int index, Cell item) { item.Parent = owner; base.InsertItem(index, item); owner?.TreeControl?.Invalidate(); }
     }
 
@@ -155,6 +156,7 @@ namespace DevComponents.AdvTree
     {
         public ColumnHeader this[string name] => this.FirstOrDefault(c => c.Name == name);
         public void AddRange(ColumnHeader[] columns) { foreach (var c in columns) Add(c); }
+        public new int Add(ColumnHeader column) { base.Add(column); return Count - 1; }
     }
     public partial class NodeConnector
     {

@@ -50,6 +50,7 @@ namespace DevComponents.DotNetBar
         public BaseItem(string name) : this() { Name = name; }
         public BaseItem(string name, string text) : this(name) { Text = text; }
         public SubItemsCollection SubItems { get; }
+        public bool SuspendLayout { get; set; }
         public BaseItem Parent { get; set; }
         internal Control HostControl { get; set; }
         public Control ContainerControl { get { for (var i = this; i != null; i = i.Parent) if (i.HostControl != null) return i.HostControl; return null; } }

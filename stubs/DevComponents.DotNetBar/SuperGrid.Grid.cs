@@ -851,7 +851,7 @@ namespace DevComponents.DotNetBar.SuperGrid
     public partial class SuperGridControl
     {
         GridCell activeCell; GridRow activeRow; int scrollRow;
-        public SuperGridControl() { PrimaryGrid = new GridPanel { SuperGrid = this }; DoubleBuffered = true; SetStyle(ControlStyles.Selectable, true); }
+        public SuperGridControl() { PrimaryGrid = new GridPanel { SuperGrid = this }; DoubleBuffered = true; SetStyle(ControlStyles.Selectable | ControlStyles.SupportsTransparentBackColor, true); }
         public GridPanel PrimaryGrid { get; set; }
         public GridPanel ActiveGrid => PrimaryGrid;
         public DefaultVisualStyles DefaultVisualStyles { get; set; } = new DefaultVisualStyles();

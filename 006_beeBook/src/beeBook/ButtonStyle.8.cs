@@ -20,9 +20,9 @@ namespace beeBook
                 return serie.GetLastPrice();
             }
 
-            internal static double PositionProfitLoss<T0>(T0 position, double price, double quantity, short dummy1, char dummy2) where T0 : OpenPosition
+            internal static double PositionProfitLoss<T0>(T0 position, double multiplier, double price, short dummy1, char dummy2) where T0 : OpenPosition
             {
-                return position.GetProfitLoss(price, quantity);
+                return position.GetProfitLoss(multiplier, price);
             }
 
             internal static double RoundValue(double value, int dummy1, short dummy2)

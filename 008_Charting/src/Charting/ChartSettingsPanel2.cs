@@ -13,6 +13,9 @@ namespace Charting
 {
     internal sealed partial class ChartSettingsPanel2 : UserControl
     {
+        public delegate void ValueChangedHandler(double profitLoss, double openProfitLoss);
+        public delegate void CancelHandler();
+
         private event ValueChangedHandler valueChanged;
         private event CancelHandler closeRequested;
 

@@ -1,4 +1,4 @@
-using beeAnalyzer;
+
 using beeChart;
 using static beeOptimizer.ResultAnalyzer;
 using System.Windows.Forms;

@@ -132,7 +132,7 @@ namespace beeChart
             }
         }
 
-        private sealed class ImportEventContext
+        internal sealed class ImportEventContext
         {
             public ctlChart2 Owner;
             public object Sender;
@@ -178,7 +178,7 @@ namespace beeChart
             }
         }
 
-        private sealed class ChartContext
+        internal sealed class ChartContext
         {
             public ctlChart2 Owner;
             public ChartTemplate Template;
@@ -425,7 +425,7 @@ namespace beeChart
             }
         }
 
-        private sealed class OrderContext2
+        internal sealed class OrderContext2
         {
             public ctlChart2 Owner;
             public IDataFeed DataFeed;
@@ -537,7 +537,7 @@ namespace beeChart
 
         private sealed class ChartRenderer
         {
-            public Charting.DataEditForm Form;
+            public global::Charting.DataEditForm Form;
             public ctlChart2 Owner;
 
             /// <summary>

@@ -122,6 +122,8 @@ namespace galdaLio.Trades
 
             // trade grouping
             PortfolioName = 54,
+
+            DTEdt = 55,                 // datetime (EndDate)
         }
         #endregion
 

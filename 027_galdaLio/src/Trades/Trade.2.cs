@@ -116,6 +116,7 @@ namespace galdaLio.Trades
             PropertiesMap.Add(Trade.Properties.RequestPriceType, new Func<object>(GetLimitPrice));
             PropertiesMap.Add(Trade.Properties.RequestPrice, new Func<object>(GetNotional));
             PropertiesMap.Add(Trade.Properties.FilledDateTime, new Func<object>(GetExpiryTime));
+            PropertiesMap.Add(Trade.Properties.DTEdt, new Func<object>(GetExpiryTime));
             PropertiesMap.Add(Trade.Properties.FilledQuantity, new Func<object>(GetFilledQuantityObject));
             PropertiesMap.Add(Trade.Properties.FilledPrice, new Func<object>(PositiveFilledPrice));
             PropertiesMap.Add(Trade.Properties.Notes, new Func<object>(TradeLabel));

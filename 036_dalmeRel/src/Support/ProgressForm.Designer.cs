@@ -22,7 +22,7 @@ namespace Support
 	/// <summary>
 	/// Container for the progress bar that shows the progress of a running task.
 	/// </summary>
-	internal sealed class ProgressForm : MetroForm
+	internal sealed partial class ProgressForm : MetroForm
 	{
 		private IContainer components = null;
 		private PanelEx pnlProgress;

@@ -15,7 +15,7 @@ namespace dalmeRel
 {
 	public partial class frmDataManagerIndicatorParameters2 : DevComponents.DotNetBar.Metro.MetroForm
 	{
-		private void LoadIndicatorParameters(string scriptName)
+		private void BuildParameterGrid(string scriptName)
 		{
 			if (!Resources.frmWatchlistLoadFromPortfolio.CheckPathValid<string>(scriptName, 'u', 39))
 			{
@@ -25,8 +25,8 @@ namespace dalmeRel
 			beeScripts.ScriptBase scriptBase = Resources.ctlChart.FindIndicator<string>(scriptName, ref path, 777, 865);
 			// Rows are rebuilt between the begin and end update calls so the grid does not redraw
 			// for each added row.
-			ProgressForm.BeginGridUpdate<GridPanel>(GetPrimaryGridPanel<SuperGridControl>(this.ႥႭ.ParameterGrid, 'ǉ', 385), 'o', 115);
-			((CustomCollection<GridElement>)ChartSelectionForm.GetContainerRows<GridContainer>(GetPrimaryGridPanel<SuperGridControl>(this.ႥႭ.ParameterGrid, 'ǰ', 440), 90, 127)).Clear();
+			ProgressForm.BeginGridUpdate<GridPanel>(GetPrimaryGridPanel<SuperGridControl>(this.indicatorState.ParameterGrid, 'ǉ', 385), 'o', 115);
+			((CustomCollection<GridElement>)ChartSelectionForm.GetContainerRows<GridContainer>(GetPrimaryGridPanel<SuperGridControl>(this.indicatorState.ParameterGrid, 'ǰ', 440), 90, 127)).Clear();
 
 			// Position of the current parameter, used to read the matching parameter of the
 			// existing indicator.
@@ -36,11 +36,11 @@ namespace dalmeRel
 			{
 				while (enumerator.MoveNext())
 				{
-					ISerializable current2 = enumerator.Current;
+					beeScripts.Param current2 = enumerator.Current;
 					// One empty cell per grid column is created first, so the name and type cells
 					// looked up below already exist.
 					GridRow gridRow = new GridRow();
-					IEnumerator enumerator2 = Resources.frmWatchlistLoadFromPortfolio.GetCollectionEnumerator<CollectionBase>(ProgressForm.GetColumns<GridPanel>(GetPrimaryGridPanel<SuperGridControl>(this.ႥႭ.ParameterGrid, 'ƪ', 482), 831, '͍'), 648, 724) as IEnumerator;
+					IEnumerator enumerator2 = Resources.frmWatchlistLoadFromPortfolio.GetCollectionEnumerator<GridColumnCollection>(ProgressForm.GetColumns<GridPanel>(GetPrimaryGridPanel<SuperGridControl>(this.indicatorState.ParameterGrid, 'ƪ', 482), 831, '͍'), 648, 724) as IEnumerator;
 					try
 					{
 						while (enumerator2.MoveNext())
@@ -57,18 +57,18 @@ namespace dalmeRel
 							disposable.Dispose();
 						}
 					}
-					((CustomCollection<GridElement>)ChartSelectionForm.GetContainerRows<GridContainer>(GetPrimaryGridPanel<SuperGridControl>(this.ႥႭ.ParameterGrid, 'ɒ', 538), 370, 343)).Add(gridRow);
-					Resources.DataManagerUI2.SetGridCellValue<object, GridCell>(ChartSelectionForm.GetCellAtColumn<GridColumn, GridCellCollection>(Resources.frmWatchlistMoneyManagement.GetGridCells<GridRow>(gridRow, 191, '¯'), this.ႥႭ.NameColumn, 'ï', 250), GetDeclarationName<beeScripts.Param>(current2 as beeScripts.Param, 206, '\u008E'), 971, 'ϛ');
-					if (this.ႥႭ.PrimaryIndicator != null)
+					((CustomCollection<GridElement>)ChartSelectionForm.GetContainerRows<GridContainer>(GetPrimaryGridPanel<SuperGridControl>(this.indicatorState.ParameterGrid, 'ɒ', 538), 370, 343)).Add(gridRow);
+					Resources.DataManagerUI2.SetGridCellValue<object, GridCell>(ChartSelectionForm.GetCellAtColumn<GridColumn, GridCellCollection>(Resources.frmWatchlistMoneyManagement.GetGridCells<GridRow>(gridRow, 191, '¯'), this.indicatorState.NameColumn, 'ï', 250), GetDeclarationName<beeScripts.Param>(current2 as beeScripts.Param, 206, '\u008E'), 971, 'ϛ');
+					if (this.indicatorState.PrimaryIndicator != null)
 					{
 						// When editing an existing indicator, its current values are shown instead
 						// of the script defaults. This assumes its parameter list has the same
 						// order as the script's and is at least as long.
-						Resources.DataManagerUI2.SetGridCellValue<object, GridCell>(ChartSelectionForm.GetCellAtColumn<GridColumn, GridCellCollection>(Resources.frmWatchlistMoneyManagement.GetGridCells<GridRow>(gridRow, 893, 'ͭ'), this.ႥႭ.TypeColumn, '\u0087', 146), Resources.DataManager.GetParamValue<beeScripts.Param>(((beeScripts.ScriptBase)this.ႥႭ.PrimaryIndicator.Script.script).Params[num], 839, 845), 82, 'B');
+						Resources.DataManagerUI2.SetGridCellValue<object, GridCell>(ChartSelectionForm.GetCellAtColumn<GridColumn, GridCellCollection>(Resources.frmWatchlistMoneyManagement.GetGridCells<GridRow>(gridRow, 893, 'ͭ'), this.indicatorState.TypeColumn, '\u0087', 146), Resources.DataManager.GetParamValue<beeScripts.Param>(((beeScripts.ScriptBase)this.indicatorState.PrimaryIndicator.Script.script).Params[num], 839, 845), 82, 'B');
 					}
 					else
 					{
-						Resources.DataManagerUI2.SetGridCellValue<object, GridCell>(ChartSelectionForm.GetCellAtColumn<GridColumn, GridCellCollection>(Resources.frmWatchlistMoneyManagement.GetGridCells<GridRow>(gridRow, 988, 'ό'), this.ႥႭ.TypeColumn, 'Ό', 921), Resources.DataManager.GetParamValue<beeScripts.Param>((beeScripts.Param)current2, 266, 256), 494, 'Ǿ');
+						Resources.DataManagerUI2.SetGridCellValue<object, GridCell>(ChartSelectionForm.GetCellAtColumn<GridColumn, GridCellCollection>(Resources.frmWatchlistMoneyManagement.GetGridCells<GridRow>(gridRow, 988, 'ό'), this.indicatorState.TypeColumn, 'Ό', 921), Resources.DataManager.GetParamValue<beeScripts.Param>((beeScripts.Param)current2, 266, 256), 494, 'Ǿ');
 					}
 					num++;
 				}
@@ -77,13 +77,13 @@ namespace dalmeRel
 			{
 				((IDisposable)enumerator).Dispose();
 			}
-			EndGridUpdate<GridPanel>(GetPrimaryGridPanel<SuperGridControl>(this.ႥႭ.ParameterGrid, '\u001B', 83), 'Ǥ', 'ƌ');
-			Resources.DataManager.SetItemSuspendLayout<BaseItem>(this.ႨႳ, true, 310, 264);
+			EndGridUpdate<GridPanel>(GetPrimaryGridPanel<SuperGridControl>(this.indicatorState.ParameterGrid, '\u001B', 83), 'Ǥ', 'ƌ');
+			Resources.DataManager.SetItemSuspendLayout<BaseItem>(this.settingsTab, true, 310, 264);
 			// All eight output slots are hidden first, so slots left over from a previously loaded
 			// script do not stay visible.
 			for (int i = 0; i < 8; i++)
 			{
-				SetOutputVisible(i, false, Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(PortfolioLoadForm.ColumnId), 5, 1935499199));
+				SetOutputVisible(i, false, Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(frmDataManagerIndicatorParameters2), 5, 1935499199));
 			}
 			int num2 = 0;
 			System.Collections.Generic.List<beeScripts.TIndicatorOutput>.Enumerator enumerator3 = ((beeScripts.IndicatorScript)scriptBase).Outputs.GetEnumerator();
@@ -91,25 +91,25 @@ namespace dalmeRel
 			{
 				while (enumerator3.MoveNext())
 				{
-					ISerializable current = enumerator3.Current;
+					beeScripts.TIndicatorOutput current = enumerator3.Current;
 					if (Resources.frmWatchlistLoadFromPortfolio.GetShowInWatchlist<beeScripts.TIndicatorOutput>((beeScripts.TIndicatorOutput)current, 1019, 916))
 					{
 						SetOutputVisible(num2, true, string.Concat(scriptName, SettingsForm.DecodeString(124039473, 12L, 3), ((beeScripts.TIndicatorOutput)current).Name));
-						if (this.ႥႭ.SecondaryIndicator != null)
+						if (this.indicatorState.SecondaryIndicator != null)
 						{
-							object obj2 = this.ႥႭ.SecondaryIndicator.Series[num2];
+							object obj2 = this.indicatorState.SecondaryIndicator.Series[num2];
 							if (obj2 is lorreRia.IndicatorCell)
 							{
 								// A stored colour of 0 is shown as Color.Transparent rather than
 								// as an unnamed zero-alpha colour.
-								this.Ⴀ[num2].SelectedColor = (obj2 as lorreRia.IndicatorCell).BackColor == 0 ? Color.Transparent : Color.FromArgb((obj2 as lorreRia.IndicatorCell).BackColor);
-								this.ႥႭ.ColorButtons[num2].SelectedColor = (obj2 as lorreRia.IndicatorCell).ForeColor == 0 ? Color.Transparent : Color.FromArgb((obj2 as lorreRia.IndicatorCell).ForeColor);
+								this.colorButtons[num2].SelectedColor = (obj2 as lorreRia.IndicatorCell).BackColor == 0 ? Color.Transparent : Color.FromArgb((obj2 as lorreRia.IndicatorCell).BackColor);
+								this.indicatorState.ColorButtons[num2].SelectedColor = (obj2 as lorreRia.IndicatorCell).ForeColor == 0 ? Color.Transparent : Color.FromArgb((obj2 as lorreRia.IndicatorCell).ForeColor);
 							}
 						}
 						else
 						{
-							this.Ⴀ[num2].SelectedColor = Color.Transparent;
-							this.ႥႭ.ColorButtons[num2].SelectedColor = Ⴅ;
+							this.colorButtons[num2].SelectedColor = Color.Transparent;
+							this.indicatorState.ColorButtons[num2].SelectedColor = selectedColor;
 						}
 					}
 					// Incremented for hidden outputs too, so slot index always equals output
@@ -121,61 +121,61 @@ namespace dalmeRel
 			{
 				enumerator3.Dispose();
 			}
-			this.ႨႳ.SuspendLayout = false;
+			this.settingsTab.SuspendLayout = false;
 		}
 
 		private void SetOutputVisible(int index, bool visible, string caption = "")
 		{
-			ProgressForm.SetVisible<Control>(this.ႥႭ.ColorLabels[index], visible, 358, 335);
-			ProgressForm.SetVisible<Control>(this.Ⴀ[index], visible, 323, 362);
-			ProgressForm.SetVisible<Control>(this.ႥႭ.ColorButtons[index], visible, 418, 395);
-			Resources.DataManagerUI2.SetControlText<string, Control>(this.ႥႭ.ColorLabels[index], caption, 342, 'Ų');
+			ProgressForm.SetVisible<Control>(this.indicatorState.ColorLabels[index], visible, 358, 335);
+			ProgressForm.SetVisible<Control>(this.colorButtons[index], visible, 323, 362);
+			ProgressForm.SetVisible<Control>(this.indicatorState.ColorButtons[index], visible, 418, 395);
+			Resources.DataManagerUI2.SetControlText<string, Control>(this.indicatorState.ColorLabels[index], caption, 342, 'Ų');
 			// Right-aligns the label to x = 270, e.g. a width of 100 gives Left = 170.
-			this.ႥႭ.ColorLabels[index].Left = 270 - this.ႥႭ.ColorLabels[index].Width;
+			this.indicatorState.ColorLabels[index].Left = 270 - this.indicatorState.ColorLabels[index].Width;
 		}
 
 		private void OnOkClick(object sender, EventArgs e)
 		{
-			if (Resources.frmWatchlistLoadFromPortfolio.CheckPathValid<string>(this.Ⴃ, 'į', 381))
+			if (Resources.frmWatchlistLoadFromPortfolio.CheckPathValid<string>(this.lookupChars, 'į', 381))
 			{
 				return;
 			}
-			if (this.ႥႭ.PrimaryIndicator == null)
+			if (this.indicatorState.PrimaryIndicator == null)
 			{
-				this.ႥႭ.PrimaryIndicator = new lorreRia.DataManagerScriptedIndicator(new brameDor.ScriptedIndicator(this.Ⴃ, (SuperGridControl)this.ႥႭ.ParameterGrid));
+				this.indicatorState.PrimaryIndicator = new lorreRia.DataManagerScriptedIndicator(new brameDor.ScriptedIndicator(this.lookupChars, (SuperGridControl)this.indicatorState.ParameterGrid));
 			}
 			else
 			{
 				// The ID is carried over so rebuilding the script keeps the indicator's identity.
-				Guid id = this.ႥႭ.PrimaryIndicator.ID;
-				this.ႥႭ.PrimaryIndicator.Script = new brameDor.ScriptedIndicator(this.Ⴃ, (SuperGridControl)this.ႥႭ.ParameterGrid);
-				this.ႥႭ.PrimaryIndicator.ID = id;
+				Guid id = this.indicatorState.PrimaryIndicator.ID;
+				this.indicatorState.PrimaryIndicator.Script = new brameDor.ScriptedIndicator(this.lookupChars, (SuperGridControl)this.indicatorState.ParameterGrid);
+				this.indicatorState.PrimaryIndicator.ID = id;
 			}
 			// On failed verification DialogResult is never set, so the dialog stays open for
 			// correction.
-			if (!this.ႥႭ.PrimaryIndicator.Script.VerifyParams())
+			if (!this.indicatorState.PrimaryIndicator.Script.VerifyParams())
 			{
 				return;
 			}
-			this.ႥႭ.PrimaryIndicator.ShowParametersInTitles = this.ႨႨ.Checked;
+			this.indicatorState.PrimaryIndicator.ShowParametersInTitles = this.ShowTitlesCheckBox.Checked;
 			base.DialogResult = DialogResult.OK;
 			// Series is rebuilt from scratch and receives only the outputs shown in the watchlist,
 			// in output order.
-			this.ႥႭ.PrimaryIndicator.Series.Clear();
-			for (int i = 0; i < this.ႥႭ.PrimaryIndicator.Script.script.Outputs.Count; i++)
+			this.indicatorState.PrimaryIndicator.Series.Clear();
+			for (int i = 0; i < this.indicatorState.PrimaryIndicator.Script.script.Outputs.Count; i++)
 			{
-				if (!Resources.frmWatchlistLoadFromPortfolio.GetShowInWatchlist<beeScripts.TIndicatorOutput>(this.ႥႭ.PrimaryIndicator.Script.script.Outputs[i], 935, 968))
+				if (!Resources.frmWatchlistLoadFromPortfolio.GetShowInWatchlist<beeScripts.TIndicatorOutput>(this.indicatorState.PrimaryIndicator.Script.script.Outputs[i], 935, 968))
 				{
 					continue;
 				}
-				Color backColor = SettingsForm.GetSelectedColor<ColorPickerButton>(this.Ⴀ[i], 96, 91);
-				Color foreColor = SettingsForm.GetSelectedColor<ColorPickerButton>(this.ႥႭ.ColorButtons[i], 355, 344);
-				Resources.frmWatchlistLoadFromPortfolio.SetDefaultIndicatorColor<beeScripts.TIndicatorOutput>(this.ႥႭ.PrimaryIndicator.Script.script.Outputs[i], foreColor, 'ʍ', 'ʭ');
-				Properties.Resources.SetIndicatorBackColor<beeScripts.TIndicatorOutput>(this.ႥႭ.PrimaryIndicator.Script.script.Outputs[i], backColor, 519, 'ɋ');
-				this.ႥႭ.PrimaryIndicator.Series.Add(new lorreRia.IndicatorCell(Resources.frmWatchlistMoneyManagement.GetScriptOutputName<brameDor.ScriptedIndicator>(this.ႥႭ.PrimaryIndicator.Script, i, false, false, 'ʽ', 706), Properties.Resources.ToArgbValue(ref foreColor, 'Ě', 310), Properties.Resources.ToArgbValue(ref backColor, 'Ǭ', 448)));
+				Color backColor = SettingsForm.GetSelectedColor<ColorPickerButton>(this.colorButtons[i], 96, 91);
+				Color foreColor = SettingsForm.GetSelectedColor<ColorPickerButton>(this.indicatorState.ColorButtons[i], 355, 344);
+				Resources.frmWatchlistLoadFromPortfolio.SetDefaultIndicatorColor<beeScripts.TIndicatorOutput>(this.indicatorState.PrimaryIndicator.Script.script.Outputs[i], foreColor, 'ʍ', 'ʭ');
+				Properties.Resources.SetIndicatorBackColor<beeScripts.TIndicatorOutput>(this.indicatorState.PrimaryIndicator.Script.script.Outputs[i], backColor, 519, 'ɋ');
+				this.indicatorState.PrimaryIndicator.Series.Add(new lorreRia.IndicatorCell(Resources.frmWatchlistMoneyManagement.GetScriptOutputName<brameDor.ScriptedIndicator>(this.indicatorState.PrimaryIndicator.Script, i, false, false, 'ʽ', 706), Properties.Resources.ToArgbValue(ref foreColor, 'Ě', 310), Properties.Resources.ToArgbValue(ref backColor, 'Ǭ', 448)));
 			}
 			// With no listener attached, nothing further happens.
-			this.Ⴗ?.Invoke(this, this.ႥႭ.SecondaryIndicator);
+			this.SubmitHandler?.Invoke(this, this.indicatorState.SecondaryIndicator);
 		}
 
 		private void OnCancelClick(object sender, EventArgs e)
@@ -187,9 +187,9 @@ namespace dalmeRel
 		{
 			if (disposing)
 			{
-				if (this.Ⴜ != null)
+				if (this.Components != null)
 				{
-					this.Ⴜ.Dispose();
+					this.Components.Dispose();
 				}
 			}
 			base.Dispose(disposing);

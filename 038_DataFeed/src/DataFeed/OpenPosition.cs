@@ -21,6 +21,9 @@ namespace DataFeed
         /// <summary>The average price of the position in the given symbol.</summary>
         public double GetRealAveragePrice(SymbolSelection symbol) => AveragePrice;
 
+        /// <summary>The P/L of the position at the given price, for a contract multiplier (point value times lot size).</summary>
+        public double GetProfitLoss(double multiplier, double price) => (price - AveragePrice) * Quantity * multiplier;
+
         internal void SaveBinaryWriter(BinaryWriter bw)
         {
             bw.Write(Quantity);

@@ -28,6 +28,9 @@ namespace DataFeedUI
 
         public int SidePopupMinimumHeight { get; set; }
 
+        /// <summary>Whether the side popup is shown: this box opens none (OpenPopupSide only records the side), so it never is.</summary>
+        public bool IsPopupVisible => false;
+
         public SymbolSelection Symbol { get; private set; }
 
         public MultiLegSymbol MLSymbol { get; private set; }

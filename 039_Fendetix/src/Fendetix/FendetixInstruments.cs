@@ -129,7 +129,7 @@ namespace Fendetix
 	/// <summary>
 	/// One price band: TickSize applies to prices above AbovePrice.
 	/// </summary>
-	internal sealed class FendetixInstrumentTickSizeStep
+	internal sealed partial class FendetixInstrumentTickSizeStep
 	{
 		[JsonProperty("above_price", NullValueHandling = NullValueHandling.Ignore, Required = Required.Default)]
 		public double? AbovePrice;

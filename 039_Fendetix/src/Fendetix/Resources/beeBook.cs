@@ -6,7 +6,7 @@ using System.Resources;
 namespace Fendetix.Resources
 {
     [GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class beeBook
+    internal sealed partial class beeBook
     {
         private static ResourceManager resourceMan;
 

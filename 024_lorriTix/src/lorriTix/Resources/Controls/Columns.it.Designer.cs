@@ -1,5 +1,6 @@
 namespace lorriTix.Resources.Controls {
     using System;
+    using DataFeed;
     
     
     /// <summary>
@@ -71,7 +72,7 @@ namespace lorriTix.Resources.Controls {
         }
         
         internal static global::DataFeed.ChartSelection ReadChartSelection<T0>(T0 reader, short key1, short key2) where T0 : global::System.IO.BinaryReader {
-            return global::DataFeed.SerializationSupport.ReadChartSelection(reader) as global::DataFeed.ChartSelection;
+            return reader.ReadChartSelection() as global::DataFeed.ChartSelection;
         }
         
         internal static global::DevComponents.DotNetBar.ElementStyle GetTitleMouseOverStyle<T0>(T0 container, char key1, int key2) where T0 : global::DevComponents.DotNetBar.ItemContainer {

@@ -1,0 +1,19 @@
+// ChartSelectionForm's proxy members that no file holds, written from their calls (the trailing char/int arguments are
+// obfuscation and are ignored).
+using DevComponents.DotNetBar.SuperGrid;
+
+namespace Support
+{
+	internal sealed partial class ChartSelectionForm
+	{
+		internal static void ApplyGridPanelFlags<T0>(T0 panel, bool value, char keyA, short keyB) where T0 : GridPanel
+		{
+			panel.ShowInsertRow = value;
+		}
+
+		internal static GridItemsCollection GetContainerRows<T0>(T0 container, int keyA, int keyB) where T0 : GridContainer
+		{
+			return container.Rows;
+		}
+	}
+}

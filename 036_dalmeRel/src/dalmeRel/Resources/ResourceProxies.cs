@@ -1,0 +1,96 @@
+// Obfuscation proxy classes of dalmeRel.Resources that no file holds, written from their calls: each member does what
+// its name and arguments say; the trailing char/int/short arguments are obfuscation and are ignored.
+// The string decoders among them read a table that is not in the source and return no text.
+using System;
+using System.Collections;
+using System.Windows.Forms;
+using DevComponents.DotNetBar.SuperGrid;
+
+namespace dalmeRel.Resources
+{
+	internal static class DataManagerUI2
+	{
+		internal static void ConfigureGridPanel<T0>(T0 panel, bool value, char keyA, short keyB) where T0 : GridPanel
+		{
+			panel.AllowEdit = value;
+		}
+
+		internal static void SetControlText<T0, T1>(T1 control, T0 text, int keyA, char keyB) where T0 : class where T1 : Control
+		{
+			control.Text = (string)(object)text;
+		}
+
+		internal static void SetGridCellValue<T0, T1>(T1 cell, T0 value, int keyA, char keyB) where T1 : GridCell
+		{
+			cell.Value = value;
+		}
+
+		internal static void CloseForm<T0>(T0 form, char keyA, int keyB) where T0 : Form
+		{
+			form.Close();
+		}
+	}
+
+	internal static class ctlChart
+	{
+		internal static string FormatString<T0, T1>(T0 format, T1 arg, int keyA, char keyB) where T0 : class
+		{
+			return string.Format((string)(object)format, arg);
+		}
+
+		internal static beeScripts.ScriptBase FindIndicator<T0>(T0 name, ref string path, int keyA, int keyB) where T0 : class
+		{
+			return jallaLix.EditorFileList.GetIndicator((string)(object)name, out path);
+		}
+	}
+
+	internal static class frmWatchlistLoadFromPortfolio
+	{
+		// The callers show a caption only for a given name and leave OK without one: a null-or-empty test.
+		internal static bool CheckPathValid<T0>(T0 text, char keyA, int keyB) where T0 : class
+		{
+			return string.IsNullOrEmpty((string)(object)text);
+		}
+
+		internal static object GetCollectionEnumerator<T0>(T0 collection, int keyA, int keyB) where T0 : IEnumerable
+		{
+			return collection.GetEnumerator();
+		}
+
+		internal static bool GetShowInWatchlist<T0>(T0 output, int keyA, int keyB) where T0 : beeScripts.TIndicatorOutput
+		{
+			return output.ShowInWatchlist;
+		}
+
+		internal static void SetDefaultIndicatorColor<T0>(T0 output, System.Drawing.Color color, char keyA, char keyB) where T0 : beeScripts.TIndicatorOutput
+		{
+			output.DefaultColor = color;
+		}
+	}
+
+	internal static class frmWatchlistMoneyManagement
+	{
+		internal static GridCellCollection GetGridCells<T0>(T0 row, int keyA, char keyB) where T0 : GridRow
+		{
+			return row.Cells;
+		}
+
+		internal static string DecodeResourceString(Type type, int a, int b)
+		{
+			return string.Empty;
+		}
+
+		internal static string GetScriptOutputName<T0>(T0 indicator, int index, bool a, bool b, char keyA, int keyB) where T0 : brameDor.ScriptedIndicator
+		{
+			return indicator.script.Outputs[index].Name;
+		}
+	}
+
+	internal static class frmDataManagerIndicatorParameters2
+	{
+		internal static string GetResourceString()
+		{
+			return string.Empty;
+		}
+	}
+}

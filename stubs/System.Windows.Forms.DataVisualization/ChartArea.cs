@@ -1,0 +1,417 @@
+// Stands in for the MS Chart library (System.Windows.Forms.DataVisualization) under Mono, whose own copy throws
+// NotImplementedException: chart areas and their axes, which map values to pixels over the area's plot rectangle.
+using System.Drawing;
+
+namespace System.Windows.Forms.DataVisualization.Charting
+{
+	public class ChartArea : ChartNamedElement
+	{
+		public ChartArea()
+		{
+			AxisX = new Axis(this, AxisName.X);
+			AxisY = new Axis(this, AxisName.Y);
+			AxisX2 = new Axis(this, AxisName.X2);
+			AxisY2 = new Axis(this, AxisName.Y2);
+			CursorX = new Cursor(AxisX);
+			CursorY = new Cursor(AxisY);
+			Position = new ElementPosition(() => Owner == null ? new RectangleF(0f, 0f, 100f, 100f) : Owner.AutoAreaPosition(this));
+			InnerPlotPosition = new ElementPosition(AutoInnerPlotPosition);
+		}
+
+		public ChartArea(string name) : this()
+		{
+			Name = name;
+		}
+
+		public Axis AxisX { get; }
+
+		public Axis AxisY { get; }
+
+		public Axis AxisX2 { get; }
+
+		public Axis AxisY2 { get; }
+
+		public Axis[] Axes => new Axis[] { AxisX, AxisY, AxisX2, AxisY2 };
+
+		public Cursor CursorX { get; }
+
+		public Cursor CursorY { get; }
+
+		public ElementPosition Position { get; }
+
+		public ElementPosition InnerPlotPosition { get; }
+
+		public ChartArea3DStyle Area3DStyle { get; } = new ChartArea3DStyle();
+
+		public string AlignWithChartArea { get; set; } = "NotSet";
+
+		public Color BackColor { get; set; }
+
+		public GradientStyle BackGradientStyle { get; set; }
+
+		public Color BackSecondaryColor { get; set; }
+
+		public ChartImageAlignmentStyle BackImageAlignment { get; set; }
+
+		public Color BorderColor { get; set; } = Color.Black;
+
+		public void RecalculateAxesScale()
+		{
+			// Automatic axis ranges are computed from the data each time they are read.
+		}
+
+		// Inner plot rectangle in percent of the area: room for the axis labels on the left and at the bottom.
+		private RectangleF AutoInnerPlotPosition()
+		{
+			RectangleF area = Owner == null ? RectangleF.Empty : Owner.ToPixels(Position.ToRectangleF());
+			if (area.Width <= 0f || area.Height <= 0f)
+			{
+				return new RectangleF(0f, 0f, 100f, 100f);
+			}
+			float left = Math.Min(LabelWidth(AxisY) + 8f, area.Width / 3f), right = Math.Min(Owner.Plots(this, AxisY2) ? LabelWidth(AxisY2) + 8f : 10f, area.Width / 3f);
+			float top = Math.Min(8f, area.Height / 10f), bottom = Math.Min(22f, area.Height / 3f);
+			return new RectangleF(left * 100f / area.Width, top * 100f / area.Height, (area.Width - left - right) * 100f / area.Width, (area.Height - top - bottom) * 100f / area.Height);
+		}
+
+		private static float LabelWidth(Axis axis)
+		{
+			return Math.Max(TextRenderer.MeasureText(Chart.LabelText(axis, axis.Minimum, false), axis.LabelStyle.Font).Width, TextRenderer.MeasureText(Chart.LabelText(axis, axis.Maximum, false), axis.LabelStyle.Font).Width);
+		}
+
+		// The plot rectangle in pixels of the chart control.
+		internal RectangleF? FrozenPlot;
+
+		internal RectangleF PlotRectangle()
+		{
+			if (FrozenPlot.HasValue)
+			{
+				return FrozenPlot.Value;
+			}
+			if (Owner == null)
+			{
+				return RectangleF.Empty;
+			}
+			RectangleF area = Owner.ToPixels(Position.ToRectangleF());
+			RectangleF inner = InnerPlotPosition.ToRectangleF();
+			return new RectangleF(area.X + area.Width * inner.X / 100f, area.Y + area.Height * inner.Y / 100f, area.Width * inner.Width / 100f, area.Height * inner.Height / 100f);
+		}
+	}
+
+	public class ChartAreaCollection : ChartNamedElementCollection<ChartArea>
+	{
+		internal ChartAreaCollection(Chart owner) : base(owner, "ChartArea")
+		{
+		}
+	}
+
+	public class ChartArea3DStyle
+	{
+		public LightStyle LightStyle { get; set; }
+	}
+
+	internal enum AxisName
+	{
+		X,
+		Y,
+		X2,
+		Y2
+	}
+
+	public class Axis : ChartNamedElement
+	{
+		private double minimum = double.NaN, maximum = double.NaN;
+		internal readonly ChartArea Area;
+		internal readonly AxisName AxisName;
+
+		internal Axis(ChartArea area, AxisName axisName)
+		{
+			Area = area;
+			AxisName = axisName;
+			Name = axisName.ToString();
+			IsStartedFromZero = axisName == AxisName.Y || axisName == AxisName.Y2;
+		}
+
+		internal bool IsHorizontal => AxisName == AxisName.X || AxisName == AxisName.X2;
+
+		internal Tuple<double, double> Frozen;
+
+		public double Minimum { get => double.IsNaN(minimum) ? (Frozen ?? AutoRange()).Item1 : minimum; set => minimum = value; }
+
+		public double Maximum { get => double.IsNaN(maximum) ? (Frozen ?? AutoRange()).Item2 : maximum; set => maximum = value; }
+
+		public double Interval { get; set; }
+
+		public LabelStyle LabelStyle { get; set; } = new LabelStyle();
+
+		public Grid MajorGrid { get; set; } = new Grid();
+
+		public TickMark MajorTickMark { get; set; } = new TickMark();
+
+		public AxisScaleView ScaleView { get; } = new AxisScaleView();
+
+		public AxisScrollBar ScrollBar { get; } = new AxisScrollBar();
+
+		public StripLinesCollection StripLines { get; } = new StripLinesCollection(null);
+
+		public CustomLabelsCollection CustomLabels { get; } = new CustomLabelsCollection(null);
+
+		public string Title { get; set; } = "";
+
+		public Font TitleFont { get; set; } = new Font("Microsoft Sans Serif", 8f);
+
+		public Color TitleForeColor { get; set; } = Color.Black;
+
+		public Color LineColor { get; set; } = Color.Black;
+
+		public bool IsLabelAutoFit { get; set; } = true;
+
+		public bool IsStartedFromZero { get; set; }
+
+		public TextOrientation TextOrientation { get; set; }
+
+		// Whether a series is drawn against this axis (series always stand on the primary X axis).
+		internal bool Plots(Series series)
+		{
+			return IsHorizontal ? AxisName == AxisName.X : (series.YAxisType == AxisType.Secondary) == (AxisName == AxisName.Y2);
+		}
+
+		// Automatic range: the values of the series plotted on this axis.
+		internal Tuple<double, double> AutoRange()
+		{
+			double min = double.MaxValue, max = double.MinValue;
+			Chart chart = Area.Owner;
+			if (chart != null)
+			{
+				foreach (Series series in chart.Series)
+				{
+					if (!series.Enabled || chart.AreaOf(series) != Area || !Plots(series))
+					{
+						continue;
+					}
+					bool indexed = series.IsIndexed();
+					for (int i = 0; i < series.Points.Count; i++)
+					{
+						DataPoint point = series.Points[i];
+						if (point.IsEmpty)
+						{
+							continue;
+						}
+						if (IsHorizontal)
+						{
+							double x = series.XOf(i, indexed);
+							min = Math.Min(min, x);
+							max = Math.Max(max, x);
+						}
+						else
+						{
+							foreach (double y in point.YValues)
+							{
+								if (!double.IsNaN(y))
+								{
+									min = Math.Min(min, y);
+									max = Math.Max(max, y);
+								}
+							}
+						}
+					}
+				}
+			}
+			if (min > max)
+			{
+				min = 0.0;
+				max = 100.0;
+			}
+			else if (IsHorizontal && chart != null)
+			{
+				// Points and columns stand clear of the ends: half a step of room on each side.
+				double step = chart.SmallestStep(Area);
+				min -= step / 2.0;
+				max += step / 2.0;
+			}
+			if (IsStartedFromZero)
+			{
+				min = Math.Min(min, 0.0);
+				max = Math.Max(max, 0.0);
+			}
+			if (min == max)
+			{
+				min -= 1.0;
+				max += 1.0;
+			}
+			if (!IsHorizontal)
+			{
+				// Value axes end on whole label steps.
+				double step = Chart.NiceStep(max - min);
+				min = Math.Floor(min / step) * step;
+				max = Math.Ceiling(max / step) * step;
+			}
+			if (!double.IsNaN(minimum))
+			{
+				min = minimum;
+			}
+			if (!double.IsNaN(maximum))
+			{
+				max = maximum;
+			}
+			return Tuple.Create(min, max);
+		}
+
+		public double ValueToPixelPosition(double axisValue)
+		{
+			RectangleF plot = Area.PlotRectangle();
+			double min = Minimum, max = Maximum;
+			double ratio = max == min ? 0.0 : (axisValue - min) / (max - min);
+			return IsHorizontal ? plot.Left + ratio * plot.Width : plot.Bottom - ratio * plot.Height;
+		}
+
+		public double PixelPositionToValue(double position)
+		{
+			RectangleF plot = Area.PlotRectangle();
+			double min = Minimum, max = Maximum;
+			double ratio = IsHorizontal ? (plot.Width == 0f ? 0.0 : (position - plot.Left) / plot.Width) : (plot.Height == 0f ? 0.0 : (plot.Bottom - position) / plot.Height);
+			return min + ratio * (max - min);
+		}
+
+		// Position in percent of the chart.
+		public double ValueToPosition(double axisValue)
+		{
+			Chart chart = Area.Owner;
+			if (chart == null)
+			{
+				return 0.0;
+			}
+			double pixel = ValueToPixelPosition(axisValue);
+			return IsHorizontal ? (chart.Width == 0 ? 0.0 : pixel * 100.0 / chart.Width) : (chart.Height == 0 ? 0.0 : pixel * 100.0 / chart.Height);
+		}
+	}
+
+	public class Grid
+	{
+		public bool Enabled { get; set; } = true;
+
+		public Color LineColor { get; set; } = Color.Black;
+
+		public ChartDashStyle LineDashStyle { get; set; } = ChartDashStyle.Solid;
+	}
+
+	public class TickMark : Grid
+	{
+	}
+
+	public class LabelStyle
+	{
+		public bool Enabled { get; set; } = true;
+
+		public Font Font { get; set; } = new Font("Microsoft Sans Serif", 8f);
+
+		public Color ForeColor { get; set; } = Color.Black;
+
+		public string Format { get; set; } = "";
+	}
+
+	public class AxisScaleView
+	{
+	}
+
+	public class AxisScrollBar
+	{
+	}
+
+	public class Cursor
+	{
+		private readonly Axis axis;
+
+		internal Cursor(Axis axis)
+		{
+			this.axis = axis;
+		}
+
+		public AxisType AxisType { get; }
+
+		internal double Position = double.NaN;
+
+		public bool IsUserEnabled { get; set; }
+
+		public bool IsUserSelectionEnabled { get; set; }
+
+		public Color LineColor { get; set; } = Color.Red;
+
+		public Color SelectionColor { get; set; } = Color.LightGray;
+
+		public void SetCursorPixelPosition(PointF point, bool roundToBoundary)
+		{
+			Axis target = AxisType == AxisType.Secondary ? (axis.IsHorizontal ? axis.Area.AxisX2 : axis.Area.AxisY2) : axis;
+			Position = target.PixelPositionToValue(axis.IsHorizontal ? point.X : point.Y);
+			axis.Area.Owner?.Invalidate();
+		}
+	}
+
+	public class StripLine : ChartElement
+	{
+		public double IntervalOffset { get; set; }
+
+		public DateTimeIntervalType IntervalType { get; set; }
+
+		public double StripWidth { get; set; }
+
+		public Color BackColor { get; set; }
+
+		public GradientStyle BackGradientStyle { get; set; }
+
+		public Color BackSecondaryColor { get; set; }
+
+		public Color BorderColor { get; set; }
+
+		public ChartDashStyle BorderDashStyle { get; set; } = ChartDashStyle.Solid;
+
+		public int BorderWidth { get; set; } = 1;
+
+		public Font Font { get; set; } = new Font("Microsoft Sans Serif", 8f);
+
+		public Color ForeColor { get; set; } = Color.Black;
+
+		public string Text { get; set; } = "";
+
+		public StringAlignment TextAlignment { get; set; } = StringAlignment.Far;
+
+		public StringAlignment TextLineAlignment { get; set; } = StringAlignment.Near;
+
+		public TextOrientation TextOrientation { get; set; }
+
+		public string ToolTip { get; set; } = "";
+	}
+
+	public class StripLinesCollection : ChartElementCollection<StripLine>
+	{
+		internal StripLinesCollection(Chart owner) : base(owner)
+		{
+		}
+	}
+
+	public class CustomLabel : ChartNamedElement
+	{
+		internal double FromPosition;
+
+		internal double ToPosition;
+
+		internal string Text = "";
+
+		internal int RowIndex;
+
+		internal LabelMarkStyle LabelMark;
+	}
+
+	public class CustomLabelsCollection : ChartElementCollection<CustomLabel>
+	{
+		internal CustomLabelsCollection(Chart owner) : base(owner)
+		{
+		}
+
+		public CustomLabel Add(double fromPosition, double toPosition, string text, int rowIndex, LabelMarkStyle markStyle)
+		{
+			CustomLabel label = new CustomLabel { FromPosition = fromPosition, ToPosition = toPosition, Text = text, RowIndex = rowIndex, LabelMark = markStyle };
+			Add(label);
+			return label;
+		}
+	}
+}
