@@ -38,6 +38,11 @@ namespace Tests.StepO2
                 Assert.NotNull(snapshot);
                 Assert.Equal(100, snapshot.MainUnderlyingLastPrice);
                 Assert.NotEmpty(snapshot.StrategyProperties);
+                // The payoff curve the segment draws comes back with the snapshot.
+                Assert.True(snapshot.PayoffData.NumPoints > 0);
+                // The trades view sorts and highlights by each trade's edit time (DTEdt).
+                foreach (var trade in snapshot.TradesProperties.Values)
+                    Assert.IsType<DateTime>(trade[galdaLio.Trades.Trade.Properties.DTEdt].ElementValue);
 
                 // The viewer closes the file once it holds the snapshot.
                 Assert.True(StrategiesManagement.CloseStrategyFile(opened));
@@ -47,6 +52,18 @@ namespace Tests.StepO2
             {
                 File.Delete(file);
             }
+        }
+
+        [Fact]
+        public void SnapshotPropertyGridsBuildTheirColumns()
+        {
+            // The viewer's properties and legs views build their columns from the strategy's and the security's tables.
+            var strategyPanel = new DevComponents.DotNetBar.SuperGrid.GridPanel();
+            StrategyContext.CreateGridColumns(strategyPanel);
+            Assert.Contains(strategyPanel.Columns, c => c.HeaderText == "Strategy Name");
+            var legsPanel = new DevComponents.DotNetBar.SuperGrid.GridPanel();
+            galdaLio.Security.CreateGridColumns(legsPanel);
+            Assert.NotEmpty(legsPanel.Columns);
         }
     }
 }

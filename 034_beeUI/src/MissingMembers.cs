@@ -122,9 +122,9 @@ namespace beeUI
     }
 
     /// <summary>Last colour shown by a colour cell (int.MinValue until one is set).</summary>
-    internal sealed class ColorInfo
+    internal struct ColorInfo
     {
-        public int Color = int.MinValue;
+        public int Color;
     }
 
     /// <summary>Texts of the progress form.</summary>

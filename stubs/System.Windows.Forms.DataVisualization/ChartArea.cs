@@ -53,14 +53,14 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
 		public ChartImageAlignmentStyle BackImageAlignment { get; set; }
 
-		public Color BorderColor { get; set; } = Color.Black;
+		public Color BorderColor { get; set; }
 
 		public void RecalculateAxesScale()
 		{
 			// Automatic axis ranges are computed from the data each time they are read.
 		}
 
-		// Inner plot rectangle in percent of the area: room for the axis labels on the left and at the bottom.
+		// Inner plot rectangle in percent of the area: room for the labels of the value axes shown and of the X axis.
 		private RectangleF AutoInnerPlotPosition()
 		{
 			RectangleF area = Owner == null ? RectangleF.Empty : Owner.ToPixels(Position.ToRectangleF());
@@ -68,9 +68,29 @@ namespace System.Windows.Forms.DataVisualization.Charting
 			{
 				return new RectangleF(0f, 0f, 100f, 100f);
 			}
-			float left = Math.Min(LabelWidth(AxisY) + 8f, area.Width / 3f), right = Math.Min(Owner.Plots(this, AxisY2) ? LabelWidth(AxisY2) + 8f : 10f, area.Width / 3f);
+			float left = LeftMargin(area), right = RightMargin(area);
+			// Areas aligned with each other share the widest side margins, so their plots line up.
+			foreach (ChartArea other in Owner.ChartAreas)
+			{
+				if (other != this && (other.Name == AlignWithChartArea || other.AlignWithChartArea == Name))
+				{
+					RectangleF otherArea = Owner.ToPixels(other.Position.ToRectangleF());
+					left = Math.Max(left, other.LeftMargin(otherArea));
+					right = Math.Max(right, other.RightMargin(otherArea));
+				}
+			}
 			float top = Math.Min(8f, area.Height / 10f), bottom = Math.Min(22f, area.Height / 3f);
 			return new RectangleF(left * 100f / area.Width, top * 100f / area.Height, (area.Width - left - right) * 100f / area.Width, (area.Height - top - bottom) * 100f / area.Height);
+		}
+
+		private float LeftMargin(RectangleF area)
+		{
+			return Math.Min(Owner.Plots(this, AxisY) || !Owner.Plots(this, AxisY2) ? LabelWidth(AxisY) + 8f : 10f, area.Width / 3f);
+		}
+
+		private float RightMargin(RectangleF area)
+		{
+			return Math.Min(Owner.Plots(this, AxisY2) ? LabelWidth(AxisY2) + 8f : 10f, area.Width / 3f);
 		}
 
 		private static float LabelWidth(Axis axis)
@@ -141,11 +161,11 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
 		public double Interval { get; set; }
 
-		public LabelStyle LabelStyle { get; set; } = new LabelStyle();
+		public LabelStyle LabelStyle { get; } = new LabelStyle();
 
-		public Grid MajorGrid { get; set; } = new Grid();
+		public Grid MajorGrid { get; } = new Grid();
 
-		public TickMark MajorTickMark { get; set; } = new TickMark();
+		public TickMark MajorTickMark { get; } = new TickMark();
 
 		public AxisScaleView ScaleView { get; } = new AxisScaleView();
 

@@ -160,8 +160,6 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
 		public AxisType YAxisType { get; set; }
 
-		public SmartLabelStyle SmartLabelStyle { get; } = new SmartLabelStyle();
-
 		// Points stand at their index (from 1) when the series is indexed or holds no X values, else at their X value.
 		internal bool IsIndexed()
 		{

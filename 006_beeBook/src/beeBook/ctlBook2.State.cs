@@ -47,6 +47,14 @@ namespace beeBook
             bookView = new BookView(this);
             InitializeComponent();
             bookView.RefreshTimer = new System.Threading.Timer(UpdateTimerState, null, Timeout.Infinite, Timeout.Infinite);
+            // one depth row per level of the sources' five-level depth, each cell a price cell (the pieces fill and highlight them)
+            for (int level = 0; level < 5; level++)
+            {
+                var row = new DevComponents.DotNetBar.SuperGrid.GridRow();
+                foreach (var unused in bookView.DataGrid.PrimaryGrid.Columns)
+                    row.Cells.Add(new beeUI.PriceGridCell());
+                bookView.DataGrid.PrimaryGrid.Rows.Add(row);
+            }
         }
 
         /// <summary>The source whose quotes, depth and orders the book shows and trades.</summary>

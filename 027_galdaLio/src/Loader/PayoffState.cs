@@ -36,7 +36,8 @@ namespace Loader
         public double PositionMultiplier;
         public double RangePayoff;
         public double Exposure;
-        public PayoffData Payoff;
+        public PayoffData Payoff = new PayoffData();
+        public List<double> MarginPoints;
         public List<Security> OptionsPortfolio = new List<Security>();
         public double TpnlFuture;
         public double ContractSize;

@@ -36,13 +36,6 @@ namespace galdaLio.Portfolio
             public DateTime MontecarloExpiry;
         }
 
-        /// <summary>The simulation's result payloads (margin points, payoff); readers check their type.</summary>
-        public class SimulationResults
-        {
-            public object MarginPoints;
-            public object Payoff;
-        }
-
         public partial class SimulationState
         {
             public object owner;
@@ -148,7 +141,8 @@ namespace galdaLio.Portfolio
             public double OptionsTotalAmountAssetCurrency;
             public ConcurrentDictionary<Guid, PayoffHighlightElement> PayoffHighlights;
             public ConcurrentDictionary<Option, double> optionPrices;
-            public SimulationResults Results;
+            // The results of the last calculation: the layout the calculation copies its state into.
+            public Loader.PayoffState Results => displayLayout;
             public Color StrategyColor;
             public Boolean InSession;
             public DateTime AtNowAnalysisDate;

@@ -524,9 +524,9 @@ namespace galdaLio.Strategies
                 TempWriter.Write(Step);
                 TempWriter.Write(NumPoints);
 
-                TempWriter.Write(AtExpiryAnalysisDate.ToBinary());
-                TempWriter.Write(AtNowAnalysisDate.ToBinary());
-                TempWriter.Write(AtMontecarloDate.ToBinary());
+                TempWriter.Write(AtExpiryAnalysisDate.Ticks);
+                TempWriter.Write(AtNowAnalysisDate.Ticks);
+                TempWriter.Write(AtMontecarloDate.Ticks);
 
                 Write(AtExpiry, TempWriter);
                 Write(AtNow, TempWriter);

@@ -5,7 +5,7 @@ using DevComponents.DotNetBar;
 
 namespace Support
 {
-	internal static class SettingsForm
+	internal sealed partial class SettingsForm : DevComponents.DotNetBar.Metro.MetroForm
 	{
 		internal static string DecodeString(int a, long b, int c)
 		{

@@ -100,7 +100,7 @@ namespace StrategyViewerOffline
         {
             try
             {
-                if (!IsValidPath(i, 184, '\u0095')) return;
+                if (!IsValidPath(i, 184, '\u0096')) return;
 
                 if (!(LoaderBootstrap.OpenStrategy(i, true, 449, 495) is StrategyContext k))
                 {

@@ -39,7 +39,7 @@ namespace beeBook.Resources
             internal static string DecodeStringResource(object unused, int key, int length, char salt) => "";
             internal static string puH(string encoded) => "";
             internal static Color GetColorByIndex(int index, char key) => Color.Empty;
-            internal static void ResetGridPanel<T0>(T0 panel, int key1, int key2) where T0 : GridPanel => panel.Rows.Clear();
+            internal static void ResetGridPanel<T0>(T0 panel, int key1, int key2) where T0 : GridPanel => panel.EndDataUpdate();
             internal static int MeasureControlEdge<T0>(T0 control, int key1, char key2) where T0 : Control
             {
                 switch ((key1 ^ key2) - 80)

@@ -10,6 +10,13 @@ namespace dalmeRel.Resources
 {
 	internal static class DataManagerUI2
 	{
+		// The mini chart's chart and its colour, held apart from ControlHelpers (as it uses them).
+		internal sealed class ChartStyleHolder
+		{
+			internal System.Windows.Forms.DataVisualization.Charting.Chart Chart;
+			internal System.Drawing.Color BackColor;
+		}
+
 		internal static void ConfigureGridPanel<T0>(T0 panel, bool value, char keyA, short keyB) where T0 : GridPanel
 		{
 			panel.AllowEdit = value;
@@ -46,6 +53,16 @@ namespace dalmeRel.Resources
 
 	internal static class frmWatchlistLoadFromPortfolio
 	{
+		// The portfolio load dialog's controls, held apart from the form (as PortfolioLoadForm uses them).
+		internal sealed class LoadFromPortfolioControls
+		{
+			internal System.ComponentModel.IContainer Components;
+			internal beeUI.beeTableLayoutPanel MainLayoutPanel;
+			internal beeUI.beeSuperGrid SuperGrid;
+			internal DevComponents.DotNetBar.ButtonX OkButton;
+			internal DevComponents.DotNetBar.ButtonX CancelButton;
+		}
+
 		// The callers show a caption only for a given name and leave OK without one: a null-or-empty test.
 		internal static bool CheckPathValid<T0>(T0 text, char keyA, int keyB) where T0 : class
 		{
