@@ -2,9 +2,12 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
 using calneVo;
 using DataFeed;
 using GammaExposureCharts;
+using galdaLio.Strategies;
 using galdaLio.Underlyings;
 using OpenInterest;
 using Xunit;
@@ -16,7 +19,7 @@ namespace Tests.StepP
     {
         // Stores one day of open interest (trading class ABC; rows: expiry, strike, series, open interest, gamma; multiplier 100)
         // and gives an underlying whose chain holds an element for each row.
-        private static UnderlyingStock MakeUnderlying(SymbolSelection symbol, params (DateTime, double, OptionSeries, double, double)[] rows)
+        internal static UnderlyingStock MakeUnderlying(SymbolSelection symbol, params (DateTime, double, OptionSeries, double, double)[] rows)
         {
             var chain = new OptionChain();
             using (var db = OpenInterestDB.OpenDb(symbol))
@@ -44,7 +47,7 @@ namespace Tests.StepP
             return underlying;
         }
 
-        private static void Run(SymbolSelection symbol, Action body)
+        internal static void Run(SymbolSelection symbol, Action body)
         {
             string file = OpenInterestDB.GetDbFileName(symbol);
             try { body(); }
@@ -115,6 +118,62 @@ namespace Tests.StepP
                     Assert.Equal(5000.0, byStrike[100.0].Call, 6);
                     Assert.Equal(100.0, byStrike[120.0].Put, 6);
                     Assert.Equal(far, calculator.ExpiryTotals.Keys.Single().Expiry.Date);
+                }
+            });
+        }
+    }
+}
+
+namespace Tests.StepP
+{
+    /// <summary>048: the gamma exposure by expiry chart, opened on a form, plots what its own calculator computes from the chain.</summary>
+    public class GammaExposureChartTests
+    {
+        [Fact]
+        public void TheChartShowsCallPutNetAndRunningTotalOfEachExpiry()
+        {
+            var symbol = new SymbolSelection { ImportTicker = "GEXTEST" + Guid.NewGuid().ToString("N") };
+            GammaExposureTests.Run(symbol, () =>
+            {
+                DateTime near = DateTime.UtcNow.Date.AddDays(10), far = DateTime.UtcNow.Date.AddDays(40);
+                var underlying = GammaExposureTests.MakeUnderlying(symbol,
+                    (near, 100.0, OptionSeries.CALL, 10000.0, 0.02),
+                    (near, 100.0, OptionSeries.PUT, 5000.0, 0.01),
+                    (far, 110.0, OptionSeries.CALL, 2000.0, 0.03),
+                    (far, 90.0, OptionSeries.PUT, 4000.0, 0.05));
+                underlying.Last = 100.0;
+                var strategy = new StrategyContext();
+                Assert.True(strategy.AddSecurity(underlying));
+                // Calculating the strategy settles its main underlying, as the program does before showing it.
+                strategy.Calculate(DateTime.Today);
+                var type = typeof(GammaExposureChartControl);
+                using (var form = new Form { Width = 800, Height = 500 })
+                {
+                    var control = new GammaExposureChartControl { Dock = DockStyle.Fill };
+                    form.Controls.Add(control);
+                    form.Show();
+                    var chart = (Chart)type.GetField("chart", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(control);
+                    try
+                    {
+                        // Handing the control a strategy starts its calculator at the underlying's last price; the result is plotted on the window's thread.
+                        control.Strategy = strategy;
+                        for (var until = DateTime.Now.AddSeconds(3); chart.Series[3].Points.Count < 2 && DateTime.Now < until; Thread.Sleep(10))
+                            Application.DoEvents();
+
+                        // Exposure = gamma x open interest x 100 x 100 x 100 x 0.01: near expiry calls 2.0M, puts 0.5M; far calls 0.6M, puts 2.0M.
+                        double[] Y(int series) => chart.Series[series].Points.Select(p => p.YValues[0]).ToArray();
+                        Assert.Equal(new[] { 2000000.0, 600000.0 }, Y(0));
+                        Assert.Equal(new[] { -500000.0, -2000000.0 }, Y(1));
+                        Assert.Equal(new[] { 1500000.0, -1400000.0 }, Y(2));
+                        Assert.Equal(new[] { 1500000.0, 100000.0 }, Y(3));
+                        Assert.Equal(new[] { near, far }, chart.Series[0].Points.Select(p => ((Tuple<OptionChainTradingClassExpirySelection, double>)p.Tag).Item1.Expiry.Date));
+                        Assert.Equal("Overall: " + 0.1.ToString("F2") + "M", chart.Titles[4].Text);
+                    }
+                    finally
+                    {
+                        // The control leaves its calculator's worker running when it is disposed; stop it as a new strategy would.
+                        type.GetMethod("DetachGammaWatcher", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(control, null);
+                    }
                 }
             });
         }

@@ -299,6 +299,7 @@ namespace DevComponents.DotNetBar.SuperGrid
         public void CancelEdit() => SuperGrid?.EndCellEdit();
         public void CellRender(IGridCellEditControl editor, Graphics g) => RenderOverride(new GridRenderInfo(g, Bounds));
         public CellVisualStyle GetEffectiveStyle() => CellStyles.Default;
+        public CellVisualStyle GetEffectiveStyle(StyleType type) => CellStyles[type];
         public CellVisualStyle GetVisualStyle(StyleType type) => CellStyles[type];
         public IGridCellEditControl RenderControl => GridColumn?.RenderControl;
         public override void EnsureVisible(bool center) => GridRow?.EnsureVisible(center);

@@ -203,14 +203,14 @@ namespace App.GridEditing
 				{
 					// The 2000x2000 bound keeps the measurement from being limited by a small box.
 					// NoPrefix measures '&' as a literal character instead of a mnemonic marker.
-					Size measured = FormTicks.MeasureText<Font, string>(FormIBContractID.GetText<object>(allText, 650, 719), font, new Size(2000, 2000), TextFormatFlags.NoPrefix, '̘', 850);
+					Size measured = FormTicks.MeasureText<Font, string>(SymbolManager2.Editors.FormIBContractID.GetText<object>(allText, 650, 719), font, new Size(2000, 2000), TextFormatFlags.NoPrefix, '̘', 850);
 					width = FuturesForm.GetWidth(ref measured, 771, 'ͽ');
 				}
 				else
 				{
 					using (Font fallbackFont = new Font(ComboBoxHelpers.GetCachedString('¬', 6, 1185774679, null), 9f, FontStyle.Regular))
 					{
-						Size measured = FormTicks.MeasureText<Font, string>(FormIBContractID.GetText<object>(allText, 336, 277), fallbackFont, new Size(2000, 2000), TextFormatFlags.NoPrefix, 'À', 138);
+						Size measured = FormTicks.MeasureText<Font, string>(SymbolManager2.Editors.FormIBContractID.GetText<object>(allText, 336, 277), fallbackFont, new Size(2000, 2000), TextFormatFlags.NoPrefix, 'À', 138);
 						width = measured.Width;
 					}
 				}

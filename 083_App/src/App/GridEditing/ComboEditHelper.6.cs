@@ -56,7 +56,7 @@ namespace App.GridEditing
 				// it. When access is not allowed, that filter needs the Int32 user parameter
 				// created below. When access is allowed, the parameter stays null and is never
 				// added to the command.
-				query = ConvertHelpers.ႨႰ<string, object>(DataFeedForm.DecodeString(4, 3L, 1083102279), text, 506, 414);
+				query = ConvertHelpers.FormatText<string, object>(DataFeedForm.DecodeString(4, 3L, 1083102279), text, 506, 414);
 				if (BrokerAssignmentForm.IsAccessAllowed(623, 622))
 				{
 					query = BrokerCostsWizardForm.JoinText<string, string>(query as string, ComboBoxHelpers.GetCachedString('ï', 0, 1185772357, null), '˾', 659);
@@ -184,7 +184,7 @@ namespace App.GridEditing
 						cache.Items.Add(new beeUI.ComboItem(name, value));
 						// Each name is appended to one builder, and the whole text is measured
 						// once below, so the dropdown width follows the longest rendered line.
-						SymbolManager2.Resources.Forms.FormDividends.ႷႤ<System.Text.StringBuilder, string>(names, name, 452, 402);
+						SymbolManager2.Resources.Forms.FormDividends.AppendText<System.Text.StringBuilder, string>(names, name, 452, 402);
 					}
 					DataFeedForm.CloseReader<System.Data.Common.DbDataReader>(reader, 885, 874);
 				}
@@ -197,7 +197,7 @@ namespace App.GridEditing
 				}
 				if (font != null)
 				{
-					System.Drawing.Size textSize = SymbolManager2.Resources.Forms.FormTicks.ႳႠ<System.Drawing.Font, string>(SymbolManager2.Editors.FormIBContractID.Ⴍ<object>(names, 634, 575), font, new System.Drawing.Size(2000, 2000), System.Windows.Forms.TextFormatFlags.TextBoxControl, 'L', 6);
+					System.Drawing.Size textSize = SymbolManager2.Resources.Forms.FormTicks.MeasureText<System.Drawing.Font, string>(SymbolManager2.Editors.FormIBContractID.GetText<object>(names, 634, 575), font, new System.Drawing.Size(2000, 2000), System.Windows.Forms.TextFormatFlags.TextBoxControl, 'L', 6);
 					width = FuturesForm.GetWidth(ref textSize, 331, 'ĵ');
 				}
 				else
@@ -207,7 +207,7 @@ namespace App.GridEditing
 					System.Drawing.Font defaultFont = new System.Drawing.Font(ComboBoxHelpers.GetCachedString('}', 3, 1185774674, null), 9f, System.Drawing.FontStyle.Regular);
 					try
 					{
-						System.Drawing.Size textSize = System.Windows.Forms.TextRenderer.MeasureText(SymbolManager2.Editors.FormIBContractID.Ⴍ<object>(names, 938, 1007), defaultFont, new System.Drawing.Size(2000, 2000), System.Windows.Forms.TextFormatFlags.TextBoxControl);
+						System.Drawing.Size textSize = System.Windows.Forms.TextRenderer.MeasureText(SymbolManager2.Editors.FormIBContractID.GetText<object>(names, 938, 1007), defaultFont, new System.Drawing.Size(2000, 2000), System.Windows.Forms.TextFormatFlags.TextBoxControl);
 						width = textSize.Width;
 					}
 					finally

@@ -27,6 +27,26 @@ namespace App.GridEditing
         {
             return string.Empty;
         }
+
+        internal static string JoinText<T0, T1>(T0 first, T1 second, char key1, int key2) where T0 : class where T1 : class
+        {
+            return string.Concat(first, second);
+        }
+
+        internal static Font GetFont<T0>(T0 style, int key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.Style.VisualStyle
+        {
+            return style.Font;
+        }
+
+        internal static void SetCancel<T0>(T0 args, bool cancel, int key1, char key2) where T0 : System.ComponentModel.CancelEventArgs
+        {
+            args.Cancel = cancel;
+        }
+
+        internal static void SetColorTable<T0>(T0 button, eButtonColor color, int key1, char key2) where T0 : ButtonX
+        {
+            button.ColorTable = color;
+        }
     }
 
     // Its string table is not in the source: the decoder returns no text.
@@ -35,6 +55,12 @@ namespace App.GridEditing
         internal static string GetCachedString(char key, int index, int salt, string fallback)
         {
             return string.Empty;
+        }
+
+        // The current user's manager id (the other versions of these queries pass UserInfo.SymbolManagerID).
+        internal static int ComputeChecksum(int key1, int key2)
+        {
+            return calneVo.UserInfo.SymbolManagerID;
         }
     }
 
@@ -69,6 +95,16 @@ namespace App.GridEditing
         internal static bool FileExists<T0>(T0 path, int key1, int key2) where T0 : class
         {
             return File.Exists(path as string);
+        }
+
+        internal static void AddParameter<T0, T1>(T0 parameters, T1 parameter, char key1, int key2) where T0 : System.Data.Common.DbParameterCollection where T1 : System.Data.Common.DbParameter
+        {
+            parameters.Add(parameter);
+        }
+
+        internal static double GetDoubleValue<T0>(T0 record, int index, char key1, int key2) where T0 : System.Data.IDataRecord
+        {
+            return record.GetDouble(index);
         }
     }
 
@@ -130,6 +166,16 @@ namespace App.GridEditing
         {
             return parameters.CanvasColor;
         }
+
+        internal static string ConcatStrings(string[] parts, int key1, int key2)
+        {
+            return string.Concat(parts);
+        }
+
+        internal static void SetControlCursor<T0, T1>(T1 control, T0 cursor, int key1, char key2) where T0 : class where T1 : Control
+        {
+            control.Cursor = cursor as Cursor;
+        }
     }
 
     internal static partial class OptionChainForm2
@@ -145,6 +191,16 @@ namespace App.GridEditing
         internal static string[] SplitText<T0>(T0 text, char[] separators, StringSplitOptions options, int key1, int key2) where T0 : class
         {
             return ((string)(object)text).Split(separators, options);
+        }
+
+        internal static MouseButtons GetMouseButtons<T0>(T0 args, int key1, char key2) where T0 : MouseEventArgs
+        {
+            return args.Button;
+        }
+
+        internal static ComboBox.ObjectCollection GetComboItems<T0>(T0 combo, int key1, int key2) where T0 : ComboBox
+        {
+            return combo.Items;
         }
     }
 }
@@ -179,6 +235,11 @@ namespace App.GridEditing
         {
             System.Globalization.CultureInfo.DefaultThreadCurrentUICulture = System.Globalization.CultureInfo.CurrentUICulture;
         }
+
+        internal static DevComponents.DotNetBar.SuperGrid.GridRow GetGridRow<T0>(T0 cell, char key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridCell
+        {
+            return cell.GridRow;
+        }
     }
 
     internal static partial class OptionChainForm2
@@ -195,6 +256,11 @@ namespace App.GridEditing
         {
             Application.DoEvents();
         }
+
+        internal static void SetStretchBehavior<T0>(T0 control, DevComponents.DotNetBar.SuperGrid.StretchBehavior behavior, int key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridComboBoxExEditControl
+        {
+            control.StretchBehavior = behavior;
+        }
     }
 
     internal static class ConvertHelpers
@@ -202,6 +268,11 @@ namespace App.GridEditing
         internal static void ConfigureTextRendering(bool compatible, int key1, int key2)
         {
             Application.SetCompatibleTextRenderingDefault(compatible);
+        }
+
+        internal static string FormatText<T0, T1>(T0 format, T1 arg, int key1, int key2) where T0 : class
+        {
+            return string.Format(format as string, arg);
         }
     }
 
@@ -224,6 +295,11 @@ namespace App.GridEditing
         {
             calneVo.DelayedActions.AddAction(millisecondsDelay, action as Action);
         }
+
+        internal static MouseEventArgs GetMouseArgs<T0>(T0 args, int key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridCellClickEventArgs
+        {
+            return args.MouseEventArgs;
+        }
     }
 
     internal static class BrokerSelectionForm
@@ -237,6 +313,11 @@ namespace App.GridEditing
         {
             return SymbolManagerConnector.Connection.GetConnectionString(permissions);
         }
+
+        internal static Color InvertColor(Color color, int key1, int key2)
+        {
+            return Color.FromArgb(color.A, 255 - color.R, 255 - color.G, 255 - color.B);
+        }
     }
 
     internal static class FileBrowserForm
@@ -249,6 +330,16 @@ namespace App.GridEditing
         internal static void CloseForm<T0>(T0 form, int key1, char key2) where T0 : Form
         {
             form.Close();
+        }
+
+        internal static string FormatText<T0, T1, T2>(T0 format, T1 arg0, T2 arg1, char key1, int key2) where T0 : class
+        {
+            return string.Format(format as string, arg0, arg1);
+        }
+
+        internal static DevComponents.DotNetBar.SuperGrid.IGridCellEditControl GetEditControl<T0>(T0 column, int key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridColumn
+        {
+            return column.EditControl;
         }
     }
 
@@ -269,6 +360,16 @@ namespace App.GridEditing
         public static void ApplyGridFont(Font pFont)
         {
         }
+
+        internal static DevComponents.DotNetBar.SuperGrid.GridCell GetGridCell<T0>(T0 args, int key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridEditEventArgs
+        {
+            return args.GridCell;
+        }
+
+        internal static DevComponents.DotNetBar.SuperGrid.GridPanel GetGridPanel<T0>(T0 element, char key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridElement
+        {
+            return element.GridPanel;
+        }
     }
 
     internal sealed partial class BrokerCostsDialog
@@ -276,6 +377,73 @@ namespace App.GridEditing
         internal static void OpenConnection<T0>(T0 connection, char key1, int key2) where T0 : System.Data.Common.DbConnection
         {
             connection.Open();
+        }
+    }
+
+    internal sealed partial class BrokerAssignmentForm
+    {
+        internal static MySql.Data.MySqlClient.MySqlDataReader ExecuteReaderSafely<T0>(T0 command, char key1, int key2) where T0 : System.Data.Common.DbCommand
+        {
+            return command.ExecuteReader() as MySql.Data.MySqlClient.MySqlDataReader;
+        }
+
+        // Whether the user may see every row (the other versions of these queries ask UserInfo.Admin).
+        internal static bool IsAccessAllowed(int key1, int key2)
+        {
+            return calneVo.UserInfo.Admin;
+        }
+    }
+
+    internal sealed partial class ItemGridForm
+    {
+        internal static void SetParameterValue<T0, T1>(T0 parameter, T1 value, int key1, int key2) where T0 : System.Data.Common.DbParameter
+        {
+            parameter.Value = value;
+        }
+    }
+
+    internal static class SecurityGridPanel
+    {
+        internal static int ExecuteCommand<T0>(T0 command, int key1, int key2) where T0 : System.Data.Common.DbCommand
+        {
+            return command.ExecuteNonQuery();
+        }
+    }
+
+    internal static class DataFeedWizardForm2
+    {
+        internal static void SetCancel<T0>(T0 args, bool cancel, int key1, char key2) where T0 : System.ComponentModel.CancelEventArgs
+        {
+            args.Cancel = cancel;
+        }
+
+        internal static DevComponents.DotNetBar.SuperGrid.Style.CellVisualStyle GetCellVisualStyle<T0>(T0 cell, DevComponents.DotNetBar.SuperGrid.Style.StyleType type, char key1, char key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridCell
+        {
+            return cell.GetEffectiveStyle(type);
+        }
+    }
+
+    internal static class SymbolGridForm
+    {
+        internal static DevComponents.DotNetBar.SuperGrid.IGridCellEditControl GetEditControl<T0>(T0 args, int key1, char key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridEditEventArgs
+        {
+            return args.EditControl;
+        }
+    }
+
+    internal sealed partial class BrokerTransactionDialog
+    {
+        internal static bool IsColumnNull<T0>(T0 record, int index, int key1, int key2) where T0 : System.Data.IDataRecord
+        {
+            return record.IsDBNull(index);
+        }
+    }
+
+    internal sealed partial class PurchaseOrderForm
+    {
+        internal static object GetCellValue<T0>(T0 cell, int key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridCell
+        {
+            return cell.Value;
         }
     }
 }
@@ -287,6 +455,11 @@ namespace SymbolManager2.Editors
         internal static void SetAutoScaleDimensions<T0>(T0 control, System.Drawing.SizeF dimensions, int key1, int key2) where T0 : System.Windows.Forms.ContainerControl
         {
             control.AutoScaleDimensions = dimensions;
+        }
+
+        internal static string GetText<T0>(T0 value, int key1, int key2) where T0 : class
+        {
+            return value.ToString();
         }
     }
 }

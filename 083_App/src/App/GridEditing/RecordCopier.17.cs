@@ -93,6 +93,13 @@ namespace App.GridEditing
             public double Factor;
             public int Index;
             public int Flags;
+            public int LinkId;
+            public double Price;
+            public double Weight;
+            public int StatusId;
+            public int SectorId;
+            public int IndustryId;
+            public int GroupId;
         }
 
         private class CommissionRecordBase
@@ -113,6 +120,10 @@ namespace App.GridEditing
             public string Description;
             public int OwnerId;
             public string Code;
+            public int ExchangeId;
+            public string StartPrice;
+            public string EndPrice;
+            public int TickPrice;
         }
 
         private class DetailRecord
@@ -122,6 +133,11 @@ namespace App.GridEditing
             public int ParentId;
             public string Code;
             public string Description;
+            public int ExchangeId;
+            public string Region;
+            public string StartPrice;
+            public string EndPrice;
+            public int TickPrice;
         }
 
         private sealed class MappedRecord
@@ -137,6 +153,9 @@ namespace App.GridEditing
             public int? LinkedId;
             public double Rate;
             public bool IsEnabled = true;
+            public double Factor;
+            public int Number;
+            public bool Enabled;
         }
 
         private sealed class AccountRecord
@@ -152,6 +171,9 @@ namespace App.GridEditing
 
         private sealed class ListingDetails : DetailRecord
         {
+            public int OwnerId;
+            public int Position;
+            public string Value;
         }
 
         private sealed class RecordSummary
@@ -159,6 +181,9 @@ namespace App.GridEditing
             public int Id;
             public int Count;
             public string Name;
+            public int OwnerId;
+            public string Content;
+            public int Position;
         }
 
         /// <summary>

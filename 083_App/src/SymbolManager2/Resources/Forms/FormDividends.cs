@@ -65,6 +65,10 @@ namespace SymbolManager2.Resources.Forms {
             return cell.GridColumn;
         }
         
+        internal static void AppendText<T0, T1>(T0 builder, T1 text, int key, int salt) where T0 : class where T1 : class {
+            (builder as global::System.Text.StringBuilder).Append(text);
+        }
+        
         internal static void SetColumnCount<T0>(T0 panel, int columnCount, short key, char salt) where T0 : global::System.Windows.Forms.TableLayoutPanel {
             panel.ColumnCount = columnCount;
         }

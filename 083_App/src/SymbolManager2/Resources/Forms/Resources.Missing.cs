@@ -12,6 +12,14 @@ namespace SymbolManager2.Resources.Forms
         {
             return string.Empty;
         }
+
+        // Opens its own connection on the given connection string; closing the reader closes it.
+        internal static System.Data.Common.DbDataReader ExecuteQuery<T0, T1>(T0 connectionString, T1 sql, char key1, int key2) where T0 : class where T1 : class
+        {
+            var connection = new MySql.Data.MySqlClient.MySqlConnection(connectionString as string);
+            connection.Open();
+            return new MySql.Data.MySqlClient.MySqlCommand(sql as string, connection).ExecuteReader(System.Data.CommandBehavior.CloseConnection);
+        }
     }
 
     // Its resource texts are not in the source: the lookups return no text.
@@ -31,6 +39,16 @@ namespace SymbolManager2.Resources.Forms
         {
             return type.Assembly;
         }
+
+        internal static string ConcatKey<T0, T1, T2>(T0 first, T1 second, T2 third, int key1, int key2)
+        {
+            return string.Concat(first, second, third);
+        }
+
+        internal static void SetColumnFiltering<T0>(T0 column, DevComponents.DotNetBar.SuperGrid.Style.Tbool enable, char key1, char key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridColumn
+        {
+            column.EnableFiltering = enable;
+        }
     }
 
     internal static class FormTicks
@@ -48,6 +66,16 @@ namespace SymbolManager2.Resources.Forms
                 default:
                     return false;
             }
+        }
+
+        internal static object GetTag<T0>(T0 element, int key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridElement
+        {
+            return element.Tag;
+        }
+
+        internal static System.Drawing.Size MeasureText<T0, T1>(T1 text, T0 font, System.Drawing.Size proposedSize, TextFormatFlags flags, char key1, int key2) where T0 : class where T1 : class
+        {
+            return TextRenderer.MeasureText(text as string, font as System.Drawing.Font, proposedSize, flags);
         }
     }
 }
