@@ -1,5 +1,4 @@
 using fenviLin;
-using beeZodiacOptimizer;
 
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;

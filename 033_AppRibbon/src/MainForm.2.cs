@@ -343,7 +343,7 @@ namespace App.Ribbon
             // picks result 100, the local updater is started when it exists, and otherwise the
             // fixed target is opened. In every case the connection is terminated and the process
             // is killed.
-            if (UpdateChecker.IsDownloadLinkNewer())
+            if (UpdateChecker.IsDownloadLinkNewer)
             {
                 if (beeUI.beeDialogs.ShowTaskDialog(brameDor.Resources.Forms.frmMain.LocalizedText71(), brameDor.Resources.Forms.frmMain.LocalizedText69(), new string[1] { brameDor.Resources.Forms.frmMain.LocalizedText68() }, null, brameDor.Resources.Forms.frmMain.LocalizedText70(), brameDor.frmCalcoliRapidi.DecodeString(0, 1569610253, 16), false, brameDor.frmCalcoliRapidi.DecodeString(1, 1569610252, 26)) == 100)
                 {
@@ -359,7 +359,7 @@ namespace App.Ribbon
             }
             // For a newer latest version the update is optional. Only result 100 launches the
             // updater and exits, and any other answer goes on with startup.
-            if (UpdateChecker.IsLatestVersionNewer())
+            if (UpdateChecker.IsLatestVersionNewer)
             {
                 string message = string.Format(brameDor.Resources.Forms.frmMain.LocalizedText64(), UpdateChecker.ProductVersion, UpdateChecker.LatestVersion);
                 if (beeUI.beeDialogs.ShowTaskDialog(brameDor.Resources.Forms.frmMain.LocalizedText66(), message, new string[2] { brameDor.Resources.Forms.frmMain.LocalizedText67(), brameDor.Resources.Forms.frmMain.LocalizedText65() }, null, brameDor.Resources.Forms.frmMain.LocalizedText70(), brameDor.frmCalcoliRapidi.DecodeString(6, 1569610251, 21), false, brameDor.frmCalcoliRapidi.DecodeString(1, 1569610252, 3)) == 100)

@@ -22,5 +22,11 @@ namespace App.Ribbon
         {
             return Assembly.GetExecutingAssembly();
         }
+
+        [System.Security.SecuritySafeCritical]
+        internal static void SubscribeSpeak<T0>(T0 handler, int key, int salt) where T0 : class
+        {
+            veltaNix.AlertBase.OnSpeak += handler as veltaNix.AlertBase.OnSpeakDelegate;
+        }
     }
 }

@@ -138,7 +138,7 @@ namespace App.Ribbon
 
         private static void FetchUpdateInfo()
         {
-            string updateUrl = frmCalcoliRapidi.DecryptString(1, 1569609847, 8);
+            string updateUrl = frmCalcoliRapidi.DecodeString(1, 1569609847, 8);
             try
             {
                 using (WebClient client = new WebClient())

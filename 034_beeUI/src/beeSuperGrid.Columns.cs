@@ -36,5 +36,18 @@ namespace beeUI
             try { return Convert.ToDouble(value, CultureInfo.CurrentCulture); }
             catch (FormatException) { return defaultValue; }
         }
+
+        /// <summary>The cell's value as a whole number, or the default when there is no such cell or its value is not a number.</summary>
+        public int GetIntCell(GridRow row, object columnId, int defaultValue)
+        {
+            var value = GetCell(row, columnId)?.Value;
+            if (value == null || value is DBNull)
+                return defaultValue;
+            try { return Convert.ToInt32(value, CultureInfo.CurrentCulture); }
+            catch (FormatException) { return defaultValue; }
+        }
+
+        /// <summary>The cell's value when it is a text, else null.</summary>
+        public string GetStringCell(GridRow row, object columnId) => GetCell(row, columnId)?.Value as string;
     }
 }

@@ -13,7 +13,7 @@ using OpenInterest;
 
 namespace IxroLio.Search.Engine
 {
-	public class SearchStrategyAdminParameters
+	public partial class SearchStrategyAdminParameters
 	{
 		private const int SerializationMagic = 46684743;
 
@@ -178,7 +178,7 @@ namespace IxroLio.Search.Engine
 		[SecuritySafeCritical]
 		static SearchStrategyAdminParameters()
 		{
-			SearchEnginePreview.Ⴄ();
+			SearchEnginePreview.Initialize();
 		}
 
 		/// <summary>

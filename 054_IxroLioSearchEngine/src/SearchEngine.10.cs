@@ -36,26 +36,26 @@ namespace IxroLio.Search.Engine
             // Events and auto-calculation are off so that adding securities and setting prices
             // does not trigger recalculation; the context is calculated explicitly further down.
             context.IsBackgroundContext = true;
-            context.Settings.SuppressEvents = true;
+            context.Settings.EventsEnabled = false;
             context.Settings.AutoCalculate = false;
             try
             {
-                var underlying = m_dummyUnderlying.GetUnderlying(true, true, false) as Underlying;
+                var underlying = Underlying.CreateCopy(m_dummyUnderlying, true, true, false) as Underlying;
                 if (underlying == null)
                     return;
 
                 // The returned underlying gets its bid, ask and last copied from the dummy
                 // underlying before it becomes the context's main underlying.
-                underlying.SetBid(m_dummyUnderlying.GetBid());
-                underlying.SetAsk(m_dummyUnderlying.GetAsk());
-                underlying.SetLast(m_dummyUnderlying.GetLast());
+                underlying.Bid = m_dummyUnderlying.Bid;
+                underlying.Ask = m_dummyUnderlying.Ask;
+                underlying.Last = m_dummyUnderlying.Last;
                 context.AddSecurity(underlying);
-                context.UserDefinedMainUnderlying = underlying;
+                context.SetUserDefinedMainUnderlying(underlying);
 
                 SymbolManagerConnector.CurrencyDescription strategyCurrency = null;
                 if (!string.IsNullOrEmpty(DisplayCurrency))
                 {
-                    SymbolManagerConnector.Connection.currencies.TryGetValue(underlying.GetSymbol().CurrencyID,
+                    SymbolManagerConnector.Connection.currencies.TryGetValue(underlying.Symbol.CurrencyID,
                         out strategyCurrency);
                 }
 
@@ -64,14 +64,14 @@ namespace IxroLio.Search.Engine
                 // null and falls back to identical mode.
                 if (strategyCurrency != null && strategyCurrency.Name != DisplayCurrency)
                 {
-                    context.MonetaryExchangeInfo.SetMonetaryExchangeMode(StrategyMonetaryExchangeMode.UsdToLocal);
-                    context.MonetaryExchangeInfo.SetExchangeInfo(underlying.GetMonetaryExchangeInfo());
+                    context.MonetaryExchangeInfo.ExchangeMode = StrategyMonetaryExchangeMode.UNDERLYING;
+                    context.MonetaryExchangeInfo.UnderlyingID = underlying.ID;
                     context.MonetaryExchangeInfo.ReciprocatePrice = false;
-                    context.MonetaryExchangeInfo.SetCurrency(strategyCurrency.Name);
+                    context.MonetaryExchangeInfo.ISOCurrencyCode = strategyCurrency.Name;
                 }
                 else
                 {
-                    context.MonetaryExchangeInfo.SetMonetaryExchangeMode(StrategyMonetaryExchangeMode.Identical);
+                    context.MonetaryExchangeInfo.ExchangeMode = StrategyMonetaryExchangeMode.NONE;
                 }
 
                 // The first pass only validates the legs and finds the latest option expiry. A
@@ -81,7 +81,7 @@ namespace IxroLio.Search.Engine
                 {
                     if (searchResultLeg is not SearchResultLeg leg || leg.Symbol == null || leg.Quantity == 0)
                         return;
-                    if (leg.LegType is SearchPlanning.LegTypeEnum.Put or SearchPlanning.LegTypeEnum.Call)
+                    if (leg.LegType is SecurityType.OPTION_BLACKSCHOLES_PUT or SecurityType.OPTION_BLACKSCHOLES_CALL)
                     {
                         if (leg.Expiry > expiry)
                             expiry = leg.Expiry;
@@ -96,22 +96,22 @@ namespace IxroLio.Search.Engine
                 {
                     if (info.Legs[legIndex] is not SearchResultLeg leg || leg.Symbol == null)
                         continue;
-                    var security = context.GetSecurity(leg.Symbol.Name);
+                    var security = context.FindSecurity(leg.Symbol.Identifier);
                     var replaceWithFuture = false;
                     if (security == null)
                     {
-                        if (leg.LegType is SearchPlanning.LegTypeEnum.Put or SearchPlanning.LegTypeEnum.Call)
+                        if (leg.LegType is SecurityType.OPTION_BLACKSCHOLES_PUT or SecurityType.OPTION_BLACKSCHOLES_CALL)
                         {
-                            if (underlying.Options == null)
+                            if (underlying.OptionsChain == null)
                                 continue;
-                            var chainElement = underlying.OptionChain.Find(leg.Symbol.Name);
+                            var chainElement = underlying.OptionsChain.GetBySymbolID(leg.Symbol.Identifier);
                             if (chainElement == null)
                                 continue;
                             security = context.AddOption(underlying, chainElement, false, false);
                         }
                         else
                         {
-                            security = leg.Symbol.GetDataFeed().CreateSecurity(leg.Symbol);
+                            security = StrategyContext.CreateUnderlying(GetDataFeed(leg.Symbol), leg.Symbol);
                             if (security != null)
                             {
                                 context.AddSecurity(security);
@@ -119,8 +119,8 @@ namespace IxroLio.Search.Engine
                             else
                             {
                                 if (m_dummyStrategy != null)
-                                    context.AddStrategy(m_dummyStrategy, true);
-                                context.CalculateOnlyBlackScholes();
+                                    context.AddSecurity(Underlying.CreateCopy(m_dummyUnderlying, true, true, false));
+                                context.Calculate(DateTime.Now, StrategyCalculationMode.CALCULATE_FAST);
                                 // If the leg's security cannot be created, the dummy strategy is
                                 // added and the context waits for the option chain; a failed wait
                                 // aborts the whole evaluation after the loop.
@@ -132,8 +132,8 @@ namespace IxroLio.Search.Engine
                             }
                         }
                     }
-                    else if (security.GetSymbol() != null && m_underlyingSymbol != null &&
-                             security.GetSymbol().Name == m_underlyingSymbol.Name)
+                    else if (security.Symbol != null && m_underlyingSymbol != null &&
+                             security.Symbol.Name == m_underlyingSymbol.Name)
                     {
                         replaceWithFuture = true;
                     }
@@ -142,18 +142,17 @@ namespace IxroLio.Search.Engine
                     {
                         if (security == null)
                             continue;
-                        security.SetupBhvSecurity(true);
                         security.SetPrices(leg.Bid, leg.Ask, leg.Last);
                         if (security is Option option)
                         {
-                            option.SetVolatilityCurve(underlying.GetVolatilityCurve(context.CalculationDate,
-                                option.Strike, option.GetExpiry(), underlying.GetLast()));
-                            option.CalculateTheoreticals(calculationTag, false);
+                            option.FixedVolatility = underlying.GetOptionVolatility(option.Series, option.TradingClass,
+                                option.ExpiryDate, context.AnalysisDate, option.Strike);
+                            option.Calculate(context.AnalysisDate);
                         }
 
                         // Derivatives keep their own prices; only non-derivative legs fall through
                         // to the future replacement below.
-                        if (security.IsDerivative)
+                        if (security is Option)
                             continue;
                     }
 
@@ -165,14 +164,14 @@ namespace IxroLio.Search.Engine
                     // the highest-volume future expiring earlier is tried instead.
                     var futureSymbol = m_futuresList
                         .Where(symbol => symbol.Expiry >= expiry)
-                        .OrderByDescending(symbol => symbol.Volume)
+                        .OrderByDescending(symbol => TickCache.GetCacheDataByKey(symbol.Identifier)?.DailyVolume ?? 0)
                         .ThenBy(symbol => symbol.Expiry)
                         .FirstOrDefault();
                     if (!IsFutureUsable(futureSymbol))
                     {
                         futureSymbol = m_futuresList
                             .Where(symbol => symbol.Expiry < expiry)
-                            .OrderByDescending(symbol => symbol.Volume)
+                            .OrderByDescending(symbol => TickCache.GetCacheDataByKey(symbol.Identifier)?.DailyVolume ?? 0)
                             .ThenBy(symbol => symbol.Expiry)
                             .FirstOrDefault();
                     }
@@ -184,32 +183,30 @@ namespace IxroLio.Search.Engine
                     // result rather than pricing the leg at zero.
                     if (!(GetLastTick(futureSymbol.Name) is Tick tick))
                         return;
-                    leg.Ask = tick.Ask;
-                    leg.Bid = tick.Bid;
+                    leg.Ask = tick.AskPrice;
+                    leg.Bid = tick.BidPrice;
                     leg.Last = tick.Price;
                     if (Math.Abs(leg.Last) < double.Epsilon && Math.Abs(leg.Ask) < double.Epsilon &&
                         Math.Abs(leg.Bid) < double.Epsilon)
                         return;
 
-                    var future = futureSymbol.GetUnderlyingFuture();
+                    var future = UnderlyingFuture.CreateFuture(futureSymbol);
                     if (future == null)
                         continue;
 
-                    future.SetupPerContractMarginInfo();
-                    future.SetBaseUnderlying(security as Underlying);
-                    future.SetExpiry(futureSymbol.Expiry);
-                    future.SetupBhvSecurity(true);
-                    future.SetBid(leg.Bid);
-                    future.SetAsk(leg.Ask);
-                    future.SetLast(leg.Last);
+                    future.Underlying = security as Underlying;
+                    future.ExpiryDate = futureSymbol.Expiry;
+                    future.Bid = leg.Bid;
+                    future.Ask = leg.Ask;
+                    future.Last = leg.Last;
 
                     // The leg now refers to the future, so later lookups by leg.Symbol.Name find
                     // the future's security.
-                    leg.Expiry = future.GetExpiry();
+                    leg.Expiry = future.ExpiryDate;
                     leg.Symbol = futureSymbol;
 
-                    var underlying1 = future.GetPreferredUnderlying();
-                    underlying1?.UseFutures(future);
+                    var underlying1 = future.Underlying as Underlying;
+                    underlying1?.AddFuture(future);
                 }
 
                 if (abort)
@@ -234,13 +231,13 @@ namespace IxroLio.Search.Engine
                 {
                     if (searchResultLeg is not SearchResultLeg leg || leg.Symbol == null || leg.Quantity == 0)
                         return;
-                    var security = context.GetSecurity(leg.Symbol.Name);
+                    var security = context.FindSecurity(leg.Symbol.Identifier);
                     // By this point every leg must resolve to a derivative in the context; any leg
                     // that does not abandons the result.
-                    if (security == null || !security.IsDerivative)
+                    if (security == null || !(security is Option))
                         return;
-                    if (security is Option option && Math.Abs(option.GetTheoreticalPrice()) < double.Epsilon)
-                        option.CalculateTheoreticals(calculationTag, false);
+                    if (security is Option option && Math.Abs(option.TheoreticalQuote?.Price ?? 0) < double.Epsilon)
+                        option.Calculate(context.AnalysisDate);
 
                     var targetQuantity = leg.Quantity * QuantityMultiplier;
                     var unitValue = security.PointValue * security.LotSize;
@@ -248,12 +245,12 @@ namespace IxroLio.Search.Engine
                         targetQuantity *= (int) Math.Round(maxMultiplier / unitValue);
 
                     leg.EffectiveQuantity = targetQuantity;
-                    var optionTrade = security.AddTrade(targetQuantity, TradeLimitPrice.None, 0.0, OrderSource.Search);
+                    var optionTrade = security.AddTrade(targetQuantity, TradeLimitPrice.NONE, 0.0, OrderSource.SEARCH);
                     if (optionTrade is List<Trade> list && list.Count > 0)
                     {
                         foreach (var trade in list)
                         {
-                            trade?.SetNewTradeValues();
+                            trade?.PlacePaperTrading();
                         }
                     }
                 }
@@ -280,7 +277,7 @@ namespace IxroLio.Search.Engine
                     }
                 }
 
-                context.Calculate(calculationTag, StrategyCalculationMode.Normal);
+                context.Calculate(DateTime.Now, StrategyCalculationMode.CALCULATE_NORMAL);
                 // With DiscardNegative set, strategies whose maximum profit is not positive are
                 // dropped before payoff and file work is done.
                 if (context.MaxProfit <= double.Epsilon && DiscardNegative)
@@ -298,7 +295,7 @@ namespace IxroLio.Search.Engine
                     info.PayoffXMax = info.PayoffXMin + 6 * idHalfWidth;
                     info.PayoffYValues = context.GetCurvePayoff(info.PayoffXMin, info.PayoffXMax,
                         2 * PayoffData.NUM_POINTS, context.GetPreferredAnalysisDate(), true, true,
-                        TradeSelection.StrategyTrades, true, true);
+                        TradeSelection.ALL, true, true);
                 }
 
                 foreach (var property in StrategyContext.GetAvailableProperties())

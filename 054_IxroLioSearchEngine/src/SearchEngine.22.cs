@@ -59,7 +59,7 @@ namespace IxroLio.Search.Engine
             {
                 return null;
             }
-            if (filter.Underlying.OptionChain == null)
+            if (filter.Underlying.OptionsChain == null)
             {
                 return null;
             }
@@ -70,7 +70,7 @@ namespace IxroLio.Search.Engine
             TradingClassFilter tradingClassFilter = null;
             // When no filter dictionary is passed or the symbol has no entry, tradingClassFilter
             // stays null and every trading class is used.
-            if (tradingClassFilters != null && !tradingClassFilters.TryGetValue(filter.Underlying.SymbolSelection.Symbol, out tradingClassFilter))
+            if (tradingClassFilters != null && !tradingClassFilters.TryGetValue(filter.Underlying.Symbol.Symbol, out tradingClassFilter))
             {
                 tradingClassFilter = null;
             }
@@ -83,12 +83,12 @@ namespace IxroLio.Search.Engine
             switch (tradingClassFilterType)
             {
                 case TradingClassFilterType.AllTradingClasses:
-                    selections = filter.Underlying.OptionChain.GetTradingClassesAndExpiries();
+                    selections = filter.Underlying.OptionsChain.GetTradingClassesAndExpiries();
                     break;
                 case TradingClassFilterType.AutoSelection:
                     {
-                        string tradingClass = GetLatestExpiryTradingClass(filter.Underlying.OptionChain);
-                        List<DateTime> expiries = filter.Underlying.OptionChain.GetExpiries(tradingClass);
+                        string tradingClass = GetLatestExpiryTradingClass(filter.Underlying.OptionsChain);
+                        List<DateTime> expiries = filter.Underlying.OptionsChain.GetExpiries(tradingClass);
                         selections = new List<OptionChainTradingClassExpirySelection>();
                         foreach (DateTime expiry in expiries)
                         {
@@ -100,7 +100,7 @@ namespace IxroLio.Search.Engine
                     {
                         // With no custom class, an empty string is looked up rather than null.
                         string tradingClass = ((tradingClassFilter != null) ? tradingClassFilter.CustomTradingClass : null) ?? string.Empty;
-                        List<DateTime> expiries = filter.Underlying.OptionChain.GetExpiries(tradingClass);
+                        List<DateTime> expiries = filter.Underlying.OptionsChain.GetExpiries(tradingClass);
                         selections = new List<OptionChainTradingClassExpirySelection>();
                         foreach (DateTime expiry in expiries)
                         {
@@ -134,7 +134,7 @@ namespace IxroLio.Search.Engine
             {
                 return false;
             }
-            Tick tick = f.Symbol.LastFromCache();
+            Tick tick = TickCache.GetCacheDataByKey(f.Symbol);
             if (tick == null)
             {
                 return false;
@@ -156,73 +156,5 @@ namespace IxroLio.Search.Engine
             return false;
         }
 
-        private void CheckBlockEMailList()
-        {
-            // With no file name configured, no request is made at all.
-            if (string.IsNullOrEmpty(this.m_blockEMailFileName))
-            {
-                return;
-            }
-            string response = string.Empty;
-            WebClient webClient = new WebClient();
-            try
-            {
-                webClient.Headers.Add(HttpRequestHeader.UserAgent, SearchOptionMoneyness.DecryptString(1260669235, 6, '?'));
-                response = webClient.DownloadString(PlanningRunner.DecryptString(1999666491, 5, 4));
-                if (!response.Replace(SearchResultFilter.DecryptString('\u001D', 1, 1651474235), SearchOptionMoneyness.DecryptString(1260669032, 2, '\u0012')).Trim().ToLower().Contains(SearchResultFilter.DecryptString('ø', 3, 1651474388)))
-                {
-                    Logger.Iceberg.ErrorFormat(SearchOptionMoneyness.DecryptString(1260669046, 3, '\u0085'), PlanningRunner.DecryptString(1999666493, 14, 2), response);
-                }
-            }
-            catch (Exception f)
-            {
-                // Failures are logged and swallowed, so this check never throws to its caller.
-                Logger.Iceberg.Error(PlanningRunner.DecryptString(1999666542, 12, 6) + f.ExtendedMessage(-1));
-            }
-            finally
-            {
-                if (webClient != null)
-                {
-                    webClient.Dispose();
-                }
-            }
-        }
-
-        private void SendAdminReport()
-        {
-            // With no admin recipients there is nothing to send, so no request is made.
-            if (SearchAdminEMails.EMails == null || SearchAdminEMails.EMails.Count < 1)
-            {
-                return;
-            }
-            WebClient webClient = new WebClient();
-            try
-            {
-                webClient.Headers.Add(HttpRequestHeader.UserAgent, SearchOptionMoneyness.DecryptString(1260669238, 3, '-'));
-                NameValueCollection nameValueCollection = new NameValueCollection();
-                // All recipients are joined into a single form value.
-                nameValueCollection.Add(SearchOptionMoneyness.DecryptString(1260669361, 1, '\u000C'), string.Join(PlanningRunner.DecryptString(1999666465, 13, 2), SearchAdminEMails.EMails));
-                nameValueCollection.Add(SearchResultsUserDefinedLimits.DecryptString(null, 1039466221, 1, 12), this.m_adminReport.ToString());
-                byte[] bytes = webClient.UploadValues(SearchResultsUserDefinedLimits.DecryptString(null, 1039466228, 3, 15), nameValueCollection);
-                string message = Encoding.UTF8.GetString(bytes);
-                if (message.Trim().Contains(SearchResultFilter.DecryptString('\u001B', 7, 1651474384)))
-                {
-                    Logger.Iceberg.Error(SearchResultFilter.DecryptString('ê', 8, 1651474386) + message);
-                }
-            }
-            catch (Exception f)
-            {
-                // Upload or decode failures are logged only. The report is not retried.
-                Logger.Iceberg.Error(SearchOptionMoneyness.DecryptString(1260669371, 2, '\u000E') + f.ExtendedMessage(-1));
-            }
-            finally
-            {
-                // Dispose runs on both the success and the failure path.
-                if (webClient != null)
-                {
-                    ((IDisposable)webClient).Dispose();
-                }
-            }
-        }
     }
 }

@@ -49,35 +49,35 @@ namespace IxroLio.Search.Engine
 
             try
             {
-                t = elem.Symbol.LastMarketData;
+                t = TickCache.GetCacheDataByKey(elem.Symbol.Identifier);
                 if (!(t is Tick))
                     return;
 
                 // Bid and ask below 1e-8 count as no quote, so zero or absent sides never yield a
                 // mid.
-                if (t is Tick && (t as Tick).Bid < 1.0e-008)
+                if (t is Tick && (t as Tick).BidPrice < 1.0e-008)
                     return;
 
-                if (t is Tick && (t as Tick).Ask < 1.0e-008)
+                if (t is Tick && (t as Tick).AskPrice < 1.0e-008)
                     return;
 
                 // The mid of bid and ask is the price the volatility solver fits; a one-sided
                 // quote never reaches this point.
-                dbMid = ((t as Tick).Bid + (t as Tick).Ask) / 2.0;
+                dbMid = ((t as Tick).BidPrice + (t as Tick).AskPrice) / 2.0;
 
-                ocOne = new OptionCalc(elem);
+                ocOne = elem.Series == OptionSeries.CALL ? (OptionCalc)new OptionCalcBlackScholesCall() : new OptionCalcBlackScholesPut();
 
-                dbUnderlyingPrice = underlying.GetUnderlyingPrice(analysisDate, elem.TradingClass, elem.Expiry, underlying.LastMarketData);
+                dbUnderlyingPrice = underlying.GetNetPrice(analysisDate, elem.TradingClass, elem.Expiry, underlying.Last);
 
                 // AutoCalculate stays off while the inputs are set one by one and is switched back
                 // on once they are all in place.
-                ocOne.AutoCalculate = false;
+                ocOne.CalcEnabled = false;
                 ocOne.AnalysisDate = analysisDate;
-                ocOne.Expiry = elem.Expiry;
+                ocOne.ExpiryDate = elem.Expiry;
                 ocOne.UnderlyingPrice = dbUnderlyingPrice;
                 ocOne.Strike = elem.Strike;
                 ocOne.RiskFreeRate = OptionCalc.DEFAULT_RISK_FREE_RATE;
-                ocOne.AutoCalculate = true;
+                ocOne.CalcEnabled = true;
 
                 double dbMinVolatility = double.NaN;
                 double dbMaxVolatility = double.NaN;
@@ -86,14 +86,14 @@ namespace IxroLio.Search.Engine
                 // When the underlying has an implied volatility, the search is bounded to
                 // 0.33x..3x of it; with IV 0.30 the bounds are 0.099 and 0.90. Otherwise all three
                 // stay NaN and are passed through as NaN.
-                if (!double.IsNaN(underlying.ImpliedVolatility))
+                if (!double.IsNaN(underlying.HistoricalVolatility))
                 {
-                    dbUnderlyingVolatility = underlying.ImpliedVolatility;
+                    dbUnderlyingVolatility = underlying.HistoricalVolatility;
                     dbMinVolatility = dbUnderlyingVolatility * 0.33;
                     dbMaxVolatility = dbUnderlyingVolatility * 3.0;
                 }
 
-                OptionCalcVolatilitySearch.BisectionSolver(ocOne, dbMid, true, 8, dbMinVolatility, dbMaxVolatility, dbUnderlyingVolatility);
+                ocOne.CalculateVolatility(dbMid, true, 8, dbMinVolatility, dbMaxVolatility, dbUnderlyingVolatility);
 
                 // Rows are kept only when the solved volatility lies from 0.2 to 1000; anything
                 // outside is dropped.
@@ -106,14 +106,14 @@ namespace IxroLio.Search.Engine
                 object t1 = elem.Symbol.SaveToStream();
                 if (!(t1 is List<byte>) || (t1 as List<byte>).Count < 1)
                 {
-                    Logger.Error("{0}", "---> Symbol.SaveToStream - Can't save to DB, empty buffer");
+                    Logger.Iceberg.ErrorFormat("{0}", "---> Symbol.SaveToStream - Can't save to DB, empty buffer");
                     return;
                 }
 
                 // Serialized symbols longer than 8000 bytes are logged and not stored.
                 if ((t1 as List<byte>).Count > 8000)
                 {
-                    Logger.Error("{0}", "---> Symbol.SaveToStream - Can't save to DB, too long buffer");
+                    Logger.Iceberg.ErrorFormat("{0}", "---> Symbol.SaveToStream - Can't save to DB, too long buffer");
                     return;
                 }
 
@@ -158,7 +158,7 @@ namespace IxroLio.Search.Engine
             @Symbol_Data)", db))
                 {
                     cmd.Parameters.Add(new SQLiteParameter("@Symbol")
-                    { DbType = DbType.String, Value = underlying.Symbol.ToString() });
+                    { DbType = DbType.String, Value = underlying.Symbol.Symbol });
 
                     cmd.Parameters.Add(new SQLiteParameter("@AnalysisDate")
                     { DbType = DbType.DateTime, Value = analysisDate });
@@ -207,7 +207,7 @@ namespace IxroLio.Search.Engine
                     { DbType = DbType.Double, Value = ((Tick)t).AskPrice });
 
                     cmd.Parameters.Add(new SQLiteParameter("@BID")
-                    { DbType = DbType.Double, Value = ((Tick)t).Bid });
+                    { DbType = DbType.Double, Value = ((Tick)t).BidPrice });
 
                     cmd.Parameters.Add(new SQLiteParameter("@TIMEVALUE")
                     { DbType = DbType.Double, Value = ocOne.TimeValue });

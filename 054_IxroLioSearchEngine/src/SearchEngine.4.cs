@@ -46,7 +46,7 @@ namespace IxroLio.Search.Engine
                 OptionSeries series;
                 // Underlying legs always add exactly one result, with Strike -1 and Expiry
                 // MinValue, since they have neither.
-                if (leg.LegType == SearchLegType.UNDERLYING)
+                if (leg.LegType == SecurityType.UNDERLYING_STOCK)
                 {
                     SearchResultLeg securityToAdd = new SearchResultLeg
                     {
@@ -60,18 +60,18 @@ namespace IxroLio.Search.Engine
                     // Zero quote fields are treated as missing. Ask and bid are copied only when
                     // non-zero, and any field still zero falls back to m_underlyingPrice. If the
                     // current data is not a Tick, the leg is added with no prices set.
-                    object symbolData = m_underlyingSymbol.GetCurrentData();
+                    object symbolData = TickCache.GetCacheDataByKey(m_underlyingSymbol.Identifier);
                     if (symbolData is Tick)
                     {
                         Tick tick = symbolData as Tick;
-                        securityToAdd.Last = tick.Last;
-                        if (Math.Abs(tick.Ask) > double.Epsilon)
+                        securityToAdd.Last = tick.Price;
+                        if (Math.Abs(tick.AskPrice) > double.Epsilon)
                         {
-                            securityToAdd.Ask = tick.Ask;
+                            securityToAdd.Ask = tick.AskPrice;
                         }
-                        if (Math.Abs(tick.Bid) > double.Epsilon)
+                        if (Math.Abs(tick.BidPrice) > double.Epsilon)
                         {
-                            securityToAdd.Bid = tick.Bid;
+                            securityToAdd.Bid = tick.BidPrice;
                         }
 
                         if (Math.Abs(securityToAdd.Last) < double.Epsilon)
@@ -90,7 +90,7 @@ namespace IxroLio.Search.Engine
                     localResults.Add(securityToAdd);
 
                 }
-                else if (leg.LegType == SearchLegType.FUTURE)
+                else if (leg.LegType == SecurityType.UNDERLYING_FUTURE)
                 {
                     // With no futures list, a null entry is added so the leg still occupies a slot
                     // in localResults.
@@ -100,16 +100,16 @@ namespace IxroLio.Search.Engine
                     }
                     else
                     {
-                        List<DateTime> futureExpiries = new List<DateTime>(m_futuresList.Select(f => (f as FutureRef).Maturity.Value));
+                        List<DateTime> futureExpiries = new List<DateTime>(m_futuresList.Select(f => f.Expiry));
                         // A filter that returns null leaves the expiry list unchanged. The two
                         // expiry filters are applied in sequence, so the second narrows the output
                         // of the first.
-                        List<DateTime> searchDates = FilterExpiries(futureExpiries, leg.ExpiryFilter1);
+                        List<DateTime> searchDates = SearchGetExpiries(futureExpiries, leg.ExpiryFilter1);
                         if (searchDates != null)
                         {
                             futureExpiries = searchDates;
                         }
-                        searchDates = FilterExpiries(futureExpiries, leg.ExpiryFilter2);
+                        searchDates = SearchGetExpiries(futureExpiries, leg.ExpiryFilter2);
                         if (searchDates != null)
                         {
                             futureExpiries = searchDates;
@@ -121,7 +121,7 @@ namespace IxroLio.Search.Engine
                             // of this maturity. For sizes {1, 5, 50}: SIZE picks 50, MICRO picks
                             // 1, and MINI picks a size larger than the smallest, 5 here. With only
                             // two sizes, MINI falls back to the smallest.
-                            HashSet<double> futureSizes = new HashSet<double>(m_futuresList.Select(f => (f as FutureRef).Size));
+                            HashSet<double> futureSizes = new HashSet<double>(m_futuresList.Select(f => f.LotSize));
                             double futureMultiplier = 1;
                             switch (leg.FutureType)
                             {
@@ -145,7 +145,7 @@ namespace IxroLio.Search.Engine
                             futureMultiplier = futureSizes.FindNearest(futureMultiplier);
                             // A maturity with no future of the chosen size yields no result for
                             // that maturity.
-                            SymbolSelection currentFuture = m_futuresList.FirstOrDefault(f => futureExp == (f as FutureRef).Maturity.Value && (f as FutureRef).Size == futureMultiplier);
+                            SymbolSelection currentFuture = m_futuresList.FirstOrDefault(f => futureExp == f.Expiry && f.LotSize == futureMultiplier);
 
                             if (currentFuture != null)
                             {
@@ -156,22 +156,22 @@ namespace IxroLio.Search.Engine
                                     Symbol = currentFuture,
                                     Quantity = leg.BaseQuantity,
                                     Strike = -1,
-                                    Expiry = (currentFuture as FutureRef).Maturity.Value
+                                    Expiry = currentFuture.Expiry
                                 };
                                 // Same zero-means-missing rule as the underlying leg. Missing
                                 // prices fall back to the underlying price, not to a future price.
-                                object symbolData = (currentFuture as FutureRef).GetCurrentData();
+                                object symbolData = TickCache.GetCacheDataByKey(currentFuture.Identifier);
                                 if (symbolData is Tick)
                                 {
                                     Tick tick = symbolData as Tick;
-                                    securityToAdd.Last = tick.Last;
-                                    if (Math.Abs(tick.Ask) > double.Epsilon)
+                                    securityToAdd.Last = tick.Price;
+                                    if (Math.Abs(tick.AskPrice) > double.Epsilon)
                                     {
-                                        securityToAdd.Ask = tick.Ask;
+                                        securityToAdd.Ask = tick.AskPrice;
                                     }
-                                    if (Math.Abs(tick.Bid) > double.Epsilon)
+                                    if (Math.Abs(tick.BidPrice) > double.Epsilon)
                                     {
-                                        securityToAdd.Bid = tick.Bid;
+                                        securityToAdd.Bid = tick.BidPrice;
                                     }
 
                                     if (Math.Abs(securityToAdd.Last) < double.Epsilon)
@@ -196,7 +196,7 @@ namespace IxroLio.Search.Engine
                 {
                     // Without an option chain, option legs add nothing, and the leg stays in
                     // whatever state localResults was in before the call.
-                    if (m_dummyStrategy == null || m_dummyUnderlying == null || m_dummyUnderlying.GetOptionChains() == null || m_dummyUnderlying.GetOptionChains().Count < 1)
+                    if (m_dummyStrategy == null || m_dummyUnderlying == null || m_dummyUnderlying.OptionsChain == null || m_dummyUnderlying.OptionsChain.OptionsCount < 1)
                     {
                         if (CurrentUnderlyingName == @"VIX:Cboe Volatility Index")
                         {
@@ -206,7 +206,7 @@ namespace IxroLio.Search.Engine
                     }
                     OptionSeries securityType;
                     // Every option leg type other than CALL is searched as PUT.
-                    if (leg.LegType != SearchLegType.CALL)
+                    if (leg.LegType != SecurityType.OPTION_BLACKSCHOLES_CALL)
                     {
                         securityType = OptionSeries.PUT;
                     }
@@ -225,7 +225,7 @@ namespace IxroLio.Search.Engine
                     using (SQLiteCommand sqlCmd = new SQLiteCommand(@"SELECT trading_class, expiration, strike FROM option_contracts WHERE underlying = :underlying", db))
                     {
                         SQLiteParameter underlyingParameter = new SQLiteParameter(@":underlying", DbType.String);
-                        underlyingParameter.Value = m_underlyingSymbol.Ticker;
+                        underlyingParameter.Value = m_underlyingSymbol.Symbol;
                         sqlCmd.Parameters.Add(underlyingParameter);
                         using (SQLiteDataReader reader = sqlCmd.ExecuteReader())
                         {
@@ -331,7 +331,7 @@ namespace IxroLio.Search.Engine
                     using (SQLiteCommand sqlLiteCommand = new SQLiteCommand(strQuery, db))
                     {
                         SQLiteParameter underlyingParameter = new SQLiteParameter(@":underlying", DbType.String);
-                        underlyingParameter.Value = m_underlyingSymbol.Ticker;
+                        underlyingParameter.Value = m_underlyingSymbol.Symbol;
                         sqlLiteCommand.Parameters.Add(underlyingParameter);
 
                         SQLiteParameter seriesParameter = new SQLiteParameter(@":option_series", DbType.Int32);
@@ -406,11 +406,11 @@ namespace IxroLio.Search.Engine
                                     }
                                 }
 
-                                if (!CheckExpiry(tradingClass, expiry, expiryList, leg.ExpiryFilter1))
+                                if (!MatchesReferenceExpiry(tradingClass, expiry, expiryList, leg.ExpiryFilter1))
                                 {
                                     continue;
                                 }
-                                if (!CheckExpiry(tradingClass, expiry, expiryList, leg.ExpiryFilter2))
+                                if (!MatchesReferenceExpiry(tradingClass, expiry, expiryList, leg.ExpiryFilter2))
                                 {
                                     continue;
                                 }
@@ -420,11 +420,11 @@ namespace IxroLio.Search.Engine
                                 {
                                     expiries = null;
                                 }
-                                if (!CheckStrike(strike, referencePrice, expiries, leg.StrikeFilter1))
+                                if (!MatchesReferenceStrike(strike, referencePrice, expiries, leg.StrikeFilter1))
                                 {
                                     continue;
                                 }
-                                if (!CheckStrike(strike, referencePrice, expiries, leg.StrikeFilter2))
+                                if (!MatchesReferenceStrike(strike, referencePrice, expiries, leg.StrikeFilter2))
                                 {
                                     continue;
                                 }
@@ -432,7 +432,7 @@ namespace IxroLio.Search.Engine
                                 // The loaded option chain is preferred. The serialized contract in
                                 // the row is used only when the chain has no matching element.
                                 SymbolSelection symbol = null;
-                                OptionChainElement chainElement = m_dummyUnderlying.GetOptionChains().FindElement(tradingClass, expiry, strike, series) as OptionChainElement;
+                                OptionChainElement chainElement = m_dummyUnderlying.OptionsChain.GetElement(tradingClass, expiry, strike, series) as OptionChainElement;
                                 if (chainElement != null)
                                 {
                                     symbol = chainElement.Symbol;
@@ -485,7 +485,7 @@ namespace IxroLio.Search.Engine
                                     List<double> expiryStrikes = GetStrikesPerExpiry(tradingClass, expiry, optionClassExpiries);
                                     if (leg.OptionMoneynessFilter != null)
                                     {
-                                        double moneynessStrike = GetMoneynessStrike(leg.OptionMoneynessFilter, leg, m_underlyingPrice, expiryStrikes);
+                                        double moneynessStrike = SearchGetReferenceValue(leg.OptionMoneynessFilter, leg, m_underlyingPrice, expiryStrikes);
                                         if (double.IsNaN(moneynessStrike) || double.IsInfinity(moneynessStrike))
                                         {
                                             continue;
@@ -499,7 +499,7 @@ namespace IxroLio.Search.Engine
                                     }
                                     if (leg.OptionMoneynessRangeFilter != null)
                                     {
-                                        IEnumerable<double> moneynessStrikes = GetMoneynessStrikes(leg.OptionMoneynessRangeFilter, leg, m_underlyingPrice, expiryStrikes);
+                                        IEnumerable<double> moneynessStrikes = FilterStrikesByMoneyness(leg.OptionMoneynessRangeFilter, leg, m_underlyingPrice, expiryStrikes);
                                         if (moneynessStrikes == null || !moneynessStrikes.Contains(strike))
                                         {
                                             continue;

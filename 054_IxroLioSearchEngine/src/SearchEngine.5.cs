@@ -85,7 +85,7 @@ namespace IxroLio.Search.Engine
                         foreach (var filter in m_currentSearchStrategy.Filters)
                         {
                             if (filter is null) continue;
-                            criteria.Add(filter.GetPropertyAndValue());
+                            criteria.Add(filter.ToString());
                         }
                         m_adminReport.Append($"{Environment.NewLine}");
                         m_adminReport.Append($"Selection Criteria: {string.Join(", ", criteria)}");
@@ -102,7 +102,7 @@ namespace IxroLio.Search.Engine
                         foreach (var filter in m_currentSearchStrategy.SortItems)
                         {
                             if (filter is null) continue;
-                            selcriteria.Add((filter as SearchResultSortItem).GetPropertyAndValue());
+                            selcriteria.Add((filter as SearchResultSortItem).ToString());
                         }
                         m_adminReport.Append($"{Environment.NewLine}");
                         m_adminReport.Append($"Sort Criteria: { string.Join(", ", selcriteria) }");

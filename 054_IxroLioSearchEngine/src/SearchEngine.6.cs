@@ -61,7 +61,7 @@ namespace IxroLio.Search.Engine
 				}
 
 				m_dummyStrategy.Clear();
-				m_dummyStrategy.StrategyMonetaryExchangeInfo.StrategyMonetaryExchangeMode = StrategyMonetaryExchangeMode.BaseCurrency;
+				m_dummyStrategy.MonetaryExchangeInfo.ExchangeMode = StrategyMonetaryExchangeMode.NONE;
 
 				if (underlyings != null)
 				{
@@ -76,12 +76,12 @@ namespace IxroLio.Search.Engine
 					// A cached underlying is cloned so the search never changes the instance held
 					// in the shared dictionary. Using a cached entry means the stored-data path is
 					// taken later, skipping the realtime, parity and volatility waits.
-					baseUnderlying = baseUnderlying.Clone(true, true, true);
+					baseUnderlying = Underlying.CreateCopy(baseUnderlying, true, true, true);
 					useStaticData = baseUnderlying != null;
 				}
 				else
 				{
-					baseUnderlying = feed.GetUnderlying(underlying);
+					baseUnderlying = StrategyContext.CreateUnderlying(feed, underlying);
 				}
 
 				if (baseUnderlying == null)
@@ -104,7 +104,7 @@ namespace IxroLio.Search.Engine
 						currency = null;
 					}
 
-					if (!SymbolManagerConnector.Connection.currencies.TryGetValue(baseUnderlying.Symbol.DisplayCurrencyID, out displayCurrency))
+					if (!SymbolManagerConnector.Connection.currencies.TryGetValue(baseUnderlying.Symbol.QuoteCurrencyID, out displayCurrency))
 					{
 						displayCurrency = null;
 					}
@@ -115,14 +115,14 @@ namespace IxroLio.Search.Engine
 				// base currency.
 				if (displayCurrency != null && !string.Equals(displayCurrency.Name, this.DisplayCurrency))
 				{
-					m_dummyStrategy.StrategyMonetaryExchangeInfo.StrategyMonetaryExchangeMode = StrategyMonetaryExchangeMode.DisplayCurrency;
-					m_dummyStrategy.StrategyMonetaryExchangeInfo.BaseCurrency = baseUnderlying.Currency;
-					m_dummyStrategy.StrategyMonetaryExchangeInfo.ReciprocatePrice = false;
-					m_dummyStrategy.StrategyMonetaryExchangeInfo.DisplayCurrency = displayCurrency.Name;
+					m_dummyStrategy.MonetaryExchangeInfo.ExchangeMode = StrategyMonetaryExchangeMode.UNDERLYING;
+					m_dummyStrategy.MonetaryExchangeInfo.UnderlyingID = baseUnderlying.ID;
+					m_dummyStrategy.MonetaryExchangeInfo.ReciprocatePrice = false;
+					m_dummyStrategy.MonetaryExchangeInfo.ISOCurrencyCode = displayCurrency.Name;
 				}
 				else
 				{
-					m_dummyStrategy.StrategyMonetaryExchangeInfo.StrategyMonetaryExchangeMode = StrategyMonetaryExchangeMode.BaseCurrency;
+					m_dummyStrategy.MonetaryExchangeInfo.ExchangeMode = StrategyMonetaryExchangeMode.NONE;
 				}
 
 				//------ Dividends
@@ -164,13 +164,13 @@ namespace IxroLio.Search.Engine
 				// The underlying must be attached to the strategy before realtime starts and the
 				// chain download is requested.
 				m_dummyUnderlying = baseUnderlying;
-				m_dummyStrategy.SetUnderlying(baseUnderlying);
+				m_dummyStrategy.AddSecurity(baseUnderlying);
 
 				baseUnderlying.StartRealTime(true);
-				m_dummyStrategy.Calculate(DateTime.Now, StrategyCalculationMode.Updated);
+				m_dummyStrategy.Calculate(DateTime.Now, StrategyCalculationMode.CALCULATE_NORMAL);
 
 				m_phase.Value = SearchPhase.DOWNLOAD_CHAIN;
-				m_dummyStrategy.DownloadOptionsChain();
+				baseUnderlying.StartDownload();
 				// Fixed one-minute pause after the chain download is requested, blocking this
 				// thread; WaitForChainDownload below still decides whether the download finished.
 				Thread.Sleep(60000);
@@ -308,14 +308,14 @@ namespace IxroLio.Search.Engine
 						m_acquisitionValid = 0;
 					}
 
-					List<OptionChainTradingClassExpirySelection> selectedExpiries = SelectExpiries(baseUnderlying, tradingClassFilters, maxNumExpiries, MinExpiryDays, MaxExpiryDays, false);
+					List<OptionChainTradingClassExpirySelection> selectedExpiries = GetExpirySelections(baseUnderlying, tradingClassFilters, maxNumExpiries, MinExpiryDays, MaxExpiryDays, false);
 
-					// SelectExpiries results are filtered again to the day range. Entries dated
-					// AccountBalance.MinimumDate are always kept. The preset
+					// GetExpirySelections results are filtered again to the day range. Entries dated
+					// DateTime.MinValue (no date) are always kept. The preset
 					// SelectedTradingClassExpiries are used only when nothing was selected.
 					if (selectedExpiries != null && selectedExpiries.Count > 0)
 					{
-						selectedExpiries = selectedExpiries.Where(e => e.DaysBeforeExpiry >= MinExpiryDays && e.DaysBeforeExpiry <= MaxExpiryDays || e.Expiry == AccountBalance.MinimumDate).ToList();
+						selectedExpiries = selectedExpiries.Where(e => (e.Expiry - DateTime.Today).TotalDays >= MinExpiryDays && (e.Expiry - DateTime.Today).TotalDays <= MaxExpiryDays || e.Expiry == DateTime.MinValue).ToList();
 					}
 					else if (SelectedTradingClassExpiries != null && SelectedTradingClassExpiries.Count > 0)
 					{

@@ -20,11 +20,6 @@ namespace IxroLio.Search.Engine
     #region set strategy at start of search
     public partial class SearchEngine : IDisposable
     {
-        [MethodImpl(MethodImplOptions.AggressiveInlining)]
-        protected virtual void ClearCurrentStrategy()
-        {
-            m_dummyStrategy?.ChartSynchronizer.ClearPositionsCache();
-        }
 
         protected virtual void SetStrategy(SearchStrategy strategy, bool fromSimpleSearchOrPreview)
         {
@@ -66,7 +61,7 @@ namespace IxroLio.Search.Engine
                 else if (strategy.ChainFilters.CustomTradingClassExpiries != null && strategy.ChainFilters.CustomTradingClassExpiries.Count > 0)
                 {
                     // Several trading classes can share an expiry date, so duplicates are removed.
-                    m_strategyValidExpiries = strategy.ChainFilters.CustomTradingClassExpiries.Select(exp => exp.expiry).Distinct().ToList();
+                    m_strategyValidExpiries = strategy.ChainFilters.CustomTradingClassExpiries.Select(exp => exp.Expiry).Distinct().ToList();
                 }
                 else
                     m_strategyValidExpiries = new List<DateTime>(m_expiries);
@@ -82,15 +77,15 @@ namespace IxroLio.Search.Engine
                     m_strategyValidExpiries =
                         m_strategyValidExpiries.Where(
                                 expiry =>
-                                    expiry.Subtract(m_dummyUnderlying.Settlement.Time).TotalDays >=
+                                    expiry.Subtract(m_dummyStrategy.AnalysisDate).TotalDays >=
                                     strategy.ChainFilters.MinExpiryDays.Value
-                                    && expiry.Subtract(m_dummyUnderlying.Settlement.Time).TotalDays <=
+                                    && expiry.Subtract(m_dummyStrategy.AnalysisDate).TotalDays <=
                                     strategy.ChainFilters.MaxExpiryDays.Value)
                             .OrderBy(x => x).ToList();
                 }
                 else
                     m_strategyValidExpiries = m_strategyValidExpiries
-                        .Where(d => !fromSimpleSearchOrPreview || (!moneynessCompare(m_dummyUnderlying.Settlement.Time, d) && m_dummyUnderlying.GetExpiries().Contains(d)))
+                        .Where(d => !fromSimpleSearchOrPreview || (!moneynessCompare(m_dummyStrategy.AnalysisDate, d) && m_dummyUnderlying.OptionsChain.GetAllTradingClassExpiries().Contains(d)))
                         .OrderBy(x => x).ToList();
 
                 // Whatever filtering removed everything, the search still runs over the full
@@ -102,11 +97,11 @@ namespace IxroLio.Search.Engine
 
                 if (m_dummyUnderlying != null)
                 {
-                    object tradingClasses = m_dummyUnderlying.GetTradingClasses();
+                    object tradingClasses = m_dummyUnderlying.OptionsChain.GetTradingClasses();
                     if (tradingClasses is List<string>)
                         foreach (object tradingClass in tradingClasses as List<string>)
                         {
-                            var expiries = m_dummyUnderlying.GetExpiries((string)tradingClass);
+                            var expiries = m_dummyUnderlying.OptionsChain.GetExpiries((string)tradingClass);
 
                             if (expiries is List<DateTime>)
                                 foreach (var expiry in expiries as List<DateTime>)
@@ -116,7 +111,7 @@ namespace IxroLio.Search.Engine
                                     // is final.
                                     if (!m_strategyValidExpiries.Contains(expiry)) continue;
 
-                                    var tempStrikes = m_dummyUnderlying.GetStrikes(tradingClass as string, expiry);
+                                    var tempStrikes = m_dummyUnderlying.OptionsChain.GetStrikes(tradingClass as string, expiry);
                                     if (tempStrikes is List<double>)
                                         foreach (var tempStrike in (List<double>)tempStrikes)
                                             containedStrikes.Add(tempStrike);
@@ -154,7 +149,7 @@ Strikes: {String.Join(@",", m_strategyValidStrikes.Select(strike => strike.ToStr
                 // the chosen strikes.
                 if (!m_strikesPerExpiry.TryGetValue(expiry, out var strikes))
                 {
-                    strikes = m_dummyUnderlying.GetStrikes(expiry);
+                    strikes = m_dummyUnderlying.OptionsChain.GetStrikes(expiry);
 
                     //important strikes have been selected in SetStrategy(...) method
                     if (strikes != null)
@@ -193,7 +188,7 @@ Strikes: {String.Join(@",", m_strategyValidStrikes.Select(strike => strike.ToStr
                     // m_strikesPerExpiry instead, keyed by expiry without the trading class.
                     if (!expiriesStrikes.TryGetValue(k, out var strikes))
                     {
-                        strikes = m_dummyUnderlying.GetStrikes(tradingClass, expiry);
+                        strikes = m_dummyUnderlying.OptionsChain.GetStrikes(tradingClass, expiry);
 
                         //important strikes have been selected in SetStrategy(...) method
                         if (strikes != null)

@@ -34,7 +34,7 @@ namespace IxroLio.Search.Engine
             }
 
             BarSerie bars = null;
-            if (m_historicalDataCache.TryGetValue(underlyingSymbol.Id, out bars) == false)
+            if (m_historicalDataCache.TryGetValue(underlyingSymbol.Identifier, out bars) == false)
             {
                 bars = null;
             }
@@ -43,7 +43,7 @@ namespace IxroLio.Search.Engine
             {
                 var request = new ChartSelection()
                 {
-                    Periodicity = Periodicity.Day,
+                    Periodicity = Periodicity.Daily,
                     Interval = 1,
                     SymbolSelection = underlyingSymbol,
                     BarsCount = 1500
@@ -54,9 +54,9 @@ namespace IxroLio.Search.Engine
                 requestId = Guid.NewGuid();
 
                 var context = new HistoryContextEvents();
-                context.DataAvailable += OnHistoricalDataAvailable;
+                context.OnDataAvailable += OnHistoricalDataAvailable;
 
-                beeDataFeedManager.Datafeed.GetHistory(requestId, request, context);
+                HistoryContextManager.Start(requestId, request, context);
 
                 bool timedOut = false;
 
@@ -85,7 +85,7 @@ namespace IxroLio.Search.Engine
 
                 // A null series is cached too. The cache then yields null on the next lookup, so
                 // the next call for this symbol requests the history again.
-                m_historicalDataCache.AddOrUpdate(underlyingSymbol.Id, bars, (x,y) => bars);
+                m_historicalDataCache.AddOrUpdate(underlyingSymbol.Identifier, bars, (x,y) => bars);
 
                 // Clears the shared slots so the cached series is not also held here.
                 m_historicalDataID.Value = Guid.Empty;

@@ -102,7 +102,7 @@ namespace IxroLio.Search.Engine
                 while (m_runningThreads.TestAndSet(cMaxValue => cMaxValue < 5, cMaxValue => cMaxValue + 1) == false)
                     Thread.Sleep(25);
 
-                Task.Run(new Action(() => Search1Leg(m_currentSearchStrategy, lStrategy)));
+                Task.Run(new Action(() => CalculateResults(lStrategy)));
                 return;
             }
 
@@ -125,7 +125,7 @@ namespace IxroLio.Search.Engine
                 {
                     var ls1 = lLegs.Select(r => r.Strike).OrderBy(r => r).Select(r => r.ToString());
 
-                    Logger.Instance.WriteFormat("FindLeg()", "Leg{0}: #{1}, {2}", legIndex, lLegCount, string.Join(", ", ls1));
+                    Logger.Iceberg.DebugFormat("FindLeg() Leg{0}: #{1}, {2}", legIndex, lLegCount, string.Join(", ", ls1));
                 }
 
                 {

@@ -2,7 +2,6 @@ using calneVo;
 using renlaVel;
 using zalneBex;
 using elbeRen;
-using elbeRen.BlackScholes;
 using galdaLio;
 using galdaLio.Strategies;
 using galdaLio.Underlyings;
@@ -86,12 +85,12 @@ namespace IxroLio.Search.Engine
                 // m_dummyStrategy is disposed above and then initialized again here, so Initialize
                 // must accept a disposed instance.
                 m_dummyStrategy.Initialize(m_dummyUnderlying, true);
-                m_dummyStrategy.CalculationMode = StrategyCalculationMode.ImpliedOrTepr;
+                m_dummyStrategy.CalculationMode = StrategyCalculationMode.CALCULATE_NORMAL;
 
                 // Fixed spot of 100 puts the 50 to 150 strike range at half to one and a half
                 // times spot.
                 m_underlyingPrice = 100;
-                m_dummyUnderlying.Ask = m_dummyUnderlying.Price = m_dummyUnderlying.Bid = m_underlyingPrice;
+                m_dummyUnderlying.Ask = m_dummyUnderlying.Last = m_dummyUnderlying.Bid = m_underlyingPrice;
 
                 m_daysToExpiries.Clear();
                 m_futuresList = new List<SymbolSelection>();
@@ -221,10 +220,10 @@ namespace IxroLio.Search.Engine
             // Strikes 50 to 150 inclusive, step 1, giving 101 calls and 101 puts per expiry.
             for (int strike = 50; strike < 151; strike++)
             {
-                OptionChainElement call = new OptionChainElement() { Expiry = expiry, Strike = strike, Series = OptionSeries.Call, Symbol = new SymbolSelection() { PointValue = 1.0, LotSize = 100, CategoryID = 4, TickID = 1, Symbol = string.Format("", strike.ToString(), expiry.ToString("")) } };
+                OptionChainElement call = new OptionChainElement() { Expiry = expiry, Strike = strike, Series = OptionSeries.CALL, Symbol = new SymbolSelection() { PointValue = 1.0, LotSize = 100, CategoryID = 4, TickID = 1, Symbol = string.Format("", strike.ToString(), expiry.ToString("")) } };
                 optionChain.Add(call);
 
-                OptionChainElement put = new OptionChainElement() { Expiry = expiry, Strike = strike, Series = OptionSeries.Put, Symbol = new SymbolSelection() { PointValue = 1.0, LotSize = 100, CategoryID = 4, TickID = 1, Symbol = string.Format("", strike.ToString(), expiry.ToString("")) } };
+                OptionChainElement put = new OptionChainElement() { Expiry = expiry, Strike = strike, Series = OptionSeries.PUT, Symbol = new SymbolSelection() { PointValue = 1.0, LotSize = 100, CategoryID = 4, TickID = 1, Symbol = string.Format("", strike.ToString(), expiry.ToString("")) } };
                 optionChain.Add(put);
             }
 

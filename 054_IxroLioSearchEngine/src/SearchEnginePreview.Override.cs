@@ -2,8 +2,6 @@ using calneVo;
 using renlaVel;
 using zalneBex;
 using elbeRen;
-using elbeRen.Binomial;
-using elbeRen.BlackScholes;
 using galdaLio;
 using galdaLio.Strategies;
 using galdaLio.Underlyings;
@@ -54,25 +52,25 @@ namespace IxroLio.Search.Engine
             OptionCalc calc = null;
             switch (elem.Series)
             {
-                case OptionSeries.Call: calc = new OptionCalcBlackScholesCall(); break;
+                case OptionSeries.CALL: calc = new OptionCalcBlackScholesCall(); break;
                 // Any series other than Call is priced as a put.
                 default: calc = new OptionCalcBlackScholesPut(); break;
             }
 
             // Caching is off while inputs are set and back on before pricing, so the price and
             // greeks read below come from one consistent set of inputs.
-            calc.EnableCaching = false;
-            calc.DefaultAnalysisDate = analysisDate;
-            calc.Expiry = elem.Expiry;
+            calc.CalcEnabled = false;
+            calc.AnalysisDate = analysisDate;
+            calc.ExpiryDate = elem.Expiry;
             calc.Strike = elem.Strike;
             // Spot is the forward for this expiry, derived from the current underlying price of
             // 100.
-            calc.Spot = underlying.GetForwardPrice(analysisDate, elem.TradingClass, elem.Expiry, underlying.Price);
+            calc.UnderlyingPrice = underlying.GetNetPrice(analysisDate, elem.TradingClass, elem.Expiry, underlying.Last);
             calc.RiskFreeRate = OptionCalc.DEFAULT_RISK_FREE_RATE;
-            calc.Volatility = underlying.GetVolatility(elem.Series, elem.TradingClass, elem.Expiry, analysisDate, elem.Strike);
-            calc.EnableCaching = true;
+            calc.Volatility = underlying.GetOptionVolatility(elem.Series, elem.TradingClass, elem.Expiry, analysisDate, elem.Strike);
+            calc.CalcEnabled = true;
             
-            double price = Math.Round(calc.OptionPrice(), 2);
+            double price = Math.Round(calc.Price, 2);
             // Options priced under one cent after rounding to two decimals are not stored; for
             // example a far out-of-the-money short-dated strike.
             if (price < 0.01)
@@ -102,7 +100,7 @@ namespace IxroLio.Search.Engine
             {
                 using (SQLiteCommand cmd = new SQLiteCommand("INSERT INTO `ChainOptions` (`Symbol`, `ExpiryDate`, `Strike`, `Price`, `AnalysisDate`, `DaysToExpiry`, `ContractYearsToExpiry`, `Series`, `Delta`, `Gamma`, `Theta`, `Vega`, `Rho`, `TimeValue`, `Lob`) VALUES (@symbol, @expiryDate, @strike, @price, @analysisDate, @daysToExpiry, @contractYearsToExpiry, @series, @delta, @gamma, @theta, @vega, @rho, @timeValue, @lob);", db))
                 {
-                    cmd.Parameters.Add("@symbol", DbType.String).Value = D.PAR.SymbolDB(underlying.Symbol);
+                    cmd.Parameters.Add("@symbol", DbType.String).Value = underlying.Symbol.Symbol;
                     cmd.Parameters.Add("@strike", DbType.Double).Value = calc.Strike;
                     cmd.Parameters.Add("@analysisDate", DbType.DateTime).Value = analysisDate;
                     cmd.Parameters.Add("@series", DbType.Int32).Value = (int)elem.Series;
@@ -252,7 +250,7 @@ namespace IxroLio.Search.Engine
 
                 m_includeSampleInAdminReport = true;
                 
-                m_progress.Exchange(0);
+                m_progress.Set(0);
 
                 FindLeg('A');
 

@@ -235,7 +235,7 @@ namespace IxroLio.Search.Engine
                     {
                         if (s != null)
                         {
-                            Underlyings.Add(new SymbolSelection(s));
+                            Underlyings.Add(s.CreateCopy());
                         }
                     }
                 }
@@ -263,7 +263,7 @@ namespace IxroLio.Search.Engine
                     {
                         if (s != null)
                         {
-                            ChainsToSkip.Add(new SymbolSelection(s));
+                            ChainsToSkip.Add(s.CreateCopy());
                         }
                     }
                 }
@@ -304,7 +304,7 @@ namespace IxroLio.Search.Engine
             catch (Exception exception)
             {
                 // Every failure is logged and reported as false; nothing is thrown to the caller.
-                SearchLeg.Ⴜ(175, 236).Critical(exception);
+                SearchLeg.Ⴜ(175, 236).Fatal(exception);
                 return false;
             }
         }
@@ -393,7 +393,7 @@ namespace IxroLio.Search.Engine
                 {
                     foreach (var s in Underlyings)
                     {
-                        br.SerializeSymbolSelection(s);
+                        br.Write(s);
                     }
                 }
 
@@ -403,7 +403,7 @@ namespace IxroLio.Search.Engine
                 {
                     foreach (var s in ChainsToSkip)
                     {
-                        br.SerializeSymbolSelection(s);
+                        br.Write(s);
                     }
                 }
 
@@ -416,7 +416,7 @@ namespace IxroLio.Search.Engine
                         // Null keys are stored as empty strings. Read adds keys with
                         // Dictionary.Add, so a duplicate key makes the whole load fail.
                         br.Write(s.Key ?? String.Empty);
-                        SerializationSupport.Write(br, s.Value);
+                        br.Write(s.Value);
                     }
                 }
 
@@ -427,7 +427,7 @@ namespace IxroLio.Search.Engine
                     foreach (var s in BaseQuantity)
                     {
                         br.Write(s.Key ?? String.Empty);
-                        SerializationSupport.Write(br, s.Value);
+                        br.Write(s.Value);
                     }
                 }
 
@@ -441,7 +441,7 @@ namespace IxroLio.Search.Engine
                     foreach (var s in TradingClassFilters)
                     {
                         br.Write(String.IsNullOrEmpty(s.Key) ? String.Empty : s.Key);
-                        SerializationSupport.Write(br, s.Value);
+                        br.Write(s.Value);
                     }
                 }
 
@@ -460,7 +460,7 @@ namespace IxroLio.Search.Engine
             using (var stream = new MemoryStream())
             {
                 // The record is copied out of the outer reader first and parsed from memory.
-                br.BypassTag(stream);
+                LoadSave.Read(br, stream);
                 stream.Seek(0, SeekOrigin.Begin);
                 using (var reader = new BinaryReader(stream))
                 {
@@ -493,7 +493,7 @@ namespace IxroLio.Search.Engine
                     num = reader.ReadInt32();
                     for (var i = 0; i < num; ++i)
                     {
-                        var item = reader.DeserializeSymbolSelection(false);
+                        var item = reader.ReadSymbolSelection(false);
                         if (item == null) continue;
                         result.Underlyings.Add(item);
                     }
@@ -502,7 +502,7 @@ namespace IxroLio.Search.Engine
                     num = reader.ReadInt32();
                     for (var i = 0; i < num; ++i)
                     {
-                        var item = reader.DeserializeSymbolSelection(false);
+                        var item = reader.ReadSymbolSelection(false);
                         if (item == null) continue;
                         result.ChainsToSkip.Add(item);
                     }
@@ -513,8 +513,8 @@ namespace IxroLio.Search.Engine
                         num = reader.ReadInt32();
                         for (var i = 0; i < num; ++i)
                         {
-                            var key = reader.DeserializeString();
-                            var value = SerializationSupport.ReadDividends(reader);
+                            var key = reader.ReadString();
+                            var value = reader.ReadDividends();
                             // Entries whose value is not Dividends are dropped after being read,
                             // which keeps the stream position correct.
                             if (!(value is Dividends)) continue;
@@ -528,13 +528,13 @@ namespace IxroLio.Search.Engine
                         num = reader.ReadInt32();
                         for (var i = 0; i < num; ++i)
                         {
-                            var key = reader.DeserializeString();
+                            var key = reader.ReadString();
                             double value;
                             // Version 3 files stored base quantities as 32-bit integers. For
                             // example, a stored 3 becomes 3.0.
                             if (sig >= 4)
                             {
-                                value = reader.DeserializeDouble();
+                                value = reader.ReadDouble();
                             }
                             else
                             {
@@ -553,7 +553,7 @@ namespace IxroLio.Search.Engine
                     }
 
                     // Notes
-                    result.Notes = reader.DeserializeString();
+                    result.Notes = reader.ReadString();
 
                     // Trading class filter
                     if (sig > 4)
@@ -590,7 +590,7 @@ namespace IxroLio.Search.Engine
         {
             // A static constructor runs once, before the first instance is created or any static
             // member is used.
-            SearchEnginePreview.Ⴄ();
+            SearchEnginePreview.Initialize();
         }
     }
 }

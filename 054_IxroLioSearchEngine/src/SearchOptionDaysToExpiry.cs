@@ -53,7 +53,7 @@ namespace IxroLio.Search.Engine
 
         public override string ToString()
         {
-            return String.Format(Search.OptionDaysToExpiryName,
+            return String.Format(Resources.Search.OptionDaysToExpiryName,
                 MinLifeDays, MaxLifeDays);
 
         }
@@ -77,7 +77,7 @@ namespace IxroLio.Search.Engine
                     memWriter.Write(MinLifeDays);
                     memWriter.Write(MaxLifeDays);
 
-                    writer.WriteByteArray(memStream);
+                    calneVo.LoadSave.Write(writer, memStream);
 
                 }
 
@@ -95,7 +95,7 @@ namespace IxroLio.Search.Engine
             // outer writer as one length-framed byte block.
             using (MemoryStream memStream = new MemoryStream())
             {
-                reader.ReadByteArray(memStream);
+                calneVo.LoadSave.Read(reader, memStream);
 
                 // Seek back to the start, since filling the buffer leaves its position at the end.
                 memStream.Seek(0, SeekOrigin.Begin);

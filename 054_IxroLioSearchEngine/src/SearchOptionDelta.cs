@@ -2,7 +2,7 @@ using System.Globalization;
 using System.IO;
 
 namespace IxroLio.Search.Engine {
-    public class SearchOptionDelta {
+    public partial class SearchOptionDelta {
         private const int DataMarker = 580700187;
         private const int DataVersion = 1;
 
@@ -49,7 +49,7 @@ namespace IxroLio.Search.Engine {
                 dataWriter.Write(DataMarker);
                 dataWriter.Write(DataVersion);
                 dataWriter.Write(this.Delta);
-                writer.WriteBytes(stream);
+                calneVo.LoadSave.Write(writer, stream);
             }
         }
 
@@ -58,7 +58,7 @@ namespace IxroLio.Search.Engine {
                 return null;
 
             using (var stream = new MemoryStream()) {
-                reader.ReadBytes(stream);
+                calneVo.LoadSave.Read(reader, stream);
                 // Rewind after filling, or the reads below would start at the end of the stream.
                 stream.Seek(0, SeekOrigin.Begin);
 

@@ -10,7 +10,7 @@ namespace IxroLio.Search.Engine
     /// <summary>
     /// Moneyness comparison filter for search queries.
     /// </summary>
-    public class SearchOptionMoneynessCompare
+    public partial class SearchOptionMoneynessCompare
     {
         private OptionMoneyness moneyness;
 

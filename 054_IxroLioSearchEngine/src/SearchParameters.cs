@@ -94,7 +94,7 @@ namespace IxroLio.Search.Engine
                     {
                         if (ss != null)
                         {
-                            Underlyings.Add(new SymbolSelection(ss));
+                            Underlyings.Add(ss.CreateCopy());
                         }
                     }
                 }
@@ -131,9 +131,9 @@ namespace IxroLio.Search.Engine
                     {
                         if (ss != null)
                         {
-                            // Matching uses CompareTo, so an equal selection, not the same
+                            // Matching uses Equals, so an equal selection, not the same
                             // instance, is enough.
-                            SymbolSelection temp = Underlyings.FirstOrDefault(i => ss.CompareTo(i) == 0);
+                            SymbolSelection temp = Underlyings.FirstOrDefault(i => ss.Equals(i));
                             if (temp != null)
                             {
                                 ChainsToSkip.Add(temp);
@@ -398,7 +398,7 @@ namespace IxroLio.Search.Engine
                         for( int i=0;i<recCount;i++)
                         {
                             object temp = Underlyings[i];
-                            DataFeed.SerializationSupport.Write(memWriter, temp as SymbolSelection);
+                            memWriter.Write(temp as SymbolSelection);
                         }
                     }
 
@@ -414,7 +414,7 @@ namespace IxroLio.Search.Engine
                         {
                             // Skipped chains are stored only by key; Read resolves them against
                             // the underlyings written just above.
-                            object temp = ChainsToSkip[i].UniqueKey(false);
+                            object temp = ChainsToSkip[i].Identifier;
                             memWriter.Write((string)temp);
                         }
                     }
@@ -589,8 +589,8 @@ namespace IxroLio.Search.Engine
             MemoryStream stream = new MemoryStream();
             try
             {
-                LoadSave.ReadObject(reader, stream);
-                // Rewind so the memory reader starts at the check value that LoadSave.ReadObject
+                LoadSave.Read(reader, stream);
+                // Rewind so the memory reader starts at the check value that LoadSave.Read
                 // has just filled in.
                 stream.Seek(0, SeekOrigin.Begin);
                 SearchParameters rv = null;
@@ -628,7 +628,7 @@ namespace IxroLio.Search.Engine
                             {
                                 for (int i = 0; i < recCount; i++)
                                 {
-                                    SymbolSelection temp = SerializationSupport.ReadSymbolSelection(memReader);
+                                    SymbolSelection temp = memReader.ReadSymbolSelection(false);
                                     rv.Underlyings.Add(temp);
                                 }
                             }
@@ -645,7 +645,7 @@ namespace IxroLio.Search.Engine
                                 {
                                     string key = memReader.ReadString();
 
-                                    SymbolSelection temp = rv.Underlyings.FirstOrDefault(j => j.UniqueKey() == key);
+                                    SymbolSelection temp = rv.Underlyings.FirstOrDefault(j => j.Identifier == key);
                                     if (temp != null)
                                     {
                                         rv.ChainsToSkip.Add(temp);
@@ -724,7 +724,7 @@ namespace IxroLio.Search.Engine
                                 {
                                     string symbol = memReader.ReadString();
 
-                                    object temp = memReader.ReadObject();
+                                    object temp = memReader.ReadObject<Dividends>();
 
                                     // Entries that do not read back as Dividends are skipped, but
                                     // their bytes are still consumed.
@@ -862,7 +862,7 @@ namespace IxroLio.Search.Engine
                 outException = err;
                 if (logErrors == true)
                 {
-                    LogFactory.DefaultLogger.Error(err);
+                    Logger.Iceberg.Error(err);
                 }
                 rv = null;
             }
@@ -880,7 +880,7 @@ namespace IxroLio.Search.Engine
             {
                 // The name is taken from the file name before writing, so the saved record carries
                 // the name of its file.
-                Name = fileName.GetBaseFileName();
+                Name = Path.GetFileNameWithoutExtension(fileName);
                 // FileMode.Create replaces any existing file of that name.
                 using (Stream file = new FileStream(fileName, FileMode.Create))
                 {
@@ -897,7 +897,7 @@ namespace IxroLio.Search.Engine
             }
             catch( Exception err)
             {
-                LogFactory.DefaultLogger.Error(err);
+                Logger.Iceberg.Error(err);
             }
 
             return false;

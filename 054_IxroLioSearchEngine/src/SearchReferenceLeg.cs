@@ -60,8 +60,8 @@ namespace IxroLio.Search.Engine
                     // char, so the two sides must stay on the same encoding.
                     memWriter.Write(ReferenceLeg);
                     memWriter.Write(ReferenceOffset);
+                    LoadSave.Write(binWriter, mem);
                 }
-                LoadSave.Write(binWriter, mem);
             }
         }
         /// <summary>
@@ -78,7 +78,7 @@ namespace IxroLio.Search.Engine
                 var alg = SearchReferenceLegStrikes.Read(mem);
                 SearchReferenceLeg legWithExpiry = alg as SearchReferenceLegStrikes;
                 if (legWithExpiry == null)
-                    legWithExpiry = SearchReferenceLegExpiries.Read(mem);
+                    legWithExpiry = SearchReferenceLegExpiries.Load(mem);
                 return legWithExpiry as SearchReferenceLeg;
             }
         }

@@ -6,7 +6,7 @@ using System.Text;
 
 namespace IxroLio.Search.Engine
 {
-    public class SearchReferenceLegExpiries : SearchReferenceLeg
+    public partial class SearchReferenceLegExpiries : SearchReferenceLeg
     {
         private const int MAGIC_NUMBER = 867870048;
 
@@ -26,7 +26,7 @@ namespace IxroLio.Search.Engine
 
             StringBuilder res = new StringBuilder();
             res.Append(Resources.Search.EXPIRY_DATE).Append(' ')
-                .Append(SearchBuilder.OperatorToString(Operator))
+                .Append(Operator.GetString())
                 .Append(" ").Append(ReferenceLeg).Append(" + ")
                 .Append(ReferenceOffset.ToString(DateTimeFormatInfo.InvariantInfo)).Append(' ')
                 .Append(Resources.Search.EXPIRY_DAYS);
@@ -36,7 +36,7 @@ namespace IxroLio.Search.Engine
 
         internal void Save(BinaryWriter sw)
         {
-            base.Save(sw, MAGIC_NUMBER);
+            base.Write(sw, MAGIC_NUMBER);
         }
 
         internal static SearchReferenceLegExpiries Load(BinaryReader sr)
@@ -75,7 +75,7 @@ namespace IxroLio.Search.Engine
                 return new SearchReferenceLegExpiries()
                 {
                     Operator = (SearchOperator)f.ReadInt32(),
-                    ReferenceLeg = f.ReadDouble(),
+                    ReferenceLeg = f.ReadChar(),
                     ReferenceOffset = f.ReadInt32()
                 };
             }

@@ -16,7 +16,7 @@ namespace IxroLio.Search.Engine
         /// </summary>
         public SearchResultFilter()
         {
-            this._property = galdaLio.Strategies.StrategyContext.Properties.SETTLE_PRICE;
+            this._property = galdaLio.Strategies.StrategyContext.Properties.MainUnderlyingPrice;
             this._operator = SearchOperator.NO_FILTER;
             this._value = double.NaN;
         }
@@ -34,7 +34,7 @@ namespace IxroLio.Search.Engine
             }
             else
             {
-                this._property = galdaLio.Strategies.StrategyContext.Properties.SETTLE_PRICE;
+                this._property = galdaLio.Strategies.StrategyContext.Properties.MainUnderlyingPrice;
                 this._operator = SearchOperator.NO_FILTER;
                 this._value = double.NaN;
             }
@@ -78,7 +78,7 @@ namespace IxroLio.Search.Engine
             if (f == null) return null;
             using (var ms = new MemoryStream())
             {
-                calneVo.LoadSave.LoadAndDecompressFromFile(f, ms);
+                calneVo.LoadSave.Read(f, ms);
                 ms.Seek(0, SeekOrigin.Begin);
                 using (var r = new BinaryReader(ms))
                 {

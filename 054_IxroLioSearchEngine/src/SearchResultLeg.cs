@@ -36,7 +36,7 @@ namespace IxroLio.Search.Engine
             {
                 // Symbol is copied rather than shared, so changes to the copy's symbol do not
                 // reach the source leg.
-                Symbol = (rhs.Symbol != null) ? rhs.Symbol.Copy() : null;
+                Symbol = (rhs.Symbol != null) ? rhs.Symbol.CreateCopy() : null;
                 LegIndex = rhs.LegIndex;
                 Quantity = rhs.Quantity;
                 LegType = rhs.LegType;
@@ -163,7 +163,7 @@ namespace IxroLio.Search.Engine
                     binaryWriter.Write(2);
                     // Symbol is written without a null check, so a leg must have a Symbol before
                     // it is saved.
-                    Symbol.Write(binaryWriter);
+                    binaryWriter.Write(Symbol);
                     binaryWriter.Write(LegIndex);
                     binaryWriter.Write(Quantity);
                     binaryWriter.Write((int)LegType);
@@ -209,7 +209,7 @@ namespace IxroLio.Search.Engine
                     // field depends on this choice being right.
                     return new SearchResultLeg
                     {
-                        Symbol = SymbolSelection.Read(binaryReader, false),
+                        Symbol = binaryReader.ReadSymbolSelection(false),
                         LegIndex = binaryReader.ReadChar(),
                         Quantity = ((version > 1) ? binaryReader.ReadDouble() : ((double)binaryReader.ReadInt32())),
                         LegType = (SecurityType)binaryReader.ReadInt32(),

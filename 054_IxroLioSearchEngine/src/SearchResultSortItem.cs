@@ -5,7 +5,7 @@ using galdaLio.Strategies;
 
 namespace IxroLio.Search.Engine
 {
-    public class SearchResultSortItem
+    public partial class SearchResultSortItem
     {
         #region Private values.
 
@@ -20,7 +20,7 @@ namespace IxroLio.Search.Engine
         /// </summary>
         public SearchResultSortItem()
         {
-            Property = StrategyContext.Properties.MAX_PROFIT_PER;
+            Property = StrategyContext.Properties.MaxProfitReturnOnInvestment;
             Direction = SearchSortDirection.DESCENDING;
         }
 
@@ -33,7 +33,7 @@ namespace IxroLio.Search.Engine
             // throwing.
             if (rhs == null)
             {
-                Property = StrategyContext.Properties.MAX_PROFIT_PER;
+                Property = StrategyContext.Properties.MaxProfitReturnOnInvestment;
                 Direction = SearchSortDirection.DESCENDING;
             }
             else
@@ -74,7 +74,7 @@ namespace IxroLio.Search.Engine
 		internal void WriteTo (BinaryWriter f) {
 			if (f != null) {
 				// The fields are built in a separate stream so they can go out as one block
-				// through WriteBlock; the field order here must match ReadFrom.
+				// through LoadSave.Write; the field order here must match ReadFrom.
 				using (MemoryStream stream = new MemoryStream()) {
 					using (BinaryWriter writer = new BinaryWriter(stream)) {
 						writer.Write((int)0x30FD3761);
@@ -82,7 +82,7 @@ namespace IxroLio.Search.Engine
 						writer.Write((int)Property);
 						writer.Write((int)Direction);
 
-						f.WriteBlock(stream);
+						calneVo.LoadSave.Write(f, stream);
 					}
 				}
 			}
@@ -92,7 +92,7 @@ namespace IxroLio.Search.Engine
 		internal static SearchResultSortItem ReadFrom (BinaryReader f) {
 			if (f != null) {
 				using (MemoryStream stream = new MemoryStream()) { 
-					stream.WriteFrom(f);
+					calneVo.LoadSave.Read(f, stream);
 
 					stream.Seek(0, SeekOrigin.Begin);
 

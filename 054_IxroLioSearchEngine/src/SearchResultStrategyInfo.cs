@@ -18,7 +18,7 @@ namespace IxroLio.Search.Engine
     /// <summary>
     /// Represents the result strategy info of a search strategy.
     /// </summary>
-    public class SearchResultStrategyInfo
+    public partial class SearchResultStrategyInfo
     {
         /// <summary>
         /// Initializes a new instance of the <see cref="SearchResultStrategyInfo"/> class.
@@ -254,7 +254,7 @@ namespace IxroLio.Search.Engine
 
             if (Underlying != null)
             {
-                stb.Append(Underlying.CryptedSymbol);
+                stb.Append(Underlying.Identifier);
             }
 
             // DateTime.Now is used, so two calls can return different names.
@@ -277,7 +277,7 @@ namespace IxroLio.Search.Engine
 
             if (Underlying != null)
             {
-                stb.Append(Underlying.CryptedSymbol);
+                stb.Append(Underlying.Identifier);
             }
 
             // This builds the same text as GetSuggestedName.
@@ -523,7 +523,7 @@ namespace IxroLio.Search.Engine
                                     // The indexer throws if a result lacks any numeric property.
                                     // That also ends in the rollback path and returns the input
                                     // order.
-                                    param.Value = res.StrategyProperties[prop].ToDoubleSafe();
+                                    param.Value = res.StrategyProperties[prop].ConvertToDouble();
                                     cmd.Parameters.Add(param);
                                 }
 
@@ -562,7 +562,7 @@ namespace IxroLio.Search.Engine
                     }
 
                     // Any direction other than Ascending sorts descending.
-                    string direction = item.Direction == ListSortDirection.Ascending ? " ASC" : " DESC";
+                    string direction = item.Direction == SearchSortDirection.ASCENDING ? " ASC" : " DESC";
 
                     // Column names come from the enum name in brackets, matching the CREATE TABLE
                     // above. A sort item must name a numeric property, or the query fails on the
@@ -748,7 +748,7 @@ namespace IxroLio.Search.Engine
                         bufFile.Write(this.PayoffYValues[idx]);
                     }
 
-                    DataFeed.SerializationSupport.Write(bufFile, this.Underlying);
+                    bufFile.Write(this.Underlying);
 
                     // The buffered record is passed to the outer writer only once it is complete.
                     LoadSave.Write(file, stmBuf);
@@ -771,7 +771,7 @@ namespace IxroLio.Search.Engine
             {
                 // The rest of the input is copied into memory and parsed from there. The fields
                 // below must be read in the exact order Write puts them.
-                file.ReadToEnd(stm);
+                calneVo.LoadSave.Read(file, stm);
 
                 stm.Seek(0, SeekOrigin.Begin);
 
@@ -878,7 +878,7 @@ namespace IxroLio.Search.Engine
                         // falls back to the legs.
                         if (legacyGoldDigger > 1)
                         {
-                            strategyInfo.Underlying = DataFeed.SerializationSupport.ReadSymbolSelection(bufFile, false);
+                            strategyInfo.Underlying = bufFile.ReadSymbolSelection(false);
                         }
                         return strategyInfo;
                     }

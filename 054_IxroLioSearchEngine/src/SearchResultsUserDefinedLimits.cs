@@ -8,7 +8,7 @@ namespace IxroLio.Search.Engine
     /// <summary>
     /// Impostazioni di filtraggio utente sui risultati
     /// </summary>
-	public class SearchResultsUserDefinedLimits
+	public partial class SearchResultsUserDefinedLimits
 	{
         private List<DateTime> expiriesFilter;
         private double minStrikeFilter;

@@ -350,7 +350,7 @@ namespace IxroLio.Search.Engine
                     }
 
                     SerializationSupport.Write(tmp, AdminParameters);
-                    DataFeed.SerializationSupport.Write(tmp, ChainFilters);
+                    tmp.Write(ChainFilters);
                     tmp.Write(FileName);
                     tmp.Write(Owner);
 
@@ -450,7 +450,7 @@ namespace IxroLio.Search.Engine
 
                         if (fileVersion > 4)
                         {
-                            returnValue.ChainFilters = DataFeed.SerializationSupport.ReadOptionChainFilters(mainReader);
+                            returnValue.ChainFilters = mainReader.ReadOptionChainFilters();
                         }
 
                         if (fileVersion > 5)

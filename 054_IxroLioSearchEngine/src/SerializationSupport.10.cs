@@ -31,7 +31,7 @@ namespace IxroLio.Search.Engine
 		public static SearchParameters ReadSearchParameters(this System.IO.BinaryReader br)
 		{
 			if (br == null) return null;
-			return br.ReadBoolean() ? null : new SearchParameters(br);
+			return br.ReadBoolean() ? null : SearchParameters.Read(br);
 		}
 
 		#endregion SearchParameters

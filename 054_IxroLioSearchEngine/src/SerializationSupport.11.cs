@@ -28,7 +28,7 @@ namespace IxroLio.Search.Engine
 		public static SearchResultStrategyInfo ReadSearchResultStrategyInfo(this System.IO.BinaryReader br)
 		{
 			if (br == null) return null;
-			return br.ReadBoolean() ? null : new SearchResultStrategyInfo(br);
+			return br.ReadBoolean() ? null : SearchResultStrategyInfo.Load(br);
 		}
 
 		#endregion SearchResultStrategyInfo

@@ -32,7 +32,7 @@ namespace IxroLio.Search.Engine
 		public static SearchReferenceLegStrikes ReadSearchReferenceLegStrikes(this System.IO.BinaryReader br)
 		{
 			if (br == null) return null;
-			return br.ReadBoolean() ? null : new SearchReferenceLegStrikes(br);
+			return br.ReadBoolean() ? null : SearchReferenceLegStrikes.Read(br);
 		}
 
 		#endregion SearchReferenceLegStrikes

@@ -21,7 +21,7 @@ namespace IxroLio.Search.Engine
 				return;
 			}
 			bw.Write(false);
-			t.Write(bw);
+			t.Save(bw);
 		}
 
 		/// <summary>
@@ -31,7 +31,7 @@ namespace IxroLio.Search.Engine
 		public static SearchResultsUserDefinedLimits ReadSearchResultsUserDefinedLimits(this System.IO.BinaryReader br)
 		{
 			if (br == null) return null;
-			return br.ReadBoolean() ? null : new SearchResultsUserDefinedLimits(br);
+			return br.ReadBoolean() ? null : SearchResultsUserDefinedLimits.Load(br);
 		}
 
 		#endregion SearchResultsUserDefinedLimits

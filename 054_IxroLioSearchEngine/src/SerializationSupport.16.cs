@@ -29,7 +29,7 @@ namespace IxroLio.Search.Engine
 		public static SearchStrategy ReadSearchStrategy(this System.IO.BinaryReader br)
 		{
 			if (br == null) return null;
-			return br.ReadBoolean() ? null : new SearchStrategy(br);
+			return br.ReadBoolean() ? null : SearchStrategy.Read(br);
 		}
 
 		#endregion SearchStrategy

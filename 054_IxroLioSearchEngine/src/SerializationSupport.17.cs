@@ -31,7 +31,7 @@ namespace IxroLio.Search.Engine
 		public static SearchMasterStrategy ReadSearchMasterStrategy(this System.IO.BinaryReader br)
 		{
 			if (br == null) return null;
-			return br.ReadBoolean() ? null : new SearchMasterStrategy(br);
+			return br.ReadBoolean() ? null : SearchMasterStrategy.Read(br);
 		}
 
 		#endregion SearchMasterStrategy

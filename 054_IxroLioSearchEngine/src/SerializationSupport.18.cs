@@ -23,7 +23,7 @@ namespace IxroLio.Search.Engine
 				return;
 			}
 			bw.Write(false);
-			t.Write(bw);
+			t.WriteData(bw);
 		}
 
 		/// <summary>
@@ -32,7 +32,7 @@ namespace IxroLio.Search.Engine
 		public static SearchOptionDelta ReadSearchOptionDelta(this System.IO.BinaryReader br)
 		{
 			if (br == null) return null;
-			return br.ReadBoolean() ? null : new SearchOptionDelta(br);
+			return br.ReadBoolean() ? null : SearchOptionDelta.ReadData(br);
 		}
 
 		#endregion SearchOptionDelta

@@ -24,7 +24,7 @@ namespace IxroLio.Search.Engine
 				return;
 			}
 			bw.Write(false);
-			t.Write(bw);
+			t.Serialize(bw);
 		}
 
 		/// <summary>
@@ -33,7 +33,7 @@ namespace IxroLio.Search.Engine
 		public static SearchOptionMoneynessCompare ReadSearchOptionMoneynessCompare(this System.IO.BinaryReader br)
 		{
 			if (br == null) return null;
-			return br.ReadBoolean() ? null : new SearchOptionMoneynessCompare(br);
+			return br.ReadBoolean() ? null : SearchOptionMoneynessCompare.Deserialize(br);
 		}
 
 		#endregion SearchOptionMoneynessCompare

@@ -24,7 +24,7 @@ namespace IxroLio.Search.Engine
 				return;
 			}
 			bw.Write(false);
-			t.Write(bw);
+			t.Serialize(bw);
 		}
 
 		/// <summary>
@@ -34,7 +34,7 @@ namespace IxroLio.Search.Engine
 		public static SearchOptionDaysToExpiry ReadSearchOptionDaysToExpiry(this System.IO.BinaryReader br)
 		{
 			if (br == null) return null;
-			return br.ReadBoolean() ? null : new SearchOptionDaysToExpiry(br);
+			return br.ReadBoolean() ? null : SearchOptionDaysToExpiry.Deserialize(br);
 		}
 
 		#endregion SearchOptionDaysToExpiry

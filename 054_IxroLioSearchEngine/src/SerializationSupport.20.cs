@@ -19,7 +19,7 @@ namespace IxroLio.Search.Engine
 				return;
 			}
 			bw.Write(false);
-			t.Write(bw);
+			t.WriteTo(bw);
 		}
 
 		/// <summary>
@@ -28,7 +28,7 @@ namespace IxroLio.Search.Engine
 		public static SearchResultSortItem ReadSearchResultSortItem(this System.IO.BinaryReader br)
 		{
 			if (br == null) return null;
-			return br.ReadBoolean() ? null : new SearchResultSortItem(br);
+			return br.ReadBoolean() ? null : SearchResultSortItem.ReadFrom(br);
 		}
 
 		#endregion SearchResultSortItem

@@ -19,7 +19,7 @@ namespace IxroLio.Search.Engine
 				return;
 			}
 			bw.Write(false);
-			t.Write(bw);
+			t.save(bw);
 		}
 
 		/// <summary>
@@ -28,7 +28,7 @@ namespace IxroLio.Search.Engine
 		public static SearchResultFilter ReadSearchResultFilter(this System.IO.BinaryReader br)
 		{
 			if (br == null) return null;
-			return br.ReadBoolean() ? null : new SearchResultFilter(br);
+			return br.ReadBoolean() ? null : SearchResultFilter.load(br);
 		}
 
 		#endregion SearchResultFilter

@@ -19,7 +19,7 @@ namespace IxroLio.Search.Engine
 				return;
 			}
 			bw.Write(false);
-			f.Write(bw);
+			f.Save(bw);
 		}
 
 		/// <summary>
@@ -28,7 +28,7 @@ namespace IxroLio.Search.Engine
 		public static TradingClassFilter ReadTradingClassFilter(this System.IO.BinaryReader br)
 		{
 			if (br == null) return null;
-			return br.ReadBoolean() ? null : new TradingClassFilter(br);
+			return br.ReadBoolean() ? null : TradingClassFilter.Load(br);
 		}
 
 		#endregion

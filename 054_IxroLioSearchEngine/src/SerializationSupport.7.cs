@@ -19,7 +19,7 @@ namespace IxroLio.Search.Engine
 				return;
 			}
 			bw.Write(false);
-			t.Write(bw);
+			t.Save(bw);
 		}
 
 		/// <summary>
@@ -28,7 +28,7 @@ namespace IxroLio.Search.Engine
 		public static SearchResultLeg ReadSearchResultLeg(this System.IO.BinaryReader br)
 		{
 			if (br == null) return null;
-			return br.ReadBoolean() ? null : new SearchResultLeg(br);
+			return br.ReadBoolean() ? null : SearchResultLeg.Load(br);
 		}
 
 		#endregion SearchResultLeg

@@ -19,7 +19,7 @@ namespace IxroLio.Search.Engine
 				return;
 			}
 			bw.Write(false);
-			t.Write(bw);
+			t.Save(bw);
 		}
 
 		/// <summary>
@@ -29,7 +29,7 @@ namespace IxroLio.Search.Engine
 		public static SearchStrategyAdminParameters ReadSearchStrategyAdminParameters(this System.IO.BinaryReader br)
 		{
 			if (br == null) return null;
-			return br.ReadBoolean() ? null : new SearchStrategyAdminParameters(br);
+			return br.ReadBoolean() ? null : SearchStrategyAdminParameters.Load(br);
 		}
 
 		#endregion SearchStrategyAdminParameters

@@ -24,7 +24,7 @@ namespace IxroLio.Search.Engine
 				return;
 			}
 			bw.Write(false);
-			t.Write(bw);
+			t.Save(bw);
 		}
 
 		/// <summary>
@@ -33,7 +33,7 @@ namespace IxroLio.Search.Engine
 		public static SearchReferenceLegExpiries ReadSearchReferenceLegExpiries(this System.IO.BinaryReader br)
 		{
 			if (br == null) return null;
-			return br.ReadBoolean() ? null : new SearchReferenceLegExpiries(br);
+			return br.ReadBoolean() ? null : SearchReferenceLegExpiries.Load(br);
 		}
 
 		#endregion SearchReferenceLegExpiries

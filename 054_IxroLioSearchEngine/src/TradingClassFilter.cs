@@ -147,7 +147,7 @@ namespace IxroLio.Search.Engine
         }
 
         [SecuritySafeCritical]
-        internal static SQLiteDataReader ExecuteReader<T>(T command) where T : SQLiteCommand
+        internal static SQLiteDataReader ExecuteReader<T>(T command) where T : System.Data.Common.DbCommand
         {
             return command.ExecuteReader() as SQLiteDataReader;
         }

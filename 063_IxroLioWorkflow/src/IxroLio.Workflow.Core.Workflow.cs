@@ -239,23 +239,21 @@ namespace IxroLio.Workflow
            
                 var days = DateTime.Now.DayOfWeek;
                 var time = DateTime.Now.TimeOfDay;
-                var price = t.Quantity > 0 ? t.UIntendedPriceforBackTest : t.DIntendedPriceforBackTest;
+                var price = t.RequestUserPrice;
 
                 //fill data
-                var dayTime = $"[{days}] [{time}] " + $"[{ (t.Quantity > 0 ? "BUY" : "SEL")}] ";
-                var Quantity = Math.Abs(t.Quantity).ToString();
+                var dayTime = $"[{days}] [{time}] " + $"[{ (t.RequestQuantity > 0 ? "BUY" : "SEL")}] ";
+                var Quantity = Math.Abs(t.RequestQuantity).ToString();
 
                 //log info
                 zalneBex.Logger.Iceberg.InfoFormat(Core.Resources.frmQuickAlertNotification.Ⴥ(6, 3), security.Name, m_owner.Name, Quantity , dayTime, price);
 
                 #endregion
 
-                t.StrategyRef = m_owner.Strategy;
-                
-                // A trade with positive quantity is a buy and takes UiLast; zero or negative
-                // quantity is treated as a sell and takes DiLast. The same sign rule picks the
-                // backtest price and the BUY/SEL label above.
-                t.SetIntendedPrice(t.Quantity > 0 ? security.UiLast : security.DiLast);
+                // A trade with positive quantity is a buy and takes the ask; zero or negative
+                // quantity is treated as a sell and takes the bid. The same sign rule picks the
+                // BUY/SEL label above.
+                t.SetRequestPrice(t.RequestQuantity > 0 ? security.Ask : security.Bid);
 
 
                 if (smartMove != null)
@@ -270,15 +268,15 @@ namespace IxroLio.Workflow
                 // placing.
                 switch (m_owner.OrdersPlaceMode)
                 {
-                    case AutoOrdersPlaceMode.Trade:
+                    case AutoOrdersPlaceMode.AUTO_PLACE_SUGGEST:
                         {
                                 zalneBex.Logger.Iceberg.DebugFormat(Core.Resources.frmQuickAlertNotification.Ⴥ(14, 9), security.Name, m_owner.Name);
-                                t.SetIntendedPrice();
+                                t.SetRequestPrice(security.GetLimitPrice(t.RequestPriceType, t.RequestUserPrice, t.RequestQuantity));
                                 m_owner.Strategy.FireOnAddFullAutoTrade(security, t);
                             return true;
                         }
 
-                    case AutoOrdersPlaceMode.Normal:
+                    case AutoOrdersPlaceMode.AUTO_PLACE_REALMARKET_MANUAL:
                         {
                                 zalneBex.Logger.Iceberg.DebugFormat(Core.Resources.frmQuickAlertNotification.Ⴥ(14, 25), security.Name, m_owner.Name);
                                 t.PlaceNoDOM(false);
@@ -286,18 +284,16 @@ namespace IxroLio.Workflow
                             return true;
                         }
 
-                    case AutoOrdersPlaceMode.Iceberg:
+                    case AutoOrdersPlaceMode.AUTO_PLACE_REALMARKET_AUTOMATIC:
                         {
                             zalneBex.Logger.Iceberg.DebugFormat(Core.Resources.frmQuickAlertNotification.Ⴥ(14, 19), security.Name, m_owner.Name);
                             t.PlaceNoDOM(true);
                             m_owner.Strategy.FireOnAddFullAutoTrade(security, t);
                             return true;
                         }
-                    case AutoOrdersPlaceMode.Simulated:
+                    case AutoOrdersPlaceMode.AUTO_PLACE_PAPERTRADING:
 
-                    case AutoOrdersPlaceMode.Simulated2:
-
-                    case AutoOrdersPlaceMode.Simulated3:
+                    case AutoOrdersPlaceMode.AUTO_PLACE_REALMARKET_AUTOMATIC_NO_CONFIRM:
                         {
                             zalneBex.Logger.Iceberg.DebugFormat(Core.Resources.frmQuickAlertNotification.Ⴥ(14, 32), security.Name, m_owner.Name);
                             t.PlaceNoDOM(true);
@@ -398,7 +394,7 @@ namespace IxroLio.Workflow
             // breaking older saved data.
             b.ReadInt32();
             m_id = new Guid(b.ReadBytes(16));
-            m_abbreviation = (string)(ReadBinaryReader_AsString(b));
+            m_abbreviation = b.ReadString();
             m_repeat = b.ReadInt32();
         }
 
@@ -413,7 +409,7 @@ namespace IxroLio.Workflow
             System.IO.MemoryStream ms = new System.IO.MemoryStream();
             try
             {
-                ReadBinaryReader_AsMemoryStream(br, ms);
+                calneVo.LoadSave.Read(br, ms);
                 return ReadBinaryReader(ms);
             }
             finally
@@ -444,7 +440,7 @@ namespace IxroLio.Workflow
                     // unchanged, or previously saved data will load as the wrong type or as null.
                     case 45485425:
                         {
-                            return Executors.ExecWorkflowTrailingStopSingle.ReadBinaryReader(ms);
+                            return Executors.ExecWorkflowFlatSingle.ReadBinaryReader(ms);
                         }
                     case 191505075:
                         {
@@ -469,11 +465,11 @@ namespace IxroLio.Workflow
                         }
                     case 540822187:
                         {
-                            return Executors.ExecWorkflowFlatSingle.ReadBinaryReader(ms);
+                            return Executors.ExecWorkflowDeactivate.ReadBinaryReader(ms);
                         }
                     case 662717823:
                         {
-                            return Executors.ExecWorkflowSell.ReadBinaryReader(ms);
+                            return Executors.ExecWorkflowTrailingStopSingle.ReadBinaryReader(ms);
                         }
                     case 662755115:
                         {
@@ -493,7 +489,7 @@ namespace IxroLio.Workflow
                         }
                     case 872449473:
                         {
-                            return Executors.ExecWorkflowDeactivate.ReadBinaryReader(ms);
+                            return Executors.ExecWorkflowSell.ReadBinaryReader(ms);
                         }
                     case 906950397:
                         {

@@ -475,7 +475,7 @@ namespace IxroLio.Workflow
 
             using (MemoryStream ms = new MemoryStream())
             {
-                br.CopyTo(ms);
+                calneVo.LoadSave.Read(br, ms);
                 return ReadBinaryReader(ms);
             }
         }
@@ -502,9 +502,9 @@ namespace IxroLio.Workflow
 
                 rv.m_lastEvaluation = br.ReadBoolean();
                 rv.m_blockEvaluation = br.ReadBoolean();
-                rv.m_operand1 = (WorkflowOperand)br.ReadWorkflowSerializable();
+                rv.m_operand1 = br.ReadWorkflowOperand();
                 rv.m_operator = ((WorkflowOperator)br.ReadInt32());
-                rv.m_operand2 = (WorkflowOperand)br.ReadWorkflowSerializable();
+                rv.m_operand2 = br.ReadWorkflowOperand();
                 rv.m_abbreviation = br.ReadString();
 
                 rv.m_evaluated = br.ReadBoolean();

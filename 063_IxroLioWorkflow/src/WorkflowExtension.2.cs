@@ -9,6 +9,8 @@ namespace IxroLio.Workflow
 {
 	public partial class WorkflowExtension : StrategyExtension
 	{
+		protected WorkflowManager m_manager = null;
+
 		public WorkflowManager Manager
 		{
 			get
@@ -127,10 +129,10 @@ namespace IxroLio.Workflow
 						WorkflowCondition condition = rNode.Tag as WorkflowCondition;
 						if (condition != null)
 						{
-							if (condition.Operand1.SourceType == WorkflowOperandSourceType.Security)
+							if (condition.Operand1.SourceType == WorkflowItemSource.AssetsProperties)
 								if (condition.Operand1.SourceSecurityID == security.ID)
 									return false;
-							if (condition.Operand2.SourceType == WorkflowOperandSourceType.Security)
+							if (condition.Operand2.SourceType == WorkflowItemSource.AssetsProperties)
 								if (condition.Operand2.SourceSecurityID == security.ID)
 									return false;
 						}
@@ -189,13 +191,13 @@ namespace IxroLio.Workflow
 						WorkflowCondition condition = rNode.Tag as WorkflowCondition;
 						if (condition != null)
 						{
-							if (condition.Operand1.SourceType == WorkflowOperandSourceType.Security)
+							if (condition.Operand1.SourceType == WorkflowItemSource.AssetsProperties)
 								if (condition.Operand1.SourceSecurityID == security.ID)
 								{
 									item.Value.Active = false;
 									continue;
 								}
-							if (condition.Operand2.SourceType == WorkflowOperandSourceType.Security)
+							if (condition.Operand2.SourceType == WorkflowItemSource.AssetsProperties)
 								if (condition.Operand2.SourceSecurityID == security.ID)
 								{
 									item.Value.Active = false;
@@ -252,9 +254,9 @@ namespace IxroLio.Workflow
 			{
 				Exception error = WorkflowManager.LastError;
 				if (error != null)
-					zalneBex.Logger.Instance.Message(error);
+					zalneBex.Logger.Iceberg.Error(error);
 				else
-					zalneBex.Logger.Instance.Message("Initialize()");
+					zalneBex.Logger.Iceberg.Error("Initialize()");
 				return;
 			}
 			m_manager = loaded;

@@ -273,7 +273,7 @@ namespace IxroLio.Workflow
 			set { m_intervalSeconds = value; }
 		}
 
-		private PriceFilters m_filters = new PriceFilters().ProtoBeforeDeserialization();
+		private PriceFilters m_filters = new PriceFilters();
 		public PriceFilters Filters {
 			get { return m_filters; }
 			private set { m_filters = value; }

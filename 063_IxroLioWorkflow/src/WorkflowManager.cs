@@ -96,7 +96,7 @@ namespace IxroLio.Workflow
 			// logs when a strategy is assigned while still disabled.
 			if (WasEnabled == true && m_enabled == false && m_strategy != null)
 			{
-				Logger.Info("Strategy {0} activated because the user changed the schedule.", m_strategy.Name);
+				Logger.Iceberg.InfoFormat("Strategy {0} activated because the user changed the schedule.", m_strategy.Name);
 			}
 		}
 
@@ -123,7 +123,7 @@ namespace IxroLio.Workflow
 			get { return m_enabled; }
 			set {
 				m_enabled = value;
-				Logger.Debug("Strategy {0} {1}", m_strategy != null ? m_strategy.Name : String.Empty, value == true ? "activated" : "deactivated");
+				Logger.Iceberg.DebugFormat("Strategy {0} {1}", m_strategy != null ? m_strategy.Name : String.Empty, value == true ? "activated" : "deactivated");
 			}
 		}
 
@@ -189,7 +189,7 @@ namespace IxroLio.Workflow
 
 			if (m_enabled == true)
 			{
-				Logger.Info("Strategy {0} activated because the PersistenceManager automatically restored the Enabled property", m_strategy != null ? m_strategy.Name : String.Empty);
+				Logger.Iceberg.InfoFormat("Strategy {0} activated because the PersistenceManager automatically restored the Enabled property", m_strategy != null ? m_strategy.Name : String.Empty);
 			}
 
 			// This blocks CheckAll and ExecQuickAlerts for any analysis date earlier than one day
@@ -407,7 +407,7 @@ namespace IxroLio.Workflow
 				if (QuickAlerts == null)
 					return;
 
-				if (Strategy.Settings.QuickAlertsEnabled == false)
+				if (Strategy.QuickAlertsEnabled == false)
 					return;
 
 				// When intraday alerts are off, quick alerts run only while the strategy is
@@ -478,7 +478,7 @@ namespace IxroLio.Workflow
 					foreach (var item in Items)
 					{
 						cw.Write(item.Key.ToByteArray());
-						SerializationSupport.WriteWorkflowItem(cw, item.Value);
+						SerializationSupport.Write(cw, item.Value);
 					}
 				}
 
@@ -489,7 +489,7 @@ namespace IxroLio.Workflow
 					foreach (var item in QuickAlerts)
 					{
 						cw.Write(item.Key.ToByteArray());
-						SerializationSupport.WriteWorkflowItem(cw, item.Value);
+						SerializationSupport.Write(cw, item.Value);
 					}
 				}
 
@@ -581,7 +581,7 @@ namespace IxroLio.Workflow
 					int foundCrc = br.ReadInt32();
 					if (calculatedCrc != foundCrc)
 					{
-						Logger.Error("Fail to read WorkflowManager. Invalid CRCs {0:X} vs {1:X}", calculatedCrc.ToString("X"), foundCrc.ToString("X"));
+						Logger.Iceberg.ErrorFormat("Fail to read WorkflowManager. Invalid CRCs {0:X} vs {1:X}", calculatedCrc.ToString("X"), foundCrc.ToString("X"));
 						workflowManager.Dispose();
 						return null;
 					}
@@ -608,6 +608,9 @@ namespace IxroLio.Workflow
 			}
 			catch { return null; }
 		}
+		// The exception of the last failed CreateFromBinaryData.
+		internal static Exception LastError { get; private set; }
+
 		internal static WorkflowManager CreateFromBinaryData(List<byte> data)
 		{
 			if (data == null)
@@ -632,8 +635,9 @@ namespace IxroLio.Workflow
 						ci = ReadBinaryReader(br);
 				}
 			}
-			catch
+			catch (Exception ex)
 			{
+				LastError = ex;
 				ci = null;
 			}
 

@@ -17,7 +17,7 @@ namespace IxroLio.Workflow
 		/// </summary>
 		private double m_customValue = double.NaN;
 		private Security.Properties m_securityProperty = Security.Properties.Ask;
-		private StrategyContext.Properties m_strategyProperty = StrategyContext.Properties.Point;
+		private StrategyContext.Properties m_strategyProperty = StrategyContext.Properties.AtNow_AssetCurrency;
 		private WorkflowItem.Properties m_workflowProperty = WorkflowItem.Properties.Active;
 
 		private WorkflowItemSource m_valueType = WorkflowItemSource.CustomValue;

@@ -221,6 +221,7 @@ namespace DevComponents.DotNetBar.SuperGrid
         public GridRow() { Cells = new GridCellCollection(this); }
         public GridRow(params object[] values) : this() { if (values != null) foreach (var v in values) Cells.Add(v as GridCell ?? new GridCell(v)); }
         public GridRow(string text) : this(new object[] { text }) { }
+        public void ExpandAll(int level) => ExpandAll();
         public GridCellCollection Cells { get; }
         public RowVisualStyles RowStyles { get; set; } = new RowVisualStyles();
         public int RowHeight { get; set; }
@@ -1086,7 +1087,9 @@ namespace DevComponents.DotNetBar.SuperGrid
     public partial class GridRowActivatedEventArgs { public GridContainer OldActiveRow { get; set; } public GridContainer NewActiveRow { get; set; } }
     public partial class GridRowAddedEventArgs { public int Index { get; set; } }
     public partial class GridRowDeletingEventArgs { public SelectedElementCollection SelectedRows { get; set; } }
-    public partial class GridFilterBeginEditEventArgs { public object FilterPanel { get; set; } }
+    public partial class GridFilterBeginEditEventArgs { public FilterPanel FilterPanel { get; set; } }
+    /// <summary>The panel a column filter is edited in, with the header style it draws with.</summary>
+    public partial class FilterPanel : System.Windows.Forms.Control { public FilterColumnHeaderVisualStyle Style { get; set; } = new FilterColumnHeaderVisualStyle(); }
     public partial class GridFilterPopupLoadEventArgs { }
     public partial class GridFilterPopupOpeningEventArgs { }
     public partial class GridFilterHelpOpeningEventArgs { }

@@ -63,7 +63,7 @@ namespace BarChart
 
         public bool EditSymbol(SymbolSelection Selection)
         {
-            using (SymbolSettingsForm ssw = new SymbolSettingsForm(this, Selection))
+            using (global::SymbolSelection.SymbolSettingsForm ssw = new global::SymbolSelection.SymbolSettingsForm(this, Selection))
                 if (ssw.ShowDialog() == DialogResult.OK)
                 {
                     var key = Selection.ToString();
@@ -286,7 +286,7 @@ namespace BarChart
                 return price;
             if (selection == null)
                 return price;
-            return SymbolManagerConnector.Connection.GetNextTick((p) => GetDecimalDigits(selection).NextTick(), price);
+            return SymbolManagerConnector.Connection.GetNextTick((p) => GetMinTick(selection, p), price);
         }
         #endregion
     }

@@ -12,8 +12,7 @@ namespace BarChart
       if (selection == null)
         return price;
 
-      // The callback re-enters this method, so the guards above apply to every price it is given.
-      return SymbolManagerConnector.Connection.GetPrevTick(x => GetPrevTick(selection, x), price);
+      return SymbolManagerConnector.Connection.GetPrevTick(x => GetMinTick(selection, x), price);
     }
 
     public int CompareRealtimeSymbols(DataFeed.SymbolSelection s1, DataFeed.SymbolSelection s2)

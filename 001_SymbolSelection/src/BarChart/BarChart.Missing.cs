@@ -1,6 +1,9 @@
 // Members the BarChart feed calls and the tree does not hold, written from their callers: the history request
 // (BarChart.5.cs), the worker pool (BarChart.7.cs) and the edited-symbols file (BarChart.7.cs).
 using System;
+using DataFeed;
+using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -23,6 +26,28 @@ namespace BarChart
             {
                 return (null, ex);
             }
+        }
+    }
+
+    // Bars kept in a local file per symbol (BarChart.6.cs GetHistoryAsync): <AppData>/BarChart/<currency>/<symbol>.csv,
+    // one bar a line: date,open,high,low,close,volume (invariant culture). No file gives null.
+    internal static class BarChartManager
+    {
+        public static List<Bar> GetHistoricalQuotesFromFile(string currency, string symbol, int interval, int attempts, bool tradingHours)
+        {
+            string path = Path.Combine(BarChartStrings.PATH_All_Users_AppData, currency ?? string.Empty, symbol + ".csv");
+            if (!File.Exists(path))
+                return null;
+            var bars = new List<Bar>();
+            foreach (string line in File.ReadAllLines(path))
+            {
+                string[] f = line.Split(',');
+                if (f.Length < 6 || !DateTime.TryParse(f[0], CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime dt))
+                    continue;
+                double v(int i) => double.Parse(f[i], CultureInfo.InvariantCulture);
+                bars.Add(new Bar(dt, v(1), v(2), v(3), v(4), double.Parse(f[5], CultureInfo.InvariantCulture)));
+            }
+            return bars;
         }
     }
 

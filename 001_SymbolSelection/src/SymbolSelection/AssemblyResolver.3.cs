@@ -120,7 +120,7 @@ namespace SymbolSelection
         {
             if ((keyB ^ keyA) != 42)
                 return;
-            tabItem.AttachedControl = control;
+            tabItem.AttachedControl = control as SuperTabControlPanel;
         }
 
         internal static bool CompareSymbolSelections<T0, T1>(T0 first, T1 second, int keyA, char keyB) where T0 : DataFeed.SymbolSelection where T1 : DataFeed.SymbolSelection

@@ -101,7 +101,7 @@ namespace SymbolSelection
             {
                 SymbolInfos.Clear();
                 string query = string.Empty;
-                string filter = UnderlyingGrid.SecurityFilter;
+                string filter = SymbolManagerConnector.Connection.GetUserDBFilter();
                 if (string.IsNullOrEmpty(filter))
                     query = "";
                 else
@@ -236,7 +236,7 @@ namespace SymbolSelection
             IsLoaded.Value = true;
             try
             {
-                using (var conn = SymbolManagerConnector.Connection.OpenNewConnection(SymbolManagerConnector.Connection.ForcedDBPermissions.SymbolManager,
+                using (var conn = SymbolManagerConnector.Connection.GetConnection(SymbolManagerConnector.Connection.ForcedDBPermissions.SYMBOL_MANAGER,
                     "DatafeedLoadSymbols2", 0L))
                 {
                     try
@@ -245,8 +245,8 @@ namespace SymbolSelection
                         if (force)
                             MySql.Data.MySqlClient.MySqlConnection.ClearPool(conn);
                         LoadItemLists(conn);
-                        UnderlyingGrid.LoadPreloadedSymbols(conn, false, "");
-                        UnderlyingGrid.PreloadSecurityData(conn, "", "", "");
+                        UnderlyingGrid.ReadDefaultValues(conn, false, "");
+                        UnderlyingGrid.PreloadSecurities(conn, "Local", "", "");
                         // This must run before LoadSymbolInfos, which reads BrokerCostIds to
                         // replace each symbol's broker cost id with the user-specific one.
                         LoadBrokerCostIds(conn);

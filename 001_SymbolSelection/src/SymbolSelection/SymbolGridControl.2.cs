@@ -178,11 +178,11 @@ namespace SymbolSelection
                     // no case adds no filter.
                     switch ((SecuritiesColumns)tag.columnID)
                     {
-                        case SecuritiesColumns.Symbol:
+                        case SecuritiesColumns.SYMBOL:
                             symbols = symbols.Where(context.MatchesSymbol);
                             continue;
 
-                        case SecuritiesColumns.Name:
+                        case SecuritiesColumns.NAME:
                             symbols = symbols.Where(context.MatchesName);
                             continue;
 
@@ -190,71 +190,71 @@ namespace SymbolSelection
                             symbols = symbols.Where(context.MatchesIsin);
                             continue;
 
-                        case SecuritiesColumns.Expiry:
+                        case SecuritiesColumns.EXPIRY:
                             symbols = symbols.Where(context.MatchesExpiry);
                             continue;
 
-                        case SecuritiesColumns.PointValue:
+                        case SecuritiesColumns.POINT_VALUE:
                             symbols = symbols.Where(context.MatchesPointValue);
                             continue;
 
-                        case SecuritiesColumns.LotSize:
+                        case SecuritiesColumns.LOT_SIZE:
                             symbols = symbols.Where(context.MatchesLotSize);
                             continue;
 
-                        case SecuritiesColumns.Category:
+                        case SecuritiesColumns.CATEGORY:
                             symbols = symbols.Where(context.MatchesCategoryName);
                             continue;
 
-                        case SecuritiesColumns.Market:
+                        case SecuritiesColumns.MARKET:
                             symbols = symbols.Where(context.MatchesMarketName);
                             continue;
 
-                        case SecuritiesColumns.Sector:
+                        case SecuritiesColumns.SECTOR:
                             symbols = symbols.Where(context.MatchesSectorName);
                             continue;
 
-                        case SecuritiesColumns.Currency:
+                        case SecuritiesColumns.CURRENCY:
                             symbols = symbols.Where(context.MatchesCurrencyName);
                             continue;
 
-                        case SecuritiesColumns.Tick:
+                        case SecuritiesColumns.TICK:
                             symbols = symbols.Where(context.MatchesTickName);
                             continue;
 
-                        case SecuritiesColumns.Owner:
+                        case SecuritiesColumns.OWNER:
                             symbols = symbols.Where(context.MatchesOwner);
                             continue;
 
-                        case SecuritiesColumns.CategoryID:
+                        case SecuritiesColumns.CATEGORY_ID:
                             symbols = symbols.Where(context.MatchesCategoryId);
                             continue;
 
-                        case SecuritiesColumns.MarketID:
+                        case SecuritiesColumns.MARKET_ID:
                             symbols = symbols.Where(context.MatchesMarketId);
                             continue;
 
-                        case SecuritiesColumns.SectorID:
+                        case SecuritiesColumns.SECTOR_ID:
                             symbols = symbols.Where(context.MatchesSectorId);
                             continue;
 
-                        case SecuritiesColumns.CurrencyID:
+                        case SecuritiesColumns.CURRENCY_ID:
                             symbols = symbols.Where(context.MatchesCurrencyId);
                             continue;
 
-                        case SecuritiesColumns.TickID:
+                        case SecuritiesColumns.TICK_ID:
                             symbols = symbols.Where(context.MatchesTickId);
                             continue;
 
-                        case SecuritiesColumns.HasOptions:
+                        case SecuritiesColumns.HAS_OPTIONS:
                             symbols = symbols.Where(context.MatchesHasOptions);
                             continue;
 
-                        case SecuritiesColumns.UseBidAsk:
+                        case SecuritiesColumns.USE_BIDASK:
                             symbols = symbols.Where(context.MatchesUseBidAsk);
                             continue;
 
-                        case SecuritiesColumns.TotalReturn:
+                        case SecuritiesColumns.TOTAL_RETURN:
                             symbols = symbols.Where(context.MatchesTotalReturn);
                             continue;
                     }
@@ -285,7 +285,7 @@ namespace SymbolSelection
                 symbols = symbols.Where(MatchesSelectedCategory);
             }
 
-            if (chartHost.Categories != null)
+            if (chartHost.SymbolFilter != null)
             {
                 symbols = symbols.Where(IsKnownCategory);
             }

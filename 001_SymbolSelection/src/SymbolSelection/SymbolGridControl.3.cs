@@ -14,9 +14,9 @@ namespace SymbolSelection
             this.ApplyColumnSorting();
             // Resetting to zero first makes the grid drop rows it has already built, so rows are
             // refilled even when the new count equals the old one.
-            this.chartHost.Grid.PrimaryGrid.VirtualRowCount = 0;
+            this.chartHost.SymbolGrid.PrimaryGrid.VirtualRowCount = 0;
             // A null list yields an empty grid instead of an exception.
-            this.chartHost.Grid.PrimaryGrid.VirtualRowCount = filteredSymbols != null ? filteredSymbols.Count : (0);
+            this.chartHost.SymbolGrid.PrimaryGrid.VirtualRowCount = filteredSymbols != null ? filteredSymbols.Count : (0);
         }
 
         private void FillVirtualRow(object sender, GridVirtualRowEventArgs e)
@@ -47,64 +47,64 @@ namespace SymbolSelection
                 var columnId = (SecuritiesColumns)tag.columnID;
                 switch (columnId)
                 {
-                    case SecuritiesColumns.CategoryID:
+                    case SecuritiesColumns.CATEGORY_ID:
                         cell.Value = symbolData.CategoryID;
                         break;
-                    case SecuritiesColumns.CategoryName:
+                    case SecuritiesColumns.CATEGORY:
                         cell.Value = symbolData.CategoryName;
                         break;
-                    case SecuritiesColumns.CurrencyID:
+                    case SecuritiesColumns.CURRENCY_ID:
                         cell.Value = symbolData.CurrencyID;
                         break;
-                    case SecuritiesColumns.CurrencyName:
+                    case SecuritiesColumns.CURRENCY:
                         cell.Value = symbolData.CurrencyName;
                         break;
-                    case SecuritiesColumns.Expiry:
+                    case SecuritiesColumns.EXPIRY:
                         cell.Value = symbolData.Expiry;
                         break;
-                    case SecuritiesColumns.HasOptions:
+                    case SecuritiesColumns.HAS_OPTIONS:
                         cell.Value = (symbolData.HasOptions);
                         break;
-                    case SecuritiesColumns.Isin:
+                    case SecuritiesColumns.ISIN:
                         cell.Value = symbolData.Isin;
                         break;
-                    case SecuritiesColumns.LotSize:
+                    case SecuritiesColumns.LOT_SIZE:
                         cell.Value = symbolData.LotSize;
                         break;
-                    case SecuritiesColumns.MarketName:
+                    case SecuritiesColumns.MARKET:
                         cell.Value = symbolData.MarketName;
                         break;
-                    case SecuritiesColumns.MarketID:
+                    case SecuritiesColumns.MARKET_ID:
                         cell.Value = symbolData.MarketID;
                         break;
-                    case SecuritiesColumns.Name:
+                    case SecuritiesColumns.NAME:
                         cell.Value = symbolData.Name;
                         break;
-                    case SecuritiesColumns.Owner:
+                    case SecuritiesColumns.OWNER:
                         cell.Value = symbolData.Owner;
                         break;
-                    case SecuritiesColumns.PointValue:
+                    case SecuritiesColumns.POINT_VALUE:
                         cell.Value = symbolData.PointValue;
                         break;
-                    case SecuritiesColumns.SectorName:
+                    case SecuritiesColumns.SECTOR:
                         cell.Value = symbolData.SectorName;
                         break;
-                    case SecuritiesColumns.SectorID:
+                    case SecuritiesColumns.SECTOR_ID:
                         cell.Value = symbolData.SectorID;
                         break;
-                    case SecuritiesColumns.Symbol:
+                    case SecuritiesColumns.SYMBOL:
                         cell.Value = symbolData.Symbol;
                         break;
-                    case SecuritiesColumns.TickName:
+                    case SecuritiesColumns.TICK:
                         cell.Value = symbolData.TickName;
                         break;
-                    case SecuritiesColumns.TickID:
+                    case SecuritiesColumns.TICK_ID:
                         cell.Value = symbolData.TickID;
                         break;
-                    case SecuritiesColumns.UseBidAsk:
+                    case SecuritiesColumns.USE_BIDASK:
                         cell.Value = symbolData.UseBidAsk;
                         break;
-                    case SecuritiesColumns.TotalReturn:
+                    case SecuritiesColumns.TOTAL_RETURN:
                         cell.Value = symbolData.TotalReturn;
                         break;
                     default:
@@ -149,7 +149,7 @@ namespace SymbolSelection
             {
                 if (this.isInitialized)
                 {
-                    AssemblyResolver.SelectAllItems(this.chartHost.Grid.PrimaryGrid, 0, 75);
+                    AssemblyResolver.SelectAllItems(this.chartHost.SymbolGrid.PrimaryGrid, 0, 75);
                     var handler = this.chartHost.SelectionConfirmed;
                     if (handler != null)
                         handler(this, EventArgs.Empty);
@@ -173,7 +173,7 @@ namespace SymbolSelection
                 // on a timer thread, not the UI thread.
                 this.chartHost.ResizeTimer.Change(System.Threading.Timeout.Infinite, System.Threading.Timeout.Infinite);
             }
-            GridStyle.AutoSizeColumns(this.chartHost.Grid.PrimaryGrid, this.Font);
+            GridStyle.AutoSizeColumns(this.chartHost.SymbolGrid.PrimaryGrid, this.Font);
         }
 
         /// <summary>

@@ -40,12 +40,12 @@ namespace SymbolSelection
                 int processedRows = 0;
                 // A first pass over the rows only counts them, so that progress can be reported
                 // against a known total.
-                foreach (object item in SymbolPickerWindow.GetRows<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(chartHost.Grid, 1001, 924), '\u01DE', 467))
+                foreach (object item in SymbolPickerWindow.GetRows<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(chartHost.SymbolGrid, 1001, 924), '\u01DE', 467))
                 {
                     totalRows++;
                 }
 
-                foreach (object item in SymbolPickerWindow.GetRows<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(chartHost.Grid, 850, 807), '\u02D7', 730))
+                foreach (object item in SymbolPickerWindow.GetRows<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(chartHost.SymbolGrid, 850, 807), '\u02D7', 730))
                 {
                     GridRow row = item as GridRow;
                     if (row == null)
@@ -53,7 +53,7 @@ namespace SymbolSelection
                         continue;
                     }
 
-                    string symbol = SymbolSettingsControl.GetStringCellValue<object, beeSuperGrid, GridRow>(chartHost.Grid, row, UnderlyingGrid.SecuritiesColumns.Symbol, '\u00BE', 224);
+                    string symbol = SymbolSettingsControl.GetStringCellValue<object, beeSuperGrid, GridRow>(chartHost.SymbolGrid, row, UnderlyingGrid.SecuritiesColumns.SYMBOL, '\u00BE', 224);
                     SymbolSettingsControl.SetCreationMessage<FrmSymbolsCreation, string>(creationForm, symbol, 756, 757);
 
                     DataFeed.SymbolSelection selection = GetSymbolSelection(row);

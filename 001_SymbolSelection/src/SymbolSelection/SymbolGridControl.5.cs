@@ -220,7 +220,7 @@ namespace SymbolSelection
         private bool IsKnownCategory(UnderlyingGrid.PreloadedSymbolData symbol)
         {
             // Returns false for any category not in CategoryIds.
-            return chartHost.CategoryIds.Contains(symbol.CategoryID);
+            return chartHost.SymbolFilter.Contains(symbol.CategoryID);
         }
     }
 }

@@ -673,7 +673,7 @@ namespace SymbolSelection
 
 			internal bool ContainsPreloaded(int id)
 			{
-				return Owner.chartHost.SymbolIds.Contains(id);
+				return Owner.chartHost.SymbolFilter.Contains(id);
 			}
 
 			internal bool ContainsSymbolId(int id)

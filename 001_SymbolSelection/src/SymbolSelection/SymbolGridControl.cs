@@ -84,62 +84,62 @@ namespace SymbolSelection
 			MetroColorGeneratorParameters colorParameters = BarChart.Resources.BarChart.GetColorParameters(915, 'Ϸ');
 			// Header colour depends on the theme canvas: a luminance above 127 (on a 0–255 scale)
 			// counts as a light canvas and picks the first colour, otherwise the second.
-			AssemblyResolver.SetBackColor<Control>(this.chartHost.HeaderPanel, (AssemblyResolver.GetColorLuminance(SymbolSettingsControl.GetCanvasColor(ref colorParameters, 920, 'ϱ'), 'Ϭ', 'Ϋ') > 127) ? AssemblyResolver.PickColor('\u0018', 87) : LoginSettingsPanel.GetStatusColor(769, '\u0379'), 'ͩ', 787);
+			AssemblyResolver.SetBackColor<Control>(this.chartHost.GridPanel, (AssemblyResolver.GetColorLuminance(SymbolSettingsControl.GetCanvasColor(ref colorParameters, 920, 'ϱ'), 'Ϭ', 'Ϋ') > 127) ? AssemblyResolver.PickColor('\u0018', 87) : LoginSettingsPanel.GetStatusColor(769, '\u0379'), 'ͩ', 787);
 			colorParameters = BarChart.Resources.BarChart.GetColorParameters(752, 'ʔ');
 			// The footer uses the same luminance test as the header, but the two colour choices
 			// are swapped.
-			AssemblyResolver.SetBackColor<Control>(this.chartHost.FooterPanel, (AssemblyResolver.GetColorLuminance(SymbolSettingsControl.GetCanvasColor(ref colorParameters, 225, '\u0088'), 'à', '§') > 127) ? LoginSettingsPanel.GetStatusColor(824, '́') : AssemblyResolver.PickColor('Ǳ', 417), 'H', 50);
-			AssemblyResolver.SetBackColor<Control>(this.chartHost.StatusPanel, LoginSettingsPanel.GetStatusColor(625, 'ȋ'), '̀', 826);
-			AssemblyResolver.SetBackColor<Control>(this.chartHost.InfoControl, SymbolPickerWindow.GetBackColor<Control>(this.chartHost.HeaderPanel, 201, 'Ô'), '\u0015', 111);
-			LoginSettingsPanel.SetPanelFont<Font, GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.Grid, 8, 125), SymbolSettingsControl.GetControlFont<Control>(this, 495, 'Ǩ'), 155, 167);
-			LoginSettingsPanel.SetGridFont<Font, SuperGridControl>(this.chartHost.Grid, SymbolSettingsControl.GetControlFont<Control>(this, 398, 'Ɖ'), 'Ŧ', 'į');
-			LoginSettingsPanel.SetGridPanelFlags<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.Grid, 865, 788), true, 377, 'Ģ');
-			LoginSettingsPanel.SetGridPanelFlags<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.Grid, 404, 481), false, 401, 'Ǎ');
-			SymbolPickerWindow.SetContainerOption<GridContainer>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.Grid, 173, 216), true, 206, 244);
-			AssemblyResolver.ApplyGridOptions<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.Grid, 859, 814), false, 'ϙ', 898);
-			SymbolSettingsControl.SetExpandButtonType<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.Grid, 390, 499), ExpandButtonType.Circle, 832, 816);
-			SymbolPickerWindow.SetContainerOption<GridContainer>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.Grid, 1013, 896), false, 740, 735);
-			AssemblyResolver.ApplyGridOptions<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.Grid, 806, 851), false, 'ʑ', 717);
-			AssemblyResolver.ApplyGridOptions<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.Grid, 122, 15), false, '³', 238);
-			LoginSettingsPanel.SetGridPanelFlags<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.Grid, 310, 323), false, 437, 'Ǩ');
-			SymbolPickerWindow.SetElementVisible<GridElement>(SymbolPickerWindow.GetPanelHeader<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.Grid, 108, 25), 678, 675), true, 511, 'ǵ');
-			LoginSettingsPanel.SetGridSelectionGranularity<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.Grid, 382, 267), SelectionGranularity.Row, 911, 1003);
-			SymbolPickerWindow.SetPanelText<string, GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.Grid, 226, 151), BarChart.Resources.BarChart.GetPanelText(), 609, 'ȑ');
-			SymbolPickerWindow.SetElementVisible<GridElement>(SymbolPickerWindow.GetPanelHeader<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.Grid, 528, 613), 343, 338), false, 118, '|');
-			AssemblyResolver.SetGroupRowHeaderVisibility<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.Grid, 979, 934), RowHeaderVisibility.PanelControlled, 719, '˲');
-			LoginSettingsPanel.SetGridPanelFlags<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.Grid, 65, 52), true, 58, 'd');
-			LoginSettingsPanel.SetGridPanelFlags<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.Grid, 46, 91), true, 966, 'Ι');
-			LoginSettingsPanel.SetGridPanelFlags<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.Grid, 116, 1), true, 92, '<');
-			BarChart.Resources.BarChart.SetFilterLevel<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.Grid, 332, 313), FilterLevel.RootConditional, '͢', 884);
-			SymbolSettingsControl.SetFilterMatchType<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.Grid, 141, 248), FilterMatchType.RegularExpressions, 240, 'Ê');
-			SymbolSettingsControl.SetRowHeight<GridFilter>(BarChart.Resources.BarChart.GetPanelFilter<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.Grid, 223, 170), '{', 'o'), 22, 'ȓ', 'ȓ');
-			this.chartHost.Grid.PrimaryGrid.Filter.ShowToolTips = false;
-			this.chartHost.Grid.PrimaryGrid.Filter.ShowPanelFilterExpr = false;
-			((VisualStyles<FilterColumnHeaderVisualStyle>)this.chartHost.Grid.PrimaryGrid.DefaultVisualStyles.FilterColumnHeaderStyles).Default.Font = new Font(this.Font, this.Font.Style);
-			((GridElement)this.chartHost.Grid.PrimaryGrid.Filter).Visible = true;
+			AssemblyResolver.SetBackColor<Control>(this.chartHost.LegendPanel, (AssemblyResolver.GetColorLuminance(SymbolSettingsControl.GetCanvasColor(ref colorParameters, 225, '\u0088'), 'à', '§') > 127) ? LoginSettingsPanel.GetStatusColor(824, '́') : AssemblyResolver.PickColor('Ǳ', 417), 'H', 50);
+			AssemblyResolver.SetBackColor<Control>(this.chartHost.LegendLayout, LoginSettingsPanel.GetStatusColor(625, 'ȋ'), '̀', 826);
+			AssemblyResolver.SetBackColor<Control>(this.chartHost.PlainSwatch, SymbolPickerWindow.GetBackColor<Control>(this.chartHost.GridPanel, 201, 'Ô'), '\u0015', 111);
+			LoginSettingsPanel.SetPanelFont<Font, GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.SymbolGrid, 8, 125), SymbolSettingsControl.GetControlFont<Control>(this, 495, 'Ǩ'), 155, 167);
+			LoginSettingsPanel.SetGridFont<Font, SuperGridControl>(this.chartHost.SymbolGrid, SymbolSettingsControl.GetControlFont<Control>(this, 398, 'Ɖ'), 'Ŧ', 'į');
+			LoginSettingsPanel.SetGridPanelFlags<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.SymbolGrid, 865, 788), true, 377, 'Ģ');
+			LoginSettingsPanel.SetGridPanelFlags<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.SymbolGrid, 404, 481), false, 401, 'Ǎ');
+			SymbolPickerWindow.SetContainerOption<GridContainer>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.SymbolGrid, 173, 216), true, 206, 244);
+			AssemblyResolver.ApplyGridOptions<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.SymbolGrid, 859, 814), false, 'ϙ', 898);
+			SymbolSettingsControl.SetExpandButtonType<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.SymbolGrid, 390, 499), ExpandButtonType.Circle, 832, 816);
+			SymbolPickerWindow.SetContainerOption<GridContainer>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.SymbolGrid, 1013, 896), false, 740, 735);
+			AssemblyResolver.ApplyGridOptions<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.SymbolGrid, 806, 851), false, 'ʑ', 717);
+			AssemblyResolver.ApplyGridOptions<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.SymbolGrid, 122, 15), false, '³', 238);
+			LoginSettingsPanel.SetGridPanelFlags<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.SymbolGrid, 310, 323), false, 437, 'Ǩ');
+			SymbolPickerWindow.SetElementVisible<GridElement>(SymbolPickerWindow.GetPanelHeader<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.SymbolGrid, 108, 25), 678, 675), true, 511, 'ǵ');
+			LoginSettingsPanel.SetGridSelectionGranularity<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.SymbolGrid, 382, 267), SelectionGranularity.Row, 911, 1003);
+			SymbolPickerWindow.SetPanelText<string, GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.SymbolGrid, 226, 151), BarChart.Resources.BarChart.GetPanelText(), 609, 'ȑ');
+			SymbolPickerWindow.SetElementVisible<GridElement>(SymbolPickerWindow.GetPanelHeader<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.SymbolGrid, 528, 613), 343, 338), false, 118, '|');
+			AssemblyResolver.SetGroupRowHeaderVisibility<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.SymbolGrid, 979, 934), RowHeaderVisibility.PanelControlled, 719, '˲');
+			LoginSettingsPanel.SetGridPanelFlags<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.SymbolGrid, 65, 52), true, 58, 'd');
+			LoginSettingsPanel.SetGridPanelFlags<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.SymbolGrid, 46, 91), true, 966, 'Ι');
+			LoginSettingsPanel.SetGridPanelFlags<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.SymbolGrid, 116, 1), true, 92, '<');
+			BarChart.Resources.BarChart.SetFilterLevel<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.SymbolGrid, 332, 313), FilterLevel.RootConditional, '͢', 884);
+			SymbolSettingsControl.SetFilterMatchType<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.SymbolGrid, 141, 248), FilterMatchType.RegularExpressions, 240, 'Ê');
+			SymbolSettingsControl.SetRowHeight<GridFilter>(BarChart.Resources.BarChart.GetPanelFilter<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.SymbolGrid, 223, 170), '{', 'o'), 22, 'ȓ', 'ȓ');
+			this.chartHost.SymbolGrid.PrimaryGrid.Filter.ShowToolTips = false;
+			this.chartHost.SymbolGrid.PrimaryGrid.Filter.ShowPanelFilterExpr = false;
+			((VisualStyles<FilterColumnHeaderVisualStyle>)this.chartHost.SymbolGrid.PrimaryGrid.DefaultVisualStyles.FilterColumnHeaderStyles).Default.Font = new Font(this.Font, this.Font.Style);
+			((GridElement)this.chartHost.SymbolGrid.PrimaryGrid.Filter).Visible = true;
 			// Virtual mode means no rows are held by the grid; FillVirtualRow is asked for each
 			// row as it comes into view, and the row count set in RefreshSymbols decides how many
 			// exist.
-			this.chartHost.Grid.PrimaryGrid.VirtualMode = true;
-			this.chartHost.Grid.FilterPopupOpening += GridDelegates.Instance.OnFilterPopupOpening;
-			this.chartHost.Grid.FilterPopupLoad += GridDelegates.Instance.OnFilterPopupLoad;
-			this.chartHost.Grid.FilterHelpOpening += GridDelegates.Instance.OnFilterHelpOpening;
-			this.chartHost.Grid.RefreshFilter += new EventHandler<GridRefreshFilterEventArgs>(this.OnGridRefreshFilter);
-			this.chartHost.Grid.SortChanged += new EventHandler<GridEventArgs>(this.HandleGridCreated);
-			this.chartHost.Grid.LoadVirtualRow += new EventHandler<GridVirtualRowEventArgs>(this.FillVirtualRow);
-			this.chartHost.Grid.GetCellFormattedValue += GridDelegates.Instance.OnCellFormattedValue;
-			this.chartHost.Grid.GetCellStyle += GridDelegates.Instance.OnGetCellStyle;
-			this.chartHost.Grid.RowDoubleClick += new EventHandler<GridRowDoubleClickEventArgs>(this.OnGridRowDoubleClick);
-			this.chartHost.Grid.Scroll += new EventHandler<GridScrollEventArgs>(this.HandleGridScroll);
-			((Control)this.chartHost.Grid).KeyUp += new KeyEventHandler(this.HandleKeyDown);
+			this.chartHost.SymbolGrid.PrimaryGrid.VirtualMode = true;
+			this.chartHost.SymbolGrid.FilterPopupOpening += GridDelegates.Instance.OnFilterPopupOpening;
+			this.chartHost.SymbolGrid.FilterPopupLoad += GridDelegates.Instance.OnFilterPopupLoad;
+			this.chartHost.SymbolGrid.FilterHelpOpening += GridDelegates.Instance.OnFilterHelpOpening;
+			this.chartHost.SymbolGrid.RefreshFilter += new EventHandler<GridRefreshFilterEventArgs>(this.OnGridRefreshFilter);
+			this.chartHost.SymbolGrid.SortChanged += new EventHandler<GridEventArgs>(this.HandleGridCreated);
+			this.chartHost.SymbolGrid.LoadVirtualRow += new EventHandler<GridVirtualRowEventArgs>(this.FillVirtualRow);
+			this.chartHost.SymbolGrid.GetCellFormattedValue += GridDelegates.Instance.OnCellFormattedValue;
+			this.chartHost.SymbolGrid.GetCellStyle += GridDelegates.Instance.OnGetCellStyle;
+			this.chartHost.SymbolGrid.RowDoubleClick += new EventHandler<GridRowDoubleClickEventArgs>(this.OnGridRowDoubleClick);
+			this.chartHost.SymbolGrid.Scroll += new EventHandler<GridScrollEventArgs>(this.HandleGridScroll);
+			((Control)this.chartHost.SymbolGrid).KeyUp += new KeyEventHandler(this.HandleKeyDown);
 			// Created with due time and period of -1, so the timer is idle until something calls
 			// Change on it. Its callback runs on a thread-pool thread, not the UI thread.
 			System.Threading.Timer resizeTimer = new System.Threading.Timer(new TimerCallback(this.AutoSizeGridColumns), null, -1, -1);
 			this.chartHost.ResizeTimer = resizeTimer;
-			((Control)this.chartHost.HelpButton).Click += GridDelegates.Instance.OpenSupportPage;
-			((Control)this.chartHost.RefreshButton).Click += new EventHandler(this.OnRefreshClick);
+			((Control)this.chartHost.RightButton).Click += GridDelegates.Instance.OpenSupportPage;
+			((Control)this.chartHost.LeftButton).Click += new EventHandler(this.OnRefreshClick);
 			((Control)this.refreshButton).Click += new EventHandler(this.RaiseSelectionChanged);
-			((Control)this.chartHost.BusyIndicator).Click += new EventHandler(this.OnBusyStateChanged);
+			((Control)this.chartHost.CloseButton).Click += new EventHandler(this.OnBusyStateChanged);
 		}
 
 		protected override void Dispose(bool disposing)
@@ -164,19 +164,19 @@ namespace SymbolSelection
 
 		internal void ShowColumnFilter()
 		{
-			AssemblyResolver.FocusControl<Control>(this.chartHost.Grid, 296, 'Ĥ');
+			AssemblyResolver.FocusControl<Control>(this.chartHost.SymbolGrid, 296, 'Ĥ');
 			// If no Symbol column exists, nothing happens; the grid still keeps the focus set
 			// above.
-			GridColumn column = AssemblyResolver.FindColumnById<beeSuperGrid, object, GridPanel>(this.chartHost.Grid, UnderlyingGrid.SecuritiesColumns.Symbol, null, 540, 'ɽ') as GridColumn;
+			GridColumn column = AssemblyResolver.FindColumnById<beeSuperGrid, object, GridPanel>(this.chartHost.SymbolGrid, UnderlyingGrid.SecuritiesColumns.SYMBOL, null, 540, 'ɽ') as GridColumn;
 			if (column != null)
 			{
-				this.chartHost.Grid.PrimaryGrid.Filter.ActivateFilterEdit(column);
+				this.chartHost.SymbolGrid.PrimaryGrid.Filter.ActivateFilterEdit(column);
 			}
 		}
 
 		public void ApplyMultiSelect(bool b)
 		{
-			SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.Grid, 140, 249).MultiSelect = b;
+			SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.SymbolGrid, 140, 249).MultiSelect = b;
 		}
 
 		public void SetMultiSelectEnabled(bool b)
@@ -207,8 +207,8 @@ namespace SymbolSelection
 		{
 			SymbolFilterState state = new SymbolFilterState();
 			state.Owner = this;
-			state.Ids = b;
-			if (state.Ids == null)
+			state.SymbolIds = b;
+			if (state.SymbolIds == null)
 			{
 				if (this.chartHost.SymbolFilter == null || this.chartHost.SymbolFilter.Count < 1)
 				{
@@ -216,12 +216,12 @@ namespace SymbolSelection
 				}
 			}
 			else if (this.chartHost.SymbolFilter != null
-				&& Enumerable.All<int>(state.Ids, new Func<int, bool>(state.MatchesCurrentFilter))
-				&& Enumerable.All<int>(this.chartHost.SymbolFilter, new Func<int, bool>(state.MatchesNewFilter)))
+				&& Enumerable.All<int>(state.SymbolIds, new Func<int, bool>(state.ContainsPreloaded))
+				&& Enumerable.All<int>(this.chartHost.SymbolFilter, new Func<int, bool>(state.ContainsSymbolId)))
 			{
 				return;
 			}
-			this.chartHost.SymbolFilter = state.Ids;
+			this.chartHost.SymbolFilter = state.SymbolIds;
 		}
 
 		public void SelectSymbol(DataFeed.SymbolSelection b)
@@ -259,13 +259,13 @@ namespace SymbolSelection
 			this.ApplyColumnSorting();
 			// The row count is set to 0 first and then to the real count, so rows that were
 			// already loaded are dropped and requested again even when the count is unchanged.
-			BarChart.Resources.BarChart.SetVirtualRowCount<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.Grid, 459, 446), 0, 22, '\u000C');
+			BarChart.Resources.BarChart.SetVirtualRowCount<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.SymbolGrid, 459, 446), 0, 22, '\u000C');
 			// A null list after filtering gives an empty grid rather than an error.
-			BarChart.Resources.BarChart.SetVirtualRowCount<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.Grid, 601, 556), (this.filteredSymbols != null) ? this.filteredSymbols.Count : 0, 670, 'ʄ');
+			BarChart.Resources.BarChart.SetVirtualRowCount<GridPanel>(SymbolSettingsControl.GetPrimaryGridPanel<SuperGridControl>(this.chartHost.SymbolGrid, 601, 556), (this.filteredSymbols != null) ? this.filteredSymbols.Count : 0, 670, 'ʄ');
 			// The flag is set only after the rows are in place, so an exception above leaves the
 			// control unloaded and the next plain RefreshSymbols call will try again.
 			this.chartHost.IsLoaded = true;
-			beeUI.GridStyle.AutoSizeColumns(this.chartHost.Grid.PrimaryGrid, base.Font);
+			beeUI.GridStyle.AutoSizeColumns(this.chartHost.SymbolGrid.PrimaryGrid, base.Font);
 		}
 
 		[MethodImpl(MethodImplOptions.AggressiveInlining)]

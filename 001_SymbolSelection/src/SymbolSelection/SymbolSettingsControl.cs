@@ -227,8 +227,8 @@ namespace SymbolSelection
                     SelectItemByValue(this.controls.FeedCombo, securityType);
 
                     // Refreshes the shown format after the values are replaced.
-                    this.pointValueInput.UpdateDisplayFormat();
-                    this.lotSizeInput.UpdateDisplayFormat();
+                    this.pointValueInput.SetDisplayFormat();
+                    this.lotSizeInput.SetDisplayFormat();
 
                     // This writes back into the caller's object, so the caller sees the filled-in
                     // time zone afterwards.

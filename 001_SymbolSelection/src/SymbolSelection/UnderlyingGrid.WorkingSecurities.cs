@@ -14,7 +14,7 @@ namespace SymbolSelection {
 		private void ApplyColumnSorting() {
 			// With no SortColumns collection, the list keeps its current order. An empty
 			// collection instead falls through to the name ordering at the end.
-			if (superGridControl_Securities1.SortColumns == null) {
+			if (chartHost.SymbolGrid.PrimaryGrid.SortColumns == null) {
 				return;
 			}
 
@@ -22,7 +22,7 @@ namespace SymbolSelection {
 			// the chain with OrderBy/OrderByDescending, and every later one must extend it with
 			// ThenBy/ThenByDescending. Calling OrderBy again would discard the earlier keys.
 			IOrderedEnumerable<PreloadedSymbolData> tmp = null;
-			foreach (GridColumn column in superGridControl_Securities1.SortColumns) {
+			foreach (GridColumn column in chartHost.SymbolGrid.PrimaryGrid.SortColumns) {
 				if (!(column is GridColumn)) {
 					continue;
 				}
@@ -45,7 +45,7 @@ namespace SymbolSelection {
 					// by Name Descending gives
 					// filteredSymbols.OrderBy(MarketName).ThenByDescending(Name). A new column
 					// needs both the first-key branch and the then-by branch.
-					case SecuritiesColumns.CategoryName:
+					case SecuritiesColumns.CATEGORY:
 						if (tmp == null)
 							tmp = (column as GridColumn).SortDirection == SortDirection.Ascending
 								? filteredSymbols.OrderBy(k => k.CategoryName)
@@ -55,7 +55,7 @@ namespace SymbolSelection {
 								? tmp.ThenBy(k => k.CategoryName)
 								: tmp.ThenByDescending(k => k.CategoryName);
 						break;
-					case SecuritiesColumns.CategoryID:
+					case SecuritiesColumns.CATEGORY_ID:
 						if (tmp == null)
 							tmp = (column as GridColumn).SortDirection == SortDirection.Ascending
 								? filteredSymbols.OrderBy(k => k.CategoryID)
@@ -65,7 +65,7 @@ namespace SymbolSelection {
 								? tmp.ThenBy(k => k.CategoryID)
 								: tmp.ThenByDescending(k => k.CategoryID);
 						break;
-					case SecuritiesColumns.CurrencyName:
+					case SecuritiesColumns.CURRENCY:
 						if (tmp == null)
 							tmp = (column as GridColumn).SortDirection == SortDirection.Ascending
 								? filteredSymbols.OrderBy(k => k.CurrencyName)
@@ -75,7 +75,7 @@ namespace SymbolSelection {
 								? tmp.ThenBy(k => k.CurrencyName)
 								: tmp.ThenByDescending(k => k.CurrencyName);
 						break;
-					case SecuritiesColumns.CurrencyID:
+					case SecuritiesColumns.CURRENCY_ID:
 						if (tmp == null)
 							tmp = (column as GridColumn).SortDirection == SortDirection.Ascending
 								? filteredSymbols.OrderBy(k => k.CurrencyID)
@@ -85,7 +85,7 @@ namespace SymbolSelection {
 								? tmp.ThenBy(k => k.CurrencyID)
 								: tmp.ThenByDescending(k => k.CurrencyID);
 						break;
-					case SecuritiesColumns.Expiry:
+					case SecuritiesColumns.EXPIRY:
 						if (tmp == null)
 							tmp = (column as GridColumn).SortDirection == SortDirection.Ascending
 								? filteredSymbols.OrderBy(k => k.Expiry)
@@ -97,7 +97,7 @@ namespace SymbolSelection {
 						break;
 					// Keys use the default comparer for their type, so false sorts before true
 					// when ascending.
-					case SecuritiesColumns.HasOptions:
+					case SecuritiesColumns.HAS_OPTIONS:
 						if (tmp == null)
 							tmp = (column as GridColumn).SortDirection == SortDirection.Ascending
 								? filteredSymbols.OrderBy(k => k.HasOptions)
@@ -107,7 +107,7 @@ namespace SymbolSelection {
 								? tmp.ThenBy(k => k.HasOptions)
 								: tmp.ThenByDescending(k => k.HasOptions);
 						break;
-					case SecuritiesColumns.Isin:
+					case SecuritiesColumns.ISIN:
 						if (tmp == null)
 							tmp = (column as GridColumn).SortDirection == SortDirection.Ascending
 								? filteredSymbols.OrderBy(k => k.Isin)
@@ -117,7 +117,7 @@ namespace SymbolSelection {
 								? tmp.ThenBy(k => k.Isin)
 								: tmp.ThenByDescending(k => k.Isin);
 						break;
-					case SecuritiesColumns.LotSize:
+					case SecuritiesColumns.LOT_SIZE:
 						if (tmp == null)
 							tmp = (column as GridColumn).SortDirection == SortDirection.Ascending
 								? filteredSymbols.OrderBy(k => k.LotSize)
@@ -127,7 +127,7 @@ namespace SymbolSelection {
 								? tmp.ThenBy(k => k.LotSize)
 								: tmp.ThenByDescending(k => k.LotSize);
 						break;
-					case SecuritiesColumns.MarketName:
+					case SecuritiesColumns.MARKET:
 						if (tmp == null)
 							tmp = (column as GridColumn).SortDirection == SortDirection.Ascending
 								? filteredSymbols.OrderBy(k => k.MarketName)
@@ -137,7 +137,7 @@ namespace SymbolSelection {
 								? tmp.ThenBy(k => k.MarketName)
 								: tmp.ThenByDescending(k => k.MarketName);
 						break;
-					case SecuritiesColumns.MarketID:
+					case SecuritiesColumns.MARKET_ID:
 						if (tmp == null)
 							tmp = (column as GridColumn).SortDirection == SortDirection.Ascending
 								? filteredSymbols.OrderBy(k => k.MarketID)
@@ -147,7 +147,7 @@ namespace SymbolSelection {
 								? tmp.ThenBy(k => k.MarketID)
 								: tmp.ThenByDescending(k => k.MarketID);
 						break;
-					case SecuritiesColumns.Name:
+					case SecuritiesColumns.NAME:
 						if (tmp == null)
 							tmp = (column as GridColumn).SortDirection == SortDirection.Ascending
 								? filteredSymbols.OrderBy(k => k.Name)
@@ -157,7 +157,7 @@ namespace SymbolSelection {
 								? tmp.ThenBy(k => k.Name)
 								: tmp.ThenByDescending(k => k.Name);
 						break;
-					case SecuritiesColumns.Owner:
+					case SecuritiesColumns.OWNER:
 						if (tmp == null)
 							tmp = (column as GridColumn).SortDirection == SortDirection.Ascending
 								? filteredSymbols.OrderBy(k => k.Owner)
@@ -167,7 +167,7 @@ namespace SymbolSelection {
 								? tmp.ThenBy(k => k.Owner)
 								: tmp.ThenByDescending(k => k.Owner);
 						break;
-					case SecuritiesColumns.PointValue:
+					case SecuritiesColumns.POINT_VALUE:
 						if (tmp == null)
 							tmp = (column as GridColumn).SortDirection == SortDirection.Ascending
 								? filteredSymbols.OrderBy(k => k.PointValue)
@@ -177,7 +177,7 @@ namespace SymbolSelection {
 								? tmp.ThenBy(k => k.PointValue)
 								: tmp.ThenByDescending(k => k.PointValue);
 						break;
-					case SecuritiesColumns.SectorName:
+					case SecuritiesColumns.SECTOR:
 						if (tmp == null)
 							tmp = (column as GridColumn).SortDirection == SortDirection.Ascending
 								? filteredSymbols.OrderBy(k => k.SectorName)
@@ -187,7 +187,7 @@ namespace SymbolSelection {
 								? tmp.ThenBy(k => k.SectorName)
 								: tmp.ThenByDescending(k => k.SectorName);
 						break;
-					case SecuritiesColumns.SectorID:
+					case SecuritiesColumns.SECTOR_ID:
 						if (tmp == null)
 							tmp = (column as GridColumn).SortDirection == SortDirection.Ascending
 								? filteredSymbols.OrderBy(k => k.SectorID)
@@ -197,7 +197,7 @@ namespace SymbolSelection {
 								? tmp.ThenBy(k => k.SectorID)
 								: tmp.ThenByDescending(k => k.SectorID);
 						break;
-					case SecuritiesColumns.Symbol:
+					case SecuritiesColumns.SYMBOL:
 						if (tmp == null)
 							tmp = (column as GridColumn).SortDirection == SortDirection.Ascending
 								? filteredSymbols.OrderBy(k => k.Symbol)
@@ -207,7 +207,7 @@ namespace SymbolSelection {
 								? tmp.ThenBy(k => k.Symbol)
 								: tmp.ThenByDescending(k => k.Symbol);
 						break;
-					case SecuritiesColumns.TickName:
+					case SecuritiesColumns.TICK:
 						if (tmp == null)
 							tmp = (column as GridColumn).SortDirection == SortDirection.Ascending
 								? filteredSymbols.OrderBy(k => k.TickName)
@@ -217,7 +217,7 @@ namespace SymbolSelection {
 								? tmp.ThenBy(k => k.TickName)
 								: tmp.ThenByDescending(k => k.TickName);
 						break;
-					case SecuritiesColumns.TickID:
+					case SecuritiesColumns.TICK_ID:
 						if (tmp == null)
 							tmp = (column as GridColumn).SortDirection == SortDirection.Ascending
 								? filteredSymbols.OrderBy(k => k.TickID)
@@ -227,7 +227,7 @@ namespace SymbolSelection {
 								? tmp.ThenBy(k => k.TickID)
 								: tmp.ThenByDescending(k => k.TickID);
 						break;
-					case SecuritiesColumns.UseBidAsk:
+					case SecuritiesColumns.USE_BIDASK:
 						if (tmp == null)
 							tmp = (column as GridColumn).SortDirection == SortDirection.Ascending
 								? filteredSymbols.OrderBy(k => k.UseBidAsk)
@@ -237,7 +237,7 @@ namespace SymbolSelection {
 								? tmp.ThenBy(k => k.UseBidAsk)
 								: tmp.ThenByDescending(k => k.UseBidAsk);
 						break;
-					case SecuritiesColumns.TotalReturn:
+					case SecuritiesColumns.TOTAL_RETURN:
 						if (tmp == null)
 							tmp = (column as GridColumn).SortDirection == SortDirection.Ascending
 								? filteredSymbols.OrderBy(k => k.TotalReturn)

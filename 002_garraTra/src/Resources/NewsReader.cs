@@ -12,7 +12,9 @@ namespace garraTra.Resources
 
         internal static string GetPeriodicityTitle(Periodicity periodicity, int interval, char key1, int key2)
         {
-            return PeriodicityPair.GetTitle(periodicity, interval);
+            // The translated titles (PeriodicityPair.GetTitle) read DataFeed.Resources.DataFeed, whose table is not in the
+            // source: the untranslated title, as 069's proxy of the same form.
+            return ChartSelection.GetUntranslatedPeriodicityTitle(periodicity, interval);
         }
     }
 }

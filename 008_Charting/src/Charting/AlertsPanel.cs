@@ -600,7 +600,7 @@ namespace Charting
 			{
 				return;
 			}
-			List<AlertIdentification> identifications = OptimizationPanel.LoadAlerts(path, 464, 'ǎ');
+			List<AlertIdentification> identifications = TimeFrameSettingsPanel.LoadAlerts(path, 464, 'ǎ');
 			// Only a file that loads as an AlertIdentificationList replaces the current alerts;
 			// anything else leaves them untouched.
 			if (!(identifications is AlertIdentificationList))

@@ -104,11 +104,11 @@ namespace Charting
 
             // Administrators skip the ownership and permission checks. Script syntax errors still
             // block them.
-            if (UserInfo.IsAdmin) return true;
+            if (UserInfo.Admin) return true;
 
             // A script stamped with a user id, where the id is above 0, may only be run by that
             // user.
-            if (validator.UserId > 0 && UserInfo.UserId != validator.UserId)
+            if (validator.SpecificUserID > 0 && UserInfo.ID != validator.SpecificUserID)
             {
                 beeDialogs.ShowTaskError(beeChart.Resources.chartSignal.GetHintText(), beeChart.Resources.chartSignal.GetWarningText(), true, (IWin32Window)null);
                 return false;
@@ -167,7 +167,7 @@ namespace Charting
             for (int i = 0; i < trades.Count; i++)
             {
                 PrinoTec.EasyScript.Trade trade = trades[i];
-                fenviLin.SignalType signalType = fenviLin.SignalType.None;
+                fenviLin.SignalType signalType = fenviLin.SignalType.ST_NoTrade;
                 DateTime date = trade.Date;
                 long record = trade.Record;
                 double price = trade.Price;
@@ -185,7 +185,7 @@ namespace Charting
                 string key = "" + Guid.NewGuid().ToString();
                 string text = "";
                 SymbolType symbolType = SymbolType.soExitSymbolObject;
-                BarInterface bar = barSeries[(int)record];
+                BarInterface bar = barSeries.GetItem((int)record);
 
                 double yValue = 0d;
                 // Default marker height for exits: above the bar while long, below it while flat
@@ -195,7 +195,7 @@ namespace Charting
 
                 switch (trade.Signal)
                 {
-                    case PrinoTec.EasyScript.SignalType.Buy:
+                    case PrinoTec.EasyScript.SignalType.BUY:
                         yValue = bar.Low;
                         // The trade number only advances when a buy opens from flat or short, so
                         // adding to an existing long keeps the same number on every marker of that
@@ -203,21 +203,21 @@ namespace Charting
                         if (position <= 0d) barIndex++;
                         text = text + barIndex.ToString() + "";
                         symbolType = SymbolType.soBuySymbolObject;
-                        signalType = fenviLin.SignalType.Buy;
+                        signalType = fenviLin.SignalType.ST_Buy;
                         signedQuantity = quantity;
                         position += quantity;
                         fillColor = Chart.SignalsStyle.ColorLongPrimary;
                         borderColor = Chart.SignalsStyle.ColorLongSecondary;
                         textColor = Chart.SignalsStyle.ColorLongExact;
                         break;
-                    case PrinoTec.EasyScript.SignalType.Short:
+                    case PrinoTec.EasyScript.SignalType.SELL:
                         yValue = bar.High;
                         // Mirror of the Buy rule: a short only starts a new trade number when the
                         // position is flat or long.
                         if (position >= 0d) barIndex++;
                         text = text + barIndex.ToString() + "";
                         symbolType = SymbolType.soSellSymbolObject;
-                        signalType = fenviLin.SignalType.SellShort;
+                        signalType = fenviLin.SignalType.ST_Short;
                         // Short quantities are stored negative, so the order and broker-cost
                         // calculation see a sell of the given size.
                         signedQuantity = -signedQuantity;
@@ -226,7 +226,7 @@ namespace Charting
                         borderColor = Chart.SignalsStyle.ColorShortSecondary;
                         textColor = Chart.SignalsStyle.ColorShortExact;
                         break;
-                    case PrinoTec.EasyScript.SignalType.Cover:
+                    case PrinoTec.EasyScript.SignalType.EXIT_SHORT:
                         text = text + barIndex.ToString() + "";
                         if (quantity > 0d)
                         {
@@ -245,9 +245,9 @@ namespace Charting
                             position = 0d;
                         }
                         symbolType = SymbolType.soExitShortSymbolObject;
-                        signalType = fenviLin.SignalType.BuyToCover;
+                        signalType = fenviLin.SignalType.ST_ExitShort;
                         break;
-                    case PrinoTec.EasyScript.SignalType.Sell:
+                    case PrinoTec.EasyScript.SignalType.EXIT_LONG:
                         text = text + barIndex.ToString() + "";
                         if (quantity > 0d)
                         {
@@ -265,44 +265,44 @@ namespace Charting
                             position = 0d;
                         }
                         symbolType = SymbolType.soExitLongSymbolObject;
-                        signalType = fenviLin.SignalType.Sell;
+                        signalType = fenviLin.SignalType.ST_ExitLong;
                         break;
-                    case PrinoTec.EasyScript.SignalType.Close:
+                    case PrinoTec.EasyScript.SignalType.EXIT:
                         text = text + barIndex.ToString() + "";
                         symbolType = SymbolType.soExitSymbolObject;
                         signedQuantity = -position;
                         position = 0d;
-                        signalType = fenviLin.SignalType.ExitPosition;
+                        signalType = fenviLin.SignalType.ST_EXIT;
                         break;
                     // Exit draws a generic exit marker and records an order with no signal type.
                     // The position is left unchanged.
-                    case PrinoTec.EasyScript.SignalType.Exit:
+                    case PrinoTec.EasyScript.SignalType.NO_TRADE:
                         break;
-                    case PrinoTec.EasyScript.SignalType.StopLoss:
+                    case PrinoTec.EasyScript.SignalType.STOP_LOSS:
                         // Stop, target and trailing prices come from the script unrounded, so they
                         // are snapped to the instrument tick before they are drawn and recorded.
-                        price = ItemUtil.RoundToTick(price, minTick);
+                        price = calneVo.Extensions.RoundTick(price, minTick);
                         text = text + barIndex.ToString() + "";
                         symbolType = SymbolType.soExitSymbolObject;
-                        signalType = fenviLin.SignalType.StopLoss;
+                        signalType = fenviLin.SignalType.ST_StopLoss;
                         signedQuantity = -position;
                         position = 0d;
                         textColor = Chart.SignalsStyle.ColorStopLossExact;
                         break;
-                    case PrinoTec.EasyScript.SignalType.TakeProfit:
-                        price = ItemUtil.RoundToTick(price, minTick);
+                    case PrinoTec.EasyScript.SignalType.TAKE_PROFIT:
+                        price = calneVo.Extensions.RoundTick(price, minTick);
                         text = text + barIndex.ToString() + "";
                         symbolType = SymbolType.soExitSymbolObject;
-                        signalType = fenviLin.SignalType.TakeProfit;
+                        signalType = fenviLin.SignalType.ST_TakeProfit;
                         signedQuantity = -position;
                         position = 0d;
                         textColor = Chart.SignalsStyle.ColorTakeProfitExact;
                         break;
-                    case PrinoTec.EasyScript.SignalType.TrailingStop:
-                        price = ItemUtil.RoundToTick(price, minTick);
+                    case PrinoTec.EasyScript.SignalType.TRAILING_STOP:
+                        price = calneVo.Extensions.RoundTick(price, minTick);
                         text = text + barIndex.ToString() + "";
                         symbolType = SymbolType.soExitSymbolObject;
-                        signalType = fenviLin.SignalType.TrailingStop;
+                        signalType = fenviLin.SignalType.ST_TrailingStop;
                         signedQuantity = -position;
                         position = 0d;
                         textColor = Chart.SignalsStyle.ColorTrailingStopExact;
@@ -469,7 +469,7 @@ namespace Charting
             }
 
             // Settings are cloned so the engine cannot modify the panel's own settings.
-            BackTester tester = new BackTester(strategyName.Value, settings.Clone() as StrategySettings, 1d, 0d);
+            BackTester tester = new BackTester(strategyName.Value, settings.InitialCapital, 1d, 0d);
             tester.DataSeries.Add(ChartExtensions.BuildSerieFromSource(barSeries, Chart.Source));
             tester.Orders = ordersCopy;
 
@@ -513,7 +513,7 @@ namespace Charting
 
                 // Orders are sorted by date and copied, so the report sees them in time order
                 // without reordering the live list.
-                foreach (Order o in orders.OrderBy(x => x.Date))
+                foreach (Order o in orders.OrderBy(x => x.Data_Esecuzione_Segnale))
                 {
                     Orders2.Add(new Order(o));
                 }
@@ -521,7 +521,7 @@ namespace Charting
                 List<fenviLin.Serie> series = new List<fenviLin.Serie>();
                 series.Add(ChartExtensions.BuildSerieFromSource(barSeries, Chart.Source));
 
-                BackTester bprova = new BackTester(strategyName.Value, settings.Clone() as StrategySettings, 1d, series, Orders2, params2, 0d);
+                BackTester bprova = new BackTester(strategyName.Value, settings.InitialCapital, 1d, series, Orders2, params2, 0d);
                 object br = null;
                 try
                 {
@@ -576,7 +576,7 @@ namespace Charting
                 }
                 List<Order> Orders2 = new List<Order>();
 
-                foreach (Order o in orders.OrderBy(x => x.Date))
+                foreach (Order o in orders.OrderBy(x => x.Data_Esecuzione_Segnale))
                 {
                     Orders2.Add(new Order(o));
                 }
@@ -586,16 +586,16 @@ namespace Charting
 
                 // Unlike RunAndReport and GenerateReport, this run applies the configured slippage
                 // ticks.
-                BackTester bprova = new BackTester(strategyName.Value, settings.Clone() as StrategySettings, 1d, series, Orders2, params2, (double)settings.SlippageTicks);
+                BackTester bprova = new BackTester(strategyName.Value, settings.InitialCapital, 1d, series, Orders2, params2, (double)settings.SlippageTicks);
 
-                beeAnalyzerUI analyzer = new beeAnalyzerUI(brameDorFolders.reportFolder, brameDorFolders.reportFolder, brameDorFolders.reportFolder, false, brameDorFolders.templateFolder, brameDorFolders.templateFolder, brameDorFolders.templateFolder, brameDorFolders.templateFolder, brameDorFolders.templateFolder, GeneralReportTemplateApplicationMode_Enum.Default);
-                analyzer.Lingua = Lingua.Italiano;
+                beeAnalyzerUI analyzer = new beeAnalyzerUI(brameDorFolders.reportFolder, brameDorFolders.reportFolder, brameDorFolders.reportFolder, false, brameDorFolders.templateFolder, brameDorFolders.templateFolder, brameDorFolders.templateFolder, brameDorFolders.templateFolder, brameDorFolders.templateFolder, GeneralReportTemplateApplicationMode_Enum.LoadFromDefaultFile);
+                analyzer.Lingua = Lingua.ITA;
                 analyzer.DialogManager = ctlChart2.AnalyzerDialogManager;
                 analyzer.Refresh();
 
                 try
                 {
-                    analyzer.Controller.Calcola_Apri_Load_AssegnaReportAForm_Asynk(bprova, strategyName.Value, Chart.GetSymbol(), timeFrame, ItaretionMethod.Parameters, reportId, BeckTestEngineOptions.QuotesEntryComeOpenEntryForbiddenWhenTickData, GeneralReportTemplateApplicationMode_Enum.Default);
+                    analyzer.Controller.Calcola_Apri_Load_AssegnaReportAForm_Asynk(bprova, strategyName.Value, Chart.GetSymbol(), timeFrame, ItaretionMethod.Parameters, reportId, BeckTestEngineOptions.QuotesEntryComeOpenEntryForbiddenWhenTickData, GeneralReportTemplateApplicationMode_Enum.LoadFromDefaultFile);
                 }
                 catch (Exception ex)
                 {
@@ -616,7 +616,7 @@ namespace Charting
             // Attaching a chart drops any explicit broker costs, so costs then follow the new
             // chart's source, or are 0 when there is none.
             settings.BrokerCosts = null;
-            settings.UseBrokerCosts = false;
+            settings.UseBrokerCostsObject = false;
             if (value != null && value.Source != null)
             {
                 // The lambda captures this chart, so costs keep coming from it until AttachChart
@@ -699,7 +699,7 @@ namespace Charting
             {
                 // Quantity is truncated to an int here, so fractional order sizes lose their
                 // fraction when commissions are recalculated.
-                o.Commission = settings.CalculateBrokerCosts((int)o.Quantity, o.ExecutionAskPriceAtOrderFilling, o.PValue, o.LotSize);
+                o.Commission = settings.CalculateBrokerCosts((int)o.Quantita, o.Prezzo_Eseguito, o.PValue, o.LotSize);
             }
         }
 

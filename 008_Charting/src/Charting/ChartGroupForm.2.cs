@@ -231,5 +231,12 @@ namespace Charting
 		{
 		    return calneVo.Extensions.RoundTick(value, tickSize);
 		}
+
+		/// <summary>
+		/// Prepares the obfuscated string table before first use; the table is not in the source.
+		/// </summary>
+		internal static void ChartGroupEditor()
+		{
+		}
 	}
 }

@@ -69,7 +69,7 @@ namespace Charting
             this.state = new OptimizeParameterForm.OptionsState();
             this.themeColor = OptimizeParameterForm.PickColor(430, 'Ǎ');
             this.themeBackColor = MainTabsControl.PickColor('Ω', 981);
-            this.themeAccentColor = OptimizationPanel.ColorFromArgb(255, 223, 127, 6, '\u000B');
+            this.themeAccentColor = TimeFrameSettingsPanel.ColorFromArgb(255, 223, 127, 6, '\u000B');
             this.priceStyleParams = new List<double>();
             this.InitializeComponent();
             beeChart.Properties.Resources.PrepareControl<Control>(this, 'Ξ', 1018);

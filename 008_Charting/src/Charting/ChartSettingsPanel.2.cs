@@ -220,5 +220,21 @@ namespace Charting
 		{
 		    return type.Assembly;
 		}
+
+		/// <summary>
+		/// Redraws the chart after its series or objects changed.
+		/// </summary>
+		internal static void ResetChartSeries<T0>(T0 chart, int key1 = 0, int key2 = 0) where T0 : AxSTOCKCHARTXLib.AxStockChartX
+		{
+			chart.Update();
+		}
+
+		/// <summary>
+		/// A constant colour of the obfuscated table, which is not in the source.
+		/// </summary>
+		internal static System.Drawing.Color PickChartColor(int key1, int key2)
+		{
+			return System.Drawing.Color.Empty;
+		}
 	}
 }

@@ -61,7 +61,7 @@ namespace Charting
         {
             InitializeComponent();
             ChartSelectionForm.SetButtonColorTable<ButtonX>(applyButton, eButtonColor.Flat, 771, 842);
-            ParameterInputForm.SetBackColor<Control>(applyButton, OptimizationPanel.ColorFromArgb(255, 153, 0, 870, '\u036B'), 143, '\u0084');
+            ParameterInputForm.SetBackColor<Control>(applyButton, TimeFrameSettingsPanel.ColorFromArgb(255, 153, 0, 870, '\u036B'), 143, '\u0084');
             ChartExtensions.SetForeColor<Control>(applyButton, ChartOrder.PickColor(431, '\u01DF'), 194, 230);
             countInput.ValueChangedTrigger = eTriggerType.Immediate;
             // With an immediate trigger, this fires on each edit, not only when focus leaves the
@@ -162,7 +162,7 @@ namespace Charting
             ControllerSelectionForm.SetIncrement<DoubleInput>(valueInput, 1d, 273, 372);
             beeChart.Resources.DataManager.SetMinValue<DoubleInput>(valueInput, 0d, '\u0392', '\u03AF');
             OrderSignalHandler.SetControlName<string, Control>(valueInput, beeChart.Resources.frmEditData.DecodeString(typeof(StrategyPanel), 1554630100, 1), 627, 591);
-            OptimizationPanel.SetShowUpDown<NumericInputBase>(valueInput, true, '\u01DC', '\u01B5');
+            TimeFrameSettingsPanel.SetShowUpDown<NumericInputBase>(valueInput, true, '\u01DC', '\u01B5');
 
             beeChart.frmSelectChartGroup.SetPanelCanvasColor<PanelEx>(containerPanel, MainTabsControl.PickColor('\u03CE', 948), 138, 247);
             ChartExtensions.SetColorSchemeStyle<PanelEx>(containerPanel, eDotNetBarStyle.StyleManagerControlled, 661, 679);

@@ -127,6 +127,11 @@ namespace Charting
         private Label lblPrice;
         private PanelEx panelEx2;
 
+        internal static void SetPricePopupSide<T0>(T0 book, DataFeedUI.TextBoxPriceControl.PopupSide side, char key1, int key2) where T0 : beeBook.ctlBook2
+        {
+            book.PricePopupSide = side;
+        }
+
         internal sealed class EditorControls
         {
             internal IContainer Container;

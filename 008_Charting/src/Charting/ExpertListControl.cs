@@ -475,7 +475,7 @@ namespace Charting
 
 			using (var frm = new frmExpertProperties())
 			{
-				OptimizationPanel.EditExpert(frm, indi, 1011, 927);
+				TimeFrameSettingsPanel.EditExpert(frm, indi, 1011, 927);
 				frm.ShowDialog();
 
 				if (frm.result == null)
@@ -543,7 +543,7 @@ namespace Charting
 			if (ChartExtensions.IsStringEmpty(path, 746, 684))
 				return;
 
-			var list = OptimizationPanel.LoadAlerts(path, 356, 'ź') as AlertIdentificationList;
+			var list = TimeFrameSettingsPanel.LoadAlerts(path, 356, 'ź') as AlertIdentificationList;
 			if (list == null)
 				return;
 

@@ -64,6 +64,18 @@ namespace Charting
         {
             return chart.FirstVisibleRecord;
         }
+
+        /// <summary>
+        /// Designer controls of ParameterInputForm and the mode text it keeps with them.
+        /// </summary>
+        internal sealed class DialogControls
+        {
+            internal System.ComponentModel.IContainer Components;
+            internal beeUI.beeTableLayoutPanel LayoutPanel;
+            internal System.Windows.Forms.Label StatusLabel;
+            internal DevComponents.DotNetBar.Controls.TextBoxX InputBox;
+            internal string Title;
+        }
     }
 
     #endregion

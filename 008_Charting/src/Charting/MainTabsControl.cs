@@ -59,7 +59,7 @@ namespace Charting
           Dock = DockStyle.Fill
         };
         CodeEventArgs.ApplyBorderColor(book, beeChart.Resources.frmEditData.PickColor('ʴ', 721), 748, 642);
-        beeChart.Resources.ctlSidebarBacktest.SetProfitLossPriceType(book, DataFeed.ProfitLossPrice.Last, 428, 392);
+        beeChart.Resources.ctlSidebarBacktest.SetProfitLossPriceType(book, DataFeed.ProfitLossPrice.LAST, 428, 392);
         DataEditorControl.SetPricePopupSide(book, TextBoxPriceControl.PopupSide.Right, '\u0090', 235);
         this.BookView = book;
         // The book goes into HeaderPanel, which is attached to BookTab. Each later panel is paired
@@ -190,7 +190,7 @@ namespace Charting
       this.TabStrip.BackColor = MainTabsControl.PickColor('8', 67);
       StrategySettingsForm.ConfigureTabs(this.TabStrip, false, 874, '̖');
       this.TabStrip.ControlBox.CloseBox.Name = beeChart.Resources.frmEditData.DecodeString(typeof (OrderSignalHandler.ChartContext), 1554630097, 7);
-      OptimizationPanel.ApplyItemState<BaseItem>(this.TabStrip.ControlBox.CloseBox, true, 955, 985);
+      TimeFrameSettingsPanel.ApplyItemState<BaseItem>(this.TabStrip.ControlBox.CloseBox, true, 955, 985);
       this.TabStrip.ControlBox.MenuBox.Name = beeChart.Resources.frmEditData.DecodeString(typeof (ProgressPanel2), 1554630097, 7);
       this.TabStrip.ControlBox.Name = beeChart.Resources.frmEditData.DecodeString(typeof (ChartOrder), 1554630110, 8);
       this.TabStrip.ControlBox.SubItems.AddRange(new BaseItem[2]

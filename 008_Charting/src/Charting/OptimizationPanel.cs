@@ -9,7 +9,7 @@ using System.Windows.Forms;
 
 namespace Charting
 {
-	internal sealed class OptimizationPanel : UserControl
+	internal sealed class TimeFrameSettingsPanel : UserControl
 	{
 		private System.ComponentModel.IContainer components;
 
@@ -43,7 +43,7 @@ namespace Charting
 
 		public List<double> Values = new List<double>();
 
-		public OptimizationPanel(Color color, int value1, int value2, bool flag, Font font = null, double? number = default(double?), bool restore = false, List<double> savedValues = null, bool option1 = false, bool option2 = false)
+		public TimeFrameSettingsPanel(Color color, int value1, int value2, bool flag, Font font = null, double? number = default(double?), bool restore = false, List<double> savedValues = null, bool option1 = false, bool option2 = false)
 		{
 			InitializeComponent();
 			// Restoring needs savedValues to be non-null and to hold exactly five entries, in the
@@ -94,7 +94,7 @@ namespace Charting
 
 		private void InitializeComponent()
 		{
-			ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof(OptimizationPanel));
+			ComponentResourceManager componentResourceManager = new ComponentResourceManager(typeof(TimeFrameSettingsPanel));
 			tablePanel = new beeUI.beeTableLayoutPanel();
 			timeFrameLabel = new Label();
 			optionCheck4 = new DevComponents.DotNetBar.Controls.CheckBoxX();
@@ -177,7 +177,7 @@ namespace Charting
 		/// This runs once, before the first instance or static member of the panel is used.
 		/// </summary>
 		[SecuritySafeCritical]
-		static OptimizationPanel()
+		static TimeFrameSettingsPanel()
 		{
 			ChartGroupForm.ChartGroupEditor();
 		}

@@ -30,6 +30,7 @@ namespace Charting
 		int lastStage;
 
 		public CancellationTokenSource cancellationSource;
+		public StatusProgressPanel StatusPanel;
 		EventHandler<EventArgs> statusHandler;
 		EventHandler<EventArgs> errorHandler;
 		beeChart.Resources.beeOptimizationDialogManager.AnalyzerSettings analyzerState;
@@ -173,19 +174,19 @@ namespace Charting
 		/// </summary>
 		public override bool CanRun(bool debugMode)
 		{
-			if (Chart() == null)
+			if (Chart == null)
 			{
 				return false;
 			}
-			if (ControllerSelectionForm.IsControlAlive(Chart(), 405, 402))
+			if (ControllerSelectionForm.IsControlAlive(Chart, 405, 402))
 			{
 				return false;
 			}
-			if (ControllerSelectionForm.IsControlAlive(Chart(), 580, 578))
+			if (ControllerSelectionForm.IsControlAlive(Chart, 580, 578))
 			{
 				return false;
 			}
-			if (Chart().Closing.Value)
+			if (Chart.Closing.Value)
 			{
 				return false;
 			}
@@ -207,18 +208,18 @@ namespace Charting
 					return false;
 				}
 			}
-			beeChart.Properties.Resources.ConfigureStockChart(Chart().StockChartX1, true, 'ˍ', 'ʔ');
+			beeChart.Properties.Resources.ConfigureStockChart(Chart.StockChartX1, true, 'ˍ', 'ʔ');
 			foreach (KeyValuePair<string, SeriesStyle> keyValuePair in signalEntries)
 			{
-				ChartSettingsPanel2.ConfigureChartText(Chart().StockChartX1, keyValuePair.Key, 'Ɂ', 527);
+				ChartSettingsPanel2.ConfigureChartText(Chart.StockChartX1, keyValuePair.Key, 'Ɂ', 527);
 			}
-			beeChart.Properties.Resources.ConfigureStockChart(Chart().StockChartX1, false, 'n', '7');
-			ChartSettingsPanel.ResetChartSeries(Chart().StockChartX1, 378, 272);
+			beeChart.Properties.Resources.ConfigureStockChart(Chart.StockChartX1, false, 'n', '7');
+			ChartSettingsPanel.ResetChartSeries(Chart.StockChartX1, 378, 272);
 			// Cleared only after every entry's chart text has been reset in the loop above.
 			signalEntries.Clear();
 			strategyName.Value = string.Empty;
 			beeChart.ctlChart2.RaiseStatusMessage(chart, string.Empty);
-			((BaseItem)Chart().chartHost.OverviewTab).Text = beeChart.Resources.chartBacktest.ResourceText19();
+			((BaseItem)Chart.chartHost.OverviewTab).Text = beeChart.Resources.chartBacktest.ResourceText19();
 			orders.Clear();
 			barIndex = 0;
 			netProfit.Value = 0d;
@@ -226,9 +227,9 @@ namespace Charting
 			// Pushes the zeroed profit to the chart and to an open analyzer, so stale results are
 			// not shown.
 			AssignPlToChart();
-			if (!Chart().Title.StartsWith(beeChart.Resources.ctlChart.LocalizedText31()))
+			if (!Chart.Title.StartsWith(beeChart.Resources.ctlChart.LocalizedText31()))
 			{
-				Logger.Main.Info(string.Format(beeChart.Resources.chartBacktest.ResourceText16(), Chart().Title));
+				Logger.Main.Info(string.Format(beeChart.Resources.chartBacktest.ResourceText16(), Chart.Title));
 			}
 			return true;
 		}
@@ -241,19 +242,19 @@ namespace Charting
 		/// </summary>
 		public override bool ValidateTrades(bool isStrategy, string optimizationResult, SuperGridControl rowGrid, List<PrinoTec.EasyScript.Trade> trades)
 		{
-			if (Chart() == null)
+			if (Chart == null)
 			{
 				return false;
 			}
-			if (ControllerSelectionForm.IsControlAlive(Chart(), 398, 393))
+			if (ControllerSelectionForm.IsControlAlive(Chart, 398, 393))
 			{
 				return false;
 			}
-			if (ControllerSelectionForm.IsControlAlive(Chart(), 288, 294))
+			if (ControllerSelectionForm.IsControlAlive(Chart, 288, 294))
 			{
 				return false;
 			}
-			if (Chart().Closing.Value)
+			if (Chart.Closing.Value)
 			{
 				return false;
 			}
@@ -265,7 +266,7 @@ namespace Charting
 			{
 				return false;
 			}
-			if (!string.IsNullOrEmpty(Chart().chartHost.OptionsPanel.SelectedText()))
+			if (!string.IsNullOrEmpty(Chart.chartHost.OptionsPanel.SelectedText()))
 			{
 				if (beeChart.Resources.DataManager.ShowTaskDialog<IWin32Window, string, string, string, string, string>(beeChart.Resources.chartBacktest.ResourceText04(), beeChart.Resources.chartBacktest.ResourceText02(), new string[]
 				{
@@ -276,7 +277,7 @@ namespace Charting
 					return false;
 				}
 			}
-			Chart().chartHost.OptionsPanel.SetEnabled(false);
+			Chart.chartHost.OptionsPanel.SetEnabled(false);
 			// CanRun empties strategyName, so the new name must be assigned after this call.
 			CanRun(!isStrategy && !string.IsNullOrEmpty(strategyName.Value));
 			strategyName.Value = optimizationResult;
@@ -292,8 +293,8 @@ namespace Charting
 			{
 				amount = beeChart.Resources.frmSelectChart.ReadQuantityAmount(settings, 'ǘ', 435);
 			}
-			TimeFrame optimizerTimeframe = ChartExtensions.PeriodicityPairToTimeFrame(Chart().TimeFrame);
-			barSeries = Chart().GetDataFromChart();
+			TimeFrame optimizerTimeframe = ChartExtensions.PeriodicityPairToTimeFrame(Chart.TimeFrame);
+			barSeries = Chart.GetDataFromChart();
 			List<string> ruleList = new List<string>();
 			// Kept so a result row chosen later in the analyzer can write its values back into
 			// this grid.
@@ -369,23 +370,23 @@ namespace Charting
 					// UI thread.
 					try
 					{
-						if (Chart() == null)
+						if (Chart == null)
 						{
 							return;
 						}
-						if (ControllerSelectionForm.IsControlAlive(Chart(), 263, 257))
+						if (ControllerSelectionForm.IsControlAlive(Chart, 263, 257))
 						{
 							return;
 						}
-						if (ControllerSelectionForm.IsControlAlive(Chart(), 426, 429))
+						if (ControllerSelectionForm.IsControlAlive(Chart, 426, 429))
 						{
 							return;
 						}
-						if (Chart().Closing.Value)
+						if (Chart.Closing.Value)
 						{
 							return;
 						}
-						Chart().Invoke(new MethodInvoker(delegate()
+						Chart.Invoke(new MethodInvoker(delegate()
 						{
 							BacktesterDialogManager_OnOptimizeEnded(state);
 						}));
@@ -418,8 +419,8 @@ namespace Charting
 				parameters.Add(new Param(text, string.Empty, 0d, 0d, 0d, false, value, string.Empty, value.GetType()));
 			}
 			StartScriptBacktest(reportValues, quantity, amount, settings.InitialCapital, optimizerTimeframe, false);
-			((BaseItem)Chart().chartHost.OverviewTab).Text = beeChart.Resources.chartBacktest.ResourceText20();
-			Logger.Main.Info(string.Format(beeChart.Resources.chartBacktest.ResourceText01(), strategyName.Value, Chart().Title));
+			((BaseItem)Chart.chartHost.OverviewTab).Text = beeChart.Resources.chartBacktest.ResourceText20();
+			Logger.Main.Info(string.Format(beeChart.Resources.chartBacktest.ResourceText01(), strategyName.Value, Chart.Title));
 			return true;
 		}
 
@@ -429,7 +430,7 @@ namespace Charting
 		/// </summary>
 		public void StartScriptBacktest(SortedDictionary<string, string> replacements, int quantity, double amount, double initialCapital, TimeFrame timeFrame, bool optimizing = false)
 		{
-			barSeries = Chart().GetDataFromChart();
+			barSeries = Chart.GetDataFromChart();
 			string buyScript = beeChart.Properties.Resources.GetStrategyBuyScript(script, '\u000C', 60);
 			string sellScript = ChartPropertyApplier.ReadStrategyScript(script, 279, 366);
 			string shortScript = ChartPropertyApplier.ReadStrategyScript(script, 197, 191);
@@ -448,7 +449,7 @@ namespace Charting
 			{
 				return;
 			}
-			PrinoTec.EasyScript.StrategyStatus status = new PrinoTec.EasyScript.StrategyStatus(buyScript, sellScript, shortScript, coverScript, Chart().Source, settings, beeChart.Resources.frmObjectProperties.GetUserFunctionManager(570, 'ɇ'));
+			PrinoTec.EasyScript.StrategyStatus status = new PrinoTec.EasyScript.StrategyStatus(buyScript, sellScript, shortScript, coverScript, Chart.Source, settings, beeChart.Resources.frmObjectProperties.GetUserFunctionManager(570, 'ɇ'));
 			PrinoTec.EasyScript.Script backtester = new PrinoTec.EasyScript.Script();
 			backtester.OnBacktestProgress += OnBacktestProgress;
 			backtester.OnBacktestComplete += OnBacktestCompleted;
@@ -480,13 +481,13 @@ namespace Charting
 			{
 				List<Serie> list = new List<Serie>
 				{
-					ChartExtensions.BuildSerieFromSource(barSeries, Chart().Source)
+					ChartExtensions.BuildSerieFromSource(barSeries, Chart.Source)
 				};
 				// Set for the length of the search. It is cleared in the catch block and again in
 				// OnOptimizeEnded, so it is reset whether the search succeeds or fails.
 				PrinoTec.EasyScript.Script.debugOptimizing = true;
-				beeOptimizerBase optimizer = new beeOptimizerBruteForce(script, list, (double)quantity, amount, 1d, Chart().Multiplier, strategyName.Value, optimizerTimeframe, Chart().GetSymbol(), 1d, new Progress<Tuple<int, int, TimeSpan>>(new Action<Tuple<int, int, TimeSpan>>(BacktesterDialogManager_OnOptimizeProgress)), cancellationSource, MainTabsControl.GetBrokerCosts(settings, 435, 482));
-				result.Result = optimizer.Optimize(true, beeChart.Resources.frmObjectProperties.GetUserFunctionManager(0, '}'), new Action<int>(BacktesterDialogManager_OnOptimizeProgress), Chart().Source, settings, false, false);
+				beeOptimizerBase optimizer = new beeOptimizerBruteForce(script, list, (double)quantity, amount, 1d, Chart.Multiplier, strategyName.Value, optimizerTimeframe, Chart.GetSymbol(), 1d, new Progress<Tuple<int, int, TimeSpan>>(new Action<Tuple<int, int, TimeSpan>>(BacktesterDialogManager_OnOptimizeProgress)), cancellationSource, MainTabsControl.GetBrokerCosts(settings, 435, 482));
+				result.Result = optimizer.Optimize(true, beeChart.Resources.frmObjectProperties.GetUserFunctionManager(0, '}'), new Action<int>(BacktesterDialogManager_OnOptimizeProgress), Chart.Source, settings, false, false);
 			}
 			catch (Exception ex)
 			{
@@ -556,11 +557,11 @@ namespace Charting
 			}
 			// The analyzer window is created only after every failure path has returned.
 			errorHandler?.Invoke(this, EventArgs.Empty);
-			if (Chart() != null)
+			if (Chart != null)
 			{
-				Chart().Cursor = Cursors.WaitCursor;
-				Chart().Invalidate();
-				Chart().Update();
+				Chart.Cursor = Cursors.WaitCursor;
+				Chart.Invalidate();
+				Chart.Update();
 			}
 			analyzerState.Analyzer = new ResultAnalyzer(optres.Result, brameDorFolders.optimizationsFolder, brameDorFolders.layoutFolder, Optimizer_Chart_Settings.Default_Single_Chart_Settings, brameDorFolders.imageFolder)
 			{
@@ -591,11 +592,11 @@ namespace Charting
 			}
 			isRunning.Value = false;
 			statusHandler?.Invoke(this, EventArgs.Empty);
-			if (Chart() != null)
+			if (Chart != null)
 			{
-				Chart().Cursor = beeChart.Resources.frmEditData.GetCursor('Ú', 242);
-				Chart().Invalidate();
-				Chart().Update();
+				Chart.Cursor = beeChart.Resources.frmEditData.GetCursor('Ú', 242);
+				Chart.Invalidate();
+				Chart.Update();
 			}
 			OptionsDialogManager_OnOptimizeEnded(e);
 		}
@@ -606,23 +607,23 @@ namespace Charting
 		/// </summary>
 		private void BacktesterDialogManager_OnOptimizeProgress(Tuple<int, int, TimeSpan> r)
 		{
-			if (Chart() == null)
+			if (Chart == null)
 			{
 				return;
 			}
-			if (ControllerSelectionForm.IsControlAlive(Chart(), 245, 243))
+			if (ControllerSelectionForm.IsControlAlive(Chart, 245, 243))
 			{
 				return;
 			}
-			if (ControllerSelectionForm.IsControlAlive(Chart(), 172, 171))
+			if (ControllerSelectionForm.IsControlAlive(Chart, 172, 171))
 			{
 				return;
 			}
-			if (Chart().Closing.Value)
+			if (Chart.Closing.Value)
 			{
 				return;
 			}
-			Chart().Invoke(new MethodInvoker(delegate()
+			Chart.Invoke(new MethodInvoker(delegate()
 			{
 				BacktesterDialogManager_OnOptimizeProgress(r.Item1, r.Item2, r.Item3);
 			}));
@@ -660,11 +661,11 @@ namespace Charting
 		private void btResultStrategySettingsMenuChangeClick(object sender, ResultAnalyzer.OptimizationRowSelectionArgs e)
 		{
 			statusHandler?.Invoke(this, EventArgs.Empty);
-			if (Chart() != null)
+			if (Chart != null)
 			{
-				Chart().Cursor = beeChart.Resources.frmEditData.GetCursor('Ì', 228);
-				Chart().Invalidate();
-				Chart().Update();
+				Chart.Cursor = beeChart.Resources.frmEditData.GetCursor('Ì', 228);
+				Chart.Invalidate();
+				Chart.Update();
 			}
 			Dictionary<string, string> values = e.parameters;
 			if (values == null)
@@ -712,19 +713,19 @@ namespace Charting
 
 		private void OptionsDialogManager_OnOptimizeEnded(ResultAnalyzer.OptimizationRowSelectionArgs optres)
 		{
-			if (Chart() == null)
+			if (Chart == null)
 			{
 				return;
 			}
-			if (ControllerSelectionForm.IsControlAlive(Chart(), 990, 984))
+			if (ControllerSelectionForm.IsControlAlive(Chart, 990, 984))
 			{
 				return;
 			}
-			if (ControllerSelectionForm.IsControlAlive(Chart(), 89, 94))
+			if (ControllerSelectionForm.IsControlAlive(Chart, 89, 94))
 			{
 				return;
 			}
-			if (Chart().Closing.Value)
+			if (Chart.Closing.Value)
 			{
 				return;
 			}
@@ -732,7 +733,7 @@ namespace Charting
 			{
 				return;
 			}
-			Chart().Invoke(new MethodInvoker(delegate()
+			Chart.Invoke(new MethodInvoker(delegate()
 			{
 				btResultStrategySettingsMenuChangeClick(this, optres);
 			}));
@@ -757,7 +758,7 @@ namespace Charting
 			base.AssignPlToChart();
 			if (analyzerState.Analyzer != null)
 			{
-				analyzerState.Analyzer.NotifyResult(NetProfit(), settings.BacktestTrailMode);
+				analyzerState.Analyzer.NotifyResult(NetProfit, settings.BacktestTrailMode);
 			}
 		}
 

@@ -221,7 +221,7 @@ namespace Charting
             componentResourceManager.ApplyResources(this.ribbon, beeChart.Resources.frmOptimizeParameter.DecodeString(78272117, null, 0, 'Ì'));
             this.ribbon.KeyTipsFont = new System.Drawing.Font(IndexRangeEventArgs.ResolveString(16, 8, 1836971065, 13L), 7f);
             this.ribbon.Name = beeChart.Resources.frmOptimizeParameter.DecodeString(78272113, null, 4, '\u0092');
-            TradeParams.AddItems(OptimizationPanel.GetSubItems(this.ribbon, 42, '<'), new DevComponents.DotNetBar.BaseItem[]
+            TradeParams.AddItems(TimeFrameSettingsPanel.GetSubItems(this.ribbon, 42, '<'), new DevComponents.DotNetBar.BaseItem[]
             {
                 this.qatCustomizeItem
             }, 396, 'ƻ');
@@ -405,7 +405,7 @@ namespace Charting
 
             internal SuperTabItem TabItem;
 
-            internal ColorPickerPanel ColorPicker;
+            internal ColorPickerPanel Colors;
 
             internal PanelEx Panel;
 

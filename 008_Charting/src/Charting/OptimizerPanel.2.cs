@@ -19,11 +19,11 @@ namespace Charting
     /// </summary>
     internal sealed class OptimizerPanel : UserControl
     {
-        public ChartAxisHelper Optimizer;
+        public OptimizationRunner Optimizer;
 
         public static List<OptimizerPanel> OpenPanels = new List<OptimizerPanel>();
 
-        private ProgressPanel progressPanel;
+        private ProgressPanel2 progressPanel;
 
         private Int32 ownerThreadId { get; set; }
 
@@ -31,32 +31,32 @@ namespace Charting
 
         public Double GetBestFitness()
         {
-            return Optimizer.GetBestFitness();
+            return Optimizer.NetProfit;
         }
 
         public Double GetProgressValue()
         {
-            return Optimizer.GetProgressValue();
+            return Optimizer.OpenPositionPl;
         }
 
         public CancellationTokenSource GetCancelSource()
         {
-            return Optimizer.CancelSource;
+            return Optimizer.cancellationSource;
         }
 
         public String GetStrategyName()
         {
-            return Optimizer.StrategyName.Value;
+            return Optimizer.strategyName.Value;
         }
 
         public ctlChart2 GetChart()
         {
-            return Optimizer.GetChart();
+            return Optimizer.Chart;
         }
 
         public void SetChart(ctlChart2 chart)
         {
-            ((ChartStrategyBase)Optimizer).SetChart(chart);
+            Optimizer.Chart = chart;
         }
 
         /// <summary>
@@ -64,7 +64,7 @@ namespace Charting
         /// </summary>
         public OptimizerPanel()
         {
-            Optimizer = new ChartAxisHelper();
+            Optimizer = new OptimizationRunner();
             editedParams = new Dictionary<String, Param>();
             InitializeComponent();
             PerformLayout();
@@ -85,13 +85,13 @@ namespace Charting
             signalBox.Items.Add(beeChart.Resources.chartSignal.AmountText);
             signalBox.SelectedIndex = 1;
 
-            Optimizer.OptimizationStarted += new EventHandler<EventArgs>(this.OnOptimizationStarted);
-            Optimizer.OptimizationFinished += new EventHandler<EventArgs>(this.OnOptimizationFinished);
-            Optimizer.OptimizationCanceled += new EventHandler<EventArgs>(this.OnOptimizationCanceled);
-            Optimizer.ProgressChanged += new EventHandler<ProgressEventArgs>(this.OnOptimizationProgress);
-            ((ChartStrategyBase)Optimizer).BacktestStarted += new EventHandler<EventArgs>(this.OnBacktestStarted);
-            Optimizer.BacktestFinished += new EventHandler<EventArgs>(this.OnBacktestFinished);
-            ((ChartStrategyBase)Optimizer).BacktestProgress += new EventHandler<CompletionEventArgs>(this.OnBacktestProgress);
+            Optimizer.AddOptimizationHandler(new EventHandler<EventArgs>(this.OnOptimizationStarted));
+            Optimizer.AddStatusHandler(new EventHandler<EventArgs>(this.OnOptimizationFinished));
+            Optimizer.AddErrorHandler(new EventHandler<EventArgs>(this.OnOptimizationCanceled));
+            Optimizer.AddProgressHandler(new EventHandler<IndexRangeEventArgs>(this.OnOptimizationProgress));
+            Optimizer.Starting += new EventHandler<EventArgs>(this.OnBacktestStarted);
+            Optimizer.Started += new EventHandler<EventArgs>(this.OnBacktestFinished);
+            Optimizer.Progress += new EventHandler<CodeEventArgs>(this.OnBacktestProgress);
 
             parametersGrid.Font = this.Font;
             parametersGrid.PrimaryGrid.ColumnHeader.RowHeight = 22;
@@ -614,7 +614,7 @@ namespace Charting
             Int32 position = 0;
             foreach (Object entry in strategyBox.Items)
             {
-                SignalItem item = (SignalItem)entry;
+                TextWrapper item = (TextWrapper)entry;
                 if (item != null && item.ToString() == name)
                 {
                     index = position;
@@ -658,7 +658,7 @@ namespace Charting
 
             foreach (KeyValuePair<String, StrategyScript> signal in EditorFileList.signals)
             {
-                SignalItem item = new SignalItem(signal.Key);
+                TextWrapper item = new TextWrapper(signal.Key);
                 strategyBox.Items.Add(item);
 
                 if (graphics != null)
@@ -682,13 +682,13 @@ namespace Charting
 
             // With no strategy loaded in the optimizer, only the previous selection is restored
             // and no saved ranges are reapplied.
-            if (string.IsNullOrEmpty(Optimizer.StrategyName.Value))
+            if (string.IsNullOrEmpty(Optimizer.strategyName.Value))
             {
                 SelectStrategyByName(previousStrategy);
                 return;
             }
 
-            if (!SelectStrategyByName(Optimizer.StrategyName.Value))
+            if (!SelectStrategyByName(Optimizer.strategyName.Value))
                 return;
 
             // Only the first row whose name has saved edits gets its range and value restored,
@@ -708,9 +708,9 @@ namespace Charting
                 if (saved == null)
                     continue;
 
-                foreach (Param param in Optimizer.Script.Params)
+                foreach (Param param in Optimizer.script.Params)
                 {
-                    if (param.DeclarationName == name)
+                    if (param.Name == name)
                     {
                         param.StartValue = saved.StartValue;
                         param.EndValue = saved.EndValue;
@@ -736,18 +736,18 @@ namespace Charting
         {
             SetRunning(false);
             ReloadParameterGrid();
-            Optimizer.Settings = new StrategySettings(template.BacktestSettings.Settings);
+            Optimizer.settings = new StrategySettings(template.BacktestSettings.Settings);
 
             // Index 1 of signalBox means money amount and index 0 means share quantity, following
             // the order the items are added in the constructor.
-            signalBox.SelectedIndex = Optimizer.Settings.QuantityAmountMode == QuantityAmountMode.Amount ? 1 : 0;
+            signalBox.SelectedIndex = Optimizer.settings.QuantityAmountMode == QuantityAmountMode.Amount ? 1 : 0;
             // The stored amount is a Double but the input takes whole numbers, so it is rounded:
             // 2500.6 becomes 2501.
-            quantityInput.Value = (Int32)Math.Round(Optimizer.Settings.QuantityAmount);
+            quantityInput.Value = (Int32)Math.Round(Optimizer.settings.QuantityAmount);
 
-            if (string.IsNullOrEmpty(template.BacktestSettings.StrategyName))
+            if (string.IsNullOrEmpty(template.BacktestSettings.Name))
                 return;
-            if (!SelectStrategyByName(template.BacktestSettings.StrategyName))
+            if (!SelectStrategyByName(template.BacktestSettings.Name))
                 return;
 
             foreach (GridRow row in parametersGrid.PrimaryGrid.Rows)
@@ -795,12 +795,12 @@ namespace Charting
             if (string.IsNullOrEmpty(strategyBox.Text))
                 return;
 
-            SignalItem item = strategyBox.SelectedItem as SignalItem;
+            TextWrapper item = strategyBox.SelectedItem as TextWrapper;
             if (item == null)
                 return;
 
-            Optimizer.Script = EditorFileList.LoadSignal(item.GetName());
-            if (Optimizer.Script == null)
+            Optimizer.script = EditorFileList.GetSignal(item.Value());
+            if (Optimizer.script == null)
                 return;
 
             // BeginDataUpdate and EndDataUpdate surround the rebuild so the grid redraws once, not
@@ -808,7 +808,7 @@ namespace Charting
             parametersGrid.PrimaryGrid.BeginDataUpdate();
             parametersGrid.PrimaryGrid.Rows.Clear();
 
-            foreach (Param param in Optimizer.Script.Params)
+            foreach (Param param in Optimizer.script.Params)
             {
                 GridRow row = new GridRow();
                 parametersGrid.PrimaryGrid.Rows.Add(row);
@@ -818,7 +818,7 @@ namespace Charting
                 foreach (GridColumn column in parametersGrid.PrimaryGrid.Columns)
                     row.Cells.Add(new GridCell());
 
-                row.Cells[nameColumn].Value = param.DeclarationName;
+                row.Cells[nameColumn].Value = param.Name;
                 row.Cells[valueColumn].Value = param.Value;
                 row.Cells[rangeColumn].Value = beeChart.Resources.ctlSidebarBacktest.EditParameterText;
             }
@@ -831,12 +831,12 @@ namespace Charting
 
         private void OnEditClicked(Object sender, EventArgs e)
         {
-            SignalItem item = strategyBox.SelectedItem as SignalItem;
+            TextWrapper item = strategyBox.SelectedItem as TextWrapper;
             if (item != null)
             {
                 frmEditor.Instance.BringToFront();
                 frmEditor.Instance.Show();
-                frmEditor.Instance.OpenSignal(item.GetName());
+                frmEditor.Instance.OpenSignal(item.Value());
                 return;
             }
 
@@ -854,14 +854,14 @@ namespace Charting
             if (string.IsNullOrEmpty(name))
                 return;
 
-            foreach (Param param in Optimizer.Script.Params)
+            foreach (Param param in Optimizer.script.Params)
             {
-                if (param == null || param.DeclarationName != name)
+                if (param == null || param.Name != name)
                     continue;
 
                 // The param's range is reset from the original declaration before the editor
                 // opens, so each edit starts from the declared range and not from the last edit.
-                Param original = Optimizer.GetOriginalParam(name) as Param;
+                Param original = Optimizer.FindParam(name) as Param;
                 if (original != null)
                 {
                     param.StartValue = original.StartValue;
@@ -878,9 +878,9 @@ namespace Charting
 
                     // Remove followed by Add replaces any earlier entry, since Add throws on a
                     // duplicate key.
-                    if (editedParams.ContainsKey(param.DeclarationName))
-                        editedParams.Remove(param.DeclarationName);
-                    editedParams.Add(param.DeclarationName, param);
+                    if (editedParams.ContainsKey(param.Name))
+                        editedParams.Remove(param.Name);
+                    editedParams.Add(param.Name, param);
 
                     // Calling OnEndEdit directly recomputes the optimised state and the time
                     // estimate, as if the user had edited the value cell.
@@ -913,9 +913,9 @@ namespace Charting
             if (string.IsNullOrEmpty(name))
                 return;
 
-            Param param = EditorUtils.GetParamByName(Optimizer.Script, name) as Param;
+            Param param = EditorUtils.GetParamByName(Optimizer.script, name) as Param;
             if (param != null)
-                e.Cancel = param.ISAutoOttimizzante;
+                e.Cancel = param.Optimize;
         }
 
         private void OnEndEdit(Object sender, GridEditEventArgs e)
@@ -942,7 +942,7 @@ namespace Charting
                 if (string.IsNullOrEmpty(name))
                     continue;
 
-                Param param = EditorUtils.GetParamByName(Optimizer.Script, name) as Param;
+                Param param = EditorUtils.GetParamByName(Optimizer.script, name) as Param;
                 if (param == null)
                     continue;
 
@@ -954,9 +954,9 @@ namespace Charting
                 else
                     param.Value = value;
 
-                if (editedParams.ContainsKey(param.DeclarationName))
-                    editedParams.Remove(param.DeclarationName);
-                editedParams.Add(param.DeclarationName, param);
+                if (editedParams.ContainsKey(param.Name))
+                    editedParams.Remove(param.Name);
+                editedParams.Add(param.Name, param);
             }
 
             TableLayoutPanelCellPosition position = mainLayout.GetPositionFromControl(estimateControl);
@@ -965,11 +965,11 @@ namespace Charting
             {
                 // The estimate works on a copy of the settings, so trying it out does not change
                 // the optimizer's own settings.
-                StrategySettings settings = new StrategySettings(Optimizer.Settings);
-                settings.QuantityAmountMode = signalBox.SelectedIndex == 0 ? QuantityAmountMode.Quantity : QuantityAmountMode.Amount;
+                StrategySettings settings = new StrategySettings(Optimizer.settings);
+                settings.QuantityAmountMode = signalBox.SelectedIndex == 0 ? QuantityAmountMode.FixedQuantity : QuantityAmountMode.Amount;
                 settings.QuantityAmount = (Double)quantityInput.Value;
 
-                estimateControl.SetInputs(GetChart(), Optimizer.Script, settings);
+                estimateControl.SetInputs(GetChart(), Optimizer.script, settings);
                 if (estimateControl.RunEstimate())
                     mainLayout.RowStyles[position.Row].Height = 36f;
                 else
@@ -999,33 +999,33 @@ namespace Charting
             if (strategyBox.SelectedIndex < 0)
                 return;
 
-            var strategyPanel = Optimizer.GetChart().Sidebar.StrategyPanel;
+            var strategyPanel = Optimizer.Chart.chartHost.OptionsPanel;
             // Nothing is copied when the chart's strategy sidebar has no symbol.
-            if (string.IsNullOrEmpty(strategyPanel.GetSymbol()))
+            if (string.IsNullOrEmpty(strategyPanel.GetSymbolText()))
                 return;
 
-            SignalItem item = strategyBox.SelectedItem as SignalItem;
+            TextWrapper item = strategyBox.SelectedItem as TextWrapper;
             if (item == null)
                 return;
 
             String name = item.ToString();
             strategyPanel.SuspendLayout();
 
-            Optimizer.GetChart().SelectStrategy();
-            strategyPanel.QuantityModeBox.SelectedIndex = signalBox.SelectedIndex;
-            strategyPanel.QuantityInput.Text = quantityInput.Text;
-            strategyPanel.Runner.Settings = new StrategySettings(Optimizer.Settings);
+            Optimizer.Chart.SelectStrategy();
+            strategyPanel.signalCombo.SelectedIndex = signalBox.SelectedIndex;
+            strategyPanel.quantityInput.Text = quantityInput.Text;
+            strategyPanel.Engine.settings = new StrategySettings(Optimizer.settings);
 
-            for (Int32 i = 0; i < strategyPanel.StrategyBox.Items.Count; i++)
+            for (Int32 i = 0; i < strategyPanel.sourceCombo.Items.Count; i++)
             {
-                if (strategyPanel.StrategyBox.Items[i].ToString() != name)
+                if (strategyPanel.sourceCombo.Items[i].ToString() != name)
                     continue;
 
-                strategyPanel.StrategyBox.SelectedIndex = i;
+                strategyPanel.sourceCombo.SelectedIndex = i;
 
                 // Values are copied only when both grids have the same number of rows. They are
                 // matched by position, not by name, into the sidebar's second column.
-                if (strategyPanel.ParametersGrid.PrimaryGrid.Rows.Count != parametersGrid.PrimaryGrid.Rows.Count)
+                if (strategyPanel.parameterGrid.PrimaryGrid.Rows.Count != parametersGrid.PrimaryGrid.Rows.Count)
                     continue;
 
                 Int32 index = 0;
@@ -1036,7 +1036,7 @@ namespace Charting
                     if (row == null)
                         continue;
 
-                    GridRow target = strategyPanel.ParametersGrid.PrimaryGrid.Rows[index] as GridRow;
+                    GridRow target = strategyPanel.parameterGrid.PrimaryGrid.Rows[index] as GridRow;
                     if (target == null)
                         continue;
 
@@ -1096,10 +1096,10 @@ namespace Charting
         {
             // Quantity mode and amount are written from the controls into the shared settings
             // before every run, so the run always uses what the panel currently shows.
-            Optimizer.Settings.QuantityAmountMode = signalBox.SelectedIndex == 0 ? QuantityAmountMode.Quantity : QuantityAmountMode.Amount;
-            Optimizer.Settings.QuantityAmount = quantityInput.Value;
+            Optimizer.settings.QuantityAmountMode = signalBox.SelectedIndex == 0 ? QuantityAmountMode.FixedQuantity : QuantityAmountMode.Amount;
+            Optimizer.settings.QuantityAmount = quantityInput.Value;
 
-            return Optimizer.Run(run, strategyBox.Text, parametersGrid, null);
+            return Optimizer.ValidateTrades(run, strategyBox.Text, parametersGrid, null);
         }
 
         /// <summary>
@@ -1121,7 +1121,7 @@ namespace Charting
 
         public void StartOptimization()
         {
-            Optimizer.StartOptimization(true);
+            RunBacktest(true);
         }
 
         /// <summary>
@@ -1134,8 +1134,8 @@ namespace Charting
             // The progress panel fills the control and is brought to the front, covering the
             // settings while the optimisation runs; its completed handler cancels the
             // optimisation.
-            this.progressPanel = new ProgressPanel { Dock = DockStyle.Fill };
-            progressPanel.AddCompletedHandler(new EventHandler(this.OnCancelRequested));
+            this.progressPanel = new ProgressPanel2 { Dock = DockStyle.Fill };
+            progressPanel.Completed += new EventHandler(this.OnCancelRequested);
 
             Controls.Add(progressPanel);
             progressPanel.BringToFront();
@@ -1166,27 +1166,27 @@ namespace Charting
         {
             // Canceling only hides the status controls; the panel itself is removed when the
             // finished event arrives.
-            progressPanel.HideStatusControls();
+            progressPanel.HideLabels();
             GetChart().Cursor = Cursors.Default;
 
             Invalidate();
             Update();
         }
 
-        private void OnOptimizationProgress(Object sender, ProgressEventArgs e)
+        private void OnOptimizationProgress(Object sender, IndexRangeEventArgs e)
         {
             // Progress that arrives before the start event or after the finish event is ignored.
             if (progressPanel == null)
                 return;
 
-            progressPanel.UpdateElapsedTime(e.Current, e.Total);
+            progressPanel.UpdateDisplay(e.StartIndex, e.EndIndex);
             Refresh();
             Update();
         }
 
         private void OnCancelRequested(Object sender, EventArgs e)
         {
-            Optimizer.CancelSource.Cancel();
+            Optimizer.cancellationSource.Cancel();
         }
 
         private void OnBacktestStarted(Object sender, EventArgs e)
@@ -1211,13 +1211,13 @@ namespace Charting
             Update();
         }
 
-        private void OnBacktestProgress(Object sender, CompletionEventArgs e)
+        private void OnBacktestProgress(Object sender, CodeEventArgs e)
         {
             if (e == null || Optimizer.StatusPanel == null)
                 return;
 
-            // The progress bar takes the percentage that CompletionEventArgs reports.
-            Optimizer.StatusPanel.ProgressBar.Value = e.GetPercent();
+            // The progress bar takes the percentage that CodeEventArgs reports.
+            Optimizer.StatusPanel.ProgressBar.Value = e.GetCode();
 
             Refresh();
             Update();
@@ -1225,7 +1225,7 @@ namespace Charting
 
         public void SetRunning(bool running)
         {
-            Optimizer.StartBacktest(running);
+            Optimizer.CanRun(running);
         }  
 
         public void OnRunClicked(Object sender, EventArgs e)
@@ -1237,7 +1237,7 @@ namespace Charting
 
         public void OnModeSelected(Object sender, EventArgs e)
         {
-            ((ChartStrategyBase)Optimizer).ChangeMode(ResourceMarkerTwo.None);
+            Optimizer.ShowReportDialog(ReportOption.Full);
         }
 
         private void OnChartButtonClicked(Object sender, EventArgs e)
@@ -1294,6 +1294,14 @@ namespace Charting
 
                 return FindPanel(control.Parent);
             }
+        }
+
+        /// <summary>
+        /// The strategy selected in the panel's list (empty until the list is loaded and one is chosen).
+        /// </summary>
+        public String GetCurrentName()
+        {
+            return strategyBox.Text;
         }
     }
 }

@@ -79,7 +79,7 @@ namespace Charting
             openPositionPl.Value = 0d;
             netProfit.Value = 0d;
 
-            if (Chart() == null || Chart().IsDisposed || Chart().Closing.Value)
+            if (Chart == null || Chart.IsDisposed || Chart.Closing.Value)
                 return;
             if (string.IsNullOrEmpty(strategyName.Value) || IsRunning.Value)
                 return;

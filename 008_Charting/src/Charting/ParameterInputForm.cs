@@ -215,7 +215,7 @@ namespace Charting {
             OrderSignalHandler.SetControlName<string, System.Windows.Forms.Control>(OkButton, beeChart.Resources.frmOrderCancelOrder.DecodeString(771366041, 4, 2), 321, 381);
             IndexRangeEventArgs.ApplyControlSize<System.Windows.Forms.Control>(OkButton, new System.Drawing.Size(94, 22), 'Ŗ', 'Ą');
             ProgressPanel2.ApplyPopupStyle<DevComponents.DotNetBar.PopupItemControl>(OkButton, DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled, 200, 169);
-            OptimizationPanel.ApplyPosition<System.Windows.Forms.Control>(OkButton, 40, 693, 'ʔ');
+            TimeFrameSettingsPanel.ApplyPosition<System.Windows.Forms.Control>(OkButton, 40, 693, 'ʔ');
             beeChart.Resources.ctlSidebarAlerts.SetControlText<string, System.Windows.Forms.Control>(OkButton, beeChart.Resources.frmOrderCancelOrder.DecodeCachedString(10, 1L, 1442576760, 0), 918, 997);
             OrderSignalHandler.AddClickHandler<System.EventHandler, System.Windows.Forms.Control>(OkButton, new System.EventHandler(OnOkClick), '̄', '̍');
             // 
@@ -227,7 +227,7 @@ namespace Charting {
             OrderSignalHandler.SetControlName<string, System.Windows.Forms.Control>(StartLabel, SignalColorEditor.DecodeString(3, 1637666670, 24, 11L), 188, 128);
             beeChart.Resources.ctlChartRibbon.SetRightToLeft<System.Windows.Forms.Control>(StartLabel, System.Windows.Forms.RightToLeft.No, 789, 884);
             IndexRangeEventArgs.ApplyControlSize<System.Windows.Forms.Control>(StartLabel, new System.Drawing.Size(116, 26), 'Ȧ', 'ɴ');
-            OptimizationPanel.ApplyPosition<System.Windows.Forms.Control>(StartLabel, 26, 869, '\u0344');
+            TimeFrameSettingsPanel.ApplyPosition<System.Windows.Forms.Control>(StartLabel, 26, 869, '\u0344');
             beeChart.Resources.ctlSidebarAlerts.SetControlText<string, System.Windows.Forms.Control>(StartLabel, beeChart.Resources.frmEditData.DecodeString(typeof(beeChart.Properties.Settings), 1554630153, 4), 232, 155);
             SetTextAlign<System.Windows.Forms.Label>(StartLabel, System.Drawing.ContentAlignment.MiddleRight, 535, 'ȯ');
             ChartSettingsPanel.ApplyVisibility<System.Windows.Forms.Control>(StartLabel, false, 'd', '_');
@@ -240,7 +240,7 @@ namespace Charting {
             OrderSignalHandler.SetControlName<string, System.Windows.Forms.Control>(MiddleLabel, beeChart.Resources.frmOrderCancelOrder.DecodeString(771366043, 2, 10), 866, 862);
             beeChart.Resources.ctlChartRibbon.SetRightToLeft<System.Windows.Forms.Control>(MiddleLabel, System.Windows.Forms.RightToLeft.No, 23, 118);
             IndexRangeEventArgs.ApplyControlSize<System.Windows.Forms.Control>(MiddleLabel, new System.Drawing.Size(116, 26), 'Ł', 'ē');
-            OptimizationPanel.ApplyPosition<System.Windows.Forms.Control>(MiddleLabel, 25, 868, 'ͅ');
+            TimeFrameSettingsPanel.ApplyPosition<System.Windows.Forms.Control>(MiddleLabel, 25, 868, 'ͅ');
             beeChart.Resources.ctlSidebarAlerts.SetControlText<string, System.Windows.Forms.Control>(MiddleLabel, IndexRangeEventArgs.ResolveString(21, 7, 1836971544, 10L), 28, 111);
             SetTextAlign<System.Windows.Forms.Label>(MiddleLabel, System.Drawing.ContentAlignment.MiddleRight, 399, 'Ʒ');
             ChartSettingsPanel.ApplyVisibility<System.Windows.Forms.Control>(MiddleLabel, false, 'ß', 'ä');
@@ -253,7 +253,7 @@ namespace Charting {
             OrderSignalHandler.SetControlName<string, System.Windows.Forms.Control>(ValueLabel, beeChart.Resources.frmOrderCancelOrder.DecodeString(771366037, 4, 2), 985, 997);
             beeChart.Resources.ctlChartRibbon.SetRightToLeft<System.Windows.Forms.Control>(ValueLabel, System.Windows.Forms.RightToLeft.No, 894, 799);
             IndexRangeEventArgs.ApplyControlSize<System.Windows.Forms.Control>(ValueLabel, new System.Drawing.Size(116, 26), '̟', '͍');
-            OptimizationPanel.ApplyPosition<System.Windows.Forms.Control>(ValueLabel, 24, 522, 'ȫ');
+            TimeFrameSettingsPanel.ApplyPosition<System.Windows.Forms.Control>(ValueLabel, 24, 522, 'ȫ');
             beeChart.Resources.ctlSidebarAlerts.SetControlText<string, System.Windows.Forms.Control>(ValueLabel, IndexRangeEventArgs.ResolveString(31, 3, 1836971548, 2L), 764, 655);
             SetTextAlign<System.Windows.Forms.Label>(ValueLabel, System.Drawing.ContentAlignment.MiddleRight, 444, 'Ƅ');
             ChartSettingsPanel.ApplyVisibility<System.Windows.Forms.Control>(ValueLabel, false, 'ǹ', 'ǂ');
@@ -281,15 +281,15 @@ namespace Charting {
             beeChart.Resources.frmSelectChartGroup.SetControlLocation<System.Windows.Forms.Control>(controls.LayoutPanel, new System.Drawing.Point(0, 0), '͝', 787);
             OrderSignalHandler.SetControlName<string, System.Windows.Forms.Control>(controls.LayoutPanel, beeChart.Resources.frmOptimizeParameter.DecodeString(78271714, null, 2, '\u001A'), 422, 410);
             TradeParams.SetRowCount<System.Windows.Forms.TableLayoutPanel>(controls.LayoutPanel, 7, 931, 981);
-            beeChart.Resources.beeAnalyzerDialogManager.AddRowStyle<System.Windows.Forms.RowStyle, System.Windows.Forms.TableLayoutRowStyleCollection>(OptimizationPanel.GetRowStyles<System.Windows.Forms.TableLayoutPanel>(controls.LayoutPanel, 854, '̝'), new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 8f), 413, 'ǥ');
-            beeChart.Resources.beeAnalyzerDialogManager.AddRowStyle<System.Windows.Forms.RowStyle, System.Windows.Forms.TableLayoutRowStyleCollection>(OptimizationPanel.GetRowStyles<System.Windows.Forms.TableLayoutPanel>(controls.LayoutPanel, 144, 'Û'), new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26f), 255, '\u0087');
-            beeChart.Resources.beeAnalyzerDialogManager.AddRowStyle<System.Windows.Forms.RowStyle, System.Windows.Forms.TableLayoutRowStyleCollection>(OptimizationPanel.GetRowStyles<System.Windows.Forms.TableLayoutPanel>(controls.LayoutPanel, 395, 'ǀ'), new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26f), 493, 'ƕ');
-            beeChart.Resources.beeAnalyzerDialogManager.AddRowStyle<System.Windows.Forms.RowStyle, System.Windows.Forms.TableLayoutRowStyleCollection>(OptimizationPanel.GetRowStyles<System.Windows.Forms.TableLayoutPanel>(controls.LayoutPanel, 200, '\u0083'), new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26f), 120, '\0');
-            beeChart.Resources.beeAnalyzerDialogManager.AddRowStyle<System.Windows.Forms.RowStyle, System.Windows.Forms.TableLayoutRowStyleCollection>(OptimizationPanel.GetRowStyles<System.Windows.Forms.TableLayoutPanel>(controls.LayoutPanel, 644, 'ˏ'), new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100f), 911, 'Ϸ');
-            beeChart.Resources.beeAnalyzerDialogManager.AddRowStyle<System.Windows.Forms.RowStyle, System.Windows.Forms.TableLayoutRowStyleCollection>(OptimizationPanel.GetRowStyles<System.Windows.Forms.TableLayoutPanel>(controls.LayoutPanel, 693, '˾'), new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 28f), 92, '$');
-            beeChart.Resources.beeAnalyzerDialogManager.AddRowStyle<System.Windows.Forms.RowStyle, System.Windows.Forms.TableLayoutRowStyleCollection>(OptimizationPanel.GetRowStyles<System.Windows.Forms.TableLayoutPanel>(controls.LayoutPanel, 341, 'Ğ'), new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 8f), 567, 'ɏ');
+            beeChart.Resources.beeAnalyzerDialogManager.AddRowStyle<System.Windows.Forms.RowStyle, System.Windows.Forms.TableLayoutRowStyleCollection>(TimeFrameSettingsPanel.GetRowStyles<System.Windows.Forms.TableLayoutPanel>(controls.LayoutPanel, 854, '̝'), new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 8f), 413, 'ǥ');
+            beeChart.Resources.beeAnalyzerDialogManager.AddRowStyle<System.Windows.Forms.RowStyle, System.Windows.Forms.TableLayoutRowStyleCollection>(TimeFrameSettingsPanel.GetRowStyles<System.Windows.Forms.TableLayoutPanel>(controls.LayoutPanel, 144, 'Û'), new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26f), 255, '\u0087');
+            beeChart.Resources.beeAnalyzerDialogManager.AddRowStyle<System.Windows.Forms.RowStyle, System.Windows.Forms.TableLayoutRowStyleCollection>(TimeFrameSettingsPanel.GetRowStyles<System.Windows.Forms.TableLayoutPanel>(controls.LayoutPanel, 395, 'ǀ'), new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26f), 493, 'ƕ');
+            beeChart.Resources.beeAnalyzerDialogManager.AddRowStyle<System.Windows.Forms.RowStyle, System.Windows.Forms.TableLayoutRowStyleCollection>(TimeFrameSettingsPanel.GetRowStyles<System.Windows.Forms.TableLayoutPanel>(controls.LayoutPanel, 200, '\u0083'), new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26f), 120, '\0');
+            beeChart.Resources.beeAnalyzerDialogManager.AddRowStyle<System.Windows.Forms.RowStyle, System.Windows.Forms.TableLayoutRowStyleCollection>(TimeFrameSettingsPanel.GetRowStyles<System.Windows.Forms.TableLayoutPanel>(controls.LayoutPanel, 644, 'ˏ'), new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100f), 911, 'Ϸ');
+            beeChart.Resources.beeAnalyzerDialogManager.AddRowStyle<System.Windows.Forms.RowStyle, System.Windows.Forms.TableLayoutRowStyleCollection>(TimeFrameSettingsPanel.GetRowStyles<System.Windows.Forms.TableLayoutPanel>(controls.LayoutPanel, 693, '˾'), new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 28f), 92, '$');
+            beeChart.Resources.beeAnalyzerDialogManager.AddRowStyle<System.Windows.Forms.RowStyle, System.Windows.Forms.TableLayoutRowStyleCollection>(TimeFrameSettingsPanel.GetRowStyles<System.Windows.Forms.TableLayoutPanel>(controls.LayoutPanel, 341, 'Ğ'), new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 8f), 567, 'ɏ');
             IndexRangeEventArgs.ApplyControlSize<System.Windows.Forms.Control>(controls.LayoutPanel, new System.Drawing.Size(360, 142), 'Ϳ', '̭');
-            OptimizationPanel.ApplyPosition<System.Windows.Forms.Control>(controls.LayoutPanel, 33, 271, 'Į');
+            TimeFrameSettingsPanel.ApplyPosition<System.Windows.Forms.Control>(controls.LayoutPanel, 33, 271, 'Į');
             // 
             // FirstUnitLabel
             // 
@@ -298,7 +298,7 @@ namespace Charting {
             beeChart.Resources.frmSelectChartGroup.SetControlLocation<System.Windows.Forms.Control>(FirstUnitLabel, new System.Drawing.Point(233, 8), 'Ǒ', 415);
             OrderSignalHandler.SetControlName<string, System.Windows.Forms.Control>(FirstUnitLabel, beeChart.Resources.frmEditData.DecodeString(typeof(beeChart.ctlChart2.ChartRenderer), 1554630103, 2), 74, 118);
             IndexRangeEventArgs.ApplyControlSize<System.Windows.Forms.Control>(FirstUnitLabel, new System.Drawing.Size(116, 26), 'ɮ', 'ȼ');
-            OptimizationPanel.ApplyPosition<System.Windows.Forms.Control>(FirstUnitLabel, 33, 889, '͘');
+            TimeFrameSettingsPanel.ApplyPosition<System.Windows.Forms.Control>(FirstUnitLabel, 33, 889, '͘');
             beeChart.Resources.ctlSidebarAlerts.SetControlText<string, System.Windows.Forms.Control>(FirstUnitLabel, SignalColorEditor.DecodeString(6, 1637666566, 20, 4L), 364, 287);
             SetTextAlign<System.Windows.Forms.Label>(FirstUnitLabel, System.Drawing.ContentAlignment.MiddleLeft, 723, '˫');
             // 
@@ -309,7 +309,7 @@ namespace Charting {
             beeChart.Resources.frmSelectChartGroup.SetControlLocation<System.Windows.Forms.Control>(SecondUnitLabel, new System.Drawing.Point(233, 34), '¦', 232);
             OrderSignalHandler.SetControlName<string, System.Windows.Forms.Control>(SecondUnitLabel, SignalColorEditor.DecodeString(0, 1637666075, 22, 2L), 982, 1002);
             IndexRangeEventArgs.ApplyControlSize<System.Windows.Forms.Control>(SecondUnitLabel, new System.Drawing.Size(116, 26), 'ϫ', 'ι');
-            OptimizationPanel.ApplyPosition<System.Windows.Forms.Control>(SecondUnitLabel, 34, 178, '\u0093');
+            TimeFrameSettingsPanel.ApplyPosition<System.Windows.Forms.Control>(SecondUnitLabel, 34, 178, '\u0093');
             beeChart.Resources.ctlSidebarAlerts.SetControlText<string, System.Windows.Forms.Control>(SecondUnitLabel, beeChart.Resources.frmOptimizeParameter.DecodeString(78271638, null, 6, 'z'), 275, 352);
             SetTextAlign<System.Windows.Forms.Label>(SecondUnitLabel, System.Drawing.ContentAlignment.MiddleLeft, 302, 'Ė');
             // 
@@ -320,7 +320,7 @@ namespace Charting {
             beeChart.Resources.frmSelectChartGroup.SetControlLocation<System.Windows.Forms.Control>(controls.StatusLabel, new System.Drawing.Point(233, 60), 'ǡ', 431);
             OrderSignalHandler.SetControlName<string, System.Windows.Forms.Control>(controls.StatusLabel, ControllerSelectionForm.LookupString('n', 6, 1681117342), 280, 292);
             IndexRangeEventArgs.ApplyControlSize<System.Windows.Forms.Control>(controls.StatusLabel, new System.Drawing.Size(116, 26), 'Ô', '\u0086');
-            OptimizationPanel.ApplyPosition<System.Windows.Forms.Control>(controls.StatusLabel, 35, 855, 'Ͷ');
+            TimeFrameSettingsPanel.ApplyPosition<System.Windows.Forms.Control>(controls.StatusLabel, 35, 855, 'Ͷ');
             beeChart.Resources.ctlSidebarAlerts.SetControlText<string, System.Windows.Forms.Control>(controls.StatusLabel, beeChart.Resources.frmOrderCancelOrder.DecodeString(771366673, 3, 14), 536, 619);
             SetTextAlign<System.Windows.Forms.Label>(controls.StatusLabel, System.Drawing.ContentAlignment.MiddleLeft, 672, 'ʘ');
             // 

@@ -25,12 +25,12 @@ namespace Charting
 
         public double GetTotalProfit()
         {
-            return Engine.NetProfit();
+            return Engine.NetProfit;
         }
 
         public double GetOpenProfit()
         {
-            return Engine.OpenPositionPl();
+            return Engine.OpenPositionPl;
         }
 
         public string GetSymbolText()
@@ -40,7 +40,7 @@ namespace Charting
 
         public beeChart.ctlChart2 GetChart()
         {
-            return Engine.Chart();
+            return Engine.Chart;
         }
 
         public void SetChart(beeChart.ctlChart2 chart)
@@ -83,7 +83,7 @@ namespace Charting
             // stored quantity is then applied after that default.
             signalCombo.SelectedIndex = 1;
             signalCombo.SelectedIndex = beeChart.Resources.DataManager.GetQuantityAmountSetting(910, 930);
-            quantityInput.Value = beeChart.Resources.DataManager.GetQuantityAmountSetting(581, 616);
+            quantityInput.Value = beeChart.Resources.DataManager.GetQuantitySetting(581, 616);
             neverAskCheck.Checked = beeSettings.brameDor.AutoOrders.NeverAskConfirm;
 
             orderTypeCombo.Items.Clear();
@@ -618,6 +618,22 @@ namespace Charting
         private void InvokePopulateParameters()
         {
             PopulateParameters();
+        }
+
+        /// <summary>
+        /// The strategy selected in the panel's list (empty until the list is loaded and one is chosen).
+        /// </summary>
+        public string GetCurrentName()
+        {
+            return sourceCombo.Text;
+        }
+
+        /// <summary>
+        /// The strategy the engine last ran.
+        /// </summary>
+        public string GetStrategyName()
+        {
+            return Engine.strategyName.Value;
         }
     }
 }

@@ -197,5 +197,13 @@ namespace Charting
         {
             return string.Empty;
         }
+
+        /// <summary>
+        /// True once the control is disposed or being disposed; callers bail out then.
+        /// </summary>
+        internal static bool IsControlAlive<T0>(T0 control, int key1, int key2) where T0 : Control
+        {
+            return control.IsDisposed || control.Disposing;
+        }
     }
 }

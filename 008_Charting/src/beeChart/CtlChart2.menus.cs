@@ -26,18 +26,18 @@ namespace beeChart
                 // The book view gets the source chart only when the book tab is selected and
                 // isUpdating2 is set.
                 if (ReferenceEquals(chartHost.TabStrip.SelectedTab, chartHost.BookTab) && isUpdating2)
-                    chartHost.BookView.Source = backtest.SourceChart;
+                    chartHost.BookView.ChartSource = backtest.SourceChart;
 
                 if (string.IsNullOrEmpty(chartHost.OptionsPanel.GetCurrentName()))
-                    chartHost.OptionsPanel.LoadItems();
+                    chartHost.OptionsPanel.PopulateParameters();
 
                 if (string.IsNullOrEmpty(chartHost.ChartPanel.GetCurrentName()))
-                    chartHost.ChartPanel.LoadItems();
+                    chartHost.ChartPanel.ReloadParameterGrid();
             }
             else
             {
                 // A hidden sidebar keeps no book source.
-                chartHost.BookView.Source = null;
+                chartHost.BookView.ChartSource = null;
             }
 
             // The chart is updated after every change of sidebar state, because its layout area
@@ -66,14 +66,14 @@ namespace beeChart
         /// </summary>
         public void SelectStrategy()
         {
-            chartHost.BookView.Source = null;
+            chartHost.BookView.ChartSource = null;
             chartHost.TabStrip.SelectedTab = chartHost.GridTab;
 
             if (string.IsNullOrEmpty(chartHost.OptionsPanel.GetCurrentName()))
-                chartHost.OptionsPanel.LoadItems();
+                chartHost.OptionsPanel.PopulateParameters();
 
             if (string.IsNullOrEmpty(chartHost.ChartPanel.GetCurrentName()))
-                chartHost.ChartPanel.LoadItems();
+                chartHost.ChartPanel.ReloadParameterGrid();
 
             chartPanel.Visible = true;
             StockChartX1.Update();
@@ -82,14 +82,14 @@ namespace beeChart
 
         public void SelectBacktest()
         {
-            chartHost.BookView.Source = null;
+            chartHost.BookView.ChartSource = null;
             chartHost.TabStrip.SelectedTab = chartHost.OverviewTab;
 
             if (string.IsNullOrEmpty(chartHost.OptionsPanel.GetCurrentName()))
-                chartHost.OptionsPanel.LoadItems();
+                chartHost.OptionsPanel.PopulateParameters();
 
             if (string.IsNullOrEmpty(chartHost.ChartPanel.GetCurrentName()))
-                chartHost.ChartPanel.LoadItems();
+                chartHost.ChartPanel.ReloadParameterGrid();
 
             chartPanel.Visible = true;
             StockChartX1.Update();
@@ -98,14 +98,14 @@ namespace beeChart
 
         public void SelectAlert()
         {
-            chartHost.BookView.Source = null;
+            chartHost.BookView.ChartSource = null;
             chartHost.TabStrip.SelectedTab = chartHost.OptionsTab;
 
             if (string.IsNullOrEmpty(chartHost.OptionsPanel.GetCurrentName()))
-                chartHost.OptionsPanel.LoadItems();
+                chartHost.OptionsPanel.PopulateParameters();
 
             if (string.IsNullOrEmpty(chartHost.ChartPanel.GetCurrentName()))
-                chartHost.ChartPanel.LoadItems();
+                chartHost.ChartPanel.ReloadParameterGrid();
 
             chartPanel.Visible = true;
             StockChartX1.Update();
@@ -114,14 +114,14 @@ namespace beeChart
 
         public void SelectExpert()
         {
-            chartHost.BookView.Source = null;
+            chartHost.BookView.ChartSource = null;
             chartHost.TabStrip.SelectedTab = chartHost.ChartTab;
 
             if (string.IsNullOrEmpty(chartHost.OptionsPanel.GetCurrentName()))
-                chartHost.OptionsPanel.LoadItems();
+                chartHost.OptionsPanel.PopulateParameters();
 
             if (string.IsNullOrEmpty(chartHost.ChartPanel.GetCurrentName()))
-                chartHost.ChartPanel.LoadItems();
+                chartHost.ChartPanel.ReloadParameterGrid();
 
             chartPanel.Visible = true;
             StockChartX1.Update();
@@ -143,13 +143,13 @@ namespace beeChart
             // report only runs when neither has a selection.
             if (!string.IsNullOrEmpty(chartHost.OptionsPanel.GetCurrentName()))
             {
-                chartHost.OptionsPanel.RunButton_Click(null, null);
+                chartHost.OptionsPanel.OnRunClicked(null, null);
                 return;
             }
 
             if (!string.IsNullOrEmpty(chartHost.ChartPanel.GetCurrentName()))
             {
-                chartHost.ChartPanel.RunButton_Click(null, null);
+                chartHost.ChartPanel.OnRunClicked(null, null);
                 return;
             }
 
@@ -240,6 +240,18 @@ namespace beeChart
                         refreshRequested(null, null);
                 }
             }
+        }
+
+        /// <summary>
+        /// Brings the window that hosts the chart to the front.
+        /// </summary>
+        internal static void ShowChartWindow(ctlChart2 chart)
+        {
+            Form window = chart?.FindForm();
+            if (window == null)
+                return;
+            window.Show();
+            window.Activate();
         }
     }
 }

@@ -292,7 +292,7 @@ namespace beeChart
       {
         // With an empty order ID there is no trailing stop to adjust. Only the chart styles are
         // refreshed, and the amount is left untouched.
-        if (OptimizationPanel.GuidsEqual(trailingStop.OrderID, Guid.Empty, 755, 'ʍ'))
+        if (TimeFrameSettingsPanel.GuidsEqual(trailingStop.OrderID, Guid.Empty, 755, 'ʍ'))
         {
           UpdateChartStyles(true);
           return;

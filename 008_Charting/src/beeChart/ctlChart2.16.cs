@@ -103,7 +103,7 @@ namespace beeChart
 			}
 			else
 			{
-				chartHost.BookView.Source = null;
+				chartHost.BookView.ChartSource = null;
 			}
 		}
 		private void OnActivated(object sender, EventArgs e)

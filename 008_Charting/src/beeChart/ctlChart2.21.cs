@@ -58,7 +58,7 @@ namespace beeChart
 			if (beeChart.Resources.frmStrategySettings.GetPointComponent(ref lastMouseLocation, 'ǎ', 503) > 0)
 			{
 				num = beeChart.Resources.frmStrategySettings.GetPointComponent(ref lastMouseLocation, 'ª', 146);
-				num2 = beeChart.Resources.frmStrategySettings.GetPointComponent(ref lastMouseLocation, '̞', 807);
+				num2 = beeChart.Resources.frmStrategySettings.GetPointY(ref lastMouseLocation, '̞', 807);
 			}
 			else
 			{
@@ -125,7 +125,7 @@ namespace beeChart
 			if (beeChart.Resources.frmStrategySettings.GetPointComponent(ref lastMouseLocation, 'ȸ', 513) > 0)
 			{
 				chartPoint = Charting.ExportHelpers.ToClientPoint<System.Windows.Forms.Control>(StockChartX1, lastMouseLocation, '͜', 779);
-				stoppingPrice = Charting.ChartSettingsPanel2.GetYValueAtPixel(StockChartX1, beeChart.Resources.frmStrategySettings.GetPointComponent(ref chartPoint, 'ʋ', 690), 708, 662);
+				stoppingPrice = Charting.ChartSettingsPanel2.GetYValueAtPixel(StockChartX1, beeChart.Resources.frmStrategySettings.GetPointY(ref chartPoint, 'ʋ', 690), 708, 662);
 			}
 			tickSize = beeChart.Resources.chartBacktest.ComputeMinTick<DataFeed.IChartSource>(backtest.SourceChart, double.NaN, 480, 477);
 			// The price is rounded to the source's minimum tick. For example, 101.37 with a tick
@@ -137,7 +137,7 @@ namespace beeChart
 				// chart, because the dialog is positioned against this control.
 				location = Charting.IndexRangeEventArgs.ToClientPoint<System.Windows.Forms.Control>(this, lastMouseLocation, 'p', 'R');
 				num = beeChart.Resources.frmStrategySettings.GetPointComponent(ref location, 'ˮ', 726);
-				num2 = beeChart.Resources.frmStrategySettings.GetPointComponent(ref location, '\u0098', 161);
+				num2 = beeChart.Resources.frmStrategySettings.GetPointY(ref location, '\u0098', 161);
 			}
 			else
 			{

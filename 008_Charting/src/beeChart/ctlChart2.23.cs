@@ -47,12 +47,12 @@ namespace beeChart
 
             p = SignalColorEditor.PointToScreenOf<Control>(this, new Point(e.x, e.y), 392, 488);
 
-            int top = beeChart.Resources.frmStrategySettings.GetPointComponent(ref p, 'Ϯ', 983);
+            int top = beeChart.Resources.frmStrategySettings.GetPointY(ref p, 'Ϯ', 983);
             bounds = ParameterInputForm.GetScreenBounds<Screen>(ParameterInputForm.FindScreen(155, 'É'), 535, 'ȯ');
             // A point less than 120 from the bottom of the screen is lifted by 120 so the dialog
             // opened at it stays on screen.
             if (top > SignalColorEditor.GetBottomOf(ref bounds, 223, 'ô') - 120)
-                ExportHelpers.SetPointY(ref p, beeChart.Resources.frmStrategySettings.GetPointComponent(ref p, '͠', 857) - 120, 'ɂ', 609);
+                ExportHelpers.SetPointY(ref p, beeChart.Resources.frmStrategySettings.GetPointY(ref p, '͠', 857) - 120, 'ɂ', 609);
 
             // has_manual_parameters comes back from the change request and decides between
             // restoring the chart order and dropping it.

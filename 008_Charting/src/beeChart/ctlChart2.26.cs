@@ -305,7 +305,7 @@ namespace beeChart
 
             remover.Panel = new ChartSettingsPanel2();
             beeChart.Resources.chartBacktest.SetControlLeft(remover.Panel, beeChart.Resources.frmStrategySettings.GetPointComponent(ref location, '̨', 784), 'Ĵ', 343);
-            OptimizationPanel.ApplyPosition(remover.Panel, beeChart.Resources.frmStrategySettings.GetPointComponent(ref location, 'ı', 264), 870, '\u0344');
+            TimeFrameSettingsPanel.ApplyPosition(remover.Panel, beeChart.Resources.frmStrategySettings.GetPointY(ref location, 'ı', 264), 870, '\u0344');
 
             int right = DataEditForm.GetControlDimension(remover.Panel, 391, 394) + DataEditForm.GetControlDimension(remover.Panel, 102, 109);
             // If the panel would run past the right or bottom edge, it is moved back inside with

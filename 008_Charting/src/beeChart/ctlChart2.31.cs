@@ -164,8 +164,8 @@ namespace beeChart
                             '\u0180',
                             462 ) == 100 )
                     {
-                        OptimizationPanel.SetName<string, ChartBacktestSettings>( template.BacktestSettings, string.Empty, '\u02DF', 645 );
-                        OptimizationPanel.SetName<string, ChartBacktestSettings>( template.StrategySettings, string.Empty, '\u0319', 835 );
+                        TimeFrameSettingsPanel.SetName<string, ChartBacktestSettings>( template.BacktestSettings, string.Empty, '\u02DF', 645 );
+                        TimeFrameSettingsPanel.SetName<string, ChartBacktestSettings>( template.StrategySettings, string.Empty, '\u0319', 835 );
 
                         template.Indicators.Clear();
 

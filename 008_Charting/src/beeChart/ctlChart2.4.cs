@@ -183,7 +183,7 @@ namespace beeChart
     public ctlChart2(DataFeed.IChartSource source)
     {
       backtest = new beeChart.Resources.chartBacktest.BacktestState();
-      backtest.ChartColor = OptimizationPanel.ColorFromArgb(255, 153, 0, 653, 'ʀ');
+      backtest.ChartColor = TimeFrameSettingsPanel.ColorFromArgb(255, 153, 0, 653, 'ʀ');
       backtest.Indicators = new ConcurrentDictionary<Guid, TChartIndicator>();
       syncLock = new object();
       backtest.SessionId = beeChart.Resources.ctlChartRibbon.CreateGuid(756, '˷');

@@ -118,7 +118,7 @@ namespace beeChart
                 if (chartPanel.Visible && chartHost.TabStrip.SelectedTab == chartHost.BookTab && isUpdating2)
                 {
                     // Bind the order book to the chart source
-                    chartHost.BookView.Source = backtest.SourceChart;
+                    chartHost.BookView.ChartSource = backtest.SourceChart;
                 }
 
                 // The worker thread is started only from the Unstarted state, because starting a

@@ -119,13 +119,13 @@ namespace beeChart
             // 
             resources.ApplyResources(this.mnuFormatObject2, "mnuFormatObject2");
             this.mnuFormatObject2.Name = "mnuFormatObject2";
-            this.mnuFormatObject2.Click += new System.EventHandler(this.mnuFormatObject2_Click);
+            this.mnuFormatObject2.Click += new System.EventHandler(this.OnEditObjectClick);
             // 
             // mnuDeleteObject2
             // 
             resources.ApplyResources(this.mnuDeleteObject2, "mnuDeleteObject2");
             this.mnuDeleteObject2.Name = "mnuDeleteObject2";
-            this.mnuDeleteObject2.Click += new System.EventHandler(this.mnuDeleteObject2_Click);
+            this.mnuDeleteObject2.Click += new System.EventHandler(this.OnRemoveObjectClick);
             // 
             // ctmFormatChart2
             // 
@@ -139,13 +139,13 @@ namespace beeChart
             // 
             resources.ApplyResources(this.mnuFormatChart2, "mnuFormatChart2");
             this.mnuFormatChart2.Name = "mnuFormatChart2";
-            this.mnuFormatChart2.Click += new System.EventHandler(this.mnuFormatChart2_Click);
+            this.mnuFormatChart2.Click += new System.EventHandler(this.OnChartSettingsClick);
             // 
             // mnuReloadChart
             // 
             resources.ApplyResources(this.mnuReloadChart, "mnuReloadChart");
             this.mnuReloadChart.Name = "mnuReloadChart";
-            this.mnuReloadChart.Click += new System.EventHandler(this.mnuReloadChart_Click);
+            this.mnuReloadChart.Click += new System.EventHandler(this.OnReloadChartClick);
             // 
             // ctmLines2
             // 
@@ -174,7 +174,7 @@ namespace beeChart
             this.mnuOpenSidebar});
             ctmLines2.Name = "contextMenuStrip2";
             resources.ApplyResources(ctmLines2, "ctmLines2");
-            ctmLines2.Opening += new System.ComponentModel.CancelEventHandler(this.ctmLines2_Opening);
+            ctmLines2.Opening += new System.ComponentModel.CancelEventHandler(this.OnContextMenuOpening);
             // 
             // mnuWarningTick
             // 
@@ -187,13 +187,13 @@ namespace beeChart
             // 
             resources.ApplyResources(this.mnuBuyHere2, "mnuBuyHere2");
             this.mnuBuyHere2.Name = "mnuBuyHere2";
-            this.mnuBuyHere2.Click += new System.EventHandler(this.mnuBuyHere2_Click);
+            this.mnuBuyHere2.Click += new System.EventHandler(this.OnBuyOrderClick);
             // 
             // mnuSellHere2
             // 
             resources.ApplyResources(this.mnuSellHere2, "mnuSellHere2");
             this.mnuSellHere2.Name = "mnuSellHere2";
-            this.mnuSellHere2.Click += new System.EventHandler(this.mnuSellHere2_Click);
+            this.mnuSellHere2.Click += new System.EventHandler(this.OnSellOrderClick);
             // 
             // toolStripMenuItem1
             // 
@@ -204,13 +204,13 @@ namespace beeChart
             // 
             resources.ApplyResources(this.mnuBuyAtMarket2, "mnuBuyAtMarket2");
             this.mnuBuyAtMarket2.Name = "mnuBuyAtMarket2";
-            this.mnuBuyAtMarket2.Click += new System.EventHandler(this.mnuBuyAtMarket2_Click);
+            this.mnuBuyAtMarket2.Click += new System.EventHandler(this.OnBuyOrderEntryClick);
             // 
             // mnuSellAtMarket2
             // 
             resources.ApplyResources(this.mnuSellAtMarket2, "mnuSellAtMarket2");
             this.mnuSellAtMarket2.Name = "mnuSellAtMarket2";
-            this.mnuSellAtMarket2.Click += new System.EventHandler(this.mnuSellAtMarket2_Click);
+            this.mnuSellAtMarket2.Click += new System.EventHandler(this.OnSellOrderEntryClick);
             // 
             // toolStripMenuItem2
             // 
@@ -229,13 +229,13 @@ namespace beeChart
             // 
             resources.ApplyResources(this.backtest.mnuBuyHereSub, "mnuBuyHereSub");
             this.backtest.mnuBuyHereSub.Name = "mnuBuyHereSub";
-            this.backtest.mnuBuyHereSub.Click += new System.EventHandler(this.mnuBuyHere2_Click);
+            this.backtest.mnuBuyHereSub.Click += new System.EventHandler(this.OnBuyOrderClick);
             // 
             // contextMenuItem
             // 
             resources.ApplyResources(this.contextMenuItem, "mnuSellHereSub");
             this.contextMenuItem.Name = "mnuSellHereSub";
-            this.contextMenuItem.Click += new System.EventHandler(this.mnuSellHere2_Click);
+            this.contextMenuItem.Click += new System.EventHandler(this.OnSellOrderClick);
             // 
             // mnuBuyStop2
             // 
@@ -258,7 +258,7 @@ namespace beeChart
             // 
             resources.ApplyResources(this.mnuClearOrders2, "mnuClearOrders2");
             this.mnuClearOrders2.Name = "mnuClearOrders2";
-            this.mnuClearOrders2.Click += new System.EventHandler(this.mnuClearOrders2_Click);
+            this.mnuClearOrders2.Click += new System.EventHandler(this.OnClearOrdersClick);
             // 
             // toolStripMenuItem3
             // 
@@ -269,7 +269,7 @@ namespace beeChart
             // 
             resources.ApplyResources(this.mnuHorizontalLine2, "mnuHorizontalLine2");
             this.mnuHorizontalLine2.Name = "mnuHorizontalLine2";
-            this.mnuHorizontalLine2.Click += new System.EventHandler(this.mnuHorizontalLine2_Click);
+            this.mnuHorizontalLine2.Click += new System.EventHandler(this.OnDrawHorizontalLineClick);
             // 
             // menuSeparator
             // 
@@ -286,13 +286,13 @@ namespace beeChart
             // 
             resources.ApplyResources(this.mnuPercentLine, "mnuPercentLine");
             this.mnuPercentLine.Name = "mnuPercentLine";
-            this.mnuPercentLine.Click += new System.EventHandler(this.mnuPercentLine_Click);
+            this.mnuPercentLine.Click += new System.EventHandler(this.OnDrawPercentLineClick);
             // 
             // mnuVerticalLine2
             // 
             resources.ApplyResources(this.mnuVerticalLine2, "mnuVerticalLine2");
             this.mnuVerticalLine2.Name = "mnuVerticalLine2";
-            this.mnuVerticalLine2.Click += new System.EventHandler(this.mnuVerticalLine2_Click);
+            this.mnuVerticalLine2.Click += new System.EventHandler(this.OnDrawVerticalLineClick);
             // 
             // toolStripMenuItem4
             // 
@@ -314,7 +314,7 @@ namespace beeChart
             // 
             resources.ApplyResources(this.mnuOpenSidebar, "mnuOpenSidebar");
             this.mnuOpenSidebar.Name = "mnuOpenSidebar";
-            this.mnuOpenSidebar.Click += new System.EventHandler(this.mnuOpenSidebar_Click);
+            this.mnuOpenSidebar.Click += new System.EventHandler(this.OnToggleSidebarClick);
             // 
             // ctmDeleteSeries2
             // 
@@ -329,19 +329,19 @@ namespace beeChart
             // 
             resources.ApplyResources(this.mnuEditSeries2, "mnuEditSeries2");
             this.mnuEditSeries2.Name = "mnuEditSeries2";
-            this.mnuEditSeries2.Click += new System.EventHandler(this.mnuEditSeries2_Click);
+            this.mnuEditSeries2.Click += new System.EventHandler(this.OnEditIndicatorClick);
             // 
             // mnuDeleteSeries2
             // 
             resources.ApplyResources(this.mnuDeleteSeries2, "mnuDeleteSeries2");
             this.mnuDeleteSeries2.Name = "mnuDeleteSeries2";
-            this.mnuDeleteSeries2.Click += new System.EventHandler(this.mnuDeleteSeries2_Click);
+            this.mnuDeleteSeries2.Click += new System.EventHandler(this.OnDeleteIndicatorClick);
             // 
             // mnuOpenIndicatorScript
             // 
             resources.ApplyResources(this.mnuOpenIndicatorScript, "mnuOpenIndicatorScript");
             this.mnuOpenIndicatorScript.Name = "mnuOpenIndicatorScript";
-            this.mnuOpenIndicatorScript.Click += new System.EventHandler(this.mnuOpenIndicatorScript_Click);
+            this.mnuOpenIndicatorScript.Click += new System.EventHandler(this.OnEditIndicatorScriptClick);
             // 
             // folderChooser
             // 

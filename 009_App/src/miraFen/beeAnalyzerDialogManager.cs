@@ -6,6 +6,7 @@ using System.Threading;
 using System.Windows.Forms;
 using App.Charting;
 using beeAnalyzer;
+using static beeAnalyzer.controller;
 
 namespace miraFen
 {

@@ -42,5 +42,17 @@ namespace brameDor
         {
             manager.ShowToolTips = value;
         }
+
+        [System.Security.SecuritySafeCritical]
+        internal static int GetOldFilesDaysToKeep(int key, int salt)
+        {
+            return global::beeSettings.OldFiles.DaysToKeep;
+        }
+
+        [System.Security.SecuritySafeCritical]
+        internal static void ShowMessage<T0>(T0 message, int key, int salt) where T0 : class
+        {
+            System.Windows.Forms.MessageBox.Show(message as string);
+        }
     }
 }

@@ -153,5 +153,11 @@ namespace brameDor
         }
 
         #endregion
+
+        [System.Security.SecuritySafeCritical]
+        internal static string GetNewLineText(char key, int salt)
+        {
+            return System.Environment.NewLine;
+        }
     }
 }

@@ -130,6 +130,9 @@ namespace DataFeed {
 		OPTION_AON_PUT = 94,
 		UNDERLYING_VOLATILITY_INDEX = 95,
 		UNDERLYING_ASIAN_TYPE_INDEX = 96,
+		// Contract sizes the strategy search (054) tells apart by a symbol's suggested type when it checks an order's amount.
+		STANDARD = 97,
+		MINI = 98,
 	}
 
 	public enum Side {
@@ -258,6 +261,14 @@ namespace DataFeed {
 		Aggressive,
 		LIMIT_PRICE,
 		BID_ASK,
+		// the price sources 063's trade editor frame offers (ctlExecWorkflowTrade)
+		Traded,
+		Opened,
+		Closed,
+		High,
+		Low,
+		PreviousClose,
+		Last,
 	}
 
 	public enum ProfitLossPrice {
@@ -271,7 +282,9 @@ namespace DataFeed {
 		THEORETICAL,
 		AVERAGE,
 		NONE,
-		PREV_SETTLE
+		PREV_SETTLE,
+		// Named by the search strategies' admin parameters (054) as their default P&L price.
+		Custom
 	}
 	
 	public enum OrderStatus {

@@ -44,14 +44,14 @@ namespace OptionChainGrid
 
             rows = CollectSelectedOptions();
 
-            // The collected selection must be a non-empty list of ChainElement; anything else
+            // The collected selection must be a non-empty list of OptionChainRow; anything else
             // leaves the grid untouched.
-            if (!(rows is List<ChainElement>))
+            if (!(rows is List<OptionChainRow>))
             {
                 return;
             }
 
-            if ((rows as List<ChainElement>).Count < 1)
+            if ((rows as List<OptionChainRow>).Count < 1)
             {
                 return;
             }
@@ -60,7 +60,7 @@ namespace OptionChainGrid
 
             // Distinct collapses rows sharing an expiry selection, so each net price is computed
             // once per expiry rather than once per row.
-            List<OptionChainTradingClassExpirySelection> otpTradingClassList = (rows as List<ChainElement>).Select(row =>
+            List<OptionChainTradingClassExpirySelection> otpTradingClassList = (rows as List<OptionChainRow>).Select(row =>
             {
                 OptionChainTradingClassExpirySelection optTC = row.GetExpirySelection();
 
@@ -171,7 +171,7 @@ namespace OptionChainGrid
                     group.ApplyHeaderStyle();
                 }
 
-                foreach (var row in (List<ChainElement>)rows)
+                foreach (var row in (List<OptionChainRow>)rows)
                 {
                     if (row == null)
                     {

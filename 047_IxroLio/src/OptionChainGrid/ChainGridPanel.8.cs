@@ -25,7 +25,7 @@ namespace OptionChainGrid
 		private void HandleEditBegin(object sender, GridEditEventArgs e)
 		{
 			EditControlHolder editControlHolder;
-			ChainElement chainElement;
+			OptionChainRow chainElement;
 			GenericColumnTag columnTag;
 			Option option;
 			SymbolSelection symbol;
@@ -56,7 +56,7 @@ namespace OptionChainGrid
 			if ((ColumnId)columnTag.columnID != ColumnId.Quantity)
 				return;
 
-			if ((chainElement = e.GridCell.Tag as ChainElement) == null)
+			if ((chainElement = e.GridCell.Tag as OptionChainRow) == null)
 				return;
 			if (chainElement.Element == null)
 				return;
@@ -107,7 +107,7 @@ namespace OptionChainGrid
 		{
 			GenericColumnTag columnTag;
 			beeGridDoubleInputEditControl editControl;
-			ChainElement chainElement;
+			OptionChainRow chainElement;
 			double quantity;
 
 			if (e == null)
@@ -145,7 +145,7 @@ namespace OptionChainGrid
 			if (double.IsInfinity(quantity))
 				return;
 
-			if ((chainElement = e.GridCell.Tag as ChainElement) == null)
+			if ((chainElement = e.GridCell.Tag as OptionChainRow) == null)
 				return;
 			if (chainElement.Element == null)
 				return;
@@ -178,7 +178,7 @@ namespace OptionChainGrid
 		{
 			double quantity;
 			Option option;
-			ChainElement chainElement;
+			OptionChainRow chainElement;
 			GenericColumnTag columnTag;
 			GridRow gridRow;
 
@@ -196,7 +196,7 @@ namespace OptionChainGrid
 				return;
 			}
 
-			if ((chainElement = gridCellClickEventArgs.GridCell.Tag as ChainElement) == null)
+			if ((chainElement = gridCellClickEventArgs.GridCell.Tag as OptionChainRow) == null)
 				return;
 			if (chainElement.Element == null)
 				return;

@@ -82,7 +82,7 @@ namespace OptionChainGrid
 
 			fileName = DefaultKey;
 			if (string.IsNullOrWhiteSpace(fileName)) return result;
-			if (!beeUI.frmQuickComparison.HasSettings(fileName)) return result;
+			if (!frmQuickComparison.HasSettings(fileName)) return result;
 
 			decodedItems = LoadSave.LoadFromFile<HashSet<int>>(fileName);
 			if (decodedItems == null) return result;

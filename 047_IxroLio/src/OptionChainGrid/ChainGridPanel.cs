@@ -35,11 +35,18 @@ namespace OptionChainGrid
 	{
 		internal enum ColumnId
 		{
+			none = 0,
 			First = 1,
 			Second,
 			Third,
 			Fourth,
-			Fifth
+			Fifth,
+			Bid, Ask, Last, Volume, OpenInterest, ImpliedVolatility, ImplVol, Delta, Gamma, Theta, Vega, Rho,
+			Theoretical, Position, Quantity, PosEditor, Buy, Sell, Stops, Strategy, Description, Commissions,
+			OrderCreditDebit, Deltas, NetDelta, NetGamma, NetVega, Bid_x_Ask, Volume_x_OpenInt, colBid, colAsk,
+			IntrinsicValuePlus, IntrinsicValueMinus, ExtrinsicValuePlus, ExtrinsicValueMinus,
+			RelatedOptionsOptionPriceRealized, RelatedOptionsIntrinsicValueChangeRealized,
+			RelatedOptionsExtrinsicValueChangeRealized, EndOfCustoms
 		}
 
 		public delegate void PriceState(OptionSeries series);
@@ -109,7 +116,7 @@ namespace OptionChainGrid
 		/// </summary>
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public override StrategyContext Context
+		public override StrategyContext Strategy
 		{
 			get
 			{

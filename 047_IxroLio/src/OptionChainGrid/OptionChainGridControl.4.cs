@@ -11,7 +11,6 @@ using IxroLio.UI;
 using galdaLio.Strategies;
 using galdaLio.Underlyings;
 using DataFeed;
-using Error = zalneBex.Error;
 using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar.SuperGrid.Style;
 using IxroLio.Chain.Controls;

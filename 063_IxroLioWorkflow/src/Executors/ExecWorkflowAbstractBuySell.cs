@@ -11,7 +11,7 @@ namespace IxroLio.Workflow.Executors
   public abstract class ExecWorkflowAbstractBuySell : WorkflowExecutor
   {
     protected int m_maxQuantity = 100;
-    protected ProfitLossPrice m_priceType = ProfitLossPrice.Market;
+    protected ProfitLossPrice m_priceType = ProfitLossPrice.MARKET;
     protected calneVo.QuantityAmountMode m_mode;
     protected int m_quantityAmount = 1;
     protected System.Guid m_securityID = System.Guid.Empty;
@@ -70,8 +70,8 @@ namespace IxroLio.Workflow.Executors
 
     private void ProtoBeforeDeserialization()
     {
-      m_tradePriceType = DataFeed.TradeLimitPrice.Market;
-      m_tradePriceType = DataFeed.TradeLimitPrice.Market;
+      m_tradePriceType = DataFeed.TradeLimitPrice.MARKET;
+      m_tradePriceType = DataFeed.TradeLimitPrice.MARKET;
       m_smartMove = null;
     }
 
@@ -106,37 +106,37 @@ namespace IxroLio.Workflow.Executors
     protected virtual int CalculateQuantity(bool longTrade, out double price, out TradeLimitPrice limitType)
     {
       price = 0;
-      limitType = DataFeed.TradeLimitPrice.Market;
+      limitType = DataFeed.TradeLimitPrice.MARKET;
 
       if (m_owner == null)
         return 0;
       if (m_owner.Strategy == null)
         return 0;
 
-      galdaLio.Security sec = m_owner.Strategy.Security(this.m_securityID);
+      galdaLio.Security sec = m_owner.Strategy.FindSecurity(this.m_securityID);
 
       if (sec == null)
         return 0;
 
-      double pAsk = sec.BestOfferPrice();
-      double pBid = sec.BestBidPrice();
-      double pTick = sec.MinPriceChange();
+      double pAsk = sec.Ask;
+      double pBid = sec.Bid;
+      double pTick = sec.MinTick;
 
       switch (m_priceType)
       {
-        case DataFeed.ProfitLossPrice.Bid:
+        case DataFeed.ProfitLossPrice.BID:
           price = pBid;
-          limitType = DataFeed.TradeLimitPrice.Fixed;
+          limitType = DataFeed.TradeLimitPrice.USER_DEFINED_PRICE;
           break;
-        case DataFeed.ProfitLossPrice.Ask:
+        case DataFeed.ProfitLossPrice.ASK:
           price = pAsk;
-          limitType = DataFeed.TradeLimitPrice.Fixed;
+          limitType = DataFeed.TradeLimitPrice.USER_DEFINED_PRICE;
           break;
-        case DataFeed.ProfitLossPrice.Last:
-          price = sec.LastTradePrice();
-          limitType = DataFeed.TradeLimitPrice.Fixed;
+        case DataFeed.ProfitLossPrice.LAST:
+          price = sec.Last;
+          limitType = DataFeed.TradeLimitPrice.USER_DEFINED_PRICE;
           break;
-        case DataFeed.ProfitLossPrice.Mid:
+        case DataFeed.ProfitLossPrice.MEDIAN:
           // If only one side is quoted, that side is used. When both are missing the price stays 0
           // and the limit type is reset to Market below.
           if ((pAsk > double.Epsilon) && (pBid > double.Epsilon))
@@ -150,9 +150,9 @@ namespace IxroLio.Workflow.Executors
             if (pBid > double.Epsilon)
               price = pBid;
           }
-          limitType = DataFeed.TradeLimitPrice.Fixed;
+          limitType = DataFeed.TradeLimitPrice.USER_DEFINED_PRICE;
           break;
-        case DataFeed.ProfitLossPrice.ImproveBest:
+        case DataFeed.ProfitLossPrice.IMPROVE:
           // A buy improves the bid by one tick and a sell undercuts the ask by one tick. Without a
           // quote or tick size the step leaves the price at 0 and the type at Market.
           if (longTrade)
@@ -160,17 +160,17 @@ namespace IxroLio.Workflow.Executors
             if ((pBid <= double.Epsilon) || (pTick <= double.Epsilon))
               break;
             price = pBid + pTick;
-            limitType = DataFeed.TradeLimitPrice.ImproveBest;
+            limitType = DataFeed.TradeLimitPrice.IMPROVE;
           }
           else
           {
             if ((pAsk <= double.Epsilon) || (pTick <= double.Epsilon))
               break;
             price = pAsk - pTick;
-            limitType = DataFeed.TradeLimitPrice.ImproveBest;
+            limitType = DataFeed.TradeLimitPrice.IMPROVE;
           }
           break;
-        case DataFeed.ProfitLossPrice.ImproveOpposite:
+        case DataFeed.ProfitLossPrice.SHAVE:
           // This is the mirror of ImproveBest: a buy steps one tick inside the ask and a sell one
           // tick inside the bid.
           if (longTrade)
@@ -178,19 +178,19 @@ namespace IxroLio.Workflow.Executors
             if ((pAsk <= double.Epsilon) || (pTick <= double.Epsilon))
               break;
             price = pAsk - pTick;
-            limitType = DataFeed.TradeLimitPrice.ImproveOpposite;
+            limitType = DataFeed.TradeLimitPrice.SHAVE;
           }
           else
           {
             if ((pBid <= double.Epsilon) || (pTick <= double.Epsilon))
               break;
             price = pBid + pTick;
-            limitType = DataFeed.TradeLimitPrice.ImproveOpposite;
+            limitType = DataFeed.TradeLimitPrice.SHAVE;
           }
           break;
         // A market order still reports the opposite-side quote as its price, so the money mode can
         // size the order.
-        case DataFeed.ProfitLossPrice.Market:
+        case DataFeed.ProfitLossPrice.MARKET:
           if (longTrade)
           {
             if (pAsk <= double.Epsilon)
@@ -210,21 +210,21 @@ namespace IxroLio.Workflow.Executors
 
       // A fixed or improving limit with no usable price drops back to a market order, so callers
       // never receive a priced limit type with a zero price.
-      if (limitType != DataFeed.TradeLimitPrice.Market)
+      if (limitType != DataFeed.TradeLimitPrice.MARKET)
       {
         if (price < double.Epsilon)
-          limitType = DataFeed.TradeLimitPrice.Market;
+          limitType = DataFeed.TradeLimitPrice.MARKET;
       }
 
       // In Quantity mode the count is returned as set, even when no price was found; only the
       // money mode needs a price.
-      if (m_mode == calneVo.QuantityAmountMode.Quantity)
+      if (m_mode == calneVo.QuantityAmountMode.FixedQuantity)
         return m_quantityAmount;
 
       if (price <= double.Epsilon)
         return 0;
 
-      double cost = price * sec.PriceStep() * sec.LotSize();
+      double cost = price * sec.Multiplier * sec.LotSize;
 
       // Divides the money amount by the cost of one lot, rounded to the nearest whole lot.
       // Example: price 50, PriceStep 1, LotSize 10 gives cost 500, so an amount of 1200 yields
@@ -257,20 +257,20 @@ namespace IxroLio.Workflow.Executors
       if (m_owner.Strategy == null)
         return 0;
 
-      galdaLio.Security sec = m_owner.Strategy.Security(this.m_securityID);
+      galdaLio.Security sec = m_owner.Strategy.FindSecurity(this.m_securityID);
 
       if (sec == null)
         return 0;
 
-      price = sec.LimitPrice(m_tradePriceType, 0.0, longTrade ? 1 : -1);
+      price = sec.GetLimitPrice(m_tradePriceType, 0.0, longTrade ? 1 : -1);
 
-      if (m_mode == calneVo.QuantityAmountMode.Quantity)
+      if (m_mode == calneVo.QuantityAmountMode.FixedQuantity)
         return m_quantityAmount;
 
       if (price <= double.Epsilon)
         return 0;
 
-      double cost = price * sec.PriceStep() * sec.LotSize();
+      double cost = price * sec.Multiplier * sec.LotSize;
 
       int qty = (int)System.Math.Round((m_quantityAmount / cost));
 

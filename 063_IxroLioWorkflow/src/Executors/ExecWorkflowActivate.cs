@@ -96,7 +96,7 @@ namespace IxroLio.Workflow.Executors
         public override string ToString()
         {
             // A user-set abbreviation takes priority over the generated description.
-            if (ctlExecWorkflowFlatAll.Ⴐ<string>(m_abbreviation, 'ɣ', 'ɥ'))
+            if (!string.IsNullOrEmpty(m_abbreviation))
                 return m_abbreviation;
             WorkflowItem item = null;
             // Manager may be null while the executor is not yet attached, so the target name is

@@ -80,7 +80,7 @@ namespace IxroLio.Workflow.Executors
                 return false;
             }
 
-            Security security = m_owner.Strategy.GetSecurity(m_securityID);
+            Security security = m_owner.Strategy.FindSecurity(m_securityID);
             if (security == null)
             {
                 return false;
@@ -95,7 +95,7 @@ namespace IxroLio.Workflow.Executors
                 return false;
             }
 
-            List<Trade> trades = security.Buy(contractsNum, m_tradePriceType, orderPrice, galdaLio.Trades.OrderSource.WorkflowItem);
+            List<Trade> trades = security.Buy(contractsNum, m_tradePriceType, orderPrice, galdaLio.Trades.OrderSource.PLAN);
 
             if (trades == null)
             {
@@ -141,14 +141,14 @@ namespace IxroLio.Workflow.Executors
                     StringBuilder sb = new StringBuilder();
                     sb.Append("Buy: ");
                     // quantita'
-                    TradeLimitPrice tradePriceType = TradeLimitPrice.CurrentBid;
+                    TradeLimitPrice tradePriceType = TradeLimitPrice.JOIN;
                     Double orderPrice;
                     int contractsNum = this.CalculateQuantity(false, out orderPrice, out tradePriceType);
                     sb.Append(contractsNum).Append(" contracts of ");
                     // security
                     if ((m_owner != null) && (m_owner.Strategy != null))
                     {
-                        Security security = m_owner.Strategy.GetSecurity(m_securityID);
+                        Security security = m_owner.Strategy.FindSecurity(m_securityID);
                         if (security != null)
                         {
                             sb.Append(security.Name);
@@ -195,7 +195,7 @@ namespace IxroLio.Workflow.Executors
                     mw.Write((int)m_priceType);
                     mw.Write((int)this.m_tradePriceType);
 
-                    DataFeed.SerializationSupport.Write(mw, m_smartMove);
+                    mw.Write(m_smartMove);
 
                     // The whole payload is built in a separate memory stream first and handed to
                     // LoadSave as one block, so a reader can load it as a unit before decoding
@@ -264,7 +264,7 @@ namespace IxroLio.Workflow.Executors
                 ret.m_maxQuantity = mr.ReadInt32();
                 ret.m_priceType = (ProfitLossPrice)mr.ReadInt32();
                 ret.m_tradePriceType = (TradeLimitPrice)mr.ReadInt32();
-                ret.m_smartMove = DataFeed.SerializationSupport.ReadOrderSmartMove(mr);
+                ret.m_smartMove = mr.ReadOrderSmartMove();
 
                 return ret;
             }

@@ -57,7 +57,7 @@ namespace IxroLio.Workflow.Executors
 		}
 		public override string ToString()
 		{
-			if(WTools.AllTrim(m_abbreviation) != "")
+			if(!string.IsNullOrWhiteSpace(m_abbreviation))
 				return m_abbreviation;
 			WorkflowItem item = null;
 			if(Manager != null)
@@ -76,11 +76,11 @@ namespace IxroLio.Workflow.Executors
 			{
 				using (BinaryWriter rhs = new BinaryWriter(msOuter))
 				{
-					(rhs).SaveInt(ExecWorkflowDeactivate.MAGIC_NUMBER);
-					(rhs).SaveInt(ExecWorkflowDeactivate.BINARYWRITER_VERSION);
+					(rhs).Write(ExecWorkflowDeactivate.MAGIC_NUMBER);
+					(rhs).Write(ExecWorkflowDeactivate.BINARYWRITER_VERSION);
 					INT_SaveBinaryWriter(rhs);
 					(rhs).Write(m_itemID.ToByteArray());
-					(bw).SaveByteArray(msOuter);
+					calneVo.LoadSave.Write(bw, msOuter);
 				}
 			}
 		}
@@ -91,7 +91,7 @@ namespace IxroLio.Workflow.Executors
 				return null;
 			using (MemoryStream ms = new MemoryStream())
 			{
-				(br).LoadByteArray(ms);
+				calneVo.LoadSave.Read(br, ms);
 				return ExecWorkflowDeactivate.ReadBinaryReader(ms);
 			}
 		}
@@ -102,15 +102,15 @@ namespace IxroLio.Workflow.Executors
 			(ms).Seek(0L, SeekOrigin.Begin);
 			using ( BinaryReader br = new BinaryReader(ms)){
 				// Null means the block is not a record of this type.
-				if((br).LoadInt() != ExecWorkflowDeactivate.MAGIC_NUMBER) {
+				if((br).ReadInt32() != ExecWorkflowDeactivate.MAGIC_NUMBER) {
 					return null;
 				}
-				(br).LoadInt();
+				(br).ReadInt32();
 				WorkflowItem ownerItem = null;
 				// The loaded object has no owner; the caller has to attach one.
 				ExecWorkflowDeactivate returnObject = new ExecWorkflowDeactivate(ref ownerItem);
 				returnObject.INT_ReadBinaryReader(br);
-				returnObject.m_itemID = new Guid((br).LoadByteArray(16));
+				returnObject.m_itemID = new Guid((br).ReadBytes(16));
 				return returnObject;
 			}	
 		}

@@ -52,7 +52,7 @@ namespace IxroLio.Workflow.Executors
 		public override string ToString()
 		{
 			// A non-blank abbreviation takes the place of the ENABLE or DISABLE label.
-			if(WTools.AllTrim(m_abbreviation) != "")
+			if(!string.IsNullOrWhiteSpace(m_abbreviation))
 				return m_abbreviation;
 			if(m_enable)
 				return "ENABLE";
@@ -68,11 +68,11 @@ namespace IxroLio.Workflow.Executors
 			{
 				using (BinaryWriter rhs = new BinaryWriter(msOuter))
 				{
-					(rhs).SaveInt(ExecWorkflowEnableDisableHedge.MAGIC_NUMBER);
-					(rhs).SaveInt(ExecWorkflowEnableDisableHedge.BINARYWRITER_VERSION);
+					(rhs).Write(ExecWorkflowEnableDisableHedge.MAGIC_NUMBER);
+					(rhs).Write(ExecWorkflowEnableDisableHedge.BINARYWRITER_VERSION);
 					INT_SaveBinaryWriter(rhs);
-					(rhs).SaveBoolean(m_enable);
-					(bw).SaveByteArray(msOuter);
+					(rhs).Write(m_enable);
+					calneVo.LoadSave.Write(bw, msOuter);
 				}
 			}
 		}
@@ -83,7 +83,7 @@ namespace IxroLio.Workflow.Executors
 				return null;
 			using (MemoryStream ms = new MemoryStream())
 			{
-				(br).LoadByteArray(ms);
+				calneVo.LoadSave.Read(br, ms);
 				return ExecWorkflowEnableDisableHedge.ReadBinaryReader(ms);
 			}
 		}
@@ -94,15 +94,15 @@ namespace IxroLio.Workflow.Executors
 			(ms).Seek(0L, SeekOrigin.Begin);
 			using ( BinaryReader br = new BinaryReader(ms)){
 				// A record of another type is rejected here before any field is read.
-				if((br).LoadInt() != ExecWorkflowEnableDisableHedge.MAGIC_NUMBER) {
+				if((br).ReadInt32() != ExecWorkflowEnableDisableHedge.MAGIC_NUMBER) {
 					return null;
 				}
-				(br).LoadInt();
+				(br).ReadInt32();
 				WorkflowItem ownerItem = null;
 				// The owner starts out null, so Exec returns false until an owner is attached.
 				ExecWorkflowEnableDisableHedge returnObject = new ExecWorkflowEnableDisableHedge(ref ownerItem);
 				returnObject.INT_ReadBinaryReader(br);
-				returnObject.m_enable = (br).LoadBoolean();
+				returnObject.m_enable = (br).ReadBoolean();
 				return returnObject;
 			}	
 		}

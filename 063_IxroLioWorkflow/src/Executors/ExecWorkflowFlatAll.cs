@@ -37,7 +37,7 @@ namespace IxroLio.Workflow.Executors
             if (null == m_owner.Strategy)
                 return false;
 
-            list = m_owner.Strategy.FlatAll(galdaLio.Trades.OrderSource.Strategy);
+            list = m_owner.Strategy.FlatAll(galdaLio.Trades.OrderSource.PLAN);
 
             if (null == list)
                 return false;
@@ -45,7 +45,7 @@ namespace IxroLio.Workflow.Executors
             bool ok = true;
 
             foreach (galdaLio.Trades.Trade t in list)
-                ok &= FinalizeTrade( t );
+                ok &= FinalizeTrade( t, null, t.Security );
 
             // A repeat is used up only when every trade was finalized, so a partial failure can be
             // run again.
@@ -85,7 +85,7 @@ namespace IxroLio.Workflow.Executors
                 // The header and body are written to a separate stream first so the whole record
                 // goes to bw as one block, matching the block that ReadBinaryReader pulls back out
                 // with br.Read(ms).
-                bw.Write(ms);
+                calneVo.LoadSave.Write(bw, ms);
             }
         }
 
@@ -96,7 +96,7 @@ namespace IxroLio.Workflow.Executors
 
             using (System.IO.MemoryStream ms = new System.IO.MemoryStream())
             {
-                br.Read(ms);
+                calneVo.LoadSave.Read(br, ms);
 
                 return ReadBinaryReader(ms);
             }

@@ -71,13 +71,13 @@ namespace IxroLio.Workflow.Executors
                 return false;
             }
 
-            Security security = m_owner.Strategy.Get(m_securityID);
+            Security security = m_owner.Strategy.FindSecurity(m_securityID);
             if (security == null)
             {
                 return false;
             }
 
-            List<Trade> trades = security.Flat(OrderSource.Workflow);
+            List<Trade> trades = security.Flat(OrderSource.PLAN);
             if (trades == null)
             {
                 return false;
@@ -125,7 +125,7 @@ namespace IxroLio.Workflow.Executors
             {
                 if (m_owner.Strategy != null)
                 {
-                    security = m_owner.Strategy.Get(m_securityID);
+                    security = m_owner.Strategy.FindSecurity(m_securityID);
                 }
             }
 

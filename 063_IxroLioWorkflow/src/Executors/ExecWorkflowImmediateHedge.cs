@@ -67,15 +67,15 @@ namespace IxroLio.Workflow.Executors
 				return false;
 			}
 
-			if (null == m_owner.Strategy.AsImplementationOf<StrategyContext>())
+			if (null == m_owner.Strategy.AutoHedge)
 			{
 				return false;
 			}
 
-			m_owner.Strategy.Logger.Log("ExecWorkflowImmediateHedge.", LogLevel.DEBUG_1, m_owner.Name);
+			zalneBex.Logger.Iceberg.DebugFormat("ExecWorkflowImmediateHedge.{0}", m_owner.Name);
 			// Hedging needs the strategy's StrategyContext implementation; every reference above
 			// is checked first so a missing link returns false instead of throwing.
-			m_owner.Strategy.AsImplementationOf<StrategyContext>().AutoHedge(m_owner.Strategy.Securities, m_owner.LastCheck);
+			m_owner.Strategy.AutoHedge.AutoHedge(m_owner.Strategy.Securities, m_owner.LastCheck);
 
 			// Decrease repeat count
 			DecreaseRepeatCount();

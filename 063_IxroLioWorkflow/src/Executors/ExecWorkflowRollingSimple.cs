@@ -162,8 +162,8 @@ namespace IxroLio.Workflow.Executors
                 return false;
             }
 
-            Security legToFlat = m_owner.Strategy.GetReferenceSecurity(m_legToFlatID);
-            Security legToOpen = m_owner.Strategy.GetReferenceSecurity(m_legToOpenID);
+            Security legToFlat = m_owner.Strategy.FindSecurity(m_legToFlatID);
+            Security legToOpen = m_owner.Strategy.FindSecurity(m_legToOpenID);
 
             if (legToFlat == null)
             {
@@ -194,8 +194,8 @@ namespace IxroLio.Workflow.Executors
                         // zero.
                         double qty = legToFlat.Quantity;
 
-                        List<Trade> flattedTrades = legToFlat.Flat(OrderSource.StrategyWorkflow); 
-                        List<Trade> openedTrades = legToOpen.AddTrade(qty, TradeLimitPrice.Market, 0, OrderSource.StrategyWorkflow); 
+                        List<Trade> flattedTrades = legToFlat.Flat(OrderSource.PLAN); 
+                        List<Trade> openedTrades = legToOpen.AddTrade(qty, TradeLimitPrice.MARKET, 0, OrderSource.PLAN); 
 
                         if (flattedTrades == null)
                         {
@@ -241,11 +241,11 @@ namespace IxroLio.Workflow.Executors
                         // is closed by selling, so it is priced at the bid.
                         if (legToFlat.Quantity < 0)
                         {
-                            flatPrice = legToFlat.AskAsDouble;
+                            flatPrice = legToFlat.Ask;
                         }
                         else
                         {
-                            flatPrice = legToFlat.BidAsDouble;
+                            flatPrice = legToFlat.Bid;
                         }
 
                         // A missing quote of zero falls back to another price of the security. If
@@ -253,7 +253,7 @@ namespace IxroLio.Workflow.Executors
                         // computed from a zero price.
                         if (flatPrice < double.Epsilon)
                         {
-                            flatPrice = legToFlat.GetPrice((ProfitLossPrice)6);
+                            flatPrice = legToFlat.GetProfitLossPrice((ProfitLossPrice)6);
                         }
 
                         if (flatPrice < double.Epsilon)
@@ -262,7 +262,7 @@ namespace IxroLio.Workflow.Executors
                         }
 
                         // The quantity is signed, so the amount is negative for a short position.
-                        double amount = legToFlat.Quantity * flatPrice * legToFlat.LotSizeToTrade * legToFlat.MultiplierToTrade;
+                        double amount = legToFlat.Quantity * flatPrice * legToFlat.LotSize * legToFlat.Multiplier;
 
                         double openPrice = 0;
                         // The new leg is opened in the same direction as the old one. A long leg
@@ -270,18 +270,18 @@ namespace IxroLio.Workflow.Executors
                         // leg's sign because the new leg takes its sign from it.
                         if (legToFlat.Quantity > 0)
                         {
-                            openPrice = legToOpen.AskAsDouble;
+                            openPrice = legToOpen.Ask;
                         }
                         else
                         {
-                            openPrice = legToOpen.BidAsDouble;
+                            openPrice = legToOpen.Bid;
                         }
 
                         // A zero open price would make the division below infinite, so it falls
                         // back to another price and then refuses the roll.
                         if (openPrice < double.Epsilon)
                         {
-                            openPrice = legToOpen.GetPrice((ProfitLossPrice)6);
+                            openPrice = legToOpen.GetProfitLossPrice((ProfitLossPrice)6);
                         }
 
                         if (openPrice < double.Epsilon)
@@ -293,7 +293,7 @@ namespace IxroLio.Workflow.Executors
                         // the new leg. The sign follows the old quantity, so a short leg opens
                         // short. Example: 10 lots at 50 with lot size 1 and multiplier 100 give
                         // 50000. At a price of 20, lot size 1 and multiplier 100, that opens 25.
-                        int qty = (int)Math.Round(amount / (openPrice * legToOpen.LotSizeToTrade * legToOpen.MultiplierToTrade), 0);
+                        int qty = (int)Math.Round(amount / (openPrice * legToOpen.LotSize * legToOpen.Multiplier), 0);
 
                         // A rounded quantity of zero means the amount does not buy even one unit
                         // of the new leg. Nothing is traded, and the old leg stays open.
@@ -310,8 +310,8 @@ namespace IxroLio.Workflow.Executors
                             return false;
                         }
 
-                        List<Trade> flattedTrades = legToFlat.Flat(OrderSource.StrategyWorkflow);
-                        List<Trade> openedTrades = legToOpen.AddTrade(qty, TradeLimitPrice.Market, 0, OrderSource.StrategyWorkflow);
+                        List<Trade> flattedTrades = legToFlat.Flat(OrderSource.PLAN);
+                        List<Trade> openedTrades = legToOpen.AddTrade(qty, TradeLimitPrice.MARKET, 0, OrderSource.PLAN);
 
                         if (flattedTrades == null)
                         {
@@ -392,7 +392,7 @@ namespace IxroLio.Workflow.Executors
         public override string ToString()
         {
             // A non-empty abbreviation replaces the generated text.
-            if (Msg.IsNotNullOrEmptyString(m_abbreviation))
+            if (!string.IsNullOrEmpty(m_abbreviation))
             {
                 return m_abbreviation;
             }
@@ -404,9 +404,9 @@ namespace IxroLio.Workflow.Executors
             {
                 if (m_owner.Strategy != null)
                 {
-                    Security legToFlat = m_owner.Strategy.GetReferenceSecurity(m_legToFlatID);
+                    Security legToFlat = m_owner.Strategy.FindSecurity(m_legToFlatID);
                     string tmp = (legToFlat != null ? legToFlat.Name : "N/A");
-                    if (Msg.IsNotNullOrEmptyString(tmp))
+                    if (!string.IsNullOrEmpty(tmp))
                     {
                         str1 = tmp;
                     }
@@ -418,10 +418,10 @@ namespace IxroLio.Workflow.Executors
             {
                 if (m_owner.Strategy != null)
                 {
-                    Security legToOpen = m_owner.Strategy.GetReferenceSecurity(m_legToOpenID);
+                    Security legToOpen = m_owner.Strategy.FindSecurity(m_legToOpenID);
                     if (legToOpen != null)
                     {
-                        if (Msg.IsNotNullOrEmptyString(legToOpen.Name))
+                        if (!string.IsNullOrEmpty(legToOpen.Name))
                         {
                             str2 = legToOpen.Name;
                         }

@@ -97,12 +97,12 @@ namespace IxroLio.Workflow.Executors
             if (m_owner.Strategy == null)
                 return false;
 
-            // Skip when hedging is enabled
-            if (IsHedgeEnabled(m_securityID, Guid.Empty) == true)
+            // Skip when no security is set
+            if (m_securityID == Guid.Empty)
                 return false;
 
             // Get security
-            Security security = m_owner.Strategy.GetSecurity<Security>(m_securityID);
+            Security security = m_owner.Strategy.FindSecurity(m_securityID);
 
             if (security == null)
                 return false;
@@ -115,7 +115,7 @@ namespace IxroLio.Workflow.Executors
             List<Trade> trades = security.Sell(quantity,
                                                m_tradePriceType,
                                                qtyConversionFactor,
-                                               OrderSource.System);
+                                               OrderSource.PLAN);
 
             if (trades == null)
                 return false;
@@ -155,7 +155,7 @@ namespace IxroLio.Workflow.Executors
                 StringBuilder sb = new StringBuilder();
 
                 // Represent action first
-                sb.Append(ExecWorkflowAbstract.GetActionText(ActionType.Sell) + " ");
+                sb.Append("Sell: ");
 
                 Int32 quantity;
                 Double quantityFactor;
@@ -174,7 +174,7 @@ namespace IxroLio.Workflow.Executors
                     // Get Security
                     Security security = m_owner.Strategy == null
                         ? null
-                        : m_owner.Strategy.GetSecurity<Security>(m_securityID);
+                        : m_owner.Strategy.FindSecurity(m_securityID);
 
                     if (security != null)
                         sb.Append(security.Symbol);
@@ -220,7 +220,7 @@ namespace IxroLio.Workflow.Executors
                 bw1.Write(m_maxQuantity);
                 bw1.Write((Int32)m_priceType);
                 bw1.Write((Int32)m_tradePriceType);
-                SerializationSupport.Write(bw1, m_smartMove);
+                bw1.Write(m_smartMove);
 
                 // Final output
                 LoadSave.Write(bw, ms1);
@@ -275,7 +275,7 @@ namespace IxroLio.Workflow.Executors
                 ret.m_maxQuantity = br.ReadInt32();
                 ret.m_priceType = (ProfitLossPrice)br.ReadInt32();
                 ret.m_tradePriceType = (TradeLimitPrice)br.ReadInt32();
-                ret.m_smartMove = SerializationSupport.ReadOrderSmartMove(br);
+                ret.m_smartMove = br.ReadOrderSmartMove();
 
                 return ret;
             }

@@ -119,7 +119,7 @@ namespace IxroLio.Workflow.Executors
                         // Reference comparison: the portfolio name is used only when this exact
                         // strategy context object is found.
                         if (activeStrategy.Value == Strategy)
-                            strategy_name = p.AbbreviationOrName;
+                            strategy_name = p.Name;
 
 
                         if (!string.IsNullOrEmpty(strategy_name))
@@ -136,7 +136,7 @@ namespace IxroLio.Workflow.Executors
 
 
             if (!string.IsNullOrEmpty(strategy_name))
-                _title = "Strategy " + strategy_name + "-" + Strategy.Definition.StrategyKey + " Notification";
+                _title = "Strategy " + strategy_name + "-" + Strategy.Name + " Notification";
 
 
 
@@ -166,18 +166,18 @@ namespace IxroLio.Workflow.Executors
 
                 if (Strategy != null)
                 {
-                    l = Strategy.LotSize;
-                    sl = Strategy.MarketStopLoss;
-                    tpp = Strategy.LevelTakeProfit;
-                    entry = Strategy.LevelEntry;
+                    l = Strategy.AtNow_AssetCurrency;
+                    sl = Strategy.MaxRisk_AssetCurrency;
+                    tpp = Strategy.MaxProfit_AssetCurrency;
+                    entry = Strategy.AtNowPercent;
 
 
 
                     // The monetary properties symbol, when present, takes precedence over the
                     // strategy symbol, which in turn replaces the culture currency symbol.
                     str = Strategy.CurrencySymbol;
-                    if (Strategy.MonetaryProperties != null)
-                        str = Strategy.MonetaryProperties.CurrencySymbol;
+                    if (Strategy.MonetaryExchangeInfo != null)
+                        str = Strategy.MonetaryExchangeInfo.CurrencySymbol;
                 }
 
 
@@ -326,8 +326,8 @@ namespace IxroLio.Workflow.Executors
                     // increase.
                     INT_SaveBinaryWriter(temp);
 
-                    BaseItems.LoadSave.Write(temp, m_text);
-                    BaseItems.LoadSave.Write(temp, m_sound);
+                    temp.Write(m_text);
+                    temp.Write(m_sound);
                     temp.Write(m_email);
 
                     // The record body is built in a separate memory stream and written to bw in
@@ -391,8 +391,8 @@ namespace IxroLio.Workflow.Executors
 
 
                     Result.INT_ReadBinaryReader(br);
-                    Result.m_text = BaseItems.LoadSave.ReadString(br);
-                    Result.m_sound = BaseItems.LoadSave.ReadString(br);
+                    Result.m_text = br.ReadString();
+                    Result.m_sound = br.ReadString();
 
 
                     // Version 1 records end after the sound path, so the e-mail flag is read only

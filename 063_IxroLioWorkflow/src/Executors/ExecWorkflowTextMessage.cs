@@ -136,15 +136,15 @@ namespace IxroLio.Workflow.Executors
                 String currency = CultureInfo.CurrentCulture.NumberFormat.CurrencySymbol;
                 if (Strategy != null)
                 {
-                    ask = Strategy.Ask();
-                    bid = Strategy.Bid();
-                    result1 = Strategy.RiskValue;
-                    currency = Strategy.Currency;
-                    result2 = Strategy.TargetValue;
-                    // A strategy number format overrides the currency taken from
-                    // Strategy.Currency.
-                    if (Strategy.NumberFormat != null)
-                        currency = Strategy.NumberFormat.CurrencySymbol;
+                    ask = Strategy.AtNow_AssetCurrency;
+                    bid = Strategy.MaxRisk_AssetCurrency;
+                    result1 = Strategy.MaxProfit_AssetCurrency;
+                    currency = Strategy.CurrencySymbol;
+                    result2 = Strategy.AtNowPercent;
+                    // The strategy's monetary exchange currency overrides the currency taken from
+                    // Strategy.CurrencySymbol.
+                    if (Strategy.MonetaryExchangeInfo != null)
+                        currency = Strategy.MonetaryExchangeInfo.CurrencySymbol;
                 }
 
                 frmQuickAlertNotification.ShowNotification(title, notification, m_text, ask, bid, result1, result2, currency, this);
@@ -290,7 +290,7 @@ namespace IxroLio.Workflow.Executors
 
                 var item = new ExecWorkflowTextMessage(ref owner);
                 item.INT_ReadBinaryReader(br);
-                item.m_text = br.ReadString4K();
+                item.m_text = br.ReadString();
 
                 // Version 1 blocks end after the text; m_email is read only when the writer
                 // version is 2 or later, otherwise it keeps its default false.

@@ -110,19 +110,19 @@ namespace IxroLio.Workflow.Executors
             if (m_riskPercent < double.Epsilon)
                 return false;
 
-            // LastPrice must have reached the minimum target before any risk check; below it
-            // nothing is closed and the repeat count is kept.
-            if (m_owner.Strategy.LastPrice < m_minTarget) // only continue if the profit is high enough
+            // The strategy's highest open profit must have reached the minimum target before any
+            // risk check; below it nothing is closed and the repeat count is kept.
+            if (m_owner.Strategy.MaxOpenPositionProfit_AssetCurrency < m_minTarget) // only continue if the profit is high enough
                 return false;
 
-            // Risk level sits the given percentage below the last price. Example: last price 200
-            // and risk 5 give 200 - 200*5/100 = 190, so the action fires only once Balance is at
-            // or below 190.
-            riskPrice = m_owner.Strategy.LastPrice - m_owner.Strategy.LastPrice * m_riskPercent / 100.0;
-            if (m_owner.Strategy.Balance > riskPrice) // only continue if risk is not breached
+            // Risk level sits the given percentage below the highest profit. Example: highest profit
+            // 200 and risk 5 give 200 - 200*5/100 = 190, so the action fires only once the profit
+            // at now is at or below 190.
+            riskPrice = m_owner.Strategy.MaxOpenPositionProfit_AssetCurrency - m_owner.Strategy.MaxOpenPositionProfit_AssetCurrency * m_riskPercent / 100.0;
+            if (m_owner.Strategy.AtNow_AssetCurrency > riskPrice) // only continue if risk is not breached
                 return false;
 
-            Logger.Instance.Debug(string.Format(Strings.TriggerActions, m_owner.Strategy.LastPrice.ToString(Strategy.PriceFormat), m_minTarget.ToString(Strategy.PriceFormat), m_riskPercent.ToString(Strings.FormatPrice), riskPrice.ToString(Strategy.PriceFormat), m_owner.Strategy.Balance.ToString(Strategy.PriceFormat)));
+            Logger.Iceberg.Debug(string.Format(Strings.TriggerActions, m_owner.Strategy.MaxOpenPositionProfit_AssetCurrency.ToString(Strings.FormatPrice), m_minTarget.ToString(Strings.FormatPrice), m_riskPercent.ToString(Strings.FormatPrice), riskPrice.ToString(Strings.FormatPrice), m_owner.Strategy.AtNow_AssetCurrency.ToString(Strings.FormatPrice)));
 
             // Logging only; securities with no data feed or zero unrealized value are skipped, and
             // closing below still covers every position.
@@ -139,13 +139,13 @@ namespace IxroLio.Workflow.Executors
                     if (s.UnRealized == 0)
                         continue;
 
-                    zalneBex.Logger.Instance.Debug(string.Format(Strings.FlatingTradesSecurity, s.Symbol, s.UnRealized.ToString(), s.UnRealized_Percentage.ToString(Strings.FormatPrice), s.UnRealized_AssetCurrency.ToCurrencyString(s.CurrencySymbol), s.Bid.ToString(System.Globalization.CultureInfo.InvariantCulture), s.Ask.ToString(System.Globalization.CultureInfo.InvariantCulture)));
+                    zalneBex.Logger.Iceberg.Debug(string.Format(Strings.FlatingTradesSecurity, s.Symbol, s.UnRealized.ToString(), s.UnRealizedPercent.ToString(Strings.FormatPrice), s.UnRealized_AssetCurrency.ToCurrencyString(s.CurrencySymbol), s.Bid.ToString(System.Globalization.CultureInfo.InvariantCulture), s.Ask.ToString(System.Globalization.CultureInfo.InvariantCulture)));
                 }
             }
 
             // An empty or null result means nothing was closed, so the step reports failure and
             // keeps its repeat count.
-            List<Trade> ret = m_owner.Strategy.FlatAll(OrderSource.WorkFlow);
+            List<Trade> ret = m_owner.Strategy.FlatAll(OrderSource.PLAN);
 
             if (ret == null)
                 return false;
@@ -185,7 +185,7 @@ namespace IxroLio.Workflow.Executors
             // Without a strategy the target is formatted with an empty format string.
             if (Strategy != null)
             {
-                st = Strategy.PriceFormat;
+                st = Strings.FormatPrice;
             }
 
             System.Text.StringBuilder sb = new StringBuilder();
@@ -220,7 +220,7 @@ namespace IxroLio.Workflow.Executors
                 tbw.Write(m_minTarget);         // +8 = ...
                 tbw.Write(m_riskPercent);     // +8 = ...
 
-                bw.WriteMSBlock(ms);
+                calneVo.LoadSave.Write(bw, ms);
             } // using
         }
 
@@ -238,7 +238,7 @@ namespace IxroLio.Workflow.Executors
             {
                 // Reads exactly one block, so the outer reader ends up past this record even if
                 // parsing below stops early.
-                br.ReadMSBlock(ms);
+                calneVo.LoadSave.Read(br, ms);
                 return ReadBinaryReader(ms);
             }
         }

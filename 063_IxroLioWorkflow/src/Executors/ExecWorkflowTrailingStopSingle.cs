@@ -111,7 +111,7 @@ namespace IxroLio.Workflow.Executors
       if (m_owner == null || m_owner.Strategy == null)
         return false;
 
-      Security security = m_owner.Strategy.Property(m_securityID) as Security;
+      Security security = m_owner.Strategy.FindSecurity(m_securityID);
 
       if (security == null)
         return false;
@@ -124,30 +124,30 @@ namespace IxroLio.Workflow.Executors
       if (double.IsNaN(m_riskPercent) || double.IsInfinity(m_riskPercent) || m_riskPercent < double.Epsilon)
         return false;
 
-      if (security.Value == 0D)
+      if (security.Quantity == 0D)
         return false;
 
-      // Nothing happens until the high reaches the minimum target.
-      if (security.High < m_minTarget)
+      // Nothing happens until the last price reaches the minimum target.
+      if (security.Last < m_minTarget)
         return false;
 
-      // Stop sits RiskPercent below the high. For example, a high of 200 with RiskPercent 5 gives
-      // 200 - 200 * 5 / 100 = 190.
-      double newStopLoss = security.High - security.High * m_riskPercent / 100.00D;
+      // Stop sits RiskPercent below the last price. For example, a last price of 200 with
+      // RiskPercent 5 gives 200 - 200 * 5 / 100 = 190.
+      double newStopLoss = security.Last - security.Last * m_riskPercent / 100.00D;
 
-      // Only acts when the new stop is at or above the current one, so the stop never moves down.
-      // An equal value still goes on to close the trades.
-      if (security.StopLossOrder > newStopLoss)
+      // Only acts when the new stop is at or above the average load price, so the position is
+      // never closed below its entry. An equal value still goes on to close the trades.
+      if (security.AverageLoadPrice > newStopLoss)
         return false;
 
-      Global.Logger.Debug(String.Format(Program.ResourceManager.GetString("WorkflowExecutors", CultureInfo.InstalledUICulture),
-        security.ApplyCommonFilter, security.Price.ToCurrencyString(security.CurrencySymbol), security.Value.ToString(),
-        security.Value.ToString("", CultureInfo.InvariantCulture),
-        security.High.ToString(CultureInfo.InvariantCulture), security.Low.ToString(CultureInfo.InvariantCulture),
-        security.StopLossOrder.ToCurrencyString(security.CurrencySymbol), m_minTarget.ToCurrencyString(security.CurrencySymbol),
+      zalneBex.Logger.Iceberg.Debug(String.Format(Core.Resources.ctlExecWorkflow.ResourceManager.GetString("WorkflowExecutors", CultureInfo.InstalledUICulture),
+        security.Name, security.Last.ToCurrencyString(security.CurrencySymbol), security.Quantity.ToString(),
+        security.Quantity.ToString("", CultureInfo.InvariantCulture),
+        security.Last.ToString(CultureInfo.InvariantCulture), security.Last.ToString(CultureInfo.InvariantCulture),
+        security.AverageLoadPrice.ToCurrencyString(security.CurrencySymbol), m_minTarget.ToCurrencyString(security.CurrencySymbol),
         m_riskPercent.ToString("F2", CultureInfo.InvariantCulture), newStopLoss.ToCurrencyString(security.CurrencySymbol)));
 
-      IList<Trade> trades = security.Flat(OrderSource.Strategy);
+      IList<Trade> trades = security.Flat(OrderSource.PLAN);
 
       // With no open strategy trades the step fails and the repeat count stays as it is.
       if (trades == null || trades.Count < 1)
@@ -180,17 +180,17 @@ namespace IxroLio.Workflow.Executors
         return m_abbreviation;
 
       StringBuilder sb = new StringBuilder();
-      sb.Append(Program.ResourceManager.GetString("Flat", CultureInfo.InstalledUICulture));
+      sb.Append(Core.Resources.ctlExecWorkflow.ResourceManager.GetString("Flat", CultureInfo.InstalledUICulture));
 
       // Stays empty when the asset cannot be resolved, so the target is formatted without a
       // symbol.
       string currencySymbol = String.Empty;
       if (m_owner != null && m_owner.Strategy != null)
       {
-        Security security = m_owner.Strategy.Property(m_securityID) as Security;
+        Security security = m_owner.Strategy.FindSecurity(m_securityID);
         if (security != null)
         {
-          sb.Append(security.ApplyCommonFilter)
+          sb.Append(security.Name)
             .Append(' ');
           currencySymbol = security.CurrencySymbol;
         }

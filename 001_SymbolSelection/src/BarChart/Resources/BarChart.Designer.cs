@@ -106,7 +106,7 @@ namespace BarChart.Resources {
             return ResourceManager.GetString(global::SymbolSelection.SymbolPickerWindow.GetString2(null, 6, 1427520488), resourceCulture);
         }
         
-        internal sealed class ChartLayout {
+        internal sealed partial class ChartLayout {
             internal bool IsInitialized;
             internal global::System.Collections.Generic.IList<int> SelectedIndexes;
             internal global::System.Threading.Timer RefreshTimer;

@@ -37,3 +37,63 @@ namespace BarChart.Resources
         }
     }
 }
+
+// The symbol grid's calls on the same resource class: texts from the missing string table return no text (and the
+// checked state it holds reads false); the rest set what their names say.
+namespace BarChart.Resources
+{
+    using DevComponents.DotNetBar.Metro.ColorTables;
+    using DevComponents.DotNetBar.SuperGrid;
+
+    internal partial class BarChart
+    {
+        internal static string General_ChooseReferenceSymbol => string.Empty;
+        internal static string EmptySymbolMessage => string.Empty;
+        internal static string EmptySymbolCaption => string.Empty;
+
+        internal static bool ResolveText(int key1, int key2)
+        {
+            return false;
+        }
+
+        internal static string GetPanelText()
+        {
+            return string.Empty;
+        }
+
+        internal static MetroColorGeneratorParameters GetColorParameters(int key1, char key2)
+        {
+            return DevComponents.DotNetBar.StyleManager.MetroColorGeneratorParameters;
+        }
+
+        internal static void SetVirtualRowCount<T0>(T0 panel, int count, int key1, char key2) where T0 : GridPanel
+        {
+            panel.VirtualRowCount = count;
+        }
+
+        internal static void SetFilterLevel<T0>(T0 panel, FilterLevel level, char key1, int key2) where T0 : GridPanel
+        {
+            panel.FilterLevel = level;
+        }
+
+        internal static GridFilter GetPanelFilter<T0>(T0 panel, char key1, char key2) where T0 : GridPanel
+        {
+            return panel.Filter;
+        }
+
+        internal static void SetCancel<T0>(T0 args, bool cancel, int key1, char key2) where T0 : GridFilterPopupLoadEventArgs
+        {
+            args.Cancel = cancel;
+        }
+
+        internal static void ApplyCellStyle<T0>(T0 args, int key1, char key2) where T0 : GridGetCellStyleEventArgs
+        {
+            SymbolManagerConnector.UnderlyingGrid.GetCellStyle(args);
+        }
+
+        internal static System.Reflection.Assembly GetAssembly(char key1, char key2)
+        {
+            return typeof(BarChart).Assembly;
+        }
+    }
+}

@@ -121,5 +121,13 @@ namespace beeChart.Resources {
             internal global::System.EventHandler<global::System.EventArgs> Changed;
             internal global::System.EventHandler<global::Charting.IndexRangeEventArgs> ValueChanged;
         }
+
+        internal static global::System.Globalization.CultureInfo ResolveCulture(char key1 = '\0', char key2 = '\0') {
+            return global::System.Globalization.CultureInfo.InvariantCulture;
+        }
+
+        internal static global::DevComponents.DotNetBar.ElementStyle GetBackgroundStyle<T0>(T0 control, char key1, int key2) where T0 : global::DevComponents.DotNetBar.BaseItemControl {
+            return control.BackgroundStyle;
+        }
     }
 }

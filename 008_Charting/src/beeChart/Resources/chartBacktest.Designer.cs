@@ -253,5 +253,10 @@ namespace beeChart.Resources {
         {
             return string.Empty;
         }
+
+        /// <summary>
+        /// The value-cell marker of a parameter to optimise: the text OptimizationRunner tests for.
+        /// </summary>
+        internal static string OptimizeMarker => ResourceText10();
     }
 }

@@ -145,5 +145,12 @@ namespace beeChart.Resources {
         internal static bool IsItemChecked<T0>(T0 item, char unused1, char unused2) where T0 : global::System.Windows.Forms.ListViewItem {
             return item.Checked;
         }
+
+        /// <summary>
+        /// Quantity-mode item texts, as StrategyPanel fills its quantity-mode combo.
+        /// </summary>
+        internal static string QuantityText => GetPromptText();
+
+        internal static string AmountText => GetCaptionText();
     }
 }

@@ -52,5 +52,14 @@ namespace beeChart.Resources
         {
             return string.Empty;
         }
+
+        /// <summary>
+        /// Designer inputs of DataEditorControl.
+        /// </summary>
+        internal sealed class LayoutInputs
+        {
+            internal beeUI.beeTableLayoutPanel TableLayout;
+            internal beeUI.beeDoubleInput DoubleInput;
+        }
     }
 }

@@ -22,5 +22,17 @@ namespace beeChart.Resources
         {
             return string.Empty;
         }
+
+        /// <summary>
+        /// Designer controls of SelectChartControl.
+        /// </summary>
+        [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto)]
+        internal struct ChartControlSet
+        {
+            internal beeUI.beeTableLayoutPanel TableLayout;
+            internal System.Windows.Forms.Label CaptionLabel;
+            internal DevComponents.DotNetBar.PanelEx Panel;
+            internal beeUI.beeDoubleInput Input;
+        }
     }
 }

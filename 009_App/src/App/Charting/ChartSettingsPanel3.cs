@@ -15,6 +15,10 @@ namespace App.Charting
 {
 	internal sealed partial class ChartSettingsPanel3 : UserControl
 	{
+		internal delegate void ValueChangedHandler(double start, double end, int attempts);
+
+		internal delegate void ClickHandler();
+
 		private Point? dragStart;
 
 		private ValueChangedHandler valueChanged;

@@ -26,5 +26,11 @@ namespace brameDor.Properties
         {
             return exception.Message;
         }
+
+        [System.Security.SecuritySafeCritical]
+        internal static void SubscribeQuickAlerts<T0>(T0 handler, char key, int salt) where T0 : class
+        {
+            lorreRia.RowTag.OnQuickAlertsShowListEvent += handler as lorreRia.RowTag.OnQuickAlertsShowListDelegate;
+        }
     }
 }

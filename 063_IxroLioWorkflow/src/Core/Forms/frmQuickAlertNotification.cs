@@ -101,7 +101,7 @@ namespace IxroLio.Workflow.Core.Forms
             Frames.ctlExecWorkflowRollingSimple.ႨႥ<Form>(this, true, 971, 995);
             this.CreateColumns();
             Frames.ctlExecWorkflowRollingSimple.ႨႳ<Font, SuperGridControl>(this.grid, Frames.ctlExecWorkflowTrailingStopSingle.ႰႭ<Control>(this, 690, 667), '͈', 877);
-            SerializationSupport.ႤႳ<GridPanel>(Frames.ctlExecWorkflowFlatAll.ႰႭ<SuperGridControl>(this.grid, 'ˀ', 763), false, 'Ǽ', 'ǆ');
+            IxroLio.Workflow.SerializationSupport.SetShowRowHeaders<GridPanel>(Frames.ctlExecWorkflowFlatAll.ႰႭ<SuperGridControl>(this.grid, 'ˀ', 763), false, 'Ǽ', 'ǆ');
             Frames.ctlExecWorkflowRollingSimple.ႨႷ<GridPanel>(Frames.ctlExecWorkflowFlatAll.ႰႭ<SuperGridControl>(this.grid, 'ƥ', 414), false, 1007, 951);
             Frames.ctlExecWorkflowFlatAll.ႰႭ<SuperGridControl>(this.grid, 'ȱ', 522).ReadOnly = true;
             this.grid.PrimaryGrid.MultiSelect = false;
@@ -523,7 +523,7 @@ namespace IxroLio.Workflow.Core.Forms
 
         private void OnActionButtonClick(object sender, EventArgs e)
         {
-            SerializationSupport.ႤႨ<Form>(this, 476, 'ƚ');
+            IxroLio.Workflow.SerializationSupport.CloseForm<Form>(this, 476, 'ƚ');
         }
 
         private void InitializeComponent()
@@ -544,8 +544,8 @@ namespace IxroLio.Workflow.Core.Forms
             CoreResources.ctlExecWorkflow.ႭႭ<ColumnStyle, TableLayoutColumnStyleCollection>(CoreResources.frmQuickAlertNotification.ႷႨ<TableLayoutPanel>(this.layoutPanel, 892, 813), new ColumnStyle(SizeType.Percent, 50f), 1021, 969);
             CoreResources.ctlExecWorkflow.ႭႭ<ColumnStyle, TableLayoutColumnStyleCollection>(CoreResources.frmQuickAlertNotification.ႷႨ<TableLayoutPanel>(this.layoutPanel, 324, 277), new ColumnStyle(SizeType.Absolute, 8f), 39, 19);
             CoreResources.ctlExecWorkflow.ႭႭ<ColumnStyle, TableLayoutColumnStyleCollection>(CoreResources.frmQuickAlertNotification.ႷႨ<TableLayoutPanel>(this.layoutPanel, 633, 552), new ColumnStyle(SizeType.Absolute, 20f), 441, 397);
-            Frames.ctlExecWorkflowRollingSimple.ႳႭ<TableLayoutControlCollection, Control>(SerializationSupport.Ⴈ<TableLayoutPanel>(this.layoutPanel, 150, 132), this.actionButton, 2, 2, '\u0096', 'ú');
-            Frames.ctlExecWorkflowRollingSimple.ႳႭ<TableLayoutControlCollection, Control>(SerializationSupport.Ⴈ<TableLayoutPanel>(this.layoutPanel, 738, 752), this.grid, 1, 1, 'Ű', 'Ĝ');
+            Frames.ctlExecWorkflowRollingSimple.ႳႭ<TableLayoutControlCollection, Control>(IxroLio.Workflow.SerializationSupport.GetControls<TableLayoutPanel>(this.layoutPanel, 150, 132), this.actionButton, 2, 2, '\u0096', 'ú');
+            Frames.ctlExecWorkflowRollingSimple.ႳႭ<TableLayoutControlCollection, Control>(IxroLio.Workflow.SerializationSupport.GetControls<TableLayoutPanel>(this.layoutPanel, 738, 752), this.grid, 1, 1, 'Ű', 'Ĝ');
             CoreResources.ctlExecWorkflow.ႭႣ<Control>(this.layoutPanel, DockStyle.Fill, 226, 179);
             CoreResources.ctlExecWorkflow.ႭႨ<Control>(this.layoutPanel, new Point(0, 0), '˚', 699);
             CoreResources.ctlExecWorkflow.ႠႣ<string, Control>(this.layoutPanel, Frames.ctlWorkflowItemBaseEditor.Ⴗ(0, null, 1341062629, 15L), 845, 856);
@@ -568,7 +568,7 @@ namespace IxroLio.Workflow.Core.Forms
             Frames.ctlExecWorkflowFlatAll.ႰႥ<EventHandler, Control>(this.actionButton, new EventHandler(this.OnActionButtonClick), 'ʸ', 654);
 
             Frames.ctlExecWorkflowNotificationSound.ႨႰ<PanelEx>(this.contentPanel, Color.Empty, 'ϝ', 969);
-            SerializationSupport.ႤႼ<PanelEx>(this.contentPanel, eDotNetBarStyle.StyleManagerControlled, 'ċ', 265);
+            IxroLio.Workflow.SerializationSupport.SetColorSchemeStyle<PanelEx>(this.contentPanel, eDotNetBarStyle.StyleManagerControlled, 'ċ', 265);
             Frames.ctlExecWorkflowFlatSingle.ႣႤ<Control>(this.contentPanel, 'ȃ', 600).Add(this.layoutPanel);
             Frames.ctlExecWorkflowTrade.ႣႨ<PanelEx>(this.contentPanel, Color.Empty, 872, 774);
             CoreResources.ctlExecWorkflow.ႭႣ<Control>(this.contentPanel, DockStyle.Fill, 947, 994);
@@ -576,10 +576,10 @@ namespace IxroLio.Workflow.Core.Forms
             CoreResources.ctlExecWorkflow.ႠႣ<string, Control>(this.contentPanel, Frames.ctlWorkflowItemBaseEditor.Ⴗ(4, null, 1341062629, 11L), 336, 325);
             Frames.ctlExecWorkflowEnableDisableHedge.ႭႤ<Control>(this.contentPanel, new Size(780, 339), 'ť', 'ť');
             Frames.ctlExecWorkflowNotificationSound.ႨႠ<ItemStyle>(Frames.ctlExecWorkflowTrailingStopSingle.ႰႷ<PanelEx>(this.contentPanel, 511, 451), StringAlignment.Center, 549, 'ɞ');
-            Frames.ctlExecWorkflowActivateDeactivate.ႤႳ<ColorEx>(SerializationSupport.ႷႰ<ItemStyle>(Frames.ctlExecWorkflowTrailingStopSingle.ႰႷ<PanelEx>(this.contentPanel, 280, 292), 'ŗ', 'ĕ'), eColorSchemePart.PanelBackground, 554, 'Ȍ');
+            Frames.ctlExecWorkflowActivateDeactivate.ႤႳ<ColorEx>(IxroLio.Workflow.SerializationSupport.GetBackColor1<ItemStyle>(Frames.ctlExecWorkflowTrailingStopSingle.ႰႷ<PanelEx>(this.contentPanel, 280, 292), 'ŗ', 'ĕ'), eColorSchemePart.PanelBackground, 554, 'Ȍ');
             Frames.ctlExecWorkflowTrade.ႣႷ<ItemStyle>(Frames.ctlExecWorkflowTrailingStopSingle.ႰႷ<PanelEx>(this.contentPanel, 804, 792), eBorderType.SingleLine, 838, 847);
-            Frames.ctlExecWorkflowActivateDeactivate.ႤႳ<ColorEx>(SerializationSupport.ႷႤ<ItemStyle>(Frames.ctlExecWorkflowTrailingStopSingle.ႰႷ<PanelEx>(this.contentPanel, 800, 796), 586, 549), eColorSchemePart.PanelBorder, 269, 'ī');
-            Frames.ctlExecWorkflowActivateDeactivate.ႤႳ<ColorEx>(SerializationSupport.ႷႤ<ItemStyle>(Frames.ctlExecWorkflowTrailingStopSingle.ႰႷ<PanelEx>(this.contentPanel, 115, 79), 661, 741), eColorSchemePart.PanelText, 130, '¤');
+            Frames.ctlExecWorkflowActivateDeactivate.ႤႳ<ColorEx>(IxroLio.Workflow.SerializationSupport.GetItemColor<ItemStyle>(Frames.ctlExecWorkflowTrailingStopSingle.ႰႷ<PanelEx>(this.contentPanel, 800, 796), 586, 549), eColorSchemePart.PanelBorder, 269, 'ī');
+            Frames.ctlExecWorkflowActivateDeactivate.ႤႳ<ColorEx>(IxroLio.Workflow.SerializationSupport.GetItemColor<ItemStyle>(Frames.ctlExecWorkflowTrailingStopSingle.ႰႷ<PanelEx>(this.contentPanel, 115, 79), 661, 741), eColorSchemePart.PanelText, 130, '¤');
             Frames.ctlExecWorkflowFlatAll.ႤႨ<ItemStyle>(Frames.ctlExecWorkflowTrailingStopSingle.ႰႷ<PanelEx>(this.contentPanel, 701, 641), 90, 294, 283);
             Frames.ctlExecWorkflowFlatSingle.ႠႤ<Control>(this.contentPanel, 2, 17, ' ');
 

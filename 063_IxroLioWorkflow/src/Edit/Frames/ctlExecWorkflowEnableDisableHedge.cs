@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.Editors;
 using IxroLio.Workflow.Executors;
+using IxroLio.Workflow.Core.Resources;
 
 namespace IxroLio.Workflow.Edit.Frames
 {
@@ -21,7 +22,7 @@ namespace IxroLio.Workflow.Edit.Frames
             InitializeComponent();
             
             ctlExecWorkflowFlatAll.SetTriggerItemStandard<NumericInputBase>(this.integerInput1, eTriggerType.Manual, 631, 'ɗ');
-            this.integerInput1.ValueChanged += new System.EventHandler(this.integerInput1_ValueChanged);
+            this.integerInput1.ValueChanged += new System.EventHandler(this.integerInputRepeat_ValueChanged);
         }
 
         public ctlExecWorkflowEnableDisableHedge(WorkflowExecutor executor)
@@ -30,7 +31,7 @@ namespace IxroLio.Workflow.Edit.Frames
             InitializeComponent();
 
             ctlExecWorkflowFlatAll.SetTriggerItemStandard<NumericInputBase>(this.integerInput1, eTriggerType.Manual, 104, 'H');
-            this.integerInput1.ValueChanged += new System.EventHandler(this.OnRepeatCountChanged);
+            this.integerInput1.ValueChanged += new System.EventHandler(this.integerInputRepeat_ValueChanged);
         }
 
         protected override void Display()

@@ -5,6 +5,7 @@ using System.Runtime.InteropServices;
 using DevComponents.Editors;
 using DevComponents.DotNetBar;
 using beeUI;
+using ComboItem = beeUI.ComboItem;
 using IxroLio.Workflow.Executors;
 using galdaLio;
 using galdaLio.Strategies;
@@ -13,7 +14,7 @@ using zalneBex;
 
 namespace IxroLio.Workflow.Edit.Frames
 {
-	public class ctlExecWorkflowFlatSingle : ctlWorkflowItemBaseEditor
+	public partial class ctlExecWorkflowFlatSingle : ctlWorkflowItemBaseEditor
 	{
 		private const int WM_ASYNCEVENT = 0x0401;
 
@@ -133,13 +134,13 @@ namespace IxroLio.Workflow.Edit.Frames
             foreach(Security sec in item.Strategy.Securities)
             {
                 if (sec == null) continue;
-                var text = Convenient.GetSecurityAbbreviation(sec);
+                var text = sec.Name;
                 if (sec is Option option)
-                    text = Convenient.GetOptionAbbreviation(option);
+                    text = option.Name;
                 var val = new ComboItem(text, sec);
                 cbSecurity.Items.Add(val);
 
-                if (security != null && Convenient.GetSecurityID(security) == Convenient.GetSecurityID(sec))
+                if (security != null && security.ID == sec.ID)
                     currentdata = val;
             }
 
@@ -179,7 +180,7 @@ namespace IxroLio.Workflow.Edit.Frames
 
             // Without a selected security, or with the "[New item]" entry selected, the step is
             // saved with Guid.Empty as its security ID.
-            item.SecurityID = security != null ? Convenient.GetSecurityID(security as Security) : Guid.Empty;
+            item.SecurityID = security != null ? (security as Security).ID : Guid.Empty;
 
 			item.Abbreviation = txtSymbol.Text;
 
@@ -217,9 +218,8 @@ namespace IxroLio.Workflow.Edit.Frames
 			{
                 if (cbSecurity.SelectedItem is String && (cbSecurity.SelectedItem as String) == "[New item]")
                 {
-                    DialogResult result = MessageBoxEx.Show(Strings.ConfirmSecurityAction, Strings.CommandConfirmation,
-                        new string[] { Strings.AddFutureAction, Strings.AddOptionAction }, null, null, eDotNetBarStyle.Office2007,
-                        System.Drawing.SystemIcons.Question, 2, 1);
+                    DialogResult result = (DialogResult)beeDialogs.ShowTaskDialog(Strings.CommandConfirmation, Strings.ConfirmSecurityAction,
+                        new string[] { Strings.AddFutureAction, Strings.AddOptionAction });
 
                     // The two extra buttons of MessageBoxEx return 100 and 101 in button order, so
                     // 100 pairs with the option action and 101 with the future action as listed in
@@ -496,7 +496,7 @@ namespace IxroLio.Workflow.Edit.Frames
 
         private void nudLimitVol_ValueChangedSelectAll(object sender, EventArgs e)
         {
-            Convenient.SelectAllInput(nudLimitVol);
+            nudLimitVol.SelectAll();
         }
     }
 }

@@ -14,7 +14,7 @@ namespace IxroLio.Workflow.Edit.Frames
 	/// Editor for a notification sound step: sound path, repeat count or infinite repeat, and a
 	/// short label.
 	/// </summary>
-	public class ctlExecWorkflowNotificationSound : ctlWorkflowItemBaseEditor
+	public partial class ctlExecWorkflowNotificationSound : ctlWorkflowItemBaseEditor
 	{
 		private IContainer components = null;
 
@@ -69,7 +69,7 @@ namespace IxroLio.Workflow.Edit.Frames
 			{
 				execWorkflowNotificationSound = (m_executor as ExecWorkflowNotificationSound);
 				txtSoundPath.Text = execWorkflowNotificationSound.Sound;
-				soundDialog.InitialDirectory = Path.GetApplicationPath() + "Sounds\\Windows XP";
+				soundDialog.InitialDirectory = AppDomain.CurrentDomain.BaseDirectory + "Sounds\\Windows XP";
 				txtShortcutKey.Text = execWorkflowNotificationSound.Abbreviation;
 				// int.MaxValue is the infinite marker, so the spinner is disabled and only shows
 				// its minimum.
@@ -179,7 +179,7 @@ namespace IxroLio.Workflow.Edit.Frames
 		private void btnSearch_Click(object sender, EventArgs e)
 		{
 			// Each browse starts in the bundled sounds folder with no file preselected.
-			soundDialog.InitialDirectory = Path.GetApplicationPath() + "Sounds\\Windows XP";
+			soundDialog.InitialDirectory = AppDomain.CurrentDomain.BaseDirectory + "Sounds\\Windows XP";
 			soundDialog.FileName = string.Empty;
 			if (soundDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 			{

@@ -166,7 +166,7 @@ namespace IxroLio.Workflow.Edit.Frames
                 {
                     if (!(o is Option option)) continue;
                     // The same ComboItem instance goes into both lists.
-                    var item = new ComboItem(option.Abbreviation, option);
+                    var item = new ComboItem(option.Name, option);
                     cboLegFrom.Items.Add(item);
                     // LegToFlatID picks the selection in the "from" list, and LegToOpenID picks
                     // the selection in the "to" list.
@@ -285,7 +285,7 @@ namespace IxroLio.Workflow.Edit.Frames
             }
 
             // Reached when the selection is one of the trailing string entries or is cleared.
-            var result = Dialog.MessageIgnorebleBox(LocalizeDisplay.OptionNotFixed,
+            var result = beeDialogs.ShowTaskDialog(LocalizeDisplay.OptionNotFixed,
                 LocalizeDisplay.QuestionTitleNotEmpty,
                 new[] {LocalizeDisplay.No, LocalizeDisplay.Yes}, null, LocalizeDisplay.NotFixAgain,
                 LocalizeDisplay.IgnorableMessageBox02, false, LocalizeDisplay.NeverShowMeAgain);

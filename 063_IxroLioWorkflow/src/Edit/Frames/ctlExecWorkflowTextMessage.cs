@@ -82,7 +82,7 @@ namespace IxroLio.Workflow.Edit.Frames
             if (executor == null) return;
 
             txtTextMessage.Text = executor.Text;
-            cbEmailMessage.Text = ctlExecWorkflow.ResourceManager.GetString("SendEmail");
+            cbEmailMessage.Text = IxroLio.Workflow.Core.Resources.ctlExecWorkflow.ResourceManager.GetString("SendEmail");
             cbEmailMessage.Checked = (m_executor as ExecWorkflowTextMessage).SendEmail;
             txtAbbreviation.Text = executor.Abbreviation;
             

@@ -19,7 +19,7 @@ namespace IxroLio.Workflow.Edit.Frames
 	/// <summary>
 	/// user control
 	/// </summary>
-	public class ctlExecWorkflowTextSound : ctlWorkflowItemBaseEditor
+	public partial class ctlExecWorkflowTextSound : ctlWorkflowItemBaseEditor
 	{
         private System.ComponentModel.IContainer components;
         private beeTableLayoutPanel table;

@@ -16,7 +16,7 @@ using ComboItem = beeUI.ComboItem;
 
 namespace IxroLio.Workflow.Edit.Frames
 {
-	public class ctlExecWorkflowTrade : ctlWorkflowItemBaseEditor
+	public partial class ctlExecWorkflowTrade : ctlWorkflowItemBaseEditor
 	{
 		/// <summary>
 		/// Private message number posted back to this control's own handle once securities have
@@ -56,8 +56,8 @@ namespace IxroLio.Workflow.Edit.Frames
 			c_tradeSecuritiesSource.SelectedIndex = 0;
 
 			c_quantity.Items.Clear();
-			c_quantity.Items.Add(new ComboItem("Single", QuantityAmountMode.Single));
-			c_quantity.Items.Add(new ComboItem("Scale (%)", QuantityAmountMode.ScalePercent));
+			c_quantity.Items.Add(new ComboItem("Single", QuantityAmountMode.FixedQuantity));
+			c_quantity.Items.Add(new ComboItem("Scale (%)", QuantityAmountMode.Amount));
 			c_quantity.SelectedIndex = 0;
 
 			// Each input refreshes on every value change so the shown text follows the stored
@@ -99,8 +99,8 @@ namespace IxroLio.Workflow.Edit.Frames
 			c_tradeSecuritiesSource.SelectedIndex = 0;
 
 			c_quantity.Items.Clear();
-			c_quantity.Items.Add(new ComboItem("Single", QuantityAmountMode.Single));
-			c_quantity.Items.Add(new ComboItem("Scale (%)", QuantityAmountMode.ScalePercent));
+			c_quantity.Items.Add(new ComboItem("Single", QuantityAmountMode.FixedQuantity));
+			c_quantity.Items.Add(new ComboItem("Scale (%)", QuantityAmountMode.Amount));
 			c_quantity.SelectedIndex = 0;
 
 			numgroupsRepeatCount.ValueChangedTrigger = (eTriggerType)2;
@@ -170,10 +170,10 @@ namespace IxroLio.Workflow.Edit.Frames
 					OrderSmartMove smartMove = exec.SmartMove;
 
 					chkWaitFlat.Checked = true;
-					numgroupsWaitFlat.Value = smartMove.FlatPriceOffset;
+					numgroupsWaitFlat.Value = smartMove.MoveTicks;
 					// The timeout is shown in whole seconds; fractions are dropped, so 90.7 s
 					// shows as 90.
-					integerInputFlatTimeout.Value = (int)Math.Floor(smartMove.FlatTimeout.TotalSeconds);
+					integerInputFlatTimeout.Value = (int)Math.Floor(smartMove.MoveTime.TotalSeconds);
 					numgroupsWaitFlat.Enabled = !m_readOnly;
 					integerInputFlatTimeout.Enabled = !m_readOnly;
 				}
@@ -271,16 +271,16 @@ namespace IxroLio.Workflow.Edit.Frames
 				if (sec == null)
 					continue;
 
-				string strInstrument = sec.GetDescriptionName();
+				string strInstrument = sec.Name;
 
 				var option = sec as Option;
 				if (option != null)
-					strInstrument = option.GetDescriptionNameFull();
+					strInstrument = option.Name;
 
 				var item = new ComboItem(strInstrument, sec);
 				c_securities.Items.Add(item);
 
-				if (sec.GetIdentificator() == exec.SecurityID)
+				if (sec.ID == exec.SecurityID)
 					selectedItem = item;
 			}
 
@@ -309,7 +309,7 @@ namespace IxroLio.Workflow.Edit.Frames
 				security = selectedSecurity.Value as Security;
 
 			// With no security selected, or with the "add" entry selected, Guid.Empty is stored.
-			target.SecurityID = security != null ? security.GetIdentificator() : Guid.Empty;
+			target.SecurityID = security != null ? security.ID : Guid.Empty;
 
 			if (c_tradeSecuritiesSource.SelectedItem != null)
 			{
@@ -327,8 +327,8 @@ namespace IxroLio.Workflow.Edit.Frames
 					seconds = seconds % 60;
 					target.SmartMove = new OrderSmartMove
 					{
-						FlatPriceOffset = numgroupsWaitFlat.Value,
-						FlatTimeout = new TimeSpan(hours, minutes, seconds)
+						MoveTicks = numgroupsWaitFlat.Value,
+						MoveTime = new TimeSpan(hours, minutes, seconds)
 					};
 				}
 				else
@@ -394,13 +394,13 @@ namespace IxroLio.Workflow.Edit.Frames
 				return;
 			}
 
-			QuantityAmountMode mode = QuantityAmountMode.Single;
+			QuantityAmountMode mode = QuantityAmountMode.FixedQuantity;
 			var selectedItem = c_quantity.SelectedItem as ComboItem;
 			if (selectedItem != null)
 				mode = (QuantityAmountMode)selectedItem.Value;
 
-			c_lblQuantityMax.Enabled = mode == QuantityAmountMode.ScalePercent;
-			integerInputMaxQuantity.Enabled = mode == QuantityAmountMode.ScalePercent;
+			c_lblQuantityMax.Enabled = mode == QuantityAmountMode.Amount;
+			integerInputMaxQuantity.Enabled = mode == QuantityAmountMode.Amount;
 
 			numgroupsWaitFlat.Enabled = chkWaitFlat.Checked;
 			integerInputFlatTimeout.Enabled = chkWaitFlat.Checked;
@@ -429,10 +429,10 @@ namespace IxroLio.Workflow.Edit.Frames
 				return;
 			}
 
-			int result = beeTaskDialog.Show(
-				ctlExecWorkflow.AddInstrumentCaption,
-				ctlExecWorkflow.AddInstrumentText,
-				new string[] { ctlExecWorkflow.AddOptionCommand, ctlExecWorkflow.AddFutureCommand },
+			int result = beeDialogs.ShowTaskDialog(
+				Core.Resources.ctlExecWorkflow.AddInstrumentCaption,
+				Core.Resources.ctlExecWorkflow.AddInstrumentText,
+				new string[] { Core.Resources.ctlExecWorkflow.AddOptionCommand, Core.Resources.ctlExecWorkflow.AddFutureCommand },
 				null,
 				"Add security",
 				"Select the kind of security to add.",
@@ -541,7 +541,7 @@ namespace IxroLio.Workflow.Edit.Frames
 			var selectedItem = c_quantity.SelectedItem as ComboItem;
 			if (selectedItem == null) return;
 
-			if ((QuantityAmountMode)selectedItem.Value == QuantityAmountMode.Single)
+			if ((QuantityAmountMode)selectedItem.Value == QuantityAmountMode.FixedQuantity)
 			{
 				c_lblQuantityUnit.Text = "Quantity:";
 				c_quantityValue.Value = 1;

@@ -290,7 +290,7 @@ namespace IxroLio.Workflow.Edit.Frames
             if (m_executor == null || m_executor.Strategy == null)
                 return added;
 
-            Underlying underlying = m_executor.Strategy.Symbol;
+            Underlying underlying = m_executor.Strategy.MainUnderlying;
 
             if (underlying == null)
                 return added;
@@ -307,21 +307,21 @@ namespace IxroLio.Workflow.Edit.Frames
                     {
                         // The underlying is refreshed once, before the chosen futures are attached
                         // to it as their parent.
-                        underlying.Refresh();
+                        underlying.Calculate();
 
                         //Add all
                         foreach (var value in results)
                         {
-                            var result = IxroLio.Workflow.Common.GetFuture(value);
+                            var result = UnderlyingFuture.CreateFuture(value);
 
                             // Selections that do not resolve to an UnderlyingFuture are skipped;
                             // added stays false if none resolve.
                             if (!(result is UnderlyingFuture))
                                 continue;
 
-                            (result as UnderlyingFuture).SetParent(underlying);
+                            (result as UnderlyingFuture).Underlying = underlying;
 
-                            (result as UnderlyingFuture).Expiry = value.Expiry;
+                            (result as UnderlyingFuture).ExpiryDate = value.Expiry;
 
                             (result as UnderlyingFuture).StartRealTime(true);
 
@@ -348,7 +348,7 @@ namespace IxroLio.Workflow.Edit.Frames
             if (m_executor == null || m_executor.Strategy == null)
                 return added;
 
-            if (m_executor.Strategy.Symbol == null)
+            if (m_executor.Strategy.MainUnderlying == null)
                 return added;
 
             using (frmSelectOptions frm = new frmSelectOptions(m_executor.Strategy, (Underlying)null))
@@ -368,7 +368,7 @@ namespace IxroLio.Workflow.Edit.Frames
 
                         // GetOption receives the strategy and its symbol. Unlike AddFuture, this
                         // method never calls AddSecurity itself.
-                        Option option = IxroLio.Workflow.Common.GetOption(m_executor.Strategy, m_executor.Strategy.Symbol, item, true, false);
+                        Option option = m_executor.Strategy.CreateOption(m_executor.Strategy.MainUnderlying, item, true, false);
 
                         if (option == null)
                             continue;

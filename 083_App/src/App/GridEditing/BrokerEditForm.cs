@@ -644,27 +644,27 @@ namespace App.GridEditing
 
 		internal sealed class GridMenuControls
 		{
-			internal EventHandler handler;
+			internal EventHandler StatusChanged;
 
 			internal System.Threading.Timer RefreshTimer;
 
-			internal IContainer components;
+			internal IContainer Components;
 
-			internal beeSuperGrid Grid;
+			internal beeSuperGrid SuperGrid;
 
-			internal ToolStripMenuItem menuItem1;
+			internal ToolStripMenuItem MenuItem1;
 
-			internal ToolStripMenuItem menuItem2;
+			internal ToolStripMenuItem MenuItem2;
 
-			internal ToolStripSeparator separator;
+			internal ToolStripSeparator MenuSeparator;
 
-			internal ToolStripMenuItem menuItem3;
+			internal ToolStripMenuItem MenuItem3;
 
-			internal ToolStripMenuItem menuItem4;
+			internal ToolStripMenuItem MultiSelectMenuItem;
 
-			internal ToolStripMenuItem menuItem5;
+			internal ToolStripMenuItem MenuItem4;
 
-			internal ToolStripMenuItem menuItem6;
+			internal ToolStripMenuItem MenuItem5;
 
 			internal GridMenuControls()
 			{

@@ -623,7 +623,7 @@ namespace App.GridEditing
                                     ret = fss.ShowDialog() == DialogResult.OK;
                                     if (ret)
                                     {
-                                        entryId = fss.GetUserId();
+                                        entryId = fss.GetUserId;
                                     }
                                 }
                                 break;
@@ -666,7 +666,7 @@ namespace App.GridEditing
                                     ret = fss.ShowDialog() == DialogResult.OK;
                                     if (ret)
                                     {
-                                        entryId = fss.AccountId();
+                                        entryId = fss.AccountId;
                                     }
                                 }
                                 break;
@@ -733,7 +733,7 @@ namespace App.GridEditing
                                     ret = fss.ShowDialog() == DialogResult.OK;
                                     if (ret)
                                     {
-                                        entryId = fss.CurrentSelection();
+                                        entryId = fss.CurrentSelection;
                                     }
                                 }
                                 break;

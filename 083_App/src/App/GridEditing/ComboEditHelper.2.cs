@@ -176,7 +176,7 @@ namespace App.GridEditing
 				StringBuilder allText = new StringBuilder();
 
 				MySqlParameter[] parameters = parameter is MySqlParameter ? new MySqlParameter[1] { parameter as MySqlParameter } : Array.Empty<MySqlParameter>();
-				MySqlDataReader reader = DataGridForm.ExecuteReader<string, string>(BrokerSelectionForm.GetConnectionString(SymbolManagerConnector.Connection.ForcedDBPermissions.None, 903, 911), sql, parameters, 982, 991) as MySqlDataReader;
+				MySqlDataReader reader = DataGridForm.ExecuteReader<string, string>(BrokerSelectionForm.GetConnectionString(SymbolManagerConnector.Connection.ForcedDBPermissions.READ_ONLY, 903, 911), sql, parameters, 982, 991) as MySqlDataReader;
 				try
 				{
 					while (SymbolManager2.Resources.NewSecurities.Common.ReadNextRow<DbDataReader>(reader, 10, 26))

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using SymbolManager2.Resources.Forms;
 using beeUI;
 using SymbolManager2.Forms;
-using SymbolManagerWizard;
 using zalneBex;
 using SymbolManagerConnector;
 using SymbolManager2;

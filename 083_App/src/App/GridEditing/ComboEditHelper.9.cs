@@ -147,7 +147,7 @@ namespace App.GridEditing
 				{
 					mySqlParameter
 				};
-				using (MySqlDataReader mySqlDataReader = MySqlHelper.ExecuteReader(BrokerSelectionForm.GetConnectionString(ForcedDBPermissions.None, 897, 905), query, array))
+				using (MySqlDataReader mySqlDataReader = MySqlHelper.ExecuteReader(BrokerSelectionForm.GetConnectionString(ForcedDBPermissions.READ_ONLY, 897, 905), query, array))
 				{
 					while (mySqlDataReader.Read())
 					{

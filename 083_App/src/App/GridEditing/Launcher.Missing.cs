@@ -11,6 +11,16 @@ namespace App.GridEditing
 {
     internal sealed partial class OptionChainForm
     {
+        internal static void ApplyResourceText<T0, T1, T2>(T1 resources, T2 target, T0 name, char key1, int key2) where T0 : class where T1 : System.ComponentModel.ComponentResourceManager
+        {
+            resources.ApplyResources(target, name as string);
+        }
+
+        internal static void SetItemSize<T0>(T0 item, Size size, int key1, int key2) where T0 : ToolStripItem
+        {
+            item.Size = size;
+        }
+
         /// <summary>The splash window's controls.</summary>
         internal sealed class PreviewComponents
         {
@@ -52,6 +62,43 @@ namespace App.GridEditing
     // Its string table is not in the source: the decoder returns no text.
     internal static partial class ComboBoxHelpers
     {
+        internal static ItemStyle GetPanelStyle<T0>(T0 panel, char key1, char key2) where T0 : PanelEx
+        {
+            return panel.Style;
+        }
+
+        internal static void EnsureDirectory<T0>(T0 path, char key1, char key2) where T0 : class
+        {
+            Directory.CreateDirectory(path as string);
+        }
+
+        // The id (a beeUI.ComboItem's value) of the selected item, or -1 when there is none or it is not a number.
+        public static int GetSelectedValue(DevComponents.DotNetBar.Controls.ComboBoxEx box)
+        {
+            var item = box?.SelectedItem as beeUI.ComboItem;
+            if (item == null) return -1;
+            try { return (int)item.Value; }
+            catch { return -1; }
+        }
+
+        // Selects the first item whose id is the value; with none the selection stays.
+        public static void SelectItemByValue(DevComponents.DotNetBar.Controls.ComboBoxEx box, int value)
+        {
+            if (box == null) return;
+            foreach (object element in box.Items)
+            {
+                var item = element as beeUI.ComboItem;
+                int itemValue;
+                try { itemValue = (int)item.Value; }
+                catch { itemValue = -1; }
+                if (item != null && itemValue == value)
+                {
+                    box.SelectedItem = item;
+                    return;
+                }
+            }
+        }
+
         internal static string GetCachedString(char key, int index, int salt, string fallback)
         {
             return string.Empty;
@@ -84,6 +131,11 @@ namespace App.GridEditing
 
     internal sealed partial class BrokerEditForm
     {
+        internal static void SetColumnAutoSize<T0>(T0 panel, DevComponents.DotNetBar.SuperGrid.ColumnAutoSizeMode mode, int key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridPanel
+        {
+            panel.ColumnAutoSizeMode = mode;
+        }
+
         internal static int GetSizeHeight(ref Size size, int key1, int key2)
         {
             return size.Height;
@@ -92,6 +144,11 @@ namespace App.GridEditing
 
     internal sealed partial class DataGridForm
     {
+        internal static bool IsControlVisible<T0>(T0 control, int key1, int key2) where T0 : Control
+        {
+            return control.Visible;
+        }
+
         internal static bool FileExists<T0>(T0 path, int key1, int key2) where T0 : class
         {
             return File.Exists(path as string);
@@ -102,14 +159,37 @@ namespace App.GridEditing
             parameters.Add(parameter);
         }
 
+        internal static MySql.Data.MySqlClient.MySqlDataReader ExecuteReader<T0, T1>(T0 connectionString, T1 query, MySql.Data.MySqlClient.MySqlParameter[] parameters, int key1, int key2) where T0 : class where T1 : class
+        {
+            return MySql.Data.MySqlClient.MySqlHelper.ExecuteReader(connectionString as string, query as string, parameters);
+        }
+
         internal static double GetDoubleValue<T0>(T0 record, int index, char key1, int key2) where T0 : System.Data.IDataRecord
         {
             return record.GetDouble(index);
         }
     }
 
-    internal static class FuturesForm
+    /// <summary>
+    /// The dialog RecordCopier.ShowCellDialog opens for the security of a grid row. Its own file is
+    /// not in the source: it holds the security id and closes with OK or Cancel.
+    /// </summary>
+    internal sealed partial class FuturesForm : DevComponents.DotNetBar.Metro.MetroForm
     {
+        internal readonly int SecurityId;
+
+        public FuturesForm(int securityId)
+        {
+            SecurityId = securityId;
+            var ok = new ButtonX { DialogResult = DialogResult.OK, Dock = DockStyle.Right };
+            var cancel = new ButtonX { DialogResult = DialogResult.Cancel, Dock = DockStyle.Right };
+            Controls.Add(ok);
+            Controls.Add(cancel);
+            AcceptButton = ok;
+            CancelButton = cancel;
+            StartPosition = FormStartPosition.CenterParent;
+        }
+
         internal static void PrepareControl<T0>(T0 control, int key1, int key2) where T0 : Control
         {
             control.CreateControl();
@@ -123,6 +203,11 @@ namespace App.GridEditing
 
     internal sealed partial class FuturesSymbolDialog
     {
+        internal static void SetCellValue<T0, T1>(T0 cell, T1 value, int key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridCell
+        {
+            cell.Value = value;
+        }
+
         private static bool resolverRegistered;
 
         /// <summary>
@@ -180,6 +265,16 @@ namespace App.GridEditing
 
     internal static partial class OptionChainForm2
     {
+        internal static Keys GetKeyCode<T0>(T0 args, char key1, int key2) where T0 : KeyEventArgs
+        {
+            return args.KeyCode;
+        }
+
+        internal static DateTime GetTradeDate(ref DateTime dateTime, int key1, int key2)
+        {
+            return dateTime.Date;
+        }
+
         internal static bool IsEmptyText<T0>(T0 text, int key1, char key2) where T0 : class
         {
             return string.IsNullOrEmpty(text as string);
@@ -222,6 +317,11 @@ namespace App.GridEditing
 
     internal sealed partial class BrokerEditForm
     {
+        internal static void CommitOrRollback<T0>(T0 transaction, char key1, int key2) where T0 : SymbolManagerConnector.POTransaction
+        {
+            transaction.Rollback();
+        }
+
         internal static zalneBex.Logger GetSymbolManagerLogger(int key1, char key2)
         {
             return zalneBex.Logger.SymbolManager;
@@ -230,10 +330,25 @@ namespace App.GridEditing
 
     internal sealed partial class OptionSettingsForm
     {
+        internal static void SetFilterMatchType<T0>(T0 panel, DevComponents.DotNetBar.SuperGrid.FilterMatchType type, char key1, char key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridPanel
+        {
+            panel.FilterMatchType = type;
+        }
+
         /// <summary>The program's texts follow the user's culture.</summary>
         internal static void InitializeLanguage(int key1, char key2)
         {
             System.Globalization.CultureInfo.DefaultThreadCurrentUICulture = System.Globalization.CultureInfo.CurrentUICulture;
+        }
+
+        internal static DevComponents.DotNetBar.SuperGrid.Style.FilterColumnHeaderVisualStyle GetFilterHeaderStyle<T0>(T0 panel, char key1, char key2) where T0 : DevComponents.DotNetBar.SuperGrid.FilterPanel
+        {
+            return panel.Style;
+        }
+
+        internal static void SetPopupStyle<T0>(T0 control, eDotNetBarStyle style, int key1, char key2) where T0 : PopupItemControl
+        {
+            control.Style = style;
         }
 
         internal static DevComponents.DotNetBar.SuperGrid.GridRow GetGridRow<T0>(T0 cell, char key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridCell
@@ -265,6 +380,21 @@ namespace App.GridEditing
 
     internal static class ConvertHelpers
     {
+        internal static void AddControl<T0, T1>(T0 controls, T1 control, int column, int row, int key1, int key2) where T0 : TableLayoutControlCollection where T1 : Control
+        {
+            controls.Add(control, column, row);
+        }
+
+        internal static void SetColumnSpan<T0, T1>(T0 panel, T1 control, int span, int key1, int key2) where T0 : TableLayoutPanel where T1 : Control
+        {
+            panel.SetColumnSpan(control, span);
+        }
+
+        internal static string FormatString<T0, T1>(T0 format, T1 arg, int key1, int key2) where T0 : class
+        {
+            return string.Format(format as string, arg);
+        }
+
         internal static void ConfigureTextRendering(bool compatible, int key1, int key2)
         {
             Application.SetCompatibleTextRenderingDefault(compatible);
@@ -286,6 +416,11 @@ namespace App.GridEditing
 
     internal static class SymbolManagerForm
     {
+        internal static bool AreDecimalsEqual(decimal first, decimal second, char key1, int key2)
+        {
+            return first == second;
+        }
+
         internal static void InitializeDialogs(int key1, int key2)
         {
             beeUI.beeDialogs.Initialize();
@@ -304,6 +439,11 @@ namespace App.GridEditing
 
     internal static class BrokerSelectionForm
     {
+        internal static void AddToolStripItems<T0>(T0 items, ToolStripItem[] range, int key1, int key2) where T0 : ToolStripItemCollection
+        {
+            items.AddRange(range);
+        }
+
         internal static void SetMetroColorParameters(DevComponents.DotNetBar.Metro.ColorTables.MetroColorGeneratorParameters parameters, char key1, int key2)
         {
             StyleManager.MetroColorGeneratorParameters = parameters;
@@ -322,9 +462,19 @@ namespace App.GridEditing
 
     internal static class FileBrowserForm
     {
+        internal static DevComponents.DotNetBar.SuperGrid.GridGroupByRow GetGroupByRow<T0>(T0 panel, char key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridPanel
+        {
+            return panel.GroupByRow;
+        }
+
         internal static void SetAutoScaleMode<T0>(T0 control, AutoScaleMode mode, char key1, char key2) where T0 : ContainerControl
         {
             control.AutoScaleMode = mode;
+        }
+
+        internal static string GetCellText<T0, T1>(T0 grid, T1 row, object column, char key1, char key2) where T0 : beeUI.beeSuperGrid where T1 : DevComponents.DotNetBar.SuperGrid.GridRow
+        {
+            return grid.GetStringCell(row, column);
         }
 
         internal static void CloseForm<T0>(T0 form, int key1, char key2) where T0 : Form
@@ -353,12 +503,24 @@ namespace App.GridEditing
 
     internal static partial class ComboEditHelper
     {
-        /// <summary>
-        /// Stands in for ComboEditHelper.ApplyGridFont (ComboEditHelper.cs), which loads the editor's
-        /// combo lists and does not build yet (it needs RecordCopier): no list is loaded.
-        /// </summary>
-        public static void ApplyGridFont(Font pFont)
+        internal static bool GetItemChecked<T0>(T0 item, int key1, int key2) where T0 : ListViewItem
         {
+            return item.Checked;
+        }
+
+        internal static void SetControlSize<T0>(T0 control, Size size, char key1, char key2) where T0 : Control
+        {
+            control.Size = size;
+        }
+
+        internal static void ClearContainerRows<T0>(T0 container, char key1, char key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridContainer
+        {
+            beeUI.beeSuperGrid.ClearRowsForContainer(container);
+        }
+
+        internal static DevComponents.DotNetBar.SuperGrid.FilterPanel GetFilterPanel<T0>(T0 args, int key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridFilterBeginEditEventArgs
+        {
+            return args.FilterPanel;
         }
 
         internal static DevComponents.DotNetBar.SuperGrid.GridCell GetGridCell<T0>(T0 args, int key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridEditEventArgs
@@ -396,22 +558,166 @@ namespace App.GridEditing
 
     internal sealed partial class ItemGridForm
     {
+        internal static TableLayoutControlCollection GetControls<T0>(T0 panel, char key1, int key2) where T0 : TableLayoutPanel
+        {
+            return panel.Controls as TableLayoutControlCollection;
+        }
+
+        internal static DateTime GetUtcTimestamp(int key1, char key2)
+        {
+            return DateTime.UtcNow;
+        }
+
+        internal static void SetChecked<T0>(T0 item, bool isChecked, int key1, int key2) where T0 : ListViewItem
+        {
+            item.Checked = isChecked;
+        }
+
         internal static void SetParameterValue<T0, T1>(T0 parameter, T1 value, int key1, int key2) where T0 : System.Data.Common.DbParameter
         {
             parameter.Value = value;
         }
     }
 
-    internal static class SecurityGridPanel
+    /// <summary>
+    /// The panel of a security's option rows (RecordCopier.ApplySymbolTypes types its rows OPTION).
+    /// </summary>
+    internal sealed partial class SecurityGridPanel : DevComponents.DotNetBar.SuperGrid.GridPanel
     {
+        internal static void ClickPopupItem<T0>(T0 item, int key1, char key2) where T0 : PopupItemControl
+        {
+            (item as ButtonX)?.PerformClick();
+        }
+
+        internal static void SetForeColor<T0>(T0 control, Color color, int key1, char key2) where T0 : Control
+        {
+            control.ForeColor = color;
+        }
+
         internal static int ExecuteCommand<T0>(T0 command, int key1, int key2) where T0 : System.Data.Common.DbCommand
         {
             return command.ExecuteNonQuery();
+        }
+
+        /// <summary>
+        /// The colour RecordCopier's defaultColor holds (white, as RecordCopier.cs tells).
+        /// </summary>
+        internal static Color GetStatusColor(char key1, int key2)
+        {
+            return Color.White;
+        }
+    }
+
+    /// <summary>
+    /// The panel of a security's future rows (RecordCopier.ApplySymbolTypes types its rows FUTURE).
+    /// </summary>
+    internal sealed partial class ColumnGridPanel : DevComponents.DotNetBar.SuperGrid.GridPanel
+    {
+        /// <summary>
+        /// The row's own future panel, added to the row the first time.
+        /// </summary>
+        public static ColumnGridPanel GetOrAddChildPanel(DevComponents.DotNetBar.SuperGrid.GridRow row)
+        {
+            if (row == null) return null;
+            foreach (var element in row.Rows)
+            {
+                if (element is ColumnGridPanel panel) return panel;
+            }
+            var newPanel = new ColumnGridPanel();
+            row.Rows.Add(newPanel);
+            return newPanel;
+        }
+    }
+
+    internal sealed partial class SymbolEditForm
+    {
+        /// <summary>
+        /// The controls of the option contract editor (BrokerTransactionDialog), held under this
+        /// name. Its designer creates them under their layout names, its code reads them under the
+        /// names of what they hold (the same rows, in the same tab order).
+        /// </summary>
+        internal sealed class FormControls
+        {
+            internal System.ComponentModel.IContainer Components;
+            internal beeUI.beeTableLayoutPanel LayoutPanel;
+            internal Label FieldLabel1;
+            internal Label FieldLabel2;
+            internal Label FieldLabel3;
+            internal Label FieldLabel4;
+            internal Label FieldLabel5;
+            internal Label MessageLabel;
+            internal DevComponents.DotNetBar.Controls.TextBoxX FieldTextBox1;
+            internal DevComponents.DotNetBar.Controls.TextBoxX FieldTextBox2;
+            internal DevComponents.DotNetBar.Controls.TextBoxX FieldTextBox3;
+            internal beeUI.beeDoubleInput ValueInput1;
+            internal beeUI.beeDoubleInput ValueInput2;
+            internal DevComponents.DotNetBar.Controls.ComboBoxEx ItemComboBox;
+            internal DevComponents.DotNetBar.Controls.CheckBoxX OptionCheckBox;
+            internal ButtonX TransactionButton;
+            internal ButtonX OptionsButton;
+            internal bool isInitialized;
+
+            internal System.ComponentModel.IContainer components => Components;
+            internal DevComponents.DotNetBar.Controls.TextBoxX symbolBox => FieldTextBox1;
+            internal DevComponents.DotNetBar.Controls.TextBoxX exchangeBox => FieldTextBox2;
+            internal beeUI.beeDoubleInput multiplierInput => ValueInput1;
+            internal DevComponents.DotNetBar.Controls.TextBoxX isinBox => FieldTextBox3;
+            internal beeUI.beeDoubleInput priceInput => ValueInput2;
+            internal DevComponents.DotNetBar.Controls.ComboBoxEx categoryCombo => ItemComboBox;
+            internal DevComponents.DotNetBar.Controls.CheckBoxX activeCheckBox => OptionCheckBox;
+            internal Label dateLabel => MessageLabel;
+            internal ButtonX okButton => TransactionButton;
+        }
+
+        internal static void SetGridElementVisible<T0>(T0 element, bool visible, char key1, char key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridElement
+        {
+            element.Visible = visible;
+        }
+
+        internal static void BeginGridUpdate<T0>(T0 grid, int key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridPanel
+        {
+            grid.BeginDataUpdate();
+        }
+    }
+
+    internal sealed partial class QueryBuilder
+    {
+        internal static string FormatText<T0, T1>(T0 format, T1 arg, int key1, int key2) where T0 : class
+        {
+            return string.Format(format as string, arg);
         }
     }
 
     internal static class DataFeedWizardForm2
     {
+        /// <summary>
+        /// The controls and id of the futures symbol editor (FuturesSymbolEditForm), held under
+        /// this name by it.
+        /// </summary>
+        internal sealed class WizardControls
+        {
+            internal int Counter;
+            internal System.ComponentModel.IContainer Components;
+            internal Label TitleLabel;
+            internal Label NameLabel;
+            internal Label StartLabel;
+            internal Label EndLabel;
+            internal Label OffsetLabel;
+            internal Label FooterLabel;
+            internal DevComponents.DotNetBar.Controls.TextBoxX UserBox;
+            internal DevComponents.DotNetBar.Controls.TextBoxX PasswordBox;
+            internal DevComponents.DotNetBar.Controls.TextBoxX PathBox;
+            internal DevComponents.DotNetBar.Controls.ComboBoxEx ZoneCombo;
+            internal beeUI.beeDoubleInput IntervalInput;
+            internal ButtonX OkButton;
+            internal ButtonX CancelButton;
+        }
+
+        internal static double GetAbsoluteValue(double value, int key1, int key2)
+        {
+            return Math.Abs(value);
+        }
+
         internal static void SetCancel<T0>(T0 args, bool cancel, int key1, char key2) where T0 : System.ComponentModel.CancelEventArgs
         {
             args.Cancel = cancel;
@@ -425,6 +731,21 @@ namespace App.GridEditing
 
     internal static class SymbolGridForm
     {
+        internal static void AddKeyUpHandler<T0, T1>(T1 control, T0 handler, char key1, char key2) where T0 : class where T1 : Control
+        {
+            control.KeyUp += handler as KeyEventHandler;
+        }
+
+        internal static void SetHandled<T0>(T0 args, bool handled, int key1, int key2) where T0 : KeyEventArgs
+        {
+            args.Handled = handled;
+        }
+
+        internal static void SetTabIndex<T0>(T0 control, int index, int key1, int key2) where T0 : Control
+        {
+            control.TabIndex = index;
+        }
+
         internal static DevComponents.DotNetBar.SuperGrid.IGridCellEditControl GetEditControl<T0>(T0 args, int key1, char key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridEditEventArgs
         {
             return args.EditControl;

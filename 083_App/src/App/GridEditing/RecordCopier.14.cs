@@ -12,7 +12,7 @@ namespace App.GridEditing
     internal static partial class RecordCopier
     {
         /// <summary>
-        /// Opens the detail form only for a left double-click on the SYMBOL_ID column of a row
+        /// Opens the detail form only for a left double-click on the NAME column of a row
         /// whose Tag is a SecurityRecord; any other click returns without effect.
         /// </summary>
         internal static void HandleCellDoubleClick(GridCellDoubleClickEventArgs m)
@@ -60,7 +60,7 @@ namespace App.GridEditing
                     return;
                 }
 
-                if ((SecuritiesColumns)columnTag.columnID!=SecuritiesColumns.SYMBOL_ID)
+                if ((SecuritiesColumns)columnTag.columnID!=SecuritiesColumns.NAME)
                 {
                     return;
                 }
@@ -131,7 +131,7 @@ namespace App.GridEditing
 
                 // The first matching row wins, and the result is null rather than empty when the
                 // NAME cell does not hold a string.
-                return superGrid.GetRecordData(item, SecuritiesColumns.NAME) as string;
+                return superGrid.GetStringCell(item, SecuritiesColumns.NAME) as string;
             }
             return string.Empty;
         }

@@ -62,7 +62,7 @@ namespace App.GridEditing
                     ComboEditHelper.ApplyFilterBeginEdit(e, false);
                     break;
                 case RecordCopier.SecuritiesColumns.TICK:
-                    ComboEditHelper.PrepareFilterEditor(e);
+                    ComboEditHelper.PopulateFilterComboEditor(e);
                     break;
                 // Other combo columns get no special filter setup.
                 default:

@@ -113,13 +113,13 @@ namespace App.GridEditing
          }
          WindowHandle = new HandleRef(this, this.Handle);
 
-         GridPanel panel = grid.Grid.PrimaryGrid;
+         GridPanel panel = grid.SuperGrid.PrimaryGrid;
          RecordCopier.BuildColumns(panel, Font, true);
-         grid.Grid.Font = Font;
+         grid.SuperGrid.Font = Font;
          ConnectDialog.SetPanelFlag(panel, true, 595, 597);
-         FormIBContractID.SetPanelOption(panel, true, 346, 267);
+         SymbolManager2.Editors.FormIBContractID.SetPanelOption(panel, true, 346, 267);
          ProgressDialog.SetGridFlags<GridContainer>(panel, false, 84, '\u0011');
-         FormIBContractID.SetPanelOption(panel, false, 409, 459);
+         SymbolManager2.Editors.FormIBContractID.SetPanelOption(panel, false, 409, 459);
          SymbolManager2.CtlSecurityDetailsVirtual.SetExpandButtonType(panel, ExpandButtonType.Square, 684, '\u02A6');
          ProgressDialog.SetGridFlags<GridContainer>(panel, false, 557, '\u026B');
          OptionsPanel.ApplyGridPanelOptions(panel, false, 308, '\u0165');
@@ -143,47 +143,47 @@ namespace App.GridEditing
 
          // Handlers are wired only after the panel options above are set, so configuring the grid
          // does not raise edit, filter or sort callbacks on a half-built control.
-         grid.Grid.BeginEdit += ValidateGridEdit;
-         grid.Grid.EndEdit += ValidateRowEdit;
-         grid.Grid.GetCellFormattedValue += OnGetCellFormattedValue;
-         grid.Grid.GetCellStyle += OnGetCellStyle;
-         grid.Grid.CellActivated += OnCellActivated;
-         grid.Grid.CellMouseUp += OnCellMouseDown;
-         grid.Grid.CellClick += OnCellClick;
-         grid.Grid.CellDoubleClick += OnCellDoubleClick;
-         FormTicks.AddEventHandler<EventHandler, Control>(grid.Grid, HandlerCache.Instance.HandleLoad, '\u033D', 887);
-         FormMarkets.AddDoubleClickHandler<MouseEventHandler, Control>(grid.Grid, HandlerCache.Instance.HandleMouse, 689, '\u02D2');
-         grid.Grid.RowDoubleClick += HandlerCache.Instance.HandleRowDoubleClick;
-         SymbolGridForm.AddKeyUpHandler<KeyEventHandler, Control>(grid.Grid, OnKeyDown, 'z', 'i');
-         grid.Grid.LoadVirtualRow += OnVirtualRow;
-         grid.Grid.FilterPopupLoad += HandlerCache.Instance.HandleFilterPopupLoad;
-         grid.Grid.FilterPopupOpening += HandlerCache.Instance.HandleFilterPopupOpening;
-         grid.Grid.FilterHelpOpening += HandlerCache.Instance.HandleFilterHelpOpening;
-         grid.Grid.FilterBeginEdit += OnFilterBeginEdit;
-         grid.Grid.RefreshFilter += OnRefreshFilter;
-         grid.Grid.SortChanged += UpdateVirtualRowCount;
-         grid.Grid.Scroll += OnGridScrolled;
+         grid.SuperGrid.BeginEdit += ValidateGridEdit;
+         grid.SuperGrid.EndEdit += ValidateRowEdit;
+         grid.SuperGrid.GetCellFormattedValue += OnGetCellFormattedValue;
+         grid.SuperGrid.GetCellStyle += OnGetCellStyle;
+         grid.SuperGrid.CellActivated += OnCellActivated;
+         grid.SuperGrid.CellMouseUp += OnCellMouseDown;
+         grid.SuperGrid.CellClick += OnCellClick;
+         grid.SuperGrid.CellDoubleClick += OnCellDoubleClick;
+         FormTicks.AddEventHandler<EventHandler, Control>(grid.SuperGrid, HandlerCache.Instance.HandleLoad, '\u033D', 887);
+         FormMarkets.AddDoubleClickHandler<MouseEventHandler, Control>(grid.SuperGrid, HandlerCache.Instance.HandleMouse, 689, '\u02D2');
+         grid.SuperGrid.RowDoubleClick += HandlerCache.Instance.HandleRowDoubleClick;
+         SymbolGridForm.AddKeyUpHandler<KeyEventHandler, Control>(grid.SuperGrid, OnKeyDown, 'z', 'i');
+         grid.SuperGrid.LoadVirtualRow += OnVirtualRow;
+         grid.SuperGrid.FilterPopupLoad += HandlerCache.Instance.HandleFilterPopupLoad;
+         grid.SuperGrid.FilterPopupOpening += HandlerCache.Instance.HandleFilterPopupOpening;
+         grid.SuperGrid.FilterHelpOpening += HandlerCache.Instance.HandleFilterHelpOpening;
+         grid.SuperGrid.FilterBeginEdit += OnFilterBeginEdit;
+         grid.SuperGrid.RefreshFilter += OnRefreshFilter;
+         grid.SuperGrid.SortChanged += UpdateVirtualRowCount;
+         grid.SuperGrid.Scroll += OnGridScrolled;
 
          // Created with both due time and period infinite, so the timer stays idle until something
          // calls Change on it.
          grid.RefreshTimer = new System.Threading.Timer(ResetGridLayout, null, Timeout.Infinite, Timeout.Infinite);
 
-         grid.RefreshMenuItem.Click += HandleRefresh;
-         grid.ClearMenuItem.Click += this.HandleClear;
+         grid.MenuItem1.Click += HandleRefresh;
+         grid.MenuItem2.Click += this.HandleClear;
          ExportMenuItem.Click += this.GridColumnHelper;
-         grid.ExpandMenuItem.Click += this.HandleExpand;
-         grid.SaveMenuItem.Click += this.HandleSave;
-         grid.MaintenanceMenuItem.Click += this.GridMenuHelper;
+         grid.MenuItem3.Click += this.HandleExpand;
+         grid.MenuItem4.Click += this.HandleSave;
+         grid.MenuItem5.Click += this.GridMenuHelper;
          SettingsMenuItem.Click += this.HandleReset;
          grid.MultiSelectMenuItem.CheckedChanged += HandleMultiSelectChanged;
-         grid.RefreshMenuItem.Visible = false;
-         grid.ClearMenuItem.Visible = false;
+         grid.MenuItem1.Visible = false;
+         grid.MenuItem2.Visible = false;
          // Save, maintenance and multi-select are shown only to administrators; refresh and clear
          // are always hidden here.
-         grid.SaveMenuItem.Visible = UserInfo.Admin;
-         grid.MaintenanceMenuItem.Visible = UserInfo.Admin;
-         grid.SaveMenuItem.Text = Common.ResourceText46();
-         grid.MaintenanceMenuItem.Text = Common.ResourceText33();
+         grid.MenuItem4.Visible = UserInfo.Admin;
+         grid.MenuItem5.Visible = UserInfo.Admin;
+         grid.MenuItem4.Text = Common.ResourceText46();
+         grid.MenuItem5.Text = Common.ResourceText33();
          grid.MultiSelectMenuItem.Visible = UserInfo.Admin;
 
          // Only an administrator's session purges expired securities, and only when the primary
@@ -241,16 +241,16 @@ namespace App.GridEditing
                this.Cursor = Cursors.Default;
                // The row count is reset to zero before the new count is set, so the grid discards
                // any cached virtual rows; a null visibleRows gives an empty grid.
-               FormTicks.ApplyRowLayout(grid.Grid.PrimaryGrid, 0, 278, 356);
-               FormTicks.ApplyRowLayout(grid.Grid.PrimaryGrid, visibleRows?.Count ?? 0, 160, 210);
+               FormTicks.ApplyRowLayout(grid.SuperGrid.PrimaryGrid, 0, 278, 356);
+               FormTicks.ApplyRowLayout(grid.SuperGrid.PrimaryGrid, visibleRows?.Count ?? 0, 160, 210);
                // Listeners are told about the change only after the new row count is in place.
                grid.StatusChanged?.Invoke(this, EventArgs.Empty);
                return;
             }
             case WmAutoSizeColumns:
             {
-               FormWizardCommissioni.ApplyGridAutoSize(grid.Grid.PrimaryGrid, 572, 519);
-               GridStyle.AutoSizeColumns(grid.Grid.PrimaryGrid, this.Font);
+               FormWizardCommissioni.ApplyGridAutoSize(grid.SuperGrid.PrimaryGrid, 572, 519);
+               GridStyle.AutoSizeColumns(grid.SuperGrid.PrimaryGrid, this.Font);
                return;
             }
             case WmInitializeColumns:
@@ -260,12 +260,12 @@ namespace App.GridEditing
             }
             case WmApplySymbolTypes:
             {
-               RecordCopier.ApplySymbolTypes(grid.Grid.PrimaryGrid, false);
+               RecordCopier.ApplySymbolTypes(grid.SuperGrid.PrimaryGrid, false);
                return;
             }
             case WmShowGrid:
             {
-               grid.Grid.Visible = true;
+               grid.SuperGrid.Visible = true;
                return;
             }
             default:

@@ -93,5 +93,11 @@ namespace brameDor.Resources.Forms
         {
             return string.Empty;
         }
+
+        [System.Security.SecuritySafeCritical]
+        internal static void RegisterMessageNotificationHandler<T0>(T0 handler, int key, char salt) where T0 : class
+        {
+            galdaLio.Strategies.StrategyContext.OnMessageNotification += handler as galdaLio.Strategies.StrategyContext.OnMessageNotificationDelegate;
+        }
     }
 }

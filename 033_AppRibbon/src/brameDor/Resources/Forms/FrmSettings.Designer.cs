@@ -193,5 +193,10 @@ namespace brameDor.Resources.Forms {
         {
             return string.Empty;
         }
+
+        [System.Security.SecuritySafeCritical]
+        internal static void LogError<T0, T1, T2>(T1 logger, T0 message, T2 exception, int key, char salt) where T0 : class where T1 : global::zalneBex.Logger where T2 : global::System.Exception {
+            logger.Error(message, exception);
+        }
     }
 }

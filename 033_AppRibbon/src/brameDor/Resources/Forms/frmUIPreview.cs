@@ -45,5 +45,17 @@ namespace brameDor.Resources.Forms
         {
             return string.Empty;
         }
+
+        [System.Security.SecuritySafeCritical]
+        internal static void InitDirectoryWatchers<T0, T1, T2, T3, T4>(T0 functionFolder, T1 alertFolder, T2 expertFolder, T3 signalFolder, T4 indicatorFolder, int key, char salt) where T0 : class where T1 : class where T2 : class where T3 : class where T4 : class
+        {
+            jallaLix.EditorUtils.InitializeDirWatchers(functionFolder as string, alertFolder as string, expertFolder as string, signalFolder as string, indicatorFolder as string);
+        }
+
+        [System.Security.SecuritySafeCritical]
+        internal static void SetThreadSafeValue<T0>(T0 flag, bool value, int key, int salt) where T0 : calneVo.ThreadSafeBool
+        {
+            flag.Value = value;
+        }
     }
 }

@@ -494,8 +494,8 @@ namespace IxroLio.Chain.Controls
                                     RowInsert.Cells[columnMap[ChainColumns.CallWhatIf]].Value = FrmMissingUnderlyingPrice.DecodeString(null, 215176593, 3);
                                 }
 
-                                RowInsert.Cells[columnMap[ChainColumns.CallDelta]].Value = 0;
-                                RowInsert.Cells[columnMap[ChainColumns.CallVolatility]].Value = 0;
+                                RowInsert.Cells[columnMap[ChainColumns.CALL_DELTA]].Value = 0;
+                                RowInsert.Cells[columnMap[ChainColumns.CALL_VOLATILITY]].Value = 0;
                                 RowInsert.Cells[columnMap[ChainColumns.CallPrice]].Value = 0;
 
                                 // Strike Price
@@ -503,8 +503,8 @@ namespace IxroLio.Chain.Controls
                                 RowInsert.Cells[columnMap[ChainColumns.Strike]].Tag = strike;
 
                                 RowInsert.Cells[columnMap[ChainColumns.PutPrice]].Value = 0;
-                                RowInsert.Cells[columnMap[ChainColumns.PutVolatility]].Value = 0;
-                                RowInsert.Cells[columnMap[ChainColumns.PutDelta]].Value = 0;
+                                RowInsert.Cells[columnMap[ChainColumns.PUT_VOLATILITY]].Value = 0;
+                                RowInsert.Cells[columnMap[ChainColumns.PUT_DELTA]].Value = 0;
 
                                 if (planner.WhatIf)
                                 {

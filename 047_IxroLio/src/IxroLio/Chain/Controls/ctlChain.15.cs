@@ -161,7 +161,7 @@ namespace IxroLio.Chain.Controls
 
                     // The average load price shows blank, not 0, when there is no leg or the price
                     // is effectively zero.
-                    case ChainColumns.CallAverageLoadPrice:
+                    case ChainColumns.CALL_AVERAGE_LOAD_PRICE:
                         if (null == callLeg)
                         {
                             CtlSimpleChain.SetCellValue<object, GridCell>(cell, string.Empty, 940, 1012);
@@ -198,7 +198,7 @@ namespace IxroLio.Chain.Controls
                         SetGridCellValue(OptionChainGrid.WhatIfPlannerForm.GetStrikeRatio<Option>(call, 714, 644), cell);
                         break;
 
-                    case ChainColumns.CallSpreadPercent:
+                    case ChainColumns.CALL_SPREAD_PERCENT:
                         SetGridCellValue(IxroLio.Chain.Resources.ctlComparison.GetSecurityValue<galdaLio.Security>(call, 'Ň', 353), cell);
                         break;
 
@@ -208,7 +208,7 @@ namespace IxroLio.Chain.Controls
 
                     // The maximum is set before the volume so the bar is scaled against the
                     // current chain-wide peak.
-                    case ChainColumns.CallDailyVolume:
+                    case ChainColumns.CALL_DAILY_VOLUME:
                         {
                             DailyVolumeCell dailyCell = cell as DailyVolumeCell;
                             if (null != dailyCell)
@@ -219,7 +219,7 @@ namespace IxroLio.Chain.Controls
                         }
                         break;
 
-                    case ChainColumns.CallOpenInterest:
+                    case ChainColumns.CALL_OPEN_INTEREST:
                         SetGridCellValue(IxroLio.Chain.Resources.ctlComparison.GetSecurityValue<galdaLio.Security>(call, 'ʇ', 687), cell);
                         break;
 
@@ -227,35 +227,35 @@ namespace IxroLio.Chain.Controls
                     // double.Epsilon. A value of exactly zero is treated as unavailable and
                     // replaced by the theoretical quote. If there is no quote either, the cell is
                     // left untouched.
-                    case ChainColumns.CallRho:
+                    case ChainColumns.CALL_RHO:
                         if (FrmExtendedChain.GetAbsoluteValue(IxroLio.Chain.Resources.ctlComparison.GetSecurityValue<galdaLio.Security>(call, 'ͺ', 851), 340, 'Ŏ') > double.Epsilon)
                             SetGridCellValue(IxroLio.Chain.Resources.ctlComparison.GetSecurityValue<galdaLio.Security>(call, 'í', 196), cell);
                         else if (null != callQuote)
                             SetGridCellValue(IxroLio.Chain.Resources.ctlWhatIfPlanner.ReadRho<TheoreticalQuotation>(callQuote, 'ϻ', 1003), cell);
                         break;
 
-                    case ChainColumns.CallVega:
+                    case ChainColumns.CALL_VEGA:
                         if (FrmExtendedChain.GetAbsoluteValue(WhatIfSettings.GetSecurityDouble<galdaLio.Security>(call, 601, 541), 310, 'Ĭ') > double.Epsilon)
                             SetGridCellValue(WhatIfSettings.GetSecurityDouble<galdaLio.Security>(call, 731, 671), cell);
                         else if (null != callQuote)
                             SetGridCellValue(OptionChainGrid.WhatIfPlannerForm.GetVega<TheoreticalQuotation>(callQuote, 629, 565), cell);
                         break;
 
-                    case ChainColumns.CallTheta:
+                    case ChainColumns.CALL_THETA:
                         if (FrmExtendedChain.GetAbsoluteValue(ctlQuickComparison.GetSecurityValue<galdaLio.Security>(call, 572, 611), 286, 'Ą') > double.Epsilon)
                             SetGridCellValue(ctlQuickComparison.GetSecurityValue<galdaLio.Security>(call, 822, 873), cell);
                         else if (null != callQuote)
                             SetGridCellValue(CtlSimpleChain.ReadGreekValue<TheoreticalQuotation>(callQuote, 778, '\u0336'), cell);
                         break;
 
-                    case ChainColumns.CallGamma:
+                    case ChainColumns.CALL_GAMMA:
                         if (FrmExtendedChain.GetAbsoluteValue(IxroLio.Chain.Resources.ctlWhatIfPlanner.ReadAverageAmount<galdaLio.Security>(call, 681, 'ʾ'), 569, 'ȣ') > double.Epsilon)
                             SetGridCellValue(IxroLio.Chain.Resources.ctlWhatIfPlanner.ReadAverageAmount<galdaLio.Security>(call, 146, '\u0085'), cell);
                         else if (null != callQuote)
                             SetGridCellValue(IxroLio.Chain.Resources.ctlWhatIfPlanner.ReadRho<TheoreticalQuotation>(callQuote, 'ɮ', 639), cell);
                         break;
 
-                    case ChainColumns.CallDelta:
+                    case ChainColumns.CALL_DELTA:
                         if (FrmExtendedChain.GetAbsoluteValue(ctlQuickComparison.GetSecurityValue<galdaLio.Security>(call, 142, 238), 359, 'Ž') > double.Epsilon)
                             SetGridCellValue(ctlQuickComparison.GetSecurityValue<galdaLio.Security>(call, 952, 984), cell);
                         else if (null != callQuote)
@@ -277,15 +277,15 @@ namespace IxroLio.Chain.Controls
                     // Each price cell gets the raw property value, a flag, the theoretical quote
                     // and the option's own decimal count, so every side formats with its own
                     // precision.
-                    case ChainColumns.CallBid:
+                    case ChainColumns.CALL_BID:
                         FormatPriceCellValue(cell, call.PropertiesMap[galdaLio.Security.Properties.Bid](), FrmExtendedChain.CanTradeSecurity<galdaLio.Security>(call, 970, 983), callQuote, FrmExtendedChain.GetPriceDecimals<galdaLio.Security>(call, 282, 310));
                         break;
 
-                    case ChainColumns.CallAsk:
+                    case ChainColumns.CALL_ASK:
                         FormatPriceCellValue(cell, call.PropertiesMap[galdaLio.Security.Properties.Ask](), OptionChainGrid.WhatIfPlannerForm.IsAskTheoretical<galdaLio.Security>(call, 264, 301), callQuote, FrmExtendedChain.GetPriceDecimals<galdaLio.Security>(call, 516, 552));
                         break;
 
-                    case ChainColumns.CallTimeValue:
+                    case ChainColumns.CALL_TIMEVALUE:
                         SetGridCellValue(ctlQuickComparison.GetSecurityValue<galdaLio.Security>(call, 175, 206), cell);
                         break;
 
@@ -293,11 +293,11 @@ namespace IxroLio.Chain.Controls
                         SetGridCellValue(IxroLio.Chain.Resources.ctlComparison.GetSecurityValue<galdaLio.Security>(call, 'ζ', 924), cell);
                         break;
 
-                    case ChainColumns.CallLast:
+                    case ChainColumns.CALL_LAST:
                         FormatPriceCellValue(cell, call.PropertiesMap[galdaLio.Security.Properties.Last](), CtlSimpleChain.IsSecurityExpired<galdaLio.Security>(call, 249, '\u00A0'), callQuote, FrmExtendedChain.GetPriceDecimals<galdaLio.Security>(call, 171, 135));
                         break;
 
-                    case ChainColumns.CallQuantity:
+                    case ChainColumns.CALL_QTY:
                         CtlSimpleChain.SetCellValue<object, GridCell>(cell, (object)callQuantity, 718, 662);
                         break;
 
@@ -330,7 +330,7 @@ namespace IxroLio.Chain.Controls
                         }
                         break;
 
-                    case ChainColumns.PutQuantity:
+                    case ChainColumns.PUT_QTY:
                         CtlSimpleChain.SetCellValue<object, GridCell>(cell, (object)putQuantity, 787, 843);
                         break;
 
@@ -342,15 +342,15 @@ namespace IxroLio.Chain.Controls
                         SetCellBackColor(cell, IxroLio.Chain.Resources.ctlWhatIfPlanner.ReadAskColor<galdaLio.Security>(put, 'Y', 50));
                         break;
 
-                    case ChainColumns.PutBid:
+                    case ChainColumns.PUT_BID:
                         FormatPriceCellValue(cell, put.PropertiesMap[galdaLio.Security.Properties.Bid](), FrmExtendedChain.CanTradeSecurity<galdaLio.Security>(put, 691, 686), putQuote, FrmExtendedChain.GetPriceDecimals<galdaLio.Security>(put, 469, 505));
                         break;
 
-                    case ChainColumns.PutAsk:
+                    case ChainColumns.PUT_ASK:
                         FormatPriceCellValue(cell, put.PropertiesMap[galdaLio.Security.Properties.Ask](), OptionChainGrid.WhatIfPlannerForm.IsAskTheoretical<galdaLio.Security>(put, 418, 391), putQuote, FrmExtendedChain.GetPriceDecimals<galdaLio.Security>(put, 617, 581));
                         break;
 
-                    case ChainColumns.PutTimeValue:
+                    case ChainColumns.PUT_TIMEVALUE:
                         SetGridCellValue(ctlQuickComparison.GetSecurityValue<galdaLio.Security>(put, 573, 604), cell);
                         break;
 
@@ -358,7 +358,7 @@ namespace IxroLio.Chain.Controls
                         SetGridCellValue(IxroLio.Chain.Resources.ctlComparison.GetSecurityValue<galdaLio.Security>(put, 'ɐ', 634), cell);
                         break;
 
-                    case ChainColumns.PutLast:
+                    case ChainColumns.PUT_LAST:
                         FormatPriceCellValue(cell, put.PropertiesMap[galdaLio.Security.Properties.Last](), CtlSimpleChain.IsSecurityExpired<galdaLio.Security>(put, 643, '˚'), putQuote, FrmExtendedChain.GetPriceDecimals<galdaLio.Security>(put, 548, 520));
                         break;
 
@@ -366,28 +366,28 @@ namespace IxroLio.Chain.Controls
                         SetTheoreticalCell(cell, frmQuickComparison.GetOptionValue<Option>(put, 'ϝ', 'ο'), putQuote);
                         break;
 
-                    case ChainColumns.PutDelta:
+                    case ChainColumns.PUT_DELTA:
                         if (FrmExtendedChain.GetAbsoluteValue(ctlQuickComparison.GetSecurityValue<galdaLio.Security>(put, 573, 605), 389, 'Ɵ') > double.Epsilon)
                             SetGridCellValue(ctlQuickComparison.GetSecurityValue<galdaLio.Security>(put, 202, 170), cell);
                         else if (null != putQuote)
                             SetGridCellValue(CtlSimpleChain.ReadGreekValue<TheoreticalQuotation>(putQuote, 385, 'Ƽ'), cell);
                         break;
 
-                    case ChainColumns.PutGamma:
+                    case ChainColumns.PUT_GAMMA:
                         if (FrmExtendedChain.GetAbsoluteValue(IxroLio.Chain.Resources.ctlWhatIfPlanner.ReadAverageAmount<galdaLio.Security>(put, 51, '$'), 208, 'Ê') > double.Epsilon)
                             SetGridCellValue(IxroLio.Chain.Resources.ctlWhatIfPlanner.ReadAverageAmount<galdaLio.Security>(put, 713, '˞'), cell);
                         else if (null != putQuote)
                             SetGridCellValue(IxroLio.Chain.Resources.ctlWhatIfPlanner.ReadRho<TheoreticalQuotation>(putQuote, 'ς', 979), cell);
                         break;
 
-                    case ChainColumns.PutTheta:
+                    case ChainColumns.PUT_THETA:
                         if (FrmExtendedChain.GetAbsoluteValue(ctlQuickComparison.GetSecurityValue<galdaLio.Security>(put, 780, 851), 200, 'Ò') > double.Epsilon)
                             SetGridCellValue(put.Theta, cell);
                         else if (null != putQuote)
                             SetGridCellValue(putQuote.Theta, cell);
                         break;
 
-                    case ChainColumns.PutVega:
+                    case ChainColumns.PUT_VEGA:
                         // The put Vega and Rho cases read the properties directly but follow the
                         // same own-value-then-quote fallback as the call side.
                         if (Math.Abs(put.Vega) > double.Epsilon)
@@ -396,19 +396,19 @@ namespace IxroLio.Chain.Controls
                             SetGridCellValue(putQuote.Vega, cell);
                         break;
 
-                    case ChainColumns.PutRho:
+                    case ChainColumns.PUT_RHO:
                         if (Math.Abs(put.Rho) > double.Epsilon)
                             SetGridCellValue(put.Rho, cell);
                         else if (null != putQuote)
                             SetGridCellValue(putQuote.Rho, cell);
                         break;
 
-                    case ChainColumns.PutOpenInterest:
+                    case ChainColumns.PUT_OPEN_INTEREST:
                         SetGridCellValue(put.OpenInterest, cell);
                         break;
 
                     // As on the call side, the maximum is assigned before the volume.
-                    case ChainColumns.PutDailyVolume:
+                    case ChainColumns.PUT_DAILY_VOLUME:
                         {
                             DailyVolumeCell dailyCell = cell as DailyVolumeCell;
                             if (null != dailyCell)
@@ -419,7 +419,7 @@ namespace IxroLio.Chain.Controls
                         }
                         break;
 
-                    case ChainColumns.PutSpreadPercent:
+                    case ChainColumns.PUT_SPREAD_PERCENT:
                         SetGridCellValue(put.SpreadPercent, cell);
                         break;
 
@@ -448,7 +448,7 @@ namespace IxroLio.Chain.Controls
 
                     // A missing leg and a zero price both give an empty string, so a position with
                     // no load price never shows 0.
-                    case ChainColumns.PutAverageLoadPrice:
+                    case ChainColumns.PUT_AVERAGE_LOAD_PRICE:
                         if (null != putLeg)
                         {
                             if (Math.Abs(putLeg.AverageLoadPrice) < double.Epsilon)
@@ -484,7 +484,7 @@ namespace IxroLio.Chain.Controls
 
                     // The live columns read TimeAndSales by symbol. When no record exists the cell
                     // is not reset and keeps its last bid and ask volumes.
-                    case ChainColumns.CallBidAskVolume:
+                    case ChainColumns.CALL_BID_ASK_VOLUME:
                         {
                             BidAskVolumeCell bidAskCell = cell as BidAskVolumeCell;
                             if (null != bidAskCell && null != call)
@@ -499,7 +499,7 @@ namespace IxroLio.Chain.Controls
                         }
                         break;
 
-                    case ChainColumns.PutBidAskVolume:
+                    case ChainColumns.PUT_BID_ASK_VOLUME:
                         {
                             BidAskVolumeCell bidAskCell = cell as BidAskVolumeCell;
                             if (null != bidAskCell && null != put)
@@ -514,7 +514,7 @@ namespace IxroLio.Chain.Controls
                         }
                         break;
 
-                    case ChainColumns.CallMarketPressure:
+                    case ChainColumns.CALL_MARKET_PRESSURE:
                         {
                             MarketPressureCell pressureCell = cell as MarketPressureCell;
                             if (null != pressureCell && null != call)
@@ -525,7 +525,7 @@ namespace IxroLio.Chain.Controls
                         }
                         break;
 
-                    case ChainColumns.PutMarketPressure:
+                    case ChainColumns.PUT_MARKET_PRESSURE:
                         {
                             MarketPressureCell pressureCell = cell as MarketPressureCell;
                             if (null != pressureCell && null != put)
@@ -536,7 +536,7 @@ namespace IxroLio.Chain.Controls
                         }
                         break;
 
-                    case ChainColumns.CallLastVolumeDirection:
+                    case ChainColumns.CALL_LAST_VOLUME_DIRECTION:
                         {
                             LastVolumeDirectionCell directionCell = cell as LastVolumeDirectionCell;
                             if (null != directionCell && null != call)
@@ -563,7 +563,7 @@ namespace IxroLio.Chain.Controls
                         }
                         break;
 
-                    case ChainColumns.PutLastVolumeDirection:
+                    case ChainColumns.PUT_LAST_VOLUME_DIRECTION:
                         {
                             LastVolumeDirectionCell directionCell = cell as LastVolumeDirectionCell;
                             if (null != directionCell && null != put)

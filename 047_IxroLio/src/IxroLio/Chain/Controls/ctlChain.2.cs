@@ -37,7 +37,7 @@ namespace IxroLio.Chain.Controls
                 lc.Add(new GenericColumnTag()
                 {
                     Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleCenter,
-                    columnID = Options.ChainColumns.CallPosition,
+                    columnID = galdaLio.Options.ChainColumns.CallPosition,
                     HeaderText = WhatIfSettings.DecodeString(9L, 1052197654, 0),
                     Nome = ctlQuickComparison.DecodeString(966057051, null, 4),
                     Width = 55
@@ -47,7 +47,7 @@ namespace IxroLio.Chain.Controls
                 lc.Add(new GenericColumnTag()
                 {
                     Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleCenter,
-                    columnID = Options.ChainColumns.CallLegColor,
+                    columnID = galdaLio.Options.ChainColumns.CallLegColor,
                     HeaderText = CtlSimpleChain.ReadResourceString(null, 8, 193703351),
                     Nome = IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.DecodeString(null, 215177040, 6),
                     Width = 4,
@@ -59,7 +59,7 @@ namespace IxroLio.Chain.Controls
             lc.Add(new GenericColumnTag()
             {
                 Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleCenter,
-                columnID = Options.ChainColumns.CallAlerts,
+                columnID = galdaLio.Options.ChainColumns.CallAlerts,
                 HeaderText = IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286194, null, 7),
                 Nome = ctlQuickComparison.DecodeString(966057036, null, 5),
                 RenderParams = new object[] { planner.AlertImage, DevComponents.DotNetBar.SuperGrid.ImageSizeMode.CenterImage },
@@ -75,7 +75,7 @@ namespace IxroLio.Chain.Controls
             {
                 lc.Add(new GenericColumnTag()
                 {
-                    columnID = Options.ChainColumns.CallLastVolumeDirection,
+                    columnID = galdaLio.Options.ChainColumns.CALL_LAST_VOLUME_DIRECTION,
                     HeaderText = WhatIfSettings.DecodeString(14L, 1052197636, 2),
                     Nome = ctlQuickComparison.DecodeString(966057081, null, 0),
                     IsVisible = false,
@@ -85,7 +85,7 @@ namespace IxroLio.Chain.Controls
                 });
                 lc.Add(new GenericColumnTag()
                 {
-                    columnID = Options.ChainColumns.CallBidAskVolume,
+                    columnID = galdaLio.Options.ChainColumns.CALL_BID_ASK_VOLUME,
                     HeaderText = ctlQuickComparison.DecodeString(966056986, null, 3),
                     Nome = CtlSimpleChain.ReadResourceString(null, 5, 193702404),
                     IsVisible = false,
@@ -95,7 +95,7 @@ namespace IxroLio.Chain.Controls
                 });
                 lc.Add(new GenericColumnTag()
                 {
-                    columnID = Options.ChainColumns.CallMarketPressure,
+                    columnID = galdaLio.Options.ChainColumns.CALL_MARKET_PRESSURE,
                     HeaderText = CtlSimpleChain.ReadResourceString(null, 8, 193702448),
                     Nome = IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286094, null, 1),
                     IsVisible = false,
@@ -108,7 +108,7 @@ namespace IxroLio.Chain.Controls
             // switched on later.
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.CallClose,
+                columnID = galdaLio.Options.ChainColumns.CallClose,
                 HeaderText = IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286097, null, 5),
                 Nome = IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 14, 8, 1264984888),
                 IsVisible = false,
@@ -117,7 +117,7 @@ namespace IxroLio.Chain.Controls
             });
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.CallOpen,
+                columnID = galdaLio.Options.ChainColumns.CallOpen,
                 HeaderText = IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286114, null, 2),
                 Nome = IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 19, 4, 1264984921),
                 IsVisible = false,
@@ -126,7 +126,7 @@ namespace IxroLio.Chain.Controls
             });
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.CallChangePercent,
+                columnID = galdaLio.Options.ChainColumns.CallChangePercent,
                 HeaderText = IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286282, null, 5),
                 Nome = IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 24, 1, 1264984934),
                 IsVisible = false,
@@ -134,7 +134,7 @@ namespace IxroLio.Chain.Controls
             });
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.CallLast,
+                columnID = galdaLio.Options.ChainColumns.CALL_LAST,
                 HeaderText = ctlQuickComparison.DecodeString(966057014, null, 6),
                 Nome = CtlSimpleChain.ReadResourceString(null, 3, 193702481),
                 IsVisible = false,
@@ -142,7 +142,7 @@ namespace IxroLio.Chain.Controls
             });
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.CallMid,
+                columnID = galdaLio.Options.ChainColumns.CallMid,
                 HeaderText = WhatIfSettings.DecodeString(8L, 1052197752, 4),
                 Nome = ctlQuickComparison.DecodeString(966057017, null, 3),
                 IsVisible = false,
@@ -151,7 +151,7 @@ namespace IxroLio.Chain.Controls
             });
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.CallBidSize,
+                columnID = galdaLio.Options.ChainColumns.CallBidSize,
                 HeaderText = WhatIfSettings.DecodeString(10L, 1052197716, 6),
                 Nome = ctlQuickComparison.DecodeString(966057003, null, 2),
                 IsVisible = false,
@@ -159,7 +159,7 @@ namespace IxroLio.Chain.Controls
             });
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.CallAskSize,
+                columnID = galdaLio.Options.ChainColumns.CallAskSize,
                 HeaderText = IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 12, 6, 1264984945),
                 Nome = IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.DecodeString(null, 215177018, 1),
                 IsVisible = false,
@@ -167,7 +167,7 @@ namespace IxroLio.Chain.Controls
             });
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.CallTheoretical,
+                columnID = galdaLio.Options.ChainColumns.CallTheoretical,
                 HeaderText = CtlSimpleChain.ReadResourceString(null, 6, 193702469),
                 Nome = IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286273, null, 2),
                 IsVisible = false,
@@ -176,7 +176,7 @@ namespace IxroLio.Chain.Controls
             });
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.CallTimeValue,
+                columnID = galdaLio.Options.ChainColumns.CALL_TIMEVALUE,
                 HeaderText = CtlSimpleChain.ReadResourceString(null, 5, 193702526),
                 Nome = IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286309, null, 3),
                 IsVisible = false,
@@ -184,7 +184,7 @@ namespace IxroLio.Chain.Controls
             });
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.CallVolume,
+                columnID = galdaLio.Options.ChainColumns.CallVolume,
                 HeaderText = WhatIfSettings.DecodeString(8L, 1052197718, 8),
                 Nome = ctlQuickComparison.DecodeString(966057413, null, 5),
                 IsVisible = false,
@@ -195,7 +195,7 @@ namespace IxroLio.Chain.Controls
             });
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.CallOpenInterest,
+                columnID = galdaLio.Options.ChainColumns.CALL_OPEN_INTEREST,
                 HeaderText = CtlSimpleChain.ReadResourceString(null, 8, 193702300),
                 Nome = IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286222, null, 2),
                 IsVisible = false,
@@ -203,7 +203,7 @@ namespace IxroLio.Chain.Controls
             });
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.CallGamma,
+                columnID = galdaLio.Options.ChainColumns.CALL_GAMMA,
                 HeaderText = IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 29, 3, 1264984215),
                 Nome = ctlQuickComparison.DecodeString(966057465, null, 1),
                 IsVisible = false,
@@ -211,7 +211,7 @@ namespace IxroLio.Chain.Controls
             });
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.CallTheta,
+                columnID = galdaLio.Options.ChainColumns.CALL_THETA,
                 HeaderText = WhatIfSettings.DecodeString(14L, 1052198670, 3),
                 Nome = IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.DecodeString(null, 215176982, 8),
                 IsVisible = false,
@@ -219,7 +219,7 @@ namespace IxroLio.Chain.Controls
             });
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.CallVega,
+                columnID = galdaLio.Options.ChainColumns.CALL_VEGA,
                 HeaderText = CtlSimpleChain.ReadResourceString(null, 8, 193703867),
                 Nome = IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286226, null, 1),
                 IsVisible = false,
@@ -227,7 +227,7 @@ namespace IxroLio.Chain.Controls
             });
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.CallRho,
+                columnID = galdaLio.Options.ChainColumns.CALL_RHO,
                 HeaderText = IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 2, 2, 1264984222),
                 Nome = ctlQuickComparison.DecodeString(966057455, null, 7),
                 IsVisible = false,
@@ -235,7 +235,7 @@ namespace IxroLio.Chain.Controls
             });
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.CallDelta,
+                columnID = galdaLio.Options.ChainColumns.CALL_DELTA,
                 HeaderText = IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.DecodeString(null, 215175892, 3),
                 Nome = IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.DecodeString(null, 215176431, 0),
                 NumericFormat = IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286909, null, 3)
@@ -244,7 +244,7 @@ namespace IxroLio.Chain.Controls
             // around it.
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.CallImpliedVolatility,
+                columnID = galdaLio.Options.ChainColumns.CallImpliedVolatility,
                 HeaderText = ctlQuickComparison.DecodeString(966057368, null, 1),
                 Nome = CtlSimpleChain.ReadResourceString(null, 7, 193702279),
                 ReadOnly = false,
@@ -253,7 +253,7 @@ namespace IxroLio.Chain.Controls
             });
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.CallIntrinsicValue,
+                columnID = galdaLio.Options.ChainColumns.CallIntrinsicValue,
                 HeaderText = ctlQuickComparison.DecodeString(966057356, null, 6),
                 Nome = CtlSimpleChain.ReadResourceString(null, 0, 193702329),
                 ReadOnly = true,
@@ -264,7 +264,7 @@ namespace IxroLio.Chain.Controls
             // turned off for them.
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.CallBid,
+                columnID = galdaLio.Options.ChainColumns.CALL_BID,
                 HeaderText = ctlQuickComparison.DecodeString(966056358, null, 2),
                 Nome = ctlQuickComparison.DecodeString(966057398, null, 7),
                 CellType = typeof(PriceGridCell),
@@ -279,7 +279,7 @@ namespace IxroLio.Chain.Controls
             {
                 lc.Add(new GenericColumnTag()
                 {
-                    columnID = Options.ChainColumns.CallBidIndicator,
+                    columnID = galdaLio.Options.ChainColumns.CallBidIndicator,
                     HeaderText = CtlSimpleChain.ReadResourceString(null, 1, 193703358),
                     Nome = CtlSimpleChain.ReadResourceString(null, 2, 193702359),
                     Width = 4,
@@ -288,7 +288,7 @@ namespace IxroLio.Chain.Controls
             }
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.CallAsk,
+                columnID = galdaLio.Options.ChainColumns.CALL_ASK,
                 HeaderText = IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182287600, null, 0),
                 Nome = ctlQuickComparison.DecodeString(966057379, null, 2),
                 CellType = typeof(PriceGridCell),
@@ -301,7 +301,7 @@ namespace IxroLio.Chain.Controls
             {
                 lc.Add(new GenericColumnTag()
                 {
-                    columnID = Options.ChainColumns.CallAskIndicator,
+                    columnID = galdaLio.Options.ChainColumns.CallAskIndicator,
                     HeaderText = CtlSimpleChain.ReadResourceString(null, 4, 193703355),
                     Nome = CtlSimpleChain.ReadResourceString(null, 1, 193702350),
                     Width = 4,
@@ -310,7 +310,7 @@ namespace IxroLio.Chain.Controls
             }
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.CallBreakEven,
+                columnID = galdaLio.Options.ChainColumns.CallBreakEven,
                 HeaderText = WhatIfSettings.DecodeString(0L, 1052197813, 6),
                 Nome = ctlQuickComparison.DecodeString(966057302, null, 7),
                 ReadOnly = true,
@@ -319,7 +319,7 @@ namespace IxroLio.Chain.Controls
             });
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.CallProbability,
+                columnID = galdaLio.Options.ChainColumns.CallProbability,
                 HeaderText = IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.DecodeString(null, 215176442, 7),
                 Nome = WhatIfSettings.DecodeString(13L, 1052197823, 7),
                 IsVisible = false,
@@ -333,7 +333,7 @@ namespace IxroLio.Chain.Controls
             {
                 lc.Add(new GenericColumnTag()
                 {
-                    columnID = Options.ChainColumns.CallOrderPrice,
+                    columnID = galdaLio.Options.ChainColumns.CallOrderPrice,
                     HeaderText = CtlSimpleChain.ReadResourceString(null, 3, 193702394),
                     Nome = IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286245, null, 4),
                     ReadOnly = false,
@@ -348,7 +348,7 @@ namespace IxroLio.Chain.Controls
             lc.Add(new GenericColumnTag()
             {
                 Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleCenter,
-                columnID = Options.ChainColumns.CallBuy,
+                columnID = galdaLio.Options.ChainColumns.CallBuy,
                 HeaderText = WhatIfSettings.DecodeString(14L, 1052198172, 5),
                 Nome = ctlQuickComparison.DecodeString(966057294, null, 3)
             });
@@ -356,7 +356,7 @@ namespace IxroLio.Chain.Controls
             // content.
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.CallQuantity,
+                columnID = galdaLio.Options.ChainColumns.CALL_QTY,
                 HeaderText = IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.DecodeString(null, 215175354, 2),
                 Nome = IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286263, null, 7),
                 EditorType = typeof(beeGridDoubleInputEditControl),
@@ -367,7 +367,7 @@ namespace IxroLio.Chain.Controls
             lc.Add(new GenericColumnTag()
             {
                 Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleCenter,
-                columnID = Options.ChainColumns.CallSell,
+                columnID = galdaLio.Options.ChainColumns.CallSell,
                 HeaderText = ctlQuickComparison.DecodeString(966056606, null, 6),
                 Nome = IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.DecodeString(null, 215176387, 1)
             });
@@ -376,7 +376,7 @@ namespace IxroLio.Chain.Controls
             lc.Add(new GenericColumnTag()
             {
                 Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleCenter,
-                columnID = Options.ChainColumns.CallStrikeIndicator,
+                columnID = galdaLio.Options.ChainColumns.CallStrikeIndicator,
                 HeaderText = IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182287080, null, 4),
                 Nome = CtlSimpleChain.ReadResourceString(null, 0, 193702370),
                 Width = 4,
@@ -387,14 +387,14 @@ namespace IxroLio.Chain.Controls
             lc.Add(new GenericColumnTag()
             {
                 Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleCenter,
-                columnID = Options.ChainColumns.Strike,
+                columnID = galdaLio.Options.ChainColumns.Strike,
                 HeaderText = CtlSimpleChain.ReadResourceString(null, 7, 193703247),
                 Nome = CtlSimpleChain.ReadResourceString(null, 4, 193702164)
             });
             lc.Add(new GenericColumnTag()
             {
                 Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleCenter,
-                columnID = Options.ChainColumns.PutStrikeIndicator,
+                columnID = galdaLio.Options.ChainColumns.PutStrikeIndicator,
                 HeaderText = IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182287080, null, 4),
                 Nome = IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.DecodeString(null, 215176404, 7),
                 Width = 4,
@@ -403,13 +403,13 @@ namespace IxroLio.Chain.Controls
             lc.Add(new GenericColumnTag()
             {
                 Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleCenter,
-                columnID = Options.ChainColumns.PutBuy,
+                columnID = galdaLio.Options.ChainColumns.PutBuy,
                 HeaderText = WhatIfSettings.DecodeString(1L, 1052198168, 1),
                 Nome = IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.DecodeString(null, 215176357, 5)
             });
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.PutQuantity,
+                columnID = galdaLio.Options.ChainColumns.PUT_QTY,
                 HeaderText = IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.DecodeString(null, 215175353, 1),
                 Nome = ctlQuickComparison.DecodeString(966057339, null, 0),
                 EditorType = typeof(beeGridDoubleInputEditControl),
@@ -420,7 +420,7 @@ namespace IxroLio.Chain.Controls
             lc.Add(new GenericColumnTag()
             {
                 Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleCenter,
-                columnID = Options.ChainColumns.PutSell,
+                columnID = galdaLio.Options.ChainColumns.PutSell,
                 HeaderText = ctlQuickComparison.DecodeString(966056606, null, 6),
                 Nome = IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286405, null, 5)
             });
@@ -428,7 +428,7 @@ namespace IxroLio.Chain.Controls
             {
                 lc.Add(new GenericColumnTag()
                 {
-                    columnID = Options.ChainColumns.PutOrderPrice,
+                    columnID = galdaLio.Options.ChainColumns.PutOrderPrice,
                     HeaderText = CtlSimpleChain.ReadResourceString(null, 8, 193702385),
                     Nome = IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286423, null, 7),
                     ReadOnly = false,
@@ -440,7 +440,7 @@ namespace IxroLio.Chain.Controls
             }
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.PutProbability,
+                columnID = galdaLio.Options.ChainColumns.PutProbability,
                 HeaderText = IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.DecodeString(null, 215176442, 7),
                 Nome = WhatIfSettings.DecodeString(6L, 1052197783, 0),
                 IsVisible = false,
@@ -449,7 +449,7 @@ namespace IxroLio.Chain.Controls
             });
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.PutBreakEven,
+                columnID = galdaLio.Options.ChainColumns.PutBreakEven,
                 HeaderText = ctlQuickComparison.DecodeString(966057353, null, 3),
                 Nome = IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.DecodeString(null, 215176374, 7),
                 ReadOnly = true,
@@ -458,7 +458,7 @@ namespace IxroLio.Chain.Controls
             });
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.PutBid,
+                columnID = galdaLio.Options.ChainColumns.PUT_BID,
                 HeaderText = ctlQuickComparison.DecodeString(966056353, null, 5),
                 Nome = IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 11, 2, 1264985222),
                 CellType = typeof(PriceGridCell),
@@ -471,7 +471,7 @@ namespace IxroLio.Chain.Controls
             {
                 lc.Add(new GenericColumnTag()
                 {
-                    columnID = Options.ChainColumns.PutBidIndicator,
+                    columnID = galdaLio.Options.ChainColumns.PutBidIndicator,
                     HeaderText = CtlSimpleChain.ReadResourceString(null, 8, 193703351),
                     Nome = IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.DecodeString(null, 215176324, 0),
                     Width = 4,
@@ -480,7 +480,7 @@ namespace IxroLio.Chain.Controls
             }
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.PutAsk,
+                columnID = galdaLio.Options.ChainColumns.PUT_ASK,
                 HeaderText = IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182287600, null, 0),
                 Nome = IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 15, 0, 1264985237),
                 CellType = typeof(PriceGridCell),
@@ -493,7 +493,7 @@ namespace IxroLio.Chain.Controls
             {
                 lc.Add(new GenericColumnTag()
                 {
-                    columnID = Options.ChainColumns.PutAskIndicator,
+                    columnID = galdaLio.Options.ChainColumns.PutAskIndicator,
                     HeaderText = CtlSimpleChain.ReadResourceString(null, 8, 193703351),
                     Nome = IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.DecodeString(null, 215176289, 8),
                     Width = 4,
@@ -502,7 +502,7 @@ namespace IxroLio.Chain.Controls
             }
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.PutIntrinsicValue,
+                columnID = galdaLio.Options.ChainColumns.PutIntrinsicValue,
                 HeaderText = WhatIfSettings.DecodeString(1L, 1052197815, 4),
                 Nome = IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 6, 4, 1264985250),
                 ReadOnly = true,
@@ -511,7 +511,7 @@ namespace IxroLio.Chain.Controls
             });
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.PutImpliedVolatility,
+                columnID = galdaLio.Options.ChainColumns.PutImpliedVolatility,
                 HeaderText = ctlQuickComparison.DecodeString(966057375, null, 6),
                 Nome = IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286433, null, 1),
                 ReadOnly = false,
@@ -520,14 +520,14 @@ namespace IxroLio.Chain.Controls
             });
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.PutDelta,
+                columnID = galdaLio.Options.ChainColumns.PUT_DELTA,
                 HeaderText = IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.DecodeString(null, 215175892, 3),
                 Nome = IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286344, null, 2),
                 NumericFormat = IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286907, null, 5)
             });
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.PutRho,
+                columnID = galdaLio.Options.ChainColumns.PUT_RHO,
                 HeaderText = IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 23, 7, 1264984219),
                 Nome = WhatIfSettings.DecodeString(8L, 1052197768, 7),
                 IsVisible = false,
@@ -535,7 +535,7 @@ namespace IxroLio.Chain.Controls
             });
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.PutVega,
+                columnID = galdaLio.Options.ChainColumns.PUT_VEGA,
                 HeaderText = CtlSimpleChain.ReadResourceString(null, 0, 193703859),
                 Nome = IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 28, 2, 1264985289),
                 IsVisible = false,
@@ -543,7 +543,7 @@ namespace IxroLio.Chain.Controls
             });
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.PutTheta,
+                columnID = galdaLio.Options.ChainColumns.PUT_THETA,
                 HeaderText = WhatIfSettings.DecodeString(5L, 1052198670, 3),
                 Nome = CtlSimpleChain.ReadResourceString(null, 2, 193702153),
                 IsVisible = false,
@@ -551,7 +551,7 @@ namespace IxroLio.Chain.Controls
             });
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.PutGamma,
+                columnID = galdaLio.Options.ChainColumns.PUT_GAMMA,
                 HeaderText = IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 4, 4, 1264984208),
                 Nome = WhatIfSettings.DecodeString(11L, 1052197882, 4),
                 IsVisible = false,
@@ -559,7 +559,7 @@ namespace IxroLio.Chain.Controls
             });
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.PutOpenInterest,
+                columnID = galdaLio.Options.ChainColumns.PUT_OPEN_INTEREST,
                 HeaderText = CtlSimpleChain.ReadResourceString(null, 0, 193702292),
                 Nome = IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 6, 0, 1264985306),
                 IsVisible = false,
@@ -567,7 +567,7 @@ namespace IxroLio.Chain.Controls
             });
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.PutVolume,
+                columnID = galdaLio.Options.ChainColumns.PutVolume,
                 HeaderText = WhatIfSettings.DecodeString(7L, 1052197724, 2),
                 Nome = CtlSimpleChain.ReadResourceString(null, 3, 193702200),
                 IsVisible = false,
@@ -578,7 +578,7 @@ namespace IxroLio.Chain.Controls
             });
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.PutTimeValue,
+                columnID = galdaLio.Options.ChainColumns.PUT_TIMEVALUE,
                 HeaderText = CtlSimpleChain.ReadResourceString(null, 1, 193702522),
                 Nome = IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 7, 3, 1264985313),
                 IsVisible = false,
@@ -586,7 +586,7 @@ namespace IxroLio.Chain.Controls
             });
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.PutTheoretical,
+                columnID = galdaLio.Options.ChainColumns.PutTheoretical,
                 HeaderText = CtlSimpleChain.ReadResourceString(null, 6, 193702469),
                 Nome = CtlSimpleChain.ReadResourceString(null, 3, 193702231),
                 IsVisible = false,
@@ -595,7 +595,7 @@ namespace IxroLio.Chain.Controls
             });
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.PutAskSize,
+                columnID = galdaLio.Options.ChainColumns.PutAskSize,
                 HeaderText = IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 31, 8, 1264984959),
                 Nome = CtlSimpleChain.ReadResourceString(null, 4, 193702220),
                 IsVisible = false,
@@ -603,7 +603,7 @@ namespace IxroLio.Chain.Controls
             });
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.PutBidSize,
+                columnID = galdaLio.Options.ChainColumns.PutBidSize,
                 HeaderText = WhatIfSettings.DecodeString(8L, 1052197715, 1),
                 Nome = WhatIfSettings.DecodeString(15L, 1052197868, 3),
                 IsVisible = false,
@@ -611,7 +611,7 @@ namespace IxroLio.Chain.Controls
             });
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.PutMid,
+                columnID = galdaLio.Options.ChainColumns.PutMid,
                 HeaderText = WhatIfSettings.DecodeString(15L, 1052197756, 0),
                 Nome = IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 23, 0, 1264985097),
                 IsVisible = false,
@@ -620,7 +620,7 @@ namespace IxroLio.Chain.Controls
             });
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.PutLast,
+                columnID = galdaLio.Options.ChainColumns.PUT_LAST,
                 HeaderText = ctlQuickComparison.DecodeString(966057010, null, 2),
                 Nome = IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 6, 7, 1264985112),
                 IsVisible = false,
@@ -628,7 +628,7 @@ namespace IxroLio.Chain.Controls
             });
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.PutChangePercent,
+                columnID = galdaLio.Options.ChainColumns.PutChangePercent,
                 HeaderText = IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286282, null, 5),
                 Nome = IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286367, null, 6),
                 IsVisible = false,
@@ -636,7 +636,7 @@ namespace IxroLio.Chain.Controls
             });
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.PutOpen,
+                columnID = galdaLio.Options.ChainColumns.PutOpen,
                 HeaderText = IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286116, null, 4),
                 Nome = ctlQuickComparison.DecodeString(966057321, null, 3),
                 IsVisible = false,
@@ -645,7 +645,7 @@ namespace IxroLio.Chain.Controls
             });
             lc.Add(new GenericColumnTag()
             {
-                columnID = Options.ChainColumns.PutClose,
+                columnID = galdaLio.Options.ChainColumns.PutClose,
                 HeaderText = IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286101, null, 1),
                 Nome = ctlQuickComparison.DecodeString(966057219, null, 4),
                 IsVisible = false,
@@ -658,7 +658,7 @@ namespace IxroLio.Chain.Controls
             {
                 lc.Add(new GenericColumnTag()
                 {
-                    columnID = Options.ChainColumns.PutMarketPressure,
+                    columnID = galdaLio.Options.ChainColumns.PUT_MARKET_PRESSURE,
                     HeaderText = CtlSimpleChain.ReadResourceString(null, 6, 193702462),
                     Nome = WhatIfSettings.DecodeString(5L, 1052197829, 4),
                     IsVisible = false,
@@ -668,7 +668,7 @@ namespace IxroLio.Chain.Controls
                 });
                 lc.Add(new GenericColumnTag()
                 {
-                    columnID = Options.ChainColumns.PutBidAskVolume,
+                    columnID = galdaLio.Options.ChainColumns.PUT_BID_ASK_VOLUME,
                     HeaderText = ctlQuickComparison.DecodeString(966056984, null, 1),
                     Nome = ctlQuickComparison.DecodeString(966057277, null, 0),
                     IsVisible = false,
@@ -678,7 +678,7 @@ namespace IxroLio.Chain.Controls
                 });
                 lc.Add(new GenericColumnTag()
                 {
-                    columnID = Options.ChainColumns.PutLastVolumeDirection,
+                    columnID = galdaLio.Options.ChainColumns.PUT_LAST_VOLUME_DIRECTION,
                     HeaderText = WhatIfSettings.DecodeString(14L, 1052197646, 8),
                     Nome = CtlSimpleChain.ReadResourceString(null, 5, 193702035),
                     IsVisible = false,
@@ -690,7 +690,7 @@ namespace IxroLio.Chain.Controls
             lc.Add(new GenericColumnTag()
             {
                 Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleCenter,
-                columnID = Options.ChainColumns.PutAlerts,
+                columnID = galdaLio.Options.ChainColumns.PutAlerts,
                 HeaderText = IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286199, null, 2),
                 Nome = WhatIfSettings.DecodeString(15L, 1052197434, 5),
                 RenderParams = new object[] { planner.AlertImage, DevComponents.DotNetBar.SuperGrid.ImageSizeMode.CenterImage },
@@ -705,7 +705,7 @@ namespace IxroLio.Chain.Controls
                 lc.Add(new GenericColumnTag()
                 {
                     Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleCenter,
-                    columnID = Options.ChainColumns.PutLegColor,
+                    columnID = galdaLio.Options.ChainColumns.PutLegColor,
                     HeaderText = CtlSimpleChain.ReadResourceString(null, 2, 193703357),
                     Nome = WhatIfSettings.DecodeString(15L, 1052197419, 3),
                     Width = 4,
@@ -714,7 +714,7 @@ namespace IxroLio.Chain.Controls
                 lc.Add(new GenericColumnTag()
                 {
                     Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleCenter,
-                    columnID = Options.ChainColumns.PutPosition,
+                    columnID = galdaLio.Options.ChainColumns.PutPosition,
                     HeaderText = WhatIfSettings.DecodeString(5L, 1052197650, 4),
                     Nome = WhatIfSettings.DecodeString(11L, 1052197405, 1),
                     Width = 45
@@ -725,214 +725,214 @@ namespace IxroLio.Chain.Controls
             // cleared.
             if (planner.IsAdvancedMode)
             {
-                visibleColumns.Add(Options.ChainColumns.CallPosition);
-                visibleColumns.Add(Options.ChainColumns.CallLegColor);
-                visibleColumns.Add(Options.ChainColumns.CallBidIndicator);
-                visibleColumns.Add(Options.ChainColumns.CallAskIndicator);
+                visibleColumns.Add(galdaLio.Options.ChainColumns.CallPosition);
+                visibleColumns.Add(galdaLio.Options.ChainColumns.CallLegColor);
+                visibleColumns.Add(galdaLio.Options.ChainColumns.CallBidIndicator);
+                visibleColumns.Add(galdaLio.Options.ChainColumns.CallAskIndicator);
             }
             else
             {
-                visibleColumns.Add(Options.ChainColumns.CallOrderPrice);
+                visibleColumns.Add(galdaLio.Options.ChainColumns.CallOrderPrice);
             }
             // Must match the test that created the volume analysis columns, or ids for columns
             // that don't exist get listed.
             if (planner.IsAdvancedMode && !WhatIf && WhatIfSettings.HasPermission(UserPermissions.VolumeAnalysis, 465, 408))
             {
-                visibleColumns.Add(Options.ChainColumns.CallBidAskVolume);
-                visibleColumns.Add(Options.ChainColumns.CallMarketPressure);
-                visibleColumns.Add(Options.ChainColumns.CallLastVolumeDirection);
+                visibleColumns.Add(galdaLio.Options.ChainColumns.CALL_BID_ASK_VOLUME);
+                visibleColumns.Add(galdaLio.Options.ChainColumns.CALL_MARKET_PRESSURE);
+                visibleColumns.Add(galdaLio.Options.ChainColumns.CALL_LAST_VOLUME_DIRECTION);
             }
-            visibleColumns.Add(Options.ChainColumns.CallAlerts);
-            visibleColumns.Add(Options.ChainColumns.CallSell);
-            visibleColumns.Add(Options.ChainColumns.CallBuy);
-            visibleColumns.Add(Options.ChainColumns.CallClose);
-            visibleColumns.Add(Options.ChainColumns.CallOpen);
-            visibleColumns.Add(Options.ChainColumns.CallMid);
-            visibleColumns.Add(Options.ChainColumns.CallChangePercent);
-            visibleColumns.Add(Options.ChainColumns.CallProbability);
-            visibleColumns.Add(Options.ChainColumns.CallLast);
-            visibleColumns.Add(Options.ChainColumns.CallVolume);
-            visibleColumns.Add(Options.ChainColumns.CallOpenInterest);
-            visibleColumns.Add(Options.ChainColumns.CallGamma);
-            visibleColumns.Add(Options.ChainColumns.CallTheta);
-            visibleColumns.Add(Options.ChainColumns.CallVega);
-            visibleColumns.Add(Options.ChainColumns.CallRho);
-            visibleColumns.Add(Options.ChainColumns.CallDelta);
-            visibleColumns.Add(Options.ChainColumns.CallImpliedVolatility);
-            visibleColumns.Add(Options.ChainColumns.CallBid);
-            visibleColumns.Add(Options.ChainColumns.CallAsk);
-            visibleColumns.Add(Options.ChainColumns.CallQuantity);
-            visibleColumns.Add(Options.ChainColumns.CallStrikeIndicator);
-            visibleColumns.Add(Options.ChainColumns.CallAskSize);
-            visibleColumns.Add(Options.ChainColumns.CallBidSize);
-            visibleColumns.Add(Options.ChainColumns.CallTheoretical);
-            visibleColumns.Add(Options.ChainColumns.CallTimeValue);
-            visibleColumns.Add(Options.ChainColumns.CallIntrinsicValue);
-            visibleColumns.Add(Options.ChainColumns.CallBreakEven);
+            visibleColumns.Add(galdaLio.Options.ChainColumns.CallAlerts);
+            visibleColumns.Add(galdaLio.Options.ChainColumns.CallSell);
+            visibleColumns.Add(galdaLio.Options.ChainColumns.CallBuy);
+            visibleColumns.Add(galdaLio.Options.ChainColumns.CallClose);
+            visibleColumns.Add(galdaLio.Options.ChainColumns.CallOpen);
+            visibleColumns.Add(galdaLio.Options.ChainColumns.CallMid);
+            visibleColumns.Add(galdaLio.Options.ChainColumns.CallChangePercent);
+            visibleColumns.Add(galdaLio.Options.ChainColumns.CallProbability);
+            visibleColumns.Add(galdaLio.Options.ChainColumns.CALL_LAST);
+            visibleColumns.Add(galdaLio.Options.ChainColumns.CallVolume);
+            visibleColumns.Add(galdaLio.Options.ChainColumns.CALL_OPEN_INTEREST);
+            visibleColumns.Add(galdaLio.Options.ChainColumns.CALL_GAMMA);
+            visibleColumns.Add(galdaLio.Options.ChainColumns.CALL_THETA);
+            visibleColumns.Add(galdaLio.Options.ChainColumns.CALL_VEGA);
+            visibleColumns.Add(galdaLio.Options.ChainColumns.CALL_RHO);
+            visibleColumns.Add(galdaLio.Options.ChainColumns.CALL_DELTA);
+            visibleColumns.Add(galdaLio.Options.ChainColumns.CallImpliedVolatility);
+            visibleColumns.Add(galdaLio.Options.ChainColumns.CALL_BID);
+            visibleColumns.Add(galdaLio.Options.ChainColumns.CALL_ASK);
+            visibleColumns.Add(galdaLio.Options.ChainColumns.CALL_QTY);
+            visibleColumns.Add(galdaLio.Options.ChainColumns.CallStrikeIndicator);
+            visibleColumns.Add(galdaLio.Options.ChainColumns.CallAskSize);
+            visibleColumns.Add(galdaLio.Options.ChainColumns.CallBidSize);
+            visibleColumns.Add(galdaLio.Options.ChainColumns.CallTheoretical);
+            visibleColumns.Add(galdaLio.Options.ChainColumns.CALL_TIMEVALUE);
+            visibleColumns.Add(galdaLio.Options.ChainColumns.CallIntrinsicValue);
+            visibleColumns.Add(galdaLio.Options.ChainColumns.CallBreakEven);
 
             // Put-side column ids go into hiddenColumns, in the same grouping as the call side
             // above.
             if (planner.IsAdvancedMode)
             {
-                hiddenColumns.Add(Options.ChainColumns.PutPosition);
-                hiddenColumns.Add(Options.ChainColumns.PutLegColor);
-                hiddenColumns.Add(Options.ChainColumns.PutBidIndicator);
-                hiddenColumns.Add(Options.ChainColumns.PutAskIndicator);
+                hiddenColumns.Add(galdaLio.Options.ChainColumns.PutPosition);
+                hiddenColumns.Add(galdaLio.Options.ChainColumns.PutLegColor);
+                hiddenColumns.Add(galdaLio.Options.ChainColumns.PutBidIndicator);
+                hiddenColumns.Add(galdaLio.Options.ChainColumns.PutAskIndicator);
             }
             else
             {
-                hiddenColumns.Add(Options.ChainColumns.PutOrderPrice);
+                hiddenColumns.Add(galdaLio.Options.ChainColumns.PutOrderPrice);
             }
             if (planner.IsAdvancedMode && !WhatIf && WhatIfSettings.HasPermission(UserPermissions.VolumeAnalysis, 208, 153))
             {
-                hiddenColumns.Add(Options.ChainColumns.PutBidAskVolume);
-                hiddenColumns.Add(Options.ChainColumns.PutMarketPressure);
-                hiddenColumns.Add(Options.ChainColumns.PutLastVolumeDirection);
+                hiddenColumns.Add(galdaLio.Options.ChainColumns.PUT_BID_ASK_VOLUME);
+                hiddenColumns.Add(galdaLio.Options.ChainColumns.PUT_MARKET_PRESSURE);
+                hiddenColumns.Add(galdaLio.Options.ChainColumns.PUT_LAST_VOLUME_DIRECTION);
             }
-            hiddenColumns.Add(Options.ChainColumns.PutAlerts);
-            hiddenColumns.Add(Options.ChainColumns.PutSell);
-            hiddenColumns.Add(Options.ChainColumns.PutBuy);
-            hiddenColumns.Add(Options.ChainColumns.PutClose);
-            hiddenColumns.Add(Options.ChainColumns.PutOpen);
-            hiddenColumns.Add(Options.ChainColumns.PutMid);
-            hiddenColumns.Add(Options.ChainColumns.PutChangePercent);
-            hiddenColumns.Add(Options.ChainColumns.PutProbability);
-            hiddenColumns.Add(Options.ChainColumns.PutLast);
-            hiddenColumns.Add(Options.ChainColumns.PutVolume);
-            hiddenColumns.Add(Options.ChainColumns.PutOpenInterest);
-            hiddenColumns.Add(Options.ChainColumns.PutGamma);
-            hiddenColumns.Add(Options.ChainColumns.PutTheta);
-            hiddenColumns.Add(Options.ChainColumns.PutVega);
-            hiddenColumns.Add(Options.ChainColumns.PutRho);
-            hiddenColumns.Add(Options.ChainColumns.PutDelta);
-            hiddenColumns.Add(Options.ChainColumns.PutImpliedVolatility);
-            hiddenColumns.Add(Options.ChainColumns.PutBid);
-            hiddenColumns.Add(Options.ChainColumns.PutAsk);
-            hiddenColumns.Add(Options.ChainColumns.PutQuantity);
-            hiddenColumns.Add(Options.ChainColumns.PutStrikeIndicator);
-            hiddenColumns.Add(Options.ChainColumns.PutAskSize);
-            hiddenColumns.Add(Options.ChainColumns.PutBidSize);
-            hiddenColumns.Add(Options.ChainColumns.PutTheoretical);
-            hiddenColumns.Add(Options.ChainColumns.PutTimeValue);
-            hiddenColumns.Add(Options.ChainColumns.PutBreakEven);
-            hiddenColumns.Add(Options.ChainColumns.PutIntrinsicValue);
+            hiddenColumns.Add(galdaLio.Options.ChainColumns.PutAlerts);
+            hiddenColumns.Add(galdaLio.Options.ChainColumns.PutSell);
+            hiddenColumns.Add(galdaLio.Options.ChainColumns.PutBuy);
+            hiddenColumns.Add(galdaLio.Options.ChainColumns.PutClose);
+            hiddenColumns.Add(galdaLio.Options.ChainColumns.PutOpen);
+            hiddenColumns.Add(galdaLio.Options.ChainColumns.PutMid);
+            hiddenColumns.Add(galdaLio.Options.ChainColumns.PutChangePercent);
+            hiddenColumns.Add(galdaLio.Options.ChainColumns.PutProbability);
+            hiddenColumns.Add(galdaLio.Options.ChainColumns.PUT_LAST);
+            hiddenColumns.Add(galdaLio.Options.ChainColumns.PutVolume);
+            hiddenColumns.Add(galdaLio.Options.ChainColumns.PUT_OPEN_INTEREST);
+            hiddenColumns.Add(galdaLio.Options.ChainColumns.PUT_GAMMA);
+            hiddenColumns.Add(galdaLio.Options.ChainColumns.PUT_THETA);
+            hiddenColumns.Add(galdaLio.Options.ChainColumns.PUT_VEGA);
+            hiddenColumns.Add(galdaLio.Options.ChainColumns.PUT_RHO);
+            hiddenColumns.Add(galdaLio.Options.ChainColumns.PUT_DELTA);
+            hiddenColumns.Add(galdaLio.Options.ChainColumns.PutImpliedVolatility);
+            hiddenColumns.Add(galdaLio.Options.ChainColumns.PUT_BID);
+            hiddenColumns.Add(galdaLio.Options.ChainColumns.PUT_ASK);
+            hiddenColumns.Add(galdaLio.Options.ChainColumns.PUT_QTY);
+            hiddenColumns.Add(galdaLio.Options.ChainColumns.PutStrikeIndicator);
+            hiddenColumns.Add(galdaLio.Options.ChainColumns.PutAskSize);
+            hiddenColumns.Add(galdaLio.Options.ChainColumns.PutBidSize);
+            hiddenColumns.Add(galdaLio.Options.ChainColumns.PutTheoretical);
+            hiddenColumns.Add(galdaLio.Options.ChainColumns.PUT_TIMEVALUE);
+            hiddenColumns.Add(galdaLio.Options.ChainColumns.PutBreakEven);
+            hiddenColumns.Add(galdaLio.Options.ChainColumns.PutIntrinsicValue);
 
             // The default set for each side is sell, buy, last and the strike indicator, plus the
             // four advanced-mode columns when that mode is on.
-            defaultColumns.Add(Options.ChainColumns.CallSell);
-            defaultColumns.Add(Options.ChainColumns.CallBuy);
+            defaultColumns.Add(galdaLio.Options.ChainColumns.CallSell);
+            defaultColumns.Add(galdaLio.Options.ChainColumns.CallBuy);
             if (planner.IsAdvancedMode)
             {
-                defaultColumns.Add(Options.ChainColumns.CallPosition);
-                defaultColumns.Add(Options.ChainColumns.CallLegColor);
-                defaultColumns.Add(Options.ChainColumns.CallBidIndicator);
-                defaultColumns.Add(Options.ChainColumns.CallAskIndicator);
+                defaultColumns.Add(galdaLio.Options.ChainColumns.CallPosition);
+                defaultColumns.Add(galdaLio.Options.ChainColumns.CallLegColor);
+                defaultColumns.Add(galdaLio.Options.ChainColumns.CallBidIndicator);
+                defaultColumns.Add(galdaLio.Options.ChainColumns.CallAskIndicator);
             }
-            defaultColumns.Add(Options.ChainColumns.CallLast);
-            defaultColumns.Add(Options.ChainColumns.CallStrikeIndicator);
-            defaultColumns.Add(Options.ChainColumns.PutSell);
-            defaultColumns.Add(Options.ChainColumns.PutBuy);
+            defaultColumns.Add(galdaLio.Options.ChainColumns.CALL_LAST);
+            defaultColumns.Add(galdaLio.Options.ChainColumns.CallStrikeIndicator);
+            defaultColumns.Add(galdaLio.Options.ChainColumns.PutSell);
+            defaultColumns.Add(galdaLio.Options.ChainColumns.PutBuy);
             if (planner.IsAdvancedMode)
             {
-                defaultColumns.Add(Options.ChainColumns.PutPosition);
-                defaultColumns.Add(Options.ChainColumns.PutLegColor);
-                defaultColumns.Add(Options.ChainColumns.PutBidIndicator);
-                defaultColumns.Add(Options.ChainColumns.PutAskIndicator);
+                defaultColumns.Add(galdaLio.Options.ChainColumns.PutPosition);
+                defaultColumns.Add(galdaLio.Options.ChainColumns.PutLegColor);
+                defaultColumns.Add(galdaLio.Options.ChainColumns.PutBidIndicator);
+                defaultColumns.Add(galdaLio.Options.ChainColumns.PutAskIndicator);
             }
-            defaultColumns.Add(Options.ChainColumns.PutLast);
-            defaultColumns.Add(Options.ChainColumns.PutStrikeIndicator);
+            defaultColumns.Add(galdaLio.Options.ChainColumns.PUT_LAST);
+            defaultColumns.Add(galdaLio.Options.ChainColumns.PutStrikeIndicator);
 
             // Each chooser entry pairs a column id with the text shown for it. Entries are listed
             // in the order the chooser receives them.
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.CallSell, IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.DecodeString(null, 215176306, 0)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.CallBuy, ctlQuickComparison.DecodeString(966057682, null, 7)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CallSell, IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.DecodeString(null, 215176306, 0)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CallBuy, ctlQuickComparison.DecodeString(966057682, null, 7)));
             if (planner.IsAdvancedMode)
             {
-                chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.CallLegColor, ctlQuickComparison.DecodeString(966057669, null, 1)));
-                chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.CallPosition, IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286379, null, 1)));
-                chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.CallBidIndicator, IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.DecodeString(null, 215176269, 1)));
-                chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.CallAskIndicator, ctlQuickComparison.DecodeString(966057723, null, 6)));
+                chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CallLegColor, ctlQuickComparison.DecodeString(966057669, null, 1)));
+                chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CallPosition, IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286379, null, 1)));
+                chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CallBidIndicator, IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.DecodeString(null, 215176269, 1)));
+                chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CallAskIndicator, ctlQuickComparison.DecodeString(966057723, null, 6)));
             }
             else
             {
-                chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.CallOrderPrice, IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 27, 1, 1264985128)));
+                chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CallOrderPrice, IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 27, 1, 1264985128)));
             }
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.CallClose, WhatIfSettings.DecodeString(12L, 1052197503, 8)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.CallOpen, CtlSimpleChain.ReadResourceString(null, 4, 193702067)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.CallLast, IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 7, 1, 1264985146)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.CallProbability, WhatIfSettings.DecodeString(11L, 1052197460, 0)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.CallMid, CtlSimpleChain.ReadResourceString(null, 4, 193702062)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.CallChangePercent, IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 4, 7, 1264985163)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.CallVolume, WhatIfSettings.DecodeString(6L, 1052197450, 7)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.CallOpenInterest, CtlSimpleChain.ReadResourceString(null, 2, 193702091)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.CallGamma, IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 11, 0, 1264985191)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.CallTheta, WhatIfSettings.DecodeString(10L, 1052197540, 3)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.CallVega, CtlSimpleChain.ReadResourceString(null, 3, 193702113)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.CallRho, IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 29, 6, 1264985204)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.CallDelta, WhatIfSettings.DecodeString(3L, 1052197522, 3)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.CallImpliedVolatility, CtlSimpleChain.ReadResourceString(null, 0, 193701907)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.CallBid, IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 9, 3, 1264985472)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.CallAsk, WhatIfSettings.DecodeString(5L, 1052197508, 6)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.CallQuantity, CtlSimpleChain.ReadResourceString(null, 3, 193701900)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.CallStrikeIndicator, IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 16, 2, 1264985500)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CallClose, WhatIfSettings.DecodeString(12L, 1052197503, 8)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CallOpen, CtlSimpleChain.ReadResourceString(null, 4, 193702067)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CALL_LAST, IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 7, 1, 1264985146)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CallProbability, WhatIfSettings.DecodeString(11L, 1052197460, 0)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CallMid, CtlSimpleChain.ReadResourceString(null, 4, 193702062)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CallChangePercent, IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 4, 7, 1264985163)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CallVolume, WhatIfSettings.DecodeString(6L, 1052197450, 7)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CALL_OPEN_INTEREST, CtlSimpleChain.ReadResourceString(null, 2, 193702091)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CALL_GAMMA, IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 11, 0, 1264985191)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CALL_THETA, WhatIfSettings.DecodeString(10L, 1052197540, 3)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CALL_VEGA, CtlSimpleChain.ReadResourceString(null, 3, 193702113)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CALL_RHO, IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 29, 6, 1264985204)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CALL_DELTA, WhatIfSettings.DecodeString(3L, 1052197522, 3)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CallImpliedVolatility, CtlSimpleChain.ReadResourceString(null, 0, 193701907)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CALL_BID, IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 9, 3, 1264985472)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CALL_ASK, WhatIfSettings.DecodeString(5L, 1052197508, 6)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CALL_QTY, CtlSimpleChain.ReadResourceString(null, 3, 193701900)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CallStrikeIndicator, IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 16, 2, 1264985500)));
             // Strike sits between the call and put entries, as it does in the grid.
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.Strike, WhatIfSettings.DecodeString(9L, 1052197519, 2)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.PutQuantity, CtlSimpleChain.ReadResourceString(null, 0, 193701949)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.PutBid, IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 1, 2, 1264985505)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.PutAsk, WhatIfSettings.DecodeString(1L, 1052197603, 0)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.PutImpliedVolatility, CtlSimpleChain.ReadResourceString(null, 1, 193701933)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.PutDelta, IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 31, 3, 1264985532)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.PutRho, WhatIfSettings.DecodeString(14L, 1052197610, 5)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.PutVega, CtlSimpleChain.ReadResourceString(null, 1, 193701976)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.PutTheta, IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 16, 3, 1264985546)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.PutGamma, WhatIfSettings.DecodeString(7L, 1052197598, 7)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.PutOpenInterest, CtlSimpleChain.ReadResourceString(null, 0, 193701963)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.PutVolume, IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 23, 4, 1264985536)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.PutLast, WhatIfSettings.DecodeString(11L, 1052197569, 4)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.PutProbability, CtlSimpleChain.ReadResourceString(null, 8, 193701997)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.PutMid, IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 14, 1, 1264985582)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.PutChangePercent, WhatIfSettings.DecodeString(11L, 1052197177, 6)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.PutOpen, CtlSimpleChain.ReadResourceString(null, 1, 193701790)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.PutClose, IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 15, 8, 1264985351)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.Strike, WhatIfSettings.DecodeString(9L, 1052197519, 2)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PUT_QTY, CtlSimpleChain.ReadResourceString(null, 0, 193701949)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PUT_BID, IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 1, 2, 1264985505)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PUT_ASK, WhatIfSettings.DecodeString(1L, 1052197603, 0)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PutImpliedVolatility, CtlSimpleChain.ReadResourceString(null, 1, 193701933)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PUT_DELTA, IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 31, 3, 1264985532)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PUT_RHO, WhatIfSettings.DecodeString(14L, 1052197610, 5)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PUT_VEGA, CtlSimpleChain.ReadResourceString(null, 1, 193701976)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PUT_THETA, IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 16, 3, 1264985546)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PUT_GAMMA, WhatIfSettings.DecodeString(7L, 1052197598, 7)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PUT_OPEN_INTEREST, CtlSimpleChain.ReadResourceString(null, 0, 193701963)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PutVolume, IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 23, 4, 1264985536)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PUT_LAST, WhatIfSettings.DecodeString(11L, 1052197569, 4)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PutProbability, CtlSimpleChain.ReadResourceString(null, 8, 193701997)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PutMid, IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 14, 1, 1264985582)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PutChangePercent, WhatIfSettings.DecodeString(11L, 1052197177, 6)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PutOpen, CtlSimpleChain.ReadResourceString(null, 1, 193701790)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PutClose, IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 15, 8, 1264985351)));
             if (planner.IsAdvancedMode)
             {
-                chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.PutPosition, IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 13, 5, 1264985384)));
-                chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.PutLegColor, WhatIfSettings.DecodeString(5L, 1052197122, 1)));
-                chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.PutBidIndicator, CtlSimpleChain.ReadResourceString(null, 7, 193701812)));
-                chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.PutAskIndicator, IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 11, 1, 1264985405)));
+                chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PutPosition, IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 13, 5, 1264985384)));
+                chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PutLegColor, WhatIfSettings.DecodeString(5L, 1052197122, 1)));
+                chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PutBidIndicator, CtlSimpleChain.ReadResourceString(null, 7, 193701812)));
+                chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PutAskIndicator, IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 11, 1, 1264985405)));
             }
             else
             {
-                chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.PutOrderPrice, ctlQuickComparison.DecodeString(966057705, null, 0)));
+                chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PutOrderPrice, ctlQuickComparison.DecodeString(966057705, null, 0)));
             }
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.PutBuy, IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286384, null, 8)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.PutSell, IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.DecodeString(null, 215176274, 2)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.CallAlerts, ctlQuickComparison.DecodeString(966057624, null, 2)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.PutAlerts, IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286542, null, 4)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.PutStrikeIndicator, IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.DecodeString(null, 215176237, 0)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.CallBidSize, ctlQuickComparison.DecodeString(966057653, null, 6)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.CallAskSize, IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286545, null, 3)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.PutBidSize, IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.DecodeString(null, 215176247, 4)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.PutAskSize, ctlQuickComparison.DecodeString(966057634, null, 0)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.CallTheoretical, IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286583, null, 6)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.PutTheoretical, IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.DecodeString(null, 215176202, 7)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.CallTimeValue, ctlQuickComparison.DecodeString(966057542, null, 4)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.PutTimeValue, IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286484, null, 2)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PutBuy, IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286384, null, 8)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PutSell, IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.DecodeString(null, 215176274, 2)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CallAlerts, ctlQuickComparison.DecodeString(966057624, null, 2)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PutAlerts, IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286542, null, 4)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PutStrikeIndicator, IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.DecodeString(null, 215176237, 0)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CallBidSize, ctlQuickComparison.DecodeString(966057653, null, 6)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CallAskSize, IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286545, null, 3)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PutBidSize, IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.DecodeString(null, 215176247, 4)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PutAskSize, ctlQuickComparison.DecodeString(966057634, null, 0)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CallTheoretical, IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286583, null, 6)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PutTheoretical, IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.DecodeString(null, 215176202, 7)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CALL_TIMEVALUE, ctlQuickComparison.DecodeString(966057542, null, 4)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PUT_TIMEVALUE, IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286484, null, 2)));
             // The volume analysis entries are offered only under the same condition that built
             // those columns.
             if (planner.IsAdvancedMode && !WhatIf && WhatIfSettings.HasPermission(UserPermissions.VolumeAnalysis, 535, 606))
             {
-                chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.CallBidAskVolume, IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 26, 2, 1264985411)));
-                chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.CallMarketPressure, WhatIfSettings.DecodeString(0L, 1052197246, 5)));
-                chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.CallLastVolumeDirection, CtlSimpleChain.ReadResourceString(null, 5, 193701797)));
-                chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.PutBidAskVolume, IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 26, 5, 1264985452)));
-                chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.PutMarketPressure, WhatIfSettings.DecodeString(5L, 1052197205, 7)));
-                chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.PutLastVolumeDirection, CtlSimpleChain.ReadResourceString(null, 3, 193701826)));
+                chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CALL_BID_ASK_VOLUME, IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 26, 2, 1264985411)));
+                chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CALL_MARKET_PRESSURE, WhatIfSettings.DecodeString(0L, 1052197246, 5)));
+                chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CALL_LAST_VOLUME_DIRECTION, CtlSimpleChain.ReadResourceString(null, 5, 193701797)));
+                chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PUT_BID_ASK_VOLUME, IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 26, 5, 1264985452)));
+                chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PUT_MARKET_PRESSURE, WhatIfSettings.DecodeString(5L, 1052197205, 7)));
+                chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PUT_LAST_VOLUME_DIRECTION, CtlSimpleChain.ReadResourceString(null, 3, 193701826)));
             }
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.CallIntrinsicValue, IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 8, 8, 1264985466)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.CallBreakEven, WhatIfSettings.DecodeString(4L, 1052197186, 8)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.PutBreakEven, CtlSimpleChain.ReadResourceString(null, 1, 193701858)));
-            chooserItems.Add(new Tuple<object, string>(Options.ChainColumns.PutIntrinsicValue, IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 25, 6, 1264985734)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CallIntrinsicValue, IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 8, 8, 1264985466)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CallBreakEven, WhatIfSettings.DecodeString(4L, 1052197186, 8)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PutBreakEven, CtlSimpleChain.ReadResourceString(null, 1, 193701858)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PutIntrinsicValue, IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 25, 6, 1264985734)));
 
             // Clear the column map and the grid's columns before rebuilding, so calling this again
             // doesn't leave stale entries.
@@ -966,7 +966,7 @@ namespace IxroLio.Chain.Controls
                 // This overrides any AutoSize value set in the tags above, so every chain column
                 // is built with AutoSize off.
                 item.AutoSize = false;
-                Options.ChainColumns columnID = (Options.ChainColumns)item.columnID;
+                galdaLio.Options.ChainColumns columnID = (galdaLio.Options.ChainColumns)item.columnID;
                 DevComponents.DotNetBar.SuperGrid.GridColumn gc = ctlQuickComparison.GetGridColumn(item, 384, 435) as DevComponents.DotNetBar.SuperGrid.GridColumn;
                 // A tag that yields no column is skipped before the counter moves, so display
                 // indices stay contiguous. It also never reaches columnMap or the grid.
@@ -977,20 +977,20 @@ namespace IxroLio.Chain.Controls
                 // planner.ColumnWidths: 30, 24 and 45 respectively. All other columns get none.
                 switch (columnID)
                 {
-                    case Options.ChainColumns.CallAlerts:
-                    case Options.ChainColumns.PutAlerts:
+                    case galdaLio.Options.ChainColumns.CallAlerts:
+                    case galdaLio.Options.ChainColumns.PutAlerts:
                         planner.ColumnWidths.Add(gc, 30);
                         break;
 
-                    case Options.ChainColumns.CallSell:
-                    case Options.ChainColumns.CallBuy:
-                    case Options.ChainColumns.PutBuy:
-                    case Options.ChainColumns.PutSell:
+                    case galdaLio.Options.ChainColumns.CallSell:
+                    case galdaLio.Options.ChainColumns.CallBuy:
+                    case galdaLio.Options.ChainColumns.PutBuy:
+                    case galdaLio.Options.ChainColumns.PutSell:
                         planner.ColumnWidths.Add(gc, 24);
                         break;
 
-                    case Options.ChainColumns.CallPosition:
-                    case Options.ChainColumns.PutPosition:
+                    case galdaLio.Options.ChainColumns.CallPosition:
+                    case galdaLio.Options.ChainColumns.PutPosition:
                         planner.ColumnWidths.Add(gc, 45);
                         break;
 

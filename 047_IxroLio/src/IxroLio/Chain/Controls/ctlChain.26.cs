@@ -54,12 +54,12 @@ namespace IxroLio.Chain.Controls
             GridRow row = e.GridCell.GridRow;
             // Either cell may come back null. The quantity is still sent to the strategy, and only
             // the grid display is skipped.
-            GridCell cCell = superGrid.GetCell(row, ChainColumns.CallQuantity) as GridCell;
-            GridCell pCell = superGrid.GetCell(row, ChainColumns.PutQuantity) as GridCell;
+            GridCell cCell = superGrid.GetCell(row, ChainColumns.CALL_QTY) as GridCell;
+            GridCell pCell = superGrid.GetCell(row, ChainColumns.PUT_QTY) as GridCell;
 
             switch (c)
             {
-                case ChainColumns.CallAsk:
+                case ChainColumns.CALL_ASK:
                     {
                         // The quantity moves by one when the symbol is missing or its block size
                         // fails IsValidPrice. With a valid block size of 100 and an existing
@@ -71,7 +71,7 @@ namespace IxroLio.Chain.Controls
                         }
                         // The step starts from the quantity shown in the grid, with an empty cell
                         // read as 0. It is not read from the strategy.
-                        double Qrt = superGrid.GetDoubleCell(row, ChainColumns.CallQuantity, 0) + currBlockQuantity;
+                        double Qrt = superGrid.GetDoubleCell(row, ChainColumns.CALL_QTY, 0) + currBlockQuantity;
                         // The option is added before its quantity is set, because
                         // FireOnSetOptionQuantity receives the result of the add.
                         var added = FireOnAddOption(row, op.Item1);
@@ -85,7 +85,7 @@ namespace IxroLio.Chain.Controls
                         changedHandler?.Invoke(this, EventArgs.Empty);
                         return;
                     }
-                case ChainColumns.CallBid:
+                case ChainColumns.CALL_BID:
                     {
                         double currBlockQuantity = 1;
                         if (op.Item1.Symbol != null && op.Item1.Symbol.OrdersQuantityBlockSize.IsValidPrice())
@@ -94,7 +94,7 @@ namespace IxroLio.Chain.Controls
                         }
                         // Nothing here stops the value at zero. From an empty cell with a block of
                         // 1, the quantity becomes -1.
-                        double Qrt = superGrid.GetDoubleCell(row, ChainColumns.CallQuantity, 0) - currBlockQuantity;
+                        double Qrt = superGrid.GetDoubleCell(row, ChainColumns.CALL_QTY, 0) - currBlockQuantity;
                         var added = FireOnAddOption(row, op.Item1);
                         FireOnSetOptionQuantity(row, op.Item1, added as Option, Qrt);
                         if (cCell != null)
@@ -123,14 +123,14 @@ namespace IxroLio.Chain.Controls
                 case ChainColumns.CreatePutPosition:
                     DispatchRow(row);
                     return;
-                case ChainColumns.PutAsk:
+                case ChainColumns.PUT_ASK:
                     {
                         double currBlockQuantity = 1;
                         if (op.Item2.Symbol != null && op.Item2.Symbol.OrdersQuantityBlockSize.IsValidPrice())
                         {
                             currBlockQuantity = op.Item2.Symbol.OrdersQuantityBlockSize;
                         }
-                        double Qrt = superGrid.GetDoubleCell(row, ChainColumns.PutQuantity, 0) + currBlockQuantity;
+                        double Qrt = superGrid.GetDoubleCell(row, ChainColumns.PUT_QTY, 0) + currBlockQuantity;
                         var added = FireOnAddOption(row, op.Item2);
                         FireOnSetOptionQuantity(row, op.Item2, added as Option, Qrt);
                         if (pCell != null)
@@ -140,7 +140,7 @@ namespace IxroLio.Chain.Controls
                         changedHandler?.Invoke(this, EventArgs.Empty);
                         return;
                     }
-                case ChainColumns.PutBid:
+                case ChainColumns.PUT_BID:
                     {
                         double currBlockQuantity = 1;
                         if (op.Item2.Symbol != null && op.Item2.Symbol.OrdersQuantityBlockSize.IsValidPrice())
@@ -148,7 +148,7 @@ namespace IxroLio.Chain.Controls
                             currBlockQuantity = op.Item2.Symbol.OrdersQuantityBlockSize;
                         }
                         // As with calls, the value can go below zero.
-                        double Qrt = superGrid.GetDoubleCell(row, ChainColumns.PutQuantity, 0) - currBlockQuantity;
+                        double Qrt = superGrid.GetDoubleCell(row, ChainColumns.PUT_QTY, 0) - currBlockQuantity;
                         var added = FireOnAddOption(row, op.Item2);
                         FireOnSetOptionQuantity(row, op.Item2, added as Option, Qrt);
                         if (pCell != null)

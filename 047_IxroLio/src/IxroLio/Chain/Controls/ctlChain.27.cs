@@ -16,8 +16,6 @@ namespace IxroLio.Chain.Controls;
 public partial class ctlChain : AbstractPartControl
 {
 
-    public bool WhatIf { get; set; }
-
     private void UpdateContextMenu(object sender, GridCellMouseEventArgs e)
     {
         if (e.Button != MouseButtons.Right)

@@ -135,14 +135,14 @@ namespace IxroLio.Chain.Controls
                     e.FormattedValue = ((Security)maybeTuple.Item2)?.FormattedPropertiesMap[Security.Properties.Details].Invoke();
                     return;
 
-                case ChainColumns.CallBid:
-                case ChainColumns.CallAsk:
+                case ChainColumns.CALL_BID:
+                case ChainColumns.CALL_ASK:
                     security = maybeTuple.Item1;
                     break;
 
-                case ChainColumns.PutBid:
-                case ChainColumns.PutAsk:
-                case ChainColumns.PutLast:
+                case ChainColumns.PUT_BID:
+                case ChainColumns.PUT_ASK:
+                case ChainColumns.PUT_LAST:
                 case ChainColumns.PutTheoreticalPrice:
                     security = maybeTuple.Item2;
                     break;

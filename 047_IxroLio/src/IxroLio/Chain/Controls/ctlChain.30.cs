@@ -108,7 +108,7 @@ namespace IxroLio.Chain.Controls
       {
         CtlSimpleChain.SetCellValue<object, GridCell>(gridCell, IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286709, null, 2), 638, 550);
       }
-      gridCell = superGrid.GetCell(c, ChainColumns.CallColor) as GridCell;
+      gridCell = superGrid.GetCell(c, ChainColumns.CALL_COLOR) as GridCell;
       if (gridCell != null)
       {
         // Lime marks a buy leg and red marks a sell leg. Call rows colour the CallColor column and
@@ -147,7 +147,7 @@ namespace IxroLio.Chain.Controls
       {
         CtlSimpleChain.SetCellValue<object, GridCell>(obj, IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.DecodeString(null, 215176592, 2), 288, 376);
       }
-      obj = superGrid.GetCell(c, ChainColumns.CallColor) as GridCell;
+      obj = superGrid.GetCell(c, ChainColumns.CALL_COLOR) as GridCell;
       if (obj != null)
       {
         obj.Value = Color.Red;
@@ -176,7 +176,7 @@ namespace IxroLio.Chain.Controls
       {
         CtlSimpleChain.SetCellValue<object, GridCell>(obj, IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286704, null, 7), 587, 531);
       }
-      obj = superGrid.GetCell(c, ChainColumns.PutColor) as GridCell;
+      obj = superGrid.GetCell(c, ChainColumns.PUT_COLOR) as GridCell;
       if (obj != null)
       {
         obj.Value = Color.Lime;
@@ -209,7 +209,7 @@ namespace IxroLio.Chain.Controls
       {
         CtlSimpleChain.SetCellValue<object, GridCell>(obj, IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.DecodeString(null, 215176598, 4), 127, 39);
       }
-      obj = superGrid.GetCell(c, ChainColumns.PutColor) as GridCell;
+      obj = superGrid.GetCell(c, ChainColumns.PUT_COLOR) as GridCell;
       if (obj != null)
       {
         obj.Value = Color.Red;

@@ -12,12 +12,10 @@ using calneVo;
 using IxroLio.Chain.Controls;
 using DevComponents.DotNetBar.SuperGrid.Style;
 using IxroLio.Chain.Forms;
-using Filters = DataFeed.Utilities.Filters;
 using IxroLio.Chain.Properties;
 using galdaLio.Strategies;
 using IxroLio.Chain.Resources;
 using OptionEx = galdaLio.Options.Option;
-using StrategyEx = galdaLio.Strategies.Strategy;
 using Timer = System.Windows.Forms.Timer;
 
 namespace IxroLio.Chain.Controls

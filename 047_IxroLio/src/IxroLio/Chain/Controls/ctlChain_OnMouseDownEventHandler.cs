@@ -40,10 +40,10 @@ namespace IxroLio.Chain.Controls
             ChainColumns column = (ChainColumns)columnTag.columnID;
             switch (column)
             {
-                case ChainColumns.CallQuantity:
-                case ChainColumns.PutQuantity:
+                case ChainColumns.CALL_QTY:
+                case ChainColumns.PUT_QTY:
                 {
-                    Option option = column == ChainColumns.CallQuantity ? legs.Item1 : legs.Item2;
+                    Option option = column == ChainColumns.CALL_QTY ? legs.Item1 : legs.Item2;
                     double quantity = ParseEditorValue(e);
                     // A valid block size on the symbol takes precedence over the general what-if
                     // rounding.
@@ -61,13 +61,13 @@ namespace IxroLio.Chain.Controls
                     e.Cancel = false;
                     break;
                 }
-                case ChainColumns.CallBid:
-                case ChainColumns.CallAsk:
-                case ChainColumns.PutBid:
-                case ChainColumns.PutAsk:
+                case ChainColumns.CALL_BID:
+                case ChainColumns.CALL_ASK:
+                case ChainColumns.PUT_BID:
+                case ChainColumns.PUT_ASK:
                 {
-                    Option option = (column == ChainColumns.CallBid || column == ChainColumns.CallAsk) ? legs.Item1 : legs.Item2;
-                    bool isBid = column == ChainColumns.CallBid || column == ChainColumns.PutBid;
+                    Option option = (column == ChainColumns.CALL_BID || column == ChainColumns.CALL_ASK) ? legs.Item1 : legs.Item2;
+                    bool isBid = column == ChainColumns.CALL_BID || column == ChainColumns.PUT_BID;
                     double price = ParseEditorValue(e);
                     // Price edits are accepted before validation, so a NaN or negative entry
                     // returns without being rejected and without reaching the timer restart.

@@ -9,7 +9,6 @@ namespace IxroLio.Chain.Controls
     using IxroLio.Chain.Forms;
     using IxroLio.Chain.Properties;
     using IxroLio.Chain.Resources;
-    using IxroLio.StrategyEvolution;
     using IxroLio.UI;
     using System;
     using System.Linq;

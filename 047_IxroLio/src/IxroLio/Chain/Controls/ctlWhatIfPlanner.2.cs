@@ -902,7 +902,7 @@ namespace IxroLio.Chain.Controls
             ribbon.CanCustomize = value;
         }
 
-        internal static ImageList.ImageCollection GetImageCollection<T0>(T0 imageList, char check1, short check2) where T0 : ImageList
+        internal static ImageList.ImageCollection GetImageCollection<T0>(ImageList imageList, char check1, short check2)
         {
             return imageList.Images;
         }

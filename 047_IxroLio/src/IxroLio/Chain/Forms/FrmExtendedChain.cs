@@ -17,7 +17,7 @@ namespace IxroLio.Chain.Forms
     /// Represents a forms containing a maximized chain panel
     /// 
     /// </summary>
-	public class FrmExtendedChain : MetroForm
+	public partial class FrmExtendedChain : MetroForm
 	{
         private readonly int MainThreadID;
         public ctlChain chain;

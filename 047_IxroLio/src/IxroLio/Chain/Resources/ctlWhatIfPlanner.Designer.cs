@@ -290,7 +290,7 @@ namespace IxroLio.Chain.Resources
 			return snapshots.Snapshot as galdaLio.Strategies.StrategyContextSnapshot;
 		}
 
-		internal static void UnsubscribeMainUnderlyingChanged<T0, T1>(T0 context, T1 handler, char key1, short key2) where T0 : galdaLio.Strategies.StrategyContext where T1 : galdaLio.Strategies.StrategyContext.OnMainUnderlyingChangedDelegate
+		internal static void UnsubscribeMainUnderlyingChanged<T0, T1>(T0 context, galdaLio.Strategies.StrategyContext.OnMainUnderlyingChangedDelegate handler, char key1, short key2) where T0 : galdaLio.Strategies.StrategyContext
 		{
 			context.OnMainUnderlyingChanged -= handler;
 		}
@@ -389,7 +389,7 @@ namespace IxroLio.Chain.Resources
 		}
 
 		// The selector picks the image list: 0 normal images, 1 medium images.
-		internal static void SetRibbonImages<T0, T1>(T0 ribbon, T1 images, char key1, short key2) where T0 : DevComponents.DotNetBar.RibbonControl where T1 : System.Windows.Forms.ImageList
+		internal static void SetRibbonImages<T0, T1>(T0 ribbon, System.Windows.Forms.ImageList images, char key1, short key2) where T0 : DevComponents.DotNetBar.RibbonControl
 		{
 			switch ((key1 ^ key2) - 43)
 			{
@@ -416,7 +416,7 @@ namespace IxroLio.Chain.Resources
 			}
 		}
 
-		internal static void SetImageStream<T0, T1>(T1 images, T0 stream, int key1, int key2) where T0 : System.Windows.Forms.ImageListStreamer where T1 : System.Windows.Forms.ImageList
+		internal static void SetImageStream<T0, T1>(System.Windows.Forms.ImageList images, System.Windows.Forms.ImageListStreamer stream, int key1, int key2)
 		{
 			images.ImageStream = stream;
 		}

@@ -65,7 +65,7 @@ namespace IxroLio.Chain.WhatIfSnapshots
         }
         #endregion
         
-        WhatIfPlannerControl _whatifPlanner;
+        ctlWhatIfPlanner _whatifPlanner;
         private IContainer components = null;
         
         internal FrmWhatIfPlanSnapshots(StrategyContext c)

@@ -22,6 +22,54 @@ namespace SymbolManager2.Resources.Forms
         }
     }
 
+    internal sealed partial class FormMarkets
+    {
+        /// <summary>
+        /// The fields and the two buttons App.GridEditing.KeyHandlerBinder binds Enter and Escape to.
+        /// </summary>
+        internal sealed class ButtonGroup
+        {
+            internal System.Collections.Generic.IList<Control> Controls;
+            internal DevComponents.DotNetBar.ButtonX FirstButton;
+            internal DevComponents.DotNetBar.ButtonX SecondButton;
+        }
+
+        /// <summary>
+        /// The controls and ids of the market editor (App.GridEditing.SymbolSettingsForm), held
+        /// under this name by its designer.
+        /// </summary>
+        internal sealed class ComboRow
+        {
+            internal int Left;
+            internal int Top;
+            internal int Index;
+            internal Label TitleLabel;
+            internal Label DescriptionLabel;
+            internal DevComponents.DotNetBar.Controls.ComboBoxEx ComboBox;
+            internal DevComponents.DotNetBar.ButtonX ActionButton;
+        }
+
+        internal static long GetLastInsertedId<T0>(T0 command, int key1, int key2) where T0 : class
+        {
+            return (command as MySql.Data.MySqlClient.MySqlCommand).LastInsertedId;
+        }
+
+        internal static string ToUpperText<T0>(T0 text, char key1, char key2) where T0 : class
+        {
+            return (text as string).ToUpper();
+        }
+
+        internal static void SetWatermarkText<T0, T1>(T1 row, T0 text, int key1, char key2) where T0 : class where T1 : DevComponents.DotNetBar.SuperGrid.GridGroupByRow
+        {
+            row.WatermarkText = text as string;
+        }
+
+        internal static void AddDoubleClickHandler<T0, T1>(T1 control, T0 handler, int key1, char key2) where T0 : class where T1 : Control
+        {
+            control.MouseDoubleClick += handler as MouseEventHandler;
+        }
+    }
+
     // Its resource texts are not in the source: the lookups return no text.
     internal static class FormCurrencies
     {
@@ -53,6 +101,11 @@ namespace SymbolManager2.Resources.Forms
 
     internal static class FormTicks
     {
+        internal static void ApplyColorSchemePart<T0>(T0 color, DevComponents.DotNetBar.eColorSchemePart part, int key1, int key2) where T0 : DevComponents.DotNetBar.ColorEx
+        {
+            color.ColorSchemePart = part;
+        }
+
         internal static bool IsControlReady<T0>(T0 control, int key1, int key2) where T0 : Control
         {
             // One key pair asks whether the control is being disposed, the other whether its
@@ -93,9 +146,19 @@ namespace SymbolManager2
     // Its string table is not in the source: the decoder returns no text.
     public static partial class DataManagerExt
     {
+        internal static string CombinePath<T0, T1>(T0 first, T1 second, int key1, int key2) where T0 : class where T1 : class
+        {
+            return System.IO.Path.Combine(first as string, second as string);
+        }
+
         internal static string ResolveText(int index, int key, object fallback, int salt)
         {
             return string.Empty;
+        }
+
+        internal static void BeginControlUpdate<T0>(T0 control, int key1, char key2) where T0 : Control
+        {
+            control.SuspendLayout();
         }
     }
 }

@@ -150,5 +150,10 @@ namespace brameDor.Resources.Forms.Ribbon {
         internal static void AddFormEventHandler<T0, T1>(T0 form, T1 handler, int key, char salt) where T0 : global::System.Windows.Forms.Form where T1 : class {
             form.Load += handler as global::System.EventHandler;
         }
+
+        [System.Security.SecuritySafeCritical]
+        internal static string SliceText<T0>(T0 text, int startIndex, int key, int salt) where T0 : class {
+            return (text as string).Substring(startIndex);
+        }
     }
 }

@@ -43,5 +43,11 @@ namespace brameDor.Resources.Forms.Ribbon
         {
             return string.Empty;
         }
+
+        [System.Security.SecuritySafeCritical]
+        internal static void SubscribeOpenStrategy<T0>(T0 handler, int key, char salt) where T0 : class
+        {
+            IxroLio.UI.GlobalEvents.OnOpenStrategy += handler as IxroLio.UI.GlobalEvents.OnOpenStrategyDelegate;
+        }
     }
 }

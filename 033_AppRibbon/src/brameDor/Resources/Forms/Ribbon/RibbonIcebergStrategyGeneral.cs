@@ -348,5 +348,11 @@ namespace brameDor.Resources.Forms.Ribbon
         {
             return string.Empty;
         }
+
+        [System.Security.SecuritySafeCritical]
+        internal static int GetMessageId(ref System.Windows.Forms.Message message, int key, char salt)
+        {
+            return message.Msg;
+        }
     }
 }

@@ -11,5 +11,11 @@ namespace brameDor.Resources.Forms.Ribbon
         {
             return Path.Combine(first as string, second as string, third as string, fourth as string);
         }
+
+        [System.Security.SecuritySafeCritical]
+        internal static string ConcatStrings<T0, T1, T2>(T0 first, T1 second, T2 third, int key, char salt) where T0 : class where T1 : class where T2 : class
+        {
+            return string.Concat(first as string, second as string, third as string);
+        }
     }
 }

@@ -183,5 +183,10 @@ namespace brameDor.Resources.Forms.Ribbon {
         internal static string GetText35() {
             return ResourceManager.GetString("ႨႨႥ", resourceCulture);
         }
+
+        [System.Security.SecuritySafeCritical]
+        internal static void SetAutoScaleMode<T0>(T0 control, global::System.Windows.Forms.AutoScaleMode mode, int key, char salt) where T0 : global::System.Windows.Forms.ContainerControl {
+            control.AutoScaleMode = mode;
+        }
     }
 }

@@ -10,5 +10,11 @@ namespace brameDor.Resources.UserControls.Sidebar
         {
             return zalneBex.Logger.Main;
         }
+
+        [System.Security.SecuritySafeCritical]
+        internal static void WriteDebug(zalneBex.Logger logger, string message, int key, char salt)
+        {
+            logger.Debug(message);
+        }
     }
 }

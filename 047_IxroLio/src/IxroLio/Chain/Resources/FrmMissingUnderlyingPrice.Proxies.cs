@@ -1,0 +1,66 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using DataFeed;
+using DevComponents.DotNetBar.SuperGrid;
+using elbeRen;
+using galdaLio;
+using galdaLio.Options;
+using galdaLio.Underlyings;
+
+namespace IxroLio.Chain.Resources
+{
+    internal sealed partial class FrmMissingUnderlyingPrice
+    {
+        // The colour table GetStatusColor reads is not in the source: no colour.
+        internal static Color GetStatusColor(int key, int salt)
+        {
+            return Color.Empty;
+        }
+
+        internal static GridCellCollection GetCellCollection<T0>(T0 row, int key, int salt) where T0 : GridRow
+        {
+            return row.Cells;
+        }
+
+        internal static bool IsOptionHidden<T0>(T0 option, int key, int salt) where T0 : Option
+        {
+            return option.Hidden;
+        }
+
+        internal static double GetAskPrice<T0>(T0 tick, char salt, int key) where T0 : Tick
+        {
+            return tick.AskPrice;
+        }
+
+        internal static double GetHourOfDay(ref DateTime value, char salt, int key)
+        {
+            return value.TimeOfDay.TotalHours;
+        }
+
+        internal static bool IsToolItemVisible(ToolStripMenuItem item, char salt, int key)
+        {
+            return item.Visible;
+        }
+
+        internal static bool IsVisible<T0>(T0 element, char salt, int key) where T0 : GridElement
+        {
+            return element.Visible;
+        }
+
+        internal static void StopSecurityRealTime<T0>(T0 security, bool wait, char salt, int key) where T0 : Security
+        {
+            security.StopRealTime(wait);
+        }
+
+        internal static void SetUnderlyingOptionChain(Underlying underlying, OptionChain chain, int key, char salt)
+        {
+            underlying.SetOptionsChain(chain);
+        }
+
+        internal static void SetUnderlyingPrice<T0>(T0 calc, double price, int key, char salt) where T0 : OptionCalc
+        {
+            calc.UnderlyingPrice = price;
+        }
+    }
+}

@@ -1,0 +1,57 @@
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using calneVo;
+using DataFeed;
+using DevComponents.DotNetBar.SuperGrid;
+
+namespace IxroLio.Chain.Resources
+{
+    /// <summary>
+    /// Holder the chain grids name for their text table and their form state. The table
+    /// DecodeString reads is not in the source, so it returns no text.
+    /// </summary>
+    internal sealed partial class FrmMissingUnderlyingPrice
+    {
+        internal static string DecodeString(object table, int key, int length)
+        {
+            return "";
+        }
+
+        internal sealed class FormControls
+        {
+            internal IContainer components;
+            internal beeUI.beeSuperGrid superGrid;
+            internal beeUI.beeSuperGrid Grid;
+            internal beeUI.beeSuperGrid advancedDataGrid;
+            internal Color borderColor;
+            internal Color headerColor;
+            internal Color hoverColor;
+            internal Color selectionColor;
+            internal Color textColor;
+            internal Dictionary<GridColumn, int> columnIndexes;
+            internal Dictionary<GridColumn, int> columnWidths;
+            internal List<OptionChainTradingClassExpirySelection> expirySelections;
+            internal List<double> priceValues;
+            internal ThreadSafeBool isRunning;
+            internal int pendingCount;
+            internal ToolStripMenuItem menuClear;
+            internal ToolStripMenuItem menuCopy;
+            internal ToolStripMenuItem menuDelete;
+            internal ToolStripMenuItem menuSortAscending;
+            internal ToolStripMenuItem menuSortDescending;
+        }
+
+        internal sealed class SessionState
+        {
+            internal IContainer container;
+            internal Cursor cursor;
+            internal Color upColor;
+            internal Color downColor;
+            internal ToolStripMenuItem menuItemFour;
+            internal ConcurrentDictionary<OptionChainTradingClassExpirySelection, double> priceCache;
+        }
+    }
+}

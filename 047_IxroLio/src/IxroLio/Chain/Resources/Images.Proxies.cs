@@ -1,0 +1,58 @@
+using System.Drawing;
+using System.Threading;
+using System.Windows.Forms;
+using DataFeed;
+using DevComponents.DotNetBar.SuperGrid;
+using zalneBex;
+
+namespace IxroLio.Chain.Resources
+{
+    internal sealed partial class Images
+    {
+        internal static string GetTradingClass(OptionChainTradingClassExpirySelection selection, char salt, int key)
+        {
+            return selection.TradingClass;
+        }
+
+        internal static System.DateTime GetExpiry(OptionChainTradingClassExpirySelection selection, char salt, int key)
+        {
+            return selection.Expiry;
+        }
+
+        internal static Thread GetCurrentThread(char salt, int key)
+        {
+            return Thread.CurrentThread;
+        }
+
+        internal static void SetMultiSelect<T0>(T0 panel, bool value, char salt, int key) where T0 : GridPanel
+        {
+            panel.MultiSelect = value;
+        }
+
+        internal static void SetMinimumWidth<T0>(T0 column, int width, int key, char salt) where T0 : GridColumn
+        {
+            column.MinimumWidth = width;
+        }
+
+        internal static void LogError<T0>(T0 logger, string message, int key, char salt) where T0 : Logger
+        {
+            logger.Error(message);
+        }
+
+        internal static double ReadBidPrice<T0>(T0 tick, int key, char salt) where T0 : Tick
+        {
+            return tick.BidPrice;
+        }
+
+        internal static object FindParentForm<T0>(T0 control, int key, int salt) where T0 : Control
+        {
+            return control.FindForm();
+        }
+
+        // The bitmaps are in the resource file, which is not in the source: no image.
+        internal static Image LoadChainBitmap() { return null; }
+        internal static Image LoadComparisonBitmap() { return null; }
+        internal static Image LoadQuickBitmap() { return null; }
+        internal static Image LoadWhatIfBitmap() { return null; }
+    }
+}

@@ -1,0 +1,31 @@
+using System.Collections;
+using System.Windows.Forms;
+using beeUI;
+using DevComponents.DotNetBar.SuperGrid;
+using DevComponents.DotNetBar.SuperGrid.Style;
+
+namespace IxroLio.Chain.Resources
+{
+    internal sealed partial class ctlComparison
+    {
+        internal static bool AreCursorsDifferent<T0, T1>(Cursor first, Cursor second, char salt, int key)
+        {
+            return first != second;
+        }
+
+        internal static IEnumerator GetCollectionEnumerator<T0>(T0 collection, int key, int salt) where T0 : CollectionBase
+        {
+            return collection.GetEnumerator();
+        }
+
+        internal static DefaultVisualStyles GetDefaultVisualStyles<T0>(T0 panel, int key, char salt) where T0 : GridPanel
+        {
+            return panel.DefaultVisualStyles;
+        }
+
+        internal static GridColumn GetGridColumn<T0, T1, T2>(T1 grid, T2 columnId, T0 panel, char salt, char key) where T0 : GridPanel where T1 : beeSuperGrid
+        {
+            return grid.GetColumnByID(columnId, panel);
+        }
+    }
+}

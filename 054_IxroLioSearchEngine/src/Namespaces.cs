@@ -1,0 +1,4 @@
+// Namespaces that files of this part name only in using directives; no type of them is used here.
+namespace beeHistoricalData { }
+namespace EasyScript { }
+namespace SymbolManagerConnector2 { }

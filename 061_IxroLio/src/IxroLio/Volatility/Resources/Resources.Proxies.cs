@@ -1,0 +1,44 @@
+// Proxy holders of the IxroLio.Volatility.Resources namespace that no file of the part holds (ctlImpliedRealTime,
+// CtlHistoricalImpliedComparison, CtlRealTimeImpliedVolatility): written from their callers (ImpliedVolatilityChart2
+// pieces, ctlProbabilityCone.Worker). BuildText/DecodeString read a string table that is not in the source.
+using System;
+using System.Drawing;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+using DataFeed;
+using DevComponents.DotNetBar.Metro.ColorTables;
+
+namespace IxroLio.Volatility.Resources
+{
+    internal partial class ctlImpliedRealTime
+    {
+        internal static string BuildText(int key, int index, int length) => "";
+        internal static bool IsNaNValue(double value, int key1, char key2) => double.IsNaN(value);
+        internal static Color MakeColor(int alpha, Color color, int key1, char key2) => Color.FromArgb(alpha, color);
+        internal static TitleCollection GetChartTitles<T0>(T0 chart, int key1, char key2) where T0 : Chart => chart.Titles;
+        internal static bool IsControlReady<T0>(T0 control, char key1, int key2) where T0 : Control => control.IsHandleCreated;
+        internal static void SetForeColor<T0>(T0 stripLine, Color color, char key1, char key2) where T0 : StripLine => stripLine.ForeColor = color;
+        internal static void StartRealTimeFeed<T0>(T0 security, bool recursive, int key1, int key2) where T0 : galdaLio.Security => security.StartRealTime(recursive);
+    }
+
+    internal partial class CtlHistoricalImpliedComparison
+    {
+        internal static string DecodeString(object context, int index, int key) => "";
+        internal static Color GetNamedColor(char key1, int key2) => Color.Empty;
+        internal static double[] GetDataPointYValues(DataPoint point, int key1, int key2) => point.YValues;
+        internal static DateTime GetExpiry<T0>(T0 selection, int key1, int key2) where T0 : OptionChainTradingClassExpirySelection => selection.Expiry;
+        internal static void SetExpiryDate<T0>(T0 calc, DateTime expiry, int key1, int key2) where T0 : elbeRen.OptionCalc => calc.ExpiryDate = expiry;
+    }
+
+    internal partial class CtlRealTimeImpliedVolatility
+    {
+        internal static string GetTradingClass<T0>(T0 selection, int key1, int key2) where T0 : OptionChainTradingClassExpirySelection => selection.TradingClass;
+        internal static ElementPosition GetPosition<T0>(T0 area, int key1, int key2) where T0 : ChartArea => area.Position;
+        internal static Color GetCanvasColor(ref MetroColorGeneratorParameters parameters, int key1, int key2) => parameters.CanvasColor;
+        internal static void SetGridLineColor<T0>(T0 grid, Color color, char key1, char key2) where T0 : Grid => grid.LineColor = color;
+        internal static void DisposeHandle<T0>(T0 handle, int key1, char key2) where T0 : WaitHandle => handle.Dispose();
+        internal static Task RunTask<T0>(T0 action, int key1, char key2) where T0 : Delegate => Task.Run((Action)(object)action);
+    }
+}

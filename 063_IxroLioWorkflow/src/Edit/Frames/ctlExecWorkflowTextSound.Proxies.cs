@@ -1,0 +1,8 @@
+namespace IxroLio.Workflow.Edit.Frames
+{
+    // The obfuscation table read by WorkflowOperatorClass.ToString is not in the source: it stands here unfilled.
+    public partial class ctlExecWorkflowTextSound
+    {
+        internal static int[] Ⴐ = new int[430];
+    }
+}
