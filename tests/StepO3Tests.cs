@@ -1,9 +1,13 @@
 using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using DataFeed;
 using galdaLio.Strategies;
+using galdaLio.Underlyings;
 using IxroLio.Search.Engine;
+using renlaVel;
 using Xunit;
 
 namespace Tests.StepO3
@@ -68,6 +72,84 @@ namespace Tests.StepO3
             finally
             {
                 File.Delete(file);
+            }
+        }
+    }
+
+    public class StrategySearchTests
+    {
+        /// <summary>
+        /// The engine over a chain the test makes: the underlying step (what a feed would deliver: the underlying at 100,
+        /// its chain, a quote per option in the tick cache) is the test's; storing the chain, the strategy's expiries and
+        /// strikes, the leg search and the evaluation of each combination are the engine's.
+        /// </summary>
+        private sealed class ChainSearch : SearchEngine
+        {
+            private readonly OptionChain m_chain;
+
+            private ChainSearch(OptionChain chain) { m_chain = chain; }
+
+            protected override bool SetUnderlying(SymbolSelection underlying, Dictionary<string, Dividends> dividendsMap, Dictionary<string, double> baseQuantity, ConcurrentDictionary<SymbolSelection, Underlying> underlyings, Dictionary<string, TradingClassFilter> tradingClassFilters, int maxNumExpiries)
+            {
+                m_underlyingSymbol = underlying;
+                m_dummyUnderlying = new UnderlyingStock((IDataFeed)null, underlying);
+                m_dummyStrategy.Initialize(m_dummyUnderlying, false);
+                m_underlyingPrice = 100;
+                m_dummyUnderlying.Ask = m_dummyUnderlying.Last = m_dummyUnderlying.Bid = m_underlyingPrice;
+                m_futuresList = new List<SymbolSelection>();
+                m_dummyUnderlying.SetOptionsChain(m_chain);
+                m_dummyUnderlying.VolatilitySurfaces?.FlatAll(20);
+                SaveChainToDB(m_dummyUnderlying);
+                m_expiries = m_chain.GetAllTradingClassExpiries();
+                m_strikes = m_chain.GetAllStrikes();
+                return true;
+            }
+
+            public static ChainSearch Run(SearchStrategy strategy, OptionChain chain)
+            {
+                var engine = new ChainSearch(chain);
+                Assert.True(engine.SetUnderlying(new SymbolSelection { Symbol = "O3TEST", OptionsData = new OptionsSymbol { PointValue = 1.0, LotSize = 100 } }, null, null, null, null, int.MaxValue));
+                engine.SetStrategy(strategy, false);
+                Assert.True(engine.Search(true));
+                return engine;
+            }
+        }
+
+        [Fact]
+        public void SearchOverAChainReturnsEveryLegCombinationTheFiltersAllow()
+        {
+            var chain = new OptionChain();
+            DateTime expiry = DateTime.Today.AddDays(30);
+            var calls = new[] { (90.0, 10.25), (95.0, 5.65), (100.0, 2.35), (105.0, 0.70), (110.0, 0.15) };
+            foreach (var (strike, price) in calls)
+            {
+                var symbol = new SymbolSelection { Symbol = "O3TEST " + strike + "C", PointValue = 1, LotSize = 100, SuggestedSecurityType = SecurityType.OPTION_BLACKSCHOLES_CALL };
+                chain.Add(new OptionChainElement { Expiry = expiry, Strike = strike, Series = OptionSeries.CALL, Symbol = symbol });
+                TickCache.ProcessTick(new Tick(symbol, price, DateTime.Now, 0, price + 0.05, price - 0.05, 10, 10));
+            }
+            var spread = new SearchStrategy { Name = "Bull call spread" };
+            spread.Legs.Add(new SearchLeg { LegIndex = 'A', LegType = SecurityType.OPTION_BLACKSCHOLES_CALL, BaseQuantity = 1 });
+            spread.Legs.Add(new SearchLeg { LegIndex = 'B', LegType = SecurityType.OPTION_BLACKSCHOLES_CALL, BaseQuantity = -1, StrikeFilter1 = new SearchReferenceLegStrikes { Operator = SearchOperator.GREATER, ReferenceLeg = 'A' } });
+
+            var engine = ChainSearch.Run(spread, chain);
+            try
+            {
+                var pairs = engine.Results.Select(r => (r.Legs[0].Strike, r.Legs[1].Strike)).OrderBy(p => p).ToList();
+                var expected = calls.SelectMany(a => calls.Where(b => b.Item1 > a.Item1).Select(b => (a.Item1, b.Item1))).ToList();
+                Assert.Equal(expected, pairs);
+                foreach (var result in engine.Results)
+                {
+                    Assert.Equal(new[] { 1.0, -1.0 }, result.Legs.Select(l => l.Quantity));
+                    Assert.All(result.Legs, l => Assert.Equal(expiry, l.Expiry.Date));
+                    Assert.Equal(spread.ID, result.SearchStrategyID);
+                    Assert.True(File.Exists(result.FileName));
+                }
+            }
+            finally
+            {
+                foreach (var result in engine.Results)
+                    File.Delete(result.FileName);
+                engine.Dispose();
             }
         }
     }

@@ -256,6 +256,7 @@ namespace beeUI
         public Color crosshairAreaColor { get => BackgroundColor; set => BackgroundColor = value; }
 
         public void Clear() => lines.Clear();
+        public bool IsEmpty => lines.Count == 0;
 
         public void AddOrUpdate(string name, Color color, string value)
         {

@@ -9,7 +9,6 @@ using IxroLio.Portfolio.Views;
 using galdaLio.BloombergImport;
 using galdaLio.Portfolio;
 using beeUI;
-using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

@@ -8,7 +8,6 @@ using IxroLio.Portfolio.Views;
 
 using galdaLio.Strategies;
 using galdaLio.Portfolio;
-using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

@@ -8,7 +8,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using IxroLio.Portfolio.Resources;
 using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

@@ -10,7 +10,6 @@ using zalneBex;
 using galdaLio;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 
 #endregion
 

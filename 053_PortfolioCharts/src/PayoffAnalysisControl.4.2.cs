@@ -10,7 +10,6 @@ using IxroLio.Tools;
 using IxroLio.UI;
 using Nevron.GraphicsCore;
 using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

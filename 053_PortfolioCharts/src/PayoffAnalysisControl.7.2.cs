@@ -4,7 +4,6 @@ using Nevron.Chart;
 using Nevron.Chart.WinForm;
 using System.Windows.Forms;
 using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

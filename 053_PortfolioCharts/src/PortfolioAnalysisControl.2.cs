@@ -11,7 +11,6 @@ using IxroLio.Portfolio.Views;
 using Nevron.Chart;
 using Nevron.Chart.WinForm;
 using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

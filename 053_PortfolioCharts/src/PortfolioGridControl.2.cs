@@ -57,10 +57,10 @@ namespace PortfolioCharts
 
 		private void SetAfterInitialization()
 		{
-			beeUI.GridStyle.InitializeGridColumns(this.m_grid.PrimaryGrid, null);
+			PortfolioData.CreateGridColumns(this.m_grid.PrimaryGrid, null);
 			// The grid always holds exactly one data row; INT_Redraw reads only Rows[0].
 			GridRow dataRow = new GridRow();
-			beeUI.GridStyle.CreateCells(dataRow, this.m_grid.PrimaryGrid);
+			beeUI.GenericColumnTag.CreateRowCells(dataRow, this.m_grid.PrimaryGrid);
 			this.m_grid.PrimaryGrid.Rows.Add(dataRow);
 			this.m_grid.PrimaryGrid.DefaultVisualStyles.CellStyles.Default.Font = this.Font;
 			this.m_grid.DefaultVisualStyles.ColumnHeaderStyles.Default.Font = this.Font;
@@ -162,7 +162,7 @@ namespace PortfolioCharts
 			// column are skipped without using up an index.
 			foreach (var columnID in this.Portfolio.PortfolioLayout.TotalsColumns)
 			{
-				GridColumn col = this.m_grid.GetGridColumn(columnID, null) as GridColumn;
+				GridColumn col = this.m_grid.GetColumnByID(columnID, null) as GridColumn;
 				if (col == null) continue;
 				col.Visible = true;
 				col.DisplayIndex = i++;
@@ -231,7 +231,7 @@ namespace PortfolioCharts
 						GridCell cell = dataRow.Cells[col];
 						if (cell == null) continue;
 						// leave the cell being edited untouched
-						if (cell == this.m_grid.ActiveCell && this.m_grid.IsEditing) continue;
+						if (cell == this.m_grid.ActiveCell && this.m_grid.IsEditorActive) continue;
 						beeUI.GenericColumnTag tag = col.Tag as beeUI.GenericColumnTag;
 						if (tag == null) continue;
 						PortfolioData.Properties columnProperty = (PortfolioData.Properties)tag.columnID;
@@ -445,7 +445,7 @@ namespace PortfolioCharts
 			if (string.IsNullOrEmpty(path))
 				return;
 
-			if (this.Portfolio.LayoutSaveToFile(path) == false)
+			if (this.Portfolio.LayoutSaveToFileBinary(path) == false)
 			{
 				beeUI.beeDialogs.ShowTaskError(beeBaseItemsResx.Label_Error,
 												beeBaseItemsResx.Prop_SaveLayoutError,
@@ -512,7 +512,7 @@ namespace PortfolioCharts
 			if (tag == null) return;
 			// Only the manually entered amount column gets a numeric editor set up here; other
 			// columns keep the grid's default editor.
-			if ((PortfolioData.Properties)tag.columnID != PortfolioData.Properties.USER_DEFINED_UNREALIZED) return;
+			if ((PortfolioData.Properties)tag.columnID != PortfolioData.Properties.UserDefinedRealized) return;
 			var control = gea.EditControl as GridDoubleInputEditControl;
 			if (control == null) return;
 			// The editor shows one more decimal digit than the currency uses; for example 2
@@ -536,11 +536,11 @@ namespace PortfolioCharts
 			GenericColumnTag tag = gea.GridCell.GridColumn.Tag as GenericColumnTag;
 			if (tag == null) return;
 			PortfolioData.Properties columnProperty = (PortfolioData.Properties)tag.columnID;
-			if (columnProperty == PortfolioData.Properties.NAME)
+			if (columnProperty == PortfolioData.Properties.Name)
 			{
 				this.Portfolio.Name = gea.EditControl.EditorValue.ToString();
 			}
-			else if (columnProperty == PortfolioData.Properties.USER_DEFINED_UNREALIZED)
+			else if (columnProperty == PortfolioData.Properties.UserDefinedRealized)
 			{
 				// A value that cannot be converted becomes NaN and cancels the edit, so the stored
 				// amount stays unchanged.
@@ -605,7 +605,7 @@ namespace PortfolioCharts
 			// 
 			resources.ApplyResources(this.m_grid, "m_grid");
 			this.m_grid.ExpandButtonType = DevComponents.DotNetBar.SuperGrid.ExpandButtonType.None;
-			this.m_grid.FilterExprColors.SysFunction = "DarkRed";
+			this.m_grid.FilterExprColors.SysFunction = System.Drawing.Color.DarkRed;
 			this.m_grid.Name = "m_grid";
 			this.m_grid.MouseUp += new System.Windows.Forms.MouseEventHandler(this.OnGridMouseUp);
 			// 

@@ -12,7 +12,6 @@ using beeUI;
 using IxroLio.Portfolio;
 using IxroLio.Portfolio.Resources.Controls;
 using galdaLio.Portfolio;
-using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

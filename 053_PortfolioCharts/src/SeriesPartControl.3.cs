@@ -10,7 +10,6 @@ using galdaLio;
 using IxroLio.Portfolio.Import;
 using DevComponents.DotNetBar;
 using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

@@ -11,7 +11,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using galdaLio.Portfolio;
 using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

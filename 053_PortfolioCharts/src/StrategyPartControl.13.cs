@@ -14,7 +14,6 @@ using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Views;
 using IxroLio.UI;
 using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

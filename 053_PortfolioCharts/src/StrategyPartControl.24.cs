@@ -11,7 +11,6 @@ namespace PortfolioCharts
     using System;
     using System.Collections.Generic;
     using System.Drawing;
-    using IxroLio.Portfolio.Resources.Forms;
 
     internal sealed partial class StrategyPartControl : AbstractPartControl
     {

@@ -185,6 +185,14 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
 		public bool IsLabelAutoFit { get; set; } = true;
 
+		public LabelAutoFitStyles LabelAutoFitStyle { get; set; } = LabelAutoFitStyles.IncreaseFont | LabelAutoFitStyles.DecreaseFont | LabelAutoFitStyles.StaggeredLabels | LabelAutoFitStyles.LabelsAngleStep30 | LabelAutoFitStyles.WordWrap;
+
+		public bool IsMarginVisible { get; set; } = true;
+
+		public bool IsLogarithmic { get; set; }
+
+		public double LogarithmBase { get; set; } = 10.0;
+
 		public bool IsStartedFromZero { get; set; }
 
 		public TextOrientation TextOrientation { get; set; }
@@ -327,6 +335,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		public Color ForeColor { get; set; } = Color.Black;
 
 		public string Format { get; set; } = "";
+
+		public int Angle { get; set; }
 	}
 
 	public class AxisScaleView
@@ -369,6 +379,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
 	public class StripLine : ChartElement
 	{
 		public double IntervalOffset { get; set; }
+
+		public double Interval { get; set; }
 
 		public DateTimeIntervalType IntervalType { get; set; }
 

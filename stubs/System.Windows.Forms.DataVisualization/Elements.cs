@@ -180,6 +180,10 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
 	public class Legend : ChartNamedElement
 	{
+		public Legend() : this(string.Empty)
+		{
+		}
+
 		public Legend(string name)
 		{
 			Name = name;
@@ -202,6 +206,12 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		public Docking Docking { get; set; }
 
 		public bool IsTextAutoFit { get; set; } = true;
+
+		public bool Enabled { get; set; } = true;
+
+		public Color BackSecondaryColor { get; set; }
+
+		public Font Font { get; set; } = new Font("Microsoft Sans Serif", 8f);
 	}
 
 	public class LegendCollection : ChartNamedElementCollection<Legend>
@@ -268,7 +278,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		{
 		}
 
-		internal LegendCell(LegendCellType cellType, string text, ContentAlignment alignment)
+		public LegendCell(LegendCellType cellType, string text, ContentAlignment alignment)
 		{
 			CellType = cellType;
 			Text = text;
@@ -286,6 +296,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		public Color ForeColor { get; set; }
 
 		public string Image { get; set; } = "";
+
+		public Size SeriesSymbolSize { get; set; } = new Size(200, 70);
 
 		public string Text { get; set; } = "";
 

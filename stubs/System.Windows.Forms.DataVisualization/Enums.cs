@@ -121,6 +121,19 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		SeriesSymbol
 	}
 
+	[Flags]
+	public enum LabelAutoFitStyles
+	{
+		None = 0,
+		IncreaseFont = 1,
+		DecreaseFont = 2,
+		StaggeredLabels = 4,
+		LabelsAngleStep30 = 8,
+		LabelsAngleStep45 = 16,
+		LabelsAngleStep90 = 32,
+		WordWrap = 64
+	}
+
 	public enum LegendCellType
 	{
 		Text,

@@ -73,7 +73,7 @@ namespace Charting
 				UnitLabel.Visible = true;
 				secondUnitLabel.Text = beeChart.Resources.ctlSidebarAlerts.GetText(933729278, '\u0005', 16, 7);
 			}
-			else if (this.mode == beeChart.Resources.chartBacktest.GetText(839122774, 7L, 2))
+			else if (this.mode == beeChart.Resources.chartBacktest.Decode(839122774, 7L, 2))
 			{
 				firstValueText.Text = values[0].ToString(beeChart.Resources.ctlSidebarAlerts.GetText(933729199, '^', 9, 4), (IFormatProvider)beeChart.beeOptimizationDialogManager.GetFormatProvider(430, 'Ƽ'));
 				ValueLabel.Text = LocalizationHelper.GetText(12, 1, 6, 1631130834);
@@ -228,7 +228,7 @@ namespace Charting
 			OkButton.AccessibleRole = AccessibleRole.PushButton;
 			OkButton.Dock = DockStyle.Fill;
 			OkButton.Location = new Point(133, 109);
-			OkButton.Name = beeChart.Resources.chartBacktest.GetText(839122551, 3L, 1);
+			OkButton.Name = beeChart.Resources.chartBacktest.Decode(839122551, 3L, 1);
 			OkButton.Size = new Size(94, 22);
 			OkButton.Style = eDotNetBarStyle.StyleManagerControlled;
 			OkButton.TabIndex = 40;
@@ -311,7 +311,7 @@ namespace Charting
 			secondUnitLabel.AutoSize = true;
 			secondUnitLabel.Dock = DockStyle.Fill;
 			secondUnitLabel.Location = new Point(233, 34);
-			secondUnitLabel.Name = beeChart.Resources.chartBacktest.GetText(839122442, 12L, 4);
+			secondUnitLabel.Name = beeChart.Resources.chartBacktest.Decode(839122442, 12L, 4);
 			secondUnitLabel.Size = new Size(116, 26);
 			secondUnitLabel.TabIndex = 34;
 			secondUnitLabel.Text = SelectChartGroupForm.DecodeString(1757356862, typeof(ResourceMarkerTwo), 4, null);
@@ -320,7 +320,7 @@ namespace Charting
 			thirdUnitLabel.AutoSize = true;
 			thirdUnitLabel.Dock = DockStyle.Fill;
 			thirdUnitLabel.Location = new Point(233, 60);
-			thirdUnitLabel.Name = beeChart.Resources.chartBacktest.GetText(839122477, 11L, 3);
+			thirdUnitLabel.Name = beeChart.Resources.chartBacktest.Decode(839122477, 11L, 3);
 			thirdUnitLabel.Size = new Size(116, 26);
 			thirdUnitLabel.TabIndex = 35;
 			thirdUnitLabel.Text = beeChart.Resources.ctlSidebarAlerts.GetText(933729053, '\u008E', 20, 2);
@@ -333,7 +333,7 @@ namespace Charting
 			firstValueText.Dock = DockStyle.Fill;
 			firstValueText.ForeColor = Color.Black;
 			firstValueText.Location = new Point(133, 11);
-			firstValueText.Name = beeChart.Resources.chartBacktest.GetText(839122465, 15L, 4);
+			firstValueText.Name = beeChart.Resources.chartBacktest.Decode(839122465, 15L, 4);
 			firstValueText.PreventEnterBeep = true;
 			firstValueText.Size = new Size(94, 22);
 			firstValueText.TabIndex = 10;
@@ -368,7 +368,7 @@ namespace Charting
 			contentPanel.DisabledBackColor = Color.Empty;
 			contentPanel.Dock = DockStyle.Fill;
 			contentPanel.Location = new Point(0, 0);
-			contentPanel.Name = beeChart.Resources.chartBacktest.GetText(839122478, 0L, 5);
+			contentPanel.Name = beeChart.Resources.chartBacktest.Decode(839122478, 0L, 5);
 			contentPanel.Size = new Size(360, 142);
 			contentPanel.Style.Alignment = StringAlignment.Center;
 			contentPanel.Style.BackColor1.ColorSchemePart = eColorSchemePart.PanelBackground;
@@ -384,7 +384,7 @@ namespace Charting
 			ClientSize = new Size(360, 142);
 			Controls.Add(contentPanel);
 			DoubleBuffered = true;
-			Font = new Font(beeChart.Resources.chartBacktest.GetText(839122505, 3L, 6), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
+			Font = new Font(beeChart.Resources.chartBacktest.Decode(839122505, 3L, 6), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
 			ForeColor = Color.Black;
 			FormBorderStyle = FormBorderStyle.FixedDialog;
 			MaximizeBox = false;

@@ -172,7 +172,7 @@ namespace Charting
             //
             // lastComboItem
             //
-            resources.ApplyResources(this.lastComboItem, beeChart.Resources.chartBacktest.Ⴄ(839122811, 0L, 1));
+            resources.ApplyResources(this.lastComboItem, beeChart.Resources.chartBacktest.Decode(839122811, 0L, 1));
             //
             // thirdItem
             //
@@ -247,11 +247,11 @@ namespace Charting
             //
             // ChartOptionsPanel
             //
-            resources.ApplyResources(this, beeChart.Resources.chartBacktest.Ⴄ(839122670, 2L, 0));
+            resources.ApplyResources(this, beeChart.Resources.chartBacktest.Decode(839122670, 2L, 0));
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.sidebarControls.sidebarPanel);
             this.DoubleBuffered = true;
-            this.Name = beeChart.Resources.chartBacktest.Ⴄ(839122799, 0L, 8);
+            this.Name = beeChart.Resources.chartBacktest.Decode(839122799, 0L, 8);
             this.sidebarControls.sidebarPanel.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.sidebarControls.valueInput)).EndInit();
             this.tableLayoutPanel.ResumeLayout(false);

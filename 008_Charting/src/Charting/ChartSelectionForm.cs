@@ -262,5 +262,15 @@ namespace Charting
         internal sealed class SortKeyCache
         {
         }
+
+        internal static double GetOrderQuantity<T0>(T0 order, int key1, char key2) where T0 : DataFeed.RealMarketOrder
+        {
+            return order.RequestQuantity;
+        }
+
+        internal static double GetOrderLimitPrice<T0>(T0 order, int key1, char key2) where T0 : DataFeed.RealMarketOrder
+        {
+            return order.RequestPrice.GetValueOrDefault();
+        }
     }
 }

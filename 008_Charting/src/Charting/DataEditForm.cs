@@ -430,10 +430,10 @@ namespace Charting
             grid = new beeSuperGrid();
             SuspendLayout();
 
-            resources.ApplyResources(grid, chartBacktest.Ⴄ(839122493, 15L, 4));
+            resources.ApplyResources(grid, chartBacktest.Decode(839122493, 15L, 4));
             grid.ExpandButtonType = ExpandButtonType.NotSet;
             ProgressPanel.ႳႷ<string, SuperGridControl>(grid, ctlSidebarAlerts.Ⴍ(933728904, '\u008E', 14, 6), 874, 880);
-            grid.Name = chartBacktest.Ⴄ(839122495, 13L, 6);
+            grid.Name = chartBacktest.Decode(839122495, 13L, 6);
             frmOrderCancelOrder.Ⴄ<GridPanel>(grid.PrimaryGrid, false, 'Β', 1003);
             grid.PrimaryGrid.AllowRowHeaderResize = true;
             ctlSidebarExpert.Ⴅ<GridPanel>(grid.PrimaryGrid, true, 305, 356);
@@ -444,8 +444,8 @@ namespace Charting
             grid.PrimaryGrid.FilterLevel = FilterLevel.None;
             grid.PrimaryGrid.Footer.Text = resources.GetString(ctlSidebarAlerts.Ⴍ(933729125, '+', 3, 4));
             grid.PrimaryGrid.GroupByRow.Text = resources.GetString(OptimizationPanel.ResolveString(16, 8, 708860932));
-            ItemBorderSetter.Ⴗ<string, GridGroupByRow>(grid.PrimaryGrid.GroupByRow, chartBacktest.Ⴄ(839122551, 0L, 5), 'ˡ', 690);
-            ChartSettingsControl.ႣႰ<GridPanel>(grid.PrimaryGrid, 229, 242).Text = resources.GetString(chartBacktest.Ⴄ(839122935, 2L, 5));
+            ItemBorderSetter.Ⴗ<string, GridGroupByRow>(grid.PrimaryGrid.GroupByRow, chartBacktest.Decode(839122551, 0L, 5), 'ˡ', 690);
+            ChartSettingsControl.ႣႰ<GridPanel>(grid.PrimaryGrid, 229, 242).Text = resources.GetString(chartBacktest.Decode(839122935, 2L, 5));
             ChartSettingsControl.ႣႠ<GridPanel>(grid.PrimaryGrid, false, 'θ', 897);
             grid.PrimaryGrid.NoRowsText = resources.GetString(SelectChartGroupForm.DecodeString(1757356870, typeof(beeChart.ctlChart2.ႤႳႭ), 2, null));
             grid.PrimaryGrid.NullString = resources.GetString(ctlSidebarAlerts.Ⴍ(933728398, '²', 16, 0));
@@ -458,7 +458,7 @@ namespace Charting
             grid.PrimaryGrid.ShowTreeButton = false;
             grid.PrimaryGrid.Title.Text = resources.GetString(OptimizationPanel.ResolveString(15, 3, 708861180));
 
-            resources.ApplyResources(this, chartBacktest.Ⴄ(839122670, 6L, 0));
+            resources.ApplyResources(this, chartBacktest.Decode(839122670, 6L, 0));
             AutoScaleMode = AutoScaleMode.Font;
             Controls.Add(grid);
             DoubleBuffered = true;
@@ -486,6 +486,11 @@ namespace Charting
         internal static int GetSeriesCount<T0>(T0 serie, char key1, int key2) where T0 : DataFeed.BarSerieInterface
         {
             return serie.Count;
+        }
+
+        internal static System.Windows.Forms.TableLayoutColumnStyleCollection GetColumnStyles<T0>(T0 panel, int key1, int key2) where T0 : System.Windows.Forms.TableLayoutPanel
+        {
+            return panel.ColumnStyles;
         }
     }
 }

@@ -49,5 +49,15 @@ namespace Charting
 			stringBuilder.Append(',').Append(low.ToString(CultureInfo.InvariantCulture));
 			return stringBuilder.ToString();
 		}
+
+		internal static string GetDeclarationName<T0>(T0 param, char key1, int key2) where T0 : beeScripts.Param
+		{
+			return param.Name;
+		}
+
+		internal static string GetSymbolKey<T0>(T0 source, int key1, char key2) where T0 : DataFeed.IChartSource
+		{
+			return source.GetChartSymbolKey();
+		}
 	}
 }

@@ -766,7 +766,7 @@ namespace Charting
 		/// Carries the search inputs and its outcome from the worker to the UI thread. A null
 		/// Result means the search failed or was cancelled.
 		/// </summary>
-		private struct OptimizationState
+		internal struct OptimizationState
 		{
 			public OptimizationResult Result;
 			public List<string> ParamNames;

@@ -65,9 +65,7 @@ namespace Charting
 				{
 					return 0.0;
 				}
-				// LimitPrice goes through the same helper as Quantity, differing only in the extra
-				// arguments.
-				return ChartSelectionForm.GetOrderQuantity(Order, 902, 'Χ');
+				return ChartSelectionForm.GetOrderLimitPrice(Order, 902, 'Χ');
 			}
 		}
 

@@ -32,7 +32,7 @@ internal sealed partial class OrderSignalHandler : BacktestChartPanel
 	private void OnScriptMessage(object sender, PrinoTec.EasyScript.ScriptMessageEventArgs e)
 	{
 		ChartTextHandler action = AppendLog;
-		Chart().Invoke(action, SettingsPanel.GetEventText(e, 302, 367));
+		Chart.Invoke(action, SettingsPanel.GetEventText(e, 302, 367));
 	}
 
 	/// <summary>
@@ -45,7 +45,7 @@ internal sealed partial class OrderSignalHandler : BacktestChartPanel
 		beeChart.ctlStrategySettingsBrokerCosts.SetBoolValue(base.isRunning, true, 'ͧ', 795);
 		Started?.Invoke(this, EventArgs.Empty);
 
-		if (Chart().Source == null)
+		if (Chart.Source == null)
 		{
 			return 0.0;
 		}
@@ -55,8 +55,8 @@ internal sealed partial class OrderSignalHandler : BacktestChartPanel
 			beeChart.Properties.Resources.ResetStrategyStatus(strategyStatus, 197, 173);
 			beeChart.Properties.Resources.SetThreadSafeValue(netPosition, 0d, '\u0083', 130);
 			beeChart.ctlStrategySettingsBrokerCosts.SetBoolValue(IsRunning, false, 'Á', 189);
-			var openPosition = ChartOrder.FindOpenPosition(Chart().Source, '\u009B', 139);
-			var timeFrameToSave = ChartExtensions.PeriodicityPairToTimeFrame(Chart().TimeFrame);
+			var openPosition = ChartOrder.FindOpenPosition(Chart.Source, '\u009B', 139);
+			var timeFrameToSave = ChartExtensions.PeriodicityPairToTimeFrame(Chart.TimeFrame);
 			// -1 marks the quantity setting that is not in use: only one of the two values is
 			// read, according to the quantity mode.
 			var num = -1;
@@ -85,8 +85,8 @@ internal sealed partial class OrderSignalHandler : BacktestChartPanel
 			{
 				RunAndReport();
 				AssignPlToChart();
-				beeChart.Properties.Resources.ConfigureStockChart(Chart().StockChartX1, false, 'Γ', 'ϊ');
-				ChartSettingsPanel.ResetChartSeries(Chart().StockChartX1, 881, 795);
+				beeChart.Properties.Resources.ConfigureStockChart(Chart.StockChartX1, false, 'Γ', 'ϊ');
+				ChartSettingsPanel.ResetChartSeries(Chart.StockChartX1, 881, 795);
 			}
 			catch
 			{
@@ -98,10 +98,10 @@ internal sealed partial class OrderSignalHandler : BacktestChartPanel
 		// The net position is reset to zero before the loop, so the order quantities below are
 		// worked out from this trade list alone.
 		lastClosePrice = 0d;
-		beeChart.ctlChart2.RaiseStatusMessage(chart, beeChart.Resources.chartSignal.FormatText(beeChart.Resources.chartStrategy.GetResourceText34(), strategyName.Value, Chart().Title, '̠', '͢'));
-		beeChart.Properties.Resources.ConfigureStockChart(Chart().StockChartX1, true, 'Ĭ', 'ŵ');
+		beeChart.ctlChart2.RaiseStatusMessage(chart, beeChart.Resources.chartSignal.FormatText(beeChart.Resources.chartStrategy.GetResourceText34(), strategyName.Value, Chart.Title, '̠', '͢'));
+		beeChart.Properties.Resources.ConfigureStockChart(Chart.StockChartX1, true, 'Ĭ', 'ŵ');
 		beeChart.Properties.Resources.SetThreadSafeValue(netPosition, 0d, 'ρ', 960);
-		Chart().ClearManualOrdersSymbols();
+		Chart.ClearManualOrdersSymbols();
 
 		foreach (var trade in tradeList)
 		{
@@ -111,9 +111,9 @@ internal sealed partial class OrderSignalHandler : BacktestChartPanel
 			var orderQty = 0d;
 			// Exit colours are the default; only Buy and Short switch to the long or short
 			// colours, and the stop and profit cases replace only the exact colour.
-			var signalPrimaryColor = Chart().SignalsStyle.ColorExitPrimary;
-			var signalSecondaryColor = Chart().SignalsStyle.ColorExitSecondary;
-			var signalExactColor = Chart().SignalsStyle.ColorExitExact;
+			var signalPrimaryColor = Chart.SignalsStyle.ColorExitPrimary;
+			var signalSecondaryColor = Chart.SignalsStyle.ColorExitSecondary;
+			var signalExactColor = Chart.SignalsStyle.ColorExitExact;
 			var keyPrefix = beeChart.Resources.frmOptimizeParameter.DecodeString(78271595, null, 7, 'ú');
 			var keyId = beeChart.Resources.ctlChartRibbon.CreateGuid(233, 'ê');
 			// Each marker gets a fresh GUID-based key, so adding it to signalEntries never
@@ -152,9 +152,9 @@ internal sealed partial class OrderSignalHandler : BacktestChartPanel
 					orderQty = quantity - beeChart.Resources.frmOrderCancelOrder.GetThreadSafeValue(netPosition, 620, 631);
 					beeChart.Properties.Resources.SetThreadSafeValue(netPosition, beeChart.Resources.frmOrderCancelOrder.GetThreadSafeValue(netPosition, 220, 199) + quantity, 'ͮ', 879);
 					OptimizationEstimateControl.SetThreadSafeValue(barIndex, (int)record, 454, 450);
-					signalPrimaryColor = Chart().SignalsStyle.ColorLongPrimary;
-					signalSecondaryColor = Chart().SignalsStyle.ColorLongSecondary;
-					signalExactColor = Chart().SignalsStyle.ColorLongExact;
+					signalPrimaryColor = Chart.SignalsStyle.ColorLongPrimary;
+					signalSecondaryColor = Chart.SignalsStyle.ColorLongSecondary;
+					signalExactColor = Chart.SignalsStyle.ColorLongExact;
 					break;
 
 				case SignalType.Short:
@@ -166,9 +166,9 @@ internal sealed partial class OrderSignalHandler : BacktestChartPanel
 					orderQty = -quantity - beeChart.Resources.frmOrderCancelOrder.GetThreadSafeValue(netPosition, 886, 877);
 					beeChart.Properties.Resources.SetThreadSafeValue(netPosition, beeChart.Resources.frmOrderCancelOrder.GetThreadSafeValue(netPosition, 653, 662) - quantity, 'Ͽ', 1022);
 					OptimizationEstimateControl.SetThreadSafeValue(barIndex, (int)record, 771, 775);
-					signalPrimaryColor = Chart().SignalsStyle.ColorShortPrimary;
-					signalSecondaryColor = Chart().SignalsStyle.ColorShortSecondary;
-					signalExactColor = Chart().SignalsStyle.ColorShortExact;
+					signalPrimaryColor = Chart.SignalsStyle.ColorShortPrimary;
+					signalSecondaryColor = Chart.SignalsStyle.ColorShortSecondary;
+					signalExactColor = Chart.SignalsStyle.ColorShortExact;
 					break;
 
 				case SignalType.ExitAll:
@@ -231,30 +231,30 @@ internal sealed partial class OrderSignalHandler : BacktestChartPanel
 				case SignalType.StopLoss:
 					// Stop, take-profit and trailing-stop prices are rounded to the source's tick
 					// before being drawn and labelled, and each of them closes the whole position.
-					price = DataEditForm.GetRoundedTick(Chart().Source, price, 630, 517);
+					price = DataEditForm.GetRoundedTick(Chart.Source, price, 630, 517);
 					stringY = beeChart.Resources.frmOptimizeParameter.DecodeString(78271615, null, 0, ':');
 					symbolType = SymbolType.soExitSymbolObject;
 					orderQty = -beeChart.Resources.frmOrderCancelOrder.GetThreadSafeValue(netPosition, 333, 342);
 					beeChart.Properties.Resources.SetThreadSafeValue(netPosition, 0d, '½', 188);
-					signalExactColor = Chart().SignalsStyle.ColorStopLossExact;
+					signalExactColor = Chart.SignalsStyle.ColorStopLossExact;
 					break;
 
 				case SignalType.TakeProfit:
-					price = DataEditForm.GetRoundedTick(Chart().Source, price, 502, 389);
+					price = DataEditForm.GetRoundedTick(Chart.Source, price, 502, 389);
 					stringY = IndexRangeEventArgs.ResolveString(16, 8, 1836971078, 1L);
 					symbolType = SymbolType.soExitSymbolObject;
 					orderQty = -beeChart.Resources.frmOrderCancelOrder.GetThreadSafeValue(netPosition, 209, 202);
 					beeChart.Properties.Resources.SetThreadSafeValue(netPosition, 0d, 'ʄ', 645);
-					signalExactColor = Chart().SignalsStyle.ColorTakeProfitExact;
+					signalExactColor = Chart.SignalsStyle.ColorTakeProfitExact;
 					break;
 
 				case SignalType.TrailingStop:
-					price = DataEditForm.GetRoundedTick(Chart().Source, price, 729, 682);
+					price = DataEditForm.GetRoundedTick(Chart.Source, price, 729, 682);
 					stringY = ControllerSelectionForm.LookupString('Î', 3, 1681117881);
 					symbolType = SymbolType.soExitSymbolObject;
 					orderQty = -beeChart.Resources.frmOrderCancelOrder.GetThreadSafeValue(netPosition, 112, 107);
 					beeChart.Properties.Resources.SetThreadSafeValue(netPosition, 0d, 'Ǒ', 464);
-					signalExactColor = Chart().SignalsStyle.ColorTrailingStopExact;
+					signalExactColor = Chart.SignalsStyle.ColorTrailingStopExact;
 					break;
 			}
 
@@ -272,7 +272,7 @@ internal sealed partial class OrderSignalHandler : BacktestChartPanel
 
 			// The chart's bar position is the record plus one. The same values are also stored in
 			// signalEntries under the same key, so the marker and its entry stay paired.
-			Chart().StockChartX1.AddSymbolObjectExt(0, price, (int)record + 1, symbolType, key, stringY, changeY,
+			Chart.StockChartX1.AddSymbolObjectExt(0, price, (int)record + 1, symbolType, key, stringY, changeY,
 			  ColorTranslator.ToOle(signalPrimaryColor), ColorTranslator.ToOle(signalSecondaryColor), ColorTranslator.ToOle(signalExactColor));
 
 			var seriesStyle = new SeriesStyle();
@@ -291,7 +291,7 @@ internal sealed partial class OrderSignalHandler : BacktestChartPanel
 		}
 
 		beeChart.ctlChart2.RaiseStatusMessage(chart,
-		  string.Format(beeChart.Resources.chartStrategy.GetResourceText30(), Chart().Title, strategyName.Value, tradeList.Count));
+		  string.Format(beeChart.Resources.chartStrategy.GetResourceText30(), Chart.Title, strategyName.Value, tradeList.Count));
 		// After the loop, the net position is replaced by the portfolio quantity from
 		// strategyStatus, so the running total above only drives the markers and labels.
 		netPosition.Value = strategyStatus.PortfolioQty;
@@ -311,8 +311,8 @@ internal sealed partial class OrderSignalHandler : BacktestChartPanel
 		{
 			RunAndReport();
 			AssignPlToChart();
-			Chart().StockChartX1.Freeze(false);
-			Chart().StockChartX1.Update();
+			Chart.StockChartX1.Freeze(false);
+			Chart.StockChartX1.Update();
 		}
 		catch
 		{

@@ -24,15 +24,15 @@ namespace Charting
             // Each guard below returns false before any state changes. The checks cover a missing
             // chart or source, certain live controls, a chart that is closing, an empty message
             // and a missing grid.
-            if (Chart() == null)
+            if (Chart == null)
                 return false;
-            if (Chart().Source == null)
+            if (Chart.Source == null)
                 return false;
-            if (ControllerSelectionForm.IsControlAlive<Control>(Chart(), 751, 744))
+            if (ControllerSelectionForm.IsControlAlive<Control>(Chart, 751, 744))
                 return false;
-            if (ControllerSelectionForm.IsControlAlive<Control>(Chart(), 428, 426))
+            if (ControllerSelectionForm.IsControlAlive<Control>(Chart, 428, 426))
                 return false;
-            if (beeChart.Resources.DataManager.ReadThreadSafeBool<ThreadSafeBool>(Chart().Closing, 'Ī', 356))
+            if (beeChart.Resources.DataManager.ReadThreadSafeBool<ThreadSafeBool>(Chart.Closing, 'Ī', 356))
             {
                 return false;
             }
@@ -43,11 +43,11 @@ namespace Charting
             // Only one strategy may run on the host at a time. If the user does not answer 100,
             // the running strategy is left alone. Otherwise it is marked as stopped before this
             // one starts.
-            if (!ChartExtensions.IsStringEmpty<string>(Chart().chartHost.ChartPanel.GetRunningStrategy(), 828, 890))
+            if (!ChartExtensions.IsStringEmpty<string>(Chart.chartHost.ChartPanel.GetRunningStrategy(), 828, 890))
             {
                 if (beeChart.Resources.DataManager.ShowTaskDialog<IWin32Window, string, string, string, string, string>(beeChart.Resources.chartStrategy.GetResourceText03(), beeChart.Resources.chartStrategy.GetResourceText01(), new string[] { beeChart.Resources.chartStrategy.GetResourceText04(), beeChart.Resources.chartStrategy.GetResourceText02() }, null, beeChart.Resources.frmEditData.DecodeString(typeof(ChartSettingsPanel2), 1554630098, 4), beeChart.Resources.frmEditData.DecodeString(typeof(ExpertListControl.NotificationClosure), 1554630099, 5), false, beeChart.Resources.frmEditData.DecodeString(typeof(OptimizationRunner.OptimizationWorker), 1554630102, 0), '¡', 239) != 100)
                     return false;
-                Chart().chartHost.ChartPanel.SetStrategyRunning(false);
+                Chart.chartHost.ChartPanel.SetStrategyRunning(false);
             }
             // When skipConfirm is true, the user is not asked about replacing the current
             // strategy.
@@ -106,8 +106,8 @@ namespace Charting
             hasChanges |= DataEditorControl.IndexOfText<string, string>(chartHost.CoverScript, SignalColorEditor.DecodeString(8, 1637666779, 8, 11L), 849, '̎') > 0;
             if (hasChanges)
                 IsDeferred = false;
-            TimeFrame timeFrame = ChartExtensions.PeriodicityPairToTimeFrame(Chart().TimeFrame);
-            barSeries = Chart().GetDataFromChart();
+            TimeFrame timeFrame = ChartExtensions.PeriodicityPairToTimeFrame(Chart.TimeFrame);
+            barSeries = Chart.GetDataFromChart();
             // If any of the four scripts fails validation, the saved variables are restored and
             // nothing is started. The script fields keep their substituted text.
             if (!ValidateBacktest(chartHost.BuyScript) || !ValidateBacktest(entrySignal) || !ValidateBacktest(exitSignal) || !ValidateBacktest(chartHost.CoverScript))
@@ -117,7 +117,7 @@ namespace Charting
                 return false;
             }
 
-            var position = ChartOrder.FindOpenPosition<IChartSource>(Chart().Source, 'ϰ', 992);
+            var position = ChartOrder.FindOpenPosition<IChartSource>(Chart.Source, 'ϰ', 992);
             // Signals are turned on by default. The open-position dialog below is the only place
             // that can turn them off.
             chartHost.SuppressSignals = false;
@@ -127,7 +127,7 @@ namespace Charting
                 // block runs only when IsDeferred is still true after the marker check.
                 if ((position as OpenPosition).Quantity != 0.0)
                 {
-                    var res = beeChart.Resources.DataManager.ShowTaskDialog<IWin32Window, string, string, string, string, string>(beeChart.Resources.chartStrategy.GetResourceText26(), beeChart.Resources.chartStrategy.FormatMessage<string, object>(beeChart.Resources.chartStrategy.GetResourceText23(), Chart().Title, 89, 'G'), new string[] { beeChart.Resources.chartStrategy.GetResourceText24(), beeChart.Resources.chartStrategy.GetResourceText25(), beeChart.Resources.chartStrategy.GetResourceText22() }, null, beeChart.Resources.frmEditData.DecodeString(typeof(OptimizationRunner.OptimizationState), 1554630097, 7), beeChart.Resources.frmEditData.DecodeString(typeof(ChartStyleInfo), 1554630099, 5), false, beeChart.Resources.frmEditData.DecodeString(typeof(ctlChart2.OnGetCrosshairStatusDelegate), 1554630096, 6), '͞', 784);
+                    var res = beeChart.Resources.DataManager.ShowTaskDialog<IWin32Window, string, string, string, string, string>(beeChart.Resources.chartStrategy.GetResourceText26(), beeChart.Resources.chartStrategy.FormatMessage<string, object>(beeChart.Resources.chartStrategy.GetResourceText23(), Chart.Title, 89, 'G'), new string[] { beeChart.Resources.chartStrategy.GetResourceText24(), beeChart.Resources.chartStrategy.GetResourceText25(), beeChart.Resources.chartStrategy.GetResourceText22() }, null, beeChart.Resources.frmEditData.DecodeString(typeof(OptimizationRunner.OptimizationState), 1554630097, 7), beeChart.Resources.frmEditData.DecodeString(typeof(ChartStyleInfo), 1554630099, 5), false, beeChart.Resources.frmEditData.DecodeString(typeof(ctlChart2.OnGetCrosshairStatusDelegate), 1554630096, 6), '͞', 784);
                     // With an open position, answer 100 starts the strategy with its signals
                     // turned off. Answer 102 cancels and restores the saved variables. Any other
                     // answer starts it as it is.
@@ -142,14 +142,14 @@ namespace Charting
                 }
                 else
                 {
-                    var res = beeChart.Resources.DataManager.ShowTaskDialog<IWin32Window, string, string, string, string, string>(beeChart.Resources.chartStrategy.GetResourceText28(), beeChart.Resources.chartStrategy.FormatMessage<string, object>(beeChart.Resources.chartStrategy.GetResourceText19(), Chart().Title, 0, '\u001E'), new string[] { beeChart.Resources.chartStrategy.GetResourceText27(), beeChart.Resources.chartStrategy.GetResourceText21(), beeChart.Resources.chartStrategy.GetResourceText18() }, null, beeChart.Resources.frmEditData.DecodeString(typeof(BacktestChartPanel.ProgressRelay), 1554630098, 4), beeChart.Resources.frmEditData.DecodeString(typeof(ReportOption), 1554630101, 3), false, beeChart.Resources.frmEditData.DecodeString(typeof(ctlChart2.DrawClosure), 1554630102, 0), '\u009A', 212);
+                    var res = beeChart.Resources.DataManager.ShowTaskDialog<IWin32Window, string, string, string, string, string>(beeChart.Resources.chartStrategy.GetResourceText28(), beeChart.Resources.chartStrategy.FormatMessage<string, object>(beeChart.Resources.chartStrategy.GetResourceText19(), Chart.Title, 0, '\u001E'), new string[] { beeChart.Resources.chartStrategy.GetResourceText27(), beeChart.Resources.chartStrategy.GetResourceText21(), beeChart.Resources.chartStrategy.GetResourceText18() }, null, beeChart.Resources.frmEditData.DecodeString(typeof(BacktestChartPanel.ProgressRelay), 1554630098, 4), beeChart.Resources.frmEditData.DecodeString(typeof(ReportOption), 1554630101, 3), false, beeChart.Resources.frmEditData.DecodeString(typeof(ctlChart2.DrawClosure), 1554630102, 0), '\u009A', 212);
                     // With no open position, answer 101 drops deferral and sets the strategy
                     // selector back to index 0. Answer 102 cancels and restores the saved
                     // variables.
                     if (res == 101)
                     {
                         IsDeferred = false;
-                        OptimizationEstimateControl.SetSelectedIndex<ListControl>(Chart().chartHost.OptionsPanel.StrategySelector, 0, 'ȵ', 596);
+                        OptimizationEstimateControl.SetSelectedIndex<ListControl>(Chart.chartHost.OptionsPanel.StrategySelector, 0, 'ȵ', 596);
                     }
                     if (res == 102)
                     {
@@ -171,7 +171,7 @@ namespace Charting
             if (ProgressPanel2.GetQuantityMode<StrategySettings>(settings, 845, 792) == QuantityAmountMode.Contract)
                 quantity = (int) settings.QuantityAmount;
             else amount = settings.QuantityAmount;
-            strategyStatus = new PrinoTec.EasyScript.StrategyStatus(chartHost.BuyScript, entrySignal, exitSignal, chartHost.CoverScript, Chart().Source, settings, beeUserFunctionManager.UserFunctionManager.Instance);
+            strategyStatus = new PrinoTec.EasyScript.StrategyStatus(chartHost.BuyScript, entrySignal, exitSignal, chartHost.CoverScript, Chart.Source, settings, beeUserFunctionManager.UserFunctionManager.Instance);
             // isRunning is true only when signals are not turned off, no trades were passed in
             // (null or empty) and backtest signals are turned on in the settings.
             isRunning = (!chartHost.SuppressSignals) && ((trades == null) || (trades.Count < 1));
@@ -181,11 +181,11 @@ namespace Charting
             statusMessage = message;
             GetChartControl(chartHost.BuyScript, entrySignal, exitSignal, chartHost.CoverScript, quantity, amount, timeFrame);
             // The chart is looked up again and checked for null before the refresh is raised.
-            var chart = Chart();
+            var chart = Chart;
             if (chart != null)
                 chart.RaiseRefreshed();
-            Chart().chartHost.GridTab.Text = IndexRangeEventArgs.ResolveString(12, 8, 1836971128, 9L);
-            Logger.Main.Info(string.Format(beeChart.Resources.chartStrategy.GetResourceText39(), strategyName.Value, Chart().Title));
+            Chart.chartHost.GridTab.Text = IndexRangeEventArgs.ResolveString(12, 8, 1836971128, 9L);
+            Logger.Main.Info(string.Format(beeChart.Resources.chartStrategy.GetResourceText39(), strategyName.Value, Chart.Title));
             return true;
         }
 

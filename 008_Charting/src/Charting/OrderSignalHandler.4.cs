@@ -65,7 +65,7 @@ namespace Charting
             if (t == null) return string.Empty;
             if (b == null) return string.Empty;
             // Assumes the trade's record is a valid index into the bar series.
-            BarInterface bar = ((BarSerieInterface)b)[t.Record];
+            BarInterface bar = ((BarSerieInterface)b).GetItem((int)t.Record);
             if (bar == null) return string.Empty;
             return FormatCsvRow(t.Date, t.Record, beeChart.frmSelectChartGroup.GetTradeSignalText(t), t.Price, t.Quantity, bar.Close, bar.High, bar.Low);
         }

@@ -101,9 +101,9 @@ namespace Charting
             }
 
             var signedQuantity = 0d;
-            var primaryColor = Chart().SignalsStyle.ColorExitPrimary;
-            var secondaryColor = Chart().SignalsStyle.ColorExitSecondary;
-            var exactColor = Chart().SignalsStyle.ColorExitExact;
+            var primaryColor = Chart.SignalsStyle.ColorExitPrimary;
+            var secondaryColor = Chart.SignalsStyle.ColorExitSecondary;
+            var exactColor = Chart.SignalsStyle.ColorExitExact;
             // The key joins a decoded prefix and a new Guid, so repeated signals never collide in
             // signalEntries.
             var key = string.Concat(beeChart.Resources.frmOptimizeParameter.DecodeString(78271592, signalText, 4, '\u00DF'), Guid.NewGuid().ToString());
@@ -164,9 +164,9 @@ namespace Charting
                 signedQuantity = quantity;
                 label = string.Concat(label, base.barIndex.ToString(), beeChart.Resources.frmEditData.DecodeString(typeof(beeChart.Resources.ctlChartRibbon), 1554629958, 5));
                 barIndex.Value = recordIndex;
-                primaryColor = Chart().SignalsStyle.ColorLongPrimary;
-                secondaryColor = Chart().SignalsStyle.ColorLongSecondary;
-                exactColor = Chart().SignalsStyle.ColorLongExact;
+                primaryColor = Chart.SignalsStyle.ColorLongPrimary;
+                secondaryColor = Chart.SignalsStyle.ColorLongSecondary;
+                exactColor = Chart.SignalsStyle.ColorLongExact;
             }
             else if (name == SignalColorEditor.DecodeString(6, 1637666739, 31, 0L))
             {
@@ -203,9 +203,9 @@ namespace Charting
                 signedQuantity = -quantity;
                 label = string.Concat(label, base.barIndex.ToString(), beeChart.Resources.frmOrderCancelOrder.DecodeCachedString(record, 9L, 1442576996, 1));
                 barIndex.Value = recordIndex;
-                primaryColor = Chart().SignalsStyle.ColorShortPrimary;
-                secondaryColor = Chart().SignalsStyle.ColorShortSecondary;
-                exactColor = Chart().SignalsStyle.ColorShortExact;
+                primaryColor = Chart.SignalsStyle.ColorShortPrimary;
+                secondaryColor = Chart.SignalsStyle.ColorShortSecondary;
+                exactColor = Chart.SignalsStyle.ColorShortExact;
             }
             else if (name == beeChart.Resources.frmEditData.DecodeString(typeof(TextWrapper), 1554630008, 4))
             {
@@ -291,11 +291,11 @@ namespace Charting
                     label = string.Concat(label, base.barIndex.ToString(), beeChart.Resources.frmOrderCancelOrder.DecodeString(771365968, 8, 14));
                 // The exit level is snapped to a valid price for the source before it is labelled,
                 // recorded and drawn.
-                price = Chart().Source.RoundToValidPrice(price);
+                price = Chart.Source.RoundToValidPrice(price);
                 symbolType = SymbolType.soExitSymbolObject;
                 tradeSignal = TradeSignalType.TakeProfit;
                 orderType = OrderSignalType.TakeProfit;
-                exactColor = Chart().SignalsStyle.ColorTakeProfitExact;
+                exactColor = Chart.SignalsStyle.ColorTakeProfitExact;
                 if (!IsRunning.Value)
                     signedQuantity = -netPosition.Value;
                 netPosition.Value = 0d;
@@ -306,11 +306,11 @@ namespace Charting
                     label = string.Concat(label, beeChart.Resources.frmOptimizeParameter.DecodeString(78271613, null, 2, '\u00EF'));
                 else
                     label = string.Concat(label, base.barIndex.ToString(), SignalColorEditor.DecodeString(1, 1637666748, 24, 3L));
-                price = Chart().Source.RoundToValidPrice(price);
+                price = Chart.Source.RoundToValidPrice(price);
                 symbolType = SymbolType.soExitSymbolObject;
                 tradeSignal = TradeSignalType.StopLoss;
                 orderType = OrderSignalType.StopLoss;
-                exactColor = Chart().SignalsStyle.ColorStopLossExact;
+                exactColor = Chart.SignalsStyle.ColorStopLossExact;
                 if (!IsRunning.Value)
                     signedQuantity = -netPosition.Value;
                 netPosition.Value = 0d;
@@ -321,11 +321,11 @@ namespace Charting
                     label = string.Concat(label, ControllerSelectionForm.LookupString('\u0099', 6, 1681117884));
                 else
                     label = string.Concat(label, base.barIndex.ToString(), SignalColorEditor.DecodeString(2, 1637666786, 24, 15L));
-                price = Chart().Source.RoundToValidPrice(price);
+                price = Chart.Source.RoundToValidPrice(price);
                 symbolType = SymbolType.soExitSymbolObject;
                 tradeSignal = TradeSignalType.TrailingStop;
                 orderType = OrderSignalType.TrailingStop;
-                exactColor = Chart().SignalsStyle.ColorTrailingStopExact;
+                exactColor = Chart.SignalsStyle.ColorTrailingStopExact;
                 if (!IsRunning.Value)
                     signedQuantity = -netPosition.Value;
                 netPosition.Value = 0d;
@@ -411,8 +411,8 @@ namespace Charting
             // exits leave signedQuantity at zero, so they skip this step.
             if (Math.Abs(signedQuantity) > double.Epsilon && trade != null)
             {
-                var timeFrame = ChartExtensions.PeriodicityPairToTimeFrame(Chart().TimeFrame);
-                var multiplier = Chart().Multiplier;
+                var timeFrame = ChartExtensions.PeriodicityPairToTimeFrame(Chart.TimeFrame);
+                var multiplier = Chart.Multiplier;
                 var brokerCosts = 0d;
                 // Costs configured in the settings take precedence. Otherwise the per-trade costs
                 // come from the chart source. With neither available, costs stay at zero.
@@ -424,7 +424,7 @@ namespace Charting
                 lock (this)
                 {
                     var order = new Order(strategyName.Value, timeFrame, 0, orderType, signalDate, signalDate,
-                        Chart().GetSymbol(), price, price, price, price, signedQuantity, 1d, brokerCosts, multiplier,
+                        Chart.GetSymbol(), price, price, price, price, signedQuantity, 1d, brokerCosts, multiplier,
                         recordIndex, trade.QuantityForPosition);
                     orders.Add(order);
                 }
@@ -438,7 +438,7 @@ namespace Charting
                     if (tweetTrades || !string.IsNullOrEmpty(roomName))
                     {
                         var message = string.Format(beeChart.Resources.chartStrategy.GetResourceText42(),
-                            strategyName.Value, Chart().Source.GetChartName(false), label);
+                            strategyName.Value, Chart.Source.GetChartName(false), label);
                         if (tweetTrades)
                             ctlChart2.RaiseTwitterStatusPosted(chart, message);
 
@@ -459,10 +459,10 @@ namespace Charting
                     var del = new frmSignalNotification.NotificationDelegate(notificationForm.Strategy);
                     // The notification form is called through BeginInvoke so it runs on the
                     // chart's UI thread.
-                    Chart()?.BeginInvoke(del, Chart().Title, label);
+                    Chart?.BeginInvoke(del, Chart.Title, label);
 
                     var statusMessage = string.Format(beeChart.Resources.chartStrategy.GetResourceText16(),
-                        strategyName.Value, Chart().Title, label);
+                        strategyName.Value, Chart.Title, label);
                     ctlChart2.RaiseStatusMessage(chart, statusMessage);
                     Logger.Main.Info(statusMessage);
                 }

@@ -21,9 +21,9 @@ namespace Charting
             if (barSeries.Count < 3) return;
 
             CaptureClosePrice(c, e, p, x, y, @as);
-            beeChart.ctlChart2.RaiseStatusMessage(chart, string.Format(beeChart.Resources.chartStrategy.GetResourceText34(), statusMessage, Chart().Title));
+            beeChart.ctlChart2.RaiseStatusMessage(chart, string.Format(beeChart.Resources.chartStrategy.GetResourceText34(), statusMessage, Chart.Title));
 
-            beeChart.Properties.Resources.ConfigureStockChart<AxSTOCKCHARTXLib.AxStockChartX>(Chart().StockChartX1, true, 'ώ', 'Η');
+            beeChart.Properties.Resources.ConfigureStockChart<AxSTOCKCHARTXLib.AxStockChartX>(Chart.StockChartX1, true, 'ώ', 'Η');
             netPosition.Value = 0;
 
             this.Chart().ClearManualOrdersSymbols();
@@ -160,7 +160,7 @@ namespace Charting
                             // Stop, target and trailing exit prices are rounded to the source's
                             // tick before they are drawn and costed. Entries and plain exits keep
                             // the raw trade price.
-                            price = DataEditForm.GetRoundedTick<DataFeed.IChartSource>(Chart().Source, price, 302, 349);
+                            price = DataEditForm.GetRoundedTick<DataFeed.IChartSource>(Chart.Source, price, 302, 349);
                             text = beeChart.Resources.frmOrderCancelOrder.OpenDialogText<string, string, string>(text, base.barIndex.ToString(), ControllerSelectionForm.LookupString('~', 7, 1681117912), '\u0090', 241);
                             symbolType = STOCKCHARTXLib.SymbolType.soExitSymbolObject;
                             signalType = fenviLin.SignalType.StopLoss;
@@ -172,7 +172,7 @@ namespace Charting
                             break;
                         case PrinoTec.EasyScript.SignalType.TakeProfit:
                             if (netPosition.Value == 0) continue;
-                            price = DataEditForm.GetRoundedTick<DataFeed.IChartSource>(Chart().Source, price, 612, 535);
+                            price = DataEditForm.GetRoundedTick<DataFeed.IChartSource>(Chart.Source, price, 612, 535);
                             text = beeChart.Resources.frmOrderCancelOrder.OpenDialogText<string, string, string>(text, base.barIndex.ToString(), beeChart.Resources.frmOrderCancelOrder.DecodeString(771365977, 1, 12), 'Ƙ', 505);
                             symbolType = STOCKCHARTXLib.SymbolType.soExitSymbolObject;
                             signalType = fenviLin.SignalType.TakeProfit;
@@ -182,7 +182,7 @@ namespace Charting
                             break;
                         case PrinoTec.EasyScript.SignalType.TrailingStop:
                             if (netPosition.Value == 0) continue;
-                            price = DataEditForm.GetRoundedTick<DataFeed.IChartSource>(Chart().Source, price, 69, 54);
+                            price = DataEditForm.GetRoundedTick<DataFeed.IChartSource>(Chart.Source, price, 69, 54);
                             text = beeChart.Resources.frmOrderCancelOrder.OpenDialogText<string, string, string>(text, base.barIndex.ToString(), SignalColorEditor.DecodeString(4, 1637666788, 29, 14L), 'T', 53);
                             symbolType = STOCKCHARTXLib.SymbolType.soExitSymbolObject;
                             signalType = fenviLin.SignalType.TrailingStop;
@@ -204,7 +204,7 @@ namespace Charting
                     // entry, trade and order below are still recorded for unmatched dates, at
                     // record 0.
                     if (hasRecord)
-                        Chart().StockChartX1.AddSymbolObjectExt(0, price, (int)record + 1, symbolType, tag, text, barValue, TextWrapper.ToOleColor(primaryColor, 411, 384), ColorTranslator.ToOle(secondaryColor), ColorTranslator.ToOle(exactColor));
+                        Chart.StockChartX1.AddSymbolObjectExt(0, price, (int)record + 1, symbolType, tag, text, barValue, TextWrapper.ToOleColor(primaryColor, 411, 384), ColorTranslator.ToOle(secondaryColor), ColorTranslator.ToOle(exactColor));
 
                     SeriesStyle orderTransaction = new SeriesStyle();
                     orderTransaction.Position = 0;
@@ -228,7 +228,7 @@ namespace Charting
                     lastTrade = (PrinoTec.EasyScript.Trade)newTrade;
                     strategyStatus.AppendOrder(newTrade as PrinoTec.EasyScript.Trade, barSeries, ((PrinoTec.EasyScript.Trade)newTrade).Record);
 
-                    double multi = Chart().Multiplier, costs = 0;
+                    double multi = Chart.Multiplier, costs = 0;
                     // Costs set in the settings take precedence. The chart source's per-trade
                     // costs are used only when those are absent, and costs stay 0 if neither is
                     // available.
@@ -241,7 +241,7 @@ namespace Charting
                     object order = new fenviLin.TradingObjects.Order(
                        statusMessage,
                        cr
-                       , 0, signalType, t.Date, t.Date, Chart().GetSymbol(),
+                       , 0, signalType, t.Date, t.Date, Chart.GetSymbol(),
                        price, price,
                        price, price, buysell, 1.0, costs, multi, string.Empty, (int)record, ((PrinoTec.EasyScript.Trade)newTrade).QuantityForPosition);
 
@@ -255,15 +255,15 @@ namespace Charting
             strategyName.Value = statusMessage;
             // Reports the number of drawn entries, which can be lower than the trade count when
             // flat exits are skipped. The log line below records both numbers for comparison.
-            beeChart.ctlChart2.RaiseStatusMessage(chart, string.Format(beeChart.Resources.chartStrategy.GetResourceText30(), Chart().Title, statusMessage, signalEntries.Count));
+            beeChart.ctlChart2.RaiseStatusMessage(chart, string.Format(beeChart.Resources.chartStrategy.GetResourceText30(), Chart.Title, statusMessage, signalEntries.Count));
 
             int tradeCount = 0;
             if (by != null) tradeCount = by.Count;
-            string logMessage = string.Format(beeChart.Resources.chartStrategy.GetResourceText31(), new object[] { statusMessage, Chart().Title, signalEntries.Count, tradeCount });
+            string logMessage = string.Format(beeChart.Resources.chartStrategy.GetResourceText31(), new object[] { statusMessage, Chart.Title, signalEntries.Count, tradeCount });
             zalneBex.Logger.Main.Info(logMessage);
 
-            Chart().RaiseRefreshed();
-            ((DevComponents.DotNetBar.BaseItem)Chart().chartHost.ႳႷ).Text = beeChart.Resources.chartStrategy.GetResourceText41();
+            Chart.RaiseRefreshed();
+            ((DevComponents.DotNetBar.BaseItem)Chart.chartHost.ႳႷ).Text = beeChart.Resources.chartStrategy.GetResourceText41();
         }
 
         private void CaptureClosePrice(string c, string e, string p, string x, int y, double @as)

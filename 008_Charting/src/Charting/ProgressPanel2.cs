@@ -217,5 +217,10 @@ namespace Charting
         {
             controls.Add(control, column, row);
         }
+
+        internal static calneVo.QuantityAmountMode GetQuantityMode<T0>(T0 settings, int key1, int key2) where T0 : calneVo.StrategySettings
+        {
+            return settings.QuantityAmountMode;
+        }
     }
 }

@@ -549,7 +549,7 @@ namespace Charting
                 return;
 
             PrinoTec.EasyScript.Trade newTrade = new PrinoTec.EasyScript.Trade();
-            newTrade.Date = bar.Date();
+            newTrade.Date = bar.Date;
             newTrade.Price = bar.Close;
             // The manual trade carries quantity 0 and points at the last bar of the series, which
             // is index Count - 1, using that bar's close price.

@@ -205,5 +205,10 @@ namespace Charting
         {
             return control.IsDisposed || control.Disposing;
         }
+
+        internal static void AddColumnStyle<T0, T1>(T1 styles, T0 style, int key1, int key2) where T0 : ColumnStyle where T1 : TableLayoutColumnStyleCollection
+        {
+            styles.Add(style);
+        }
     }
 }

@@ -126,5 +126,10 @@ namespace beeChart
             }
             return result;
         }
+
+        internal static System.IFormatProvider GetFormatProvider(int key1, int key2)
+        {
+            return System.Globalization.CultureInfo.InvariantCulture;
+        }
     }
 }

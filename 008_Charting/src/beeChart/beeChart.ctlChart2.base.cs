@@ -306,19 +306,19 @@ namespace beeChart
                 ((ChartBacktestSettings)chart.StrategySettings).Parameters.Clear();
                 // Parameters is cleared first, so the template carries only the current strategy
                 // values; AddOrUpdate makes the last value win when a key repeats.
-                foreach (var chartStrategySetting in chartHost.OptionsPanel.Strategy.reportValues)
+                foreach (var chartStrategySetting in chartHost.OptionsPanel.Engine.reportValues)
                 {
                     ((ChartBacktestSettings)chart.StrategySettings).Parameters.AddOrUpdate(chartStrategySetting.Key, chartStrategySetting.Value, (name, val) => chartStrategySetting.Value);
                 }
 
                 // When the strategy has its own settings object they replace the quantity mode and
                 // amount just taken from the options panel controls.
-                if (chartHost.OptionsPanel.Strategy.settings != null)
+                if (chartHost.OptionsPanel.Engine.settings != null)
                 {
-                    ((ChartBacktestSettings)chart.StrategySettings).Settings = new StrategySettings(chartHost.OptionsPanel.Strategy.settings);
+                    ((ChartBacktestSettings)chart.StrategySettings).Settings = new StrategySettings(chartHost.OptionsPanel.Engine.settings);
                 }
-                chart.StrategySettings.Orders = chartHost.OptionsPanel.Strategy.GetOrders();
-                chart.StrategySettings.RealMarket = chartHost.OptionsPanel.Strategy.RealMarket;
+                chart.StrategySettings.Orders = chartHost.OptionsPanel.Engine.GetOrders();
+                chart.StrategySettings.RealMarket = chartHost.OptionsPanel.Engine.RealMarket;
 
                 // The data source is told where the first bar starts, but only when a strategy is
                 // named and there is at least one bar, since bar 0 would not exist otherwise.
@@ -329,7 +329,7 @@ namespace beeChart
 
                 // Reads .Value directly, so this throws into the catch if HasBacktestOpenPosition
                 // has no value.
-                chart.StrategySettings.HasBacktestOpenPosition = chartHost.OptionsPanel.Strategy.HasBacktestOpenPosition.Value;
+                chart.StrategySettings.HasBacktestOpenPosition = chartHost.OptionsPanel.Engine.HasBacktestOpenPosition.Value;
 
                 chart.BacktestSettings.Name = chartHost.ChartPanel.GetAnalyzeStrategyName();
                 chart.BacktestSettings.Settings.QuantityAmountMode = chartHost.ChartPanel.cbAnalyzeQuantityAmountMode.SelectedIndex == 0

@@ -101,6 +101,11 @@ namespace beeChart
         {
             chart.set_PriceStyleParam(index, value);
         }
+
+        internal static void SetChartSource<T0, T1>(T0 book, T1 source, int key1, int key2) where T0 : beeBook.ctlBook2 where T1 : DataFeed.IChartSource
+        {
+            book.ChartSource = source;
+        }
     }
 
 }

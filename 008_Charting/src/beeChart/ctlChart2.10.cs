@@ -103,11 +103,11 @@ namespace beeChart
                 {
                     if (bs.Count > 0)
                     {
-                        var firstItem = bs[0];
+                        var firstItem = bs.GetItem(0);
                         if (firstItem is DataFeed.BarInterface)
                             fvDate = ((DataFeed.BarInterface)firstItem).Date;
 
-                        firstItem = bs[bs.Count - 1];
+                        firstItem = bs.GetItem(bs.Count - 1);
                         if (firstItem != null)
                             lvDate = ((DataFeed.BarInterface)firstItem).Date;
                     }
@@ -126,7 +126,7 @@ namespace beeChart
                     string newSymbolType;
                     Color c1 = Charting.MainTabsControl.PickColor('Œ', 297), c2 = Charting.MainTabsControl.PickColor('̟', 868), cc = Charting.MainTabsControl.PickColor('ʄ', 767);
 
-                    if (t.Signal == PrinoTec.EasyScript.SignalType.Buy)
+                    if (t.Signal == PrinoTec.EasyScript.SignalType.BUY)
                     {
                         newSymbol = STOCKCHARTXLib.SymbolType.soBuySymbolObject;
                         newSymbolType = Charting.IndexRangeEventArgs.ResolveString(31, 5, 1836971094, 15L) as string;
@@ -139,7 +139,7 @@ namespace beeChart
 
                     string c = newSymbolType;
                     newSymbolType = c + Math.Abs(t.Quantity).ToString() + Charting.IndexRangeEventArgs.ResolveString(8, 1, 1836971051, 10L) + t.Price.ToString((IFormatProvider)beeChart.Resources.beeOptimizationDialogManager.ResolveCulture('Ɍ', 'Ɇ'));
-                    Charting.ControllerSelectionForm.GetChartDefaultColors(t.Signal == PrinoTec.EasyScript.SignalType.Buy, ref c1, ref c2, ref cc, 13, '\u000F');
+                    Charting.ControllerSelectionForm.GetChartDefaultColors(t.Signal == PrinoTec.EasyScript.SignalType.BUY, ref c1, ref c2, ref cc, 13, '\u000F');
 
                     string symbolKey = beeChart.Resources.frmOptimizeParameter.DecodeString(78271849, null, 7, '\u0003') + t.ID.ToString();
 
@@ -292,7 +292,7 @@ namespace beeChart
 
                             // If the matched bar lies after X2Date, the end moves one record
                             // further so the drawing still covers its stored end date.
-                            var bar = bs[Index];
+                            var bar = bs.GetItem(Index);
                             if ((bar is DataFeed.BarInterface) && (((DataFeed.BarInterface)bar).Date > d.X2Date))
                                 Index++;
 

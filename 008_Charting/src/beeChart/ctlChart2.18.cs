@@ -188,13 +188,13 @@ namespace beeChart
 
                     if (type != STOCKCHARTXLib.SelectedObjectType.Text && type != STOCKCHARTXLib.SelectedObjectType.Callout)
                     {
-                        this.StockChartX1.set_ObjectStyle(line_id, form.ItemCount());
-                        this.StockChartX1.set_ObjectWeight(line_id, form.ColumnCount());
+                        this.StockChartX1.set_ObjectStyle(line_id, form.ItemCount);
+                        this.StockChartX1.set_ObjectWeight(line_id, form.ColumnCount);
                     }
 
                     if (with_font)
                     {
-                        this.StockChartX1.SetObjectFont(line_id, form.SelectedFont().Name, (int)form.SelectedFont().Size, form.SelectedFont().Bold, form.SelectedFont().Italic, form.SelectedFont().Underline, form.SelectedFont().Strikeout);
+                        this.StockChartX1.SetObjectFont(line_id, form.SelectedFont.Name, (int)form.SelectedFont.Size, form.SelectedFont.Bold, form.SelectedFont.Italic, form.SelectedFont.Underline, form.SelectedFont.Strikeout);
                     }
 
                     if (type == STOCKCHARTXLib.SelectedObjectType.HSupport)

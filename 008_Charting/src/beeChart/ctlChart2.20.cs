@@ -268,19 +268,19 @@ namespace beeChart
 				{
 					return string.Empty;
 				}
-				if (form.SelectedController() == null)
+				if (form.SelectedController == null)
 				{
 					return string.Empty;
 				}
 				// The room id is stored before the connect call, so the chart counts as joined
 				// even when that call is skipped.
-				this.zoomLevel = form.SelectedController().idcanale;
+				this.zoomLevel = form.SelectedController.idcanale;
 				// The connect call runs only when the selected room's counter is zero or below.
-				if (form.SelectedController().counter <= 0)
+				if (form.SelectedController.counter <= 0)
 				{
-					BacktestChartPanel.ConnectTradingRoom<ControllerItem, string>(form.SelectedController(), beeChart.Resources.frmEditData.DecodeString(typeof(ctlChart2.HLineHolder), 1554630482, 3), 249, 'ù');
+					BacktestChartPanel.ConnectTradingRoom<ControllerItem, string>(form.SelectedController, beeChart.Resources.frmEditData.DecodeString(typeof(ctlChart2.HLineHolder), 1554630482, 3), 249, 'ù');
 				}
-				return form.SelectedController().nome;
+				return form.SelectedController.nome;
 			}
 		}
 

@@ -206,13 +206,13 @@ namespace beeChart
 				Color borderColor = Charting.MainTabsControl.PickColor('Ǐ', 436);
 				Color textColor = Charting.MainTabsControl.PickColor('Đ', 363);
 				// Anything that is not a Buy signal is drawn with the sell symbol and text.
-				if (item.Signal != SignalType.Buy)
+				if (item.Signal != PrinoTec.EasyScript.SignalType.BUY)
 				{
 					symbolType = STOCKCHARTXLib.SymbolType.soSellSymbolObject;
 					text = Charting.IndexRangeEventArgs.ResolveString(1, 1, 1836971097, 0L);
 				}
 				text = Charting.SignalColorEditor.ConcatStrings<string, string, string, string>(text, Charting.ChartOptionsForm.ႠႥ(item.Quantity, 'ĺ', 267).ToString(), Charting.IndexRangeEventArgs.ResolveString(27, 2, 1836971048, 6L), item.Price.ToString(beeChart.Resources.beeOptimizationDialogManager.ResolveCulture('Ͼ', 'ϴ')), 14, '2');
-				Charting.ControllerSelectionForm.GetChartDefaultColors(item.Signal == SignalType.Buy, ref fillColor, ref borderColor, ref textColor, 374, 'Ŵ');
+				Charting.ControllerSelectionForm.GetChartDefaultColors(item.Signal == PrinoTec.EasyScript.SignalType.BUY, ref fillColor, ref borderColor, ref textColor, 374, 'Ŵ');
 				string symbolName = beeChart.Resources.frmObjectProperties.ConcatStrings<string, string>(beeChart.Resources.frmOptimizeParameter.DecodeString(78271850, null, 4, '?'), item.ID.ToString(), 795, 831);
 				int barIndex = beeChart.Resources.frmSelectChart.FindBarIndexByDate<DataFeed.BarSerieInterface>(backtest.Series, item.Date, '˄', 718);
 				// Trades whose date has no matching bar are skipped.
@@ -243,14 +243,14 @@ namespace beeChart
 				price = Charting.ParameterInputForm.GetLastPriceOf<DataFeed.BarSerieInterface>(backtest.Series, 'Ƃ', 463);
 			}
 			STOCKCHARTXLib.OrderSide orderSide = STOCKCHARTXLib.OrderSide.osSell;
-			DataFeed.Side side = newOrder.Side();
+			DataFeed.Side side = newOrder.Side;
 			// Buy, BuyToCover and BuyStop are drawn as buy orders, and every other side is drawn
 			// as a sell order.
 			if (side == DataFeed.Side.Buy || side == DataFeed.Side.BuyToCover || side == DataFeed.Side.BuyStop)
 			{
 				orderSide = STOCKCHARTXLib.OrderSide.osBuy;
 			}
-			Charting.StrategySettingsForm.TryAddOrder<string, AxSTOCKCHARTXLib.AxStockChartX, string>(StockChartX1, newOrder.OrderId.ToString(), newOrder.Description(), price, newOrder.Quantity(), orderSide, 416, 449);
+			Charting.StrategySettingsForm.TryAddOrder<string, AxSTOCKCHARTXLib.AxStockChartX, string>(StockChartX1, newOrder.OrderId.ToString(), newOrder.Description, price, newOrder.Quantity, orderSide, 416, 449);
 			// Parameter 1 of the order line records whether it was added while isUpdating was set,
 			// stored as 1.0 or 0.0.
 			StockChartX1.set_LineStudyParam(newOrder.OrderId.ToString(), 1, isUpdating ? 1.0 : 0.0);

@@ -70,7 +70,7 @@ namespace beeChart
             }
 
             string action = beeChart.Resources.frmEditData.DecodeString(typeof(DividendApplier), 1554630481, 8);
-            var side = order.Side();
+            var side = order.Side;
             // The default action text is replaced for Buy, Close and Hold; every other side keeps
             // the first text.
             if (side == DataFeed.Side.Buy || side == DataFeed.Side.Close || side == DataFeed.Side.Hold)
@@ -111,13 +111,13 @@ namespace beeChart
                 if (ChartExtensions.IsStringEmpty<string>(chartHost.OptionsPanel.GetStrategyName(), 947, 1013))
                 {
                     text = string.Format(beeChart.Resources.ctlChart.LocalizedText67(),
-                        chartHost.OptionsPanel.GetStrategyName(), action, order.LimitPrice(), chartName);
+                        chartHost.OptionsPanel.GetStrategyName(), action, order.Quantity, chartName);
                 }
                 else
                 {
                     text = string.Format(beeChart.Resources.ctlChart.LocalizedText33(),
-                        action, order.LimitPrice(), chartName,
-                        order.Total().ToString(beeChart.Resources.beeOptimizationDialogManager.ResolveCulture('ŝ', 'ŗ')));
+                        action, order.Quantity, chartName,
+                        order.Total.ToString(beeChart.Resources.beeOptimizationDialogManager.ResolveCulture('ŝ', 'ŗ')));
                 }
 
                 if (TweetTrades)
@@ -150,9 +150,8 @@ namespace beeChart
                     {
                         fenviLin.TimeFrame timeFrame = ChartExtensions.PeriodicityPairToTimeFrame(
                             DataEditorControl.FindPeriodicity<DataFeed.IChartSource>(backtest.SourceChart, 403, 441));
-                        // The order's LimitPrice is used as the quantity, negated when the action
-                        // text does not match.
-                        double quantity = order.LimitPrice();
+                        // The order's quantity, negated when the action text does not match.
+                        double quantity = order.Quantity;
                         if (!beeChart.Resources.ctlSidebarBacktest.TextMatches<string, string>(action, IndexRangeEventArgs.ResolveString(12, 1, 1836971261, 0L), 686, 'ʢ'))
                             quantity = -quantity;
 
@@ -161,8 +160,8 @@ namespace beeChart
                             timeFrame,
                             0,
                             beeChart.Resources.ctlSidebarBacktest.TextMatches<string, string>(action, IndexRangeEventArgs.ResolveString(27, 7, 1836971259, 10L), 325, 'ŉ')
-                                ? fenviLin.SignalType.Buy
-                                : fenviLin.SignalType.Sell,
+                                ? fenviLin.SignalType.ST_Buy
+                                : fenviLin.SignalType.ST_Sell,
                             ChartSettingsPanel2.CurrentTimestamp('˗', 'ʢ'),
                             ChartSettingsPanel2.CurrentTimestamp('ɰ', 'ȅ'),
                             ExportHelpers.GetSymbolKey<DataFeed.IChartSource>(backtest.SourceChart, 97, 'k'),
@@ -178,7 +177,7 @@ namespace beeChart
                     {
                         // An existing trade only gets its quantity and executed price replaced;
                         // its other fields keep their first values.
-                        double quantity = order.LimitPrice();
+                        double quantity = order.Quantity;
                         if (action != IndexRangeEventArgs.ResolveString(3, 0, 1836971260, 6L))
                             quantity = -quantity;
                         trade.Quantita = quantity;

@@ -211,7 +211,7 @@ namespace beeChart
                                 Price = BacktestChartPanel.GetFilledPrice<RealMarketOrder>(filled, 857, 886),
                                 Quantity = ChartSelectionForm.GetOrderQuantity<RealMarketOrder>(filled, 619, 'Ɋ'),
                                 Record = SettingsPanel.GetCount<BarSerieInterface>(bars, 746, 664) - 1,
-                                Signal = is_buy ? SignalType.BuyAtMarket : SignalType.SellAtMarket
+                                Signal = is_buy ? PrinoTec.EasyScript.SignalType.BUY : PrinoTec.EasyScript.SignalType.SELL
                             };
                             ManualChartOrders.Add(trade);
 

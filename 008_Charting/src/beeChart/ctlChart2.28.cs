@@ -206,23 +206,23 @@ namespace beeChart
 
             // The target gets its own copy of the strategy settings, built from the source chart's
             // settings.
-            c2.chartHost.ChartPanel.Settings.setting = new StrategySettings(c1.chartHost.ChartPanel.Settings.setting);
+            c2.chartHost.ChartPanel.Optimizer.settings = new StrategySettings(c1.chartHost.ChartPanel.Optimizer.settings);
 
             // Only one of p and l is set from the quantity amount; the other keeps -1. A
             // percentage amount goes in l as a double, and any other mode goes in p, cast to int,
             // so a fractional amount is truncated there.
-            if ((ProgressPanel2.GetQuantityMode<StrategySettings>(c1.chartHost.ChartPanel.Settings.setting, 503, 418) == QuantityAmountMode.PERCETNTAGE))
+            if ((ProgressPanel2.GetQuantityMode<StrategySettings>(c1.chartHost.ChartPanel.Optimizer.settings, 503, 418) == QuantityAmountMode.Amount))
             {
-                l = Resources.frmSelectChart.ReadQuantityAmount<StrategySettings>(c1.chartHost.ChartPanel.Settings.setting, '\u03D4', 959);
+                l = Resources.frmSelectChart.ReadQuantityAmount<StrategySettings>(c1.chartHost.ChartPanel.Optimizer.settings, '\u03D4', 959);
             }
             else
             {
-                p = (int)Resources.frmSelectChart.ReadQuantityAmount<StrategySettings>(c1.chartHost.ChartPanel.Settings.setting, '%', 78);
+                p = (int)Resources.frmSelectChart.ReadQuantityAmount<StrategySettings>(c1.chartHost.ChartPanel.Optimizer.settings, '%', 78);
             }
 
             // Capital comes from the copied settings, but the timeframe comes from the target's
             // own source chart, so each chart backtests the same strategy on its own timeframe.
-            c2.chartHost.ChartPanel.Settings.StartScriptBacktest(c1.chartHost.ChartPanel.Settings.parameters, p, l, c2.chartHost.ChartPanel.Settings.setting.InitialCapital, ChartExtensions.PeriodicityPairToTimeFrame(c2.backtest.SourceChart.GetTimeFrame()), true);
+            c2.chartHost.ChartPanel.Optimizer.StartScriptBacktest(c1.chartHost.ChartPanel.Optimizer.reportValues, p, l, c2.chartHost.ChartPanel.Optimizer.settings.InitialCapital, ChartExtensions.PeriodicityPairToTimeFrame(c2.backtest.SourceChart.GetTimeFrame()), true);
         }
     }
 }

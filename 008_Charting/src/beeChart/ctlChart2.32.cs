@@ -52,7 +52,7 @@ namespace beeChart
             public int Index = -1;
         }
 
-        private struct PendingAction
+        internal struct PendingAction
         {
             public Guid Id;
             public DataFeed.Tick Tick;
@@ -99,7 +99,7 @@ namespace beeChart
             }
         }
 
-        private sealed class DividendApplier
+        internal sealed class DividendApplier
         {
             public ctlChart2 Owner;
             public Dividends Dividends;
@@ -155,7 +155,7 @@ namespace beeChart
             }
         }
 
-        private sealed class BacktestParameterHolder
+        internal sealed class BacktestParameterHolder
         {
             public KeyValuePair<string, string> Pair;
 
@@ -335,7 +335,7 @@ namespace beeChart
             }
         }
 
-        private sealed class HLineMoveState
+        internal sealed class HLineMoveState
         {
             public ChartHLine Line;
 
@@ -355,7 +355,7 @@ namespace beeChart
             }
         }
 
-        private sealed class ActionContext
+        internal sealed class ActionContext
         {
             public ctlChart2 Owner;
             public bool IsStrategyExecuting;
@@ -380,13 +380,13 @@ namespace beeChart
                 }
                 // Any missing link in the chain from chartHost to Backtest ends the check here,
                 // before the strategy fields below are read.
-                if (Owner.chartHost == null || Owner.chartHost.Strategy == null || Owner.chartHost.Strategy.Backtest == null)
+                if (Owner.chartHost == null || Owner.chartHost.Strategy == null || Owner.chartHost.OptionsPanel.Engine.Backtest == null)
                 {
                     return;
                 }
                 // Execution counts as running only when the strategy has non-empty script text and
                 // the backtest is in automatic execution mode.
-                IsStrategyExecuting = !Charting.ChartExtensions.IsStringEmpty<string>(Owner.chartHost.Strategy.GetScriptText(), 937, 1007) && Owner.chartHost.Strategy.Backtest.settings.ExecMode == StrategyExecMode.Automatic;
+                IsStrategyExecuting = !Charting.ChartExtensions.IsStringEmpty<string>(Owner.chartHost.OptionsPanel.Engine.GetScriptText(), 937, 1007) && Owner.chartHost.OptionsPanel.Engine.Backtest.settings.ExecMode == StrategyExecMode.Automatic;
             }
         }
 
@@ -442,7 +442,7 @@ namespace beeChart
             /// </summary>
             internal void ApplyFill()
             {
-                Owner.chartHost.Strategy.OnOrderFilled(Charting.ProgressPanel.GetOrderGuid<RealMarketOrder>(Order, 163, '\u009E'), Charting.ChartSelectionForm.GetOrderQuantity<RealMarketOrder>(Order, 900, 'Υ'), Order.FilledPrice);
+                Owner.chartHost.OptionsPanel.Engine.OnOrderFilled(Charting.ProgressPanel.GetOrderGuid<RealMarketOrder>(Order, 163, '\u009E'), Charting.ChartSelectionForm.GetOrderQuantity<RealMarketOrder>(Order, 900, 'Υ'), Order.FilledPrice);
             }
         }
 
@@ -535,7 +535,7 @@ namespace beeChart
             }
         }
 
-        private sealed class ChartRenderer
+        internal sealed class ChartRenderer
         {
             public global::Charting.DataEditForm Form;
             public ctlChart2 Owner;

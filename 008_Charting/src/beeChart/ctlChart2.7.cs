@@ -198,8 +198,8 @@ namespace beeChart
                 // The dividend items are copied into a new dictionary, and the loop runs over that
                 // copy.
                 Dictionary<DateTime, DividendEntry> dictTmp = new Dictionary<DateTime, DividendEntry>(state.Dividends.Items);
-                object o_MinDate = backtest.Series.Count > 0 ? backtest.Series[0] : null;
-                object o_MaxdDate = backtest.Series.Count > 0 ? backtest.Series[backtest.Series.Count - 1] : null;
+                object o_MinDate = backtest.Series.Count > 0 ? backtest.Series.GetItem(0) : null;
+                object o_MaxdDate = backtest.Series.Count > 0 ? backtest.Series.GetItem(backtest.Series.Count - 1) : null;
 
                 DateTime mi = o_MinDate is BarInterface ? (o_MinDate as BarInterface).DateTime : DateTime.MinValue;
                 DateTime ma = o_MaxdDate as BarInterface != null ? (o_MaxdDate as BarInterface).DateTime : DateTime.MaxValue;
@@ -212,7 +212,7 @@ namespace beeChart
                     // that has no bar of its own is looked up here as well.
                     var ind = backtest.Series.IndexOf(o_Dividend.Key);
                     var div = o_Dividend.Value.Dividend;
-                    var element = backtest.Series[ind];
+                    var element = backtest.Series.GetItem(ind);
                     double v = 0;
                     if (element is BarInterface)
                     {

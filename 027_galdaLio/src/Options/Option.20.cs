@@ -94,7 +94,30 @@ namespace galdaLio.Options
         CALL_BID_SIZE,
         PUT_BID_SIZE,
         CALL_ASK_SIZE,
-        PUT_ASK_SIZE
+        PUT_ASK_SIZE,
+        // Columns the option chain controls (047) name and no member above holds; appended, so
+        // the values above stay as they are.
+        CallPosition, CallLegColor, CallAlerts, CallClose, CallOpen, CallChangePercent, CallMid,
+        CallTheoretical, CallVolume, CallImpliedVolatility, CallIntrinsicValue, CallBidIndicator,
+        CallAskIndicator, CallBreakEven, CallProbability, CallOrderPrice, CallBuy, CallSell,
+        CallStrikeIndicator, Strike, PutStrikeIndicator, PutBuy, PutSell, PutOrderPrice, PutProbability,
+        PutBreakEven, PutBidIndicator, PutAskIndicator, PutIntrinsicValue, PutImpliedVolatility, PutVolume,
+        PutTheoretical, PutMid, PutChangePercent, PutOpen, PutClose, PutAlerts, PutLegColor, PutPosition,
+        CallPrice, PutPrice, CallWhatIf, PutWhatIf, CallInfo, PutInfo, TradingClass, LastExchange, Symbol,
+        CallConnectionStatus, CallConnectionColor, CallContractTimeValue, CallContractDailyTimeValue,
+        CallBreakEvenPercent, CallUnRealized, CallAverageAmount, CallTimeValueStrikeRatio,
+        CallAnnualTimeValueStrikeRatio, CallContractExerciseValue, CallBidColor, CallAskColor, PutBidColor,
+        PutAskColor, PutContractExerciseValue, PutTimeValueStrikeRatio, PutAnnualTimeValueStrikeRatio,
+        PutAverageAmount, PutUnRealized, PutBreakEvenPercent, PutContractTimeValue,
+        PutContractDailyTimeValue, PutConnectionColor, PutConnectionStatus, Expiry, OptionID, OpenInterest,
+        IBMid, FunctionBSFullGamma, MidDola, SWonZero, MissedSpot, ProjectedDelta, ProjectedRho,
+        FunctionBSBarriers, TextOpenInterest, TextOwnerShipSummary, FunctionOpenInterestChangeByNSPU, None,
+        CallBuyButton, CallSellButton, CallVolumeBar, LeftSeparator, RightSeparator, CallPayoffChart,
+        PutPayoffChart, SkewChart, ParityChart, OpenInterestChart, PutBuyButton, PutSellButton, PutVolumeBar,
+        CallAddForSimulation, CreateCallPosition, CreatePutPosition, PutAddForSimulation, CallDetails,
+        PutDetails, PutTheoreticalPrice, Gamma, Delta, GammaPut, DeltaPut, MyCall, MyPut, STRIKE,
+        ContractSize, CallVolatilityAdjustment, PutVolatilityAdjustment, CallTheoreticalPrice, ASK, BID,
+        ASK1, BID1, VOLATILITY, VOLATILITY1
     }
 
     public enum KIKOStatus {

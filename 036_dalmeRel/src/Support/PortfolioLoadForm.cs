@@ -264,7 +264,7 @@ namespace Support {
             double amount = item.Position.Quantity * item.Position.AveragePrice;
             // The invariant culture is used, so the number looks the same whatever the user's
             // regional settings.
-            e.FormattedValue = string.Format(dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(dalmeRel.DataManagerUIVirtual.ItemUpdate), 1, 1935499158), amount.ToString(dalmeRel.frmDataManagerIndicatorParameters2.DecryptString(0, 1661188749, 4), CultureInfo.InvariantCulture), item.Symbol.CurrencyCode);
+            e.FormattedValue = string.Format(dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(dalmeRel.DataManagerUIVirtual), 1, 1935499158), amount.ToString(dalmeRel.frmDataManagerIndicatorParameters2.DecryptString(0, 1661188749, 4), CultureInfo.InvariantCulture), item.Symbol.CurrencyCode);
         }
 
         protected override void Dispose(bool disposing) {
@@ -291,7 +291,7 @@ namespace Support {
             mainPanel.SuspendLayout();
             SuspendLayout();
             controls.MainLayoutPanel.BackColor = dalmeRel.Resources.frmWatchlistLoadFromPortfolio.PickStatusColor('ù', 224);
-            resources.ApplyResources(controls.MainLayoutPanel, dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(dalmeRel.DataManagerUIVirtual.ColumnDictionary), 4, 1935498819));
+            resources.ApplyResources(controls.MainLayoutPanel, dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(dalmeRel.DataManagerUIVirtual), 4, 1935498819));
             controls.MainLayoutPanel.Controls.Add(controls.SuperGrid, 1, 3);
             controls.MainLayoutPanel.Controls.Add(controls.OkButton, 4, 4);
             controls.MainLayoutPanel.Controls.Add(controls.CancelButton, 5, 4);
@@ -306,8 +306,8 @@ namespace Support {
             controls.SuperGrid.LicenseKey = dalmeRel.frmDataManagerIndicatorParameters2.DecryptString(2, 1661188647, 5);
             controls.SuperGrid.Name = dalmeRel.frmDataManagerIndicatorParameters2.DecryptString(4, 1661188869, 5);
             controls.OkButton.AccessibleRole = AccessibleRole.PushButton;
-            resources.ApplyResources(controls.OkButton, dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(dalmeRel.DataManagerUIVirtual.ChartGroupFilter), 3, 1935498872));
-            controls.OkButton.Name = dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(dalmeRel.DataManagerUIVirtual.SelectionClosure), 6, 1935498877);
+            resources.ApplyResources(controls.OkButton, dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(dalmeRel.DataManagerUIVirtual), 3, 1935498872));
+            controls.OkButton.Name = dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(dalmeRel.DataManagerUIVirtual), 6, 1935498877);
             controls.OkButton.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
             controls.OkButton.Click += new EventHandler(OkButton_Click);
             controls.CancelButton.AccessibleRole = AccessibleRole.PushButton;
@@ -350,7 +350,7 @@ namespace Support {
             mainPanel.Style.BorderColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBorder;
             mainPanel.Style.ForeColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
             mainPanel.Style.GradientAngle = 90;
-            resources.ApplyResources(this, dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(dalmeRel.DataManagerUIVirtual.PriceBoxDisposer), 0, 1935498851));
+            resources.ApplyResources(this, dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(dalmeRel.DataManagerUIVirtual), 0, 1935498851));
             AutoScaleMode = AutoScaleMode.Font;
             Controls.Add(mainPanel);
             DoubleBuffered = true;

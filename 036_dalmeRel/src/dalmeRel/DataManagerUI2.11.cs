@@ -10,7 +10,6 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
 using DataFeed;
 using beeSettings;
-using Symbol = beeBaseItems.Symbol;
 using Pair = System.Tuple<lorreRia.DataManagerScriptedIndicator, int>;
 using beeChart;
 using dalmeRel.Resources;

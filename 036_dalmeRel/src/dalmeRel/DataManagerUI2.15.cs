@@ -207,13 +207,13 @@ namespace dalmeRel
 					continue;
 				}
 
-				if (tag.chartSelection == null || tag.chartSelection.SymbolSelection == null)
+				if (tag.ChartSelection == null || tag.ChartSelection.SymbolSelection == null)
 				{
 					continue;
 				}
 
 				// Two symbols count as the same instrument when CompareForOrders returns 0.
-				if (tag.chartSelection.SymbolSelection.CompareForOrders(symbol) == 0)
+				if (tag.ChartSelection.SymbolSelection.CompareForOrders(symbol) == 0)
 				{
 					return true;
 				}

@@ -78,7 +78,7 @@ namespace dalmeRel
             string title = Resources.ctlChart.FormatString<string, object>(Support.SettingsForm.DecodeString(124040111, 10L, 3), Resources.CommonWatchlistScanner.GetResourceString06(), 762, '\u02E2');
             string folder = brameDorFolders.layoutFolder as string;
             Directory.CreateDirectory(folder);
-            string fileName = Resources.frmWatchlistLoadFromPortfolio.ShowOpenOrSaveDialog<string, string, string>(title, folder, Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual.CorrelationState), 8, 1935499186), 635, '\u026E') as string;
+            string fileName = Resources.frmWatchlistLoadFromPortfolio.ShowOpenOrSaveDialog<string, string, string>(title, folder, Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual), 8, 1935499186), 635, '\u026E') as string;
             if (string.IsNullOrEmpty(fileName)) return;
             SaveColumnState(fileName);
         }

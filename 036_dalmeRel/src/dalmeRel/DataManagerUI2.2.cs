@@ -84,7 +84,7 @@ namespace dalmeRel
                     continue;
 
                 var df = item.Value.CONFIG.Features;
-                if (Resources.ctlChart.FlagIsSet(df, DatafeedFeatures.ORDER_MANAGEMENT, 566, 'ɏ'))
+                if (Resources.ctlChart.FlagIsSet(df, DatafeedFeatures.CustomOrderManager, 566, 'ɏ'))
                     lstFeeds.Add(item.Value);
             }
             // A feed's own order manager is used only when exactly one order-managing feed is
@@ -93,7 +93,7 @@ namespace dalmeRel
             if (lstFeeds.Count == 1)
             {
                 object df0 = lstFeeds[0];
-                if (df0 is IDataFeed && Resources.ctlChart.FlagIsSet(((IDataFeed)df0).CONFIG.Features, DatafeedFeatures.TRADING, 971, 'β'))
+                if (df0 is IDataFeed && Resources.ctlChart.FlagIsSet(((IDataFeed)df0).CONFIG.Features, DatafeedFeatures.Trade, 971, 'β'))
                     OrderManager = (df0 as IDataFeed).GetOrderManagerControl();
             }
             if (OrderManager == null)
@@ -202,25 +202,25 @@ namespace dalmeRel
             // Each timeframe menu item carries its PeriodicityPair in Tag, from 1 minute up to 1
             // month; a click handler can read the timeframe from Tag instead of parsing the item
             // text.
-            Properties.Resources.SetToolStripTag(sortMenuItem, new PeriodicityPair(Periodicity.Minute, 1), 237, '\u0085');
-            Properties.Resources.SetToolStripTag(brokerMenuItem, new PeriodicityPair(Periodicity.Minute, 5), 927, 'Ϸ');
-            Properties.Resources.SetToolStripTag(filterMenuItem, new PeriodicityPair(Periodicity.Minute, 10), 752, 'ʘ');
-            Properties.Resources.SetToolStripTag(groupMenuItem, new PeriodicityPair(Periodicity.Minute, 15), 919, 'Ͽ');
-            Properties.Resources.SetToolStripTag(menuItemClearSelection, new PeriodicityPair(Periodicity.Minute, 30), 223, '·');
-            Properties.Resources.SetToolStripTag(expandMenuItem, new PeriodicityPair(Periodicity.Hour, 1), 295, 'ŏ');
-            Properties.Resources.SetToolStripTag(collapseMenuItem, new PeriodicityPair(Periodicity.Day, 1), 501, 'Ɲ');
-            Properties.Resources.SetToolStripTag(resetMenuItem, new PeriodicityPair(Periodicity.Week, 1), 760, 'ʐ');
-            Properties.Resources.SetToolStripTag(toolbarMenuItem, new PeriodicityPair(Periodicity.Month, 1), 1017, 'Α');
+            Properties.Resources.SetToolStripTag(sortMenuItem, new PeriodicityPair(Periodicity.Minutely, 1), 237, '\u0085');
+            Properties.Resources.SetToolStripTag(brokerMenuItem, new PeriodicityPair(Periodicity.Minutely, 5), 927, 'Ϸ');
+            Properties.Resources.SetToolStripTag(filterMenuItem, new PeriodicityPair(Periodicity.Minutely, 10), 752, 'ʘ');
+            Properties.Resources.SetToolStripTag(groupMenuItem, new PeriodicityPair(Periodicity.Minutely, 15), 919, 'Ͽ');
+            Properties.Resources.SetToolStripTag(menuItemClearSelection, new PeriodicityPair(Periodicity.Minutely, 30), 223, '·');
+            Properties.Resources.SetToolStripTag(expandMenuItem, new PeriodicityPair(Periodicity.Hourly, 1), 295, 'ŏ');
+            Properties.Resources.SetToolStripTag(collapseMenuItem, new PeriodicityPair(Periodicity.Daily, 1), 501, 'Ɲ');
+            Properties.Resources.SetToolStripTag(resetMenuItem, new PeriodicityPair(Periodicity.Weekly, 1), 760, 'ʐ');
+            Properties.Resources.SetToolStripTag(toolbarMenuItem, new PeriodicityPair(Periodicity.Monthly, 1), 1017, 'Α');
 
-            SettingsForm.SetItemText(sortMenuItem, Resources.ctlChart.GetPeriodicityName(Periodicity.Minute, 1, 'ʻ', 727), 'ż', 344);
-            SettingsForm.SetItemText(brokerMenuItem, Resources.ctlChart.GetPeriodicityName(Periodicity.Minute, 5, '\u000C', 96), 'θ', 924);
-            filterMenuItem.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Minute, 10);
-            groupMenuItem.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Minute, 15);
-            menuItemClearSelection.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Minute, 30);
-            expandMenuItem.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Hour, 1);
-            collapseMenuItem.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Day, 1);
-            resetMenuItem.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Week, 1);
-            toolbarMenuItem.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Month, 1);
+            SettingsForm.SetItemText(sortMenuItem, Resources.ctlChart.GetPeriodicityName(Periodicity.Minutely, 1, 'ʻ', 727), 'ż', 344);
+            SettingsForm.SetItemText(brokerMenuItem, Resources.ctlChart.GetPeriodicityName(Periodicity.Minutely, 5, '\u000C', 96), 'θ', 924);
+            filterMenuItem.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Minutely, 10);
+            groupMenuItem.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Minutely, 15);
+            menuItemClearSelection.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Minutely, 30);
+            expandMenuItem.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Hourly, 1);
+            collapseMenuItem.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Daily, 1);
+            resetMenuItem.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Weekly, 1);
+            toolbarMenuItem.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Monthly, 1);
 
             // These numeric tags are plain quantities in rising order from 50 to 5000; the item
             // names do not match the values, so go by the Tag, not by the name.

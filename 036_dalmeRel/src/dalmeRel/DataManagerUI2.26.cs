@@ -57,7 +57,7 @@ namespace dalmeRel
                 // Luminance above 127 counts as a light canvas, so the header text color is picked
                 // to contrast with it.
                 string textColor = luminance > 127
-                    ? Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual.OrderProcessor), 4, 1935498375)
+                    ? Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual), 4, 1935498375)
                     : SettingsForm.DecodeString(124040125, 1L, 2);
                 if (luminance > 127)
                 {

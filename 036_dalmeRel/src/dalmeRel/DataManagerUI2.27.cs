@@ -161,11 +161,11 @@ namespace dalmeRel
                 // Tick, second and None periodicities need a feed with tick data, and monthly
                 // needs monthly data; rows whose feed lacks the feature keep their current
                 // timeframe and cell text.
-                if (periodicity == DataFeed.Periodicity.None || periodicity == DataFeed.Periodicity.Tick || periodicity == DataFeed.Periodicity.Second)
+                if (periodicity == DataFeed.Periodicity.None || periodicity == DataFeed.Periodicity.Ticks || periodicity == DataFeed.Periodicity.Second)
                     if (!f.HasFlag(DataFeed.DatafeedFeatures.TickData))
                         continue;
 
-                if (periodicity == DataFeed.Periodicity.Month)
+                if (periodicity == DataFeed.Periodicity.Monthly)
                     if (!f.HasFlag(DataFeed.DatafeedFeatures.MonthlyData))
                         continue;
 

@@ -106,7 +106,7 @@ namespace dalmeRel
                 {
                     AutoSize = true,
                     HeaderText = Resources.DataManagerUI2.LocalizedText40(),
-                    Nome = Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual.ColumnKindB), 1, 1935498332),
+                    Nome = Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual), 1, 1935498332),
                     Alignment = Alignment.MiddleLeft,
                     columnID = ColumnId.Symbol,
                     Frozen = true,
@@ -195,7 +195,7 @@ namespace dalmeRel
                 {
                     AutoSize = true,
                     HeaderText = Resources.DataManagerUI2.LocalizedText24(),
-                    Nome = Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual.ChartFormContext), 4, 1935498364),
+                    Nome = Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual), 4, 1935498364),
                     Alignment = Alignment.MiddleRight,
                     columnID = ColumnId.BidSize,
                     Frozen = false,
@@ -307,7 +307,7 @@ namespace dalmeRel
                 {
                     AutoSize = false,
                     HeaderText = Resources.DataManagerUI2.LocalizedText41(),
-                    Nome = Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual.ColumnKindC), 3, 1935498347),
+                    Nome = Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual), 3, 1935498347),
                     Alignment = Alignment.MiddleLeft,
                     columnID = ColumnId.Notes,
                     Frozen = false,
@@ -333,7 +333,7 @@ namespace dalmeRel
                 {
                     AutoSize = true,
                     HeaderText = Resources.DataManagerUI2.LocalizedText21(),
-                    Nome = Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual.ColumnKindB), 1, 1935498337),
+                    Nome = Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual), 1, 1935498337),
                     Alignment = Alignment.MiddleLeft,
                     columnID = ColumnId.Status,
                     Frozen = false,
@@ -361,7 +361,7 @@ namespace dalmeRel
                 {
                     AutoSize = true,
                     HeaderText = Resources.DataManagerUI2.LocalizedText63(),
-                    Nome = Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual.ColumnKindB), 5, 1935498265),
+                    Nome = Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual), 5, 1935498265),
                     Alignment = Alignment.MiddleRight,
                     columnID = ColumnId.Open,
                     Frozen = false,
@@ -508,7 +508,7 @@ namespace dalmeRel
                 {
                     AutoSize = true,
                     HeaderText = Resources.DataManagerUI2.LocalizedText37(),
-                    Nome = Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual.ColumnDictionary), 4, 1935498299),
+                    Nome = Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual), 4, 1935498299),
                     Alignment = Alignment.MiddleRight,
                     columnID = ColumnId.Commission,
                     Frozen = false,

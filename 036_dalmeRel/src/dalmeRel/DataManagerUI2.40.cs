@@ -171,14 +171,14 @@ namespace dalmeRel
 				if (!(currentPrice > double.Epsilon))
 					return;
 
-				OrderType orderType = OrderType.Market;
+				OrderType orderType = OrderType.MARKET;
 				// A buy with the current price above the entered price, or a sell with the current
 				// price below it, becomes a limit order; every other case, including a zero
 				// quantity, stays market.
 				if (frmDataManagerIndicatorParameters2.GetSign(quantity, 'Ƒ', 'Ǜ') == 1 && currentPrice > price)
-					orderType = OrderType.Limit;
+					orderType = OrderType.LIMIT;
 				if (frmDataManagerIndicatorParameters2.GetSign(quantity, 'ɧ', 'ȭ') == -1 && currentPrice < price)
-					orderType = OrderType.Limit;
+					orderType = OrderType.LIMIT;
 
 				OrderRequest order = dataFeed.GetDefaultOrder(symbol, quantity, currentPrice, price, orderType) as OrderRequest;
 				if (order == null)

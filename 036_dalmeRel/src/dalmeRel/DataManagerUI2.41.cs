@@ -28,7 +28,7 @@ namespace dalmeRel
             state.Row = ((GridRow) currentSelection.GridRow).Tag as RowTag;
 
             if (state.Row == null) return;
-            if (state.Row.GetChartSelection() == null) return;
+            if (state.Row.ChartSelection == null) return;
             if (state.Row.GetChartSelection().SymbolSelection == null) return;
 
             if (watchlistComboBox.SelectedItem == null) return;

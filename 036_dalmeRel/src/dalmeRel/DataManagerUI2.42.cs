@@ -121,15 +121,15 @@ namespace dalmeRel
             this.avgPriceMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.bottomPanel = new DevComponents.DotNetBar.PanelEx();
             this.buttonPanel = new System.Windows.Forms.Panel();
-            this.dataManagerState.InfoTableLayout = new beeUI.beeTableLayoutPanel();
+            this.dataManagerState.LayoutPanel = new beeUI.beeTableLayoutPanel();
             this.addButton = new DevComponents.DotNetBar.ButtonX();
             this.watchlistComboBox = new DevComponents.DotNetBar.Controls.ComboBoxEx();
             this.statusLabel2 = new DevComponents.DotNetBar.LabelX();
             this.logoPictureBox = new System.Windows.Forms.PictureBox();
             this.splitter = new DevComponents.DotNetBar.ExpandableSplitter();
             this.dataManagerState.MainPanel = new DevComponents.DotNetBar.PanelEx();
-            this.dataManagerState.AmbientStyleManager = new DevComponents.DotNetBar.StyleManagerAmbient(this.components2);
-            this.dataManagerState.SuperTooltip = new DevComponents.DotNetBar.SuperTooltip();
+            this.dataManagerState.AmbientStyle = new DevComponents.DotNetBar.StyleManagerAmbient(this.components2);
+            this.dataManagerState.HoverTooltip = new DevComponents.DotNetBar.SuperTooltip();
             this.expandablePanelMain.SuspendLayout();
             this.mainTableLayout.SuspendLayout();
             this.gridContextMenu.SuspendLayout();
@@ -137,7 +137,7 @@ namespace dalmeRel
             this.contextMenu.SuspendLayout();
             this.bottomPanel.SuspendLayout();
             this.buttonPanel.SuspendLayout();
-            this.dataManagerState.InfoTableLayout.SuspendLayout();
+            this.dataManagerState.LayoutPanel.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.logoPictureBox)).BeginInit();
             this.dataManagerState.MainPanel.SuspendLayout();
             this.SuspendLayout();
@@ -170,7 +170,7 @@ namespace dalmeRel
             resources.ApplyResources(this.expandablePanelMain, dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUI2.HeaderResources), 1, 1935498898));
             this.expandablePanelMain.ExpandOnTitleClick = true;
             this.expandablePanelMain.HideControlsWhenCollapsed = true;
-            this.expandablePanelMain.Name = dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual.AccountBinding), 8, 1935498907);
+            this.expandablePanelMain.Name = dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual), 8, 1935498907);
             this.expandablePanelMain.Style.Alignment = System.Drawing.StringAlignment.Center;
             this.expandablePanelMain.Style.BackColor1.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
             this.expandablePanelMain.Style.Border = DevComponents.DotNetBar.eBorderType.SingleLine;
@@ -208,7 +208,7 @@ namespace dalmeRel
             // 
             // titleLabel
             // 
-            resources.ApplyResources(this.titleLabel, dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual.PriceBoxDisposer), 0, 1935498762));
+            resources.ApplyResources(this.titleLabel, dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual), 0, 1935498762));
             this.titleLabel.Name = dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(global::Support.Vector2Swapped), 3, 1935498761);
             // 
             // statusLabel
@@ -348,7 +348,7 @@ namespace dalmeRel
             // OrdersSubItem
             // 
             this.dataManagerState.OrdersSubItem.Name = global::Support.SettingsForm.DecodeString(124040392, 8L, 5);
-            resources.ApplyResources(this.dataManagerState.OrdersSubItem, dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual.RowBuilder), 4, 1935499197));
+            resources.ApplyResources(this.dataManagerState.OrdersSubItem, dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual), 4, 1935499197));
             // 
             // OrdersSeparator
             // 
@@ -369,7 +369,7 @@ namespace dalmeRel
             // copyItem
             // 
             this.copyItem.Name = frmDataManagerIndicatorParameters2.DecryptString(2, 1661189705, 0);
-            resources.ApplyResources(this.copyItem, dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual.ColumnDictionary), 3, 1935499004));
+            resources.ApplyResources(this.copyItem, dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual), 3, 1935499004));
             this.copyItem.Click += new System.EventHandler(this.UpdateToggleText);
             // 
             // ColumnsItem
@@ -398,7 +398,7 @@ namespace dalmeRel
             this.highlightMenuItem,
             this.quickAlertMenuItem});
             this.columnMenuItem.Name = frmDataManagerIndicatorParameters2.DecryptString(9, 1661189767, 3);
-            resources.ApplyResources(this.columnMenuItem, dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual.AccountBinding), 6, 1935499254));
+            resources.ApplyResources(this.columnMenuItem, dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual), 6, 1935499254));
             // 
             // layoutMenuItem
             // 
@@ -420,7 +420,7 @@ namespace dalmeRel
             // 
             // highlightMenuItem
             // 
-            this.highlightMenuItem.Name = dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual.LoadContext), 4, 1935498700);
+            this.highlightMenuItem.Name = dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual), 4, 1935498700);
             resources.ApplyResources(this.highlightMenuItem, dalmeRel.Resources.DataManager.DecodeString(5, 94397961, 14));
             this.highlightMenuItem.Click += new System.EventHandler(this.OnProfitLossModeClicked);
             // 
@@ -432,7 +432,7 @@ namespace dalmeRel
             // 
             // ColumnsSeparator
             // 
-            this.dataManagerState.ColumnsSeparator.Name = dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual.DelegateCache), 7, 1935498742);
+            this.dataManagerState.ColumnsSeparator.Name = dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual), 7, 1935498742);
             resources.ApplyResources(this.dataManagerState.ColumnsSeparator, dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(frmDataManagerIndicatorParameters2), 3, 1935498786));
             // 
             // menuItemPaste
@@ -531,7 +531,7 @@ namespace dalmeRel
             this.exportMenuItem,
             this.exportMenuSeparator,
             this.dataManagerState.QuickAlertsItem});
-            this.saveMenuItem.Name = dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual.DataLoader), 2, 1935498666);
+            this.saveMenuItem.Name = dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual), 2, 1935498666);
             resources.ApplyResources(this.saveMenuItem, frmDataManagerIndicatorParameters2.DecryptString(0, 1661188934, 5));
             // 
             // contextMenuItem3
@@ -573,7 +573,7 @@ namespace dalmeRel
             // 
             // menuItemNotes
             // 
-            this.menuItemNotes.Name = dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual.GridRowSelector), 8, 1935497809);
+            this.menuItemNotes.Name = dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual), 8, 1935497809);
             resources.ApplyResources(this.menuItemNotes, dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(global::Support.WatchlistGridForm), 5, 1935498936));
             this.menuItemNotes.Click += new System.EventHandler(this.OnRowActionClicked);
             // 
@@ -589,7 +589,7 @@ namespace dalmeRel
             this.dataManagerState.AutoRefreshItem,
             this.addColumnMenuItem});
             this.dataManagerState.RefreshItem.Name = frmDataManagerIndicatorParameters2.DecryptString(11, 1661189482, 8);
-            resources.ApplyResources(this.dataManagerState.RefreshItem, dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual.AddSymbolState), 1, 1935498970));
+            resources.ApplyResources(this.dataManagerState.RefreshItem, dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual), 1, 1935498970));
             // 
             // AutoRefreshItem
             // 
@@ -606,7 +606,7 @@ namespace dalmeRel
             // separatorAfterNotes
             // 
             this.separatorAfterNotes.Name = frmDataManagerIndicatorParameters2.DecryptString(12, 1661189488, 0);
-            resources.ApplyResources(this.separatorAfterNotes, dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual.ColumnId), 7, 1935498940));
+            resources.ApplyResources(this.separatorAfterNotes, dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual), 7, 1935498940));
             // 
             // CaptureRowItem
             // 
@@ -616,7 +616,7 @@ namespace dalmeRel
             // 
             // extraMenuItem
             // 
-            this.extraMenuItem.Name = dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual.LoadContext), 2, 1935497804);
+            this.extraMenuItem.Name = dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual), 2, 1935497804);
             resources.ApplyResources(this.extraMenuItem, global::Support.SettingsForm.DecodeString(124039399, 13L, 0));
             this.extraMenuItem.Click += new System.EventHandler(this.LoadSymbolsAndRefresh);
             // 
@@ -645,7 +645,7 @@ namespace dalmeRel
             this.resetMenuItem,
             this.toolbarMenuItem});
             this.dataManagerState.ColumnContextMenu.Name = dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUI2.ComboResources), 4, 1935498979);
-            resources.ApplyResources(this.dataManagerState.ColumnContextMenu, dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual.GridRowSelector), 8, 1935498991));
+            resources.ApplyResources(this.dataManagerState.ColumnContextMenu, dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual), 8, 1935498991));
             // 
             // sortMenuItem
             // 
@@ -662,7 +662,7 @@ namespace dalmeRel
             // filterMenuItem
             // 
             this.filterMenuItem.Name = dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(global::Support.ToolbarSettings), 2, 1935497844);
-            resources.ApplyResources(this.filterMenuItem, dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual.AccountBinding), 2, 1935498985));
+            resources.ApplyResources(this.filterMenuItem, dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual), 2, 1935498985));
             this.filterMenuItem.Click += new System.EventHandler(this.HandleMenuItemClick);
             // 
             // groupMenuItem
@@ -685,7 +685,7 @@ namespace dalmeRel
             // 
             // collapseMenuItem
             // 
-            this.collapseMenuItem.Name = dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual.CorrelationState), 5, 1935497759);
+            this.collapseMenuItem.Name = dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual), 5, 1935497759);
             resources.ApplyResources(this.collapseMenuItem, dalmeRel.Resources.DataManager.DecodeString(3, 94398398, 3));
             this.collapseMenuItem.Click += new System.EventHandler(this.HandleMenuItemClick);
             // 
@@ -789,11 +789,11 @@ namespace dalmeRel
             this.bottomPanel.CanvasColor = System.Drawing.SystemColors.Control;
             this.bottomPanel.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
             this.bottomPanel.Controls.Add(this.buttonPanel);
-            this.bottomPanel.Controls.Add(this.dataManagerState.InfoTableLayout);
+            this.bottomPanel.Controls.Add(this.dataManagerState.LayoutPanel);
             this.bottomPanel.Controls.Add(this.splitter);
             this.bottomPanel.Controls.Add(this.expandablePanelMain);
             this.bottomPanel.DisabledBackColor = System.Drawing.Color.Empty;
-            resources.ApplyResources(this.bottomPanel, dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual.DomFormClosingHandler), 6, 1935498911));
+            resources.ApplyResources(this.bottomPanel, dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual), 6, 1935498911));
             this.bottomPanel.Name = dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(global::Support.GridCellEditor), 4, 1935498909);
             this.bottomPanel.Style.Alignment = System.Drawing.StringAlignment.Center;
             this.bottomPanel.Style.BackColor1.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
@@ -806,24 +806,24 @@ namespace dalmeRel
             // 
             this.buttonPanel.Controls.Add(this.symbolGrid);
             resources.ApplyResources(this.buttonPanel, frmDataManagerIndicatorParameters2.DecryptString(5, 1661189033, 7));
-            this.dataManagerState.AmbientStyleManager.SetEnableAmbientSettings(this.buttonPanel, ((DevComponents.DotNetBar.eAmbientSettings)((DevComponents.DotNetBar.eAmbientSettings.BackColor | DevComponents.DotNetBar.eAmbientSettings.ChildControls))));
+            this.dataManagerState.AmbientStyle.SetEnableAmbientSettings(this.buttonPanel, ((DevComponents.DotNetBar.eAmbientSettings)((DevComponents.DotNetBar.eAmbientSettings.BackColor | DevComponents.DotNetBar.eAmbientSettings.ChildControls))));
             this.buttonPanel.Name = frmDataManagerIndicatorParameters2.DecryptString(7, 1661189030, 8);
             // 
             // InfoTableLayout
             // 
-            this.dataManagerState.InfoTableLayout.BackColor = System.Drawing.Color.Transparent;
-            resources.ApplyResources(this.dataManagerState.InfoTableLayout, dalmeRel.Resources.DataManager.DecodeString(5, 94398368, 3));
-            this.dataManagerState.InfoTableLayout.Controls.Add(this.addButton, 0, 0);
-            this.dataManagerState.InfoTableLayout.Controls.Add(this.watchlistComboBox, 4, 0);
-            this.dataManagerState.InfoTableLayout.Controls.Add(this.statusLabel2, 3, 0);
-            this.dataManagerState.InfoTableLayout.Controls.Add(this.logoPictureBox, 5, 0);
-            this.dataManagerState.InfoTableLayout.Name = dalmeRel.Resources.DataManager.DecodeString(0, 94398373, 2);
+            this.dataManagerState.LayoutPanel.BackColor = System.Drawing.Color.Transparent;
+            resources.ApplyResources(this.dataManagerState.LayoutPanel, dalmeRel.Resources.DataManager.DecodeString(5, 94398368, 3));
+            this.dataManagerState.LayoutPanel.Controls.Add(this.addButton, 0, 0);
+            this.dataManagerState.LayoutPanel.Controls.Add(this.watchlistComboBox, 4, 0);
+            this.dataManagerState.LayoutPanel.Controls.Add(this.statusLabel2, 3, 0);
+            this.dataManagerState.LayoutPanel.Controls.Add(this.logoPictureBox, 5, 0);
+            this.dataManagerState.LayoutPanel.Name = dalmeRel.Resources.DataManager.DecodeString(0, 94398373, 2);
             // 
             // addButton
             // 
             this.addButton.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
             this.addButton.AutoCheckOnClick = true;
-            this.dataManagerState.InfoTableLayout.SetColumnSpan(this.addButton, 3);
+            this.dataManagerState.LayoutPanel.SetColumnSpan(this.addButton, 3);
             resources.ApplyResources(this.addButton, dalmeRel.Resources.DataManager.DecodeString(7, 94398280, 8));
             this.addButton.Name = dalmeRel.Resources.DataManager.DecodeString(1, 94398286, 15);
             this.addButton.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
@@ -849,7 +849,7 @@ namespace dalmeRel
             // logoPictureBox
             // 
             this.logoPictureBox.Cursor = System.Windows.Forms.Cursors.Hand;
-            resources.ApplyResources(this.logoPictureBox, dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual.DataLoader), 3, 1935498994));
+            resources.ApplyResources(this.logoPictureBox, dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual), 3, 1935498994));
             this.logoPictureBox.Name = dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(frmDataManagerIndicatorParameters2.OnSubmitEvent), 6, 1935498999);
             this.logoPictureBox.TabStop = false;
             this.logoPictureBox.Click += new System.EventHandler(this.UpdateMenuText);
@@ -904,14 +904,14 @@ namespace dalmeRel
             // 
             // SuperTooltip
             // 
-            resources.ApplyResources(this.dataManagerState.SuperTooltip, dalmeRel.Resources.DataManager.DecodeString(1, 94398394, 8));
-            this.dataManagerState.SuperTooltip.Enabled = false;
-            this.dataManagerState.SuperTooltip.HoverDelayMultiplier = 10;
-            this.dataManagerState.SuperTooltip.LicenseKey = frmDataManagerIndicatorParameters2.DecryptString(3, 1661188650, 8);
+            resources.ApplyResources(this.dataManagerState.HoverTooltip, dalmeRel.Resources.DataManager.DecodeString(1, 94398394, 8));
+            this.dataManagerState.HoverTooltip.Enabled = false;
+            this.dataManagerState.HoverTooltip.HoverDelayMultiplier = 10;
+            this.dataManagerState.HoverTooltip.LicenseKey = frmDataManagerIndicatorParameters2.DecryptString(3, 1661188650, 8);
             // 
             // DataManagerUI2
             // 
-            resources.ApplyResources(this, dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual.GridRowSelector), 3, 1935498848));
+            resources.ApplyResources(this, dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual), 3, 1935498848));
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.dataManagerState.MainPanel);
             this.Name = dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(ctlWatchlist.OnChangeChartSelectionForChartGroupDelegate), 8, 1935497769);
@@ -924,7 +924,7 @@ namespace dalmeRel
             this.contextMenu.ResumeLayout(false);
             this.bottomPanel.ResumeLayout(false);
             this.buttonPanel.ResumeLayout(false);
-            this.dataManagerState.InfoTableLayout.ResumeLayout(false);
+            this.dataManagerState.LayoutPanel.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.logoPictureBox)).EndInit();
             this.dataManagerState.MainPanel.ResumeLayout(false);
             this.ResumeLayout(false);

@@ -24,7 +24,7 @@ namespace dalmeRel
             // comes from a resource lookup, not from LocalizedTexts.
             ColumnCategories = new PropertyCategory<ColumnId>
             {
-                Name = dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual.ChartContext), 8, 1935497950),
+                Name = dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual), 8, 1935497950),
                 Childs = null,
                 SubItems = new List<PropertyCategory<ColumnId>>
                 {

@@ -146,11 +146,11 @@ namespace dalmeRel
                 // the panel instead of zero.
                 if (!frmDataManagerIndicatorParameters2.ConfirmOrder(e, Resources.DataManager.GetOrderPrice(OrderParameters, 91, 100), ref Owner.isLoading, '2', 78))
                     return;
-                OrderType orderType = OrderType.Limit;
+                OrderType orderType = OrderType.LIMIT;
                 // A trigger price above the row's current price makes this a stop order; equal or
                 // below stays a limit order.
                 if (Resources.DataManager.GetOrderPrice(OrderParameters, 376, 327) > Properties.Resources.GetRowPrice(Tag, 409, 'ƥ'))
-                    orderType = OrderType.Stop;
+                    orderType = OrderType.STOP;
                 Feed.SetOrderPrice(e, Properties.Resources.GetRowPrice(Tag, 907, 'η'), Resources.DataManager.GetOrderPrice(OrderParameters, 553, 534), orderType);
                 SingleRealMarketOrder order;
                 string error = string.Empty;

@@ -200,7 +200,7 @@ namespace dalmeRel
             string filter = string.Format(frmDataManagerIndicatorParameters2.DecryptString(3, 1661190039, 7), Resources.CommonWatchlistScanner.GetResourceString18());
             string folder = brameDorFolders.watchlistFolder;
             Directory.CreateDirectory(folder);
-            string text = Resources.frmWatchlistLoadFromPortfolio.ShowOpenOrSaveDialog(filter, folder, Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual.SelectionClosure), 1, 1935499195), 255, 'ê');
+            string text = Resources.frmWatchlistLoadFromPortfolio.ShowOpenOrSaveDialog(filter, folder, Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUIVirtual), 1, 1935499195), 255, 'ê');
             if (string.IsNullOrEmpty(text))
             {
                 return;

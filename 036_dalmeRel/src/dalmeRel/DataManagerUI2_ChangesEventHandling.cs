@@ -122,7 +122,7 @@ namespace dalmeRel
 
             // Tick, volume and range periods need tick-bar support from the feed; without it the
             // click is ignored and the row keeps its old period.
-            if ((pair.Periodicity == Periodicity.Tick
+            if ((pair.Periodicity == Periodicity.Ticks
                     || pair.Periodicity == Periodicity.Volume
                     || pair.Periodicity == Periodicity.Range)
                 && !features.HasFlag(DatafeedFeatures.TickBars))

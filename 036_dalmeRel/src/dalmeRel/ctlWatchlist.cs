@@ -675,7 +675,7 @@ namespace dalmeRel
 
                 // b is zero when every X is the same. No slope is defined then, and dividing would
                 // yield infinity or NaN instead of the zero defaults.
-                if (DataManager.EqualG(b, 0))
+                if (DataFeed.DataManager.EqualG(b, 0))
                     return;
                 alpha = a / b;
                 // Intercept written as (sumX2*sumY - sumX*sumXY)/b. This equals mean(Y) -
@@ -689,7 +689,7 @@ namespace dalmeRel
                 // v is zero when every Y is the same, for example a flat series. r2 then stays 0
                 // even though alpha and beta have been set, so a caller can see a slope of 0 with
                 // r2 0.
-                if (DataManager.EqualG(v, 0))
+                if (DataFeed.DataManager.EqualG(v, 0))
                     return;
                 else
                     r2 = a * a / v;

@@ -132,6 +132,9 @@ namespace DataFeed
 
     public partial class DataManager
     {
+        /// <summary>True when the two values are equal (within double.Epsilon).</summary>
+        public static bool EqualG(double first, double second) => Calc.Eq(first, second);
+
         /// <summary>The current time on the East European clock (Windows or IANA zone id), taken from UTC.</summary>
         public static DateTime UTCDateTimeFromEastEurope => TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow,
             System.Linq.Enumerable.FirstOrDefault(TimeZoneInfo.GetSystemTimeZones(), z => z.Id == "E. Europe Standard Time" || z.Id == "Europe/Bucharest") ?? TimeZoneInfo.Utc);

@@ -66,7 +66,7 @@ namespace OptionChainGrid
                 OptionChain chain = underlying != null ? underlying.OptionsChain : null;
                 if (chain == null)
                 {
-                    bool? downloading = underlying != null ? underlying.IsDownloading : (bool?)null;
+                    bool? downloading = underlying != null ? underlying.IsDownloadingData : (bool?)null;
                     if (downloading.HasValue && downloading.Value)
                     {
                         // While the underlying is still downloading its chain, keep the redraw
@@ -108,7 +108,7 @@ namespace OptionChainGrid
                     // Separators go between column groups only, so the last group and a single
                     // selected expiry get none.
                     bool addSeparator = index != count - 1 && expirySelection == null;
-                    int decimals = underlying != null ? underlying.PriceDecimals : 2;
+                    int decimals = underlying != null ? underlying.PriceDecimalDigits : 2;
 
                     BuildColumns(
                         tradingClass,

@@ -62,13 +62,13 @@ namespace OptionChainGrid
             // once per expiry rather than once per row.
             List<OptionChainTradingClassExpirySelection> otpTradingClassList = (rows as List<OptionChainRow>).Select(row =>
             {
-                OptionChainTradingClassExpirySelection optTC = row.GetExpirySelection();
+                OptionChainTradingClassExpirySelection optTC = row.GetChainSelection();
 
                 return optTC;
             }).Distinct().ToList();
 
             underlingPrice = PropertyGridCell.GetProfitLoss<Security>(
-                ctlQuickComparison.GetMainUnderlying<StrategyContext>(strategy, 224, 'Ü'), ProfitLossPrice.Last, 779, '̂');
+                ctlQuickComparison.GetMainUnderlying<StrategyContext>(strategy, 224, 'Ü'), ProfitLossPrice.LAST, 779, '̂');
             foreach (var otpTC in otpTradingClassList)
             {
                 // Expiry selections matching null are skipped, so no price is cached for them and
@@ -180,7 +180,7 @@ namespace OptionChainGrid
 
                     // Rows whose expiry has no cached price, or whose price update reports no
                     // change, are skipped so their cells are not repainted.
-                    if (!_missingPriceForm.priceCache.TryGetValue(row.GetExpirySelection(), out double cachedPrice))
+                    if (!_missingPriceForm.priceCache.TryGetValue(row.GetChainSelection(), out double cachedPrice))
                     {
                         continue;
                     }

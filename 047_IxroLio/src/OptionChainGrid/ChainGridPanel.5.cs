@@ -205,39 +205,39 @@ namespace OptionChainGrid
 
             IxroLio.Chain.Properties.Resources.SetOptionHidden(option, false, 122, 37);
             double price = 0.0;
-            TradeLimitPrice limitPrice = TradeLimitPrice.Market;
+            TradeLimitPrice limitPrice = TradeLimitPrice.MARKET;
             // Only Bid, Ask and Last carry an explicit price. Every other rule leaves price at 0
             // and relies on the limit type to price the trade. A rule not listed here falls back
             // to Market.
             switch (IxroLio.Chain.Resources.ctlComparison.GetProfitLossPriceType<Security>(option, 832, 807))
             {
-                case ProfitLossPrice.Bid:
-                    limitPrice = TradeLimitPrice.Limit;
+                case ProfitLossPrice.BID:
+                    limitPrice = TradeLimitPrice.LIMIT_PRICE;
                     price = option.Bid;
                     break;
-                case ProfitLossPrice.Ask:
-                    limitPrice = TradeLimitPrice.Limit;
+                case ProfitLossPrice.ASK:
+                    limitPrice = TradeLimitPrice.LIMIT_PRICE;
                     price = option.Ask;
                     break;
-                case ProfitLossPrice.Mid:
+                case ProfitLossPrice.MEDIAN:
                     limitPrice = TradeLimitPrice.Mid;
                     break;
-                case ProfitLossPrice.Theoretical:
+                case ProfitLossPrice.THEORETICAL:
                     limitPrice = TradeLimitPrice.Theoretical;
                     break;
-                case ProfitLossPrice.Last:
-                    limitPrice = TradeLimitPrice.Limit;
+                case ProfitLossPrice.LAST:
+                    limitPrice = TradeLimitPrice.LIMIT_PRICE;
                     price = option.Last;
                     break;
                 case ProfitLossPrice.Close:
-                    limitPrice = TradeLimitPrice.Market;
+                    limitPrice = TradeLimitPrice.MARKET;
                     break;
                 case ProfitLossPrice.Settlement:
                     limitPrice = TradeLimitPrice.Settlement;
                     break;
             }
 
-            option.AddTrade(num, limitPrice, price, OrderSource.Manual);
+            option.AddTrade(num, limitPrice, price, OrderSource.MANUAL);
             // Recalc is requested before real-time data starts, so the strategy reflects the new
             // trade as soon as quotes arrive.
             strategy.ImmediateRecalc = true;

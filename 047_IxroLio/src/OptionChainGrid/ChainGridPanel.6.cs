@@ -33,11 +33,11 @@ namespace OptionChainGrid
 			{
 				return;
 			}
-			if (row.GetElement() == null)
+			if (row.GetChainElement() == null)
 			{
 				return;
 			}
-			if (WhatIfPlannerForm.SymbolsMatch<SymbolSelection, SymbolSelection>(row.GetElement().Symbol, null, 973, 1007))
+			if (WhatIfPlannerForm.SymbolsMatch<SymbolSelection, SymbolSelection>(row.GetChainElement().Symbol, null, 973, 1007))
 			{
 				return;
 			}
@@ -61,10 +61,10 @@ namespace OptionChainGrid
 				option = IxroLio.Chain.Resources.ctlComparison.FindOptionForStrategy<Underlying, StrategyContext, string>(
 					context,
 					underlying,
-					OptionChainGridControl.GetTradingClass<OptionChainElement>(row.GetElement(), 351, 321),
+					OptionChainGridControl.GetTradingClass<OptionChainElement>(row.GetChainElement(), 351, 321),
 					Series,
-					row.GetElement().Strike,
-					row.GetElement().Expiry,
+					row.GetChainElement().Strike,
+					row.GetChainElement().Expiry,
 					156,
 					129);
 			}
@@ -88,16 +88,16 @@ namespace OptionChainGrid
 			{
 				// Bid and ask use the instrument's price format instead of the column's number
 				// format; a missing quote shows an empty cell.
-				string text = row.GetBid().HasValue
-					? IxroLio.Chain.Resources.ctlWhatIfPlanner.FormatPrice<SymbolSelection>(row.GetElement().Symbol, row.GetBid().Value, 167, 194)
+				string text = row.GetLastPrice().HasValue
+					? IxroLio.Chain.Resources.ctlWhatIfPlanner.FormatPrice<SymbolSelection>(row.GetChainElement().Symbol, row.GetLastPrice().Value, 167, 194)
 					: string.Empty;
 				OptionChainGridControl.SetFormattedValue<string, GridGetCellFormattedValueEventArgs>(e, text, 420, 474);
 				break;
 			}
 			case ColumnId.Ask:
 			{
-				string text = row.GetAsk().HasValue
-					? IxroLio.Chain.Resources.ctlWhatIfPlanner.FormatPrice<SymbolSelection>(row.GetElement().Symbol, row.GetAsk().Value, 309, 336)
+				string text = row.GetAskLevel().HasValue
+					? IxroLio.Chain.Resources.ctlWhatIfPlanner.FormatPrice<SymbolSelection>(row.GetChainElement().Symbol, row.GetAskLevel().Value, 309, 336)
 					: string.Empty;
 				OptionChainGridControl.SetFormattedValue<string, GridGetCellFormattedValueEventArgs>(e, text, 617, 535);
 				break;

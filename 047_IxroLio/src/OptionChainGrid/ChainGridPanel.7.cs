@@ -91,7 +91,7 @@
 				return;
 			}
 
-			var element = row.GetElement();
+			var element = row.GetChainElement();
 
 			if (element == null || element.Symbol == null)
 			{
@@ -121,10 +121,10 @@
 			switch ((ColumnId)column_tag.columnID)
 			{
 				case ColumnId.Bid:
-					style.TextColor = (int)row.GetBidTrend() == 0 ? highlightColor : _missingPriceForm.downColor;
+					style.TextColor = (int)row.GetPriceMode() == 0 ? highlightColor : _missingPriceForm.downColor;
 					return;
 				case ColumnId.Ask:
-					style.TextColor = (int)row.GetAskTrend() == 0 ? highlightColor : _missingPriceForm.downColor;
+					style.TextColor = (int)row.GetVolatilityMode() == 0 ? highlightColor : _missingPriceForm.downColor;
 					return;
 				case ColumnId.Position:
 					// A pending order colour is overwritten further down whenever a nonzero

@@ -58,11 +58,11 @@ namespace OptionChainGrid
 
 			if ((chainElement = e.GridCell.Tag as OptionChainRow) == null)
 				return;
-			if (chainElement.Element == null)
+			if (chainElement.GetChainElement() == null)
 				return;
 
 			option = strategy != null
-				? strategy.FindOption(strategy.Underlying, chainElement.Element.TradingClass, Series, chainElement.Element.Strike, chainElement.Element.Expiry)
+				? strategy.FindOption(strategy.Underlying, chainElement.GetChainElement().TradingClass, Series, chainElement.GetChainElement().Strike, chainElement.GetChainElement().Expiry)
 				: null;
 
 			quantity = option != null ? option.Quantity : 0d;
@@ -81,7 +81,7 @@ namespace OptionChainGrid
 			editControlHolder.Editor.ValueChangedTrigger = eTriggerType.Update;
 
 			decimalDigits = 0;
-			symbol = chainElement.Element.Symbol;
+			symbol = chainElement.GetChainElement().Symbol;
 			if (symbol != null && calneVo.Extensions.IsValidPrice(symbol.OrdersQuantityBlockSize))
 			{
 				editControlHolder.Editor.Increment = symbol.OrdersQuantityBlockSize;
@@ -147,19 +147,19 @@ namespace OptionChainGrid
 
 			if ((chainElement = e.GridCell.Tag as OptionChainRow) == null)
 				return;
-			if (chainElement.Element == null)
+			if (chainElement.GetChainElement() == null)
 				return;
 
 			e.Cancel = false;
 			// With no symbol the entered value is applied unrounded; with a symbol but no valid
 			// block size it is rounded to a whole number.
-			if (chainElement.Element.Symbol != null)
+			if (chainElement.GetChainElement().Symbol != null)
 			{
-				if (calneVo.Extensions.IsValidPrice(chainElement.Element.Symbol.OrdersQuantityBlockSize))
+				if (calneVo.Extensions.IsValidPrice(chainElement.GetChainElement().Symbol.OrdersQuantityBlockSize))
 				{
 					// For example, 7.3 with a block size of 0.5 is rounded to the nearest multiple
 					// of the block.
-					quantity = calneVo.Extensions.RoundTick(quantity, chainElement.Element.Symbol.OrdersQuantityBlockSize);
+					quantity = calneVo.Extensions.RoundTick(quantity, chainElement.GetChainElement().Symbol.OrdersQuantityBlockSize);
 				}
 				else
 				{
@@ -198,13 +198,13 @@ namespace OptionChainGrid
 
 			if ((chainElement = gridCellClickEventArgs.GridCell.Tag as OptionChainRow) == null)
 				return;
-			if (chainElement.Element == null)
+			if (chainElement.GetChainElement() == null)
 				return;
 
 			// Without a valid block size each click moves the quantity by one.
 			quantity = 1;
-			if (chainElement.Element.Symbol != null && calneVo.Extensions.IsValidPrice(chainElement.Element.Symbol.OrdersQuantityBlockSize))
-				quantity = chainElement.Element.Symbol.OrdersQuantityBlockSize;
+			if (chainElement.GetChainElement().Symbol != null && calneVo.Extensions.IsValidPrice(chainElement.GetChainElement().Symbol.OrdersQuantityBlockSize))
+				quantity = chainElement.GetChainElement().Symbol.OrdersQuantityBlockSize;
 
 			if ((columnTag = gridCellClickEventArgs.GridCell.GridColumn.Tag as GenericColumnTag) == null)
 				return;
@@ -214,7 +214,7 @@ namespace OptionChainGrid
 				case ColumnId.Sell:
 					// The option is created or fetched here so that a click on an element not yet
 					// in the strategy starts from its current quantity.
-					option = strategy.CreateOption(strategy.UserDefinedMainUnderlying, chainElement.Element, true, false) as Option;
+					option = strategy.CreateOption(strategy.UserDefinedMainUnderlying, chainElement.GetChainElement(), true, false) as Option;
 					if (option == null)
 						return;
 
@@ -225,7 +225,7 @@ namespace OptionChainGrid
 					break;
 
 				case ColumnId.Buy:
-					option = strategy.CreateOption(strategy.UserDefinedMainUnderlying, chainElement.Element, true, false) as Option;
+					option = strategy.CreateOption(strategy.UserDefinedMainUnderlying, chainElement.GetChainElement(), true, false) as Option;
 					if (option == null)
 						return;
 

@@ -28,6 +28,7 @@ using FrmMissingUnderlyingPrice = IxroLio.Chain.Resources.FrmMissingUnderlyingPr
 using FrmExtendedChain = IxroLio.Chain.Forms.FrmExtendedChain;
 using frmQuickComparison = IxroLio.Chain.Forms.frmQuickComparison;
 using PropertyResources = IxroLio.Chain.Properties.Resources;
+using ChainHelpers = IxroLio.Chain.Controls.ChainHelpers;
 
 namespace OptionChainGrid
 {

@@ -118,12 +118,12 @@ namespace OptionChainGrid
             }
 
             double price = 0.0;
-            TradeLimitPrice limitPrice = TradeLimitPrice.Market;
+            TradeLimitPrice limitPrice = TradeLimitPrice.MARKET;
             // Theoretical, Model and Current use a custom price taken here; the other types leave
             // price at 0 and price by the limit type alone.
             switch (IxroLio.Chain.Resources.ctlComparison.GetProfitLossPriceType<Security>(opt, 584, 559))
             {
-                case ProfitLossPrice.Theoretical:
+                case ProfitLossPrice.THEORETICAL:
                     limitPrice = TradeLimitPrice.Custom;
                     price = WhatIfSettings.GetTradePrice<Security>(opt, 1023, 958);
                     break;
@@ -135,23 +135,23 @@ namespace OptionChainGrid
                     limitPrice = TradeLimitPrice.Custom;
                     price = ctlQuickComparison.GetSecurityValue<Security>(opt, 104, 53);
                     break;
-                case ProfitLossPrice.Mid:
+                case ProfitLossPrice.MEDIAN:
                     limitPrice = TradeLimitPrice.Mid;
                     break;
-                case ProfitLossPrice.Last:
+                case ProfitLossPrice.LAST:
                     limitPrice = TradeLimitPrice.Last;
                     break;
-                case ProfitLossPrice.Bid:
+                case ProfitLossPrice.BID:
                     limitPrice = TradeLimitPrice.Bid;
                     break;
-                case ProfitLossPrice.Market:
-                    limitPrice = TradeLimitPrice.Market;
+                case ProfitLossPrice.MARKET:
+                    limitPrice = TradeLimitPrice.MARKET;
                     break;
                 default:
                     break;
             }
 
-            opt.AddTrade(quantity, limitPrice, price, OrderSource.Manual);
+            opt.AddTrade(quantity, limitPrice, price, OrderSource.MANUAL);
             ReconnectSecurity(opt);
             if (opt.Strategy == null)
             {

@@ -5,6 +5,7 @@ using galdaLio;
 using galdaLio.Options;
 using calneVo;
 using DataFeed;
+using ChainHelpers = IxroLio.Chain.Controls.ChainHelpers;
 
 namespace OptionChainGrid
 {

@@ -89,7 +89,7 @@ namespace OptionChainGrid
         /// <summary>
         /// A nonzero value picks colours by its sign; a zero value picks them by mode.
         /// </summary>
-        private static void SelectPositionColors(GridCell c, double value, CellWriteMode mode)
+        private static void SelectPositionColors(GridCell c, double value, IxroLio.Chain.Controls.ChainMoneyness mode)
         {
             if (c == null)
                 return;
@@ -102,7 +102,7 @@ namespace OptionChainGrid
             {
                 // For a zero value, the mode alone picks the colour. The default mode gives OTM
                 // colours, and any other mode gives ITM colours.
-                if (mode == default(CellWriteMode))
+                if (mode == default(IxroLio.Chain.Controls.ChainMoneyness))
                 {
                     backColor = beeSuperGrid.OTM_BackColor;
                     selectBackColor = beeSuperGrid.OTM_SelectedBackColor;

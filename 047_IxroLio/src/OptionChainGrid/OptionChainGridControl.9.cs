@@ -101,11 +101,11 @@ namespace OptionChainGrid
 						// strikes 95 and 100 are in the money, 105 is out.
 						if (strike <= underlyingPrice)
 						{
-							SelectPositionColors((DevComponents.DotNetBar.SuperGrid.GridCell)cell, value, CellWriteMode.InTheMoney);
+							SelectPositionColors((DevComponents.DotNetBar.SuperGrid.GridCell)cell, value, IxroLio.Chain.Controls.ChainMoneyness.InTheMoney);
 						}
 						else
 						{
-							SelectPositionColors((DevComponents.DotNetBar.SuperGrid.GridCell)cell, value, CellWriteMode.OutOfTheMoney);
+							SelectPositionColors((DevComponents.DotNetBar.SuperGrid.GridCell)cell, value, IxroLio.Chain.Controls.ChainMoneyness.OutOfTheMoney);
 						}
 						break;
 					case ColumnId.PutMain:
@@ -118,11 +118,11 @@ namespace OptionChainGrid
 						// call is in the money and the put is out.
 						if (strike <= underlyingPrice)
 						{
-							SelectPositionColors((DevComponents.DotNetBar.SuperGrid.GridCell)cell, value, CellWriteMode.OutOfTheMoney);
+							SelectPositionColors((DevComponents.DotNetBar.SuperGrid.GridCell)cell, value, IxroLio.Chain.Controls.ChainMoneyness.OutOfTheMoney);
 						}
 						else
 						{
-							SelectPositionColors((DevComponents.DotNetBar.SuperGrid.GridCell)cell, value, CellWriteMode.InTheMoney);
+							SelectPositionColors((DevComponents.DotNetBar.SuperGrid.GridCell)cell, value, IxroLio.Chain.Controls.ChainMoneyness.InTheMoney);
 						}
 						break;
 					}

@@ -1,3 +1,4 @@
+using ChainHelpers = IxroLio.Chain.Controls.ChainHelpers;
 namespace OptionChainGrid
 {
     using System;

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Threading;
+using ChainHelpers = IxroLio.Chain.Controls.ChainHelpers;
 namespace OptionChainGrid
 {
     /// <summary>

@@ -17,27 +17,27 @@ namespace OptionChainGrid
         private void HandleGridEdit(object sender, GridEditEventArgs e)
         {
             var context = new EditContext();
-            context.Owner = this;
-            context.Args = e;
+            context.owner = this;
+            context.editArgs = e;
 
-            if (context.Args == null) return;
-            if (context.Args.GridCell == null) return;
-            if (context.Args.GridCell.GridColumn == null) return;
-            if (context.Args.GridCell.GridRow == null) return;
+            if (context.editArgs == null) return;
+            if (context.editArgs.GridCell == null) return;
+            if (context.editArgs.GridCell.GridColumn == null) return;
+            if (context.editArgs.GridCell.GridRow == null) return;
 
             if (settings.Strategies == null) return;
             // The switch below indexes strategies 0 to 3, so fewer than four would go out of
             // range.
             if (settings.Strategies.Count < 4) return;
 
-            GenericColumnTag colTag = context.Args.GridCell.GridColumn.Tag as GenericColumnTag;
+            GenericColumnTag colTag = context.editArgs.GridCell.GridColumn.Tag as GenericColumnTag;
             if (colTag == null) return;
             var colKind = (ColumnKind)colTag.columnID;
-            string symbol = context.Args.GridCell.GridRow.Tag as string;
+            string symbol = context.editArgs.GridCell.GridRow.Tag as string;
             if (WhatIfPlannerForm.IsBlankText(symbol, 606, 'Ȝ')) return;
 
-            context.Quantity = 0d;
-            context.Underlying = null;
+            context.newValue = 0d;
+            context.underlying = null;
             try
             {
                 switch (colKind)
@@ -46,20 +46,20 @@ namespace OptionChainGrid
                         // The cast unboxes and throws unless the editor holds a boxed int; the
                         // catch then returns without setting Cancel, so this handler neither
                         // stores nor rejects the edit.
-                        context.Quantity = (int)context.Args.EditControl.EditorValue;
-                        context.Underlying = FrmExtendedChain.FindSecurityByName(settings.Strategies[0], symbol, 734, 660) as Underlying;
+                        context.newValue = (int)context.editArgs.EditControl.EditorValue;
+                        context.underlying = FrmExtendedChain.FindSecurityByName(settings.Strategies[0], symbol, 734, 660) as Underlying;
                         break;
                     case ColumnKind.Quantity2:
-                        context.Quantity = (int)context.Args.EditControl.EditorValue;
-                        context.Underlying = FrmExtendedChain.FindSecurityByName(settings.Strategies[1], symbol, 518, 588) as Underlying;
+                        context.newValue = (int)context.editArgs.EditControl.EditorValue;
+                        context.underlying = FrmExtendedChain.FindSecurityByName(settings.Strategies[1], symbol, 518, 588) as Underlying;
                         break;
                     case ColumnKind.Quantity3:
-                        context.Quantity = (int)context.Args.EditControl.EditorValue;
-                        context.Underlying = FrmExtendedChain.FindSecurityByName(settings.Strategies[2], symbol, 835, 777) as Underlying;
+                        context.newValue = (int)context.editArgs.EditControl.EditorValue;
+                        context.underlying = FrmExtendedChain.FindSecurityByName(settings.Strategies[2], symbol, 835, 777) as Underlying;
                         break;
                     case ColumnKind.Quantity4:
-                        context.Quantity = (int)context.Args.EditControl.EditorValue;
-                        context.Underlying = FrmExtendedChain.FindSecurityByName(settings.Strategies[3], symbol, 877, 807) as Underlying;
+                        context.newValue = (int)context.editArgs.EditControl.EditorValue;
+                        context.underlying = FrmExtendedChain.FindSecurityByName(settings.Strategies[3], symbol, 877, 807) as Underlying;
                         break;
                 }
             }
@@ -70,37 +70,37 @@ namespace OptionChainGrid
 
             // Reached with no underlying when the column is not a quantity column or no security
             // matched; the edit is left uncancelled.
-            if (context.Underlying == null) return;
+            if (context.underlying == null) return;
 
-            if (!FrmExtendedChain.CanTradeSecurity(context.Underlying, 940, 944))
+            if (!FrmExtendedChain.CanTradeSecurity(context.underlying, 940, 944))
             {
-                context.Args.Cancel = true;
+                context.editArgs.Cancel = true;
                 return;
             }
 
             // Only negative quantities need shorting, so zero and positive values pass even when
             // shorting is not allowed.
-            if (!context.Underlying.CanShort && context.Quantity < 0d)
+            if (!context.underlying.CanShort && context.newValue < 0d)
             {
-                context.Args.Cancel = true;
+                context.editArgs.Cancel = true;
                 return;
             }
 
-            context.Args.Cancel = false;
+            context.editArgs.Cancel = false;
             // The value is written before notifying, so a missing comparison host still leaves the
             // cell updated.
-            context.Args.GridCell.Value = context.Quantity;
+            context.editArgs.GridCell.Value = context.newValue;
 
             // The delegate is built once and kept in the cache, so later edits reuse it.
             settings.EditedCells.AddOrUpdate(
-                context.Args.GridCell,
+                context.editArgs.GridCell,
                 0,
                 DelegateCache.AdjustCellFunc ?? (DelegateCache.AdjustCellFunc = new Func<GridCell, int, int>(DelegateCache.Instance.AdjustCellValue)));
 
             Action apply = new Action(context.Apply);
             var callback = comparisonHost;
             if (callback == null) return;
-            callback(context.Underlying, apply);
+            callback(context.underlying, apply);
         }
     }
 }

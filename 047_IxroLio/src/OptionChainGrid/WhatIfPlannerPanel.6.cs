@@ -17,7 +17,7 @@ namespace OptionChainGrid
         private void HandleGridCellClick(object sender, GridCellClickEventArgs e)
         {
             RowState state = new RowState();
-            state.Owner = this;
+            state.owner = this;
 
             // Clicks on headers or rows without a tag carry no underlying, so they are ignored
             // before any state is filled in.
@@ -44,52 +44,52 @@ namespace OptionChainGrid
             ColumnKind column_id = (ColumnKind)tag.columnID;
             // These resets mean any column kind not handled below leaves nothing applied, and the
             // default case returns early.
-            state.Underlying = null;
-            state.Step = 0d;
-            state.Cell = null;
+            state.underlying = null;
+            state.change = 0d;
+            state.cell = null;
             switch (column_id)
             {
                 case ColumnKind.Scenario1Decrease:
-                    state.Underlying = settings.StrategyContexts[0].FindSecurity(underlyingName) as Underlying;
-                    state.Step = -1d;
+                    state.underlying = settings.StrategyContexts[0].FindSecurity(underlyingName) as Underlying;
+                    state.change = -1d;
                     // The button and the value it changes share a row, so the value cell is looked
                     // up in the clicked row.
-                    state.Cell = settings.Grid.GetCell(e.GridCell.GridRow, ColumnKind.Scenario1Value);
+                    state.cell = settings.Grid.GetCell(e.GridCell.GridRow, ColumnKind.Scenario1Value);
                     break;
                 case ColumnKind.Scenario1Increase:
-                    state.Underlying = settings.StrategyContexts[0].FindSecurity(underlyingName) as Underlying;
-                    state.Step = 1d;
-                    state.Cell = settings.Grid.GetCell(e.GridCell.GridRow, ColumnKind.Scenario1Value);
+                    state.underlying = settings.StrategyContexts[0].FindSecurity(underlyingName) as Underlying;
+                    state.change = 1d;
+                    state.cell = settings.Grid.GetCell(e.GridCell.GridRow, ColumnKind.Scenario1Value);
                     break;
                 case ColumnKind.Scenario2Decrease:
-                    state.Underlying = settings.StrategyContexts[1].FindSecurity(underlyingName) as Underlying;
-                    state.Step = -1d;
-                    state.Cell = settings.Grid.GetCell(e.GridCell.GridRow, ColumnKind.Scenario2Value);
+                    state.underlying = settings.StrategyContexts[1].FindSecurity(underlyingName) as Underlying;
+                    state.change = -1d;
+                    state.cell = settings.Grid.GetCell(e.GridCell.GridRow, ColumnKind.Scenario2Value);
                     break;
                 case ColumnKind.Scenario2Increase:
-                    state.Underlying = settings.StrategyContexts[1].FindSecurity(underlyingName) as Underlying;
-                    state.Step = 1d;
-                    state.Cell = settings.Grid.GetCell(e.GridCell.GridRow, ColumnKind.Scenario2Value);
+                    state.underlying = settings.StrategyContexts[1].FindSecurity(underlyingName) as Underlying;
+                    state.change = 1d;
+                    state.cell = settings.Grid.GetCell(e.GridCell.GridRow, ColumnKind.Scenario2Value);
                     break;
                 case ColumnKind.Scenario3Decrease:
-                    state.Underlying = settings.StrategyContexts[2].FindSecurity(underlyingName) as Underlying;
-                    state.Step = -1d;
-                    state.Cell = settings.Grid.GetCell(e.GridCell.GridRow, ColumnKind.Scenario3Value);
+                    state.underlying = settings.StrategyContexts[2].FindSecurity(underlyingName) as Underlying;
+                    state.change = -1d;
+                    state.cell = settings.Grid.GetCell(e.GridCell.GridRow, ColumnKind.Scenario3Value);
                     break;
                 case ColumnKind.Scenario3Increase:
-                    state.Underlying = settings.StrategyContexts[2].FindSecurity(underlyingName) as Underlying;
-                    state.Step = 1d;
-                    state.Cell = settings.Grid.GetCell(e.GridCell.GridRow, ColumnKind.Scenario3Value);
+                    state.underlying = settings.StrategyContexts[2].FindSecurity(underlyingName) as Underlying;
+                    state.change = 1d;
+                    state.cell = settings.Grid.GetCell(e.GridCell.GridRow, ColumnKind.Scenario3Value);
                     break;
                 case ColumnKind.Scenario4Decrease:
-                    state.Underlying = settings.StrategyContexts[3].FindSecurity(underlyingName) as Underlying;
-                    state.Step = -1d;
-                    state.Cell = settings.Grid.GetCell(e.GridCell.GridRow, ColumnKind.Scenario4Value);
+                    state.underlying = settings.StrategyContexts[3].FindSecurity(underlyingName) as Underlying;
+                    state.change = -1d;
+                    state.cell = settings.Grid.GetCell(e.GridCell.GridRow, ColumnKind.Scenario4Value);
                     break;
                 case ColumnKind.Scenario4Increase:
-                    state.Underlying = settings.StrategyContexts[3].FindSecurity(underlyingName) as Underlying;
-                    state.Step = 1d;
-                    state.Cell = settings.Grid.GetCell(e.GridCell.GridRow, ColumnKind.Scenario4Value);
+                    state.underlying = settings.StrategyContexts[3].FindSecurity(underlyingName) as Underlying;
+                    state.change = 1d;
+                    state.cell = settings.Grid.GetCell(e.GridCell.GridRow, ColumnKind.Scenario4Value);
                     break;
                 default:
                     return;
@@ -97,15 +97,15 @@ namespace OptionChainGrid
 
             // The underlying is missing when this scenario's context has no security of that name,
             // or it is not an Underlying.
-            if (state.Underlying == null)
+            if (state.underlying == null)
                 return;
 
-            if (state.Cell == null)
+            if (state.cell == null)
                 return;
 
             // The cell is recorded as edited before its value changes, so the stored entry
             // reflects the value before this click.
-            settings.EditedCells.AddOrUpdate(state.Cell, 0, DelegateCache.Instance.ReadCellValue);
+            settings.EditedCells.AddOrUpdate(state.cell, 0, DelegateCache.Instance.ReadCellValue);
 
             double value = 0d;
             try
@@ -113,7 +113,7 @@ namespace OptionChainGrid
                 // A NaN value stops the click with the cell left as it is, but a value that cannot
                 // be converted is treated as zero, so the first click on it gives plus or minus
                 // one.
-                value = calneVo.Extensions.ConvertToDouble(state.Cell.Value);
+                value = calneVo.Extensions.ConvertToDouble(state.cell.Value);
                 if (double.IsNaN(value))
                     return;
             }
@@ -123,9 +123,9 @@ namespace OptionChainGrid
             }
 
             // For example, a value of 102 with the decrease button gives 101.
-            state.NewValue = value + state.Step;
-            state.Cell.Value = state.NewValue;
-            state.Cell.InvalidateRender();
+            state.newValue = value + state.change;
+            state.cell.Value = state.newValue;
+            state.cell.InvalidateRender();
 
             // The copy of comparisonHost lets the null check and the call use the same delegate
             // even if the field changes in between.
@@ -135,7 +135,7 @@ namespace OptionChainGrid
                 return;
             // The comparison view receives the changed underlying and an action for applying the
             // new value.
-            handler(state.Underlying, apply);
+            handler(state.underlying, apply);
         }
     }
 }

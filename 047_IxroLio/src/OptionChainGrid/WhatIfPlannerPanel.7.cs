@@ -143,7 +143,7 @@ namespace OptionChainGrid
                     return;
                 }
 
-                underlying.AddTrade(change, TradeLimitPrice.Market, 0.0, OrderSource.UserInput);
+                underlying.AddTrade(change, TradeLimitPrice.MARKET, 0.0, OrderSource.UserInput);
                 // An underlying without a strategy still gets the trade; only the recalculation
                 // request is skipped.
                 if (underlying.Strategy != null)
@@ -188,7 +188,7 @@ namespace OptionChainGrid
                     return;
                 }
 
-                underlying.AddTrade(change, TradeLimitPrice.Market, 0.0, OrderSource.UserInput);
+                underlying.AddTrade(change, TradeLimitPrice.MARKET, 0.0, OrderSource.UserInput);
                 if (underlying.Strategy != null)
                 {
                     underlying.Strategy.ImmediateRecalc = true;
@@ -227,7 +227,7 @@ namespace OptionChainGrid
                     return;
                 }
 
-                underlying.AddTrade(change, TradeLimitPrice.Market, 0.0, OrderSource.UserInput);
+                underlying.AddTrade(change, TradeLimitPrice.MARKET, 0.0, OrderSource.UserInput);
                 if (underlying.Strategy != null)
                 {
                     underlying.Strategy.ImmediateRecalc = true;

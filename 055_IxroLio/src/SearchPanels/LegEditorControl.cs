@@ -158,7 +158,7 @@ namespace SearchPanels
             // A ticked box starts with a new empty filter, and editExisting false marks the editor
             // as opened for a new filter so that cancelling it removes the filter and unticks the
             // box again. The same pattern holds for the other four checkbox handlers.
-            this.theleg.OptionMoneynessFilter = new SearchOptionMoneyness();
+            this.theleg.OptionMoneynessFilter = new SearchOptionMoneynessCompare();
             editExisting = false;
             LK_Moneyness_ButtonClick(this, EventArgs.Empty);
         }

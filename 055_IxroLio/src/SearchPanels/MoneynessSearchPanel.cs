@@ -10,7 +10,7 @@ namespace SearchPanels
 {
     internal sealed partial class MoneynessSearchPanel : UserControl
     {
-        private SearchOptionMoneyness ResultEvents;
+        private SearchOptionMoneynessCompare ResultEvents;
 
         public MoneynessSearchPanel() 
         {
@@ -53,7 +53,7 @@ namespace SearchPanels
 
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public SearchOptionMoneyness Moneyness
+        public SearchOptionMoneynessCompare Moneyness
         {
             get => ResultEvents;
             // Setting a criterion copies its values into the controls; null leaves the controls as

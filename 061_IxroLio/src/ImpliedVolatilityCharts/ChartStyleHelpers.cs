@@ -115,7 +115,7 @@ namespace ImpliedVolatilityCharts
     {
       // The as-cast gives null if the index call returns something other than a TaSdkField, so
       // callers must check the result.
-      return TASDK.IcebergVolatilityIndex(d, m, @as) as TaSdkField;
+      return TechnicalAnalysis.IcebergVolatilityIndex(d, m, @as) as TaSdkField;
     }
 
     [SecuritySafeCritical]

@@ -13,7 +13,7 @@ using Messages = IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison;
 
 namespace ImpliedVolatilityCharts
 {
-	internal sealed class ComparisonRunner : IDisposable
+	internal sealed partial class ComparisonRunner : IDisposable
 	{
 		private const int StreamSignature = 995326662;
 

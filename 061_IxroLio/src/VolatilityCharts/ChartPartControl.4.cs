@@ -134,7 +134,7 @@ namespace VolatilityCharts
 		internal static PrinoTec.EasyScript.TaSdkField ComputeIcebergIndex<T0, T1, T2>(T0 target, T2 indexOption, T1 indexCallOption, char key, short check) where T0 : PrinoTec.EasyScript.TaSdkField where T1 : PrinoTec.EasyScript.TaSdkField where T2 : PrinoTec.EasyScript.TaSdkField
 		{
 			if ((check ^ key) == 84)
-				return PrinoTec.EasyScript.TASDK.IcebergVolatilityIndex(target, indexOption, indexCallOption);
+				return PrinoTec.EasyScript.TechnicalAnalysis.IcebergVolatilityIndex(target, indexOption, indexCallOption);
 			return null;
 		}
 
@@ -144,9 +144,9 @@ namespace VolatilityCharts
 			switch ((key ^ check) - 10)
 			{
 				case 0:
-					return PrinoTec.EasyScript.TASDK.ZScore(target, length);
+					return PrinoTec.EasyScript.TechnicalAnalysis.ZScore(target, length);
 				case 1:
-					return PrinoTec.EasyScript.TASDK.TEMA(target, length);
+					return PrinoTec.EasyScript.TechnicalAnalysis.TEMA(target, length);
 				default:
 					return null;
 			}

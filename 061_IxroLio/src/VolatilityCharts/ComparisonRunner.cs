@@ -24,7 +24,7 @@ namespace VolatilityCharts
 	/// expiries around each look-ahead period, and weights their implied volatility. Results are
 	/// cached across instances by period length and symbol.
 	/// </summary>
-	internal sealed class ComparisonRunner : IDisposable
+	internal sealed partial class ComparisonRunner : IDisposable
 	{
 		private sealed class PeriodSnapshot
 		{

@@ -34,7 +34,6 @@ namespace VolatilityCharts
     using SizeType = System.Windows.Forms.SizeType;
     using TabPage = System.Windows.Forms.TabPage;
     using TabStrip = DevComponents.DotNetBar.TabStrip;
-    using TableCellPosition = System.Windows.Forms.TableCellPosition;
     using TableLayoutColumnStyleCollection = System.Windows.Forms.TableLayoutColumnStyleCollection;
     using TableLayoutControlCollection = System.Windows.Forms.TableLayoutControlCollection;
     using TableLayoutPanel = System.Windows.Forms.TableLayoutPanel;
@@ -59,7 +58,7 @@ namespace VolatilityCharts
         /// </summary>
         private void InitializeComponent()
         {
-            this.viewState.components = new System.ComponentModel.Container();
+            this.viewState.Components = new System.ComponentModel.Container();
             var ChartArea1 = new ChartArea();
             var Legend1 = new Legend();
             var Series1 = new Series();
@@ -73,26 +72,26 @@ namespace VolatilityCharts
             var Title3 = new Title();
             var ComponentResourceManager = new System.ComponentModel.ComponentResourceManager(typeof(ImpliedVolatilityChart2));
             this.chart = new Chart();
-            this.viewState.bottomPanel = new global::System.Windows.Forms.Panel();
+            this.viewState.ChartPanel = new global::System.Windows.Forms.Panel();
             this.layoutPanel = new beeUI.beeTableLayoutPanel();
             this.titleLabel = new Label();
             this.differenceLabel = new Label();
-            this.viewState.expiryLabel = new Label();
-            this.viewState.expiryDateLabel = new Label();
+            this.viewState.TitleLabel = new Label();
+            this.viewState.SpotLabel = new Label();
             this.statusLabel = new Label();
-            this.viewState.daysValueLabel = new Label();
+            this.viewState.StrikeLabel = new Label();
             this.footerLabel = new Label();
-            this.viewState.infoValueLabel = new Label();
-            this.viewState.infoPictureBox = new System.Windows.Forms.PictureBox();
-            this.toolTip = new global::System.Windows.Forms.ToolTip(this.viewState.components);
+            this.viewState.VolatilityLabel = new Label();
+            this.viewState.LogoBox = new System.Windows.Forms.PictureBox();
+            this.toolTip = new global::System.Windows.Forms.ToolTip(this.viewState.Components);
             this.contentPanel = new PanelEx();
-            this.contextMenu = new ContextMenuStrip(this.viewState.components);
+            this.contextMenu = new ContextMenuStrip(this.viewState.Components);
             this.contextMenuItem = new ToolStripMenuItem();
-            this.viewState.addTriggerLevelsMenuItem = new global::System.Windows.Forms.ToolStripMenuItem();
+            this.viewState.ContextMenuItem = new global::System.Windows.Forms.ToolStripMenuItem();
             ((global::System.ComponentModel.ISupportInitialize)this.chart).BeginInit();
-            this.viewState.bottomPanel.SuspendLayout();
+            this.viewState.ChartPanel.SuspendLayout();
             this.layoutPanel.SuspendLayout();
-            ((global::System.ComponentModel.ISupportInitialize)this.viewState.infoPictureBox).BeginInit();
+            ((global::System.ComponentModel.ISupportInitialize)this.viewState.LogoBox).BeginInit();
             this.contentPanel.SuspendLayout();
             this.contextMenu.SuspendLayout();
             this.SuspendLayout();
@@ -230,14 +229,14 @@ namespace VolatilityCharts
             //
             //bottomPanel
             //
-            this.viewState.bottomPanel.BackColor = ComparisonText.GetNamedColor('Ȟ', 575);
-            this.viewState.bottomPanel.Controls.Add(this.layoutPanel);
-            this.viewState.bottomPanel.Dock = DockStyle.Bottom;
-            this.viewState.bottomPanel.Location = new global::System.Drawing.Point(0, 490);
-            this.viewState.bottomPanel.Name = "Panel5";
-            this.viewState.bottomPanel.Size = new global::System.Drawing.Size(1116, 70);
-            this.viewState.bottomPanel.TabIndex = 2;
-            this.viewState.bottomPanel.Text = StringTable.LookupString(5L, 6, 1668619098, null);
+            this.viewState.ChartPanel.BackColor = ComparisonText.GetNamedColor('Ȟ', 575);
+            this.viewState.ChartPanel.Controls.Add(this.layoutPanel);
+            this.viewState.ChartPanel.Dock = DockStyle.Bottom;
+            this.viewState.ChartPanel.Location = new global::System.Drawing.Point(0, 490);
+            this.viewState.ChartPanel.Name = "Panel5";
+            this.viewState.ChartPanel.Size = new global::System.Drawing.Size(1116, 70);
+            this.viewState.ChartPanel.TabIndex = 2;
+            this.viewState.ChartPanel.Text = StringTable.LookupString(5L, 6, 1668619098, null);
             //
             //layoutPanel
             //
@@ -265,13 +264,13 @@ namespace VolatilityCharts
             });
             this.layoutPanel.Controls.Add(this.titleLabel, 1, 0);
             this.layoutPanel.Controls.Add(this.differenceLabel, 1, 1);
-            this.layoutPanel.Controls.Add(this.viewState.expiryLabel, 0, 0);
-            this.layoutPanel.Controls.Add(this.viewState.expiryDateLabel, 0, 1);
+            this.layoutPanel.Controls.Add(this.viewState.TitleLabel, 0, 0);
+            this.layoutPanel.Controls.Add(this.viewState.SpotLabel, 0, 1);
             this.layoutPanel.Controls.Add(this.statusLabel, 0, 2);
-            this.layoutPanel.Controls.Add(this.viewState.daysValueLabel, 1, 2);
+            this.layoutPanel.Controls.Add(this.viewState.StrikeLabel, 1, 2);
             this.layoutPanel.Controls.Add(this.footerLabel, 2, 0);
-            this.layoutPanel.Controls.Add(this.viewState.infoValueLabel, 2, 1);
-            this.layoutPanel.Controls.Add(this.viewState.infoPictureBox, 3, 2);
+            this.layoutPanel.Controls.Add(this.viewState.VolatilityLabel, 2, 1);
+            this.layoutPanel.Controls.Add(this.viewState.LogoBox, 3, 2);
             this.layoutPanel.Dock = DockStyle.Fill;
             this.layoutPanel.Location = new global::System.Drawing.Point(0, 0);
             this.layoutPanel.Name = ComparisonText.DecodeString(null, 5, 1604673438);
@@ -322,26 +321,26 @@ namespace VolatilityCharts
             //
             //expiryLabel
             //
-            this.viewState.expiryLabel.AutoSize = true;
-            this.viewState.expiryLabel.Dock = DockStyle.Fill;
-            this.viewState.expiryLabel.Font = new Font(ComparisonText.DecodeString(null, 6, 1604673230), 9.0f, FontStyle.Bold, GraphicsUnit.Point, 0);
-            this.viewState.expiryLabel.Location = new global::System.Drawing.Point(3, 0);
-            this.viewState.expiryLabel.Name = RealTimeText.BuildText(289762037, 0, 12);
-            this.viewState.expiryLabel.Size = new global::System.Drawing.Size(352, 22);
-            this.viewState.expiryLabel.TabIndex = 6;
-            this.viewState.expiryLabel.Text = StringTable.LookupString(12L, 8, 1668619223, null);
-            this.viewState.expiryLabel.TextAlign = global::System.Drawing.ContentAlignment.MiddleCenter;
+            this.viewState.TitleLabel.AutoSize = true;
+            this.viewState.TitleLabel.Dock = DockStyle.Fill;
+            this.viewState.TitleLabel.Font = new Font(ComparisonText.DecodeString(null, 6, 1604673230), 9.0f, FontStyle.Bold, GraphicsUnit.Point, 0);
+            this.viewState.TitleLabel.Location = new global::System.Drawing.Point(3, 0);
+            this.viewState.TitleLabel.Name = RealTimeText.BuildText(289762037, 0, 12);
+            this.viewState.TitleLabel.Size = new global::System.Drawing.Size(352, 22);
+            this.viewState.TitleLabel.TabIndex = 6;
+            this.viewState.TitleLabel.Text = StringTable.LookupString(12L, 8, 1668619223, null);
+            this.viewState.TitleLabel.TextAlign = global::System.Drawing.ContentAlignment.MiddleCenter;
             //
             //expiryDateLabel
             //
-            this.viewState.expiryDateLabel.AutoSize = true;
-            this.viewState.expiryDateLabel.Dock = DockStyle.Fill;
-            this.viewState.expiryDateLabel.Font = new Font(ComparisonText.DecodeString(null, 6, 1604673230), 12.0f, FontStyle.Bold, GraphicsUnit.Point, 0);
-            this.viewState.expiryDateLabel.Location = new global::System.Drawing.Point(3, 22);
-            this.viewState.expiryDateLabel.Name = StringTable.LookupString(5L, 5, 1668619128, null);
-            this.viewState.expiryDateLabel.Size = new global::System.Drawing.Size(352, 22);
-            this.viewState.expiryDateLabel.TabIndex = 7;
-            this.viewState.expiryDateLabel.TextAlign = global::System.Drawing.ContentAlignment.MiddleCenter;
+            this.viewState.SpotLabel.AutoSize = true;
+            this.viewState.SpotLabel.Dock = DockStyle.Fill;
+            this.viewState.SpotLabel.Font = new Font(ComparisonText.DecodeString(null, 6, 1604673230), 12.0f, FontStyle.Bold, GraphicsUnit.Point, 0);
+            this.viewState.SpotLabel.Location = new global::System.Drawing.Point(3, 22);
+            this.viewState.SpotLabel.Name = StringTable.LookupString(5L, 5, 1668619128, null);
+            this.viewState.SpotLabel.Size = new global::System.Drawing.Size(352, 22);
+            this.viewState.SpotLabel.TabIndex = 7;
+            this.viewState.SpotLabel.TextAlign = global::System.Drawing.ContentAlignment.MiddleCenter;
             //
             //statusLabel
             //
@@ -355,13 +354,13 @@ namespace VolatilityCharts
             //
             //daysValueLabel
             //
-            this.viewState.daysValueLabel.AutoSize = true;
-            this.viewState.daysValueLabel.Dock = DockStyle.Fill;
-            this.viewState.daysValueLabel.Location = new global::System.Drawing.Point(361, 44);
-            this.viewState.daysValueLabel.Name = "lblDaysVal";
-            this.viewState.daysValueLabel.Size = new global::System.Drawing.Size(363, 22);
-            this.viewState.daysValueLabel.TabIndex = 11;
-            this.viewState.daysValueLabel.TextAlign = global::System.Drawing.ContentAlignment.MiddleCenter;
+            this.viewState.StrikeLabel.AutoSize = true;
+            this.viewState.StrikeLabel.Dock = DockStyle.Fill;
+            this.viewState.StrikeLabel.Location = new global::System.Drawing.Point(361, 44);
+            this.viewState.StrikeLabel.Name = "lblDaysVal";
+            this.viewState.StrikeLabel.Size = new global::System.Drawing.Size(363, 22);
+            this.viewState.StrikeLabel.TabIndex = 11;
+            this.viewState.StrikeLabel.TextAlign = global::System.Drawing.ContentAlignment.MiddleCenter;
             //
             //footerLabel
             //
@@ -377,32 +376,32 @@ namespace VolatilityCharts
             //
             //infoValueLabel
             //
-            this.viewState.infoValueLabel.AutoSize = true;
-            this.viewState.infoValueLabel.Dock = DockStyle.Fill;
-            this.viewState.infoValueLabel.Font = new Font(ComparisonText.DecodeString(null, 8, 1604673216), 12.0f, FontStyle.Bold, GraphicsUnit.Point, 0);
-            this.viewState.infoValueLabel.Location = new global::System.Drawing.Point(730, 22);
-            this.viewState.infoValueLabel.Name = RealTimeText.BuildText(289762164, 7, 8);
-            this.viewState.infoValueLabel.Size = new global::System.Drawing.Size(352, 22);
-            this.viewState.infoValueLabel.TabIndex = 13;
-            this.viewState.infoValueLabel.TextAlign = global::System.Drawing.ContentAlignment.MiddleCenter;
+            this.viewState.VolatilityLabel.AutoSize = true;
+            this.viewState.VolatilityLabel.Dock = DockStyle.Fill;
+            this.viewState.VolatilityLabel.Font = new Font(ComparisonText.DecodeString(null, 8, 1604673216), 12.0f, FontStyle.Bold, GraphicsUnit.Point, 0);
+            this.viewState.VolatilityLabel.Location = new global::System.Drawing.Point(730, 22);
+            this.viewState.VolatilityLabel.Name = RealTimeText.BuildText(289762164, 7, 8);
+            this.viewState.VolatilityLabel.Size = new global::System.Drawing.Size(352, 22);
+            this.viewState.VolatilityLabel.TabIndex = 13;
+            this.viewState.VolatilityLabel.TextAlign = global::System.Drawing.ContentAlignment.MiddleCenter;
             //
             //infoPictureBox
             //
-            this.viewState.infoPictureBox.Image = ((System.Drawing.Image)(ComponentResourceManager.GetObject(VolatilityResources.LookupString(8, null, 684263707, typeof(ComparisonRunner.RangeFilter)))));
-            this.viewState.infoPictureBox.Location = new global::System.Drawing.Point(1088, 47);
-            this.viewState.infoPictureBox.Name = "PictureBox1";
-            this.viewState.infoPictureBox.Size = new global::System.Drawing.Size(16, 16);
-            this.viewState.infoPictureBox.SizeMode = PictureBoxSizeMode.CenterImage;
-            this.viewState.infoPictureBox.TabIndex = 15;
-            this.viewState.infoPictureBox.TabStop = false;
-            this.toolTip.SetToolTip(this.viewState.infoPictureBox, RealTimeText.BuildText(289762166, 0, 1));
+            this.viewState.LogoBox.Image = ((System.Drawing.Image)(ComponentResourceManager.GetObject(VolatilityResources.LookupString(8, null, 684263707, typeof(ComparisonRunner.RangeFilter)))));
+            this.viewState.LogoBox.Location = new global::System.Drawing.Point(1088, 47);
+            this.viewState.LogoBox.Name = "PictureBox1";
+            this.viewState.LogoBox.Size = new global::System.Drawing.Size(16, 16);
+            this.viewState.LogoBox.SizeMode = PictureBoxSizeMode.CenterImage;
+            this.viewState.LogoBox.TabIndex = 15;
+            this.viewState.LogoBox.TabStop = false;
+            this.toolTip.SetToolTip(this.viewState.LogoBox, RealTimeText.BuildText(289762166, 0, 1));
             //
             //contentPanel
             //
             this.contentPanel.CanvasColor = global::System.Drawing.Color.Empty;
             this.contentPanel.ColorSchemeStyle = eDotNetBarStyle.StyleManagerControlled;
             this.contentPanel.Controls.Add(this.chart);
-            this.contentPanel.Controls.Add(this.viewState.bottomPanel);
+            this.contentPanel.Controls.Add(this.viewState.ChartPanel);
             this.contentPanel.DisabledBackColor = global::System.Drawing.Color.Empty;
             this.contentPanel.Dock = DockStyle.Fill;
             this.contentPanel.Location = new global::System.Drawing.Point(0, 0);
@@ -419,7 +418,7 @@ namespace VolatilityCharts
             //
             //contextMenu
             //
-            this.contextMenu.Items.AddRange(new ToolStripItem[] { this.viewState.addTriggerLevelsMenuItem, this.contextMenuItem });
+            this.contextMenu.Items.AddRange(new ToolStripItem[] { this.viewState.ContextMenuItem, this.contextMenuItem });
             this.contextMenu.Name = "ContextMenuStrip1";
             this.contextMenu.Size = new global::System.Drawing.Size(207, 48);
             //
@@ -431,9 +430,9 @@ namespace VolatilityCharts
             //
             //addTriggerLevelsMenuItem
             //
-            this.viewState.addTriggerLevelsMenuItem.Name = "ToolStripMenuItem1";
-            this.viewState.addTriggerLevelsMenuItem.Size = new global::System.Drawing.Size(206, 22);
-            this.viewState.addTriggerLevelsMenuItem.Text = "Add Trigger Levels";
+            this.viewState.ContextMenuItem.Name = "ToolStripMenuItem1";
+            this.viewState.ContextMenuItem.Size = new global::System.Drawing.Size(206, 22);
+            this.viewState.ContextMenuItem.Text = "Add Trigger Levels";
             //
             //ImpliedVolatilityChart2
             //
@@ -445,10 +444,10 @@ namespace VolatilityCharts
             this.Name = ComparisonText.DecodeString(null, 3, 1604672635);
             this.Size = new global::System.Drawing.Size(1116, 560);
             ((global::System.ComponentModel.ISupportInitialize)this.chart).EndInit();
-            this.viewState.bottomPanel.ResumeLayout(false);
+            this.viewState.ChartPanel.ResumeLayout(false);
             this.layoutPanel.ResumeLayout(false);
             this.layoutPanel.PerformLayout();
-            ((global::System.ComponentModel.ISupportInitialize)this.viewState.infoPictureBox).EndInit();
+            ((global::System.ComponentModel.ISupportInitialize)this.viewState.LogoBox).EndInit();
             this.contentPanel.ResumeLayout(false);
             this.contextMenu.ResumeLayout(false);
             this.ResumeLayout(false);

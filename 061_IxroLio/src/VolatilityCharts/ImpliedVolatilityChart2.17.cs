@@ -9,7 +9,6 @@ namespace VolatilityCharts {
     using System.IO;
 
     internal sealed partial class ImpliedVolatilityChart2 : AbstractPartControl {
-        private int RetryCount;
 
         internal static void LogWarning<T0, T1>(T0 logger, T1 message, short tag1, short tag2) where T0 : Logger {
             logger.Warn(message);

@@ -126,7 +126,7 @@ namespace VolatilityCharts
             }
         }
 
-        private sealed class FilterContext
+        private sealed partial class FilterContext
         {
             public ImpliedVolatilityChart2 Owner;
 

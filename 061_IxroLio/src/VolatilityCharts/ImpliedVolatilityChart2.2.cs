@@ -69,7 +69,7 @@ namespace VolatilityCharts
             // Reading Handle forces the handle to be created when the check above did not do it.
             var __ = Handle;
             var crossHair = new CrossHairHelper();
-            CtlSkewness.SetBackgroundColor<CrossHairHelper>(crossHair, FrmTriggerLevels.MakeColor(127, 127, 127, 127, 464, 449), 685, 720);
+            IxroLio.Volatility.Resources.CtlSkewness.SetBackgroundColor<CrossHairHelper>(crossHair, FrmTriggerLevels.MakeColor(127, 127, 127, 127, 464, 449), 685, 720);
             viewState.CrossHair = crossHair;
             // StripLines index 1 on the X axis is the upper strip line and index 0 is the lower
             // one. The chart designer must define at least two.
@@ -83,7 +83,7 @@ namespace VolatilityCharts
             }
             FrmTriggerLevels.AttachHandler<EventHandler, Control>(chart, new EventHandler(ResetIndices), 682, '\u02C9');
             RealTimeControl.AddMouseMoveHandler<Control, MouseEventHandler>(chart, new MouseEventHandler(OnChartMouseMove), '.', 45);
-            CtlSkewness.AddMouseUpHandler<MouseEventHandler, Control>(chart, new MouseEventHandler(HandleChartClick), 'P', 89);
+            IxroLio.Volatility.Resources.CtlSkewness.AddMouseUpHandler<MouseEventHandler, Control>(chart, new MouseEventHandler(HandleChartClick), 'P', 89);
             chart.CustomizeLegend += new EventHandler<CustomizeLegendEventArgs>(CustomizeLegend);
             chart.PrePaint += new EventHandler<ChartPaintEventArgs>(OnChartPaint);
             SerializationExtensions.AttachPaintHandler<PaintEventHandler, Control>(chart, new PaintEventHandler(PaintOverlay), 347, '\u012C');
@@ -128,11 +128,11 @@ namespace VolatilityCharts
             {
                 if (axis != null)
                 {
-                    CtlSkewness.SetAxisLineColor<Axis>(axis, viewState.LineColor, 702, 731);
+                    IxroLio.Volatility.Resources.CtlSkewness.SetAxisLineColor<Axis>(axis, viewState.LineColor, 702, 731);
                     ctlImpliedCompare.SetForeColor<LabelStyle>(RealTimeControl.GetAxisLabelStyle<Axis>(axis, '\u02D2', 748), viewState.LineColor, 910, 962);
-                    CtlSkewness.SetAxisTitleColor<Axis>(axis, viewState.LineColor, '\u0095', '\u00FC');
-                    RealTimeResources.SetGridLineColor<Grid>(CtlSkewness.GetMajorTickMark<Axis>(axis, 701, 725), viewState.LineColor, '\u03A0', '\u03A7');
-                    RealTimeResources.SetGridLineColor<Grid>(CtlSkewness.GetMajorGrid<Axis>(axis, '\u0005', 'I'), accentColor, '\u0208', '\u020F');
+                    IxroLio.Volatility.Resources.CtlSkewness.SetAxisTitleColor<Axis>(axis, viewState.LineColor, '\u0095', '\u00FC');
+                    RealTimeResources.SetGridLineColor<Grid>(IxroLio.Volatility.Resources.CtlSkewness.GetMajorTickMark<Axis>(axis, 701, 725), viewState.LineColor, '\u03A0', '\u03A7');
+                    RealTimeResources.SetGridLineColor<Grid>(IxroLio.Volatility.Resources.CtlSkewness.GetMajorGrid<Axis>(axis, '\u0005', 'I'), accentColor, '\u0208', '\u020F');
                 }
             }
             foreach (Legend legend in chart.Legends)
@@ -193,7 +193,7 @@ namespace VolatilityCharts
                     {
                         // WhatIf is set on the strategy settings before the strategy is stopped
                         // and disposed.
-                        ctlImpliedRealTime.SetWhatIf<StrategySettings>(ColorPickerForm.GetStrategySettings<StrategyContext>(viewState.Strategy, 87, 'q'), true, 674, 690);
+                        ctlImpliedRealTime.SetWhatIf<galdaLio.Strategies.StrategySettings>(ColorPickerForm.GetStrategySettings<StrategyContext>(viewState.Strategy, 87, 'q'), true, 674, 690);
                     }
                     ctlVolatility.StopAndDisposeStrategy<StrategyContext>(viewState.Strategy, '\u010E', '\u0163');
                     // Each field is cleared after disposal, so a second Dispose call skips what is
@@ -222,7 +222,7 @@ namespace VolatilityCharts
                 // Custom window messages, numbered above WM_USER (1024), let work queued from
                 // other threads run on the UI thread that owns the chart.
                 case 1025:
-                    CtlSkewness.InitializeChart<Chart>(chart, 385, 409);
+                    IxroLio.Volatility.Resources.CtlSkewness.InitializeChart<Chart>(chart, 385, 409);
                     break;
 
                 case 1026:

@@ -149,12 +149,12 @@ namespace VolatilityCharts
                     SortedDictionary<OptionSeries, OptionChainElement> elements = new SortedDictionary<OptionSeries, OptionChainElement>();
                     if (callElement != null)
                     {
-                        elements.Add(OptionSeries.Call, callElement);
+                        elements.Add(OptionSeries.CALL, callElement);
                     }
 
                     if (putElement != null)
                     {
-                        elements.Add(OptionSeries.Put, putElement);
+                        elements.Add(OptionSeries.PUT, putElement);
                     }
 
                     // Add throws on a duplicate key, so Strikes must not repeat a strike. The
@@ -178,9 +178,9 @@ namespace VolatilityCharts
                         continue;
                     }
 
-                    if (elements.TryGetValue(OptionSeries.Call, out OptionChainElement call) && call != null)
+                    if (elements.TryGetValue(OptionSeries.CALL, out OptionChainElement call) && call != null)
                     {
-                        double callVolatility = ChartHelpers.IVCompareDataSerializationSupport.GetMainUnderlying<StrategyContext>(strategy, 896, 904).GetOptionVolatility(OptionSeries.Call, viewState.ExpirySelection.TradingClass, viewState.ExpirySelection.Expiry, now, strike);
+                        double callVolatility = ChartHelpers.IVCompareDataSerializationSupport.GetMainUnderlying<StrategyContext>(strategy, 896, 904).GetOptionVolatility(OptionSeries.CALL, viewState.ExpirySelection.TradingClass, viewState.ExpirySelection.Expiry, now, strike);
                         // Volatilities of 0.2 or below are not plotted, so a strike can show only
                         // a call point, only a put point, or neither.
                         if (callVolatility > 0.2)
@@ -189,11 +189,11 @@ namespace VolatilityCharts
                         }
                     }
 
-                    if (elements.TryGetValue(OptionSeries.Put, out OptionChainElement put) && put != null)
+                    if (elements.TryGetValue(OptionSeries.PUT, out OptionChainElement put) && put != null)
                     {
                         // The put volatility comes from UserDefinedMainUnderlying, while the call
                         // volatility uses GetMainUnderlying.
-                        double putVolatility = strategy.UserDefinedMainUnderlying.GetOptionVolatility(OptionSeries.Put, viewState.ExpirySelection.TradingClass, viewState.ExpirySelection.Expiry, now, strike);
+                        double putVolatility = strategy.UserDefinedMainUnderlying.GetOptionVolatility(OptionSeries.PUT, viewState.ExpirySelection.TradingClass, viewState.ExpirySelection.Expiry, now, strike);
                         if (putVolatility > 0.2)
                         {
                             putSeries.Points.AddXY(strike, putVolatility);

@@ -27,11 +27,11 @@ namespace VolatilityCharts
             {
                 return;
             }
-            if (strategy.Underlying == null)
+            if (strategy.MainUnderlying == null)
             {
                 return;
             }
-            if (GetOptionsChain(strategy.Underlying, '\u0395', 952) == null)
+            if (GetOptionsChain(strategy.MainUnderlying, '\u0395', 952) == null)
             {
                 return;
             }
@@ -47,11 +47,11 @@ namespace VolatilityCharts
             {
                 return;
             }
-            if (viewState.Strategy.Underlying == null)
+            if (viewState.Strategy.MainUnderlying == null)
             {
                 return;
             }
-            if (viewState.Strategy.Underlying.Options == null)
+            if (viewState.Strategy.MainUnderlying.Options == null)
             {
                 return;
             }
@@ -61,7 +61,7 @@ namespace VolatilityCharts
             viewState.StrikeIndexes.Clear();
             // Options are recalculated before the lookups below read volatility and delta;
             // disposed or not-ready options are skipped rather than calculated.
-            foreach (Option option in viewState.Strategy.Underlying.Options)
+            foreach (Option option in viewState.Strategy.MainUnderlying.Options)
             {
                 if (option == null)
                 {
@@ -107,7 +107,7 @@ namespace VolatilityCharts
                     DataFeed.OptionChainElement callElement = null;
                     DataFeed.OptionChainElement putElement = null;
                     SerializationExtensions.LoadOptionChainElements(
-                        GetOptionsChain(strategy.Underlying, '\u03FC', 977),
+                        GetOptionsChain(strategy.MainUnderlying, '\u03FC', 977),
                         IxroLio.Volatility.Resources.CtlRealTimeImpliedVolatility.GetTradingClass(viewState.ExpirySelection, 966, 916),
                         IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.GetExpiry(viewState.ExpirySelection, 433, 492),
                         strike,
@@ -118,7 +118,7 @@ namespace VolatilityCharts
                     if (callElement != null)
                     {
                         Option callOption = viewState.Strategy.FindOption(
-                            viewState.Strategy.Underlying,
+                            viewState.Strategy.MainUnderlying,
                             SnapshotCache.GetTradingClass(callElement, '\u015B', '\u0101'),
                             callElement.Series,
                             callElement.Strike,
@@ -179,7 +179,7 @@ namespace VolatilityCharts
                         continue;
                     }
                     Option putOption = viewState.Strategy.FindOption(
-                        viewState.Strategy.Underlying,
+                        viewState.Strategy.MainUnderlying,
                         SnapshotCache.GetTradingClass(putElement, '\u020A', '\u0250'),
                         putElement.Series,
                         putElement.Strike,

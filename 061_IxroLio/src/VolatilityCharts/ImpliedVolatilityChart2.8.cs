@@ -70,8 +70,8 @@ namespace VolatilityCharts
             // last price, so it is computed only after the wait and the null checks above.
             transform.Offset = ImpliedVolatilityChart.GetNetPriceValue<string, Underlying>(
                 IVCompareDataSerializationSupport.GetMainUnderlying<StrategyContext>(viewState.Strategy, 529, 537),
-                CtlSkewness.GetAnalysisDate<StrategyContext>(viewState.Strategy, 23, 'T'),
-                CtlRealTimeImpliedVolatility.GetTradingClass<OptionChainTradingClassExpirySelection>(viewState.ExpirySelection, 492, 446),
+                IxroLio.Volatility.Resources.CtlSkewness.GetAnalysisDate<StrategyContext>(viewState.Strategy, 23, 'T'),
+                IxroLio.Volatility.Resources.CtlRealTimeImpliedVolatility.GetTradingClass<OptionChainTradingClassExpirySelection>(viewState.ExpirySelection, 492, 446),
                 CtlHistoricalImpliedComparison.GetExpiry<OptionChainTradingClassExpirySelection>(viewState.ExpirySelection, 213, 136),
                 IVCompareDataSerializationSupport.GetLastPrice<Security>(IVCompareDataSerializationSupport.GetMainUnderlying<StrategyContext>(viewState.Strategy, 716, 708), 589, 'ȃ'),
                 413, 452);
@@ -91,7 +91,7 @@ namespace VolatilityCharts
                 // leaves them unchanged.
                 SerializationExtensions.LoadOptionChainElements<string, OptionChain>(
                     GetOptionsChain<Underlying>(IVCompareDataSerializationSupport.GetMainUnderlying<StrategyContext>(viewState.Strategy, 968, 960), '!', 12),
-                    CtlRealTimeImpliedVolatility.GetTradingClass<OptionChainTradingClassExpirySelection>(viewState.ExpirySelection, 379, 297),
+                    IxroLio.Volatility.Resources.CtlRealTimeImpliedVolatility.GetTradingClass<OptionChainTradingClassExpirySelection>(viewState.ExpirySelection, 379, 297),
                     CtlHistoricalImpliedComparison.GetExpiry<OptionChainTradingClassExpirySelection>(viewState.ExpirySelection, 157, 192),
                     strike, ref callElement, ref putElement, 625, 605);
 
@@ -101,8 +101,8 @@ namespace VolatilityCharts
                 {
                     Option call = viewState.Strategy.FindOption(
                         IVCompareDataSerializationSupport.GetMainUnderlying<StrategyContext>(viewState.Strategy, 984, 976),
-                        CtlRealTimeImpliedVolatility.GetTradingClass<OptionChainTradingClassExpirySelection>(viewState.ExpirySelection, 433, 483),
-                        OptionSeries.Call, callElement.Strike, callElement.Expiry);
+                        IxroLio.Volatility.Resources.CtlRealTimeImpliedVolatility.GetTradingClass<OptionChainTradingClassExpirySelection>(viewState.ExpirySelection, 433, 483),
+                        OptionSeries.CALL, callElement.Strike, callElement.Expiry);
                     if (call != null)
                         call.StartRealTime(true);
                 }
@@ -111,8 +111,8 @@ namespace VolatilityCharts
                 {
                     Option put = viewState.Strategy.FindOption(
                         IVCompareDataSerializationSupport.GetMainUnderlying<StrategyContext>(viewState.Strategy, 29, 21),
-                        CtlRealTimeImpliedVolatility.GetTradingClass<OptionChainTradingClassExpirySelection>(viewState.ExpirySelection, 1, 83),
-                        OptionSeries.Put, putElement.Strike, putElement.Expiry);
+                        IxroLio.Volatility.Resources.CtlRealTimeImpliedVolatility.GetTradingClass<OptionChainTradingClassExpirySelection>(viewState.ExpirySelection, 1, 83),
+                        OptionSeries.PUT, putElement.Strike, putElement.Expiry);
                     if (put != null)
                         put.StartRealTime(true);
                 }

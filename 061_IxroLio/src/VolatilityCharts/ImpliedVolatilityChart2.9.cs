@@ -39,7 +39,7 @@ namespace VolatilityCharts
                     }
                     if (viewState.LowerStripLine != null)
                     {
-                        CtlRealTimeImpliedVolatility.SetStripLineInterval(viewState.LowerStripLine, double.NegativeInfinity, 'ɱ', 'ɧ');
+                        IxroLio.Volatility.Controls.Charts.CtlRealTimeImpliedVolatility.SetStripLineInterval(viewState.LowerStripLine, double.NegativeInfinity, 'ɱ', 'ɧ');
                     }
                     return;
                 }
@@ -87,7 +87,7 @@ namespace VolatilityCharts
 
                 if (viewState.LowerStripLine != null)
                 {
-                    CtlRealTimeImpliedVolatility.SetStripLineInterval(viewState.LowerStripLine, strike, 'ƙ', 'Ə');
+                    IxroLio.Volatility.Controls.Charts.CtlRealTimeImpliedVolatility.SetStripLineInterval(viewState.LowerStripLine, strike, 'ƙ', 'Ə');
                 }
 
                 if (viewState.CrossHair != null)
@@ -118,7 +118,7 @@ namespace VolatilityCharts
                         int pointIndex = expiryIndex[nearestKey];
                         if (pointIndex >= 0)
                         {
-                            double value = IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.GetDataPointYValues(CtlRealTimeImpliedVolatility.GetSeriesPoints(thirdSeries, 423, 493)[pointIndex], 949, 997)[0];
+                            double value = IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.GetDataPointYValues(IxroLio.Volatility.Controls.Charts.CtlRealTimeImpliedVolatility.GetSeriesPoints(thirdSeries, 423, 493)[pointIndex], 949, 997)[0];
                             Color color = ctlImpliedVolatilityStandard.GetPointColor(thirdSeries, 626, 556);
                             Color empty = Color.Empty;
                             // A series colour that is empty, or has the same alpha as the colour
@@ -146,7 +146,7 @@ namespace VolatilityCharts
                         int pointIndex = expiryIndex[nearestKey];
                         if (pointIndex >= 0)
                         {
-                            double value = IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.GetDataPointYValues(CtlRealTimeImpliedVolatility.GetSeriesPoints(firstSeries, 463, 389)[pointIndex], 348, 268)[0];
+                            double value = IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.GetDataPointYValues(IxroLio.Volatility.Controls.Charts.CtlRealTimeImpliedVolatility.GetSeriesPoints(firstSeries, 463, 389)[pointIndex], 348, 268)[0];
                             Color color = ctlImpliedVolatilityStandard.GetPointColor(firstSeries, 939, 1013);
                             Color empty = Color.Empty;
                             if (UiPropertyHelpers.GetColorArgb(ref color, 534, 'ɧ') == UiPropertyHelpers.GetColorArgb(ref empty, 302, 'ş'))
@@ -173,7 +173,7 @@ namespace VolatilityCharts
                         int pointIndex = viewState.StrikeIndexes[nearestKey];
                         if (pointIndex >= 0)
                         {
-                            double value = IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.GetDataPointYValues(CtlRealTimeImpliedVolatility.GetSeriesPoints(fourthSeries, 690, 760)[pointIndex], 213, 133)[0];
+                            double value = IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.GetDataPointYValues(IxroLio.Volatility.Controls.Charts.CtlRealTimeImpliedVolatility.GetSeriesPoints(fourthSeries, 690, 760)[pointIndex], 213, 133)[0];
                             Color color = ctlImpliedVolatilityStandard.GetPointColor(fourthSeries, 559, 625);
                             // Same fallback as above: an empty or fully transparent series colour
                             // is replaced by the line colour.

@@ -1,7 +1,6 @@
 using calneVo;
 using zalneBex;
 using elbeRen;
-using elbeRen.BlackScholes;
 using galdaLio;
 using galdaLio.Strategies;
 using galdaLio.Underlyings;
@@ -69,9 +68,9 @@ namespace VolatilityCharts
                 SerializationExtensions.LoadOptionChainElements<string, OptionChain>(GetOptionsChain<Underlying>(underlying, '\u0010', 61), IxroLio.Volatility.Resources.CtlRealTimeImpliedVolatility.GetTradingClass<OptionChainTradingClassExpirySelection>(this.viewState.ExpirySelection, 353, 307), IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.GetExpiry<OptionChainTradingClassExpirySelection>(this.viewState.ExpirySelection, 603, 518), key, ref elementCall, ref elementPut, 295, 267);
                 var obj = new SortedDictionary<OptionSeries, OptionChainElement>();
                 if (elementCall != null)
-                  obj.Add(OptionSeries.Call, elementCall);
+                  obj.Add(OptionSeries.CALL, elementCall);
                 if (elementPut != null)
-                  obj.Add(OptionSeries.Put, elementPut);
+                  obj.Add(OptionSeries.PUT, elementPut);
                 // Add throws on a duplicate strike, which ends the whole computation in the catch
                 // block.
                 elementsByStrike.Add(key, obj);
@@ -101,11 +100,11 @@ namespace VolatilityCharts
                 {
                   OptionChainElement callElement = (OptionChainElement) null;
                   OptionChainElement putElement = (OptionChainElement) null;
-                  if (elements.TryGetValue(OptionSeries.Call, out callElement))
+                  if (elements.TryGetValue(OptionSeries.CALL, out callElement))
                   {
                     if (callElement != null)
                     {
-                      double callImpliedVolatility = ComputeOptionVolatility<Underlying, string>(underlying, OptionSeries.Call, IxroLio.Volatility.Resources.CtlRealTimeImpliedVolatility.GetTradingClass<OptionChainTradingClassExpirySelection>(this.viewState.ExpirySelection, 43, 121), IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.GetExpiry<OptionChainTradingClassExpirySelection>(this.viewState.ExpirySelection, 849, 780), now, key, 'Ȝ', 'ɝ');
+                      double callImpliedVolatility = ComputeOptionVolatility<Underlying, string>(underlying, OptionSeries.CALL, IxroLio.Volatility.Resources.CtlRealTimeImpliedVolatility.GetTradingClass<OptionChainTradingClassExpirySelection>(this.viewState.ExpirySelection, 43, 121), IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.GetExpiry<OptionChainTradingClassExpirySelection>(this.viewState.ExpirySelection, 849, 780), now, key, 'Ȝ', 'ɝ');
                       // Only volatilities strictly between 0.2 and 1000 are used; values at or
                       // outside these bounds do not enter the delta table.
                       if (callImpliedVolatility > 0.2 && callImpliedVolatility < 1000.0)
@@ -129,13 +128,13 @@ namespace VolatilityCharts
                       }
                     }
                   }
-                  if (elements.TryGetValue(OptionSeries.Put, out putElement))
+                  if (elements.TryGetValue(OptionSeries.PUT, out putElement))
                   {
                     if (putElement != null)
                     {
                       // The put volatility is read directly from the underlying with the same
                       // trading class, expiry and time as the call path.
-                      double putImpliedVolatility = underlying.GetOptionVolatility(OptionSeries.Put, this.viewState.ExpirySelection.TradingClass, this.viewState.ExpirySelection.Expiry, now, key);
+                      double putImpliedVolatility = underlying.GetOptionVolatility(OptionSeries.PUT, this.viewState.ExpirySelection.TradingClass, this.viewState.ExpirySelection.Expiry, now, key);
                       if (putImpliedVolatility > 0.2 && putImpliedVolatility < 1000.0)
                       {
                         ((OptionCalc) blackScholesPut).CalcEnabled = false;

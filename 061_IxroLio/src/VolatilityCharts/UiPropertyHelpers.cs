@@ -20,7 +20,7 @@ namespace VolatilityCharts
     /// <summary>
     /// Helper methods used by the volatility controls.
     /// </summary>
-    internal static class UiPropertyHelpers
+    internal static partial class UiPropertyHelpers
     {
         #region ComparisonVolatilityPeriods
 
@@ -219,9 +219,9 @@ namespace VolatilityCharts
 
         internal static void AddRangeChangedHandler<T0, T1>(T0 d, T1 m, short @as, short br)
             where T0 : NRangeSlider
-            where T1 : RangeSliderEventHandler
+            where T1 : class
         {
-            ((NRangeSlider)d).RangeChanged += (RangeSliderEventHandler)m;
+            ((NRangeSlider)d).RangeChanged += (RangeSliderEventHandler)(object)m;
         }
 
         internal static OptionChainTradingClassExpirySelection GetTradingClassSelection<T0>(T0 d, char m, short @as)

@@ -1,5 +1,5 @@
 // Proxy holders of the VolatilityCharts namespace that no file of the part holds (ColorPickerForm, SnapshotCache,
-// StringTable): written from their callers (ImpliedVolatilityChart2 pieces, ctlProbabilityCone.Worker,
+// and global StringTable): written from their callers (ImpliedVolatilityChart2 pieces, ctlProbabilityCone.Worker,
 // SerializationExtensions). StringTable.LookupString and ColorPickerForm.GetDefaultColor read a table that is not
 // in the source.
 using System;
@@ -13,6 +13,16 @@ using galdaLio.Strategies;
 
 namespace VolatilityCharts
 {
+    internal sealed partial class ImpliedVolatilityChart
+    {
+        internal static void ApplyRedrawFlag<T0>(T0 control, bool value, char key1, int key2) where T0 : IxroLio.UI.AbstractPartControl => control.FullRedrawRequired = value;
+    }
+
+    internal static partial class UiPropertyHelpers
+    {
+        internal static void AddOpeningHandler<T0, T1>(T1 menu, T0 handler, int key1, int key2) where T0 : Delegate where T1 : ToolStripDropDown => menu.Opening += (System.ComponentModel.CancelEventHandler)(object)handler;
+    }
+
     internal static partial class ColorPickerForm
     {
         internal static Color GetDefaultColor(int key1, int key2) => Color.Empty;
@@ -29,12 +39,25 @@ namespace VolatilityCharts
         internal static bool ComparisonState<T0, T1>(T0 first, T1 second, int key1, char key2) where T0 : class where T1 : class => Equals(first, second);
         internal static CultureInfo GetCulture(char key1, int key2) => CultureInfo.InvariantCulture;
         internal static string GetTradingClass<T0>(T0 element, char key1, char key2) where T0 : OptionChainElement => element.TradingClass;
+        internal static void CalculateSecurity(galdaLio.Security security, char key1, char key2) => security.Calculate();
+        internal static Color GetPointColor(DataPointCustomProperties point, int key1, int key2) => point.Color;
+    }
+}
+
+// StringTable stands in the global namespace: IxroLio.Volatility.Resources.CtlSkewness names it global::StringTable.
+internal static partial class StringTable
+{
+    /// <summary>A value with the time it was taken (ChartSnapshot's mark: skewness level and its date).</summary>
+    internal sealed class TimedValue
+    {
+        internal System.DateTime Timestamp;
+        internal double Value;
     }
 
-    internal static partial class StringTable
-    {
-        internal static string LookupString(long index, int offset, int key, object context) => "";
-        internal static void SetBackSecondaryColor<T0>(T0 chart, Color color, char key1, int key2) where T0 : Chart => chart.BackSecondaryColor = color;
-        internal static void SetStripLineColors<T0>(T0 stripLine, Color color, char key1, int key2) where T0 : StripLine => stripLine.BorderColor = color;
-    }
+    /// <summary>Decoder key type (GetTextM of IxroLio.Volatility.Resources.CtlSkewness); its members are not in the source.</summary>
+    internal sealed class FixedSizeBlock { }
+
+    internal static string LookupString(long index, int offset, int key, object context) => "";
+    internal static void SetBackSecondaryColor<T0>(T0 chart, Color color, char key1, int key2) where T0 : Chart => chart.BackSecondaryColor = color;
+    internal static void SetStripLineColors<T0>(T0 stripLine, Color color, char key1, int key2) where T0 : StripLine => stripLine.BorderColor = color;
 }

@@ -22,11 +22,11 @@ internal sealed partial class ImpliedVolatilityChart2 : AbstractPartControl
 		{
 			try
 			{
-				if (Owner.viewState.WaitHandle == null)
+				if (Owner.viewState.DataReadyEvent == null)
 				{
 					return;
 				}
-				ImpliedVolatilityChart.ResetHandle<EventWaitHandle>(Owner.viewState.WaitHandle, 'E', '\t');
+				ImpliedVolatilityChart.ResetHandle<EventWaitHandle>(Owner.viewState.DataReadyEvent, 'E', '\t');
 				// Any working strategy from an earlier load is released before a new one is built.
 				// The field is cleared so a failure further down leaves no half-disposed strategy
 				// in place.
@@ -34,7 +34,7 @@ internal sealed partial class ImpliedVolatilityChart2 : AbstractPartControl
 				{
 					if (ColorPickerForm.GetStrategySettings<StrategyContext>(Owner.viewState.Strategy, 3, '%') != null)
 					{
-						IxroLio.Volatility.Resources.ctlImpliedRealTime.SetWhatIf<StrategySettings>(ColorPickerForm.GetStrategySettings<StrategyContext>(Owner.viewState.Strategy, 563, '\u0215'), true, 345, 329);
+						IxroLio.Volatility.Resources.ctlImpliedRealTime.SetWhatIf<galdaLio.Strategies.StrategySettings>(ColorPickerForm.GetStrategySettings<StrategyContext>(Owner.viewState.Strategy, 563, '\u0215'), true, 345, 329);
 					}
 					IxroLio.Volatility.Controls.ctlVolatility.StopAndDisposeStrategy<StrategyContext>(Owner.viewState.Strategy, '\u0280', '\u02ED');
 					Owner.viewState.Strategy = null;
@@ -157,9 +157,9 @@ internal sealed partial class ImpliedVolatilityChart2 : AbstractPartControl
 		/// </summary>
 		internal void UpdateChartFormat(Task task)
 		{
-			if (Owner.viewState.WaitHandle != null)
+			if (Owner.viewState.DataReadyEvent != null)
 			{
-				UiPropertyHelpers.SignalEvent<EventWaitHandle>(Owner.viewState.WaitHandle, 793, 782);
+				UiPropertyHelpers.SignalEvent<EventWaitHandle>(Owner.viewState.DataReadyEvent, 793, 782);
 			}
 			if (Owner.strategy != null
 				&& IxroLio.Volatility.Controls.Charts.IVCompareDataSerializationSupport.GetMainUnderlying<StrategyContext>(Owner.strategy, 842, 834) != null
@@ -190,7 +190,7 @@ internal sealed partial class ImpliedVolatilityChart2 : AbstractPartControl
 		}
 	}
 
-	private sealed class DistanceCalculator
+	internal sealed class DistanceCalculator
 	{
 		public double Reference;
 
@@ -250,20 +250,20 @@ internal sealed partial class ImpliedVolatilityChart2 : AbstractPartControl
 				return;
 			}
 			Action<Series, SortedDictionary<double, double>> fillSeries = SeriesHandlers.PointFiller ?? (SeriesHandlers.PointFiller = SeriesHandlers.Instance.FillSeries);
-			Owner.viewState.MarkedSkewness = SkewData.MarkedSkewness;
-			Owner.viewState.MarkDateTime = SkewData.MarkDateTime;
+			Owner.viewState.MaxValue = SkewData.MarkedSkewness;
+			Owner.viewState.ExpiryDate = SkewData.MarkDateTime;
 			// Legends, the skewness label and the status date are set only when a mark date is
 			// present and the skewness is a number. Otherwise the previous text stays while the
 			// curves are still refilled.
-			if (AreDatesDifferent(Owner.viewState.MarkDateTime, DateTime.MinValue, 224, 229)
-				&& !IxroLio.Volatility.Resources.ctlImpliedRealTime.IsNaNValue(Owner.viewState.MarkedSkewness, 92, '\b'))
+			if (AreDatesDifferent(Owner.viewState.ExpiryDate, DateTime.MinValue, 224, 229)
+				&& !IxroLio.Volatility.Resources.ctlImpliedRealTime.IsNaNValue(Owner.viewState.MaxValue, 92, '\b'))
 			{
 				IxroLio.Volatility.Controls.Charts.CtlRealTimeImpliedVolatility.SetDataPointLegendText<DataPointCustomProperties, string>(callSeries, IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.DecodeString(null, 0, 1604672754), 919, 994);
 				IxroLio.Volatility.Controls.Charts.CtlRealTimeImpliedVolatility.SetDataPointLegendText<DataPointCustomProperties, string>(putSeries, IxroLio.Volatility.Resources.ctlImpliedRealTime.BuildText(289762095, 1, 5), 374, 259);
-				IxroLio.Volatility.Controls.Charts.ctlVolatilityCone.SetControlText<string, Control>(Owner.viewState.SkewnessLabel, Owner.viewState.MarkedSkewness.ToString(IxroLio.Volatility.Resources.ctlImpliedRealTime.BuildText(289762110, 2, 10), SnapshotCache.GetCulture('\u0283', 659)), 1001, 964);
+				IxroLio.Volatility.Controls.Charts.ctlVolatilityCone.SetControlText<string, Control>(Owner.viewState.SpotLabel, Owner.viewState.MaxValue.ToString(IxroLio.Volatility.Resources.ctlImpliedRealTime.BuildText(289762110, 2, 10), SnapshotCache.GetCulture('\u0283', 659)), 1001, 964);
 				// A skewness of exactly zero takes the down colour.
-				IxroLio.Volatility.Properties.Resources.SetControlForeColor<Control>(Owner.viewState.SkewnessLabel, Owner.viewState.MarkedSkewness > 0d ? Owner.upColor : Owner.downColor, 963, 964);
-				Owner.statusLabel.Text = Owner.viewState.MarkDateTime.ToString(IxroLio.Volatility.Properties.Resources.LookupString(7, null, 684263582, typeof(IxroLio.Volatility.Controls.Charts.IVCompareData)));
+				IxroLio.Volatility.Properties.Resources.SetControlForeColor<Control>(Owner.viewState.SpotLabel, Owner.viewState.MaxValue > 0d ? Owner.upColor : Owner.downColor, 963, 964);
+				Owner.statusLabel.Text = Owner.viewState.ExpiryDate.ToString(IxroLio.Volatility.Properties.Resources.LookupString(7, null, 684263582, typeof(IxroLio.Volatility.Controls.Charts.IVCompareData)));
 			}
 			fillSeries(callSeries, SkewData.CallData);
 			fillSeries(putSeries, SkewData.PutData);

@@ -58,6 +58,16 @@ namespace beeChart.Resources
         {
             gauge.LicenseKey = key;
         }
+
+        internal static double GetMultiplierValue<T0>(T0 source, char key1, int key2) where T0 : DataFeed.IChartSource
+        {
+            return source.GetMultiplier();
+        }
+
+        internal static string GetChartName<T0>(T0 settings, char key1, char key2) where T0 : beeChart.ChartBacktestSettings
+        {
+            return settings.Name;
+        }
     }
 
     internal static partial class DataManager
@@ -86,6 +96,11 @@ namespace beeChart.Resources
         {
             return beeSettings.brameDor.AutoOrders.Quantity;
         }
+
+        internal static DevComponents.DotNetBar.Metro.ColorTables.MetroColorGeneratorParameters GetMetroColorParameters(char key1, int key2)
+        {
+            return DevComponents.DotNetBar.StyleManager.MetroColorGeneratorParameters;
+        }
     }
 
     internal static partial class ctlSidebarAlerts
@@ -108,6 +123,24 @@ namespace beeChart.Resources
         internal static void ApplyStyle<T0>(T0 control, DevComponents.DotNetBar.eDotNetBarStyle style, int key1, int key2) where T0 : DevComponents.DotNetBar.BaseItemControl
         {
             control.Style = style;
+        }
+
+        internal static Color GetCanvasColor(ref DevComponents.DotNetBar.Metro.ColorTables.MetroColorGeneratorParameters parameters, int key1, int key2)
+        {
+            return parameters.CanvasColor;
+        }
+
+        internal static string GetControlText<T0>(T0 control, int key1, char key2) where T0 : Control
+        {
+            return control.Text;
+        }
+    }
+
+    internal static partial class frmOrderCancelOrder
+    {
+        internal static double GetThreadSafeValue(calneVo.ThreadSafeDouble value, int key1, int key2)
+        {
+            return value.Value;
         }
     }
 }

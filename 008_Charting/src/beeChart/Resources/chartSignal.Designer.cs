@@ -152,5 +152,9 @@ namespace beeChart.Resources {
         internal static string QuantityText => GetPromptText();
 
         internal static string AmountText => GetCaptionText();
+
+        internal static DateTime ႭႳ(char key1, int key2) {
+            return DateTime.Now;
+        }
     }
 }

@@ -47,5 +47,12 @@ namespace beeChart.Resources
     {
       return frmOptimizeParameter.LookupResourceString<string, ResourceManager, CultureInfo>(ctlOptimizationEstimate.ResourceManager, frmOrderCancelOrder.DecodeString(771366045, 8, 28), ctlOptimizationEstimate.resourceCulture, '˃', 'ʛ');
     }
+
+    /// <summary>
+    /// Resource texts callers name in this class; the resources are not in the source, so they are empty.
+    /// </summary>
+    internal static string lblEstimatedTime_Text => string.Empty;
+
+    internal static string lblName_Text => string.Empty;
   }
 }

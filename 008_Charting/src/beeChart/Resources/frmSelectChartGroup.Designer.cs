@@ -158,5 +158,12 @@ namespace beeChart.Resources {
         internal static void SetGaugeItemName<T0, T1>(T0 c, T1 e, int p, char x) where T0 : global::DevComponents.Instrumentation.GaugeItem where T1 : class {
             c.Name = e as string;
         }
+
+        /// <summary>
+        /// A constant colour of the obfuscated table, which is not in the source.
+        /// </summary>
+        internal static System.Drawing.Color Ⴗ(int key1, int key2) {
+            return System.Drawing.Color.Empty;
+        }
     }
 }

@@ -92,7 +92,7 @@ namespace dalmeRel.Resources {
         }
         
         internal static string GetResourceString07() {
-            return Manager.GetString(frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUI2.FormProcessor), 8, 1935498772), resourceCulture);
+            return Manager.GetString(frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUI2), 8, 1935498772), resourceCulture);
         }
         
         /// <summary>
@@ -208,7 +208,7 @@ namespace dalmeRel.Resources {
         }
         
         internal static string GetResourceString24() {
-            return Manager.GetString(frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUI2.BuyOrderHandler), 6, 1935498808), resourceCulture);
+            return Manager.GetString(frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUI2), 6, 1935498808), resourceCulture);
         }
         
         /// <summary>
@@ -289,7 +289,7 @@ namespace dalmeRel.Resources {
         }
         
         internal static string GetResourceString36() {
-            return Manager.GetString(frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUI2.ChartPanelState), 2, 1935499080), resourceCulture);
+            return Manager.GetString(frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUI2), 2, 1935499080), resourceCulture);
         }
         
         /// <summary>
@@ -314,7 +314,7 @@ namespace dalmeRel.Resources {
         }
         
         internal static string GetResourceString40() {
-            return Manager.GetString(frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUI2.RowBuildState), 2, 1935499086), resourceCulture);
+            return Manager.GetString(frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUI2), 2, 1935499086), resourceCulture);
         }
         
         /// <summary>

@@ -10,7 +10,7 @@ namespace dalmeRel.Resources {
     // To add or remove a member, edit your .ResX file then rerun ResGen
     // with the /str option, or rebuild your VS project.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class DataManager {
+    internal sealed partial class DataManager {
         
         private static global::System.Resources.ResourceManager resourceMan;
         
@@ -60,7 +60,7 @@ namespace dalmeRel.Resources {
         }
 
         internal static string GetMessageText() {
-            return ResourceLookup.GetString(frmWatchlistMoneyManagement.DecodeResourceString(typeof(global::dalmeRel.DataManagerUI2.EditState), 4, 1935498766), resourceCulture);
+            return ResourceLookup.GetString(frmWatchlistMoneyManagement.DecodeResourceString(typeof(global::dalmeRel.DataManagerUI2), 4, 1935498766), resourceCulture);
         }
 
         internal static string GetErrorText() {
@@ -253,7 +253,7 @@ namespace dalmeRel.Resources {
             item.SetSessionTimesFilter(enabled, time);
         }
 
-        internal sealed class WatchlistFormState {
+        internal sealed partial class WatchlistFormState {
             internal global::System.Runtime.InteropServices.HandleRef HandleReference;
             internal global::calneVo.ThreadSafeObject<global::lorreRia.DataManagerUIData> SafeUiData;
             internal global::calneVo.ThreadSafeObject<string> SafeTitle;

@@ -1,18 +1,38 @@
-// The members of dalmeRel.Resources.DataManager that the indicator parameters dialog calls. They stand in
-// Resources/DataManager.Designer.cs too, which is left out (it needs the DataManagerUI2 grid); when it comes into the
-// build, this file goes.
+// Members of dalmeRel.Resources.DataManager that the watchlist grid calls and Resources/DataManager.Designer.cs does not
+// hold. The decoder's table is not in the source: DecodeString returns no text.
 namespace dalmeRel.Resources
 {
-	internal static class DataManager
+	internal sealed partial class DataManager
 	{
-		internal static string GetParamValue<T0>(T0 param, int check1, short check2) where T0 : beeScripts.Param
+		internal static string DecodeString(int a, int b, int c)
 		{
-			return param.ValueObj as string;
+			return "";
 		}
 
-		internal static void SetItemSuspendLayout<T0>(T0 item, bool suspend, int check1, short check2) where T0 : DevComponents.DotNetBar.BaseItem
+		internal sealed partial class WatchlistFormState
 		{
-			item.SuspendLayout = suspend;
+			internal global::System.Windows.Forms.ToolStripSeparator ChartSeparator;
+			internal global::System.Windows.Forms.ToolStripSeparator OrdersSeparator;
+			internal global::System.Windows.Forms.ToolStripSeparator SelectionSeparator;
+			internal global::System.Windows.Forms.ToolStripSeparator ColumnsSeparator;
+			internal global::System.Windows.Forms.ToolStripMenuItem QuantityItem;
+			internal global::System.Windows.Forms.ToolStripMenuItem OrdersItem;
+			internal global::System.Windows.Forms.ToolStripMenuItem OrdersSubItem;
+			internal global::System.Windows.Forms.ToolStripMenuItem ColumnsItem;
+			internal global::System.Windows.Forms.ToolStripMenuItem ColumnToggleItem;
+			internal global::System.Windows.Forms.ToolStripMenuItem RowValuesItem;
+			internal global::System.Windows.Forms.ToolStripMenuItem IndicatorsItem;
+			internal global::System.Windows.Forms.ToolStripMenuItem IndicatorsSubItem;
+			internal global::System.Windows.Forms.ToolStripMenuItem EditAlertItem;
+			internal global::System.Windows.Forms.ToolStripMenuItem AlertsSubItem;
+			internal global::System.Windows.Forms.ToolStripMenuItem QuickAlertsItem;
+			internal global::System.Windows.Forms.ToolStripMenuItem RefreshItem;
+			internal global::System.Windows.Forms.ToolStripMenuItem AutoRefreshItem;
+			internal global::System.Windows.Forms.ToolStripMenuItem CaptureRowItem;
+			internal global::System.Windows.Forms.ToolStripMenuItem BarsCountItem1;
+			internal global::System.Windows.Forms.ToolStripMenuItem BarsCountItem2;
+			internal global::System.Windows.Forms.ToolStripMenuItem BarsCountItem3;
+			internal global::System.Windows.Forms.ContextMenuStrip ColumnContextMenu;
 		}
 	}
 }

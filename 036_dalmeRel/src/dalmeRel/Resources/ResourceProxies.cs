@@ -8,7 +8,7 @@ using DevComponents.DotNetBar.SuperGrid;
 
 namespace dalmeRel.Resources
 {
-	internal static class DataManagerUI2
+	internal static partial class DataManagerUI2
 	{
 		// The mini chart's chart and its colour, held apart from ControlHelpers (as it uses them).
 		internal sealed class ChartStyleHolder
@@ -38,7 +38,7 @@ namespace dalmeRel.Resources
 		}
 	}
 
-	internal static class ctlChart
+	internal static partial class ctlChart
 	{
 		internal static string FormatString<T0, T1>(T0 format, T1 arg, int keyA, char keyB) where T0 : class
 		{
@@ -51,7 +51,7 @@ namespace dalmeRel.Resources
 		}
 	}
 
-	internal static class frmWatchlistLoadFromPortfolio
+	internal static partial class frmWatchlistLoadFromPortfolio
 	{
 		// The portfolio load dialog's controls, held apart from the form (as PortfolioLoadForm uses them).
 		internal sealed class LoadFromPortfolioControls
@@ -85,7 +85,7 @@ namespace dalmeRel.Resources
 		}
 	}
 
-	internal static class frmWatchlistMoneyManagement
+	internal static partial class frmWatchlistMoneyManagement
 	{
 		internal static GridCellCollection GetGridCells<T0>(T0 row, int keyA, char keyB) where T0 : GridRow
 		{
@@ -103,7 +103,7 @@ namespace dalmeRel.Resources
 		}
 	}
 
-	internal static class frmDataManagerIndicatorParameters2
+	internal static partial class frmDataManagerIndicatorParameters2
 	{
 		internal static string GetResourceString()
 		{

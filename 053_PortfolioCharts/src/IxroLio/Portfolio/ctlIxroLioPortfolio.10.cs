@@ -10,7 +10,6 @@ namespace IxroLio.Portfolio
     using System.Collections.Generic;
     using System.IO;
     using System.Linq;
-    using IxroLio.Portfolio.Resources.Forms;
     
     
     public partial class ctlIxroLioPortfolio : AbstractPartControl

@@ -24,8 +24,6 @@ using DevComponents.DotNetBar.Metro;
 using PortfolioCharts;
 using IxroLio.Portfolio.Resources;
 using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
-using IxroLio.Portfolio.Resources.Simulation.Controls;
 
 namespace IxroLio.Portfolio
 {

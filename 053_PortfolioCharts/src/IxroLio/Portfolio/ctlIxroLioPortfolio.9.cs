@@ -12,7 +12,6 @@ using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Views;
 using DevComponents.DotNetBar.SuperGrid;
 using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.Portfolio.Resources;
 
 namespace IxroLio.Portfolio {

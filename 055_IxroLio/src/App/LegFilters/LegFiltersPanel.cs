@@ -146,7 +146,7 @@ namespace App.LegFilters
 
         /// <summary>
         /// Called when the moneyness check box value change.  It adds or
-        /// removes a <see cref="SearchOptionMoneyness"/> filter from the leg.
+        /// removes a <see cref="SearchOptionMoneynessCompare"/> filter from the leg.
         /// </summary>
         private void ButtonX2_CheckedChanged(object sender, EventArgs e)
         {
@@ -162,7 +162,7 @@ namespace App.LegFilters
                 // editor's cancel handler. In that case the box only mirrors the leg, and no new
                 // filter is created and no editor opened.
                 if (this.m_DisplayPendingUpdate == false) break;
-                this.Leg.OptionMoneynessFilter = new SearchOptionMoneyness();
+                this.Leg.OptionMoneynessFilter = new SearchOptionMoneynessCompare();
                 // Marks this editing session as adding a new filter, so the editor's cancel
                 // handler removes it again. ReleaseDesigner sets the flag back to true.
                 this.m_EditingExistingFilter = false;

@@ -24,14 +24,14 @@ namespace App.LegFilters
         private ButtonX okButton;
         private ButtonX cancelButton;
         private PanelEx panel;
-        private SearchOptionMoneyness moneyness;
+        private SearchOptionMoneynessCompare moneyness;
 
         public event EventHandler Changed;
 
         public event EventHandler Completed;
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden), Browsable(false)]
-        public SearchOptionMoneyness Moneyness
+        public SearchOptionMoneynessCompare Moneyness
         {
             get
             {

@@ -83,7 +83,7 @@ namespace Ui.Helpers
 				// box keeps its state, but the editor is still redrawn below.
 				if (!Owner.controlSet.IsLocked)
 				{
-					SortSettingsForm.SetMoneynessFilter<SearchOptionMoneyness, SearchLeg>(Owner.searchLeg, null, 679, 764);
+					SortSettingsForm.SetMoneynessFilter<SearchOptionMoneynessCompare, SearchLeg>(Owner.searchLeg, null, 679, 764);
 					// The updating flag is held false while the check box is unticked, so the
 					// change handlers can tell this programmatic change from a user edit; it is
 					// set back to true straight after.
@@ -100,7 +100,7 @@ namespace Ui.Helpers
 			{
 				if (!Owner.controlSet.IsLocked)
 				{
-					SortSettingsForm.SetMoneynessFilter<SearchOptionMoneyness, SearchLeg>(Owner.searchLeg, null, 403, 456);
+					SortSettingsForm.SetMoneynessFilter<SearchOptionMoneynessCompare, SearchLeg>(Owner.searchLeg, null, 403, 456);
 					Owner.updating = false;
 					MoneynessRangePanel.SetCheckedState<CheckBoxX>(Owner.controlSet.MoneynessCheckBox, false, 950, 959);
 					Owner.updating = true;

@@ -95,7 +95,7 @@ namespace Ui.Helpers
 				}
 				// A fresh filter replaces any previous one. Initialized is cleared before the
 				// editor opens and is set back to true in RunOnUiThread.
-				this.searchLeg.OptionMoneynessFilter = new SearchOptionMoneyness();
+				this.searchLeg.OptionMoneynessFilter = new SearchOptionMoneynessCompare();
 				this.controlSet.Initialized = false;
 				this.OnProgressViewLoad(this, EventArgs.Empty);
 				return;

@@ -13,7 +13,7 @@ using beeUI;
 
 namespace App.OptionStrategyEditors
 {
-    internal sealed class OptionEditorControl : UserControl
+    internal sealed partial class OptionEditorControl : UserControl
     {
         private Option option = null;
         private StrategyContext strategy = null;

@@ -9,5 +9,10 @@ namespace App.OptionStrategyEditors
         {
             return control.IsDisposed;
         }
-    }
+    
+        internal static object GetTag(DevComponents.DotNetBar.SuperGrid.GridRow row)
+        {
+            return row.Tag;
+        }
+}
 }

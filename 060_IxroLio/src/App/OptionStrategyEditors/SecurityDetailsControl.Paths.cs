@@ -16,5 +16,10 @@ namespace App.OptionStrategyEditors
                     return null;
             }
         }
-    }
+    
+        internal static double GetNetPrice2(galdaLio.Underlyings.Underlying underlying, System.DateTime analysisDate, DataFeed.SymbolSelection symbol, System.DateTime expiry, double lastPrice)
+        {
+            return underlying.GetNetPrice(analysisDate, symbol?.TradingClass, expiry, lastPrice);
+        }
+}
 }

@@ -21,5 +21,10 @@ namespace App.OptionStrategyEditors
 		{
 			return calneVo.LoadSave.GetLastException() as Exception;
 		}
-    }
+    
+        internal static bool IsExpanded(DevComponents.DotNetBar.SuperGrid.GridRow row)
+        {
+            return row.Expanded;
+        }
+}
 }

@@ -16,7 +16,7 @@ using IxroLio.UI.Forms.Security_Editors;
 
 namespace App.OptionStrategyEditors
 {
-	internal sealed class UnderlyingSettingsPanel : UserControl
+	internal sealed partial class UnderlyingSettingsPanel : UserControl
 	{
 		#region Private Fields
 		private Dividends __Dividends;

@@ -20,7 +20,7 @@ namespace App.GridEditing
 	/// them. Each row carries its owner id in Tag, and the edit, delete and highlight logic reads
 	/// that Tag back as an Int32.
 	/// </summary>
-	internal sealed class ItemGridForm : MetroForm
+	internal sealed partial class ItemGridForm : MetroForm
 	{
 		private beeUI.beeSuperGrid superGrid;
 		private GridColumn nameColumn;

@@ -503,6 +503,11 @@ namespace App.GridEditing
 
     internal static partial class ComboEditHelper
     {
+        internal static void SetAutoSetIncrement<T0>(T0 input, bool value, int key1, char key2) where T0 : beeUI.beeDoubleInput
+        {
+            input.AutoSetIncrement = value;
+        }
+
         internal static bool GetItemChecked<T0>(T0 item, int key1, int key2) where T0 : ListViewItem
         {
             return item.Checked;
@@ -632,6 +637,19 @@ namespace App.GridEditing
     internal sealed partial class SymbolEditForm
     {
         /// <summary>
+        /// The tool bar items and the symbol column of the symbol list (ItemGridForm), held under
+        /// this name.
+        /// </summary>
+        internal sealed class ToolItems
+        {
+            internal System.ComponentModel.IContainer components;
+            internal ButtonItem refreshButtonItem;
+            internal ButtonItem editButtonItem;
+            internal ButtonItem deleteButtonItem;
+            internal DevComponents.DotNetBar.SuperGrid.GridColumn symbolColumn;
+        }
+
+        /// <summary>
         /// The controls of the option contract editor (BrokerTransactionDialog), held under this
         /// name. Its designer creates them under their layout names, its code reads them under the
         /// names of what they hold (the same rows, in the same tab order).
@@ -754,19 +772,23 @@ namespace App.GridEditing
 
     internal sealed partial class BrokerTransactionDialog
     {
+        /// <summary>
+        /// The labels and the read-only state of the Zenvirel security link editor (SymbolEditForm2),
+        /// held under this name.
+        /// </summary>
+        internal sealed class LabelHolder
+        {
+            internal bool IsReady;
+            internal Label TitleLabel;
+            internal Label StatusLabel;
+        }
+
         internal static bool IsColumnNull<T0>(T0 record, int index, int key1, int key2) where T0 : System.Data.IDataRecord
         {
             return record.IsDBNull(index);
         }
     }
 
-    internal sealed partial class PurchaseOrderForm
-    {
-        internal static object GetCellValue<T0>(T0 cell, int key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridCell
-        {
-            return cell.Value;
-        }
-    }
 }
 
 namespace SymbolManager2.Editors

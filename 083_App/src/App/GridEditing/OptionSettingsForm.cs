@@ -19,7 +19,7 @@ namespace App.GridEditing
 	/// <summary>
 	/// Descrizione di riepilogo per OptionSettingsForm.
 	/// </summary>
-	internal sealed class OptionSettingsForm : DevComponents.DotNetBar.Metro.MetroForm
+	internal sealed partial class OptionSettingsForm : DevComponents.DotNetBar.Metro.MetroForm
 	{
 		#region Variabili Locali -----------------------------------------------------|
 

@@ -20,7 +20,7 @@ using SymbolManager2.Resources.Forms;
 
 namespace App.GridEditing
 {
-    internal sealed class PurchaseOrderForm : MetroForm
+    internal sealed partial class PurchaseOrderForm : MetroForm
     {
         /// <summary>
         /// Stays -1 until a save succeeds; after that it holds the id of the inserted row.

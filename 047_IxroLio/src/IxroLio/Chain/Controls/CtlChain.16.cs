@@ -22,11 +22,11 @@ namespace IxroLio.Chain.Controls
     public partial class ctlChain : AbstractPartControl
     {
         private void HighlightRowPrices(GridRow row, double firstPrice, double secondPrice, double visiblePrice, double hiddenPrice) {
-            // Equal prices count as ascending, so visible columns get Greedy and hidden columns
-            // Reductive; a descending pair swaps the two modes.
+            // Equal prices count as ascending, so visible columns get InTheMoney and hidden columns
+            // OutOfTheMoney; a descending pair swaps the two modes.
             bool ascending = firstPrice <= secondPrice;
-            RowColorMode visibleMode = ascending ? RowColorMode.Greedy : RowColorMode.Reductive;
-            RowColorMode hiddenMode = ascending ? RowColorMode.Reductive : RowColorMode.Greedy;
+            ChainMoneyness visibleMode = ascending ? ChainMoneyness.InTheMoney : ChainMoneyness.OutOfTheMoney;
+            ChainMoneyness hiddenMode = ascending ? ChainMoneyness.OutOfTheMoney : ChainMoneyness.InTheMoney;
 
             foreach (ChainColumns column in visibleColumns)
             {

@@ -35,7 +35,7 @@ namespace IxroLio.Chain.Controls
             {
                 // If a download is already running, this request is dropped and its completion
                 // action never runs.
-                if (u.IsDownloading)
+                if (u.IsDownloadingData)
                 {
                     return;
                 }
@@ -56,8 +56,8 @@ namespace IxroLio.Chain.Controls
 
                 // Without LEAPS the flags are DownloadNeeded alone. With LEAPS they are LEAPS |
                 // DownloadNeeded.
-                var DRS = OptionsChainDownloadFlags.None;
-                if (withLEAPS) DRS = OptionsChainDownloadFlags.LEAPS;
+                var DRS = OptionsChainDownloadFlags.Default;
+                if (withLEAPS) DRS = OptionsChainDownloadFlags.INCLUDE_LEAPS;
                 DRS |= OptionsChainDownloadFlags.DownloadNeeded;
 
                 u.StartDownloadChain(DRS, notifyCompletion2);

@@ -25,7 +25,7 @@ namespace IxroLio.Chain.Controls
     public partial class ctlChain : AbstractPartControl
     {
         /// <summary>
-        /// Rebuilds the chain grid for one underlying. The grid is cleared and planner.Data is
+        /// Rebuilds the chain grid for one underlying. The grid is cleared and planner.ElementsById is
         /// reset before any status check, so an early return leaves an empty grid. Set forced to
         /// rebuild even when the same underlying and chain are passed again.
         /// </summary>
@@ -56,13 +56,13 @@ namespace IxroLio.Chain.Controls
 
             AutoSizeRequired = true;
             ClearChain();
-            if (planner.Data == null)
+            if (planner.ElementsById == null)
             {
-                planner.Data = new Dictionary<Guid, OptionChainElement>();
+                planner.ElementsById = new Dictionary<Guid, OptionChainElement>();
             }
             else
             {
-                planner.Data.Clear();
+                planner.ElementsById.Clear();
             }
 
             // Pumps pending window messages so the cleared grid repaints. Other handlers can run
@@ -88,7 +88,7 @@ namespace IxroLio.Chain.Controls
 
             if (chain == null)
             {
-                if (u.IsDownloading)
+                if (u.IsDownloadingData)
                 {
                     superGrid.PrimaryGrid.NoRowsText = ChainResources.GetChainString13();
                     planner.MessageLabel.Text = ChainResources.GetChainString13();
@@ -273,7 +273,7 @@ namespace IxroLio.Chain.Controls
                             // expiry. It is shown in the expiry header and used to rank nearby
                             // strikes.
                             double atmStrike = underlying.GetUnderlyingNetPrice(now, TradingClassExpirySelection.TradingClass, TradingClassExpirySelection.Expiry, price);
-                            int priceDecimals = underlying.PriceDecimals;
+                            int priceDecimals = underlying.PriceDecimalDigits;
                             expiriesAdded++;
 
                             GridRow TradingClassExpiriesCurrent = new GridRow();
@@ -434,31 +434,31 @@ namespace IxroLio.Chain.Controls
                                 }
 
                                 // Connected legs that are hidden get their real-time feed stopped.
-                                if (OPTIONCALL.IsConnected && OPTIONCALL.IsHidden)
+                                if (OPTIONCALL.Connected && OPTIONCALL.Hidden)
                                 {
                                     OPTIONCALL.StopRealTime(true);
                                 }
 
-                                if (OPTIONPUT.IsConnected && OPTIONPUT.IsHidden)
+                                if (OPTIONPUT.Connected && OPTIONPUT.Hidden)
                                 {
                                     OPTIONPUT.StopRealTime(true);
                                 }
 
-                                // planner.Data is keyed by leg Id, and Dictionary.Add throws on a
+                                // planner.ElementsById is keyed by leg Id, and Dictionary.Add throws on a
                                 // duplicate key. A leg whose Id is already present gets new Guids
                                 // until the key is free.
-                                while (planner.Data.ContainsKey(OPTIONCALL.Id))
+                                while (planner.ElementsById.ContainsKey(OPTIONCALL.ID))
                                 {
-                                    OPTIONCALL.Id = Guid.NewGuid();
+                                    OPTIONCALL.ID = Guid.NewGuid();
                                 }
 
-                                while (planner.Data.ContainsKey(OPTIONPUT.Id))
+                                while (planner.ElementsById.ContainsKey(OPTIONPUT.ID))
                                 {
-                                    OPTIONPUT.Id = Guid.NewGuid();
+                                    OPTIONPUT.ID = Guid.NewGuid();
                                 }
 
-                                planner.Data.Add(OPTIONCALL.Id, ChainElementCALL);
-                                planner.Data.Add(OPTIONPUT.Id, ChainElementPUT);
+                                planner.ElementsById.Add(OPTIONCALL.ID, ChainElementCALL);
+                                planner.ElementsById.Add(OPTIONPUT.ID, ChainElementPUT);
 
                                 // In WhatIf mode the legs are added without being recalculated.
                                 if (!WhatIf)
@@ -489,7 +489,7 @@ namespace IxroLio.Chain.Controls
 
                                 RowInsert.Cells[columnMap[ChainColumns.CallBuy]].Value = ctlQuickComparison.DecodeString(966056602, null, 2);
                                 RowInsert.Cells[columnMap[ChainColumns.CallSell]].Value = WhatIfSettings.DecodeString(13L, 1052198172, 5);
-                                if (planner.WhatIf)
+                                if (planner.bWhatIf)
                                 {
                                     RowInsert.Cells[columnMap[ChainColumns.CallWhatIf]].Value = FrmMissingUnderlyingPrice.DecodeString(null, 215176593, 3);
                                 }
@@ -506,7 +506,7 @@ namespace IxroLio.Chain.Controls
                                 RowInsert.Cells[columnMap[ChainColumns.PUT_VOLATILITY]].Value = 0;
                                 RowInsert.Cells[columnMap[ChainColumns.PUT_DELTA]].Value = 0;
 
-                                if (planner.WhatIf)
+                                if (planner.bWhatIf)
                                 {
                                     RowInsert.Cells[columnMap[ChainColumns.PutWhatIf]].Value = FrmMissingUnderlyingPrice.DecodeString(null, 215176592, 2);
                                 }
@@ -534,7 +534,7 @@ namespace IxroLio.Chain.Controls
                                 beeSuperGrid.DisplayAsButton(RowInsert.Cells[columnMap[ChainColumns.CallBuy]]);
                                 beeSuperGrid.DisplayAsButton(RowInsert.Cells[columnMap[ChainColumns.CallSell]]);
 
-                                if (planner.WhatIf)
+                                if (planner.bWhatIf)
                                 {
                                     beeSuperGrid.DisplayAsButton(RowInsert.Cells[columnMap[ChainColumns.CallWhatIf]]);
                                 }
@@ -542,7 +542,7 @@ namespace IxroLio.Chain.Controls
                                 beeSuperGrid.DisplayAsButton(RowInsert.Cells[columnMap[ChainColumns.PutBuy]]);
                                 beeSuperGrid.DisplayAsButton(RowInsert.Cells[columnMap[ChainColumns.PutSell]]);
 
-                                if (planner.WhatIf)
+                                if (planner.bWhatIf)
                                 {
                                     beeSuperGrid.DisplayAsButton(RowInsert.Cells[columnMap[ChainColumns.PutWhatIf]]);
                                 }
@@ -590,7 +590,7 @@ namespace IxroLio.Chain.Controls
             superGrid.PrimaryGrid.NoRowsText = ChainResources.GetChainString12();
             OnGridGroupChanged(null, null);
             // Real-time data for the strategy legs starts only after every row and every
-            // planner.Data entry exists.
+            // planner.ElementsById entry exists.
             StartRealTimeStrategyLegs();
             INT_AutoSize();
             // Restarts the planner reset timer so it first fires after 5 seconds and then every 5

@@ -52,7 +52,7 @@ namespace IxroLio.Chain.Controls
                     else
                     {
                         Underlying mainUnderlying = this.strategy.MainUnderlying;
-                        if (mainUnderlying != null && mainUnderlying.IsDownloading)
+                        if (mainUnderlying != null && mainUnderlying.IsDownloadingData)
                         {
                             this.superGrid.PrimaryGrid.NoRowsText = Resources.ctlChain.GetChainString13();
                             this.progressBar.ColorTable = eProgressBarItemColor.Normal;

@@ -95,7 +95,7 @@ namespace IxroLio.Chain.Controls
 								, analysisDate
 								, IxroLio.Chain.Resources.Images.GetTradingClass(chainData, '\u0302', 882)
 								, IxroLio.Chain.Resources.Images.GetExpiry(chainData, 'f', 19)
-								, PropertyGridCell.GetProfitLoss<Security>(underlying, ProfitLossPrice.Last, 419, 'ƪ')
+								, PropertyGridCell.GetProfitLoss<Security>(underlying, ProfitLossPrice.LAST, 419, 'ƪ')
 								, 895
 								, 837);
 
@@ -105,11 +105,11 @@ namespace IxroLio.Chain.Controls
 							// computed underlying price; NaN, infinity or zero keep the computed
 							// one.
 							if (WhatIf
-								&& !double.IsNaN(planner.UnderlyingPrice)
-								&& !double.IsInfinity(planner.UnderlyingPrice)
-								&& planner.UnderlyingPrice > double.Epsilon)
+								&& !double.IsNaN(planner.dWhatifUnderlyingPrice)
+								&& !double.IsInfinity(planner.dWhatifUnderlyingPrice)
+								&& planner.dWhatifUnderlyingPrice > double.Epsilon)
 							{
-								underlyingPrice = planner.UnderlyingPrice;
+								underlyingPrice = planner.dWhatifUnderlyingPrice;
 							}
 
 							DispatchCellUpdate(

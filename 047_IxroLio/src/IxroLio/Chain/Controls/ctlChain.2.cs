@@ -151,7 +151,7 @@ namespace IxroLio.Chain.Controls
             });
             lc.Add(new GenericColumnTag()
             {
-                columnID = galdaLio.Options.ChainColumns.CallBidSize,
+                columnID = galdaLio.Options.ChainColumns.CALL_BID_SIZE,
                 HeaderText = WhatIfSettings.DecodeString(10L, 1052197716, 6),
                 Nome = ctlQuickComparison.DecodeString(966057003, null, 2),
                 IsVisible = false,
@@ -159,7 +159,7 @@ namespace IxroLio.Chain.Controls
             });
             lc.Add(new GenericColumnTag()
             {
-                columnID = galdaLio.Options.ChainColumns.CallAskSize,
+                columnID = galdaLio.Options.ChainColumns.CALL_ASK_SIZE,
                 HeaderText = IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 12, 6, 1264984945),
                 Nome = IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.DecodeString(null, 215177018, 1),
                 IsVisible = false,
@@ -595,7 +595,7 @@ namespace IxroLio.Chain.Controls
             });
             lc.Add(new GenericColumnTag()
             {
-                columnID = galdaLio.Options.ChainColumns.PutAskSize,
+                columnID = galdaLio.Options.ChainColumns.PUT_ASK_SIZE,
                 HeaderText = IxroLio.Chain.Forms.frmQuickComparison.DecodeString(null, 31, 8, 1264984959),
                 Nome = CtlSimpleChain.ReadResourceString(null, 4, 193702220),
                 IsVisible = false,
@@ -603,7 +603,7 @@ namespace IxroLio.Chain.Controls
             });
             lc.Add(new GenericColumnTag()
             {
-                columnID = galdaLio.Options.ChainColumns.PutBidSize,
+                columnID = galdaLio.Options.ChainColumns.PUT_BID_SIZE,
                 HeaderText = WhatIfSettings.DecodeString(8L, 1052197715, 1),
                 Nome = WhatIfSettings.DecodeString(15L, 1052197868, 3),
                 IsVisible = false,
@@ -763,8 +763,8 @@ namespace IxroLio.Chain.Controls
             visibleColumns.Add(galdaLio.Options.ChainColumns.CALL_ASK);
             visibleColumns.Add(galdaLio.Options.ChainColumns.CALL_QTY);
             visibleColumns.Add(galdaLio.Options.ChainColumns.CallStrikeIndicator);
-            visibleColumns.Add(galdaLio.Options.ChainColumns.CallAskSize);
-            visibleColumns.Add(galdaLio.Options.ChainColumns.CallBidSize);
+            visibleColumns.Add(galdaLio.Options.ChainColumns.CALL_ASK_SIZE);
+            visibleColumns.Add(galdaLio.Options.ChainColumns.CALL_BID_SIZE);
             visibleColumns.Add(galdaLio.Options.ChainColumns.CallTheoretical);
             visibleColumns.Add(galdaLio.Options.ChainColumns.CALL_TIMEVALUE);
             visibleColumns.Add(galdaLio.Options.ChainColumns.CallIntrinsicValue);
@@ -810,8 +810,8 @@ namespace IxroLio.Chain.Controls
             hiddenColumns.Add(galdaLio.Options.ChainColumns.PUT_ASK);
             hiddenColumns.Add(galdaLio.Options.ChainColumns.PUT_QTY);
             hiddenColumns.Add(galdaLio.Options.ChainColumns.PutStrikeIndicator);
-            hiddenColumns.Add(galdaLio.Options.ChainColumns.PutAskSize);
-            hiddenColumns.Add(galdaLio.Options.ChainColumns.PutBidSize);
+            hiddenColumns.Add(galdaLio.Options.ChainColumns.PUT_ASK_SIZE);
+            hiddenColumns.Add(galdaLio.Options.ChainColumns.PUT_BID_SIZE);
             hiddenColumns.Add(galdaLio.Options.ChainColumns.PutTheoretical);
             hiddenColumns.Add(galdaLio.Options.ChainColumns.PUT_TIMEVALUE);
             hiddenColumns.Add(galdaLio.Options.ChainColumns.PutBreakEven);
@@ -910,10 +910,10 @@ namespace IxroLio.Chain.Controls
             chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CallAlerts, ctlQuickComparison.DecodeString(966057624, null, 2)));
             chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PutAlerts, IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286542, null, 4)));
             chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PutStrikeIndicator, IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.DecodeString(null, 215176237, 0)));
-            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CallBidSize, ctlQuickComparison.DecodeString(966057653, null, 6)));
-            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CallAskSize, IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286545, null, 3)));
-            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PutBidSize, IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.DecodeString(null, 215176247, 4)));
-            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PutAskSize, ctlQuickComparison.DecodeString(966057634, null, 0)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CALL_BID_SIZE, ctlQuickComparison.DecodeString(966057653, null, 6)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CALL_ASK_SIZE, IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286545, null, 3)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PUT_BID_SIZE, IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.DecodeString(null, 215176247, 4)));
+            chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PUT_ASK_SIZE, ctlQuickComparison.DecodeString(966057634, null, 0)));
             chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CallTheoretical, IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286583, null, 6)));
             chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.PutTheoretical, IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.DecodeString(null, 215176202, 7)));
             chooserItems.Add(new Tuple<object, string>(galdaLio.Options.ChainColumns.CALL_TIMEVALUE, ctlQuickComparison.DecodeString(966057542, null, 4)));
@@ -959,7 +959,7 @@ namespace IxroLio.Chain.Controls
             // The leading column's width entry is taken from the grid panel's size rather than a
             // constant.
             Size gridSize = WhatIfSettings.GetPanelSize(superGrid.PrimaryGrid, 205, 193);
-            planner.ColumnWidths.Add(hc, IxroLio.Chain.Forms.frmQuickComparison.GetSizeValue(ref gridSize, 129, 188));
+            planner.ColumnIndexes.Add(hc, IxroLio.Chain.Forms.frmQuickComparison.GetSizeValue(ref gridSize, 129, 188));
 
             foreach (GenericColumnTag item in lc)
             {
@@ -974,24 +974,24 @@ namespace IxroLio.Chain.Controls
                     continue;
 
                 // Only the alert, buy/sell and position columns get an entry in
-                // planner.ColumnWidths: 30, 24 and 45 respectively. All other columns get none.
+                // planner.ColumnIndexes: 30, 24 and 45 respectively. All other columns get none.
                 switch (columnID)
                 {
                     case galdaLio.Options.ChainColumns.CallAlerts:
                     case galdaLio.Options.ChainColumns.PutAlerts:
-                        planner.ColumnWidths.Add(gc, 30);
+                        planner.ColumnIndexes.Add(gc, 30);
                         break;
 
                     case galdaLio.Options.ChainColumns.CallSell:
                     case galdaLio.Options.ChainColumns.CallBuy:
                     case galdaLio.Options.ChainColumns.PutBuy:
                     case galdaLio.Options.ChainColumns.PutSell:
-                        planner.ColumnWidths.Add(gc, 24);
+                        planner.ColumnIndexes.Add(gc, 24);
                         break;
 
                     case galdaLio.Options.ChainColumns.CallPosition:
                     case galdaLio.Options.ChainColumns.PutPosition:
-                        planner.ColumnWidths.Add(gc, 45);
+                        planner.ColumnIndexes.Add(gc, 45);
                         break;
 
                     default:

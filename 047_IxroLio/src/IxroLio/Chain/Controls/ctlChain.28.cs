@@ -158,7 +158,7 @@ namespace IxroLio.Chain.Controls
 
             // For example, PriceDecimals of 2 with no symbol gives the format "0.00", so 1.5 shows
             // as "1.50".
-            decimals += security.PriceDecimals;
+            decimals += security.PriceDecimalDigits;
 
             try
             {

@@ -33,7 +33,7 @@ namespace IxroLio.Chain.Controls
             // the switch has happened.
             if (InvokeRequired)
             {
-                planner.pendingStrategy.Value = new Tuple<StrategyContext, bool>(s, bApplyData);
+                planner.PendingStrategy.Value = new Tuple<StrategyContext, bool>(s, bApplyData);
                 frmQuickComparison.PostMessage(HWND, 1025u, IntPtr.Zero, IntPtr.Zero, 945, '\u03BC');
                 return;
             }

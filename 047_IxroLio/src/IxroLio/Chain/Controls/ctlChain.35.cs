@@ -162,7 +162,7 @@ namespace IxroLio.Chain.Controls
             if(underlying.SymbolSelection.Symbol != sourceOption.Underlying.SymbolSelection.Symbol)
                 return;
 
-            var optionPrice = sourceOption.GetPrice(ProfitLossPrice.Mid);
+            var optionPrice = sourceOption.GetPrice(ProfitLossPrice.MEDIAN);
 
             // NaN and negative prices are ignored; zero is handled below.
             if (double.IsNaN(optionPrice))

@@ -33,7 +33,7 @@ namespace IxroLio.Chain.Controls
             // The dictionary orders rows by distance from the underlying's price, nearest strike
             // first.
             SortedDictionary<double, GridRow> rowsByDistance = new SortedDictionary<double, GridRow>();
-            double underlyingPrice = PropertyGridCell.GetProfitLoss<Security>(underlying, ProfitLossPrice.Last, 633, 'ɰ');
+            double underlyingPrice = PropertyGridCell.GetProfitLoss<Security>(underlying, ProfitLossPrice.LAST, 633, 'ɰ');
             foreach (GridRow row in ((CustomCollection<GridElement>)ctlQuickComparison.GetGridRows<GridContainer>((GridRow)container, 'ǿ', 468)))
             {
                 if (row == null)
@@ -85,7 +85,7 @@ namespace IxroLio.Chain.Controls
                 return;
             }
             SortedDictionary<double, GridRow> rowsByDistance = new SortedDictionary<double, GridRow>();
-            double underlyingPrice = PropertyGridCell.GetProfitLoss<Security>(underlying, ProfitLossPrice.Last, 797, '̔');
+            double underlyingPrice = PropertyGridCell.GetProfitLoss<Security>(underlying, ProfitLossPrice.LAST, 797, '̔');
             foreach (GridRow row in ((CustomCollection<GridElement>)ctlQuickComparison.GetGridRows<GridContainer>(container as GridRow, 'ͅ', 878)))
             {
                 if (row == null)

@@ -107,7 +107,7 @@ namespace IxroLio.Chain.Controls
             }
             else
             {
-                optionsChainDownloadFlag = DataFeed.OptionsChainDownloadFlags.None;
+                optionsChainDownloadFlag = DataFeed.OptionsChainDownloadFlags.Default;
             }
             // ClearExisting is always added, whichever merge choice was made above.
             optionsChainDownloadFlag |= DataFeed.OptionsChainDownloadFlags.ClearExisting;
@@ -149,7 +149,7 @@ namespace IxroLio.Chain.Controls
             }
             else
             {
-                optionsChainDownloadFlag = DataFeed.OptionsChainDownloadFlags.None;
+                optionsChainDownloadFlag = DataFeed.OptionsChainDownloadFlags.Default;
             }
             optionsChainDownloadFlag |= DataFeed.OptionsChainDownloadFlags.ClearExisting;
             this.underlying.StartDownloadChain(optionsChainDownloadFlag, action);
@@ -175,7 +175,7 @@ namespace IxroLio.Chain.Controls
             }
             else
             {
-                optionsChainDownloadFlag = DataFeed.OptionsChainDownloadFlags.None;
+                optionsChainDownloadFlag = DataFeed.OptionsChainDownloadFlags.Default;
             }
             optionsChainDownloadFlag |= DataFeed.OptionsChainDownloadFlags.ClearExisting;
             this.underlying.StartDownloadChain(optionsChainDownloadFlag, action);

@@ -219,7 +219,7 @@ namespace IxroLio.Chain.Controls
         private void ApplyPriceModeSix(object sender, EventArgs e)
         {
             this.m_rightClickStrategy = null;
-            this.ApplyProfitLossPriceToAll(ProfitLossPrice.MidPrice);
+            this.ApplyProfitLossPriceToAll(ProfitLossPrice.MEDIAN);
         }
     }
 }

@@ -112,32 +112,32 @@ namespace IxroLio.Chain.Controls
 					// Theoretical and Market leave the price for the trade type to work out. Any
 					// other rule falls back to Market with 0.
 					double limitPrice = 0d;
-					TradeLimitPrice priceType = TradeLimitPrice.Market;
+					TradeLimitPrice priceType = TradeLimitPrice.MARKET;
 					switch (security.ProfitLossPriceType)
 					{
-					case ProfitLossPrice.Last:
+					case ProfitLossPrice.LAST:
 						priceType = TradeLimitPrice.Custom;
 						limitPrice = security.Last;
 						break;
-					case ProfitLossPrice.Bid:
+					case ProfitLossPrice.BID:
 						priceType = TradeLimitPrice.Custom;
 						limitPrice = security.Bid;
 						break;
-					case ProfitLossPrice.Ask:
+					case ProfitLossPrice.ASK:
 						priceType = TradeLimitPrice.Custom;
 						limitPrice = security.Ask;
 						break;
 					case ProfitLossPrice.Mark:
 						priceType = TradeLimitPrice.Mark;
 						break;
-					case ProfitLossPrice.Mid:
+					case ProfitLossPrice.MEDIAN:
 						priceType = TradeLimitPrice.Mid;
 						break;
-					case ProfitLossPrice.Theoretical:
+					case ProfitLossPrice.THEORETICAL:
 						priceType = TradeLimitPrice.Theoretical;
 						break;
-					case ProfitLossPrice.Market:
-						priceType = TradeLimitPrice.Market;
+					case ProfitLossPrice.MARKET:
+						priceType = TradeLimitPrice.MARKET;
 						break;
 					}
 					// The quantity is the trade's requested quantity, and the source marks it as

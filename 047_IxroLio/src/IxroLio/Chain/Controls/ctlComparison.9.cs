@@ -112,25 +112,25 @@ namespace IxroLio.Chain.Controls
                     // value keeps TradeLimitPrice.Empty with price 0.
                     switch (IxroLio.Chain.Resources.ctlComparison.GetProfitLossPriceType<Security>(option, 696, 735))
                     {
-                        case DataFeed.ProfitLossPrice.Bid:
+                        case DataFeed.ProfitLossPrice.BID:
                             limitPrice = DataFeed.TradeLimitPrice.Custom;
                             price = option.Bid;
                             break;
-                        case DataFeed.ProfitLossPrice.Ask:
+                        case DataFeed.ProfitLossPrice.ASK:
                             limitPrice = DataFeed.TradeLimitPrice.Custom;
                             price = option.Ask;
                             break;
-                        case DataFeed.ProfitLossPrice.Last:
+                        case DataFeed.ProfitLossPrice.LAST:
                             limitPrice = DataFeed.TradeLimitPrice.Custom;
                             price = option.Last;
                             break;
                         case DataFeed.ProfitLossPrice.Mark:
                             limitPrice = DataFeed.TradeLimitPrice.Mark;
                             break;
-                        case DataFeed.ProfitLossPrice.Theoretical:
+                        case DataFeed.ProfitLossPrice.THEORETICAL:
                             limitPrice = DataFeed.TradeLimitPrice.Theoretical;
                             break;
-                        case DataFeed.ProfitLossPrice.Mid:
+                        case DataFeed.ProfitLossPrice.MEDIAN:
                             limitPrice = DataFeed.TradeLimitPrice.Mid;
                             break;
                     }
@@ -138,7 +138,7 @@ namespace IxroLio.Chain.Controls
                     // When AddTrade's result is not a List<Trade>, the cast gives null, so no
                     // trade is flagged and null is returned even though the strategy is still
                     // marked changed.
-                    trades = option.AddTrade(quantity, limitPrice, price, OrderSource.Manual) as List<Trade>;
+                    trades = option.AddTrade(quantity, limitPrice, price, OrderSource.MANUAL) as List<Trade>;
                     if (trades != null)
                     {
                         foreach (Trade trade in trades)

@@ -182,7 +182,7 @@ namespace IxroLio.Chain.Controls
                     ProfitLossPrice mode = Resources.ctlComparison.GetProfitLossPriceType(option, 97, 6);
                     switch (mode)
                     {
-                        case ProfitLossPrice.Bid:
+                        case ProfitLossPrice.BID:
                             {
                                 // Bid, Theoretical and Last all book with a Last limit type and
                                 // pass the explicit price they read.
@@ -193,7 +193,7 @@ namespace IxroLio.Chain.Controls
                             break;
 
 
-                        case ProfitLossPrice.Theoretical:
+                        case ProfitLossPrice.THEORETICAL:
                             {
                                 lp = TradeLimitPrice.Last;
                                 p = WhatIfSettings.GetTheoreticalPrice(option, 472, 408);
@@ -201,7 +201,7 @@ namespace IxroLio.Chain.Controls
                             break;
 
 
-                        case ProfitLossPrice.Last:
+                        case ProfitLossPrice.LAST:
                             {
                                 lp = TradeLimitPrice.Last;
                                 p = ((Security)option).Last;
@@ -209,7 +209,7 @@ namespace IxroLio.Chain.Controls
                             break;
 
 
-                        case ProfitLossPrice.Ask:
+                        case ProfitLossPrice.ASK:
                             {
                                 lp = TradeLimitPrice.Ask;
                             }
@@ -232,7 +232,7 @@ namespace IxroLio.Chain.Controls
                             break;
                     }
 
-                    result = ((Security)option).AddTrade(adjQty, lp, p, OrderSource.Manual);
+                    result = ((Security)option).AddTrade(adjQty, lp, p, OrderSource.MANUAL);
                 
                     // Every trade returned is flagged as what-if so it is kept apart from real
                     // positions.

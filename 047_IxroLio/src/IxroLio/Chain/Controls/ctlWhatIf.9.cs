@@ -108,30 +108,30 @@ namespace IxroLio.Chain.Controls
                         // A price type not listed here keeps the TradedOrMarket default set above.
                         switch (R.ctlComparison.GetProfitLossPriceType<galdaLio.Security>(security, 884, 787))
                         {
-                            case ProfitLossPrice.Market:
+                            case ProfitLossPrice.MARKET:
                                 limitType = TradeLimitPrice.TradedOrMarket;
                                 break;
 
-                            case ProfitLossPrice.Bid:
-                                limitType = TradeLimitPrice.Limit;
+                            case ProfitLossPrice.BID:
+                                limitType = TradeLimitPrice.LIMIT_PRICE;
                                 limitPrice = WhatIfSettings.GetLimitPrice<galdaLio.Security>(security, 942, 1006);
                                 break;
 
-                            case ProfitLossPrice.Ask:
-                                limitType = TradeLimitPrice.Limit;
+                            case ProfitLossPrice.ASK:
+                                limitType = TradeLimitPrice.LIMIT_PRICE;
                                 limitPrice = WhatIfSettings.GetLimitPrice<galdaLio.Security>(security, 479, 414);
                                 break;
 
-                            case ProfitLossPrice.Mid:
+                            case ProfitLossPrice.MEDIAN:
                                 limitType = TradeLimitPrice.Mid;
                                 break;
 
-                            case ProfitLossPrice.Last:
+                            case ProfitLossPrice.LAST:
                                 limitType = TradeLimitPrice.Last;
                                 break;
 
-                            case ProfitLossPrice.Theoretical:
-                                limitType = TradeLimitPrice.Limit;
+                            case ProfitLossPrice.THEORETICAL:
+                                limitType = TradeLimitPrice.LIMIT_PRICE;
                                 limitPrice = ctlQuickComparison.GetSecurityValue<galdaLio.Security>(security, 701, 736);
                                 break;
 

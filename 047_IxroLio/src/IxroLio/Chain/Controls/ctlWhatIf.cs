@@ -127,7 +127,7 @@ public partial class ctlWhatIf : ctlComparison
 			comparisonState.Context = value;
 			if (ctlQuickComparison.GetMainUnderlying(value) != null)
 			{
-				comparisonState.Settings.InitialPrice = ctlQuickComparison.GetMainUnderlying(value).GetProfitLossPrice(ProfitLossPrice.Last);
+				comparisonState.Settings.InitialPrice = ctlQuickComparison.GetMainUnderlying(value).GetProfitLossPrice(ProfitLossPrice.LAST);
 				comparisonState.Settings.UnderlyingPrice = comparisonState.Settings.InitialPrice;
 			}
 			// The strategy is cloned by saving to a temporary file and loading it back, so
@@ -187,7 +187,7 @@ public partial class ctlWhatIf : ctlComparison
 					}
 					if (loaded.UserDefinedMainUnderlying != null)
 					{
-						comparisonState.Settings.UnderlyingPrice = loaded.UserDefinedMainUnderlying.GetProfitLossPrice(ProfitLossPrice.Last);
+						comparisonState.Settings.UnderlyingPrice = loaded.UserDefinedMainUnderlying.GetProfitLossPrice(ProfitLossPrice.LAST);
 						// One more decimal digit than the underlying, e.g. 2 digits shown as 3.
 						comparisonState.Settings.PriceDecimalDigits = loaded.UserDefinedMainUnderlying.PriceDecimalDigits + 1;
 						double minTick = loaded.UserDefinedMainUnderlying.MinTick;

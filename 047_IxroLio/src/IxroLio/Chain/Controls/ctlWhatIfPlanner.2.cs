@@ -936,7 +936,7 @@ namespace IxroLio.Chain.Controls
             }
         }
 
-        internal sealed class PlannerState
+        internal sealed partial class PlannerState
         {
             internal ContextMenuStrip ContextMenu;
             internal ToolStripMenuItem RemoveItem;

@@ -9,12 +9,12 @@ namespace IxroLio.Chain.Resources
 {
     internal sealed partial class Images
     {
-        internal static string GetTradingClass(OptionChainTradingClassExpirySelection selection, char salt, int key)
+        internal static string GetTradingClass<T0>(T0 selection, char salt, int key) where T0 : OptionChainTradingClassExpirySelection
         {
             return selection.TradingClass;
         }
 
-        internal static System.DateTime GetExpiry(OptionChainTradingClassExpirySelection selection, char salt, int key)
+        internal static System.DateTime GetExpiry<T0>(T0 selection, char salt, int key) where T0 : OptionChainTradingClassExpirySelection
         {
             return selection.Expiry;
         }

@@ -13,7 +13,7 @@ namespace IxroLio.Chain.Resources
             return first != second;
         }
 
-        internal static IEnumerator GetCollectionEnumerator<T0>(T0 collection, int key, int salt) where T0 : CollectionBase
+        internal static IEnumerator GetCollectionEnumerator<T0>(T0 collection, int key, int salt) where T0 : IEnumerable
         {
             return collection.GetEnumerator();
         }

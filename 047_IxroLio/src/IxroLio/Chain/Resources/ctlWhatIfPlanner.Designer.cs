@@ -290,7 +290,7 @@ namespace IxroLio.Chain.Resources
 			return snapshots.Snapshot as galdaLio.Strategies.StrategyContextSnapshot;
 		}
 
-		internal static void UnsubscribeMainUnderlyingChanged<T0, T1>(T0 context, galdaLio.Strategies.StrategyContext.OnMainUnderlyingChangedDelegate handler, char key1, short key2) where T0 : galdaLio.Strategies.StrategyContext
+		internal static void UnsubscribeMainUnderlyingChanged<T0>(T0 context, galdaLio.Strategies.StrategyContext.OnMainUnderlyingChangedDelegate handler, char key1, short key2) where T0 : galdaLio.Strategies.StrategyContext
 		{
 			context.OnMainUnderlyingChanged -= handler;
 		}

@@ -377,7 +377,7 @@ namespace App.Search.OptionDelta
 			{
 				// The filter must exist before the editor opens, because the editor is given this
 				// object to edit.
-				_Leg.OptionMoneynessFilter = new SearchOptionMoneyness();
+				_Leg.OptionMoneynessFilter = new SearchOptionMoneynessCompare();
 				_EditingExistingFilter = false;
 				btnAdvancedOptionMoneyness_Click(this, EventArgs.Empty);
 			}

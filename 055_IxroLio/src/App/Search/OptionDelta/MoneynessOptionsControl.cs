@@ -15,12 +15,12 @@ using IxroLio.Search.UI.SimpleDesign;
 namespace App.Search.OptionDelta
 {
 	/// <summary>
-	/// Edits one SearchOptionMoneyness in place; callers learn of edits through valueChanged and of
+	/// Edits one SearchOptionMoneynessCompare in place; callers learn of edits through valueChanged and of
 	/// apply without a filter or the action button through selectionChanged.
 	/// </summary>
 	internal sealed class MoneynessOptionsControl : UserControl
 	{
-		private SearchOptionMoneyness moneyness;
+		private SearchOptionMoneynessCompare moneyness;
 
 		private EventHandler selectionChanged;
 
@@ -46,7 +46,7 @@ namespace App.Search.OptionDelta
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		[Browsable(false)]
-		public SearchOptionMoneyness Moneyness
+		public SearchOptionMoneynessCompare Moneyness
 		{
 			get
 			{

@@ -3,7 +3,6 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using elbeRen;
-using elbeRen.BlackScholes;
 using galdaLio;
 using galdaLio.Underlyings;
 using DataFeed;
@@ -26,7 +25,7 @@ namespace IxroLio.UI.Controls
                 if (optionChain == null)
                     return;
 
-                object strikesData = Underlying.OptionChain.GetStrikes(optionChain.TradingClass, optionChain.Expiry);
+                object strikesData = Underlying.OptionsChain.GetStrikes(optionChain.TradingClass, optionChain.Expiry);
 
                 if (strikesData is List<double> strikes)
                 {
@@ -35,7 +34,7 @@ namespace IxroLio.UI.Controls
                         LegPair legs = new LegPair();
                         DataFeed.OptionChainElement callElement = null;
                         DataFeed.OptionChainElement putElement = null;
-                        Underlying.OptionChain.GetElements(optionChain.TradingClass, optionChain.Expiry, strike, ref callElement, ref putElement);
+                        Underlying.OptionsChain.GetElements(optionChain.TradingClass, optionChain.Expiry, strike, out callElement, out putElement);
 
                         // A strike is priced only when both sides exist, so a cached leg always
                         // has a partner at the same strike.
@@ -57,8 +56,8 @@ namespace IxroLio.UI.Controls
                         put.AnalysisDate = Owner.underlyingInfo.AnalysisDate;
                         call.RiskFreeRate = OptionCalc.DEFAULT_RISK_FREE_RATE;
                         put.RiskFreeRate = OptionCalc.DEFAULT_RISK_FREE_RATE;
-                        call.Volatility = Underlying.GetOptionVolatility(OptionSeries.Call, optionChain.TradingClass, optionChain.Expiry, Owner.underlyingInfo.AnalysisDate, strike);
-                        put.Volatility = Underlying.GetOptionVolatility(OptionSeries.Put, optionChain.TradingClass, optionChain.Expiry, Owner.underlyingInfo.AnalysisDate, strike);
+                        call.Volatility = Underlying.GetOptionVolatility(OptionSeries.CALL, optionChain.TradingClass, optionChain.Expiry, Owner.underlyingInfo.AnalysisDate, strike);
+                        put.Volatility = Underlying.GetOptionVolatility(OptionSeries.PUT, optionChain.TradingClass, optionChain.Expiry, Owner.underlyingInfo.AnalysisDate, strike);
                         call.CalcEnabled = true;
                         put.CalcEnabled = true;
 
@@ -87,7 +86,7 @@ namespace IxroLio.UI.Controls
 
             internal double StrikeDistance(double strike)
             {
-                return Math.Abs(strike - Underlying.Close);
+                return Math.Abs(strike - Underlying.Last);
             }
         }
 
@@ -140,7 +139,7 @@ namespace IxroLio.UI.Controls
                     // rows may be left unchanged.
                     Parallel.ForEach(Rows, RowAction ?? (RowAction = UpdateRow));
                 }
-                catch (Exception ex) { ApplicationHelpers.API123RESTAPI.NLOG().Error(ex); }
+                catch (Exception ex) { zalneBex.Logger.Iceberg.Error(ex); }
             }
 
             internal void UpdateRow(GridRow row)
@@ -171,13 +170,13 @@ namespace IxroLio.UI.Controls
                 callCalc.CalcEnabled = false;
                 callCalc.UnderlyingPrice = underlyingPrice;
                 callCalc.AnalysisDate = AnalysisDate;
-                callCalc.Volatility = Underlying.GetOptionVolatility(OptionSeries.Call, chainRow.CallLeg.Element.TradingClass, callCalc.ExpiryDate, AnalysisDate, callCalc.Strike);
+                callCalc.Volatility = Underlying.GetOptionVolatility(OptionSeries.CALL, chainRow.CallLeg.Element.TradingClass, callCalc.ExpiryDate, AnalysisDate, callCalc.Strike);
                 callCalc.CalcEnabled = true;
 
                 putCalc.CalcEnabled = false;
                 putCalc.UnderlyingPrice = underlyingPrice;
                 putCalc.AnalysisDate = AnalysisDate;
-                putCalc.Volatility = Underlying.GetOptionVolatility(OptionSeries.Put, chainRow.PutLeg.Element.TradingClass, putCalc.ExpiryDate, AnalysisDate, putCalc.Strike);
+                putCalc.Volatility = Underlying.GetOptionVolatility(OptionSeries.PUT, chainRow.PutLeg.Element.TradingClass, putCalc.ExpiryDate, AnalysisDate, putCalc.Strike);
                 putCalc.CalcEnabled = true;
             }
 
@@ -196,7 +195,7 @@ namespace IxroLio.UI.Controls
                 {
                     // The recalculating flag is cleared even if refreshing a row throws, so the
                     // control is not left stuck in the recalculating state.
-                    Owner.underlyingInfo.IsRecalculating = false;
+                    Owner.underlyingInfo.IsBusy = false;
                 }
             }
         }

@@ -1,6 +1,5 @@
 using calneVo;
 using renlaVel;
-using beeHistoricalData;
 using zalneBex;
 using elbeRen;
 using galdaLio;

@@ -30,7 +30,7 @@ namespace IxroLio.UI.Controls
         protected override void INT_AutoSize()
         {
             // Widths follow the current underlying's sizing settings.
-            GridStyle.AutoSizeColumns(superGrid, this, underlyingInfo.ColumnSizing);
+            GridStyle.AutoSizeColumns(superGrid.PrimaryGrid, Font, underlyingInfo.ColumnWidths);
         }
     }
 }

@@ -28,12 +28,12 @@ namespace IxroLio.UI.Controls
 
             // Re-entrancy guard. A redraw triggered while one is running is dropped rather than
             // queued.
-            if (underlyingInfo.IsRedrawing)
+            if (underlyingInfo.IsBusy)
                 return;
 
             try
             {
-                underlyingInfo.IsRedrawing = true;
+                underlyingInfo.IsBusy = true;
 
                 // Every exit below, including the early returns, passes through the finally block,
                 // so EndDataUpdate and the IsRedrawing reset always run.
@@ -44,7 +44,7 @@ namespace IxroLio.UI.Controls
                 if (pricer.Underlying == null)
                 {
                     if (strategy != null)
-                        pricer.Underlying = strategy.Underlying;
+                        pricer.Underlying = strategy.MainUnderlying;
 
                     if (pricer.Underlying == null)
                     {
@@ -56,19 +56,19 @@ namespace IxroLio.UI.Controls
                     }
                 }
 
-                if (pricer.Underlying.OptionChain == null)
+                if (pricer.Underlying.OptionsChain == null)
                 {
                     superGrid.PrimaryGrid.NoRowsText = CtlDailyRealizedGeneric.DecodeString(2, null, null, 823596745);
                     m_fullRedrawRequired = true;
                     return;
                 }
 
-                if (pricer.Underlying.IsDownloading)
-                    superGrid.PrimaryGrid.NoRowsText = IxroLio.UI.Forms.Securities.frmUnderlyingInfo.DecodeString(1690285188, typeof(CtlPortfolioHistoryDataChart.ChartType), null, 0);
+                if (pricer.Underlying.IsDownloadingChain)
+                    superGrid.PrimaryGrid.NoRowsText = IxroLio.UI.Forms.Securities.frmUnderlyingInfo.DecodeString(1690285188, typeof(CtlPortfolioHistoryDataChart), null, 0);
 
                 int count = 0;
 
-                var expiries = pricer.Underlying.OptionChain.GetTradingClassesAndExpiries();
+                var expiries = pricer.Underlying.OptionsChain.GetTradingClassesAndExpiries();
                 if (expiries == null)
                     return;
 
@@ -77,7 +77,7 @@ namespace IxroLio.UI.Controls
                     // Analysis date and price are set before the parallel pricing so every expiry
                     // is computed against the same inputs.
                     underlyingInfo.AnalysisDate = strategy.AnalysisDate;
-                    underlyingInfo.UnderlyingPrice = pricer.Underlying.Value;
+                    underlyingInfo.UnderlyingPrice = pricer.Underlying.Last;
                     ClearOptionCalcs();
 
                     // The legs must be priced before the loop below, because strikes whose call or
@@ -132,17 +132,17 @@ namespace IxroLio.UI.Controls
                     // With explicit strikes selected, the same list is reused for every expiry.
                     // Strategy strikes added below go into that shared list, so they carry over to
                     // later expiries.
-                    List<double> strikes = underlyingInfo.SelectedStrikes;
+                    List<double> strikes = underlyingInfo.CustomSelectedStrikes;
                     if (strikes == null)
                     {
                         // Strikes are ordered by distance from the price so Take keeps the nearest
                         // ones. For example, with StrikesCount 3 and price 100, strikes
                         // 90/95/100/105/110 become 95, 100, 105, then are re-sorted ascending.
-                        strikes = pricer.Underlying.OptionChain.GetStrikes(p.TradingClass, p.Expiry).OrderBy(pricer.StrikeDistance).ToList();
+                        strikes = pricer.Underlying.OptionsChain.GetStrikes(p.TradingClass, p.Expiry).OrderBy(pricer.StrikeDistance).ToList();
 
-                        if (strikes.Count > underlyingInfo.StrikesCount)
+                        if (strikes.Count > underlyingInfo.TSC_NumStrikesFromATM)
                         {
-                            strikes = strikes.Take(underlyingInfo.StrikesCount).ToList();
+                            strikes = strikes.Take(underlyingInfo.TSC_NumStrikesFromATM).ToList();
                             // The sort only runs after trimming. An untrimmed list stays in
                             // distance order.
                             strikes.Sort();
@@ -167,7 +167,7 @@ namespace IxroLio.UI.Controls
                         OptionChainElement c;
                         OptionChainElement o;
 
-                        pricer.Underlying.OptionChain.GetPutCallOptionChainElement(p.TradingClass, p.Expiry, s, out c, out o); // we retrieve the call and Put
+                        pricer.Underlying.OptionsChain.GetElements(p.TradingClass, p.Expiry, s, out c, out o); // we retrieve the call and Put
 
                         // A strike is shown only if both the call and the put exist.
                         if (c == null)
@@ -204,12 +204,12 @@ namespace IxroLio.UI.Controls
                         row.Cells[columnMap[ColumnKey.Column5]].Value = s.ToString(CultureInfo.InvariantCulture);
                         row.Cells[columnMap[ColumnKey.Column5]].Tag = s;
 
-                        if (underlyingInfo.MarkedElements.Contains(c))
+                        if (underlyingInfo.SelectedOptions.Contains(c))
                             row.Cells[columnMap[ColumnKey.Column0]].Value = IxroLio.UI.Resources.CtlFuturesTermStructure.DecodeString(null, 1909685459, 1);
                         else
                             row.Cells[columnMap[ColumnKey.Column0]].Value = IxroLio.UI.Resources.CtlFuturesTermStructure.DecodeString(null, 1909685466, 1);
 
-                        if (underlyingInfo.MarkedElements.Contains(o))
+                        if (underlyingInfo.SelectedOptions.Contains(o))
                             row.Cells[columnMap[ColumnKey.Column10]].Value = IxroLio.UI.Resources.CtlFuturesTermStructure.DecodeString(null, 1909685458, 0);
                         else
                             row.Cells[columnMap[ColumnKey.Column10]].Value = IxroLio.UI.Resources.CtlFuturesTermStructure.DecodeString(null, 1909685470, 5);
@@ -232,7 +232,7 @@ namespace IxroLio.UI.Controls
             finally
             {
                 superGrid.PrimaryGrid.EndDataUpdate();
-                underlyingInfo.IsRedrawing = false;
+                underlyingInfo.IsBusy = false;
             }
         }
     }

@@ -1,4 +1,5 @@
 using App.OptionStrategyEditors;
+using App.MarketSessions;
 using zalneBex;
 using DevComponents.DotNetBar.SuperGrid;
 using IxroLio.UI.Controls.Parts;
@@ -41,7 +42,7 @@ public sealed partial class CtlChainPreview : AbstractPartControl
             context.Underlying = underlyingInfo.Underlying;
 
             if (context.Underlying == null && strategy != null)
-                context.Underlying = frmSelectOptions.GetUnderlying(strategy);
+                context.Underlying = IxroLio.UI.Forms.Securities.frmSelectOptions.GetUnderlying(strategy);
 
             // Without an underlying and its option chain a full redraw is needed later.
             if (context.Underlying == null || UnderlyingSettingsPanel.GetOptionChain(context.Underlying) == null)

@@ -40,7 +40,7 @@ namespace IxroLio.UI.Controls {
                 strategy,
                 underlying,
                 chainRow.CallLeg.Element?.Symbol?.TradingClass,
-                OptionSeries.Call,
+                OptionSeries.CALL,
                 chainRow.CallLeg.Option2.Strike,
                 OptionEditorControl.GetExpiryDate(chainRow.CallLeg.Option2, '\u0268', '\u0230'),
                 498,
@@ -116,7 +116,7 @@ namespace IxroLio.UI.Controls {
 
             // Rows whose leg is in the strategy or among the selected elements get the strong
             // highlight; all others fall back to the shared ITM/OTM grid colours.
-            if ((callOption != null && !callOption.Hidden) || underlyingInfo.SelectedElements.Contains(chainRow.CallLeg.Element)) {
+            if ((callOption != null && !callOption.Hidden) || underlyingInfo.SelectedOptions.Contains(chainRow.CallLeg.Element)) {
                 // For a call a strike above spot counts as out of the money, so it gets the same
                 // blue as an OTM put below.
                 if (chainRow.CallLeg.Option2.Strike > spotPrice) {
@@ -154,7 +154,7 @@ namespace IxroLio.UI.Controls {
                 strategy,
                 underlying,
                 chainRow.PutLeg.Element?.Symbol?.TradingClass,
-                OptionSeries.Put,
+                OptionSeries.PUT,
                 chainRow.PutLeg.Option2.Strike,
                 OptionEditorControl.GetExpiryDate(chainRow.PutLeg.Option2, '\u0392', '\u03CA'),
                 860,
@@ -223,7 +223,7 @@ namespace IxroLio.UI.Controls {
                 }
             }
 
-            if ((putOption != null && !putOption.Hidden) || underlyingInfo.SelectedElements.Contains(chainRow.PutLeg.Element)) {
+            if ((putOption != null && !putOption.Hidden) || underlyingInfo.SelectedOptions.Contains(chainRow.PutLeg.Element)) {
                 // The test is inverted for puts: a strike below spot is out of the money and gets
                 // the blue shade.
                 if (chainRow.PutLeg.Option2.Strike < spotPrice) {

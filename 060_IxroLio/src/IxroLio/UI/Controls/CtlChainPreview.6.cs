@@ -21,13 +21,13 @@ namespace IxroLio.UI.Controls
             // Text colour is chosen from the background: a value above 127 from the helper picks
             // one text colour, otherwise the other, so the same background always gets the same
             // text colour.
-            Color textColor = ctlEditUnderlyingOtherSettings.ႨႣ(backColor, 132, 226) > 127
-                ? CtlStrategyPropertiesHorizontalSnapshot.ႤႤ(52, 's')
+            Color textColor = ctlEditUnderlyingOtherSettings.GetColorLuminance(backColor, 132, 226) > 127
+                ? CtlStrategyPropertiesHorizontalSnapshot.GetStatusColor(52, 's')
                 : AbstractPartControl.Ⴅ(751, 660);
             // The selected background gets its own text colour check, so selected text stays
             // readable even when the selected background differs from the normal one.
-            Color selectedTextColor = ctlEditUnderlyingOtherSettings.ႨႣ(selectedBackColor, 610, 516) > 127
-                ? CtlStrategyPropertiesHorizontalSnapshot.ႤႤ(1005, 'Ϊ')
+            Color selectedTextColor = ctlEditUnderlyingOtherSettings.GetColorLuminance(selectedBackColor, 610, 516) > 127
+                ? CtlStrategyPropertiesHorizontalSnapshot.GetStatusColor(1005, 'Ϊ')
                 : AbstractPartControl.Ⴅ(360, 275);
             cell.CellStyles.Default.Background.Color1 = backColor;
             cell.CellStyles.Default.Background.Color2 = backColor;

@@ -43,15 +43,15 @@ namespace IxroLio.UI.Controls
                     var gridRow = childElement as GridRow;
                     if (gridRow == null) continue;
 
-                    // Rows whose Tag is not a Tuple<Option, Option> are skipped. So are rows where
-                    // both options are null, because such rows have no strike to report.
-                    var optPair = gridRow.Tag as Tuple<Option, Option>;
+                    // Rows whose Tag is not a ChainRow (as INT_FullRedraw tags them) are skipped. So
+                    // are rows where both legs lack a calculator, because such rows have no strike.
+                    var optPair = gridRow.Tag as ChainRow;
                     if (optPair == null) continue;
-                    if (optPair.Item1 == null && optPair.Item2 == null) continue;
+                    if (optPair.CallLeg.Option2 == null && optPair.PutLeg.Option2 == null) continue;
 
-                    // The strike comes from the first option if it is present, otherwise from the
-                    // second. Both options in a row are expected to share one strike.
-                    var strike = optPair.Item1 != null ? optPair.Item1.Strike : optPair.Item2.Strike;
+                    // The strike comes from the call leg if it is present, otherwise from the
+                    // put. Both legs in a row share one strike.
+                    var strike = optPair.CallLeg.Option2 != null ? optPair.CallLeg.Option2.Strike : optPair.PutLeg.Option2.Strike;
                     // The same strike can appear under several groups, so duplicates are dropped.
                     // For example, child strikes 100, 95, 100 give [95, 100] after the sort.
                     if (!result.Contains(strike)) result.Add(strike);
@@ -95,9 +95,9 @@ namespace IxroLio.UI.Controls
             var security = underlyingInfo.Underlying;
             // The strategy's underlying is used only when the part has no underlying at all. A
             // non-Underlying security makes the method return without opening a form.
-            if (security == null && strategy != null) security = strategy.Underlying;
+            if (security == null && strategy != null) security = strategy.MainUnderlying;
             if (!(security is Underlying)) return;
-            var chain = (security as Underlying).OptionChain;
+            var chain = (security as Underlying).OptionsChain;
             if (chain == null) return;
 
             // show custom filter expiries form
@@ -120,13 +120,13 @@ namespace IxroLio.UI.Controls
             var security = underlyingInfo.Underlying;
             // Unlike the expiries path, this falls back to the strategy's underlying whenever the
             // part's security is not an Underlying.
-            if (!(security is Underlying) && strategy != null) security = strategy.Underlying;
+            if (!(security is Underlying) && strategy != null) security = strategy.MainUnderlying;
             if (!(security is Underlying)) return;
-            var chain = (security as Underlying).OptionChain;
+            var chain = (security as Underlying).OptionsChain;
             if (chain == null) return;
 
             // show custom filter strikes form
-            var filterStrForm = new frmCustomFilterStrikes(strategy, chain, GetVisibleStrikes() as List<double>);
+            var filterStrForm = new IxroLio.UI.Forms.Chain.frmCustomFilterStrikes(strategy, chain, GetVisibleStrikes() as List<double>);
             closedHandler.StrikesForm = filterStrForm;
             filterStrForm.OnSubmit += closedHandler.OnStrikesClosed;
             filterStrForm.Show();
@@ -158,9 +158,9 @@ namespace IxroLio.UI.Controls
             }
 
             // reset strikes range
-            if (underlyingInfo.StrikesRange != 17)
+            if (underlyingInfo.TSC_NumStrikesFromATM != 17)
             {
-                underlyingInfo.StrikesRange = 17;
+                underlyingInfo.TSC_NumStrikesFromATM = 17;
                 change = true;
             }
 

@@ -27,10 +27,10 @@ namespace IxroLio.UI.Controls
 					TaggedValues.Clear();
 					TaggedValues = null;
 				}
-				if (underlyingInfo.Elements != null)
+				if (underlyingInfo.SelectedOptions != null)
 				{
-					underlyingInfo.Elements.Clear();
-					underlyingInfo.Elements = null;
+					underlyingInfo.SelectedOptions.Clear();
+					underlyingInfo.SelectedOptions = null;
 				}
 				if (elementCache != null)
 				{
@@ -41,10 +41,10 @@ namespace IxroLio.UI.Controls
 					customExpiries.Clear();
 					customExpiries = null;
 				}
-				if (underlyingInfo.Strikes != null)
+				if (underlyingInfo.CustomSelectedStrikes != null)
 				{
-					underlyingInfo.Strikes.Clear();
-					underlyingInfo.Strikes = null;
+					underlyingInfo.CustomSelectedStrikes.Clear();
+					underlyingInfo.CustomSelectedStrikes = null;
 				}
 				if (superGrid != null)
 				{
@@ -221,7 +221,7 @@ namespace IxroLio.UI.Controls
 			{
 				item.AutoSize = false;
 				ColumnKey columnID = (ColumnKey)item.columnID;
-				DevComponents.DotNetBar.SuperGrid.GridColumn column = item.GetGridColumn();
+				DevComponents.DotNetBar.SuperGrid.GridColumn column = item.GetColum();
 				if (columnID == ColumnKey.Column0 || columnID == ColumnKey.Column10)
 				{
 					underlyingInfo.ColumnWidths.Add(column, 30);

@@ -32,26 +32,26 @@ namespace IxroLio.UI.Controls
             underlyingInfo = new UnderlyingInfoState( );
             
             accentColor = UnderlyingEditorControl.GetStatusColor( 196, 152 );
-            underlyingInfo.Border_Color = Parts.CtlStrategyPropertiesHorizontalSnapshot.GetThemeColor( 100, '#' );
+            underlyingInfo.BackColor = Parts.CtlStrategyPropertiesHorizontalSnapshot.GetStatusColor( 100, '#' );
             
             SecondaryColor = UnderlyingEditorControl.GetStatusColor( 200, 149 );
-            underlyingInfo.Int_Border_Color = Parts.CtlStrategyPropertiesHorizontalSnapshot.GetThemeColor( 703, '˸' );
+            underlyingInfo.ForeColor = Parts.CtlStrategyPropertiesHorizontalSnapshot.GetStatusColor( 703, '˸' );
             
-            underlyingInfo.ColumnIndices = new Dictionary<GridColumn, int>( );
+            underlyingInfo.ColumnWidths = new Dictionary<GridColumn, int>( );
             columnMap = new Dictionary<ColumnKey, GridColumn>( );
             
             TaggedValues = new List<Tuple<object, string>>( );
             
             // All options on the chain.
-            underlyingInfo.LoadedChain = new List<DataFeed.OptionChainElement>( );
+            underlyingInfo.SelectedOptions = new List<DataFeed.OptionChainElement>( );
             
             elementCache = new ConcurrentDictionary<OptionChainElement, ElementState>( );
 
             // MinValue and negative infinity serve as "not yet set" values for the common time and
             // reference price.
-            underlyingInfo.Common_Time = DateTime.MinValue;
+            underlyingInfo.AnalysisDate = DateTime.MinValue;
             
-            underlyingInfo.ReferencePrice = double.NegativeInfinity;
+            underlyingInfo.UnderlyingPrice = double.NegativeInfinity;
             
             // Default number of strikes from the money.
             underlyingInfo.TSC_NumStrikesFromATM = 9;
@@ -111,9 +111,9 @@ namespace IxroLio.UI.Controls
                 // or clears it when null; either way a full redraw is flagged.
                 strategy = value;
                 if (strategy != null)
-                    underlyingInfo.SelectedUnderlying = frmSelectOptions.GetUnderlying(strategy, 'ʖ', 766) as Underlying;
+                    underlyingInfo.Underlying = frmSelectOptions.GetUnderlying(strategy, 'ʖ', 766) as Underlying;
                 else
-                    underlyingInfo.SelectedUnderlying = null;
+                    underlyingInfo.Underlying = null;
 
                 m_fullRedrawRequired = true;
             }
@@ -124,9 +124,9 @@ namespace IxroLio.UI.Controls
         [DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden )]
         public galdaLio.Underlyings.Underlying SelectedUnderlying
         {
-            get => underlyingInfo.SelectedUnderlying;
+            get => underlyingInfo.Underlying;
             // Non-Underlying values become null through the "as" cast.
-            set { underlyingInfo.SelectedUnderlying = value as Underlying; m_fullRedrawRequired = true; }
+            set { underlyingInfo.Underlying = value as Underlying; m_fullRedrawRequired = true; }
         }
 
         /// <summary>Retrieves or binds the number of selected strikes from the ATM.</summary>
@@ -139,7 +139,7 @@ namespace IxroLio.UI.Controls
             {
                 // Setting a strike count always drops any delta-based strike selection, even when
                 // the count is unchanged, so the count rules from here on.
-                underlyingInfo.StrikesFromDelta =  null;
+                underlyingInfo.CustomSelectedStrikes =  null;
                 // An unchanged value returns before the redraw flag is set, avoiding a needless
                 // full rebuild.
                 if (underlyingInfo.TSC_NumStrikesFromATM == value) return;
@@ -190,7 +190,7 @@ namespace IxroLio.UI.Controls
 
             // The explicitly selected underlying takes priority; the strategy's underlying is used
             // only when no Underlying is selected.
-            object underlying = underlyingInfo.SelectedUnderlying;
+            object underlying = underlyingInfo.Underlying;
             if ( !(underlying is Underlying) && strategy != null )
                 underlying = frmSelectOptions.GetUnderlying( strategy, 'ɋ', 547 );
 
@@ -205,14 +205,13 @@ namespace IxroLio.UI.Controls
                 // nobody handled it.
                 if ( d == null || addOptionHandler == null ) 
                     break;
-                // The chain element's trading class, series, strike and expiry are resolved to a
-                // concrete Option for the underlying; a null Symbol passes a null trading class.
+                // The chain element's trading class, series, strike and expiry are looked up among
+                // the strategy's options for the underlying; a null Symbol passes a null trading
+                // class. An element the strategy does not hold yet is raised; one it holds only if
+                // CanAddOption allows it.
                 Option option = SettlementGridControl.FindOptionForUnderlying( strategy, underlying as Underlying, d.Symbol?.TradingClass, d.Series, d.Strike, d.Expiry, 717, 665 ) as Option;
-                
-                if ( option == null )  
-                    break;
 
-                if ( !Parts.CtlStrategyMixedLegsSnapshot.CanAddOption ( option, 900, 988 ) )
+                if ( option != null && !Parts.CtlStrategyMixedLegsSnapshot.CanAddOption ( option, 900, 988 ) )
                     break;
 
                 // The sender is the chain element, not the control; subscribers must cast sender

@@ -17,5 +17,10 @@ namespace IxroLio.UI.Controls
         internal sealed class k
         {
         }
-    }
+    
+        internal static DevComponents.DotNetBar.SuperGrid.GridItemsCollection GetGridItems(DevComponents.DotNetBar.SuperGrid.GridContainer container)
+        {
+            return container.Rows;
+        }
+}
 }

@@ -10,7 +10,7 @@ namespace IxroLio.UI.Controls
     /// A strip of captions and values for the selected point of the history chart. Which rows are
     /// visible depends on DrawingMode.
     /// </summary>
-    public sealed class CtlPortfolioHistoryDataInfoPanel : UserControl
+    public sealed partial class CtlPortfolioHistoryDataInfoPanel : UserControl
     {
         private CtlPortfolioHistoryDataChart.ChartType drawingMode;
         private Color negativeColor;

@@ -21,5 +21,10 @@ namespace IxroLio.UI.Resources
         {
             return color.Luminance();
         }
+
+        internal static void SetExpandButtonType(DevComponents.DotNetBar.SuperGrid.SuperGridControl grid, DevComponents.DotNetBar.SuperGrid.ExpandButtonType type, int key1, int key2)
+        {
+            grid.ExpandButtonType = type;
+        }
     }
 }

@@ -20,7 +20,7 @@ namespace IxroLio.UI.Resources {
     // To add or remove a member, edit your .ResX file then rerun ResGen
     // with the /str option, or rebuild your VS project.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class ctlStrategyHistoricalGreeksComposition {
+    internal sealed partial class ctlStrategyHistoricalGreeksComposition {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

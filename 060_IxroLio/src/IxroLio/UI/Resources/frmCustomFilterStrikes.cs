@@ -11,7 +11,7 @@ namespace IxroLio.UI.Resources {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
     [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1814:PreferJaggedArraysOverMultidimensional", Justification="Machine generated code")]
     [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling", Justification="Machine generated code")]
-    internal sealed class frmCustomFilterStrikes {
+    internal sealed partial class frmCustomFilterStrikes {
         
         private static global::System.Resources.ResourceManager resourceMan;
         
@@ -81,7 +81,7 @@ namespace IxroLio.UI.Resources {
         }
         
         internal static string GetLocalizedText6() {
-            return ctlStrategyMixedLegs.GetResourceString<global::System.Resources.ResourceManager, global::System.Globalization.CultureInfo, string>(ResourceManager, IxroLio.UI.Forms.Securities.frmUnderlyingInfo.DecryptString(1690285517, typeof(IxroLio.UI.Forms.Chain.FrmCustomFilterExpiries.Selectors), null, 0), resourceCulture, 310, 'ņ');
+            return ctlStrategyMixedLegs.GetResourceString<global::System.Resources.ResourceManager, global::System.Globalization.CultureInfo, string>(ResourceManager, IxroLio.UI.Forms.Securities.frmUnderlyingInfo.DecryptString(1690285517, typeof(IxroLio.UI.Forms.Chain.FrmCustomFilterExpiries), null, 0), resourceCulture, 310, 'ņ');
         }
         
         internal static string GetLocalizedText7() {

@@ -192,7 +192,7 @@ namespace IxroLio.Volatility.Classes
             {
                 // The whole block is copied into memory first. Parsing is then done on this copy
                 // rather than on br.
-                LoadSave.WriteTo(br, ms);
+                LoadSave.Read(br, ms);
 
                 // The copy leaves the position at the end, so it is rewound before reading.
                 ms.Seek(0, SeekOrigin.Begin);

@@ -2,7 +2,7 @@ using DataFeed;
 
 namespace IxroLio.Volatility.Controls
 {
-	public class VolatilityViewSettings
+	public partial class VolatilityViewSettings
 	{
 		public VolatilityViewSettings()
 		{

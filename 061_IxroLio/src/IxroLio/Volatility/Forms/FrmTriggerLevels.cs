@@ -23,7 +23,7 @@ namespace IxroLio.Volatility.Forms
     /// Fixed-size window with no maximize or minimize box that hosts a single price levels view for
     /// one strategy.
     /// </summary>
-    public class FrmTriggerLevels : MetroForm
+    public partial class FrmTriggerLevels : MetroForm
     {
         private CtlPriceLevelsView ctlPriceLevelsView1;
         private IContainer components;

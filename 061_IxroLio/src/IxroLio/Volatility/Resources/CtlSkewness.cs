@@ -1,3 +1,4 @@
+extern alias DataFeed017;
 namespace IxroLio.Volatility.Resources {
     
     
@@ -9,7 +10,7 @@ namespace IxroLio.Volatility.Resources {
     // Para adicionar ou remover um associado, edite o arquivo .ResX e execute ResGen novamente
     // com a opção /str, ou recrie seu projeto do VS.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class CtlSkewness {
+    internal sealed partial class CtlSkewness {
 
         private static global::System.Resources.ResourceManager resourceMan;
 
@@ -173,7 +174,7 @@ namespace IxroLio.Volatility.Resources {
         }
 
         [global::System.Security.SecuritySafeCritical]
-        internal static void LoadBarArrays<T0>(T0 bars, int count, ref double[] array1, ref double[] array2, ref double[] array3, ref double[] array4, ref double[] array5, ref double[] array6, char key1, short key2) where T0 : global::DataFeed.BarSerieInterface {
+        internal static void LoadBarArrays<T0>(T0 bars, int count, ref double[] array1, ref double[] array2, ref double[] array3, ref double[] array4, ref double[] array5, ref double[] array6, char key1, short key2) where T0 : DataFeed017::DataFeed.BarSerieInterface {
             // The six arrays are passed by ref so the bar series can fill them or replace them.
             // Callers must read the arrays back after the call rather than keep earlier
             // references.

@@ -12,6 +12,18 @@ using DevComponents.DotNetBar.Metro.ColorTables;
 
 namespace IxroLio.Volatility.Resources
 {
+    internal partial class ctlImpliedVolatilityStandard
+    {
+        internal static double ComputeAdjustedValue(double value, char key1, int key2) => Math.Abs(value);
+        internal static Color GetPointColor(DataPointCustomProperties point, int key1, int key2) => point.Color;
+        internal static SymbolSelection GetSecuritySymbol<T0>(T0 security, int key1, int key2) where T0 : galdaLio.Security => security.Symbol;
+        internal static bool IsSecurityReady(galdaLio.Security security, int key1, char key2) => security.AskExpired;
+        internal static bool IsSecurityReady<T0>(T0 security, int key1, char key2) where T0 : galdaLio.Security => security.AskExpired;
+        internal static void LogError(zalneBex.Logger logger, Exception exception, int key1, char key2) => logger.Error(exception);
+        internal static void SetOptionStrike<T0>(T0 calc, double strike, int key1, char key2) where T0 : elbeRen.OptionCalc => calc.Strike = strike;
+        internal static void SetTitleForeColor<T0>(T0 title, Color color, int key1, int key2) where T0 : Title => title.ForeColor = color;
+    }
+
     internal partial class ctlImpliedRealTime
     {
         internal static string BuildText(int key, int index, int length) => "";
@@ -20,6 +32,7 @@ namespace IxroLio.Volatility.Resources
         internal static TitleCollection GetChartTitles<T0>(T0 chart, int key1, char key2) where T0 : Chart => chart.Titles;
         internal static bool IsControlReady<T0>(T0 control, char key1, int key2) where T0 : Control => control.IsHandleCreated;
         internal static void SetForeColor<T0>(T0 stripLine, Color color, char key1, char key2) where T0 : StripLine => stripLine.ForeColor = color;
+        internal static void SetWhatIf<T0>(T0 settings, bool value, int key1, int key2) where T0 : galdaLio.Strategies.StrategySettings => settings.WHATIF = value;
         internal static void StartRealTimeFeed<T0>(T0 security, bool recursive, int key1, int key2) where T0 : galdaLio.Security => security.StartRealTime(recursive);
     }
 
@@ -30,6 +43,7 @@ namespace IxroLio.Volatility.Resources
         internal static double[] GetDataPointYValues(DataPoint point, int key1, int key2) => point.YValues;
         internal static DateTime GetExpiry<T0>(T0 selection, int key1, int key2) where T0 : OptionChainTradingClassExpirySelection => selection.Expiry;
         internal static void SetExpiryDate<T0>(T0 calc, DateTime expiry, int key1, int key2) where T0 : elbeRen.OptionCalc => calc.ExpiryDate = expiry;
+        internal static bool WaitForHandle<T0>(T0 handle, int timeout, char key1, char key2) where T0 : WaitHandle => handle.WaitOne(timeout);
     }
 
     internal partial class CtlRealTimeImpliedVolatility
@@ -39,6 +53,7 @@ namespace IxroLio.Volatility.Resources
         internal static Color GetCanvasColor(ref MetroColorGeneratorParameters parameters, int key1, int key2) => parameters.CanvasColor;
         internal static void SetGridLineColor<T0>(T0 grid, Color color, char key1, char key2) where T0 : Grid => grid.LineColor = color;
         internal static void DisposeHandle<T0>(T0 handle, int key1, char key2) where T0 : WaitHandle => handle.Dispose();
+        internal static void SetTitleText<T0, T1>(T0 title, T1 text, char key1, int key2) where T0 : Title where T1 : class => title.Text = text as string;
         internal static Task RunTask<T0>(T0 action, int key1, char key2) where T0 : Delegate => Task.Run((Action)(object)action);
     }
 }

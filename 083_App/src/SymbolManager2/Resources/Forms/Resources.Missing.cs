@@ -101,6 +101,17 @@ namespace SymbolManager2.Resources.Forms
 
     internal static class FormTicks
     {
+        // Sets the panel's virtual row count (SecuritiesGridControl sets it to zero, then to the row count).
+        internal static void ApplyRowLayout<T0>(T0 panel, int count, int key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridPanel
+        {
+            panel.VirtualRowCount = count;
+        }
+
+        internal static void ApplyAutoDisplayFormat<T0>(T0 input, bool value, char key1, char key2) where T0 : beeUI.beeDoubleInput
+        {
+            input.AutoSetDisplayFormat = value;
+        }
+
         internal static void ApplyColorSchemePart<T0>(T0 color, DevComponents.DotNetBar.eColorSchemePart part, int key1, int key2) where T0 : DevComponents.DotNetBar.ColorEx
         {
             color.ColorSchemePart = part;

@@ -186,7 +186,7 @@ namespace IxroLio.Search.UI.DesignControls
 			return range.Moneyness;
 		}
 
-		internal static void SetMoneynessFilter<T0, T1>(T1 searchLeg, T0 moneyness, char key1, char key2) where T0 : SearchOptionMoneyness where T1 : SearchLeg
+		internal static void SetMoneynessFilter<T0, T1>(T1 searchLeg, T0 moneyness, char key1, char key2) where T0 : SearchOptionMoneynessCompare where T1 : SearchLeg
 		{
 			searchLeg.OptionMoneynessFilter = moneyness;
 		}

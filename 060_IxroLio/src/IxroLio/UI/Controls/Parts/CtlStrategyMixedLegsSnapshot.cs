@@ -18,7 +18,7 @@ namespace IxroLio.UI.Controls.Parts
     /// <summary>
     /// Renders strategy mixed-legs (option chain lines) from a <see cref="StrategyContextSnapshot"/>.
     /// </summary>
-    public class CtlStrategyMixedLegsSnapshot : AbstractPartControl
+    public partial class CtlStrategyMixedLegsSnapshot : AbstractPartControl
     {
         private const Security.Properties FixedWidthColumn = (Security.Properties)16;
         private const Security.Properties ExtraDigitColumn = (Security.Properties)3;

@@ -19,5 +19,10 @@ namespace IxroLio.UI.Controls.Parts
         {
             return Color.Empty;
         }
+
+        internal static bool IsOutOfRange(double value)
+        {
+            return value >= double.MaxValue || value <= double.MinValue;
+        }
     }
 }

@@ -1,13 +1,14 @@
 using DevComponents.DotNetBar.Metro;
 
 namespace IxroLio.UI.Forms.Chain {
-	// Not in the source: the column ids of the strikes grid, from the form's own uses (Lower, LowerPercent, Upper, UpperPercent).
+	// Not in the source: the column ids of the strikes grid, from the form's own uses (Lower, LowerPercent, Upper, UpperPercent, Increment).
 	public partial class frmCustomFilterStrikes : MetroForm {
 		internal enum StrikesItem {
 			Lower,
 			LowerPercent,
 			Upper,
-			UpperPercent
+			UpperPercent,
+			Increment
 		}
 	}
 }

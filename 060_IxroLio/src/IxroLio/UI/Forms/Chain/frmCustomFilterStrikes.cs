@@ -178,7 +178,7 @@ namespace IxroLio.UI.Forms.Chain {
 				_strategy = strategy;
 				// Without a strategy the reference price is 0, so every percent conversion yields
 				// 0 and percent edits set the strike to 0.
-				_referencePrice = strategy != null ? strategy.UserDefinedPrice : 0d;
+				_referencePrice = strategy != null ? strategy.UserDefinedMainUnderlyingPrice : 0d;
 
 				List<string> tradingClasses = chain.GetTradingClasses();
 				if (tradingClasses != null) {

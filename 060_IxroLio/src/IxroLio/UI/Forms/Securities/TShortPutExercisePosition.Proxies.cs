@@ -15,5 +15,10 @@ namespace IxroLio.UI.Forms.Securities
         {
             return column.ColumnIndex < cells.Count ? cells[column] : null;
         }
-    }
+    
+        internal static object ႤႤ<T0, T1, T2>(T1 grid, T0 row, T2 columnId, int key1, int key2) where T0 : GridRow where T1 : beeUI.beeSuperGrid
+        {
+            return grid.GetCell(row, columnId);
+        }
+}
 }

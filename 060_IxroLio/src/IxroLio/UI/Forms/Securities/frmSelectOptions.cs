@@ -14,10 +14,11 @@ using IxroLio.UI.Controls.Parts;
 using galdaLio.Underlyings;
 using System.IO;
 using App.OptionStrategyEditors;
+using App.MarketSessions;
 
 namespace IxroLio.UI.Forms.Securities
 {
-    public class frmSelectOptions : MetroAppForm
+    public partial class frmSelectOptions : MetroAppForm
     {
         private StrategyContext m_strategy;
         private List<OptionChainElement> m_results;
@@ -192,7 +193,7 @@ namespace IxroLio.UI.Forms.Securities
 
                 if (strategy != null)
                 {
-                    if (IxroLio.UI.Controls.CtlPortfolioHistoryDataChart.ChartStatus.GetRedrawMode(strategy, 151, 213) == StrategyRedrawMode.FullRedraw)
+                    if (IxroLio.UI.Controls.CtlPortfolioHistoryDataChart.ChartStatus.GetRedrawMode(strategy, 151, 213) == StrategyRedrawMode.FULL)
                     {
                         designerControls.ChainPreview.FullRedraw();
                     }

@@ -20,5 +20,10 @@ namespace IxroLio.UI.Forms.Securities
         {
             controls.Add(control, column, row);
         }
-    }
+    
+        internal static bool IsRowVisible(DevComponents.DotNetBar.SuperGrid.GridRow row)
+        {
+            return row.Visible;
+        }
+}
 }

@@ -19,5 +19,10 @@ namespace IxroLio.UI.Forms.Securities
         {
             return "";
         }
-    }
+    
+        internal static void SetCellSpan(System.Windows.Forms.TableLayoutPanel panel, System.Windows.Forms.Control control, int span, int key1, int key2)
+        {
+            panel.SetColumnSpan(control, span);
+        }
+}
 }

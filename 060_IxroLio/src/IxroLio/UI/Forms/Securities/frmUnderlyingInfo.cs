@@ -11,38 +11,6 @@ namespace IxroLio.UI.Forms.Securities
         #region variables
 
         #region sealed classes
-        internal sealed class UnderlyingInfoState
-        {
-            internal System.Drawing.Color foreColor;
-            internal System.Drawing.Color backColor;
-            internal System.Collections.Generic.Dictionary<DevComponents.DotNetBar.SuperGrid.GridColumn, int> columnRowMap;
-            internal System.Collections.Generic.List<DataFeed.OptionChainElement> chainElements;
-            internal System.DateTime lastUpdated;
-            internal double minTickValue;
-            internal bool isLoaded;
-            internal DataFeed.OptionChainTradingClassExpirySelection expirySelection;
-            internal int selectedIndex;
-            internal System.Collections.Generic.List<double> strikes;
-            internal galdaLio.Underlyings.Underlying underlying;
-            internal System.ComponentModel.IContainer components;
-            internal System.Windows.Forms.ToolStripMenuItem menuRefresh;
-            internal System.Windows.Forms.ToolStripMenuItem menuExport;
-            internal System.Windows.Forms.ToolStripMenuItem menuPrint;
-            internal System.Windows.Forms.ToolStripSeparator menuSeparator;
-            internal System.Windows.Forms.ToolStripMenuItem menuDelete;
-            internal System.Windows.Forms.ToolStripMenuItem menuEdit;
-            internal System.Windows.Forms.ToolStripMenuItem menuAdd;
-            internal System.Windows.Forms.ToolStripMenuItem menuFilter;
-            internal System.Windows.Forms.ToolStripMenuItem menuSort;
-            internal System.Windows.Forms.ToolStripMenuItem menuView;
-            internal DevComponents.DotNetBar.PanelEx panelHost;
-            internal beeUI.beeTableLayoutPanel tableLayout;
-
-            internal UnderlyingInfoState()
-            {
-            }
-        }
-
         /// <summary>
         /// Holds part of the form's tab controls and panels. It is created at the start of the
         /// constructor and filled by InitializeComponent.

@@ -14,5 +14,10 @@ namespace IxroLio.UI.Forms.Security_Editors
         {
             control.Text = text as string;
         }
-    }
+    
+        internal static DevComponents.DotNetBar.SuperGrid.GridPanel GetPrimaryGrid(DevComponents.DotNetBar.SuperGrid.SuperGridControl grid)
+        {
+            return grid.PrimaryGrid;
+        }
+}
 }

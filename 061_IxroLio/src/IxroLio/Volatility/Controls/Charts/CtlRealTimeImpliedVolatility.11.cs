@@ -5,10 +5,8 @@ using PrinoTec.EasyScript;
 using System.Drawing;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
-using IxroLio.OptionETL;
 using IxroLio.Tools;
 using IxroLio.UI;
-using IxroLio.Volatility.Code;
 using System.Windows.Forms.DataVisualization.Charting;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.AdvTree;
@@ -18,7 +16,6 @@ using Nevron.Chart;
 using Nevron.UI.WinForm.Controls;
 using DevComponents.Editors.DateTimeAdv;
 using IxroLio.Volatility.Resources;
-using IxroLio.Volatility.Controls.UI.Nevron;
 
 namespace IxroLio.Volatility.Controls.Charts
 {
@@ -43,7 +40,7 @@ namespace IxroLio.Volatility.Controls.Charts
         {
             // The result comes back as object and is cast to TaSdkField, so a result of any other
             // type throws InvalidCastException here.
-            object result = TASDK.StandardDeviation((TaSdkField)field, periods, standardDeviations, movingAverageType);
+            object result = TechnicalAnalysis.StandardDeviation((TaSdkField)field, periods, standardDeviations, movingAverageType);
             return (TaSdkField)result;
         }
 

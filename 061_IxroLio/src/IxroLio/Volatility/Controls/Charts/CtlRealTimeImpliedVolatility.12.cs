@@ -1,12 +1,12 @@
 #define NET
 #define CONTROL
+extern alias DataFeed017;
 
 
 using IxroLio.UI;
 
 using System.Windows.Forms;
 
-using beeResourceManager = IxroLio.Volatility.Resources.ctlStockVolatility2;
 
 using System.Drawing.Drawing2D;
 
@@ -14,12 +14,10 @@ using System.Net.Sockets;
 
 
 
-using beeUISymbolComboBox;
 
 using calneVo;
 using galdaLio;
 using galdaLio.Strategies;
-using beeUICharts;
 
 using System.Windows.Forms.DataVisualization.Charting;
 using MinMaxDouble = System.Collections.Generic.KeyValuePair<double, double>;
@@ -35,22 +33,13 @@ using System.Xml.Serialization;
 using DateBarDouble = System.Collections.Generic.KeyValuePair<System.DateTime, System.Collections.Generic.KeyValuePair<double, double>>;
 using DataFeed;
 
-using beeTheoryMethodBase;
 using beeTheoreticals;
 
 using PrinoTec.EasyScript;
 using zalneBex;
-using beeScriptAddin;
-using Utils;
 using Montecarlo;
 
 using DevComponents.DotNetBar.SuperGrid.Style;
-using BarDataPoint=beeUICharts.BarDataPoint;
-using AreaDataPoint=beeUICharts.AreaDataPoint;
-using Axis=beeUICharts.Axis;
-using MarkerAttachment = beeUI.MarkerAttachment;
-using Legend = beeUICharts.Legend;
-using statistics;
 namespace IxroLio.Volatility.Controls.Charts
 {	
 	public partial class CtlRealTimeImpliedVolatility : AbstractPartControl // UserControl
@@ -150,7 +139,7 @@ namespace IxroLio.Volatility.Controls.Charts
 		}
 
 		[System.Security.SecuritySafeCritical]
-		internal static void FillBarValues<T0>(T0 bar, ref System.DateTime date, ref double open, ref double high, ref double low, ref double close, ref double volume, short key, short salt) where T0 : DataFeed.BarInterface
+		internal static void FillBarValues<T0>(T0 bar, ref System.DateTime date, ref double open, ref double high, ref double low, ref double close, ref double volume, short key, short salt) where T0 : DataFeed017::DataFeed.BarInterface
 		{
 			// Every ref argument is overwritten by GetValues, so the caller's incoming values are
 			// never read.

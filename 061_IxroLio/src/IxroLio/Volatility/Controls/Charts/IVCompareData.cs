@@ -49,13 +49,13 @@ namespace IxroLio.Volatility.Controls.Charts
             // A null first symbol contributes nothing, while a null second symbol shows "-", so
             // the label always keeps the " / " separator.
             if (Symbol1 != null)
-                sb.Append(Symbol1.s_QuantmodeSymbol);
+                sb.Append(Symbol1.Symbol);
 
             sb.Append(" /");
             sb.Append(" ");
 
             if (Symbol2 != null)
-                sb.Append(Symbol2.s_QuantmodeSymbol);
+                sb.Append(Symbol2.Symbol);
             else
                 sb.Append("-");
 
@@ -90,10 +90,10 @@ namespace IxroLio.Volatility.Controls.Charts
                 {
                 writer.Write( MAGIC_NUMBER );
                 writer.Write( BINARYWRITER_VERSION );
-                Controls.OpenChart.SaveToBinaryWriter( writer, Symbol1 );
-                Controls.OpenChart.SaveToBinaryWriter( writer, Symbol2 );
+                DataFeed.SerializationSupport.Write( writer, Symbol1 );
+                DataFeed.SerializationSupport.Write( writer, Symbol2 );
                 writer.Write( NumBars );
-                Controls.OpenChart.SaveToBinaryWriter( writer, TimeFrame );
+                DataFeed.SerializationSupport.Write( writer, TimeFrame );
                 calneVo.LoadSave.Write( bw, ms );
                 }
             }
@@ -103,10 +103,9 @@ namespace IxroLio.Volatility.Controls.Charts
             {
             if( br == null ) return null;
 
-            calneVo.LoadSave m_headerLoadSave = new calneVo.LoadSave();
             using ( MemoryStream ms = new MemoryStream() )
                 {
-                m_headerLoadSave.Read( br, ms );
+                calneVo.LoadSave.Read( br, ms );
                 // Rewind before reading, since the block was just written into the stream and its
                 // position sits at the end.
                 ms.Seek( 0L, SeekOrigin.Begin );
@@ -121,8 +120,8 @@ namespace IxroLio.Volatility.Controls.Charts
                         reader.ReadInt32();
                         return new IVCompareData
                             {
-                            m_symbol1 = QMSerializing.LoadSymbol( reader, true ),
-                            m_symbol2 = QMSerializing.LoadSymbol( reader, true ),
+                            m_symbol1 = DataFeed.SerializationSupport.ReadSymbolSelection( reader, true ),
+                            m_symbol2 = DataFeed.SerializationSupport.ReadSymbolSelection( reader, true ),
                             m_numBars = reader.ReadInt32(),
                             m_timeframe = DataFeed.SerializationSupport.ReadPeriodicityPair( reader )
                             };

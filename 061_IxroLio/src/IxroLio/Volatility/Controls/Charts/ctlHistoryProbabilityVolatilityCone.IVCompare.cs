@@ -1,6 +1,6 @@
 namespace IxroLio.Volatility.Controls.Charts
 {
-    public static class IVCompareDataSerializationSupport
+    public static partial class IVCompareDataSerializationSupport
     {
         #region PUBLIC METHODS
 

@@ -116,7 +116,7 @@ namespace IxroLio.Volatility.Controls.Charts
       public double Mid;
     }
 
-    private sealed class ChartUpdateContext
+    internal sealed partial class ChartUpdateContext
     {
       public ChartMode mode;
       public ctlImpliedCompare owner;

@@ -47,7 +47,7 @@ namespace IxroLio.Volatility.Controls.Charts
             public List<ConePoint> ExpiryRows;
         }
 
-        private sealed class CalculationContext
+        internal sealed partial class CalculationContext
         {
             public BarSerie Bars;
             public ctlVolatilityCone Owner;

@@ -39,5 +39,20 @@ namespace IxroLio.Volatility.Controls.Comparison
         
         [Display(Name = "Market Closed")]
         MarketClosed,
+
+        [Display(Name = "Paused")]
+        Paused,
+
+        [Display(Name = "Stopping")]
+        Stopping,
+
+        [Display(Name = "Loading Data")]
+        LoadingData,
+
+        [Display(Name = "Test Running")]
+        TestRunning,
+
+        [Display(Name = "Unhandled Greeks Found")]
+        UnhandleGreeksFound,
     }
 }

@@ -1,0 +1,29 @@
+using System.ComponentModel;
+using System.IO;
+
+namespace IxroLio.Chain.Controls
+{
+    public partial class WhatIfSettings
+    {
+        // Other decoders of the same missing table: no text.
+        internal static string Ⴍ(long table, int key, int length)
+        {
+            return "";
+        }
+
+        internal static string DecodeText(long table, int key, int length)
+        {
+            return "";
+        }
+
+        internal static LicenseUsageMode GetLicenseUsageMode(char salt, char key)
+        {
+            return LicenseManager.UsageMode;
+        }
+
+        internal static bool FileExists<T0>(string path, int key, int salt)
+        {
+            return File.Exists(path);
+        }
+    }
+}

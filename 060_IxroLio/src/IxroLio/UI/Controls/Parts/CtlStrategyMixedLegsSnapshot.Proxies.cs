@@ -1,0 +1,18 @@
+using galdaLio.Options;
+
+namespace IxroLio.UI.Controls.Parts
+{
+    public partial class CtlStrategyMixedLegsSnapshot
+    {
+        internal static bool IsHidden(Option option, int key1, int key2)
+        {
+            return option.Hidden;
+        }
+
+        // An option the strategy already shows is not added again (as frmSelectOptions' add handler does).
+        internal static bool CanAddOption(Option option, int key1, int key2)
+        {
+            return option.Hidden;
+        }
+    }
+}
