@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Windows.Forms;
 using Support;
 using Xunit;
 
@@ -43,6 +44,43 @@ namespace Tests.StepP3
 
             dalmeRel.ctlWatchlist.CalculateRegression(null, out alpha, out beta, out r2);
             Assert.Equal(new[] { 0d, 0d, 0d }, new[] { alpha, beta, r2 });
+        }
+    }
+
+    /// <summary>The highlight setting broadcast (ctlWatchlist.SetHighlightSetting) reaches every live watchlist whose window
+    /// exists, and no watchlist once it is disposed.</summary>
+    public class WatchlistHighlightBroadcastTests
+    {
+        sealed class RecordingWatchlist : dalmeRel.ctlWatchlist
+        {
+            public readonly List<bool> Received = new List<bool>();
+            public override void SetAllHighlightSetting(bool enable) { Received.Add(enable); }
+        }
+
+        [Fact]
+        public void BroadcastReachesShownWatchlistsOnlyUntilDisposed()
+        {
+            using (var form = new Form())
+            {
+                var shown = new RecordingWatchlist();
+                var unshown = new RecordingWatchlist();
+                form.Controls.Add(shown);
+                form.Show();
+                try
+                {
+                    dalmeRel.ctlWatchlist.SetHighlightSetting(true);
+                    Assert.Equal(new[] { true }, shown.Received);
+                    Assert.Empty(unshown.Received);
+
+                    shown.Dispose();
+                    dalmeRel.ctlWatchlist.SetHighlightSetting(false);
+                    Assert.Equal(new[] { true }, shown.Received);
+                }
+                finally
+                {
+                    unshown.Dispose();
+                }
+            }
         }
     }
 }

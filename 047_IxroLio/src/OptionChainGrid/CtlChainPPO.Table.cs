@@ -11,7 +11,7 @@ using CellVisualStyle = DevComponents.DotNetBar.SuperGrid.Style.CellVisualStyle;
 
 namespace OptionChainGrid
 {
-    internal sealed class PropertyGridCell : GridCell
+    internal sealed partial class PropertyGridCell : GridCell
     {
         private CellKind _kind;
         private string _title;

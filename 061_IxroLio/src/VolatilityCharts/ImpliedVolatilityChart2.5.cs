@@ -27,7 +27,7 @@ namespace VolatilityCharts
         protected override void INT_FullRedraw()
         {
             LevelDistanceCalculator distance = new LevelDistanceCalculator();
-            if (SnapshotCache.ComparisonState<OptionChainTradingClassExpirySelection, OptionChainTradingClassExpirySelection>(viewState.ExpirySelection, null, 943, 'λ'))
+            if (viewState.ExpirySelection == null)
             {
                 return;
             }

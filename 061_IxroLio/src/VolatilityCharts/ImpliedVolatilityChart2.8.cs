@@ -27,7 +27,7 @@ namespace VolatilityCharts
             // Nothing can load without both the data-ready event and a strategy.
             if (viewState.DataReadyEvent == null || viewState.Strategy == null)
                 return;
-            if (SnapshotCache.ComparisonState<OptionChainTradingClassExpirySelection, OptionChainTradingClassExpirySelection>(viewState.ExpirySelection, null, 209, 'Å'))
+            if (viewState.ExpirySelection == null)
                 return;
 
             StrategyContext strategyContext = viewState.Strategy;

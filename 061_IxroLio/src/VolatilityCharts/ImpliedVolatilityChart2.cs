@@ -113,7 +113,7 @@ namespace VolatilityCharts
             {
                 // Setting an equal selection does nothing, which avoids a recompute and redraw on
                 // every assignment.
-                if (!viewState.ExpirySelection.Equals(value))
+                if (!Equals(viewState.ExpirySelection, value))
                 {
                     viewState.ExpirySelection = value;
                     // The current strategy is re-applied with true before the smile is recomputed,

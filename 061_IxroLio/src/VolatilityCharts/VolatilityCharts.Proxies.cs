@@ -36,7 +36,6 @@ namespace VolatilityCharts
 
     internal partial class SnapshotCache
     {
-        internal static bool ComparisonState<T0, T1>(T0 first, T1 second, int key1, char key2) where T0 : class where T1 : class => Equals(first, second);
         internal static CultureInfo GetCulture(char key1, int key2) => CultureInfo.InvariantCulture;
         internal static string GetTradingClass<T0>(T0 element, char key1, char key2) where T0 : OptionChainElement => element.TradingClass;
         internal static void CalculateSecurity(galdaLio.Security security, char key1, char key2) => security.Calculate();

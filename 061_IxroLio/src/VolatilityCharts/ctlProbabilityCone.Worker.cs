@@ -70,7 +70,7 @@ internal sealed partial class ImpliedVolatilityChart2 : AbstractPartControl
 				// selection exists. Otherwise the smile is computed from the bare copy.
 				if (Owner.viewState.Strategy.Underlyings != null
 					&& Context.Underlyings != null
-					&& SnapshotCache.ComparisonState<OptionChainTradingClassExpirySelection, OptionChainTradingClassExpirySelection>(Owner.viewState.ExpirySelection, null, 347, '\u0148'))
+					&& Owner.viewState.ExpirySelection != null)
 				{
 					foreach (Underlying underlying in Owner.viewState.Strategy.Underlyings)
 					{

@@ -142,6 +142,27 @@ namespace App.GridEditing
         }
     }
 
+    internal static class CommissionForm
+    {
+        internal static Font GetFont<T0>(T0 style, char key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.Style.VisualStyle
+        {
+            return style.Font;
+        }
+    }
+
+    internal sealed partial class OrderEntryPanel
+    {
+        internal static double GetDoubleValue(object value, int key1, char key2)
+        {
+            return Convert.ToDouble(value);
+        }
+
+        internal static bool GetFilteringEnabled<T0>(T0 column, int key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridColumn
+        {
+            return column.IsFilteringEnabled;
+        }
+    }
+
     internal sealed partial class DataGridForm
     {
         internal static bool IsControlVisible<T0>(T0 control, int key1, int key2) where T0 : Control
@@ -380,6 +401,11 @@ namespace App.GridEditing
 
     internal static class ConvertHelpers
     {
+        internal static string ConcatText<T0, T1>(T0 first, T1 second, int key1, int key2) where T0 : class
+        {
+            return string.Concat(first, second);
+        }
+
         internal static void AddControl<T0, T1>(T0 controls, T1 control, int column, int row, int key1, int key2) where T0 : TableLayoutControlCollection where T1 : Control
         {
             controls.Add(control, column, row);

@@ -13,7 +13,7 @@ namespace App.GridEditing
     using SymbolManager2.Resources.Forms;
     using SymbolManagerConnector;
 
-    internal sealed class OrderEntryPanel : UserControl
+    internal sealed partial class OrderEntryPanel : UserControl
     {
         public string Title;
         public int RetryCount;

@@ -15,6 +15,12 @@ namespace IxroLio.Chain.Controls
     /// </summary>
     internal static class ChainHelpers
     {
+        // The chain controls log to the Iceberg log, as their other log calls do.
+        internal static zalneBex.Logger GetDefaultLogger(int key = 0, int salt = 0)
+        {
+            return zalneBex.Logger.Iceberg;
+        }
+
         internal static bool IsPriceValid(double price, int key, int salt)
         {
             return calneVo.Extensions.IsValidPrice(price);
@@ -74,6 +80,11 @@ namespace IxroLio.Chain.Controls
         internal static void ScheduleAction(int delay, Action action, char salt, int key)
         {
             DelayedActions.AddAction(delay, action);
+        }
+
+        internal static beeTheoreticals.TheoreticalSurfacesCollection GetVolatilitySurfaces<T0>(T0 underlying, int key, int salt) where T0 : galdaLio.Underlyings.Underlying
+        {
+            return underlying.VolatilitySurfaces;
         }
 
         internal static bool IsMenuItemChecked(ToolStripMenuItem item, char salt, int key)

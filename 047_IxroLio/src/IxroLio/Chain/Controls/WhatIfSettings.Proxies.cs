@@ -16,6 +16,12 @@ namespace IxroLio.Chain.Controls
             return "";
         }
 
+        // The user's licence decides; nothing here grants a permission.
+        internal static bool HasPermission(calneVo.UserPermissions permission, int key = 0, int salt = 0)
+        {
+            return calneVo.UserInfo.HasPermission(permission);
+        }
+
         internal static LicenseUsageMode GetLicenseUsageMode(char salt, char key)
         {
             return LicenseManager.UsageMode;

@@ -370,7 +370,7 @@ namespace IxroLio.Chain.Controls
                             if (strategy.Options != null)
                             {
                                 DateTime expiryDate = TradingClassExpirySelection.Expiry.Date;
-                                List<Option> WhatIfOptions = strategy.Options.Where(target => (target.TradingClass == TradingClassExpirySelection.TradingClass) && (target.Expiry.Date == expiryDate)).ToList();
+                                List<Option> WhatIfOptions = strategy.Options.Where(target => (target.TradingClass == TradingClassExpirySelection.TradingClass) && (target.ExpiryDate.Date == expiryDate)).ToList();
                                 if (WhatIfOptions != null)
                                 {
                                     foreach (Option op in WhatIfOptions)

@@ -149,17 +149,17 @@ namespace IxroLio.Chain.Controls
             if (sourceOption.Underlying == null)
                 return;
 
-            if (sourceOption.Underlying.SymbolSelection == null)
+            if (sourceOption.Underlying.Symbol == null)
                 return;
             
                         
             if (underlying == null)
                 return;
 
-            if (underlying.SymbolSelection == null)
+            if (underlying.Symbol == null)
                 return;
             
-            if(underlying.SymbolSelection.Symbol != sourceOption.Underlying.SymbolSelection.Symbol)
+            if(underlying.Symbol.Symbol != sourceOption.Underlying.Symbol.Symbol)
                 return;
 
             var optionPrice = sourceOption.GetPrice(ProfitLossPrice.MEDIAN);
@@ -193,7 +193,7 @@ namespace IxroLio.Chain.Controls
                     continue;
 
                 // Only expiry rows for the option's own expiry are searched.
-                if (tradingClassSelection.Expiry != sourceOption.Expiry)
+                if (tradingClassSelection.Expiry != sourceOption.ExpiryDate)
                     continue;
 
                
@@ -208,7 +208,7 @@ namespace IxroLio.Chain.Controls
                     {
                         // Each strike row holds a tuple with the call in Item1 and the put in
                         // Item2.
-                        if (sourceOption.Right == OptionSeries.CALL)
+                        if (sourceOption.Series == OptionSeries.CALL)
                             editingOption = value.Item1;
                         else
                             editingOption = value.Item2;

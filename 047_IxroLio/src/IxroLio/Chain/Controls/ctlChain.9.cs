@@ -49,7 +49,7 @@ namespace IxroLio.Chain.Controls
                             break;
                         }
 
-                        if (isBusy.Get())
+                        if (isBusy.Value)
                         {
                             Logger.Iceberg.Debug("Waiting for the chain to become idle before disposing.");
                             idle = false;

@@ -172,10 +172,10 @@ namespace IxroLio.Chain.Controls
 					// every strategy instead of setting a price. No recalculation is started here.
 					if (e.Price < double.Epsilon)
 					{
-						strategy?.FireOnOptionResetPrices(root, father.Series, father.Strike, father.Expiry, father.Symbol?.TradingClass);
+						strategy?.FireOnOptionResetPrices(root, father.Series, father.Strike, father.ExpiryDate, father.Symbol?.TradingClass);
 						foreach (StrategyContext working in m_workingStrategies)
 						{
-							working?.FireOnOptionResetPrices(root, father.Series, father.Strike, father.Expiry, father.Symbol?.TradingClass);
+							working?.FireOnOptionResetPrices(root, father.Series, father.Strike, father.ExpiryDate, father.Symbol?.TradingClass);
 						}
 						return;
 					}
@@ -190,11 +190,11 @@ namespace IxroLio.Chain.Controls
 						bid = e.Price;
 
 					// Forward the pricing to our proxied strategies
-					strategy?.FireOnOptionSetPrices(root, father.Series, father.Strike, father.Expiry, father.Symbol?.TradingClass, ask, bid, null);
+					strategy?.FireOnOptionSetPrices(root, father.Series, father.Strike, father.ExpiryDate, father.Symbol?.TradingClass, ask, bid, null);
 
 					foreach (StrategyContext working in m_workingStrategies)
 					{
-						working?.FireOnOptionSetPrices(root, father.Series, father.Strike, father.Expiry, father.Symbol?.TradingClass, ask, bid, null);
+						working?.FireOnOptionSetPrices(root, father.Series, father.Strike, father.ExpiryDate, father.Symbol?.TradingClass, ask, bid, null);
 					}
 
 					StartRecalculateStrategies();
@@ -205,10 +205,10 @@ namespace IxroLio.Chain.Controls
 					// edit counts as handled.
 					if (e.Price < double.Epsilon)
 					{
-						strategy?.ClearVolatilityOffset(root, father.Series, father.Strike, father.Expiry, father.TradingClass);
+						strategy?.ClearVolatilityOffset(root, father.Series, father.Strike, father.ExpiryDate, father.TradingClass);
 						foreach (StrategyContext working in m_workingStrategies)
 						{
-							working?.ClearVolatilityOffset(root, father.Series, father.Strike, father.Expiry, father.TradingClass);
+							working?.ClearVolatilityOffset(root, father.Series, father.Strike, father.ExpiryDate, father.TradingClass);
 						}
 						e.Handled = true;
 						return;

@@ -43,7 +43,7 @@ namespace IxroLio.Chain.Controls
                 PushDebug(frmQuickComparison.DecodeString(null, 12, 1, 1264984481));
 
                 if (underlying is null
-                    || WhatIfPlannerForm.SymbolsMatch<SymbolSelection, SymbolSelection>(underlying.SymbolSelection, null, 47, 13))
+                    || WhatIfPlannerForm.SymbolsMatch<SymbolSelection, SymbolSelection>(underlying.Symbol, null, 47, 13))
                 {
                     return null;
                 }
@@ -55,11 +55,11 @@ namespace IxroLio.Chain.Controls
 
                 // The option is looked up in the working strategy first, so picking the same
                 // contract again reuses it rather than adding a duplicate.
-                object o = PropertyGridCell.LocateOption(context, FrmExtendedChain.GetSymbolIdentifier(underlying.SymbolSelection, 647, '\u02CB'), tradingClass, type, strike, expiry, 771, '\u0342');
+                object o = PropertyGridCell.LocateOption(context, FrmExtendedChain.GetSymbolIdentifier(underlying.Symbol, 647, '\u02CB'), tradingClass, type, strike, expiry, 771, '\u0342');
 
                 if (!(o is Option))
                 {
-                    o = PropertyGridCell.AddOptionToChain(context, FrmExtendedChain.GetSymbolIdentifier(underlying.SymbolSelection, 567, '\u027B'), tradingClass, type, strike, expiry, true, false, '\u0289', 765);
+                    o = PropertyGridCell.AddOptionToChain(context, FrmExtendedChain.GetSymbolIdentifier(underlying.Symbol, 567, '\u027B'), tradingClass, type, strike, expiry, true, false, '\u0289', 765);
 
                     if (o is Option == false)
                     {
@@ -130,14 +130,14 @@ namespace IxroLio.Chain.Controls
                 }
                 if (chainOption is null
                     || WhatIfPlannerForm.GetUnderlying(chainOption, 562, 630) is null
-                    || WhatIfPlannerForm.SymbolsMatch<SymbolSelection, SymbolSelection>(WhatIfPlannerForm.GetUnderlying(chainOption, 796, 856).SymbolSelection, null, 192, 226))
+                    || WhatIfPlannerForm.SymbolsMatch<SymbolSelection, SymbolSelection>(WhatIfPlannerForm.GetUnderlying(chainOption, 796, 856).Symbol, null, 192, 226))
                 {
                     return result as List<Trade>;
                 }
 
                 object o = PropertyGridCell.LocateOption(
                     context,
-                    FrmExtendedChain.GetSymbolIdentifier(WhatIfPlannerForm.GetUnderlying(chainOption, 695, 755).SymbolSelection, 1015, '\u03BB'),
+                    FrmExtendedChain.GetSymbolIdentifier(WhatIfPlannerForm.GetUnderlying(chainOption, 695, 755).Symbol, 1015, '\u03BB'),
                     chainOption.SymbolSelection?.TradingClass,
                     frmQuickComparison.GetOptionSeries(chainOption, 513, '\u025C'),
                     ctlWhatIfPlanner.GetOptionStrike(chainOption, 48, 57),

@@ -34,6 +34,21 @@ namespace IxroLio.Chain.Forms
             return symbol.Identifier;
         }
 
+        internal static GridCell GetEventCell<T0>(T0 e, int key, int salt) where T0 : GridCellEventArgs
+        {
+            return e.GridCell;
+        }
+
+        internal static string CombinePaths(string first, string second, string third, int key, int salt)
+        {
+            return System.IO.Path.Combine(first, second, third);
+        }
+
+        internal static StrategySettings GetStrategySettings(StrategyContext context)
+        {
+            return context.Settings;
+        }
+
         internal static GridColumnCollection GetGridColumns<T0>(T0 panel, int key, int salt) where T0 : GridPanel
         {
             return panel.Columns;

@@ -34,6 +34,21 @@ namespace IxroLio.Chain.Forms
             return Color.Empty;
         }
 
+        internal static SymbolSelection GetSymbolSelection<T0>(T0 security, char salt, int key) where T0 : galdaLio.Security
+        {
+            return security.Symbol;
+        }
+
+        internal static SymbolSelection GetSymbol<T0>(T0 security, char salt, int key) where T0 : galdaLio.Security
+        {
+            return security.Symbol;
+        }
+
+        internal static galdaLio.WhatIf.WhatIfPlan GetWhatIfPlan(galdaLio.Strategies.StrategyContext context)
+        {
+            return context.WhatIfPlan;
+        }
+
         internal static OptionSeries GetOptionSeries<T0>(T0 option, int key, char salt) where T0 : Option
         {
             return option.Series;

@@ -19,6 +19,11 @@ namespace IxroLio.Chain.Resources
             return selection.Expiry;
         }
 
+        internal static void SetSettlementMethod(galdaLio.Strategies.StrategySettings settings, WhatIfSettlementMethod method)
+        {
+            settings.WhatIfSettlementMethod = method;
+        }
+
         internal static Thread GetCurrentThread(char salt, int key)
         {
             return Thread.CurrentThread;

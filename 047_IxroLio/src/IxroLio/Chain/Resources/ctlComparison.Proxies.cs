@@ -18,6 +18,16 @@ namespace IxroLio.Chain.Resources
             return collection.GetEnumerator();
         }
 
+        internal static void LogError<T0, T1>(T0 logger, T1 error, int key, char salt) where T0 : zalneBex.Logger where T1 : System.Exception
+        {
+            logger.Error(error);
+        }
+
+        internal static void SetTextColor<T0>(T0 style, System.Drawing.Color color, int key, int salt) where T0 : VisualStyle
+        {
+            style.TextColor = color;
+        }
+
         internal static DefaultVisualStyles GetDefaultVisualStyles<T0>(T0 panel, int key, char salt) where T0 : GridPanel
         {
             return panel.DefaultVisualStyles;

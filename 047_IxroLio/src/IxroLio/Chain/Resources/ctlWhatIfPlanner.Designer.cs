@@ -3,7 +3,7 @@ using System;
 namespace IxroLio.Chain.Resources
 {
 	[System.CodeDom.Compiler.GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-	internal sealed class ctlWhatIfPlanner
+	internal sealed partial class ctlWhatIfPlanner
 	{
 		private static System.Resources.ResourceManager resourceMan;
 

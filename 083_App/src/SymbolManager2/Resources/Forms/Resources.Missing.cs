@@ -101,6 +101,11 @@ namespace SymbolManager2.Resources.Forms
 
     internal static class FormTicks
     {
+        internal static DevComponents.DotNetBar.SuperGrid.GridColumn GetGridColumn<T0>(T0 args, int key1, char key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridColumnEventArgs
+        {
+            return args.GridColumn;
+        }
+
         // Sets the panel's virtual row count (SecuritiesGridControl sets it to zero, then to the row count).
         internal static void ApplyRowLayout<T0>(T0 panel, int count, int key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridPanel
         {
