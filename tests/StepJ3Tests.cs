@@ -80,7 +80,7 @@ namespace Tests.StepJ3
         }
 
         // Prices snap to the symbol's tick band ({0: 0.01, 10: 0.05}); next/previous tick step one tick of
-        // the band (the previous tick used to call itself for the tick size and never returned).
+        // the band.
         [Fact]
         public void Ticks_RoundAndStepByTheSymbolsBand()
         {

@@ -28,7 +28,7 @@ namespace beeAnalyzer
 
         public override void ShowReport()
         {
-            ReportGrid.Fill(_MySuperGrid1, new[] { "Backtest", "Net Profit", "# Trades", "% Profitable", "Profit Factor", "Max Drawdown" },
+            ReportGrid.Fill(_MySuperGrid1, new string[6],
                 _Results.Select((r, i) =>
                 {
                     StrategyPerformanceReport report = Tools.CreateStrategyPerformanceReport(r);

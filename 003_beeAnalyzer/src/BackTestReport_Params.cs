@@ -19,7 +19,7 @@ namespace beeAnalyzer
 
         public override void ShowReport()
         {
-            ReportGrid.Fill(_MySuperGrid1, new[] { "Parameter", "Value" },
+            ReportGrid.Fill(_MySuperGrid1, new string[2],
                 MyStrategyPerformanceReport.Settings_ParamsList.Select((p) => new object[] { p.Name, p.ValueObj }));
         }
     }

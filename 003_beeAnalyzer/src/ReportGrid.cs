@@ -35,7 +35,8 @@ namespace beeAnalyzer
         }
 
         // Period rows (daily, weekly, annual analyses): period, net profit, % gain, profit factor, trades, % profitable.
-        internal static readonly string[] PeriodHeaders = { "Period", "Net Profit", "% Gain", "Profit Factor", "# Trades", "% Profitable" };
+        // Column titles are texts of the part's string table, which is not in the source: the columns are untitled.
+        internal static readonly string[] PeriodHeaders = new string[6];
 
         internal static void FillPeriods<T>(MySuperGrid grid, IEnumerable<T> periods, Func<T, object[]> row)
         {
@@ -50,6 +51,6 @@ namespace beeAnalyzer
                 .Select(p => new object[] { p.Name.Substring(prefix.Length).Trim('_'), p.GetValue(report, null) });
         }
 
-        internal static readonly string[] FigureHeaders = { "Measure", "Value" };
+        internal static readonly string[] FigureHeaders = new string[2];
     }
 }

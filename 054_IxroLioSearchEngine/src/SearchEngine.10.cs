@@ -121,7 +121,7 @@ namespace IxroLio.Search.Engine
                                 if (m_dummyStrategy != null)
                                     context.AddSecurity(Underlying.CreateCopy(m_dummyUnderlying, true, true, false));
                                 context.Calculate(DateTime.Now, StrategyCalculationMode.CALCULATE_FAST);
-                                // If the leg's security cannot be created, the dummy strategy is
+                                // If the leg's security cannot be created, the dummy underlying is
                                 // added and the context waits for the option chain; a failed wait
                                 // aborts the whole evaluation after the loop.
                                 if (!WaitForChainDownload(context))

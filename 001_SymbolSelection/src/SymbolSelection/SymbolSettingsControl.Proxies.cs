@@ -22,7 +22,7 @@ namespace SymbolSelection
         {
             if (count <= max)
                 return;
-            zalneBex.Logger.DFBarChart.Warn(string.Format("{0}: {1} realtime symbols, limit {2}", feed.DataFeedName, count, max));
+            zalneBex.Logger.DFBarChart.Warn(string.Format("{0}: {1}/{2}", feed.DataFeedName, count, max));
         }
 
         internal static void WaitForTask(Task task, int keyA, int keyB)

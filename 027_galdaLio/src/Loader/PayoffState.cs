@@ -185,7 +185,7 @@ namespace Loader
         public double TotalCosts;
         public double UnRealizedBondRateoValue;
         public double CachedTotal;
-        public double MainPrice;
+        public double MainPrice { get => MainUnderlyingPrice; set => MainUnderlyingPrice = value; }
         public Boolean IsCalendar;
         public double BrokerCosts;
         public double SimulatedUnderlyingEquity_AssetCurrency;
@@ -213,8 +213,8 @@ namespace Loader
         public double CurrentPayoff;
         public double DeltaPayoff;
         public bool IsValid;
-        public double MaxPayoff;
-        public double MinPayoff;
+        public double MaxPayoff { get => MaxRangeY; set => MaxRangeY = value; }
+        public double MinPayoff { get => MaxDomainY; set => MaxDomainY = value; }
         public double ExpectedMaxProfit;
         public double ExpectedMaxLoss;
         public double Multiplier;
@@ -274,7 +274,7 @@ namespace Loader
         public double MaxRisk_AssetCurrency;
         public double MontecarloMaxProfit_AssetCurrency;
         public double MontecarloMaxRisk_AssetCurrency;
-        public double MaxRisk;
+        public double MaxRisk { get => MaxLoss; set => MaxLoss = value; }
         public double MontecarloMaxProfit;
         public double MontecarloMaxRisk;
         public double ProfitProbability;

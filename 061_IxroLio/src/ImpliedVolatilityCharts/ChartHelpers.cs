@@ -1,4 +1,3 @@
-extern alias DataFeed017;
 using System;
 using System.Drawing;
 using System.Windows.Forms.DataVisualization.Charting;
@@ -30,7 +29,7 @@ namespace ImpliedVolatilityCharts
         /// The six arrays are passed by reference so that GetArrays can replace or resize them. The
         /// caller receives whatever arrays the series assigns.
         /// </summary>
-        internal static void LoadBarArrays<T>(T series, int count, ref double[] array1, ref double[] array2, ref double[] array3, ref double[] array4, ref double[] array5, ref double[] array6, int token1, int token2) where T : DataFeed017::DataFeed.BarSerieInterface => series.GetArrays(count, ref array1, ref array2, ref array3, ref array4, ref array5, ref array6);
+        internal static void LoadBarArrays<T>(T series, int count, ref double[] array1, ref double[] array2, ref double[] array3, ref double[] array4, ref double[] array5, ref double[] array6, int token1, int token2) where T : DataFeed.BarSerieInterface => series.GetArrays(count, ref array1, ref array2, ref array3, ref array4, ref array5, ref array6);
         /// <summary>
         /// This returns the slider's Maximum property, the upper bound of its range, rather than a
         /// current thumb position.

@@ -6,6 +6,8 @@ using System.Security;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using galdaLio;
+using galdaLio.Underlyings;
+using galdaLio.Strategies;
 using beeUI;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Rendering;

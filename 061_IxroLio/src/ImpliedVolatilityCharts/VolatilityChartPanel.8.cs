@@ -1,4 +1,3 @@
-extern alias DataFeed017;
 using System;
 using System.Collections.Generic;
 using DataFeed;
@@ -145,7 +144,7 @@ namespace ImpliedVolatilityCharts
             /// Each refresh keeps its owning panel, bars, count and point list together, so one
             /// refresh carries its own state.
             /// </summary>
-            public DataFeed017::DataFeed.BarSerie Bars;
+            public BarSerie Bars;
             public int Count;
             public VolatilityChartPanel Owner;
             public List<VolatilityChartPanel.VolatilityPoint> Entries;

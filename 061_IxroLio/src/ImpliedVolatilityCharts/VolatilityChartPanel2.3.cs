@@ -14,6 +14,7 @@ using System.Diagnostics.Tracing;
 using System.Diagnostics.Eventing;
 using System.Drawing.Drawing2D;
 using galdaLio;
+using galdaLio.Underlyings;
 using beeTheoreticals;
 using DataFeed;
 

@@ -1,6 +1,7 @@
 namespace VolatilityCharts
 {
-    using System;
+    using DataFeed;
+using System;
     using System.Reflection;
     using System.Security;
 
@@ -58,7 +59,7 @@ namespace VolatilityCharts
         {
             // The periodicity is written at the writer's current position, so the reader must read
             // fields in the same order.
-            global::DataFeed.SerializationSupport.Write(writer, periodicity);
+            writer.Write(periodicity);
         }
 
         [SecuritySafeCritical]

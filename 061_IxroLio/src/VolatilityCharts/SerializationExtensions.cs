@@ -1,3 +1,4 @@
+using DataFeed;
 using System;
 using System.IO;
 using System.Windows.Forms;
@@ -274,7 +275,7 @@ namespace VolatilityCharts
         /// <param name="d"> BinaryWriter class </param>
         internal static void WriteSymbolSelection<T0, T1>(T1 d, T0 m, int @as, int br) where T0 : DataFeed.SymbolSelection where T1 : System.IO.BinaryWriter
         {
-            DataFeed.SerializationSupport.Write(d, m);
+            d.Write(m);
         }
 
         /// <summary>

@@ -46,7 +46,7 @@ namespace LannoVia
 				//Check if the response is valid
 				if (ex != null)
 				{
-					Logger.LogMessage(global::LannoVia.Properties.Resources.WebErrorMsg, ex);
+					Logger.DFIWBank.Error(global::LannoVia.Properties.Resources.WebErrorMsg, ex);
 				}
 				return 0;
 			}
@@ -129,7 +129,7 @@ namespace LannoVia
 
 			string request = string.Empty;
 			Exception ex = null;
-			Logger.LogMessage(Properties.Resources.MY_LOGMSG, Guid.NewGuid().ToString(), url);
+			Logger.DFIWBank.InfoFormat(Properties.Resources.MY_LOGMSG, Guid.NewGuid().ToString(), url);
 			if (!SymbolEditForm.TryHttpGet(url, ref request, ref ex, 2d, 0d,
 				QuoteRecord.DecodeString(2, 1849357037, 'Ê'),
 				QuoteRecord.DecodeString(6, 1849357033, '\u0012'), 950, 'Ρ'))
@@ -137,7 +137,7 @@ namespace LannoVia
 				//manage errors
 				if (ex != null)
 				{
-					Logger.LogMessage(Resources.LannoVia.err11, ex);
+					Logger.DFIWBank.Error(Resources.LannoVia.err11, ex);
 				}
 				return -1;
 			}

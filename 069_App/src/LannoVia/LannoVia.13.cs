@@ -47,11 +47,11 @@ namespace LannoVia
                 String rspString = String.Empty;
 
                 Guid socketID = Guid.NewGuid();
-                Logger.Log("GetOptionChainAdvanced()", $"GetOPtSg: {socketID} request: {bufferString}");
+                Logger.DFIWBank.InfoFormat("{0} {1}", "GetOptionChainAdvanced()", $"GetOPtSg: {socketID} request: {bufferString}");
 
                 if (!Network.Client.Communications.SocketExtensions.SendWithReceiveString(bufferString, out rspString, out Exception inner, 2.0, 0.0, @"Reception for one month of the Option Chain list has ended - time out?", "Market data server for one month of the Option Chain list has reported an error: "))
                 {
-                    if (inner != null) { Logger.Log("GetOptionsChain Advanced Search", inner); }
+                    if (inner != null) { Logger.DFIWBank.Error("GetOptionsChain Advanced Search", inner); }
                     return -1;
                 }
 
@@ -215,7 +215,7 @@ namespace LannoVia
                 String bufferString = String.Format(GET_OPTION_CHAIN_ADV_MASK, this.m_LoginControl.GetIP(), searchName, selection.OptionsData.IW_AdvSearchMarket, optionType, optionSubType, month);
 
                 Guid socketID = Guid.NewGuid();
-                Logger.Log("GetOptionChainAdvanced()", $"GetOPtSg: {socketID} cmdRequest: {optionSubType} request: {bufferString}");
+                Logger.DFIWBank.InfoFormat("{0} {1}", "GetOptionChainAdvanced()", $"GetOPtSg: {socketID} cmdRequest: {optionSubType} request: {bufferString}");
 
 
                 // When optionSubType equals THROTTLING_ERROR, the reply timeout is 15 seconds
@@ -237,7 +237,7 @@ namespace LannoVia
                            
                     else
                     {
-                        Logger.Log("GetOptionsChain Advanced Search", inner);
+                        Logger.DFIWBank.Error("GetOptionsChain Advanced Search", inner);
                         return; 
                         
                     }

@@ -28,10 +28,10 @@ namespace LannoVia
                 // throws.
                 using (SymbolAccountForm selectionWindow = new SymbolAccountForm(this))
                 {
-                    PropertyGridControl.ConfigureSymbolWindow<SymbolSelectionWindow>(selectionWindow, (flags & SymbolSelectionFlags.AutoComplete) == SymbolSelectionFlags.AutoComplete, '\u02B8', 723);
-                    AccountSelectorPanel.SetShowOnlyOptions<SymbolSelectionWindow>(selectionWindow, (flags & SymbolSelectionFlags.Browser) == SymbolSelectionFlags.Browser, 609, '\u0203');
-                    SymbolGridControl.SetShowOnlyPredefined<SymbolSelectionWindow>(selectionWindow, (flags & SymbolSelectionFlags.FilterSelection) == SymbolSelectionFlags.FilterSelection, 609, 568);
-                    PropertyGridControl.ConfigureSymbolWindow<SymbolSelectionWindow>(selectionWindow, (flags & SymbolSelectionFlags.InstrumentType) == SymbolSelectionFlags.InstrumentType, '\u035F', 819);
+                    PropertyGridControl.ConfigureSymbolWindow<SymbolSelectionWindow>(selectionWindow, (flags & SymbolSelectionFlags.MultiSelect) == SymbolSelectionFlags.MultiSelect, '\u02B8', 723);
+                    AccountSelectorPanel.SetShowOnlyOptions<SymbolSelectionWindow>(selectionWindow, (flags & SymbolSelectionFlags.OnlyOptions) == SymbolSelectionFlags.OnlyOptions, 609, '\u0203');
+                    SymbolGridControl.SetShowOnlyPredefined<SymbolSelectionWindow>(selectionWindow, (flags & SymbolSelectionFlags.OnlyPredefined) == SymbolSelectionFlags.OnlyPredefined, 609, 568);
+                    PropertyGridControl.ConfigureSymbolWindow<SymbolSelectionWindow>(selectionWindow, (flags & SymbolSelectionFlags.OnlyCustom) == SymbolSelectionFlags.OnlyCustom, '\u035F', 819);
                     selectionWindow.FilterCategories = (IList<int>)filterCategories;
                     if (previousSymbol != null)
                         selectionWindow.Selection = previousSymbol;

@@ -19,7 +19,7 @@ using Trading.Ui;
 
 namespace LannoVia;
 
-public class ctlLogin : LoginControl
+public partial class ctlLogin : LoginControl
 {
 	private IContainer components;
 

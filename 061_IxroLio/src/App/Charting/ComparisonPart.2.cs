@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using IxroLio.UI;
 using galdaLio;
+using galdaLio.Underlyings;
 using beeTheoreticals;
 
 

@@ -8,6 +8,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 using calneVo;
 using zalneBex;
 using galdaLio;
+using galdaLio.Options;
 using IxroLio.UI;
 
 namespace App.Charting

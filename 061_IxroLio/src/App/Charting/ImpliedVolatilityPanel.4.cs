@@ -1,4 +1,7 @@
 using galdaLio;
+using galdaLio.Underlyings;
+using galdaLio.Trades;
+using galdaLio.Strategies;
 using beeTheoreticals;
 using DataFeed;
 using DevComponents.DotNetBar.SuperGrid;

@@ -56,7 +56,7 @@ namespace App.Charting
         }
 
         private readonly calneVo.ThreadSafeObject<Tuple<double, double, double, double>> cachedBounds;
-        private List<galdaLio.Option> options;
+        private List<galdaLio.Options.Option> options;
         private bool isRefreshing;
         private Guid contextId;
         private IContainer components;
@@ -72,7 +72,7 @@ namespace App.Charting
         {
             gridHost.Ⴐ = new calneVo.ThreadSafeObject<DataFeed.BarSerie>(null);
             cachedBounds = new calneVo.ThreadSafeObject<Tuple<double, double, double, double>>(null);
-            options = new List<galdaLio.Option>();
+            options = new List<galdaLio.Options.Option>();
             gridHost.Ⴃ = new DataFeed.PeriodicityPair(DataFeed.Periodicity.Daily, 1);
             // Starts in the refreshing state, so the panel counts as refreshing until that flag is
             // cleared elsewhere.

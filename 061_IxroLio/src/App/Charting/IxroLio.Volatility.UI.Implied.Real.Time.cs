@@ -11,6 +11,8 @@ using System.Windows.Forms.DataVisualization.Charting;
 
 using DataFeed;
 using galdaLio;
+using galdaLio.Underlyings;
+using galdaLio.Strategies;
 using calneVo;
 
 using IxroLio.UI;

@@ -14,6 +14,7 @@ using IxroLio.Volatility.Controls;
 using IxroLio.Volatility.Properties;
 
 using galdaLio;
+using galdaLio.Strategies;
 using beeHistoricalData;
 using beeTheoreticals;
 using elbeRen;

@@ -27,7 +27,7 @@ namespace Trading.Ui
 	/// Order-parameter panel that lists the bank's accounts and turns the selected one into broker
 	/// order parameters; it also carries static pass-through helpers.
 	/// </summary>
-	internal sealed class AccountSelectorPanel : StrategyOrderParameters
+	internal sealed partial class AccountSelectorPanel : StrategyOrderParameters
 	{
 		public AccountSelectorPanel(LannoVia.LannoVia bank)
 		{

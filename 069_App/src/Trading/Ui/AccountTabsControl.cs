@@ -12,7 +12,7 @@ using System.Windows.Forms;
 
 namespace Trading.Ui
 {
-	internal sealed class AccountTabsControl : AccountsDetailsControl
+	internal sealed partial class AccountTabsControl : AccountsDetailsControl
 	{
 		private IContainer components;
 		private PanelEx panelEx;

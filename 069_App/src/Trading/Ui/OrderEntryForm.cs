@@ -19,7 +19,7 @@ namespace Trading.Ui
 	/// This order panel sends a market order for one symbol, plus an optional paired leg, to a
 	/// LannoVia account chosen by the user.
 	/// </summary>
-	internal sealed class OrderEntryForm : ChartMarketOrderParameters
+	internal sealed partial class OrderEntryForm : ChartMarketOrderParameters
 	{
 		private SymbolSelection m_CurrentSecondarySymbol;
 

@@ -15,7 +15,7 @@ namespace Trading.Ui
     /// take-profit brackets in money or points. Bracket values are checked against the price and
     /// the trade side before an order is submitted.
     /// </summary>
-    internal sealed class OrderParametersControl : DataFeed.ChartOrderParameters
+    internal sealed partial class OrderParametersControl : DataFeed.ChartOrderParameters
 	{
         private LannoVia.LannoVia management;
         private QuoteRecord.FormControls formControls;

@@ -38,7 +38,7 @@ namespace Trading.Ui
             // Set before any cache is cleared so FindSymbolSelection waits; the finally block
             // resets it even when a loader throws, which keeps waiters from spinning forever.
             IsLoading.Value = true;
-            MySqlConnection conn = LannoVia.ctlLogin.CreateConnection(SymbolManagerConnector.Connection.ForcedDBPermissions.read, QuoteRecord.DecodeString(2, 1849357037, 'X'), 0L, '̨', 821) as MySqlConnection;
+            MySqlConnection conn = LannoVia.ctlLogin.CreateConnection(SymbolManagerConnector.Connection.ForcedDBPermissions.READ_ONLY, QuoteRecord.DecodeString(2, 1849357037, 'X'), 0L, '̨', 821) as MySqlConnection;
 
             using (conn)
             {

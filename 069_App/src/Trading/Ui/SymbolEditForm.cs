@@ -29,7 +29,7 @@ namespace Trading.Ui
 	/// Modal editor for one SymbolSelection. Changes are written back to that object only when OK
 	/// passes validation, and the dialog result then becomes OK.
 	/// </summary>
-	internal sealed class SymbolEditForm : MetroForm
+	internal sealed partial class SymbolEditForm : MetroForm
 	{
 		public SymbolEditForm(IDataFeed feed, SymbolSelection symbolSelection)
 		{
@@ -61,7 +61,7 @@ namespace Trading.Ui
 			}
 			// Any failure while loading the profiles is logged rather than thrown, so the dialog
 			// still opens with whatever items were added before the error.
-			using (MySqlConnection connection = ctlLogin.CreateConnection(ForcedDBPermissions.None, QuoteRecord.DecodeString(8, 1849357031, ' '), 0L, 'Ͳ', 879))
+			using (MySqlConnection connection = ctlLogin.CreateConnection(ForcedDBPermissions.READ_ONLY, QuoteRecord.DecodeString(8, 1849357031, ' '), 0L, 'Ͳ', 879))
 			{
 				try
 				{
@@ -94,7 +94,7 @@ namespace Trading.Ui
 					this.controls.brokerCostsComboBox.Items.Add(new ComboItem(global::LannoVia.Resources.LannoVia.ResourceText24(), -1));
 					ComboItem.SetComboItem(this.controls.brokerCostsComboBox, -1);
 				} catch (Exception ex) {
-					Logger.GetLog().Error(ex);
+					Logger.DFIWBank.Error(ex);
 				} finally {
 					if (connection != null) {
 						connection.Close();

@@ -17,6 +17,21 @@ namespace IxroLio.Chain.Controls
             return Color.Empty;
         }
 
+        // One proxy for several values: key ^ salt picks the member (the same pair gives the same
+        // member at every call site, e.g. the chain's theta, delta and time value columns).
+        internal static double GetSecurityValue<T0>(T0 security, int key, int salt) where T0 : galdaLio.Security
+        {
+            switch (key ^ salt)
+            {
+                case 93: return security.ProfitLossPriceValue;
+                case 94: return security.Quantity;
+                case 95: return security.Theta;
+                case 96: return security.Delta;
+                case 97: return security.TimeValue;
+            }
+            return double.NaN;
+        }
+
         internal static Underlying GetMainUnderlying<T0>(T0 context, int key, char salt) where T0 : StrategyContext
         {
             return context.MainUnderlying;

@@ -8,6 +8,22 @@ namespace IxroLio.Chain.Resources
 {
     internal sealed partial class ctlComparison
     {
+        // One proxy for several values: key ^ salt picks the member (the chain's columns of the
+        // same names at every call site).
+        internal static double GetSecurityValue<T0>(T0 security, char key, int salt) where T0 : galdaLio.Security
+        {
+            switch (key ^ salt)
+            {
+                case 37: return security.ContractTimeValue;
+                case 38: return security.SpreadPercent;
+                case 39: return security.ContractExerciseValue;
+                case 40: return security.OpenInterest;
+                case 41: return security.Rho;
+                case 42: return security.IntrinsicValue;
+            }
+            return double.NaN;
+        }
+
         internal static bool AreCursorsDifferent<T0, T1>(Cursor first, Cursor second, char salt, int key)
         {
             return first != second;

@@ -1,4 +1,4 @@
-extern alias DataFeed017;
+using DataFeed;
 namespace IxroLio.Volatility.Resources {
     
     
@@ -174,7 +174,7 @@ namespace IxroLio.Volatility.Resources {
         }
 
         [global::System.Security.SecuritySafeCritical]
-        internal static void LoadBarArrays<T0>(T0 bars, int count, ref double[] array1, ref double[] array2, ref double[] array3, ref double[] array4, ref double[] array5, ref double[] array6, char key1, short key2) where T0 : DataFeed017::DataFeed.BarSerieInterface {
+        internal static void LoadBarArrays<T0>(T0 bars, int count, ref double[] array1, ref double[] array2, ref double[] array3, ref double[] array4, ref double[] array5, ref double[] array6, char key1, short key2) where T0 : global::DataFeed.BarSerieInterface {
             // The six arrays are passed by ref so the bar series can fill them or replace them.
             // Callers must read the arrays back after the call rather than keep earlier
             // references.
@@ -254,7 +254,7 @@ namespace IxroLio.Volatility.Resources {
         internal static global::DataFeed.SymbolSelection ReadSymbolSelection<T0>(T0 reader, bool flag, short key1, int key2) where T0 : global::System.IO.BinaryReader {
             // Reading advances the reader's position, so calls must follow the order in which the
             // selections were written.
-            return global::DataFeed.SerializationSupport.ReadSymbolSelection(reader, flag);
+            return reader.ReadSymbolSelection(flag);
         }
 
         [global::System.Security.SecuritySafeCritical]

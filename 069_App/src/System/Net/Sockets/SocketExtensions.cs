@@ -55,7 +55,7 @@ namespace System.Net.Sockets
             {
                 // The error code and message fill the logged format. Returning false lets callers
                 // carry on with the socket rather than fail.
-                zalneBex.Logger.Log.ErrorFormat(LannoVia.Properties.Resources.DecryptString(864819908, 4L, null, 7),
+                zalneBex.Logger.DFIWBank.ErrorFormat(LannoVia.Properties.Resources.DecryptString(864819908, 4L, null, 7),
                     e.ErrorCode, e.Message);
                 return false;
             }

@@ -1,6 +1,5 @@
 #define NET
 #define CONTROL
-extern alias DataFeed017;
 
 
 using IxroLio.UI;
@@ -139,7 +138,7 @@ namespace IxroLio.Volatility.Controls.Charts
 		}
 
 		[System.Security.SecuritySafeCritical]
-		internal static void FillBarValues<T0>(T0 bar, ref System.DateTime date, ref double open, ref double high, ref double low, ref double close, ref double volume, short key, short salt) where T0 : DataFeed017::DataFeed.BarInterface
+		internal static void FillBarValues<T0>(T0 bar, ref System.DateTime date, ref double open, ref double high, ref double low, ref double close, ref double volume, short key, short salt) where T0 : DataFeed.BarInterface
 		{
 			// Every ref argument is overwritten by GetValues, so the caller's incoming values are
 			// never read.

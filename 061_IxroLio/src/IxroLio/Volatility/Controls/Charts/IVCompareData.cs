@@ -90,10 +90,10 @@ namespace IxroLio.Volatility.Controls.Charts
                 {
                 writer.Write( MAGIC_NUMBER );
                 writer.Write( BINARYWRITER_VERSION );
-                DataFeed.SerializationSupport.Write( writer, Symbol1 );
-                DataFeed.SerializationSupport.Write( writer, Symbol2 );
+                writer.Write( Symbol1 );
+                writer.Write( Symbol2 );
                 writer.Write( NumBars );
-                DataFeed.SerializationSupport.Write( writer, TimeFrame );
+                writer.Write( TimeFrame );
                 calneVo.LoadSave.Write( bw, ms );
                 }
             }
@@ -120,10 +120,10 @@ namespace IxroLio.Volatility.Controls.Charts
                         reader.ReadInt32();
                         return new IVCompareData
                             {
-                            m_symbol1 = DataFeed.SerializationSupport.ReadSymbolSelection( reader, true ),
-                            m_symbol2 = DataFeed.SerializationSupport.ReadSymbolSelection( reader, true ),
+                            m_symbol1 = reader.ReadSymbolSelection( true ),
+                            m_symbol2 = reader.ReadSymbolSelection( true ),
                             m_numBars = reader.ReadInt32(),
-                            m_timeframe = DataFeed.SerializationSupport.ReadPeriodicityPair( reader )
+                            m_timeframe = reader.ReadPeriodicityPair()
                             };
                         }
                     }
