@@ -3,6 +3,7 @@ using DataFeed;
 using galdaLio.Options;
 using galdaLio.Strategies;
 using galdaLio.Underlyings;
+using IxroLio.Search.Engine;
 using Xunit;
 
 namespace Tests.StepL3
@@ -14,12 +15,12 @@ namespace Tests.StepL3
         private static readonly DateTime Expiry = new DateTime(2030, 6, 21);
 
         // A stock at 100 and a call spread on it: long the 100 call bought at 5, short the 110 call sold at 2.
-        private static StrategyContext MakeSpread(UnderlyingStock stock)
+        private static StrategyContext MakeSpread(UnderlyingStock stock, double shortStrike = 110, double shortPrice = 2)
         {
             var strategy = new StrategyContext();
             Assert.True(strategy.AddSecurity(stock));
             stock.Last = 100;
-            foreach (var (strike, qty, price) in new[] { (100.0, 1.0, 5.0), (110.0, -1.0, 2.0) })
+            foreach (var (strike, qty, price) in new[] { (100.0, 1.0, 5.0), (shortStrike, -1.0, shortPrice) })
             {
                 var call = new OptionBlackScholesCall(null, new SymbolSelection());
                 call.Strike = strike;
@@ -59,6 +60,30 @@ namespace Tests.StepL3
             Assert.True(other.AddSecurity(rate));
             Assert.Equal(StrategyMonetaryExchangeMode.UNDERLYING, other.MonetaryExchangeInfo.ExchangeMode);
             Assert.Equal(rate.ID, other.MonetaryExchangeInfo.UnderlyingID);
+        }
+    
+        [Fact]
+        public void SearchCandidatesSortByTheirMaxProfit()
+        {
+            // Two candidates as the search engine stores them: every property value of the calculated context.
+            var narrow = MakeSpread(new UnderlyingStock(null, new SymbolSelection()));
+            var wide = MakeSpread(new UnderlyingStock(null, new SymbolSelection()), 120, 1);
+            var results = new System.Collections.Generic.List<SearchResultStrategyInfo>();
+            foreach (var context in new[] { narrow, wide })
+            {
+                context.Calculate(DateTime.Today);
+                var info = new SearchResultStrategyInfo { ResultIndex = results.Count + 1 };
+                foreach (var pair in context.PropertiesMap)
+                    info.StrategyProperties.Add(pair.Key, pair.Value());
+                results.Add(info);
+            }
+
+            Assert.Contains(StrategyContext.Properties.MaxProfit, StrategyContext.NumericProperties);
+            Assert.DoesNotContain(StrategyContext.Properties.Name, StrategyContext.NumericProperties);
+            // The wide spread (at most 20 - 4 = 16) comes before the narrow one (7) by max profit, highest first.
+            var sorted = System.Linq.Enumerable.ToList(SearchResultStrategyInfo.Sort(results, new[]
+                { new SearchResultSortItem { Property = StrategyContext.Properties.MaxProfit, Direction = SearchSortDirection.DESCENDING } }));
+            Assert.Equal(new[] { 2, 1 }, System.Linq.Enumerable.Select(sorted, r => r.ResultIndex));
         }
     }
 }

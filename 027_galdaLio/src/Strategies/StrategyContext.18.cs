@@ -107,6 +107,7 @@ namespace galdaLio.Strategies
 			// exist, since they are attached to this context.
 			RegisterExtensions();
 			InitializePropertyMaps();
+			FillNumericProperties();
 
 			// The recalculation timer starts with RECALC_TIME as both first delay and period;
 			// RecalcInterval is set to match so the two agree.

@@ -7,13 +7,26 @@ namespace galdaLio.Strategies
     public partial class StrategyContext
     {
         // Written (its static constructor is not in the source): the column tables CreateGridColumns reads,
-        // headers from each property's Display name; no tooltip, numeric or special key lists are in the source.
+        // headers from each property's Display name; no tooltip, numeric or special key lists are in the source
+        // (NumericProperties is filled by the first context built, below).
         static StrategyContext()
         {
             ColumnHeaders = calneVo.Extensions.GetEnumValues<Properties>().Distinct().ToDictionary(p => p, p => p.EnumToString());
             ColumnTooltips = new Dictionary<Properties, string>();
             NumericProperties = new List<Properties>();
             SpecialColumnKeys = new List<Properties>();
+        }
+
+        // NumericProperties: the properties whose value is a number, as their users read them (the search's result
+        // filters and sorts unbox each value as a double, the grids type them 'F'); taken from the first context's getters.
+        private void FillNumericProperties()
+        {
+            lock (ColumnHeaders)
+            {
+                if (NumericProperties.Count > 0)
+                    return;
+                NumericProperties = PropertiesMap.Where(p => p.Value() is double).Select(p => p.Key).ToList();
+            }
         }
     }
 }

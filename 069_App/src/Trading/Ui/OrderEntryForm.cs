@@ -77,7 +77,7 @@ namespace Trading.Ui
 			this.m_CurrentSecondarySymbol = null;
 			this.m_Controls.Selection = null;
 			IDataFeed dataFeed1 = F;
-			this.m_Controls.Bank = dataFeed1 as LannoVia;
+			this.m_Controls.Bank = dataFeed1 as LannoVia.LannoVia;
 			// Accounts are listed with an empty filter. The first one is preselected only when the
 			// list is not empty. Otherwise SelectedIndex stays -1, and sending is refused.
 			foreach (string AccountName in this.m_Controls.Bank.GetAccounts(string.Empty))
@@ -136,9 +136,9 @@ namespace Trading.Ui
 			// Sides outside both groups leave the send button's colours and text untouched.
 			switch (this.m_Side)
 			{
-				case Side.BUY:
-				case Side.COVER:
-				case Side.BUY_TO_OPEN:
+				case Side.Buy:
+				case Side.BuyToCover:
+				case Side.BuyToOpen:
 				{
 					// A flat colour table is needed so the explicit BackColor and TextColor take
 					// effect. The hover handlers then swap colours on enter and restore them on
@@ -165,10 +165,10 @@ namespace Trading.Ui
 					this.m_Controls.ClearButton.Text = BankResources.ResourceText07();
 					break;
 				}
-				case Side.SELL:
-				case Side.SHORT:
-				case Side.SELL_TO_CLOSE:
-				case Side.SELL_TO_OPEN:
+				case Side.Sell:
+				case Side.SellShort:
+				case Side.SellToClose:
+				case Side.SellToOpen:
 				{
 					this.m_Controls.ClearButton.ColorTable = eButtonColor.Flat;
 					if (StyleManager.MetroColorGeneratorParameters.CanvasColor.Luminance() <= 127)
@@ -215,7 +215,7 @@ namespace Trading.Ui
 			this.m_Quantity = this.m_Controls.QuantityInput.Value;
 			// The sign carries the side: buy-type sides send a positive quantity and every other
 			// side a negative one, so 5 on SELL goes out as -5.
-			double quantity = (this.m_Side == Side.BUY || this.m_Side == Side.COVER || this.m_Side == Side.BUY_TO_OPEN) ? this.m_Controls.QuantityInput.Value : -this.m_Controls.QuantityInput.Value;
+			double quantity = (this.m_Side == Side.Buy || this.m_Side == Side.BuyToCover || this.m_Side == Side.BuyToOpen) ? this.m_Controls.QuantityInput.Value : -this.m_Controls.QuantityInput.Value;
 			defaultMarketOrder = this.m_Controls.Bank.GetDefaultMarketOrder(this.m_Controls.Selection, quantity);
 			defaultMarketOrder.BrokerParameters.Account = this.m_Controls.AccountBox.Text;
 			base.SubmitOrder(defaultMarketOrder);
@@ -235,11 +235,11 @@ namespace Trading.Ui
 				// Only BUY maps to SELL here. Every other side, including SHORT and SELL_TO_CLOSE,
 				// becomes BUY. For example, SELL with weights +1 and -1 sends the secondary as BUY
 				// with a positive quantity.
-				Side = (this.m_Side == Side.BUY) ? Side.SELL : Side.BUY;
+				Side = (this.m_Side == Side.Buy) ? Side.Sell : Side.Buy;
 			}
 			// This uses the already-flipped Side, not m_Side, so the secondary sign follows the
 			// leg's own direction.
-			double secondaryQuantity = (Side == Side.BUY || Side == Side.COVER || Side == Side.BUY_TO_OPEN) ? this.numQuantityCash.Value : -this.numQuantityCash.Value;
+			double secondaryQuantity = (Side == Side.Buy || Side == Side.BuyToCover || Side == Side.BuyToOpen) ? this.numQuantityCash.Value : -this.numQuantityCash.Value;
 			securitiesOrderRequest = this.m_Controls.Bank.GetDefaultMarketOrder(this.m_CurrentSecondarySymbol, secondaryQuantity);
 			securitiesOrderRequest.BrokerParameters.Account = this.m_Controls.AccountBox.Text;
 			base.SubmitOrder(securitiesOrderRequest);

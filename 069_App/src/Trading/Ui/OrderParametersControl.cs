@@ -188,7 +188,7 @@ namespace Trading.Ui
 
 			switch (side)
 			{
-				case Side.Ask:
+				case Side.BuyToOpen:
 				case Side.Buy:
 				case Side.BuyToCover:
 					formControls.SubmitButton.ColorTable = eButtonColor.Flat;
@@ -258,7 +258,7 @@ namespace Trading.Ui
 		/// </summary>
 		private static bool IsBuySide(Side side)
 		{
-			return side == Side.Ask || side == Side.Buy || side == Side.BuyToCover;
+			return side == Side.BuyToOpen || side == Side.Buy || side == Side.BuyToCover;
 		}
 		
 		void BtOrderLmt_Click(object sender, EventArgs e)

@@ -111,7 +111,7 @@ namespace Trading.Ui
                 return;
             showOnlyOptions = b;
             _ControlContainer.GridHost?.SetReloadPending(b);
-            SuperTabControl navigator = _ControlContainer.TabControl;
+            DevComponents.DotNetBar.SuperTabControl navigator = _ControlContainer.TabControl;
             if (b)
             {
                 if (!navigator.Tabs.Contains(tabSymbols))
@@ -143,7 +143,7 @@ namespace Trading.Ui
             if (b == showOnlyCustom)
                 return;
             showOnlyCustom = b;
-            SuperTabControl navigator = _ControlContainer.TabControl;
+            DevComponents.DotNetBar.SuperTabControl navigator = _ControlContainer.TabControl;
             if (b)
             {
                 if (!navigator.Tabs.Contains(_ControlContainer.TabItem))
@@ -172,7 +172,7 @@ namespace Trading.Ui
             if (b == showOnlyPredefined)
                 return;
             base.SetShowOnlyPredefined(b);
-            SuperTabControl navigator = _ControlContainer.TabControl;
+            DevComponents.DotNetBar.SuperTabControl navigator = _ControlContainer.TabControl;
             if (b)
             {
                 // Unlike SetShowOnlyOptions, this does not re-insert the symbols tab, so it
@@ -244,7 +244,7 @@ namespace Trading.Ui
                         if (o != null)
                         {
                             object p = ((ComboItem)o).Value as BrokerOrderParameters;
-                            if (p is BrokerOrderParameters && ((BrokerOrderParameters)p).GetAccountString() == b.BrokerOrderParameters.GetAccountString())
+                            if (p is BrokerOrderParameters && ((BrokerOrderParameters)p).Account == b.BrokerOrderParameters.Account)
                             {
                                 selectedIndex = i;
                                 break;

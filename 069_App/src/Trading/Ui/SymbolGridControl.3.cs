@@ -50,64 +50,64 @@ namespace Trading.Ui
                 // ignored.
                 switch ((SecuritiesColumns)tag.columnID)
                 {
-                    case SecuritiesColumns.Symbol:
+                    case SecuritiesColumns.SYMBOL:
                         symbols = symbols.Where(predicates.MatchesSymbol);
                         break;
-                    case SecuritiesColumns.Name:
+                    case SecuritiesColumns.NAME:
                         symbols = symbols.Where(predicates.MatchesName);
                         break;
-                    case SecuritiesColumns.Isin:
+                    case SecuritiesColumns.ISIN:
                         symbols = symbols.Where(predicates.MatchesIsin);
                         break;
-                    case SecuritiesColumns.Expiry:
+                    case SecuritiesColumns.EXPIRY:
                         symbols = symbols.Where(predicates.MatchesExpiry);
                         break;
-                    case SecuritiesColumns.PointValue:
+                    case SecuritiesColumns.POINT_VALUE:
                         symbols = symbols.Where(predicates.MatchesPointValue);
                         break;
-                    case SecuritiesColumns.LotSize:
+                    case SecuritiesColumns.LOT_SIZE:
                         symbols = symbols.Where(predicates.MatchesLotSize);
                         break;
-                    case SecuritiesColumns.CategoryName:
+                    case SecuritiesColumns.CATEGORY:
                         symbols = symbols.Where(predicates.MatchesCategoryName);
                         break;
-                    case SecuritiesColumns.MarketName:
+                    case SecuritiesColumns.MARKET:
                         symbols = symbols.Where(predicates.MatchesMarketName);
                         break;
-                    case SecuritiesColumns.SectorName:
+                    case SecuritiesColumns.SECTOR:
                         symbols = symbols.Where(predicates.MatchesSectorName);
                         break;
-                    case SecuritiesColumns.CurrencyName:
+                    case SecuritiesColumns.CURRENCY:
                         symbols = symbols.Where(predicates.MatchesCurrencyName);
                         break;
-                    case SecuritiesColumns.TickName:
+                    case SecuritiesColumns.TICK:
                         symbols = symbols.Where(predicates.MatchesTickName);
                         break;
-                    case SecuritiesColumns.Owner:
+                    case SecuritiesColumns.OWNER:
                         symbols = symbols.Where(predicates.MatchesOwner);
                         break;
-                    case SecuritiesColumns.CategoryId:
+                    case SecuritiesColumns.CATEGORY_ID:
                         symbols = symbols.Where(predicates.MatchesCategoryId);
                         break;
-                    case SecuritiesColumns.MarketId:
+                    case SecuritiesColumns.MARKET_ID:
                         symbols = symbols.Where(predicates.MatchesMarketId);
                         break;
-                    case SecuritiesColumns.SectorId:
+                    case SecuritiesColumns.SECTOR_ID:
                         symbols = symbols.Where(predicates.MatchesSectorId);
                         break;
-                    case SecuritiesColumns.CurrencyId:
+                    case SecuritiesColumns.CURRENCY_ID:
                         symbols = symbols.Where(predicates.MatchesCurrencyId);
                         break;
-                    case SecuritiesColumns.TickId:
+                    case SecuritiesColumns.TICK_ID:
                         symbols = symbols.Where(predicates.MatchesTickId);
                         break;
-                    case SecuritiesColumns.HasOptions:
+                    case SecuritiesColumns.HAS_OPTIONS:
                         symbols = symbols.Where(predicates.MatchesHasOptions);
                         break;
-                    case SecuritiesColumns.UseBidAsk:
+                    case SecuritiesColumns.USE_BIDASK:
                         symbols = symbols.Where(predicates.MatchesUseBidAsk);
                         break;
-                    case SecuritiesColumns.TotalReturn:
+                    case SecuritiesColumns.TOTAL_RETURN:
                         symbols = symbols.Where(predicates.MatchesTotalReturn);
                         break;
                 }

@@ -61,83 +61,83 @@ namespace Trading.Ui
                 // keep their previous value.
                 switch ((SecuritiesColumns)tag.columnID)
                 {
-                    case SecuritiesColumns.Symbol:
+                    case SecuritiesColumns.SYMBOL:
                         (gridCell as GridCell).Value = symData.Symbol;
                         break;
 
-                    case SecuritiesColumns.Name:
+                    case SecuritiesColumns.NAME:
                         (gridCell as GridCell).Value = symData.Name;
                         break;
 
-                    case SecuritiesColumns.Markets:
+                    case SecuritiesColumns.MARKET_ID:
                         (gridCell as GridCell).Value = symData.MarketID;
                         break;
 
-                    case SecuritiesColumns.MarketName:
+                    case SecuritiesColumns.MARKET:
                         (gridCell as GridCell).Value = symData.MarketName;
                         break;
 
-                    case SecuritiesColumns.Sector:
+                    case SecuritiesColumns.SECTOR_ID:
                         (gridCell as GridCell).Value = symData.SectorID;
                         break;
 
-                    case SecuritiesColumns.SectorName:
+                    case SecuritiesColumns.SECTOR:
                         (gridCell as GridCell).Value = (object)symData.SectorName;
                         break;
 
-                    case SecuritiesColumns.Category:
+                    case SecuritiesColumns.CATEGORY_ID:
                         (gridCell as GridCell).Value = (object)symData.CategoryID;
                         break;
 
-                    case SecuritiesColumns.CategoryName:
+                    case SecuritiesColumns.CATEGORY:
                         (gridCell as GridCell).Value = symData.CategoryName;
                         break;
 
-                    case SecuritiesColumns.LotSize:
+                    case SecuritiesColumns.LOT_SIZE:
                         (gridCell as GridCell).Value = (object)symData.LotSize;
                         break;
 
-                    case SecuritiesColumns.PointValue:
+                    case SecuritiesColumns.POINT_VALUE:
                         (gridCell as GridCell).Value = (object)symData.PointValue;
                         break;
 
-                    case SecuritiesColumns.UseBidAsk:
+                    case SecuritiesColumns.USE_BIDASK:
                         (gridCell as GridCell).Value = (object)symData.UseBidAsk;
                         break;
 
-                    case SecuritiesColumns.Tick:
+                    case SecuritiesColumns.TICK_ID:
                         (gridCell as GridCell).Value = (object)symData.TickID;
                         break;
 
-                    case SecuritiesColumns.TickName:
+                    case SecuritiesColumns.TICK:
                         (gridCell as GridCell).Value = symData.TickName;
                         break;
 
-                    case SecuritiesColumns.Currencies:
+                    case SecuritiesColumns.CURRENCY_ID:
                         (gridCell as GridCell).Value = (object)symData.CurrencyID;
                         break;
 
-                    case SecuritiesColumns.CurrencyName:
+                    case SecuritiesColumns.CURRENCY:
                         (gridCell as GridCell).Value = (object)symData.CurrencyName;
                         break;
 
-                    case SecuritiesColumns.Isin:
+                    case SecuritiesColumns.ISIN:
                         (gridCell as GridCell).Value = (object)symData.Isin;
                         break;
 
-                    case SecuritiesColumns.StockOwner:
+                    case SecuritiesColumns.OWNER:
                         (gridCell as GridCell).Value = (object)symData.Owner;
                         break;
 
-                    case SecuritiesColumns.TotalReturn:
+                    case SecuritiesColumns.TOTAL_RETURN:
                         (gridCell as GridCell).Value = symData.TotalReturn;
                         break;
 
-                    case SecuritiesColumns.Options:
+                    case SecuritiesColumns.HAS_OPTIONS:
                         (gridCell as GridCell).Value = (object)symData.HasOptions;
                         break;
 
-                    case SecuritiesColumns.Expiry:
+                    case SecuritiesColumns.EXPIRY:
                         (gridCell as GridCell).Value = (object)symData.Expiry;
                         break;
                 }

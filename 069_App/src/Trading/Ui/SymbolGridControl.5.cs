@@ -60,8 +60,8 @@ namespace Trading.Ui
                     GridRow row3 = element as GridRow;
                     if (row3 == null)
                         continue;
-                    ErrCodes.SetCreationMessage(frmSymbolsCreation, ColorHelper.GetCellText(activeGrid.SecurityGrid, row3, SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.Symbol), '\u0082', '\u009E');
-                    SymbolSelection selection = RowToSecurity(row3);
+                    ErrCodes.SetCreationMessage(frmSymbolsCreation, activeGrid.SecurityGrid.GetStringCell(row3, SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.SYMBOL), '\u0082', '\u009E');
+                    SymbolSelection selection = OnQueryOrderType(row3);
                     if (selection != null)
                     {
                         list.Add(selection);

@@ -104,109 +104,109 @@ namespace Trading.Ui
             {
                 // The filter value is fetched on every call rather than cached, so an edit to the
                 // column filter takes effect on the next row tested.
-                return MatchesTextFilter(AccountSelectorPanel.GetFilterValue<GridColumn>(Column, 754, 674), (object) b.CategoryName);
+                return MatchesText(AccountSelectorPanel.GetFilterValue<GridColumn>(Column, 754, 674), b.CategoryName);
             }
 
             internal bool MatchesCategoryId(PreloadedSymbolData b)
             {
                 // Ids are boxed to object so that one id matcher can serve int and other id types
                 // alike.
-                return MatchesIdFilter(AccountSelectorPanel.GetFilterValue<GridColumn>(Column, 363, 315), (object) b.CategoryID);
+                return MatchesInt(AccountSelectorPanel.GetFilterValue<GridColumn>(Column, 363, 315), b.CategoryID);
             }
 
             internal bool MatchesCurrencyName(PreloadedSymbolData b)
             {
-                return MatchesTextFilter(AccountSelectorPanel.GetFilterValue<GridColumn>(Column, 508, 428), (object) b.CurrencyName);
+                return MatchesText(AccountSelectorPanel.GetFilterValue<GridColumn>(Column, 508, 428), b.CurrencyName);
             }
 
             internal bool MatchesCurrencyId(PreloadedSymbolData b)
             {
-                return MatchesIdFilter(AccountSelectorPanel.GetFilterValue<GridColumn>(Column, 607, 527), (object) b.CurrencyID);
+                return MatchesInt(AccountSelectorPanel.GetFilterValue<GridColumn>(Column, 607, 527), b.CurrencyID);
             }
 
             internal bool MatchesExpiry(PreloadedSymbolData b)
             {
-                return MatchesDateFilter(AccountSelectorPanel.GetFilterValue<GridColumn>(Column, 838, 790), (object) b.Expiry);
+                return MatchesDate(AccountSelectorPanel.GetFilterValue<GridColumn>(Column, 838, 790), b.Expiry);
             }
 
             internal bool MatchesHasOptions(PreloadedSymbolData b)
             {
                 // Flag fields go through the flag matcher as plain bools, with no boxing.
-                return MatchesFlagFilter(AccountSelectorPanel.GetFilterValue<GridColumn>(Column, 488, 440), b.HasOptions);
+                return MatchesBool(AccountSelectorPanel.GetFilterValue<GridColumn>(Column, 488, 440), b.HasOptions);
             }
 
             internal bool MatchesIsin(PreloadedSymbolData b)
             {
-                return MatchesTextFilter(AccountSelectorPanel.GetFilterValue<GridColumn>(Column, 54, 102), (object) b.Isin);
+                return MatchesText(AccountSelectorPanel.GetFilterValue<GridColumn>(Column, 54, 102), b.Isin);
             }
 
             internal bool MatchesLotSize(PreloadedSymbolData b)
             {
-                return MatchesNumberFilter(AccountSelectorPanel.GetFilterValue<GridColumn>(Column, 901, 981), b.LotSize);
+                return MatchesDouble(AccountSelectorPanel.GetFilterValue<GridColumn>(Column, 901, 981), b.LotSize);
             }
 
             internal bool MatchesMarketName(PreloadedSymbolData b)
             {
-                return MatchesTextFilter(AccountSelectorPanel.GetFilterValue<GridColumn>(Column, 828, 876), (object) b.MarketName);
+                return MatchesText(AccountSelectorPanel.GetFilterValue<GridColumn>(Column, 828, 876), b.MarketName);
             }
 
             internal bool MatchesMarketId(PreloadedSymbolData b)
             {
-                return MatchesIdFilter(AccountSelectorPanel.GetFilterValue<GridColumn>(Column, 830, 878), (object) b.MarketID);
+                return MatchesInt(AccountSelectorPanel.GetFilterValue<GridColumn>(Column, 830, 878), b.MarketID);
             }
 
             internal bool MatchesName(PreloadedSymbolData b)
             {
-                return MatchesTextFilter(AccountSelectorPanel.GetFilterValue<GridColumn>(Column, 761, 681), (object) b.Name);
+                return MatchesText(AccountSelectorPanel.GetFilterValue<GridColumn>(Column, 761, 681), b.Name);
             }
 
             internal bool MatchesOwner(PreloadedSymbolData b)
             {
-                return MatchesIdFilter(AccountSelectorPanel.GetFilterValue<GridColumn>(Column, 19, 67), (object) b.Owner);
+                return MatchesInt(AccountSelectorPanel.GetFilterValue<GridColumn>(Column, 19, 67), b.Owner);
             }
 
             internal bool MatchesPointValue(PreloadedSymbolData b)
             {
-                return MatchesNumberFilter(AccountSelectorPanel.GetFilterValue<GridColumn>(Column, 21, 69), b.PointValue);
+                return MatchesDouble(AccountSelectorPanel.GetFilterValue<GridColumn>(Column, 21, 69), b.PointValue);
             }
 
             internal bool MatchesSectorName(PreloadedSymbolData b)
             {
-                return MatchesTextFilter(AccountSelectorPanel.GetFilterValue<GridColumn>(Column, 890, 810), (object) b.SectorName);
+                return MatchesText(AccountSelectorPanel.GetFilterValue<GridColumn>(Column, 890, 810), b.SectorName);
             }
 
             internal bool MatchesSectorId(PreloadedSymbolData b)
             {
-                return MatchesIdFilter(AccountSelectorPanel.GetFilterValue<GridColumn>(Column, 554, 634), (object) b.SectorID);
+                return MatchesInt(AccountSelectorPanel.GetFilterValue<GridColumn>(Column, 554, 634), b.SectorID);
             }
 
             internal bool MatchesSymbol(PreloadedSymbolData b)
             {
-                return MatchesTextFilter(AccountSelectorPanel.GetFilterValue<GridColumn>(Column, 622, 574), (object) b.Symbol);
+                return MatchesText(AccountSelectorPanel.GetFilterValue<GridColumn>(Column, 622, 574), b.Symbol);
             }
 
             internal bool MatchesTickName(PreloadedSymbolData b)
             {
                 // TickName is passed without a cast; as a string it converts to object the same
                 // way the other text fields do.
-                return MatchesTextFilter(AccountSelectorPanel.GetFilterValue<GridColumn>(Column, 257, 337), b.TickName);
+                return MatchesText(AccountSelectorPanel.GetFilterValue<GridColumn>(Column, 257, 337), b.TickName);
             }
 
             internal bool MatchesTickId(PreloadedSymbolData b)
             {
                 // TickID is boxed implicitly here, which gives the same result as the explicit
                 // casts used for the other ids.
-                return MatchesIdFilter(AccountSelectorPanel.GetFilterValue<GridColumn>(Column, 470, 390), b.TickID);
+                return MatchesInt(AccountSelectorPanel.GetFilterValue<GridColumn>(Column, 470, 390), b.TickID);
             }
 
             internal bool MatchesUseBidAsk(PreloadedSymbolData b)
             {
-                return MatchesFlagFilter(AccountSelectorPanel.GetFilterValue<GridColumn>(Column, 373, 293), b.UseBidAsk);
+                return MatchesBool(AccountSelectorPanel.GetFilterValue<GridColumn>(Column, 373, 293), b.UseBidAsk);
             }
 
             internal bool MatchesTotalReturn(PreloadedSymbolData b)
             {
-                return MatchesFlagFilter(AccountSelectorPanel.GetFilterValue<GridColumn>(Column, 488, 440), b.TotalReturn);
+                return MatchesBool(AccountSelectorPanel.GetFilterValue<GridColumn>(Column, 488, 440), b.TotalReturn);
             }
 
             #endregion
@@ -240,7 +240,7 @@ namespace Trading.Ui
             /// </summary>
             internal void CaptureSelection()
             {
-                Selection = Grid.GetSymbolSelection(Row);
+                Selection = Grid.OnQueryOrderType(Row);
             }
 
             #endregion

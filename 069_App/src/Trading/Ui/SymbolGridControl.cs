@@ -101,16 +101,16 @@ namespace Trading.Ui
             this.activeGrid.Grid.FilterPopupLoad += FilterDelegateCache.Instance.OnFilterPopupLoad;
             this.activeGrid.Grid.FilterHelpOpening += FilterDelegateCache.Instance.OnFilterHelpOpening;
             this.activeGrid.Grid.RefreshFilter += this.HandleGridRefreshFilter;
-            this.activeGrid.Grid.SortChanged += this.HandleSortChanged;
-            this.activeGrid.Grid.LoadVirtualRow += this.HandleLoadVirtualRow;
+            this.activeGrid.Grid.SortChanged += this.on_showing;
+            this.activeGrid.Grid.LoadVirtualRow += this.on_get_cell;
             this.activeGrid.Grid.GetCellFormattedValue += FilterDelegateCache.Instance.OnGetCellFormattedValue;
             this.activeGrid.Grid.GetCellStyle += FilterDelegateCache.Instance.OnGetCellStyle;
             this.activeGrid.Grid.RowDoubleClick += this.HandleRowDoubleClick;
-            this.activeGrid.Grid.Scroll += this.HandleGridScroll;
-            this.activeGrid.Grid.KeyUp += this.HandleGridKeyUp;
+            this.activeGrid.Grid.Scroll += this.on_got_focus_ex;
+            this.activeGrid.Grid.KeyUp += this.on_key_up;
             // Created with both due time and period set to -1, so the timer never fires until
             // something calls Change on it; it only exists to be rescheduled.
-            this.refreshTimer = new System.Threading.Timer(this.HandleRefreshTimer, null, -1, -1);
+            this.refreshTimer = new System.Threading.Timer(this.timer_Tick, null, -1, -1);
             this.activeGrid.RegisterButton.Click += FilterDelegateCache.Instance.LaunchRegistrationPage;
             this.actionButton.Click += this.HandleLoad;
             // The select button raises SelectionChanged, which lets the owner read the current
@@ -143,7 +143,7 @@ namespace Trading.Ui
         internal void ShowColumnFilter()
         {
             this.activeGrid.Grid.Focus();
-            GridColumn gridColumn = SymbolEditForm.FindGridColumn<object, beeSuperGrid, GridPanel>(this.activeGrid.Grid, SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.Symbol, null, 278, 340) as GridColumn;
+            GridColumn gridColumn = SymbolEditForm.FindGridColumn<object, beeSuperGrid, GridPanel>(this.activeGrid.Grid, SymbolManagerConnector.UnderlyingGrid.SecuritiesColumns.SYMBOL, null, 278, 340) as GridColumn;
             bool flag = gridColumn != null;
             // The filter editor opens only when the symbol column exists; otherwise the call only
             // moves focus to the grid.
