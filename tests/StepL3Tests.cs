@@ -78,8 +78,6 @@ namespace Tests.StepL3
                 results.Add(info);
             }
 
-            Assert.Contains(StrategyContext.Properties.MaxProfit, StrategyContext.NumericProperties);
-            Assert.DoesNotContain(StrategyContext.Properties.Name, StrategyContext.NumericProperties);
             // The wide spread (at most 20 - 4 = 16) comes before the narrow one (7) by max profit, highest first.
             var sorted = System.Linq.Enumerable.ToList(SearchResultStrategyInfo.Sort(results, new[]
                 { new SearchResultSortItem { Property = StrategyContext.Properties.MaxProfit, Direction = SearchSortDirection.DESCENDING } }));

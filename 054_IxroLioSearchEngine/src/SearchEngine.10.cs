@@ -142,6 +142,7 @@ namespace IxroLio.Search.Engine
                     {
                         if (security == null)
                             continue;
+                        security.SetupBhvSecurity(true);
                         security.SetPrices(leg.Bid, leg.Ask, leg.Last);
                         if (security is Option option)
                         {
@@ -152,7 +153,7 @@ namespace IxroLio.Search.Engine
 
                         // Derivatives keep their own prices; only non-derivative legs fall through
                         // to the future replacement below.
-                        if (security is Option)
+                        if (security is Option || security is UnderlyingFuture)
                             continue;
                     }
 
@@ -194,8 +195,10 @@ namespace IxroLio.Search.Engine
                     if (future == null)
                         continue;
 
+                    future.SetupPerContractMarginInfo();
                     future.Underlying = security as Underlying;
                     future.ExpiryDate = futureSymbol.Expiry;
+                    future.SetupBhvSecurity(true);
                     future.Bid = leg.Bid;
                     future.Ask = leg.Ask;
                     future.Last = leg.Last;
@@ -234,7 +237,7 @@ namespace IxroLio.Search.Engine
                     var security = context.FindSecurity(leg.Symbol.Identifier);
                     // By this point every leg must resolve to a derivative in the context; any leg
                     // that does not abandons the result.
-                    if (security == null || !(security is Option))
+                    if (security == null || !(security is Option || security is UnderlyingFuture))
                         return;
                     if (security is Option option && Math.Abs(option.TheoreticalQuote?.Price ?? 0) < double.Epsilon)
                         option.Calculate(context.AnalysisDate);

@@ -1,4 +1,4 @@
-// Types the string-table lookups name only as their typeof() key (ImpliedVolatilityChart2 pieces): no file holds
+// Types the string-table lookups name only as their typeof() key (ImpliedVolatilityChart2 pieces, resource classes): no file holds
 // them, or they stand in pieces that are still left out. The table and these types' members are not in the source.
 namespace IxroLio.Volatility.Controls.Charts
 {
@@ -21,4 +21,6 @@ namespace VolatilityCharts
     internal sealed partial class RealTimeVolatilityPanel { internal sealed class AxisRangeState { } }
 
     internal sealed class StringTableAnchor { }
+
+    internal sealed class LookupAnchor { }
 }

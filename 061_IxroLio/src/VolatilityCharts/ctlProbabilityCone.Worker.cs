@@ -180,7 +180,7 @@ internal sealed partial class ImpliedVolatilityChart2 : AbstractPartControl
 	/// Holds the centre price captured for one underlying, so the ranking delegate can measure each
 	/// strike against it.
 	/// </summary>
-	private sealed class StrikeOffsetHelper
+	internal sealed class StrikeOffsetHelper
 	{
 		public double StrikeOffset;
 

@@ -1,0 +1,18 @@
+// Written (not in the source): two set-up calls the strategy search (054 SearchEngine.10.cs) makes on the legs it
+// prices by hand. No file holds their bodies and nothing shows what they set up, so here they do nothing.
+
+namespace galdaLio
+{
+    public partial class Security
+    {
+        public void SetupBhvSecurity(bool value) { }
+    }
+}
+
+namespace galdaLio.Underlyings
+{
+    public partial class UnderlyingFuture
+    {
+        public void SetupPerContractMarginInfo() { }
+    }
+}
