@@ -1,6 +1,11 @@
 using System;
+using System.IO;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using DataFeed;
 using galdaLio.Options;
+using galdaLio.Portfolio;
 using galdaLio.Strategies;
 using galdaLio.Underlyings;
 using IxroLio.Search.Engine;
@@ -63,7 +68,7 @@ namespace Tests.StepL3
         }
     
         [Fact]
-        public void SearchCandidatesSortByTheirMaxProfit()
+        public void SearchCandidatesSortAndFilterByTheirMaxProfit()
         {
             // Two candidates as the search engine stores them: every property value of the calculated context.
             var narrow = MakeSpread(new UnderlyingStock(null, new SymbolSelection()));
@@ -82,6 +87,53 @@ namespace Tests.StepL3
             var sorted = System.Linq.Enumerable.ToList(SearchResultStrategyInfo.Sort(results, new[]
                 { new SearchResultSortItem { Property = StrategyContext.Properties.MaxProfit, Direction = SearchSortDirection.DESCENDING } }));
             Assert.Equal(new[] { 2, 1 }, System.Linq.Enumerable.Select(sorted, r => r.ResultIndex));
+            // A filter keeps the candidates that meet it: max profit less than 10 keeps the narrow one, greater the wide one.
+            int[] Kept(SearchOperator op) => System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(SearchResultStrategyInfo.Filter(results, new[]
+                { new SearchResultFilter { Property = StrategyContext.Properties.MaxProfit, Operator = op, Value = 10 } }), r => r.ResultIndex));
+            Assert.Equal(new[] { 1 }, Kept(SearchOperator.LESS));
+            Assert.Equal(new[] { 2 }, Kept(SearchOperator.GREATER_EQUAL));
+        }
+    
+        // A connected feed answering nothing, so a loaded strategy finds its feed without asking the user.
+        private sealed class FeedProxy : RealProxy
+        {
+            public FeedProxy() : base(typeof(IDataFeed)) { }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                var ret = ((MethodInfo)call.MethodBase).ReturnType;
+                object value = call.MethodName == "get_DataFeedName" ? "TL3" : ret.IsValueType && ret != typeof(void) ? Activator.CreateInstance(ret) : null;
+                return new ReturnMessage(value, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        [Fact]
+        public void PortfolioCarriesItsStrategysMaxProfitAndRiskOnEachRecalculation()
+        {
+            var strategy = MakeSpread(new UnderlyingStock(null, new SymbolSelection()));
+            string file = Path.Combine(Path.GetTempPath(), "StepL3_" + Guid.NewGuid().ToString("N") + ".strategy");
+            Assert.True(strategy.SaveToFile(file, false));
+            var portfolio = new PortfolioData();
+            DataManager.ConnectedDataFeeds["TL3"] = (IDataFeed)new FeedProxy().GetTransparentProxy();
+            try
+            {
+                Assert.True(portfolio.AddStrategy(file));
+                foreach (var context in portfolio.Strategies.Values)
+                    context.Calculate(DateTime.Today);
+                for (int i = 0; i < 2; i++)
+                {
+                    portfolio.Calculate(DateTime.Today);
+                    Assert.Equal(7, portfolio.MaxProfit, 6);
+                    Assert.Equal(-3, portfolio.MaxRisk, 6);
+                }
+            }
+            finally
+            {
+                DataManager.ConnectedDataFeeds.TryRemove("TL3", out _);
+                portfolio.Dispose();
+                File.Delete(file);
+            }
         }
     }
 }

@@ -32,7 +32,10 @@ namespace Tests.StepQ5
             var call = new TheoreticalSurface { Type = OptionSeries.CALL };
             call.Curves.Add(30, curve);
             var put = new TheoreticalSurface { Type = OptionSeries.PUT };
-            put.Curves.Add(30, new TheoreticalCurve(curve));
+            // The puts' curve is steeper on the low strikes, so a call read from the put surface shows.
+            var putCurve = new TheoreticalCurve { Days = 30 };
+            putCurve.AddPoint(-20, 1.8); putCurve.AddPoint(-10, 1.35); putCurve.AddPoint(0, 1.0); putCurve.AddPoint(10, 1.1); putCurve.AddPoint(20, 1.3);
+            put.Curves.Add(30, putCurve);
             var surfaces = new TheoreticalSurfacesCollection();
             surfaces.Surfaces["ABC"] = Tuple.Create(call, put);
             underlying.CopyVolatilitySurfaces(surfaces);
@@ -62,6 +65,7 @@ namespace Tests.StepQ5
                 Assert.Equal(100.0, chart.Series[2].Points.First(p => p.YValues[0] == 20.0).XValue);
                 Assert.Equal(32.0, chart.Series[2].Points.First().YValues[0]);
                 Assert.Equal(26.0, chart.Series[2].Points.Last().YValues[0]);
+                Assert.Equal(36.0, chart.Series[3].Points.First().YValues[0]);
             }
         }
     }

@@ -9,6 +9,7 @@ using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Simulation.Views;
 using galdaLio.Strategies;
 using galdaLio.Underlyings;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

@@ -11,6 +11,7 @@ using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Resources.Controls;
 using galdaLio.Strategies;
 using galdaLio.Underlyings;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

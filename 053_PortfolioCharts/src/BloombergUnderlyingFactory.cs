@@ -8,6 +8,7 @@ using System.Text.RegularExpressions;
 using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Simulation.Views;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

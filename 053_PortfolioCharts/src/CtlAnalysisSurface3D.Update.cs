@@ -16,6 +16,7 @@ namespace PortfolioCharts
     using galdaLio;
     using beeUI;
     using IxroLio.Portfolio.Resources.Controls;
+    using IxroLio.Portfolio.Resources.Forms;
 
 
     using static IxroLio.Portfolio.Properties.Resources;

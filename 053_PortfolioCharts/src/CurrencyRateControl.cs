@@ -9,6 +9,7 @@ using IxroLio.Portfolio.Views;
 using galdaLio.BloombergImport;
 using galdaLio.Portfolio;
 using beeUI;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

@@ -10,6 +10,7 @@ using galdaLio;
 using galdaLio.Portfolio;
 using IxroLio.Portfolio.Views;
 using IxroLio.UI;
+using IxroLio.Portfolio.Resources.Forms;
 namespace PortfolioCharts
 {
   internal sealed partial class ExposureChartControl : AbstractPartControl

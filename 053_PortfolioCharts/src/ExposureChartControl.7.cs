@@ -6,6 +6,8 @@ using galdaLio;
 using galdaLio.Analysis;
 using beeUI;
 using IxroLio.UI;
+using IxroLio.Portfolio.Resources.Forms;
+using IxroLio.Portfolio.Resources.Images;
 
 namespace PortfolioCharts
 {

@@ -8,6 +8,7 @@ using IxroLio.Portfolio.Views;
 
 using galdaLio.Strategies;
 using galdaLio.Portfolio;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

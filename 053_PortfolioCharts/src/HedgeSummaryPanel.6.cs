@@ -11,6 +11,7 @@ using DevComponents.DotNetBar.SuperGrid;
 using IxroLio.Payoff.Controls;
 using IxroLio.UI;
 using IxroLio.Portfolio.Resources.Controls;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts;
 

@@ -40,6 +40,7 @@ using System.Xml.Serialization;
 using System.Runtime.InteropServices.ComTypes;
 using IxroLio.UI;
 using galdaLio.Strategies;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

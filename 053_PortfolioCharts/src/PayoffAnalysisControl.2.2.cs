@@ -10,6 +10,7 @@ using zalneBex;
 using galdaLio;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
+using IxroLio.Portfolio.Resources.Forms;
 
 #endregion
 

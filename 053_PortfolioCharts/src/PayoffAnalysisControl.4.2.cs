@@ -10,6 +10,7 @@ using IxroLio.Tools;
 using IxroLio.UI;
 using Nevron.GraphicsCore;
 using IxroLio.Portfolio.Resources.Controls;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

@@ -5,6 +5,7 @@ using Nevron.Chart.WinForm;
 using Nevron.Dom;
 using Nevron.GraphicsCore;
 using IxroLio.Portfolio.Resources.Controls;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts;
 

@@ -4,6 +4,7 @@ using Nevron.Chart;
 using Nevron.Chart.WinForm;
 using System.Windows.Forms;
 using IxroLio.Portfolio.Resources.Controls;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

@@ -6,6 +6,7 @@ using IxroLio.Workflow.Core;
 using IxroLio.Portfolio.Import;
 using beeUI;
 using IxroLio.Portfolio.Resources.Controls;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

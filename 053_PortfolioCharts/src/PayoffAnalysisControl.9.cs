@@ -10,6 +10,7 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
+using IxroLio.Portfolio.Resources.Forms;
 using Color = System.Drawing.Color;
 using Font = System.Drawing.Font;
 using Legend = System.Windows.Forms.DataVisualization.Charting.Legend;

@@ -14,6 +14,7 @@ using System.Windows.Forms;
 using IxroLio.Payoff.Controls;
 using galdaLio.Strategies;
 using IxroLio.Portfolio.Resources.Controls;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

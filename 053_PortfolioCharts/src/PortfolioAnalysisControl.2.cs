@@ -11,6 +11,7 @@ using IxroLio.Portfolio.Views;
 using Nevron.Chart;
 using Nevron.Chart.WinForm;
 using IxroLio.Portfolio.Resources.Controls;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

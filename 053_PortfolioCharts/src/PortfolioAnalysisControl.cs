@@ -12,6 +12,7 @@ using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Views;
 
 using zalneBex;
+using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts

@@ -11,6 +11,7 @@ using DevComponents.DotNetBar.Metro.ColorTables;
 using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Resources.Controls;
 using galdaLio.Portfolio;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

@@ -12,6 +12,7 @@ using beeUI;
 using IxroLio.Portfolio;
 using IxroLio.Portfolio.Resources.Controls;
 using galdaLio.Portfolio;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

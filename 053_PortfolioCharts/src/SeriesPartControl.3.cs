@@ -10,6 +10,7 @@ using galdaLio;
 using IxroLio.Portfolio.Import;
 using DevComponents.DotNetBar;
 using IxroLio.Portfolio.Resources.Controls;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

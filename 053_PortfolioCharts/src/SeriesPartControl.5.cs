@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms.DataVisualization.Charting;
 using IxroLio.Portfolio.Properties;
 using galdaLio.Portfolio;
+using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.Portfolio.Resources.Controls;
 
 namespace PortfolioCharts

@@ -14,6 +14,7 @@ using IxroLio.Portfolio.Resources.Controls;
 using Nevron.UI.WinForm.Controls;
 using galdaLio.Strategies;
 using galdaLio.Portfolio;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

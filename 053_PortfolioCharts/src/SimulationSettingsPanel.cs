@@ -11,6 +11,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using galdaLio.Portfolio;
 using IxroLio.Portfolio.Resources.Controls;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

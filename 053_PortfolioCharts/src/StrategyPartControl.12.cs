@@ -18,6 +18,7 @@ using IxroLio.Portfolio.Views;
 using IxroLio.Strategy;
 using IxroLio.Tools;
 using IxroLio.UI;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

@@ -14,6 +14,7 @@ using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Views;
 using IxroLio.UI;
 using IxroLio.Portfolio.Resources.Controls;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

@@ -9,6 +9,7 @@ using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.UI;
 using IxroLio.Workflow;
 using IxroLio.Workflow.Executors;
+using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {

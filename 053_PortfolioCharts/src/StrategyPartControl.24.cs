@@ -11,6 +11,7 @@ namespace PortfolioCharts
     using System;
     using System.Collections.Generic;
     using System.Drawing;
+    using IxroLio.Portfolio.Resources.Forms;
 
     internal sealed partial class StrategyPartControl : AbstractPartControl
     {

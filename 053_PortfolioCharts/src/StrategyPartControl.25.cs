@@ -15,6 +15,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using IxroLio.Portfolio.Resources.Charts;
 
 
 using Point = System.Drawing.Point;

@@ -22,6 +22,8 @@ using System.Collections.Concurrent;
 using Nevron.UI;
 using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Import;
+using IxroLio.Portfolio.Resources.Properties;
+using IxroLio.Portfolio.Resources.Menus;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement;
 
 

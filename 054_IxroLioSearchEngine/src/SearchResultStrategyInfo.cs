@@ -348,14 +348,14 @@ namespace IxroLio.Search.Engine
                 switch (filter.Operator)
                 {
                     case SearchOperator.LESS:
-                        if (numVal >= filter.Value)
+                        if (numVal < filter.Value)
                         {
                             continue;
                         }
 
                         break;
                     case SearchOperator.LESS_EQUAL:
-                        if (numVal > filter.Value)
+                        if (numVal <= filter.Value)
                         {
                             continue;
                         }
@@ -371,14 +371,14 @@ namespace IxroLio.Search.Engine
 
                         break;
                     case SearchOperator.GREATER_EQUAL:
-                        if (numVal < filter.Value)
+                        if (numVal >= filter.Value)
                         {
                             continue;
                         }
 
                         break;
                     case SearchOperator.GREATER:
-                        if (numVal <= filter.Value)
+                        if (numVal > filter.Value)
                         {
                             continue;
                         }

@@ -27,8 +27,8 @@ public double MontecarloExpectedProfit;
 public double MontecarloTotalAmount;
 public string LastError;
 public calneVo.ThreadSafeObject<Loader.PricingCache> SyncState;
-public double MaxProfitValue;
-public double MaxRiskValue;
+public double MaxProfitValue { get => MaxProfit; set => MaxProfit = value; }
+public double MaxRiskValue { get => MaxRisk; set => MaxRisk = value; }
 public System.DateTime NextDividendsDate;
 public double AvgDividendYield;
 public double UnAccounted;

@@ -77,6 +77,8 @@ namespace galdaLio.Portfolio
             // live totals.
             MontecarloMaxProfit = UserDefinedRealized;
             MontecarloMaxRisk = UserDefinedRealized;
+            state.MaxProfit = UserDefinedRealized;
+            state.MaxRisk = UserDefinedRealized;
             state.MontecarloExpectedProfit = UserDefinedRealized;
             state.MontecarloTotalAmount = UserDefinedRealized;
             ExpectedDividends = 0;

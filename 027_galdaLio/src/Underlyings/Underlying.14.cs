@@ -211,7 +211,7 @@ namespace galdaLio.Underlyings
                     if (!theoreticalSurfaces.Surfaces.TryGetValue(tradingClass, out undefinedSurface))
                         undefinedSurface = null;
                     if (undefinedSurface != null)
-                        surface = ((series == OptionSeries.CALL) ? undefinedSurface.Item2 : undefinedSurface.Item1);
+                        surface = ((series == OptionSeries.CALL) ? undefinedSurface.Item1 : undefinedSurface.Item2);
                 }
             // With no entry for this trading class, the default surfaces of the collection are
             // used instead.

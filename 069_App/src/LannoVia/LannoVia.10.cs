@@ -26,7 +26,7 @@ namespace LannoVia
             if (selection == null) return null;
             if (selection.FuturesData == null) return null;
 
-            string sLocation = System.IO.Path.Combine(Local.ApplicationDirectory, Resources.LannoVia.CacheLocation);
+            string sLocation = System.IO.Path.Combine(UserFolders.AppData, Resources.LannoVia.CacheLocation);
             sLocation = System.IO.Path.Combine(sLocation, "LannoVia.FUTCHAIN.");
             Directory.CreateDirectory(sLocation);
             // Without a positive SecurityID there is no per-security cache file, and the empty
@@ -40,7 +40,7 @@ namespace LannoVia
                 // and the chain is rebuilt.
                 if (System.IO.File.GetLastWriteTime(sLocation) > SymbolCache.GetFuturesExpiry(selection.SecurityID))
                 {
-                    var sl = SymbolSelectionList.TryFromFile(sLocation);
+                    var sl = SymbolSelectionList.LoadFromFile(sLocation);
                     if (sl != null)
                     {
                         DateTime closest = DateTime.MinValue;
@@ -127,7 +127,7 @@ namespace LannoVia
             }
             List<int> marketEntries = selection.MarketIDs;
             ConcurrentDictionary<DateTime, DateTime> closingCache = new ConcurrentDictionary<DateTime, DateTime>();
-            string sDatabase = System.IO.Path.Combine(Local.ApplicationDirectory, @"Data\DV\IW_FUTURES.db");
+            string sDatabase = System.IO.Path.Combine(UserFolders.AppData, @"Data\DV\IW_FUTURES.db");
             string sCS = string.Format("Data Source={0};Version=3;", sDatabase);
 
             using (SQLiteConnection cn = new SQLiteConnection(sCS))

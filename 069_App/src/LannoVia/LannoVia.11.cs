@@ -32,7 +32,7 @@ public partial class LannoVia : IDataFeed
 
         // Null entries are skipped; if several records share the OrderId, the first in enumeration
         // order wins.
-        foreach (var pair in OrderMapCopy.Where(pair => pair.Value != null && pair.Value.OrderId == OrderID))
+        foreach (var pair in OrderMapCopy.Where(pair => pair.Value != null && pair.Value.ID == OrderID))
             return pair.Value;
 
         // No record with this OrderId, including Guid.Empty when nothing matches.
@@ -72,7 +72,7 @@ public partial class LannoVia : IDataFeed
     /// that this type of information will appear inside the standard initialization windows
     /// </summary>
     /// <returns></returns>
-    public Logger GetLoggerInstance() => Logger = new Logger(beePlugins.MainPluginName);
+    public Logger GetLoggerInstance() => Logger.DFIWBank;
 
     /// <summary>
     /// KID are set between user and intermediary (not with OE/Exchange)

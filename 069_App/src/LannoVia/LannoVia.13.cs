@@ -49,18 +49,18 @@ namespace LannoVia
                 Guid socketID = Guid.NewGuid();
                 Logger.DFIWBank.InfoFormat("{0} {1}", "GetOptionChainAdvanced()", $"GetOPtSg: {socketID} request: {bufferString}");
 
-                if (!Network.Client.Communications.SocketExtensions.SendWithReceiveString(bufferString, out rspString, out Exception inner, 2.0, 0.0, @"Reception for one month of the Option Chain list has ended - time out?", "Market data server for one month of the Option Chain list has reported an error: "))
+                if (!beeNetwork.HTTPClient.Get(bufferString, out rspString, out Exception inner, 2.0, 0.0, @"Reception for one month of the Option Chain list has ended - time out?", "Market data server for one month of the Option Chain list has reported an error: "))
                 {
                     if (inner != null) { Logger.DFIWBank.Error("GetOptionsChain Advanced Search", inner); }
                     return -1;
                 }
 
-                if (rspString.Contains(ERROR_TAG) == true) { return -1; }
+                if (rspString.Contains(global::LannoVia.Resources.LannoVia.NoResultFound) == true) { return -1; }
 
                 // For an error reply, the text from the second character up to the first '}' is
                 // read as the error code. If it does not parse as an integer, -1 is returned
                 // instead.
-                if (rspString.StartsWith(ERROR_CODE_PREFIX))
+                if (rspString.StartsWith(global::LannoVia.Resources.ErrCodes.errGADD0))
                 {
                     Int32 offset = rspString.IndexOf('}');
                     rspString = rspString.Substring(1, offset - 1);
@@ -74,7 +74,7 @@ namespace LannoVia
 
                 ConcurrentDictionary<DateTime, DateTime> expiryCache = new ConcurrentDictionary<DateTime, DateTime>();
                 DateTime now = DateTime.UtcNow;
-                String[] optRetLines = rspString.Split(MSG_IN_SEPARATOR.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                String[] optRetLines = rspString.Split(Trading.Ui.OrderParametersControl.GetAppDataFolder(149, 169).ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
 
                 for (Int32 i = 0; i < optRetLines.Length; i++)
                 {
@@ -108,14 +108,14 @@ namespace LannoVia
                     // Lines with no positive strike are skipped.
                     if (optStrike < Double.Epsilon) { continue; }
 
-                    if (!DateTime.TryParseExact(optDatafeedExpiruText, Conversions.ToMTDateTimeFormat(selection.OptionsData.IW_AdvSearchDays), CultureInfo.CurrentCulture, DateTimeStyles.None, out DateTime optExpiryDate)) { continue; }
+                    if (!DateTime.TryParseExact(optDatafeedExpiruText, global::LannoVia.Resources.ErrCodes.DecodeString(268001166, 6, 6, 4), CultureInfo.CurrentCulture, DateTimeStyles.None, out DateTime optExpiryDate)) { continue; }
                     // Expiries already before the current UTC time are dropped.
                     if (optExpiryDate < now) { continue; }
                     // The closing time is looked up once per expiry date within this reply. Later
                     // lines with the same date reuse it.
                     if (!expiryCache.TryGetValue(optExpiryDate.Date, out DateTime expiryDate))
                     {
-                        SymbolManagerConnector.Connection.GetTradingHours(markets, optExpiryDate, out DateTime _, out TimeSpan timeToClose, out Boolean isOpen, true);
+                        SymbolManagerConnector.Connection.GetTradingHours(markets, optExpiryDate, out TimeSpan _, out TimeSpan timeToClose, out Boolean isOpen, true);
                         DateTime expirySave = optExpiryDate.Date;
                         // The expiry becomes midnight of the expiry day plus the market's time to
                         // close. For example, a close of 17:30 gives the expiry date at 17:30.
@@ -191,7 +191,7 @@ namespace LannoVia
             // example, 2 months requested in March gives March, April and May.
             for (Int32 i = 0; i < selection.OptionsData.IW_AdvSearchNumMonths + 1; i++)
             {
-                expiriesToBeSearched.Add(optionPeriod.ToString(Conversions.ToMTDateTimeFormat(optionType)));
+                expiriesToBeSearched.Add(optionPeriod.ToString(global::LannoVia.Resources.ErrCodes.DecodeString(268001166, 6, 6, 4)));
                 optionPeriod = optionPeriod.AddMonths(1);
             }
 
@@ -220,11 +220,11 @@ namespace LannoVia
 
                 // When optionSubType equals THROTTLING_ERROR, the reply timeout is 15 seconds
                 // instead of 2.
-                if (Network.Client.Communications.SocketExtensions.SendWithReceiveString(bufferString, out rspString, out Exception inner, (optionSubType == THROTTLING_ERROR) ? 15.0 : 2.0, 0.0, @"Reception for one month of the Option Chain list has ended - time out?", "Market data server for one month of the Option Chain list has reported an error: "))
+                if (beeNetwork.HTTPClient.Get(bufferString, out rspString, out Exception inner, (optionSubType == THROTTLING_ERROR) ? 15.0 : 2.0, 0.0, @"Reception for one month of the Option Chain list has ended - time out?", "Market data server for one month of the Option Chain list has reported an error: "))
                 {
                     if (inner == null)
                     {
-                       if (rspString.Contains(ERROR_TAG) == true) { return; }
+                       if (rspString.Contains(global::LannoVia.Resources.LannoVia.NoResultFound) == true) { return; }
                         
 
                         // A reply shorter than the prefix carries no data.
@@ -246,7 +246,7 @@ namespace LannoVia
 
                 ConcurrentDictionary<DateTime, DateTime> expiryCache = new ConcurrentDictionary<DateTime, DateTime>();
                 DateTime now = DateTime.UtcNow;
-                String[] optRetLines = rspString.Split(new[] { MSG_IN_SEPARATOR }, StringSplitOptions.RemoveEmptyEntries);
+                String[] optRetLines = rspString.Split(Trading.Ui.OrderParametersControl.GetAppDataFolder(149, 169).ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
 
                 for (Int32 i = 0; i < optRetLines.Length; i++)
                 {
@@ -283,9 +283,9 @@ namespace LannoVia
                         optStrike = 0.0;
                     }
                     // Lines whose strike is zero are skipped.
-                    if (Owl.IsZero(optStrike)) { continue; }
+                    if (Math.Abs(optStrike) < Double.Epsilon) { continue; }
                     DateTime optExpiryDate = DateTime.MinValue;
-                    if (!DateTime.TryParseExact(optDatafeedExpiruText, Conversions.ToMTDateTimeFormat(selection.OptionsData.IW_AdvSearchDays), System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out optExpiryDate)) { continue; }
+                    if (!DateTime.TryParseExact(optDatafeedExpiruText, global::LannoVia.Resources.ErrCodes.DecodeString(268001166, 6, 6, 4), System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out optExpiryDate)) { continue; }
                     if (optExpiryDate < now) { continue; }
                     if (!expiryCache.TryGetValue(optExpiryDate.Date, out DateTime expiryDate))
                     {
@@ -297,7 +297,7 @@ namespace LannoVia
                         // Without option markets no closing time can be found, so the line is
                         // skipped.
                         if (markets == null || markets.Count < 1) { continue; }
-                        SymbolManagerConnector.Connection.GetTradingHours(markets, optExpiryDate, out DateTime _, out TimeSpan timeToClose, out Boolean isOpen, true);
+                        SymbolManagerConnector.Connection.GetTradingHours(markets, optExpiryDate, out TimeSpan _, out TimeSpan timeToClose, out Boolean isOpen, true);
                         DateTime expirySave = optExpiryDate.Date;
                         expiryDate = expirySave.Add(timeToClose);
                         // The cache is local to one month's reply, so each thread looks up trading

@@ -35,7 +35,7 @@ namespace LannoVia
             long currentTime = 0;
 
             buffer = new byte[1024];
-            lastReceived = MiniTS.Now;
+            lastReceived = Environment.TickCount;
 
             while (!EXIT_THREADS.Value)
             {
@@ -44,7 +44,7 @@ namespace LannoVia
                     if (isReconnecting)
                         System.Threading.Thread.Sleep(PROCESS_MESSAGES_DELAY);
 
-                    currentTime = MiniTS.Now;
+                    currentTime = Environment.TickCount;
 
                     // Forces a reconnect once 60000 ticks of MiniTS pass with active subscriptions
                     // but no real-time quote yet; resetting lastReceived first keeps this from

@@ -34,8 +34,10 @@ namespace LannoVia
                         OpenPosition pos = new OpenPosition { Quantity = 0, AveragePrice = 0 };
                         bool parseFailed = false;
 
-                        if (!double.TryParse(Fields[4], NumberStyles.Any, CultureInfo.InvariantCulture, out pos.Quantity)) parseFailed = true;
-                        if (!double.TryParse(Fields[5], NumberStyles.Any, CultureInfo.InvariantCulture, out pos.AveragePrice)) parseFailed = true;
+                        if (!double.TryParse(Fields[4], NumberStyles.Any, CultureInfo.InvariantCulture, out double quantity)) parseFailed = true;
+                        pos.Quantity = quantity;
+                        if (!double.TryParse(Fields[5], NumberStyles.Any, CultureInfo.InvariantCulture, out double averagePrice)) parseFailed = true;
+                        pos.AveragePrice = averagePrice;
 
                         if (pos.BrokerParameters == null) pos.BrokerParameters = new BrokerOrderParameters();
                         pos.BrokerParameters.BrokerOrderID = Fields[7];
@@ -245,7 +247,7 @@ namespace LannoVia
 
             try
             {
-                m_editedSymbols = Vault.Load<SymbolSelectionCache>(fn);
+                m_editedSymbols = LoadSave.LoadFromFile<SymbolSelectionCache>(fn);
             }
             catch (Exception ex)
             {
@@ -263,7 +265,7 @@ namespace LannoVia
             string fn = System.IO.Path.Combine(Logger.LogFilesDir, Resources.ErrCodes.DFIWBank0016);
             try
             {
-                Vault.Save(m_editedSymbols, fn);
+                LoadSave.SaveToFile(m_editedSymbols, fn);
             }
             catch (Exception ex)
             {
@@ -300,7 +302,7 @@ namespace LannoVia
             if (m_ticks.Count > 0) return;
 
             // The flag lets only one background load run at a time.
-            if (!m_readMifidTicks.CompareExchange(false, true)) return;
+            if (!m_readMifidTicks.TestAndSet(false, true)) return;
 
             // The download runs off the calling thread, so m_ticks may still be empty right after
             // this method returns.

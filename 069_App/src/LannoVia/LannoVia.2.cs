@@ -150,9 +150,9 @@ namespace LannoVia
 		private bool INT_Login(LoginControl ctl, bool withEvents)
 		{
 			// A second login is refused when the current user holds the IWB permission.
-			if (AppTools.Instance.HasLoggedIn())
+			if (UserInfo.ID >= 0)
 			{
-				if (AppTools.Instance.CurrentUserPermissions.HasPermission(UserPermissions.IWB))
+				if (UserInfo.HasPermission(UserPermissions.FENDETIX_ONLY))
 				{
 					string msg = Resources.LannoVia.ResourceText17();
 					Logger.DFIWBank.Error(msg);

@@ -49,7 +49,7 @@ namespace LannoVia
                     return null;
                 }
 
-                int barCompression = Selection.BarCompression;
+                int barCompression = Selection.Interval;
                 var bars = new List<Bar>();
 
                 var freq = Selection.Periodicity;
@@ -239,7 +239,7 @@ namespace LannoVia
                         (Selection.SymbolSelection.SecurityType == "IND") ? SymbolDetailsPanel.DecodeString(1063059116, 8, 17) : QuoteRecord.DecodeString(1, 1849357562, 'U'),
                         durationInDays.ToString());
 
-                    Logger.DFIWBank.Debug(QuoteRecord.DecodeString(6, 1849357461, '.'), url);
+                    Logger.DFIWBank.DebugFormat(QuoteRecord.DecodeString(6, 1849357461, '.'), url);
 
                     var response = string.Empty;
 
@@ -300,22 +300,22 @@ namespace LannoVia
 
                                 try
                                 {
-                                    if (!long.TryParse(blocks[0], NumberStyles.Any, NetBase.ExportCultureInfo, out Volume))
+                                    if (!long.TryParse(blocks[0], NumberStyles.Any, CultureInfo.InvariantCulture, out Volume))
                                         Volume = 0;
 
-                                    if (!double.TryParse(blocks[1], NumberStyles.Any, NetBase.ExportCultureInfo, out Low))
+                                    if (!double.TryParse(blocks[1], NumberStyles.Any, CultureInfo.InvariantCulture, out Low))
                                         Low = -1;
 
-                                    if (!double.TryParse(blocks[2], NumberStyles.Any, NetBase.ExportCultureInfo, out High))
+                                    if (!double.TryParse(blocks[2], NumberStyles.Any, CultureInfo.InvariantCulture, out High))
                                         High = -1;
 
-                                    if (!double.TryParse(blocks[3], NumberStyles.Any, NetBase.ExportCultureInfo, out barOpen))
+                                    if (!double.TryParse(blocks[3], NumberStyles.Any, CultureInfo.InvariantCulture, out barOpen))
                                         barOpen = -1;
 
-                                    if (!double.TryParse(blocks[4], NumberStyles.Any, NetBase.ExportCultureInfo, out Close))
+                                    if (!double.TryParse(blocks[4], NumberStyles.Any, CultureInfo.InvariantCulture, out Close))
                                         Close = -1;
 
-                                    if (!DateTime.TryParseExact(blocks[5], Resources.ErrCodes.DecodeString(268000595, 29, 8, 11), NetBase.ExportCultureInfo, DateTimeStyles.None, out Date))
+                                    if (!DateTime.TryParseExact(blocks[5], Resources.ErrCodes.DecodeString(268000595, 29, 8, 11), CultureInfo.InvariantCulture, DateTimeStyles.None, out Date))
                                         Date = DateTime.MinValue;
 
                                     // A price that fails to parse becomes -1 and the bar is

@@ -253,29 +253,9 @@ namespace LannoVia
 
             // The finally block makes sure the callback always fires, even with a partial list if
             // the enumeration throws.
-            new Action(
-               () =>
-               {
-                   var retVal = new List<OpenPosition>();
-
-                   try
-                   {
-                       foreach (var kvp in portfolio)
-                       {
-                           var pos = kvp.Value;
-                           retVal.Add(pos);
-                       }
-                   }
-                   catch (Exception ex)
-                   {
-                       ex.ErrorConMessage();
-                   }
-                   finally
-                   {
-                       onCompleted(this, id, retVal);
-                   }
-               }
-            ).BeginInvoke(null, null);
+            // The portfolio snapshot keyed by symbol is built by AllOpenPositionsRequest on a pool thread.
+            AllOpenPositionsRequest request = new AllOpenPositionsRequest { Bank = this, onCompleted = onCompleted, id = id };
+            new Action(request.RunGetAllOpenPositions).BeginInvoke(null, null);
 
             return id;
         }

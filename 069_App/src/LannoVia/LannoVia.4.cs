@@ -34,7 +34,7 @@ namespace LannoVia
                     PropertyGridControl.ConfigureSymbolWindow<SymbolSelectionWindow>(selectionWindow, (flags & SymbolSelectionFlags.OnlyCustom) == SymbolSelectionFlags.OnlyCustom, '\u035F', 819);
                     selectionWindow.FilterCategories = (IList<int>)filterCategories;
                     if (previousSymbol != null)
-                        selectionWindow.Selection = previousSymbol;
+                        selectionWindow.Initialize(previousSymbol);
                     // The picks are cached and returned only when the dialog is confirmed with OK.
                     if (selectionWindow.ShowDialog() == DialogResult.OK)
                     {

@@ -27,7 +27,7 @@ namespace LannoVia
                 return false;
             }
 
-            var oldOrder = DOS.GetOrderByGuid(PreviousOrderID) as SingleRealMarketOrder;
+            var oldOrder = RealMarketOrder.GetByID(PreviousOrderID) as SingleRealMarketOrder;
             if (oldOrder == null)
             {
                 Error = "Cant edit order, Previous order #{PreviousOrderID} from {Origin}";
@@ -35,7 +35,7 @@ namespace LannoVia
                 return false;
             }
 
-            var orderRequest = oldOrder as OrderRequest;
+            var orderRequest = oldOrder.Request;
             if (orderRequest == null)
             {
                 Error = ErrCodes.IGNORE_EDIT_WITH_UNKNOWN_REQUEST();
@@ -81,7 +81,7 @@ namespace LannoVia
             }
             System.Threading.Tasks.Task.Run(() =>
             {
-                DOS.DoReplace(oldOrder, Request);
+                INT_EditOrder(oldOrder.ID, Request, out OrderID, out Error);
             }).ContinueWith(t =>
             {
                 if (OnComplete != null)
@@ -115,7 +115,7 @@ namespace LannoVia
             }
 
 
-            var oldOrder = DOS.GetOrderByGuid(PreviousOrderID);
+            var oldOrder = RealMarketOrder.GetByID(PreviousOrderID);
             var oldNotify = oldOrder as SingleRealMarketOrder;
 
 
@@ -127,7 +127,7 @@ namespace LannoVia
             }
 
 
-            var originalRequest = oldNotify as OrderRequest;
+            var originalRequest = oldNotify.Request;
             if (originalRequest == null)
             {
                 Error = ErrCodes.IGNORE_EDIT_WITH_UNKNOWN_REQUEST();
@@ -158,8 +158,8 @@ namespace LannoVia
                 if (editedRequest != null)
                 {
                     if (originalRequest is RealMarketOrder)
-                        (editedRequest as SingleRealMarketOrder).FilterCriteria = (oldOrder as RealMarketOrder).FilterCriteria;
-                    DOS.DoReplace(oldOrder, editedRequest);
+                        editedRequest.BrokerParameters = originalRequest.BrokerParameters;
+                    INT_EditOrder(oldOrder.ID, editedRequest, out OrderID, out Error);
                 }
 
             }).ContinueWith(t =>

@@ -79,7 +79,7 @@ namespace LannoVia
 
             try
             {
-                bool received = beeNetworkLib.RestAPI.get(urlString, out response, out Exception ex, 2, 0);
+                bool received = beeNetwork.HTTPClient.Get(urlString, out response, out Exception ex, 2, 0);
                 zalneBex.Logger.DFIWBank.Info(Resources.ErrCodes.IW_OrderResponse + response);
 
                 // A transport failure with an exception reports that exception. A failure without

@@ -58,7 +58,7 @@ namespace LannoVia
 
             if (ctl == null) return accountsInfo;
 
-            var res = Tools.HtmlGetMethodResponse("http://" + ctl.GetIP() + "/api", ErrCodes.LogMsg(1840800054853, 22250), out var err);
+            var res = HtmlGetMethodResponse("http://" + ctl.GetIP() + "/api", ErrCodes.LogMsg(1840800054853, 22250), out var err);
             // A failed request is logged and returns an empty list, without the blank-entry
             // fallback below.
             if (err != null)
@@ -67,7 +67,7 @@ namespace LannoVia
                 return accountsInfo;
             }
 
-            res = Tools.GetValueBetweenTags(res, "<result>", "</result>");
+            res = GetValueBetweenTags(res, "<result>", "</result>");
             // The reply is parsed only when the result section contains "MESSAGE"; any other
             // content is treated as no accounts.
             if (!string.IsNullOrEmpty(res) && res.Contains("MESSAGE"))

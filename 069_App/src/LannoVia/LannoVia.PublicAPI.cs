@@ -27,59 +27,10 @@ namespace LannoVia
         public Guid GetHistoryAsync(ChartSelection Selection, Guid HistoryContextID, 
                                     OnGetHistoryAsyncCompletedDelegate onCompleted)
         {
-            Guid id = Guid.NewGuid();
-            try
-            {
-                // Work runs on the thread pool, so the id returns before history exists. The catch
-                // below only covers starting the task, and exceptions inside the task are not
-                // logged there.
-                Task.Run(() => 
-                {
-                    Logger.ActivityStart($"{nameof(LannoVia.GetHistoryAsync)}", $"{id}", LogLevelEnum.LogInfo);
-
-                    DailyHistoryErrorCodes error = DailyHistoryErrorCodes.ErrOK;
-                    List<Bar> history;
-
-                    // A symbol without a tick folder completes at once with ErrNotAvailable and a
-                    // null history, and no database is opened.
-                    if (TradeTrends_TickFolder.get_tick_folder_for_symbol(Selection.SymbolSelection) == null)
-                    {
-                        Logger.ActivityStop($"{nameof(LannoVia.GetHistoryAsync)}", $"{id}", LogLevelEnum.LogInfo);
-
-                        onCompleted(true, id, DailyHistoryErrorCodes.ErrNotAvailable, null, HistoryContextID,
-                            Selection.Periodicity, 1, Selection.SymbolSelection);
-                        return;
-                    }
-
-                    DateTime start, end;
-                    using (SQLiteConnection connection = InitializeHistoryDB())
-                    {
-                        history = new List<Bar>();
-                        TickBarRanges selection = new TickBarRanges(Selection.Interval, Selection.BarsCount);
-
-                        selection.calculate_range(out start, out end);
-
-                        // The end value from calculate_range is overwritten by this out argument,
-                        // and start is never read.
-                        error = Iw_TickBarFormingDataRetriever.retrieve_ibars_history_smart(Selection.SymbolSelection, Selection.Interval, Selection.BarsCount, connection,
-                                                                            Selection.SandP, history, out end);
-                    }
-
-                    // Timestamps are normalized after the connection is disposed and before the
-                    // callback sees the bars.
-                    LannoVia.AdjustDate(history, Selection);
-
-                    Logger.ActivityStop($"{nameof(LannoVia.GetHistoryAsync)}", $"{id}", LogLevelEnum.LogInfo);
-
-                    onCompleted(true, id, error, history, HistoryContextID, Selection.Periodicity,
-                        Selection.Interval, Selection.SymbolSelection);
-                });
-            }
-            catch(Exception ex)
-            {
-                Logger.Log(LogLevelEnum.LogError, $"{ex.Message}", false);
-            }
-
+            // The download runs on a pool thread through HistoryRequest, which always calls onCompleted.
+            HistoryRequest request = new HistoryRequest { Bank = this, Selection = Selection, HistoryContextID = HistoryContextID, onCompleted = onCompleted, id = Guid.NewGuid() };
+            Task.Run(new Action(request.RunGetHistory));
+            Guid id = request.id;
             return id;
         }
 
@@ -100,42 +51,10 @@ namespace LannoVia
         public Guid GetImpliedVolatilityHistory(SymbolSelection underlyingSymbol,
                                                 OnGetImpliedVolatilityHistoryDelegate onComplete)
         {
-            Brisk.Interface.ImpliedVolatilityIntervalInterface[] ivs_array;
-
-            Guid id = Guid.NewGuid();
-
-            try
-            {
-                Task.Run(() => 
-                {
-                    Logger.ActivityStart($"{nameof(LannoVia.GetImpliedVolatilityHistory)}", $"{id}", LogLevelEnum.LogInfo);
-
-                    DailyHistoryErrorCodes volErr = Iw_VolatilityDataRetriever.get_IV_for_symbol(underlyingSymbol, out ivs_array);
-
-                    // The loop walks the array from its last element to its first, so the history
-                    // comes out in reverse order. If get_IV_for_symbol leaves the array null, this
-                    // line throws inside the task.
-                    List<IHistoryBar> history = new List<IHistoryBar>(ivs_array.Length);
-
-                    for (int count = ivs_array.Length - 1; count >= 0; count--)
-                    {
-                        IHistoryBar bar = new HistoryBar();
-                        bar.Date = ivs_array[count].end_time;
-                        bar.Close = Convert.ToDouble(ivs_array[count].mean);
-
-                        history.Add(bar);
-                    }
-
-                    Logger.ActivityStop($"{nameof(LannoVia.GetImpliedVolatilityHistory)}", $"{id}", LogLevelEnum.LogInfo);
-
-                    onComplete(true, id, volErr, underlyingSymbol, history);
-                });
-            }
-            catch(Exception ex)
-            {
-                Logger.Log(LogLevelEnum.LogError, $"{ex.Message}", false);
-            }
-
+            // The feed has no implied volatility history: ImpliedVolatilityRequest reports that on a pool thread.
+            ImpliedVolatilityRequest request = new ImpliedVolatilityRequest { Bank = this, onComplete = onComplete, id = Guid.NewGuid() };
+            Task.Run(new Action(request.RunImpliedVolatility));
+            Guid id = request.id;
             return id;
         }
 
@@ -219,7 +138,7 @@ namespace LannoVia
                 return string.Empty;
 
             // Symbols with no degenerated name yield an empty name part.
-            if (string.IsNullOrEmpty(symbol_name = symbol.GetDegeneratedSymbolName()))
+            if (string.IsNullOrEmpty(symbol_name = INT_GetSymbolIdentificationNoDatafeed(symbol)))
                 return string.Empty;
 
             if (rgx == null)
@@ -240,7 +159,7 @@ namespace LannoVia
             if (rgx == null)
                 rgx = new Regex(@"[^a-zA-Z0-9_]");
 
-            timeframe = selection.GetTimeframe();
+            timeframe = GetTimeFrame(selection.Periodicity, selection.Interval, out int _);
 
             timeframe = rgx.Replace(timeframe, Defs._GENERIC_SUBSTITUTE);
 

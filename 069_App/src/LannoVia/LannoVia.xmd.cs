@@ -89,7 +89,7 @@ namespace LannoVia
         public string GetOrderType(System.Guid OrderID)
         {
             SingleRealMarketOrder Order = null;
-            Order = DataFeeder.ActiveOrders.OrderByID(OrderID) as SingleRealMarketOrder;
+            Order = RealMarketOrder.GetByID(OrderID) as SingleRealMarketOrder;
             if (Order == null)
                 return string.Empty;
             else if (Order.Request != null)
@@ -109,7 +109,7 @@ namespace LannoVia
                 Logger.DFIWBank.Error(Error);
                 return false;
             }
-            SingleRealMarketOrder Order = DataFeeder.ActiveOrders.OrderByID(OrderID) as SingleRealMarketOrder;
+            SingleRealMarketOrder Order = RealMarketOrder.GetByID(OrderID) as SingleRealMarketOrder;
             if (Order == null)
             {
                 Error = "Order not found";
@@ -144,7 +144,7 @@ namespace LannoVia
                 }
                 // A bracket order without a parent token has nothing to cancel at the bank. It is
                 // reported as success without a request being sent.
-                if (string.IsNullOrEmpty(Order.Parent.ID) || Order.Parent.ID == "0")
+                if (string.IsNullOrEmpty(Order.OrderID) || Order.OrderID == "0")
                 {
                     Error = string.Empty;
                     Logger.DFIWBank.Info("CancelOrder; order has no token");
@@ -159,7 +159,7 @@ namespace LannoVia
             }
             // Futures orders go to the "derivatives" path and everything else to "securities",
             // keyed by the parent ID, which serves as the bank's order token.
-            string Url = String.Format(Endpoint_cancel, Order.Symbol.SecurityType == "FUT" ? "derivatives" : "securities", Order.Parent.ID, "cancel", m_LoginControl.GetIP());
+            string Url = String.Format(Endpoint_cancel, Order.Symbol.SecurityType == "FUT" ? "derivatives" : "securities", Order.OrderID, "cancel", m_LoginControl.GetIP());
             Logger.DFIWBank.Info("CancelOrder; URL = " + Url);
             string Result_code = string.Empty;
             // Messages stay suspended while the cancel request is in flight. The finally block

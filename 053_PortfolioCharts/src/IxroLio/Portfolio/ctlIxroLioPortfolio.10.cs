@@ -10,6 +10,7 @@ namespace IxroLio.Portfolio
     using System.Collections.Generic;
     using System.IO;
     using System.Linq;
+    using IxroLio.Portfolio.Resources.Forms;
     
     
     public partial class ctlIxroLioPortfolio : AbstractPartControl

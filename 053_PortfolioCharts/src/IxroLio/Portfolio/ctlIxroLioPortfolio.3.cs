@@ -24,6 +24,8 @@ using DevComponents.DotNetBar.Metro;
 using PortfolioCharts;
 using IxroLio.Portfolio.Resources;
 using IxroLio.Portfolio.Resources.Controls;
+using IxroLio.Portfolio.Resources.Forms;
+using IxroLio.Portfolio.Resources.Simulation.Controls;
 
 namespace IxroLio.Portfolio
 {

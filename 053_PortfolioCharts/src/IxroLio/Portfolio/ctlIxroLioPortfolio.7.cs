@@ -11,6 +11,8 @@ using Nevron.Chart.Windows;
 using galdaLio;
 using DevComponents.DotNetBar.SuperGrid.Style;
 using IxroLio.UI;
+using IxroLio.Portfolio.Resources.Forms.Graphs;
+using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.Portfolio.Resources.Controls;
 
 namespace IxroLio.Portfolio

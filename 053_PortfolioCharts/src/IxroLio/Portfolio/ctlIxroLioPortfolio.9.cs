@@ -12,6 +12,7 @@ using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Views;
 using DevComponents.DotNetBar.SuperGrid;
 using IxroLio.Portfolio.Resources.Controls;
+using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.Portfolio.Resources;
 
 namespace IxroLio.Portfolio {

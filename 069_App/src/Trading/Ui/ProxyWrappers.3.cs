@@ -161,6 +161,9 @@ namespace Trading.Ui
             OpenInterest.LoadOpenInterest(selection, chain);
         }
 
+        /// <summary>For order notifications the record's first field holds the order's client id.</summary>
+        internal string ClientOrderID => this.Symbol;
+
         internal static void LoadSharedConnectionData(MySqlConnection connection, char key1, int key2)
         {
             SymbolManagerConnector.Connection.ReadSharedData(connection);
@@ -202,7 +205,7 @@ namespace Trading.Ui
         }
     }
 
-    internal static partial class SymbolDetailsPanel
+    internal partial class SymbolDetailsPanel
     {
         internal static void FormatCellValue<T0>(T0 args, int key1, int key2) where T0 : GridGetCellFormattedValueEventArgs
         {
@@ -228,9 +231,9 @@ namespace Trading.Ui
             return string.Concat(first as string, second as string);
         }
 
-        internal static string FormatCurrency(double value, double tick)
+        internal static string FormatCurrency(double value, string currencySymbol)
         {
-            return value.ToString("F" + calneVo.Extensions.GetDecimalDigits(tick), System.Globalization.CultureInfo.InvariantCulture);
+            return calneVo.Extensions.ToCurrencyString(value, currencySymbol);
         }
 
         /// <summary>A text from the string table, which is not in the source: no text.</summary>

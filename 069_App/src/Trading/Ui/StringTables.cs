@@ -10,7 +10,7 @@ namespace Trading.Ui
         }
     }
 
-    internal static partial class SymbolDetailsPanel
+    internal partial class SymbolDetailsPanel
     {
         internal static string DecodeString(int id, int length, int key)
         {

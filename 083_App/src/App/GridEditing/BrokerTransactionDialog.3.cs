@@ -104,9 +104,9 @@ namespace App.GridEditing
 
             // Option style (American or European)
             if (exerciseStyle == 0)
-                symbol.Style = OptionClass.American;
+                symbol.Style = OptionClass.AMERICAN;
             else if (exerciseStyle == 1)
-                symbol.Style = OptionClass.European;
+                symbol.Style = OptionClass.EUROPEAN;
 
             // Pricing Method
             switch (pricingMethod)

@@ -488,6 +488,15 @@ namespace App.GridEditing
 
     internal static class FileBrowserForm
     {
+        // The selected item's value as a number, or the default when nothing (or no number) is selected.
+        internal static int GetComboItemValue<T0>(T0 combo, int defaultValue, int key1, char key2) where T0 : ComboBox
+        {
+            var item = combo.SelectedItem as beeUI.ComboItem;
+            if (item == null) return defaultValue;
+            try { return Convert.ToInt32(item.Value); }
+            catch { return defaultValue; }
+        }
+
         internal static DevComponents.DotNetBar.SuperGrid.GridGroupByRow GetGroupByRow<T0>(T0 panel, char key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridPanel
         {
             return panel.GroupByRow;
@@ -615,6 +624,11 @@ namespace App.GridEditing
     /// </summary>
     internal sealed partial class SecurityGridPanel : DevComponents.DotNetBar.SuperGrid.GridPanel
     {
+        internal static void SetValueChangedTrigger<T0>(T0 input, DevComponents.Editors.eTriggerType trigger, int key1, char key2) where T0 : beeUI.beeDoubleInput
+        {
+            input.ValueChangedTrigger = trigger;
+        }
+
         internal static void ClickPopupItem<T0>(T0 item, int key1, char key2) where T0 : PopupItemControl
         {
             (item as ButtonX)?.PerformClick();
@@ -662,6 +676,19 @@ namespace App.GridEditing
 
     internal sealed partial class SymbolEditForm
     {
+        /// <summary>
+        /// The context menu items and the active cell of SymbolManager2.CtlSecurityDetailsVirtual,
+        /// held under this name.
+        /// </summary>
+        internal sealed class MenuItems
+        {
+            internal ToolStripMenuItem copyMenuItem;
+            internal ToolStripMenuItem pasteMenuItem;
+            internal ToolStripMenuItem deleteMenuItem;
+            internal ToolStripMenuItem editMenuItem;
+            internal DevComponents.DotNetBar.SuperGrid.GridCell gridCell;
+        }
+
         /// <summary>
         /// The tool bar items and the symbol column of the symbol list (ItemGridForm), held under
         /// this name.
@@ -798,17 +825,6 @@ namespace App.GridEditing
 
     internal sealed partial class BrokerTransactionDialog
     {
-        /// <summary>
-        /// The labels and the read-only state of the Zenvirel security link editor (SymbolEditForm2),
-        /// held under this name.
-        /// </summary>
-        internal sealed class LabelHolder
-        {
-            internal bool IsReady;
-            internal Label TitleLabel;
-            internal Label StatusLabel;
-        }
-
         internal static bool IsColumnNull<T0>(T0 record, int index, int key1, int key2) where T0 : System.Data.IDataRecord
         {
             return record.IsDBNull(index);

@@ -622,23 +622,23 @@ namespace App.GridEditing
             // row (codes stay -1).
             if (styleCode == 0)
             {
-                selection.OptionsData.Style = OptionClass.American;
+                selection.OptionsData.Style = OptionClass.AMERICAN;
             }
             else if (styleCode == 1)
             {
-                selection.OptionsData.Style = OptionClass.European;
+                selection.OptionsData.Style = OptionClass.EUROPEAN;
             }
 
             switch (methodCode)
             {
                 case 0:
-                    selection.OptionsData.Method = OptionCalcMethod.BlackScholes;
+                    selection.OptionsData.Method = OptionCalcMethod.BLACKSCHOLES;
                     break;
                 case 1:
-                    selection.OptionsData.Method = OptionCalcMethod.Black76;
+                    selection.OptionsData.Method = OptionCalcMethod.FUTUREBLACKSCHOLES;
                     break;
                 case 2:
-                    selection.OptionsData.Method = OptionCalcMethod.Binomial;
+                    selection.OptionsData.Method = OptionCalcMethod.BINOMIAL;
                     break;
                 case 3:
                     selection.OptionsData.Method = OptionCalcMethod.Bjerksund;

@@ -375,8 +375,8 @@ namespace App.GridEditing
 				optionClassComboBox.BeginUpdate();
 				optionClassComboBox.Items.Clear();
 
-				optionClassComboBox.Items.Add(new beeUI.ComboItem(FormWizardCommissioni.DecodeString(235223529, 'y', 0), DataFeed.OptionClass.American));
-				optionClassComboBox.Items.Add(new beeUI.ComboItem(BrokerCostsWizardForm.DecodeString(1329791569, '\u00FE', 2), DataFeed.OptionClass.European));
+				optionClassComboBox.Items.Add(new beeUI.ComboItem(FormWizardCommissioni.DecodeString(235223529, 'y', 0), DataFeed.OptionClass.AMERICAN));
+				optionClassComboBox.Items.Add(new beeUI.ComboItem(BrokerCostsWizardForm.DecodeString(1329791569, '\u00FE', 2), DataFeed.OptionClass.EUROPEAN));
 
 				// Setting the index to 1 preselects European and raises SelectedIndexChanged,
 				// which fills the calculation methods; the method combo depends on this call.
@@ -418,18 +418,18 @@ namespace App.GridEditing
 				calcMethodComboBox.BeginUpdate();
 				calcMethodComboBox.Items.Clear();
 
-				if (optionClass == (int)DataFeed.OptionClass.American)
+				if (optionClass == (int)DataFeed.OptionClass.AMERICAN)
 				{
-					calcMethodComboBox.Items.Add(new beeUI.ComboItem(ComboBoxHelpers.GetCachedString('\u00F6', 3, 1185772104, null), DataFeed.OptionCalcMethod.BaroneAdesiWhaley));
-					calcMethodComboBox.Items.Add(new beeUI.ComboItem(MainForm2.DecodeString(null, 29, 1025423057, 2), DataFeed.OptionCalcMethod.Binomial));
+					calcMethodComboBox.Items.Add(new beeUI.ComboItem(ComboBoxHelpers.GetCachedString('\u00F6', 3, 1185772104, null), DataFeed.OptionCalcMethod.BAW));
+					calcMethodComboBox.Items.Add(new beeUI.ComboItem(MainForm2.DecodeString(null, 29, 1025423057, 2), DataFeed.OptionCalcMethod.BINOMIAL));
 					calcMethodComboBox.Items.Add(new beeUI.ComboItem(DataManagerExt.ResolveText(4, 11, null, 62026028), DataFeed.OptionCalcMethod.BjerksundStensland));
 					calcMethodComboBox.Items.Add(new beeUI.ComboItem(CtlSecurityDetailsVirtual.DecodeString(2069680337, 22, 28, 4), DataFeed.OptionCalcMethod.MonteCarlo));
 				}
 				else
 				{
-					calcMethodComboBox.Items.Add(new beeUI.ComboItem(MainForm2.DecodeString(null, 20, 1025423059, 0), DataFeed.OptionCalcMethod.Binomial));
-					calcMethodComboBox.Items.Add(new beeUI.ComboItem(BrokerCostsWizardForm.DecodeString(1329791578, '\u0014', 4), DataFeed.OptionCalcMethod.BlackScholes));
-					calcMethodComboBox.Items.Add(new beeUI.ComboItem(DataFeedForm.DecodeString(3, 6L, 1083103194), DataFeed.OptionCalcMethod.Black76));
+					calcMethodComboBox.Items.Add(new beeUI.ComboItem(MainForm2.DecodeString(null, 20, 1025423059, 0), DataFeed.OptionCalcMethod.BINOMIAL));
+					calcMethodComboBox.Items.Add(new beeUI.ComboItem(BrokerCostsWizardForm.DecodeString(1329791578, '\u0014', 4), DataFeed.OptionCalcMethod.BLACKSCHOLES));
+					calcMethodComboBox.Items.Add(new beeUI.ComboItem(DataFeedForm.DecodeString(3, 6L, 1083103194), DataFeed.OptionCalcMethod.FUTUREBLACKSCHOLES));
 					calcMethodComboBox.Items.Add(new beeUI.ComboItem(CtlSecurityDetailsVirtual.DecodeString(2069680338, 2, 10, 7), DataFeed.OptionCalcMethod.MonteCarlo));
 				}
 
@@ -542,7 +542,7 @@ namespace App.GridEditing
 			// Any combination other than European with calc method 2 asks for confirmation. Answer
 			// 100 keeps the chosen values, 101 forces European with method 2, and any other answer
 			// aborts without saving.
-			if (optionClass != (int)DataFeed.OptionClass.European || calcMethod != 2)
+			if (optionClass != (int)DataFeed.OptionClass.EUROPEAN || calcMethod != 2)
 			{
 				int answer = DataFeedWizardForm.ShowTaskDialogResult<string, IWin32Window, string, string, string, string>(
 					SecurityTexts.GetLabelCaption(),
@@ -560,15 +560,15 @@ namespace App.GridEditing
 					if (answer != 101)
 						return;
 
-					optionClass = (int)DataFeed.OptionClass.European;
+					optionClass = (int)DataFeed.OptionClass.EUROPEAN;
 					calcMethod = 2;
 				}
 			}
 
 			// Conversione nei codici salvati sul database
-			if (optionClass == (int)DataFeed.OptionClass.American)
+			if (optionClass == (int)DataFeed.OptionClass.AMERICAN)
 				optionClass = 0;
-			else if (optionClass == (int)DataFeed.OptionClass.European)
+			else if (optionClass == (int)DataFeed.OptionClass.EUROPEAN)
 				optionClass = 1;
 
 			// The calc method values 2 and 4 are swapped when stored; the rest pass through

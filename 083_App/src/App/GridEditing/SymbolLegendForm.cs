@@ -717,26 +717,26 @@ namespace App.GridEditing
             }
 
             if (optionClass == 0)
-                options.Style = DataFeed.OptionClass.American;
+                options.Style = DataFeed.OptionClass.AMERICAN;
             else if (optionClass == 1)
-                options.Style = DataFeed.OptionClass.European;
+                options.Style = DataFeed.OptionClass.EUROPEAN;
 
             switch (calcMethod)
             {
                 case 0:
-                    options.Method = DataFeed.OptionCalcMethod.BlackScholes;
+                    options.Method = DataFeed.OptionCalcMethod.BLACKSCHOLES;
                     break;
                 case 1:
-                    options.Method = DataFeed.OptionCalcMethod.Black76;
+                    options.Method = DataFeed.OptionCalcMethod.FUTUREBLACKSCHOLES;
                     break;
                 case 2:
                     options.Method = DataFeed.OptionCalcMethod.BjerksundStensland;
                     break;
                 case 3:
-                    options.Method = DataFeed.OptionCalcMethod.BaroneAdesiWhaley;
+                    options.Method = DataFeed.OptionCalcMethod.BAW;
                     break;
                 case 4:
-                    options.Method = DataFeed.OptionCalcMethod.Binomial;
+                    options.Method = DataFeed.OptionCalcMethod.BINOMIAL;
                     break;
                 case 5:
                     options.Method = DataFeed.OptionCalcMethod.Trinomial;
