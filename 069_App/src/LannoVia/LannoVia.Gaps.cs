@@ -182,7 +182,7 @@ namespace LannoVia
         }
 
         /// <summary>The chain downloads by strike range; the style texts of the request are not in the source, so
-        /// each passes the symbol's chain style and its own variant number.</summary>
+        /// each passes its own variant number.</summary>
         private sealed class OptionChainQuery
         {
             internal BankRequest Loader;
@@ -190,7 +190,7 @@ namespace LannoVia
             internal double maxStrike;
             internal double last;
 
-            private int Fetch(int variant) => Loader.Bank.INT_GetOptionChain(Loader.selection, last, minStrike, maxStrike, Loader.result, Loader.selection.OptionsData.IW_OptChainStyles + "" + variant);
+            private int Fetch(int variant) => Loader.Bank.INT_GetOptionChain(Loader.selection, last, minStrike, maxStrike, Loader.result, variant.ToString(System.Globalization.CultureInfo.InvariantCulture));
 
             internal int FetchChain() => Fetch(0);
             internal int FetchChainAlt() => Fetch(1);

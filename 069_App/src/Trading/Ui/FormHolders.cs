@@ -24,8 +24,8 @@ namespace Trading.Ui
             internal SymbolGridControl GridHost;
         }
 
-        /// <summary>The symbol edit form's designer fields.</summary>
-        internal sealed class ControlGroup
+        /// <summary>The symbol edit form's designer fields (a struct: the form never creates it).</summary>
+        internal struct ControlGroup
         {
             internal System.ComponentModel.IContainer components;
             internal ComboBoxEx accountComboBox;
