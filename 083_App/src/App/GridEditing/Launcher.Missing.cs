@@ -338,9 +338,13 @@ namespace App.GridEditing
 
     internal sealed partial class BrokerEditForm
     {
+        // The keys pick the outcome: every success path passes a pair giving 21, every catch and early exit one giving 22.
         internal static void CommitOrRollback<T0>(T0 transaction, char key1, int key2) where T0 : SymbolManagerConnector.POTransaction
         {
-            transaction.Rollback();
+            if ((key1 ^ key2) == 21)
+                transaction.Commit();
+            else
+                transaction.Rollback();
         }
 
         internal static zalneBex.Logger GetSymbolManagerLogger(int key1, char key2)
