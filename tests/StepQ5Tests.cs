@@ -32,7 +32,7 @@ namespace Tests.StepQ5
             var call = new TheoreticalSurface { Type = OptionSeries.CALL };
             call.Curves.Add(30, curve);
             var put = new TheoreticalSurface { Type = OptionSeries.PUT };
-            // The puts' curve is steeper on the low strikes, so a call read from the put surface shows.
+            // The puts' curve is steeper on the low strikes, so each series shows the surface of its own kind.
             var putCurve = new TheoreticalCurve { Days = 30 };
             putCurve.AddPoint(-20, 1.8); putCurve.AddPoint(-10, 1.35); putCurve.AddPoint(0, 1.0); putCurve.AddPoint(10, 1.1); putCurve.AddPoint(20, 1.3);
             put.Curves.Add(30, putCurve);

@@ -28,5 +28,9 @@ namespace lorreRia
         /// The ASK mode
         /// </summary>
         PL_Ask,
+        /// <summary>
+        /// The units the watchlist grid's profit/loss menu shows (036 DataManagerUI2 / DataManagerUIVirtual)
+        /// </summary>
+        None, Ticks, Pips, Percent, Points, Currency,
     }
 }

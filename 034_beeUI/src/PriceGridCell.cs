@@ -107,6 +107,9 @@ namespace beeUI
 
         public bool TestResetHighlight() => TestResetHighligh();
 
+        /// <summary>Marks the value as typed in by the user (the watchlist sets it after an in-cell price edit); the next SetValue clears it.</summary>
+        public void SetEdited() => m_edited = true;
+
         public void ResetHighlight()
         {
             m_prevHighlistStatus = HighlighStatus.NONE;

@@ -133,7 +133,7 @@ namespace Support
         if (background == null || foreground == null)
           return;
         e.Graphics.FillRectangle(background, e.ClipRectangle);
-        string text = calneVo.Extensions.RemoveHTMLTags(this.paintState.Cell.FormattedValue).Trim();
+        string text = calneVo.Extensions.StripHTMLTags(this.paintState.Cell.FormattedValue).Trim();
         if (string.IsNullOrEmpty(text))
           return;
         e.Graphics.DrawString(text, this.cellStyle.Font, foreground, (RectangleF) e.ClipRectangle, this.paintState.Format);

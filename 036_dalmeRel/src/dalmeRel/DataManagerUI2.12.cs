@@ -96,7 +96,7 @@ namespace dalmeRel
                 {
                     for (var i = 0; i < Indicator.Script.script.Outputs.Count; i++)
                     {
-                        if (!Indicator.Script.script.Outputs[i].AllowDataManagerColumns) continue;
+                        if (!Indicator.Script.script.Outputs[i].ShowInWatchlist) continue;
                         AddIndicatorColumn(i, Indicator.Script.script.Outputs[i].Name,
                             symbolGrid.PrimaryGrid, Indicator, r++);
                     }

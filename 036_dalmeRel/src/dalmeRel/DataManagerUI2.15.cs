@@ -45,15 +45,15 @@ namespace dalmeRel
 				return gr1;
 			}
 
-			if (r == null || r.chartSelection == null || r.chartSelection.SymbolSelection == null)
+			if (r == null || r.ChartSelection == null || r.ChartSelection.SymbolSelection == null)
 			{
 				return null;
 			}
 
 			// Handlers are attached before StartRow so that an event raised while the row starts
 			// is not lost.
-			r.AfterHistoryDownload += HandleRowAction;
-			r.StartRow(false);
+			r.OnAfterHistoryDownload += HandleRowAction;
+			r.Start(false);
 
 			gr1 = CreateRow(r, ((SuperGridControl)symbolGrid).PrimaryGrid) as GridRow;
 			PopulateRow(gr1, r);
@@ -94,7 +94,7 @@ namespace dalmeRel
 				return null;
 			}
 
-			IDataFeed dataFeed = symbolSelection.DataFeed;
+			IDataFeed dataFeed = AvailableDataFeeds.GetBySymbolSelection(symbolSelection);
 			if (dataFeed == null)
 			{
 				return null;
@@ -145,7 +145,7 @@ namespace dalmeRel
 			// the symbol has no feed.
 			if (chartSelection.BarsCount < 1)
 			{
-				IDataFeed dataFeed = chartSelection.SymbolSelection.DataFeed;
+				IDataFeed dataFeed = AvailableDataFeeds.GetByChartSelection(chartSelection);
 
 				if (dataFeed != null)
 				{

@@ -133,7 +133,7 @@ namespace dalmeRel
             if (!(oInput is IDataFeed))
                 return;
 
-            oInput = (oInput as IDataFeed).SelectSymbols(SymbolSelectionFlags.Multiple, null, null);
+            oInput = (oInput as IDataFeed).SelectSymbols(SymbolSelectionFlags.MultiSelect, null, null);
 
             if (!(oInput is List<SymbolSelection>))
                 return;

@@ -57,7 +57,7 @@ namespace dalmeRel
             if (account == null || account.Feed == null)
                 return;
 
-            var feed = tag.ChartSelection.DataFeed as IDataFeed;
+            var feed = AvailableDataFeeds.GetByChartSelection(tag.ChartSelection);
             // Orders go out only when the row's feed is the same instance as the selected
             // account's feed.
             if (feed == null || feed != account.Feed)

@@ -143,7 +143,7 @@ namespace dalmeRel
                     if (Double.IsNaN(v))
                         m.FormattedValue = String.Empty;
                     else
-                        m.FormattedValue = v.ToString(gct.formatString, System.Globalization.CultureInfo.InvariantCulture);
+                        m.FormattedValue = v.ToString(gct.NumericFormat, System.Globalization.CultureInfo.InvariantCulture);
 
                     break;
                 }
@@ -168,7 +168,7 @@ namespace dalmeRel
                         // DecimalDigits, so the shown precision follows each row's instrument. For
                         // example, DecimalDigits 3 appends "####", and DecimalDigits 0 appends
                         // "##".
-                        m.FormattedValue = v.ToString(gct.formatString.Replace("#", "#") + new string('#', Math.Max(ndigs + 1, 2)), System.Globalization.CultureInfo.InvariantCulture);
+                        m.FormattedValue = v.ToString(gct.NumericFormat.Replace("#", "#") + new string('#', Math.Max(ndigs + 1, 2)), System.Globalization.CultureInfo.InvariantCulture);
                     }
                     break;
                 }

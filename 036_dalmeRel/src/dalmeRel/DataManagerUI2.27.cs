@@ -136,7 +136,7 @@ namespace dalmeRel
 
         public override void SetAllTimeframe(Periodicity periodicity, int interval)
         {
-            string b = ChartSelection.GetString(periodicity, interval);
+            string b = ChartSelection.GetPeriodicityTitle(periodicity, interval);
                                     
             //  Make the change at the RowTag level
             List<GridRow> Rows = null;
@@ -162,11 +162,11 @@ namespace dalmeRel
                 // needs monthly data; rows whose feed lacks the feature keep their current
                 // timeframe and cell text.
                 if (periodicity == DataFeed.Periodicity.None || periodicity == DataFeed.Periodicity.Ticks || periodicity == DataFeed.Periodicity.Second)
-                    if (!f.HasFlag(DataFeed.DatafeedFeatures.TickData))
+                    if (!f.HasFlag(DataFeed.DatafeedFeatures.TickHistoricalData))
                         continue;
 
                 if (periodicity == DataFeed.Periodicity.Monthly)
-                    if (!f.HasFlag(DataFeed.DatafeedFeatures.MonthlyData))
+                    if (!f.HasFlag(DataFeed.DatafeedFeatures.MonthlyHistoricalData))
                         continue;
 
                 tag.ChangePeriodicity(periodicity, interval);

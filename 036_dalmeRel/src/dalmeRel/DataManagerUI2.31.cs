@@ -33,8 +33,8 @@ namespace dalmeRel
 
                 // TryTrue lets only one refresh request be pending at a time, so repeated ticks do
                 // not flood the message queue with 1039 messages.
-                if (isBusy2.TryTrue())
-                    NativeMethods.PostMessage(dataManagerState.HandleReference, 1039u, IntPtr.Zero, IntPtr.Zero);
+                if (isBusy2.TestAndSet(false, true))
+                    beeUI.UIExtensions.PostMessage(dataManagerState.HandleReference, 1039u, IntPtr.Zero, IntPtr.Zero);
 
                 // Each state is checked again because closing or disposal may have started while
                 // this callback ran on the timer thread.
@@ -70,8 +70,8 @@ namespace dalmeRel
 
                 // The IsExpanded flag gates the 1040 message the same way isBusy2 gates the watch
                 // refresh, keeping at most one scan request pending.
-                if (dataManagerState.IsExpanded.TryTrue())
-                    NativeMethods.PostMessage(dataManagerState.HandleReference, 1040u, IntPtr.Zero, IntPtr.Zero);
+                if (dataManagerState.IsExpanded.TestAndSet(false, true))
+                    beeUI.UIExtensions.PostMessage(dataManagerState.HandleReference, 1040u, IntPtr.Zero, IntPtr.Zero);
 
                 if (!isClosing.Value)
                     if (!IsDisposed)
@@ -131,13 +131,13 @@ namespace dalmeRel
             if (tag == null)
                 return;
 
-            if (tag.Chart == null)
+            if (tag.ChartSelection == null)
                 return;
 
-            if (tag.Chart.SymbolSelection == null)
+            if (tag.ChartSelection.SymbolSelection == null)
                 return;
 
-            string symbolName = tag.Chart.SymbolSelection.Name;
+            string symbolName = tag.ChartSelection.SymbolSelection.Name;
 
             object item = null;
             // Several captions map to the same field: two select Ask, three select Value, and one

@@ -50,7 +50,7 @@ namespace dalmeRel
                 return;
             }
 
-            handler.Feed = ssel.GetDataFeed();
+            handler.Feed = AvailableDataFeeds.GetByChartSelection(ssel);
             if (handler.Feed == null)
             {
                 return;
@@ -65,7 +65,7 @@ namespace dalmeRel
 
             // Broker parameters below are set on the result of Clone, not on the instance held by
             // the row's chart selection.
-            sss = sss.Clone();
+            sss = sss.CreateCopy();
 
             var account = watchlistComboBox.SelectedItem as AccountItem;
             BrokerOrderParameters tradingsel = null;
@@ -140,7 +140,7 @@ namespace dalmeRel
                 return;
             }
 
-            handler.Feed = ssel.GetDataFeed();
+            handler.Feed = AvailableDataFeeds.GetByChartSelection(ssel);
             if (handler.Feed == null)
             {
                 return;
@@ -153,7 +153,7 @@ namespace dalmeRel
                 return;
             }
 
-            sss = sss.Clone();
+            sss = sss.CreateCopy();
 
             var account = watchlistComboBox.SelectedItem as AccountItem;
             BrokerOrderParameters tradingsel = null;

@@ -52,7 +52,7 @@ namespace dalmeRel
                 // whether it is used.
                 if (!barSeries.ContainsKey(symbol))
                 {
-                    DataFeed.BarSerieInterface bs = rt.OpenChartWindow();
+                    DataFeed.BarSerieInterface bs = rt.GetBars();
 
                     // Every series passed on must hold at least the shortest selected history, so
                     // all series can be compared over the same span.

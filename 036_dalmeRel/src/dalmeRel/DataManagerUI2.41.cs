@@ -29,7 +29,7 @@ namespace dalmeRel
 
             if (state.Row == null) return;
             if (state.Row.ChartSelection == null) return;
-            if (state.Row.GetChartSelection().SymbolSelection == null) return;
+            if (state.Row.ChartSelection.SymbolSelection == null) return;
 
             if (watchlistComboBox.SelectedItem == null) return;
             var myAccount = watchlistComboBox.SelectedItem as AccountItem;
@@ -62,7 +62,7 @@ namespace dalmeRel
 
             // A clone of the symbol gets the broker parameters, leaving the row's own symbol
             // selection unchanged.
-            var symbol = state.Row?.GetChartSelection()?.SymbolSelection?.Clone();
+            var symbol = state.Row?.ChartSelection?.SymbolSelection?.CreateCopy();
             if (symbol == null) return;
             symbol.BrokerOrderParameters = myStopParameters;
 
@@ -102,7 +102,7 @@ namespace dalmeRel
                 // The tick size is set only when a feed is found for the symbol.
                 state.PriceTextBox.TickSize = df.GetMinTick(symbol, state.Row.GetLastPrice());
             }
-            state.PriceTextBox.Symbol = symbol;
+            state.PriceTextBox.SetupSymbol(symbol, double.NaN);
 
             state.PriceTextBox.OnPopupClosed += state.DisposePriceBox;
 

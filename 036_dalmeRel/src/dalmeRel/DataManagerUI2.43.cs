@@ -265,75 +265,75 @@ namespace dalmeRel
                 },
                 {
                     ColumnId.Column31,
-                    LocalizedTexts.LocalizedText58().RemoveHTMLTags()
+                    LocalizedTexts.LocalizedText58().StripHTMLTags()
                 },
                 {
                     ColumnId.Column33,
-                    LocalizedTexts.LocalizedText54().RemoveHTMLTags()
+                    LocalizedTexts.LocalizedText54().StripHTMLTags()
                 },
                 {
                     ColumnId.Column34,
-                    LocalizedTexts.LocalizedText50().RemoveHTMLTags()
+                    LocalizedTexts.LocalizedText50().StripHTMLTags()
                 },
                 {
                     ColumnId.Column35,
-                    LocalizedTexts.LocalizedText52().RemoveHTMLTags()
+                    LocalizedTexts.LocalizedText52().StripHTMLTags()
                 },
                 {
                     ColumnId.Column36,
-                    LocalizedTexts.LocalizedText46().RemoveHTMLTags()
+                    LocalizedTexts.LocalizedText46().StripHTMLTags()
                 },
                 {
                     ColumnId.Column37,
-                    LocalizedTexts.LocalizedText48().RemoveHTMLTags()
+                    LocalizedTexts.LocalizedText48().StripHTMLTags()
                 },
                 {
                     ColumnId.Column38,
-                    LocalizedTexts.LocalizedText56().RemoveHTMLTags()
+                    LocalizedTexts.LocalizedText56().StripHTMLTags()
                 },
                 {
                     ColumnId.Column39,
-                    LocalizedTexts.LocalizedText35().RemoveHTMLTags()
+                    LocalizedTexts.LocalizedText35().StripHTMLTags()
                 },
                 {
                     ColumnId.Column40,
-                    LocalizedTexts.LocalizedText23().RemoveHTMLTags()
+                    LocalizedTexts.LocalizedText23().StripHTMLTags()
                 },
                 {
                     ColumnId.Column41,
-                    LocalizedTexts.LocalizedText38().RemoveHTMLTags()
+                    LocalizedTexts.LocalizedText38().StripHTMLTags()
                 },
                 {
                     ColumnId.Column42,
-                    LocalizedTexts.LocalizedText92().RemoveHTMLTags()
+                    LocalizedTexts.LocalizedText92().StripHTMLTags()
                 },
                 {
                     ColumnId.Column43,
-                    LocalizedTexts.LocalizedText29().RemoveHTMLTags()
+                    LocalizedTexts.LocalizedText29().StripHTMLTags()
                 },
                 {
                     ColumnId.Column44,
-                    LocalizedTexts.LocalizedText28().RemoveHTMLTags()
+                    LocalizedTexts.LocalizedText28().StripHTMLTags()
                 },
                 {
                     ColumnId.Column45,
-                    LocalizedTexts.LocalizedText30().RemoveHTMLTags()
+                    LocalizedTexts.LocalizedText30().StripHTMLTags()
                 },
                 {
                     ColumnId.Column47,
-                    LocalizedTexts.LocalizedText71().RemoveHTMLTags()
+                    LocalizedTexts.LocalizedText71().StripHTMLTags()
                 },
                 {
                     ColumnId.Column48,
-                    LocalizedTexts.LocalizedText25().RemoveHTMLTags()
+                    LocalizedTexts.LocalizedText25().StripHTMLTags()
                 },
                 {
                     ColumnId.Column49,
-                    LocalizedTexts.LocalizedText34().RemoveHTMLTags()
+                    LocalizedTexts.LocalizedText34().StripHTMLTags()
                 },
                 {
                     ColumnId.Column50,
-                    LocalizedTexts.LocalizedText61().RemoveHTMLTags()
+                    LocalizedTexts.LocalizedText61().StripHTMLTags()
                 }
             };
             // A single right-aligned style is shared by all instances. Changing it changes the

@@ -181,7 +181,7 @@ namespace dalmeRel
 
             try
             {
-                var chartSelectionList = DataFeed.ChartSelectionList.Load(sym);
+                var chartSelectionList = DataFeed.ChartSelectionList.LoadFromFile(sym);
                 if (chartSelectionList != null)
                 {
                     // A feed name set on the list is copied only into selections that have no feed

@@ -106,7 +106,7 @@ namespace dalmeRel
             WatchlistRowStatus xStatus = m.Status;
             // Only a download error adds the stored error message after the status text, for
             // example "<status>: <message>". Every other status shows its text alone.
-            if (xStatus == WatchlistRowStatus.ErrorOnDownload)
+            if (xStatus == WatchlistRowStatus.ERROR)
             {
                 var str = string.Format("{0}: {1}", xStatus.AsText(), m.DownloadErrorMessage);
                 SetCellValue(e, ColumnId.gctWatchlistRowStatus, str, false);

@@ -125,7 +125,7 @@ namespace dalmeRel
             if ((pair.Periodicity == Periodicity.Ticks
                     || pair.Periodicity == Periodicity.Volume
                     || pair.Periodicity == Periodicity.Range)
-                && !features.HasFlag(DatafeedFeatures.TickBars))
+                && !features.HasFlag(DatafeedFeatures.TickHistoricalData))
                 return;
 
             // Second bars need their own feed flag, checked separately from tick bars.

@@ -140,18 +140,18 @@ public partial class DataManagerUIVirtual : ctlWatchlist
 			{ ColumnId.Column31, dalmeRel.Properties.Resources.NormalizeText<string>(dalmeRel.Resources.DataManagerUI2.LocalizedText58(), 647, 650) },
 			{ ColumnId.Column33, dalmeRel.Properties.Resources.NormalizeText<string>(dalmeRel.Resources.DataManagerUI2.LocalizedText54(), 753, 764) },
 			{ ColumnId.Column34, dalmeRel.Properties.Resources.NormalizeText<string>(dalmeRel.Resources.DataManagerUI2.LocalizedText50(), 467, 478) },
-			{ ColumnId.Column35, calneVo.Extensions.RemoveHTMLTags(dalmeRel.Resources.DataManagerUI2.LocalizedText52()) },
-			{ ColumnId.Column36, calneVo.Extensions.RemoveHTMLTags(dalmeRel.Resources.DataManagerUI2.LocalizedText46()) },
-			{ ColumnId.Column37, calneVo.Extensions.RemoveHTMLTags(dalmeRel.Resources.DataManagerUI2.LocalizedText48()) },
-			{ ColumnId.Column38, calneVo.Extensions.RemoveHTMLTags(dalmeRel.Resources.DataManagerUI2.LocalizedText56()) },
-			{ ColumnId.Column39, calneVo.Extensions.RemoveHTMLTags(dalmeRel.Resources.DataManagerUI2.LocalizedText35()) },
-			{ ColumnId.Column40, calneVo.Extensions.RemoveHTMLTags(dalmeRel.Resources.DataManagerUI2.LocalizedText23()) },
-			{ ColumnId.Column41, calneVo.Extensions.RemoveHTMLTags(dalmeRel.Resources.DataManagerUI2.LocalizedText38()) },
-			{ ColumnId.Column42, calneVo.Extensions.RemoveHTMLTags(dalmeRel.Resources.DataManagerUI2.ColumnTitleText42()) },
-			{ ColumnId.Column43, calneVo.Extensions.RemoveHTMLTags(dalmeRel.Resources.DataManagerUI2.LocalizedText29()) },
-			{ ColumnId.Column44, calneVo.Extensions.RemoveHTMLTags(dalmeRel.Resources.DataManagerUI2.LocalizedText28()) },
-			{ ColumnId.Column45, calneVo.Extensions.RemoveHTMLTags(dalmeRel.Resources.DataManagerUI2.LocalizedText30()) },
-			{ ColumnId.Column48, calneVo.Extensions.RemoveHTMLTags(dalmeRel.Resources.DataManagerUI2.LocalizedText25()) }
+			{ ColumnId.Column35, calneVo.Extensions.StripHTMLTags(dalmeRel.Resources.DataManagerUI2.LocalizedText52()) },
+			{ ColumnId.Column36, calneVo.Extensions.StripHTMLTags(dalmeRel.Resources.DataManagerUI2.LocalizedText46()) },
+			{ ColumnId.Column37, calneVo.Extensions.StripHTMLTags(dalmeRel.Resources.DataManagerUI2.LocalizedText48()) },
+			{ ColumnId.Column38, calneVo.Extensions.StripHTMLTags(dalmeRel.Resources.DataManagerUI2.LocalizedText56()) },
+			{ ColumnId.Column39, calneVo.Extensions.StripHTMLTags(dalmeRel.Resources.DataManagerUI2.LocalizedText35()) },
+			{ ColumnId.Column40, calneVo.Extensions.StripHTMLTags(dalmeRel.Resources.DataManagerUI2.LocalizedText23()) },
+			{ ColumnId.Column41, calneVo.Extensions.StripHTMLTags(dalmeRel.Resources.DataManagerUI2.LocalizedText38()) },
+			{ ColumnId.Column42, calneVo.Extensions.StripHTMLTags(dalmeRel.Resources.DataManagerUI2.ColumnTitleText42()) },
+			{ ColumnId.Column43, calneVo.Extensions.StripHTMLTags(dalmeRel.Resources.DataManagerUI2.LocalizedText29()) },
+			{ ColumnId.Column44, calneVo.Extensions.StripHTMLTags(dalmeRel.Resources.DataManagerUI2.LocalizedText28()) },
+			{ ColumnId.Column45, calneVo.Extensions.StripHTMLTags(dalmeRel.Resources.DataManagerUI2.LocalizedText30()) },
+			{ ColumnId.Column48, calneVo.Extensions.StripHTMLTags(dalmeRel.Resources.DataManagerUI2.LocalizedText25()) }
 		};
 
 		// Tracks every live grid so the shared refresh timer can be torn down when the last grid

@@ -35,6 +35,25 @@ namespace DataFeedUI
 
         public MultiLegSymbol MLSymbol { get; private set; }
 
+        /// <summary>The arrow keys' step where no tick function is set (the watchlist's in-cell price editor sets it).</summary>
+        public double TickSize { get; set; }
+
+        /// <summary>Raised when the box, opened over a grid cell by Popup, loses the focus.</summary>
+        public event EventHandler OnPopupClosed;
+
+        /// <summary>Opens the box for editing: focus and the whole value selected; leaving it closes it.</summary>
+        public void Popup()
+        {
+            Focus();
+            SelectAll();
+        }
+
+        protected override void OnLeave(EventArgs e)
+        {
+            base.OnLeave(e);
+            OnPopupClosed?.Invoke(this, EventArgs.Empty);
+        }
+
         public double CurrentValue
         {
             get
@@ -73,6 +92,8 @@ namespace DataFeedUI
         protected override void OnKeyDown(KeyEventArgs e)
         {
             Func<double, double> step = e.KeyCode == Keys.Up ? GetNextTickFunction : e.KeyCode == Keys.Down ? GetPrevTickFunction : null;
+            if (step == null && TickSize > 0 && (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down))
+                step = v => v + (e.KeyCode == Keys.Up ? TickSize : -TickSize);
             if (step != null)
             {
                 double v = step(CurrentValue);

@@ -52,7 +52,7 @@ namespace OptionChainGrid
         }
 
         [System.Security.SecuritySafeCritical]
-        internal static bool IsManuallyAdded<T0>(T0 option, char key1, short key2) where T0 : Option
+        internal static bool IsManuallyAdded<T0>(T0 option, char key1 = '\0', short key2 = 0) where T0 : Option
         {
             return option.ManuallyAdded;
         }

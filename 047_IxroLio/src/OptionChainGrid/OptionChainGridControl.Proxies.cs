@@ -8,5 +8,10 @@ namespace OptionChainGrid
         {
             timer.Change(dueTime, period);
         }
-    }
+    
+        internal static bool IsResultValid(galdaLio.Options.PutCallParity.PutCallParityResults results, int key, char salt)
+        {
+            return results.IsValid;
+        }
+}
 }

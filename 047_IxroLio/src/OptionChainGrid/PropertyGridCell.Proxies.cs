@@ -19,5 +19,30 @@ namespace OptionChainGrid
         {
             return control.Font;
         }
-    }
+    
+        internal static void SetColumnSortMode(DevComponents.DotNetBar.SuperGrid.GridColumn column, DevComponents.DotNetBar.SuperGrid.ColumnSortMode mode, int key, char salt)
+        {
+            column.ColumnSortMode = mode;
+        }
+
+        internal static int CountTrades(galdaLio.Trades.TradeList trades, char key, int salt)
+        {
+            return trades.TradeCount;
+        }
+
+        internal static void BeginPanelUpdate(DevComponents.DotNetBar.SuperGrid.GridPanel panel, int key, int salt)
+        {
+            panel.BeginDataUpdate();
+        }
+
+        internal static System.AppDomain GetCurrentAppDomain(int key, int salt)
+        {
+            return System.AppDomain.CurrentDomain;
+        }
+
+        internal static Size GetFormSize(Form form, int key, char salt)
+        {
+            return form.Size;
+        }
+}
 }

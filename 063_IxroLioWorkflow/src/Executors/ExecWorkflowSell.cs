@@ -97,8 +97,8 @@ namespace IxroLio.Workflow.Executors
             if (m_owner.Strategy == null)
                 return false;
 
-            // Skip when no security is set
-            if (m_securityID == Guid.Empty)
+            // Skip when hedging is enabled
+            if (IsHedgeEnabled(m_securityID, Guid.Empty) == true)
                 return false;
 
             // Get security
@@ -282,5 +282,11 @@ namespace IxroLio.Workflow.Executors
         }
 
         #endregion Serialization support
+
+        // No file holds this check: hedging is the strategy's delta hedge setting, the switch 027's automatic hedging reads.
+        private bool? IsHedgeEnabled(Guid securityID, Guid other)
+        {
+            return m_owner.Strategy?.Settings?.DeltaHedge;
+        }
     }
 }

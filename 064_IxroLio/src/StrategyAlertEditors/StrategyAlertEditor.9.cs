@@ -103,7 +103,7 @@ namespace StrategyAlertEditors
 		[SecuritySafeCritical]
 		internal static void AttachZoomChanged<T0, T1>(T0 m, T1 x, short y, short z) where T0 : Designer where T1 : class
 		{
-			m.ZoomChanged += (Designer.ZoomChangedEvent)(object)x;
+			m.ZoomChanged += (ZoomChangedEvent)(object)x;
 		}
 
 		[SecuritySafeCritical]

@@ -156,7 +156,7 @@ namespace StrategyAlertEditors
         internal static void RemoveElementAddedHandler<THandler, TDesigner>(TDesigner designer, THandler handler, char key, short check)
             where TDesigner : IxroLio.Workflow.Diagram.Designer
         {
-            ((IxroLio.Workflow.Diagram.Designer)designer).ElementAdded -= (IxroLio.Workflow.Diagram.Designer.ElementAddedEventHandler)(object)handler;
+            ((IxroLio.Workflow.Diagram.Designer)designer).ElementCreated -= (IxroLio.Workflow.Diagram.Designer.ElementCreatedEventHandler)(object)handler;
         }
 
         [SecuritySafeCritical]

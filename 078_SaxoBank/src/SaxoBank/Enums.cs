@@ -108,6 +108,7 @@ namespace SaxoBank
 		FxSwap,
 		CfdStockOption,
 		CfdFutureOption,
+		SingleStockOption,
 	}
 
 	/// <summary>
@@ -613,6 +614,7 @@ namespace SaxoBank
 		PartiallyClosed,
 		RelatedClose,
 		Square,
+		SquaredAndClosed,
 	}
 
 	internal enum PreCheckOrderSpec

@@ -61,7 +61,7 @@ namespace SaxoBank
 
 			// Quick brackets are shown as currency amounts; otherwise as raw values, stop-loss
 			// with 4 decimals and take-profit with 8, e.g. 1.2 shows as "1.2000" and "1.20000000".
-			if (Request.Brackets.Mode == BracketMode.BracketModeQuick)
+			if (Request.Brackets.Mode == BracketMode.Amount)
 			{
 				string currency = string.Empty;
 				SymbolSelection symbol = FrmSymbolSelection.GetSymbolSelection(Request);

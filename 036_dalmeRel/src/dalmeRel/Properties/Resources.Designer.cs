@@ -334,7 +334,7 @@ namespace dalmeRel.Properties {
                 case 0:
                     return System.IO.Path.GetFileName((string)(object)text);
                 case 1:
-                    return global::calneVo.Extensions.RemoveHTMLTags((string)(object)text);
+                    return global::calneVo.Extensions.StripHTMLTags((string)(object)text);
                 default:
                     return null;
             }

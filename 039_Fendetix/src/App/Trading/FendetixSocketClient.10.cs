@@ -101,7 +101,7 @@ namespace App.Trading
                 // WaitForValue waits on this field, passed by ref, for the callback to change it.
                 handler.CompletionCount = 0L;
                 UserChangesSubscriptionRequest userChangesSubscriptionRequest = new UserChangesSubscriptionRequest();
-                string text = this.ConvertToString(userChangesSubscriptionRequest);
+                string text = ConvertToString(userChangesSubscriptionRequest);
                 bool flag = !string.IsNullOrEmpty(text);
                 if (flag)
                 {
@@ -112,7 +112,7 @@ namespace App.Trading
                     this.outgoingMessages.Enqueue(text);
                     // Blocks the calling thread, so it must not run on the thread that delivers
                     // replies, or the callback could never complete the wait.
-                    this.WaitForValue(ref handler.CompletionCount);
+                    WaitForValue(ref handler.CompletionCount);
                 }
             }
             catch (Exception ex)
@@ -143,7 +143,7 @@ namespace App.Trading
                 // For example, indexName "btc_usd" gives the channel
                 // "fendetix_price_index.btc_usd".
                 @do.Parameters.Channels = new string[] { "fendetix_price_index." + indexName };
-                string message = this.ConvertToString(@do);
+                string message = ConvertToString(@do);
                 bool flag2 = string.IsNullOrEmpty(message);
                 if (flag2)
                 {
@@ -152,7 +152,7 @@ namespace App.Trading
                 handler.Callback = new Action<string>(handler.HandleResponse);
                 this.callbacks.AddOrUpdate(@do.MessageID, handler.Callback, new Func<string, Action<string>, Action<string>>(handler.SelectCallback));
                 this.outgoingMessages.Enqueue(message);
-                this.WaitForValue(ref handler.CompletionCount);
+                WaitForValue(ref handler.CompletionCount);
                 // Read only after the wait, since the callback fills Error3 when the reply
                 // arrives.
                 error = handler.Error3;
@@ -183,7 +183,7 @@ namespace App.Trading
                 holder.CompletionCount = 0L;
                 IndexUnSubscriptionRequest @do = new IndexUnSubscriptionRequest();
                 @do.Parameters.Channels = new string[] { "fendetix_price_index." + indexName };
-                string message = this.ConvertToString(@do);
+                string message = ConvertToString(@do);
                 bool flag2 = string.IsNullOrEmpty(message);
                 if (flag2)
                 {
@@ -192,7 +192,7 @@ namespace App.Trading
                 holder.Callback = new Action<string>(holder.ProcessResponse);
                 this.callbacks.AddOrUpdate(@do.MessageID, holder.Callback, new Func<string, Action<string>, Action<string>>(holder.ResolveCallback));
                 this.outgoingMessages.Enqueue(message);
-                this.WaitForValue(ref holder.CompletionCount);
+                WaitForValue(ref holder.CompletionCount);
                 error = holder.Error2;
                 zalneBex.Logger.DFFendetix.DebugFormat("WEBSOCKET_ERROR: UN index_price {0}: {1}", indexName, holder.Error2 == null ? "No Error" : "Has Error");
             }
@@ -223,7 +223,7 @@ namespace App.Trading
                 // For example, instrument "BTC-PERPETUAL" gives "ticker.BTC-PERPETUAL.agg2". The
                 // unsubscribe builds the same string.
                 tickerSubscriptionRequest.Parameters.Channels = new string[] { "ticker." + instrumentName + ".agg2" };
-                string message = this.ConvertToString(tickerSubscriptionRequest);
+                string message = ConvertToString(tickerSubscriptionRequest);
                 bool flag2 = string.IsNullOrEmpty(message);
                 if (flag2)
                 {
@@ -232,7 +232,7 @@ namespace App.Trading
                 parser.Handler = new Action<string>(parser.HandleResponse);
                 this.callbacks.AddOrUpdate(tickerSubscriptionRequest.MessageID, parser.Handler, new Func<string, Action<string>, Action<string>>(parser.ResolveHandler));
                 this.outgoingMessages.Enqueue(message);
-                this.WaitForValue(ref parser.ExitCount);
+                WaitForValue(ref parser.ExitCount);
                 error = parser.ParsedError;
                 zalneBex.Logger.DFFendetix.DebugFormat("WEBSOCKET_ERROR: ticker {0}: {1}", instrumentName, parser.ParsedError == null ? "No Error" : "Has Error");
             }
@@ -261,7 +261,7 @@ namespace App.Trading
                 inspector.ExitCount = 0L;
                 TickerUnSubscriptionRequest tickerUnSubscriptionRequest = new TickerUnSubscriptionRequest();
                 tickerUnSubscriptionRequest.Parameters.Channels = new string[] { "ticker." + instrumentName + ".agg2" };
-                string message = this.ConvertToString(tickerUnSubscriptionRequest);
+                string message = ConvertToString(tickerUnSubscriptionRequest);
                 bool flag2 = string.IsNullOrEmpty(message);
                 if (flag2)
                 {
@@ -270,7 +270,7 @@ namespace App.Trading
                 inspector.Handler = new Action<string>(inspector.InspectResponse);
                 this.callbacks.AddOrUpdate(tickerUnSubscriptionRequest.MessageID, inspector.Handler, new Func<string, Action<string>, Action<string>>(inspector.ResolveHandler));
                 this.outgoingMessages.Enqueue(message);
-                this.WaitForValue(ref inspector.ExitCount);
+                WaitForValue(ref inspector.ExitCount);
                 error = inspector.InspectedError;
                 zalneBex.Logger.DFFendetix.DebugFormat("WEBSOCKET_ERROR: ticker {0}: {1}", instrumentName, inspector.InspectedError == null ? "No Error" : "Has Error");
             }
@@ -300,7 +300,7 @@ namespace App.Trading
                 BookSubscriptionRequest bookSubscriptionRequest = new BookSubscriptionRequest();
                 // For example, "BTC-PERPETUAL" gives "book.BTC-PERPETUAL.raw".
                 bookSubscriptionRequest.Parameters.Channels = new string[] { "book." + instrumentName + ".raw" };
-                string message = this.ConvertToString(bookSubscriptionRequest);
+                string message = ConvertToString(bookSubscriptionRequest);
                 bool flag2 = string.IsNullOrEmpty(message);
                 if (flag2)
                 {
@@ -309,7 +309,7 @@ namespace App.Trading
                 state.Handler = new Action<string>(state.CheckResponse);
                 this.callbacks.AddOrUpdate(bookSubscriptionRequest.MessageID, state.Handler, new Func<string, Action<string>, Action<string>>(state.ResolveHandler));
                 this.outgoingMessages.Enqueue(message);
-                this.WaitForValue(ref state.ExitCount);
+                WaitForValue(ref state.ExitCount);
                 error = state.CheckedError;
                 zalneBex.Logger.DFFendetix.DebugFormat("WEBSOCKET_ERROR: book {0}: {1}", instrumentName, state.CheckedError == null ? "No Error" : "Has Error");
             }

@@ -16,9 +16,6 @@ namespace App.Trading;
 
 internal sealed partial class FendetixSocketClient : IDisposable
 {
-    [System.Runtime.InteropServices.DllImport("kernel32.dll", EntryPoint = "SetSystemTime", SetLastError = true)]
-    public static extern bool SetSystemTime(ref SystemTime st);
-
     protected void ReleaseResources(bool disposing)
     {
         // Later calls return at once, so logging out, closing and joining happen at most once per

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using zalneBex;
+using Logger = zalneBex.Logger;
 using Fendetix;
 using WebSocketSharp;
 

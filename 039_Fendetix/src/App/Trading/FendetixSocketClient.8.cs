@@ -1,4 +1,5 @@
 using zalneBex;
+using Logger = zalneBex.Logger;
 using Fendetix;
 using System;
 using System.Globalization;

@@ -69,7 +69,7 @@ namespace App.Streaming
                 if (ctlAccountBalance1.detailsPanel.Expanded)
                 {
                     if (ctlAccountBalance1.currencyCombo.SelectedIndex == 0)
-                        return BracketMode.Ticks;
+                        return BracketMode.FixedStep;
                     return BracketMode.Price;
                 }
                 return BracketMode.None;
@@ -104,7 +104,7 @@ namespace App.Streaming
                 orderTypeCombo.SelectedIndex = 0;
 
             ctlAccountBalance1.currencyCombo.Items.Clear();
-            ctlAccountBalance1.currencyCombo.Items.Add(new beeUI.ComboItem(SaxoBank.Resources.SaxoBank.LocalizedText01(), BracketMode.Ticks));
+            ctlAccountBalance1.currencyCombo.Items.Add(new beeUI.ComboItem(SaxoBank.Resources.SaxoBank.LocalizedText01(), BracketMode.FixedStep));
             ctlAccountBalance1.currencyCombo.Items.Add(new beeUI.ComboItem(SaxoBank.Resources.SaxoBank.LocalizedText02(), BracketMode.Price));
             // Selecting index 1 raises OnBracketModeChanged, which sets the labels for price mode
             // and zeroes both bracket inputs.
@@ -246,7 +246,7 @@ namespace App.Streaming
 
             if (ctlAccountBalance1.detailsPanel.Expanded)
             {
-                mode = ctlAccountBalance1.currencyCombo.SelectedIndex == 0 ? BracketMode.Ticks : BracketMode.Price;
+                mode = ctlAccountBalance1.currencyCombo.SelectedIndex == 0 ? BracketMode.FixedStep : BracketMode.Price;
                 stopLoss = BracketStopLossPriceAmount;
                 takeProfit = BracketTakeProfitPriceAmount;
 

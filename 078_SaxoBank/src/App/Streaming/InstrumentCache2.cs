@@ -12,7 +12,7 @@ namespace App.Streaming
     /// Process-wide instrument cache. Memory is checked first, then the SQLite file, then
     /// optionally the REST service. Entries that have not expired are persisted on close.
     /// </summary>
-    internal static class InstrumentCache2
+    internal static partial class InstrumentCache2
     {
         private static SQLiteConnection con = null;
         private static ConcurrentDictionary<string, InstrumentDetails> Cache = new ConcurrentDictionary<string, InstrumentDetails>();

@@ -3,7 +3,7 @@ using System.Security;
 
 namespace App.Streaming
 {
-	internal sealed class OrderSettings
+	internal sealed partial class OrderSettings
 	{
 		public int GetId()
 		{

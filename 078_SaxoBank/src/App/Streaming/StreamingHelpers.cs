@@ -227,7 +227,7 @@ namespace App.Streaming
         }
     }
 
-    internal static class ComboBoxHelper
+    internal static partial class ComboBoxHelper
     {
         internal static string ResolveText(object table, int salt, int key)
         {
@@ -272,7 +272,7 @@ namespace App.Streaming
         }
     }
 
-    internal static class CodeMarkerAttribute
+    internal static partial class CodeMarkerAttribute
     {
         internal static void Pause(int milliseconds, int keyA, char keyB)
         {

@@ -21,7 +21,7 @@ namespace IxroLio.Chain.Controls
             return zalneBex.Logger.Iceberg;
         }
 
-        internal static bool IsPriceValid(double price, int key, int salt)
+        internal static bool IsPriceValid(double price, int key = 0, int salt = 0)
         {
             return calneVo.Extensions.IsValidPrice(price);
         }
@@ -56,7 +56,7 @@ namespace IxroLio.Chain.Controls
             return security.ID;
         }
 
-        internal static galdaLio.Strategies.StrategySettings GetStrategySettings(StrategyContext context, char salt, int key)
+        internal static galdaLio.Strategies.StrategySettings GetStrategySettings(StrategyContext context, char salt = '\0', int key = 0)
         {
             return context.Settings;
         }
@@ -111,5 +111,10 @@ namespace IxroLio.Chain.Controls
         {
             context.Suspended = suspended;
         }
-    }
+    
+        internal static void RemoveOnOptionSetVolatility(StrategyContext context, StrategyContext.OnOptionSetVolatilityDelegate handler, int key, int salt)
+        {
+            context.OnOptionSetVolatility -= handler;
+        }
+}
 }

@@ -98,7 +98,7 @@ namespace IxroLio.Chain.Controls {
       return c.FilterExprColors as ExpressionColors;
     }
 
-    internal static object GetToolStripItemTag<T0>(T0 c, short e, short m) where T0 : ToolStripItem {
+    internal static object GetToolStripItemTag<T0>(T0 c, short e = 0, short m = 0) where T0 : ToolStripItem {
       return c.Tag;
     }
 

@@ -31,5 +31,10 @@ namespace IxroLio.Chain.Controls
         {
             return File.Exists(path);
         }
-    }
+    
+        internal static void AddOptionSetZeroHandler(galdaLio.Strategies.StrategyContext context, galdaLio.Strategies.StrategyContext.OnOptionSetZeroDelegate handler, int key, int salt)
+        {
+            context.OnOptionSetZero += handler;
+        }
+}
 }

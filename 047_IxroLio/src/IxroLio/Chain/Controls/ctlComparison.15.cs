@@ -176,7 +176,7 @@ namespace IxroLio.Chain.Controls
 			comparisonForm = null;
 		}
 
-		protected void PushDebug(string text)
+		protected void PushDebug(string text = null)
 		{
 		}
 

@@ -32,7 +32,7 @@ namespace IxroLio.Chain.Controls
             return double.NaN;
         }
 
-        internal static Underlying GetMainUnderlying<T0>(T0 context, int key, char salt) where T0 : StrategyContext
+        internal static Underlying GetMainUnderlying<T0>(T0 context, int key = 0, char salt = '\0') where T0 : StrategyContext
         {
             return context.MainUnderlying;
         }
@@ -42,7 +42,7 @@ namespace IxroLio.Chain.Controls
             return resources.GetString(name, culture);
         }
 
-        internal static OptionChain GetOptionsChain<T0>(T0 underlying, int key, char salt) where T0 : Underlying
+        internal static OptionChain GetOptionsChain<T0>(T0 underlying, int key = 0, char salt = '\0') where T0 : Underlying
         {
             return underlying.OptionsChain as OptionChain;
         }

@@ -1,3 +1,4 @@
+using System;
 using System.Threading;
 using beeUI;
 using DevComponents.DotNetBar.SuperGrid;
@@ -27,5 +28,40 @@ namespace IxroLio.Chain.Controls
         {
             return snapshots.Conditions;
         }
-    }
+    
+        internal static Delegate RemoveDelegate(Delegate source, Delegate value, int key, int salt)
+        {
+            return Delegate.Remove(source, value);
+        }
+
+        internal static void SetColumnDisplayIndex<T0>(T0 column, int index, int key, int salt) where T0 : GridColumn
+        {
+            column.DisplayIndex = index;
+        }
+
+        internal static void SetRowHeight<T0>(T0 row, int height, char key, int salt) where T0 : GridRow
+        {
+            row.RowHeight = height;
+        }
+
+        internal static int GetSign(double value, int key, char salt)
+        {
+            return Math.Sign(value);
+        }
+
+        internal static System.Drawing.Color InvertColor(System.Drawing.Color color, int key, int salt)
+        {
+            return System.Drawing.Color.FromArgb(color.A, 255 - color.R, 255 - color.G, 255 - color.B);
+        }
+
+        internal static void SetFullRedrawRequired<T0>(T0 control, bool value, char key, int salt) where T0 : IxroLio.UI.AbstractPartControl
+        {
+            control.FullRedrawRequired = value;
+        }
+
+        internal static bool SaveContextToFile(StrategyContext context, string fileName, bool a, bool b, bool c, int key = 0, int salt = 0)
+        {
+            return context.SaveToFile(fileName, a, b, c);
+        }
+}
 }

@@ -691,12 +691,12 @@ namespace IxroLio.Chain.Controls
             conditions.VolatilityChange = value;
         }
 
-        internal static StrategyContext LoadStrategyFromFile<T0>(T0 fileName, char check1, char check2) where T0 : class
+        internal static StrategyContext LoadStrategyFromFile<T0>(T0 fileName, char check1 = '\0', char check2 = '\0') where T0 : class
         {
             return StrategyContext.LoadFromFile((string)(object)fileName) as StrategyContext;
         }
 
-        internal static DateTime GetPreferredDate<T0>(T0 strategy, int check1, char check2) where T0 : StrategyContext
+        internal static DateTime GetPreferredDate<T0>(T0 strategy, int check1 = 0, char check2 = '\0') where T0 : StrategyContext
         {
             return strategy.GetPreferredAnalysisDate();
         }
@@ -714,7 +714,7 @@ namespace IxroLio.Chain.Controls
         /// Returns the polynomial coefficients, lowest order first, so the array length is order +
         /// 1.
         /// </summary>
-        internal static double[] FitPolynomial(double[] x, double[] y, int order, DirectRegressionMethod method, char check1, int check2)
+        internal static double[] FitPolynomial(double[] x, double[] y, int order, DirectRegressionMethod method, char check1 = '\0', int check2 = 0)
         {
             return Fit.Polynomial(x, y, order, method);
         }

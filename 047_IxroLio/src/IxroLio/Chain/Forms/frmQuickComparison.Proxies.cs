@@ -34,7 +34,7 @@ namespace IxroLio.Chain.Forms
             return Color.Empty;
         }
 
-        internal static SymbolSelection GetSymbolSelection<T0>(T0 security, char salt, int key) where T0 : galdaLio.Security
+        internal static SymbolSelection GetSymbolSelection<T0>(T0 security, char salt = '\0', int key = 0) where T0 : galdaLio.Security
         {
             return security.Symbol;
         }
@@ -58,5 +58,93 @@ namespace IxroLio.Chain.Forms
         {
             item.Visible = visible;
         }
-    }
+    
+        [DllImport("user32.dll", EntryPoint = "SendMessage")]
+        private static extern IntPtr SendMessageNative(HandleRef hWnd, uint msg, IntPtr wParam, IntPtr lParam);
+
+        internal static void SendMessage(HandleRef hWnd, uint msg, IntPtr wParam, IntPtr lParam, int key = 0, char salt = '\0')
+        {
+            SendMessageNative(hWnd, msg, wParam, lParam);
+        }
+
+        internal static void SendWindowMessage(HandleRef hWnd, uint msg, IntPtr wParam, IntPtr lParam, int key, char salt)
+        {
+            SendMessageNative(hWnd, msg, wParam, lParam);
+        }
+
+        internal static void ClearColumns<T0>(T0 columns, int key, int salt) where T0 : DevComponents.DotNetBar.SuperGrid.GridColumnCollection
+        {
+            columns.Clear();
+        }
+
+        internal static void ClearTrades(galdaLio.Trades.TradeList trades, char key, char salt)
+        {
+            trades.Clear();
+        }
+
+        internal static void ClearWhatIfTrades<T0>(T0 trades, char key, char salt) where T0 : galdaLio.Trades.TradeList
+        {
+            trades.RemoveAllWhatIfTrades();
+        }
+
+        internal static string GetSurfaceName<T0>(T0 surface, int key, int salt) where T0 : beeTheoreticals.TheoreticalSurface
+        {
+            return surface.Name;
+        }
+
+        internal static void SetCellReadOnly<T0>(T0 cell, bool readOnly, int key, int salt) where T0 : DevComponents.DotNetBar.SuperGrid.GridCell
+        {
+            cell.ReadOnly = readOnly;
+        }
+
+        internal static double Power(double value, int exponent)
+        {
+            return Math.Pow(value, exponent);
+        }
+
+        internal static System.Threading.Tasks.Task RunTask(Action action, int key, int salt)
+        {
+            return System.Threading.Tasks.Task.Run(action);
+        }
+
+        internal static void SetRowAllowEdit<T0>(T0 row, bool allowEdit, char key, char salt) where T0 : DevComponents.DotNetBar.SuperGrid.GridRow
+        {
+            row.AllowEdit = allowEdit;
+        }
+
+        internal static void SetRowSelected<T0>(T0 row, bool selected, char key, int salt) where T0 : DevComponents.DotNetBar.SuperGrid.GridElement
+        {
+            ((DevComponents.DotNetBar.SuperGrid.GridContainer)(object)row).IsSelected = selected;
+        }
+
+        internal static void SetRowSelected<T0>(T0 row, bool selected, char key, char salt) where T0 : DevComponents.DotNetBar.SuperGrid.GridElement
+        {
+            ((DevComponents.DotNetBar.SuperGrid.GridContainer)(object)row).IsSelected = selected;
+        }
+
+        internal static void SetWhatIfMode<T0>(T0 security, bool whatIf, char key, int salt) where T0 : galdaLio.Security
+        {
+            security.WhatIfAnalysis = whatIf;
+        }
+
+        internal static double GetUnderlyingPrice<T0>(T0 option, char key, char salt) where T0 : Option
+        {
+            return option.UnderlyingPrice;
+        }
+
+        internal static void SetUnderlyingPrice<T0>(T0 option, double price, int key, char salt) where T0 : Option
+        {
+            option.UnderlyingPrice = price;
+        }
+
+        internal static void RemoveOptionSetZeroHandler(galdaLio.Strategies.StrategyContext context, galdaLio.Strategies.StrategyContext.OnOptionSetZeroDelegate handler, int key, int salt)
+        {
+            context.OnOptionSetZero -= handler;
+        }
+
+        internal static string GetCurrencyText<T0>(T0 security, int key, int salt) where T0 : galdaLio.Security
+        {
+            return security.CurrencySymbol;
+        }
+}
 }

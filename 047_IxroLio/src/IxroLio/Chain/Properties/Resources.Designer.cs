@@ -90,11 +90,11 @@ namespace IxroLio.Chain.Properties {
             return span.TotalMinutes;
         }
         
-        internal static int GetBarCount<T0>(T0 series, char tag, short code) where T0 : global::DataFeed.BarSerieInterface {
+        internal static int GetBarCount<T0>(T0 series, char tag = '\0', short code = 0) where T0 : global::DataFeed.BarSerieInterface {
             return series.Count;
         }
         
-        internal static void SetOptionHidden<T0>(T0 option, bool hidden, short tag, short code) where T0 : global::galdaLio.Options.Option {
+        internal static void SetOptionHidden<T0>(T0 option, bool hidden, short tag = 0, short code = 0) where T0 : global::galdaLio.Options.Option {
             option.Hidden = hidden;
         }
         

@@ -23,7 +23,7 @@ namespace IxroLio.Chain.Resources
             return row.Cells;
         }
 
-        internal static bool IsOptionHidden<T0>(T0 option, int key, int salt) where T0 : Option
+        internal static bool IsOptionHidden<T0>(T0 option, int key = 0, int salt = 0) where T0 : Option
         {
             return option.Hidden;
         }
@@ -48,7 +48,7 @@ namespace IxroLio.Chain.Resources
             return element.Visible;
         }
 
-        internal static void StopSecurityRealTime<T0>(T0 security, bool wait, char salt, int key) where T0 : Security
+        internal static void StopSecurityRealTime<T0>(T0 security, bool wait, char salt = '\0', int key = 0) where T0 : Security
         {
             security.StopRealTime(wait);
         }
@@ -62,5 +62,16 @@ namespace IxroLio.Chain.Resources
         {
             calc.UnderlyingPrice = price;
         }
-    }
+    
+        internal static void SetControlNameAndText(Control control, string text, int key, int salt)
+        {
+            control.Name = text;
+            control.Text = text;
+        }
+
+        internal static double GetAveragePrice(galdaLio.WhatIf.WhatIfPlanElement element, int key, int salt)
+        {
+            return element.AveragePrice;
+        }
+}
 }

@@ -44,6 +44,11 @@ namespace IxroLio.Chain.Resources
             logger.Error(message);
         }
 
+        internal static void LogError<T0, T1>(T1 logger, T0 message, int key, char salt) where T1 : Logger
+        {
+            logger.Error(message?.ToString());
+        }
+
         internal static double ReadBidPrice<T0>(T0 tick, int key, char salt) where T0 : Tick
         {
             return tick.BidPrice;
@@ -59,5 +64,25 @@ namespace IxroLio.Chain.Resources
         internal static Image LoadComparisonBitmap() { return null; }
         internal static Image LoadQuickBitmap() { return null; }
         internal static Image LoadWhatIfBitmap() { return null; }
-    }
+    
+        internal static double ReadOptionUnderlyingPrice<T0>(T0 option, int key, char salt) where T0 : galdaLio.Options.Option
+        {
+            return option.UnderlyingPrice;
+        }
+
+        internal static System.DateTime ReadCreationTime(galdaLio.WhatIf.WhatIfPlanItem item, int key, int salt)
+        {
+            return item.CreationDateTime;
+        }
+
+        internal static galdaLio.Strategies.StrategyMoneynessMode GetMoneynessMode(galdaLio.Strategies.StrategySettings settings, int key, char salt)
+        {
+            return settings.MoneynessMode;
+        }
+
+        internal static void SetUnderlyingPrice<T0>(T0 conditions, double price, int key, int salt) where T0 : galdaLio.WhatIf.WhatIfPlanConditions
+        {
+            conditions.UnderlyingPrice = price;
+        }
+}
 }

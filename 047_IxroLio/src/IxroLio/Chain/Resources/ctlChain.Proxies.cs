@@ -76,5 +76,10 @@ namespace IxroLio.Chain.Resources
         {
             cell.BeginEdit(selectAll);
         }
-    }
+    
+        internal static void AbortUnderlyingDownload(galdaLio.Underlyings.Underlying underlying, int key, int salt)
+        {
+            underlying.AbortDownloadThread();
+        }
+}
 }

@@ -34,7 +34,7 @@ namespace IxroLio.Chain.Resources
             return collection.GetEnumerator();
         }
 
-        internal static void LogError<T0, T1>(T0 logger, T1 error, int key, char salt) where T0 : zalneBex.Logger where T1 : System.Exception
+        internal static void LogError<T0, T1>(T0 logger, T1 error, int key = 0, char salt = '\0') where T0 : zalneBex.Logger where T1 : System.Exception
         {
             logger.Error(error);
         }
@@ -53,5 +53,25 @@ namespace IxroLio.Chain.Resources
         {
             return grid.GetColumnByID(columnId, panel);
         }
-    }
+    
+        // Text getters of the same resource table (not in the source): no text.
+        internal static string GetButtonText() { return ""; }
+        internal static string GetCaptionText() { return ""; }
+        internal static string GetHeaderText() { return ""; }
+        internal static string GetMenuText() { return ""; }
+        internal static string GetMessageText() { return ""; }
+        internal static string GetPlaceholderText() { return ""; }
+        internal static string GetTitleText() { return ""; }
+        internal static string GetTooltipText() { return ""; }
+
+        internal static double GetVolatilityChange(galdaLio.WhatIf.WhatIfPlanConditions conditions, int key, int salt)
+        {
+            return conditions.VolatilityChange;
+        }
+
+        internal static bool ReadHasBasketTrades(galdaLio.Strategies.StrategyContext context, int key, char salt)
+        {
+            return context.HasBasketTrades;
+        }
+}
 }

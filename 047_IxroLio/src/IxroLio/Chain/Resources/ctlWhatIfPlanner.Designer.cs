@@ -129,7 +129,7 @@ namespace IxroLio.Chain.Resources
 			return panel.ColumnHeader;
 		}
 
-		internal static bool IsContextDisposed<T0>(T0 context, short key1, int key2) where T0 : galdaLio.Strategies.StrategyContext
+		internal static bool IsContextDisposed<T0>(T0 context, short key1 = 0, int key2 = 0) where T0 : galdaLio.Strategies.StrategyContext
 		{
 			return context.IsDisposed;
 		}
@@ -220,7 +220,7 @@ namespace IxroLio.Chain.Resources
 			panel.MouseEditMode = mode;
 		}
 
-		internal static bool ReadDownloadingFlag<T0>(T0 underlying, int key1, int key2) where T0 : galdaLio.Underlyings.Underlying
+		internal static bool ReadDownloadingFlag<T0>(T0 underlying, int key1 = 0, int key2 = 0) where T0 : galdaLio.Underlyings.Underlying
 		{
 			return underlying.IsDownloadingChain;
 		}

@@ -72,7 +72,7 @@ namespace IxroLio.Payoff.Controls
                 // together. Null entries are dequeued and skipped.
                 case 0x40B:
                     Control pending;
-                    while (ChartControls.PendingDisposals.TryDequeue(out pending))
+                    while (ChartControls.PendingControls.TryDequeue(out pending))
                     {
                         if (pending != null)
                             ctlPayoffTemplateOpenInterest.DisposeComponent<Component>(pending, 790, 768);
@@ -139,7 +139,7 @@ namespace IxroLio.Payoff.Controls
             CtlViewOpenInterest.SelectedViewEnum openInterestView;
             CtlViewGammaExposure.SelectedViewEnum s;
 
-            switch (frmComparisonPayoffSettings.GetSelectedTabIndex<SuperTabControl>(ChartControls.PagerTabs, 'Δ', 971))
+            switch (frmComparisonPayoffSettings.GetSelectedTabIndex<SuperTabControl>(ChartControls.MainTabControl, 'Δ', 971))
             {
                 case 0:
                     CurrentView = CurrentViewEnum.Payoff;
@@ -150,7 +150,7 @@ namespace IxroLio.Payoff.Controls
                 case 2:
                     // Greeks tab: inner index 0 is at-now, 1 is realized, 2 is totals. Any other
                     // index returns null and leaves CurrentView unchanged.
-                    x = frmComparisonPayoffSettings.GetSelectedTabIndex<SuperTabControl>(ChartControls.GreeksTabs, 'ǳ', 428);
+                    x = frmComparisonPayoffSettings.GetSelectedTabIndex<SuperTabControl>(ChartControls.InnerTabControl, 'ǳ', 428);
                     switch (x)
                     {
                         case 0:
@@ -244,7 +244,7 @@ namespace IxroLio.Payoff.Controls
                     return ChartControls.GammaExposureView;
                 case 6:
                     CurrentView = CurrentViewEnum.TermStructure;
-                    return ChartControls.TermStructureView;
+                    return ChartControls.FuturesTermStructure;
                 default:
                     return null;
             }

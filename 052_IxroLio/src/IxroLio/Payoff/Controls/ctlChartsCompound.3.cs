@@ -53,7 +53,7 @@ namespace IxroLio.Payoff.Controls
         {
             try
             {
-                if (ChartControls.RiskRewardView != null)
+                if (ChartControls.HistoryRiskReward != null)
                     return;
 
                 ctlXHistoryRiskReward chart = new ctlXHistoryRiskReward();
@@ -71,13 +71,13 @@ namespace IxroLio.Payoff.Controls
                 ctlPayoffTemplateOpenInterest.SetPartStrategy(chart, strategy, 877, 'ͧ');
                 // Stored before ApplyTemplate and the color refresh, which go through the stored
                 // property.
-                ChartControls.RiskRewardView = chart;
+                ChartControls.HistoryRiskReward = chart;
 
-                ChartControls.RiskRewardView.ApplyTemplate();
-                ColorSettingsPanel.RefreshPartControl(ChartControls.RiskRewardView, 912, 943);
+                ChartControls.HistoryRiskReward.ApplyTemplate();
+                ColorSettingsPanel.RefreshPartControl(ChartControls.HistoryRiskReward, 912, 943);
 
-                ChartControls.RiskRewardView.OnOpenSettings += OpenTemplateEditor;
-                riskRewardPanel.Controls.Add(ChartControls.RiskRewardView);
+                ChartControls.HistoryRiskReward.OnOpenSettings += OpenTemplateEditor;
+                riskRewardPanel.Controls.Add(ChartControls.HistoryRiskReward);
             }
             catch (Exception ex)
             {
@@ -96,8 +96,8 @@ namespace IxroLio.Payoff.Controls
                 // The view's own tab strip goes on the other axis from the pager: a pager tabbed
                 // on the left or right gives a top strip, any other pager alignment gives a left
                 // strip, so the two strips never sit side by side on the same edge.
-                if (PayoffSettingsControl.GetTabAlignment(ChartControls.Pager, 'ɻ', 566) == eTabStripAlignment.Left
-                    || PayoffSettingsControl.GetTabAlignment(ChartControls.Pager, '̩', 868) == eTabStripAlignment.Right)
+                if (PayoffSettingsControl.GetTabAlignment(ChartControls.MainTabControl, 'ɻ', 566) == eTabStripAlignment.Left
+                    || PayoffSettingsControl.GetTabAlignment(ChartControls.MainTabControl, '̩', 868) == eTabStripAlignment.Right)
                     alignment = eTabStripAlignment.Top;
                 else
                     alignment = eTabStripAlignment.Left;
@@ -134,8 +134,8 @@ namespace IxroLio.Payoff.Controls
                 eTabStripAlignment alignment;
                 // Same rule as the open interest view: a side-tabbed pager gives a top strip here,
                 // otherwise a left strip.
-                if (PayoffSettingsControl.GetTabAlignment(ChartControls.Pager, 'Ĩ', 357) == eTabStripAlignment.Left
-                    || PayoffSettingsControl.GetTabAlignment(ChartControls.Pager, 'Ή', 964) == eTabStripAlignment.Right)
+                if (PayoffSettingsControl.GetTabAlignment(ChartControls.MainTabControl, 'Ĩ', 357) == eTabStripAlignment.Left
+                    || PayoffSettingsControl.GetTabAlignment(ChartControls.MainTabControl, 'Ή', 964) == eTabStripAlignment.Right)
                     alignment = eTabStripAlignment.Top;
                 else
                     alignment = eTabStripAlignment.Left;
@@ -206,7 +206,7 @@ namespace IxroLio.Payoff.Controls
             // Disposal is deferred by queueing; the posted message below is sent after the chart
             // is detached and unsubscribed, so nothing left in the control tree or event lists
             // refers to it.
-            ChartControls.DisposeQueue.Enqueue(portfolioHistoryChart);
+            ChartControls.PendingControls.Enqueue(portfolioHistoryChart);
             // Clearing the field makes a second call return early instead of queueing the same
             // chart twice.
             portfolioHistoryChart = null;
@@ -230,7 +230,7 @@ namespace IxroLio.Payoff.Controls
             PortfolioChartSecondary.OnOpenSettings -= OpenHistoryEditor;
             PortfolioChartSecondary.OnOpenSettings -= OpenTemplateEditor;
 
-            ChartControls.DisposeQueue.Enqueue(PortfolioChartSecondary);
+            ChartControls.PendingControls.Enqueue(PortfolioChartSecondary);
             PortfolioChartSecondary = null;
 
             beeUI.UIExtensions.PostMessage(HWND, 1035u, IntPtr.Zero, IntPtr.Zero);
@@ -248,7 +248,7 @@ namespace IxroLio.Payoff.Controls
 
             // Unsubscribed before queueing so a disposed view cannot raise into this panel.
             ChartControls.GreeksView.OnOpenSettings -= OpenTemplateEditor;
-            ChartControls.DisposeQueue.Enqueue(ChartControls.GreeksView);
+            ChartControls.PendingControls.Enqueue(ChartControls.GreeksView);
             ChartControls.GreeksView = null;
 
             beeUI.UIExtensions.PostMessage(HWND, 1035u, IntPtr.Zero, IntPtr.Zero);
@@ -265,7 +265,7 @@ namespace IxroLio.Payoff.Controls
                 greeksChart.Parent.Controls.Remove(greeksChart);
 
             greeksChart.OnOpenSettings -= OpenTemplateEditor;
-            ChartControls.DisposeQueue.Enqueue(greeksChart);
+            ChartControls.PendingControls.Enqueue(greeksChart);
             greeksChart = null;
 
             beeUI.UIExtensions.PostMessage(HWND, 1035u, IntPtr.Zero, IntPtr.Zero);
@@ -280,7 +280,7 @@ namespace IxroLio.Payoff.Controls
                 ChartControls.TrackedGreeksChart.Parent.Controls.Remove(ChartControls.TrackedGreeksChart);
 
             ChartControls.TrackedGreeksChart.OnOpenSettings -= OpenTemplateEditor;
-            ChartControls.DisposeQueue.Enqueue(ChartControls.TrackedGreeksChart);
+            ChartControls.PendingControls.Enqueue(ChartControls.TrackedGreeksChart);
             ChartControls.TrackedGreeksChart = null;
 
             beeUI.UIExtensions.PostMessage(HWND, 1035u, IntPtr.Zero, IntPtr.Zero);
@@ -288,15 +288,15 @@ namespace IxroLio.Payoff.Controls
 
         private void ReleaseRiskRewardView()
         {
-            if (ChartControls.RiskRewardView == null)
+            if (ChartControls.HistoryRiskReward == null)
                 return;
 
-            if (ChartControls.RiskRewardView.Parent != null)
-                ChartControls.RiskRewardView.Parent.Controls.Remove(ChartControls.RiskRewardView);
+            if (ChartControls.HistoryRiskReward.Parent != null)
+                ChartControls.HistoryRiskReward.Parent.Controls.Remove(ChartControls.HistoryRiskReward);
 
-            ChartControls.RiskRewardView.OnOpenSettings -= OpenTemplateEditor;
-            ChartControls.DisposeQueue.Enqueue(ChartControls.RiskRewardView);
-            ChartControls.RiskRewardView = null;
+            ChartControls.HistoryRiskReward.OnOpenSettings -= OpenTemplateEditor;
+            ChartControls.PendingControls.Enqueue(ChartControls.HistoryRiskReward);
+            ChartControls.HistoryRiskReward = null;
 
             beeUI.UIExtensions.PostMessage(HWND, 1035u, IntPtr.Zero, IntPtr.Zero);
         }

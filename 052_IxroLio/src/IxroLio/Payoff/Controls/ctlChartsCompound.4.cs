@@ -28,7 +28,7 @@ namespace IxroLio.Payoff.Controls
             // Tab indexes map to the chart tabs in order: 0 payoff, 1 historical risk/reward, 2
             // greeks, 3 portfolio history, 4 open interest, 5 gamma exposure, 6 futures term
             // structure. Reordering the tabs means updating this switch and the one in PrintChart.
-            switch (ChartControls.ChartTabs.SelectedTabIndex)
+            switch (ChartControls.MainTabControl.SelectedTabIndex)
             {
                 case 0:
                     payoff?.SaveAsImage();
@@ -41,7 +41,7 @@ namespace IxroLio.Payoff.Controls
                 case 2:
                     // The greeks tab holds its own sub-tabs, so the nested index picks which
                     // greeks chart is saved.
-                    switch (ChartControls.GreeksTabs.SelectedTabIndex)
+                    switch (ChartControls.InnerTabControl.SelectedTabIndex)
                     {
                         case 0:
                             ChartControls.StrategyGreeksChart?.SaveAsImage();
@@ -101,7 +101,7 @@ namespace IxroLio.Payoff.Controls
         /// </summary>
         public void PrintChart()
         {
-            switch (ChartControls.ChartTabs.SelectedTabIndex)
+            switch (ChartControls.MainTabControl.SelectedTabIndex)
             {
                 case 0:
                     payoff?.PrintPayoff();
@@ -112,7 +112,7 @@ namespace IxroLio.Payoff.Controls
                     break;
 
                 case 2:
-                    switch (ChartControls.GreeksTabs.SelectedTabIndex)
+                    switch (ChartControls.InnerTabControl.SelectedTabIndex)
                     {
                         case 0:
                             ChartControls.StrategyGreeksChart?.PrintChart();

@@ -78,9 +78,9 @@ namespace IxroLio.Payoff.Controls
             {
                ctlPayoffTemplateOpenInterest.SetPartStrategy<AbstractPartControl, StrategyContext>(ChartControls.HistoryGreeksChart, value, 534, 'Ȝ');
             }
-            if (ChartControls.RiskRewardHistory != null)
+            if (ChartControls.HistoryRiskReward != null)
             {
-               ctlPayoffTemplateOpenInterest.SetPartStrategy<AbstractPartControl, StrategyContext>(ChartControls.RiskRewardHistory, value, 787, '̙');
+               ctlPayoffTemplateOpenInterest.SetPartStrategy<AbstractPartControl, StrategyContext>(ChartControls.HistoryRiskReward, value, 787, '̙');
             }
             if (PortfolioChartSecondary != null)
             {
@@ -117,9 +117,9 @@ namespace IxroLio.Payoff.Controls
             // The payoff chart is updated unconditionally, and the optional views only when they
             // exist, so views created later do not pick up this value from here.
             payoff.HasCrosshair = value;
-            if (ChartControls.RiskRewardHistory != null)
+            if (ChartControls.HistoryRiskReward != null)
             {
-               ChartControls.RiskRewardHistory.HasCrosshair = value;
+               ChartControls.HistoryRiskReward.HasCrosshair = value;
             }
             if (ChartControls.GammaExposureView != null)
             {
@@ -138,19 +138,19 @@ namespace IxroLio.Payoff.Controls
       {
          get
          {
-            return PayoffSettingsControl.GetTabAlignment<SuperTabControl>(ChartControls.PagerTabs, 'ŗ', 282);
+            return PayoffSettingsControl.GetTabAlignment<SuperTabControl>(ChartControls.MainTabControl, 'ŗ', 282);
          }
          set
          {
-            PayoffTemplateControl.SetTabAlignment<SuperTabControl>(ChartControls.PagerTabs, value, 202, '·');
+            PayoffTemplateControl.SetTabAlignment<SuperTabControl>(ChartControls.MainTabControl, value, 202, '·');
             // Left or right pager tabs would compete for horizontal space with side tabs on the
             // inner controls, so every nested tab strip is forced to the top with horizontal text
             // turned off, and the method returns before the left-alignment branch below.
             if (value == eTabStripAlignment.Left || value == eTabStripAlignment.Right)
             {
-               PayoffTemplateControl.SetTabAlignment<SuperTabControl>(ChartControls.ViewTabs, eTabStripAlignment.Top, 803, '͞');
+               PayoffTemplateControl.SetTabAlignment<SuperTabControl>(ChartControls.InnerTabControl, eTabStripAlignment.Top, 803, '͞');
                PayoffTemplateControl.SetTabAlignment<SuperTabControl>(MainTabs, eTabStripAlignment.Top, 532, 'ɩ');
-               PayoffSettingsControl2.SetHorizontalText<SuperTabControl>(ChartControls.ViewTabs, false, 941, 'Σ');
+               PayoffSettingsControl2.SetHorizontalText<SuperTabControl>(ChartControls.InnerTabControl, false, 941, 'Σ');
                PayoffSettingsControl2.SetHorizontalText<SuperTabControl>(MainTabs, false, 912, 'Ξ');
                if (ChartControls.OpenInterestView != null)
                {
@@ -164,7 +164,7 @@ namespace IxroLio.Payoff.Controls
             }
             // Any other pager alignment (top or bottom) moves the view tabs, the main tabs and the
             // nested open-interest and gamma-exposure tabs to the left.
-            PayoffTemplateControl.SetTabAlignment<SuperTabControl>(ChartControls.ViewTabs, eTabStripAlignment.Left, 447, 'ǂ');
+            PayoffTemplateControl.SetTabAlignment<SuperTabControl>(ChartControls.InnerTabControl, eTabStripAlignment.Left, 447, 'ǂ');
             MainTabs.TabAlignment = eTabStripAlignment.Left;
             if (ChartControls.OpenInterestView != null)
             {
@@ -196,24 +196,24 @@ namespace IxroLio.Payoff.Controls
          InitializeComponent();
          MetroColorGeneratorParameters parameters;
 
-         SuperTabLinearGradientColorTable pagerBackground = ColorSettingsControl.GetSuperTabBackgroundTable<SuperTabColorTable>(OpenInterestPayoffPanel.GetSuperTabColorTable<SuperTabControl>(ChartControls.PagerTabs, 828, 815), '\u0017', '&');
+         SuperTabLinearGradientColorTable pagerBackground = ColorSettingsControl.GetSuperTabBackgroundTable<SuperTabColorTable>(OpenInterestPayoffPanel.GetSuperTabColorTable<SuperTabControl>(ChartControls.MainTabControl, 828, 815), '\u0017', '&');
          Color[] pagerColors = new Color[1];
          parameters = GetMetroColorParameters('D', 62);
          pagerColors[0] = ctlPayoffTemplateOpenInterest.ResolveMetroColor(ref parameters, 'Ʀ', 458);
          OpenInterestPayoffPanel.SetGradientColors<SuperTabLinearGradientColorTable>(pagerBackground, pagerColors, 'ģ', 327);
-         SuperTabControlBoxStateColorTable pagerControlBox = PayoffSettingsControl2.GetControlBoxColorTable<SuperTabColorTable>(OpenInterestPayoffPanel.GetSuperTabColorTable<SuperTabControl>(ChartControls.PagerTabs, 821, 806), 560, 'ɚ');
+         SuperTabControlBoxStateColorTable pagerControlBox = PayoffSettingsControl2.GetControlBoxColorTable<SuperTabColorTable>(OpenInterestPayoffPanel.GetSuperTabColorTable<SuperTabControl>(ChartControls.MainTabControl, 821, 806), 560, 'ɚ');
          parameters = GetMetroColorParameters('\u001D', 103);
          // The control-box image colour is picked by canvas luminance: above 127 on the 0-255
          // scale counts as a light canvas and gets the first colour, otherwise the second, so
          // glyphs stay readable against the background.
          ctlXHistoryRiskReward.SetStateImage<SuperTabControlBoxStateColorTable>(pagerControlBox, IxroLio.Payoff.Resources.ctlSimplePayoff.GetColorLuminance(ctlPayoffTemplateOpenInterest.ResolveMetroColor(ref parameters, 'ǳ', 415), 162, 240) > 127 ? ColorSettingsControl.ResolveColor('\0', 75) : GetLookupColor('̂', '͌'), 403, 'ǧ');
 
-         SuperTabLinearGradientColorTable viewBackground = ColorSettingsControl.GetSuperTabBackgroundTable<SuperTabColorTable>(OpenInterestPayoffPanel.GetSuperTabColorTable<SuperTabControl>(ChartControls.ViewTabs, 138, 153), 'ċ', 'ĺ');
+         SuperTabLinearGradientColorTable viewBackground = ColorSettingsControl.GetSuperTabBackgroundTable<SuperTabColorTable>(OpenInterestPayoffPanel.GetSuperTabColorTable<SuperTabControl>(ChartControls.InnerTabControl, 138, 153), 'ċ', 'ĺ');
          Color[] viewColors = new Color[1];
          parameters = GetMetroColorParameters('ĝ', 359);
          viewColors[0] = ctlPayoffTemplateOpenInterest.ResolveMetroColor(ref parameters, 'Ŀ', 339);
          OpenInterestPayoffPanel.SetGradientColors<SuperTabLinearGradientColorTable>(viewBackground, viewColors, 'ȏ', 619);
-         SuperTabControlBoxStateColorTable viewControlBox = PayoffSettingsControl2.GetControlBoxColorTable<SuperTabColorTable>(OpenInterestPayoffPanel.GetSuperTabColorTable<SuperTabControl>(ChartControls.ViewTabs, 148, 135), 665, '˳');
+         SuperTabControlBoxStateColorTable viewControlBox = PayoffSettingsControl2.GetControlBoxColorTable<SuperTabColorTable>(OpenInterestPayoffPanel.GetSuperTabColorTable<SuperTabControl>(ChartControls.InnerTabControl, 148, 135), 665, '˳');
          parameters = GetMetroColorParameters('ͭ', 791);
          // Same contrast rule as the pager tabs: a canvas luminance above 127 gives black
          // control-box glyphs, anything darker gives white.
@@ -228,8 +228,8 @@ namespace IxroLio.Payoff.Controls
          MainTabs.TabStripColor.ControlBoxDefault.Image = calneVo.Extensions.Luminance(StyleManager.MetroColorGeneratorParameters.CanvasColor) > 127 ? Color.Black : Color.White;
 
          // Each tab control starts on its first tab, whatever was selected at design time.
-         ChartControls.PagerTabs.SelectedTabIndex = 0;
-         ChartControls.ViewTabs.SelectedTabIndex = 0;
+         ChartControls.MainTabControl.SelectedTabIndex = 0;
+         ChartControls.InnerTabControl.SelectedTabIndex = 0;
          MainTabs.SelectedTabIndex = 0;
          // Opening settings from the payoff chart is routed to this control's template editor.
          payoff.OnOpenSettings += OpenTemplateEditor;
@@ -252,10 +252,10 @@ namespace IxroLio.Payoff.Controls
                payoff.Dispose();
                payoff = null;
             }
-            if (ChartControls.RiskRewardHistory != null)
+            if (ChartControls.HistoryRiskReward != null)
             {
-               ctlPayoffTemplateOpenInterest.DisposeComponent<Component>(ChartControls.RiskRewardHistory, 749, 763);
-               ChartControls.RiskRewardHistory = null;
+               ctlPayoffTemplateOpenInterest.DisposeComponent<Component>(ChartControls.HistoryRiskReward, 749, 763);
+               ChartControls.HistoryRiskReward = null;
             }
             if (PortfolioChartSecondary != null)
             {

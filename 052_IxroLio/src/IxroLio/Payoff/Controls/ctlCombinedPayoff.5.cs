@@ -58,7 +58,7 @@ namespace IxroLio.Payoff.Controls
                 {
                     if (PayoffResources.IsUserDefined(this.portfolioData, item.Value)) { continue; }
 
-                    var underlying = item.Value?.Underlying;
+                    var underlying = item.Value?.MainUnderlying;
                     if (underlying == null) { continue; }
 
                     DateTime dtmNewExpiry = item.Value.ExpiryMin();
@@ -75,7 +75,7 @@ namespace IxroLio.Payoff.Controls
                     {
                         if (PayoffResources.IsUserDefined(this.portfolioData, item.Value)) { continue; }
 
-                        var underlying = item.Value?.Underlying;
+                        var underlying = item.Value?.MainUnderlying;
                         if (underlying == null) { continue; }
 
                         DateTime dtmNewExpiry = item.Value.ExpiryMin();
@@ -91,7 +91,7 @@ namespace IxroLio.Payoff.Controls
                 {
                     if (PayoffResources.IsUserDefined(this.portfolioData, item.Value)) { continue; }
 
-                    Underlying underlying = item.Value?.Underlying;
+                    Underlying underlying = item.Value?.MainUnderlying;
                     if (underlying == null) { continue; }
 
                     // When no expiry is known, the date stays DateTime.MaxValue and is passed on

@@ -32,26 +32,26 @@ namespace IxroLio.Payoff.Controls
 			System.Windows.Forms.DataVisualization.Charting.Title title2 = new System.Windows.Forms.DataVisualization.Charting.Title();
 			System.Windows.Forms.DataVisualization.Charting.Title title3 = new System.Windows.Forms.DataVisualization.Charting.Title();
 			this.bottomPanel = new System.Windows.Forms.Panel();
-			this.chartView.tableLayoutPanel1 = new beeUI.beeTableLayoutPanel();
+			this.chartView.LayoutPanel = new beeUI.beeTableLayoutPanel();
 			this.headerLabel = new System.Windows.Forms.Label();
-			this.chartView.lblDate = new System.Windows.Forms.Label();
-			this.chartView.lblSpotPrice = new System.Windows.Forms.Label();
-			this.chartView.lblDistanceFromSpot = new System.Windows.Forms.Label();
-			this.chartView.lblVWAP = new System.Windows.Forms.Label();
+			this.chartView.TitleLabel = new System.Windows.Forms.Label();
+			this.chartView.ValueLabel = new System.Windows.Forms.Label();
+			this.chartView.MinLabel = new System.Windows.Forms.Label();
+			this.chartView.MaxLabel = new System.Windows.Forms.Label();
 			this.leftLabel = new System.Windows.Forms.Label();
-			this.chartView.chartData = new System.Windows.Forms.DataVisualization.Charting.Chart();
+			this.chartView.RiskChart = new System.Windows.Forms.DataVisualization.Charting.Chart();
 			this.colorDialog = new System.Windows.Forms.ColorDialog();
 			this.settingsPanel = new DevComponents.DotNetBar.PanelEx();
 			this.chartContextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
-			this.chartView.showBreakEvenPointOnPayoffToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.chartView.toolStripSeparator9 = new System.Windows.Forms.ToolStripSeparator();
-			this.chartView.exportPayoffAsPNGToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.chartView.ShowMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.chartView.ShowSeparator = new System.Windows.Forms.ToolStripSeparator();
+			this.chartView.HideMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.contextMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.chartView.toolStripSeparator7 = new System.Windows.Forms.ToolStripSeparator();
+			this.chartView.HideSeparator = new System.Windows.Forms.ToolStripSeparator();
 			this.resetZoomMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.bottomPanel.SuspendLayout();
-			this.chartView.tableLayoutPanel1.SuspendLayout();
-			((System.ComponentModel.ISupportInitialize)(this.chartView.chartData)).BeginInit();
+			this.chartView.LayoutPanel.SuspendLayout();
+			((System.ComponentModel.ISupportInitialize)(this.chartView.RiskChart)).BeginInit();
 			this.settingsPanel.SuspendLayout();
 			this.chartContextMenu.SuspendLayout();
 			this.SuspendLayout();
@@ -59,20 +59,20 @@ namespace IxroLio.Payoff.Controls
 			// pnlMain
 			// 
 			this.bottomPanel.BackColor = Support.ColorSettingsControl.ResolveColor('P', 27);
-			this.bottomPanel.Controls.Add(this.chartView.tableLayoutPanel1);
+			this.bottomPanel.Controls.Add(this.chartView.LayoutPanel);
 			resources.ApplyResources(this.bottomPanel, "pnlMain");
 			this.bottomPanel.Name = "pnlMain";
 			// 
 			// tableLayoutPanel1
 			// 
-			resources.ApplyResources(this.chartView.tableLayoutPanel1, "tableLayoutPanel1");
-			this.chartView.tableLayoutPanel1.Controls.Add(this.headerLabel, 1, 0);
-			this.chartView.tableLayoutPanel1.Controls.Add(this.chartView.lblDate, 3, 0);
-			this.chartView.tableLayoutPanel1.Controls.Add(this.chartView.lblSpotPrice, 5, 0);
-			this.chartView.tableLayoutPanel1.Controls.Add(this.chartView.lblDistanceFromSpot, 2, 0);
-			this.chartView.tableLayoutPanel1.Controls.Add(this.chartView.lblVWAP, 4, 0);
-			this.chartView.tableLayoutPanel1.Controls.Add(this.leftLabel, 6, 0);
-			this.chartView.tableLayoutPanel1.Name = "tableLayoutPanel1";
+			resources.ApplyResources(this.chartView.LayoutPanel, "tableLayoutPanel1");
+			this.chartView.LayoutPanel.Controls.Add(this.headerLabel, 1, 0);
+			this.chartView.LayoutPanel.Controls.Add(this.chartView.TitleLabel, 3, 0);
+			this.chartView.LayoutPanel.Controls.Add(this.chartView.ValueLabel, 5, 0);
+			this.chartView.LayoutPanel.Controls.Add(this.chartView.MinLabel, 2, 0);
+			this.chartView.LayoutPanel.Controls.Add(this.chartView.MaxLabel, 4, 0);
+			this.chartView.LayoutPanel.Controls.Add(this.leftLabel, 6, 0);
+			this.chartView.LayoutPanel.Name = "tableLayoutPanel1";
 			// 
 			// headerLabel
 			// 
@@ -82,27 +82,27 @@ namespace IxroLio.Payoff.Controls
 			// 
 			// lblDate
 			// 
-			resources.ApplyResources(this.chartView.lblDate, "lblDate");
-			this.chartView.lblDate.ForeColor = ctlChartsCompound.GetLookupColor('\u0239', '\u0277');
-			this.chartView.lblDate.Name = "lblDate";
+			resources.ApplyResources(this.chartView.TitleLabel, "lblDate");
+			this.chartView.TitleLabel.ForeColor = ctlChartsCompound.GetLookupColor('\u0239', '\u0277');
+			this.chartView.TitleLabel.Name = "lblDate";
 			// 
 			// lblSpotPrice
 			// 
-			resources.ApplyResources(this.chartView.lblSpotPrice, "lblSpotPrice");
-			this.chartView.lblSpotPrice.ForeColor = ctlChartsCompound.GetLookupColor('\u00A7', '\u00E9');
-			this.chartView.lblSpotPrice.Name = "lblSpotPrice";
+			resources.ApplyResources(this.chartView.ValueLabel, "lblSpotPrice");
+			this.chartView.ValueLabel.ForeColor = ctlChartsCompound.GetLookupColor('\u00A7', '\u00E9');
+			this.chartView.ValueLabel.Name = "lblSpotPrice";
 			// 
 			// lblDistanceFromSpot
 			// 
-			resources.ApplyResources(this.chartView.lblDistanceFromSpot, "lblDistanceFromSpot");
-			this.chartView.lblDistanceFromSpot.ForeColor = ctlChartsCompound.GetLookupColor('U', '\u001B');
-			this.chartView.lblDistanceFromSpot.Name = "lblDistanceFromSpot";
+			resources.ApplyResources(this.chartView.MinLabel, "lblDistanceFromSpot");
+			this.chartView.MinLabel.ForeColor = ctlChartsCompound.GetLookupColor('U', '\u001B');
+			this.chartView.MinLabel.Name = "lblDistanceFromSpot";
 			// 
 			// lblVWAP
 			// 
-			resources.ApplyResources(this.chartView.lblVWAP, "lblVWAP");
-			this.chartView.lblVWAP.ForeColor = ctlChartsCompound.GetLookupColor('\u02F7', '\u02B9');
-			this.chartView.lblVWAP.Name = "lblVWAP";
+			resources.ApplyResources(this.chartView.MaxLabel, "lblVWAP");
+			this.chartView.MaxLabel.ForeColor = ctlChartsCompound.GetLookupColor('\u02F7', '\u02B9');
+			this.chartView.MaxLabel.Name = "lblVWAP";
 			// 
 			// leftLabel
 			// 
@@ -112,9 +112,9 @@ namespace IxroLio.Payoff.Controls
 			// 
 			// chartData
 			// 
-			this.chartView.chartData.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(31)))), ((int)(((byte)(50)))), ((int)(((byte)(56)))));
-			this.chartView.chartData.BackGradientStyle = System.Windows.Forms.DataVisualization.Charting.GradientStyle.TopBottom;
-			this.chartView.chartData.BackSecondaryColor = Support.ColorSettingsControl.ResolveColor('\u0233', 632);
+			this.chartView.RiskChart.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(31)))), ((int)(((byte)(50)))), ((int)(((byte)(56)))));
+			this.chartView.RiskChart.BackGradientStyle = System.Windows.Forms.DataVisualization.Charting.GradientStyle.TopBottom;
+			this.chartView.RiskChart.BackSecondaryColor = Support.ColorSettingsControl.ResolveColor('\u0233', 632);
 			chartArea.AxisX.IsMarginVisible = false;
 			chartArea.AxisX.IsStartedFromZero = false;
 			chartArea.AxisX.LabelStyle.Font = new System.Drawing.Font("Arial Narrow", 9F);
@@ -151,8 +151,8 @@ namespace IxroLio.Payoff.Controls
 			chartArea.BackColor = Support.ColorSettingsControl.ResolveSeriesColor(168, 136);
 			chartArea.BackSecondaryColor = Support.ColorSettingsControl.ResolveSeriesColor(210, 242);
 			chartArea.Name = "ChartArea1";
-			this.chartView.chartData.ChartAreas.Add(chartArea);
-			resources.ApplyResources(this.chartView.chartData, "chartData");
+			this.chartView.RiskChart.ChartAreas.Add(chartArea);
+			resources.ApplyResources(this.chartView.RiskChart, "chartData");
 			legend.Alignment = System.Drawing.StringAlignment.Center;
 			legend.BackColor = Support.ColorSettingsControl.ResolveSeriesColor(600, 632);
 			legend.BorderColor = Support.ColorSettingsControl.ResolveSeriesColor(751, 719);
@@ -178,9 +178,9 @@ namespace IxroLio.Payoff.Controls
 			legend2.ForeColor = ctlChartsCompound.GetLookupColor('\u03B4', '\u03FA');
 			legend2.IsTextAutoFit = false;
 			legend2.Name = "LegendCPNetTotal";
-			this.chartView.chartData.Legends.Add(legend);
-			this.chartView.chartData.Legends.Add(legend2);
-			this.chartView.chartData.Name = ctlChartsCompound.DecodeStringTable(null, 5, 6L, 925478342);
+			this.chartView.RiskChart.Legends.Add(legend);
+			this.chartView.RiskChart.Legends.Add(legend2);
+			this.chartView.RiskChart.Name = ctlChartsCompound.DecodeStringTable(null, 5, 6L, 925478342);
 			series.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(247)))), ((int)(((byte)(50)))), ((int)(((byte)(70)))));
 			series.BorderWidth = 2;
 			series.ChartArea = "ChartArea1";
@@ -200,8 +200,8 @@ namespace IxroLio.Payoff.Controls
 			series2.LegendText = ctlXHistoryRiskReward.DecodeString(0, 2, 1851094724);
 			series2.Name = "CustomPayoffCP";
 			series2.YAxisType = System.Windows.Forms.DataVisualization.Charting.AxisType.Secondary;
-			this.chartView.chartData.Series.Add(series);
-			this.chartView.chartData.Series.Add(series2);
+			this.chartView.RiskChart.Series.Add(series);
+			this.chartView.RiskChart.Series.Add(series2);
 			title.Alignment = System.Drawing.ContentAlignment.BottomLeft;
 			title.DockedToChartArea = "ChartArea1";
 			title.Docking = System.Windows.Forms.DataVisualization.Charting.Docking.Bottom;
@@ -220,9 +220,9 @@ namespace IxroLio.Payoff.Controls
 			title3.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(32)))), ((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(255)))));
 			title3.Name = "TitleCopyright";
 			title3.Text = "IxroLio by evneRex";
-			this.chartView.chartData.Titles.Add(title);
-			this.chartView.chartData.Titles.Add(title2);
-			this.chartView.chartData.Titles.Add(title3);
+			this.chartView.RiskChart.Titles.Add(title);
+			this.chartView.RiskChart.Titles.Add(title2);
+			this.chartView.RiskChart.Titles.Add(title3);
 			// 
 			// colorDialog
 			// 
@@ -233,7 +233,7 @@ namespace IxroLio.Payoff.Controls
 			// 
 			this.settingsPanel.CanvasColor = System.Drawing.Color.Empty;
 			this.settingsPanel.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.Metro;
-			this.settingsPanel.Controls.Add(this.chartView.chartData);
+			this.settingsPanel.Controls.Add(this.chartView.RiskChart);
 			this.settingsPanel.Controls.Add(this.bottomPanel);
 			this.settingsPanel.DisabledBackColor = System.Drawing.Color.Empty;
 			resources.ApplyResources(this.settingsPanel, "pnlMainStrategy");
@@ -248,32 +248,32 @@ namespace IxroLio.Payoff.Controls
 			// contextMenuStrip1
 			// 
 			this.chartContextMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.chartView.showBreakEvenPointOnPayoffToolStripMenuItem,
-            this.chartView.toolStripSeparator9,
-            this.chartView.exportPayoffAsPNGToolStripMenuItem,
+            this.chartView.ShowMenuItem,
+            this.chartView.ShowSeparator,
+            this.chartView.HideMenuItem,
             this.contextMenuItem,
-            this.chartView.toolStripSeparator7,
+            this.chartView.HideSeparator,
             this.resetZoomMenuItem});
 			this.chartContextMenu.Name = "contextMenuStrip1";
 			resources.ApplyResources(this.chartContextMenu, "contextMenuStrip1");
 			// 
 			// showBreakEvenPointOnPayoffToolStripMenuItem
 			// 
-			this.chartView.showBreakEvenPointOnPayoffToolStripMenuItem.CheckOnClick = true;
-			this.chartView.showBreakEvenPointOnPayoffToolStripMenuItem.Name = "showBreakEvenPointOnPayoffToolStripMenuItem";
-			resources.ApplyResources(this.chartView.showBreakEvenPointOnPayoffToolStripMenuItem, "showBreakEvenPointOnPayoffToolStripMenuItem");
-			this.chartView.showBreakEvenPointOnPayoffToolStripMenuItem.Click += new System.EventHandler(this.UpdateMenuChecked);
+			this.chartView.ShowMenuItem.CheckOnClick = true;
+			this.chartView.ShowMenuItem.Name = "showBreakEvenPointOnPayoffToolStripMenuItem";
+			resources.ApplyResources(this.chartView.ShowMenuItem, "showBreakEvenPointOnPayoffToolStripMenuItem");
+			this.chartView.ShowMenuItem.Click += new System.EventHandler(this.UpdateMenuChecked);
 			// 
 			// toolStripSeparator9
 			// 
-			this.chartView.toolStripSeparator9.Name = "toolStripSeparator9";
-			resources.ApplyResources(this.chartView.toolStripSeparator9, "toolStripSeparator9");
+			this.chartView.ShowSeparator.Name = "toolStripSeparator9";
+			resources.ApplyResources(this.chartView.ShowSeparator, "toolStripSeparator9");
 			// 
 			// exportPayoffAsPNGToolStripMenuItem
 			// 
-			this.chartView.exportPayoffAsPNGToolStripMenuItem.Name = "exportPayoffAsPNGToolStripMenuItem";
-			resources.ApplyResources(this.chartView.exportPayoffAsPNGToolStripMenuItem, "exportPayoffAsPNGToolStripMenuItem");
-			this.chartView.exportPayoffAsPNGToolStripMenuItem.Click += new System.EventHandler(this.OnSaveImageClick);
+			this.chartView.HideMenuItem.Name = "exportPayoffAsPNGToolStripMenuItem";
+			resources.ApplyResources(this.chartView.HideMenuItem, "exportPayoffAsPNGToolStripMenuItem");
+			this.chartView.HideMenuItem.Click += new System.EventHandler(this.OnSaveImageClick);
 			// 
 			// contextMenuItem
 			// 
@@ -283,8 +283,8 @@ namespace IxroLio.Payoff.Controls
 			// 
 			// toolStripSeparator7
 			// 
-			this.chartView.toolStripSeparator7.Name = "toolStripSeparator7";
-			resources.ApplyResources(this.chartView.toolStripSeparator7, "toolStripSeparator7");
+			this.chartView.HideSeparator.Name = "toolStripSeparator7";
+			resources.ApplyResources(this.chartView.HideSeparator, "toolStripSeparator7");
 			// 
 			// invertChartsColorsToolStripMenuItem
 			// 
@@ -299,9 +299,9 @@ namespace IxroLio.Payoff.Controls
 			this.Controls.Add(this.settingsPanel);
 			this.Name = "uiCombinedPayoff";
 			this.bottomPanel.ResumeLayout(false);
-			this.chartView.tableLayoutPanel1.ResumeLayout(false);
-			this.chartView.tableLayoutPanel1.PerformLayout();
-			((System.ComponentModel.ISupportInitialize)(this.chartView.chartData)).EndInit();
+			this.chartView.LayoutPanel.ResumeLayout(false);
+			this.chartView.LayoutPanel.PerformLayout();
+			((System.ComponentModel.ISupportInitialize)(this.chartView.RiskChart)).EndInit();
 			this.settingsPanel.ResumeLayout(false);
 			this.chartContextMenu.ResumeLayout(false);
 			this.ResumeLayout(false);

@@ -49,78 +49,78 @@ namespace IxroLio.Payoff.Controls
             System.Windows.Forms.DataVisualization.Charting.Title title3 = new System.Windows.Forms.DataVisualization.Charting.Title();
             System.Windows.Forms.DataVisualization.Charting.Title title4 = new System.Windows.Forms.DataVisualization.Charting.Title();
             this.bottomPanel = new System.Windows.Forms.Panel();
-            this.exposure.infoTableLayout = new beeUI.beeTableLayoutPanel();
+            this.exposure.ChartLayout = new beeUI.beeTableLayoutPanel();
             this.statusLabel2 = new System.Windows.Forms.Label();
-            this.exposure.infoLabel1 = new System.Windows.Forms.Label();
+            this.exposure.StatusLabel = new System.Windows.Forms.Label();
             this.statusLabel = new System.Windows.Forms.Label();
-            this.exposure.infoLabel2 = new System.Windows.Forms.Label();
-            this.exposure.infoLabel3 = new System.Windows.Forms.Label();
+            this.exposure.HintLabel = new System.Windows.Forms.Label();
+            this.exposure.TitleLabel = new System.Windows.Forms.Label();
             this.crosshairLabel = new System.Windows.Forms.Label();
-            this.exposure.infoLabel4 = new System.Windows.Forms.Label();
+            this.exposure.XAxisLabel = new System.Windows.Forms.Label();
             this.priceLabel = new System.Windows.Forms.Label();
             this.summaryLabel = new System.Windows.Forms.Label();
             this.payoffChart = new System.Windows.Forms.DataVisualization.Charting.Chart();
             this.chartContextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.mainStrategyItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.exposure.strategySubItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.exposure.exportParentItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.exposure.ExportMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.exposure.CopyMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.exportMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.copyMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.exposure.copySubItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.exposure.contextParentItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.exposure.PrintMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.exposure.SaveMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.contextMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.exposure.resetParentItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.exposure.ZoomMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.resetMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.exposure.extraMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.exposure.saveImageDialog = new System.Windows.Forms.SaveFileDialog();
+            this.exposure.ResetMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.exposure.SaveDialog = new System.Windows.Forms.SaveFileDialog();
             this.legendPanel = new DevComponents.DotNetBar.PanelEx();
             this.controlsPanel = new System.Windows.Forms.Panel();
-            this.exposure.settingsTableLayout = new beeUI.beeTableLayoutPanel();
-            this.exposure.settingLabel1 = new System.Windows.Forms.Label();
-            this.exposure.settingLabel2 = new System.Windows.Forms.Label();
-            this.exposure.settingLabel3 = new System.Windows.Forms.Label();
-            this.exposure.settingLabel4 = new System.Windows.Forms.Label();
+            this.exposure.LegendLayout = new beeUI.beeTableLayoutPanel();
+            this.exposure.YAxisLabel = new System.Windows.Forms.Label();
+            this.exposure.NoteLabel = new System.Windows.Forms.Label();
+            this.exposure.FooterLabel = new System.Windows.Forms.Label();
+            this.exposure.SymbolLabel = new System.Windows.Forms.Label();
             this.legendLabel = new System.Windows.Forms.Label();
-            this.exposure.settingsComboBox = new DevComponents.DotNetBar.Controls.ComboBoxEx();
+            this.exposure.PeriodComboBox = new DevComponents.DotNetBar.Controls.ComboBoxEx();
             this.strategyComboBox = new DevComponents.DotNetBar.Controls.ComboBoxEx();
             this.StrategyComboBox = new DevComponents.DotNetBar.Controls.ComboBoxEx();
             this.expiryComboBox = new DevComponents.DotNetBar.Controls.ComboBoxEx();
-            this.exposure.extraComboBox = new DevComponents.DotNetBar.Controls.ComboBoxEx();
-            this.exposure.headerLabel = new System.Windows.Forms.Label();
+            this.exposure.SymbolComboBox = new DevComponents.DotNetBar.Controls.ComboBoxEx();
+            this.exposure.PeriodLabel = new System.Windows.Forms.Label();
             this.chartPanel = new System.Windows.Forms.Panel();
             this.chartPanel2 = new System.Windows.Forms.Panel();
             this.leftPanel = new System.Windows.Forms.Panel();
             this.rightPanel = new System.Windows.Forms.Panel();
-            this.exposure.extraPanel = new System.Windows.Forms.Panel();
+            this.exposure.ChartPanel = new System.Windows.Forms.Panel();
             this.bottomPanel.SuspendLayout();
-            this.exposure.infoTableLayout.SuspendLayout();
+            this.exposure.ChartLayout.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.payoffChart)).BeginInit();
             this.chartContextMenu.SuspendLayout();
             this.legendPanel.SuspendLayout();
             this.controlsPanel.SuspendLayout();
-            this.exposure.settingsTableLayout.SuspendLayout();
+            this.exposure.LegendLayout.SuspendLayout();
             this.SuspendLayout();
             // 
             // bottomPanel
             // 
-            this.bottomPanel.Controls.Add(this.exposure.infoTableLayout);
+            this.bottomPanel.Controls.Add(this.exposure.ChartLayout);
             resources.ApplyResources(this.bottomPanel, ctlXHistoryRiskReward.DecodeString(14, 2, 1851094388));
             this.bottomPanel.Name = ctlXHistoryRiskReward.DecodeString(4, 8, 1851094398);
             // 
             // infoTableLayout
             // 
-            this.exposure.infoTableLayout.BackColor = ColorSettingsControl.ResolveSeriesColor(599, 631);
-            resources.ApplyResources(this.exposure.infoTableLayout, frmComparisonPayoffSettings.DecodeString(null, 1854201549, 0));
-            this.exposure.infoTableLayout.Controls.Add(this.statusLabel2, 1, 1);
-            this.exposure.infoTableLayout.Controls.Add(this.exposure.infoLabel1, 3, 1);
-            this.exposure.infoTableLayout.Controls.Add(this.statusLabel, 2, 1);
-            this.exposure.infoTableLayout.Controls.Add(this.exposure.infoLabel2, 4, 1);
-            this.exposure.infoTableLayout.Controls.Add(this.exposure.infoLabel3, 5, 1);
-            this.exposure.infoTableLayout.Controls.Add(this.crosshairLabel, 7, 1);
-            this.exposure.infoTableLayout.Controls.Add(this.exposure.infoLabel4, 6, 1);
-            this.exposure.infoTableLayout.Controls.Add(this.priceLabel, 8, 1);
-            this.exposure.infoTableLayout.Controls.Add(this.summaryLabel, 9, 1);
-            this.exposure.infoTableLayout.Name = frmComparisonPayoffSettings.DecodeString(null, 1854201547, 6);
+            this.exposure.ChartLayout.BackColor = ColorSettingsControl.ResolveSeriesColor(599, 631);
+            resources.ApplyResources(this.exposure.ChartLayout, frmComparisonPayoffSettings.DecodeString(null, 1854201549, 0));
+            this.exposure.ChartLayout.Controls.Add(this.statusLabel2, 1, 1);
+            this.exposure.ChartLayout.Controls.Add(this.exposure.StatusLabel, 3, 1);
+            this.exposure.ChartLayout.Controls.Add(this.statusLabel, 2, 1);
+            this.exposure.ChartLayout.Controls.Add(this.exposure.HintLabel, 4, 1);
+            this.exposure.ChartLayout.Controls.Add(this.exposure.TitleLabel, 5, 1);
+            this.exposure.ChartLayout.Controls.Add(this.crosshairLabel, 7, 1);
+            this.exposure.ChartLayout.Controls.Add(this.exposure.XAxisLabel, 6, 1);
+            this.exposure.ChartLayout.Controls.Add(this.priceLabel, 8, 1);
+            this.exposure.ChartLayout.Controls.Add(this.summaryLabel, 9, 1);
+            this.exposure.ChartLayout.Name = frmComparisonPayoffSettings.DecodeString(null, 1854201547, 6);
             // 
             // statusLabel2
             // 
@@ -129,8 +129,8 @@ namespace IxroLio.Payoff.Controls
             // 
             // infoLabel1
             // 
-            resources.ApplyResources(this.exposure.infoLabel1, ctlXHistoryRiskReward.DecodeString(11, 4, 1851094325));
-            this.exposure.infoLabel1.Name = ctlXHistoryRiskReward.DecodeString(8, 4, 1851094325);
+            resources.ApplyResources(this.exposure.StatusLabel, ctlXHistoryRiskReward.DecodeString(11, 4, 1851094325));
+            this.exposure.StatusLabel.Name = ctlXHistoryRiskReward.DecodeString(8, 4, 1851094325);
             // 
             // statusLabel
             // 
@@ -139,13 +139,13 @@ namespace IxroLio.Payoff.Controls
             // 
             // infoLabel2
             // 
-            resources.ApplyResources(this.exposure.infoLabel2, ctlChartsCompound.DecodeStringTable(null, 6, 11L, 925478735));
-            this.exposure.infoLabel2.Name = ctlChartsCompound.DecodeStringTable(null, 5, 13L, 925478732);
+            resources.ApplyResources(this.exposure.HintLabel, ctlChartsCompound.DecodeStringTable(null, 6, 11L, 925478735));
+            this.exposure.HintLabel.Name = ctlChartsCompound.DecodeStringTable(null, 5, 13L, 925478732);
             // 
             // infoLabel3
             // 
-            resources.ApplyResources(this.exposure.infoLabel3, ctlChartsCompound.DecodeStringTable(null, 6, 13L, 925478341));
-            this.exposure.infoLabel3.Name = ctlChartsCompound.DecodeStringTable(null, 2, 4L, 925478337);
+            resources.ApplyResources(this.exposure.TitleLabel, ctlChartsCompound.DecodeStringTable(null, 6, 13L, 925478341));
+            this.exposure.TitleLabel.Name = ctlChartsCompound.DecodeStringTable(null, 2, 4L, 925478337);
             // 
             // crosshairLabel
             // 
@@ -154,8 +154,8 @@ namespace IxroLio.Payoff.Controls
             // 
             // infoLabel4
             // 
-            resources.ApplyResources(this.exposure.infoLabel4, ctlChartsCompound.DecodeStringTable(null, 0, 9L, 925478345));
-            this.exposure.infoLabel4.Name = ctlChartsCompound.DecodeStringTable(null, 6, 8L, 925478351);
+            resources.ApplyResources(this.exposure.XAxisLabel, ctlChartsCompound.DecodeStringTable(null, 0, 9L, 925478345));
+            this.exposure.XAxisLabel.Name = ctlChartsCompound.DecodeStringTable(null, 6, 8L, 925478351);
             // 
             // priceLabel
             // 
@@ -397,11 +397,11 @@ namespace IxroLio.Payoff.Controls
             // 
             this.chartContextMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.mainStrategyItem,
-            this.exposure.exportParentItem,
+            this.exposure.CopyMenuItem,
             this.copyMenuItem,
-            this.exposure.contextParentItem,
-            this.exposure.resetParentItem,
-            this.exposure.extraMenuItem});
+            this.exposure.SaveMenuItem,
+            this.exposure.ZoomMenuItem,
+            this.exposure.ResetMenuItem});
             this.chartContextMenu.Name = frmComparisonPayoffSettings.DecodeString(null, 1854201552, 7);
             resources.ApplyResources(this.chartContextMenu, frmComparisonPayoffSettings.DecodeString(null, 1854201557, 2));
             this.chartContextMenu.Opening += new System.ComponentModel.CancelEventHandler(this.HandleContextMenuOpening);
@@ -411,26 +411,26 @@ namespace IxroLio.Payoff.Controls
             this.mainStrategyItem.Checked = true;
             this.mainStrategyItem.CheckState = System.Windows.Forms.CheckState.Checked;
             this.mainStrategyItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.exposure.strategySubItem});
+            this.exposure.ExportMenuItem});
             this.mainStrategyItem.Name = ctlXHistoryRiskReward.DecodeString(5, 4, 1851093379);
             resources.ApplyResources(this.mainStrategyItem, ctlChartsCompound.DecodeStringTable(null, 5, 1L, 925478805));
             this.mainStrategyItem.Click += new System.EventHandler(this.HandleMenuItemClick);
             // 
             // strategySubItem
             // 
-            this.exposure.strategySubItem.Name = frmComparisonPayoffSettings.DecodeString(null, 1854200321, 5);
-            resources.ApplyResources(this.exposure.strategySubItem, ctlChartsCompound.DecodeStringTable(null, 3, 15L, 925477987));
-            this.exposure.strategySubItem.Click += new System.EventHandler(this.HandleMenuItemClick);
+            this.exposure.ExportMenuItem.Name = frmComparisonPayoffSettings.DecodeString(null, 1854200321, 5);
+            resources.ApplyResources(this.exposure.ExportMenuItem, ctlChartsCompound.DecodeStringTable(null, 3, 15L, 925477987));
+            this.exposure.ExportMenuItem.Click += new System.EventHandler(this.HandleMenuItemClick);
             // 
             // exportParentItem
             // 
-            this.exposure.exportParentItem.Checked = true;
-            this.exposure.exportParentItem.CheckState = System.Windows.Forms.CheckState.Checked;
-            this.exposure.exportParentItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.exposure.CopyMenuItem.Checked = true;
+            this.exposure.CopyMenuItem.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.exposure.CopyMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.exportMenuItem});
-            this.exposure.exportParentItem.Name = ctlXHistoryRiskReward.DecodeString(14, 3, 1851093398);
-            resources.ApplyResources(this.exposure.exportParentItem, frmComparisonPayoffSettings.DecodeString(null, 1854201594, 5));
-            this.exposure.exportParentItem.Click += new System.EventHandler(this.HandleMenuItemClick);
+            this.exposure.CopyMenuItem.Name = ctlXHistoryRiskReward.DecodeString(14, 3, 1851093398);
+            resources.ApplyResources(this.exposure.CopyMenuItem, frmComparisonPayoffSettings.DecodeString(null, 1854201594, 5));
+            this.exposure.CopyMenuItem.Click += new System.EventHandler(this.HandleMenuItemClick);
             // 
             // exportMenuItem
             // 
@@ -443,26 +443,26 @@ namespace IxroLio.Payoff.Controls
             this.copyMenuItem.Checked = true;
             this.copyMenuItem.CheckState = System.Windows.Forms.CheckState.Checked;
             this.copyMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.exposure.copySubItem});
+            this.exposure.PrintMenuItem});
             this.copyMenuItem.Name = ctlXHistoryRiskReward.DecodeString(4, 5, 1851093357);
             resources.ApplyResources(this.copyMenuItem, frmComparisonPayoffSettings.DecodeString(null, 1854200357, 0));
             this.copyMenuItem.Click += new System.EventHandler(this.HandleMenuItemClick);
             // 
             // copySubItem
             // 
-            this.exposure.copySubItem.Name = frmComparisonPayoffSettings.DecodeString(null, 1854200362, 0);
-            resources.ApplyResources(this.exposure.copySubItem, ctlChartsCompound.DecodeStringTable(null, 4, 4L, 925477970));
-            this.exposure.copySubItem.Click += new System.EventHandler(this.HandleMenuItemClick);
+            this.exposure.PrintMenuItem.Name = frmComparisonPayoffSettings.DecodeString(null, 1854200362, 0);
+            resources.ApplyResources(this.exposure.PrintMenuItem, ctlChartsCompound.DecodeStringTable(null, 4, 4L, 925477970));
+            this.exposure.PrintMenuItem.Click += new System.EventHandler(this.HandleMenuItemClick);
             // 
             // contextParentItem
             // 
-            this.exposure.contextParentItem.Checked = true;
-            this.exposure.contextParentItem.CheckState = System.Windows.Forms.CheckState.Checked;
-            this.exposure.contextParentItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.exposure.SaveMenuItem.Checked = true;
+            this.exposure.SaveMenuItem.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.exposure.SaveMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.contextMenuItem});
-            this.exposure.contextParentItem.Name = ctlXHistoryRiskReward.DecodeString(14, 3, 1851093368);
-            resources.ApplyResources(this.exposure.contextParentItem, frmComparisonPayoffSettings.DecodeString(null, 1854200415, 2));
-            this.exposure.contextParentItem.Click += new System.EventHandler(this.HandleMenuItemClick);
+            this.exposure.SaveMenuItem.Name = ctlXHistoryRiskReward.DecodeString(14, 3, 1851093368);
+            resources.ApplyResources(this.exposure.SaveMenuItem, frmComparisonPayoffSettings.DecodeString(null, 1854200415, 2));
+            this.exposure.SaveMenuItem.Click += new System.EventHandler(this.HandleMenuItemClick);
             // 
             // contextMenuItem
             // 
@@ -472,13 +472,13 @@ namespace IxroLio.Payoff.Controls
             // 
             // resetParentItem
             // 
-            this.exposure.resetParentItem.Checked = true;
-            this.exposure.resetParentItem.CheckState = System.Windows.Forms.CheckState.Checked;
-            this.exposure.resetParentItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.exposure.ZoomMenuItem.Checked = true;
+            this.exposure.ZoomMenuItem.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.exposure.ZoomMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.resetMenuItem});
-            this.exposure.resetParentItem.Name = ctlXHistoryRiskReward.DecodeString(4, 1, 1851093327);
-            resources.ApplyResources(this.exposure.resetParentItem, frmComparisonPayoffSettings.DecodeString(null, 1854200434, 7));
-            this.exposure.resetParentItem.Click += new System.EventHandler(this.HandleMenuItemClick);
+            this.exposure.ZoomMenuItem.Name = ctlXHistoryRiskReward.DecodeString(4, 1, 1851093327);
+            resources.ApplyResources(this.exposure.ZoomMenuItem, frmComparisonPayoffSettings.DecodeString(null, 1854200434, 7));
+            this.exposure.ZoomMenuItem.Click += new System.EventHandler(this.HandleMenuItemClick);
             // 
             // resetMenuItem
             // 
@@ -488,17 +488,17 @@ namespace IxroLio.Payoff.Controls
             // 
             // extraMenuItem
             // 
-            this.exposure.extraMenuItem.Checked = true;
-            this.exposure.extraMenuItem.CheckState = System.Windows.Forms.CheckState.Checked;
-            this.exposure.extraMenuItem.Name = ctlXHistoryRiskReward.DecodeString(3, 5, 1851093284);
-            resources.ApplyResources(this.exposure.extraMenuItem, frmComparisonPayoffSettings.DecodeString(null, 1854200421, 8));
-            this.exposure.extraMenuItem.Click += new System.EventHandler(this.HandleMenuItemClick);
+            this.exposure.ResetMenuItem.Checked = true;
+            this.exposure.ResetMenuItem.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.exposure.ResetMenuItem.Name = ctlXHistoryRiskReward.DecodeString(3, 5, 1851093284);
+            resources.ApplyResources(this.exposure.ResetMenuItem, frmComparisonPayoffSettings.DecodeString(null, 1854200421, 8));
+            this.exposure.ResetMenuItem.Click += new System.EventHandler(this.HandleMenuItemClick);
             // 
             // saveImageDialog
             // 
-            this.exposure.saveImageDialog.DefaultExt = ctlChartsCompound.DecodeStringTable(null, 7, 9L, 925478408);
-            resources.ApplyResources(this.exposure.saveImageDialog, ctlChartsCompound.DecodeStringTable(null, 0, 6L, 925477971));
-            this.exposure.saveImageDialog.SupportMultiDottedExtensions = true;
+            this.exposure.SaveDialog.DefaultExt = ctlChartsCompound.DecodeStringTable(null, 7, 9L, 925478408);
+            resources.ApplyResources(this.exposure.SaveDialog, ctlChartsCompound.DecodeStringTable(null, 0, 6L, 925477971));
+            this.exposure.SaveDialog.SupportMultiDottedExtensions = true;
             // 
             // legendPanel
             // 
@@ -519,50 +519,50 @@ namespace IxroLio.Payoff.Controls
             // 
             // controlsPanel
             // 
-            this.controlsPanel.Controls.Add(this.exposure.settingsTableLayout);
+            this.controlsPanel.Controls.Add(this.exposure.LegendLayout);
             resources.ApplyResources(this.controlsPanel, ctlChartsCompound.DecodeStringTable(null, 3, 12L, 925478401));
             this.controlsPanel.Name = ctlChartsCompound.DecodeStringTable(null, 1, 12L, 925478403);
             // 
             // settingsTableLayout
             // 
-            resources.ApplyResources(this.exposure.settingsTableLayout, ctlChartsCompound.DecodeStringTable(null, 6, 0L, 925478455));
-            this.exposure.settingsTableLayout.Controls.Add(this.exposure.settingLabel1, 0, 1);
-            this.exposure.settingsTableLayout.Controls.Add(this.exposure.settingLabel2, 0, 3);
-            this.exposure.settingsTableLayout.Controls.Add(this.exposure.settingLabel3, 0, 5);
-            this.exposure.settingsTableLayout.Controls.Add(this.exposure.settingLabel4, 0, 7);
-            this.exposure.settingsTableLayout.Controls.Add(this.legendLabel, 0, 9);
-            this.exposure.settingsTableLayout.Controls.Add(this.exposure.settingsComboBox, 0, 2);
-            this.exposure.settingsTableLayout.Controls.Add(this.strategyComboBox, 0, 4);
-            this.exposure.settingsTableLayout.Controls.Add(this.StrategyComboBox, 0, 6);
-            this.exposure.settingsTableLayout.Controls.Add(this.expiryComboBox, 0, 8);
-            this.exposure.settingsTableLayout.Controls.Add(this.exposure.extraComboBox, 0, 10);
-            this.exposure.settingsTableLayout.Controls.Add(this.exposure.headerLabel, 0, 0);
-            this.exposure.settingsTableLayout.Controls.Add(this.chartPanel, 1, 2);
-            this.exposure.settingsTableLayout.Controls.Add(this.chartPanel2, 1, 4);
-            this.exposure.settingsTableLayout.Controls.Add(this.leftPanel, 1, 6);
-            this.exposure.settingsTableLayout.Controls.Add(this.rightPanel, 1, 8);
-            this.exposure.settingsTableLayout.Controls.Add(this.exposure.extraPanel, 1, 10);
-            this.exposure.settingsTableLayout.Name = ctlChartsCompound.DecodeStringTable(null, 5, 13L, 925478452);
+            resources.ApplyResources(this.exposure.LegendLayout, ctlChartsCompound.DecodeStringTable(null, 6, 0L, 925478455));
+            this.exposure.LegendLayout.Controls.Add(this.exposure.YAxisLabel, 0, 1);
+            this.exposure.LegendLayout.Controls.Add(this.exposure.NoteLabel, 0, 3);
+            this.exposure.LegendLayout.Controls.Add(this.exposure.FooterLabel, 0, 5);
+            this.exposure.LegendLayout.Controls.Add(this.exposure.SymbolLabel, 0, 7);
+            this.exposure.LegendLayout.Controls.Add(this.legendLabel, 0, 9);
+            this.exposure.LegendLayout.Controls.Add(this.exposure.PeriodComboBox, 0, 2);
+            this.exposure.LegendLayout.Controls.Add(this.strategyComboBox, 0, 4);
+            this.exposure.LegendLayout.Controls.Add(this.StrategyComboBox, 0, 6);
+            this.exposure.LegendLayout.Controls.Add(this.expiryComboBox, 0, 8);
+            this.exposure.LegendLayout.Controls.Add(this.exposure.SymbolComboBox, 0, 10);
+            this.exposure.LegendLayout.Controls.Add(this.exposure.PeriodLabel, 0, 0);
+            this.exposure.LegendLayout.Controls.Add(this.chartPanel, 1, 2);
+            this.exposure.LegendLayout.Controls.Add(this.chartPanel2, 1, 4);
+            this.exposure.LegendLayout.Controls.Add(this.leftPanel, 1, 6);
+            this.exposure.LegendLayout.Controls.Add(this.rightPanel, 1, 8);
+            this.exposure.LegendLayout.Controls.Add(this.exposure.ChartPanel, 1, 10);
+            this.exposure.LegendLayout.Name = ctlChartsCompound.DecodeStringTable(null, 5, 13L, 925478452);
             // 
             // settingLabel1
             // 
-            resources.ApplyResources(this.exposure.settingLabel1, frmComparisonPayoffSettings.DecodeString(null, 1854201788, 3));
-            this.exposure.settingLabel1.Name = frmComparisonPayoffSettings.DecodeString(null, 1854201784, 7);
+            resources.ApplyResources(this.exposure.YAxisLabel, frmComparisonPayoffSettings.DecodeString(null, 1854201788, 3));
+            this.exposure.YAxisLabel.Name = frmComparisonPayoffSettings.DecodeString(null, 1854201784, 7);
             // 
             // settingLabel2
             // 
-            resources.ApplyResources(this.exposure.settingLabel2, ctlChartsCompound.DecodeStringTable(null, 0, 6L, 925478458));
-            this.exposure.settingLabel2.Name = ctlChartsCompound.DecodeStringTable(null, 3, 3L, 925478457);
+            resources.ApplyResources(this.exposure.NoteLabel, ctlChartsCompound.DecodeStringTable(null, 0, 6L, 925478458));
+            this.exposure.NoteLabel.Name = ctlChartsCompound.DecodeStringTable(null, 3, 3L, 925478457);
             // 
             // settingLabel3
             // 
-            resources.ApplyResources(this.exposure.settingLabel3, ctlChartsCompound.DecodeStringTable(null, 0, 5L, 925478452));
-            this.exposure.settingLabel3.Name = ctlChartsCompound.DecodeStringTable(null, 1, 6L, 925478453);
+            resources.ApplyResources(this.exposure.FooterLabel, ctlChartsCompound.DecodeStringTable(null, 0, 5L, 925478452));
+            this.exposure.FooterLabel.Name = ctlChartsCompound.DecodeStringTable(null, 1, 6L, 925478453);
             // 
             // settingLabel4
             // 
-            resources.ApplyResources(this.exposure.settingLabel4, ctlChartsCompound.DecodeStringTable(null, 0, 1L, 925478432));
-            this.exposure.settingLabel4.Name = ctlChartsCompound.DecodeStringTable(null, 2, 8L, 925478434);
+            resources.ApplyResources(this.exposure.SymbolLabel, ctlChartsCompound.DecodeStringTable(null, 0, 1L, 925478432));
+            this.exposure.SymbolLabel.Name = ctlChartsCompound.DecodeStringTable(null, 2, 8L, 925478434);
             // 
             // legendLabel
             // 
@@ -571,13 +571,13 @@ namespace IxroLio.Payoff.Controls
             // 
             // settingsComboBox
             // 
-            this.exposure.settingsComboBox.DisplayMember = frmComparisonPayoffSettings.DecodeString(null, 1854200837, 7);
-            resources.ApplyResources(this.exposure.settingsComboBox, frmComparisonPayoffSettings.DecodeString(null, 1854201793, 6));
-            this.exposure.settingsComboBox.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
-            this.exposure.settingsComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.exposure.settingsComboBox.FormattingEnabled = true;
-            this.exposure.settingsComboBox.Name = frmComparisonPayoffSettings.DecodeString(null, 1854201807, 8);
-            this.exposure.settingsComboBox.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.exposure.PeriodComboBox.DisplayMember = frmComparisonPayoffSettings.DecodeString(null, 1854200837, 7);
+            resources.ApplyResources(this.exposure.PeriodComboBox, frmComparisonPayoffSettings.DecodeString(null, 1854201793, 6));
+            this.exposure.PeriodComboBox.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
+            this.exposure.PeriodComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.exposure.PeriodComboBox.FormattingEnabled = true;
+            this.exposure.PeriodComboBox.Name = frmComparisonPayoffSettings.DecodeString(null, 1854201807, 8);
+            this.exposure.PeriodComboBox.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
             // 
             // strategyComboBox
             // 
@@ -611,18 +611,18 @@ namespace IxroLio.Payoff.Controls
             // 
             // extraComboBox
             // 
-            this.exposure.extraComboBox.DisplayMember = frmComparisonPayoffSettings.DecodeString(null, 1854200832, 2);
-            resources.ApplyResources(this.exposure.extraComboBox, ctlXHistoryRiskReward.DecodeString(0, 2, 1851094078));
-            this.exposure.extraComboBox.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
-            this.exposure.extraComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.exposure.extraComboBox.FormattingEnabled = true;
-            this.exposure.extraComboBox.Name = ctlXHistoryRiskReward.DecodeString(9, 7, 1851094075);
-            this.exposure.extraComboBox.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.exposure.SymbolComboBox.DisplayMember = frmComparisonPayoffSettings.DecodeString(null, 1854200832, 2);
+            resources.ApplyResources(this.exposure.SymbolComboBox, ctlXHistoryRiskReward.DecodeString(0, 2, 1851094078));
+            this.exposure.SymbolComboBox.DrawMode = System.Windows.Forms.DrawMode.OwnerDrawFixed;
+            this.exposure.SymbolComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.exposure.SymbolComboBox.FormattingEnabled = true;
+            this.exposure.SymbolComboBox.Name = ctlXHistoryRiskReward.DecodeString(9, 7, 1851094075);
+            this.exposure.SymbolComboBox.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
             // 
             // headerLabel
             // 
-            resources.ApplyResources(this.exposure.headerLabel, ctlXHistoryRiskReward.DecodeString(9, 7, 1851094143));
-            this.exposure.headerLabel.Name = ctlXHistoryRiskReward.DecodeString(9, 5, 1851094141);
+            resources.ApplyResources(this.exposure.PeriodLabel, ctlXHistoryRiskReward.DecodeString(9, 7, 1851094143));
+            this.exposure.PeriodLabel.Name = ctlXHistoryRiskReward.DecodeString(9, 5, 1851094141);
             // 
             // chartPanel
             // 
@@ -646,8 +646,8 @@ namespace IxroLio.Payoff.Controls
             // 
             // extraPanel
             // 
-            resources.ApplyResources(this.exposure.extraPanel, frmComparisonPayoffSettings.DecodeString(null, 1854200466, 5));
-            this.exposure.extraPanel.Name = frmComparisonPayoffSettings.DecodeString(null, 1854200465, 6);
+            resources.ApplyResources(this.exposure.ChartPanel, frmComparisonPayoffSettings.DecodeString(null, 1854200466, 5));
+            this.exposure.ChartPanel.Name = frmComparisonPayoffSettings.DecodeString(null, 1854200465, 6);
             // 
             // ctlComparisonPayoff
             // 
@@ -656,14 +656,14 @@ namespace IxroLio.Payoff.Controls
             this.Controls.Add(this.legendPanel);
             this.Name = ctlXHistoryRiskReward.DecodeString(3, 4, 1851093300);
             this.bottomPanel.ResumeLayout(false);
-            this.exposure.infoTableLayout.ResumeLayout(false);
-            this.exposure.infoTableLayout.PerformLayout();
+            this.exposure.ChartLayout.ResumeLayout(false);
+            this.exposure.ChartLayout.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.payoffChart)).EndInit();
             this.chartContextMenu.ResumeLayout(false);
             this.legendPanel.ResumeLayout(false);
             this.controlsPanel.ResumeLayout(false);
-            this.exposure.settingsTableLayout.ResumeLayout(false);
-            this.exposure.settingsTableLayout.PerformLayout();
+            this.exposure.LegendLayout.ResumeLayout(false);
+            this.exposure.LegendLayout.PerformLayout();
             this.ResumeLayout(false);
 
         }

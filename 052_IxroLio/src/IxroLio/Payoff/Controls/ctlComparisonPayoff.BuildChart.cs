@@ -144,7 +144,7 @@ namespace IxroLio.Payoff.Controls
                 Tuple<double, double> _spotPoint = null;
                 Tuple<double, double> _netPoint = null;
 
-                if (_context != null && _context.Underlying is Underlying _underlying)
+                if (_context != null && _context.MainUnderlying is Underlying _underlying)
                 {
                     var _spotPrice = _underlying.GetProfitLossPrice(ProfitLossPrice.Last);
 
@@ -248,7 +248,7 @@ namespace IxroLio.Payoff.Controls
 
                 if (_spotPoint != null)
                 {
-                    var _strategyUnderlying = strategy.Underlying;
+                    var _strategyUnderlying = strategy.MainUnderlying;
 
                     // The standard deviation needs at least StdDevDays bars of history; with
                     // fewer, the band stays NaN.

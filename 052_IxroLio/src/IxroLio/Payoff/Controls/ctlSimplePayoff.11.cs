@@ -96,7 +96,7 @@ namespace IxroLio.Payoff.Controls {
                         }
                     }
 
-                    var underlying = strategy.Underlying;
+                    var underlying = strategy.MainUnderlying;
                     if(underlying != null) {
                         if(instrument_ExchangeData_digits == int.MinValue && underlying.SymbolSelection != null) {
                             CurrencyDescription strategyMonetaryExchangeInfo_counter_back_fetch;

@@ -63,7 +63,7 @@ public partial class ctlSimplePayoff : AbstractPartControl
 		{
 			return;
 		}
-		if (strategy.Underlying == null)
+		if (strategy.MainUnderlying == null)
 		{
 			return;
 		}
@@ -112,7 +112,7 @@ public partial class ctlSimplePayoff : AbstractPartControl
 		{
 			analysisDate = strategy.TimeOfCalculation;
 		}
-		double underlyingPrice = strategy.Underlying.GetNetPrice(DateTime.Now, analysisDate, strategy.Underlying.LastPrice);
+		double underlyingPrice = strategy.MainUnderlying.GetNetPrice(DateTime.Now, analysisDate, strategy.MainUnderlying.LastPrice);
 		foreach (double current in list)
 		{
 			// Prices use the X axis label format and the current culture, so a decimal comma can

@@ -147,7 +147,7 @@ namespace IxroLio.Payoff.Controls
                     return;
                 }
 
-                if (strategy != null && strategy.Underlying != null)
+                if (strategy != null && strategy.MainUnderlying != null)
                 {
                     if (PriceMarker != null)
                     {
@@ -155,7 +155,7 @@ namespace IxroLio.Payoff.Controls
                         // prices are shown at the instrument's own precision.
                         PriceMarker.Format =
                             ctlXHistoryRiskReward.DecodeString(14, 3, 1851094513) +
-                            strategy.Underlying.PriceDecimalDigits.ToString();
+                            strategy.MainUnderlying.PriceDecimalDigits.ToString();
                     }
 
                     if (chartView.ValueMarker != null)

@@ -21,29 +21,29 @@ public partial class ctlXHistoryRiskReward : AbstractPartControl
 		{
 			return;
 		}
-		if (strategy.PayoffChartTemplate == null)
+		if (strategy.PayoffTemplate == null)
 		{
 			return;
 		}
 		Color backSecondaryColor;
 		if (e == OptionSeries.CALL)
 		{
-			backSecondaryColor = ColorSettingsPanel.GetTemplateColor(strategy.PayoffChartTemplate, 628, 637);
+			backSecondaryColor = ColorSettingsPanel.GetTemplateColor(strategy.PayoffTemplate, 628, 637);
 		}
 		else
 		{
-			backSecondaryColor = ctlSimplePayoff.GetPayoffChartColor(strategy.PayoffChartTemplate, 'Ϩ', 'ϵ');
+			backSecondaryColor = ctlSimplePayoff.GetPayoffChartColor(strategy.PayoffTemplate, 'Ϩ', 'ϵ');
 		}
 		Color seriesColor;
 		if (e == OptionSeries.CALL)
 		{
-			seriesColor = ColorSettingsPanel.GetTemplateColor(strategy.PayoffChartTemplate, 20, 31);
+			seriesColor = ColorSettingsPanel.GetTemplateColor(strategy.PayoffTemplate, 20, 31);
 		}
 		else
 		{
-			seriesColor = ColorSettingsPanel.GetTemplateColor(strategy.PayoffChartTemplate, 409, 403);
+			seriesColor = ColorSettingsPanel.GetTemplateColor(strategy.PayoffTemplate, 409, 403);
 		}
-		Color borderColor = ctlSimplePayoff.GetPayoffChartColor(strategy.PayoffChartTemplate, 'ƫ', 'Ƶ');
+		Color borderColor = ctlSimplePayoff.GetPayoffChartColor(strategy.PayoffTemplate, 'ƫ', 'Ƶ');
 		Series series = new Series();
 		series.ChartArea = seriesState.chartArea.Name;
 		series.XAxisType = AxisType.Secondary;

@@ -30,10 +30,10 @@ namespace IxroLio.Payoff.Controls
                 ClearSeries3();
                 // The template flag is reset only if it still names this overlay, so another
                 // overlay choice is not overwritten.
-                if (strategy?.PayoffChartTemplate != null
-                    && strategy.PayoffChartTemplate.CrossedOverlay == PayoffChartTemplate.VerticalOverlay.GammaExposure)
+                if (strategy?.PayoffTemplate != null
+                    && strategy.PayoffTemplate.CrossedOverlay == PayoffChartTemplate.VerticalOverlay.GammaExposure)
                 {
-                    strategy.PayoffChartTemplate.CrossedOverlay = PayoffChartTemplate.VerticalOverlay.None;
+                    strategy.PayoffTemplate.CrossedOverlay = PayoffChartTemplate.VerticalOverlay.None;
                 }
                 chart.ChartAreas[0].AxisX2.Minimum = double.NaN;
                 chart.ChartAreas[0].AxisX2.Maximum = double.NaN;
@@ -43,9 +43,9 @@ namespace IxroLio.Payoff.Controls
             {
                 // The template records the overlay before any data check, so it remains selected
                 // even if loading stops early.
-                if (strategy?.PayoffChartTemplate != null)
+                if (strategy?.PayoffTemplate != null)
                 {
-                    strategy.PayoffChartTemplate.CrossedOverlay = PayoffChartTemplate.VerticalOverlay.GammaExposure;
+                    strategy.PayoffTemplate.CrossedOverlay = PayoffChartTemplate.VerticalOverlay.GammaExposure;
                 }
                 hintLabel.ForeColor = chartContext.CallColor;
                 chartContext.FirstCaption.ForeColor = chartContext.CallColor;
@@ -53,7 +53,7 @@ namespace IxroLio.Payoff.Controls
 
                 // No expiry list is built without an option chain or while a full recalculation is
                 // pending; the overlay stays flagged on.
-                if (strategy == null || strategy.Underlying == null || strategy.Underlying.OptionChain == null || strategy.FullRecalc)
+                if (strategy == null || strategy.MainUnderlying == null || strategy.MainUnderlying.OptionChain == null || strategy.FullRecalc)
                 {
                     return;
                 }
@@ -61,7 +61,7 @@ namespace IxroLio.Payoff.Controls
                 DateTime expDate;
                 string estimationModelName;
 
-                object expiries = GammaExposureByStrike.GetExpiries(strategy.Underlying, out expDate, out estimationModelName);
+                object expiries = GammaExposureByStrike.GetExpiries(strategy.MainUnderlying, out expDate, out estimationModelName);
                 // Any result other than an expiry list leaves the combo untouched.
                 if (!(expiries is List<OptionChainTradingClassExpirySelection>))
                 {
@@ -124,7 +124,7 @@ namespace IxroLio.Payoff.Controls
                 DateTime dateTime;
                 object gexInfo =
                     GammaExposureByStrike.GetData(
-                        strategy.Underlying,
+                        strategy.MainUnderlying,
                         optionChainTradingClassExpirySelection,
                         out dateTime);
 

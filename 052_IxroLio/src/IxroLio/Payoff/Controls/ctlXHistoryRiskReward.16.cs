@@ -29,9 +29,9 @@ namespace IxroLio.Payoff.Controls
 
 				// The zone starts at none, so an early return leaves the info bar showing no zone.
 				InfoBar.CursorZone = InfoBarZone.ZONE_NONE;
-				this.chartContext.stopwatch.Restart();
+				this.chartContext.Timer.Restart();
 
-				Point mousePosition = this.chartContext.mousePosition;
+				Point mousePosition = this.chartContext.Location;
 
 				// A negative coordinate means there is no usable mouse position, so nothing is
 				// updated.

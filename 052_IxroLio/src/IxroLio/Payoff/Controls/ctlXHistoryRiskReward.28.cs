@@ -184,12 +184,12 @@ namespace IxroLio.Payoff.Controls
                 ctlXHistoryRiskReward.DetachDataDownloadHandler<galdaLio.Underlyings.Underlying.OnDataDownloadCompleteDelegate, galdaLio.Underlyings.Underlying>(underlying, DownloadCallback, 414, 430);
                 // A new DpdCalculator replaces the one in the chart context. The OnRedraw handler
                 // on the previous instance is not removed here.
-                Owner.chartContext.dpdCalculator = new DpdCalculator(
+                Owner.chartContext.Calculator = new DpdCalculator(
                     frmPayoffTemplateSettings.GetSecurityDataFeed<Security>(underlying, 'ϓ', 'Ϥ'),
                     Support.PayoffSettingsControl.ToSymbolSelection<Security>(underlying, 'ͥ', 863),
                     false);
                 // Redraw requests from the calculator are routed to the owning control's OnRedraw.
-                Owner.chartContext.dpdCalculator.OnRedraw += new DpdCalculator.OnRedrawDelegate(Owner.OnRedraw);
+                Owner.chartContext.Calculator.OnRedraw += new DpdCalculator.OnRedrawDelegate(Owner.OnRedraw);
             }
         }
 
@@ -238,14 +238,14 @@ namespace IxroLio.Payoff.Controls
 
                 // Without a trigger levels calculator the payoff data is still refreshed, and only
                 // the level arrays are left untouched.
-                if (Owner.chartContext.triggerLevelsCalculator == null)
+                if (Owner.chartContext.TriggerCalculator == null)
                     return;
 
-                ctlPayoffTemplateOpenInterest.CalculateAndRelease<TriggerLevelsCalculator>(Owner.chartContext.triggerLevelsCalculator, 821, 805);
+                ctlPayoffTemplateOpenInterest.CalculateAndRelease<TriggerLevelsCalculator>(Owner.chartContext.TriggerCalculator, 821, 805);
                 // The up levels go into yValues and the down levels into xValues. Anything reading
                 // this ChartState has to follow that same mapping.
-                Levels.yValues = Owner.chartContext.triggerLevelsCalculator.UpLevels;
-                Levels.xValues = Owner.chartContext.triggerLevelsCalculator.DownLevels;
+                Levels.yValues = Owner.chartContext.TriggerCalculator.UpLevels;
+                Levels.xValues = Owner.chartContext.TriggerCalculator.DownLevels;
             }
 
             /// <summary>

@@ -30,8 +30,8 @@ namespace IxroLio.Payoff.Controls
 			if (strategy.UserDefinedMainUnderlying==null) return;
 			// Zero or negative means no bar to process, so nothing is touched.
 			if (barToSkip<1) return;
-			if (chartContext.HistoricalData==null) return;
-			if (chartContext.HistoricalData.Count<3) return;
+			if (chartContext.BarSeries==null) return;
+			if (chartContext.BarSeries.Count<3) return;
 			// The last point is overwritten below, so at least one candle must already exist.
 			if (seriesState.callSeries.Points.Count<1) return;
 			try
@@ -41,7 +41,7 @@ namespace IxroLio.Payoff.Controls
 				{
 					//sto lavorando sul real time sulla barra corrente
 					//in questo caso uso semplicemente l'ultima barra disponibile
-					BarInterface bar=(BarInterface)chartContext.HistoricalData[chartContext.HistoricalData.Count-1];
+					BarInterface bar=(BarInterface)chartContext.BarSeries[chartContext.BarSeries.Count-1];
 					if (bar!=null)
 					{
 						point=seriesState.callSeries.Points[seriesState.callSeries.Points.Count-1];
@@ -64,7 +64,7 @@ namespace IxroLio.Payoff.Controls
 								point.Color=chartContext.DownColor;
 							point.BorderColor=point.Color;
 							lastValue=close;
-							seriesState.chartArea.AxisX.Maximum=chartContext.HistoricalData.Count;
+							seriesState.chartArea.AxisX.Maximum=chartContext.BarSeries.Count;
 							//calcolo estremi chart
 							bool done=false;
 							// In real time the price range only widens; it is never narrowed here.
@@ -90,7 +90,7 @@ namespace IxroLio.Payoff.Controls
 				else
 				{
 					//recupero la barra precedente
-					BarInterface bar=chartContext.HistoricalData[chartContext.HistoricalData.Count-barToSkip] as BarInterface;
+					BarInterface bar=chartContext.BarSeries[chartContext.BarSeries.Count-barToSkip] as BarInterface;
 					if (bar!=null)
 					{
 						point=seriesState.callSeries.Points[seriesState.callSeries.Points.Count-1];
@@ -115,7 +115,7 @@ namespace IxroLio.Payoff.Controls
 					{
 						// Index Count-1-ii walks from the oldest new bar to the newest as ii falls
 						// to 0.
-						BarInterface previous=(BarInterface)chartContext.HistoricalData[chartContext.HistoricalData.Count-1-ii];
+						BarInterface previous=(BarInterface)chartContext.BarSeries[chartContext.BarSeries.Count-1-ii];
 						if (previous==null) continue;
 						//ora recupero i dati storici
 						DateTime time;
@@ -127,7 +127,7 @@ namespace IxroLio.Payoff.Controls
 												close};
 						// Every appended point gets the same X value, Count-1, whatever its
 						// position.
-						int index=seriesState.callSeries.Points.AddXY(chartContext.HistoricalData.Count-1,os);
+						int index=seriesState.callSeries.Points.AddXY(chartContext.BarSeries.Count-1,os);
 						if (index>=0)
 						{
 							DataPoint p=seriesState.callSeries.Points[index];
@@ -144,10 +144,10 @@ namespace IxroLio.Payoff.Controls
 						lastValue=close;
 					}
 					// Counts only the newly appended bars, not the finalized one.
-					chartContext.ProcessedBars+=barToSkip-1;
-					seriesState.chartArea.AxisX.Maximum=chartContext.HistoricalData.Count;
+					chartContext.ProcessedCount+=barToSkip-1;
+					seriesState.chartArea.AxisX.Maximum=chartContext.BarSeries.Count;
 					//calcolo estremi chart
-					int lastIndex=chartContext.HistoricalData.Count-1;
+					int lastIndex=chartContext.BarSeries.Count-1;
 					// Recomputes the range over the last UnderlyingExcursionDays bars, clamped at
 					// the first bar, so old extremes can drop out.
 					int firstIndex=lastIndex-strategy.PayoffTemplate.UnderlyingExcursionDays;
@@ -155,7 +155,7 @@ namespace IxroLio.Payoff.Controls
 						firstIndex=0;
 					double minPrice=double.NaN;
 					double maxPrice=double.NaN;
-					global::IxroLio.Payoff.Resources.ctlXHistoryRiskReward.GetHighLowRange(chartContext.HistoricalData,firstIndex,lastIndex,ref maxPrice,ref minPrice);
+					global::IxroLio.Payoff.Resources.ctlXHistoryRiskReward.GetHighLowRange(chartContext.BarSeries,firstIndex,lastIndex,ref maxPrice,ref minPrice);
 					chartContext.PriceRange=new NRange1DD(minPrice,maxPrice);
 					//Underlying Excursion
 					if (strategy.PayoffTemplate.ShowUnderlyingExcursion)

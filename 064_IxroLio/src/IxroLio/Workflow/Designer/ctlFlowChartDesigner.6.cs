@@ -7,7 +7,6 @@ using IxroLio.Workflow.Diagram;
 using IxroLio.Workflow.Core;
 using Nevron.UI;
 using Nevron.UI.WinForm.Controls;
-using Nevron.UI.WinForm.Docking;
 using IxroLio.Workflow.Designer.Resources;
 using DevComponents.DotNetBar;
 using Nevron.GraphicsCore;

@@ -62,7 +62,7 @@ namespace IxroLio.Workflow.Designer
             /// decision node.
             /// </summary>
             public static readonly ConditionTooltipProvider Instance;
-            public static RhomboidNode.OnTooltipNeededDelegate TooltipNeededHandler;
+            public static OnTooltipNeededDelegate TooltipNeededHandler;
 
             [SecuritySafeCritical]
             static ConditionTooltipProvider()

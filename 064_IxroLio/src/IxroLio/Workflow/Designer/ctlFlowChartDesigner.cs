@@ -28,7 +28,7 @@ namespace IxroLio.Workflow.Designer
 				{
 					StrategyAlertEditor.UpdateElementConnected(designerState.Designer, new IxroLio.Workflow.Diagram.Designer.ElementConnectEventHandler(OnElementConnected), 504, 399);
 					IxroLio.Workflow.Designer.Resources.ctlConditionEditor.RemoveElementSelection(designerState.Designer, new IxroLio.Workflow.Diagram.Designer.ElementSelectionEventHandler(OnElementSelected), 1014, '\u03ED');
-					StrategyAlertPanel.RemoveElementAddedHandler(designerState.Designer, new IxroLio.Workflow.Diagram.Designer.ElementAddedEventHandler(OnElementAdded), '\u00B5', 197);
+					StrategyAlertPanel.RemoveElementAddedHandler(designerState.Designer, new IxroLio.Workflow.Diagram.Designer.ElementCreatedEventHandler(OnElementActivated), '\u00B5', 197);
 					IxroLio.Workflow.Designer.Resources.ctlStrategyQuickAlerts.UnsubscribeElementDeleted(designerState.Designer, new IxroLio.Workflow.Diagram.ElementDeletedEventHandler(OnElementRemoved), 131, 133);
 					IxroLio.Workflow.Designer.Resources.ctlWorkflowProperties.RemoveMouseUpHandler(designerState.Designer, new MouseEventHandler(HandleDesignerMouseDown), '5', 88);
 					StrategyAlertEditor.DetachStatusMessage(designerState.Designer, new IxroLio.Workflow.Diagram.StatusMessageDelegate(SetStatusText), 707, 704);

@@ -1,5 +1,4 @@
 using calneVo;
-using galdaLio.Security;
 using galdaLio.Strategies;
 using beeUI;
 using DevComponents.DotNetBar;

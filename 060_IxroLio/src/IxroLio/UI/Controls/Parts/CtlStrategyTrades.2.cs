@@ -36,7 +36,7 @@ namespace IxroLio.UI.Controls.Parts
 				{
 					// Only closed trades are kept, newest close date first; if the list is empty
 					// or not a List<Trade>, it goes on as it is.
-					trade = trade.Where(x => x.IsClosed).OrderByDescending(x => x.CloseDate).Cast<Trade>().ToList();
+					trade = trade.Where(x => x.IsComplete()).OrderByDescending(x => x.FilledDateTime).Cast<Trade>().ToList();
 				}
 
 				SyncTradeRows(trade);
@@ -148,7 +148,7 @@ namespace IxroLio.UI.Controls.Parts
 				}
 
 				GridRow grid_row = new GridRow();
-				BrokerAccountsPanel.CreateGridRowCells(grid_row, gridHolder.SuperGrid.PrimaryGrid, 309, 354);
+				App.MarketSessions.BrokerAccountsPanel.CreateGridRowCells(grid_row, gridHolder.SuperGrid.PrimaryGrid, 309, 354);
 				grid_row.Tag = trade;
 				gridHolder.SuperGrid.PrimaryGrid.Rows.Add(grid_row);
 			}

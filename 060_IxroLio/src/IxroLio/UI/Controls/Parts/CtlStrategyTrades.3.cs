@@ -68,7 +68,7 @@ namespace IxroLio.UI.Controls.Parts
 
                     var columnKey = (Trade.Properties)cellTag.columnID;
 
-                    if (columnKey == Trade.Properties.Quantity)
+                    if (columnKey == Trade.Properties.FilledQuantity)
                     {
                         var quantityCell = cell as QuantityGridCell;
 
@@ -79,9 +79,7 @@ namespace IxroLio.UI.Controls.Parts
                             AbstractPartControl.SetCellLocked(quantityCell, !addInRow, 384, 397);
                         }
                     }
-                    else if (columnKey == Trade.Properties.Profit
-                             || columnKey == Trade.Properties.MaxProfit
-                             || columnKey == Trade.Properties.MaxLoss)
+                    else if (columnKey == Trade.Properties.Realized)
                     {
                         valueSet = true;
 
@@ -109,7 +107,7 @@ namespace IxroLio.UI.Controls.Parts
 
                     // Currency and price columns take the raw value, not the formatted text. This
                     // branch runs even after the profit branch and overwrites that value.
-                    if (cellTag.CellType != null || columnKey == Trade.Properties.Price)
+                    if (cellTag.CellType != null || columnKey == Trade.Properties.FilledPrice)
                     {
                         var currencyCell = cell as CurrencyGridCell;
 
@@ -159,7 +157,7 @@ namespace IxroLio.UI.Controls.Parts
             }
 
             // The row in the grid's editor position is not re-rendered. Every other row is.
-            if (gridHolder.SuperGrid.EditorRow != row)
+            if (CtlPortfolioHistoryDataInfoPanel.GetEditorRow(gridHolder.SuperGrid, 403, 475) != row)
             {
                 row.InvalidateRender();
             }

@@ -34,7 +34,7 @@ namespace IxroLio.UI.Controls.Parts
             // type or the cast throws.
             Trade.Properties column = (Trade.Properties)tag.columnID;
             Trade trade = e.GridCell.GridRow.Tag as Trade;
-            if (trade is null || trade.Asset is null)
+            if (trade is null || trade.Security is null)
             {
                 return;
             }
@@ -44,27 +44,26 @@ namespace IxroLio.UI.Controls.Parts
             object symbol = null;
             switch (column)
             {
-                case Trade.Properties.Price:
-                case Trade.Properties.LimitPrice:
-                case Trade.Properties.StopPrice:
-                    symbol = trade.Asset.Symbol;
-                    decimalDigits = trade.Asset.PriceDecimalDigits;
+                case Trade.Properties.FilledPrice:
+                case Trade.Properties.RequestPrice:
+                    symbol = trade.Security.Symbol;
+                    decimalDigits = trade.Security.PriceDecimalDigits;
                     break;
 
-                case Trade.Properties.AveragePrice:
-                    symbol = trade.Asset.Symbol;
+                case Trade.Properties.FilledBid:
+                case Trade.Properties.FilledAsk:
+                    symbol = trade.Security.Symbol;
                     // Average price is a mean over fills, so it gets one more decimal than the
                     // instrument's tick precision. With PriceDecimalDigits = 2, a value of 12.345
                     // shows as "12.345" instead of being rounded to two places.
-                    decimalDigits = trade.Asset.PriceDecimalDigits + 1;
+                    decimalDigits = trade.Security.PriceDecimalDigits + 1;
                     break;
 
                 // These four columns share one branch and are told apart by the runtime type of
                 // the cell value. A value of any other type leaves the default formatting in
                 // place.
                 case Trade.Properties.CorrectionType:
-                case Trade.Properties.Source:
-                case Trade.Properties.RejectReason:
+                case Trade.Properties.OrderSource:
                 case Trade.Properties.CompletionReason:
                     if (e.GridCell.Value is OrderSource)
                     {
@@ -89,9 +88,9 @@ namespace IxroLio.UI.Controls.Parts
                     // Enum columns return here so they never reach the numeric conversion below.
                     return;
 
-                case Trade.Properties.UnderlyingPrice:
+                case Trade.Properties.UnderlyingRawPrice:
                     {
-                        Option option = trade.Asset as Option;
+                        Option option = trade.Security as Option;
                         if (option != null && option.Underlying != null)
                         {
                             symbol = option.Underlying.Symbol;
@@ -101,7 +100,7 @@ namespace IxroLio.UI.Controls.Parts
                         // An asset that is neither an Option nor an UnderlyingFuture leaves symbol
                         // null and decimalDigits 0. Its underlying price then falls through to the
                         // plain whole-number format.
-                        UnderlyingFuture underlyingFuture = trade.Asset as UnderlyingFuture;
+                        UnderlyingFuture underlyingFuture = trade.Security as UnderlyingFuture;
                         if (underlyingFuture != null)
                         {
                             if (underlyingFuture.Underlying is null)
@@ -243,7 +242,7 @@ namespace IxroLio.UI.Controls.Parts
             // The "as" cast yields null when the layout is not a List<Trade.Properties>, and that
             // null is what gets stored.
             strategy.TradeViewColumns = layout as List<Trade.Properties>;
-            strategy.SaveSettings(this);
+            strategy.FireOnTradesColumnsChanged(this);
         }
     }
 }

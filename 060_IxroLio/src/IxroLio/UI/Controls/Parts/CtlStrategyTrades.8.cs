@@ -34,7 +34,7 @@ namespace IxroLio.UI.Controls.Parts
             GenericColumnTag t = colTag as GenericColumnTag;
             // The quantity column keeps the typed character; every other tagged column maps commas
             // and dots to the culture's decimal separator.
-            if (t == null || (Trade.Properties)t.columnID == Trade.Properties.qty)
+            if (t == null || (Trade.Properties)t.columnID == Trade.Properties.FilledQuantity)
             {
                 return;
             }
@@ -56,7 +56,7 @@ namespace IxroLio.UI.Controls.Parts
             if (o == null)
                 return;
 
-            using (var calc = o.CreateCalc(true))
+            using (var calc = o.GetCalcObjectCopy())
             {
                 if (calc is OptionCalc)
                 {
@@ -65,8 +65,8 @@ namespace IxroLio.UI.Controls.Parts
                     // trigger a recalculation.
                     oc.CalcEnabled = false;
 
-                    oc.BasePrice = t.UnderlyingPrice;
-                    oc.DateTimeAsOf = t.DateOpen;
+                    oc.UnderlyingPrice = t.UnderlyingRawPrice;
+                    oc.AnalysisDate = t.FilledDateTime;
                     // Any volatility below 0.20, including the default -1, means none was given,
                     // so it is implied from the trade price.
                     if (volatility < 0.20)
@@ -77,7 +77,7 @@ namespace IxroLio.UI.Controls.Parts
                         double historicalVolatility = double.NaN;
                         Underlying und = o.Underlying as Underlying;
                         if (und != null
-                            && (und.IsReady || !double.IsNaN(und.HistoricalVolatility))
+                            && (und.Connected || !double.IsNaN(und.HistoricalVolatility))
                             && Math.Abs(und.HistoricalVolatility - 20) > double.Epsilon)
                         {
                             historicalVolatility = und.HistoricalVolatility;
@@ -92,7 +92,7 @@ namespace IxroLio.UI.Controls.Parts
                         // With no usable historical or option volatility the bounds stay NaN and
                         // the solve runs unbounded; e.g. historical 30 gives a search range of 9.9
                         // to 90.
-                        oc.CalcImpliedVolatility(t.Price, true, o.Decimals + 1, minVolatility, maxVolatility, historicalVolatility);
+                        oc.CalculateVolatility(t.GetFilledPrice(), true, o.PriceDecimalDigits + 1, minVolatility, maxVolatility, historicalVolatility);
                     }
                     else
                     {
@@ -156,19 +156,17 @@ namespace IxroLio.UI.Controls.Parts
                 string msg1 = Resources.ctlStrategyTrades.Object3;
                 string msg2 = Resources.ctlStrategyTrades.Object2;
 
-                if (beeMessageBox.ShowSize(msg1,
+                if (beeDialogs.ShowTaskDialog(msg1,
                 string.Concat(msg2, trade.ToString(), Resources.ctlStrategyTrades.Object5),
                 new string[] { Resources.ctlStrategyTrades.Object1, Resources.ctlStrategyTrades.Object4 },
-                GlobalEvents.GetMainForm(this),
-                50, 50,
-                false, eMessageBoxButton.YesNo) != 100) return;
+                GlobalEvents.GetMainForm(this)) != 100) return;
 
                 // The trade is cancelled before leaving its security's list, then its grid row
                 // goes, and the strategy statistics are recalculated.
                 trade.Cancel();
                 trade.Security.Trades.RemoveTrade(trade, true);
                 RemoveTradeRows(trade);
-                ExtraStrategyFeatures.CalculateStrategyStatistics(strategy, true);
+                strategy.CalculateAtNow();
             }
             else
             {
@@ -180,12 +178,10 @@ namespace IxroLio.UI.Controls.Parts
                 string msg2 = Resources.ctlStrategyTrades.Object7;
                 int count = selectedTrades.Count;
 
-                if (beeMessageBox.ShowSize(msg1,
+                if (beeDialogs.ShowTaskDialog(msg1,
                 string.Concat(msg2, count.ToString(), Resources.ctlStrategyTrades.Object8),
                 new string[] { Resources.ctlStrategyTrades.Object9, Resources.ctlStrategyTrades.Object10 },
-                GlobalEvents.GetMainForm(this),
-                50, 50,
-                false, eMessageBoxButton.YesNo) != 100) return;
+                GlobalEvents.GetMainForm(this)) != 100) return;
 
                 // Row removals are batched into one grid update, and statistics are not
                 // recalculated here; the strategy is only marked changed.

@@ -75,7 +75,7 @@ namespace IxroLio.UI.Controls.Parts
             this.gridHolder.SuperGrid.ColumnMoved += new EventHandler<GridColumnEventArgs>(this.SaveColumnsLayout2);
             // Date is the default sort, newest first. If no Date column was created, the grid
             // stays unsorted.
-            IDisposable dispose = this.gridHolder.SuperGrid.GetColumnByID(Trade.Properties.Date, null);
+            IDisposable dispose = this.gridHolder.SuperGrid.GetColumnByID(Trade.Properties.FilledDateTime, null);
             if (dispose is GridColumn)
             {
                 this.gridHolder.SuperGrid.PrimaryGrid.SetSort((GridColumn) dispose, SortDirection.Descending);

@@ -127,7 +127,7 @@ public partial class CtlStrategyTrades : AbstractPartControl
 
         if (!LoadSave.SaveToFile<List<int>>(values, fileName))
         {
-            CtlPortfolioHistoryDataInfoPanel.GetLogger().Error(LoadSave.GetLastException());
+            CtlPortfolioHistoryDataInfoPanel.GetLogger(0, 0).Error(LoadSave.GetLastException());
         }
     }
 
@@ -150,7 +150,7 @@ public partial class CtlStrategyTrades : AbstractPartControl
 
         gridHolder.ContextMenuItem.Enabled = true;
         // The submenu is enabled only for trades whose completion reason is None.
-        gridHolder.ContextSubMenuItem.Enabled = base.m_trade.CompletionReason == OrderCompletionReason.None;
+        gridHolder.ContextSubMenuItem.Enabled = base.m_trade.CompletionReason == OrderCompletionReason.NONE;
         contextMenu.Show(Cursor.Position);
     }
 

@@ -273,7 +273,7 @@ namespace IxroLio.Workflow.Designer.Resources
         }
 
         [SecuritySafeCritical]
-        internal static void RemoveElementSelection<T0, T1>(T0 m, T1 x, int y, char z) where T0 : IxroLio.Workflow.Diagram.Designer where T1 : IxroLio.Workflow.Diagram.Designer.ElementSelectionEventHandler
+        internal static void RemoveElementSelection<T0>(T0 m, IxroLio.Workflow.Diagram.Designer.ElementSelectionEventHandler x, int y, char z) where T0 : IxroLio.Workflow.Diagram.Designer
         {
             if ((z ^ y) - 27 == 0)
                 m.ElementSelection -= x;
@@ -294,7 +294,7 @@ namespace IxroLio.Workflow.Designer.Resources
         }
 
         [SecuritySafeCritical]
-        internal static void SetTransparentColor<T0>(T0 m, System.Drawing.Color x, char y, char z) where T0 : System.Windows.Forms.ImageList
+        internal static void SetTransparentColor(System.Windows.Forms.ImageList m, System.Drawing.Color x, char y, char z)
         {
             if ((y ^ z) - 37 == 0)
                 m.TransparentColor = x;

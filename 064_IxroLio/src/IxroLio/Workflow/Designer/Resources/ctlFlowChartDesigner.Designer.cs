@@ -72,7 +72,7 @@ namespace IxroLio.Workflow.Designer.Resources {
         }
 
         [global::System.Security.SecuritySafeCritical]
-        internal static void SetImageStream<T0, T1>(T1 m, T0 x, short y, char z) where T0 : System.Windows.Forms.ImageListStreamer where T1 : System.Windows.Forms.ImageList {
+        internal static void SetImageStream(System.Windows.Forms.ImageList m, System.Windows.Forms.ImageListStreamer x, short y, char z) {
             m.ImageStream = x;
         }
     }

@@ -2,7 +2,7 @@ namespace IxroLio.Workflow.Designer.Resources {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
     #pragma warning disable 1591
 
-    internal sealed class ctlStrategyQuickAlerts {
+    internal sealed partial class ctlStrategyQuickAlerts {
         private static System.Resources.ResourceManager resourceMan;
 
         private static System.Globalization.CultureInfo resourceCulture;

@@ -1,0 +1,39 @@
+// Proxy wrappers the chain controls name on WhatIfPlannerForm, written from their calls (name and argument
+// types say what each does; the trailing key arguments are obfuscation and are ignored).
+using DevComponents.DotNetBar.SuperGrid;
+
+namespace OptionChainGrid
+{
+    public partial class WhatIfPlannerForm
+    {
+        internal static void SetKeyboardEditMode<T0>(T0 panel, KeyboardEditMode mode, int key, int salt) where T0 : GridPanel
+        {
+            panel.KeyboardEditMode = mode;
+        }
+
+        internal static double GetVolatility<T0>(T0 calc, int key, int salt) where T0 : elbeRen.OptionCalc
+        {
+            return calc.Volatility;
+        }
+
+        internal static double GetRho<T0>(T0 calc, int key, char salt) where T0 : elbeRen.OptionCalc
+        {
+            return calc.Rho;
+        }
+
+        internal static double GetVega<T0>(T0 quote, int key, int salt) where T0 : beeTheoreticals.TheoreticalQuotation
+        {
+            return quote.Vega;
+        }
+
+        internal static DataFeed.WhatIfSettlementMethod GetSettlementMethod<T0>(T0 settings, char key, char salt) where T0 : galdaLio.Strategies.StrategySettings
+        {
+            return settings.WhatIfSettlementMethod;
+        }
+
+        internal static void SetBid<T0>(T0 security, double bid, int key, char salt) where T0 : galdaLio.Security
+        {
+            security.Bid = bid;
+        }
+    }
+}
