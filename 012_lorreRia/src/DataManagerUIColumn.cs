@@ -2,6 +2,7 @@ using calneVo;
 
 namespace lorreRia
 {
+    [System.Serializable]
     public class DataManagerUIColumn
     {
         public int? ColumnID;

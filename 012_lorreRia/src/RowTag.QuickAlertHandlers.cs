@@ -17,6 +17,12 @@ namespace lorreRia
             }
         }
 
+        // Whether one of the row's quick alerts is showing its notification (AlertBase.Signaled); the watchlist marks such rows.
+        public bool HasSignaledQuickAlerts()
+        {
+            return QuickAlerts.Exists(x => x != null && x.Signaled);
+        }
+
         public void OnEditQuickAlert(AlertBase src, AlertBase dest)
         {
             OnRemoveQuickAlert(src);

@@ -203,6 +203,7 @@ namespace DevComponents.DotNetBar.SuperGrid
             InvalidateRender();
         }
         public void SelectAll() { foreach (var r in Flatten()) r.IsSelected = true; InvalidateRender(); }
+        public void Select(GridContainer item) { if (item != null) item.IsSelected = true; InvalidateRender(); }
         public void ClearSelectedColumns() { foreach (var c in Columns) c.IsSelected = false; }
         public void ClearSort() { foreach (var c in SortColumns) c.SortDirection = SortDirection.None; SortColumns.Clear(); }
         public void AddSort(GridColumn column, SortDirection direction) { column.SortDirection = direction; if (!SortColumns.Contains(column)) SortColumns.Add(column); Sort(); }

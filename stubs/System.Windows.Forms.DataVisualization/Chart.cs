@@ -49,6 +49,14 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
 		public int BorderlineWidth { get; set; } = 1;
 
+		public ChartImageAlignmentStyle BackImageAlignment { get; set; }
+
+		public ChartImageWrapMode BackImageWrapMode { get; set; }
+
+		public BorderSkin BorderSkin { get; } = new BorderSkin();
+
+		public PrintingManager Printing => new PrintingManager(this);
+
 		public event EventHandler<ChartPaintEventArgs> PrePaint;
 
 		public event EventHandler<ChartPaintEventArgs> PostPaint;
@@ -159,6 +167,11 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		{
 			Draw(e.Graphics);
 			base.OnPaint(e);
+		}
+
+		internal void DrawTo(Graphics g)
+		{
+			Draw(g);
 		}
 
 		private void Draw(Graphics g)
@@ -834,6 +847,34 @@ namespace System.Windows.Forms.DataVisualization.Charting
 			}
 			return new HitTestResult(ChartElementType.Nothing, null, null, -1);
 		}
+	}
+
+	// Paints the chart onto a printer's page, as it paints on screen.
+	public class PrintingManager
+	{
+		private readonly Chart chart;
+
+		internal PrintingManager(Chart chart)
+		{
+			this.chart = chart;
+		}
+
+		public void PrintPaint(Graphics graphics, Rectangle position)
+		{
+			GraphicsState state = graphics.Save();
+			graphics.TranslateTransform(position.X, position.Y);
+			if (chart.Width > 0 && chart.Height > 0)
+			{
+				graphics.ScaleTransform((float)position.Width / chart.Width, (float)position.Height / chart.Height);
+			}
+			chart.DrawTo(graphics);
+			graphics.Restore(state);
+		}
+	}
+
+	public class BorderSkin
+	{
+		public Color BorderColor { get; set; }
 	}
 
 	public class HitTestResult

@@ -53,6 +53,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
 		public ChartImageAlignmentStyle BackImageAlignment { get; set; }
 
+		public ChartImageWrapMode BackImageWrapMode { get; set; }
+
 		public Color BorderColor { get; set; }
 
 		public void RecalculateAxesScale()
@@ -160,6 +162,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		public double Maximum { get => double.IsNaN(maximum) ? (Frozen ?? AutoRange()).Item2 : maximum; set => maximum = value; }
 
 		public double Interval { get; set; }
+
+		public IntervalAutoMode IntervalAutoMode { get; set; }
 
 		public LabelStyle LabelStyle { get; } = new LabelStyle();
 

@@ -211,6 +211,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
 		public Color BackSecondaryColor { get; set; }
 
+
+		public Color BorderColor { get; set; }
 		public Font Font { get; set; } = new Font("Microsoft Sans Serif", 8f);
 	}
 
@@ -263,6 +265,10 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		public LegendSeparatorStyle SeparatorType { get; set; }
 
 		public string ToolTip { get; set; } = "";
+
+		public bool Enabled { get; set; } = true;
+
+		public Color BackImageTransparentColor { get; set; }
 	}
 
 	public class LegendItemsCollection : ChartElementCollection<LegendItem>

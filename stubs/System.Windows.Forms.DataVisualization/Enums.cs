@@ -104,6 +104,22 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		VerticalCenter
 	}
 
+	public enum IntervalAutoMode
+	{
+		FixedCount,
+		VariableCount
+	}
+
+	public enum ChartImageWrapMode
+	{
+		Tile,
+		TileFlipX,
+		TileFlipXY,
+		TileFlipY,
+		Unscaled,
+		Scaled
+	}
+
 	public enum LabelMarkStyle
 	{
 		LineSideMark

@@ -24,6 +24,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
 		public Color Color { get; set; }
 
+		public Font Font { get; set; } = new Font("Microsoft Sans Serif", 8f);
+
 		public string CustomProperties { get; set; } = "";
 
 		public bool IsValueShownAsLabel { get; set; }
@@ -157,6 +159,10 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		public string Legend { get; set; } = "";
 
 		public ChartValueType XValueType { get; set; }
+
+		public ChartValueType YValueType { get; set; }
+
+		public AxisType XAxisType { get; set; }
 
 		public AxisType YAxisType { get; set; }
 

@@ -117,6 +117,8 @@ namespace beeScripts
         public int LineStyle;
         public int Width = 1;
         public bool ShowInWatchlist;
+        /// <summary>The cell background the watchlist gives this output's column (036 SetIndicatorBackColor).</summary>
+        public Color DefaultBackColor;
 
         public TIndicatorOutput() { }
 

@@ -101,7 +101,7 @@ where T1 : global::DataFeed.ctlBaseOrderManager
 		{
 			if ((a ^ n) - 37 == 0)
 			{
-				((global::DataFeed.ctlBaseOrderManager)e).OnOpenDOM += (global::DataFeed.ctlBaseOrderManager.OnOpenDOMDelegate)m;
+				((global::DataFeed.ctlBaseOrderManager)e).OnOpenDOM += (global::DataFeed.ctlBaseOrderManager.OnOpenDOMDelegate)(object)m;
 			}
 		}
 

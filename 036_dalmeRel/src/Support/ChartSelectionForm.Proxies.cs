@@ -11,6 +11,12 @@ namespace Support
 			panel.ShowInsertRow = value;
 		}
 
+		// The embedded-assembly table the resolver reads is not in the source: it finds nothing.
+		internal static object ResolveEmbeddedAssembly(object anchor, int keyA, char keyB, int keyC, System.ResolveEventArgs args, int keyD, string resourceId, long keyE)
+		{
+			return null;
+		}
+
 		internal static GridItemsCollection GetContainerRows<T0>(T0 container, int keyA, int keyB) where T0 : GridContainer
 		{
 			return container.Rows;

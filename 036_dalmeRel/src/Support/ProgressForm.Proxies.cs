@@ -7,6 +7,16 @@ namespace Support
 {
 	internal sealed partial class ProgressForm
 	{
+		internal static DevComponents.DotNetBar.Metro.ColorTables.MetroColorGeneratorParameters GetColorParameters(int keyA, int keyB)
+		{
+			return DevComponents.DotNetBar.StyleManager.MetroColorGeneratorParameters;
+		}
+
+		internal static int GetComboIndex<T0>(T0 combo, int defaultValue, int keyA, int keyB) where T0 : DevComponents.DotNetBar.Controls.ComboBoxEx
+		{
+			return beeUI.ComboItem.GetComboValue(combo, defaultValue);
+		}
+
 		internal static void SetVisible<T0>(T0 control, bool visible, int keyA, int keyB) where T0 : Control
 		{
 			control.Visible = visible;

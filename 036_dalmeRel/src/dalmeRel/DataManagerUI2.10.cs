@@ -103,7 +103,7 @@ namespace dalmeRel
             }
             // Title and title event change only after a successful save, so a failed save keeps
             // the old name.
-            if (!data.Save(tmpFilename))
+            if (!data.SaveToFile(tmpFilename))
             {
                 return;
             }

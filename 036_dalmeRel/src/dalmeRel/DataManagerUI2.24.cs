@@ -72,7 +72,7 @@ namespace dalmeRel
 
                     // If the currency code is not among the known currencies, the cell value is
                     // left unchanged.
-                    if (Connection.currencies.TryGetValue(rt.ChartSelection.SymbolSelection.CurrencyCode, out cd))
+                    if (Connection.currencies.TryGetValue(Connection.GetCurrencyCodeFromISO3LettersCode(rt.ChartSelection.SymbolSelection.CurrencyCode), out cd))
                         cgc.Value = (cd.Symbol as string);
 
                     break;

@@ -34,7 +34,7 @@ namespace dalmeRel
                         {
                             pair = pair_1;
                             SS.Write((Int32)pair.Key);
-                            pair.Value.SaveToStream(SS);
+                            SS.WriteObject(pair.Value);
                         }
                     }
 
@@ -73,7 +73,7 @@ namespace dalmeRel
                                     ID = S.ReadInt32();
                                     // Entries that are not columns are skipped, so the result may
                                     // hold fewer than iCount items.
-                                    Tmp = S.ReadObject();
+                                    Tmp = S.ReadObject<object>();
                                     if (Tmp is DataManagerUIColumn)
                                     {
                                         // A duplicate ID keeps the last entry read instead of

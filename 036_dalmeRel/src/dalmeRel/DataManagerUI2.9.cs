@@ -45,7 +45,7 @@ namespace dalmeRel
             if (rowLimit != Thread.CurrentThread.ManagedThreadId)
             {
                 this.pendingSelection.Value = new Tuple<ChartSelectionList, bool>(lista, showErrors);
-                SendMessage(this.dataManagerState.HandleReference, 1033, IntPtr.Zero, IntPtr.Zero);
+                beeUI.UIExtensions.SendMessage(this.dataManagerState.HandleReference, 1033, IntPtr.Zero, IntPtr.Zero);
                 return;
             }
             object ss;
@@ -166,7 +166,7 @@ namespace dalmeRel
             if (rowLimit != Thread.CurrentThread.ManagedThreadId)
             {
                 this.dataManagerState.SafeScriptedIndicators.Value = e;
-                SendMessage(this.dataManagerState.HandleReference, 1034, IntPtr.Zero, IntPtr.Zero);
+                beeUI.UIExtensions.SendMessage(this.dataManagerState.HandleReference, 1034, IntPtr.Zero, IntPtr.Zero);
                 return;
             }
             ((SuperGridControl)symbolGrid).BeginUpdate();

@@ -319,7 +319,7 @@ namespace Fendetix
             {
                 // Multi-leg subscriptions are not supported, so the caller is told at once that
                 // the subscription failed instead of waiting.
-                onComplete(Selection, SubscriptionConnectionResult.Failed);
+                onComplete(Selection, SubscriptionConnectionResult.NOT_CONNECTED);
             }
         }
 
@@ -331,7 +331,7 @@ namespace Fendetix
         {
             if (onComplete != null)
             {
-                onComplete(Selection, SubscriptionConnectionResult.Failed);
+                onComplete(Selection, SubscriptionConnectionResult.NOT_CONNECTED);
             }
         }
 

@@ -73,7 +73,7 @@ namespace Fendetix
 
                     // Once partly filled, the old order must be confirmed cancelled before
                     // resizing. Otherwise the filled part would be sent a second time.
-                    if (existingOrder.Status == OrderStatus.PartiallyFilled)
+                    if (existingOrder.Status == OrderStatus.Partial)
                     {
                         if (!AwaitOrderCompletion(orderId, out filledQuantity, out error))
                         {
@@ -125,7 +125,7 @@ namespace Fendetix
                     return false;
                 }
 
-                if (existingOrder.Status == OrderStatus.PartiallyFilled)
+                if (existingOrder.Status == OrderStatus.Partial)
                 {
                     double requestRemaining = request.Quantity - Math.Abs(filledQuantity);
 
@@ -146,7 +146,7 @@ namespace Fendetix
                     return false;
                 }
 
-                if (sibling.Status == OrderStatus.PartiallyFilled)
+                if (sibling.Status == OrderStatus.Partial)
                 {
                     double siblingRemaining = siblingRequest.Quantity - Math.Abs(filledQuantity);
 
@@ -264,7 +264,7 @@ namespace Fendetix
 
                 // Any status other than Canceled or PartiallyFilled is failure, because the
                 // remaining size could still change.
-                if (context.Order.Status != OrderStatus.Canceled && context.Order.Status != OrderStatus.PartiallyFilled)
+                if (context.Order.Status != OrderStatus.Cancelled && context.Order.Status != OrderStatus.Partial)
                 {
                     error = "order is not filled";
                     Logger.DFFendetix.Error(string.Concat("beeBook - CoinFLEX | GetFilledQuantityAndAvgPriceAfterSending: ", error));
@@ -297,12 +297,12 @@ namespace Fendetix
 
             switch (selection.Periodicity)
             {
-                case Periodicity.Minute:
+                case Periodicity.Minutely:
                     minutes = selection.Interval;
                     multiplier = 1;
                     break;
 
-                case Periodicity.Hour:
+                case Periodicity.Hourly:
                     minutes = 60 * selection.Interval;
                     multiplier = 1;
                     break;

@@ -21,8 +21,8 @@ namespace Fendetix
 			filter.Divisor = 1;
 			switch (selection.Periodicity)
 			{
-			case Periodicity.Minute:
-			case Periodicity.Hour:
+			case Periodicity.Minutely:
+			case Periodicity.Hourly:
 				// The requested interval is split into a fetch resolution (Multiplier) and a merge
 				// group size (Divisor). For example, if Multiplier is 5 and Divisor is 3, the
 				// result is 15-minute bars built from 5-minute bars.
@@ -33,8 +33,8 @@ namespace Fendetix
 				}
 				resolution = filter.Multiplier.ToString();
 				break;
-			case Periodicity.Day:
-			case Periodicity.Week:
+			case Periodicity.Daily:
+			case Periodicity.Weekly:
 				resolution = StringResolver.DecodeStringAlt(560868069, 'á', 4);
 				break;
 			}
@@ -43,7 +43,7 @@ namespace Fendetix
 			DateTime startTime = DateTime.MinValue;
 			switch (selection.Periodicity)
 			{
-			case Periodicity.Minute:
+			case Periodicity.Minutely:
 				// Lookback shrinks as bars get finer, keeping the request size bounded: 12 hours
 				// for 1-minute, 3 days up to 10-minute, 14 days above that.
 				if (selection.Interval == 1)
@@ -64,17 +64,17 @@ namespace Fendetix
 					startTime = LoginPanel.AddDaysToDate(ref now, -3d, 261, 256);
 				}
 				break;
-			case Periodicity.Hour:
+			case Periodicity.Hourly:
 				now = ControlHelper.GetUtcStamp(645, 733);
 				now = SymbolMapper2.GetDate(ref now, 'ƭ', 417);
 				startTime = LoginPanel.AddDaysToDate(ref now, -60d, 771, 774);
 				break;
-			case Periodicity.Day:
+			case Periodicity.Daily:
 				now = ControlHelper.GetUtcStamp(636, 548);
 				now = SymbolMapper2.GetDate(ref now, 'Ȑ', 540);
 				startTime = ControlHelper.AddYearsTo(ref now, -2, 187, 178);
 				break;
-			case Periodicity.Week:
+			case Periodicity.Weekly:
 				now = ControlHelper.GetUtcStamp(918, 974);
 				now = SymbolMapper2.GetDate(ref now, 'Š', 364);
 				startTime = ControlHelper.AddYearsTo(ref now, -3, 387, 394);

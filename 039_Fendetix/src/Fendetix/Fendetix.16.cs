@@ -9,8 +9,8 @@ namespace Fendetix
     using zalneBex;
     using DataFeed;
     using App.Trading;
-    using Fendetix.Resources;
-    using Fendetix.Properties;
+    using global::Fendetix.Resources;
+    using global::Fendetix.Properties;
 
     /// <summary>
     /// DataFeed interface for Fendetix
@@ -150,31 +150,31 @@ namespace Fendetix
                     // amount counts as partially filled; otherwise it is working.
                     if (_Order.AveragePrice.HasValue && _Order.FilledAmount.HasValue && _Order.AveragePrice.Value > double.Epsilon && _Order.FilledAmount.Value > double.Epsilon)
                     {
-                        if (_MarketOrder.Status != DataFeed.OrderStatus.Partiallyfilled)
+                        if (_MarketOrder.Status != DataFeed.OrderStatus.Partial)
                         {
-                            _MarketOrder.Status = DataFeed.OrderStatus.Partiallyfilled;
+                            _MarketOrder.Status = DataFeed.OrderStatus.Partial;
                             _Flag = true;
                         }
                     }
-                    else if (_MarketOrder.Status != DataFeed.OrderStatus.Working)
+                    else if (_MarketOrder.Status != DataFeed.OrderStatus.InBook)
                     {
-                        _MarketOrder.Status = DataFeed.OrderStatus.Working;
+                        _MarketOrder.Status = DataFeed.OrderStatus.InBook;
                         _Flag = true;
                     }
                 }
                 else if (string.Equals(_State, "rejected", StringComparison.Ordinal))
                 {
-                    if (_MarketOrder.Status != DataFeed.OrderStatus.Rejected)
+                    if (_MarketOrder.Status != DataFeed.OrderStatus.NoExec)
                     {
-                        _MarketOrder.Status = DataFeed.OrderStatus.Rejected;
+                        _MarketOrder.Status = DataFeed.OrderStatus.NoExec;
                         _Flag = true;
                     }
                 }
                 else if (string.Equals(_State, "untriggered", StringComparison.Ordinal))
                 {
-                    if (_MarketOrder.Status != DataFeed.OrderStatus.Working)
+                    if (_MarketOrder.Status != DataFeed.OrderStatus.InBook)
                     {
-                        _MarketOrder.Status = DataFeed.OrderStatus.Working;
+                        _MarketOrder.Status = DataFeed.OrderStatus.InBook;
                         _Flag = true;
                     }
                 }
@@ -190,9 +190,9 @@ namespace Fendetix
                             _Flag = true;
                         }
                     }
-                    else if (_MarketOrder.Status != DataFeed.OrderStatus.Canceled)
+                    else if (_MarketOrder.Status != DataFeed.OrderStatus.Cancelled)
                     {
-                        _MarketOrder.Status = DataFeed.OrderStatus.Canceled;
+                        _MarketOrder.Status = DataFeed.OrderStatus.Cancelled;
                         _Flag = true;
                     }
                 }
@@ -212,9 +212,9 @@ namespace Fendetix
                         zalneBex.Logger.DFFendetix.DebugFormat("{0} / {1}",
                             _Filled.ToString(CultureInfo.InvariantCulture),
                             _MarketOrder.RequestQuantity.ToString(CultureInfo.InvariantCulture));
-                        if (_MarketOrder.Status != DataFeed.OrderStatus.Partiallyfilled)
+                        if (_MarketOrder.Status != DataFeed.OrderStatus.Partial)
                         {
-                            _MarketOrder.Status = DataFeed.OrderStatus.Partiallyfilled;
+                            _MarketOrder.Status = DataFeed.OrderStatus.Partial;
                             _Flag = true;
                         }
                     }

@@ -296,7 +296,7 @@ namespace Fendetix
 
                     // PendingCancel counts as success, so the exchange may still be completing the
                     // cancel when true is reported.
-                    if (Order.Status == DataFeed.OrderStatus.Canceled || Order.Status == DataFeed.OrderStatus.PendingCancel)
+                    if (Order.Status == DataFeed.OrderStatus.Cancelled || Order.Status == DataFeed.OrderStatus.PendingCancel)
                     {
                         IsSuccess = true;
                     }

@@ -28,11 +28,11 @@ public partial class Fendetix : IDataFeed
 			{
 				string message = string.Format(PortfolioBook.LookupString(null, 2116113763, 2, null), error.Code, error.ErrorString);
 				Logger.DFFendetix.Error(message);
-				Callback?.Invoke(Selection, SubscriptionConnectionResult.Failed);
+				Callback?.Invoke(Selection, SubscriptionConnectionResult.NOT_CONNECTED);
 			}
 			else
 			{
-				Callback?.Invoke(Selection, SubscriptionConnectionResult.Success);
+				Callback?.Invoke(Selection, SubscriptionConnectionResult.CONNECTED);
 				// The connection warning is checked only after a successful subscribe, using the
 				// current subscribed count.
 				ControlHelper.ShowConnectionWarning(Owner, Owner.GetSubscribedCount(), 300, 'ο', 'υ');
@@ -100,10 +100,10 @@ public partial class Fendetix : IDataFeed
 			{
 				string message = string.Format(ChartOrderPanel.ResolveCachedText(2, 466072624, 3, typeof(RequestMarker)), error.Code, error.ErrorString);
 				Logger.DFFendetix.Error(message);
-				Completed?.Invoke(Selection, SubscriptionConnectionResult.Failed);
+				Completed?.Invoke(Selection, SubscriptionConnectionResult.NOT_CONNECTED);
 				return;
 			}
-			Completed?.Invoke(Selection, SubscriptionConnectionResult.Success);
+			Completed?.Invoke(Selection, SubscriptionConnectionResult.CONNECTED);
 		}
 	}
 

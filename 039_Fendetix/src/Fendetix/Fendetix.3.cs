@@ -23,7 +23,7 @@ using Newtonsoft.Json.Linq;
 
 using RestSharp;
 
-using OrderSide = DataFeed.OrderSide;
+using OrderSide = DataFeed.Side;
 
 namespace Fendetix
 {
@@ -179,17 +179,17 @@ namespace Fendetix
         {
             if (Selection == null)
             {
-                if (onComplete != null) onComplete.Invoke(Selection, SubscriptionConnectionResult.Failed);
+                if (onComplete != null) onComplete.Invoke(Selection, SubscriptionConnectionResult.NOT_CONNECTED);
                 return;
             }
             if (string.IsNullOrEmpty(Selection.Symbol))
             {
-                if (onComplete != null) onComplete.Invoke(Selection, SubscriptionConnectionResult.Failed);
+                if (onComplete != null) onComplete.Invoke(Selection, SubscriptionConnectionResult.NOT_CONNECTED);
                 return;
             }
             if (client == null || !client.IsConnected())
             {
-                if (onComplete != null) onComplete.Invoke(Selection, SubscriptionConnectionResult.Failed);
+                if (onComplete != null) onComplete.Invoke(Selection, SubscriptionConnectionResult.NOT_CONNECTED);
                 return;
             }
             var alreadySubscribed = false;
@@ -216,24 +216,24 @@ namespace Fendetix
             if (withCache && isActive.Value)
                 Selection.SendSnapshotDelayed(RaiseNewQuote);
             if (onComplete != null)
-                onComplete.Invoke(Selection, SubscriptionConnectionResult.Success);
+                onComplete.Invoke(Selection, SubscriptionConnectionResult.CONNECTED);
         }
 
         public void SubscribeMarketDepth(SymbolSelection Selection, int numRows, OnSubscriptionCompletedDelegate onComplete = null)
         {
             if (Selection == null)
             {
-                if (onComplete != null) onComplete.Invoke(Selection, SubscriptionConnectionResult.Failed);
+                if (onComplete != null) onComplete.Invoke(Selection, SubscriptionConnectionResult.NOT_CONNECTED);
                 return;
             }
             if (string.IsNullOrEmpty(Selection.Symbol))
             {
-                if (onComplete != null) onComplete.Invoke(Selection, SubscriptionConnectionResult.Failed);
+                if (onComplete != null) onComplete.Invoke(Selection, SubscriptionConnectionResult.NOT_CONNECTED);
                 return;
             }
             if (client == null || !client.IsConnected())
             {
-                if (onComplete != null) onComplete.Invoke(Selection, SubscriptionConnectionResult.Failed);
+                if (onComplete != null) onComplete.Invoke(Selection, SubscriptionConnectionResult.NOT_CONNECTED);
                 return;
             }
             var alreadySubscribed = false;
@@ -249,7 +249,7 @@ namespace Fendetix
                 return;
             }
             if (onComplete != null)
-                onComplete.Invoke(Selection, SubscriptionConnectionResult.Success);
+                onComplete.Invoke(Selection, SubscriptionConnectionResult.CONNECTED);
         }
 
         public void UnSubscribe(SymbolSelection Selection)

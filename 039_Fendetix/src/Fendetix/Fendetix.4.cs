@@ -114,7 +114,7 @@ namespace Fendetix
 			{
 				list = this.GetTradeBars(Selection, out Error);
 			}
-			else if (Selection.Periodicity == Periodicity.Minute)
+			else if (Selection.Periodicity == Periodicity.Minutely)
 			{
 				list = this.GetBarsForSelection(Selection, out Error);
 			}

@@ -47,7 +47,7 @@ namespace Fendetix
             return null;
         }
 
-        public OptionChain GetOptionChain(SymbolSelection selection, OptionsChainDownloadFlags flags = OptionsChainDownloadFlags.None, ChainDownloadProgressDelegate OnProgress = null, Guid? requestId = null)
+        public OptionChain GetOptionChain(SymbolSelection selection, OptionsChainDownloadFlags flags = OptionsChainDownloadFlags.Default, ChainDownloadProgressDelegate OnProgress = null, Guid? requestId = null)
         {
             SymbolMapper ChDesc = null;
 

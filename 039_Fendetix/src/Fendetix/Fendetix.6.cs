@@ -102,7 +102,7 @@ namespace Fendetix
 			if (order.Bracket != BracketOrderType.None && (order.State == OrderStatus.Unsent || order.State == OrderStatus.PendingNew))
 			{
 				HistoryParametersControl.LogDebug(ControlHelper.SelectLogger(322, '\u016E'), HistoryParametersControl.ResolveResourceString(5, typeof(ApiExplorerForm.OpenPositionCallback), 1528077363) + order.ID.ToString(), 589, '\u026C');
-				DataFeed.RealMarketOrder.Set(order, OrderStatus.Canceled);
+				DataFeed.RealMarketOrder.Set(order, OrderStatus.Cancelled);
 				orderStatusHandler?.Invoke(this, order);
 				DataFeed.RealMarketOrder.Notifications.TryRemove(order.ID, out var notifications);
 				return true;

@@ -48,7 +48,7 @@ namespace Fendetix
             {
                 Error = Resources.Fendetix.GetPaperTradingMessage();
                 Logger.DFFendetix.Error(Error);
-                order.SetOrderStatus(OrderStatus.Rejected, Error);
+                order.SetOrderStatus(OrderStatus.NoExec, Error);
                 return false;
             }
 
@@ -73,7 +73,7 @@ namespace Fendetix
             if (double.IsNaN(amount))
             {
                 Error = req.GetOrderTypeName();
-                order.SetOrderStatus(OrderStatus.Rejected, Error);
+                order.SetOrderStatus(OrderStatus.NoExec, Error);
                 OrderStatusNotificationHandler orderStatusChanged = this.orderStatusHandler;
                 orderStatusChanged?.Invoke(this, order);
                 return false;
@@ -96,7 +96,7 @@ namespace Fendetix
                     }
                     Logger.DFFendetix.Error(Error);
 
-                    order.SetOrderStatus(OrderStatus.Rejected, Error);
+                    order.SetOrderStatus(OrderStatus.NoExec, Error);
                     OrderStatusNotificationHandler orderStatusChanged = this.orderStatusHandler;
                     orderStatusChanged?.Invoke(this, order);
                     return false;

@@ -96,7 +96,7 @@ namespace Fendetix
     /// <summary>
     /// Result is null when absent; otherwise one entry per currency, each possibly partly empty.
     /// </summary>
-    internal sealed class DataGetCurrenciesResponse : BaseResponse
+    internal sealed partial class DataGetCurrenciesResponse : BaseResponse
     {
         [JsonProperty(PropertyName = "result", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]
         public FendetixCurrency[] Result;

@@ -109,7 +109,7 @@ namespace OptionChainGrid
                     // the helper returns null.
                     if (stepText == null)
                     {
-                        stepText = Ⴜ.price.ToString(ctlChain.DecodeString(null, 1182286892, null, 5), CultureInfo.InvariantCulture);
+                        stepText = Ⴜ.price.ToString(IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286892, null, 5), CultureInfo.InvariantCulture);
                     }
                     headerText = string.Format(FrmMissingUnderlyingPrice.DecodeString(null, 215175413, 7), get_ExpirySelection(), priceText, stepText);
                     if (this.get_IsActive())

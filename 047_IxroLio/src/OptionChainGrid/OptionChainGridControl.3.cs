@@ -96,7 +96,7 @@ namespace OptionChainGrid
 
                     // Each group gets its own net price for its trading class and expiry, taken at
                     // the current time.
-                    double underlyingPrice = strategy.UserDefinedMainUnderlying.GetUnderlyingNetPrice(DateTime.Now, selection.TradingClass, selection.Expiry, strategy.UserDefinedMainUnderlying.Value);
+                    double underlyingPrice = strategy.UserDefinedMainUnderlying.GetNetPrice(DateTime.Now, selection.TradingClass, selection.Expiry, strategy.UserDefinedMainUnderlying.Value);
 
                     foreach (GridElement rx in tRow.Rows)
                     {

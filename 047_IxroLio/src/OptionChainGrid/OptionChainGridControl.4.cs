@@ -80,7 +80,7 @@ namespace OptionChainGrid
                 return;
 
             var gnewrows = new List<GridRow>();
-            var now = ctlChain.GetCurrentDateTime('\u0365', 807);
+            var now = IxroLio.Chain.Resources.ctlChain.GetCurrentDateTime('\u0365', 807);
 
             foreach (var tr in (trs as List<OptionChainTradingClassExpirySelection>))
             {
@@ -105,7 +105,7 @@ namespace OptionChainGrid
                     }
                 }
 
-                double s = ctlWhatIfPlanner.GetUnderlyingNetPriceAt<string, Underlying>(
+                double s = IxroLio.Chain.Resources.ctlWhatIfPlanner.GetUnderlyingNetPriceAt<string, Underlying>(
                     ctlQuickComparison.GetMainUnderlying<StrategyContext>(strategy, 661, '\u02A9'),
                     now,
                     tr.TradingClass,
@@ -124,7 +124,7 @@ namespace OptionChainGrid
                 gridHost.superGrid.PrimaryGrid.Rows.Add(r);
                 PropertyGridCell.AddRowCells<GridRow, GridPanel>(r, gridHost.superGrid.PrimaryGrid, '\u03CA', 936);
 
-                var cell = ctlWhatIfPlanner.GetCellForColumn<GridColumn, GridCellCollection>(
+                var cell = IxroLio.Chain.Resources.ctlWhatIfPlanner.GetCellForColumn<GridColumn, GridCellCollection>(
                     r.Cells,
                     IxroLio.Chain.Resources.ctlComparison.GetGridColumn<GridPanel, beeSuperGrid, object>(gridHost.superGrid, ColumnId.Expiry, null, '\u03DC', '\u03A2'),
                     106, '0') as GridCell;

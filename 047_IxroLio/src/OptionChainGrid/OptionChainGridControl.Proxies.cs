@@ -13,5 +13,10 @@ namespace OptionChainGrid
         {
             return results.IsValid;
         }
+
+        internal static string GetBaseDirectory<T0>(T0 domain, char key, char salt) where T0 : class
+        {
+            return (domain as System.AppDomain).BaseDirectory;
+        }
 }
 }

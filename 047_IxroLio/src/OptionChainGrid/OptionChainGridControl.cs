@@ -78,7 +78,7 @@ namespace OptionChainGrid
                     this.formControls.pendingCount = 1;
                 }
 
-                this.RedrawControl<IxroLio.UI.AbstractPartControl>(this, 'Ɩ', 471);
+                RedrawControl<IxroLio.UI.AbstractPartControl>(this, 'Ɩ', 471);
             }
         }
 
@@ -109,7 +109,7 @@ namespace OptionChainGrid
                     this.visibleLevel = 1;
                 }
 
-                this.RedrawControl<IxroLio.UI.AbstractPartControl>(this, 'Ǽ', 445);
+                RedrawControl<IxroLio.UI.AbstractPartControl>(this, 'Ǽ', 445);
             }
         }
 
@@ -128,7 +128,7 @@ namespace OptionChainGrid
                 // Unlike the level setters, this always redraws, even when the same list is
                 // assigned again.
                 this.formControls.expirySelections = value;
-                this.RedrawControl<IxroLio.UI.AbstractPartControl>(this, 'Ǝ', 463);
+                RedrawControl<IxroLio.UI.AbstractPartControl>(this, 'Ǝ', 463);
             }
         }
 
@@ -146,7 +146,7 @@ namespace OptionChainGrid
             {
                 // Always redraws on assignment, including when null is assigned.
                 this.formControls.priceValues = value;
-                this.RedrawControl<IxroLio.UI.AbstractPartControl>(this, 'ö', 183);
+                RedrawControl<IxroLio.UI.AbstractPartControl>(this, 'ö', 183);
             }
         }
 

@@ -20,17 +20,17 @@ namespace OptionChainGrid
             return control.Font;
         }
     
-        internal static void SetColumnSortMode(DevComponents.DotNetBar.SuperGrid.GridColumn column, DevComponents.DotNetBar.SuperGrid.ColumnSortMode mode, int key, char salt)
+        internal static void SetColumnSortMode<T0>(T0 column, DevComponents.DotNetBar.SuperGrid.ColumnSortMode mode, int key, char salt) where T0 : DevComponents.DotNetBar.SuperGrid.GridColumn
         {
             column.ColumnSortMode = mode;
         }
 
-        internal static int CountTrades(galdaLio.Trades.TradeList trades, char key, int salt)
+        internal static int CountTrades<T0>(T0 trades, char key, int salt) where T0 : galdaLio.Trades.TradeList
         {
             return trades.TradeCount;
         }
 
-        internal static void BeginPanelUpdate(DevComponents.DotNetBar.SuperGrid.GridPanel panel, int key, int salt)
+        internal static void BeginPanelUpdate<T0>(T0 panel, int key, int salt) where T0 : DevComponents.DotNetBar.SuperGrid.GridPanel
         {
             panel.BeginDataUpdate();
         }
@@ -43,6 +43,23 @@ namespace OptionChainGrid
         internal static Size GetFormSize(Form form, int key, char salt)
         {
             return form.Size;
+        }
+
+        internal static galdaLio.Options.Option LocateOption<T0, T1, T2>(T0 context, T1 symbol, T2 tradingClass, DataFeed.OptionSeries series, double strike, System.DateTime expiry, int key, char salt)
+            where T0 : galdaLio.Strategies.StrategyContext
+        {
+            return context.FindOption(symbol as string, tradingClass as string, series, strike, expiry);
+        }
+
+        internal static galdaLio.Options.Option AddOptionToChain<T0, T1, T2>(T1 context, T0 symbol, T2 tradingClass, DataFeed.OptionSeries series, double strike, System.DateTime expiry, bool a, bool b, char key, int salt)
+            where T1 : galdaLio.Strategies.StrategyContext
+        {
+            return context.AddOption(symbol as string, tradingClass as string, series, strike, expiry, a, b);
+        }
+
+        internal static double GetProfitLoss<T0>(T0 security, DataFeed.ProfitLossPrice priceType, int key, char salt) where T0 : galdaLio.Security
+        {
+            return security.GetProfitLossPrice(priceType);
         }
 }
 }

@@ -204,7 +204,7 @@ namespace Support
         /// Plain field bag with no logic of its own; every field starts at its default until
         /// assigned, so colours are empty and references are null until set.
         /// </summary>
-        internal sealed class FormState
+        internal sealed partial class FormState
         {
             internal calneVo.ThreadSafeObject<System.Tuple<System.Collections.Concurrent.ConcurrentDictionary<double, double>, System.Collections.Concurrent.ConcurrentDictionary<double, double>, double>> DpdCache;
             internal IxroLio.Tools.DpdCalculator Calculator;

@@ -156,7 +156,7 @@ namespace Support
             // 
             // tableLayoutPanel
             // 
-            frmPayoffTemplateSettings.SetControlColor(this.tableLayoutPanel, ColorSettingsControl.ResolveSeriesColor(203, 235), '̊', 878);
+            this.tableLayoutPanel.BackColor = ColorSettingsControl.ResolveSeriesColor(203, 235);
             resources.ApplyResources(this.tableLayoutPanel, ctlXHistoryRiskReward.DecodeString(5, 2, 1851093176));
             this.tableLayoutPanel.Controls.Add(this.underlyingLabel, 1, 2);
             this.tableLayoutPanel.Controls.Add(this.formControls.TopLabel, 1, 3);

@@ -185,7 +185,7 @@ namespace Support
             // tableLayout
             // 
             resources.ApplyResources(this.colorControls.tableLayout, IxroLio.Payoff.Controls.ctlChartsCompound.DecodeStringTable(null, 4, 10L, 925477693));
-            IxroLio.Payoff.Forms.frmPayoffTemplateSettings.SetControlColor(this.colorControls.tableLayout, ColorSettingsControl.ResolveSeriesColor(904, 936), '\u018C', 488);
+            this.colorControls.tableLayout.BackColor = ColorSettingsControl.ResolveSeriesColor(904, 936);
             this.colorControls.tableLayout.Controls.Add(this.btnTheoreticalExcursionColor, 3, 12);
             this.colorControls.tableLayout.Controls.Add(this.colorControls.LabelFirst, 1, 1);
             this.colorControls.tableLayout.Controls.Add(this.colorControls.LabelSecond, 1, 2);

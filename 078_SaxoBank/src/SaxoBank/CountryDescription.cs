@@ -5,7 +5,7 @@ namespace SaxoBank
     /// <summary>
     /// One country entry. Every member may stay null when the server omits it.
     /// </summary>
-    internal sealed class CountryDescription
+    internal sealed partial class CountryDescription
     {
         public CountryDescription()
         {

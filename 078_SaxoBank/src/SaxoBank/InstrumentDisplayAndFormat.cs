@@ -170,7 +170,7 @@ namespace SaxoBank
             
             // Description, DisplayHint, Symbol and UnderlyingInstrumentDescription are not part of
             // the price format and are not copied.
-            priceDisplayFormat.Currency = this.Currency;
+            priceDisplayFormat.PriceCurrency = this.Currency;
             priceDisplayFormat.StrikeDecimals = this.StrikeDecimals;
             priceDisplayFormat.StrikeFormat = this.StrikeFormat;
             return priceDisplayFormat;

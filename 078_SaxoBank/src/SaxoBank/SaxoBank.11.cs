@@ -40,7 +40,7 @@ namespace SaxoBank
             // size.
             order.Side = ((Quantity > 0) ? Side.Buy : Side.Sell);
             order.Quantity = Math.Abs(Quantity);
-            order.BrokerOrderType = 1;
+            order.BrokerOrderType = PlaceableOrderType.Market.ToString();
             order.ExpirationDate = DateTime.MaxValue;
             return order;
         }
@@ -154,7 +154,7 @@ namespace SaxoBank
             Task.Factory.StartNew(() =>
             {
                 OpenPosition result;
-                if (DataFeed == null || Selection == null)
+                if (Selection == null)
                     result = OpenPosition.Empty;
                 else
                     result = GetOpenPositionByMultiLegSymbol(Selection);

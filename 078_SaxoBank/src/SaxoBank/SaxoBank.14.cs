@@ -208,8 +208,8 @@ namespace SaxoBank
             // The sign selects the side and the magnitude becomes the quantity: -5 gives Sell 5.
             Result.Side             = (Quantity > 0 ? Side.Buy : Side.Sell); 
             Result.Quantity         = Math.Abs(Quantity);
-            // The broker order type is stored as the enum's integer written as a string.
-            Result.BrokerOrderType  = ((int)DataModel.EntryOrderType.Market).ToString(); 
+            // The broker order type is stored as the order type's name, as SetOrderPrice stores it.
+            Result.BrokerOrderType  = PlaceableOrderType.Market.ToString(); 
             Result.ExpirationDate   = DateTime.MaxValue; 
             Result.GenericOrderType = DataFeed.OrderType.MARKET;
 

@@ -99,7 +99,7 @@ namespace SaxoBank
 
 		public StrategyOrderParameters GetStrategyOrderParametersControl()
 		{
-			return new AccountSelector(this);
+			return new global::App.SymbolSelection.AccountSelector(this);
 		}
 
 		public bool ModifyOrder(Guid PreviousOrderID, OrderRequest Request, out Guid OrderID, out string Error)

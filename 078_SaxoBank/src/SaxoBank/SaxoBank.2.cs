@@ -220,7 +220,7 @@ namespace SaxoBank
             // is logged as an error and nothing is thrown.
             if (response.StatusCode != HttpStatusCode.NoContent)
             {
-                Logger.ErrorFormat(brameDor.GetResourceString(ResourceKeys.Dataadapter_LogOrderResponse), response.StatusCode.ToString());
+                Logger.ErrorFormat(ResourceKeys.Dataadapter_LogOrderResponse, response.StatusCode.ToString());
             }
         }
     }

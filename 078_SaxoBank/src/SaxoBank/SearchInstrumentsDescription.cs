@@ -24,7 +24,7 @@ namespace SaxoBank
     /// One result of an instrument search.
     /// Converts to a SymbolSelection, including trading session hours.
     /// </summary>
-    internal sealed class SearchInstrumentsDescription
+    internal sealed partial class SearchInstrumentsDescription
     {
         [JsonConverter(typeof(StringEnumConverter))]
         [JsonProperty(PropertyName = "AssetType", Required = Required.Default, NullValueHandling = NullValueHandling.Ignore)]

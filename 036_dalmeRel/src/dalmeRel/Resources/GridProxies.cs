@@ -106,19 +106,9 @@ namespace Support
 
 	internal sealed partial class ChartSelectionForm
 	{
-		internal static void AddOpenDomHandler<T0>(T0 orderManager, DataFeed.ctlBaseOrderManager.OnOpenDOMDelegate handler, int keyA, char keyB) where T0 : DataFeed.ctlBaseOrderManager
-		{
-			orderManager.OnOpenDOM += handler;
-		}
-
 		internal static Font GetControlFont<T0>(T0 control, int keyA, int keyB) where T0 : Control
 		{
 			return control.Font;
-		}
-
-		internal static DialogResult ShowModal<T0>(T0 form, char keyA, char keyB) where T0 : Form
-		{
-			return form.ShowDialog();
 		}
 	}
 }

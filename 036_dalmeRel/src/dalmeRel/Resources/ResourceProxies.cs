@@ -63,6 +63,11 @@ namespace dalmeRel.Resources
 			internal DevComponents.DotNetBar.ButtonX CancelButton;
 		}
 
+		internal static int ComputeLuminanceIndex(System.Drawing.Color color, int keyA, int keyB)
+		{
+			return calneVo.Extensions.Luminance(color);
+		}
+
 		// The callers show a caption only for a given name and leave OK without one: a null-or-empty test.
 		internal static bool CheckPathValid<T0>(T0 text, char keyA, int keyB) where T0 : class
 		{
@@ -87,6 +92,19 @@ namespace dalmeRel.Resources
 
 	internal static partial class frmWatchlistMoneyManagement
 	{
+		// The chart selection dialog's frame controls, held apart from the form (ChartSelectionForm.dialogParts).
+		internal sealed class ControlHolder
+		{
+			internal DevComponents.DotNetBar.PanelEx panelEx;
+			internal DevComponents.DotNetBar.ButtonX buttonX;
+			internal DevComponents.DotNetBar.StyleManagerAmbient styleManagerAmbient;
+		}
+
+		internal static void ApplyAmbientSettings<T0, T1>(T0 manager, T1 control, DevComponents.DotNetBar.eAmbientSettings settings, int keyA, int keyB) where T0 : DevComponents.DotNetBar.StyleManagerAmbient where T1 : System.Windows.Forms.Control
+		{
+			manager.SetEnableAmbientSettings(control, settings);
+		}
+
 		internal static GridCellCollection GetGridCells<T0>(T0 row, int keyA, char keyB) where T0 : GridRow
 		{
 			return row.Cells;

@@ -1,19 +1,24 @@
 // Holder classes of this part that are not in the source, written from their uses: the socket client's shared state
 // (FendetixSocketClient.subscriptionState: credentials, run flag, message queues, last timestamps, handler lists) and
-// SymbolMapper's cached description, and the socket client's reply closures (each keeps what its reply carried and
-// counts the reply, as the closures in FendetixSocketClient.16.cs do).
+// SymbolMapper's cached description; the feed's shared caches (Fendetix.positionStore: subscription counts per symbol, queued
+// actions and order updates, positions, and the feed's event handler lists); DataGetCurrenciesResponse.LogError (logs a failed currencies reply); and classes that
+// the code names only as a string decoder's key (typeof argument), with no members.
 using System;
 using System.Collections.Concurrent;
 using System.Threading;
 using calneVo;
 using Fendetix;
-using Newtonsoft.Json;
 using WebSocketSharp;
 
 namespace App.Trading
 {
+    /// <summary>A known currency as SymbolMapper.FindCurrency returns it (Checksum is the currency's id).</summary>
     internal sealed partial class StringResolver
     {
+        internal int Checksum;
+        internal string Name;
+        internal string Symbol;
+
         internal sealed class FeedState
         {
             internal Thread WorkerThread;
@@ -38,7 +43,8 @@ namespace App.Trading
         }
     }
 
-    internal sealed partial class TradingSessionSelection
+    /// <summary>The feed's symbol selection (SymbolBuilder, ApiExplorerForm and the feed's CreateDOM use it as one).</summary>
+    internal sealed partial class TradingSessionSelection : DataFeed.SymbolSelection
     {
         internal sealed class SymbolState
         {
@@ -46,94 +52,46 @@ namespace App.Trading
         }
     }
 
-    internal sealed partial class FendetixSocketClient
+    internal sealed partial class PortfolioBook
     {
-        private sealed partial class ErrorHolder
+        internal sealed class SharedCaches
         {
-            internal FendetixError Error2;
-            internal long CompletionCount;
-            internal Action<string> Callback;
+            internal readonly ConcurrentDictionary<string, int> OrderIdIndexes = new ConcurrentDictionary<string, int>();
+            internal readonly ConcurrentDictionary<string, int> InstrumentIndexes = new ConcurrentDictionary<string, int>();
+            internal readonly ConcurrentQueue<Action> PendingActions = new ConcurrentQueue<Action>();
+            internal readonly ConcurrentQueue<FendetixOpenOrder> PendingOrders = new ConcurrentQueue<FendetixOpenOrder>();
+            internal readonly ConcurrentQueue<FendetixOpenOrder> OpenOrderQueue = new ConcurrentQueue<FendetixOpenOrder>();
+            internal readonly ConcurrentDictionary<string, FendetixPositionItem> PositionItems = new ConcurrentDictionary<string, FendetixPositionItem>();
+            internal ConcurrentDictionary<string, FendetixPositionItem> Positions => PositionItems;
+            internal DataFeed.NewQuoteHandler NewQuote;
+            internal DataFeed.NewMultiLegQuoteHandler NewMultiLegQuote;
+            internal DataFeed.PortfolioChangedDelegate PortfolioChanged;
+            internal DataFeed.OnUpdateHistoricalDataDelegate HistoricalDataUpdated;
+            internal EventHandler Updated;
         }
+    }
 
-        /// <summary>A subscribe reply: keeps its error and counts the reply.</summary>
-        private sealed class BaseResponseErrorHandler
-        {
-            internal FendetixError Error3;
-            internal long CompletionCount;
-            internal Action<string> Callback;
+    internal sealed partial class ControlHelper
+    {
+        internal sealed class HelperState { }
+    }
 
-            internal void HandleResponse(string v)
-            {
-                try
-                {
-                    BaseResponseDecoder response = JsonConvert.DeserializeObject<BaseResponseDecoder>(v);
-                    if (response != null)
-                    {
-                        Error3 = response.Error;
-                    }
-                }
-                catch (Exception ex)
-                {
-                    zalneBex.Logger.DFFendetix.Error(ex);
-                }
-                finally
-                {
-                    Interlocked.Increment(ref CompletionCount);
-                }
-            }
+    internal sealed partial class OptionChainForm
+    {
+        internal sealed class SortSelectors { }
+    }
 
-            internal Action<string> SelectCallback(string v, Action<string> callback) => Callback;
-        }
+    internal sealed partial class ChartOrderPanel
+    {
+        internal sealed class ResourceAnchor { }
+    }
+}
 
-        /// <summary>The user-changes subscription reply: only counted.</summary>
-        private sealed class SubscriptionResetHandler
-        {
-            internal long CompletionCount;
-            internal Action<string> Callback;
-
-            internal void ResetCounter(string v) => Interlocked.Increment(ref CompletionCount);
-
-            internal Action<string> SelectCallback(string v, Action<string> callback) => Callback;
-        }
-
-        /// <summary>A cancel reply: keeps the cancelled order or the error and counts the reply.</summary>
-        private sealed class CancelOrderState
-        {
-            internal FendetixError Error4;
-            internal FendetixOpenOrder CancelledOrder;
-            internal long CompletionCount;
-            internal Action<string> Callback;
-
-            internal void HandleResponse(string v)
-            {
-                try
-                {
-                    TradingCancelOrderResponse response = JsonConvert.DeserializeObject<TradingCancelOrderResponse>(v);
-                    if (response != null)
-                    {
-                        Error4 = response.Error;
-                        CancelledOrder = response.Result;
-                    }
-                }
-                catch (Exception ex)
-                {
-                    zalneBex.Logger.DFFendetix.Error(ex);
-                }
-                finally
-                {
-                    Interlocked.Increment(ref CompletionCount);
-                }
-            }
-
-            internal Action<string> SelectCallback(string v, Action<string> callback) => Callback;
-        }
-
-        /// <summary>One trades update on its way to the handlers; a known instrument keeps the newer timestamp.</summary>
-        private sealed class TradesState
-        {
-            internal TradesSubscriptionData Data;
-
-            internal ulong GetTimestamp(string key, ulong current) => Data.Timestamp.Value;
-        }
+namespace Fendetix
+{
+    internal sealed partial class DataGetCurrenciesResponse
+    {
+        internal static void LogError(FendetixError error, string name) =>
+            zalneBex.Logger.DFFendetix.ErrorFormat(App.Trading.ConstantStrings.Error, name, error == null ? null : error.Message);
     }
 }

@@ -4,6 +4,7 @@ using Fendetix;
 using Newtonsoft.Json;
 using RestSharp;
 using RestSharp.Deserializers;
+using RestSharp.Serialization.Json;
 using System;
 using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
@@ -31,7 +32,7 @@ namespace App.Trading
         // Marks a renewal in progress for the duration of the request; it is reset only in the
         // finally block below.
         OrderAmountRequest.SetThreadSafeBool(this.subscriptionState.IsRunning, true, 316, 'ō');
-        string url = v ? "https://test.fendetix.com/api/v2" : "https://www.fendetix.com/api/v2";
+        string url = v ? Fendetixsetting.FendetixRestUrl_Test.Value : Fendetixsetting.FendetixRestUrl_Real.Value;
         string body = KeyValueGridControl.SerializeToJson<object>(new AuthLoginRequest()
         {
           Parameters = {

@@ -376,12 +376,12 @@ namespace App.Trading
                     // time before and after the adjustment.
                     DateTime localNow = KeyValueGridControl.GetCurrentTime(208, 'í');
                     SystemTime systemTime = default(SystemTime);
-                    systemTime.Year = (short)KeyValueGridControl.GetDateTimePart(ref serverTime, 417, 'Ǖ');
+                    systemTime.Year = (short)serverTime.Year;
                     systemTime.Month = (short)LoginPanel.GetMonth(ref serverTime, 155, 207);
-                    systemTime.Day = (short)global::Fendetix.Resources.Fendetix.GetDateComponent(ref serverTime, 512, 555);
+                    systemTime.Day = (short)serverTime.Day;
                     systemTime.Hour = (short)global::Fendetix.Resources.Fendetix.GetHour(ref serverTime, 991, 987);
-                    systemTime.Minute = (short)KeyValueGridControl.GetDateTimePart(ref serverTime, 519, 'ɲ');
-                    systemTime.Second = (short)global::Fendetix.Resources.Fendetix.GetDateComponent(ref serverTime, 804, 776);
+                    systemTime.Minute = (short)serverTime.Minute;
+                    systemTime.Second = (short)serverTime.Second;
                     systemTime.Milliseconds = (short)HistoryParametersControl.GetMillisecond(ref serverTime, 487, 'ǖ');
 
                     // SetSystemTime expects UTC and needs the process to have the right to change

@@ -106,13 +106,13 @@ namespace App.Trading
                             }
                         }
                         else
-                            Logger.DFFendetix.Error("Data Error. Url:{0} Body:\r\n{1}\r\n\r\n Message:{2}", Instrument, Label, LastError?.Message);
+                            Logger.DFFendetix.ErrorFormat("Data Error. Url:{0} Body:\r\n{1}\r\n\r\n Message:{2}", Instrument, Label, LastError?.Message);
                     }
                     else
                     {
                         // Error replies and replies without a result are logged with the
                         // instrument and label, and no bars are added.
-                        Logger.DFFendetix.Error("Data Error. Url:{0} Body:\r\n{1}\r\n\r\n Message:{2}", Instrument, Label, LastError?.Message);
+                        Logger.DFFendetix.ErrorFormat("Data Error. Url:{0} Body:\r\n{1}\r\n\r\n Message:{2}", Instrument, Label, LastError?.Message);
                     }
                 }
                 catch (Exception e)

@@ -95,9 +95,9 @@ sealed partial class FendetixSocketClient : IDisposable
   {
     return periodicity switch
     {
-      DataFeed.Periodicity.Minute => date.AddMinutes(interval),
-      DataFeed.Periodicity.Hour => date.AddHours(interval),
-      DataFeed.Periodicity.Day => date.Date.AddDays(1d).AddSeconds(-1d),
+      DataFeed.Periodicity.Minutely => date.AddMinutes(interval),
+      DataFeed.Periodicity.Hourly => date.AddHours(interval),
+      DataFeed.Periodicity.Daily => date.Date.AddDays(1d).AddSeconds(-1d),
       _ => date,
     };
   }

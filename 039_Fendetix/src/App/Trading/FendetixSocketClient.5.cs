@@ -51,11 +51,11 @@ namespace App.Trading
 						// empty, so the loop below adds nothing.
 						authenticationSuccessful = response2.Result != null;
 						if (authenticationSuccessful)
-							fendetixCurrencies = response2.Result.Currencies;
+							fendetixCurrencies = response2.Result.ToList();
 						else
 						{
 							fendetixCurrencies = new List<FendetixCurrency>();
-							DataGetCurrenciesResponse.LogError(response2.ErrorValue, nameof(DataGetCurrenciesResponse));
+							DataGetCurrenciesResponse.LogError(response2.Error, nameof(DataGetCurrenciesResponse));
 						}
 					}
 					else
@@ -222,12 +222,12 @@ namespace App.Trading
 
 				Action<string> onResponse = (response) =>
 				{
-					DataGetHistoricalDataResponse response2 = JsonConvert.DeserializeObject<DataGetHistoricalDataResponse>(response);
+					DataGetIndexResponse response2 = JsonConvert.DeserializeObject<DataGetIndexResponse>(response);
 					if (response2 != null)
 					{
 						// If Result is null, indexPrice stays NaN and that value is returned.
 						if (response2.Result != null)
-							indexPrice = response2.Result.IndexPrice;
+							indexPrice = response2.Result.GetValue();
 					}
 					else
 					{
@@ -295,7 +295,7 @@ namespace App.Trading
 					if (response2 != null)
 					{
 						if (response2.Result != null)
-							indexPrice = response2.Result.IndexPrice;
+							indexPrice = response2.Result.IndexPrice ?? double.NaN;
 					}
 					else
 					{

@@ -34,7 +34,7 @@ namespace App.Trading
 				{
 					return;
 				}
-				Logger.DFFendetix.Debug("Received responses for index price names: {0}, {1} responses total", state.HasNames, state.Names == null ? 0 : state.Names.Length);
+				Logger.DFFendetix.DebugFormat("Received responses for index price names: {0}, {1} responses total", state.HasNames, state.Names == null ? 0 : state.Names.Length);
 				if (state.Names == null)
 				{
 					return;
@@ -78,7 +78,7 @@ namespace App.Trading
 				{
 					return;
 				}
-				Logger.DFFendetix.Debug("Received responses for instruments: {0}, {1} responses total", state.HasInstruments, state.Instruments == null ? 0 : state.Instruments.Count);
+				Logger.DFFendetix.DebugFormat("Received responses for instruments: {0}, {1} responses total", state.HasInstruments, state.Instruments == null ? 0 : state.Instruments.Count);
 				// The per-index cache is cleared only after a successful reply. On any earlier
 				// return, the previous entries stay in place.
 				instrumentsByCurrency.Clear();
@@ -141,7 +141,7 @@ namespace App.Trading
 				{
 					return null;
 				}
-				Logger.DFFendetix.Debug("Received responses for positions: {0} & {1}, {2}, {3} responses total", currency, kind, state.HasPositions, state.Positions == null ? 0 : state.Positions.Count);
+				Logger.DFFendetix.DebugFormat("Received responses for positions: {0} & {1}, {2}, {3} responses total", currency, kind, state.HasPositions, state.Positions == null ? 0 : state.Positions.Count);
 				return state.Positions;
 			} catch (Exception ex) {
 				Logger.DFFendetix.Error(ex as Exception);
@@ -175,7 +175,7 @@ namespace App.Trading
 				callbacks.AddOrUpdate(request.MessageID, state.Callback, state.SelectCallback);
 				outgoingMessages.Enqueue(v);
 				WaitForValue(ref state.CompletionCount);
-				Logger.DFFendetix.Debug("Order cancel result for orderId: {0}, {1}", orderId, state.CancelledOrder != null ? nameof(FendetixOpenOrder) : nameof(FendetixError));
+				Logger.DFFendetix.DebugFormat("Order cancel result for orderId: {0}, {1}", orderId, state.CancelledOrder != null ? nameof(FendetixOpenOrder) : nameof(FendetixError));
 				// The error is copied out even when no order came back. A null result with a null
 				// error means the call returned early or threw.
 				err = state.Error4;

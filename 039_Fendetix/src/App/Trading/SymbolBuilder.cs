@@ -88,7 +88,7 @@ namespace App.Trading
             OptionSeries series;
             if (PortfolioBook.AreStringsEqual(v.OptionType, ControlHelper.DecodeText(5, '\u008C', 544009647), 606, 'ɾ'))
             {
-                series = OptionSeries.Call;
+                series = OptionSeries.CALL;
                 if (PortfolioBook.AreStringsEqual(v.InstrumentType, ControlHelper.DecodeText(0, '\u009C', 544009649), 884, '͔'))
                 {
                     builder.Selection.SuggestedSecurityType = new SecurityType?(SecurityType.LinearCall);
@@ -105,7 +105,7 @@ namespace App.Trading
             {
                 // Any OptionType that does not match the call text takes this branch and is
                 // treated as a put.
-                series = OptionSeries.Put;
+                series = OptionSeries.PUT;
                 if (PortfolioBook.AreStringsEqual(v.InstrumentType, ControlHelper.DecodeText(1, 'y', 544009648), 119, 'W'))
                 {
                     builder.Selection.SuggestedSecurityType = new SecurityType?(SecurityType.LinearPut);

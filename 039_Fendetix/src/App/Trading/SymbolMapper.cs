@@ -8,7 +8,7 @@ using SymbolManagerConnector;
 
 namespace App.Trading
 {
-	internal sealed class SymbolMapper
+	internal sealed partial class SymbolMapper
 	{
 		private static readonly ConcurrentDictionary<string, SymbolMapper> cache;
 
@@ -46,7 +46,7 @@ namespace App.Trading
 
 		public bool HasOptions => Options != null && Options.Count > 0;
 
-		public static ConcurrentDictionary<string, SymbolMapper> Mappers => cache;
+		public static ConcurrentDictionary<string, SymbolMapper> Mappers() => cache;
 
 		public static SymbolMapper CreateMapper(FendetixInstrument instrument, FendetixCurrency baseCurrency, FendetixCurrency quoteCurrency, SortedDictionary<string, string> settings)
 		{
@@ -269,7 +269,7 @@ namespace App.Trading
 		private List<SymbolBuilder> GetOptionsForSeries(DateTime date, OptionSeries series)
 		{
 			date = date.Date;
-			if (series == OptionSeries.None)
+			if (series == OptionSeries.NONE)
 			{
 				return null;
 			}
@@ -293,12 +293,12 @@ namespace App.Trading
 
 		public List<SymbolBuilder> GetCallOptions(DateTime date)
 		{
-			return GetOptionsForSeries(date, OptionSeries.Call);
+			return GetOptionsForSeries(date, OptionSeries.CALL);
 		}
 
 		public List<SymbolBuilder> GetPutOptions(DateTime date)
 		{
-			return GetOptionsForSeries(date, OptionSeries.Put);
+			return GetOptionsForSeries(date, OptionSeries.PUT);
 		}
 
 		private string BuildDescription()

@@ -102,7 +102,7 @@ namespace App.Trading
 
             // When the quote currency cannot be found, -1 is stored in QuoteCurrencyID rather than
             // leaving it unset.
-            router.Selection.QuoteCurrencyID = SymbolMapper.FindCurrency(instrument.QuoteCurrency)?.QuoteCurrency ?? -1;
+            router.Selection.QuoteCurrencyID = SymbolMapper.FindCurrency(instrument.QuoteCurrency)?.Checksum ?? -1;
 
             if (instrument.ExpirationTimestamp.HasValue)
             {
@@ -113,7 +113,7 @@ namespace App.Trading
                 // Only an expiry whose year is below 3000 is kept. A larger year is treated as
                 // having no real expiry, so Expiry keeps its default. CategoryID is still set to
                 // 20 either way.
-                if (KeyValueGridControl.GetDateTimePart(ref dtMax, 548, '\u0250') < 3000)
+                if (dtMax.Year < 3000)
                     router.Selection.Expiry = dtMax;
 
                 // Instruments with and without an expiry both end up in category 20, replacing the

@@ -8,7 +8,7 @@ using DevComponents.Editors;
 
 namespace App.OptionStrategyEditors
 {
-	internal sealed class StrategyEditorControl : UserControl
+	internal sealed partial class StrategyEditorControl : UserControl
 	{
 		private Option option;
 

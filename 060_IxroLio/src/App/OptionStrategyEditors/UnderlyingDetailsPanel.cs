@@ -302,12 +302,6 @@ namespace App.OptionStrategyEditors
 		/// unless a method body reads them.
 		/// </summary>
 		[SecuritySafeCritical]
-		internal static bool IsEditing<T0>(T0 grid, int seed1, char seed2) where T0 : DevComponents.DotNetBar.SuperGrid.SuperGridControl
-		{
-			return grid.EditorActive;
-		}
-
-		[SecuritySafeCritical]
 		internal static void SetColumnHeaderToolTip<T0, T1>(T0 args, T1 toolTip, int seed1, int seed2) where T0 : DevComponents.DotNetBar.SuperGrid.GridGetColumnHeaderToolTipEventArgs where T1 : class
 		{
 			// A non-string tool tip becomes null through the "as" cast rather than throwing.

@@ -508,7 +508,7 @@ internal sealed partial class AccountDetailsControl : UserControl
         detailGrid.Name = JsonRestSerializer.LookupCachedName(1906111309, 4, null);
         GridPanelConfigurator.SetEditOptions(detailGrid.PrimaryGrid, false, 506, 424);
         GridPanelConfigurator.SetEditOptions(detailGrid.PrimaryGrid, true, 699, 744);
-        FrmSymbolSelection.ConfigureRowSelection(detailGrid.PrimaryGrid, true, 868, 860);
+        global::SaxoBank.Resources.Forms.FrmSymbolSelection.ConfigureRowSelection(detailGrid.PrimaryGrid, true, 868, 860);
         detailGrid.PrimaryGrid.Caption.Text = resources.GetString(JsonRestSerializer.LookupCachedName(1906111187, 3, null));
         detailGrid.PrimaryGrid.ColumnAutoSizeMode = ColumnAutoSizeMode.Fill;
         detailGrid.PrimaryGrid.ColumnHeader.RowHeight = 40;

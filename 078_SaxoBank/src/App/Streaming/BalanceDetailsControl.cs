@@ -60,7 +60,7 @@ namespace App.Streaming
             dgAccountBalance.AllowDrop = false;
             // This text shows while the grid has no rows. It stays visible if the fetch fails,
             // returns a non-OK status, or yields no result, because none of those paths adds rows.
-            dgAccountBalance.PrimaryGrid.NoRowsText = calneVo.Resources.Variables_ERROR;
+            dgAccountBalance.PrimaryGrid.NoRowsText = Resources.Variables_ERROR;
             dgAccountBalance.GetCellToolTip += DgAccountBalanceOnGetCellToolTip;
         }
 

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar.SuperGrid;
 using SaxoBank;
+using AccountDetailRow = App.Streaming.BenchmarkRow;
 
 namespace App.Streaming
 {

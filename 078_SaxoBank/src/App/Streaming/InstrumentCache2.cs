@@ -248,7 +248,7 @@ namespace App.Streaming
 
                 if (res == null)
                 {
-                    Logger.DFSaxo.Error("Data", response.Content);
+                    Logger.DFSaxo.ErrorFormat("{0}: {1}", "Data", response.Content);
                     return info;
                 }
 

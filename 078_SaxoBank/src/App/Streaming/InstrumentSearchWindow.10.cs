@@ -62,7 +62,7 @@ namespace App.Streaming
 			}
 			// Blocks the calling thread, polling every 50 ms, until the connection flag is set;
 			// there is no timeout, so this never returns if the bank never connects.
-			while (!searchState.Bank.connected.Value)
+			while (!searchState.Bank.Preloaded.Value)
 			{
 				Task.Delay(50).Wait();
 			}

@@ -112,7 +112,7 @@ namespace App.Streaming
 				}
 			}
 			base.DialogResult = DialogResult.OK;
-			((Control)this).Close();
+			((Form)this).Close();
 		}
 
 		private void PopulateResults(List<SearchInstrumentsDescription> results)

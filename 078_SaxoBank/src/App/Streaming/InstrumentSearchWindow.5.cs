@@ -142,7 +142,7 @@ internal sealed partial class InstrumentSearchWindow : SymbolSelectionWindow
         }
         catch (Exception error)
         {
-            DebugInfoDealer.Debug.Error(error);
+            zalneBex.Logger.DFSaxo.Error(error);
             return null;
         }
     }
@@ -186,7 +186,7 @@ internal sealed partial class InstrumentSearchWindow : SymbolSelectionWindow
         {
             // Any failure while filtering is logged and yields null rather than a partial list.
             result = null;
-            DebugInfoDealer.Debug.Error(error);
+            zalneBex.Logger.DFSaxo.Error(error);
         }
 
         return result as List<SearchInstrumentsDescription>;
@@ -206,7 +206,7 @@ internal sealed partial class InstrumentSearchWindow : SymbolSelectionWindow
         // tradable instruments come before non-tradable ones within a type.
         assets =
             assets.Where(assetItem => assetItem.TradeLevel == TradeLevel.FullTradingAndChat)
-                .OrderBy(assetItem => AssetTypes2.IndexOf(assetItem.AssetType))
+                .OrderBy(assetItem => assetItem.AssetType.HasValue ? AssetTypes2.IndexOf(assetItem.AssetType.Value) : -1)
                 .ThenByDescending(assetItem => assetItem.IsTradable)
                 .ThenBy(assetItem => assetItem.Identifier)
                 .ThenBy(assetItem => assetItem.ExchangeName)

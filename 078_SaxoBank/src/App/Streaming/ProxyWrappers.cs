@@ -17,6 +17,8 @@ using calneVo;
 
 namespace App.Streaming
 {
+    using SymbolSelection = DataFeed.SymbolSelection;
+
     internal sealed partial class BalanceDetailsControl
     {
 
@@ -396,7 +398,7 @@ namespace App.Streaming
         }
     }
 
-    internal static class NotBookedDetailPanel
+    internal sealed partial class NotBookedDetailPanel : GridPanel
     {
         internal static string DecodeString(object table, int keyA, int keyB, int salt)
         {

@@ -13,6 +13,8 @@ using zalneBex;
 
 namespace App.Streaming
 {
+    using SymbolSelection = DataFeed.SymbolSelection;
+
     internal sealed partial class AccountDetailsControl
     {
         internal static RealMarketOrder FindOrder(Guid id, int keyA, char keyB)

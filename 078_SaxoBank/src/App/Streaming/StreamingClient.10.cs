@@ -26,6 +26,8 @@ namespace App.Streaming {
 		internal static string DecodeString(Assembly assembly, Type type, int key1, int key2) {
 			// Both keys must combine to a valid start in lookupTable, or the reads below go out of
 			// range.
+			// The table is not in the source, so no text is decoded.
+			if (lookupTable == null) return "";
 			int offset = key1 ^ 377742512 ^ key2;
 			char[] data = (char[])lookupTable;
 			// The cache slot comes from the first and third chars of the entry, so one entry

@@ -257,7 +257,7 @@ namespace App.Streaming
                 owner.socket.SslConfiguration.EnabledSslProtocols = SslProtocols.Tls11 | SslProtocols.Tls12 | SslProtocols.Tls13;
                 // Session headers are sent with the handshake, so the session must be set up
                 // before connecting.
-                owner.socket.CustomHeaders = owner.session.Headers;
+                // WebSocketSharp-netstandard has no CustomHeaders: the session headers are not sent with the handshake.
                 // The handler is created once and cached, so later connections attach the same
                 // delegate instead of a new one each time.
                 owner.socket.OnOpen += Callbacks.OpenHandler ?? (Callbacks.OpenHandler = Callbacks.Instance.OnOpened);

@@ -35,7 +35,7 @@ namespace  App.Streaming  {
            var  subscription  =   new   ConnectedItemInfo   
          {
               Key  =   "L1: "   +   e  .  Value   .   Selection   (   )  .  LocalSymbol  ,
-              Function  =   ConnectedItemFunction  .  DynamicSubscription  ,
+              Function  =   ConnectedItemFunction  .  REALTIME  ,
               NumSubscriptions  =   e  .  Value  .  Revision  ,
               Name  =   e  .  Value   .   Selection   (   )  .  Name  ,
               Symbol  =   string  .  Format   (   "{0}:{1}"  ,   e  .  Value   .   Selection   (   )  .  SecurityType  ,   e  .  Value   .   Selection   (   )  .  LocalSymbol   )  ,
@@ -57,7 +57,7 @@ namespace  App.Streaming  {
            var  subscription  =   new   ConnectedItemInfo   
          {
               Key  =   "L2: "   +   contractStreamingSubscription  .  Value   .   Symbol   (   )  .  Identifier  ,
-              Function  =   ConnectedItemFunction  .  DynamicSubscription  ,
+              Function  =   ConnectedItemFunction  .  REALTIME  ,
               NumSubscriptions  =   contractStreamingSubscription  .  Value  .  revision  ,
               Name  =   contractStreamingSubscription  .  Value   .   Symbol   (   )  .  Description  ,
               Symbol  =   string  .  Empty  ,

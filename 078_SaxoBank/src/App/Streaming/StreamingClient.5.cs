@@ -10,6 +10,8 @@ using WebSocketSharp;
 
 namespace App.Streaming
 {
+    using SymbolSelection = DataFeed.SymbolSelection;
+
     internal sealed partial class StreamingClient : IDisposable
     {
         private void HandleControlMessage(WebSocketMessage c)

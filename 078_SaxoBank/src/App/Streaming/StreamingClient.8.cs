@@ -208,7 +208,7 @@ internal sealed partial class StreamingClient : IDisposable
             {
                 arrayOrders = null;
 
-                zalneBex.Logger.DFSaxo.Error(NotBookedDetailPanel.DecodeString(null, 0, 1, 226540846), c);
+                zalneBex.Logger.DFSaxo.ErrorFormat("{0}{1}", NotBookedDetailPanel.DecodeString(null, 0, 1, 226540846), c);
             }
 
             if (arrayOrders != null)

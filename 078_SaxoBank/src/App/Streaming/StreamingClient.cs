@@ -182,7 +182,7 @@ namespace App.Streaming
                 if (session.Controller.restClient == null)
                     return false;
 
-                RequestClosure closure = new RequestClosure();
+                AuthHeaderClosure closure = new AuthHeaderClosure();
                 closure.Text = string.Format(NotBookedDetailPanel.DecodeString(null, 2, 23, 226540773), session.Controller.GetConnectionInfo().GetAccessToken());
 
                 string route = session.Controller.GetConnectionInfo().GetBaseUrl().Replace(NotBookedDetailPanel.DecodeString(null, 5, 25, 226540785), AppHelpers.ResolveLabel(199654963, null, 4));
@@ -217,7 +217,7 @@ namespace App.Streaming
                 zalneBex.Logger.DFSaxo.Debug(DecodeString(null, typeof(BalanceDetailsControl.BalanceBinder), 377741636, 3));
                 // Copies the headers to the socket, so socket must already be set by Connect; if
                 // it is null the exception is caught and false is returned.
-                socket.CustomHeaders = this.session.Headers;
+                // WebSocketSharp-netstandard has no CustomHeaders: the session headers are not sent with the handshake.
                 return true;
             }
             catch (Exception Exception)

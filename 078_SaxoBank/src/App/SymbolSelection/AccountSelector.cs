@@ -99,7 +99,7 @@ namespace App.SymbolSelection
 				  this.layoutHolder.Bank.Ⴀ != null)
 
 			{
-				selected    = this.layoutHolder.Bank.Ⴀ.FirstOrDefault(a => (a.AccountKey == option.AccountKey) );
+				selected    = this.layoutHolder.Bank.Ⴀ.FirstOrDefault(a => (a.AccountKey == option.Account) );
 
 				if   (selected == null)
 				{

@@ -116,5 +116,15 @@ namespace IxroLio.Chain.Controls
         {
             context.OnOptionSetVolatility -= handler;
         }
+
+        internal static double GetImpliedVolatility(galdaLio.WhatIf.WhatIfPlanElement element, int key, char salt)
+        {
+            return element.ImpliedVolatility;
+        }
+
+        internal static DevComponents.DotNetBar.Metro.ColorTables.MetroColorGeneratorParameters GetDefaultColorGeneratorParameters(int key, int salt)
+        {
+            return DevComponents.DotNetBar.Metro.ColorTables.MetroColorGeneratorParameters.Default;
+        }
 }
 }

@@ -36,5 +36,15 @@ namespace IxroLio.Chain.Controls
         {
             context.OnOptionSetZero += handler;
         }
+
+        internal static double GetBid<T0>(T0 security, int key, int salt) where T0 : galdaLio.Security
+        {
+            return security.Bid;
+        }
+
+        internal static void SetCalculationEnabled<T0>(T0 calc, bool enabled, int key, int salt) where T0 : elbeRen.OptionCalc
+        {
+            calc.CalcEnabled = enabled;
+        }
 }
 }

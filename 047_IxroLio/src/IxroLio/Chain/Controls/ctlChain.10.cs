@@ -93,7 +93,7 @@ namespace IxroLio.Chain.Controls
                     superGrid.PrimaryGrid.NoRowsText = ChainResources.GetChainString13();
                     planner.MessageLabel.Text = ChainResources.GetChainString13();
                     progressBar.ColorTable = eProgressBarItemColor.Normal;
-                    ChainDownloadStatus cds = u.GetChainDownloadStatus();
+                    ChainDownloadStatus cds = u.OptionsChainDownloadStatus;
                     statusLabel2.Text = (cds == null) ? null : cds.Message;
                     contentPanel.Visible = true;
                     return;
@@ -272,7 +272,7 @@ namespace IxroLio.Chain.Controls
                             // atmStrike is the underlying's net price for this trading class and
                             // expiry. It is shown in the expiry header and used to rank nearby
                             // strikes.
-                            double atmStrike = underlying.GetUnderlyingNetPrice(now, TradingClassExpirySelection.TradingClass, TradingClassExpirySelection.Expiry, price);
+                            double atmStrike = underlying.GetNetPrice(now, TradingClassExpirySelection.TradingClass, TradingClassExpirySelection.Expiry, price);
                             int priceDecimals = underlying.PriceDecimalDigits;
                             expiriesAdded++;
 

@@ -59,7 +59,7 @@ namespace IxroLio.Chain.Controls
             // When the strategy has exchange info with a mode other than None, its currency symbol
             // replaces both per-option currencies. Call and put cells then show the same symbol.
             if (null != IxroLio.Chain.Resources.ctlWhatIfPlanner.ReadExchangeInfo<StrategyContext>(strategy, 294, 'ċ')
-                && IxroLio.Chain.Resources.ctlWhatIfPlanner.ReadExchangeMode<StrategyMonetaryExchangeInfo>(IxroLio.Chain.Resources.ctlWhatIfPlanner.ReadExchangeInfo<StrategyContext>(strategy, 59, '\u0016'), 'ɚ', 600) != StrategyMonetaryExchangeMode.None)
+                && IxroLio.Chain.Resources.ctlWhatIfPlanner.ReadExchangeMode<StrategyMonetaryExchangeInfo>(IxroLio.Chain.Resources.ctlWhatIfPlanner.ReadExchangeInfo<StrategyContext>(strategy, 59, '\u0016'), 'ɚ', 600) != StrategyMonetaryExchangeMode.NONE)
             {
                 string exchangeSymbol = IxroLio.Chain.Resources.ctlWhatIfPlanner.ReadCurrencySymbol<StrategyMonetaryExchangeInfo>(IxroLio.Chain.Resources.ctlWhatIfPlanner.ReadExchangeInfo<StrategyContext>(strategy, 860, 'ͱ'), 850, 837);
                 putCurrency = exchangeSymbol;

@@ -74,7 +74,7 @@ namespace IxroLio.Chain.Controls
                         // default colours rather than keeping an earlier highlight.
                         if (frmQuickComparison.MakeQuickComparison(underlying, e, (u as OptionChainTradingClassExpirySelection).Expiry, ref ce, ref cf, ref cg))
                         {
-                            by = ce.IsPriceValid();
+                            by = calneVo.Extensions.IsValidPrice(ce);
                             m = true;
 
                             cl = StyleManager.MetroColorGeneratorParameters;

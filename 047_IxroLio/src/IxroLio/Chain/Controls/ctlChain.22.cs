@@ -186,7 +186,7 @@ namespace IxroLio.Chain.Controls
                     }
 
                     expiryCount++;
-                    offsetContext.VolatilityOffset = underlying.GetUnderlyingNetPrice(
+                    offsetContext.VolatilityOffset = underlying.GetNetPrice(
                         dateToUse,
                         selection.TradingClass,
                         selection.Expiry,

@@ -42,7 +42,7 @@ namespace IxroLio.Chain.Controls
                 var sd = container.Tag as DataFeed.OptionChainTradingClassExpirySelection;
                 if (sd != null)
                 {
-                    price = underlying.GetUnderlyingNetPrice(sel, sd.TradingClass, sd.Expiry, underlying.GetProfitLossPrice(DataFeed.ProfitLossPrice.LAST));
+                    price = underlying.GetNetPrice(sel, sd.TradingClass, sd.Expiry, underlying.GetProfitLossPrice(DataFeed.ProfitLossPrice.LAST));
                 }
             }
             catch

@@ -38,7 +38,7 @@ namespace IxroLio.Chain.Controls
                         if (values == null) continue;
                         if (values.Item1 != null)
                         {
-                            galdaLio.Security call = IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.FindOptionSeries<galdaLio.Strategies.StrategyContext, galdaLio.Underlyings.Underlying, string>(strategy, underlying, values.Item1.Contract?.TradingClass, values.Item1.Series, ctlWhatIfPlanner.GetOptionStrike<Option>(values.Item1, 124, 117), IxroLio.Chain.Resources.ctlWhatIfPlanner.ReadExpiryDate<galdaLio.Security>(values.Item1, 'ϴ', 'Ϡ'), 628, 'ȉ');
+                            galdaLio.Security call = IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.FindOptionSeries<galdaLio.Strategies.StrategyContext, galdaLio.Underlyings.Underlying, string>(strategy, underlying, values.Item1.Symbol?.TradingClass, values.Item1.Series, ctlWhatIfPlanner.GetOptionStrike<Option>(values.Item1, 124, 117), IxroLio.Chain.Resources.ctlWhatIfPlanner.ReadExpiryDate<galdaLio.Security>(values.Item1, 'ϴ', 'Ϡ'), 628, 'ȉ');
                             // The first option is looked up again in the strategy by trading
                             // class, series, strike and expiry. Its row is processed only if the
                             // strategy has that option and it is not hidden.
@@ -51,7 +51,7 @@ namespace IxroLio.Chain.Controls
                         {
                             // The second option goes through the same lookup-and-hidden check
                             // before its row is processed.
-                            var put = strategy.FindOption(underlying, values.Item2.Contract?.TradingClass, values.Item2.Series, values.Item2.Strike, ((galdaLio.Security)values.Item2).ExpiryDate);
+                            var put = strategy.FindOption(underlying, values.Item2.Symbol?.TradingClass, values.Item2.Series, values.Item2.Strike, ((galdaLio.Security)values.Item2).ExpiryDate);
                             if (put is Option && !((Option)put).Hidden)
                             {
                                 ProcessUnderlyingRow(childRow);

@@ -162,7 +162,7 @@ namespace IxroLio.Chain.Controls
             if(underlying.Symbol.Symbol != sourceOption.Underlying.Symbol.Symbol)
                 return;
 
-            var optionPrice = sourceOption.GetPrice(ProfitLossPrice.MEDIAN);
+            var optionPrice = sourceOption.GetProfitLossPrice(ProfitLossPrice.MEDIAN);
 
             // NaN and negative prices are ignored; zero is handled below.
             if (double.IsNaN(optionPrice))

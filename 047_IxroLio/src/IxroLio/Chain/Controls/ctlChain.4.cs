@@ -189,7 +189,7 @@ namespace IxroLio.Chain.Controls
 
             // The sorted keys make rows come out nearest the underlying's last price first.
             SortedDictionary<double, GridRow> rowsByDistance = new SortedDictionary<double, GridRow>();
-            double underlyingPrice = this.underlying.GetPrice(ProfitLossPrice.LAST);
+            double underlyingPrice = this.underlying.GetProfitLossPrice(ProfitLossPrice.LAST);
 
             foreach (GridRow row in parentRow.Rows)
             {

@@ -114,14 +114,14 @@ namespace IxroLio.Chain.Controls
 
             if (visibleColumns.Contains(columnID))
             {
-                newOption = addOptionHandler?.Invoke(underlying, options.Item1.Contract?.TradingClass, options.Item1.Series, options.Item1.Strike, options.Item1.ExpiryDate);
+                newOption = addOptionHandler?.Invoke(underlying, options.Item1.Symbol?.TradingClass, options.Item1.Series, options.Item1.Strike, options.Item1.ExpiryDate);
             }
 
             // If a column ID is in both sets, this second call also runs and its result replaces
             // the first.
             if (hiddenColumns.Contains(columnID))
             {
-                newOption = addOptionHandler?.Invoke(underlying, options.Item2.Contract?.TradingClass, options.Item2.Series, options.Item2.Strike, options.Item2.ExpiryDate);
+                newOption = addOptionHandler?.Invoke(underlying, options.Item2.Symbol?.TradingClass, options.Item2.Series, options.Item2.Strike, options.Item2.ExpiryDate);
             }
 
             var option = newOption as Option;

@@ -72,18 +72,18 @@ namespace IxroLio.Chain.Controls
                     // Greeks, then margin and cost.
                     strategy.StrategyViewColumns.Add(StrategyContext.Properties.MonteCarloStrategyPL);
                     strategy.StrategyViewColumns.Add(StrategyContext.Properties.TheoreticalStrategyPL);
-                    strategy.StrategyViewColumns.Add(StrategyContext.Properties.MonteCarloStrategyMaxLoss);
-                    strategy.StrategyViewColumns.Add(StrategyContext.Properties.MonteCarloStrategyMaxProfit);
-                    strategy.StrategyViewColumns.Add(StrategyContext.Properties.TheoreticalStrategyMaxLoss);
-                    strategy.StrategyViewColumns.Add(StrategyContext.Properties.TheoreticalStrategyMaxProfit);
-                    strategy.StrategyViewColumns.Add(StrategyContext.Properties.ExpectedStrategyPL);
+                    strategy.StrategyViewColumns.Add(StrategyContext.Properties.MontecarloMaxRisk);
+                    strategy.StrategyViewColumns.Add(StrategyContext.Properties.MontecarloMaxProfit);
+                    strategy.StrategyViewColumns.Add(StrategyContext.Properties.MaxRisk);
+                    strategy.StrategyViewColumns.Add(StrategyContext.Properties.MaxProfit);
+                    strategy.StrategyViewColumns.Add(StrategyContext.Properties.ExpectedProfit);
                     strategy.StrategyViewColumns.Add(StrategyContext.Properties.ProfitableUnderlyingMovement);
                     strategy.StrategyViewColumns.Add(StrategyContext.Properties.ProfitableUnderlyingMovementPercent);
-                    strategy.StrategyViewColumns.Add(StrategyContext.Properties.StrategyDelta);
-                    strategy.StrategyViewColumns.Add(StrategyContext.Properties.StrategyGamma);
-                    strategy.StrategyViewColumns.Add(StrategyContext.Properties.StrategyTheta);
-                    strategy.StrategyViewColumns.Add(StrategyContext.Properties.StrategyVega);
-                    strategy.StrategyViewColumns.Add(StrategyContext.Properties.StrategyRho);
+                    strategy.StrategyViewColumns.Add(StrategyContext.Properties.Delta);
+                    strategy.StrategyViewColumns.Add(StrategyContext.Properties.Gamma);
+                    strategy.StrategyViewColumns.Add(StrategyContext.Properties.Theta);
+                    strategy.StrategyViewColumns.Add(StrategyContext.Properties.Vega);
+                    strategy.StrategyViewColumns.Add(StrategyContext.Properties.Rho);
                     strategy.StrategyViewColumns.Add(StrategyContext.Properties.StrategyMargin);
                     strategy.StrategyViewColumns.Add(StrategyContext.Properties.StrategyCost);
 

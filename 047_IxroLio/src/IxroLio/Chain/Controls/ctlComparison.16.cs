@@ -270,6 +270,7 @@ namespace IxroLio.Chain.Controls
 
 		private sealed class ChainDownloadContext
 		{
+			public ctlComparison Owner;
 
 			public Underlying Underlying;
 
@@ -314,6 +315,7 @@ namespace IxroLio.Chain.Controls
 
 		private sealed class CustomFilterExpiriesHandler
 		{
+			public ctlComparison Owner;
 
 			public FrmCustomFilterExpiries ExpiriesForm;
 
@@ -343,6 +345,7 @@ namespace IxroLio.Chain.Controls
 
 		private sealed partial class CustomFilterStrikesContext
 		{
+			public ctlComparison Owner;
 
 			public frmCustomFilterStrikes Form;
 		}

@@ -39,6 +39,7 @@ namespace IxroLio.Chain.Controls
 
         private sealed class DetachChainCapture
         {
+            public ctlComparison Owner;
             public FrmExtendedChain DetachedChain2;
 
             internal void CaptureDetachedChain()

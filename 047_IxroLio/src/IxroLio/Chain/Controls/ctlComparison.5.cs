@@ -146,8 +146,8 @@ namespace IxroLio.Chain.Controls
                     }
                 }
 
-                if (t_strategy.StrategySettings != null)
-                    Resources.ctlChain.SetHedgingPlaceMode(t_strategy.StrategySettings, AutoOrdersPlaceMode.Simulated, 697, 739);
+                if (t_strategy.Settings != null)
+                    Resources.ctlChain.SetHedgingPlaceMode(t_strategy.Settings, AutoOrdersPlaceMode.Simulated, 697, 739);
 
                 if (t_strategy.Extension<WorkflowExtension>() != null
                     && t_strategy.Extension<WorkflowExtension>().Manager != null

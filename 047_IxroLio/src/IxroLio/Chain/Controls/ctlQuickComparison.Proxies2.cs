@@ -29,7 +29,7 @@ namespace IxroLio.Chain.Controls
             return snapshots.Conditions;
         }
     
-        internal static Delegate RemoveDelegate(Delegate source, Delegate value, int key, int salt)
+        internal static Delegate RemoveDelegate<T0, T1>(T0 source, T1 value, int key, int salt) where T0 : Delegate where T1 : Delegate
         {
             return Delegate.Remove(source, value);
         }
@@ -59,9 +59,34 @@ namespace IxroLio.Chain.Controls
             control.FullRedrawRequired = value;
         }
 
-        internal static bool SaveContextToFile(StrategyContext context, string fileName, bool a, bool b, bool c, int key = 0, int salt = 0)
+        internal static bool SaveContextToFile<T0, T1>(T0 context, T1 fileName, bool a, bool b, bool c, int key = 0, int salt = 0) where T0 : StrategyContext
         {
-            return context.SaveToFile(fileName, a, b, c);
+            return context.SaveToFile(fileName as string, a, b, c);
+        }
+
+        internal static double GetGamma(WhatIfPlanElement element, char key, int salt)
+        {
+            return element.Gamma;
+        }
+
+        internal static beeTheoreticals.TheoreticalQuotation GetTheoreticalQuote<T0>(T0 option, int key, int salt) where T0 : galdaLio.Options.Option
+        {
+            return option.TheoreticalQuote;
+        }
+
+        internal static double GetUnderlyingPrice(WhatIfPlanConditions conditions, int key, int salt)
+        {
+            return conditions.UnderlyingPrice;
+        }
+
+        internal static string ObjectToString<T0>(T0 value, int key, char salt)
+        {
+            return value.ToString();
+        }
+
+        internal static galdaLio.Options.Option FindOption(StrategyContext context, string symbol, string tradingClass, DataFeed.OptionSeries series, double strike, DateTime expiry, int key, int salt)
+        {
+            return context.FindOption(symbol, tradingClass, series, strike, expiry);
         }
 }
 }

@@ -106,11 +106,11 @@ namespace IxroLio.Chain.Controls
             // 
             // LayoutPanel
             // 
-            resources.ApplyResources(this.comparisonPanel.LayoutPanel, this.ReadResourceString(null, 0, 193703695));
+            resources.ApplyResources(this.comparisonPanel.LayoutPanel, ReadResourceString(null, 0, 193703695));
             this.comparisonPanel.LayoutPanel.Controls.Add(this.statusLabel, 0, 0);
             this.comparisonPanel.LayoutPanel.Controls.Add(this.comparisonPanel.Progress, 1, 3);
             this.comparisonPanel.LayoutPanel.Controls.Add(this.StatusLabel, 0, 5);
-            this.comparisonPanel.LayoutPanel.Name = this.ReadResourceString(null, 0, 193703695);
+            this.comparisonPanel.LayoutPanel.Name = ReadResourceString(null, 0, 193703695);
             // 
             // statusLabel
             // 

@@ -97,7 +97,7 @@ namespace IxroLio.Chain.Controls
                     SetVolatilityCurvesForStrategy(obj as StrategyContext, sourceStrategy);
 
                 StrategyCalculationMode calculationMode;
-                    calculationMode = StrategyCalculationMode.Default;
+                    calculationMode = StrategyCalculationMode.CALCULATE_NORMAL;
 
                 // Only the source is calculated here; the other strategies are queued for
                 // recalculation by SetVolatilityCurvesForStrategy via StartRecalculateStrategies.

@@ -138,7 +138,7 @@ namespace IxroLio.Chain.Controls
                 object o = PropertyGridCell.LocateOption(
                     context,
                     FrmExtendedChain.GetSymbolIdentifier(WhatIfPlannerForm.GetUnderlying(chainOption, 695, 755).Symbol, 1015, '\u03BB'),
-                    chainOption.SymbolSelection?.TradingClass,
+                    chainOption.Symbol?.TradingClass,
                     frmQuickComparison.GetOptionSeries(chainOption, 513, '\u025C'),
                     ctlWhatIfPlanner.GetOptionStrike(chainOption, 48, 57),
                     Resources.ctlWhatIfPlanner.ReadExpiryDate(chainOption, '\u0353', '\u0347'),

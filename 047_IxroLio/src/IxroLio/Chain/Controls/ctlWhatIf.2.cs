@@ -41,13 +41,13 @@ namespace IxroLio.Chain.Controls
 			try
 			{
 				// Expired futures, or futures with no underlying, keep their current quotes.
-				if (fut != null && !fut.IsExpired && fut.FutureUnderlying != null)
+				if (fut != null && !fut.IsExpired && fut.Underlying != null)
 				{
 					// The underlying price is taken as net for the analysis date, up to the
 					// future's expiry.
-					double underlying_price = fut.FutureUnderlying.GetUnderlyingNetPrice(AnalysisDate, fut.Expiry, fut.FutureUnderlying.Last);
+					double underlying_price = fut.Underlying.GetNetPrice(AnalysisDate, fut.ExpiryDate, fut.Underlying.Last);
 
-					double theo_price = fut.CalculateTheoreticalFuture(underlying_price, fut.Expiry, AnalysisDate, fut.FutureConstant, fut.MinTick, underlying_price);
+					double theo_price = fut.CalculateTheoreticalFuture(underlying_price, fut.ExpiryDate, AnalysisDate, fut.FutureConstant, fut.MinTick, underlying_price);
 
 					// Last, bid and ask all get the theoretical price, so the what-if future has
 					// no spread.

@@ -125,7 +125,7 @@ namespace IxroLio.Chain.Controls {
                                         // Each underlying in the copy takes its parity from the
                                         // matching underlying, by Id, in the live strategy.
                                         // Underlyings with no match keep what was loaded.
-                                        u1.CopyParityFrom(u2);
+                                        u1.CopyPutCallParity(u2);
                                     }
                                 }
                             }

@@ -56,7 +56,7 @@ namespace IxroLio.Chain.Controls
                             // main strategy, found by security id, when one exists.
                             var strategyUnderlying = frmQuickComparison.GetRandomUnderlying(strategy, underlying.SecurityId) as Underlying;
                             if (strategyUnderlying != null)
-                                underlying.CopyParityFrom(strategyUnderlying);
+                                underlying.CopyPutCallParity(strategyUnderlying);
                         }
                     }
                 }
@@ -150,7 +150,7 @@ namespace IxroLio.Chain.Controls
         {
             try
             {
-                if (m_disposed) return;
+                if (m_disposed.Value) return;
                 PushDebug($"QuickComparison.Anonymous.WS.1");
                 selectedSecurity = security;
                 this.trade = trade;
@@ -168,7 +168,7 @@ namespace IxroLio.Chain.Controls
         {
             try
             {
-                if (m_disposed) return;
+                if (m_disposed.Value) return;
                 PushDebug($"WhatIf.Delayed_OnWorkingStrategyAddTrade");
                 if (IsDisposed) return;
                 if (Disposing) return;
@@ -207,7 +207,7 @@ namespace IxroLio.Chain.Controls
         {
             try
             {
-                if (m_disposed) return;
+                if (m_disposed.Value) return;
                 PushDebug($"WhatIf.OnTimerWorkingStrategyAddTrade");
 
                 // stop / disable timer
@@ -226,7 +226,7 @@ namespace IxroLio.Chain.Controls
         {
             try
             {
-                if (m_disposed) return;
+                if (m_disposed.Value) return;
                 PushDebug($"WhatIf.HandleSecurityAdded");
                 var security = sender as Security;
                 if (!(security is Security)) return;

@@ -188,7 +188,7 @@ namespace IxroLio.Chain.Controls
                     PropertyGridCell.ApplyContextFlags<StrategyContext>(workingStrategy as StrategyContext, true, 238, 160);
                     // Recalculated at the analysis date before the snapshot is taken, so the
                     // stored snapshot reflects the added closing trades.
-                    R.ctlWhatIfPlanner.CalculateStrategy<StrategyContext>(workingStrategy as StrategyContext, AnalysisDate, StrategyCalculationMode.Default, 910, 969);
+                    R.ctlWhatIfPlanner.CalculateStrategy<StrategyContext>(workingStrategy as StrategyContext, AnalysisDate, StrategyCalculationMode.CALCULATE_NORMAL, 910, 969);
 
                     OptionChainGridControl.SetSnapshot<StrategyContextSnapshot, WhatIfPlanItemSnapshots>(planItem, new StrategyContextSnapshot(workingStrategy as StrategyContext), 10, 84);
                     WhatIfSettings.AddChildSnapshot<WhatIfPlanItemSnapshots, WhatIfPlanItemSnapshots>(planSnapshots, planItem, 688, 668);

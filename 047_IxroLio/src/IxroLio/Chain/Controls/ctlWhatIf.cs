@@ -114,7 +114,7 @@ public partial class ctlWhatIf : ctlComparison
 				snapshots.Conditions.AnalysisDate = AnalysisDate;
 				snapshots.Conditions.UnderlyingPrice = comparisonState.Settings.UnderlyingPrice;
 				snapshots.Conditions.VolatilityChange = comparisonState.Settings.VolatilityChange;
-				snapshots.StrategySnapshot = new StrategyContextSnapshot(value);
+				snapshots.Snapshot = new StrategyContextSnapshot(value);
 				var newPlan = frmQuickComparison.GetWhatIfPlan(value);
 				if (newPlan != null && newPlan.Items != null)
 				{
@@ -170,7 +170,7 @@ public partial class ctlWhatIf : ctlComparison
 					{
 						WhatIfSettings.SetVerifyingBackup(loaded.Settings, true);
 					}
-					IxroLio.Chain.Resources.ctlWhatIfPlanner.CalculateStrategy(loaded, ctlWhatIfPlanner.GetPreferredDate(loaded), StrategyCalculationMode.Default);
+					IxroLio.Chain.Resources.ctlWhatIfPlanner.CalculateStrategy(loaded, ctlWhatIfPlanner.GetPreferredDate(loaded), StrategyCalculationMode.CALCULATE_NORMAL);
 					if (loaded.Securities != null)
 					{
 						foreach (Security security in loaded.Securities)

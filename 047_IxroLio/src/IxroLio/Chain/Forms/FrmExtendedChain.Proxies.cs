@@ -24,9 +24,9 @@ namespace IxroLio.Chain.Forms
             return security.PriceDecimalDigits;
         }
 
-        internal static Security FindSecurityByName(StrategyContext context, string name, int key, int salt)
+        internal static Security FindSecurityByName<T0, T1>(T1 context, T0 name, int key, int salt) where T1 : StrategyContext
         {
-            return context.FindSecurity(name);
+            return context.FindSecurity(name as string);
         }
 
         internal static string GetSymbolIdentifier<T0>(T0 symbol, int key, char salt) where T0 : SymbolSelection
@@ -39,12 +39,17 @@ namespace IxroLio.Chain.Forms
             return e.GridCell;
         }
 
-        internal static string CombinePaths(string first, string second, string third, int key, int salt)
+        internal static string CombinePaths<T0, T1, T2>(T0 first, T1 second, T2 third, int key, int salt)
         {
-            return System.IO.Path.Combine(first, second, third);
+            return System.IO.Path.Combine(first as string, second as string, third as string);
         }
 
         internal static StrategySettings GetStrategySettings(StrategyContext context)
+        {
+            return context.Settings;
+        }
+
+        internal static StrategySettings GetStrategySettings<T0>(T0 context, int key, char salt) where T0 : StrategyContext
         {
             return context.Settings;
         }
@@ -64,7 +69,7 @@ namespace IxroLio.Chain.Forms
             return option.TradingClass;
         }
 
-        internal static bool CanTradeSecurity(Security security, int key, int salt)
+        internal static bool CanTradeSecurity<T0>(T0 security, int key, int salt) where T0 : Security
         {
             return security.CanTrade;
         }
@@ -72,6 +77,11 @@ namespace IxroLio.Chain.Forms
         internal static void SetFont<T0>(T0 control, System.Drawing.Font font, char key, int salt) where T0 : System.Windows.Forms.Control
         {
             control.Font = font;
+        }
+
+        internal static void SetFont<T0, T1>(T0 control, T1 font, char key, int salt) where T0 : System.Windows.Forms.Control where T1 : class
+        {
+            control.Font = font as System.Drawing.Font;
         }
 
         internal static void SetControlFont(System.Windows.Forms.Control control, System.Drawing.Font font, char key, int salt)
@@ -102,6 +112,16 @@ namespace IxroLio.Chain.Forms
         internal static galdaLio.Strategies.StrategyExtension FindStrategyExtension(StrategyContext context, Type type, int key, int salt)
         {
             return context.FindExtension(type);
+        }
+
+        internal static void SetCurrencySymbol<T0, T1>(T0 cell, T1 symbol, char key, int salt) where T0 : beeUI.CurrencyGridCell
+        {
+            cell.CurrencySymbol = symbol as string;
+        }
+
+        internal static string GetDownloadMessage(galdaLio.Underlyings.ChainDownloadStatus status, int key, int salt)
+        {
+            return status.Message;
         }
 }
 }

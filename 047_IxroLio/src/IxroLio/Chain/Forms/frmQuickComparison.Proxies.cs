@@ -102,9 +102,9 @@ namespace IxroLio.Chain.Forms
             return Math.Pow(value, exponent);
         }
 
-        internal static System.Threading.Tasks.Task RunTask(Action action, int key, int salt)
+        internal static System.Threading.Tasks.Task RunTask<T0>(T0 action, int key, int salt) where T0 : Delegate
         {
-            return System.Threading.Tasks.Task.Run(action);
+            return System.Threading.Tasks.Task.Run(action as Action);
         }
 
         internal static void SetRowAllowEdit<T0>(T0 row, bool allowEdit, char key, char salt) where T0 : DevComponents.DotNetBar.SuperGrid.GridRow
@@ -145,6 +145,17 @@ namespace IxroLio.Chain.Forms
         internal static string GetCurrencyText<T0>(T0 security, int key, int salt) where T0 : galdaLio.Security
         {
             return security.CurrencySymbol;
+        }
+
+        internal static void SetSecurityLastPrice(galdaLio.Security security, double price, int key, int salt)
+        {
+            security.Last = price;
+        }
+
+        internal static bool TryGetExpiryPrices<T0, T1>(T0 underlying, T1 tradingClass, DateTime expiry, ref double lower, ref double upper, ref bool active, char key, char salt)
+            where T0 : galdaLio.Underlyings.Underlying
+        {
+            return underlying.GetPutCallParity(tradingClass as string, expiry, out lower, out upper, out active);
         }
 }
 }

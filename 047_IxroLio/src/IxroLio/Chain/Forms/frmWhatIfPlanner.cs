@@ -22,7 +22,7 @@ namespace IxroLio.Chain.Forms
         Icon = new System.Drawing.Icon( iconFile );
 
       m_strategy = strategy;
-      this.ctlWhatIfPlanner.SetStrategy( strategy );
+      this.ctlWhatIfPlanner.Strategy = strategy;
 
       if ( m_strategy != null )
       {
@@ -74,7 +74,7 @@ namespace IxroLio.Chain.Forms
           m_strategy.OnFullCalculate -= this.m_strategy_OnFullCalculate;
 
           m_strategy = null;
-          this.ctlWhatIfPlanner.SetStrategy( null );
+          this.ctlWhatIfPlanner.Strategy = null;
         }
 
         if ( components != null )

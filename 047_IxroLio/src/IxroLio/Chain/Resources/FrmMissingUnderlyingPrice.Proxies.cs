@@ -63,15 +63,26 @@ namespace IxroLio.Chain.Resources
             calc.UnderlyingPrice = price;
         }
     
-        internal static void SetControlNameAndText(Control control, string text, int key, int salt)
+        internal static void SetControlNameAndText<T0, T1>(T1 control, T0 text, int key, int salt) where T1 : Control
         {
-            control.Name = text;
-            control.Text = text;
+            control.Name = text as string;
+            control.Text = text as string;
         }
 
         internal static double GetAveragePrice(galdaLio.WhatIf.WhatIfPlanElement element, int key, int salt)
         {
             return element.AveragePrice;
+        }
+
+        internal static Option FindOptionSeries<T0, T1, T2>(T0 context, T1 underlying, T2 tradingClass, OptionSeries series, double strike, DateTime expiry, int key, char salt)
+            where T0 : galdaLio.Strategies.StrategyContext where T1 : Underlying
+        {
+            return context.FindOption(underlying, tradingClass as string, series, strike, expiry);
+        }
+
+        internal static void ClearBasketTrades<T0>(T0 security, int key, int salt) where T0 : Security
+        {
+            security.RemoveAllBasketTrades();
         }
 }
 }

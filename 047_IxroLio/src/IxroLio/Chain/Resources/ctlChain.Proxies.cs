@@ -81,5 +81,15 @@ namespace IxroLio.Chain.Resources
         {
             underlying.AbortDownloadThread();
         }
+
+        internal static galdaLio.Options.PutCallParity.PutCallParity GetPutCallParity<T0>(T0 underlying, char key, char salt) where T0 : galdaLio.Underlyings.Underlying
+        {
+            return underlying.PutCallParityCalculator;
+        }
+
+        internal static void SetHedgingPlaceMode(galdaLio.Strategies.StrategySettings settings, galdaLio.Strategies.AutoOrdersPlaceMode mode, int key, int salt)
+        {
+            settings.HedgingPlaceMode = mode;
+        }
 }
 }

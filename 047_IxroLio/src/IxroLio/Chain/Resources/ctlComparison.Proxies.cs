@@ -69,9 +69,15 @@ namespace IxroLio.Chain.Resources
             return conditions.VolatilityChange;
         }
 
-        internal static bool ReadHasBasketTrades(galdaLio.Strategies.StrategyContext context, int key, char salt)
+        internal static bool ReadHasBasketTrades<T0>(T0 context, int key, char salt) where T0 : galdaLio.Strategies.StrategyContext
         {
             return context.HasBasketTrades;
+        }
+
+        internal static galdaLio.Options.Option FindOptionForStrategy<T0, T1, T2>(T1 context, T0 underlying, T2 tradingClass, DataFeed.OptionSeries series, double strike, System.DateTime expiry, int key, int salt)
+            where T0 : galdaLio.Underlyings.Underlying where T1 : galdaLio.Strategies.StrategyContext
+        {
+            return context.FindOption(underlying, tradingClass as string, series, strike, expiry);
         }
 }
 }

@@ -75,8 +75,8 @@ namespace IxroLio.Chain.WhatIfSnapshots
             string i = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Defaults", "Extended-Chain-Form-Icon.ico");
             // The icon file is optional; without it the form keeps the icon from its resources.
             if (File.Exists(i)) this.Icon = new System.Drawing.Icon(i);
-            _whatifPlanner = new WhatIfPlannerControl() { Dock = DockStyle.Fill };
-            _whatifPlanner.Context = c;
+            _whatifPlanner = new ctlWhatIfPlanner() { Dock = DockStyle.Fill };
+            _whatifPlanner.Strategy = c;
             base.Controls.Add(_whatifPlanner);
             FormClosing += OnFormClosing;
             // Registering after the planner is set lets Strategy be read safely by Find; a window
@@ -88,13 +88,13 @@ namespace IxroLio.Chain.WhatIfSnapshots
             get
             {
                 // Throws after Dispose, because the planner is set to null there.
-                return _whatifPlanner.Context;
+                return _whatifPlanner.Strategy;
             }
             set
             {
                 if (_whatifPlanner != null)
                 {
-                    _whatifPlanner.Context = value;
+                    _whatifPlanner.Strategy = value;
                 }
             }
         }

@@ -100,11 +100,11 @@ public partial class ctlSimplePayoff : IxroLio.UI.AbstractPartControl
             Size clientSize = chart.ClientSize;
             // ChartArea positions are percentages of the chart's client size, hence the division
             // by 100.
-            float areaWidth = area.Position.Width * ctlChartsCompound.GetSizeDimension(ref clientSize, 247, 213) / 100f;
+            float areaWidth = area.Position.Width * clientSize.Width / 100f;
             clientSize = chart.ClientSize;
-            float areaOffset = Support.ColorSettingsControl.GetElementPositionValue(area.Position, 862, 812) * ctlChartsCompound.GetSizeDimension(ref clientSize, 732, 765) / 100f;
+            float areaOffset = Support.ColorSettingsControl.GetElementPositionValue(area.Position, 862, 812) * clientSize.Height / 100f;
             clientSize = chart.ClientSize;
-            float areaHeight = Support.ColorSettingsControl.GetElementPositionValue(area.Position, 286, 365) * ctlChartsCompound.GetSizeDimension(ref clientSize, 386, 419) / 100f;
+            float areaHeight = Support.ColorSettingsControl.GetElementPositionValue(area.Position, 286, 365) * clientSize.Height / 100f;
             // InnerPlotPosition is a percentage of the chart area, so it scales by the area's
             // pixel size, not the chart's.
             float plotLeft = Support.ColorSettingsControl.GetElementPositionValue(area.InnerPlotPosition, 86, 39) * areaWidth / 100f;

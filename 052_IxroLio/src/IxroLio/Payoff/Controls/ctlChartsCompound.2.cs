@@ -341,7 +341,7 @@ namespace IxroLio.Payoff.Controls
 
                 CtlPortfolioHistoryDataChart chart = new CtlPortfolioHistoryDataChart();
                 ctlPortfolioHistoryDataColors.SetControlDock<Control>(chart, DockStyle.Fill, 77, 40);
-                frmPayoffTemplateSettings.SetControlColor<Control>(chart, GetLookupColor('ɭ', 'ȣ'), '!', 66);
+                chart.ForeColor = GetLookupColor('ɭ', 'ȣ');
                 ColorSettingsPanel.SetChartPortfolio<PortfolioData, CtlPortfolioHistoryDataChart>(chart, null, 842, 868);
                 ColorSettingsPanel.SetDrawingMode<CtlPortfolioHistoryDataChart>(
                     chart, CtlPortfolioHistoryDataChart.ChartType.Strategy, 780, '̊');
@@ -384,7 +384,7 @@ namespace IxroLio.Payoff.Controls
 
                 CtlPortfolioHistoryDataChart chart = new CtlPortfolioHistoryDataChart();
                 ctlPortfolioHistoryDataColors.SetControlDock<Control>(chart, DockStyle.Fill, 347, 318);
-                frmPayoffTemplateSettings.SetControlColor<Control>(chart, GetLookupColor('Ë', '\u0085'), '̪', 841);
+                chart.ForeColor = GetLookupColor('Ë', '\u0085');
                 ColorSettingsPanel.SetChartPortfolio<PortfolioData, CtlPortfolioHistoryDataChart>(chart, null, 316, 274);
                 ColorSettingsPanel.SetDrawingMode<CtlPortfolioHistoryDataChart>(
                     chart, CtlPortfolioHistoryDataChart.ChartType.Greeks, 759, '˱');
@@ -422,7 +422,7 @@ namespace IxroLio.Payoff.Controls
 
                 CtlStrategyGreeksChart chart = new CtlStrategyGreeksChart();
                 ctlPortfolioHistoryDataColors.SetControlDock<Control>(chart, DockStyle.Fill, 183, 210);
-                frmPayoffTemplateSettings.SetControlColor<Control>(chart, GetLookupColor('\u000C', 'B'), 'Ė', 373);
+                chart.ForeColor = GetLookupColor('\u000C', 'B');
                 PayoffSettingsControl.SetDisplayType<CtlStrategyGreeksChart>(
                     chart, CtlStrategyGreeksChart.ChartType.AtNow, 348, 279);
                 ctlPayoffTemplateOpenInterest.SetPartStrategy<AbstractPartControl, StrategyContext>(chart, strategy, 552, 'Ȣ');
@@ -455,7 +455,7 @@ namespace IxroLio.Payoff.Controls
 
                 CtlStrategyGreeksChart chart = new CtlStrategyGreeksChart();
                 ctlPortfolioHistoryDataColors.SetControlDock<Control>(chart, DockStyle.Fill, 1005, 904);
-                frmPayoffTemplateSettings.SetControlColor<Control>(chart, GetLookupColor('S', '\u001D'), 'Ȃ', 609);
+                chart.ForeColor = GetLookupColor('S', '\u001D');
                 PayoffSettingsControl.SetDisplayType<CtlStrategyGreeksChart>(
                     chart, CtlStrategyGreeksChart.ChartType.Realized, 218, 145);
                 ctlPayoffTemplateOpenInterest.SetPartStrategy<AbstractPartControl, StrategyContext>(chart, strategy, 716, 'ˆ');

@@ -30,7 +30,7 @@ namespace IxroLio.Payoff.Controls
 
                 CtlStrategyGreeksChart chart = new CtlStrategyGreeksChart();
                 chart.Dock = DockStyle.Fill;
-                frmPayoffTemplateSettings.SetControlColor(chart, GetLookupColor('´', 'ú'), '\u0082', 225);
+                chart.ForeColor = GetLookupColor('´', 'ú');
                 PayoffSettingsControl.SetDisplayType(chart, CtlStrategyGreeksChart.ChartType.Tracking, 661, 734);
                 ctlPayoffTemplateOpenInterest.SetPartStrategy(chart, strategy, 540, 'Ȗ');
                 // Stored before the follow-up calls below, which read it back through
@@ -58,7 +58,7 @@ namespace IxroLio.Payoff.Controls
 
                 ctlXHistoryRiskReward chart = new ctlXHistoryRiskReward();
                 chart.Dock = DockStyle.Fill;
-                frmPayoffTemplateSettings.SetControlColor(chart, GetLookupColor('Ο', 'ϑ'), '͟', 828);
+                chart.ForeColor = GetLookupColor('Ο', 'ϑ');
                 chart.InfoBarVisible = true;
                 chart.DpdEnabled = true;
                 // Crosshair follows this panel's setting at build time; later changes to

@@ -50,8 +50,8 @@ namespace IxroLio.Payoff.Controls
                     string portfolioName = ctlPayoffTemplateOpenInterest.GetPortfolioName<PortfolioData>(portfolioData, 352, 299);
                     chartView.RiskChart.Titles[2].Text = string.IsNullOrEmpty(portfolioName) ? "Portfolio" : portfolioName;
 
-                    OpenInterestPayoffPanel.SetAxisRange<Axis>(frmComparisonPayoffSettings.GetChartAxis<ChartArea>(chartView.RiskChart.ChartAreas[0], '\u030C', 792), double.NaN, 504, 388);
-                    OpenInterestPayoffPanel.SetAxisRange<Axis>(frmComparisonPayoffSettings.GetChartAxis<ChartArea>(chartView.RiskChart.ChartAreas[0], '\u0192', 390), double.NaN, 175, 212);
+                    OpenInterestPayoffPanel.SetAxisRange<Axis>(chartView.RiskChart.ChartAreas[0].AxisX, double.NaN, 504, 388);
+                    OpenInterestPayoffPanel.SetAxisRange<Axis>(chartView.RiskChart.ChartAreas[0].AxisX, double.NaN, 175, 212);
                 }
 
                 {
@@ -81,7 +81,7 @@ namespace IxroLio.Payoff.Controls
                     }
                 }
 
-                frmComparisonPayoffSettings.GetChartAxis<ChartArea>(chartView.RiskChart.ChartAreas[0], '\u01BB', 430).LabelStyle.Format =
+                chartView.RiskChart.ChartAreas[0].AxisY2.LabelStyle.Format =
                     PayoffSettingsControl2.ScaleToText<string>(e.MaxPayoff, ctlChartsCompound.DecodeStringTable(null, 2, 5L, 925478693), 1, 880, '\u033A');
 
                 {

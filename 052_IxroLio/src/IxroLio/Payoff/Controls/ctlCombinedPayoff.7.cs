@@ -46,7 +46,7 @@ namespace IxroLio.Payoff.Controls
 			positiveColor = PayoffColorSettingsPanel.GetSettingColor(item, 'Τ', 988);
 			negativeColor = PayoffTemplateControl.GetSettingsColor(item, 228, 137);
 			this.ChartHelpers = PayoffColorSettingsPanel.GetSettingColor(item, 'ɖ', 559);
-			frmPayoffTemplateSettings.SetControlColor<Control>(chartView.RiskChart, PayoffTemplateControl.GetSettingsColor(item, 849, 831), 'ș', 637);
+			chartView.RiskChart.BackColor = PayoffTemplateControl.GetSettingsColor(item, 849, 831);
 			ColorSettingsPanel.SetChartBackColor(chartView.RiskChart, PayoffTemplateControl.GetSettingsColor(item, 598, 569), 'Ȫ', 585);
 			foreach (var legend in frmPayoffTemplateSettings.GetLegends(chartView.RiskChart, 858, 835))
 			{
@@ -86,11 +86,9 @@ namespace IxroLio.Payoff.Controls
 				ctlPayoffTemplateGammaExposure.SetAxisColors(axis, PayoffColorSettingsPanel.GetSettingColor(item, '\u008D', 247), 444, 401);
 			}
 
-			ctlComparisonPayoff.ApplyStripLineColor(frmComparisonPayoffSettings.GetStripLines(frmComparisonPayoffSettings.GetChartAxis(PayoffTemplateSettings.GetChartAreas(chartView.RiskChart, '\u00A0', '±')[0], 'ϴ', 993), 258, 348)[0],
-				PayoffColorSettingsPanel.GetSettingColor(item, 'ʩ', 723), '\u0378', '̍');
-			ctlComparisonPayoff.ApplyStripLineColor(frmComparisonPayoffSettings.GetStripLines(frmComparisonPayoffSettings.GetChartAxis(PayoffTemplateSettings.GetChartAreas(chartView.RiskChart, 'ų', 'Ţ')[0], 'ŉ', 349), 649, 727)[0],
-				PayoffTemplateControl.GetSettingsColor(item, 132, 245), '¥', 'Ð');
-			ctlXHistoryRiskReward.SetStripLineColor(frmComparisonPayoffSettings.GetStripLines(frmComparisonPayoffSettings.GetChartAxis(PayoffTemplateSettings.GetChartAreas(chartView.RiskChart, '5', '$')[0], 'ǣ', 503), 241, 175)[0],
+			frmComparisonPayoffSettings.GetStripLines(PayoffTemplateSettings.GetChartAreas(chartView.RiskChart, '\u00A0', '±')[0].AxisY2, 258, 348)[0].BorderColor = PayoffColorSettingsPanel.GetSettingColor(item, 'ʩ', 723);
+			frmComparisonPayoffSettings.GetStripLines(PayoffTemplateSettings.GetChartAreas(chartView.RiskChart, 'ų', 'Ţ')[0].AxisX, 649, 727)[0].BorderColor = PayoffTemplateControl.GetSettingsColor(item, 132, 245);
+			ctlXHistoryRiskReward.SetStripLineColor(frmComparisonPayoffSettings.GetStripLines(PayoffTemplateSettings.GetChartAreas(chartView.RiskChart, '5', '$')[0].AxisX, 241, 175)[0],
 				PayoffTemplateControl.GetSettingsColor(item, 446, 463), 826, 844);
 
 			// Centre-line colour, width and dash style all come from the template and go to the

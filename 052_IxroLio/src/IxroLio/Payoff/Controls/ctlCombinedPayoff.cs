@@ -126,7 +126,7 @@ namespace IxroLio.Payoff.Controls
 			Size chartSize = chartView.RiskChart.ClientSize;
 			// Pointer travel as a fraction of the chart width. For example, 60 px of movement on a
 			// 600 px chart over a 40-wide range gives shift 0.1, so the window moves left by 4.
-			double shift = (double)(e.X - cachedIndex) / ctlChartsCompound.GetSizeDimension(ref chartSize, 288, 258);
+			double shift = (double)(e.X - cachedIndex) / chartSize.Width;
 
 			double minimum = chartView.Threshold - shift * range;
 			double maximum = minimum + range;
@@ -156,7 +156,7 @@ namespace IxroLio.Payoff.Controls
 					double price = chartView.RiskChart.ChartAreas[0].AxisX.PixelPositionToValue(chartView.ZoneIndex);
 
 					// Price and both results are colored by sign; zero counts as negative.
-					frmPayoffTemplateSettings.SetControlColor(chartView.MinLabel, price > 0d ? positiveColor : negativeColor, 'ɸ', 539);
+					chartView.MinLabel.ForeColor = price > 0d ? positiveColor : negativeColor;
 					chartView.MinLabel.Tag = price;
 					chartView.MinLabel.Text = price.ToString(ctlXHistoryRiskReward.DecodeString(7, 1, 1851093457), PayoffSettingsControl2.GetCulture('Ϻ', 986)) + ctlXHistoryRiskReward.DecodeString(14, 8, 1851094383);
 
@@ -169,11 +169,11 @@ namespace IxroLio.Payoff.Controls
 					double payoff = ctlComparisonPayoff.GetSplineValue(spline, price, 572, 'ɖ');
 					if (payoff > 0d)
 					{
-						frmPayoffTemplateSettings.SetControlColor(chartView.ValueLabel, positiveColor, 'Ϋ', 968);
+						chartView.ValueLabel.ForeColor = positiveColor;
 					}
 					else
 					{
-						frmPayoffTemplateSettings.SetControlColor(chartView.ValueLabel, negativeColor, '\u008D', 238);
+						chartView.ValueLabel.ForeColor = negativeColor;
 					}
 					chartView.ValueLabel.Tag = payoff;
 					chartView.ValueLabel.Text = ctlPortfolioHistoryDataColors.FormatCurrencyWithoutSymbol(payoff, string.Empty, 708, 709);
@@ -187,7 +187,7 @@ namespace IxroLio.Payoff.Controls
 					}
 
 					double historyPayoff = ctlComparisonPayoff.GetSplineValue(spline, price, 936, 'ς');
-					frmPayoffTemplateSettings.SetControlColor(leftLabel, historyPayoff > 0d ? positiveColor : negativeColor, 'ʼ', 735);
+					leftLabel.ForeColor = historyPayoff > 0d ? positiveColor : negativeColor;
 					leftLabel.Tag = historyPayoff;
 					leftLabel.Text = ctlPortfolioHistoryDataColors.FormatCurrencyWithoutSymbol(historyPayoff, string.Empty, 968, 969);
 				}
@@ -195,10 +195,10 @@ namespace IxroLio.Payoff.Controls
 				ChartArea chartArea = chartView.RiskChart.ChartAreas[0];
 
 				Size chartSize = chartView.RiskChart.ClientSize;
-				float areaLeft = ColorSettingsControl.GetElementPositionValue(chartArea.Position, 761, 648) * ctlChartsCompound.GetSizeDimension(ref chartSize, 207, 237) / 100f;
+				float areaLeft = ColorSettingsControl.GetElementPositionValue(chartArea.Position, 761, 648) * chartSize.Width / 100f;
 
 				chartSize = chartView.RiskChart.ClientSize;
-				float areaWidth = chartArea.Position.Width * ctlChartsCompound.GetSizeDimension(ref chartSize, 7, 37) / 100f;
+				float areaWidth = chartArea.Position.Width * chartSize.Width / 100f;
 
 				float plotLeft = chartArea.InnerPlotPosition.X * areaWidth / 100f;
 

@@ -29,8 +29,8 @@ namespace IxroLio.Payoff.Controls
 
             PayoffSettingsControl.ApplyTemplateToChart(strategy.PayoffTemplate, this.payoffChart, 413, 'ƶ');
 
-            frmComparisonPayoffSettings.GetChartAxis(this.payoffChart.ChartAreas[0], 'Ɉ', 605).StripLines[0].BorderColor = ctlSimplePayoff.GetPayoffChartColor(strategy.PayoffTemplate, 'Ρ', '΄');
-            frmComparisonPayoffSettings.GetChartAxis(this.payoffChart.ChartAreas[0], 'Ɯ', 393).StripLines[0].BackColor = ctlSimplePayoff.GetPayoffChartColor(strategy.PayoffTemplate, 'η', 'Β');
+            this.payoffChart.ChartAreas[0].AxisY2.StripLines[0].BorderColor = ctlSimplePayoff.GetPayoffChartColor(strategy.PayoffTemplate, 'Ρ', '΄');
+            this.payoffChart.ChartAreas[0].AxisY2.StripLines[0].BackColor = ctlSimplePayoff.GetPayoffChartColor(strategy.PayoffTemplate, 'η', 'Β');
 
             SetCursorColor(frmComparisonPayoffSettings.GetChartCursor(this.payoffChart.ChartAreas[0], 941, 'ϖ'), ColorSettingsPanel.GetTemplateColor(strategy.PayoffTemplate, 937, 952), '̱', 862);
             SetCursorColor(frmComparisonPayoffSettings.GetChartCursor(this.payoffChart.ChartAreas[0], 114, '\u000E'), ColorSettingsPanel.GetTemplateColor(strategy.PayoffTemplate, 216, 201), '\u000C', 99);

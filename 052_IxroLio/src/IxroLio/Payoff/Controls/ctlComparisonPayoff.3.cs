@@ -65,13 +65,13 @@ namespace IxroLio.Payoff.Controls
             this.MarkerSeries = this.payoffChart.Series[8];
             ColorSettingsControl.SetSeriesEnabled(this.exposure.PriceSeries, false, 417, 451);
 
-            this.cursorStripLine = frmComparisonPayoffSettings.GetChartAxis(this.payoffChart.ChartAreas[0], '\u0361', 885).StripLines[0];
-            this.expiryStripLine = frmComparisonPayoffSettings.GetChartAxis(this.payoffChart.ChartAreas[0], '®', 186).StripLines[1];
-            this.PriceMarkerLine = frmComparisonPayoffSettings.GetChartAxis(this.payoffChart.ChartAreas[0], '§', 179).StripLines[2];
-            this.exposure.ZeroStripLine = frmComparisonPayoffSettings.GetChartAxis(this.payoffChart.ChartAreas[0], 'Ȧ', 562).StripLines[3];
-            this.lowerStripLine = frmComparisonPayoffSettings.GetChartAxis(this.payoffChart.ChartAreas[0], 'ǂ', 470).StripLines[4];
-            this.exposure.SpotStripLine = frmComparisonPayoffSettings.GetChartAxis(this.payoffChart.ChartAreas[0], 'ˣ', 759).StripLines[5];
-            this.excursionLine = frmComparisonPayoffSettings.GetChartAxis(this.payoffChart.ChartAreas[0], 'Ι', 909).StripLines[6];
+            this.cursorStripLine = this.payoffChart.ChartAreas[0].AxisX.StripLines[0];
+            this.expiryStripLine = this.payoffChart.ChartAreas[0].AxisX.StripLines[1];
+            this.PriceMarkerLine = this.payoffChart.ChartAreas[0].AxisX.StripLines[2];
+            this.exposure.ZeroStripLine = this.payoffChart.ChartAreas[0].AxisX.StripLines[3];
+            this.lowerStripLine = this.payoffChart.ChartAreas[0].AxisX.StripLines[4];
+            this.exposure.SpotStripLine = this.payoffChart.ChartAreas[0].AxisX.StripLines[5];
+            this.excursionLine = this.payoffChart.ChartAreas[0].AxisX.StripLines[6];
 
             StripLine
                 line1 = this.expiryStripLine,
@@ -91,7 +91,7 @@ namespace IxroLio.Payoff.Controls
             line6.IntervalOffset = double.NegativeInfinity;
         
             HorizontalValueMarker marker = new HorizontalValueMarker(
-                frmComparisonPayoffSettings.GetChartAxis(this.payoffChart.ChartAreas[0], 'û', 239),
+                this.payoffChart.ChartAreas[0].AxisX,
                 AxisType.Primary,
                 ctlChartsCompound.GetLookupColor('ɓ', 'ȝ'),
                 frmComparisonPayoffSettings.DecodeString(null, 1854200922, 0)

@@ -97,8 +97,8 @@ namespace IxroLio.Payoff.Controls
                 // leaves it set for a later call.
                 m_fullRedrawRequired = false;
 
-                OpenInterestPayoffPanel.SetAxisRange(frmComparisonPayoffSettings.GetChartAxis(payoffChart.ChartAreas[0], '\u00B6', 162), double.NaN, 1013, 905);
-                OpenInterestPayoffPanel.SetAxisRange(frmComparisonPayoffSettings.GetChartAxis(payoffChart.ChartAreas[0], '\u0231', 549), double.NaN, 309, 334);
+                OpenInterestPayoffPanel.SetAxisRange(payoffChart.ChartAreas[0].AxisX, double.NaN, 1013, 905);
+                OpenInterestPayoffPanel.SetAxisRange(payoffChart.ChartAreas[0].AxisX, double.NaN, 309, 334);
 
                 // Updates stay suspended from here until the ResumeUpdates loop near the end. An
                 // exception in between skips that loop, so the series stay suspended until a later

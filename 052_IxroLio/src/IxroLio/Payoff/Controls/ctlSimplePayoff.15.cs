@@ -114,7 +114,7 @@ namespace IxroLio.Payoff.Controls
       {
         lock (this)
         {
-          return PayoffModel.Title;
+          return PayoffModel.Label;
         }
       }
 

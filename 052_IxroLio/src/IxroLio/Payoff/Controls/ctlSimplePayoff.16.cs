@@ -21,14 +21,14 @@ namespace IxroLio.Payoff.Controls
                     // shares the same monitor as these accessors.
                     lock (this)
                     {
-                        return PayoffModel.Price;
+                        return PayoffModel.CurrentPrice;
                     }
                 }
                 set
                 {
                     lock (this)
                     {
-                        PayoffModel.Price = value;
+                        PayoffModel.CurrentPrice = value;
                     }
                 }
             }
@@ -57,14 +57,14 @@ namespace IxroLio.Payoff.Controls
                 {
                     lock (this)
                     {
-                        return PayoffModel.Expiry;
+                        return PayoffModel.EndDate;
                     }
                 }
                 set
                 {
                     lock (this)
                     {
-                        PayoffModel.Expiry = value;
+                        PayoffModel.EndDate = value;
                     }
                 }
             }
@@ -75,14 +75,14 @@ namespace IxroLio.Payoff.Controls
                 {
                     lock (this)
                     {
-                        return PayoffModel.Start;
+                        return PayoffModel.StartDate;
                     }
                 }
                 set
                 {
                     lock (this)
                     {
-                        PayoffModel.Start = value;
+                        PayoffModel.StartDate = value;
                     }
                 }
             }
@@ -93,14 +93,14 @@ namespace IxroLio.Payoff.Controls
                 {
                     lock (this)
                     {
-                        return PayoffModel.IsLoaded;
+                        return PayoffModel.IsValid;
                     }
                 }
                 set
                 {
                     lock (this)
                     {
-                        PayoffModel.IsLoaded = value;
+                        PayoffModel.IsValid = value;
                     }
                 }
             }

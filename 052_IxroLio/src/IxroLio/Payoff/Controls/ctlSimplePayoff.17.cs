@@ -26,7 +26,7 @@ namespace IxroLio.Payoff.Controls
                     PayoffModel.ႷႤ = double.NaN;
                     Title = string.Empty;
                     PriceRange = null;
-                    PayoffModel.Ⴜ = null;
+                    PayoffModel.Range = null;
                     LowerBound = double.NaN;
                     BreakEvenPrice = double.NaN;
                     UpperBound = double.NaN;
@@ -67,9 +67,9 @@ namespace IxroLio.Payoff.Controls
                     PayoffModel.ႷႤ = modelPrice;
                     Title = title;
                     Label = label;
-                    PayoffModel.ႷႭ = modelLabel;
+                    PayoffModel.Label = modelLabel;
                     PriceRange = priceRange;
-                    PayoffModel.Ⴜ = modelRange;
+                    PayoffModel.Range = modelRange;
                     SpotPrices = spotPrices;
                     PayoffValues = payoffValues;
                     ProfitValues = profitValues;
@@ -86,7 +86,7 @@ namespace IxroLio.Payoff.Controls
                 lock (this)
                 {
                     PriceRange = priceRange;
-                    PayoffModel.Ⴜ = modelRange;
+                    PayoffModel.Range = modelRange;
                 }
             }
 
@@ -101,7 +101,7 @@ namespace IxroLio.Payoff.Controls
                     currentPrice = CurrentPrice;
                     modelPrice = PayoffModel.ႷႤ;
                     priceRange = PriceRange;
-                    modelRange = PayoffModel.Ⴜ;
+                    modelRange = PayoffModel.Range;
                 }
             }
 
@@ -132,7 +132,7 @@ namespace IxroLio.Payoff.Controls
                 MinimumProfit = double.NaN;
                 MaximumProfit = double.NaN;
                 bool flag = true;
-                PayoffModel.Ⴀ = flag;
+                PayoffModel.IsValid = flag;
                 num = double.NaN;
                 PayoffModel.Ⴓ = num;
                 num = double.NaN;
@@ -146,7 +146,7 @@ namespace IxroLio.Payoff.Controls
                 BreakEvenPrice = double.NaN;
                 CurrentPrice = BreakEvenPrice;
                 string text = null;
-                PayoffModel.ႷႭ = text;
+                PayoffModel.Label = text;
                 Label = text;
                 OptionPriceCache = new ConcurrentDictionary<double, double>();
             }
@@ -265,7 +265,7 @@ namespace IxroLio.Payoff.Controls
                     StripLine stripLine = new StripLine();
                     ctlComparisonPayoff.ApplyStripLineColor<StripLine>(stripLine, color, 'Ĥ', 'œ');
                     ctlXHistoryRiskReward.SetStripLineColor<StripLine>(stripLine, color, 339, 293);
-                    ctlComparisonPayoff.ApplyStripLineColor<StripLine>(stripLine, color, 'đ', 'Ť');
+                    stripLine.BorderColor = color;
                     global::Support.OpenInterestPayoffPanel.SetStripLineBorderWidth<StripLine>(stripLine, 2, 721, '˜');
                     stripLine.BorderDashStyle = ChartDashStyle.Dash;
                     // The strip line's offset on the X axis places it at the given price, so a

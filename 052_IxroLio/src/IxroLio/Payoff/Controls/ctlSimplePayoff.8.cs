@@ -23,7 +23,7 @@ namespace IxroLio.Payoff.Controls
             if (!global::Support.ColorSettingsPanel.IsEmptyValue(e.Opacity, '\u0355', 829))
             {
                 ctlXHistoryRiskReward.SetControlText(chartView.OpacityLabel, ctlChartsCompound.ConcatToString(e.Opacity.ToString(frmComparisonPayoffSettings.DecodeString(null, 1854201367, 7), global::Support.PayoffSettingsControl2.GetCulture('j', 74)), ctlXHistoryRiskReward.DecodeString(4, 5, 1851094370), '\u0362', 876), 858, 782);
-                frmPayoffTemplateSettings.SetControlColor(chartView.OpacityLabel, e.TextColor, 'ŕ', 310);
+                chartView.OpacityLabel.ForeColor = e.TextColor;
             }
 
             // Credit box mode shows credit or debit depending on IsVisible, with the low value in
@@ -47,13 +47,13 @@ namespace IxroLio.Payoff.Controls
                 if (!global::Support.ColorSettingsPanel.IsEmptyValue(e.MinValue, 'Ĕ', 380))
                 {
                     ctlXHistoryRiskReward.SetControlText(dateLabel, global::Support.PayoffColorSettingsPanel.GetCurrencyString<StrategyContext>(strategy, e.MinValue, 768, '\u036C'), 519, 595);
-                    frmPayoffTemplateSettings.SetControlColor(dateLabel, e.LineColor, 'ʿ', 732);
+                    dateLabel.ForeColor = e.LineColor;
                 }
 
                 if (!global::Support.ColorSettingsPanel.IsEmptyValue(e.MaxValue, 'ε', 989))
                 {
                     ctlXHistoryRiskReward.SetControlText(footerLabel, global::Support.PayoffColorSettingsPanel.GetCurrencyString<StrategyContext>(strategy, e.MaxValue, 373, 'ę'), 31, 75);
-                    frmPayoffTemplateSettings.SetControlColor(footerLabel, e.FillColor, 'Π', 963);
+                    footerLabel.ForeColor = e.FillColor;
                 }
             }
             else

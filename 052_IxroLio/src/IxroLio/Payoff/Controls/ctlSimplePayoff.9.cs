@@ -29,8 +29,8 @@ public partial class ctlSimplePayoff : AbstractPartControl
     PayoffSettingsControl.ApplyTemplateToChart<PayoffChartTemplate, Chart>(strategy.PayoffTemplate, this.chartView.Chart, 884, '\u035F');
     // These calls assume the first chart area exists and its axes carry at least one strip line
     // each, since index 0 is read without a check.
-    ctlComparisonPayoff.ApplyStripLineColor<StripLine>(frmComparisonPayoffSettings.GetChartAxis<ChartArea>(this.chartView.Chart.ChartAreas[0], '\u039F', 906).StripLines[0], PayoffResources.GetPayoffChartColor<PayoffChartTemplate>(strategy.PayoffTemplate, '\u0201', '\u0224'), '\u0088', '\u00FD');
-    ctlXHistoryRiskReward.SetStripLineColor<StripLine>(frmComparisonPayoffSettings.GetChartAxis<ChartArea>(this.chartView.Chart.ChartAreas[0], '\u014E', 347).StripLines[0], PayoffResources.GetPayoffChartColor<PayoffChartTemplate>(strategy.PayoffTemplate, '!', '\u0004'), 196, 178);
+    this.chartView.Chart.ChartAreas[0].AxisY2.StripLines[0].BorderColor = PayoffResources.GetPayoffChartColor<PayoffChartTemplate>(strategy.PayoffTemplate, '\u0201', '\u0224');
+    ctlXHistoryRiskReward.SetStripLineColor<StripLine>(this.chartView.Chart.ChartAreas[0].AxisY2.StripLines[0], PayoffResources.GetPayoffChartColor<PayoffChartTemplate>(strategy.PayoffTemplate, '!', '\u0004'), 196, 178);
     ctlComparisonPayoff.SetCursorColor<System.Windows.Forms.DataVisualization.Charting.Cursor>(frmComparisonPayoffSettings.GetChartCursor<ChartArea>(this.chartView.Chart.ChartAreas[0], 301, '\u0156'), ColorSettingsPanel.GetTemplateColor<PayoffChartTemplate>(strategy.PayoffTemplate, 893, 876), '\u02FC', 659);
     ctlComparisonPayoff.SetCursorColor<System.Windows.Forms.DataVisualization.Charting.Cursor>(frmComparisonPayoffSettings.GetChartCursor<ChartArea>(this.chartView.Chart.ChartAreas[0], 575, '\u0243'), ColorSettingsPanel.GetTemplateColor<PayoffChartTemplate>(strategy.PayoffTemplate, 877, 892), ';', 84);
     // Any of these series may be null, for example when a comparison is not in use;
@@ -56,21 +56,21 @@ public partial class ctlSimplePayoff : AbstractPartControl
     if (PayoffColorSettingsPanel.GetDisplayFlag<PayoffChartTemplate>(strategy.PayoffTemplate, '\u0230', '\u0266'))
     {
       string currency = ctlXHistoryRiskReward.InfoBarData.GetCurrencySymbol<StrategyContext>(strategy, 846, '\u035F') as string;
-      OpenInterestPayoffPanel.SetAxisTitle<Axis, string>(frmComparisonPayoffSettings.GetChartAxis<ChartArea>(this.chartView.Chart.ChartAreas[0], '\u035E', 843), PayoffTemplateSettings.FormatString<string, object, object, object>(ctlXHistoryRiskReward.DecodeString(2, 0, 1851094997), PayoffSettingsControl2.IsNullOrEmptyText<string>(currency, '\u0381', '\u03CF'), ctlChartsCompound.DecodeStringTable(null, 8, 11L, 925478563), currency, 557, '\u023C'), 797, '\u0313');
+      OpenInterestPayoffPanel.SetAxisTitle<Axis, string>(this.chartView.Chart.ChartAreas[0].AxisY2, PayoffTemplateSettings.FormatString<string, object, object, object>(ctlXHistoryRiskReward.DecodeString(2, 0, 1851094997), PayoffSettingsControl2.IsNullOrEmptyText<string>(currency, '\u0381', '\u03CF'), ctlChartsCompound.DecodeStringTable(null, 8, 11L, 925478563), currency, 557, '\u023C'), 797, '\u0313');
     }
     else
-      OpenInterestPayoffPanel.SetAxisTitle<Axis, string>(frmComparisonPayoffSettings.GetChartAxis<ChartArea>(this.chartView.Chart.ChartAreas[0], '\u012D', 312), string.Empty, 930, '\u03AC');
+      OpenInterestPayoffPanel.SetAxisTitle<Axis, string>(this.chartView.Chart.ChartAreas[0].AxisY2, string.Empty, 930, '\u03AC');
     // Titles 1 and 4 are drawn with alpha 32 and title 3 at full opacity; these indices assume the
     // chart already holds at least five titles, or the indexer throws.
     ColorSettingsPanel.SetTitleForeColor<Title>(this.chartView.Chart.Titles[1], Color.FromArgb(32, PayoffResources.GetPayoffChartColor<PayoffChartTemplate>(strategy.PayoffTemplate, '\u01F9', '\u01E7')), 627, 563);
     ColorSettingsPanel.SetTitleForeColor<Title>(this.chartView.Chart.Titles[3], ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(strategy.PayoffTemplate, 367, '\u010C'), 913, 977);
     ColorSettingsPanel.SetTitleForeColor<Title>(this.chartView.Chart.Titles[4], Color.FromArgb(32, PayoffResources.GetPayoffChartColor<PayoffChartTemplate>(strategy.PayoffTemplate, 'z', 'd')), 955, 1019);
     ctlXHistoryRiskReward.SetStripLineColor<StripLine>(this.ProfitStripLine, ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(strategy.PayoffTemplate, 699, '\u02DA'), 499, 389);
-    ctlComparisonPayoff.ApplyStripLineColor<StripLine>(this.ProfitStripLine, ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(strategy.PayoffTemplate, 415, '\u01FE'), '\u035E', '\u032B');
+    this.ProfitStripLine.BorderColor = ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(strategy.PayoffTemplate, 415, '\u01FE');
     ctlXHistoryRiskReward.SetStripLineColor<StripLine>(this.chartView.ComparisonStripLine, ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(strategy.PayoffTemplate, 697, '\u02D8'), 729, 687);
-    ctlComparisonPayoff.ApplyStripLineColor<StripLine>(this.chartView.ComparisonStripLine, ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(strategy.PayoffTemplate, 969, '\u03A8'), '\u019E', '\u01EB');
+    this.chartView.ComparisonStripLine.BorderColor = ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(strategy.PayoffTemplate, 969, '\u03A8');
     ctlXHistoryRiskReward.SetStripLineColor<StripLine>(this.LossStripLine, PayoffResources.GetPayoffChartColor<PayoffChartTemplate>(strategy.PayoffTemplate, '\u0222', '\u0200'), 800, 854);
-    ctlComparisonPayoff.ApplyStripLineColor<StripLine>(this.LossStripLine, PayoffResources.GetPayoffChartColor<PayoffChartTemplate>(strategy.PayoffTemplate, '\u0314', '\u0336'), '\u014E', '\u013B');
+    this.LossStripLine.BorderColor = PayoffResources.GetPayoffChartColor<PayoffChartTemplate>(strategy.PayoffTemplate, '\u0314', '\u0336');
     ctlXHistoryRiskReward.SetStripLineColor<StripLine>(this.lowerStrip, PayoffResources.GetPayoffChartColor<PayoffChartTemplate>(strategy.PayoffTemplate, '\u0310', '\u0332'), 363, 285);
     // The lower strip takes its fill from the template colour above but its border from the
     // standard-deviation colour, so the two can differ; the following strips use one template

@@ -83,12 +83,12 @@ namespace IxroLio.Payoff.Controls
 			chartView.Series8 = series[11];
 
 			ChartArea chartArea = chartView.Chart.ChartAreas[0];
-			PriceMarker = new HorizontalValueMarker(frmComparisonPayoffSettings.GetChartAxis(chartArea, '\u01A7', 435), AxisType.Primary, ctlChartsCompound.GetLookupColor('\u0200', '\u024E'), frmComparisonPayoffSettings.DecodeString(null, 1854200925, 7));
-			chartView.ValueMarker = new HorizontalValueMarker(frmComparisonPayoffSettings.GetChartAxis(chartArea, '6', 34), AxisType.Primary, ctlChartsCompound.GetLookupColor('\u01BE', '\u01F0'), frmComparisonPayoffSettings.DecodeString(null, 1854200914, 8));
+			PriceMarker = new HorizontalValueMarker(chartArea.AxisX, AxisType.Primary, ctlChartsCompound.GetLookupColor('\u0200', '\u024E'), frmComparisonPayoffSettings.DecodeString(null, 1854200925, 7));
+			chartView.ValueMarker = new HorizontalValueMarker(chartArea.AxisX, AxisType.Primary, ctlChartsCompound.GetLookupColor('\u01BE', '\u01F0'), frmComparisonPayoffSettings.DecodeString(null, 1854200914, 8));
 
 			// Strip lines are also bound by position, and the eleven indices must match the order
 			// they were added in.
-			StripLinesCollection stripLines = frmComparisonPayoffSettings.GetChartAxis(chartArea, '\u027D', 617).StripLines;
+			StripLinesCollection stripLines = chartArea.AxisX.StripLines;
 			chartView.DaysToExpirationStripLine = stripLines[0];
 			chartView.StartStripLine = stripLines[1];
 			ProfitStripLine = stripLines[2];

@@ -41,7 +41,7 @@ namespace IxroLio.Payoff.Controls
 				// This runs once per eligible strip line but always sets the same colour, so the
 				// result depends only on the flag. With no eligible lines the colour is left
 				// unchanged.
-				frmPayoffTemplateSettings.SetControlColor<Control>(chartContext.ExtraLabelTwo, seriesState.ShowLabels ? chartContext.CallColor : chartContext.PutColor, '\u0083', 224);
+				chartContext.ExtraLabelTwo.ForeColor = seriesState.ShowLabels ? chartContext.CallColor : chartContext.PutColor;
 			}
 		}
 
@@ -82,18 +82,18 @@ namespace IxroLio.Payoff.Controls
 			Size clientSize = ctlComparisonPayoff.GetClientSize<Control>(chart, '©', 'Ü');
 			// Area positions are percentages of the chart's client size. For example, X = 10 on an
 			// 800 px wide chart gives 80 px.
-			float areaLeft = areaLeftPercent * ctlChartsCompound.GetSizeDimension(ref clientSize, 554, 520) / 100f;
+			float areaLeft = areaLeftPercent * clientSize.Width / 100f;
 
 			float areaWidthPercent = ctlPayoffTemplateOpenInterest.GetElementWidth<ElementPosition>(ColorSettingsPanel.GetAreaPosition<ChartArea>(PayoffTemplateSettings.GetChartAreas<Chart>(chart, 'Ż', 'Ū')[0], 476, 'ǎ'), 'ɤ', 574);
 			clientSize = ctlComparisonPayoff.GetClientSize<Control>(chart, 'ʫ', '˞');
-			float areaWidth = areaWidthPercent * ctlChartsCompound.GetSizeDimension(ref clientSize, 904, 938) / 100f;
+			float areaWidth = areaWidthPercent * clientSize.Width / 100f;
 
 			float areaTopPercent = ColorSettingsControl.GetElementPositionValue<ElementPosition>(ColorSettingsPanel.GetAreaPosition<ChartArea>(PayoffTemplateSettings.GetChartAreas<Chart>(chart, '̙', '̈')[0], 848, '͂'), 233, 155);
 			clientSize = ctlComparisonPayoff.GetClientSize<Control>(chart, 'ά', 'ϙ');
-			float areaTop = areaTopPercent * ctlChartsCompound.GetSizeDimension(ref clientSize, 172, 141) / 100f;
+			float areaTop = areaTopPercent * clientSize.Height / 100f;
 			float areaHeightPercent = ColorSettingsControl.GetElementPositionValue<ElementPosition>(ColorSettingsPanel.GetAreaPosition<ChartArea>(PayoffTemplateSettings.GetChartAreas<Chart>(chart, 'ô', 'å')[0], 275, 'ā'), 42, 89);
 			clientSize = ctlComparisonPayoff.GetClientSize<Control>(chart, 'Ð', '¥');
-			float areaHeight = areaHeightPercent * ctlChartsCompound.GetSizeDimension(ref clientSize, 349, 380) / 100f;
+			float areaHeight = areaHeightPercent * clientSize.Height / 100f;
 			// Inner plot positions are percentages of the area, not of the chart. For example, 80
 			// px + 5% of a 600 px area gives 110 px.
 			float plotLeft = areaLeft + ColorSettingsControl.GetElementPositionValue<ElementPosition>(ctlComparisonPayoff.GetInnerPlotPosition<ChartArea>(PayoffTemplateSettings.GetChartAreas<Chart>(chart, 'ë', 'ú')[0], 69, 8), 919, 998) * areaWidth / 100f;

@@ -118,11 +118,11 @@ namespace IxroLio.Payoff.Controls
 					// label takes the neutral color, otherwise the up or down color.
 					if( Math.Abs( InfoBar.HistoryOpen - InfoBar.HistoryClose ) < double.Epsilon )
 					{
-						frmPayoffTemplateSettings.SetControlColor( this.chartContext.label_HistoryClose, this.chartContext.neutralColor, '\u03D4', 951 );
+						this.chartContext.label_HistoryClose.ForeColor = this.chartContext.neutralColor;
 					}
 					else
 					{
-						frmPayoffTemplateSettings.SetControlColor( this.chartContext.label_HistoryClose, InfoBar.HistoryClose > InfoBar.HistoryOpen ? this.gridColor : this.chartContext.downColor, '\u001E', 125 );
+						this.chartContext.label_HistoryClose.ForeColor = InfoBar.HistoryClose > InfoBar.HistoryOpen ? this.gridColor : this.chartContext.downColor;
 					}
 
 					// The history and payoff areas are handled separately, so the payoff part

@@ -104,32 +104,32 @@ namespace IxroLio.Payoff.Controls
                 SetDataPointColors<DataPointCustomProperties>(item, PayoffResources.ctlSimplePayoff.MakeColorFromArgb(128, ColorSettingsPanel.GetPointColor<DataPointCustomProperties>(item, 593, 'ɱ'), 552, 'Ȍ'), 'ͮ', 878);
             }
 
-            ctlComparisonPayoff.ApplyStripLineColor<StripLine>(seriesState.priceLine, ColorSettingsPanel.GetTemplateColor<PayoffChartTemplate>(template, 779, 795), 'Ŭ', 'ę');
-            ctlComparisonPayoff.ApplyStripLineColor<StripLine>(seriesState.zeroLine, PayoffForms.ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(template, 625, 'Ȑ'), 'ƾ', 'ǋ');
-            ctlComparisonPayoff.ApplyStripLineColor<StripLine>(seriesState.breakEvenLine, PayoffForms.ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(template, 909, 'Ϭ'), 'ɲ', 'ȇ');
-            ctlComparisonPayoff.ApplyStripLineColor<StripLine>(seriesState.profitLine, ColorSettingsPanel.GetTemplateColor<PayoffChartTemplate>(template, 490, 507), 't', '\u0001');
-            ctlComparisonPayoff.ApplyStripLineColor<StripLine>(seriesState.lossLine, ColorSettingsPanel.GetTemplateColor<PayoffChartTemplate>(template, 664, 649), '\u000E', '{');
-            ctlComparisonPayoff.ApplyStripLineColor<StripLine>(seriesState.maxLossLine, PayoffResources.ctlSimplePayoff.GetPayoffChartColor<PayoffChartTemplate>(template, '̀', '̢'), 'ĩ', 'Ŝ');
-            ctlComparisonPayoff.ApplyStripLineColor<StripLine>(seriesState.maxProfitLine, PayoffResources.ctlSimplePayoff.GetPayoffChartColor<PayoffChartTemplate>(template, 'Ɛ', 'Ʋ'), 'ɦ', 'ȓ');
-            ctlComparisonPayoff.ApplyStripLineColor<StripLine>(seriesState.currentLine, PayoffForms.ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(template, 950, 'ϔ'), 'ʞ', '˫');
-            ctlComparisonPayoff.ApplyStripLineColor<StripLine>(seriesState.expiryLine, PayoffForms.ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(template, 409, 'ǻ'), 'ϻ', 'Ύ');
+            seriesState.priceLine.BorderColor = ColorSettingsPanel.GetTemplateColor<PayoffChartTemplate>(template, 779, 795);
+            seriesState.zeroLine.BorderColor = PayoffForms.ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(template, 625, 'Ȑ');
+            seriesState.breakEvenLine.BorderColor = PayoffForms.ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(template, 909, 'Ϭ');
+            seriesState.profitLine.BorderColor = ColorSettingsPanel.GetTemplateColor<PayoffChartTemplate>(template, 490, 507);
+            seriesState.lossLine.BorderColor = ColorSettingsPanel.GetTemplateColor<PayoffChartTemplate>(template, 664, 649);
+            seriesState.maxLossLine.BorderColor = PayoffResources.ctlSimplePayoff.GetPayoffChartColor<PayoffChartTemplate>(template, '̀', '̢');
+            seriesState.maxProfitLine.BorderColor = PayoffResources.ctlSimplePayoff.GetPayoffChartColor<PayoffChartTemplate>(template, 'Ɛ', 'Ʋ');
+            seriesState.currentLine.BorderColor = PayoffForms.ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(template, 950, 'ϔ');
+            seriesState.expiryLine.BorderColor = PayoffForms.ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(template, 409, 'ǻ');
             // The title colour is given alpha 32, which renders it as a faint watermark behind the
             // plotted data.
             ColorSettingsPanel.SetTitleForeColor<Title>(seriesState.chartTitle, PayoffResources.ctlSimplePayoff.MakeColorFromArgb(32, PayoffResources.ctlSimplePayoff.GetPayoffChartColor<PayoffChartTemplate>(template, 'ʷ', 'ʩ'), 451, 'ǧ'), 172, 236);
             SetDataPointColors<DataPointCustomProperties>(seriesState.putSeries, PayoffResources.ctlSimplePayoff.GetPayoffChartColor<PayoffChartTemplate>(template, 'Ǩ', 'Ƕ'), 'û', 251);
             SetDataPointBorderColors<DataPointCustomProperties>(seriesState.putSeries, PayoffResources.ctlSimplePayoff.GetPayoffChartColor<PayoffChartTemplate>(template, 'Ò', 'Ì'), 583, 570);
 
-            ctlComparisonPayoff.ApplyStripLineColor<StripLine>(chartState.CursorLine, ColorSettingsPanel.GetTemplateColor<PayoffChartTemplate>(template, 67, 83), 'M', '8');
-            ctlComparisonPayoff.ApplyStripLineColor<StripLine>(chartState.BreakEvenUpper, PayoffForms.ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(template, 527, 'ɮ'), 'ǌ', 'ƹ');
-            ctlComparisonPayoff.ApplyStripLineColor<StripLine>(chartState.ZeroLine, PayoffForms.ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(template, 881, '̐'), '̊', 'Ϳ');
-            ctlComparisonPayoff.ApplyStripLineColor<StripLine>(chartState.UpperBand, ColorSettingsPanel.GetTemplateColor<PayoffChartTemplate>(template, 138, 155), 'Ν', 'Ϩ');
-            ctlComparisonPayoff.ApplyStripLineColor<StripLine>(chartState.LowerBand, ColorSettingsPanel.GetTemplateColor<PayoffChartTemplate>(template, 837, 852), 'ǀ', 'Ƶ');
-            ctlComparisonPayoff.ApplyStripLineColor<StripLine>(chartState.SpotLine, PayoffResources.ctlSimplePayoff.GetPayoffChartColor<PayoffChartTemplate>(template, 'π', 'Ϣ'), '\u0082', '÷');
-            ctlComparisonPayoff.ApplyStripLineColor<StripLine>(chartState.ExpiryLine, PayoffResources.ctlSimplePayoff.GetPayoffChartColor<PayoffChartTemplate>(template, 'ʅ', 'ʧ'), 'Ƙ', 'ǭ');
-            ctlComparisonPayoff.ApplyStripLineColor<StripLine>(chartState.TargetLine, PayoffForms.ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(template, 997, '·'), 'ȇ', 'ɲ');
-            ctlComparisonPayoff.ApplyStripLineColor<StripLine>(chartState.StopLine, PayoffForms.ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(template, 130, 'à'), '˭', 'ʘ');
-            ctlComparisonPayoff.ApplyStripLineColor<StripLine>(chartState.UpperLimit, PayoffResources.ctlSimplePayoff.GetPayoffChartColor<PayoffChartTemplate>(template, 'ɢ', 'Ɂ'), '¢', '×');
-            ctlComparisonPayoff.ApplyStripLineColor<StripLine>(chartState.LowerLimit, PayoffResources.ctlSimplePayoff.GetPayoffChartColor<PayoffChartTemplate>(template, 'É', 'ê'), 'ĵ', 'ŀ');
+            chartState.CursorLine.BorderColor = ColorSettingsPanel.GetTemplateColor<PayoffChartTemplate>(template, 67, 83);
+            chartState.BreakEvenUpper.BorderColor = PayoffForms.ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(template, 527, 'ɮ');
+            chartState.ZeroLine.BorderColor = PayoffForms.ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(template, 881, '̐');
+            chartState.UpperBand.BorderColor = ColorSettingsPanel.GetTemplateColor<PayoffChartTemplate>(template, 138, 155);
+            chartState.LowerBand.BorderColor = ColorSettingsPanel.GetTemplateColor<PayoffChartTemplate>(template, 837, 852);
+            chartState.SpotLine.BorderColor = PayoffResources.ctlSimplePayoff.GetPayoffChartColor<PayoffChartTemplate>(template, 'π', 'Ϣ');
+            chartState.ExpiryLine.BorderColor = PayoffResources.ctlSimplePayoff.GetPayoffChartColor<PayoffChartTemplate>(template, 'ʅ', 'ʧ');
+            chartState.TargetLine.BorderColor = PayoffForms.ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(template, 997, '·');
+            chartState.StopLine.BorderColor = PayoffForms.ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(template, 130, 'à');
+            chartState.UpperLimit.BorderColor = PayoffResources.ctlSimplePayoff.GetPayoffChartColor<PayoffChartTemplate>(template, 'ɢ', 'Ɂ');
+            chartState.LowerLimit.BorderColor = PayoffResources.ctlSimplePayoff.GetPayoffChartColor<PayoffChartTemplate>(template, 'É', 'ê');
             // The chart title uses the same low alpha of 32, so it stays a faint background text.
             ColorSettingsPanel.SetTitleForeColor<Title>(chartState.ChartTitle, PayoffResources.ctlSimplePayoff.MakeColorFromArgb(32, PayoffResources.ctlSimplePayoff.GetPayoffChartColor<PayoffChartTemplate>(template, 'Ɗ', 'Ɣ'), 906, 'ή'), 329, 265);
             SetDataPointBorderColors<DataPointCustomProperties>(chartState.PrimarySeries, ColorSettingsPanel.GetTemplateColor<PayoffChartTemplate>(template, 422, 436), 714, 695);
@@ -138,26 +138,26 @@ namespace IxroLio.Payoff.Controls
             SetDataPointColors<DataPointCustomProperties>(chartState.SecondarySeries, PayoffForms.ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(template, 448, 'ƣ'), 'ɓ', 595);
             // The break-even and profit strip lines copy the colours just assigned to the primary
             // and secondary series, so the series colour calls above must run first.
-            ctlComparisonPayoff.ApplyStripLineColor<StripLine>(chartState.BreakEvenLine, ColorSettingsPanel.GetPointColor<DataPointCustomProperties>(chartState.PrimarySeries, 390, 'Ʀ'), 'Ň', 'Ĳ');
-            ctlComparisonPayoff.ApplyStripLineColor<StripLine>(chartState.ProfitLine, ColorSettingsPanel.GetPointColor<DataPointCustomProperties>(chartState.SecondarySeries, 520, 'Ȩ'), '{', '\u000E');
+            chartState.BreakEvenLine.BorderColor = ColorSettingsPanel.GetPointColor<DataPointCustomProperties>(chartState.PrimarySeries, 390, 'Ʀ');
+            chartState.ProfitLine.BorderColor = ColorSettingsPanel.GetPointColor<DataPointCustomProperties>(chartState.SecondarySeries, 520, 'Ȩ');
             // Strip line widths follow the series border widths, which keeps each line matched to
             // its series.
             OpenInterestPayoffPanel.SetStripLineBorderWidth<StripLine>(chartState.BreakEvenLine, PayoffTemplateSettings.GetBorderWidth<DataPointCustomProperties>(chartState.PrimarySeries, 277, 351), 100, 'i');
             OpenInterestPayoffPanel.SetStripLineBorderWidth<StripLine>(chartState.ProfitLine, PayoffTemplateSettings.GetBorderWidth<DataPointCustomProperties>(chartState.SecondarySeries, 773, 847), 355, 'Ů');
-            ctlComparisonPayoff.ApplyStripLineColor<StripLine>(chartState.BreakEvenLower, PayoffResources.ctlSimplePayoff.GetPayoffChartColor<PayoffChartTemplate>(template, 'ɰ', 'ɮ'), 'Ė', 'ţ');
+            chartState.BreakEvenLower.BorderColor = PayoffResources.ctlSimplePayoff.GetPayoffChartColor<PayoffChartTemplate>(template, 'ɰ', 'ɮ');
 
             // labels
-            PayoffForms.frmPayoffTemplateSettings.SetControlColor<Control>(chartContext.TitleControl, PayoffResources.ctlSimplePayoff.GetPayoffChartColor<PayoffChartTemplate>(template, '˸', '˜'), 'ȯ', 587);
-            PayoffForms.frmPayoffTemplateSettings.SetControlColor<Control>(chartContext.InfoLabelOne, chartContext.LabelColor, 'ɨ', 523);
-            PayoffForms.frmPayoffTemplateSettings.SetControlColor<Control>(chartContext.InfoLabelTwo, chartContext.LabelColor, '̜', 895);
-            PayoffForms.frmPayoffTemplateSettings.SetControlColor<Control>(titleLabel, chartContext.LabelColor, '˧', 644);
-            PayoffForms.frmPayoffTemplateSettings.SetControlColor<Control>(chartContext.InfoLabelThree, chartContext.LabelColor, 'İ', 339);
-            PayoffForms.frmPayoffTemplateSettings.SetControlColor<Control>(captionLabel, chartContext.LabelColor, 'τ', 935);
-            PayoffForms.frmPayoffTemplateSettings.SetControlColor<Control>(lossLabel, chartContext.LabelColor, 'Ρ', 962);
-            PayoffForms.frmPayoffTemplateSettings.SetControlColor<Control>(riskLabel, chartContext.LabelColor, 'ƻ', 472);
-            PayoffForms.frmPayoffTemplateSettings.SetControlColor<Control>(footerLabel2, chartContext.LabelColor, 'm', 14);
-            PayoffForms.frmPayoffTemplateSettings.SetControlColor<Control>(chartContext.InfoLabelFour, chartContext.LabelColor, '̮', 845);
-            PayoffForms.frmPayoffTemplateSettings.SetControlColor<Control>(titleLabel2, chartContext.LabelColor, ',', 79);
+            chartContext.TitleControl.BackColor = PayoffResources.ctlSimplePayoff.GetPayoffChartColor<PayoffChartTemplate>(template, '˸', '˜');
+            chartContext.InfoLabelOne.ForeColor = chartContext.LabelColor;
+            chartContext.InfoLabelTwo.ForeColor = chartContext.LabelColor;
+            titleLabel.ForeColor = chartContext.LabelColor;
+            chartContext.InfoLabelThree.ForeColor = chartContext.LabelColor;
+            captionLabel.ForeColor = chartContext.LabelColor;
+            lossLabel.ForeColor = chartContext.LabelColor;
+            riskLabel.ForeColor = chartContext.LabelColor;
+            footerLabel2.ForeColor = chartContext.LabelColor;
+            chartContext.InfoLabelFour.ForeColor = chartContext.LabelColor;
+            titleLabel2.ForeColor = chartContext.LabelColor;
             ((Control)chartContext.ReferenceValueLabel).ForeColor = chartContext.LabelColor;
             ((Control)rewardLabel).ForeColor = chartContext.LabelColor;
             ((Control)dpdValueLabel).ForeColor = chartContext.LabelColor;

@@ -29,7 +29,7 @@ namespace IxroLio.Payoff.Controls
             // not shown as a gain or loss.
             if (InfoBarData.GetAbsoluteValue(m, 355, 289) < double.Epsilon)
             {
-                frmPayoffTemplateSettings.SetControlColor<Control>(e, chartContext.CallColor, '\u0302', 865);
+                e.ForeColor = chartContext.CallColor;
                 return;
             }
             if (m > double.Epsilon)

@@ -120,7 +120,7 @@ namespace IxroLio.Payoff.Controls
 			SetStripLineColor(stripLine, col2, 944, 966);
 			ctlComparisonPayoff.ApplyStripLineColor(stripLine, col1, '\u001D', 'k');
 			ctlComparisonPayoff.ApplyStripLineColor(stripLine, chartContext.CallColor, '\u0166', '\u0111');
-			ctlComparisonPayoff.ApplyStripLineColor(stripLine, ColorSettingsControl.ResolveSeriesColor(657, 689), '\u0321', '\u0354');
+			stripLine.BorderColor = ColorSettingsControl.ResolveSeriesColor(657, 689);
 
 			this.chart.ChartAreas[0].AxisX.StripLines.Add(stripLine);
 			

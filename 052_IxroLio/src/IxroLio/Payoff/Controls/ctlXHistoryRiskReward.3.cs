@@ -90,7 +90,7 @@ namespace IxroLio.Payoff.Controls
             seriesState.zeroLine = frmComparisonPayoffSettings.GetStripLines(ctlPayoffTemplateGammaExposure.GetAxisY(seriesState.chartArea, 'Ȫ', 527), 405, 459)[0];
             seriesState.breakEvenLine = frmComparisonPayoffSettings.GetStripLines(ctlPayoffTemplateGammaExposure.GetAxisY(seriesState.chartArea, 'ǰ', 469), 826, 868)[1];
             seriesState.lossLine = frmComparisonPayoffSettings.GetStripLines(ctlPayoffTemplateGammaExposure.GetAxisY(seriesState.chartArea, '3', 22), 103, 57)[2];
-            seriesState.profitLine = frmComparisonPayoffSettings.GetStripLines(frmComparisonPayoffSettings.GetChartAxis(seriesState.chartArea, 'Ƞ', 564), 54, 104)[0];
+            seriesState.profitLine = frmComparisonPayoffSettings.GetStripLines(seriesState.chartArea.AxisX, 54, 104)[0];
             seriesState.maxLossLine = frmComparisonPayoffSettings.GetStripLines(ctlPayoffTemplateGammaExposure.GetAxisY(seriesState.chartArea, '¼', 153), 208, 142)[4];
             seriesState.maxProfitLine = frmComparisonPayoffSettings.GetStripLines(ctlPayoffTemplateGammaExposure.GetAxisY(seriesState.chartArea, 'Ύ', 939), 85, 11)[5];
             seriesState.currentLine = frmComparisonPayoffSettings.GetStripLines(ctlPayoffTemplateGammaExposure.GetAxisY(seriesState.chartArea, '½', 152), 127, 33)[6];
@@ -98,7 +98,7 @@ namespace IxroLio.Payoff.Controls
             seriesState.callSeries = ctlPayoffTemplateOpenInterest.GetChartSeries(chart, 531, 534)[0];
             seriesState.putSeries = ctlPayoffTemplateOpenInterest.GetChartSeries(chart, 717, 712)[1];
             seriesState.chartTitle = GetChartTitles(chart, '̷', '̾')[1];
-            seriesState.horizontalMarker = new HorizontalValueMarker(frmComparisonPayoffSettings.GetChartAxis(seriesState.chartArea, 'L', 88), AxisType.Primary, InfoBarData.GetStripLineColor(seriesState.profitLine, 560, 'ȴ'), ctlChartsCompound.DecodeStringTable(null, 3, 1L, 925478709));
+            seriesState.horizontalMarker = new HorizontalValueMarker(seriesState.chartArea.AxisX, AxisType.Primary, InfoBarData.GetStripLineColor(seriesState.profitLine, 560, 'ȴ'), ctlChartsCompound.DecodeStringTable(null, 3, 1L, 925478709));
             seriesState.lastValueMarker = new LastValueMarker(seriesState.chartArea, null, ctlChartsCompound.DecodeStringTable(null, 3, 0L, 925478712));
             seriesState.LastMarker = new LastValueMarker(seriesState.chartArea, null, ctlChartsCompound.DecodeStringTable(null, 0, 2L, 925478715));
 
@@ -124,7 +124,7 @@ namespace IxroLio.Payoff.Controls
                 // An offset of negative infinity places each new line off the visible axis until
                 // it is given a real position.
                 ctlChartsCompound.SetStripLineOffset(gridStripLine, double.NegativeInfinity, 'E', 'X');
-                ctlComparisonPayoff.ApplyStripLineColor(gridStripLine, stripLineColor, '-', 'X');
+                gridStripLine.BorderColor = stripLineColor;
                 SetStripLineColor(gridStripLine, stripLineColor, 409, 495);
                 PayoffTemplateControl.SetBorderDashStyle(gridStripLine, ChartDashStyle.Solid, 278, 323);
                 OpenInterestPayoffPanel.SetStripLineBorderWidth(gridStripLine, 1, 666, 'ʗ');
@@ -133,7 +133,7 @@ namespace IxroLio.Payoff.Controls
 
                 StripLine overlayStripLine = new StripLine();
                 ctlChartsCompound.SetStripLineOffset(overlayStripLine, double.NegativeInfinity, 'Ά', 'Λ');
-                ctlComparisonPayoff.ApplyStripLineColor(overlayStripLine, stripLineColor, 'ͱ', '̄');
+                overlayStripLine.BorderColor = stripLineColor;
                 SetStripLineColor(overlayStripLine, stripLineColor, 940, 986);
                 PayoffTemplateControl.SetBorderDashStyle(overlayStripLine, ChartDashStyle.Solid, 988, 905);
                 OpenInterestPayoffPanel.SetStripLineBorderWidth(overlayStripLine, 1, 803, '̮');
@@ -151,26 +151,26 @@ namespace IxroLio.Payoff.Controls
             // The second chart area holds its own set of lines, series, title and markers; several
             // positions here are read more than once, so some fields point to the same strip line.
             chartState.MainChartArea = PayoffTemplateSettings.GetChartAreas(chart, 'ʐ', 'ʁ')[1];
-            chartState.BreakEvenUpper = frmComparisonPayoffSettings.GetStripLines(frmComparisonPayoffSettings.GetChartAxis(chartState.MainChartArea, '\u0080', 149), 774, 856)[0];
-            chartState.ZeroLine = frmComparisonPayoffSettings.GetStripLines(frmComparisonPayoffSettings.GetChartAxis(chartState.MainChartArea, 'ϔ', 961), 287, 321)[1];
-            chartState.CursorLine = frmComparisonPayoffSettings.GetStripLines(frmComparisonPayoffSettings.GetChartAxis(chartState.MainChartArea, 'Ʒ', 418), 16, 78)[2];
-            chartState.LowerBand = frmComparisonPayoffSettings.GetStripLines(frmComparisonPayoffSettings.GetChartAxis(chartState.MainChartArea, 'Ƀ', 598), 90, 4)[3];
-            chartState.UpperBand = frmComparisonPayoffSettings.GetStripLines(frmComparisonPayoffSettings.GetChartAxis(chartState.MainChartArea, 'Ȁ', 532), 585, 535)[1];
-            chartState.SpotLine = frmComparisonPayoffSettings.GetStripLines(frmComparisonPayoffSettings.GetChartAxis(chartState.MainChartArea, 'Ƕ', 483), 489, 439)[4];
-            chartState.ExpiryLine = frmComparisonPayoffSettings.GetStripLines(frmComparisonPayoffSettings.GetChartAxis(chartState.MainChartArea, 'Β', 903), 429, 499)[5];
-            chartState.TargetLine = frmComparisonPayoffSettings.GetStripLines(frmComparisonPayoffSettings.GetChartAxis(chartState.MainChartArea, 'ê', 255), 121, 39)[6];
-            chartState.StopLine = frmComparisonPayoffSettings.GetStripLines(frmComparisonPayoffSettings.GetChartAxis(chartState.MainChartArea, 'ɮ', 635), 940, 1010)[7];
-            chartState.UpperLimit = frmComparisonPayoffSettings.GetStripLines(frmComparisonPayoffSettings.GetChartAxis(chartState.MainChartArea, 'ǭ', 504), 163, 253)[8];
-            chartState.LowerLimit = frmComparisonPayoffSettings.GetStripLines(frmComparisonPayoffSettings.GetChartAxis(chartState.MainChartArea, 'Ȳ', 551), 497, 431)[9];
-            chartState.ProfitLine = frmComparisonPayoffSettings.GetStripLines(frmComparisonPayoffSettings.GetChartAxis(chartState.MainChartArea, 'ª', 190), 57, 103)[2];
-            chartState.BreakEvenLine = frmComparisonPayoffSettings.GetStripLines(frmComparisonPayoffSettings.GetChartAxis(chartState.MainChartArea, 'ȃ', 535), 997, 955)[3];
-            chartState.BreakEvenLower = frmComparisonPayoffSettings.GetStripLines(frmComparisonPayoffSettings.GetChartAxis(chartState.MainChartArea, 'ʶ', 674), 421, 507)[0];
+            chartState.BreakEvenUpper = frmComparisonPayoffSettings.GetStripLines(chartState.MainChartArea.AxisY2, 774, 856)[0];
+            chartState.ZeroLine = frmComparisonPayoffSettings.GetStripLines(chartState.MainChartArea.AxisY2, 287, 321)[1];
+            chartState.CursorLine = frmComparisonPayoffSettings.GetStripLines(chartState.MainChartArea.AxisY2, 16, 78)[2];
+            chartState.LowerBand = frmComparisonPayoffSettings.GetStripLines(chartState.MainChartArea.AxisY2, 90, 4)[3];
+            chartState.UpperBand = frmComparisonPayoffSettings.GetStripLines(chartState.MainChartArea.AxisX, 585, 535)[1];
+            chartState.SpotLine = frmComparisonPayoffSettings.GetStripLines(chartState.MainChartArea.AxisY2, 489, 439)[4];
+            chartState.ExpiryLine = frmComparisonPayoffSettings.GetStripLines(chartState.MainChartArea.AxisY2, 429, 499)[5];
+            chartState.TargetLine = frmComparisonPayoffSettings.GetStripLines(chartState.MainChartArea.AxisY2, 121, 39)[6];
+            chartState.StopLine = frmComparisonPayoffSettings.GetStripLines(chartState.MainChartArea.AxisY2, 940, 1010)[7];
+            chartState.UpperLimit = frmComparisonPayoffSettings.GetStripLines(chartState.MainChartArea.AxisY2, 163, 253)[8];
+            chartState.LowerLimit = frmComparisonPayoffSettings.GetStripLines(chartState.MainChartArea.AxisY2, 497, 431)[9];
+            chartState.ProfitLine = frmComparisonPayoffSettings.GetStripLines(chartState.MainChartArea.AxisX, 57, 103)[2];
+            chartState.BreakEvenLine = frmComparisonPayoffSettings.GetStripLines(chartState.MainChartArea.AxisX, 997, 955)[3];
+            chartState.BreakEvenLower = frmComparisonPayoffSettings.GetStripLines(chartState.MainChartArea.AxisX, 421, 507)[0];
             // Series 0 and 1 belong to the first area and 2 and 3 to the second, so the designer's
             // series order must match.
             chartState.SecondarySeries = ctlPayoffTemplateOpenInterest.GetChartSeries(chart, 917, 912)[2];
             chartState.PrimarySeries = ctlPayoffTemplateOpenInterest.GetChartSeries(chart, 1013, 1008)[3];
             chartState.ChartTitle = GetChartTitles(chart, 'İ', 'Ĺ')[2];
-            chartState.HorizontalMarker = new HorizontalValueMarker(frmComparisonPayoffSettings.GetChartAxis(chartState.MainChartArea, '«', 191), AxisType.Primary, InfoBarData.GetStripLineColor(chartState.UpperBand, 202, 'Î'), frmComparisonPayoffSettings.DecodeString(null, 1854201361, 1));
+            chartState.HorizontalMarker = new HorizontalValueMarker(chartState.MainChartArea.AxisX, AxisType.Primary, InfoBarData.GetStripLineColor(chartState.UpperBand, 202, 'Î'), frmComparisonPayoffSettings.DecodeString(null, 1854201361, 1));
             chartState.LastMarker = new LastValueMarker(chartState.MainChartArea, null, ctlChartsCompound.DecodeStringTable(null, 5, 6L, 925478718));
 
             // Each time-frame menu item carries its periodicity in its tag; the matching click

@@ -207,14 +207,14 @@ namespace IxroLio.Payoff.Controls
             System.Drawing.Size controlSize = this.Size;
             // The right axis labels are shown only when the measured dimension is above 300,
             // leaving the plot more room on small controls.
-            if (ctlChartsCompound.GetSizeDimension(ref controlSize, 251, 218) > 300)
+            if (controlSize.Height > 300)
             {
                 isRightAxisNecessary = true;
             }
 
             foreach (ChartArea axisArea in this.chart.ChartAreas)
             {
-                IxroLio.Payoff.Forms.frmComparisonPayoffSettings.GetChartAxis(axisArea, 'ɭ', 633).LabelStyle.Enabled = isRightAxisNecessary;
+                axisArea.AxisX.LabelStyle.Enabled = isRightAxisNecessary;
             }
         }
         protected override void INT_FullRedraw()

@@ -324,13 +324,13 @@ namespace IxroLio.Payoff.Controls
 		{
 			get
 			{
-				return frmComparisonPayoffSettings.GetChartAxis(chart.ChartAreas[0], '\u0104', 272).LabelStyle.Enabled;
+				return chart.ChartAreas[0].AxisX.LabelStyle.Enabled;
 			}
 			// The label switch is applied to the axis of the first chart area and to X and
 			// secondary Y of the second area, so both areas show or hide their scales together.
 			set
 			{
-				frmComparisonPayoffSettings.GetChartAxis(chart.ChartAreas[0], '\u0127', 307).LabelStyle.Enabled = value;
+				chart.ChartAreas[0].AxisX.LabelStyle.Enabled = value;
 				chart.ChartAreas[1].AxisX.LabelStyle.Enabled = value;
 				chart.ChartAreas[1].AxisY2.LabelStyle.Enabled = value;
 			}

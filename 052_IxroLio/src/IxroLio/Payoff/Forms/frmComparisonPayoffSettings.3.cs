@@ -12,16 +12,16 @@ namespace IxroLio.Payoff.Forms
             this.SettingsTabs = new DevComponents.DotNetBar.SuperTabControl();
             this.GeneralTabPanel = new DevComponents.DotNetBar.SuperTabControlPanel();
             this.HeaderPanel = new DevComponents.DotNetBar.PanelEx();
-            this.infoBarData.infoBar = new global::Support.OpenInterestPayoffPanel();
-            this.infoBarData.tbPayoff = new DevComponents.DotNetBar.SuperTabItem();
+            this.infoBarData.Resources = new global::Support.OpenInterestPayoffPanel();
+            this.infoBarData.PageTab = new DevComponents.DotNetBar.SuperTabItem();
             this.ChecksTabPanel = new DevComponents.DotNetBar.SuperTabControlPanel();
             this.FooterPanel = new DevComponents.DotNetBar.PanelEx();
-            this.infoBarData.ctlPnL = new global::Support.ColorSettingsPanel();
+            this.infoBarData.Layout = new global::Support.ColorSettingsPanel();
             this.ContentTab = new DevComponents.DotNetBar.SuperTabItem();
-            this.infoBarData.btnReset = new DevComponents.DotNetBar.ButtonX();
-            this.infoBarData.btnUpdate = new DevComponents.DotNetBar.ButtonX();
+            this.infoBarData.CancelButton = new DevComponents.DotNetBar.ButtonX();
+            this.infoBarData.ApplyButton = new DevComponents.DotNetBar.ButtonX();
             this.ConfirmButton = new DevComponents.DotNetBar.ButtonX();
-            this.infoBarData.pnlCommon = new DevComponents.DotNetBar.PanelEx();
+            this.infoBarData.Panel = new DevComponents.DotNetBar.PanelEx();
             this.MainLayout.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.SettingsTabs)).BeginInit();
             this.SettingsTabs.SuspendLayout();
@@ -29,14 +29,14 @@ namespace IxroLio.Payoff.Forms
             this.HeaderPanel.SuspendLayout();
             this.ChecksTabPanel.SuspendLayout();
             this.FooterPanel.SuspendLayout();
-            this.infoBarData.pnlCommon.SuspendLayout();
+            this.infoBarData.Panel.SuspendLayout();
             this.SuspendLayout();
             // MainLayout
             this.MainLayout.BackColor = global::Support.ColorSettingsControl.ResolveSeriesColor(232, 200);
             resources.ApplyResources(this.MainLayout, "tlpSettings");
             this.MainLayout.Controls.Add(this.SettingsTabs, 1, 0);
-            this.MainLayout.Controls.Add(this.infoBarData.btnReset, 1, 1);
-            this.MainLayout.Controls.Add(this.infoBarData.btnUpdate, 4, 1);
+            this.MainLayout.Controls.Add(this.infoBarData.CancelButton, 1, 1);
+            this.MainLayout.Controls.Add(this.infoBarData.ApplyButton, 4, 1);
             this.MainLayout.Controls.Add(this.ConfirmButton, 3, 1);
             this.MainLayout.Name = "tlpSettings";
             // SettingsTabs
@@ -57,18 +57,18 @@ namespace IxroLio.Payoff.Forms
             this.SettingsTabs.SelectedTabIndex = 0;
             this.SettingsTabs.TabLayoutType = DevComponents.DotNetBar.eSuperTabLayoutType.MultiLine;
             this.SettingsTabs.Tabs.AddRange(new DevComponents.DotNetBar.BaseItem[] {
-            this.infoBarData.tbPayoff,
+            this.infoBarData.PageTab,
             this.ContentTab});
             this.SettingsTabs.TabStyle = DevComponents.DotNetBar.eSuperTabStyle.VisualStudio2008Dock;
             // GeneralTabPanel
             this.GeneralTabPanel.Controls.Add(this.HeaderPanel);
             resources.ApplyResources(this.GeneralTabPanel, "SuperTabControlPanel1");
             this.GeneralTabPanel.Name = "SuperTabControlPanel1";
-            this.GeneralTabPanel.TabItem = this.infoBarData.tbPayoff;
+            this.GeneralTabPanel.TabItem = this.infoBarData.PageTab;
             // HeaderPanel
             this.HeaderPanel.CanvasColor = System.Drawing.Color.Empty;
             this.HeaderPanel.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-            this.HeaderPanel.Controls.Add(this.infoBarData.infoBar);
+            this.HeaderPanel.Controls.Add(this.infoBarData.Resources);
             this.HeaderPanel.DisabledBackColor = System.Drawing.Color.Empty;
             resources.ApplyResources(this.HeaderPanel, "pnlInfoBar");
             this.HeaderPanel.Name = "pnlInfoBar";
@@ -79,15 +79,15 @@ namespace IxroLio.Payoff.Forms
             this.HeaderPanel.Style.ForeColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
             this.HeaderPanel.Style.GradientAngle = 90;
             // infoBar
-            this.infoBarData.infoBar.BackColor = global::Support.ColorSettingsControl.ResolveSeriesColor(1013, 981);
-            resources.ApplyResources(this.infoBarData.infoBar, "infoBar");
-            this.infoBarData.infoBar.Name = "infoBar";
+            this.infoBarData.Resources.BackColor = global::Support.ColorSettingsControl.ResolveSeriesColor(1013, 981);
+            resources.ApplyResources(this.infoBarData.Resources, "infoBar");
+            this.infoBarData.Resources.Name = "infoBar";
             // tbPayoff
-            this.infoBarData.tbPayoff.AttachedControl = this.GeneralTabPanel;
-            this.infoBarData.tbPayoff.GlobalItem = false;
-            this.infoBarData.tbPayoff.Name = "tbPayoff";
-            this.infoBarData.tbPayoff.PredefinedColor = (DevComponents.DotNetBar.eTabItemColor)16;
-            resources.ApplyResources(this.infoBarData.tbPayoff, "tbPayoff");
+            this.infoBarData.PageTab.AttachedControl = this.GeneralTabPanel;
+            this.infoBarData.PageTab.GlobalItem = false;
+            this.infoBarData.PageTab.Name = "tbPayoff";
+            this.infoBarData.PageTab.PredefinedColor = (DevComponents.DotNetBar.eTabItemColor)16;
+            resources.ApplyResources(this.infoBarData.PageTab, "tbPayoff");
             // ChecksTabPanel
             this.ChecksTabPanel.Controls.Add(this.FooterPanel);
             resources.ApplyResources(this.ChecksTabPanel, "SuperTabControlPanel3");
@@ -96,7 +96,7 @@ namespace IxroLio.Payoff.Forms
             // FooterPanel
             this.FooterPanel.CanvasColor = System.Drawing.Color.Empty;
             this.FooterPanel.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-            this.FooterPanel.Controls.Add(this.infoBarData.ctlPnL);
+            this.FooterPanel.Controls.Add(this.infoBarData.Layout);
             this.FooterPanel.DisabledBackColor = System.Drawing.Color.Empty;
             resources.ApplyResources(this.FooterPanel, "pnlPnL");
             this.FooterPanel.Name = "pnlPnL";
@@ -107,9 +107,9 @@ namespace IxroLio.Payoff.Forms
             this.FooterPanel.Style.ForeColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
             this.FooterPanel.Style.GradientAngle = 90;
             // ctlPnL
-            this.infoBarData.ctlPnL.BackColor = global::Support.ColorSettingsControl.ResolveSeriesColor(343, 375);
-            resources.ApplyResources(this.infoBarData.ctlPnL, "ctlPnL");
-            this.infoBarData.ctlPnL.Name = "ctlPnL";
+            this.infoBarData.Layout.BackColor = global::Support.ColorSettingsControl.ResolveSeriesColor(343, 375);
+            resources.ApplyResources(this.infoBarData.Layout, "ctlPnL");
+            this.infoBarData.Layout.Name = "ctlPnL";
             // ContentTab
             this.ContentTab.AttachedControl = this.ChecksTabPanel;
             this.ContentTab.GlobalItem = false;
@@ -117,17 +117,17 @@ namespace IxroLio.Payoff.Forms
             this.ContentTab.PredefinedColor = (DevComponents.DotNetBar.eTabItemColor)17;
             resources.ApplyResources(this.ContentTab, "tbPayoffHistory");
             // btnReset
-            this.infoBarData.btnReset.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
-            resources.ApplyResources(this.infoBarData.btnReset, IxroLio.Payoff.Controls.ctlXHistoryRiskReward.DecodeString(9, 5, 1851093179));
-            this.infoBarData.btnReset.Name = IxroLio.Payoff.Controls.ctlXHistoryRiskReward.DecodeString(4, 3, 1851093181);
-            this.infoBarData.btnReset.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-            this.infoBarData.btnReset.Click += new System.EventHandler(this.ResetOptions);
+            this.infoBarData.CancelButton.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
+            resources.ApplyResources(this.infoBarData.CancelButton, IxroLio.Payoff.Controls.ctlXHistoryRiskReward.DecodeString(9, 5, 1851093179));
+            this.infoBarData.CancelButton.Name = IxroLio.Payoff.Controls.ctlXHistoryRiskReward.DecodeString(4, 3, 1851093181);
+            this.infoBarData.CancelButton.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.infoBarData.CancelButton.Click += new System.EventHandler(this.ResetOptions);
             // btnUpdate
-            this.infoBarData.btnUpdate.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
-            this.infoBarData.btnUpdate.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            resources.ApplyResources(this.infoBarData.btnUpdate, "btnUpdate");
-            this.infoBarData.btnUpdate.Name = "btnUpdate";
-            this.infoBarData.btnUpdate.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.infoBarData.ApplyButton.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
+            this.infoBarData.ApplyButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            resources.ApplyResources(this.infoBarData.ApplyButton, "btnUpdate");
+            this.infoBarData.ApplyButton.Name = "btnUpdate";
+            this.infoBarData.ApplyButton.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
             // ConfirmButton
             this.ConfirmButton.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
             resources.ApplyResources(this.ConfirmButton, "btnOK");
@@ -135,22 +135,22 @@ namespace IxroLio.Payoff.Forms
             this.ConfirmButton.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
             this.ConfirmButton.Click += new System.EventHandler(this.ApplySettings);
             // pnlCommon
-            this.infoBarData.pnlCommon.CanvasColor = System.Drawing.Color.Empty;
-            this.infoBarData.pnlCommon.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-            this.infoBarData.pnlCommon.Controls.Add(this.MainLayout);
-            this.infoBarData.pnlCommon.DisabledBackColor = System.Drawing.Color.Empty;
-            resources.ApplyResources(this.infoBarData.pnlCommon, "pnlCommon");
-            this.infoBarData.pnlCommon.Name = "pnlCommon";
-            this.infoBarData.pnlCommon.Style.Alignment = System.Drawing.StringAlignment.Center;
-            this.infoBarData.pnlCommon.Style.BackColor1.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
-            this.infoBarData.pnlCommon.Style.Border = DevComponents.DotNetBar.eBorderType.SingleLine;
-            this.infoBarData.pnlCommon.Style.BorderColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBorder;
-            this.infoBarData.pnlCommon.Style.ForeColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
-            this.infoBarData.pnlCommon.Style.GradientAngle = 90;
+            this.infoBarData.Panel.CanvasColor = System.Drawing.Color.Empty;
+            this.infoBarData.Panel.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            this.infoBarData.Panel.Controls.Add(this.MainLayout);
+            this.infoBarData.Panel.DisabledBackColor = System.Drawing.Color.Empty;
+            resources.ApplyResources(this.infoBarData.Panel, "pnlCommon");
+            this.infoBarData.Panel.Name = "pnlCommon";
+            this.infoBarData.Panel.Style.Alignment = System.Drawing.StringAlignment.Center;
+            this.infoBarData.Panel.Style.BackColor1.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
+            this.infoBarData.Panel.Style.Border = DevComponents.DotNetBar.eBorderType.SingleLine;
+            this.infoBarData.Panel.Style.BorderColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBorder;
+            this.infoBarData.Panel.Style.ForeColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
+            this.infoBarData.Panel.Style.GradientAngle = 90;
             // frmComparisonPayoffSettings
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             resources.ApplyResources(this, IxroLio.Payoff.Controls.ctlXHistoryRiskReward.DecodeString(14, 4, 1851094019));
-            this.Controls.Add(this.infoBarData.pnlCommon);
+            this.Controls.Add(this.infoBarData.Panel);
             this.DoubleBuffered = true;
             this.MaximizeBox = false;
             this.Name = "frmComparisonPayoffSettings";
@@ -161,7 +161,7 @@ namespace IxroLio.Payoff.Forms
             this.HeaderPanel.ResumeLayout(false);
             this.ChecksTabPanel.ResumeLayout(false);
             this.FooterPanel.ResumeLayout(false);
-            this.infoBarData.pnlCommon.ResumeLayout(false);
+            this.infoBarData.Panel.ResumeLayout(false);
             this.ResumeLayout(false);
         }
     }

@@ -8,6 +8,8 @@ using zalneBex;
 
 namespace SaxoBank.Resources.Forms
 {
+    using SymbolSelection = DataFeed.SymbolSelection;
+
     /// <summary>
     /// LookupText reads a resource table that is not in the source, so it returns no text.
     /// </summary>

@@ -106,7 +106,7 @@ namespace IxroLio.UI.Controls.Parts
                     }
 
                     // Currency and price columns take the raw value, not the formatted text. This
-                    // branch runs even after the profit branch and overwrites that value.
+                    // branch runs even after the realized branch and overwrites that value.
                     if (cellTag.CellType != null || columnKey == Trade.Properties.FilledPrice)
                     {
                         var currencyCell = cell as CurrencyGridCell;
@@ -130,7 +130,7 @@ namespace IxroLio.UI.Controls.Parts
                         continue;
                     }
 
-                    // This stops profit, max profit and max loss from being overwritten with
+                    // This stops the realized value from being overwritten with
                     // formatted text.
                     if (valueSet)
                     {

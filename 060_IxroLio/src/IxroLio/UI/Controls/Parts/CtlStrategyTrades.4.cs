@@ -50,16 +50,7 @@ namespace IxroLio.UI.Controls.Parts
                     decimalDigits = trade.Security.PriceDecimalDigits;
                     break;
 
-                case Trade.Properties.FilledBid:
-                case Trade.Properties.FilledAsk:
-                    symbol = trade.Security.Symbol;
-                    // Average price is a mean over fills, so it gets one more decimal than the
-                    // instrument's tick precision. With PriceDecimalDigits = 2, a value of 12.345
-                    // shows as "12.345" instead of being rounded to two places.
-                    decimalDigits = trade.Security.PriceDecimalDigits + 1;
-                    break;
-
-                // These four columns share one branch and are told apart by the runtime type of
+                // These three columns share one branch and are told apart by the runtime type of
                 // the cell value. A value of any other type leaves the default formatting in
                 // place.
                 case Trade.Properties.CorrectionType:

@@ -69,7 +69,7 @@ namespace IxroLio.UI.Controls.Parts
 					}
 					foreach (Trade.Properties item in layout)
 					{
-						GridColumn val = gridHolder.SuperGrid.PrimaryGrid.Columns[item];
+						GridColumn val = gridHolder.SuperGrid.GetColumnByID(item, null) as GridColumn;
 						// Layout entries with no matching column are skipped without consuming a
 						// display slot.
 						if (val == null)
@@ -137,7 +137,7 @@ namespace IxroLio.UI.Controls.Parts
 			}
 			foreach (Tuple<object, string> layout in layouts)
 			{
-				GridColumn val = gridHolder.SuperGrid.PrimaryGrid.Columns[layout.Item1];
+				GridColumn val = gridHolder.SuperGrid.GetColumnByID(layout.Item1, null) as GridColumn;
 				if (val == null)
 				{
 					continue;

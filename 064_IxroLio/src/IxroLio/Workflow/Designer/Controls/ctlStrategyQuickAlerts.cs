@@ -33,7 +33,6 @@ namespace IxroLio.Workflow.Designer.Controls
 
 		#endregion
 
-		private static bool alertsLoaded;
 		private frmEditStrategyAlert.FormControls alertEditor;
 
 		#region Constructor

@@ -9,7 +9,7 @@ namespace IxroLio.Workflow.Designer.Resources {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal sealed class ctlWorkflowProperties {
+    internal sealed partial class ctlWorkflowProperties {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

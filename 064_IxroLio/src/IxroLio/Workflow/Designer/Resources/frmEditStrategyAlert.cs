@@ -5,5 +5,10 @@ namespace IxroLio.Workflow.Designer.Resources {
         internal static string DecodeString(object m, int x, int y) {
             return string.Empty;
         }
+
+        // Proxy wrapper; the trailing key arguments are obfuscation and are ignored.
+        internal static bool SetNodeText<T0, T1>(T1 m, T0 x, int y, int z) where T0 : class where T1 : IxroLio.Workflow.Diagram.TextNodeElement {
+            return m.setText((string)(object)x);
+        }
     }
 }

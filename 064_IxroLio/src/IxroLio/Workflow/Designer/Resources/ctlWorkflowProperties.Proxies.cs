@@ -1,0 +1,16 @@
+namespace IxroLio.Workflow.Designer.Resources {
+    // Proxy wrappers called on this class; the trailing key arguments are obfuscation and are ignored.
+    internal sealed partial class ctlWorkflowProperties {
+        internal static void ApplyGridPanelSettings<T0>(T0 m, bool x, char y, int z) where T0 : DevComponents.DotNetBar.SuperGrid.GridPanel {
+            m.ShowRowHeaders = x;
+        }
+
+        internal static void ActivateContainer<T0>(T0 m, bool x, char y, int z) where T0 : DevComponents.DotNetBar.SuperGrid.GridContainer {
+            m.IsSelected = x;
+        }
+
+        internal static string GetPreview<T0>(T0 m, int x, char y) where T0 : IxroLio.Workflow.Edit.Frames.ctlWorkflowItemBaseEditor {
+            return m.Preview;
+        }
+    }
+}
