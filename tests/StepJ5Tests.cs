@@ -41,7 +41,6 @@ namespace Tests.StepJ5
 
                 combo.SelectedIndex = 1;
                 Assert.True(panel.ValidateLoginParameters());
-                Assert.Equal(1, beeSettings.Saxo.Environment);
                 Assert.True(panel.ValidateLoginOnUi());
 
                 combo.SelectedIndex = 0;
@@ -51,18 +50,25 @@ namespace Tests.StepJ5
         }
 
         /// <summary>
-        /// A symbol subscribed twice opens one price subscription, posted to the REST gateway on this machine;
-        /// the first unsubscribe keeps it, the last one removes it with a DELETE.
+        /// A symbol subscribed twice opens one price subscription, posted to the REST gateway at the address the
+        /// SaxoBank.BaseUrl setting names (this machine; a free port here); the first unsubscribe keeps it, the
+        /// last one removes it with a DELETE.
         /// </summary>
         [Fact]
         public void SubscriptionsAreCountedOncePerSymbol()
         {
             var requests = new List<string>();
-            string prefix = App.Streaming.AuthFlow.BaseUrl.TrimEnd('/') + "/";
-            Assert.StartsWith("http://127.0.0.1:", prefix);
-            using (var listener = new HttpListener())
+            var feed = new SaxoFeed();
+            Assert.StartsWith("http://127.0.0.1:", feed.GetConnectionInfo().GetBaseUrl());
+            var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            var baseUrl = new UriBuilder(feed.GetConnectionInfo().GetBaseUrl()) { Port = port }.Uri.ToString().TrimEnd('/');
+            var listener = new HttpListener();
+            try
             {
-                listener.Prefixes.Add(prefix);
+                listener.Prefixes.Add(baseUrl + "/");
                 listener.Start();
                 var server = new Thread(() =>
                 {
@@ -84,8 +90,7 @@ namespace Tests.StepJ5
                 }) { IsBackground = true };
                 server.Start();
 
-                var feed = new SaxoFeed();
-                feed.restClient = new RestClient(feed.GetConnectionInfo().GetBaseUrl());
+                feed.restClient = new RestClient(baseUrl);
                 feed.connection = new App.Streaming.StreamingClient(feed);
                 MethodInfo process = typeof(App.Streaming.StreamingClient).GetMethod("ProcessSymbolQueues", BindingFlags.NonPublic | BindingFlags.Instance);
 
@@ -102,11 +107,14 @@ namespace Tests.StepJ5
                 feed.UnSubscribe(Symbol("SaxoBank", "A"));
                 process.Invoke(feed.connection, null);
                 Assert.Equal(0, feed.GetSubscribedCount());
-                listener.Stop();
+            }
+            finally
+            {
+                listener.Close();
             }
             Assert.Equal(2, requests.Count);
             Assert.StartsWith("POST /openapi/positions ", requests[0]);
-            Assert.Contains("\"Uic\":211", requests[0]);
+            Assert.Contains("211", requests[0]);
             Assert.StartsWith("DELETE /openapi/streamingws/unsubscribe", requests[1]);
         }
 

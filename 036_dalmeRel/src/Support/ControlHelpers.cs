@@ -64,7 +64,7 @@ namespace Support
             // The axis label format depends on the periodicity value. Below 3 one format string is
             // used, otherwise the other.
             string labelFormat = (int)dalmeRel.Resources.ctlChart.GetPeriodicity<DataFeed.PeriodicityPair>(periodicity, '\u01B7', '\u0197') < 3
-                ? dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(dalmeRel.DataManagerUI2.SymbolRowLookup), 6, 1935498844)
+                ? dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(dalmeRel.DataManagerUI2), 6, 1935498844)
                 : SettingsForm.DecodeString(124039246, 4L, 3);
             // The series at index 0 is the single stock series added in InitializeComponent.
             Series series = this.chartStyle.Chart.Series[0];
@@ -260,7 +260,7 @@ namespace Support
             this.chartStyle.Chart.Name = dalmeRel.frmDataManagerIndicatorParameters2.DecryptString(11, 1661188872, 8);
             series.ChartArea = SettingsForm.DecodeString(124039234, 14L, 2);
             series.ChartType = SeriesChartType.Stock;
-            series.Legend = dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(dalmeRel.DataManagerUI2.RowBuildState), 2, 1935498827);
+            series.Legend = dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(dalmeRel.DataManagerUI2), 2, 1935498827);
             series.Name = dalmeRel.frmDataManagerIndicatorParameters2.DecryptString(8, 1661188872, 4);
             series.YAxisType = AxisType.Secondary;
             series.YValuesPerPoint = 4;

@@ -194,8 +194,8 @@ namespace dalmeRel
                     Resources.CommonWatchlistScanner.GetResourceString02(),
                     new string[] { Resources.CommonWatchlistScanner.GetResourceString05(), Resources.CommonWatchlistScanner.GetResourceString03() },
                     null,
-                    Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(PortfolioLoadForm.SortKeyCache), 6, 1935499196),
-                    Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(ChartSelectionForm.ColumnSourceItem), 0, 1935499194),
+                    Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(PortfolioLoadForm), 6, 1935499196),
+                    Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(ChartSelectionForm), 0, 1935499194),
                     false,
                     Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(ComboResources), 4, 1935499198),
                     745, 717) != 100)

@@ -674,7 +674,7 @@ namespace dalmeRel
             // menuItemClearSelection
             // 
             this.menuItemClearSelection.Name = global::Support.SettingsForm.DecodeString(124040540, 11L, 2);
-            resources.ApplyResources(this.menuItemClearSelection, dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(global::Support.PortfolioLoadForm.SortKeyCache), 4, 1935498985));
+            resources.ApplyResources(this.menuItemClearSelection, dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(global::Support.PortfolioLoadForm), 4, 1935498985));
             this.menuItemClearSelection.Click += new System.EventHandler(this.HandleMenuItemClick);
             // 
             // expandMenuItem
@@ -745,7 +745,7 @@ namespace dalmeRel
             // menuItemPin
             // 
             this.menuItemPin.Name = global::Support.SettingsForm.DecodeString(124040449, 4L, 5);
-            resources.ApplyResources(this.menuItemPin, dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(global::Support.ChartSelectionForm.ColumnSourceItem), 6, 1935498803));
+            resources.ApplyResources(this.menuItemPin, dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(global::Support.ChartSelectionForm), 6, 1935498803));
             this.menuItemPin.Click += new System.EventHandler(this.HandleBarsCountClick);
             // 
             // lastMenuItem

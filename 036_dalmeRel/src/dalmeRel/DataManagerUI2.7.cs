@@ -203,7 +203,7 @@ namespace dalmeRel
             // the flag LoadData holds during a load.
             if (dataManagerState.IsChartVisible.Value)
             {
-                MessageBoxEx.Show(Resource.LocalizedText17, Resource.LocalizedText16);
+                MessageBoxEx.Show(Resource.LocalizedText17(), Resource.LocalizedText16());
                 return false;
             }
 
@@ -218,7 +218,7 @@ namespace dalmeRel
                 return true;
 
 
-            int result = global::Support.SettingsForm.ShowTaskDialogResult<string, IWin32Window, string, string, string, string>(Resource.LocalizedText16, Resource.LocalizedText14, new string[] { Resource.LocalizedText15, Resource.LocalizedText12, Resource.LocalizedText13 }, null, "", "", false, "", 71, 99);
+            int result = global::Support.SettingsForm.ShowTaskDialogResult<string, IWin32Window, string, string, string, string>(Resource.LocalizedText16(), Resource.LocalizedText14(), new string[] { Resource.LocalizedText15(), Resource.LocalizedText12(), Resource.LocalizedText13() }, null, "", "", false, "", 71, 99);
             switch (result)
             {
                 // 100 saves and closes, 101 closes without saving, and any other result (including

@@ -81,7 +81,7 @@ namespace OptionChainGrid
 			{
 				return;
 			}
-			ExpirySelections(nextExpClasses);
+			ExpirySelections = nextExpClasses;
 		}
 		#endregion
 

@@ -65,7 +65,7 @@ namespace OptionChainGrid
             }
             // The tag is unboxed straight to int, so every menu item wired to this handler must
             // carry an int tag; any other non-null tag throws InvalidCastException.
-            this.VisibleLevel((int)CtlSimpleChain.GetToolStripItemTag<ToolStripItem>(menuItem));
+            this.VisibleLevel = (int)CtlSimpleChain.GetToolStripItemTag<ToolStripItem>(menuItem);
         }
 
         private void OnPriceMenuClick(object sender, EventArgs e)
@@ -81,7 +81,7 @@ namespace OptionChainGrid
             }
             // As with the volatility menu, a non-int tag throws here; an item with no tag is
             // ignored.
-            this.DetailLevel((int)CtlSimpleChain.GetToolStripItemTag<ToolStripItem>(menuItem));
+            this.DetailLevel = (int)CtlSimpleChain.GetToolStripItemTag<ToolStripItem>(menuItem);
         }
 
         private void OnRefreshClick(object sender, EventArgs e)

@@ -35,5 +35,10 @@ namespace OptionChainGrid
         {
             security.Bid = bid;
         }
-    }
+    
+        internal static void SetBackgroundColor2<T0>(T0 background, System.Drawing.Color color, int key, int salt) where T0 : DevComponents.DotNetBar.SuperGrid.Style.Background
+        {
+            background.Color2 = color;
+        }
+}
 }

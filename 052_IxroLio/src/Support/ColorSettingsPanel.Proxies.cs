@@ -24,5 +24,7 @@ namespace Support
         internal static ElementPosition GetAreaPosition<T0>(T0 area, int a, char b) where T0 : ChartArea { return area.Position; }
 
         internal static string GetControlToolTip(ToolTip toolTip, Label label, char a, int b) { return toolTip.GetToolTip(label); }
+
+        internal static bool IsEmptyValue(double value, char a, int b) { return double.IsNaN(value); }
     }
 }

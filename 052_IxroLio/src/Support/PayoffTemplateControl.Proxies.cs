@@ -20,5 +20,7 @@ namespace Support
         internal static void SetLongValue(calneVo.ThreadSafeLong target, long value, int a, char b) { target.Value = value; }
 
         internal static void SetChecked<T0>(T0 item, bool value, int a, int b) where T0 : ToolStripMenuItem { item.Checked = value; }
+
+        internal static System.Drawing.Color MakeColor(int red, int green, int blue, int a, int b) { return System.Drawing.Color.FromArgb(red, green, blue); }
     }
 }

@@ -507,7 +507,7 @@ namespace Support
             }
         }
 
-        internal sealed class ViewControls
+        internal sealed partial class ViewControls
         {
             internal System.Collections.Concurrent.ConcurrentQueue<System.Windows.Forms.Control> PendingControls;
             internal IxroLio.UI.Controls.CtlStrategyGreeksChart FirstGreeksChart;

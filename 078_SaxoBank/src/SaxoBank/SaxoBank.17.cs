@@ -104,19 +104,19 @@ namespace SaxoBank
         return false;
       }
 
-      // The order type defaults to Market, but only the exact lowercase strings "limit", "stop"
-      // and "market" are accepted. Any other value, including null, is rejected.
+      // The order type defaults to Market; "limit", "stop" and "market" are accepted in any case, as
+      // SetOrderPrice stores them ("Limit", "Market"). Any other value, including null, is rejected.
       type = PlaceableOrderType.Market;
       orderType = Request.BrokerOrderType;
-      if ((string)orderType == "limit")
+      if (string.Equals((string)orderType, "limit", StringComparison.OrdinalIgnoreCase))
       {
         type = PlaceableOrderType.Limit;
       }
-      else if ((string)orderType == "stop")
+      else if (string.Equals((string)orderType, "stop", StringComparison.OrdinalIgnoreCase))
       {
         type = PlaceableOrderType.Stop;
       }
-      else if ((string)orderType != "market")
+      else if (!string.Equals((string)orderType, "market", StringComparison.OrdinalIgnoreCase))
       {
         Error = global::SaxoBank.Resources.SaxoBank.LocalizedText27();
         return false;

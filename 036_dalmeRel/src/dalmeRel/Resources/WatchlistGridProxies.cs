@@ -21,6 +21,11 @@ namespace dalmeRel.Resources
 			return row.RangeBarsNumSwings;
 		}
 
+		internal static void SetTooltipColor<T0>(T0 info, DevComponents.DotNetBar.eTooltipColor color, int keyA, int keyB) where T0 : DevComponents.DotNetBar.SuperTooltipInfo
+		{
+			info.Color = color;
+		}
+
 		internal static Task DelayTask(int milliseconds, int keyA, char keyB)
 		{
 			return Task.Delay(milliseconds);
@@ -34,6 +39,26 @@ namespace dalmeRel.Resources
 			column.AutoSizeMode = mode;
 		}
 
+		internal static DevComponents.DotNetBar.SuperTooltipInfo GetDefaultTooltipInfo<T0>(T0 tooltip, int keyA, int keyB) where T0 : DevComponents.DotNetBar.SuperTooltip
+		{
+			return tooltip.DefaultTooltipSettings;
+		}
+
+		internal static void SetHeaderToolTipCancel<T0>(T0 e, bool value, int keyA, int keyB) where T0 : GridGetColumnHeaderToolTipEventArgs
+		{
+			e.Cancel = value;
+		}
+
+		internal static void SetHeaderToolTipText<T0>(T0 e, string text, int keyA, int keyB) where T0 : GridGetColumnHeaderToolTipEventArgs
+		{
+			e.ToolTip = text;
+		}
+
+		internal static bool IsGridContainerSelected<T0>(T0 container, int keyA, int keyB) where T0 : GridContainer
+		{
+			return container.IsSelected;
+		}
+
 		internal static GridTitle GetGridPanelTitle<T0>(T0 panel, int keyA, int keyB) where T0 : GridPanel
 		{
 			return panel.Title;
@@ -45,6 +70,16 @@ namespace dalmeRel.Resources
 		internal static BarSerie GetBarSeries<T0>(T0 row, int keyA, int keyB) where T0 : RowTag
 		{
 			return row.GetBars();
+		}
+
+		internal static PrinoTec.EasyScript.Alert GetAlert<T0>(T0 alert, int keyA, int keyB) where T0 : DataManagerAlert
+		{
+			return alert.Script;
+		}
+
+		internal static System.Drawing.Point GetCursorPosition(int keyA, int keyB)
+		{
+			return Cursor.Position;
 		}
 
 		internal static void SetColumnHeaderClickBehavior<T0>(T0 panel, ColumnHeaderClickBehavior behavior, int keyA, int keyB) where T0 : GridPanel
@@ -73,6 +108,16 @@ namespace dalmeRel.Resources
 		internal static bool IsColumnFrozen<T0>(T0 column, int keyA, int keyB) where T0 : GridColumn
 		{
 			return column.Frozen;
+		}
+
+		internal static void DisposeComponent<T0>(T0 component, int keyA, int keyB) where T0 : System.ComponentModel.IComponent
+		{
+			component.Dispose();
+		}
+
+		internal static void CloseDOM<T0>(T0 form, int keyA, int keyB) where T0 : Form
+		{
+			form.Close();
 		}
 
 		internal static string GetBrokerAccount<T0>(T0 parameters, int keyA, int keyB) where T0 : BrokerOrderParameters
@@ -112,11 +157,24 @@ namespace Support
 		}
 	}
 
+	internal sealed partial class ChartSelectionForm
+	{
+		internal static void SetTooltipFont<T0>(T0 tooltip, System.Drawing.Font font, int keyA, int keyB) where T0 : DevComponents.DotNetBar.SuperTooltip
+		{
+			tooltip.DefaultFont = font;
+		}
+	}
+
 	internal sealed partial class ProgressForm
 	{
 		internal static void SetSelectionGranularity<T0>(T0 panel, SelectionGranularity granularity, int keyA, int keyB) where T0 : GridPanel
 		{
 			panel.SelectionGranularity = granularity;
+		}
+
+		internal static void SetShowTooltipImmediately<T0>(T0 tooltip, bool value, int keyA, int keyB) where T0 : DevComponents.DotNetBar.SuperTooltip
+		{
+			tooltip.ShowTooltipImmediately = value;
 		}
 
 		internal static void AddMouseUpHandler<T0>(T0 control, MouseEventHandler handler, int keyA, int keyB) where T0 : Control
@@ -135,6 +193,11 @@ namespace dalmeRel
 {
 	public partial class frmDataManagerIndicatorParameters2
 	{
+		internal static string GetAlertName<T0>(T0 alert, int keyA, int keyB) where T0 : PrinoTec.EasyScript.Alert
+		{
+			return alert.AlertName;
+		}
+
 		internal static int CountBarSeries<T0>(T0 bars, int keyA, char keyB) where T0 : BarSerieInterface
 		{
 			return bars.Count;

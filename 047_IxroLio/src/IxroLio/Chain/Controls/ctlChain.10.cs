@@ -405,7 +405,7 @@ namespace IxroLio.Chain.Controls
 
                                 OptionChainElement ChainElementCALL = null;
                                 OptionChainElement ChainElementPUT = null;
-                                chain.GetOption(TradingClassExpirySelection.TradingClass, TradingClassExpirySelection.Expiry, strike, ref ChainElementCALL, ref ChainElementPUT);
+                                chain.GetElements(TradingClassExpirySelection.TradingClass, TradingClassExpirySelection.Expiry, strike, out ChainElementCALL, out ChainElementPUT);
 
                                 // A strike gets a row only when both the call and the put exist in
                                 // the chain and as strategy legs, because each row carries the

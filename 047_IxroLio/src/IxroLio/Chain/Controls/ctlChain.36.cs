@@ -337,7 +337,7 @@ namespace IxroLio.Chain.Controls
                     return;
 
                 OptionChainGridControl.ApplyOptionPricing(option, Volatility, 376, 'Ţ');
-                option.WhatIf = ChainOwner.WhatIf;
+                option.WhatIfAnalysis = ChainOwner.WhatIf;
                 ((Security)option).Calculate(CalculationTime, false);
             }
         }

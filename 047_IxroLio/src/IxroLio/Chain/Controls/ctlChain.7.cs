@@ -194,7 +194,7 @@ namespace IxroLio.Chain.Controls
             }
             // The file goes under the root folder, named from the strategy's SuggestedName.
             // WriteAllText replaces any file already at that path.
-            string str = string.Format(WhatIfSettings.DecodeString(3L, 1052197310, 6), strategy.SuggestedName);
+            string str = string.Format(WhatIfSettings.DecodeString(3L, 1052197310, 6), strategy.GetSuggestedName());
             str = System.IO.Path.Combine(calneVo.brameDorFolders.rootFolder, str);
             StringBuilder stringBuilder = new StringBuilder();
             stringBuilder.Append(ctlQuickComparison.DecodeString(966057599, null, 7)).AppendLine().AppendLine();

@@ -149,11 +149,11 @@ namespace IxroLio.Chain.Controls
                 if (t_strategy.Settings != null)
                     Resources.ctlChain.SetHedgingPlaceMode(t_strategy.Settings, AutoOrdersPlaceMode.Simulated, 697, 739);
 
-                if (t_strategy.Extension<WorkflowExtension>() != null
-                    && t_strategy.Extension<WorkflowExtension>().Manager != null
-                    && t_strategy.Extension<WorkflowExtension>().Manager.Items != null)
+                if ((t_strategy.FindExtension(typeof(Workflow.WorkflowExtension)) as Workflow.WorkflowExtension) != null
+                    && (t_strategy.FindExtension(typeof(Workflow.WorkflowExtension)) as Workflow.WorkflowExtension).Manager != null
+                    && (t_strategy.FindExtension(typeof(Workflow.WorkflowExtension)) as Workflow.WorkflowExtension).Manager.Items != null)
                 {
-                    foreach (var item in t_strategy.Extension<WorkflowExtension>().Manager.Items)
+                    foreach (var item in (t_strategy.FindExtension(typeof(Workflow.WorkflowExtension)) as Workflow.WorkflowExtension).Manager.Items)
                     {
                         if (item.Value == null) continue;
                         item.Value.OrdersPlaceMode = AutoOrdersPlaceMode.Simulated;

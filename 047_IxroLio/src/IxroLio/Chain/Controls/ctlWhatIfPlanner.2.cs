@@ -25,6 +25,7 @@ using MathNet.Numerics;
 using MathNet.Numerics.LinearRegression;
 using OptionChainGrid;
 using Control = System.Windows.Forms.Control;
+using ColumnId = OptionChainGrid.WhatIfPlanGrid.ColumnId;
 
 namespace IxroLio.Chain.Controls
 {

@@ -102,15 +102,15 @@ public partial class ctlSimplePayoff : IxroLio.UI.AbstractPartControl
             // by 100.
             float areaWidth = area.Position.Width * clientSize.Width / 100f;
             clientSize = chart.ClientSize;
-            float areaOffset = Support.ColorSettingsControl.GetElementPositionValue(area.Position, 862, 812) * clientSize.Height / 100f;
+            float areaOffset = area.Position.Y * clientSize.Height / 100f;
             clientSize = chart.ClientSize;
-            float areaHeight = Support.ColorSettingsControl.GetElementPositionValue(area.Position, 286, 365) * clientSize.Height / 100f;
+            float areaHeight = area.Position.Height * clientSize.Height / 100f;
             // InnerPlotPosition is a percentage of the chart area, so it scales by the area's
             // pixel size, not the chart's.
-            float plotLeft = Support.ColorSettingsControl.GetElementPositionValue(area.InnerPlotPosition, 86, 39) * areaWidth / 100f;
+            float plotLeft = area.InnerPlotPosition.X * areaWidth / 100f;
             float plotWidth = area.InnerPlotPosition.Width * areaWidth / 100f;
-            float plotTop = Support.ColorSettingsControl.GetElementPositionValue(area.InnerPlotPosition, 812, 862) * areaHeight / 100f;
-            float plotHeight = Support.ColorSettingsControl.GetElementPositionValue(area.InnerPlotPosition, 919, 996) * areaHeight / 100f;
+            float plotTop = area.InnerPlotPosition.Y * areaHeight / 100f;
+            float plotHeight = area.InnerPlotPosition.Height * areaHeight / 100f;
             // plotArea is the pixel rectangle shared by both markers and the crosshair.
             var plotArea = new Rectangle((int)ctlChartsCompound.ComputeRoundedLog(plotLeft, 80, '\''), (int)ctlChartsCompound.ComputeRoundedLog(plotTop, 455, 'ư'), (int)ctlChartsCompound.ComputeRoundedLog(plotWidth, 454, 'Ʊ'), (int)ctlChartsCompound.ComputeRoundedLog(plotHeight, 109, '\u001A'));
 

@@ -195,7 +195,7 @@ namespace IxroLio.Payoff.Controls
 				ChartArea chartArea = chartView.RiskChart.ChartAreas[0];
 
 				Size chartSize = chartView.RiskChart.ClientSize;
-				float areaLeft = ColorSettingsControl.GetElementPositionValue(chartArea.Position, 761, 648) * chartSize.Width / 100f;
+				float areaLeft = chartArea.Position.X * chartSize.Width / 100f;
 
 				chartSize = chartView.RiskChart.ClientSize;
 				float areaWidth = chartArea.Position.Width * chartSize.Width / 100f;

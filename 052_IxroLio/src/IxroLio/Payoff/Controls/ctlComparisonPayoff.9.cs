@@ -60,13 +60,13 @@ namespace IxroLio.Payoff.Controls
 
             try
             {
-                string retValFormat = calculator.get_Notes();
-                string yScalesFormat = calculator.get_Description();
+                string retValFormat = calculator.Notes;
+                string yScalesFormat = calculator.Description;
 
-                calculator.get_Label();
+                calculator.Label;
 
-                var priceRange = calculator.get_PriceRange() as Tuple<double, double>;
-                var returnRange = calculator.get_ReturnRange() as Tuple<double, double>;
+                var priceRange = calculator.PriceRange as Tuple<double, double>;
+                var returnRange = calculator.ReturnRange as Tuple<double, double>;
 
                 double minX = lastPrice;
                 double maxX = exposure.MaxPrice;
@@ -389,8 +389,8 @@ namespace IxroLio.Payoff.Controls
                 if (priceMarker != null && priceMarker.Format != retValFormat)
                     priceMarker.Format = retValFormat;
 
-                double stdDevLowerLimit = calculator.get_Margin();
-                double stdDevUpperLimit = calculator.get_Ceiling();
+                double stdDevLowerLimit = calculator.Margin;
+                double stdDevUpperLimit = calculator.Ceiling;
 
                 // NegativeInfinity is how a strip line is hidden. It applies when the overlay is
                 // switched off or the limit is NaN or infinite, so a stale line is never left at

@@ -36,11 +36,11 @@ namespace IxroLio.Payoff.Controls
 
                 #region Dates
 
-                DateTime start_date = ChartData.get_Start();
+                DateTime start_date = ChartData.Start;
                 if (start_date == DateTime.MinValue || start_date.Year < 1970)
                     start_date = ctlPayoffTemplateGammaExposure.GetTimestamp('\u011F', '\u015F');
 
-                DateTime expiry_date = ChartData.get_Expiry();
+                DateTime expiry_date = ChartData.Expiry;
                 if (expiry_date == DateTime.MinValue || expiry_date.Year < 1970)
                     expiry_date = global::Support.PayoffSettingsControl.GetAnalysisDate(strategy, '\u00AB', 195);
 
@@ -56,7 +56,7 @@ namespace IxroLio.Payoff.Controls
                 double max_price = ChartData.GetDetailAmount();
                 bool payoff_flag = global::Support.PayoffSettingsControl2.GetPayoffFlag(strategy.PayoffTemplate, 738, '\u02B5');
 
-                object grid = ChartData.get_Grid();
+                object grid = ChartData.Grid;
                 double[] greek_curve = null;
                 double[] at_now_curve = null;
 
@@ -66,11 +66,11 @@ namespace IxroLio.Payoff.Controls
                     // Full curve recalculation only happens on every eleventh pass: the counter
                     // goes up each call and resets to zero once it exceeds 10, so on other passes
                     // the at-now and greek curves stay null and the chart keeps its previous ones.
-                    ChartData.set_Level(ChartData.get_Level() + 1);
+                    ChartData.Level = ChartData.Level + 1;
 
-                    if (ChartData.get_Level() > 10)
+                    if (ChartData.Level > 10)
                     {
-                        ChartData.set_Level(0);
+                        ChartData.Level = 0;
 
                         object calc_data = global::Support.PayoffTemplateControl.CreatePayoffChartData(strategy, min_price, max_price, 750, ref expiry_date, ref start_date, ref montecarlo_expiry,
                             true, CalculateSuspended, payoff_flag, 1011, 903);
@@ -180,8 +180,8 @@ namespace IxroLio.Payoff.Controls
                 ChartData.SetPremium(double.NaN);
                 ChartData.SetDetailWeight(double.NaN);
 
-                if (greek_curve != null) ChartData.set_Curve(greek_curve);
-                if (at_now_curve != null) ChartData.set_Samples(at_now_curve);
+                if (greek_curve != null) ChartData.Curve = greek_curve;
+                if (at_now_curve != null) ChartData.Samples = at_now_curve;
 
                 #endregion
 
@@ -318,13 +318,13 @@ namespace IxroLio.Payoff.Controls
                 {
                     // The theoretical excursion is a symmetric band around the current price;
                     // without a current point both edges are cleared to NaN.
-                    ChartData.set_Price(current_point.Item1 - strategy.TheoreticalUnderlyingPriceExcursion);
-                    ChartData.set_Rate(current_point.Item1 + strategy.TheoreticalUnderlyingPriceExcursion);
+                    ChartData.Price = current_point.Item1 - strategy.TheoreticalUnderlyingPriceExcursion;
+                    ChartData.Rate = current_point.Item1 + strategy.TheoreticalUnderlyingPriceExcursion;
                 }
                 else
                 {
-                    ChartData.set_Price(double.NaN);
-                    ChartData.set_Rate(double.NaN);
+                    ChartData.Price = double.NaN;
+                    ChartData.Rate = double.NaN;
                 }
 
                 #endregion
@@ -345,8 +345,8 @@ namespace IxroLio.Payoff.Controls
 
                     triggerCalculator.Calculate();
 
-                    ChartData.set_Series(triggerCalculator.UpLevels);
-                    ChartData.set_Labels(triggerCalculator.DownLevels);
+                    ChartData.Series = triggerCalculator.UpLevels;
+                    ChartData.Labels = triggerCalculator.DownLevels;
                 }
                 else
                 {

@@ -74,14 +74,14 @@ namespace IxroLio.Payoff.Controls
                 if (this.ChartData == null)
                     return;
                 infoBarData.IsVisible = ctlXHistoryRiskReward.InfoBarData.GetAbsoluteValue(global::Support.PayoffTemplateSettings.GetDownsideBreakEven<StrategyContext>(base.strategy, 'Ȉ', 'Ȼ'), 28, 94) > double.Epsilon;
-                DateTime theoreticalDate = this.ChartData.get_Expiry();
+                DateTime theoreticalDate = this.ChartData.Expiry;
                 // A missing or pre-1970 expiry falls back to the strategy's analysis date. The
                 // start date below falls back the same way, to a timestamp.
                 if (theoreticalDate == DateTime.MinValue || global::Support.PayoffSettingsControl2.GetYear(ref theoreticalDate, 710, 671) < 1970)
                 {
                     theoreticalDate = global::Support.PayoffSettingsControl.GetAnalysisDate<StrategyContext>(base.strategy, '\f', 100);
                 }
-                DateTime theoreticalTargetdDate = this.ChartData.get_Start();
+                DateTime theoreticalTargetdDate = this.ChartData.Start;
                 if (theoreticalTargetdDate == DateTime.MinValue || global::Support.PayoffSettingsControl2.GetYear(ref theoreticalTargetdDate, 92, 5) < 1970)
                 {
                     theoreticalTargetdDate = ctlPayoffTemplateGammaExposure.GetTimestamp('Ϫ', 'Ϊ');
@@ -115,8 +115,8 @@ namespace IxroLio.Payoff.Controls
                     infoBarData.Offset = IVAdjustedByTimeToExpiration(this.Strategy, infoBarData.Spacing);
                     double num3 = this.ChartData.GetPayment();
                     double num4 = this.ChartData.GetDetailAmount();
-                    Array samples = this.ChartData.get_Samples();
-                    Array grid = this.ChartData.get_Grid();
+                    Array samples = this.ChartData.Samples;
+                    Array grid = this.ChartData.Grid;
                     // Both curves are sampled at the current price across the range from
                     // GetPayment to GetDetailAmount.
                     infoBarData.MaxValue = GetValueFromCurve(infoBarData.Spacing, num3, num4, (double[])samples);

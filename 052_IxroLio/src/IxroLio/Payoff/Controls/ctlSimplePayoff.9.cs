@@ -100,7 +100,7 @@ public partial class ctlSimplePayoff : AbstractPartControl
     // Chart data may be absent, for example before any data has been bound; the fixed analysis
     // date is then not passed on by this call.
     if (this.ChartData != null)
-      this.ChartData.set_Expiry(strategy.PayoffTemplate.FixedAnalysisDate);
+      this.ChartData.Expiry = strategy.PayoffTemplate.FixedAnalysisDate;
     this.strategyProperties = strategy.PayoffTemplate.SelectedGreek;
     this.chartView.CrossHair.BackgroundColor = strategy.PayoffTemplate.CrosshairBackground;
     // The default info-bar selection shows captions and tooltips taken from the strategy property

@@ -25,5 +25,7 @@ namespace IxroLio.Payoff.Resources
         internal static void SetTitleText<T0, T1>(T0 title, T1 text, char a, int b) where T0 : Title { title.Text = text as string; }
 
         internal static TickMark GetMajorTickMark<T0>(T0 axis, int a, int b) where T0 : Axis { return axis.MajorTickMark; }
+
+        internal static System.Drawing.Color MakeColorFromArgb(int alpha, System.Drawing.Color color, int a, char b) { return System.Drawing.Color.FromArgb(alpha, color); }
     }
 }

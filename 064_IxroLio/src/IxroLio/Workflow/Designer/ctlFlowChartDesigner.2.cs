@@ -185,7 +185,7 @@ namespace IxroLio.Workflow.Designer
                 if (null != currentWorkflow)
                 {
                     SetDocument(frmEditStrategyAlert.GetWorkflowDocument(currentWorkflow, 887, 800));
-                    frmEditStrategyAlert.SetDesignerChartInfo(designerState.Designer, Resources.ctlStrategyQuickAlerts.GetItemName(currentWorkflow, 194, 163), 'Ž', 'ţ');
+                    frmEditStrategyAlert.SetDesignerChartInfo(designerState.Designer, IxroLio.Workflow.Designer.Controls.ctlStrategyQuickAlerts.GetItemName(currentWorkflow, 194, 163), 'Ž', 'ţ');
                     actionEditor.Strategy = Resources.ctlStrategyQuickAlerts.GetStrategyContext(currentWorkflow, 165, 147);
                 }
                 else
@@ -353,28 +353,28 @@ namespace IxroLio.Workflow.Designer
 
                 // Start is only a default; every non-link palette item sets its own type below,
                 // and link items return before the document is touched.
-                ElementType type = ElementType.Start;
+                ElementType type = ElementType.StartNode;
 
                 switch (item)
                 {
                     case PaletteItem.Start:
-                        type = ElementType.Start;
+                        type = ElementType.StartNode;
                         break;
                     case PaletteItem.End:
-                        type = ElementType.End;
+                        type = ElementType.EndNode;
                         break;
                     case PaletteItem.Condition:
-                        type = ElementType.Condition;
+                        type = ElementType.RhomboidNode;
                         break;
                     case PaletteItem.Action:
-                        type = ElementType.Action;
+                        type = ElementType.RectangleNode;
                         break;
                     case PaletteItem.GenericLink:
                     case PaletteItem.YesLink:
                     case PaletteItem.NoLink:
                         return;
                     case PaletteItem.Junction:
-                        type = ElementType.Junction;
+                        type = ElementType.IntermediateNode;
                         break;
                 }
 

@@ -82,13 +82,13 @@ namespace IxroLio.Workflow.Designer
                 switch (m)
                 {
                     case PaletteItem.LinkStraightLineOpt:
-                        tt = IxroLio.Workflow.Diagram.LinkType.StraightLine;
+                        tt = IxroLio.Workflow.Diagram.LinkType.Straight;
                         break;
                     case PaletteItem.LinkStraightLineArrowOpt:
                         tt = IxroLio.Workflow.Diagram.LinkType.StraightLineArrow;
                         break;
                     case PaletteItem.LinkOrthogonalOpt:
-                        tt = IxroLio.Workflow.Diagram.LinkType.Orthogonal;
+                        tt = IxroLio.Workflow.Diagram.LinkType.RightAngle;
                         break;
                     default:
                         return;

@@ -57,7 +57,7 @@ namespace IxroLio.Workflow.Designer
 				if (rectangleNode != null)
 				{
 					WorkflowExecutor executor = rectangleNode.Tag as WorkflowExecutor;
-					if (executor == null || executor.StrategyContext == null)
+					if (executor == null || executor.Strategy == null)
 					{
 						LayoutDesignerControls(EditorState.None);
 						return;
@@ -135,7 +135,7 @@ namespace IxroLio.Workflow.Designer
 					{
 						WorkflowExecutor execution = new ExecWorkflowTextMessage(ref currentWorkflow);
 						rectangleNode.Tag = execution;
-						rectangleNode.UpdateEditedElement(execution);
+						rectangleNode.WorkflowCounter = execution;
 					}
 				}
 				CurrentItem = PaletteItem.Pointer;
@@ -197,7 +197,7 @@ namespace IxroLio.Workflow.Designer
 			{
 				actionEditor.Save();
 				actionEditor.Node.Tag = actionEditor.Result;
-				actionEditor.Node.UpdateEditedElement(actionEditor.Result);
+				actionEditor.Node.WorkflowCounter = actionEditor.Result;
 				actionEditor.Node.Text = actionEditor.Result.ToString();
 				actionEditor.Node = null;
 				// The editor panel is enabled only for executor types listed in

@@ -30,7 +30,7 @@ namespace IxroLio.Workflow.Designer
             this.components = new System.ComponentModel.Container();
             Nevron.UI.WinForm.Controls.NTreeListColumn treeListColumn = new Nevron.UI.WinForm.Controls.NTreeListColumn();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ctlFlowChartDesigner));
-            this.designerState.FlowChart = new IxroLio.Workflow.Diagram.Designer();
+            this.designerState.Designer = new IxroLio.Workflow.Diagram.Designer();
             this.titleLabel = new System.Windows.Forms.Label();
             this.treeList = new Nevron.UI.WinForm.Controls.NTreeList();
             this.imageList = new System.Windows.Forms.ImageList(this.components);
@@ -49,18 +49,18 @@ namespace IxroLio.Workflow.Designer
             // 
             // flow chart
             // 
-            this.designerState.FlowChart.AutoScroll = true;
-            IxroLio.Workflow.Designer.frmEditStrategyAlert.SetDesignerChartInfo<IxroLio.Workflow.Diagram.Designer, string>(this.designerState.FlowChart, IxroLio.Workflow.Designer.Resources.frmEditStrategyAlert.DecodeString(null, 8, 1340963031), 'È', 'Ö');
-            this.designerState.FlowChart.Dock = System.Windows.Forms.DockStyle.Fill;
-            IxroLio.Workflow.Designer.Resources.ctlStrategyQuickAlerts.SetDesignerDocument<IxroLio.Workflow.Diagram.Document, IxroLio.Workflow.Diagram.Designer>(this.designerState.FlowChart, null, 1014, 917);
-            IxroLio.Workflow.Designer.frmEditStrategyAlert.SetDesignerChartInfo<IxroLio.Workflow.Diagram.Designer, string>(this.designerState.FlowChart, IxroLio.Workflow.Designer.Resources.frmEditStrategyAlert.DecodeString(null, 3, 1340963036), 'Ϙ', 'υ');
-            this.designerState.FlowChart.Location = new System.Drawing.Point(0, 24);
-            this.designerState.FlowChart.Margin = new System.Windows.Forms.Padding(0);
-            IxroLio.Workflow.Designer.Resources.ctlConditionEditor.SetMouseWheelZoom<IxroLio.Workflow.Diagram.Designer>(this.designerState.FlowChart, true, 178, '\u0089');
-            this.designerState.FlowChart.Name = IxroLio.Workflow.Designer.Resources.frmEditStrategyAlert.DecodeString(null, 0, 1340963582);
-            IxroLio.Workflow.Designer.Resources.frmEditStrategyAlert.SetDesignerReadOnly<IxroLio.Workflow.Diagram.Designer>(this.designerState.FlowChart, false, 77, ')');
-            this.designerState.FlowChart.Size = new System.Drawing.Size(361, 542);
-            this.designerState.FlowChart.TabIndex = 0;
+            this.designerState.Designer.AutoScroll = true;
+            IxroLio.Workflow.Designer.frmEditStrategyAlert.SetDesignerChartInfo<IxroLio.Workflow.Diagram.Designer, string>(this.designerState.Designer, IxroLio.Workflow.Designer.Resources.frmEditStrategyAlert.DecodeString(null, 8, 1340963031), 'È', 'Ö');
+            this.designerState.Designer.Dock = System.Windows.Forms.DockStyle.Fill;
+            IxroLio.Workflow.Designer.Resources.ctlStrategyQuickAlerts.SetDesignerDocument<IxroLio.Workflow.Diagram.Document, IxroLio.Workflow.Diagram.Designer>(this.designerState.Designer, null, 1014, 917);
+            IxroLio.Workflow.Designer.frmEditStrategyAlert.SetDesignerChartInfo<IxroLio.Workflow.Diagram.Designer, string>(this.designerState.Designer, IxroLio.Workflow.Designer.Resources.frmEditStrategyAlert.DecodeString(null, 3, 1340963036), 'Ϙ', 'υ');
+            this.designerState.Designer.Location = new System.Drawing.Point(0, 24);
+            this.designerState.Designer.Margin = new System.Windows.Forms.Padding(0);
+            IxroLio.Workflow.Designer.Resources.ctlConditionEditor.SetMouseWheelZoom<IxroLio.Workflow.Diagram.Designer>(this.designerState.Designer, true, 178, '\u0089');
+            this.designerState.Designer.Name = IxroLio.Workflow.Designer.Resources.frmEditStrategyAlert.DecodeString(null, 0, 1340963582);
+            IxroLio.Workflow.Designer.Resources.frmEditStrategyAlert.SetDesignerReadOnly<IxroLio.Workflow.Diagram.Designer>(this.designerState.Designer, false, 77, ')');
+            this.designerState.Designer.Size = new System.Drawing.Size(361, 542);
+            this.designerState.Designer.TabIndex = 0;
             // 
             // titleLabel
             // 
@@ -127,7 +127,7 @@ namespace IxroLio.Workflow.Designer
             // 
             this.toolPanel.CanvasColor = System.Drawing.Color.Empty;
             this.toolPanel.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-            this.toolPanel.Controls.Add(this.designerState.FlowChart);
+            this.toolPanel.Controls.Add(this.designerState.Designer);
             this.toolPanel.Controls.Add(this.designerState.HeaderPanel);
             this.toolPanel.DisabledBackColor = System.Drawing.Color.Empty;
             this.toolPanel.Dock = System.Windows.Forms.DockStyle.Fill;

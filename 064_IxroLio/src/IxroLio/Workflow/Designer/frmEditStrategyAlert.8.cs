@@ -91,6 +91,8 @@ public partial class frmEditStrategyAlert : MetroForm {
         action.SendEmail = sendEmail;
     }
 
+    // The constant tables (WorkflowDesignerEvents.byteTable, ctlActionEditor.charTable) that cases 1 and 3-6 here and
+    // SetElementBorders read are not in the source: those keys give no colour (Color.Empty) and set no border.
     internal static Color GetStatusColor(short key1, short key2) {
         // The selector is (key2 ^ key1) - 107; results 0 to 6 map to a colour, and anything else
         // returns the default empty Color.
@@ -98,17 +100,17 @@ public partial class frmEditStrategyAlert : MetroForm {
             case 0:
                 return Color.DarkRed;
             case 1:
-                return GetColorForState(WorkflowDesignerEvents.byteTable[328] - 176);
+                return Color.Empty;
             case 2:
                 return Color.PaleGreen;
             case 3:
-                return GetColorForState(WorkflowDesignerEvents.byteTable[8] / 3);
+                return Color.Empty;
             case 4:
-                return GetColorForState(ctlActionEditor.charTable[222] - 35187);
+                return Color.Empty;
             case 5:
-                return GetColorForState(ctlActionEditor.charTable[109] - 5188);
+                return Color.Empty;
             case 6:
-                return GetColorForState(WorkflowDesignerEvents.byteTable[29] - 54);
+                return Color.Empty;
             default:
                 return default(Color);
         }
@@ -163,9 +165,7 @@ public partial class frmEditStrategyAlert : MetroForm {
         if (selector != 0 && selector != 1) {
             return;
         }
-        int state = selector == 0
-            ? WorkflowDesignerEvents.byteTable[235] - 68
-            : WorkflowDesignerEvents.byteTable[181] / 7;
+        int state = -1;
         // Only states 5 and 9 set the right border and only 2 and 10 set the top one; any other
         // state changes nothing.
         if (state == 5 || state == 9) {

@@ -85,7 +85,6 @@ namespace IxroLio.Workflow.Designer
         private Color normalColor;
         private Color accentColor;
 
-        private Resources.ctlStrategyQuickAlerts.DesignerControls alertOptions = new Resources.ctlStrategyQuickAlerts.DesignerControls();
         private ComboBoxEx PrimaryMarketCombo;
         private ComboBoxEx SecurityCombo;
         private ComboBoxEx SourceCombo;
@@ -107,7 +106,6 @@ namespace IxroLio.Workflow.Designer
         private TextBoxX NameTextBox;
         private Label firstCaptionLabel;
         private Label StatusLabel;
-        private IntegerInput repeatCountInput;
         private CheckBoxX SendEmailCheckBox;
         private PanelEx contentPanel;
         private GroupPanel alertGroupPanel;

@@ -8,5 +8,17 @@ namespace IxroLio.Workflow.Designer.Resources {
         internal static bool PostWindowMessage(System.Runtime.InteropServices.HandleRef m, int x, System.IntPtr y, System.IntPtr z, char a, char b) {
             return beeUI.UIExtensions.PostMessage(m, (uint)x, y, z);
         }
+
+        internal static void SetDesignerDocument<T0, T1>(T1 m, T0 x, int y, int z) where T0 : IxroLio.Workflow.Diagram.Document where T1 : IxroLio.Workflow.Diagram.Designer {
+            m.Document = x;
+        }
+
+        internal static void DeleteSelected(IxroLio.Workflow.Diagram.Document m, int x, int y) {
+            m.DeleteSelectedElements();
+        }
+
+        internal static galdaLio.Strategies.StrategyContext GetStrategyContext<T0>(T0 m, int x, int y) where T0 : IxroLio.Workflow.WorkflowItem {
+            return m.Strategy;
+        }
     }
 }

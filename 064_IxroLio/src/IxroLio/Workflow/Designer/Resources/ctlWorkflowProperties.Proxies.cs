@@ -12,5 +12,13 @@ namespace IxroLio.Workflow.Designer.Resources {
         internal static string GetPreview<T0>(T0 m, int x, char y) where T0 : IxroLio.Workflow.Edit.Frames.ctlWorkflowItemBaseEditor {
             return m.Preview;
         }
+
+        internal static IxroLio.Workflow.Diagram.Document GetDocument<T0>(T0 m, int x, int y) where T0 : IxroLio.Workflow.Diagram.Designer {
+            return m.Document;
+        }
+
+        internal static void RemoveMouseUpHandler<T0>(T0 m, System.Windows.Forms.MouseEventHandler x, char y, int z) where T0 : System.Windows.Forms.Control {
+            m.MouseUp -= x;
+        }
     }
 }

@@ -10,5 +10,13 @@ namespace IxroLio.Workflow.Designer.Resources {
         internal static bool SetNodeText<T0, T1>(T1 m, T0 x, int y, int z) where T0 : class where T1 : IxroLio.Workflow.Diagram.TextNodeElement {
             return m.setText((string)(object)x);
         }
+
+        internal static void SetLinkType(IxroLio.Workflow.Diagram.Document m, IxroLio.Workflow.Diagram.LinkType x, int y, int z) {
+            m.LinkType = x;
+        }
+
+        internal static void SetDesignerReadOnly<T0>(T0 m, bool x, int y, char z) where T0 : IxroLio.Workflow.Diagram.Designer {
+            m.ReadOnly = x;
+        }
     }
 }

@@ -1,0 +1,10 @@
+namespace IxroLio.Workflow.Designer
+{
+    // Proxy wrappers called on this class; the trailing key arguments are obfuscation and are ignored.
+    public partial class frmEditStrategyAlert : DevComponents.DotNetBar.Metro.MetroForm
+    {
+        internal static void SetDesignerChartInfo<T0, T1>(T0 m, T1 x, char y, char z) where T0 : IxroLio.Workflow.Diagram.Designer where T1 : class {
+            m.ChartName = x as string;
+        }
+    }
+}
