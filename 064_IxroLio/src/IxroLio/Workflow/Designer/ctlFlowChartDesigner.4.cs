@@ -198,7 +198,7 @@ namespace IxroLio.Workflow.Designer
 				actionEditor.Save();
 				actionEditor.Node.Tag = actionEditor.Result;
 				actionEditor.Node.WorkflowCounter = actionEditor.Result;
-				actionEditor.Node.Text = actionEditor.Result.ToString();
+				actionEditor.Node.setText(actionEditor.Result.ToString());
 				actionEditor.Node = null;
 				// The editor panel is enabled only for executor types listed in
 				// ExecutorsWithTrades.
@@ -228,7 +228,7 @@ namespace IxroLio.Workflow.Designer
 		{
 			try
 			{
-				actionEditor.Node.Text = actionEditor.OriginalExecutor.ToString();
+				actionEditor.Node.setText(actionEditor.OriginalExecutor.ToString());
 				actionEditor.Node = null;
 				DisableEditorPanel();
 				LayoutDesignerControls(EditorState.None);

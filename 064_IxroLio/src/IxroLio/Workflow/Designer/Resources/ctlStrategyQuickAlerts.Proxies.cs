@@ -20,5 +20,9 @@ namespace IxroLio.Workflow.Designer.Resources {
         internal static galdaLio.Strategies.StrategyContext GetStrategyContext<T0>(T0 m, int x, int y) where T0 : IxroLio.Workflow.WorkflowItem {
             return m.Strategy;
         }
+
+        internal static int GetColorLuminance(System.Drawing.Color m, char x, int y) {
+            return calneVo.Extensions.Luminance(m);
+        }
     }
 }

@@ -20,5 +20,17 @@ namespace IxroLio.Workflow.Designer.Resources {
         internal static void RemoveMouseUpHandler<T0>(T0 m, System.Windows.Forms.MouseEventHandler x, char y, int z) where T0 : System.Windows.Forms.Control {
             m.MouseUp -= x;
         }
+
+        internal static DevComponents.DotNetBar.Metro.ColorTables.MetroColorGeneratorParameters GetMetroColorParameters(int m, char x) {
+            return DevComponents.DotNetBar.StyleManager.MetroColorGeneratorParameters;
+        }
+
+        internal static void ApplyColors<T0>(T0 m, System.Drawing.Color x, int y, char z) where T0 : System.Windows.Forms.Control {
+            m.ForeColor = x;
+        }
+
+        internal static System.Drawing.Point ToScreenPoint<T0>(T0 m, System.Drawing.Point x, int y, char z) where T0 : System.Windows.Forms.Control {
+            return m.PointToScreen(x);
+        }
     }
 }

@@ -18,5 +18,17 @@ namespace IxroLio.Workflow.Designer.Resources {
         internal static void SetDesignerReadOnly<T0>(T0 m, bool x, int y, char z) where T0 : IxroLio.Workflow.Diagram.Designer {
             m.ReadOnly = x;
         }
+
+        internal static System.Drawing.Color GetCanvasColor(ref DevComponents.DotNetBar.Metro.ColorTables.MetroColorGeneratorParameters m, int x, char y) {
+            return m.CanvasColor;
+        }
+
+        internal static bool IsControlActive<T0>(T0 m, int x, char y) where T0 : System.Windows.Forms.Control {
+            return m.Visible;
+        }
+
+        internal static string ConditionToString<T0>(T0 m, bool x, bool y, int z, char a) where T0 : IxroLio.Workflow.WorkflowCondition {
+            return m.ToString(x, y);
+        }
     }
 }
