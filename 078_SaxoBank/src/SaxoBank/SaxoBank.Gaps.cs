@@ -21,17 +21,17 @@ namespace SaxoBank
         Spread = 19,
     }
 
-    // Texts of the order descriptions and the bracket log line.
+    // Texts of the order descriptions and the bracket log line; their resource file is not in the source, so they are empty.
     internal static class StringsResEN
     {
-        internal const string IfdOrderType = "IFD";
-        internal const string LimitOrderType = "Limit";
-        internal const string StopOrderType = "Stop";
-        internal const string OcoOrderType = "OCO";
-        internal const string SniOrderType = "Stop if traded";
-        internal const string StopLoss = " Stop loss: ";
-        internal const string TakeProfit = " Take profit: ";
-        internal const string InfoMessage = "Take profit order {0} and stop loss order {1} sent.";
+        internal const string IfdOrderType = "";
+        internal const string LimitOrderType = "";
+        internal const string StopOrderType = "";
+        internal const string OcoOrderType = "";
+        internal const string SniOrderType = "";
+        internal const string StopLoss = "";
+        internal const string TakeProfit = "";
+        internal const string InfoMessage = "";
     }
 
     public partial class SaxoBank

@@ -74,10 +74,11 @@ namespace SaxoBank
 
 namespace SaxoBank.Resources
 {
+    // Its resource file is not in the source, so the texts are empty.
     internal static class Strings
     {
-        internal const string GiveMeCompleteSelectionState = "No symbol selected.";
-        internal const string GiveMeNonZeroQuantity = "The quantity must not be zero.";
+        internal const string GiveMeCompleteSelectionState = "";
+        internal const string GiveMeNonZeroQuantity = "";
     }
 }
 
@@ -85,14 +86,15 @@ namespace SaxoBank
 {
     internal static class ResourceKeys
     {
-        internal const string Dataadapter_LogOrderResponse = "Order response: {0}";
+        // Its resource file is not in the source, so the text is empty.
+        internal const string Dataadapter_LogOrderResponse = "";
     }
 
-    // Pre-trade analytics: on when the program's .config appSettings sets SaxoBank.PretradeAnalytics to true.
+    // The feed's base settings; nothing in the tree sets the pre-trade analytics switch, so it stays off.
     internal sealed class BaseSettings
     {
         internal static readonly BaseSettings Settings = new BaseSettings();
-        internal bool PretradeAnalitics = string.Equals(System.Configuration.ConfigurationManager.AppSettings["SaxoBank.PretradeAnalytics"], "true", StringComparison.OrdinalIgnoreCase);
+        internal bool PretradeAnalitics;
     }
 
     // The feed's open orders, asked before a pre-trade check lets a new order go.

@@ -21,7 +21,7 @@ namespace IxroLio.Workflow.Designer
 				{
 					// The prompt is skipped while isInitialized is set, so edits are then
 					// cancelled rather than applied; only a return of 100 submits.
-					if (actionEditor.Changed && !isInitialized && MessageBoxExtended.Show(FlowChartResources.GetLocalizedTooltip(), FlowChartResources.GetLocalizedMessage(), new string[2] { FlowChartResources.GetLocalizedLabel(), FlowChartResources.GetLocalizedCaption() }, null, "Warning", "Do you want to apply changes to the Strategy?", false, "Never show this message") == 100)
+					if (actionEditor.Changed && !isInitialized && beeDialogs.ShowTaskDialog(FlowChartResources.GetLocalizedTooltip(), FlowChartResources.GetLocalizedMessage(), new string[2] { FlowChartResources.GetLocalizedLabel(), FlowChartResources.GetLocalizedCaption() }, null, "Warning", "Do you want to apply changes to the Strategy?", false, "Never show this message") == 100)
 					{
 						actionEditor.RaiseSubmit();
 					}
@@ -37,7 +37,7 @@ namespace IxroLio.Workflow.Designer
 					// Same rule for the condition editor: it must report IsReady, the designer
 					// must not be initializing, and the prompt must return 100, otherwise the
 					// pending condition is reverted.
-					if (designerState.layoutInfo.IsReady && !isInitialized && MessageBoxExtended.Show(FlowChartResources.GetLocalizedTooltip(), FlowChartResources.GetLocalizedMessage(), new string[2] { FlowChartResources.GetLocalizedLabel(), FlowChartResources.GetLocalizedCaption() }, null, "Warning", "Do you want to apply changes to the Strategy?", false, "Never show this message") == 100)
+					if (designerState.layoutInfo.IsReady && !isInitialized && beeDialogs.ShowTaskDialog(FlowChartResources.GetLocalizedTooltip(), FlowChartResources.GetLocalizedMessage(), new string[2] { FlowChartResources.GetLocalizedLabel(), FlowChartResources.GetLocalizedCaption() }, null, "Warning", "Do you want to apply changes to the Strategy?", false, "Never show this message") == 100)
 					{
 						designerState.layoutInfo.RefreshCondition();
 					}
