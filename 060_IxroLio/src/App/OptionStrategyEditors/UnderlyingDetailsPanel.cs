@@ -311,9 +311,9 @@ namespace App.OptionStrategyEditors
 		[SecuritySafeCritical]
 		internal static string GetPlainText<T0>(T0 text, char seed1, int seed2) where T0 : class
 		{
-			// The argument is cast with "as", so a non-string value reaches RemoveHTMLTags as
+			// The argument is cast with "as", so a non-string value reaches StripHTMLTags as
 			// null.
-			return calneVo.Extensions.RemoveHTMLTags(text as string) as string;
+			return calneVo.Extensions.StripHTMLTags(text as string) as string;
 		}
 
 		[SecuritySafeCritical]

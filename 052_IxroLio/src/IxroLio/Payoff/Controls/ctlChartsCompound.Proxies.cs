@@ -20,5 +20,8 @@ namespace IxroLio.Payoff.Controls
         internal static Logger GetLogger(int a, char b) { return Logger.Iceberg; }
 
         internal static Color GetLookupColor(char a, char b) { return Color.Empty; }
+
+        // The other version's copy of these lines (IxroLio/Payoff/ctlComparisonPayoff.13.cs) calls Math.Round here.
+        internal static double ComputeRoundedLog(double value, int a, char b) { return System.Math.Round(value); }
     }
 }

@@ -171,7 +171,7 @@ public partial class ctlSimplePayoff : AbstractPartControl
         if (!(tuple.Item3 - tuple.Item2 > 1E-10))
             return;
 
-        Axis axis = (PayoffTemplateSettings.GetChartAreas<Chart>(this.chartView.Chart, '\u0362', '\u0373')[0]).AxisX;
+        Axis axis = PayoffTemplateSettings.GetChartAreas<Chart>(this.chartView.Chart, '\u0362', '\u0373')[0].AxisX;
         if (tuple.Item1.Delta >= 0)
         {
             OpenInterestPayoffPanel.SetAxisRange<Axis>(axis, tuple.Item2, 142, 242);

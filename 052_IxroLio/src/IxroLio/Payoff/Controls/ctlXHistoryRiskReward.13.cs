@@ -78,7 +78,7 @@ namespace IxroLio.Payoff.Controls
 			}
 			ctlPortfolioHistoryDataColors.IsControlUsable<Control>(chart, 'Ŏ', 312);
 
-			float areaLeftPercent = (ColorSettingsPanel.GetAreaPosition<ChartArea>(PayoffTemplateSettings.GetChartAreas<Chart>(chart, 'ʀ', 'ʑ')[0], 366, 'ż')).X;
+			float areaLeftPercent = ColorSettingsPanel.GetAreaPosition<ChartArea>(PayoffTemplateSettings.GetChartAreas<Chart>(chart, 'ʀ', 'ʑ')[0], 366, 'ż').X;
 			Size clientSize = ctlComparisonPayoff.GetClientSize<Control>(chart, '©', 'Ü');
 			// Area positions are percentages of the chart's client size. For example, X = 10 on an
 			// 800 px wide chart gives 80 px.
@@ -88,23 +88,23 @@ namespace IxroLio.Payoff.Controls
 			clientSize = ctlComparisonPayoff.GetClientSize<Control>(chart, 'ʫ', '˞');
 			float areaWidth = areaWidthPercent * clientSize.Width / 100f;
 
-			float areaTopPercent = (ColorSettingsPanel.GetAreaPosition<ChartArea>(PayoffTemplateSettings.GetChartAreas<Chart>(chart, '̙', '̈')[0], 848, '͂')).Y;
+			float areaTopPercent = ColorSettingsPanel.GetAreaPosition<ChartArea>(PayoffTemplateSettings.GetChartAreas<Chart>(chart, '̙', '̈')[0], 848, '͂').Y;
 			clientSize = ctlComparisonPayoff.GetClientSize<Control>(chart, 'ά', 'ϙ');
 			float areaTop = areaTopPercent * clientSize.Height / 100f;
-			float areaHeightPercent = (ColorSettingsPanel.GetAreaPosition<ChartArea>(PayoffTemplateSettings.GetChartAreas<Chart>(chart, 'ô', 'å')[0], 275, 'ā')).Height;
+			float areaHeightPercent = ColorSettingsPanel.GetAreaPosition<ChartArea>(PayoffTemplateSettings.GetChartAreas<Chart>(chart, 'ô', 'å')[0], 275, 'ā').Height;
 			clientSize = ctlComparisonPayoff.GetClientSize<Control>(chart, 'Ð', '¥');
 			float areaHeight = areaHeightPercent * clientSize.Height / 100f;
 			// Inner plot positions are percentages of the area, not of the chart. For example, 80
 			// px + 5% of a 600 px area gives 110 px.
-			float plotLeft = areaLeft + (ctlComparisonPayoff.GetInnerPlotPosition<ChartArea>(PayoffTemplateSettings.GetChartAreas<Chart>(chart, 'ë', 'ú')[0], 69, 8)).X * areaWidth / 100f;
+			float plotLeft = areaLeft + ctlComparisonPayoff.GetInnerPlotPosition<ChartArea>(PayoffTemplateSettings.GetChartAreas<Chart>(chart, 'ë', 'ú')[0], 69, 8).X * areaWidth / 100f;
 			float plotWidth = ctlPayoffTemplateOpenInterest.GetElementWidth<ElementPosition>(ctlComparisonPayoff.GetInnerPlotPosition<ChartArea>(PayoffTemplateSettings.GetChartAreas<Chart>(chart, 'Ŷ', 'ŧ')[0], 734, 659), 'Ξ', 964) * areaWidth / 100f;
-			float plotTop = areaTop + (ctlComparisonPayoff.GetInnerPlotPosition<ChartArea>(PayoffTemplateSettings.GetChartAreas<Chart>(chart, 'τ', 'ϕ')[0], 680, 741)).Y * areaHeight / 100f;
-			float plotHeight = (ctlComparisonPayoff.GetInnerPlotPosition<ChartArea>(PayoffTemplateSettings.GetChartAreas<Chart>(chart, '\u0093', '\u0082')[0], 252, 177)).Height * areaHeight / 100f;
+			float plotTop = areaTop + ctlComparisonPayoff.GetInnerPlotPosition<ChartArea>(PayoffTemplateSettings.GetChartAreas<Chart>(chart, 'τ', 'ϕ')[0], 680, 741).Y * areaHeight / 100f;
+			float plotHeight = ctlComparisonPayoff.GetInnerPlotPosition<ChartArea>(PayoffTemplateSettings.GetChartAreas<Chart>(chart, '\u0093', '\u0082')[0], 252, 177).Height * areaHeight / 100f;
 			seriesState.plotBounds = new Rectangle((int)ctlChartsCompound.ComputeRoundedLog(plotLeft, 190, 'É'), (int)ctlChartsCompound.ComputeRoundedLog(plotTop, 300, 'ś'), (int)ctlChartsCompound.ComputeRoundedLog(plotWidth, 4, 's'), (int)ctlChartsCompound.ComputeRoundedLog(plotHeight, 596, 'ȣ'));
 
 			// The second chart area repeats the same maths, so the index must stay 1 and the chart
 			// needs at least two areas.
-			float secondLeftPercent = (ColorSettingsPanel.GetAreaPosition<ChartArea>(PayoffTemplateSettings.GetChartAreas<Chart>(chart, 'ϧ', '϶')[1], 325, 'ŗ')).X;
+			float secondLeftPercent = ColorSettingsPanel.GetAreaPosition<ChartArea>(PayoffTemplateSettings.GetChartAreas<Chart>(chart, 'ϧ', '϶')[1], 325, 'ŗ').X;
 			clientSize = chart.ClientSize;
 			areaLeft = secondLeftPercent * clientSize.Width / 100f;
 			float secondWidthPercent = chart.ChartAreas[1].Position.Width;

@@ -32,5 +32,9 @@ namespace IxroLio.Workflow.Designer.Resources {
         internal static System.Drawing.Point ToScreenPoint<T0>(T0 m, System.Drawing.Point x, int y, char z) where T0 : System.Windows.Forms.Control {
             return m.PointToScreen(x);
         }
+
+        internal static void SetShowRowHeader<T0>(T0 m, bool x, int y, int z) where T0 : Nevron.UI.WinForm.Controls.NTreeList {
+            m.ShowRowHeader = x;
+        }
     }
 }
