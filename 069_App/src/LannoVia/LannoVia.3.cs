@@ -251,8 +251,6 @@ namespace LannoVia
         {
             Guid id = Guid.NewGuid();
 
-            // The finally block makes sure the callback always fires, even with a partial list if
-            // the enumeration throws.
             // The portfolio snapshot keyed by symbol is built by AllOpenPositionsRequest on a pool thread.
             AllOpenPositionsRequest request = new AllOpenPositionsRequest { Bank = this, onCompleted = onCompleted, id = id };
             new Action(request.RunGetAllOpenPositions).BeginInvoke(null, null);

@@ -26,5 +26,15 @@ namespace IxroLio.UI.Resources
         {
             grid.ExpandButtonType = type;
         }
+
+        internal static bool CanTrade(galdaLio.Security security, int key1, char key2)
+        {
+            return security.CanTrade;
+        }
+
+        internal static bool IsTradable(galdaLio.Security security, int key1, char key2)
+        {
+            return security.CanTrade;
+        }
     }
 }

@@ -11,7 +11,7 @@ using galdaLio.Underlyings;
 
 namespace IxroLio.UI.Controls.Parts
 {
-    public partial class ctlStrategyMixedLegs : AbstractPartControl
+    public partial class CtlStrategyMixedLegs : AbstractPartControl
     {
         private void OnExerciseClick(object sender, EventArgs e)
         {

@@ -4,6 +4,8 @@ using System.Linq;
 using System.Windows.Forms;
 using beeUI;
 using galdaLio;
+using galdaLio.Options;
+using galdaLio.Underlyings;
 using elbeRen;
 using DataFeed;
 using zalneBex;
@@ -22,7 +24,7 @@ using IxroLio.UI.Forms.Portfolio;
 
 namespace IxroLio.UI.Controls.Parts
 {
-    public partial class ctlStrategyMixedLegs : AbstractPartControl
+    public partial class CtlStrategyMixedLegs : AbstractPartControl
     {
         private void ChooseColumnsLayout(object d, EventArgs e)
         {
@@ -88,7 +90,7 @@ namespace IxroLio.UI.Controls.Parts
             if (strategy == null)
                 return;
             // Read before ResetState, which may clear the selected security.
-            Underlying u = base.securityObject as Underlying;
+            Underlying u = base.SelectedSecurity as Underlying;
             ResetState();
             if (u == null)
                 return;
@@ -101,7 +103,7 @@ namespace IxroLio.UI.Controls.Parts
         private void EditSettlement(object d, EventArgs e)
         {
             // Captured before ResetState for the same reason as the other handlers.
-            Option o = base.securityObject as Option;
+            Option o = base.SelectedSecurity as Option;
 
             ResetState();
             if (o == null)
@@ -113,7 +115,7 @@ namespace IxroLio.UI.Controls.Parts
 
         private void RecalculateOptions(object d, EventArgs e)
         {
-            Option o = base.securityObject as Option;
+            Option o = base.SelectedSecurity as Option;
             ResetState();
             if (o == null)
                 return;
@@ -157,7 +159,7 @@ namespace IxroLio.UI.Controls.Parts
             if (strategy == null)
                 return;
 
-            Security security = base.securityObject;
+            Security security = base.SelectedSecurity;
             ResetState();
             state.Underlying = security as Underlying;
             if (state.Underlying == null)

@@ -17,7 +17,7 @@ using galdaLio.Underlyings;
 
 namespace IxroLio.UI.Controls.Parts
 {
-    public partial class ctlStrategyMixedLegs : AbstractPartControl
+    public partial class CtlStrategyMixedLegs : AbstractPartControl
     {
         private void LoadColumnsLayoutFromFile(object sender, EventArgs e)
         {
@@ -95,7 +95,7 @@ namespace IxroLio.UI.Controls.Parts
             }
             else
             {
-                Logger.Iceberg.Error((object)(message + ChainLookup.GetString(1, 6L, typeof(ctlStrategyMixedLegs.EditValueKind), 1348388962)));
+                Logger.Iceberg.Error((object)(message + ChainLookup.GetString(1, 6L, typeof(CtlStrategyMixedLegs.EditValueKind), 1348388962)));
             }
             beeDialogs.ShowTaskError(IxroLio.UI.Resources.ctlStrategyMixedLegs.ErrorTitle, message, false, (IWin32Window)null);
         }
@@ -105,7 +105,7 @@ namespace IxroLio.UI.Controls.Parts
             if (strategy == null || strategy.Options == null)
                 return;
 
-            Underlying underlying = base.security as Underlying;
+            Underlying underlying = base.SelectedSecurity as Underlying;
             // The state is reset before the underlying check, so it happens even when no
             // underlying is selected.
             ResetState();

@@ -3,6 +3,8 @@ using System;
 using System.Windows.Forms;
 
 using galdaLio;
+using galdaLio.Options;
+using galdaLio.Underlyings;
 using elbeRen;
 
 using DevComponents.DotNetBar.SuperGrid;
@@ -10,7 +12,7 @@ using DevComponents.DotNetBar.SuperGrid;
 
 namespace IxroLio.UI.Controls.Parts
 {
-    public partial class ctlStrategyMixedLegs : AbstractPartControl
+    public partial class CtlStrategyMixedLegs : AbstractPartControl
     {
         private void HandleDrop(object sender, DragEventArgs dragEvents)
         {

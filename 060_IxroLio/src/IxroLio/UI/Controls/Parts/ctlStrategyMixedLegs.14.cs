@@ -9,7 +9,7 @@ using galdaLio.Strategies;
 
 namespace IxroLio.UI.Controls.Parts
 {
-    public partial class ctlStrategyMixedLegs : AbstractPartControl
+    public partial class CtlStrategyMixedLegs : AbstractPartControl
     {
         private void OnStrategyChanged(object sender, EventArgs e)
         {

@@ -12,7 +12,7 @@ using galdaLio.Underlyings;
 
 namespace IxroLio.UI.Controls.Parts
 {
-	public partial class ctlStrategyMixedLegs : AbstractPartControl
+	public partial class CtlStrategyMixedLegs : AbstractPartControl
 	{
 		private static List<galdaLio.Security.Properties> _cachedDefaultLayout;
 
@@ -56,7 +56,7 @@ namespace IxroLio.UI.Controls.Parts
 
 		private ToolStripMenuItem adminMenuItem;
 
-		private ctlStrategyGreeksChart.GreeksChart greeksChart;
+		private ctlStrategyGreeksChart.GreeksChartState greeksChart;
 
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

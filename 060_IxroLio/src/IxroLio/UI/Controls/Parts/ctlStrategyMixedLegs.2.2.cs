@@ -11,7 +11,7 @@ using beeUI;
 
 namespace IxroLio.UI.Controls.Parts
 {
-    public partial class ctlStrategyMixedLegs: AbstractPartControl
+    public partial class CtlStrategyMixedLegs: AbstractPartControl
     {
         #region Interface
 
@@ -21,7 +21,7 @@ namespace IxroLio.UI.Controls.Parts
 
         #region Constructors & destructor
 
-        public ctlStrategyMixedLegs()
+        public CtlStrategyMixedLegs()
         {
             greeksChart = new IxroLio.UI.Controls.ctlStrategyGreeksChart.GreeksChartState();
             greeksChart.Securities = new List<Security>();

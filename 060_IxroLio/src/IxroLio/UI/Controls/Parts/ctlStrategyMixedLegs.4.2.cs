@@ -11,7 +11,7 @@ using GridColumn = DevComponents.DotNetBar.SuperGrid.GridColumn;
 
 namespace IxroLio.UI.Controls.Parts
 {
-	public partial class ctlStrategyMixedLegs : AbstractPartControl
+	public partial class CtlStrategyMixedLegs : AbstractPartControl
 	{
 		private void ZeroLegOption(string ticker, OptionSeries series, double strike, DateTime expirationDate, string CP)
 		{

@@ -1,13 +1,13 @@
 namespace IxroLio.UI.Controls.Parts
 {
-    public partial class ctlStrategyMixedLegs : AbstractPartControl
+    public partial class CtlStrategyMixedLegs : AbstractPartControl
     {
         /// <summary>
         /// Validates a value typed into a price cell against the rule for its kind. Returns true
         /// when the edit may be committed; when it returns false, args.Cancel is set, or args has
         /// no editor.
         /// </summary>
-        private static bool ValidateEditedPrice(DevComponents.DotNetBar.SuperGrid.GridEditEventArgs args, ctlStrategyMixedLegs.EditValueKind kind, ref double value)
+        private static bool ValidateEditedPrice(DevComponents.DotNetBar.SuperGrid.GridEditEventArgs args, CtlStrategyMixedLegs.EditValueKind kind, ref double value)
         {
             if (args == null || args.EditControl == null)
             {

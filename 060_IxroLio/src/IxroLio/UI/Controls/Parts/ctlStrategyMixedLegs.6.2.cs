@@ -10,7 +10,7 @@ using galdaLio.Trades;
 
 namespace IxroLio.UI.Controls.Parts
 {
-    public partial class ctlStrategyMixedLegs : AbstractPartControl
+    public partial class CtlStrategyMixedLegs : AbstractPartControl
     {
         /// <summary>
         /// Responds to grid cell editing
@@ -71,7 +71,7 @@ namespace IxroLio.UI.Controls.Parts
                         double p = 0d;
 
                         // If validation fails, the handler returns and the edit stays cancelled.
-                        if (!this.ValidateEditedPrice(e, EditValueKind.Price, ref p)) return;
+                        if (!ValidateEditedPrice(e, EditValueKind.Price, ref p)) return;
 
                         if (option != null)
                         {
@@ -104,7 +104,7 @@ namespace IxroLio.UI.Controls.Parts
                     {
                         double p = 0d;
 
-                        if (!this.ValidateEditedPrice(e, EditValueKind.Price, ref p)) return;
+                        if (!ValidateEditedPrice(e, EditValueKind.Price, ref p)) return;
 
                         if (option != null)
                         {
@@ -136,7 +136,7 @@ namespace IxroLio.UI.Controls.Parts
                     {
                         double p = 0d;
 
-                        if (!this.ValidateEditedPrice(e, EditValueKind.Price, ref p)) return;
+                        if (!ValidateEditedPrice(e, EditValueKind.Price, ref p)) return;
 
                         if (option != null)
                         {

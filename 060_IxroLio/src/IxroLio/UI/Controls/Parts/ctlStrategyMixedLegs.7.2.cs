@@ -7,7 +7,7 @@ using IxroLio.UI.Forms.Basket;
 
 namespace IxroLio.UI.Controls.Parts
 {
-	public partial class ctlStrategyMixedLegs : AbstractPartControl
+	public partial class CtlStrategyMixedLegs : AbstractPartControl
 	{
 		private void OnGridCellDoubleClick(object sender, GridCellDoubleClickEventArgs e)
 		{
@@ -29,7 +29,7 @@ namespace IxroLio.UI.Controls.Parts
 			}
 			switch (properties)
 			{
-			case Security.Properties.QUANTITY:
+			case Security.Properties.Quantity:
 				// In-place editing needs both grid edits allowed and a tradable leg; a tradable
 				// leg otherwise opens a modal order ticket.
 				if (allowGridEdits && legContext.Security.CanTrade)
@@ -50,14 +50,14 @@ namespace IxroLio.UI.Controls.Parts
 				}
 				break;
 			case Security.Properties.TRADE_PRICE:
-			case Security.Properties.AVERAGE_PRICE:
+			case Security.Properties.AveragePrice:
 			case Security.Properties.LIMIT_PRICE:
 				EnableCellEdit(e);
 				break;
 			case Security.Properties.SELECTED:
 				legContext.Security.Selected = !legContext.Security.Selected;
 				break;
-			case Security.Properties.COLOR:
+			case Security.Properties.LegColor:
 				// The colour form is modeless, so legContext keeps the leg for the submit handler
 				// after this method returns.
 				legContext.ColorForm = new frmColorSelection(legContext.Security.Color);
@@ -167,7 +167,7 @@ namespace IxroLio.UI.Controls.Parts
 				num = security.PriceDecimalDigits + 1;
 				break;
 			case Security.Properties.TRADE_PRICE:
-			case Security.Properties.AVERAGE_PRICE:
+			case Security.Properties.AveragePrice:
 			case Security.Properties.LIMIT_PRICE:
 				try
 				{

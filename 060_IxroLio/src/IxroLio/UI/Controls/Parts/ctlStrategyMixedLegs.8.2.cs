@@ -10,7 +10,7 @@ using IxroLio.UI.Resources;
 
 namespace IxroLio.UI.Controls.Parts
 {
-    public partial class ctlStrategyMixedLegs : AbstractPartControl
+    public partial class CtlStrategyMixedLegs : AbstractPartControl
     {
         #region DataGrid Behavior & Events
         void SetCellToolTip(object d, GridGetCellToolTipEventArgs e)

@@ -5,6 +5,9 @@ using App.OptionInfo;
 using calneVo;
 using galdaLio;
 using galdaLio.Analysis;
+using galdaLio.Options;
+using galdaLio.Trades;
+using galdaLio.Underlyings;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
 using IxroLio.UI.Forms.Basket;
@@ -15,11 +18,8 @@ using IxroLio.UI.Forms.Security_Editors;
 
 namespace IxroLio.UI.Controls.Parts;
 
-public partial class ctlStrategyMixedLegs : AbstractPartControl
+public partial class CtlStrategyMixedLegs : AbstractPartControl
 {
-    private bool allowGridEdits;
-    private Dictionary<GridColumn, int> columnIndexes;
-    private ctlStrategyGreeksChart.GreeksChartState greeksChart;
 
     private void HandleUnderlyingEdit(object d, EventArgs e)
     {
@@ -29,9 +29,9 @@ public partial class ctlStrategyMixedLegs : AbstractPartControl
         if (strategy == null)
             return;
 
-        u = Context as Underlying;
-        r = Context as Option;
-        // Context is copied into locals before ResetState runs, and every later step uses only
+        u = SelectedSecurity as Underlying;
+        r = SelectedSecurity as Option;
+        // SelectedSecurity is copied into locals before ResetState runs, and every later step uses only
         // those locals.
         ResetState();
 
@@ -69,7 +69,7 @@ public partial class ctlStrategyMixedLegs : AbstractPartControl
         if (strategy == null)
             return;
 
-        object m = Context;
+        object m = SelectedSecurity;
         ResetState();
 
         if (!(m is Security))
@@ -96,7 +96,7 @@ public partial class ctlStrategyMixedLegs : AbstractPartControl
         if (ctlPortfolioHistoryDataInfoPanel.GetStrategySettings(strategy, 'ʩ', 730) == null)
             return;
 
-        object m = Context;
+        object m = SelectedSecurity;
         ResetState();
 
         if ((Security)m == null)
@@ -135,7 +135,7 @@ public partial class ctlStrategyMixedLegs : AbstractPartControl
         if (ctlPortfolioHistoryDataInfoPanel.GetStrategySettings(strategy, 'ʭ', 734) == null)
             return;
 
-        object m = Context;
+        object m = SelectedSecurity;
         ResetState();
 
         if (m as Security != null)
@@ -171,7 +171,7 @@ public partial class ctlStrategyMixedLegs : AbstractPartControl
         if (ctlPortfolioHistoryDataInfoPanel.GetStrategySettings(strategy, '\u0327', 852) == null)
             return;
 
-        Option m = Context as Option;
+        Option m = SelectedSecurity as Option;
         ResetState();
 
         if (!(m is Option))

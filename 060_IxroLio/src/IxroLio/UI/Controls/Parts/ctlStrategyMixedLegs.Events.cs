@@ -9,7 +9,7 @@ using galdaLio.Options;
 using galdaLio.Underlyings;
 
 namespace IxroLio.UI.Controls.Parts {
-    public partial class ctlStrategyMixedLegs : AbstractPartControl {
+    public partial class CtlStrategyMixedLegs : AbstractPartControl {
         /// <summary>
         /// Right-click only. In edit mode the click opens the column layout chooser instead of the
         /// instrument menu.
