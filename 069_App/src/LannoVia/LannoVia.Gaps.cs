@@ -253,7 +253,8 @@ namespace LannoVia
         {
             private readonly ProgressBar progress = new ProgressBar { Dock = DockStyle.Top };
             private readonly Label label = new Label { Dock = DockStyle.Top };
-            private readonly Button cancel = new Button { Dock = DockStyle.Bottom, Text = "Cancel" };
+            // The button text is a resource text that is not in the source: empty.
+            private readonly Button cancel = new Button { Dock = DockStyle.Bottom };
 
             internal bool Stop;
 

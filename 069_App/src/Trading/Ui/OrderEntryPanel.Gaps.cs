@@ -18,8 +18,9 @@ namespace Trading.Ui
         public SymbolSelection SelectedSymbol { get; private set; }
 
         private readonly Label symbolLabel = new Label { Dock = DockStyle.Top, Height = 24 };
-        private readonly ButtonX okButton = new ButtonX { Dock = DockStyle.Right, Width = 80, Text = "OK" };
-        private readonly ButtonX cancelButton = new ButtonX { Dock = DockStyle.Right, Width = 80, Text = "Cancel" };
+        // The button texts are resource texts that are not in the source: empty.
+        private readonly ButtonX okButton = new ButtonX { Dock = DockStyle.Right, Width = 80 };
+        private readonly ButtonX cancelButton = new ButtonX { Dock = DockStyle.Right, Width = 80 };
 
         public OrderEntryPanel()
         {

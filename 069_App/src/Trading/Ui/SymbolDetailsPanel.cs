@@ -19,16 +19,17 @@ namespace Trading.Ui
 
         public void LoadSelection(SymbolSelection selection)
         {
+            // The captions are resource texts that are not in the source: empty.
             details.Items.Clear();
             if (selection == null)
                 return;
-            Add("Symbol", selection.Symbol);
-            Add("Name", selection.Name);
-            Add("Type", selection.SecurityType);
-            Add("Expiry", selection.Expiry.ToString("d", CultureInfo.CurrentCulture));
-            Add("Currency", selection.Currency);
-            Add("Point value", selection.PointValue.ToString(CultureInfo.CurrentCulture));
-            Add("Lot size", selection.LotSize.ToString(CultureInfo.CurrentCulture));
+            Add(string.Empty, selection.Symbol);
+            Add(string.Empty, selection.Name);
+            Add(string.Empty, selection.SecurityType);
+            Add(string.Empty, selection.Expiry.ToString("d", CultureInfo.CurrentCulture));
+            Add(string.Empty, selection.Currency);
+            Add(string.Empty, selection.PointValue.ToString(CultureInfo.CurrentCulture));
+            Add(string.Empty, selection.LotSize.ToString(CultureInfo.CurrentCulture));
         }
 
         private void Add(string name, string value)
