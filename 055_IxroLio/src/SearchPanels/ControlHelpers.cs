@@ -126,7 +126,7 @@ namespace SearchPanels {
             if ((check1 ^ check2) - 45 != 0) {
                 return null;
             }
-            return calneVo.Extensions.RemoveHTMLTags((string)(object)text);
+            return calneVo.Extensions.StripHTMLTags((string)(object)text);
         }
 
         [System.Security.SecuritySafeCritical]

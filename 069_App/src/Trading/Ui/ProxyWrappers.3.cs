@@ -193,7 +193,7 @@ namespace Trading.Ui
             return string.Empty;
         }
 
-        /// <summary>Key pairs giving 103 set row resizing, 104 column reordering, 105 column resizing.</summary>
+        /// <summary>Key pairs giving 103 set row resizing, 104 column reordering, 105 editing (the three flags the grid set-up turns off; which key is which is not in the source).</summary>
         internal static void SetGridPanelOption(GridPanel panel, bool value, int key1, int key2)
         {
             switch ((key1 ^ key2) - 103)
