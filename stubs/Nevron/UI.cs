@@ -199,7 +199,7 @@ namespace Nevron.UI.WinForm.Controls
         public int IndexOf(NTreeNode node) => List.IndexOf(node);
         IEnumerator<NTreeNode> IEnumerable<NTreeNode>.GetEnumerator() => InnerList.Cast<NTreeNode>().GetEnumerator();
     }
-    public class NTreeView : Control
+    public class NTreeView : NItemsControl
     {
         public NTreeNodeCollection Nodes { get; } = new NTreeNodeCollection();
         public NTreeNode[] SelectedNodes => Nodes.Cast<NTreeNode>().Where(n => n.Selected).ToArray();
@@ -219,7 +219,6 @@ namespace Nevron.UI.WinForm.Controls
         public bool ShowFixedColumnLine { get; set; }
         public bool ShowRowHeader { get; set; }
         public ImageList ImageList { get; set; }
-        public event NLightUIItemNotifyEventHandler ItemNotify;
     }
     public class NTreeListColumn
     {
@@ -234,9 +233,8 @@ namespace Nevron.UI.WinForm.Controls
         public NTreeListColumn this[int index] => (NTreeListColumn)List[index];
         public void AddRange(NTreeListColumn[] columns) { foreach (var column in columns) List.Add(column); }
     }
-    public class NTreeListHeaderItem
+    public class NTreeListHeaderItem : NLightUIItem
     {
-        public string Text { get; set; }
         public string Description { get; set; }
         public TreeListHeaderSizeMode SizeMode { get; set; }
     }
@@ -311,6 +309,7 @@ namespace Nevron.UI.WinForm.Controls
     public class NPopupDropDownControl : NPopup { }
     public class NItemsControl : Control
     {
+        public event NLightUIItemNotifyEventHandler ItemNotify;
         public void Suspend() { SuspendLayout(); }
         public void Resume(bool refresh) { ResumeLayout(refresh); }
     }

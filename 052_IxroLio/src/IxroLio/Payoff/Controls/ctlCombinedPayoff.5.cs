@@ -39,8 +39,8 @@ namespace IxroLio.Payoff.Controls
                     Prices = new double[c_intPayoffLength],
                     Payoffs = new double[c_intPayoffLength],
                     Sum = 0d,
-                    MinPayoff = this.cachedValue.Get(),
-                    BreakEven = this.lowerBound.Get(),
+                    MinPayoff = this.cachedValue.Value,
+                    BreakEven = this.lowerBound.Value,
                     MaxPayoff = double.NegativeInfinity,
                     ScenarioPayoffs = new Dictionary<StrategyContext, double[]>()
                 };
@@ -171,9 +171,9 @@ namespace IxroLio.Payoff.Controls
                         dtmSimulationExpiry = dtmStrategyExpiry;
                     }
 
-                    bool blnActualPayoff = item.Value?.PayoffChartTemplate()?.ValueForNowLine ?? true;
+                    bool blnActualPayoff = item.Value?.PayoffTemplate?.SyncAtNow ?? true;
 
-                    galdaLio.Strategies.PayoffChartData x = item.Value.PayoffChartFromKnownPrices(
+                    galdaLio.Strategies.PayoffChartData x = item.Value.GetPayoffChartData(
                         dblLow,
                         dblHigh,
                         c_intPayoffLength, ref dtmStrategyExpiry, ref dtmPayoff,

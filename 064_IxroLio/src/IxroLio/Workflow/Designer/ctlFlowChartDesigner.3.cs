@@ -81,14 +81,14 @@ namespace IxroLio.Workflow.Designer
                 IxroLio.Workflow.Diagram.LinkType tt = default(IxroLio.Workflow.Diagram.LinkType);
                 switch (m)
                 {
-                    case PaletteItem.LinkStraightLineOpt:
+                    case PaletteItem.GenericLink:
                         tt = IxroLio.Workflow.Diagram.LinkType.Straight;
                         break;
-                    case PaletteItem.LinkStraightLineArrowOpt:
-                        tt = IxroLio.Workflow.Diagram.LinkType.StraightLineArrow;
+                    case PaletteItem.YesLink:
+                        tt = IxroLio.Workflow.Diagram.LinkType.Yes;
                         break;
-                    case PaletteItem.LinkOrthogonalOpt:
-                        tt = IxroLio.Workflow.Diagram.LinkType.RightAngle;
+                    case PaletteItem.NoLink:
+                        tt = IxroLio.Workflow.Diagram.LinkType.No;
                         break;
                     default:
                         return;

@@ -251,7 +251,7 @@ namespace IxroLio.Workflow.Designer
 				// match the edited values.
 				designerState.layoutInfo.ReloadCondition();
 				designerState.layoutInfo.Node.Tag = designerState.layoutInfo.Condition;
-				designerState.layoutInfo.Node.Text = designerState.layoutInfo.Condition.ToString();
+				designerState.layoutInfo.Node.setText(designerState.layoutInfo.Condition.ToString());
 				designerState.layoutInfo.Node = null;
 				LayoutDesignerControls(EditorState.None);
 			}
@@ -265,7 +265,7 @@ namespace IxroLio.Workflow.Designer
 		{
 			try
 			{
-				designerState.layoutInfo.Node.Text = designerState.layoutInfo.Condition.ToString();
+				designerState.layoutInfo.Node.setText(designerState.layoutInfo.Condition.ToString());
 				designerState.layoutInfo.Node = null;
 				LayoutDesignerControls(EditorState.None);
 				if (!isInitialized)

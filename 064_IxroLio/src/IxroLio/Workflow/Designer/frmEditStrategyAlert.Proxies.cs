@@ -18,5 +18,9 @@ namespace IxroLio.Workflow.Designer
         internal static void SetItemEditing<T0>(T0 m, bool x, char y, char z) where T0 : WorkflowItem {
             m.Editing = x;
         }
+
+        internal static void ClickAtPosition(System.Drawing.Point m, int x, char y) {
+            beeUI.UIExtensions.MouseClickAtPosition(m);
+        }
     }
 }

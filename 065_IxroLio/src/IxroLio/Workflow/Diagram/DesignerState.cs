@@ -83,6 +83,7 @@ namespace IxroLio.Workflow.Diagram
         public event ElementSelectionEventHandler ElementSelection;
         public event ElementCreatedEventHandler ElementCreated;
         public event ElementCreatedEventHandler ElementChanged;
+        public event ElementDeletedEventHandler ElementDeleted;
 
         private void RaiseElementMouseUp(ElementMouseEventArgs e) => ElementMouseUp?.Invoke(this, e);
 
@@ -185,7 +186,11 @@ namespace IxroLio.Workflow.Diagram
             Invalidate();
         }
 
-        private void Document_ElementDeleted(object sender, BaseElement e) => Invalidate();
+        private void Document_ElementDeleted(object sender, BaseElement e)
+        {
+            Invalidate();
+            ElementDeleted?.Invoke(this, e);
+        }
 
         // proxy helper (not in the source); the trailing arguments are obfuscation
         private static Color GetGeneratedColor(ref MetroColorGeneratorParameters parameters, int key, int salt) => parameters.CanvasColor;

@@ -48,5 +48,10 @@ namespace IxroLio.Workflow.Designer.Properties
         {
             m.SelectedItem = x;
         }
+
+        internal static void SubscribeItemNotify<T0, T1>(T1 m, T0 x, int y, int z) where T0 : class where T1 : Nevron.UI.WinForm.Controls.NItemsControl
+        {
+            m.ItemNotify += x as Nevron.UI.WinForm.Controls.NLightUIItemNotifyEventHandler;
+        }
     }
 }

@@ -24,5 +24,13 @@ namespace IxroLio.Workflow.Designer.Resources {
         internal static int GetColorLuminance(System.Drawing.Color m, char x, int y) {
             return calneVo.Extensions.Luminance(m);
         }
+
+        // The two callers pass false then true for an option the caller does not name; the stand-in NItemsControl holds none.
+        internal static void SetItemsControlOptions<T0>(T0 m, bool x, int y, int z) where T0 : Nevron.UI.WinForm.Controls.NItemsControl {
+        }
+
+        internal static void UnsubscribeElementDeleted(IxroLio.Workflow.Diagram.Designer m, IxroLio.Workflow.Diagram.ElementDeletedEventHandler x, int y, int z) {
+            m.ElementDeleted -= x;
+        }
     }
 }

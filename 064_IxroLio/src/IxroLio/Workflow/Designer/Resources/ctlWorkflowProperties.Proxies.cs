@@ -36,5 +36,9 @@ namespace IxroLio.Workflow.Designer.Resources {
         internal static void SetShowRowHeader<T0>(T0 m, bool x, int y, int z) where T0 : Nevron.UI.WinForm.Controls.NTreeList {
             m.ShowRowHeader = x;
         }
+
+        internal static Nevron.UI.WinForm.Controls.NTreeListHeaderItem GetHeaderItem<T0>(T0 m, char x, int y) where T0 : Nevron.UI.WinForm.Controls.NTreeListColumn {
+            return m.Header;
+        }
     }
 }
