@@ -106,7 +106,7 @@ namespace IxroLio.Workflow.Designer
 
         /// <summary>
         /// Swaps the side editor panel to one of its three views; the target view is made visible,
-        /// docked to fill and added to HeaderPanel, and the other two are hidden and removed.
+        /// docked to fill and added to SidePanel, and the other two are hidden and removed.
         /// </summary>
         private void LayoutDesignerControls(ctlFlowChartDesigner.EditorState m)
         {
@@ -140,39 +140,39 @@ namespace IxroLio.Workflow.Designer
                         designerState.resourceCache.Visible = true;
                         // Contains checks keep Remove and Add idempotent, so choosing the current
                         // view again leaves the control collection unchanged.
-                        if (designerState.HeaderPanel.Controls.Contains(actionEditor))
+                        if (designerState.SidePanel.Controls.Contains(actionEditor))
                         {
-                            designerState.HeaderPanel.Controls.Remove(actionEditor);
+                            designerState.SidePanel.Controls.Remove(actionEditor);
                         }
-                        if (designerState.HeaderPanel.Controls.Contains(designerState.layoutInfo))
+                        if (designerState.SidePanel.Controls.Contains(designerState.layoutInfo))
                         {
-                            designerState.HeaderPanel.Controls.Remove(designerState.layoutInfo);
+                            designerState.SidePanel.Controls.Remove(designerState.layoutInfo);
                         }
-                        if (!designerState.HeaderPanel.Controls.Contains(designerState.resourceCache))
+                        if (!designerState.SidePanel.Controls.Contains(designerState.resourceCache))
                         {
                             designerState.resourceCache.Dock = DockStyle.Fill;
-                            designerState.HeaderPanel.Controls.Add(designerState.resourceCache);
+                            designerState.SidePanel.Controls.Add(designerState.resourceCache);
                         }
                         break;
                     case ctlFlowChartDesigner.EditorState.Condition:
                         actionEditor.Visible = false;
                         designerState.layoutInfo.Visible = true;
                         designerState.resourceCache.Visible = false;
-                        if (designerState.HeaderPanel.Controls.Contains(actionEditor))
+                        if (designerState.SidePanel.Controls.Contains(actionEditor))
                         {
-                            designerState.HeaderPanel.Controls.Remove(actionEditor);
+                            designerState.SidePanel.Controls.Remove(actionEditor);
                         }
-                        // SaveToItem runs before the view is removed from HeaderPanel, so edits
+                        // SaveToItem runs before the view is removed from SidePanel, so edits
                         // made in it are written back before it leaves the panel.
-                        if (designerState.HeaderPanel.Controls.Contains(designerState.resourceCache))
+                        if (designerState.SidePanel.Controls.Contains(designerState.resourceCache))
                         {
                             designerState.resourceCache.SaveToItem();
-                            designerState.HeaderPanel.Controls.Remove(designerState.resourceCache);
+                            designerState.SidePanel.Controls.Remove(designerState.resourceCache);
                         }
-                        if (!designerState.HeaderPanel.Controls.Contains(designerState.layoutInfo))
+                        if (!designerState.SidePanel.Controls.Contains(designerState.layoutInfo))
                         {
                             designerState.layoutInfo.Dock = DockStyle.Fill;
-                            designerState.HeaderPanel.Controls.Add(designerState.layoutInfo);
+                            designerState.SidePanel.Controls.Add(designerState.layoutInfo);
                         }
                         // The Condition and Action views both end by calling DisableEditorPanel;
                         // the Properties view does not.
@@ -182,19 +182,19 @@ namespace IxroLio.Workflow.Designer
                         actionEditor.Visible = true;
                         designerState.layoutInfo.Visible = false;
                         designerState.resourceCache.Visible = false;
-                        if (designerState.HeaderPanel.Controls.Contains(designerState.layoutInfo))
+                        if (designerState.SidePanel.Controls.Contains(designerState.layoutInfo))
                         {
-                            designerState.HeaderPanel.Controls.Remove(designerState.layoutInfo);
+                            designerState.SidePanel.Controls.Remove(designerState.layoutInfo);
                         }
-                        if (designerState.HeaderPanel.Controls.Contains(designerState.resourceCache))
+                        if (designerState.SidePanel.Controls.Contains(designerState.resourceCache))
                         {
                             designerState.resourceCache.SaveToItem();
-                            designerState.HeaderPanel.Controls.Remove(designerState.resourceCache);
+                            designerState.SidePanel.Controls.Remove(designerState.resourceCache);
                         }
-                        if (!designerState.HeaderPanel.Controls.Contains(actionEditor))
+                        if (!designerState.SidePanel.Controls.Contains(actionEditor))
                         {
                             actionEditor.Dock = DockStyle.Fill;
-                            designerState.HeaderPanel.Controls.Add(actionEditor);
+                            designerState.SidePanel.Controls.Add(actionEditor);
                             // Message 1025 is posted, not sent, so the action editor handles it
                             // after this layout pass has returned.
                             UIExtensions.PostMessage(handleRef, 1025u, IntPtr.Zero, IntPtr.Zero);
@@ -220,16 +220,16 @@ namespace IxroLio.Workflow.Designer
                 isInitialized2 = m;
                 if (isInitialized2)
                 {
-                    // Collapsing sets the header panel width to 0 and hides the splitter and
+                    // Collapsing sets the side panel width to 0 and hides the splitter and
                     // bottom panel; restoring shows them again with a width of 350.
-                    StrategyAlertEditors.StrategyAlertPanel.SetControlWidth(designerState.HeaderPanel, 0, 46, 42);
+                    StrategyAlertEditors.StrategyAlertPanel.SetControlWidth(designerState.SidePanel, 0, 46, 42);
                     leftSplitter.Visible = false;
                     designerState.BottomPanel.Visible = false;
                 }
                 else
                 {
                     leftSplitter.Visible = true;
-                    StrategyAlertEditors.StrategyAlertPanel.SetControlWidth(designerState.HeaderPanel, 350, 51, 55);
+                    StrategyAlertEditors.StrategyAlertPanel.SetControlWidth(designerState.SidePanel, 350, 51, 55);
                     designerState.BottomPanel.Visible = true;
                 }
             }

@@ -17,7 +17,7 @@ namespace IxroLio.Workflow.Designer
 			try
 			{
 				ShowStatus(string.Empty, true);
-				if (designerState.HeaderPanel.Controls.Contains(actionEditor))
+				if (designerState.SidePanel.Controls.Contains(actionEditor))
 				{
 					// The prompt is skipped while isInitialized is set, so edits are then
 					// cancelled rather than applied; only a return of 100 submits.
@@ -32,7 +32,7 @@ namespace IxroLio.Workflow.Designer
 				}
 				// Pending edits are settled before the new selection is read, so the old node
 				// still receives its submit or cancel.
-				if (designerState.HeaderPanel.Controls.Contains(designerState.layoutInfo))
+				if (designerState.SidePanel.Controls.Contains(designerState.layoutInfo))
 				{
 					// Same rule for the condition editor: it must report IsReady, the designer
 					// must not be initializing, and the prompt must return 100, otherwise the
@@ -154,7 +154,7 @@ namespace IxroLio.Workflow.Designer
 				ShowStatus(string.Empty, true);
 				// The action panel closes on any removal while shown, even when another node was
 				// removed; the condition panel closes only when its own node goes.
-				if (designerState.HeaderPanel.Controls.Contains(actionEditor))
+				if (designerState.SidePanel.Controls.Contains(actionEditor))
 				{
 					if (actionEditor.Node == x)
 					{
@@ -162,7 +162,7 @@ namespace IxroLio.Workflow.Designer
 					}
 					LayoutDesignerControls(EditorState.None);
 				}
-				if (designerState.HeaderPanel.Controls.Contains(designerState.layoutInfo) && designerState.layoutInfo.Node == x)
+				if (designerState.SidePanel.Controls.Contains(designerState.layoutInfo) && designerState.layoutInfo.Node == x)
 				{
 					designerState.layoutInfo.Node = null;
 					LayoutDesignerControls(EditorState.None);
@@ -289,7 +289,7 @@ namespace IxroLio.Workflow.Designer
 			try
 			{
 				empty = ((currentWorkflow != null) ? currentWorkflow.Name : string.Empty);
-				if (designerState.HeaderPanel.Controls.Contains(designerState.resourceCache))
+				if (designerState.SidePanel.Controls.Contains(designerState.resourceCache))
 				{
 					return designerState.resourceCache.Title;
 				}

@@ -11,7 +11,8 @@ namespace IxroLio.Workflow.Designer
     {
         internal enum EditorState { None, Properties, Condition, Action }
 
-        // The designer's panels and editors; the condition editor (layoutInfo) and properties panel (resourceCache) are shown in HeaderPanel.
+        // The designer's panels and editors: HeaderPanel is the title bar, SidePanel (350 wide) hosts the action editor, the condition
+        // editor (layoutInfo) and the properties panel (resourceCache).
         // BottomPanel: the callers name the palette panel both bottomPanel and designerState.BottomPanel (two versions); both stay.
         internal sealed class DesignerState
         {

@@ -158,7 +158,7 @@ namespace IxroLio.Workflow.Designer
 				{
 					// The cache is saved only while it is hosted in the header panel. When it is
 					// detached, its contents are not written back to the item.
-					if (designerState.HeaderPanel.Controls.Contains(designerState.resourceCache))
+					if (designerState.SidePanel.Controls.Contains(designerState.resourceCache))
 						designerState.resourceCache.SaveToItem();
 
 					frmEditStrategyAlert.SetItemEditing(currentWorkflow, false, '\u01E0', '\u01D7');
