@@ -41,7 +41,7 @@ namespace Tests.StepW2_036
 
                     Assert.Equal(DialogResult.OK, form.DialogResult);
                     Assert.Equal("20", form.IndicatorItem.Script.script.Params[0].ValueObj);
-                    Assert.Equal(new[] { "Line", "Signal" }, form.IndicatorItem.Series.Select(s => s.Name));
+                    Assert.Equal(new[] { name + " - Line(20,Close)", name + " - Signal(20,Close)" }, form.IndicatorItem.Series.Select(s => s.Name));
                 }
             }
             finally

@@ -67,6 +67,8 @@ namespace IxroLio.Search.Engine
         public List<SearchResultStrategyInfo> Results { get; } = new List<SearchResultStrategyInfo>();
         public ThreadSafeLong NumberOfCalculatedResults { get; } = new ThreadSafeLong(0);
         public bool IsDisposed { get; private set; }
+        /// <summary>The underlying price the search ran at (the search preview marks it on its payoff curve).</summary>
+        public double UnderlyingPrice { get { return m_underlyingPrice; } }
 
         public double MinExpiryDays { get; set; }
         public double MaxExpiryDays { get; set; }

@@ -260,12 +260,14 @@ namespace DevComponents.Editors
     {
         double value, min = double.MinValue, max = double.MaxValue;
         public DoubleInput() { Text = "0"; }
-        public double Value { get => value; set { value = Math.Max(min, Math.Min(max, value)); IsEmpty = false; bool changed = this.value != value; this.value = value; Text = value.ToString(DisplayFormat ?? "", CultureInfo.CurrentCulture); if (changed) OnValueChanged(); } }
+        public double Value { get => value; set { value = Math.Max(min, Math.Min(max, value)); IsEmpty = false; bool changed = this.value != value; this.value = value; Text = FormatValue(value); if (changed) OnValueChanged(); } }
         public double MinValue { get => min; set { min = value; if (this.value < value) Value = value; } }
         public double MaxValue { get => max; set { max = value; if (this.value > value) Value = value; } }
         public double Increment { get; set; } = 1;
         public new object ValueObject { get => IsEmpty ? null : (object)Value; set { if (value == null) { IsEmpty = true; Text = ""; } else Value = Convert.ToDouble(value); } }
-        protected override void ParseText() { if (double.TryParse(Text, NumberStyles.Any, CultureInfo.CurrentCulture, out var v)) Value = v; else if (string.IsNullOrEmpty(Text) && AllowEmptyState) IsEmpty = true; else Text = value.ToString(DisplayFormat ?? "", CultureInfo.CurrentCulture); }
+        protected override void ParseText() { if (double.TryParse(Text, NumberStyles.Any, CultureInfo.CurrentCulture, out var v)) Value = v; else if (string.IsNullOrEmpty(Text) && AllowEmptyState) IsEmpty = true; else Text = FormatValue(value); }
+        // An integer-only DisplayFormat (e.g. "D2") cannot format a double: the value then shows in the general format.
+        string FormatValue(double v) { try { return v.ToString(DisplayFormat ?? "", CultureInfo.CurrentCulture); } catch (FormatException) { return v.ToString(CultureInfo.CurrentCulture); } }
         protected override void OnKeyDown(KeyEventArgs e) { base.OnKeyDown(e); if (e.KeyCode == Keys.Up) Value += Increment; else if (e.KeyCode == Keys.Down) Value -= Increment; }
     }
 }

@@ -166,6 +166,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
 		public AxisType YAxisType { get; set; }
 
+		public int YValuesPerPoint { get; set; } = 1;
+
 		// Points stand at their index (from 1) when the series is indexed or holds no X values, else at their X value.
 		internal bool IsIndexed()
 		{

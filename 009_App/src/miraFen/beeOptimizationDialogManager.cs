@@ -60,17 +60,17 @@ namespace miraFen
             // includes closing the dialog without pressing a button, so dismissing it never counts
             // as Yes or No.
             beeOptimizer.ResultAnalyzer.RichiestaSalvataggioSuChiusuraReport_ReturnValues val =
-                beeOptimizer.ResultAnalyzer.RichiestaSalvataggioSuChiusuraReport_ReturnValues.Cancel;
+                beeOptimizer.ResultAnalyzer.RichiestaSalvataggioSuChiusuraReport_ReturnValues.CancellaRichiesta;
 
             // 100 is matched to the first label in the button array (Si) and 101 to the second
             // (No). Reordering the array without changing these checks would swap the meaning of
             // the answers.
             if (choice == 100)
                 val =
-                beeOptimizer.ResultAnalyzer.RichiestaSalvataggioSuChiusuraReport_ReturnValues.Yes;
+                beeOptimizer.ResultAnalyzer.RichiestaSalvataggioSuChiusuraReport_ReturnValues.OK_SalvaIlReportPrimaDiChiudere;
             if (choice == 101)
                 val =
-                beeOptimizer.ResultAnalyzer.RichiestaSalvataggioSuChiusuraReport_ReturnValues.No;
+                beeOptimizer.ResultAnalyzer.RichiestaSalvataggioSuChiusuraReport_ReturnValues.No_ChiudiLlReportSubitoeNONSalvareIlReportCorrente;
 
             return val;
 
@@ -104,14 +104,14 @@ namespace miraFen
             // Cancel is the default here too, so any result that is neither 100 nor 101 is treated
             // as Cancel.
             beeOptimizer.ResultAnalyzer.MostraRichiestaSalvataggioSuReportAperto_ReturnValues val =
-                beeOptimizer.ResultAnalyzer.MostraRichiestaSalvataggioSuReportAperto_ReturnValues.Cancel;
+                beeOptimizer.ResultAnalyzer.MostraRichiestaSalvataggioSuReportAperto_ReturnValues.CancellaRichiesta;
 
             if (choice == 100)
                 val =
-                beeOptimizer.ResultAnalyzer.MostraRichiestaSalvataggioSuReportAperto_ReturnValues.Yes;
+                beeOptimizer.ResultAnalyzer.MostraRichiestaSalvataggioSuReportAperto_ReturnValues.SalvaPrimaDiChiudere;
             if (choice == 101)
                 val =
-                beeOptimizer.ResultAnalyzer.MostraRichiestaSalvataggioSuReportAperto_ReturnValues.No;
+                beeOptimizer.ResultAnalyzer.MostraRichiestaSalvataggioSuReportAperto_ReturnValues.ChiudiSubito;
 
             return val;
  
@@ -141,14 +141,14 @@ namespace miraFen
             // Any result other than 100 or 101 leaves Cancel in place, the same as in the other
             // save prompts.
             beeOptimizer.ResultAnalyzer.RichiestaSalvataggioSuRichiestaDiAperturaNuovoReportReport_ReturnValues val = 
-                beeOptimizer.ResultAnalyzer.RichiestaSalvataggioSuRichiestaDiAperturaNuovoReportReport_ReturnValues.Cancel;
+                beeOptimizer.ResultAnalyzer.RichiestaSalvataggioSuRichiestaDiAperturaNuovoReportReport_ReturnValues.CancellaRichiesta;
 
             if (choice == 100)
                 val=
-                beeOptimizer.ResultAnalyzer.RichiestaSalvataggioSuRichiestaDiAperturaNuovoReportReport_ReturnValues.Yes;
+                beeOptimizer.ResultAnalyzer.RichiestaSalvataggioSuRichiestaDiAperturaNuovoReportReport_ReturnValues.OK_SalvaIlReportCorrente;
             if (choice == 101)
                 val=
-                beeOptimizer.ResultAnalyzer.RichiestaSalvataggioSuRichiestaDiAperturaNuovoReportReport_ReturnValues.No;
+                beeOptimizer.ResultAnalyzer.RichiestaSalvataggioSuRichiestaDiAperturaNuovoReportReport_ReturnValues.No_ApriIlNuovoReporteNONSalvareIlReportAttuale;
 
             return val;
  

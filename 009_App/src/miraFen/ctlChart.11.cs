@@ -35,7 +35,7 @@ namespace miraFen
                 if (Closing.Value)
                     return;
 
-                if (targetChartControlGuid != objectProperties.ChartGuid.Value)
+                if (targetChartControlGuid != objectProperties.CurrentId.Value)
                     return;
 
                 // When called from any thread other than the one whose id is held in pendingCount,
@@ -73,7 +73,7 @@ namespace miraFen
                             // and currentSelection below all refer to the selection being loaded,
                             // even if ChartSelection changes later.
                             ChartSelection selection = ChartSelection;
-                            objectProperties.CurrentBarSerie = b;
+                            objectProperties.BarSeries = b;
 
                             App.Charting.TradeState.ApplyChartOptions<StockChartControl>(StockChartX1, true, 774, '\u033F');
                             Indicators.Clear();
@@ -182,11 +182,11 @@ namespace miraFen
 
                             // The applied template is updated so that it records the panel the
                             // historical series actually landed on.
-                            ChartTemplate appliedTemplate = objectProperties.AppliedTemplate.Value;
+                            ChartTemplate appliedTemplate = objectProperties.TemplateHolder.Value;
                             if (appliedTemplate != null)
                                 appliedTemplate.HistoricalSeriesPanelIndex = objectProperties.HistoricalPanelIndex;
 
-                            App.Charting.SelectChartGroupForm2.AddHistoricalBars<ChartSelection, StockChartControl, SymbolSelection, BarSerie>(StockChartX1, objectProperties.ChartGuid.Value, objectProperties.SeriesGuid, b, ChartSelection, OrdersSymbolSelection, objectProperties.HistoricalPanelIndex, ref objectProperties.SeriesName, 530, 'ɳ');
+                            App.Charting.SelectChartGroupForm2.AddHistoricalBars<ChartSelection, StockChartControl, SymbolSelection, BarSerie>(StockChartX1, objectProperties.CurrentId.Value, objectProperties.SeriesGuid, b, ChartSelection, OrdersSymbolSelection, objectProperties.HistoricalPanelIndex, ref objectProperties.SeriesName, 530, 'ɳ');
                             miraFen.Resources.ctlChart.ApplySeriesColor<StockChartControl, string>(StockChartX1, objectProperties.SeriesName, miraFen.Resources.chartStrategy.ConvertToD2DColor(seriesColor, 'Ƣ', 487), 600, 'ɴ');
                             miraFen.Resources.chartBacktest.ApplySeriesWeight<StockChartControl, string>(StockChartX1, objectProperties.SeriesName, 2, 12, '\t');
 
@@ -230,14 +230,14 @@ namespace miraFen
                                 // The hosts are copied before the shared dictionary is cleared or
                                 // iterated, so disposing a host or handling an update cannot
                                 // change the collection during the foreach.
-                                Dictionary<Guid, App.Charting.OrderChartHost> orderHosts = new Dictionary<Guid, App.Charting.OrderChartHost>(objectProperties.OrderHosts);
-                                objectProperties.OrderHosts.Clear();
+                                Dictionary<Guid, App.Charting.OrderChartHost> orderHosts = new Dictionary<Guid, App.Charting.OrderChartHost>(objectProperties.Sessions);
+                                objectProperties.Sessions.Clear();
                                 foreach (KeyValuePair<Guid, App.Charting.OrderChartHost> orderHost in orderHosts)
                                     orderHost.Value.Dispose();
                             }
                             else
                             {
-                                Dictionary<Guid, App.Charting.OrderChartHost> orderHosts = new Dictionary<Guid, App.Charting.OrderChartHost>(objectProperties.OrderHosts);
+                                Dictionary<Guid, App.Charting.OrderChartHost> orderHosts = new Dictionary<Guid, App.Charting.OrderChartHost>(objectProperties.Sessions);
                                 foreach (KeyValuePair<Guid, App.Charting.OrderChartHost> orderHost in orderHosts)
                                     HandleOrderUpdate(orderHost.Value);
                             }
@@ -263,7 +263,7 @@ namespace miraFen
                             int decimalDigits = App.Charting.RenkoStyleEditor.CountDecimalDigits(minTick, 432, 'ǡ');
                             App.Charting.BacktestController.SetScaleAndRecordCount<StockChartControl>(StockChartX1, decimalDigits, 901, 985);
                             objectProperties.DecimalDigits = decimalDigits;
-                            miraFen.Resources.frmStrategySettings.ApplyDecimalDigits(objectProperties.ChartGuid.Value, decimalDigits, 'ȸ', 592);
+                            miraFen.Resources.frmStrategySettings.ApplyDecimalDigits(objectProperties.CurrentId.Value, decimalDigits, 'ȸ', 592);
 
                             EnableControls(true);
                             // currentSelection is set only after a successful load, so a later
@@ -304,7 +304,7 @@ namespace miraFen
                                 beeUI.beeDialogs.ShowTaskError(miraFen.Resources.ctlChart.LocalizedText031(), message, true, null);
 
                             lblLoadStatus.Text = message;
-                            objectProperties.LoadingPanel.Visible = false;
+                            loadingPanel.Visible = false;
 
                             // Without data, the chart is reset to fixed defaults and hidden, so no
                             // stale series or scale remains visible.
@@ -352,13 +352,13 @@ namespace miraFen
                         LoadingData.Value = false;
                         RaiseRefreshRequested();
                         UserEditing = false;
-                        objectProperties.LoadCompleted?.Invoke(this, EventArgs.Empty);
+                        objectProperties.FinishedLoadingData?.Invoke(this, EventArgs.Empty);
 
                         // The loading panel stays visible only when the load failed and there was
                         // no previous selection to return to, so the error text in lblLoadStatus
                         // remains on screen.
                         loadingPanel.Visible = loadFailed;
-                        objectProperties.ChartLoaded?.Invoke(this, EventArgs.Empty);
+                        objectProperties.ChartSelectionChanged?.Invoke(this, EventArgs.Empty);
 
                         if (!loadFailed)
                         {

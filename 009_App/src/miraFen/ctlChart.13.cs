@@ -49,7 +49,7 @@ namespace miraFen
                     chartHost.bookView.Visible = isInitialized2;
 
                 chartHost.chartPanel.SetChart(this);
-                chartHost.priceChart.SetChart(this);
+                chartHost.priceChart.SetSelectedChart(this);
                 chartHost.orderChart.SetChart(this);
                 chartHost.backtestChart.SetChart(this);
 

@@ -73,8 +73,8 @@ namespace miraFen
             {
                 ChartSelection = new ChartSelection(ChartSelection),
                 EffectiveOrdersSymbol = EffectiveOrdersSymbol != null && EffectiveOrdersSymbol.CompareTo(ChartSelection?.SymbolSelection) == 0 ? null : EffectiveOrdersSymbol,
-                HistoricalDataID = objectProperties.HistoricalDataID.Value,
-                HistoricalSeriesPanelIndex = objectProperties.HistoricalSeriesPanelIndex,
+                HistoricalDataID = objectProperties.CurrentId.Value,
+                HistoricalSeriesPanelIndex = objectProperties.HistoricalPanelIndex,
                 PriceStyle = CurrentPriceStyle,
                 RightEmptySpace = StockChartX1.ChartPanel.ScrollLastVisibleRecord,
                 ThreeDBars = StockChartX1.ToolsOptions.ThreeDBars,

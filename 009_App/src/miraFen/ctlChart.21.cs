@@ -28,7 +28,7 @@ namespace miraFen
             if (string.IsNullOrEmpty(chartHost.orderChart.GetStrategyName()))
                 chartHost.orderChart.ResetStrategy();
             if (string.IsNullOrEmpty(chartHost.priceChart.GetStrategyName()))
-                chartHost.priceChart.ResetStrategy(false);
+                chartHost.priceChart.RefreshChart(false);
             ChartPanel.Visible = true;
             StockChartX1.Update();
             RaiseChartChanged();
@@ -44,7 +44,7 @@ namespace miraFen
             if (string.IsNullOrEmpty(chartHost.orderChart.GetStrategyName()))
                 chartHost.orderChart.ResetStrategy();
             if (string.IsNullOrEmpty(chartHost.priceChart.GetStrategyName()))
-                chartHost.priceChart.ResetStrategy(false);
+                chartHost.priceChart.RefreshChart(false);
             ChartPanel.Visible = true;
             StockChartX1.Update();
             RaiseChartChanged();
@@ -67,7 +67,7 @@ namespace miraFen
             }
             if (!string.IsNullOrEmpty(chartHost.priceChart.GetStrategyName()))
             {
-                chartHost.priceChart.OnRunClick(null, null);
+                chartHost.priceChart.OnRefreshClick(null, null);
                 return;
             }
             // With no orders there is nothing to backtest, so the user is told and no analyzer
@@ -154,7 +154,7 @@ namespace miraFen
             }
             if (!string.IsNullOrEmpty(chartHost.priceChart.GetStrategyName()))
             {
-                chartHost.priceChart.Controller.GenerateReport(cr);
+                chartHost.priceChart.Strategy.GenerateReport(cr);
                 return;
             }
             if (cr == null)

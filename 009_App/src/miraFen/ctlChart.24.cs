@@ -88,7 +88,7 @@ namespace miraFen
 			}
 			if (num > 0)
 			{
-				BarSerieInterface barSeries = HistoryContextManager.GetBarSeries(objectProperties.BarSeriesId.Value);
+				BarSerieInterface barSeries = HistoryContextManager.GetBarSeries(objectProperties.CurrentId.Value);
 				if (barSeries != null)
 				{
 					BarInterface lastBar = (BarInterface)barSeries.GetLastItem();
@@ -99,7 +99,7 @@ namespace miraFen
 				}
 			}
 			int tradeIndex = -1;
-			TradeState trade = chartHost.StrategyView.GetNextTrade(true, ref tradeIndex, objectProperties.BarSeries.Count);
+			TradeState trade = chartHost.orderChart.Controller.PrepareOrder(true, ref tradeIndex, objectProperties.BarSeries.Count);
 			// A null trade means there is nothing to queue.
 			if (trade == null)
 			{
@@ -127,7 +127,7 @@ namespace miraFen
 					miraFen.Resources.frmOptimizeParameter.SendWindowMessage(ChartHandle, 1055u, IntPtr.Zero, IntPtr.Zero, 81, 'a');
 					return;
 				}
-				if (ParameterOptionsPanel.CompareDates(objectProperties.LastTickTime, DateTime.MinValue, 'ϔ', 'ϲ'))
+				if (ParameterOptionsPanel.CompareDates(objectProperties.LastUpdate, DateTime.MinValue, 'ϔ', 'ϲ'))
 				{
 					return;
 				}
@@ -143,10 +143,10 @@ namespace miraFen
 				{
 					maxSeconds = 60;
 				}
-				TimeSpan elapsed = ControllerSelectionForm.GetElapsed(BarGridForm.GetNow(567, 530), objectProperties.LastTickTime, 387, 447);
+				TimeSpan elapsed = ControllerSelectionForm.GetElapsed(BarGridForm.GetNow(567, 530), objectProperties.LastUpdate, 387, 447);
 				bool stale = elapsed.TotalSeconds >= maxSeconds;
 				mnuWarningTick.Visible = stale;
-				CtlBaseBook book = chartHost.Book;
+				CtlBaseBook book = chartHost.bookView;
 				if (book != null)
 				{
 					OrderChartHost.ApplyWarningVisibility(book, stale, 950, 910);
@@ -248,15 +248,15 @@ namespace miraFen
 							{
 								value = chartHost.IndicatorView.GetSelectedName();
 							}
-							if (!string.IsNullOrEmpty(chartHost.StrategyView.GetStrategyName()))
+							if (!string.IsNullOrEmpty(chartHost.orderChart.GetStrategyName()))
 							{
-								value2 = chartHost.StrategyView.GetNextTrade(false, ref value3, objectProperties.BarSeries.Count);
+								value2 = chartHost.orderChart.Controller.PrepareOrder(false, ref value3, objectProperties.BarSeries.Count);
 							}
 							if (chartHost.OrderView.GetOrderCount() > 0)
 							{
 								value4 = chartHost.OrderView.GetOrderSettings();
 							}
-							if (!string.IsNullOrEmpty(chartHost.StrategyView.GetStrategyName())
+							if (!string.IsNullOrEmpty(chartHost.orderChart.GetStrategyName())
 								&& !string.IsNullOrEmpty(chartHost.AlertView.GetAlertText())
 								&& objectProperties.Positions.Count > 0)
 							{

@@ -133,7 +133,7 @@ namespace miraFen
       {
         return;
       }
-      BarSerie bars = objectProperties.BarSerie;
+      BarSerie bars = objectProperties.BarSeries;
       int barCount = bars == null ? 0 : miraFen.Forms.SubViews.ctlObjectPropertiesAlert.GetBarCount<BarSerieInterface>(bars, '{', 28);
       if (barCount < 1)
       {
@@ -171,7 +171,7 @@ namespace miraFen
         }
       }
 
-      OptimizationProgressPanel.InitializeOrderParameters(context.OrderParameters, symbol, side, orderPrice, quantity, isClosingPosition, miraFen.Resources.FrmColoredAreas.GetBarSerieLastPrice<BarSerieInterface>(objectProperties.BarSerie, 'Ξ', 930), 536, 567);
+      OptimizationProgressPanel.InitializeOrderParameters(context.OrderParameters, symbol, side, orderPrice, quantity, isClosingPosition, miraFen.Resources.FrmColoredAreas.GetBarSerieLastPrice<BarSerieInterface>(objectProperties.BarSeries, 'Ξ', 930), 536, 567);
 
       if (CancelOrderDialog.GetPointCoordinate(ref objectProperties.ClickPoint, 914, 970) > 0)
       {

@@ -47,7 +47,7 @@ namespace miraFen
 
             // A completed signal ends the session and trailing stop kept for this order id; a
             // missing entry is not an error.
-            if (workerState.Sessions.TryRemove(order.GetOrderId(), out var session))
+            if (objectProperties.Sessions.TryRemove(order.GetOrderId(), out var session))
                 session?.Dispose();
 
             chartTrailingStop.Remove(order.GetOrderId());
@@ -83,7 +83,7 @@ namespace miraFen
                     // An order already cached under this id is updated in place: its signed
                     // quantity is positive for Long and negative for Short, and its executed price
                     // becomes the signal price.
-                    if (workerState.OrdersById.TryRemove(order.GetOrderId(), out var mktOrder))
+                    if (objectProperties.OrdersById.TryRemove(order.GetOrderId(), out var mktOrder))
                     {
                         var quantity = order.GetOrderStopPrice();
                         mktOrder.Quantita = direction == "Long" ? quantity : -quantity;
@@ -106,13 +106,13 @@ namespace miraFen
                             if (orderSLMonetary.HasValue)
                                 stopLoss = direction == "Short" ? Math.Abs(orderSLMonetary.Value) : -Math.Abs(orderSLMonetary.Value);
 
-                            mktOrder = new fenviLin.TradingObjects.Order("ChartOrder", timeFrame.Value, 0, direction == "Long" ? fenviLin.SignalType.BUY : fenviLin.SignalType.SELL, "", "", EffectiveOrdersSymbol.Symbol, 0, 0, 0, price, quantity, EffectiveOrdersSymbol.LotSize, 0, EffectiveOrdersSymbol.PointValue, workerState.BarSeries.Count - 1, stopLoss);
+                            mktOrder = new fenviLin.TradingObjects.Order("ChartOrder", timeFrame.Value, 0, direction == "Long" ? fenviLin.SignalType.BUY : fenviLin.SignalType.SELL, "", "", EffectiveOrdersSymbol.Symbol, 0, 0, 0, price, quantity, EffectiveOrdersSymbol.LotSize, 0, EffectiveOrdersSymbol.PointValue, objectProperties.BarSeries.Count - 1, stopLoss);
                         }
                     }
 
                     // TryAdd fails when the id is already present; only a log line is written
                     // then.
-                    if (!workerState.OrdersById.TryAdd(order.GetOrderId(), mktOrder))
+                    if (!objectProperties.OrdersById.TryAdd(order.GetOrderId(), mktOrder))
                         Logger.Main.Info("Chart: open cached " + order.GetOrderId().ToString());
                 }
                 catch (Exception ex)
@@ -158,7 +158,7 @@ namespace miraFen
             // The quantity sign gives the side: positive when IsOrderPresent is true, negative
             // otherwise.
             var quantity = handler.Order.IsOrderPresent() ? handler.Order.GetOrderValue() : -handler.Order.GetOrderValue();
-            var lastPrice = Resources.FrmColoredAreas.GetBarSerieLastPrice<BarSerieInterface>(workerState.BarSeries, 'ƻ', 391);
+            var lastPrice = Resources.FrmColoredAreas.GetBarSerieLastPrice<BarSerieInterface>(objectProperties.BarSeries, 'ƻ', 391);
 
             var orderType = DataFeed.OrderType.Limit;
             // A buy above the last price, or a sell below it, has to be a Stop; anything else

@@ -106,7 +106,7 @@ namespace miraFen
 				}
 				// With an empty filter text the user gets a message instead of the order being
 				// removed from the order chart.
-				if (ImbalanceStyleEditor.IsNullOrEmptyText<string>(chartHost.orderChart.GetFilterText(), 534, 615))
+				if (ImbalanceStyleEditor.IsNullOrEmptyText<string>(chartHost.orderChart.GetStrategyName(), 534, 615))
 				{
 					EventHandler<string> handler = messageRaised;
 					if (handler != null)
@@ -128,7 +128,7 @@ namespace miraFen
 				Guid orderId = Resources.ctlSidebarAlerts.GetOrderId<RealMarketOrder>(order, 28, 'B');
 				KagiStyleForm.LogMessage(ChartSettingsForm.GetLogger(346, 'ĩ'), DoubleInputPanel.ConcatStrings(VolumeOverlayPanel.DecodeString(1340935409, 'e', 7), orderId.ToString(), '͓', 806), 1004, 969);
 				IntrabarsVolumeEditor.ExecuteChartAction(StockChartX1, orderId.ToString(), 'Ā', 'ă');
-				if (!ImbalanceStyleEditor.IsNullOrEmptyText<string>(chartHost.orderChart.GetFilterText(), 871, 790))
+				if (!ImbalanceStyleEditor.IsNullOrEmptyText<string>(chartHost.orderChart.GetStrategyName(), 871, 790))
 				{
 					// Rejected orders are queued for later processing only while a filter text is
 					// set.

@@ -18,8 +18,8 @@ namespace miraFen
         private bool ConfirmAndPlaceOrder(object sender, OrderRequest request, double price = 0d)
         {
             // An order is refused while either chart's input text is non-empty.
-            if (!ImbalanceStyleEditor.IsNullOrEmptyText<string>(this.chartHost.priceChart.GetInputText(), 433, 448) ||
-                !ImbalanceStyleEditor.IsNullOrEmptyText<string>(this.chartHost.orderChart.GetInputText(), 885, 772))
+            if (!ImbalanceStyleEditor.IsNullOrEmptyText<string>(this.chartHost.priceChart.GetStrategyName(), 433, 448) ||
+                !ImbalanceStyleEditor.IsNullOrEmptyText<string>(this.chartHost.orderChart.GetStrategyName(), 885, 772))
             {
                 ParameterOptionsPanel.ShowMessageForm<IWin32Window, string, string>(Resources.ctlChart.LocalizedText007(), Resources.ctlChart.LocalizedText006(), true, null, 'g', 59);
                 return false;
@@ -198,15 +198,15 @@ namespace miraFen
                 double openProfit = 0d;
                 // Figures come from the order chart first, then from the price chart, and only
                 // then from the backtest values stored by CalculatePL.
-                if (!ImbalanceStyleEditor.IsNullOrEmptyText<string>(this.chartHost.orderChart.GetInputText(), 480, 401))
+                if (!ImbalanceStyleEditor.IsNullOrEmptyText<string>(this.chartHost.orderChart.GetStrategyName(), 480, 401))
                 {
                     profit = this.chartHost.orderChart.GetNetProfit();
                     openProfit = this.chartHost.orderChart.GetOpenProfit();
                 }
-                else if (!ImbalanceStyleEditor.IsNullOrEmptyText<string>(this.chartHost.priceChart.GetInputText(), 500, 389))
+                else if (!ImbalanceStyleEditor.IsNullOrEmptyText<string>(this.chartHost.priceChart.GetStrategyName(), 500, 389))
                 {
-                    profit = this.chartHost.priceChart.GetNetProfit();
-                    openProfit = this.chartHost.priceChart.GetOpenProfit();
+                    profit = this.chartHost.priceChart.ReadMinimumPrice();
+                    openProfit = this.chartHost.priceChart.ReadMaximumPrice();
                 }
                 else
                 {

@@ -180,13 +180,13 @@ namespace miraFen
         {
             get
             {
-                return this.objectProperties.ChartId;
+                return this.objectProperties.TemplateId;
             }
             // Stored in objectProperties, so the ID lives with the other per-chart state kept
             // there.
             set
             {
-                this.objectProperties.ChartId = value;
+                this.objectProperties.TemplateId = value;
             }
         }
 

@@ -40,7 +40,7 @@ namespace miraFen
         return;
       // TestAndSet flips IsPlacingOrder from false to true only if it was false, so a second
       // request while an order is still being placed returns here instead of queuing another.
-      if (!objectProperties.IsPlacingOrder.TestAndSet(false, true))
+      if (!objectProperties.IsBusy.TestAndSet(false, true))
         return;
       // PlaceOrder runs on a pool thread; the state object carries everything it needs so the UI
       // thread is not blocked by the broker call.

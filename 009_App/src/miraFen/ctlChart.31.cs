@@ -32,13 +32,13 @@ namespace miraFen
                 return;
             }
 
-            if (!ImbalanceStyleEditor.IsNullOrEmptyText<string>(chartHost.priceChart.DisplayText(), 43, 90))
+            if (!ImbalanceStyleEditor.IsNullOrEmptyText<string>(chartHost.priceChart.GetStrategyName(), 43, 90))
             {
                 ParameterOptionsPanel.ShowMessageForm<IWin32Window, string, string>(Resources.ctlChart.LocalizedText047(), Resources.ctlChart.LocalizedText046(), true, null, 'ˎ', 658);
                 return;
             }
 
-            if (!ImbalanceStyleEditor.IsNullOrEmptyText<string>(chartHost.orderChart.Interval(), 545, 592))
+            if (!ImbalanceStyleEditor.IsNullOrEmptyText<string>(chartHost.orderChart.GetStrategyName(), 545, 592))
             {
                 ParameterOptionsPanel.ShowMessageForm<IWin32Window, string, string>(Resources.ctlChart.LocalizedText051(), Resources.ctlChart.LocalizedText050(), true, null, 'ɲ', 558);
                 return;

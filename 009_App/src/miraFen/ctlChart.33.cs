@@ -39,7 +39,7 @@ namespace miraFen
             if (string.IsNullOrEmpty(fileName))
                 return;
             
-            if (!objectProperties.ChartX.SaveToFile(fileName))
+            if (!objectProperties.BarSeries.SaveToFile(fileName))
             {
                 beeDialogs.ShowTaskError(miraFen.Resources.ctlChartRibbon.LocalizedTextFive(), miraFen.Resources.ctlChartRibbon.LocalizedTextFour(), true);
                 return;
@@ -75,7 +75,7 @@ namespace miraFen
                 if (!string.IsNullOrEmpty(chartHost.SelectBookCombo.DisplayText()))
                     item = chartHost.ComponentsRibbon;
 
-                chartHost.Tabs.SelectedTab = (SuperTabItem)item;
+                chartHost.tabControl.SelectedTab = (SuperTabItem)item;
             }
             else
                 SelectBook();
@@ -160,12 +160,12 @@ namespace miraFen
 
             NotifyChartChanged();
 
-            object item = objectProperties.m_itemChartTemplate.Value;
+            object item = objectProperties.TemplateHolder.Value;
 
             if (item is ChartTemplate settings)
                 settings.ChartGroup = null;
 
-            CtlHisoricalSeriesHeader header = objectProperties.m_ctlHistoricalSerieHeader;
+            CtlHisoricalSeriesHeader header = objectProperties.SeriesHeader;
 
             if (header == null)
                 return;
@@ -187,7 +187,7 @@ namespace miraFen
 
             NotifyChartChanged();
 
-            object item = objectProperties.m_itemChartTemplate.Value;
+            object item = objectProperties.TemplateHolder.Value;
 
             if (item is ChartTemplate settings)
             {
@@ -204,7 +204,7 @@ namespace miraFen
                     break;
                 }
 
-            CtlHisoricalSeriesHeader header = objectProperties.m_ctlHistoricalSerieHeader;
+            CtlHisoricalSeriesHeader header = objectProperties.SeriesHeader;
 
             if (header == null)
                 return;
@@ -328,7 +328,7 @@ namespace miraFen
                     break;
             }
 
-            var frm = new BarGridForm(objectProperties.ChartX, title, string.Empty);
+            var frm = new BarGridForm(objectProperties.BarSeries, title, string.Empty);
 
             
             // Closing the editor clears the screen's DataEditVisible flag so the saved state

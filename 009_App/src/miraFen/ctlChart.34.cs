@@ -96,7 +96,7 @@ namespace miraFen
 				NotifyChartChanged();
 				// Keeps the current template's group in step with the chart when a template is
 				// active.
-				if (objectProperties.CurrentTemplate.Value is ChartTemplate template)
+				if (objectProperties.TemplateHolder.Value is ChartTemplate template)
 				{
 					template.ChartGroup = SelectedChartGroup;
 				}
@@ -204,7 +204,7 @@ namespace miraFen
 		private void ApplyPeriodicity()
 		{
 			LoadDividends();
-			if (objectProperties.BarTimer != null)
+			if (objectProperties.RefreshTimer != null)
 			{
 				bool intraday = false;
 				Periodicity periodicity = Periodicity;
@@ -263,7 +263,7 @@ namespace miraFen
 				}
 				// The delay is rounded up so the first tick lands at or after the boundary, never
 				// just before it.
-				objectProperties.BarTimer.Change((int)Math.Ceiling(delay.TotalMilliseconds), period);
+				objectProperties.RefreshTimer.Change((int)Math.Ceiling(delay.TotalMilliseconds), period);
 			}
 			NotifyChartChanged();
 			RedrawOpenPositionLine(true, false);

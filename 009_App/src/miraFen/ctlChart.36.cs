@@ -122,8 +122,8 @@ namespace miraFen
 
         // The shared context for the symbol and this chart's own context are both replaced before
         // the chart is told to reload.
-        HistoryContextManager.SetFromList(Chart.objectProperties.SymbolId.Value, bars);
-        Chart.objectProperties.HistoryContext.SetFromList(bars);
+        HistoryContextManager.SetFromList(Chart.objectProperties.CurrentId.Value, bars);
+        Chart.objectProperties.BarSeries.SetFromList(bars);
         Chart.StockChartX1.HistoricalDataReloaded();
       }
 

@@ -101,7 +101,7 @@ namespace miraFen
             // Trading events are wired through the host's changed handler, so they follow
             // whichever tab becomes active rather than being bound once.
             chartHost.AddChangedHandler(WireTradingEvents);
-            OnChartSelectionChanged += chartHost.priceChart.HandleChartSelectionChanged;
+            OnChartSelectionChanged += chartHost.priceChart.OnSymbolChanged;
             OnChartSelectionChanged += chartHost.orderChart.HandleChartSelectionChanged;
 
             // A default chart name is built only when none is set, so an existing name is kept.

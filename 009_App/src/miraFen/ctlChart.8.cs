@@ -74,7 +74,7 @@ namespace miraFen
 				// The four charts are detached before the host is removed and disposed, so no view
 				// still points at a disposed surface.
 				chartHost.chartPanel.AttachChart(null);
-				chartHost.priceChart.AttachChart(null);
+				chartHost.priceChart.SetSelectedChart(null);
 				chartHost.orderChart.AttachChart(null);
 				chartHost.backtestChart.AttachChart(null);
 				ChartPanel.Controls.Remove(chartHost);

@@ -268,8 +268,8 @@ namespace miraFen
                     objectProperties.RefreshTimer.Change(Timeout.Infinite, Timeout.Infinite);
                 // Whether each chart has a strategy is captured before SetSelectedSymbol, so the
                 // checks below act on the strategies of the symbol being left.
-                var currentchange = !ImbalanceStyleEditor.IsNullOrEmptyText(chartHost.priceChart.StrategyName(), 398, 511);
-                var lastchange = !ImbalanceStyleEditor.IsNullOrEmptyText(chartHost.orderChart.StrategyName(), 673, 720);
+                var currentchange = !ImbalanceStyleEditor.IsNullOrEmptyText(chartHost.priceChart.GetStrategyName(), 398, 511);
+                var lastchange = !ImbalanceStyleEditor.IsNullOrEmptyText(chartHost.orderChart.GetStrategyName(), 673, 720);
 
                 chartHost.SetSelectedSymbol(cs != null ? cs.SymbolSelection : null);
                 if (currentSelection != null)

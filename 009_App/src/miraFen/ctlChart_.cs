@@ -24,7 +24,7 @@ namespace miraFen
                 }
                 // The trade state is bound only when the order chart has a script name; a null
                 // trade state or an empty script name skips it.
-                if (!string.IsNullOrEmpty(chartHost.orderChart.GetScriptName()) && tradeState != null)
+                if (!string.IsNullOrEmpty(chartHost.orderChart.GetStrategyName()) && tradeState != null)
                 {
                     chartHost.orderChart.BindTradeState(this, tradeState);
                 }
@@ -34,8 +34,8 @@ namespace miraFen
                 }
                 // AssignPL runs only when neither the order chart nor the price chart has a script
                 // name and at least one order session is open.
-                if (string.IsNullOrEmpty(chartHost.orderChart.GetScriptName())
-                    && string.IsNullOrEmpty(chartHost.priceChart.GetScriptName())
+                if (string.IsNullOrEmpty(chartHost.orderChart.GetStrategyName())
+                    && string.IsNullOrEmpty(chartHost.priceChart.GetStrategyName())
                     && objectProperties.Sessions.Count > 0)
                 {
                     AssignPL();
@@ -63,9 +63,9 @@ namespace miraFen
                 chartHost.orderChart.SetRunning(false);
                 HeikinAshiStyleEditor.CloseForm<Form>(chartHost.orderChart.GetEditorForm(), 'Ȓ', 524);
                 // The cancellation is passed on only when one exists.
-                if (chartHost.priceChart.GetCancellation() != null)
+                if (chartHost.priceChart.GetCancellationSource() != null)
                 {
-                    AlertSettingsForm.CancelSource(chartHost.priceChart.GetCancellation(), 178, 'à');
+                    AlertSettingsForm.CancelSource(chartHost.priceChart.GetCancellationSource(), 178, 'à');
                 }
                 HeikinAshiStyleEditor.CloseForm<Form>(chartHost.chartPanel.ToolForm, 'ͨ', 886);
                 chartHost.backtestChart.Stop();

@@ -56,7 +56,7 @@ namespace miraFen
 
                     TradeState.ApplyChartOptions(StockChartX1, false, 651, 'ʲ');
                     LineOnCloseSettingsForm.UpdateChart(StockChartX1, 'ǚ', 473);
-                    if (!ImbalanceStyleEditor.IsNullOrEmptyText(chartHost.orderChart.Interval(), 277, 356))
+                    if (!ImbalanceStyleEditor.IsNullOrEmptyText(chartHost.orderChart.GetStrategyName(), 277, 356))
                     {
                         chartHost.orderChart.SelectedSymbol();
                     }

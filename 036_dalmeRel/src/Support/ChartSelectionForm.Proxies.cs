@@ -6,11 +6,6 @@ namespace Support
 {
 	internal sealed partial class ChartSelectionForm
 	{
-		internal static void ApplyGridPanelFlags<T0>(T0 panel, bool value, char keyA, short keyB) where T0 : GridPanel
-		{
-			panel.ShowInsertRow = value;
-		}
-
 		// The embedded-assembly table the resolver reads is not in the source: it finds nothing.
 		internal static object ResolveEmbeddedAssembly(object anchor, int keyA, char keyB, int keyC, System.ResolveEventArgs args, int keyD, string resourceId, long keyE)
 		{

@@ -35,7 +35,7 @@ namespace Support {
             }
             InitializeColumns();
             controls.SuperGrid.Font = Font;
-            ControlHelpers.ApplyContainerFlag(controls.SuperGrid.PrimaryGrid, false, 746, 754);
+            ControlHelpers.SetReadOnly(controls.SuperGrid.PrimaryGrid, false, 746, 754);
             dalmeRel.Resources.DataManagerUI2.ConfigureGridPanel(controls.SuperGrid.PrimaryGrid, true, 'ĳ', 306);
             ChartSelectionForm.ApplyGridPanelFlags(controls.SuperGrid.PrimaryGrid, false, '˅', 729);
             ((SuperGridControl)controls.SuperGrid).GetCellFormattedValue += new EventHandler<GridGetCellFormattedValueEventArgs>(SuperGrid_GetCellFormattedValue);
@@ -160,7 +160,7 @@ namespace Support {
                     if (item.Position != null && item.Position.BrokerParameters != null) {
                         item.Symbol.BrokerOrderParameters = item.Position.BrokerParameters;
                     }
-                    SelectedSymbols.Add(ControlHelpers.CopySymbol(item.Symbol, 799, 865));
+                    SelectedSymbols.Add(ControlHelpers.CopySelection(item.Symbol, 799, 865));
                 } else {
                     Tuple<DataFeed.SymbolSelection, int, double> selection = row.Tag as Tuple<DataFeed.SymbolSelection, int, double>;
                     if (selection != null && selection.Item1 != null) {

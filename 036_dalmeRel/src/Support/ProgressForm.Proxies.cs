@@ -24,7 +24,7 @@ namespace Support
 
 		internal static void BeginGridUpdate<T0>(T0 panel, char keyA, int keyB) where T0 : GridPanel
 		{
-			panel.SuperGrid?.BeginUpdate();
+			panel.BeginDataUpdate();
 		}
 
 		internal static GridColumnCollection GetColumns<T0>(T0 panel, int keyA, char keyB) where T0 : GridPanel

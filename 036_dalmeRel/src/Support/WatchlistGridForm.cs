@@ -116,7 +116,7 @@ namespace Support
             _Columns.SummaryGrid.Font = Font;
 
             DataManagerUI2.ConfigureGridPanel(_Columns.SummaryGrid.PrimaryGrid, true, '\u001D', 28);
-            ControlHelpers.SetContainerOption(_Columns.SummaryGrid.PrimaryGrid, false, 532, 524);
+            ControlHelpers.SetReadOnly(_Columns.SummaryGrid.PrimaryGrid, false, 532, 524);
             AppResources.ApplyGridPanelOptions(_Columns.SummaryGrid.PrimaryGrid, false, '(', 38);
             ChartSelectionForm.ApplyGridPanelFlags(_Columns.SummaryGrid.PrimaryGrid, false, '\u0357', 843);
             ChartSelectionForm.ApplyGridPanelFlags(_Columns.SummaryGrid.PrimaryGrid, false, '\u0170', 365);
@@ -186,7 +186,7 @@ namespace Support
             _Columns.SummaryGrid.Font = Font;
 
             DataManagerUI2.ConfigureGridPanel(_Columns.SummaryGrid.PrimaryGrid, true, '\u026E', 623);
-            ControlHelpers.SetContainerOption(_Columns.SummaryGrid.PrimaryGrid, false, 900, 924);
+            ControlHelpers.SetReadOnly(_Columns.SummaryGrid.PrimaryGrid, false, 900, 924);
             AppResources.ApplyGridPanelOptions(_Columns.SummaryGrid.PrimaryGrid, false, 'Y', 87);
             ChartSelectionForm.ApplyGridPanelFlags(_Columns.SummaryGrid.PrimaryGrid, false, '\u0321', 829);
             ChartSelectionForm.ApplyGridPanelFlags(_Columns.SummaryGrid.PrimaryGrid, false, '\u03F0', 1005);

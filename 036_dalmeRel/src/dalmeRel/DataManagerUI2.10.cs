@@ -95,7 +95,7 @@ namespace dalmeRel
             string tmpFilter = string.Format(frmDataManagerIndicatorParameters2.DecryptString(7, 1661190066, 3), Resources.CommonWatchlistScanner.GetResourceString38());
             string tmpPath = brameDorFolders.watchlistFolder;
             // The watchlist folder is created if needed so the dialog can open in it.
-            ControlHelpers.EnsureFolder(tmpPath, 141, 218);
+            ControlHelpers.CreateDirectory(tmpPath, 141, 218);
             string tmpFilename = Resources.frmWatchlistLoadFromPortfolio.ShowOpenOrSaveDialog<string, string, string>(tmpFilter, tmpPath, string.Concat(FireOnGetWatchlistTitle(), Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(ctlWatchlist.OnGetActiveWatchlistDelegate), 0, 1935498393)), 128, '\u0095') as string;
             if (string.IsNullOrEmpty(tmpFilename))
             {
@@ -130,7 +130,7 @@ namespace dalmeRel
                 // The alerts must be stored before the message is posted, or the handler could run
                 // and find the old list.
                 dataManagerState.SafeAlerts.Value = alerts;
-                ControlHelpers.PostWindowMessage(dataManagerState.HandleReference, 1035u, IntPtr.Zero, IntPtr.Zero, 49, '|');
+                ControlHelpers.SendMessage(dataManagerState.HandleReference, 1035u, IntPtr.Zero, IntPtr.Zero, 49, '|');
                 return;
             }
             symbolGrid.BeginUpdate();

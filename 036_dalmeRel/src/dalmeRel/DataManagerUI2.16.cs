@@ -175,7 +175,7 @@ namespace dalmeRel
                     oTag.ChartSelection != null &&
                     oTag.ChartSelection.SymbolSelection != null)
                 {
-                    ControlHelpers.ReleaseRowTag(oTag, 'ƍ', 503);
+                    ControlHelpers.ClearRowTag(oTag, 'ƍ', 503);
                     Properties.Resources.UnsubscribeSymbol(oTag.ChartSelection.SymbolSelection, 951, 963);
                 }
             }

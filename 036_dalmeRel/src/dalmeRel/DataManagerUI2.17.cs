@@ -58,7 +58,7 @@ namespace dalmeRel
 
         private void ReloadGrid()
         {
-            if (Resources.frmWatchlistMoneyManagement.IsControlVisible<Control>(this, '4', 'k'))
+            if (Resources.frmWatchlistMoneyManagement.IsControlDisposed<Control>(this, '4', 'k'))
             {
                 return;
             }
@@ -91,7 +91,7 @@ namespace dalmeRel
                         continue;
                     }
 
-                    ControlHelpers.ReleaseRowTag(rowTag, '<', 70);
+                    ControlHelpers.ClearRowTag(rowTag, '<', 70);
                 }
 
                 this.symbolGrid.PrimaryGrid.Rows.Clear();
@@ -124,7 +124,7 @@ namespace dalmeRel
                     continue;
                 }
 
-                ControlHelpers.ReleaseRowTag(rowTag, '!', 91);
+                ControlHelpers.ClearRowTag(rowTag, '!', 91);
             }
 
             this.dataManagerState.ScriptedIndicators.Clear();

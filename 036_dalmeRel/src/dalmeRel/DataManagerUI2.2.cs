@@ -128,14 +128,14 @@ namespace dalmeRel
             // value means changing every occurrence to keep rows uniform.
             Resources.frmWatchlistMoneyManagement.ConfigureGridRowHeights(frmDataManagerIndicatorParameters2.GetPrimaryGridPanel(symbolGrid, 'Ǣ', 426), 28, 955, 'Ϧ');
             ChartSelectionForm.ApplyGridPanelFlags(frmDataManagerIndicatorParameters2.GetPrimaryGridPanel(symbolGrid, '\u0095', 221), true, 'ɯ', 626);
-            ControlHelpers.SetContainerOption(frmDataManagerIndicatorParameters2.GetPrimaryGridPanel(symbolGrid, 'ʴ', 764), false, 339, 331);
+            ControlHelpers.SetReadOnly(frmDataManagerIndicatorParameters2.GetPrimaryGridPanel(symbolGrid, 'ʴ', 764), false, 339, 331);
             ProgressForm.SetSelectionGranularity(frmDataManagerIndicatorParameters2.GetPrimaryGridPanel(symbolGrid, 'ǒ', 410), SelectionGranularity.RowWithCellHighlight, 349, 324);
             ChartSelectionForm.ApplyGridPanelFlags(frmDataManagerIndicatorParameters2.GetPrimaryGridPanel(symbolGrid, '±', 249), false, 'C', 95);
             SettingsForm.SetRowHeaderVisibility(Resources.frmWatchlistLoadFromPortfolio.GetGridPanelTitle(frmDataManagerIndicatorParameters2.GetPrimaryGridPanel(symbolGrid, 'Ï', 135), 'Õ', 187), RowHeaderVisibility.Always, 543, 559);
-            ControlHelpers.SetPanelHeight(frmDataManagerIndicatorParameters2.GetPrimaryGridPanel(symbolGrid, 'ʥ', 749), 28, 'Ɵ', 502);
+            ControlHelpers.SetPanelMetric(frmDataManagerIndicatorParameters2.GetPrimaryGridPanel(symbolGrid, 'ʥ', 749), 28, 'Ɵ', 502);
             Properties.Resources.ApplyGridPanelFlags(frmDataManagerIndicatorParameters2.GetPrimaryGridPanel(symbolGrid, 'ɺ', 562), true, 851, 841);
             Resources.frmWatchlistMoneyManagement.ConfigureGridRowHeights(frmDataManagerIndicatorParameters2.GetPrimaryGridPanel(symbolGrid, '̶', 894), 28, 272, 'Ŏ');
-            ControlHelpers.SetPanelHeight(frmDataManagerIndicatorParameters2.GetPrimaryGridPanel(symbolGrid, 'Ǒ', 409), 28, '̓', 889);
+            ControlHelpers.SetPanelMetric(frmDataManagerIndicatorParameters2.GetPrimaryGridPanel(symbolGrid, 'Ǒ', 409), 28, '̓', 889);
             Resources.ctlChart.SetColumnHeaderClickBehavior(frmDataManagerIndicatorParameters2.GetPrimaryGridPanel(symbolGrid, '¯', 231), ColumnHeaderClickBehavior.SortAndReorder, 545, 554);
             Properties.Resources.ApplyGridPanelOptions(frmDataManagerIndicatorParameters2.GetPrimaryGridPanel(symbolGrid, '˹', 689), false, 'ɢ', 626);
             Properties.Resources.ApplyGridPanelFlags(frmDataManagerIndicatorParameters2.GetPrimaryGridPanel(symbolGrid, 'Í', 133), false, 340, 335);

@@ -77,7 +77,7 @@ namespace dalmeRel
                 // kept, and the tooltip owns it from here on.
                 using (var chart = new ControlHelpers(rt.GetBars(), new PeriodicityPair(rt.ChartSelection.Periodicity, rt.ChartSelection.Interval)))
                 {
-                    chartImage = chart.RenderImage();
+                    chartImage = chart.CreateChartImage();
                 }
                 if (chartImage != null)
                 {

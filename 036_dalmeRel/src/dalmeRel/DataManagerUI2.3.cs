@@ -135,7 +135,7 @@ return;
 }
 case 1028:
 {
-Support.ControlHelpers.ႳႣ(351, 323);
+Support.ControlHelpers.DoEvents(351, 323);
 return;
 }
 case 1029:
@@ -167,7 +167,7 @@ case 1032:
 string title=dataManagerState.SafeTitle.Set(default(string));
 if(!dalmeRel.Resources.frmWatchlistLoadFromPortfolio.CheckPathValid(title, '˟', 653))
 {
-frmDataManagerIndicatorParameters2.ႤႼ<Font,GridPanel>(symbolGrid.PrimaryGrid, Font, '\u008D', 241);
+frmDataManagerIndicatorParameters2.SetGridPanelFont<Font,GridPanel>(symbolGrid.PrimaryGrid, Font, '\u008D', 241);
 Title=title;
 FireOnChangeWatchlistTitle(title);
 }

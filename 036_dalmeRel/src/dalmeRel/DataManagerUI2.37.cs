@@ -129,7 +129,7 @@ namespace dalmeRel
         return;
       using (var myrow = new jallaLix.frmAlertProperties(null, true))
         {
-        ControlHelpers.ႨႣ<jallaLix.frmAlertProperties, PrinoTec.EasyScript.Alert>
+        ControlHelpers.EditAlert<jallaLix.frmAlertProperties, PrinoTec.EasyScript.Alert>
           (myrow, dalmeRel.Resources.ctlChart.GetAlert<DataManagerAlert>(val, 340, 333), val.ShowParametersInTitle, 587, 520);
       ChartSelectionForm.ShowModal<Form>(myrow, 'ʨ', 'ʏ');
       // A null result means the alert dialog was closed without saving, so the alert is left in

@@ -59,7 +59,7 @@ namespace dalmeRel
 				: dalmeRel.Resources.frmWatchlistLoadFromPortfolio.PickStatusColor('˦', 752);
 			addButton.TextColor = dalmeRel.Properties.Resources.GetControlColor<Control>(addButton, 67, 32);
 
-			Support.ControlHelpers.InvalidateControl<Control>(addButton, 'ƻ', 499);
+			Support.ControlHelpers.SuspendOrInvalidate<Control>(addButton, 'ƻ', 499);
 			Support.SettingsForm.RefreshControl<Control>(addButton, '́', 847);
 
 			GridColumn bidColumn = dalmeRel.Resources.ctlChart.FindColumnById<GridPanel, beeSuperGrid, object>(symbolGrid, ColumnId.Bid, null, 654, '˗') as GridColumn;

@@ -165,7 +165,7 @@ namespace dalmeRel
             this.expandablePanelMain.CanvasColor = global::Support.ChartSelectionForm.PickColor(615, 633);
             this.expandablePanelMain.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
             this.expandablePanelMain.Controls.Add(this.topPanel);
-            this.expandablePanelMain.Cursor = global::Support.ControlHelpers.GetControlCursor(98, '#');
+            this.expandablePanelMain.Cursor = global::Support.ControlHelpers.GetHandCursor(98, '#');
             this.expandablePanelMain.DisabledBackColor = System.Drawing.Color.Empty;
             resources.ApplyResources(this.expandablePanelMain, dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(DataManagerUI2.HeaderResources), 1, 1935498898));
             this.expandablePanelMain.ExpandOnTitleClick = true;

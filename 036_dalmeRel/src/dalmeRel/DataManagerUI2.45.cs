@@ -52,7 +52,7 @@ namespace dalmeRel
                     return;
                 }
 
-                if (Resources.frmWatchlistMoneyManagement.IsControlVisible<Control>(Owner, 'ʯ', '˰'))
+                if (Resources.frmWatchlistMoneyManagement.IsControlDisposed<Control>(Owner, 'ʯ', '˰'))
                 {
                     return;
                 }
@@ -67,7 +67,7 @@ namespace dalmeRel
                 // The row, its selection state and the value are captured together, so the UI
                 // thread applies exactly what this callback saw.
                 Owner.PendingRowUpdates.Enqueue(new Tuple<GridRow, bool, double>(Row, Selected, value));
-                Owner.dataManagerState.MessageWindow.PostMessage(1026u, IntPtr.Zero, IntPtr.Zero);
+                beeUI.UIExtensions.PostMessage(Owner.dataManagerState.HandleReference, 1026u, IntPtr.Zero, IntPtr.Zero);
             }
         }
 
@@ -86,12 +86,12 @@ namespace dalmeRel
             internal void ApplyData()
             {
                 Owner.uiData.Value = Data;
-                ControlHelpers.SendWindowMessage(Owner.dataManagerState.MessageWindow, 1029u, IntPtr.Zero, IntPtr.Zero, 998, 'Ϋ');
+                ControlHelpers.SendMessage(Owner.dataManagerState.HandleReference, 1029u, IntPtr.Zero, IntPtr.Zero, 998, 'Ϋ');
             }
 
             internal void PostRefresh()
             {
-                ControlHelpers.SendWindowMessage(Owner.dataManagerState.MessageWindow, 1030u, IntPtr.Zero, IntPtr.Zero, 642, 'ˏ');
+                ControlHelpers.SendMessage(Owner.dataManagerState.HandleReference, 1030u, IntPtr.Zero, IntPtr.Zero, 642, 'ˏ');
             }
 
             /// <summary>
@@ -99,8 +99,8 @@ namespace dalmeRel
             /// </summary>
             internal void ApplyTitle()
             {
-                Owner.dataManagerState.PendingTitle.Value = Data.DocumentTitle;
-                ControlHelpers.SendWindowMessage(Owner.dataManagerState.MessageWindow, 1032u, IntPtr.Zero, IntPtr.Zero, 720, 'ʝ');
+                Owner.dataManagerState.SafeTitle.Value = Data.DocumentTitle;
+                ControlHelpers.SendMessage(Owner.dataManagerState.HandleReference, 1032u, IntPtr.Zero, IntPtr.Zero, 720, 'ʝ');
             }
 
             /// <summary>
@@ -124,7 +124,7 @@ namespace dalmeRel
             /// </summary>
             internal void UpdateTitle()
             {
-                frmDataManagerIndicatorParameters2.SetPanelFont<Font, GridPanel>(frmDataManagerIndicatorParameters2.GetPrimaryGridPanel<SuperGridControl>(Owner.symbolGrid, 'ʛ', 723), ChartSelectionForm.GetControlFont<Control>(Owner, 590, 524), 'ɠ', 540);
+                frmDataManagerIndicatorParameters2.SetGridPanelFont<Font, GridPanel>(frmDataManagerIndicatorParameters2.GetPrimaryGridPanel<SuperGridControl>(Owner.symbolGrid, 'ʛ', 723), ChartSelectionForm.GetControlFont<Control>(Owner, 590, 524), 'ɠ', 540);
                 Owner.Title = Data.DocumentTitle;
                 Owner.FireOnChangeWatchlistTitle(Data.DocumentTitle);
             }
@@ -215,7 +215,7 @@ namespace dalmeRel
                     return;
                 }
 
-                if (Resources.frmWatchlistMoneyManagement.IsControlVisible<Control>(Owner, 'Ŝ', 'ă'))
+                if (Resources.frmWatchlistMoneyManagement.IsControlDisposed<Control>(Owner, 'Ŝ', 'ă'))
                 {
                     return;
                 }
@@ -228,7 +228,7 @@ namespace dalmeRel
                 // The values are copied into a list before handing them to the UI thread, so the
                 // window reads a fixed set while feeds may still write to the dictionary.
                 Owner.pendingItems.Value = Enumerable.ToList(Entries.Values);
-                Owner.dataManagerState.MessageWindow.PostMessage(1036u, IntPtr.Zero, IntPtr.Zero);
+                beeUI.UIExtensions.PostMessage(Owner.dataManagerState.HandleReference, 1036u, IntPtr.Zero, IntPtr.Zero);
             }
 
             /// <summary>
@@ -377,7 +377,7 @@ namespace dalmeRel
             /// </summary>
             internal void WaitForCompletion(Task task)
             {
-                if (Resources.frmWatchlistMoneyManagement.IsControlVisible<Control>(Owner, '̄', '͛'))
+                if (Resources.frmWatchlistMoneyManagement.IsControlDisposed<Control>(Owner, '̄', '͛'))
                 {
                     return;
                 }
@@ -387,7 +387,7 @@ namespace dalmeRel
                     return;
                 }
 
-                Owner.dataManagerState.MessageWindow.PostMessage(1038u, IntPtr.Zero, IntPtr.Zero);
+                beeUI.UIExtensions.PostMessage(Owner.dataManagerState.HandleReference, 1038u, IntPtr.Zero, IntPtr.Zero);
             }
         }
 

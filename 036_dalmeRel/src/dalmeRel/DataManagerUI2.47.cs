@@ -12,6 +12,10 @@ namespace dalmeRel
     {
         private sealed partial class InvokeContext
         {
+            private MethodInvoker refreshInvoker;
+            private MethodInvoker updateInvoker;
+            private MethodInvoker hideInvoker;
+
             /// <summary>
             /// Rebuilds the watchlist scores from the selected reference series. Every early return
             /// still passes through the outer finally, so the progress window is always closed and
@@ -27,14 +31,14 @@ namespace dalmeRel
                     progress.UpdateProgress(Rows.Count, 0);
                     ChartSelectionForm.RefreshAndShow<Control>(progress, 493, 463);
 
-                    IDataFeed feed = SettingsForm.GetFeedForSelection<DataFeed.ChartSelection>(Owner.dataManagerState.ChartSelection, 962, 1013);
+                    IDataFeed feed = SettingsForm.GetFeedForSelection<DataFeed.ChartSelection>(Owner.dataManagerState.ActiveChartSelection, 962, 1013);
                     if (feed == null)
                     {
                         return;
                     }
 
                     string message;
-                    object history = feed.GetHistory(Owner.dataManagerState.ChartSelection, out message, Guid.Empty);
+                    object history = feed.GetHistory(Owner.dataManagerState.ActiveChartSelection, out message, Guid.Empty);
                     if (!dalmeRel.Resources.frmWatchlistLoadFromPortfolio.CheckPathValid<string>(message, 'Ƕ', 420))
                     {
                         ChartSelectionForm.LogError<zalneBex.Logger, object>(dalmeRel.Resources.frmWatchlistMoneyManagement.GetLogger(214, 163), message, 'ǯ', 393);
@@ -55,7 +59,7 @@ namespace dalmeRel
 
                     // These checks run again after every slow step, so the work stops once the
                     // owner state they test changes.
-                    if (dalmeRel.Resources.frmWatchlistMoneyManagement.IsControlVisible<Control>(Owner, 'ĥ', 'ź') || SettingsForm.IsControlReady<Control>(Owner, 1016, 'γ'))
+                    if (dalmeRel.Resources.frmWatchlistMoneyManagement.IsControlDisposed<Control>(Owner, 'ĥ', 'ź') || SettingsForm.IsControlReady<Control>(Owner, 1016, 'γ'))
                     {
                         return;
                     }
@@ -68,7 +72,7 @@ namespace dalmeRel
                     // delegate. The count check below is the only sign that the reload produced
                     // any rows.
                     Rows.Clear();
-                    if (dalmeRel.Resources.frmWatchlistMoneyManagement.IsControlVisible<Control>(Owner, 'Č', 'œ') || SettingsForm.IsControlReady<Control>(Owner, 671, '˔'))
+                    if (dalmeRel.Resources.frmWatchlistMoneyManagement.IsControlDisposed<Control>(Owner, 'Č', 'œ') || SettingsForm.IsControlReady<Control>(Owner, 671, '˔'))
                     {
                         return;
                     }
@@ -115,7 +119,7 @@ namespace dalmeRel
                     // This second reload after downloading finishes gives rows whose bar series
                     // are now available for the length scan below.
                     Rows.Clear();
-                    if (dalmeRel.Resources.frmWatchlistMoneyManagement.IsControlVisible<Control>(Owner, '̑', '͎') || SettingsForm.IsControlReady<Control>(Owner, 500, 'ƿ'))
+                    if (dalmeRel.Resources.frmWatchlistMoneyManagement.IsControlDisposed<Control>(Owner, '̑', '͎') || SettingsForm.IsControlReady<Control>(Owner, 500, 'ƿ'))
                     {
                         return;
                     }

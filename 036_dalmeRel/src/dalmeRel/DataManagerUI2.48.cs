@@ -34,8 +34,8 @@ namespace dalmeRel
 
 			internal void ApplyBarSettings()
 			{
-				Owner.SetAllTimeframe(Owner.dataManagerState.BarSettings.Periodicity, Owner.dataManagerState.BarSettings.Interval);
-				Owner.SetAllBarsCount(Owner.dataManagerState.BarSettings.BarsCount);
+				Owner.SetAllTimeframe(Owner.dataManagerState.ActiveChartSelection.Periodicity, Owner.dataManagerState.ActiveChartSelection.Interval);
+				Owner.SetAllBarsCount(Owner.dataManagerState.ActiveChartSelection.BarsCount);
 			}
 
 			internal void ReloadRowsOnChange()
@@ -59,7 +59,7 @@ namespace dalmeRel
 				{
 					return;
 				}
-				if (dalmeRel.Resources.frmWatchlistMoneyManagement.IsControlVisible<Control>(Owner, 'ă', 'Ŝ'))
+				if (dalmeRel.Resources.frmWatchlistMoneyManagement.IsControlDisposed<Control>(Owner, 'ă', 'Ŝ'))
 				{
 					return;
 				}
@@ -204,7 +204,7 @@ namespace dalmeRel
 						continue;
 					}
 					Owner.FireOnCreateNewOptionsStrategy(entry.Value);
-					ControlHelpers.WaitForTask<Task>(dalmeRel.Resources.frmWatchlistMoneyManagement.DelayTask(250, 52, '\u0018'), 1017, 948);
+					ControlHelpers.WaitTask<Task>(dalmeRel.Resources.frmWatchlistMoneyManagement.DelayTask(250, 52, '\u0018'), 1017, 948);
 				}
 			}
 		}

@@ -121,7 +121,7 @@ namespace dalmeRel
             // never adds on top of an old total.
             double sum = SumProfitLoss(rows);
 
-            var c_cell = FindCell(rows, DataManagerUI2.ColumnId.ProfitLoss);
+            var c_cell = FindCell(rows, ColumnId.ProfitLoss);
 
             if (c_cell == null)
                 return;
@@ -191,11 +191,11 @@ namespace dalmeRel
                 return;
             }
 
-            SetCellValue(e, DataManagerUI2.ColumnId.Last,
+            SetCellValue(e, ColumnId.Last,
                 dalmeRel.Resources.DataManager.RoundValue(dalmeRel.Properties.Resources.GetRowPrice(tag, 289, 'Ě'), frmDataManagerIndicatorParameters2.GetBarCount(tag, 177, 130) + 1, 773, 768), true);
-            SetCellValue(e, DataManagerUI2.ColumnId.Change,
+            SetCellValue(e, ColumnId.Change,
                 dalmeRel.Resources.DataManager.RoundValue(dalmeRel.Resources.DataManagerUI2.GetRowPriceValue(tag, 390, 'ǜ'), 4, 617, 620), true);
-            var currency_CELL = FindCell(e, DataManagerUI2.ColumnId.ProfitLoss);
+            var currency_CELL = FindCell(e, ColumnId.ProfitLoss);
             string cs = dalmeRel.Resources.frmWatchlistMoneyManagement.GetSymbolName(frmDataManagerIndicatorParameters2.GetChartSelection(tag, 692, 767).SymbolSelection, 447, 409);
             SymbolManagerConnector.CurrencyDescription ff;
             // If the order currency is not known, the symbol name from the chart selection is

@@ -70,15 +70,15 @@ namespace dalmeRel
             // below. A column that is not a CurrencyGridCell yields null here and is skipped.
             CurrencyGridCell currencyCell = FindCell(e, ColumnId.gctTakeProfitAmount) as CurrencyGridCell;
             if (currencyCell != null)
-                ControlHelpers.SetCurrencyCode(currencyCell, dalmeRel.Resources.frmWatchlistMoneyManagement.GetSymbolName(m.ChartSelection.SymbolSelection, 479, 505), 'Å', 212);
+                ControlHelpers.SetCurrencySymbol(currencyCell, dalmeRel.Resources.frmWatchlistMoneyManagement.GetSymbolName(m.ChartSelection.SymbolSelection, 479, 505), 'Å', 212);
 
             currencyCell = FindCell(e, ColumnId.gctStopLossAmount) as CurrencyGridCell;
             if (currencyCell != null)
-                ControlHelpers.SetCurrencyCode(currencyCell, dalmeRel.Resources.frmWatchlistMoneyManagement.GetSymbolName(m.ChartSelection.SymbolSelection, 139, 173), '\u0012', 3);
+                ControlHelpers.SetCurrencySymbol(currencyCell, dalmeRel.Resources.frmWatchlistMoneyManagement.GetSymbolName(m.ChartSelection.SymbolSelection, 139, 173), '\u0012', 3);
 
             currencyCell = FindCell(e, ColumnId.gctTrailingStopAmount) as CurrencyGridCell;
             if (currencyCell is CurrencyGridCell)
-                ControlHelpers.SetCurrencyCode(currencyCell, dalmeRel.Resources.frmWatchlistMoneyManagement.GetSymbolName(m.ChartSelection.SymbolSelection, 695, 657), 'ɪ', 635);
+                ControlHelpers.SetCurrencySymbol(currencyCell, dalmeRel.Resources.frmWatchlistMoneyManagement.GetSymbolName(m.ChartSelection.SymbolSelection, 695, 657), 'ɪ', 635);
 
             SetCellValue(e, ColumnId.gctTakeProfitAmount, m.TakeProfitAmount, false);
             SetCellValue(e, ColumnId.gctStopLossAmount, m.StopLossAmount, false);

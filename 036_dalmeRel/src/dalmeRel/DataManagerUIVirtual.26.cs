@@ -61,7 +61,7 @@ namespace dalmeRel
             // so this call must stay after the one above.
             Resources.DataManagerUI2.SetButtonTextColor<ButtonX>(submitButton,
                 Properties.Resources.GetControlColor<Control>(submitButton, 864, 771), 857, 844);
-            Support.ControlHelpers.InvalidateControl<Control>(submitButton, '̮', 870);
+            Support.ControlHelpers.SuspendOrInvalidate<Control>(submitButton, '̮', 870);
             Support.SettingsForm.RefreshControl<Control>(submitButton, 'ƶ', 504);
 
             // A column may be absent from the grid, so each lookup can be null and is only styled

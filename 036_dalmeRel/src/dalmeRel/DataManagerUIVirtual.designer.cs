@@ -58,14 +58,14 @@ namespace dalmeRel
             dalmeRel.Resources.DataManagerUI2.ConfigureGridPanel<GridPanel>(gridHost.superGridControl1.PrimaryGrid, true, '\u0361', 864);
             dalmeRel.Resources.frmWatchlistMoneyManagement.ConfigureGridRowHeights<GridPanel>(gridHost.superGridControl1.PrimaryGrid, 28, 165, '\u00F8');
             ChartSelectionForm.ApplyGridPanelFlags<GridPanel>(gridHost.superGridControl1.PrimaryGrid, true, '\u01DE', 451);
-            ControlHelpers.SetContainerOption<GridContainer>(gridHost.superGridControl1.PrimaryGrid, false, 173, 181);
+            ControlHelpers.SetReadOnly<GridContainer>(gridHost.superGridControl1.PrimaryGrid, false, 173, 181);
             gridHost.superGridControl1.PrimaryGrid.SelectionGranularity = SelectionGranularity.RowWithCellHighlight;
             ChartSelectionForm.ApplyGridPanelFlags<GridPanel>(gridHost.superGridControl1.PrimaryGrid, false, '\u00B0', 172);
             gridHost.superGridControl1.PrimaryGrid.Title.RowHeaderVisibility = RowHeaderVisibility.Always;
-            ControlHelpers.SetPanelRowHeight<GridPanel>(gridHost.superGridControl1.PrimaryGrid, 28, '\u00BC', 213);
+            ControlHelpers.SetPanelMetric<GridPanel>(gridHost.superGridControl1.PrimaryGrid, 28, '\u00BC', 213);
             dalmeRel.Properties.Resources.ApplyGridPanelFlags<GridPanel>(gridHost.superGridControl1.PrimaryGrid, true, 865, 891);
             dalmeRel.Resources.frmWatchlistMoneyManagement.ConfigureGridRowHeights<GridPanel>(gridHost.superGridControl1.PrimaryGrid, 28, 17, 'O');
-            ControlHelpers.SetPanelRowHeight<GridPanel>(gridHost.superGridControl1.PrimaryGrid, 28, '\u0117', 381);
+            ControlHelpers.SetPanelMetric<GridPanel>(gridHost.superGridControl1.PrimaryGrid, 28, '\u0117', 381);
             gridHost.superGridControl1.PrimaryGrid.ColumnHeaderClickBehavior = ColumnHeaderClickBehavior.SortAndReorder;
             dalmeRel.Properties.Resources.ApplyGridPanelOptions<GridPanel>(gridHost.superGridControl1.PrimaryGrid, false, '\u010F', 287);
             dalmeRel.Properties.Resources.ApplyGridPanelFlags<GridPanel>(gridHost.superGridControl1.PrimaryGrid, true, 359, 380);

@@ -40,7 +40,7 @@ namespace dalmeRel
         [SecuritySafeCritical]
         internal static string GetDeclarationName<T0>(T0 e, int m, char @as) where T0 : Param
         {
-            return e.DeclarationName;
+            return e.Name;
         }
 
         [SecuritySafeCritical]
@@ -79,12 +79,6 @@ namespace dalmeRel
         internal static int GetSign(double e, char m, char @as)
         {
             return Math.Sign(e);
-        }
-
-        [SecuritySafeCritical]
-        internal static void BringBookToFront<T0>(T0 e, char m, int @as) where T0 : frmBook
-        {
-            e.BringToFront();
         }
 
         /// <summary>

@@ -62,7 +62,7 @@ namespace Fendetix
 
             var ret = new OpenPosition
             {
-                ProfitLoss = pi.FloatingProfitLossUSD,
+                ProfitLoss = pi.FloatingProfitLossUSD.GetValueOrDefault(),
                 AveragePrice = pi.AveragePrice.GetValueOrDefault(),
             };
 
@@ -103,7 +103,7 @@ namespace Fendetix
                 OpenPosition position = GetOpenPositionBySymbol(Selection);
                 // The callback runs on a thread-pool thread and always reports Ok. An exception
                 // thrown here is not passed to onCompleted.
-                onCompleted(requestId, Selection, position, GetOpenPositionBySymbolAsyncStatus.Ok);
+                onCompleted(this, requestId, position);
             });
 
             return requestId;
@@ -157,7 +157,7 @@ namespace Fendetix
             Task.Factory.StartNew(() =>
             {
                 var result = GetSymbolsWithOpenPosition();
-                onCompleted(requestId, result, GetOpenPositionBySymbolAsyncStatus.Ok);
+                onCompleted(this, requestId, result);
             });
 
             return requestId;
@@ -172,7 +172,7 @@ namespace Fendetix
                 var result = GetAllOpenPositions();
                 // The completion callback gets null where a symbol selection is passed in the
                 // per-symbol call, because this request covers all symbols.
-                onCompleted(requestId, null, result, GetOpenPositionBySymbolAsyncStatus.Ok);
+                onCompleted(this, requestId, result);
             });
 
             return requestId;
@@ -200,7 +200,7 @@ namespace Fendetix
         {
             // This format is parsed back by GetBrokerOrderParametersFromAccountString; a change to
             // either side must keep the two in step. A null parameter set gives an empty string.
-            return parameters != null ? $"{DataFeedDefinition.Name} [{parameters.Name}] {parameters.Account}" : string.Empty;
+            return parameters != null ? $"{DATAFEED_NAME} [{parameters.Name}] {parameters.Account}" : string.Empty;
         }
 
         public List<string> GetAllAccountStrings()
@@ -270,8 +270,8 @@ namespace Fendetix
 
             // Removes the feed name prefix written by GetAccountString, so "Name [label] account"
             // becomes "label] account". The following check then compares the label with the feed
-            // name, so only a label equal to DataFeedDefinition.Name is accepted.
-            accountString = accountString.Replace($"{DataFeedDefinition.Name} [", string.Empty);
+            // name, so only a label equal to DATAFEED_NAME is accepted.
+            accountString = accountString.Replace($"{DATAFEED_NAME} [", string.Empty);
 
             var data = accountString.Split(']');
             if (data == null)
@@ -284,7 +284,7 @@ namespace Fendetix
                 return null;
             }
 
-            if (data[0].Trim() != DataFeedDefinition.Name)
+            if (data[0].Trim() != DATAFEED_NAME)
             {
                 return null;
             }

@@ -117,7 +117,7 @@ namespace Fendetix
 			// never invoked inline, and nothing is queued when it is null.
 			if ( onCompleted != null )
 				ResourcesFeed.CurrentExecuter ( ( ) => 
-					onCompleted ( false , null , OpenPosition.Empty , ResourcesFeed.OPENPOSINVALI ) );
+					onCompleted ( this , Guid.Empty , OpenPosition.Empty ) );
 
 			// Guid.Empty is returned because no real request is ever tracked.
 			return Guid.Empty;

@@ -31,7 +31,7 @@ namespace Fendetix
 
             try
             {
-                existingOrder = orderId.To<RealMarketOrder>() as SingleRealMarketOrder;
+                existingOrder = RealMarketOrder.GetByID(orderId) as SingleRealMarketOrder;
                 if (existingOrder is null)
                 {
                     error = "internal order not found";
@@ -64,7 +64,7 @@ namespace Fendetix
                     // when the method returns false.
                     newOrderId = preparedOrder.ID;
 
-                    if (!this.EditSmartOrder((SingleRealMarketOrder)existingOrder, preparedOrder))
+                    if (!SingleRealMarketOrder.EditOrder(this, (SingleRealMarketOrder)existingOrder, preparedOrder))
                     {
                         error = "unable to replace the order";
                         Logger.DFFendetix.Error(error);
@@ -89,7 +89,7 @@ namespace Fendetix
                         if (remainingQuantity <= 0)
                         {
                             Logger.DFFendetix.Debug("nothing left to send");
-                            beeDialogs.ShowTaskMessage(global::Fendetix.Resources.Fendetix.GetStringL(), string.Format(global::Fendetix.Resources.Fendetix.GetStringJ(), existingOrder.FillQuantity, remainingQuantity), true, null);
+                            beeDialogs.ShowTaskMessage(global::Fendetix.Resources.Fendetix.GetStringL(), string.Format(global::Fendetix.Resources.Fendetix.GetStringJ(), existingOrder.FilledQuantity, remainingQuantity), true, null);
                             error = string.Empty;
                             return true;
                         }
@@ -112,7 +112,7 @@ namespace Fendetix
                     return ProcessOrder(orderId, request, out newOrderId, out error);
                 }
 
-                if (!(((SingleRealMarketOrder)sibling).OrderRequest is OrderRequest siblingRequest))
+                if (!(((SingleRealMarketOrder)sibling).Request is OrderRequest siblingRequest))
                 {
                     error = "Unable to get sibling request";
                     return false;
@@ -260,7 +260,7 @@ namespace Fendetix
                     return false;
                 }
 
-                filledQuantity = ((RealMarketOrder)context.Order).FillQuantity;
+                filledQuantity = ((RealMarketOrder)context.Order).FilledQuantity;
 
                 // Any status other than Canceled or PartiallyFilled is failure, because the
                 // remaining size could still change.

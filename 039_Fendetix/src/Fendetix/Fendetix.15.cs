@@ -52,7 +52,7 @@ namespace Fendetix
                                 // and no rows are added or removed. With 10 incoming asks and 5
                                 // depth rows, rows 0 to 4 are updated. With 3 incoming asks, rows
                                 // 3 and above keep their old values.
-                                var count = ExtensionGeneral.GetLowestOf(data.Asks.Length, currentMarketDepth.AskOrders.Count);
+                                var count = Math.Min(data.Asks.Length, currentMarketDepth.AskOrders.Count);
                                 if (count > 0)
                                 {
                                     for (var i = 0; i < count; i++)
@@ -110,7 +110,7 @@ namespace Fendetix
                         {
                             if (currentMarketDepth.BidOrders.Count > 0)
                             {
-                                var count = ExtensionGeneral.GetLowestOf(data.Bids.Length, currentMarketDepth.BidOrders.Count);
+                                var count = Math.Min(data.Bids.Length, currentMarketDepth.BidOrders.Count);
                                 if (count > 0)
                                 {
                                     for (var i = 0; i < count; i++)

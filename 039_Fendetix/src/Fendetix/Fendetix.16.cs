@@ -61,7 +61,7 @@ namespace Fendetix
                     {
                         return;
                     }
-                    _MarketOrder = FindMarketOrderById(_Gds) as DataFeed.SingleRealMarketOrder;
+                    _MarketOrder = RealMarketOrder.GetByID(_Gds) as DataFeed.SingleRealMarketOrder;
                     if (_MarketOrder == null)
                     {
                         return;
@@ -83,7 +83,7 @@ namespace Fendetix
                         // Commission is subtracted from the average price for bids and added for
                         // other sides, so the stored price is net of commission. For example, a
                         // bid at 100.0 with commission 0.5 becomes 99.5.
-                        double _R = (_MarketOrder.Side == DataFeed.Side.Bid) ? -1 : 1;
+                        double _R = (_MarketOrder.RequestSide == DataFeed.Side.Buy) ? -1 : 1;
                         _Double = _Double + _R * _Order.Commission.Value;
                     }
                     // Only futures are rounded to two decimals; options keep full precision
@@ -93,9 +93,9 @@ namespace Fendetix
                         _Double = Math.Round(_Double, 2);
                     }
 
-                    if (Math.Abs(_Double - _MarketOrder.AveragePrice) > double.Epsilon)
+                    if (Math.Abs(_Double - _MarketOrder.FilledPrice) > double.Epsilon)
                     {
-                        _MarketOrder.AveragePrice = _Double;
+                        _MarketOrder.FilledPrice = _Double;
                         _Flag = true;
                     }
                 }
@@ -111,18 +111,18 @@ namespace Fendetix
                     }
                 }
 
-                if (_MarketOrder.FilledQuantity > 0.0 && _MarketOrder.AveragePrice > 0.0 && _FendetixInstrument != null && string.Equals(_FendetixInstrument.Kind, Core.OPTION, StringComparison.Ordinal))
+                if (_MarketOrder.FilledQuantity > 0.0 && _MarketOrder.FilledPrice > 0.0 && _FendetixInstrument != null && string.Equals(_FendetixInstrument.Kind, Core.OPTION, StringComparison.Ordinal))
                 {
                     // For options the filled amount is divided by the average price, e.g. 0.5
                     // filled at 0.025 gives 20 contracts. The undivided amount is kept in
                     // FilledQuantitySecondCurrency. This runs on every update, after
                     // FilledQuantity may have been reassigned from the feed above.
-                    double _FilledContracts = _MarketOrder.FilledQuantity / _MarketOrder.AveragePrice;
+                    double _FilledContracts = _MarketOrder.FilledQuantity / _MarketOrder.FilledPrice;
                     _MarketOrder.FilledQuantitySecondCurrency = _MarketOrder.FilledQuantity;
                     _MarketOrder.FilledQuantity = _FilledContracts;
                 }
 
-                var _Request = _MarketOrder.OrderRequest;
+                var _Request = _MarketOrder.Request;
                 if (_Request != null)
                 {
                     // A string price is skipped rather than converted.
@@ -184,9 +184,9 @@ namespace Fendetix
                     // earlier fills stay visible.
                     if (_Order.AveragePrice.HasValue && _Order.FilledAmount.HasValue && _Order.AveragePrice.Value > double.Epsilon && _Order.FilledAmount.Value > double.Epsilon)
                     {
-                        if (_MarketOrder.Status != DataFeed.OrderStatus.PartiallyfilledCanceled)
+                        if (_MarketOrder.Status != DataFeed.OrderStatus.PartialAndConcluded)
                         {
-                            _MarketOrder.Status = DataFeed.OrderStatus.PartiallyfilledCanceled;
+                            _MarketOrder.Status = DataFeed.OrderStatus.PartialAndConcluded;
                             _Flag = true;
                         }
                     }

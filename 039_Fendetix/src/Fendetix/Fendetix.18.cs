@@ -154,9 +154,9 @@ namespace Fendetix
 
                             holder.Position = new DataFeed.OpenPosition
                             {
-                                ProfitLoss = openPosition.FloatingProfitLossUSD,
+                                ProfitLoss = openPosition.FloatingProfitLossUSD.GetValueOrDefault(),
                                 AveragePrice = openPosition.AveragePrice.GetValueOrDefault(),
-                                BrokerParameters = selection.BrokerOrderParameters.Clone()
+                                BrokerParameters = global::DataFeed.BrokerOrderParameters.CreateCopyOrEmpty(selection.BrokerOrderParameters)
                             };
 
                             switch (kind)
@@ -199,7 +199,7 @@ namespace Fendetix
             }
         }
 
-        private sealed class OpenPositionHolder
+        internal sealed class OpenPositionHolder
         {
             public DataFeed.OpenPosition Position;
 
@@ -239,7 +239,7 @@ namespace Fendetix
             {
                 try
                 {
-                    Order = RealMarketOrders.Find(OrderId) as DataFeed.SingleRealMarketOrder;
+                    Order = global::DataFeed.RealMarketOrder.GetByID(OrderId) as DataFeed.SingleRealMarketOrder;
 
                     if (Order == null)
                     {

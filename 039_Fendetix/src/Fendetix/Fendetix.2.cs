@@ -130,7 +130,7 @@ namespace Fendetix
 
         public bool ValidateLoginParameters(LoginControl ctl)
         {
-            var fendetixControl = ctl as LoginPanel;
+            var fendetixControl = ctl as LoginForm2;
             if (fendetixControl == null)
             {
                 return false;

@@ -53,8 +53,8 @@ namespace Fendetix
                         continue;
 
                     var Result = new ConnectedItemInfo {
-                        Key = $"{nameof(Fendetix)}.{selection.SymbolUniqueIDV2:D6}",
-                        Function = ConnectedItemFunction.Quote,
+                        Key = $"{nameof(Fendetix)}.{selection.Identifier}",
+                        Function = ConnectedItemFunction.REALTIME,
                         NumSubscriptions = symbol.Value,
                         DataFeed = this,
                         SymbolSelection = selection,
@@ -77,7 +77,7 @@ namespace Fendetix
                         continue;
 
                     var Result = new ConnectedItemInfo {
-                        Key = $"{nameof(Fendetix)}.{selection.SymbolUniqueIDV2:D6}",
+                        Key = $"{nameof(Fendetix)}.{selection.Identifier}",
                         Function = ConnectedItemFunction.DOM,
                         NumSubscriptions = symbol.Value,
                         DataFeed = this,
@@ -116,7 +116,7 @@ namespace Fendetix
         {
             if (Selection == null) return 0.0001;
             // Falls back to 0.0001 when the symbol's tick for this price is not a valid price.
-            var TICK = Selection.Symbol.Extra_MinTick(Price);
+            var TICK = Selection.GetMinTick(Price);
             return TICK.IsValidPrice() ? TICK : 0.0001;
         }
 
@@ -214,7 +214,7 @@ namespace Fendetix
             // A repeat subscriber gets the cached snapshot, sent with a delay, while the feed is
             // active, and then Success at once.
             if (withCache && isActive.Value)
-                Selection.SendSnapshotDelayed(RaiseNewQuote);
+                TickCache.SendDelayedSnapshot(Selection, RaiseNewQuote);
             if (onComplete != null)
                 onComplete.Invoke(Selection, SubscriptionConnectionResult.CONNECTED);
         }

@@ -233,7 +233,7 @@ namespace Fendetix
 		[MethodImpl(MethodImplOptions.AggressiveInlining)]
 		public CtlHistoryParameters GetHistoryParametersControl()
 		{
-			return new HistoryParametersControl();
+			return new CtlHistoryParameters();
 		}
 
 		[MethodImpl(MethodImplOptions.AggressiveInlining)]

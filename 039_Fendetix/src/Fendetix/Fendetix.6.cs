@@ -75,21 +75,21 @@ namespace Fendetix
 
 			// Only orders registered as SingleRealMarketOrder can be cancelled here; any other
 			// registered type fails as not found.
-			if (!(DataFeed.RealMarketOrder.GetRegistered(OrderID) is SingleRealMarketOrder order))
+			if (!(DataFeed.RealMarketOrder.GetByID(OrderID) is SingleRealMarketOrder order))
 			{
 				Error = StringResolver.DecodeString(null, null, 1434607574, 3);
 				Resources.Fendetix.LogError(ControlHelper.SelectLogger(97, 'M'), string.Format(LoginPanel.DecodeResourceStringWithForm(788258851, null, null, 8), Error, OrderID.ToString()), 789, '\u0322');
 				return false;
 			}
 
-			if (!order.IsActive)
+			if (!order.IsPending)
 			{
 				Error = KeyValueGridControl.ResolveString(0, 77299506, typeof(FendetixSocketClient.InstrumentHolder));
 				Resources.Fendetix.LogError(ControlHelper.SelectLogger(836, '\u0368'), string.Format(LoginPanel.DecodeResourceStringWithForm(788258851, null, null, 8), Error, OrderID.ToString()), 768, '\u0337');
 				return false;
 			}
 
-			if (order.State == OrderStatus.PendingCancel)
+			if (order.Status == OrderStatus.PendingCancel)
 			{
 				Error = StringResolver.DecodeStringAlt(560868665, '\u00AE', 3);
 				Resources.Fendetix.LogError(ControlHelper.SelectLogger(220, '\u00F0'), string.Format(LoginPanel.DecodeResourceStringWithForm(788258863, null, null, 4), Error, OrderID.ToString()), 174, '\u0099');
@@ -99,10 +99,10 @@ namespace Fendetix
 			// Bracket parts that were never accepted by the exchange (Unsent or PendingNew) are
 			// cancelled locally only: the state is set to Canceled, listeners are notified and
 			// queued notifications for the order are dropped, with no exchange call.
-			if (order.Bracket != BracketOrderType.None && (order.State == OrderStatus.Unsent || order.State == OrderStatus.PendingNew))
+			if (order.BracketOrderType != BracketOrderType.None && (order.Status == OrderStatus.Created || order.Status == OrderStatus.PendingRequest))
 			{
 				HistoryParametersControl.LogDebug(ControlHelper.SelectLogger(322, '\u016E'), HistoryParametersControl.ResolveResourceString(5, typeof(ApiExplorerForm.OpenPositionCallback), 1528077363) + order.ID.ToString(), 589, '\u026C');
-				DataFeed.RealMarketOrder.Set(order, OrderStatus.Cancelled);
+				order.Status = OrderStatus.Cancelled;
 				orderStatusHandler?.Invoke(this, order);
 				DataFeed.RealMarketOrder.Notifications.TryRemove(order.ID, out var notifications);
 				return true;
@@ -112,7 +112,7 @@ namespace Fendetix
 			// The order is marked PendingCancel before the exchange call, so a second cancel on
 			// the same order is refused by the PendingCancel check while this one is in flight; on
 			// an exchange error below it stays PendingCancel.
-			DataFeed.RealMarketOrder.Set(order, OrderStatus.PendingCancel);
+			order.Status = OrderStatus.PendingCancel;
 
 			var openOrder = client.CancelOrder(order.OrderID, out FendetixError fendetixError);
 			// A non-null error with code 0 is treated as success.

@@ -105,22 +105,22 @@ namespace Fendetix
         {
             if (Request == null)
                 return null;
-            if (Request.SelectedSymbol == null)
+            if (Request.SymbolSelection == null)
                 return null;
-            if (string.IsNullOrEmpty(Request.SelectedSymbol.Symbol))
+            if (string.IsNullOrEmpty(Request.SymbolSelection.Symbol))
                 return null;
             if (client == null)
                 return null;
             if (!client.IsConnected())
                 return null;
 
-            var platform = Request.SelectedSymbol.SecurityType == "crypto";
+            var platform = Request.SymbolSelection.SecurityType == "crypto";
 
             var rate = Request as OrderAmountRequest;
             if (rate == null)
                 return null;
 
-            var symbol = Request.SelectedSymbol.Symbol;
+            var symbol = Request.SymbolSelection.Symbol;
             double amount = rate.GetTotalAmount();
             // NaN is rejected before the request because it would pass into the request and all
             // later sign checks.
@@ -132,7 +132,7 @@ namespace Fendetix
             if (!(price > 0))
                 return null;
 
-            var indexName = SymbolMapper.ResolveSymbol(Request.SelectedSymbol.Symbol);
+            var indexName = SymbolMapper.ResolveSymbol(Request.SymbolSelection.Symbol);
             // The index price is read before the margin request and used for every conversion in
             // the margins list.
             double unitPrice = client.GetIndexPriceByName(indexName);
@@ -204,7 +204,7 @@ namespace Fendetix
 
             // Tick brackets are plain distances, so they are written as numbers; other modes are
             // shown as USD amounts.
-            if (Request.Brackets.Mode == BracketMode.Ticks)
+            if (Request.Brackets.Mode == BracketMode.FixedStep)
             {
                 sb.Append($", Stop Loss: {Request.Brackets.StopLoss.ToString("0.#", System.Globalization.CultureInfo.InvariantCulture)}");
                 sb.Append($", Take Profit: {Request.Brackets.TakeProfit.ToString("0.#", System.Globalization.CultureInfo.InvariantCulture)}");
@@ -220,7 +220,7 @@ namespace Fendetix
 
         public string GetOrderType(Guid OrderID)
         {
-            var o = DataFeedUtils.GetOrder(OrderID) as SingleRealMarketOrder;
+            var o = RealMarketOrder.GetByID(OrderID) as SingleRealMarketOrder;
 
             // Unknown IDs and orders of another type give an empty string, matching the
             // null-request case.
@@ -231,7 +231,7 @@ namespace Fendetix
 
         public SingleRealMarketOrder GetSingleRealMarketOrderFromID(Guid OrderID)
         {
-            return DataFeedUtils.GetOrder(OrderID) as SingleRealMarketOrder;
+            return RealMarketOrder.GetByID(OrderID) as SingleRealMarketOrder;
         }
 
         public StrategyOrderParameters GetStrategyOrderParametersControl()

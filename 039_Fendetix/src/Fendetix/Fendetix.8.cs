@@ -174,11 +174,11 @@ namespace Fendetix
                 OrderId = LoginPanel.DecodeResourceString(285622444, typeof(FendetixSocketClient.SubscriptionResetHandler), 8),
                 RequestSide = Request.Side,
                 RequestQuantity = Request.Quantity,
-                RequestTime = KeyValueGridControl.GetCurrentTime(19, '.'),
+                RequestDateTime = KeyValueGridControl.GetCurrentTime(19, '.'),
                 RequestPrice = default(double?),
                 RequestTrigger = default(double?),
                 Request = Request,
-                Status = OrderStatus.NotSent,
+                Status = OrderStatus.Created,
                 Symbol = Request.SymbolSelection
             };
 

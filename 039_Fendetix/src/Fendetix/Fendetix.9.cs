@@ -33,7 +33,7 @@ namespace Fendetix
 
             req = Request as OrderAmountRequest;
 
-            SingleRealMarketOrder order = OrderAmountRequest.FindMarketOrderById(OrderID) as SingleRealMarketOrder;
+            SingleRealMarketOrder order = RealMarketOrder.GetByID(OrderID) as SingleRealMarketOrder;
 
             if (order == null)
             {
@@ -56,7 +56,7 @@ namespace Fendetix
             // covers both the null case and an empty symbol name.
             if (order.Symbol == null)
             {
-                order.Symbol = req.SymbolChar;
+                order.Symbol = req.SymbolSelection;
             }
 
             if (order.Symbol == null || string.IsNullOrEmpty(order.Symbol.Symbol))
@@ -157,10 +157,10 @@ namespace Fendetix
 
         public void SetOrderPrice(OrderRequest Request, double Price, double OrderPrice, OrderType OrderType)
         {
-            if (Request?.SymbolChar == null)
+            if (Request?.SymbolSelection == null)
                 return;
 
-            if (Request.SymbolChar.SecurityType.ToUpper().Equals("OPTION"))
+            if (Request.SymbolSelection.SecurityType.ToUpper().Equals("OPTION"))
             {
                 // Buy sides give a negative second-currency amount and every other side gives a
                 // positive one. For example, buying 2 options at price 0.05 with index 30000 gives
@@ -186,10 +186,10 @@ namespace Fendetix
                 }
                 if (!PortfolioBook.IsValidPriceValue(dprice))
                 {
-                    dprice = TradingSessionSelection.GetLastPrice(Request.SymbolChar);
+                    dprice = TradingSessionSelection.GetLastPrice(Request.SymbolSelection);
                 }
 
-                var tsym = SymbolMapper.FindByOptionInstrument(Request.SymbolChar.Symbol)?.Selection?.Symbol;
+                var tsym = SymbolMapper.FindByOptionInstrument(Request.SymbolSelection.Symbol)?.Selection?.Symbol;
                 // num2 stays NaN when no index symbol is mapped. AmountSecondCurrency is then NaN,
                 // which is not null.
                 double num2 = double.NaN;
@@ -205,19 +205,19 @@ namespace Fendetix
             // prices as they were.
             switch (OrderType)
             {
-                case OrderType.Limit:
+                case OrderType.LIMIT:
                     Request.BrokerOrderType = agWebOrderType.agWebOrderLimit.ToString();
                     Request.LimitPrice = new double?(OrderPrice);
                     Request.StopPrice = default(double?);
                     break;
 
-                case OrderType.Stop:
+                case OrderType.STOP:
                     Request.BrokerOrderType = agWebOrderType.agWebOrderStop.ToString();
                     Request.StopPrice = new double?(OrderPrice);
                     Request.LimitPrice = default(double?);
                     break;
 
-                case OrderType.Market:
+                case OrderType.MARKET:
                     Request.BrokerOrderType = agWebOrderType.agWebOrderMarket.ToString();
                     Request.LimitPrice = default(double?);
                     Request.StopPrice = default(double?);

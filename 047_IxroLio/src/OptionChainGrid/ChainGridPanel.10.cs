@@ -171,9 +171,9 @@ namespace OptionChainGrid
             public DelegateCache() { }
             /// <summary>
             /// These pass-through selectors return their second argument unchanged.
-            /// GetExpiryFromEntry returns the row's ႥႳ() result.
+            /// GetExpiryFromEntry returns the row's chain selection.
             /// </summary>
-            internal ConcurrentDictionary<double, OptionChainRow> MapPassThrough(OptionChainTradingClassExpirySelection c, ConcurrentDictionary<double, OptionChainRow> e) => e; internal OptionChainRow EntrySelect(double c, OptionChainRow e) => e; internal OptionChainTradingClassExpirySelection GetExpiryFromEntry(OptionChainRow c) => c.ႥႳ();
+            internal ConcurrentDictionary<double, OptionChainRow> MapPassThrough(OptionChainTradingClassExpirySelection c, ConcurrentDictionary<double, OptionChainRow> e) => e; internal OptionChainRow EntrySelect(double c, OptionChainRow e) => e; internal OptionChainTradingClassExpirySelection GetExpiryFromEntry(OptionChainRow c) => c.GetChainSelection();
             internal int GetColumnKey(GridColumn c) => c.DisplayIndex;
             internal int GetColumnOrder(GridColumn c) => c.DisplayIndex;
             internal OptionChainRow GetEntryValue(KeyValuePair<double, OptionChainRow> c) => c.Value;

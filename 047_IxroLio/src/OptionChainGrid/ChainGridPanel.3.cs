@@ -185,7 +185,7 @@ namespace OptionChainGrid
                         continue;
                     }
 
-                    if (!row.UpdateUnderlyingPrice(daysHorizon, cachedPrice))
+                    if (!row.TryApplyTick(daysHorizon, cachedPrice))
                     {
                         continue;
                     }

@@ -221,7 +221,7 @@ namespace OptionChainGrid
             {
                 if (row != null)
                 {
-                    row.UpdateUnselected();
+                    row.QueueUnsubscribe();
                 }
             }
 
@@ -231,7 +231,7 @@ namespace OptionChainGrid
                 {
                     if (row != null)
                     {
-                        row.UpdateSelected();
+                        row.QueueSubscribe();
                     }
                 }
             }

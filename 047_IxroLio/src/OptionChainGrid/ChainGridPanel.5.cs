@@ -220,7 +220,7 @@ namespace OptionChainGrid
                     price = option.Ask;
                     break;
                 case ProfitLossPrice.MEDIAN:
-                    limitPrice = TradeLimitPrice.Mid;
+                    limitPrice = TradeLimitPrice.SPLIT;
                     break;
                 case ProfitLossPrice.THEORETICAL:
                     limitPrice = TradeLimitPrice.Theoretical;

@@ -136,7 +136,7 @@ namespace OptionChainGrid
                     price = ctlQuickComparison.GetSecurityValue<Security>(opt, 104, 53);
                     break;
                 case ProfitLossPrice.MEDIAN:
-                    limitPrice = TradeLimitPrice.Mid;
+                    limitPrice = TradeLimitPrice.SPLIT;
                     break;
                 case ProfitLossPrice.LAST:
                     limitPrice = TradeLimitPrice.Last;

@@ -171,7 +171,7 @@ internal sealed partial class OptionChainGridControl : AbstractPartControl
         }
 
         // A local copy keeps the null check and the call on the same reference.
-        var handler = comparisonHandler;
+        var handler = ComparisonRequested;
         if (handler == null)
         {
             return;

@@ -159,7 +159,7 @@ namespace OptionChainGrid
             closure.Cell.InvalidateRender();
 
             // Copying the delegate locally means the null check and the call use the same handler.
-            var handler = comparisonHandler;
+            var handler = ComparisonRequested;
             if (handler == null)
                 return;
             handler(closure.Option, new Action(closure.RemoveCellEntry));

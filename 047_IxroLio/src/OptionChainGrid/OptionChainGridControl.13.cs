@@ -167,7 +167,7 @@ namespace OptionChainGrid
 			}
 			if (closure.Option == null)
 			{
-				closure.Option = this.FindOptionForSeries(this.strategyContexts[contextIndex], closure.Option.TradingClass, series, strike, ((galdaLio.Security)closure.Option).ExpiryDate);
+				closure.Option = FindOptionForSeries(this.strategyContexts[contextIndex], closure.Option.TradingClass, series, strike, ((galdaLio.Security)closure.Option).ExpiryDate);
 			}
 			closure.Cell = this.gridHost.Grid.GetCell(e.GridCell.GridRow, valueColumn);
 			if (closure.Option == null || closure.Cell == null)
@@ -202,7 +202,7 @@ namespace OptionChainGrid
 			// captured for this click.
 			Action action = closure.RemoveCellEntryByKey;
 			// Copied to a local so the null check and the call see the same delegate.
-			ctlQuickComparison.ComparisonCallback handler = this.comparisonHandler;
+			ctlQuickComparison.ComparisonCallback handler = this.ComparisonRequested;
 			if (handler == null)
 			{
 				return;

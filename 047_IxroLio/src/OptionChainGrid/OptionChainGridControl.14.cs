@@ -123,7 +123,7 @@ namespace OptionChainGrid
             DataFeed.OptionChain optionChain = null;
             if (this.strategy != null)
             {
-                Underlying underlying = Resources.GetStrategyUnderlying(this.strategy);
+                Underlying underlying = ctlQuickComparison.GetMainUnderlying(this.strategy);
                 if (underlying != null)
                 {
                     optionChain = ctlQuickComparison.GetOptionsChain<Underlying>(underlying);

@@ -363,7 +363,7 @@ namespace OptionChainGrid
             }
             // Auto-sizing comes after every column is added, its display index is final, and its
             // columnWidths entry is recorded, so it sees the complete layout.
-            beeUI.GridStyle.AutoSizeColumns(gridHost.advancedDataGrid, this.Font, gridHost.columnWidths);
+            beeUI.GridStyle.AutoSizeColumns(gridHost.advancedDataGrid.PrimaryGrid, this.Font, gridHost.columnWidths);
 
             // These are the tags declared with Width 35. Their minimum widths are derived from
             // widths as they stand after auto-sizing, so this block must stay after

@@ -57,7 +57,7 @@ namespace OptionChainGrid
                 // Posted rather than sent, so the message is handled by the message loop after
                 // this rebuild has returned.
                 beeUI.UIExtensions.PostMessage(HWND, 1025u, IntPtr.Zero, IntPtr.Zero);
-                refreshCompleted?.Invoke(this, EventArgs.Empty);
+                SelectionChanged?.Invoke(this, EventArgs.Empty);
             }
             catch (System.Exception e)
             {
@@ -96,7 +96,7 @@ namespace OptionChainGrid
 
                     // Each group gets its own net price for its trading class and expiry, taken at
                     // the current time.
-                    double underlyingPrice = strategy.UserDefinedMainUnderlying.GetNetPrice(DateTime.Now, selection.TradingClass, selection.Expiry, strategy.UserDefinedMainUnderlying.Value);
+                    double underlyingPrice = strategy.UserDefinedMainUnderlying.GetNetPrice(DateTime.Now, selection.TradingClass, selection.Expiry, strategy.UserDefinedMainUnderlying.ProfitLossPriceValue);
 
                     foreach (GridElement rx in tRow.Rows)
                     {

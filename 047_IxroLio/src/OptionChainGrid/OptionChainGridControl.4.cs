@@ -36,7 +36,7 @@ namespace OptionChainGrid
 
             // Keeps only selections whose trading class matches the underlying symbol, ignoring
             // case. Other classes in the chain get no rows.
-            trs = (trs as List<OptionChainTradingClassExpirySelection>).Where(x => (underlying.Symbol.ToUpper().Equals(x.TradingClass.ToUpper()))).ToList();
+            trs = (trs as List<OptionChainTradingClassExpirySelection>).Where(x => (strategy.UserDefinedMainUnderlying.Symbol.Symbol.ToUpper().Equals(x.TradingClass.ToUpper()))).ToList();
 
             if ((trs as List<OptionChainTradingClassExpirySelection>).Count < 1)
                 return;
@@ -45,7 +45,7 @@ namespace OptionChainGrid
             {
                 // Without an explicit expiry selection, only the first detailLevel entries in sort
                 // order are kept. With a detailLevel of 3 and ten expiries, three remain.
-                trs = (trs as List<OptionChainTradingClassExpirySelection>).OrderBy(x => x).Take(detailLevel).ToList();
+                trs = (trs as List<OptionChainTradingClassExpirySelection>).OrderBy(x => x).Take(visibleLevel).ToList();
             }
 
             // Expiries that strategies use are added even when the detailLevel cut dropped them.
@@ -160,7 +160,7 @@ namespace OptionChainGrid
                 gnewrows.Add(gridHost.superGrid.PrimaryGrid.Rows[0] as GridRow);
 
             // Re-sorting runs after a 100 ms delay rather than straight away.
-            DelayedActions.AddAction(100, () => { ResortGridRows(); });
+            DelayedActions.AddAction(100, () => { PublishAndExpandRows(gnewrows); });
         }
     }
 }

@@ -31,7 +31,7 @@ namespace OptionChainGrid
             {
                 // Any exception from styling is logged and swallowed, so one bad cell never breaks
                 // the grid event.
-                ex.Error();
+                Logger.Iceberg.Error(ex);
             }
         }
 

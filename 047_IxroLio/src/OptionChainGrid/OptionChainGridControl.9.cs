@@ -256,7 +256,7 @@ namespace OptionChainGrid
 		public void ResetState()
 		{
 			gridHost.pendingCount = 9;
-			detailLevel = 4;
+			visibleLevel = 4;
 			gridHost.expirySelections = null;
 			gridHost.priceValues = null;
 			m_fullRedrawRequired = true;

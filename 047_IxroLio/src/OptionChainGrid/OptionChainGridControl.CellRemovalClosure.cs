@@ -7,9 +7,9 @@ namespace OptionChainGrid
     {
         /// <summary>
         /// State of one what-if quantity click (the grid, the option, its quantity cell and the
-        /// new value). Its RemoveCellEntry action, which books the change, is not in the source.
+        /// new value). Its RemoveCellEntry action is in OptionChainGridControl.Closures.cs.
         /// </summary>
-        private sealed class CellRemovalClosure
+        private sealed partial class CellRemovalClosure
         {
             internal OptionChainGridControl Owner;
             internal GridCell Cell;

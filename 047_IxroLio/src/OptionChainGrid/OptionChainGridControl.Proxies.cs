@@ -18,5 +18,10 @@ namespace OptionChainGrid
         {
             return (domain as System.AppDomain).BaseDirectory;
         }
+
+        internal static double GetDisplayPrice2<T0>(T0 quotation, int key, char salt) where T0 : beeTheoreticals.TheoreticalQuotation
+        {
+            return quotation.DisplayPrice;
+        }
 }
 }

@@ -160,7 +160,7 @@ namespace OptionChainGrid
         /// </summary>
         public OptionChainGridControl()
         {
-            this.formControls = new IxroLio.Chain.Resources.FrmMissingUnderlyingPrice.FormControls();
+            this.formControls = this.gridHost;
             this.gridRows = new ThreadSafeObject<List<GridRow>>((List<GridRow>)null);
             this.formControls.columnIndexes = new Dictionary<GridColumn, int>();
             // Starts with a detail level of 9 and a visible level of 4, set directly so the

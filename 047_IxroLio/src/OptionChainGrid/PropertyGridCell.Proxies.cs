@@ -27,7 +27,7 @@ namespace OptionChainGrid
 
         internal static int CountTrades<T0>(T0 trades, char key, int salt) where T0 : galdaLio.Trades.TradeList
         {
-            return trades.TradeCount;
+            return trades.NumberOfTrades;
         }
 
         internal static void BeginPanelUpdate<T0>(T0 panel, int key, int salt) where T0 : DevComponents.DotNetBar.SuperGrid.GridPanel
@@ -60,6 +60,28 @@ namespace OptionChainGrid
         internal static double GetProfitLoss<T0>(T0 security, DataFeed.ProfitLossPrice priceType, int key, char salt) where T0 : galdaLio.Security
         {
             return security.GetProfitLossPrice(priceType);
+        }
+
+        // One empty cell per column of the panel, so the row can be indexed by any column.
+        internal static void AddRowCells<T0, T1>(T0 row, T1 panel, char key, int salt)
+            where T0 : DevComponents.DotNetBar.SuperGrid.GridRow where T1 : DevComponents.DotNetBar.SuperGrid.GridPanel
+        {
+            foreach (DevComponents.DotNetBar.SuperGrid.GridColumn column in panel.Columns)
+                row.Cells.Add(new DevComponents.DotNetBar.SuperGrid.GridCell());
+        }
+
+        internal static System.Drawing.Color GetLegColor<T0>(T0 security, char key, int salt) where T0 : galdaLio.Security
+        {
+            return security.LegColor;
+        }
+
+        // The selections' own == (every call compares with null, to skip empty entries).
+        internal static bool SameTradingClass<T0, T1>(T0 first, T1 second, char key, char salt)
+            where T0 : DataFeed.OptionChainTradingClassExpirySelection where T1 : DataFeed.OptionChainTradingClassExpirySelection
+        {
+            DataFeed.OptionChainTradingClassExpirySelection left = first;
+            DataFeed.OptionChainTradingClassExpirySelection right = second;
+            return left == right;
         }
 }
 }

@@ -40,5 +40,28 @@ namespace OptionChainGrid
         {
             background.Color2 = color;
         }
+
+        // The Ask columns' theoretical switch (as Bid and Last use BidExpired and LastExpired).
+        internal static bool IsAskTheoretical<T0>(T0 security, int key, int salt) where T0 : galdaLio.Security
+        {
+            return security.AskExpired;
+        }
+
+        // key ^ salt picks the ratio, named by the chain column it fills (ctlChain): 77 time value
+        // to strike, 78 its annual form.
+        internal static double GetStrikeRatio<T0>(T0 option, int key, int salt) where T0 : galdaLio.Options.Option
+        {
+            switch (key ^ salt)
+            {
+                case 77: return option.TimeValueStrikeRatio;
+                case 78: return option.AnnualTimeValueStrikeRatio;
+            }
+            return double.NaN;
+        }
+
+        internal static void ResetHighlight<T0>(T0 cell, char key, int salt) where T0 : beeUI.PriceGridCell
+        {
+            cell.ResetHighlight();
+        }
 }
 }

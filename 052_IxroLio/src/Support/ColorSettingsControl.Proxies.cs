@@ -10,6 +10,8 @@ namespace Support
 {
     internal sealed partial class ColorSettingsControl
     {
+        internal static bool IsSecurityDisposed<T0>(T0 security, int a, int b) where T0 : galdaLio.Security { return security.IsDisposed; }
+
         internal static void SetSeriesEnabled<T0>(T0 series, bool enabled, int a, int b) where T0 : Series { series.Enabled = enabled; }
 
         internal static void SetLabelForeColor(LabelStyle style, Color color, char a, char b) { style.ForeColor = color; }

@@ -9,6 +9,20 @@ namespace Support
 {
     internal sealed partial class ColorSettingsPanel
     {
+        internal static double GetUnderlyingNetPrice<T0>(T0 underlying, DateTime analysisDate, DateTime finalDateTime, double lastPrice, int a, int b) where T0 : galdaLio.Underlyings.Underlying { return underlying.GetNetPrice(analysisDate, finalDateTime, lastPrice); }
+
+        internal static galdaLio.Strategies.StrategyMonetaryExchangeInfo GetMonetaryExchangeInfo<T0>(T0 strategy, int a, int b) where T0 : galdaLio.Strategies.StrategyContext { return strategy.MonetaryExchangeInfo; }
+
+        internal static galdaLio.Strategies.StrategyMonetaryExchangeInfo FindStrategyCurrency<T0>(T0 strategy, int a, int b) where T0 : galdaLio.Strategies.StrategyContext { return strategy.MonetaryExchangeInfo; }
+
+        internal static galdaLio.Strategies.StrategyContext.Properties GetSelectedGreek<T0>(T0 template, int a, int b) where T0 : galdaLio.Strategies.PayoffChartTemplate { return template.SelectedGreek; }
+
+        internal static bool IsInvalidValue(double value, int a, int b) { return double.IsNaN(value); }
+
+        internal static bool IsUndefinedValue(double value, int a, int b) { return double.IsNaN(value); }
+
+        internal static void SetChartBackColor<T0>(T0 chart, Color color, int a, int b) where T0 : Chart { chart.BackColor = color; }
+
         internal static bool IsNaNValue(double value, char a, int b) { return double.IsNaN(value); }
 
         internal static bool IsNotANumber(double value, char a, int b) { return double.IsNaN(value); }

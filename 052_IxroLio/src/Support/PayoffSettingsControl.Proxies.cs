@@ -11,6 +11,10 @@ namespace Support
 {
     internal sealed partial class PayoffSettingsControl
     {
+        internal static double GetParity(galdaLio.Options.PutCallParity.PutCallParityResults results, int a, int b) { return results.Parity; }
+
+        internal static DateTime GetExpiry<T0>(T0 selection, int a, int b) where T0 : OptionChainTradingClassExpirySelection { return selection.Expiry; }
+
         internal static eTabStripAlignment GetTabAlignment<T0>(T0 tabs, char a, int b) where T0 : SuperTabControl { return tabs.TabAlignment; }
 
         internal static SymbolSelection ToSymbolSelection<T0>(T0 security, char a, int b) where T0 : galdaLio.Security { return security.Symbol; }

@@ -9,6 +9,10 @@ namespace Support
 {
     sealed partial class PayoffTemplateControl
     {
+        internal static galdaLio.Strategies.PayoffChartData CreatePayoffChartData<T0>(T0 strategy, double xMin, double xMax, int numSteps, ref System.DateTime expiryDate, ref System.DateTime atNowDate, ref System.DateTime montecarloDate, bool applyCurrencyConversion, bool calculateSuspended, bool syncAtNow, int a, int b) where T0 : galdaLio.Strategies.StrategyContext { return strategy.GetPayoffChartData(xMin, xMax, numSteps, ref expiryDate, ref atNowDate, ref montecarloDate, applyCurrencyConversion, calculateSuspended, syncAtNow); }
+
+        internal static void UpdateControl<T0>(T0 control, int a, int b) where T0 : System.Windows.Forms.Control { control.Update(); }
+
         internal static PayoffChartTemplate GetPayoffTemplate<T0>(T0 strategy, int a, int b) where T0 : StrategyContext { return strategy.PayoffTemplate; }
 
         internal static double[] GetYValues<T0>(T0 point, int a, char b) where T0 : DataPoint { return point.YValues; }

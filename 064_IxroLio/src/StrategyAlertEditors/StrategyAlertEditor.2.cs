@@ -29,7 +29,7 @@ namespace StrategyAlertEditors
 				Resources.frmEditStrategyAlert.SetSourceType<WorkflowOperand>(Resources.ctlFlowChartDesigner.GetConditionOperand<WorkflowCondition>(condition, 556, 'ȭ'), source, 450, 'ǥ');
 				switch (source)
 				{
-				case WorkflowItemSource.Security:
+				case WorkflowItemSource.AssetsProperties:
 					{
 						// Guid.Empty is the fallback when no security is selected, which clears
 						// any earlier id.
@@ -50,7 +50,7 @@ namespace StrategyAlertEditors
 						}
 						break;
 					}
-				case WorkflowItemSource.Value:
+				case WorkflowItemSource.CustomValue:
 					{
 						// A typed number has neither a security nor a workflow source, so both ids
 						// are cleared.
@@ -59,7 +59,7 @@ namespace StrategyAlertEditors
 						IxroLio.Workflow.Designer.frmEditStrategyAlert.AssignOperandProperty<WorkflowOperand, object>(Resources.ctlFlowChartDesigner.GetConditionOperand<WorkflowCondition>(condition, 576, 'Ɂ'), (object)Resources.ctlWorkflowProperties.GetDoubleValue<DevComponents.Editors.DoubleInput>(ThresholdInput, 'ǂ', 439), 77, 9);
 						break;
 					}
-				case WorkflowItemSource.Custom:
+				case WorkflowItemSource.StrategyProperties:
 					{
 						Resources.ctlStrategyQuickAlerts.SetOperandSourceId<WorkflowOperand>(Resources.ctlFlowChartDesigner.GetConditionOperand<WorkflowCondition>(condition, 797, '\u031C'), Guid.Empty, 860, 782);
 						IxroLio.Workflow.Designer.Controls.ctlStrategyQuickAlerts.SetSourceWorkflowId<WorkflowOperand>(Resources.ctlFlowChartDesigner.GetConditionOperand<WorkflowCondition>(condition, 983, 'ϖ'), Guid.Empty, 453, 411);
@@ -70,7 +70,7 @@ namespace StrategyAlertEditors
 						}
 						break;
 					}
-				case WorkflowItemSource.WorkflowItem:
+				case WorkflowItemSource.WorkflowsProperties:
 					{
 						Guid id = Guid.Empty;
 						WorkflowItem item = GetSelectedItem<ComboBox>(OperatorComboBox, 1014, 896) as WorkflowItem;
@@ -102,7 +102,7 @@ namespace StrategyAlertEditors
 				Resources.frmEditStrategyAlert.SetSourceType<WorkflowOperand>(Resources.ctlFlowChartDesigner.GetConditionOperand<WorkflowCondition>(condition, 639, 'ɽ'), source, 24, '?');
 				switch (source)
 				{
-				case WorkflowItemSource.Security:
+				case WorkflowItemSource.AssetsProperties:
 					{
 						Guid id = Guid.Empty;
 						Security security = alertState.ThirdCombo.SelectedItem as Security;
@@ -119,14 +119,14 @@ namespace StrategyAlertEditors
 						}
 						break;
 					}
-				case WorkflowItemSource.Value:
+				case WorkflowItemSource.CustomValue:
 					{
 						condition.Operand2.SourceSecurityID = Guid.Empty;
 						condition.Operand2.SourceWorkflowID = Guid.Empty;
 						condition.Operand2.Property = LimitInput.Value;
 						break;
 					}
-				case WorkflowItemSource.Custom:
+				case WorkflowItemSource.StrategyProperties:
 					{
 						condition.Operand2.SourceSecurityID = Guid.Empty;
 						condition.Operand2.SourceWorkflowID = Guid.Empty;
@@ -137,7 +137,7 @@ namespace StrategyAlertEditors
 						}
 						break;
 					}
-				case WorkflowItemSource.WorkflowItem:
+				case WorkflowItemSource.WorkflowsProperties:
 					{
 						Guid id = Guid.Empty;
 						WorkflowItem item = alertState.ThirdCombo.SelectedItem as WorkflowItem;

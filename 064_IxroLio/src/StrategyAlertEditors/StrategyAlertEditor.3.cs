@@ -31,7 +31,7 @@ namespace StrategyAlertEditors
                 WorkflowItemSource source = IxroLio.Workflow.Designer.Resources.ctlStrategyQuickAlerts.GetOperandSourceType<WorkflowOperand>(operand, 771, 859);
                 switch (source)
                 {
-                    case WorkflowItemSource.Security:
+                    case WorkflowItemSource.AssetsProperties:
                         {
                             // Property is cast to the enum that matches the source, so a Property
                             // value of another type throws and is logged below.
@@ -62,7 +62,7 @@ namespace StrategyAlertEditors
                             }
                             break;
                         }
-                    case WorkflowItemSource.StrategyContext:
+                    case WorkflowItemSource.StrategyProperties:
                         {
                             StrategyContext.Properties contextProperty = (StrategyContext.Properties)operand.Property;
                             foreach (beeUI.ComboItem item in propertyCombo.Items)
@@ -75,7 +75,7 @@ namespace StrategyAlertEditors
                             }
                             break;
                         }
-                    case WorkflowItemSource.WorkflowItem:
+                    case WorkflowItemSource.WorkflowsProperties:
                         {
                             if (alertState.PrimaryCondition != null
                                 && alertState.PrimaryCondition.Owner != null
@@ -96,7 +96,7 @@ namespace StrategyAlertEditors
                             propertyCombo.SelectedItem = operand.Property;
                             break;
                         }
-                    case WorkflowItemSource.Constant:
+                    case WorkflowItemSource.CustomValue:
                         {
                             double value = (double)operand.Property;
                             // NaN is shown as 0 in the number box.

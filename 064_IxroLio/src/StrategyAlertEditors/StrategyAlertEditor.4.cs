@@ -35,14 +35,14 @@ namespace StrategyAlertEditors
                     MainLayout == null)
                     return;
 
-                // Only the Indicator case sets this, so every other source, including unknown
+                // Only the custom value case sets this, so every other source, including unknown
                 // ones, places the second selector in the layout.
                 bool bXIndIsSelected = false;
 
                 switch(eSourceType)
                 {
                     //Stock XML queries
-                    case WorkflowItemSource.XMLSecurityQuery:
+                    case WorkflowItemSource.AssetsProperties:
                         // The enabled state follows ShowBorder while the list is refilled, but it
                         // is set to true after the list is filled whatever ShowBorder was.
                         QuickAlertResources.SetControlEnabled<Control>(XBox, !this.alertState.ShowBorder, 1005, 994);
@@ -75,18 +75,18 @@ namespace StrategyAlertEditors
                         QuickAlertResources.SetControlEnabled<Control>(XBox, true, 1012, 1019);
                         break;
                     //Indicators
-                    case WorkflowItemSource.Indicator:
+                    case WorkflowItemSource.CustomValue:
                         bXIndIsSelected = true;
                         QuickAlertControls.GetComboItems<ComboBoxEx>(XBox, 995, '\u03B9').Clear();
                         QuickAlertResources.SetControlEnabled<Control>(XBox, false, 577, 590);
                         break;
                     //Trading systems
-                    case WorkflowItemSource.StrategyPerformance_ProfitAll:
+                    case WorkflowItemSource.StrategyProperties:
                         QuickAlertControls.GetComboItems<ComboBoxEx>(XBox, 58, '`').Clear();
                         QuickAlertResources.SetControlEnabled<Control>(XBox, false, 912, 927);
                         break;
                     //Financial XML queries
-                    case WorkflowItemSource.XMLFundamentalQuery:
+                    case WorkflowItemSource.WorkflowsProperties:
                         QuickAlertResources.SetControlEnabled<Control>(XBox, !this.alertState.ShowBorder, 441, 438);
                         QuickAlertControls.GetComboItems<ComboBoxEx>(XBox, 612, '\u2C3E').Clear();
 
@@ -119,7 +119,7 @@ namespace StrategyAlertEditors
                         break;
                 } // END: SWITCH
 
-                // For indicators the value input takes cell (1, 3) and the second selector is
+                // For a custom value the value input takes cell (1, 3) and the second selector is
                 // parked on this control. Otherwise the second selector takes the cell and the
                 // value input is parked. The Contains checks make repeated calls safe to run, and
                 // a control is taken out of one parent before it is added to the other.

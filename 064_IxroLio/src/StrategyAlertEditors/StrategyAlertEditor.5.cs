@@ -21,7 +21,7 @@ namespace StrategyAlertEditors
     {
         /// <summary>
         /// Fills the property combo with only the numeric properties of the chosen source, sorted
-        /// by display text. Constant has no case, so for it the combo is left as it was. Any
+        /// by display text. A custom value has no case, so for it the combo is left as it was. Any
         /// exception is logged and the combo may be left partly filled.
         /// </summary>
         private void PopulateSourceItems(WorkflowItemSource source, ComboBoxEx combo)
@@ -30,7 +30,7 @@ namespace StrategyAlertEditors
             {
                 switch (source)
                 {
-                    case WorkflowItemSource.Security:
+                    case WorkflowItemSource.AssetsProperties:
                         // Clearing first keeps items from a previously chosen source from mixing
                         // with the new list.
                         DesignerControls.ctlStrategyQuickAlerts.GetComboItems(combo, 211, '\u0089').Clear();
@@ -42,9 +42,9 @@ namespace StrategyAlertEditors
                         {
                             if (Security.NumericProperties.Contains(header.Key))
                             {
-                                object obj = new ComboItem(DesignerProperties.Resources.CleanItemText(header.Value, 45, 46), header.Key);
+                                object obj = new beeUI.ComboItem(DesignerProperties.Resources.CleanItemText(header.Value, 45, 46), header.Key);
 
-                                DesignerControls.ctlStrategyQuickAlerts.GetComboItems(combo, 28, 'F').Add(obj as ComboItem);
+                                DesignerControls.ctlStrategyQuickAlerts.GetComboItems(combo, 28, 'F').Add(obj as beeUI.ComboItem);
                             }
                         }
 
@@ -55,16 +55,16 @@ namespace StrategyAlertEditors
                             DesignerResources.ctlFlowChartDesigner.SetSelectedIndex<ListControl>(combo, 0, 692, 716);
                         }
                         break;
-                    case WorkflowItemSource.Strategy:
+                    case WorkflowItemSource.StrategyProperties:
                         DesignerControls.ctlStrategyQuickAlerts.GetComboItems(combo, 743, '\u02BD').Clear();
 
                         foreach (KeyValuePair<StrategyContext.Properties, string> header in StrategyContext.PropertiesHeaders.OrderBy(r => r.Value))
                         {
                             if (StrategyContext.NumericProperties.Contains(header.Key))
                             {
-                                object obj = new ComboItem(DesignerProperties.Resources.CleanItemText(header.Value, 411, 408), header.Key);
+                                object obj = new beeUI.ComboItem(DesignerProperties.Resources.CleanItemText(header.Value, 411, 408), header.Key);
 
-                                DesignerControls.ctlStrategyQuickAlerts.GetComboItems(combo, 811, '\u0371').Add((ComboItem)obj);
+                                DesignerControls.ctlStrategyQuickAlerts.GetComboItems(combo, 811, '\u0371').Add((beeUI.ComboItem)obj);
                             }
                         }
 
@@ -76,7 +76,7 @@ namespace StrategyAlertEditors
                     // Workflow item properties are added as raw enum values rather than ComboItem
                     // wrappers, so EvaluateConditionValue casts SelectedItem straight to
                     // WorkflowItem.Properties for this source.
-                    case WorkflowItemSource.WorkflowItem:
+                    case WorkflowItemSource.WorkflowsProperties:
                         DesignerControls.ctlStrategyQuickAlerts.GetComboItems(combo, 22, 'L').Clear();
                         List<WorkflowItem.Properties> list = new List<WorkflowItem.Properties>();
 
@@ -169,8 +169,8 @@ namespace StrategyAlertEditors
 
                 switch ((WorkflowItemSource)GetSelectedItem<ComboBox>(sourceCombo, 606, 552))
                 {
-                    case WorkflowItemSource.Security:
-                        ComboItem securityProperty = GetSelectedItem<ComboBox>(propertyCombo, 380, 266) as ComboItem;
+                    case WorkflowItemSource.AssetsProperties:
+                        beeUI.ComboItem securityProperty = GetSelectedItem<ComboBox>(propertyCombo, 380, 266) as beeUI.ComboItem;
 
                         if (securityProperty != null)
                         {
@@ -183,7 +183,7 @@ namespace StrategyAlertEditors
                             }
                         }
                         break;
-                    case WorkflowItemSource.Constant:
+                    case WorkflowItemSource.CustomValue:
                         // A constant is read only while its input control is active; otherwise the
                         // value stays NaN and the label is cleared.
                         if (DesignerResources.frmEditStrategyAlert.IsControlActive<Control>(valueInput, 853, '\u0300'))
@@ -191,8 +191,8 @@ namespace StrategyAlertEditors
                             value = DesignerResources.ctlWorkflowProperties.GetDoubleValue<DoubleInput>(valueInput, '\u02AE', 731);
                         }
                         break;
-                    case WorkflowItemSource.Strategy:
-                        ComboItem strategyProperty = GetSelectedItem<ComboBox>(propertyCombo, 800, 854) as ComboItem;
+                    case WorkflowItemSource.StrategyProperties:
+                        beeUI.ComboItem strategyProperty = GetSelectedItem<ComboBox>(propertyCombo, 800, 854) as beeUI.ComboItem;
 
                         // The strategy value needs the condition to walk up to its owning workflow
                         // item and that item's strategy context; a break anywhere in this chain
@@ -213,7 +213,7 @@ namespace StrategyAlertEditors
                             }
                         }
                         break;
-                    case WorkflowItemSource.WorkflowItem:
+                    case WorkflowItemSource.WorkflowsProperties:
                         WorkflowItem workflowItem = GetSelectedItem<ComboBox>(itemCombo, 655, 761) as WorkflowItem;
 
                         if (workflowItem != null)

@@ -132,7 +132,7 @@ internal sealed partial class StrategyAlertEditor : System.Windows.Forms.UserCon
 
     /// <summary>
     /// When locked, every input is disabled. When unlocked, the operator and third combos open only
-    /// if their source row picks a security or an indicator, since other sources have nothing to
+    /// if their source row picks a security or a workflow item, since other sources have nothing to
     /// choose there.
     /// </summary>
     private void SetReadOnly(bool locked)
@@ -142,11 +142,11 @@ internal sealed partial class StrategyAlertEditor : System.Windows.Forms.UserCon
             WorkflowItemSource conditionSource = (WorkflowItemSource)GetSelectedItem(alertState.FirstCombo, 280, 366);
             WorkflowItemSource actionSource = (WorkflowItemSource)GetSelectedItem(ActionComboBox, 77, 59);
             QuickAlertResources.SetControlEnabled(alertState.FirstCombo, !locked, 42, 37);
-            QuickAlertResources.SetControlEnabled(OperatorComboBox, !locked && (conditionSource == WorkflowItemSource.Security || conditionSource == WorkflowItemSource.Indicator), 949, 954);
+            QuickAlertResources.SetControlEnabled(OperatorComboBox, !locked && (conditionSource == WorkflowItemSource.AssetsProperties || conditionSource == WorkflowItemSource.WorkflowsProperties), 949, 954);
             QuickAlertResources.SetControlEnabled(alertState.SecondCombo, !locked, 479, 464);
             QuickAlertResources.SetControlEnabled(ThresholdInput, !locked, 586, 581);
             QuickAlertResources.SetControlEnabled(ActionComboBox, !locked, 538, 533);
-            QuickAlertResources.SetControlEnabled(alertState.ThirdCombo, !locked && (actionSource == WorkflowItemSource.Security || actionSource == WorkflowItemSource.Indicator), 335, 320);
+            QuickAlertResources.SetControlEnabled(alertState.ThirdCombo, !locked && (actionSource == WorkflowItemSource.AssetsProperties || actionSource == WorkflowItemSource.WorkflowsProperties), 335, 320);
             QuickAlertResources.SetControlEnabled(alertState.FourthCombo, !locked, 846, 833);
             LimitInput.Enabled = (!locked);
             ConditionComboBox.Enabled = (!locked);
@@ -189,7 +189,7 @@ internal sealed partial class StrategyAlertEditor : System.Windows.Forms.UserCon
             // then return early.
             alertState.AllowEdit = true;
             capture.Source = (WorkflowItemSource)GetSelectedItem(alertState.FirstCombo, 784, 870);
-            if (capture.Source != WorkflowItemSource.Security)
+            if (capture.Source != WorkflowItemSource.AssetsProperties)
                 return;
             if (alertState.SecondaryCondition == null)
                 return;
@@ -253,7 +253,7 @@ internal sealed partial class StrategyAlertEditor : System.Windows.Forms.UserCon
                 return;
             alertState.AllowEdit = true;
             capture.Source = (WorkflowItemSource)GetSelectedItem(ActionComboBox, 997, 915);
-            if (capture.Source != WorkflowItemSource.Security)
+            if (capture.Source != WorkflowItemSource.AssetsProperties)
                 return;
             if (alertState.SecondaryCondition == null)
                 return;

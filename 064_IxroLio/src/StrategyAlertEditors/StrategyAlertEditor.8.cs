@@ -136,8 +136,8 @@ namespace StrategyAlertEditors
 			this.alertState.ValueTypeComboBox.FormattingEnabled = true;
 			this.alertState.ValueTypeComboBox.Name = "dxTriggerAlertValueType";
 			this.alertState.ValueTypeComboBox.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-			this.alertState.ValueTypeComboBox.SelectedIndexChanged += new System.EventHandler(this.OnInputChanged);
-			this.alertState.ValueTypeComboBox.DropDownClosed += new System.EventHandler(this.OnValueTypeDropDownClosed);
+			this.alertState.ValueTypeComboBox.SelectedIndexChanged += new System.EventHandler(this.Editor_ValueChanged);
+			this.alertState.ValueTypeComboBox.DropDownClosed += new System.EventHandler(this.ResetAlert_Click);
 			// OperatorComboBox
 			this.OperatorComboBox.AutoCompleteMode = System.Windows.Forms.AutoCompleteMode.Suggest;
 			this.OperatorComboBox.AutoCompleteSource = System.Windows.Forms.AutoCompleteSource.ListItems;
@@ -149,7 +149,7 @@ namespace StrategyAlertEditors
 			this.OperatorComboBox.Name = "cmbTriggerAlertTweezerTimeframe";
 			this.OperatorComboBox.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
 			this.OperatorComboBox.SelectedIndexChanged += new System.EventHandler(this.OnOperatorChanged);
-			this.OperatorComboBox.DropDownClosed += new System.EventHandler(this.OnOperatorDropDownClosed);
+			this.OperatorComboBox.DropDownClosed += new System.EventHandler(this.EnableAlert_Click);
 			// firstSourceComboBox
 			this.alertState.FirstSourceComboBox.AutoCompleteMode = System.Windows.Forms.AutoCompleteMode.Suggest;
 			this.alertState.FirstSourceComboBox.AutoCompleteSource = System.Windows.Forms.AutoCompleteSource.ListItems;
@@ -161,7 +161,7 @@ namespace StrategyAlertEditors
 			this.alertState.FirstSourceComboBox.Name = "dxTriggerAlertValue";
 			this.alertState.FirstSourceComboBox.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
 			this.alertState.FirstSourceComboBox.SelectedIndexChanged += new System.EventHandler(this.OnFirstSourceChanged);
-			this.alertState.FirstSourceComboBox.DropDownClosed += new System.EventHandler(this.OnFirstSourceDropDownClosed);
+			this.alertState.FirstSourceComboBox.DropDownClosed += new System.EventHandler(this.CloseAlert_Click);
 			// firstSourceCaption
 			resources.ApplyResources(this.alertState.FirstSourceCaption, "label7");
 			this.alertState.FirstSourceCaption.Name = "label7";
@@ -213,8 +213,8 @@ namespace StrategyAlertEditors
 			this.ConditionComboBox.FormattingEnabled = true;
 			this.ConditionComboBox.Name = "cmbValueType";
 			this.ConditionComboBox.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-			this.ConditionComboBox.SelectedIndexChanged += new System.EventHandler(this.OnInputChanged);
-			this.ConditionComboBox.DropDownClosed += new System.EventHandler(this.OnConditionDropDownClosed);
+			this.ConditionComboBox.SelectedIndexChanged += new System.EventHandler(this.Editor_ValueChanged);
+			this.ConditionComboBox.DropDownClosed += new System.EventHandler(this.RemoveAllAlerts_Click);
 			// conditionCaption
 			resources.ApplyResources(this.alertState.ConditionCaption, "labelX3");
 			this.alertState.ConditionCaption.Name = "labelX3";
@@ -266,8 +266,8 @@ namespace StrategyAlertEditors
 			this.alertState.ActionValueComboBox.FormattingEnabled = true;
 			this.alertState.ActionValueComboBox.Name = "cmbFeeds";
 			this.alertState.ActionValueComboBox.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-			this.alertState.ActionValueComboBox.SelectedIndexChanged += new System.EventHandler(this.OnInputChanged);
-			this.alertState.ActionValueComboBox.DropDownClosed += new System.EventHandler(this.OnActionValueDropDownClosed);
+			this.alertState.ActionValueComboBox.SelectedIndexChanged += new System.EventHandler(this.Editor_ValueChanged);
+			this.alertState.ActionValueComboBox.DropDownClosed += new System.EventHandler(this.ImmediateAlert_Click);
 			// actionTargetComboBox
 			this.alertState.ActionTargetComboBox.AutoCompleteMode = System.Windows.Forms.AutoCompleteMode.Suggest;
 			this.alertState.ActionTargetComboBox.AutoCompleteSource = System.Windows.Forms.AutoCompleteSource.ListItems;
@@ -279,7 +279,7 @@ namespace StrategyAlertEditors
 			this.alertState.ActionTargetComboBox.Name = "dxInputValue";
 			this.alertState.ActionTargetComboBox.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
 			this.alertState.ActionTargetComboBox.SelectedIndexChanged += new System.EventHandler(this.OnActionTargetChanged);
-			this.alertState.ActionTargetComboBox.DropDownClosed += new System.EventHandler(this.OnActionTargetDropDownClosed);
+			this.alertState.ActionTargetComboBox.DropDownClosed += new System.EventHandler(this.DisableAlert_Click);
 			// ActionComboBox
 			this.ActionComboBox.AutoCompleteMode = System.Windows.Forms.AutoCompleteMode.Suggest;
 			this.ActionComboBox.AutoCompleteSource = System.Windows.Forms.AutoCompleteSource.ListItems;
@@ -291,7 +291,7 @@ namespace StrategyAlertEditors
 			this.ActionComboBox.Name = "cmbFeedAttribute";
 			this.ActionComboBox.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
 			this.ActionComboBox.SelectedIndexChanged += new System.EventHandler(this.OnSecondSourceChanged);
-			this.ActionComboBox.DropDownClosed += new System.EventHandler(this.OnSecondSourceDropDownClosed);
+			this.ActionComboBox.DropDownClosed += new System.EventHandler(this.RemoveAlert_Click);
 			// sourceLabel
 			resources.ApplyResources(this.sourceLabel, "labelX17");
 			this.sourceLabel.Name = "labelX17";
@@ -334,7 +334,7 @@ namespace StrategyAlertEditors
 			resources.ApplyResources(this.alertState.ExpressionTextBox, "richConditionExpression");
 			this.alertState.ExpressionTextBox.Name = "richConditionExpression";
 			this.alertState.ExpressionTextBox.PreventEnterBeep = true;
-			this.alertState.ExpressionTextBox.TextChanged += new System.EventHandler(this.OnInputChanged);
+			this.alertState.ExpressionTextBox.TextChanged += new System.EventHandler(this.Editor_ValueChanged);
 			// validityGroup
 			this.alertState.ValidityGroup.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
 			this.alertState.ValidityGroup.Controls.Add(this.alertLabel);
@@ -374,7 +374,7 @@ namespace StrategyAlertEditors
 			this.ThresholdInput.Name = "tb_valid_minutes";
 			this.ThresholdInput.ShowUpDown = true;
 			this.ThresholdInput.ValueChangedTrigger = DevComponents.Editors.eTriggerType.MouseWheel;
-			this.ThresholdInput.ValueChanged += new System.EventHandler(this.OnInputChanged);
+			this.ThresholdInput.ValueChanged += new System.EventHandler(this.Editor_ValueChanged);
 			// LimitInput
 			this.LimitInput.AutoSetDisplayFormat = true;
 			this.LimitInput.AutoSetIncrement = false;
@@ -387,11 +387,11 @@ namespace StrategyAlertEditors
 			this.LimitInput.Name = "ctl_valid_seconds";
 			this.LimitInput.ShowUpDown = true;
 			this.LimitInput.ValueChangedTrigger = DevComponents.Editors.eTriggerType.MouseWheel;
-			this.LimitInput.ValueChanged += new System.EventHandler(this.OnInputChanged);
+			this.LimitInput.ValueChanged += new System.EventHandler(this.Editor_ValueChanged);
 			// refreshTimer
 			this.refreshTimer.Enabled = true;
 			this.refreshTimer.Interval = 500;
-			this.refreshTimer.Tick += new System.EventHandler(this.OnRefreshTimerTick);
+			this.refreshTimer.Tick += new System.EventHandler(this.RefreshTimer_Tick);
 			// mainPanel
 			resources.ApplyResources(this.mainPanel, "panelEx1");
 			this.mainPanel.CanvasColor = System.Drawing.Color.Empty;

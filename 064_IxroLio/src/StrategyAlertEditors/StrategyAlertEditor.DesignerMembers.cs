@@ -5,19 +5,52 @@ using IxroLio.Workflow.Diagram;
 namespace StrategyAlertEditors
 {
     // The condition editor's members the workflow designer (ctlFlowChartDesigner) uses, written from its calls.
-    // ReloadCondition stands in for StrategyAlertEditor.cs's (left out, needs alertState): drop this one when that file comes in.
     internal sealed partial class StrategyAlertEditor
     {
         private event EventHandler<EventArgs> ValueChanged;
         private event EventHandler<EventArgs> StatusChanged;
 
-        // The decision node being edited and its condition.
-        internal RhomboidNode Node { get; set; }
-        internal WorkflowCondition Condition { get; set; }
-        internal Designer DiagramDesigner { get; set; }
+        // The decision node being edited (its text follows the edit on every tick) and its condition: setting the
+        // condition fills the controls from it (PopulateEditor); ReloadCondition writes them back into it.
+        internal RhomboidNode Node
+        {
+            get { return alertState.SelectedNode; }
+            set { alertState.SelectedNode = value; }
+        }
+
+        internal WorkflowCondition Condition
+        {
+            get { return alertState.PrimaryCondition; }
+            set
+            {
+                alertState.PrimaryCondition = value;
+                PopulateEditor();
+            }
+        }
+
+        internal Designer DiagramDesigner
+        {
+            get { return alertState.Designer; }
+            set { alertState.Designer = value; }
+        }
+
         // True while the editor holds changes not yet applied to the node.
-        internal bool IsReady { get; set; }
-        internal bool ReadOnly { get; set; }
+        internal bool IsReady
+        {
+            get { return alertState.AllowEdit; }
+        }
+
+        private bool readOnly;
+
+        internal bool ReadOnly
+        {
+            get { return readOnly; }
+            set
+            {
+                readOnly = value;
+                SetReadOnly(value);
+            }
+        }
 
         internal void AddValueChanged(EventHandler<EventArgs> handler)
         {
@@ -32,19 +65,15 @@ namespace StrategyAlertEditors
         // Drops the pending edit (the designer's OnPropertiesCleared restores the node's label).
         internal void RaiseValueChanged()
         {
-            IsReady = false;
+            alertState.AllowEdit = false;
             ValueChanged?.Invoke(this, EventArgs.Empty);
         }
 
-        // Applies the pending edit (the designer's OnPropertiesChanged copies Condition onto the node).
+        // Applies the pending edit (the designer's OnPropertiesChanged reloads Condition and copies it onto the node).
         internal void RefreshCondition()
         {
-            IsReady = false;
+            alertState.AllowEdit = false;
             StatusChanged?.Invoke(this, EventArgs.Empty);
-        }
-
-        public void ReloadCondition()
-        {
         }
     }
 }

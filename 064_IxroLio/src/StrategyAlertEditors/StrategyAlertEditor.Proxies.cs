@@ -15,5 +15,30 @@ namespace StrategyAlertEditors
 		{
 			m.Text = x as string;
 		}
-	}
+
+		internal static string GetControlText<T0>(T0 m, int x, int y) where T0 : Control
+		{
+			return m.Text;
+		}
+
+		internal static System.Guid GetSecurityId<T0>(T0 m, int x, char y) where T0 : galdaLio.Security
+		{
+			return m.ID;
+		}
+
+		internal static object GetSelectedItem<T0>(T0 m, int x, int y) where T0 : ComboBox
+		{
+			return m.SelectedItem;
+		}
+
+		internal static void SetCheckedState<T0>(T0 m, bool x, int y, int z) where T0 : DevComponents.DotNetBar.Controls.CheckBoxX
+		{
+			m.Checked = x;
+		}
+
+		internal static string GetUserEmail(int m, char x)
+		{
+			return calneVo.UserInfo.EMail;
+		}
+}
 }

@@ -217,5 +217,10 @@ namespace App.Charting
             internal DevComponents.DotNetBar.Controls.CheckBoxX EnableCheck;
             internal DevComponents.DotNetBar.Controls.CheckBoxX ConfirmCheck;
         }
+
+        internal static object GetTag<T0>(T0 item, int keyA, int keyB) where T0 : System.Windows.Forms.ToolStripItem
+        {
+            return item.Tag;
+        }
     }
 }

@@ -47,6 +47,11 @@ namespace App.Charting
 			return beeDialogs.ShowTaskDialog(caption, text, buttons, owner, footer, detail, flag, extra);
 		}
 
+		internal static int ShowTaskDialogWithOwner(string caption, string text, string[] buttons, IWin32Window owner, string footer, string detail, bool flag, string extra, int keyA, int keyB)
+		{
+			return ShowTaskDialogWithOwner(caption, text, buttons, owner, footer, detail, flag, extra);
+		}
+
 		internal static string ShowSaveDialog(string title, string filter, string fileName)
 		{
 			return Globals.SaveDialog(title, filter, fileName);

@@ -225,5 +225,10 @@ namespace App.Charting
         }
 
         #endregion
+
+        internal static bool IsControlDisposed<T0>(T0 control, int keyA, int keyB) where T0 : Control
+        {
+            return control.IsDisposed;
+        }
     }
 }

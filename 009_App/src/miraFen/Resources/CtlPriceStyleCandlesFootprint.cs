@@ -15,5 +15,15 @@ namespace miraFen.Resources
         {
             return string.Empty;
         }
+
+        internal static int GetFirstVisibleRecord<T0>(T0 chart, int keyA, int keyB) where T0 : StockChartDX.StockChartControl
+        {
+            return chart.FirstVisibleRecord;
+        }
+
+        internal static int HandleToInt(System.IntPtr value, int keyA, int keyB)
+        {
+            return value.ToInt32();
+        }
     }
 }

@@ -35,5 +35,10 @@ namespace miraFen.Resources
         {
             return string.Empty;
         }
+
+        internal static void SetScaleType<T0>(T0 chart, StockChartDX.YAxisScaleType scaleType, int keyA, int keyB) where T0 : StockChartDX.StockChartControl
+        {
+            chart.ScaleType = scaleType;
+        }
     }
 }

@@ -25,5 +25,20 @@ namespace miraFen.Resources
         {
             return string.Empty;
         }
+
+        internal static string DecodeString(char key, long index, int salt, int length)
+        {
+            return string.Empty;
+        }
+
+        internal static string DecodeStringFromTable(int index, int salt, char key)
+        {
+            return string.Empty;
+        }
+
+        internal static double ComputeAbsoluteValue(double value, int keyA, int keyB)
+        {
+            return System.Math.Abs(value);
+        }
     }
 }

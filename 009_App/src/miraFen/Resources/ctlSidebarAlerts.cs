@@ -35,5 +35,10 @@ namespace miraFen.Resources
         {
             return string.Empty;
         }
+
+        internal static System.Guid GetOrderId<T0>(T0 order, int keyA, int keyB) where T0 : DataFeed.RealMarketOrder
+        {
+            return order.ID;
+        }
     }
 }

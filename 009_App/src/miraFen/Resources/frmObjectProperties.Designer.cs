@@ -174,6 +174,23 @@ namespace miraFen.Resources {
             internal global::System.Windows.Forms.ToolStripMenuItem ZoomMenuItem;
             internal global::System.Windows.Forms.ToolStripMenuItem ResetMenuItem;
             internal global::DevComponents.DotNetBar.Controls.ProgressBarX ProgressBar;
+            internal global::DevComponents.DotNetBar.PanelEx MainPanel;
+            internal global::DevComponents.DotNetBar.PanelEx ChartContainer;
+            internal global::System.Windows.Forms.ToolStripMenuItem SellHereItem;
+            internal global::System.Windows.Forms.ToolStripMenuItem DrawHorizontalLineItem;
+            internal global::System.Windows.Forms.ToolStripMenuItem ChartSettingsItem;
+            internal global::System.Windows.Forms.ToolStripMenuItem SelectChartItem;
+            internal int HistoricalPanelIndex;
+            internal string SeriesName;
+            internal global::System.Guid SeriesGuid;
+            internal global::System.Drawing.Point ClickPoint;
+            internal double CurrentPrice;
+            internal int DecimalDigits;
+            internal global::System.DateTime LastLoadTime;
+            internal global::calneVo.ThreadSafeObject<global::System.DateTime> LastBarTime;
+            internal global::System.EventHandler ChartSelectionChanged;
+            internal global::System.EventHandler FinishedLoadingData;
+            internal global::System.EventHandler UncheckDrawings;
 
             internal ChartWorkerState() {
             }

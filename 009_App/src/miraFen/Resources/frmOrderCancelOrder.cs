@@ -15,5 +15,10 @@ namespace miraFen.Resources
         {
             return string.Empty;
         }
+
+        internal static bool CompareGuids(System.Guid first, System.Guid second, int keyA, int keyB)
+        {
+            return first == second;
+        }
     }
 }

@@ -103,14 +103,6 @@ namespace Support
 			return Math.Abs(value);
 		}
 	}
-
-	internal sealed partial class ChartSelectionForm
-	{
-		internal static Font GetControlFont<T0>(T0 control, int keyA, int keyB) where T0 : Control
-		{
-			return control.Font;
-		}
-	}
 }
 
 namespace dalmeRel
@@ -120,11 +112,6 @@ namespace dalmeRel
 		internal static int GetManagedThreadId(System.Threading.Thread thread, char keyA, char keyB)
 		{
 			return thread.ManagedThreadId;
-		}
-
-		internal static int GetSign(double value, char keyA, char keyB)
-		{
-			return Math.Sign(value);
 		}
 	}
 }

@@ -115,9 +115,9 @@ namespace dalmeRel.Resources
 			return string.Empty;
 		}
 
-		internal static string GetScriptOutputName<T0>(T0 indicator, int index, bool a, bool b, char keyA, int keyB) where T0 : brameDor.ScriptedIndicator
+		internal static string GetScriptOutputName<T0>(T0 indicator, int index, bool forChart, bool avoidLongNames, char keyA, int keyB) where T0 : brameDor.ScriptedIndicator
 		{
-			return indicator.script.Outputs[index].Name;
+			return indicator.GetOutputName(index, forChart, avoidLongNames);
 		}
 	}
 

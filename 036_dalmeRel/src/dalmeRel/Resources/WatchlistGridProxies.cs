@@ -1,5 +1,6 @@
-// Proxy members the watchlist grid (DataManagerUI2 pieces) calls that no file holds, written from their calls: each has
-// one selector value at all its call sites (the trailing char/int arguments are obfuscation and are ignored).
+// Proxy members the watchlist grid (DataManagerUI2 pieces) calls that no file holds, written from their calls: most have one
+// selector value at all their call sites (the trailing char/int arguments are obfuscation and are ignored); the others switch
+// on the selector as the originals do, with only the cases their callers pin.
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using DataFeed;
@@ -11,9 +12,47 @@ namespace dalmeRel.Resources
 {
 	internal static partial class frmWatchlistMoneyManagement
 	{
-		internal static bool IsControlVisible<T0>(T0 control, char keyA, char keyB) where T0 : Control
+		// 60 the column's name, 61 its tooltip (the refresh of an indicator's columns sets the same output name as ToolTip).
+		internal static void SetGridColumnText<T0>(T0 column, string text, char keyA, int keyB) where T0 : GridColumn
 		{
-			return control.Visible;
+			switch ((keyA ^ keyB) - 60)
+			{
+				case 0:
+					column.Name = text;
+					break;
+				case 1:
+					column.ToolTip = text;
+					break;
+			}
+		}
+
+		// 38 the currency code (the profit/loss cell's currency when the order currency is unknown). Case 37, a key for the
+		// symbol's entries, has no readable context (DataManagerUI2.39.cs, .45.cs stay out).
+		internal static string GetSymbolName<T0>(T0 symbol, int keyA, int keyB) where T0 : SymbolSelection
+		{
+			switch ((keyA ^ keyB) - 38)
+			{
+				case 0:
+					return symbol.CurrencyCode;
+				default:
+					return null;
+			}
+		}
+
+		internal static bool IsHighlightDisabled(int keyA, int keyB)
+		{
+			return beeSettings.Watchlist.DisableHighlight;
+		}
+
+		internal static void AutoSetRangeBars<T0>(T0 row, char keyA, int keyB) where T0 : RowTag
+		{
+			row.AutoSetRangeBarsPercent();
+		}
+
+		// Every caller returns early when it is true, beside a Disposing check.
+		internal static bool IsControlDisposed<T0>(T0 control, char keyA, char keyB) where T0 : Control
+		{
+			return control.IsDisposed;
 		}
 
 		internal static int GetRangeBarsNumSwings<T0>(T0 row, char keyA, char keyB) where T0 : RowTag
@@ -30,10 +69,48 @@ namespace dalmeRel.Resources
 		{
 			return Task.Delay(milliseconds);
 		}
+
+		internal static void DisposeImage<T0>(T0 image, int keyA, int keyB) where T0 : System.Drawing.Image
+		{
+			image.Dispose();
+		}
 	}
 
 	internal static partial class frmWatchlistLoadFromPortfolio
 	{
+		internal static object GetToolStripItemTag<T0>(T0 item, int keyA, char keyB) where T0 : ToolStripItem
+		{
+			return item.Tag;
+		}
+
+		internal static void RemoveScriptedIndicator<T0>(T0 row, DataManagerScriptedIndicator indicator, char keyA, int keyB) where T0 : RowTag
+		{
+			row.RemoveIndicator(indicator);
+		}
+
+		internal static veltaNix.ValueItem GetBidValueItem<T0>(T0 row, char keyA, char keyB) where T0 : RowTag
+		{
+			return row.EnsureBidItem();
+		}
+
+		// Key-switched colour proxy. 22 white (the dark-theme text and the header text, where DataManagerUIVirtual.26.cs passes
+		// White), 23 pale green (the dark-theme up colour), 25 transparent (layout panels and the micro chart's areas, whatever
+		// the theme). Cases 24, 26 and 27 have no readable context (ControlHelpers.cs, grid pieces .30/.40 stay out).
+		internal static System.Drawing.Color PickStatusColor(char key1, int key2)
+		{
+			switch ((key1 ^ key2) - 22)
+			{
+				case 0:
+					return System.Drawing.Color.White;
+				case 1:
+					return System.Drawing.Color.PaleGreen;
+				case 3:
+					return System.Drawing.Color.Transparent;
+				default:
+					return default(System.Drawing.Color);
+			}
+		}
+
 		internal static void SetColumnAutoSizeMode<T0>(T0 column, ColumnAutoSizeMode mode, int keyA, int keyB) where T0 : GridColumn
 		{
 			column.AutoSizeMode = mode;
@@ -67,6 +144,31 @@ namespace dalmeRel.Resources
 
 	internal static partial class ctlChart
 	{
+		internal static Periodicity GetPeriodicity<T0>(T0 pair, char keyA, char keyB) where T0 : PeriodicityPair
+		{
+			return pair.Periodicity;
+		}
+
+		internal static string FormatText<T0, T1, T2>(T0 format, T1 arg0, T2 arg1, int keyA, char keyB)
+		{
+			return string.Format((string)(object)format, arg0, arg1);
+		}
+
+		internal static void ClearManualOpen<T0>(T0 row, char keyA, int keyB) where T0 : RowTag
+		{
+			row.ClearManualOpenPosition();
+		}
+
+		internal static void SetSessionTimesFilter<T0>(T0 row, bool value, System.DateTime now, int keyA, int keyB) where T0 : RowTag
+		{
+			row.SetSessionTimesFilter(value, now);
+		}
+
+		internal static string GetScriptOutputTitle<T0>(T0 indicator, int index, bool withParameters, bool avoidLongNames, char keyA, int keyB) where T0 : brameDor.ScriptedIndicator
+		{
+			return indicator.GetOutputTitle(index, withParameters, avoidLongNames);
+		}
+
 		internal static BarSerie GetBarSeries<T0>(T0 row, int keyA, int keyB) where T0 : RowTag
 		{
 			return row.GetBars();
@@ -95,6 +197,40 @@ namespace dalmeRel.Resources
 
 	internal static partial class DataManagerUI2
 	{
+		internal static void SetExpandButtonType<T0>(T0 grid, ExpandButtonType type, int keyA, char keyB) where T0 : SuperGridControl
+		{
+			grid.ExpandButtonType = type;
+		}
+
+		// The order panel's position at the cursor: 107 its left (the X), 108 its top (the Y).
+		internal static void SetControlPosition<T0>(T0 control, int value, int keyA, int keyB) where T0 : Control
+		{
+			switch ((keyA ^ keyB) - 107)
+			{
+				case 0:
+					control.Left = value;
+					break;
+				case 1:
+					control.Top = value;
+					break;
+			}
+		}
+
+		internal static bool IsRowDownloading<T0>(T0 row, int keyA, int keyB) where T0 : RowTag
+		{
+			return row.IsDownloading;
+		}
+
+		internal static void ClearArray<T0>(T0 array, int index, int length, int keyA, int keyB)
+		{
+			System.Array.Clear((System.Array)(object)array, index, length);
+		}
+
+		internal static object GetGridCellAt<T0, T1, T2>(T2 grid, T1 row, T0 columnId, int keyA, int keyB) where T1 : GridRow where T2 : beeUI.beeSuperGrid
+		{
+			return grid.GetCell(row, columnId);
+		}
+
 		internal static void SetAllowDrop<T0>(T0 control, bool value, int keyA, int keyB) where T0 : Control
 		{
 			control.AllowDrop = value;
@@ -124,6 +260,16 @@ namespace dalmeRel.Resources
 		{
 			return parameters.Account;
 		}
+
+		internal static object GetGridCellValue<T0>(T0 cell, char keyA, int keyB) where T0 : GridCell
+		{
+			return cell.Value;
+		}
+
+		internal static GridColumn GetGridCellColumn<T0>(T0 cell, char keyA, int keyB) where T0 : GridCell
+		{
+			return cell.GridColumn;
+		}
 	}
 }
 
@@ -131,6 +277,63 @@ namespace Support
 {
 	internal sealed partial class SettingsForm
 	{
+		// The micro chart's second control line: DataManagerUIVirtual.6.cs sets the same style in the same order with DrawControlLine2.
+		internal static void SetDrawControlLine<T0>(T0 style, bool value, int keyA, char keyB) where T0 : DevComponents.DotNetBar.MicroCharts.LineMicroChartStyle
+		{
+			style.DrawControlLine2 = value;
+		}
+
+		// 75 disposing: each caller returns on it beside the IsDisposed check (literal or frmWatchlistMoneyManagement.IsControlDisposed).
+		// Cases 76, 77 and 78 (the price box and DOM window checks in DataManagerUI2.17.cs, .23.cs, .48.cs) have no readable context.
+		internal static bool IsControlReady<T0>(T0 control, int keyA, char keyB) where T0 : Control
+		{
+			switch ((keyA ^ keyB) - 75)
+			{
+				case 0:
+					return control.Disposing;
+				default:
+					return false;
+			}
+		}
+
+		// The alert menu's value for a column (DataManager.GetValueItem holds the others): 122 for Last and Change, 123 for Position.
+		internal static veltaNix.ValueItem GetValueItem<T0>(T0 row, char keyA, int keyB) where T0 : RowTag
+		{
+			switch ((keyA ^ keyB) - 122)
+			{
+				case 0:
+					return row.EnsureLastItem();
+				case 1:
+					return row.EnsureQuantityItem();
+				default:
+					return null;
+			}
+		}
+
+		internal static void SetOpenPosition<T0>(T0 row, double quantity, double averagePrice, int keyA, int keyB) where T0 : RowTag
+		{
+			row.SetManualOpenPosition(quantity, averagePrice);
+		}
+
+		// 59 the body, 60 the header: ShowTooltip puts its header argument in case 60 and its text in case 59.
+		internal static void SetTooltipText<T0, T1>(T1 info, T0 text, char keyA, int keyB) where T0 : class where T1 : DevComponents.DotNetBar.SuperTooltipInfo
+		{
+			switch ((keyA ^ keyB) - 59)
+			{
+				case 0:
+					info.BodyText = (string)(object)text;
+					break;
+				case 1:
+					info.HeaderText = (string)(object)text;
+					break;
+			}
+		}
+
+		internal static void SetRowHeaderVisibility<T0>(T0 title, RowHeaderVisibility visibility, int keyA, int keyB) where T0 : GridTitle
+		{
+			title.RowHeaderVisibility = visibility;
+		}
+
 		internal static IDataFeed GetFeedForSelection<T0>(T0 selection, int keyA, int keyB) where T0 : ChartSelection
 		{
 			return AvailableDataFeeds.GetByChartSelection(selection);
@@ -167,6 +370,21 @@ namespace Support
 
 	internal sealed partial class ProgressForm
 	{
+		internal static object GetGridColumn<T0>(T0 tag, int keyA, int keyB) where T0 : beeUI.GenericColumnTag
+		{
+			return tag.GetColum();
+		}
+
+		internal static void SetAccountString<T0, T1>(T1 parameters, T0 account, int keyA, int keyB) where T0 : class where T1 : BrokerOrderParameters
+		{
+			parameters.AccountString = (string)(object)account;
+		}
+
+		internal static System.DateTime[] GetDateArray<T0>(T0 bars, int maxBars, int keyA, int keyB) where T0 : BarSerieInterface
+		{
+			return bars.GetDateAsArray(maxBars);
+		}
+
 		internal static void SetSelectionGranularity<T0>(T0 panel, SelectionGranularity granularity, int keyA, int keyB) where T0 : GridPanel
 		{
 			panel.SelectionGranularity = granularity;
@@ -186,6 +404,11 @@ namespace Support
 		{
 			return row.RangeBarsCurrentPattern;
 		}
+
+		internal static int GetDefaultRowHeight<T0>(T0 panel, char keyA, int keyB) where T0 : GridPanel
+		{
+			return panel.DefaultRowHeight;
+		}
 	}
 }
 
@@ -193,6 +416,11 @@ namespace dalmeRel
 {
 	public partial class frmDataManagerIndicatorParameters2
 	{
+		internal static void SetGridPanelFont<T0, T1>(T1 panel, T0 font, char keyA, int keyB) where T0 : class where T1 : GridPanel
+		{
+			panel.SetFont((System.Drawing.Font)(object)font);
+		}
+
 		internal static string GetAlertName<T0>(T0 alert, int keyA, int keyB) where T0 : PrinoTec.EasyScript.Alert
 		{
 			return alert.AlertName;

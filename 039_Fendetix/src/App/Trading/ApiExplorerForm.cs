@@ -222,11 +222,11 @@ namespace App.Trading
 		/// </summary>
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public override IDataFeed Feed => PortfolioBook.GetDataFeed<SymbolSelection>(this.SelectedSymbol.Value, 566, 'ɬ');
+		public override IDataFeed Datafeed => PortfolioBook.GetDataFeed<SymbolSelection>(this.SelectedSymbol.Value, 566, 'ɬ');
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		[Browsable(false)]
-		public override SymbolSelection Selection
+		public override SymbolSelection SymbolSelection
 		{
 			get
 			{
@@ -239,7 +239,7 @@ namespace App.Trading
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		[Browsable(false)]
-		public override SymbolSelection SelectedSymbol2
+		public override SymbolSelection MicroChartSymbol
 		{
 			get
 			{
@@ -253,7 +253,7 @@ namespace App.Trading
 
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public override int Offset
+		public override int Levels
 		{
 			get
 			{
@@ -270,7 +270,7 @@ namespace App.Trading
 
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public override bool IsEnabled
+		public override bool Connected
 		{
 			get
 			{
@@ -284,7 +284,7 @@ namespace App.Trading
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		[Browsable(false)]
-		public override Color BackgroundColor
+		public override Color BorderColor
 		{
 			get
 			{
@@ -313,7 +313,7 @@ namespace App.Trading
 
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public override object Tag
+		public override object RequestTag
 		{
 			get
 			{
@@ -331,7 +331,7 @@ namespace App.Trading
 
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public override ProfitLossPrice ProfitLossLevel
+		public override ProfitLossPrice ProfitLossPriceType
 		{
 			get
 			{
@@ -345,7 +345,7 @@ namespace App.Trading
 
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public override DataFeedUI.TextBoxPriceControl.PopupSide PopupLocation
+		public override DataFeedUI.TextBoxPriceControl.PopupSide PricePopupSide
 		{
 			get
 			{

@@ -10,21 +10,26 @@ namespace App.Trading
    {
       private OptionChainForm.FeedHolder feedHolder = new OptionChainForm.FeedHolder();
 
-      public SingleRealOrder(Fendetix.Fendetix me) : base(me) =>
+      public SingleRealOrder(Fendetix.Fendetix me)
+      {
+         DataFeed = me;
          feedHolder.Feed = me;
+      }
 
-      protected override double GetOrderAmount()
+      public override double OrderAmount => GetOrderAmount();
+
+      double GetOrderAmount()
       {
          double v = 0;
-         if (m_symbol == null)
+         if (Symbol == null)
             return Math.Round(v, 2);
 
-         double amount = m_symbol.PointValue * m_symbol.LotSize;
-         if (m_symbol.SecurityType.ToUpper() == "CRYPTO")
+         double amount = Symbol.PointValue * Symbol.LotSize;
+         if (Symbol.SecurityType.ToUpper() == "CRYPTO")
          {
             // A missing feed yields NaN, which fails IsValidPrice, so amount then stays PointValue
             // * LotSize unscaled.
-            double pp = feedHolder.Feed?.ParseValue(m_symbol.Symbol) ?? double.NaN;
+            double pp = feedHolder.Feed?.ParseValue(Symbol.Symbol) ?? double.NaN;
             if (pp.IsValidPrice())
                amount *= pp;
          }
@@ -39,10 +44,10 @@ namespace App.Trading
          // then the bid/ask average.
          if (!price.HasValue || price.Value < double.Epsilon)
          {
-            var tick = m_symbol.RequestTickClone();
+            var tick = global::DataFeed.TickCache.GetCurrentSnapshot(Symbol);
             if (tick == null)
                return Math.Round(v, 2);
-            price = tick.Ask;
+            price = tick.AskPrice;
             if (!price.Value.IsValidPrice())
                price = tick.TryGetBidAskAverage();
             if (!price.HasValue || price.Value < double.Epsilon)
@@ -61,7 +66,7 @@ namespace App.Trading
       public override SymbolSelection CreateCopy()
       {
          var symbol = new SymbolOrder();
-         symbol.CopySymbolSelection(this);
+         symbol.CopyFrom(this);
          symbol.Details = Details;
          return symbol;
       }
@@ -135,7 +140,7 @@ namespace App.Trading
       public override string GetProfitLossString(double price)
       {
          var symboltoperate = CurrencySymbol;
-         if (Connection.currencies.TryGetValue(OrdersQuantityCurrencyId, out var cd) && cd != null)
+         if (Connection.currencies.TryGetValue(OrdersQuantityCurrencyID, out var cd) && cd != null)
             symboltoperate = cd.Symbol;
 
          return price.ToCurrencyString(symboltoperate);

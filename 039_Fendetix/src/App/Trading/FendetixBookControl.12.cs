@@ -149,7 +149,7 @@ namespace App.Trading
 		}
 		#endregion HandlePlaceOrder
 
-		protected sealed class ItemState
+		internal sealed class ItemState
 		{
 			public double limitPrice;
 
@@ -303,7 +303,7 @@ namespace App.Trading
 			}
 		}
 
-		private sealed class DelayedPriceUpdate
+		internal sealed class DelayedPriceUpdate
 		{
 			public double newPrice;
 
@@ -317,7 +317,7 @@ namespace App.Trading
 			}
 		}
 
-		private sealed class OpenPositionRequest
+		internal sealed class OpenPositionRequest
 		{
 			public FendetixBookControl owner;
 
@@ -413,7 +413,7 @@ namespace App.Trading
 			}
 		}
 
-		private sealed class SelectionWrapper {
+		internal sealed class SelectionWrapper {
 			public SymbolSelection selection;
 
 			public SelectionWrapper() {

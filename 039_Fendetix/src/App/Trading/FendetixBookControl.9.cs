@@ -16,69 +16,6 @@ namespace App.Trading
 {      
     internal sealed partial class FendetixBookControl : CtlBaseBook
     {
-        protected readonly HandleRef WindowHandle;
-
-        protected readonly ThreadSafeObject<SymbolSelection> SelectedSymbol;
-
-        protected readonly ThreadSafeObject<OpenPosition> OpenPosition;
-        protected int Decimals = 0;
-        protected string Caption = "";
-        protected bool IsActive = false;
-
-        protected double? LastPrice2;
-
-        protected ThreadSafeObject<Tick> LatestTick;
-
-        protected double ChartPrice;
-
-        protected DateTime LastUpdate;
-
-        protected Color HighlightColor = System.Drawing.Color.Empty;
-        internal ButtonStyle SellButtonStyle;
-        protected readonly ThreadSafeBool IsRunning = (ThreadSafeBool)false;
-
-        protected ThreadSafeDouble BidPrice = (ThreadSafeDouble)0.0;
-
-        protected ThreadSafeDouble LastTradePrice = (ThreadSafeDouble)0.0;
-
-        protected MarketDepth Depth;
-
-        protected DevComponents.DotNetBar.PanelEx ContentPanel;
-
-        private Panel chartPanel;
-
-        private DevComponents.DotNetBar.PanelEx chartPanel2;
-
-        protected beeUI.beeTableLayoutPanel ButtonLayout;
-
-        private DevComponents.DotNetBar.ButtonX closeButton;
-
-        protected DataFeedUI.TextBoxPriceControl PriceInput;
-
-        protected Label TitleLabel;
-
-        protected DevComponents.DotNetBar.Controls.ComboBoxEx SymbolComboBox;
-
-        protected beeUI.beeSuperGrid OrderGrid;
-
-        protected DevComponents.DotNetBar.SuperGrid.GridColumn OrderStatusColumn;
-
-        private beeUI.beeTableLayoutPanel FooterLayout;
-
-        protected DevComponents.DotNetBar.LabelX TitleLabel2;
-
-        protected Label BidLabel2;
-
-        protected Label AskLabel;
-
-        private Panel ContentPanel2;
-
-        protected Label AmountLabel;
-
-        protected beeUI.beeTableLayoutPanel BrushHelper;
-
-        protected DevComponents.DotNetBar.Controls.ComboBoxEx SymbolCombo;
-
         internal void FormatLabel(Label v, double @as, BookHighlightStatus by, bool @do)
         {
             SymbolOrder order = OrderAmountRequest.GetBookSymbol<CtlBaseBook>(this, 874, 814) as SymbolOrder;

@@ -202,7 +202,7 @@ namespace App.Trading
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		[Browsable(false)]
-		public override IDataFeed Feed
+		public override IDataFeed Datafeed
 		{
 			// Resolved on every read from the current thread-safe selection, so the feed follows
 			// instrument changes without being cached.
@@ -214,7 +214,7 @@ namespace App.Trading
 
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public override SymbolSelection Selection
+		public override SymbolSelection SymbolSelection
 		{
 			get
 			{
@@ -224,7 +224,7 @@ namespace App.Trading
 
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public override SymbolSelection Symbol
+		public override SymbolSelection MicroChartSymbol
 		{
 			get
 			{
@@ -254,7 +254,7 @@ namespace App.Trading
 
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public override bool IsPanelVisible
+		public override bool Connected
 		{
 			get
 			{
@@ -268,7 +268,7 @@ namespace App.Trading
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		[Browsable(false)]
-		public override Color BackgroundColor
+		public override Color BorderColor
 		{
 			get
 			{
@@ -285,7 +285,7 @@ namespace App.Trading
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		[Browsable(false)]
-		public override object Annotation
+		public override object RequestTag
 		{
 			get
 			{
@@ -299,7 +299,7 @@ namespace App.Trading
 
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public override ProfitLossPrice ProfitLoss
+		public override ProfitLossPrice ProfitLossPriceType
 		{
 			get
 			{

@@ -204,7 +204,7 @@ namespace App.Trading
         /// Collects the account summary: isSuccess, the detail map built from balances, and a count
         /// of finished replies.
         /// </summary>
-        private sealed class AccountSummaryParser
+        internal sealed class AccountSummaryParser
         {
             public Dictionary<string, FendetixCurrency> balances;
             public bool isSuccess;

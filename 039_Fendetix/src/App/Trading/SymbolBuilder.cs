@@ -91,14 +91,14 @@ namespace App.Trading
                 series = OptionSeries.CALL;
                 if (PortfolioBook.AreStringsEqual(v.InstrumentType, ControlHelper.DecodeText(0, '\u009C', 544009649), 884, '͔'))
                 {
-                    builder.Selection.SuggestedSecurityType = new SecurityType?(SecurityType.LinearCall);
+                    builder.Selection.SuggestedSecurityType = new SecurityType?(SecurityType.FX_OPTION_BLACKSCHOLES_CALL_FENDETIX);
                     // Linear contracts leave DefaultNotionalMode unset, while inverse contracts
                     // keep the Asset mode set above.
                     builder.Selection.DefaultNotionalMode = new NotionalMode?();
                 }
                 else
                 {
-                    builder.Selection.SuggestedSecurityType = new SecurityType?(SecurityType.InverseCall);
+                    builder.Selection.SuggestedSecurityType = new SecurityType?(SecurityType.FX_OPTION_BLACKSCHOLES_CALL_FENDETIX_CRYPTO);
                 }
             }
             else
@@ -108,12 +108,12 @@ namespace App.Trading
                 series = OptionSeries.PUT;
                 if (PortfolioBook.AreStringsEqual(v.InstrumentType, ControlHelper.DecodeText(1, 'y', 544009648), 119, 'W'))
                 {
-                    builder.Selection.SuggestedSecurityType = new SecurityType?(SecurityType.LinearPut);
+                    builder.Selection.SuggestedSecurityType = new SecurityType?(SecurityType.FX_OPTION_BLACKSCHOLES_PUT_FENDETIX);
                     builder.Selection.DefaultNotionalMode = new NotionalMode?();
                 }
                 else
                 {
-                    builder.Selection.SuggestedSecurityType = new SecurityType?(SecurityType.InversePut);
+                    builder.Selection.SuggestedSecurityType = new SecurityType?(SecurityType.FX_OPTION_BLACKSCHOLES_PUT_FENDETIX_CRYPTO);
                 }
             }
 

@@ -70,9 +70,9 @@ namespace App.Trading
                     CategoryID = 2,
                     Currency = instrument.BaseCurrency,
                     CurrencyID = TradingSessionSelection.GetCurrencyCode(instrument.BaseCurrency, HistoryParametersControl.ResolveResourceString(1, typeof(TradingSessionSelection.IntLookup), 1528077989), '\u001C', 9),
-                    SuggestedSecurityType = SecurityType.Futures,
+                    SuggestedSecurityType = SecurityType.FX_FUTURE_FENDETIX_CRYPTO,
                     OrdersQuantityDecimalDigits = 2,
-                    StrategyEngine = StrategyEngineType.UsingTicksIncrement,
+                    StrategyEngine = StrategyEngineType.CRYPTO_CURRENCIES,
                     PointValue = contractSize
                 };
             }
@@ -91,9 +91,9 @@ namespace App.Trading
                     Currency = instrument.BaseCurrency,
                     CurrencyID = TradingSessionSelection.GetCurrencyCode(instrument.BaseCurrency, HistoryParametersControl.ResolveResourceString(0, typeof(QuoteUnSubscriptionRequest), 1528077988), '\u038E', 923),
                     DefaultNotionalMode = NotionalMode.Margin,
-                    SuggestedSecurityType = PortfolioBook.AreStringsEqual<string, string>(instrument.InstrumentType, ControlHelper.DecodeText(4, '4', 544009653), 665, '\u02B9') ? SecurityType.Futures : SecurityType.DerivativeSimple,
+                    SuggestedSecurityType = PortfolioBook.AreStringsEqual<string, string>(instrument.InstrumentType, ControlHelper.DecodeText(4, '4', 544009653), 665, '\u02B9') ? SecurityType.FX_FUTURE_FENDETIX_CRYPTO : SecurityType.FX_FUTURE_FENDETIX,
                     OrdersQuantityDecimalDigits = 6,
-                    StrategyEngine = StrategyEngineType.UsingTicksIncrement,
+                    StrategyEngine = StrategyEngineType.CRYPTO_CURRENCIES,
                     Details = router
                 };
 

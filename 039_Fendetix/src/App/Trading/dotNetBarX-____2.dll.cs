@@ -108,7 +108,7 @@ namespace App.Trading
             }
         }
 
-        private sealed class InstrumentHolder
+        internal sealed class InstrumentHolder
         {
             public SymbolMapper2 Owner;
 
@@ -694,7 +694,7 @@ namespace App.Trading
             }
         }
 
-        private sealed class TradesState
+        internal sealed class TradesState
         {
             public TradesSubscriptionData Data;
 
@@ -710,7 +710,7 @@ namespace App.Trading
             }
         }
 
-        private sealed class SubscriptionResetHandler
+        internal sealed class SubscriptionResetHandler
         {
             public long CompletionCount;
 

@@ -46,7 +46,7 @@ namespace IxroLio.Chain.Controls
                 // and are not recolored by the row pass.
                 if (cell is PriceGridCell priceCell)
                 {
-                    var status = priceCell.GetHighlightStatus();
+                    var status = priceCell.HighlightStatus;
                     if (status == PriceGridCell.HighlighStatus.LowerValue)
                         continue;
                     if (status == PriceGridCell.HighlighStatus.HightValue)
@@ -68,7 +68,7 @@ namespace IxroLio.Chain.Controls
 
                 if (cell is PriceGridCell priceCell)
                 {
-                    var status = priceCell.GetHighlightStatus();
+                    var status = priceCell.HighlightStatus;
                     if (status == PriceGridCell.HighlighStatus.LowerValue)
                         continue;
                     if (status == PriceGridCell.HighlighStatus.HightValue)

@@ -46,5 +46,18 @@ namespace IxroLio.Chain.Controls
         {
             calc.CalcEnabled = enabled;
         }
+
+        // key ^ salt picks the member, named by the chain column it fills (ctlChain): 66 the daily
+        // volume, 67 the unrealized result, 68 vega.
+        internal static double GetSecurityDouble<T0>(T0 security, int key, int salt) where T0 : galdaLio.Security
+        {
+            switch (key ^ salt)
+            {
+                case 66: return security.DailyVolume;
+                case 67: return security.UnRealized;
+                case 68: return security.Vega;
+            }
+            return double.NaN;
+        }
 }
 }

@@ -62,17 +62,17 @@ namespace IxroLio.Chain.Controls
             {
                 try
                 {
-                    var panel = superGrid?.GetPrimaryGridPanel();
+                    var panel = superGrid?.PrimaryGrid;
                     panel?.SetBreakpoint("Clearing");
 
                     INTERNAL_SetChainData(u, chain, forced);
 
-                    panel = superGrid?.GetPrimaryGridPanel();
+                    panel = superGrid?.PrimaryGrid;
                     gridRowsCount = panel?.Rows?.Count;
                 }
                 finally
                 {
-                    var panel = superGrid?.GetPrimaryGridPanel();
+                    var panel = superGrid?.PrimaryGrid;
                     // Removed in a finally block so the breakpoint never stays set when an update
                     // throws.
                     panel?.RemoveBreakpoint("Clearing");

@@ -220,7 +220,7 @@ namespace IxroLio.Chain.Controls
                 // shown modeless, so this handler can run after this method has returned.
                 form.OnSubmit += (ss, ee) =>
                 {
-                    SetCustomExpiriesFilter(form.Expiries);
+                    SetCustomExpiriesFilter(form.Result);
                     form.Close();
                 };
 
@@ -260,7 +260,7 @@ namespace IxroLio.Chain.Controls
 
                 form.OnSubmit += (ss, ee) =>
                 {
-                    SetCustomStrikesFilter(form.Strikes);
+                    SetCustomStrikesFilter(form.SelectedStrikes);
                     form.Close();
                 };
 

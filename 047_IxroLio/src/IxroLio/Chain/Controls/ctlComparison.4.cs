@@ -131,7 +131,7 @@ namespace IxroLio.Chain.Controls
 						priceType = TradeLimitPrice.Mark;
 						break;
 					case ProfitLossPrice.MEDIAN:
-						priceType = TradeLimitPrice.Mid;
+						priceType = TradeLimitPrice.SPLIT;
 						break;
 					case ProfitLossPrice.THEORETICAL:
 						priceType = TradeLimitPrice.Theoretical;

@@ -131,7 +131,7 @@ namespace IxroLio.Chain.Controls
                             limitPrice = DataFeed.TradeLimitPrice.Theoretical;
                             break;
                         case DataFeed.ProfitLossPrice.MEDIAN:
-                            limitPrice = DataFeed.TradeLimitPrice.Mid;
+                            limitPrice = DataFeed.TradeLimitPrice.SPLIT;
                             break;
                     }
 

@@ -56,5 +56,17 @@ namespace IxroLio.Chain.Controls
         {
             return CultureInfo.InvariantCulture;
         }
+
+        // key ^ salt picks the member, named by the chain column it fills (ctlChain): 91 the
+        // contract daily time value, 92 the average load price.
+        internal static double GetSecurityPrice<T0>(T0 security, char key, int salt) where T0 : galdaLio.Security
+        {
+            switch (key ^ salt)
+            {
+                case 91: return security.ContractDailyTimeValue;
+                case 92: return security.AverageLoadPrice;
+            }
+            return double.NaN;
+        }
     }
 }

@@ -82,9 +82,9 @@ namespace IxroLio.Chain.Controls
       this.m_redrawForStrikes = new ConcurrentDictionary<Security, Action>();
       this.m_syncLock = new object();
       this.InitializeComponent();
-      this.ctlCompareChain.AddSelectionChanged(new EventHandler(this.ctlCompareChain_OnStrategyChanged));
+      this.ctlCompareChain.SelectionChanged += new EventHandler(this.ctlCompareChain_OnStrategyChanged);
       this.ctlComparison.ComparisonChanged += new ctlQuickComparison.ComparisonCallback(this.ctlComparison_OnWantsRedraw);
-      this.ctlCompareChain.AddComparisonHandler(new ctlQuickComparison.ComparisonCallback(this.ctlComparison_OnWantsRedraw));
+      this.ctlCompareChain.ComparisonRequested += new ctlQuickComparison.ComparisonCallback(this.ctlComparison_OnWantsRedraw);
       this.m_timer = new System.Threading.Timer(new TimerCallback(this.TimerTick_Elapsed), (object) null, 200, 200);
     }
 

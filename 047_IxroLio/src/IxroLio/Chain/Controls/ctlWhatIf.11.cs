@@ -224,7 +224,7 @@ namespace IxroLio.Chain.Controls
 
                         case ProfitLossPrice.HighUncertainty:
                             {
-                                lp = TradeLimitPrice.Mid;
+                                lp = TradeLimitPrice.SPLIT;
                             }
                             break;
 

@@ -123,7 +123,7 @@ namespace IxroLio.Chain.Controls
                                 break;
 
                             case ProfitLossPrice.MEDIAN:
-                                limitType = TradeLimitPrice.Mid;
+                                limitType = TradeLimitPrice.SPLIT;
                                 break;
 
                             case ProfitLossPrice.LAST:

@@ -157,5 +157,32 @@ namespace IxroLio.Chain.Forms
         {
             return underlying.GetPutCallParity(tradingClass as string, expiry, out lower, out upper, out active);
         }
+
+        internal static void ႣႨ(System.Runtime.InteropServices.HandleRef hWnd, uint msg, IntPtr wParam, IntPtr lParam, int key, char salt)
+        {
+            beeUI.UIExtensions.PostMessage(hWnd, msg, wParam, lParam);
+        }
+
+        // key ^ salt picks the member, named by the chain column it fills (ctlChain): 101 the break
+        // even percent. 98 (the Theoretical columns) is not known: NaN, so those cells fall back to
+        // the theoretical quote.
+        internal static double GetOptionValue<T0>(T0 option, char key, char salt) where T0 : galdaLio.Options.Option
+        {
+            switch (key ^ salt)
+            {
+                case 101: return option.BreakEvenPercent;
+            }
+            return double.NaN;
+        }
+
+        internal static DataFeed.SymbolSelection GetContract<T0>(T0 security, char key, int salt) where T0 : galdaLio.Security
+        {
+            return security.Symbol;
+        }
+
+        internal static void SetMaxVolume<T0>(T0 cell, double maxVolume, int key, int salt) where T0 : beeUI.DailyVolumeCell
+        {
+            cell.MaxVolume = maxVolume;
+        }
 }
 }

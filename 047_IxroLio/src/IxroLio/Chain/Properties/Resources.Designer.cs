@@ -120,7 +120,7 @@ namespace IxroLio.Chain.Properties {
             grid.BeginUpdate();
         }
         
-        internal static int GetLastVisibleRowIndex<T0>(T0 container, char tag, int code) where T0 : global::DevComponents.DotNetBar.SuperGrid.GridContainer {
+        internal static int GetLastVisibleRowIndex<T0>(T0 container, char tag, int code) where T0 : global::DevComponents.DotNetBar.SuperGrid.GridPanel {
             return container.LastOnScreenRowIndex;
         }
         
@@ -191,6 +191,10 @@ namespace IxroLio.Chain.Properties {
         
         internal static global::System.AppDomain GetCurrentDomain(short tag, int code) {
             return global::System.AppDomain.CurrentDomain;
+        }
+
+        internal static void Ⴅ<T0, T1>(T1 style, T0 font, int tag, int code) where T0 : class where T1 : global::DevComponents.DotNetBar.SuperGrid.Style.VisualStyle {
+            style.Font = font as global::System.Drawing.Font;
         }
     }
 }

@@ -84,5 +84,19 @@ namespace IxroLio.Chain.Resources
         {
             security.RemoveAllBasketTrades();
         }
+
+        internal static void SetDailyVolume<T0>(T0 cell, double volume, int key, int salt) where T0 : beeUI.DailyVolumeCell
+        {
+            cell.Value = volume;
+        }
+
+        // The selections' own != (the caller keeps only rows whose expiry is not null).
+        internal static bool CompareExpirySelections<T0, T1>(T0 first, T1 second, char key, char salt)
+            where T0 : DataFeed.OptionChainTradingClassExpirySelection where T1 : DataFeed.OptionChainTradingClassExpirySelection
+        {
+            DataFeed.OptionChainTradingClassExpirySelection left = first;
+            DataFeed.OptionChainTradingClassExpirySelection right = second;
+            return left != right;
+        }
 }
 }

@@ -24,8 +24,9 @@ namespace IxroLio.Chain.Resources
         {
             internal IContainer components;
             internal beeUI.beeSuperGrid superGrid;
-            internal beeUI.beeSuperGrid Grid;
-            internal beeUI.beeSuperGrid advancedDataGrid;
+            // one grid, read under these three names
+            internal beeUI.beeSuperGrid Grid { get => superGrid; set => superGrid = value; }
+            internal beeUI.beeSuperGrid advancedDataGrid { get => superGrid; set => superGrid = value; }
             internal Color borderColor;
             internal Color headerColor;
             internal Color hoverColor;

@@ -79,5 +79,22 @@ namespace IxroLio.Chain.Resources
         {
             return context.FindOption(underlying, tradingClass as string, series, strike, expiry);
         }
+
+        // key ^ salt picks the step: 59 counts up (the worker start and the tick counter), 60
+        // counts down (the worker stop, which then reads the count); the new value is returned.
+        internal static long AdjustThreadSafeLong<T0>(T0 counter, int key, int salt) where T0 : calneVo.ThreadSafeLong
+        {
+            switch (key ^ salt)
+            {
+                case 59: return counter.Increment();
+                case 60: return counter.Decrement();
+            }
+            return counter.Value;
+        }
+
+        internal static DataFeed.ProfitLossPrice GetProfitLossPriceType<T0>(T0 security, int key = 0, int salt = 0) where T0 : galdaLio.Security
+        {
+            return security.ProfitLossPriceType;
+        }
 }
 }

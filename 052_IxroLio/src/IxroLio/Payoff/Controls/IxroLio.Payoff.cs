@@ -167,7 +167,7 @@ public partial class ctlSimplePayoff : IxroLio.UI.AbstractPartControl
         SetChartZoom(-1);
         SetChartOffset(-1);
         Chart chart = chartView.Chart;
-        if (IxroLio.Payoff.Forms.frmComparisonPayoffSettings.GetChartCursor(chart.ChartAreas[0], 494, 'ƕ').AxisType != AxisType.Primary)
+        if (chart.ChartAreas[0].CursorX.AxisType != AxisType.Primary)
         {
             IxroLio.Payoff.Resources.ctlXHistoryRiskReward.ResetAxisScale(IxroLio.Payoff.Forms.frmComparisonPayoffSettings.GetChartAxis(chart.ChartAreas[0], 'Ɇ', 592), 801, '̡');
         }

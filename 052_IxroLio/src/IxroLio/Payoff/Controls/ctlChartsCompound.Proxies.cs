@@ -11,6 +11,8 @@ namespace IxroLio.Payoff.Controls
 {
     public partial class ctlChartsCompound
     {
+        internal static int GetPriceDecimalDigits(galdaLio.Security security, int a, int b) { return security.PriceDecimalDigits; }
+
         internal static void SetStripLineOffset<T0>(T0 stripLine, double offset, char a, char b) where T0 : StripLine { stripLine.IntervalOffset = offset; }
 
         internal static string ConcatToString<T0, T1>(T0 first, T1 second, char a, int b) { return string.Concat(first, second); }

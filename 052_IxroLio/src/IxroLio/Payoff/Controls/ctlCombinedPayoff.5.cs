@@ -109,7 +109,7 @@ namespace IxroLio.Payoff.Controls
                         }
                     }
 
-                    double dblUnderlyingPrice = underlying.GetNetPrice(dtmPayoff, dtmStrategyExpiry, underlying.GetProfitLossValue(ProfitLossPrice.Last));
+                    double dblUnderlyingPrice = underlying.GetNetPrice(dtmPayoff, dtmStrategyExpiry, underlying.GetProfitLossValue(ProfitLossPrice.LAST));
                     // A price that is infinite, NaN or zero cannot scale the range, so the
                     // strategy is left out of the total.
                     if (double.IsInfinity(dblUnderlyingPrice)) { continue; }

@@ -119,8 +119,8 @@ namespace IxroLio.Payoff.Controls
         {
           finalExpiry = ResolveDate(strategy, calculator.Maturity, nearestExpiry);
           SetExpiryDate(exposure.MainExpiryComboBox, finalExpiry);
-          PayoffChartData actualChartPayoff = strategy.ToPayoffChartData(start, end, 750, ref finalExpiry, ref now, ref finalExpiry, true, true,
-            strategy.PayoffTemplate?.DisplayFlag ?? true) as PayoffChartData;
+          PayoffChartData actualChartPayoff = strategy.GetPayoffChartData(start, end, 750, ref finalExpiry, ref now, ref finalExpiry, true, true,
+            strategy.PayoffTemplate?.SyncAtNow ?? true) as PayoffChartData;
           rightPayoff = actualChartPayoff?.AtExpiry;
           FillSecurityPayoffs(strategy, start, end, priceStep, CurrentPrice, actualChartPayoff, ref calculator.spotPriceCacheBySecurity);
         }
@@ -140,8 +140,8 @@ namespace IxroLio.Payoff.Controls
           {
             finalExpiry = ResolveDate(list[0], calculator.StartDate, nearestExpiry);
             SetExpiryDate(strategyComboBox, finalExpiry);
-            PayoffChartData chartData = list[0].ToPayoffChartData(start, end, 750, ref finalExpiry, ref now, ref finalExpiry, true, true,
-              list[0].PayoffTemplate?.DisplayFlag ?? true) as PayoffChartData;
+            PayoffChartData chartData = list[0].GetPayoffChartData(start, end, 750, ref finalExpiry, ref now, ref finalExpiry, true, true,
+              list[0].PayoffTemplate?.SyncAtNow ?? true) as PayoffChartData;
             left1 = chartData?.AtExpiry;
             // The now-curve and the selected curve come only from the context chosen as the main
             // one, whichever slot it occupies.
@@ -163,8 +163,8 @@ namespace IxroLio.Payoff.Controls
           {
             finalExpiry = ResolveDate(list[1], calculator.EndDate, nearestExpiry);
             SetExpiryDate(StrategyComboBox, finalExpiry);
-            PayoffChartData chartData = list[1].ToPayoffChartData(start, end, 750, ref finalExpiry, ref now, ref finalExpiry, true, true,
-              list[1].PayoffTemplate?.DisplayFlag ?? true) as PayoffChartData;
+            PayoffChartData chartData = list[1].GetPayoffChartData(start, end, 750, ref finalExpiry, ref now, ref finalExpiry, true, true,
+              list[1].PayoffTemplate?.SyncAtNow ?? true) as PayoffChartData;
             left2 = chartData?.AtExpiry;
             if (hpStrategyContext == list[1])
             {
@@ -182,8 +182,8 @@ namespace IxroLio.Payoff.Controls
           {
             finalExpiry = ResolveDate(list[2], calculator.ValueDate, nearestExpiry);
             SetExpiryDate(expiryComboBox, finalExpiry);
-            PayoffChartData chartData = list[2].ToPayoffChartData(start, end, 750, ref finalExpiry, ref now, ref finalExpiry, true, true,
-              list[2].PayoffTemplate?.DisplayFlag ?? true) as PayoffChartData;
+            PayoffChartData chartData = list[2].GetPayoffChartData(start, end, 750, ref finalExpiry, ref now, ref finalExpiry, true, true,
+              list[2].PayoffTemplate?.SyncAtNow ?? true) as PayoffChartData;
             left3 = chartData?.AtExpiry;
             if (hpStrategyContext == list[2])
             {
@@ -201,8 +201,8 @@ namespace IxroLio.Payoff.Controls
           {
             finalExpiry = ResolveDate(list[3], calculator.Delivery, nearestExpiry);
             SetExpiryDate(exposure.FourthExpiryComboBox, finalExpiry);
-            PayoffChartData chartData = list[3].ToPayoffChartData(start, end, 750, ref finalExpiry, ref now, ref finalExpiry, true, true,
-              list[3].PayoffTemplate?.DisplayFlag ?? true) as PayoffChartData;
+            PayoffChartData chartData = list[3].GetPayoffChartData(start, end, 750, ref finalExpiry, ref now, ref finalExpiry, true, true,
+              list[3].PayoffTemplate?.SyncAtNow ?? true) as PayoffChartData;
             left4 = chartData?.AtExpiry;
             if (hpStrategyContext == list[3])
             {
@@ -252,7 +252,7 @@ namespace IxroLio.Payoff.Controls
         Tuple<double, double> spotPoint = null;
         Tuple<double, double> forwardPoint = null;
 
-        double spot = under.GetProfitLossValue(ProfitLossPrice.Last);
+        double spot = under.GetProfitLossValue(ProfitLossPrice.LAST);
         // The spot marker is only created for a positive spot inside the plotted span. The forward
         // logic below still starts from this spot even when no marker is made.
         if (spot > double.Epsilon && spot >= start && spot <= end)

@@ -126,7 +126,7 @@ namespace IxroLio.Payoff.Controls
                         ctlXHistoryRiskReward.GetUnderlying(strategy, 538, 587),
                         now,
                         maxDateTime,
-                        PayoffTemplateControl.GetProfitLossValue(ctlXHistoryRiskReward.GetUnderlying(strategy, 679, 758), ProfitLossPrice.Last, 477, 503),
+                        PayoffTemplateControl.GetProfitLossValue(ctlXHistoryRiskReward.GetUnderlying(strategy, 679, 758), ProfitLossPrice.LAST, 477, 503),
                         596, 576);
 
                 string onioinfo = ctlXHistoryRiskReward.InfoBarData.GetCurrencySymbol(strategy, 380, 'ŭ');
@@ -135,8 +135,8 @@ namespace IxroLio.Payoff.Controls
                     onioinfo = PayoffColorSettingsPanel.GetCurrencySymbol(ColorSettingsPanel.GetMonetaryExchangeInfo(strategy, 'ù', 207), '͍', 838);
 
                 newserie.Style = new ComparisonEntry(
-                    ctlXHistoryRiskReward.ComputePayoffAt(strategy, newserie.Last, now, ePrice, true, true, TradeSelection.All, true, true, 841, 858),
-                    ctlXHistoryRiskReward.ComputePayoffAt(strategy, newserie.Last, maxDateTime, ePrice, true, true, TradeSelection.All, true, true, 580, 599),
+                    ctlXHistoryRiskReward.ComputePayoffAt(strategy, newserie.Last, now, ePrice, true, true, TradeSelection.ALL, true, true, 841, 858),
+                    ctlXHistoryRiskReward.ComputePayoffAt(strategy, newserie.Last, maxDateTime, ePrice, true, true, TradeSelection.ALL, true, true, 580, 599),
                     onioinfo);
 
                 newserie.Styles = null;
@@ -155,8 +155,8 @@ namespace IxroLio.Payoff.Controls
                             continue;
 
                         newserie.Styles[nex++] = new ComparisonEntry(
-                            ctlXHistoryRiskReward.ComputePayoffAt(us, newserie.Last, now, ePrice, true, true, TradeSelection.All, true, true, 236, 255),
-                            ctlXHistoryRiskReward.ComputePayoffAt(us, newserie.Last, maxDateTime, ePrice, true, true, TradeSelection.All, true, true, 364, 383),
+                            ctlXHistoryRiskReward.ComputePayoffAt(us, newserie.Last, now, ePrice, true, true, TradeSelection.ALL, true, true, 236, 255),
+                            ctlXHistoryRiskReward.ComputePayoffAt(us, newserie.Last, maxDateTime, ePrice, true, true, TradeSelection.ALL, true, true, 364, 383),
                             onioinfo);
                     }
                 }

@@ -146,7 +146,7 @@ namespace IxroLio.Payoff.Controls
 
                 if (_context != null && _context.MainUnderlying is Underlying _underlying)
                 {
-                    var _spotPrice = _underlying.GetProfitLossPrice(ProfitLossPrice.Last);
+                    var _spotPrice = _underlying.GetProfitLossPrice(ProfitLossPrice.LAST);
 
                     // The spot marker needs a positive price inside [_min, _max]. Otherwise it
                     // stays null and ApplyBounds receives null.

@@ -28,7 +28,7 @@ public partial class ctlSimplePayoff : AbstractPartControl
             default:
                 if (ctlXHistoryRiskReward.GetPayoffData(strategy, '9', '\u0019') == null)
                     break;
-                xmin = frmComparisonPayoffSettings.ComputePayoffValue(ctlXHistoryRiskReward.GetPayoffData(strategy, '\u02F9', '\u02D9'), 199, 198);
+                xmin = (ctlXHistoryRiskReward.GetPayoffData(strategy, '\u02F9', '\u02D9')).XMin;
                 xmax = strategy.Payoff.XMax;
                 return;
         }

@@ -86,7 +86,7 @@ namespace IxroLio.Payoff.Controls {
                 int instrument_ExchangeData_digits = int.MinValue;
 
                 if(strategy != null) {
-                    if(strategy.MonetaryExchangeInfo != null && strategy.MonetaryExchangeInfo.Mode != StrategyMonetaryExchangeMode.None) {
+                    if(strategy.MonetaryExchangeInfo != null && strategy.MonetaryExchangeInfo.ExchangeMode != StrategyMonetaryExchangeMode.NONE) {
                         var strategyMonetaryExchangeInfo_counter_currency = SymbolManagerConnector.Connection.currencies
                             .Select(Callbacks.Instance.SelectCurrencyDescription)
                             .Where(MatchesBaseCurrency)
@@ -98,9 +98,9 @@ namespace IxroLio.Payoff.Controls {
 
                     var underlying = strategy.MainUnderlying;
                     if(underlying != null) {
-                        if(instrument_ExchangeData_digits == int.MinValue && underlying.SymbolSelection != null) {
+                        if(instrument_ExchangeData_digits == int.MinValue && underlying.Symbol != null) {
                             CurrencyDescription strategyMonetaryExchangeInfo_counter_back_fetch;
-                            if(SymbolManagerConnector.Connection.currencies.TryGetValue(underlying.SymbolSelection.CurrencyID, out strategyMonetaryExchangeInfo_counter_back_fetch)
+                            if(SymbolManagerConnector.Connection.currencies.TryGetValue(underlying.Symbol.CurrencyID, out strategyMonetaryExchangeInfo_counter_back_fetch)
                                 && strategyMonetaryExchangeInfo_counter_back_fetch != null) {
                                 instrument_ExchangeData_digits = strategyMonetaryExchangeInfo_counter_back_fetch.Digits;
                             }

@@ -112,7 +112,7 @@ public partial class ctlSimplePayoff : AbstractPartControl
 		{
 			analysisDate = strategy.TimeOfCalculation;
 		}
-		double underlyingPrice = strategy.MainUnderlying.GetNetPrice(DateTime.Now, analysisDate, strategy.MainUnderlying.LastPrice);
+		double underlyingPrice = strategy.MainUnderlying.GetNetPrice(DateTime.Now, analysisDate, strategy.MainUnderlying.Last);
 		foreach (double current in list)
 		{
 			// Prices use the X axis label format and the current culture, so a decimal comma can
@@ -151,7 +151,7 @@ public partial class ctlSimplePayoff : AbstractPartControl
 			}
 			if (double.IsNaN(num9))
 			{
-				num9 = strategy.GetPayoffAt(current, analysisDate, underlyingPrice, true, true, TradeSelection.All, true, true);
+				num9 = strategy.GetPayoffAt(current, analysisDate, underlyingPrice, true, true, TradeSelection.ALL, true, true);
 			}
 			stringBuilder.Append(strategy.GetStrategyCurrencyString(num9).PadLeft(16));
 			stringBuilder.AppendLine();

@@ -224,8 +224,8 @@ namespace IxroLio.Payoff.Controls
                         // 2.1 days becomes 3.
                         int days = (int)Math.Ceiling(time_to_expiry.TotalDays);
 
-                        double min_range = frmComparisonPayoffSettings.ComputePayoffValue(ctlXHistoryRiskReward.GetPayoffData(strategy, '\u0330', '\u0310'), 212, 213);
-                        double max_range = frmComparisonPayoffSettings.ComputePayoffValue(ctlXHistoryRiskReward.GetPayoffData(strategy, '\u01F0', '\u01D0'), 748, 750);
+                        double min_range = (ctlXHistoryRiskReward.GetPayoffData(strategy, '\u0330', '\u0310')).XMin;
+                        double max_range = (ctlXHistoryRiskReward.GetPayoffData(strategy, '\u01F0', '\u01D0')).XMax;
                         // The map range is widened on both sides by three standard deviations of
                         // the underlying.
                         double range_extension = 3d * ctlPayoffTemplateGammaExposure.GetStandardDeviation(ctlXHistoryRiskReward.GetUnderlying(strategy, 223, 142), 570, 536);

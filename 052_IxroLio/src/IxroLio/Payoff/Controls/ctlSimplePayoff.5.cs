@@ -96,7 +96,7 @@ namespace IxroLio.Payoff.Controls
                             infoBarData.Spacing = IxroLio.Payoff.Forms.frmPayoffTemplateSettings.GetSecurityDataFeed<Security>((Underlying)security, 'Ŋ', 'Ž').RoundTick(global::Support.PayoffSettingsControl.ToSymbolSelection<Security>(security as Underlying, 'Ǘ', 493), infoBarData.Spacing);
                         }
                     }
-                    double num = global::Support.ColorSettingsPanel.GetUnderlyingNetPrice<Underlying>(security as Underlying, theoreticalTargetdDate, theoreticalDate, global::Support.PayoffTemplateControl.GetProfitLossValue<Security>((Underlying)security, DataFeed.ProfitLossPrice.Market, 810, 768), 198, 210);
+                    double num = global::Support.ColorSettingsPanel.GetUnderlyingNetPrice<Underlying>(security as Underlying, theoreticalTargetdDate, theoreticalDate, global::Support.PayoffTemplateControl.GetProfitLossValue<Security>((Underlying)security, DataFeed.ProfitLossPrice.MARKET, 810, 768), 198, 210);
                     // The percentage move is computed only for a positive reference price, which
                     // avoids division by zero. Example: price 105 against 100 gives Opacity 5.0.
                     if (num > double.Epsilon)

@@ -45,7 +45,7 @@ namespace IxroLio.Payoff.Controls
                 if (strategy == null || strategy.Expiries == null || strategy.Expiries.Count <= 1)
                 {
                     chartView.RedrawSignal.Set();
-                    Support.AddOrUpdate(this, 1, IncrementSimple);
+                    Support.AddOrUpdate(this, 1, Callbacks.Instance.IncrementSimple);
                     pointCount++;
                     return;
                 }
@@ -60,7 +60,7 @@ namespace IxroLio.Payoff.Controls
                 }
 
                 chartView.RedrawSignal.Set();
-                Support.AddOrUpdate(this, 1, IncrementMasked);
+                Support.AddOrUpdate(this, 1, Callbacks.Instance.IncrementMasked);
                 pointCount++;
             }
             catch (Exception ex)

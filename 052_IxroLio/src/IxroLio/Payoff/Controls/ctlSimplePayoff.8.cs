@@ -33,7 +33,7 @@ namespace IxroLio.Payoff.Controls
             {
                 ctlXHistoryRiskReward.SetControlText(greekLabel, e.IsVisible ? IxroLio.Payoff.Resources.ctlSimplePayoff.GetSubtitleText() : IxroLio.Payoff.Resources.ctlSimplePayoff.GetHeaderText(), 86, 2);
                 string cText = global::Support.ColorSettingsPanel.GetControlToolTip(toolTip, greekLabel, 'ʆ', 661);
-                string cTooltip = e.IsVisible ? StrategyContext.PropertiesTooltips[StrategyContext.Properties.CREDIT] : StrategyContext.PropertiesTooltips[StrategyContext.Properties.DEBIT];
+                string cTooltip = e.IsVisible ? StrategyContext.PropertiesTooltips[StrategyContext.Properties.Credit] : StrategyContext.PropertiesTooltips[StrategyContext.Properties.Debit];
 
                 // The tooltip is only rewritten when its text changes, which avoids needless
                 // tooltip refreshes.

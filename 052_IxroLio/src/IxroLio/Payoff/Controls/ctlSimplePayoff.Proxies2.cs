@@ -16,6 +16,8 @@ namespace IxroLio.Payoff.Controls
         internal static void SendWindowMessage(HandleRef hWnd, uint msg, IntPtr wParam, IntPtr lParam, int a, char b) { SendMessageNative(hWnd, msg, wParam, lParam); }
 
         internal static Form FindParentForm<T0>(T0 control, char a, char b) where T0 : Control { return control.FindForm(); }
+
+        internal static void SetCursorColor<T0>(T0 cursor, Color color, int a, int b) where T0 : System.Windows.Forms.DataVisualization.Charting.Cursor { cursor.LineColor = color; }
     }
 
     public partial class ctlXHistoryRiskReward

@@ -26,8 +26,8 @@ namespace IxroLio.Payoff.Controls
 			//-- levels;
 			closure.Levels = new ChartState
 			{
-				maxY = frmComparisonPayoffSettings.ComputePayoffValue<PayoffData>(GetPayoffData<StrategyContext>(strategy, '\u03E2', '\u03C2'), 263, 262),
-				minY = frmComparisonPayoffSettings.ComputePayoffValue<PayoffData>(GetPayoffData<StrategyContext>(strategy, '\u00BD', '\u009D'), 766, 764)
+				maxY = (GetPayoffData<StrategyContext>(strategy, '\u03E2', '\u03C2')).XMin,
+				minY = (GetPayoffData<StrategyContext>(strategy, '\u00BD', '\u009D')).XMax
 			};
 
 			// Later steps need both levels finite and maxY strictly below minY, so that step is

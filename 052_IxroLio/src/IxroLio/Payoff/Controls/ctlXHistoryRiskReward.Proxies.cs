@@ -11,6 +11,12 @@ namespace IxroLio.Payoff.Controls
 {
     public partial class ctlXHistoryRiskReward
     {
+        internal static void CloseForm<T0>(T0 form, int a, int b) where T0 : System.Windows.Forms.Form { form.Close(); }
+
+        internal static bool CheckPermission(calneVo.UserPermissions permission, int a, int b) { return calneVo.UserInfo.HasPermission(permission); }
+
+        internal static void DetachDataDownloadHandler<T0, T1>(T1 underlying, T0 handler, int a, int b) where T0 : class where T1 : galdaLio.Underlyings.Underlying { underlying.OnDataDownloadComplete -= handler as galdaLio.Underlyings.Underlying.OnDataDownloadCompleteDelegate; }
+
         internal static void SetTooltipText(ToolTip toolTip, Label label, string text, int a, int b) { toolTip.SetToolTip(label, text); }
 
         internal static void LogWarning<T0, T1>(T1 logger, T0 message, char a, int b) where T1 : Logger { logger.Warn(message); }

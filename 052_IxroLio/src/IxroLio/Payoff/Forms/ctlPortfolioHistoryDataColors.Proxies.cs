@@ -6,6 +6,10 @@ namespace IxroLio.Payoff.Forms
 {
     public partial class ctlPortfolioHistoryDataColors
     {
+        internal static object GetItemTag<T0>(T0 item, int a, int b) where T0 : ToolStripItem { return item.Tag; }
+
+        internal static void SetTimerEnabled<T0>(T0 timer, bool enabled, int a, int b) where T0 : Timer { timer.Enabled = enabled; }
+
         internal static void SetControlDock<T0>(T0 control, DockStyle dock, int a, int b) where T0 : Control { control.Dock = dock; }
     }
 }

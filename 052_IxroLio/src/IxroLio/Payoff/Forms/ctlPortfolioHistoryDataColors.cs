@@ -50,15 +50,15 @@ public partial class ctlPortfolioHistoryDataColors : UserControl, ColorSettingsP
         }
         // Each picker below is filled through a helper call. The read for a picker must match the
         // setting its write in ApplySettings targets, or saving without edits changes colours.
-        global::Controls.ctlXHistoryRiskReward.InfoBarData.SetSelectedColor(chartColorPicker, global::Support.PayoffSettingsControl2.GetBackgroundColor(history, 352, 'Ų'), 89, 79);
-        global::Controls.ctlXHistoryRiskReward.InfoBarData.SetSelectedColor(gridColorPicker, global::Support.OpenInterestPayoffPanel.GetPortfolioColor(history, 383, 'ą'), 536, 526);
-        global::Controls.ctlXHistoryRiskReward.InfoBarData.SetSelectedColor(lineColorPicker, global::Support.OpenInterestPayoffPanel.GetPortfolioColor(history, 822, '͍'), 650, 668);
-        global::Controls.ctlXHistoryRiskReward.InfoBarData.SetSelectedColor(fillColorPicker, global::Support.PayoffSettingsControl2.GetBackgroundColor(history, 315, 'Ĩ'), 664, 654);
-        global::Controls.ctlXHistoryRiskReward.InfoBarData.SetSelectedColor(borderColorPicker, global::Support.PayoffTemplateSettings.GetColor(history, 'ɳ', 'ɋ'), 372, 354);
-        global::Controls.ctlXHistoryRiskReward.InfoBarData.SetSelectedColor(riskRewardPanel.ProfitColorButton, global::Support.PayoffSettingsControl2.GetBackgroundColor(history, 628, 'ɠ'), 50, 36);
-        global::Controls.ctlXHistoryRiskReward.InfoBarData.SetSelectedColor(riskRewardPanel.LossColorButton, global::Support.OpenInterestPayoffPanel.GetPortfolioColor(history, 913, 'ϭ'), 668, 650);
-        global::Controls.ctlXHistoryRiskReward.InfoBarData.SetSelectedColor(accentColorPicker, global::Support.OpenInterestPayoffPanel.GetPortfolioColor(history, 566, 'ɋ'), 654, 664);
-        global::Controls.ctlXHistoryRiskReward.InfoBarData.SetSelectedColor(atNowColorPicker, global::Support.PayoffTemplateSettings.GetColor(history, 'ź', 'Ń'), 264, 286);
+        IxroLio.Payoff.Controls.ctlXHistoryRiskReward.InfoBarData.SetSelectedColor(chartColorPicker, global::Support.PayoffSettingsControl2.GetBackgroundColor(history, 352, 'Ų'), 89, 79);
+        IxroLio.Payoff.Controls.ctlXHistoryRiskReward.InfoBarData.SetSelectedColor(gridColorPicker, global::Support.OpenInterestPayoffPanel.GetPortfolioColor(history, 383, 'ą'), 536, 526);
+        IxroLio.Payoff.Controls.ctlXHistoryRiskReward.InfoBarData.SetSelectedColor(lineColorPicker, global::Support.OpenInterestPayoffPanel.GetPortfolioColor(history, 822, '͍'), 650, 668);
+        IxroLio.Payoff.Controls.ctlXHistoryRiskReward.InfoBarData.SetSelectedColor(fillColorPicker, global::Support.PayoffSettingsControl2.GetBackgroundColor(history, 315, 'Ĩ'), 664, 654);
+        IxroLio.Payoff.Controls.ctlXHistoryRiskReward.InfoBarData.SetSelectedColor(borderColorPicker, global::Support.PayoffTemplateSettings.GetColor(history, 'ɳ', 'ɋ'), 372, 354);
+        IxroLio.Payoff.Controls.ctlXHistoryRiskReward.InfoBarData.SetSelectedColor(riskRewardPanel.ProfitColorButton, global::Support.PayoffSettingsControl2.GetBackgroundColor(history, 628, 'ɠ'), 50, 36);
+        IxroLio.Payoff.Controls.ctlXHistoryRiskReward.InfoBarData.SetSelectedColor(riskRewardPanel.LossColorButton, global::Support.OpenInterestPayoffPanel.GetPortfolioColor(history, 913, 'ϭ'), 668, 650);
+        IxroLio.Payoff.Controls.ctlXHistoryRiskReward.InfoBarData.SetSelectedColor(accentColorPicker, global::Support.OpenInterestPayoffPanel.GetPortfolioColor(history, 566, 'ɋ'), 654, 664);
+        IxroLio.Payoff.Controls.ctlXHistoryRiskReward.InfoBarData.SetSelectedColor(atNowColorPicker, global::Support.PayoffTemplateSettings.GetColor(history, 'ź', 'Ń'), 264, 286);
         // The button names do not match their settings: Breakeven shows UnRealized, Risk shows
         // Commitment, Reward shows GammaColor and Background shows RhoColor. ApplySettings uses
         // the same pairing, so change both together.
@@ -81,21 +81,21 @@ public partial class ctlPortfolioHistoryDataColors : UserControl, ColorSettingsP
     {
         if (history == null)
         {
-            Resources.ctlXHistoryRiskReward.LogMessage<object, zalneBex.Logger>(global::Controls.ctlChartsCompound.GetLogger(999, 'Έ'), global::Controls.ctlChartsCompound.DecodeStringTable(null, 5, 8L, 925476782), 'Ģ', 323);
+            Resources.ctlXHistoryRiskReward.LogMessage<object, zalneBex.Logger>(IxroLio.Payoff.Controls.ctlChartsCompound.GetLogger(999, 'Έ'), IxroLio.Payoff.Controls.ctlChartsCompound.DecodeStringTable(null, 5, 8L, 925476782), 'Ģ', 323);
             return false;
         }
         // Same picker order as DisplaySettings, so each picker writes to the setting it was loaded
         // from.
-        global::Support.PayoffSettingsControl.ApplyColorSettings(history, global::Controls.ctlXHistoryRiskReward.GetSelectedColor(chartColorPicker, '\u000F', 1), '\u038B', 'ί');
-        global::Controls.ctlComparisonPayoff.SetHistoryColors(history, global::Controls.ctlXHistoryRiskReward.GetSelectedColor(gridColorPicker, 'ʛ', 661), 596, 596);
-        global::Support.PayoffTemplateControl.SetSeriesColors(history, global::Controls.ctlXHistoryRiskReward.GetSelectedColor(lineColorPicker, 'ʩ', 679), 971, 959);
-        global::Controls.ctlComparisonPayoff.SetHistoryColors(history, global::Controls.ctlXHistoryRiskReward.GetSelectedColor(fillColorPicker, 'T', 90), 289, 288);
-        global::Support.PayoffTemplateControl.SetSeriesColors(history, global::Controls.ctlXHistoryRiskReward.GetSelectedColor(borderColorPicker, 'ϻ', 1013), 631, 514);
-        global::Support.PayoffSettingsControl.ApplyColorSettings(history, global::Controls.ctlXHistoryRiskReward.GetSelectedColor(riskRewardPanel.ProfitColorButton, 'ʂ', 652), 'Ġ', 'ą');
-        global::Support.PayoffTemplateControl.SetSeriesColors(history, global::Controls.ctlXHistoryRiskReward.GetSelectedColor(riskRewardPanel.LossColorButton, 'Ť', 362), 121, 15);
-        global::Controls.ctlComparisonPayoff.SetHistoryColors(history, global::Controls.ctlXHistoryRiskReward.GetSelectedColor(accentColorPicker, 'î', 224), 852, 854);
+        global::Support.PayoffSettingsControl.ApplyColorSettings(history, IxroLio.Payoff.Controls.ctlXHistoryRiskReward.GetSelectedColor(chartColorPicker, '\u000F', 1), '\u038B', 'ί');
+        IxroLio.Payoff.Controls.ctlComparisonPayoff.SetHistoryColors(history, IxroLio.Payoff.Controls.ctlXHistoryRiskReward.GetSelectedColor(gridColorPicker, 'ʛ', 661), 596, 596);
+        global::Support.PayoffTemplateControl.SetSeriesColors(history, IxroLio.Payoff.Controls.ctlXHistoryRiskReward.GetSelectedColor(lineColorPicker, 'ʩ', 679), 971, 959);
+        IxroLio.Payoff.Controls.ctlComparisonPayoff.SetHistoryColors(history, IxroLio.Payoff.Controls.ctlXHistoryRiskReward.GetSelectedColor(fillColorPicker, 'T', 90), 289, 288);
+        global::Support.PayoffTemplateControl.SetSeriesColors(history, IxroLio.Payoff.Controls.ctlXHistoryRiskReward.GetSelectedColor(borderColorPicker, 'ϻ', 1013), 631, 514);
+        global::Support.PayoffSettingsControl.ApplyColorSettings(history, IxroLio.Payoff.Controls.ctlXHistoryRiskReward.GetSelectedColor(riskRewardPanel.ProfitColorButton, 'ʂ', 652), 'Ġ', 'ą');
+        global::Support.PayoffTemplateControl.SetSeriesColors(history, IxroLio.Payoff.Controls.ctlXHistoryRiskReward.GetSelectedColor(riskRewardPanel.LossColorButton, 'Ť', 362), 121, 15);
+        IxroLio.Payoff.Controls.ctlComparisonPayoff.SetHistoryColors(history, IxroLio.Payoff.Controls.ctlXHistoryRiskReward.GetSelectedColor(accentColorPicker, 'î', 224), 852, 854);
         // AtNow is loaded through a helper but saved by direct assignment.
-        history.AtNow = global::Controls.ctlXHistoryRiskReward.GetSelectedColor(atNowColorPicker, '˯', 737);
+        history.AtNow = IxroLio.Payoff.Controls.ctlXHistoryRiskReward.GetSelectedColor(atNowColorPicker, '˯', 737);
         // Same mismatched pairing as in DisplaySettings: Breakeven to UnRealized, Risk to
         // Commitment, Reward to GammaColor, Background to RhoColor.
         history.UnRealized = riskRewardPanel.BreakevenColorButton.SelectedColor;

@@ -12,6 +12,10 @@ namespace IxroLio.Payoff.Forms
 {
     public partial class frmPayoffTemplateSettings
     {
+        internal static LegendCollection GetLegends(Chart chart, int a, int b) { return chart.Legends; }
+
+        internal static DataFeed.IDataFeed GetSecurityDataFeed<T0>(T0 security, int a, int b) where T0 : galdaLio.Security { return security.DataFeed; }
+
         internal static void AddClickHandler(ToolStripMenuItem item, EventHandler handler, char a, int b) { item.Click += handler; }
 
         internal static bool WaitForHandle<T0>(T0 handle, int timeout, int a, int b) where T0 : WaitHandle { return handle.WaitOne(timeout); }

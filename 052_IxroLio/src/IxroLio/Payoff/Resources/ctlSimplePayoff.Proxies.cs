@@ -8,6 +8,8 @@ namespace IxroLio.Payoff.Resources
 {
     internal static partial class ctlSimplePayoff
     {
+        internal static DataFeed.Periodicity GetPeriodicity<T0>(T0 pair, int a, int b) where T0 : DataFeed.PeriodicityPair { return pair.Periodicity; }
+
         internal static string GetAxisText() { return ""; }
         internal static string GetChartText() { return ""; }
         internal static string GetHeaderText() { return ""; }
@@ -25,6 +27,8 @@ namespace IxroLio.Payoff.Resources
         internal static void SetTitleText<T0, T1>(T0 title, T1 text, char a, int b) where T0 : Title { title.Text = text as string; }
 
         internal static TickMark GetMajorTickMark<T0>(T0 axis, int a, int b) where T0 : Axis { return axis.MajorTickMark; }
+
+        internal static string GetSecurityName<T0>(T0 security, int a, int b) where T0 : galdaLio.Security { return security.Name; }
 
         internal static System.Drawing.Color MakeColorFromArgb(int alpha, System.Drawing.Color color, int a, char b) { return System.Drawing.Color.FromArgb(alpha, color); }
     }

@@ -10,6 +10,8 @@ namespace IxroLio.UI.Controls
     using System.Windows.Forms.DataVisualization.Charting;
     using renlaVel;
     using galdaLio;
+    using galdaLio.Underlyings;
+    using galdaLio.Trades;
     using DevComponents.DotNetBar;
     using DevComponents.DotNetBar.Metro.ColorTables;
     using DevComponents.DotNetBar.SuperGrid;
@@ -151,7 +153,7 @@ namespace IxroLio.UI.Controls
             }
         }
 
-        internal static ImageList.ImageCollection GetImages<TList>(TList list, char key, int salt) where TList : ImageList
+        internal static ImageList.ImageCollection GetImages(ImageList list, char key, int salt)
         {
             if (((key ^ salt) - 92) == 0)
             {

@@ -36,5 +36,10 @@ namespace IxroLio.UI.Resources
         {
             return security.CanTrade;
         }
+
+        internal static bool IsOrderable(galdaLio.Security security, int key1, char key2)
+        {
+            return security.CanTrade;
+        }
     }
 }

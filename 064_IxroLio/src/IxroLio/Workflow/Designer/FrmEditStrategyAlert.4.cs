@@ -26,7 +26,7 @@ namespace IxroLio.Workflow.Designer
 		{
 			switch (source)
 			{
-			case WorkflowItemSource.Instrument:
+			case WorkflowItemSource.AssetsProperties:
 				{
 					IxroLio.Workflow.Designer.Controls.ctlStrategyQuickAlerts.GetComboItems<ComboBoxEx>(itemCombo, 571, 'ɡ').Clear();
 					IEnumerator<KeyValuePair<Security.Properties, string>> enumerator = Enumerable.OrderBy<KeyValuePair<Security.Properties, string>, string>(Security.PropertiesHeaders, (KeyValuePair<Security.Properties, string> pair) => pair.Value).GetEnumerator();
@@ -43,7 +43,7 @@ namespace IxroLio.Workflow.Designer
 							}
 							// The ComboItem value holds the Security.Properties key, and
 							// ResolveOperandValue casts it back to that type.
-							ComboItem comboItem = new ComboItem(IxroLio.Workflow.Designer.Properties.Resources.CleanItemText<string>(keyValuePair.Value, 220, 223), keyValuePair.Key);
+							beeUI.ComboItem comboItem = new beeUI.ComboItem(IxroLio.Workflow.Designer.Properties.Resources.CleanItemText<string>(keyValuePair.Value, 220, 223), keyValuePair.Key);
 							IxroLio.Workflow.Designer.Controls.ctlStrategyQuickAlerts.GetComboItems<ComboBoxEx>(itemCombo, 806, 'ͼ').Add(comboItem);
 						}
 					}
@@ -60,7 +60,7 @@ namespace IxroLio.Workflow.Designer
 					}
 					return;
 				}
-			case WorkflowItemSource.Strategy:
+			case WorkflowItemSource.StrategyProperties:
 				{
 					IxroLio.Workflow.Designer.Controls.ctlStrategyQuickAlerts.GetComboItems<ComboBoxEx>(itemCombo, 4, '^').Clear();
 					IEnumerator<KeyValuePair<StrategyContext.Properties, string>> enumerator2 = Enumerable.OrderBy<KeyValuePair<StrategyContext.Properties, string>, string>(StrategyContext.PropertiesHeaders, (KeyValuePair<StrategyContext.Properties, string> pair) => pair.Value).GetEnumerator();
@@ -73,7 +73,7 @@ namespace IxroLio.Workflow.Designer
 							{
 								continue;
 							}
-							ComboItem comboItem2 = new ComboItem(IxroLio.Workflow.Designer.Properties.Resources.CleanItemText<string>(keyValuePair2.Value, 50, 49), keyValuePair2.Key);
+							beeUI.ComboItem comboItem2 = new beeUI.ComboItem(IxroLio.Workflow.Designer.Properties.Resources.CleanItemText<string>(keyValuePair2.Value, 50, 49), keyValuePair2.Key);
 							IxroLio.Workflow.Designer.Controls.ctlStrategyQuickAlerts.GetComboItems<ComboBoxEx>(itemCombo, 920, 'ς').Add(comboItem2);
 						}
 					}
@@ -90,7 +90,7 @@ namespace IxroLio.Workflow.Designer
 					}
 					return;
 				}
-			case WorkflowItemSource.WorkflowItem:
+			case WorkflowItemSource.WorkflowsProperties:
 				{
 					IxroLio.Workflow.Designer.Controls.ctlStrategyQuickAlerts.GetComboItems<ComboBoxEx>(itemCombo, 783, '͕').Clear();
 					// Workflow item properties are added as raw enum values rather than ComboItem,
@@ -148,12 +148,12 @@ namespace IxroLio.Workflow.Designer
 			{
 				// With nothing selected, the source is treated as Constant, which matches no case
 				// below, so the result stays NaN.
-				WorkflowItemSource source = (StrategyAlertEditor.GetSelectedItem<ComboBox>(sourceCombo, 309, 323) != null) ? ((WorkflowItemSource)StrategyAlertEditor.GetSelectedItem<ComboBox>(sourceCombo, 1005, 923)) : WorkflowItemSource.Constant;
+				WorkflowItemSource source = (StrategyAlertEditor.GetSelectedItem<ComboBox>(sourceCombo, 309, 323) != null) ? ((WorkflowItemSource)StrategyAlertEditor.GetSelectedItem<ComboBox>(sourceCombo, 1005, 923)) : WorkflowItemSource.CustomValue;
 				switch (source)
 				{
-				case WorkflowItemSource.Instrument:
+				case WorkflowItemSource.AssetsProperties:
 					{
-						ComboItem propertyItem = StrategyAlertEditor.GetSelectedItem<ComboBox>(propertyCombo, 666, 748) as ComboItem;
+						beeUI.ComboItem propertyItem = StrategyAlertEditor.GetSelectedItem<ComboBox>(propertyCombo, 666, 748) as beeUI.ComboItem;
 						if (propertyItem != null)
 						{
 							Security security = StrategyAlertEditor.GetSelectedItem<ComboBox>(itemCombo, 839, 817) as Security;
@@ -164,9 +164,9 @@ namespace IxroLio.Workflow.Designer
 						}
 						break;
 					}
-				case WorkflowItemSource.Strategy:
+				case WorkflowItemSource.StrategyProperties:
 					{
-						ComboItem propertyItem2 = StrategyAlertEditor.GetSelectedItem<ComboBox>(propertyCombo, 601, 559) as ComboItem;
+						beeUI.ComboItem propertyItem2 = StrategyAlertEditor.GetSelectedItem<ComboBox>(propertyCombo, 601, 559) as beeUI.ComboItem;
 						// A strategy property is read from the strategy context of the item that
 						// owns the condition, not from itemCombo. The value is NaN if there is no
 						// condition, owner or context.
@@ -184,7 +184,7 @@ namespace IxroLio.Workflow.Designer
 						}
 						break;
 					}
-				case WorkflowItemSource.WorkflowItem:
+				case WorkflowItemSource.WorkflowsProperties:
 					{
 						WorkflowItem workflowItem = itemCombo.SelectedItem as WorkflowItem;
 						if (workflowItem != null)

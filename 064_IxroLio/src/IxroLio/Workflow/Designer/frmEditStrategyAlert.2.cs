@@ -76,7 +76,7 @@ namespace IxroLio.Workflow.Designer
 					.GetConditionOperand<WorkflowCondition>(condition, 983, 'ϖ'), source, 615, 'ɀ');
 			switch (source)
 			{
-			case WorkflowItemSource.ItemProperty:
+			case WorkflowItemSource.AssetsProperties:
 			{
 				// With no security selected the ID stays Guid.Empty, so the operand is saved
 				// without a source security.
@@ -101,7 +101,7 @@ namespace IxroLio.Workflow.Designer
 
 				break;
 			}
-			case WorkflowItemSource.Constant:
+			case WorkflowItemSource.CustomValue:
 				IxroLio.Workflow.Designer.Resources.ctlStrategyQuickAlerts.SetOperandSourceId<WorkflowOperand>(IxroLio.Workflow.Designer.Resources
 					.ctlFlowChartDesigner.GetConditionOperand<WorkflowCondition>(condition, 620, 'ɭ'), Guid.Empty, 531, 577);
 				IxroLio.Workflow.Designer.Controls.ctlStrategyQuickAlerts.SetSourceWorkflowId<WorkflowOperand>(IxroLio.Workflow.Designer.Resources
@@ -110,7 +110,7 @@ namespace IxroLio.Workflow.Designer
 					, IxroLio.Workflow.Designer.Resources.ctlWorkflowProperties.GetDoubleValue<DevComponents.Editors.DoubleInput>(alertOptions.minValueInput, 'ˡ', 660), 826,
 					894);
 				break;
-			case WorkflowItemSource.Strategy:
+			case WorkflowItemSource.StrategyProperties:
 				IxroLio.Workflow.Designer.Resources.ctlStrategyQuickAlerts.SetOperandSourceId<WorkflowOperand>(IxroLio.Workflow.Designer.Resources
 					.ctlFlowChartDesigner.GetConditionOperand<WorkflowCondition>(condition, 154, '\u009B'), Guid.Empty, 945, 995);
 				IxroLio.Workflow.Designer.Controls.ctlStrategyQuickAlerts.SetSourceWorkflowId<WorkflowOperand>(IxroLio.Workflow.Designer.Resources
@@ -124,7 +124,7 @@ namespace IxroLio.Workflow.Designer
 				}
 
 				break;
-			case WorkflowItemSource.Workflow:
+			case WorkflowItemSource.WorkflowsProperties:
 			{
 				Guid workflowId = Guid.Empty;
 				WorkflowItem workflowItem = StrategyAlertEditors.StrategyAlertEditor.GetSelectedItem<ComboBox>(SecurityCombo, 766, 648) as WorkflowItem;
@@ -160,7 +160,7 @@ namespace IxroLio.Workflow.Designer
 			condition.Operand2.SourceType = source;
 			switch (source)
 			{
-			case WorkflowItemSource.ItemProperty:
+			case WorkflowItemSource.AssetsProperties:
 			{
 				Guid securityId = Guid.Empty;
 				Security security = OptionCombo.SelectedItem as Security;
@@ -183,12 +183,12 @@ namespace IxroLio.Workflow.Designer
 
 				break;
 			}
-			case WorkflowItemSource.Constant:
+			case WorkflowItemSource.CustomValue:
 				condition.Operand2.SourceSecurityID = Guid.Empty;
 				condition.Operand2.SourceWorkflowID = Guid.Empty;
 				condition.Operand2.Property = ((DevComponents.Editors.DoubleInput)alertOptions.ResourceTools).Value;
 				break;
-			case WorkflowItemSource.Strategy:
+			case WorkflowItemSource.StrategyProperties:
 				condition.Operand2.SourceSecurityID = Guid.Empty;
 				condition.Operand2.SourceWorkflowID = Guid.Empty;
 				selectedItem = ExpiryCombo.SelectedItem as ComboItem;
@@ -198,7 +198,7 @@ namespace IxroLio.Workflow.Designer
 				}
 
 				break;
-			case WorkflowItemSource.Workflow:
+			case WorkflowItemSource.WorkflowsProperties:
 			{
 				Guid workflowId = Guid.Empty;
 				WorkflowItem workflowItem = OptionCombo.SelectedItem as WorkflowItem;

@@ -32,7 +32,7 @@ namespace IxroLio.Workflow.Designer
       bool isDoubleValue = false;
       switch (operandSource)
       {
-        case WorkflowItemSource.Security:
+        case WorkflowItemSource.AssetsProperties:
           {
             cbx1.Items.Clear();
             if ((condition != null) && (condition.Owner != null))
@@ -65,11 +65,11 @@ namespace IxroLio.Workflow.Designer
           break;
         // The strategy itself is the only possible source, so there is nothing to pick in the
         // first list.
-        case WorkflowItemSource.Strategy:
+        case WorkflowItemSource.StrategyProperties:
           cbx1.Items.Clear();
           cbx1.Enabled = false;
           break;
-        case WorkflowItemSource.Action:
+        case WorkflowItemSource.WorkflowsProperties:
           {
             cbx1.Items.Clear();
             if ((condition != null) &&
@@ -104,7 +104,7 @@ namespace IxroLio.Workflow.Designer
             }
           }
           break;
-        case WorkflowItemSource.DoubleValue:
+        case WorkflowItemSource.CustomValue:
           isDoubleValue = true;
           cbx1.Items.Clear();
           cbx1.Enabled = false;
@@ -167,7 +167,7 @@ namespace IxroLio.Workflow.Designer
 
     /// <summary>
     /// Selects the editors to match a saved operand. The lists should already be filled for
-    /// operand.Source, because these lookups only select existing entries. Does nothing if the
+    /// operand.SourceType, because these lookups only select existing entries. Does nothing if the
     /// operand or any editor is null.
     /// </summary>
     private void LoadOperandEditors(WorkflowOperand operand, ComboBoxEx cbxSource, ComboBoxEx cbxWorkflowItems, ComboBoxEx cbxProperty, beeDoubleInput ctlDoubleInput)
@@ -181,10 +181,10 @@ namespace IxroLio.Workflow.Designer
         return;
       }
 
-      cbxSource.SelectedItem = operand.Source;
-      switch (operand.Source)
+      cbxSource.SelectedItem = operand.SourceType;
+      switch (operand.SourceType)
       {
-        case WorkflowItemSource.Security:
+        case WorkflowItemSource.AssetsProperties:
           {
             // Here Property holds a Security.Properties value. It is matched against the Value of
             // each ComboItem in cbxProperty.
@@ -212,7 +212,7 @@ namespace IxroLio.Workflow.Designer
             }
           }
           break;
-        case WorkflowItemSource.Strategy:
+        case WorkflowItemSource.StrategyProperties:
           {
             StrategyContext.Properties strategyProperty = (StrategyContext.Properties)operand.Property;
             foreach (ComboItem item in cbxProperty.Items)
@@ -225,7 +225,7 @@ namespace IxroLio.Workflow.Designer
             }
           }
           break;
-        case WorkflowItemSource.Action:
+        case WorkflowItemSource.WorkflowsProperties:
           {
             WorkflowItem workflow = null;
             // TryGetValue leaves the workflow selection unchanged when the stored SourceWorkflowID
@@ -245,7 +245,7 @@ namespace IxroLio.Workflow.Designer
             cbxProperty.SelectedItem = operand.Property;
           }
           break;
-        case WorkflowItemSource.DoubleValue:
+        case WorkflowItemSource.CustomValue:
           // Property stores the number itself. NaN is shown as 0, so a value of NaN loads as 0.
           double doubleValue = (double)operand.Property;
           if (double.IsNaN(doubleValue))

@@ -90,7 +90,7 @@ namespace IxroLio.Workflow.Designer
 			state.Source = (WorkflowItemSource)StrategyAlertEditor.GetSelectedItem<ComboBox>(SourceCombo, 153, 239);
 			// Only the Security source offers adding options or futures; any other source just
 			// marks the alert options as changed.
-			if (state.Source != WorkflowItemSource.Security)
+			if (state.Source != WorkflowItemSource.AssetsProperties)
 			{
 				return;
 			}
@@ -151,7 +151,7 @@ namespace IxroLio.Workflow.Designer
 			}
 			alertOptions.isEnabled = true;
 			state.Source = (WorkflowItemSource)StrategyAlertEditor.GetSelectedItem<ComboBox>(SourceTypeCombo, 794, 876);
-			if (state.Source != WorkflowItemSource.Security)
+			if (state.Source != WorkflowItemSource.AssetsProperties)
 			{
 				return;
 			}

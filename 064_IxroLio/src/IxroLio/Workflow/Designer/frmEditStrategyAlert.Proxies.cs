@@ -22,5 +22,21 @@ namespace IxroLio.Workflow.Designer
         internal static void ClickAtPosition(System.Drawing.Point m, int x, char y) {
             beeUI.UIExtensions.MouseClickAtPosition(m);
         }
-    }
+
+        internal static void AssignOperandProperty<T0, T1>(T0 m, T1 x, int y, int z) where T0 : WorkflowOperand where T1 : class {
+            m.Property = x;
+        }
+
+        internal static galdaLio.Security GetMainUnderlying<T0>(T0 m, char x, int y) where T0 : galdaLio.Strategies.StrategyContext {
+            return m.MainUnderlying;
+        }
+
+        internal static int GetMessageValue(ref System.Windows.Forms.Message m, char x, int y) {
+            return m.Msg;
+        }
+
+        internal static DataFeed.SymbolSelection GetSymbolSelection<T0>(T0 m, int x, int y) where T0 : galdaLio.Security {
+            return m.Symbol;
+        }
+}
 }

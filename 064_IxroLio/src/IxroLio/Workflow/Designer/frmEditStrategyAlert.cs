@@ -143,15 +143,15 @@ namespace IxroLio.Workflow.Designer
 
             SourceCombo.Items.Clear();
             SourceTypeCombo.Items.Clear();
-            SourceCombo.Items.Add(WorkflowItemSource.Constant);
-            SourceCombo.Items.Add(WorkflowItemSource.Indicator);
-            SourceCombo.Items.Add(WorkflowItemSource.FieldValue);
-            SourceTypeCombo.Items.Add(WorkflowItemSource.Constant);
-            SourceTypeCombo.Items.Add(WorkflowItemSource.Indicator);
-            SourceTypeCombo.Items.Add(WorkflowItemSource.FieldValue);
+            SourceCombo.Items.Add(WorkflowItemSource.AssetsProperties);
+            SourceCombo.Items.Add(WorkflowItemSource.CustomValue);
+            SourceCombo.Items.Add(WorkflowItemSource.StrategyProperties);
+            SourceTypeCombo.Items.Add(WorkflowItemSource.AssetsProperties);
+            SourceTypeCombo.Items.Add(WorkflowItemSource.CustomValue);
+            SourceTypeCombo.Items.Add(WorkflowItemSource.StrategyProperties);
 
-            SourceCombo.SelectedItem = WorkflowItemSource.Indicator;
-            SourceTypeCombo.SelectedItem = WorkflowItemSource.Indicator;
+            SourceCombo.SelectedItem = WorkflowItemSource.CustomValue;
+            SourceTypeCombo.SelectedItem = WorkflowItemSource.CustomValue;
 
             alertOptions.comboBox.Items.Clear();
 

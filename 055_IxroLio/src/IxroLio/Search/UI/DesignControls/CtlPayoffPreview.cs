@@ -107,9 +107,9 @@ namespace IxroLio.Search.UI.DesignControls
             this._TEMPLATE_TITLE       = this.dvcChart.Titles[0];
 
             PayoffChartTemplate ppt = new PayoffChartTemplate();
-            ppt.Apply( this.dvcChart );
+            ppt.ApplyToChart( this.dvcChart );
 
-            this._PRIMARY.Color        = ppt.ExpirySeriesColor;
+            this._PRIMARY.Color        = ppt.AtExpirySeriesColor;
             this._PRIMARY.BorderColor  = this._PRIMARY.Color;
             this._SECONDARY.Color      = ppt.UnderlyingColor;
             this._SECONDARY.BorderColor = this._SECONDARY.Color;
@@ -185,9 +185,9 @@ namespace IxroLio.Search.UI.DesignControls
 
                             req.Owner.ClearPreview();
 
-                            // PreviewResults is disposed when this block ends, so everything
+                            // The preview engine is disposed when this block ends, so everything
                             // Render needs is copied into the request first.
-                            using ( var sep = req.Strategy.PreviewResults )
+                            using ( var sep = SearchEnginePreview.Search( req.Strategy ) )
                             {
                                 if ( null == sep || sep.Results == null || sep.Results.Count < 1 )
                                 {
@@ -198,29 +198,29 @@ namespace IxroLio.Search.UI.DesignControls
 
                                 var ssri = sep.Results[0];
                                 if ( null == ssri
-                                     || !File.Exists( ssri.StrategyFileName )
-                                     || double.IsNaN( ssri.PayoffMinPrice ) || double.IsNaN( ssri.PayoffMaxPrice )
-                                     || double.IsInfinity( ssri.PayoffMinPrice ) || double.IsInfinity( ssri.PayoffMaxPrice )
-                                     || null == ssri.PayoffValues || ssri.PayoffValues.Length == 0 )
+                                     || !File.Exists( ssri.FileName )
+                                     || double.IsNaN( ssri.PayoffXMin ) || double.IsNaN( ssri.PayoffXMax )
+                                     || double.IsInfinity( ssri.PayoffXMin ) || double.IsInfinity( ssri.PayoffXMax )
+                                     || null == ssri.PayoffYValues || ssri.PayoffYValues.Length == 0 )
                                 {
                                     req.Owner.ShowNoResults();
                                     req.Owner.OnDrawComplete?.Invoke( req.Owner, EventArgs.Empty );
                                     continue;
                                 }
 
-                                var start = ssri.PayoffMinPrice;
-                                // The range is split into PayoffValues.Length equal steps from the
+                                var start = ssri.PayoffXMin;
+                                // The range is split into PayoffYValues.Length equal steps from the
                                 // minimum. For example, min 90, max 110 and 4 values give step 5
                                 // and x values 90, 95, 100 and 105; the maximum itself is never
                                 // plotted.
-                                var step  = ( ssri.PayoffMaxPrice - ssri.PayoffMinPrice ) / ssri.PayoffValues.Length;
+                                var step  = ( ssri.PayoffXMax - ssri.PayoffXMin ) / ssri.PayoffYValues.Length;
 
-                                for ( var i = 0; i < ssri.PayoffValues.Length; ++i )
+                                for ( var i = 0; i < ssri.PayoffYValues.Length; ++i )
                                 {
                                     // Dictionary.Add throws on a duplicate x. That happens when
                                     // min equals max with more than one value, and the exception
                                     // is logged below, so nothing is rendered.
-                                    req.Points.Add( start, ssri.PayoffValues[i] );
+                                    req.Points.Add( start, ssri.PayoffYValues[i] );
 
                                     start += step;
                                 }

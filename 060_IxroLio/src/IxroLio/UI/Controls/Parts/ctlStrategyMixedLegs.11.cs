@@ -42,6 +42,8 @@ namespace IxroLio.UI.Controls.Parts
                     availableColumns.Add(col.DisplayIndex, prop);
                 }
 
+#if MIXEDLEGS_OTHER_API
+            // needs Permission, UserPermissions.ViewChartsAndQuotes and PropertyCategory.DisplayText (another version's API), not in the tree: branch left out
             if (!Permission.IsAdminOrHasOnePermission(UserPermissions.ViewChartsAndQuotes))
             {
                 PropertyCategory<Security.Properties> category;
@@ -51,6 +53,7 @@ namespace IxroLio.UI.Controls.Parts
                 while ((category = Security.Categories.SubItems.FirstOrDefault(x => x.DisplayText == "Streaming" || x.DisplayText == "Equity Market Data")) != null)
                     Security.Categories.SubItems.Remove(category);
             }
+#endif
 
             using (frmChoosePropertiesCategory<Security.Properties> frm = new frmChoosePropertiesCategory<Security.Properties>(availableColumns.Values.ToList(), Security.Categories, Security.PropertiesHeaders, Security.PropertiesTooltips))
             {
@@ -79,8 +82,8 @@ namespace IxroLio.UI.Controls.Parts
                     // Set after applying a new layout so the next layout pass sizes columns to the
                     // new set.
                     m_autoSize = true;
-                    if (PartContainerIsLoading != null)
-                        PartContainerIsLoading(this, EventArgs.Empty);
+                    if (OnColumnsChanged != null)
+                        OnColumnsChanged(this, EventArgs.Empty);
                 }
             }
         }
@@ -94,7 +97,7 @@ namespace IxroLio.UI.Controls.Parts
             ResetState();
             if (u == null)
                 return;
-            strategy.setUnderlying(u);
+            strategy.SetMainUnderlying(u);
             // Changing the underlying affects every leg, so a full redraw is requested rather than
             // a partial one.
             m_fullRedrawRequired = true;
@@ -109,8 +112,11 @@ namespace IxroLio.UI.Controls.Parts
             if (o == null)
                 return;
 
+#if MIXEDLEGS_OTHER_API
+            // needs IxroLio.UI.Forms.Securities.frmSetSettlement (left out), not in the tree: branch left out
             using (frmSetSettlement frm = new frmSetSettlement(o))
                 frm.ShowDialog();
+#endif
         }
 
         private void RecalculateOptions(object d, EventArgs e)
@@ -128,13 +134,13 @@ namespace IxroLio.UI.Controls.Parts
                 if ((o as Option).Underlying == null)
                     nDecP = 0;
                 else
-                    nDecP = (o as Option).Underlying.PriceDecimalPlaces;
+                    nDecP = (o as Option).Underlying.PriceDecimalDigits;
 
-                int nPrice = o.PriceDecimalPlaces;
+                int nPrice = o.PriceDecimalDigits;
 
                 // The calculator is disposed as soon as the callback returns, so the evaluator
                 // must not keep it.
-                using (OptionCalc calc = new OptionCalc(o as Option))
+                using (OptionCalc calc = (o as Option).GetCalcObjectCopy())
                     createOptionsEvaluator(this, calc, nDecP, nPrice);
             }
         }
@@ -148,12 +154,17 @@ namespace IxroLio.UI.Controls.Parts
                 return;
             }
 
+#if MIXEDLEGS_OTHER_API
+            // needs a frmUnderlyingInfo(symbol, minTick) constructor (another version's form), not in the tree: branch left out
             Form frm1 = new frmUnderlyingInfo(u.Symbol, u.MinTick);
             frm1.Show();
+#endif
         }
 
         private void DownloadHistoricalData(object d, EventArgs e)
         {
+#if MIXEDLEGS_OTHER_API
+            // needs LegState, GlobalSettings.GetDataFeed, SymbolSelection.CompareTo and Underlyings.DownloadData (another version's API), not in the tree: branch left out
             LegState state = new LegState();
             state.Owner = this;
             if (strategy == null)
@@ -202,6 +213,7 @@ namespace IxroLio.UI.Controls.Parts
             state.DownloadData.OnAllDataAvailable += new EventHandler<EventArgs>(state.OnAllDataAvailable);
             GlobalEvents.FireOnDisplayStatusMessage(this, "Downloading historical data");
             state.DownloadData.StartHistoryBoth();
+#endif
         }
     }
 }

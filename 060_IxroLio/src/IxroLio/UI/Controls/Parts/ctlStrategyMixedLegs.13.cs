@@ -41,19 +41,24 @@ namespace IxroLio.UI.Controls.Parts
                 string key = pair[0];
                 string data = pair[1];
 
-                galdaLio.Underlyings.Underlying underlying = strategy.GetUnderlyingByIdentifier(key) as galdaLio.Underlyings.Underlying;
+                galdaLio.Underlyings.Underlying underlying = strategy.FindUnderlying(key) as galdaLio.Underlyings.Underlying;
 
-                if (underlying == null || underlying.OptionChain == null)
+                if (underlying == null || underlying.OptionsChain == null)
                     continue;
 
+#if MIXEDLEGS_OTHER_API
+                // needs OptionChain.ElementByGuid (another version's API), not in the tree: branch left out
                 object element = underlying.OptionChain.ElementByGuid(data);
+#else
+                object element = null;
+#endif
 
                 if (!(element is DataFeed.OptionChainElement))
                     continue;
 
                 // A chain entry already in the strategy is skipped, so it is neither added twice
                 // nor marked as manually added.
-                if (strategy.GetOption(key, (DataFeed.OptionChainElement)element) is galdaLio.Options.Option)
+                if (strategy.FindOption(key, (DataFeed.OptionChainElement)element) is galdaLio.Options.Option)
                     continue;
 
                 galdaLio.Options.Option security = AddOptionToStrategy(key, (DataFeed.OptionChainElement)element);
@@ -81,25 +86,25 @@ namespace IxroLio.UI.Controls.Parts
             if (elem.Symbol == null)
                 return null;
 
-            galdaLio.Options.Option opt = strategy.GetOption(underlyingIdentifier, elem);
+            galdaLio.Options.Option opt = strategy.FindOption(underlyingIdentifier, elem);
 
             if (opt != null)
                 return opt;
 
-            galdaLio.Underlyings.Underlying sec = strategy.GetUnderlyingByIdentifier(underlyingIdentifier) as galdaLio.Underlyings.Underlying;
+            galdaLio.Underlyings.Underlying sec = strategy.FindUnderlying(underlyingIdentifier) as galdaLio.Underlyings.Underlying;
 
             if (sec == null)
                 return null;
 
             // Every series other than Call becomes a put.
-            opt = elem.Series == DataFeed.OptionSeries.Call
-                    ? new OptionBlackScholesCall(elem.Symbol.Identifier, elem.Symbol)
-                    : (galdaLio.Options.Option)new OptionBlackScholesPut(elem.Symbol.Identifier, elem.Symbol);
+            opt = elem.Series == DataFeed.OptionSeries.CALL
+                    ? new OptionBlackScholesCall(sec.DataFeed, elem.Symbol)
+                    : (galdaLio.Options.Option)new OptionBlackScholesPut(sec.DataFeed, elem.Symbol);
 
             // The underlying's order settings are copied through a serialize and deserialize round
             // trip. Deposit and order type are then assigned directly, so they match the
             // underlying whatever the serialized form holds.
-            opt.Symbol.BrokerOrderParameters.Deserialize(sec.Symbol.BrokerOrderParameters.Serialize());
+            opt.Symbol.BrokerOrderParameters.CopyFrom(sec.Symbol.BrokerOrderParameters);
             opt.Symbol.BrokerOrderParameters.Deposit = sec.Symbol.BrokerOrderParameters.Deposit;
 
             opt.Symbol.BrokerOrderParameters.OrderTypeIndex = sec.Symbol.BrokerOrderParameters.OrderTypeIndex;

@@ -18,7 +18,7 @@ namespace IxroLio.UI.Controls.Parts
             if (strategy != null)
                 CtlStrategyPropertiesHorizontalSnapshot.FirePropertyChanged<StrategyContext>(strategy, true, 771, 776);
 
-            PropertyChanged?.Invoke(this, EventArgs.Empty);
+            OnSecurityEdited?.Invoke(this, EventArgs.Empty);
         }
         /// <summary>
         /// Same as OnStrategyChanged apart from the numeric arguments.
@@ -28,7 +28,7 @@ namespace IxroLio.UI.Controls.Parts
             if (strategy != null)
                 CtlStrategyPropertiesHorizontalSnapshot.FirePropertyChanged<StrategyContext>(strategy, true, 863, 852);
 
-            PropertyChanged?.Invoke(this, EventArgs.Empty);
+            OnSecurityEdited?.Invoke(this, EventArgs.Empty);
         }
     }
 }

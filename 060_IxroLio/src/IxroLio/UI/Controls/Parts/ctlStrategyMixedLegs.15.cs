@@ -9,6 +9,7 @@ using elbeRen;
 using DevComponents.DotNetBar.SuperGrid;
 using galdaLio.Strategies;
 using galdaLio.Underlyings;
+using galdaLio.Misc;
 
 namespace IxroLio.UI.Controls.Parts
 {
@@ -72,14 +73,17 @@ namespace IxroLio.UI.Controls.Parts
 				// the old strategy no longer updates this grid once a new one is assigned.
 				if (strategy != null)
 				{
-					CtlDailyRealizedGeneric.SetZeroHandler<StrategyContext.OnOptionSetZeroDelegate, StrategyContext>(strategy, ZeroLegOption, '\u0081', 'î');
+					strategy.OnOptionSetZero -= ZeroLegOption;
 					strategy.OnOptionSetPrices -= SetOptionPrices;
 					strategy.OnOptionSetVolatility -= SetOptionVolatility;
 				}
 				strategy = value;
 				// The grid is reset before the new layout is applied, so no rows or columns from
 				// the previous strategy remain.
+#if MIXEDLEGS_OTHER_API
+				// needs IxroLio.UI.Forms.Portfolio.FrmAnalysisOutputSetup (left out), not in the tree: branch left out
 				IxroLio.UI.Forms.Portfolio.FrmAnalysisOutputSetup.ResetGridContainer<GridContainer>(grid.PrimaryGrid, 663, 675);
+#endif
 				if (strategy != null)
 				{
 					// A null list and an empty list both count as having no saved layout. The
@@ -95,7 +99,7 @@ namespace IxroLio.UI.Controls.Parts
 					SetColumnsLayout(strategy.MixedViewColumns);
 					// Handlers are attached only after the columns exist, so an early price,
 					// volatility or zero-out notification finds the layout in place.
-					CtlDailyRealizedGeneric.SetZeroHandler<StrategyContext.OnOptionSetZeroDelegate, StrategyContext>(strategy, ZeroLegOption, '\u0014', 'd');
+					strategy.OnOptionSetZero += ZeroLegOption;
 					strategy.OnOptionSetPrices += SetOptionPrices;
 					strategy.OnOptionSetVolatility += SetOptionVolatility;
 				}
@@ -138,7 +142,7 @@ namespace IxroLio.UI.Controls.Parts
 				allowGridEdits = value;
 				// When true, the default cursor is kept. Otherwise the host shows the alternate
 				// cursor.
-				hostControl.Cursor = (value ? Cursors.Default : IxroLio.UI.Forms.Securities.frmSetSettlement.GetAlternateCursor('H', 106));
+				grid.Cursor = (value ? Cursors.Default : IxroLio.UI.Forms.Securities.frmSetSettlement.GetAlternateCursor('H', 106));
 			}
 		}
 

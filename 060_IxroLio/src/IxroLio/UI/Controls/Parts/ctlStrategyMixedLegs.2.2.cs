@@ -34,7 +34,7 @@ namespace IxroLio.UI.Controls.Parts
             // Rows are added in code rather than bound to a data source.
             grid.PrimaryGrid.DataSource = null;
 
-            GridColumn titleColumn = grid.GetColumn(Security.Properties.Title, null);
+            GridColumn titleColumn = grid.GetColumn(Security.Properties.Name, null);
             if (titleColumn != null)
                 columnIndexes.Add(titleColumn, 230);
 
@@ -46,7 +46,7 @@ namespace IxroLio.UI.Controls.Parts
             grid.TabStop = true;
             grid.PrimaryGrid.GroupByRow.FilterImageVisibility = ImageVisibility.Auto;
             grid.PrimaryGrid.GroupByRow.Visible = false;
-            grid.PrimaryGrid.NoRowsText = IxroLio.UI.Resources.ctlStrategyMixedLegs.GetNoRowsText();
+            grid.PrimaryGrid.NoRowsText = IxroLio.UI.Resources.ctlStrategyMixedLegs.LocalizedText01();
 
             ((SuperGridControl)grid).GetCellToolTip += SetCellToolTip;
             ((SuperGridControl)grid).GetCellFormattedValue += OnGetCellFormattedValue;
@@ -108,7 +108,7 @@ namespace IxroLio.UI.Controls.Parts
                     greeksChart.Components.Dispose();
                     greeksChart.Components = null;
                 }
-                this.SMA_Window = null;
+                this.SelectedSecurity = null;
                 greeksChart.Securities?.Clear ();
                 greeksChart.Securities = null;
                 columnIndexes?.Clear ();
@@ -143,7 +143,7 @@ namespace IxroLio.UI.Controls.Parts
 
             // The timer fires at two and a half times the strategy's refresh interval, so an
             // interval of 1000 gives 2500 ms for both the first tick and every later one.
-            int period = (int)Math.Round(strategy.RefreshInterval * 2.5);
+            int period = (int)Math.Round(strategy.RecalcInterval * 2.5);
             greeksChart.RefreshTimer.Change(period, period);
         }
 
@@ -185,7 +185,7 @@ namespace IxroLio.UI.Controls.Parts
 
                     // Rows whose security has no position in the strategy are left as they are,
                     // neither refreshed nor removed.
-                    if (strategy.GetPosition(s) == null) continue;
+                    if (strategy.FindSecurity(s) == null) continue;
 
                     r.RowHeight = rowHeight;
                     this.UpdateSecurityRow(r, s, DefaultLeg);

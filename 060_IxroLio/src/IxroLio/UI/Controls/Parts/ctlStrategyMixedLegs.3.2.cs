@@ -84,7 +84,7 @@ namespace IxroLio.UI.Controls.Parts
             }
 
             // Get evaluation date, or the current time if not set
-            DateTime targetDate = strategy.GetValuationDatetime();
+            DateTime targetDate = strategy.AnalysisDate;
             // A minimum, a maximum or any 1970 date is treated as an unset valuation date, so the
             // current time is used instead.
             if (targetDate == DateTime.MinValue)
@@ -172,6 +172,8 @@ namespace IxroLio.UI.Controls.Parts
             if (strategy.Settings == null)
                 return;
 
+#if MIXEDLEGS_OTHER_API
+            // needs names of another version's API (named title texts, StrategyMoneynessMode.Forward/Spot/Futures, ReferenceFuture/NearestFuture), not in the tree: branch left out
             // reset
             string title = IxroLio.UI.Resources.ctlStrategyMixedLegs.TitleDefault();
 
@@ -202,6 +204,7 @@ namespace IxroLio.UI.Controls.Parts
 
             // refresh title
             btnExpiry.Text = title;
+#endif
         }
 
         #endregion
@@ -213,7 +216,7 @@ namespace IxroLio.UI.Controls.Parts
                 return;
 
             // The local copy means the null check and the call use the same delegate.
-            EventHandler eh = RenewGreeks;
+            EventHandler eh = OnRequestOpenStrategySettings;
             if (eh == null)
                 return;
 
@@ -225,7 +228,7 @@ namespace IxroLio.UI.Controls.Parts
             if (strategy == null)
                 return;
 
-            object o = strategy.GetSecurity(ser, underlying, side, expiration, vdate);
+            object o = strategy.FindOption(ser, underlying, side, expiration, vdate);
             // Only option securities are updated; anything else found, or nothing found, is
             // ignored.
             if (!(o is galdaLio.Options.Option))
@@ -239,7 +242,7 @@ namespace IxroLio.UI.Controls.Parts
         {
             if (strategy == null)
                 return;
-            object o = strategy.GetSecurity(ser, underlying, side, expiration, vdate);
+            object o = strategy.FindOption(ser, underlying, side, expiration, vdate);
             if (!(o is galdaLio.Options.Option))
                 return;
 

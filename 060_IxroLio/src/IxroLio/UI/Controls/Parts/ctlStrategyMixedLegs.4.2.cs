@@ -16,7 +16,7 @@ namespace IxroLio.UI.Controls.Parts
 		private void ZeroLegOption(string ticker, OptionSeries series, double strike, DateTime expirationDate, string CP)
 		{
 			if (strategy == null) return;
-			Option op = strategy.GetOptionInMixedViewSettings(ticker, CP, series, strike, expirationDate);
+			Option op = strategy.FindOption(ticker, CP, series, strike, expirationDate);
 			if (op == null) return;
 			op.Zero(false);
 		}
@@ -58,15 +58,18 @@ namespace IxroLio.UI.Controls.Parts
 			// then - set visibility and positions
 			foreach(Security.Properties colid in layout)
 			{
-				GridColumn c = grid.GetColumnByTag(colid, grid.PrimaryGrid);
+				GridColumn c = grid.GetColumnByID(colid, grid.PrimaryGrid);
 				if (c == null)
 					continue;
+#if MIXEDLEGS_OTHER_API
+				// needs names of another version's API (UserPermissionsManager, Security.Properties.OptionState/LiveBarrierLevel/IBBarrierLevel), not in the tree: branch left out
 				if (!UserPermissionsManager.HasPermission(UserPermissions.AdvancedAnalysis) && colid == Security.Properties.OptionState)
 					continue;
 				// Relies on the enum order: every value from LiveBarrierLevel to IBBarrierLevel
 				// stays hidden whatever the layout asks for.
 				if ((colid >= Security.Properties.LiveBarrierLevel) && (colid <= Security.Properties.IBBarrierLevel))
 					continue;
+#endif
 				c.Visible = true;
 				c.DisplayIndex = di++;
 			}

@@ -79,7 +79,10 @@ namespace IxroLio.UI.Controls.Parts
                             // manual values, and the cell shows 0 instead of the negative number.
                             if (p < 0d)
                             {
+#if MIXEDLEGS_OTHER_API
+                                // needs Option.ManualPrices (another version's API), not in the tree: branch left out
                                 option.ManualPrices = false;
+#endif
                                 e.GridCell.Value = 0d;
                             }
                             else
@@ -112,7 +115,10 @@ namespace IxroLio.UI.Controls.Parts
                             // cell shows 0.
                             if (p < 0d)
                             {
+#if MIXEDLEGS_OTHER_API
+                                // needs Option.ManualPrices (another version's API), not in the tree: branch left out
                                 option.ManualPrices = false;
+#endif
                                 e.GridCell.Value = 0d;
                             }
                             else
@@ -144,7 +150,10 @@ namespace IxroLio.UI.Controls.Parts
                             // cell shows 0.
                             if (p < 0d)
                             {
+#if MIXEDLEGS_OTHER_API
+                                // needs Option.ManualPrices (another version's API), not in the tree: branch left out
                                 option.ManualPrices = false;
+#endif
                                 e.GridCell.Value = 0d;
                             }
                             else
@@ -161,7 +170,7 @@ namespace IxroLio.UI.Controls.Parts
 
                             // For an index, the one edited price also becomes the bid and the ask,
                             // so all three quotes match.
-                            if (udl.IsIndex)
+                            if (udl is galdaLio.Underlyings.UnderlyingIndex)
                             {
                                 udl.Bid = p;
                                 udl.Ask = p;
@@ -223,7 +232,7 @@ namespace IxroLio.UI.Controls.Parts
                         this.m_autoSize = true;
 
                         // Listeners hear of the change only after the cell has been updated.
-                        this._OnQuantityChanged?.Invoke(this, udl);
+                        this.OnSecurityQuantityChanged?.Invoke(this, udl);
                     }
                     break;
 

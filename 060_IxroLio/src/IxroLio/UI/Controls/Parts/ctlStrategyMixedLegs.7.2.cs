@@ -4,6 +4,7 @@ using galdaLio;
 using beeUI;
 using DevComponents.DotNetBar.SuperGrid;
 using IxroLio.UI.Forms.Basket;
+using galdaLio.Underlyings;
 
 namespace IxroLio.UI.Controls.Parts
 {
@@ -37,6 +38,8 @@ namespace IxroLio.UI.Controls.Parts
 					EnableCellEdit(e);
 					break;
 				}
+#if MIXEDLEGS_OTHER_API
+				// needs IxroLio.UI.Forms.Basket.frmBuySell (left out), not in the tree: branch left out
 				if (legContext.Security.CanTrade)
 				{
 					using (frmBuySell frmBuySell2 = new frmBuySell(legContext.Security))
@@ -44,23 +47,34 @@ namespace IxroLio.UI.Controls.Parts
 						frmBuySell2.ShowDialog();
 					}
 				}
-				else if (legContext.Security is Underlying underlying && underlyingSelected != null)
+				else
+#else
+				if (!legContext.Security.CanTrade)
+#endif
+				if (legContext.Security is Underlying underlying && OnAddFuture != null)
 				{
-					underlyingSelected(this, underlying);
+					OnAddFuture(this, underlying);
 				}
 				break;
+#if MIXEDLEGS_OTHER_API
+			// needs Security.Properties.TRADE_PRICE/LIMIT_PRICE/SELECTED and Security.Selected (another version's API), not in the tree: branch left out
 			case Security.Properties.TRADE_PRICE:
+#endif
 			case Security.Properties.AveragePrice:
+#if MIXEDLEGS_OTHER_API
 			case Security.Properties.LIMIT_PRICE:
+#endif
 				EnableCellEdit(e);
 				break;
+#if MIXEDLEGS_OTHER_API
 			case Security.Properties.SELECTED:
 				legContext.Security.Selected = !legContext.Security.Selected;
 				break;
+#endif
 			case Security.Properties.LegColor:
 				// The colour form is modeless, so legContext keeps the leg for the submit handler
 				// after this method returns.
-				legContext.ColorForm = new frmColorSelection(legContext.Security.Color);
+				legContext.ColorForm = new frmColorSelection(legContext.Security.LegColor);
 				legContext.ColorForm.OnSubmit += legContext.OnColorSubmit;
 				legContext.ColorForm.Show();
 				break;
@@ -102,7 +116,7 @@ namespace IxroLio.UI.Controls.Parts
 			{
 				return;
 			}
-			if ((Security.Properties)genericColumnTag.columnID != Security.Properties.TRADES_ENABLED)
+			if ((Security.Properties)genericColumnTag.columnID != Security.Properties.Enabled)
 			{
 				return;
 			}
@@ -152,6 +166,8 @@ namespace IxroLio.UI.Controls.Parts
 			double num2 = 0.0;
 			switch (properties)
 			{
+#if MIXEDLEGS_OTHER_API
+			// needs Security.Properties.MODEL_MID_PRICE/TRADE_PRICE/LIMIT_PRICE (another version's API), not in the tree: branch left out
 			case Security.Properties.MODEL_MID_PRICE:
 				try
 				{
@@ -167,8 +183,11 @@ namespace IxroLio.UI.Controls.Parts
 				num = security.PriceDecimalDigits + 1;
 				break;
 			case Security.Properties.TRADE_PRICE:
+#endif
 			case Security.Properties.AveragePrice:
+#if MIXEDLEGS_OTHER_API
 			case Security.Properties.LIMIT_PRICE:
+#endif
 				try
 				{
 					num2 = Convert.ToDouble(e.GridCell.Value);
@@ -177,7 +196,7 @@ namespace IxroLio.UI.Controls.Parts
 				{
 					return;
 				}
-				num = security.DecimalDigits;
+				num = security.PriceDecimalDigits;
 				break;
 			}
 			if (num == int.MinValue)

@@ -10,5 +10,21 @@ namespace IxroLio.Workflow.Designer.Resources {
             m.ShowTreeLines = x;
             m.ShowTreeButtons = x;
         }
-    }
+
+        // The key pair picks the operand, as in the other keyed proxies of this part: (x ^ y) 1 gives the first, 2 the second.
+        internal static IxroLio.Workflow.WorkflowOperand GetConditionOperand<T0>(T0 m, int x, char y) where T0 : IxroLio.Workflow.WorkflowCondition {
+            switch ((y ^ x) - 1) {
+                case 0:
+                    return m.Operand1;
+                case 1:
+                    return m.Operand2;
+                default:
+                    return null;
+            }
+        }
+
+        internal static void SetSelectedIndex<T0>(T0 m, int x, int y, int z) where T0 : System.Windows.Forms.ListControl {
+            m.SelectedIndex = x;
+        }
+}
 }

@@ -58,7 +58,7 @@ namespace IxroLio.Workflow.Designer.Resources {
             return ResourceManager.GetString("", resourceCulture);
         }
 
-        internal sealed class DesignerControls {
+        internal sealed partial class DesignerControls {
             internal System.Runtime.InteropServices.HandleRef handleRef;
             internal IxroLio.Workflow.Diagram.RhomboidNode rhomboidNode;
             internal bool isEnabled;

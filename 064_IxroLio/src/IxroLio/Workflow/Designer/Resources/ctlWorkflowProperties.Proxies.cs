@@ -40,5 +40,29 @@ namespace IxroLio.Workflow.Designer.Resources {
         internal static Nevron.UI.WinForm.Controls.NTreeListHeaderItem GetHeaderItem<T0>(T0 m, char x, int y) where T0 : Nevron.UI.WinForm.Controls.NTreeListColumn {
             return m.Header;
         }
-    }
+
+        internal static double GetDoubleValue<T0>(T0 m, char x, int y) where T0 : DevComponents.Editors.DoubleInput {
+            return m.Value;
+        }
+
+        internal static void SetConditionOperator<T0>(T0 m, IxroLio.Workflow.WorkflowOperator x, char y, char z) where T0 : IxroLio.Workflow.WorkflowCondition {
+            m.Operator = x;
+        }
+
+        internal static string ToText<T0>(T0 m, int x, int y) where T0 : IxroLio.Workflow.WorkflowCondition {
+            return m.ToString();
+        }
+
+        internal static bool GetSendEmail<T0>(T0 m, int x, int y) where T0 : IxroLio.Workflow.Executors.ExecWorkflowTextAndSound {
+            return m.SendEmail;
+        }
+
+        // The key pair picks the path: the sound browser first sets the folder it opens in, then clears the file name.
+        internal static void SetFileDialogPaths<T0, T1>(T1 m, T0 x, char y, char z) where T0 : class where T1 : System.Windows.Forms.FileDialog {
+            if ((y ^ z) == 31)
+                m.InitialDirectory = (string)(object)x;
+            else
+                m.FileName = (string)(object)x;
+        }
+}
 }

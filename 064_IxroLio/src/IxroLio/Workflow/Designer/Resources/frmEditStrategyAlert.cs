@@ -30,5 +30,54 @@ namespace IxroLio.Workflow.Designer.Resources {
         internal static string ConditionToString<T0>(T0 m, bool x, bool y, int z, char a) where T0 : IxroLio.Workflow.WorkflowCondition {
             return m.ToString(x, y);
         }
-    }
+
+        internal static System.Guid GetItemId<T0>(T0 m, char x, int y) where T0 : IxroLio.Workflow.WorkflowItem {
+            return m.ID;
+        }
+
+        internal static bool IsInvalidNumber(double m, char x, char y) {
+            return double.IsNaN(m) || double.IsInfinity(m);
+        }
+
+        internal static void LogError<T0, T1>(T1 m, T0 x, int y, int z) where T0 : System.Exception where T1 : zalneBex.Logger {
+            m.Error(x);
+        }
+
+        internal static void SetSourceType<T0>(T0 m, IxroLio.Workflow.WorkflowItemSource x, int y, char z) where T0 : IxroLio.Workflow.WorkflowOperand {
+            m.SourceType = x;
+        }
+
+        internal static System.Windows.Forms.DialogResult ShowFormDialog<T0>(T0 m, char x, char y) where T0 : System.Windows.Forms.Form {
+            return m.ShowDialog();
+        }
+
+        internal static string GetExecText<T0>(T0 m, char x, int y) where T0 : IxroLio.Workflow.Executors.ExecWorkflowTextAndSound {
+            return m.Text;
+        }
+
+        internal static string GetDocumentsFolder(char m, char x) {
+            return System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments);
+        }
+
+        // The dialog's resource texts (same table as DecodeString): no text.
+        internal static string AlertHint() {
+            return string.Empty;
+        }
+
+        internal static string AlertNoteText() {
+            return string.Empty;
+        }
+
+        internal static string AlertMessage() {
+            return string.Empty;
+        }
+
+        internal static string AlertButtonText() {
+            return string.Empty;
+        }
+
+        internal static string AlertTitle() {
+            return string.Empty;
+        }
+}
 }
