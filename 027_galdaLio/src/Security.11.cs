@@ -42,17 +42,10 @@ namespace galdaLio
             if (m_formattedPropertiesMap == null)
                 m_formattedPropertiesMap = new Dictionary<Security.Properties, Func<string>>();
 
-	        // m_propertiesMap, not the text map, is what makes the fill run once: once it is
-	        // non-null, every later call returns here. A call that finds m_propertiesMap already
-	        // set but the text map null keeps the new, empty text map from the step above, and
-	        // nothing here adds entries to it.
-	        if (m_propertiesMap != null)
-                return;
-
-            // The raw map is assigned before any entry is added. If an Add below throws, the field
-            // is already non-null, so later calls return at the check above and both maps keep
-            // only what was added before the throw.
-            m_propertiesMap = new Dictionary<Properties, Func<object>>();
+            // The raw map likewise is created only when missing (its field and the derived types
+            // create it before calling here).
+            if (m_propertiesMap == null)
+                m_propertiesMap = new Dictionary<Properties, Func<object>>();
 
             // Both maps are filled only while the text map is still empty. If a derived type puts
             // entries in m_formattedPropertiesMap before this runs, the whole block is skipped.

@@ -9,9 +9,9 @@ public partial class Security
 {
 private partial class ValueSelectors
 {
-public System.Func<object> DefaultNumber;
-public System.Func<object> ZeroNumber;
-public System.Func<object> DefaultText;
+internal object DefaultNumber() { return 0.0; }
+internal object ZeroNumber() { return 0.0; }
+internal object DefaultText() { return string.Empty; }
 }
 }
 }

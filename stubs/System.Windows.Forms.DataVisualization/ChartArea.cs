@@ -345,6 +345,10 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
 	public class AxisScaleView
 	{
+		// No zoom views are kept by this stand-in, so there is nothing to reset.
+		public void ZoomReset(int numberOfViews)
+		{
+		}
 	}
 
 	public class AxisScrollBar

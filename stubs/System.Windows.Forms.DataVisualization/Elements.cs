@@ -347,10 +347,34 @@ namespace System.Windows.Forms.DataVisualization.Charting
 	public abstract class Annotation : ChartNamedElement
 	{
 		public bool AllowMoving { get; set; }
+
+		public Axis AxisX { get; set; }
+
+		public Axis AxisY { get; set; }
+
+		public double AnchorX { get; set; } = double.NaN;
+
+		public double AnchorY { get; set; } = double.NaN;
+
+		public Color BackColor { get; set; }
+
+		public Font Font { get; set; }
+
+		public Color ForeColor { get; set; } = Color.Black;
+
+		public Color LineColor { get; set; } = Color.Black;
+
+		public ChartDashStyle LineDashStyle { get; set; } = ChartDashStyle.Solid;
+
+		public int LineWidth { get; set; } = 1;
+
+		public bool Visible { get; set; } = true;
 	}
 
 	public class CalloutAnnotation : Annotation
 	{
+		public string Text { get; set; } = "";
+
 		public LineAnchorCapStyle CalloutAnchorCap { get; set; }
 
 		public CalloutStyle CalloutStyle { get; set; }

@@ -187,7 +187,7 @@ namespace miraFen
                                 appliedTemplate.HistoricalSeriesPanelIndex = objectProperties.HistoricalPanelIndex;
 
                             App.Charting.SelectChartGroupForm2.AddHistoricalBars<ChartSelection, StockChartControl, SymbolSelection, BarSerie>(StockChartX1, objectProperties.CurrentId.Value, objectProperties.SeriesGuid, b, ChartSelection, OrdersSymbolSelection, objectProperties.HistoricalPanelIndex, ref objectProperties.SeriesName, 530, 'ɳ');
-                            miraFen.Resources.ctlChart.ApplySeriesColor<StockChartControl, string>(StockChartX1, objectProperties.SeriesName, miraFen.Resources.chartStrategy.ConvertToD2DColor(seriesColor, 'Ƣ', 487), 600, 'ɴ');
+                            miraFen.Resources.ctlChart.ApplySeriesColor<StockChartControl>(StockChartX1, objectProperties.SeriesName, miraFen.Resources.chartStrategy.ConvertToD2DColor(seriesColor, 'Ƣ', 487), 600, 'ɴ');
                             miraFen.Resources.chartBacktest.ApplySeriesWeight<StockChartControl, string>(StockChartX1, objectProperties.SeriesName, 2, 12, '\t');
 
                             int barCount = miraFen.Forms.SubViews.ctlObjectPropertiesAlert.GetBarCount<BarSerieInterface>(b, 'Ǩ', 399);

@@ -117,7 +117,7 @@ namespace miraFen
 						Price = Resources.frmOrderCancelOrder.GetAveragePrice(pos, EffectiveOrdersSymbol, 780, '̚'),
 						Quantity = Math.Abs(amountSecondCurrency),
 						Record = objectProperties.BarSeries.Count - 1,
-						Signal = pos.Quantity > 0 ? SignalType.Buy : SignalType.Sell
+						Signal = pos.Quantity > 0 ? SignalType.BUY : SignalType.SELL
 					};
 					var timeframe = ChartSelection == null
 						? (fenviLin.TimeFrame?)null
@@ -128,12 +128,12 @@ namespace miraFen
 						var manualOrder = new fenviLin.TradingObjects.Order(
 							Resources.chartSignal.DecodeStringFromTable(0, 132091838, '#'), timeframe.Value,
 							0,
-							manualTrade.Signal == SignalType.Buy
-								? fenviLin.SignalType.Buy
-								: fenviLin.SignalType.Sell, DateTime.Now, DateTime.Now,
+							manualTrade.Signal == SignalType.BUY
+								? fenviLin.SignalType.ST_Buy
+								: fenviLin.SignalType.ST_Sell, DateTime.Now, DateTime.Now,
 							EffectiveOrdersSymbol.Symbol,
 							0, 0, 0, manualTrade.Price,
-							manualTrade.Signal == SignalType.Buy ? manualTrade.Quantity : -manualTrade.Quantity,
+							manualTrade.Signal == SignalType.BUY ? manualTrade.Quantity : -manualTrade.Quantity,
 							EffectiveOrdersSymbol.LotSize, 0, EffectiveOrdersSymbol.PointValue,
 							objectProperties.BarSeries.Count - 1, stopLossSecondCurrency);
 

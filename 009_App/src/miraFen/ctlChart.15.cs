@@ -29,15 +29,15 @@ namespace miraFen
             if (template == null || template.Panels == null) return;
             foreach (var panel in template.Panels)
             {
-                panel.Y1 = StockChartX1.GetPanelStartY(panel.Index);
-                panel.Y2 = StockChartX1.GetPanelEndY(panel.Index);
+                panel.Y1 = StockChartX1.GetPanelY1(panel.Index);
+                panel.Y2 = StockChartX1.GetPanelY2(panel.Index);
             }
 
         }
         private DrawingObject BuildDrawingObject(string key, out int panelIndex)
         {
-            panelIndex = StockChartX1.GetObjectPanel(key);
-            ObjectType objectType = StockChartX1.GetObjectType(key);
+            panelIndex = StockChartX1.GetPanelByDrawingObjectKey(key);
+            ObjectType objectType = StockChartX1.GetObjectTypeByName(key);
 
             // The chart reports 1-based bar positions, so subtracting 1 gives the index into
             // BarSeries; a reported 1 maps to bar 0, and a reported 0 becomes -1, which is treated
@@ -80,7 +80,7 @@ namespace miraFen
 
             // Horizontal lines and rays keep a single price, so both Y values are taken from the
             // line price instead of the object's own Y values.
-            if (objectType == ObjectType.HorizontalLine || objectType == ObjectType.HorizontalRay)
+            if (objectType == ObjectType.otHorizontalLine || objectType == ObjectType.HorizontalRay)
             {
                 y1Value = GetHLinePrice(key);
                 y2Value = y1Value;
@@ -106,14 +106,14 @@ namespace miraFen
                 Key = key,
                 ObjectType = objectType,
                 X1 = startIndex,
-                Y1 = StockChartX1.GetObjectStartValue(key),
+                Y1 = StockChartX1.GetObjectY1Value(key),
                 X2 = endIndex,
-                Y2 = StockChartX1.GetObjectEndValue(key),
+                Y2 = StockChartX1.GetObjectY2Value(key),
                 Y1Value = y1Value,
                 Y2Value = y2Value,
                 X1Date = startDate,
                 X2Date = endDate,
-                Selectable = StockChartX1.IsObjectSelectable(key),
+                Selectable = StockChartX1.GetObjectSelectable(key),
                 Text = StockChartX1.GetObjectText(key),
 
             };
@@ -194,7 +194,7 @@ namespace miraFen
             {
                 if (StockChartX1 != null)
                 {
-                    StockChartX1.ApplyChartGroup(objectProperties.CurrentId.Value, SelectedChartGroup);
+                    StockChartX1.SetChartGroup(objectProperties.CurrentId.Value, SelectedChartGroup);
 
                 }
                 // Only the active chart raises the resize handler, so linked charts do not trigger

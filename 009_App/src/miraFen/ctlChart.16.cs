@@ -25,7 +25,7 @@ namespace miraFen
             PanelData panel;
             if (ChartSelection == null)
                 return null;
-            int count = StockChartX1.Panels;
+            int count = StockChartX1.PanelCount;
             var panels = new List<PanelData>();
             var indicatorPanels = new Dictionary<string, int>();
             for (int i = 0; i < count; i++)
@@ -71,39 +71,39 @@ namespace miraFen
             });
             var template = new ChartTemplate
             {
-                ChartSelection = new ChartSelection(ChartSelection),
-                EffectiveOrdersSymbol = EffectiveOrdersSymbol != null && EffectiveOrdersSymbol.CompareTo(ChartSelection?.SymbolSelection) == 0 ? null : EffectiveOrdersSymbol,
+                Selection = new ChartSelection(ChartSelection),
+                OrdersSymbol = EffectiveOrdersSymbol != null && EffectiveOrdersSymbol.CompareTo(ChartSelection?.SymbolSelection) == 0 ? null : EffectiveOrdersSymbol,
                 HistoricalDataID = objectProperties.CurrentId.Value,
                 HistoricalSeriesPanelIndex = objectProperties.HistoricalPanelIndex,
                 PriceStyle = CurrentPriceStyle,
-                RightEmptySpace = StockChartX1.ChartPanel.ScrollLastVisibleRecord,
-                ThreeDBars = StockChartX1.ToolsOptions.ThreeDBars,
+                RightEmptySpace = StockChartX1.ScrollLastVisibleRecord,
+                ThreeDBars = StockChartX1.ThreeDStyle,
                 ShowXLine = StockChartX1.ScrollLines.ShowVerticalLine,
                 ShowYLine = StockChartX1.ScrollLines.ShowHorizontalLine,
                 ShowPanelsSeparator = StockChartX1.ShowPanelsSeparator,
                 DarvasBoxes = StockChartX1.DarvasBoxes,
-                UseSemiLogScale = StockChartX1.YAxis.ScaleType == YAxisScaleType.SemiLog,
-                ForeColor = StockChartX1.YAxis.FontColor.ToInt(),
-                GridColor = StockChartX1.XAxis.GridColor.ToInt(),
-                UpTickColor = StockChartX1.PointAndFigure.UpColor.ToInt(),
-                DownTickColor = StockChartX1.PointAndFigure.DownColor.ToInt(),
-                CandleUpOutline = StockChartX1.ChartSettings.UpColor.ToInt(),
-                CandleDownOutline = StockChartX1.ChartSettings.DownColor.ToInt(),
-                GradientTopColor = StockChartX1.BoxStyle.GradientTopColor.ToInt(),
-                GradientBottomColor = StockChartX1.BoxStyle.GradientBottomColor.ToInt(),
+                UseSemiLogScale = StockChartX1.ScaleType == YAxisScaleType.SEMILOG,
+                ForeColor = StockChartX1.ChartForeColor.ToInt(),
+                GridColor = StockChartX1.GridColor.ToInt(),
+                UpTickColor = StockChartX1.UpColor.ToInt(),
+                DownTickColor = StockChartX1.DownColor.ToInt(),
+                CandleUpOutline = StockChartX1.CandleUpOutlineColor.ToInt(),
+                CandleDownOutline = StockChartX1.CandleDownOutlineColor.ToInt(),
+                GradientTopColor = StockChartX1.BackGradientTop.ToInt(),
+                GradientBottomColor = StockChartX1.BackGradientBottom.ToInt(),
                 ShadowColor = 0,
-                SeparatorColor = StockChartX1.BoxStyle.SeparatorColor.ToInt(),
+                SeparatorColor = StockChartX1.HorizontalSeparatorColor.ToInt(),
                 VolumeColor = 0,
                 ShowBackgroundSymbol = ShowBackgroundSymbol,
-                FirstVisibleRecord = StockChartX1.ChartPanel.FirstVisibleRecord,
-                ScrollLastVisibleRecord = StockChartX1.ChartPanel.ScrollLastVisibleRecord,
+                FirstVisibleRecord = StockChartX1.FirstVisibleRecord,
+                ScrollLastVisibleRecord = StockChartX1.ScrollLastVisibleRecord,
                 DisplayOpenPositionLine = DisplayOpenPositionLine,
                 EnableBackgroundText = EnableBackgroundText,
                 IncludeDrawings = IncludeDrawingsInTemplate,
                 OrdersToTheRight = OrdersToTheRight,
                 PriceElement = PriceElement,
-                ShowIndicatorsInPanelTitle = StockChartX1.IndicatorsToolBar.ShowIndicatorsInPanelTitle,
-                ShowIndicatorsOnAxis = StockChartX1.YAxis.ShowIndicatorsOnYAxis,
+                ShowIndicatorsInPanelTitle = StockChartX1.ShowIndicatorsInPanelTitle,
+                ShowIndicatorsOnAxis = StockChartX1.AlwaysShowLastTick,
                 ShowOrdersAccount = ShowTradingAccount,
                 OptionsStrategyLinkID = OptionsStrategyLinkID,
             };

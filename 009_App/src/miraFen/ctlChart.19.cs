@@ -53,7 +53,7 @@ namespace miraFen
 
             // The previous exit line is always deleted first, so a stale line disappears even when
             // one of the checks below returns early.
-            StockChartX1.DeleteObject((ObjectType)3, miraFen.Resources.chartSignal.DecodeStringFromTable(6, 132091849, 'è'));
+            StockChartX1.RemoveObject((ObjectType)3, miraFen.Resources.chartSignal.DecodeStringFromTable(6, 132091849, 'è'));
 
             if (trailingStop == null) return;
             // A zero or negative trailing amount or risk percent means no trailing stop is active,

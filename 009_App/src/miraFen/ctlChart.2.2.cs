@@ -27,7 +27,7 @@ namespace miraFen
             }
         }
 
-        private sealed class BarListRefresher
+        internal sealed class BarListRefresher
         {
             public ctlChart Chart;
             public List<Bar> Bars;
@@ -105,7 +105,7 @@ namespace miraFen
             }
         }
 
-        private sealed class PanelListProvider
+        internal sealed class PanelListProvider
         {
             public List<PanelData> Panels;
 
@@ -246,7 +246,7 @@ namespace miraFen
             }
         }
 
-        private sealed class HLineLookup
+        internal sealed class HLineLookup
         {
             public KeyValuePair<string, ChartHLine> HLineEntry;
 
@@ -256,7 +256,7 @@ namespace miraFen
             }
         }
 
-        private sealed class HLineGetter
+        internal sealed class HLineGetter
         {
             public ChartHLine HLine;
 
@@ -317,7 +317,7 @@ namespace miraFen
             }
         }
 
-        private sealed class PanelRemovedContext
+        internal sealed class PanelRemovedContext
         {
             public OnPanelAddedRemovedEventArgs Args;
 
@@ -399,7 +399,7 @@ namespace miraFen
         {
         }
 
-        private sealed class DrawingKeyFilter
+        internal sealed class DrawingKeyFilter
         {
             public KeyValuePair<string, ChartHLine> KeyHLine;
             public Func<DrawingObject, bool> Filter1;
@@ -420,7 +420,7 @@ namespace miraFen
         /// Carries the state for one on-chart market-order panel: it submits the order or cancels,
         /// and disposes the panel afterwards.
         /// </summary>
-        private sealed class MarketOrderContext
+        internal sealed class MarketOrderContext
         {
             public ChartMarketOrderParameters Parameters;
             public ctlChart Chart;

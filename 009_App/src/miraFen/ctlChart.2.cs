@@ -57,21 +57,21 @@ namespace miraFen
         {
             // The getter does not read the template: it reports BidAsk only when the profit/loss
             // price stored for the current id is Bid, and Last for every other value.
-            get { return ((ChartSettingsForm.GetProfitLossPrice(objectProperties.CurrentId.Value) == ProfitLossPrice.Bid) ? ChartPriceElement.BidAsk : ChartPriceElement.Last); }
+            get { return ((ChartSettingsForm.GetProfitLossPrice(objectProperties.CurrentId.Value) == ProfitLossPrice.BID) ? ChartPriceElement.BidAskMedian : ChartPriceElement.Last); }
             set
             {
                 // While data is loading, assignments are ignored entirely, so neither the stored
                 // profit/loss price nor the template's PriceElement changes.
-                if (LoadingData)
+                if (LoadingData.Value)
                     return;
 
                 // Any ChartPriceElement other than Last or BidAsk falls through the switch and is
                 // stored as Last.
-                ProfitLossPrice w = ProfitLossPrice.Last;
+                ProfitLossPrice w = ProfitLossPrice.LAST;
                 switch (value)
                 {
-                    case ChartPriceElement.Last: w = ProfitLossPrice.Last; break;
-                    case ChartPriceElement.BidAsk: w = ProfitLossPrice.Bid; break;
+                    case ChartPriceElement.Last: w = ProfitLossPrice.LAST; break;
+                    case ChartPriceElement.BidAskMedian: w = ProfitLossPrice.BID; break;
 
                 }
 

@@ -204,7 +204,7 @@ namespace miraFen
                 return;
             if (StockChartX1 == null)
                 return;
-            miraFen.Resources.ctlChart.SetControlToolTip<string, ToolTip, Control>(objectProperties.HintToolTip, StockChartX1, e.Tooltip, 801, 808);
+            miraFen.Resources.ctlChart.SetControlToolTip<ToolTip, Control>(objectProperties.HintToolTip, StockChartX1, e.Tooltip, 801, 808);
         }
         private void OnRequestAddIndicator2(object sender, OnRequestAddIndicatorArgs e)
         {

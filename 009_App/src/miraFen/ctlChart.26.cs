@@ -15,7 +15,7 @@ namespace miraFen
         {
             if (IsDisposed || Resources.ctlOptimizationEstimate.IsControlReady(this, '˰', 645))
                 return;
-            if (Closing)
+            if (Closing.Value)
                 return;
             if (order == null)
                 return;
@@ -106,7 +106,7 @@ namespace miraFen
                             if (orderSLMonetary.HasValue)
                                 stopLoss = direction == "Short" ? Math.Abs(orderSLMonetary.Value) : -Math.Abs(orderSLMonetary.Value);
 
-                            mktOrder = new fenviLin.TradingObjects.Order("ChartOrder", timeFrame.Value, 0, direction == "Long" ? fenviLin.SignalType.BUY : fenviLin.SignalType.SELL, "", "", EffectiveOrdersSymbol.Symbol, 0, 0, 0, price, quantity, EffectiveOrdersSymbol.LotSize, 0, EffectiveOrdersSymbol.PointValue, objectProperties.BarSeries.Count - 1, stopLoss);
+                            mktOrder = new fenviLin.TradingObjects.Order("ChartOrder", timeFrame.Value, 0, direction == "Long" ? fenviLin.SignalType.ST_Buy : fenviLin.SignalType.ST_Sell, "", "", EffectiveOrdersSymbol.Symbol, 0, 0, 0, price, quantity, EffectiveOrdersSymbol.LotSize, 0, EffectiveOrdersSymbol.PointValue, objectProperties.BarSeries.Count - 1, stopLoss);
                         }
                     }
 
@@ -160,14 +160,14 @@ namespace miraFen
             var quantity = handler.Order.IsOrderPresent() ? handler.Order.GetOrderValue() : -handler.Order.GetOrderValue();
             var lastPrice = Resources.FrmColoredAreas.GetBarSerieLastPrice<BarSerieInterface>(objectProperties.BarSeries, 'ƻ', 391);
 
-            var orderType = DataFeed.OrderType.Limit;
+            var orderType = DataFeed.OrderType.LIMIT;
             // A buy above the last price, or a sell below it, has to be a Stop; anything else
             // stays a Limit. For example, with last 100, a buy at 101 is a Stop and a buy at 99 is
             // a Limit.
             if (Math.Sign(quantity) == 1 && newPrice > lastPrice)
-                orderType = DataFeed.OrderType.Stop;
+                orderType = DataFeed.OrderType.STOP;
             if (Math.Sign(quantity) == -1 && newPrice < lastPrice)
-                orderType = DataFeed.OrderType.Stop;
+                orderType = DataFeed.OrderType.STOP;
 
             handler.Request = handler.DataFeed.GetDefaultOrder(EffectiveOrdersSymbol, quantity, newPrice, lastPrice, orderType);
 

@@ -66,17 +66,17 @@ namespace miraFen
             }
 
             double marketPrice = FrmColoredAreas.GetBarSerieLastPrice<BarSerieInterface>(objectProperties.BarSeries, '³', 143);
-            var orderType = OrderType.Limit;
+            var orderType = OrderType.LIMIT;
 
             // A buy above or a sell below the market price becomes a stop order.
             if (Math.Sign(quantity) == 1 && price > marketPrice)
             {
-                orderType = OrderType.Stop;
+                orderType = OrderType.STOP;
             }
 
             if (Math.Sign(quantity) == -1 && price < marketPrice)
             {
-                orderType = OrderType.Stop;
+                orderType = OrderType.STOP;
             }
 
             handler.Request = handler.DataFeed.GetDefaultOrder(EffectiveOrdersSymbol, quantity, price, marketPrice, orderType);

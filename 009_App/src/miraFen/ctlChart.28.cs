@@ -161,14 +161,14 @@ namespace miraFen
 					Price = AlertSettingsForm.GetOrderPrice<RealMarketOrder>(order, 840, 790),
 					Quantity = Resources.chartSignal.ComputeAbsoluteValue(filledQuantity, 377, 'ĥ'),
 					Record = ctlObjectPropertiesAlert.GetBarCount<BarSerieInterface>(objectProperties.BarSeries, 'Ν', 1018) - 1,
-					Signal = isBuy ? PrinoTec.EasyScript.SignalType.Buy : PrinoTec.EasyScript.SignalType.Sell
+					Signal = isBuy ? PrinoTec.EasyScript.SignalType.BUY : PrinoTec.EasyScript.SignalType.SELL
 				};
 				ManualChartOrders.Add(trade);
 				ChartSelection chartSelection = ChartSelection;
 				fenviLin.TimeFrame? timeFrame = chartSelection == null ? (fenviLin.TimeFrame?)null : ChartSelectionExtensions.ToTimeFrame(chartSelection);
 				if (timeFrame.HasValue)
 				{
-					fenviLin.TradingObjects.Order tradingOrder = new fenviLin.TradingObjects.Order(Resources.chartSignal.DecodeStringFromTable(1, 132091839, '\u0015'), timeFrame.Value, 0, isBuy ? fenviLin.SignalType.Buy : fenviLin.SignalType.Sell, BarGridForm.GetNow(678, 643), BarGridForm.GetNow(990, 1019), EffectiveOrdersSymbol.Symbol, 0d, 0d, 0d, trade.Price, isBuy ? trade.Quantity : -trade.Quantity, EffectiveOrdersSymbol.LotSize, 0d, EffectiveOrdersSymbol.PointValue, ctlObjectPropertiesAlert.GetBarCount<BarSerieInterface>(objectProperties.BarSeries, 'ǌ', 427) - 1, orderQuantity);
+					fenviLin.TradingObjects.Order tradingOrder = new fenviLin.TradingObjects.Order(Resources.chartSignal.DecodeStringFromTable(1, 132091839, '\u0015'), timeFrame.Value, 0, isBuy ? fenviLin.SignalType.ST_Buy : fenviLin.SignalType.ST_Sell, BarGridForm.GetNow(678, 643), BarGridForm.GetNow(990, 1019), EffectiveOrdersSymbol.Symbol, 0d, 0d, 0d, trade.Price, isBuy ? trade.Quantity : -trade.Quantity, EffectiveOrdersSymbol.LotSize, 0d, EffectiveOrdersSymbol.PointValue, ctlObjectPropertiesAlert.GetBarCount<BarSerieInterface>(objectProperties.BarSeries, 'ǌ', 427) - 1, orderQuantity);
 					// A later fill of the same order replaces the stored trading order rather than
 					// adding another.
 					objectProperties.OrdersById.AddOrUpdate(Resources.ctlSidebarAlerts.GetOrderId<RealMarketOrder>(order, 568, 'ɦ'), tradingOrder, (key, existing) => tradingOrder);
@@ -189,12 +189,12 @@ namespace miraFen
 					// The buy label formats the price with the culture from GetCulture, while the
 					// sell label uses the invariant culture.
 					label = CancelOrderDialog.ConcatFourStrings(ValueEventArgs.DecodeString(4, 1311280852, null, 21), Resources.chartSignal.ComputeAbsoluteValue(filledQuantity, 1020, 'Π').ToString(), AreaStyleEditor.DecodeString(608904383, 1, 'V'), AlertSettingsForm.GetOrderPrice<RealMarketOrder>(order, 346, 260).ToString((IFormatProvider)DoubleInputPanel.GetCulture('ö', 171)), 'ǻ', 469);
-					symbolType = ObjectType.BuySymbol;
+					symbolType = ObjectType.otBuySymbolObject;
 				}
 				else
 				{
 					label = string.Concat(AreaStyleEditor.DecodeString(608904374, 0, '\u0094'), Resources.chartSignal.ComputeAbsoluteValue(filledQuantity, 921, 'υ').ToString(), AreaStyleEditor.DecodeString(608904383, 1, 'Þ'), order.FilledPrice.ToString(CultureInfo.InvariantCulture));
-					symbolType = ObjectType.SellSymbol;
+					symbolType = ObjectType.otSellSymbolObject;
 				}
 				ChartSignalsStyle.GetDefaultColors(isBuy, ref markerColor, ref lineColor, ref backColor);
 				string key = ValueEventArgs.DecodeString(7, 1311280686, null, 12) + trade.ID.ToString();

@@ -34,7 +34,7 @@ namespace miraFen
 
                 // The loading prefix and the position prefix never appear together. While data is
                 // loading, the position is not checked at all.
-                if (this.LoadingData)
+                if (this.LoadingData.Value)
                 {
                     title = miraFen.Properties.Resources.Loading + " " + title;
                 }

@@ -252,21 +252,21 @@ namespace miraFen
     {
       OpenCloseSidebar();
       // The menu text is set after toggling so it reflects the new sidebar state.
-      miraFen.Resources.ctlChart.SetItemText<System.Windows.Forms.ToolStripItem, string>(mnuOpenSidebar, IsSidebarVisible ? miraFen.Resources.ctlChart.LocalizedText015() : miraFen.Resources.ctlChart.LocalizedText060(), 'u', 106);
+      miraFen.Resources.ctlChart.SetItemText<System.Windows.Forms.ToolStripItem>(mnuOpenSidebar, IsSidebarVisible ? miraFen.Resources.ctlChart.LocalizedText015() : miraFen.Resources.ctlChart.LocalizedText060(), 'u', 106);
     }
 
     private void OnSidebarMenuOpening(object sender, CancelEventArgs e)
     {
       if (OptimizeParameterForm2.IsControlVisible<System.Windows.Forms.Control>(ChartPanel, '\u0325', '\u030C'))
-        miraFen.Resources.ctlChart.SetItemText<System.Windows.Forms.ToolStripItem, string>(mnuOpenSidebar, miraFen.Resources.ctlChart.LocalizedText015(), 'ǂ', 477);
+        miraFen.Resources.ctlChart.SetItemText<System.Windows.Forms.ToolStripItem>(mnuOpenSidebar, miraFen.Resources.ctlChart.LocalizedText015(), 'ǂ', 477);
       else
-        miraFen.Resources.ctlChart.SetItemText<System.Windows.Forms.ToolStripItem, string>(mnuOpenSidebar, miraFen.Resources.ctlChart.LocalizedText060(), 'ľ', 289);
+        miraFen.Resources.ctlChart.SetItemText<System.Windows.Forms.ToolStripItem>(mnuOpenSidebar, miraFen.Resources.ctlChart.LocalizedText060(), 'ľ', 289);
       // The auto-scale item text depends on whether both the trailing amount and the risk percent
       // are positive.
       if (CandlesStyleEditor.GetTrailingAmount<ChartTrailingStop>(trailingStop, 109, 'x') > double.Epsilon && DoubleInputPanel.GetRiskPercent<ChartTrailingStop>(trailingStop, 'L', 'p') > double.Epsilon)
-        miraFen.Resources.ctlChart.SetItemText<System.Windows.Forms.ToolStripItem, string>(mnuAutoScale, miraFen.Resources.ctlChart.LocalizedText053(), '˫', 756);
+        miraFen.Resources.ctlChart.SetItemText<System.Windows.Forms.ToolStripItem>(mnuAutoScale, miraFen.Resources.ctlChart.LocalizedText053(), '˫', 756);
       else
-        miraFen.Resources.ctlChart.SetItemText<System.Windows.Forms.ToolStripItem, string>(mnuAutoScale, miraFen.Resources.ctlChart.LocalizedText052(), 'Ɇ', 601);
+        miraFen.Resources.ctlChart.SetItemText<System.Windows.Forms.ToolStripItem>(mnuAutoScale, miraFen.Resources.ctlChart.LocalizedText052(), 'Ɇ', 601);
       // Order and zoom items are shown only when the current panel has at least one historical
       // series; a null list counts as none.
       List<Guid> seriesList = StockChartX1.GetPanelHistoricalSeries(StrategyRunner.GetPanelIndex<StockChartDX.StockChartControl>(StockChartX1, 675, 673));

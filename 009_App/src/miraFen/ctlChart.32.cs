@@ -20,74 +20,74 @@ namespace miraFen
             // Each drawing command replaces the active drawing object with a new locked, dirty one
             // of the chosen type and switches the pointer to the drawing crosshair; any earlier
             // unfinished tool setting is dropped.
-            activeDrawingObject = new ObjectSettings() { isLocked = true, objectType = ObjectType.Rectangle, isDirty = true };
-            Resources.CtlPriceStyleCandlesFootprint.SetMousePointer(StockChartX1, StockChartDX.MouseCursorEnum.DrawCrosshair, 859, '\u0301');
+            activeDrawingObject = new ObjectSettings() { isLocked = true, objectType = ObjectType.otRectangle, isDirty = true };
+            Resources.CtlPriceStyleCandlesFootprint.SetMousePointer(StockChartX1, StockChartDX.MouseCursorEnum.MOUSE_CROSSHAIR, 859, '\u0301');
         }
 
         public void RibbonDrawFreeHand()
         {
-            activeDrawingObject = new ObjectSettings() { isLocked = true, objectType = ObjectType.FreeHand, isDirty = true };
-            Resources.CtlPriceStyleCandlesFootprint.SetMousePointer(StockChartX1, StockChartDX.MouseCursorEnum.DrawCrosshair, 223, 'Å');
+            activeDrawingObject = new ObjectSettings() { isLocked = true, objectType = ObjectType.otFreehand, isDirty = true };
+            Resources.CtlPriceStyleCandlesFootprint.SetMousePointer(StockChartX1, StockChartDX.MouseCursorEnum.MOUSE_CROSSHAIR, 223, 'Å');
         }
 
         public void RibbonDrawSpeedLines()
         {
-            activeDrawingObject = new ObjectSettings() { isLocked = true, objectType = ObjectType.SpeedLines, isDirty = true };
-            Resources.CtlPriceStyleCandlesFootprint.SetMousePointer(StockChartX1, StockChartDX.MouseCursorEnum.DrawCrosshair, 241, 'ë');
+            activeDrawingObject = new ObjectSettings() { isLocked = true, objectType = ObjectType.otSpeedLines, isDirty = true };
+            Resources.CtlPriceStyleCandlesFootprint.SetMousePointer(StockChartX1, StockChartDX.MouseCursorEnum.MOUSE_CROSSHAIR, 241, 'ë');
         }
 
         public void RibbonDrawGannFan()
         {
-            activeDrawingObject = new ObjectSettings() { isLocked = true, objectType = ObjectType.GannFan, isDirty = true };
-            Resources.CtlPriceStyleCandlesFootprint.SetMousePointer(StockChartX1, StockChartDX.MouseCursorEnum.DrawCrosshair, 113, 'k');
+            activeDrawingObject = new ObjectSettings() { isLocked = true, objectType = ObjectType.otGannFan, isDirty = true };
+            Resources.CtlPriceStyleCandlesFootprint.SetMousePointer(StockChartX1, StockChartDX.MouseCursorEnum.MOUSE_CROSSHAIR, 113, 'k');
         }
 
         public void RibbonDrawTironeLevels()
         {
-            activeDrawingObject = new ObjectSettings() { isLocked = true, objectType = ObjectType.TironeLevels, isDirty = true };
-            Resources.CtlPriceStyleCandlesFootprint.SetMousePointer(StockChartX1, StockChartDX.MouseCursorEnum.DrawCrosshair, 809, '\u0333');
+            activeDrawingObject = new ObjectSettings() { isLocked = true, objectType = ObjectType.otTironeLevels, isDirty = true };
+            Resources.CtlPriceStyleCandlesFootprint.SetMousePointer(StockChartX1, StockChartDX.MouseCursorEnum.MOUSE_CROSSHAIR, 809, '\u0333');
         }
 
         public void RibbonDrawQuadrantLines()
         {
-            activeDrawingObject = new ObjectSettings() { isLocked = true, objectType = ObjectType.QuadrantLines, isDirty = true };
-            Resources.CtlPriceStyleCandlesFootprint.SetMousePointer(StockChartX1, StockChartDX.MouseCursorEnum.DrawCrosshair, 836, '\u035E');
+            activeDrawingObject = new ObjectSettings() { isLocked = true, objectType = ObjectType.otQuadrantLines, isDirty = true };
+            Resources.CtlPriceStyleCandlesFootprint.SetMousePointer(StockChartX1, StockChartDX.MouseCursorEnum.MOUSE_CROSSHAIR, 836, '\u035E');
         }
 
         public void RibbonDrawRaffRegression()
         {
-            activeDrawingObject = new ObjectSettings() { isLocked = true, objectType = ObjectType.RaffRegression, isDirty = true };
-            Resources.CtlPriceStyleCandlesFootprint.SetMousePointer(StockChartX1, StockChartDX.MouseCursorEnum.DrawCrosshair, 682, 'ʰ');
+            activeDrawingObject = new ObjectSettings() { isLocked = true, objectType = ObjectType.otRaffRegression, isDirty = true };
+            Resources.CtlPriceStyleCandlesFootprint.SetMousePointer(StockChartX1, StockChartDX.MouseCursorEnum.MOUSE_CROSSHAIR, 682, 'ʰ');
         }
 
         public void RibbonDrawErrorChannels()
         {
-            activeDrawingObject = new ObjectSettings() { isLocked = true, objectType = ObjectType.ErrorChannel, isDirty = true };
-            Resources.CtlPriceStyleCandlesFootprint.SetMousePointer(StockChartX1, StockChartDX.MouseCursorEnum.DrawCrosshair, 211, 'É');
+            activeDrawingObject = new ObjectSettings() { isLocked = true, objectType = ObjectType.otErrorChannel, isDirty = true };
+            Resources.CtlPriceStyleCandlesFootprint.SetMousePointer(StockChartX1, StockChartDX.MouseCursorEnum.MOUSE_CROSSHAIR, 211, 'É');
         }
 
         public void RibbonDrawFibonacciArcs()
         {
-            activeDrawingObject = new ObjectSettings() { isLocked = true, objectType = ObjectType.FibonacciArcs, isDirty = true };
-            Resources.CtlPriceStyleCandlesFootprint.SetMousePointer(StockChartX1, StockChartDX.MouseCursorEnum.DrawCrosshair, 162, '¸');
+            activeDrawingObject = new ObjectSettings() { isLocked = true, objectType = ObjectType.otFibonacciArcs, isDirty = true };
+            Resources.CtlPriceStyleCandlesFootprint.SetMousePointer(StockChartX1, StockChartDX.MouseCursorEnum.MOUSE_CROSSHAIR, 162, '¸');
         }
 
         public void RibbonDrawFibonacciFan()
         {
-            activeDrawingObject = new ObjectSettings() { isLocked = true, objectType = ObjectType.FibonacciFan, isDirty = true };
-            Resources.CtlPriceStyleCandlesFootprint.SetMousePointer(StockChartX1, StockChartDX.MouseCursorEnum.DrawCrosshair, 369, 'ū');
+            activeDrawingObject = new ObjectSettings() { isLocked = true, objectType = ObjectType.otFibonacciFan, isDirty = true };
+            Resources.CtlPriceStyleCandlesFootprint.SetMousePointer(StockChartX1, StockChartDX.MouseCursorEnum.MOUSE_CROSSHAIR, 369, 'ū');
         }
 
         public void RibbonDrawFibonacciTimeZones()
         {
-            activeDrawingObject = new ObjectSettings() { isLocked = true, objectType = ObjectType.FibonacciTimeZone, isDirty = true };
-            Resources.CtlPriceStyleCandlesFootprint.SetMousePointer(StockChartX1, StockChartDX.MouseCursorEnum.DrawCrosshair, 793, '\u0303');
+            activeDrawingObject = new ObjectSettings() { isLocked = true, objectType = ObjectType.otFibonacciTimeZones, isDirty = true };
+            Resources.CtlPriceStyleCandlesFootprint.SetMousePointer(StockChartX1, StockChartDX.MouseCursorEnum.MOUSE_CROSSHAIR, 793, '\u0303');
         }
 
         public void RibbonDrawFibonacciRetracements()
         {
-            activeDrawingObject = new ObjectSettings() { isLocked = true, objectType = ObjectType.FibonacciRetracement, isDirty = true };
-            Resources.CtlPriceStyleCandlesFootprint.SetMousePointer(StockChartX1, StockChartDX.MouseCursorEnum.DrawCrosshair, 763, 'ˡ');
+            activeDrawingObject = new ObjectSettings() { isLocked = true, objectType = ObjectType.otFibonacciRetracements, isDirty = true };
+            Resources.CtlPriceStyleCandlesFootprint.SetMousePointer(StockChartX1, StockChartDX.MouseCursorEnum.MOUSE_CROSSHAIR, 763, 'ˡ');
         }
 
         /// <summary>

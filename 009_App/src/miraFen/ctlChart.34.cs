@@ -163,10 +163,10 @@ namespace miraFen
 			{
 				return;
 			}
-			ObjectType objectType = miraFen.Resources.ctlChart.ResolveObjectType<string, StockChartControl>(StockChartX1, key, 444, 'ƈ');
+			ObjectType objectType = miraFen.Resources.ctlChart.ResolveObjectType<StockChartControl>(StockChartX1, key, 444, 'ƈ');
 			// Order, position and alert lines cannot use the format command, so it is disabled for
 			// them.
-			if (objectType == ObjectType.OrderLine || objectType == ObjectType.PositionLine || objectType == ObjectType.AlertLine)
+			if (objectType == ObjectType.OrderLine || objectType == ObjectType.PositionLine || objectType == ObjectType.otAlertLine)
 			{
 				mnuFormatObject2.Enabled = false;
 			}
@@ -278,7 +278,7 @@ namespace miraFen
 			}
 		}
 
-		private sealed class PendingAction2
+		internal sealed class PendingAction2
 		{
 			public OrderSettings PrimaryStore;
 
@@ -296,7 +296,7 @@ namespace miraFen
 			public int EntryIndex;
 		}
 
-		private sealed class PriceStyleProvider
+		internal sealed class PriceStyleProvider
 		{
 			public PriceStyleParameters PriceStyle;
 

@@ -11,6 +11,12 @@ namespace miraFen
   {
     private sealed partial class ChartPriceState
     {
+      internal ctlChart Chart;
+      internal double MinPrice;
+      internal double MaxPrice;
+      internal double CurrentPrice;
+      internal IDataFeed DataFeed;
+
       /// <summary>
       /// Fields read here (MinPrice, MaxPrice, CurrentPrice) must already hold the trailing stop
       /// inputs; -MinPrice is used as the signed order quantity.
@@ -22,14 +28,14 @@ namespace miraFen
         try
         {
           double lastPrice = Chart.GetLastPrice();
-          OrderType orderType = OrderType.Limit;
+          OrderType orderType = OrderType.LIMIT;
 
           // A positive quantity (buy) above the last price, or a negative one (sell) below it,
           // cannot rest as a limit, so it becomes a stop.
           if (Math.Sign(-MinPrice) == 1 && MaxPrice > lastPrice)
-            orderType = OrderType.Stop;
+            orderType = OrderType.STOP;
           if (Math.Sign(-MinPrice) == -1 && MaxPrice < lastPrice)
-            orderType = OrderType.Stop;
+            orderType = OrderType.STOP;
 
           // When no secondary-currency quantity is available, the raw signed amount is used
           // instead.
@@ -47,9 +53,9 @@ namespace miraFen
           if (request.GenericOrderType.HasValue)
           {
             OrderType genericType = request.GenericOrderType.Value;
-            if (genericType == OrderType.Limit)
+            if (genericType == OrderType.LIMIT)
               price = request.LimitPrice.GetValueOrDefault(double.NaN);
-            else if (genericType == OrderType.Stop)
+            else if (genericType == OrderType.STOP)
               price = request.StopPrice.GetValueOrDefault(double.NaN);
           }
 

@@ -150,7 +150,7 @@ namespace miraFen
                         return;
                     }
                 case 1041:
-                    ApplyChartStyles(busyFlag);
+                    ApplyChartStyles(busyFlag.Value);
                     return;
                 case 1042:
                     NotifyChartChanged();

@@ -214,12 +214,12 @@ namespace miraFen
         /// </summary>
         public DataFeed.ChartSelection ChartSelection
         {
-            get => objectProperties.TemplateHolder.Value?.ChartSelection;
+            get => objectProperties.TemplateHolder.Value?.Selection;
             set
             {
                 if (objectProperties.TemplateHolder.Value != null)
                 {
-                    objectProperties.TemplateHolder.Value.ChartSelection = value;
+                    objectProperties.TemplateHolder.Value.Selection = value;
                 }
 
             }
@@ -228,21 +228,21 @@ namespace miraFen
 
         public DataFeed.SymbolSelection OrdersSymbolSelection
         {
-            get => objectProperties.TemplateHolder.Value?.OrderSymbol;
+            get => objectProperties.TemplateHolder.Value?.OrdersSymbol;
             // The old order symbol is unsubscribed before the template takes the new one, so the
             // feed is looked up from the symbol it was subscribed under; reading it after the
             // assignment would unsubscribe the new symbol instead.
             set
             {
                 var chartTemplate = objectProperties.TemplateHolder.Value;
-                var oldSymbol = chartTemplate?.OrderSymbol;
+                var oldSymbol = chartTemplate?.OrdersSymbol;
                 if (oldSymbol != null)
                 {
                     var oldDataFeed = AvailableDataFeeds.GetBySymbolSelection(oldSymbol);
                     (oldDataFeed as IDataFeed)?.UnSubscribe(oldSymbol);
                 }
 
-                if (chartTemplate != null) chartTemplate.OrderSymbol = value;
+                if (chartTemplate != null) chartTemplate.OrdersSymbol = value;
                 // The book view is only told about the change when the chart is shown, the host's
                 // first tab is selected, the control has finished initializing and a chart
                 // selection exists; otherwise the book keeps its previous symbol until one of
@@ -317,7 +317,7 @@ namespace miraFen
                     chartTemplate.ShowIndicatorsOnAxis = value;
                 }
 
-                StockChartX1.ChartDrawing.ShowIndicatorsOnAxis = value;
+                StockChartX1.AlwaysShowLastTick = value;
             }
         }
 

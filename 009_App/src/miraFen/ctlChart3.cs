@@ -30,7 +30,7 @@ namespace miraFen
                     // indicator moved out of the price panel (index 0) gets a new panel here,
                     // while one already in its own panel keeps that index.
                     int panelId = StockChartX1.GetPanelIndex(scriptID);
-                    StockChartX1.GetPanelCount();
+                    _ = StockChartX1.PanelCount;
                     // Freeze holds redraws while parameters, colours and the refresh are applied;
                     // every path through this block must reach Freeze(false) below or the chart
                     // stays frozen.
@@ -160,7 +160,7 @@ namespace miraFen
 
             // Drawings are removed from the live chart first; the template copies below are
             // cleared afterwards so the stored template does not restore them.
-            this.StockChartX1.RemoveAllDrawings();
+            this.StockChartX1.ClearDrawings();
             ClearHLines();
             RedrawOpenPositionLine(false, true);
             ApplyChartStyles(true);

@@ -198,7 +198,7 @@ namespace miraFen
                 return;
             }
 
-            int paneIndex = StockChartX1.GetSeriesPanelIndex(timeBaseSeriesName);
+            int paneIndex = StockChartX1.GetPanelBySeriesName(timeBaseSeriesName);
 
             // All early returns come before this point, so each Freeze(true) here is always
             // matched by Freeze(false) below.

@@ -73,7 +73,7 @@ namespace miraFen
 
                 frmOrderCancelOrder.DrawLineStudyOnChart(StockChartX1, tuple.objectType, tuple.objectKey, 208, '\u00CA');
 
-                if (tuple.objectType == ObjectType.HLine)
+                if (tuple.objectType == ObjectType.otHorizontalLine)
                 {
                     // Parameter order is enabled, direction, sound file. A line with no stored
                     // alert gets disabled, default direction and an empty sound file.
@@ -109,7 +109,7 @@ namespace miraFen
             var name = Guid.NewGuid().ToString();
             StockChartX1.AddUserTrendLine(name);
 
-            var textAttribs = AlertSettingsForm.LoadAlertRecord(ObjectType.TextOnly) as ChartSeriesStyle;
+            var textAttribs = AlertSettingsForm.LoadAlertRecord(ObjectType.otTextArea) as ChartSeriesStyle;
             if (textAttribs == null)
                 return;
 
@@ -142,7 +142,7 @@ namespace miraFen
             // A finished horizontal line keeps its existing alert and has only its price moved;
             // otherwise a new alert is created. Either way the chart's line parameters are then
             // rewritten from the stored alert.
-            if (e.StudyType == ObjectType.HLine)
+            if (e.StudyType == ObjectType.otHorizontalLine)
             {
                 var value = ChartSelectionExtensions.GetStartValue(StockChartX1, e.Name, '\u02DC', '\u02AF');
 

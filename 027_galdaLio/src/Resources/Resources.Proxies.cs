@@ -73,7 +73,7 @@ namespace galdaLio.Resources
 
     internal sealed partial class PortfolioData
     {
-        internal static int GetSmartMoveValue<T0>(T0 value, int check1, char check2) => Convert.ToInt32(value);
+        internal static int GetSmartMoveValue<T0>(T0 value, int check1, char check2) where T0 : OrderSmartMove => value.MoveTicks;
         internal static void LogDebugFormat<T0, T1, T2>(T1 logger, T0 format, T2 arg, char check1, int check2) where T1 : Logger => logger.DebugFormat(format as string, arg);
         internal static void Warn<T0, T1, T2>(T1 logger, T0 message, T2 arg) where T1 : Logger => logger.Warn(string.Concat(message, arg));
         internal static string GetSaveCaption() => "";

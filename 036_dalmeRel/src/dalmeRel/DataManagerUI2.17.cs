@@ -58,7 +58,7 @@ namespace dalmeRel
 
         private void ReloadGrid()
         {
-            if (Resources.frmWatchlistMoneyManagement.IsControlDisposed<Control>(this, '4', 'k'))
+            if (Resources.frmWatchlistMoneyManagement.IsControlVisible<Control>(this, '4', 'k'))
             {
                 return;
             }

@@ -52,7 +52,7 @@ namespace dalmeRel
                     return;
                 }
 
-                if (Resources.frmWatchlistMoneyManagement.IsControlDisposed<Control>(Owner, 'ʯ', '˰'))
+                if (Resources.frmWatchlistMoneyManagement.IsControlVisible<Control>(Owner, 'ʯ', '˰'))
                 {
                     return;
                 }
@@ -215,7 +215,7 @@ namespace dalmeRel
                     return;
                 }
 
-                if (Resources.frmWatchlistMoneyManagement.IsControlDisposed<Control>(Owner, 'Ŝ', 'ă'))
+                if (Resources.frmWatchlistMoneyManagement.IsControlVisible<Control>(Owner, 'Ŝ', 'ă'))
                 {
                     return;
                 }
@@ -377,7 +377,7 @@ namespace dalmeRel
             /// </summary>
             internal void WaitForCompletion(Task task)
             {
-                if (Resources.frmWatchlistMoneyManagement.IsControlDisposed<Control>(Owner, '̄', '͛'))
+                if (Resources.frmWatchlistMoneyManagement.IsControlVisible<Control>(Owner, '̄', '͛'))
                 {
                     return;
                 }

@@ -59,7 +59,7 @@ namespace dalmeRel
 
                     // These checks run again after every slow step, so the work stops once the
                     // owner state they test changes.
-                    if (dalmeRel.Resources.frmWatchlistMoneyManagement.IsControlDisposed<Control>(Owner, 'ĥ', 'ź') || SettingsForm.IsControlReady<Control>(Owner, 1016, 'γ'))
+                    if (dalmeRel.Resources.frmWatchlistMoneyManagement.IsControlVisible<Control>(Owner, 'ĥ', 'ź') || SettingsForm.IsControlReady<Control>(Owner, 1016, 'γ'))
                     {
                         return;
                     }
@@ -72,7 +72,7 @@ namespace dalmeRel
                     // delegate. The count check below is the only sign that the reload produced
                     // any rows.
                     Rows.Clear();
-                    if (dalmeRel.Resources.frmWatchlistMoneyManagement.IsControlDisposed<Control>(Owner, 'Č', 'œ') || SettingsForm.IsControlReady<Control>(Owner, 671, '˔'))
+                    if (dalmeRel.Resources.frmWatchlistMoneyManagement.IsControlVisible<Control>(Owner, 'Č', 'œ') || SettingsForm.IsControlReady<Control>(Owner, 671, '˔'))
                     {
                         return;
                     }
@@ -119,7 +119,7 @@ namespace dalmeRel
                     // This second reload after downloading finishes gives rows whose bar series
                     // are now available for the length scan below.
                     Rows.Clear();
-                    if (dalmeRel.Resources.frmWatchlistMoneyManagement.IsControlDisposed<Control>(Owner, '̑', '͎') || SettingsForm.IsControlReady<Control>(Owner, 500, 'ƿ'))
+                    if (dalmeRel.Resources.frmWatchlistMoneyManagement.IsControlVisible<Control>(Owner, '̑', '͎') || SettingsForm.IsControlReady<Control>(Owner, 500, 'ƿ'))
                     {
                         return;
                     }

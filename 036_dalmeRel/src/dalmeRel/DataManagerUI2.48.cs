@@ -59,7 +59,7 @@ namespace dalmeRel
 				{
 					return;
 				}
-				if (dalmeRel.Resources.frmWatchlistMoneyManagement.IsControlDisposed<Control>(Owner, 'ă', 'Ŝ'))
+				if (dalmeRel.Resources.frmWatchlistMoneyManagement.IsControlVisible<Control>(Owner, 'ă', 'Ŝ'))
 				{
 					return;
 				}

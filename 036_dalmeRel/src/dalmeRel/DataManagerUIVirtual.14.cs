@@ -44,7 +44,7 @@ namespace dalmeRel
 
 		public override object AddSingleSymbol(ChartSelection chartSelection, string userNotes = "")
 		{
-			if (dalmeRel.Resources.frmWatchlistMoneyManagement.IsControlDisposed(this, '\u0103', '\u015C') || SettingsForm.IsControlReady(this, 745, '\u02A2'))
+			if (dalmeRel.Resources.frmWatchlistMoneyManagement.IsControlVisible(this, '\u0103', '\u015C') || SettingsForm.IsControlReady(this, 745, '\u02A2'))
 				return null;
 
 			// Calls from a background thread are marshalled onto the UI thread and block until the

@@ -210,7 +210,7 @@ namespace dalmeRel
 
         public override void LoadData(object watchlistData)
         {
-            if (Resources.frmWatchlistMoneyManagement.IsControlDisposed<Control>(this, '̪', '͵'))
+            if (Resources.frmWatchlistMoneyManagement.IsControlVisible<Control>(this, '̪', '͵'))
             {
                 return;
             }
@@ -254,7 +254,7 @@ namespace dalmeRel
             LoadContext context = new LoadContext();
             context.Owner = this;
             context.Data = resourceItem;
-            if (Resources.frmWatchlistMoneyManagement.IsControlDisposed<Control>(this, 'D', '\u001B'))
+            if (Resources.frmWatchlistMoneyManagement.IsControlVisible<Control>(this, 'D', '\u001B'))
             {
                 return;
             }

@@ -23,7 +23,7 @@ namespace dalmeRel
         {
             if (lista == null || lista.Selections == null || lista.Selections.Count < 1)
                 return;
-            if (Support.SettingsForm.IsControlReady<Control>(this, 499, 'Ƹ') || Resources.frmWatchlistMoneyManagement.IsControlDisposed<Control>(this, 'ŵ', 'Ī'))
+            if (Support.SettingsForm.IsControlReady<Control>(this, 499, 'Ƹ') || Resources.frmWatchlistMoneyManagement.IsControlVisible<Control>(this, 'ŵ', 'Ī'))
                 return;
             if (this.mainThreadId != Thread.CurrentThread.ManagedThreadId)
             {
@@ -146,7 +146,7 @@ namespace dalmeRel
         /// </summary>
         private void AddIndicators(List<DataManagerScriptedIndicator> lista)
         {
-            if (Resources.frmWatchlistMoneyManagement.IsControlDisposed<Control>(this, '\u0378', '\u0327') || Support.SettingsForm.IsControlReady<Control>(this, 669, '˖'))
+            if (Resources.frmWatchlistMoneyManagement.IsControlVisible<Control>(this, '\u0378', '\u0327') || Support.SettingsForm.IsControlReady<Control>(this, 669, '˖'))
                 return;
             if (this.mainThreadId != Thread.CurrentThread.ManagedThreadId)
             {

@@ -116,7 +116,7 @@ namespace dalmeRel
                 return;
             if (hashDictionary.Count < 1)
                 return;
-            if (Resources.frmWatchlistMoneyManagement.IsControlDisposed<Control>(this, 'ͽ', '̢'))
+            if (Resources.frmWatchlistMoneyManagement.IsControlVisible<Control>(this, 'ͽ', '̢'))
                 return;
             if (SettingsForm.IsControlReady<Control>(this, 59, 'p'))
                 return;

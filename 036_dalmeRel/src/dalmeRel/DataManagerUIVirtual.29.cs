@@ -307,7 +307,7 @@ namespace dalmeRel
                 }
                 // If either of these checks returns true, the method stops before publishing, and
                 // the grid is neither updated nor notified.
-                if (dalmeRel.Resources.frmWatchlistMoneyManagement.IsControlDisposed<Control>(Owner, '\u03A1', '\u03FE'))
+                if (dalmeRel.Resources.frmWatchlistMoneyManagement.IsControlVisible<Control>(Owner, '\u03A1', '\u03FE'))
                 {
                     return;
                 }

@@ -36,7 +36,7 @@ namespace dalmeRel
                 }
                 // No refresh is posted unless both the visibility check and the readiness check
                 // pass.
-                if (!frmWatchlistMoneyManagement.IsControlDisposed<Control>(Owner, '\u008D', 'Ò'))
+                if (!frmWatchlistMoneyManagement.IsControlVisible<Control>(Owner, '\u008D', 'Ò'))
                 {
                     return;
                 }

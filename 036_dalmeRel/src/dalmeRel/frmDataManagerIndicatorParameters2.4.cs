@@ -81,6 +81,12 @@ namespace dalmeRel
             return Math.Sign(e);
         }
 
+        [SecuritySafeCritical]
+        internal static void BringBookToFront<T0>(T0 e, char m, int @as) where T0 : frmBook
+        {
+            e.BringToFront();
+        }
+
         /// <summary>
         /// The flag is passed by reference, so any value the confirmation dialog writes to it
         /// reaches the caller's variable.

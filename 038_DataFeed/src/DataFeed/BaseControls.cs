@@ -55,5 +55,30 @@ namespace DataFeed
     /// </summary>
     public class ctlBasePortfolio : UserControl
     {
+        public delegate void OnOpenDOMDelegate(object sender, SymbolSelection symbol);
+
+        /// <summary>The dock item's id the workspace stores the panel under.</summary>
+        public virtual System.Guid ID { get; set; } = System.Guid.NewGuid();
+
+        public virtual string Title
+        {
+            get { return m_title; }
+            set { m_title = value; OnTitleChanged?.Invoke(this, System.EventArgs.Empty); }
+        }
+
+        public event OnOpenDOMDelegate OnOpenDOM;
+
+        public event System.EventHandler OnTitleChanged;
+
+        protected void FireOnOpenDOM(SymbolSelection symbol) => OnOpenDOM?.Invoke(this, symbol);
+
+        /// <summary>The base panel saves no workspace state (as ctlBaseOrderManager).</summary>
+        public virtual System.Collections.Generic.List<byte> GetWorkspaceData() => new System.Collections.Generic.List<byte>();
+
+        public virtual void SetWorkspaceData(System.Collections.Generic.List<byte> data) { }
+
+        protected string m_title = string.Empty;
+        protected int m_guiThreadID;
+        protected static System.Collections.Generic.List<ctlBasePortfolio> instances = new System.Collections.Generic.List<ctlBasePortfolio>();
     }
 }

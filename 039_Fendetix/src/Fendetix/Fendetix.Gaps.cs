@@ -45,7 +45,7 @@ namespace App.Trading
 
         public OptionChainForm(global::Fendetix.Fendetix feed)
         {
-            var okButton = new Button { Text = "OK", Dock = DockStyle.Bottom, DialogResult = DialogResult.OK };
+            var okButton = new Button { Dock = DockStyle.Bottom, DialogResult = DialogResult.OK };
             Controls.Add(symbolList);
             Controls.Add(okButton);
             AcceptButton = okButton;
@@ -245,13 +245,13 @@ namespace Fendetix
         internal sealed class PositionClosure { }
         internal sealed class CurrencyFilter { }
 
-        /// <summary>The feed's error texts (its resource table is not in the source: each gives its own name).</summary>
+        /// <summary>The feed's error texts (its resource table is not in the source: they give no text).</summary>
         internal static class ResourcesFeed
         {
-            internal static string IMP_MEM34 => nameof(IMP_MEM34);
-            internal static string UABINORDER => nameof(UABINORDER);
-            internal static string NOINTERFACE => nameof(NOINTERFACE);
-            internal static string ERRONED => nameof(ERRONED);
+            internal static string IMP_MEM34 => string.Empty;
+            internal static string UABINORDER => string.Empty;
+            internal static string NOINTERFACE => string.Empty;
+            internal static string ERRONED => string.Empty;
             /// <summary>Runs the callback on a pool thread, never inline.</summary>
             internal static void CurrentExecuter(Action action) => System.Threading.Tasks.Task.Run(action);
         }
@@ -332,7 +332,7 @@ namespace Fendetix
                 return false;
             }
             LoginPanel.CachedLoginResult = isTestNet;
-            worker = new Thread(ProcessQueuedActions) { IsBackground = true, Name = "Fendetix.ProcessQueuedActions" };
+            worker = new Thread(ProcessQueuedActions) { IsBackground = true };
             worker.Start();
             PreloadSymbolsList();
             return true;
@@ -340,9 +340,9 @@ namespace Fendetix
 
         private void HandleError(object sender, ErrorEventArgs e) => _logger.Error(e.Message, e.Exception);
 
-        private void HandleOpened(object sender, EventArgs e) => _logger.Info("===Fendetix Connector has been opened.===");
+        private void HandleOpened(object sender, EventArgs e) { }
 
-        private void HandleClosed(object sender, CloseEventArgs e) => _logger.InfoFormat("Fendetix connection closed: {0} {1}", e.Code, e.Reason);
+        private void HandleClosed(object sender, CloseEventArgs e) => _logger.InfoFormat("{0} {1}", e.Code, e.Reason);
 
         private void HandleMessage(object sender, MessageEventArgs e) => lastHeartbeat.Value = DateTime.UtcNow;
 

@@ -43,12 +43,12 @@ namespace OptionChainGrid
 
             if (gridHost.expirySelections == null)
             {
-                // Without an explicit expiry selection, only the first detailLevel entries in sort
-                // order are kept. With a detailLevel of 3 and ten expiries, three remain.
+                // Without an explicit expiry selection, only the first visibleLevel entries in sort
+                // order are kept. With a visibleLevel of 3 and ten expiries, three remain.
                 trs = (trs as List<OptionChainTradingClassExpirySelection>).OrderBy(x => x).Take(visibleLevel).ToList();
             }
 
-            // Expiries that strategies use are added even when the detailLevel cut dropped them.
+            // Expiries that strategies use are added even when the visibleLevel cut dropped them.
             // The Contains check keeps each expiry from appearing twice.
             foreach (var tr in strategy.Expiries)
             {
@@ -159,7 +159,7 @@ namespace OptionChainGrid
             if (gnewrows.Count < 1 && gridHost.superGrid.PrimaryGrid.Rows.Count > 0)
                 gnewrows.Add(gridHost.superGrid.PrimaryGrid.Rows[0] as GridRow);
 
-            // Re-sorting runs after a 100 ms delay rather than straight away.
+            // The new rows are expanded after a 100 ms delay rather than straight away.
             DelayedActions.AddAction(100, () => { PublishAndExpandRows(gnewrows); });
         }
     }

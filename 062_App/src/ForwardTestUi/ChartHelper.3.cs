@@ -19,7 +19,7 @@ namespace ForwardTestUi
     /// Thin static forwarders; parameters other than the first (and, where used, the second and
     /// third) are ignored and only pad the signature.
     /// </summary>
-    internal static class ChartHelper
+    internal static partial class ChartHelper
     {
         [SecuritySafeCritical]
         internal static void SetVisibleInLegend<T0>(T0 p, bool s, char t, int @as) where T0 : DataPointCustomProperties

@@ -53,7 +53,7 @@ namespace ForwardTestUi
         internal static PrinoTec.EasyScript.TaSdkField ComputeHistoricalVolatility<T0>(
             T0 field, int periods, int barHistory, double stdDev, int key1, char key2) where T0 : PrinoTec.EasyScript.TaSdkField
         {
-            object result = PrinoTec.EasyScript.TASDK.HistoricalVolatility(field, periods, barHistory, stdDev);
+            object result = PrinoTec.EasyScript.TechnicalAnalysis.HistoricalVolatility(field, periods, barHistory, stdDev);
             // The "as" cast yields null instead of throwing when HistoricalVolatility returns
             // something that is not a TaSdkField, so callers must check for null.
             return result as PrinoTec.EasyScript.TaSdkField;

@@ -39,9 +39,11 @@ namespace StrategyAlertEditors
                 // ones, places the second selector in the layout.
                 bool bXIndIsSelected = false;
 
+                // Written against another version's enum (XMLSecurityQuery, Indicator, StrategyPerformance_ProfitAll,
+                // XMLFundamentalQuery): each case is mapped by its body, the old name kept in its section comment.
                 switch(eSourceType)
                 {
-                    //Stock XML queries
+                    //Stock XML queries (XMLSecurityQuery: the strategy's securities)
                     case WorkflowItemSource.AssetsProperties:
                         // The enabled state follows ShowBorder while the list is refilled, but it
                         // is set to true after the list is filled whatever ShowBorder was.
@@ -74,18 +76,18 @@ namespace StrategyAlertEditors
 
                         QuickAlertResources.SetControlEnabled<Control>(XBox, true, 1012, 1019);
                         break;
-                    //Indicators
+                    //Indicators (Indicator: the typed value)
                     case WorkflowItemSource.CustomValue:
                         bXIndIsSelected = true;
                         QuickAlertControls.GetComboItems<ComboBoxEx>(XBox, 995, '\u03B9').Clear();
                         QuickAlertResources.SetControlEnabled<Control>(XBox, false, 577, 590);
                         break;
-                    //Trading systems
+                    //Trading systems (StrategyPerformance_ProfitAll: the strategy's properties)
                     case WorkflowItemSource.StrategyProperties:
                         QuickAlertControls.GetComboItems<ComboBoxEx>(XBox, 58, '`').Clear();
                         QuickAlertResources.SetControlEnabled<Control>(XBox, false, 912, 927);
                         break;
-                    //Financial XML queries
+                    //Financial XML queries (XMLFundamentalQuery: the other workflow items)
                     case WorkflowItemSource.WorkflowsProperties:
                         QuickAlertResources.SetControlEnabled<Control>(XBox, !this.alertState.ShowBorder, 441, 438);
                         QuickAlertControls.GetComboItems<ComboBoxEx>(XBox, 612, '\u2C3E').Clear();

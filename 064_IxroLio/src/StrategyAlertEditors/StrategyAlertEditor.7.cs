@@ -1,8 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using IxroLio.BS.Calculations;
+using IxroLio.BS.Signals;
+using IxroLio.BS.Strategies;
 using IxroLio.UI.Forms.Securities;
 using IxroLio.Workflow;
+using Iceberg.Application;
+using Iceberg.Parsers;
 using zalneBex;
 using galdaLio;
 using galdaLio.Strategies;

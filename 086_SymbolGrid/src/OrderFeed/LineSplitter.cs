@@ -18,9 +18,9 @@ namespace OrderFeed {
                         break;
                     }
                     lines.Add(buffer.Substring(0, index));
-                    // Drops the CR-LF pair, because Environment.NewLine is two characters on
-                    // Windows.
-                    buffer = buffer.Substring(index + Environment.NewLine.Length);
+                    // Drops the CR-LF pair (two characters; Environment.NewLine is one under Mono
+                    // on Linux).
+                    buffer = buffer.Substring(index + "\r\n".Length);
                     index = buffer.IndexOf('\r');
                 }
             }

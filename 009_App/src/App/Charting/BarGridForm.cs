@@ -468,5 +468,20 @@ namespace App.Charting
             this.Name = ChartStyleOptions.DecodeString(1035087747, 1, '-');
             this.ResumeLayout(false);
         }
+
+        internal static DateTime GetNow(int key1, int key2)
+        {
+            return DateTime.Now;
+        }
+
+        internal static DialogResult ShowDialogResult<T0>(T0 form, int key1, int key2) where T0 : Form
+        {
+            return form.ShowDialog();
+        }
+
+        internal static int GetRecordCount<T0>(T0 chart, int key1, int key2) where T0 : StockChartDX.StockChartControl
+        {
+            return chart.RecordCount;
+        }
     }
 }

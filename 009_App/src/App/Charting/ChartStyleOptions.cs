@@ -106,5 +106,11 @@ namespace App.Charting
 			{
 			}
 		}
+
+		/// <summary>String decoder callers name in this class; its table is not in the source, so it returns no text.</summary>
+		internal static string DecodeString(int id, int length, char key)
+		{
+			return string.Empty;
+		}
 	}
 }

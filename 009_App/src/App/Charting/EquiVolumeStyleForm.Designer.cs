@@ -16,6 +16,8 @@ namespace App.Charting
 
 		private global::DevComponents.DotNetBar.Controls.CheckBoxX drawLastPriceLineCheckBox;
 
+		private global::DevComponents.DotNetBar.Controls.CheckBoxX ShowHeaderCheck;
+
 		private global::DevComponents.DotNetBar.ColorPickerButton lastPriceColorButton;
 
 		private global::DevComponents.Editors.IntegerInput lastPriceWidthInput;

@@ -280,5 +280,15 @@ namespace App.Charting
 		}
 
 		private global::miraFen.Resources.ctlChart.ChartOptionsControls optionControls;
+
+        internal static double GetThreadSafeValue<T0>(T0 value, char key1, char key2) where T0 : calneVo.ThreadSafeDouble
+        {
+            return value.Value;
+        }
+
+        internal static void SetItemName<T0, T1>(T0 item, T1 name, char key1, int key2) where T0 : System.Windows.Forms.ToolStripItem where T1 : class
+        {
+            item.Name = name as string;
+        }
 	}
 }

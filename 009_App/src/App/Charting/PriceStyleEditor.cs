@@ -12,6 +12,14 @@ namespace App.Charting
     {
         private PriceStyleEnum priceStyle;
 
+        protected PriceStyleEditor()
+        {
+        }
+
+        protected PriceStyleEditor(SymbolSelection symbolSelection)
+        {
+        }
+
         public virtual PriceStyleParameters PriceStyle { get; set; }
 
         public virtual PriceStyleParameters GetStyleParameters()

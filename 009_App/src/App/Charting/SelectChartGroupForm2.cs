@@ -371,5 +371,11 @@ namespace App.Charting
 			int width = controls.listView.ClientSize.Width - SystemInformation.VerticalScrollBarWidth - 8;
 			nameColumn.Width = width;
 		}
+
+		// Puts a symbol's bars into the chart as its historical series; the trailing key arguments are obfuscation and are ignored.
+		internal static void AddHistoricalBars<T0, T1, T2, T3>(T1 chart, Guid id, Guid secondaryId, T3 bars, T0 chartSelection, T2 ordersSymbol, int panelIndex, ref string seriesName, int key1, char key2) where T0 : DataFeed.ChartSelection where T1 : StockChartControl where T2 : DataFeed.SymbolSelection where T3 : DataFeed.BarSerie
+		{
+			chart.AddHistoricalSeries(id, secondaryId, bars, chartSelection, ordersSymbol, panelIndex, out seriesName);
+		}
 	}
 }

@@ -121,7 +121,7 @@ namespace App.Charting
 		{
 			if (chartCombo.SelectedIndex != 0)
 				return QuantityAmountMode.Amount;
-			return QuantityAmountMode.Quantity;
+			return QuantityAmountMode.FixedQuantity;
 		}
 
 		public double GetQuantityInput()
@@ -677,7 +677,7 @@ namespace App.Charting
 				// The estimate works on a copy of the settings, so the controller's own settings
 				// are not changed before a run.
 				StrategySettings settings = new StrategySettings(Strategy.GetSettings());
-				settings.QuantityAmountMode = chartCombo.SelectedIndex == 0 ? QuantityAmountMode.Quantity : QuantityAmountMode.Amount;
+				settings.QuantityAmountMode = chartCombo.SelectedIndex == 0 ? QuantityAmountMode.FixedQuantity : QuantityAmountMode.Amount;
 				settings.QuantityAmount = quantityInput.Value;
 
 				optimizationEstimate.BindStrategy(GetSelectedChart(), Strategy.Script, settings);
@@ -811,7 +811,7 @@ namespace App.Charting
 		private bool ApplySettings(bool force)
 		{
 			StrategySettings settings = Strategy.GetSettings();
-			settings.QuantityAmountMode = chartCombo.SelectedIndex == 0 ? QuantityAmountMode.Quantity : QuantityAmountMode.Amount;
+			settings.QuantityAmountMode = chartCombo.SelectedIndex == 0 ? QuantityAmountMode.FixedQuantity : QuantityAmountMode.Amount;
 			// ApplySettings changes the controller's settings object in place; it does not work on
 			// a copy.
 			Strategy.GetSettings().QuantityAmount = quantityInput.Value;

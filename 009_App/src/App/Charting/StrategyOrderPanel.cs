@@ -222,5 +222,10 @@ namespace App.Charting
             {
             }
         }
+
+        internal static DataFeed.IDataFeed FindDataFeed<T0>(T0 symbol, int key1, int key2) where T0 : DataFeed.SymbolSelection
+        {
+            return DataFeed.AvailableDataFeeds.GetBySymbolSelection(symbol);
+        }
     }
 }

@@ -369,7 +369,7 @@ namespace App.Charting
 			StrategyEngineType strategyEngineType2 = strategyEngineType;
 			// Crypto markets get their own status type; every other engine type shares the base
 			// StrategyStatus.
-			if (strategyEngineType2 == DataFeed.StrategyEngineType.CryptoCurrencies)
+			if (strategyEngineType2 == DataFeed.StrategyEngineType.CRYPTO_CURRENCIES)
 			{
 				this.SetStatus(new PrinoTec.EasyScript.StrategyStatusCryptoCurrencies());
 				return;
@@ -379,6 +379,11 @@ namespace App.Charting
 
 		public override void ApplyTemplate(miraFen.ChartTemplate template)
 		{
+		}
+
+		internal static void AddClickHandler<T0, T1>(T1 item, T0 handler, char key1, char key2) where T0 : System.Delegate where T1 : System.Windows.Forms.ToolStripItem
+		{
+			item.Click += handler as System.EventHandler;
 		}
 	}
 }

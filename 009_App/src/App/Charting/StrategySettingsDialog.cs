@@ -169,5 +169,11 @@ namespace App.Charting
             internal DevComponents.DotNetBar.ColorPickerButton ThirdColorButton;
             internal DevComponents.DotNetBar.Controls.CheckBoxX SecondCheckBox;
         }
+
+        /// <summary>String decoder callers name in this class; its table is not in the source, so it returns no text.</summary>
+        internal static string DecodeString(object unused, int id, int length)
+        {
+            return string.Empty;
+        }
     }
 }

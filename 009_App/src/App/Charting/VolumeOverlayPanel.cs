@@ -139,7 +139,7 @@ namespace App.Charting
         {
             // A non-string arg1 becomes null through the as cast before it reaches
             // GetObjectEndValue.
-            return (arg0 as StockChartDX.StockChartControl).GetObjectEndValue(arg1 as string);
+            return (arg0 as StockChartDX.StockChartControl).GetObjectY2Value(arg1 as string);
         }
 
         [System.Security.SecuritySafeCritical]

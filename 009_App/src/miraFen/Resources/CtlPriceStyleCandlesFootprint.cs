@@ -25,5 +25,10 @@ namespace miraFen.Resources
         {
             return value.ToInt32();
         }
+
+        internal static void SetMousePointer<T0>(T0 chart, StockChartDX.MouseCursorEnum cursor, int key1, char key2) where T0 : StockChartDX.StockChartControl
+        {
+            chart.MousePointer = cursor;
+        }
     }
 }

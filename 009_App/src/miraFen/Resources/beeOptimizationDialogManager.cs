@@ -157,5 +157,10 @@ namespace miraFen.Resources {
         {
             return string.Empty;
         }
+
+        internal static bool ReadThreadSafeBool<T0>(T0 value, int key1, int key2) where T0 : calneVo.ThreadSafeBool
+        {
+            return value.Value;
+        }
     }
 }

@@ -25,5 +25,15 @@ namespace miraFen.Resources
         {
             return string.Empty;
         }
+
+        internal static void SendWindowMessage(System.Runtime.InteropServices.HandleRef handle, uint message, System.IntPtr wParam, System.IntPtr lParam)
+        {
+            beeUI.UIExtensions.SendMessage(handle.Handle, message, wParam, lParam);
+        }
+
+        internal static void SendWindowMessage(System.Runtime.InteropServices.HandleRef handle, uint message, System.IntPtr wParam, System.IntPtr lParam, int key1, char key2)
+        {
+            SendWindowMessage(handle, message, wParam, lParam);
+        }
     }
 }

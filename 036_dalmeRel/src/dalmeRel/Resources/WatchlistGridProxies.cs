@@ -26,14 +26,15 @@ namespace dalmeRel.Resources
 			}
 		}
 
-		// 38 the currency code (the profit/loss cell's currency when the order currency is unknown). Case 37, a key for the
-		// symbol's entries, has no readable context (DataManagerUI2.39.cs, .45.cs stay out).
+		// 38 the currency symbol: DataManagerUI2.Watchlist.cs hands it to ControlHelpers.SetCurrencySymbol (the cell's
+		// CurrencySymbol), and DataManagerUI2.5.cs replaces it with the order currency's Symbol when that one is known.
+		// Cases 37 (a key for the symbol's entries, DataManagerUI2.39.cs, .45.cs) and 39 (the currency code column) are not written.
 		internal static string GetSymbolName<T0>(T0 symbol, int keyA, int keyB) where T0 : SymbolSelection
 		{
 			switch ((keyA ^ keyB) - 38)
 			{
 				case 0:
-					return symbol.CurrencyCode;
+					return symbol.CurrencySymbol;
 				default:
 					return null;
 			}
@@ -49,8 +50,9 @@ namespace dalmeRel.Resources
 			row.AutoSetRangeBarsPercent();
 		}
 
-		// Every caller returns early when it is true, beside a Disposing check.
-		internal static bool IsControlDisposed<T0>(T0 control, char keyA, char keyB) where T0 : Control
+		// Every caller returns early when it is true, beside a Disposing check (DataManagerUI2.48.cs pairs the same check with
+		// a literal IsDisposed): the control is disposed.
+		internal static bool IsControlVisible<T0>(T0 control, char keyA, char keyB) where T0 : Control
 		{
 			return control.IsDisposed;
 		}
@@ -283,8 +285,8 @@ namespace Support
 			style.DrawControlLine2 = value;
 		}
 
-		// 75 disposing: each caller returns on it beside the IsDisposed check (literal or frmWatchlistMoneyManagement.IsControlDisposed).
-		// Cases 76, 77 and 78 (the price box and DOM window checks in DataManagerUI2.17.cs, .23.cs, .48.cs) have no readable context.
+		// 75 disposing: each caller returns on it beside the IsDisposed check (literal or frmWatchlistMoneyManagement.IsControlVisible).
+		// Cases 76, 77 and 78 (the price box and DOM window checks in DataManagerUI2.17.cs, .23.cs, .48.cs, DataManagerUIVirtual.3.cs) are not written: they give false like any unknown key, and their files stay out.
 		internal static bool IsControlReady<T0>(T0 control, int keyA, char keyB) where T0 : Control
 		{
 			switch ((keyA ^ keyB) - 75)

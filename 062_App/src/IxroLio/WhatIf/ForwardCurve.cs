@@ -7,6 +7,7 @@ using System.Collections.Concurrent;
 using PrinoTec.EasyScript;
 using galdaLio.Strategies;
 using galdaLio;
+using calneVo;
 using DataFeed;
 using ForwardTestUi;
 
@@ -171,7 +172,7 @@ namespace IxroLio.WhatIf
             {
                 // With no strategy, underlying or segments, any earlier results are cleared and
                 // completion is signalled synchronously, without a start event.
-                if (strategy is null || strategy.Underlying is null || m_segments is null || m_segments.Count < 1)
+                if (strategy is null || strategy.MainUnderlying is null || m_segments is null || m_segments.Count < 1)
                 {
                     lock (locker)
                     {
@@ -210,7 +211,7 @@ namespace IxroLio.WhatIf
                     // Polls every 100 ms for up to 30 seconds for the history to arrive. On
                     // timeout no bars are generated, but the empty results are still published and
                     // flagged as generated.
-                    while (strategy.Underlying.HistoricalBarSerie is null)
+                    while (strategy.MainUnderlying.HistoricalData is null)
                     {
                         TimeSpan waited = DateTime.Now - waitStart;
                         if (waited.TotalSeconds > 30)
@@ -224,7 +225,7 @@ namespace IxroLio.WhatIf
 
                     if (!timedOut)
                     {
-                        serie.SetFromList(((BarSerieInterface)strategy.Underlying.HistoricalBarSerie).GetList());
+                        serie.SetFromList(((BarSerieInterface)strategy.MainUnderlying.HistoricalData).GetList());
                         initialRecordCount = serie.Count;
                         Script script = new Script();
 
@@ -238,7 +239,7 @@ namespace IxroLio.WhatIf
                                 continue;
                             }
 
-                            List<DateTime> dates = CalculateSegmentXAxis(segment, strategy.Underlying.Symbol, bars);
+                            List<DateTime> dates = CalculateSegmentXAxis(segment, strategy.MainUnderlying.Symbol, bars);
                             if (dates is null || dates.Count < 1)
                             {
                                 continue;
@@ -248,7 +249,7 @@ namespace IxroLio.WhatIf
                             if (dates.Count > 1)
                             {
                                 //first we create the start and end, flat at the real price
-                                serie.Add(new Bar(dates[0], segment.StartPrice, segment.StartPrice, segment.StartPrice, segment.StartPrice, 0));
+                                serie.Append(new Bar(dates[0], segment.StartPrice, segment.StartPrice, segment.StartPrice, segment.StartPrice, 0));
 
                                 // The step divides by the total number of dates, not the gaps
                                 // between them. For example, a move from 100 to 110 over 5 dates
@@ -266,13 +267,13 @@ namespace IxroLio.WhatIf
                                     double currentPrice = segment.StartPrice + interval * i;
                                     double randomPrice = GetValore(currentPrice, volat);
                                     Bar randomBar = new Bar(theDate, randomPrice, randomPrice, randomPrice, randomPrice, 0);
-                                    serie.Add(randomBar);
+                                    serie.Append(randomBar);
                                 }
                             }
 
                             // The end bar is added even when the segment has a single date. In
                             // that case it is the only bar for the segment.
-                            serie.Add(new Bar(dates[dates.Count - 1], segment.EndPrice, segment.EndPrice, segment.EndPrice, segment.EndPrice, 0));
+                            serie.Append(new Bar(dates[dates.Count - 1], segment.EndPrice, segment.EndPrice, segment.EndPrice, segment.EndPrice, 0));
                         }
 
                         int barCount = serie.Count;
@@ -281,21 +282,21 @@ namespace IxroLio.WhatIf
                         if (barCount - initialRecordCount != 0)
                         {
                             script.m_records = bars;
-                            script.LoadSymbols(serie.Count);
-                            script.GetValuesField(Script.PredefinedRecorsetFields.Date);
+                            script.LoadSymbolData(serie.Count);
+                            script.GetPredefinedField(Script.PredefinedRecorsetFields.Date);
 
-                            TaSdkField tasdkClose = script.GetValuesField(Script.PredefinedRecorsetFields.Close);
+                            TaSdkField tasdkClose = script.GetPredefinedField(Script.PredefinedRecorsetFields.Close);
                             // Bollinger bands use 20 periods and 2 standard deviations. They are
                             // read by key and left at their defaults if the key is absent.
-                            ConcurrentDictionary<string, TaSdkField> taSdkBB = TASDK.BollingerBands(tasdkClose, BB_PERIODS, 2d, 1);
-                            TaSdkField volatility = tasdkClose.HistoricalVolatility(15, 365, 1d);
+                            ConcurrentDictionary<string, TaSdkField> taSdkBB = TechnicalAnalysis.BollingerBands(tasdkClose, BB_PERIODS, 2d, 1);
+                            TaSdkField volatility = TechnicalAnalysis.HistoricalVolatility(tasdkClose, 15, 365, 1d);
 
                             // Only the generated bars, from the first index past the real history
                             // onward, go into the results. If a date repeats, the first bar for
                             // that date is kept.
                             for (int i = initialRecordCount; i < barCount; i++)
                             {
-                                DateTime barDate = serie[i].DT;
+                                DateTime barDate = serie.GetItem(i).Date;
                                 if (m_tempResults.ContainsKey(barDate))
                                 {
                                     continue;
@@ -307,15 +308,15 @@ namespace IxroLio.WhatIf
                                 ForwardCurveItemData displayData = new ForwardCurveItemData();
                                 displayData.Price = res;
 
-                                if (taSdkBB != null && taSdkBB.ContainsKey("BollingerTop"))
+                                if (taSdkBB != null && taSdkBB.ContainsKey("Bollinger Top"))
                                 {
-                                    double bbTop = taSdkBB["BollingerTop"][i];
+                                    double bbTop = taSdkBB["Bollinger Top"][i];
                                     displayData.BollingerTop = bbTop;
                                 }
 
-                                if (taSdkBB != null && taSdkBB.ContainsKey("BollingerBottom"))
+                                if (taSdkBB != null && taSdkBB.ContainsKey("Bollinger Bottom"))
                                 {
-                                    displayData.BollingerBottom = taSdkBB["BollingerBottom"][i];
+                                    displayData.BollingerBottom = taSdkBB["Bollinger Bottom"][i];
                                 }
                         
                                 displayData.Volatility = volatility[i];
@@ -393,8 +394,8 @@ namespace IxroLio.WhatIf
                 script.m_records = bars;
                 if (script.m_records != null && script.m_records.Count >= 3)
                 {
-                    script.LoadSymbols(script.m_records.Count);
-                    TaSdkField sd = TASDK.StandardDeviation(script.GetValuesField(Script.PredefinedRecorsetFields.Close), 21, 1d, 1);
+                    script.LoadSymbolData(script.m_records.Count);
+                    TaSdkField sd = TechnicalAnalysis.StandardDeviation(script.GetPredefinedField(Script.PredefinedRecorsetFields.Close), 21, 1d, 1);
                     if (sd != null)
                     {
                         res = sd.Value;
@@ -437,7 +438,7 @@ namespace IxroLio.WhatIf
                 List<DateTime> existingDates = new List<DateTime>();
                 foreach (BarInterface bar in currentList)
                 {
-                    existingDates.Add(bar.DT);
+                    existingDates.Add(bar.Date);
                 }
                 existingDates.Sort();
 
@@ -458,7 +459,7 @@ namespace IxroLio.WhatIf
                         return null;
                     }
 
-                    int barSeconds = PeriodicityPair.GetSeconds(segment.TimeFrame.Periodicity, segment.TimeFrame.Interval);
+                    int barSeconds = ChartSelection.GetPeriodicity(segment.TimeFrame.Periodicity, segment.TimeFrame.Interval);
 
                     DateTime startDay = segment.StartDate.Date;
                     // Walks forward in whole minutes from midnight to the session open, then steps

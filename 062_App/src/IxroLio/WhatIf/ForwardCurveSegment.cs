@@ -109,9 +109,9 @@ namespace IxroLio.WhatIf
                 return false;
             if (m_endDate == DateTime.MaxValue)
                 return false;
-            if (m_timeframe.periodicity != Periodicity.Daily
-                && m_timeframe.periodicity != Periodicity.Weekly
-                && m_timeframe.periodicity != Periodicity.Monthly)
+            if (m_timeframe.Periodicity != Periodicity.Daily
+                && m_timeframe.Periodicity != Periodicity.Weekly
+                && m_timeframe.Periodicity != Periodicity.Monthly)
                 return false;
 
             // Unlike the working day count, this compares full date and time values, so two times
@@ -149,7 +149,7 @@ namespace IxroLio.WhatIf
                     // adding a field means bumping BINARYWRITER_VERSION.
                     writer.Write(m_startPrice);
                     writer.Write(m_endPrice);
-                    DataFeed.SerializationSupport.Write(writer, m_timeframe);
+                    writer.Write(m_timeframe);
                     calneVo.LoadSave.Write(bw, baseStream);
                 }
             }
@@ -189,7 +189,7 @@ namespace IxroLio.WhatIf
                         m_endDate = new DateTime(reader.ReadInt64()),
                         m_startPrice = reader.ReadDouble(),
                         m_endPrice = reader.ReadDouble(),
-                        m_timeframe = SerializationSupport.ReadPeriodicityPair(reader)
+                        m_timeframe = reader.ReadPeriodicityPair()
                     };
                 }
             }

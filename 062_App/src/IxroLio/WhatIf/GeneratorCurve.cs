@@ -151,7 +151,7 @@ namespace IxroLio.WhatIf
                         			 		return false;
                         			 	}
                         			);
-	                        double[] _steps = _mtcSegment.GeneratedSeries.ToArray();
+	                        double[] _steps = _mtcSegment.GetMatrice().ToArray();
                         			
                      		if (_steps == null)
                      			continue;
@@ -230,7 +230,7 @@ namespace IxroLio.WhatIf
                         		{
 		                        	Montecarlo.Montecarlo _mtc = new Montecarlo.Montecarlo();
 		                        	_mtc.Genera(_priceBars.Data[0], _priceXXX, BB_PERIODS, 1, false, false);
-		                            double[] _series = _mtc.GeneratedSeries.ToArray();
+		                            double[] _series = _mtc.GetMatrice().ToArray();
 
 		                        	//	Oltre all'errore di calcolo,
 		                        	//	possiamo calcolare BB solo su serie con almeno 20 elementi
@@ -240,7 +240,7 @@ namespace IxroLio.WhatIf
 		                          		// real prices so the first BB_PERIODS bars already have a
 		                          		// band; the extra leading values are dropped again when
 		                          		// the bands are trimmed to the display count.
-		                          		_series = _series.Reverse().ToArray();
+		                          		_series = Enumerable.Reverse(_series).ToArray();
 
 		                          		double[] _final = new double[_series.Length + _priceBars.Data.Length];
 		                            	Array.Copy(_series, _final, _series.Length);
@@ -251,17 +251,17 @@ namespace IxroLio.WhatIf
 	                        }
                         }
 		                            
-		                ConcurrentDictionary<string, TaSdkField> bollingerBandsResult = TASDK.BollingerBands(_priceBars, BB_PERIODS, 2.0, 1);
+		                ConcurrentDictionary<string, TaSdkField> bollingerBandsResult = TechnicalAnalysis.BollingerBands(_priceBars, BB_PERIODS, 2.0, 1);
 
 		                // If the band calculation yields nothing the continuation still runs,
 		                // publishing prices without bands.
 		                if (bollingerBandsResult == null)
 		                	return;
 
-		                if (bollingerBandsResult.ContainsKey("BB_TOP"))
+		                if (bollingerBandsResult.ContainsKey("Bollinger Top"))
 		                {
 		                    TaSdkField top = null;
-		                    if (bollingerBandsResult.TryGetValue("BB_TOP", out top))
+		                    if (bollingerBandsResult.TryGetValue("Bollinger Top", out top))
 		                    {
 		                        if (top != null)
 		                        {
@@ -326,10 +326,10 @@ namespace IxroLio.WhatIf
 		                }
 
 
-		                if (bollingerBandsResult.ContainsKey("BB_BOTTOM"))
+		                if (bollingerBandsResult.ContainsKey("Bollinger Bottom"))
 		                {
 		                    TaSdkField bottom = null;
-		                    if (bollingerBandsResult.TryGetValue("BB_BOTTOM", out bottom))
+		                    if (bollingerBandsResult.TryGetValue("Bollinger Bottom", out bottom))
 		                    {
 		                        if (bottom != null)
 		                        {

@@ -54,7 +54,7 @@ namespace IxroLio.WhatIf
             // A null owner is allowed; the extension is then created without being announced to
             // any strategy.
             if (owner != null)
-                owner.OnExtensionAdded(this);
+                owner.AddExtension(this);
         }
 
         /// <summary>

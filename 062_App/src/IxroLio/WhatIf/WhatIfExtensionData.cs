@@ -1,4 +1,5 @@
 using zalneBex;
+using calneVo;
 using ForwardTestUi;
 using System;
 using System.IO;

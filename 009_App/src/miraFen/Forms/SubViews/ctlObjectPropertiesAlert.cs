@@ -278,5 +278,10 @@ namespace miraFen.Forms.SubViews
 
             internal DevComponents.DotNetBar.Controls.ComboBoxEx PeriodCombo;
         }
+
+        internal static int GetBarCount<T0>(T0 bars, char key1, int key2) where T0 : DataFeed.BarSerieInterface
+        {
+            return bars.Count;
+        }
     }
 }

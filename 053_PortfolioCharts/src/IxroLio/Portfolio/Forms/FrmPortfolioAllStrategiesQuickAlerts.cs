@@ -282,8 +282,7 @@ namespace IxroLio.Portfolio.Forms
             WorkflowItem workflow = e.GridCell.GridRow.Tag as WorkflowItem;
             if (workflow != null)
             {
-                workflow.GetCondition(out condition);
-                workflow.GetIExecutor(out alert);
+                WorkflowItem.GetItemElements(workflow, out condition, out alert);
             }
 
             if (condition == null || alert == null)
@@ -300,25 +299,25 @@ namespace IxroLio.Portfolio.Forms
                         case WorkflowOperator.Equal:
                             e.FormattedValue = "=";
                             break;
-                        case WorkflowOperator.NotEqual:
+                        case WorkflowOperator.Different:
                             e.FormattedValue = "<>";
                             break;
                         case WorkflowOperator.Greater:
                             e.FormattedValue = ">";
                             break;
-                        case WorkflowOperator.GreaterOrEqual:
+                        case WorkflowOperator.GreaterEqual:
                             e.FormattedValue = ">=";
                             break;
                         case WorkflowOperator.Less:
                             e.FormattedValue = "<";
                             break;
-                        case WorkflowOperator.LessOrEqual:
+                        case WorkflowOperator.LessEqual:
                             e.FormattedValue = "<=";
                             break;
-                        case WorkflowOperator.CrossAbove:
+                        case WorkflowOperator.CrossesAbove:
                             e.FormattedValue = "incrocia sopra";
                             break;
-                        case WorkflowOperator.CrossBelow:
+                        case WorkflowOperator.CrossesBelow:
                             e.FormattedValue = "incrocia sotto";
                             break;
                         default:
@@ -355,7 +354,7 @@ namespace IxroLio.Portfolio.Forms
                 {
                     if (item.Value == null)
                         continue;
-                    var strategyObj = item.Value.GetExtension(typeof(WorkflowExtension)) as WorkflowExtension;
+                    var strategyObj = item.Value.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;
 
                     if (strategyObj == null)
                         continue;
@@ -363,19 +362,20 @@ namespace IxroLio.Portfolio.Forms
                     // A missing WorkflowManager stops the whole loop, so strategies after this one
                     // are not listed either, whereas the other missing pieces only skip one
                     // strategy.
-                    if (strategyObj.WorkflowManager == null)
+                    if (strategyObj.Manager == null)
                         break;
 
-                    if (strategyObj.WorkflowManager.QuickAlerts == null)
+                    if (strategyObj.Manager.QuickAlerts == null)
                         continue;
 
                     // The name falls back in order: short name, then full name, then the trimmed
                     // dictionary key, then "-". For example, a strategy with no names and the key
                     // "  ABC " is listed as "ABC".
-                    string strategyName = item.Value.ShortName;
+                    // StrategyContext holds one name (Name): the short and the full name both read it.
+                    string strategyName = item.Value.Name;
 
                     if (string.IsNullOrEmpty(strategyName))
-                        strategyName = item.Value.Fullname;
+                        strategyName = item.Value.Name;
 
                     if (string.IsNullOrEmpty(strategyName))
                     {
@@ -385,13 +385,13 @@ namespace IxroLio.Portfolio.Forms
                             strategyName = "-";
                     }
 
-                    foreach (var workflowItem in strategyObj.WorkflowManager.QuickAlerts)
+                    foreach (var workflowItem in strategyObj.Manager.QuickAlerts)
                     {
                         if (workflowItem.Value == null)
                             continue;
 
                         GridRow gr = new GridRow();
-                        GridStyle.PopulateCells(gr, ssList.PrimaryGrid);
+                        GenericColumnTag.CreateRowCells(gr, ssList.PrimaryGrid);
                         // The row is added to the grid and tagged before SetRowData runs, because
                         // SetRowData reads the WorkflowItem from the tag.
                         ssList.PrimaryGrid.Rows.Add(gr);
@@ -422,8 +422,7 @@ namespace IxroLio.Portfolio.Forms
                     return;
                 if (!(row.Tag is WorkflowItem itemInRow))
                     return;
-                itemInRow.GetCondition(out var condition);
-                itemInRow.GetIExecutor(out var executor);
+                WorkflowItem.GetItemElements(itemInRow, out var condition, out var executor);
 
                 if (condition == null || executor == null)
                     return;

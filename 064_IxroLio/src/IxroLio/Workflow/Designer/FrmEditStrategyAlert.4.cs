@@ -146,7 +146,7 @@ namespace IxroLio.Workflow.Designer
 			}
 			else
 			{
-				// With nothing selected, the source is treated as Constant, which matches no case
+				// With nothing selected, the source is treated as CustomValue, which matches no case
 				// below, so the result stays NaN.
 				WorkflowItemSource source = (StrategyAlertEditor.GetSelectedItem<ComboBox>(sourceCombo, 309, 323) != null) ? ((WorkflowItemSource)StrategyAlertEditor.GetSelectedItem<ComboBox>(sourceCombo, 1005, 923)) : WorkflowItemSource.CustomValue;
 				switch (source)

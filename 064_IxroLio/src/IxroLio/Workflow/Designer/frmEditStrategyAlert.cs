@@ -143,15 +143,17 @@ namespace IxroLio.Workflow.Designer
 
             SourceCombo.Items.Clear();
             SourceTypeCombo.Items.Clear();
-            SourceCombo.Items.Add(WorkflowItemSource.AssetsProperties);
+            // Another version's names: Constant, Indicator, FieldValue (Indicator selected). Constant is the custom value, as in
+            // this dialog's other files; nothing tells Indicator and FieldValue apart, so they take the other sources in enum order.
             SourceCombo.Items.Add(WorkflowItemSource.CustomValue);
+            SourceCombo.Items.Add(WorkflowItemSource.AssetsProperties);
             SourceCombo.Items.Add(WorkflowItemSource.StrategyProperties);
-            SourceTypeCombo.Items.Add(WorkflowItemSource.AssetsProperties);
             SourceTypeCombo.Items.Add(WorkflowItemSource.CustomValue);
+            SourceTypeCombo.Items.Add(WorkflowItemSource.AssetsProperties);
             SourceTypeCombo.Items.Add(WorkflowItemSource.StrategyProperties);
 
-            SourceCombo.SelectedItem = WorkflowItemSource.CustomValue;
-            SourceTypeCombo.SelectedItem = WorkflowItemSource.CustomValue;
+            SourceCombo.SelectedItem = WorkflowItemSource.AssetsProperties;
+            SourceTypeCombo.SelectedItem = WorkflowItemSource.AssetsProperties;
 
             alertOptions.comboBox.Items.Clear();
 

@@ -155,7 +155,7 @@ namespace IxroLio.UI.Controls.Parts
             }
 
 #if MIXEDLEGS_OTHER_API
-            // needs a frmUnderlyingInfo(symbol, minTick) constructor (another version's form), not in the tree: branch left out
+            // needs the frmUnderlyingInfo(symbol, minTick) constructor, whose file (Forms/Securities/frmUnderlyingInfo.cs) is left out: branch left out
             Form frm1 = new frmUnderlyingInfo(u.Symbol, u.MinTick);
             frm1.Show();
 #endif

@@ -101,9 +101,8 @@ namespace IxroLio.UI.Controls.Parts
                     ? new OptionBlackScholesCall(sec.DataFeed, elem.Symbol)
                     : (galdaLio.Options.Option)new OptionBlackScholesPut(sec.DataFeed, elem.Symbol);
 
-            // The underlying's order settings are copied through a serialize and deserialize round
-            // trip. Deposit and order type are then assigned directly, so they match the
-            // underlying whatever the serialized form holds.
+            // The underlying's order settings are copied (CopyFrom). Deposit and order type are then
+            // assigned directly, so they match the underlying whatever the copy holds.
             opt.Symbol.BrokerOrderParameters.CopyFrom(sec.Symbol.BrokerOrderParameters);
             opt.Symbol.BrokerOrderParameters.Deposit = sec.Symbol.BrokerOrderParameters.Deposit;
 

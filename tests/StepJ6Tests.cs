@@ -1,0 +1,31 @@
+extern alias ObbenoFeed;
+using System.Linq;
+using System.Text;
+using Xunit;
+using LineSplitter = ObbenoFeed::OrderFeed.LineSplitter;
+
+namespace Tests.StepJ6
+{
+    // 086_SymbolGrid: the feed session's line reader (OrderFeed.LineSplitter, created by FeedSession.Connect for each
+    // connection): received byte chunks become lines only at CR-LF; the rest waits for the next chunk.
+    public class ObbenoSessionLineTests
+    {
+        private static string[] Feed(LineSplitter reader, string chunk)
+        {
+            byte[] bytes = Encoding.ASCII.GetBytes(chunk + "####");
+            return reader.SplitLines(bytes, chunk.Length).ToArray();
+        }
+
+        [Fact]
+        public void LinesCompleteOnlyAtCrLfAndPartialChunksWait()
+        {
+            var reader = new LineSplitter();
+            Assert.Equal(new[] { "EURUSD|10-1.5-20-1.7", "Text|ok|" }, Feed(reader, "EURUSD|10-1.5-20-1.7\r\nText|ok|\r\nFIB|1"));
+            // Only the count of bytes given is read: the receive buffer's stale tail ("####") never joins a line.
+            Assert.Equal(new[] { "FIB|12-3" }, Feed(reader, "2-3\r\n"));
+            // A CR whose LF has not arrived yet holds that line (and the ones after it) back.
+            Assert.Empty(Feed(reader, "A|1\r"));
+            Assert.Equal(new[] { "A|1", "B|2" }, Feed(reader, "\nB|2\r\n"));
+        }
+    }
+}
