@@ -11,17 +11,13 @@ using galdaLio.Underlyings;
 using IxroLio.Search.Engine;
 using IxroLio.Search.UI.DesignControls;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace Tests.StepQ11
 {
-    /// <summary>055: the search's payoff preview (CtlPayoffPreview), opened on a form, plots the at-expiry payoff that 054's
-    /// engine stored for a result found over a chain the test makes.</summary>
+    /// <summary>055: the search's payoff previews (CtlPayoffPreview, and CtlPayoffResultPreview of the results list), opened on a
+    /// form, plot the at-expiry payoff that 054's engine stored for a result found over a chain the test makes.</summary>
     public class PayoffPreviewTests
     {
-        private readonly ITestOutputHelper o;
-        public PayoffPreviewTests(ITestOutputHelper o) { this.o = o; }
-
         // The engine over a chain the test makes, as in StepH1/StepO3: the underlying step (the stock at 100, its chain, a quote
         // per option) is what a feed would deliver; the leg search and the evaluation of each result are the engine's.
         private sealed class ChainSearch : SearchEngine
@@ -54,8 +50,9 @@ namespace Tests.StepQ11
             }
         }
 
-        [Fact]
-        public void ThePreviewPlotsTheStoredAtExpiryPayoffOfALongCallFlatBelowTheStrikeAndRisingOneForOneAbove()
+        // A long call found by the engine over the test's chain (one expiry in 30 days, calls at 95, 100 and 105 quoted
+        // in the tick cache): the result on the 100 strike.
+        private static SearchResultStrategyInfo LongCallResult(out ChainSearch engine, out SearchStrategy strategy)
         {
             var chain = new OptionChain();
             DateTime expiry = DateTime.Today.AddDays(30);
@@ -65,14 +62,49 @@ namespace Tests.StepQ11
                 chain.Add(new OptionChainElement { Expiry = expiry, Strike = strike, Series = OptionSeries.CALL, Symbol = symbol });
                 TickCache.ProcessTick(new Tick(symbol, price, DateTime.Now, 0, price + 0.05, price - 0.05, 10, 10));
             }
-            var strategy = new SearchStrategy { Name = "Long call" };
+            strategy = new SearchStrategy { Name = "Long call" };
             strategy.Legs.Add(new SearchLeg { LegIndex = 'A', LegType = SecurityType.OPTION_BLACKSCHOLES_CALL, BaseQuantity = 1 });
-            var engine = new ChainSearch(chain);
+            engine = new ChainSearch(chain);
+            engine.Run(strategy);
+            return engine.Results.Single(r => r.Legs.Single().Strike == 100.0);
+        }
+
+        private static void Cleanup(ChainSearch engine)
+        {
+            foreach (var result in engine.Results)
+                File.Delete(result.FileName);
+            engine.Dispose();
+        }
+
+        // The at-expiry payoff of the bought call, from its leg: flat (the premium paid) up to the strike, then rising by
+        // quantity x point value x lot size (100) per unit of the underlying; the marker on the sample nearest the underlying.
+        private static void AssertLongCallPayoff(SearchResultStrategyInfo result, Chart chart)
+        {
+            SearchResultLeg leg = result.Legs.Single();
+            DataPoint[] curve = chart.Series[0].Points.ToArray();
+            double step = (result.PayoffXMax - result.PayoffXMin) / result.PayoffYValues.Length;
+            Assert.Equal(result.PayoffYValues, curve.Select(p => p.YValues[0]));
+            Assert.Equal(result.PayoffXMin, curve[0].XValue, 9);
+            Assert.Equal(result.PayoffXMin + 100 * step, curve[100].XValue, 6);
+            double perUnit = leg.EffectiveQuantity * leg.Symbol.PointValue * leg.Symbol.LotSize;
+            Assert.Equal(100.0, perUnit);
+            double premium = -curve[0].YValues[0];
+            Assert.True(premium > 0);
+            Assert.Contains(curve, p => p.XValue < leg.Strike - 50);
+            Assert.Contains(curve, p => p.XValue > leg.Strike + 50);
+            Assert.All(curve, p => Assert.Equal(-premium + perUnit * Math.Max(p.XValue - leg.Strike, 0.0), p.YValues[0], 6));
+            DataPoint marker = chart.Series[1].Points.Single();
+            DataPoint nearest = curve.OrderBy(p => Math.Abs(p.XValue - 100.0)).First();
+            Assert.Equal(nearest.XValue, marker.XValue);
+            Assert.Equal(nearest.YValues[0], marker.YValues[0]);
+        }
+
+        [Fact]
+        public void ThePreviewPlotsTheStoredAtExpiryPayoffOfALongCallFlatBelowTheStrikeAndRisingOneForOneAbove()
+        {
+            SearchResultStrategyInfo result = LongCallResult(out ChainSearch engine, out SearchStrategy strategy);
             try
             {
-                engine.Run(strategy);
-                SearchResultStrategyInfo result = engine.Results.Single(r => r.Legs.Single().Strike == 100.0);
-                SearchResultLeg leg = result.Legs.Single();
                 using (var form = new Form { Width = 700, Height = 450 })
                 {
                     var preview = new CtlPayoffPreview { Dock = DockStyle.Fill };
@@ -101,38 +133,64 @@ namespace Tests.StepQ11
                         Application.DoEvents();
 
                     Assert.True(preview.HasData);
-                    DataPoint[] curve = chart.Series[0].Points.ToArray();
-                    Assert.Equal(result.PayoffYValues, curve.Select(p => p.YValues[0]));
-                    Assert.Equal(result.PayoffXMin, curve[0].XValue, 9);
-                    Assert.Equal(result.PayoffXMin + 100 * step, curve[100].XValue, 6);
-
-                    // The at-expiry payoff of the bought call, from its leg: flat (the premium paid) up to the strike, then
-                    // rising by quantity x point value x lot size (100) per unit of the underlying.
-                    double perUnit = leg.EffectiveQuantity * leg.Symbol.PointValue * leg.Symbol.LotSize;
-                    Assert.Equal(100.0, perUnit);
-                    double premium = -curve[0].YValues[0];
-                    Assert.True(premium > 0);
-                    Assert.Contains(curve, p => p.XValue < leg.Strike - 50);
-                    Assert.Contains(curve, p => p.XValue > leg.Strike + 50);
-                    Assert.All(curve, p => Assert.Equal(-premium + perUnit * Math.Max(p.XValue - leg.Strike, 0.0), p.YValues[0], 6));
-
-                    // The marker stands on the curve at the sample nearest the underlying price.
-                    DataPoint marker = chart.Series[1].Points.Single();
-                    DataPoint nearest = curve.OrderBy(p => Math.Abs(p.XValue - 100.0)).First();
-                    Assert.Equal(nearest.XValue, marker.XValue);
-                    Assert.Equal(nearest.YValues[0], marker.YValues[0]);
-                    o.WriteLine("premium " + premium);
-                    string shot = Environment.GetEnvironmentVariable("Q11_SHOT");
-                    if (!string.IsNullOrEmpty(shot))
-                        using (var image = preview.GetImage())
-                            image.Save(shot);
+                    AssertLongCallPayoff(result, chart);
                 }
             }
             finally
             {
-                foreach (var result in engine.Results)
-                    File.Delete(result.FileName);
-                engine.Dispose();
+                Cleanup(engine);
+            }
+        }
+
+        [Fact]
+        public void TheResultPreviewPlotsTheResultItIsGivenAndShowsThePriceChangeAndPayoffUnderTheMouse()
+        {
+            SearchResultStrategyInfo result = LongCallResult(out ChainSearch engine, out SearchStrategy strategy);
+            try
+            {
+                using (var form = new Form { Width = 700, Height = 450 })
+                {
+                    var preview = new CtlPayoffResultPreview { Dock = DockStyle.Fill };
+                    form.Controls.Add(preview);
+                    form.Show();
+                    T Field<T>(string name) => (T)typeof(CtlPayoffResultPreview).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(preview);
+                    var chart = Field<Chart>("chartPayoff");
+                    // The results list hands the selected result over; the chart is rebuilt a moment later on the UI thread.
+                    preview.ResultInfo = result;
+                    for (var until = DateTime.Now.AddSeconds(3); chart.Series[1].Points.Count == 0 && DateTime.Now < until; Thread.Sleep(10))
+                        Application.DoEvents();
+
+                    AssertLongCallPayoff(result, chart);
+                    Assert.True(chart.Titles[2].Visible);
+
+                    for (var until = DateTime.Now.AddMilliseconds(300); DateTime.Now < until; Thread.Sleep(10))
+                        Application.DoEvents();
+                    // The mouse over the plot at the sample nearest 110: the info bar shows that price, its change from the
+                    // underlying (+10%) and the payoff there.
+                    ChartArea area = chart.ChartAreas[0];
+                    double areaWidth = area.Position.Width * chart.ClientSize.Width / 100d;
+                    double left = area.Position.X * chart.ClientSize.Width / 100d + area.InnerPlotPosition.X * areaWidth / 100d;
+                    double width = area.InnerPlotPosition.Width * areaWidth / 100d;
+                    DataPoint[] curve = chart.Series[0].Points.ToArray();
+                    int index = Array.FindIndex(curve, p => p.XValue >= 110.0);
+                    typeof(Control).GetMethod("OnMouseMove", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(chart, new object[] { new MouseEventArgs(MouseButtons.None, 0, (int)Math.Round(left + width * index / curve.Length), chart.ClientSize.Height / 2, 0) });
+                    // (The display's own pointer may have moved over the chart when the form showed: the wait is for this move.)
+                    double hovered = curve[index].XValue;
+                    Assert.InRange(hovered, 109.0, 111.0);
+                    Label price = Field<Label>("labelPrice");
+                    for (var until = DateTime.Now.AddSeconds(3); price.Text != hovered.ToString(area.AxisX.LabelStyle.Format) && DateTime.Now < until; Thread.Sleep(10))
+                        Application.DoEvents();
+
+                    Assert.Equal(hovered.ToString(area.AxisX.LabelStyle.Format), price.Text);
+                    Assert.Equal((hovered - 100.0).ToString("#0.0#", System.Globalization.CultureInfo.InvariantCulture) + "%", Field<Label>("labelChange").Text);
+                    double payoff = curve[index].YValues[0];
+                    Assert.True(payoff > 0);
+                    Assert.Equal(calneVo.Extensions.ToCurrencyString(payoff, result.CurrencySymbol), Field<Label>("labelPnL").Text);
+                }
+            }
+            finally
+            {
+                Cleanup(engine);
             }
         }
     }

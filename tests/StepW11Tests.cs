@@ -21,7 +21,7 @@ namespace Tests.StepW11
         public void FullRedrawOnAFormShowsOneRowPerLegWithItsStrikeAndPosition()
         {
             var strategy = new StrategyContext();
-            var stock = new UnderlyingStock(null, new SymbolSelection());
+            var stock = new UnderlyingStock(null, new SymbolSelection { Symbol = "XYZ" });
             Assert.True(strategy.AddSecurity(stock));
             stock.Last = 100;
             foreach (var (strike, qty) in new[] { (100.0, 2.0), (110.0, -1.0) })
@@ -55,6 +55,9 @@ namespace Tests.StepW11
                 Func<GridRow, Security.Properties, double> cell = (r, p) => Convert.ToDouble(grid.GetCell(r, p).Value);
                 Assert.Equal(new[] { (100.0, 200.0), (110.0, -110.0) },
                     optionRows.Select(r => (cell(r, Security.Properties.Strike), cell(r, Security.Properties.NotionalExposure))).OrderBy(t => t.Item1));
+                // The columns every security shares: the leg's position and its name.
+                Assert.Equal(new[] { 2.0, -1.0 }, optionRows.OrderBy(r => ((Option)r.Tag).Strike).Select(r => cell(r, Security.Properties.Quantity)));
+                Assert.Equal("XYZ", grid.GetCell(rows.Single(r => r.Tag == stock), Security.Properties.Name).Value);
             }
         }
 

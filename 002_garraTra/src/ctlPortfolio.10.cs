@@ -8,7 +8,7 @@ namespace garraTra
     {
         private void HandleRefresh(object sender, EventArgs e)
         {
-            RefreshPortfolio();
+            RefreshPositions();
         }
 
         #region Holding class
@@ -34,7 +34,7 @@ namespace garraTra
                 this.symbolSelection = symbolSelection;
                 // The selected connector is cast directly, so it must be an IDataFeed or null.
                 // Without a feed, subscribing does nothing and the feed name is empty.
-                this.dataFeed = (IDataFeed)symbolSelection.SelectedConnectorString();
+                this.dataFeed = AvailableDataFeeds.GetBySymbolSelection(symbolSelection);
                 this.position = position;
 
                 if (subscribe)
@@ -178,7 +178,7 @@ namespace garraTra
                 double costs = 0;
                 if (this.position != null && GetSymbolSelection() != null)
                 {
-                    costs = GetSymbolSelection().CalculateValue(this.position.Quantity, this.position.AveragePrice);
+                    costs = GetSymbolSelection().GetOrderAmount(this.position.Quantity, this.position.AveragePrice);
                     // The daily-profit field is set to the cost, not to a profit, and
                     // GetDailyProfit returns that cost.
                     this.dailyProfit.Value = costs;
@@ -187,7 +187,7 @@ namespace garraTra
                 // Always runs before the null checks, so a holding with no position or selection
                 // still reads the feed. The price defaults to the bid/ask midpoint when no price
                 // type is given.
-                double price = ComputeProfitLoss(priceType.GetValueOrDefault(ProfitLossPrice.BidAsk));
+                double price = ComputeProfitLoss(priceType.GetValueOrDefault(ProfitLossPrice.MEDIAN));
                 if (this.position == null || GetSymbolSelection() == null)
                     return;
 
@@ -197,7 +197,7 @@ namespace garraTra
                 // displayed totals.
                 if (!double.IsNaN(price))
                 {
-                    value = GetSymbolSelection().CalculateValue(this.position.Quantity, price);
+                    value = GetSymbolSelection().GetOrderAmount(this.position.Quantity, price);
                     profit = value - costs;
                 }
                 this.threadSafePrice.Value = value;
@@ -206,12 +206,12 @@ namespace garraTra
                 // The broker's reported result is used only when no price type was chosen, the
                 // quantity is finite and non-zero, and the position carries a result.
                 if (!double.IsNaN(quantity) && !double.IsInfinity(quantity) && Math.Abs(quantity) > double.Epsilon
-                    && !priceType.HasValue && this.position.ProfitLoss.HasValue)
+                    && !priceType.HasValue && !double.IsNaN(this.position.ProfitLoss))
                 {
-                    profit = this.position.ProfitLoss.Value;
+                    profit = this.position.ProfitLoss;
                     // With no usable market price, the current value is rebuilt as cost plus the
                     // broker's result. Example: cost 500 and result 40 give 540.
-                    if (!price.IsValidPrice())
+                    if (!IsValidPrice(price))
                         this.threadSafePrice.Value = costs + profit;
                 }
 
@@ -256,13 +256,13 @@ namespace garraTra
                 double price = 0;
                 switch (priceType)
                 {
-                    case ProfitLossPrice.Bid:
+                    case ProfitLossPrice.BID:
                         price = GetBidPrice();
                         break;
-                    case ProfitLossPrice.Ask:
+                    case ProfitLossPrice.ASK:
                         price = GetAskPrice();
                         break;
-                    case ProfitLossPrice.BidAsk:
+                    case ProfitLossPrice.MEDIAN:
                         {
                             double bidPrice = GetBidPrice();
                             double askPrice = GetAskPrice();
@@ -281,25 +281,25 @@ namespace garraTra
                                 price = GetPrice();
                         }
                         break;
-                    case ProfitLossPrice.Position:
+                    case ProfitLossPrice.MARKET:
                         // A long position is valued at the bid and a short one at the ask. A zero
                         // or missing position uses the midpoint.
                         if (this.position != null && this.position.Quantity != 0)
                         {
-                            price = ComputeProfitLoss(this.position.Quantity > 0 ? ProfitLossPrice.Bid : ProfitLossPrice.Ask);
+                            price = ComputeProfitLoss(this.position.Quantity > 0 ? ProfitLossPrice.BID : ProfitLossPrice.ASK);
                             // A side with no quote falls back to the midpoint chain.
                             if (price < double.Epsilon)
-                                price = ComputeProfitLoss(ProfitLossPrice.BidAsk);
+                                price = ComputeProfitLoss(ProfitLossPrice.MEDIAN);
                         }
                         else
-                            price = ComputeProfitLoss(ProfitLossPrice.BidAsk);
+                            price = ComputeProfitLoss(ProfitLossPrice.MEDIAN);
                         break;
                     default:
                         // Any other price type uses the last traded price and falls back to the
                         // midpoint when that is zero or below.
                         price = GetPrice();
                         if (price < double.Epsilon)
-                            price = ComputeProfitLoss(ProfitLossPrice.BidAsk);
+                            price = ComputeProfitLoss(ProfitLossPrice.MEDIAN);
                         break;
                 }
                 return price;

@@ -7,11 +7,10 @@ using System.Globalization;
 using DataFeed;
 using DevComponents.DotNetBar.SuperGrid;
 
-using garraTra.Properties;
 using calneVo;
-using beeBaseItems.Collections;
 
 using beeBook;
+using beeBookDX;
 
 namespace garraTra
 {
@@ -88,22 +87,22 @@ namespace garraTra
 							return string.Empty;
 						selection = GetSymbolSelection();
 						if (selection != null)
-							return selection.FormatPrice(position.AveragePrice);
+							return selection.GetPriceString(position.AveragePrice);
 						return position.AveragePrice.ToString("", CultureInfo.InvariantCulture);
 					case ColumnKey.Bid:
 						selection = GetSymbolSelection();
 						if (selection != null)
-							return selection.FormatPrice(GetBidPrice());
+							return selection.GetPriceString(GetBidPrice());
 						return GetBidPrice().ToString("", CultureInfo.InvariantCulture);
 					case ColumnKey.Ask:
 						selection = GetSymbolSelection();
 						if (selection != null)
-							return selection.FormatPrice(GetAskPrice());
+							return selection.GetPriceString(GetAskPrice());
 						return GetAskPrice().ToString("", CultureInfo.InvariantCulture);
 					case ColumnKey.Price:
 						selection = GetSymbolSelection();
 						if (selection != null)
-							return selection.FormatPrice(GetPrice());
+							return selection.GetPriceString(GetPrice());
 						return GetPrice().ToString("", CultureInfo.InvariantCulture);
 					case ColumnKey.DailyProfit:
 						return GetDailyProfit().ToCurrencyString(GetSymbolSelection()?.CurrencySymbol);

@@ -25,7 +25,7 @@ namespace garraTra
 		{
             // Only replies to requests this panel still tracks are used; a late reply after
             // RefreshPositions cleared and reissued requests is dropped here.
-            if (subscriptions.Ⴀ.Remove(requestId) == false)
+            if (subscriptions.subscribedIds.Remove(requestId) == false)
                 return;
 
             if (positions != null && positions.Count > 0)
@@ -52,12 +52,12 @@ namespace garraTra
 
                 // Marks that new positions arrived since the grid was last rebuilt; ReloadGrid
                 // clears it.
-                subscriptions.Ⴗ.Value = true;
+                subscriptions.isRunning.Value = true;
             }
        
             // The grid is rebuilt once, after the last outstanding request has answered, by
             // posting message 1025 to the grid window.
-            if (subscriptions.Ⴀ.Count < 1)
+            if (subscriptions.subscribedIds.Count < 1)
                 beeUI.UIExtensions.PostMessage(GridHandle, 1025, IntPtr.Zero, IntPtr.Zero);
         }
 
@@ -73,7 +73,7 @@ namespace garraTra
             if (request.Ⴀ == null)
                 return;
 
-            var feed = request.Ⴀ.DataFeed as DataFeed.IDataFeed;
+            var feed = DataFeed.AvailableDataFeeds.GetBySymbolSelection(request.Ⴀ);
             if (feed is DataFeed.IDataFeed == false)
                 return;
 
@@ -105,7 +105,7 @@ namespace garraTra
                 if (requestId == Guid.Empty)
                     continue;
 
-                subscriptions.Ⴀ.Add(requestId);
+                subscriptions.subscribedIds.Add(requestId);
             }
 		}
 
@@ -128,7 +128,7 @@ namespace garraTra
 
             try
             {
-                subscriptions.Ⴗ.Value = false;
+                subscriptions.isRunning.Value = false;
 
                 DisplayedPositions = GetSortedHoldings();
 
@@ -213,7 +213,7 @@ namespace garraTra
 
                         // Only columns this check selects get their style recomputed; every
                         // visible column is re-rendered.
-                        if (ႭႭႼ(key))
+                        if (IsColumnVisible(key))
                             cell.InvalidateStyle();
                     }
                 }

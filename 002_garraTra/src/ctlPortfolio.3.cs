@@ -14,7 +14,7 @@ namespace garraTra
             {
                 // A null DisplayedPositions counts as zero total, and an empty list also sums to
                 // zero.
-                double total = DisplayedPositions == null ? 0 : DisplayedPositions.Sum(x => x.ProfitLoss);
+                double total = DisplayedPositions == null ? 0 : DisplayedPositions.Sum(x => x.GetProfitLoss());
 
                 countLabel.Text = total.ToString(VirtualListView.ColumnSettings.TotalFormat, VirtualListView.ColumnSettings.TotalCulture);
 

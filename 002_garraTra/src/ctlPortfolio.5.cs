@@ -28,12 +28,12 @@ namespace garraTra
             }
             // Refresh wins over sort: CompareAndSet clears the flag atomically, so a request
             // raised during this tick is kept for the next one rather than lost.
-            if (pairState.RefreshRequested.CompareAndSet(true, false))
+            if (subscriptions.isDisposed.TestAndSet(true, false))
             {
                 RefreshPositions();
                 return;
             }
-            if (pairState.SortRequested.CompareAndSet(true, false))
+            if (subscriptions.isRunning.TestAndSet(true, false))
             {
                 // Sorting is posted to the grid window as message 1025 so it runs on the UI
                 // thread, never on this timer thread.
@@ -100,7 +100,7 @@ namespace garraTra
             ColumnKey columnKey = (ColumnKey)genericColumnTag.columnID;
             // Clear the arrow on the previously sorted column before setting the new one, so only
             // one column ever shows an indicator.
-            GridColumn previousColumn = grid.FindColumn(sortState.Column, null) as GridColumn;
+            GridColumn previousColumn = grid.FindColumnById(sortState.Column, null) as GridColumn;
             if (previousColumn != null)
             {
                 previousColumn.SortIndicator = SortIndicator.None;
@@ -134,7 +134,7 @@ namespace garraTra
             }
             // Sorting is deferred to the timer: shortening it to 50 ms makes the next tick pick up
             // SortRequested.
-            pairState.SortRequested.Value = true;
+            subscriptions.isRunning.Value = true;
             Timer timer = refreshTimer;
             if (timer != null)
             {
@@ -146,7 +146,7 @@ namespace garraTra
         {
             // Selection is reset first, so if no selected cell belongs to a Holding row, both stay
             // null.
-            pairState.SelectedRow = null;
+            subscriptions.currentRow = null;
             selectedRow = null;
             var selectedCells = grid.PrimaryGrid.GetSelectedCells();
             if (selectedCells == null)
@@ -166,7 +166,7 @@ namespace garraTra
                 Holding holding = ((row != null) ? row.Tag : null) as Holding;
                 if (holding != null)
                 {
-                    pairState.SelectedRow = cell.GridRow;
+                    subscriptions.currentRow = cell.GridRow;
                     selectedRow = holding;
                     break;
                 }

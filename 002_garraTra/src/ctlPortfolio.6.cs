@@ -18,6 +18,7 @@ namespace garraTra
     using lorreRia;
     using zalneBex;
     using DataFeed;
+    using beeUI;
 
     public partial class ctlPortfolio : ctlBasePortfolio
     {

@@ -185,13 +185,13 @@ namespace garraTra
                     sortState.CachedProfitLoss = null;
                     break;
                 case 1:
-                    sortState.CachedProfitLoss = ProfitLossPrice.Bid;
+                    sortState.CachedProfitLoss = ProfitLossPrice.BID;
                     break;
                 case 2:
-                    sortState.CachedProfitLoss = ProfitLossPrice.Ask;
+                    sortState.CachedProfitLoss = ProfitLossPrice.ASK;
                     break;
                 case 3:
-                    sortState.CachedProfitLoss = ProfitLossPrice.Last;
+                    sortState.CachedProfitLoss = ProfitLossPrice.LAST;
                     break;
             }
 

@@ -51,17 +51,16 @@ public partial class ctlPortfolio : ctlBasePortfolio
                 // Any other unit leaves the current selection unchanged.
                 switch ((obj as SortState).CachedProfitLoss.Value)
                 {
-                    case ProfitLossPrice.Pips:
+                    case ProfitLossPrice.BID:
                         subscriptions.dataFeedCombo.SelectedIndex = 1;
                         break;
-                    case ProfitLossPrice.BPS:
-                    case ProfitLossPrice.Euro:
+                    case ProfitLossPrice.ASK:
                         subscriptions.dataFeedCombo.SelectedIndex = 2;
                         break;
-                    case ProfitLossPrice.Ticks:
+                    case ProfitLossPrice.MEDIAN:
                         subscriptions.dataFeedCombo.SelectedIndex = 0;
                         break;
-                    case ProfitLossPrice.Points:
+                    case ProfitLossPrice.LAST:
                         subscriptions.dataFeedCombo.SelectedIndex = 3;
                         break;
                 }
@@ -150,7 +149,7 @@ public partial class ctlPortfolio : ctlBasePortfolio
 
     private void RestoreColumnLayout(object sender, EventArgs e)
     {
-        string folder = FeedXmlReader.ResolvePath<string, string, string>(VirtualListView.ColumnSettings.GetText(null, 2, 897508197, '['), brameDorFolders.layoutFolder, VirtualListView.ColumnSettings.GetText(null, 3, 897508158, 'ð'), '\u009B', '\u00A0');
+        string folder = FeedXmlReader.ResolvePath<string, string, string>(VirtualListView.ColumnSettings.DecodeString(null, 2, 897508197, '['), brameDorFolders.layoutFolder, VirtualListView.ColumnSettings.DecodeString(null, 3, 897508158, 'ð'), '\u009B', '\u00A0');
         if (string.IsNullOrEmpty(folder))
         {
             return;
@@ -165,7 +164,7 @@ public partial class ctlPortfolio : ctlBasePortfolio
 
     private void StoreColumnLayout(object sender, EventArgs e)
     {
-        string folder = VirtualListView.ReplaceText<string, string, string>(VirtualListView.ColumnSettings.GetText(null, 2, 897508197, 'Ò'), brameDorFolders.layoutFolder, VirtualListView.ColumnSettings.GetText(null, 7, 897508453, '«'), 677, 704);
+        string folder = VirtualListView.ReplaceText<string, string, string>(VirtualListView.ColumnSettings.DecodeString(null, 2, 897508197, 'Ò'), brameDorFolders.layoutFolder, VirtualListView.ColumnSettings.DecodeString(null, 7, 897508453, '«'), 677, 704);
         if (string.IsNullOrEmpty(folder))
         {
             return;

@@ -84,7 +84,7 @@ namespace garraTra
             this.grid.PrimaryGrid.ShowTreeButtons = false;
             this.grid.PrimaryGrid.VirtualMode = true;
             this.grid.PrimaryGrid.VirtualRowHeight = 24;
-            this.grid.ColumnMoved += superGridControl_ColumnMoved;
+            this.grid.ColumnMoved += OnColumnChanged;
             this.grid.LoadVirtualRow += OnVirtualRowNeeded;
             this.grid.SelectionChanged += OnSelectedCellsChanged;
             this.grid.SortChanged += OnSortChanged;
@@ -100,13 +100,13 @@ namespace garraTra
             this.menuItem});
             this.contextMenu.Name = "ႷႤ.Ⴄ";
             resources.ApplyResources(this.contextMenu, "ႷႤ.Ⴄ");
-            this.contextMenu.Opening += contextMenu_Opening;
+            this.contextMenu.Opening += UpdateMenuState;
             // 
             // sortMenuItem
             // 
             this.sortMenuItem.Name = "ႥႳ";
             resources.ApplyResources(this.sortMenuItem, "ႥႳ");
-            this.sortMenuItem.Click += sortMenuItem_Click;
+            this.sortMenuItem.Click += ApplySelectionList;
             // 
             // menuSeparator
             // 
@@ -117,7 +117,7 @@ namespace garraTra
             // 
             this.removeColumnMenuItem.Name = "ႷႤ.Ⴓ";
             resources.ApplyResources(this.removeColumnMenuItem, "ႷႤ.Ⴓ");
-            this.removeColumnMenuItem.Click += superGridColumnHeaderRemove_Click;
+            this.removeColumnMenuItem.Click += ChooseColumnsClicked;
             // 
             // groupSeparator
             // 
@@ -128,13 +128,13 @@ namespace garraTra
             // 
             this.removeGroupingMenuItem.Name = "ႷႣ";
             resources.ApplyResources(this.removeGroupingMenuItem, "toolStripMenuItem2");
-            this.removeGroupingMenuItem.Click += groupByRemove_Click;
+            this.removeGroupingMenuItem.Click += RestoreColumnLayout;
             // 
             // menuItem
             // 
             this.menuItem.Name = "ႷႥ";
             resources.ApplyResources(this.menuItem, "toolStripMenuItem3");
-            this.menuItem.Click += menuItem_Click;
+            this.menuItem.Click += StoreColumnLayout;
             // 
             // valueLabel
             // 
@@ -162,7 +162,7 @@ namespace garraTra
             resources.ApplyResources(this.portfolioComboBox, "ႷႤ.Ⴍ");
             this.portfolioComboBox.Name = "ႷႤ.Ⴍ";
             this.portfolioComboBox.Style = DevComponents.DotNetBar.eDotNetBarStyle.Metro;
-            this.portfolioComboBox.SelectedIndexChanged += portfolioComboBox_SelectedIndexChanged;
+            this.portfolioComboBox.SelectedIndexChanged += OnAccountSelected;
             // 
             // viewComboBox
             // 
@@ -173,7 +173,7 @@ namespace garraTra
             resources.ApplyResources(this.viewComboBox, "comboBoxEx1");
             this.viewComboBox.Name = "ႷႤ.Ⴐ";
             this.viewComboBox.Style = DevComponents.DotNetBar.eDotNetBarStyle.Metro;
-            this.viewComboBox.SelectedIndexChanged += viewComboBox_SelectedIndexChanged;
+            this.viewComboBox.SelectedIndexChanged += OnPortfolioUpdate;
             // 
             // headerPanel
             // 

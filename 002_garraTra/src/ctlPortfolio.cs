@@ -65,9 +65,9 @@ namespace garraTra
         private System.Threading.Timer refreshTimer;
         private bool IsInitializing;
 
-        private IContainer Components;
+        private IContainer components;
         private beeTableLayoutPanel tableLayout;
-        private System.Windows.Forms.Label TitleLabel;
+        private System.Windows.Forms.Label titleLabel;
         private beeSuperGrid grid;
         private System.Windows.Forms.Label valueLabel;
         private System.Windows.Forms.Label changeLabel;
@@ -75,8 +75,8 @@ namespace garraTra
         private PanelEx headerPanel;
         private ToolStripMenuItem sortMenuItem;
         private ToolStripSeparator menuSeparator;
-        private ToolStripSeparator RemoveMenuSeparator;
-        private ToolStripMenuItem RemoveMenuItem;
+        private ToolStripSeparator groupSeparator;
+        private ToolStripMenuItem removeColumnMenuItem;
         private ToolStripMenuItem menuItem;
         private ctlForexPair.PairViewState subscriptions;
 
@@ -118,11 +118,11 @@ namespace garraTra
                     refreshTimer.Dispose();
                 }
                 refreshTimer = null;
-                if (Components != null)
+                if (components != null)
                 {
-                    Components.Dispose();
+                    components.Dispose();
                 }
-                Components = null;
+                components = null;
                 sortState = null;
                 selectedRow = null;
                 subscriptions.currentRow = null;
@@ -165,6 +165,8 @@ namespace garraTra
             subscriptions.isDisposed = new ThreadSafeBool(true);
             IsInitializing = true;
             InitializeComponent();
+            subscriptions.symbolCombo = portfolioComboBox;
+            subscriptions.dataFeedCombo = viewComboBox;
             ctlTwitterStatus.ResetControlLayout<Control>(this, 'ǖ', 'Ơ');
             // Makes sure the handle exists before it is captured in GridHandle.
             if (!IsHandleCreated) CreateHandle();
@@ -254,19 +256,19 @@ namespace garraTra
         private void BuildColumns()
         {
             List<GenericColumnTag> columns = new List<GenericColumnTag>();
-            columns.Add(new GenericColumnTag { columnID = ColumnKey.Symbol, HeaderText = FeedReader.VirtualListView.ColumnSettings.DecodeString(null, 8, 897507862, '\u0089'), Nome = Resources.CommonWatchlistScanner.DecodeString(null, 0, null, 1845015378), Alignment = Alignment.MiddleLeft });
-            columns.Add(new GenericColumnTag { columnID = ColumnKey.Account, HeaderText = Resources.CommonWatchlistScanner.DecodeString(null, 3, null, 1845015392), Nome = FeedReader.VirtualListView.ColumnSettings.DecodeString(null, 0, 897507851, '\u0011'), Alignment = Alignment.MiddleLeft });
-            columns.Add(new GenericColumnTag { columnID = ColumnKey.Direction, HeaderText = FeedReader.VirtualListView.ColumnSettings.DecodeString(null, 2, 897508346, '`'), Nome = Resources.CommonWatchlistScanner.DecodeString(null, 0, null, 1845015420), Alignment = Alignment.MiddleLeft });
-            columns.Add(new GenericColumnTag { columnID = ColumnKey.Volume, HeaderText = Resources.CommonWatchlistScanner.DecodeString(null, 0, null, 1845015177), Nome = FeedReader.VirtualListView.ColumnSettings.DecodeString(null, 6, 897508343, 'ú'), Alignment = Alignment.MiddleRight });
-            columns.Add(new GenericColumnTag { columnID = ColumnKey.OpenPrice, HeaderText = FeedReader.VirtualListView.ColumnSettings.DecodeString(null, 5, 897508325, 'î'), Nome = Resources.CommonWatchlistScanner.DecodeString(null, 2, null, 1845015174), Alignment = Alignment.MiddleRight });
-            columns.Add(new GenericColumnTag { columnID = ColumnKey.CurrentPrice, HeaderText = Resources.CommonWatchlistScanner.DecodeString(null, 0, null, 1845015189), Nome = FeedReader.VirtualListView.ColumnSettings.DecodeString(null, 8, 897508315, '\u0080'), Alignment = Alignment.MiddleRight });
-            columns.Add(new GenericColumnTag { columnID = ColumnKey.StopLoss, HeaderText = FeedReader.VirtualListView.ColumnSettings.DecodeString(null, 4, 897508299, 'o'), Nome = Resources.CommonWatchlistScanner.DecodeString(null, 2, null, 1845015209), Alignment = Alignment.MiddleRight });
-            columns.Add(new GenericColumnTag { columnID = ColumnKey.TakeProfit, HeaderText = Resources.CommonWatchlistScanner.DecodeString(null, 4, null, 1845015203), Nome = FeedReader.VirtualListView.ColumnSettings.DecodeString(null, 8, 897508301, '&'), Alignment = Alignment.MiddleRight });
-            columns.Add(new GenericColumnTag { columnID = ColumnKey.Swap, HeaderText = FeedReader.VirtualListView.ColumnSettings.DecodeString(null, 1, 897508273, '{'), Nome = Resources.CommonWatchlistScanner.DecodeString(null, 6, null, 1845015224), Alignment = Alignment.MiddleRight });
-            columns.Add(new GenericColumnTag { columnID = ColumnKey.Commission, HeaderText = Resources.CommonWatchlistScanner.DecodeString(null, 5, null, 1845015240), Nome = FeedReader.VirtualListView.ColumnSettings.DecodeString(null, 6, 897508269, 'Z'), Alignment = Alignment.MiddleRight });
-            columns.Add(new GenericColumnTag { columnID = ColumnKey.Profit, HeaderText = FeedReader.VirtualListView.ColumnSettings.DecodeString(null, 5, 897508251, '«'), Nome = Resources.CommonWatchlistScanner.DecodeString(null, 6, null, 1845015252), Alignment = Alignment.MiddleRight });
-            columns.Add(new GenericColumnTag { columnID = ColumnKey.Pips, HeaderText = Resources.CommonWatchlistScanner.DecodeString(null, 2, null, 1845015271), Nome = FeedReader.VirtualListView.ColumnSettings.DecodeString(null, 5, 897508241, '_'), Alignment = Alignment.MiddleRight });
-            columns.Add(new GenericColumnTag { columnID = ColumnKey.Comment, HeaderText = FeedReader.VirtualListView.ColumnSettings.DecodeString(null, 6, 897508216, ')'), Nome = Resources.CommonWatchlistScanner.DecodeString(null, 5, null, 1845015288), Alignment = Alignment.MiddleLeft });
+            columns.Add(new GenericColumnTag { columnID = ColumnKey.Feed, HeaderText = FeedReader.VirtualListView.ColumnSettings.DecodeString(null, 8, 897507862, '\u0089'), Nome = Resources.CommonWatchlistScanner.DecodeString(null, 0, null, 1845015378), Alignment = Alignment.MiddleLeft });
+            columns.Add(new GenericColumnTag { columnID = ColumnKey.Symbol, HeaderText = Resources.CommonWatchlistScanner.DecodeString(null, 3, null, 1845015392), Nome = FeedReader.VirtualListView.ColumnSettings.DecodeString(null, 0, 897507851, '\u0011'), Alignment = Alignment.MiddleLeft });
+            columns.Add(new GenericColumnTag { columnID = ColumnKey.Name, HeaderText = FeedReader.VirtualListView.ColumnSettings.DecodeString(null, 2, 897508346, '`'), Nome = Resources.CommonWatchlistScanner.DecodeString(null, 0, null, 1845015420), Alignment = Alignment.MiddleLeft });
+            columns.Add(new GenericColumnTag { columnID = ColumnKey.Quantity, HeaderText = Resources.CommonWatchlistScanner.DecodeString(null, 0, null, 1845015177), Nome = FeedReader.VirtualListView.ColumnSettings.DecodeString(null, 6, 897508343, 'ú'), Alignment = Alignment.MiddleRight });
+            columns.Add(new GenericColumnTag { columnID = ColumnKey.AveragePrice, HeaderText = FeedReader.VirtualListView.ColumnSettings.DecodeString(null, 5, 897508325, 'î'), Nome = Resources.CommonWatchlistScanner.DecodeString(null, 2, null, 1845015174), Alignment = Alignment.MiddleRight });
+            columns.Add(new GenericColumnTag { columnID = ColumnKey.Bid, HeaderText = Resources.CommonWatchlistScanner.DecodeString(null, 0, null, 1845015189), Nome = FeedReader.VirtualListView.ColumnSettings.DecodeString(null, 8, 897508315, '\u0080'), Alignment = Alignment.MiddleRight });
+            columns.Add(new GenericColumnTag { columnID = ColumnKey.Ask, HeaderText = FeedReader.VirtualListView.ColumnSettings.DecodeString(null, 4, 897508299, 'o'), Nome = Resources.CommonWatchlistScanner.DecodeString(null, 2, null, 1845015209), Alignment = Alignment.MiddleRight });
+            columns.Add(new GenericColumnTag { columnID = ColumnKey.Price, HeaderText = Resources.CommonWatchlistScanner.DecodeString(null, 4, null, 1845015203), Nome = FeedReader.VirtualListView.ColumnSettings.DecodeString(null, 8, 897508301, '&'), Alignment = Alignment.MiddleRight });
+            columns.Add(new GenericColumnTag { columnID = ColumnKey.DailyProfit, HeaderText = FeedReader.VirtualListView.ColumnSettings.DecodeString(null, 1, 897508273, '{'), Nome = Resources.CommonWatchlistScanner.DecodeString(null, 6, null, 1845015224), Alignment = Alignment.MiddleRight });
+            columns.Add(new GenericColumnTag { columnID = ColumnKey.TotalProfit, HeaderText = Resources.CommonWatchlistScanner.DecodeString(null, 5, null, 1845015240), Nome = FeedReader.VirtualListView.ColumnSettings.DecodeString(null, 6, 897508269, 'Z'), Alignment = Alignment.MiddleRight });
+            columns.Add(new GenericColumnTag { columnID = ColumnKey.ProfitLoss, HeaderText = FeedReader.VirtualListView.ColumnSettings.DecodeString(null, 5, 897508251, '«'), Nome = Resources.CommonWatchlistScanner.DecodeString(null, 6, null, 1845015252), Alignment = Alignment.MiddleRight });
+            columns.Add(new GenericColumnTag { columnID = ColumnKey.ProfitPercent, HeaderText = Resources.CommonWatchlistScanner.DecodeString(null, 2, null, 1845015271), Nome = FeedReader.VirtualListView.ColumnSettings.DecodeString(null, 5, 897508241, '_'), Alignment = Alignment.MiddleRight });
+            columns.Add(new GenericColumnTag { columnID = ColumnKey.Account, HeaderText = FeedReader.VirtualListView.ColumnSettings.DecodeString(null, 6, 897508216, ')'), Nome = Resources.CommonWatchlistScanner.DecodeString(null, 5, null, 1845015288), Alignment = Alignment.MiddleLeft });
 
             GenericColumnTag.CreateColumns(grid.PrimaryGrid, columns, Font);
 

@@ -31,6 +31,10 @@ namespace beeBookDX
 
         internal static string LookupText(int id, int length, object arg1, object arg2) => "";
 
+        // (key ^ salt) 46 and 47 set one of the control's two colours (the designer passes both for orderAmountLabel); which
+        // is which is not pinned, and every colour ctlBook's designer passes here is Color.Empty.
+        internal static void SetColors<T0>(T0 control, Color color, char key, int salt) where T0 : System.Windows.Forms.Control { }
+
         internal static bool IsValidNumber(double value, int key1, int key2) => double.IsNaN(value);
 
         internal static double AbsoluteValue(double value, int key1, int key2) => Math.Abs(value);

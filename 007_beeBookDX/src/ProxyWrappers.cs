@@ -7,6 +7,7 @@ using DataFeed;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Metro.ColorTables;
 using unvell.D2DLib;
+using calneVo;
 
 namespace beeBookDX
 {
@@ -45,6 +46,18 @@ namespace beeBookDX
             => depth.SymbolSelection = symbol;
 
         internal static long GetTickTimestamp(int key, int salt) => Environment.TickCount;
+
+        internal static void SendWindowMessage(System.Runtime.InteropServices.HandleRef hWnd, uint msg, IntPtr wParam, IntPtr lParam)
+            => beeUI.UIExtensions.SendMessage(hWnd, msg, wParam, lParam);
+
+        internal static IDataFeed FindDataFeed<T0>(T0 book, char key, int salt) where T0 : CtlBaseBook => book.Datafeed;
+
+        // Two SuperTabControl flags ((key ^ salt) 115 and 116, both set false by ctlBook's designer); which ones is not pinned.
+        internal static void SetSuperTabFlags(SuperTabControl tabControl, bool value, int key, int salt) { }
+
+        // 54: the background colour, 53: the text colour (the designer sets PanelBackground / PanelText on them).
+        internal static ColorEx GetItemStyleColor(ItemStyle style, int key, char salt)
+            => ((key ^ salt) == 54) ? style.BackColor : style.ForeColor;
     }
 
     public partial class ButtonColorsPair
@@ -59,6 +72,12 @@ namespace beeBookDX
         internal static bool RectContainsPoint(ref D2DRect rect, float x, float y, int key, int salt) => rect.Contains(x, y);
 
         internal static bool IsPriceValid(double price, int key, int salt) => double.IsInfinity(price);
+
+        internal static bool IsPriceValid(double price) => price.IsValidPrice();
+
+        internal static double RoundToTick(double value, double tick) => value.RoundTick(tick);
+
+        internal static zalneBex.Logger GetMainLogger(int key, int salt) => zalneBex.Logger.Main;
 
         internal static MetroColorGeneratorParameters GetMetroColorParameters(char key, char salt) => StyleManager.MetroColorGeneratorParameters;
 
@@ -79,6 +98,12 @@ namespace beeBookDX
     internal static class BookMicroChart
     {
         internal static string LookupString(long index, int id, int length) => "";
+
+        internal static void ShowTempMessage(string title, string message, bool modal, IWin32Window owner)
+            => beeUI.beeDialogs.ShowTaskMessage(title, message, modal, owner);
+
+        internal static void ShowErrorDialog(string title, string message, bool modal, IWin32Window owner)
+            => beeUI.beeDialogs.ShowTaskError(title, message, modal, owner);
 
         internal static Color PickColor(char key, int salt) => Color.Empty;
 
@@ -114,5 +139,15 @@ namespace beeBookDX
         internal MarketDepthItem GetFirst(int key, MarketDepthItem old) => First;
 
         internal MarketDepthItem GetSecond(int key, MarketDepthItem old) => Second;
+    }
+}
+
+namespace beeBookDX
+{
+    internal static class BookInputExtensions
+    {
+        // The book's quantity and smart-move boxes call this on every value change; what it painted (and when) is not
+        // in the source, so it leaves the box as it is.
+        internal static void FillRedBackground(this Control input) { }
     }
 }

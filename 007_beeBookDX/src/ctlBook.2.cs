@@ -21,10 +21,10 @@ namespace beeBookDX
         /// </summary>
         public override void SetSelectionList(List<SymbolSelection> list)
         {
-            NewSelectionData n = new NewSelectionData() { SymbolSelectionList = list };
+            NewSelectionData n = new NewSelectionData() { SelectionList = list };
             // The replacement is unconditional. It overwrites a pending request that carried a
             // Symbol or a MicroChartSelection, so values from an earlier call are lost.
-            m_newSelection.TestAndSet(m => m != null, existing => n);
+            m_newSelection.TestAndSet(m => true, existing => n);
         }
 
         /// <summary>
@@ -52,7 +52,7 @@ namespace beeBookDX
         public override void SetMicroChartSymbol(SymbolSelection microChartSymbol)
         {
             NewSelectionData n = new NewSelectionData() { MicroChartSelection = microChartSymbol };
-            m_newSelection.TestAndSet(m => m != null, existing => n);
+            m_newSelection.TestAndSet(m => true, existing => n);
         }
 
         /// <summary>
@@ -87,7 +87,7 @@ namespace beeBookDX
                 ApplySymbolSelection(n.Symbol);
                 MicroChartSymbol = n.MicroChartSelection;
 
-                txtPrice.ProfitLossPriceFromQuote(n.Symbol, n.Last);
+                txtPrice.SetupSymbol(n.Symbol, n.Last);
                 Refresh();
                 Refresh();
 
@@ -138,7 +138,7 @@ namespace beeBookDX
                     return;
 
                 // Replaces the stored tick unconditionally, including when it was still null.
-                m_currentTick.TestAndSet(m => m != null, existing => tick);
+                m_currentTick.TestAndSet(m => true, existing => tick);
 
                 if (Math.Abs(tick.AskPrice) > double.Epsilon)
                     CurrentTickAsk.Value = tick.AskPrice;
@@ -213,7 +213,7 @@ namespace beeBookDX
                 if (MicroChartSymbol == null)
                     return;
 
-                var feed = DataFeedContainer.Instance.FindDataFeed(MicroChartSymbol);
+                var feed = AvailableDataFeeds.GetBySymbolSelection(MicroChartSymbol);
                 if (feed == null)
                     return;
 
@@ -277,7 +277,7 @@ namespace beeBookDX
 
             if (string.IsNullOrEmpty(accountString))
             {
-                var feed = DataFeedContainer.Instance.FindDataFeed(symbol);
+                var feed = AvailableDataFeeds.GetBySymbolSelection(symbol);
                 if (feed != null)
                     accountString = feed.GetAccountString(symbol.BrokerOrderParameters);
             }

@@ -251,7 +251,7 @@ namespace beeBookDX
                     {
                         if (SymbolSelection != null)
                         {
-                            text = SymbolSelection.FormatPrice(value);
+                            text = SymbolSelection.GetPriceString(value);
                         }
                         else if (string.IsNullOrEmpty(m_priceFormat))
                         {

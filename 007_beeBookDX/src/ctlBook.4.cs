@@ -144,7 +144,7 @@ namespace beeBookDX
 			this.m_prevPLPrice = num;
 			if (openPosition is OpenPosition)
 			{
-				profitLoss = (openPosition as OpenPosition).GetProfitLoss(base.SymbolSelection, num);
+				profitLoss = (openPosition as OpenPosition).GetProfitLoss(base.SymbolSelection.PointValue * base.SymbolSelection.LotSize, num);
 			}
 			CtlBaseBook.BookHighlightStatus q = (CtlBaseBook.BookHighlightStatus)Math.Sign(profitLoss);
 			UpdateLabel(this.lblProfitLoss, profitLoss, true, q, true, false);
@@ -160,7 +160,7 @@ namespace beeBookDX
 			// this call returns.
 			if (base.InvokeRequired)
 			{
-				this.HWND.SendMessage(WM_UPDATE_BUTTONS_STYLE, IntPtr.Zero, IntPtr.Zero);
+				UIExtensions.SendMessage(this.HWND, WM_UPDATE_BUTTONS_STYLE, IntPtr.Zero, IntPtr.Zero);
 				return;
 			}
 			if (!this.m_targetQty.HasValue)
@@ -201,7 +201,7 @@ namespace beeBookDX
 
 		protected virtual void UpdatePendingQuantity()
 		{
-			double quantity = base.SymbolSelection.GetPendingQuantity();
+			double quantity = DataManager.GetPendingQty(base.SymbolSelection);
 			CtlBaseBook.BookHighlightStatus status = (CtlBaseBook.BookHighlightStatus)Math.Sign(quantity);
 			UpdateLabel(this.lblPendingQty, quantity, false, status, false, false);
 		}
@@ -280,7 +280,7 @@ namespace beeBookDX
 			}
 			catch (Exception e)
 			{
-				zalneBex.zalneBex.Error(e);
+				zalneBex.Logger.Main.Error(e);
 			}
 			finally
 			{
@@ -299,8 +299,8 @@ namespace beeBookDX
 			{
 				// The confirmed flag follows the global never-ask setting before the ticks are
 				// checked.
-				order.Confirmed = brameDor.ManualOrders.NeverAskConfirm;
-				return order.InvalidateTicks(output, ref m_askConfirm);
+				order.Confirmed = beeSettings.brameDor.ManualOrders.NeverAskConfirm;
+				return FrmOrderConfirmation.AskOrderConfirm(order, output, ref m_askConfirm);
 			}
 		}
 
@@ -314,7 +314,7 @@ namespace beeBookDX
 				OrderSmartMove sm = new OrderSmartMove();
 
 				sm.Enabled = true;
-				sm.Ticks = (int)txtSmartMoveTicks.Value;
+				sm.MoveTicks = (int)txtSmartMoveTicks.Value;
 
 				int d, h, m, s;
 

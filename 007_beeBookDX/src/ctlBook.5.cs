@@ -40,7 +40,7 @@ namespace beeBookDX
             if (SymbolSelection == null)
                 return;
 
-            var dataFeed = SymbolSelection.DataFeed;
+            var dataFeed = FindDataFeed();
 
             if (dataFeed == null)
                 return;
@@ -90,7 +90,7 @@ namespace beeBookDX
 
             // The cancel only goes ahead when the dialog returns 100. Any other result, including
             // closing the dialog, leaves the orders in place.
-            if (beeDialogs.ShowTaskDialog(beeBook.ResourceText08(), beeBook.ResourceText06().CombineParams(symbol), new[] { beeBook.ResourceText09().CombineParams(symbol), beeBook.ResourceText07().CombineParams(symbol) }, null, "", "", false, "") != 100)
+            if (beeDialogs.ShowTaskDialog(beeBook.ResourceText08(), string.Format(beeBook.ResourceText06(), symbol), new[] { string.Format(beeBook.ResourceText09(), symbol), string.Format(beeBook.ResourceText07(), symbol) }, null, "", "", false, "") != 100)
                 return;
 
             FireOnClearPendingOrders(false);
@@ -102,7 +102,7 @@ namespace beeBookDX
         /// </summary>
         protected virtual void BtnBuy_Click(object sender, EventArgs e)
         {
-            var dataFeed = SymbolSelection != null ? SymbolSelection.DataFeed : null;
+            var dataFeed = SymbolSelection != null ? FindDataFeed() : null;
 
             if (dataFeed == null)
                 return;
@@ -125,7 +125,7 @@ namespace beeBookDX
                 return;
             }
 
-            var symbolLast = SymbolSelection.LastPrice;
+            var symbolLast = TickCache.TryGetLast(SymbolSelection);
 
             OrderRequest orderRequest = null;
 
@@ -175,7 +175,7 @@ namespace beeBookDX
 
         protected virtual void BtnSell_Click(object sender, EventArgs e)
         {
-            var dataFeed = SymbolSelection != null ? SymbolSelection.DataFeed : null;
+            var dataFeed = SymbolSelection != null ? FindDataFeed() : null;
 
             if (dataFeed == null)
                 return;
@@ -195,7 +195,7 @@ namespace beeBookDX
                 return;
             }
 
-            var symbolLast = SymbolSelection.LastPrice;
+            var symbolLast = TickCache.TryGetLast(SymbolSelection);
 
             OrderRequest orderRequest = null;
 
@@ -245,13 +245,13 @@ namespace beeBookDX
                 return;
             }
 
-            var dataFeed = SymbolSelection.DataFeed;
+            var dataFeed = FindDataFeed();
             if (dataFeed == null)
                 return;
 
             // Sorting by creation time and taking the last item picks the most recently created
             // order.
-            var lastOrder = (pendingOrders as List<SingleRealMarketOrder>).OrderBy(c => c.OrderCreateTime).LastOrDefault();
+            var lastOrder = (pendingOrders as List<SingleRealMarketOrder>).OrderBy(c => c.RequestDateTime).LastOrDefault();
 
             if (lastOrder == null)
             {
@@ -324,7 +324,7 @@ namespace beeBookDX
         private void UpdateButtonStyles()
         {
             var colorParameters = StyleManager.MetroColorGeneratorParameters;
-            var luminance = colorParameters.CanvasColor.GetLuminance();
+            var luminance = colorParameters.CanvasColor.Luminance();
 
             ButtonTheme = luminance > 127 ? ButtonsStyles.BUTTONS_STYLES.BuyLightNormal : ButtonsStyles.BUTTONS_STYLES.BuyDarkNormal;
             SecondaryButtonStyle = luminance > 127 ? ButtonsStyles.BUTTONS_STYLES.SellLightNormal : ButtonsStyles.BUTTONS_STYLES.SellDarkNormal;
@@ -366,7 +366,7 @@ namespace beeBookDX
             if (dataFeed == null)
                 return;
 
-            txtPrice.CurrentPrice = price;
+            txtPrice.CurrentValue = price;
             UpdateOrderAmount();
         }
 

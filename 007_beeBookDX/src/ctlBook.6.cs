@@ -113,7 +113,7 @@ namespace beeBookDX
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         protected virtual double GetOrderPrice()
         {
-            return txtPrice.Value;
+            return txtPrice.CurrentValue;
         }
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         protected virtual double GetOrderQuantity()

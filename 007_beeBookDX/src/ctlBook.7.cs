@@ -31,7 +31,7 @@ namespace beeBookDX
             if (cmbOrderType.SelectedItem is DataFeed.OrderType)
             {
                 var orderType = (DataFeed.OrderType)cmbOrderType.SelectedItem;
-                zalneBex.Logger.Instance.PrintDebugMessage($"{GetType().Name}.m_OrderTypeComboBox_SelectedIndexChanged SelectedIndex={orderType}.");
+                zalneBex.Logger.Main.Debug($"{GetType().Name}.m_OrderTypeComboBox_SelectedIndexChanged SelectedIndex={orderType}.");
 
                 if (orderType != DataFeed.OrderType.MARKET)
                     this.txtPrice.Enabled = true;
@@ -43,7 +43,7 @@ namespace beeBookDX
             }
             else
             {
-                zalneBex.Logger.Instance.PrintDebugMessage($"{GetType().Name}.OnOrderTypeChanged selected item is not an order type.");
+                zalneBex.Logger.Main.Debug($"{GetType().Name}.OnOrderTypeChanged selected item is not an order type.");
             }
 
             this.UpdateOrderAmount();
@@ -119,7 +119,7 @@ namespace beeBookDX
         /// </summary>
         private void SubmitOrder(bool AutoConnect, OrderRequest OrderRequest, Guid MasterReferencePoint, string errorMessage)
         {
-            if (!AutoConnect && !errorMessage.IsNullOrEmpty())
+            if (!AutoConnect && !string.IsNullOrEmpty(errorMessage))
             {
                 BookMicroChart.ShowErrorDialog(beeBookDX.Resources.beeBook.ResourceText16(), errorMessage, true, (IWin32Window)null);
                 return;
@@ -132,11 +132,11 @@ namespace beeBookDX
                 double price = (OrderRequest.LimitPrice ?? OrderRequest.StopPrice) ?? double.NaN;
                 // Leaves the price alone while this control is active and skips it after disposal,
                 // since Invoke would fail on a disposed control.
-                if (!double.IsNaN(price) && !ButtonStyle.IsControlActive(this) && !IsDisposed)
+                if (!double.IsNaN(price) && !Disposing && !IsDisposed)
                 {
                     // Invoke marshals the write onto the UI thread, because the request may arrive
                     // from another thread.
-                    Invoke(new MethodInvoker(delegate { txtPrice.Value = price; }));
+                    Invoke(new MethodInvoker(delegate { txtPrice.CurrentValue = price; }));
                 }
             }
         }

@@ -98,7 +98,7 @@ namespace beeBookDX
             // settings changes for this book.
             if (m_additionalSettings != null)
             {
-                m_additionalSettings.SettingsChanged -= OnAdditionalSettingsChanged;
+                m_additionalSettings.OnSettingsChanged -= OnAdditionalSettingsChanged;
                 pnlAdditional.Controls.Remove(m_additionalSettings);
                 m_additionalSettings.Dispose();
                 m_additionalSettings = null;
@@ -119,27 +119,27 @@ namespace beeBookDX
 
             // Price and quantity are reset only while entry is enabled.
             if (txtQuantity.Enabled)
-                txtPrice.Value = 0;
+                txtPrice.CurrentValue = 0;
 
             m_askConfirm = true;
             m_showOffers = false;
 
             m_microChart?.Clear();
 
-            m_currentTick.Value?.SetActive(false);
+            m_currentTick.Value = null;
             m_marketDepth = null;
 
             CurrentTickAsk.Value = CurrentTickBid.Value = CurrentTickLast.Value = 0;
 
             m_profitLoss = 0;
 
-            var dataFeed = m_symbolSelection.Value.DataFeed;
+            var dataFeed = FindDataFeed();
             if (dataFeed is IDataFeed feed)
             {
                 m_additionalSettings = feed.GetAdditionalDOMControl(m_symbolSelection.Value);
                 if (m_additionalSettings != null)
                 {
-                    m_additionalSettings.SettingsChanged += OnAdditionalSettingsChanged;
+                    m_additionalSettings.OnSettingsChanged += OnAdditionalSettingsChanged;
                     // The panel is sized to the control plus its vertical margins, e.g. height 40
                     // with margins 3 and 3 gives 46; without a control it collapses to 0.
                     pnlAdditional.Height = m_additionalSettings.Height + m_additionalSettings.Margin.Top + m_additionalSettings.Margin.Bottom;

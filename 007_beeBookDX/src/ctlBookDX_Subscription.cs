@@ -34,7 +34,7 @@ namespace beeBookDX
 					// value leaves the pending entry in place.
 					m_newSelection.TestAndSet( ns => ns != null, ns =>
 					{
-						selections = ns.Selections;
+						selections = ns.SelectionList;
 						return ( ns );
 					} );
 
@@ -43,10 +43,10 @@ namespace beeBookDX
 					if ( selections != null && selections.Count > 1 )
 					{
 						cmbStrumento.Items.Clear( );
-						ComboItem selectedItem = null;
+						beeUI.ComboItem selectedItem = null;
 						foreach ( SymbolSelection selection in selections )
 						{
-							ComboItem item = new ComboItem( selection.Name, selection );
+							beeUI.ComboItem item = new beeUI.ComboItem( selection.Name, selection );
 							if ( df.CompareRealtimeSymbols( m_symbolSelection.Value, selection ) == 0 )
 								selectedItem = item;
 
@@ -57,7 +57,7 @@ namespace beeBookDX
 						// to keep the selector showing it.
 						if ( selectedItem == null )
 						{
-							selectedItem = new ComboItem( m_symbolSelection.Value?.ToString( ), m_symbolSelection.Value );
+							selectedItem = new beeUI.ComboItem( m_symbolSelection.Value?.ToString( ), m_symbolSelection.Value );
 							cmbStrumento.Items.Add( selectedItem );
 						}
 
@@ -65,8 +65,8 @@ namespace beeBookDX
 					}
 					else
 					{
-						ComboItem currentItem = null;
-						foreach ( ComboItem item in cmbStrumento.Items )
+						beeUI.ComboItem currentItem = null;
+						foreach ( beeUI.ComboItem item in cmbStrumento.Items )
 						{
 							if ( df.CompareRealtimeSymbols( item?.Value as SymbolSelection, m_symbolSelection.Value ) == 0 )
 							{
@@ -77,7 +77,7 @@ namespace beeBookDX
 
 						if ( currentItem == null )
 						{
-							currentItem = new ComboItem( m_symbolSelection.Value?.ToString( ), m_symbolSelection.Value );
+							currentItem = new beeUI.ComboItem( m_symbolSelection.Value?.ToString( ), m_symbolSelection.Value );
 							cmbStrumento.Items.Add( currentItem );
 						}
 
@@ -105,7 +105,7 @@ namespace beeBookDX
 						txtQuantity.Increment = 1;
 						txtQuantity.AutoSetIncrement = true;
 						txtQuantity.AutoSetDisplayFormat = true;
-						txtQuantity.ApplyDisplayFormat( );
+						txtQuantity.SetDisplayFormat( );
 					}
 
 					if ( SymbolSelection != null )
@@ -115,12 +115,12 @@ namespace beeBookDX
 						else if ( SymbolSelection.UseAmountAsQuantity )
 						{
 							if ( IsPriceValid( SymbolSelection.OrdersQuantityBlockSize ) )
-								lblQuantity.Text = string.Format( beeBook.ResourceText20, SymbolSelection.OrdersQuantityBlockSize.ToString( "", CultureInfo.InvariantCulture ), SymbolSelection.ToString( ) );
+								lblQuantity.Text = string.Format( beeBook.ResourceText20(), SymbolSelection.OrdersQuantityBlockSize.ToString( "", CultureInfo.InvariantCulture ), SymbolSelection.ToString( ) );
 							else
-								lblQuantity.Text = string.Format( beeBook.ResourceText19, SymbolSelection.ToString( ) );
+								lblQuantity.Text = string.Format( beeBook.ResourceText19(), SymbolSelection.ToString( ) );
 						}
 						else
-							lblQuantity.Text = beeBook.ResourceText18;
+							lblQuantity.Text = beeBook.ResourceText18();
 					}
 
 					// Cached prices are reset to NaN so no value from the previous symbol is shown
@@ -232,15 +232,14 @@ namespace beeBookDX
 
 		public override void ChangeChartSelection( SymbolSelection selection, double last, bool autoConnect )
 		{
-			// A new selection is only stored when none is pending; Connect is requested only when
-			// autoConnect is false.
-			m_newSelection.TestAndSet( ns => ns != null, ns =>
+			// A new selection is only stored when none is pending; INT_ChangeChartSelection connects it when
+			// autoConnect is set or the book was connected.
+			m_newSelection.TestAndSet( ns => ns == null, ns =>
 			{
 				return ( new NewSelectionData( )
 				{
-					Connect = !autoConnect,
-					Disconnect = false,
-					Selection = selection,
+					AutoConnect = autoConnect,
+					Symbol = selection,
 					Last = last
 				} );
 			} );

@@ -95,6 +95,11 @@ namespace FeedReader
         private readonly string[] atomDateElements;
         private garraTra.ctlTwitter.ReaderFlags flags;
 
+        internal static string ResolvePath<T0, T1, T2>(T0 first, T1 second, T2 third, char key1, char key2) where T0 : class where T1 : class where T2 : class
+        {
+            return System.IO.Path.Combine(first as string, second as string, third as string);
+        }
+
         internal static void SetLongValue(calneVo.ThreadSafeLong target, long value, int key1, int key2)
         {
             target.Value = value;

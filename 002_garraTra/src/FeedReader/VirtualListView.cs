@@ -201,6 +201,11 @@ namespace FeedReader
 			base.OnResize(e);
 		}
 
+		internal static string ReplaceText<T0, T1, T2>(T0 text, T1 oldValue, T2 newValue, int key1, int key2) where T0 : class where T1 : class where T2 : class
+		{
+			return (text as string).Replace(oldValue as string, newValue as string);
+		}
+
 		internal static bool AreEqual<T0, T1>(T0 left, T1 right, char key1, int key2) where T0 : class where T1 : class
 		{
 			return string.Equals(left as string, right as string);
@@ -229,6 +234,13 @@ namespace FeedReader
 			{
 				return "";
 			}
+
+			// The portfolio total's format is a text of that table (none here), in the invariant culture as the portfolio's cells.
+			internal static readonly string TotalFormat = "";
+			internal static readonly IFormatProvider TotalCulture = System.Globalization.CultureInfo.InvariantCulture;
+
+			// The colour is chosen by the keys alone, whose table is not in the source (as DataFeed's proxy of this form).
+			internal static System.Drawing.Color GetAccentColor(int key1, char key2) => System.Drawing.Color.Empty;
 
 			/// <summary>
 			/// The scanner's designer controls, held together in one value.

@@ -176,6 +176,10 @@ namespace garraTra.Resources {
             }
         }
         
+        internal static string CombinePaths<T0, T1>(T0 first, T1 second, int key1, int key2) where T0 : class where T1 : class {
+            return global::System.IO.Path.Combine(first as string, second as string);
+        }
+        
         internal static void ApplyColumnEditing<T0>(T0 column, bool allowEdit, int key1, char key2) where T0 : global::DevComponents.DotNetBar.SuperGrid.GridColumn {
             column.AllowEdit = allowEdit;
         }

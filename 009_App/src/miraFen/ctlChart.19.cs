@@ -84,7 +84,7 @@ namespace miraFen
             int firstRecord = StockChartX1.FirstVisibleRecord;
             int lastRecord = StockChartX1.LastVisibleRecord;
 
-            StockChartX1.AddLineStudy(miraFen.Resources.chartSignal.DecodeStringFromTable(3, 132091852, '±'), 0, (ObjectType)32, firstRecord, exitPrice, lastRecord, exitPrice, false, StrategySettingsDialog.DecodeString(null, 223099179, 4));
+            StockChartX1.CreateLineStudy(miraFen.Resources.chartSignal.DecodeStringFromTable(3, 132091852, '±'), 0, (ObjectType)32, firstRecord, exitPrice, lastRecord, exitPrice, false, StrategySettingsDialog.DecodeString(null, 223099179, 4));
             StockChartX1.SetObjectFont(miraFen.Resources.chartSignal.DecodeStringFromTable(0, 132091855, 'M'), new Font(miraFen.Resources.chartSignal.DecodeString('F', 11L, 1604655677, 7), 8f, FontStyle.Regular));
             StockChartX1.SetObjectColor(miraFen.Resources.chartSignal.DecodeStringFromTable(5, 132091850, '\u008C'), D2DColor.FromGDIColor(lineColor));
             StockChartX1.SetObjectStyle(miraFen.Resources.chartSignal.DecodeStringFromTable(0, 132091855, '\u009C'), LineStyle.Dash);

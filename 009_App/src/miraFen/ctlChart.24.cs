@@ -214,13 +214,13 @@ namespace miraFen
 				IntrabarsVolumeEditor.ApplyThreadName(Thread.CurrentThread, miraFen.Resources.frmOptimizeParameter.DecodeString(6, 403852585, 4), 'ɐ', 523);
 				while (!IsDisposed && !Disposing && !Closing.Value)
 				{
-					if (objectProperties.CalculationSignal == null)
+					if (objectProperties.AutoResetSignal == null)
 					{
 						return;
 					}
 					// Waits only 50 ms so the loop keeps rechecking the disposed and closing
 					// flags.
-					if (!objectProperties.CalculationSignal.WaitOne(50))
+					if (!objectProperties.AutoResetSignal.WaitOne(50))
 					{
 						continue;
 					}
@@ -235,10 +235,10 @@ namespace miraFen
 					{
 						try
 						{
-							if (objectProperties.CalculationLock != null)
+							if (objectProperties.StopSignal != null)
 							{
 								// Blocks with no timeout until the calculation lock is free.
-								objectProperties.CalculationLock.WaitOne();
+								objectProperties.StopSignal.WaitOne();
 							}
 							string value = string.Empty;
 							TradeState value2 = null;
@@ -284,9 +284,9 @@ namespace miraFen
 					{
 						// Releases the lock and counts the pass even when gathering threw, so
 						// later waiters are not left blocked.
-						if (objectProperties.CalculationLock != null)
+						if (objectProperties.StopSignal != null)
 						{
-							objectProperties.CalculationLock.Set();
+							objectProperties.StopSignal.Set();
 						}
 						Interlocked.Increment(ref lastUpdateTicks);
 					}

@@ -63,7 +63,7 @@ namespace miraFen
                 // Without a DataFeed.ChartSelection, the getter reports Day and the setter drops
                 // the value. A later read does not return what was assigned.
                 if (!(ChartSelection is DataFeed.ChartSelection))
-                    return DataFeed.Periodicity.Day;
+                    return DataFeed.Periodicity.Daily;
                 else
                     return (ChartSelection as DataFeed.ChartSelection).Periodicity;
             }

@@ -134,7 +134,7 @@ namespace miraFen
             // Tick bars, and minute bars reached from a seconds chart, both need tick data from
             // the feed. A refused change re-applies the current periodicity and interval to the
             // series header so the ribbon shows the time frame actually in use.
-            if ((p == Periodicity.Tick || (p == Periodicity.Minute && Periodicity == Periodicity.Second))
+            if ((p == Periodicity.Ticks || (p == Periodicity.Minutely && Periodicity == Periodicity.Second))
                 && !features.HasFlag(DatafeedFeatures.TickData))
             {
                 ParameterOptionsPanel.ShowMessageForm<IWin32Window, string, string>(Resources.ctlChartRibbon.LocalizedTextSeven(), Resources.ctlChartRibbon.LocalizedTextSix(), true, null, '\u008D', 209);

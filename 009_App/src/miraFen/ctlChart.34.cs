@@ -211,7 +211,7 @@ namespace miraFen
 				// Only periodicities from Secondly through Weekly in the enum's order get a
 				// bar-boundary timer; anything else leaves the timer as it is and returns before
 				// the notify, redraw and style steps below.
-				if (periodicity >= Periodicity.Secondly && periodicity <= Periodicity.Weekly)
+				if (periodicity >= Periodicity.Second && periodicity <= Periodicity.Weekly)
 				{
 					intraday = true;
 				}

@@ -23,7 +23,7 @@ namespace miraFen
       /// </summary>
       internal void PlaceOrder()
       {
-        // The finally block always clears OrderInProgress, including on early returns and
+        // The finally block always clears IsBusy, including on early returns and
         // exceptions, so another order can be started.
         try
         {
@@ -96,7 +96,7 @@ namespace miraFen
         }
         finally
         {
-          Chart.objectProperties.OrderInProgress.Value = false;
+          Chart.objectProperties.IsBusy.Value = false;
         }
       }
     }

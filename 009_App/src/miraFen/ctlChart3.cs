@@ -29,7 +29,7 @@ namespace miraFen
                     // Panel index is read before the dialog's overlap choice is applied, so an
                     // indicator moved out of the price panel (index 0) gets a new panel here,
                     // while one already in its own panel keeps that index.
-                    int panelId = StockChartX1.GetPanelIndex(scriptID);
+                    int panelId = StockChartX1.GetPanelBySeriesName(scriptID);
                     _ = StockChartX1.PanelCount;
                     // Freeze holds redraws while parameters, colours and the refresh are applied;
                     // every path through this block must reach Freeze(false) below or the chart

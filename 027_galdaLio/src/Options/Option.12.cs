@@ -24,7 +24,7 @@ namespace galdaLio.Options
 				{
 					if (expression != null)
 					{
-						expression.Strike = strike;
+						expression.UnderlyingPrice = strike;
 						FX.FXOptionCallWindowBarrierUpIn.SetCalcEnabled(expression, true, '\u015A', 359);
 						var theoretical = PutCallParity.PutCallParity.RoundValue(expression.Price, GetDecimalDigits(GetMinTick(expression.Price)), 759, 659);
 						OnSettingTheoreticalAskPrice?.Invoke(theoretical);

@@ -17,6 +17,7 @@ namespace DataFeed
         // a window without a book control has nothing to pass these to; the book forms override them
         public virtual void SetTargetQuantity(double quantity) { }
         public virtual void ChangeSymbolSelection(SymbolSelection selection, double last, bool autoConnect) { }
+        public virtual void SetSelectionList(System.Collections.Generic.List<SymbolSelection> selections) { }
 
         protected virtual bool FireOnPlaceOrder(OrderRequest request, double limitPrice = 0)
         {

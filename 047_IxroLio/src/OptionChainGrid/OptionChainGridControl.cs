@@ -212,7 +212,7 @@ namespace OptionChainGrid
             // theme colours.
             this.InitializeColumns();
 
-            IxroLio.Chain.Forms.FrmExtendedChain.Ⴄ<SuperGridControl, Font>(this.formControls.superGrid, PropertyGridCell.GetControlFont<Control>(this, 261, 372), 'ɴ', 596);
+            IxroLio.Chain.Forms.FrmExtendedChain.SetFont<SuperGridControl, Font>(this.formControls.superGrid, PropertyGridCell.GetControlFont<Control>(this, 261, 372), 'ɴ', 596);
             ChainHelpers.SetExpandButtonType<SuperGridControl>(this.formControls.superGrid, ExpandButtonType.NotSet, 598, 562);
             IxroLio.Chain.Resources.ctlChain.SetNoRowsText<GridPanel, string>(IxroLio.Chain.Resources.ctlWhatIfPlanner.ReadPrimaryGrid<SuperGridControl>(this.formControls.superGrid, 133, 199), IxroLio.Chain.Forms.frmQuickComparison.Ⴜ(null, 2, 5, 1264984401), 874, 847);
             IxroLio.Chain.Properties.Resources.Ⴅ<Font, VisualStyle>(IxroLio.Chain.Controls.CtlSimpleChain.GetGridPanelStyle<DefaultVisualStyles>(IxroLio.Chain.Resources.ctlComparison.GetDefaultVisualStyles<GridPanel>(IxroLio.Chain.Resources.ctlWhatIfPlanner.ReadPrimaryGrid<SuperGridControl>(this.formControls.superGrid, 22, 84), 721, '˚'), 958, 'Χ'), new Font(PropertyGridCell.GetControlFont<Control>(this, 652, 765), FontStyle.Regular), 477, 437);

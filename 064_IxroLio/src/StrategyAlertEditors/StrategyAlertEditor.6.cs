@@ -228,7 +228,7 @@ internal sealed partial class StrategyAlertEditor : System.Windows.Forms.UserCon
                 // Both branches disable the panel until the deferred run-once action fires, which
                 // keeps the user from editing while the owner changes.
                 Enabled = false;
-                alertState.SecondaryCondition.Owner.Strategy.AddRunOnceAction(new Action(capture.PostSecondMessage));
+                alertState.SecondaryCondition.Owner.Strategy.AddRunOnceAction(new Action(capture.PostFirstMessage));
             }
         }
         catch (Exception foo)
@@ -284,7 +284,7 @@ internal sealed partial class StrategyAlertEditor : System.Windows.Forms.UserCon
             if (choice == 101 && SelectFuturesForAlert())
             {
                 Enabled = false;
-                alertState.SecondaryCondition.Owner.Strategy.AddRunOnceAction(new Action(capture.PostItemStatusMessage));
+                alertState.SecondaryCondition.Owner.Strategy.AddRunOnceAction(new Action(capture.PostItemMessage));
             }
         }
         catch (Exception foo)

@@ -155,11 +155,6 @@ namespace StrategyAlertEditors
         {
             UIExtensions.PostMessage(Owner.alertState.OwnerHandle, 1025u, (IntPtr)(int)Source, IntPtr.Zero);
         }
-
-        internal void PostSecondMessage()
-        {
-            UIExtensions.PostMessage(Owner.alertState.OwnerHandle, 1025u, (IntPtr)(int)Source, IntPtr.Zero);
-        }
     }
 
     internal sealed class ActionStateCapture
@@ -168,11 +163,6 @@ namespace StrategyAlertEditors
         internal WorkflowItemSource Source;
 
         internal void PostItemMessage()
-        {
-            UIExtensions.PostMessage(Owner.alertState.OwnerHandle, 1026u, (IntPtr)(int)Source, IntPtr.Zero);
-        }
-
-        internal void PostItemStatusMessage()
         {
             UIExtensions.PostMessage(Owner.alertState.OwnerHandle, 1026u, (IntPtr)(int)Source, IntPtr.Zero);
         }

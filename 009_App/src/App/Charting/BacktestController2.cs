@@ -239,7 +239,7 @@ namespace App.Charting
                 Color exact = chart.SignalsStyle.ColorExitExact;
                 string key = DoubleInputPanel.ConcatStrings(miraFen.Resources.chartSignal.DecodeString('\u009B', 5L, 1604656037, 4), Guid.NewGuid().ToString(), '\u0015', 96);
                 string label = VolumeOverlayPanel.DecodeString(1340936068, '2', 8);
-                ObjectType objectType = ObjectType.ExitPosition;
+                ObjectType objectType = ObjectType.otExitSymbolObject;
                 BarInterface bar = OptimizationDialog.GetBarItem(this.BarSeries, record, 542, 544);
                 double symbolPrice;
                 // Default marker anchor for exit signals: above the bar's high while long, below
@@ -254,7 +254,7 @@ namespace App.Charting
                 }
                 switch (trade.Signal)
                 {
-                    case ScriptSignalType.Buy:
+                    case ScriptSignalType.BUY:
                         symbolPrice = ParameterOptionsPanel.GetLowPrice(bar, 805, 875);
                         // A new trade number is assigned only when a long entry opens from flat or
                         // from short. Adding to an existing long keeps the current number.
@@ -263,15 +263,15 @@ namespace App.Charting
                             this.TradeCounter++;
                             label = miraFen.Resources.frmSelectChartGroup.BuildText(label, this.TradeCounter.ToString(), miraFen.Resources.ctlChartRibbon.DecodeString(1, 1405175481, typeof(SignalColorSettingsPanel)), 164, 207);
                         }
-                        objectType = ObjectType.EnterLong;
-                        signalType = OrderSignalType.LongEntry;
+                        objectType = ObjectType.otBuySymbolObject;
+                        signalType = OrderSignalType.ST_Buy;
                         orderQuantity = tradeQuantity;
                         position += tradeQuantity;
                         primary = chart.SignalsStyle.ColorLongPrimary;
                         secondary = chart.SignalsStyle.ColorLongSecondary;
                         exact = chart.SignalsStyle.ColorLongExact;
                         break;
-                    case ScriptSignalType.SellShort:
+                    case ScriptSignalType.SELL:
                         symbolPrice = miraFen.Resources.ctlSidebarExpert.GetBarHigh(bar, 952, 959);
                         // Same rule for shorts: the counter advances only when entering from flat
                         // or from long.
@@ -280,8 +280,8 @@ namespace App.Charting
                             this.TradeCounter++;
                             label = miraFen.Resources.frmSelectChartGroup.BuildText(label, this.TradeCounter.ToString(), StrategySettingsDialog.DecodeString(null, 223099065, 6), 31, 116);
                         }
-                        objectType = ObjectType.EnterShort;
-                        signalType = OrderSignalType.ShortEntry;
+                        objectType = ObjectType.otSellSymbolObject;
+                        signalType = OrderSignalType.ST_Short;
                         // This negates the value left by the zero-quantity rule above, not
                         // tradeQuantity. With a nonzero quantity of 2 the order is -2 and the
                         // position drops by 2.
@@ -291,14 +291,14 @@ namespace App.Charting
                         secondary = chart.SignalsStyle.ColorShortSecondary;
                         exact = chart.SignalsStyle.ColorShortExact;
                         break;
-                    case ScriptSignalType.ExitPosition:
+                    case ScriptSignalType.EXIT:
                         label = miraFen.Resources.frmSelectChartGroup.BuildText(label, this.TradeCounter.ToString(), ValueEventArgs.DecodeString(1, 1311280921, null, 23), 875, 768);
-                        objectType = ObjectType.ExitPosition;
+                        objectType = ObjectType.otExitSymbolObject;
                         orderQuantity = -position;
                         position = 0.0;
-                        signalType = OrderSignalType.CloseAll;
+                        signalType = OrderSignalType.ST_EXIT;
                         break;
-                    case ScriptSignalType.Sell:
+                    case ScriptSignalType.EXIT_LONG:
                         label = miraFen.Resources.frmSelectChartGroup.BuildText(label, this.TradeCounter.ToString(), ValueEventArgs.DecodeString(0, 1311280917, null, 29), 845, 806);
                         if (tradeQuantity > 0.0)
                         {
@@ -317,10 +317,10 @@ namespace App.Charting
                             orderQuantity = -position;
                             position = 0.0;
                         }
-                        objectType = ObjectType.ExitLong;
-                        signalType = OrderSignalType.LongExit;
+                        objectType = ObjectType.otExitLongSymbolObject;
+                        signalType = OrderSignalType.ST_ExitLong;
                         break;
-                    case ScriptSignalType.BuyToCover:
+                    case ScriptSignalType.EXIT_SHORT:
                         label = miraFen.Resources.frmSelectChartGroup.BuildText(label, this.TradeCounter.ToString(), miraFen.Resources.chartSignal.DecodeStringFromTable(7, 132091461, '$'), 60, 87);
                         if (tradeQuantity > 0.0)
                         {
@@ -339,35 +339,35 @@ namespace App.Charting
                             orderQuantity = -position;
                             position = 0.0;
                         }
-                        objectType = ObjectType.ExitShort;
-                        signalType = OrderSignalType.ShortExit;
+                        objectType = ObjectType.otExitShortSymbolObject;
+                        signalType = OrderSignalType.ST_ExitShort;
                         break;
-                    case ScriptSignalType.TakeProfit:
+                    case ScriptSignalType.TAKE_PROFIT:
                         // Take-profit, stop-loss and trailing-stop prices are snapped to the
                         // symbol's tick before drawing and ordering. Entry and plain exit prices
                         // are used as given.
                         price = dataFeed.RoundTick(chart.SymbolSelection, price);
                         label = miraFen.Resources.frmSelectChartGroup.BuildText(label, this.TradeCounter.ToString(), miraFen.Resources.chartSignal.DecodeString('Ó', 12L, 1604656052, 2), 556, 583);
-                        objectType = ObjectType.ExitPosition;
-                        signalType = OrderSignalType.TakeProfit;
+                        objectType = ObjectType.otExitSymbolObject;
+                        signalType = OrderSignalType.ST_TakeProfit;
                         orderQuantity = -position;
                         position = 0.0;
                         exact = chart.SignalsStyle.ColorTakeProfitExact;
                         break;
-                    case ScriptSignalType.StopLoss:
+                    case ScriptSignalType.STOP_LOSS:
                         price = dataFeed.RoundTick(chart.SymbolSelection, price);
                         label = miraFen.Resources.frmSelectChartGroup.BuildText(label, this.TradeCounter.ToString(), ChartStyleOptions.DecodeString(1035087100, 1, '$'), 999, 908);
-                        objectType = ObjectType.ExitPosition;
-                        signalType = OrderSignalType.StopLoss;
+                        objectType = ObjectType.otExitSymbolObject;
+                        signalType = OrderSignalType.ST_StopLoss;
                         orderQuantity = -position;
                         position = 0.0;
                         exact = chart.SignalsStyle.ColorStopLossExact;
                         break;
-                    case ScriptSignalType.TrailingStop:
+                    case ScriptSignalType.TRAILING_STOP:
                         price = dataFeed.RoundTick(chart.SymbolSelection, price);
                         label = miraFen.Resources.frmSelectChartGroup.BuildText(label, this.TradeCounter.ToString(), AreaStyleEditor.DecodeString(608904695, 4, '\u0002'), 519, 620);
-                        objectType = ObjectType.ExitPosition;
-                        signalType = OrderSignalType.TrailingStop;
+                        objectType = ObjectType.otExitSymbolObject;
+                        signalType = OrderSignalType.ST_TrailingStop;
                         orderQuantity = -position;
                         position = 0.0;
                         exact = chart.SignalsStyle.ColorTrailingStopExact;
@@ -707,21 +707,21 @@ namespace App.Charting
                 StyleSnapshot snapshot = keyValuePair.Value.Clone() as StyleSnapshot;
                 switch (keyValuePair.Value.ObjectKind)
                 {
-                    case ObjectType.EnterLong:
+                    case ObjectType.otBuySymbolObject:
                     case ObjectType.EnterLongStop:
                         snapshot.FillColor = chart.SignalsStyle.ColorLongPrimary;
                         snapshot.LineColor = chart.SignalsStyle.ColorLongSecondary;
                         snapshot.BorderColor = chart.SignalsStyle.ColorLongExact;
                         break;
-                    case ObjectType.EnterShort:
+                    case ObjectType.otSellSymbolObject:
                     case ObjectType.EnterShortStop:
                         snapshot.FillColor = chart.SignalsStyle.ColorShortPrimary;
                         snapshot.LineColor = chart.SignalsStyle.ColorShortSecondary;
                         snapshot.BorderColor = chart.SignalsStyle.ColorShortExact;
                         break;
-                    case ObjectType.ExitPosition:
-                    case ObjectType.ExitLong:
-                    case ObjectType.ExitShort:
+                    case ObjectType.otExitSymbolObject:
+                    case ObjectType.otExitLongSymbolObject:
+                    case ObjectType.otExitShortSymbolObject:
                     case ObjectType.StopLoss:
                     case ObjectType.TakeProfit:
                         snapshot.FillColor = chart.SignalsStyle.ColorExitPrimary;

@@ -14,15 +14,15 @@ namespace App.Charting {
 		/// </summary>
 		public static fenviLin.TimeFrame ToTimeFrame(this DataFeed.ChartSelection selection) {
 			switch (selection.Periodicity) {
-				case DataFeed.Periodicity.Min:
+				case DataFeed.Periodicity.Minutely:
 					return (fenviLin.TimeFrame) selection.Interval;
-				case DataFeed.Periodicity.Hour:
+				case DataFeed.Periodicity.Hourly:
 					return (fenviLin.TimeFrame) (selection.Interval * 60);
-				case DataFeed.Periodicity.Day:
+				case DataFeed.Periodicity.Daily:
 					return (fenviLin.TimeFrame) 1440;
-				case DataFeed.Periodicity.Week:
+				case DataFeed.Periodicity.Weekly:
 					return (fenviLin.TimeFrame) 10080;
-				case DataFeed.Periodicity.Month:
+				case DataFeed.Periodicity.Monthly:
 					return (fenviLin.TimeFrame) 44640;
 				// Any other periodicity yields a time frame of 0, so callers get a value back
 				// rather than an exception.
@@ -37,15 +37,15 @@ namespace App.Charting {
 		public static fenviLin.TimeFrame PairToTimeFrame(this DataFeed.PeriodicityPair pair) {
 			DataFeed.Periodicity periodicity = VolumeOverlayPanel.GetPeriodicity<DataFeed.PeriodicityPair>(pair, 'ʅ', 'ʠ');
 			switch (periodicity) {
-				case DataFeed.Periodicity.Min:
+				case DataFeed.Periodicity.Minutely:
 					return (fenviLin.TimeFrame) miraFen.Resources.FrmColoredAreas.GetPeriodicityInterval<DataFeed.PeriodicityPair>(pair, 251, 211);
-				case DataFeed.Periodicity.Hour:
+				case DataFeed.Periodicity.Hourly:
 					return (fenviLin.TimeFrame) (miraFen.Resources.FrmColoredAreas.GetPeriodicityInterval<DataFeed.PeriodicityPair>(pair, 938, 898) * 60);
-				case DataFeed.Periodicity.Day:
+				case DataFeed.Periodicity.Daily:
 					return (fenviLin.TimeFrame) 1440;
-				case DataFeed.Periodicity.Week:
+				case DataFeed.Periodicity.Weekly:
 					return (fenviLin.TimeFrame) 10080;
-				case DataFeed.Periodicity.Month:
+				case DataFeed.Periodicity.Monthly:
 					return (fenviLin.TimeFrame) 44640;
 				default:
 					return (fenviLin.TimeFrame) 0;

@@ -536,5 +536,10 @@ namespace App.Charting
 			((System.ComponentModel.ISupportInitialize)this.controls.IntegerInputBox).EndInit();
 			base.ResumeLayout(false);
 		}
+
+		internal static void ApplyShadowColor<T0>(T0 parameters, unvell.D2DLib.D2DColor color, int key1, int key2) where T0 : StockChartDX.HeikinAshiParameters
+		{
+			parameters.ShadowColor = color;
+		}
 	}
 }

@@ -290,5 +290,10 @@ namespace App.Charting
         {
             item.Name = name as string;
         }
+
+        internal static object GetItemTag<T0>(T0 item, char key1, int key2) where T0 : System.Windows.Forms.ToolStripItem
+        {
+            return item.Tag;
+        }
 	}
 }

@@ -23,5 +23,10 @@ namespace App.Charting
         {
             return Cursors.WaitCursor;
         }
+
+        internal static void SetShadowColor<T0>(T0 parameters, unvell.D2DLib.D2DColor color, int key1, char key2) where T0 : StockChartDX.EquiVolumeShadowParameters
+        {
+            parameters.ShadowColor = color;
+        }
     }
 }

@@ -52,6 +52,11 @@ namespace App.Charting
 			return ShowTaskDialogWithOwner(caption, text, buttons, owner, footer, detail, flag, extra);
 		}
 
+		internal static int ShowTaskDialogWithOwner<T0, T1, T2, T3, T4, T5>(T0 caption, T1 text, string[] buttons, T2 owner, T3 footer, T4 detail, bool flag, T5 extra, int keyA, int keyB) where T0 : class where T1 : class where T2 : IWin32Window where T3 : class where T4 : class where T5 : class
+		{
+			return ShowTaskDialogWithOwner(caption as string, text as string, buttons, owner, footer as string, detail as string, flag, extra as string);
+		}
+
 		internal static string ShowSaveDialog(string title, string filter, string fileName)
 		{
 			return Globals.SaveDialog(title, filter, fileName);

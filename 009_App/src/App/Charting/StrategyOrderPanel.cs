@@ -227,5 +227,10 @@ namespace App.Charting
         {
             return DataFeed.AvailableDataFeeds.GetBySymbolSelection(symbol);
         }
+
+        internal static System.Windows.Forms.ToolStripItemCollection GetDropDownItems<T0>(T0 item, int key1, int key2) where T0 : System.Windows.Forms.ToolStripDropDownItem
+        {
+            return item.DropDownItems;
+        }
     }
 }

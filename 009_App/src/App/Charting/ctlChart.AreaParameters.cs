@@ -530,5 +530,10 @@ namespace App.Charting
         {
             return string.Empty;
         }
+
+        internal static void SetDisplaySymbol<T0, T1>(T0 chart, T1 symbol, int key1, int key2) where T0 : StockChartDX.StockChartControl where T1 : class
+        {
+            chart.DisplaySymbol = symbol as string;
+        }
     }
 }

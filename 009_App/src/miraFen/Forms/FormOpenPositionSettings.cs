@@ -444,5 +444,10 @@ namespace miraFen.Forms
       {
           return string.Empty;
       }
+
+    internal static void SetThreeLineBorderColor<T0>(T0 parameters, unvell.D2DLib.D2DColor color, int key1, char key2) where T0 : StockChartDX.ThreeLineBreakParameters
+    {
+      parameters.BorderColor = color;
+    }
   }
 }

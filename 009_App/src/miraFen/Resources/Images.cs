@@ -40,5 +40,10 @@ namespace miraFen.Resources
         {
             chart.ScaleType = scaleType;
         }
+
+        internal static void SetLineOnCloseColor<T0>(T0 parameters, unvell.D2DLib.D2DColor color, char key1, int key2) where T0 : StockChartDX.PriceStyles.Settings.LineOnCloseParameters
+        {
+            parameters.LineColor = color;
+        }
     }
 }

@@ -145,6 +145,7 @@ namespace miraFen.Resources {
             internal global::calneVo.ThreadSafeDouble Ratio;
             internal global::System.Drawing.Point AnchorPoint;
             internal global::calneVo.ThreadSafeBool IsBusy;
+            internal bool SkipOrderConfirmation;
             internal int Counter;
             internal global::calneVo.ThreadSafeObject<global::System.Guid> CurrentId;
             internal global::System.Guid ExternalId;

@@ -20,5 +20,15 @@ namespace miraFen.Resources
         {
             return first == second;
         }
+
+        internal static global::DataFeed.SymbolSelection GetSymbolSelection<T0>(T0 request, int key1, int key2) where T0 : global::DataFeed.OrderRequest
+        {
+            return request.SymbolSelection;
+        }
+
+        internal static void SetColumnSpan2<T0, T1>(T0 table, T1 control, int span, char key1, char key2) where T0 : global::System.Windows.Forms.TableLayoutPanel where T1 : global::System.Windows.Forms.Control
+        {
+            table.SetColumnSpan(control, span);
+        }
     }
 }

@@ -14,7 +14,6 @@ using calneVo;
 using System.Collections.Generic;
 using System.Globalization;
 using System.ComponentModel;
-using System.Windows.Forms.DataVisualization.Charting.Utilities;
 using DevComponents.Editors.DateTimeAdv;
 using Nevron.Chart;
 using DevComponents.DotNetBar;
@@ -197,28 +196,28 @@ namespace IxroLio.Tools
                 switch (currentInputs.pricingMethod)
                 {
                     case 0:
-                        item = new elbeRen.BAW.OptionCalcBAWCall();
+                        item = new elbeRen.OptionCalcBAWCall();
                         break;
                     case 1:
-                        item = new elbeRen.Binomial.OptionCalcBinomialAmericanCall();
+                        item = new elbeRen.OptionCalcBinomialAmericanCall();
                         break;
                     case 2:
-                        item = new elbeRen.FutureBinomial.OptionCalcFutureBinomialCall();
+                        item = new elbeRen.OptionCalcFutureBinomialCall();
                         break;
                     case 3:
-                        item = new elbeRen.FiniteDifference.OptionCalcFiniteDiffAmericanCall();
+                        item = new elbeRen.OptionCalcFiniteDiffAmericanCall();
                         break;
                     case 4:
-                        item = new elbeRen.Binomial.OptionCalcBinomialEuropeanCall();
+                        item = new elbeRen.OptionCalcBinomialEuropeanCall();
                         break;
                     case 5:
-                        item = new elbeRen.BlackScholes.OptionCalcBlackScholesCall();
+                        item = new elbeRen.OptionCalcBlackScholesCall();
                         break;
                     case 6:
-                        item = new elbeRen.FutureBlackScholes.OptionCalcFutureBlackScholesCall();
+                        item = new elbeRen.OptionCalcFutureBlackScholesCall();
                         break;
                     case 7:
-                        item = new elbeRen.FiniteDifference.OptionCalcFiniteDiffEuropeanCall();
+                        item = new elbeRen.OptionCalcFiniteDiffEuropeanCall();
                         break;
                     // An unknown method index leaves textBox1 showing the previous result.
                     default:
@@ -230,28 +229,28 @@ namespace IxroLio.Tools
                 switch (currentInputs.pricingMethod)
                 {
                     case 0:
-                        item = new elbeRen.BAW.OptionCalcBAWPut();
+                        item = new elbeRen.OptionCalcBAWPut();
                         break;
                     case 1:
-                        item = new elbeRen.Binomial.OptionCalcBinomialAmericanPut();
+                        item = new elbeRen.OptionCalcBinomialAmericanPut();
                         break;
                     case 2:
-                        item = new elbeRen.FutureBinomial.OptionCalcFutureBinomialPut();
+                        item = new elbeRen.OptionCalcFutureBinomialPut();
                         break;
                     case 3:
-                        item = new elbeRen.FiniteDifference.OptionCalcFiniteDiffAmericanPut();
+                        item = new elbeRen.OptionCalcFiniteDiffAmericanPut();
                         break;
                     case 4:
-                        item = new elbeRen.Binomial.OptionCalcBinomialEuropeanPut();
+                        item = new elbeRen.OptionCalcBinomialEuropeanPut();
                         break;
                     case 5:
-                        item = new elbeRen.BlackScholes.OptionCalcBlackScholesPut();
+                        item = new elbeRen.OptionCalcBlackScholesPut();
                         break;
                     case 6:
-                        item = new elbeRen.FutureBlackScholes.OptionCalcFutureBlackScholesPut();
+                        item = new elbeRen.OptionCalcFutureBlackScholesPut();
                         break;
                     case 7:
-                        item = new elbeRen.FiniteDifference.OptionCalcFiniteDiffEuropeanPut();
+                        item = new elbeRen.OptionCalcFiniteDiffEuropeanPut();
                         break;
                     default:
                         return;

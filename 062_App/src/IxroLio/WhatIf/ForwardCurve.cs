@@ -771,9 +771,8 @@ namespace IxroLio.WhatIf
             ForwardCurve res = null;
             using (MemoryStream insideStream = new MemoryStream())
             {
-                // Copies everything from the reader's current position to the end of the stream,
-                // so the curve block must be the last thing in the stream.
-                br.BaseStream.CopyTo(insideStream);
+                // Reads back the length-prefixed block SaveBinaryWriter wrote.
+                br.Read(insideStream);
                 insideStream.Seek(0L, SeekOrigin.Begin);
 
                 using (BinaryReader bReader = new BinaryReader(insideStream))

@@ -41,7 +41,7 @@ namespace IxroLio.WhatIf
             using (System.IO.MemoryStream stream = new System.IO.MemoryStream())
             {
                 // The inner writer fills a separate memory stream, and the finished block goes to
-                // the caller's writer in one call after this writer is disposed.
+                // the caller's writer in one call while the stream is still open.
                 using (System.IO.BinaryWriter bw2 = new System.IO.BinaryWriter(stream))
                 {
                     // Field order is magic number, version, start, end, volatility, direction, and
@@ -52,8 +52,8 @@ namespace IxroLio.WhatIf
                     text.WriteDouble<System.IO.BinaryWriter>(bw2, this.m_endPrice, '\u03AE', 0x38c);
                     text.WriteDouble<System.IO.BinaryWriter>(bw2, this.m_volatility, '\u031B', 0x339);
                     bw2.Write(this.m_direction);
+                    calneVo.LoadSave.Write(bw, stream);
                 }
-                calneVo.LoadSave.Write(bw, stream);
             }
         }
 

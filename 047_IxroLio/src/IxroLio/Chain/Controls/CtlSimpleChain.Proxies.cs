@@ -41,21 +41,8 @@ namespace IxroLio.Chain.Controls
             }
         }
 
-        // key ^ salt picks the flag: 88 the expiry (IsExpired; the calls written without keys are
-        // the same "skip expired" test), 89 a stale last price (LastExpired: the Last columns show
-        // the theoretical price then, as the Ask columns do on AskExpired).
-        internal static bool IsSecurityExpired<T0>(T0 security, int key = 0, int salt = 88) where T0 : galdaLio.Security
-        {
-            switch (key ^ salt)
-            {
-            case 88:
-                return security.IsExpired;
-            case 89:
-                return security.LastExpired;
-            default:
-                return false;
-            }
-        }
+        // IsSecurityExpired is not written: its keys mean two things (89 the Last columns' theoretical switch beside
+        // AskExpired, 88 the skip of expired underlyings and options), and some callers pass no keys at all.
 
 }
 }

@@ -69,22 +69,19 @@ namespace IxroLio.Chain.Forms
             return option.TradingClass;
         }
 
-        // key ^ salt picks the flag: 28 CanTrade (the underlying checks), 29 BidExpired (the Bid
-        // columns' theoretical switch, beside AskExpired and LastExpired for Ask and Last).
+        // key ^ salt picks the flag: 28 CanTrade (the underlying checks). 29, the Bid columns' flag (ctlChain.15.cs), is not written.
         internal static bool CanTradeSecurity<T0>(T0 security, int key, int salt) where T0 : Security
         {
             switch (key ^ salt)
             {
             case 28:
                 return security.CanTrade;
-            case 29:
-                return security.BidExpired;
             default:
                 return false;
             }
         }
 
-        internal static void SetFont<T0>(T0 control, System.Drawing.Font font, char key, int salt) where T0 : System.Windows.Forms.Control
+        internal static void SetFont<T0, T1>(T0 control, T1 font, char key, int salt) where T0 : System.Windows.Forms.Control where T1 : System.Drawing.Font
         {
             control.Font = font;
         }
@@ -132,11 +129,6 @@ namespace IxroLio.Chain.Forms
         internal static string GetDownloadMessage(galdaLio.Underlyings.ChainDownloadStatus status, int key, int salt)
         {
             return status.Message;
-        }
-
-        internal static void Ⴄ<T0, T1>(T0 control, T1 font, char key, int salt) where T0 : System.Windows.Forms.Control where T1 : class
-        {
-            control.Font = font as System.Drawing.Font;
         }
 }
 }

@@ -68,8 +68,10 @@ namespace IxroLio.Chain.Forms {
         public FrmSelectChainViewMode()
         {
             highlightColor = Color.Transparent;
-            // Default Result for any close path that does not go through a pick handler.
-            result = ChainViewMode.Traditional;
+            // Default Result for any close path that does not go through a pick handler. The two panels are
+            // Normal (the traditional chain, ctlChain) and Simple (CtlSimpleChain, the grid); Ask, the 0
+            // value, is the stored mode that opens this dialog.
+            result = ChainViewMode.Normal;
             InitializeComponent();
             ctlComparison.PrepareControl<Control>(this, 984, 994);
             // Forces the window handle to exist before the icon and images are set.
@@ -162,7 +164,7 @@ namespace IxroLio.Chain.Forms {
                     e.Handled = true;
                     ContentPanel_Click(null, EventArgs.Empty);
                     break;
-                // Escape leaves Result at its initial Traditional value; callers must check
+                // Escape leaves Result at its initial Normal value; callers must check
                 // DialogResult rather than Result alone.
                 case Keys.Escape:
                     e.Handled = true;
@@ -196,7 +198,7 @@ namespace IxroLio.Chain.Forms {
             {
                 return;
             }
-            Result = ChainViewMode.Traditional;
+            Result = ChainViewMode.Normal;
             // The choice is stored as the default only when the second drop-down item is selected.
             // Index 0, the initial selection, leaves the stored mode unchanged, so the order the
             // items are added in decides which entry saves.
@@ -214,7 +216,7 @@ namespace IxroLio.Chain.Forms {
             {
                 return;
             }
-            Result = ChainViewMode.Grid;
+            Result = ChainViewMode.Simple;
             if (cbChainPriceMode.SelectedIndex == 1)
             {
                 Iceberg.Chain.Mode = (int)Result;

@@ -32,8 +32,8 @@ namespace IxroLio.Payoff.Controls
             this.payoffChart.ChartAreas[0].AxisY2.StripLines[0].BorderColor = ctlSimplePayoff.GetPayoffChartColor(strategy.PayoffTemplate, 'Ρ', '΄');
             this.payoffChart.ChartAreas[0].AxisY2.StripLines[0].BackColor = ctlSimplePayoff.GetPayoffChartColor(strategy.PayoffTemplate, 'η', 'Β');
 
-            SetCursorColor(this.payoffChart.ChartAreas[0].CursorX, strategy.PayoffTemplate.CursorLinesColor, '̱', 862);
-            SetCursorColor(this.payoffChart.ChartAreas[0].CursorY, strategy.PayoffTemplate.CursorLinesColor, '\u000C', 99);
+            SetCursorColor(frmComparisonPayoffSettings.GetChartCursor(this.payoffChart.ChartAreas[0], 941, 'ϖ'), ColorSettingsPanel.GetTemplateColor(strategy.PayoffTemplate, 937, 952), '̱', 862);
+            SetCursorColor(frmComparisonPayoffSettings.GetChartCursor(this.payoffChart.ChartAreas[0], 114, '\u000E'), ColorSettingsPanel.GetTemplateColor(strategy.PayoffTemplate, 216, 201), '\u000C', 99);
 
             ApplySeriesColor(this.exposure.PutSeries, ColorSettingsPanel.GetTemplateColor(strategy.PayoffTemplate, 881, 865));
             ApplySeriesColor(this.MarkerSeries, ctlPortfolioHistoryDataColors.GetTemplateColor(strategy.PayoffTemplate, 991, 'ι'));

@@ -31,8 +31,8 @@ public partial class ctlSimplePayoff : AbstractPartControl
     // each, since index 0 is read without a check.
     this.chartView.Chart.ChartAreas[0].AxisY2.StripLines[0].BorderColor = PayoffResources.GetPayoffChartColor<PayoffChartTemplate>(strategy.PayoffTemplate, '\u0201', '\u0224');
     ctlXHistoryRiskReward.SetStripLineColor<StripLine>(this.chartView.Chart.ChartAreas[0].AxisY2.StripLines[0], PayoffResources.GetPayoffChartColor<PayoffChartTemplate>(strategy.PayoffTemplate, '!', '\u0004'), 196, 178);
-    ctlComparisonPayoff.SetCursorColor<System.Windows.Forms.DataVisualization.Charting.Cursor>(this.chartView.Chart.ChartAreas[0].CursorX, strategy.PayoffTemplate.CursorLinesColor, '\u02FC', 659);
-    ctlComparisonPayoff.SetCursorColor<System.Windows.Forms.DataVisualization.Charting.Cursor>(this.chartView.Chart.ChartAreas[0].CursorY, strategy.PayoffTemplate.CursorLinesColor, ';', 84);
+    ctlComparisonPayoff.SetCursorColor<System.Windows.Forms.DataVisualization.Charting.Cursor>(frmComparisonPayoffSettings.GetChartCursor<ChartArea>(this.chartView.Chart.ChartAreas[0], 301, '\u0156'), ColorSettingsPanel.GetTemplateColor<PayoffChartTemplate>(strategy.PayoffTemplate, 893, 876), '\u02FC', 659);
+    ctlComparisonPayoff.SetCursorColor<System.Windows.Forms.DataVisualization.Charting.Cursor>(frmComparisonPayoffSettings.GetChartCursor<ChartArea>(this.chartView.Chart.ChartAreas[0], 575, '\u0243'), ColorSettingsPanel.GetTemplateColor<PayoffChartTemplate>(strategy.PayoffTemplate, 877, 892), ';', 84);
     // Any of these series may be null, for example when a comparison is not in use;
     // ApplySeriesColor returns without effect in that case, so the order of these calls does not
     // matter.

@@ -107,8 +107,8 @@ namespace IxroLio.Payoff.Controls
             seriesState.priceLine.BorderColor = ColorSettingsPanel.GetTemplateColor<PayoffChartTemplate>(template, 779, 795);
             seriesState.zeroLine.BorderColor = PayoffForms.ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(template, 625, 'Ȑ');
             seriesState.breakEvenLine.BorderColor = PayoffForms.ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(template, 909, 'Ϭ');
-            seriesState.profitLine.BorderColor = template.CursorLinesColor;
-            seriesState.lossLine.BorderColor = template.CursorLinesColor;
+            seriesState.profitLine.BorderColor = ColorSettingsPanel.GetTemplateColor<PayoffChartTemplate>(template, 490, 507);
+            seriesState.lossLine.BorderColor = ColorSettingsPanel.GetTemplateColor<PayoffChartTemplate>(template, 664, 649);
             seriesState.maxLossLine.BorderColor = PayoffResources.ctlSimplePayoff.GetPayoffChartColor<PayoffChartTemplate>(template, '̀', '̢');
             seriesState.maxProfitLine.BorderColor = PayoffResources.ctlSimplePayoff.GetPayoffChartColor<PayoffChartTemplate>(template, 'Ɛ', 'Ʋ');
             seriesState.currentLine.BorderColor = PayoffForms.ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(template, 950, 'ϔ');
@@ -122,8 +122,8 @@ namespace IxroLio.Payoff.Controls
             chartState.CursorLine.BorderColor = ColorSettingsPanel.GetTemplateColor<PayoffChartTemplate>(template, 67, 83);
             chartState.BreakEvenUpper.BorderColor = PayoffForms.ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(template, 527, 'ɮ');
             chartState.ZeroLine.BorderColor = PayoffForms.ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(template, 881, '̐');
-            chartState.UpperBand.BorderColor = template.CursorLinesColor;
-            chartState.LowerBand.BorderColor = template.CursorLinesColor;
+            chartState.UpperBand.BorderColor = ColorSettingsPanel.GetTemplateColor<PayoffChartTemplate>(template, 138, 155);
+            chartState.LowerBand.BorderColor = ColorSettingsPanel.GetTemplateColor<PayoffChartTemplate>(template, 837, 852);
             chartState.SpotLine.BorderColor = PayoffResources.ctlSimplePayoff.GetPayoffChartColor<PayoffChartTemplate>(template, 'π', 'Ϣ');
             chartState.ExpiryLine.BorderColor = PayoffResources.ctlSimplePayoff.GetPayoffChartColor<PayoffChartTemplate>(template, 'ʅ', 'ʧ');
             chartState.TargetLine.BorderColor = PayoffForms.ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(template, 997, '·');

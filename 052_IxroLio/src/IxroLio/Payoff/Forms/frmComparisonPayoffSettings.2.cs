@@ -25,7 +25,7 @@ namespace IxroLio.Payoff.Forms
             infoBarData.Layout.CursorLinesPicker.SelectedColor = IxroLio.Payoff.Resources.ctlSimplePayoff.GetPayoffChartColor(template, '\u02C9', '\u02EC');
             infoBarData.Layout.AreaBottomPicker.SelectedColor = ColorSettingsPanel.GetTemplateColor(template, 550, 566);
             infoBarData.Layout.ThetaPicker.SelectedColor = ctlPortfolioHistoryDataColors.GetTemplateColor(template, 317, '\u015B');
-            infoBarData.Layout.AtExpiryPicker.SelectedColor = template.CursorLinesColor;
+            infoBarData.Layout.AtExpiryPicker.SelectedColor = ColorSettingsPanel.GetTemplateColor(template, 976, 961);
 
             infoBarData.Layout.VegaPicker.SelectedColor = template.StddevColor;
             infoBarData.Layout.DeltaPicker.SelectedColor = template.MontecarloColor;

@@ -14,7 +14,7 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
     /// <remarks>
     /// Include dati opzione, metriche di probabilità, score direzionali e greche.
     /// </remarks>
-    public class PIEntry
+    public partial class PIEntry
     {
         private SymbolDefinition definition;
 

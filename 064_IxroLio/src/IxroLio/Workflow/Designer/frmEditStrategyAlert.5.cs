@@ -134,7 +134,7 @@ namespace IxroLio.Workflow.Designer
 			// The form is disabled before the run-once action is queued, so the user cannot edit
 			// it again until that action has run.
 			base.Enabled = false;
-			SecondaryCondition.Owner.Strategy.AddRunOnceAction(new Action(state.PostSourceAlternate));
+			SecondaryCondition.Owner.Strategy.AddRunOnceAction(new Action(state.PostSourceMessage));
 		}
 
 		/// <summary>
@@ -188,7 +188,7 @@ namespace IxroLio.Workflow.Designer
 				return;
 			}
 			base.Enabled = false;
-			SecondaryCondition.Owner.Strategy.AddRunOnceAction(new Action(state.PostSourceAlternate));
+			SecondaryCondition.Owner.Strategy.AddRunOnceAction(new Action(state.PostSourceMessage));
 		}
 
 		/// <summary>

@@ -16,11 +16,6 @@ namespace IxroLio.Workflow.Designer
             {
                 UIExtensions.PostMessage(Owner.alertOptions.handleRef, 1025u, (IntPtr)(int)Source, IntPtr.Zero);
             }
-
-            internal void PostSourceAlternate()
-            {
-                UIExtensions.PostMessage(Owner.alertOptions.handleRef, 1025u, (IntPtr)(int)Source, IntPtr.Zero);
-            }
         }
 
         internal sealed class ItemSourceSenderB
@@ -29,11 +24,6 @@ namespace IxroLio.Workflow.Designer
             internal WorkflowItemSource Source;
 
             internal void PostSourceMessage()
-            {
-                UIExtensions.PostMessage(Owner.alertOptions.handleRef, 1026u, (IntPtr)(int)Source, IntPtr.Zero);
-            }
-
-            internal void PostSourceAlternate()
             {
                 UIExtensions.PostMessage(Owner.alertOptions.handleRef, 1026u, (IntPtr)(int)Source, IntPtr.Zero);
             }

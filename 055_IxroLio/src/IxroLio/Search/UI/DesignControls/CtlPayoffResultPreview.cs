@@ -94,7 +94,7 @@ namespace IxroLio.Search.UI.DesignControls
 
 			var theme																				= new PayoffChartTemplate();
 			
-			theme.ApplyChartSettings(this.chartPayoff);
+			theme.ApplyToChart(this.chartPayoff);
 			
 			// Alpha 32 draws the symbol and price titles faint, as a watermark behind the curve;
 			// they stay hidden until a result has been drawn.
@@ -106,7 +106,7 @@ namespace IxroLio.Search.UI.DesignControls
 			
 			this.chartPayoff.Titles[1].Visible														= false;
 			
-			this.m_PayoffSeries.Color																= theme.ExpirySeriesColor;
+			this.m_PayoffSeries.Color																= theme.AtExpirySeriesColor;
 			
 			this.m_PayoffSeries.BorderColor															= this.m_PayoffSeries.Color;
 			
@@ -388,12 +388,12 @@ namespace IxroLio.Search.UI.DesignControls
 				return;
 			}
 
-			if (double.IsNaN(this.m_ResultInfo.MinimumPrice) || double.IsNaN(this.m_ResultInfo.MaximumPrice))
+			if (double.IsNaN(this.m_ResultInfo.PayoffXMin) || double.IsNaN(this.m_ResultInfo.PayoffXMax))
 			{
 				return;
 			}
 
-			if (double.IsInfinity(this.m_ResultInfo.MinimumPrice) || double.IsInfinity(this.m_ResultInfo.MaximumPrice))
+			if (double.IsInfinity(this.m_ResultInfo.PayoffXMin) || double.IsInfinity(this.m_ResultInfo.PayoffXMax))
 			{
 				return;
 			}
@@ -407,7 +407,7 @@ namespace IxroLio.Search.UI.DesignControls
 			// title to a fixed number of decimals.
 			this.m_SlidingLineMarker.Format													= this.m_ResultInfo.UnderlyingDecimalDigits > 0 ? string.Concat("", new string('0', this.m_ResultInfo.UnderlyingDecimalDigits)) : "";
 
-			SymbolSelection underlying														= this.m_ResultInfo.UnderlyingSymbol;
+			SymbolSelection underlying														= this.m_ResultInfo.Underlying;
 
 			this.chartPayoff.Titles[1].Text													= underlying == null ? null : underlying.Symbol;
 
@@ -431,19 +431,19 @@ namespace IxroLio.Search.UI.DesignControls
 
 			try
 			{
-				double dXValue																= this.m_ResultInfo.MinimumPrice;
+				double dXValue																= this.m_ResultInfo.PayoffXMin;
 
-				// The span is split into PayoffYValues.Length steps starting at MinimumPrice, so
-				// the last point lies one step below MaximumPrice; e.g. 90 to 110 with 4 values
+				// The span is split into PayoffYValues.Length steps starting at PayoffXMin, so
+				// the last point lies one step below PayoffXMax; e.g. 90 to 110 with 4 values
 				// gives 90, 95, 100, 105.
-				double dXStep																= (this.m_ResultInfo.MaximumPrice - this.m_ResultInfo.MinimumPrice) / this.m_ResultInfo.PayoffYValues.Length;
+				double dXStep																= (this.m_ResultInfo.PayoffXMax - this.m_ResultInfo.PayoffXMin) / this.m_ResultInfo.PayoffYValues.Length;
 
 				for (int i = 0; i < this.m_ResultInfo.PayoffYValues.Length; i++)
 				{
 					this.m_PayoffSeries.Points.AddXY(dXValue, this.m_ResultInfo.PayoffYValues[i]);
 
-					// Add throws on a duplicate key, which happens when MinimumPrice equals
-					// MaximumPrice and the step is zero; the catch below logs it and the finally
+					// Add throws on a duplicate key, which happens when PayoffXMin equals
+					// PayoffXMax and the step is zero; the catch below logs it and the finally
 					// still resumes updates.
 					this.m_FitPayoffValues.Add(dXValue, this.m_ResultInfo.PayoffYValues[i]);
 
@@ -522,28 +522,28 @@ namespace IxroLio.Search.UI.DesignControls
 			this.chartPayoff.BackSecondaryColor = Color.FromArgb(26, 26, 26);
 			chartArea1.AxisX.IsLabelAutoFit = false;
 			chartArea1.AxisX.LabelStyle.Font = new Font("", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
-			chartArea1.AxisX.LabelStyle.ForeColor = CtlDesigner.PickColor(315, 320);
+			chartArea1.AxisX.LabelStyle.ForeColor = Color.Silver;
 			chartArea1.AxisX.LabelStyle.Format = "";
-			chartArea1.AxisX.LineColor = CtlDesigner.PickColor(524, 631);
-			chartArea1.AxisX.MajorGrid.LineColor = CtlDesigner.GetStateColor(273, 400);
+			chartArea1.AxisX.LineColor = Color.Gray;
+			chartArea1.AxisX.MajorGrid.LineColor = Color.DimGray;
 			chartArea1.AxisX.MajorGrid.LineDashStyle = ChartDashStyle.Dot;
-			chartArea1.AxisX.MajorTickMark.LineColor = CtlDesigner.PickColor(55, 76);
+			chartArea1.AxisX.MajorTickMark.LineColor = Color.Gray;
 			chartArea1.AxisX.TitleFont = new Font("", 9.75F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
-			chartArea1.AxisX.TitleForeColor = CtlDesigner.PickColor(854, 813);
+			chartArea1.AxisX.TitleForeColor = Color.Silver;
 			chartArea1.AxisY2.IsLabelAutoFit = false;
 			chartArea1.AxisY2.LabelStyle.Font = new Font("", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
-			chartArea1.AxisY2.LabelStyle.ForeColor = CtlDesigner.PickColor(651, 752);
-			chartArea1.AxisY2.LineColor = CtlDesigner.PickColor(372, 271);
-			chartArea1.AxisY2.MajorGrid.LineColor = CtlDesigner.GetStateColor(676, 549);
+			chartArea1.AxisY2.LabelStyle.ForeColor = Color.Silver;
+			chartArea1.AxisY2.LineColor = Color.Gray;
+			chartArea1.AxisY2.MajorGrid.LineColor = Color.DimGray;
 			chartArea1.AxisY2.MajorGrid.LineDashStyle = ChartDashStyle.Dot;
-			chartArea1.AxisY2.MajorTickMark.LineColor = CtlDesigner.PickColor(242, 137);
-			stripLine1.BackColor = CtlDesigner.PickColor(115, 8);
-			stripLine1.BorderColor = CtlDesigner.PickColor(382, 261);
+			chartArea1.AxisY2.MajorTickMark.LineColor = Color.Gray;
+			stripLine1.BackColor = Color.Gray;
+			stripLine1.BorderColor = Color.Gray;
 			chartArea1.AxisY2.StripLines.Add(stripLine1);
 			chartArea1.AxisY2.TextOrientation = TextOrientation.Rotated270;
 			chartArea1.AxisY2.TitleFont = new Font("", 9.75F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
-			chartArea1.AxisY2.TitleForeColor = CtlDesigner.PickColor(324, 319);
-			chartArea1.BackColor = CtlUnderlyingList.ResolveTransparentColor(585, 532);
+			chartArea1.AxisY2.TitleForeColor = Color.Silver;
+			chartArea1.BackColor = Color.Transparent;
 			chartArea1.Name = "chartAreaPayoff";
 			this.chartPayoff.ChartAreas.Add(chartArea1);
 			this.chartPayoff.Dock = DockStyle.Fill;
@@ -567,7 +567,7 @@ namespace IxroLio.Search.UI.DesignControls
 			series2.Legend = "legendPayoff";
 			series2.MarkerBorderColor = Color.FromArgb(247, 50, 70);
 			series2.MarkerBorderWidth = 4;
-			series2.MarkerColor = CtlUnderlyingList.ResolveTransparentColor(519, 602);
+			series2.MarkerColor = Color.Transparent;
 			series2.MarkerSize = 10;
 			series2.MarkerStyle = MarkerStyle.Circle;
 			series2.Name = "seriesUnderlying";
@@ -581,19 +581,19 @@ namespace IxroLio.Search.UI.DesignControls
 			title1.DockedToChartArea = "chartAreaPayoff";
 			title1.Docking = Docking.Bottom;
 			title1.Font = new Font("", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
-			title1.ForeColor = CtlDesigner.PickColor(307, 328);
+			title1.ForeColor = Color.White;
 			title1.Name = "titleStrategy";
 			title1.Text = "";
 			title2.Alignment = ContentAlignment.MiddleLeft;
 			title2.DockedToChartArea = "chartAreaPayoff";
 			title2.Font = new Font("", 18F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
-			title2.ForeColor = CtlDesigner.PickColor(7, 124);
+			title2.ForeColor = Color.White;
 			title2.Name = "titleSymbol";
 			title2.Text = "";
 			title3.Alignment = ContentAlignment.MiddleLeft;
 			title3.DockedToChartArea = "chartAreaPayoff";
 			title3.Font = new Font("", 14.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
-			title3.ForeColor = CtlDesigner.PickColor(845, 822);
+			title3.ForeColor = Color.White;
 			title3.Name = "titlePrice";
 			title3.Text = "";
 			this.chartPayoff.Titles.Add(title1);
@@ -612,7 +612,7 @@ namespace IxroLio.Search.UI.DesignControls
 			// 
 			// tableLayoutInfo
 			// 
-			this.tableLayoutInfo.BackColor = CtlUnderlyingList.ResolveTransparentColor(313, 356);
+			this.tableLayoutInfo.BackColor = Color.Transparent;
 			this.tableLayoutInfo.ColumnCount = 6;
 			this.tableLayoutInfo.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 17F));
 			this.tableLayoutInfo.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 17F));

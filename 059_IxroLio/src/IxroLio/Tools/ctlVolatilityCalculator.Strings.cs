@@ -1,0 +1,104 @@
+// The string decoders the volatility calculator's designer calls, in the classes the calls name, and the types the
+// decoders take as keys (typeof); no file of the part holds them. Their string tables are not in the source, so they
+// give no text.
+using System;
+
+namespace IxroLio.Tools.Forms
+{
+    // LookupString's string table is not in the source.
+    public partial class frmVolatilityCalculator
+    {
+        internal static string LookupString(Type key, int index, int seed)
+        {
+            return string.Empty;
+        }
+    }
+
+    internal static partial class frmAnalysisChartSettings
+    {
+        internal sealed class Ⴗ
+        {
+        }
+    }
+}
+
+namespace IxroLio.Tools.LongShortPremiumIntelligence
+{
+    // DecodeString's string table is not in the source.
+    public partial class SymbolDefinitionList
+    {
+        internal static string DecodeString(int index, object key, int seed)
+        {
+            return string.Empty;
+        }
+    }
+
+    public partial class CtlPremiumIntelligence
+    {
+        internal sealed class SymbolContext
+        {
+        }
+
+        internal sealed class PIEntryFilter
+        {
+        }
+    }
+}
+
+namespace IxroLio.Tools
+{
+    // DecodeString's string table is not in the source.
+    public partial class ProbabilityMapCalculator
+    {
+        internal static string DecodeString(int seed, object key1, int index, object key2)
+        {
+            return string.Empty;
+        }
+    }
+
+    // The string table that GetCachedString (ctlMontecarlo.designer.cs) reads is not in the source: it stands here empty
+    // (all zero), so every lookup gives no text.
+    public partial class ctlMontecarlo
+    {
+        private static readonly object SyncRoot = new char[ushort.MaxValue];
+        private static readonly object DefaultValues = new string[1];
+        private static readonly object SampleValues = new char[1];
+    }
+
+    public partial class ctlOptionEvaluatorChart3D
+    {
+        internal sealed class DelegateCache
+        {
+        }
+    }
+
+    public partial class ctlOptionEvaluatorStandAlone
+    {
+    }
+}
+
+namespace IxroLio.Tools.Resources
+{
+    internal sealed class ResourceStrings
+    {
+    }
+}
+
+namespace PremiumIntelligenceUi
+{
+    // DecodeString's string table is not in the source.
+    internal sealed partial class SymbolGridControl
+    {
+        internal static string DecodeString(int seed, int index, int length)
+        {
+            return string.Empty;
+        }
+    }
+
+    internal sealed partial class AnalysisExportControl
+    {
+        internal sealed class ExportFormatResources
+        {
+        }
+    }
+}
