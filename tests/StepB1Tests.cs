@@ -111,7 +111,6 @@ namespace Tests.StepB1
             ctlBook.ChangeSymbol(symbol, form, ref oldBook, ref newBook, true);
             var book = (ProbeBook)newBook;
             book.OnUpdate();
-            Assert.True(false, string.Join(",", feed.Calls) + " | " + book.Connected + " " + book.SymbolSelection);
             depth = new MarketDepth(symbol, 5);
             for (int i = 0; i < 5; i++)
             {

@@ -64,7 +64,6 @@ namespace Tests.StepH2
 
         private static double Percent(string text)
         {
-            Console.Error.WriteLine("H2 " + text);
             Assert.Matches(@"^\d+\.\d{3}%$", text);
             return double.Parse(text.TrimEnd('%'), CultureInfo.InvariantCulture);
         }
@@ -77,9 +76,34 @@ namespace Tests.StepH2
         }
 
         [Fact]
+        public void ATickWithTheSameInputsKeepsTheResultAndAnExpiryADayLaterIsRecalculated()
+        {
+            using (var form = new Form { Width = 360, Height = 360 })
+            {
+                var calc = new ctlVolatilityCalculator { Dock = DockStyle.Fill };
+                form.Controls.Add(calc);
+                form.Show();
+                Field<beeDoubleInput>(calc, "doubleInput1").Value = 1000;
+                Field<beeDoubleInput>(calc, "doubleInput2").Value = 1000;
+                Field<beeDoubleInput>(calc, "doubleInput3").Value = 5;
+                Field<beeDoubleInput>(calc, "doubleInput4").Value = 50;
+                var expiry = Field<DateTimeInput>(calc, "dateTimeInput5");
+                expiry.Value = DateTime.Today.AddDays(91);
+                var result = Field<Label>(calc, "textBox1");
+                string shown = result.Text;
+                result.Text = "";
+                typeof(ctlVolatilityCalculator).GetMethod("timer1_Tick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(calc, new object[] { null, EventArgs.Empty });
+                Assert.Equal("", result.Text);
+                // One more day to expiry: the same price needs a lower volatility.
+                expiry.Value = DateTime.Today.AddDays(92);
+                Assert.True(Percent(result.Text) < Percent(shown));
+            }
+        }
+
+        [Fact]
         public void TheSecondTypeSelectsThePutModels()
         {
-            // The same inputs priced as a put at 30%: a call pricer would read that lower price as a lower volatility.
+            // A put at strike 1050 priced at 30%: a call pricer would read that price as another volatility.
             Assert.InRange(Percent(Run(false, 1000, 1050, 5, 30)), 29.9, 30.1);
         }
     }

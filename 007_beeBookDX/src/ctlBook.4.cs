@@ -25,7 +25,7 @@ namespace beeBookDX
     protected virtual void UpdatePortfolio()
 		{
 			this.UpdatePendingQuantity();
-			if (base.Datafeed == null)
+			if (this.Datafeed == null)
 			{
 				return;
 			}
@@ -38,7 +38,7 @@ namespace beeBookDX
 				// position direction.
 				CtlBaseBook.BookHighlightStatus quantityStatus = (CtlBaseBook.BookHighlightStatus)Math.Sign(result.Quantity);
 				double quantity = result.Quantity;
-				if (base.SymbolSelection != null && base.SymbolSelection.UseAmountAsQuantity)
+				if (this.SymbolSelection != null && this.SymbolSelection.UseAmountAsQuantity)
 				{
 					// When amounts are traded as quantity the label shows notional, e.g. 3 units
 					// at average 25.5 shows 76.5.
@@ -144,7 +144,7 @@ namespace beeBookDX
 			this.m_prevPLPrice = num;
 			if (openPosition is OpenPosition)
 			{
-				profitLoss = (openPosition as OpenPosition).GetProfitLoss(base.SymbolSelection.PointValue * base.SymbolSelection.LotSize, num);
+				profitLoss = (openPosition as OpenPosition).GetProfitLoss(this.SymbolSelection.PointValue * this.SymbolSelection.LotSize, num);
 			}
 			CtlBaseBook.BookHighlightStatus q = (CtlBaseBook.BookHighlightStatus)Math.Sign(profitLoss);
 			UpdateLabel(this.lblProfitLoss, profitLoss, true, q, true, false);
@@ -201,7 +201,7 @@ namespace beeBookDX
 
 		protected virtual void UpdatePendingQuantity()
 		{
-			double quantity = DataManager.GetPendingQty(base.SymbolSelection);
+			double quantity = DataManager.GetPendingQty(this.SymbolSelection);
 			CtlBaseBook.BookHighlightStatus status = (CtlBaseBook.BookHighlightStatus)Math.Sign(quantity);
 			UpdateLabel(this.lblPendingQty, quantity, false, status, false, false);
 		}

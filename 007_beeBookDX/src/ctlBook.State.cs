@@ -109,6 +109,23 @@ namespace beeBookDX
 
         private static int ComputeSignAndDigits(double value) => value.GetDecimalDigits();
 
+        // the host's handlers (OnPlaceOrder, OnClearPendingOrders) take the book's orders; without one the shared default
+        // sends them to the book's feed
+        protected override bool FireOnPlaceOrder(OrderRequest request, double limitPrice = 0)
+        {
+            var onPlaceOrder = OnPlaceOrder;
+            return onPlaceOrder != null ? onPlaceOrder(this, request, limitPrice) : Default_OnPlaceOrder(this, request, limitPrice);
+        }
+
+        protected override void FireOnClearPendingOrders(bool askConfirm)
+        {
+            var onClearPendingOrders = OnClearPendingOrders;
+            if (onClearPendingOrders != null)
+                onClearPendingOrders(this, askConfirm);
+            else
+                Default_OnClearPendingOrders(this, askConfirm);
+        }
+
         protected override void WndProc(ref Message m)
         {
             switch ((uint)m.Msg)

@@ -125,7 +125,7 @@ namespace beeBookDX
 				m_book.OnSettingsChanged = M_book_OnSettingsChanged1;
 				m_book.OnPlaceOrder = M_book_OnPlaceOrder;
 
-				String title = symbol == null ? string.Empty : symbol.FeedName;
+				String title = symbol == null ? string.Empty : symbol.DataFeed;
 				this.Text = string.IsNullOrEmpty(title) ? Resources.beeBook.ResourceText04() : string.Format(Resources.beeBook.ResourceText05(), title);
 			}
 
@@ -249,7 +249,7 @@ namespace beeBookDX
 				m_book.OnComboSelectionChanged += ComboSelectionChanged;
 			}
 
-			String title = selection == null ? string.Empty : selection.FeedName;
+			String title = selection == null ? string.Empty : selection.DataFeed;
 
 			// With no feed name the form shows the default title text, otherwise a formatted title
 			// built from the feed name.
@@ -327,9 +327,9 @@ namespace beeBookDX
 				if (f.m_book.SymbolSelection == null)
 					continue;
 
-				// CompareTo equal to 0 means the same instrument, so a second window for it is
+				// CompareForRealtime equal to 0 means the same instrument, so a second window for it is
 				// never created.
-				if (f.m_book.SymbolSelection.CompareTo(symbol) != 0)
+				if (f.m_book.SymbolSelection.CompareForRealtime(symbol) != 0)
 					continue;
 
 				lookup.Existing = true;

@@ -11,9 +11,27 @@ using DevComponents.DotNetBar.Rendering;
 
 namespace DevComponents.DotNetBar
 {
+    /// <summary>
+    /// On .NET a container's preferred size covers a child docked to fill it; Mono's Form and Panel leave
+    /// docked children out, so forms that size themselves to PreferredSize collapse there.
+    /// </summary>
+    internal static class DockedPreferredSize
+    {
+        internal static Size Of(Control c, Size own)
+        {
+            foreach (Control child in c.Controls)
+                if (child.Visible && child.Dock == DockStyle.Fill)
+                {
+                    Size p = child.PreferredSize + c.Padding.Size + (c.Size - c.ClientSize);
+                    own = new Size(Math.Max(own.Width, p.Width), Math.Max(own.Height, p.Height));
+                }
+            return own;
+        }
+    }
     public partial class PanelEx
     {
         public PanelEx() { Style.BackColor1.ColorSchemePart = eColorSchemePart.PanelBackground; }
+        public override Size GetPreferredSize(Size proposedSize) => DockedPreferredSize.Of(this, base.GetPreferredSize(proposedSize));
         public ItemStyle Style { get; set; } = new ItemStyle();
         public ItemStyle StyleMouseDown { get; set; } = new ItemStyle();
         public ItemStyle StyleMouseOver { get; set; } = new ItemStyle();

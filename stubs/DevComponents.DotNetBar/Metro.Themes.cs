@@ -12,6 +12,7 @@ namespace DevComponents.DotNetBar.Metro
     public partial class MetroForm
     {
         public MetroForm() { RenderFormText = true; }
+        public override Size GetPreferredSize(Size proposedSize) => DockedPreferredSize.Of(this, base.GetPreferredSize(proposedSize));
         public eBorderType BorderType { get; set; }
         public bool EnableMaximizeOnTitleDoubleClick { get; set; }
         public bool ShowCustomizeMenuButton { get; set; }

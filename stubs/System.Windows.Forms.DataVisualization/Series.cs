@@ -32,6 +32,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
 		public bool IsVisibleInLegend { get; set; } = true;
 
+		public string Label { get; set; } = "";
+
 		public int LabelAngle { get; set; }
 
 		public Color LabelForeColor { get; set; } = Color.Black;

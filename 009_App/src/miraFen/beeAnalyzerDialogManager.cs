@@ -46,11 +46,11 @@ namespace miraFen
             switch (result)
             {
                 case 100:
-                    return RichiestaSalvataggioSuChiusuraReport_ReturnValues.OK;
+                    return RichiestaSalvataggioSuChiusuraReport_ReturnValues.OK_SalvaIlReportPrimaDiChiudere;
                 case 101:
-                    return RichiestaSalvataggioSuChiusuraReport_ReturnValues.No;
+                    return RichiestaSalvataggioSuChiusuraReport_ReturnValues.No_ChiudiLlReportSubitoeNONSalvareIlReportCorrente;
                 default:
-                    return RichiestaSalvataggioSuChiusuraReport_ReturnValues.Cancel;
+                    return RichiestaSalvataggioSuChiusuraReport_ReturnValues.CancellaRichiesta;
             }
         }
 
@@ -62,11 +62,11 @@ namespace miraFen
             switch (result)
             {
                 case 100:
-                    return MostraRichiestaSalvataggioSuReportAperto_ReturnValues.OK;
+                    return MostraRichiestaSalvataggioSuReportAperto_ReturnValues.SalvaPrimaDiChiudere;
                 case 101:
-                    return MostraRichiestaSalvataggioSuReportAperto_ReturnValues.No;
+                    return MostraRichiestaSalvataggioSuReportAperto_ReturnValues.ChiudiSubito;
                 default:
-                    return MostraRichiestaSalvataggioSuReportAperto_ReturnValues.Cancel;
+                    return MostraRichiestaSalvataggioSuReportAperto_ReturnValues.CancellaRichiesta;
             }
         }
 
@@ -78,11 +78,11 @@ namespace miraFen
             switch (result)
             {
                 case 100:
-                    return RichiestaSalvataggioSuRichiestaDiAperturaNuovoReportReport_ReturnValues.OK;
+                    return RichiestaSalvataggioSuRichiestaDiAperturaNuovoReportReport_ReturnValues.OK_SalvaIlReportCorrente;
                 case 101:
-                    return RichiestaSalvataggioSuRichiestaDiAperturaNuovoReportReport_ReturnValues.No;
+                    return RichiestaSalvataggioSuRichiestaDiAperturaNuovoReportReport_ReturnValues.No_ApriIlNuovoReporteNONSalvareIlReportAttuale;
                 default:
-                    return RichiestaSalvataggioSuRichiestaDiAperturaNuovoReportReport_ReturnValues.Cancel;
+                    return RichiestaSalvataggioSuRichiestaDiAperturaNuovoReportReport_ReturnValues.CancellaRichiesta;
             }
         }
 

@@ -20,6 +20,8 @@ namespace AlertEditor
         {
         }
 
+        internal static string GetTitle<T0>(T0 indicator, bool withParameters, int key, int check) where T0 : brameDor.ScriptedIndicator => indicator.GetIndicatorTitle(withParameters);
+
         internal static DateTime GetNow(int key, int check) => DateTime.Now;
 
         internal static string FormatString<T0, T1>(T1 format, T0 arg, int key, int check) where T1 : class => string.Format((string)(object)format, arg);

@@ -35,7 +35,7 @@ namespace AlertEditor
 
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public string EditorText
+		public string RichText
 		{
 			get
 			{
@@ -49,7 +49,7 @@ namespace AlertEditor
 
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public string ControlText
+		public string DisplayName
 		{
 			get
 			{
@@ -63,7 +63,7 @@ namespace AlertEditor
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		[Browsable(false)]
-		public float SelectionFontSize
+		public float FontSize
 		{
 			get
 			{
@@ -589,7 +589,7 @@ namespace AlertEditor
 
 		private void OnInsertTableClick(object sender, EventArgs e)
 		{
-			GeneratorSettingsForm dialog = new GeneratorSettingsForm();
+			RichTextEditing.CountInputForm dialog = new RichTextEditing.CountInputForm();
 
 			try
 			{
@@ -601,19 +601,19 @@ namespace AlertEditor
 				// The cell width is derived from the column count. For example, with 5 columns,
 				// 9025 / 5 = 1805 per cell. The right edge of cell n is then (n + 1) * 1805, so
 				// the 3rd cell ends at 5415.
-				int cellWidth = (int)ExpertSerializationExtensions.RoundValue(9025d / dialog.SecondValue, 148, 225);
+				int cellWidth = (int)ExpertSerializationExtensions.RoundValue(9025d / dialog.Columns, 148, 225);
 				StringBuilder rtf = new StringBuilder();
 
 				rtf.Append(ChartSelectionGrid.DecodeString(1960196179, null, 4, 3));
 
-				// One row is appended for each FirstValue, and each row gets one cell boundary for
-				// each SecondValue. A value of 0 or less for either count gives a table with no
+				// One row is appended for each of Rows, and each row gets one cell boundary for
+				// each of Columns. A value of 0 or less for either count gives a table with no
 				// rows or no cells.
-				for (int row = 0; row < dialog.FirstValue; row++)
+				for (int row = 0; row < dialog.Rows; row++)
 				{
 					rtf.Append(ConditionTabsControl.DecodeString(0, 1139954696, 7L));
 
-					for (int column = 0; column < dialog.SecondValue; column++)
+					for (int column = 0; column < dialog.Columns; column++)
 					{
 						int position = (column + 1) * cellWidth;
 

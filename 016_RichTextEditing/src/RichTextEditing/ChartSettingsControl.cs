@@ -867,7 +867,7 @@ namespace RichTextEditing
             internal SuperTabItem TabGeneral;
             internal SuperTabControlPanel PanelGeneral;
             internal SuperTabItem TabIndicators;
-            internal RichTextEditor ResourceStore;
+            internal EditorControl ResourceStore;
             internal TrackBar Slider;
             internal SuperTabControlPanel PanelIndicators;
             internal SuperTabItem TabTemplate;

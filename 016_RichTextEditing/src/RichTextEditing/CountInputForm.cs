@@ -17,7 +17,7 @@ using DevComponents.Editors;
 
 namespace RichTextEditing
 {
-    internal sealed class CountInputForm : MetroForm
+    internal sealed partial class CountInputForm : MetroForm
     {
         private int rows;
         private int columns;
@@ -204,7 +204,7 @@ namespace RichTextEditing
             dialogControls.RowsInput.Dock = DockStyle.Fill;
             dialogControls.RowsInput.Location = new Point(145, 11);
             dialogControls.RowsInput.MinValue = 1;
-            dialogControls.RowsInput.Name = GeneratorData.ResolveText(737002120, typeof(ConditionTreeForm), typeof(ChartIndicator), 8);
+            dialogControls.RowsInput.Name = GeneratorData.ResolveText(737002120, typeof(AlertEditor.ConditionTreeForm), typeof(ChartIndicator), 8);
             dialogControls.RowsInput.ShowUpDown = true;
             dialogControls.RowsInput.Size = new Size(194, 22);
             dialogControls.RowsInput.TabIndex = 6;

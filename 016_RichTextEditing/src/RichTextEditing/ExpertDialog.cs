@@ -28,12 +28,14 @@ namespace RichTextEditing
 
         internal static string ResolveDataSource(int key, int check) => calneVo.UserFolders.AppData;
 
+        internal static void SetAlertScript<T0, T1>(T1 editor, T0 script, int key, int check) where T0 : beeScripts.ScriptBase where T1 : jallaLix.ctlEditorAlert => editor.SetScript(script);
+
         internal static double PowerOf(double x, double y, int key, char check) => Math.Pow(x, y);
 
         internal static string SubstringOf<T>(T text, int start, int length, char key, int check) where T : class => ((string)(object)text).Substring(start, length);
     }
 
-    // the grid of underlyings (ChartSelections, a List<DataFeed.ChartSelection>) that GeneratorPanel shows waits for 038
+    // the grid of underlyings that GeneratorPanel shows (its list: ChartSelectionGridControl.cs), with proxy wrappers
     internal partial class ChartSelectionGridControl : System.Windows.Forms.UserControl
     {
         internal enum ColumnId { }
@@ -51,6 +53,8 @@ namespace RichTextEditing
 
         internal static int ShowTaskDialog<T0, T1, T2, T3, T4, T5>(T0 title, T1 text, string[] buttons, T3 owner, T4 footer, T5 icon, bool dontShowAgain, string footerSymbol, char key, char check)
             => beeUI.beeDialogs.ShowTaskDialog((string)(object)title, (string)(object)text, buttons, (System.Windows.Forms.IWin32Window)owner, (string)(object)footer, (string)(object)icon, dontShowAgain, footerSymbol);
+
+        internal static string GetAlertText<T>(T editor, int key, char check) where T : jallaLix.ctlEditorAlert => CountInputForm.FindScriptBox(editor)?.Text;
 
         internal static void SetTabAlignment<T>(T tabControl, DevComponents.DotNetBar.eTabStripAlignment alignment, int key, int check) where T : class
             => ((DevComponents.DotNetBar.SuperTabControl)(object)tabControl).TabAlignment = alignment;

@@ -20,6 +20,8 @@ namespace beeExpertGenerator
 
         internal static bool Ⴓ(IntPtr first, IntPtr second, char key1, char key2) => first != second;
 
+        internal static beeScripts.AlertScript ReadAlert<T0>(T0 reader, char key1, int key2) where T0 : System.IO.BinaryReader => beeScripts.SerializationSupport.ReadAlertScript(reader);
+
         internal static string Ⴄ(object owner, Type marker, int id, int key) => "";
     }
 }

@@ -27,6 +27,11 @@ namespace beeExpertGenerator
 
         internal static SuperTabItem GetSelectedTab<T>(T tabControl, int key, int check) where T : SuperTabControl => tabControl.SelectedTab;
 
+        internal static object GetIndicator<T>(T dialog, int key, int check) where T : brameDor.FrmIndicatorParameters2 => dialog.IndicatorItem;
+
+        internal static bool TryGetExportData<T>(T editor, ref beeScripts.ScriptBase script, ref string fileName, ref System.Collections.Generic.List<string> dependencies, int key, char check) where T : jallaLix.ctlEditorAlert
+            => editor.GetExportThisData(out script, out fileName, out dependencies);
+
         internal static Cursor GetWaitCursor(char key, int check) => Cursors.WaitCursor;
 
         internal static void SetControlState<T>(T control, bool enabled, int key, char check) where T : Control => control.Enabled = enabled;

@@ -214,6 +214,11 @@ namespace beeExpertGenerator
 
         internal static string[] GetFilesInDirectory<TPattern, TPath>(TPath directory, TPattern searchPattern, char key, char check) where TPattern : class where TPath : class
         {
+            // .NET Framework gives no files for an empty pattern; Mono throws, so the empty pattern is answered here.
+            if (string.IsNullOrEmpty((string)(object)searchPattern))
+            {
+                return new string[0];
+            }
             return Directory.GetFiles((string)(object)directory, (string)(object)searchPattern);
         }
 

@@ -160,9 +160,9 @@ namespace lorriTix
                     return null;
                 if (Owner.AssetA == null)
                     return null;
-                if (Owner.AssetA.dp == null)
+                if (Owner.AssetA.selection == null)
                     return null;
-                return Owner.AssetA.dp.SymbolSelection;
+                return Owner.AssetA.selection.SymbolSelection;
             }
         }
 
@@ -174,9 +174,9 @@ namespace lorriTix
                     return null;
                 if (Owner.Actions == null)
                     return null;
-                if (Owner.Actions.dp == null)
+                if (Owner.Actions.selection == null)
                     return null;
-                return Owner.Actions.dp.SymbolSelection;
+                return Owner.Actions.selection.SymbolSelection;
             }
         }
 
@@ -784,26 +784,26 @@ namespace lorriTix
                     return;
                 if (Owner.AssetA == null || Owner.Actions == null)
                     return;
-                if (Owner.AssetA.dp == null || Owner.Actions.dp == null)
+                if (Owner.AssetA.selection == null || Owner.Actions.selection == null)
                     return;
 
                 // Trading hours are checked against the local clock time of day. The window starts
                 // at FilterDataFrom's time and lasts as long as the From-To span, so a span longer
                 // than a day never closes it.
                 var now = DateTime.Now.TimeOfDay;
-                if (Owner.AssetA.dp.FilterData)
+                if (Owner.AssetA.selection.FilterData)
                 {
-                    var duration = Owner.AssetA.dp.FilterDataTo - Owner.AssetA.dp.FilterDataFrom;
-                    var from = Owner.AssetA.dp.FilterDataFrom.TimeOfDay;
+                    var duration = Owner.AssetA.selection.FilterDataTo - Owner.AssetA.selection.FilterDataFrom;
+                    var from = Owner.AssetA.selection.FilterDataFrom.TimeOfDay;
                     if (from > now)
                         return;
                     if (from + duration < now)
                         return;
                 }
-                if (Owner.Actions.dp.FilterData)
+                if (Owner.Actions.selection.FilterData)
                 {
-                    var duration = Owner.Actions.dp.FilterDataTo - Owner.Actions.dp.FilterDataFrom;
-                    var from = Owner.Actions.dp.FilterDataFrom.TimeOfDay;
+                    var duration = Owner.Actions.selection.FilterDataTo - Owner.Actions.selection.FilterDataFrom;
+                    var from = Owner.Actions.selection.FilterDataFrom.TimeOfDay;
                     if (from > now)
                         return;
                     if (from + duration < now)
@@ -816,7 +816,7 @@ namespace lorriTix
                 {
                     if (CrossBelow(Data.FlatLevel, Owner.Results.zscore))
                     {
-                        Logger.Overspread.DebugFormat(Resources.Forms.MainForm.Common.DecodeString(null, null, 1098415521, 3), Owner.ToString(), BacktestRunner.LastValueOrDefault(Owner.Results.zscore, double.NaN).ToString(Resources.Classes.Filters.DecodeCachedString(3, 18, null, 1323792957), CultureInfo.InvariantCulture));
+                        Logger.Overspread.DebugFormat(Resources.Forms.MainForm.Common.DecodeString(null, null, 1098415521, 3), Owner.ToString(), Cointegration.AngleMath.LastValueOrDefault(Owner.Results.zscore, double.NaN).ToString(Resources.Classes.Filters.DecodeCachedString(3, 18, null, 1323792957), CultureInfo.InvariantCulture));
                         Flat(AssetActionReason.Flat);
                         return;
                     }
@@ -825,7 +825,7 @@ namespace lorriTix
                 {
                     if (CrossAbove(Data.FlatLevel, Owner.Results.zscore))
                     {
-                        Logger.Overspread.DebugFormat(SpreadUtilities.GetCachedString(null, 7, 1529763468), Owner.ToString(), BacktestRunner.LastValueOrDefault(Owner.Results.zscore, double.NaN).ToString(Resources.Classes.Filters.DecodeCachedString(1, 15, null, 1323792959), CultureInfo.InvariantCulture));
+                        Logger.Overspread.DebugFormat(SpreadUtilities.GetCachedString(null, 7, 1529763468), Owner.ToString(), Cointegration.AngleMath.LastValueOrDefault(Owner.Results.zscore, double.NaN).ToString(Resources.Classes.Filters.DecodeCachedString(1, 15, null, 1323792959), CultureInfo.InvariantCulture));
                         Flat(AssetActionReason.Flat);
                         return;
                     }
@@ -833,8 +833,8 @@ namespace lorriTix
 
                 // Entries and rebalances need finite latest weights. Exits above happen without
                 // them.
-                wa = BacktestRunner.LastValueOrDefault(Owner.Results.weight0, double.NaN);
-                wb = BacktestRunner.LastValueOrDefault(Owner.Results.weight1, double.NaN);
+                wa = Cointegration.AngleMath.LastValueOrDefault(Owner.Results.weight0, double.NaN);
+                wb = Cointegration.AngleMath.LastValueOrDefault(Owner.Results.weight1, double.NaN);
                 if (double.IsNaN(wa) || double.IsNaN(wb))
                     return;
                 if (double.IsInfinity(wa) || double.IsInfinity(wb))
@@ -847,7 +847,7 @@ namespace lorriTix
                 {
                     if (Data.CurrentPosition != AssetActionPosition.Short)
                     {
-                        Logger.Overspread.DebugFormat(Resources.Classes.AssetInternalPosition.DecodeString(5, null, 567994151), Owner.ToString(), BacktestRunner.LastValueOrDefault(Owner.Results.zscore, double.NaN).ToString(Resources.Classes.Filters.DecodeCachedString(5, 22, null, 1323792955), CultureInfo.InvariantCulture));
+                        Logger.Overspread.DebugFormat(Resources.Classes.AssetInternalPosition.DecodeString(5, null, 567994151), Owner.ToString(), Cointegration.AngleMath.LastValueOrDefault(Owner.Results.zscore, double.NaN).ToString(Resources.Classes.Filters.DecodeCachedString(5, 22, null, 1323792955), CultureInfo.InvariantCulture));
                         Sell(wa, wb);
                         return;
                     }
@@ -856,7 +856,7 @@ namespace lorriTix
                 {
                     if (Data.CurrentPosition != AssetActionPosition.Long)
                     {
-                        Logger.Overspread.DebugFormat(Resources.Classes.Filters.DecodeCachedString(7, 24, null, 1323792789), Owner.ToString(), BacktestRunner.LastValueOrDefault(Owner.Results.zscore, double.NaN).ToString(Resources.Classes.Filters.DecodeCachedString(1, 12, null, 1323792959), CultureInfo.InvariantCulture));
+                        Logger.Overspread.DebugFormat(Resources.Classes.Filters.DecodeCachedString(7, 24, null, 1323792789), Owner.ToString(), Cointegration.AngleMath.LastValueOrDefault(Owner.Results.zscore, double.NaN).ToString(Resources.Classes.Filters.DecodeCachedString(1, 12, null, 1323792959), CultureInfo.InvariantCulture));
                         Buy(wa, wb);
                         return;
                     }

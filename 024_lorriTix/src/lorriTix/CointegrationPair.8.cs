@@ -35,23 +35,23 @@ namespace lorriTix {
         }
         // Both assets must be present, since most columns below read one or the other.
         if(((object)AssetA) == null || ((object)Actions) == null) return null;
-        if (MainRibbonForm.IsSameSelection<ChartSelection, ChartSelection>(AssetA.dp, null, 804, 768) || MainRibbonForm.IsSameSelection<ChartSelection, ChartSelection>(Actions.dp, null, 902, 930)) return null;
+        if (MainRibbonForm.IsSameSelection<ChartSelection, ChartSelection>(AssetA.selection, null, 804, 768) || MainRibbonForm.IsSameSelection<ChartSelection, ChartSelection>(Actions.selection, null, 902, 930)) return null;
         // Each case either assigns valueObject and breaks, or returns early with a default;
         // unknown columns give an empty cell.
         switch (column)
         {
-          case TGridColumns.ASSET_A: valueObject = lorriTix.Resources.Forms.MainForm.Common_it.GetSymbolName<SymbolSelection>(AssetA.dp.SymbolSelection, 912, 901); break;
-          case TGridColumns.ASSET_B: valueObject = lorriTix.Resources.Forms.MainForm.Common_it.GetSymbolName<SymbolSelection>(Actions.dp.SymbolSelection, 586, 607); break;
+          case TGridColumns.ASSET_A: valueObject = lorriTix.Resources.Forms.MainForm.Common_it.GetSymbolName<SymbolSelection>(AssetA.selection.SymbolSelection, 912, 901); break;
+          case TGridColumns.ASSET_B: valueObject = lorriTix.Resources.Forms.MainForm.Common_it.GetSymbolName<SymbolSelection>(Actions.selection.SymbolSelection, 586, 607); break;
           case TGridColumns.COINTEGRATION: valueObject = Results.cointegrationFactor; break;
           case TGridColumns.CONFIDENCE_LEVEL: valueObject = Results.approxCointegrationConfidenceLevel; break;
-          case TGridColumns.ASSET_A_WEIGHT: valueObject = BacktestRunner.LastValueOrDefault(Results.weight0, 0d); break;
-          case TGridColumns.ASSET_B_WEIGHT: valueObject = BacktestRunner.LastValueOrDefault(Results.weight1, 0d); break;
+          case TGridColumns.ASSET_A_WEIGHT: valueObject = Cointegration.AngleMath.LastValueOrDefault(Results.weight0, 0d); break;
+          case TGridColumns.ASSET_B_WEIGHT: valueObject = Cointegration.AngleMath.LastValueOrDefault(Results.weight1, 0d); break;
           // The ratio is the inverse of the last beta. The default of 1 keeps an empty beta series
           // at a ratio of 1, for example a last beta of 0.5 shows as 2. A last beta of exactly 0
           // gives infinity, not an exception, because this is double division.
-          case TGridColumns.RATIO: valueObject = 1d / BacktestRunner.LastValueOrDefault(Results.beta, 1d); break;
-          case TGridColumns.ASSET_A_INDEXED_PRICE: valueObject = BacktestRunner.LastValueOrDefault(Results.indexed0, 0d); break;
-          case TGridColumns.ASSET_B_INDEXED_PRICE: valueObject = BacktestRunner.LastValueOrDefault(Results.indexed1, 0d); break;
+          case TGridColumns.RATIO: valueObject = 1d / Cointegration.AngleMath.LastValueOrDefault(Results.beta, 1d); break;
+          case TGridColumns.ASSET_A_INDEXED_PRICE: valueObject = Cointegration.AngleMath.LastValueOrDefault(Results.indexed0, 0d); break;
+          case TGridColumns.ASSET_B_INDEXED_PRICE: valueObject = Cointegration.AngleMath.LastValueOrDefault(Results.indexed1, 0d); break;
           case TGridColumns.ESTIMATED_BARS_TO_ZERO: valueObject = Results.halfLife; break;
           case TGridColumns.BARS_FROM_ZERO: valueObject = Results.spreadLastCross; break;
           case TGridColumns.SPREAD_ZERO_CROSSES: valueObject = Results.numCrossings; break;
@@ -66,7 +66,7 @@ namespace lorriTix {
           case TGridColumns.MAX_SPREAD_DIVERGENCE: valueObject = lorriTix.Resources.Controls.ctlSpreadViewComplete_it.GetMaximum(lorriTix.Resources.Forms.MainForm.Scanner_it.ComputeAbsoluteValue(Results.minSpreadValue, 'ʲ', '˝'), lorriTix.Resources.Forms.MainForm.Scanner_it.ComputeAbsoluteValue(Results.maxSpreadValue, '»', 'Ô'), 612, 571); break;
           case TGridColumns.AVERAGE_SPREAD_CROSSING_INTERVAL: valueObject = Results.averageCrossInterval; break;
           // NaN rather than 0 marks a missing z-score, because 0 is a meaningful z-score value.
-          case TGridColumns.ZSCORE_LAST_VALUE: valueObject = BacktestRunner.LastValueOrDefault(Results.zscore, double.NaN); break;
+          case TGridColumns.ZSCORE_LAST_VALUE: valueObject = Cointegration.AngleMath.LastValueOrDefault(Results.zscore, double.NaN); break;
           case TGridColumns.MAX_ZSCORE: valueObject = Results.maxZScoreValue; break;
           case TGridColumns.MIN_ZSCORE: valueObject = Results.minZScoreValue; break;
           // Optimized and standard backtest columns fall back to zero when that backtest has not
@@ -84,8 +84,8 @@ namespace lorriTix {
           case TGridColumns.STANDARD_DOWN_LEVEL: if (Results.standardResult == null) return (0d); valueObject = Results.standardResult.downLevel; break;
           case TGridColumns.STANDARD_NUM_TRADES: if (Results.standardResult == null) return (0); valueObject = Results.standardResult.numTrades; break;
           case TGridColumns.STANDARD_BARS_IN_MARKET: if (Results.standardResult == null) return (0); valueObject = Results.standardResult.barsInPosition; break;
-          case TGridColumns.ASSET_A_ZSCORE: valueObject = BacktestRunner.LastValueOrDefault(Results.zscore0, 0d); break;
-          case TGridColumns.ASSET_B_ZSCORE: valueObject = BacktestRunner.LastValueOrDefault(Results.zscore1, 0d); break;
+          case TGridColumns.ASSET_A_ZSCORE: valueObject = Cointegration.AngleMath.LastValueOrDefault(Results.zscore0, 0d); break;
+          case TGridColumns.ASSET_B_ZSCORE: valueObject = Cointegration.AngleMath.LastValueOrDefault(Results.zscore1, 0d); break;
           case TGridColumns.ZSCORE_NUM_CROSSINGS: valueObject = Results.numCrossingsZScore; break;
           case TGridColumns.ZSCORE_DIVERGENCE: valueObject = Results.zscoreDivergence; break;
           case TGridColumns.ZSCORE_LAST_CROSS: valueObject = Results.lastCrossZScore; break;
@@ -108,25 +108,25 @@ namespace lorriTix {
           case TGridColumns.ASSET_A_STARTDATE:
             // The start date is the date of the first bar. An asset with no bars shows an empty
             // string.
-            if (lorriTix.Resources.Controls.ctlSpreadViewStrategy_it.GetSeriesCount<BarSerieInterface>(AssetA.Ⴄ, '$', 5) > 0)
+            if (lorriTix.Resources.Controls.ctlSpreadViewStrategy_it.GetSeriesCount<BarSerieInterface>(AssetA.barSeries, '$', 5) > 0)
             {
-              DateTime startDateA = ctlSpreadViewStategy.GetBarDate<BarInterface>(lorriTix.Resources.Controls.ctlSpreadViewControl.GetBarItem<BarSerieInterface>(AssetA.Ⴄ, 0, 89, ':'), '5', 98);
+              DateTime startDateA = ctlSpreadViewStategy.GetBarDate<BarInterface>(lorriTix.Resources.Controls.ctlSpreadViewControl.GetBarItem<BarSerieInterface>(AssetA.barSeries, 0, 89, ':'), '5', 98);
               valueObject = SpreadChartControl2.FormatValue<string>(ref startDateA, lorriTix.Resources.Classes.AssetInternalPosition.DecodeString(7, null, 567994269), 'θ', 1021);
             }
             else valueObject = string.Empty;
             break;
           case TGridColumns.ASSET_B_STARTDATE:
-            if (lorriTix.Resources.Controls.ctlSpreadViewStrategy_it.GetSeriesCount<BarSerieInterface>(Actions.Ⴄ, 'Ų', 339) > 0)
+            if (lorriTix.Resources.Controls.ctlSpreadViewStrategy_it.GetSeriesCount<BarSerieInterface>(Actions.barSeries, 'Ų', 339) > 0)
             {
-              DateTime startDateB = ctlSpreadViewStategy.GetBarDate<BarInterface>(lorriTix.Resources.Controls.ctlSpreadViewControl.GetBarItem<BarSerieInterface>(Actions.Ⴄ, 0, 857, '̺'), 'Ν', 970);
+              DateTime startDateB = ctlSpreadViewStategy.GetBarDate<BarInterface>(lorriTix.Resources.Controls.ctlSpreadViewControl.GetBarItem<BarSerieInterface>(Actions.barSeries, 0, 857, '̺'), 'Ν', 970);
               valueObject = SpreadChartControl2.FormatValue<string>(ref startDateB, lorriTix.Resources.Classes.AssetInternalPosition.DecodeString(1, null, 567994267), '\u0008', 77);
             }
             else valueObject = string.Empty;
             break;
-          case TGridColumns.ASSET_A_LASTPRICE: valueObject = lorriTix.Resources.Forms.frmManualPair.ComputeLastPriceValue<BarSerieInterface>(AssetA.Ⴄ, 664, 709); break;
-          case TGridColumns.ASSET_B_LASTPRICE: valueObject = lorriTix.Resources.Forms.frmManualPair.ComputeLastPriceValue<BarSerieInterface>(Actions.Ⴄ, 973, 912); break;
+          case TGridColumns.ASSET_A_LASTPRICE: valueObject = lorriTix.Resources.Forms.frmManualPair.ComputeLastPriceValue<BarSerieInterface>(AssetA.barSeries, 664, 709); break;
+          case TGridColumns.ASSET_B_LASTPRICE: valueObject = lorriTix.Resources.Forms.frmManualPair.ComputeLastPriceValue<BarSerieInterface>(Actions.barSeries, 973, 912); break;
           // NaN rather than 0 marks a missing R-squared, because 0 is a valid fit value.
-          case TGridColumns.RSQUARED: valueObject = BacktestRunner.LastValueOrDefault(Results.spreadLRRSquared, double.NaN); break;
+          case TGridColumns.RSQUARED: valueObject = Cointegration.AngleMath.LastValueOrDefault(Results.spreadLRRSquared, double.NaN); break;
           // A backtest with no trades shows 0 rather than dividing by zero. For example a profit
           // of 90 over 3 trades gives 30 per trade.
           case TGridColumns.STANDARD_AVG_TRADE: if (Results.standardResult == null) return (0d); if (Results.standardResult.numTrades == 0) return (0d); valueObject = Results.standardResult.profitLoss / Results.standardResult.numTrades; break;
@@ -154,8 +154,8 @@ namespace lorriTix {
             valueObject = SpreadChartControl2.FormatValue<string>(ref lastUpdate, PairChartControl.DecodeString(6, 34843112, 0, typeof(CointegrationMonitorView2.PairUpdateState)), 'Φ', 995);
             break;
           case TGridColumns.ASSET_A_LAST_BAR_DATETIME:
-            if (((object)AssetA.Ⴄ) == null) return (string.Empty);
-            object lastBarA = lorriTix.Resources.Classes.AssetInternalPosition.GetLastBarItem<BarSerieInterface>(AssetA.Ⴄ, '˷', 759);
+            if (((object)AssetA.barSeries) == null) return (string.Empty);
+            object lastBarA = lorriTix.Resources.Classes.AssetInternalPosition.GetLastBarItem<BarSerieInterface>(AssetA.barSeries, '˷', 759);
             // Only a bar object gives a date; anything else shows an empty string.
             if (lastBarA is BarInterface)
             {
@@ -165,8 +165,8 @@ namespace lorriTix {
             else valueObject = string.Empty;
             break;
           case TGridColumns.ASSET_B_LAST_BAR_DATETIME:
-            if (((object)Actions.Ⴄ) == null) return (string.Empty);
-            object lastBarB = lorriTix.Resources.Classes.AssetInternalPosition.GetLastBarItem<BarSerieInterface>(Actions.Ⴄ, 'Ô', 212);
+            if (((object)Actions.barSeries) == null) return (string.Empty);
+            object lastBarB = lorriTix.Resources.Classes.AssetInternalPosition.GetLastBarItem<BarSerieInterface>(Actions.barSeries, 'Ô', 212);
             // The explicit cast here throws if the item is not a BarInterface. That exception is
             // caught below and the cell is left empty.
             if (((object)(BarInterface)lastBarB) != null)
@@ -198,13 +198,13 @@ namespace lorriTix {
             {
               TimeSpan sinceUpdate = lorriTix.Resources.Controls.ctlSpreadViewTechnical.GetTimeSpanBetween(TALNOTIXResult.Ⴄ(618, 558), LastUpdate.Value, 49, 'F');
               // A live pair is flagged when the time since its last update exceeds 1.1 times
-              // PairState.Ⴄ in milliseconds. The 10% margin keeps a recalculation that is only
+              // PairState.RowIndex in milliseconds. The 10% margin keeps a recalculation that is only
               // slightly late from being flagged.
-              if (ctlSpreadViewStatistical.GetTotalMilliseconds(ref sinceUpdate, 'ķ', 373) > PairState.Ⴄ * 1.1) valueObject = BinaryIoExtensions.GetAlertColor(210, '¬');
+              if (ctlSpreadViewStatistical.GetTotalMilliseconds(ref sinceUpdate, 'ķ', 373) > PairState.RowIndex * 1.1) valueObject = BinaryIoExtensions.GetAlertColor(210, '¬');
               else valueObject = ZScoreBacktestResult.Ⴅ('ţ', 337);
             }
             break;
-          case TGridColumns.ZSCORE_STANDARD_DEVIATION: valueObject = BacktestRunner.LastValueOrDefault(Results.zscoreStdDev, 0d); break;
+          case TGridColumns.ZSCORE_STANDARD_DEVIATION: valueObject = Cointegration.AngleMath.LastValueOrDefault(Results.zscoreStdDev, 0d); break;
           case TGridColumns.STANDARD_PL_STDDEV: if (Results.standardResult == null) return (0d); valueObject = Results.standardResult.plStdDev; break;
           case TGridColumns.OPTIMIZED_PL_STDDEV: if (Results.optimalResult == null) return (0d); valueObject = Results.optimalResult.plStdDev; break;
           // With no open-position data the pair is shown as flat with zero profit and loss.

@@ -279,7 +279,7 @@ namespace lorriTix
 			{
 				if (Results != null)
 				{
-					return BacktestRunner.LastValueOrDefault(Results.weight0, 1.0);
+					return Cointegration.AngleMath.LastValueOrDefault(Results.weight0, 1.0);
 				}
 				return 1.0;
 			}
@@ -291,7 +291,7 @@ namespace lorriTix
 			{
 				if (Results != null)
 				{
-					return BacktestRunner.LastValueOrDefault(Results.weight1, 1.0);
+					return Cointegration.AngleMath.LastValueOrDefault(Results.weight1, 1.0);
 				}
 				return 1.0;
 			}

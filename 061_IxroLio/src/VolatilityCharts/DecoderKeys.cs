@@ -8,6 +8,16 @@ namespace IxroLio.Volatility.Controls.Charts
     public partial class ctlImpliedCompare { internal sealed partial class ChartUpdateContext { } }
 }
 
+namespace IxroLio.Volatility.Controls.Comparison
+{
+    public partial class CtlHistoricalImpliedComparison { internal sealed class AxisStyler { } }
+}
+
+namespace IxroLio.Volatility.Resources
+{
+    internal sealed class ctlStockVolatility2 { }
+}
+
 namespace VolatilityCharts
 {
     internal sealed partial class ComparisonRunner
@@ -23,4 +33,6 @@ namespace VolatilityCharts
     internal sealed class StringTableAnchor { }
 
     internal sealed class LookupAnchor { }
+
+    internal sealed class ResourceMarker { }
 }

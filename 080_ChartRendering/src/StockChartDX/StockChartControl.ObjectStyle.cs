@@ -91,5 +91,16 @@ namespace StockChartDX
             List<object> values = GetLineStudyParams(key);
             return values != null && index >= 0 && index < values.Count ? values[index] : null;
         }
+
+        /// <summary>Replaces the index-th parameter of a line study (the list is copied, since SetLineStudyParams refills the study's own list).</summary>
+        public void SetLineStudyParam(string key, int index, object value)
+        {
+            List<object> current = GetLineStudyParams(key);
+            if (current == null || index < 0 || index >= current.Count)
+                return;
+            List<object> values = new List<object>(current);
+            values[index] = value;
+            SetLineStudyParams(key, values);
+        }
     }
 }

@@ -483,5 +483,11 @@ namespace App.Charting
         {
             return chart.RecordCount;
         }
+
+        /// <summary>The grid's columns (GenericColumnTag.columnID), as its code names them.</summary>
+        private enum ColumnKey
+        {
+            Date, Open, High, Low, Close, Volume, TickCount
+        }
     }
 }

@@ -362,7 +362,7 @@ namespace App.Charting
 
 				foreach (Param param in ((ScriptBase)Strategy.Script).Params)
 				{
-					if (param.DeclarationName == declarationName)
+					if (param.Name == declarationName)
 					{
 						// Copies back the optimization range and step kept from before the reload,
 						// so a refresh of the signal list does not reset ranges the user set.
@@ -376,7 +376,7 @@ namespace App.Charting
 				// An empty stored value means the parameter was marked for optimization, so the
 				// optimization marker text is shown in the cell again.
 				if (string.IsNullOrEmpty(previous.Value))
-					row.Cells[gcValue].Value = miraFen.Resources.chartBacktest.LookupString10();
+					row.Cells[gcValue].Value = miraFen.Resources.chartBacktest.LookupString10;
 				else
 					row.Cells[gcValue].Value = previous.Value;
 			}
@@ -532,7 +532,7 @@ namespace App.Charting
 				foreach (GridColumn column in dgParams.PrimaryGrid.Columns)
 					row.Cells.Add(new GridCell());
 
-				row.Cells[gcDeclName].Value = param.DeclarationName;
+				row.Cells[gcDeclName].Value = param.Name;
 				row.Cells[gcValue].Value = param.Value;
 				row.Cells[gcButton].Value = miraFen.Resources.ctlSidebarBacktest.GetThirdString();
 			}
@@ -569,7 +569,7 @@ namespace App.Charting
 
 			foreach (Param param in ((ScriptBase)Strategy.Script).Params)
 			{
-				if (param.DeclarationName != declarationName)
+				if (param.Name != declarationName)
 					continue;
 
 				// The reference Param returned for this declaration name supplies the range and
@@ -588,12 +588,12 @@ namespace App.Charting
 				// Puts the row back into optimize mode: the marker text goes in the cell and the
 				// value is cleared. Then OnGridEndEdit runs by hand to recompute the estimate and
 				// the start-button text.
-				row.Cells[gcValue].Value = miraFen.Resources.chartBacktest.LookupString10();
+				row.Cells[gcValue].Value = miraFen.Resources.chartBacktest.LookupString10;
 				param.Value = string.Empty;
 
-				if (parameters.ContainsKey(param.DeclarationName))
-					parameters.Remove(param.DeclarationName);
-				parameters.Add(param.DeclarationName, param);
+				if (parameters.ContainsKey(param.Name))
+					parameters.Remove(param.Name);
+				parameters.Add(param.Name, param);
 
 				GridEditEventArgs args = new GridEditEventArgs(dgParams.PrimaryGrid, row.Cells[gcValue], null);
 				OnGridEndEdit(null, args);
@@ -627,7 +627,7 @@ namespace App.Charting
 			if (param == null)
 				return;
 
-			e.Cancel = param.ISAutoOttimizzante;
+			e.Cancel = param.Optimize;
 		}
 
 		private void OnGridEndEdit(object sender, GridEditEventArgs e)
@@ -661,14 +661,14 @@ namespace App.Charting
 				string value = row.Cells[gcValue].Value as string;
 				// A cell that holds the optimization marker keeps its old Param.Value; any other
 				// text is written to the parameter.
-				if (!string.IsNullOrEmpty(value) && value == miraFen.Resources.chartBacktest.LookupString10())
+				if (!string.IsNullOrEmpty(value) && value == miraFen.Resources.chartBacktest.LookupString10)
 					hasOptimizedParameters = true;
 				else
 					param.Value = value;
 
-				if (parameters.ContainsKey(param.DeclarationName))
-					parameters.Remove(param.DeclarationName);
-				parameters.Add(param.DeclarationName, param);
+				if (parameters.ContainsKey(param.Name))
+					parameters.Remove(param.Name);
+				parameters.Add(param.Name, param);
 			}
 
 			TableLayoutPanelCellPosition position = tlpMain.GetPositionFromControl(optimizationEstimate);
@@ -800,7 +800,7 @@ namespace App.Charting
 				if (string.IsNullOrEmpty(value))
 					continue;
 
-				if (value == miraFen.Resources.chartBacktest.LookupString10())
+				if (value == miraFen.Resources.chartBacktest.LookupString10)
 					hasOptimizedParameters = true;
 			}
 

@@ -223,7 +223,7 @@ namespace App.Charting
         /// </summary>
         public static DateTime FromUnixSeconds(this long value)
         {
-            return ctlSpreadViewComplete.OffsetTime(ref epoch, value, 739, 679);
+            return lorriTix.ctlSpreadViewComplete.OffsetTime(ref epoch, value, 739, 679);
         }
     }
 }

@@ -51,7 +51,7 @@ namespace App.Charting
 				if(selection != null)
 				{
 					
-					minTick = Datafeed.GetMinTick(selection.SymbolSelection, spreadserie.LastPrice);
+					minTick = Datafeed.GetMinTick(selection.SymbolSelection, spreadserie.GetLastPrice());
 					double prod = 0;
 					
 					Precision = 0; 
@@ -163,7 +163,7 @@ namespace App.Charting
 				if(GetPosition() == 0)
 				{
 					if(barSeries != null && barSeries.Count > 0)
-						state.Timestamp = barSeries.LastBar.Date;
+						state.Timestamp = barSeries.GetLastItem().Date;
 					else
 						state.Timestamp = DateTime.Now;
 				}
@@ -246,7 +246,7 @@ namespace App.Charting
 				// last bar, keeping its open, widening high and low, and adding its volume.
 				bool processnewprice = tick.Time > dtRef;
 				
-				BarInterface last = serie.LastBar;
+				BarInterface last = serie.GetLastItem();
 
 				Bar bar = new Bar(dtRef,
 				                  processnewprice ? tick.Price : last.Open,
@@ -256,7 +256,7 @@ namespace App.Charting
 				                  processnewprice ? tick.TradeVolume : last.Volume + tick.TradeVolume);
 	            if (processnewprice)
 				{
-					int interval = selection.BarInterval;
+					int interval = selection.GetPeriodicity();
 					
 					// Stamps the finished bar with the boundary it closed at before the new bar is
 					// appended.

@@ -1,4 +1,5 @@
 using DataFeed;
+using lorriTix;
 using System;
 using System.Collections.Generic;
 using System.Linq;

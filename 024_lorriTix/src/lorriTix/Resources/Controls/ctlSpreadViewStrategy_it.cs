@@ -7,5 +7,15 @@ namespace lorriTix.Resources.Controls
         {
             return bars.Count;
         }
+
+        // The subscriber's feed state: its reference count, last tick and the close time of the open bar.
+        internal sealed class TickState
+        {
+            public string Symbol;
+            public System.DateTime Timestamp;
+            public int Index;
+            public int Position;
+            public DataFeed.Tick Tick;
+        }
     }
 }

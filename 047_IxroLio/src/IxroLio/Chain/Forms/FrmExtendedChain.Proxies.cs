@@ -81,11 +81,6 @@ namespace IxroLio.Chain.Forms
             }
         }
 
-        internal static void SetFont<T0, T1>(T0 control, T1 font, char key, int salt) where T0 : System.Windows.Forms.Control where T1 : System.Drawing.Font
-        {
-            control.Font = font;
-        }
-
         internal static void SetFont<T0, T1>(T0 control, T1 font, char key, int salt) where T0 : System.Windows.Forms.Control where T1 : class
         {
             control.Font = font as System.Drawing.Font;

@@ -60,7 +60,7 @@ namespace IxroLio.Chain.Forms
             this.chain.LegendVisible = true;
             this.chain.NumExpiries = 4;
             this.chain.NumStrikesFromATM = 9;
-            this.chain.SelectedExpiry = new int?();
+            this.chain.SelectedExpiry = null;
             this.chain.StrikeColors = new Color[4]
       {
         Color.White,

@@ -143,7 +143,7 @@ namespace IxroLio.Volatility.Controls.Charts
             }
 
             expiries.Sort();
-            chartHost.Timestamps = expiries;
+            chartHost.Expiries = expiries;
             // Expiries were sorted just above, so the last element is the furthest expiry and sets
             // how far ahead the request must reach.
             TimeSpan span = expiries[expiries.Count - 1] - today;
@@ -154,8 +154,8 @@ namespace IxroLio.Volatility.Controls.Charts
             // weekday bars. Adding 30 gives 59, doubling gives 118, and adding 260 gives 378 daily
             // bars requested.
             int barsCount = (int)(Math.Round(days * 5d / 7d) + 30d) * 2 + 260;
-            chartHost.Height = days;
-            chartHost.Width = barsCount;
+            chartHost.MaxWindow = days;
+            chartHost.SimulationDays = barsCount;
             ChartSelection selection = new ChartSelection
             {
                 BarsCount = barsCount,

@@ -82,7 +82,7 @@ namespace IxroLio.Volatility.Controls.Charts
            
                 // The label prefix depends only on whether the series is puts, so every non-put
                 // series takes the other prefix.
-                string prefix = (series == OptionSeries.Puts) ? StringTable.LookupString(12L, 6, 1668618967, null) : IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.DecodeString(null, 1, 1604673234);
+                string prefix = (series == OptionSeries.PUT) ? StringTable.LookupString(12L, 6, 1668618967, null) : IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.DecodeString(null, 1, 1604673234);
 
                 string format = IxroLio.Volatility.Resources.ctlImpliedRealTime.BuildText(289761921, 8, 0);
 
@@ -121,7 +121,7 @@ namespace IxroLio.Volatility.Controls.Charts
             if (FrmTriggerLevels.GetMouseButton<MouseEventArgs>(e, '\'', 102) != MouseButtons.Left)
                 return;
 
-            hit = SnapshotCache.HitTestChart<Chart>(chartHost.Chart, IxroLio.Volatility.Properties.Resources.GetMouseCoordinate<MouseEventArgs>(e, 698, 665), IxroLio.Volatility.Properties.Resources.GetMouseCoordinate<MouseEventArgs>(e, 358, 322), 'ͱ', 803) as HitTestResult;
+            hit = SnapshotCache.HitTestChart<Chart>(chartHost.Chart, e.X, e.Y, 'ͱ', 803) as HitTestResult;
 
             if (hit == null)
                 return;
@@ -146,7 +146,7 @@ namespace IxroLio.Volatility.Controls.Charts
             // can be clicked again to turn it back on.
             clickedSeries.Enabled = !clickedSeries.Enabled;
 
-            ႨႤ();
+            RefreshChart();
         }
 
         /// <summary>
@@ -166,13 +166,13 @@ namespace IxroLio.Volatility.Controls.Charts
                 LegendItem item = new LegendItem();
 
                 UiPropertyHelpers.SetLegendImageStyle<LegendItem>(item, LegendImageStyle.Line, 73, 33);
-                CtlRealTimeImpliedVolatility.SetLegendItemColors<LegendItem>(item, SnapshotCache.GetPointColor<DataPointCustomProperties>(series, 553, 615), 941, 910);
+                CtlRealTimeImpliedVolatility.SetLegendItemColors<LegendItem>(item, SnapshotCache.GetPointColor(series, 553, 615), 941, 910);
                 ChartPartControl.ApplyLegendItemStyle<LegendItem>(item, ImpliedVolatilityChart.GetBorderWidth<DataPointCustomProperties>(series, 203, 158), 728, 643);
                 IVCompareDataSerializationSupport.SetBorderDashStyle<LegendItem>(item, ctlVolatility.GetBorderDashStyle<DataPointCustomProperties>(series, 697, 699), '͌', '̙');
-                IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.SetLegendItemColor<LegendItem>(item, IxroLio.Volatility.Resources.ctlImpliedVolatilityStandard.GetPointColor<DataPointCustomProperties>(series, 701, 739), 707, 'ʦ');
-                CtlRealTimeImpliedVolatility.SetLegendItemColors<LegendItem>(item, IxroLio.Volatility.Resources.ctlImpliedVolatilityStandard.GetPointColor<DataPointCustomProperties>(series, 980, 907), 319, 283);
+                IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.SetLegendItemColor<LegendItem>(item, IxroLio.Volatility.Resources.ctlImpliedVolatilityStandard.GetPointColor(series, 701, 739), 707, 'ʦ');
+                CtlRealTimeImpliedVolatility.SetLegendItemColors<LegendItem>(item, IxroLio.Volatility.Resources.ctlImpliedVolatilityStandard.GetPointColor(series, 980, 907), 319, 283);
                 IxroLio.Volatility.Resources.CtlRealTimeImpliedVolatility.SetMarkerBorderWidth<LegendItem>(item, SerializationExtensions.GetMarkerBorderWidth<DataPointCustomProperties>(series, 782, '͋'), 'Ŧ', 383);
-                IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.SetLegendItemMarkerColor<LegendItem>(item, SnapshotCache.GetPointColor<DataPointCustomProperties>(series, 10, 69), 186, 'ÿ');
+                IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.SetLegendItemMarkerColor<LegendItem>(item, SnapshotCache.GetPointColor(series, 10, 69), 186, 'ÿ');
                 ChartPartControl.ApplyLegendItemStyle<LegendItem>(item, FrmTriggerLevels.GetMarkerSize<DataPointCustomProperties>(series, '͌', 774), 956, 992);
                 CtlRealTimeImpliedVolatility.SetLegendItemMarkerStyle<LegendItem>(item, ChartPartControl.GetMarkerStyle<DataPointCustomProperties>(series, 478, 448), 823, 778);
                 IxroLio.Volatility.Resources.CtlSkewness.SetLegendItemSeriesName<LegendItem, string>(item, CtlRealTimeImpliedVolatility.GetChartElementName<ChartNamedElement>(series, 698, 696), 'Ȁ', 577);
@@ -225,7 +225,7 @@ namespace IxroLio.Volatility.Controls.Charts
             // Stores the cursor position from the mouse event as the current index, then signals
             // the wait handle so a redraw can pick it up. The signal is skipped while the handle
             // is null.
-            chartHost.Index = IxroLio.Volatility.Properties.Resources.GetMouseCoordinate<MouseEventArgs>(e, 484, 455);
+            chartHost.Index = e.X;
 
             if (stopEvent != null)
                 stopEvent.Set();

@@ -42,14 +42,14 @@ namespace IxroLio.Volatility.Controls.Charts
                                         lowerPoint = FindNearestPoint(lowerSeries, cursorValue);
                                         if (primaryPoint != null)
                                         {
-                                            SetControlText<string, Control>(chartHost.StatusLabel, VolatilityViewSettings.ConcatStrings<string, string>(Resources.CtlHistoricalImpliedComparison.GetDataPointYValues<DataPoint>(primaryPoint as DataPoint, 818, 866)[0].ToString(StringTable.LookupString(7L, 0, 1668618974, null), VolatilityCharts.SnapshotCache.GetCulture('ˉ', 729)), Properties.Resources.LookupString(2, null, 684263593, typeof(ctlImpliedCompare.ChartUpdateContext)), 307, 'Ś'), 625, 604);
+                                            SetControlText<string, Control>(chartHost.StatusLabel, VolatilityViewSettings.ConcatStrings<string, string>(Resources.CtlHistoricalImpliedComparison.GetDataPointYValues(primaryPoint as DataPoint, 818, 866)[0].ToString(StringTable.LookupString(7L, 0, 1668618974, null), VolatilityCharts.SnapshotCache.GetCulture('ˉ', 729)), Properties.Resources.LookupString(2, null, 684263593, typeof(ctlImpliedCompare.ChartUpdateContext)), 307, 'Ś'), 625, 604);
                                         }
                                         if (medianPoint != null)
                                         {
                                             // Half the gap between Y value 0 and Y value 1 of the
                                             // median point. For example, 30 and 20 give 5, and
                                             // that half goes through ComputeAdjustedValue.
-                                            spread = Resources.ctlImpliedVolatilityStandard.ComputeAdjustedValue((Resources.CtlHistoricalImpliedComparison.GetDataPointYValues<DataPoint>(medianPoint as DataPoint, 284, 332)[0] - Resources.CtlHistoricalImpliedComparison.GetDataPointYValues<DataPoint>(medianPoint as DataPoint, 704, 656)[1]) / 2d, 'Ō', 382);
+                                            spread = Resources.ctlImpliedVolatilityStandard.ComputeAdjustedValue((Resources.CtlHistoricalImpliedComparison.GetDataPointYValues(medianPoint as DataPoint, 284, 332)[0] - Resources.CtlHistoricalImpliedComparison.GetDataPointYValues(medianPoint as DataPoint, 704, 656)[1]) / 2d, 'Ō', 382);
                                             SetControlText<string, Control>(chartHost.TitleLabel, VolatilityViewSettings.ConcatStrings<string, string>(spread.ToString(StringTable.LookupString(0L, 5, 1668618971, null), VolatilityCharts.SnapshotCache.GetCulture('ô', 228)), Properties.Resources.LookupString(2, null, 684263593, typeof(VolatilityCharts.ResourceMarker)), 967, 'ή'), 64, 109);
                                             // This doubles the adjusted half-gap for the lower
                                             // label, so the two labels show the same figure at a

@@ -16,7 +16,6 @@ using PrinoTec.EasyScript;
 using System.Drawing.Design;
 using beeUI;
 using System.Runtime;
-using beeHistoricalData;
 using Montecarlo;
 using DataFeed;
 using VolatilityCharts;
@@ -30,7 +29,7 @@ namespace IxroLio.Volatility.Controls.Charts
             return panel.DefaultVisualStyles;
         }
 
-        private struct ConePoint
+        internal struct ConePoint
         {
             public int Day;
             public double Volatility;
@@ -109,8 +108,8 @@ namespace IxroLio.Volatility.Controls.Charts
 
                         Montecarlo.Montecarlo simulator = new Montecarlo.Montecarlo();
                         IVCompareDataSerializationSupport.GenerateSimulation(simulator,
-                            CtlHistoricalImpliedComparison.ReadFieldValue(reversed, '\u0017', 46),
-                            CtlHistoricalImpliedComparison.ReadFieldValue(deviation, 'û', 194),
+                            Comparison.CtlHistoricalImpliedComparison.ReadFieldValue(reversed, '\u0017', 46),
+                            Comparison.CtlHistoricalImpliedComparison.ReadFieldValue(deviation, 'û', 194),
                             Owner.chartHost.SimulationDays, 10, true, true, 645, 690);
 
                         object simulationResult = IVCompareDataSerializationSupport.ExtractMatrix(simulator, 269, 383);
@@ -156,7 +155,7 @@ namespace IxroLio.Volatility.Controls.Charts
                             continue;
 
                         // The mean is taken over a 252-bar average of the volatility series.
-                        double mean = CtlHistoricalImpliedComparison.ReadFieldValue<TaSdkField>(ctlVolatilityCone.ComputeMovingAverage<TaSdkField>(hv, 252, 'ͯ', 885), 'ˌ', 757);
+                        double mean = Comparison.CtlHistoricalImpliedComparison.ReadFieldValue<TaSdkField>(ctlVolatilityCone.ComputeMovingAverage<TaSdkField>(hv, 252, 'ͯ', 885), 'ˌ', 757);
                         if (ctlImpliedCompare.IsInfinite(mean, '\u009A', 'ò') || IxroLio.Volatility.Resources.ctlImpliedRealTime.IsNaNValue(mean, 953, 'ϭ') || mean < double.Epsilon)
                             continue;
 
@@ -165,7 +164,7 @@ namespace IxroLio.Volatility.Controls.Charts
                         // be read by key, not by position.
                         ShortVols.Add(window, mean);
 
-                        double spread = CtlHistoricalImpliedComparison.ReadFieldValue(CtlRealTimeImpliedVolatility.ComputeStandardDeviation(hv, 252, 1d, 1, 245, 209), '¬', 149);
+                        double spread = Comparison.CtlHistoricalImpliedComparison.ReadFieldValue(CtlRealTimeImpliedVolatility.ComputeStandardDeviation(hv, 252, 1d, 1, 245, 209), '¬', 149);
                         if (ctlImpliedCompare.IsInfinite(spread, 'Ō', 'Ĥ') || IxroLio.Volatility.Resources.ctlImpliedRealTime.IsNaNValue(spread, 791, '̓') || spread < double.Epsilon)
                             continue;
 
@@ -205,8 +204,8 @@ namespace IxroLio.Volatility.Controls.Charts
                         // Abs makes an expiry already past count the same as one that far ahead.
                         int daysToExpiry = (int)Math.Round(Math.Abs((expiry - today).TotalDays));
 
-                        Owner.BuildConeCurves(Owner.strategy.UserDefinedMainUnderlying.GetMergedVolatilitySurface(OptionSeries.Call), expiry, OptionSeries.Call, Owner.strategy.UserDefinedMainUnderlying, FirstRows, daysToExpiry);
-                        Owner.BuildConeCurves(Owner.strategy.UserDefinedMainUnderlying.GetMergedVolatilitySurface(OptionSeries.Put), expiry, OptionSeries.Put, Owner.strategy.UserDefinedMainUnderlying, SecondRows, daysToExpiry);
+                        Owner.BuildConeCurves(Owner.strategy.UserDefinedMainUnderlying.GetMergedVolatilitySurface(OptionSeries.CALL), expiry, OptionSeries.CALL, Owner.strategy.UserDefinedMainUnderlying, FirstRows, daysToExpiry);
+                        Owner.BuildConeCurves(Owner.strategy.UserDefinedMainUnderlying.GetMergedVolatilitySurface(OptionSeries.PUT), expiry, OptionSeries.PUT, Owner.strategy.UserDefinedMainUnderlying, SecondRows, daysToExpiry);
                     }
 
                     // Set only when the whole build finishes; any early return or exception leaves
@@ -227,7 +226,7 @@ namespace IxroLio.Volatility.Controls.Charts
                 if (ImpliedVolatilityChart2.IsControlDisposed<Control>(Owner, '\u0018', 19))
                     return;
 
-                if (IxroLio.Volatility.Resources.ctlImpliedRealTime.IsControlReady<Control>(Owner, 'Ȫ', 558))
+                if (Owner.Disposing)
                     return;
 
                 ConeState state = new ConeState();

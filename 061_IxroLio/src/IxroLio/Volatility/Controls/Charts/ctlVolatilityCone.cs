@@ -85,7 +85,7 @@ namespace IxroLio.Volatility.Controls.Charts
             chartHost.Chart.MouseUp += OnLegendMouseClick;
             chartHost.Chart.MouseLeave += ClearLabels;
             chartHost.Chart.MouseMove += OnChartMouseMove;
-            chartHost.Chart.PrePaint += OnChartPrePaint;
+            chartHost.Chart.PrePaint += OnChartPostPaint;
 
             // Created unset. Dispose releases it and sets it to null.
             stopEvent = new ManualResetEvent(false);
@@ -120,7 +120,7 @@ namespace IxroLio.Volatility.Controls.Charts
                 }
                 // Dropping the data and series references lets the collections be collected once
                 // the chart is gone.
-                chartHost.Timestamps = null as List<DateTime>;
+                chartHost.Expiries = null as List<DateTime>;
                 chartHost.DateStamps         = null;
                 volatilityValues    = null;
                 chartHost.SeriesValues     = null;
