@@ -163,6 +163,32 @@ namespace Tests.StepB1
         }
 
         [Fact]
+        public void BookWindowIsOnePerSymbol()
+        {
+            // frmBook.CreateBook runs this lookup on the active form's thread (no form is active under Xvfb).
+            var lookupBySymbol = typeof(frmBook).GetMethod("GetFormBySymbol", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+            Func<object, string, object> field = (o, n) => o.GetType().GetField(n).GetValue(o);
+
+            var first = lookupBySymbol.Invoke(null, new object[] { symbol, 100.0 });
+            var window = (frmBook)field(first, "Book2");
+            try
+            {
+                Assert.False((bool)field(first, "Existing"));
+                Assert.IsType<ProbeBook>(window.Book);
+                window.Book.OnUpdate();
+                Assert.Same(symbol, window.Symbol);
+
+                var second = lookupBySymbol.Invoke(null, new object[] { symbol, 100.0 });
+                Assert.True((bool)field(second, "Existing"));
+                Assert.Same(window, field(second, "Book2"));
+            }
+            finally
+            {
+                window.Close();
+            }
+        }
+
+        [Fact]
         public void BuyAndSellSendTheQuantityWithItsSignAtTheLimitPrice()
         {
             var book = OpenBook(out _);
@@ -176,6 +202,68 @@ namespace Tests.StepB1
             Assert.Equal(4d, feed.Placed[0].Quantity);
             Assert.Equal(-4d, feed.Placed[1].Quantity);
             Assert.All(feed.Placed, o => Assert.Equal(99d, o.LimitPrice));
+        }
+    }
+}
+
+namespace Tests.StepB1
+{
+    /// <summary>Job 38 in 006's book (beeBook.ctlBook2): clearing the pending orders cancels each order of the book's
+    /// source at the feed of the order's symbol.</summary>
+    [Collection("StepK006 windows")]
+    public class Book2ClearOrdersTests : IDisposable
+    {
+        private const string FeedName = "B1Book2Feed";
+
+        private sealed class CancelFeed : RealProxy
+        {
+            public readonly List<Guid> Cancelled = new List<Guid>();
+            public CancelFeed() : base(typeof(IDataFeed)) { }
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                var ret = ((System.Reflection.MethodInfo)call.MethodBase).ReturnType;
+                if (call.MethodName == "CancelOrder")
+                {
+                    Cancelled.Add((Guid)call.Args[0]);
+                    return new ReturnMessage(true, new object[] { call.Args[0], string.Empty }, 2, call.LogicalCallContext, call);
+                }
+                object value = ret.IsValueType && ret != typeof(void) ? Activator.CreateInstance(ret) : null;
+                return new ReturnMessage(value, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        private sealed class Source : DataFeed.ChartSources.SingleAsset
+        {
+            public readonly List<RealMarketOrder> Pending = new List<RealMarketOrder>();
+            public Source(SymbolSelection symbol) : base(new ChartSelection { SymbolSelection = symbol }, null) { }
+            public override List<RealMarketOrder> GetPendingOrders() => Pending;
+        }
+
+        private readonly CancelFeed feed = new CancelFeed();
+
+        public Book2ClearOrdersTests() => AvailableDataFeeds.DataFeeds[FeedName] = (IDataFeed)feed.GetTransparentProxy();
+
+        public void Dispose() => AvailableDataFeeds.DataFeeds.Remove(FeedName);
+
+        [Fact]
+        public void ClearingCancelsEachPendingOrderAtItsFeed()
+        {
+            var symbol = new SymbolSelection { Symbol = "B1C", ImportTicker = "B1C", DataFeed = FeedName };
+            var other = new SymbolSelection { Symbol = "B1X", ImportTicker = "B1X", DataFeed = "B1NoFeed" };
+            using (var source = new Source(symbol))
+            using (var book = new beeBook.ctlBook2())
+            {
+                book.ChartSource = source;
+                var first = new SingleRealMarketOrder { ID = Guid.NewGuid(), Symbol = symbol };
+                var second = new SingleRealMarketOrder { ID = Guid.NewGuid(), Symbol = symbol };
+                // an order whose symbol has no feed is skipped
+                source.Pending.AddRange(new RealMarketOrder[] { first, new SingleRealMarketOrder { ID = Guid.NewGuid(), Symbol = other }, second });
+
+                beeBook.ctlBook2.Default_OnClearPendingOrders(book, false);
+
+                Assert.Equal(new[] { first.ID, second.ID }, feed.Cancelled);
+            }
         }
     }
 }

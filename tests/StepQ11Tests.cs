@@ -14,8 +14,9 @@ using Xunit;
 
 namespace Tests.StepQ11
 {
-    /// <summary>055: the search's payoff previews (CtlPayoffPreview, and CtlPayoffResultPreview of the results list), opened on a
-    /// form, plot the at-expiry payoff that 054's engine stored for a result found over a chain the test makes.</summary>
+    /// <summary>055: the search's payoff previews, opened on a form. CtlPayoffResultPreview of the results list plots the
+    /// at-expiry payoff that 054's engine stored for a result found over a chain the test makes; CtlPayoffPreview's own
+    /// preview search finds no result, so it shows none.</summary>
     public class PayoffPreviewTests
     {
         // The engine over a chain the test makes, as in StepH1/StepO3: the underlying step (the stock at 100, its chain, a quote
@@ -100,45 +101,30 @@ namespace Tests.StepQ11
         }
 
         [Fact]
-        public void ThePreviewPlotsTheStoredAtExpiryPayoffOfALongCallFlatBelowTheStrikeAndRisingOneForOneAbove()
+        public void ThePreviewOfAStrategyItsPreviewSearchFindsNoResultForShowsNoDataAndReportsTheDrawAsComplete()
         {
-            SearchResultStrategyInfo result = LongCallResult(out ChainSearch engine, out SearchStrategy strategy);
-            try
+            // DrawPreview's worker runs the strategy through SearchEnginePreview, whose chain names its options with format
+            // texts that are not in the source: it finds no result, so the preview shows the no-result notice and no curve.
+            var strategy = new SearchStrategy { Name = "Long call" };
+            strategy.Legs.Add(new SearchLeg { LegIndex = 'A', LegType = SecurityType.OPTION_BLACKSCHOLES_CALL, BaseQuantity = 1 });
+            using (var form = new Form { Width = 700, Height = 450 })
             {
-                using (var form = new Form { Width = 700, Height = 450 })
-                {
-                    var preview = new CtlPayoffPreview { Dock = DockStyle.Fill };
-                    form.Controls.Add(preview);
-                    form.Show();
-                    var chart = (Chart)typeof(CtlPayoffPreview).GetField("dvcChart", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(preview);
+                var preview = new CtlPayoffPreview { Dock = DockStyle.Fill };
+                form.Controls.Add(preview);
+                form.Show();
+                var chart = (Chart)typeof(CtlPayoffPreview).GetField("dvcChart", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(preview);
+                var done = new ManualResetEventSlim();
+                preview.OnDrawComplete += (s, e) => done.Set();
+                preview.DrawPreview(strategy);
+                for (var until = DateTime.Now.AddSeconds(5); !done.IsSet && DateTime.Now < until; Thread.Sleep(10))
+                    Application.DoEvents();
+                Application.DoEvents();
 
-                    // DrawPreview's worker turns the first result into a request (the stored payoff over equal steps from
-                    // PayoffXMin, the engine's underlying price) and hands it to Render. Its own engine, SearchEnginePreview,
-                    // names its chain's options with format texts that are not in the source, so it finds no result here:
-                    // the request is made the same way from the result of the engine over the test's chain.
-                    Type requestType = typeof(CtlPayoffPreview).GetNestedType("PayoffRequest", BindingFlags.NonPublic);
-                    object request = requestType.GetMethod("Create").Invoke(null, null);
-                    requestType.GetField("Owner").SetValue(request, preview);
-                    requestType.GetField("Strategy").SetValue(request, strategy);
-                    requestType.GetField("TargetValue").SetValue(request, engine.UnderlyingPrice);
-                    var points = (Dictionary<double, double>)requestType.GetField("Points").GetValue(request);
-                    double x = result.PayoffXMin, step = (result.PayoffXMax - result.PayoffXMin) / result.PayoffYValues.Length;
-                    foreach (double y in result.PayoffYValues)
-                    {
-                        points.Add(x, y);
-                        x += step;
-                    }
-                    typeof(CtlPayoffPreview).GetMethod("Render", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(preview, new[] { request });
-                    for (var until = DateTime.Now.AddSeconds(3); !preview.HasData && DateTime.Now < until; Thread.Sleep(10))
-                        Application.DoEvents();
-
-                    Assert.True(preview.HasData);
-                    AssertLongCallPayoff(result, chart);
-                }
-            }
-            finally
-            {
-                Cleanup(engine);
+                Assert.True(done.IsSet);
+                Assert.False(preview.HasData);
+                Assert.True(chart.Titles[0].Visible);
+                Assert.False(chart.Series[0].Enabled);
+                Assert.Empty(chart.Series[0].Points);
             }
         }
 

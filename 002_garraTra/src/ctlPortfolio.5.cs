@@ -26,7 +26,7 @@ namespace garraTra
             {
                 timer.Change(-1, -1);
             }
-            // Refresh wins over sort: CompareAndSet clears the flag atomically, so a request
+            // Refresh wins over sort: TestAndSet clears the flag atomically, so a request
             // raised during this tick is kept for the next one rather than lost.
             if (subscriptions.isDisposed.TestAndSet(true, false))
             {
@@ -133,7 +133,7 @@ namespace garraTra
                     break;
             }
             // Sorting is deferred to the timer: shortening it to 50 ms makes the next tick pick up
-            // SortRequested.
+            // the sort flag (isRunning).
             subscriptions.isRunning.Value = true;
             Timer timer = refreshTimer;
             if (timer != null)

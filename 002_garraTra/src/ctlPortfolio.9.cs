@@ -117,7 +117,7 @@ namespace garraTra
             // 
             this.removeColumnMenuItem.Name = "ႷႤ.Ⴓ";
             resources.ApplyResources(this.removeColumnMenuItem, "ႷႤ.Ⴓ");
-            this.removeColumnMenuItem.Click += ChooseColumnsClicked;
+            this.removeColumnMenuItem.Click += superGridColumnHeaderRemove_Click;
             // 
             // groupSeparator
             // 
@@ -128,13 +128,13 @@ namespace garraTra
             // 
             this.removeGroupingMenuItem.Name = "ႷႣ";
             resources.ApplyResources(this.removeGroupingMenuItem, "toolStripMenuItem2");
-            this.removeGroupingMenuItem.Click += RestoreColumnLayout;
+            this.removeGroupingMenuItem.Click += groupByRemove_Click;
             // 
             // menuItem
             // 
             this.menuItem.Name = "ႷႥ";
             resources.ApplyResources(this.menuItem, "toolStripMenuItem3");
-            this.menuItem.Click += StoreColumnLayout;
+            this.menuItem.Click += menuItem_Click;
             // 
             // valueLabel
             // 

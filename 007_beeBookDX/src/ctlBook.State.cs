@@ -43,6 +43,9 @@ namespace beeBookDX
         protected double m_avgUpdateInterval;
         protected double? m_targetQty;
         protected string m_priceFormat;
+        // the number formats of the quantities and values a derived book shows (039 OrderPortfolioBook); null: general format
+        protected string m_quantityFormat;
+        protected string m_valueFormat;
         // Environment.TickCount of the previous OnUpdate pass (0: none yet)
         private int pendingRequestCount;
 

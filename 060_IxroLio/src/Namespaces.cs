@@ -1,4 +1,2 @@
 // Namespaces that files of this part name only in using directives; no type of them is used here.
 namespace EasyScript { }
-namespace App.OptionInfo { }
-namespace IxroLio.UI.Forms.Basket { }

@@ -188,7 +188,10 @@ namespace System.Windows.Forms.DataVisualization.Charting
 			DrawTitles(g);
 			foreach (ChartArea area in ChartAreas)
 			{
-				DrawArea(g, area);
+				if (area.Visible)
+				{
+					DrawArea(g, area);
+				}
 			}
 			PostPaint?.Invoke(this, new ChartPaintEventArgs(this, chartGraphics));
 			FreezeRanges(false);
@@ -669,6 +672,16 @@ namespace System.Windows.Forms.DataVisualization.Charting
 							using (SolidBrush brush = new SolidBrush(pointColor))
 							{
 								g.FillPolygon(brush, new PointF[] { before, pixel, new PointF(pixel.X, from), new PointF(before.X, fromBefore) });
+							}
+							// The border (BorderColor) outlines the top edge, and for a range also the bottom edge.
+							if (!series.BorderColor.IsEmpty && series.BorderWidth > 0)
+							{
+								using (Pen pen = MakePen(series.BorderColor, series.BorderWidth, series.BorderDashStyle))
+								{
+									g.DrawLine(pen, before, pixel);
+									if (type == SeriesChartType.Range)
+										g.DrawLine(pen, before.X, fromBefore, pixel.X, from);
+								}
 							}
 						}
 					}

@@ -57,6 +57,12 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
 		public Color BorderColor { get; set; }
 
+		public Color ShadowColor { get; set; } = Color.FromArgb(128, 0, 0, 0);
+
+		public int ShadowOffset { get; set; }
+
+		public bool Visible { get; set; } = true;
+
 		public void RecalculateAxesScale()
 		{
 			// Automatic axis ranges are computed from the data each time they are read.
@@ -188,6 +194,10 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		public Color LineColor { get; set; } = Color.Black;
 
 		public bool IsLabelAutoFit { get; set; } = true;
+
+		public int LabelAutoFitMaxFontSize { get; set; } = 10;
+
+		public int LabelAutoFitMinFontSize { get; set; } = 6;
 
 		public LabelAutoFitStyles LabelAutoFitStyle { get; set; } = LabelAutoFitStyles.IncreaseFont | LabelAutoFitStyles.DecreaseFont | LabelAutoFitStyles.StaggeredLabels | LabelAutoFitStyles.LabelsAngleStep30 | LabelAutoFitStyles.WordWrap;
 
@@ -345,6 +355,10 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
 	public class AxisScaleView
 	{
+		public double MinSize { get; set; } = double.NaN;
+
+		public DateTimeIntervalType SizeType { get; set; } = DateTimeIntervalType.Auto;
+
 		// No zoom views are kept by this stand-in, so there is nothing to reset.
 		public void ZoomReset(int numberOfViews)
 		{
@@ -353,6 +367,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
 	public class AxisScrollBar
 	{
+		// No scroll bar is drawn by this stand-in.
+		public bool Enabled { get; set; } = true;
 	}
 
 	public class Cursor

@@ -117,27 +117,31 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		}
 	}
 
-	// Positions are always automatic: computed from the chart's layout when read, in percent.
+	// A position in percent: computed from the chart's layout when read while Auto, else the one set (setting a side turns Auto off).
 	public class ElementPosition
 	{
 		private readonly Func<RectangleF> rect;
+
+		private RectangleF manual;
 
 		internal ElementPosition(Func<RectangleF> rect)
 		{
 			this.rect = rect;
 		}
 
-		public float X => rect().X;
+		public bool Auto { get; set; } = true;
 
-		public float Y => rect().Y;
+		public float X { get => ToRectangleF().X; set { manual.X = value; Auto = false; } }
 
-		public float Width => rect().Width;
+		public float Y { get => ToRectangleF().Y; set { manual.Y = value; Auto = false; } }
 
-		public float Height => rect().Height;
+		public float Width { get => ToRectangleF().Width; set { manual.Width = value; Auto = false; } }
+
+		public float Height { get => ToRectangleF().Height; set { manual.Height = value; Auto = false; } }
 
 		internal RectangleF ToRectangleF()
 		{
-			return rect();
+			return Auto ? rect() : manual;
 		}
 	}
 

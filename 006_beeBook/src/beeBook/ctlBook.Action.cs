@@ -18,14 +18,14 @@ namespace beeBook
 
         /// <summary>
         /// Cancels every pending order of the shown account; does nothing unless the sender is a
-        /// ctlBook2 with a Source set.
+        /// ctlBook2 with a ChartSource set.
         /// </summary>
         public static void Default_OnClearPendingOrders(object sender, bool askConfirm)
         {
-            if (!(sender is ctlBook2 ctl) || ctl.Source == null)
+            if (!(sender is ctlBook2 ctl) || ctl.ChartSource == null)
                 return;
 
-            string accountNumber = ButtonStyle.ControlHelpers.GetChartName(ctl.Source, false, 87, 109);
+            string accountNumber = ButtonStyle.ControlHelpers.GetChartName(ctl.ChartSource, false, 87, 109);
 
             // When askConfirm is false the orders are cancelled with no prompt.
             if (askConfirm)
@@ -57,7 +57,7 @@ namespace beeBook
 
             // A GetPendingOrders result that is not a List<RealMarketOrder>, including null, skips
             // the loop and shows no error.
-            if (ctl.Source.GetPendingOrders() is List<RealMarketOrder> orders)
+            if (ctl.ChartSource.GetPendingOrders() is List<RealMarketOrder> orders)
             {
                 foreach (var order in orders)
                 {

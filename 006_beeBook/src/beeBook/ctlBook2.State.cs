@@ -175,13 +175,6 @@ namespace beeBook
 
         private void GridPanel_Click(object sender, EventArgs e) => Focus();
 
-        // The timed move's ticks and duration apply only while the move button is checked (BuildSmartMove).
-        private void UpdateLimitEnabled(object sender, EventArgs e)
-        {
-            quantityInput.Enabled = askConfirmButton.Checked;
-            durationInput.Enabled = askConfirmButton.Checked;
-        }
-
         private void QuantityBox_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (quantityBox.SelectedItem != null && double.TryParse(quantityBox.SelectedItem.ToString(), out double quantity))

@@ -98,7 +98,7 @@ namespace miraFen
                 // Timestamps are converted in place before normalizing, so the bars passed on use
                 // the configured time setting.
                 foreach (Bar item in newData as List<Bar>)
-                    item.DateTime = item.DateTime.ConvertTimeBySettings();
+                    item.Date = item.Date.ConvertTimeBySettings();
 
 
                 List<Bar> bars = NormalizeBars((List<Bar>)newData);

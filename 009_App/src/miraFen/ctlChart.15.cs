@@ -53,10 +53,10 @@ namespace miraFen
             // DateTime.MinValue.
             if (startIndex >= 0 && startIndex < objectProperties.BarSeries.Count)
             {
-                var startBar = objectProperties.BarSeries[startIndex];
+                var startBar = objectProperties.BarSeries.GetItem(startIndex);
                 if (startBar != null)
                 {
-                    startDate = startBar.DateTime;
+                    startDate = startBar.Date;
                 }
             }
 
@@ -68,10 +68,10 @@ namespace miraFen
             }
             else if (endIndex >= 0 && endIndex < objectProperties.BarSeries.Count)
             {
-                var endBar = objectProperties.BarSeries[endIndex];
+                var endBar = objectProperties.BarSeries.GetItem(endIndex);
                 if (endBar != null)
                 {
-                    endDate = endBar.DateTime;
+                    endDate = endBar.Date;
                 }
             }
 

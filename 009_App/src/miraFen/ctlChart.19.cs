@@ -67,7 +67,7 @@ namespace miraFen
             if (Math.Abs(op.Quantity) < double.Epsilon) return;
             if (op.AveragePrice < double.Epsilon) return;
 
-            double averagePrice = op.GetAveragePrice(ChartSelection?.SymbolSelection);
+            double averagePrice = op.GetRealAveragePrice(ChartSelection?.SymbolSelection);
             // The second-currency quantity is used when present; otherwise the plain quantity is
             // used.
             double exitPrice = ctlStrategySettingsBrokerCosts.CalculateExitPrice(EffectiveOrdersSymbol, trailingStop.TrailingAmount, op.QuantitySecondCurrency ?? op.Quantity, averagePrice, false);

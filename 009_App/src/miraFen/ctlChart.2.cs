@@ -224,13 +224,12 @@ namespace miraFen
                 }
                 else
                 {
-                    // DataFeed on the orders selection is dereferenced without a null check.
-                    dataFeed = ordersSelection.DataFeed.DataFeedName;
+                    dataFeed = ordersSelection.DataFeed;
 
                     // Only the orders feed is wrapped in the localized format, marking it apart
                     // from the chart's own feed.
                     if (!string.IsNullOrEmpty(dataFeed))
-                        dataFeed = string.Format(Resources.ctlChart.LocalizedText066, dataFeed);
+                        dataFeed = string.Format(Resources.ctlChart.LocalizedText066(), dataFeed);
 
                     if (ShowTradingAccount)
                     {

@@ -82,7 +82,7 @@ namespace miraFen
 
             // Orders go in creation-time order, so the backtester replays them in the sequence
             // they were placed.
-            foreach (var item in objectProperties.OrdersById.OrderBy(s => s.Value.OrderCreationTime))
+            foreach (var item in objectProperties.OrdersById.OrderBy(s => s.Value.Data_Generazione_Segnale))
             {
                 Order data = new Order(item.Value);
                 ordini.Add(data);
@@ -169,7 +169,7 @@ namespace miraFen
             try
             {
                     var ordini3 = new List<Order>();
-                    foreach (var item in objectProperties.OrdersById.OrderBy(s => s.Value.OrderCreationTime))
+                    foreach (var item in objectProperties.OrdersById.OrderBy(s => s.Value.Data_Generazione_Segnale))
                     {
                         Order data = new Order(item.Value);
                         ordini3.Add(data);

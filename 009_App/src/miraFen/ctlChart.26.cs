@@ -23,9 +23,9 @@ namespace miraFen
             // Calls from other threads are queued and a window message is posted to the chart
             // handle, so the signal is handled again on the UI thread; only the UI thread goes
             // past this point.
-            if (Thread.CurrentThread.ManagedThreadId != mainThreadId)
+            if (Thread.CurrentThread.ManagedThreadId != pendingCount)
             {
-                tradingSignalQueue.Enqueue(new Tuple<OrderChartHost, double, double, bool, double?>(order, amount, price, notify, orderSLMonetary));
+                pendingPriceUpdates.Enqueue(new Tuple<OrderChartHost, double, double, bool, double?>(order, amount, price, notify, orderSLMonetary));
                 Resources.frmOptimizeParameter.SendWindowMessage(ChartHandle, 1043u, IntPtr.Zero, IntPtr.Zero, 310, 'Ć');
                 return;
             }
@@ -106,7 +106,7 @@ namespace miraFen
                             if (orderSLMonetary.HasValue)
                                 stopLoss = direction == "Short" ? Math.Abs(orderSLMonetary.Value) : -Math.Abs(orderSLMonetary.Value);
 
-                            mktOrder = new fenviLin.TradingObjects.Order("ChartOrder", timeFrame.Value, 0, direction == "Long" ? fenviLin.SignalType.ST_Buy : fenviLin.SignalType.ST_Sell, "", "", EffectiveOrdersSymbol.Symbol, 0, 0, 0, price, quantity, EffectiveOrdersSymbol.LotSize, 0, EffectiveOrdersSymbol.PointValue, objectProperties.BarSeries.Count - 1, stopLoss);
+                            mktOrder = new fenviLin.TradingObjects.Order("ChartOrder", timeFrame.Value, 0, direction == "Long" ? fenviLin.SignalType.ST_Buy : fenviLin.SignalType.ST_Sell, DateTime.Now, DateTime.Now, EffectiveOrdersSymbol.Symbol, 0, 0, 0, price, quantity, EffectiveOrdersSymbol.LotSize, 0, EffectiveOrdersSymbol.PointValue, objectProperties.BarSeries.Count - 1, stopLoss);
                         }
                     }
 

@@ -31,7 +31,7 @@ namespace miraFen
                 return false;
             }
             // With confirmation disabled, the request is marked as confirmed before placement.
-            if (this.IsConfirmationDisabled())
+            if (IsConfirmationDisabled())
                 request.Confirmed = true;
             Guid orderId = this.PlaceMarketOrder(request, true, price);
             // An empty Guid means no order was placed. The method then returns true, and a placed
@@ -95,7 +95,7 @@ namespace miraFen
             {
                 // Orders are replayed in start-time order, and each is copied so the backtest
                 // never alters the chart's own order objects.
-                foreach (KeyValuePair<Guid, Order> pair in this.objectProperties.OrdersById.OrderBy(entry => entry.Value.DateTimeStart))
+                foreach (KeyValuePair<Guid, Order> pair in this.objectProperties.OrdersById.OrderBy(entry => entry.Value.Data_Generazione_Segnale))
                 {
                     var order = new Order(pair.Value);
                     // Only orders with a positive value and a nonzero quantity (either sign) are

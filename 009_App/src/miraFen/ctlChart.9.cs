@@ -74,9 +74,9 @@ namespace miraFen
                             if (order != null)
                             {
                                 // The session is looked up per order; a cast that fails yields a
-                                // null host, which is still passed on to HandleOrderSignal.
+                                // null host, which is still passed on to RealIndicatorController_SignalEv.
                                 var host = GetSession(Resources.ctlSidebarAlerts.GetOrderId(order, 777, '\u0357')) as OrderChartHost;
-                                HandleOrderSignal(host, StrategySettingsControl.GetFilledQuantity(order, 459, 'ǿ'), AlertSettingsForm.GetOrderPrice(order, 875, 821), flag, order.FilledQuantitySecondCurrency);
+                                RealIndicatorController_SignalEv(host, StrategySettingsControl.GetFilledQuantity(order, 459, 'ǿ'), AlertSettingsForm.GetOrderPrice(order, 875, 821), flag, order.FilledQuantitySecondCurrency);
                             }
                         }
                         return;
@@ -160,7 +160,7 @@ namespace miraFen
                         while (pendingPriceUpdates.TryDequeue(out var update))
                         {
                             if (update != null)
-                                HandleOrderSignal(update.Item1, update.Item2, update.Item3, update.Item4, update.Item5);
+                                RealIndicatorController_SignalEv(update.Item1, update.Item2, update.Item3, update.Item4, update.Item5);
                         }
                         return;
                     }
@@ -336,7 +336,7 @@ namespace miraFen
         {
             try
             {
-                if (this == null || IsDisposed == true || !IsHandleCreated || Closing) return;
+                if (this == null || IsDisposed == true || !IsHandleCreated || Closing.Value) return;
                 if (refreshTimer != null)
                     refreshTimer.Change(Timeout.Infinite, Timeout.Infinite);
                 // SendMessage blocks until WndProc has handled 1025 on the interface thread, so

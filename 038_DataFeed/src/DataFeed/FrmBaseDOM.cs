@@ -36,6 +36,7 @@ namespace DataFeed
         public virtual void SetOrderQuantity(double quantity) { }
         public virtual void SetMicroChartSymbol(SymbolSelection microChartSymbol) { }
         public virtual void ChangeSymbolSelection(SymbolSelection selection, double last, bool autoConnect) { }
+        public virtual void ChangeSymbolSelection(MultiLegSymbol selection, double last, bool autoConnect) { }
         public virtual void SetSelectionList(System.Collections.Generic.List<SymbolSelection> selections) { }
 
         protected virtual bool FireOnPlaceOrder(OrderRequest request, double limitPrice = 0)

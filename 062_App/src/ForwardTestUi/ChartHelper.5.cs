@@ -153,16 +153,6 @@ namespace ForwardTestUi
       item.Enabled = enabled;
     }
 
-    /// <summary>
-    /// BinaryWriter writes the int as four little-endian bytes at the current stream position; the
-    /// key arguments are ignored.
-    /// </summary>
-    [SecuritySafeCritical]
-    internal static void WriteInt<T0>(T0 writer, int value, int keyA, int keyB) where T0 : BinaryWriter
-    {
-      writer.Write(value);
-    }
-
     [SecuritySafeCritical]
     internal static void AddStrategyExtension<T0, T1>(T1 context, T0 extension, char keyA, char keyB) where T0 : StrategyExtension where T1 : StrategyContext
     {

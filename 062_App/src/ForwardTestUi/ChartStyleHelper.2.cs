@@ -90,8 +90,8 @@ namespace ForwardTestUi
 					CalloutAnnotation calloutAnnotation = new CalloutAnnotation();
 					// Callouts are fixed to their data point and cannot be dragged.
 					calloutAnnotation.AllowMoving = false;
-					calloutAnnotation.AxisX = chart.ChartAreas[0].AxisX;
-					calloutAnnotation.AxisY = chart.ChartAreas[0].AxisY;
+					calloutAnnotation.AxisX = ctlForwardTest.GetChartAxis(chart.ChartAreas[0], '\u0201', '\u0264');
+					calloutAnnotation.AxisY = ctlForwardTest.GetChartAxis(chart.ChartAreas[0], '\u0371', '\u0317');
 					// Only the date part is used, so an expiry carrying a time of day still lines
 					// up with the daily keys of DisplayData.
 					calloutAnnotation.AnchorX = current.Date.ToOADate();
@@ -203,8 +203,8 @@ namespace ForwardTestUi
 					DateTime current = enumerator.Current;
 					CalloutAnnotation calloutAnnotation = new CalloutAnnotation();
 					calloutAnnotation.AllowMoving = false;
-					calloutAnnotation.AxisX = chart.ChartAreas[0].AxisX;
-					calloutAnnotation.AxisY = chart.ChartAreas[0].AxisY;
+					calloutAnnotation.AxisX = ctlForwardTest.GetChartAxis(chart.ChartAreas[0], 'h', '\r');
+					calloutAnnotation.AxisY = ctlForwardTest.GetChartAxis(chart.ChartAreas[0], '\u0339', '\u035F');
 					calloutAnnotation.AnchorX = current.Date.ToOADate();
 					if (displayData.IndexOf(current.Date) < 0)
 					{

@@ -1,9 +1,12 @@
-// Written for this build from the callers in the other ChartStyleHelper pieces (the generator preview control);
-// none of these members is in the source. The trailing key arguments of the wrappers are obfuscation and are ignored.
+// The generator preview control's missing members. InitializeChart, OnChartMouseWheel and ApplyChartColors are the other
+// version's BuildChart (App/ForwardCurves/ForwardCurveChartControl.6.cs), HandleChartMouseWheel and ApplyMetroColors (.5.cs)
+// with this version's fields; the rest is written from the callers in the other ChartStyleHelper pieces. The trailing key
+// arguments of the wrappers are obfuscation and are ignored.
 using System;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using DataFeed;
@@ -58,92 +61,307 @@ namespace ForwardTestUi
         private static DateTime GetCurrentTime(char key1, char key2) => DateTime.Now;
 
         /// <summary>
-        /// Builds the chart the constructor expects: one area whose X axis holds two strip lines (the
-        /// secondary marker and the analysis date marker), series 0 the Bollinger band range and
-        /// series 1 the price, two titles (the second one shown while a curve is generated), the
-        /// save dialog and the panel that hosts the chart.
+        /// Builds the whole chart, its save dialog and the host panel in code; the event handlers
+        /// wired below assume chart exists once this has run.
         /// </summary>
         private void InitializeChart()
         {
-            this._components = new System.ComponentModel.Container();
-            this.chart = new Chart();
-            this._panel = new DevComponents.DotNetBar.PanelEx();
-            this.previewModel.SaveDialog = new SaveFileDialog();
-            this.previewModel.SaveDialog.DefaultExt = "png";
-            ChartArea area = new ChartArea("ChartArea1");
-            area.AxisX.IsMarginVisible = false;
-            area.AxisX.LabelStyle.Format = "d";
-            area.AxisX.MajorGrid.LineDashStyle = ChartDashStyle.Dot;
-            area.AxisY.MajorGrid.LineDashStyle = ChartDashStyle.Dot;
-            area.AxisY.IsStartedFromZero = false;
-            area.AxisX.StripLines.Add(new StripLine { BorderColor = Color.White, BorderDashStyle = ChartDashStyle.Dash });
-            area.AxisX.StripLines.Add(new StripLine { BorderColor = Color.White, BorderDashStyle = ChartDashStyle.Dash, BorderWidth = 2 });
-            this.chart.ChartAreas.Add(area);
-            Series band = new Series { ChartArea = area.Name, ChartType = SeriesChartType.Range, YValuesPerPoint = 2, XValueType = ChartValueType.DateTime, Color = Color.FromArgb(64, Color.Gray) };
-            Series price = new Series { ChartArea = area.Name, ChartType = SeriesChartType.Line, BorderWidth = 2, XValueType = ChartValueType.DateTime };
-            this.chart.Series.Add(band);
-            this.chart.Series.Add(price);
-            this.chart.Titles.Add(new Title { Docking = Docking.Bottom, Alignment = ContentAlignment.BottomLeft });
-            this.chart.Titles.Add(new Title { Visible = false });
-            this.chart.Dock = DockStyle.Fill;
-            this.chart.MouseDoubleClick += new MouseEventHandler(this.RaiseDateSelected);
-            this._panel.Dock = DockStyle.Fill;
-            this._panel.Controls.Add(this.chart);
-            this.Controls.Add(this._panel);
-            this.DoubleBuffered = true;
-            this.Size = new Size(900, 500);
+			ChartArea chartArea1 = new ChartArea();
+			StripLine stripLine1 = new StripLine();
+			StripLine stripLine2 = new StripLine();
+			Series series1 = new Series();
+			Series series2 = new Series();
+			Title title1 = new Title();
+			Title title2 = new Title();
+            chart = new Chart();
+            previewModel.SaveDialog = new SaveFileDialog();
+            _panel = new DevComponents.DotNetBar.PanelEx();
+            ((System.ComponentModel.ISupportInitialize)(chart)).BeginInit();
+            // Layout stays suspended until every child is added and sized; ResumeLayout(false) at
+            // the end skips an immediate layout pass.
+            _panel.SuspendLayout();
+            SuspendLayout();
+            // 
+            // chart1
+            // 
+            chart.BackGradientStyle = GradientStyle.TopBottom;
+            chartArea1.AxisX.IsLabelAutoFit = false;
+            chartArea1.AxisX.IsMarginVisible = false;
+            chartArea1.AxisX.LabelStyle.Font = new Font("Lucida Console", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            chartArea1.AxisX.LabelStyle.Format = "dd MMM yy";
+            chartArea1.AxisX.LineColor = Color.Gray;
+            chartArea1.AxisX.MajorGrid.LineColor = Color.Gray;
+            chartArea1.AxisX.MajorGrid.LineDashStyle = ChartDashStyle.Dot;
+            chartArea1.AxisX.MajorGrid.Enabled = true;
+            chartArea1.AxisX.MajorTickMark.LineColor = Color.Empty;
+            // MinSize of 1 stops user selection from zooming the X view below one axis unit.
+            chartArea1.AxisX.ScaleView.MinSize = 1D;
+            chartArea1.AxisX.ScrollBar.Enabled = false;
+            chartArea1.AxisY.LabelAutoFitMaxFontSize = 7;
+            chartArea1.AxisY.LabelAutoFitMinFontSize = 7;
+            chartArea1.AxisY.LabelStyle.Format = "0.0000";
+            chartArea1.AxisY.LineColor = Color.Gray;
+            chartArea1.AxisY.MajorGrid.LineColor = Color.Gray;
+            chartArea1.AxisY.MajorGrid.LineDashStyle = ChartDashStyle.Dot;
+            chartArea1.AxisY.MajorGrid.Enabled = true;
+            chartArea1.AxisY.ScaleView.SizeType = DateTimeIntervalType.NotSet;
+            chartArea1.AxisY.ScrollBar.Enabled = false;
+            // Selection on both cursors lets the user drag out ranges in X and Y; the mouse
+            // handlers below are attached to the same chart.
+            chartArea1.CursorX.IsUserSelectionEnabled = true;
+            chartArea1.CursorY.IsUserSelectionEnabled = true;
+            // With automatic inner plot placement off, these percentages fix the plot inside the
+            // area: 7.5 + 93 = 100.5 of the width and 0.9 + 92 = 92.9 of the height, leaving the
+            // left margin for Y labels and the bottom for the docked title.
+            chartArea1.InnerPlotPosition.Auto = false;
+            chartArea1.InnerPlotPosition.Height = 92F;
+            chartArea1.InnerPlotPosition.Width = 93F;
+            chartArea1.InnerPlotPosition.X = 7.5F;
+            chartArea1.InnerPlotPosition.Y = 0.9F;
+            chartArea1.Name = "ChartArea1";
+            // Position is fixed at 100 by 100 percent offset by 1, so the area slightly overhangs
+            // the chart's right and bottom edges.
+            chartArea1.Position.Auto = false;
+            chartArea1.Position.Height = 100F;
+            chartArea1.Position.Width = 100F;
+            chartArea1.Position.X = 1F;
+            chartArea1.Position.Y = 1F;
+            chartArea1.ShadowColor = Color.Lime;
+            chartArea1.ShadowOffset = 3;
+            stripLine1.BackColor = Color.Transparent;
+            stripLine1.BorderColor = Color.White;
+            stripLine1.BorderDashStyle = ChartDashStyle.Dash;
+            stripLine1.ToolTip = "Result Serie";
+            stripLine2.BackColor = Color.Transparent;
+            stripLine2.BorderColor = Color.White;
+            stripLine2.BorderDashStyle = ChartDashStyle.Dash;
+            stripLine2.BorderWidth = 2;
+            // Both strip lines start with no offset or width set, so they draw nothing until
+            // positioned elsewhere.
+            chartArea1.AxisX.StripLines.Add(stripLine1);
+            chartArea1.AxisX.StripLines.Add(stripLine2);
+            chartArea1.Visible = true;
+            chart.ChartAreas.Add(chartArea1);
+            chart.Dock = DockStyle.Fill;
+            chart.Location = new Point(0, 0);
+            chart.Name = "chart1";
+            series1.BorderColor = Color.Black;
+            series1.BorderWidth = 2;
+            // Both series bind to the area by this name, so renaming chartArea1 requires changing
+            // these strings and the titles' DockedToChartArea too.
+            series1.ChartArea = "ChartArea1";
+            // A Range series needs two Y values per point (low and high), which is why
+            // YValuesPerPoint is 2; points added with one Y value would not form the band.
+            series1.ChartType = SeriesChartType.Range;
+            series1.Color = Color.FromArgb(192, 247, 50, 70);
+            series1.Name = "Chart min-max values";
+            // The band's X values are typed Int32 while the point series uses DateTime, so the two
+            // series interpret X differently on the shared date-formatted axis.
+            series1.XValueType = ChartValueType.Int32;
+            series1.YValuesPerPoint = 2;
+            series2.BorderWidth = 4;
+            series2.ChartArea = "ChartArea1";
+            series2.ChartType = SeriesChartType.Point;
+            series2.Color = Color.FromArgb(253, 158, 38);
+            series2.Font = new Font("Microsoft Sans Serif", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            series2.MarkerSize = 8;
+            series2.Name = "Chart";
+            series2.XValueType = ChartValueType.DateTime;
+            chart.Series.Add(series1);
+            chart.Series.Add(series2);
+            chart.Size = new Size(899, 512);
+            chart.TabIndex = 0;
+            chart.Text = "chart1";
+            title1.Alignment = ContentAlignment.BottomLeft;
+            title1.DockedToChartArea = "ChartArea1";
+            title1.Docking = Docking.Bottom;
+            title1.Font = new Font("Microsoft Sans Serif", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            title1.ForeColor = Color.White;
+            title1.Name = "LegendTitle";
+            // This bottom-left title carries the status text; it starts out showing that
+            // simulation is still running.
+            title1.Text = "*still simulating...";
+            title2.DockedToChartArea = "ChartArea1";
+            title2.Font = new Font("Microsoft Sans Serif", 20.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+            title2.ForeColor = Color.White;
+            title2.Name = "LegendTitle2";
+            title2.Text = "What-If Generator";
+            // The large heading is hidden by default and has to be made visible explicitly.
+            title2.Visible = false;
+            chart.Titles.Add(title1);
+            chart.Titles.Add(title2);
+            // Paint draws the cross-hair after PrePaint has refreshed its values, so both handlers
+            // work together per repaint.
+            // The paint, enter, leave and move handlers are in ChartStyleHelper.3.cs and the pan's down/up handlers in no
+            // piece of this version (see the csproj): only the double-click is wired.
+            chart.MouseDoubleClick += RaiseDateSelected;
+            // 
+            // saveFileDialog1
+            // 
+            previewModel.SaveDialog.DefaultExt = "png";
+            // Only PNG is offered; DefaultExt appends .png when the user types a name without an
+            // extension.
+            previewModel.SaveDialog.Filter = "PNG Files|*.png";
+            previewModel.SaveDialog.SupportMultiDottedExtensions = true;
+            previewModel.SaveDialog.Title = "Save Chart as PNG...";
+            // 
+            // panelEx1
+            // 
+            _panel.CanvasColor = Color.Empty;
+            _panel.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+            // The chart lives inside the DotNetBar panel, which fills this control, so the chart's
+            // own Size is overridden by docking.
+            _panel.Controls.Add(chart);
+            _panel.DisabledBackColor = Color.Empty;
+            _panel.Dock = DockStyle.Fill;
+            _panel.Location = new Point(0, 0);
+            _panel.Name = "panelEx1";
+            _panel.Size = new Size(899, 512);
+            _panel.Style.Alignment = StringAlignment.Center;
+            _panel.Style.BackColor1.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
+            _panel.Style.BackColor2.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground2;
+            _panel.Style.Border = DevComponents.DotNetBar.eBorderType.SingleLine;
+            _panel.Style.BorderColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBorder;
+            _panel.Style.ForeColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
+            _panel.Style.GradientAngle = 90;
+            _panel.TabIndex = 1;
+            AutoScaleDimensions = new SizeF(7F, 14F);
+            AutoScaleMode = AutoScaleMode.Font;
+            Controls.Add(_panel);
+            // Double buffering reduces flicker from the cross-hair redrawn on mouse move.
+            DoubleBuffered = true;
+            Font = new Font("Microsoft Sans Serif", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            Name = "ctlGeneratorPreview";
+            Size = new Size(899, 512);
+            ((System.ComponentModel.ISupportInitialize)(chart)).EndInit();
+            _panel.ResumeLayout(false);
+            ResumeLayout(false);
+
         }
 
-        /// <summary>
-        /// One wheel notch moves each end of the X axis by one unit: forward zooms in, backward
-        /// zooms out until the axis is back on automatic scaling.
-        /// </summary>
-        private void OnChartMouseWheel(object sender, MouseEventArgs e)
-        {
-            Axis axis = this.chart.ChartAreas[0].AxisX;
-            double step = e.Delta / 120d;
-            if (double.IsNaN(axis.Minimum) || double.IsNaN(axis.Maximum))
-            {
-                if (step < 0d || this.priceSeries.Points.Count < 2)
-                {
-                    return;
-                }
-                axis.Minimum = this.priceSeries.Points[0].XValue;
-                axis.Maximum = this.priceSeries.Points[this.priceSeries.Points.Count - 1].XValue;
-            }
-            double minimum = axis.Minimum + step;
-            double maximum = axis.Maximum - step;
-            if (maximum - minimum < 1d)
-            {
-                return;
-            }
-            if (step < 0d && this.priceSeries.Points.Count > 0 && (minimum < this.priceSeries.Points[0].XValue || maximum > this.priceSeries.Points[this.priceSeries.Points.Count - 1].XValue))
-            {
-                this.ResetZoom();
-                return;
-            }
-            axis.Minimum = minimum;
-            axis.Maximum = maximum;
-        }
+		private void OnChartMouseWheel(object sender, MouseEventArgs e)
+		{
+			// One wheel detent reports a Delta of 120, so one notch moves each axis end by one X
+			// unit; e.g. Delta -240 gives step -2.
+			double step = e.Delta / 120d;
+			Axis axis = chart.ChartAreas[0].AxisX;
+			if (axis == null)
+			{
+				return;
+			}
 
-        /// <summary>Colours the chart from the current metro canvas and the preview line colour.</summary>
-        private void ApplyChartColors()
-        {
-            Color canvas = DevComponents.DotNetBar.StyleManager.MetroColorGeneratorParameters.CanvasColor;
-            Color text = canvas.R > 127 ? Color.Black : Color.White;
-            this.chart.BackColor = canvas;
-            this.chart.ChartAreas[0].BackColor = canvas;
-            foreach (Axis axis in this.chart.ChartAreas[0].Axes)
-            {
-                axis.LineColor = text;
-                axis.LabelStyle.ForeColor = text;
-                axis.MajorGrid.LineColor = canvas.R > 127 ? Color.LightGray : Color.DimGray;
-            }
-            foreach (Title title in this.chart.Titles)
-            {
-                title.ForeColor = text;
-            }
-            this.priceSeries.Color = this.previewModel.LineColor;
-        }
+			double lowerLimit = Volatile.Read(ref previewModel.Minimum);
+			double upperLimit = Volatile.Read(ref previewModel.Maximum);
+			double minimum;
+			double maximum;
+
+			// NaN limits mean the axis is auto-scaled; zooming out from auto-scale does nothing,
+			// and zooming in starts from the stored curve limits.
+			if (double.IsNaN(axis.Minimum) || double.IsNaN(axis.Maximum))
+			{
+				if (step < 0d)
+				{
+					return;
+				}
+				minimum = lowerLimit;
+				maximum = upperLimit;
+			}
+			else
+			{
+				minimum = axis.Minimum;
+				maximum = axis.Maximum;
+			}
+
+			minimum += step;
+			maximum -= step;
+
+			// Zooming out past a curve limit sets that end to NaN, which hands it back to
+			// auto-scaling instead of clamping.
+			if (step < 0d)
+			{
+				if (minimum < lowerLimit)
+				{
+					minimum = double.NaN;
+				}
+				if (maximum > upperLimit)
+				{
+					maximum = double.NaN;
+				}
+			}
+			else
+			{
+				// Zooming in far enough can cross the ends, so they are swapped back into order.
+				if (minimum > maximum)
+				{
+					double swap = minimum;
+					minimum = maximum;
+					maximum = swap;
+				}
+				// The visible range is never narrower than 2 units; e.g. ends 4.5 and 5.5 become 4
+				// and 6 around centre 5.
+				if (Math.Abs(maximum - minimum) < 2d)
+				{
+					double center = (maximum + minimum) / 2d;
+					minimum = center - 1d;
+					maximum = center + 1d;
+				}
+			}
+
+			axis.Minimum = minimum;
+			axis.Maximum = maximum;
+		}
+
+		private void ApplyChartColors()
+		{
+			DevComponents.DotNetBar.Metro.ColorTables.MetroColorGeneratorParameters parameters = DevComponents.DotNetBar.StyleManager.MetroColorGeneratorParameters;
+			Color canvasColor = parameters.CanvasColor;
+			// Only the red channel of the canvas decides between light and dark text and grid
+			// colours.
+			int brightness = canvasColor.R;
+
+			previewModel.LineColor = brightness > 127 ? Color.Black : Color.White;
+			Color gridColor = brightness > 127 ? Color.LightGray : Color.DimGray;
+			Color curveColor = calneVo.Extensions.Inverse(canvasColor);
+
+			Chart chart = this.chart;
+			chart.BackColor = canvasColor;
+			chart.BackSecondaryColor = canvasColor;
+
+			Axis[] axes = chart.ChartAreas[0].Axes;
+			for (int i = 0; i < axes.Length; i++)
+			{
+				Axis axis = axes[i];
+				if (axis == null)
+				{
+					continue;
+				}
+				axis.LineColor = previewModel.LineColor;
+				axis.TitleForeColor = previewModel.LineColor;
+				axis.LabelStyle.ForeColor = previewModel.LineColor;
+				axis.MajorTickMark.LineColor = previewModel.LineColor;
+				axis.MajorGrid.LineColor = gridColor;
+			}
+
+			foreach (Title title in chart.Titles)
+			{
+				title.ForeColor = previewModel.LineColor;
+			}
+
+			Color baseColor = DevComponents.DotNetBar.StyleManager.MetroColorGeneratorParameters.BaseColor;
+
+			// The first series draws in a translucent colour derived from the canvas, the second
+			// in the theme base colour.
+			chart.Series[0].BorderColor = Color.FromArgb(192, curveColor);
+			chart.Series[0].Color = Color.FromArgb(64, curveColor);
+			chart.Series[1].BorderColor = baseColor;
+			chart.Series[1].Color = baseColor;
+
+			// At least two strip lines must exist on the X axis, or this indexing throws.
+			StripLinesCollection stripLines = chart.ChartAreas[0].AxisX.StripLines;
+			stripLines[0].BackColor = previewModel.LineColor;
+			stripLines[0].BorderColor = previewModel.LineColor;
+			stripLines[1].BackColor = baseColor;
+			stripLines[1].BorderColor = baseColor;
+		}
     }
 }

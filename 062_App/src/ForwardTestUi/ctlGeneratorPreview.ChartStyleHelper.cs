@@ -274,7 +274,7 @@ namespace ForwardTestUi
 			this.priceSeries = ((global::System.Collections.ObjectModel.Collection<global::System.Windows.Forms.DataVisualization.Charting.Series>)GetChartSeries<global::System.Windows.Forms.DataVisualization.Charting.Chart>(this.chart, 'o', 66))[1];
 			// Strip line 0 on the X axis is the secondary marker and strip line 1 the analysis
 			// date marker; both must exist after InitializeChart or indexing throws.
-			this.stripLine = GetAxisStripLines<global::System.Windows.Forms.DataVisualization.Charting.Axis>(this.chart.ChartAreas[0].AxisX, 887, 840)[0];
+			this.stripLine = GetAxisStripLines<global::System.Windows.Forms.DataVisualization.Charting.Axis>(global::IxroLio.WhatIf.Resources.ctlForwardTest.GetChartAxis<global::System.Windows.Forms.DataVisualization.Charting.ChartArea>(((global::System.Collections.ObjectModel.Collection<global::System.Windows.Forms.DataVisualization.Charting.ChartArea>)global::ForwardTestUi.ControlHelpers.GetChartAreas<global::System.Windows.Forms.DataVisualization.Charting.Chart>(this.chart, 724, 693))[0], 'E', ' '), 887, 840)[0];
 			this.previewModel.Strip = this.chart.ChartAreas[0].AxisX.StripLines[1];
 			// DateTime.MinValue as an OLE date places the marker far left of any real data until a
 			// date is set.
@@ -288,8 +288,8 @@ namespace ForwardTestUi
 		{
 			// Setting minimum and maximum to NaN returns the axes to automatic scaling; the zoom
 			// resets then clear any scale view.
-			global::IxroLio.WhatIf.Resources.ctlForwardTest.SetAxisMinimum<global::System.Windows.Forms.DataVisualization.Charting.Axis>(this.chart.ChartAreas[0].AxisX, double.NaN, 640, 'ˋ');
-			global::IxroLio.WhatIf.Resources.ctlGeneratorPreview.SetAxisMaximum<global::System.Windows.Forms.DataVisualization.Charting.Axis>(this.chart.ChartAreas[0].AxisX, double.NaN, 637, 553);
+			global::IxroLio.WhatIf.Resources.ctlForwardTest.SetAxisMinimum<global::System.Windows.Forms.DataVisualization.Charting.Axis>(global::IxroLio.WhatIf.Resources.ctlForwardTest.GetChartAxis<global::System.Windows.Forms.DataVisualization.Charting.ChartArea>(((global::System.Collections.ObjectModel.Collection<global::System.Windows.Forms.DataVisualization.Charting.ChartArea>)global::ForwardTestUi.ControlHelpers.GetChartAreas<global::System.Windows.Forms.DataVisualization.Charting.Chart>(this.chart, 954, 987))[0], 'ͭ', '̈'), double.NaN, 640, 'ˋ');
+			global::IxroLio.WhatIf.Resources.ctlGeneratorPreview.SetAxisMaximum<global::System.Windows.Forms.DataVisualization.Charting.Axis>(global::IxroLio.WhatIf.Resources.ctlForwardTest.GetChartAxis<global::System.Windows.Forms.DataVisualization.Charting.ChartArea>(((global::System.Collections.ObjectModel.Collection<global::System.Windows.Forms.DataVisualization.Charting.ChartArea>)global::ForwardTestUi.ControlHelpers.GetChartAreas<global::System.Windows.Forms.DataVisualization.Charting.Chart>(this.chart, 837, 804))[0], 'U', '0'), double.NaN, 637, 553);
 			// ZoomReset(0) undoes every zoom level at once instead of stepping back one level.
 			this.chart.ChartAreas[0].AxisX.ScaleView.ZoomReset(0);
 			this.chart.ChartAreas[0].AxisY.ScaleView.ZoomReset(0);

@@ -29,6 +29,14 @@ namespace beeBook.Resources
         internal static string AskPriceTitle() => "";
         internal static string MidPriceTitle() => "";
         internal static string PositionPriceTitle() => "";
+        internal static string ClearOrdersCaption() => "";
+        internal static string ConfirmClearOrdersCaption() => "";
+        internal static string ConfirmClearOrdersText() => "";
+        internal static string ClearOrdersButtonText() => "";
+        internal static string CancelButtonText() => "";
+        internal static string CancelOrderFailedText() => "";
+        internal static string CancelOrderFailedReasonText() => "";
+        internal static string ClearOrdersErrorText() => "";
 
         internal static object GetCellValue<T0>(T0 cell, int key1, int key2) where T0 : GridCell => cell.Value;
         internal static GridItemsCollection GetRows<T0>(T0 container, char key1, int key2) where T0 : GridContainer => container.Rows;
@@ -38,6 +46,10 @@ namespace beeBook.Resources
         {
             internal static string DecodeStringResource(object unused, int key, int length, char salt) => "";
             internal static string puH(string encoded) => "";
+            internal static string FormatText<T0, T1>(T1 format, T0 argument, int key1, int key2) where T1 : class
+                => string.Format(format as string, argument);
+            internal static object FindDataFeed<T0>(T0 symbol, char key1, int key2) where T0 : DataFeed.SymbolSelection
+                => DataFeed.AvailableDataFeeds.GetBySymbolSelection(symbol);
             internal static Color GetColorByIndex(int index, char key) => Color.Empty;
             internal static void ResetGridPanel<T0>(T0 panel, int key1, int key2) where T0 : GridPanel => panel.EndDataUpdate();
             internal static int MeasureControlEdge<T0>(T0 control, int key1, char key2) where T0 : Control

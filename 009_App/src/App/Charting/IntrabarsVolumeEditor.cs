@@ -4,10 +4,11 @@ using System.Windows.Forms;
 namespace App.Charting
 {
     /// <summary>
-    /// Proxy wrappers the chart code calls on IntrabarsVolumeEditor (no file held the class); only
-    /// those with one meaning. The trailing key arguments are obfuscation and are ignored.
+    /// The intrabar-volume overlay settings panel (VolumeOverlayPanel creates it; no file held the
+    /// class, its controls are not written yet). Here only the proxy wrappers the chart code calls
+    /// on it with one meaning; the trailing key arguments are obfuscation and are ignored.
     /// </summary>
-    internal static partial class IntrabarsVolumeEditor
+    internal partial class IntrabarsVolumeEditor : UserControl
     {
         internal static string FormatLabel<T0, T1>(T1 format, T0 argument, int key1, char key2) where T1 : class
         {

@@ -461,6 +461,10 @@ namespace miraFen.Resources {
             return global::StockChartDX.StockChartControl.CrosshairValue;
         }
 
+        internal static double ReadCrosshairValue() {
+            return global::StockChartDX.StockChartControl.CrosshairValue;
+        }
+
         internal static void SetControlToolTip<T1, T2>(T1 toolTip, T2 control, string text, short key, int seed) where T1 : global::System.Windows.Forms.ToolTip where T2 : global::System.Windows.Forms.Control {
             toolTip.SetToolTip(control, text);
         }

@@ -46,12 +46,12 @@ namespace IxroLio.WhatIf
                 {
                     // Field order is magic number, version, start, end, volatility, direction, and
                     // ReadBinaryReader reads them back in this exact order.
-                    bw2.Write(MAGIC_NUMBER);
-                    bw2.Write(1);
+                    ForwardTestUi.ChartHelper.WriteInt<System.IO.BinaryWriter>(bw2, MAGIC_NUMBER, 0x121, 0x12e);
+                    ForwardTestUi.ChartHelper.WriteInt<System.IO.BinaryWriter>(bw2, 1, 0x15d, 0x152);
                     text.WriteDouble<System.IO.BinaryWriter>(bw2, this.m_startPrice, '\u0244', 0x266);
                     text.WriteDouble<System.IO.BinaryWriter>(bw2, this.m_endPrice, '\u03AE', 0x38c);
                     text.WriteDouble<System.IO.BinaryWriter>(bw2, this.m_volatility, '\u031B', 0x339);
-                    bw2.Write(this.m_direction);
+                    ForwardTestUi.ChartHelper.WriteInt<System.IO.BinaryWriter>(bw2, this.m_direction, 0x391, 0x39e);
                     calneVo.LoadSave.Write(bw, stream);
                 }
             }

@@ -40,14 +40,6 @@ namespace IxroLio.Search.UI.DesignControls
             return textBox.Border;
         }
 
-        /// <summary>
-        /// Returns Color.Transparent whatever the keys are.
-        /// </summary>
-        internal static System.Drawing.Color ResolveTransparentColor(short key1, short key2)
-        {
-            return System.Drawing.Color.Transparent;
-        }
-
         internal static void ApplyBorderWidths<T0>(T0 style, int width, int key1, char key2) where T0 : DevComponents.DotNetBar.ElementStyle
         {
             // The selector is key2 XOR key1 minus 84: 0 sets only the left border width, 1 sets

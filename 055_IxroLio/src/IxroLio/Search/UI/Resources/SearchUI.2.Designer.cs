@@ -70,14 +70,6 @@ namespace IxroLio.Search.UI.Resources {
             return SearchResultsView.GetResourceString(ResourceManager, CtlDesigner.DecodeStringTable(9L, typeof(ResourceBinding), 192677743, 6), resourceCulture, 283, '\u015E');
         }
 
-        internal static string LoadFooterText() {
-            return SearchResultsView.GetResourceString(ResourceManager, SearchMainForm.ResolveString('`', 6, 956785571, 10L), resourceCulture, 571, '\u027E');
-        }
-
-        internal static string LoadTooltipText() {
-            return SearchResultsView.GetResourceString(ResourceManager, StrategyPanel.LookupDecodedString(620197304, 2, 3), resourceCulture, 235, '\u00AE');
-        }
-
         internal static string LoadPromptText() {
             return SearchResultsView.GetResourceString(ResourceManager, TableLayoutHelper.LookupString(null, 1911052301, 8), resourceCulture, 347, '\u011E');
         }

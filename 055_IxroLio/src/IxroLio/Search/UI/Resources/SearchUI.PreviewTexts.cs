@@ -1,14 +1,15 @@
 namespace IxroLio.Search.UI.Resources {
-    // The preview's two texts. In SearchUI.2.Designer.cs (left out: it needs the AutoBrief2 panels) their resource names come from
-    // StrategyPanel/SearchMainForm's string decoders, whose table is not in the source: no text. Drop this piece when that one comes in.
+    using SearchPanels;
+
+    // The preview's two texts, moved here from SearchUI.2.Designer.cs (left out: it needs the AutoBrief2 panels).
     internal sealed partial class SearchUI {
 
         internal static string LoadFooterText() {
-            return "";
+            return SearchResultsView.GetResourceString(ResourceManager, SearchMainForm.ResolveString('`', 6, 956785571, 10L), resourceCulture, 571, '\u027E');
         }
 
         internal static string LoadTooltipText() {
-            return "";
+            return SearchResultsView.GetResourceString(ResourceManager, StrategyPanel.LookupDecodedString(620197304, 2, 3), resourceCulture, 235, '\u00AE');
         }
     }
 }

@@ -42,8 +42,6 @@ namespace IxroLio.UI.Controls.Parts
                     availableColumns.Add(col.DisplayIndex, prop);
                 }
 
-#if MIXEDLEGS_OTHER_API
-            // needs Permission, UserPermissions.ViewChartsAndQuotes and PropertyCategory.DisplayText (another version's API), not in the tree: branch left out
             if (!Permission.IsAdminOrHasOnePermission(UserPermissions.ViewChartsAndQuotes))
             {
                 PropertyCategory<Security.Properties> category;
@@ -53,7 +51,6 @@ namespace IxroLio.UI.Controls.Parts
                 while ((category = Security.Categories.SubItems.FirstOrDefault(x => x.DisplayText == "Streaming" || x.DisplayText == "Equity Market Data")) != null)
                     Security.Categories.SubItems.Remove(category);
             }
-#endif
 
             using (frmChoosePropertiesCategory<Security.Properties> frm = new frmChoosePropertiesCategory<Security.Properties>(availableColumns.Values.ToList(), Security.Categories, Security.PropertiesHeaders, Security.PropertiesTooltips))
             {
@@ -112,11 +109,8 @@ namespace IxroLio.UI.Controls.Parts
             if (o == null)
                 return;
 
-#if MIXEDLEGS_OTHER_API
-            // needs IxroLio.UI.Forms.Securities.frmSetSettlement (left out), not in the tree: branch left out
             using (frmSetSettlement frm = new frmSetSettlement(o))
                 frm.ShowDialog();
-#endif
         }
 
         private void RecalculateOptions(object d, EventArgs e)
@@ -154,17 +148,12 @@ namespace IxroLio.UI.Controls.Parts
                 return;
             }
 
-#if MIXEDLEGS_OTHER_API
-            // needs the frmUnderlyingInfo(symbol, minTick) constructor, whose file (Forms/Securities/frmUnderlyingInfo.cs) is left out: branch left out
             Form frm1 = new frmUnderlyingInfo(u.Symbol, u.MinTick);
             frm1.Show();
-#endif
         }
 
         private void DownloadHistoricalData(object d, EventArgs e)
         {
-#if MIXEDLEGS_OTHER_API
-            // needs LegState, GlobalSettings.GetDataFeed, SymbolSelection.CompareTo and Underlyings.DownloadData (another version's API), not in the tree: branch left out
             LegState state = new LegState();
             state.Owner = this;
             if (strategy == null)
@@ -213,7 +202,6 @@ namespace IxroLio.UI.Controls.Parts
             state.DownloadData.OnAllDataAvailable += new EventHandler<EventArgs>(state.OnAllDataAvailable);
             GlobalEvents.FireOnDisplayStatusMessage(this, "Downloading historical data");
             state.DownloadData.StartHistoryBoth();
-#endif
         }
     }
 }

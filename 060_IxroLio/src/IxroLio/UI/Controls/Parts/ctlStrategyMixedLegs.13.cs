@@ -46,12 +46,7 @@ namespace IxroLio.UI.Controls.Parts
                 if (underlying == null || underlying.OptionsChain == null)
                     continue;
 
-#if MIXEDLEGS_OTHER_API
-                // needs OptionChain.ElementByGuid (another version's API), not in the tree: branch left out
-                object element = underlying.OptionChain.ElementByGuid(data);
-#else
-                object element = null;
-#endif
+                object element = underlying.OptionsChain.ElementByGuid(data);
 
                 if (!(element is DataFeed.OptionChainElement))
                     continue;

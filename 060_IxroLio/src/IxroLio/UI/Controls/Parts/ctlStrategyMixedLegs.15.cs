@@ -80,10 +80,7 @@ namespace IxroLio.UI.Controls.Parts
 				strategy = value;
 				// The grid is reset before the new layout is applied, so no rows or columns from
 				// the previous strategy remain.
-#if MIXEDLEGS_OTHER_API
-				// needs IxroLio.UI.Forms.Portfolio.FrmAnalysisOutputSetup (left out), not in the tree: branch left out
 				IxroLio.UI.Forms.Portfolio.FrmAnalysisOutputSetup.ResetGridContainer<GridContainer>(grid.PrimaryGrid, 663, 675);
-#endif
 				if (strategy != null)
 				{
 					// A null list and an empty list both count as having no saved layout. The

@@ -172,8 +172,6 @@ namespace IxroLio.UI.Controls.Parts
             if (strategy.Settings == null)
                 return;
 
-#if MIXEDLEGS_OTHER_API
-            // needs names of another version's API (named title texts, StrategyMoneynessMode.Forward/Spot/Futures, ReferenceFuture/NearestFuture), not in the tree: branch left out
             // reset
             string title = IxroLio.UI.Resources.ctlStrategyMixedLegs.TitleDefault();
 
@@ -204,7 +202,6 @@ namespace IxroLio.UI.Controls.Parts
 
             // refresh title
             btnExpiry.Text = title;
-#endif
         }
 
         #endregion

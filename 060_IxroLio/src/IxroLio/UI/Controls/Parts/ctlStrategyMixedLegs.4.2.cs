@@ -61,15 +61,12 @@ namespace IxroLio.UI.Controls.Parts
 				GridColumn c = grid.GetColumnByID(colid, grid.PrimaryGrid);
 				if (c == null)
 					continue;
-#if MIXEDLEGS_OTHER_API
-				// needs names of another version's API (UserPermissionsManager, Security.Properties.OptionState/LiveBarrierLevel/IBBarrierLevel), not in the tree: branch left out
 				if (!UserPermissionsManager.HasPermission(UserPermissions.AdvancedAnalysis) && colid == Security.Properties.OptionState)
 					continue;
 				// Relies on the enum order: every value from LiveBarrierLevel to IBBarrierLevel
 				// stays hidden whatever the layout asks for.
 				if ((colid >= Security.Properties.LiveBarrierLevel) && (colid <= Security.Properties.IBBarrierLevel))
 					continue;
-#endif
 				c.Visible = true;
 				c.DisplayIndex = di++;
 			}

@@ -85,14 +85,11 @@ namespace IxroLio.UI.Controls.Parts
 
             if (property == galdaLio.Security.Properties.Volatility)
             {
-#if MIXEDLEGS_OTHER_API
-                // needs names of another version's API (a check proxy of ctlEditUnderlyingOtherSettings whose meaning is unknown), not in the tree: branch left out
                 if (!IxroLio.UI.Resources.ctlEditUnderlyingOtherSettings.Ⴓ<galdaLio.Security>(security, 534, 'ɬ'))
                 {
                     e.Cancel = true;
                     return;
                 }
-#endif
 
                 // A volatility cell stays locked only when both grid edits and price edits are
                 // disabled.
@@ -111,22 +108,15 @@ namespace IxroLio.UI.Controls.Parts
 
             // Columns other than the four prices use two decimals.
             int digits = 2;
-#if MIXEDLEGS_OTHER_API
-            // needs names of another version's API (Security.Properties.TheoreticalPrice), not in the tree: branch left out
             if (property == galdaLio.Security.Properties.TheoreticalPrice || property == galdaLio.Security.Properties.Bid || property == galdaLio.Security.Properties.Ask || property == galdaLio.Security.Properties.Last)
-#else
-            if (property == galdaLio.Security.Properties.Bid || property == galdaLio.Security.Properties.Ask || property == galdaLio.Security.Properties.Last)
-#endif
             {
                 digits = security.PriceDecimalDigits;
-#if MIXEDLEGS_OTHER_API
                 if (property == galdaLio.Security.Properties.TheoreticalPrice)
                 {
                     // A theoretical price shows two decimals more than the security's own price
                     // precision. For example, 3 price digits give 5 here.
                     digits += 2;
                 }
-#endif
             }
 
             // The pattern ends with digits + 1 zeros, so 2 digits yields three trailing zeros.

@@ -79,10 +79,7 @@ namespace IxroLio.UI.Controls.Parts
                             // manual values, and the cell shows 0 instead of the negative number.
                             if (p < 0d)
                             {
-#if MIXEDLEGS_OTHER_API
-                                // needs Option.ManualPrices (another version's API), not in the tree: branch left out
                                 option.ManualPrices = false;
-#endif
                                 e.GridCell.Value = 0d;
                             }
                             else
@@ -115,10 +112,7 @@ namespace IxroLio.UI.Controls.Parts
                             // cell shows 0.
                             if (p < 0d)
                             {
-#if MIXEDLEGS_OTHER_API
-                                // needs Option.ManualPrices (another version's API), not in the tree: branch left out
                                 option.ManualPrices = false;
-#endif
                                 e.GridCell.Value = 0d;
                             }
                             else
@@ -150,10 +144,7 @@ namespace IxroLio.UI.Controls.Parts
                             // cell shows 0.
                             if (p < 0d)
                             {
-#if MIXEDLEGS_OTHER_API
-                                // needs Option.ManualPrices (another version's API), not in the tree: branch left out
                                 option.ManualPrices = false;
-#endif
                                 e.GridCell.Value = 0d;
                             }
                             else

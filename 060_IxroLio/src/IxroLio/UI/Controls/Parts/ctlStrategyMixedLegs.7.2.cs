@@ -38,8 +38,6 @@ namespace IxroLio.UI.Controls.Parts
 					EnableCellEdit(e);
 					break;
 				}
-#if MIXEDLEGS_OTHER_API
-				// needs IxroLio.UI.Forms.Basket.frmBuySell (left out), not in the tree: branch left out
 				if (legContext.Security.CanTrade)
 				{
 					using (frmBuySell frmBuySell2 = new frmBuySell(legContext.Security))
@@ -47,30 +45,19 @@ namespace IxroLio.UI.Controls.Parts
 						frmBuySell2.ShowDialog();
 					}
 				}
-				else
-#else
-				if (!legContext.Security.CanTrade)
-#endif
-				if (legContext.Security is Underlying underlying && OnAddFuture != null)
+				else if (legContext.Security is Underlying underlying && OnAddFuture != null)
 				{
 					OnAddFuture(this, underlying);
 				}
 				break;
-#if MIXEDLEGS_OTHER_API
-			// needs Security.Properties.TRADE_PRICE/LIMIT_PRICE/SELECTED and Security.Selected (another version's API), not in the tree: branch left out
 			case Security.Properties.TRADE_PRICE:
-#endif
 			case Security.Properties.AveragePrice:
-#if MIXEDLEGS_OTHER_API
 			case Security.Properties.LIMIT_PRICE:
-#endif
 				EnableCellEdit(e);
 				break;
-#if MIXEDLEGS_OTHER_API
 			case Security.Properties.SELECTED:
 				legContext.Security.Selected = !legContext.Security.Selected;
 				break;
-#endif
 			case Security.Properties.LegColor:
 				// The colour form is modeless, so legContext keeps the leg for the submit handler
 				// after this method returns.
@@ -166,8 +153,6 @@ namespace IxroLio.UI.Controls.Parts
 			double num2 = 0.0;
 			switch (properties)
 			{
-#if MIXEDLEGS_OTHER_API
-			// needs Security.Properties.MODEL_MID_PRICE/TRADE_PRICE/LIMIT_PRICE (another version's API), not in the tree: branch left out
 			case Security.Properties.MODEL_MID_PRICE:
 				try
 				{
@@ -183,11 +168,8 @@ namespace IxroLio.UI.Controls.Parts
 				num = security.PriceDecimalDigits + 1;
 				break;
 			case Security.Properties.TRADE_PRICE:
-#endif
 			case Security.Properties.AveragePrice:
-#if MIXEDLEGS_OTHER_API
 			case Security.Properties.LIMIT_PRICE:
-#endif
 				try
 				{
 					num2 = Convert.ToDouble(e.GridCell.Value);

@@ -40,10 +40,7 @@ namespace IxroLio.UI.Controls.Parts
         {
             if (strategy == null) return;
             // Rows are left alone while the strategy is updating.
-#if MIXEDLEGS_OTHER_API
-            // needs StrategyContext.IsUpdating (another version's API), not in the tree: branch left out
             if (strategy.IsUpdating) return;
-#endif
 
             // Reordering only applies when the grid is neither grouped nor sorted; otherwise the
             // user's grouping or sort order decides row positions.
@@ -97,18 +94,12 @@ namespace IxroLio.UI.Controls.Parts
 
         private static void ShowPrompt()
         {
-#if MIXEDLEGS_OTHER_API
-            // needs App.OptionInfo.SymbolDetailsPanel (left out) and the named prompt texts, not in the tree: branch left out
             SymbolDetailsPanel.ShowTaskDialog<string, IWin32Window, string>(IxroLio.UI.Resources.ctlStrategyMixedLegs.PromptMessage(), IxroLio.UI.Resources.ctlStrategyMixedLegs.PromptTitle(), false, null, 383, 'ź');
-#endif
         }
 
         private static void ShowNotice()
         {
-#if MIXEDLEGS_OTHER_API
-            // needs App.OptionInfo.SymbolDetailsPanel (left out) and the named prompt texts, not in the tree: branch left out
             SymbolDetailsPanel.ShowTaskDialog<string, IWin32Window, string>(IxroLio.UI.Resources.ctlStrategyMixedLegs.NoticeMessage(), IxroLio.UI.Resources.ctlStrategyMixedLegs.NoticeTitle(), false, null, 1012, 'ϱ');
-#endif
         }
     }
 }

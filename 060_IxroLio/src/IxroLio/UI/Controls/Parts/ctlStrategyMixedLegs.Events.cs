@@ -56,8 +56,6 @@ namespace IxroLio.UI.Controls.Parts {
             Option option = base.SelectedSecurity as Option;
             UnderlyingFuture future = base.SelectedSecurity as UnderlyingFuture;
             UnderlyingForward forward = base.SelectedSecurity as UnderlyingForward;
-#if MIXEDLEGS_OTHER_API
-            // needs StrategyContexts, frmSetSettlement.ResolveSettlement and ctlPortfolioHistoryDataInfoPanel.CanChangeSettlementOn (another version's API), not in the tree: branch left out
             DateTime settlement = StrategyContexts.GetSettlementDate(strategy, 83, '\u0007');
 
             // MinValue falls back to today. MaxValue asks ResolveSettlement, and a return of 1970
@@ -71,35 +69,22 @@ namespace IxroLio.UI.Controls.Parts {
             }
 
             bool canChangeSettlement = option != null ? ctlPortfolioHistoryDataInfoPanel.CanChangeSettlementOn(option, settlement, 'ƴ', 'ƻ') : false;
-#else
-            bool canChangeSettlement = false;
-#endif
             bool showChain = false;
 
             // Chain item: any underlying except a forward. A future qualifies only when it has no
             // future chain.
             if (underlying != null && forward == null) {
-#if MIXEDLEGS_OTHER_API
-                // needs StrategyContexts.GetFutureChain (another version's API), not in the tree: branch left out
                 if (future == null || StrategyContexts.GetFutureChain(future, 251, 248) == null) {
-#else
-                if (future == null) {
-#endif
                     showChain = true;
                 }
             }
 
             greeksChart.MenuItemQuinary.Visible = (underlying != null);
-#if MIXEDLEGS_OTHER_API
-            // needs frmCustomFilterStrikes.GetSymbolSelection, frmSetSettlement.IsHistoryLoading, CtlDailyRealizedGeneric.GetDailyBars (another version's API), not in the tree: branch left out
             greeksChart.MenuItemPrimary.Visible = (underlying != null && IxroLio.UI.Resources.frmCustomFilterStrikes.GetSymbolSelection(underlying, 'ʴ', 'ʭ') != null && IxroLio.UI.Resources.frmCustomFilterStrikes.GetSymbolSelection(underlying, 'ǚ', 'ǃ').CanHaveHistoricalChart);
-#endif
             chainMenuItem.Visible = showChain;
             // History item: not while history is loading, and only when there are no daily bars or
             // fewer than 3.
-#if MIXEDLEGS_OTHER_API
             historyMenuItem.Visible = (underlying != null && !IxroLio.UI.Forms.Securities.frmSetSettlement.IsHistoryLoading(underlying, 777, '̑') && (CtlDailyRealizedGeneric.GetDailyBars(underlying, 931, 'ς') == null || IxroLio.UI.Resources.ctlPortfolioHistoryDataChart.GetBarCount(CtlDailyRealizedGeneric.GetDailyBars(underlying, 210, '³'), 347, 349) < 3));
-#endif
             exportMenuItem.Visible = (option != null);
 
             detailsMenuItem.Visible = false;
