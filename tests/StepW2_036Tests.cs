@@ -35,6 +35,7 @@ namespace Tests.StepW2_036
                     var rows = grid.PrimaryGrid.Rows.Cast<GridRow>().ToList();
                     Assert.Equal(new[] { "Period", "Price" }, rows.Select(r => (string)r.Cells[0].Value));
                     Assert.Equal(new[] { "14", "Close" }, rows.Select(r => (string)r.Cells[1].Value));
+                    Assert.Equal(0, grid.PrimaryGrid.DataUpdateCount);
 
                     rows[0].Cells[1].Value = "20";
                     ((IButtonControl)form.AcceptButton).PerformClick();

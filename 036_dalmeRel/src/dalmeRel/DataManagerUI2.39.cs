@@ -65,7 +65,7 @@ namespace dalmeRel
             }
 
             // CreateBook may hand back a window that is already open, and existing reports that.
-            chartWindowState.Form = beeBook.frmBook.CreateBook(symbolSelection, price, out existing);
+            chartWindowState.Form = beeBookDX.frmBook.CreateBook(symbolSelection, price, out existing);
             if (chartWindowState.Form == null)
                 return;
 

@@ -340,7 +340,7 @@ namespace dalmeRel
             {
                 foreach (FrmBaseDOM form in Forms)
                 {
-                    frmDataManagerIndicatorParameters2.BringBookToFront<frmBook>((frmBook)(object)form, 'Ɯ', 393);
+                    frmDataManagerIndicatorParameters2.BringBookToFront<beeBookDX.frmBook>((beeBookDX.frmBook)(object)form, 'Ɯ', 393);
                 }
             }
         }

@@ -77,7 +77,7 @@ namespace dalmeRel
 
             bool existing;
 
-            closingHandler.DomForm = beeBook.frmBook.CreateBook(symbolSelection, quantity, out existing);
+            closingHandler.DomForm = beeBookDX.frmBook.CreateBook(symbolSelection, quantity, out existing);
 
             if (closingHandler.DomForm == null)
                 return;

@@ -88,7 +88,7 @@ namespace dalmeRel
                     continue;
                 double pipsRounded = t.ScriptMinMove;
                 bool isOpen = false;
-                handler.DomForm = frmBook.GetBookForm(symbol, pipsRounded, ref isOpen);
+                handler.DomForm = beeBookDX.frmBook.CreateBook(symbol, pipsRounded, out isOpen);
                 if (handler.DomForm != null)
                 {
                     // Only a newly created form gets the closing handler and is added to

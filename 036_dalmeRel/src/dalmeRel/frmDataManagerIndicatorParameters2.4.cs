@@ -82,7 +82,7 @@ namespace dalmeRel
         }
 
         [SecuritySafeCritical]
-        internal static void BringBookToFront<T0>(T0 e, char m, int @as) where T0 : frmBook
+        internal static void BringBookToFront<T0>(T0 e, char m, int @as) where T0 : beeBookDX.frmBook
         {
             e.BringToFront();
         }

@@ -22,16 +22,6 @@ namespace dalmeRel
 			return string.Empty;
 		}
 
-		internal static string GetDeclarationName<T0>(T0 param, int keyA, char keyB) where T0 : beeScripts.Param
-		{
-			return param.Name;
-		}
-
-		internal static void EndGridUpdate<T0>(T0 panel, char keyA, char keyB) where T0 : GridPanel
-		{
-			panel.SuperGrid?.EndUpdate();
-		}
-
 		private void InitializeComponent()
 		{
 			var s = this.indicatorState;
