@@ -74,18 +74,16 @@ namespace Tests.StepB1
         private sealed class ProbeBook : ctlBook
         {
             public BookGridDX Grid => m_pricesGrid;
-            // the designer's controls are internal to the part
-            private T Field<T>(string name) => (T)typeof(ctlBook).GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(this);
-            public Label OrderAmount => Field<Label>("lblOrderAmount");
-            public Label ProfitLoss => Field<Label>("lblProfitLoss");
+            public Label OrderAmount => lblOrderAmount;
+            public Label ProfitLoss => lblProfitLoss;
             public bool AskConfirm { set => m_askConfirm = value; }
             public void Buy() => BtnBuy_Click(this, EventArgs.Empty);
             public void Sell() => BtnSell_Click(this, EventArgs.Empty);
             public void SetOrder(OrderType type, double quantity, double price)
             {
-                Field<ComboBox>("cmbOrderType").SelectedItem = type;
-                Field<DataFeedUI.TextBoxPriceControl>("txtPrice").CurrentValue = price;
-                Field<beeUI.beeDoubleInput>("txtQuantity").Value = quantity;
+                cmbOrderType.SelectedItem = type;
+                txtPrice.CurrentValue = price;
+                txtQuantity.Value = quantity;
                 UpdateOrderAmount();
             }
         }

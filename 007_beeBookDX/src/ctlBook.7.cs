@@ -130,7 +130,7 @@ namespace beeBookDX
                 // Uses the limit price first, then the stop price. When both are null, NaN means
                 // there is nothing to fill in.
                 double price = (OrderRequest.LimitPrice ?? OrderRequest.StopPrice) ?? double.NaN;
-                // Leaves the price alone while this control is active and skips it after disposal,
+                // Leaves the price alone while this control is being disposed and skips it after disposal,
                 // since Invoke would fail on a disposed control.
                 if (!double.IsNaN(price) && !Disposing && !IsDisposed)
                 {

@@ -73,7 +73,7 @@ namespace IxroLio.UI.Controls.Parts
 				// the old strategy no longer updates this grid once a new one is assigned.
 				if (strategy != null)
 				{
-					strategy.OnOptionSetZero -= ZeroLegOption;
+					CtlDailyRealizedGeneric.SetZeroHandler<StrategyContext.OnOptionSetZeroDelegate, StrategyContext>(strategy, ZeroLegOption, '\u0081', 'î');
 					strategy.OnOptionSetPrices -= SetOptionPrices;
 					strategy.OnOptionSetVolatility -= SetOptionVolatility;
 				}
@@ -96,7 +96,7 @@ namespace IxroLio.UI.Controls.Parts
 					SetColumnsLayout(strategy.MixedViewColumns);
 					// Handlers are attached only after the columns exist, so an early price,
 					// volatility or zero-out notification finds the layout in place.
-					strategy.OnOptionSetZero += ZeroLegOption;
+					CtlDailyRealizedGeneric.SetZeroHandler<StrategyContext.OnOptionSetZeroDelegate, StrategyContext>(strategy, ZeroLegOption, '\u0014', 'd');
 					strategy.OnOptionSetPrices += SetOptionPrices;
 					strategy.OnOptionSetVolatility += SetOptionVolatility;
 				}
@@ -139,7 +139,7 @@ namespace IxroLio.UI.Controls.Parts
 				allowGridEdits = value;
 				// When true, the default cursor is kept. Otherwise the host shows the alternate
 				// cursor.
-				grid.Cursor = (value ? Cursors.Default : IxroLio.UI.Forms.Securities.frmSetSettlement.GetAlternateCursor('H', 106));
+				hostControl.Cursor = (value ? Cursors.Default : IxroLio.UI.Forms.Securities.frmSetSettlement.GetAlternateCursor('H', 106));
 			}
 		}
 

@@ -144,7 +144,7 @@ namespace IxroLio.UI.Controls.Parts {
                 // The strategy's underlying cannot be removed. A dialog is shown and nothing
                 // changes.
                 if (selected == CtlStrategyMixedLegsSnapshot.GetStrategyUnderlying(strategy, 671, '˸')) {
-                    beeUI.beeDialogs.ShowTaskMessage("Can only remove instruments from this strategy!!", "Mixed legs", true, null);
+                    SymbolDetailsPanel.ShowTaskDialog<string, IWin32Window, string>("Can only remove instruments from this strategy!!", "Mixed legs", true, null, 559, 'Ȫ');
                     return;
                 }
 
@@ -168,14 +168,14 @@ namespace IxroLio.UI.Controls.Parts {
             foreach (Security security in securities) {
                 if (security == null) continue;
                 if (security != CtlStrategyMixedLegsSnapshot.GetStrategyUnderlying(strategy, 979, 'δ')) continue;
-                beeUI.beeDialogs.ShowTaskMessage("Can only remove instruments from this strategy!!", "Mixed legs", true, null);
+                SymbolDetailsPanel.ShowTaskDialog<string, IWin32Window, string>("Can only remove instruments from this strategy!!", "Mixed legs", true, null, 222, 'Û');
                 return;
             }
 
             // Confirmation is asked only when every grid row is selected; any answer other than
             // 100 cancels the removal.
             if (securities.Count == grid.PrimaryGrid.Rows.Count) {
-                if (beeUI.beeDialogs.ShowTaskDialog("Do you want to remove all instruments?", "Mixed legs", new string[] { "Ok", "Cancel" }, null, ChainLookup.GetConstant(1936992501, 10L, 6), ChainLookup.GetConstant(1936992503, 12L, 4), false, ChainLookup.GetConstant(1936992500, 9L, 7)) != 100) return;
+                if (IxroLio.UI.Forms.Securities.frmUnderlyingInfo.ShowQuestion<string, string, string, string, IWin32Window, string>("Do you want to remove all instruments?", "Mixed legs", new string[] { "Ok", "Cancel" }, null, ChainLookup.GetConstant(1936992501, 10L, 6), ChainLookup.GetConstant(1936992503, 12L, 4), false, ChainLookup.GetConstant(1936992500, 9L, 7), 655, 691) != 100) return;
             }
 
             foreach (Security security in securities) {

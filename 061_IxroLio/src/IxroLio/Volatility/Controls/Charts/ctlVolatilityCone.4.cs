@@ -121,7 +121,7 @@ namespace IxroLio.Volatility.Controls.Charts
             if (FrmTriggerLevels.GetMouseButton<MouseEventArgs>(e, '\'', 102) != MouseButtons.Left)
                 return;
 
-            hit = SnapshotCache.HitTestChart<Chart>(chartHost.Chart, e.X, e.Y, 'ͱ', 803) as HitTestResult;
+            hit = SnapshotCache.HitTestChart<Chart>(chartHost.Chart, IxroLio.Volatility.Properties.Resources.GetMouseCoordinate<MouseEventArgs>(e, 698, 665), IxroLio.Volatility.Properties.Resources.GetMouseCoordinate<MouseEventArgs>(e, 358, 322), 'ͱ', 803) as HitTestResult;
 
             if (hit == null)
                 return;
@@ -225,7 +225,7 @@ namespace IxroLio.Volatility.Controls.Charts
             // Stores the cursor position from the mouse event as the current index, then signals
             // the wait handle so a redraw can pick it up. The signal is skipped while the handle
             // is null.
-            chartHost.Index = e.X;
+            chartHost.Index = IxroLio.Volatility.Properties.Resources.GetMouseCoordinate<MouseEventArgs>(e, 484, 455);
 
             if (stopEvent != null)
                 stopEvent.Set();
