@@ -131,7 +131,8 @@ namespace beeBookDX
                 // there is nothing to fill in.
                 double price = (OrderRequest.LimitPrice ?? OrderRequest.StopPrice) ?? double.NaN;
                 // Leaves the price alone while this control is being disposed and skips it after disposal,
-                // since Invoke would fail on a disposed control.
+                // since Invoke would fail on a disposed control. (The first commit's unkeyed ButtonStyle.IsControlActive
+                // in this "X, then IsDisposed" form is read as Disposing, as 061's IsControlReady key 4 is.)
                 if (!double.IsNaN(price) && !Disposing && !IsDisposed)
                 {
                     // Invoke marshals the write onto the UI thread, because the request may arrive

@@ -11,11 +11,12 @@ namespace beeBookDX
 {
     public partial class ctlBook : CtlBaseBook
     {
-        // the window messages the pieces post to the book; 1031-1034 are the buy/sell mouse-over messages PostButtonMessages names
-        protected const uint WM_UPDATE_PORTFOLIO = 0x401;
-        protected const uint WM_UPDATE_PENDING_QTY = 0x402;
-        protected const uint WM_UPDATE_BUTTONS_STYLE = 0x403;
-        protected const uint WM_QUOTE_REQUEST = 0x404;
+        // the window messages the pieces post to the book; 1031-1034 are the buy/sell mouse-over messages PostButtonMessages names.
+        // The first four are chosen here: WM_USER + 0x100 upwards, since Mono uses 1025-1030 itself (1025 mouse enter, 1027 BeginInvoke).
+        protected const uint WM_UPDATE_PORTFOLIO = 0x0400 + 0x100;
+        protected const uint WM_UPDATE_PENDING_QTY = 0x0400 + 0x101;
+        protected const uint WM_UPDATE_BUTTONS_STYLE = 0x0400 + 0x102;
+        protected const uint WM_QUOTE_REQUEST = 0x0400 + 0x103;
         protected const uint WM_BUTTON_BUY_MOUSE_ENTER = 1031;
         protected const uint WM_BUTTON_BUY_MOUSE_LEAVE = 1032;
         protected const uint WM_BUTTON_SELL_MOUSE_ENTER = 1033;

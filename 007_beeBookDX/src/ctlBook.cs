@@ -126,6 +126,8 @@ namespace beeBookDX
 
             m_microChart?.Clear();
 
+            // The first commit calls m_currentTick.Value?.SetActive(false): Tick has no SetActive (nor the other version's
+            // ClearCache), and its body would be a guess, so the pending tick is dropped instead.
             m_currentTick.Value = null;
             m_marketDepth = null;
 

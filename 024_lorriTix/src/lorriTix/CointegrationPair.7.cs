@@ -18,8 +18,39 @@ namespace lorriTix
     /// </summary>
     public partial class CointegrationPair: IDisposable
     {
-        // The event's callers subscribe methods of this signature (ctlSpreadViewControl.OnGetCalculationType).
-        public delegate void OnGetCalculationTypeDelegate(ref CointegrationCalculation e);
+        /// <summary>
+        /// Wraps a single delegate that receives the calculation type by ref, so a subscriber can
+        /// change the caller's chosen value.
+        /// </summary>
+        public class OnGetCalculationTypeDelegate
+        {
+            public delegate void OnValueChanged(ref CointegrationCalculation e);
+
+            private OnValueChanged _event;
+
+            public OnValueChanged Event
+            {
+                get
+                {
+                    return _event;
+                }
+                set
+                {
+                    _event = value;
+                }
+            }
+
+            public void Invoke(ref CointegrationCalculation e)
+            {
+                // Copy the delegate first so the null check and the call use the same instance,
+                // even if Event is set to null between them.
+                OnValueChanged evnt = _event;
+                if (evnt != null)
+                {
+                    evnt(ref e);
+                }
+            }
+        }
 
         #region Public methods
 

@@ -36,10 +36,5 @@ namespace IxroLio.UI.Resources
         {
             return security.CanTrade;
         }
-
-        internal static bool IsOrderable(galdaLio.Security security, int key1, char key2)
-        {
-            return security.CanTrade;
-        }
     }
 }

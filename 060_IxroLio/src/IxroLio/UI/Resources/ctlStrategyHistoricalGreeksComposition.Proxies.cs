@@ -10,11 +10,5 @@ namespace IxroLio.UI.Resources
         {
             panel.ShowTreeButtons = value;
         }
-
-        /// <summary>The security's position (its quantity).</summary>
-        internal static double GetPosition(galdaLio.Security security, int key1, int key2)
-        {
-            return security.Quantity;
-        }
     }
 }

@@ -30,7 +30,16 @@ namespace IxroLio.Volatility.Resources
         internal static bool IsNaNValue(double value, int key1, char key2) => double.IsNaN(value);
         internal static Color MakeColor(int alpha, Color color, int key1, char key2) => Color.FromArgb(alpha, color);
         internal static TitleCollection GetChartTitles<T0>(T0 chart, int key1, char key2) where T0 : Chart => chart.Titles;
-        internal static bool IsControlReady<T0>(T0 control, char key1, int key2) where T0 : Control => control.IsHandleCreated;
+        // The call sites pin the key (key1 ^ key2): 4 is read as Disposing, 6 as Visible (a label's visibility), 5 (and any other) as IsHandleCreated.
+        internal static bool IsControlReady<T0>(T0 control, char key1, int key2) where T0 : Control
+        {
+            switch (key1 ^ key2)
+            {
+                case 4: return control.Disposing;
+                case 6: return control.Visible;
+                default: return control.IsHandleCreated;
+            }
+        }
         internal static void SetForeColor<T0>(T0 stripLine, Color color, char key1, char key2) where T0 : StripLine => stripLine.ForeColor = color;
         internal static void SetWhatIf<T0>(T0 settings, bool value, int key1, int key2) where T0 : galdaLio.Strategies.StrategySettings => settings.WHATIF = value;
         internal static void StartRealTimeFeed<T0>(T0 security, bool recursive, int key1, int key2) where T0 : galdaLio.Security => security.StartRealTime(recursive);

@@ -20,12 +20,6 @@ namespace IxroLio.UI.Controls.Parts
             return Color.Empty;
         }
 
-        /// <summary>Flags the strategy as changed (or not), so it is recalculated and redrawn.</summary>
-        internal static void FirePropertyChanged<T0>(T0 strategy, bool changed, int key1, int key2) where T0 : galdaLio.Strategies.StrategyContext
-        {
-            strategy.Changed = changed;
-        }
-
         internal static bool IsOutOfRange(double value)
         {
             return value >= double.MaxValue || value <= double.MinValue;

@@ -14,12 +14,6 @@ namespace IxroLio.UI.Forms.Securities
         {
         }
 
-        /// <summary>The cursor the legs grid shows while it is not a comparison grid.</summary>
-        internal static System.Windows.Forms.Cursor GetAlternateCursor(char key1, int key2)
-        {
-            return System.Windows.Forms.Cursors.Hand;
-        }
-
         // Key types the string decoders are called with.
         internal sealed class SettlementLabel
         {

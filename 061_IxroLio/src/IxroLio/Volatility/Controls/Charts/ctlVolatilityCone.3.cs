@@ -61,7 +61,8 @@ namespace IxroLio.Volatility.Controls.Charts
                 return;
             }
 
-            if (!ctlImpliedRealTime.IsControlReady<Control>(this, '\u0174', 368))
+            // Key 4 reads Disposing, as at the ten other sites (cone.7 PublishResult among them): the first commit's '!' here left the cone never drawn.
+            if (ctlImpliedRealTime.IsControlReady<Control>(this, '\u0174', 368))
             {
                 return;
             }

@@ -226,7 +226,7 @@ namespace IxroLio.Volatility.Controls.Charts
                 if (ImpliedVolatilityChart2.IsControlDisposed<Control>(Owner, '\u0018', 19))
                     return;
 
-                if (Owner.Disposing)
+                if (IxroLio.Volatility.Resources.ctlImpliedRealTime.IsControlReady<Control>(Owner, 'Ȫ', 558))
                     return;
 
                 ConeState state = new ConeState();
