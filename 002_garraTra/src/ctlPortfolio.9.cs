@@ -117,7 +117,9 @@ namespace garraTra
             // 
             this.removeColumnMenuItem.Name = "ႷႤ.Ⴓ";
             resources.ApplyResources(this.removeColumnMenuItem, "ႷႤ.Ⴓ");
-            this.removeColumnMenuItem.Click += superGridColumnHeaderRemove_Click;
+            // The three items after the book entry are the column chooser, load layout and save layout, wired to the
+            // handlers of ctlPortfolio.8.cs in the order they stand there (as 053's PortfolioPartControl menu).
+            this.removeColumnMenuItem.Click += ChooseColumnsClicked;
             // 
             // groupSeparator
             // 
@@ -128,13 +130,13 @@ namespace garraTra
             // 
             this.removeGroupingMenuItem.Name = "ႷႣ";
             resources.ApplyResources(this.removeGroupingMenuItem, "toolStripMenuItem2");
-            this.removeGroupingMenuItem.Click += groupByRemove_Click;
+            this.removeGroupingMenuItem.Click += RestoreColumnLayout;
             // 
             // menuItem
             // 
             this.menuItem.Name = "ႷႥ";
             resources.ApplyResources(this.menuItem, "toolStripMenuItem3");
-            this.menuItem.Click += menuItem_Click;
+            this.menuItem.Click += StoreColumnLayout;
             // 
             // valueLabel
             // 

@@ -5,7 +5,8 @@ namespace garraTra
         /// <summary>
         /// The column ids of the portfolio grid (GenericColumnTag.columnID), as its code names them: first the
         /// ids Holding.GetCellValue serves, in its order; then the thirteen columns BuildColumns creates (Symbol and
-        /// Account among the first; GetCellValue serves none of the other eleven); then the names the column chooser
+        /// Account among the first; GetCellValue serves none of the other eleven, and no line of the first commit gives their
+        /// values, so their cells stay empty); then the names the column chooser
         /// (BuildColumnChoices) and IsColumnVisible use.
         /// </summary>
         internal enum ColumnKey

@@ -123,7 +123,9 @@ namespace DevComponents.DotNetBar.SuperGrid
         public bool UseAlternateRowStyle { get; set; }
         public bool UseHeaderSelection { get; set; }
         public bool VirtualMode { get; set; }
-        public int VirtualRowCount { get; set; }
+        // A new virtual row count drops the rows loaded so far: the grid asks for them again (LoadVirtualRow).
+        int virtualRowCount;
+        public int VirtualRowCount { get => virtualRowCount; set { if (VirtualMode && value != virtualRowCount) { Rows.Clear(); VirtualRows.Clear(); } virtualRowCount = value; InvalidateRender(); } }
         public int VirtualRowHeight { get; set; }
         public bool KeepRowsSorted { get; set; }
         public KeyboardEditMode KeyboardEditMode { get; set; }
@@ -430,7 +432,7 @@ namespace DevComponents.DotNetBar.SuperGrid
         public bool GetNextIndex(ref int index) { int cur = index; var next = this.Select(RowIndexOf).Where(i => i > cur).DefaultIfEmpty(-1).Min(); index = next; return next >= 0; }
     }
 
-    public partial class GridVirtualRows { public int MaxRowIndex { get; set; } = -1; public int Count => rows.Count; readonly Dictionary<int, GridRow> rows = new Dictionary<int, GridRow>(); public GridRow this[int index] { get => rows.TryGetValue(index, out var r) ? r : null; set { rows[index] = value; MaxRowIndex = Math.Max(MaxRowIndex, index); } } }
+    public partial class GridVirtualRows { public int MaxRowIndex { get; set; } = -1; public int Count => rows.Count; readonly Dictionary<int, GridRow> rows = new Dictionary<int, GridRow>(); public GridRow this[int index] { get => rows.TryGetValue(index, out var r) ? r : null; set { rows[index] = value; MaxRowIndex = Math.Max(MaxRowIndex, index); } } public void Clear() { rows.Clear(); MaxRowIndex = -1; } }
     public partial class ExpressionColors { public Color SysFunction { get; set; } public Color UserFunction { get; set; } public Color Operator { get; set; } public Color Default { get; set; } }
     public partial class GridRenderInfo
     {
@@ -1048,7 +1050,8 @@ namespace DevComponents.DotNetBar.SuperGrid
         {
             for (int i = PrimaryGrid.Rows.Count; i < PrimaryGrid.VirtualRowCount; i++)
             {
-                var row = new GridRow(); PrimaryGrid.Rows.Add(row);
+                // A virtual row comes with one cell per column, which the handler fills.
+                var row = new GridRow(); PrimaryGrid.Rows.Add(row); row.CreateCells(PrimaryGrid); PrimaryGrid.VirtualRows[i] = row;
                 LoadVirtualRow?.Invoke(this, new GridVirtualRowEventArgs { GridPanel = PrimaryGrid, GridRow = row, Index = i });
             }
         }

@@ -382,7 +382,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
 		public AxisType AxisType { get; }
 
-		internal double Position = double.NaN;
+		public double Position { get; set; } = double.NaN;
 
 		public bool IsUserEnabled { get; set; }
 
@@ -396,6 +396,12 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		{
 			Axis target = AxisType == AxisType.Secondary ? (axis.IsHorizontal ? axis.Area.AxisX2 : axis.Area.AxisY2) : axis;
 			Position = target.PixelPositionToValue(axis.IsHorizontal ? point.X : point.Y);
+			axis.Area.Owner?.Invalidate();
+		}
+
+		public void SetCursorPosition(double position)
+		{
+			Position = position;
 			axis.Area.Owner?.Invalidate();
 		}
 	}

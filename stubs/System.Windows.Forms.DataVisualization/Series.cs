@@ -118,6 +118,14 @@ namespace System.Windows.Forms.DataVisualization.Charting
 			return Count - 1;
 		}
 
+		public DataPoint Add(params double[] y)
+		{
+			DataPoint point = new DataPoint();
+			point.YValues = y.Length == 0 ? new double[1] : (double[])y.Clone();
+			Add(point);
+			return point;
+		}
+
 		private static double ToDouble(object value)
 		{
 			if (value == null || value is DBNull)
@@ -170,6 +178,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
 		public int YValuesPerPoint { get; set; } = 1;
 
+		public SmartLabelStyle SmartLabelStyle { get; } = new SmartLabelStyle();
+
 		// Points stand at their index (from 1) when the series is indexed or holds no X values, else at their X value.
 		internal bool IsIndexed()
 		{
@@ -196,6 +206,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
 	public class SmartLabelStyle
 	{
 		public LabelOutsidePlotAreaStyle AllowOutsidePlotArea { get; set; }
+
+		public Color CalloutLineColor { get; set; } = Color.Black;
 	}
 
 	public class SeriesCollection : ChartNamedElementCollection<Series>

@@ -20,7 +20,7 @@ using STOCKCHARTXLib;
 
 namespace Charting
 {
-    internal class BacktestChartPanel
+    internal partial class BacktestChartPanel
     {
         public ProgressPanel Context;
         protected int barIndex;

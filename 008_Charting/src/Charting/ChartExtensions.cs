@@ -20,23 +20,23 @@ internal static partial class ChartExtensions
     {
         switch (c.Periodicity)
         {
-            // Any periodicity not listed below, tick included, maps to tick.
+            // Any periodicity not listed below, tick included, maps to noTimeFrame.
             default:
-                return TimeFrame.tick;
+                return TimeFrame.noTimeFrame;
             // For minute bars the interval is cast directly, so minute frames are assumed to be
             // numbered by their minute count.
-            case Periodicity.Minute:
+            case Periodicity.Minutely:
                 return (TimeFrame)c.Interval;
-            case Periodicity.Hour:
+            case Periodicity.Hourly:
                 // Hours are turned into minutes before the cast. For example, an interval of 2
                 // gives 120.
                 return (TimeFrame)(c.Interval * 60);
-            case Periodicity.Day:
-                return TimeFrame.day;
-            case Periodicity.Week:
-                return TimeFrame.week;
-            case Periodicity.Month:
-                return TimeFrame.month;
+            case Periodicity.Daily:
+                return TimeFrame.d_1_days;
+            case Periodicity.Weekly:
+                return TimeFrame.d_7_days;
+            case Periodicity.Monthly:
+                return TimeFrame.mo_1_Month;
         }
     }
 
@@ -44,20 +44,20 @@ internal static partial class ChartExtensions
     {
         switch (c.Periodicity)
         {
-            // Any periodicity not listed below maps to tick.
+            // Any periodicity not listed below maps to noTimeFrame.
             default:
-                return TimeFrame.tick;
-            case Periodicity.Minute:
+                return TimeFrame.noTimeFrame;
+            case Periodicity.Minutely:
                 return (TimeFrame)beeChart.ctlStrategySettingsBrokerCosts.ႨႼ(c, 679, '\u02E1');
-            case Periodicity.Hour:
+            case Periodicity.Hourly:
                 // The hour count is multiplied by 60, so 4 hours becomes the 240-minute frame.
                 return (TimeFrame)(beeChart.ctlStrategySettingsBrokerCosts.ႨႼ(c, 710, '\u0280') * 60);
-            case Periodicity.Day:
-                return TimeFrame.day;
-            case Periodicity.Week:
-                return TimeFrame.week;
-            case Periodicity.Month:
-                return TimeFrame.month;
+            case Periodicity.Daily:
+                return TimeFrame.d_1_days;
+            case Periodicity.Weekly:
+                return TimeFrame.d_7_days;
+            case Periodicity.Monthly:
+                return TimeFrame.mo_1_Month;
         }
     }
 

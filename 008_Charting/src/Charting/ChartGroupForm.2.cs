@@ -12,7 +12,7 @@ using System.Windows.Forms;
 
 namespace Charting
 {
-	internal sealed class ChartGroupForm : MetroForm
+	internal sealed partial class ChartGroupForm : MetroForm
 	{
 		private Label nameLabel;
 

@@ -13,7 +13,7 @@ namespace Charting
     using System.Linq;
     using System.Windows.Forms;
 
-    internal sealed class ChartSelectionForm : MetroForm
+    internal sealed partial class ChartSelectionForm : MetroForm
     {
         private Label label1;
         private PanelEx panel1;

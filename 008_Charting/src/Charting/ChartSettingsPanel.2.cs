@@ -13,7 +13,7 @@ namespace Charting
 	/// <summary>
 	/// Edits a color, a style index, a whole number and a checkbox flag.
 	/// </summary>
-	internal sealed class ChartSettingsPanel : UserControl
+	internal sealed partial class ChartSettingsPanel : UserControl
 	{
 		public Color SelectedColor;
 

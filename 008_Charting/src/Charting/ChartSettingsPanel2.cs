@@ -154,7 +154,7 @@ namespace Charting
             ProgressPanel2.ApplyPopupStyle<PopupItemControl>(closeButton, eDotNetBarStyle.StyleManagerControlled, 613, 516);
             OrderSignalHandler.AddClickHandler<EventHandler, Control>(closeButton, new EventHandler(OnCloseClick), '\u02C7', '\u02CE');
 
-            ChartSelectionForm.SetStyleClass<ElementStyle, string>(beeChart.frmSelectChartGroup.GetVisualBackgroundStyle<VisualControlBase>(valueInput, 866, 824), beeChart.Resources.frmOrderCancelOrder.DecodeString(771366029, 0, 18), 443, 445);
+            OrderSettings.SetStyleClass<ElementStyle, string>(beeChart.frmSelectChartGroup.GetVisualBackgroundStyle<VisualControlBase>(valueInput, 866, 824), beeChart.Resources.frmOrderCancelOrder.DecodeString(771366029, 0, 18), 443, 445);
             ChartOptionsForm.SetCornerType<ElementStyle>(beeChart.frmSelectChartGroup.GetVisualBackgroundStyle<VisualControlBase>(valueInput, 53, 111), eCornerType.Square, '\u020D', 625);
             ChartExtensions.SetShortcut<InputButtonSettings>(beeChart.frmSelectChartGroup.GetNumericButtonSettings<NumericInputBase>(valueInput, 696, 709), eShortcut.F2, 185, 139);
             beeChart.Resources.frmStrategySettings.SetDisplayFormat<string, NumericInputBase>(valueInput, beeChart.Resources.frmOrderCancelOrder.DecodeCachedString(12, 5L, 1442576937, 3), 127, '?');

@@ -9,7 +9,7 @@ using beeUI;
 
 namespace Charting
 {
-	internal sealed class DataEditorControl : UserControl
+	internal sealed partial class DataEditorControl : UserControl
 	{
 		/// <summary>
 		/// Stays 0 until ReadInputValue copies the field into it; edits made in the field do not

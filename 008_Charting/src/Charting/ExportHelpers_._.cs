@@ -4,7 +4,7 @@ using System.Text;
 
 namespace Charting
 {
-	internal sealed class ExportHelpers
+	internal sealed partial class ExportHelpers
 	{
 		private ExportHelpers()
 		{

@@ -25,7 +25,7 @@ namespace Charting
     /// Event data naming a span of chart records by first and last index; the fields are public and
     /// writable, so a handler can change them after the event is raised.
     /// </summary>
-    internal sealed class IndexRangeEventArgs : EventArgs
+    internal sealed partial class IndexRangeEventArgs : EventArgs
     {
         public int StartIndex;
         public int EndIndex;

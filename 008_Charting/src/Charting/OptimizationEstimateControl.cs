@@ -18,7 +18,7 @@ using System.Security.Principal;
 
 namespace Charting
 {
-    internal sealed class OptimizationEstimateControl : UserControl, IEstimateTimeShower
+    internal sealed partial class OptimizationEstimateControl : UserControl, IEstimateTimeShower
     {
         private ctlChart2 m_chart;
         private StrategySettings m_settings;

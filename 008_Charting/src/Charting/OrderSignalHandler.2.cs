@@ -21,7 +21,7 @@ internal sealed partial class OrderSignalHandler : BacktestChartPanel
 
 		Starting?.Invoke(this, EventArgs.Empty);
 
-		chartHost.BackTester.BackTest2(strategyStatus, barSeries, true, 0);
+		chartHost.Script.BackTest2(strategyStatus, barSeries, true, 0);
 	}
 
 	private void AppendLog(string chartTitle)
@@ -73,11 +73,11 @@ internal sealed partial class OrderSignalHandler : BacktestChartPanel
 			if (chartHost.UseOpenPosition)
 			{
 				ProcessPositionOrder((OpenPosition)openPosition, timeFrameToSave);
-				CaptureClosePrice(chartHost.StrategyCode, entrySignal, exitSignal, chartHost.FilterCode, num, num2);
+				CaptureClosePrice(chartHost.BuyScript, entrySignal, exitSignal, chartHost.CoverScript, num, num2);
 			}
 			else
 			{
-				RunSignals(chartHost.StrategyCode, entrySignal, exitSignal, chartHost.FilterCode, num, num2, chartHost.Signals, timeFrameToSave);
+				RunSignals(chartHost.BuyScript, entrySignal, exitSignal, chartHost.CoverScript, num, num2, chartHost.Trades, timeFrameToSave);
 			}
 
 			strategyName.Value = statusMessage;
@@ -142,7 +142,7 @@ internal sealed partial class OrderSignalHandler : BacktestChartPanel
 
 			switch (trade.Signal)
 			{
-				case SignalType.Buy:
+				case PrinoTec.EasyScript.SignalType.BUY:
 					changeY = beeChart.Resources.beeAnalyzerDialogManager.ComputeBarValue(barInterface, 267, 'Ů');
 					stringY = IndexRangeEventArgs.ResolveString(7, 6, 1836971093, 4L);
 					symbolType = SymbolType.soBuySymbolObject;
@@ -157,7 +157,7 @@ internal sealed partial class OrderSignalHandler : BacktestChartPanel
 					signalExactColor = Chart.SignalsStyle.ColorLongExact;
 					break;
 
-				case SignalType.Short:
+				case PrinoTec.EasyScript.SignalType.SELL:
 					changeY = DataEditForm.ReadBarValue(barInterface, 715, 724);
 					stringY = IndexRangeEventArgs.ResolveString(13, 8, 1836971088, 7L);
 					symbolType = SymbolType.soSellSymbolObject;
@@ -171,14 +171,14 @@ internal sealed partial class OrderSignalHandler : BacktestChartPanel
 					signalExactColor = Chart.SignalsStyle.ColorShortExact;
 					break;
 
-				case SignalType.ExitAll:
+				case PrinoTec.EasyScript.SignalType.EXIT:
 					stringY = ControllerSelectionForm.LookupString('\u0085', 4, 1681117878);
 					symbolType = SymbolType.soExitSymbolObject;
 					orderQty = -beeChart.Resources.frmOrderCancelOrder.GetThreadSafeValue(netPosition, 58, 33);
 					beeChart.Properties.Resources.SetThreadSafeValue(netPosition, 0d, 'ƙ', 408);
 					break;
 
-				case SignalType.Sell:
+				case PrinoTec.EasyScript.SignalType.EXIT_LONG:
 					stringY = beeChart.Resources.frmEditData.DecodeString(typeof(ChartGroupForm), 1554630010, 8);
 					// A Sell with a positive quantity sells at most the current net position; a
 					// zero or negative quantity closes the whole position. For example, with a net
@@ -203,7 +203,7 @@ internal sealed partial class OrderSignalHandler : BacktestChartPanel
 					symbolType = SymbolType.soExitLongSymbolObject;
 					break;
 
-				case SignalType.Cover:
+				case PrinoTec.EasyScript.SignalType.EXIT_SHORT:
 					stringY = IndexRangeEventArgs.ResolveString(12, 1, 1836971073, 12L);
 					// Cover is capped by the normalized net position. A zero or negative quantity
 					// flattens the position like the other exits.
@@ -227,8 +227,7 @@ internal sealed partial class OrderSignalHandler : BacktestChartPanel
 					symbolType = SymbolType.soExitShortSymbolObject;
 					break;
 
-				case SignalType.Stop:
-				case SignalType.StopLoss:
+				case PrinoTec.EasyScript.SignalType.STOP_LOSS:
 					// Stop, take-profit and trailing-stop prices are rounded to the source's tick
 					// before being drawn and labelled, and each of them closes the whole position.
 					price = DataEditForm.GetRoundedTick(Chart.Source, price, 630, 517);
@@ -239,7 +238,7 @@ internal sealed partial class OrderSignalHandler : BacktestChartPanel
 					signalExactColor = Chart.SignalsStyle.ColorStopLossExact;
 					break;
 
-				case SignalType.TakeProfit:
+				case PrinoTec.EasyScript.SignalType.TAKE_PROFIT:
 					price = DataEditForm.GetRoundedTick(Chart.Source, price, 502, 389);
 					stringY = IndexRangeEventArgs.ResolveString(16, 8, 1836971078, 1L);
 					symbolType = SymbolType.soExitSymbolObject;
@@ -248,7 +247,7 @@ internal sealed partial class OrderSignalHandler : BacktestChartPanel
 					signalExactColor = Chart.SignalsStyle.ColorTakeProfitExact;
 					break;
 
-				case SignalType.TrailingStop:
+				case PrinoTec.EasyScript.SignalType.TRAILING_STOP:
 					price = DataEditForm.GetRoundedTick(Chart.Source, price, 729, 682);
 					stringY = ControllerSelectionForm.LookupString('Î', 3, 1681117881);
 					symbolType = SymbolType.soExitSymbolObject;

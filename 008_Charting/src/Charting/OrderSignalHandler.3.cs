@@ -149,7 +149,7 @@ namespace Charting
                     if (res == 101)
                     {
                         IsDeferred = false;
-                        OptimizationEstimateControl.SetSelectedIndex<ListControl>(Chart.chartHost.OptionsPanel.StrategySelector, 0, 'ȵ', 596);
+                        OptimizationEstimateControl.SetSelectedIndex<ListControl>(Chart.chartHost.OptionsPanel.sourceCombo, 0, 'ȵ', 596);
                     }
                     if (res == 102)
                     {

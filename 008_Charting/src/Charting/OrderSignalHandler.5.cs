@@ -12,6 +12,7 @@ using STOCKCHARTXLib;
 using TradingRoom;
 using OrderSignalType = fenviLin.SignalType;
 using TradeSignalType = PrinoTec.EasyScript.SignalType;
+using Trade = PrinoTec.EasyScript.Trade;
 
 namespace Charting
 {
@@ -77,7 +78,7 @@ namespace Charting
                 return;
             }
 
-            var orderType = OrderSignalType.Undefined;
+            var orderType = OrderSignalType.ST_NoTrade;
             // int.Parse runs even when record overrides it, so a malformed index field still
             // throws here.
             var recordIndex = int.Parse(signalParameters[1]);
@@ -110,7 +111,7 @@ namespace Charting
             var label = IndexRangeEventArgs.ResolveString(23, 7, 1836971044, 10L);
             var symbolType = SymbolType.soExitSymbolObject;
             var markerPrice = price;
-            var tradeSignal = TradeSignalType.Exit;
+            var tradeSignal = TradeSignalType.EXIT;
 
             // A negative index from the signal text, with no override, means the signal belongs to
             // the newest bar.
@@ -131,8 +132,8 @@ namespace Charting
                     longMarker = bar.Low;
                 markerPrice = longMarker;
                 symbolType = SymbolType.soBuySymbolObject;
-                tradeSignal = TradeSignalType.Long;
-                orderType = OrderSignalType.Long;
+                tradeSignal = TradeSignalType.BUY;
+                orderType = OrderSignalType.ST_Buy;
                 // An entry at or before the last processed bar is refused. This allows one entry
                 // per bar and keeps entries moving forward only.
                 if (barIndex.Value >= recordIndex)
@@ -176,8 +177,8 @@ namespace Charting
                     shortMarker = bar.High;
                 markerPrice = shortMarker;
                 symbolType = SymbolType.soSellSymbolObject;
-                tradeSignal = TradeSignalType.Short;
-                orderType = OrderSignalType.Short;
+                tradeSignal = TradeSignalType.SELL;
+                orderType = OrderSignalType.ST_Short;
                 if (barIndex.Value >= recordIndex)
                 {
                     Logger.Main.Info(string.Format(beeChart.Resources.frmOrderCancelOrder.DecodeCachedString(record, 7L, 1442576960, 2), prefix));
@@ -214,8 +215,8 @@ namespace Charting
                 else
                     label = string.Concat(label, base.barIndex.ToString(), SignalColorEditor.DecodeString(7, 1637666588, 4, 8L));
                 symbolType = SymbolType.soExitSymbolObject;
-                tradeSignal = TradeSignalType.Exit;
-                orderType = OrderSignalType.Exit;
+                tradeSignal = TradeSignalType.EXIT;
+                orderType = OrderSignalType.ST_EXIT;
                 // When not running, the order quantity is the negated position, so it flattens
                 // whatever is held, long or short.
                 if (!IsRunning.Value)
@@ -248,8 +249,8 @@ namespace Charting
                 }
 
                 symbolType = SymbolType.soExitLongSymbolObject;
-                tradeSignal = TradeSignalType.ExitLong;
-                orderType = OrderSignalType.ExitLong;
+                tradeSignal = TradeSignalType.EXIT_LONG;
+                orderType = OrderSignalType.ST_ExitLong;
                 // After the branch above, the position always ends at zero, even after a partial
                 // exit.
                 netPosition.Value = 0d;
@@ -280,8 +281,8 @@ namespace Charting
                 }
 
                 symbolType = SymbolType.soExitShortSymbolObject;
-                tradeSignal = TradeSignalType.ExitShort;
-                orderType = OrderSignalType.ExitShort;
+                tradeSignal = TradeSignalType.EXIT_SHORT;
+                orderType = OrderSignalType.ST_ExitShort;
             }
             else if (name == beeChart.Resources.frmOrderCancelOrder.DecodeCachedString(11, 0L, 1442577013, 5))
             {
@@ -293,8 +294,8 @@ namespace Charting
                 // recorded and drawn.
                 price = Chart.Source.RoundToValidPrice(price);
                 symbolType = SymbolType.soExitSymbolObject;
-                tradeSignal = TradeSignalType.TakeProfit;
-                orderType = OrderSignalType.TakeProfit;
+                tradeSignal = TradeSignalType.TAKE_PROFIT;
+                orderType = OrderSignalType.ST_TakeProfit;
                 exactColor = Chart.SignalsStyle.ColorTakeProfitExact;
                 if (!IsRunning.Value)
                     signedQuantity = -netPosition.Value;
@@ -308,8 +309,8 @@ namespace Charting
                     label = string.Concat(label, base.barIndex.ToString(), SignalColorEditor.DecodeString(1, 1637666748, 24, 3L));
                 price = Chart.Source.RoundToValidPrice(price);
                 symbolType = SymbolType.soExitSymbolObject;
-                tradeSignal = TradeSignalType.StopLoss;
-                orderType = OrderSignalType.StopLoss;
+                tradeSignal = TradeSignalType.STOP_LOSS;
+                orderType = OrderSignalType.ST_StopLoss;
                 exactColor = Chart.SignalsStyle.ColorStopLossExact;
                 if (!IsRunning.Value)
                     signedQuantity = -netPosition.Value;
@@ -323,8 +324,8 @@ namespace Charting
                     label = string.Concat(label, base.barIndex.ToString(), SignalColorEditor.DecodeString(2, 1637666786, 24, 15L));
                 price = Chart.Source.RoundToValidPrice(price);
                 symbolType = SymbolType.soExitSymbolObject;
-                tradeSignal = TradeSignalType.TrailingStop;
-                orderType = OrderSignalType.TrailingStop;
+                tradeSignal = TradeSignalType.TRAILING_STOP;
+                orderType = OrderSignalType.ST_TrailingStop;
                 exactColor = Chart.SignalsStyle.ColorTrailingStopExact;
                 if (!IsRunning.Value)
                     signedQuantity = -netPosition.Value;
@@ -353,7 +354,7 @@ namespace Charting
                 IsRunning.Value = false;
                 // After the reset, an entry signal is recorded with the size of the new net
                 // position and the method returns. No symbol, order or notification follows.
-                if (tradeSignal == TradeSignalType.Long || tradeSignal == TradeSignalType.Short)
+                if (tradeSignal == TradeSignalType.BUY || tradeSignal == TradeSignalType.SELL)
                 {
                     trade = new Trade {Date = signalDate, Price = price, Quantity = Math.Abs(netPosition.Value), Record = recordIndex, Signal = tradeSignal};
                     strategyStatus.AppendOrder(trade, barSeries, -1);

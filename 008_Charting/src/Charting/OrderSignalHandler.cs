@@ -54,7 +54,7 @@ namespace Charting
                     string tag = beeChart.Resources.frmObjectProperties.ConcatStrings<string, string>(beeChart.Resources.frmOptimizeParameter.DecodeString(78271592, e, 4, 'l'), beeChart.Resources.ctlChartRibbon.CreateGuid(123, 'x').ToString(), 397, 425);
                     string text = IndexRangeEventArgs.ResolveString(30, 4, 1836971047, 4L);
                     STOCKCHARTXLib.SymbolType symbolType = STOCKCHARTXLib.SymbolType.soExitSymbolObject;
-                    fenviLin.SignalType signalType = fenviLin.SignalType.None;
+                    fenviLin.SignalType signalType = fenviLin.SignalType.ST_NoTrade;
 
                     DataFeed.BarInterface bar = ChartGroupForm.GetBarInterface<DataFeed.BarSerieInterface>(barSeries, (int)record, 490, 'Ʒ') as DataFeed.BarInterface;
                     double barValue = price;
@@ -69,7 +69,7 @@ namespace Charting
 
                     switch (t.Signal)
                     {
-                        case PrinoTec.EasyScript.SignalType.EnterLong:
+                        case PrinoTec.EasyScript.SignalType.BUY:
                             barValue = beeChart.Resources.beeAnalyzerDialogManager.ComputeBarValue<DataFeed.BarInterface>(bar, 394, 'ǯ');
                             // The entry counter only advances when this entry opens or reverses a
                             // position. Adding to an existing long keeps the same number, so
@@ -77,7 +77,7 @@ namespace Charting
                             if (netPosition.Value <= 0) base.barIndex++;
                             text = beeChart.Resources.frmOrderCancelOrder.OpenDialogText<string, string, string>(text, base.barIndex.ToString(), beeChart.Resources.frmEditData.DecodeString(typeof(TradeParams), 1554629955, 0), 'Ȋ', 619);
                             symbolType = STOCKCHARTXLib.SymbolType.soBuySymbolObject;
-                            signalType = fenviLin.SignalType.EnterLong;
+                            signalType = fenviLin.SignalType.ST_Buy;
                             buysell = quantity;
                             netPosition.Value = netPosition.Value + quantity;
                             barIndex.Value = (int)record;
@@ -85,14 +85,14 @@ namespace Charting
                             secondaryColor = this.Chart().SignalsStyle.ColorLongSecondary;
                             exactColor = this.Chart().SignalsStyle.ColorLongExact;
                             break;
-                        case PrinoTec.EasyScript.SignalType.EnterShort:
+                        case PrinoTec.EasyScript.SignalType.SELL:
                             barValue = DataEditForm.ReadBarValue<DataFeed.BarInterface>(bar, 19, 12);
                             // Mirror of the long case: only an entry from flat or long starts a
                             // new numbered short position.
                             if (netPosition.Value >= 0) base.barIndex++;
                             text = beeChart.Resources.frmOrderCancelOrder.OpenDialogText<string, string, string>(text, base.barIndex.ToString(), beeChart.Resources.frmOrderCancelOrder.DecodeCachedString(4, 3L, 1442576993, 4), '¶', 215);
                             symbolType = STOCKCHARTXLib.SymbolType.soSellSymbolObject;
-                            signalType = fenviLin.SignalType.EnterShort;
+                            signalType = fenviLin.SignalType.ST_Short;
                             // Shorts are carried as negative net positions, so entering short 2
                             // from flat leaves netPosition at -2 and buysell at -2.
                             buysell = -buysell;
@@ -102,7 +102,7 @@ namespace Charting
                             secondaryColor = this.Chart().SignalsStyle.ColorShortSecondary;
                             exactColor = this.Chart().SignalsStyle.ColorShortExact;
                             break;
-                        case PrinoTec.EasyScript.SignalType.ExitByOpposition:
+                        case PrinoTec.EasyScript.SignalType.EXIT:
                             // Exits against a flat position are skipped entirely. No symbol, entry
                             // or order is recorded, and lastTrade keeps its previous value.
                             if (netPosition.Value == 0) continue;
@@ -110,9 +110,9 @@ namespace Charting
                             symbolType = STOCKCHARTXLib.SymbolType.soExitSymbolObject;
                             buysell = -netPosition.Value;
                             netPosition.Value = 0;
-                            signalType = fenviLin.SignalType.ExitByOpposition;
+                            signalType = fenviLin.SignalType.ST_EXIT;
                             break;
-                        case PrinoTec.EasyScript.SignalType.ExitLong:
+                        case PrinoTec.EasyScript.SignalType.EXIT_LONG:
                             if (netPosition.Value == 0) continue;
                             text = beeChart.Resources.frmOrderCancelOrder.OpenDialogText<string, string, string>(text, base.barIndex.ToString(), beeChart.Resources.frmOrderCancelOrder.DecodeString(771365970, 3, 9), '\u0088', 233);
                             // A positive quantity is a partial exit capped at the open long size.
@@ -130,9 +130,9 @@ namespace Charting
                                 netPosition.Value = 0;
                             }
                             symbolType = STOCKCHARTXLib.SymbolType.soExitLongSymbolObject;
-                            signalType = fenviLin.SignalType.ExitLong;
+                            signalType = fenviLin.SignalType.ST_ExitLong;
                             break;
-                        case PrinoTec.EasyScript.SignalType.ExitShort:
+                        case PrinoTec.EasyScript.SignalType.EXIT_SHORT:
                             if (netPosition.Value == 0) continue;
                             text = beeChart.Resources.frmOrderCancelOrder.OpenDialogText<string, string, string>(text, base.barIndex.ToString(), ControllerSelectionForm.LookupString('\u0092', 7, 1681117935), 'n', 15);
                             if (quantity > 0)
@@ -153,9 +153,9 @@ namespace Charting
                                 netPosition.Value = 0;
                             }
                             symbolType = STOCKCHARTXLib.SymbolType.soExitShortSymbolObject;
-                            signalType = fenviLin.SignalType.ExitShort;
+                            signalType = fenviLin.SignalType.ST_ExitShort;
                             break;
-                        case PrinoTec.EasyScript.SignalType.StopLoss:
+                        case PrinoTec.EasyScript.SignalType.STOP_LOSS:
                             if (netPosition.Value == 0) continue;
                             // Stop, target and trailing exit prices are rounded to the source's
                             // tick before they are drawn and costed. Entries and plain exits keep
@@ -163,29 +163,29 @@ namespace Charting
                             price = DataEditForm.GetRoundedTick<DataFeed.IChartSource>(Chart.Source, price, 302, 349);
                             text = beeChart.Resources.frmOrderCancelOrder.OpenDialogText<string, string, string>(text, base.barIndex.ToString(), ControllerSelectionForm.LookupString('~', 7, 1681117912), '\u0090', 241);
                             symbolType = STOCKCHARTXLib.SymbolType.soExitSymbolObject;
-                            signalType = fenviLin.SignalType.StopLoss;
+                            signalType = fenviLin.SignalType.ST_StopLoss;
                             // These protective exits always flatten the whole position, regardless
                             // of the trade's quantity.
                             buysell = -netPosition.Value;
                             netPosition.Value = 0;
                             exactColor = this.Chart().SignalsStyle.ColorStopLossExact;
                             break;
-                        case PrinoTec.EasyScript.SignalType.TakeProfit:
+                        case PrinoTec.EasyScript.SignalType.TAKE_PROFIT:
                             if (netPosition.Value == 0) continue;
                             price = DataEditForm.GetRoundedTick<DataFeed.IChartSource>(Chart.Source, price, 612, 535);
                             text = beeChart.Resources.frmOrderCancelOrder.OpenDialogText<string, string, string>(text, base.barIndex.ToString(), beeChart.Resources.frmOrderCancelOrder.DecodeString(771365977, 1, 12), 'Ƙ', 505);
                             symbolType = STOCKCHARTXLib.SymbolType.soExitSymbolObject;
-                            signalType = fenviLin.SignalType.TakeProfit;
+                            signalType = fenviLin.SignalType.ST_TakeProfit;
                             buysell = -netPosition.Value;
                             netPosition.Value = 0;
                             exactColor = this.Chart().SignalsStyle.ColorTakeProfitExact;
                             break;
-                        case PrinoTec.EasyScript.SignalType.TrailingStop:
+                        case PrinoTec.EasyScript.SignalType.TRAILING_STOP:
                             if (netPosition.Value == 0) continue;
                             price = DataEditForm.GetRoundedTick<DataFeed.IChartSource>(Chart.Source, price, 69, 54);
                             text = beeChart.Resources.frmOrderCancelOrder.OpenDialogText<string, string, string>(text, base.barIndex.ToString(), SignalColorEditor.DecodeString(4, 1637666788, 29, 14L), 'T', 53);
                             symbolType = STOCKCHARTXLib.SymbolType.soExitSymbolObject;
-                            signalType = fenviLin.SignalType.TrailingStop;
+                            signalType = fenviLin.SignalType.ST_TrailingStop;
                             buysell = -netPosition.Value;
                             netPosition.Value = 0;
                             exactColor = this.Chart().SignalsStyle.ColorTrailingStopExact;

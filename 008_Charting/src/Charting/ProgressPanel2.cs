@@ -6,7 +6,7 @@ using DevComponents.DotNetBar;
 
 namespace Charting
 {
-    internal sealed class ProgressPanel2 : UserControl
+    internal sealed partial class ProgressPanel2 : UserControl
     {
         private IContainer Components;
         public ButtonX CancelButton;

@@ -272,7 +272,7 @@ namespace Charting
         bool RunStrategy(bool applyLayoutSettings, List<PrinoTec.EasyScript.Trade> trades)
         {
             beeChart.frmSelectChartGroup.SetStrategyQuantityMode(Engine.settings,
-                signalCombo.SelectedIndex == 0 ? QuantityAmountMode.Quantity : QuantityAmountMode.AmountMoney,
+                signalCombo.SelectedIndex == 0 ? QuantityAmountMode.FixedQuantity : QuantityAmountMode.Amount,
                 '\u0361', 887);
             ChartSelectionForm.SetQuantityAmount(Engine.settings, quantityInput.Value, '\u01DE', 408);
 
@@ -330,7 +330,7 @@ namespace Charting
 
             beeChart.ChartBacktestSettings backtestSettings = (beeChart.ChartBacktestSettings)template.StrategySettings;
             Engine.settings = new StrategySettings(backtestSettings.Settings);
-            signalCombo.SelectedIndex = ProgressPanel2.GetQuantityMode(backtestSettings.Settings, 265, 348) == QuantityAmountMode.AmountMoney ? 1 : 0;
+            signalCombo.SelectedIndex = ProgressPanel2.GetQuantityMode(backtestSettings.Settings, 265, 348) == QuantityAmountMode.Amount ? 1 : 0;
             quantityInput.Value = (int)Math.Round(beeChart.Resources.frmSelectChart.ReadQuantityAmount(backtestSettings.Settings, '\u0237', 604));
 
             string scriptName = beeChart.Resources.frmSelectChart.GetChartName(backtestSettings, '\u00A8', '\u00DD');

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 
 namespace Charting
 {
-    internal sealed class StrategySettingsForm : DevComponents.DotNetBar.Metro.MetroForm
+    internal sealed partial class StrategySettingsForm : DevComponents.DotNetBar.Metro.MetroForm
     {
         private beeUI.beeTableLayoutPanel layoutPanel;
         private SuperTabItem generalTabItem;

@@ -15,7 +15,7 @@ namespace Charting
     /// Dialog that lists permitted controllers; a click records the choice in SelectedController
     /// and closes with OK.
     /// </summary>
-    internal sealed class ControllerSelectionForm : MetroForm
+    internal sealed partial class ControllerSelectionForm : MetroForm
     {
         private IContainer components;
         private Label lblCaption;

@@ -298,10 +298,10 @@ namespace beeChart
 
                 //backtest settings
                 ((ChartBacktestSettings)chart.StrategySettings).Name = chartHost.OptionsPanel.GetStrategyName();
-                ((ChartBacktestSettings)chart.StrategySettings).Settings.QuantityAmountMode = chartHost.OptionsPanel.cbQuantityAmountMode.SelectedIndex == 0
-                    ? QuantityAmountMode.Shares
-                    : calneVo.QuantityAmountMode.Currency;
-                ((ChartBacktestSettings)chart.StrategySettings).Settings.QuantityAmount = (double)chartHost.OptionsPanel.udQuantityAmount.Value;
+                ((ChartBacktestSettings)chart.StrategySettings).Settings.QuantityAmountMode = chartHost.OptionsPanel.signalCombo.SelectedIndex == 0
+                    ? QuantityAmountMode.FixedQuantity
+                    : calneVo.QuantityAmountMode.Amount;
+                ((ChartBacktestSettings)chart.StrategySettings).Settings.QuantityAmount = (double)chartHost.OptionsPanel.quantityInput.Value;
                 //proměnné strategie
                 ((ChartBacktestSettings)chart.StrategySettings).Parameters.Clear();
                 // Parameters is cleared first, so the template carries only the current strategy
@@ -332,22 +332,22 @@ namespace beeChart
                 chart.StrategySettings.HasBacktestOpenPosition = chartHost.OptionsPanel.Engine.HasBacktestOpenPosition.Value;
 
                 chart.BacktestSettings.Name = chartHost.ChartPanel.GetAnalyzeStrategyName();
-                chart.BacktestSettings.Settings.QuantityAmountMode = chartHost.ChartPanel.cbAnalyzeQuantityAmountMode.SelectedIndex == 0
-                    ? calneVo.QuantityAmountMode.Shares
-                    : calneVo.QuantityAmountMode.Currency;
-                chart.BacktestSettings.Settings.QuantityAmount = (double)chartHost.ChartPanel.udAnalyzeQuantityAmount.Value;
+                chart.BacktestSettings.Settings.QuantityAmountMode = chartHost.ChartPanel.signalBox.SelectedIndex == 0
+                    ? calneVo.QuantityAmountMode.FixedQuantity
+                    : calneVo.QuantityAmountMode.Amount;
+                chart.BacktestSettings.Settings.QuantityAmount = (double)chartHost.ChartPanel.quantityInput.Value;
 
                 //proměnné strategie
                 chart.BacktestSettings.Parameters.Clear();
-                foreach (var chartStrategySetting in chartHost.ChartPanel.Robot.reportValues)
+                foreach (var chartStrategySetting in chartHost.ChartPanel.Optimizer.reportValues)
                 {
                     chart.BacktestSettings.Parameters.AddOrUpdate(chartStrategySetting.Key, chartStrategySetting.Value, (name, val) => chartStrategySetting.Value);
                 }
                 // As above, the robot's own settings override the quantity mode and amount read
                 // from the analysis panel controls.
-                if (chartHost.ChartPanel.Robot.settings != null)
+                if (chartHost.ChartPanel.Optimizer.settings != null)
                 {
-                    chart.BacktestSettings.Settings = new StrategySettings(chartHost.ChartPanel.Robot.settings);
+                    chart.BacktestSettings.Settings = new StrategySettings(chartHost.ChartPanel.Optimizer.settings);
                 }
 
                 //assing optionstrategy

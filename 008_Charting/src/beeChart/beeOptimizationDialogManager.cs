@@ -9,7 +9,7 @@ namespace beeChart
     /// Each method shows one modal task dialog owned by the given form. It turns the numeric result
     /// into a bool or a three-way return value.
     /// </summary>
-    public class beeOptimizationDialogManager : IDialogManager
+    public partial class beeOptimizationDialogManager : IDialogManager
     {
         /// <summary>
         /// Returns true only when the dialog result equals 100. Every other result, including any

@@ -28,12 +28,12 @@ namespace beeChart
 			// report is built by that panel and this chart's own orders are not used.
 			if (!ChartExtensions.IsStringEmpty<string>(chartHost.OptionsPanel.GetStrategyName(), 97, 39))
 			{
-				((BacktestChartPanel)chartHost.OptionsPanel.Backtest).GenerateReport(cr);
+				((BacktestChartPanel)chartHost.OptionsPanel.Engine).GenerateReport(cr);
 				return;
 			}
 			if (!ChartExtensions.IsStringEmpty<string>(chartHost.ChartPanel.GetExpertName(), 573, 635))
 			{
-				((BacktestChartPanel)chartHost.ChartPanel.Backtest).GenerateReport(cr);
+				((BacktestChartPanel)chartHost.ChartPanel.Optimizer).GenerateReport(cr);
 				return;
 			}
 			if (cr == null)

@@ -83,7 +83,7 @@ namespace beeChart
                         double minTick = Resources.chartBacktest.ComputeMinTick<IChartSource>(backtest.SourceChart, double.NaN, 989, 992);
                         double price = ChartGroupForm.RoundToTick(line.Value.Price, minTick, 901, 992);
                         DateTime now = ChartSettingsPanel2.CurrentTimestamp('»', 'Î');
-                        string message = OrderSignalHandler.FormatText<object, string, object, object>(
+                        string message = beeChart.Properties.Resources.FormatText<object, string, object, object>(
                             Resources.ctlChart.LocalizedText25(),
                             title,
                             price.ToString(Resources.beeOptimizationDialogManager.ResolveCulture('@', 'J')),
@@ -202,7 +202,7 @@ namespace beeChart
             }
 
             int index = -1;
-            string text = chartHost.OptionsPanel.BuildStatusUpdate(true, ref index);
+            string text = chartHost.OptionsPanel.ReadSignal(true, ref index);
             // Nothing is queued when the status text is empty; the index is only filled in when
             // text is returned.
             if (string.IsNullOrEmpty(text)) return;

@@ -90,9 +90,9 @@ namespace beeChart
 						{
 							title = this.chartHost.StatusPanel.DequeueTitle();
 						}
-						if (!ChartExtensions.IsStringEmpty<string>(this.chartHost.OptionsPanel.GetSelectedStrategy(), 153, 223))
+						if (!ChartExtensions.IsStringEmpty<string>(this.chartHost.OptionsPanel.GetCurrentName(), 153, 223))
 						{
-							description = this.chartHost.OptionsPanel.BuildDescription(total > 1, ref index);
+							description = this.chartHost.OptionsPanel.ReadSignal(total > 1, ref index);
 						}
 						if (this.chartHost.ContentPanel.PendingParamsCount() > 0)
 						{
@@ -101,8 +101,8 @@ namespace beeChart
 						// Profit and loss is recalculated only when neither a strategy nor a chart
 						// is selected in the side panels and at least one order exists.
 						// ApplyTradingUpdate assigns it under the same condition.
-						if (ChartExtensions.IsStringEmpty<string>(this.chartHost.OptionsPanel.GetSelectedStrategy(), 809, 879)
-							&& ChartExtensions.IsStringEmpty<string>(this.chartHost.ChartPanel.GetSelectedChart(), 809, 879)
+						if (ChartExtensions.IsStringEmpty<string>(this.chartHost.OptionsPanel.GetCurrentName(), 809, 879)
+							&& ChartExtensions.IsStringEmpty<string>(this.chartHost.ChartPanel.GetCurrentName(), 809, 879)
 							&& this.backtest.Orders.Count > 0)
 						{
 							this.CalculatePL();
@@ -147,17 +147,17 @@ namespace beeChart
 				{
 					this.chartHost.StatusPanel.ShowTitle(this, title);
 				}
-				if (!ChartExtensions.IsStringEmpty<string>(this.chartHost.OptionsPanel.GetSelectedStrategy(), 573, 635)
+				if (!ChartExtensions.IsStringEmpty<string>(this.chartHost.OptionsPanel.GetCurrentName(), 573, 635)
 					&& !ChartExtensions.IsStringEmpty<string>(description, 950, 1008))
 				{
-					this.chartHost.OptionsPanel.ShowDescription(this, description, index);
+					this.chartHost.OptionsPanel.BindChart(this, description, index);
 				}
 				if (parameters != null)
 				{
 					this.chartHost.ContentPanel.ShowParams(this, parameters);
 				}
-				if (ChartExtensions.IsStringEmpty<string>(this.chartHost.OptionsPanel.GetSelectedStrategy(), 148, 210)
-					&& ChartExtensions.IsStringEmpty<string>(this.chartHost.ChartPanel.GetSelectedChart(), 926, 984)
+				if (ChartExtensions.IsStringEmpty<string>(this.chartHost.OptionsPanel.GetCurrentName(), 148, 210)
+					&& ChartExtensions.IsStringEmpty<string>(this.chartHost.ChartPanel.GetCurrentName(), 926, 984)
 					&& this.backtest.Orders.Count > 0)
 				{
 					this.AssignPL();
@@ -178,10 +178,10 @@ namespace beeChart
 					return;
 				}
 				this.chartHost.OptionsPanel.SetActive(false);
-				ChartPropertyApplier.CloseForm<Form>(this.chartHost.OptionsPanel.GetForm(), 805, '̸');
-				if (this.chartHost.ChartPanel.GetCancellationSource() != null)
+				ChartPropertyApplier.CloseForm<Form>(this.chartHost.OptionsPanel.GetNotification(), 805, '̸');
+				if (this.chartHost.ChartPanel.GetCancelSource() != null)
 				{
-					beeChart.Resources.ctlSidebarAlerts.CancelToken<CancellationTokenSource>(this.chartHost.ChartPanel.GetCancellationSource(), 427, 440);
+					beeChart.Resources.ctlSidebarAlerts.CancelToken<CancellationTokenSource>(this.chartHost.ChartPanel.GetCancelSource(), 427, 440);
 				}
 				ChartPropertyApplier.CloseForm<Form>(this.chartHost.StatusPanel.Window, 361, 'Ŵ');
 				this.chartHost.ContentPanel.Clear();

@@ -37,7 +37,7 @@ namespace beeChart
                         PeriodicityPair tf = (PeriodicityPair)DataEditorControl.FindPeriodicity<IChartSource>(source, 344, 370);
 
                         if (tf != null && SeriesStyle.GetPeriodicity<PeriodicityPair>(tf, 658, '\u02C2') == p &&
-                            ProgressPanel2.GetInterval<PeriodicityPair>(tf, 650, 641) == range)
+                            Charting.ParamEditorForm.GetInterval<PeriodicityPair>(tf, 650, 641) == range)
                             continue;
 
                         // Only charts whose timeframe differs from the requested one are changed,

@@ -175,7 +175,7 @@ namespace beeChart
                 // panel does not list objects that are gone.
                 DeleteDrawings(true);
                 chartHost.ChartPanel.ClearObjects();
-                chartHost.OptionsPanel.UpdateItems();
+                chartHost.OptionsPanel.PopulateParameters();
             }
             // Clearing also removes manual order symbols, so they are re-added afterwards. Moving
             // this call above the clear would leave them erased.

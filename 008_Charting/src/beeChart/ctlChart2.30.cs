@@ -130,7 +130,7 @@ namespace beeChart
 			// rebuilding the chart or syncing sources.
 			if (per is PeriodicityPair
 				&& SeriesStyle.GetPeriodicity<PeriodicityPair>((PeriodicityPair)per, 953, 'ϩ') == p
-				&& ProgressPanel2.GetInterval<PeriodicityPair>((PeriodicityPair)per, 387, 392) == interval)
+				&& Charting.ParamEditorForm.GetInterval<PeriodicityPair>((PeriodicityPair)per, 387, 392) == interval)
 				return true;
 
 			PeriodicityPair np = new PeriodicityPair(p, @interval);

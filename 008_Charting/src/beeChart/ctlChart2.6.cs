@@ -117,8 +117,8 @@ namespace beeChart
                 ChartSettingsPanel.ApplyVisibility<Control>(backtest.panelLoadStatus, true, 'ȯ', 'Ȕ');
                 ChartPropertyApplier.ApplyChartOptions<AxSTOCKCHARTXLib.AxStockChartX>(StockChartX1, false, 547, 572);
 
-                chartHost.ChartPanel.AttachChart(this);
-                chartHost.OptionsPanel.AttachChart(this);
+                chartHost.ChartPanel.SetChart(this);
+                chartHost.OptionsPanel.SetChart(this);
 
                 beeChart.Resources.DataManager.SetVisible<ToolStripItem>(chartMenuItem, frmSelectChartGroup.HasEnumFlag<Enum, Enum>((Enum)beeChart.Resources.frmEditData.GetOrdersFeatures<DataFeed.IChartSource>(c, 845, 859), (Enum)DataFeed.OrdersFeatures.ChartTrading, 778, 819), 698, 696);
 

@@ -85,7 +85,7 @@ namespace beeChart
                                         backtest.Series.Count -
                                         1,
                                     Signal =
-                                        o_OpenPositionTmp.Quantity > 0 ? PrinoTec.EasyScript.SignalType.Long : PrinoTec.EasyScript.SignalType.Short
+                                        o_OpenPositionTmp.Quantity > 0 ? PrinoTec.EasyScript.SignalType.BUY : PrinoTec.EasyScript.SignalType.SELL
                                 };
 
                                 var sign = new fenviLin.TradingObjects.Order
@@ -94,7 +94,7 @@ namespace beeChart
                                     Helper.GetTimeFrame
                                         (backtest.SourceChart.
                                              Periodicity),
-                                    0, o_OpenPositionTmp.Quantity > 0 ? fenviLin.SignalType.Long : fenviLin.SignalType.Short, ChartSettingsPanel2.CurrentTimestamp('\u017E', '\u010B'), ChartSettingsPanel2.CurrentTimestamp('\u0256', '\u0223'), backtest.SourceChart.Type, 0, 0, 0, trade.Price, o_OpenPositionTmp.Quantity, 1, 0, (int)backtest.SourceChart.ID, backtest.Series.Count - 1, null);
+                                    0, o_OpenPositionTmp.Quantity > 0 ? fenviLin.SignalType.ST_Buy : fenviLin.SignalType.ST_Short, ChartSettingsPanel2.CurrentTimestamp('\u017E', '\u010B'), ChartSettingsPanel2.CurrentTimestamp('\u0256', '\u0223'), backtest.SourceChart.Type, 0, 0, 0, trade.Price, o_OpenPositionTmp.Quantity, 1, 0, (int)backtest.SourceChart.ID, backtest.Series.Count - 1, null);
                                 // TryAdd keeps any order already stored under this trade id and
                                 // does not replace it.
                                 backtest.Orders.TryAdd(trade.ID, sign);

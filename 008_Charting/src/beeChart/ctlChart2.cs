@@ -493,7 +493,8 @@ namespace beeChart
             }
         }
         /// <summary>
-        /// With no source chart, this reports Open, the same as the setter's default.
+        /// With no source chart, this reports Last, the same as the setter's default. (Guess: the
+        /// source's MEDIAN profit/loss price stands for BidAskMedian, any other for Last.)
         /// </summary>
         public lorreRia.ChartPriceElement PriceElement
         {
@@ -501,24 +502,24 @@ namespace beeChart
             {
                 if (backtest.SourceChart == null)
                 {
-                    return lorreRia.ChartPriceElement.Open;
+                    return lorreRia.ChartPriceElement.Last;
                 }
-                if (beeChart.Resources.frmSelectChartGroup.GetProfitLossPrice<DataFeed.IChartSource>(backtest.SourceChart, 'ɳ', 622) == DataFeed.ProfitLossPrice.Close)
+                if (beeChart.Resources.frmSelectChartGroup.GetProfitLossPrice<DataFeed.IChartSource>(backtest.SourceChart, 'ɳ', 622) == DataFeed.ProfitLossPrice.MEDIAN)
                 {
-                    return lorreRia.ChartPriceElement.Close;
+                    return lorreRia.ChartPriceElement.BidAskMedian;
                 }
-                return lorreRia.ChartPriceElement.Open;
+                return lorreRia.ChartPriceElement.Last;
             }
             // Does nothing when there is no source chart, and also when the helper check passes.
-            // Any value other than Close is stored as Open.
+            // Any value other than BidAskMedian is stored as LAST.
             set
             {
-                DataFeed.ProfitLossPrice profitLossPrice = DataFeed.ProfitLossPrice.Open;
+                DataFeed.ProfitLossPrice profitLossPrice = DataFeed.ProfitLossPrice.LAST;
                 if ((backtest.SourceChart != null) && !Charting.ChartOrder.IsReadyForHistoricalData<DataFeed.IChartSource>(backtest.SourceChart, 368, 302))
                 {
-                    if (value == lorreRia.ChartPriceElement.Close)
+                    if (value == lorreRia.ChartPriceElement.BidAskMedian)
                     {
-                        profitLossPrice = DataFeed.ProfitLossPrice.Close;
+                        profitLossPrice = DataFeed.ProfitLossPrice.MEDIAN;
                     }
                     backtest.SourceChart.SetProfitLossPriceType(profitLossPrice);
                 }

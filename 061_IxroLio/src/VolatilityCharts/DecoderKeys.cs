@@ -1,11 +1,17 @@
-// Types the string-table lookups name only as their typeof() key (ImpliedVolatilityChart2 pieces, resource classes): no file holds
-// them, or they stand in pieces that are still left out. The table and these types' members are not in the source.
+// Types the string-table lookups name only as their typeof() key (ImpliedVolatilityChart2 and CtlSkewness pieces, resource
+// classes): no file holds them, or they stand in pieces that are still left out. The table and these types' members are not in the source.
 namespace IxroLio.Volatility.Controls.Charts
 {
     public partial class CtlRealTimeImpliedVolatility { internal sealed class DateFilter { } }
-    public partial class CtlSkewness { internal sealed class RangeFilter { } }
+    public partial class CtlSkewness { internal sealed class RangeFilter { } internal sealed class SkewnessBucket { } }
+    public partial class ctlHistoryProbability { }
     public partial class ctlVolatilityCone { internal sealed partial class CalculationContext { } }
     public partial class ctlImpliedCompare { internal sealed partial class ChartUpdateContext { } }
+}
+
+namespace IxroLio.Volatility.Controls.Views
+{
+    public partial class CtlSkewnessSimplifiedView { internal sealed class SelectionCallbacks { } }
 }
 
 namespace IxroLio.Volatility.Controls.Comparison
@@ -26,9 +32,15 @@ namespace VolatilityCharts
         internal sealed class ExpiryDateHolder { }
         internal sealed class RangeFilter { }
         internal sealed class DateSetUpdater { }
+        // ComparisonRunner.cs (left out) holds a PeriodSnapshot of its own: this key type goes once that file is in.
+        internal sealed class PeriodSnapshot { }
+        internal sealed class FixedValueProvider { }
     }
 
-    internal sealed partial class RealTimeVolatilityPanel { internal sealed class AxisRangeState { } }
+    // ImpliedVolatilityChart.11.cs (left out) holds the members of LoadState.
+    internal sealed partial class ImpliedVolatilityChart { internal sealed partial class LoadState { } }
+
+    internal sealed partial class RealTimeVolatilityPanel { internal sealed class AxisRangeState { } internal sealed class CurveTransforms { } }
 
     internal sealed class StringTableAnchor { }
 

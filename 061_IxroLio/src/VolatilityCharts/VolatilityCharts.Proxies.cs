@@ -36,10 +36,10 @@ namespace VolatilityCharts
 
     internal partial class SnapshotCache
     {
-        internal static CultureInfo GetCulture(char key1, int key2) => CultureInfo.InvariantCulture;
+        internal static CultureInfo GetCulture(char key1 = default, int key2 = 0) => CultureInfo.InvariantCulture;
         internal static string GetTradingClass<T0>(T0 element, char key1, char key2) where T0 : OptionChainElement => element.TradingClass;
         internal static void CalculateSecurity(galdaLio.Security security, char key1, char key2) => security.Calculate();
-        internal static Color GetPointColor(DataPointCustomProperties point, int key1, int key2) => point.Color;
+        internal static Color GetPointColor<T0>(T0 point, int key1, int key2) where T0 : DataPointCustomProperties => point.Color;
     }
 }
 

@@ -4,7 +4,7 @@ using System.Globalization;
 namespace beeChart.Resources
 {
     [System.CodeDom.Compiler.GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class frmOptimizeParameter
+    internal sealed partial class frmOptimizeParameter
     {
         private static System.Resources.ResourceManager resourceMan;
         private static CultureInfo resourceCulture;

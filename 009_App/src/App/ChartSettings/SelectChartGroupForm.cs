@@ -14,7 +14,7 @@ namespace App.ChartSettings
     /// <summary>
     /// Displays the settings of a chart group.
     /// </summary>
-    internal sealed class SelectChartGroupForm : MetroForm
+    internal sealed partial class SelectChartGroupForm : MetroForm
     {
         #region Constructor Methods
 

@@ -536,6 +536,19 @@ namespace App.Charting
             base.Dispose(disposing);
         }
 
+        // Designer fields InitializeComponent creates; their declarations were not in the source.
+        private DevComponents.DotNetBar.PanelEx ButtonPanel;
+        private DevComponents.DotNetBar.ButtonX CancelButton;
+        private DevComponents.DotNetBar.ColorPickerButton HeaderColorPicker;
+        private beeUI.beeTableLayoutPanel InnerLayout;
+        private System.Windows.Forms.Label LabelEighteen;
+        private System.Windows.Forms.Label LabelNineteen;
+        private System.Windows.Forms.Label LabelTwenty;
+        private System.Windows.Forms.Label LabelTwentyOne;
+        private DevComponents.DotNetBar.ButtonX OkButton;
+        private beeUI.beeTableLayoutPanel OuterLayout;
+        private DevComponents.DotNetBar.Controls.ComboBoxEx PresetComboBox;
+
         private void InitializeComponent()
         {
             ComponentResourceManager resources = new ComponentResourceManager(typeof(CandlesFootprintEditor));

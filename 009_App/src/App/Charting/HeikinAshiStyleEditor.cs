@@ -14,7 +14,7 @@ namespace App.Charting
   /// Settings panel for the Heikin-Ashi price style. It edits the HeikinAshiParameters instance
   /// handed to SetStyleParameters in place, and GetStyleParameters returns that same object.
   /// </summary>
-  internal sealed class HeikinAshiStyleEditor : PriceStyleEditor
+  internal sealed partial class HeikinAshiStyleEditor : PriceStyleEditor
   {
     #region Private fields (22) 
 
@@ -173,6 +173,10 @@ namespace App.Charting
       htlParameters.LastPriceLineStyle = (D2DDashStyle)ComboItem.GetComboValue(ExitComboBox, 2);
       return htlParameters;
     }
+
+    // Designer fields InitializeComponent creates; their declarations were not in the source.
+    private DevComponents.DotNetBar.Controls.ComboBoxEx ExitComboBox;
+    private DevComponents.Editors.IntegerInput MinCountInput;
 
     private void initializeComponents()
     {

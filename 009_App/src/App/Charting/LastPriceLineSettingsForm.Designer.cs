@@ -24,6 +24,11 @@ namespace App.Charting
 
         #region Windows Form Designer generated code
 
+        // Designer fields InitializeComponent creates; their declarations were not in the source.
+        private System.Windows.Forms.Label lblDownOutlineColor;
+        private System.Windows.Forms.Label lblShadowColor;
+        private System.Windows.Forms.Label lblUpOutlineColor;
+
         /// <summary>
         /// Required method for Designer support - do not modify
         /// the contents of this method with the code editor.

@@ -282,6 +282,10 @@ namespace App.Charting
             base.Dispose(disposing);
         }
 
+        // Designer fields InitializeComponent creates; their declarations were not in the source.
+        private ColorPickerButton HighColorPicker;
+        private ColorPickerButton LowColorPicker;
+
         private void InitializeComponent()
         {
             ComponentResourceManager resources = new ComponentResourceManager(typeof(OhlcStyleEditor));

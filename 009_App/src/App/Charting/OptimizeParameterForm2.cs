@@ -206,6 +206,17 @@ namespace App.Charting
             base.Dispose(disposing);
         }
 
+        // Designer fields InitializeComponent creates; their declarations were not in the source.
+        private ColorPickerButton BandColorPicker;
+        private IntegerInput CountInput;
+        private Label LabelEight;
+        private Label LabelNine;
+        private Label LabelSeven;
+        private Label LabelTen;
+        private ColorPickerButton MarkerColorPicker;
+        private IntegerInput PeriodInput;
+        private CheckBoxX ShowMarkersCheck;
+
         private void InitializeComponent()
         {
             ComponentResourceManager resources = new ComponentResourceManager(typeof(OptimizeParameterForm2));

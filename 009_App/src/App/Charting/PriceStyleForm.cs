@@ -108,6 +108,10 @@ namespace App.Charting
 			base.Dispose(a);
 		}
 
+		// Designer fields InitializeComponent creates; their declarations were not in the source.
+		private SuperTabControlPanel SettingsPanel;
+		private SuperTabItem SettingsTab;
+
 		private void InitializeComponent()
 		{
 			ComponentResourceManager resources = new ComponentResourceManager(typeof(PriceStyleForm));

@@ -8,6 +8,7 @@ using beeUI;
 using DataFeed;
 using calneVo;
 using miraFen;
+using App.PriceStyles;
 using DevComponents.DotNetBar;
 namespace App.Charting
 {

@@ -19,6 +19,12 @@ namespace App.Charting
 
         #region Component Designer generated code
 
+        // Designer fields InitializeComponent creates; their declarations were not in the source.
+        private System.Windows.Forms.Label LabelEleven;
+        private DevComponents.DotNetBar.Controls.ComboBoxEx ModeComboBox;
+        private DevComponents.DotNetBar.ColorPickerButton TextColorPicker;
+        private DevComponents.Editors.IntegerInput ThresholdInput;
+
         /// <summary> 
         /// Required method for Designer support - do not modify 
         /// the contents of this method with the code editor.

@@ -462,6 +462,27 @@ namespace App.Charting
             base.Dispose(disposing);
         }
 
+        // Designer fields InitializeComponent creates; their declarations were not in the source.
+        private System.ComponentModel.IContainer Components;
+        private DevComponents.DotNetBar.ColorPickerButton DownColorPicker;
+        private DevComponents.DotNetBar.Controls.CheckBoxX EnableOverlayCheck;
+        private DevComponents.DotNetBar.ColorPickerButton FillColorPicker;
+        private System.Windows.Forms.Label LabelFive;
+        private System.Windows.Forms.Label LabelFour;
+        private System.Windows.Forms.Label LabelSix;
+        private System.Windows.Forms.Label LabelThree;
+        private System.Windows.Forms.Label LabelTwo;
+        private beeUI.beeDoubleInput LineWidthInput;
+        private DevComponents.DotNetBar.Controls.CheckBoxX ShowBorderCheck;
+        private DevComponents.DotNetBar.Controls.CheckBoxX ShowFillCheck;
+        private DevComponents.DotNetBar.Controls.CheckBoxX ShowTrendCheck;
+        private DevComponents.DotNetBar.Controls.CheckBoxX ShowVolumeCheck;
+        private DevComponents.DotNetBar.Controls.CheckBoxX ShowWickCheck;
+        private DevComponents.DotNetBar.Controls.ComboBoxEx TrendComboBox;
+        private DevComponents.DotNetBar.ColorPickerButton UpColorPicker;
+        private DevComponents.DotNetBar.ColorPickerButton VolumeColorPicker;
+        private DevComponents.DotNetBar.ColorPickerButton WickColorPicker;
+
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(TpoPriceStyleEditor));

@@ -374,6 +374,24 @@ namespace App.Charting
         }
 
         #region Components Designer generated code
+        /// <summary>The columns of the reference line grid (named by columnsEditors; no file held it).</summary>
+        private enum GridColumnEnum
+        {
+            enabled,
+            label,
+            price
+        }
+
+        // Designer fields InitializeComponent creates; their declarations were not in the source.
+        private beeUI.beeTableLayoutPanel ContentLayout;
+        private System.Windows.Forms.Label LabelOne;
+        private DevComponents.DotNetBar.ColorPickerButton LineColorPicker;
+        private DevComponents.DotNetBar.PanelEx MainPanel;
+        private beeUI.beeSuperGrid SettingsGrid;
+        private DevComponents.DotNetBar.Controls.CheckBoxX ShowGridCheck;
+        private DevComponents.DotNetBar.Controls.CheckBoxX ShowLabelsCheck;
+        private System.Windows.Forms.Label TitleLabel;
+
         /// <summary>
         /// Required method for Designer support - do not modify
         /// the contents of this method with the code editor.

@@ -345,6 +345,11 @@ namespace App.Charting
             base.Dispose(disposing);
         }
 
+        // Designer fields InitializeComponent creates; their declarations were not in the source.
+        private DevComponents.DotNetBar.Controls.ComboBoxEx FirstComboBox;
+        private System.Windows.Forms.Label LabelSeventeen;
+        private DevComponents.DotNetBar.Controls.ComboBoxEx SecondComboBox;
+
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(LineOnCloseSettingsForm));

@@ -13,7 +13,7 @@ namespace miraFen.Forms
   /// Modal dialog that edits an OpenPositionSettings object in place. The caller's object changes
   /// only when OK is pressed, and only after ShowDialog returns OK.
   /// </summary>
-  public class FormOpenPositionSettings : MetroForm
+  public partial class FormOpenPositionSettings : MetroForm
   {
     /// <summary>
     /// This is the caller's instance, not a copy. OK writes the picked colours straight into it.

@@ -149,7 +149,7 @@ namespace miraFen.Resources
 
 		internal sealed class TabControls
 		{
-			internal ctlChart chart;
+			internal global::miraFen.ctlChart chart;
 
 			internal global::System.Drawing.Color color;
 
@@ -176,7 +176,7 @@ namespace miraFen.Resources
 
 		internal sealed class ChartListControls
 		{
-			internal ctlChart chart;
+			internal global::miraFen.ctlChart chart;
 
 			internal global::System.EventHandler clickHandler;
 

@@ -15,7 +15,7 @@ using System.Runtime.InteropServices;
 
 namespace IxroLio.Tools
 {
-    public class SkewCalculator : IDisposable
+    public partial class SkewCalculator : IDisposable
     {
 
         private readonly OptionSeriesLinks putLinks;

@@ -85,7 +85,7 @@ namespace IxroLio.Tools
             {
                 Stopwatch stopwatch = new Stopwatch();
                 AddOptionToStrategyEventArgs.RestartTimer<Stopwatch>(stopwatch, '\u0269', '\u0253');
-                Owner.simulator.GeneraProgress(Minimum, Maximum, Index, Total, Owner.simulationState.Ⴗ, Owner.simulationState.Ⴃ, Mean);
+                Owner.simulator.GeneraProgress(Minimum, Maximum, Index, Total, Owner.simulationState.ProgressCallback, Owner.simulationState.CancelSource, Mean);
                 Properties.Resources.StopTimer<Stopwatch>(stopwatch, '\u0367', '\u031c');
 
                 Logger logger = PremiumIntelligenceData.GetLogger(608, 615);

@@ -68,7 +68,7 @@ namespace IxroLio.Tools
 			frmOptionEvaluator.SetPointColor<DataPointCustomProperties>(PremiumIntelligenceData.GetSeries<Chart>(priceChart, 'ÿ', '¦')[0], ctlOptionEvaluatorChart3D.MakeColor(64, ctlOptionEvaluator.GetMetroColor(ref parameters, 'Ǳ', 433), 'Ǝ', 'ƕ'), 'ϴ', '\u038D');
 			ctlVolatilityCalculator.SetBorderColorCustom<DataPointCustomProperties>(PremiumIntelligenceData.GetSeries<Chart>(priceChart, 'ʏ', '˖')[0], PIEntry.GetPointColor<DataPointCustomProperties>(PremiumIntelligenceData.GetSeries<Chart>(priceChart, 'Ā', 'ř')[0], 899, 911), 'ɓ', 590);
 
-			StripLineCollection priceStripLines = PropertyAccessors.GetStripLines<Axis>(ctlMarketStrategy.GetChartAxis<ChartArea>(PIEntry.GetChartAreas<Chart>(priceChart, 'ɺ', 603)[0], 612, 'ɜ'), 85, 36);
+			StripLinesCollection priceStripLines = PropertyAccessors.GetStripLines<Axis>(ctlMarketStrategy.GetChartAxis<ChartArea>(PIEntry.GetChartAreas<Chart>(priceChart, 'ɺ', 603)[0], 612, 'ɜ'), 85, 36);
 			SymbolGridControl.SetStripLineColors<StripLine>(priceStripLines[0], foreColor, 'Ɛ', 488);
 			AddOptionToStrategyEventArgs.SetStripLineBorderColor<StripLine>(priceStripLines[0], foreColor, 1003, 'ϐ');
 			SymbolGridControl.SetStripLineColors<StripLine>(priceStripLines[0], foreColor, '<', 69);
@@ -147,11 +147,11 @@ namespace IxroLio.Tools
 
 			// X strip line 0 is drawn in the text colour so it stays visible against either
 			// background.
-			StripLineCollection xStripLines = distributionChart.ChartAreas[0].AxisX.StripLines;
+			StripLinesCollection xStripLines = distributionChart.ChartAreas[0].AxisX.StripLines;
 			xStripLines[0].BackColor = foreColor;
 			xStripLines[0].BorderColor = foreColor;
 
-			StripLineCollection y2StripLines = distributionChart.ChartAreas[0].AxisY2.StripLines;
+			StripLinesCollection y2StripLines = distributionChart.ChartAreas[0].AxisY2.StripLines;
 			y2StripLines[0].BackColor = foreColor;
 			y2StripLines[0].BorderColor = foreColor;
 			y2StripLines[0].ForeColor = foreColor;

@@ -16,25 +16,6 @@ namespace IxroLio.Tools
 {
     public partial class ctlMontecarlo : UserControl
     {
-        private readonly HandleRef nativeHandle;
-        private readonly ThreadSafeBool isRunning;
-        private readonly double lowerBound;
-        private readonly double StdDev;
-        private readonly double upperBound;
-        private readonly Dictionary<Series, Series> seriesMap;
-        private double CachedValue;
-        private Montecarlo.Montecarlo simulator;
-        private Label TitleLabel;
-        private Label SubtitleLabel;
-        private DevComponents.DotNetBar.SuperTabControlPanel tabPanel;
-        private Label MeanLabel;
-        private Label statusLabel;
-        private Chart priceChart;
-        private Label HeaderLabel;
-        private Label ValueLabel;
-        private global::beeUI.beeTableLayoutPanel layoutPanel;
-        private LongShortPremiumIntelligence.SerializationSupport.ChartFormState simulationState;
-
         /// <summary>
         /// Rebuilds all eight chart series from the simulator's output. Clears the series, returns
         /// early on any missing or inconsistent input so the chart stays empty, and always resumes

@@ -63,7 +63,7 @@ namespace IxroLio.Tools
 
             // The flag is cleared atomically, so a finished run triggers exactly one redraw, even
             // if several ticks see it.
-            try { if (isRunning.CompareAndSet(true, false)) 
+            try { if (isRunning.TestAndSet(true, false)) 
                   { simulationState.ResultChart.Invalidate(); } } 
             catch (Exception exc) { idw.Logger.Log(exc); }
             finally

@@ -122,7 +122,7 @@ namespace IxroLio.Tools
 
 		private void OnHelpClicked(object sender, EventArgs e)
 		{
-			if (ProbabilityMapCalculator.GetCurrentLanguage(304, 299) != LanguageSettings.Language.ITALIAN)
+			if (ProbabilityMapCalculator.GetCurrentLanguage(304, 299) != LanguageSettings.Language.Italiano)
 			{
 				Process.Start(GetCachedString(5, 5, 300327976));
 				return;

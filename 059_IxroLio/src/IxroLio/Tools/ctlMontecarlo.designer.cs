@@ -9,9 +9,6 @@ namespace IxroLio.Tools
 
     public partial class ctlMontecarlo : UserControl
     {
-        private readonly HandleRef nativeHandle;
-        private Label statusLabel;
-
         internal static string GetCachedString(int id, byte salt, int seed)
         {
             int offset = seed ^ 300327798 ^ id;

@@ -23,7 +23,7 @@ using DevComponents.DotNetBar.SuperGrid;
 
 namespace IxroLio.Tools
 {
-    public class ctlVolatilityCalculator : UserControl
+    public partial class ctlVolatilityCalculator : UserControl
     {
         #region Properties
 

@@ -44,5 +44,20 @@ namespace IxroLio.Chain.Controls
         // IsSecurityExpired is not written: its keys mean two things (89 the Last columns' theoretical switch beside
         // AskExpired, 88 the skip of expired underlyings and options), and some callers pass no keys at all.
 
+        // The XOR of the keys picks the side: 26 the width and 27 the height, as the two calls in
+        // PropertyGridCell (cellWidth, cellHeight) pin it.
+        internal static int ComputeRectangleKey(ref System.Drawing.Rectangle rect, int key, char salt)
+        {
+            switch (key ^ salt)
+            {
+            case 26:
+                return rect.Width;
+            case 27:
+                return rect.Height;
+            default:
+                return 0;
+            }
+        }
+
 }
 }

@@ -29,7 +29,7 @@ namespace IxroLio.Chain.Forms
             return context.FindSecurity(name as string);
         }
 
-        internal static string GetSymbolIdentifier<T0>(T0 symbol, int key, char salt) where T0 : SymbolSelection
+        internal static string GetSymbolIdentifier<T0>(T0 symbol, int key = 0, char salt = '\0') where T0 : SymbolSelection
         {
             return symbol.Identifier;
         }
@@ -124,6 +124,15 @@ namespace IxroLio.Chain.Forms
         internal static string GetDownloadMessage(galdaLio.Underlyings.ChainDownloadStatus status, int key, int salt)
         {
             return status.Message;
+        }
+        internal static galdaLio.WhatIf.WhatIfPlanItemSnapshots GetChildSnapshots(galdaLio.WhatIf.WhatIfPlanItemSnapshots snapshots, int key = 0, int salt = 0)
+        {
+            return snapshots.Child;
+        }
+
+        internal static void SetGroupWatermark<T0, T1>(T0 row, T1 text, char key, int salt) where T0 : GridGroupByRow where T1 : class
+        {
+            row.WatermarkText = text as string;
         }
 }
 }

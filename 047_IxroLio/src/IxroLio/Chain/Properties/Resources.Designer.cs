@@ -70,7 +70,7 @@ namespace IxroLio.Chain.Properties {
             return item.Conditions as global::galdaLio.WhatIf.WhatIfPlanConditions;
         }
         
-        internal static global::System.Windows.Forms.Form ShowTaskErrorDialog<T0, T1, T2>(T0 title, T2 message, bool showDetails, T1 owner, int tag, int code) where T0 : class where T1 : global::System.Windows.Forms.IWin32Window where T2 : class {
+        internal static global::System.Windows.Forms.Form ShowTaskErrorDialog<T0, T1, T2>(T0 title, T2 message, bool showDetails, T1 owner, int tag = 0, int code = 0) where T0 : class where T1 : global::System.Windows.Forms.IWin32Window where T2 : class {
             return (global::System.Windows.Forms.Form)global::beeUI.beeDialogs.ShowTaskError((string)(object)title, (string)(object)message, showDetails, owner);
         }
         

@@ -119,7 +119,7 @@ namespace IxroLio.Chain.Resources
 			return collection.Count;
 		}
 
-		internal static int ShowTaskMessage<T0, T1, T2, T3, T4, T5>(T4 title, T0 header, string[] buttons, T1 owner, T5 text, T2 footer, bool showCheckBox, T3 checkBoxText, int key1, short key2) where T0 : class where T1 : System.Windows.Forms.IWin32Window where T2 : class where T3 : class where T4 : class where T5 : class
+		internal static int ShowTaskMessage<T0, T1, T2, T3, T4, T5>(T4 title, T0 header, string[] buttons, T1 owner, T5 text, T2 footer, bool showCheckBox, T3 checkBoxText, int key1 = 0, short key2 = 0) where T0 : class where T1 : System.Windows.Forms.IWin32Window where T2 : class where T3 : class where T4 : class where T5 : class
 		{
 			return beeUI.beeDialogs.ShowTaskDialog(title as string, header as string, buttons, owner, text as string, footer as string, showCheckBox, checkBoxText as string);
 		}
@@ -134,7 +134,7 @@ namespace IxroLio.Chain.Resources
 			return context.IsDisposed;
 		}
 
-		internal static void CalculateStrategy<T0>(T0 context, DateTime date, galdaLio.Strategies.StrategyCalculationMode mode, int key1, short key2) where T0 : galdaLio.Strategies.StrategyContext
+		internal static void CalculateStrategy<T0>(T0 context, DateTime date, galdaLio.Strategies.StrategyCalculationMode mode, int key1 = 0, short key2 = 0) where T0 : galdaLio.Strategies.StrategyContext
 		{
 			context.Calculate(date, mode);
 		}

@@ -147,7 +147,7 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
         {
             get
             {
-                if (Series == OptionSeries.Call)
+                if (Series == OptionSeries.CALL)
                 {
                     if (Strike < UnderlyingPrice)
                     {
@@ -711,11 +711,11 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
                 }
                 else if (Signal == PremiumIntelligenceSignal.ShortCandidate)
                 {
-                    if (Series == OptionSeries.Call)
+                    if (Series == OptionSeries.CALL)
                     {
                         return double.PositiveInfinity;
                     }
-                    else if (Series == OptionSeries.Put)
+                    else if (Series == OptionSeries.PUT)
                     {
                         return Strike * Multiplier - ContractAmount;
                     }
@@ -1118,7 +1118,7 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
         private static double ComputeBreakEven(OptionSeries series, double strike, double optionPrice, double rate, double years, bool compounded = false)
         {
             double premium = (compounded ? (optionPrice * PayoffChartPanel.ApplyMathFunction(rate * years, 408, 500)) : optionPrice);
-            if (series == OptionSeries.Call)
+            if (series == OptionSeries.CALL)
             {
                 return strike + premium;
             }
@@ -1133,7 +1133,7 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
         {
             double breakEven = ComputeBreakEven(series, strike, optionPrice, rate, years, compounded);
             double probability;
-            if (series == OptionSeries.Call)
+            if (series == OptionSeries.CALL)
             {
                 probability = (direction > 0) ? ProbabilityAbove(spot, breakEven, years, sigma, rate, dividendYield) : ProbabilityBelow(spot, breakEven, years, sigma, rate, dividendYield);
             }
@@ -1207,7 +1207,7 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
         private static double ComputeTouchProbability(OptionSeries series, int direction, double spot, double strike, double optionPrice, double years, double sigma, double rate, double dividendYield, bool compounded = false)
         {
             double breakEven = ComputeBreakEven(series, strike, optionPrice, rate, years, compounded);
-            double probability = ((series != OptionSeries.Call) ? TouchProbabilityDown(spot, breakEven, years, sigma, rate, dividendYield) : TouchProbabilityUp(spot, breakEven, years, sigma, rate, dividendYield));
+            double probability = ((series != OptionSeries.CALL) ? TouchProbabilityDown(spot, breakEven, years, sigma, rate, dividendYield) : TouchProbabilityUp(spot, breakEven, years, sigma, rate, dividendYield));
             return 100.0 * Clamp01(probability);
         }
 
@@ -1452,7 +1452,7 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
                         // The write order here must match the object initializer in ReadEntry
                         // field by field. Swapping two doubles would still load without error but
                         // with the values exchanged.
-                        DataFeed.SerializationSupport.Write(binaryWriter, Underlying);
+                        binaryWriter.Write(Underlying);
                         binaryWriter.Write(TradingClass);
                         binaryWriter.Write(Expiration.ToBinary());
                         binaryWriter.Write((int)Series);
@@ -1487,8 +1487,8 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
                         SerializationSupport.WriteNullableDouble(binaryWriter, ShortScore);
                         // OptionSymbol and ChainElement come last because they were added in
                         // versions 2 and 3. Readers of older blocks stop before them.
-                        DataFeed.SerializationSupport.Write(binaryWriter, OptionSymbol);
-                        DataFeed.SerializationSupport.Write(binaryWriter, ChainElement);
+                        binaryWriter.Write(OptionSymbol);
+                        binaryWriter.Write(ChainElement);
                         // The outer writer receives the buffered block, not the values written
                         // above. Nothing reaches it if an earlier write throws.
                         calneVo.LoadSave.Write(writer, memoryStream);
@@ -1523,7 +1523,7 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
                     int version = binaryReader.ReadInt32();
                     PIEntry entry = new PIEntry
                     {
-                        Underlying = DataFeed.SerializationSupport.ReadSymbolSelection(binaryReader, true),
+                        Underlying = binaryReader.ReadSymbolSelection(true),
                         TradingClass = binaryReader.ReadString(),
                         Expiration = DateTime.FromBinary(binaryReader.ReadInt64()),
                         Series = (OptionSeries)binaryReader.ReadInt32(),
@@ -1560,12 +1560,12 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
                     // Multiplier falls back to 1.
                     if (version > 1)
                     {
-                        entry.OptionSymbol = DataFeed.SerializationSupport.ReadSymbolSelection(binaryReader, false);
+                        entry.OptionSymbol = binaryReader.ReadSymbolSelection(false);
                     }
                     // Blocks from versions 1 and 2 have no ChainElement, so it stays null.
                     if (version > 2)
                     {
-                        entry.ChainElement = DataFeed.SerializationSupport.ReadOptionChainElement(binaryReader);
+                        entry.ChainElement = binaryReader.ReadOptionChainElement();
                     }
                     return entry;
                 }

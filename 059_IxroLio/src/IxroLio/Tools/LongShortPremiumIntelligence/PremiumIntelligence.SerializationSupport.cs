@@ -263,7 +263,7 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
         /// ranges do not reach the original.
         /// </summary>
         [System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto)]
-        internal struct ChartFormState
+        internal partial struct ChartFormState
         {
             /// <summary>
             /// The token source is disposable, and copying the struct does not create a new one, so

@@ -180,7 +180,7 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
                     if (version > 1)
                     {
                         if (PremiumIntelligenceData.ReadFlag(dataReader, 139, 'Ü'))
-                            definition.Chain = DataFeed.SerializationSupport.ReadOptionChain(dataReader);
+                            definition.Chain = dataReader.ReadOptionChain();
                     }
                     // Blocks older than version 3 keep the random colour chosen by the
                     // constructor.

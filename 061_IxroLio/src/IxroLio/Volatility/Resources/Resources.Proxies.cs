@@ -15,7 +15,7 @@ namespace IxroLio.Volatility.Resources
     internal partial class ctlImpliedVolatilityStandard
     {
         internal static double ComputeAdjustedValue(double value, char key1, int key2) => Math.Abs(value);
-        internal static Color GetPointColor(DataPointCustomProperties point, int key1, int key2) => point.Color;
+        internal static Color GetPointColor<T0>(T0 point, int key1, int key2) where T0 : DataPointCustomProperties => point.Color;
         internal static SymbolSelection GetSecuritySymbol<T0>(T0 security, int key1, int key2) where T0 : galdaLio.Security => security.Symbol;
         internal static bool IsSecurityReady(galdaLio.Security security, int key1, char key2) => security.AskExpired;
         internal static bool IsSecurityReady<T0>(T0 security, int key1, char key2) where T0 : galdaLio.Security => security.AskExpired;
@@ -49,7 +49,7 @@ namespace IxroLio.Volatility.Resources
     {
         internal static string DecodeString(object context, int index, int key) => "";
         internal static Color GetNamedColor(char key1, int key2) => Color.Empty;
-        internal static double[] GetDataPointYValues(DataPoint point, int key1, int key2) => point.YValues;
+        internal static double[] GetDataPointYValues<T0>(T0 point, int key1, int key2) where T0 : DataPoint => point.YValues;
         internal static DateTime GetExpiry<T0>(T0 selection, int key1, int key2) where T0 : OptionChainTradingClassExpirySelection => selection.Expiry;
         internal static void SetExpiryDate<T0>(T0 calc, DateTime expiry, int key1, int key2) where T0 : elbeRen.OptionCalc => calc.ExpiryDate = expiry;
         internal static bool WaitForHandle<T0>(T0 handle, int timeout, char key1, char key2) where T0 : WaitHandle => handle.WaitOne(timeout);

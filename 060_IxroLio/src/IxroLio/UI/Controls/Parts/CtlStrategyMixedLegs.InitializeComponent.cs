@@ -25,6 +25,8 @@ namespace IxroLio.UI.Controls.Parts
         private Panel theoreticalPanel;
         private Label theoreticalLabel;
         private Label contentLabel;
+        // The control whose cursor ComparisonGrid sets: the grid (a guess, as the designer code is in no file).
+        private Control hostControl;
 
         private void InitializeComponent()
         {
@@ -97,6 +99,7 @@ namespace IxroLio.UI.Controls.Parts
             this.grid.KeyPress += new KeyPressEventHandler(this.FilterDecimalKey);
             this.grid.MouseUp += new MouseEventHandler(this.ShowContextMenu);
             this.grid.DragDrop += new DragEventHandler(this.HandleDrop);
+            this.hostControl = this.grid;
             //
             // pnlMoneyness
             //

@@ -42,13 +42,13 @@ namespace IxroLio.UI.Controls.Parts
                     availableColumns.Add(col.DisplayIndex, prop);
                 }
 
-            if (!Permission.IsAdminOrHasOnePermission(UserPermissions.ViewChartsAndQuotes))
+            if (!UserInfo.HasPermission(UserPermissions.ViewChartsAndQuotes))
             {
                 PropertyCategory<Security.Properties> category;
                 // Removes matching categories from the shared Security.Categories tree itself, so
                 // they stay removed for every later caller, not just this dialog; the loop repeats
                 // until none remain.
-                while ((category = Security.Categories.SubItems.FirstOrDefault(x => x.DisplayText == "Streaming" || x.DisplayText == "Equity Market Data")) != null)
+                while ((category = Security.Categories.SubItems.FirstOrDefault(x => x.Name == "Streaming" || x.Name == "Equity Market Data")) != null)
                     Security.Categories.SubItems.Remove(category);
             }
 
@@ -196,7 +196,7 @@ namespace IxroLio.UI.Controls.Parts
             }
 
             state.Underlying.HistoricalDataSymbol = selected;
-            state.DownloadData = new Underlyings.DownloadData(selected, false);
+            state.DownloadData = new DownloadData(selected, false);
             // The handler is attached before the download starts so the completion event cannot be
             // missed.
             state.DownloadData.OnAllDataAvailable += new EventHandler<EventArgs>(state.OnAllDataAvailable);

@@ -61,7 +61,7 @@ namespace IxroLio.UI.Controls.Parts
 				GridColumn c = grid.GetColumnByID(colid, grid.PrimaryGrid);
 				if (c == null)
 					continue;
-				if (!UserPermissionsManager.HasPermission(UserPermissions.AdvancedAnalysis) && colid == Security.Properties.OptionState)
+				if (!UserInfo.HasPermission(UserPermissions.AdvancedAnalysis) && colid == Security.Properties.OptionState)
 					continue;
 				// Relies on the enum order: every value from LiveBarrierLevel to IBBarrierLevel
 				// stays hidden whatever the layout asks for.

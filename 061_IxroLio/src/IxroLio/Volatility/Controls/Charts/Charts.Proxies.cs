@@ -10,7 +10,7 @@ namespace IxroLio.Volatility.Controls.Charts
 {
     public static partial class IVCompareDataSerializationSupport
     {
-        internal static Underlying GetMainUnderlying<T0>(T0 context, int key1, int key2) where T0 : StrategyContext => context.MainUnderlying;
+        internal static Underlying GetMainUnderlying<T0>(T0 context, int key1 = 0, int key2 = 0) where T0 : StrategyContext => context.MainUnderlying;
         internal static double GetLastPrice<T0>(T0 security, int key1, char key2) where T0 : galdaLio.Security => security.Last;
         internal static double GetOptionDelta<T0>(T0 calc, int key1, int key2) where T0 : elbeRen.OptionCalc => calc.Delta;
     }

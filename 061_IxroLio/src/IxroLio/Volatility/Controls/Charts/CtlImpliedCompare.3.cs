@@ -99,7 +99,7 @@ namespace IxroLio.Volatility.Controls.Charts
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
         public void DrawChartAsync()
         {
-            PostMessage(windowHandle, 1025u, IntPtr.Zero, IntPtr.Zero);
+            beeUI.UIExtensions.PostMessage(windowHandle, 1025u, IntPtr.Zero, IntPtr.Zero);
         }
 
         private void InitializeCompareLayout()
@@ -121,7 +121,7 @@ namespace IxroLio.Volatility.Controls.Charts
             builder.Entries = new List<ImpliedPoint>();
             // Posted whether or not the build runs, so the notice title is refreshed on every
             // call.
-            PostMessage(windowHandle, 1026u, IntPtr.Zero, IntPtr.Zero);
+            beeUI.UIExtensions.PostMessage(windowHandle, 1026u, IntPtr.Zero, IntPtr.Zero);
 
             if (chartState.SymbolPicker == null)
             {

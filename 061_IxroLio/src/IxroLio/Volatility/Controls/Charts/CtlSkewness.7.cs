@@ -23,7 +23,7 @@ namespace IxroLio.Volatility.Controls.Charts
                 // would pile up.
                 contextMenu.Items.Clear();
 
-                if (strategy == null || strategy.Underlying == null || strategy.Underlying.OptionChain == null)
+                if (strategy == null || strategy.MainUnderlying == null || strategy.MainUnderlying.OptionsChain == null)
                 {
                     // Without an option chain there is no market data, so the menu is suppressed
                     // rather than shown empty.
@@ -102,10 +102,10 @@ namespace IxroLio.Volatility.Controls.Charts
                 }
                 if (strategy != null)
                 {
-                    Underlying strategyUnderlying = strategy.Underlying;
+                    Underlying strategyUnderlying = strategy.MainUnderlying;
                     if (strategyUnderlying != null)
                     {
-                        if (strategy.Underlying.OptionChain == null)
+                        if (strategy.MainUnderlying.OptionsChain == null)
                         {
                             return;
                         }

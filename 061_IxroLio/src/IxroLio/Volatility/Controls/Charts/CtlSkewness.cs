@@ -118,7 +118,7 @@ namespace IxroLio.Volatility.Controls.Charts
 
                     // The calculator must get the new strategy before RefreshChart runs, or the
                     // redraw would use the old one.
-                    skewCalculator.SetStrategy(value);
+                    skewCalculator.Strategy = value;
 
                     RefreshChart();
                 }

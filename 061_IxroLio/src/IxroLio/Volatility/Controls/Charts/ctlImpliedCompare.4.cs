@@ -27,7 +27,7 @@ namespace IxroLio.Volatility.Controls.Charts
                 if (IsDisposed || Disposing) return;
                 if (data == null || periodicity == null) return;
 
-                if (periodicity.Periodicity < Periodicity.Day)
+                if (periodicity.Periodicity < Periodicity.Daily)
                     chart.ChartAreas[0].AxisX.LabelStyle.Format = Properties.Resources.LookupString(5, null, 684263663, typeof(VolatilityCharts.RunStatusExtensions));
                 else
                     chart.ChartAreas[0].AxisX.LabelStyle.Format = Properties.Resources.LookupString(0, null, 684263614, typeof(TSkewChartData));

@@ -107,7 +107,7 @@ namespace IxroLio.Volatility.Controls.Charts
       return style.CircleTreeButtonStyle;
     }
 
-    private sealed class ImpliedPoint
+    internal sealed class ImpliedPoint
     {
       public DateTime Timestamp;
       public double Amount;
@@ -137,7 +137,7 @@ namespace IxroLio.Volatility.Controls.Charts
           // set beforehand replaces that target.
           if (primaryBarHandler == null)
             primaryBarHandler = SetPrimaryBar;
-          primaryTask = owner.LoadBarSeriesAsync(owner.chartState.Selection, primaryBarHandler);
+          primaryTask = owner.LoadBarSeriesAsync(owner.chartState.SymbolPicker, primaryBarHandler);
         }
         if (mode == ChartMode.Both || mode == ChartMode.Secondary)
         {
@@ -160,7 +160,7 @@ namespace IxroLio.Volatility.Controls.Charts
 
       internal void SetSecondaryBar(BarSerie bar)
       {
-        owner.chartState.Bars = bar;
+        owner.chartState.BarData = bar;
       }
 
       /// <summary>

@@ -66,11 +66,11 @@ namespace IxroLio.Volatility.Controls.Charts
             {
                 double[] dates = null, open = null, high = null, low = null, close = null;
                 double[] volume = null;
-                CtlSkewness.LoadBarArrays(this.Owner.barSeries, -1, ref dates, ref open, ref high, ref low, ref close, ref volume, 'κ', 930);
+                IxroLio.Volatility.Resources.CtlSkewness.LoadBarArrays(this.Owner.barSeries, -1, ref dates, ref open, ref high, ref low, ref close, ref volume, 'κ', 930);
 
                 double[] compareDates = null, compareOpen = null, compareHigh = null, compareLow = null, compareClose = null;
                 double[] compareVolume = null;
-                CtlSkewness.LoadBarArrays(this.Owner.chartState.CompareSeries, -1, ref compareDates, ref compareOpen, ref compareHigh, ref compareLow, ref compareClose, ref compareVolume, 'Â', 218);
+                IxroLio.Volatility.Resources.CtlSkewness.LoadBarArrays(this.Owner.chartState.BarData, -1, ref compareDates, ref compareOpen, ref compareHigh, ref compareLow, ref compareClose, ref compareVolume, 'Â', 218);
 
                 TaSdkField dateField = new TaSdkField(dates);
                 TaSdkField compareDateField = new TaSdkField(compareDates);
@@ -89,10 +89,10 @@ namespace IxroLio.Volatility.Controls.Charts
                 if (closeField.Data == null || closeField.DataLength != this.Owner.barSeries.Count)
                     return;
 
-                if (compareDateField.Data == null || compareDateField.DataLength != this.Owner.chartState.CompareSeries.Count)
+                if (compareDateField.Data == null || compareDateField.DataLength != this.Owner.chartState.BarData.Count)
                     return;
 
-                if (compareCloseField == null || compareCloseField.Data == null || compareCloseField.DataLength != this.Owner.chartState.CompareSeries.Count)
+                if (compareCloseField == null || compareCloseField.Data == null || compareCloseField.DataLength != this.Owner.chartState.BarData.Count)
                     return;
 
                 TaSdkField primaryValues = ChartPartControl.ComputeIcebergIndex(highField, lowField, closeField, 'ƃ', 471) as TaSdkField;
@@ -103,7 +103,7 @@ namespace IxroLio.Volatility.Controls.Charts
                 if (primaryValues == null || primaryValues.Data == null || primaryValues.DataLength != this.Owner.barSeries.Count)
                     return;
 
-                if (compareValues == null || compareValues.Data == null || compareValues.DataLength != this.Owner.chartState.CompareSeries.Count)
+                if (compareValues == null || compareValues.Data == null || compareValues.DataLength != this.Owner.chartState.BarData.Count)
                     return;
 
                 List<double> compareDateList = new List<double>((IEnumerable<double>)compareDateField.Data);

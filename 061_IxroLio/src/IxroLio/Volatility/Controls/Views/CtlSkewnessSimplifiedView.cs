@@ -20,7 +20,7 @@ namespace IxroLio.Volatility.Controls.Views;
 /// Hosts three skewness charts in three columns and forwards strategy, selection, redraw, sampling,
 /// save, load and reset calls to each of them.
 /// </summary>
-public class CtlSkewnessSimplifiedView : AbstractPartControl
+public partial class CtlSkewnessSimplifiedView : AbstractPartControl
 {
     private beeUI.beeTableLayoutPanel tlpMain;
 

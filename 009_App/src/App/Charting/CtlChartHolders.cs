@@ -1,0 +1,134 @@
+// Control and value holders that the chart dialogs name as nested classes of other classes (the
+// obfuscator moved them there; no file held them). Written from the fields their users read and
+// set, nothing more.
+
+namespace App.ChartSettings
+{
+    internal sealed partial class SelectChartGroupForm
+    {
+        /// <summary>The controls OptimizeParameterForm lays out.</summary>
+        internal sealed class ControlHolder
+        {
+            internal System.Windows.Forms.Label symbolLabel;
+
+            internal System.Windows.Forms.Label labelCaption;
+
+            internal DevComponents.DotNetBar.ButtonX okButton;
+
+            internal beeUI.beeTableLayoutPanel tablePanel;
+
+            internal DevComponents.DotNetBar.RibbonControl ribbon;
+        }
+    }
+}
+
+namespace miraFen.Forms
+{
+    public partial class FormOpenPositionSettings
+    {
+        /// <summary>The price style list of ChartSettingsPanel2.</summary>
+        internal sealed class ComboSelectionControls
+        {
+            internal DevComponents.DotNetBar.Controls.ComboBoxEx comboBox;
+
+            internal System.ComponentModel.IContainer components;
+        }
+    }
+}
+
+namespace miraFen.Resources
+{
+    internal static partial class CtlPriceStyleCandlesFootprint
+    {
+        /// <summary>The controls of FootprintSettingsPanel.</summary>
+        internal sealed class ControlSet
+        {
+            internal DevComponents.DotNetBar.Controls.ComboBoxEx ComboList;
+
+            internal DevComponents.DotNetBar.Controls.CheckBoxX ApplyCheckBox;
+
+            internal DevComponents.DotNetBar.Controls.CheckBoxX ShowCheckBox;
+
+            internal beeUI.beeTableLayoutPanel LayoutPanel;
+        }
+
+        /// <summary>The edited parameters and controls of TpoReferenceLinesForm.</summary>
+        internal sealed class TpoControls
+        {
+            internal StockChartDX.TPOParameters TpoParameters;
+
+            internal DevComponents.DotNetBar.Controls.CheckBoxX ToggleBox;
+
+            internal System.Windows.Forms.Label HeaderLabel;
+        }
+    }
+
+    internal static partial class frmOptimizeParameter
+    {
+        /// <summary>The option controls of OptimizeParameterForm2.</summary>
+        internal sealed class OptionControls
+        {
+            internal DevComponents.Editors.IntegerInput NumberInput;
+
+            internal DevComponents.DotNetBar.Controls.CheckBoxX FirstCheckBox;
+
+            internal DevComponents.DotNetBar.Controls.CheckBoxX SecondCheckBox;
+
+            internal DevComponents.DotNetBar.ColorPickerButton FirstColorButton;
+
+            internal DevComponents.DotNetBar.ColorPickerButton SecondColorButton;
+
+            internal beeUI.beeTableLayoutPanel LayoutPanel;
+
+            internal System.Windows.Forms.Label LabelFirst;
+
+            internal System.Windows.Forms.Label LabelSecond;
+
+            internal System.Windows.Forms.Label LabelThird;
+
+            internal System.Windows.Forms.Label LabelFourth;
+
+            internal DevComponents.Editors.ComboItem ValueCombo;
+        }
+    }
+}
+
+namespace App.Charting
+{
+    internal sealed partial class ChartSettingsControl2
+    {
+        /// <summary>The tab strip of PriceStyleForm, its TPO editor and the TPO parameters shown.</summary>
+        internal sealed class SettingsTabs
+        {
+            internal TpoPriceStyleEditor Ⴓ;
+
+            internal DevComponents.DotNetBar.SuperTabControlPanel Ⴈ;
+
+            internal DevComponents.DotNetBar.SuperTabControl Ⴃ;
+
+            internal StockChartDX.TPOParameters Ⴐ;
+
+            internal DevComponents.DotNetBar.SuperTabItem Ⴍ;
+
+            internal DevComponents.DotNetBar.SuperTabItem Ⴀ;
+        }
+    }
+
+    internal sealed partial class HeikinAshiStyleEditor
+    {
+        /// <summary>The text a TextWrapper carries.</summary>
+        internal sealed class TextHolder
+        {
+            internal string StoredText;
+        }
+    }
+
+    internal sealed partial class LastPriceLineSettingsForm
+    {
+        /// <summary>The overlay kind VolumeOverlayPanel reports.</summary>
+        internal sealed class VolumeOverlayHolder
+        {
+            internal StockChartDX.VolumeOverlay Overlay;
+        }
+    }
+}

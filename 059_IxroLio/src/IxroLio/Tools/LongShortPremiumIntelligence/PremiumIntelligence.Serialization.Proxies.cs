@@ -1,0 +1,258 @@
+// What the premium intelligence records (PIEntry, SymbolDefinition, SymbolDefinitionList and their SerializationSupport,
+// which also holds the Monte Carlo panel's state) call and no file of the part holds: PremiumIntelligenceData's
+// members, and proxy wrappers in the classes the calls name. Each proxy does what its name and arguments say; the
+// trailing char/int arguments are obfuscation, and where one name stands for several behaviours the keys
+// (key1 ^ key2) choose, each case saying what pins it. Colour proxies whose key no call pins give Color.Empty.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using DataFeed;
+
+namespace IxroLio.Tools.LongShortPremiumIntelligence
+{
+    // The data of one premium intelligence workspace: the symbols it scans and the entries it found (CtlPremiumIntelligence
+    // builds it from these two and names it by its file).
+    public partial class PremiumIntelligenceData
+    {
+        private const int FileSignature = 1463415063;
+        private const int FileVersion = 1;
+
+        public SymbolDefinitionList SymbolDefinitions { get; set; }
+
+        public List<PIEntry> Results { get; set; }
+
+        public string FileName { get; set; }
+
+        // What a SymbolDefinition holds of its symbol: the selection, its colour and its last price.
+        internal struct SymbolSelectionEntry
+        {
+            internal DataFeed.SymbolSelection Selection;
+            internal Color HighlightColor;
+            internal double? OptionalValue;
+        }
+
+        // The record SerializationSupport.Write puts after its marker: the symbol list and the entries, each through the
+        // writers SerializationSupport holds for them; ReadBinary reads the same back.
+        internal void WriteBinary(BinaryWriter writer, bool withOptionsChain)
+        {
+            writer.Write(FileSignature);
+            writer.Write(FileVersion);
+            writer.WriteSymbolDefinitionList(SymbolDefinitions, withOptionsChain);
+            int count = Results?.Count ?? 0;
+            writer.Write(count);
+            for (int i = 0; i < count; i++)
+                writer.WritePIEntry(Results[i]);
+        }
+
+        internal static PremiumIntelligenceData ReadBinary(BinaryReader reader)
+        {
+            if (reader.ReadInt32() != FileSignature)
+                return null;
+            reader.ReadInt32();
+            var data = new PremiumIntelligenceData { SymbolDefinitions = reader.ReadSymbolDefinitionList(), Results = new List<PIEntry>() };
+            int count = reader.ReadInt32();
+            for (int i = 0; i < count; i++)
+            {
+                PIEntry entry = reader.ReadPIEntry();
+                if (entry != null)
+                    data.Results.Add(entry);
+            }
+            return data;
+        }
+
+        internal static bool ReadFlag(BinaryReader reader, int key1, char key2)
+        {
+            return reader.ReadBoolean();
+        }
+    }
+
+    public partial class AddOptionToStrategyEventArgs
+    {
+        internal static int GenerateRandomValue<T0>(T0 random, int maxValue, int key1, int key2) where T0 : Random
+        {
+            return random.Next(maxValue);
+        }
+    }
+
+    public partial class PIEntry
+    {
+        // The block calneVo.LoadSave.Write puts down (its length, then its bytes), read back into the stream.
+        internal static void ReadStream(BinaryReader reader, MemoryStream stream, char key1, int key2)
+        {
+            calneVo.LoadSave.Read(reader, stream);
+        }
+
+        internal static void ReadStream(BinaryReader reader, MemoryStream stream)
+        {
+            calneVo.LoadSave.Read(reader, stream);
+        }
+    }
+
+    public partial class SymbolDefinitionList
+    {
+        internal static string GetTradingClass(DataFeed.OptionChainTradingClassExpirySelection selection, int key1, int key2)
+        {
+            return selection.TradingClass;
+        }
+    }
+}
+
+namespace IxroLio.UI.Internals
+{
+    // The block writer SymbolDefinitionList names; it is calneVo.LoadSave.Write, whose block PIEntry.ReadStream reads.
+    internal static class Support
+    {
+        internal static void CopyData(MemoryStream stream, BinaryWriter target)
+        {
+            calneVo.LoadSave.Write(target, stream);
+        }
+    }
+}
+
+namespace IxroLio.Tools
+{
+    public partial class ctlOptionEvaluator
+    {
+        // The calls pin key 41 as the smaller of the two (a factor capped at 7 days, then floored at 1) and key 42 as the
+        // larger (a divisor kept away from zero), as in ႥႷ; the delta factor capped at 1 (key 876) takes the smaller too.
+        internal static double ApplyBoundFunction(double first, double second, char key1, char key2)
+        {
+            if ((key1 ^ key2) == 42)
+                return Math.Max(first, second);
+            return Math.Min(first, second);
+        }
+
+        internal static Color GetLightStyleColor(Color darkStyleColor, int key1, char key2)
+        {
+            return Color.Empty;
+        }
+    }
+
+    public partial class DpdChartControl
+    {
+        internal static void WriteOptionChain(BinaryWriter writer, DataFeed.OptionChain chain, int key1, int key2)
+        {
+            writer.Write(chain);
+        }
+    }
+
+    public partial class FrmExportSettings
+    {
+        internal static int ReadInt32Value(BinaryReader reader, int key1, char key2)
+        {
+            return reader.ReadInt32();
+        }
+    }
+
+    public partial class ProbabilityMapCalculator
+    {
+        internal static void WriteSymbolSelection(BinaryWriter writer, DataFeed.SymbolSelection selection, char key1, char key2)
+        {
+            writer.Write(selection);
+        }
+
+        internal static bool IsEmptyValue<T0>(T0 value, char key1, int key2) where T0 : class
+        {
+            return string.IsNullOrEmpty(value as string);
+        }
+    }
+
+    public static partial class SerializationSupport
+    {
+        internal static bool IsInfiniteValue(double value, int key1, char key2)
+        {
+            return double.IsInfinity(value);
+        }
+    }
+
+    internal static partial class PropertyAccessors
+    {
+        internal static DateTime GetExpiry<T0>(T0 selection, int key1, int key2) where T0 : DataFeed.OptionChainTradingClassExpirySelection
+        {
+            return selection.Expiry;
+        }
+    }
+}
+
+namespace IxroLio.Tools.Forms
+{
+    internal static partial class CtlAnalysisChartSettingsAxis
+    {
+        internal static void WriteString(BinaryWriter writer, string value, char key1, int key2)
+        {
+            writer.Write(value);
+        }
+    }
+
+    internal static partial class frmAnalysisChartSettings
+    {
+        internal static void WriteInt(BinaryWriter writer, int value, int key1, int key2)
+        {
+            writer.Write(value);
+        }
+
+        // PIEntry.WriteTo writes the time to expiry in milliseconds (GetDurationInUnit, key 27).
+        internal static TimeSpan ToTimeSpan(double milliseconds, char key1, int key2)
+        {
+            return TimeSpan.FromMilliseconds(milliseconds);
+        }
+    }
+}
+
+namespace IxroLio.Tools.Resources
+{
+    internal sealed partial class ctlMarketStrategy
+    {
+        internal static void WriteFlag(BinaryWriter writer, bool value, int key1, int key2)
+        {
+            writer.Write(value);
+        }
+    }
+
+    internal sealed partial class ctlMontecarlo
+    {
+        internal static DateTime ConvertFromBinaryTime(long value, int key1, int key2)
+        {
+            return DateTime.FromBinary(value);
+        }
+    }
+}
+
+namespace PremiumIntelligenceUi
+{
+    internal sealed partial class PayoffChartPanel
+    {
+        internal static string ReadText(BinaryReader reader, int key1, int key2)
+        {
+            return reader.ReadString();
+        }
+
+        // The same wrapper stands in PayoffChartPanel.11.cs, which is still out of the build; this one goes when it comes in.
+        internal static DataFeed.SymbolSelection ReadSymbolSelection<T0>(T0 reader, bool flag, int check1, char check2) where T0 : BinaryReader
+        {
+            return reader.ReadSymbolSelection(flag);
+        }
+    }
+
+    internal sealed partial class PremiumEntryList
+    {
+        internal static long SeekStream<T0>(T0 stream, long offset, SeekOrigin origin, int key1, int key2) where T0 : Stream
+        {
+            return stream.Seek(offset, origin);
+        }
+    }
+
+    internal sealed partial class SymbolGridControl
+    {
+        internal static double ComputeLogarithm(double value, int key1, int key2)
+        {
+            return Math.Log(value);
+        }
+
+        internal static void WriteInt64(BinaryWriter writer, long value, int key1, char key2)
+        {
+            writer.Write(value);
+        }
+    }
+}

@@ -1,0 +1,557 @@
+// Proxy wrappers that the Monte Carlo panel (ctlMontecarlo) calls, in the classes its calls name; no file of the part
+// holds them. Each does what its name and arguments say; the trailing char/int arguments are obfuscation. Where one name
+// stands for several behaviours, the keys (key1 ^ key2) choose, and only the cases that the calls pin are written (each
+// says what pins it). Colour proxies whose key no call pins give Color.Empty.
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.Globalization;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+using DevComponents.DotNetBar;
+using DevComponents.DotNetBar.Metro.ColorTables;
+using DevComponents.DotNetBar.Rendering;
+using DevComponents.DotNetBar.SuperGrid;
+
+namespace IxroLio.Tools
+{
+    public partial class ctlOptionEvaluator
+    {
+        // ctlOptionEvaluator's constructor colours its tab strip and control box from the canvas colour of the same
+        // parameters where ctlMontecarlo's calls GetBaseColor: the canvas colour.
+        internal static Color GetBaseColor(ref MetroColorGeneratorParameters parameters, char key1, int key2)
+        {
+            return parameters.CanvasColor;
+        }
+
+        // Guess: the canvas colour too (ctlMontecarlo.InitializeChartSeries takes the light/dark choice and the chart back
+        // colours from it, as the other tools do from the canvas colour).
+        internal static Color GetMetroColor(ref MetroColorGeneratorParameters parameters, char key1, int key2)
+        {
+            return parameters.CanvasColor;
+        }
+
+        // ctlMontecarlo.ProgressLogger pins the keys: key 41 keeps the running minimum, key 42 the running maximum.
+        internal static double ႥႷ(double current, double value, char key1, char key2)
+        {
+            switch ((key1 ^ key2) - 41)
+            {
+                case 0:
+                    return Math.Min(current, value);
+                case 1:
+                    return Math.Max(current, value);
+            }
+            return current;
+        }
+    }
+
+    public partial class ctlOptionEvaluatorChart2D
+    {
+        internal static CultureInfo GetInvariantCulture(int key1, int key2)
+        {
+            return CultureInfo.InvariantCulture;
+        }
+
+        internal static void SetColors(SuperTabLinearGradientColorTable table, Color[] colors, char key1, char key2)
+        {
+            table.Colors = colors;
+        }
+    }
+
+    public partial class ctlOptionEvaluatorChart3D
+    {
+        internal static void SetDoubleInputValue(beeUI.beeDoubleInput input, double value, int key1, int key2)
+        {
+            input.Value = value;
+        }
+
+        internal static Color MakeColor(int alpha, Color color, char key1, char key2)
+        {
+            return Color.FromArgb(alpha, color);
+        }
+
+        // ctlMontecarlo.InitializeChartSeries pins key 30: the text colour it hands (the foreground it gives axes, titles
+        // and legends). Key 63 takes the scheme's canvas colour next to the chart's own back colour: the chart's back
+        // colour. Other keys are not pinned.
+        internal static void SetChartColors<T0>(T0 chart, Color color, char key1, int key2) where T0 : Chart
+        {
+            switch ((key1 ^ key2))
+            {
+                case 30:
+                    chart.ForeColor = color;
+                    break;
+                case 63:
+                    chart.BackColor = color;
+                    break;
+            }
+        }
+    }
+
+    public partial class ctlVolatilityCalculator
+    {
+        internal static Color BuildColor(int key1, int key2)
+        {
+            return Color.Empty;
+        }
+
+        internal static SuperTabLinearGradientColorTable GetSuperTabGradient(SuperTabColorTable table, char key1, char key2)
+        {
+            return table.Background;
+        }
+
+        internal static void SetGridReadOnly(GridPanel panel, bool value, char key1, char key2)
+        {
+            panel.ReadOnly = value;
+        }
+
+        internal static void ClearGridSorting(GridPanel panel, int key1, int key2)
+        {
+            panel.ClearSort();
+        }
+
+        internal static double[] GetDataPointValues<T0>(T0 point, char key1, char key2) where T0 : DataPoint
+        {
+            return point.YValues;
+        }
+
+        // The simulated paths as one flat array, columns × rows (FillVirtualRow and RenderSimulationChart check its length
+        // against XSize × YSize).
+        internal static object GetSimulationResults(Montecarlo.Montecarlo simulator, char key1, int key2)
+        {
+            return simulator.GetMatrice();
+        }
+
+        internal static double[] GetValues(Montecarlo.Montecarlo simulator, char key1, int key2)
+        {
+            return simulator.GetMatrice();
+        }
+
+        internal static void SetBorderColorCustom<T0>(T0 properties, Color color, char key1, int key2) where T0 : DataPointCustomProperties
+        {
+            properties.BorderColor = color;
+        }
+    }
+
+    public partial class DpdCalculator
+    {
+        internal static LabelStyle GetLabelStyle<T0>(T0 axis, int key1, int key2) where T0 : Axis
+        {
+            return axis.LabelStyle;
+        }
+
+        internal static void SetRowHeaders(GridPanel panel, bool value, char key1, int key2)
+        {
+            panel.ShowRowHeaders = value;
+        }
+    }
+
+    public partial class DpdChartControl
+    {
+        internal static bool IsNaNValue(double value, int key1, int key2)
+        {
+            return double.IsNaN(value);
+        }
+
+        // ctlMontecarlo.ProgressLogger pins key 125: the standard deviation from the variance, the square root.
+        internal static double ComputeSqrtCeiling(double value, char key1, char key2)
+        {
+            if ((key1 ^ key2) == 125)
+                return Math.Sqrt(value);
+            return Math.Ceiling(value);
+        }
+    }
+
+    public partial class FrmExportSettings
+    {
+        internal static Font GetControlFont(Control control, int key1, int key2)
+        {
+            return control.Font;
+        }
+    }
+
+    public partial class ProbabilityMapCalculator
+    {
+        internal static calneVo.LanguageSettings.Language GetCurrentLanguage(int key1, int key2)
+        {
+            return calneVo.LanguageSettings.CurrentLanguageID;
+        }
+
+        internal static void GetPriceExtremes(Montecarlo.Montecarlo simulator, ref double lowest, ref double highest, int key1, int key2)
+        {
+            simulator.GetFinalPricesExtremes(out lowest, out highest);
+        }
+
+        internal static void SetIntegerValue(DevComponents.Editors.IntegerInput input, int value, int key1, int key2)
+        {
+            input.Value = value;
+        }
+
+        internal static void SetLineColor<T0>(T0 grid, Color color, char key1, char key2) where T0 : Grid
+        {
+            grid.LineColor = color;
+        }
+    }
+
+    public static partial class SerializationSupport
+    {
+        internal static Color MakeColorFromArgb(int alpha, int red, int green, int blue, int key1, char key2)
+        {
+            return Color.FromArgb(alpha, red, green, blue);
+        }
+
+        internal static double GetProbEndUpper(Montecarlo.Montecarlo simulator, double upLimit, int key1, int key2)
+        {
+            return simulator.ProbEndUpper(upLimit);
+        }
+
+        // ctlMontecarlo.RefreshResults pins the keys: key 31 gives the share of runs that end between the two levels,
+        // key 32 the share of runs that are between them (the path block).
+        internal static double CalculateProbability(Montecarlo.Montecarlo simulator, double lowLimit, double highLimit, int key1, int key2)
+        {
+            if ((key1 ^ key2) == 32)
+                return simulator.ProbBetween(lowLimit, highLimit);
+            return simulator.ProbEndBetween(lowLimit, highLimit);
+        }
+
+        internal static int GetYSize(Montecarlo.Montecarlo simulator, char key1, int key2)
+        {
+            return simulator.YSize();
+        }
+
+        internal static bool IsDataPointEmpty<T0>(T0 point, int key1, char key2) where T0 : DataPoint
+        {
+            return point.IsEmpty;
+        }
+
+        internal static void SetTitleForeColor<T0>(T0 axis, Color color, char key1, int key2) where T0 : Axis
+        {
+            axis.TitleForeColor = color;
+        }
+
+        internal static void SetVisible(GridGroupByRow row, bool visible, char key1, int key2)
+        {
+            row.Visible = visible;
+        }
+    }
+
+    internal static partial class PropertyAccessors
+    {
+        internal static StripLinesCollection GetStripLines<T0>(T0 axis, int key1, int key2) where T0 : Axis
+        {
+            return axis.StripLines;
+        }
+
+        internal static double GetLowerProbability(Montecarlo.Montecarlo simulator, double downLimit, char key1, int key2)
+        {
+            return simulator.ProbLower(downLimit);
+        }
+    }
+
+    public partial class ctlMarketStrategy
+    {
+        // ctlMontecarlo.7 reads the three level strip lines of the price chart on AxisY2, which the calls with key 56 take.
+        internal static Axis GetChartAxis<T0>(T0 area, int key1, char key2) where T0 : ChartArea
+        {
+            return area.AxisY2;
+        }
+    }
+}
+
+namespace IxroLio.Tools.Resources
+{
+    internal sealed partial class ctlMarketStrategy
+    {
+        internal static void ApplyGridPanelFilterSettings(GridPanel panel, bool value, int key1, char key2)
+        {
+            panel.EnableFiltering = value;
+        }
+
+        internal static Color ChooseColorByCode(int key1, int key2)
+        {
+            return Color.Empty;
+        }
+
+        internal static long GetElapsedTicks<T0>(T0 stopwatch, char key1, int key2) where T0 : Stopwatch
+        {
+            return stopwatch.ElapsedTicks;
+        }
+
+        internal static void SetSelectedIndex(DevComponents.DotNetBar.Controls.ComboBoxEx comboBox, int index, int key1, int key2)
+        {
+            comboBox.SelectedIndex = index;
+        }
+    }
+
+    internal sealed partial class ctlMontecarlo
+    {
+        internal static Grid GetMajorTickMark<T0>(T0 axis, int key1, int key2) where T0 : Axis
+        {
+            return axis.MajorTickMark;
+        }
+
+        // The texts of the two result choices are resources that are not in the source.
+        internal static string LookupResourceText()
+        {
+            return string.Empty;
+        }
+
+        internal static string LookupResourceAlternate()
+        {
+            return string.Empty;
+        }
+    }
+
+    internal sealed partial class ctlStrategyEvaluator
+    {
+        internal static TitleCollection GetChartTitles<T0>(T0 chart, int key1, int key2) where T0 : Chart
+        {
+            return chart.Titles;
+        }
+
+        internal static ComboBox.ObjectCollection GetComboItems(DevComponents.DotNetBar.Controls.ComboBoxEx comboBox, int key1, int key2)
+        {
+            return comboBox.Items;
+        }
+
+        // Two calls a legend with the same text colour: its text (ForeColor) and its title (TitleForeColor).
+        internal static void SetLegendColors<T0>(T0 legend, Color color, char key1, char key2) where T0 : Legend
+        {
+            legend.ForeColor = color;
+            legend.TitleForeColor = color;
+        }
+    }
+}
+
+namespace IxroLio.Tools.Forms
+{
+    internal static partial class CtlAnalysisChartSettingsAxis
+    {
+        internal static double GetProbEndLower(Montecarlo.Montecarlo simulator, double downLimit, int key1, char key2)
+        {
+            return simulator.ProbEndLower(downLimit);
+        }
+
+        internal static Color PickColor(char key1, int key2)
+        {
+            return Color.Empty;
+        }
+
+        internal static void SetControlFont(Control control, Font font, int key1, int key2)
+        {
+            control.Font = font;
+        }
+
+        internal static void SetSelectedTabIndex(SuperTabControl tabs, int index, int key1, char key2)
+        {
+            tabs.SelectedTabIndex = index;
+        }
+    }
+
+    internal static partial class frmOptionEvaluator
+    {
+        internal static Color GetBackColor<T0>(T0 stripLine, int key1, int key2) where T0 : StripLine
+        {
+            return stripLine.BackColor;
+        }
+
+        // Guess: nothing pins what the default constructor does to its two charts here (the other constructor does
+        // without it); the chart is redrawn.
+        internal static void InitializeChart(Chart chart, int key1, int key2)
+        {
+            chart.Invalidate();
+        }
+
+        internal static void SetPointColor<T0>(T0 properties, Color color, char key1, char key2) where T0 : DataPointCustomProperties
+        {
+            properties.Color = color;
+        }
+    }
+}
+
+namespace IxroLio.Tools.LongShortPremiumIntelligence
+{
+    public partial class AddOptionToStrategyEventArgs
+    {
+        internal static Color ResolveStatusColor(int key1, int key2)
+        {
+            return Color.Empty;
+        }
+
+        internal static void RestartTimer<T0>(T0 stopwatch, char key1, char key2) where T0 : Stopwatch
+        {
+            stopwatch.Restart();
+        }
+
+        internal static void SetStripLineBorderColor<T0>(T0 stripLine, Color color, int key1, char key2) where T0 : StripLine
+        {
+            stripLine.BorderColor = color;
+        }
+    }
+
+    public partial class PIEntry
+    {
+        internal static ChartAreaCollection GetChartAreas<T0>(T0 chart, char key1, int key2) where T0 : Chart
+        {
+            return chart.ChartAreas;
+        }
+
+        internal static Grid GetMajorGrid<T0>(T0 axis, char key1, int key2) where T0 : Axis
+        {
+            return axis.MajorGrid;
+        }
+
+        internal static Color GetPointColor<T0>(T0 properties, int key1, int key2) where T0 : DataPointCustomProperties
+        {
+            return properties.Color;
+        }
+    }
+
+    public partial class PremiumIntelligenceData
+    {
+        // The constructors create the window handle only when this says it is not there yet (ctlOptionEvaluator's
+        // constructor does the same with IsHandleCreated).
+        internal static bool FocusIfReady(Control control, int key1, char key2)
+        {
+            return control.IsHandleCreated;
+        }
+
+        internal static SuperTabControlBoxStateColorTable GetControlBoxColors(SuperTabColorTable table, int key1, int key2)
+        {
+            return table.ControlBoxDefault;
+        }
+
+        internal static SeriesCollection GetSeries<T0>(T0 chart, char key1, char key2) where T0 : Chart
+        {
+            return chart.Series;
+        }
+
+        internal static double[] GetSimulatedPrices(Montecarlo.Montecarlo simulator, int key1, int key2)
+        {
+            return simulator.GetFinalPrices();
+        }
+
+        // Set to 1 as the market strategy grid sets RowHeaderIndexOffset in its designer.
+        internal static void SetRowMetrics(GridPanel panel, int value, int key1, char key2)
+        {
+            panel.RowHeaderIndexOffset = value;
+        }
+    }
+
+    public static partial class SerializationSupport
+    {
+        internal static void InitializeControl(Control control, int key1, char key2)
+        {
+            DevComponents.DotNetBar.StyleManager.UpdateAmbientColors(control);
+        }
+
+        internal static void SetControlVisibility(Control control, bool visible, int key1, int key2)
+        {
+            control.Visible = visible;
+        }
+    }
+
+    public partial class SymbolDefinitionList
+    {
+        internal static int GetCalcIndex<T0>(T0 simulator, int ix, int iy, char key1, char key2) where T0 : Montecarlo.Montecarlo
+        {
+            return simulator.CalcIndex(ix, iy);
+        }
+
+        internal static GridGroupByRow GetGroupByRow(GridPanel panel, int key1, char key2)
+        {
+            return panel.GroupByRow;
+        }
+
+        internal static SuperTabColorTable GetTabStripColor(SuperTabControl tabs, int key1, char key2)
+        {
+            return tabs.TabStripColor;
+        }
+
+        internal static void SetSliderValue(DevComponents.DotNetBar.Controls.Slider slider, int value, int key1, char key2)
+        {
+            slider.Value = value;
+        }
+    }
+}
+
+namespace PremiumIntelligenceUi
+{
+    internal sealed partial class AnalysisGridPanel
+    {
+        internal static void ApplyTitleForeColor<T0>(T0 title, Color color, char key1, int key2) where T0 : Title
+        {
+            title.ForeColor = color;
+        }
+
+        internal static string CombineFormat(string first, string second, string third, char key1, char key2)
+        {
+            return string.Concat(first, second, third);
+        }
+
+        internal static void SetBackColor<T0>(T0 control, Color color, int key1, int key2) where T0 : Control
+        {
+            control.BackColor = color;
+        }
+    }
+
+    internal sealed partial class PayoffChartPanel
+    {
+        internal static MetroColorGeneratorParameters GetMetroColorParameters(char key1, int key2)
+        {
+            return DevComponents.DotNetBar.StyleManager.MetroColorGeneratorParameters;
+        }
+
+        internal static GridPanel GetPrimaryGrid(SuperGridControl grid, int key1, int key2)
+        {
+            return grid.PrimaryGrid;
+        }
+    }
+
+    internal sealed partial class PremiumEntryList
+    {
+        internal static int GetColorLuminance(Color color, int key1, char key2)
+        {
+            return calneVo.Extensions.Luminance(color);
+        }
+
+        // ctlMontecarlo.OnCustomizeLegend calls it without the trailing arguments.
+        internal static int GetColorLuminance(Color color)
+        {
+            return calneVo.Extensions.Luminance(color);
+        }
+
+        internal static double GetProbabilityUpper(Montecarlo.Montecarlo simulator, double upLimit, char key1, int key2)
+        {
+            return simulator.ProbUpper(upLimit);
+        }
+
+        internal static void SetTabBoxImage(SuperTabControlBoxStateColorTable colors, Color color, char key1, char key2)
+        {
+            colors.Image = color;
+        }
+    }
+
+    internal sealed partial class SymbolGridControl
+    {
+        internal static void LogError(zalneBex.Logger logger, Exception exception, char key1, int key2)
+        {
+            logger.Error(exception);
+        }
+
+        // ctlMontecarlo.InitializeChartSeries pins the keys: it colours each level strip line with key 120 (then the border
+        // from the back colour) and with key 121 takes the back colour again for the label, as its comment says and as it
+        // sets BackColor, BorderColor and ForeColor of the distribution chart's strip lines in the same order.
+        internal static void SetStripLineColors<T0>(T0 stripLine, Color color, char key1, int key2) where T0 : StripLine
+        {
+            switch ((key1 ^ key2) - 120)
+            {
+                case 0:
+                    stripLine.BackColor = color;
+                    break;
+                case 1:
+                    stripLine.ForeColor = color;
+                    break;
+            }
+        }
+    }
+}
