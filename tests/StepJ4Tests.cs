@@ -76,7 +76,7 @@ namespace Tests.StepJ4
                 Assert.True(WaitFor(() => feed.GetConnectedItems().Any(i => i.Symbol == "J4A" && i.NumSubscriptions == 1)));
                 Assert.Equal(2, feed.GetSubscribedCount());
                 feed.UnSubscribe(a);
-                Assert.True(WaitFor(() => feed.GetSubscribedCount() == 1));
+                Assert.True(WaitFor(() => feed.GetSubscribedCount() == 1 && feed.GetConnectedItems().Count == 1));
                 Assert.Equal("J4B", feed.GetConnectedItems().Single().Symbol);
             }
             finally
