@@ -41,6 +41,8 @@ namespace calneVo
         ADVANCED_PUT_CALL_PARITY = 99,
         PREMIUM_INTELLIGENCE = 100,
         // its code is not in the source: a number no licence grants, so the Bloomberg data check refuses
-        BLOOMBERG_DATA = 1000
+        BLOOMBERG_DATA = 1000,
+        // its code is not in the source: a number no licence grants, so the MetaStock feed's login check refuses
+        Metastock = 1001
     }
 }

@@ -14,7 +14,6 @@ using DevComponents.DotNetBar.SuperGrid.Style;
 using System.Windows.Forms.DataVisualization.Charting;
 using Nevron.Chart.WinForm;
 using Nevron.Chart;
-using Nevron.System;
 using fenviLin;
 using calneVo;
 using beeOptimizer;
@@ -24,7 +23,6 @@ using beeScripts;
 using DataFeed;
 using zalneBex;
 using beeUserFunctionManager;
-using EasyScript.NET;
 using System.Windows.Forms.DataVisualization;
 using System.Runtime.InteropServices.ComTypes;
 

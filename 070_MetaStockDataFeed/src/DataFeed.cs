@@ -694,8 +694,7 @@ namespace MetaStockDataFeed
             // The single & evaluates both calls every time. Login is refused only when the user is
             // not an admin and CheckPermission returns true; in that case the error is logged and
             // also shown in a dialog.
-            // calneVo.UserPermissions has no Metastock member (nor a number for it): 0 is a permission no user holds, so a non-admin user stays refused.
-            if (!MetastockDataPreview.TagPerPoints.IsAdminUser(215, '\u009A') & UiHelpers.CheckPermission((calneVo.UserPermissions)0, '±', 210))
+            if (!MetastockDataPreview.TagPerPoints.IsAdminUser(215, '\u009A') & UiHelpers.CheckPermission(calneVo.UserPermissions.Metastock, '±', 210))
             {
                 var errors = My.Resources.MetaStockDataFeed.LocalizedString11();
                 My.Resources.immaginiBottoni.LogError<object, Logger>(images.GetLogger(981, 'Ϩ'), errors as string, 'ý', 216);

@@ -264,6 +264,7 @@ namespace DevComponents.Editors
         public double MinValue { get => min; set { min = value; if (this.value < value) Value = value; } }
         public double MaxValue { get => max; set { max = value; if (this.value > value) Value = value; } }
         public double Increment { get; set; } = 1;
+        public HorizontalAlignment Alignment { get => TextAlign; set => TextAlign = value; }
         public new object ValueObject { get => IsEmpty ? null : (object)Value; set { if (value == null) { IsEmpty = true; Text = ""; } else Value = Convert.ToDouble(value); } }
         protected override void ParseText() { if (double.TryParse(Text, NumberStyles.Any, CultureInfo.CurrentCulture, out var v)) Value = v; else if (string.IsNullOrEmpty(Text) && AllowEmptyState) IsEmpty = true; else Text = FormatValue(value); }
         // An integer-only DisplayFormat (e.g. "D2") cannot format a double: the value then shows in the general format.

@@ -177,6 +177,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
 		public TickMark MajorTickMark { get; } = new TickMark();
 
+		public TickMark MinorTickMark { get; } = new TickMark();
+
 		public AxisScaleView ScaleView { get; } = new AxisScaleView();
 
 		public AxisScrollBar ScrollBar { get; } = new AxisScrollBar();

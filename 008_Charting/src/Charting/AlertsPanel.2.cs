@@ -20,7 +20,7 @@ using PrinoTec.EasyScript;
 
 namespace Charting
 {
-    internal sealed class AlertsPanel : UserControl
+    internal sealed partial class AlertsPanel : UserControl
     {
         private ConcurrentDictionary<string, Alert> m_alerts;
         private List<ControlHelper2> m_messages;

@@ -15,7 +15,7 @@ using Font = System.Drawing.Font;
 
 namespace Charting
 {
-	internal sealed class ChartSettingsForm : MetroForm
+	internal sealed partial class ChartSettingsForm : MetroForm
 	{
 		public ChartSettingsForm(ctlChart2 chart)
 		{

@@ -20,7 +20,7 @@ namespace Charting
 	using beeUI;
 	using PrinoTec.EasyScript;
 
-	internal sealed class ExpertListControl : UserControl
+	internal sealed partial class ExpertListControl : UserControl
 	{
 		/// <summary>
 		/// Every live panel registers itself here in the constructor and removes itself in Dispose.
@@ -324,7 +324,8 @@ namespace Charting
 
 				// The gauge is taken from the given chart's own panel, which can be a different
 				// instance from this one.
-				var gauge = chart.chartHost.ExpertList.Gauge;
+				// (ContentPanel: the host's one ExpertListControl.)
+				var gauge = chart.chartHost.ContentPanel.Gauge;
 
 				switch (signals.Side)
 				{

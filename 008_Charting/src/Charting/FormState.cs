@@ -80,13 +80,13 @@ namespace Charting
         }
 
         [System.Security.SecuritySafeCritical]
-        internal static void LogDebugFormat<T0, T1, T2>(T0 logger, T2 format, T1 argument, char key1, char key2) where T0 : Logger where T2 : class
+        internal static void LogDebugFormat<T0, T1, T2>(T0 logger, T2 format, T1 argument, char key1 = default, char key2 = default) where T0 : Logger where T2 : class
         {
             ((Logger)logger).DebugFormat((string)(object)format, (object)argument);
         }
 
         [System.Security.SecuritySafeCritical]
-        internal static bool IsInvalidNumber(double value, char key1, char key2)
+        internal static bool IsInvalidNumber(double value, char key1 = default, char key2 = default)
         {
             // Only NaN counts as invalid here; positive and negative infinity return false.
             return double.IsNaN(value);

@@ -60,7 +60,7 @@ namespace Charting
             control.Size = size;
         }
 
-        internal static int GetFirstVisibleRecord(AxSTOCKCHARTXLib.AxStockChartX chart, int key1, char key2)
+        internal static int GetFirstVisibleRecord<T0>(T0 chart, int key1, char key2) where T0 : AxSTOCKCHARTXLib.AxStockChartX
         {
             return chart.FirstVisibleRecord;
         }

@@ -92,7 +92,7 @@ namespace Charting
                 1,
                 this.m_chart.Multiplier,
                 OptimizationPanel.ResolveString(22, 7, 708861731),
-                ChartExtensions.ToTimeFrame(this.m_chart.Source.Periodicity()),
+                ChartExtensions.ToTimeFrame(this.m_chart.Source.GetTimeFrame()),
                 this.m_chart.GetSymbol(),
                 1,
                 (IProgress<Tuple<int, int, TimeSpan>>)null,

@@ -20,7 +20,7 @@ namespace Charting
 	/// ranges marked in the grid on a background task. Results arrive on the UI thread through
 	/// Invoke.
 	/// </summary>
-	sealed class OptimizationRunner : BacktestChartPanel
+	sealed partial class OptimizationRunner : BacktestChartPanel
 	{
 		#region Variables
 

@@ -17,7 +17,7 @@ using ComboItem = DevComponents.Editors.ComboItem;
 
 namespace Charting
 {
-    internal sealed class OptimizeParameterForm : RibbonForm
+    internal sealed partial class OptimizeParameterForm : RibbonForm
     {
         private System.Windows.Forms.Label stepLabel;
         private ButtonX okButton;
@@ -312,7 +312,7 @@ namespace Charting
         }
 
         [SecuritySafeCritical]
-        internal static string ReplaceString<T0>(T0 text, char oldChar, char newChar, char key1, short key2) where T0 : class
+        internal static string ReplaceString<T0>(T0 text, char oldChar, char newChar, char key1 = default, short key2 = default) where T0 : class
         {
             // If text is not a string, the "as" cast yields null and Replace throws
             // NullReferenceException.

@@ -292,7 +292,7 @@ namespace Charting
                     label = string.Concat(label, base.barIndex.ToString(), beeChart.Resources.frmOrderCancelOrder.DecodeString(771365968, 8, 14));
                 // The exit level is snapped to a valid price for the source before it is labelled,
                 // recorded and drawn.
-                price = Chart.Source.RoundToValidPrice(price);
+                price = Chart.Source.RoundTick(price);
                 symbolType = SymbolType.soExitSymbolObject;
                 tradeSignal = TradeSignalType.TAKE_PROFIT;
                 orderType = OrderSignalType.ST_TakeProfit;
@@ -307,7 +307,7 @@ namespace Charting
                     label = string.Concat(label, beeChart.Resources.frmOptimizeParameter.DecodeString(78271613, null, 2, '\u00EF'));
                 else
                     label = string.Concat(label, base.barIndex.ToString(), SignalColorEditor.DecodeString(1, 1637666748, 24, 3L));
-                price = Chart.Source.RoundToValidPrice(price);
+                price = Chart.Source.RoundTick(price);
                 symbolType = SymbolType.soExitSymbolObject;
                 tradeSignal = TradeSignalType.STOP_LOSS;
                 orderType = OrderSignalType.ST_StopLoss;
@@ -322,7 +322,7 @@ namespace Charting
                     label = string.Concat(label, ControllerSelectionForm.LookupString('\u0099', 6, 1681117884));
                 else
                     label = string.Concat(label, base.barIndex.ToString(), SignalColorEditor.DecodeString(2, 1637666786, 24, 15L));
-                price = Chart.Source.RoundToValidPrice(price);
+                price = Chart.Source.RoundTick(price);
                 symbolType = SymbolType.soExitSymbolObject;
                 tradeSignal = TradeSignalType.TRAILING_STOP;
                 orderType = OrderSignalType.ST_TrailingStop;

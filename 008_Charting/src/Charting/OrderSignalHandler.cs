@@ -26,7 +26,7 @@ namespace Charting
             beeChart.Properties.Resources.ConfigureStockChart<AxSTOCKCHARTXLib.AxStockChartX>(Chart.StockChartX1, true, 'ώ', 'Η');
             netPosition.Value = 0;
 
-            this.Chart().ClearManualOrdersSymbols();
+            this.Chart.ClearManualOrdersSymbols();
 
             if (by != null)
             {
@@ -48,9 +48,9 @@ namespace Charting
                     // of the current net position, so a position of +3 gives -3.
                     if (Math.Abs(buysell) < double.Epsilon) buysell = -netPosition.Value;
 
-                    Color primaryColor = this.Chart().SignalsStyle.ColorExitPrimary;
-                    Color secondaryColor = this.Chart().SignalsStyle.ColorExitSecondary;
-                    Color exactColor = this.Chart().SignalsStyle.ColorExitExact;
+                    Color primaryColor = this.Chart.SignalsStyle.ColorExitPrimary;
+                    Color secondaryColor = this.Chart.SignalsStyle.ColorExitSecondary;
+                    Color exactColor = this.Chart.SignalsStyle.ColorExitExact;
                     string tag = beeChart.Resources.frmObjectProperties.ConcatStrings<string, string>(beeChart.Resources.frmOptimizeParameter.DecodeString(78271592, e, 4, 'l'), beeChart.Resources.ctlChartRibbon.CreateGuid(123, 'x').ToString(), 397, 425);
                     string text = IndexRangeEventArgs.ResolveString(30, 4, 1836971047, 4L);
                     STOCKCHARTXLib.SymbolType symbolType = STOCKCHARTXLib.SymbolType.soExitSymbolObject;
@@ -81,9 +81,9 @@ namespace Charting
                             buysell = quantity;
                             netPosition.Value = netPosition.Value + quantity;
                             barIndex.Value = (int)record;
-                            primaryColor = this.Chart().SignalsStyle.ColorLongPrimary;
-                            secondaryColor = this.Chart().SignalsStyle.ColorLongSecondary;
-                            exactColor = this.Chart().SignalsStyle.ColorLongExact;
+                            primaryColor = this.Chart.SignalsStyle.ColorLongPrimary;
+                            secondaryColor = this.Chart.SignalsStyle.ColorLongSecondary;
+                            exactColor = this.Chart.SignalsStyle.ColorLongExact;
                             break;
                         case PrinoTec.EasyScript.SignalType.SELL:
                             barValue = DataEditForm.ReadBarValue<DataFeed.BarInterface>(bar, 19, 12);
@@ -98,9 +98,9 @@ namespace Charting
                             buysell = -buysell;
                             netPosition.Value = netPosition.Value - quantity;
                             barIndex.Value = (int)record;
-                            primaryColor = this.Chart().SignalsStyle.ColorShortPrimary;
-                            secondaryColor = this.Chart().SignalsStyle.ColorShortSecondary;
-                            exactColor = this.Chart().SignalsStyle.ColorShortExact;
+                            primaryColor = this.Chart.SignalsStyle.ColorShortPrimary;
+                            secondaryColor = this.Chart.SignalsStyle.ColorShortSecondary;
+                            exactColor = this.Chart.SignalsStyle.ColorShortExact;
                             break;
                         case PrinoTec.EasyScript.SignalType.EXIT:
                             // Exits against a flat position are skipped entirely. No symbol, entry
@@ -168,7 +168,7 @@ namespace Charting
                             // of the trade's quantity.
                             buysell = -netPosition.Value;
                             netPosition.Value = 0;
-                            exactColor = this.Chart().SignalsStyle.ColorStopLossExact;
+                            exactColor = this.Chart.SignalsStyle.ColorStopLossExact;
                             break;
                         case PrinoTec.EasyScript.SignalType.TAKE_PROFIT:
                             if (netPosition.Value == 0) continue;
@@ -178,7 +178,7 @@ namespace Charting
                             signalType = fenviLin.SignalType.ST_TakeProfit;
                             buysell = -netPosition.Value;
                             netPosition.Value = 0;
-                            exactColor = this.Chart().SignalsStyle.ColorTakeProfitExact;
+                            exactColor = this.Chart.SignalsStyle.ColorTakeProfitExact;
                             break;
                         case PrinoTec.EasyScript.SignalType.TRAILING_STOP:
                             if (netPosition.Value == 0) continue;
@@ -188,7 +188,7 @@ namespace Charting
                             signalType = fenviLin.SignalType.ST_TrailingStop;
                             buysell = -netPosition.Value;
                             netPosition.Value = 0;
-                            exactColor = this.Chart().SignalsStyle.ColorTrailingStopExact;
+                            exactColor = this.Chart.SignalsStyle.ColorTrailingStopExact;
                             break;
                     }
 

@@ -95,7 +95,7 @@ namespace Charting
 		}
 
 		[SecuritySafeCritical]
-		internal static void AppendChartValue<T0, T1>(T1 chart, T0 name, double time, double value, char key1, short key2) where T0 : class where T1 : AxSTOCKCHARTXLib.AxStockChartX
+		internal static void AppendChartValue<T0, T1>(T1 chart, T0 name, double time, double value, char key1 = default, short key2 = default) where T0 : class where T1 : AxSTOCKCHARTXLib.AxStockChartX
 		{
 			// The cast throws InvalidCastException when name is a non-null object that is not a
 			// string.

@@ -443,7 +443,7 @@ namespace Charting
             return container.Rows;
         }
 
-        internal static int GetCount<TSerie>(TSerie serie, int key, short salt) where TSerie : DataFeed.BarSerieInterface
+        internal static int GetCount<TSerie>(TSerie serie, int key = default, short salt = default) where TSerie : DataFeed.BarSerieInterface
         {
             return serie.Count;
         }

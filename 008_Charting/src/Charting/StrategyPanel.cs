@@ -45,7 +45,7 @@ namespace Charting
 
         public void SetChart(beeChart.ctlChart2 chart)
         {
-            ((BacktestChartPanel)Engine).SetChart(chart);
+            ((BacktestChartPanel)Engine).Chart = chart;
         }
 
         public jallaLix.frmSignalNotification GetNotification()

@@ -153,7 +153,7 @@ namespace beeChart
                 return;
             }
 
-            var timeFrame = ChartExtensions.PeriodicityPairToTimeFrame(backtest.SourceChart.Periodicity);
+            var timeFrame = ChartExtensions.PeriodicityPairToTimeFrame(backtest.SourceChart.GetTimeFrame());
 
             // With no orders there is nothing to report, so a task dialog naming the chart title
             // is shown and nothing else runs.

@@ -331,7 +331,7 @@ namespace beeChart
                 // has no value.
                 chart.StrategySettings.HasBacktestOpenPosition = chartHost.OptionsPanel.Engine.HasBacktestOpenPosition.Value;
 
-                chart.BacktestSettings.Name = chartHost.ChartPanel.GetAnalyzeStrategyName();
+                chart.BacktestSettings.Name = chartHost.ChartPanel.GetStrategyName();
                 chart.BacktestSettings.Settings.QuantityAmountMode = chartHost.ChartPanel.signalBox.SelectedIndex == 0
                     ? calneVo.QuantityAmountMode.FixedQuantity
                     : calneVo.QuantityAmountMode.Amount;

@@ -159,7 +159,7 @@ namespace beeChart
                 // The counts differ only when some stored orders were skipped for date or index.
                 // The template's list keeps them; only ManualChartOrders loses them.
                 if (this.ManualChartOrders.Count != Template.ManualChartOrders.Count)
-                    Logger.Main.Warning(beeChart.Resources.DataManager.LookupText(), Title, Template.ManualChartOrders.Count, ManualChartOrders.Count);
+                    Logger.Main.WarnFormat(beeChart.Resources.DataManager.LookupText(), Title, Template.ManualChartOrders.Count, ManualChartOrders.Count);
 
 
                 bool HasInvalidPositions = false;

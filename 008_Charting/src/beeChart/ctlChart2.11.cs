@@ -156,9 +156,9 @@ namespace beeChart
                     }
                     // An output shorter than the chart's record count is skipped, because the
                     // loops below read field.Data for every record from 0 to count - 1.
-                    if (field.Length < count)
+                    if (field.DataLength < count)
                     {
-                        OrderQuantityView.LogDebug(Logger.Main, "{0} {1} {2}", lookupKey, count, field.Length);
+                        OrderQuantityView.LogDebug(Logger.Main, "{0} {1} {2}", lookupKey, count, field.DataLength);
                         continue;
                     }
 

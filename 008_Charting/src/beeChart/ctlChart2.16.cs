@@ -31,7 +31,7 @@ namespace beeChart
 				((BacktestChartPanel)chartHost.OptionsPanel.Engine).GenerateReport(cr);
 				return;
 			}
-			if (!ChartExtensions.IsStringEmpty<string>(chartHost.ChartPanel.GetExpertName(), 573, 635))
+			if (!ChartExtensions.IsStringEmpty<string>(chartHost.ChartPanel.GetStrategyName(), 573, 635))
 			{
 				((BacktestChartPanel)chartHost.ChartPanel.Optimizer).GenerateReport(cr);
 				return;

@@ -36,7 +36,7 @@ namespace beeChart
 
         public static void ReloadAllSignals()
         {
-            OptimizerPanel.RefreshAllForms();
+            OptimizerPanel.RefreshAll();
             StrategyPanel.RefreshAll();
         }
 

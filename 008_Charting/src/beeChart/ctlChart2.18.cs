@@ -178,13 +178,15 @@ namespace beeChart
                 threshold = new System.Nullable<double>(Resources.frmOptimizeParameter.ReadStartValue(StockChartX1, line_id, 'ĩ', 317));
             }
 
+            // The dialog's results are its properties (HeaderColor, Value, IsEnabled, Values: the one
+            // colour, number, flag and list it returns).
             using (StrategySettingsForm form = new StrategySettingsForm(color, style, weight, with_font, font, threshold, parameters_enabled, parameters, has_line, with_alert))
             {
                 if (form.ShowDialog() == DialogResult.OK)
                 {
                     // ToOle yields a signed int. The cast to uint keeps its bit pattern so it can
                     // be handed to the chart.
-                    this.StockChartX1.set_ObjectColor(line_id, (uint)System.Drawing.ColorTranslator.ToOle(form.PreviewColor()));
+                    this.StockChartX1.set_ObjectColor(line_id, (uint)System.Drawing.ColorTranslator.ToOle(form.HeaderColor));
 
                     if (type != STOCKCHARTXLib.SelectedObjectType.Text && type != STOCKCHARTXLib.SelectedObjectType.Callout)
                     {
@@ -201,7 +203,7 @@ namespace beeChart
                     {
                         // Both price arguments take the same dialog value, so the line stays
                         // horizontal. The start and end records are kept as they were.
-                        this.StockChartX1.SetObjectPosition(line_id, this.StockChartX1.GetObjectStartRecord(line_id), form.MarginValue(), this.StockChartX1.GetObjectEndRecord(line_id), form.MarginValue());
+                        this.StockChartX1.SetObjectPosition(line_id, this.StockChartX1.GetObjectStartRecord(line_id), form.Value, this.StockChartX1.GetObjectEndRecord(line_id), form.Value);
 
                         ChartHLine line;
 
@@ -212,7 +214,7 @@ namespace beeChart
 
                         if (line == null)
                         {
-                            line = new ChartHLine(form.MarginValue(), ParameterInputForm.GetLastPriceOf(backtest.Bars, 'ʌ', 705), form.ShowFooter());
+                            line = new ChartHLine(form.Value, ParameterInputForm.GetLastPriceOf(backtest.Bars, 'ʌ', 705), form.IsEnabled);
 
                             // TryAdd leaves any entry that was added under the same key in the
                             // meantime untouched. In that case the new line object is not the one
@@ -221,9 +223,9 @@ namespace beeChart
                         }
                         else
                         {
-                            ChartSettingsPanel.SetLinePrice(line, form.MarginValue(), ParameterInputForm.GetLastPriceOf(backtest.Bars, 'ę', 340), 852, 'ͷ');
+                            ChartSettingsPanel.SetLinePrice(line, form.Value, ParameterInputForm.GetLastPriceOf(backtest.Bars, 'ę', 340), 852, 'ͷ');
 
-                            line.WithAlert = form.ShowFooter();
+                            line.WithAlert = form.IsEnabled;
 
                             // The update delegate ignores the value already stored and always
                             // returns the line that was just edited.
@@ -273,11 +275,11 @@ namespace beeChart
                         // ValueSeries must hold at least five values, because indexes 0 to 4 are
                         // read here and map to parameters 1 to 5. These writes target chartTitle
                         // rather than line_id.
-                        StockChartX1.set_LineStudyParam(chartTitle, 1, form.ValueSeries()[0]);
-                        StockChartX1.set_LineStudyParam(chartTitle, 2, form.ValueSeries()[1]);
-                        StockChartX1.set_LineStudyParam(chartTitle, 3, form.ValueSeries()[2]);
-                        StockChartX1.set_LineStudyParam(chartTitle, 4, form.ValueSeries()[3]);
-                        StockChartX1.set_LineStudyParam(chartTitle, 5, form.ValueSeries()[4]);
+                        StockChartX1.set_LineStudyParam(chartTitle, 1, form.Values[0]);
+                        StockChartX1.set_LineStudyParam(chartTitle, 2, form.Values[1]);
+                        StockChartX1.set_LineStudyParam(chartTitle, 3, form.Values[2]);
+                        StockChartX1.set_LineStudyParam(chartTitle, 4, form.Values[3]);
+                        StockChartX1.set_LineStudyParam(chartTitle, 5, form.Values[4]);
                     }
                 }
             }

@@ -33,13 +33,14 @@ namespace beeChart
 				return;
 			}
 			// Ordering is blocked while either panel reports a non-empty status string, and the
-			// user sees a message instead of the dialog.
-			if (!Charting.ChartExtensions.IsStringEmpty(chartHost.ChartPanel.ႭႠ(), 598, 528))
+			// user sees a message instead of the dialog. (The panels' strategy-name getters: the
+			// same test and messages as the trailing-stop check in ctlChart2.26.cs.)
+			if (!Charting.ChartExtensions.IsStringEmpty(chartHost.ChartPanel.GetStrategyName(), 598, 528))
 			{
 				Charting.ProgressPanel.ShowTaskDialog<string, System.Windows.Forms.IWin32Window, string>(beeChart.Resources.ctlChart.LocalizedText35(), beeChart.Resources.ctlChart.LocalizedText34(), true, null, 334, 301);
 				return;
 			}
-			if (!Charting.ChartExtensions.IsStringEmpty(chartHost.OptionsPanel.ႷႠ(), 945, 1015))
+			if (!Charting.ChartExtensions.IsStringEmpty(chartHost.OptionsPanel.GetStrategyName(), 945, 1015))
 			{
 				Charting.ProgressPanel.ShowTaskDialog<string, System.Windows.Forms.IWin32Window, string>(beeChart.Resources.ctlChart.LocalizedText39(), beeChart.Resources.ctlChart.LocalizedText38(), true, null, 77, 46);
 				return;
@@ -99,12 +100,12 @@ namespace beeChart
 			{
 				return;
 			}
-			if (!Charting.ChartExtensions.IsStringEmpty(chartHost.ChartPanel.ႭႠ(), 938, 1004))
+			if (!Charting.ChartExtensions.IsStringEmpty(chartHost.ChartPanel.GetStrategyName(), 938, 1004))
 			{
 				Charting.ProgressPanel.ShowTaskDialog<string, System.Windows.Forms.IWin32Window, string>(beeChart.Resources.ctlChart.LocalizedText35(), beeChart.Resources.ctlChart.LocalizedText34(), true, null, 848, 819);
 				return;
 			}
-			if (!Charting.ChartExtensions.IsStringEmpty(chartHost.OptionsPanel.ႷႠ(), 1006, 936))
+			if (!Charting.ChartExtensions.IsStringEmpty(chartHost.OptionsPanel.GetStrategyName(), 1006, 936))
 			{
 				Charting.ProgressPanel.ShowTaskDialog<string, System.Windows.Forms.IWin32Window, string>(beeChart.Resources.ctlChart.LocalizedText39(), beeChart.Resources.ctlChart.LocalizedText38(), true, null, 806, 837);
 				return;

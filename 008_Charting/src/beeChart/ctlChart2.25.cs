@@ -74,7 +74,7 @@ namespace beeChart
 
             //assign filters
             IChartSource DataSource = backtest.SourceChart;
-            fenviLin.TimeFrame PeriodicitÓ = ChartExtensions.PeriodicityPairToTimeFrame(DataSource.Periodicity);
+            fenviLin.TimeFrame PeriodicitÓ = ChartExtensions.PeriodicityPairToTimeFrame(DataSource.GetTimeFrame());
 
             // A fresh back tester per call, under a new id, so no state carries over between
             // recalculations.
@@ -167,16 +167,18 @@ namespace beeChart
                 CurrentTradedPosition = CurrentPL = 0;
 
                 // Override text on the options panel wins over the chart panel, and either wins
-                // over the computed values.
-                if (!string.IsNullOrEmpty(chartHost.OptionsPanel.GetOverrideText()))
+                // over the computed values. (The panels' strategy-name, net-profit and open-profit
+                // getters, in SetPLValues's order (total net profit, open position), as 009's
+                // ctlChart.AssignPL reads them.)
+                if (!string.IsNullOrEmpty(chartHost.OptionsPanel.GetSymbolText()))
                 {
-                    CurrentTradedPosition = chartHost.OptionsPanel.GetOverridePosition();
-                    CurrentPL = chartHost.OptionsPanel.GetOverridePL();
+                    CurrentTradedPosition = chartHost.OptionsPanel.GetTotalProfit();
+                    CurrentPL = chartHost.OptionsPanel.GetOpenProfit();
                 }
-                else if (!string.IsNullOrEmpty(chartHost.ChartPanel.GetOverrideText()))
+                else if (!string.IsNullOrEmpty(chartHost.ChartPanel.GetStrategyName()))
                 {
-                    CurrentTradedPosition = chartHost.ChartPanel.GetOverridePosition();
-                    CurrentPL = chartHost.ChartPanel.GetOverridePL();
+                    CurrentTradedPosition = chartHost.ChartPanel.GetBestFitness();
+                    CurrentPL = chartHost.ChartPanel.GetProgressValue();
                 }
                 else
                 {

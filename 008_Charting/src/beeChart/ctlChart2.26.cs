@@ -280,13 +280,13 @@ namespace beeChart
             }
 
             // A trailing stop cannot be set up while either side panel reports a status text.
-            if (!ChartExtensions.IsStringEmpty(chartHost.ChartPanel.GetStatusText(), 164, 226))
+            if (!ChartExtensions.IsStringEmpty(chartHost.ChartPanel.GetStrategyName(), 164, 226))
             {
                 ProgressPanel.ShowTaskDialog<string, IWin32Window, string>(beeChart.Resources.ctlChart.LocalizedText35(), beeChart.Resources.ctlChart.LocalizedText34(), true, null, 926, 1021);
                 return;
             }
 
-            if (!ChartExtensions.IsStringEmpty(chartHost.OptionsPanel.GetStatusText(), 345, 287))
+            if (!ChartExtensions.IsStringEmpty(chartHost.OptionsPanel.GetStrategyName(), 345, 287))
             {
                 ProgressPanel.ShowTaskDialog<string, IWin32Window, string>(beeChart.Resources.ctlChart.LocalizedText39(), beeChart.Resources.ctlChart.LocalizedText38(), true, null, 421, 454);
                 return;

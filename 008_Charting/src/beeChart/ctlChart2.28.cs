@@ -177,19 +177,20 @@ namespace beeChart
             var col = 0;
 
             // The target's running backtest is stopped first so the new one starts from the copied
-            // settings.
-            c2.chartHost.ChartPanel.StopBackTest(false);
+            // settings. (SetRunning(false), as 009's chart stops its price panel; the data list is
+            // the panel's strategy list, its one combo besides the quantity mode's signalBox.)
+            c2.chartHost.ChartPanel.SetRunning(false);
 
             int p = -1;
             double l = -1;
 
             // Finds the entry in the target chart's backtest data list whose text matches the
             // source chart's current selection; sel stays -1 when nothing matches.
-            while (col < OrderQuantityView.GetItems<ComboBoxEx>(c2.chartHost.ChartPanel.cbo_backtest_data, 966, 969).Count)
+            while (col < OrderQuantityView.GetItems<ComboBoxEx>(c2.chartHost.ChartPanel.strategyBox, 966, 969).Count)
             {
                 if (Resources.ctlSidebarBacktest.TextMatches<string, string>(
-                        Resources.ctlSidebarAlerts.ToText<object>(OrderQuantityView.GetItems<ComboBoxEx>(c2.chartHost.ChartPanel.cbo_backtest_data, 936, 935)[col], '\u0188', 487),
-                        Resources.ctlSidebarBacktest.GetControlText<Control>(c1.chartHost.ChartPanel.cbo_backtest_data, 385, '\u01CD'), 618, '\u0266'))
+                        Resources.ctlSidebarAlerts.ToText<object>(OrderQuantityView.GetItems<ComboBoxEx>(c2.chartHost.ChartPanel.strategyBox, 936, 935)[col], '\u0188', 487),
+                        Resources.ctlSidebarBacktest.GetControlText<Control>(c1.chartHost.ChartPanel.strategyBox, 385, '\u01CD'), 618, '\u0266'))
                 {
                     sel = col;
                     break;
@@ -201,7 +202,7 @@ namespace beeChart
             // With no match the target keeps its current data selection instead of being reset.
             if (sel >= 0)
             {
-                OptimizationEstimateControl.SetSelectedIndex<ListControl>(c2.chartHost.ChartPanel.cbo_backtest_data, sel, '\u00F8', 153);
+                OptimizationEstimateControl.SetSelectedIndex<ListControl>(c2.chartHost.ChartPanel.strategyBox, sel, '\u00F8', 153);
             }
 
             // The target gets its own copy of the strategy settings, built from the source chart's

@@ -49,10 +49,10 @@ namespace beeChart
 
             if (backtest.SourceChart != null)
             {
-                if (backtest.SourceChart.HistoricalEvents != null) backtest.SourceChart.HistoricalEvents.OnDataAvailableEvent -= LoadSerieChart;
-                if (backtest.SourceChart.HistoricalEvents != null) backtest.SourceChart.HistoricalEvents.OnNewQuoteEvent -= ProcessTick;
-                if (backtest.SourceChart != null) backtest.SourceChart.OrderStatusNotification -= HandleOrderUpdate;
-                if (backtest.SourceChart != null) backtest.SourceChart.PortfolioChanged -= HandleSymbolSelection;
+                if (backtest.SourceChart.HistoricalEvents != null) backtest.SourceChart.HistoricalEvents.OnDataAvailable -= LoadSerieChart;
+                if (backtest.SourceChart.HistoricalEvents != null) backtest.SourceChart.HistoricalEvents.OnNewQuote -= ProcessTick;
+                if (backtest.SourceChart != null) backtest.SourceChart.OnOrderStatusNotification -= HandleOrderUpdate;
+                if (backtest.SourceChart != null) backtest.SourceChart.OnPortfolioChanged -= HandleSymbolSelection;
 
                 ChartSettingsPanel.DisposeSource(backtest.SourceChart, 'õ', 252);
                 backtest.SourceChart = null;
@@ -83,10 +83,11 @@ namespace beeChart
             {
                 beeOptimizationDialogManager.SetChartSource<beeBook.ctlBook2, IChartSource>(chartHost.BookView, null, 866, 883);
 
-                chartHost.StatusPanel.ႠႠ(null);
-                chartHost.ChartPanel.ႭႣ(null);
-                chartHost.OptionsPanel.ႷႨ(null);
-                chartHost.ContentPanel.ႰႷ(null);
+                // Each panel lets go of this chart (SetChart, each panel's one chart setter).
+                chartHost.StatusPanel.SetChart(null);
+                chartHost.ChartPanel.SetChart(null);
+                chartHost.OptionsPanel.SetChart(null);
+                chartHost.ContentPanel.SetChart(null);
 
                 chartPanel.Controls.Remove(chartHost);
 

@@ -32,9 +32,11 @@ namespace beeChart
                 }
 
                 // Both names are read before the layout is saved or the template is applied, so
-                // the checks further down use the state from before this call.
-                bool hasLayout = !ChartExtensions.IsStringEmpty<string>(chartHost.ChartPanel.GetLayoutName(), 80, 22);
-                bool hasTemplate = !ChartExtensions.IsStringEmpty<string>(chartHost.OptionsPanel.GetTemplateName(), 657, 727);
+                // the checks further down use the state from before this call. (The panels'
+                // strategy names, their SetRunning and TrySave: the calls 009's
+                // ctlChart.ChangeChartSelection makes at the same steps.)
+                bool hasLayout = !ChartExtensions.IsStringEmpty<string>(chartHost.ChartPanel.GetStrategyName(), 80, 22);
+                bool hasTemplate = !ChartExtensions.IsStringEmpty<string>(chartHost.OptionsPanel.GetStrategyName(), 657, 727);
 
                 bool auto = false;
                 STOCKCHARTXLib.PriceStyle style = this.CurrentPriceStyle;
@@ -60,13 +62,13 @@ namespace beeChart
                 // The current layout is saved before the feed is replaced.
                 if (hasLayout)
                 {
-                    chartHost.ChartPanel.SaveLayout(false);
+                    chartHost.ChartPanel.SetRunning(false);
                 }
 
                 // If a template name is set but applying it fails, the pending auto template is
                 // cleared and the method returns before the new source is attached, so the
                 // previous feed stays in place.
-                if (hasTemplate && !chartHost.OptionsPanel.TryApplyTemplate(true))
+                if (hasTemplate && !chartHost.OptionsPanel.TrySave(true))
                 {
                     AutoApplyTemplate = null;
                     return;

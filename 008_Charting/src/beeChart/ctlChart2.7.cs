@@ -91,9 +91,9 @@ namespace beeChart
                                 var sign = new fenviLin.TradingObjects.Order
                                     (
                                     "0",
-                                    Helper.GetTimeFrame
+                                    ChartExtensions.PeriodicityPairToTimeFrame
                                         (backtest.SourceChart.
-                                             Periodicity),
+                                             GetTimeFrame()),
                                     0, o_OpenPositionTmp.Quantity > 0 ? fenviLin.SignalType.ST_Buy : fenviLin.SignalType.ST_Short, ChartSettingsPanel2.CurrentTimestamp('\u017E', '\u010B'), ChartSettingsPanel2.CurrentTimestamp('\u0256', '\u0223'), backtest.SourceChart.Type, 0, 0, 0, trade.Price, o_OpenPositionTmp.Quantity, 1, 0, (int)backtest.SourceChart.ID, backtest.Series.Count - 1, null);
                                 // TryAdd keeps any order already stored under this trade id and
                                 // does not replace it.
@@ -201,8 +201,8 @@ namespace beeChart
                 object o_MinDate = backtest.Series.Count > 0 ? backtest.Series.GetItem(0) : null;
                 object o_MaxdDate = backtest.Series.Count > 0 ? backtest.Series.GetItem(backtest.Series.Count - 1) : null;
 
-                DateTime mi = o_MinDate is BarInterface ? (o_MinDate as BarInterface).DateTime : DateTime.MinValue;
-                DateTime ma = o_MaxdDate as BarInterface != null ? (o_MaxdDate as BarInterface).DateTime : DateTime.MaxValue;
+                DateTime mi = o_MinDate is BarInterface ? (o_MinDate as BarInterface).Date : DateTime.MinValue;
+                DateTime ma = o_MaxdDate as BarInterface != null ? (o_MaxdDate as BarInterface).Date : DateTime.MaxValue;
                 foreach (KeyValuePair<DateTime, DividendEntry> o_Dividend in dictTmp)
                 {
                     // Dividends dated before the first bar or after the last bar are skipped; with
@@ -211,7 +211,7 @@ namespace beeChart
                     // IndexOf is searched by the dividend date, so a date inside the series range
                     // that has no bar of its own is looked up here as well.
                     var ind = backtest.Series.IndexOf(o_Dividend.Key);
-                    var div = o_Dividend.Value.Dividend;
+                    var div = o_Dividend.Value.DividendAmount;
                     var element = backtest.Series.GetItem(ind);
                     double v = 0;
                     if (element is BarInterface)
@@ -225,7 +225,7 @@ namespace beeChart
                         continue;
                     }
                     object tag = "divLine" + o_Dividend.Key;
-                    string divStr = o_Dividend.Value.Dividend.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                    string divStr = o_Dividend.Value.DividendAmount.ToString(System.Globalization.CultureInfo.InvariantCulture);
                     // The marker is placed at the index plus one, and the tag string built above
                     // is what the next loop passes to RemoveHLine.
                     StockChartX1.AddSymbolObject(0, v, ind + 1, STOCKCHARTXLib.SymbolType.HLine, tag as string, divStr as string);

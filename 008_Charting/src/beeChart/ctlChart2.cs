@@ -493,8 +493,9 @@ namespace beeChart
             }
         }
         /// <summary>
-        /// With no source chart, this reports Last, the same as the setter's default. (Guess: the
-        /// source's MEDIAN profit/loss price stands for BidAskMedian, any other for Last.)
+        /// With no source chart, this reports Last, the same as the setter's default. (The source's
+        /// MEDIAN profit/loss price stands for BidAskMedian: the bar builder prices MEDIAN ticks at
+        /// the bid/ask midpoint; any other for Last.)
         /// </summary>
         public lorreRia.ChartPriceElement PriceElement
         {

@@ -209,7 +209,7 @@ namespace miraFen
       template.ShowIndicatorsOnAxis = options.ShowAxis;
       template.ShowPanelsSeparator = options.UseAutoScale;
       template.DarvasBoxes = options.ShowLegend;
-      template.UseSemiLogScale = options.YAxisScale == YAxisScaleType.Logarithmic;
+      template.UseSemiLogScale = options.YAxisScale == YAxisScaleType.SEMILOG;
       // A null font leaves both the template font and the chart font unchanged.
       if (options.ChartFont != null)
       {

@@ -58,7 +58,7 @@ namespace miraFen
             if (trailingStop == null) return;
             // A zero or negative trailing amount or risk percent means no trailing stop is active,
             // so no exit line is drawn.
-            if (trailingStop.TrailingAmount < double.Epsilon) return;
+            if (trailingStop.Amount < double.Epsilon) return;
             if (trailingStop.RiskPercent < double.Epsilon) return;
 
             if (!(openPosition.Value is OpenPosition op)) return;
@@ -70,7 +70,7 @@ namespace miraFen
             double averagePrice = op.GetRealAveragePrice(ChartSelection?.SymbolSelection);
             // The second-currency quantity is used when present; otherwise the plain quantity is
             // used.
-            double exitPrice = ctlStrategySettingsBrokerCosts.CalculateExitPrice(EffectiveOrdersSymbol, trailingStop.TrailingAmount, op.QuantitySecondCurrency ?? op.Quantity, averagePrice, false);
+            double exitPrice = ctlStrategySettingsBrokerCosts.CalculateExitPrice(EffectiveOrdersSymbol, trailingStop.Amount, op.QuantitySecondCurrency ?? op.Quantity, averagePrice, false);
 
             Color lineColor = Color.Empty;
             Color secondColor = Color.Empty;

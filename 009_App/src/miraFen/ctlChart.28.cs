@@ -123,7 +123,7 @@ namespace miraFen
 				CandlesStyleEditor.LogFormatted(ChartSettingsForm.GetLogger(558, 'ɝ'), Resources.ctlChart.LocalizedText061(), orderId.ToString(), symbolName, 474, 'ƫ');
 				return;
 			}
-			case OrderStatus.Rejected:
+			case OrderStatus.NoExec:
 			{
 				Guid orderId = Resources.ctlSidebarAlerts.GetOrderId<RealMarketOrder>(order, 28, 'B');
 				KagiStyleForm.LogMessage(ChartSettingsForm.GetLogger(346, 'ĩ'), DoubleInputPanel.ConcatStrings(VolumeOverlayPanel.DecodeString(1340935409, 'e', 7), orderId.ToString(), '͓', 806), 1004, 969);
@@ -138,7 +138,7 @@ namespace miraFen
 				// Falls through to the final update with redraw left false.
 				break;
 			}
-			case OrderStatus.PartiallyFilled:
+			case OrderStatus.Partial:
 			case OrderStatus.Filled:
 			{
 				Side side = TradeState.GetRequestSide<RealMarketOrder>(order, 'Ȉ', 'ɬ');

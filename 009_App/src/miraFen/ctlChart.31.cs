@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using App.Charting;
 using zalneBex;
 using StockChartDX;
+using DataFeed;
 #endregion
 
 namespace miraFen

@@ -1,4 +1,4 @@
-// Proxy helpers of PairSettings that the cointegration math calls, moved here from PairSettings.cs (which needs CointegrationPair) so they build on their own.
+// Copy of two proxy helpers of PairSettings (GetLogger, FillBarArrays) that the built cointegration math calls: PairSettings.cs, which holds them, needs CointegrationPair and is left out; drop this copy when it comes in.
 using System.Security;
 using DataFeed;
 

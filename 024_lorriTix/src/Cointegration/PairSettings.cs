@@ -122,6 +122,12 @@ namespace Cointegration
             c.AddRange(e);
         }
 
+        [SecuritySafeCritical]
+        internal static zalneBex.Logger GetLogger(short c, char e)
+        {
+            // Returns this logger regardless of the arguments.
+            return zalneBex.Logger.Overspread;
+        }
 
         [SecuritySafeCritical]
         internal static Color ChooseColor(short c, char e)
@@ -189,6 +195,11 @@ namespace Cointegration
             c.DefaultRowHeight = e;
         }
 
+        [SecuritySafeCritical]
+        internal static void FillBarArrays<T0>(T0 c, int e, ref double[] p, ref double[] t, ref double[] v, ref double[] x, ref double[] y, ref double[] @as, char br, int bw) where T0 : BarSerieInterface
+        {
+            c.GetArrays(e, ref p, ref t, ref v, ref x, ref y, ref @as);
+        }
 
         internal sealed class ChartMarkerComponents
         {

@@ -17,7 +17,7 @@ namespace StrategyPanels
     /// <summary>
     /// Modal-style warning about options on futures, with an opt-out saved to user settings.
     /// </summary>
-    internal sealed class FuturesOptionsWarningForm : MetroForm
+    internal sealed partial class FuturesOptionsWarningForm : MetroForm
     {
         private IContainer components = null;
 

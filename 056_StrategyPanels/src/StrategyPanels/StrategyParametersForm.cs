@@ -46,8 +46,8 @@ namespace StrategyPanels
             this.cbTypes.SelectedIndex = 0;
 
             this.cbKnockInOut.Items.Clear();
-            this.cbKnockInOut.Items.Add(elbeRen.BarrierKnockInOutEnum.Knock_Out);
-            this.cbKnockInOut.Items.Add(elbeRen.BarrierKnockInOutEnum.Knock_In);
+            this.cbKnockInOut.Items.Add(elbeRen.BarrierKnockInOutEnum.KnockOut);
+            this.cbKnockInOut.Items.Add(elbeRen.BarrierKnockInOutEnum.KnockIn);
             this.cbKnockInOut.SelectedIndex = 0;
 
             this.tbStockPriceFrom.Value = 0.0;

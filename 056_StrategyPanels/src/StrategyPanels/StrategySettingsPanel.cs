@@ -7,6 +7,7 @@ using beeUI;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.Editors;
+using ComboItem = beeUI.ComboItem;
 
 namespace StrategyPanels
 {
@@ -61,11 +62,11 @@ namespace StrategyPanels
 
             cboConfidenceLevel.Items.Clear();
             // The insertion order sets the index that LoadFromContext and SaveToContext map each
-            // level to: 0 = Level90 through 3 = Level999.
-            cboConfidenceLevel.Items.Add(new ComboItem("", VARConfidenceLevel.Level90));
-            cboConfidenceLevel.Items.Add(new ComboItem("", VARConfidenceLevel.Level95));
-            cboConfidenceLevel.Items.Add(new ComboItem("", VARConfidenceLevel.Level99));
-            cboConfidenceLevel.Items.Add(new ComboItem("", VARConfidenceLevel.Level999));
+            // level to: 0 = CONFIDENCE_90 through 3 = CONFIDENCE_9999.
+            cboConfidenceLevel.Items.Add(new ComboItem("", VARConfidenceLevel.CONFIDENCE_90));
+            cboConfidenceLevel.Items.Add(new ComboItem("", VARConfidenceLevel.CONFIDENCE_95));
+            cboConfidenceLevel.Items.Add(new ComboItem("", VARConfidenceLevel.CONFIDENCE_99));
+            cboConfidenceLevel.Items.Add(new ComboItem("", VARConfidenceLevel.CONFIDENCE_9999));
 
             // Update fires ValueChanged only when the value is committed, not on every keystroke.
             integerInput.ValueChangedTrigger = eTriggerType.Update;
@@ -107,7 +108,7 @@ namespace StrategyPanels
         protected void LoadFromContext()
         {
             // With no context or settings, the defaults are: all days, 21 days, 2 standard
-            // deviations, index 2 (Level99) and a holding period of 20.
+            // deviations, index 2 (CONFIDENCE_99) and a holding period of 20.
             if (Context == null || Context.Settings == null)
             {
                 chkAllDays.Checked = true;
@@ -142,16 +143,16 @@ namespace StrategyPanels
             // A level outside these four cases leaves the previous selection unchanged.
             switch (Context.Settings.ConfidenceLevel)
             {
-                case VARConfidenceLevel.Level90:
+                case VARConfidenceLevel.CONFIDENCE_90:
                     cboConfidenceLevel.SelectedIndex = 0;
                     break;
-                case VARConfidenceLevel.Level95:
+                case VARConfidenceLevel.CONFIDENCE_95:
                     cboConfidenceLevel.SelectedIndex = 1;
                     break;
-                case VARConfidenceLevel.Level99:
+                case VARConfidenceLevel.CONFIDENCE_99:
                     cboConfidenceLevel.SelectedIndex = 2;
                     break;
-                case VARConfidenceLevel.Level999:
+                case VARConfidenceLevel.CONFIDENCE_9999:
                     cboConfidenceLevel.SelectedIndex = 3;
                     break;
             }
@@ -183,16 +184,16 @@ namespace StrategyPanels
             switch (cboConfidenceLevel.SelectedIndex)
             {
                 case 0:
-                    Context.Settings.ConfidenceLevel = VARConfidenceLevel.Level90;
+                    Context.Settings.ConfidenceLevel = VARConfidenceLevel.CONFIDENCE_90;
                     break;
                 case 1:
-                    Context.Settings.ConfidenceLevel = VARConfidenceLevel.Level95;
+                    Context.Settings.ConfidenceLevel = VARConfidenceLevel.CONFIDENCE_95;
                     break;
                 case 2:
-                    Context.Settings.ConfidenceLevel = VARConfidenceLevel.Level99;
+                    Context.Settings.ConfidenceLevel = VARConfidenceLevel.CONFIDENCE_99;
                     break;
                 case 3:
-                    Context.Settings.ConfidenceLevel = VARConfidenceLevel.Level999;
+                    Context.Settings.ConfidenceLevel = VARConfidenceLevel.CONFIDENCE_9999;
                     break;
             }
 

@@ -1,7 +1,7 @@
 namespace beeChart.Resources
 {
     [global::System.CodeDom.Compiler.GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class chartStrategy
+    internal sealed partial class chartStrategy
     {
         private static global::System.Resources.ResourceManager resourceMan;
         private static global::System.Globalization.CultureInfo resourceCulture;

@@ -88,7 +88,7 @@ namespace beeChart.Resources
             return DateTime.Parse((string)(object)text);
         }
 
-        internal static int AddChartSeries<T0, T1>(T0 chart, T1 name, global::STOCKCHARTXLib.SeriesType seriesType, int panel, short check, char tag) where T0 : global::AxSTOCKCHARTXLib.AxStockChartX where T1 : class
+        internal static int AddChartSeries<T0, T1>(T0 chart, T1 name, global::STOCKCHARTXLib.SeriesType seriesType, int panel, short check = default, char tag = default) where T0 : global::AxSTOCKCHARTXLib.AxStockChartX where T1 : class
         {
             return chart.AddSeries((string)(object)name, seriesType, panel);
         }

@@ -8,7 +8,7 @@ namespace beeChart.Resources
     /// </summary>
     internal static partial class frmSelectChart
     {
-        internal static double ReadQuantityAmount(calneVo.StrategySettings settings, char key1, int key2)
+        internal static double ReadQuantityAmount<T0>(T0 settings, char key1, int key2) where T0 : calneVo.StrategySettings
         {
             return settings.QuantityAmount;
         }

@@ -12,7 +12,7 @@ using StockChartDX;
 
 namespace App.ChartSettings
 {
-    internal sealed class OptimizeParameterForm : RibbonForm
+    internal sealed partial class OptimizeParameterForm : RibbonForm
     {
         public OptimizeParameterForm()
         {

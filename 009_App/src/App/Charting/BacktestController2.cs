@@ -24,7 +24,7 @@ using Trade = PrinoTec.EasyScript.Trade;
 
 namespace App.Charting
 {
-    internal class BacktestController2 : IDisposable
+    internal partial class BacktestController2 : IDisposable
     {
         public ChartOptionsPanel ChartState;
 

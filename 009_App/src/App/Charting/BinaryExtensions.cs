@@ -11,7 +11,7 @@ namespace App.Charting
   using StockChartDX;
   using unvell.D2DLib;
 
-  internal static class BinaryExtensions
+  internal static partial class BinaryExtensions
   {
     [SecuritySafeCritical]
     static BinaryExtensions()

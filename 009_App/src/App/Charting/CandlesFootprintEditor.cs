@@ -21,7 +21,7 @@ using calneVo;
 
 namespace App.Charting
 {
-    internal sealed class CandlesFootprintEditor : PriceStyleEditor
+    internal sealed partial class CandlesFootprintEditor : PriceStyleEditor
     {
         private CandlesFootprintParameters dParameters;
 

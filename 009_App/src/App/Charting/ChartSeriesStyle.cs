@@ -8,7 +8,7 @@ namespace App.Charting
     /// <summary>
     /// Stores visibility, color, line style, width and font of a chart line.
     /// </summary>
-    internal sealed class ChartSeriesStyle
+    internal sealed partial class ChartSeriesStyle
     {
         /// <summary>
         /// Tag written first in every block; Deserialize rejects any block that starts with another

@@ -141,7 +141,7 @@ namespace App.Charting
             this.chartOptions.ShowPriceLabelsCheck.Checked = chart.ShowIndicatorsLongNames;
             this.chartOptions.ShowTimeLabelsCheck.Checked = chart.DrawIndicatorsValuesOnAxis;
             this.chartOptions.ShowPocCheck.Checked = chart.StockChartX1.DarvasBoxes;
-            this.chartOptions.ShowValueAreaCheck.Checked = chart.StockChartX1.ScaleType == YAxisScaleType.mtLogarithmic;
+            this.chartOptions.ShowValueAreaCheck.Checked = chart.StockChartX1.ScaleType == YAxisScaleType.SEMILOG;
             this.chartOptions.ShowGridCheck.Checked = !string.IsNullOrEmpty(chart.StockChartX1.DisplaySymbol);
             this.chartOptions.ShowSplitsCheck.Checked = chart.DisplayOpenPositionLine;
             this.chartOptions.EnableAlertsCheck.Checked = chart.IncludeDrawingsInTemplate;
@@ -375,7 +375,7 @@ namespace App.Charting
                 options.ShowAxis = chartOptions.ShowTimeLabelsCheck.Checked;
                 options.UseAutoScale = chartOptions.ShowVolumeCheck.Checked;
                 options.ShowLegend = chartOptions.ShowPocCheck.Checked;
-                options.YAxisScale = chartOptions.ShowValueAreaCheck.Checked ? YAxisScaleType.mtLogarithmic : YAxisScaleType.mtLinear;
+                options.YAxisScale = chartOptions.ShowValueAreaCheck.Checked ? YAxisScaleType.SEMILOG : YAxisScaleType.LINEAR;
                 options.LogScale = chartOptions.OverlayComboBox.SelectedIndex == 0;
                 options.ShowGridLines = chartOptions.ShowGridCheck.Checked;
                 options.ShowVolume = chartOptions.ShowSplitsCheck.Checked;

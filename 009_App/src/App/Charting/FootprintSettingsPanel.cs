@@ -11,7 +11,7 @@ using DevComponents.DotNetBar;
 
 using unvell.D2DLib;
 
-internal sealed class FootprintSettingsPanel : UserControl
+internal sealed partial class FootprintSettingsPanel : UserControl
 {
     public List<object> ValueList;
 

@@ -7,7 +7,7 @@ namespace App.Charting
     /// Carries a changed span of a settings collection as two indices; nothing here checks that
     /// StartIndex is not greater than EndIndex or that either is within the collection.
     /// </summary>
-    internal sealed class IndexRangeEventArgs : EventArgs
+    internal sealed partial class IndexRangeEventArgs : EventArgs
     {
         /// <summary>
         /// The index of earliest modified element in the collection.

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace App.Charting
 {
-    internal sealed class OptimizationProgressPanel : UserControl
+    internal sealed partial class OptimizationProgressPanel : UserControl
     {
         private DateTime startedTime;
         /// <summary>

@@ -16,7 +16,7 @@ namespace App.Charting
     /// Editor panel for the TPO price style. It loads a TPOParameters object into its inputs and
     /// writes the inputs back into that same object.
     /// </summary>
-    internal sealed class OptimizeParameterForm2 : PriceStyleEditor
+    internal sealed partial class OptimizeParameterForm2 : PriceStyleEditor
     {
         private TPOParameters parameters;
         private IContainer components;

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 namespace App.Charting
 {
-	internal sealed class PriceStyleForm : PriceStyleEditor
+	internal sealed partial class PriceStyleForm : PriceStyleEditor
 	{
 		private readonly OptimizeParameterForm2 parameterEditor;
 

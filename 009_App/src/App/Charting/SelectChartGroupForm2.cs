@@ -20,7 +20,7 @@ namespace App.Charting
 	/// Lists the coloured zones of one chart pane, sorted by name, with the side settings control
 	/// editing whichever zone is selected.
 	/// </summary>
-	internal sealed class SelectChartGroupForm2 : MetroForm
+	internal sealed partial class SelectChartGroupForm2 : MetroForm
 	{
 		private readonly ChartSettingsControl2 settingsControl;
 		private readonly HandleRef handleRef;

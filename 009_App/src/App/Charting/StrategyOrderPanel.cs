@@ -12,7 +12,7 @@ namespace App.Charting
     /// Hosts the data feed's order parameter editor and writes the edited broker parameters and
     /// order type back into SymbolSelection.
     /// </summary>
-    internal sealed class StrategyOrderPanel : System.Windows.Forms.UserControl
+    internal sealed partial class StrategyOrderPanel : System.Windows.Forms.UserControl
     {
         #region "定义变量"
         private bool option;

@@ -10,7 +10,7 @@ using unvell.D2DLib;
 
 namespace App.Charting
 {
-    internal sealed class TpoPriceStyleEditor : PriceStyleEditor
+    internal sealed partial class TpoPriceStyleEditor : PriceStyleEditor
     {
         private beeUI.beeTableLayoutPanel tableLayoutMain;
 

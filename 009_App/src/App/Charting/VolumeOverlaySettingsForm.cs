@@ -12,7 +12,7 @@ namespace App.Charting {
     /// <summary>
     /// RealTimeVolume Configuration User Control
     /// </summary>
-    internal sealed class VolumeOverlaySettingsForm : VolumeOverlayPanel {
+    internal sealed partial class VolumeOverlaySettingsForm : VolumeOverlayPanel {
         private RealTimeVolumeParameters parameters;
         private IContainer components;
         private PanelEx panel;

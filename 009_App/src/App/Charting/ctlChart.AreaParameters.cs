@@ -12,7 +12,7 @@ using DevComponents.DotNetBar.Controls;
 
 namespace App.Charting
 {
-    internal sealed class AreaStyleEditor : PriceStyleEditor
+    internal sealed partial class AreaStyleEditor : PriceStyleEditor
     {
         private AreaParameters DataSource;
 

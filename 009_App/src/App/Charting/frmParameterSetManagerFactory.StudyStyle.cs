@@ -17,7 +17,7 @@ namespace App.Charting
     /// Editor for the line-on-close price style. Edits the LineOnCloseParameters object handed to
     /// SetStyleParameters in place, so nothing is built until that has been called.
     /// </summary>
-    internal sealed class LineOnCloseSettingsForm : PriceStyleEditor
+    internal sealed partial class LineOnCloseSettingsForm : PriceStyleEditor
     {
         private System.ComponentModel.IContainer components;
         private beeUI.beeTableLayoutPanel layoutPanel;

@@ -15,7 +15,7 @@ using DevComponents.DotNetBar;
 
 namespace miraFen.Controls
 {
-    public class CtlTextEditor : ITextEditorControl
+    public partial class CtlTextEditor : ITextEditorControl
     {
         private const string osScriptFontName = "Tahoma";
         private const float decScriptFontSize = 9f;

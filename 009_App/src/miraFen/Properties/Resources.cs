@@ -6,7 +6,7 @@ using unvell.D2DLib;
 namespace miraFen.Properties
 {
     [global::System.CodeDom.Compiler.GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
-    internal sealed class Resources
+    internal sealed partial class Resources
     {
         private static global::System.Resources.ResourceManager resourceManager;
 

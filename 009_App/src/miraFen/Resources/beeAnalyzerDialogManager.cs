@@ -14,7 +14,7 @@ namespace miraFen.Resources {
     
     
     [GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class beeAnalyzerDialogManager
+    internal sealed partial class beeAnalyzerDialogManager
     {
 
         private static ResourceManager resourceMan;

@@ -11,7 +11,7 @@ namespace miraFen.Resources {
     // To add or remove a member, edit your .ResX file then rerun ResGen
     // with the /str option, or rebuild your VS project.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class beeOptimizationDialogManager {
+    internal sealed partial class beeOptimizationDialogManager {
         
         private static global::System.Resources.ResourceManager _resMgr;
         

@@ -12,7 +12,7 @@ namespace miraFen.Resources {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal sealed class ctlChart {
+    internal sealed partial class ctlChart {
 
         private static global::System.Resources.ResourceManager resourceMan;
 

@@ -7,7 +7,7 @@ namespace miraFen.Resources
     ///   A strongly-typed resource class, for looking up localized strings, etc.
     /// </summary>
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class ctlOptimizationEstimate {
+    internal sealed partial class ctlOptimizationEstimate {
         private static global::System.Resources.ResourceManager resourceMan;
         
         private static global::System.Globalization.CultureInfo resourceCulture;

@@ -13,7 +13,7 @@ using unvell.D2DLib;
 namespace miraFen.Resources
 {
 	[GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-	internal sealed class frmEditData
+	internal sealed partial class frmEditData
 	{
 		private static ResourceManager resourceMan;
 

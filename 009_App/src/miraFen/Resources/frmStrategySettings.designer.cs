@@ -8,7 +8,7 @@ namespace miraFen.Resources
 	///   A strongly-typed resource class, for looking up localized strings, etc.
 	/// </summary>
 	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-	internal sealed class frmStrategySettings
+	internal sealed partial class frmStrategySettings
 	{
 		private static global::System.Resources.ResourceManager resourceMan;
 		

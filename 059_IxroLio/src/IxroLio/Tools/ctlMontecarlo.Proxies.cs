@@ -45,6 +45,7 @@ namespace IxroLio.Tools
         }
     }
 
+    // As ctlOptionEvaluatorChart2D.2.Designer.cs (still out of the build) writes them; these copies go when it comes in.
     public partial class ctlOptionEvaluatorChart2D
     {
         internal static CultureInfo GetInvariantCulture(int key1, int key2)
@@ -60,28 +61,32 @@ namespace IxroLio.Tools
 
     public partial class ctlOptionEvaluatorChart3D
     {
-        internal static void SetDoubleInputValue(beeUI.beeDoubleInput input, double value, int key1, int key2)
+        // SetDoubleInputValue and MakeColor as ctlOptionEvaluatorChart3D.cs (still out of the build) writes them; these
+        // copies go when that file comes in.
+        internal static void SetDoubleInputValue<T0>(T0 input, double value, int key, short check) where T0 : DevComponents.Editors.DoubleInput
         {
-            input.Value = value;
+            if (((check ^ key) - 1) == 0)
+                input.Value = value;
         }
 
-        internal static Color MakeColor(int alpha, Color color, char key1, char key2)
+        internal static Color MakeColor(int alpha, Color color, char key, char check)
         {
+            if (((key ^ check) - 27) != 0)
+                return default(Color);
+
             return Color.FromArgb(alpha, color);
         }
 
-        // ctlMontecarlo.InitializeChartSeries pins key 30: the text colour it hands (the foreground it gives axes, titles
-        // and legends). Key 63 takes the scheme's canvas colour next to the chart's own back colour: the chart's back
-        // colour. Other keys are not pinned.
-        internal static void SetChartColors<T0>(T0 chart, Color color, char key1, int key2) where T0 : Chart
+        // As ctlOptionEvaluatorChart3D.cs (still out of the build) writes it; this copy goes when that file comes in.
+        internal static void SetChartColors<T0>(T0 chart, Color color, char key, short check) where T0 : Chart
         {
-            switch ((key1 ^ key2))
+            switch ((key ^ check) - 29)
             {
-                case 30:
-                    chart.ForeColor = color;
+                case 0:
+                    chart.BackSecondaryColor = color;
                     break;
-                case 63:
-                    chart.BackColor = color;
+                case 1:
+                    chart.BorderlineColor = color;
                     break;
             }
         }
@@ -147,17 +152,16 @@ namespace IxroLio.Tools
 
     public partial class DpdChartControl
     {
+        // IsNaNValue and ComputeSqrtCeiling as DpdChartControl.6.cs (still out of the build) writes them; these copies go
+        // when that file comes in.
         internal static bool IsNaNValue(double value, int key1, int key2)
         {
             return double.IsNaN(value);
         }
 
-        // ctlMontecarlo.ProgressLogger pins key 125: the standard deviation from the variance, the square root.
-        internal static double ComputeSqrtCeiling(double value, char key1, char key2)
+        internal static double ComputeSqrtCeiling(double d, char e, char m)
         {
-            if ((key1 ^ key2) == 125)
-                return Math.Sqrt(value);
-            return Math.Ceiling(value);
+            return Math.Sqrt(d);
         }
     }
 
@@ -246,15 +250,6 @@ namespace IxroLio.Tools
             return simulator.ProbLower(downLimit);
         }
     }
-
-    public partial class ctlMarketStrategy
-    {
-        // ctlMontecarlo.7 reads the three level strip lines of the price chart on AxisY2, which the calls with key 56 take.
-        internal static Axis GetChartAxis<T0>(T0 area, int key1, char key2) where T0 : ChartArea
-        {
-            return area.AxisY2;
-        }
-    }
 }
 
 namespace IxroLio.Tools.Resources
@@ -313,11 +308,19 @@ namespace IxroLio.Tools.Resources
             return comboBox.Items;
         }
 
-        // Two calls a legend with the same text colour: its text (ForeColor) and its title (TitleForeColor).
-        internal static void SetLegendColors<T0>(T0 legend, Color color, char key1, char key2) where T0 : Legend
+        // As ctlStrategyAnalysis.resx.cs (still out of the build) writes it, with GetChartTitles and GetComboItems; these
+        // copies go when that file comes in.
+        internal static void SetLegendColors<T0>(T0 legend, Color color, char code1, char code2) where T0 : Legend
         {
-            legend.ForeColor = color;
-            legend.TitleForeColor = color;
+            switch ((code2 ^ code1) - 104)
+            {
+                case 0:
+                    legend.ForeColor = color;
+                    break;
+                case 1:
+                    legend.TitleForeColor = color;
+                    break;
+            }
         }
     }
 }
@@ -478,6 +481,7 @@ namespace PremiumIntelligenceUi
 {
     internal sealed partial class AnalysisGridPanel
     {
+        // As AnalysisGridPanel.5.cs (still out of the build) writes it; this copy goes when that file comes in.
         internal static void ApplyTitleForeColor<T0>(T0 title, Color color, char key1, int key2) where T0 : Title
         {
             title.ForeColor = color;
@@ -494,6 +498,7 @@ namespace PremiumIntelligenceUi
         }
     }
 
+    // As PayoffChartPanel.11.cs (still out of the build) writes them; these copies go when that file comes in.
     internal sealed partial class PayoffChartPanel
     {
         internal static MetroColorGeneratorParameters GetMetroColorParameters(char key1, int key2)

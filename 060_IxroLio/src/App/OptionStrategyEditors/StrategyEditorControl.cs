@@ -5,6 +5,7 @@ using galdaLio.Strategies;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.Editors;
+using App.MarketSessions;
 
 namespace App.OptionStrategyEditors
 {
@@ -61,8 +62,8 @@ namespace App.OptionStrategyEditors
 			// their designer defaults.
 			if (option != null && strategyContext != null)
 			{
-				UnderlyingSettingsPanel.SetInputValue<DoubleInput>(inputs.FirstInput, IxroLio.UI.Resources.CtlFuturesTermStructure.ႷႼ<galdaLio.Security>(option, 58, 5), 576, 'Ɏ');
-				UnderlyingSettingsPanel.SetInputValue<DoubleInput>(inputs.SecondInput, IxroLio.UI.Resources.CtlFuturesTermStructure.ႷႼ<galdaLio.Security>(option, 545, 609), 53, ';');
+				UnderlyingSettingsPanel.SetInputValue<DoubleInput>(inputs.FirstInput, IxroLio.UI.Resources.CtlFuturesTermStructure.GetPriceValue<galdaLio.Security>(option, 58, 5), 576, 'Ɏ');
+				UnderlyingSettingsPanel.SetInputValue<DoubleInput>(inputs.SecondInput, IxroLio.UI.Resources.CtlFuturesTermStructure.GetPriceValue<galdaLio.Security>(option, 545, 609), 53, ';');
 				UnderlyingSettingsPanel.SetInputValue<DoubleInput>(inputs.ThirdInput, IxroLio.UI.Controls.Parts.CtlStrategyPropertiesHorizontal.GetSecurityValue<galdaLio.Security>(option, 749, 'ʛ'), 641, 'ʏ');
 				// Formats are set after the values are loaded so the display reflects the loaded
 				// numbers.
@@ -131,13 +132,13 @@ namespace App.OptionStrategyEditors
             UnderlyingEditorControl.RefreshControlLayout<System.Windows.Forms.Control>(this, 136, '±');
             IxroLio.UI.Controls.Parts.CtlStrategyMixedLegsSnapshot.ႨႨ<System.Windows.Forms.Control>(inputs.InputTable, DividendsEditor.ChooseColor('ͱ', 829), 943, 941);
             IxroLio.UI.Controls.CtlChainPreview.ApplyLocalizedResources<string, System.ComponentModel.ComponentResourceManager, object>(resources, inputs.InputTable, IxroLio.UI.Forms.Securities.frmUnderlyingInfo.ႠႤ(1690285892, typeof(IxroLio.UI.Controls.CtlPortfolioHistoryDataChart.ChartStatus), null, 7), 'f', 15);
-            IxroLio.UI.Resources.frmEditDividends.ႳႷ<System.Windows.Forms.TableLayoutControlCollection, System.Windows.Forms.Control>(IxroLio.UI.AbstractPartControl.ႳႳ<System.Windows.Forms.TableLayoutPanel>(inputs.InputTable, 'ω', 982), inputs.TitleLabel, 0, 2, 'ǥ', 440);
-            IxroLio.UI.Resources.frmEditDividends.ႳႷ<System.Windows.Forms.TableLayoutControlCollection, System.Windows.Forms.Control>(IxroLio.UI.AbstractPartControl.ႳႳ<System.Windows.Forms.TableLayoutPanel>(inputs.InputTable, 'Ζ', 905), inputs.DateLabel, 0, 3, '\u0008', 85);
-            IxroLio.UI.Resources.frmEditDividends.ႳႷ<System.Windows.Forms.TableLayoutControlCollection, System.Windows.Forms.Control>(IxroLio.UI.AbstractPartControl.ႳႳ<System.Windows.Forms.TableLayoutPanel>(inputs.InputTable, 'ϖ', 969), inputs.ValueLabel, 0, 4, 'ȝ', 576);
-            IxroLio.UI.Resources.frmEditDividends.ႳႷ<System.Windows.Forms.TableLayoutControlCollection, System.Windows.Forms.Control>(IxroLio.UI.AbstractPartControl.ႳႳ<System.Windows.Forms.TableLayoutPanel>(inputs.InputTable, 'ş', 320), overrideCheckBox, 1, 1, 'ɘ', 517);
-            IxroLio.UI.Resources.frmEditDividends.ႳႷ<System.Windows.Forms.TableLayoutControlCollection, System.Windows.Forms.Control>(IxroLio.UI.AbstractPartControl.ႳႳ<System.Windows.Forms.TableLayoutPanel>(inputs.InputTable, '̒', 781), inputs.FirstInput, 1, 2, 'ĉ', 340);
-            IxroLio.UI.Resources.frmEditDividends.ႳႷ<System.Windows.Forms.TableLayoutControlCollection, System.Windows.Forms.Control>(IxroLio.UI.AbstractPartControl.ႳႳ<System.Windows.Forms.TableLayoutPanel>(inputs.InputTable, 'Ä', 219), inputs.SecondInput, 1, 3, 'ġ', 380);
-            IxroLio.UI.Resources.frmEditDividends.ႳႷ<System.Windows.Forms.TableLayoutControlCollection, System.Windows.Forms.Control>(IxroLio.UI.AbstractPartControl.ႳႳ<System.Windows.Forms.TableLayoutPanel>(inputs.InputTable, '~', 97), inputs.ThirdInput, 1, 4, '̇', 858);
+            IxroLio.UI.Resources.frmEditDividends.AddControlToTableLayout<System.Windows.Forms.TableLayoutControlCollection, System.Windows.Forms.Control>(IxroLio.UI.AbstractPartControl.ႳႳ<System.Windows.Forms.TableLayoutPanel>(inputs.InputTable, 'ω', 982), inputs.TitleLabel, 0, 2, 'ǥ', 440);
+            IxroLio.UI.Resources.frmEditDividends.AddControlToTableLayout<System.Windows.Forms.TableLayoutControlCollection, System.Windows.Forms.Control>(IxroLio.UI.AbstractPartControl.ႳႳ<System.Windows.Forms.TableLayoutPanel>(inputs.InputTable, 'Ζ', 905), inputs.DateLabel, 0, 3, '\u0008', 85);
+            IxroLio.UI.Resources.frmEditDividends.AddControlToTableLayout<System.Windows.Forms.TableLayoutControlCollection, System.Windows.Forms.Control>(IxroLio.UI.AbstractPartControl.ႳႳ<System.Windows.Forms.TableLayoutPanel>(inputs.InputTable, 'ϖ', 969), inputs.ValueLabel, 0, 4, 'ȝ', 576);
+            IxroLio.UI.Resources.frmEditDividends.AddControlToTableLayout<System.Windows.Forms.TableLayoutControlCollection, System.Windows.Forms.Control>(IxroLio.UI.AbstractPartControl.ႳႳ<System.Windows.Forms.TableLayoutPanel>(inputs.InputTable, 'ş', 320), overrideCheckBox, 1, 1, 'ɘ', 517);
+            IxroLio.UI.Resources.frmEditDividends.AddControlToTableLayout<System.Windows.Forms.TableLayoutControlCollection, System.Windows.Forms.Control>(IxroLio.UI.AbstractPartControl.ႳႳ<System.Windows.Forms.TableLayoutPanel>(inputs.InputTable, '̒', 781), inputs.FirstInput, 1, 2, 'ĉ', 340);
+            IxroLio.UI.Resources.frmEditDividends.AddControlToTableLayout<System.Windows.Forms.TableLayoutControlCollection, System.Windows.Forms.Control>(IxroLio.UI.AbstractPartControl.ႳႳ<System.Windows.Forms.TableLayoutPanel>(inputs.InputTable, 'Ä', 219), inputs.SecondInput, 1, 3, 'ġ', 380);
+            IxroLio.UI.Resources.frmEditDividends.AddControlToTableLayout<System.Windows.Forms.TableLayoutControlCollection, System.Windows.Forms.Control>(IxroLio.UI.AbstractPartControl.ႳႳ<System.Windows.Forms.TableLayoutPanel>(inputs.InputTable, '~', 97), inputs.ThirdInput, 1, 4, '̇', 858);
             BrokerAccountsPanel.SetControlName<System.Windows.Forms.Control, string>(inputs.InputTable, IxroLio.UI.Forms.Securities.frmUnderlyingInfo.ႠႤ(1690285894, typeof(IxroLio.UI.Controls.CtlChainPreview.StrikesClosedHandler), null, 5), 388, 413);
             IxroLio.UI.Controls.CtlChainPreview.ApplyLocalizedResources<string, System.ComponentModel.ComponentResourceManager, object>(resources, inputs.TitleLabel, IxroLio.UI.Resources.ctlEditUnderlyingOtherSettings.Ⴈ(2031246536, 5L, 0, 7), '\u009B', 242);
             BrokerAccountsPanel.SetControlName<System.Windows.Forms.Control, string>(inputs.TitleLabel, IxroLio.UI.Resources.ctlEditUnderlyingOtherSettings.Ⴈ(2031246541, 15L, 13, 2), 1018, 995);
@@ -215,7 +216,7 @@ namespace App.OptionStrategyEditors
 
         static StrategyEditorControl()
         {
-            IxroLio.UI.Forms.Securities.frmSetSettlement.Ⴀ();
+            IxroLio.UI.Forms.Securities.frmSetSettlement.RegisterResourceResolver();
         }
 
         internal sealed class EditorControls

@@ -16,7 +16,7 @@ using System.Windows.Forms;
 
 namespace miraFen.Forms.SubViews
 {
-    public class ctlObjectPropertiesAlert : UserControl
+    public partial class ctlObjectPropertiesAlert : UserControl
     {
 
         #region Public Fields

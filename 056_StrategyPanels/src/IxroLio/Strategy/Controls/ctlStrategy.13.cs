@@ -158,7 +158,7 @@ namespace IxroLio.Strategy.Controls
 
 					// The exchange info is switched to follow the new underlying, with a direct,
 					// non-reciprocated price and the currency's name as the ISO code.
-					BasketStrategyControl.SetExchangeMode<StrategyMonetaryExchangeInfo>(Forms.Basket.frmLoadFromPortfolio.GetMonetaryExchangeInfo<StrategyContext>(strategy, 897, 'ώ'), StrategyMonetaryExchangeMode.Underlying, 378, 372);
+					BasketStrategyControl.SetExchangeMode<StrategyMonetaryExchangeInfo>(Forms.Basket.frmLoadFromPortfolio.GetMonetaryExchangeInfo<StrategyContext>(strategy, 897, 'ώ'), StrategyMonetaryExchangeMode.UNDERLYING, 378, 372);
 					FrmAccountMismatch.SetUnderlyingId<StrategyMonetaryExchangeInfo>(Forms.Basket.frmLoadFromPortfolio.GetMonetaryExchangeInfo<StrategyContext>(strategy, 1021, 'β'), Resources.Forms.frmPendingOrdersWarning.GetSecurityId<Security>(loader.underlying, 470, 'Ǜ'), 297, 367);
 					Forms.Basket.frmLoadFromPortfolio.GetMonetaryExchangeInfo<StrategyContext>(strategy, 150, 'Ù').ReciprocatePrice = false;
 					Resources.Forms.frmStrategySettings.SetIsoCurrencyCode<StrategyMonetaryExchangeInfo, string>(Forms.Basket.frmLoadFromPortfolio.GetMonetaryExchangeInfo<StrategyContext>(strategy, 349, 'Ē'), currency != null ? currency.Name : StrategySettingsForm.DecodeString(5, 7, 274859639), '˺', 738);

@@ -129,6 +129,7 @@ namespace IxroLio.Tools
         }
     }
 
+    // As DpdChartControl.6.cs (still out of the build) writes it; this copy goes when that file comes in.
     public partial class DpdChartControl
     {
         internal static void WriteOptionChain(BinaryWriter writer, DataFeed.OptionChain chain, int key1, int key2)
@@ -202,6 +203,7 @@ namespace IxroLio.Tools.Forms
 
 namespace IxroLio.Tools.Resources
 {
+    // As ctlMarketStrategy.7.cs (still out of the build) writes it; this copy goes when that file comes in.
     internal sealed partial class ctlMarketStrategy
     {
         internal static void WriteFlag(BinaryWriter writer, bool value, int key1, int key2)
@@ -223,12 +225,13 @@ namespace PremiumIntelligenceUi
 {
     internal sealed partial class PayoffChartPanel
     {
+        // ReadText and ReadSymbolSelection as PayoffChartPanel.11.cs (still out of the build) writes them; these copies go
+        // when that file comes in.
         internal static string ReadText(BinaryReader reader, int key1, int key2)
         {
             return reader.ReadString();
         }
 
-        // The same wrapper stands in PayoffChartPanel.11.cs, which is still out of the build; this one goes when it comes in.
         internal static DataFeed.SymbolSelection ReadSymbolSelection<T0>(T0 reader, bool flag, int check1, char check2) where T0 : BinaryReader
         {
             return reader.ReadSymbolSelection(flag);

@@ -78,7 +78,7 @@ namespace IxroLio.Strategy.Forms.Settings
             // currency, including the underlying's own, falls back to Simple mode.
             if (exchangeCurrency != null && exchangeCurrency.Name == currency.Name)
             {
-                _StrategyContext.MonetaryExchangeInfo.ExchangeMode = StrategyMonetaryExchangeMode.Underlying;
+                _StrategyContext.MonetaryExchangeInfo.ExchangeMode = StrategyMonetaryExchangeMode.UNDERLYING;
                 // Underlying mode values through the user-defined main underlying, so its ID is
                 // stored, not MainUnderlying's.
                 _StrategyContext.MonetaryExchangeInfo.UnderlyingID = _StrategyContext.UserDefinedMainUnderlying.ID;
@@ -87,7 +87,7 @@ namespace IxroLio.Strategy.Forms.Settings
             }
             else
             {
-                _StrategyContext.MonetaryExchangeInfo.ExchangeMode = StrategyMonetaryExchangeMode.Simple;
+                _StrategyContext.MonetaryExchangeInfo.ExchangeMode = StrategyMonetaryExchangeMode.NONE;
             }
         }
         #endregion
@@ -130,7 +130,7 @@ namespace IxroLio.Strategy.Forms.Settings
             cboCurrency.Items.Add(exchangeCurrency);
 
             // Any mode other than Simple shows the tied currency.
-            if (_StrategyContext.MonetaryExchangeInfo.ExchangeMode == StrategyMonetaryExchangeMode.Simple)
+            if (_StrategyContext.MonetaryExchangeInfo.ExchangeMode == StrategyMonetaryExchangeMode.NONE)
             {
                 cboCurrency.SelectedIndex = 0;
             }

@@ -1,0 +1,956 @@
+// Proxy wrappers that miraFen.ctlChart and the chart dialogs it opens call and that no class held, written
+// from their calls (names and arguments); the trailing key arguments are obfuscation and are ignored
+// unless a comment says the keys pick the behaviour. Resource texts (the parameterless string getters and
+// string properties of the resource classes) return no text: their resources are not in the source.
+using System.Drawing;
+using System.Windows.Forms;
+using DevComponents.DotNetBar;
+using DevComponents.DotNetBar.Metro.ColorTables;
+using StockChartDX;
+
+namespace App.Charting
+{
+    internal sealed partial class TpoPriceStyleEditor
+    {
+        // Its colour table is not in the source; the keys can't be pinned to colours.
+        internal static Color ResolveColor(char key1, int key2)
+        {
+            return Color.Empty;
+        }
+
+        // Copies the second settings into the first (ApplyTemplate copies a template's into the strategy's).
+        internal static void CopyStrategySettings<T0, T1>(T0 target, T1 source, int key1, int key2) where T0 : calneVo.StrategySettings where T1 : calneVo.StrategySettings
+        {
+            target.CopyFrom(source);
+        }
+    }
+
+    internal partial class CancelOrderDialog
+    {
+        // The keys pick the coordinate: the drag handler subtracts one result from Left, the other from Top.
+        internal static int GetPointCoordinate(ref Point point, int key1, int key2)
+        {
+            return ((key1 ^ key2) - 87) == 0 ? point.X : point.Y;
+        }
+
+        internal static void SetShowCheckBox<T0>(T0 panel, bool value, char key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridPanel
+        {
+            panel.ShowCheckBox = value;
+        }
+    }
+
+    internal sealed partial class LineOnCloseSettingsForm
+    {
+        internal static void UpdateChart<T0>(T0 chart, char key1, int key2) where T0 : StockChartControl
+        {
+            chart.Update();
+        }
+    }
+
+    internal static partial class KagiStyleForm
+    {
+        internal static TableLayoutControlCollection GetControls<T0>(T0 panel, int key1, int key2) where T0 : TableLayoutPanel
+        {
+            return panel.Controls;
+        }
+
+        // Its colour table is not in the source; the key can't be pinned to a colour.
+        internal static Color GetDefaultColor(int key1, char key2)
+        {
+            return Color.Empty;
+        }
+
+        internal static SubItemsCollection GetTabItems<T0>(T0 tabControl, int key1, char key2) where T0 : SuperTabControl
+        {
+            return tabControl.Tabs;
+        }
+    }
+
+    internal sealed partial class ChartSettingsPanel2
+    {
+        internal static Color GetInverseColor(Color color, int key1, char key2)
+        {
+            return Color.FromArgb(color.A, 255 - color.R, 255 - color.G, 255 - color.B);
+        }
+
+        internal static void SetBackColor<T0>(T0 control, Color color, int key1, int key2) where T0 : Control
+        {
+            control.BackColor = color;
+        }
+
+        internal static void SetForeColor<T0>(T0 control, Color color, int key1, char key2) where T0 : Control
+        {
+            control.ForeColor = color;
+        }
+
+        internal static int GetSlippageTicks<T0>(T0 settings, int key1, char key2) where T0 : calneVo.StrategySettings
+        {
+            return settings.SlippageTicks;
+        }
+
+        internal static System.IntPtr ToIntPtr(int value, int key1, int key2)
+        {
+            return new System.IntPtr(value);
+        }
+    }
+
+    internal sealed partial class SelectChartGroupForm
+    {
+        internal static MetroColorGeneratorParameters GetMetroColorParameters(int key1, int key2)
+        {
+            return StyleManager.MetroColorGeneratorParameters;
+        }
+
+        internal static ImageList.ImageCollection GetImages<T0>(T0 imageList, int key1, char key2) where T0 : System.ComponentModel.Component
+        {
+            return ((ImageList)(object)imageList).Images;
+        }
+
+        internal static bool ChangeTimer(System.Threading.Timer timer, int dueTime, int period, int key1, char key2)
+        {
+            return timer.Change(dueTime, period);
+        }
+    }
+
+    internal sealed partial class OptimizationProgressPanel
+    {
+        internal static void ApplyComboItem(DevComponents.DotNetBar.Controls.ComboBoxEx combo, int id, int key1, int key2)
+        {
+            beeUI.ComboItem.SetComboItem(combo, id);
+        }
+
+        // Its colour table is not in the source; the keys can't be pinned to colours.
+        internal static Color PickColor(char key1, int key2)
+        {
+            return Color.Empty;
+        }
+    }
+
+    internal sealed partial class SignalColorSettingsPanel
+    {
+        internal static int ComputeLeftPosition<T0>(T0 control, int key1, char key2) where T0 : Control
+        {
+            return control.Left;
+        }
+
+        internal static string GetSelectedKey<T0>(T0 chart, char key1, int key2) where T0 : StockChartControl
+        {
+            return chart.SelectedKey;
+        }
+
+        internal static System.DateTime AddMinutesTo(ref System.DateTime date, double minutes, int key1, int key2)
+        {
+            return date.AddMinutes(minutes);
+        }
+
+        internal static void LogError<T0, T1>(T0 logger, T1 exception, int key1, char key2) where T0 : zalneBex.Logger where T1 : System.Exception
+        {
+            logger.Error(exception);
+        }
+    }
+
+    internal sealed partial class StrategySettingsDialog
+    {
+        internal static int GetLuminance(Color color, char key1, int key2)
+        {
+            return calneVo.Extensions.Luminance(color);
+        }
+
+        internal static System.DateTime AddSecondsTo(ref System.DateTime date, double seconds, char key1, int key2)
+        {
+            return date.AddSeconds(seconds);
+        }
+    }
+
+    internal static partial class CandlesStyleEditor
+    {
+        internal static double GetTrailingAmount<T0>(T0 trailingStop, int key1, char key2) where T0 : DataFeed.ChartTrailingStop
+        {
+            return trailingStop.Amount;
+        }
+
+        // Its colour table is not in the source; the keys can't be pinned to colours.
+        internal static Color GetNamedColor(int key1, int key2)
+        {
+            return Color.Empty;
+        }
+
+        // The keys pick the value: one less the first visible record gives the visible count (the last
+        // visible record), the other is the visible count itself.
+        internal static int GetChartMetric<T0>(T0 chart, int key1, int key2) where T0 : StockChartControl
+        {
+            return ((key1 ^ key2) - 94) == 0 ? chart.LastVisibleRecord : chart.VisibleRecordCount;
+        }
+    }
+
+    internal partial class IntrabarsVolumeEditor
+    {
+        // The order line (or session line) keyed by the id comes off the chart; true when one was there.
+        internal static bool ExecuteChartAction<T0, T1>(T1 chart, T0 key, char key1, char key2) where T0 : class where T1 : StockChartControl
+        {
+            return chart.RemoveOrder(key as string);
+        }
+
+        internal static void SetDoubleInputValue<T0>(T0 input, double value, char key1, char key2) where T0 : DevComponents.Editors.DoubleInput
+        {
+            input.Value = value;
+        }
+    }
+
+    internal sealed partial class OptimizeParameterForm2
+    {
+        internal static void SetAccessibleRole<T0>(T0 control, AccessibleRole role, int key1, char key2) where T0 : Control
+        {
+            control.AccessibleRole = role;
+        }
+
+        internal static bool IsControlVisible<T0>(T0 control, char key1, char key2) where T0 : Control
+        {
+            return control.Visible;
+        }
+
+        internal static void SetDisplayFormat<T0, T1>(T1 input, T0 format, int key1, int key2) where T0 : class where T1 : DevComponents.Editors.NumericInputBase
+        {
+            input.DisplayFormat = format as string;
+        }
+
+        internal static void SetThreadSafeValue<T0>(T0 holder, double value, char key1, int key2) where T0 : calneVo.ThreadSafeDouble
+        {
+            holder.Value = value;
+        }
+
+        internal static void SetYScaleMinTick<T0>(T0 chart, double value, char key1, int key2) where T0 : StockChartControl
+        {
+            chart.YScaleMinTick = value;
+        }
+    }
+
+    internal sealed partial class VolumeOverlaySettingsForm
+    {
+        internal static DataFeed.SymbolSelection GetOrderSymbol<T0>(T0 order, char key1, int key2) where T0 : DataFeed.SingleRealMarketOrder
+        {
+            return order.Symbol;
+        }
+    }
+
+    internal sealed partial class LastPriceLineSettingsForm
+    {
+        internal static System.Guid GetOrderId<T0>(T0 trailingStop, int key1, char key2) where T0 : DataFeed.ChartTrailingStop
+        {
+            return trailingStop.OrderID;
+        }
+
+        internal static ColorEx GetForeColor<T0>(T0 style, char key1, int key2) where T0 : ItemStyle
+        {
+            return style.ForeColor;
+        }
+
+        internal static double GetQuantity<T0>(T0 order, int key1, int key2) where T0 : fenviLin.TradingObjects.Order
+        {
+            return order.Quantita;
+        }
+    }
+
+    internal static partial class BinaryExtensions
+    {
+        internal static string GetBaseDirectory<T0>(T0 domain, int key1, int key2) where T0 : System.MarshalByRefObject
+        {
+            return ((System.AppDomain)(object)domain).BaseDirectory;
+        }
+    }
+
+    internal partial class BacktestController2
+    {
+        internal static int GetPanelCount<T0>(T0 chart, int key1, char key2) where T0 : StockChartControl
+        {
+            return chart.PanelCount;
+        }
+
+        internal static char[] GetInvalidChars(int key1, int key2)
+        {
+            return System.IO.Path.GetInvalidPathChars();
+        }
+    }
+
+    // No file holds this class: only the proxies its calls name are here. Its callers also open it as the
+    // price-style dialog (new OptimizationDialog(chart, editor, bool)); that part is not in the source.
+    internal sealed partial class OptimizationDialog
+    {
+        internal static void SetEnabledAndTabStop<T0>(T0 control, bool value, int key1, char key2) where T0 : Control
+        {
+            control.Enabled = value;
+            control.TabStop = value;
+        }
+
+        internal static DataFeed.BarInterface GetBarItem<T0>(T0 series, int index, int key1, int key2) where T0 : DataFeed.BarSerieInterface
+        {
+            return series.GetItem(index);
+        }
+
+        internal static double RoundValue(double value, int digits, char key1, int key2)
+        {
+            return System.Math.Round(value, digits);
+        }
+
+        internal static bool GetIsLong<T0>(T0 order, char key1, int key2) where T0 : DataFeed.RealMarketOrder
+        {
+            return order.IsLong;
+        }
+
+        internal static void SetMaxDisplayRecords<T0>(T0 chart, int count, int key1, char key2) where T0 : StockChartControl
+        {
+            chart.MaxDisplayRecords = count;
+        }
+
+        internal static void SetIncrement<T0>(T0 input, double increment, int key1, char key2) where T0 : DevComponents.Editors.DoubleInput
+        {
+            input.Increment = increment;
+        }
+
+        internal static void SetReorderTabsEnabled<T0>(T0 tabControl, bool value, char key1, int key2) where T0 : SuperTabControl
+        {
+            tabControl.ReorderTabsEnabled = value;
+        }
+
+        internal static DevComponents.DotNetBar.SuperGrid.GridCell GetGridCell<T0>(T0 cells, DevComponents.DotNetBar.SuperGrid.GridColumn column, int key1, char key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridCellCollection
+        {
+            return cells[column];
+        }
+
+        internal static int GetSelectedTabIndex<T0>(T0 tabControl, int key1, int key2) where T0 : SuperTabControl
+        {
+            return tabControl.SelectedTabIndex;
+        }
+    }
+
+    // No file holds this class: only the proxies its calls name are here. VolumeOverlayPanel also creates it as
+    // the volume-bars editor panel; that part is not in the source.
+    internal sealed partial class VolumeOverlaySettingsForm2
+    {
+        internal static void SelectTabIndex<T0>(T0 tabControl, int index, int key1, int key2) where T0 : SuperTabControl
+        {
+            tabControl.SelectedTabIndex = index;
+        }
+
+        internal static void GetBarHighLow<T0>(T0 bar, ref double high, ref double low, char key1, char key2) where T0 : DataFeed.BarInterface
+        {
+            high = bar.High;
+            low = bar.Low;
+        }
+
+        // Its colour table is not in the source; the keys can't be pinned to colours.
+        internal static Color GetDefaultColor(int key1, int key2)
+        {
+            return Color.Empty;
+        }
+
+        // The keys pick the call: the designers suspend layout with one (ResumeLayout(false) closes it);
+        // the constructors call the other right after InitializeComponent, taken as the Refresh the
+        // name says.
+        internal static void RefreshControl<T0>(T0 control, int key1, int key2) where T0 : Control
+        {
+            if (((key1 ^ key2) - 32) == 0)
+                control.SuspendLayout();
+            else
+                control.Refresh();
+        }
+    }
+
+    internal sealed partial class PriceStyleForm
+    {
+        // Its colour table is not in the source; the keys can't be pinned to colours.
+        internal static Color GetTitleColor(int key1, char key2)
+        {
+            return Color.Empty;
+        }
+
+        internal static Color GetHeaderColor(int key1, char key2)
+        {
+            return Color.Empty;
+        }
+
+        internal static Color GetDefaultBackColor(int key1, char key2)
+        {
+            return Color.Empty;
+        }
+
+        internal static System.TimeSpan GetTimeOfDay(ref System.DateTime date, int key1, int key2)
+        {
+            return date.TimeOfDay;
+        }
+    }
+
+    internal sealed partial class ChartSeriesStyle
+    {
+        internal static int GetIntegerValue<T0>(T0 input, char key1, int key2) where T0 : DevComponents.Editors.IntegerInput
+        {
+            return input.Value;
+        }
+
+        internal static void SetAmount<T0>(T0 trailingStop, double amount, char key1, int key2) where T0 : DataFeed.ChartTrailingStop
+        {
+            trailingStop.Amount = amount;
+        }
+
+        // The keys pick the colour: the callers set PanelBackground on one and PanelBackground2 on the other.
+        internal static ColorEx GetItemColor<T0>(T0 style, int key1, int key2) where T0 : ItemStyle
+        {
+            return ((key1 ^ key2) - 32) == 0 ? style.BackColor1 : style.BackColor2;
+        }
+    }
+
+    internal sealed partial class IndexRangeEventArgs
+    {
+        internal static void SetIntegerInputMaxValue<T0>(T0 input, int value, int key1, char key2) where T0 : DevComponents.Editors.IntegerInput
+        {
+            input.MaxValue = value;
+        }
+
+        internal static void SetTabItemColor<T0>(T0 tab, eTabItemColor color, int key1, char key2) where T0 : SuperTabItem
+        {
+            tab.PredefinedColor = color;
+        }
+    }
+
+    internal sealed partial class AreaStyleEditor
+    {
+        internal static void SetButtonColor<T0>(T0 button, eButtonColor color, char key1, int key2) where T0 : ButtonX
+        {
+            button.ColorTable = color;
+        }
+    }
+
+    internal sealed partial class TpoReferenceLinesForm
+    {
+        internal static void SetCanvasColor<T0>(T0 panel, Color color, int key1, int key2) where T0 : PanelEx
+        {
+            panel.CanvasColor = color;
+        }
+
+        internal static PriceStyleEnum GetPriceStyle<T0>(T0 chart, char key1, int key2) where T0 : StockChartControl
+        {
+            return chart.PriceStyle;
+        }
+
+        internal static bool PostMessage(System.IntPtr hWnd, uint msg, System.IntPtr wParam, System.IntPtr lParam, char key1, int key2)
+        {
+            return beeUI.UIExtensions.PostMessage(hWnd, msg, wParam, lParam);
+        }
+
+        internal static string CombinePath(string path1, string path2, int key1, int key2)
+        {
+            return System.IO.Path.Combine(path1, path2);
+        }
+
+        internal static void ApplyTransparentColor<T0>(T0 imageList, Color color, char key1, int key2) where T0 : System.ComponentModel.Component
+        {
+            ((ImageList)(object)imageList).TransparentColor = color;
+        }
+    }
+
+    internal sealed partial class FootprintSettingsPanel
+    {
+        internal static void SetItemBorder<T0>(T0 style, eBorderType border, char key1, int key2) where T0 : ItemStyle
+        {
+            style.Border = border;
+        }
+
+        internal static void SetDrawLastPriceLine<T0>(T0 parameters, bool value, int key1, int key2) where T0 : OHLCParameters
+        {
+            parameters.DrawLastPriceLine = value;
+        }
+    }
+
+    internal sealed partial class HeikinAshiStyleEditor
+    {
+        internal static void SetSuperTabAttachedControl<T0, T1>(T0 tab, T1 panel, char key1, char key2) where T0 : SuperTabItem where T1 : SuperTabControlPanel
+        {
+            tab.AttachedControl = panel;
+        }
+
+        internal static object GetResourceObject<T0, T1>(T1 resources, T0 name, int key1, int key2) where T0 : class where T1 : System.Resources.ResourceManager
+        {
+            return resources.GetObject(name as string);
+        }
+
+        internal static void CloseForm<T0>(T0 form, char key1, int key2) where T0 : Form
+        {
+            form.Close();
+        }
+
+        internal static DataFeed.IDataFeed GetDataFeedByName<T0>(T0 name, int key1, int key2) where T0 : class
+        {
+            return DataFeed.AvailableDataFeeds.GetByName(name as string);
+        }
+
+        internal static void SetBarStartTime<T0>(T0 chart, double value, char key1, char key2) where T0 : StockChartControl
+        {
+            chart.BarStartTime = value;
+        }
+    }
+
+    internal sealed partial class SelectChartGroupForm2
+    {
+        internal static DataFeed.OrderStatus GetOrderStatus<T0>(T0 order, int key1, char key2) where T0 : DataFeed.RealMarketOrder
+        {
+            return order.Status;
+        }
+    }
+
+    internal partial class ImbalanceStyleEditor
+    {
+        // The keys pick the call: the designers suspend their own layout with one (base.ResumeLayout(false)
+        // closes it), the settings holder brings its form to the front with the other.
+        internal static void SuspendAndBringToFront<T0>(T0 control, int key1, char key2) where T0 : Control
+        {
+            if (((key1 ^ key2) - 111) == 0)
+                control.SuspendLayout();
+            else
+                control.BringToFront();
+        }
+    }
+
+    internal sealed partial class EquiVolumeStyleForm
+    {
+        internal static string TrimText(string text, int key1, char key2)
+        {
+            return text.Trim();
+        }
+
+        internal static bool FileExists(string path, int key1, int key2)
+        {
+            return System.IO.File.Exists(path);
+        }
+    }
+
+    // No file holds this class: only the proxies its calls name are here.
+    internal sealed partial class AlertSettingsForm
+    {
+        internal static string FormatText<T0, T1, T2>(T0 format, T1 arg0, T2 arg1, char key1, int key2) where T0 : class where T1 : class where T2 : class
+        {
+            return string.Format(format as string, arg0, arg1);
+        }
+
+        internal static void CancelSource(System.Threading.CancellationTokenSource source, int key1, char key2)
+        {
+            source.Cancel();
+        }
+    }
+
+    // No file holds this class: only the proxies its calls name are here. ctlChart also opens it as the
+    // volume-overlay dialog (new ChartSelectionDialog(panel)); that part is not in the source.
+    internal sealed partial class ChartSelectionDialog
+    {
+        internal static void SetGridReadOnly<T0>(T0 panel, bool value, char key1, char key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridPanel
+        {
+            panel.ReadOnly = value;
+        }
+
+        internal static System.IO.DirectoryInfo EnsureDirectory<T0>(T0 folder, int key1, char key2) where T0 : class
+        {
+            return System.IO.Directory.CreateDirectory(folder as string);
+        }
+
+        internal static void SetRejectedReason<T0, T1>(T1 order, T0 reason, char key1, int key2) where T0 : class where T1 : DataFeed.RealMarketOrder
+        {
+            order.RejectedReason = reason as string;
+        }
+    }
+
+    // No file holds this class: only the proxies its calls name are here.
+    internal sealed partial class PointAndFigureSettingsPanel
+    {
+        internal static bool GetDrawLastPriceLine<T0>(T0 parameters, int key1, int key2) where T0 : OHLCParameters
+        {
+            return parameters.DrawLastPriceLine;
+        }
+
+        internal static DevComponents.DotNetBar.SuperGrid.GridCellCollection GetRowCells<T0>(T0 row, char key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridRow
+        {
+            return row.Cells;
+        }
+
+        internal static object GetCellValue<T0>(T0 cell, int key1, char key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridCell
+        {
+            return cell.Value;
+        }
+    }
+
+    internal sealed partial class StrategyOrderPanel
+    {
+        internal static double GetInitialCapital<T0>(T0 settings, char key1, int key2) where T0 : calneVo.StrategySettings
+        {
+            return settings.InitialCapital;
+        }
+    }
+}
+
+namespace App.ChartSettings
+{
+    internal sealed partial class OptimizeParameterForm
+    {
+        internal static int ColorToInt(ref Color color, int key1, char key2)
+        {
+            return color.ToArgb();
+        }
+    }
+}
+
+namespace miraFen.Resources
+{
+    internal static partial class ctlSidebarBacktest
+    {
+        internal static void ResetEditorInputPosition<T0>(T0 input, int key1, char key2) where T0 : DevComponents.Editors.VisualControlBase
+        {
+            input.ResetInputPosition();
+        }
+
+        internal static void WriteFlag<T0>(T0 writer, bool value, char key1, int key2) where T0 : System.IO.BinaryWriter
+        {
+            writer.Write(value);
+        }
+
+        internal static string GetFirstString()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetSecondString()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetThirdString()
+        {
+            return string.Empty;
+        }
+    }
+
+    internal static partial class Images
+    {
+        internal static bool AreSymbolSelectionsEqual(DataFeed.SymbolSelection left, DataFeed.SymbolSelection right, char key1, int key2)
+        {
+            return left == right;
+        }
+
+        internal static Control.ControlCollection GetChildControls<T0>(T0 control, char key1, int key2) where T0 : Control
+        {
+            return control.Controls;
+        }
+    }
+
+    internal static partial class frmOrderCancelOrder
+    {
+        internal static void SetColorSchemePart<T0>(T0 color, eColorSchemePart part, int key1, int key2) where T0 : ColorEx
+        {
+            color.ColorSchemePart = part;
+        }
+
+        internal static DevComponents.Editors.InputButtonSettings GetButtonSettings<T0>(T0 input, char key1, int key2) where T0 : DevComponents.Editors.NumericInputBase
+        {
+            return input.ButtonFreeText;
+        }
+    }
+
+    internal static partial class frmOptimizeParameter
+    {
+        internal static int ReadComboValue(DevComponents.DotNetBar.Controls.ComboBoxEx combo, int defaultValue, int key1, int key2)
+        {
+            return beeUI.ComboItem.GetComboValue(combo, defaultValue);
+        }
+
+        internal static int GetItemIndex<T0>(T0 e, char key1, char key2) where T0 : DrawItemEventArgs
+        {
+            return e.Index;
+        }
+    }
+
+    internal sealed partial class CtlPriceSyleTPOOther
+    {
+        internal static void SetDock<T0>(T0 control, DockStyle dock, int key1, char key2) where T0 : Control
+        {
+            control.Dock = dock;
+        }
+
+        internal static string GetResourceString()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetChartRibbonText()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetChartGroupText()
+        {
+            return string.Empty;
+        }
+    }
+
+    internal static partial class ctlSidebarAlerts
+    {
+        internal static void InvokeDelegate<T0, T1>(T0 control, T1 method, char key1, int key2) where T0 : Control where T1 : System.Delegate
+        {
+            control.Invoke(method);
+        }
+
+        internal static calneVo.StrategyExecMode GetExecMode<T0>(T0 settings, int key1, char key2) where T0 : calneVo.StrategySettings
+        {
+            return settings.ExecMode;
+        }
+    }
+
+    internal sealed partial class frmEditData
+    {
+        internal static Font CloneFont(Font font, int key1, char key2)
+        {
+            return (Font)font.Clone();
+        }
+    }
+
+    internal sealed partial class ctlOptimizationEstimate
+    {
+        internal static void AddSelectedIndexChangedHandler<T0>(T0 combo, System.EventHandler handler, int key1, int key2) where T0 : ComboBox
+        {
+            combo.SelectedIndexChanged += handler;
+        }
+
+        internal static string OptimizationEstimate
+        {
+            get { return string.Empty; }
+        }
+
+        internal static string CountOfBlocks
+        {
+            get { return string.Empty; }
+        }
+
+        internal static string TimeEstimator
+        {
+            get { return string.Empty; }
+        }
+
+        // The keys pick the check: one is followed by CreateHandle when false (handle created), one sits
+        // between IsDisposed and the Closing flag (disposing), one is paired with IsControlDisposing
+        // (disposed). The fourth is called as a statement on the chart after a text object is placed:
+        // taken as Focus, so the text can be typed (a guess).
+        internal static bool IsControlReady<T0>(T0 control, char key1, int key2) where T0 : Control
+        {
+            switch ((key1 ^ key2) - 116)
+            {
+                case 0:
+                    return control.IsHandleCreated;
+                case 1:
+                    return control.Disposing;
+                case 2:
+                    return control.IsDisposed;
+                default:
+                    return control.Focus();
+            }
+        }
+    }
+
+    internal sealed partial class beeAnalyzerDialogManager
+    {
+        internal static System.Reflection.Assembly GetTypeAssembly<T0>(T0 type, char key1, char key2) where T0 : System.Type
+        {
+            return type.Assembly;
+        }
+
+        // Resource texts: their resources are not in the source, so they return no text.
+        internal static string SaveReportOkButton()
+        {
+            return string.Empty;
+        }
+
+        internal static string SaveReportNoButton()
+        {
+            return string.Empty;
+        }
+
+        internal static string SaveReportCancelButton()
+        {
+            return string.Empty;
+        }
+
+        internal static string NewReportOkButton()
+        {
+            return string.Empty;
+        }
+
+        internal static string NewReportNoButton()
+        {
+            return string.Empty;
+        }
+
+        internal static string NewReportCancelButton()
+        {
+            return string.Empty;
+        }
+
+        internal static string SaveErrorFirstButton()
+        {
+            return string.Empty;
+        }
+
+        internal static string SaveErrorSecondButton()
+        {
+            return string.Empty;
+        }
+    }
+
+    internal sealed partial class beeOptimizationDialogManager
+    {
+        internal static System.DateTime GetDate(ref System.DateTime date, char key1, int key2)
+        {
+            return date.Date;
+        }
+
+        internal static string SubstringFrom(string text, int startIndex, int key1, int key2)
+        {
+            return text.Substring(startIndex);
+        }
+    }
+
+    internal static partial class chartSignal
+    {
+        internal static string GetSidebarStrategyLabel()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetChartTypeLabel()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetSelectChartGroupHint()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetOptimizerLabel()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetBackTestLabel()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetStrategyLabel()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetOptimizationLabel()
+        {
+            return string.Empty;
+        }
+    }
+
+    internal static partial class CtlPriceStyleTPOView
+    {
+        internal static string GetLocalizedTooltip()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetLocalizedPrompt()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetLocalizedText()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetLocalizedMessage()
+        {
+            return string.Empty;
+        }
+    }
+
+    internal sealed partial class frmStrategySettings
+    {
+        internal static string ExecModeNone
+        {
+            get { return string.Empty; }
+        }
+
+        internal static string ExecModeOncePerBar
+        {
+            get { return string.Empty; }
+        }
+    }
+
+    internal sealed partial class ctlChart
+    {
+        // Resource text: its key is not in the source, so it returns no text.
+        internal static string ConfirmYesText()
+        {
+            return string.Empty;
+        }
+    }
+
+    // No file in this part holds this class: only the proxies ctlChart's calls name are here.
+    internal static partial class ctlSidebarExpert
+    {
+        internal static void ApplyRowSpan<T0, T1>(T1 table, T0 control, int span, char key1, int key2) where T0 : Control where T1 : TableLayoutPanel
+        {
+            table.SetRowSpan(control, span);
+        }
+    }
+}
+
+namespace miraFen.Properties
+{
+    internal sealed partial class Resources
+    {
+        // Resource texts: their resources are not in the source, so they return no text.
+        internal static string Loading
+        {
+            get { return string.Empty; }
+        }
+
+        internal static string PortfolioPosition
+        {
+            get { return string.Empty; }
+        }
+    }
+}
+
+namespace miraFen.Forms
+{
+    public partial class FormOpenPositionSettings
+    {
+        internal static string ToLowerText(string text, char key1, char key2)
+        {
+            return text.ToLower();
+        }
+
+        internal static bool TryYield(int key1, int key2)
+        {
+            return System.Threading.Thread.Yield();
+        }
+    }
+}
+
+namespace miraFen.Forms.SubViews
+{
+    public partial class ctlObjectPropertiesAlert
+    {
+        internal static Color GetSelectedColor<T0>(T0 picker, int key1, int key2) where T0 : ColorPickerButton
+        {
+            return picker.SelectedColor;
+        }
+
+        internal static Point GetMouseLocation<T0>(T0 e, int key1, char key2) where T0 : MouseEventArgs
+        {
+            return e.Location;
+        }
+    }
+}

@@ -1,0 +1,62 @@
+// Written (not in the source): types that ctlChart's pieces, the dialogs it opens and their resource classes
+// name only as the typeof() key of a string-table lookup. The tables and these types' members are not in the
+// source.
+namespace miraFen
+{
+    public partial class ctlChart
+    {
+        internal sealed class OrderHolder { }
+    }
+
+    public partial class CtlTextEditor
+    {
+        internal sealed class FontHelper { }
+    }
+
+    internal sealed class ChartResourceAnchor { }
+    internal sealed class ResourceKeyAlpha { }
+    internal sealed class ResourceKeyEta { }
+    internal sealed class ChartStyleHelper { }
+    internal sealed class DateTimeEx { }
+}
+
+namespace App.Charting
+{
+    internal sealed partial class TpoPriceStyleEditor
+    {
+        internal sealed class DecoderKey { }
+        internal sealed class StyleChangedHandler { }
+        internal sealed class ႥႷႰ { }
+    }
+
+    internal partial class CancelOrderDialog
+    {
+        internal sealed class OcoFeedPair { }
+        internal sealed class OrderSortCache { }
+    }
+
+    internal sealed partial class CandlesFootprintEditor
+    {
+        internal sealed class MarkupLinkOpener { }
+    }
+
+    internal partial class ImbalanceStyleEditor
+    {
+        internal sealed class MarkupLinkOpener { }
+    }
+
+    internal sealed partial class OptimizationDialog
+    {
+        internal sealed class HandlerContext { }
+    }
+
+    internal partial class BacktestController2
+    {
+        internal sealed class ProgressRelay { }
+    }
+
+    internal sealed class CharTables { }
+    internal sealed class ChartSettingsHelper { }
+    internal sealed class ႠႤႥ { }
+    internal sealed class ႠႷႳ { }
+}
