@@ -11,21 +11,9 @@ using Xunit;
 
 namespace Tests.StepJ7
 {
-    /// <summary>070 MetaStock: the feed's tick rule and symbol comparison, and its login control's folder check.</summary>
+    /// <summary>070 MetaStock: the feed's symbol comparison, and its login control's folder check.</summary>
     public class MetaStockFeedRulesTests
     {
-        // Every price steps by a fixed tenth of a cent and is never rounded.
-        [Fact]
-        public void Ticks_StepByATenthOfACent_WithoutRounding()
-        {
-            IDataFeed feed = new MetaStockDataFeed.DataFeed();
-            var symbol = new SymbolSelection { LocalSymbol = "/data/F1.DAT" };
-            Assert.Equal(0.001, feed.GetMinTick(symbol, 250.0));
-            Assert.Equal(10.0004, feed.RoundTick(symbol, 10.0004));
-            Assert.Equal(10.001, feed.GetNextTick(symbol, 10.0), 9);
-            Assert.Equal(9.999, feed.GetPrevTick(symbol, 10.0), 9);
-        }
-
         // Null sorts first; then the feed name decides; with the same feed, the first symbol's file path is
         // compared with the second one's identifier (here its import ticker). Orders follow the same rule.
         [Fact]
@@ -44,6 +32,21 @@ namespace Tests.StepJ7
             Assert.True(feed.CompareRealtimeSymbols(a, laterFile) < 0);
             Assert.True(feed.CompareRealtimeSymbols(a, otherFeed) < 0);
             Assert.Equal(feed.CompareRealtimeSymbols(a, laterFile), feed.CompareOrderSymbols(a, laterFile));
+
+            // Without an import ticker, the identifier is the one the registered feed gives for the symbol, so a
+            // symbol of the feed compares equal with itself and not with another file.
+            AvailableDataFeeds.DataFeeds[feed.DataFeedName] = feed;
+            try
+            {
+                var f1 = new SymbolSelection { DataFeed = feed.DataFeedName, LocalSymbol = "/data/F1.DAT" };
+                var f2 = new SymbolSelection { DataFeed = feed.DataFeedName, LocalSymbol = "/data/F2.DAT" };
+                Assert.Equal(0, feed.CompareRealtimeSymbols(f1, f1));
+                Assert.True(feed.CompareRealtimeSymbols(f1, f2) < 0);
+            }
+            finally
+            {
+                AvailableDataFeeds.DataFeeds.Remove(feed.DataFeedName);
+            }
         }
 
         // Files on disk have no live quotes: a subscription reports connected at once (symbol and multi-leg

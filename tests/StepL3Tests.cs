@@ -137,3 +137,96 @@ namespace Tests.StepL3
         }
     }
 }
+
+namespace Tests.StepL3
+{
+    using System;
+    using System.Reflection;
+    using System.Windows.Forms;
+    using beeUI;
+    using DataFeed;
+    using DevComponents.DotNetBar.Controls;
+    using galdaLio.Options;
+    using galdaLio.Strategies;
+    using galdaLio.Underlyings;
+    using Xunit;
+
+    // 060's option editor, general tab (App.OptionStrategyEditors.StrategyEditorControl, internal): it loads the
+    // option's bid, ask and last into its three inputs and writes them back on ApplyValues.
+    public class OptionGeneralEditorTests
+    {
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+        private static Control Open(Form form, Option option, StrategyContext strategy)
+        {
+            Type type = typeof(IxroLio.UI.AbstractPartControl).Assembly.GetType("App.OptionStrategyEditors.StrategyEditorControl", true);
+            ConstructorInfo ctor = type.GetConstructor(new[] { typeof(Option).MakeByRefType(), typeof(StrategyContext).MakeByRefType() });
+            var editor = (Control)ctor.Invoke(new object[] { option, strategy });
+            form.Controls.Add(editor);
+            form.Show();
+            return editor;
+        }
+
+        private static beeDoubleInput Input(Control editor, string name)
+        {
+            object inputs = editor.GetType().GetField("inputs", Any).GetValue(editor);
+            return (beeDoubleInput)inputs.GetType().GetField(name, Any).GetValue(inputs);
+        }
+
+        private static OptionBlackScholesCall MakeOption(out StrategyContext strategy)
+        {
+            strategy = new StrategyContext();
+            var stock = new UnderlyingStock(null, new SymbolSelection());
+            Assert.True(strategy.AddSecurity(stock));
+            stock.Last = 100;
+            var call = new OptionBlackScholesCall(null, new SymbolSelection());
+            call.Strike = 100;
+            call.ExpiryDate = DateTime.Today.AddDays(60);
+            call.Underlying = stock;
+            Assert.True(strategy.AddSecurity(call));
+            call.Bid = 2.0;
+            call.Ask = 2.5;
+            call.Last = 2.2;
+            return call;
+        }
+
+        [Fact]
+        public void LoadsBidAskLastAndWithOverrideWritesTheBidAndLastBack()
+        {
+            var call = MakeOption(out var strategy);
+            using (var form = new Form())
+            {
+                Control editor = Open(form, call, strategy);
+                Assert.Equal(2.0, Input(editor, "FirstInput").Value);
+                Assert.Equal(2.5, Input(editor, "SecondInput").Value);
+                Assert.Equal(2.2, Input(editor, "ThirdInput").Value);
+
+                ((CheckBoxX)editor.GetType().GetField("overrideCheckBox", Any).GetValue(editor)).Checked = true;
+                Input(editor, "FirstInput").Value = 1.9;
+                Input(editor, "SecondInput").Value = 2.7;
+                Input(editor, "ThirdInput").Value = 2.3;
+                editor.GetType().GetMethod("ApplyValues").Invoke(editor, null);
+
+                Assert.Equal(1.9, call.Bid);
+                Assert.Equal(2.5, call.Ask);
+                Assert.Equal(2.3, call.Last);
+            }
+        }
+
+        [Fact]
+        public void WithoutOverrideWritesTheAskInsteadOfTheBid()
+        {
+            var call = MakeOption(out var strategy);
+            using (var form = new Form())
+            {
+                Control editor = Open(form, call, strategy);
+                Input(editor, "FirstInput").Value = 1.9;
+                Input(editor, "SecondInput").Value = 2.7;
+                editor.GetType().GetMethod("ApplyValues").Invoke(editor, null);
+
+                Assert.Equal(2.0, call.Bid);
+                Assert.Equal(2.7, call.Ask);
+            }
+        }
+    }
+}

@@ -11,7 +11,7 @@ using System.Windows.Forms;
 using beeAnalyzer.My;
 using beeAnalyzer.My.Resources;
 using fenviLin;
-using controller;
+using static beeAnalyzer.controller;
 using Microsoft.VisualBasic.CompilerServices;
 
 namespace beeAnalyzer;

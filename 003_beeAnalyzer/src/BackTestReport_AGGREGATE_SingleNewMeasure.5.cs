@@ -7,7 +7,6 @@ using Microsoft.VisualBasic.CompilerServices;
 
 namespace beeAnalyzer
 {
-	[DesignerGenerated]
 	public partial class BackTestReport_AGGREGATE_SingleNewMeasure : BackTestReportBase_Aggregate
 	{
 		public partial class TagPerPoints

@@ -6,7 +6,6 @@ using System.Windows.Forms.DataVisualization.Charting;
 using beeAnalyzer.My.Resources;
 using fenviLin;
 using fenviLin.TradingObjects;
-using beeDevComponents;
 using beeUI;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;

@@ -6,7 +6,6 @@ using Microsoft.VisualBasic.CompilerServices;
 
 namespace beeAnalyzer
 {
-	[DesignerGenerated]
 	public partial class BackTestReport_Aggregate_Summary : BackTestReportBase_Aggregate
 	{
 		/// <summary>

@@ -1,10 +1,6 @@
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
-using beeAnalyzer.beeUI;
-using beeStatCalc;
-using beeEvents;
-using BackTestReports;
 using System.Windows.Forms.DataVisualization.Charting;
 using beeScripts;
 

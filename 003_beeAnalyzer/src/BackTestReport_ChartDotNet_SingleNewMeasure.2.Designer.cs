@@ -6,8 +6,8 @@ using System.Drawing;
 using System.Windows.Forms.DataVisualization.Charting;
 using System.Runtime.CompilerServices;
 using DevComponents.DotNetBar;
-using controller;
-using beeAnalyzerUI;
+using static beeAnalyzer.controller;
+using static beeAnalyzer.beeAnalyzerUI;
 
 namespace beeAnalyzer
 {

@@ -6,8 +6,6 @@ using System.Windows.Forms.DataVisualization.Charting;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
 using beeAnalyzer.My;
-using fenviLin.Utils;
-using fenviLin.Controller;
 using System.Drawing.Drawing2D;
 
 namespace beeAnalyzer

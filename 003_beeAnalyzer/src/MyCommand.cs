@@ -5,7 +5,7 @@ namespace beeAnalyzer
     /// <summary>
     /// Command with an attached object that handlers read when it executes.
     /// </summary>
-    public class MyCommand : Command
+    public partial class MyCommand : Command
     {
 
         #region Metodi interni

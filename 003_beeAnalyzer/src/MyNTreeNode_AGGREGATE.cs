@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Nevron.GraphicsCore;
 using Nevron.UI;
 using beeScripts;
-using Nevron.UI.WinForm.DataVisualization;
 using Nevron.Chart.WinForm;
 using beeUI;
 using beeHistoricalData;
@@ -17,7 +16,7 @@ namespace beeAnalyzer
     /// Ties an aggregate report to the analysis window and to its parent root node, so handlers on
     /// this node can reach both.
     /// </summary>
-    public class MyNTreeNode_AGGREGATE:MyNTreeNode
+    public partial class MyNTreeNode_AGGREGATE:MyNTreeNode
 	{
         public MyNTreeNode_RootAggregate _MyNTreeNode_RootAGGREGATE;
         public beeAnalyzerUI _MybeeAnalyzerUI;

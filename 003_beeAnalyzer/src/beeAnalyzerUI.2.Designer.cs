@@ -5,7 +5,6 @@ using Microsoft.VisualBasic.CompilerServices;
 
 namespace beeAnalyzer;
 
-[DesignerGenerated]
 public partial class beeAnalyzerUI : RibbonForm
 {
 	internal virtual ButtonItem GetButtonItem1()
@@ -85,17 +84,6 @@ public partial class beeAnalyzerUI : RibbonForm
 		}
 	}
 
-	internal virtual RibbonPanel GetRibbonPanel1()
-	{
-		return ႳႣ.ႳႷ;
-	}
-
-	[MethodImpl(MethodImplOptions.Synchronized)]
-	internal virtual void SetRibbonPanel1(RibbonPanel value)
-	{
-		ႳႣ.ႳႷ = value;
-	}
-
 	internal virtual RibbonBar GetRibbonBar1()
 	{
 		return ႳႣ.ႳႭ;
@@ -105,17 +93,6 @@ public partial class beeAnalyzerUI : RibbonForm
 	internal virtual void SetRibbonBar1(RibbonBar value)
 	{
 		ႳႣ.ႳႭ = value;
-	}
-
-	internal virtual RibbonTabItem GetRibbonTabItem1()
-	{
-		return ႳႣ.ႳႣ;
-	}
-
-	[MethodImpl(MethodImplOptions.Synchronized)]
-	internal virtual void SetRibbonTabItem1(RibbonTabItem value)
-	{
-		ႳႣ.ႳႣ = value;
 	}
 
 	internal virtual RibbonBar GetRibbonBar2()
@@ -270,17 +247,6 @@ public partial class beeAnalyzerUI : RibbonForm
 	internal virtual void SetLabelItem3(LabelItem value)
 	{
 		ႨႥ = value;
-	}
-
-	internal virtual Bar GetBar1()
-	{
-		return ႨႣ;
-	}
-
-	[MethodImpl(MethodImplOptions.Synchronized)]
-	internal virtual void SetBar1(Bar value)
-	{
-		ႨႣ = value;
 	}
 
 	internal virtual ButtonItem GetButtonItem7()

@@ -26,19 +26,6 @@ namespace beeAnalyzer
 			}
 		}
 
-		internal virtual RibbonBar RibbonBar1
-		{
-			get
-			{
-				return ႰႠႨ;
-			}
-			[MethodImpl(MethodImplOptions.Synchronized)]
-			set
-			{
-				ႰႠႨ = value;
-			}
-		}
-
 		internal virtual ButtonItem ButtonItem2
 		{
 			get
@@ -87,19 +74,6 @@ namespace beeAnalyzer
 			}
 		}
 
-		internal virtual RibbonBar RibbonBar2
-		{
-			get
-			{
-				return ႳႣ.ႷႠ;
-			}
-			[MethodImpl(MethodImplOptions.Synchronized)]
-			set
-			{
-				ႳႣ.ႷႠ = value;
-			}
-		}
-
 		internal virtual SwitchButtonItem SwitchButtonItem1
 		{
 			get
@@ -126,45 +100,6 @@ namespace beeAnalyzer
 			}
 		}
 
-		internal virtual ButtonItem ButtonItem4
-		{
-			get
-			{
-				return ႰႷႠ;
-			}
-			[MethodImpl(MethodImplOptions.Synchronized)]
-			set
-			{
-				ႰႷႠ = value;
-			}
-		}
-
-		internal virtual ButtonItem ButtonItem5
-		{
-			get
-			{
-				return ႰႷႷ;
-			}
-			[MethodImpl(MethodImplOptions.Synchronized)]
-			set
-			{
-				ႰႷႷ = value;
-			}
-		}
-
-		internal virtual ButtonItem ButtonItem6
-		{
-			get
-			{
-				return ႰႷႭ;
-			}
-			[MethodImpl(MethodImplOptions.Synchronized)]
-			set
-			{
-				ႰႷႭ = value;
-			}
-		}
-
 		internal virtual RibbonBar RibbonBar4
 		{
 			get
@@ -175,30 +110,6 @@ namespace beeAnalyzer
 			set
 			{
 				ႳႣ.ႭႤ = value;
-			}
-		}
-
-		internal virtual ButtonItem ButtonItem7
-		{
-			get
-			{
-				return ႰႷႨ;
-			}
-			[MethodImpl(MethodImplOptions.Synchronized)]
-			set
-			{
-				EventHandler value2 = ႠႼႳ;
-				global::DevComponents.DotNetBar.ButtonItem buttonItem = ႰႷႨ;
-				if (buttonItem != null)
-				{
-					((BaseItem)buttonItem).Click -= value2;
-				}
-				ႰႷႨ = value;
-				buttonItem = ႰႷႨ;
-				if (buttonItem != null)
-				{
-					((BaseItem)buttonItem).Click += value2;
-				}
 			}
 		}
 
@@ -223,19 +134,6 @@ namespace beeAnalyzer
 				{
 					((BaseItem)buttonItem).Click += value2;
 				}
-			}
-		}
-
-		internal virtual RibbonPanel RibbonPanel1
-		{
-			get
-			{
-				return ႰႷႣ;
-			}
-			[MethodImpl(MethodImplOptions.Synchronized)]
-			set
-			{
-				ႰႷႣ = value;
 			}
 		}
 

@@ -7,8 +7,6 @@ using Microsoft.VisualBasic.CompilerServices;
 
 using fenviLin;
 
-using beeHistoricalData.beeBaseItems;
-using beeHistoricalDataUtility;
 
 using beeUI;
 using Itenso.TimePeriod;

@@ -8,7 +8,6 @@ using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar.Rendering;
 using System.Linq;
 using System.Drawing;
-using Nevron.UI.WinForm.Docking;
 using DevComponents.DotNetBar;
 using Nevron.Chart;
 using Nevron.Chart.WinForm;

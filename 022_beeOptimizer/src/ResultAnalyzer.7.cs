@@ -2,8 +2,6 @@ namespace beeOptimizer
 {
     using fenviLin;
     using calneVo;
-    using beeConstants;
-    using beeHistoricalData;
     using beeUI;
     using beeUserFunctionManager;
     using DataFeed;
@@ -15,7 +13,6 @@ namespace beeOptimizer
     using Microsoft.VisualBasic.CompilerServices;
     using Nevron.Chart;
     using Nevron.Chart.WinForm;
-    using Nevron.Diagnostics;
     using Nevron.UI.WinForm.Controls;
     using System;
     using System.Drawing;

@@ -55,9 +55,9 @@ namespace miraFen
 
         public ChartPriceElement PriceElement
         {
-            // The getter does not read the template: it reports BidAsk only when the profit/loss
-            // price stored for the current id is Bid, and Last for every other value.
-            get { return ((ChartSettingsForm.GetProfitLossPrice(objectProperties.CurrentId.Value) == ProfitLossPrice.BID) ? ChartPriceElement.BidAskMedian : ChartPriceElement.Last); }
+            // The getter does not read the template: it reports BidAskMedian only when the profit/loss
+            // price stored for the current id is MEDIAN, and Last for every other value.
+            get { return ((ChartSettingsForm.GetProfitLossPrice(objectProperties.CurrentId.Value) == ProfitLossPrice.MEDIAN) ? ChartPriceElement.BidAskMedian : ChartPriceElement.Last); }
             set
             {
                 // While data is loading, assignments are ignored entirely, so neither the stored
@@ -71,7 +71,7 @@ namespace miraFen
                 switch (value)
                 {
                     case ChartPriceElement.Last: w = ProfitLossPrice.LAST; break;
-                    case ChartPriceElement.BidAskMedian: w = ProfitLossPrice.BID; break;
+                    case ChartPriceElement.BidAskMedian: w = ProfitLossPrice.MEDIAN; break;
 
                 }
 

@@ -173,7 +173,7 @@ namespace miraFen
                 StockChartX1.OnSeriesMoved += HandleSeriesMoved;
                 StockChartX1.OnUserDrawingComplete += HandleDrawingCompleted;
                 StockChartX1.OnOrderCancelled += HandleOrderCancelled;
-                StockChartX1.OnOrderPriceChanged += OnOrderPriceChanged;
+                StockChartX1.OnOrderPriceChanged += _onOrderPriceChanged;
                 StockChartX1.OnOrderQuantityChangeRequested += HandleOrderQuantityChange;
                 miraFen.Resources.frmSelectChartGroup.AddChartIdleHandler(StockChartX1, new EventHandler(OnChartIdle), 324, 312);
                 StockChartX1.OnIndicatorPropertiesClicked += OnIndicatorPropertiesClicked;
@@ -200,7 +200,7 @@ namespace miraFen
                 StockChartX1.OnOpenColoredAreasSettings += OnOpenColoredAreasSettings;
                 StockChartX1.OnEditIndicatorScript += OnEditIndicatorScript;
                 StockChartX1.OnPanelsIndexesChanged += OnPanelsIndexesChanged;
-                StockChartX1.OnOpenChartSettings += OnOpenChartSettings;
+                StockChartX1.OnOpenChartSettings += OnOpenChartSettingsClick;
                 StockChartX1.OnFlatOpenPosition += OnFlatOpenPosition;
                 StockChartX1.OnOpenOpenPositionSettings += OnShowPositionSettings;
             }

@@ -9,6 +9,7 @@ using lorriTix;
 using lorriTix.RealMarket;
 using beeUI;
 using DataFeed;
+using App.Charting;
 
 namespace Cointegration
 {
@@ -23,11 +24,11 @@ namespace Cointegration
         private TradeLimitPrice limitType;
         private double basePrice;
         private string comment = string.Empty;
-        private OrderStatus status = OrderStatus.None;
+        private OrderStatus status = OrderStatus.NoStatus;
         private double quantity;
         private Guid parentId = Guid.Empty;
         private OrderSmartMove smartMove;
-        private readonly LegMode leg;
+        private readonly AssetSide leg;
         private CointegrationPair pair;
         private DateTime baseTime = DateTime.Now;
         private DateTime expiryTime = DateTime.MaxValue;
@@ -39,7 +40,7 @@ namespace Cointegration
         /// When a position is given, quantity and fee are taken from its QuantityB and QuantityA.
         /// Expiry starts equal to the base time.
         /// </summary>
-        public PairOrder(CointegrationPair pair, LegMode leg, PairPosition position, double target, TradeLimitPrice limitType, double basePrice = 0d)
+        public PairOrder(CointegrationPair pair, AssetSide leg, PairSpread position, double target, TradeLimitPrice limitType, double basePrice = 0d)
         {
             try
             {
@@ -59,8 +60,8 @@ namespace Cointegration
                 parentId = Guid.Empty;
                 if (position != null)
                 {
-                    quantity = position.QuantityB;
-                    fee = position.QuantityA;
+                    quantity = position.Notional();
+                    fee = position.Gain();
                 }
             }
             catch (Exception ex)
@@ -103,7 +104,7 @@ namespace Cointegration
             }
         }
 
-        private PairOrder(CointegrationPair pair, LegMode leg)
+        private PairOrder(CointegrationPair pair, AssetSide leg)
         {
             try
             {
@@ -121,7 +122,7 @@ namespace Cointegration
             get { return pair; }
         }
 
-        public LegMode Leg
+        public AssetSide Leg
         {
             get { return leg; }
         }
@@ -137,9 +138,9 @@ namespace Cointegration
             {
                 if (Pair == null)
                     return null;
-                if (Leg == LegMode.AssetA)
+                if (Leg == AssetSide.AssetA)
                     return Pair.AssetAOrdersSymbol;
-                if (Leg == LegMode.AssetB)
+                if (Leg == AssetSide.AssetB)
                     return Pair.AssetBOrdersSymbol;
                 return null;
             }
@@ -274,7 +275,7 @@ namespace Cointegration
             // Buys and buy-to-cover count as positive and all other sides as negative, so a filled
             // sell of 5 is stored as -5.
             int sign;
-            if (order.Side == Side.Buy || order.Side == Side.BuyToCover)
+            if (order.RequestSide == Side.Buy || order.RequestSide == Side.BuyToCover)
                 sign = 1;
             else
                 sign = -1;
@@ -283,7 +284,7 @@ namespace Cointegration
             status = order.Status;
             switch (status)
             {
-                case OrderStatus.PartiallyFilled:
+                case OrderStatus.Partial:
                 case OrderStatus.Filled:
                     // A partial or full fill reporting zero quantity keeps the previous price and
                     // fill, so a blank report does not wipe a known fill.
@@ -304,8 +305,8 @@ namespace Cointegration
                     break;
                 // Canceled and rejected orders clear the fill and return early, so the leg
                 // position is not recalculated here.
-                case OrderStatus.Canceled:
-                case OrderStatus.Rejected:
+                case OrderStatus.Cancelled:
+                case OrderStatus.NoExec:
                     price = 0d;
                     filledQuantity = 0d;
                     return;
@@ -317,7 +318,7 @@ namespace Cointegration
         }
 
         /// <summary>
-        /// Asks the leg's trade list to recalculate when it is a PairPosition. Any other type, or a
+        /// Asks the leg's trade list to recalculate when it is a PairSpread. Any other type, or a
         /// missing pair or action set, is skipped without error.
         /// </summary>
         private void RecalculatePosition()
@@ -326,12 +327,12 @@ namespace Cointegration
                 return;
 
             object trades = null;
-            if (Leg == LegMode.AssetA)
+            if (Leg == AssetSide.AssetA)
                 trades = Pair.AssetsActions.TradesA;
-            else if (Leg == LegMode.AssetB)
+            else if (Leg == AssetSide.AssetB)
                 trades = Pair.AssetsActions.TradesB;
 
-            PairPosition position = trades as PairPosition;
+            PairSpread position = trades as PairSpread;
             if (position != null)
                 position.Recalculate();
         }
@@ -340,12 +341,12 @@ namespace Cointegration
         {
             switch (status)
             {
-                case OrderStatus.PartiallyFilled:
+                case OrderStatus.Partial:
                 case OrderStatus.Filled:
                 case OrderStatus.Closed:
                     return filledQuantity;
-                case OrderStatus.Canceled:
-                case OrderStatus.Rejected:
+                case OrderStatus.Cancelled:
+                case OrderStatus.NoExec:
                     return 0d;
                 default:
                     return target;
@@ -363,7 +364,7 @@ namespace Cointegration
                 return price;
             if (price > 0d)
                 return price;
-            if (status == OrderStatus.Rejected || status == OrderStatus.Canceled)
+            if (status == OrderStatus.NoExec || status == OrderStatus.Cancelled)
                 return 0d;
             return CalculateLimitPrice(limitType, basePrice, target);
         }
@@ -377,7 +378,7 @@ namespace Cointegration
             double result = target;
             switch (status)
             {
-                case OrderStatus.PartiallyFilled:
+                case OrderStatus.Partial:
                     if (filledQuantity != 0d)
                         result = filledQuantity;
                     break;
@@ -385,8 +386,8 @@ namespace Cointegration
                 case OrderStatus.Closed:
                     result = filledQuantity;
                     break;
-                case OrderStatus.Canceled:
-                case OrderStatus.Rejected:
+                case OrderStatus.Cancelled:
+                case OrderStatus.NoExec:
                     result = 0d;
                     break;
             }
@@ -406,8 +407,8 @@ namespace Cointegration
                 case OrderStatus.Closed:
                     ExpiryTime = DateTime.Now;
                     break;
-                case OrderStatus.Canceled:
-                case OrderStatus.Rejected:
+                case OrderStatus.Cancelled:
+                case OrderStatus.NoExec:
                     price = 0d;
                     filledQuantity = 0d;
                     break;
@@ -447,15 +448,15 @@ namespace Cointegration
                     return "New";
                 case OrderStatus.Submitted:
                     return "Submitted";
-                case OrderStatus.PartiallyFilled:
+                case OrderStatus.Partial:
                     return "Partially filled";
                 case OrderStatus.Filled:
                     return "Filled";
-                case OrderStatus.Canceled:
+                case OrderStatus.Cancelled:
                     return "Canceled";
-                case OrderStatus.Rejected:
+                case OrderStatus.NoExec:
                     return "Rejected";
-                case OrderStatus.None:
+                case OrderStatus.NoStatus:
                     return "None";
                 case OrderStatus.Closed:
                     return "Closed";
@@ -468,7 +469,7 @@ namespace Cointegration
         {
             switch (value)
             {
-                case TradeLimitPrice.Market:
+                case TradeLimitPrice.MARKET:
                     return "Market";
                 case TradeLimitPrice.MarketPlusTick:
                     return "Market + tick";
@@ -478,7 +479,7 @@ namespace Cointegration
                     return "Mid price";
                 case TradeLimitPrice.MarketMinusTick:
                     return "Market - tick";
-                case TradeLimitPrice.BidAsk:
+                case TradeLimitPrice.BID_ASK:
                     return "Bid/Ask";
                 case TradeLimitPrice.Best:
                     return "Best";
@@ -513,26 +514,26 @@ namespace Cointegration
             if (tick == null)
                 return 0d;
 
-            double bid = tick.Bid;
-            double ask = tick.Ask;
+            double bid = tick.BidPrice;
+            double ask = tick.AskPrice;
             double last = tick.Price;
 
             switch (priceType)
             {
-                case ProfitLossPrice.Bid:
+                case ProfitLossPrice.BID:
                     if (Math.Abs(bid) > double.Epsilon)
                         return bid;
-                    return GetMarketPrice(ProfitLossPrice.Last);
-                case ProfitLossPrice.Ask:
+                    return GetMarketPrice(ProfitLossPrice.LAST);
+                case ProfitLossPrice.ASK:
                     if (Math.Abs(ask) > double.Epsilon)
                         return ask;
-                    return GetMarketPrice(ProfitLossPrice.Last);
-                case ProfitLossPrice.Last:
+                    return GetMarketPrice(ProfitLossPrice.LAST);
+                case ProfitLossPrice.LAST:
                 case ProfitLossPrice.Close:
                     if (Math.Abs(last) > double.Epsilon)
                         return last;
-                    return GetMarketPrice(ProfitLossPrice.Mid);
-                case ProfitLossPrice.Mid:
+                    return GetMarketPrice(ProfitLossPrice.MEDIAN);
+                case ProfitLossPrice.MEDIAN:
                     if (Math.Abs(bid) > double.Epsilon && Math.Abs(ask) > double.Epsilon)
                         return (bid + ask) * 0.5;
                     if (Math.Abs(last) > double.Epsilon)
@@ -550,15 +551,15 @@ namespace Cointegration
                     {
                         if (Math.Abs(ask) > double.Epsilon)
                             return ask;
-                        return GetMarketPrice(ProfitLossPrice.Last);
+                        return GetMarketPrice(ProfitLossPrice.LAST);
                     }
                     if (amount < 0d)
                     {
                         if (Math.Abs(bid) > double.Epsilon)
                             return bid;
-                        return GetMarketPrice(ProfitLossPrice.Last);
+                        return GetMarketPrice(ProfitLossPrice.LAST);
                     }
-                    return GetMarketPrice(ProfitLossPrice.Last);
+                    return GetMarketPrice(ProfitLossPrice.LAST);
                 default:
                     return 0d;
             }
@@ -570,7 +571,7 @@ namespace Cointegration
         /// the fallback. The fallback is the last bar price of range when it has bars, otherwise
         /// referencePrice.
         /// </summary>
-        public static double CalculatePrice(SymbolSelection symbol, TradeLimitPrice limit, double referencePrice, double amount, PriceRange range)
+        public static double CalculatePrice(SymbolSelection symbol, TradeLimitPrice limit, double referencePrice, double amount, ChartFeedSubscriber range)
         {
             double fallback = ResolveBasePrice(range, referencePrice);
             if (symbol == null)
@@ -584,8 +585,8 @@ namespace Cointegration
             if (tick == null)
                 return fallback;
 
-            double bid = tick.Bid;
-            double ask = tick.Ask;
+            double bid = tick.BidPrice;
+            double ask = tick.AskPrice;
             // A missing bid or ask is filled in from the last trade price. If one is still zero,
             // the quote is unusable.
             if (Math.Abs(bid) < double.Epsilon)
@@ -608,8 +609,8 @@ namespace Cointegration
             // sell mirrors these across the spread.
             switch (limit)
             {
-                case TradeLimitPrice.Market:
-                case TradeLimitPrice.BidAsk:
+                case TradeLimitPrice.MARKET:
+                case TradeLimitPrice.BID_ASK:
                     return amount > 0d ? ask : bid;
                 case TradeLimitPrice.MarketPlusTick:
                     return amount > 0d ? ask + tickSize : bid - tickSize;
@@ -633,12 +634,12 @@ namespace Cointegration
         /// Uses the range's last bar only when at least one bar exists, so an empty range still
         /// gives the fallback.
         /// </summary>
-        private static double ResolveBasePrice(PriceRange range, double fallback)
+        private static double ResolveBasePrice(ChartFeedSubscriber range, double fallback)
         {
-            if (range == null || range.Bars == null)
+            if (range == null || range.barSeries == null)
                 return fallback;
-            if (range.Bars.Count >= 1)
-                return range.Bars.GetLastPrice();
+            if (range.barSeries.Count >= 1)
+                return range.barSeries.GetLastPrice();
             return fallback;
         }
 
@@ -706,7 +707,7 @@ namespace Cointegration
                 return false;
 
             OrderRequest request;
-            if (limitType == TradeLimitPrice.Market)
+            if (limitType == TradeLimitPrice.MARKET)
             {
                 request = feed.GetDefaultMarketOrder(symbol, target) as OrderRequest;
             }
@@ -718,7 +719,7 @@ namespace Cointegration
                 if (limitPrice < double.Epsilon)
                     return false;
 
-                ProfitLossPrice priceType = target > 0d ? ProfitLossPrice.Ask : ProfitLossPrice.Bid;
+                ProfitLossPrice priceType = target > 0d ? ProfitLossPrice.ASK : ProfitLossPrice.BID;
                 double marketPrice = GetMarketPrice(priceType);
                 if (marketPrice < double.Epsilon)
                     return false;
@@ -726,16 +727,16 @@ namespace Cointegration
                 // A buy limit above the ask, or a sell limit below the bid, would fill at once as
                 // a limit, so it is sent as a stop instead. Example: ask 10.04 with a buy limit at
                 // 10.05 becomes a stop.
-                OrderType orderType = OrderType.Limit;
+                OrderType orderType = OrderType.LIMIT;
                 if (Math.Sign(target) == 1)
                 {
                     if (limitPrice > marketPrice)
-                        orderType = OrderType.Stop;
+                        orderType = OrderType.STOP;
                 }
                 else if (Math.Sign(target) == -1)
                 {
                     if (limitPrice < marketPrice)
-                        orderType = OrderType.Stop;
+                        orderType = OrderType.STOP;
                 }
 
                 request = feed.GetDefaultOrder(symbol, target, limitPrice, marketPrice, orderType) as OrderRequest;
@@ -805,8 +806,8 @@ namespace Cointegration
                     // range, using the fill amount, or the target when the fill is not valid.
                     if (status == OrderStatus.Filled && !calneVo.Extensions.IsValidPrice(price) && Pair != null)
                     {
-                        PriceRange range = Leg == LegMode.AssetA ? Pair.PriceRangeA : Pair.PriceRangeB;
-                        SymbolSelection symbol = Leg == LegMode.AssetA ? Pair.AssetAOrdersSymbol : Pair.AssetBOrdersSymbol;
+                        ChartFeedSubscriber range = Leg == AssetSide.AssetA ? Pair.AssetA : Pair.Actions;
+                        SymbolSelection symbol = Leg == AssetSide.AssetA ? Pair.AssetAOrdersSymbol : Pair.AssetBOrdersSymbol;
                         double amount = filledQuantity;
                         if (!calneVo.Extensions.IsValidPrice(amount))
                             amount = target;
@@ -840,7 +841,7 @@ namespace Cointegration
         /// Returns null for a null reader or a wrong signature. Version 1 stored target, fill and
         /// fee as Int32, and version 3 added Sequence. Older records keep Sequence at its default.
         /// </summary>
-        internal static PairOrder Load(BinaryReader reader, CointegrationPair pair, LegMode leg)
+        internal static PairOrder Load(BinaryReader reader, CointegrationPair pair, AssetSide leg)
         {
             if (reader == null)
                 return null;

@@ -100,7 +100,7 @@ namespace lorriTix
 
                     if (tuple.Key.AssetsActions?.TradesA != null && tuple.Key.AssetA?.barSeries != null) {
                         var lastBarA = ctlSpreadViewStrategy_it.GetSeriesCount(tuple.Key.AssetA.barSeries, 'Ͼ', 991) - 1;
-                        var tradeBarA = tuple.Key.AssetsActions.TradesA.ႠႣ();
+                        var tradeBarA = tuple.Key.AssetsActions.TradesA.GetMaxLegValue();
                         // Skips the pair while the last trade on asset A is at or beyond the last
                         // bar of A's series. A negative trade bar never causes a skip.
                         if (tradeBarA >= 0 && tradeBarA >= lastBarA) {
@@ -110,7 +110,7 @@ namespace lorriTix
 
                     if (tuple.Key.AssetsActions?.TradesB != null && tuple.Key.Actions?.barSeries != null) {
                         var lastBarB = ctlSpreadViewStrategy_it.GetSeriesCount(tuple.Key.Actions.barSeries, 'ʠ', 641) - 1;
-                        var tradeBarB = tuple.Key.AssetsActions.TradesB.ႠႣ();
+                        var tradeBarB = tuple.Key.AssetsActions.TradesB.GetMaxLegValue();
                         if (tradeBarB >= 0 && tradeBarB >= lastBarB) {
                             continue;
                         }
@@ -170,7 +170,7 @@ namespace lorriTix
                 now = DateTime.UtcNow;
                 // One shared collection gathers every ready pair's orders so they are refreshed
                 // together in a single call.
-                var pendingOrders = new ConcurrentDictionary<SymbolSelection, List<TradeOrder>>();
+                var pendingOrders = new ConcurrentDictionary<SymbolSelection, List<Cointegration.PairOrder>>();
                 foreach (var tuple in readyPairs)
                 {
                     tuple.redrawHandler?.Invoke(tuple);

@@ -11,7 +11,7 @@ namespace lorriTix
 {
     public partial class CointegrationPair : IDisposable
     {
-        private void RunTradeStateMachine(ref ConcurrentDictionary<SymbolSelection, List<TradeOrder>> c)
+        private void RunTradeStateMachine(ref ConcurrentDictionary<SymbolSelection, List<Cointegration.PairOrder>> c)
         {
             if (c == null)
             {
@@ -39,7 +39,7 @@ namespace lorriTix
                 // however small, goes on to order creation.
                 if (Math.Abs(p) > double.Epsilon)
                 {
-                    TradeOrder z = CreateTradeOrder(this, AssetSide.AssetA, p);
+                    Cointegration.PairOrder z = CreateTradeOrder(this, AssetSide.AssetA, p);
                     if (z != null)
                     {
                         e = true;
@@ -49,28 +49,28 @@ namespace lorriTix
                             // This appends to the list already queued for the symbol, so several
                             // legs on the same symbol stay together. The update lambda changes the
                             // existing list in place.
-                            c.AddOrUpdate(z.Symbol(), new List<TradeOrder>() { z }, (SymbolSelection key, List<TradeOrder> q) => { q.Add(z); return q; });
+                            c.AddOrUpdate(z.Symbol, new List<Cointegration.PairOrder>() { z }, (SymbolSelection key, List<Cointegration.PairOrder> q) => { q.Add(z); return q; });
                         }
                         else
                         {
-                            z.SubmitOrder();
+                            z.Submit();
                         }
                     }
                 }
                 if (Math.Abs(t) > double.Epsilon)
                 {
-                    TradeOrder w = CreateTradeOrder(this, AssetSide.AssetB, t);
+                    Cointegration.PairOrder w = CreateTradeOrder(this, AssetSide.AssetB, t);
                     if (w != null)
                     {
                         e = true;
                         AssetsActions.TradesB.AddLeg(w);
                         if (RealMarketEnabled)
                         {
-                            c.AddOrUpdate(w.Symbol(), new List<TradeOrder>() { w }, (SymbolSelection key, List<TradeOrder> q) => { q.Add(w); return q; });
+                            c.AddOrUpdate(w.Symbol, new List<Cointegration.PairOrder>() { w }, (SymbolSelection key, List<Cointegration.PairOrder> q) => { q.Add(w); return q; });
                         }
                         else
                         {
-                            w.SubmitOrder();
+                            w.Submit();
                         }
                     }
                 }
@@ -90,7 +90,7 @@ namespace lorriTix
         /// Returns null when any input is missing, the price is not positive, or an exception is
         /// thrown. The caller then skips that leg.
         /// </summary>
-        private static TradeOrder CreateTradeOrder(CointegrationPair c, AssetSide e, double p)
+        private static Cointegration.PairOrder CreateTradeOrder(CointegrationPair c, AssetSide e, double p)
         {
             try
             {
@@ -136,12 +136,12 @@ namespace lorriTix
                 {
                     return null;
                 }
-                double u = TradeOrder.CalculateOrderPrice(t, y.PriceType, 0, p, x);
+                double u = Cointegration.PairOrder.CalculatePrice(t, y.PriceType, 0, p, x);
                 if (u <= 0)
                 {
                     return null;
                 }
-                TradeOrder r;
+                Cointegration.PairOrder r;
                 double s;
                 if (v > 0)
                 {
@@ -163,8 +163,8 @@ namespace lorriTix
                     // still produces an order.
                     p = (int)Math.Round(p / s);
                 }
-                r = new TradeOrder(c, e, q, p, y.PriceType, u);
-                if (y.PriceType != TradeLimitPrice.Market)
+                r = new Cointegration.PairOrder(c, e, q, p, y.PriceType, u);
+                if (y.PriceType != TradeLimitPrice.MARKET)
                 {
                     if (y.SmartMoveEnabled)
                     {
@@ -187,7 +187,7 @@ namespace lorriTix
                             j++;
                             k -= 24;
                         }
-                        r.SetSmartMove(new OrderSmartMove() { MoveTime = new TimeSpan(j, k, l, m), MoveTicks = y.SmartMoveTicks, Enabled = true });
+                        r.SmartMove = new OrderSmartMove() { MoveTime = new TimeSpan(j, k, l, m), MoveTicks = y.SmartMoveTicks, Enabled = true };
                     }
                 }
                 return r;

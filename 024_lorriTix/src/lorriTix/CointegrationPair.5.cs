@@ -13,9 +13,9 @@ namespace lorriTix
 		/// Runs only when no symbol has pending broker orders; otherwise it returns without
 		/// changing anything. Null or empty input also returns at once.
 		/// </summary>
-		private static void RefreshPendingOrders(ref ConcurrentDictionary<SymbolSelection, List<TradeOrder>> ordersBySymbol)
+		private static void RefreshPendingOrders(ref ConcurrentDictionary<SymbolSelection, List<Cointegration.PairOrder>> ordersBySymbol)
 		{
-			ConcurrentDictionary<SymbolSelection, List<TradeOrder>> concurrentDictionary = ordersBySymbol;
+			ConcurrentDictionary<SymbolSelection, List<Cointegration.PairOrder>> concurrentDictionary = ordersBySymbol;
 
 			if (concurrentDictionary == null)
 			{
@@ -25,7 +25,7 @@ namespace lorriTix
 			{
 				return;
 			}
-			foreach (KeyValuePair<SymbolSelection, List<TradeOrder>> item2 in ordersBySymbol)
+			foreach (KeyValuePair<SymbolSelection, List<Cointegration.PairOrder>> item2 in ordersBySymbol)
 			{
 				if (item2.Key == null)
 				{
@@ -39,7 +39,7 @@ namespace lorriTix
 				}
 				return;
 			}
-			foreach (KeyValuePair<SymbolSelection, List<TradeOrder>> item3 in ordersBySymbol)
+			foreach (KeyValuePair<SymbolSelection, List<Cointegration.PairOrder>> item3 in ordersBySymbol)
 			{
 				if (item3.Key == null)
 				{
@@ -49,7 +49,7 @@ namespace lorriTix
 				{
 					continue;
 				}
-				foreach (TradeOrder order in item3.Value)
+				foreach (Cointegration.PairOrder order in item3.Value)
 				{
 					ActionHolder holder = new ActionHolder();
 					holder.Symbol = order;
@@ -70,7 +70,7 @@ namespace lorriTix
 						// An order whose symbol matches the pair's asset A orders symbol takes its
 						// bar count from AssetA; every other order, including a null pair, uses
 						// Actions.
-						if (cointegrationPair?.AssetAOrdersSymbol == context.PairAdder.Symbol.Symbol())
+						if (cointegrationPair?.AssetAOrdersSymbol == context.PairAdder.Symbol.Symbol)
 						{
 							subscriber = cointegrationPair?.AssetA;
 						}
@@ -84,7 +84,7 @@ namespace lorriTix
 							// give 249.
 							context.PairAdder.Symbol.SetAttempts(subscriber.barSeries.Count - 1);
 						}
-						context.DataFeed = context.PairAdder.Symbol.Symbol().DataFeed;
+						context.DataFeed = context.PairAdder.Symbol.Symbol.DataFeed;
 						if (context.DataFeed == null)
 						{
 							continue;
@@ -102,7 +102,7 @@ namespace lorriTix
 						context.MarketOrder.Events.OnOrderStatusChanged += context.OnOrderStatus;
 						// The keyed list is created for a new market order id; an existing id goes
 						// through AddTo instead.
-						ctlCointegrationMonitor.ActiveCalculations.AddOrUpdate(context.MarketOrder.Id, new List<TradeOrder> { context.PairAdder.Symbol }, context.PairAdder.AddTo);
+						ctlCointegrationMonitor.ActiveCalculations.AddOrUpdate(context.MarketOrder.Id, new List<Cointegration.PairOrder> { context.PairAdder.Symbol }, context.PairAdder.AddTo);
 					}
 					catch (Exception ex2)
 					{

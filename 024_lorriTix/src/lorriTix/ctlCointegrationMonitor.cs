@@ -25,7 +25,7 @@ namespace lorriTix
 
 		internal ConcurrentDictionary<string, OrdersSymbolSettings> SymbolSettings;
 
-		internal static readonly ConcurrentDictionary<Guid, List<TradeOrder>> ActiveCalculations;
+		internal static readonly ConcurrentDictionary<Guid, List<Cointegration.PairOrder>> ActiveCalculations;
 
 		private IContainer components;
 

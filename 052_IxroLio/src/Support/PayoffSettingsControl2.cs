@@ -21,7 +21,7 @@ namespace Support
 	/// IPayoffSettingsView section, and load and save are forwarded to the sections in a fixed
 	/// order.
 	/// </summary>
-	internal sealed class PayoffSettingsControl2 : UserControl, IPayoffSettingsView
+	internal sealed partial class PayoffSettingsControl2 : UserControl, IPayoffSettingsView
 	{
 		private System.ComponentModel.IContainer components;
 		private PayoffSettingsPanel2 payoffSettingsPanel;
@@ -601,7 +601,7 @@ namespace Support
 		/// This is a plain data holder with public fields and no validation. IsValid is not derived
 		/// from the other fields.
 		/// </summary>
-		internal sealed class PayoffChartData
+		internal sealed partial class PayoffChartData
 		{
 			internal double[] PriceValues;
 			internal DateTime StartDate;

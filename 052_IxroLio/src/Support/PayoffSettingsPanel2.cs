@@ -29,9 +29,11 @@ namespace Support
             //creo dinamicamente solo le opzioni di scelta che mi interessano qui
             this.cbInfoBar.BeginUpdate();
             this.cbInfoBar.Items.Clear();
-            this.cbInfoBar.Items.Add(new ComboItem(firstItemText, PayoffChartTemplate.InfoBarData.PriceSlopeChange));
+            // PriceSlopeChange and GammaAndWidth are 027's AtExpiry_AtNow and Probability_Exercise: each item's texts are
+            // those ctlSimplePayoff.9 shows for that selection
+            this.cbInfoBar.Items.Add(new ComboItem(firstItemText, PayoffChartTemplate.InfoBarData.AtExpiry_AtNow));
 
-            this.cbInfoBar.Items.Add(new ComboItem(secondItemText, PayoffChartTemplate.InfoBarData.GammaAndWidth));
+            this.cbInfoBar.Items.Add(new ComboItem(secondItemText, PayoffChartTemplate.InfoBarData.Probability_Exercise));
 
             this.cbInfoBar.SelectedIndex = 0;
             this.cbInfoBar.EndUpdate();
@@ -91,7 +93,7 @@ namespace Support
 
             // The combo is matched by the enum's integer value, so the values held by the
             // ComboItems built in the constructor must stay in step with InfoBarData.
-            cbInfoBar.SetComboItem((int)payoffSettings.InfoBarDataSelection);
+            ComboItem.SetComboItem(cbInfoBar, (int)payoffSettings.InfoBarDataSelection);
 
             // Runs the Greek handler by hand so the Greek list's enabled state matches the loaded
             // checkbox even if Checked did not change and no event fired. If both Greek and
@@ -125,7 +127,7 @@ namespace Support
             payoffSettings.SelectedGreek = GetSelectedGreek();
             // Falls back to 0 when nothing is selected; the cast assumes 0 is a valid InfoBarData
             // value.
-            payoffSettings.InfoBarDataSelection = (PayoffChartTemplate.InfoBarData)cbInfoBar.GetComboValue(0);
+            payoffSettings.InfoBarDataSelection = (PayoffChartTemplate.InfoBarData)ComboItem.GetComboValue(cbInfoBar, 0);
 
             return true;
         }

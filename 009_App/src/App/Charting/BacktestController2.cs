@@ -426,7 +426,7 @@ namespace App.Charting
                 // Recomputes net and open P/L from the freshly built Orders. Exceptions from
                 // redraw, backtest or P/L assignment are swallowed, so the summary message is
                 // still raised.
-                this.RunBacktestAndReport();
+                this.UpdateProfitDisplay();
                 this.AssignProfitLoss();
             }
             catch
@@ -502,7 +502,7 @@ namespace App.Charting
             chart.AssignPL();
         }
 
-        internal virtual void RunBacktestAndReport()
+        internal virtual void UpdateProfitDisplay()
         {
             if (string.IsNullOrEmpty(this.GetStrategyName()))
             {

@@ -37,7 +37,7 @@ namespace App.Charting
         private ColorSettingsPanel ctlColors1;
         private SuperTabControlPanel stpTrading;
         private SuperTabItem tiTrading;
-        private ParameterOptionsPanel orderSymbolOptions;
+        private ChartDialogs.SidebarPanel orderSymbolOptions;
         private ButtonX btnOK;
         private ButtonX btnCancel;
         private ButtonX btnReset;
@@ -94,7 +94,7 @@ namespace App.Charting
             }
 
             // This runs after the theme check, so the hint picks up the final subtitle color.
-            orderSymbolOptions.hintLabel.ForeColor = colorSubTitle;
+            orderSymbolOptions.titleLabel.ForeColor = colorSubTitle;
 
             chartSettings.AddSettingsChanged(new EventHandler(OnChartSettingsChanged));
             chartSettings.AddHeightChanged(new EventHandler<int>(OnHeightChanged));
@@ -112,10 +112,10 @@ namespace App.Charting
             orderSymbolOptions.applyButton.Tag = chart.OrdersSymbolSelection;
             // The hint shows the chart symbol unless a separate orders symbol is set, in which
             // case its name replaces it.
-            orderSymbolOptions.hintLabel.Text = chart.SymbolSelection.Name;
+            orderSymbolOptions.titleLabel.Text = chart.SymbolSelection.Name;
             orderSymbolOptions.enabledCheckBox.Checked = chart.OrdersSymbolSelection != null;
             if (chart.OrdersSymbolSelection != null)
-                orderSymbolOptions.hintLabel.Text = chart.OrdersSymbolSelection.Name;
+                orderSymbolOptions.titleLabel.Text = chart.OrdersSymbolSelection.Name;
 
             // Setting Checked to its current value raises no CheckedChanged event, so the
             // dependent controls are synced by hand with the initial state.
@@ -450,13 +450,13 @@ namespace App.Charting
                 return;
 
             orderSymbolOptions.applyButton.Tag = selected[0];
-            orderSymbolOptions.hintLabel.Text = selected[0].Name;
+            orderSymbolOptions.titleLabel.Text = selected[0].Name;
         }
 
 
         private void CheckBoxOrderSymbol_CheckedChanged (object sender, EventArgs e)
         {
-            OptimizationDialog.SetEnabledAndTabStop<Control>(orderSymbolOptions.unitLabel, orderSymbolOptions.enabledCheckBox.Checked, 243, 'ò');
+            OptimizationDialog.SetEnabledAndTabStop<Control>(orderSymbolOptions.headerLabel, orderSymbolOptions.enabledCheckBox.Checked, 243, 'ò');
             OptimizationDialog.SetEnabledAndTabStop<Control>(orderSymbolOptions.valueLabel, orderSymbolOptions.enabledCheckBox.Checked, 704, 'ˁ');
             orderSymbolOptions.applyButton.Enabled = orderSymbolOptions.enabledCheckBox.Checked;
         }
@@ -465,7 +465,7 @@ namespace App.Charting
         {
             // The hint follows the main symbol only while no separate orders symbol is enabled.
             if (!orderSymbolOptions.enabledCheckBox.Checked)
-                orderSymbolOptions.hintLabel.Text = chartSettings.DisplayText();
+                orderSymbolOptions.titleLabel.Text = chartSettings.DisplayText();
         }
 
         private void OnHeightChanged (object sender, int delta)
@@ -516,7 +516,7 @@ namespace App.Charting
             chartSettings = new ChartSettingsPanel();
             ctlColors1 = new ColorSettingsPanel();
             chartOptions = new ChartSettingsPanel2();
-            orderSymbolOptions = new ParameterOptionsPanel();
+            orderSymbolOptions = new ChartDialogs.SidebarPanel();
             tabs.dataHolder = new SignalColorSettingsPanel();
 
             tlp.SuspendLayout();

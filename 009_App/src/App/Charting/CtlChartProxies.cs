@@ -23,6 +23,13 @@ namespace App.Charting
         {
             target.CopyFrom(source);
         }
+
+        // The keys pick the colour: 93 UpColor, 94 LastPriceLineColor (ReadParameters writes the two pickers
+        // back to these).
+        internal static unvell.D2DLib.D2DColor GetOhlcColor<T0>(T0 parameters, int key1, int key2) where T0 : OHLCParameters
+        {
+            return (key1 ^ key2) - 93 == 0 ? parameters.UpColor : parameters.LastPriceLineColor;
+        }
     }
 
     internal partial class CancelOrderDialog
@@ -36,6 +43,20 @@ namespace App.Charting
         internal static void SetShowCheckBox<T0>(T0 panel, bool value, char key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridPanel
         {
             panel.ShowCheckBox = value;
+        }
+
+        // The keys pick the event: 65 MouseDown, 66 MouseMove (the handlers the two calls pass).
+        internal static void AttachMouseHandlers<T0, T1>(T1 control, T0 handler, int key1, int key2) where T0 : class where T1 : Control
+        {
+            switch ((key1 ^ key2) - 65)
+            {
+                case 0:
+                    control.MouseDown += (MouseEventHandler)(object)handler;
+                    break;
+                case 1:
+                    control.MouseMove += (MouseEventHandler)(object)handler;
+                    break;
+            }
         }
     }
 
@@ -181,6 +202,11 @@ namespace App.Charting
         {
             return ((key1 ^ key2) - 94) == 0 ? chart.LastVisibleRecord : chart.VisibleRecordCount;
         }
+
+        internal static void LogFormatted<T0, T1, T2, T3>(T3 logger, T0 format, T1 arg0, T2 arg1, int key1, char key2) where T0 : class where T3 : zalneBex.Logger
+        {
+            logger.DebugFormat((string)(object)format, (object)arg0, (object)arg1);
+        }
     }
 
     internal partial class IntrabarsVolumeEditor
@@ -270,6 +296,21 @@ namespace App.Charting
         {
             return System.IO.Path.GetInvalidPathChars();
         }
+
+        // The keys pick the width: 1 the crosshair line weight, 2 the text-area font size (their places in
+        // the designer's list).
+        internal static void ApplyChartLineStyle<T0>(T0 chart, float value, int key1, char key2) where T0 : StockChartControl
+        {
+            switch ((key1 ^ key2) - 1)
+            {
+                case 0:
+                    chart.CrossHairLineWeight = value;
+                    break;
+                case 1:
+                    chart.TextAreaFontSize = value;
+                    break;
+            }
+        }
     }
 
     // No file holds this class: only the proxies its calls name are here. Its callers also open it as the
@@ -344,15 +385,13 @@ namespace App.Charting
             return Color.Empty;
         }
 
-        // The keys pick the call: the designers suspend layout with one (ResumeLayout(false) closes it);
-        // the constructors call the other right after InitializeComponent, taken as the Refresh the
-        // name says.
+        // The keys pick the call: the designers suspend layout with one, key 32 (ResumeLayout(false)
+        // closes it). The other, key 31, is called by ctlChart's constructor right after
+        // InitializeComponent (ctlChart.6.cs), and no call site pins what it does: it does nothing here.
         internal static void RefreshControl<T0>(T0 control, int key1, int key2) where T0 : Control
         {
             if (((key1 ^ key2) - 32) == 0)
                 control.SuspendLayout();
-            else
-                control.Refresh();
         }
     }
 
@@ -487,6 +526,27 @@ namespace App.Charting
         {
             chart.BarStartTime = value;
         }
+
+        // The keys pick the value: 81 MinValue (between MaxValue and Name in the designer), 80 Value (after
+        // ShowUpDown there; the reset restores it).
+        internal static void SetIntegerInputRange<T0>(T0 input, int value, int key1, int key2) where T0 : DevComponents.Editors.IntegerInput
+        {
+            switch ((key1 ^ key2) - 80)
+            {
+                case 0:
+                    input.Value = value;
+                    break;
+                case 1:
+                    input.MinValue = value;
+                    break;
+            }
+        }
+
+        // ctlChart.2 calls it without keys.
+        internal static string GetSymbolName(DataFeed.SymbolSelection selection, int key1 = 0, int key2 = 0)
+        {
+            return selection.Name;
+        }
     }
 
     internal sealed partial class SelectChartGroupForm2
@@ -574,6 +634,16 @@ namespace App.Charting
         {
             return cell.Value;
         }
+
+        // Key 120 sets MinValue (after Increment and before Name in the designer); key 121 (TpoPriceStyleEditor,
+        // the step read from the parameters) is not pinned and changes nothing.
+        internal static void SetInputRange<T0>(T0 input, double value, int key1, int key2) where T0 : DevComponents.Editors.DoubleInput
+        {
+            if ((key1 ^ key2) - 120 == 0)
+            {
+                input.MinValue = value;
+            }
+        }
     }
 
     internal sealed partial class StrategyOrderPanel
@@ -581,6 +651,113 @@ namespace App.Charting
         internal static double GetInitialCapital<T0>(T0 settings, char key1, int key2) where T0 : calneVo.StrategySettings
         {
             return settings.InitialCapital;
+        }
+    }
+
+    // The designer (ctlChart__Design_.cs) sets the chart's properties in name order, as the Windows Forms
+    // designer writes them, so each key's property is the one whose name falls at its place in that list
+    // (the written SetChartDisprinoTec, ApplyChartText and ApplyStockChartViewSettings keys fall the same way).
+    internal partial class TradeState
+    {
+        // The keys pick the option: 57 brackets batch edits (the useFreeze callers), 58 ThreeDStyle and
+        // 59 DisplayTitles, 61 AntialiasLines (their places in the designer's list); 60 has no call.
+        internal static void ApplyChartOptions<T0>(T0 chart, bool value, int key1, char key2) where T0 : StockChartControl
+        {
+            switch ((key1 ^ key2) - 57)
+            {
+                case 0:
+                    chart.Freeze(value);
+                    break;
+                case 1:
+                    chart.ThreeDStyle = value;
+                    break;
+                case 2:
+                    chart.DisplayTitles = value;
+                    break;
+                case 4:
+                    chart.AntialiasLines = value;
+                    break;
+            }
+        }
+
+        internal static void SetFlagValue<T0>(T0 flag, bool value, char key1, int key2) where T0 : calneVo.ThreadSafeBool
+        {
+            flag.Value = value;
+        }
+
+        internal static void ApplySelectedColor<T0>(T0 picker, Color color, int key1, int key2) where T0 : ColorPickerButton
+        {
+            picker.SelectedColor = color;
+        }
+
+        internal static string FormatValue<T0>(ref double value, T0 format, int key1, int key2) where T0 : class
+        {
+            return value.ToString((string)(object)format);
+        }
+
+        // The chart posts its own messages with the value in WParam (ctlChart.20, ctlChart.28).
+        internal static System.IntPtr ReadMessageParam(ref Message message, int key1, int key2)
+        {
+            return message.WParam;
+        }
+    }
+
+    internal partial class BacktestController
+    {
+        // The keys pick the record: 12 the first visible one (the scroll callers pass firstRecord), 13 the last
+        // (after FirstVisibleRecord and before MaxDisplayRecords in the designer's list).
+        internal static void SetVisibleRecordRange<T0>(T0 chart, int value, int key1, char key2) where T0 : StockChartControl
+        {
+            switch ((key1 ^ key2) - 12)
+            {
+                case 0:
+                    chart.FirstVisibleRecord = value;
+                    break;
+                case 1:
+                    chart.LastVisibleRecord = value;
+                    break;
+            }
+        }
+
+        // The keys pick the value: 92 the scale precision (ctlChart.11 passes the decimal digits), 93 the
+        // visible record count (after Version in the designer's list).
+        internal static void SetScaleAndRecordCount<T0>(T0 chart, int value, int key1, int key2) where T0 : StockChartControl
+        {
+            switch ((key1 ^ key2) - 92)
+            {
+                case 0:
+                    chart.ScalePrecision = value;
+                    break;
+                case 1:
+                    chart.VisibleRecordCount = value;
+                    break;
+            }
+        }
+
+        internal static void SetPanelHeaderColor<T0>(T0 chart, unvell.D2DLib.D2DColor color, char key1, int key2) where T0 : StockChartControl
+        {
+            chart.PanelHeaderColor = color;
+        }
+    }
+
+    internal sealed partial class BarGridForm
+    {
+        internal static DataFeed.IDataFeed FindDataFeed<T0>(T0 selection, int key1, int key2) where T0 : DataFeed.ChartSelection
+        {
+            return DataFeed.AvailableDataFeeds.GetByChartSelection(selection);
+        }
+    }
+
+    internal partial class ChartOptionsPanel
+    {
+        internal static Form ShowTaskErrorForm<T0, T1, T2>(T1 title, T2 message, bool modal, T0 owner, char key1, int key2) where T0 : IWin32Window where T1 : class where T2 : class
+        {
+            return beeUI.beeDialogs.ShowTaskError((string)(object)title, (string)(object)message, modal, owner);
+        }
+
+        internal static double RoundValue(double value, char key1, int key2)
+        {
+            return System.Math.Round(value);
         }
     }
 }
@@ -598,6 +775,7 @@ namespace App.ChartSettings
 
 namespace miraFen.Resources
 {
+    // Same as TradeState.ApplyChartOptions: the keys pick the option by its place in the designer's list.
     internal static partial class ctlSidebarBacktest
     {
         internal static void ResetEditorInputPosition<T0>(T0 input, int key1, char key2) where T0 : DevComponents.Editors.VisualControlBase
@@ -623,6 +801,22 @@ namespace miraFen.Resources
         internal static string GetThirdString()
         {
             return string.Empty;
+        }
+
+        // 78 AlwaysShowLastTick, 79 HorizontalSeparators (ctlChart.11 turns it on after a load); 80 falls
+        // between ShowFps and ShowRecordsForXLabels, where ShowIndicatorsInPanelTitle and
+        // ShowIndicatorsLongNames both stand: not pinned, it changes nothing.
+        internal static void ApplyChartOptions<T0>(T0 chart, bool value, char key1, char key2) where T0 : StockChartControl
+        {
+            switch ((key1 ^ key2) - 78)
+            {
+                case 0:
+                    chart.AlwaysShowLastTick = value;
+                    break;
+                case 1:
+                    chart.HorizontalSeparators = value;
+                    break;
+            }
         }
     }
 
@@ -699,6 +893,20 @@ namespace miraFen.Resources
         {
             return settings.ExecMode;
         }
+
+        // The keys pick the text: 107 Trademark, 108 VolumePostfixLetter (their places in the designer's list).
+        internal static void SetChartTexts<T0, T1>(T1 chart, T0 text, int key1, int key2) where T0 : class where T1 : StockChartControl
+        {
+            switch ((key1 ^ key2) - 107)
+            {
+                case 0:
+                    chart.Trademark = (string)(object)text;
+                    break;
+                case 1:
+                    chart.VolumePostfixLetter = (string)(object)text;
+                    break;
+            }
+        }
     }
 
     internal sealed partial class frmEditData
@@ -733,8 +941,8 @@ namespace miraFen.Resources
 
         // The keys pick the check: one is followed by CreateHandle when false (handle created), one sits
         // between IsDisposed and the Closing flag (disposing), one is paired with IsControlDisposing
-        // (disposed). The fourth is called as a statement on the chart after a text object is placed:
-        // taken as Focus, so the text can be typed (a guess).
+        // (disposed). The fourth, key 119, is called as a statement on the chart after a text object is
+        // placed (ctlChart_dx.cs), and nothing pins what it does: it does nothing and gives false.
         internal static bool IsControlReady<T0>(T0 control, char key1, int key2) where T0 : Control
         {
             switch ((key1 ^ key2) - 116)
@@ -746,7 +954,7 @@ namespace miraFen.Resources
                 case 2:
                     return control.IsDisposed;
                 default:
-                    return control.Focus();
+                    return false;
             }
         }
     }
@@ -902,6 +1110,26 @@ namespace miraFen.Resources
         internal static void ApplyRowSpan<T0, T1>(T1 table, T0 control, int span, char key1, int key2) where T0 : Control where T1 : TableLayoutPanel
         {
             table.SetRowSpan(control, span);
+        }
+
+        // 108 IgnoreSeriesLengthErrors, 109 YGrid, 110 DarvasBoxes, 111 ExtraTimePrecision.
+        internal static void ApplyChartOptions<T0>(T0 chart, bool value, char key1, int key2) where T0 : StockChartControl
+        {
+            switch ((key1 ^ key2) - 108)
+            {
+                case 0:
+                    chart.IgnoreSeriesLengthErrors = value;
+                    break;
+                case 1:
+                    chart.YGrid = value;
+                    break;
+                case 2:
+                    chart.DarvasBoxes = value;
+                    break;
+                case 3:
+                    chart.ExtraTimePrecision = value;
+                    break;
+            }
         }
     }
 }

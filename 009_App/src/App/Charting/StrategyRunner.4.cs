@@ -21,7 +21,7 @@ namespace App.Charting
 		/// parameters to the four scripts and starts the backtest. Returns false whenever it stops
 		/// early; after the parameters are cleared, every early exit restores the saved ones first.
 		/// </summary>
-		public override bool UpdateStrategyChart(bool noresults, string id, SuperGridControl gridPerformanceCustomizations, List<Trade> trades)
+		public override bool ValidateTrades(bool noresults, string id, SuperGridControl gridPerformanceCustomizations, List<Trade> trades)
 		{
 			ctlChart chart = GetChart();
 			if (chart == null)

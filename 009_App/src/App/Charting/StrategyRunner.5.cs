@@ -11,7 +11,7 @@ namespace App.Charting
 {
     internal sealed partial class StrategyRunner : BacktestController2
     {
-        public override TradeState NextTrade(bool force, ref int position, int record)
+        public override TradeState PrepareOrder(bool force, ref int position, int record)
         {
             try
             {

@@ -23,7 +23,7 @@ internal static class BinaryIoExtensions
 		settings.SaveBinaryWriter(writer);
 	}
 
-	internal static void WritePairRecord(this BinaryWriter writer, TradeOrder order)
+	internal static void WritePairRecord(this BinaryWriter writer, Cointegration.PairOrder order)
 	{
 		if (writer == null)
 		{
@@ -67,7 +67,7 @@ internal static class BinaryIoExtensions
 		return lorriTix.RealMarket.OrdersSymbolSettings.ReadBinaryReader(reader);
 	}
 
-	internal static TradeOrder ReadPairRecord(this BinaryReader reader, lorriTix.CointegrationPair pair, AssetSide side)
+	internal static Cointegration.PairOrder ReadPairRecord(this BinaryReader reader, lorriTix.CointegrationPair pair, AssetSide side)
 	{
 		if (reader == null)
 		{
@@ -79,7 +79,7 @@ internal static class BinaryIoExtensions
 		}
 		// The record body stores no pair or side; the caller must pass the same ones the order was
 		// saved under.
-		return TradeOrder.Read(reader, pair, side);
+		return Cointegration.PairOrder.Load(reader, pair, side);
 	}
 
 	internal static PairSpread ReadSpreadRecord(this BinaryReader reader, lorriTix.CointegrationPair pair, AssetSide side)

@@ -108,15 +108,15 @@ namespace App.Charting
                         int version = mbr.ReadInt32();
                         PairSpread iobj = new PairSpread(e, p);
                         if (iobj.trades == null)
-                            iobj.trades = new List<TradeOrder>();
+                            iobj.trades = new List<Cointegration.PairOrder>();
 
                         // load trades
                         int numtrades = mbr.ReadInt32();
                         for (int i = 0; i < numtrades; i++)
                         {
                             object objtrade = BinaryIoExtensions.ReadPairRecord(mbr, e, p);
-                            if (objtrade is TradeOrder)
-                                iobj.trades.Add(objtrade as TradeOrder);
+                            if (objtrade is Cointegration.PairOrder)
+                                iobj.trades.Add(objtrade as Cointegration.PairOrder);
                         }
 
                         if (version > 1)

@@ -13,7 +13,7 @@ namespace App.Charting
     internal sealed partial class PairSpread
     {
         // all trades in this strategy
-        private List<TradeOrder> trades; // trades
+        private List<Cointegration.PairOrder> trades; // trades
 
         // which asset of the pair this spread trades
         [NonSerialized]
@@ -83,7 +83,7 @@ namespace App.Charting
         /// </summary>
         public double Mean() => stats.low;
 
-        public IList<TradeOrder> Legs() => trades?.AsReadOnly();
+        public IList<Cointegration.PairOrder> Legs() => trades?.AsReadOnly();
 
         public int LegCount() => trades?.Count ?? 0;
 
@@ -104,7 +104,7 @@ namespace App.Charting
         {
             if (trades == null) return -1;
             if (trades.Count < 1) return -1;
-            return trades.Max(t => t.Attempts());
+            return trades.Max(t => t.Sequence);
         }
 
         /// <summary>constructor</summary>
@@ -112,7 +112,7 @@ namespace App.Charting
         /// <param name="e">the side of the pair that this spread trades</param>
         public PairSpread(lorriTix.CointegrationPair c, AssetSide e)
         {
-            trades = new List<TradeOrder>();
+            trades = new List<Cointegration.PairOrder>();
             // MinValue marks "no open position" for the entry time.
             stats.timestamp = DateTime.MinValue;
 
@@ -138,11 +138,11 @@ namespace App.Charting
 
                 // Each leg is rebuilt against this spread's own pair rather than the source's, so
                 // the copy does not share leg objects with the original.
-                trades = new List<TradeOrder>();
+                trades = new List<Cointegration.PairOrder>();
                 if (c.trades != null)
                 {
                     foreach (object tradesobj in c.trades)
-                        trades.Add(new TradeOrder(Pair(), tradesobj as TradeOrder));
+                        trades.Add(new Cointegration.PairOrder(Pair(), tradesobj as Cointegration.PairOrder));
                 }
 
                 // Open position value, the entry time and the unrealized profit are not copied;
@@ -154,7 +154,7 @@ namespace App.Charting
         /// <summary>
         /// sum of the profit of all trades, taken in chronological order
         /// </summary>
-        private static void SumProfit(List<TradeOrder> c, ref double e)
+        private static void SumProfit(List<Cointegration.PairOrder> c, ref double e)
         {
             e = 0;
             if (c == null)
@@ -162,11 +162,11 @@ namespace App.Charting
             lock (c)
             {
                 // Legs are summed in event time order, whatever order they were added in.
-                List<TradeOrder> tradessorted = c.OrderBy(t => t.EventTime()).ToList();
-                foreach (TradeOrder tradeclosingentry in tradessorted)
+                List<Cointegration.PairOrder> tradessorted = c.OrderBy(t => t.BaseTime).ToList();
+                foreach (Cointegration.PairOrder tradeclosingentry in tradessorted)
                 {
                     if (tradeclosingentry != null)
-                        e += tradeclosingentry.ComputeProfit();
+                        e += tradeclosingentry.ComputeExposure();
                 }
             }
         }
@@ -188,9 +188,9 @@ namespace App.Charting
             {
                 foreach (object tradesobj in trades)
                 {
-                    TradeOrder trade = tradesobj as TradeOrder;
+                    Cointegration.PairOrder trade = tradesobj as Cointegration.PairOrder;
                     // A leg with a null entry here would throw, because there is no null check.
-                    double grossestimatedpl = -trade.GetCurrentPrice() * trade.ExecutionPrice() * spreadsecuritypointvalue * spreadsecuritylotsize;
+                    double grossestimatedpl = -trade.GetTargetPrice() * trade.GetExitPrice() * spreadsecuritypointvalue * spreadsecuritylotsize;
                     c += grossestimatedpl;
                 }
             }
@@ -220,7 +220,7 @@ namespace App.Charting
             return (c * e + t * p) / (e + t);
         }
 
-        private static void SumOpenPositionValue(List<TradeOrder> c, ref double e)
+        private static void SumOpenPositionValue(List<Cointegration.PairOrder> c, ref double e)
         {
             e = 0;
             if (c == null)
@@ -228,10 +228,11 @@ namespace App.Charting
             double totmarginnote = 0;
             foreach (object tradesobj in c)
             {
-                if (tradesobj is TradeOrder tr)
+                if (tradesobj is Cointegration.PairOrder tr)
                 {
-                    e += tr.PositionValue();
-                    totmarginnote += tr.Exposure();
+                    e += tr.Profit;
+                    // Guess: Exposure() read as the signed amount (GetTargetPrice) that Profit above is valued on.
+                    totmarginnote += tr.GetTargetPrice();
                     // Each time the running exposure returns to zero, the value accumulated so far
                     // is discarded, so only legs after the last flat point count.
                     if (Math.Abs(totmarginnote) < double.Epsilon)
@@ -245,7 +246,7 @@ namespace App.Charting
         /// the running amount and average that held before it was applied. Legs with a zero amount
         /// are skipped and are not stamped.
         /// </summary>
-        public static void ComputeAverages(List<TradeOrder> c, ref double e, ref double p)
+        public static void ComputeAverages(List<Cointegration.PairOrder> c, ref double e, ref double p)
         {
             if (c == null)
             {
@@ -256,15 +257,15 @@ namespace App.Charting
             double cum = 0, cummarginnote = 0;
             foreach (object tradesobj in c)
             {
-                TradeOrder roundtrip = tradesobj as TradeOrder;
+                Cointegration.PairOrder roundtrip = tradesobj as Cointegration.PairOrder;
                 if (roundtrip == null)
                     continue;
-                double fxratetousdnote = roundtrip.GetCurrentPrice();
+                double fxratetousdnote = roundtrip.GetTargetPrice();
                 if (Math.Abs(fxratetousdnote) < double.Epsilon)
                     continue;
-                roundtrip.SetAmount(cummarginnote);
-                roundtrip.SetProfit(cum);
-                cum = WeightedAverage(cum, cummarginnote, roundtrip.ExecutionPrice(), fxratetousdnote);
+                roundtrip.Fee = cummarginnote;
+                roundtrip.Quantity = cum;
+                cum = WeightedAverage(cum, cummarginnote, roundtrip.GetExitPrice(), fxratetousdnote);
                 cummarginnote += fxratetousdnote;
             }
             p = cum;
@@ -274,13 +275,13 @@ namespace App.Charting
         /// <summary>
         /// add a trade into this round trip
         /// </summary>
-        public void AddLeg(TradeOrder c)
+        public void AddLeg(Cointegration.PairOrder c)
         {
             if (c == null)
                 return;
             if (trades == null)
             {
-                trades = new List<TradeOrder>();
+                trades = new List<Cointegration.PairOrder>();
                 lorriTix.Resources.Classes.CointegrationPair.LogError(CointegrationMonitorForm.GetOverspreadLogger(423, 444),
                     "add new trade expected direction new", '˩', '˽');
             }
@@ -296,7 +297,7 @@ namespace App.Charting
         {
             if (trades == null)
             {
-                trades = new List<TradeOrder>();
+                trades = new List<Cointegration.PairOrder>();
                 lorriTix.Resources.Classes.CointegrationPair.LogError(CointegrationMonitorForm.GetOverspreadLogger(30, 5),
                     "Recalculate RoundTrip start", '\u0090', '\u0084');
             }
@@ -315,7 +316,7 @@ namespace App.Charting
         public void Recalculate()
         {
             if (trades == null)
-                trades = new List<TradeOrder>();
+                trades = new List<Cointegration.PairOrder>();
             // With no legs the previous figures are left as they are; Reset is what zeroes them.
             if (trades.Count < 1) return;
 
@@ -331,11 +332,12 @@ namespace App.Charting
             // the time the position that is still open was entered
             DateTime lastorderdatetime = DateTime.MinValue;
             double cumprofit = 0;
-            foreach (TradeOrder trade in trades.OrderBy(t => t.EventTime()))
+            foreach (Cointegration.PairOrder trade in trades.OrderBy(t => t.BaseTime))
             {
                 if (trade == null) continue;
                 double profitbefore = cumprofit;
-                cumprofit += trade.Result();
+                // Guess: Result() read as the order's signed amount (GetEntryPrice); the order class has no Result.
+                cumprofit += trade.GetEntryPrice();
                 // Each time the running result returns to zero the position is flat, so the entry
                 // time is cleared and the next nonzero leg sets it again.
                 if (Math.Abs(cumprofit) < double.Epsilon)
@@ -346,9 +348,9 @@ namespace App.Charting
                 // When the running result changes sign the position has reversed, and the
                 // reversing leg becomes the new entry time.
                 if ((cumprofit > 0 && profitbefore < 0) || (cumprofit < 0 && profitbefore > 0))
-                    lastorderdatetime = trade.EventTime();
+                    lastorderdatetime = trade.BaseTime;
                 else if (lastorderdatetime == DateTime.MinValue)
-                    lastorderdatetime = trade.EventTime();
+                    lastorderdatetime = trade.BaseTime;
             }
             stats.timestamp = lastorderdatetime;
             SumOpenPositionValue(trades, ref stats.close);

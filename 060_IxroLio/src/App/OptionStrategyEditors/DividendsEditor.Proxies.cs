@@ -14,5 +14,15 @@ namespace App.OptionStrategyEditors
         {
             control.Name = name as string;
         }
+
+        internal static double GetInputValue<T0>(T0 input, int key1, char key2) where T0 : DevComponents.Editors.DoubleInput
+        {
+            return input.Value;
+        }
+
+        internal static void ႷႨ<T0, T1>(T0 checkBox, T1 handler, char key1, int key2) where T0 : DevComponents.DotNetBar.Controls.CheckBoxX where T1 : System.Delegate
+        {
+            checkBox.CheckedChanged += handler as System.EventHandler;
+        }
     }
 }

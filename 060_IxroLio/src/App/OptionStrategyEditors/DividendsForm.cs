@@ -8,5 +8,9 @@ namespace App.OptionStrategyEditors
     /// </summary>
     internal partial class DividendsForm : UserControl
     {
+        // Key type the string decoders are called with.
+        internal sealed class DateSelector
+        {
+        }
     }
 }

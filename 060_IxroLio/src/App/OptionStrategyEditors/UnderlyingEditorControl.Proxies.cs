@@ -14,5 +14,10 @@ namespace App.OptionStrategyEditors
         {
             control.SuspendLayout();
         }
+
+        internal static void SetShortcut<T0>(T0 settings, DevComponents.DotNetBar.eShortcut shortcut, int key1, int key2) where T0 : DevComponents.Editors.InputButtonSettings
+        {
+            settings.Shortcut = shortcut;
+        }
     }
 }

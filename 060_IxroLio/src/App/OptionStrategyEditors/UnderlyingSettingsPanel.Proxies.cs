@@ -9,5 +9,10 @@ namespace App.OptionStrategyEditors
         {
             return underlying.OptionsChain;
         }
+
+        internal static void SetInputValue<T0>(T0 input, double value, int key1, char key2) where T0 : DevComponents.Editors.DoubleInput
+        {
+            input.Value = value;
+        }
     }
 }

@@ -107,7 +107,7 @@ namespace IxroLio.Payoff.Controls {
                         }
 
                         if(instrument_ExchangeData_digits == int.MinValue) {
-                            instrument_ExchangeData_digits = underlying.Digits;
+                            instrument_ExchangeData_digits = underlying.PriceDecimalDigits;
                         }
 
                         // The underlying row always uses the underlying's own digits, not the
@@ -116,7 +116,7 @@ namespace IxroLio.Payoff.Controls {
                             "Underlying",
                             strategy.PayoffTemplate.UnderlyingColor,
                             point,
-                            underlying.Digits);
+                            underlying.PriceDecimalDigits);
                     }
                 }
 
@@ -133,7 +133,7 @@ namespace IxroLio.Payoff.Controls {
                         if(x.Points.Count > point_index) {
                             chartView.CrossHair.AddOrUpdate(
                                 strategyPayoffSeries.Name,
-                                strategyPayoffSeries.Color,
+                                strategyPayoffSeries.LegColor,
                                 x.Points[point_index].YValues[0],
                                 instrument_ExchangeData_digits);
                         }

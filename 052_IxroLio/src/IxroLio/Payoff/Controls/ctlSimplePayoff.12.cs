@@ -122,7 +122,7 @@ public partial class ctlSimplePayoff : AbstractPartControl
 			double num5 = double.NaN;
 			if (strategy.ImpliedVolatilitySearchStrategy != null)
 			{
-				num5 = strategy.ImpliedVolatilitySearchStrategy.GetValue(current);
+				num5 = strategy.ImpliedVolatilitySearchStrategy.Get(current);
 			}
 			string value = string.Empty;
 			if (!double.IsNaN(num5))

@@ -122,7 +122,7 @@ namespace IxroLio.Payoff.Controls
 
                 if (underlying != null)
                 {
-                    double current_price = global::Support.PayoffTemplateControl.GetProfitLossValue<galdaLio.Security>(underlying, DataFeed.ProfitLossPrice.CURRENT_PRICE, 39, 13);
+                    double current_price = global::Support.PayoffTemplateControl.GetProfitLossValue<galdaLio.Security>(underlying, DataFeed.ProfitLossPrice.LAST, 39, 13);
 
                     // The point is drawn only when the price is positive and inside the visible
                     // range [min_price, max_price].

@@ -15,9 +15,6 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
     // builds it from these two and names it by its file).
     public partial class PremiumIntelligenceData
     {
-        private const int FileSignature = 1463415063;
-        private const int FileVersion = 1;
-
         public SymbolDefinitionList SymbolDefinitions { get; set; }
 
         public List<PIEntry> Results { get; set; }
@@ -32,12 +29,10 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
             internal double? OptionalValue;
         }
 
-        // The record SerializationSupport.Write puts after its marker: the symbol list and the entries, each through the
-        // writers SerializationSupport holds for them; ReadBinary reads the same back.
+        // The record SerializationSupport.Write puts after its marker: the symbol list, the count and the entries, each
+        // through the writers SerializationSupport holds for them; ReadBinary reads the same back.
         internal void WriteBinary(BinaryWriter writer, bool withOptionsChain)
         {
-            writer.Write(FileSignature);
-            writer.Write(FileVersion);
             writer.WriteSymbolDefinitionList(SymbolDefinitions, withOptionsChain);
             int count = Results?.Count ?? 0;
             writer.Write(count);
@@ -47,9 +42,6 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
 
         internal static PremiumIntelligenceData ReadBinary(BinaryReader reader)
         {
-            if (reader.ReadInt32() != FileSignature)
-                return null;
-            reader.ReadInt32();
             var data = new PremiumIntelligenceData { SymbolDefinitions = reader.ReadSymbolDefinitionList(), Results = new List<PIEntry>() };
             int count = reader.ReadInt32();
             for (int i = 0; i < count; i++)

@@ -219,7 +219,7 @@ namespace IxroLio.UI.Controls
             }
         }
 
-        private sealed class StrikesClosedHandler
+        internal sealed class StrikesClosedHandler
         {
             public frmCustomFilterStrikes StrikesForm;
             public CtlChainPreview Owner;

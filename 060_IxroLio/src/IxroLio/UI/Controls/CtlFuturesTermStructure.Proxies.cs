@@ -16,5 +16,10 @@ namespace IxroLio.UI.Controls
         internal sealed class ႠႰႼႷ
         {
         }
+
+        internal static void ႨႠ<T0, T1>(T0 style, T1 name, int key1, char key2) where T0 : DevComponents.DotNetBar.ElementStyle
+        {
+            style.Class = name as string;
+        }
     }
 }

@@ -9,5 +9,15 @@ namespace IxroLio.UI.Controls
         {
             return Logger.Iceberg;
         }
+
+        internal static void SetNumericFormat<T0, T1>(T1 input, T0 format, char key1, char key2) where T1 : DevComponents.Editors.NumericInputBase
+        {
+            input.DisplayFormat = format as string;
+        }
+
+        internal static void ConfigureDoubleInput<T0>(T0 input, double increment, int key1, int key2) where T0 : DevComponents.Editors.DoubleInput
+        {
+            input.Increment = increment;
+        }
     }
 }

@@ -75,7 +75,7 @@ namespace IxroLio.Strategy.Forms.Settings
                 exchangeCurrency = null;
 
             // Matching by Name rather than by reference; any selection that is not the tied
-            // currency, including the underlying's own, falls back to Simple mode.
+            // currency, including the underlying's own, falls back to mode NONE.
             if (exchangeCurrency != null && exchangeCurrency.Name == currency.Name)
             {
                 _StrategyContext.MonetaryExchangeInfo.ExchangeMode = StrategyMonetaryExchangeMode.UNDERLYING;
@@ -124,12 +124,12 @@ namespace IxroLio.Strategy.Forms.Settings
             if (underlyingCurrency == null || exchangeCurrency == null)
                 return;
 
-            // Order matters: index 0 is the underlying's own currency (Simple mode) and index 1
+            // Order matters: index 0 is the underlying's own currency (mode NONE) and index 1
             // the tied currency; the selection below relies on it.
             cboCurrency.Items.Add(underlyingCurrency);
             cboCurrency.Items.Add(exchangeCurrency);
 
-            // Any mode other than Simple shows the tied currency.
+            // Any mode other than NONE shows the tied currency.
             if (_StrategyContext.MonetaryExchangeInfo.ExchangeMode == StrategyMonetaryExchangeMode.NONE)
             {
                 cboCurrency.SelectedIndex = 0;

@@ -10,5 +10,9 @@ namespace IxroLio.UI.Forms.Chain {
 			UpperPercent,
 			Increment
 		}
+
+		// Key type the string decoders are called with.
+		internal sealed class StrikeFilterItem {
+		}
 	}
 }

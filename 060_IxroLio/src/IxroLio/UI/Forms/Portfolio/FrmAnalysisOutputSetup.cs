@@ -18,7 +18,7 @@ namespace IxroLio.UI.Forms.Portfolio
     /// ListViewItem, created in the constructor, and that item moves between the two lists rather
     /// than being copied.
     /// </summary>
-    public class FrmAnalysisOutputSetup : MetroForm
+    public partial class FrmAnalysisOutputSetup : MetroForm
     {
         private List<AnalysisMeasureType> _Result = null;
         private IContainer components;

@@ -20,5 +20,15 @@ namespace IxroLio.UI.Forms.Securities
         {
             return grid.GetCell(row, columnId);
         }
+
+        internal static void ႤႣ<T0>(T0 input, bool value, char key1, int key2) where T0 : DevComponents.Editors.NumericInputBase
+        {
+            input.AllowEmptyState = value;
+        }
+
+        internal static DevComponents.Editors.InputButtonSettings ႤႨ<T0>(T0 input, int key1, char key2) where T0 : DevComponents.Editors.NumericInputBase
+        {
+            return input.ButtonFreeText;
+        }
 }
 }

@@ -19,5 +19,22 @@ namespace IxroLio.UI.Forms.Security_Editors
         {
             return "";
         }
+
+        internal static void ႤႥ<T0>(T0 control, char key1, int key2) where T0 : System.Windows.Forms.Control
+        {
+            control.SuspendLayout();
+        }
+
+        // Key-switched setter: key1 XOR key2 picks the property. 126 is the option editor's second input,
+        // loaded from the ask (Resources.CtlFuturesTermStructure.GetPriceValue, 64), so it writes the ask back.
+        internal static void ႤႼ<T0>(T0 security, double value, int key1, char key2) where T0 : galdaLio.Security
+        {
+            switch (key1 ^ key2)
+            {
+                case 126:
+                    security.Ask = value;
+                    break;
+            }
+        }
     }
 }

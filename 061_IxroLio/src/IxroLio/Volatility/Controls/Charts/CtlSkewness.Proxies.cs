@@ -21,7 +21,8 @@ namespace IxroLio.Volatility.Controls.Charts
             {
                 case 47: return position.X;
                 case 48: return position.Y;
-                default: return position.Height;
+                case 49: return position.Height;
+                default: return 0;
             }
         }
     }

@@ -85,6 +85,7 @@ namespace IxroLio.Volatility.Controls.Charts
         }
 
         /// <summary>Tags each series' last value on its Y axis.</summary>
+        // Follows its first-commit sibling ChartPartControl.2.cs:18 (Chart_PostPaint).
         private void OnChartPaint(object sender, PaintEventArgs e)
         {
             try
@@ -110,6 +111,7 @@ namespace IxroLio.Volatility.Controls.Charts
         }
 
         /// <summary>Shows or hides the series whose legend item was clicked.</summary>
+        // Follows its first-commit sibling ImpliedVolatilityChart.6.cs:153 (ToggleSeriesOnLegendClick).
         private void ToggleSeriesOnLegendClick(object sender, MouseEventArgs e)
         {
             if (e.Button != MouseButtons.Left)
@@ -125,6 +127,8 @@ namespace IxroLio.Volatility.Controls.Charts
         }
 
         /// <summary>Applies the axis limits handed over with message 1028 (X, Y and Y2 minimum and maximum).</summary>
+        // Follows its first-commit sibling ChartPartControl.3.cs:63 (ApplyRangeBounds). Nothing built sets
+        // chartState.ValueCache (CtlImpliedCompare.2.cs makes it empty), so message 1028 hands it null.
         private void UpdateStatistics(Tuple<double, double, double, double, double, double> limits)
         {
             if (limits == null)
