@@ -2,7 +2,6 @@
  
 namespace beeAnalyzer
 {
-	[global::Microsoft.VisualBasic.CompilerServices.DesignerGenerated()]
 	public partial class BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari : BackTestReportBase_Aggregate
 	{
         private void mnuChart_WinLoss_BarraGriglia_Click(object sender, global::System.EventArgs e)

@@ -2,7 +2,7 @@ using beeAnalyzer.My;
 using beeAnalyzer.My.Resources;
 using fenviLin;
 using fenviLin.TradingObjects;
-using beeAnalyzerUI;
+using static beeAnalyzer.beeAnalyzerUI;
 using Microsoft.VisualBasic;
 using System;
 using System.Collections.Generic;

@@ -6,13 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using fenviLin;
-using fenviLin.Performance;
 using fenviLin.TradingObjects;
-using fenviLin.TradingObjects.Performance;
-using fenviLin.Performance.BackTestReport.Signal;
-using fenviLin.Performance.BackTestReport.Signal.Abstract;
-using fenviLin.ExecutionEngine;
-using fenviLin.Commons.ExtensionMethods;
 using beeUI;
 using beeScripts;
 

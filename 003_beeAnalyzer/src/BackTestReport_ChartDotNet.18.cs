@@ -2,6 +2,7 @@ using System;
 using System.IO.Compression;
 using System.Windows.Forms;
 using fenviLin;
+using TradingObjects = fenviLin.TradingObjects;
 using DevComponents.DotNetBar;
 
 namespace beeAnalyzer
@@ -246,11 +247,11 @@ namespace beeAnalyzer
             /// Returns null on a guard mismatch, so callers must check before they enumerate.
             /// </summary>
             internal static ImageList.ImageCollection GetImages<T0>(T0 a, int b, char c)
-                where T0 : ImageList
             {
                 if ((c ^ b) - 67 == 0)
                 {
-                    return a.Images;
+                    // ImageList is sealed, so C# takes it as no constraint: the cast stands in for it.
+                    return ((ImageList)(object)a).Images;
                 }
                 return null;
             }

@@ -6,13 +6,9 @@ using System.Windows.Forms;
 using beeAnalyzer.My;
 using beeAnalyzer.My.Resources;
 using fenviLin;
-using fenviLin.Signal;
 using fenviLin.TradingObjects;
-using beeUILib.Aggregate;
-using beeUILib.Customization;
 using System.Drawing.Imaging;
 
-using beeAnalyzer.GDIPlusPlus;
 using beeHistoricalData;
 using beeUI;
 using System.Windows.Forms.DataVisualization.Charting;

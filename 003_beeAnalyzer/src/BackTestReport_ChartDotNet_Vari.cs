@@ -6,7 +6,6 @@ using System.Windows.Forms.DataVisualization.Charting;
 using fenviLin;
 using fenviLin.TradingObjects;
 using beeUI;
-using HistoricalData;
 
 namespace beeAnalyzer
 {

@@ -6,12 +6,9 @@ using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Windows.Forms;
 using fenviLin;
-using fenviLin.Utils._TIME;
 using beeAnalyzer.My;
-using fenviLin.Utils.DATATABLE;
 using fenviLin.TradingObjects;
 using System.Windows.Forms.DataVisualization.Charting;
-using BarData = fenviLin.TradingObjects.BarData;
 
 namespace beeAnalyzer
 {

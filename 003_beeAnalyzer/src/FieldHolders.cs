@@ -94,4 +94,59 @@ namespace beeAnalyzer
             public bool OpenTrade;
         }
     }
+    public partial class BackTestReport_ChartDotNet
+    {
+        // typeof() key of the string decoder, and BackTestReport_Monthly.chart (declared, never read).
+        internal class ႣႷႨႭ
+        {
+            internal class Ⴗ
+            {
+            }
+        }
+    }
+
+    public partial class BackTestReport_AGGREGATE_ChartDotNet_Equity
+    {
+        public partial class TagPerPoints
+        {
+            // MyNTreeNode_RootSignal.MyTagPerPoints: the window, report bar and report its Open_Report_* use.
+            public class ReportHost
+            {
+                public beeAnalyzerUI MybeeAnalyzerUI;
+                public DevComponents.DotNetBar.Bar MyBarraDeiReport;
+                public StrategyPerformanceReport MyStrategyPerformanceReportDALLAGGREGAZIONINEMU;
+            }
+        }
+
+        public partial class TagPerLegendAggregateChart
+        {
+            // what a legend cell does when clicked (BackTestReport_AGGREGATE_ChartDotNet_Equity.5 makes one per cell)
+            public enum TipoDiAzione
+            {
+                Visualizza,
+                Solo,
+                VisualizzaTUTTO
+            }
+        }
+    }
+}
+
+namespace beeAnalyzer.My.Resources
+{
+    internal sealed partial class AggregateComparisonColumns
+    {
+        // BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.designerComponents: the designer's component container.
+        internal sealed class DesignerComponents
+        {
+            internal System.ComponentModel.IContainer Components;
+        }
+    }
+}
+
+namespace beeAnalyzer.My
+{
+    // The VB My.Computer object (MyProject.Computer); the VB project template generates this class.
+    internal partial class MyComputer : Microsoft.VisualBasic.Devices.Computer
+    {
+    }
 }

@@ -6,7 +6,7 @@ namespace beeAnalyzer
     /// Per-legend-entry state for toggling a one-sigma strip line: holds the strip line, the
     /// collection it goes into, the legend cell whose icon mirrors it, and the chart to rescale.
     /// </summary>
-    public class TagPerLegendChart
+    public partial class TagPerLegendChart
     {
         public LegendItem _LegendItem;
         public LegendCell _cella_Visualizza;

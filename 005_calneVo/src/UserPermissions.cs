@@ -43,10 +43,6 @@ namespace calneVo
         // its code is not in the source: a number no licence grants, so the Bloomberg data check refuses
         BLOOMBERG_DATA = 1000,
         // its code is not in the source: a number no licence grants, so the MetaStock feed's login check refuses
-        Metastock = 1001,
-        // its code is not in the source: a number no licence grants, so 052's payoff settings keep the advanced colour button hidden
-        PayoffAdvancedColors = 1002,
-        // its code is not in the source: a number no licence grants, so 052's payoff settings keep the advanced exposure box hidden
-        PayoffAdvancedOptions = 1003
+        Metastock = 1001
     }
 }

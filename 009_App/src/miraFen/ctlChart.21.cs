@@ -226,7 +226,7 @@ namespace miraFen
                     return;
                 // Links the book to the effective orders symbol, seeded with the series' last
                 // price.
-                book.ChangeSymbol(EffectiveOrdersSymbol, objectProperties.BarSeries.LastPrice, true);
+                book.ChangeChartSelection(EffectiveOrdersSymbol, objectProperties.BarSeries.GetLastPrice(), true);
             }
             else
             {

@@ -33,7 +33,7 @@ namespace miraFen
                 if (string.IsNullOrEmpty(chartHost.priceChart.GetStrategyName()))
                     chartHost.priceChart.RefreshChart(false);
                 if (chartHost.tabControl.SelectedTab == chartHost.firstTab && isInitialized2 && ChartSelection != null)
-                    chartHost.bookView?.ChangeSymbol(EffectiveOrdersSymbol, objectProperties.BarSeries.LastPrice, true);
+                    chartHost.bookView?.ChangeChartSelection(EffectiveOrdersSymbol, objectProperties.BarSeries.GetLastPrice(), true);
             }
             else
             {

@@ -59,13 +59,13 @@ namespace lorriTix
 						{
 							continue;
 						}
-						if (holder.Symbol.Status() == OrderStatus.Accomplished)
+						if (holder.Symbol.Status == OrderStatus.Accomplished)
 						{
 							continue;
 						}
 						ActionContext context = new ActionContext();
 						context.PairAdder = holder;
-						CointegrationPair cointegrationPair = context.PairAdder.Symbol.Pair();
+						CointegrationPair cointegrationPair = context.PairAdder.Symbol.Pair;
 						ChartFeedSubscriber subscriber;
 						// An order whose symbol matches the pair's asset A orders symbol takes its
 						// bar count from AssetA; every other order, including a null pair, uses
@@ -82,18 +82,18 @@ namespace lorriTix
 						{
 							// Attempts is set to the index of the last bar, for example 250 bars
 							// give 249.
-							context.PairAdder.Symbol.SetAttempts(subscriber.barSeries.Count - 1);
+							context.PairAdder.Symbol.Sequence = subscriber.barSeries.Count - 1;
 						}
-						context.DataFeed = context.PairAdder.Symbol.Symbol.DataFeed;
+						context.DataFeed = AvailableDataFeeds.GetByName(context.PairAdder.Symbol.Symbol.DataFeed);
 						if (context.DataFeed == null)
 						{
 							continue;
 						}
-						if (!context.PairAdder.Symbol.TryCreateOrder())
+						if (!context.PairAdder.Symbol.PlaceOrder2())
 						{
 							continue;
 						}
-						object marketOrder = DataManager.GetMarketOrder(context.PairAdder.Symbol.OrderId());
+						object marketOrder = DataManager.GetMarketOrder(context.PairAdder.Symbol.ParentId);
 						context.MarketOrder = marketOrder as SingleRealMarketOrder;
 						if (context.MarketOrder == null)
 						{
@@ -102,7 +102,7 @@ namespace lorriTix
 						context.MarketOrder.Events.OnOrderStatusChanged += context.OnOrderStatus;
 						// The keyed list is created for a new market order id; an existing id goes
 						// through AddTo instead.
-						ctlCointegrationMonitor.ActiveCalculations.AddOrUpdate(context.MarketOrder.Id, new List<Cointegration.PairOrder> { context.PairAdder.Symbol }, context.PairAdder.AddTo);
+						ctlCointegrationMonitor.ActiveCalculations.AddOrUpdate(context.MarketOrder.ID, new List<Cointegration.PairOrder> { context.PairAdder.Symbol }, context.PairAdder.AddTo);
 					}
 					catch (Exception ex2)
 					{

@@ -431,7 +431,7 @@ namespace lorriTix
 				// the 30000 fallback, while an unlisted minute interval gets 60000.
 				switch (selection.Periodicity)
 				{
-				case Periodicity.Minutes:
+				case Periodicity.Minutely:
 					switch (first.selection.Interval)
 					{
 					case 1:

@@ -149,7 +149,7 @@ namespace lorriTix
       else if (cur_value is double)
         value = (double) cur_value;
 
-      if (value.IsNaN())
+      if (double.IsNaN(value))
         return false;
 
       // Applied before comparing, so a LESS_THAN 2 test with absoluteValue keeps -1.5 but drops

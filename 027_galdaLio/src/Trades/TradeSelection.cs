@@ -9,8 +9,6 @@ namespace galdaLio.Trades
     {
         ALL,
         PAPER_TRADING,
-        REAL_MARKET,
-        // 052 ctlSimplePayoff.12.cs (CSV export) passes it to GetPayoffAt; held by no file here.
-        Selected
+        REAL_MARKET
     }
 }

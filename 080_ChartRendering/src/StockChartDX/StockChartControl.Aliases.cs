@@ -157,8 +157,6 @@ namespace StockChartDX
 
         internal bool UseGradientBars => ThreeDStyle;
         internal bool PanelSeparatorsVisible => horizontalSeparatorsEnabled;
-        // the charts set the separators under this name (ctlChart, its settings dialogs)
-        public bool HorizontalSeparators { get => horizontalSeparatorsEnabled; set => horizontalSeparatorsEnabled = value; }
         internal PriceStyleEnum PanelsSettingsManager => priceStyle;
 
         // set while a panel draws; cleared when it is done

@@ -102,5 +102,8 @@ namespace StockChartDX
             values[index] = value;
             SetLineStudyParams(key, values);
         }
+
+        // 009's chart and its settings dialogs set the panel separators (read as PanelSeparatorsVisible) under this name.
+        public bool HorizontalSeparators { get => horizontalSeparatorsEnabled; set => horizontalSeparatorsEnabled = value; }
     }
 }

@@ -1,7 +1,7 @@
 namespace beeAnalyzer.My.Resources
 {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class AggregateComparisonColumns
+    internal sealed partial class AggregateComparisonColumns
     {
         static AggregateComparisonColumns()
         {

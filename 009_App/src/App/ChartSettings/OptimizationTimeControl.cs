@@ -17,7 +17,7 @@ using Label = System.Windows.Forms.Label;
 
 namespace App.ChartSettings
 {
-    internal sealed class OptimizationTimeControl : UserControl, IEstimateTimeShower
+    internal sealed partial class OptimizationTimeControl : UserControl, IEstimateTimeShower
     {
         private miraFen.ctlChart ctlChart;
         private StrategySettings optimizationSettings;

@@ -113,6 +113,11 @@ namespace App.Charting
         {
             return new System.IntPtr(value);
         }
+
+        internal static Color GetPocVolumeLineColor<T0>(T0 parameters, int key1, char key2) where T0 : TPOParameters
+        {
+            return parameters.POCVolumeLineColor;
+        }
     }
 
     internal sealed partial class SelectChartGroupForm
@@ -130,6 +135,12 @@ namespace App.Charting
         internal static bool ChangeTimer(System.Threading.Timer timer, int dueTime, int period, int key1, char key2)
         {
             return timer.Change(dueTime, period);
+        }
+
+        // RibbonVZoomOut's call: zooms the panel's Y axis out.
+        internal static void ZoomOutStockChart<T0>(T0 chart, int panelIndex, int key1, int key2) where T0 : StockChartControl
+        {
+            chart.ZoomOutYAxis(panelIndex);
         }
     }
 
@@ -180,6 +191,11 @@ namespace App.Charting
         internal static System.DateTime AddSecondsTo(ref System.DateTime date, double seconds, char key1, int key2)
         {
             return date.AddSeconds(seconds);
+        }
+
+        internal static string GetSymbolName<T0>(T0 symbol, char key1, int key2) where T0 : DataFeed.SymbolSelection
+        {
+            return symbol.Name;
         }
     }
 
@@ -311,6 +327,11 @@ namespace App.Charting
                     break;
             }
         }
+
+        internal static void SetStyleClass<T0, T1>(T1 style, T0 styleClass, int key1, int key2) where T0 : class where T1 : ElementStyle
+        {
+            style.Class = (string)(object)styleClass;
+        }
     }
 
     // No file holds this class: only the proxies its calls name are here. Its callers also open it as the
@@ -393,6 +414,17 @@ namespace App.Charting
             if (((key1 ^ key2) - 32) == 0)
                 control.SuspendLayout();
         }
+
+        // 68 SplitLetters (TpoPriceStyleEditor's legend check box, saved by ApplyTpoOptions); 66 and 67 are
+        // saved through proxies that are not pinned and read false.
+        internal static bool GetTpoFlag<T0>(T0 parameters, int key1, int key2) where T0 : TPOParameters
+        {
+            if ((key1 ^ key2) - 68 == 0)
+            {
+                return parameters.SplitLetters;
+            }
+            return false;
+        }
     }
 
     internal sealed partial class PriceStyleForm
@@ -416,6 +448,11 @@ namespace App.Charting
         internal static System.TimeSpan GetTimeOfDay(ref System.DateTime date, int key1, int key2)
         {
             return date.TimeOfDay;
+        }
+
+        internal static string GetCurrencyCode(DataFeed.SymbolSelection symbol, char key1, int key2)
+        {
+            return symbol.Currency;
         }
     }
 
@@ -547,6 +584,12 @@ namespace App.Charting
         {
             return selection.Name;
         }
+
+        // RibbonVZoomIn's call: zooms the panel's Y axis in.
+        internal static void ZoomYAxis<T0>(T0 chart, int panelIndex, int key1, char key2) where T0 : StockChartControl
+        {
+            chart.ZoomInYAxis(panelIndex);
+        }
     }
 
     internal sealed partial class SelectChartGroupForm2
@@ -644,6 +687,11 @@ namespace App.Charting
                 input.MinValue = value;
             }
         }
+
+        internal static bool GetKeepUpToDate<T0>(T0 parameters, int key1, int key2) where T0 : DataFeed.CtlHistoryParameters
+        {
+            return parameters.KeepUpToDate;
+        }
     }
 
     internal sealed partial class StrategyOrderPanel
@@ -699,6 +747,16 @@ namespace App.Charting
         internal static System.IntPtr ReadMessageParam(ref Message message, int key1, int key2)
         {
             return message.WParam;
+        }
+
+        internal static DataFeed.Side GetRequestSide<T0>(T0 order, char key1, char key2) where T0 : DataFeed.RealMarketOrder
+        {
+            return order.RequestSide;
+        }
+
+        internal static bool IsInfiniteValue(double value, int key1, int key2)
+        {
+            return double.IsInfinity(value);
         }
     }
 
@@ -759,6 +817,48 @@ namespace App.Charting
         {
             return System.Math.Round(value);
         }
+
+        internal static Point GetCursorPosition(char key1, int key2)
+        {
+            return Cursor.Position;
+        }
+
+        internal static void SetTpoTimeFrame<T0>(T0 parameters, int value, char key1, char key2) where T0 : TPOParameters
+        {
+            parameters.TpoTimeFrame = value;
+        }
+
+        internal static void SetGradientAngle<T0>(T0 style, int angle, int key1, char key2) where T0 : ItemStyle
+        {
+            style.GradientAngle = angle;
+        }
+
+        internal static void SetBarDate<T0>(T0 bar, System.DateTime date, int key1, char key2) where T0 : DataFeed.BarInterface
+        {
+            bar.Date = date;
+        }
+    }
+
+    // The TPO editors load each check box from a flag and save it back to the same flag, so a key is
+    // pinned where the other side of the pair is a written switch (Common.GetTpoFlag,
+    // frmStrategySettings.ApplyTpoVisibility, frmEditData.ApplyTpoOptions, ctlChart.GetInitialBalance3Visible).
+    internal sealed partial class ChartSettingsControl2
+    {
+        // 25 IsReferenceLineTextLabelsVisible (TpoReferenceLinesForm's toggle), 28 IsInitialBalance2Visible
+        // (OptimizeParameterForm2's second check box); 26 and 27 are saved through proxies that are not
+        // pinned and read false.
+        internal static bool ReadTpoFlag<T0>(T0 parameters, char key1, int key2) where T0 : TPOParameters
+        {
+            switch ((key1 ^ key2) - 25)
+            {
+                case 0:
+                    return parameters.IsReferenceLineTextLabelsVisible;
+                case 3:
+                    return parameters.IsInitialBalance2Visible;
+                default:
+                    return false;
+            }
+        }
     }
 }
 
@@ -769,6 +869,15 @@ namespace App.ChartSettings
         internal static int ColorToInt(ref Color color, int key1, char key2)
         {
             return color.ToArgb();
+        }
+    }
+
+    // Its string table is not in the source: the texts it decodes are empty.
+    internal sealed partial class OptimizationTimeControl
+    {
+        internal static string ResolveString(int index, object context, int length, int key)
+        {
+            return string.Empty;
         }
     }
 }
@@ -820,6 +929,7 @@ namespace miraFen.Resources
         }
     }
 
+    // The images are resources, which are not in the source.
     internal static partial class Images
     {
         internal static bool AreSymbolSelectionsEqual(DataFeed.SymbolSelection left, DataFeed.SymbolSelection right, char key1, int key2)
@@ -831,6 +941,14 @@ namespace miraFen.Resources
         {
             return control.Controls;
         }
+
+        internal static Image GridBitmap() => null;
+        internal static Image ArrowBitmap() => null;
+        internal static Image ChartBitmap() => null;
+        internal static Image ToolbarBitmap() => null;
+        internal static Image FolderBitmap() => null;
+        internal static Image SignalBitmap() => null;
+        internal static Image CandleBitmap() => null;
     }
 
     internal static partial class frmOrderCancelOrder
@@ -1130,6 +1248,85 @@ namespace miraFen.Resources
                     chart.ExtraTimePrecision = value;
                     break;
             }
+        }
+
+        internal static double GetBarHigh<T0>(T0 bar, int key1, int key2) where T0 : DataFeed.BarInterface
+        {
+            return bar.High;
+        }
+    }
+
+    // Its string table is not in the source: the texts it decodes are empty.
+    internal sealed partial class FrmColoredAreas
+    {
+        internal static string Ⴃ(int index, object context, int length, int key)
+        {
+            return string.Empty;
+        }
+
+        internal static void Ⴃ<T0>(T0 comboBox, ComboBoxStyle style, int key1, int key2) where T0 : ComboBox
+        {
+            comboBox.DropDownStyle = style;
+        }
+    }
+
+    internal sealed partial class chartBacktest
+    {
+        // 43 IsYZABCEnabled (OptimizeParameterForm2's mode combo, loaded by Common.GetTpoFlag); 41 and 42
+        // are loaded through proxies that are not pinned and change nothing.
+        internal static void ApplyTpoParameters<T0>(T0 parameters, bool value, char key1, char key2) where T0 : StockChartDX.TPOParameters
+        {
+            if ((key1 ^ key2) - 43 == 0)
+            {
+                parameters.IsYZABCEnabled = value;
+            }
+        }
+    }
+}
+
+namespace miraFen
+{
+    internal partial class ctlStrategySettingsBrokerCosts
+    {
+        // 44 AutomaticPriceStep (TpoPriceStyleEditor's ratio mode, loaded by Common.GetTpoFlag), 45
+        // IsInitialBalance3Visible (OptimizeParameterForm2, loaded by GetInitialBalance3Visible); 43 is
+        // loaded through a proxy that is not pinned and changes nothing.
+        internal static void SetTpoDisprinoTec<T0>(T0 parameters, bool value, char key1, int key2) where T0 : StockChartDX.TPOParameters
+        {
+            switch ((key1 ^ key2) - 44)
+            {
+                case 0:
+                    parameters.AutomaticPriceStep = value;
+                    break;
+                case 1:
+                    parameters.IsInitialBalance3Visible = value;
+                    break;
+            }
+        }
+
+        internal static void SetAllowEdit<T0>(T0 panel, bool value, int key1, char key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridPanel
+        {
+            panel.AllowEdit = value;
+        }
+
+        // 59 POCVolumeLineColor (TpoPriceStyleEditor's wick picker, loaded by GetPocVolumeLineColor), 60
+        // ValueAreaVolumeColor (its fill button, loaded from that property).
+        internal static void SetTpoColors<T0>(T0 parameters, Color color, int key1, char key2) where T0 : StockChartDX.TPOParameters
+        {
+            switch ((key1 ^ key2) - 59)
+            {
+                case 0:
+                    parameters.POCVolumeLineColor = color;
+                    break;
+                case 1:
+                    parameters.ValueAreaVolumeColor = color;
+                    break;
+            }
+        }
+
+        internal static int GetManagedThreadId<T0>(T0 thread, char key1, int key2) where T0 : class
+        {
+            return ((System.Threading.Thread)(object)thread).ManagedThreadId;
         }
     }
 }

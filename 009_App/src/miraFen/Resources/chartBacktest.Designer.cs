@@ -10,7 +10,7 @@ namespace miraFen.Resources {
     // За да додадете или отстраните член, уредете .ResX датотека и рестартирајте го ResGen
     // со параметарот /str или изградете повторно Вашиот VS проект.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class chartBacktest {
+    internal sealed partial class chartBacktest {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

@@ -14,6 +14,16 @@ namespace lorriTix.Resources.Classes
             return string.Empty;
         }
 
+        internal static string GetLocalizedText()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetLocalizedCaption()
+        {
+            return string.Empty;
+        }
+
         internal static object InvokeOnControl<T0, T1>(T1 control, T0 method, char key1, int key2) where T0 : System.Delegate where T1 : System.Windows.Forms.Control
         {
             return control.Invoke(method);
