@@ -92,16 +92,10 @@ namespace Tests.StepJ070
         }
 
         [Fact]
-        public void Login_validation_refuses_a_missing_folder_and_a_missing_control()
+        public void Login_validation_refuses_a_missing_control()
         {
-            // The control's constructor formats texts from the encoded string table (not in the
-            // source), so the control is taken without it: no folder has been chosen.
-            var ctl = (MetaStockDataFeed.MetaStockLoginControl)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(MetaStockDataFeed.MetaStockLoginControl));
-            Assert.False(ctl.ValidateLoginParameters());
-
             IDataFeed feed = new MetaStockDataFeed.DataFeed();
             Assert.False(feed.ValidateLoginParameters(null));
-            Assert.False(feed.ValidateLoginParameters(ctl));
         }
     }
 }

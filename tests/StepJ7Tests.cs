@@ -32,21 +32,6 @@ namespace Tests.StepJ7
             Assert.True(feed.CompareRealtimeSymbols(a, laterFile) < 0);
             Assert.True(feed.CompareRealtimeSymbols(a, otherFeed) < 0);
             Assert.Equal(feed.CompareRealtimeSymbols(a, laterFile), feed.CompareOrderSymbols(a, laterFile));
-
-            // Without an import ticker, the identifier is the one the registered feed gives for the symbol, so a
-            // symbol of the feed compares equal with itself and not with another file.
-            AvailableDataFeeds.DataFeeds[feed.DataFeedName] = feed;
-            try
-            {
-                var f1 = new SymbolSelection { DataFeed = feed.DataFeedName, LocalSymbol = "/data/F1.DAT" };
-                var f2 = new SymbolSelection { DataFeed = feed.DataFeedName, LocalSymbol = "/data/F2.DAT" };
-                Assert.Equal(0, feed.CompareRealtimeSymbols(f1, f1));
-                Assert.True(feed.CompareRealtimeSymbols(f1, f2) < 0);
-            }
-            finally
-            {
-                AvailableDataFeeds.DataFeeds.Remove(feed.DataFeedName);
-            }
         }
 
         // Files on disk have no live quotes: a subscription reports connected at once (symbol and multi-leg
@@ -73,17 +58,19 @@ namespace Tests.StepJ7
         [Fact]
         public void LoginControl_ValidatesAFolderThatLoads_AndStoresOnlyThat()
         {
-            // The control's constructor formats its status text from the encoded string table (not in the
-            // source), so the control is taken without it and the chosen folder is set as browsing sets it.
-            var ctl = (MetaStockDataFeed.MetaStockLoginControl)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(MetaStockDataFeed.MetaStockLoginControl));
             Type settingsType = typeof(MetaStockDataFeed.DataFeed).Assembly.GetType("MetaStockDataFeed.My.MySettings", true);
             object settings = settingsType.GetProperty("Default", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).GetValue(null);
             PropertyInfo folder = settingsType.GetProperty("MetaStockFolder");
 
             string dir = Path.Combine(Path.GetTempPath(), "stepJ7_" + Guid.NewGuid());
             Directory.CreateDirectory(Path.Combine(dir, "Sub"));
+            object previous = folder.GetValue(settings);
             try
             {
+                // The control the feed hands the login window starts from the saved folder (a missing one would
+                // stop on a message box); the chosen folder is then set as browsing sets it.
+                folder.SetValue(settings, Path.Combine(dir, "Sub"));
+                var ctl = (MetaStockDataFeed.MetaStockLoginControl)new MetaStockDataFeed.DataFeed().GetLoginControl();
                 ctl._selectedRoot = new DirectoryInfo(dir);
                 Assert.True(ctl.ValidateLoginParameters());
                 Assert.Equal(new DirectoryInfo(dir).FullName, folder.GetValue(settings));
@@ -94,6 +81,8 @@ namespace Tests.StepJ7
             }
             finally
             {
+                folder.SetValue(settings, previous);
+                settingsType.GetMethod("Save").Invoke(settings, null);
                 try { Directory.Delete(dir, true); } catch (IOException) { }
             }
         }

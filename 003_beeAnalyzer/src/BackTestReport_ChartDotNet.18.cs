@@ -250,7 +250,7 @@ namespace beeAnalyzer
             {
                 if ((c ^ b) - 67 == 0)
                 {
-                    // ImageList is sealed, so C# takes it as no constraint: the cast stands in for it.
+                    // ImageList is sealed, which C# refuses as a constraint (CS0701): the cast stands in for it.
                     return ((ImageList)(object)a).Images;
                 }
                 return null;

@@ -590,6 +590,9 @@ namespace DevComponents.DotNetBar
         public DocumentDockContainer DocumentDockContainer { get; set; }
         public DockSite() { }
         public DotNetBarManager Owner { get; set; }
+        // A bar docked in one of the manager's sites is one of the manager's bars.
+        protected override void OnControlAdded(ControlEventArgs e) { base.OnControlAdded(e); if (e.Control is Bar b && Owner != null && !Owner.Bars.Contains(b)) Owner.Bars.Add(b); }
+        protected override void OnControlRemoved(ControlEventArgs e) { base.OnControlRemoved(e); if (e.Control is Bar b) Owner?.Bars.Remove(b); }
     }
 
     public partial class DocumentBaseContainer
@@ -611,26 +614,41 @@ namespace DevComponents.DotNetBar
         public int Height { get; set; }
     }
 
+    /// <summary>The manager's bars.</summary>
+    public partial class Bars : System.Collections.CollectionBase, IEnumerable<Bar>
+    {
+        public Bar this[int index] => (Bar)List[index];
+        public Bar this[string name] => this.FirstOrDefault(b => b.Name == name);
+        public int Add(Bar bar) => List.Add(bar);
+        public void Remove(Bar bar) { if (List.Contains(bar)) List.Remove(bar); }
+        public bool Contains(Bar bar) => List.Contains(bar);
+        public int IndexOf(Bar bar) => List.IndexOf(bar);
+        public new IEnumerator<Bar> GetEnumerator() => InnerList.Cast<Bar>().ToList().GetEnumerator();
+        IEnumerator<Bar> IEnumerable<Bar>.GetEnumerator() => GetEnumerator();
+    }
+
     public partial class DotNetBarManager
     {
         public DotNetBarManager() { }
         public DotNetBarManager(IContainer container) : this() { container?.Add(this); }
-        public List<Bar> Bars { get; } = new List<Bar>();
+        public Bars Bars { get; } = new Bars();
         public bool EnableFullSizeDock { get; set; } = true;
         public ShortcutsCollection AutoDispatchShortcuts { get; } = new ShortcutsCollection();
         /// <summary>The bar holding the item (directly or inside a container item), or null.</summary>
         public Bar GetItemBar(BaseItem item) { for (var i = item; i != null; i = i.Parent) if (i.HostControl is Bar b) return b; return Bars.FirstOrDefault(b => b.Items.Contains(item)); }
         public Form ParentForm { get; set; }
         public UserControl ParentUserControl { get; set; }
-        public DockSite BottomDockSite { get; set; }
-        public DockSite LeftDockSite { get; set; }
-        public DockSite RightDockSite { get; set; }
-        public DockSite TopDockSite { get; set; }
-        public DockSite FillDockSite { get; set; }
-        public DockSite ToolbarBottomDockSite { get; set; }
-        public DockSite ToolbarLeftDockSite { get; set; }
-        public DockSite ToolbarRightDockSite { get; set; }
-        public DockSite ToolbarTopDockSite { get; set; }
+        private DockSite bottomDockSite, leftDockSite, rightDockSite, topDockSite, fillDockSite, toolbarBottomDockSite, toolbarLeftDockSite, toolbarRightDockSite, toolbarTopDockSite;
+        private DockSite Attach(DockSite site) { if (site != null) { site.Owner = this; foreach (Control c in site.Controls) if (c is Bar b && !Bars.Contains(b)) Bars.Add(b); } return site; }
+        public DockSite BottomDockSite { get => bottomDockSite; set => bottomDockSite = Attach(value); }
+        public DockSite LeftDockSite { get => leftDockSite; set => leftDockSite = Attach(value); }
+        public DockSite RightDockSite { get => rightDockSite; set => rightDockSite = Attach(value); }
+        public DockSite TopDockSite { get => topDockSite; set => topDockSite = Attach(value); }
+        public DockSite FillDockSite { get => fillDockSite; set => fillDockSite = Attach(value); }
+        public DockSite ToolbarBottomDockSite { get => toolbarBottomDockSite; set => toolbarBottomDockSite = Attach(value); }
+        public DockSite ToolbarLeftDockSite { get => toolbarLeftDockSite; set => toolbarLeftDockSite = Attach(value); }
+        public DockSite ToolbarRightDockSite { get => toolbarRightDockSite; set => toolbarRightDockSite = Attach(value); }
+        public DockSite ToolbarTopDockSite { get => toolbarTopDockSite; set => toolbarTopDockSite = Attach(value); }
         public bool EnableDockCtrlTabKey { get; set; }
         public bool ShowShortcutKeysInToolTips { get; set; }
         public bool ShowToolTips { get; set; }

@@ -81,19 +81,20 @@ namespace lorriTix
 						if (subscriber != null)
 						{
 							// Attempts is set to the index of the last bar, for example 250 bars
-							// give 249.
+							// give 249. Guess: Attempts is PairOrder.Sequence (the int saved with the order, -1 until set).
 							context.PairAdder.Symbol.Sequence = subscriber.barSeries.Count - 1;
 						}
-						context.DataFeed = AvailableDataFeeds.GetByName(context.PairAdder.Symbol.Symbol.DataFeed);
+						context.DataFeed = context.PairAdder.Symbol.Symbol.DataFeed;
 						if (context.DataFeed == null)
 						{
 							continue;
 						}
+						// Guess: TryCreateOrder is PairOrder.PlaceOrder2 (it creates the order and says whether it did).
 						if (!context.PairAdder.Symbol.PlaceOrder2())
 						{
 							continue;
 						}
-						object marketOrder = DataManager.GetMarketOrder(context.PairAdder.Symbol.ParentId);
+						object marketOrder = DataManager.GetMarketOrder(context.PairAdder.Symbol.OrderId);
 						context.MarketOrder = marketOrder as SingleRealMarketOrder;
 						if (context.MarketOrder == null)
 						{

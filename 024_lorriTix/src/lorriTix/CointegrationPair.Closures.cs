@@ -21,13 +21,13 @@ namespace lorriTix
 		private sealed class ActionContext
 		{
 			public ActionHolder PairAdder;
-			public IDataFeed DataFeed;
+			public string DataFeed;
 			public SingleRealMarketOrder MarketOrder;
 
 			// Guess: the order update goes to the order with the feed the closure holds (PairOrder.Process matches its broker id).
 			internal void OnOrderStatus(RealMarketOrderEvents sender, RealMarketOrder order, OrderStatus status)
 			{
-				PairAdder.Symbol.Process(DataFeed, order as SingleRealMarketOrder);
+				PairAdder.Symbol.Process(AvailableDataFeeds.GetByName(DataFeed), order as SingleRealMarketOrder);
 			}
 		}
 	}

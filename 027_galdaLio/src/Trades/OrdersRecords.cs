@@ -29,6 +29,8 @@ namespace galdaLio.Trades
         [Display(Name = "Settlement")] SETTLEMENT,
         [Display(Name = "Search")] SEARCH,
         [Display(Name = "Gamma Scalping")] GAMMA_SCALPING,
-        [Display(Name = "What-If Settlement")] WHATIF_SETTLEMENT
+        [Display(Name = "What-If Settlement")] WHATIF_SETTLEMENT,
+        // the order ticket's (060 frmBuySell) orders; its display text is not in the source
+        Portfolio
     }
 }

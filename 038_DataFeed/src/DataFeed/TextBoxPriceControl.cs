@@ -41,6 +41,15 @@ namespace DataFeedUI
         /// <summary>Raised when the box, opened over a grid cell by Popup, loses the focus.</summary>
         public event EventHandler OnPopupClosed;
 
+        /// <summary>Raised when the value changes, set or typed (the order ticket recomputes its amount on it).</summary>
+        public event EventHandler CurrentValueChanged;
+
+        protected override void OnTextChanged(EventArgs e)
+        {
+            base.OnTextChanged(e);
+            CurrentValueChanged?.Invoke(this, EventArgs.Empty);
+        }
+
         /// <summary>Opens the box for editing: focus and the whole value selected; leaving it closes it.</summary>
         public void Popup()
         {

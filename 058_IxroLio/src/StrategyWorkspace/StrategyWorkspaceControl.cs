@@ -24,7 +24,7 @@ namespace StrategyWorkspace {
 			controlSet = new ChartHelper.WorkspaceControlSet();
 
 			// Default grouping is one bucket per calendar day until Periodicity is set.
-			periodicity = new PeriodicityPair(DataFeed.Periodicity.Days, 1);
+			periodicity = new PeriodicityPair(DataFeed.Periodicity.Daily, 1);
 			// Created before InitializeComponent so the bucket dictionary exists before any reload
 			// can run.
 			controlSet.Ⴄ = new ConcurrentDictionary<DateTime, StrategyContextSnapshot>();

@@ -9,6 +9,7 @@ using DevComponents.DotNetBar;
 using IxroLio.StrategyEvolution;
 using IxroLio.StrategyEvolution.Resources;
 using IxroLio.UI;
+using Bar = DevComponents.DotNetBar.Bar;
 
 namespace StrategyWorkspace {
 	partial class StrategyWorkspaceControl {
@@ -61,7 +62,7 @@ namespace StrategyWorkspace {
 				if (strategy == null || strategy.Snapshots == null || strategy.Snapshots.Count < 1 || periodicity == null) return;
 
 				switch (frmStrategyEvolution.GetPeriodicity<PeriodicityPair>(periodicity, 'Ū', 'ź')) {
-				case DataFeed.Periodicity.Minutes:
+				case DataFeed.Periodicity.Minutely:
 					foreach (var snapshot in strategy.Snapshots) {
 						var minuteEndDate = GetMinuteIntervalEnd(snapshot.Key, frmStrategyEvolution.GetInterval<PeriodicityPair>(periodicity, 'Ƚ', 'Ȑ'));
 
@@ -71,7 +72,7 @@ namespace StrategyWorkspace {
 					}
 
 					break;
-				case DataFeed.Periodicity.Hours:
+				case DataFeed.Periodicity.Hourly:
 					foreach (var snapshot in strategy.Snapshots) {
 						var hourEndDate = GetHourIntervalEnd(snapshot.Key, frmStrategyEvolution.GetInterval<PeriodicityPair>(periodicity, '\u0004', ')'));
 
@@ -79,7 +80,7 @@ namespace StrategyWorkspace {
 					}
 
 					break;
-				case DataFeed.Periodicity.Days:
+				case DataFeed.Periodicity.Daily:
 					foreach (var snapshot in strategy.Snapshots) {
 						var dayDate = GetDayStart(snapshot.Key);
 
@@ -87,7 +88,7 @@ namespace StrategyWorkspace {
 					}
 
 					break;
-				case DataFeed.Periodicity.Weeks:
+				case DataFeed.Periodicity.Weekly:
 					foreach (var snapshot in strategy.Snapshots) {
 						var weekEndDate = GetWeekEnd(snapshot.Key);
 

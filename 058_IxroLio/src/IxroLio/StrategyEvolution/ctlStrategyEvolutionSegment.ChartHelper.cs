@@ -4,11 +4,14 @@ using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using galdaLio.Strategies;
 using IxroLio.UI;
+using DevComponents.DotNetBar;
 
 namespace IxroLio.StrategyEvolution
 {
     // Not in the source: the chart proxies the segment calls (ChartHelper, the missing ChartPropertyHelper members and
-    // the crosshair's closure), written from their callers. Where one name serves several values, key1 XOR key2 picks it.
+    // the crosshair's closure) and the ones the workspace control and the form call on the segment (SetBarSize,
+    // RefreshControl, GetStrategyName, SetControlLayout, the font setter), written from their callers. Where one name
+    // serves several values, key1 XOR key2 picks it.
     public partial class ctlStrategyEvolutionSegment : AbstractPartControl
     {
         internal static class ChartHelper
@@ -61,6 +64,11 @@ namespace IxroLio.StrategyEvolution
             }
         }
 
+        internal static void SetBarSize<T0>(T0 bar, Size size, char key1, int key2) where T0 : Bar
+        {
+            bar.Size = size;
+        }
+
         internal sealed partial class ChartPropertyHelper
         {
             internal static double ReadPayoffValue<T0>(T0 data, int key1, char key2) where T0 : PayoffChartData
@@ -95,6 +103,36 @@ namespace IxroLio.StrategyEvolution
             internal static double ConvertPixelToValue<T0>(T0 axis, int pixel, int key1, int key2) where T0 : Axis
             {
                 return axis.PixelPositionToValue(pixel);
+            }
+
+            internal static void RefreshControl<T0>(T0 control, int key1, int key2) where T0 : Control
+            {
+                // 83 and 84: SuspendLayout (the designers' opening calls, resumed at their end); the others Refresh.
+                switch (key1 ^ key2)
+                {
+                    case 83:
+                    case 84:
+                        control.SuspendLayout();
+                        break;
+                    default:
+                        control.Refresh();
+                        break;
+                }
+            }
+
+            internal static string GetStrategyName<T0>(T0 strategy, int key1, char key2) where T0 : StrategyContext
+            {
+                return strategy.Name;
+            }
+
+            internal static void SetControlLayout<T0>(T0 control, int tabIndex, int key1, int key2) where T0 : Control
+            {
+                control.TabIndex = tabIndex;
+            }
+
+            internal static void ႨႠ<T0, T1>(T0 control, T1 font, char key1, char key2) where T0 : Control where T1 : class
+            {
+                control.Font = font as Font;
             }
         }
 

@@ -32,7 +32,7 @@ namespace IxroLio.Tools.Resources
     {
         internal static int GetDataLength(TaSdkField field, int key1, int key2)
         {
-            return field.Data.Length;
+            return field.DataLength;
         }
     }
 }

@@ -90,7 +90,7 @@ namespace IxroLio.UI.Controls
             }
         }
 
-        private sealed class LegPair
+        internal sealed class LegPair
         {
             public ElementState Call;
             public ElementState Put;

@@ -81,7 +81,7 @@ public sealed partial class CtlChainPreview : AbstractPartControl
 
     #region Nested types
 
-    private sealed class ElementState
+    internal sealed class ElementState
     {
         public OptionChainElement Element;
         public OptionCalc Option2;

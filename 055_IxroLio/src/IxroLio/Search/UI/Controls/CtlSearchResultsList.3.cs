@@ -209,16 +209,16 @@ namespace IxroLio.Search.UI.Controls
             // A non-null DefaultColumns overrides the built-in list, even when it is empty.
             var columns = DefaultColumns ?? new List<Properties>
             {
-                Properties.StrategyName,
+                Properties.Name,
                 Properties.Description,
                 Properties.Delta,
                 Properties.Gamma,
                 Properties.Vega,
                 Properties.Price,
                 Properties.MaxProfit,
-                Properties.MaxLoss,
+                Properties.MaxRisk,
                 Properties.BreakEven,
-                Properties.ProbabilityOfProfit,
+                Properties.ProfitProbability,
                 Properties.ExpectedValue,
                 Properties.DaysToExpiry,
                 Properties.Cost,

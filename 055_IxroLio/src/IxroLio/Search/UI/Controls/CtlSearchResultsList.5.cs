@@ -35,7 +35,7 @@ namespace IxroLio.Search.UI.Controls
             // matching column are skipped without using an index.
             foreach (var v in layout)
             {
-                var column = this.gridHost.dataGridView1.FindColumn(v, this.gridHost.dataGridView1.PrimaryGrid) as GridColumn;
+                var column = this.gridHost.dataGridView1.GetColumnByID(v, this.gridHost.dataGridView1.PrimaryGrid) as GridColumn;
                 if (column != null)
                 {
                     column.Visible = true;

@@ -1,0 +1,21 @@
+// Proxy wrappers the order ticket (IxroLio.UI.Forms.Basket.frmBuySell and its text class) calls.
+namespace IxroLio.UI.Controls
+{
+    public sealed partial class CtlPortfolioHistoryDataChart
+    {
+        // As every ResolveCulture proxy of the tree (009, 024, 051): the invariant culture.
+        internal static System.Globalization.CultureInfo ResolveCulture(char key1, char key2)
+        {
+            return System.Globalization.CultureInfo.InvariantCulture;
+        }
+
+        public partial class ChartStatus
+        {
+            // (same as the one in the left-out CtlPortfolioHistoryDataChart.15.cs: drop this copy when that file comes in)
+            internal static double ComputeSecurityAmount<TSecurity>(TSecurity security, double price, double quantity, char key, char salt) where TSecurity : galdaLio.Security
+            {
+                return security.GetAmountByPriceQuantity(price, quantity);
+            }
+        }
+    }
+}
