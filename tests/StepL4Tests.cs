@@ -62,6 +62,8 @@ namespace Tests.StepL4
             Type type = typeof(IxroLio.UI.AbstractPartControl).Assembly.GetType("IxroLio.UI.Forms.Basket.frmBuySell", true);
             using (var form = (Form)Activator.CreateInstance(type, security))
             {
+                // The program opens the ticket with ShowDialog, which a form already shown refuses.
+                Assert.False(form.Visible);
                 form.Show();
                 object parts = Member(form, "_my_Parts");
                 ((ComboBox)Member(parts, "StrategyComboBox")).SelectedIndex = orderType;
@@ -79,7 +81,8 @@ namespace Tests.StepL4
             Buy(call, 1, 3, 2.35);
 
             object trade = OnlyTrade(call);
-            Assert.Equal(TradeLimitPrice.LIMIT_PRICE, Member(trade, "LimitPrice"));
+            Assert.Equal(TradeLimitPrice.USER_DEFINED_PRICE, Member(trade, "LimitPrice"));
+            Assert.Equal(3d, (double)Member(trade, "Quantity"), 6);
             Assert.Equal(galdaLio.Trades.OrderSource.Portfolio, Member(trade, "Source"));
             // This version's trade keeps the order's price in Commission (027 Trades/Trade.4.cs).
             Assert.Equal(2.35, (double)Member(trade, "Commission"), 6);

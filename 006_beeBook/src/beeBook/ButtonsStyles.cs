@@ -2,7 +2,8 @@ namespace beeBook
 {
     /// <summary>
     /// The buy and sell button styles the order tickets (060's frmBuySell, 039's books) pick by
-    /// canvas luminance. Their colours are not in the source: every pair stays Color.Empty, which the
+    /// canvas luminance. The class stands as beeBookDX.ButtonsStyles in 007, whose normal styles take their
+    /// colours from colour proxies with keys that nothing pins; here every pair stays Color.Empty, which the
     /// tickets' ApplyButtonColors skips, so the buttons keep their own colours.
     /// </summary>
     public static class ButtonsStyles

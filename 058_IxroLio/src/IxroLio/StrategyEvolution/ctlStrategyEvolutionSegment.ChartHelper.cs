@@ -107,7 +107,8 @@ namespace IxroLio.StrategyEvolution
 
             internal static void RefreshControl<T0>(T0 control, int key1, int key2) where T0 : Control
             {
-                // 83 and 84: SuspendLayout (the designers' opening calls, resumed at their end); the others Refresh.
+                // 83 and 84: SuspendLayout (the designers' opening calls, resumed at their end); the others (85 and 86, after
+                // RefreshWorkspace rebuilds the tabs) Refresh, a guess: they follow a rebuild as a designer's closing layout calls do.
                 switch (key1 ^ key2)
                 {
                     case 83:

@@ -10,7 +10,7 @@ namespace App.OptionStrategyEditors
             return security.DataFeed;
         }
 
-        // The trades the ticket creates are placed (Trade's one parameterless placing call).
+        // The trades the ticket creates are placed (a guess by the name: IsPaperTrading goes to PlacePaperTrading, as Trade holds no IsPaperTrading).
         internal static bool IsPaperTrading<T0>(T0 trade, int key1, int key2) where T0 : galdaLio.Trades.Trade
         {
             return trade.PlacePaperTrading();

@@ -17,7 +17,10 @@ namespace IxroLio.UI.Controls
 
         internal static void ConfigureDoubleInput<T0>(T0 input, double increment, int key1, int key2) where T0 : DevComponents.Editors.DoubleInput
         {
-            input.Increment = increment;
+            // 44 is the increment (StrategyEditorControl.cs sets its third input's Increment plainly beside its two 44
+            // calls); 43 (frmBuySell.cs:121, followed by a 44 call with the same value) is not pinned and sets nothing.
+            if ((key1 ^ key2) == 44)
+                input.Increment = increment;
         }
     }
 }

@@ -430,7 +430,7 @@ namespace IxroLio.UI.Forms.Basket
         {
             if (_my_Parts.SelectedSecurity != null)
             {
-                TradeLimitPrice type = _my_Parts.StrategyComboBox.SelectedIndex != 0 ? TradeLimitPrice.LIMIT_PRICE : TradeLimitPrice.MARKET;
+                TradeLimitPrice type = _my_Parts.StrategyComboBox.SelectedIndex != 0 ? TradeLimitPrice.USER_DEFINED_PRICE : TradeLimitPrice.MARKET;
                 // Market orders use 0 as the limit price.
                 double limitPrice = _my_Parts.StrategyComboBox.SelectedIndex != 0 ? GetLimitPrice() : 0d;
                 // An invalid or infinite limit price returns without sending and leaves the form
@@ -459,7 +459,7 @@ namespace IxroLio.UI.Forms.Basket
         {
             if (_my_Parts.SelectedSecurity != null)
             {
-                TradeLimitPrice type = _my_Parts.StrategyComboBox.SelectedIndex != 0 ? TradeLimitPrice.LIMIT_PRICE : TradeLimitPrice.MARKET;
+                TradeLimitPrice type = _my_Parts.StrategyComboBox.SelectedIndex != 0 ? TradeLimitPrice.USER_DEFINED_PRICE : TradeLimitPrice.MARKET;
                 double limitPrice = _my_Parts.StrategyComboBox.SelectedIndex != 0 ? GetLimitPrice() : 0d;
                 if (BrokerAccountsPanel.IsInvalidValue(limitPrice, '\u0300', 820)) return;
                 if (CtlStrategyPropertiesHorizontalSnapshot.IsInfiniteValue(limitPrice, 899, 910)) return;
