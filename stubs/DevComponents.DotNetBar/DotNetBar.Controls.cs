@@ -617,13 +617,10 @@ namespace DevComponents.DotNetBar
     /// <summary>The manager's bars.</summary>
     public partial class Bars : System.Collections.CollectionBase, IEnumerable<Bar>
     {
-        public Bar this[int index] => (Bar)List[index];
-        public Bar this[string name] => this.FirstOrDefault(b => b.Name == name);
         public int Add(Bar bar) => List.Add(bar);
         public void Remove(Bar bar) { if (List.Contains(bar)) List.Remove(bar); }
         public bool Contains(Bar bar) => List.Contains(bar);
-        public int IndexOf(Bar bar) => List.IndexOf(bar);
-        public new IEnumerator<Bar> GetEnumerator() => InnerList.Cast<Bar>().ToList().GetEnumerator();
+        public new IEnumerator<Bar> GetEnumerator() => InnerList.Cast<Bar>().GetEnumerator();
         IEnumerator<Bar> IEnumerable<Bar>.GetEnumerator() => GetEnumerator();
     }
 

@@ -43,7 +43,7 @@ namespace StrategyWorkspace {
 			// 124: SuspendLayout (ClearDockItems restores it afterwards), 125: EnableFullSizeDock (the designer's slot).
 			if ((key1 ^ key2) == 125)
 				manager.EnableFullSizeDock = value;
-			else
+			else if ((key1 ^ key2) == 124)
 				manager.SuspendLayout = value;
 		}
 
@@ -59,7 +59,7 @@ namespace StrategyWorkspace {
 			// 81: BackColor (the table, before its column count), 82: ForeColor (the label, after its font).
 			if ((key1 ^ key2) == 82)
 				control.ForeColor = color;
-			else
+			else if ((key1 ^ key2) == 81)
 				control.BackColor = color;
 		}
 
@@ -79,7 +79,7 @@ namespace StrategyWorkspace {
 			// 29: CanvasColor (before ColorSchemeStyle), 30: DisabledBackColor (after it).
 			if ((key1 ^ key2) == 30)
 				panel.DisabledBackColor = color;
-			else
+			else if ((key1 ^ key2) == 29)
 				panel.CanvasColor = color;
 		}
 

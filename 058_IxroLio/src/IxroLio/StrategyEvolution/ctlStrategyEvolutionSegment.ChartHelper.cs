@@ -107,15 +107,18 @@ namespace IxroLio.StrategyEvolution
 
             internal static void RefreshControl<T0>(T0 control, int key1, int key2) where T0 : Control
             {
-                // 83 and 84: SuspendLayout (the designers' opening calls, resumed at their end); the others (85 and 86, after
-                // RefreshWorkspace rebuilds the tabs) Refresh, a guess: they follow a rebuild as a designer's closing layout calls do.
+                // 83 and 84: SuspendLayout (the designers' opening calls, resumed at their end). 82 (both constructors, after
+                // InitializeComponent), 85 and 86 (after the message panel is shown, before the tabs are cleared): Refresh, as
+                // the proxy's name says; a guess.
                 switch (key1 ^ key2)
                 {
                     case 83:
                     case 84:
                         control.SuspendLayout();
                         break;
-                    default:
+                    case 82:
+                    case 85:
+                    case 86:
                         control.Refresh();
                         break;
                 }

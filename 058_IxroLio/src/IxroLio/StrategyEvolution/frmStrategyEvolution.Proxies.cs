@@ -46,7 +46,7 @@ namespace IxroLio.StrategyEvolution
                 case 1:
                     control.Visible = value;
                     break;
-                default:
+                case 2:
                     control.TabStop = value;
                     break;
             }
