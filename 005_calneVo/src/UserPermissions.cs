@@ -43,6 +43,8 @@ namespace calneVo
         // its code is not in the source: a number no licence grants, so the Bloomberg data check refuses
         BLOOMBERG_DATA = 1000,
         // its code is not in the source: a number no licence grants, so the MetaStock feed's login check refuses
-        Metastock = 1001
+        Metastock = 1001,
+        // its code is not in the source: a number no licence grants, so the legs grid (060) keeps the option state column hidden
+        AdvancedAnalysis = 1002
     }
 }

@@ -272,7 +272,17 @@ namespace galdaLio
             /// Counts on from WindowEndDate, so NotionalMode is 280. New members belong after this
             /// one so existing values keep their numbers.
             /// </summary>
-            NotionalMode
+            NotionalMode,
+            // The legs grid's (060 CtlStrategyMixedLegs) columns of another version: no header or getter stands for
+            // them here, so no column shows them.
+            OptionState,
+            LiveBarrierLevel,
+            IBBarrierLevel,
+            MODEL_MID_PRICE,
+            TRADE_PRICE,
+            LIMIT_PRICE,
+            SELECTED,
+            TheoreticalPrice
         };
     }
 }

@@ -140,6 +140,7 @@ namespace DevComponents.DotNetBar.Controls
     {
         public ElementStyle BackgroundStyle { get; } = new ElementStyle();
         public RichTextBox RichTextBox => this;
+        public eScrollBarAppearance ScrollbarAppearance { get; set; }
     }
 
     public partial class ReflectionLabel { public ElementStyle BackgroundStyle { get; } = new ElementStyle(); }
@@ -241,6 +242,7 @@ namespace DevComponents.Editors
         public object ValueObject { get; set; }
         public bool AutoOverwrite { get; set; }
         public bool AutoResolveFreeTextEntries { get; set; }
+        public bool AntiAlias { get; set; }
     }
 
     public partial class IntegerInput

@@ -49,6 +49,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
 		public int BorderlineWidth { get; set; } = 1;
 
+		public ChartDashStyle BorderlineDashStyle { get; set; }
+
 		public ChartImageAlignmentStyle BackImageAlignment { get; set; }
 
 		public ChartImageWrapMode BackImageWrapMode { get; set; }

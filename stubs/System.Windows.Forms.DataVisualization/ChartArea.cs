@@ -195,6 +195,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
 		public Color LineColor { get; set; } = Color.Black;
 
+		public int LineWidth { get; set; } = 1;
+
 		public bool IsLabelAutoFit { get; set; } = true;
 
 		public int LabelAutoFitMaxFontSize { get; set; } = 10;
@@ -382,7 +384,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 			this.axis = axis;
 		}
 
-		public AxisType AxisType { get; }
+		public AxisType AxisType { get; set; }
 
 		public double Position { get; set; } = double.NaN;
 
@@ -391,6 +393,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		public bool IsUserSelectionEnabled { get; set; }
 
 		public Color LineColor { get; set; } = Color.Red;
+
+		public ChartDashStyle LineDashStyle { get; set; } = ChartDashStyle.Solid;
 
 		public Color SelectionColor { get; set; } = Color.LightGray;
 

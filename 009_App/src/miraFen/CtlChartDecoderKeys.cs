@@ -60,3 +60,27 @@ namespace App.Charting
     internal sealed class ႠႤႥ { }
     internal sealed class ႠႷႳ { }
 }
+
+namespace App.Charting
+{
+    internal sealed class ExpertManagerControl
+    {
+        internal sealed class NotificationHider { }
+        internal sealed class NotificationCloser { }
+        internal sealed class GaugeUpdateAction { }
+        internal sealed class ExpertLoader { }
+        internal sealed class EmptyHolder { }
+    }
+
+    internal sealed partial class AlertsPanel
+    {
+        internal sealed class SignalRunnerCache { }
+    }
+}
+
+internal sealed class LayoutHolder
+{
+    internal sealed class FixedBlock32 { }
+    internal sealed class FixedBlock48 { }
+    internal sealed class FixedBlock120 { }
+}

@@ -1,3 +1,5 @@
+extern alias DataFeed038;
+
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -829,7 +831,7 @@ namespace Cointegration
                     output.Write(quantity);
                     output.Write(fee);
                     output.Write(parentId.ToByteArray());
-                    DataFeed.SerializationSupport.Write(output, smartMove);
+                    DataFeed038::DataFeed.SerializationSupport.Write(output, smartMove);
                     output.Write(Sequence);
 
                     calneVo.LoadSave.Write(writer, stream);
@@ -883,7 +885,7 @@ namespace Cointegration
                     else
                         order.fee = input.ReadDouble();
                     order.parentId = new Guid(input.ReadBytes(16));
-                    order.smartMove = DataFeed.SerializationSupport.ReadOrderSmartMove(input);
+                    order.smartMove = DataFeed038::DataFeed.SerializationSupport.ReadOrderSmartMove(input);
                     if (version > 2)
                         order.Sequence = input.ReadInt32();
 

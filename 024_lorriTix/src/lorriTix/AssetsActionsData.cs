@@ -244,7 +244,7 @@ namespace lorriTix
             {
                 // The whole block is first copied into a memory stream, which matches the framing
                 // that LoadSave.Write uses when saving.
-                LoadSave.CopyStream(br, ms);
+                LoadSave.Read(br, ms);
                 ms.Seek(0, SeekOrigin.Begin);
                 using (BinaryReader r = new BinaryReader(ms))
                 {

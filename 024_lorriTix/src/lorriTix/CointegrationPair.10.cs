@@ -188,7 +188,7 @@ namespace lorriTix
 							elapsed = lorriTix.Resources.Controls.ctlSpreadViewTechnical.GetTimeSpanBetween(TALNOTIXResult.Ⴄ(484, 416), LastUpdate.Value, 401, 'Ǧ');
 							// Staleness threshold grows with the row index: for example row 100
 							// turns red once more than 110 ms have elapsed.
-							if (ctlSpreadViewStatistical.GetTotalMilliseconds(ref elapsed, 'ű', 307) > PairState.RowIndex * 1.1)
+							if (lorriTix.Resources.Controls.ctlSpreadViewStatistical.GetTotalMilliseconds(ref elapsed, 'ű', 307) > PairState.RowIndex * 1.1)
 							{
 								background = Color.Red;
 							}

@@ -58,31 +58,31 @@ namespace lorriTix
 
     #region events
 
-    public event OnGetCalculationTypeDelegate OnGetCalculationType
+    public event OnGetCalculationTypeDelegate.OnValueChanged OnGetCalculationType
     {
       add
       {
-        OnGetCalculationTypeDelegate hasClient = getCalculationTypeHandler;
-        OnGetCalculationTypeDelegate wantToAdd, willHaveClients;
+        OnGetCalculationTypeDelegate.OnValueChanged hasClient = getCalculationTypeHandler;
+        OnGetCalculationTypeDelegate.OnValueChanged wantToAdd, willHaveClients;
         do
         {
-          wantToAdd = hasClient as OnGetCalculationTypeDelegate;
+          wantToAdd = hasClient as OnGetCalculationTypeDelegate.OnValueChanged;
           // Combine with a null snapshot yields just the new handler, so the first subscriber
           // needs no special case.
-          willHaveClients = (OnGetCalculationTypeDelegate)System.Delegate.Combine( wantToAdd, value );
+          willHaveClients = (OnGetCalculationTypeDelegate.OnValueChanged)System.Delegate.Combine( wantToAdd, value );
         }
         while ( ( hasClient = Interlocked.CompareExchange( ref getCalculationTypeHandler, willHaveClients, wantToAdd ) ) != wantToAdd );
       }
       remove
       {
-        OnGetCalculationTypeDelegate hasClient = getCalculationTypeHandler;
-        OnGetCalculationTypeDelegate wantToRemove, willHaveClients;
+        OnGetCalculationTypeDelegate.OnValueChanged hasClient = getCalculationTypeHandler;
+        OnGetCalculationTypeDelegate.OnValueChanged wantToRemove, willHaveClients;
         do
         {
-          wantToRemove = hasClient as OnGetCalculationTypeDelegate;
+          wantToRemove = hasClient as OnGetCalculationTypeDelegate.OnValueChanged;
           // Delegate.Remove yields null once the last handler is removed, which leaves the field
           // null again.
-          willHaveClients = (OnGetCalculationTypeDelegate)System.Delegate.Remove( wantToRemove, value );
+          willHaveClients = (OnGetCalculationTypeDelegate.OnValueChanged)System.Delegate.Remove( wantToRemove, value );
         }
         while ( ( hasClient = Interlocked.CompareExchange( ref getCalculationTypeHandler, willHaveClients, wantToRemove ) ) != wantToRemove );
       }

@@ -24,14 +24,14 @@ namespace lorriTix
                 if (AssetA != null) {
                     if (AssetA.selection != null) {
                         if (AssetA.selection.SymbolSelection != null) {
-                            parts.Add(Common_it.GetSymbolName(AssetA.selection.SymbolSelection, 633, 620));
+                            parts.Add(lorriTix.Resources.Forms.MainForm.Common_it.GetSymbolName(AssetA.selection.SymbolSelection, 633, 620));
                         }
                     }
                 }
                 if (Actions != null) {
                     if (Actions.selection != null) {
                         if (Actions.selection.SymbolSelection != null) {
-                            parts.Add(Common_it.GetSymbolName(Actions.selection.SymbolSelection, 123, 110));
+                            parts.Add(lorriTix.Resources.Forms.MainForm.Common_it.GetSymbolName(Actions.selection.SymbolSelection, 123, 110));
                         }
                     }
                 }
@@ -119,7 +119,7 @@ namespace lorriTix
                     // Per-pair try so one failing pair is logged and skipped without stopping the
                     // others. A pair that throws here is not added to readyPairs.
                     try {
-                        var elapsed = ctlSpreadViewTechnical.GetTimeSpanBetween(now, tuple.Key.LastUpdate.Value, 949, 'ς');
+                        var elapsed = lorriTix.Resources.Controls.ctlSpreadViewTechnical.GetTimeSpanBetween(now, tuple.Key.LastUpdate.Value, 949, 'ς');
                         // The pair is refreshed only when more milliseconds than
                         // PairState.RowIndex have passed since LastUpdate; equal counts as not yet
                         // due.

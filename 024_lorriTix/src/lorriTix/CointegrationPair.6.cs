@@ -55,7 +55,7 @@ namespace lorriTix
                 ColumnFormats.Add(TGridColumns.OPTIMIZED_DRAWDOWN, Resources.Controls.ctlSpreadViewComplete.DecodeString(null, 5, null, 542938082));
                 // These captions come from a different decoder than their neighbours; keep the key
                 // and decoder pairing as written when moving or adding a column.
-                ColumnFormats.Add(TGridColumns.OPTIMIZED_UP_LEVEL, PairChartControl.DecodeString(7, 34843587, 0, typeof(SymbolSpreadForm)));
+                ColumnFormats.Add(TGridColumns.OPTIMIZED_UP_LEVEL, PairChartControl.DecodeString(7, 34843587, 0, typeof(Cointegration.PairSettingsForm)));
                 ColumnFormats.Add(TGridColumns.OPTIMIZED_DOWN_LEVEL, PairChartControl.DecodeString(1, 34843589, 0, typeof(ctlSpreadViewStategy.RedrawContext)));
                 ColumnFormats.Add(TGridColumns.OPTIMIZED_NUM_TRADES, Resources.Controls.ctlSpreadViewComplete.DecodeString(null, 5, null, 542938091));
                 ColumnFormats.Add(TGridColumns.OPTIMIZED_BARS_IN_MARKET, Resources.Controls.ctlSpreadViewComplete.DecodeString(null, 7, null, 542938089));

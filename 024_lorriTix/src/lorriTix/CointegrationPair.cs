@@ -67,7 +67,7 @@ namespace lorriTix
 
 		private Dictionary<TGridColumns, Color> selectedForegroundColors = new Dictionary<TGridColumns, Color>();
 
-		private OnGetCalculationTypeDelegate getCalculationTypeHandler;
+		private OnGetCalculationTypeDelegate.OnValueChanged getCalculationTypeHandler;
 
 		private OnRedrawDelegate redrawHandler;
 

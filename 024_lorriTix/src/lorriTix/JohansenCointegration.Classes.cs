@@ -7,7 +7,7 @@ namespace lorriTix
 	/// Results of one cointegration run on two series. Array fields stay null until filled. The
 	/// copy constructor gives a copy that shares no arrays with its source.
 	/// </summary>
-	public class JohansenCointegrationResults
+	public partial class JohansenCointegrationResults
 	{
 		public double			approxCointegrationConfidenceLevel;
 		public double			averageCrossInterval;

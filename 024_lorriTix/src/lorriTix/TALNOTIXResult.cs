@@ -3,7 +3,7 @@ namespace lorriTix
     /// <summary>
     /// Holds the results of applying an autocorrelation function to the data
     /// </summary>
-    public class TALNOTIXResult
+    public partial class TALNOTIXResult
     {
         public double average = 0;
         public double confidence90 = 0;

@@ -4,7 +4,7 @@ namespace lorriTix
     /// Result of one z-score band backtest of a pair (AngleMath.RunZScoreBacktest): the entry
     /// levels, the profit and loss and the trade statistics. The copy constructor copies every field.
     /// </summary>
-    public class ZScoreBacktestResult
+    public partial class ZScoreBacktestResult
     {
         public double upLevel;
         public double downLevel;

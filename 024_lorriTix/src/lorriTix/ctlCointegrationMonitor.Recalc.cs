@@ -69,7 +69,7 @@ namespace lorriTix
                                                         // Handlers are detached before Dispose so the owner
                                                         // no longer holds a reference and the pair's memory
                                                         // can be reclaimed.
-                                                        targetPair.OnGetCalculationType -= new CointegrationPair.OnGetCalculationTypeDelegate(parent.owner.OnGetCalculationType);
+                                                        targetPair.OnGetCalculationType -= new CointegrationPair.OnGetCalculationTypeDelegate.OnValueChanged(parent.owner.OnGetCalculationType);
                                                         targetPair.OnRedraw -= new CointegrationPair.OnRedrawDelegate(parent.owner.OnPairRedraw);
                                                         targetPair.OnRealMarketUpdated -= new CointegrationPair.OnRealMarketUpdatedDelegate(parent.owner.OnPairChanged);
 
@@ -139,7 +139,7 @@ namespace lorriTix
                                             // Handlers are attached only after construction
                                             // succeeded, mirroring the detach done on the
                                             // out-of-memory path.
-                                            targetPair.OnGetCalculationType += new CointegrationPair.OnGetCalculationTypeDelegate(parent.owner.OnGetCalculationType);
+                                            targetPair.OnGetCalculationType += new CointegrationPair.OnGetCalculationTypeDelegate.OnValueChanged(parent.owner.OnGetCalculationType);
                                             targetPair.OnRedraw += new CointegrationPair.OnRedrawDelegate(parent.owner.OnPairRedraw);
                                             targetPair.OnRealMarketUpdated += new CointegrationPair.OnRealMarketUpdatedDelegate(parent.owner.OnPairChanged);
 

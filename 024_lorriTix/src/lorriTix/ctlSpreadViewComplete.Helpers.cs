@@ -7,5 +7,11 @@ namespace lorriTix
         {
             return origin.AddSeconds(seconds);
         }
+
+        // Reads the block its writers put with ctlSpreadViewControl.WriteWithStream (LoadSave.Write).
+        internal static void ReadState<T0>(T0 reader, System.IO.MemoryStream stream, int key1, char key2) where T0 : System.IO.BinaryReader
+        {
+            calneVo.LoadSave.Read(reader, stream);
+        }
     }
 }

@@ -324,7 +324,7 @@ namespace lorriTix
                     // Unsubscribe before stopping the pair. Otherwise a disposed control could
                     // still get OnRedraw or OnGetCalculationType callbacks and keep itself alive
                     // through the pair's delegates.
-                    this.pair.OnGetCalculationType -= new CointegrationPair.OnGetCalculationTypeDelegate(OnGetCalculationType);
+                    this.pair.OnGetCalculationType -= new CointegrationPair.OnGetCalculationTypeDelegate.OnValueChanged(OnGetCalculationType);
                     this.pair.OnRedraw -= new CointegrationPair.OnRedrawDelegate(Redraw);
                     this.pair.Stop();
                 }
@@ -494,7 +494,7 @@ namespace lorriTix
                     SetRealTime(!this.pair.IsStatic);
 
                     // Llamamos al evento para notificar el cálculo
-                    this.pair.OnGetCalculationType += new CointegrationPair.OnGetCalculationTypeDelegate(OnGetCalculationType);
+                    this.pair.OnGetCalculationType += new CointegrationPair.OnGetCalculationTypeDelegate.OnValueChanged(OnGetCalculationType);
 
                     // Llamadas a eventos - Será el grid quién nos llame indicándonos que hay
                     // datos actualizados.

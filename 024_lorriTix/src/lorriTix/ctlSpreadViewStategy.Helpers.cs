@@ -12,5 +12,10 @@ namespace lorriTix
         {
             return System.Math.Min(first, second);
         }
+
+        internal static DevComponents.DotNetBar.Metro.ColorTables.MetroColorGeneratorParameters GetMetroColorParameters(int key1, int key2)
+        {
+            return DevComponents.DotNetBar.StyleManager.MetroColorGeneratorParameters;
+        }
     }
 }

@@ -36,9 +36,9 @@ namespace GammaExposureCharts
 
                 // A named strategy replaces the default label with the time; an empty name keeps
                 // the default.
-                if (strategy != null && !string.IsNullOrEmpty(strategy.Strategy.Name))
+                if (strategy != null && !string.IsNullOrEmpty(strategy.Name))
                 {
-                    textToDraw = strategy.Strategy.Name;
+                    textToDraw = strategy.Name;
                 }
 
                 var headerSize = e.Graphics.MeasureString(textToDraw, titleFont);

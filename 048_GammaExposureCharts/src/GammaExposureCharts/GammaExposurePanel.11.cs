@@ -57,6 +57,11 @@ namespace GammaExposureCharts
             return identifier;
         }
 
+        internal static string GetSymbolIdentifier(SymbolSelection selection)
+        {
+            return selection.Identifier;
+        }
+
         [SecuritySafeCritical]
         internal static void SetColorSchemePart<T0>(T0 color, DevComponents.DotNetBar.eColorSchemePart part, char key1, int key2) where T0 : DevComponents.DotNetBar.ColorEx
         {

@@ -132,3 +132,71 @@ namespace App.Charting
         }
     }
 }
+
+namespace App.Charting
+{
+    internal partial class IntrabarsVolumeEditor
+    {
+        /// <summary>
+        /// StrategyRunner's engine fields (StrategyRunner.cs declares its engine as this type). A
+        /// struct: the runner's constructor writes its fields without creating it. The pieces of
+        /// StrategyRunner name the position, the last trade and the orders' data feed under several
+        /// names; they are pointed at Position, LastTrade and DataFeed.
+        /// </summary>
+        internal struct BacktestState
+        {
+            internal string symbol;
+
+            internal string name;
+
+            internal calneVo.ThreadSafeObject<System.DateTime> lastUpdate;
+
+            internal calneVo.ThreadSafeObject<PrinoTec.EasyScript.SignalType> signalType;
+
+            internal calneVo.ThreadSafeObject<string> status;
+
+            internal calneVo.ThreadSafeDouble Position;
+
+            internal PrinoTec.EasyScript.Trade LastTrade;
+
+            internal System.Collections.Generic.List<PrinoTec.EasyScript.Trade> Trades;
+
+            internal string SellScript;
+
+            internal string ExitShortScript;
+
+            internal DataFeed.IDataFeed DataFeed;
+
+            internal System.EventHandler<PrinoTec.EasyScript.BacktestErrorArgs> errorHandler;
+        }
+    }
+
+    /// <summary>
+    /// The signal a strategy run hands on: its trade, the bar it stands on and that bar's index
+    /// (StrategyRunner builds it in BuildTradeSnapshot and copies it per order; the proxy half of
+    /// the class is in CtlChartProxies.cs). Active is read by PublishTradeSignal and set nowhere.
+    /// </summary>
+    internal partial class TradeState
+    {
+        internal PrinoTec.EasyScript.Trade Trade;
+
+        internal DataFeed.BarInterface Bar;
+
+        internal int Index;
+
+        internal bool Active;
+
+        internal TradeState()
+        {
+        }
+
+        /// <summary>A copy whose trade can be changed without touching the original's.</summary>
+        internal TradeState(TradeState other)
+        {
+            Trade = other.Trade == null ? null : new PrinoTec.EasyScript.Trade(other.Trade);
+            Bar = other.Bar;
+            Index = other.Index;
+            Active = other.Active;
+        }
+    }
+}

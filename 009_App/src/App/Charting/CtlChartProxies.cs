@@ -707,6 +707,11 @@ namespace App.Charting
     // (the written SetChartDisprinoTec, ApplyChartText and ApplyStockChartViewSettings keys fall the same way).
     internal partial class TradeState
     {
+        internal static double GetTradeQuantity<T0>(T0 trade, int key1, int key2) where T0 : PrinoTec.EasyScript.Trade
+        {
+            return trade.TradeQuantity;
+        }
+
         // The keys pick the option: 57 brackets batch edits (the useFreeze callers), 58 ThreeDStyle and
         // 59 DisplayTitles, 61 AntialiasLines (their places in the designer's list); 60 has no call.
         internal static void ApplyChartOptions<T0>(T0 chart, bool value, int key1, char key2) where T0 : StockChartControl
@@ -966,6 +971,11 @@ namespace miraFen.Resources
 
     internal static partial class frmOptimizeParameter
     {
+        internal static void SetLongValue<T0>(T0 target, long value, int key1, int key2) where T0 : calneVo.ThreadSafeLong
+        {
+            target.Value = value;
+        }
+
         internal static int ReadComboValue(DevComponents.DotNetBar.Controls.ComboBoxEx combo, int defaultValue, int key1, int key2)
         {
             return beeUI.ComboItem.GetComboValue(combo, defaultValue);

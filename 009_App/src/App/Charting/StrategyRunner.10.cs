@@ -241,7 +241,7 @@ namespace App.Charting
 				{
 					return true;
 				}
-				TimeSpan c = ControllerSelectionForm.GetElapsed(BarGridForm.GetNow(135, 162), Source.Owner.engine.Ⴃ.Value, 939, 919);
+				TimeSpan c = ControllerSelectionForm.GetElapsed(BarGridForm.GetNow(135, 162), Source.Owner.engine.lastUpdate.Value, 939, 919);
 				// Data counts as expired only when more than 5.0 seconds have passed, measured
 				// with TotalSeconds, so 5.4 seconds is expired and exactly 5.0 is not.
 				return c.TotalSeconds > 5.0;

@@ -30,7 +30,7 @@ namespace App.Charting
             Orders.Clear();
             miraFen.Resources.CtlPriceStyleCandlesFootprint.ResetStrategyStatus<PrinoTec.EasyScript.StrategyStatus>(GetStatus(), 243, 185);
             TradeCounter = 0;
-            OptimizeParameterForm2.SetThreadSafeValue<ThreadSafeDouble>(engine.price, position.Quantity, 'ʱ', 737);
+            OptimizeParameterForm2.SetThreadSafeValue<ThreadSafeDouble>(engine.Position, position.Quantity, 'ʱ', 737);
 
             // Exit colours are assigned first only so the variables are definitely assigned; both
             // branches below overwrite them.
@@ -155,7 +155,7 @@ namespace App.Charting
                 secondCurrencyQuantity = new double?(VolumeOverlaySettingsForm.GetQuantitySign(position.Quantity, 209, 238) * trade.QuantityForPosition.Value);
             }
 
-            engine.trade = trade;
+            engine.LastTrade = trade;
             // CalculateStep receives the calculator's cost function, so costs use the chart symbol
             // it was bound to.
             Func<double, double, double> costFunction = new Func<double, double, double>(calculator.CalculateCost);

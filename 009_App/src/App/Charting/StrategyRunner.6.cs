@@ -46,9 +46,9 @@ namespace App.Charting
                 KagiStyleForm.LogMessage<object, zalneBex.Logger>(ChartSettingsForm.GetLogger(148, 'ç'), IntrabarsVolumeEditor.FormatLabel<object, string>(StrategySettingsDialog.DecodeString(null, 223099093, 7), l_Context, 974, 'Ͻ'), 878, 842);
                 return;
             }
-            // The exit kinds round prices through engine.Ⴗ.RoundTick, so nothing proceeds without
+            // The exit kinds round prices through engine.DataFeed.RoundTick, so nothing proceeds without
             // it.
-            if (engine.Ⴗ == null) return;
+            if (engine.DataFeed == null) return;
 
             fenviLin.SignalType l_OrderSignal = fenviLin.SignalType.NONE;
             // The trade's Record is treated as one-based and converted to a bar index. An explicit
@@ -69,7 +69,7 @@ namespace App.Charting
             // zero quantity against an open position still goes through, so exits that carry no
             // size can close it.
             if (miraFen.Resources.chartSignal.ComputeAbsoluteValue(l_Quantity, 530, 'Ɏ') < double.Epsilon
-                && miraFen.Resources.chartSignal.ComputeAbsoluteValue(EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Ⴈ, 'c', '$'), 685, '˱') < double.Epsilon)
+                && miraFen.Resources.chartSignal.ComputeAbsoluteValue(EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Position, 'c', '$'), 685, '˱') < double.Epsilon)
             {
                 KagiStyleForm.LogMessage<object, zalneBex.Logger>(ChartSettingsForm.GetLogger(450, 'Ʊ'), AlertSettingsForm.FormatText<object, string, object>(miraFen.Resources.ctlChartRibbon.DecodeString(6, 1405175438, typeof(ctlChart.ChartSelectionState)), l_Context, l_Quantity, 'ɔ', 566), 1010, 982);
                 return;
@@ -93,8 +93,8 @@ namespace App.Charting
             BarInterface l_Bar = OptimizationDialog.GetBarItem<BarSerieInterface>(BarSeries, l_Record, 141, 179);
             // The position is resynchronised from the portfolio before the switch, so
             // l_PreviousPosition reflects the strategy status rather than a stale engine value.
-            OptimizeParameterForm2.SetThreadSafeValue<ThreadSafeDouble>(engine.Ⴈ, miraFen.Resources.ctlChartRibbon.GetPortfolioQty<PrinoTec.EasyScript.StrategyStatus>(GetStatus(), 'ɝ', 601), '͌', 796);
-            double l_PreviousPosition = EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Ⴈ, 'ğ', 'Ř');
+            OptimizeParameterForm2.SetThreadSafeValue<ThreadSafeDouble>(engine.Position, miraFen.Resources.ctlChartRibbon.GetPortfolioQty<PrinoTec.EasyScript.StrategyStatus>(GetStatus(), 'ɝ', 601), '͌', 796);
+            double l_PreviousPosition = EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Position, 'ğ', 'Ř');
 
             // Only the Buy and Sell cases keep the long or short colours. The exit cases keep the
             // exit colours set above, and some of them replace only the exact colour.
@@ -114,10 +114,10 @@ namespace App.Charting
                         // is short, and only then counts a trade. The quantity becomes the net of
                         // buy size and short position. For example, buying 5 against -3 gives a
                         // net of 2, and the position becomes 2.
-                        if (EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Ⴈ, 'δ', 'ϳ') < 0d)
+                        if (EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Position, 'δ', 'ϳ') < 0d)
                         {
-                            double l_Net = l_TradeQuantity + EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Ⴈ, 'Ĺ', 'ž');
-                            ThreadSafeDouble l_PositionValue = engine.Ⴈ;
+                            double l_Net = l_TradeQuantity + EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Position, 'Ĺ', 'ž');
+                            ThreadSafeDouble l_PositionValue = engine.Position;
                             OptimizeParameterForm2.SetThreadSafeValue<ThreadSafeDouble>(l_PositionValue, EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(l_PositionValue, 'ď', 'ň') + l_TradeQuantity, 'ϝ', 909);
                             l_TradeQuantity = l_Net;
                             TradeCounter++;
@@ -125,12 +125,12 @@ namespace App.Charting
                     }
                     else
                     {
-                        ThreadSafeDouble l_PositionValue = engine.Ⴈ;
+                        ThreadSafeDouble l_PositionValue = engine.Position;
                         OptimizeParameterForm2.SetThreadSafeValue<ThreadSafeDouble>(l_PositionValue, EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(l_PositionValue, '˫', 'ʬ') + l_TradeQuantity, 'ɟ', 527);
                         // Without a strategy, a trade is counted only when the position crosses
                         // from flat or short to long. For example, going from 0 to 4 counts, and
                         // going from 2 to 6 does not.
-                        if (l_PreviousPosition <= 0d && EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Ⴈ, 'ɾ', 'ȹ') > 0d) TradeCounter++;
+                        if (l_PreviousPosition <= 0d && EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Position, 'ɾ', 'ȹ') > 0d) TradeCounter++;
                     }
                     l_SignedQuantity = l_TradeQuantity;
                     l_Label = miraFen.Resources.frmSelectChartGroup.BuildText<string, string, string>(l_Label, TradeCounter.ToString(), miraFen.Resources.ctlChartRibbon.DecodeString(3, 1405175483, typeof(IntrabarsVolumeEditor)), 465, 442);
@@ -153,10 +153,10 @@ namespace App.Charting
                         // long, and the net is the sell size minus the long position. For example,
                         // selling 5 against 3 gives a net of 2, and the position goes from 3 to
                         // -2.
-                        if (EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Ⴈ, 'ǥ', 'Ƣ') > 0d)
+                        if (EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Position, 'ǥ', 'Ƣ') > 0d)
                         {
-                            double l_Net = l_TradeQuantity - EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Ⴈ, '~', '9');
-                            ThreadSafeDouble l_PositionValue = engine.Ⴈ;
+                            double l_Net = l_TradeQuantity - EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Position, '~', '9');
+                            ThreadSafeDouble l_PositionValue = engine.Position;
                             OptimizeParameterForm2.SetThreadSafeValue<ThreadSafeDouble>(l_PositionValue, EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(l_PositionValue, 's', '4') - l_TradeQuantity, '¼', 236);
                             l_TradeQuantity = l_Net;
                             TradeCounter++;
@@ -164,9 +164,9 @@ namespace App.Charting
                     }
                     else
                     {
-                        ThreadSafeDouble l_PositionValue = engine.Ⴈ;
+                        ThreadSafeDouble l_PositionValue = engine.Position;
                         OptimizeParameterForm2.SetThreadSafeValue<ThreadSafeDouble>(l_PositionValue, EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(l_PositionValue, '̀', '̇') - l_TradeQuantity, 'j', 58);
-                        if (l_PreviousPosition >= 0d && EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Ⴈ, 'ǳ', 'ƴ') < 0d) TradeCounter++;
+                        if (l_PreviousPosition >= 0d && EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Position, 'ǳ', 'ƴ') < 0d) TradeCounter++;
                     }
                     // Sell quantities are stored negative so that the sign of l_SignedQuantity
                     // gives the order direction used later.
@@ -187,8 +187,8 @@ namespace App.Charting
                     l_OrderSignal = fenviLin.SignalType.PlaceCloseOrder;
                     // Close flattens the position. Without a strategy, the signed quantity is the
                     // opposite of what was held, so the order reverses it.
-                    if (!IsStrategyValid()) l_SignedQuantity = -EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Ⴈ, 'ǥ', 'Ƣ');
-                    OptimizeParameterForm2.SetThreadSafeValue<ThreadSafeDouble>(engine.Ⴈ, 0d, 'Ⱥ', 618);
+                    if (!IsStrategyValid()) l_SignedQuantity = -EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Position, 'ǥ', 'Ƣ');
+                    OptimizeParameterForm2.SetThreadSafeValue<ThreadSafeDouble>(engine.Position, 0d, 'Ⱥ', 618);
                     break;
                 case PrinoTec.EasyScript.SignalType.ExitLong:
                     if (IsStrategyValid())
@@ -201,16 +201,16 @@ namespace App.Charting
                     if (l_TradeQuantity > 0d)
                     {
                         double l_ExitQuantity = l_TradeQuantity;
-                        if (l_ExitQuantity > EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Ⴈ, '²', 'õ'))
-                            l_ExitQuantity = EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Ⴈ, 'G', '\0');
-                        ThreadSafeDouble l_PositionValue = engine.Ⴈ;
+                        if (l_ExitQuantity > EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Position, '²', 'õ'))
+                            l_ExitQuantity = EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Position, 'G', '\0');
+                        ThreadSafeDouble l_PositionValue = engine.Position;
                         OptimizeParameterForm2.SetThreadSafeValue<ThreadSafeDouble>(l_PositionValue, EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(l_PositionValue, 'ʌ', 'ˋ') - l_ExitQuantity, '[', 11);
                         if (!IsStrategyValid()) l_SignedQuantity = -l_ExitQuantity;
                     }
                     else
                     {
-                        if (!IsStrategyValid()) l_SignedQuantity = -EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Ⴈ, 'ɜ', 'ț');
-                        OptimizeParameterForm2.SetThreadSafeValue<ThreadSafeDouble>(engine.Ⴈ, 0d, '\u0081', 209);
+                        if (!IsStrategyValid()) l_SignedQuantity = -EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Position, 'ɜ', 'ț');
+                        OptimizeParameterForm2.SetThreadSafeValue<ThreadSafeDouble>(engine.Position, 0d, '\u0081', 209);
                     }
                     l_ObjectType = ObjectType.EXITLONG;
                     l_TradeSignal = PrinoTec.EasyScript.SignalType.ExitLong;
@@ -227,16 +227,16 @@ namespace App.Charting
                         // Short positions are negative, so the cap compares against the absolute
                         // size and the exit adds to the position. For example, exiting 4 against
                         // -6 leaves -2.
-                        if (l_ExitQuantity > miraFen.Resources.chartSignal.ComputeAbsoluteValue(EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Ⴈ, '»', 'ü'), 47, 's'))
-                            l_ExitQuantity = miraFen.Resources.chartSignal.ComputeAbsoluteValue(EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Ⴈ, 'I', '\u000E'), 473, 'ƅ');
-                        ThreadSafeDouble l_PositionValue = engine.Ⴈ;
+                        if (l_ExitQuantity > miraFen.Resources.chartSignal.ComputeAbsoluteValue(EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Position, '»', 'ü'), 47, 's'))
+                            l_ExitQuantity = miraFen.Resources.chartSignal.ComputeAbsoluteValue(EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Position, 'I', '\u000E'), 473, 'ƅ');
+                        ThreadSafeDouble l_PositionValue = engine.Position;
                         OptimizeParameterForm2.SetThreadSafeValue<ThreadSafeDouble>(l_PositionValue, EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(l_PositionValue, 'į', 'Ũ') + l_ExitQuantity, 'ͷ', 807);
                         if (!IsStrategyValid()) l_SignedQuantity = l_ExitQuantity;
                     }
                     else
                     {
-                        if (!IsStrategyValid()) l_SignedQuantity = -EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Ⴈ, 'S', '\u0014');
-                        OptimizeParameterForm2.SetThreadSafeValue<ThreadSafeDouble>(engine.Ⴈ, 0d, 'ɪ', 570);
+                        if (!IsStrategyValid()) l_SignedQuantity = -EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Position, 'S', '\u0014');
+                        OptimizeParameterForm2.SetThreadSafeValue<ThreadSafeDouble>(engine.Position, 0d, 'ɪ', 570);
                     }
                     l_ObjectType = ObjectType.EXITSHORT;
                     l_TradeSignal = PrinoTec.EasyScript.SignalType.ExitShort;
@@ -249,39 +249,39 @@ namespace App.Charting
                         l_Label = miraFen.Resources.frmSelectChartGroup.BuildText<string, string, string>(l_Label, TradeCounter.ToString(), OptimizeParameterForm.DecodeText(5, 733481171, typeof(BacktestController.BacktestRun)), 920, 1011);
                     // Stop, target and trailing prices are rounded to the orders symbol's tick
                     // before they are shown or ordered. Entry and close prices are left unrounded.
-                    l_Price = engine.Ⴗ.RoundTick(l_State.Chart.EffectiveOrdersSymbol, l_Price);
+                    l_Price = engine.DataFeed.RoundTick(l_State.Chart.EffectiveOrdersSymbol, l_Price);
                     l_ObjectType = ObjectType.EXIT;
                     l_TradeSignal = PrinoTec.EasyScript.SignalType.StopLoss;
                     l_OrderSignal = fenviLin.SignalType.PlaceStopLossOrder;
                     l_ExactColor = l_State.Chart.SignalsStyle.ColorStopLossExact;
-                    if (!IsStrategyValid()) l_SignedQuantity = -EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Ⴈ, 'ʹ', '˾');
-                    OptimizeParameterForm2.SetThreadSafeValue<ThreadSafeDouble>(engine.Ⴈ, 0d, '"', 114);
+                    if (!IsStrategyValid()) l_SignedQuantity = -EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Position, 'ʹ', '˾');
+                    OptimizeParameterForm2.SetThreadSafeValue<ThreadSafeDouble>(engine.Position, 0d, '"', 114);
                     break;
                 case PrinoTec.EasyScript.SignalType.TakeProfit:
                     if (IsStrategyValid())
                         l_Label = DoubleInputPanel.ConcatStrings<string, string>(l_Label, VolumeOverlayPanel.DecodeString(1340936187, 'Í', 2), 'ʡ', 724);
                     else
                         l_Label = miraFen.Resources.frmSelectChartGroup.BuildText<string, string, string>(l_Label, TradeCounter.ToString(), miraFen.Resources.chartSignal.DecodeString('t', 10L, 1604656048, 6), 442, 465);
-                    l_Price = engine.Ⴗ.RoundTick(l_State.Chart.EffectiveOrdersSymbol, l_Price);
+                    l_Price = engine.DataFeed.RoundTick(l_State.Chart.EffectiveOrdersSymbol, l_Price);
                     l_ObjectType = ObjectType.EXIT;
                     l_TradeSignal = PrinoTec.EasyScript.SignalType.TakeProfit;
                     l_OrderSignal = fenviLin.SignalType.PlaceTakeProfitOrder;
                     l_ExactColor = l_State.Chart.SignalsStyle.ColorTakeProfitExact;
-                    if (!IsStrategyValid()) l_SignedQuantity = -EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Ⴈ, 'Ó', '\u0094');
-                    OptimizeParameterForm2.SetThreadSafeValue<ThreadSafeDouble>(engine.Ⴈ, 0d, 'θ', 1000);
+                    if (!IsStrategyValid()) l_SignedQuantity = -EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Position, 'Ó', '\u0094');
+                    OptimizeParameterForm2.SetThreadSafeValue<ThreadSafeDouble>(engine.Position, 0d, 'θ', 1000);
                     break;
                 case PrinoTec.EasyScript.SignalType.TrailingStop:
                     if (IsStrategyValid())
                         l_Label = DoubleInputPanel.ConcatStrings<string, string>(l_Label, miraFen.Resources.chartSignal.DecodeStringFromTable(0, 132091564, '\u0082'), 'Γ', 998);
                     else
                         l_Label = miraFen.Resources.frmSelectChartGroup.BuildText<string, string, string>(l_Label, TradeCounter.ToString(), AreaStyleEditor.DecodeString(608904693, 6, 'â'), 194, 169);
-                    l_Price = engine.Ⴗ.RoundTick(l_State.Chart.EffectiveOrdersSymbol, l_Price);
+                    l_Price = engine.DataFeed.RoundTick(l_State.Chart.EffectiveOrdersSymbol, l_Price);
                     l_ObjectType = ObjectType.EXIT;
                     l_TradeSignal = PrinoTec.EasyScript.SignalType.TrailingStop;
                     l_OrderSignal = fenviLin.SignalType.PlaceTrailingStopLossOrder;
                     l_ExactColor = l_State.Chart.SignalsStyle.ColorTrailingStopExact;
-                    if (!IsStrategyValid()) l_SignedQuantity = -EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Ⴈ, '\u0093', 'Ô');
-                    OptimizeParameterForm2.SetThreadSafeValue<ThreadSafeDouble>(engine.Ⴈ, 0d, '\u0006', 86);
+                    if (!IsStrategyValid()) l_SignedQuantity = -EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Position, '\u0093', 'Ô');
+                    OptimizeParameterForm2.SetThreadSafeValue<ThreadSafeDouble>(engine.Position, 0d, '\u0006', 86);
                     break;
                 default:
                     break;
@@ -333,8 +333,8 @@ namespace App.Charting
                 // direction, the orders and the status are reset and the strategy is disabled. The
                 // trade is then fed to the status and the method returns early, with no marker,
                 // order or notification.
-                if ((EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Ⴈ, 'ű', 'Ķ') >= 0d && miraFen.Resources.ctlChartRibbon.GetPortfolioQty<PrinoTec.EasyScript.StrategyStatus>(GetStatus(), 'ό', 968) < 0d)
-                    || (EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Ⴈ, '~', '9') <= 0d && miraFen.Resources.ctlChartRibbon.GetPortfolioQty<PrinoTec.EasyScript.StrategyStatus>(GetStatus(), 'Ų', 374) > 0d))
+                if ((EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Position, 'ű', 'Ķ') >= 0d && miraFen.Resources.ctlChartRibbon.GetPortfolioQty<PrinoTec.EasyScript.StrategyStatus>(GetStatus(), 'ό', 968) < 0d)
+                    || (EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Position, '~', '9') <= 0d && miraFen.Resources.ctlChartRibbon.GetPortfolioQty<PrinoTec.EasyScript.StrategyStatus>(GetStatus(), 'Ų', 374) > 0d))
                 {
                     Orders.Clear();
                     miraFen.Resources.CtlPriceStyleCandlesFootprint.ResetStrategyStatus<PrinoTec.EasyScript.StrategyStatus>(GetStatus(), 164, 238);
@@ -361,7 +361,7 @@ namespace App.Charting
             {
                 // For entries, the recorded quantity is the absolute resulting position rather
                 // than the signal size, so the status reflects the whole holding.
-                l_Trade = new PrinoTec.EasyScript.Trade() { Date = p_Signal.Trade.Date, Price = l_Price, Quantity = miraFen.Resources.chartSignal.ComputeAbsoluteValue(EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Ⴈ, '̲', '͵'), 315, 'ŧ'), Record = l_Record, Signal = l_TradeSignal };
+                l_Trade = new PrinoTec.EasyScript.Trade() { Date = p_Signal.Trade.Date, Price = l_Price, Quantity = miraFen.Resources.chartSignal.ComputeAbsoluteValue(EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Position, '̲', '͵'), 315, 'ŧ'), Record = l_Record, Signal = l_TradeSignal };
                 if (l_QuantityForPosition.HasValue)
                 {
                     int l_Digits = 2;
@@ -386,11 +386,11 @@ namespace App.Charting
 
             if (l_Trade != null)
             {
-                // engine.Ⴀ and the status update are changed together under the same lock that
+                // engine.LastTrade and the status update are changed together under the same lock that
                 // guards Orders, so readers never see one without the other.
                 lock (this)
                 {
-                    engine.Ⴀ = l_Trade;
+                    engine.LastTrade = l_Trade;
                     TpoReferenceLinesForm.ႭႼ<BarSerieInterface, PrinoTec.EasyScript.Trade, PrinoTec.EasyScript.StrategyStatus>(GetStatus(), l_Trade, BarSeries, -1, 'ĥ', 298);
                 }
             }

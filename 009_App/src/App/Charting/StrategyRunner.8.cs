@@ -32,7 +32,7 @@ namespace App.Charting
                 });
                 return;
             }
-            if (engine.Expert is null)
+            if (engine.DataFeed is null)
             {
                 return;
             }
@@ -210,7 +210,7 @@ namespace App.Charting
                 case SignalType.ProfitLong:
                     {
                         // Stop and target prices are rounded to the symbol tick before use.
-                        tradePrice = engine.Expert.RoundTick(strategyChart.EffectiveOrdersSymbol, tradePrice);
+                        tradePrice = engine.DataFeed.RoundTick(strategyChart.EffectiveOrdersSymbol, tradePrice);
                         tradeSignal = signal.Trade.Signal;
                         if (!IsStrategyValid())
                         {

@@ -36,7 +36,7 @@ namespace App.Charting
             {
                 return;
             }
-            object order = engine.dataFeed.GetDefaultMarketOrder((DataFeed.SymbolSelection)symbol, TradeState.GetTradeQuantity<PrinoTec.EasyScript.Trade>(state.Trade, 769, '͈'));
+            object order = engine.DataFeed.GetDefaultMarketOrder((DataFeed.SymbolSelection)symbol, TradeState.GetTradeQuantity<PrinoTec.EasyScript.Trade>(state.Trade, 769, '͈'));
 
             if (order is null)
             {

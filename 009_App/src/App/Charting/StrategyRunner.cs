@@ -257,7 +257,7 @@ namespace App.Charting
 			this.PendingOrders = new System.Collections.Concurrent.ConcurrentDictionary<System.Guid, StrategyRunner.PendingOrder>();
 			this.StopRequested = new calneVo.ThreadSafeBool(false);
 			obj = new calneVo.ThreadSafeDouble(0.0);
-			this.engine.price = obj as calneVo.ThreadSafeDouble;
+			this.engine.Position = obj as calneVo.ThreadSafeDouble;
 			calneVo.ThreadSafeLong ticks;
 			ticks = new calneVo.ThreadSafeLong(0L);
 			this.elapsedTicks = ticks;
@@ -322,10 +322,10 @@ namespace App.Charting
 			string value = this.GetStrategyName();
 			this.SetStrategyName(string.Empty);
 			ctlChart.RaiseErrorRaised(obj as ctlChart, string.Empty);
-			this.engine.trade = null;
+			this.engine.LastTrade = null;
 			// Price, elapsed ticks, trade count, orders and both profit figures go back to zero,
 			// so a restart does not inherit totals.
-			OptimizeParameterForm2.SetThreadSafeValue<ThreadSafeDouble>(this.engine.price, 0.0, 'ώ', 926);
+			OptimizeParameterForm2.SetThreadSafeValue<ThreadSafeDouble>(this.engine.Position, 0.0, 'ώ', 926);
 			this.PendingOrders.Clear();
 			miraFen.Resources.frmOptimizeParameter.SetLongValue<calneVo.ThreadSafeLong>(this.elapsedTicks, 0L, 33, 30);
 			this.TradeCounter = 0;

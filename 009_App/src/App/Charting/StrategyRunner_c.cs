@@ -32,7 +32,7 @@ namespace App.Charting
 			}
 			// The broker is needed later by RoundTick for the take-profit, stop-loss and
 			// trailing-stop prices, so a missing broker stops the run here.
-			if (engine.Broker == null)
+			if (engine.DataFeed == null)
 			{
 				return;
 			}
@@ -234,7 +234,7 @@ namespace App.Charting
 							}
 							// Only the protective exits snap their price to the symbol's tick
 							// size. Market-style signals keep the script's price as given.
-							price = engine.Broker.RoundTick(chart.EffectiveOrdersSymbol, price);
+							price = engine.DataFeed.RoundTick(chart.EffectiveOrdersSymbol, price);
 							text = miraFen.Resources.frmSelectChartGroup.BuildText<string, string, string>(text, TradeCounter.ToString(), miraFen.Resources.chartSignal.DecodeString('M', 8L, 1604656051, 5), 799, 884);
 							objectType = ObjectType.Exit;
 							signalType = fenviLin.SignalType.TakeProfit;
@@ -248,7 +248,7 @@ namespace App.Charting
 							{
 								continue;
 							}
-							price = engine.Broker.RoundTick(chart.EffectiveOrdersSymbol, price);
+							price = engine.DataFeed.RoundTick(chart.EffectiveOrdersSymbol, price);
 							text = miraFen.Resources.frmSelectChartGroup.BuildText<string, string, string>(text, TradeCounter.ToString(), ChartStyleOptions.DecodeString(1035087099, 6, '\u0010'), 593, 570);
 							objectType = ObjectType.Exit;
 							signalType = fenviLin.SignalType.StopLoss;
@@ -262,7 +262,7 @@ namespace App.Charting
 							{
 								continue;
 							}
-							price = engine.Broker.RoundTick(chart.EffectiveOrdersSymbol, price);
+							price = engine.DataFeed.RoundTick(chart.EffectiveOrdersSymbol, price);
 							text = miraFen.Resources.frmSelectChartGroup.BuildText<string, string, string>(text, TradeCounter.ToString(), AreaStyleEditor.DecodeString(608904692, 7, '\u0001'), 14, 101);
 							objectType = ObjectType.Exit;
 							signalType = fenviLin.SignalType.TrailingStop;

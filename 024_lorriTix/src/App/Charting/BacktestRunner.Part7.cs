@@ -165,11 +165,11 @@ namespace App.Charting
 				}
 				else if (c < 0.5)
 				{
-					result = -RationalApproximation(ctlSpreadViewStategy.ComputeRoot(-2.0 * ctlSpreadViewTechnical.TransformValue(c, 776, '͗'), 903, 921));
+					result = -RationalApproximation(ctlSpreadViewStategy.ComputeRoot(-2.0 * lorriTix.Resources.Controls.ctlSpreadViewTechnical.TransformValue(c, 776, '͗'), 903, 921));
 				}
 				else
 				{
-					result = RationalApproximation(ctlSpreadViewStategy.ComputeRoot(-2.0 * ctlSpreadViewTechnical.TransformValue(1.0 - c, 799, '̀'), 749, 755));
+					result = RationalApproximation(ctlSpreadViewStategy.ComputeRoot(-2.0 * lorriTix.Resources.Controls.ctlSpreadViewTechnical.TransformValue(1.0 - c, 799, '̀'), 749, 755));
 				}
 			}
 			catch (Exception ex)

@@ -206,7 +206,7 @@ namespace App.Charting
         private static long ToUnixSeconds(this DateTime value)
         {
             // Whole seconds only; any fractional part is dropped by the cast.
-            var result = ctlSpreadViewTechnical.GetTimeSpanBetween(value, epoch, 678, 'ˑ');
+            var result = lorriTix.Resources.Controls.ctlSpreadViewTechnical.GetTimeSpanBetween(value, epoch, 678, 'ˑ');
             return (long)result.TotalSeconds;
         }
         /// <summary>
@@ -216,7 +216,7 @@ namespace App.Charting
         public static long DoubleToUnixSeconds(this Double value)
         {
             DateTime result = new DateTime((long)value);
-            return (long)ctlSpreadViewTechnical.GetTimeSpanBetween(result, epoch, 190, 'É').TotalSeconds;
+            return (long)lorriTix.Resources.Controls.ctlSpreadViewTechnical.GetTimeSpanBetween(result, epoch, 190, 'É').TotalSeconds;
         }
         /// <summary>
         /// epoch is passed by ref, so this call receives the shared static field itself.

@@ -4,7 +4,7 @@ namespace App.Charting;
 /// Each record is written as a bool flag (true = null) followed by the record body only when the
 /// flag is false, so every Read method must pair with its Write counterpart in the same order.
 /// </summary>
-internal static class BinaryIoExtensions
+internal static partial class BinaryIoExtensions
 {
 	internal static void WriteOrdersSymbolSettings(this BinaryWriter writer, lorriTix.RealMarket.OrdersSymbolSettings settings)
 	{

@@ -10,7 +10,7 @@ using DevComponents.DotNetBar.SuperGrid;
 
 namespace App.Charting
 {
-    internal sealed class CointegrationMonitorView : UserControl
+    internal sealed partial class CointegrationMonitorView : UserControl
     {
         public CointegrationMonitorView()
         {

@@ -9,7 +9,7 @@ using lorriTix.Resources.Forms.MainForm;
 
 namespace App.Charting
 {
-    internal sealed class SpreadUtilities
+    internal sealed partial class SpreadUtilities
     {
         internal sealed class PanelControls
         {

@@ -17,7 +17,7 @@ namespace IxroLio.Tools
     /// volatility. Owns two SkewCalculator instances and one history subscription, which Dispose
     /// releases.
     /// </summary>
-    public class TriggerLevelsCalculator : IDisposable
+    public partial class TriggerLevelsCalculator : IDisposable
     {
         /// <summary>
         /// Static, so every instance shares it. Skew results are keyed by symbol name, which means

@@ -42,46 +42,46 @@ namespace IxroLio.Tools
             if (IsDisposed)
                 return;
 
-            // Work from another thread is not done here. The state is parked in PendingUpdate and
+            // Work from another thread is not done here. The state is parked in SharedState and
             // a message is posted to the control's handle, and the method returns at once. The
             // chart, grid and report box are only touched on the thread that owns the control.
             if (ThreadId != Thread.CurrentThread.ManagedThreadId)
             {
-                chartView.PendingUpdate.Value = state;
+                chartView.SharedState.Value = state;
                 CtlAnalysisChartSettingsAxis.SendOrPostMessage(ControlHandle, 1025u, IntPtr.Zero, IntPtr.Zero, 816, '\u034D');
                 return;
             }
 
             // The first title is hidden before the data checks, so it stays hidden even when the
             // method returns early for missing or invalid theoreticals.
-            chartView.Chart.Titles[0].Visible = false;
+            chartView.PayoffChart.Titles[0].Visible = false;
 
-            if (chartView.Theoreticals == null)
+            if (chartView.Calculator == null)
                 return;
 
-            if (!chartView.Theoreticals.ValidData)
+            if (!chartView.Calculator.ValidData)
                 return;
 
             // The threshold is the last value for the selected option. Every distance, split and
             // percentage below is measured from it.
-            filter.Threshold = chartView.Theoreticals.GetLast(chartView.OptionIndex);
+            filter.Threshold = chartView.Calculator.GetLast(chartView.Interval);
 
-            chartView.Chart.Titles[1].Text = string.Concat(lastFilePath,
+            chartView.PayoffChart.Titles[1].Text = string.Concat(lastFilePath,
                 ProbabilityMapCalculator.DecodeString(438895244, null, 6, null),
                 filter.Threshold.ToString(CultureInfo.InvariantCulture));
 
-            chartView.Chart.Titles[2].Text = frmVolatilityCalculator.LookupString(typeof(ctlVolatilityCalculator), 1, 518044857) +
-                chartView.Theoreticals.LastUpdate.ToString(ProbabilityMapCalculator.DecodeString(438895335, null, 6, null));
+            chartView.PayoffChart.Titles[2].Text = frmVolatilityCalculator.LookupString(typeof(ctlVolatilityCalculator), 1, 518044857) +
+                chartView.Calculator.LastUpdate.ToString(ProbabilityMapCalculator.DecodeString(438895335, null, 6, null));
 
-            var axisX = chartView.Chart.ChartAreas[0].AxisX;
+            var axisX = chartView.PayoffChart.ChartAreas[0].AxisX;
             axisX.StripLines[0].IntervalOffset = filter.Threshold;
 
-            if (chartView.Theoreticals.Symbol != null)
+            if (chartView.Calculator.Symbol != null)
             {
                 // The axis label precision follows the symbol's minimum tick at the current price.
                 // When no decimals are needed, a separate integer format is used.
                 int decimals = FrmExportSettings.GetDecimalDigits(
-                    SymbolDefinitionList.GetMinimumTick(chartView.Theoreticals.Symbol, filter.Threshold, 481, 460), 503, 463);
+                    SymbolDefinitionList.GetMinimumTick(chartView.Calculator.Symbol, filter.Threshold, 481, 460), 503, 463);
 
                 if (decimals > 0)
                     axisX.LabelStyle.Format = frmVolatilityCalculator.LookupString(typeof(Resources.ctlMontecarlo), 6, 518045613) + new string('0', decimals);
@@ -90,7 +90,7 @@ namespace IxroLio.Tools
             }
 
             actionButton.Enabled = true;
-            strikeStepInput.Value = chartView.Theoreticals.StrikeStep;
+            strikeStepInput.Value = chartView.Calculator.StrikeStep;
             DpdCalculator.SetDoubleInputFormat(strikeStepInput, 517, 623);
 
             double callSum = 0;
@@ -99,15 +99,15 @@ namespace IxroLio.Tools
             var calls = new SortedDictionary<double, double>();
             var puts = new SortedDictionary<double, double>();
 
-            // OptionIndex is 1-based here, and the result lists are 0-based. Calls keep only
+            // Interval (the option row) is 1-based here, and the result lists are 0-based. Calls keep only
             // strikes above the threshold, and puts keep only strikes below it.
-            foreach (var pair in chartView.Theoreticals.CallResults[chartView.OptionIndex - 1].Where(filter.IsAboveThreshold))
+            foreach (var pair in chartView.Calculator.CallResults[chartView.Interval - 1].Where(filter.IsAboveThreshold))
                 calls.Add(pair.Key, pair.Value);
 
-            foreach (var pair in chartView.Theoreticals.PutResults[chartView.OptionIndex - 1].Where(filter.IsBelowThreshold))
+            foreach (var pair in chartView.Calculator.PutResults[chartView.Interval - 1].Where(filter.IsBelowThreshold))
                 puts.Add(pair.Key, pair.Value);
 
-            double strikeStep = chartView.Theoreticals.StrikeStep;
+            double strikeStep = chartView.Calculator.StrikeStep;
             double maxCall = 0;
             double maxPut = 0;
 
@@ -416,7 +416,7 @@ namespace IxroLio.Tools
             if (callLevel != 3)
                 priceCache.AddOrUpdate(highestStrike, highestValue, (key, existing) => existing);
 
-            var series = chartView.Chart.Series[0];
+            var series = chartView.PayoffChart.Series[0];
             if (series == null)
             {
                 ctlOptionEvaluatorChart3D.ShowErrorForm<string, string, IWin32Window>(Resources.ctlMarketStrategy.GetTitle(), Resources.ctlMarketStrategy.GetCaption(), true, null, '\u0221', '\u023A');
@@ -762,7 +762,7 @@ namespace IxroLio.Tools
             descriptionText = descriptionText.Replace(SymbolDefinitionList.DecodeString(5, null, 235147668), string.Concat(ProbabilityMapCalculator.DecodeString(438894707, null, 2, null), Environment.NewLine));
             report = report.Replace(global::PremiumIntelligenceUi.SymbolGridControl.DecodeString(151281989, 4, 12), descriptionText);
 
-            chartView.ReportBox.Rtf = report;
+            chartView.NotesBox.Rtf = report;
             // Grid order is: signal, then the lower target and its change, then the upper target
             // and its change, then the peak and trough rows in the order they were found.
             dataGrid.PrimaryGrid.Rows.Clear();

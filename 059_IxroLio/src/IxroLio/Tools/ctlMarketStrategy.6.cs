@@ -32,37 +32,37 @@ namespace IxroLio.Tools
             Title title3 = new Title();
             Title title4 = new Title();
             ComponentResourceManager resources = new ComponentResourceManager(typeof(ctlMarketStrategy));
-            chartView = new Chart();
-            chartContextMenu = new ContextMenuStrip(components);
-            exportMenuItem = new ToolStripMenuItem();
-            strategyTextBox = new RichTextBoxEx();
-            inputLayout = new beeTableLayoutPanel();
+            chartView.PayoffChart = new Chart();
+            chartView.ContextMenu = new ContextMenuStrip(components);
+            chartView.ExportMenuItem = new ToolStripMenuItem();
+            chartView.NotesBox = new RichTextBoxEx();
+            chartView.ButtonLayout = new beeTableLayoutPanel();
             strikeStepInput = new beeDoubleInput();
-            buyingPowerLabel = new Label();
+            chartView.StatusLabel = new Label();
             actionButton = new ButtonX();
-            refreshTimer = new System.Windows.Forms.Timer(components);
+            chartView.RefreshTimer = new System.Windows.Forms.Timer(components);
             saveDialog = new SaveFileDialog();
-            contentPanel = new PanelEx();
+            chartView.FooterPanel = new PanelEx();
             leftSplitter = new ExpandableSplitter();
             settingsPanel = new PanelEx();
             rightSplitter = new ExpandableSplitter();
             dataGrid = new beeSuperGrid();
             priceColumn = new GridColumn();
-            strategyColumn = new GridColumn();
-            ((ISupportInitialize)chartView).BeginInit();
-            chartContextMenu.SuspendLayout();
-            inputLayout.SuspendLayout();
+            chartView.StrikeColumn = new GridColumn();
+            ((ISupportInitialize)chartView.PayoffChart).BeginInit();
+            chartView.ContextMenu.SuspendLayout();
+            chartView.ButtonLayout.SuspendLayout();
             ((ISupportInitialize)strikeStepInput).BeginInit();
-            contentPanel.SuspendLayout();
+            chartView.FooterPanel.SuspendLayout();
             settingsPanel.SuspendLayout();
             SuspendLayout();
             // 
             // chart1
             // 
-            chartView.BackColor = Color.FromArgb(5, 97, 136);
-            chartView.BackGradientStyle = GradientStyle.TopBottom;
-            chartView.BackSecondaryColor = Color.FromArgb(16, 26, 50);
-            chartView.BorderlineDashStyle = ChartDashStyle.Solid;
+            chartView.PayoffChart.BackColor = Color.FromArgb(5, 97, 136);
+            chartView.PayoffChart.BackGradientStyle = GradientStyle.TopBottom;
+            chartView.PayoffChart.BackSecondaryColor = Color.FromArgb(16, 26, 50);
+            chartView.PayoffChart.BorderlineDashStyle = ChartDashStyle.Solid;
             // 
             // chartArea1
             // 
@@ -117,10 +117,10 @@ namespace IxroLio.Tools
             chartArea1.CursorY.LineColor = ctlVolatilityCalculator.BuildColor(202, 185);
             chartArea1.CursorY.LineDashStyle = ChartDashStyle.NotSet;
             chartArea1.Name = "Default";
-            chartView.ChartAreas.Add(chartArea1);
-            chartView.ContextMenuStrip = chartContextMenu;
-            resources.ApplyResources(chartView, "chart1");
-            chartView.Name = "chart1";
+            chartView.PayoffChart.ChartAreas.Add(chartArea1);
+            chartView.PayoffChart.ContextMenuStrip = chartView.ContextMenu;
+            resources.ApplyResources(chartView.PayoffChart, "chart1");
+            chartView.PayoffChart.Name = "chart1";
             // 
             // series1
             // 
@@ -140,7 +140,7 @@ namespace IxroLio.Tools
             series1.MarkerStyle = MarkerStyle.Circle;
             series1.Name = "Series1";
             series1.SmartLabelStyle.AllowOutsidePlotArea = LabelOutsidePlotAreaStyle.No;
-            chartView.Series.Add(series1);
+            chartView.PayoffChart.Series.Add(series1);
             // 
             // title1
             // 
@@ -176,48 +176,48 @@ namespace IxroLio.Tools
             title4.ForeColor = Color.Linen;
             title4.Name = "Title4";
             title4.Text = "Strategy";
-            chartView.Titles.Add(title1);
-            chartView.Titles.Add(title2);
-            chartView.Titles.Add(title3);
-            chartView.Titles.Add(title4);
-            chartView.Paint += new PaintEventHandler(OnPaintOverlay);
-            chartView.MouseLeave += new EventHandler(UpdateCursors);
-            chartView.MouseDown += new MouseEventHandler(OnMouseDown);
+            chartView.PayoffChart.Titles.Add(title1);
+            chartView.PayoffChart.Titles.Add(title2);
+            chartView.PayoffChart.Titles.Add(title3);
+            chartView.PayoffChart.Titles.Add(title4);
+            chartView.PayoffChart.Paint += new PaintEventHandler(OnPaintOverlay);
+            chartView.PayoffChart.MouseLeave += new EventHandler(UpdateCursors);
+            chartView.PayoffChart.MouseDown += new MouseEventHandler(OnMouseDown);
             // 
             // contextMenuStrip1
             // 
-            chartContextMenu.Items.AddRange(new ToolStripItem[] {
-            exportMenuItem});
-            chartContextMenu.Name = "contextMenuStrip1";
-            resources.ApplyResources(chartContextMenu, "contextMenuStrip1");
+            chartView.ContextMenu.Items.AddRange(new ToolStripItem[] {
+            chartView.ExportMenuItem});
+            chartView.ContextMenu.Name = "contextMenuStrip1";
+            resources.ApplyResources(chartView.ContextMenu, "contextMenuStrip1");
             // 
             // toolStripMenuItem4
             // 
-            exportMenuItem.Name = "toolStripMenuItem4";
-            resources.ApplyResources(exportMenuItem, "toolStripMenuItem4");
-            exportMenuItem.Click += new EventHandler(OnSaveClick);
+            chartView.ExportMenuItem.Name = "toolStripMenuItem4";
+            resources.ApplyResources(chartView.ExportMenuItem, "toolStripMenuItem4");
+            chartView.ExportMenuItem.Click += new EventHandler(OnSaveClick);
             // 
             // rtbStrategy
             // 
-            strategyTextBox.BackColor = Color.Empty;
-            strategyTextBox.BackgroundStyle.Class = "RichTextBoxBorderWithPadding";
-            strategyTextBox.BackgroundStyle.CornerType = eCornerType.Square;
-            resources.ApplyResources(strategyTextBox, "rtbStrategy");
-            strategyTextBox.Name = "rtbStrategy";
-            strategyTextBox.ReadOnly = true;
-            strategyTextBox.Rtf = SymbolGridControl.DecodeString(151283062, 4, 8);
-            strategyTextBox.ScrollbarAppearance = eScrollBarAppearance.ApplicationScroll;
-            strategyTextBox.TabStop = false;
-            strategyTextBox.Click += new EventHandler(OnSettingsChanged);
+            chartView.NotesBox.BackColor = Color.Empty;
+            chartView.NotesBox.BackgroundStyle.Class = "RichTextBoxBorderWithPadding";
+            chartView.NotesBox.BackgroundStyle.CornerType = eCornerType.Square;
+            resources.ApplyResources(chartView.NotesBox, "rtbStrategy");
+            chartView.NotesBox.Name = "rtbStrategy";
+            chartView.NotesBox.ReadOnly = true;
+            chartView.NotesBox.Rtf = SymbolGridControl.DecodeString(151283062, 4, 8);
+            chartView.NotesBox.ScrollbarAppearance = eScrollBarAppearance.ApplicationScroll;
+            chartView.NotesBox.TabStop = false;
+            chartView.NotesBox.Click += new EventHandler(OnSettingsChanged);
             // 
             // tableLayoutPanel3
             // 
-            inputLayout.BackColor = Color.White;
-            resources.ApplyResources(inputLayout, "tableLayoutPanel3");
-            inputLayout.Controls.Add(strikeStepInput, 0, 1);
-            inputLayout.Controls.Add(buyingPowerLabel, 1, 1);
-            inputLayout.Controls.Add(actionButton, 2, 1);
-            inputLayout.Name = "tableLayoutPanel3";
+            chartView.ButtonLayout.BackColor = Color.White;
+            resources.ApplyResources(chartView.ButtonLayout, "tableLayoutPanel3");
+            chartView.ButtonLayout.Controls.Add(strikeStepInput, 0, 1);
+            chartView.ButtonLayout.Controls.Add(chartView.StatusLabel, 1, 1);
+            chartView.ButtonLayout.Controls.Add(actionButton, 2, 1);
+            chartView.ButtonLayout.Name = "tableLayoutPanel3";
             // 
             // dInputBuyingPowerRate
             // 
@@ -238,23 +238,23 @@ namespace IxroLio.Tools
             // 
             // labelX2
             // 
-            resources.ApplyResources(buyingPowerLabel, "labelX2");
-            buyingPowerLabel.Name = "labelX2";
+            resources.ApplyResources(chartView.StatusLabel, "labelX2");
+            chartView.StatusLabel.Name = "labelX2";
             // 
             // actionButton
             // 
             actionButton.AccessibleRole = AccessibleRole.PushButton;
-            inputLayout.SetColumnSpan(actionButton, 2);
+            chartView.ButtonLayout.SetColumnSpan(actionButton, 2);
             resources.ApplyResources(actionButton, SymbolGridControl.DecodeString(151283152, 0, 8));
             actionButton.Name = SymbolGridControl.DecodeString(151283160, 8, 10);
             actionButton.Style = eDotNetBarStyle.StyleManagerControlled;
             actionButton.Click += new EventHandler(OnRefreshRequested2);
             // 
-            // refreshTimer
+            // chartView.RefreshTimer
             // 
-            refreshTimer.Enabled = true;
-            refreshTimer.Interval = 50;
-            refreshTimer.Tick += new EventHandler(OnChartInvalidated);
+            chartView.RefreshTimer.Enabled = true;
+            chartView.RefreshTimer.Interval = 50;
+            chartView.RefreshTimer.Tick += new EventHandler(OnChartInvalidated);
             // 
             // saveDialog
             // 
@@ -263,22 +263,22 @@ namespace IxroLio.Tools
             saveDialog.RestoreDirectory = true;
             saveDialog.SupportMultiDottedExtensions = true;
             // 
-            // contentPanel
+            // chartView.FooterPanel
             // 
-            contentPanel.CanvasColor = Color.Empty;
-            contentPanel.ColorSchemeStyle = eDotNetBarStyle.StyleManagerControlled;
-            contentPanel.Controls.Add(chartView);
-            contentPanel.Controls.Add(leftSplitter);
-            contentPanel.Controls.Add(settingsPanel);
-            contentPanel.DisabledBackColor = Color.Empty;
-            resources.ApplyResources(contentPanel, SymbolGridControl.DecodeString(151283156, 1, 3));
-            contentPanel.Name = SymbolGridControl.DecodeString(151283165, 8, 0);
-            contentPanel.Style.Alignment = StringAlignment.Center;
-            contentPanel.Style.BackColor1.ColorSchemePart = eColorSchemePart.PanelBackground;
-            contentPanel.Style.Border = eBorderType.SingleLine;
-            contentPanel.Style.BorderColor.ColorSchemePart = eColorSchemePart.PanelBorder;
-            contentPanel.Style.ForeColor.ColorSchemePart = eColorSchemePart.PanelText;
-            contentPanel.Style.GradientAngle = 90;
+            chartView.FooterPanel.CanvasColor = Color.Empty;
+            chartView.FooterPanel.ColorSchemeStyle = eDotNetBarStyle.StyleManagerControlled;
+            chartView.FooterPanel.Controls.Add(chartView.PayoffChart);
+            chartView.FooterPanel.Controls.Add(leftSplitter);
+            chartView.FooterPanel.Controls.Add(settingsPanel);
+            chartView.FooterPanel.DisabledBackColor = Color.Empty;
+            resources.ApplyResources(chartView.FooterPanel, SymbolGridControl.DecodeString(151283156, 1, 3));
+            chartView.FooterPanel.Name = SymbolGridControl.DecodeString(151283165, 8, 0);
+            chartView.FooterPanel.Style.Alignment = StringAlignment.Center;
+            chartView.FooterPanel.Style.BackColor1.ColorSchemePart = eColorSchemePart.PanelBackground;
+            chartView.FooterPanel.Style.Border = eBorderType.SingleLine;
+            chartView.FooterPanel.Style.BorderColor.ColorSchemePart = eColorSchemePart.PanelBorder;
+            chartView.FooterPanel.Style.ForeColor.ColorSchemePart = eColorSchemePart.PanelText;
+            chartView.FooterPanel.Style.GradientAngle = 90;
             // 
             // expandableSplitter2
             // 
@@ -316,10 +316,10 @@ namespace IxroLio.Tools
             // 
             settingsPanel.CanvasColor = Color.Empty;
             settingsPanel.ColorSchemeStyle = eDotNetBarStyle.StyleManagerControlled;
-            settingsPanel.Controls.Add(strategyTextBox);
+            settingsPanel.Controls.Add(chartView.NotesBox);
             settingsPanel.Controls.Add(rightSplitter);
             settingsPanel.Controls.Add(dataGrid);
-            settingsPanel.Controls.Add(inputLayout);
+            settingsPanel.Controls.Add(chartView.ButtonLayout);
             settingsPanel.DisabledBackColor = Color.Empty;
             resources.ApplyResources(settingsPanel, "panelEx1");
             settingsPanel.Name = "panelEx1";
@@ -376,7 +376,7 @@ namespace IxroLio.Tools
             dataGrid.PrimaryGrid.ColumnAutoSizeMode = ColumnAutoSizeMode.Fill;
             dataGrid.PrimaryGrid.ColumnHeader.RowHeight = 40;
             dataGrid.PrimaryGrid.Columns.Add(priceColumn);
-            dataGrid.PrimaryGrid.Columns.Add(strategyColumn);
+            dataGrid.PrimaryGrid.Columns.Add(chartView.StrikeColumn);
             dataGrid.PrimaryGrid.ExpandButtonType = ExpandButtonType.Square;
             dataGrid.PrimaryGrid.FilterLevel = FilterLevel.None;
             dataGrid.PrimaryGrid.GroupByRow.WatermarkText = "Group By Box";
@@ -400,25 +400,25 @@ namespace IxroLio.Tools
             // 
             // colStrategy
             // 
-            strategyColumn.AllowEdit = false;
-            strategyColumn.AutoSizeMode = ColumnAutoSizeMode.AllCells;
-            strategyColumn.ColumnSortMode = ColumnSortMode.None;
-            resources.ApplyResources(strategyColumn, "colStrategy");
-            strategyColumn.Name = "colStrategy";
-            strategyColumn.ReadOnly = true;
+            chartView.StrikeColumn.AllowEdit = false;
+            chartView.StrikeColumn.AutoSizeMode = ColumnAutoSizeMode.AllCells;
+            chartView.StrikeColumn.ColumnSortMode = ColumnSortMode.None;
+            resources.ApplyResources(chartView.StrikeColumn, "colStrategy");
+            chartView.StrikeColumn.Name = "colStrategy";
+            chartView.StrikeColumn.ReadOnly = true;
             // 
             // mktStrategy
             // 
             resources.ApplyResources(this, "$this");
             AutoScaleMode = AutoScaleMode.Font;
-            Controls.Add(contentPanel);
+            Controls.Add(chartView.FooterPanel);
             Name = "mktStrategy";
-            ((ISupportInitialize)chartView).EndInit();
-            chartContextMenu.ResumeLayout(false);
-            inputLayout.ResumeLayout(false);
-            inputLayout.PerformLayout();
+            ((ISupportInitialize)chartView.PayoffChart).EndInit();
+            chartView.ContextMenu.ResumeLayout(false);
+            chartView.ButtonLayout.ResumeLayout(false);
+            chartView.ButtonLayout.PerformLayout();
             ((ISupportInitialize)strikeStepInput).EndInit();
-            contentPanel.ResumeLayout(false);
+            chartView.FooterPanel.ResumeLayout(false);
             settingsPanel.ResumeLayout(false);
             ResumeLayout(false);
         }

@@ -295,32 +295,6 @@ namespace IxroLio.Tools
         }
 
         /// <summary>
-        /// Splits pairs by their Key against Threshold. Both comparisons are strict, so a pair
-        /// whose Key equals Threshold passes neither filter. With Threshold 100, a Key of 100 is
-        /// dropped from both sides.
-        /// </summary>
-        private sealed class ThresholdFilter
-        {
-            public double Threshold;
-
-            public Func<KeyValuePair<double, double>, bool> AboveFilter;
-
-            public Func<KeyValuePair<double, double>, bool> BelowFilter;
-
-            public ThresholdFilter()
-            {
-            }
-
-            /// <summary>
-            /// Reads Threshold on every call, so changing it after a filter is built changes what
-            /// later calls accept.
-            /// </summary>
-            internal bool IsAboveThreshold(KeyValuePair<double, double> pair) => pair.Key > this.Threshold;
-
-            internal bool IsBelowThreshold(KeyValuePair<double, double> pair) => pair.Key < this.Threshold;
-        }
-
-        /// <summary>
         /// Groups the panel's events, timer, thread-safe state and child controls. Every field
         /// starts null or default until it is assigned.
         /// </summary>

@@ -26,7 +26,7 @@ namespace IxroLio.Tools
         /// Band values for one time step, as charted: the spread of all simulated values at that
         /// step.
         /// </summary>
-        private struct SimulationPoint
+        internal struct SimulationPoint
         {
             public double Minimum;
             public double Maximum;
@@ -109,7 +109,7 @@ namespace IxroLio.Tools
             }
         }
 
-        private sealed class SimulationContext
+        internal sealed class SimulationContext
         {
             public ctlMontecarlo Parent;
             public int SampleCount;

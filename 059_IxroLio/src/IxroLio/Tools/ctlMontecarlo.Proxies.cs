@@ -94,7 +94,8 @@ namespace IxroLio.Tools
 
     public partial class ctlVolatilityCalculator
     {
-        internal static Color BuildColor(int key1, int key2)
+        // The keys are optional: ctlMarketStrategy.2.cs calls it with none.
+        internal static Color BuildColor(int key1 = 0, int key2 = 0)
         {
             return Color.Empty;
         }
@@ -334,7 +335,8 @@ namespace IxroLio.Tools.Forms
             return simulator.ProbEndLower(downLimit);
         }
 
-        internal static Color PickColor(char key1, int key2)
+        // The keys are optional: ctlMarketStrategy.2.cs calls it with none.
+        internal static Color PickColor(char key1 = default, int key2 = 0)
         {
             return Color.Empty;
         }
@@ -359,7 +361,7 @@ namespace IxroLio.Tools.Forms
 
         // Guess: nothing pins what the default constructor does to its two charts here (the other constructor does
         // without it); the chart is redrawn.
-        internal static void InitializeChart(Chart chart, int key1, int key2)
+        internal static void InitializeChart<T0>(T0 chart, int key1, int key2) where T0 : Chart
         {
             chart.Invalidate();
         }
@@ -375,7 +377,8 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
 {
     public partial class AddOptionToStrategyEventArgs
     {
-        internal static Color ResolveStatusColor(int key1, int key2)
+        // The keys are optional: ctlMarketStrategy.2.cs calls it with none.
+        internal static Color ResolveStatusColor(int key1 = 0, int key2 = 0)
         {
             return Color.Empty;
         }
@@ -442,7 +445,7 @@ namespace IxroLio.Tools.LongShortPremiumIntelligence
 
     public static partial class SerializationSupport
     {
-        internal static void InitializeControl(Control control, int key1, char key2)
+        internal static void InitializeControl<T0>(T0 control, int key1, char key2) where T0 : Control
         {
             DevComponents.DotNetBar.StyleManager.UpdateAmbientColors(control);
         }

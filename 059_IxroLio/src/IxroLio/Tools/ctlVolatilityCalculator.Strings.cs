@@ -79,8 +79,13 @@ namespace IxroLio.Tools
 
 namespace IxroLio.Tools.Resources
 {
+    // Its resource table is not in the source.
     internal sealed class ResourceStrings
     {
+        internal static string GetText07()
+        {
+            return string.Empty;
+        }
     }
 }
 

@@ -7,5 +7,10 @@ namespace lorriTix.Resources.Controls
         {
             return System.Math.Round(value);
         }
+
+        internal static System.Reflection.Assembly GetOwnerAssembly<T0>(T0 type, char key1, int key2) where T0 : System.Type
+        {
+            return type.Assembly;
+        }
     }
 }

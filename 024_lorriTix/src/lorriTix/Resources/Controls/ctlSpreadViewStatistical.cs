@@ -12,7 +12,7 @@ namespace lorriTix.Resources.Controls
 
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal class ctlSpreadViewStatistical {
+    internal partial class ctlSpreadViewStatistical {
 
         private static global::System.Resources.ResourceManager resourceMan;
 
@@ -61,22 +61,22 @@ namespace lorriTix.Resources.Controls
         /// </summary>
         internal static string LoadTitleText()
         {
-            return Resources.GetString(AssetInternalPosition.DecodeString(5, null, 567993782), resourceCulture);
+            return Resources.GetString(Classes.AssetInternalPosition.DecodeString(5, null, 567993782), resourceCulture);
         }
 
         internal static string LoadLabelText()
         {
-            return Resources.GetString(Filters.DecodeCachedString(2, 5, null, 1323793213), resourceCulture);
+            return Resources.GetString(Classes.Filters.DecodeCachedString(2, 5, null, 1323793213), resourceCulture);
         }
 
         internal static string LoadTooltipText()
         {
-            return Resources.GetString(Filters.DecodeString(0, '\u00BA', 1780460885, 12), resourceCulture);
+            return Resources.GetString(Classes.Filters.DecodeString(0, '\u00BA', 1780460885, 12), resourceCulture);
         }
 
         internal static string LoadHintText()
         {
-            return Resources.GetString(Filters.DecodeCachedString(3, 30, null, 1323793303), resourceCulture);
+            return Resources.GetString(Classes.Filters.DecodeCachedString(3, 30, null, 1323793303), resourceCulture);
         }
 
         internal static string LoadCaptionText()

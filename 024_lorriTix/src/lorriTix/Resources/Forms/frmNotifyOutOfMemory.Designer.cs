@@ -3,7 +3,7 @@ using System;
 namespace lorriTix.Resources.Forms
 {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class frmNotifyOutOfMemory
+    internal sealed partial class frmNotifyOutOfMemory
     {
         private static global::System.Resources.ResourceManager resourceMan;
 

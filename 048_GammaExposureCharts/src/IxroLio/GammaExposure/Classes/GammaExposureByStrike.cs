@@ -73,15 +73,16 @@ namespace IxroLio.GammaExposure.Classes
                         callFilters.Add(tradingClassFilter);
                         putFilters.Add(tradingClassFilter);
                     }
-                    var expirationFilter = string.Format(CtlStrikes.DecodeString(1028762927, null, 7), GammaExposureData.GetExpiry(expiry).ToUnixTimestamp());
+                    // The stored expiries are Unix milliseconds: GetExpiries reads them back with GetDateTimeFromUnixTimestamp.
+                    var expirationFilter = string.Format(CtlStrikes.DecodeString(1028762927, null, 7), GammaExposureData.GetExpiry(expiry).GetUnixTimestampMillis());
                     callFilters.Add(expirationFilter);
                     putFilters.Add(expirationFilter);
                 }
                 else
                 {
                     var now = SyntheticGexEstimator.GetCurrentTime();
-                    callFilters.Add(CtlStrikes.DecodeString(1028762975, null, 6) + now.ToUnixTimestamp().ToString());
-                    putFilters.Add(CtlStrikes.DecodeString(1028762972, null, 5) + now.ToUnixTimestamp().ToString());
+                    callFilters.Add(CtlStrikes.DecodeString(1028762975, null, 6) + now.GetUnixTimestampMillis().ToString());
+                    putFilters.Add(CtlStrikes.DecodeString(1028762972, null, 5) + now.GetUnixTimestampMillis().ToString());
                 }
                 // The filter fragments are joined into one condition string for each side, and
                 // that string is placed into the query below.
@@ -222,7 +223,7 @@ namespace IxroLio.GammaExposure.Classes
                             // column would become a very large timestamp rather than an error.
                             acquisitionDateTime = calneVo.Extensions.GetDateTimeFromUnixTimestamp((ulong)readerFirst.GetInt64(0));
                             var symbolLastPrice = readerFirst.GetDouble(1);
-                            acquisitionLastString = symbol.Format(symbolLastPrice);
+                            acquisitionLastString = symbol.GetPriceString(symbolLastPrice);
                         }
                     }
                     readerFirst.Close();
@@ -319,7 +320,7 @@ namespace IxroLio.GammaExposure.Classes
                     if (expiry != null)
                     {
                         dbParameterTradingClass = new SQLiteParameter("@TradingClass", System.Data.DbType.String) { Value = expiry.TradingClass };
-                        dbParameterExpirationDateTime = new SQLiteParameter("@ExpirationDate", System.Data.DbType.Int64) { Value = GammaExposureData.GetExpiry(expiry).ToUnixTimestamp() };
+                        dbParameterExpirationDateTime = new SQLiteParameter("@ExpirationDate", System.Data.DbType.Int64) { Value = GammaExposureData.GetExpiry(expiry).GetUnixTimestampMillis() };
                     }
 
                     // The call and put queries are built from separate lists of pieces. The extra

@@ -59,6 +59,9 @@ namespace IxroLio.GammaExposure.Resources
         /// <summary>The value in millions with the given decimals, as the charts' titles show it (2.5e6 -> "2.50M").</summary>
         internal static object FormatScaled(double value, int decimals, int key1, int key2) { return (value / 1000000.0).ToString("F" + decimals) + "M"; }
 
+        // a resource text: the resource table is not in the source
+        internal static string ActiveDateTime => string.Empty;
+
         /// <summary>State of the gamma exposure calculator's worker thread.</summary>
         internal sealed class WorkerState
         {

@@ -132,7 +132,7 @@ namespace IxroLio.Tools
 
     public partial class FrmExportSettings
     {
-        internal static int ReadInt32Value(BinaryReader reader, int key1, char key2)
+        internal static int ReadInt32Value<T0>(T0 reader, int key1, char key2) where T0 : BinaryReader
         {
             return reader.ReadInt32();
         }

@@ -22,5 +22,20 @@ namespace IxroLio.UI.Controls
         {
             return container.Rows;
         }
+
+        // Key-switched: key1 XOR key2 picks the action. The legs grid's Strategy setter pins both: 111 stands where the
+        // outgoing strategy's handlers are detached, 112 where the new strategy's are attached.
+        internal static void SetZeroHandler<T0, T1>(T1 strategy, T0 handler, char key1, char key2) where T0 : System.Delegate where T1 : galdaLio.Strategies.StrategyContext
+        {
+            switch (key1 ^ key2)
+            {
+                case 111:
+                    strategy.OnOptionSetZero -= handler as galdaLio.Strategies.StrategyContext.OnOptionSetZeroDelegate;
+                    break;
+                case 112:
+                    strategy.OnOptionSetZero += handler as galdaLio.Strategies.StrategyContext.OnOptionSetZeroDelegate;
+                    break;
+            }
+        }
 }
 }

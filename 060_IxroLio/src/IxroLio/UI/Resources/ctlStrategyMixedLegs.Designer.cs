@@ -10,7 +10,7 @@ namespace IxroLio.UI.Resources {
     // To add or remove a member, edit your .ResX file then rerun ResGen
     // with the /str option, or rebuild your VS project.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "18.0.0.0")]
-    internal sealed class ctlStrategyMixedLegs {
+    internal sealed partial class ctlStrategyMixedLegs {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

@@ -8,8 +8,9 @@ namespace IxroLio.UI.Controls.Parts
     // (pnlMoneyness/btnExpiry) on top and the colour legend (pnlLegend: a swatch and a label per colour the
     // constructor sets) at the bottom; the texts are in the absent .resx. Columns are created right after the
     // grid, as both other versions do after InitializeComponent, since the constructor looks the name column up.
-    // Menu items are wired only to the handlers whose piece is in the build: the column chooser, and the one item
-    // ShowContextMenu never hides (MenuItemSecondary) to the removal of the legs it collects.
+    // Events are wired only to the handlers whose piece is in the build: the cell click and double click (.7.2), the
+    // cell editor set-up and decimal key (.5.2) and the drop (.13). The column chooser (.11), the context menu and leg
+    // removal (.Events) are wired here when their pieces come in.
     public partial class CtlStrategyMixedLegs
     {
         private ContextMenuStrip contextMenu;
@@ -80,8 +81,6 @@ namespace IxroLio.UI.Controls.Parts
                 this.greeksChart.MenuItemQuaternary, this.greeksChart.MenuItemQuinary,
                 this.columnsMenuItem, this.copyMenuItem, this.exportMenuItem, this.adminMenuItem });
             this.contextMenu.Name = "contextMenu";
-            this.columnsMenuItem.Click += new System.EventHandler(this.ChooseColumnsLayout);
-            this.greeksChart.MenuItemSecondary.Click += new System.EventHandler(this.RemoveSelectedLegs);
             //
             // grid
             //
@@ -97,7 +96,6 @@ namespace IxroLio.UI.Controls.Parts
             this.grid.CellClick += new System.EventHandler<DevComponents.DotNetBar.SuperGrid.GridCellClickEventArgs>(this.OnGridCellClick);
             this.grid.BeginEdit += new System.EventHandler<DevComponents.DotNetBar.SuperGrid.GridEditEventArgs>(this.ConfigureCellEditor);
             this.grid.KeyPress += new KeyPressEventHandler(this.FilterDecimalKey);
-            this.grid.MouseUp += new MouseEventHandler(this.ShowContextMenu);
             this.grid.DragDrop += new DragEventHandler(this.HandleDrop);
             this.hostControl = this.grid;
             //

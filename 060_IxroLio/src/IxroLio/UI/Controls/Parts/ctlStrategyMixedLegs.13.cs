@@ -46,7 +46,9 @@ namespace IxroLio.UI.Controls.Parts
                 if (underlying == null || underlying.OptionsChain == null)
                     continue;
 
-                object element = underlying.OptionsChain.ElementByGuid(data);
+                // The chain keeps its elements by the option's symbol identifier, the second identifier a chain's drag
+                // carries (ctlChain: the underlying's, then the option's).
+                object element = underlying.OptionsChain.GetBySymbolID(data);
 
                 if (!(element is DataFeed.OptionChainElement))
                     continue;

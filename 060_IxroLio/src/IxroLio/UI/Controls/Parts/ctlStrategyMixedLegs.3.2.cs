@@ -11,6 +11,7 @@ using DevComponents.DotNetBar.SuperGrid.Style;
 using DevComponents.DotNetBar;
 
 using galdaLio;
+using galdaLio.Strategies;
 using beeUI;
 
 using IxroLio.UI.Controls;
@@ -176,24 +177,26 @@ namespace IxroLio.UI.Controls.Parts
             string title = IxroLio.UI.Resources.ctlStrategyMixedLegs.TitleDefault();
 
             StrategyMoneynessMode smde = strategy.Settings.MoneynessMode;
+            // The cases name this version's modes: FUTURE is the reference future's mode; that the forward is the
+            // underlying with dividends, the spot the one without, and the futures value put/call parity is a guess.
             switch (smde)
             {
-                case StrategyMoneynessMode.Forward:
+                case StrategyMoneynessMode.UNDERLYING_WITH_DIVIDENDS:
                     if (strategy.MainUnderlying != null)
                         title = IxroLio.UI.Resources.ctlStrategyMixedLegs.TitleForwardPrefix() + ((Security)strategy.MainUnderlying).Name;
                     break;
-                case StrategyMoneynessMode.Spot:
+                case StrategyMoneynessMode.UNDERLYING_NO_DIVIDENDS:
                     if (strategy.MainUnderlying != null)
                         title = IxroLio.UI.Resources.ctlStrategyMixedLegs.TitleSpotPrefix() + ((Security)strategy.MainUnderlying).Name;
                     break;
-                case StrategyMoneynessMode.Futures:
+                case StrategyMoneynessMode.FUTURE:
                     // The reference future takes precedence over the nearest future.
                     if (strategy.ReferenceFuture != null)
                         title = string.Format(IxroLio.UI.Resources.ctlStrategyMixedLegs.TitleFuturesFormat(), strategy.ReferenceFuture.Name);
                     else if (strategy.NearestFuture != null)
                         title = string.Format(IxroLio.UI.Resources.ctlStrategyMixedLegs.TitleFuturesFormat(), strategy.NearestFuture.Name);
                     break;
-                case StrategyMoneynessMode.FuturesValue:
+                case StrategyMoneynessMode.PUT_CALL_PARITY:
                     title = IxroLio.UI.Resources.ctlStrategyMixedLegs.TitleFuturesValue();
                     break;
                 default:

@@ -8,5 +8,10 @@ namespace IxroLio.UI.Forms.Portfolio
         {
             return control.BackgroundStyle;
         }
+
+        internal static void ResetGridContainer<T0>(T0 container, int key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridContainer
+        {
+            container.Rows.Clear();
+        }
     }
 }

@@ -18,5 +18,12 @@ namespace IxroLio.UI.Forms.Securities
         internal sealed class SettlementLabel
         {
         }
+
+        /// <summary>The cursor the legs grid shows while it is not a comparison grid (a guess: its cells open
+        /// the order ticket and the colour form on a click, so the hand; the source does not name it).</summary>
+        internal static System.Windows.Forms.Cursor GetAlternateCursor(char key1, int key2)
+        {
+            return System.Windows.Forms.Cursors.Hand;
+        }
     }
 }

@@ -1,0 +1,26 @@
+using System.Linq;
+using galdaLio.Underlyings;
+
+namespace galdaLio.Strategies
+{
+    // Written for the tree from the legs grid's callers (060 CtlStrategyMixedLegs): no file holds these members.
+    public partial class StrategyContext
+    {
+        /// <summary>
+        /// True while the legs are being changed together; the legs grid then leaves its row order alone. Nothing in the
+        /// tree sets it yet.
+        /// </summary>
+        public bool IsUpdating { get; set; }
+
+        /// <summary>
+        /// The security the FUTURE moneyness mode prices from: the main underlying's user-defined underlying (what
+        /// Underlying's FUTURE case reads), null when there is none.
+        /// </summary>
+        public Underlying ReferenceFuture => MainUnderlying?.UserDefinedMainUnderlying;
+
+        /// <summary>
+        /// The main underlying's unexpired future with the nearest expiry, null when it has none.
+        /// </summary>
+        public UnderlyingFuture NearestFuture => MainUnderlying?.Futures?.Where(f => f != null && !f.IsDisposed && !f.IsExpired).OrderBy(f => f.ExpiryDate).FirstOrDefault();
+    }
+}
