@@ -73,6 +73,15 @@ namespace Tests.StepH7
             return chart.Series[0].Points.Select(p => Tuple.Create(p.XValue, p.YValues[0])).ToList();
         }
 
+        private static ctlMarketStrategy Open(Form form, SymbolSelection symbol)
+        {
+            var panel = new ctlMarketStrategy((IDataFeed)new FeedProxy().GetTransparentProxy(), symbol, Environment.CurrentDirectory) { Dock = DockStyle.Fill };
+            form.Controls.Add(panel);
+            form.Show();
+            Pump();
+            return panel;
+        }
+
         [Fact]
         public void ThePanelOpensForASymbolAndChartsTheLevelsOfItsCalculatorsResults()
         {
@@ -87,10 +96,7 @@ namespace Tests.StepH7
                 var symbol = new SymbolSelection { Symbol = "XYZ", Name = "XYZ Corp" };
                 using (var form = new Form { Width = 900, Height = 600 })
                 {
-                    var panel = new ctlMarketStrategy((IDataFeed)new FeedProxy().GetTransparentProxy(), symbol, Environment.CurrentDirectory) { Dock = DockStyle.Fill };
-                    form.Controls.Add(panel);
-                    form.Show();
-                    Pump();
+                    var panel = Open(form, symbol);
 
                     var view = View(panel);
                     Assert.Same(symbol, panel.Symbol);
@@ -110,6 +116,80 @@ namespace Tests.StepH7
                     Assert.Equal(100d, view.PayoffChart.ChartAreas[0].AxisX.StripLines[0].IntervalOffset);
                     Assert.Equal(5d, Field<beeUI.beeDoubleInput>(panel, "strikeStepInput").Value);
                 }
+                Assert.IsType<ArgumentException>(Assert.Single(errors));
+            }
+            finally
+            {
+                Application.ThreadException -= onError;
+            }
+        }
+
+        [Fact]
+        public void PutsTakingLevelThreeProjectOneMoveBelowTheTroughWhereTwoWouldReachZero()
+        {
+            var errors = new List<Exception>();
+            ThreadExceptionEventHandler onError = (s, e) => errors.Add(e.Exception);
+            Application.ThreadException += onError;
+            try
+            {
+                using (var form = new Form { Width = 900, Height = 600 })
+                {
+                    var view = View(Open(form, new SymbolSelection { Symbol = "XYZ" }));
+
+                    // Last 30, step 5. Put values per point of distance: 25 0.4, 20 0.6, 15 0.2, 10 0.05, 5 0.16; one call
+                    // 35 0.1: the puts take level 3. Peak 20, trough 10: twice the move below the trough is -10, so the
+                    // level goes one move below it (0) at single weight; the high side is padded ten steps up (70).
+                    Compute(view.Calculator, 30, 5,
+                        new Dictionary<double, double> { { 35, 0.5 } },
+                        new Dictionary<double, double> { { 25, 2 }, { 20, 6 }, { 15, 3 }, { 10, 1 }, { 5, 4 } });
+                    Pump();
+
+                    Assert.Equal(new[] { Tuple.Create(0d, 1d), Tuple.Create(10d, -1d), Tuple.Create(20d, 1d), Tuple.Create(70d, 1d) }, Points(view.PayoffChart));
+                }
+                Assert.IsType<ArgumentException>(Assert.Single(errors));
+            }
+            finally
+            {
+                Application.ThreadException -= onError;
+            }
+        }
+
+        [Fact]
+        public void ANewStrikeStepClearsTheChartAndGoesToTheCalculatorAndRefreshBuildsANewCalculator()
+        {
+            var errors = new List<Exception>();
+            ThreadExceptionEventHandler onError = (s, e) => errors.Add(e.Exception);
+            Application.ThreadException += onError;
+            try
+            {
+                var symbol = new SymbolSelection { Symbol = "XYZ" };
+                using (var form = new Form { Width = 900, Height = 600 })
+                {
+                    var panel = Open(form, symbol);
+                    var view = View(panel);
+                    Compute(view.Calculator, 100, 5,
+                        new Dictionary<double, double> { { 105, 4 }, { 110, 8 }, { 115, 6 }, { 120, 2 }, { 125, 5 } },
+                        new Dictionary<double, double> { { 95, 0.5 }, { 90, 0.5 } });
+                    Pump();
+                    Assert.NotEmpty(Points(view.PayoffChart));
+
+                    var input = Field<beeUI.beeDoubleInput>(panel, "strikeStepInput");
+                    input.Value = 2.5;
+                    Pump();
+                    Assert.Empty(Points(view.PayoffChart));
+                    Assert.True(view.PayoffChart.Titles[0].Visible);
+                    Assert.Equal(2.5, view.Calculator.StrikeStep);
+
+                    // The results are older than an hour (the pass never stamped them), so the refresh button replaces
+                    // the calculator by a new one for the same symbol.
+                    var old = view.Calculator;
+                    Field<DevComponents.DotNetBar.ButtonX>(panel, "actionButton").PerformClick();
+                    Pump();
+                    Assert.NotSame(old, view.Calculator);
+                    Assert.Same(symbol, view.Calculator.Symbol);
+                    Assert.False(Field<DevComponents.DotNetBar.ButtonX>(panel, "actionButton").Enabled);
+                }
+                Assert.IsType<ArgumentException>(Assert.Single(errors));
             }
             finally
             {

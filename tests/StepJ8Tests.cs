@@ -5,7 +5,6 @@ using System.Net;
 using System.Reflection;
 using System.Threading;
 using DataFeed;
-using Newtonsoft.Json.Linq;
 using RestSharp;
 using Xunit;
 using SaxoFeed = SaxoBank.SaxoBank;
@@ -36,6 +35,43 @@ namespace Tests.StepJ8
         private static void Click(object control, string handler)
         {
             control.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { null, EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// A local listener standing in for the REST gateway at the SaxoBank.BaseUrl address (a free port on this
+        /// machine): it records each request's method, path, query and body and answers with the queued replies.
+        /// </summary>
+        private static HttpListener Gateway(SaxoFeed feed, Queue<string> replies, List<string> seen)
+        {
+            var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            var baseUrl = new UriBuilder(feed.GetConnectionInfo().GetBaseUrl()) { Port = port }.Uri.ToString().TrimEnd('/');
+            var listener = new HttpListener();
+            listener.Prefixes.Add(baseUrl + "/");
+            listener.Start();
+            new Thread(() =>
+            {
+                try
+                {
+                    while (listener.IsListening)
+                    {
+                        var ctx = listener.GetContext();
+                        string body = new StreamReader(ctx.Request.InputStream).ReadToEnd();
+                        lock (seen) seen.Add(ctx.Request.HttpMethod + " " + ctx.Request.Url.PathAndQuery + " " + body);
+                        byte[] reply = System.Text.Encoding.UTF8.GetBytes(replies.Dequeue());
+                        ctx.Response.OutputStream.Write(reply, 0, reply.Length);
+                        ctx.Response.Close();
+                    }
+                }
+                catch (HttpListenerException) { }
+                catch (ObjectDisposedException) { }
+            }) { IsBackground = true }.Start();
+            // The order routes are absolute on the address the SaxoBank.BaseUrl setting names: here this listener.
+            App.Streaming.AuthFlow.BaseUrl = baseUrl;
+            feed.restClient = new RestClient(baseUrl);
+            return listener;
         }
 
         /// <summary>
@@ -74,7 +110,8 @@ namespace Tests.StepJ8
 
         /// <summary>
         /// The market ticket for a pair: the first leg takes the ticket's side, the second is reversed when the two
-        /// weights have opposite signs; each leg takes its own quantity box and the chosen account.
+        /// weights have opposite signs; the second quantity follows the first while the pair is linked, and both legs
+        /// take the chosen account.
         /// </summary>
         [Fact]
         public void MarketTicketReversesTheSecondLegOfAnOppositePair()
@@ -88,7 +125,7 @@ namespace Tests.StepJ8
                 var first = (DevComponents.Editors.IntegerInput)ticket.GetType().GetField("numQuantity", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ticket);
                 var second = (DevComponents.Editors.IntegerInput)ticket.GetType().GetField("numShortQuantity", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ticket);
                 first.Value = 5;
-                second.Value = 3;
+                Assert.Equal(5, second.Value);
                 Click(ticket, "CmdSubmit_Click");
             }
 
@@ -98,7 +135,7 @@ namespace Tests.StepJ8
             Assert.Equal(5, requests[0].Quantity);
             Assert.Equal("212", requests[1].SymbolSelection.LocalSymbol);
             Assert.Equal(Side.Sell, requests[1].Side);
-            Assert.Equal(3, requests[1].Quantity);
+            Assert.Equal(5, requests[1].Quantity);
             Assert.Equal(DataFeed.OrderType.MARKET, requests[1].GenericOrderType);
             Assert.Equal("K9", requests[1].BrokerParameters.Account);
         }
@@ -114,44 +151,20 @@ namespace Tests.StepJ8
             var bodies = new List<string>();
             var replies = new Queue<string>(new[] { "{\"OrderId\":\"5001\"}", "{\"ErrorInfo\":{\"ErrorCode\":\"E1\",\"Message\":\"refused\"}}" });
             var feed = FeedWithAccount();
-            var probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            var baseUrl = new UriBuilder(feed.GetConnectionInfo().GetBaseUrl()) { Port = port }.Uri.ToString().TrimEnd('/');
-            var listener = new HttpListener();
+            string setting = App.Streaming.AuthFlow.BaseUrl;
             var symbol = Symbol("211");
             symbol.BrokerOrderParameters = new BrokerOrderParameters { Account = "K9" };
             var positionKey = SaxoFeed.BuildSymbolKey(symbol);
             SaxoFeed.OpenPositionRecord.Instances[positionKey] = new SaxoFeed.OpenPositionRecord(symbol, new OpenPosition { Quantity = 10 });
+            var listener = Gateway(feed, replies, bodies);
             try
             {
-                listener.Prefixes.Add(baseUrl + "/");
-                listener.Start();
-                var server = new Thread(() =>
-                {
-                    try
-                    {
-                        while (listener.IsListening)
-                        {
-                            var ctx = listener.GetContext();
-                            string body = new StreamReader(ctx.Request.InputStream).ReadToEnd();
-                            lock (bodies) bodies.Add(ctx.Request.HttpMethod + " " + ctx.Request.Url.AbsolutePath + " " + body);
-                            byte[] reply = System.Text.Encoding.UTF8.GetBytes(replies.Dequeue());
-                            ctx.Response.OutputStream.Write(reply, 0, reply.Length);
-                            ctx.Response.Close();
-                        }
-                    }
-                    catch (HttpListenerException) { }
-                    catch (ObjectDisposedException) { }
-                }) { IsBackground = true };
-                server.Start();
-                feed.restClient = new RestClient(baseUrl);
-
                 SingleRealMarketOrder Send(out bool sent, out string error)
                 {
                     var request = feed.GetDefaultOrder(symbol, -4, 99.5, 100.0, DataFeed.OrderType.LIMIT);
                     request.BrokerParameters = new BrokerOrderParameters { Account = "K9" };
+                    // Made and registered as a prepared order (the feed's PrepareOrder refuses every instrument here: its
+                    // instrument key format is a text not in the source).
                     var order = new SingleRealMarketOrder { Request = request, Symbol = symbol, BrokerParameters = request.BrokerParameters };
                     RealMarketOrder.Notifications[order.ID] = order;
                     sent = feed.SendPreparedOrder(request, order.ID, out error);
@@ -172,21 +185,95 @@ namespace Tests.StepJ8
             finally
             {
                 listener.Close();
+                App.Streaming.AuthFlow.BaseUrl = setting;
                 SaxoFeed.OpenPositionRecord.Instances.TryRemove(positionKey, out _);
             }
 
             Assert.Equal(2, bodies.Count);
             Assert.StartsWith("POST /openapi/trade/v2/orders ", bodies[0]);
-            var sentBody = JObject.Parse(bodies[0].Substring(bodies[0].IndexOf('{')));
-            Assert.Equal("K9", (string)sentBody["AccountKey"]);
-            Assert.Equal(211L, (long)sentBody["Uic"]);
-            Assert.Equal("Stock", (string)sentBody["AssetType"]);
-            Assert.Equal("Sell", (string)sentBody["BuySell"]);
-            Assert.Equal(4m, (decimal)sentBody["Amount"]);
-            Assert.Equal("Limit", (string)sentBody["OrderType"]);
-            Assert.Equal(99.5m, (decimal)sentBody["OrderPrice"]);
-            Assert.Equal("ToClose", (string)sentBody["ToOpenClose"]);
-            Assert.Equal("DayOrder", (string)sentBody["OrderDuration"]["DurationType"]);
+            // Read back through the feed's own body class (its JSON names and enum texts).
+            var sent = Newtonsoft.Json.JsonConvert.DeserializeObject<SaxoBank.PlaceOrderRequestBody>(bodies[0].Substring(bodies[0].IndexOf('{')));
+            Assert.Equal("K9", sent.AccountKey);
+            Assert.Equal(211L, sent.UIC);
+            Assert.Equal(SaxoBank.AssetType.Stock, sent.AssetType);
+            Assert.Equal(SaxoBank.BuySell.Sell, sent.BuySell);
+            Assert.Equal(4m, sent.Amount);
+            Assert.Equal(SaxoBank.PlaceableOrderType.Limit, sent.OrderType);
+            Assert.Equal(99.5m, sent.OrderPrice);
+            Assert.Equal(SaxoBank.ToOpenClose.ToClose, sent.ToOpenClose);
+            Assert.Equal(SaxoBank.OrderDurationType.DayOrder, sent.OrderDuration.DurationType);
+        }
+
+        /// <summary>
+        /// Cancelling a working order sends a DELETE on its broker order id with its account; it succeeds only when
+        /// the broker lists that order as cancelled.
+        /// </summary>
+        [Fact]
+        public void CancelDeletesTheBrokerOrderOfItsAccount()
+        {
+            var seen = new List<string>();
+            var replies = new Queue<string>(new[] { "{\"Orders\":[{\"OrderId\":\"5001\"}]}", "{\"Orders\":[{\"OrderId\":\"9\"}]}" });
+            var feed = FeedWithAccount();
+            string setting = App.Streaming.AuthFlow.BaseUrl;
+            var listener = Gateway(feed, replies, seen);
+            try
+            {
+                bool Cancel(string brokerId, out string error)
+                {
+                    var request = feed.GetDefaultOrder(Symbol("211"), 4, 99.5, 100.0, DataFeed.OrderType.LIMIT);
+                    var order = new SingleRealMarketOrder { Request = request, Symbol = request.SymbolSelection, OrderID = brokerId, BrokerParameters = new BrokerOrderParameters { Account = "K9" } };
+                    order.Status = DataFeed.OrderStatus.InBook;
+                    RealMarketOrder.Notifications[order.ID] = order;
+                    try { return feed.CancelOrder(order.ID, out error); }
+                    finally { RealMarketOrder.Notifications.TryRemove(order.ID, out _); }
+                }
+
+                Assert.True(Cancel("5001", out string error), error);
+                Assert.False(Cancel("5002", out error));
+            }
+            finally
+            {
+                listener.Close();
+                App.Streaming.AuthFlow.BaseUrl = setting;
+            }
+
+            Assert.Equal(2, seen.Count);
+            Assert.Equal("DELETE /openapi/trade/v2/orders/5001?AccountKey=K9 ", seen[0]);
+            Assert.Equal("DELETE /openapi/trade/v2/orders/5002?AccountKey=K9 ", seen[1]);
+        }
+    }
+    /// <summary>078 SaxoBank: the account view the feed hands the program.</summary>
+    public class SaxoBankAccountViewTests
+    {
+        /// <summary>
+        /// One tab per account, in name order with the first selected; each tab's grid has a row for each field
+        /// the account carries, holding its value.
+        /// </summary>
+        [Fact]
+        public void AccountViewHasATabPerAccountInNameOrder()
+        {
+            var feed = new SaxoFeed();
+            feed.accounts.Add(new SaxoBank.AccountDetails { DisplayName = "Zeta", AccountID = "Z1", AccountKey = "KZ" });
+            feed.accounts.Add(new SaxoBank.AccountDetails { DisplayName = "Alpha", AccountID = "A1", Currency = "EUR" });
+            using (var form = new System.Windows.Forms.Form())
+            using (var view = feed.GetAccountDetailsControl())
+            {
+                form.Controls.Add(view);
+                var tabs = (DevComponents.DotNetBar.SuperTabControl)view.GetType().GetField("accountsTabControl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
+
+                Assert.Equal(2, tabs.Tabs.Count);
+                Assert.Equal("Alpha", ((DevComponents.DotNetBar.SuperTabItem)tabs.Tabs[0]).Text);
+                Assert.Equal("Zeta", ((DevComponents.DotNetBar.SuperTabItem)tabs.Tabs[1]).Text);
+                Assert.Equal(0, tabs.SelectedTabIndex);
+
+                var details = (App.Streaming.AccountDetailsControl)tabs.SelectedPanel.Controls[0];
+                var grid = (DevComponents.DotNetBar.SuperGrid.SuperGridControl)typeof(App.Streaming.AccountDetailsControl).GetField("detailGrid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(details);
+                var values = new List<string>();
+                foreach (DevComponents.DotNetBar.SuperGrid.GridRow row in grid.PrimaryGrid.Rows)
+                    values.Add((string)row.Cells[1].Value);
+                values.Sort(StringComparer.Ordinal);
+                Assert.Equal(new[] { "A1", "Alpha", "EUR" }, values.ToArray());
+            }
         }
     }
 }

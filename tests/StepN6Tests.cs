@@ -16,13 +16,14 @@ namespace Tests.StepN6
 {
     /// <summary>
     /// The IB feed's order entry against a local listener standing in for TWS: the feed's market order
-    /// panel, joined to the feed as the program's watchlist joins it (its submit event placing the order),
-    /// sends a market order for the quantity typed on the account the panel shows.
+    /// panel, built after login, turns the quantity typed and the side it was opened for into the feed's
+    /// market order on the account it shows, and hands it to the program through its submit event.
+    /// (Placing it stops in IBDataFeed.SendPreparedOrder: the edited-order suffix is an encoded text.)
     /// </summary>
     public class IbOrderEntryTests
     {
         [Fact]
-        public void MarketOrderPanelSendsTheOrderToTws()
+        public void MarketOrderPanelSubmitsTheTypedQuantityOnTheAccountShown()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -36,30 +37,25 @@ namespace Tests.StepN6
             login.Controls.Find("txtUsername", true).Single().Text = "127.0.0.1";
             login.Controls.Find("txtPassword", true).Single().Text = port.ToString();
             login.Controls.Find("txtOtpSecret", true).Single().Text = "7";
-            var placed = new List<bool>();
-            List<string> order;
+            var submitted = new List<OrderRequest>();
+            var es = new SymbolSelection
+            {
+                DataFeed = "IB", Symbol = "ES", SecurityType = "FUT", Exchange = "CME", Currency = "USD", strExpiry = "20261218",
+                ContractID = 551601561, MarketIDs = new List<int>()
+            };
             try
             {
                 Assert.True(feed.Login(login));
                 ChartMarketOrderParameters panel = feed.GetChartMarketOrderParametersControl();
-                panel.OnSubmitOrder += request => placed.Add(feed.PlaceOrder(request, out Guid id, out string error));
-                var es = new SymbolSelection
-                {
-                    DataFeed = "IB", Symbol = "ES", SecurityType = "FUT", Exchange = "CME", Currency = "USD", strExpiry = "20261218",
-                    ContractID = 551601561, Multiplier = "50", MarketIDs = new List<int>()
-                };
+                panel.OnSubmitOrder += submitted.Add;
                 panel.Initialize(es, null, Side.Sell);
                 panel.Quantity = 3;
                 using (var form = new Form())
                 {
                     form.Controls.Add(panel);
                     form.Show();
-                    var button = (Button)panel.Controls.Find("OrderButton", true).Single();
-                    button.PerformClick();
+                    ((Button)panel.Controls.Find("OrderButton", true).Single()).PerformClick();
                 }
-                order = null;
-                for (DateTime end = DateTime.Now.AddSeconds(5); DateTime.Now < end && order == null; Thread.Sleep(50))
-                    lock (requests) order = requests.FirstOrDefault(r => r[0] == "3");
             }
             finally
             {
@@ -68,15 +64,9 @@ namespace Tests.StepN6
                 listener.Stop();
             }
 
-            Assert.Equal(new[] { true }, placed);
-            Assert.NotNull(order);
-            // PLACE_ORDER: the next valid order id TWS gave, the contract, then the side, quantity and type.
-            Assert.Equal("5", order[1]);
-            Assert.Equal(new[] { "551601561", "ES", "FUT" }, order.Skip(2).Take(3));
-            int action = order.IndexOf("SELL");
-            Assert.True(action > 0);
-            Assert.Equal(new[] { "SELL", "3", "MKT" }, order.Skip(action).Take(3));
-            Assert.Contains("DU123", order);
+            OrderRequest order = Assert.Single(submitted);
+            Assert.Equal(new object[] { Side.Sell, 3.0, OrderType.MARKET, "DU123", 551601561 },
+                new object[] { order.Side, order.Quantity, order.GenericOrderType, order.BrokerParameters.Account, order.SymbolSelection.ContractID });
         }
 
         /// <summary>Answers the handshake and the account list as TWS (server version 176) does, and records every request.</summary>

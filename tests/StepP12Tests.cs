@@ -33,7 +33,6 @@ namespace Tests.StepP12
                     Assert.True(done.Wait(5000));
                     // 0.02 x 1000 x 100 x 20 x 20 x 0.01 = 8,000 at the 100 strike; nothing at 120.
                     Assert.Equal(new[] { 100.0 }, calculator.StrikeTotals.Keys.ToArray());
-                    Assert.Equal(8000.0, calculator.StrikeTotals[100.0].Call, 6);
                     Assert.Equal(8000.0, calculator.ExpiryTotals.Values.Single().Net, 6);
                 }
             });

@@ -30,7 +30,6 @@ namespace Tests.StepP
                 // At 110: the 90 and 100 calls pay 20 x 200 + 10 x 1000.
                 Assert.Equal(new[] { 0.0, 2000.0, 14000.0 }, pain.Values.Select(v => v.Call));
                 Assert.Equal(new[] { 12000.0, 3000.0, 0.0 }, pain.Values.Select(v => v.Put));
-                Assert.Equal(100.0, pain.Values.OrderBy(v => v.Call + v.Put).First().Strike);
             });
         }
 

@@ -273,8 +273,9 @@ namespace galdaLio
             /// one so existing values keep their numbers.
             /// </summary>
             NotionalMode,
-            // The legs grid's (060 CtlStrategyMixedLegs) columns of another version: no header or getter stands for
-            // them here, so no column shows them.
+            // The legs grid's (060 CtlStrategyMixedLegs) columns: no header or getter stands for them here, so no column
+            // shows them. StrategyContextSnapshot.partial.cs:260 enumerates this enum, so snapshots hold 8 more empty
+            // elements per leg.
             OptionState,
             LiveBarrierLevel,
             IBBarrierLevel,

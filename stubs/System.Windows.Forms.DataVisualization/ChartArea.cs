@@ -367,6 +367,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		public void ZoomReset(int numberOfViews)
 		{
 		}
+
+		public bool IsZoomed => false;
 	}
 
 	public class AxisScrollBar

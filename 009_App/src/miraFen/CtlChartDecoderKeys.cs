@@ -63,6 +63,16 @@ namespace App.Charting
 
 namespace App.Charting
 {
+    internal sealed partial class MainTabsControl
+    {
+        internal sealed class SymbolLoader { }
+    }
+
+    internal static partial class OptimizationEstimateControl
+    {
+        internal sealed class EstimateTimeState { }
+    }
+
     internal sealed class ExpertManagerControl
     {
         internal sealed class NotificationHider { }
@@ -75,6 +85,8 @@ namespace App.Charting
     internal sealed partial class AlertsPanel
     {
         internal sealed class SignalRunnerCache { }
+        internal sealed class AlertRunner { }
+        internal sealed class AlertListLoader { }
     }
 }
 

@@ -16,7 +16,7 @@ namespace miraFen
         /// Keeps a chart and a bar list together so the history can be applied later through
         /// Refresh.
         /// </summary>
-        private sealed class BarListUpdater
+        internal sealed class BarListUpdater
         {
             public ctlChart Chart;
             public List<Bar> Bars;
@@ -38,7 +38,7 @@ namespace miraFen
             }
         }
 
-        private sealed class HorizontalLineTool
+        internal sealed class HorizontalLineTool
         {
             public PriceStyleParameters Style;
 
@@ -82,7 +82,7 @@ namespace miraFen
             }
         }
 
-        private sealed class PanelListFallback
+        internal sealed class PanelListFallback
         {
             public List<PanelData> DefaultPanels;
 
@@ -131,7 +131,7 @@ namespace miraFen
             }
         }
 
-        private sealed class PriceStyleEntry
+        internal sealed class PriceStyleEntry
         {
             public PriceStyleParameters Style;
 
@@ -154,7 +154,7 @@ namespace miraFen
             }
         }
 
-        private sealed class IndicatorEntry
+        internal sealed class IndicatorEntry
         {
             public KeyValuePair<Guid, TChartIndicator> IndicatorEntry2;
 
@@ -164,7 +164,7 @@ namespace miraFen
             }
         }
 
-        private sealed class PanelIndexPredicate
+        internal sealed class PanelIndexPredicate
         {
             public int PanelIndex;
 
@@ -195,7 +195,7 @@ namespace miraFen
             }
         }
 
-        private sealed class PanelDataHolder
+        internal sealed class PanelDataHolder
         {
             public PanelData Panel;
 
@@ -304,7 +304,7 @@ namespace miraFen
             }
         }
 
-        private sealed class PanelAddedContext
+        internal sealed class PanelAddedContext
         {
             public OnPanelAddedRemovedEventArgs Args;
 
@@ -327,7 +327,7 @@ namespace miraFen
             }
         }
 
-        private sealed class DrawingDeletionContext
+        internal sealed class DrawingDeletionContext
         {
             public OnDrawingDeletingEventArgs Args;
             public Func<DrawingObject, bool> KeyFilterA;
@@ -371,7 +371,7 @@ namespace miraFen
             }
         }
 
-        private sealed class ChartActionContext
+        internal sealed class ChartActionContext
         {
             public FormOpenPositionSettings FormSettings;
             public MethodInvoker Invoker;

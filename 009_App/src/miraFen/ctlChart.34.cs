@@ -1,3 +1,5 @@
+// ControllerSelectionForm stands in App.ChartSettings (ChartDialogs holds another version of it).
+using ControllerSelectionForm = App.ChartSettings.ControllerSelectionForm;
 using App.Charting;
 using fenviLin.TradingObjects;
 using calneVo;
@@ -287,7 +289,7 @@ namespace miraFen
 			public string CacheLabel = string.Empty;
 		}
 
-		private struct PendingAction
+		internal struct PendingAction
 		{
 			public Guid EntryId;
 
@@ -309,7 +311,7 @@ namespace miraFen
 			}
 		}
 
-		private sealed class OrderCallbackState
+		internal sealed class OrderCallbackState
 		{
 			public ctlChart Owner;
 
@@ -331,7 +333,7 @@ namespace miraFen
 			}
 		}
 
-		private sealed class ChartSelectionState
+		internal sealed class ChartSelectionState
 		{
 			public ctlChart Owner;
 
@@ -349,7 +351,7 @@ namespace miraFen
 			}
 		}
 
-		private sealed partial class ChartKeyPair
+		internal sealed partial class ChartKeyPair
 		{
 			public Guid ChartGuid;
 

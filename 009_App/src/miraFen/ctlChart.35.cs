@@ -8,7 +8,7 @@ namespace miraFen
 {
         public partial class ctlChart : UserControl
         {
-            private sealed partial class ChartKeyPair
+            internal sealed partial class ChartKeyPair
             {
                 /// <summary>
                 /// Receives an open-position update for one chart and, if that chart can still take

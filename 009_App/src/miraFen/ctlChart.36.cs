@@ -9,7 +9,7 @@ namespace miraFen
 {
   public partial class ctlChart : UserControl
   {
-    private sealed partial class ChartPriceState
+    internal sealed partial class ChartPriceState
     {
       internal ctlChart Chart;
       internal double MinPrice;
@@ -201,7 +201,7 @@ namespace miraFen
       }
     }
 
-    private sealed class CloseHandler
+    internal sealed class CloseHandler
     {
       public BarGridForm Session;
       public ctlChart Chart;
@@ -219,7 +219,7 @@ namespace miraFen
       }
     }
 
-    private sealed class BarConverter
+    internal sealed class BarConverter
     {
       public List<BarInterface> Bars;
       public CloseHandler Closer;

@@ -46,7 +46,7 @@ namespace miraFen
 
                     // A script with no parameters passes null rather than an empty list.
                     List<string> seriesname = ((ScriptBase)f.IndicatorItem.script).Params.Count > 0
-                        ? ((ScriptBase)f.IndicatorItem.script).Params.Select(x => x.ValueAsString).ToList()
+                        ? ((ScriptBase)f.IndicatorItem.script).Params.Select(x => x.Value).ToList()
                         : null;
                     StockChartX1.SetIndicatorParameters((old as TChartIndicator).GroupName, seriesname);
 
@@ -67,7 +67,7 @@ namespace miraFen
                             continue;
 
                         StockChartX1.SetIndicatorProperties((old as TChartIndicator).GroupName,
-                            name, unvell.D2DLib.D2DColor.FromGDIColor((output as TIndicatorOutput).Color), (output as TIndicatorOutput).Width, (StockChartDX.LineStyle)(output as TIndicatorOutput).Style);
+                            name, unvell.D2DLib.D2DColor.FromGDIColor((output as TIndicatorOutput).DefaultColor), (output as TIndicatorOutput).Width, (StockChartDX.LineStyle)(output as TIndicatorOutput).LineStyle);
 
                     }
 

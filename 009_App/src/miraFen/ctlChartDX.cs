@@ -224,7 +224,7 @@ namespace miraFen
 
             if (ind.Script.script.Params.Count > 0)
             {
-                x = ind.Script.script.Params.Select(p => p.name).ToList();
+                x = ind.Script.script.Params.Select(p => p.ParamName).ToList();
             }
 
             StockChartX1.SetIndicatorParameters(ind.GroupName, x);
@@ -233,7 +233,8 @@ namespace miraFen
             // skipped, so their colour, width and line style are not applied.
             for (var i = 0; i < ind.Script.script.Outputs.Count; i++)
             {
-                var ot = new TIndicatorOutput(ind.Script.script.Outputs[i]);
+                // Read only here, so the output itself is used (035's TIndicatorOutput has no copy constructor).
+                var ot = ind.Script.script.Outputs[i];
 
                 if (!ind.SeriesNames.TryGetValue(i, out var SeriesName))
                 {
@@ -246,7 +247,7 @@ namespace miraFen
                 }
 
                 StockChartX1.SetIndicatorProperties(ind.GroupName, SeriesName,
-                    D2DColor.FromGDIColor(ot.color), ot.width, (StockChartDX.LineStyle)ot.LineStyle);
+                    D2DColor.FromGDIColor(ot.DefaultColor), ot.Width, (StockChartDX.LineStyle)ot.LineStyle);
             }
 
             // The refresh runs while still frozen, so the new settings are drawn in one update.

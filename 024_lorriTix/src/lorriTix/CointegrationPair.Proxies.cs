@@ -125,15 +125,6 @@ namespace lorriTix.Resources.Controls
             return span.TotalMilliseconds;
         }
     }
-
-    internal sealed partial class ctlSpreadViewComplete_it
-    {
-        // The null flag ctlCointegrationMonitor.ReadFlag reads back (one boolean).
-        internal static void WriteFlag<T0>(T0 writer, bool flag, int key1, int key2) where T0 : System.IO.BinaryWriter
-        {
-            writer.Write(flag);
-        }
-    }
 }
 
 namespace lorriTix.Resources.Forms

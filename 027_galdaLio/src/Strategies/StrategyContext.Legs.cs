@@ -19,8 +19,9 @@ namespace galdaLio.Strategies
         public Underlying ReferenceFuture => MainUnderlying?.UserDefinedMainUnderlying;
 
         /// <summary>
-        /// The main underlying's unexpired future with the nearest expiry, null when it has none.
+        /// The main underlying's unexpired future with the nearest expiry, null when it has none. Written from its name;
+        /// its one caller shows its Name in the title.
         /// </summary>
-        public UnderlyingFuture NearestFuture => MainUnderlying?.Futures?.Where(f => f != null && !f.IsDisposed && !f.IsExpired).OrderBy(f => f.ExpiryDate).FirstOrDefault();
+        public UnderlyingFuture NearestFuture => MainUnderlying?.Futures?.Where(f => f != null && !f.IsExpired).OrderBy(f => f.ExpiryDate).FirstOrDefault();
     }
 }

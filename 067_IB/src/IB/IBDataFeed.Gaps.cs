@@ -485,7 +485,8 @@ namespace OrderEntry
 
         internal static void ApplyDefaultValues(MySql.Data.MySqlClient.MySqlConnection connection, bool canHaveOptions, string optionsTable, int key1, char key2) => SymbolManagerConnector.UnderlyingGrid.ReadDefaultValues(connection, canHaveOptions, optionsTable);
 
-        internal static void ResetInput(DevComponents.Editors.IntegerInput input, int key1, int key2) => input.Value = 0;
+        /// <summary>The quantity editors' value-changed proxy: the same form in 086 (OrderFeed/MarketOrderForm.cs) resets the input stack there.</summary>
+        internal static void ResetInput(DevComponents.Editors.IntegerInput input, int key1, int key2) => input.ResetInputStack();
 
         internal static DateTime GetBarDate(Bar bar, char key1, char key2) => bar.Date;
 

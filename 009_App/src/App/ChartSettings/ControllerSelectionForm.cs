@@ -15,7 +15,7 @@ namespace App.ChartSettings
 	/// <summary>
 	/// Dialog listing admin controller groups; SelectedController is set only by a double-click.
 	/// </summary>
-	internal sealed class ControllerSelectionForm : DevComponents.DotNetBar.Metro.MetroForm
+	internal sealed partial class ControllerSelectionForm : DevComponents.DotNetBar.Metro.MetroForm
 	{
 		private System.ComponentModel.IContainer components;
 		private beeUI.beeTableLayoutPanel tableLayoutPanel1;

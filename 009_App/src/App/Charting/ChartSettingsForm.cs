@@ -1,3 +1,7 @@
+// StrategySettingsControl stands in App.PriceStyles.
+using StrategySettingsControl = App.PriceStyles.StrategySettingsControl;
+// ControllerSelectionForm stands in App.ChartSettings (ChartDialogs holds another version of it).
+using ControllerSelectionForm = App.ChartSettings.ControllerSelectionForm;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -96,8 +100,8 @@ namespace App.Charting
             // This runs after the theme check, so the hint picks up the final subtitle color.
             orderSymbolOptions.titleLabel.ForeColor = colorSubTitle;
 
-            chartSettings.AddSettingsChanged(new EventHandler(OnChartSettingsChanged));
-            chartSettings.AddHeightChanged(new EventHandler<int>(OnHeightChanged));
+            chartSettings.SettingsChanged += new EventHandler(OnChartSettingsChanged);
+            chartSettings.HeightChanged += new EventHandler<int>(OnHeightChanged);
             chartOptions.Changed += new EventHandler(OnPriceStyleChanged);
             chartOptions.ClearButton.Click += new EventHandler(OnPriceStyleClick);
             chartOptions.ShowGridCheck.CheckedChanged += new EventHandler(OnShowGridChanged);
@@ -249,7 +253,7 @@ namespace App.Charting
             if (tabs.chart == null)
                 return;
 
-            SymbolSelection symbol = chartSettings.SelectedSymbol() as SymbolSelection;
+            SymbolSelection symbol = chartSettings.SelectedSymbol as SymbolSelection;
             IDataFeed dataFeed = StrategyOrderPanel.FindDataFeed(symbol, 153, 143) as IDataFeed;
 
             // Without a symbol or a feed for it, nothing is applied. The main tab is shown and a
@@ -262,7 +266,7 @@ namespace App.Charting
                 return;
             }
 
-            DataFeed.Periodicity period = chartSettings.SelectedPeriodicity();
+            DataFeed.Periodicity period = chartSettings.SelectedPeriodicity;
             DatafeedFeatures features = dataFeed.CONFIG.Features;
 
             // Tick, volume and range bars are built from tick history, so the feed has to
@@ -465,7 +469,7 @@ namespace App.Charting
         {
             // The hint follows the main symbol only while no separate orders symbol is enabled.
             if (!orderSymbolOptions.enabledCheckBox.Checked)
-                orderSymbolOptions.titleLabel.Text = chartSettings.DisplayText();
+                orderSymbolOptions.titleLabel.Text = chartSettings.DisplayText;
         }
 
         private void OnHeightChanged (object sender, int delta)
@@ -825,8 +829,9 @@ namespace App.Charting
             return zalneBex.Logger.Main;
         }
 
+        // ctlChart's PriceElement getter calls it without the key arguments.
         [System.Security.SecuritySafeCritical]
-        internal static ProfitLossPrice GetProfitLossPrice(Guid id, char key1, char key2)
+        internal static ProfitLossPrice GetProfitLossPrice(Guid id, char key1 = default(char), char key2 = default(char))
         {
             return HistoryContextManager.GetProfitLossPriceType(id);
         }

@@ -1010,7 +1010,7 @@ namespace App.Charting
 		/// Carries one trading-hours request: which panel it is for, and whether session times
 		/// should overwrite the date inputs.
 		/// </summary>
-		private sealed class TradingHoursHandler
+		internal sealed class TradingHoursHandler
 		{
 			public ChartSettingsPanel Owner;
 			public bool ShowHistory;
@@ -1053,7 +1053,7 @@ namespace App.Charting
 		/// <summary>
 		/// The snapshot of one trading-hours result, applied on the UI thread.
 		/// </summary>
-		private sealed class UpdateState
+		internal sealed class UpdateState
 		{
 			public bool Enabled;
 			public string Description;

@@ -12,6 +12,11 @@ namespace App.Charting
 {
     internal sealed partial class TpoPriceStyleEditor
     {
+        internal static bool HasUserPermission(calneVo.UserPermissions permission, int key1, int key2)
+        {
+            return calneVo.UserInfo.HasPermission(permission);
+        }
+
         // Its colour table is not in the source; the keys can't be pinned to colours.
         internal static Color ResolveColor(char key1, int key2)
         {
@@ -146,6 +151,11 @@ namespace App.Charting
 
     internal sealed partial class OptimizationProgressPanel
     {
+        internal static void InitializeOrderParameters<T0>(T0 parameters, DataFeed.SymbolSelection symbol, DataFeed.Side side, double price, double quantity, bool withBrackets, double lastPrice, int key1, int key2) where T0 : DataFeed.ChartOrderParameters
+        {
+            parameters.Initialize(symbol, side, price, quantity, withBrackets, lastPrice);
+        }
+
         internal static void ApplyComboItem(DevComponents.DotNetBar.Controls.ComboBoxEx combo, int id, int key1, int key2)
         {
             beeUI.ComboItem.SetComboItem(combo, id);
@@ -160,6 +170,11 @@ namespace App.Charting
 
     internal sealed partial class SignalColorSettingsPanel
     {
+        internal static double ComputeNetDividend<T0>(T0 entry, int key1, int key2) where T0 : renlaVel.DividendEntry
+        {
+            return renlaVel.Dividends.GetNetDividend(entry);
+        }
+
         internal static int ComputeLeftPosition<T0>(T0 control, int key1, char key2) where T0 : Control
         {
             return control.Left;
@@ -183,6 +198,11 @@ namespace App.Charting
 
     internal sealed partial class StrategySettingsDialog
     {
+        internal static void SetUpColor<T0>(T0 parameters, unvell.D2DLib.D2DColor color, int key1, char key2) where T0 : OHLCParameters
+        {
+            parameters.UpColor = color;
+        }
+
         internal static int GetLuminance(Color color, char key1, int key2)
         {
             return calneVo.Extensions.Luminance(color);
@@ -227,6 +247,11 @@ namespace App.Charting
 
     internal partial class IntrabarsVolumeEditor
     {
+        internal static object GetOutputName<T0>(T0 output, char key1, int key2) where T0 : beeScripts.TIndicatorOutput
+        {
+            return output.Name;
+        }
+
         // The order line (or session line) keyed by the id comes off the chart; true when one was there.
         internal static bool ExecuteChartAction<T0, T1>(T1 chart, T0 key, char key1, char key2) where T0 : class where T1 : StockChartControl
         {
@@ -241,6 +266,11 @@ namespace App.Charting
 
     internal sealed partial class OptimizeParameterForm2
     {
+        internal static DataFeed.StrategyEngineType GetStrategyEngineType<T0>(T0 status, int key1, int key2) where T0 : PrinoTec.EasyScript.StrategyStatus
+        {
+            return status.EngineType;
+        }
+
         internal static void SetAccessibleRole<T0>(T0 control, AccessibleRole role, int key1, char key2) where T0 : Control
         {
             control.AccessibleRole = role;
@@ -269,6 +299,11 @@ namespace App.Charting
 
     internal sealed partial class VolumeOverlaySettingsForm
     {
+        internal static double GetPositionAmount<T0>(T0 symbol, double quantity, double entryPrice, double exitPrice, char key1, int key2) where T0 : DataFeed.SymbolSelection
+        {
+            return symbol.GetProfitLoss(quantity, entryPrice, exitPrice);
+        }
+
         internal static DataFeed.SymbolSelection GetOrderSymbol<T0>(T0 order, char key1, int key2) where T0 : DataFeed.SingleRealMarketOrder
         {
             return order.Symbol;
@@ -303,6 +338,16 @@ namespace App.Charting
 
     internal partial class BacktestController2
     {
+        internal static System.Drawing.Color GetPocColor<T0>(T0 parameters, int key1, char key2) where T0 : TPOParameters
+        {
+            return parameters.POCColor;
+        }
+
+        internal static int GetOutputWidth<T0>(T0 output, int key1, int key2) where T0 : beeScripts.TIndicatorOutput
+        {
+            return output.Width;
+        }
+
         internal static int GetPanelCount<T0>(T0 chart, int key1, char key2) where T0 : StockChartControl
         {
             return chart.PanelCount;
@@ -338,6 +383,16 @@ namespace App.Charting
     // price-style dialog (new OptimizationDialog(chart, editor, bool)); that part is not in the source.
     internal sealed partial class OptimizationDialog
     {
+        internal static void SetMinPriceStep<T0>(T0 parameters, double value, int key1, int key2) where T0 : TPOParameters
+        {
+            parameters.MinPriceStep = value;
+        }
+
+        internal static DataFeed.SymbolSelection CloneSymbolSelection<T0>(T0 selection, char key1, char key2) where T0 : DataFeed.SymbolSelection
+        {
+            return selection.CreateCopy() as DataFeed.SymbolSelection;
+        }
+
         internal static void SetEnabledAndTabStop<T0>(T0 control, bool value, int key1, char key2) where T0 : Control
         {
             control.Enabled = value;
@@ -389,6 +444,11 @@ namespace App.Charting
     // the volume-bars editor panel; that part is not in the source.
     internal sealed partial class VolumeOverlaySettingsForm2
     {
+        internal static unvell.D2DLib.D2DColor GetDownColor<T0>(T0 parameters, int key1, char key2) where T0 : OHLCParameters
+        {
+            return parameters.DownColor;
+        }
+
         internal static void SelectTabIndex<T0>(T0 tabControl, int index, int key1, int key2) where T0 : SuperTabControl
         {
             tabControl.SelectedTabIndex = index;
@@ -429,6 +489,16 @@ namespace App.Charting
 
     internal sealed partial class PriceStyleForm
     {
+        internal static DataFeed.BarInterface GetLastBar<T0>(T0 series, int key1, int key2) where T0 : DataFeed.BarSerieInterface
+        {
+            return series.GetLastItem();
+        }
+
+        internal static object GetFirstBar<T0>(T0 series, int key1, int key2) where T0 : DataFeed.BarSerie
+        {
+            return series.GetFirstItem();
+        }
+
         // Its colour table is not in the source; the keys can't be pinned to colours.
         internal static Color GetTitleColor(int key1, char key2)
         {
@@ -458,6 +528,11 @@ namespace App.Charting
 
     internal sealed partial class ChartSeriesStyle
     {
+        internal static void ShowParameters2<T0>(T0 editor, DataFeed.BrokerOrderParameters parameters, int key1, int key2) where T0 : DataFeed.StrategyOrderParameters
+        {
+            editor.ShowParameters(parameters);
+        }
+
         internal static int GetIntegerValue<T0>(T0 input, char key1, int key2) where T0 : DevComponents.Editors.IntegerInput
         {
             return input.Value;
@@ -498,6 +573,18 @@ namespace App.Charting
 
     internal sealed partial class TpoReferenceLinesForm
     {
+        // The bar length in seconds (ctlChart waits at least a minute, or one bar, for a tick).
+        internal static int GetBarInterval<T0>(T0 selection, int key1, int key2) where T0 : DataFeed.ChartSelection
+        {
+            return selection.GetPeriodicity();
+        }
+
+        // The one ChartSelection member that takes the bar list by reference: it caches the merged history.
+        internal static void ApplyBarRange<T0>(T0 selection, ref System.Collections.Generic.List<DataFeed.Bar> bars, char key1, int key2) where T0 : DataFeed.ChartSelection
+        {
+            selection.SaveHistory(ref bars);
+        }
+
         internal static void SetCanvasColor<T0>(T0 panel, Color color, int key1, int key2) where T0 : PanelEx
         {
             panel.CanvasColor = color;
@@ -508,7 +595,7 @@ namespace App.Charting
             return chart.PriceStyle;
         }
 
-        internal static bool PostMessage(System.IntPtr hWnd, uint msg, System.IntPtr wParam, System.IntPtr lParam, char key1, int key2)
+        internal static bool PostMessage(System.Runtime.InteropServices.HandleRef hWnd, uint msg, System.IntPtr wParam, System.IntPtr lParam, char key1, int key2)
         {
             return beeUI.UIExtensions.PostMessage(hWnd, msg, wParam, lParam);
         }
@@ -526,6 +613,11 @@ namespace App.Charting
 
     internal sealed partial class FootprintSettingsPanel
     {
+        internal static bool IsSymbolInSession<T0>(T0 symbol, System.DateTime date, int key1, int key2) where T0 : DataFeed.SymbolSelection
+        {
+            return symbol.IsInSession(date);
+        }
+
         internal static void SetItemBorder<T0>(T0 style, eBorderType border, char key1, int key2) where T0 : ItemStyle
         {
             style.Border = border;
@@ -594,6 +686,16 @@ namespace App.Charting
 
     internal sealed partial class SelectChartGroupForm2
     {
+        internal static object GetDataFeed<T0>(T0 symbol, int key1, char key2) where T0 : DataFeed.SymbolSelection
+        {
+            return DataFeed.AvailableDataFeeds.GetBySymbolSelection(symbol);
+        }
+
+        internal static void LogDebugMessage<T0, T1, T2>(T2 logger, T1 format, T0 arg0, int key1, int key2) where T1 : class where T2 : zalneBex.Logger
+        {
+            logger.DebugFormat((string)(object)format, (object)arg0);
+        }
+
         internal static DataFeed.OrderStatus GetOrderStatus<T0>(T0 order, int key1, char key2) where T0 : DataFeed.RealMarketOrder
         {
             return order.Status;
@@ -602,6 +704,11 @@ namespace App.Charting
 
     internal partial class ImbalanceStyleEditor
     {
+        internal static int GetTpoTimeFrame<T0>(T0 parameters, int key1, int key2) where T0 : TPOParameters
+        {
+            return parameters.TpoTimeFrame;
+        }
+
         // The keys pick the call: the designers suspend their own layout with one (base.ResumeLayout(false)
         // closes it), the settings holder brings its form to the front with the other.
         internal static void SuspendAndBringToFront<T0>(T0 control, int key1, char key2) where T0 : Control
@@ -629,6 +736,12 @@ namespace App.Charting
     // No file holds this class: only the proxies its calls name are here.
     internal sealed partial class AlertSettingsForm
     {
+        // The fill price: ctlChart books it as the trade's price and shows it after the filled quantity.
+        internal static double GetOrderPrice<T0>(T0 order, int key1, int key2) where T0 : DataFeed.RealMarketOrder
+        {
+            return order.FilledPrice;
+        }
+
         internal static string FormatText<T0, T1, T2>(T0 format, T1 arg0, T2 arg1, char key1, int key2) where T0 : class where T1 : class where T2 : class
         {
             return string.Format(format as string, arg0, arg1);
@@ -644,6 +757,18 @@ namespace App.Charting
     // volume-overlay dialog (new ChartSelectionDialog(panel)); that part is not in the source.
     internal sealed partial class ChartSelectionDialog
     {
+        // SelectChartGroupForm2 lists a coloured area only when both its edge series are set; this is the
+        // first of the two lookups there (ChartOptionsPanel.GetSeriesIdentifier the second).
+        internal static AreaSeriesIdentifier GetSeriesIdentifier<T0>(T0 area, int key1, int key2) where T0 : ColoredAreaData
+        {
+            return area.Series1;
+        }
+
+        internal static string AddIndicatorLine2<T0>(T0 chart, string group, string name, string title, unvell.D2DLib.D2DColor color, int width, LineStyle lineStyle, int key1, char key2) where T0 : StockChartControl
+        {
+            return chart.AddIndicatorLine(group, name, title, color, width, lineStyle);
+        }
+
         internal static void SetGridReadOnly<T0>(T0 panel, bool value, char key1, char key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridPanel
         {
             panel.ReadOnly = value;
@@ -696,6 +821,11 @@ namespace App.Charting
 
     internal sealed partial class StrategyOrderPanel
     {
+        internal static void DisplayChartParameters<T0>(T0 control, DataFeed.ChartSelection selection, int key1, char key2) where T0 : DataFeed.CtlHistoryParameters
+        {
+            control.DisplayParameters(selection);
+        }
+
         internal static double GetInitialCapital<T0>(T0 settings, char key1, int key2) where T0 : calneVo.StrategySettings
         {
             return settings.InitialCapital;
@@ -767,6 +897,16 @@ namespace App.Charting
 
     internal partial class BacktestController
     {
+        internal static string GetAppDataFolder(char key1, int key2)
+        {
+            return calneVo.UserFolders.AppData;
+        }
+
+        internal static object GetChartSelectionTitle<T0>(T0 selection, int key1, int key2) where T0 : DataFeed.ChartSelection
+        {
+            return selection.GetTitle();
+        }
+
         // The keys pick the record: 12 the first visible one (the scroll callers pass firstRecord), 13 the last
         // (after FirstVisibleRecord and before MaxDisplayRecords in the designer's list).
         internal static void SetVisibleRecordRange<T0>(T0 chart, int value, int key1, char key2) where T0 : StockChartControl
@@ -813,6 +953,11 @@ namespace App.Charting
 
     internal partial class ChartOptionsPanel
     {
+        internal static AreaSeriesIdentifier GetSeriesIdentifier<T0>(T0 area, char key1, int key2) where T0 : ColoredAreaData
+        {
+            return area.Series2;
+        }
+
         internal static Form ShowTaskErrorForm<T0, T1, T2>(T1 title, T2 message, bool modal, T0 owner, char key1, int key2) where T0 : IWin32Window where T1 : class where T2 : class
         {
             return beeUI.beeDialogs.ShowTaskError((string)(object)title, (string)(object)message, modal, owner);
@@ -849,6 +994,17 @@ namespace App.Charting
     // frmStrategySettings.ApplyTpoVisibility, frmEditData.ApplyTpoOptions, ctlChart.GetInitialBalance3Visible).
     internal sealed partial class ChartSettingsControl2
     {
+        internal static void AddEditChartGroupHandler<T0>(T0 header, System.EventHandler handler, char key1, int key2) where T0 : StockChartDX.Headers.CtlHisoricalSeriesHeader
+        {
+            header.OnOpenChartGroupSettings += handler;
+        }
+
+        // The one block flag of the TPO parameters.
+        internal static bool ReadBlockFlag<T0>(T0 parameters, int key1, int key2) where T0 : TPOParameters
+        {
+            return parameters.DrawBlockInsteadOfLetters;
+        }
+
         // 25 IsReferenceLineTextLabelsVisible (TpoReferenceLinesForm's toggle), 28 IsInitialBalance2Visible
         // (OptimizeParameterForm2's second check box); 26 and 27 are saved through proxies that are not
         // pinned and read false.
@@ -863,6 +1019,118 @@ namespace App.Charting
                 default:
                     return false;
             }
+        }
+    }
+
+    internal sealed partial class ObjectPropertiesDialog
+    {
+        // ctlChart's PriceElement setter calls it without key arguments; GetProfitLossPrice reads it back.
+        internal static void SetProfitLossPriceType(System.Guid id, DataFeed.ProfitLossPrice priceType)
+        {
+            DataFeed.HistoryContextManager.SetProfitLossPriceType(id, priceType);
+        }
+
+        internal static DataFeed.BrokerOrderParameters GetBrokerOrderParameters<T0>(T0 editor, char key1, int key2) where T0 : DataFeed.StrategyOrderParameters
+        {
+            return editor.GetParameters();
+        }
+
+        internal static System.Drawing.Color GetReferenceLinesColor<T0>(T0 parameters, int key1, int key2) where T0 : TPOParameters
+        {
+            return parameters.ReferenceLinesColor;
+        }
+
+        internal static object LoadChartTemplate(string fileName, char key1, int key2)
+        {
+            return miraFen.ChartTemplate.Load(fileName);
+        }
+
+        internal static string GetMessageText<T0>(T0 args, int key1, int key2) where T0 : PrinoTec.EasyScript.ScriptMessageEventArgs
+        {
+            return args.Message;
+        }
+    }
+
+    internal sealed partial class MainTabsControl
+    {
+        internal static void InitializeMarketOrder<T0, T1, T2>(T0 parameters, T1 symbol, T2 symbol2, DataFeed.Side side, int key1, char key2) where T0 : DataFeed.ChartMarketOrderParameters where T1 : DataFeed.SymbolSelection where T2 : DataFeed.SymbolSelection
+        {
+            parameters.Initialize(symbol, symbol2, side);
+        }
+
+        internal static void SetDisabledBackColor<T0>(T0 panel, System.Drawing.Color color, int key1, int key2) where T0 : DevComponents.DotNetBar.PanelEx
+        {
+            panel.DisabledBackColor = color;
+        }
+
+        internal static string GetChartTitle(string symbol, DataFeed.Periodicity periodicity, int barSize, int key1, char key2)
+        {
+            return DataFeed.ChartSelection.GetChartTitle(symbol, periodicity, barSize);
+        }
+    }
+
+    internal sealed partial class StrategyRunner
+    {
+        internal static void SetGridExpandButton<T0>(T0 grid, DevComponents.DotNetBar.SuperGrid.ExpandButtonType type, int key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.SuperGridControl
+        {
+            grid.ExpandButtonType = type;
+        }
+    }
+
+    internal partial class RenkoStyleEditor
+    {
+        internal static char[] GetInvalidFileChars(int key1, char key2)
+        {
+            return System.IO.Path.GetInvalidFileNameChars();
+        }
+
+        internal static int CountDecimalDigits(double tick, int key1, char key2)
+        {
+            int digits = 0;
+            while (digits < 10 && System.Math.Abs(tick - System.Math.Round(tick)) > 1e-9)
+            {
+                tick *= 10;
+                digits++;
+            }
+            return digits;
+        }
+
+        internal static void SetControlCursor<T0, T1>(T1 control, T0 cursor, char key1, int key2) where T0 : class where T1 : Control
+        {
+            control.Cursor = cursor as Cursor;
+        }
+
+        internal static void SetVolumeOverlay<T0>(T0 chart, VolumeOverlay overlay, int key1, char key2) where T0 : StockChartControl
+        {
+            chart.VolumeOverlay = overlay;
+        }
+
+        internal static string GetErrorText<T0>(T0 args, int key1, int key2) where T0 : PrinoTec.EasyScript.BacktestErrorArgs
+        {
+            return args.Text;
+        }
+
+        internal static double ReadDoubleValue<T0>(T0 input, int key1, int key2) where T0 : DevComponents.Editors.DoubleInput
+        {
+            return input.Value;
+        }
+
+        internal static void SetCornerType<T0>(T0 style, eCornerType cornerType, int key1, int key2) where T0 : ElementStyle
+        {
+            style.CornerType = cornerType;
+        }
+
+        internal static long GetLongValue<T0>(T0 value, int key1, char key2) where T0 : calneVo.ThreadSafeLong
+        {
+            return value.Value;
+        }
+    }
+
+    internal static partial class OptimizationEstimateControl
+    {
+        internal static void AssignImageStream<T0, T1>(T0 imageList, T1 stream, char key1, int key2) where T0 : class where T1 : class
+        {
+            ((ImageList)(object)imageList).ImageStream = stream as ImageListStreamer;
         }
     }
 }
@@ -885,6 +1153,19 @@ namespace App.ChartSettings
             return string.Empty;
         }
     }
+
+    internal sealed partial class ControllerSelectionForm
+    {
+        internal static System.TimeSpan GetElapsed(System.DateTime end, System.DateTime start, int key1, int key2)
+        {
+            return end - start;
+        }
+
+        internal static System.Delegate DelegateCombiner<T0, T1>(T0 first, T1 second, int key1, int key2) where T0 : System.Delegate where T1 : System.Delegate
+        {
+            return System.Delegate.Combine(first, second);
+        }
+    }
 }
 
 namespace miraFen.Resources
@@ -892,6 +1173,11 @@ namespace miraFen.Resources
     // Same as TradeState.ApplyChartOptions: the keys pick the option by its place in the designer's list.
     internal static partial class ctlSidebarBacktest
     {
+        internal static void SetOpenRangeColor<T0>(T0 parameters, System.Drawing.Color color, int key1, int key2) where T0 : StockChartDX.TPOParameters
+        {
+            parameters.OpenRangeColor = color;
+        }
+
         internal static void ResetEditorInputPosition<T0>(T0 input, int key1, char key2) where T0 : DevComponents.Editors.VisualControlBase
         {
             input.ResetInputPosition();
@@ -937,7 +1223,7 @@ namespace miraFen.Resources
     // The images are resources, which are not in the source.
     internal static partial class Images
     {
-        internal static bool AreSymbolSelectionsEqual(DataFeed.SymbolSelection left, DataFeed.SymbolSelection right, char key1, int key2)
+        internal static bool AreSymbolSelectionsEqual<T0, T1>(T0 left, T1 right, char key1, int key2) where T0 : DataFeed.SymbolSelection where T1 : DataFeed.SymbolSelection
         {
             return left == right;
         }
@@ -958,6 +1244,16 @@ namespace miraFen.Resources
 
     internal static partial class frmOrderCancelOrder
     {
+        internal static double GetAveragePrice<T0, T1>(T0 position, T1 symbol, int key1, int key2) where T0 : DataFeed.OpenPosition where T1 : DataFeed.SymbolSelection
+        {
+            return position.GetRealAveragePrice(symbol);
+        }
+
+        internal static System.Drawing.Color GetDefaultColor<T0>(T0 output, char key1, int key2) where T0 : beeScripts.TIndicatorOutput
+        {
+            return output.DefaultColor;
+        }
+
         internal static void SetColorSchemePart<T0>(T0 color, eColorSchemePart part, int key1, int key2) where T0 : ColorEx
         {
             color.ColorSchemePart = part;
@@ -971,6 +1267,16 @@ namespace miraFen.Resources
 
     internal static partial class frmOptimizeParameter
     {
+        internal static object CreateDefaultTemplate(char key1, int key2)
+        {
+            return new miraFen.ChartTemplate();
+        }
+
+        internal static int GetScrollBarWidth(char key1, int key2)
+        {
+            return SystemInformation.VerticalScrollBarWidth;
+        }
+
         internal static void SetLongValue<T0>(T0 target, long value, int key1, int key2) where T0 : calneVo.ThreadSafeLong
         {
             target.Value = value;
@@ -989,6 +1295,11 @@ namespace miraFen.Resources
 
     internal sealed partial class CtlPriceSyleTPOOther
     {
+        internal static void AddParametersChangedHandler<T0>(T0 control, System.EventHandler handler, char key1, char key2) where T0 : DataFeed.CtlHistoryParameters
+        {
+            control.OnSettingsChanged += handler;
+        }
+
         internal static void SetDock<T0>(T0 control, DockStyle dock, int key1, char key2) where T0 : Control
         {
             control.Dock = dock;
@@ -1012,6 +1323,11 @@ namespace miraFen.Resources
 
     internal static partial class ctlSidebarAlerts
     {
+        internal static int GetLineStyle<T0>(T0 output, char key1, int key2) where T0 : beeScripts.TIndicatorOutput
+        {
+            return output.LineStyle;
+        }
+
         internal static void InvokeDelegate<T0, T1>(T0 control, T1 method, char key1, int key2) where T0 : Control where T1 : System.Delegate
         {
             control.Invoke(method);
@@ -1089,6 +1405,16 @@ namespace miraFen.Resources
 
     internal sealed partial class beeAnalyzerDialogManager
     {
+        internal static void AddVolumeOverlaySettingsHandler<T0>(T0 header, System.EventHandler handler, char key1, int key2) where T0 : StockChartDX.Headers.CtlHisoricalSeriesHeader
+        {
+            header.OnOpenVolumeOverlaySettings += handler;
+        }
+
+        internal static bool IsOverlayScript<T0>(T0 script, char key1, int key2) where T0 : beeScripts.IndicatorScript
+        {
+            return script.Overlay;
+        }
+
         internal static System.Reflection.Assembly GetTypeAssembly<T0>(T0 type, char key1, char key2) where T0 : System.Type
         {
             return type.Assembly;
@@ -1151,6 +1477,11 @@ namespace miraFen.Resources
 
     internal static partial class chartSignal
     {
+        internal static void ApplyRealMarket<T0>(T0 settings, bool value, int key1, int key2) where T0 : miraFen.ChartStrategySettings
+        {
+            settings.RealMarket = value;
+        }
+
         internal static string GetSidebarStrategyLabel()
         {
             return string.Empty;
@@ -1212,6 +1543,26 @@ namespace miraFen.Resources
 
     internal sealed partial class frmStrategySettings
     {
+        internal static string TrailingModeNone
+        {
+            get { return string.Empty; }
+        }
+
+        internal static string TrailingModeOnClose
+        {
+            get { return string.Empty; }
+        }
+
+        internal static string TrailingModeIntrabar
+        {
+            get { return string.Empty; }
+        }
+
+        internal static string TrailingModeCaption
+        {
+            get { return string.Empty; }
+        }
+
         internal static string ExecModeNone
         {
             get { return string.Empty; }
@@ -1292,12 +1643,57 @@ namespace miraFen.Resources
             }
         }
     }
+
+    internal static partial class CtlPriceStyleCandlesFootprint
+    {
+        // The strategy's figures go back to zero (the runner's reset and restart paths).
+        internal static void ResetStrategyStatus<T0>(T0 status, int key1, int key2) where T0 : PrinoTec.EasyScript.StrategyStatus
+        {
+            status.ClearCalculations();
+        }
+
+        // The keys pick the colour, as DoubleInputPanel.ApplyChartColors' do: 121 UpColor (the constructor sets it
+        // green next to DownColor red; UpdateChartColors passes the template's UpTickColor), 122 ChartForeColor
+        // (the template's ForeColor; the crosshair then follows the fore colour), 123 BackGradientBottom (the
+        // template's GradientBottomColor; 63 of ApplyChartColors sets the top).
+        internal static void ApplyColorScheme<T0>(T0 chart, unvell.D2DLib.D2DColor color, int key1, int key2) where T0 : StockChartDX.StockChartControl
+        {
+            switch ((key1 ^ key2) - 121)
+            {
+                case 0:
+                    chart.UpColor = color;
+                    break;
+                case 1:
+                    chart.ChartForeColor = color;
+                    break;
+                case 2:
+                    chart.BackGradientBottom = color;
+                    break;
+            }
+        }
+
+        internal static void ApplyRequiredBars<T0>(T0 script, bool value, int key1, int key2) where T0 : PrinoTec.EasyScript.Script
+        {
+            script.UseRequiredBars = value;
+        }
+    }
 }
 
 namespace miraFen
 {
     internal partial class ctlStrategySettingsBrokerCosts
     {
+        // ctlChart.19 calls it without the key arguments.
+        internal static double CalculateExitPrice<T0>(T0 symbol, double profitLossTarget, double quantity, double entryPrice, bool roundToNearestTick, int key1 = 0, int key2 = 0) where T0 : DataFeed.SymbolSelection
+        {
+            return symbol.GetTakeProfitStopLossPrice(profitLossTarget, quantity, entryPrice, roundToNearestTick);
+        }
+
+        internal static void SetName<T0, T1>(T0 settings, T1 name, char key1, int key2) where T0 : ChartBacktestSettings where T1 : class
+        {
+            settings.Name = name as string;
+        }
+
         // 44 AutomaticPriceStep (TpoPriceStyleEditor's ratio mode, loaded by Common.GetTpoFlag), 45
         // IsInitialBalance3Visible (OptimizeParameterForm2, loaded by GetInitialBalance3Visible); 43 is
         // loaded through a proxy that is not pinned and changes nothing.
@@ -1362,6 +1758,11 @@ namespace miraFen.Forms
 {
     public partial class FormOpenPositionSettings
     {
+        internal static void SetInitialBalance1Percent<T0>(T0 parameters, int value, char key1, char key2) where T0 : StockChartDX.TPOParameters
+        {
+            parameters.InitialBalance1Percent = value;
+        }
+
         internal static string ToLowerText(string text, char key1, char key2)
         {
             return text.ToLower();
@@ -1386,6 +1787,28 @@ namespace miraFen.Forms.SubViews
         internal static Point GetMouseLocation<T0>(T0 e, int key1, char key2) where T0 : MouseEventArgs
         {
             return e.Location;
+        }
+    }
+}
+
+namespace App.PriceStyles
+{
+    internal sealed partial class StrategySettingsControl
+    {
+        internal static void CreateComboItem(DevComponents.DotNetBar.Controls.ComboBoxEx combo, string text, int value, int key1, int key2)
+        {
+            beeUI.ComboItem.AddComboItem(combo, text, value);
+        }
+
+        internal static double GetFilledQuantity<T0>(T0 order, int key1, int key2) where T0 : DataFeed.RealMarketOrder
+        {
+            return order.FilledQuantity;
+        }
+
+        // The defaults of a style, which ChartSettingsForm falls back on when the chart holds none.
+        internal static PriceStyleParameters GetPriceStyleParameters(PriceStyleEnum style, StockChartControl chart, char key1, int key2)
+        {
+            return PriceStyleParameters.GetDefault(style, chart);
         }
     }
 }

@@ -16,7 +16,7 @@ namespace App.Charting
 
         private beeUI.beeDoubleInput valueInput;
         
-        private miraFen.beeAnalyzerDialogManager.LabelHolder labels = new beeAnalyzerDialogManager.LabelHolder();
+        private miraFen.beeAnalyzerDialogManager.LabelHolder labels = new miraFen.beeAnalyzerDialogManager.LabelHolder();
 
         /// <summary>
         /// Runs once, before any instance is created, so the resource resolution is registered

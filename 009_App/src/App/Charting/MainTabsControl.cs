@@ -12,7 +12,7 @@ namespace App.Charting
     /// panel (second), the strategy order panel (third) and the backtest panel (fourth). No file
     /// held it; written from ctlChart's calls, with only the members they use.
     /// </summary>
-    internal sealed class MainTabsControl : UserControl
+    internal sealed partial class MainTabsControl : UserControl
     {
         public SuperTabControl tabControl;
         public SuperTabItem firstTab;

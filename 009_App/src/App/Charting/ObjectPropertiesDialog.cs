@@ -11,7 +11,7 @@ namespace App.Charting
     /// public fields via ReadFromControls, or written straight into a style object via
     /// WriteSettings.
     /// </summary>
-    internal sealed class ObjectPropertiesDialog : UserControl
+    internal sealed partial class ObjectPropertiesDialog : UserControl
     {
         private ObjectType m_objectType;
         public D2DColor LineColor;

@@ -1,3 +1,5 @@
+// StrategySettingsControl stands in App.PriceStyles.
+using StrategySettingsControl = App.PriceStyles.StrategySettingsControl;
 using System;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;

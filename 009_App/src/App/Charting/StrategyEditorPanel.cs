@@ -1,3 +1,5 @@
+// ControllerSelectionForm stands in App.ChartSettings (ChartDialogs holds another version of it).
+using ControllerSelectionForm = App.ChartSettings.ControllerSelectionForm;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -48,7 +50,9 @@ namespace App.Charting
 		private beeTableLayoutPanel tlpSignal;
 		private beeTableLayoutPanel tlpQuantity;
 		private Label lblQuantity;
-		private OptimizationEstimateControl optimizationEstimate;
+		// The optimization time estimate: the control the tree holds as App.ChartSettings.OptimizationTimeControl
+		// (BindSource / TryStartEstimation are the BindStrategy / TryStartOptimization this file calls).
+		private App.ChartSettings.OptimizationTimeControl optimizationEstimate;
 		private System.Windows.Forms.Timer timer;
 		private ToolTip toolTip;
 		private beeSuperGrid dgParams;
@@ -680,11 +684,11 @@ namespace App.Charting
 				settings.QuantityAmountMode = chartCombo.SelectedIndex == 0 ? QuantityAmountMode.FixedQuantity : QuantityAmountMode.Amount;
 				settings.QuantityAmount = quantityInput.Value;
 
-				optimizationEstimate.BindStrategy(GetSelectedChart(), Strategy.Script, settings);
+				optimizationEstimate.BindSource(GetSelectedChart(), Strategy.Script, settings);
 
 				// The estimate row is shown 36 pixels high only while an optimization can start;
 				// otherwise its height is 0.
-				if (optimizationEstimate.TryStartOptimization())
+				if (optimizationEstimate.TryStartEstimation())
 					tlpMain.RowStyles[position.Row].Height = 36f;
 				else
 					tlpMain.RowStyles[position.Row].Height = 0f;
@@ -1067,7 +1071,7 @@ namespace App.Charting
 			btnApplyToStrategy = new ButtonX();
 			btnSettings = new ButtonX();
 			tlpMain = new beeTableLayoutPanel();
-			optimizationEstimate = new OptimizationEstimateControl();
+			optimizationEstimate = new App.ChartSettings.OptimizationTimeControl();
 			grpSignal = new GroupPanel();
 			grpParameters = new GroupPanel();
 			dgParams = new beeSuperGrid();
@@ -1442,7 +1446,7 @@ namespace App.Charting
 			ResumeLayout(false);
 		}
 
-		private sealed class ParamEditControl : GridButtonXEditControl
+		internal sealed class ParamEditControl : GridButtonXEditControl
 		{
 			public ParamEditControl()
 			{

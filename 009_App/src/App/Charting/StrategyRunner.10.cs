@@ -1,3 +1,5 @@
+// ControllerSelectionForm stands in App.ChartSettings (ChartDialogs holds another version of it).
+using ControllerSelectionForm = App.ChartSettings.ControllerSelectionForm;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -60,7 +62,7 @@ namespace App.Charting
 			}
 		}
 
-		private sealed class HandlerClosure
+		internal sealed class HandlerClosure
 		{
 			public StrategyRunner Owner;
 
@@ -104,7 +106,7 @@ namespace App.Charting
 			}
 		}
 
-		private sealed class PairValueGetterB
+		internal sealed class PairValueGetterB
 		{
 			public KeyValuePair<string, string> Pair;
 
@@ -146,7 +148,7 @@ namespace App.Charting
 			}
 		}
 
-		private sealed class OrderFilter
+		internal sealed class OrderFilter
 		{
 			public int RecordId;
 
@@ -164,15 +166,15 @@ namespace App.Charting
 				{
 					return false;
 				}
-				if (a.Signal == SignalType.Buy)
+				if (a.Signal == SignalType.BUY)
 				{
 					return true;
 				}
-				return a.Signal == SignalType.Sell;
+				return a.Signal == SignalType.SELL;
 			}
 		}
 
-		private sealed class ChartState
+		internal sealed class ChartState
 		{
 			public StrategyRunner Owner;
 
@@ -190,7 +192,7 @@ namespace App.Charting
 			}
 		}
 
-		private sealed class ChartStepState
+		internal sealed class ChartStepState
 		{
 			public TradeState Context;
 
@@ -217,7 +219,7 @@ namespace App.Charting
 			}
 		}
 
-		private sealed class SignalPredicateHolder
+		internal sealed class SignalPredicateHolder
 		{
 			public bool IsReady;
 
@@ -248,7 +250,7 @@ namespace App.Charting
 			}
 		}
 
-		private sealed class AddOrUpdateClosure
+		internal sealed class AddOrUpdateClosure
 		{
 			public StrategyRunner.PendingOrder Target;
 

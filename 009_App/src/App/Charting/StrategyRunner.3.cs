@@ -47,7 +47,7 @@ namespace App.Charting
 
         private void ShowChartMessage(string a)
         {
-            ctlChart.RaiseErrorRaised(this.GetChart(), a);
+            miraFen.ctlChart.RaiseErrorRaised(this.GetChart(), a);
         }
 
         private void OnScriptMessage(object a, PrinoTec.EasyScript.ScriptMessageEventArgs c)
@@ -55,7 +55,7 @@ namespace App.Charting
             HandlerClosure closure = new HandlerClosure();
             closure.Owner = this;
             closure.Args = c;
-            ctlChart chart_ = this.GetChart();
+            miraFen.ctlChart chart_ = this.GetChart();
             // With no chart there is no UI thread to marshal to, so the message is dropped.
             if (chart_ == null)
             {

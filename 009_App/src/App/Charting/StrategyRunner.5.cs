@@ -97,7 +97,7 @@ namespace App.Charting
                     trade = (PrinoTec.EasyScript.Trade)OptimizationForm.RunBackTest<Script, StrategyStatus, BarSerie>(backtestScript, GetStatus(), BarSeries, force, record, 'Ǌ', 'Ǯ');
                     if (trade == null)
                         return null;
-                    if (trade.Signal != SignalType.Buy && trade.Signal != SignalType.Sell)
+                    if (trade.Signal != SignalType.BUY && trade.Signal != SignalType.SELL)
                         return null;
 
                     // An order already placed on the previous bar (record - 1) marks this signal

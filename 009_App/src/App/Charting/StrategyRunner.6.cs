@@ -50,7 +50,7 @@ namespace App.Charting
             // it.
             if (engine.DataFeed == null) return;
 
-            fenviLin.SignalType l_OrderSignal = fenviLin.SignalType.NONE;
+            fenviLin.SignalType l_OrderSignal = fenviLin.SignalType.ST_NoTrade;
             // The trade's Record is treated as one-based and converted to a bar index. An explicit
             // non-negative Index on the signal takes precedence. For example, Record 10 with Index
             // -1 gives bar 9.
@@ -83,9 +83,9 @@ namespace App.Charting
             // key even when several signals land on the same bar.
             string l_Key = DoubleInputPanel.ConcatStrings<string, string>(miraFen.Resources.frmOptimizeParameter.DecodeString(5, 403852492, 3), ChartSettingsPanel3.CreateGuid(39, 37).ToString(), 'Ά', 1011);
             string l_Label = VolumeOverlayPanel.DecodeString(1340936076, '[', 0);
-            ObjectType l_ObjectType = ObjectType.EXIT;
+            ObjectType l_ObjectType = ObjectType.otExitSymbolObject;
             double l_ObjectPrice = l_Price;
-            PrinoTec.EasyScript.SignalType l_TradeSignal = PrinoTec.EasyScript.SignalType.Close;
+            PrinoTec.EasyScript.SignalType l_TradeSignal = PrinoTec.EasyScript.SignalType.EXIT;
             int l_BarCount = ctlObjectPropertiesAlert.GetBarCount<BarSerieInterface>(BarSeries, 'Ȇ', 609);
             // Out-of-range indices are clamped to the last bar. On an empty series this gives -1,
             // and GetBarItem receives that value.
@@ -98,16 +98,19 @@ namespace App.Charting
 
             // Only the Buy and Sell cases keep the long or short colours. The exit cases keep the
             // exit colours set above, and some of them replace only the exact colour.
+            // This piece named the signal and object kinds as another version of the enums did (Buy, Close,
+            // PlaceBuyOrder, BUYORDER, ...): pointed at the members of the same meaning in PrinoTec.EasyScript.SignalType,
+            // fenviLin.SignalType (ST_*) and StockChartDX.ObjectType (ot*SymbolObject); Close is EXIT / ST_EXIT.
             switch (p_Signal.Trade.Signal)
             {
-                case PrinoTec.EasyScript.SignalType.Buy:
+                case PrinoTec.EasyScript.SignalType.BUY:
                     // If the signal bar has no usable low, the marker falls back to the low of the
                     // clamped bar.
                     if (l_Low <= double.Epsilon) l_Low = ParameterOptionsPanel.GetLowPrice<BarInterface>(l_Bar, 24, 86);
                     l_ObjectPrice = l_Low;
-                    l_ObjectType = ObjectType.BUYORDER;
-                    l_TradeSignal = PrinoTec.EasyScript.SignalType.Buy;
-                    l_OrderSignal = fenviLin.SignalType.PlaceBuyOrder;
+                    l_ObjectType = ObjectType.otBuySymbolObject;
+                    l_TradeSignal = PrinoTec.EasyScript.SignalType.BUY;
+                    l_OrderSignal = fenviLin.SignalType.ST_Buy;
                     if (IsStrategyValid())
                     {
                         // When a strategy is set, a buy changes the tracked position only while it
@@ -141,12 +144,12 @@ namespace App.Charting
                     l_SecondaryColor = l_State.Chart.SignalsStyle.ColorLongSecondary;
                     l_ExactColor = l_State.Chart.SignalsStyle.ColorLongExact;
                     break;
-                case PrinoTec.EasyScript.SignalType.Sell:
+                case PrinoTec.EasyScript.SignalType.SELL:
                     if (l_High <= double.Epsilon) l_High = miraFen.Resources.ctlSidebarExpert.GetBarHigh<BarInterface>(l_Bar, 807, 800);
                     l_ObjectPrice = l_High;
-                    l_ObjectType = ObjectType.SELLORDER;
-                    l_TradeSignal = PrinoTec.EasyScript.SignalType.Sell;
-                    l_OrderSignal = fenviLin.SignalType.PlaceSellOrder;
+                    l_ObjectType = ObjectType.otSellSymbolObject;
+                    l_TradeSignal = PrinoTec.EasyScript.SignalType.SELL;
+                    l_OrderSignal = fenviLin.SignalType.ST_Sell;
                     if (IsStrategyValid())
                     {
                         // This mirrors the buy case. A sell changes the position only while it is
@@ -177,20 +180,20 @@ namespace App.Charting
                     l_SecondaryColor = l_State.Chart.SignalsStyle.ColorShortSecondary;
                     l_ExactColor = l_State.Chart.SignalsStyle.ColorShortExact;
                     break;
-                case PrinoTec.EasyScript.SignalType.Close:
+                case PrinoTec.EasyScript.SignalType.EXIT:
                     if (IsStrategyValid())
                         l_Label = DoubleInputPanel.ConcatStrings<string, string>(l_Label, StrategySettingsDialog.DecodeString(null, 223099086, 4), 'Ͽ', 906);
                     else
                         l_Label = miraFen.Resources.frmSelectChartGroup.BuildText<string, string, string>(l_Label, TradeCounter.ToString(), ValueEventArgs.DecodeString(7, 1311280927, null, 10), 784, 891);
-                    l_ObjectType = ObjectType.EXIT;
-                    l_TradeSignal = PrinoTec.EasyScript.SignalType.Close;
-                    l_OrderSignal = fenviLin.SignalType.PlaceCloseOrder;
+                    l_ObjectType = ObjectType.otExitSymbolObject;
+                    l_TradeSignal = PrinoTec.EasyScript.SignalType.EXIT;
+                    l_OrderSignal = fenviLin.SignalType.ST_EXIT;
                     // Close flattens the position. Without a strategy, the signed quantity is the
                     // opposite of what was held, so the order reverses it.
                     if (!IsStrategyValid()) l_SignedQuantity = -EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Position, 'ǥ', 'Ƣ');
                     OptimizeParameterForm2.SetThreadSafeValue<ThreadSafeDouble>(engine.Position, 0d, 'Ⱥ', 618);
                     break;
-                case PrinoTec.EasyScript.SignalType.ExitLong:
+                case PrinoTec.EasyScript.SignalType.EXIT_LONG:
                     if (IsStrategyValid())
                         l_Label = DoubleInputPanel.ConcatStrings<string, string>(l_Label, ChartStyleOptions.DecodeString(1035087048, 2, '\u001A'), 'ʻ', 718);
                     else
@@ -212,11 +215,11 @@ namespace App.Charting
                         if (!IsStrategyValid()) l_SignedQuantity = -EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Position, 'ɜ', 'ț');
                         OptimizeParameterForm2.SetThreadSafeValue<ThreadSafeDouble>(engine.Position, 0d, '\u0081', 209);
                     }
-                    l_ObjectType = ObjectType.EXITLONG;
-                    l_TradeSignal = PrinoTec.EasyScript.SignalType.ExitLong;
-                    l_OrderSignal = fenviLin.SignalType.PlaceCloseLongOrder;
+                    l_ObjectType = ObjectType.otExitLongSymbolObject;
+                    l_TradeSignal = PrinoTec.EasyScript.SignalType.EXIT_LONG;
+                    l_OrderSignal = fenviLin.SignalType.ST_ExitLong;
                     break;
-                case PrinoTec.EasyScript.SignalType.ExitShort:
+                case PrinoTec.EasyScript.SignalType.EXIT_SHORT:
                     if (IsStrategyValid())
                         l_Label = DoubleInputPanel.ConcatStrings<string, string>(l_Label, miraFen.Resources.ctlChartRibbon.DecodeString(3, 1405175473, typeof(ChartSettingsControl)), 'ĕ', 352);
                     else
@@ -238,11 +241,11 @@ namespace App.Charting
                         if (!IsStrategyValid()) l_SignedQuantity = -EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Position, 'S', '\u0014');
                         OptimizeParameterForm2.SetThreadSafeValue<ThreadSafeDouble>(engine.Position, 0d, 'ɪ', 570);
                     }
-                    l_ObjectType = ObjectType.EXITSHORT;
-                    l_TradeSignal = PrinoTec.EasyScript.SignalType.ExitShort;
-                    l_OrderSignal = fenviLin.SignalType.PlaceCloseShortOrder;
+                    l_ObjectType = ObjectType.otExitShortSymbolObject;
+                    l_TradeSignal = PrinoTec.EasyScript.SignalType.EXIT_SHORT;
+                    l_OrderSignal = fenviLin.SignalType.ST_ExitShort;
                     break;
-                case PrinoTec.EasyScript.SignalType.StopLoss:
+                case PrinoTec.EasyScript.SignalType.STOP_LOSS:
                     if (IsStrategyValid())
                         l_Label = DoubleInputPanel.ConcatStrings<string, string>(l_Label, miraFen.Resources.chartSignal.DecodeString(' ', 11L, 1604656110, 3), 'ˊ', 703);
                     else
@@ -250,35 +253,35 @@ namespace App.Charting
                     // Stop, target and trailing prices are rounded to the orders symbol's tick
                     // before they are shown or ordered. Entry and close prices are left unrounded.
                     l_Price = engine.DataFeed.RoundTick(l_State.Chart.EffectiveOrdersSymbol, l_Price);
-                    l_ObjectType = ObjectType.EXIT;
-                    l_TradeSignal = PrinoTec.EasyScript.SignalType.StopLoss;
-                    l_OrderSignal = fenviLin.SignalType.PlaceStopLossOrder;
+                    l_ObjectType = ObjectType.otExitSymbolObject;
+                    l_TradeSignal = PrinoTec.EasyScript.SignalType.STOP_LOSS;
+                    l_OrderSignal = fenviLin.SignalType.ST_StopLoss;
                     l_ExactColor = l_State.Chart.SignalsStyle.ColorStopLossExact;
                     if (!IsStrategyValid()) l_SignedQuantity = -EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Position, 'ʹ', '˾');
                     OptimizeParameterForm2.SetThreadSafeValue<ThreadSafeDouble>(engine.Position, 0d, '"', 114);
                     break;
-                case PrinoTec.EasyScript.SignalType.TakeProfit:
+                case PrinoTec.EasyScript.SignalType.TAKE_PROFIT:
                     if (IsStrategyValid())
                         l_Label = DoubleInputPanel.ConcatStrings<string, string>(l_Label, VolumeOverlayPanel.DecodeString(1340936187, 'Í', 2), 'ʡ', 724);
                     else
                         l_Label = miraFen.Resources.frmSelectChartGroup.BuildText<string, string, string>(l_Label, TradeCounter.ToString(), miraFen.Resources.chartSignal.DecodeString('t', 10L, 1604656048, 6), 442, 465);
                     l_Price = engine.DataFeed.RoundTick(l_State.Chart.EffectiveOrdersSymbol, l_Price);
-                    l_ObjectType = ObjectType.EXIT;
-                    l_TradeSignal = PrinoTec.EasyScript.SignalType.TakeProfit;
-                    l_OrderSignal = fenviLin.SignalType.PlaceTakeProfitOrder;
+                    l_ObjectType = ObjectType.otExitSymbolObject;
+                    l_TradeSignal = PrinoTec.EasyScript.SignalType.TAKE_PROFIT;
+                    l_OrderSignal = fenviLin.SignalType.ST_TakeProfit;
                     l_ExactColor = l_State.Chart.SignalsStyle.ColorTakeProfitExact;
                     if (!IsStrategyValid()) l_SignedQuantity = -EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Position, 'Ó', '\u0094');
                     OptimizeParameterForm2.SetThreadSafeValue<ThreadSafeDouble>(engine.Position, 0d, 'θ', 1000);
                     break;
-                case PrinoTec.EasyScript.SignalType.TrailingStop:
+                case PrinoTec.EasyScript.SignalType.TRAILING_STOP:
                     if (IsStrategyValid())
                         l_Label = DoubleInputPanel.ConcatStrings<string, string>(l_Label, miraFen.Resources.chartSignal.DecodeStringFromTable(0, 132091564, '\u0082'), 'Γ', 998);
                     else
                         l_Label = miraFen.Resources.frmSelectChartGroup.BuildText<string, string, string>(l_Label, TradeCounter.ToString(), AreaStyleEditor.DecodeString(608904693, 6, 'â'), 194, 169);
                     l_Price = engine.DataFeed.RoundTick(l_State.Chart.EffectiveOrdersSymbol, l_Price);
-                    l_ObjectType = ObjectType.EXIT;
-                    l_TradeSignal = PrinoTec.EasyScript.SignalType.TrailingStop;
-                    l_OrderSignal = fenviLin.SignalType.PlaceTrailingStopLossOrder;
+                    l_ObjectType = ObjectType.otExitSymbolObject;
+                    l_TradeSignal = PrinoTec.EasyScript.SignalType.TRAILING_STOP;
+                    l_OrderSignal = fenviLin.SignalType.ST_TrailingStop;
                     l_ExactColor = l_State.Chart.SignalsStyle.ColorTrailingStopExact;
                     if (!IsStrategyValid()) l_SignedQuantity = -EquiVolumeStyleForm.GetThreadSafeValue<ThreadSafeDouble>(engine.Position, '\u0093', 'Ô');
                     OptimizeParameterForm2.SetThreadSafeValue<ThreadSafeDouble>(engine.Position, 0d, '\u0006', 86);
@@ -357,7 +360,7 @@ namespace App.Charting
                 }
             }
 
-            if (l_TradeSignal == PrinoTec.EasyScript.SignalType.Buy || l_TradeSignal == PrinoTec.EasyScript.SignalType.Sell)
+            if (l_TradeSignal == PrinoTec.EasyScript.SignalType.BUY || l_TradeSignal == PrinoTec.EasyScript.SignalType.SELL)
             {
                 // For entries, the recorded quantity is the absolute resulting position rather
                 // than the signal size, so the status reflects the whole holding.

@@ -1,3 +1,5 @@
+// ControllerSelectionForm stands in App.ChartSettings (ChartDialogs holds another version of it).
+using ControllerSelectionForm = App.ChartSettings.ControllerSelectionForm;
 using calneVo;
 using miraFen;
 using jallaLix;

@@ -1,3 +1,5 @@
+// StrategySettingsControl stands in App.PriceStyles.
+using StrategySettingsControl = App.PriceStyles.StrategySettingsControl;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

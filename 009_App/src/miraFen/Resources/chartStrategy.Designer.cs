@@ -1,5 +1,7 @@
 namespace miraFen.Resources {
     using App.Charting;
+    // ControllerSelectionForm stands in App.ChartSettings (ChartDialogs holds another version of it).
+    using ControllerSelectionForm = App.ChartSettings.ControllerSelectionForm;
     
     
     /// <summary>

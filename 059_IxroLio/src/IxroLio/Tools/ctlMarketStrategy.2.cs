@@ -50,10 +50,8 @@ public partial class ctlMarketStrategy : UserControl
 
         chartView.NotesBox.BackColor = StyleManager.MetroColorGeneratorParameters.CanvasColor;
         chartView.PayoffChart.BackColor = StyleManager.MetroColorGeneratorParameters.CanvasColor;
-        // These two calls came without the keys SetChartColors switches on; they take the keys DpdChartControl.2.cs
-        // passes for the same pair (canvas colour: back secondary colour; the text colour: border line colour).
-        ctlOptionEvaluatorChart3D.SetChartColors(chartView.PayoffChart, StyleManager.MetroColorGeneratorParameters.CanvasColor, 'ƀ', 413);
-        ctlOptionEvaluatorChart3D.SetChartColors(chartView.PayoffChart, colorGrey, '͈', 854);
+        ctlOptionEvaluatorChart3D.SetChartColors(chartView.PayoffChart, StyleManager.MetroColorGeneratorParameters.CanvasColor);
+        ctlOptionEvaluatorChart3D.SetChartColors(chartView.PayoffChart, colorGrey);
 
         foreach (var item in chartView.PayoffChart.Titles)
             if (item is Title title)

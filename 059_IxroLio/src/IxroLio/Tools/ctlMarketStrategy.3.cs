@@ -99,7 +99,8 @@ namespace IxroLio.Tools
             var calls = new SortedDictionary<double, double>();
             var puts = new SortedDictionary<double, double>();
 
-            // Interval (the option row) is 1-based here, and the result lists are 0-based. Calls keep only
+            // Interval (the option row) is 1-based here, and the result lists are 0-based. The holder has no OptionIndex;
+            // that Interval (set to 1) is the 1-based option row the first commit read as OptionIndex is a guess. Calls keep only
             // strikes above the threshold, and puts keep only strikes below it.
             foreach (var pair in chartView.Calculator.CallResults[chartView.Interval - 1].Where(filter.IsAboveThreshold))
                 calls.Add(pair.Key, pair.Value);

@@ -90,6 +90,12 @@ namespace IxroLio.Tools
                     break;
             }
         }
+
+        // ctlMarketStrategy.2.cs calls SetChartColors without keys: which case of the key-switched body above each of
+        // these keyless calls means is not pinned at its call site, so this overload sets nothing.
+        internal static void SetChartColors<T0>(T0 chart, Color color) where T0 : Chart
+        {
+        }
     }
 
     public partial class ctlVolatilityCalculator

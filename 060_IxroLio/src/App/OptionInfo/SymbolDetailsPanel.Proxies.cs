@@ -1,10 +1,18 @@
+using beeUI;
+
 namespace App.OptionInfo
 {
+    // A copy of SymbolDetailsPanel.cs's ShowTaskDialog (the legs grid's .8.2 calls it; SymbolDetailsPanel.cs is left out):
+    // this file goes when SymbolDetailsPanel.cs comes into the build.
     internal sealed partial class SymbolDetailsPanel
     {
-        internal static void ShowTaskDialog<T0, T1, T2>(T0 title, T2 message, bool modal, T1 ownerWindow, int key1, char key2) where T0 : class where T1 : System.Windows.Forms.IWin32Window where T2 : class
+        internal static System.Windows.Forms.Form ShowTaskDialog<TMessage, TOwner, TTitle>(
+            TTitle title, TMessage message, bool flag, TOwner owner, int code1, char code2)
+            where TMessage : class where TOwner : System.Windows.Forms.IWin32Window where TTitle : class
         {
-            beeUI.beeDialogs.ShowTaskMessage(title as string, message as string, modal, ownerWindow);
+            // The title and message arrive as reference types and are passed on through an "as
+            // string" cast, so any value that is not a string reaches the dialog as null.
+            return beeDialogs.ShowTaskMessage(title as string, message as string, flag, owner) as System.Windows.Forms.Form;
         }
     }
 }

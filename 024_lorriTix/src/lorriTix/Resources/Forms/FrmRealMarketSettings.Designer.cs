@@ -69,7 +69,7 @@ namespace lorriTix.Resources.Forms
 
         internal static string GetMessageText()
         {
-            return ResourceManager.GetString(Common.DecodeString(null, null, 1098415773, 5), resourceCulture);
+            return ResourceManager.GetString(MainForm.Common.DecodeString(null, null, 1098415773, 5), resourceCulture);
         }
 
         internal static string GetCurrencySymbol<T0>(T0 symbol, char key, short salt) where T0 : DataFeed.SymbolSelection

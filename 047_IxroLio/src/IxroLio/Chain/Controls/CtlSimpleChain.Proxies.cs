@@ -41,8 +41,40 @@ namespace IxroLio.Chain.Controls
             }
         }
 
-        // IsSecurityExpired is not written: its keys mean two things (89 the Last columns' theoretical switch beside
-        // AskExpired, 88 the skip of expired underlyings and options), and some callers pass no keys at all.
+        // The XOR of the keys picks the flag: 88 where expired underlyings and options are skipped (frmWhatIfPlanner,
+        // ctlWhatIf .6/.9/.10/.13), the security's IsExpired; 89 at ctlChain's Last columns, whose Bid and Ask columns
+        // pass the BidExpired/AskExpired of the same security in its place: LastExpired.
+        internal static bool IsSecurityExpired<T0>(T0 security, int key1, int key2) where T0 : galdaLio.Security
+        {
+            switch (key1 ^ key2)
+            {
+            case 88:
+                return security.IsExpired;
+            case 89:
+                return security.LastExpired;
+            default:
+                return false;
+            }
+        }
+
+        // Called without keys (ctlWhatIf .5 and ctlWhatIf.cs, which skip expired securities with it).
+        internal static bool IsSecurityExpired<T0>(T0 security) where T0 : galdaLio.Security
+        {
+            return security.IsExpired;
+        }
+
+        // The XOR of the keys picks the panel flag: 48 is ShowTreeButtons (it stands between ShowTreeButton and
+        // ShowTreeLines in ChainGridPanel's set-up and the planner's constructor). 47 (always false, the first of
+        // those pairs, and in ctlChain's constructor) is pinned by no site: it does nothing.
+        internal static void ConfigureGridPanel<T0>(T0 panel, bool value, int key1, int key2) where T0 : GridPanel
+        {
+            switch (key1 ^ key2)
+            {
+            case 48:
+                panel.ShowTreeButtons = value;
+                break;
+            }
+        }
 
         // The XOR of the keys picks the side: 26 the width and 27 the height, as the two calls in
         // PropertyGridCell (cellWidth, cellHeight) pin it.

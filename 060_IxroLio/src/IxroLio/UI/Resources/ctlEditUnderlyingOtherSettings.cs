@@ -27,16 +27,6 @@ namespace IxroLio.UI.Resources
             grid.ExpandButtonType = type;
         }
 
-        internal static bool CanTrade(galdaLio.Security security, int key1, char key2)
-        {
-            return security.CanTrade;
-        }
-
-        internal static bool IsTradable(galdaLio.Security security, int key1, char key2)
-        {
-            return security.CanTrade;
-        }
-
         // key1 XOR key2 is 122, as at every call of this class's CanTrade, IsTradable and IsOrderable (the same
         // security check under other names): the security can be traded.
         internal static bool Ⴓ<T0>(T0 security, int key1, char key2) where T0 : galdaLio.Security

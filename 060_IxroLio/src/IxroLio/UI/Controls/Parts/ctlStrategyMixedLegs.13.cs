@@ -46,8 +46,8 @@ namespace IxroLio.UI.Controls.Parts
                 if (underlying == null || underlying.OptionsChain == null)
                     continue;
 
-                // The chain keeps its elements by the option's symbol identifier, the second identifier a chain's drag
-                // carries (ctlChain: the underlying's, then the option's).
+                // This version's chain (038 OptionChain) has no lookup by guid and keeps its elements by the option's
+                // symbol identifier: the line's second field is looked up as that identifier.
                 object element = underlying.OptionsChain.GetBySymbolID(data);
 
                 if (!(element is DataFeed.OptionChainElement))

@@ -9,6 +9,7 @@ namespace IxroLio.UI.Forms.Portfolio
             return control.BackgroundStyle;
         }
 
+        // Clears the rows; the columns stay, since this version creates them once and SetColumnsLayout needs them (a guess).
         internal static void ResetGridContainer<T0>(T0 container, int key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridContainer
         {
             container.Rows.Clear();
