@@ -28,9 +28,8 @@ namespace Tests.StepN6
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            var requests = new List<List<string>>();
             var stop = new CancellationTokenSource();
-            Task server = Task.Run(() => Serve(listener, requests, stop.Token));
+            Task server = Task.Run(() => Serve(listener, stop.Token));
 
             var feed = new IBDataFeed();
             var login = (LoginControl)feed.GetLoginControl();
@@ -69,8 +68,8 @@ namespace Tests.StepN6
                 new object[] { order.Side, order.Quantity, order.GenericOrderType, order.BrokerParameters.Account, order.SymbolSelection.ContractID });
         }
 
-        /// <summary>Answers the handshake and the account list as TWS (server version 176) does, and records every request.</summary>
-        private static void Serve(TcpListener listener, List<List<string>> requests, CancellationToken stop)
+        /// <summary>Answers the handshake and the account list as TWS (server version 176) does.</summary>
+        private static void Serve(TcpListener listener, CancellationToken stop)
         {
             using (TcpClient tws = listener.AcceptTcpClient())
             {
@@ -82,7 +81,6 @@ namespace Tests.StepN6
                     List<string> request;
                     try { request = Encoding.ASCII.GetString(ReadFrame(stream)).TrimEnd('\0').Split('\0').ToList(); }
                     catch (Exception) { return; }
-                    lock (requests) requests.Add(request);
                     switch (request[0])
                     {
                         case "71": // START_API: the next valid order id and the managed accounts

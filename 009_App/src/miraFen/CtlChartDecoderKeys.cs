@@ -8,11 +8,6 @@ namespace miraFen
         internal sealed class OrderHolder { }
     }
 
-    public partial class CtlTextEditor
-    {
-        internal sealed class FontHelper { }
-    }
-
     internal sealed class ChartResourceAnchor { }
     internal sealed class ResourceKeyAlpha { }
     internal sealed class ResourceKeyEta { }
@@ -27,6 +22,11 @@ namespace App.Charting
         internal sealed class DecoderKey { }
         internal sealed class StyleChangedHandler { }
         internal sealed class ႥႷႰ { }
+    }
+
+    internal sealed partial class AlertsPanel
+    {
+        internal sealed class SignalRunner { }
     }
 
     internal partial class CancelOrderDialog
@@ -95,4 +95,22 @@ internal sealed class LayoutHolder
     internal sealed class FixedBlock32 { }
     internal sealed class FixedBlock48 { }
     internal sealed class FixedBlock120 { }
+}
+
+namespace miraFen.Controls
+{
+    public partial class CtlTextEditor
+    {
+        internal sealed class FontHelper { }
+    }
+}
+
+namespace miraFen.Resources
+{
+    // The resource class ctlChart (the string-table lookups in chartStrategy.Designer.cs name these in it).
+    internal sealed partial class ctlChart
+    {
+        internal sealed class ChartKeyPair { }
+        internal sealed class BarsByPeriodicity { }
+    }
 }

@@ -39,7 +39,7 @@ namespace miraFen
                     continue;
                 foreach (string key in (List<string>)objects)
                 {
-                    var drawing = ChartTools.GetDrawingObject(StockChartX1, key);
+                    var drawing = StockChartX1.GetDrawingObjectData(key); // ChartTools.GetDrawingObject: the control holds it as GetDrawingObjectData
                     // Only entries that resolve to a DrawingObject are stored; keys for other
                     // chart objects are ignored.
                     if (!(drawing is DrawingObject))
@@ -72,7 +72,7 @@ namespace miraFen
             var template = new ChartTemplate
             {
                 Selection = new ChartSelection(ChartSelection),
-                OrdersSymbol = EffectiveOrdersSymbol != null && EffectiveOrdersSymbol.CompareTo(ChartSelection?.SymbolSelection) == 0 ? null : EffectiveOrdersSymbol,
+                OrdersSymbol = EffectiveOrdersSymbol != null && EffectiveOrdersSymbol.CompareForOrders(ChartSelection?.SymbolSelection) == 0 ? null : EffectiveOrdersSymbol, // CompareTo: SymbolSelection compares as CompareForOrders
                 HistoricalDataID = objectProperties.CurrentId.Value,
                 HistoricalSeriesPanelIndex = objectProperties.HistoricalPanelIndex,
                 PriceStyle = CurrentPriceStyle,
@@ -80,7 +80,7 @@ namespace miraFen
                 ThreeDBars = StockChartX1.ThreeDStyle,
                 ShowXLine = StockChartX1.ScrollLines.ShowVerticalLine,
                 ShowYLine = StockChartX1.ScrollLines.ShowHorizontalLine,
-                ShowPanelsSeparator = StockChartX1.ShowPanelsSeparator,
+                ShowPanelsSeparator = StockChartX1.HorizontalSeparators, // the control holds the panel separators under this name (ctlChart.14)
                 DarvasBoxes = StockChartX1.DarvasBoxes,
                 UseSemiLogScale = StockChartX1.ScaleType == YAxisScaleType.SEMILOG,
                 ForeColor = StockChartX1.ChartForeColor.ToInt(),
@@ -109,7 +109,7 @@ namespace miraFen
             };
 
             template.HistoricalSeriesHeaderPosition = D2DPoint.NaN;
-            template.ChartFont = StockChartX1.Font;
+            template.ChartFont = ChartFont.FromFont(StockChartX1.Font); // the template holds a ChartFont
             //Manual orders
             template.ManualChartOrders.AddRange(ManualChartOrders);
             template.ChartGroup = SelectedChartGroup;
@@ -129,7 +129,7 @@ namespace miraFen
             {
                 // Each parameter set is copied so later edits on the chart do not alter the saved
                 // template; a null entry stays null.
-                var parameters = item.Value == null ? null : item.Value.Copy();
+                var parameters = item.Value == null ? null : item.Value.CreateCopy(); // Copy: held as CreateCopy
                 template.PriceStyleParametersMap.AddOrUpdate(item.Key, parameters, (t, oldValue) =>
                 {
                     oldValue = parameters;

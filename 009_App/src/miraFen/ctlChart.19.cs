@@ -89,7 +89,7 @@ namespace miraFen
             StockChartX1.SetObjectColor(miraFen.Resources.chartSignal.DecodeStringFromTable(5, 132091850, '\u008C'), D2DColor.FromGDIColor(lineColor));
             StockChartX1.SetObjectStyle(miraFen.Resources.chartSignal.DecodeStringFromTable(0, 132091855, '\u009C'), LineStyle.Dash);
             StockChartX1.SetObjectWeight(miraFen.Resources.chartSignal.DecodeStringFromTable(1, 132091854, 'y'), 1);
-            StockChartX1.SetObjectFillStyle(miraFen.Resources.chartSignal.DecodeStringFromTable(3, 132091852, 'ú'), FillStyle.Hollow);
+            StockChartX1.SetObjectFillStyle(miraFen.Resources.chartSignal.DecodeStringFromTable(3, 132091852, 'ú'), FillStyle.fsTransparent); // Hollow: another version's name for the transparent fill
             StockChartX1.SetObjectZOrder(miraFen.Resources.chartSignal.DecodeStringFromTable(6, 132091849, 'b'), (ZOrder)1);
 
             // Both anchor values are set to the exit price again after styling, so the line stays

@@ -214,7 +214,7 @@ namespace miraFen
                 {
                     // Without an orders selection the feed name is shown unformatted and no orders
                     // symbol is added.
-                    dataFeed = chartSelection.DataFeed?.DataFeedName;
+                    dataFeed = DataFeed.AvailableDataFeeds.GetByChartSelection(chartSelection)?.DataFeedName; // a selection's feed is looked up by AvailableDataFeeds
 
                     if (ShowTradingAccount)
                     {

@@ -103,7 +103,8 @@ namespace miraFen
                 var selection = ChartSelection;
                 if (selection == null)
                     return;
-                analyzerUI.myUiController.Calcola_Apri_Load_AssegnaReportAForm_Asynk(bt2, "", selection.SymbolSelection.Symbol, ChartSelectionExtensions.ToTimeFrame(selection), ItaretionMethod.Close_WithBiasCorrection, objectProperties.SessionId, BeckTestEngineOptions.DataFeedMode | BeckTestEngineOptions.MultiThreading | BeckTestEngineOptions.HighPerformance, beeAnalyzer.GeneralReportTemplateApplicationMode_Enum.TemplateName);
+                // Other versions' enum names, pointed at this version's members of the same meaning: Close_WithBiasCorrection -> ByDataSerie.
+                analyzerUI.myUiController.Calcola_Apri_Load_AssegnaReportAForm_Asynk(bt2, "", selection.SymbolSelection.Symbol, ChartSelectionExtensions.ToTimeFrame(selection), ItaretionMethod.ByDataSerie, objectProperties.SessionId, BeckTestEngineOptions.DataFeedMode | BeckTestEngineOptions.MultiThreading | BeckTestEngineOptions.HighPerformance, beeAnalyzer.GeneralReportTemplateApplicationMode_Enum.TemplateName);
             }
             catch { }
         }
@@ -188,7 +189,8 @@ namespace miraFen
                     {
                         // A failed run is logged and saved, then leaves bt null, so no result is
                         // added and the outer handler never sees it.
-                        bt = GoBackTestUtility.RunExpert(bt2, "", EffectiveOrdersSymbol.Symbol, timeFrame, ItaretionMethod.Close_WithBiasCorrection, objectProperties.SessionId, BeckTestEngineOptions.DataFeedMode | BeckTestEngineOptions.MultiThreading | BeckTestEngineOptions.HighPerformance);
+                        // Other versions' enum names, pointed at this version's members of the same meaning: Close_WithBiasCorrection -> ByDataSerie.
+                        bt = GoBackTestUtility.RunExpert(bt2, "", EffectiveOrdersSymbol.Symbol, timeFrame, ItaretionMethod.ByDataSerie, objectProperties.SessionId, BeckTestEngineOptions.DataFeedMode | BeckTestEngineOptions.MultiThreading | BeckTestEngineOptions.HighPerformance);
                     }
                     catch (Exception ex)
                     {

@@ -260,13 +260,13 @@ namespace miraFen
 							}
 							if (!string.IsNullOrEmpty(chartHost.orderChart.GetStrategyName())
 								&& !string.IsNullOrEmpty(chartHost.AlertView.GetAlertText())
-								&& objectProperties.Positions.Count > 0)
+								&& objectProperties.OrdersById.Count > 0) // Positions: the orders CalculatePL sums, held as OrdersById
 							{
 								CalculatePL();
 							}
 							// Queues an update only when there is something to show: an indicator
 							// name, a trade, order settings or open positions.
-							if (!string.IsNullOrEmpty(value) || value2 != null || value4 is OrderSettings || objectProperties.Positions.Count > 0)
+							if (!string.IsNullOrEmpty(value) || value2 != null || value4 is OrderSettings || objectProperties.OrdersById.Count > 0)
 							{
 								PendingAction2 key = new PendingAction2
 								{

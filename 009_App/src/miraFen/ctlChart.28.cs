@@ -80,7 +80,7 @@ namespace miraFen
 			switch (SelectChartGroupForm2.GetOrderStatus<RealMarketOrder>(order, 285, 'ė'))
 			{
 			case OrderStatus.New:
-			case OrderStatus.Pending:
+			case OrderStatus.InBook: // Pending: another version's name for a placed order
 				// A session is created only if none exists for this order ID, so repeated New or
 				// Pending events for one order do not add duplicate hosts.
 				if (!(GetSession(order.ID) is OrderChartHost))

@@ -265,7 +265,8 @@ namespace miraFen
                 // are dropped.
                 if (chartControl == null)
                 {
-                    return VolumeOverlay.Default;
+                    // Default is another version's name for None.
+                    return VolumeOverlay.None;
                 }
                 return chartControl.VolumeOverlay;
             }

@@ -135,7 +135,7 @@ namespace miraFen
             // the feed. A refused change re-applies the current periodicity and interval to the
             // series header so the ribbon shows the time frame actually in use.
             if ((p == Periodicity.Ticks || (p == Periodicity.Minutely && Periodicity == Periodicity.Second))
-                && !features.HasFlag(DatafeedFeatures.TickData))
+                && !features.HasFlag(DatafeedFeatures.TickHistoricalData)) // TickData: another version's name
             {
                 ParameterOptionsPanel.ShowMessageForm<IWin32Window, string, string>(Resources.ctlChartRibbon.LocalizedTextSeven(), Resources.ctlChartRibbon.LocalizedTextSix(), true, null, '\u008D', 209);
                 OrderSettings.ApplyTimeFrame(objectProperties.SeriesHeader, Periodicity, Interval, true, 245, 137);

@@ -284,7 +284,7 @@ namespace miraFen
 		{
 			public OrderSettings PrimaryStore;
 
-			public App.ChartSettings.TradeState SecondaryStore;
+			public TradeState SecondaryStore;
 
 			public string CacheLabel = string.Empty;
 		}

@@ -31,7 +31,8 @@ namespace miraFen
             if (objectProperties.SeriesHeader != null)
             {
                 // The volume overlay starts hidden each time the view is set up.
-                objectProperties.SeriesHeader.VolumeOverlay = VolumeOverlay.Hide;
+                // The header sets its overlay through SetVolumeOverlay; Hide is another version's name for None.
+                objectProperties.SeriesHeader.SetVolumeOverlay(VolumeOverlay.None);
 
                 objectProperties.SeriesHeader.OnChangeSymbol +=
                     HandleSymbolSelection;
@@ -129,7 +130,7 @@ namespace miraFen
             {
                 // The template takes the chart's current font, so it matches what is already
                 // shown.
-                template.ChartFont = miraFen.Resources.frmEditData.CloneFont(StockChartX1.Font, 986, 'Ξ');
+                template.ChartFont = ChartFont.FromFont(miraFen.Resources.frmEditData.CloneFont(StockChartX1.Font, 986, 'Ξ')); // the template holds a ChartFont
 
                 // Every available price style is synced: styles with parameters are added or
                 // overwritten, and styles without them are removed, so the map never keeps entries

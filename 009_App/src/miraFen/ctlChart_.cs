@@ -16,7 +16,7 @@ namespace miraFen
         /// Wires the chart panel, order chart and backtest chart to this control. Any exception is
         /// logged, not rethrown, so a failing binder leaves the steps after it unbound.
         /// </summary>
-        private void BindChartHandlers(string title, App.ChartSettings.TradeState tradeState, OrderSettings orderSettings)
+        private void BindChartHandlers(string title, TradeState tradeState, OrderSettings orderSettings)
         {
             try
             {

@@ -37,7 +37,8 @@ namespace miraFen
 
                 // Text placed through guidText takes the saved RayLine style, not a text style. A
                 // missing record leaves the object with the chart's own defaults.
-                var attribs = AlertSettingsForm.LoadAlertRecord(ObjectType.RayLine) as ChartSeriesStyle;
+                // Other versions' enum names, pointed at this version's members of the same meaning: RayLine -> CHART_RAY.
+                var attribs = AlertSettingsForm.LoadAlertRecord(ObjectType.CHART_RAY) as ChartSeriesStyle;
                 if (attribs == null)
                     return;
 

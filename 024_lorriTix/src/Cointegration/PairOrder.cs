@@ -296,7 +296,9 @@ namespace Cointegration
                         filledQuantity = filled;
                     }
                     break;
-                case OrderStatus.Closed:
+                // The closed status is 038's PartialAndConcluded: its order ends keeping its fill,
+                // as 027's PaperTrade3 handles it beside Filled (fill kept, end time stamped).
+                case OrderStatus.PartialAndConcluded:
                     if (Math.Abs(order.FilledQuantity) > double.Epsilon)
                     {
                         price = order.FilledPrice;
@@ -345,7 +347,7 @@ namespace Cointegration
             {
                 case OrderStatus.Partial:
                 case OrderStatus.Filled:
-                case OrderStatus.Closed:
+                case OrderStatus.PartialAndConcluded:
                     return filledQuantity;
                 case OrderStatus.Cancelled:
                 case OrderStatus.NoExec:
@@ -356,13 +358,13 @@ namespace Cointegration
         }
 
         /// <summary>
-        /// Manual limits always use the stored price, even zero. Other limits use a stored price
+        /// Manual limits (038's USER_DEFINED_PRICE) always use the stored price, even zero. Other limits use a stored price
         /// above zero, then zero once canceled or rejected. Otherwise the price comes from the
         /// current quote.
         /// </summary>
         public double GetExitPrice()
         {
-            if (limitType == TradeLimitPrice.Manual)
+            if (limitType == TradeLimitPrice.USER_DEFINED_PRICE)
                 return price;
             if (price > 0d)
                 return price;
@@ -385,7 +387,7 @@ namespace Cointegration
                         result = filledQuantity;
                     break;
                 case OrderStatus.Filled:
-                case OrderStatus.Closed:
+                case OrderStatus.PartialAndConcluded:
                     result = filledQuantity;
                     break;
                 case OrderStatus.Cancelled:
@@ -406,7 +408,7 @@ namespace Cointegration
             switch (newStatus)
             {
                 case OrderStatus.Filled:
-                case OrderStatus.Closed:
+                case OrderStatus.PartialAndConcluded:
                     ExpiryTime = DateTime.Now;
                     break;
                 case OrderStatus.Cancelled:
@@ -448,7 +450,8 @@ namespace Cointegration
             {
                 case OrderStatus.New:
                     return "New";
-                case OrderStatus.Submitted:
+                // Submitted is 038's InBook (shown there as placed).
+                case OrderStatus.InBook:
                     return "Submitted";
                 case OrderStatus.Partial:
                     return "Partially filled";
@@ -460,7 +463,7 @@ namespace Cointegration
                     return "Rejected";
                 case OrderStatus.NoStatus:
                     return "None";
-                case OrderStatus.Closed:
+                case OrderStatus.PartialAndConcluded:
                     return "Closed";
                 default:
                     return string.Empty;
@@ -473,21 +476,21 @@ namespace Cointegration
             {
                 case TradeLimitPrice.MARKET:
                     return "Market";
-                case TradeLimitPrice.MarketPlusTick:
+                case TradeLimitPrice.Aggressive:
                     return "Market + tick";
-                case TradeLimitPrice.BestPlusTick:
+                case TradeLimitPrice.IMPROVE:
                     return "Best + tick";
-                case TradeLimitPrice.MidPrice:
+                case TradeLimitPrice.SPLIT:
                     return "Mid price";
-                case TradeLimitPrice.MarketMinusTick:
+                case TradeLimitPrice.HIT_TAKE_PLUS:
                     return "Market - tick";
                 case TradeLimitPrice.BID_ASK:
                     return "Bid/Ask";
-                case TradeLimitPrice.Best:
+                case TradeLimitPrice.JOIN:
                     return "Best";
                 case TradeLimitPrice.Last:
                     return "Last";
-                case TradeLimitPrice.Manual:
+                case TradeLimitPrice.USER_DEFINED_PRICE:
                     return "Manual";
                 default:
                     return string.Empty;
@@ -512,7 +515,7 @@ namespace Cointegration
             if (symbol == null)
                 return 0d;
 
-            Tick tick = symbol.LastTick;
+            Tick tick = TickCache.GetCurrentSnapshot(symbol);
             if (tick == null)
                 return 0d;
 
@@ -545,9 +548,9 @@ namespace Cointegration
                     if (Math.Abs(bid) > double.Epsilon)
                         return bid;
                     return 0d;
-                // Auto picks the side a fill would hit: the ask for a positive target, the bid for
-                // a negative one, and last for zero.
-                case ProfitLossPrice.Auto:
+                // Auto (038's MARKET: 027 prices it as the MARKET limit) picks the side a fill would
+                // hit: the ask for a positive target, the bid for a negative one, and last for zero.
+                case ProfitLossPrice.MARKET:
                     double amount = Target;
                     if (amount > 0d)
                     {
@@ -583,7 +586,7 @@ namespace Cointegration
             if (limit == TradeLimitPrice.Last)
                 return fallback;
 
-            Tick tick = symbol.LastTick;
+            Tick tick = TickCache.GetCurrentSnapshot(symbol);
             if (tick == null)
                 return fallback;
 
@@ -599,7 +602,7 @@ namespace Cointegration
                 return fallback;
 
             double tickSize = 0d;
-            IDataFeed feed = symbol.Market as IDataFeed;
+            IDataFeed feed = AvailableDataFeeds.GetBySymbolSelection(symbol);
             if (feed != null)
                 tickSize = feed.GetMinTick(symbol, (bid + ask) * 0.5);
             // With no feed tick size, or a tick size below epsilon, a tick of 0.01 is assumed.
@@ -608,24 +611,27 @@ namespace Cointegration
 
             // Example with bid 10.00, ask 10.04 and tick 0.01. For a buy, Market gives 10.04,
             // MarketPlusTick 10.05, BestPlusTick 10.01, MarketMinusTick 10.03 and Best 10.00. A
-            // sell mirrors these across the spread.
+            // sell mirrors these across the spread. The 038 names are those 027's
+            // Security.GetLimitPrice prices the same way: MarketPlusTick = Aggressive,
+            // BestPlusTick = IMPROVE, MidPrice = SPLIT, MarketMinusTick = HIT_TAKE_PLUS,
+            // Best = JOIN.
             switch (limit)
             {
                 case TradeLimitPrice.MARKET:
                 case TradeLimitPrice.BID_ASK:
                     return amount > 0d ? ask : bid;
-                case TradeLimitPrice.MarketPlusTick:
+                case TradeLimitPrice.Aggressive:
                     return amount > 0d ? ask + tickSize : bid - tickSize;
-                case TradeLimitPrice.BestPlusTick:
+                case TradeLimitPrice.IMPROVE:
                     return amount > 0d ? bid + tickSize : ask - tickSize;
-                case TradeLimitPrice.MidPrice:
+                case TradeLimitPrice.SPLIT:
                     // Rounds the mid to a whole number of ticks: (10.00 + 10.04) / 2 / 0.01 =
                     // 1002, which gives 10.02. The int cast limits price divided by tick to the
                     // int range.
                     return (int)Math.Round((bid + ask) / 2d / tickSize, 0) * tickSize;
-                case TradeLimitPrice.MarketMinusTick:
+                case TradeLimitPrice.HIT_TAKE_PLUS:
                     return amount > 0d ? ask - tickSize : bid + tickSize;
-                case TradeLimitPrice.Best:
+                case TradeLimitPrice.JOIN:
                     return amount > 0d ? bid : ask;
                 default:
                     return fallback;
@@ -704,7 +710,7 @@ namespace Cointegration
             if (symbol == null)
                 return false;
 
-            IDataFeed feed = symbol.Market as IDataFeed;
+            IDataFeed feed = AvailableDataFeeds.GetBySymbolSelection(symbol);
             if (feed == null)
                 return false;
 

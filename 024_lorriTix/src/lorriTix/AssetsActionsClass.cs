@@ -457,7 +457,7 @@ namespace lorriTix
                         ap = Resources.Forms.frmSpreadSymbols.DecodeSymbolKeyAlt(null, 5, null, 868756196);
                     }
                     sbPosition.Append(a_qty.ToString(Resources.Classes.Filters.DecodeCachedString(2, 28, null, 1323792956), CultureInfo.InvariantCulture));
-                    sbPosition.AppendFormat(Resources.Classes.Filters.DecodeString(1, '`', 1780461495, 14), AssetA.FullName);
+                    sbPosition.AppendFormat(Resources.Classes.Filters.DecodeString(1, '`', 1780461495, 14), AssetA.Name);
                     list.Add(sbPosition.ToString());
                 }
 
@@ -475,7 +475,7 @@ namespace lorriTix
                         bp = Resources.Forms.frmSpreadSymbols.DecodeSymbolKeyAlt(null, 5, null, 868756196);
                     }
                     sbPosition.Append(b_qty.ToString(Resources.Classes.Filters.DecodeCachedString(4, 20, null, 1323792954), CultureInfo.InvariantCulture));
-                    sbPosition.AppendFormat(Resources.Classes.Filters.DecodeString(8, 'm', 1780461502, 6), AssetB.FullName);
+                    sbPosition.AppendFormat(Resources.Classes.Filters.DecodeString(8, 'm', 1780461502, 6), AssetB.Name);
                     list.Add(sbPosition.ToString());
                 }
 
@@ -520,8 +520,10 @@ namespace lorriTix
                             subject = string.Empty;
                             break;
                     }
+                    // Guess: FullName is 038's SymbolSelection.Name (the name it shows a symbol by, as
+                    // GetSymbolName reads it); 038 has no member of that name.
                     var text = calneVo.Extensions.StringListJoin(list, PairChartControl.DecodeString(1, 34843123, 8, typeof(SpreadSettingsForm)));
-                    OnNotify(subject, ap, a_qty, AssetA.FullName, bp, b_qty, AssetB.FullName);
+                    OnNotify(subject, ap, a_qty, AssetA.Name, bp, b_qty, AssetB.Name);
                     // Speech is sent only when an OnNotify listener exists. It is a static event,
                     // so it fires for every pair.
                     var speak = OnSpeak;

@@ -185,7 +185,8 @@ namespace lorriTix
             {
                 // A failure part way through is only logged, which can leave this object partially
                 // copied.
-                Logger.Utils.FileLogger("spread").Error(e);
+                // The spread log: zalneBex's Logger has no Utils.FileLogger; its spread module's file log is Overspread.
+                zalneBex.Logger.Overspread.Error(e);
             }
         }
 

@@ -59,7 +59,8 @@ namespace lorriTix
 						{
 							continue;
 						}
-						if (holder.Symbol.Status == OrderStatus.Accomplished)
+						// Accomplished is 038's Filled: an order Submit has already filled is not placed again.
+						if (holder.Symbol.Status == OrderStatus.Filled)
 						{
 							continue;
 						}
@@ -94,7 +95,7 @@ namespace lorriTix
 						{
 							continue;
 						}
-						object marketOrder = DataManager.GetMarketOrder(context.PairAdder.Symbol.OrderId);
+						object marketOrder = RealMarketOrder.GetByID(context.PairAdder.Symbol.OrderId);
 						context.MarketOrder = marketOrder as SingleRealMarketOrder;
 						if (context.MarketOrder == null)
 						{

@@ -80,6 +80,12 @@ namespace lorriTix
 
     public partial class ctlSpreadViewTechnical
     {
+        // frmOverspreadNotification formats the leg quantities with it, as AssetsActionsClass formats the same quantities: invariant.
+        internal static IFormatProvider GetFormatProvider(int key1, int key2)
+        {
+            return System.Globalization.CultureInfo.InvariantCulture;
+        }
+
         // Writes the symbol as CointegrationResultForm.ReadSelection (SerializationSupport.ReadSymbolSelection) reads it back.
         internal static void Save(System.IO.BinaryWriter writer, DataFeed.SymbolSelection symbol)
         {
@@ -91,6 +97,19 @@ namespace lorriTix
     public partial class CointegrationPair
     {
         internal sealed class CallbackCache
+        {
+        }
+    }
+
+    public partial class ctlCointegrationResult
+    {
+        internal sealed class ColumnChooseContext
+        {
+        }
+
+        // frmOverspreadNotification's decoder key; ctlCointegrationResult.18.cs (left out) holds a private closure class of this
+        // name: when .18 comes in, this goes and that one becomes internal.
+        internal sealed class CalculateCompleteContext
         {
         }
     }
@@ -113,11 +132,33 @@ namespace lorriTix.Resources.Classes
         {
             return DataFeed.ChartSelection.GetPeriodicityTitle(periodicity, interval);
         }
+
+        // Its keys select the note colour of a light or a dark theme (frmOverspreadNotification.ShowNotification): not pinned.
+        internal static Color ChooseColor(char key1, int key2)
+        {
+            return Color.Empty;
+        }
     }
 }
 
 namespace lorriTix.Resources.Controls
 {
+    internal sealed partial class ctlSpreadViewStatistical_it
+    {
+        // The holder of frmOverspreadNotification's controls, which its designer code names here (the other ViewControls holders of
+        // the tree hold other forms' controls).
+        internal sealed class ViewControls
+        {
+            internal System.ComponentModel.IContainer components;
+            internal DevComponents.DotNetBar.ButtonX ActionButton;
+            internal beeUI.beeTableLayoutPanel TableLayout;
+            internal System.Windows.Forms.Label TitleLabel;
+            internal System.Windows.Forms.Label ValueLabel;
+            internal System.Windows.Forms.Label UnitLabel;
+            internal System.Windows.Forms.Label NoteLabel;
+        }
+    }
+
     internal partial class ctlSpreadViewStatistical
     {
         internal static double GetTotalMilliseconds(ref TimeSpan span, char key1, int key2)
@@ -131,7 +172,7 @@ namespace lorriTix.Resources.Forms
 {
     internal sealed partial class frmNotifyOutOfMemory
     {
-        internal static void RunDelayed<T0>(int delay, T0 action) where T0 : Delegate
+        internal static void RunDelayed<T0>(int delay, T0 action, char key1, char key2) where T0 : Delegate
         {
             new Thread(() =>
             {
@@ -144,6 +185,14 @@ namespace lorriTix.Resources.Forms
 
 namespace App.Charting
 {
+    // Types that frmOverspreadNotification's decoder calls name only as keys (typeof) and that no file holds.
+    internal sealed partial class CointegrationMonitorForm
+    {
+        internal sealed class SettingsUpdateContext
+        {
+        }
+    }
+
     internal sealed partial class SpreadChartControl4
     {
         internal static void YieldAndCheck(int key1, int key2)
@@ -170,6 +219,12 @@ namespace App.Charting
 
     internal sealed partial class CointegrationResultForm
     {
+        // OrdersSymbolSettings.Read calls it without keys; the keyed form is in CointegrationResultForm.cs.
+        internal static DataFeed.SymbolSelection ReadSelection(System.IO.BinaryReader reader, bool flag)
+        {
+            return DataFeed038::DataFeed.SerializationSupport.ReadSymbolSelection(reader, flag);
+        }
+
         // The progress callbacks Filters.Calculate takes; their shapes are those of the handlers the form hands it (UpdateStatus, UpdateProgress, EnableControls, SetStatusText).
         internal delegate void CalculateStartHandler(string text, int count);
         internal delegate void CalculateEndHandler(int progress);
@@ -177,10 +232,57 @@ namespace App.Charting
         internal delegate void CalculateStepHandler(string text);
     }
 
+    internal sealed partial class RealMarketSettingsView
+    {
+        // A key type: AssetsActionsClass's decoder call names it only in typeof.
+        internal sealed class DelegateCache
+        {
+        }
+
+        internal static void LogInfo<T0, T1>(T1 logger, T0 message, char key1, int key2) where T1 : zalneBex.Logger
+        {
+            logger.Info(message);
+        }
+    }
+
     internal sealed partial class CointegrationMonitorView2
     {
         internal sealed class PairUpdateState
         {
+        }
+    }
+}
+
+// Members of built resource classes that only left-out files call (Filters.cs, SpreadGridPanel, CointegrationResultForm,
+// ctlCointegrationResult, frmOverspreadNotification, ...): they move into those classes' built files when their callers come in.
+namespace lorriTix.Resources.Classes
+{
+    internal sealed partial class Filters
+    {
+        internal static string GetLocalizedText()
+        {
+            return string.Empty;
+        }
+
+        internal static string GetLocalizedCaption()
+        {
+            return string.Empty;
+        }
+
+        internal static object InvokeOnControl<T0, T1>(T1 control, T0 method, char key1, int key2) where T0 : System.Delegate where T1 : System.Windows.Forms.Control
+        {
+            return control.Invoke(method);
+        }
+    }
+}
+
+namespace lorriTix.Resources.Forms
+{
+    internal sealed partial class frmSpreadSymbols
+    {
+        internal static string DecodeSymbolKeyAlt(object cache, int key1, object key2, int key3)
+        {
+            return string.Empty;
         }
     }
 }

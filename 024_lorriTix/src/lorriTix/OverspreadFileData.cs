@@ -98,7 +98,8 @@ namespace lorriTix
 
             using (var memoryStream = new MemoryStream())
             {
-                br.Copy(memoryStream);
+                // Reads back what LoadSave.Write (bw.Write(memoryStream) above) framed.
+                LoadSave.Read(br, memoryStream);
                 memoryStream.Seek(0L, SeekOrigin.Begin);
 
                 using (var magicRauf = new BinaryReader(memoryStream))

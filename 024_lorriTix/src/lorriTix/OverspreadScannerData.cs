@@ -1,3 +1,7 @@
+extern alias DataFeed038;
+
+// Its chart selections are written and read by 038's SerializationSupport (Write(bw, ChartSelection) / ReadChartSelection, a null flag then
+// the body), the public pair of ChartSelection's own writer and reader; 017 declares a class of the same name, hence the alias.
 using App.Charting;
 using calneVo;
 using beeHistoricalData;
@@ -167,7 +171,7 @@ namespace lorriTix
                         if (symbols.Count > 0)
                             foreach (ChartSelection ar in symbols)
                             {
-                                ChartSelection.WriteGraphicalFrom(bwHolder, ar);
+                                DataFeed038::DataFeed.SerializationSupport.Write(bwHolder, ar);
                             }
                     }
 
@@ -207,13 +211,13 @@ namespace lorriTix
                                 // consumes.
                                 if (ar == null)
                                 {
-                                    ChartSelection.WriteGraphicalFrom(bwHolder, null);
-                                    ChartSelection.WriteGraphicalFrom(bwHolder, null);
+                                    DataFeed038::DataFeed.SerializationSupport.Write(bwHolder, (ChartSelection)null);
+                                    DataFeed038::DataFeed.SerializationSupport.Write(bwHolder, (ChartSelection)null);
                                 }
                                 else
                                 {
-                                    ChartSelection.WriteGraphicalFrom(bwHolder, ar.Item1);
-                                    ChartSelection.WriteGraphicalFrom(bwHolder, ar.Item2);
+                                    DataFeed038::DataFeed.SerializationSupport.Write(bwHolder, ar.Item1);
+                                    DataFeed038::DataFeed.SerializationSupport.Write(bwHolder, ar.Item2);
                                 }
                             }
                     }
@@ -297,7 +301,8 @@ namespace lorriTix
 
             using (MemoryStream holder = new MemoryStream())
             {
-                br.CopyTo(holder);
+                // Reads back what LoadSave.Write(bw, holder) framed.
+                LoadSave.Read(br, holder);
                 holder.Seek(0, SeekOrigin.Begin);
 
                 using (BinaryReader bwHolder = new BinaryReader(holder))
@@ -325,7 +330,7 @@ namespace lorriTix
                     if (count > 0)
                         for (int t = 0; t < count; t++)
                         {
-                            ChartSelection currSel = ChartSelection.ReadBinaryReader(bwHolder);
+                            ChartSelection currSel = DataFeed038::DataFeed.SerializationSupport.ReadChartSelection(bwHolder);
 
                             // A null entry has still consumed its bytes. Skipping it keeps the
                             // stream aligned, but the list can end up shorter than the stored
@@ -360,8 +365,8 @@ namespace lorriTix
                     if (count > 0)
                         for (int t = 0; t < count; t++)
                         {
-                            ChartSelection first = ChartSelection.ReadBinaryReader(bwHolder);
-                            ChartSelection second = ChartSelection.ReadBinaryReader(bwHolder);
+                            ChartSelection first = DataFeed038::DataFeed.SerializationSupport.ReadChartSelection(bwHolder);
+                            ChartSelection second = DataFeed038::DataFeed.SerializationSupport.ReadChartSelection(bwHolder);
 
                             // Pairs are kept even when one or both halves read back null, so the
                             // pair list always has the stored count.

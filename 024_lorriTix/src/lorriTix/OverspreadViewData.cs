@@ -1,3 +1,7 @@
+extern alias DataFeed038;
+
+// Its chart selections go through 038's SerializationSupport (lorriTix.SerializationSupport, which the bare name binds to here, has no
+// ChartSelection members; 017 declares a class of the same name, hence the alias).
 using System;
 using System.IO;
 using System.Windows.Forms;
@@ -89,8 +93,8 @@ namespace lorriTix
                         Title = string.Empty;
                     ms.Write(ID.ToByteArray());
                     ms.Write((int)type);
-                    SerializationSupport.Write(ms, symbol0);
-                    SerializationSupport.Write(ms, symbol1);
+                    DataFeed038::DataFeed.SerializationSupport.Write(ms, symbol0);
+                    DataFeed038::DataFeed.SerializationSupport.Write(ms, symbol1);
                     ms.Write(MinCointegrationValue);
                     ms.Write(StatisticalPeriods);
                     ms.Write(ScorePeriods);
@@ -131,8 +135,8 @@ namespace lorriTix
                     {
                         ID = new Guid(ms.ReadBytes(16)),
                         type = (TCointergationView)ms.ReadInt32(),
-                        symbol0 = SerializationSupport.ReadChartSelection(ms),
-                        symbol1 = SerializationSupport.ReadChartSelection(ms),
+                        symbol0 = DataFeed038::DataFeed.SerializationSupport.ReadChartSelection(ms),
+                        symbol1 = DataFeed038::DataFeed.SerializationSupport.ReadChartSelection(ms),
                         MinCointegrationValue = ms.ReadDouble(),
                         StatisticalPeriods = ms.ReadInt32(),
                         ScorePeriods = ms.ReadInt32(),

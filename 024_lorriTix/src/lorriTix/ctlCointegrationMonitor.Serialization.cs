@@ -36,7 +36,7 @@ namespace lorriTix
 
             // The flag reports absence, so a false flag means a body follows and is handed to the
             // type's own reader.
-            if (!ctlCointegrationMonitor.ReadFlag(br, 'ʸ', 'ˁ')) return SpreadViewTemplate.ReadBinaryReader(br);
+            if (!Resources.Controls.ctlCointegrationMonitor.ReadFlag(br, 'ʸ', 'ˁ')) return SpreadViewTemplate.ReadBinaryReader(br);
 
             return null;
         }
@@ -57,7 +57,7 @@ namespace lorriTix
         {
             if (reader == null) return null;
 
-            if (!ctlCointegrationMonitor.ReadFlag(reader, 'ϔ', 'έ')) return AssetInternalPosition.ReadBinaryReader(reader);
+            if (!Resources.Controls.ctlCointegrationMonitor.ReadFlag(reader, 'ϔ', 'έ')) return AssetInternalPosition.ReadBinaryReader(reader);
 
             return null;
         }
@@ -83,7 +83,7 @@ namespace lorriTix
             if (reader == null) return null;
 
             // When the flag says absent, the pair is not used and null comes back.
-            if (!ctlCointegrationMonitor.ReadFlag(reader, '˷', 'ʎ')) return AssetsActionsData.ReadBinaryReader(reader, pair);
+            if (!Resources.Controls.ctlCointegrationMonitor.ReadFlag(reader, '˷', 'ʎ')) return AssetsActionsData.ReadBinaryReader(reader, pair);
 
             return null;
         }
@@ -104,7 +104,7 @@ namespace lorriTix
         {
             if (br == null) return null;
 
-            if (!ctlCointegrationMonitor.ReadFlag(br, 'ɞ', 'ȧ')) return OverspreadViewData.ReadBinaryReader(br);
+            if (!Resources.Controls.ctlCointegrationMonitor.ReadFlag(br, 'ɞ', 'ȧ')) return OverspreadViewData.ReadBinaryReader(br);
 
             return null;
         }
@@ -125,7 +125,7 @@ namespace lorriTix
         {
             if (reader == null) return null;
 
-            if (!ctlCointegrationMonitor.ReadFlag(reader, 'Ɂ', 'ȸ')) return TFilterElement.ReadBinaryReader(reader);
+            if (!Resources.Controls.ctlCointegrationMonitor.ReadFlag(reader, 'Ɂ', 'ȸ')) return TFilterElement.ReadBinaryReader(reader);
 
             return null;
         }
@@ -146,7 +146,7 @@ namespace lorriTix
         {
             if (br == null) return null;
 
-            if (!ctlCointegrationMonitor.ReadFlag(br, '͆', '̿')) return Filters.ReadBinaryReader(br);
+            if (!Resources.Controls.ctlCointegrationMonitor.ReadFlag(br, '͆', '̿')) return Filters.ReadBinaryReader(br);
 
             return null;
         }
@@ -172,7 +172,7 @@ namespace lorriTix
         {
             if (br == null) return null;
 
-            if (!ctlCointegrationMonitor.ReadFlag(br, 'ď', 'Ŷ')) return OverspreadScannerData.ReadBinaryReader(br);
+            if (!Resources.Controls.ctlCointegrationMonitor.ReadFlag(br, 'ď', 'Ŷ')) return OverspreadScannerData.ReadBinaryReader(br);
 
             return null;
 
@@ -195,7 +195,7 @@ namespace lorriTix
         {
             if (br == null) return null;
 
-            if (!ctlCointegrationMonitor.ReadFlag(br, 'ƣ', 'ǚ')) return OverspreadFileData.ReadBinaryReader(br);
+            if (!Resources.Controls.ctlCointegrationMonitor.ReadFlag(br, 'ƣ', 'ǚ')) return OverspreadFileData.ReadBinaryReader(br);
 
             return null;
 

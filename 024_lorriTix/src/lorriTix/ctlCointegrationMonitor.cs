@@ -104,7 +104,7 @@ namespace lorriTix
 			string layoutPath = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
 			// Builds the column layout file path under the common application data folder; the
 			// saved layout is applied only when that file exists.
-			layoutPath = JohansenCointegrationResults.CombinePaths(layoutPath, Filters.DecodeCachedString(7, 7, null, 1323792846), PairChartControl.DecodeString(1, 34842758, scorePeriods, typeof(Resources.Controls.ctlCointegrationMonitor_it)), Filters.DecodeCachedString(8, 9, null, 1323792882), '\u0018', 33);
+			layoutPath = JohansenCointegrationResults.CombinePaths(layoutPath, Resources.Classes.Filters.DecodeCachedString(7, 7, null, 1323792846), PairChartControl.DecodeString(1, 34842758, scorePeriods, typeof(Resources.Controls.ctlCointegrationMonitor_it)), Resources.Classes.Filters.DecodeCachedString(8, 9, null, 1323792882), '\u0018', 33);
 			if (File.Exists(layoutPath))
 			{
 				LoadColumnLayout(layoutPath);
@@ -262,10 +262,10 @@ namespace lorriTix
 				string.Format(Resources.Controls.ctlCointegrationResult.GetTextG(), grd.PrimaryGrid.GetSelectedRows().Count),
 				new string[] { Resources.Controls.ctlCointegrationResult.GetTextJ(), Resources.Controls.ctlCointegrationResult.GetTextH() },
 				null,
-				Filters.DecodeCachedString(4, 22, null, 1323793334),
-				Filters.DecodeCachedString(0, 3, null, 1323793330),
+				Resources.Classes.Filters.DecodeCachedString(4, 22, null, 1323793334),
+				Resources.Classes.Filters.DecodeCachedString(0, 3, null, 1323793330),
 				false,
-				Filters.DecodeCachedString(8, 12, null, 1323793338),
+				Resources.Classes.Filters.DecodeCachedString(8, 12, null, 1323793338),
 				952, 'Α') != 100)
 			{
 				return;

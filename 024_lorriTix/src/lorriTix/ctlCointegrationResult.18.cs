@@ -284,7 +284,7 @@ namespace lorriTix
 		static ctlCointegrationResult()
 		{
 			CalculateCounter = new ThreadSafeLong(0L);
-			autoFiltersFileName = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), Filters.DecodeCachedString(4, 2, null, 1323792845), PairChartControl.DecodeString(1, 34842758, 1, typeof(ctlSpreadViewStategy.RedrawContext)), frmSpreadSymbols.DecodeSymbolKey(typeof(CointegrationResultForm), 54063222, null, 0));
+			autoFiltersFileName = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), Resources.Classes.Filters.DecodeCachedString(4, 2, null, 1323792845), PairChartControl.DecodeString(1, 34842758, 1, typeof(ctlSpreadViewStategy.RedrawContext)), frmSpreadSymbols.DecodeSymbolKey(typeof(CointegrationResultForm), 54063222, null, 0));
 		}
 	}
 }

@@ -104,7 +104,7 @@ namespace lorriTix
 			{
 				ast.GetTextF(),
 				ast.GetTextD()
-			}, null, Filters.DecodeCachedString(2, 31, null, 1323793328), Filters.DecodeCachedString(0, 13, null, 1323793330), false, Filters.DecodeCachedString(4, 19, null, 1323793334), 142, '§') != (int)eTaskDialogResult.Custom1)
+			}, null, Resources.Classes.Filters.DecodeCachedString(2, 31, null, 1323793328), Resources.Classes.Filters.DecodeCachedString(0, 13, null, 1323793330), false, Resources.Classes.Filters.DecodeCachedString(4, 19, null, 1323793334), 142, '§') != (int)eTaskDialogResult.Custom1)
 			{
 				return;
 			}
@@ -186,7 +186,7 @@ namespace lorriTix
 					// nothing happens if that file is absent.
 					if (dialogResult == DialogResult.Retry)
 					{
-						string text = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), Filters.DecodeCachedString(7, 8, null, 1323792846), PairChartControl.DecodeString(1, 34842758, 4, typeof(SpreadChartControl3)), Filters.DecodeCachedString(3, 23, null, 1323792889));
+						string text = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), Resources.Classes.Filters.DecodeCachedString(7, 8, null, 1323792846), PairChartControl.DecodeString(1, 34842758, 4, typeof(SpreadChartControl3)), Resources.Classes.Filters.DecodeCachedString(3, 23, null, 1323792889));
 						if (File.Exists(text))
 						{
 							this.LoadColumnLayout(text);

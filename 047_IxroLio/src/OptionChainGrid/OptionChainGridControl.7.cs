@@ -25,7 +25,7 @@ namespace OptionChainGrid
                     return;
                 // Rows whose GridRow is null are skipped before any style is touched.
                 ApplyCellStyles(c, gridHost.headerColor, gridHost.borderColor, gridHost.selectionColor,
-                        defaultCellColor);
+                        cellBackColor);
             }
             catch (Exception ex)
             {

@@ -161,6 +161,8 @@ namespace SaxoBank
       order.Symbol = Request.SymbolSelection;
       order.BrokerParameters = Request.BrokerParameters;
       notification = order;
+      // Registered as the other feeds register their prepared orders, so that sending and cancelling find it.
+      RealMarketOrder.Notifications[order.ID] = order;
 
       // The delegate is copied to a local first so that a listener unsubscribing on another thread
       // cannot leave it null between the check and the call.

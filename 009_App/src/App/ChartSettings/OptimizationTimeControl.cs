@@ -102,7 +102,8 @@ namespace App.ChartSettings
             // amount at -1, any other mode does the reverse.
             int quantity = -1;
             double amount = -1;
-            if (optimizationSettings.QuantityAmountMode == QuantityAmountMode.Units)
+            // Other versions' enum names, pointed at this version's members of the same meaning: Units -> FixedQuantity.
+            if (optimizationSettings.QuantityAmountMode == QuantityAmountMode.FixedQuantity)
             {
                 // The cast truncates toward zero, so a QuantityAmount of 2.7 becomes 2 units.
                 quantity = (int)optimizationSettings.QuantityAmount;

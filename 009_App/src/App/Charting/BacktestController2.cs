@@ -544,7 +544,8 @@ namespace App.Charting
             BackTestResults backTestResults = null;
             try
             {
-                backTestResults = backTester.Calcola(this.GetStrategyName(), chartSelection.SymbolSelection.Symbol, timeFrame, ItaretionMethod.BarByBar, this.EngineId, BeckTestEngineOptions.Basic);
+                // Other versions' enum names, pointed at this version's members of the same meaning: BarByBar -> ByDataSerie, Basic -> CalcoliBase.
+                backTestResults = backTester.Calcola(this.GetStrategyName(), chartSelection.SymbolSelection.Symbol, timeFrame, ItaretionMethod.ByDataSerie, this.EngineId, BeckTestEngineOptions.CalcoliBase);
             }
             catch
             {
@@ -603,7 +604,8 @@ namespace App.Charting
                 BackTestResults backTestResults = null;
                 try
                 {
-                    backTestResults = backTester.Calcola(this.GetStrategyName(), chartSelection.SymbolSelection.Symbol, timeFrame, ItaretionMethod.BarByBar, this.EngineId, BeckTestEngineOptions.Complete);
+                    // Other versions' enum names, pointed at this version's members of the same meaning: BarByBar -> ByDataSerie, Complete -> all three options (CalcoliBase, CalcoliAvanzati, Liste).
+                    backTestResults = backTester.Calcola(this.GetStrategyName(), chartSelection.SymbolSelection.Symbol, timeFrame, ItaretionMethod.ByDataSerie, this.EngineId, (BeckTestEngineOptions.CalcoliBase | BeckTestEngineOptions.CalcoliAvanzati | BeckTestEngineOptions.Liste));
                 }
                 catch (Exception ex)
                 {
@@ -672,7 +674,8 @@ namespace App.Charting
                 analyzerUI.Show();
                 try
                 {
-                    analyzerUI.Calcola_Apri_Load_AssegnaReportAForm_Asynk(backTester, this.GetStrategyName(), chart.SymbolSelection.Symbol, ChartSelectionExtensions.ToTimeFrame(chartSelection), ItaretionMethod.BarByBar, this.EngineId, BeckTestEngineOptions.Complete, default(GeneralReportTemplateApplicationMode_Enum));
+                    // Other versions' enum names, pointed at this version's members of the same meaning: BarByBar -> ByDataSerie, Complete -> all three options (CalcoliBase, CalcoliAvanzati, Liste).
+                    analyzerUI.Calcola_Apri_Load_AssegnaReportAForm_Asynk(backTester, this.GetStrategyName(), chart.SymbolSelection.Symbol, ChartSelectionExtensions.ToTimeFrame(chartSelection), ItaretionMethod.ByDataSerie, this.EngineId, (BeckTestEngineOptions.CalcoliBase | BeckTestEngineOptions.CalcoliAvanzati | BeckTestEngineOptions.Liste), default(GeneralReportTemplateApplicationMode_Enum));
                 }
                 catch (Exception ex)
                 {

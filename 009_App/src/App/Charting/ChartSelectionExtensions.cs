@@ -6,7 +6,7 @@ using System.IO;
 using System.Windows.Forms;
 
 namespace App.Charting {
-	internal static class ChartSelectionExtensions {
+	internal static partial class ChartSelectionExtensions {
 		/// <summary>
 		/// Expresses the chart's periodicity in minutes. Min uses the interval as is, and Hour
 		/// multiplies it by 60, so a 4-hour chart gives 240. Day, Week and Month ignore the

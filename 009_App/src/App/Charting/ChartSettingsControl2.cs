@@ -245,7 +245,8 @@ namespace App.Charting
             int luminance = parameters.CanvasColor.GetLuminance();
 
             StockChartControl stockChart = chart?.StockChartX1;
-            txtAreaName.Text = stockChart.CreateAreaName();
+            // The control's suggested area name stands in ColoredAreaData.
+            txtAreaName.Text = ColoredAreaData.GetSuggestedNewAreaName(stockChart);
 
             PopulateIndicators(chart, AreaNumber, ctlSeries1);
             PopulateIndicators(chart, AreaNumber, ctlSeries2);
@@ -276,7 +277,7 @@ namespace App.Charting
             IsApplyEnabled = false;
 
             // Fill Controls
-            txtAreaName.Text = value.Title;
+            txtAreaName.Text = value.Name; // Title: ColoredAreaData holds the area's name as Name
 
             // The series must be selected before their outputs. Selecting a series repopulates its
             // output list through the SelectedIndexChanged handler, which would discard an output
@@ -314,7 +315,8 @@ namespace App.Charting
             }
 
             ResetControls();
-            txtAreaName.Text = chart.StockChartX1.CreateAreaName();
+            // The control's suggested area name stands in ColoredAreaData.
+            txtAreaName.Text = ColoredAreaData.GetSuggestedNewAreaName(chart.StockChartX1);
 
             // The new area always starts in the default drawing mode. This matches what
             // ResetControls just selected.
@@ -387,7 +389,7 @@ namespace App.Charting
                 return false;
             }
 
-            ColoredArea.Title = txtAreaName.Text;
+            ColoredArea.Name = txtAreaName.Text; // Title: held as Name
             ColoredArea.Series1 = GetAreaSeriesIdentifier(ctlSeries1, ctlSeries1Output);
             ColoredArea.Series2 = GetAreaSeriesIdentifier(ctlSeries2, ctlSeries2Output);
             ColoredArea.DrawingMode = GetAreaDrawingMode(ctlAreaDrawingMode);
@@ -398,7 +400,7 @@ namespace App.Charting
             return chart.StockChartX1.EditColoredArea(
                 PanelIndex,
                 ColoredArea.ID,
-                ColoredArea.Title,
+                ColoredArea.Name, // Title: held as Name
                 ColoredArea.Series1,
                 ColoredArea.Series2,
                 ColoredArea.DrawingMode,
@@ -427,7 +429,7 @@ namespace App.Charting
 
             foreach (string seriesname in ser)
             {
-                SeriesInfo sn = chart.StockChartX1.GetSeries(pnl_number, seriesname);
+                SeriesInfo sn = chart.StockChartX1.GetSeriesInfo(pnl_number, seriesname); // GetSeries: the control holds it as GetSeriesInfo
 
                 if (sn == null)
                 {
@@ -561,7 +563,7 @@ namespace App.Charting
 
             foreach (AreaDrawingMode area_draw_mode in AreaDrawingModeExtensions.GetAvailableDrawingModes())
             {
-                drawing_modes.Add(area_draw_mode.ToDescription(), area_draw_mode);
+                drawing_modes.Add(area_draw_mode.AsText() /* ToDescription: held as AsText */, area_draw_mode);
             }
 
             int wid = 0;
@@ -611,7 +613,7 @@ namespace App.Charting
             {
                 item_counter++;
 
-                string text = opacity.ToDescription();
+                string text = opacity.AsText() /* ToDescription: held as AsText */;
 
                 comboBoxEx.Items.Add(new ComboItem(text, opacity));
 
@@ -699,7 +701,8 @@ namespace App.Charting
 
             // A null title and an empty title are treated alike, so either one matches an item
             // whose stored name is null or empty.
-            string title = string.IsNullOrEmpty(identifier.AreaSeriesTitle) ? string.Empty : identifier.AreaSeriesTitle;
+            // AreaSeriesTitle: AreaSeriesIdentifier holds the output's name as Element.
+            string title = string.IsNullOrEmpty(identifier.Element) ? string.Empty : identifier.Element;
 
             int item_counter = -1;
             int selectedItemIndex = -1;
@@ -821,7 +824,7 @@ namespace App.Charting
 
             AreaSeriesIdentifier nGridHeaderModelIdentifier = new AreaSeriesIdentifier
             {
-                AreaSeriesTitle = ser_name
+                Element = ser_name // AreaSeriesTitle: held as Element
             };
 
             if (cont.Item1)

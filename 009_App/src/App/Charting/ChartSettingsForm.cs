@@ -169,7 +169,8 @@ namespace App.Charting
         {
             // Reset restores defaults only in the dialog controls. The chart changes only if OK is
             // pressed afterwards.
-            chartOptions.SelectPriceStyle(PriceStyleEnum.psStandard);
+            // Other versions' enum names, pointed at this version's members of the same meaning: psStandard -> psCandleChart.
+            chartOptions.SelectPriceStyle(PriceStyleEnum.psCandleChart);
             HeikinAshiStyleEditor.SetIntegerInputRange(chartOptions.PeriodInput, 70, 339, 259);
 
             chartOptions.ShowLegendCheck.Checked = false;
@@ -271,8 +272,10 @@ namespace App.Charting
 
             // Tick, volume and range bars are built from tick history, so the feed has to
             // advertise atTickHistory.
-            if ((period == DataFeed.Periodicity.tick || period == DataFeed.Periodicity.volume || period == DataFeed.Periodicity.range)
-                && !features.HasFlag(DatafeedFeatures.atTickHistory))
+            // Other versions' enum names, pointed at this version's members of the same meaning: range -> Range, tick -> Ticks, volume -> Volume.
+            if ((period == DataFeed.Periodicity.Ticks || period == DataFeed.Periodicity.Volume || period == DataFeed.Periodicity.Range)
+                // Other versions' enum names, pointed at this version's members of the same meaning: atTickHistory -> TickHistoricalData.
+                && !features.HasFlag(DatafeedFeatures.TickHistoricalData))
             {
                 tabs.superTabControl.SelectedTab = tabs.mainTabItem;
                 chartSettings.FocusControl(2);
@@ -281,7 +284,8 @@ namespace App.Charting
             }
 
             // Second bars need the feed to advertise atSecondsHistory.
-            if (period == DataFeed.Periodicity.second && !features.HasFlag(DatafeedFeatures.atSecondsHistory))
+            // Other versions' enum names, pointed at this version's members of the same meaning: second -> Second.
+            if (period == DataFeed.Periodicity.Second && !features.HasFlag(DatafeedFeatures.atSecondsHistory))
             {
                 tabs.superTabControl.SelectedTab = tabs.mainTabItem;
                 chartSettings.FocusControl(3);

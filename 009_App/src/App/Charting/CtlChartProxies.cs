@@ -67,6 +67,11 @@ namespace App.Charting
 
     internal sealed partial class LineOnCloseSettingsForm
     {
+        internal static void SetGlobalItem<T0>(T0 item, bool value, char key1, int key2) where T0 : DevComponents.DotNetBar.BaseItem
+        {
+            item.GlobalItem = value;
+        }
+
         internal static void UpdateChart<T0>(T0 chart, char key1, int key2) where T0 : StockChartControl
         {
             chart.Update();
@@ -75,6 +80,11 @@ namespace App.Charting
 
     internal static partial class KagiStyleForm
     {
+        internal static void LogMessage<T0, T1>(T1 logger, T0 message, int key1, int key2) where T1 : zalneBex.Logger
+        {
+            logger.Info(message);
+        }
+
         internal static TableLayoutControlCollection GetControls<T0>(T0 panel, int key1, int key2) where T0 : TableLayoutPanel
         {
             return panel.Controls;
@@ -94,6 +104,11 @@ namespace App.Charting
 
     internal sealed partial class ChartSettingsPanel2
     {
+        internal static bool IsPriceStyleValid(PriceStyleEnum priceStyle, int key1, int key2)
+        {
+            return priceStyle.CanChangeTimeframe();
+        }
+
         internal static Color GetInverseColor(Color color, int key1, char key2)
         {
             return Color.FromArgb(color.A, 255 - color.R, 255 - color.G, 255 - color.B);
@@ -151,6 +166,11 @@ namespace App.Charting
 
     internal sealed partial class OptimizationProgressPanel
     {
+        internal static DataFeed.PeriodicityPair GetPeriodicity(PriceStyleEnum priceStyle, char key1, int key2)
+        {
+            return priceStyle.GetDefaultTimeframe();
+        }
+
         internal static void InitializeOrderParameters<T0>(T0 parameters, DataFeed.SymbolSelection symbol, DataFeed.Side side, double price, double quantity, bool withBrackets, double lastPrice, int key1, int key2) where T0 : DataFeed.ChartOrderParameters
         {
             parameters.Initialize(symbol, side, price, quantity, withBrackets, lastPrice);
@@ -247,6 +267,18 @@ namespace App.Charting
 
     internal partial class IntrabarsVolumeEditor
     {
+        // 34 DefaultRowHeight (the one number between ColumnHeader and ExpandButtonType in the designer's list);
+        // 35 is not pinned and does nothing.
+        internal static void ConfigureGridPanel<T0>(T0 panel, int value, int key1, char key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridPanel
+        {
+            switch ((key1 ^ key2) - 34)
+            {
+                case 0:
+                    panel.DefaultRowHeight = value;
+                    break;
+            }
+        }
+
         internal static object GetOutputName<T0>(T0 output, char key1, int key2) where T0 : beeScripts.TIndicatorOutput
         {
             return output.Name;
@@ -266,6 +298,11 @@ namespace App.Charting
 
     internal sealed partial class OptimizeParameterForm2
     {
+        // Two grid flags of the designer's list (keys 12 and 13); neither is pinned by its place: it does nothing.
+        internal static void SetGridPanelOptions<T0>(T0 panel, bool value, int key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridPanel
+        {
+        }
+
         internal static DataFeed.StrategyEngineType GetStrategyEngineType<T0>(T0 status, int key1, int key2) where T0 : PrinoTec.EasyScript.StrategyStatus
         {
             return status.EngineType;
@@ -299,6 +336,17 @@ namespace App.Charting
 
     internal sealed partial class VolumeOverlaySettingsForm
     {
+        internal static bool HasChartParameters(PriceStyleEnum priceStyle, int key1, char key2)
+        {
+            return priceStyle.HasParameters();
+        }
+
+        // PriceStyleForm's designer: the Name of the tab strip's boxes and tab (a decoded name).
+        internal static void Ⴗ<T0>(T0 item, string name, char key1, char key2) where T0 : DevComponents.DotNetBar.BaseItem
+        {
+            item.Name = name;
+        }
+
         internal static double GetPositionAmount<T0>(T0 symbol, double quantity, double entryPrice, double exitPrice, char key1, int key2) where T0 : DataFeed.SymbolSelection
         {
             return symbol.GetProfitLoss(quantity, entryPrice, exitPrice);
@@ -573,6 +621,12 @@ namespace App.Charting
 
     internal sealed partial class TpoReferenceLinesForm
     {
+        // PriceStyleForm's designer: the panel's CanvasColor (set just before its ColorSchemeStyle, as the designer writes a PanelEx).
+        internal static void ႳႳ<T0>(T0 panel, Color color, int key1, int key2) where T0 : DevComponents.DotNetBar.PanelEx
+        {
+            panel.CanvasColor = color;
+        }
+
         // The bar length in seconds (ctlChart waits at least a minute, or one bar, for a tick).
         internal static int GetBarInterval<T0>(T0 selection, int key1, int key2) where T0 : DataFeed.ChartSelection
         {
@@ -613,6 +667,12 @@ namespace App.Charting
 
     internal sealed partial class FootprintSettingsPanel
     {
+        // A TPO flag by key (112 TpoReferenceLinesForm's grid box, 113 TpoPriceStyleEditor's fill box); neither
+        // key is pinned: it does nothing.
+        internal static void ApplyPocParameters<T0>(T0 parameters, bool value, int key1, int key2) where T0 : StockChartDX.TPOParameters
+        {
+        }
+
         internal static bool IsSymbolInSession<T0>(T0 symbol, System.DateTime date, int key1, int key2) where T0 : DataFeed.SymbolSelection
         {
             return symbol.IsInSession(date);
@@ -736,6 +796,12 @@ namespace App.Charting
     // No file holds this class: only the proxies its calls name are here.
     internal sealed partial class AlertSettingsForm
     {
+        // The plain event wired between OnMouseOver and OnItemRightClick (see ChartSelectionExtensions.AddChartEventHandler).
+        internal static void AddChartHandler<T0>(T0 chart, System.EventHandler handler, int key1, int key2) where T0 : StockChartDX.StockChartControl
+        {
+            chart.OnScroll += handler;
+        }
+
         // The fill price: ctlChart books it as the trade's price and shows it after the filled quantity.
         internal static double GetOrderPrice<T0>(T0 order, int key1, int key2) where T0 : DataFeed.RealMarketOrder
         {
@@ -788,6 +854,12 @@ namespace App.Charting
     // No file holds this class: only the proxies its calls name are here.
     internal sealed partial class PointAndFigureSettingsPanel
     {
+        // A cursor by key alone (ctlChart's designer, keys 802/816): not pinned, it gives no cursor (the control's default).
+        internal static System.Windows.Forms.Cursor GetCursor(int key1, int key2)
+        {
+            return null;
+        }
+
         internal static bool GetDrawLastPriceLine<T0>(T0 parameters, int key1, int key2) where T0 : OHLCParameters
         {
             return parameters.DrawLastPriceLine;
@@ -897,6 +969,25 @@ namespace App.Charting
 
     internal partial class BacktestController
     {
+        // The metro parameters' other colour (CandlesFootprintEditor pairs it, as the selected back colour, with the
+        // CanvasColor frmSelectChartGroup.GetCanvasColor reads; ctlChart.AreaParameters pairs CanvasColor and BaseColor so).
+        internal static Color GenerateMetroColor(ref DevComponents.DotNetBar.Metro.ColorTables.MetroColorGeneratorParameters parameters, int key1, int key2)
+        {
+            return parameters.BaseColor;
+        }
+
+        // ChartSettingsForm's fourth colour picker: the grid colour (its reset takes template.GridColor, its save writes
+        // the options' grid border colour).
+        internal static unvell.D2DLib.D2DColor GetChartColor<T0>(T0 chart, int key1, int key2) where T0 : StockChartControl
+        {
+            return chart.GridColor;
+        }
+
+        internal static DevComponents.DotNetBar.SuperTabMenuBox GetMenuBox<T0>(T0 box, char key1, int key2) where T0 : DevComponents.DotNetBar.SuperTabControlBox
+        {
+            return box.MenuBox;
+        }
+
         internal static string GetAppDataFolder(char key1, int key2)
         {
             return calneVo.UserFolders.AppData;
@@ -945,6 +1036,11 @@ namespace App.Charting
 
     internal sealed partial class BarGridForm
     {
+        // ctlChart's designer sets a string property 080's StockChartControl lacks and no call pins: it does nothing.
+        internal static void SetStockId<T0, T1>(T1 chart, T0 value, int key1, int key2) where T1 : StockChartControl
+        {
+        }
+
         internal static DataFeed.IDataFeed FindDataFeed<T0>(T0 selection, int key1, int key2) where T0 : DataFeed.ChartSelection
         {
             return DataFeed.AvailableDataFeeds.GetByChartSelection(selection);
@@ -953,6 +1049,11 @@ namespace App.Charting
 
     internal partial class ChartOptionsPanel
     {
+        internal static DevComponents.DotNetBar.Rendering.SuperTabColorTable GetTabStripColorTable<T0>(T0 tabControl, char key1, int key2) where T0 : DevComponents.DotNetBar.SuperTabControl
+        {
+            return tabControl.TabStripColor;
+        }
+
         internal static AreaSeriesIdentifier GetSeriesIdentifier<T0>(T0 area, char key1, int key2) where T0 : ColoredAreaData
         {
             return area.Series2;
@@ -1024,6 +1125,13 @@ namespace App.Charting
 
     internal sealed partial class ObjectPropertiesDialog
     {
+        // The series colour of a new load goes on each style's shadow, outline or line (ctlChart.11); for candles the
+        // shadow, as for Heikin Ashi, candle volume and EquiVolume shadow.
+        internal static void SetCandleColors<T0>(T0 parameters, unvell.D2DLib.D2DColor color, char key1, int key2) where T0 : CandlesParameters
+        {
+            parameters.ShadowColor = color;
+        }
+
         // ctlChart's PriceElement setter calls it without key arguments; GetProfitLossPrice reads it back.
         internal static void SetProfitLossPriceType(System.Guid id, DataFeed.ProfitLossPrice priceType)
         {
@@ -1053,6 +1161,12 @@ namespace App.Charting
 
     internal sealed partial class MainTabsControl
     {
+        // The order's other date (its open and close times read Data_Esecuzione_Segnale): the signal's generation time.
+        internal static System.DateTime GetOrderTime<T0>(T0 order, int key1, char key2) where T0 : fenviLin.TradingObjects.Order
+        {
+            return order.Data_Generazione_Segnale;
+        }
+
         internal static void InitializeMarketOrder<T0, T1, T2>(T0 parameters, T1 symbol, T2 symbol2, DataFeed.Side side, int key1, char key2) where T0 : DataFeed.ChartMarketOrderParameters where T1 : DataFeed.SymbolSelection where T2 : DataFeed.SymbolSelection
         {
             parameters.Initialize(symbol, symbol2, side);
@@ -1071,6 +1185,21 @@ namespace App.Charting
 
     internal sealed partial class StrategyRunner
     {
+        // 1 SeriesCount (ctlChart.11 walks the series by index up to it), 2 CurrentPanel (ctlChart.30: the series of
+        // the current panel).
+        internal static int GetPanelIndex<T0>(T0 chart, int key1, int key2) where T0 : StockChartControl
+        {
+            switch (key1 ^ key2)
+            {
+                case 1:
+                    return chart.SeriesCount;
+                case 2:
+                    return chart.CurrentPanel;
+                default:
+                    return 0;
+            }
+        }
+
         internal static void SetGridExpandButton<T0>(T0 grid, DevComponents.DotNetBar.SuperGrid.ExpandButtonType type, int key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.SuperGridControl
         {
             grid.ExpandButtonType = type;
@@ -1079,6 +1208,11 @@ namespace App.Charting
 
     internal partial class RenkoStyleEditor
     {
+        internal static DevComponents.DotNetBar.SuperTabCloseBox GetCloseBox<T0>(T0 box, char key1, char key2) where T0 : DevComponents.DotNetBar.SuperTabControlBox
+        {
+            return box.CloseBox;
+        }
+
         internal static char[] GetInvalidFileChars(int key1, char key2)
         {
             return System.IO.Path.GetInvalidFileNameChars();
@@ -1128,9 +1262,69 @@ namespace App.Charting
 
     internal static partial class OptimizationEstimateControl
     {
+        internal static int GetMinBarsCount(PriceStyleEnum priceStyle, int key1, int key2)
+        {
+            return priceStyle.MinBarsCount();
+        }
+
+        internal static int CompareSymbolSelections<T0, T1>(T0 first, T1 second, char key1, char key2) where T0 : DataFeed.SymbolSelection where T1 : DataFeed.SymbolSelection
+        {
+            return first.CompareForOrders(second);
+        }
+
         internal static void AssignImageStream<T0, T1>(T0 imageList, T1 stream, char key1, int key2) where T0 : class where T1 : class
         {
             ((ImageList)(object)imageList).ImageStream = stream as ImageListStreamer;
+        }
+    }
+
+    internal static partial class ChartSelectionExtensions
+    {
+        // ctlChart.7 wires the chart's events in the order StockChartControl declares them, and the six proxies
+        // that wire a plain EventHandler take the six plain events it does not wire directly: 22 OnZoom (OnZoomReset,
+        // between OnItemDoubleClick and OnLButtonDown), 23 OnTradingButtonClicked (RaiseLineStudyChanged, which
+        // raises the click handler).
+        internal static void AddChartEventHandler<T0>(T0 chart, System.EventHandler handler, char key1, int key2) where T0 : StockChartDX.StockChartControl
+        {
+            switch ((key1 ^ key2) - 22)
+            {
+                case 0:
+                    chart.OnZoom += handler;
+                    break;
+                case 1:
+                    chart.OnTradingButtonClicked += handler;
+                    break;
+            }
+        }
+    }
+
+    internal sealed partial class CandlesFootprintEditor
+    {
+        // The handler goes on the input's ValueChanged (its ValueChangedTrigger is set just before).
+        internal static void AttachInputHandler<T0, T1>(T0 input, T1 handler, char key1, char key2) where T0 : DevComponents.Editors.NumericInputBase where T1 : class
+        {
+            input.ValueChanged += (System.EventHandler)(object)handler;
+        }
+
+        // OnShowInfoPanel or OnHideInfoPanel (see ChartSelectionExtensions.AddChartEventHandler); which one is not
+        // pinned, so it wires nothing (ctlChart's handler is empty).
+        internal static void AddIdleTickHandler<T0>(T0 chart, System.EventHandler handler, int key1, char key2) where T0 : StockChartDX.StockChartControl
+        {
+        }
+    }
+
+    internal static class ColorContrastExtensions
+    {
+        // Written (no class holds them): the luminance and contrast colour the colored-area editors ask a colour for,
+        // the same formulas as FootprintSettingsForm.GetLuminance and CandlesPriceStyleForm.GetContrastColor.
+        internal static int GetLuminance(this Color color)
+        {
+            return (int)(0.299 * color.R + 0.587 * color.G + 0.114 * color.B);
+        }
+
+        internal static Color GetContrastColor(this Color color)
+        {
+            return color.GetBrightness() > 0.5f ? Color.Black : Color.White;
         }
     }
 }
@@ -1223,6 +1417,11 @@ namespace miraFen.Resources
     // The images are resources, which are not in the source.
     internal static partial class Images
     {
+        internal static bool TryPlaceOrder<T0>(T0 request, ref System.Guid orderId, ref string errorMessage, int key1, int key2) where T0 : DataFeed.OrderRequest
+        {
+            return DataFeed.DataManager.PlaceOrder(request, out orderId, out errorMessage);
+        }
+
         internal static bool AreSymbolSelectionsEqual<T0, T1>(T0 left, T1 right, char key1, int key2) where T0 : DataFeed.SymbolSelection where T1 : DataFeed.SymbolSelection
         {
             return left == right;
@@ -1300,29 +1499,20 @@ namespace miraFen.Resources
             control.OnSettingsChanged += handler;
         }
 
-        internal static void SetDock<T0>(T0 control, DockStyle dock, int key1, char key2) where T0 : Control
+        // The embedded-assembly table ResolveAssembly reads is not in the source: no assembly is found.
+        private static object LoadEmbeddedAssembly(string id, int size, System.ResolveEventArgs args, int key1, System.Type key2)
         {
-            control.Dock = dock;
-        }
-
-        internal static string GetResourceString()
-        {
-            return string.Empty;
-        }
-
-        internal static string GetChartRibbonText()
-        {
-            return string.Empty;
-        }
-
-        internal static string GetChartGroupText()
-        {
-            return string.Empty;
+            return null;
         }
     }
 
     internal static partial class ctlSidebarAlerts
     {
+        internal static bool IsGroupEmpty<T0>(T0 group, int key1, char key2) where T0 : calneVo.ChartGroup
+        {
+            return group.IsEmpty();
+        }
+
         internal static int GetLineStyle<T0>(T0 output, char key1, int key2) where T0 : beeScripts.TIndicatorOutput
         {
             return output.LineStyle;
@@ -1363,6 +1553,11 @@ namespace miraFen.Resources
 
     internal sealed partial class ctlOptimizationEstimate
     {
+        internal static void StartAction(System.Action action, int key1, char key2)
+        {
+            System.Threading.Tasks.Task.Run(action);
+        }
+
         internal static void AddSelectedIndexChangedHandler<T0>(T0 combo, System.EventHandler handler, int key1, int key2) where T0 : ComboBox
         {
             combo.SelectedIndexChanged += handler;
@@ -1405,6 +1600,11 @@ namespace miraFen.Resources
 
     internal sealed partial class beeAnalyzerDialogManager
     {
+        internal static StockChartDX.PriceStyleParameters GetChartStyleParameters<T0>(T0 chart, StockChartDX.PriceStyleEnum priceStyle, int key1, int key2) where T0 : StockChartDX.StockChartControl
+        {
+            return chart.GetPriceStyleParam(priceStyle);
+        }
+
         internal static void AddVolumeOverlaySettingsHandler<T0>(T0 header, System.EventHandler handler, char key1, int key2) where T0 : StockChartDX.Headers.CtlHisoricalSeriesHeader
         {
             header.OnOpenVolumeOverlaySettings += handler;
@@ -1464,6 +1664,18 @@ namespace miraFen.Resources
 
     internal sealed partial class beeOptimizationDialogManager
     {
+        // 71 PanLowYAxis (RibbonScrollBottom; RibbonScrollTop pans the high end through FrmColoredAreas'
+        // key 69); 70 (the zoom and scroll resets) is not pinned and does nothing.
+        internal static void ApplyYAxisAction<T0>(T0 chart, int panelIndex, int key1, int key2) where T0 : StockChartDX.StockChartControl
+        {
+            switch ((key1 ^ key2) - 71)
+            {
+                case 0:
+                    chart.PanLowYAxis(panelIndex);
+                    break;
+            }
+        }
+
         internal static System.DateTime GetDate(ref System.DateTime date, char key1, int key2)
         {
             return date.Date;
@@ -1586,6 +1798,17 @@ namespace miraFen.Resources
     // No file in this part holds this class: only the proxies ctlChart's calls name are here.
     internal static partial class ctlSidebarExpert
     {
+        internal static void SetCrossHairsEnabled(bool enable, int key1, int key2)
+        {
+            StockChartDX.StockChartControl.HasCrossHairs = enable;
+        }
+
+        // The tab strip colour table's background (PriceStyleForm sets its colours).
+        internal static DevComponents.DotNetBar.Rendering.SuperTabLinearGradientColorTable BuildLinearGradientTable<T0>(T0 colorTable, int key1, char key2) where T0 : DevComponents.DotNetBar.Rendering.SuperTabColorTable
+        {
+            return colorTable.Background;
+        }
+
         internal static void ApplyRowSpan<T0, T1>(T1 table, T0 control, int span, char key1, int key2) where T0 : Control where T1 : TableLayoutPanel
         {
             table.SetRowSpan(control, span);
@@ -1677,12 +1900,62 @@ namespace miraFen.Resources
             script.UseRequiredBars = value;
         }
     }
+
+    // No file holds this class: only the proxies its calls name are here.
+    internal static partial class DataManager
+    {
+        // A TPO flag by key (85-88: TpoReferenceLinesForm's labels box, TpoPriceStyleEditor's price mode, border
+        // and volume boxes); their saves go through keys that are not pinned either, so no key is pinned: it reads false.
+        internal static bool ReadTpoFlag<T0>(T0 parameters, int key1, int key2) where T0 : StockChartDX.TPOParameters
+        {
+            return false;
+        }
+
+        internal static string GetFileBaseName<T0>(T0 path, int key1, int key2) where T0 : class
+        {
+            return System.IO.Path.GetFileNameWithoutExtension((string)(object)path);
+        }
+
+        internal static void ShowMessage<T0>(T0 text, char key1, int key2) where T0 : class
+        {
+            System.Windows.Forms.MessageBox.Show((string)(object)text);
+        }
+
+        internal static void ApplyDownColor<T0>(T0 parameters, unvell.D2DLib.D2DColor color, char key1, int key2) where T0 : StockChartDX.OHLCParameters
+        {
+            parameters.DownColor = color;
+        }
+    }
+
+    internal sealed partial class frmSelectChartGroup
+    {
+        // OnShowInfoPanel or OnHideInfoPanel (see ChartSelectionExtensions.AddChartEventHandler); which one is not
+        // pinned, so it wires nothing (ctlChart's handler is empty).
+        internal static void AddChartIdleHandler<T0>(T0 chart, System.EventHandler handler, int key1, int key2) where T0 : StockChartDX.StockChartControl
+        {
+        }
+    }
+
+    internal sealed partial class frmSelectChart
+    {
+        // The plain event wired just before OnEndPanelResize: OnBeginPanelResize (MarkDirty sets the busy flag that
+        // the end-of-resize handler clears).
+        internal static void AddDirtyHandler<T0>(T0 chart, System.EventHandler handler, char key1, int key2) where T0 : StockChartDX.StockChartControl
+        {
+            chart.OnBeginPanelResize += handler;
+        }
+    }
 }
 
 namespace miraFen
 {
     internal partial class ctlStrategySettingsBrokerCosts
     {
+        internal static void SetShowFps<T0>(T0 control, bool value, int key1, int key2) where T0 : unvell.D2DLib.WinForm.D2DControl
+        {
+            control.ShowFps = value;
+        }
+
         // ctlChart.19 calls it without the key arguments.
         internal static double CalculateExitPrice<T0>(T0 symbol, double profitLossTarget, double quantity, double entryPrice, bool roundToNearestTick, int key1 = 0, int key2 = 0) where T0 : DataFeed.SymbolSelection
         {
@@ -1758,6 +2031,11 @@ namespace miraFen.Forms
 {
     public partial class FormOpenPositionSettings
     {
+        internal static string FormatGuid(ref System.Guid guid, string format, int key1, int key2)
+        {
+            return guid.ToString(format);
+        }
+
         internal static void SetInitialBalance1Percent<T0>(T0 parameters, int value, char key1, char key2) where T0 : StockChartDX.TPOParameters
         {
             parameters.InitialBalance1Percent = value;

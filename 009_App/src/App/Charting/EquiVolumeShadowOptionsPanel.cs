@@ -42,7 +42,8 @@ namespace App.Charting
 			this.cboLastPriceLineStyle.Items.Clear();
 			foreach (KeyValuePair<string, D2DDashStyle> item in D2DDashStyleExtensions.GetAvailableItems(false))
 			{
-				this.cboLastPriceLineStyle.AddItem(item.Key, (int)item.Value);
+				// The combo items are added through beeUI.ComboItem.AddComboItem (the method the other files call).
+				beeUI.ComboItem.AddComboItem(this.cboLastPriceLineStyle, item.Key, (int)item.Value);
 			}
 
 			// Selects the item whose value is 2 as the starting choice.

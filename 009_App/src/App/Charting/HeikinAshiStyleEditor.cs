@@ -60,7 +60,8 @@ namespace App.Charting
       // GetComboValue read it back that way.
       foreach (var ds in D2DDashStyleExtensions.GetAvailableItems(false))
       {
-        ExitComboBox.AddComboItem(ds.Key, (int)ds.Value);
+        // The combo items are added through beeUI.ComboItem.AddComboItem (the method the other files call).
+        beeUI.ComboItem.AddComboItem(ExitComboBox, ds.Key, (int)ds.Value);
       }
       ComboItem.SetComboItem(ExitComboBox, 2);
 

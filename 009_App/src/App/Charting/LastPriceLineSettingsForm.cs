@@ -30,7 +30,8 @@ namespace App.Charting
             this.comboBox.Items.Clear();
             foreach (KeyValuePair<string, D2DDashStyle> item in D2DDashStyleExtensions.GetAvailableItems(false))
             {
-                this.comboBox.AddItem(item.Key, (int)item.Value);
+                // The combo items are added through beeUI.ComboItem.AddComboItem (the method the other files call).
+                beeUI.ComboItem.AddComboItem(this.comboBox, item.Key, (int)item.Value);
             }
             // The preselected value only holds until ApplyParameters sets the stored line style.
             beeUI.ComboItem.SetComboItem(this.comboBox, 2);

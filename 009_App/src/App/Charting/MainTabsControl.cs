@@ -126,7 +126,7 @@ namespace App.Charting
 
         public void HandleChartSelectionChanged(object sender, EventArgs e) => Controller.Reset();
 
-        public void BindTradeState(ctlChart chart, App.ChartSettings.TradeState tradeState)
+        public void BindTradeState(ctlChart chart, TradeState tradeState)
         {
             Controller.SetChart(chart);
         }

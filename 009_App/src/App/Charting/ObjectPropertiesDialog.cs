@@ -47,7 +47,7 @@ namespace App.Charting
         
         public void ReadFromControls()
         {
-            this.LineColor = ((System.Drawing.Color)this.cbpColor.SelectedColor).ToD2DColor();
+            this.LineColor = D2DColor.FromGDIColor((System.Drawing.Color)this.cbpColor.SelectedColor); // ToD2DColor: the fork converts with FromGDIColor
             // With no entry selected the cast fails and the style falls back to Solid instead of
             // throwing.
             try
@@ -71,7 +71,7 @@ namespace App.Charting
         {
             if (args != null)
             {
-                args.Color = this.cbpColor.SelectedColor.ToD2DColor();
+                args.Color = D2DColor.FromGDIColor(this.cbpColor.SelectedColor);
                 // Same fallback as ReadFromControls: a missing selection writes Solid.
                 try
                 {

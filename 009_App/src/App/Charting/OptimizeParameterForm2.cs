@@ -109,7 +109,8 @@ namespace App.Charting
             this.optionControls.SecondColorButton.SelectedColor = tpo.InitialBalance3Color;
             this.showIBLabelsCheck.Checked = !tpo.HideIBLabels;
             this.PeriodInput.Value = tpo.OpenRangeDurationInMin;
-            this.specificLetterColorCheck.Checked = tpo.SpecificLetterColor == TPOParameters.SpecificLetterColorEnum.BasedOnPreviousDayBox;
+            // Other versions' enum names, pointed at this version's members of the same meaning: BasedOnPreviousDayBox -> Custom.
+            this.specificLetterColorCheck.Checked = tpo.SpecificLetterColor == TPOParameters.SpecificLetterColorEnum.Custom;
             this.BandColorPicker.SelectedColor = tpo.LetterColor;
             // Same reason as the band handlers: the letter colour picker's enabled state is synced
             // explicitly, after the check and the colour have both been loaded.
@@ -145,7 +146,8 @@ namespace App.Charting
             this.parameters.OpenRangeDurationInMin = this.PeriodInput.Value;
             // Only two letter-colour modes come from this panel. A checked box maps to
             // BasedOnPreviousDayBox and anything else to PlotTPOLabelWithDefaultColor.
-            this.parameters.SpecificLetterColor = this.specificLetterColorCheck.Checked ? TPOParameters.SpecificLetterColorEnum.BasedOnPreviousDayBox : TPOParameters.SpecificLetterColorEnum.PlotTPOLabelWithDefaultColor;
+            // Other versions' enum names, pointed at this version's members of the same meaning: BasedOnPreviousDayBox -> Custom, PlotTPOLabelWithDefaultColor -> Default.
+            this.parameters.SpecificLetterColor = this.specificLetterColorCheck.Checked ? TPOParameters.SpecificLetterColorEnum.Custom : TPOParameters.SpecificLetterColorEnum.Default;
             this.parameters.LetterColor = this.BandColorPicker.SelectedColor;
             return this.parameters;
         }

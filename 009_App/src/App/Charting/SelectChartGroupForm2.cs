@@ -161,7 +161,8 @@ namespace App.Charting
 				controls.listView.Items.Add(listViewItem);
 				// Only a zone whose Id matches selectedId is reselected; without a match nothing
 				// is selected and the settings control is disabled below.
-				if (selectedId.HasValue && selectedId.Value == area.Id)
+				// Id: ColoredAreaData holds the area's id as ID (here and below).
+				if (selectedId.HasValue && selectedId.Value == area.ID)
 				{
 					selectedItem = listViewItem;
 				}
@@ -210,7 +211,7 @@ namespace App.Charting
 				ColoredAreaData coloredAreaData = item.Tag as ColoredAreaData;
 				// A row is dropped from the list only if removing its zone from the chart
 				// succeeded.
-				if (coloredAreaData != null && miraFen.Resources.Common.TryRemoveColoredArea(controls.chart.StockChartX1, panelIndex, coloredAreaData.Id, 486, 'ǝ'))
+				if (coloredAreaData != null && miraFen.Resources.Common.TryRemoveColoredArea(controls.chart.StockChartX1, panelIndex, coloredAreaData.ID, 486, 'ǝ'))
 				{
 					removed.Add(item);
 				}
@@ -275,7 +276,7 @@ namespace App.Charting
 					continue;
 				}
 				ColoredAreaData selectedArea = item.Tag as ColoredAreaData;
-				if (selectedArea != null && selectedArea.Id == areaId)
+				if (selectedArea != null && selectedArea.ID == areaId)
 				{
 					item.Text = areaName;
 					break;

@@ -69,7 +69,8 @@ namespace App.Charting
                 return;
             }
 
-            options.LinesInput.Value = param.LineCount;
+            // LineCount: ThreeLineBreakParameters holds the line count as NumLines (here and below).
+            options.LinesInput.Value = param.NumLines;
 
             options.EnableCheckBox.Checked = param.DrawLastPriceLine;
 
@@ -100,7 +101,7 @@ namespace App.Charting
                 return null;
             }
 
-            retv.LineCount = options.LinesInput.Value;
+            retv.NumLines = options.LinesInput.Value;
 
             retv.DrawLastPriceLine = options.EnableCheckBox.Checked;
 

@@ -188,7 +188,7 @@ namespace App.Charting
             UpColorPicker.SelectedColor = clsParameters.ClosePriceColor;
 
             chkDrawLastPriceLine.Checked = clsParameters.DrawLastPriceLine;
-            DownColorPicker.SelectedColor = clsParameters.LastPriceLineColor.ToGDIColor();
+            DownColorPicker.SelectedColor = clsParameters.LastPriceLineColor; // TPOParameters holds this colour as a Color
             // The stored float width is rounded to an integer and clamped to at least 1, which
             // matches the input's MinValue of 1. For example, a width of 0.4 shows as 1.
             controls.periodInput.Value = Math.Max((int)Math.Round((double)clsParameters.LastPriceLineWidth), 1);
@@ -241,7 +241,7 @@ namespace App.Charting
             controls.parameters.ClosePriceColor = UpColorPicker.SelectedColor;
 
             controls.parameters.DrawLastPriceLine = chkDrawLastPriceLine.Checked;
-            controls.parameters.LastPriceLineColor = D2DColor.FromGDIColor(DownColorPicker.SelectedColor);
+            controls.parameters.LastPriceLineColor = DownColorPicker.SelectedColor; // held as a Color
             // The integer width is stored as a float. Because of MinValue it is never below 1.
             controls.parameters.LastPriceLineWidth = (float)controls.periodInput.Value;
             // If no item is selected, the value falls back to 2, which is the same index used as
@@ -881,9 +881,12 @@ namespace App.Charting
             {
                 switch (x)
                 {
-                    case StockChartDX.TPOParameters.RaceAndORPositionEnum.None: return miraFen.Resources.CtlPriceStyleTPOView.GetLocalizedHint();
-                    case StockChartDX.TPOParameters.RaceAndORPositionEnum.ExtendRight: return miraFen.Resources.CtlPriceStyleTPOView.GetLocalizedFooter();
-                    case StockChartDX.TPOParameters.RaceAndORPositionEnum.ExtendLeft: return miraFen.Resources.CtlPriceStyleTPOView.GetLocalizedCaption();
+                    // Other versions' enum names, pointed at this version's members of the same meaning: None -> Hidden.
+                    case StockChartDX.TPOParameters.RaceAndORPositionEnum.Hidden: return miraFen.Resources.CtlPriceStyleTPOView.GetLocalizedHint();
+                    // Other versions' enum names, pointed at this version's members of the same meaning: ExtendRight -> Right.
+                    case StockChartDX.TPOParameters.RaceAndORPositionEnum.Right: return miraFen.Resources.CtlPriceStyleTPOView.GetLocalizedFooter();
+                    // Other versions' enum names, pointed at this version's members of the same meaning: ExtendLeft -> Left.
+                    case StockChartDX.TPOParameters.RaceAndORPositionEnum.Left: return miraFen.Resources.CtlPriceStyleTPOView.GetLocalizedCaption();
                 }
 
                 // Enum values that are not listed map to an empty name. If two values ever share a
@@ -915,9 +918,12 @@ namespace App.Charting
             {
                 switch (x)
                 {
-                    case StockChartDX.TPOParameters.VolumePositionEnum.Hidden: return miraFen.Resources.CtlPriceStyleTPOView.GetLocalizedHeader();
-                    case StockChartDX.TPOParameters.VolumePositionEnum.InRight: return miraFen.Resources.CtlPriceStyleTPOView.GetLocalizedHint();
-                    case StockChartDX.TPOParameters.VolumePositionEnum.InLeft: return miraFen.Resources.CtlPriceStyleTPOView.GetLocalizedFooter();
+                    // Other versions' enum names, pointed at this version's members of the same meaning: Hidden -> Off.
+                    case StockChartDX.TPOParameters.VolumePositionEnum.Off: return miraFen.Resources.CtlPriceStyleTPOView.GetLocalizedHeader();
+                    // Other versions' enum names, pointed at this version's members of the same meaning: InRight -> Right.
+                    case StockChartDX.TPOParameters.VolumePositionEnum.Right: return miraFen.Resources.CtlPriceStyleTPOView.GetLocalizedHint();
+                    // Other versions' enum names, pointed at this version's members of the same meaning: InLeft -> Left.
+                    case StockChartDX.TPOParameters.VolumePositionEnum.Left: return miraFen.Resources.CtlPriceStyleTPOView.GetLocalizedFooter();
                 }
 
                 return string.Empty;

@@ -53,15 +53,18 @@ namespace App.Charting
             System.Windows.Forms.UserControl control;
             switch (a)
             {
-                case StockChartDX.VolumeOverlay.IntrabarsVolume:
+                // Other versions' enum names, pointed at this version's members of the same meaning: IntrabarsVolume -> TimeRange.
+                case StockChartDX.VolumeOverlay.TimeRange:
                     control = new IntrabarsVolumeEditor();
                     break;
 
-                case StockChartDX.VolumeOverlay.VolumeProfile:
+                // Other versions' enum names, pointed at this version's members of the same meaning: VolumeProfile -> VolumeByPrice.
+                case StockChartDX.VolumeOverlay.VolumeByPrice:
                     control = new VolumeOverlaySettingsForm();
                     break;
 
-                case StockChartDX.VolumeOverlay.VolumeBars:
+                // Other versions' enum names, pointed at this version's members of the same meaning: VolumeBars -> RealTime.
+                case StockChartDX.VolumeOverlay.RealTime:
                     control = new VolumeOverlaySettingsForm2();
                     break;
 
@@ -81,7 +84,8 @@ namespace App.Charting
 
         public VolumeOverlayPanel()
         {
-            VolumeOverlay vOverlay = StockChartDX.VolumeOverlay.VolumeBars;
+            // Other versions' enum names, pointed at this version's members of the same meaning: VolumeBars -> RealTime.
+            VolumeOverlay vOverlay = StockChartDX.VolumeOverlay.RealTime;
             // Every panel starts on VolumeBars, so GetOverlay returns that kind until SetOverlay
             // is called. This writes through overlayHolder, which is never assigned in the shown
             // code, so the holder must exist before this runs.

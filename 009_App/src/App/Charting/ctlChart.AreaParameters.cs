@@ -52,8 +52,9 @@ namespace App.Charting
             // D2DDashStyle as an int, which the draw handler and GetParameters cast back.
             foreach (var ss in D2DDashStyleExtensions.GetAvailableItems(false))
             {
-                cboLineStyle     .AddItem(ss.Key, (int)ss.Value);
-                cboPriceLineStyle.AddItem(ss.Key, (int)ss.Value);
+                // The combo items are added through beeUI.ComboItem.AddComboItem (the method the other files call).
+                beeUI.ComboItem.AddComboItem(cboLineStyle, ss.Key, (int)ss.Value);
+                beeUI.ComboItem.AddComboItem(cboPriceLineStyle, ss.Key, (int)ss.Value);
             }
 
             // Default selections are 0 for the outline and 2 for the last-price line;

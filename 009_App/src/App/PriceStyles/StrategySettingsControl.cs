@@ -44,7 +44,8 @@ namespace App.PriceStyles
             execModeComboBox.Items.Add(miraFen.Resources.frmStrategySettings.ExecModeOncePerBar);
             // Any mode other than None maps to the second item, so reading the settings back
             // always stores OncePerBar.
-            execModeComboBox.SelectedIndex = (settings.ExecMode != StrategyExecMode.None) ? 1 : 0;
+            // Other versions' enum names, pointed at this version's members of the same meaning: None -> EveryTick.
+            execModeComboBox.SelectedIndex = (settings.ExecMode != StrategyExecMode.EveryTick) ? 1 : 0;
             showSignalsCheckBox.Checked = settings.ShowBacktestSignals;
             avoidStopAndReverseCheckBox.Checked = settings.AvoidStopAndReverse;
             // Clamp the stored limits to the input ranges before assigning Value, so the inputs
@@ -66,7 +67,8 @@ namespace App.PriceStyles
             {
                 settings.MaxPyramidingContracts = maxContractsInput.MaxValue;
             }
-            pyramidingCheckBox.Checked = settings.PyramidingMode == StrategyPyramidingMode.Reversal;
+            // Other versions' enum names, pointed at this version's members of the same meaning: Reversal -> Pyramiding.
+            pyramidingCheckBox.Checked = settings.PyramidingMode == StrategyPyramidingMode.Pyramiding;
             maxEntriesInput.Value = settings.MaxPyramidingEntries;
             maxContractsInput.Value = settings.MaxPyramidingContracts;
             isLiveMode = liveMode;
@@ -131,16 +133,19 @@ namespace App.PriceStyles
             if (isLiveMode)
                 Settings.BacktestTrailMode = (BacktestTrailingMode)execModeComboBox.SelectedIndex;
             else
-                Settings.ExecMode = execModeComboBox.SelectedIndex == 0 ? StrategyExecMode.None : StrategyExecMode.OncePerBar;
+                // Other versions' enum names, pointed at this version's members of the same meaning: None -> EveryTick, OncePerBar -> OnNewBar.
+                Settings.ExecMode = execModeComboBox.SelectedIndex == 0 ? StrategyExecMode.EveryTick : StrategyExecMode.OnNewBar;
             Settings.ShowBacktestSignals = showSignalsCheckBox.Checked;
             Settings.AvoidStopAndReverse = avoidStopAndReverseCheckBox.Checked;
             if (pyramidingCheckBox.Checked)
             {
-                Settings.PyramidingMode = StrategyPyramidingMode.Reversal;
+                // Other versions' enum names, pointed at this version's members of the same meaning: Reversal -> Pyramiding.
+                Settings.PyramidingMode = StrategyPyramidingMode.Pyramiding;
             }
             else
             {
-                Settings.PyramidingMode = StrategyPyramidingMode.Market;
+                // Other versions' enum names, pointed at this version's members of the same meaning: Market -> NoPyramiding.
+                Settings.PyramidingMode = StrategyPyramidingMode.NoPyramiding;
             }
             Settings.MaxPyramidingEntries = maxEntriesInput.Value;
             Settings.MaxPyramidingContracts = maxContractsInput.Value;

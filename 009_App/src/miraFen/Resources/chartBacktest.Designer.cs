@@ -196,7 +196,8 @@ namespace miraFen.Resources {
         }
         
         internal static void ApplyVolumeOverlay<T0, T1>(T0 chart, global::StockChartDX.VolumeOverlay overlay, T1 parameters, char m, int p) where T0 : global::StockChartDX.StockChartControl where T1 : global::StockChartDX.VolumeOverlayParameters {
-            chart.SetVolumeOverlayParams(overlay, parameters);
+            // The control holds this as SetVolumeOverlayParameters (ctlChart.33 calls it so).
+            chart.SetVolumeOverlayParameters(overlay, parameters);
         }
         
         internal sealed class TimestampHolder {

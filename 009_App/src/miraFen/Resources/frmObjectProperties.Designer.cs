@@ -169,14 +169,13 @@ namespace miraFen.Resources {
             internal global::System.ComponentModel.IContainer Components;
             internal global::System.Windows.Forms.ToolStripMenuItem ExportMenuItem;
             internal global::System.Windows.Forms.ToolStripMenuItem CloseMenuItem;
+            // ctlChart's designer creates these two (the outer panel, its child that holds the chart) in this order.
             internal global::DevComponents.DotNetBar.PanelEx HeaderPanel;
             internal global::DevComponents.DotNetBar.PanelEx FooterPanel;
             internal global::System.Windows.Forms.ToolTip HintToolTip;
             internal global::System.Windows.Forms.ToolStripMenuItem ZoomMenuItem;
             internal global::System.Windows.Forms.ToolStripMenuItem ResetMenuItem;
             internal global::DevComponents.DotNetBar.Controls.ProgressBarX ProgressBar;
-            internal global::DevComponents.DotNetBar.PanelEx MainPanel;
-            internal global::DevComponents.DotNetBar.PanelEx ChartContainer;
             internal global::System.Windows.Forms.ToolStripMenuItem SellHereItem;
             internal global::System.Windows.Forms.ToolStripMenuItem DrawHorizontalLineItem;
             internal global::System.Windows.Forms.ToolStripMenuItem ChartSettingsItem;

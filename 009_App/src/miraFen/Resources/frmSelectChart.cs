@@ -11,7 +11,7 @@ using App.Charting;
 namespace miraFen.Resources
 {
 	[GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
-	internal sealed class frmSelectChart
+	internal sealed partial class frmSelectChart
 	{
 		private static ResourceManager resourceMan;
 

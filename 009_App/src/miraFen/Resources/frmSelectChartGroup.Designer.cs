@@ -3,7 +3,7 @@ using System;
 namespace miraFen.Resources
 {
 	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-	internal sealed class frmSelectChartGroup
+	internal sealed partial class frmSelectChartGroup
 	{
 		private static global::System.Resources.ResourceManager resourceMan;
 

@@ -29,25 +29,5 @@ namespace miraFen.Resources {
         internal Label LineStyleLabel { get; set; }
         internal ColorPickerButton _UpColor { get; set; }
     }
-
-        internal static void DisconnectBook<T0>(T0 book, int key1, char key2) where T0 : global::DataFeed.CtlBaseBook
-        {
-            book.Disconnect();
-        }
-
-        internal static int GetXPixelPosition<T0>(T0 chart, int record, char key1, int key2) where T0 : global::StockChartDX.StockChartControl
-        {
-            return chart.GetXPixel(record);
-        }
-
-        internal static int GetControlTop<T0>(T0 control, int key1, int key2) where T0 : global::System.Windows.Forms.Control
-        {
-            return control.Top;
-        }
-
-        internal static void LogError<T0, T1>(T0 logger, T1 message, char key1, int key2) where T0 : global::zalneBex.Logger
-        {
-            logger.Error(message);
-        }
 }
 }

@@ -1,5 +1,5 @@
 // The Filters resource class as its callers name it: the string decoders (their table is not in the source,
-// so they return no text) and the proxy that runs a method on a control's thread; the trailing key arguments are ignored.
+// so they return no text); the trailing key arguments are ignored.
 namespace lorriTix.Resources.Classes
 {
     internal sealed partial class Filters
@@ -12,21 +12,6 @@ namespace lorriTix.Resources.Classes
         internal static string DecodeCachedString(int key1, int key2, object cache, int key3)
         {
             return string.Empty;
-        }
-
-        internal static string GetLocalizedText()
-        {
-            return string.Empty;
-        }
-
-        internal static string GetLocalizedCaption()
-        {
-            return string.Empty;
-        }
-
-        internal static object InvokeOnControl<T0, T1>(T1 control, T0 method, char key1, int key2) where T0 : System.Delegate where T1 : System.Windows.Forms.Control
-        {
-            return control.Invoke(method);
         }
     }
 }

@@ -7,10 +7,5 @@ namespace lorriTix.Resources.Forms
         {
             return string.Empty;
         }
-
-        internal static string DecodeSymbolKeyAlt(object cache, int key1, object key2, int key3)
-        {
-            return string.Empty;
-        }
     }
 }

@@ -91,5 +91,19 @@ namespace IxroLio.Chain.Controls
             }
         }
 
+
+        // Every keyed call passes keys XOR 60 (no switch): it clears the container's rows, as its name says
+        // (the strategies grid when the strategy goes, and the grids' Dispose paths); ctlWhatIf.cs and
+        // WhatIfPlannerPanel.cs call it without keys.
+        internal static void ResetGridContainer<T0>(T0 container, int key1 = 0, char key2 = '\0') where T0 : GridContainer
+        {
+            container.Rows.Clear();
+        }
+
+        // WhatIfPlanGrid.ApplyGridStyle hands it the panel and its caption font: which style of the panel takes
+        // the font is not pinned (the title style gets its own bold copy next), so it does nothing.
+        internal static void ႣႰ<T0>(T0 panel, System.Drawing.Font font, int key1, int key2) where T0 : GridPanel
+        {
+        }
 }
 }

@@ -33,7 +33,8 @@ namespace IxroLio.Chain.Resources
             internal Color selectionColor;
             internal Color textColor;
             internal Dictionary<GridColumn, int> columnIndexes;
-            internal Dictionary<GridColumn, int> columnWidths;
+            // the column widths InitializeColumns records are the ones AutoSizeColumns is handed as columnIndexes
+            internal Dictionary<GridColumn, int> columnWidths { get => columnIndexes; set => columnIndexes = value; }
             internal List<OptionChainTradingClassExpirySelection> expirySelections;
             internal List<double> priceValues;
             internal ThreadSafeBool isRunning;
