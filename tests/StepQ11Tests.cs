@@ -86,14 +86,14 @@ namespace Tests.StepQ11
             double step = (result.PayoffXMax - result.PayoffXMin) / result.PayoffYValues.Length;
             Assert.Equal(result.PayoffYValues, curve.Select(p => p.YValues[0]));
             Assert.Equal(result.PayoffXMin, curve[0].XValue, 9);
-            Assert.Equal(result.PayoffXMin + 100 * step, curve[100].XValue, 6);
+            Assert.Equal(result.PayoffXMin + 100 * step, curve[100].XValue, 1e-6);
             double perUnit = leg.EffectiveQuantity * leg.Symbol.PointValue * leg.Symbol.LotSize;
             Assert.Equal(100.0, perUnit);
             double premium = -curve[0].YValues[0];
             Assert.True(premium > 0);
             Assert.Contains(curve, p => p.XValue < leg.Strike - 50);
             Assert.Contains(curve, p => p.XValue > leg.Strike + 50);
-            Assert.All(curve, p => Assert.Equal(-premium + perUnit * Math.Max(p.XValue - leg.Strike, 0.0), p.YValues[0], 6));
+            Assert.All(curve, p => Assert.Equal(-premium + perUnit * Math.Max(p.XValue - leg.Strike, 0.0), p.YValues[0], 1e-6));
             DataPoint marker = chart.Series[1].Points.Single();
             DataPoint nearest = curve.OrderBy(p => Math.Abs(p.XValue - 100.0)).First();
             Assert.Equal(nearest.XValue, marker.XValue);
