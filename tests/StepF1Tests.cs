@@ -30,7 +30,12 @@ namespace Tests.StepF1
             using (var preview = (Control)Activator.CreateInstance(PreviewType, true))
             {
                 PreviewType.GetProperty("Curve").SetValue(preview, curve);
-                curve.Generate();
+                // Generate continues on the caller's synchronization context; under Mono a Windows Forms context posts to
+                // the thread that first made one, which the runner may not pump here, so the test continues on the pool.
+                SynchronizationContext previous = SynchronizationContext.Current;
+                SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
+                try { curve.Generate(); }
+                finally { SynchronizationContext.SetSynchronizationContext(previous); }
                 DateTime limit = DateTime.Now.AddSeconds(20);
                 while (!done && DateTime.Now < limit)
                 {
@@ -62,6 +67,9 @@ namespace Tests.StepF1
 
                 // The preview plots every shown price (series 1) and its Bollinger band (series 0).
                 var chart = (Chart)PreviewType.GetField("chart", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(preview);
+                // The preview replots through its own thread's queue.
+                for (limit = DateTime.Now.AddSeconds(5); chart.Series[1].Points.Count == 0 && DateTime.Now < limit; Thread.Sleep(10))
+                    Application.DoEvents();
                 Assert.Equal(curve.DisplayData.Count, chart.Series[1].Points.Count);
                 int n = 0;
                 foreach (KeyValuePair<DateTime, GeneratorCurveItemData> shown in curve.DisplayData)
