@@ -33,7 +33,8 @@ namespace IxroLio.Chain.Resources
             internal Color selectionColor;
             internal Color textColor;
             internal Dictionary<GridColumn, int> columnIndexes;
-            // the column widths InitializeColumns records are the ones AutoSizeColumns is handed as columnIndexes
+            // the column widths InitializeColumns records are the ones AutoSizeColumns is handed as columnIndexes (both in the
+            // left-out OptionChainGridControl pieces; kept here, in the holder they read)
             internal Dictionary<GridColumn, int> columnWidths { get => columnIndexes; set => columnIndexes = value; }
             internal List<OptionChainTradingClassExpirySelection> expirySelections;
             internal List<double> priceValues;
