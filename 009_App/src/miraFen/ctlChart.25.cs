@@ -77,8 +77,6 @@ namespace miraFen
         ChartSettingsForm.SetLocation(context.Parameters, ParameterOptionsPanel.ToYPixel(StockChartX1, 0, objectProperties.CurrentPrice, 'Ȳ', 'ɨ') - 20, 118, '^');
       }
 
-      // The chart area is HeaderPanel, the child of this control that holds the chart (the panels are placed in
-      // this control's coordinates).
       // The clamps run after the initial placement and before the panel is added, so it never
       // opens off the left or top edge of the chart control.
       if (SignalColorSettingsPanel.ComputeLeftPosition(context.Parameters, 163, 'æ') < 0)
@@ -91,15 +89,15 @@ namespace miraFen
       }
       // If the panel would cross the chart area's right edge, it is pulled back so its right side
       // lines up with that edge, for example area 0..800 with a 200-wide panel gives Left 600.
-      if (SignalColorSettingsPanel.ComputeLeftPosition(context.Parameters, 948, 'ϱ') + StyleSnapshot.MeasureControlExtent(context.Parameters, 753, 'ʃ') > SignalColorSettingsPanel.ComputeLeftPosition(objectProperties.HeaderPanel, 541, 'ɘ') + objectProperties.HeaderPanel.Width)
+      if (SignalColorSettingsPanel.ComputeLeftPosition(context.Parameters, 948, 'ϱ') + StyleSnapshot.MeasureControlExtent(context.Parameters, 753, 'ʃ') > SignalColorSettingsPanel.ComputeLeftPosition(objectProperties.ChartArea, 541, 'ɘ') + objectProperties.ChartArea.Width)
       {
-        context.Parameters.Left = objectProperties.HeaderPanel.Left + objectProperties.HeaderPanel.Width - context.Parameters.Width;
+        context.Parameters.Left = objectProperties.ChartArea.Left + objectProperties.ChartArea.Width - context.Parameters.Width;
       }
 
       //   If everything is visible on the bottom let's show it downwards, else upwards
-      if (context.Parameters.Top + context.Parameters.Height > objectProperties.HeaderPanel.Top + objectProperties.HeaderPanel.Height)
+      if (context.Parameters.Top + context.Parameters.Height > objectProperties.ChartArea.Top + objectProperties.ChartArea.Height)
       {
-        context.Parameters.Top = objectProperties.HeaderPanel.Top + objectProperties.HeaderPanel.Height - context.Parameters.Height;
+        context.Parameters.Top = objectProperties.ChartArea.Top + objectProperties.ChartArea.Height - context.Parameters.Height;
       }
 
       Controls.Add(context.Parameters);
@@ -197,15 +195,15 @@ namespace miraFen
       }
       // This right-edge check uses the chart area's Left directly, while the market panel computes
       // the area's left position through a helper.
-      if (SignalColorSettingsPanel.ComputeLeftPosition(context.OrderParameters, 138, 'Ï') + StyleSnapshot.MeasureControlExtent(context.OrderParameters, 881, '\u0303') > objectProperties.HeaderPanel.Left + objectProperties.HeaderPanel.Width)
+      if (SignalColorSettingsPanel.ComputeLeftPosition(context.OrderParameters, 138, 'Ï') + StyleSnapshot.MeasureControlExtent(context.OrderParameters, 881, '\u0303') > objectProperties.ChartArea.Left + objectProperties.ChartArea.Width)
       {
-        context.OrderParameters.Left = objectProperties.HeaderPanel.Left + objectProperties.HeaderPanel.Width - context.OrderParameters.Width;
+        context.OrderParameters.Left = objectProperties.ChartArea.Left + objectProperties.ChartArea.Width - context.OrderParameters.Width;
       }
 
       //   If everything is visible on the bottom let's show it downwards, else upwards
-      if (context.OrderParameters.Top + context.OrderParameters.Height > objectProperties.HeaderPanel.Top + objectProperties.HeaderPanel.Height)
+      if (context.OrderParameters.Top + context.OrderParameters.Height > objectProperties.ChartArea.Top + objectProperties.ChartArea.Height)
       {
-        context.OrderParameters.Top = objectProperties.HeaderPanel.Top + objectProperties.HeaderPanel.Height - context.OrderParameters.Height;
+        context.OrderParameters.Top = objectProperties.ChartArea.Top + objectProperties.ChartArea.Height - context.OrderParameters.Height;
       }
 
       Controls.Add(context.OrderParameters);
