@@ -43,7 +43,7 @@ namespace miraFen
         }
 
         // _onOrderPriceChanged: moves an order line's order to the dragged price.
-        internal sealed class ModifyOrderHandler
+        internal class ModifyOrderHandler
         {
             public ctlChart Chart;
             public OrderChartHost Order;
@@ -63,25 +63,10 @@ namespace miraFen
             }
         }
 
-        // HandleOrderQuantityChange: sends an order line's order again with the quantity typed.
-        internal sealed class ModifyOrderRetryHandler
+        // HandleOrderQuantityChange: sends an order line's order again with the quantity typed (the same state and
+        // request as the drag's).
+        internal sealed class ModifyOrderRetryHandler : ModifyOrderHandler
         {
-            public ctlChart Chart;
-            public OrderChartHost Order;
-            public IDataFeed DataFeed;
-            public OrderRequest Request;
-            public bool Modified;
-            public Guid OrderId;
-            public string ErrorMessage;
-
-            internal void ModifyOrderRequest()
-            {
-                Modified = DataFeed.ModifyOrder(Order.GetOrderId(), Request, out OrderId, out ErrorMessage);
-            }
-
-            internal void OnModifyCompleted(Task task)
-            {
-            }
         }
 
         // HandleOrderCancelled: cancels an order line's order.
