@@ -40,6 +40,12 @@ namespace calneVo
             TimeFrame = true;
         }
 
+        // A group that links nothing (the chart group dialog asks this before it applies a group).
+        public bool IsEmpty()
+        {
+            return !Symbol && !TimeFrame && !Indicators && !Template;
+        }
+
         public static ChartGroup GetGroupByID(int id)
         {
             return Groups.FirstOrDefault(g => g.ID == id);

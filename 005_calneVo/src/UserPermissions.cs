@@ -45,6 +45,10 @@ namespace calneVo
         // its code is not in the source: a number no licence grants, so the MetaStock feed's login check refuses
         Metastock = 1001,
         // its code is not in the source: a number no licence grants, so the legs grid (060) keeps the option state column hidden
-        AdvancedAnalysis = 1002
+        AdvancedAnalysis = 1002,
+        // its code is not in the source: a number no licence grants, so the gamma exposure strikes chart's export item stays hidden
+        ExportData = 1003,
+        // its code is not in the source: a number no licence grants, so the option pain chart's queue window item stays hidden
+        ShowQueueWindow = 1004
     }
 }

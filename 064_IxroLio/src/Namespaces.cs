@@ -4,3 +4,5 @@ namespace IxroLio.BS.Signals { }
 namespace IxroLio.BS.Strategies { }
 namespace Iceberg.Application { }
 namespace Iceberg.Parsers { }
+namespace beeUI.Convertors { }
+namespace IxroLio.Workflow.DataModel.Logic { }

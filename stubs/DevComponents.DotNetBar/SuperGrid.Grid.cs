@@ -369,7 +369,7 @@ namespace DevComponents.DotNetBar.SuperGrid
     }
     public enum CellMergeMode { None, Horizontal, Vertical }
 
-    public partial class GridColumnHeader { public ColumnGroupHeaderCollection GroupHeaders { get; } = new ColumnGroupHeaderCollection(); public int RowHeight { get; set; } public int RowHeaderWidth { get; set; } }
+    public partial class GridColumnHeader { public ColumnGroupHeaderCollection GroupHeaders { get; } = new ColumnGroupHeaderCollection(); public int RowHeight { get; set; } public int RowHeaderWidth { get; set; } public string RowHeaderText { get; set; } }
     public partial class GridTextRow { public string Text { get; set; } public int RowHeight { get; set; } public bool EnableMarkup { get; set; } public RowHeaderVisibility RowHeaderVisibility { get; set; } }
     public partial class GridFilter { public int RowHeight { get; set; } public bool ShowToolTips { get; set; } public bool ShowPanelFilterExpr { get; set; } public GridColumn EditColumn { get; private set; } public void ActivateFilterEdit(GridColumn column) { EditColumn = column; } }
 

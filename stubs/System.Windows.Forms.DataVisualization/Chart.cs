@@ -18,7 +18,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
 		public Chart()
 		{
-			SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw, true);
+			SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.SupportsTransparentBackColor, true);
 			BackColor = Color.White;
 			ChartAreas = new ChartAreaCollection(this);
 			Series = new SeriesCollection(this);
@@ -927,7 +927,11 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		{
 			Chart = chart;
 			ChartGraphics = chartGraphics;
+			ChartElement = chart;
 		}
+
+		// The element being painted: the stand-in paints the whole chart at once.
+		public object ChartElement { get; }
 
 		public Chart Chart { get; }
 

@@ -268,6 +268,10 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
 		public LegendSeparatorStyle SeparatorType { get; set; }
 
+		public Color SeparatorColor { get; set; } = Color.Black;
+
+		public Color ShadowColor { get; set; }
+
 		public string ToolTip { get; set; } = "";
 
 		public bool Enabled { get; set; } = true;
@@ -373,6 +377,27 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		public int LineWidth { get; set; } = 1;
 
 		public bool Visible { get; set; } = true;
+
+		public double X { get; set; } = double.NaN;
+
+		public DataPoint AnchorDataPoint { get; set; }
+
+		public Color ShadowColor { get; set; }
+
+		public string ToolTip { get; set; } = "";
+	}
+
+	public class LineAnnotation : Annotation
+	{
+	}
+
+	public class VerticalLineAnnotation : LineAnnotation
+	{
+	}
+
+	public class TextAnnotation : Annotation
+	{
+		public string Text { get; set; } = "";
 	}
 
 	public class CalloutAnnotation : Annotation

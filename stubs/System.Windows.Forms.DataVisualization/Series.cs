@@ -158,6 +158,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
 		public DataPointCollection Points { get; }
 
+		public Color ShadowColor { get; set; }
+
 		public string ChartArea { get; set; } = "";
 
 		public SeriesChartType ChartType { get; set; } = SeriesChartType.Column;

@@ -268,7 +268,7 @@ namespace ChartDialogs
             switch ((key ^ salt) - 19)
             {
                 case 0:
-                    return ((StockChartControl)chart).GetVolumeOverlayParams(overlay);
+                    return ((StockChartControl)chart).GetVolumeOverlayParameters(overlay); // GetVolumeOverlayParams: held as GetVolumeOverlayParameters
                 default:
                     return null;
             }

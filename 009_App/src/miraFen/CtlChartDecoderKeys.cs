@@ -6,6 +6,10 @@ namespace miraFen
     public partial class ctlChart
     {
         internal sealed class OrderHolder { }
+        // named by ChartDialogs.SidebarPanel's lookups
+        internal sealed class ႰႣႷ { }
+        internal sealed class ႰႠႳ { }
+        internal sealed class ႰႣႠ { }
     }
 
     internal sealed class ChartResourceAnchor { }
@@ -112,5 +116,14 @@ namespace miraFen.Resources
     {
         internal sealed class ChartKeyPair { }
         internal sealed class BarsByPeriodicity { }
+    }
+}
+
+namespace ChartDialogs
+{
+    // SidebarPanel (ChartDialogs) names a BacktestController of its own namespace only as the key of one lookup.
+    internal static partial class BacktestController
+    {
+        internal sealed class ႰႰႨ { }
     }
 }

@@ -14,7 +14,7 @@ namespace miraFen
     /// Shows the localized save confirmations behind IDialogManager. Each prompt returns a fixed
     /// choice, and any result it does not recognize is treated as cancel or keep open.
     /// </summary>
-    public class beeAnalyzerDialogManager : IDialogManager
+    public partial class beeAnalyzerDialogManager : IDialogManager
     {
         /// <summary>
         /// This runs once, before the first use of the type. It registers the resource resolver so

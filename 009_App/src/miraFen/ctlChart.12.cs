@@ -44,8 +44,8 @@ namespace miraFen
 				var datafeed = StrategyOrderPanel.FindDataFeed(EffectiveOrdersSymbol, 709, 723);
 				if (datafeed is IDataFeed)
 				{
-					useDefinedSignal = ((IDataFeed)datafeed).CONFIG.Features.HasFlag(DatafeedFeatures
-						.UseDefinedSignalForTrades);
+					useDefinedSignal = ((IDataFeed)datafeed).CONFIG.Features.HasFlag(App.Charting.DatafeedFeaturesOff
+						.UseDefinedSignalForTrades); // no bit of DatafeedFeatures holds it: reported off
 				}
 
 				Resources.ctlSidebarAlerts.SetChartTexts(StockChartX1,

@@ -78,8 +78,8 @@ namespace miraFen
                 PriceStyle = CurrentPriceStyle,
                 RightEmptySpace = StockChartX1.ScrollLastVisibleRecord,
                 ThreeDBars = StockChartX1.ThreeDStyle,
-                ShowXLine = StockChartX1.ScrollLines.ShowVerticalLine,
-                ShowYLine = StockChartX1.ScrollLines.ShowHorizontalLine,
+                ShowXLine = StockChartX1.XGrid, // ScrollLines.ShowVerticalLine: the control holds its vertical grid lines as XGrid
+                ShowYLine = StockChartX1.YGrid, // ScrollLines.ShowHorizontalLine: held as YGrid
                 ShowPanelsSeparator = StockChartX1.HorizontalSeparators, // the control holds the panel separators under this name (ctlChart.14)
                 DarvasBoxes = StockChartX1.DarvasBoxes,
                 UseSemiLogScale = StockChartX1.ScaleType == YAxisScaleType.SEMILOG,

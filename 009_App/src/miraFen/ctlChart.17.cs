@@ -156,14 +156,16 @@ namespace miraFen
                     {
                         if (coloredAreaData == null) continue;
 
+                        // Another version's area members (TimeSpanSize, TimeSpanPosition, TimeSpanSizeOption, Price,
+                        // PriceBaseValue, PriceOption), pointed at this version's ColoredAreaData and its AddColoredArea.
                         StockChartX1.AddColoredArea(
                             panel.Index,
-                            coloredAreaData.TimeSpanSize,
-                            coloredAreaData.TimeSpanPosition,
-                            coloredAreaData.TimeSpanSizeOption,
-                            coloredAreaData.Price,
-                            coloredAreaData.PriceBaseValue,
-                            coloredAreaData.PriceOption,
+                            coloredAreaData.ID,
+                            coloredAreaData.Name,
+                            coloredAreaData.Series1,
+                            coloredAreaData.Series2,
+                            coloredAreaData.DrawingMode,
+                            coloredAreaData.Color,
                             coloredAreaData.ColorWhen1GreaterThan2,
                             coloredAreaData.ColorWhen1LessThan2);
 

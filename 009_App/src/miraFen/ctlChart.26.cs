@@ -43,14 +43,14 @@ namespace miraFen
             Logger.Main.Info(string.Format(Resources.ctlChart.LocalizedText063(), order.GetOrderId().ToString(), symbol, direction, amount, price.ToString(DoubleInputPanel.GetCulture('\u009B', 198))));
 
             if (notify)
-                SavedEvent?.Invoke(this, direction + " " + Title);
+                messageRaised?.Invoke(this, direction + " " + Title); // SavedEvent: the OnSpeak event's handler (an EventHandler<string>; notify asks for the signal to be spoken)
 
             // A completed signal ends the session and trailing stop kept for this order id; a
             // missing entry is not an error.
             if (objectProperties.Sessions.TryRemove(order.GetOrderId(), out var session))
                 session?.Dispose();
 
-            chartTrailingStop.Remove(order.GetOrderId());
+            trailingStop.NotifyOrder(order.GetOrderId()); // chartTrailingStop.Remove: the chart's trailing stop, cleared when it belongs to this order
 
             // The notice text is built once and shared by the listener event and the trading-room
             // channel.
@@ -63,7 +63,7 @@ namespace miraFen
                     tweet = string.Format(Resources.ctlChart.LocalizedText079(), chartHost.orderChart.GetAccountName(), direction, order.GetOrderStopPrice(), symbol);
 
                 if (TweetTrades)
-                    TradingSignalEvent?.Invoke(this, tweet);
+                    MessageHandler?.Invoke(this, tweet); // TradingSignalEvent: the OnSendTweet event's handler
 
                 // A channel of -1 means no trading room; the controller must also exist and be
                 // non-null.

@@ -126,7 +126,8 @@ namespace miraFen
             try
             {
                 results = PointAndFigureSettingsPanel.RunBackTest<BackTester, string, string>(tester, Resources.chartSignal.DecodeStringFromTable(2, 132091836, 'ñ'), this.EffectiveOrdersSymbol.Symbol, timeFrame,
-                    ItaretionMethod.SingleRun, this.objectProperties.SessionId, BeckTestEngineOptions.OrdersOnly, 'ɫ', 520);
+                    // Other versions' enum names, pointed at this version's members of the same meaning: SingleRun -> ByExecutedOrders (a run over the chart's orders), OrdersOnly -> CalcoliBase (the basic figures read below).
+                    ItaretionMethod.ByExecutedOrders, this.objectProperties.SessionId, BeckTestEngineOptions.CalcoliBase, 'ɫ', 520);
             }
             catch
             {

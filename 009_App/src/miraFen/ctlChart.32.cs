@@ -143,7 +143,7 @@ namespace miraFen
             }
             // Range bars need feed support; like the tick case, the current time frame is
             // re-applied before returning false.
-            if (p == Periodicity.Range && !features.HasFlag(DatafeedFeatures.RangeBars))
+            if (p == Periodicity.Range && !features.HasFlag(App.Charting.DatafeedFeaturesOff.RangeBars)) // no bit of DatafeedFeatures holds it: reported off
             {
                 ParameterOptionsPanel.ShowMessageForm<IWin32Window, string, string>(Resources.ctlChartRibbon.LocalizedTextSeven(), Resources.ctlChartRibbon.LocalizedTextSix(), true, null, '5', 105);
                 OrderSettings.ApplyTimeFrame(objectProperties.SeriesHeader, Periodicity, Interval, true, 503, 395);

@@ -2,8 +2,13 @@
 // pieces and modelled on the same-named members of 008's beeChart.ctlChart2 (CtlChart2.menus.cs,
 // ctlChart2.29.cs), the same control written against the other chart library.
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
 using App.Charting;
+using DataFeed;
 using StockChartDX;
+using unvell.D2DLib;
 
 namespace miraFen
 {
@@ -140,6 +145,239 @@ namespace miraFen
         {
             activeDrawingObject = new ObjectSettings() { isLocked = true, objectType = ObjectType.otPercentLine, isDirty = true };
             StockChartX1.MousePointer = MouseCursorEnum.MOUSE_CROSSHAIR;
+        }
+
+        // Its body is not in the source. Ported from 008's ctlChart2.ApplyChartTemplate (the same job against the other
+        // chart library): fixed settings are kept unless overridden, the work runs on the control's thread, and the
+        // template's settings are written back where BuildChartTemplate reads them (ctlChart.16); the panels' indicators
+        // and coloured areas go through ApplyTemplate (ctlChart.17). The second argument is SetChartTemplate's useFreeze;
+        // the fourth (true when a template is loaded, false when a group's chart follows another) is not pinned and is
+        // not read.
+        internal void ApplyChartTemplate(ChartTemplate template, bool useFreeze, bool ignoreFixedSettings, bool applyAll)
+        {
+            if (FixedSettings && !ignoreFixedSettings)
+                return;
+            if (IsDisposed || Disposing)
+                return;
+            if (InvokeRequired)
+            {
+                Invoke(new MethodInvoker(() => ApplyChartTemplate(template, useFreeze, ignoreFixedSettings, applyAll)));
+                return;
+            }
+            if (template == null)
+                return;
+
+            if (useFreeze)
+                StockChartX1.Freeze(true);
+            try
+            {
+                // The chart holds its own copy: ApplyTemplate empties the held panel's areas before it adds the
+                // template's.
+                objectProperties.TemplateHolder.Value = new ChartTemplate(template);
+                objectProperties.HistoricalPanelIndex = template.HistoricalSeriesPanelIndex;
+                CurrentPriceStyle = template.PriceStyle;
+                StockChartX1.ThreeDStyle = template.ThreeDBars;
+                StockChartX1.XGrid = template.ShowXLine;
+                StockChartX1.YGrid = template.ShowYLine;
+                StockChartX1.HorizontalSeparators = template.ShowPanelsSeparator;
+                StockChartX1.DarvasBoxes = template.DarvasBoxes;
+                StockChartX1.ScaleType = template.UseSemiLogScale ? YAxisScaleType.SEMILOG : YAxisScaleType.LINEAR;
+                StockChartX1.ShowIndicatorsInPanelTitle = template.ShowIndicatorsInPanelTitle;
+                StockChartX1.AlwaysShowLastTick = template.ShowIndicatorsOnAxis;
+                // Colours saved as Color.Empty (no colour taken) leave the chart's own.
+                if (template.ForeColor != 0)
+                    StockChartX1.ChartForeColor = D2DColor.FromInt(template.ForeColor);
+                if (template.GridColor != 0)
+                    StockChartX1.GridColor = D2DColor.FromInt(template.GridColor);
+                if (template.UpTickColor != 0)
+                    StockChartX1.UpColor = D2DColor.FromInt(template.UpTickColor);
+                if (template.DownTickColor != 0)
+                    StockChartX1.DownColor = D2DColor.FromInt(template.DownTickColor);
+                if (template.CandleUpOutline != 0)
+                    StockChartX1.CandleUpOutlineColor = D2DColor.FromInt(template.CandleUpOutline);
+                if (template.CandleDownOutline != 0)
+                    StockChartX1.CandleDownOutlineColor = D2DColor.FromInt(template.CandleDownOutline);
+                if (template.GradientTopColor != 0)
+                    StockChartX1.BackGradientTop = D2DColor.FromInt(template.GradientTopColor);
+                if (template.GradientBottomColor != 0)
+                    StockChartX1.BackGradientBottom = D2DColor.FromInt(template.GradientBottomColor);
+                if (template.SeparatorColor != 0)
+                    StockChartX1.HorizontalSeparatorColor = D2DColor.FromInt(template.SeparatorColor);
+
+                // The template's indicators replace the chart's, panel by panel.
+                RemoveAllIndicators(false);
+                foreach (var panel in template.Panels)
+                {
+                    if (panel == null)
+                        continue;
+                    if (panel.Y1 >= 0 && panel.Y2 >= 0)
+                    {
+                        StockChartX1.SetPanelY1(panel.Index, (int)panel.Y1);
+                        StockChartX1.SetPanelY2(panel.Index, (int)panel.Y2);
+                    }
+                    ApplyTemplate(template, panel.Index, false);
+                }
+
+                if (template.FirstVisibleRecord >= 0)
+                    StockChartX1.FirstVisibleRecord = template.FirstVisibleRecord;
+            }
+            finally
+            {
+                if (useFreeze)
+                    StockChartX1.Freeze(false);
+                StockChartX1.Update();
+            }
+        }
+
+        // Its body is not in the source. Called with the host of a new or pending order (ctlChart.28) and for each
+        // host when the same symbol reloads (ctlChart.11): the host is kept under its order's id, where the order
+        // panels and the cancel dialog find it; the order line's drawing is not in the source.
+        private void HandleOrderUpdate(OrderChartHost host)
+        {
+            if (host == null)
+                return;
+            objectProperties.Sessions[host.GetOrderId()] = host;
+        }
+
+        // Its body is not in the source. Called before the queued order actions run and after an open position is
+        // requested: the hosts whose order is no longer there are dropped and disposed, as ctlChart.26/.28 drop one.
+        private void RemoveCompletedOrders()
+        {
+            foreach (var pair in new Dictionary<Guid, OrderChartHost>(objectProperties.Sessions))
+            {
+                var order = pair.Value?.Order;
+                if (order == null)
+                    continue;
+                var status = SelectChartGroupForm2.GetOrderStatus<RealMarketOrder>(order, 285, '\u0117');
+                if (status == OrderStatus.Filled || status == OrderStatus.Cancelled || status == OrderStatus.NoExec || status == OrderStatus.PartialAndConcluded)
+                {
+                    if (objectProperties.Sessions.TryRemove(pair.Key, out OrderChartHost session) && session != null)
+                        session.Dispose();
+                }
+            }
+        }
+
+        // Its body is not in the source: message 1057 carries a number of records in WParam; the visible range is
+        // moved by it.
+        private void ShiftVisibleRecords(int count)
+        {
+            StockChartX1.FirstVisibleRecord += count;
+            StockChartX1.Update();
+        }
+
+        // Its body is not in the source. Called off the UI thread with the imported bars once they are merged with
+        // the series (NormalizeBars); what it adds them to can't be worked out from its callers, so it does nothing.
+        private void addToTemplate(List<Bar> bars)
+        {
+        }
+
+        // Its body is not in the source (008's EditSelectedObject reads the other library's selected-object types, which
+        // this chart does not have): what it must open can't be worked out from its callers, so it does nothing.
+        public void EditSelectedObject()
+        {
+        }
+
+        // As 008's SelectStrategy: the book is unlinked and the tab of the strategy panel (MainTabsControl's second,
+        // which holds StrategyEditorPanel) is selected.
+        public void SelectStrategy()
+        {
+            chartHost.bookView?.Disconnect();
+            chartHost.tabControl.SelectedTab = chartHost.secondTab;
+            ChartPanel.Visible = true;
+            StockChartX1.Update();
+            RaiseChartChanged();
+        }
+
+        // As 008's ClearManualOrdersSymbols: the manual orders' list is emptied and the chart redrawn once; the order
+        // symbols are not drawn in this version (ApplyChartTemplate keeps the list only).
+        public void ClearManualOrdersSymbols()
+        {
+            StockChartX1.Freeze(true);
+            ManualChartOrders?.Clear();
+            StockChartX1.Freeze(false);
+            StockChartX1.Update();
+        }
+
+        // Read by ctlChart.26 after a signal (PlayedEvent is raised when the title differs from it); no piece declares
+        // either, nothing sets the description and nothing subscribes to the event, so the step does nothing.
+        internal string Description { get; set; }
+
+        private static EventHandler PlayedEvent;
+
+        // ctlChart.21 and ctlChart.33 hold another version's code (003's report window, EPeriodicity, CurrentScreen, ...)
+        // and are left out; the members of theirs that the built pieces call are ported from 008's ctlChart2, the
+        // built version of this control (CtlChart2.menus.cs, ctlChart2.16.cs, ctlChart2.31.cs).
+
+        // As 008's SetTweetTrades: a true status toggles the chart's tweets; a false one (not set up) asks, and on OK
+        // raises OnActivateTwitter, whose handler sets it up.
+        public static void SetTweetTrades(ctlChart c)
+        {
+            if (c == null)
+                return;
+            bool? status = TwitterStatusProvider?.Invoke();
+            if (!status.HasValue)
+                return;
+            if (status.Value)
+                c.TweetTrades = !c.TweetTrades;
+            else if (MessageBox.Show(Resources.ctlChart.LocalizedText084(), Resources.ctlChart.LocalizedText086(), MessageBoxButtons.OKCancel) == DialogResult.OK)
+                activeChartChanged?.Invoke(null, null);
+        }
+
+        // As 008's OnTabSelectedChanged: the book follows the chart only while its tab (the first) is selected.
+        private void OnSidebarTabChanged(object sender, DevComponents.DotNetBar.SuperTabStripSelectedTabChangedEventArgs e)
+        {
+            var tabControl = sender as DevComponents.DotNetBar.SuperTabControl;
+            if (tabControl == null)
+                return;
+            if (tabControl.SelectedTab == chartHost.firstTab)
+            {
+                if (isInitialized2 && ChartSelection != null)
+                    chartHost.bookView?.ChangeChartSelection(EffectiveOrdersSymbol, objectProperties.BarSeries.GetLastPrice(), true);
+            }
+            else
+                chartHost.bookView?.Disconnect();
+        }
+
+        // As 008's RibbonChangeSymbol: the feed of the chart's symbol picks a new symbol, which replaces the old one in
+        // a copy of the selection.
+        public void RibbonChangeSymbol()
+        {
+            var selection = ChartSelection;
+            if (selection?.SymbolSelection == null)
+                return;
+            IDataFeed dataFeed = AvailableDataFeeds.GetByChartSelection(selection);
+            if (dataFeed == null)
+                return;
+            List<SymbolSelection> symbols = dataFeed.SelectSymbols(default(SymbolSelectionFlags), selection.SymbolSelection, null);
+            if (symbols == null || symbols.Count < 1 || symbols[0] == null)
+                return;
+            ChangeChartSelection(new ChartSelection(selection) { SymbolSelection = symbols[0] }, true);
+        }
+
+        // As 008's RibbonUngroup and RibbonGroup; the group picture 008 reloads is the series header's group here.
+        public void RibbonUngroup()
+        {
+            if (SelectedChartGroup == null)
+                return;
+            SelectedChartGroup = null;
+            objectProperties.SeriesHeader?.SetGroup(-1);
+        }
+
+        public void RibbonGroup()
+        {
+            using (var frm = new frmSelectChartGroup(SelectedChartGroup, false))
+            {
+                if (frm.ShowDialog() != DialogResult.OK)
+                    return;
+                SelectedChartGroup = frm.SelectedGroup;
+            }
+            objectProperties.SeriesHeader?.SetGroup(Array.IndexOf(calneVo.ChartGroup.Groups, SelectedChartGroup));
+        }
+
+        // Called by the ribbon (ctlChart.20, .34); 008 has no such member and this version's body is in the left-out
+        // ctlChart.33 (its dialog is another version's), so it does nothing.
+        public void RibbonChangeVolumeOverlaySettings()
+        {
         }
     }
 }

@@ -41,4 +41,6 @@ public enum DatafeedFeatures
     DisplayControl = 268435456,
     AccountRouting = 536870912,
     OneWindowForAllAccounts = 1073741824,
+    // Its value is not in the source: the one free bit, which no feed sets (051's option pain chart then hides its open interest items).
+    OpenInterest = int.MinValue,
 }

@@ -130,7 +130,7 @@ namespace GammaExposureCharts
 
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public override StrategyContext? ActiveStrategy
+        public override StrategyContext? Strategy
         {
             get
             {

@@ -37,7 +37,7 @@ namespace GammaExposureCharts
         this.strategy?.UserDefinedMainUnderlying,
         this.viewModel.ExpiryCombo.SelectedItem as OptionChainTradingClassExpirySelection,
         GammaExposureCalculator.GexOptions.None);
-      this.viewModel.Loader.AddCompleted(new EventHandler(this.OnExpiryChanged));
+      this.viewModel.Loader.Completed += new EventHandler(this.OnExpiryChanged);
       this.viewModel.Loader.ComputeGamma(this.strategy?.UserDefinedMainUnderlying?.Last ?? double.NaN);
     }
 

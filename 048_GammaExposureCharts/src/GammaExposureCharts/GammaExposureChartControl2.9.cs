@@ -28,7 +28,7 @@ namespace GammaExposureCharts
 
             // The cursor point and the strike map are wrapped in ThreadSafeObject because they are
             // read and written from the timer thread as well as the UI thread.
-            this.SafePoint = new ThreadSafeObject<Point>(this.OriginPoint);
+            this.SafePoint = new ThreadSafeObject<Point>(OriginPoint);
 
             // Exposure entries are keyed by strike price as a double. A strike that appears twice
             // maps to a single entry.

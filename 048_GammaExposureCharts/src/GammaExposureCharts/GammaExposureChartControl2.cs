@@ -68,8 +68,8 @@ namespace GammaExposureCharts
             if (strategy is null || GammaExposureData.GetPayoffTemplate<StrategyContext>(strategy, '\u00fe', '\u0090') is null)
                 return;
 
-            Action<VerticalLineAnnotation, Color> applyLineColor = ApplyVerticalLineStyle;
-            Action<TextAnnotation, Color> applyTextColor = ApplyTextAnnotationStyle;
+            Action<VerticalLineAnnotation, Color> applyLineColor = DelegateCache.Instance.ApplyVerticalLineStyle;
+            Action<TextAnnotation, Color> applyTextColor = DelegateCache.Instance.ApplyTextAnnotationStyle;
 
             GammaExposureData.ApplyPayoffToChart<PayoffChartTemplate, Chart>(
                 GammaExposureData.GetPayoffTemplate<StrategyContext>(strategy, 'ŕ', 'Ļ'), chart, 851, 782);

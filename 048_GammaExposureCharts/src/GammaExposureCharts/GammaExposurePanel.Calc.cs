@@ -27,9 +27,22 @@ namespace GammaExposureCharts
             return System.Drawing.Color.FromArgb(alpha, color);
         }
 
-        internal static double ApplyMathOperation(double first, double second, int key1, int key2)
+        // A copy of GammaExposurePanel.10.cs's (left out: it needs the panel's state holder).
+        internal static double ApplyMathOperation(double x, double y, int keyA, int keyB)
         {
-            return System.Math.Max(first, second);
+            // A key result of 0, 1 or 2 picks max, min or power. Any other result returns x
+            // unchanged.
+            switch ((keyB ^ keyA) - 12)
+            {
+                case 0:
+                    return System.Math.Max(x, y);
+                case 1:
+                    return System.Math.Min(x, y);
+                case 2:
+                    return System.Math.Pow(x, y);
+                default:
+                    return x;
+            }
         }
 
         [SecuritySafeCritical]

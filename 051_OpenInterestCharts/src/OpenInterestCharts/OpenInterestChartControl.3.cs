@@ -22,25 +22,25 @@ namespace OpenInterestCharts
       /// </summary>
       protected override void INT_FullRedraw()
       {
-         chartView.ChartView.Titles[2].Text = contextMenuItem.Enabled ? IxroLio.OpenInterest.Resources.CtlStrikes.ႥႠႨ() : IxroLio.OpenInterest.Resources.CtlStrikes.ႥႠႷ();
+         chartView.ChartView.Titles[2].Text = contextMenuItem.Enabled ? IxroLio.OpenInterest.Resources.CtlStrikes.LastTitleEnabledText() : IxroLio.OpenInterest.Resources.CtlStrikes.LastTitleDisabledText();
          chartView.ChartView.Titles[3].Text = string.Empty;
 
          if ((object)strategy == null || IxroLio.OpenInterest.Views.CtlViewOpenInterest.NeedsFullRecalc(strategy, '\u0322', 854))
          {
-            chartView.ChartView.Titles[2].Text = string.Format(IxroLio.OpenInterest.Resources.CtlStrikes.ႥႠႳ(), chartView.Symbol);
-            chartView.ChartView.Titles[3].Text = string.Format(IxroLio.OpenInterest.Resources.CtlStrikes.ႥႠႥ(), lastUpdate.ToString(IxroLio.OpenInterest.Resources.CtlTradingClassExpiry.DecodeResourceString(1116787424, null, 6)));
+            chartView.ChartView.Titles[2].Text = string.Format(IxroLio.OpenInterest.Resources.CtlStrikes.LastTitleFormat(), chartView.Symbol);
+            chartView.ChartView.Titles[3].Text = string.Format(IxroLio.OpenInterest.Resources.CtlStrikes.DateTimeTitleFormat(), lastUpdate.ToString(IxroLio.OpenInterest.Resources.CtlTradingClassExpiry.DecodeResourceString(1116787424, null, 6)));
             return;
          }
 
          string tradingClass;
-         Underlying underlying = strategy.Underlying;
+         Underlying underlying = strategy.UserDefinedMainUnderlying;
          if ((object)underlying == null)
          {
             tradingClass = null;
          }
          else
          {
-            SymbolSelection symbolSelection = underlying.SymbolSelection;
+            SymbolSelection symbolSelection = underlying.Symbol;
             tradingClass = (object)symbolSelection == null ? null : symbolSelection.TradingClass;
          }
 
@@ -48,8 +48,8 @@ namespace OpenInterestCharts
          // null) only refreshes the titles and skips the reload.
          if (tradingClass == statusText)
          {
-            chartView.ChartView.Titles[2].Text = string.Format(IxroLio.OpenInterest.Resources.CtlStrikes.ႥႠႳ(), chartView.Symbol);
-            chartView.ChartView.Titles[3].Text = string.Format(IxroLio.OpenInterest.Resources.CtlStrikes.ႥႠႥ(), lastUpdate.ToString(IxroLio.OpenInterest.Resources.CtlTradingClassExpiry.DecodeResourceString(1116787425, null, 7)));
+            chartView.ChartView.Titles[2].Text = string.Format(IxroLio.OpenInterest.Resources.CtlStrikes.LastTitleFormat(), chartView.Symbol);
+            chartView.ChartView.Titles[3].Text = string.Format(IxroLio.OpenInterest.Resources.CtlStrikes.DateTimeTitleFormat(), lastUpdate.ToString(IxroLio.OpenInterest.Resources.CtlTradingClassExpiry.DecodeResourceString(1116787425, null, 7)));
             return;
          }
 

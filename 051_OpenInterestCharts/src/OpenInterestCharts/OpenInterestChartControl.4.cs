@@ -41,7 +41,7 @@ namespace OpenInterestCharts
 				expirySelection = expiryComboBox.SelectedItem as OptionChainTradingClassExpirySelection;
 				if (expirySelection == null ) { return; }
 
-				string key = strategy?.UserDefinedMainUnderlying == null ? string.Empty : strategy.UserDefinedMainUnderlying.To<Security>().Key;
+				string key = strategy?.UserDefinedMainUnderlying == null ? string.Empty : ((Security)strategy.UserDefinedMainUnderlying).Symbol.CurrencySymbol;
 				// Both series stay suspended until the finally block, so the chart repaints once
 				// rather than once per added point.
 				chartCall.Points.SuspendUpdates();
@@ -53,8 +53,8 @@ namespace OpenInterestCharts
 				object dataContainer = optionPainDb.GetChartData(expirySelection);
 				if (dataContainer is SortedDictionary<double, OpenInterestOptionPainDB.ChartDataItem> data && data.Count > 0)
 				{
-					chartView.ChartView.Titles[2].Text = CtlStrikes.LastTitleFormat().FormatWith(chartView.Symbol);
-					chartView.ChartView.Titles[3].Text = CtlStrikes.DateTimeTitleFormat().FormatWith(lastUpdate.ToString(CtlTradingClassExpiry.DecodeResourceString(1116787425, null, 7)));
+					chartView.ChartView.Titles[2].Text = string.Format(CtlStrikes.LastTitleFormat(), chartView.Symbol);
+					chartView.ChartView.Titles[3].Text = string.Format(CtlStrikes.DateTimeTitleFormat(), lastUpdate.ToString(CtlTradingClassExpiry.DecodeResourceString(1116787425, null, 7)));
 
                     double min = 0;
 

@@ -103,7 +103,7 @@ namespace OpenInterestCharts
                                 // recalculated; without this the axes keep the range of the series
                                 // that was hidden.
                                 chartView.ChartView.ChartAreas[0].RecalculateAxesScale();
-                                chartView.ChartView.AutoRecalculateScale(0, false, AxisType.Secondary, true, 0d, true);
+                                UIExtensions.AutoRecalculateYScale(chartView.ChartView, 0, false, AxisType.Secondary, true, 0d, true);
                                 // A NaN minimum means the axis is on automatic scaling and is left
                                 // alone; any explicit minimum set by the rescale is pinned to zero
                                 // so the secondary axis starts at zero.
@@ -135,8 +135,8 @@ namespace OpenInterestCharts
                 + now.ToString(CtlTradingClassExpiry.DecodeResourceString(1116787360, null, 8));
             // With a security name, the file name is that name plus a suffix, replacing the
             // timestamped default.
-            if (strategy != null && !string.IsNullOrEmpty(strategy.SecurityName)) {
-                fileName = strategy.SecurityName;
+            if (strategy != null && !string.IsNullOrEmpty(strategy.Name)) {
+                fileName = strategy.Name;
                 fileName = fileName + CtlTradingClassExpiry.DecodeResourceString(1116787389, null, 6);
             }
 

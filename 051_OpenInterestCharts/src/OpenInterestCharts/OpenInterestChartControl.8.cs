@@ -27,33 +27,33 @@ namespace OpenInterestCharts
             Title title4 = new Title();
             ComponentResourceManager resources = new ComponentResourceManager(typeof(OpenInterestChartControl));
             this.chartPanel = new DevComponents.DotNetBar.PanelEx();
-            this.chartView.Chart = new Chart();
+            this.chartView.ChartView = new Chart();
             this.contextMenu = new ContextMenuStrip(this.components);
-            this.chartView.ChartMenuItem = new ToolStripMenuItem();
+            this.chartView.FileMenuItem = new ToolStripMenuItem();
             this.contextMenuSeparator = new ToolStripSeparator();
             this.contextMenuItem = new ToolStripMenuItem();
             this.exportMenuItem = new ToolStripMenuItem();
-            this.chartView.MenuSeparator = new ToolStripSeparator();
+            this.chartView.Separator = new ToolStripSeparator();
             this.permissionMenuItem = new ToolStripMenuItem();
             this.toolbarPanel = new DevComponents.DotNetBar.PanelEx();
-            this.chartView.HeaderLayout = new beeUI.beeTableLayoutPanel();
+            this.chartView.TablePanel = new beeUI.beeTableLayoutPanel();
             this.statusLabel = new Label();
             this.expiryComboBox = new DevComponents.DotNetBar.Controls.ComboBoxEx();
-            this.chartView.HeaderLabel = new Label();
+            this.chartView.NoteLabel = new Label();
             this.infoLabel = new Label();
-            this.chartView.RangeSlider = new Nevron.UI.WinForm.Controls.NHRangeSlider();
+            this.chartView.Slider = new Nevron.UI.WinForm.Controls.NHRangeSlider();
             this.chartPanel.SuspendLayout();
-            ((ISupportInitialize)this.chartView.Chart).BeginInit();
+            ((ISupportInitialize)this.chartView.ChartView).BeginInit();
             this.contextMenu.SuspendLayout();
             this.toolbarPanel.SuspendLayout();
-            this.chartView.HeaderLayout.SuspendLayout();
+            this.chartView.TablePanel.SuspendLayout();
             this.SuspendLayout();
 
             this.chartPanel.CanvasColor = Color.Empty;
             this.chartPanel.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-            this.chartPanel.Controls.Add(this.chartView.Chart);
+            this.chartPanel.Controls.Add(this.chartView.ChartView);
             this.chartPanel.Controls.Add(this.toolbarPanel);
-            this.chartPanel.Controls.Add(this.chartView.RangeSlider);
+            this.chartPanel.Controls.Add(this.chartView.Slider);
             this.chartPanel.DisabledBackColor = Color.Empty;
             resources.ApplyResources(this.chartPanel, CtlTradingClassExpiry.DecodeResourceString(1116786783, null, 7));
             this.chartPanel.Name = CtlTradingClassExpiry.DecodeResourceString(1116786768, null, 8);
@@ -64,8 +64,8 @@ namespace OpenInterestCharts
             this.chartPanel.Style.ForeColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
             this.chartPanel.Style.GradientAngle = 90;
 
-            this.chartView.Chart.BackColor = CtlTradingClassExpiry.GetSchemeColor(243, 131);
-            this.chartView.Chart.BackGradientStyle = GradientStyle.TopBottom;
+            this.chartView.ChartView.BackColor = CtlTradingClassExpiry.GetSchemeColor(243, 131);
+            this.chartView.ChartView.BackGradientStyle = GradientStyle.TopBottom;
             chartArea1.AxisX.IsLabelAutoFit = false;
             chartArea1.AxisX.LabelStyle.Font = new Font(CtlTradingClassExpiry.DecodeResourceString(1116787341, null, 0), 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
             chartArea1.AxisX.MajorGrid.LineColor = CtlTradingClassExpiry.GetSchemeColor(754, 643);
@@ -85,17 +85,17 @@ namespace OpenInterestCharts
             chartArea1.BackColor = CtlTradingClassExpiry.GetSchemeColor(218, 170);
             chartArea1.BackGradientStyle = GradientStyle.TopBottom;
             chartArea1.Name = CtlTradingClassExpiry.DecodeResourceString(1116787272, null, 6);
-            this.chartView.Chart.ChartAreas.Add(chartArea1);
-            this.chartView.Chart.ContextMenuStrip = this.contextMenu;
-            resources.ApplyResources(this.chartView.Chart, CtlTradingClassExpiry.DecodeResourceString(1116786729, null, 4));
+            this.chartView.ChartView.ChartAreas.Add(chartArea1);
+            this.chartView.ChartView.ContextMenuStrip = this.contextMenu;
+            resources.ApplyResources(this.chartView.ChartView, CtlTradingClassExpiry.DecodeResourceString(1116786729, null, 4));
             legend1.Alignment = StringAlignment.Center;
             legend1.BackColor = CtlTradingClassExpiry.GetSchemeColor(35, 83);
             legend1.Docking = Docking.Top;
             legend1.Font = new Font(CtlTradingClassExpiry.DecodeResourceString(1116787337, null, 4), 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
             legend1.IsTextAutoFit = false;
             legend1.Name = CtlTradingClassExpiry.DecodeResourceString(1116787281, null, 8);
-            this.chartView.Chart.Legends.Add(legend1);
-            this.chartView.Chart.Name = CtlTradingClassExpiry.DecodeResourceString(1116786734, null, 3);
+            this.chartView.ChartView.Legends.Add(legend1);
+            this.chartView.ChartView.Name = CtlTradingClassExpiry.DecodeResourceString(1116786734, null, 3);
             series1.BackGradientStyle = GradientStyle.VerticalCenter;
             series1.ChartArea = CtlTradingClassExpiry.DecodeResourceString(1116787277, null, 3);
             series1.ChartType = SeriesChartType.StackedColumn;
@@ -108,8 +108,8 @@ namespace OpenInterestCharts
             series2.Legend = CtlTradingClassExpiry.DecodeResourceString(1116787294, null, 7);
             series2.Name = CtlTradingClassExpiry.DecodeResourceString(1116787244, null, 4);
             series2.YAxisType = AxisType.Secondary;
-            this.chartView.Chart.Series.Add(series1);
-            this.chartView.Chart.Series.Add(series2);
+            this.chartView.ChartView.Series.Add(series1);
+            this.chartView.ChartView.Series.Add(series2);
             title1.Alignment = ContentAlignment.BottomLeft;
             title1.DockedToChartArea = CtlTradingClassExpiry.DecodeResourceString(1116787277, null, 3);
             title1.Docking = Docking.Bottom;
@@ -134,37 +134,37 @@ namespace OpenInterestCharts
             title4.ForeColor = Color.FromArgb(64, 0, 0, 0);
             title4.Name = CtlTradingClassExpiry.DecodeResourceString(1116787691, null, 1);
             title4.Text = CtlTradingClassExpiry.DecodeResourceString(1116787685, null, 4);
-            this.chartView.Chart.Titles.Add(title1);
-            this.chartView.Chart.Titles.Add(title2);
-            this.chartView.Chart.Titles.Add(title3);
-            this.chartView.Chart.Titles.Add(title4);
+            this.chartView.ChartView.Titles.Add(title1);
+            this.chartView.ChartView.Titles.Add(title2);
+            this.chartView.ChartView.Titles.Add(title3);
+            this.chartView.ChartView.Titles.Add(title4);
 
             this.contextMenu.Items.AddRange(new ToolStripItem[] {
-                this.chartView.ChartMenuItem,
+                this.chartView.FileMenuItem,
                 this.contextMenuSeparator,
                 this.contextMenuItem,
                 this.exportMenuItem,
-                this.chartView.MenuSeparator,
+                this.chartView.Separator,
                 this.permissionMenuItem
             });
             this.contextMenu.Name = CtlTradingClassExpiry.DecodeResourceString(1116786728, null, 8);
             resources.ApplyResources(this.contextMenu, CtlTradingClassExpiry.DecodeResourceString(1116786727, null, 7));
-            this.chartView.ChartMenuItem.Name = CtlTradingClassExpiry.DecodeResourceString(1116787650, null, 1);
-            resources.ApplyResources(this.chartView.ChartMenuItem, CtlTradingClassExpiry.DecodeResourceString(1116786749, null, 6));
+            this.chartView.FileMenuItem.Name = CtlTradingClassExpiry.DecodeResourceString(1116787650, null, 1);
+            resources.ApplyResources(this.chartView.FileMenuItem, CtlTradingClassExpiry.DecodeResourceString(1116786749, null, 6));
             this.contextMenuSeparator.Name = CtlTradingClassExpiry.DecodeResourceString(1116787664, null, 0);
             resources.ApplyResources(this.contextMenuSeparator, CtlTradingClassExpiry.DecodeResourceString(1116786747, null, 5));
             this.contextMenuItem.Name = CtlTradingClassExpiry.DecodeResourceString(1116787643, null, 5);
             resources.ApplyResources(this.contextMenuItem, CtlTradingClassExpiry.DecodeResourceString(1116786742, null, 7));
             this.exportMenuItem.Name = CtlTradingClassExpiry.DecodeResourceString(1116787593, null, 8);
             resources.ApplyResources(this.exportMenuItem, CtlTradingClassExpiry.DecodeResourceString(1116786741, null, 1));
-            this.chartView.MenuSeparator.Name = CtlTradingClassExpiry.DecodeResourceString(1116787601, null, 4);
-            resources.ApplyResources(this.chartView.MenuSeparator, CtlTradingClassExpiry.DecodeResourceString(1116786942, null, 8));
+            this.chartView.Separator.Name = CtlTradingClassExpiry.DecodeResourceString(1116787601, null, 4);
+            resources.ApplyResources(this.chartView.Separator, CtlTradingClassExpiry.DecodeResourceString(1116786942, null, 8));
             this.permissionMenuItem.Name = CtlTradingClassExpiry.DecodeResourceString(1116787575, null, 4);
             resources.ApplyResources(this.permissionMenuItem, CtlTradingClassExpiry.DecodeResourceString(1116786696, null, 7));
 
             this.toolbarPanel.CanvasColor = Color.Empty;
             this.toolbarPanel.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-            this.toolbarPanel.Controls.Add(this.chartView.HeaderLayout);
+            this.toolbarPanel.Controls.Add(this.chartView.TablePanel);
             this.toolbarPanel.DisabledBackColor = Color.Empty;
             resources.ApplyResources(this.toolbarPanel, CtlTradingClassExpiry.DecodeResourceString(1116786688, null, 2));
             this.toolbarPanel.Name = CtlTradingClassExpiry.DecodeResourceString(1116786693, null, 7);
@@ -175,12 +175,12 @@ namespace OpenInterestCharts
             this.toolbarPanel.Style.ForeColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
             this.toolbarPanel.Style.GradientAngle = 90;
 
-            resources.ApplyResources(this.chartView.HeaderLayout, CtlTradingClassExpiry.DecodeResourceString(1116786692, null, 1));
-            this.chartView.HeaderLayout.Controls.Add(this.statusLabel, 2, 0);
-            this.chartView.HeaderLayout.Controls.Add(this.expiryComboBox, 3, 0);
-            this.chartView.HeaderLayout.Controls.Add(this.chartView.HeaderLabel, 0, 0);
-            this.chartView.HeaderLayout.Controls.Add(this.infoLabel, 1, 0);
-            this.chartView.HeaderLayout.Name = CtlTradingClassExpiry.DecodeResourceString(1116786694, null, 3);
+            resources.ApplyResources(this.chartView.TablePanel, CtlTradingClassExpiry.DecodeResourceString(1116786692, null, 1));
+            this.chartView.TablePanel.Controls.Add(this.statusLabel, 2, 0);
+            this.chartView.TablePanel.Controls.Add(this.expiryComboBox, 3, 0);
+            this.chartView.TablePanel.Controls.Add(this.chartView.NoteLabel, 0, 0);
+            this.chartView.TablePanel.Controls.Add(this.infoLabel, 1, 0);
+            this.chartView.TablePanel.Name = CtlTradingClassExpiry.DecodeResourceString(1116786694, null, 3);
 
             resources.ApplyResources(this.statusLabel, CtlTradingClassExpiry.DecodeResourceString(1116786718, null, 6));
             this.statusLabel.Name = CtlTradingClassExpiry.DecodeResourceString(1116786718, null, 6);
@@ -193,31 +193,31 @@ namespace OpenInterestCharts
             this.expiryComboBox.Name = CtlTradingClassExpiry.DecodeResourceString(1116786707, null, 0);
             this.expiryComboBox.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
 
-            resources.ApplyResources(this.chartView.HeaderLabel, CtlTradingClassExpiry.DecodeResourceString(1116786706, null, 4));
-            this.chartView.HeaderLabel.Name = CtlTradingClassExpiry.DecodeResourceString(1116786704, null, 6);
+            resources.ApplyResources(this.chartView.NoteLabel, CtlTradingClassExpiry.DecodeResourceString(1116786706, null, 4));
+            this.chartView.NoteLabel.Name = CtlTradingClassExpiry.DecodeResourceString(1116786704, null, 6);
 
             resources.ApplyResources(this.infoLabel, CtlTradingClassExpiry.DecodeResourceString(1116787169, null, 8));
             this.infoLabel.Name = CtlTradingClassExpiry.DecodeResourceString(1116787180, null, 5);
 
-            resources.ApplyResources(this.chartView.RangeSlider, CtlTradingClassExpiry.DecodeResourceString(1116786912, null, 5));
-            this.chartView.RangeSlider.LargeChange = 10d;
-            this.chartView.RangeSlider.Maximum = 100d;
-            this.chartView.RangeSlider.Minimum = 0d;
-            this.chartView.RangeSlider.Name = CtlTradingClassExpiry.DecodeResourceString(1116786917, null, 0);
-            this.chartView.RangeSlider.Range = (Nevron.GraphicsCore.NRange1DD)resources.GetObject(CtlTradingClassExpiry.DecodeResourceString(1116787181, null, 1));
-            this.chartView.RangeSlider.SmallChange = 1d;
-            this.chartView.RangeSlider.Value = 0d;
+            resources.ApplyResources(this.chartView.Slider, CtlTradingClassExpiry.DecodeResourceString(1116786912, null, 5));
+            this.chartView.Slider.LargeChange = 10d;
+            this.chartView.Slider.Maximum = 100d;
+            this.chartView.Slider.Minimum = 0d;
+            this.chartView.Slider.Name = CtlTradingClassExpiry.DecodeResourceString(1116786917, null, 0);
+            this.chartView.Slider.Range = (Nevron.GraphicsCore.NRange1DD)resources.GetObject(CtlTradingClassExpiry.DecodeResourceString(1116787181, null, 1));
+            this.chartView.Slider.SmallChange = 1d;
+            this.chartView.Slider.Value = 0d;
 
             resources.ApplyResources(this, CtlTradingClassExpiry.DecodeResourceString(1116787513, null, 0));
             this.AutoScaleMode = AutoScaleMode.Font;
             this.Controls.Add(this.chartPanel);
             this.Name = CtlTradingClassExpiry.DecodeResourceString(1116787196, null, 5);
             this.chartPanel.ResumeLayout(false);
-            ((ISupportInitialize)this.chartView.Chart).EndInit();
+            ((ISupportInitialize)this.chartView.ChartView).EndInit();
             this.contextMenu.ResumeLayout(false);
             this.toolbarPanel.ResumeLayout(false);
-            this.chartView.HeaderLayout.ResumeLayout(false);
-            this.chartView.HeaderLayout.PerformLayout();
+            this.chartView.TablePanel.ResumeLayout(false);
+            this.chartView.TablePanel.PerformLayout();
             this.ResumeLayout(false);
         }
     }

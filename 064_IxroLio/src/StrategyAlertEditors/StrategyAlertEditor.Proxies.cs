@@ -40,5 +40,15 @@ namespace StrategyAlertEditors
 		{
 			return calneVo.UserInfo.EMail;
 		}
+
+		internal static IxroLio.Workflow.WorkflowManager GetWorkflowManager<T0>(T0 m, int x, int y) where T0 : IxroLio.Workflow.WorkflowExtension
+		{
+			return m.Manager;
+		}
+
+		internal static int GetIntervalSeconds<T0>(T0 m, int x, int y) where T0 : IxroLio.Workflow.WorkflowItem
+		{
+			return m.IntervalSeconds;
+		}
 }
 }

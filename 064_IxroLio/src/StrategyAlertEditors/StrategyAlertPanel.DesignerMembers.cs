@@ -4,12 +4,8 @@ using IxroLio.Workflow;
 namespace StrategyAlertEditors
 {
     // The properties panel's members the workflow designer (ctlFlowChartDesigner) uses, written from its calls.
-    // EditedItem and SaveToItem stand in for StrategyAlertPanel.cs's (left out, no InitializeComponent in the tree):
-    // drop these when that file comes in.
     internal sealed partial class StrategyAlertPanel
     {
-        public WorkflowItem EditedItem { get; set; }
-
         // The panel holding the item's editors (enabled only for executors with trades).
         internal Control EditorPanel => this;
 
@@ -17,9 +13,5 @@ namespace StrategyAlertEditors
         internal string Title => EditedItem != null ? EditedItem.Name : string.Empty;
 
         internal bool ReadOnly { get; set; }
-
-        public void SaveToItem()
-        {
-        }
     }
 }

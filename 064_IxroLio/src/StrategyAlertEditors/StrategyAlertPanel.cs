@@ -150,14 +150,17 @@ namespace StrategyAlertEditors
             conditionEditor.BackColor = backColor;
             InitializeComponent();
             Designer.Controls.ctlStrategyQuickAlerts.GetComboItems<ComboBoxEx>(placeModeCombo, 848, '̊').Clear();
+            // Written against another version's mode names (BuyPutOption, SellPutOption, BuyCallOption,
+            // SellCallOption, PlaceTransaction): mapped by position, as OnPlaceModeSelected selects the
+            // index equal to the mode's value.
             // The order of these Add calls fixes the combo indexes 0 to 4 that LoadFromItem
             // selects for each mode. Reordering them here without updating that switch would load
             // the wrong mode.
-            Designer.Controls.ctlStrategyQuickAlerts.GetComboItems<ComboBoxEx>(placeModeCombo, 586, 'Ȑ').Add(new beeUI.ComboItem(Designer.Resources.ctlWorkflowProperties.GetPromptText(), AutoOrdersPlaceMode.BuyPutOption));
-            Designer.Controls.ctlStrategyQuickAlerts.GetComboItems<ComboBoxEx>(placeModeCombo, 824, '͢').Add(new beeUI.ComboItem(Designer.Resources.ctlWorkflowProperties.GetMessage(), AutoOrdersPlaceMode.SellPutOption));
-            Designer.Controls.ctlStrategyQuickAlerts.GetComboItems<ComboBoxEx>(placeModeCombo, 550, 'ɼ').Add(new beeUI.ComboItem(Designer.Resources.ctlWorkflowProperties.GetErrorText(), AutoOrdersPlaceMode.BuyCallOption));
-            Designer.Controls.ctlStrategyQuickAlerts.GetComboItems<ComboBoxEx>(placeModeCombo, 231, '½').Add(new beeUI.ComboItem(Designer.Resources.ctlWorkflowProperties.GetFooterText(), AutoOrdersPlaceMode.SellCallOption));
-            Designer.Controls.ctlStrategyQuickAlerts.GetComboItems<ComboBoxEx>(placeModeCombo, 892, '̦').Add(new beeUI.ComboItem(Designer.Resources.ctlWorkflowProperties.GetButtonLabel(), AutoOrdersPlaceMode.PlaceTransaction));
+            Designer.Controls.ctlStrategyQuickAlerts.GetComboItems<ComboBoxEx>(placeModeCombo, 586, 'Ȑ').Add(new beeUI.ComboItem(Designer.Resources.ctlWorkflowProperties.GetPromptText(), AutoOrdersPlaceMode.AUTO_PLACE_SUGGEST));
+            Designer.Controls.ctlStrategyQuickAlerts.GetComboItems<ComboBoxEx>(placeModeCombo, 824, '͢').Add(new beeUI.ComboItem(Designer.Resources.ctlWorkflowProperties.GetMessage(), AutoOrdersPlaceMode.AUTO_PLACE_PAPERTRADING));
+            Designer.Controls.ctlStrategyQuickAlerts.GetComboItems<ComboBoxEx>(placeModeCombo, 550, 'ɼ').Add(new beeUI.ComboItem(Designer.Resources.ctlWorkflowProperties.GetErrorText(), AutoOrdersPlaceMode.AUTO_PLACE_REALMARKET_MANUAL));
+            Designer.Controls.ctlStrategyQuickAlerts.GetComboItems<ComboBoxEx>(placeModeCombo, 231, '½').Add(new beeUI.ComboItem(Designer.Resources.ctlWorkflowProperties.GetFooterText(), AutoOrdersPlaceMode.AUTO_PLACE_REALMARKET_AUTOMATIC));
+            Designer.Controls.ctlStrategyQuickAlerts.GetComboItems<ComboBoxEx>(placeModeCombo, 892, '̦').Add(new beeUI.ComboItem(Designer.Resources.ctlWorkflowProperties.GetButtonLabel(), AutoOrdersPlaceMode.AUTO_PLACE_REALMARKET_AUTOMATIC_NO_CONFIRM));
             MetroColorGeneratorParameters parameters = Designer.Resources.ctlWorkflowProperties.GetMetroColorParameters(890, '̻');
             // A canvas luminance above 127 picks one foreground colour and anything at or below it
             // picks the other, so text stays readable on both light and dark themes.
@@ -223,19 +226,19 @@ namespace StrategyAlertEditors
                 // current selection unchanged.
                 switch (Designer.Resources.frmEditStrategyAlert.GetOrdersPlaceMode<WorkflowItem>(conditionEditor.WorkflowItem, '̑', '̭'))
                 {
-                    case AutoOrdersPlaceMode.BuyPutOption:
+                    case AutoOrdersPlaceMode.AUTO_PLACE_SUGGEST:
                         Designer.Resources.ctlFlowChartDesigner.SetSelectedIndex<ListControl>(placeModeCombo, 0, 218, 162);
                         break;
-                    case AutoOrdersPlaceMode.SellPutOption:
+                    case AutoOrdersPlaceMode.AUTO_PLACE_PAPERTRADING:
                         Designer.Resources.ctlFlowChartDesigner.SetSelectedIndex<ListControl>(placeModeCombo, 1, 902, 1022);
                         break;
-                    case AutoOrdersPlaceMode.BuyCallOption:
+                    case AutoOrdersPlaceMode.AUTO_PLACE_REALMARKET_MANUAL:
                         Designer.Resources.ctlFlowChartDesigner.SetSelectedIndex<ListControl>(placeModeCombo, 2, 145, 233);
                         break;
-                    case AutoOrdersPlaceMode.SellCallOption:
+                    case AutoOrdersPlaceMode.AUTO_PLACE_REALMARKET_AUTOMATIC:
                         Designer.Resources.ctlFlowChartDesigner.SetSelectedIndex<ListControl>(placeModeCombo, 3, 181, 205);
                         break;
-                    case AutoOrdersPlaceMode.PlaceTransaction:
+                    case AutoOrdersPlaceMode.AUTO_PLACE_REALMARKET_AUTOMATIC_NO_CONFIRM:
                         Designer.Resources.ctlFlowChartDesigner.SetSelectedIndex<ListControl>(placeModeCombo, 4, 784, 872);
                         break;
                 }

@@ -16,7 +16,7 @@ namespace App.ChartSettings
     /// starts as Color.Empty, every bool as false and BarSpacing as zero until a caller assigns
     /// them.
     /// </summary>
-    internal sealed class ChartSettings2
+    internal sealed partial class ChartSettings2
     {
         public ChartFont Font;
         public bool ShowVolume;

@@ -80,7 +80,7 @@ namespace App.ChartSettings
 
             // Returns false without touching the labels when the chart's data feed is not an
             // IDataFeed.
-            object dataFeed = DataFeedManager.GetDataFeed(this.ctlChart.ChartSelection.SymbolSelection.DataFeed);
+            object dataFeed = AvailableDataFeeds.GetByName(this.ctlChart.ChartSelection.SymbolSelection.DataFeed); // DataFeedManager.GetDataFeed: the feeds by name are AvailableDataFeeds
             if (!(dataFeed is IDataFeed))
             {
                 return false;
@@ -115,8 +115,9 @@ namespace App.ChartSettings
 
             //for Estimate Time: Create beeOptimizerBruteForce and beeOptimizerTimeEstimator
             var symbolSelectionsChartGroup = new List<Serie>();
-            symbolSelectionsChartGroup.Add(ChartHelpers.BuildSerie(this.ctlChart.GetDataFromChart(), this.ctlChart.ChartSelection));
-            fenviLin.TimeFrame timeFrame = ChartHelpers.GetTimeFrame(this.ctlChart.GetChartSelection());
+            // ChartHelpers.BuildSerie/GetTimeFrame: a chart's serie and time frame are ChartSelectionExtensions.ToSerie/ToTimeFrame
+            symbolSelectionsChartGroup.Add(App.Charting.ChartSelectionExtensions.ToSerie(this.ctlChart.GetDataFromChart(), this.ctlChart.ChartSelection));
+            fenviLin.TimeFrame timeFrame = App.Charting.ChartSelectionExtensions.ToTimeFrame(this.ctlChart.GetChartSelection());
 
             var optimizer = new beeOptimizerBruteForce(
                 (ScriptBase)this.strategyScript,
@@ -137,7 +138,7 @@ namespace App.ChartSettings
             // never report into the same label.
             if (this.timeEstimator != null)
             {
-                this.timeEstimator.Cancel();
+                this.timeEstimator.CancelEstimation(); // Cancel: the estimator's is CancelEstimation
             }
 
             timeEstimator = new beeOptimizerTimeEstimator(optimizer, this);

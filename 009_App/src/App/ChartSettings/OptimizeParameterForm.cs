@@ -43,7 +43,7 @@ namespace App.ChartSettings
             double value2;
             using (OptimizeParameterForm form = new OptimizeParameterForm())
             {
-                form.titleLabel.Text = string.Format(miraFen.Resources.frmOptimizeParameter.GetCaptionFormat(), param.DeclarationName);
+                form.titleLabel.Text = string.Format(miraFen.Resources.frmOptimizeParameter.GetCaptionFormat(), param.Name); // DeclarationName: a parameter's declared name is its Name
                 // Invariant culture on both display and parse keeps a decimal point readable
                 // whatever the user's regional settings.
                 form.startTextBox.Text = param.StartValue.ToString(CultureInfo.InvariantCulture);

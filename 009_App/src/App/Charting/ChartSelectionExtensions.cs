@@ -92,7 +92,7 @@ namespace App.Charting {
 			book.ChangeChartSelection(symbol, price, refresh);
 		}
 		internal static double GetStartValue<T0, T1>(T1 chart, T0 objectName, char key1, char key2) where T0 : class where T1 : StockChartDX.StockChartControl {
-			return chart.GetObjectStartValue((string) (object) objectName);
+			return chart.GetObjectY1Value((string) (object) objectName); // GetObjectStartValue: the control holds an object's start value as its Y1 value
 		}
 		internal static unvell.D2DLib.D2DColor GetDownColor<T0>(T0 chart, short key1, int key2) where T0 : StockChartDX.StockChartControl {
 			return chart.DownColor;

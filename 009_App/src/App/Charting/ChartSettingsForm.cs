@@ -285,7 +285,7 @@ namespace App.Charting
 
             // Second bars need the feed to advertise atSecondsHistory.
             // Other versions' enum names, pointed at this version's members of the same meaning: second -> Second.
-            if (period == DataFeed.Periodicity.Second && !features.HasFlag(DatafeedFeatures.atSecondsHistory))
+            if (period == DataFeed.Periodicity.Second && !features.HasFlag(DatafeedFeaturesOff.atSecondsHistory)) // no bit of DatafeedFeatures holds it: reported off
             {
                 tabs.superTabControl.SelectedTab = tabs.mainTabItem;
                 chartSettings.FocusControl(3);

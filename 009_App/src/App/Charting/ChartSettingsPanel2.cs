@@ -144,7 +144,7 @@ namespace App.Charting
         {
             // The entry shows the localized description but keeps the enum itself as its value,
             // which the lookups above read back.
-            beeUI.ComboItem item = new beeUI.ComboItem(PriceStyleEnum_Localization.GetDescription(style), style);
+            beeUI.ComboItem item = new beeUI.ComboItem(style.AsText(), style); // PriceStyleEnum_Localization.GetDescription: the style's text is AsText
 
             selectionControls.comboBox.Items.Add(item);
         }

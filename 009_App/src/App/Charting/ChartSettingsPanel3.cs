@@ -142,7 +142,7 @@ namespace App.Charting
 				Control control = a[num];
 				CancelOrderDialog.AttachMouseHandlers<MouseEventHandler, Control>(control, new MouseEventHandler(OnControlMouseDown), 780, 845);
 				CancelOrderDialog.AttachMouseHandlers<MouseEventHandler, Control>(control, new MouseEventHandler(OnControlMouseMove), 48, 114);
-				miraFen.Resources.ctlChart.AddMouseUpHandler<MouseEventHandler, Control>(control, new MouseEventHandler(OnControlMouseUp), 229, 'í');
+				miraFen.Resources.ctlChart.AddMouseUpHandler<Control>(control, new MouseEventHandler(OnControlMouseUp), 229, 'í'); // the proxy takes the control's type only
 			}
 		}
 

@@ -200,3 +200,19 @@ namespace App.Charting
         }
     }
 }
+
+namespace ChartDialogs
+{
+    // No file holds a PointAndFigureSettingsForm of this namespace: SidebarPanel keeps its layout containers in this
+    // holder, a struct (its field is never created; InitializeComponent writes the members in place).
+    internal sealed partial class PointAndFigureSettingsForm
+    {
+        internal struct FormLayoutPanels
+        {
+            internal beeUI.beeTableLayoutPanel Ⴐ;
+            internal DevComponents.DotNetBar.Controls.GroupPanel Ⴀ;
+            internal beeUI.beeTableLayoutPanel Ⴄ;
+            internal System.Windows.Forms.Label Ⴓ;
+        }
+    }
+}

@@ -10,6 +10,12 @@ using StockChartDX;
 
 namespace App.Charting
 {
+    // ShowAnalyzer's mode (BacktestController2): its one caller passes the default; its other values are not in the
+    // source.
+    internal enum OrderSide2
+    {
+    }
+
     internal sealed partial class TpoPriceStyleEditor
     {
         internal static bool HasUserPermission(calneVo.UserPermissions permission, int key1, int key2)
@@ -67,6 +73,11 @@ namespace App.Charting
 
     internal sealed partial class LineOnCloseSettingsForm
     {
+        internal static bool GetSplitLetters<T0>(T0 parameters, char key1, int key2) where T0 : StockChartDX.TPOParameters
+        {
+            return parameters.SplitLetters;
+        }
+
         internal static void SetGlobalItem<T0>(T0 item, bool value, char key1, int key2) where T0 : DevComponents.DotNetBar.BaseItem
         {
             item.GlobalItem = value;
@@ -80,6 +91,13 @@ namespace App.Charting
 
     internal static partial class KagiStyleForm
     {
+        // Key-switched by its calls: BacktestController2 compares the result with a script's user id, StrategyEditorPanel
+        // selects a combo item with it. Neither key (956/914, 136/167) is pinned: it gives 0 (no user, the first item).
+        internal static int GetChartMode(int key1, int key2)
+        {
+            return 0;
+        }
+
         internal static void LogMessage<T0, T1>(T1 logger, T0 message, int key1, int key2) where T1 : zalneBex.Logger
         {
             logger.Info(message);
@@ -104,6 +122,13 @@ namespace App.Charting
 
     internal sealed partial class ChartSettingsPanel2
     {
+        // The unit of the offset is not pinned by its call (bars sharing a date are moved apart by "10"); milliseconds, the
+        // least shift, keeps each bar in its second.
+        internal static System.DateTime OffsetTime(ref System.DateTime date, double offset, char key1, int key2)
+        {
+            return date.AddMilliseconds(offset);
+        }
+
         internal static bool IsPriceStyleValid(PriceStyleEnum priceStyle, int key1, int key2)
         {
             return priceStyle.CanChangeTimeframe();
@@ -124,7 +149,7 @@ namespace App.Charting
             control.ForeColor = color;
         }
 
-        internal static int GetSlippageTicks<T0>(T0 settings, int key1, char key2) where T0 : calneVo.StrategySettings
+        internal static int GetSlippageTicks<T0>(T0 settings, char key1, int key2) where T0 : calneVo.StrategySettings
         {
             return settings.SlippageTicks;
         }
@@ -142,6 +167,11 @@ namespace App.Charting
 
     internal sealed partial class SelectChartGroupForm
     {
+        internal static void SetFormIcon<T0, T1>(T0 form, T1 icon, char key1, int key2) where T0 : System.Windows.Forms.Form where T1 : class
+        {
+            form.Icon = icon as System.Drawing.Icon;
+        }
+
         internal static MetroColorGeneratorParameters GetMetroColorParameters(int key1, int key2)
         {
             return StyleManager.MetroColorGeneratorParameters;
@@ -166,6 +196,13 @@ namespace App.Charting
 
     internal sealed partial class OptimizationProgressPanel
     {
+        // Not pinned: its one call (ctlChart.34) reads the next bar boundary from the last bar time, but the step is not
+        // shown; it gives the time unchanged.
+        internal static System.DateTime GetDateTimeValue(System.DateTime value, int key1, int key2)
+        {
+            return value;
+        }
+
         internal static DataFeed.PeriodicityPair GetPeriodicity(PriceStyleEnum priceStyle, char key1, int key2)
         {
             return priceStyle.GetDefaultTimeframe();
@@ -190,6 +227,12 @@ namespace App.Charting
 
     internal sealed partial class SignalColorSettingsPanel
     {
+        // The pair of CtlPriceStyleTPOView.ComputeFirstLetterIndex (OptimizeParameterForm2's load and save).
+        internal static void SetFirstLetterStart<T0>(T0 parameters, double value, int key1, int key2) where T0 : StockChartDX.TPOParameters
+        {
+            parameters.FirstLetterStartAt = (int)value;
+        }
+
         internal static double ComputeNetDividend<T0>(T0 entry, int key1, int key2) where T0 : renlaVel.DividendEntry
         {
             return renlaVel.Dividends.GetNetDividend(entry);
@@ -241,6 +284,11 @@ namespace App.Charting
 
     internal static partial class CandlesStyleEditor
     {
+        internal static object GetOrderById(System.Guid orderId, char key1, int key2)
+        {
+            return DataFeed.RealMarketOrder.GetByID(orderId);
+        }
+
         internal static double GetTrailingAmount<T0>(T0 trailingStop, int key1, char key2) where T0 : DataFeed.ChartTrailingStop
         {
             return trailingStop.Amount;
@@ -267,6 +315,16 @@ namespace App.Charting
 
     internal partial class IntrabarsVolumeEditor
     {
+        internal static bool IsPriceValid(double value, int key1, char key2)
+        {
+            return !double.IsNaN(value) && !double.IsInfinity(value) && value > 0d;
+        }
+
+        // Not pinned: the grid option the flag sets is not shown by its call (TpoReferenceLinesForm); it does nothing.
+        internal static void SetGridShadow<T0>(T0 grid, bool value, int key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridPanel
+        {
+        }
+
         // 34 DefaultRowHeight (the one number between ColumnHeader and ExpandButtonType in the designer's list);
         // 35 is not pinned and does nothing.
         internal static void ConfigureGridPanel<T0>(T0 panel, int value, int key1, char key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridPanel
@@ -298,6 +356,11 @@ namespace App.Charting
 
     internal sealed partial class OptimizeParameterForm2
     {
+        internal static int GetScriptCombinationCount<T0>(T0 script, int key1, int key2) where T0 : beeScripts.ScriptBase
+        {
+            return beeOptimizer.beeOptimizerBase.GetCombinationCount(script);
+        }
+
         // Two grid flags of the designer's list (keys 12 and 13); neither is pinned by its place: it does nothing.
         internal static void SetGridPanelOptions<T0>(T0 panel, bool value, int key1, int key2) where T0 : DevComponents.DotNetBar.SuperGrid.GridPanel
         {
@@ -613,6 +676,18 @@ namespace App.Charting
 
     internal sealed partial class AreaStyleEditor
     {
+        // The administrator flag's source is not in the source; it never grants (the lead's ruling of 12-14).
+        internal static bool GetAdminFlag(char key1, int key2)
+        {
+            return false;
+        }
+
+        // Not pinned: what the flag sets on the input is not shown by its calls (TpoPriceStyleEditor, ChartSettingsPanel3);
+        // it does nothing.
+        internal static void ConfigureDoubleInput<T0>(T0 input, bool value, int key1, int key2) where T0 : beeUI.beeDoubleInput
+        {
+        }
+
         internal static void SetButtonColor<T0>(T0 button, eButtonColor color, char key1, int key2) where T0 : ButtonX
         {
             button.ColorTable = color;
@@ -621,6 +696,25 @@ namespace App.Charting
 
     internal sealed partial class TpoReferenceLinesForm
     {
+        // Key-switched like ReadTpoFlag/ApplyTpoParameters (one TPO flag per key); the flag of ShowWickCheck has no TPO
+        // property in this version: not pinned, it does nothing.
+        internal static void ApplyTpoFlag<T0>(T0 parameters, bool value, char key1, int key2) where T0 : StockChartDX.TPOParameters
+        {
+        }
+
+        // Not pinned: the selection holds no compression of its own and its one call (ctlChart.14) does not show which
+        // value it reads; it gives 0, which prepends the older history to the series as it stands.
+        internal static int GetCompressionFactor<T0>(T0 selection, int key1, int key2) where T0 : DataFeed.ChartSelection
+        {
+            return 0;
+        }
+
+        // Its name is obfuscated and its call (StrategyRunner.6: the status, a trade, the bars, -1) does not show what it
+        // does with the trade: not pinned, it does nothing.
+        internal static void ႭႼ<T0, T1, T2>(T2 status, T1 trade, T0 bars, int index, char key1, int key2)
+        {
+        }
+
         // PriceStyleForm's designer: the panel's CanvasColor (set just before its ColorSchemeStyle, as the designer writes a PanelEx).
         internal static void ႳႳ<T0>(T0 panel, Color color, int key1, int key2) where T0 : DevComponents.DotNetBar.PanelEx
         {
@@ -796,6 +890,13 @@ namespace App.Charting
     // No file holds this class: only the proxies its calls name are here.
     internal sealed partial class AlertSettingsForm
     {
+        // The saved style of an object kind: no file saves one (the callers treat a missing record as the chart's own
+        // defaults), so there is none.
+        internal static object LoadAlertRecord(ObjectType objectType)
+        {
+            return null;
+        }
+
         // The plain event wired between OnMouseOver and OnItemRightClick (see ChartSelectionExtensions.AddChartEventHandler).
         internal static void AddChartHandler<T0>(T0 chart, System.EventHandler handler, int key1, int key2) where T0 : StockChartDX.StockChartControl
         {
@@ -823,6 +924,11 @@ namespace App.Charting
     // volume-overlay dialog (new ChartSelectionDialog(panel)); that part is not in the source.
     internal sealed partial class ChartSelectionDialog
     {
+        internal static void AddUserSymbol<T0>(T0 chart, ObjectType objectType, string key, string text, char key1, int key2) where T0 : StockChartControl
+        {
+            chart.AddUserSymbolObject(objectType, key, text);
+        }
+
         // SelectChartGroupForm2 lists a coloured area only when both its edge series are set; this is the
         // first of the two lookups there (ChartOptionsPanel.GetSeriesIdentifier the second).
         internal static AreaSeriesIdentifier GetSeriesIdentifier<T0>(T0 area, int key1, int key2) where T0 : ColoredAreaData
@@ -854,6 +960,11 @@ namespace App.Charting
     // No file holds this class: only the proxies its calls name are here.
     internal sealed partial class PointAndFigureSettingsPanel
     {
+        internal static object RunBackTest<T0, T1, T2>(T0 tester, T1 name, T2 symbol, fenviLin.TimeFrame timeFrame, fenviLin.ItaretionMethod method, System.Guid chartId, fenviLin.BeckTestEngineOptions options, char key1, int key2) where T0 : fenviLin.BackTester
+        {
+            return tester.Calcola(name as string, symbol as string, timeFrame, method, chartId, options);
+        }
+
         // A cursor by key alone (ctlChart's designer, keys 802/816): not pinned, it gives no cursor (the control's default).
         internal static System.Windows.Forms.Cursor GetCursor(int key1, int key2)
         {
@@ -1036,6 +1147,17 @@ namespace App.Charting
 
     internal sealed partial class BarGridForm
     {
+        // Wired by the constructor to the grid's BeginEdit; its body is not in the source (EndEdit's handler is), so it
+        // does nothing.
+        private void MySuperGrid_BeginEdit(object sender, DevComponents.DotNetBar.SuperGrid.GridEditEventArgs e)
+        {
+        }
+
+        internal static string GetFootprintStyleText(StockChartDX.PriceStyles.Settings.Interfaces.FootprintDrawingStyle style, int key1, int key2)
+        {
+            return style.ToString();
+        }
+
         // ctlChart's designer sets a string property 080's StockChartControl lacks and no call pins: it does nothing.
         internal static void SetStockId<T0, T1>(T1 chart, T0 value, int key1, int key2) where T1 : StockChartControl
         {
@@ -1161,6 +1283,13 @@ namespace App.Charting
 
     internal sealed partial class MainTabsControl
     {
+        // Not pinned: what the flag asks of the rounding is not shown by its one call (TpoPriceStyleEditor, a price
+        // step times 1000); it rounds to the nearest whole number.
+        internal static double RoundPrice(double value, bool flag, char key1, char key2)
+        {
+            return System.Math.Round(value);
+        }
+
         // The order's other date (its open and close times read Data_Esecuzione_Segnale): the signal's generation time.
         internal static System.DateTime GetOrderTime<T0>(T0 order, int key1, char key2) where T0 : fenviLin.TradingObjects.Order
         {
@@ -1185,6 +1314,12 @@ namespace App.Charting
 
     internal sealed partial class StrategyRunner
     {
+        // Its body is not in the source: the settings of the chart's strategy, as ChartStrategySettings holds them.
+        internal calneVo.StrategySettings GetStrategySettings()
+        {
+            return GetChart()?.StrategySettings?.Settings;
+        }
+
         // 1 SeriesCount (ctlChart.11 walks the series by index up to it), 2 CurrentPanel (ctlChart.30: the series of
         // the current panel).
         internal static int GetPanelIndex<T0>(T0 chart, int key1, int key2) where T0 : StockChartControl
@@ -1208,6 +1343,11 @@ namespace App.Charting
 
     internal partial class RenkoStyleEditor
     {
+        internal static string GetSeriesNameAt<T0>(T0 chart, int index, char key1, int key2) where T0 : StockChartControl
+        {
+            return chart.GetSeriesNameAt(index);
+        }
+
         internal static DevComponents.DotNetBar.SuperTabCloseBox GetCloseBox<T0>(T0 box, char key1, char key2) where T0 : DevComponents.DotNetBar.SuperTabControlBox
         {
             return box.CloseBox;
@@ -1300,6 +1440,12 @@ namespace App.Charting
 
     internal sealed partial class CandlesFootprintEditor
     {
+        // Raised after a colour preset is applied, "so listeners see the full preset"; no file holds a listener or its
+        // event, so it does nothing.
+        private void OnChanged()
+        {
+        }
+
         // The handler goes on the input's ValueChanged (its ValueChangedTrigger is set just before).
         internal static void AttachInputHandler<T0, T1>(T0 input, T1 handler, char key1, char key2) where T0 : DevComponents.Editors.NumericInputBase where T1 : class
         {
@@ -1327,15 +1473,75 @@ namespace App.Charting
             return color.GetBrightness() > 0.5f ? Color.Black : Color.White;
         }
     }
+
+    // DatafeedFeatures has no free bit for the three features the chart asks a feed about (UseDefinedSignalForTrades,
+    // RangeBars, atSecondsHistory): each is given the sign bit, which no feed sets, so every feed reports them off and
+    // the calling lines take their "not supported" branch.
+    internal static class DatafeedFeaturesOff
+    {
+        internal const DataFeed.DatafeedFeatures UseDefinedSignalForTrades = (DataFeed.DatafeedFeatures)int.MinValue;
+        internal const DataFeed.DatafeedFeatures RangeBars = (DataFeed.DatafeedFeatures)int.MinValue;
+        internal const DataFeed.DatafeedFeatures atSecondsHistory = (DataFeed.DatafeedFeatures)int.MinValue;
+    }
+
+    internal partial class ValueEventArgs
+    {
+        // The progress value BacktestController2 raises and StrategyEditorPanel reads; the class held only proxies.
+        private readonly int value;
+
+        internal ValueEventArgs(int value)
+        {
+            this.value = value;
+        }
+
+        internal int Value()
+        {
+            return value;
+        }
+    }
+
+    internal sealed partial class OptimizationForm
+    {
+        // StrategyRunner.5 calls the backtest step in its proxy form (type arguments and keys); the same step.
+        internal static PrinoTec.EasyScript.Trade RunBackTest<T0, T1, T2>(T0 script, T1 status, T2 serie, bool getOrders, int maxOrders, char key1, char key2) where T0 : PrinoTec.EasyScript.Script where T1 : PrinoTec.EasyScript.StrategyStatus where T2 : DataFeed.BarSerie
+        {
+            return RunBackTest((PrinoTec.EasyScript.Script)script, (PrinoTec.EasyScript.StrategyStatus)status, (DataFeed.BarSerie)serie, getOrders, maxOrders);
+        }
+    }
+
+    internal sealed partial class EquiVolumeShadowOptionsPanel
+    {
+        // The strategy runner's notice (StrategyRunner.10 ShowNotification): the chart's title and the signal's caption
+        // go to the notification window's strategy line.
+        internal static void SetFrameSigma<T0, T1, T2>(T2 form, T0 title, T1 caption, char key1, char key2) where T0 : class where T1 : class where T2 : jallaLix.frmSignalNotification
+        {
+            form.Strategy(title as string, caption as string);
+        }
+    }
+
+    internal sealed partial class DoubleInputPanel
+    {
+        // Set to zero by the constructor (the initial value goes to the input only); nothing reads it.
+        public double Value { get; set; }
+    }
 }
 
 namespace App.ChartSettings
 {
+    // ChartTextStyle reads its colour back with it (the pair of OptimizeParameterForm.ColorToInt); no file holds the class.
+    internal static partial class TpoParametersEditor
+    {
+        internal static unvell.D2DLib.D2DColor ColorFromInt(int value, int key1, char key2)
+        {
+            return unvell.D2DLib.D2DColor.FromInt(value);
+        }
+    }
+
     internal sealed partial class OptimizeParameterForm
     {
-        internal static int ColorToInt(ref Color color, int key1, char key2)
+        internal static int ColorToInt(ref unvell.D2DLib.D2DColor color, int key1, char key2)
         {
-            return color.ToArgb();
+            return color.ToInt();
         }
     }
 
@@ -1359,6 +1565,75 @@ namespace App.ChartSettings
         {
             return System.Delegate.Combine(first, second);
         }
+    }
+
+    internal sealed partial class ChartSettings2
+    {
+        internal static string ႠႥ<T0>(T0 domain, char key1, char key2) where T0 : class
+        {
+            return (domain as System.AppDomain).BaseDirectory;
+        }
+    }
+
+    internal sealed partial class StrategySettingsPanel
+    {
+        // ControllerSelectionForm's icon path (the base folder, a folder and a file name, as 038's BaseOrderManager.Ⴓ).
+        internal static System.IEquatable<string> ႠႰ<T0, T1, T2>(T0 first, T1 second, T2 third, char key1, int key2) where T0 : class where T1 : class where T2 : class
+        {
+            return System.IO.Path.Combine(first as string, second as string, third as string);
+        }
+    }
+
+    internal static partial class ThreeLineBreakStyleForm
+    {
+        // Its string table is not in the source.
+        internal static string DecodeString(int length, int key, int salt)
+        {
+            return string.Empty;
+        }
+    }
+
+    internal static partial class StatusEventArgs
+    {
+        internal static bool Ⴍ<T0>(T0 path, int key1, char key2) where T0 : class
+        {
+            return System.IO.File.Exists(path as string);
+        }
+    }
+
+    internal static partial class ChartGroupPanel
+    {
+        // Its colour table is not in the source.
+        internal static System.Drawing.Color GetColorFromCode(char key1, int key2)
+        {
+            return System.Drawing.Color.Empty;
+        }
+    }
+
+    internal static partial class TpoStylePage
+    {
+        // Its string table is not in the source.
+        internal static string LookupString(int length, int key, int salt, long seed)
+        {
+            return string.Empty;
+        }
+    }
+
+    internal static partial class ComboBoxHelper
+    {
+        internal static class ResourceTypeLookup
+        {
+            // Its string table is not in the source.
+            internal static string Ⴍ(int key, object owner, int length, System.Type keyType)
+            {
+                return string.Empty;
+            }
+        }
+    }
+
+    internal sealed partial class ChartSelectionPanel
+    {
+        // Named only as the key of ControllerSelectionForm's resource lookup.
     }
 }
 
@@ -1417,6 +1692,11 @@ namespace miraFen.Resources
     // The images are resources, which are not in the source.
     internal static partial class Images
     {
+        internal static string ValidateFunction<T0>(T0 validator, string source, beeUserFunctionManager.UserFunctionManager manager, int key1, char key2) where T0 : PrinoTec.EasyScript.Validator
+        {
+            return validator.Validate(source, manager);
+        }
+
         internal static bool TryPlaceOrder<T0>(T0 request, ref System.Guid orderId, ref string errorMessage, int key1, int key2) where T0 : DataFeed.OrderRequest
         {
             return DataFeed.DataManager.PlaceOrder(request, out orderId, out errorMessage);
@@ -1443,6 +1723,11 @@ namespace miraFen.Resources
 
     internal static partial class frmOrderCancelOrder
     {
+        internal static double GetTotalNetProfit<T0>(T0 status, int key1, int key2) where T0 : PrinoTec.EasyScript.StrategyStatus
+        {
+            return PrinoTec.EasyScript.TechnicalAnalysis.TotalNetProfit(status);
+        }
+
         internal static double GetAveragePrice<T0, T1>(T0 position, T1 symbol, int key1, int key2) where T0 : DataFeed.OpenPosition where T1 : DataFeed.SymbolSelection
         {
             return position.GetRealAveragePrice(symbol);
@@ -1553,6 +1838,11 @@ namespace miraFen.Resources
 
     internal sealed partial class ctlOptimizationEstimate
     {
+        internal static void ႠႳ<T0>(T0 style, int angle, char key1, int key2) where T0 : DevComponents.DotNetBar.ElementStyle
+        {
+            style.BackColorGradientAngle = angle;
+        }
+
         internal static void StartAction(System.Action action, int key1, char key2)
         {
             System.Threading.Tasks.Task.Run(action);
@@ -1600,6 +1890,23 @@ namespace miraFen.Resources
 
     internal sealed partial class beeAnalyzerDialogManager
     {
+        // Its colour parameters are not in the source: the default (empty) parameters.
+        internal static DevComponents.DotNetBar.Metro.ColorTables.MetroColorGeneratorParameters Ⴜ(char key1, int key2)
+        {
+            return default(DevComponents.DotNetBar.Metro.ColorTables.MetroColorGeneratorParameters);
+        }
+
+        internal static string ႭႨ<T0>(T0 symbol, double price, int key1, int key2) where T0 : DataFeed.SymbolSelection
+        {
+            return symbol.GetPriceString(price);
+        }
+
+        // ChartStrategySettings holds no enabled state in this version (its live flag is RealMarket, set by
+        // chartSignal.ApplyRealMarket): it does nothing.
+        internal static void ApplyStrategyEnabled<T0>(T0 settings, bool enabled, char key1, int key2) where T0 : miraFen.ChartStrategySettings
+        {
+        }
+
         internal static StockChartDX.PriceStyleParameters GetChartStyleParameters<T0>(T0 chart, StockChartDX.PriceStyleEnum priceStyle, int key1, int key2) where T0 : StockChartDX.StockChartControl
         {
             return chart.GetPriceStyleParam(priceStyle);
@@ -1689,6 +1996,11 @@ namespace miraFen.Resources
 
     internal static partial class chartSignal
     {
+        internal static System.Windows.Forms.Control.ControlCollection Ⴍ<T0>(T0 control, char key1, int key2) where T0 : System.Windows.Forms.Control
+        {
+            return control.Controls;
+        }
+
         internal static void ApplyRealMarket<T0>(T0 settings, bool value, int key1, int key2) where T0 : miraFen.ChartStrategySettings
         {
             settings.RealMarket = value;
@@ -1732,6 +2044,11 @@ namespace miraFen.Resources
 
     internal static partial class CtlPriceStyleTPOView
     {
+        internal static int ComputeFirstLetterIndex<T0>(T0 parameters, int key1, int key2) where T0 : StockChartDX.TPOParameters
+        {
+            return parameters.FirstLetterStartAt;
+        }
+
         internal static string GetLocalizedTooltip()
         {
             return string.Empty;
@@ -1788,6 +2105,20 @@ namespace miraFen.Resources
 
     internal sealed partial class ctlChart
     {
+        // 91 BorderLeftWidth, 92 BorderTopWidth (their places in the designer's property order of the group's style).
+        internal static void ႤႣ<T0>(T0 style, int width, int key1, int key2) where T0 : DevComponents.DotNetBar.ElementStyle
+        {
+            switch (key1 ^ key2)
+            {
+                case 91:
+                    style.BorderLeftWidth = width;
+                    break;
+                case 92:
+                    style.BorderTopWidth = width;
+                    break;
+            }
+        }
+
         // Resource text: its key is not in the source, so it returns no text.
         internal static string ConfirmYesText()
         {
@@ -1843,6 +2174,17 @@ namespace miraFen.Resources
     // Its string table is not in the source: the texts it decodes are empty.
     internal sealed partial class FrmColoredAreas
     {
+        internal static void ႰႳ<T0>(T0 style, int width, int key1, int key2) where T0 : DevComponents.DotNetBar.ElementStyle
+        {
+            style.BorderRightWidth = width;
+        }
+
+        // Called after the held copy of a panel's coloured areas is emptied (ctlChart.17), with the chart and the panel
+        // but no area: what it adds is not shown, so it does nothing.
+        internal static void AddToColoredAreas<T0>(T0 chart, int panelIndex) where T0 : StockChartControl
+        {
+        }
+
         internal static string Ⴃ(int index, object context, int length, int key)
         {
             return string.Empty;
@@ -1945,12 +2287,116 @@ namespace miraFen.Resources
             chart.OnBeginPanelResize += handler;
         }
     }
+
+    internal static partial class ctlSidebarStrategy
+    {
+        // Its colour table is not in the source.
+        internal static System.Drawing.Color Ⴄ(int key1, int key2)
+        {
+            return System.Drawing.Color.Empty;
+        }
+    }
+
+    internal sealed partial class frmObjectProperties
+    {
+        // After ApplyResources, as the other controls' Name lines (SidebarPanel).
+        internal static void Ⴗ<T0, T1>(T0 control, T1 name, int key1, char key2) where T0 : System.Windows.Forms.Control where T1 : class
+        {
+            control.Name = name as string;
+        }
+    }
+
+    internal static partial class ctlSidebarChartOptimize
+    {
+        // The names OptimizationTimeControl gives its two labels; its resources are not in the source.
+        internal static string OptimizationTimeEstimate
+        {
+            get { return string.Empty; }
+        }
+
+        internal static string TimeEstimate
+        {
+            get { return string.Empty; }
+        }
+    }
 }
 
 namespace miraFen
 {
+    // ImportDataFromFile (ctlChart.13) reads a file written by RibbonExportData through these.
+    internal static class ChartImportExtensions
+    {
+        // The file is a bar series saved by BarSerie.SaveToFile (the chart's export): it is read back by its pair.
+        internal static object FromSerializedJsonValue(this string fileName)
+        {
+            return DataFeed.BarSerieInterface.LoadFromFile(fileName);
+        }
+
+        // The time setting it converts by is not in the source: the bar's time is kept as it is.
+        internal static System.DateTime ConvertTimeBySettings(this System.DateTime value)
+        {
+            return value;
+        }
+    }
+
+    // ctlChart.17 reads an indicator's "Market" value through another version's script properties; this version's
+    // ScriptedIndicator holds none and its indicators are on the chart's own market: the properties are the indicator
+    // itself, the value is its name, and no indicator is skipped.
+    internal static class ScriptedIndicatorProperties
+    {
+        internal static brameDor.ScriptedIndicator GetProperties<T>(this brameDor.ScriptedIndicator indicator)
+        {
+            return indicator;
+        }
+
+        internal static object ParseStringValue(this brameDor.ScriptedIndicator indicator, string name, ref string value)
+        {
+            return indicator.Name;
+        }
+    }
+
+    // The order panels' gate (ctlChart.25) and the title suffix (ctlChart.3); no file holds the class. What the
+    // warnings test (a trading session, a licence state) is not in the source, so the gate never lets an order panel
+    // open: each warning is non-empty (only its emptiness is tested; it is never shown). The title has no suffix.
+    internal static class BookNavigator
+    {
+        private const string Unavailable = nameof(Unavailable);
+
+        internal static class Session
+        {
+            internal static string GetWarning()
+            {
+                return Unavailable;
+            }
+        }
+
+        internal static class LocalizedText
+        {
+            internal static string GetWarning()
+            {
+                return Unavailable;
+            }
+
+            internal static string GetTitleSuffix()
+            {
+                return string.Empty;
+            }
+        }
+    }
+
     internal partial class ctlStrategySettingsBrokerCosts
     {
+        internal static double CalculateCosts(calneVo.StrategySettings settings, double quantity, double price, double pointValue, double lotSize, int key1, int key2)
+        {
+            return settings.CalculateBrokerCosts(quantity, price, pointValue, lotSize);
+        }
+
+        // ctlChart.12 skips the dates before the start date with it (and those after the end with KagiStyleForm.IsEarlier).
+        internal static bool IsStartAfterEnd(System.DateTime date, System.DateTime startDate, char key1, int key2)
+        {
+            return startDate > date;
+        }
+
         internal static void SetShowFps<T0>(T0 control, bool value, int key1, int key2) where T0 : unvell.D2DLib.WinForm.D2DControl
         {
             control.ShowFps = value;
@@ -2008,6 +2454,15 @@ namespace miraFen
             return ((System.Threading.Thread)(object)thread).ManagedThreadId;
         }
     }
+
+    public partial class beeAnalyzerDialogManager
+    {
+        // The corner type in the designer's property order of a group's styles (SidebarPanel).
+        internal static void Ⴈ<T0>(T0 style, DevComponents.DotNetBar.eCornerType corner, char key1, int key2) where T0 : DevComponents.DotNetBar.ElementStyle
+        {
+            style.CornerType = corner;
+        }
+    }
 }
 
 namespace miraFen.Properties
@@ -2031,6 +2486,24 @@ namespace miraFen.Forms
 {
     public partial class FormOpenPositionSettings
     {
+        internal static System.AppDomain ႤႰ(int key1, char key2)
+        {
+            return System.AppDomain.CurrentDomain;
+        }
+
+        // After CanvasColor, ColorSchemeStyle and the controls in the designer's property order of the group panel.
+        internal static void ႥႭ<T0>(T0 panel, System.Drawing.Color color, char key1, char key2) where T0 : DevComponents.DotNetBar.Controls.GroupPanel
+        {
+            panel.DisabledBackColor = color;
+        }
+
+        // The lead's ruling of 12-14: a permission-looking proxy gives the empty value (no function manager), so the
+        // script check that takes it refuses the user functions it cannot find.
+        internal static beeUserFunctionManager.UserFunctionManager GetUserFunctionManager(int key1, char key2)
+        {
+            return null;
+        }
+
         internal static string FormatGuid(ref System.Guid guid, string format, int key1, int key2)
         {
             return guid.ToString(format);
@@ -2057,6 +2530,12 @@ namespace miraFen.Forms.SubViews
 {
     public partial class ctlObjectPropertiesAlert
     {
+        // Not pinned: it is called with a container and a colour of the (encoded) colour table before the layout is
+        // filled; which colour of the control it sets is not shown, so it does nothing.
+        internal static void ႷႥ<T0>(T0 control, System.Drawing.Color color, int key1, char key2) where T0 : System.Windows.Forms.Control
+        {
+        }
+
         internal static Color GetSelectedColor<T0>(T0 picker, int key1, int key2) where T0 : ColorPickerButton
         {
             return picker.SelectedColor;
@@ -2073,6 +2552,10 @@ namespace App.PriceStyles
 {
     internal sealed partial class StrategySettingsControl
     {
+        // Read only by StrategySettingsDialog.IsSettingsReady, which nothing calls; what it reports is not in the source
+        // (the control holds no enabled state): false.
+        internal bool SettingsEnabled => false;
+
         internal static void CreateComboItem(DevComponents.DotNetBar.Controls.ComboBoxEx combo, string text, int value, int key1, int key2)
         {
             beeUI.ComboItem.AddComboItem(combo, text, value);
@@ -2087,6 +2570,248 @@ namespace App.PriceStyles
         internal static PriceStyleParameters GetPriceStyleParameters(PriceStyleEnum style, StockChartControl chart, char key1, int key2)
         {
             return PriceStyleParameters.GetDefault(style, chart);
+        }
+    }
+}
+
+namespace ChartDialogs
+{
+
+    internal sealed partial class ObjectStyleEditor
+    {
+        // SidebarPanel's layout (and its twin ParameterOptionsPanel's): each container is suspended before it is filled
+        // and resumed at the end of InitializeComponent.
+        internal static void PrepareControl<T0>(T0 control, int key1, int key2) where T0 : System.Windows.Forms.Control
+        {
+            control.SuspendLayout();
+        }
+
+        internal static System.Windows.Forms.TableLayoutControlCollection GetControls<T0>(T0 panel, int key1, int key2) where T0 : System.Windows.Forms.TableLayoutPanel
+        {
+            return panel.Controls;
+        }
+    }
+
+    internal static partial class ControlHelper
+    {
+        internal static void ႠႼ<T0>(T0 control, int key1, int key2) where T0 : System.Windows.Forms.Control
+        {
+            control.SuspendLayout();
+        }
+
+        // The type the string table of SidebarPanel names as its key.
+        internal sealed class TypeRef2
+        {
+        }
+
+        internal static class ႰႨႣ
+        {
+            // After TextAlignment in the designer's property order of the group's style: the vertical alignment.
+            internal static void ႨႣ<T0>(T0 style, DevComponents.DotNetBar.eStyleTextAlignment alignment, int key1, int key2) where T0 : DevComponents.DotNetBar.ElementStyle
+            {
+                style.TextLineAlignment = alignment;
+            }
+        }
+    }
+
+    internal static partial class ResourceApplier
+    {
+        internal static void Ⴃ<T0, T1, T2>(T1 resources, T0 target, T2 name, int key1, int key2) where T1 : System.ComponentModel.ComponentResourceManager where T2 : class
+        {
+            resources.ApplyResources(target, name as string);
+        }
+    }
+
+    internal sealed partial class VolumeOverlayForm
+    {
+        // Its string table is not in the source.
+        internal static string ResolveResourceString(int index, object owner, int length, int key)
+        {
+            return string.Empty;
+        }
+
+        internal static void SetBackColor2Part<T0>(T0 style, DevComponents.DotNetBar.eColorSchemePart part, char key1, char key2) where T0 : DevComponents.DotNetBar.ElementStyle
+        {
+            style.BackColor2SchemePart = part;
+        }
+    }
+
+    internal sealed partial class ChartDescriptor
+    {
+        internal static void AddControlToLayout<T0, T1>(T0 controls, T1 control, int column, int row, int key1, char key2) where T0 : System.Windows.Forms.TableLayoutControlCollection where T1 : System.Windows.Forms.Control
+        {
+            controls.Add(control, column, row);
+        }
+    }
+
+    internal sealed partial class ChartStyleData
+    {
+        // Its colour table is not in the source.
+        internal static System.Drawing.Color BuildColor(char key1, int key2)
+        {
+            return System.Drawing.Color.Empty;
+        }
+
+        internal static void SetBorderBottomWidth<T0>(T0 style, int width, char key1, char key2) where T0 : DevComponents.DotNetBar.ElementStyle
+        {
+            style.BorderBottomWidth = width;
+        }
+    }
+
+    internal sealed partial class TpoSettingsForm
+    {
+        internal static void SetCanvasColor<T0>(T0 panel, System.Drawing.Color color, int key1, int key2) where T0 : DevComponents.DotNetBar.PanelControl
+        {
+            panel.CanvasColor = color;
+        }
+    }
+
+    internal static partial class ColorPickerPanel
+    {
+        // Its colour table is not in the source.
+        internal static System.Drawing.Color PickDefaultColor(int key1, int key2)
+        {
+            return System.Drawing.Color.Empty;
+        }
+
+        // 39 BorderLeft, 40 BorderRight (their places in the designer's property order of the group's style).
+        internal static void SetElementBorders<T0>(T0 style, DevComponents.DotNetBar.eStyleBorderType border, int key1, int key2) where T0 : DevComponents.DotNetBar.ElementStyle
+        {
+            switch (key1 ^ key2)
+            {
+                case 39:
+                    style.BorderLeft = border;
+                    break;
+                case 40:
+                    style.BorderRight = border;
+                    break;
+            }
+        }
+    }
+
+    internal sealed partial class ChartGroupForm
+    {
+        internal static void SetColorSchemeStyle<T0>(T0 panel, DevComponents.DotNetBar.eDotNetBarStyle style, int key1, int key2) where T0 : DevComponents.DotNetBar.PanelControl
+        {
+            panel.ColorSchemeStyle = style;
+        }
+    }
+
+    internal sealed partial class ProgressPanel
+    {
+        internal static void SetControlSpan<T0, T1>(T0 table, T1 control, int span, int key1, char key2) where T0 : System.Windows.Forms.TableLayoutPanel where T1 : System.Windows.Forms.Control
+        {
+            table.SetColumnSpan(control, span);
+        }
+    }
+
+    internal sealed partial class HeatmapSettingsForm
+    {
+        internal static DevComponents.DotNetBar.ElementStyle ႤႣ<T0>(T0 panel, int key1, int key2) where T0 : DevComponents.DotNetBar.PanelControl
+        {
+            return panel.Style;
+        }
+    }
+
+    internal sealed partial class PriceStyleSettingsPanel
+    {
+        internal static void SetElementStyleColorPart<T0>(T0 style, DevComponents.DotNetBar.eColorSchemePart part, char key1, int key2) where T0 : DevComponents.DotNetBar.ElementStyle
+        {
+            style.BackColorSchemePart = part;
+        }
+    }
+
+    internal sealed partial class SignalStylePanel
+    {
+        // 27 BorderBottom, 28 BorderTop (their places in the designer's property order of the group's style).
+        internal static void SetBorderStyle<T0>(T0 style, DevComponents.DotNetBar.eStyleBorderType border, int key1, char key2) where T0 : DevComponents.DotNetBar.ElementStyle
+        {
+            switch (key1 ^ key2)
+            {
+                case 27:
+                    style.BorderBottom = border;
+                    break;
+                case 28:
+                    style.BorderTop = border;
+                    break;
+            }
+        }
+    }
+
+    internal static partial class ListControlHelper
+    {
+        internal static void ႷႥ<T0>(T0 style, DevComponents.DotNetBar.eColorSchemePart part, char key1, int key2) where T0 : DevComponents.DotNetBar.ElementStyle
+        {
+            style.BorderColorSchemePart = part;
+        }
+    }
+
+    internal sealed partial class PriceStyleSettingsForm
+    {
+        internal static void SetCornerRadius<T0>(T0 style, int diameter, char key1, int key2) where T0 : DevComponents.DotNetBar.ElementStyle
+        {
+            style.CornerDiameter = diameter;
+        }
+    }
+
+    internal sealed partial class ChartGroupPickerForm
+    {
+        internal static void SetTextAlignment<T0>(T0 style, DevComponents.DotNetBar.eStyleTextAlignment alignment, char key1, int key2) where T0 : DevComponents.DotNetBar.ElementStyle
+        {
+            style.TextAlignment = alignment;
+        }
+    }
+
+    internal sealed partial class CandlePriceStyleEditor
+    {
+        internal static void SetTextColorSchemePart<T0>(T0 style, DevComponents.DotNetBar.eColorSchemePart part, int key1, int key2) where T0 : DevComponents.DotNetBar.ElementStyle
+        {
+            style.TextColorSchemePart = part;
+        }
+    }
+
+    internal static partial class ColoredAreaEditor
+    {
+        // 33 StyleMouseDown, 34 StyleMouseOver (the designer's property order, after Style).
+        internal static DevComponents.DotNetBar.ElementStyle GetPanelStyle<T0>(T0 panel, int key1, int key2) where T0 : DevComponents.DotNetBar.PanelControl
+        {
+            switch (key1 ^ key2)
+            {
+                case 33:
+                    return panel.StyleMouseDown;
+                case 34:
+                    return panel.StyleMouseOver;
+                default:
+                    return null;
+            }
+        }
+    }
+
+    internal sealed partial class MainForm
+    {
+        // Its string table is not in the source.
+        internal static string DecodeString(object owner, int length, int key, System.Type keyType)
+        {
+            return string.Empty;
+        }
+    }
+
+    internal sealed partial class PriceStyleSettingsPanel2
+    {
+        // Its string table is not in the source.
+        internal static string ResolveCachedString(int key, char key2, object owner, int length)
+        {
+            return string.Empty;
+        }
+    }
+
+    internal static partial class TpoPriceStyleSettings
+    {
+        // Called by SidebarPanel's static constructor, as the other dialogs' static constructors register the resource
+        // resolver.
+        internal static void Ⴗ()
+        {
+            miraFen.Resources.beeOptimizationDialogManager.RegisterResourceResolve();
         }
     }
 }

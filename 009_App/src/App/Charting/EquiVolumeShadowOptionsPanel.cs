@@ -16,7 +16,7 @@ using DevComponents.DotNetBar.Metro.ColorTables;
 
 namespace App.Charting
 {
-	internal sealed class EquiVolumeShadowOptionsPanel : PriceStyleEditor
+	internal sealed partial class EquiVolumeShadowOptionsPanel : PriceStyleEditor
 	{
 		private System.ComponentModel.IContainer components;
 		private DevComponents.DotNetBar.PanelEx panelEx1;

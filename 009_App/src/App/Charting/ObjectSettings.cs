@@ -76,7 +76,7 @@ internal sealed class ObjectSettings
 
     internal static int GetObjectStartRecord2<T0, T1>(T1 chart, T0 name, short keyA, int keyB)
         where T0 : class
-        where T1 : StockChartControl => chart.GetObjectStartRecord((string)(object)name);
+        where T1 : StockChartControl => chart.GetDrawingObjectData((string)(object)name)?.X1 ?? -1; // GetObjectStartRecord: an object's start record is its drawing data's X1 (-1 when there is none)
 
     internal static void SetVersion<T0, T1>(T1 chart, T0 version, int keyA, int keyB)
         where T0 : class

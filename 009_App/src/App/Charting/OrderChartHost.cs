@@ -24,7 +24,7 @@ internal sealed class OrderChartHost : IDisposable
                    // null and a later call may still create it.
                    if(Order != null)
                    {
-                       quantityHolder.OrderQuantityForm = new DataFeed.ChartSources.FrmChartOrderQuantity(ChartStyleOptions.GetRequestQuantity<DataFeed.RealMarketOrder>(Order, 'Ƚ', 591));
+                       quantityHolder.OrderQuantityForm = new DataFeed.ChartSources.FrmChartOrderQuantity((int)ChartStyleOptions.GetRequestQuantity<DataFeed.RealMarketOrder>(Order, 'Ƚ', 591)); // the form takes a whole quantity
                    }
                }
 

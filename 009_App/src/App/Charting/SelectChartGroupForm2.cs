@@ -68,7 +68,7 @@ namespace App.Charting
 			{
 				// Posting needs a window handle, which is why the handle is forced into existence
 				// above before this point.
-				handleRef.PostMessage(1026u, IntPtr.Zero, IntPtr.Zero);
+				beeUI.UIExtensions.PostMessage(handleRef, 1026u, IntPtr.Zero, IntPtr.Zero); // called as an extension; UIExtensions.PostMessage is a plain static
 			}
 			else if (controls.listView.Items[0] is ListViewItem listViewItem)
 			{

@@ -586,7 +586,7 @@ namespace App.Charting
 				param.EndValue = original.EndValue;
 				param.ParamStep = original.ParamStep;
 
-				if (!OptimizeParameterForm.TryReadParameter(param))
+				if (!App.ChartSettings.OptimizeParameterForm.TryReadRange(param)) // TryReadParameter: the dialog that reads a parameter's range is App.ChartSettings.OptimizeParameterForm.TryReadRange
 					break;
 
 				// Puts the row back into optimize mode: the marker text goes in the cell and the

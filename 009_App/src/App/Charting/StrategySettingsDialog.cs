@@ -115,7 +115,7 @@ namespace App.Charting
             {
                 return null;
             }
-            this.ctlTrading.RefreshValues();
+            this.ctlTrading.RefreshState(); // RefreshValues: the control reads its inputs back into its settings with RefreshState
             // ctlBrokerCosts and ctlSymbols stay null for templates, hence the null-conditional
             // calls; ctlTrading is always created, so it needs no check.
             this.ctlBrokerCosts?.ApplySettings();

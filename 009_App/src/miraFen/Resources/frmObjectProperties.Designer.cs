@@ -10,7 +10,7 @@ namespace miraFen.Resources {
     // Чтобы добавить или удалить член, измените файл .ResX и перезапустите ResGen
     // с параметром /str или перестройте свой проект VS.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class frmObjectProperties {
+    internal sealed partial class frmObjectProperties {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

@@ -56,7 +56,7 @@ namespace miraFen.Forms.SubViews
             cmbItemAlertDirection.Items.Clear();
             foreach (var dir in AlertLineDirectionExtensions.GetAvailableDirections())
             {
-                cmbItemAlertDirection.Items.Add(new ComboItem(dir.GetDescription(), dir));
+                cmbItemAlertDirection.Items.Add(new ComboItem(dir.AsText(), dir)); // GetDescription: the direction's text is AsText
             }
 
             //

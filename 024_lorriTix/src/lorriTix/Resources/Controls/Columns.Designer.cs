@@ -10,7 +10,7 @@ namespace lorriTix.Resources.Controls
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal class Columns
+    internal partial class Columns
     {
 
         private static global::System.Resources.ResourceManager resourceMan;

@@ -15,15 +15,15 @@ using IxroLio.GammaExposure.Classes;
 namespace IxroLio.GammaExposure.Resources
 {
     /// <summary>Text proxies of the strikes view; the decoder's string table is not in the source, so it gives no text.</summary>
-    internal static class CtlStrikes
+    internal static partial class CtlStrikes
     {
         internal static string DecodeString(int id, object context, int key) { return string.Empty; }
 
-        internal static bool IsEmptyOrMissingFile(string value, int key1, int key2) { return string.IsNullOrEmpty(value); }
+        internal static bool IsEmptyOrMissingFile<T0>(T0 value, int key1, int key2) where T0 : class { return string.IsNullOrEmpty(value as string); }
 
         internal static object GetTradingClass(OptionChainTradingClassExpirySelection selection, char key1, int key2) { return selection.TradingClass; }
 
-        internal static Underlying GetUserDefinedUnderlying(StrategyContext strategy, char key1, int key2) { return strategy.UserDefinedMainUnderlying; }
+        internal static Underlying GetUserDefinedUnderlying<T0>(T0 strategy, char key1, int key2) where T0 : StrategyContext { return strategy.UserDefinedMainUnderlying; }
 
         // resource texts: the resource table is not in the source
         internal static string GetResourceText01() { return string.Empty; }
@@ -32,7 +32,7 @@ namespace IxroLio.GammaExposure.Resources
         internal static string GetResourceText09() { return string.Empty; }
     }
 
-    internal static class CtlTradingClassExpiry
+    internal static partial class CtlTradingClassExpiry
     {
         internal static bool IsDateComparison(DateTime first, DateTime second, char key1, int key2) { return first == second; }
 
@@ -40,24 +40,25 @@ namespace IxroLio.GammaExposure.Resources
 
         internal static double ApplyMathOperation(double value, int key1, int key2) { return Math.Abs(value); }
 
-        internal static double GetRangeSliderValue(Nevron.UI.WinForm.Controls.NRangeSlider slider, int key1, int key2) { return slider.Minimum; }
+        // Key-switched, as its callers show (selector (key1 ^ key2) - 118): 0 the slider's minimum, 1 its maximum.
+        internal static double GetRangeSliderValue<T0>(T0 slider, int key1, int key2) where T0 : Nevron.UI.WinForm.Controls.NRangeSlider { return ((key1 ^ key2) - 118) == 1 ? slider.Maximum : slider.Minimum; }
 
-        internal static SeriesCollection GetChartSeries(Chart chart, char key1, int key2) { return chart.Series; }
+        internal static SeriesCollection GetChartSeries<T0>(T0 chart, char key1, int key2) where T0 : Chart { return chart.Series; }
 
-        internal static void SetDataPointColor(DataPointCustomProperties point, Color color, int key1, int key2) { point.Color = color; }
+        internal static void SetDataPointColor<T0>(T0 point, Color color, int key1, int key2) where T0 : DataPointCustomProperties { point.Color = color; }
 
-        internal static void SetTitleForeColor(Title title, Color color, int key1, int key2) { title.ForeColor = color; }
+        internal static void SetTitleForeColor<T0>(T0 title, Color color, int key1, int key2) where T0 : Title { title.ForeColor = color; }
 
         // a resource text: the resource table is not in the source
         internal static string GetResourceString() { return string.Empty; }
     }
 
-    internal static class CtlViewGammaExposure
+    internal static partial class CtlViewGammaExposure
     {
-        internal static TitleCollection GetTitles(Chart chart, int key1, int key2) { return chart.Titles; }
+        internal static TitleCollection GetTitles<T0>(T0 chart, int key1, int key2) where T0 : Chart { return chart.Titles; }
 
         /// <summary>The value in millions with the given decimals, as the charts' titles show it (2.5e6 -> "2.50M").</summary>
-        internal static object FormatScaled(double value, int decimals, int key1, int key2) { return (value / 1000000.0).ToString("F" + decimals) + "M"; }
+        internal static string FormatScaled(double value, int decimals, int key1, int key2) { return (value / 1000000.0).ToString("F" + decimals) + "M"; }
 
         // a resource text: the resource table is not in the source
         internal static string ActiveDateTime => string.Empty;

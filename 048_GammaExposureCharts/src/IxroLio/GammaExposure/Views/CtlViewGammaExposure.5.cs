@@ -6,6 +6,7 @@ namespace IxroLio.GammaExposure.Views
     using System.Dynamic;
     using System.Windows.Forms;
     using System.Windows.Forms.DataVisualization.Charting;
+    using Chart = System.Windows.Forms.DataVisualization.Charting.Chart;
 
     using zalneBex;
     using beeSettings;

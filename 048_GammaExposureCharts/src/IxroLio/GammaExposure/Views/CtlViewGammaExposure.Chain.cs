@@ -29,9 +29,4 @@ public partial class CtlViewGammaExposure
         // null rather than throwing a cast exception.
         return chain.GetElement(symbol as string, expiry, strike, series);
     }
-
-    internal static double ReadSecurityPrice<T0>(T0 security, int key1, int key2) where T0 : galdaLio.Security
-    {
-        return security.Last;
-    }
 }

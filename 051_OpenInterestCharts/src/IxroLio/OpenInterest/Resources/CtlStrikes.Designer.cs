@@ -1,7 +1,7 @@
 namespace IxroLio.OpenInterest.Resources
 {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class CtlStrikes
+    internal sealed partial class CtlStrikes
     {
 
         private static global::System.Resources.ResourceManager resourceMan;

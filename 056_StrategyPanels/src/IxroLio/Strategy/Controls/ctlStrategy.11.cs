@@ -72,7 +72,7 @@ namespace IxroLio.Strategy.Controls
             OpenExtendedChain();
         }
 
-        private void OnStrategyOverwritten(object sender, EventOnStrategyOverwriteArgs e)
+        private void OnStrategyOverwritten(object sender, StrategiesManagement.EventOnStrategyOverwriteArgs e)
         {
             var context = new OverwriteContext();
             context.owner = this;

@@ -6,6 +6,7 @@ using galdaLio.Options;
 using galdaLio.Options.FX;
 using galdaLio.Underlyings;
 using DataFeed;
+using elbeRen;
 using StrategyPanels;
 
 namespace IxroLio.Strategy.Controls
@@ -83,13 +84,13 @@ namespace IxroLio.Strategy.Controls
 				// Cleared before either branch assigns it, so the null check below only passes
 				// when a series branch ran.
 				builder.option = null;
-				BarrierKnockInOutEnum barrierType = form.SelectedBarrierType();
+				BarrierKnockInOutEnum barrierType = form.SelectedBarrierType;
 				SymbolSelection symbol = new SymbolSelection();
 				string name;
-				DateTime expiry = form.ExpiryDate();
-				if (form.SelectedSeries() == OptionSeries.CALL)
+				DateTime expiry = form.ExpiryDate;
+				if (form.SelectedSeries == OptionSeries.CALL)
 				{
-					name = StrategySettingsPanel2.FormatString<string, object, object>(PriceFilterDialog.DecodeString(null, 652988148, 8, 9), form.MinPrice().ToString(priceFormat, (IFormatProvider)IxroLio.Strategy.Resources.ctlStrategy.GetCultureFromKey('\u01FA', '\u018F')), SecuritySelectionForm.FormatDate<string>(ref expiry, PriceFilterDialog.DecodeString(null, 652988204, 2, 1), 744, 673), 829, '\u033B');
+					name = StrategySettingsPanel2.FormatString<string, object, object>(PriceFilterDialog.DecodeString(null, 652988148, 8, 9), form.MinPrice.ToString(priceFormat, (IFormatProvider)IxroLio.Strategy.Resources.ctlStrategy.GetCultureFromKey('\u01FA', '\u018F')), SecuritySelectionForm.FormatDate<string>(ref expiry, PriceFilterDialog.DecodeString(null, 652988204, 2, 1), 744, 673), 829, '\u033B');
 					if (barrierType == BarrierKnockInOutEnum.KnockIn)
 					{
 						name = IxroLio.Strategy.Resources.Forms.frmLoadFromPortfolio.JoinStrings<string, string>(name, PriceFilterDialog.DecodeString(null, 652988108, 1, 8), '\u0300', '\u037D');
@@ -98,13 +99,13 @@ namespace IxroLio.Strategy.Controls
 					{
 						name = IxroLio.Strategy.Resources.Forms.frmLoadFromPortfolio.JoinStrings<string, string>(name, StrategySettingsForm.DecodeString(12, 5, 274859599), '\u0262', '\u021F');
 					}
-					name = IxroLio.Strategy.Resources.Forms.frmLoadFromPortfolio.JoinStrings<string, string>(name, form.MaxPrice().ToString(priceFormat, (IFormatProvider)IxroLio.Strategy.Resources.ctlStrategy.GetCultureFromKey('\u0249', '\u023C')), '\u010C', '\u0171');
+					name = IxroLio.Strategy.Resources.Forms.frmLoadFromPortfolio.JoinStrings<string, string>(name, form.MaxPrice.ToString(priceFormat, (IFormatProvider)IxroLio.Strategy.Resources.ctlStrategy.GetCultureFromKey('\u0249', '\u023C')), '\u010C', '\u0171');
 
 					IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetSymbolName<string, SymbolSelection>(symbol, name, '\u03B1', 964);
 					symbol.LotSize = 1d;
 					// The dialog's volatility travels on the symbol's PointValue with a lot size
 					// of 1; the scheduled volatility update runs after the option is added.
-					symbol.PointValue = form.Volatility();
+					symbol.PointValue = form.Volatility;
 
 					if (barrierType == BarrierKnockInOutEnum.KnockIn)
 					{
@@ -117,7 +118,7 @@ namespace IxroLio.Strategy.Controls
 				}
 				else
 				{
-					name = StrategySettingsPanel2.FormatString<string, object, object>(IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(1, 'ß', 9664233), form.MinPrice().ToString(priceFormat, (IFormatProvider)IxroLio.Strategy.Resources.ctlStrategy.GetCultureFromKey('\u0091', 'ä')), SecuritySelectionForm.FormatDate<string>(ref expiry, PriceFilterDialog.DecodeString(null, 652988203, 5, 7), 840, 769), 387, '\u0185');
+					name = StrategySettingsPanel2.FormatString<string, object, object>(IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(1, 'ß', 9664233), form.MinPrice.ToString(priceFormat, (IFormatProvider)IxroLio.Strategy.Resources.ctlStrategy.GetCultureFromKey('\u0091', 'ä')), SecuritySelectionForm.FormatDate<string>(ref expiry, PriceFilterDialog.DecodeString(null, 652988203, 5, 7), 840, 769), 387, '\u0185');
 					if (barrierType == BarrierKnockInOutEnum.KnockIn)
 					{
 						name = IxroLio.Strategy.Resources.Forms.frmLoadFromPortfolio.JoinStrings<string, string>(name, PriceFilterDialog.DecodeString(null, 652988107, 6, 10), '\u0262', '\u021F');
@@ -126,11 +127,11 @@ namespace IxroLio.Strategy.Controls
 					{
 						name = IxroLio.Strategy.Resources.Forms.frmLoadFromPortfolio.JoinStrings<string, string>(name, StrategySettingsForm.DecodeString(9, 2, 274859592), '\u0004', 'y');
 					}
-					name = IxroLio.Strategy.Resources.Forms.frmLoadFromPortfolio.JoinStrings<string, string>(name, form.MaxPrice().ToString(priceFormat, (IFormatProvider)IxroLio.Strategy.Resources.ctlStrategy.GetCultureFromKey('\u0309', '\u037C')), '\u0132', '\u014F');
+					name = IxroLio.Strategy.Resources.Forms.frmLoadFromPortfolio.JoinStrings<string, string>(name, form.MaxPrice.ToString(priceFormat, (IFormatProvider)IxroLio.Strategy.Resources.ctlStrategy.GetCultureFromKey('\u0309', '\u037C')), '\u0132', '\u014F');
 
 					IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.SetSymbolName<string, SymbolSelection>(symbol, name, '\u010D', 376);
 					symbol.LotSize = 1d;
-					symbol.PointValue = form.Volatility();
+					symbol.PointValue = form.Volatility;
 
 					if (barrierType == BarrierKnockInOutEnum.KnockIn)
 					{
@@ -148,24 +149,24 @@ namespace IxroLio.Strategy.Controls
 				}
 
 				((Security)builder.option).Name = name;
-				builder.option.Strike = form.MinPrice();
+				builder.option.Strike = form.MinPrice;
 				// The option is priced from the main underlying's last price at the moment it is
 				// created.
 				builder.option.UnderlyingPrice = mainUnderlying.Last;
-				((Security)builder.option).ExpiryDate = form.ExpiryDate();
+				((Security)builder.option).ExpiryDate = form.ExpiryDate;
 				builder.option.Exotic = true;
 				// Strike always comes from MinPrice and the barrier from MaxPrice; which side gets
 				// set depends only on their order, not on the call/put choice. E.g. MinPrice 1.10,
 				// MaxPrice 1.20 sets UpperBarrier 1.20; swapped, LowerBarrier is set.
-				if (form.MaxPrice() > form.MinPrice())
+				if (form.MaxPrice > form.MinPrice)
 				{
-					builder.option.UpperBarrier = form.MaxPrice();
+					builder.option.UpperBarrier = form.MaxPrice;
 				}
 				else
 				{
 					// Equal min and max prices land here too, giving a lower barrier at the
 					// strike.
-					builder.option.LowerBarrier = form.MaxPrice();
+					builder.option.LowerBarrier = form.MaxPrice;
 				}
 				builder.option.BarrierKIO = barrierType;
 				((Security)builder.option).Symbol = symbol;

@@ -67,7 +67,7 @@ namespace IxroLio.Strategy.Controls
     {
       public ctlStrategy owner;
       public object sender;
-      public EventOnStrategyOverwriteArgs overwriteArgs;
+      public StrategiesManagement.EventOnStrategyOverwriteArgs overwriteArgs;
       internal void HandleStrategyOverwrite()
       {
         owner.OnStrategyOverwritten(sender,

@@ -9,7 +9,9 @@ namespace IxroLio.Workflow.Designer
 {
     public partial class ctlFlowChartDesigner : System.Windows.Forms.UserControl
     {
-        internal enum EditorState { None, Properties, Condition, Action }
+        // None (what the callers pass when no element is selected, and after a workflow is set) and Properties (what
+        // LayoutDesignerControls switches on) name one state: the side panel then shows the workflow's properties panel.
+        internal enum EditorState { Properties, None = Properties, Condition, Action }
 
         // The designer's panels and editors: HeaderPanel is the title bar, SidePanel (350 wide) hosts the action editor, the condition
         // editor (layoutInfo) and the properties panel (resourceCache).

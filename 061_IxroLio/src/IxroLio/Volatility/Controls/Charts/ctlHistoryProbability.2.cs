@@ -140,7 +140,7 @@ namespace IxroLio.Volatility.Controls.Charts
 
 			// Sort to pick the farthest expiration
 			var sortedSelections = selections
-				.Where(s => (s.Expiration - referenceDate).TotalDays > 1.0)
+				.Where(s => (s.Expiry - referenceDate).TotalDays > 1.0)
 				.OrderBy(s => s)
 				.ToList();
 
@@ -153,7 +153,7 @@ namespace IxroLio.Volatility.Controls.Charts
 			// in ascending order.
 			sortedSelections.Sort();
 			this.expirySelections = sortedSelections;
-			TimeSpan farthestExpiry = sortedSelections[sortedSelections.Count - 1].Expiration - referenceDate;
+			TimeSpan farthestExpiry = sortedSelections[sortedSelections.Count - 1].Expiry - referenceDate;
 			// Bars needed for the farthest expiry: calendar days scaled by 5/7 to trading days,
 			// doubled, plus 30. Example: 70 days gives round(70*5/7*2)+30 = 130, which the floor
 			// below raises to 500.
@@ -166,7 +166,7 @@ namespace IxroLio.Volatility.Controls.Charts
 			{
 				BarsCount = this.HistoricalBarsCount,
 				Interval = 1,
-				Periodicity = DataFeed.Periodicity.day,
+				Periodicity = DataFeed.Periodicity.Daily,
 				SymbolSelection = base.strategy.UserDefinedMainUnderlying.HistoricalDataSymbol
 			};
 
@@ -208,14 +208,14 @@ namespace IxroLio.Volatility.Controls.Charts
 			{
 				return;
 			}
-			if (serie.Length < 1)
+			if (serie.Count < 1)
 			{
 				return;
 			}
 
 
 			// Take the actual number of bars delivered, which can differ from the count requested.
-			this.HistoricalBarsCount = serie.Length;
+			this.HistoricalBarsCount = serie.Count;
 			this.gridHost.BarSeries.Value = serie;
 
 			// The chart update is posted as window message 1025 rather than drawn here, so it runs

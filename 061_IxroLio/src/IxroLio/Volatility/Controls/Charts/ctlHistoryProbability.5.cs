@@ -38,7 +38,7 @@ namespace IxroLio.Volatility.Controls.Charts
 				if (genericColumnTag == null)
 					return;
 
-				string ColName = genericColumnTag.columnID;
+				string ColName = genericColumnTag.ColumnIDString;
 				if (ColName == null)
 					return;
 

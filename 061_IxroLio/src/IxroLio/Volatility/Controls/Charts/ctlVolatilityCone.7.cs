@@ -36,7 +36,7 @@ namespace IxroLio.Volatility.Controls.Charts
             public string Label;
         }
 
-        private sealed class ConeState
+        internal sealed class ConeState
         {
             public Dictionary<int, double> ShortTermVols;
             public Dictionary<int, double> MidTermVols;

@@ -43,7 +43,7 @@ namespace IxroLio.Volatility.Controls
     {
         internal static string ConcatStrings<T0, T1>(T0 first, T1 second, int key1, char key2) where T0 : class where T1 : class => string.Concat((string)(object)first, (string)(object)second);
         internal static bool IsTextEmpty<T0>(T0 text, char key1, int key2) where T0 : class => string.IsNullOrEmpty((string)(object)text);
-        internal static int GetDataLength(TaSdkField field, char key1, int key2) => field.DataLength;
+        internal static int GetDataLength<T0>(T0 field, char key1, int key2) where T0 : TaSdkField => field.DataLength;
         internal static int ComputeSimulationIndex(Montecarlo.Montecarlo simulator, int ix, int iy, int key1, int key2) => simulator.CalcIndex(ix, iy);
     }
 }

@@ -22,7 +22,7 @@ namespace IxroLio.Workflow.Designer.Controls
             WorkflowItem workflowItem = e.GridCell.GridRow.Tag as WorkflowItem;
             WorkflowCondition condition;
             ExecWorkflowTextAndSound action;
-            GetLinkAndAction(workflowItem, out condition, out action);
+            WorkflowItem.GetItemElements(workflowItem, out condition, out action);
             // Rows whose tag does not resolve to both a condition and a text-and-sound action keep
             // the grid's unformatted value.
             if (condition == null || action == null) return;
@@ -36,19 +36,19 @@ namespace IxroLio.Workflow.Designer.Controls
                         case WorkflowOperator.Equal:
                             e.FormattedValue = ResourcesLayout.strEqualsOperator;
                             break;
-                        case WorkflowOperator.NotEqual:
+                        case WorkflowOperator.Different:
                             e.FormattedValue = ResourcesLayout.strNotEqualsOperator;
                             break;
-                        case WorkflowOperator.LessThat:
+                        case WorkflowOperator.Less:
                             e.FormattedValue = ResourcesLayout.strLessThatOperator;
                             break;
-                        case WorkflowOperator.GreaterThan:
+                        case WorkflowOperator.Greater:
                             e.FormattedValue = ResourcesLayout.strGreaterThanOperator;
                             break;
-                        case WorkflowOperator.LessThatOrEqual:
+                        case WorkflowOperator.LessEqual:
                             e.FormattedValue = ResourcesLayout.strLessThatOrEqualOperator;
                             break;
-                        case WorkflowOperator.GreaterThanOrEqual:
+                        case WorkflowOperator.GreaterEqual:
                             e.FormattedValue = ResourcesLayout.strGreaterThanOrEqualOperator;
                             break;
                         case WorkflowOperator.In:
@@ -81,7 +81,7 @@ namespace IxroLio.Workflow.Designer.Controls
                 (e.GridCell == null) ||
                 (e.GridCell.GridRow == null)) return;
             WorkflowItem workflowItem = e.GridCell.GridRow.Tag as WorkflowItem;
-            GetLinkAndAction(workflowItem, out condition, out action);
+            WorkflowItem.GetItemElements(workflowItem, out condition, out action);
             if (condition == null || action == null) return;
             // Unlike the other handlers, this one has no null check on GridColumn before reading
             // its Tag.
@@ -129,7 +129,7 @@ namespace IxroLio.Workflow.Designer.Controls
                     var workflowItem = e.GridCell.GridRow.Tag as WorkflowItem;
                     WorkflowCondition condition;
                     ExecWorkflowTextAndSound action;
-                    GetLinkAndAction(workflowItem, out condition, out action);
+                    WorkflowItem.GetItemElements(workflowItem, out condition, out action);
                     if (condition == null || action == null) { e.Cancel = true; return; }
                     // A forever-repeating alert holds int.MaxValue as its marker; editing it
                     // inline would show and replace that marker with a plain count, so the edit is
@@ -156,7 +156,7 @@ namespace IxroLio.Workflow.Designer.Controls
                     var workflowItem = e.GridCell.GridRow.Tag as WorkflowItem;
                     WorkflowCondition condition;
                     ExecWorkflowTextAndSound action;
-                    GetLinkAndAction(workflowItem, out condition, out action);
+                    WorkflowItem.GetItemElements(workflowItem, out condition, out action);
                     // Without a condition the committed value is dropped, even when an action
                     // exists.
                     if (condition == null) return;

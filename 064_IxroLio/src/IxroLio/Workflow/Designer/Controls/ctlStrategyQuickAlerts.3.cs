@@ -119,8 +119,8 @@ namespace IxroLio.Workflow.Designer.Controls
         return null;
       // Every new alert starts from the DailyChannelBreak pattern file under the common
       // application data folder, loaded fresh on each call.
-      object rUserAlertDefaultWorkflow = (WorkflowItem)XMLUtils.CreateObjectFromXMLString<WorkflowItem>(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), $"IxroLio", $"Workflow", $"Workflow.Pattern.DailyChannelBreak.xml"));
-      GetWaitingWorkflowData(rUserAlertDefaultWorkflow as WorkflowItem, out newCondition, out newActivity);
+      object rUserAlertDefaultWorkflow = (WorkflowItem)LoadWorkflowItem(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), $"IxroLio", $"Workflow", $"Workflow.Pattern.DailyChannelBreak.xml"), '\0', 0);
+      WorkflowItem.GetItemElements(rUserAlertDefaultWorkflow as WorkflowItem, out newCondition, out newActivity);
       // A template without a waiting condition and a text-and-sound activity yields no item, and
       // both out values stay usable only when non-null.
       if (newCondition == null)
@@ -143,12 +143,12 @@ namespace IxroLio.Workflow.Designer.Controls
       if (strategy == null)
         return;
       //Check for the QuickAlert extension existence!
-      var myExt = (strategy.GetExtension<WorkflowExtension>(typeof(WorkflowExtension)) as WorkflowExtension);
+      var myExt = (strategy.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension);
       if (myExt == null)
         return;
-      if (myExt.WorkflowManager == null)
+      if (myExt.Manager == null)
         return;
-      if (myExt.WorkflowManager.QuickAlerts == null)
+      if (myExt.Manager.QuickAlerts == null)
         return;
       //Now we are ready to run the Quick Alerts form:
       rUserAlertWorkflow = CreateWorkflowItem(out condition, out activity);
@@ -167,7 +167,7 @@ namespace IxroLio.Workflow.Designer.Controls
           rUserAlertWorkflow.Active = true;
           // The item has a fresh Guid, so the update delegate only runs if that key is already
           // present; either way the stored value is this new item.
-          myExt.WorkflowManager.QuickAlerts.AddOrUpdate(rUserAlertWorkflow.ID, rUserAlertWorkflow, (id, existing) => rUserAlertWorkflow);
+          myExt.Manager.QuickAlerts.AddOrUpdate(rUserAlertWorkflow.ID, rUserAlertWorkflow, (id, existing) => rUserAlertWorkflow);
           // The grid is flagged for a full redraw so the added row shows up.
           this.m_fullRedrawRequired = true;
         }//...on OK
@@ -191,7 +191,7 @@ namespace IxroLio.Workflow.Designer.Controls
         object tag = oRow.Tag as WorkflowItem;
         // A row whose Tag is not a WorkflowItem passes null here and is expected to return null
         // condition or activity, which stops the edit.
-        GetWaitingWorkflowData((tag as WorkflowItem), out condition, out activity);
+        WorkflowItem.GetItemElements((tag as WorkflowItem), out condition, out activity);
         if (condition == null)
           return;
         if (activity == null)

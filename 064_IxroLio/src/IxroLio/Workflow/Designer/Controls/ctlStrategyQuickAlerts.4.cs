@@ -143,10 +143,12 @@ namespace IxroLio.Workflow.Designer.Controls
                 return;
             }
 
-            StrategyAlertPanel.ApplyOperandProperty(IxroLio.Workflow.Designer.Resources.ctlFlowChartDesigner.GetConditionOperand(c, 192, 'Á'), new WorkflowOperandProperty(StrategyContext.Properties.ProfitLoss), 177, 207);
+            // Written against another version's ProfitLoss property, which Properties does not hold; the strategy's
+            // profit or loss now (AtNow_AssetCurrency, the operand property's default) stands for it.
+            StrategyAlertPanel.ApplyOperandProperty(IxroLio.Workflow.Designer.Resources.ctlFlowChartDesigner.GetConditionOperand(c, 192, 'Á'), new WorkflowOperandProperty(StrategyContext.Properties.AtNow_AssetCurrency), 177, 207);
             // Fires once ProfitLoss drops to the negated value, e.g. a value of 500 fires at a
             // profit or loss of -500 or below.
-            c.Operator = WorkflowOperator.LessOrEqual;
+            c.Operator = WorkflowOperator.LessEqual;
             c.Operand2.SetFromProperty(new WorkflowOperandProperty(-value));
 
             action.Text = string.Format(IxroLio.Workflow.Designer.Resources.frmEditStrategyAlert.DecodeString(null, 2, 1340963034), value.ToCurrencyString(strategy.CurrencySymbol));
@@ -197,10 +199,12 @@ namespace IxroLio.Workflow.Designer.Controls
                 return;
             }
 
-            StrategyAlertPanel.ApplyOperandProperty(IxroLio.Workflow.Designer.Resources.ctlFlowChartDesigner.GetConditionOperand(c, 529, 'Ȑ'), new WorkflowOperandProperty(StrategyContext.Properties.ProfitLoss), 1, 127);
+            // Written against another version's ProfitLoss property, which Properties does not hold; the strategy's
+            // profit or loss now (AtNow_AssetCurrency, the operand property's default) stands for it.
+            StrategyAlertPanel.ApplyOperandProperty(IxroLio.Workflow.Designer.Resources.ctlFlowChartDesigner.GetConditionOperand(c, 529, 'Ȑ'), new WorkflowOperandProperty(StrategyContext.Properties.AtNow_AssetCurrency), 1, 127);
             // Fires once ProfitLoss reaches half the value, e.g. a target of 1000 fires at 500 or
             // above.
-            c.Operator = WorkflowOperator.GreaterOrEqual;
+            c.Operator = WorkflowOperator.GreaterEqual;
             IxroLio.Workflow.Designer.Resources.ctlFlowChartDesigner.GetConditionOperand(c, 708, 'ˆ').SetFromProperty(new WorkflowOperandProperty(value / 2d));
 
             // The message shows the same halved amount the condition checks, formatted with the

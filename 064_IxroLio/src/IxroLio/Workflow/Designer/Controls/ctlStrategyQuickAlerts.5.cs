@@ -26,7 +26,7 @@ namespace IxroLio.Workflow.Designer.Controls
         {
             if (strategy == null)
                 return;
-            WorkflowExtension extension = strategy.GetExtension(typeof(WorkflowExtension)) as WorkflowExtension;
+            WorkflowExtension extension = strategy.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;
             if (extension == null || extension.Manager == null || extension.Manager.QuickAlerts == null)
                 return;
 
@@ -58,9 +58,11 @@ namespace IxroLio.Workflow.Designer.Controls
                 textAndSound == null)
                 return;
 
+            // Written against another version's ProfitLoss property, which Properties does not hold; the strategy's
+            // profit or loss now (AtNow_AssetCurrency, the operand property's default) stands for it.
             global::StrategyAlertEditors.StrategyAlertPanel.ApplyOperandProperty(
                 IxroLio.Workflow.Designer.Resources.ctlFlowChartDesigner.GetConditionOperand(condition, 744, '\u02E9'),
-                new WorkflowOperandProperty(StrategyContext.Properties.ProfitLoss), 710, 696);
+                new WorkflowOperandProperty(StrategyContext.Properties.AtNow_AssetCurrency), 710, 696);
             IxroLio.Workflow.Designer.Resources.ctlWorkflowProperties.SetConditionOperator(condition, WorkflowOperator.Less, '\u0355', '\u033C');
             IxroLio.Workflow.Designer.Resources.ctlFlowChartDesigner.GetConditionOperand(condition, 947, '\u03B1').SetFromProperty(new WorkflowOperandProperty(trigger));
             textAndSound.Text = string.Format(IxroLio.Workflow.Designer.Resources.ctlStrategyQuickAlerts.DecodeString(null, 465020248, 8), trigger.ToCurrencyString(strategy.CurrencySymbol));
@@ -86,7 +88,7 @@ namespace IxroLio.Workflow.Designer.Controls
             galdaLio.Underlyings.Underlying underlying = IxroLio.Workflow.Designer.Resources.ctlConditionEditor.GetUserDefinedUnderlying(strategy, 780, '\u033D') as galdaLio.Underlyings.Underlying;
             if (underlying == null)
                 return;
-            WorkflowExtension extension = strategy.GetExtension(typeof(WorkflowExtension)) as WorkflowExtension;
+            WorkflowExtension extension = strategy.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;
             if (extension == null || extension.Manager == null || extension.Manager.QuickAlerts == null)
                 return;
 

@@ -23,11 +23,11 @@ namespace IxroLio.Workflow.Designer.Controls
         {
             if ((strategy == null) || (strategy.Options == null)) return;
 
-            object Underlying = strategy.PrimaryUnderlying;
+            object Underlying = strategy.UserDefinedMainUnderlying;
 
             if (Underlying == null) return;
 
-            WorkflowExtension extn0 = strategy.Extensions[typeof(WorkflowExtension)] as WorkflowExtension;
+            WorkflowExtension extn0 = strategy.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;
 
             if ((extn0 == null) || (extn0.Manager == null) || (extn0.Manager.QuickAlerts == null)) return;
 
@@ -55,11 +55,11 @@ namespace IxroLio.Workflow.Designer.Controls
                 // alert waits for a rise to it. Otherwise it waits for a fall. For example, with
                 // the underlying at 100, a strike of 105 gets >= and a strike of 95 gets <=. A
                 // strike equal to the last price gets <=, so it is already met.
-                WorkflowOperator opr = WorkflowOperator.LessThanOrEqualTo;
+                WorkflowOperator opr = WorkflowOperator.LessEqual;
 
                 if (strike > (Underlying as Security).Last)
                 {
-                    opr = WorkflowOperator.GreaterThanOrEqualTo;
+                    opr = WorkflowOperator.GreaterEqual;
                 }
 
                 WorkflowItem alert = CreateWorkflowItem(out rule, out emailAction);
@@ -102,11 +102,11 @@ namespace IxroLio.Workflow.Designer.Controls
         {
             if ((strategy == null) || (strategy.Options == null)) return;
 
-            object Underlying = strategy.PrimaryUnderlying;
+            object Underlying = strategy.UserDefinedMainUnderlying;
 
             if (Underlying == null) return;
 
-            WorkflowExtension extn0 = strategy.Extensions[typeof(WorkflowExtension)] as WorkflowExtension;
+            WorkflowExtension extn0 = strategy.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;
 
             if ((extn0 == null) || (extn0.Manager == null) || (extn0.Manager.QuickAlerts == null)) return;
 
@@ -120,7 +120,7 @@ namespace IxroLio.Workflow.Designer.Controls
                 // qualify.
                 if ((option as Option).Last < 1) continue;
 
-                if (((option as Option).OptionSeries == DataFeed.OptionSeries.Call) && ((option as Option).Strike < (Underlying as Security).Last))
+                if (((option as Option).Series == DataFeed.OptionSeries.CALL) && ((option as Option).Strike < (Underlying as Security).Last))
                 {
                     WorkflowCondition rule;
                     Executors.ExecWorkflowTextAndSound emailAction;
@@ -133,7 +133,7 @@ namespace IxroLio.Workflow.Designer.Controls
                     rule.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Last));
                     rule.Operand1.SourceSecurityID = (Underlying as Security).ID;
 
-                    rule.Operator = WorkflowOperator.LessThan;
+                    rule.Operator = WorkflowOperator.Less;
                     rule.Operand2.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Strike));
                     rule.Operand2.SourceSecurityID = (option as Option).ID;
 
@@ -145,7 +145,7 @@ namespace IxroLio.Workflow.Designer.Controls
                     m_fullRedrawRequired = true;
                 }
 
-                if (((option as Option).OptionSeries == DataFeed.OptionSeries.Put) && ((option as Option).Strike > (Underlying as Security).Last))
+                if (((option as Option).Series == DataFeed.OptionSeries.PUT) && ((option as Option).Strike > (Underlying as Security).Last))
                 {
                     WorkflowCondition rule;
                     Executors.ExecWorkflowTextAndSound emailAction;
@@ -157,7 +157,7 @@ namespace IxroLio.Workflow.Designer.Controls
                     rule.Operand1.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Last));
                     rule.Operand1.SourceSecurityID = (Underlying as Security).ID;
 
-                    rule.Operator = WorkflowOperator.GreaterThan;
+                    rule.Operator = WorkflowOperator.Greater;
                     rule.Operand2.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Strike));
                     rule.Operand2.SourceSecurityID = (option as Option).ID;
 

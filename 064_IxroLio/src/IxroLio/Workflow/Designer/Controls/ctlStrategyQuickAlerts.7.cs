@@ -13,30 +13,6 @@ namespace IxroLio.Workflow.Designer.Controls
 {
 	public partial class ctlStrategyQuickAlerts : AbstractPartControl
 	{
-		private ContextMenuStrip contextMenu;
-
-		private ToolStripMenuItem addAlertMenuItem2;
-
-		private ToolStripMenuItem addAlertMenuItem3;
-
-		private ToolStripSeparator firstSeparator;
-
-		private ToolStripMenuItem addStrategyAlertItem;
-
-		private ToolStripMenuItem groupByItem;
-
-		private ToolStripMenuItem addAlertItem;
-
-		private ToolStripMenuItem addAlertMenuItem;
-
-		private ToolStripMenuItem Extensions;
-
-		private ToolStripSeparator secondSeparator;
-
-		private ToolStripMenuItem clearAlertsMenuItem;
-
-		private ToolStripMenuItem disableAlertItem;
-
 		/// <summary>
 		/// Menu handler: adds one e-mail alert for each call whose strike is below the underlying's
 		/// last price and each put whose strike is above it. Leaves without adding anything when
@@ -69,7 +45,7 @@ namespace IxroLio.Workflow.Designer.Controls
 				{
 					continue;
 				}
-				if (StrategyAlertPanel.GetOptionSeries<Option>(option, '˷', 651) == OptionSeries.Call)
+				if (StrategyAlertPanel.GetOptionSeries<Option>(option, '˷', 651) == OptionSeries.CALL)
 				{
 					// A call gets an alert only when its level is strictly below the underlying's
 					// last price; an equal value adds nothing.
@@ -92,7 +68,7 @@ namespace IxroLio.Workflow.Designer.Controls
 					// The call alert fires once the underlying's last price drops below the
 					// option's strike, with the underlying on the left and the strike on the
 					// right.
-					Resources.ctlWorkflowProperties.SetConditionOperator<WorkflowCondition>(workflowCondition, WorkflowOperator.LessThan, 'n', '\a');
+					Resources.ctlWorkflowProperties.SetConditionOperator<WorkflowCondition>(workflowCondition, WorkflowOperator.Less, 'n', '\a');
 					StrategyAlertPanel.ApplyOperandProperty<WorkflowOperandProperty, WorkflowOperand>(Resources.ctlFlowChartDesigner.GetConditionOperand<WorkflowCondition>(workflowCondition, 917, 'Η'), new WorkflowOperandProperty(Security.Properties.Strike), 505, 391);
 					Resources.ctlStrategyQuickAlerts.SetOperandSourceId<WorkflowOperand>(Resources.ctlFlowChartDesigner.GetConditionOperand<WorkflowCondition>(workflowCondition, 745, '˫'), StrategyAlertEditor.GetSecurityId<Security>(option, 879, '̒'), 558, 636);
 					// The alert text comes from the condition's text with both replacements
@@ -106,7 +82,7 @@ namespace IxroLio.Workflow.Designer.Controls
 					// The panel is redrawn in full after any alert has been added.
 					m_fullRedrawRequired = true;
 				}
-				else if (StrategyAlertPanel.GetOptionSeries<Option>(option, 'S', 47) == OptionSeries.Put && Resources.frmEditStrategyAlert.GetOptionLevel<Option>(option, 546, 'Ȁ') > ((Security)underlying).Last)
+				else if (StrategyAlertPanel.GetOptionSeries<Option>(option, 'S', 47) == OptionSeries.PUT && Resources.frmEditStrategyAlert.GetOptionLevel<Option>(option, 546, 'Ȁ') > ((Security)underlying).Last)
 				{
 					OptionAlertHolder optionAlertHolder = new OptionAlertHolder();
 					optionAlertHolder.item = CreateWorkflowItem(out workflowCondition, out execWorkflowTextAndSound);
@@ -118,7 +94,7 @@ namespace IxroLio.Workflow.Designer.Controls
 					workflowCondition.Operand1.SourceSecurityID = ((Security)underlying).ID;
 					// This is the mirror of the call case: the put alert fires once the
 					// underlying's last price rises above the put's strike.
-					workflowCondition.Operator = WorkflowOperator.GreaterThan;
+					workflowCondition.Operator = WorkflowOperator.Greater;
 					workflowCondition.Operand2.SetFromProperty(new WorkflowOperandProperty(Security.Properties.Strike));
 					workflowCondition.Operand2.SourceSecurityID = ((Security)option).ID;
 					// Newlines are replaced first and the second replacement follows, then the
@@ -170,7 +146,7 @@ namespace IxroLio.Workflow.Designer.Controls
 				Resources.ctlStrategyQuickAlerts.SetOperandSourceId<WorkflowOperand>(Resources.ctlFlowChartDesigner.GetConditionOperand<WorkflowCondition>(workflowCondition, 584, 'ɉ'), StrategyAlertEditor.GetSecurityId<Security>(underlying, 152, 'å'), 457, 411);
 				// The downside alert uses less-than-or-equal, so it fires when the underlying's
 				// price reaches the downside break-even or falls below it.
-				Resources.ctlWorkflowProperties.SetConditionOperator<WorkflowCondition>(workflowCondition, WorkflowOperator.LessThanOrEqual, 'ǩ', 'ƀ');
+				Resources.ctlWorkflowProperties.SetConditionOperator<WorkflowCondition>(workflowCondition, WorkflowOperator.LessEqual, 'ǩ', 'ƀ');
 				StrategyAlertPanel.ApplyOperandProperty<WorkflowOperandProperty, WorkflowOperand>(Resources.ctlFlowChartDesigner.GetConditionOperand<WorkflowCondition>(workflowCondition, 445, 'ƿ'), new WorkflowOperandProperty(StrategyContext.Properties.DownsideBreakEven), 319, 321);
 				frmEditStrategyAlert.SetTextAndSound<ExecWorkflowTextAndSound, string>(execWorkflowTextAndSound, Properties.Resources.CleanItemText<string>(StrategyAlertPanel.ReplaceText<string, string, string>(StrategyAlertPanel.ReplaceText<string, string, string>(Resources.ctlWorkflowProperties.ToText<object>(workflowCondition, 607, 539), StrategyAlertEditor.GetUserEmail(79, '\v'), Resources.frmEditStrategyAlert.DecodeString(null, 1, 1340963006), 466, 436), Resources.ctlStrategyQuickAlerts.DecodeString(null, 465020172, 0), Resources.frmEditStrategyAlert.DecodeString(null, 4, 1340963003), 738, 644), 421, 423), '½', 229);
 				frmEditStrategyAlert.SetSendEmail<ExecWorkflowTextAndSound>(execWorkflowTextAndSound, true, 96, 113);
@@ -195,7 +171,7 @@ namespace IxroLio.Workflow.Designer.Controls
 			// The upside alert uses greater-than-or-equal, so it fires when the price reaches the
 			// upside break-even or rises above it. Operand2 reads the break-even from the
 			// strategy, so it has no source security.
-			workflowCondition.Operator = WorkflowOperator.GreaterThanOrEqual;
+			workflowCondition.Operator = WorkflowOperator.GreaterEqual;
 			workflowCondition.Operand2.SetFromProperty(new WorkflowOperandProperty(StrategyContext.Properties.UpsideBreakEven));
 			execWorkflowTextAndSound.Text = workflowCondition.ToString().Replace(Environment.NewLine, Resources.frmEditStrategyAlert.DecodeString(null, 1, 1340963006)).Replace(Resources.ctlStrategyQuickAlerts.DecodeString(null, 465020175, 3), Resources.frmEditStrategyAlert.DecodeString(null, 6, 1340963001)).Trim();
 			execWorkflowTextAndSound.SendEmail = true;

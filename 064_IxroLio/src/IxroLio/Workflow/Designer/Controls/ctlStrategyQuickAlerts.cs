@@ -162,7 +162,7 @@ namespace IxroLio.Workflow.Designer.Controls
 			WorkflowItem wpe = m.Tag as WorkflowItem;
 			WorkflowCondition wc;
 			ExecWorkflowTextAndSound wex;
-			GetActions(wpe, out wc, out wex);
+			WorkflowItem.GetItemElements(wpe, out wc, out wex);
 			// Only rows whose item yields both a condition and a text-and-sound action are filled;
 			// any other row keeps whatever its cells already held.
 			if (wc == null) return;

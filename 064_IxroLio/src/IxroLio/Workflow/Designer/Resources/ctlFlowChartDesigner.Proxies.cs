@@ -26,5 +26,19 @@ namespace IxroLio.Workflow.Designer.Resources {
         internal static void SetSelectedIndex<T0>(T0 m, int x, int y, int z) where T0 : System.Windows.Forms.ListControl {
             m.SelectedIndex = x;
         }
+
+        // The strategy's profit target, which its quick alerts take (half of it, or its negative) as thresholds:
+        // StrategyContext holds no member of that name; its maximum profit stands for it.
+        internal static double GetStrategyProfitTarget<T0>(T0 m, char x, char y) where T0 : galdaLio.Strategies.StrategyContext {
+            return m.MaxProfit_AssetCurrency;
+        }
+
+        internal static bool IsContainerOnScreen<T0>(T0 m, int x, int y) where T0 : DevComponents.DotNetBar.SuperGrid.GridContainer {
+            return m.IsOnScreen;
+        }
+
+        internal static void SetItemActive<T0>(T0 m, bool x, char y, int z) where T0 : IxroLio.Workflow.WorkflowItem {
+            m.Active = x;
+        }
 }
 }

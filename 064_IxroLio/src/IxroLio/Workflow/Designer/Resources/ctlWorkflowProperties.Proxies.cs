@@ -49,7 +49,7 @@ namespace IxroLio.Workflow.Designer.Resources {
             m.Operator = x;
         }
 
-        internal static string ToText<T0>(T0 m, int x, int y) where T0 : IxroLio.Workflow.WorkflowCondition {
+        internal static string ToText<T0>(T0 m, int x, int y) where T0 : class {
             return m.ToString();
         }
 
@@ -63,6 +63,14 @@ namespace IxroLio.Workflow.Designer.Resources {
                 m.InitialDirectory = (string)(object)x;
             else
                 m.FileName = (string)(object)x;
+        }
+
+        internal static DevComponents.DotNetBar.SuperGrid.GridCell GetEditorCell<T0>(T0 m, int x, int y) where T0 : DevComponents.DotNetBar.SuperGrid.SuperGridControl {
+            return m.EditorCell as DevComponents.DotNetBar.SuperGrid.GridCell;
+        }
+
+        internal static void DisposeItem<T0>(T0 m, int x, int y) where T0 : IxroLio.Workflow.WorkflowItem {
+            m.Dispose();
         }
 }
 }

@@ -79,5 +79,15 @@ namespace IxroLio.Workflow.Designer.Resources {
         internal static string AlertTitle() {
             return string.Empty;
         }
+
+        internal static galdaLio.Strategies.AutoOrdersPlaceMode GetOrdersPlaceMode<T0>(T0 m, char x, char y) where T0 : IxroLio.Workflow.WorkflowItem {
+            return m.OrdersPlaceMode;
+        }
+
+        // The level an option alert compares the underlying's price with: its strike (the same job's other
+        // version, ctlStrategyQuickAlerts.CreateSingleOptionAlerts, reads Strike there).
+        internal static double GetOptionLevel<T0>(T0 m, int x, char y) where T0 : galdaLio.Options.Option {
+            return m.Strike;
+        }
 }
 }

@@ -3,13 +3,13 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 
-using App.Charting;
+using App.ChartSettings;
 using calneVo;
 using beeUI;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 
-namespace miraFen
+namespace beeChart
 {
     public partial class frmSelectChartGroup : DevComponents.DotNetBar.Metro.MetroForm
     {

@@ -1,0 +1,125 @@
+// The IxroLio.GammaExposure.Resources proxies the strikes chart (GammaExposureChartControl2) calls and no file holds: each
+// does what its name and arguments say; the trailing char/int arguments are obfuscation and are ignored, except where a
+// member says it is key-switched.
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+using calneVo;
+using galdaLio.Strategies;
+using Nevron.UI.WinForm.Controls;
+
+namespace IxroLio.GammaExposure.Resources
+{
+    internal static partial class CtlStrikes
+    {
+        internal static void AddPaintHandler<T0, T1>(T1 control, T0 handler, int key1, int key2) where T0 : Delegate where T1 : Control { control.Paint += (PaintEventHandler)(object)handler; }
+
+        internal static bool CheckUserPermission(UserPermissions permission, int key1, int key2) { return UserInfo.HasPermission(permission); }
+
+        internal static ChartElementType GetHitTestElementType<T0>(T0 result, char key1, char key2) where T0 : HitTestResult { return result.ChartElementType; }
+
+        internal static LegendItemsCollection GetLegendItems(CustomizeLegendEventArgs args, char key1, int key2) { return args.LegendItems; }
+
+        internal static Color GetPointColor(DataPointCustomProperties properties, int key1, int key2) { return properties.Color; }
+
+        internal static string GetSeriesLegendName(Series series, int key1, int key2) { return series.Legend; }
+
+        internal static void InvokeOnControl(Control control, Delegate method, int key1, char key2) { control.Invoke(method); }
+
+        internal static bool IsToolItemEnabled<T0>(T0 item, int key1, int key2) where T0 : ToolStripItem { return item.Enabled; }
+
+        // resource texts: the resource table is not in the source
+        internal static string GetResourceText02() { return string.Empty; }
+        internal static string GetResourceText03() { return string.Empty; }
+        internal static string GetResourceText04() { return string.Empty; }
+        internal static string GetResourceText06() { return string.Empty; }
+        internal static string GetResourceText07() { return string.Empty; }
+        internal static string GetResourceText10() { return string.Empty; }
+        internal static string GetResourceText11() { return string.Empty; }
+        internal static string GetResourceText12() { return string.Empty; }
+    }
+
+    internal static partial class CtlTradingClassExpiry
+    {
+        // The stand-in slider has no colour style to take.
+        internal static void ApplyMetroStyle<T0>(T0 slider, int key1, char key2) where T0 : NRangeSlider { }
+
+        internal static bool AreHandlesEqual(IntPtr first, IntPtr second, char key1, char key2) { return first == second; }
+
+        internal static object FindParentForm<T0>(T0 control, char key1, int key2) where T0 : Control { return control.FindForm(); }
+
+        internal static Form GetActiveForm(char key1, int key2) { return Form.ActiveForm; }
+
+        internal static string GetControlName<T0>(T0 strategy, int key1, int key2) where T0 : StrategyContext { return strategy.Name; }
+
+        internal static ElementPosition GetInnerPlotPosition<T0>(T0 area, char key1, char key2) where T0 : ChartArea { return area.InnerPlotPosition; }
+
+        internal static bool GetPointVisibleInLegend(DataPointCustomProperties properties, int key1, int key2) { return properties.IsVisibleInLegend; }
+
+        // Key-switched, as its callers show (selector (key1 ^ key2) - 122): 0 the price is NaN (the fallbacks to the first
+        // or last strike), 1 the price is valid (a strike's point is added only then), 2 the price is infinite (tested
+        // beside NaN). Other selectors are not pinned and give false.
+        internal static bool IsInvalidPrice(double price, int key1, char key2)
+        {
+            switch ((key1 ^ key2) - 122)
+            {
+                case 0:
+                    return double.IsNaN(price);
+                case 1:
+                    return Extensions.IsValidPrice(price);
+                case 2:
+                    return double.IsInfinity(price);
+                default:
+                    return false;
+            }
+        }
+
+        internal static bool SendWindowMessage(System.Runtime.InteropServices.HandleRef handle, uint message, IntPtr wParam, IntPtr lParam, int key1, char key2) { return beeUI.UIExtensions.PostMessage(handle.Handle, message, wParam, lParam); }
+
+        internal static void SetAnnotationText<T0, T1>(T1 annotation, T0 text, int key1, char key2) where T0 : class where T1 : Annotation { annotation.ToolTip = text as string; }
+
+        internal static void SetControlState(Control control, bool visible, char key1, int key2) { control.Visible = visible; }
+
+        internal static void SetSeriesEnabled<T0>(T0 series, bool enabled, int key1, int key2) where T0 : Series { series.Enabled = enabled; }
+    }
+
+    internal static partial class CtlViewGammaExposure
+    {
+        internal static int AddDataPoint<T0>(T0 points, double xValue, double yValue, char key1, int key2) where T0 : DataPointCollection { return points.AddXY(xValue, yValue); }
+
+        internal static void ApplyLegendItemColors(LegendItem item, Color color, char key1, int key2) { item.Color = color; }
+
+        internal static void AttachSelectedIndexChanged<T0, T1>(T1 combo, T0 handler, char key1, int key2) where T0 : Delegate where T1 : ComboBox { combo.SelectedIndexChanged += (EventHandler)(object)handler; }
+
+        internal static void BindRangeChanged<T0, T1>(T0 slider, T1 handler, int key1, char key2) where T0 : NRangeSlider where T1 : Delegate { slider.RangeChanged += (RangeSliderEventHandler)(object)handler; }
+
+        internal static ChartAreaCollection GetChartAreas<T0>(T0 chart, int key1, int key2) where T0 : Chart { return chart.ChartAreas; }
+
+        internal static Axis GetChartAxis<T0>(T0 area, char key1, int key2) where T0 : ChartArea { return area.AxisX; }
+
+        internal static MouseButtons GetMouseButton<T0>(T0 args, int key1, int key2) where T0 : MouseEventArgs { return args.Button; }
+
+        internal static DataPointCollection GetDataPoints<T0>(T0 series, int key1, int key2) where T0 : Series { return series.Points; }
+
+        // Key-switched, as its callers show (selector (key1 ^ key2) - 81): 0 the value's sign (the flip search compares
+        // it with a sign), 1 the count of the value's decimal places (the strike labels' precision).
+        internal static int GetDecimalPlaces(double value, int key1, int key2)
+        {
+            if ((key1 ^ key2) - 81 == 0)
+                return Math.Sign(value);
+            string text = value.ToString("R", System.Globalization.CultureInfo.InvariantCulture);
+            int point = text.IndexOf('.');
+            return point < 0 ? 0 : text.Length - point - 1;
+        }
+
+        // The resolver and its table are not in the source: nothing to register.
+        internal static void InitializeResolver() { }
+
+        // Key-switched: its two callers read two different flags of the control before invoking on it, and neither is
+        // pinned (keys 'ʰ'/755 and '7'/115), so it gives false.
+        internal static bool ReadControlFlag(Control control, char key1, int key2) { return false; }
+
+        internal static void SetTitleVisible<T0>(T0 title, bool visible, int key1, int key2) where T0 : Title { title.Visible = visible; }
+    }
+}
