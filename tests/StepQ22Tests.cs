@@ -124,14 +124,17 @@ namespace Tests.StepQ22
                     };
                     timer.Start();
                     var addAlert = (ToolStripMenuItem)typeof(ctlStrategyQuickAlerts).GetField("addAlertItem", Any).GetValue(alerts);
+                    string nameBefore = strategy.GetSuggestedName();
                     addAlert.PerformClick();
+                    string nameAfter = strategy.GetSuggestedName();
                     timer.Dispose();
 
                     Assert.True(dialogSeen);
                     WorkflowItem added = Assert.Single(quickAlerts).Value;
                     Assert.True(added.Active);
                     Assert.Same(strategy, added.Strategy);
-                    Assert.Equal(strategy.GetSuggestedName(), added.Name);
+                    // The suggested name holds the time of day: the alert takes it while the dialog is open.
+                    Assert.Contains(added.Name, new[] { nameBefore, nameAfter });
                     WorkflowItem.GetItemElements(added, out WorkflowCondition condition, out ExecWorkflowTextAndSound action);
                     Assert.NotNull(action);
                     Assert.Equal(WorkflowOperator.Greater, condition.Operator);

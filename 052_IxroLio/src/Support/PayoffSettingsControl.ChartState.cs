@@ -1,7 +1,9 @@
 // Members of PayoffSettingsControl.ChartState that ctlSimplePayoff reads or writes and the holder did not declare, typed
 // from their uses. Names that stood for a declared member (the Designer's payoffChart/mainPanel/infoTable/infoPanel/menu
 // items/labels, the constructor's series 0-4, 8, 10, 11 and strip-line arrays, CH, CursorMarker, LastMouseEvent,
-// tmrChangedPrice, the two AutoResetEvents) were pointed at that member in the callers instead.
+// tmrChangedPrice, the two AutoResetEvents) were pointed at that member in the callers instead; so were INT_FullRedraw's and
+// ApplyTemplate's names of the series, the flags the worker, timer and redraw read (IsUpdating), three strip lines and the
+// admin-gated menu item (each said at its place).
 using System.Threading;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
@@ -15,10 +17,6 @@ namespace Support
         {
             internal AutoResetEvent RedrawSignal;
             internal System.Threading.Timer DragTimer;
-            internal ThreadSafeBool IsSuspended;
-            internal ThreadSafeBool IsPaused;
-            internal ThreadSafeBool IsClosing;
-            internal ThreadSafeBool RedrawLocked;
             internal bool CalculateSuspended;
             internal bool HasFullGrid;
             internal bool HasGammaScalping;
@@ -44,32 +42,23 @@ namespace Support
             internal int MouseBar;
             internal int Offset;
             internal int Zoom;
-            internal Series BufferSeries;
             internal Series ComparisonSeries;
             internal Series ComparisonSeries2;
             internal Series ComparisonSeries3;
             internal Series ComponentSeries;
             internal Series CurrencySeries;
             internal Series CursorSeries;
-            internal Series DetailRangeSeries;
-            internal Series FillSeries;
             internal Series GreekSeries;
-            internal Series GridSeries;
             internal Series HedgedPnlSeries;
             internal Series HistorySeries;
             internal Series HoverSeries;
             internal Series InterestSeries;
-            internal Series OptionPriceSeries;
-            internal Series PayoffCurveSeries;
             internal Series PayoffSeries;
             internal Series PayoffSeries2;
             internal Series PdfSeries;
             internal Series Pnl95Series;
             internal Series Pnl99Series;
-            internal Series PriceSeries;
             internal Series ReferenceSeries;
-            internal Series SampleSeries;
-            internal Series SecondaryPriceSeries;
             internal Series TotalSeries;
             internal Series UnderlyingSeries;
             internal Series xFuture;
@@ -81,18 +70,13 @@ namespace Support
             internal Series xStockCurrent;
             internal Chart xOI;
             internal StripLine AtNowStripLine;
-            internal StripLine ComparisonStripLine;
-            internal StripLine DaysToExpirationStripLine;
             internal StripLine ProbabilityStripline;
             internal StripLine RateStripLine;
             internal StripLine StartStripLine;
-            internal StripLine StrikeStripLine;
-            internal StripLine TheoreticalStripLine;
             internal beeUI.HorizontalValueMarker UnderlyingMarker;
             internal beeUI.HorizontalValueMarker SecondaryPriceMarker;
             internal Label OpacityLabel;
             internal Label SpacingLabel;
-            internal ToolStripMenuItem ChartMenuItem;
             internal ToolStripMenuItem SettingsMenuItem;
         }
     }

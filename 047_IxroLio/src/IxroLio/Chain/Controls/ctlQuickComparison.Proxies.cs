@@ -11,11 +11,6 @@ namespace IxroLio.Chain.Controls
 {
     public partial class ctlQuickComparison
     {
-        // The colour table ResolveColor reads is not in the source: no colour.
-        internal static Color ResolveColor(int key, char salt)
-        {
-            return Color.Empty;
-        }
 
         // One proxy for several values: key ^ salt picks the member (the same pair gives the same
         // member at every call site, e.g. the chain's theta, delta and time value columns).
@@ -35,11 +30,6 @@ namespace IxroLio.Chain.Controls
         internal static Underlying GetMainUnderlying<T0>(T0 context, int key = 0, char salt = '\0') where T0 : StrategyContext
         {
             return context.MainUnderlying;
-        }
-
-        internal static string GetResourceString(ResourceManager resources, string name, CultureInfo culture, int key, char salt)
-        {
-            return resources.GetString(name, culture);
         }
 
         internal static OptionChain GetOptionsChain<T0>(T0 underlying, int key = 0, char salt = '\0') where T0 : Underlying

@@ -64,19 +64,9 @@ namespace IxroLio.Chain.Controls
             return context.SaveToFile(fileName as string, a, b, c);
         }
 
-        internal static double GetGamma(WhatIfPlanElement element, char key, int salt)
-        {
-            return element.Gamma;
-        }
-
         internal static beeTheoreticals.TheoreticalQuotation GetTheoreticalQuote<T0>(T0 option, int key, int salt) where T0 : galdaLio.Options.Option
         {
             return option.TheoreticalQuote;
-        }
-
-        internal static double GetUnderlyingPrice(WhatIfPlanConditions conditions, int key, int salt)
-        {
-            return conditions.UnderlyingPrice;
         }
 
         internal static string ObjectToString<T0>(T0 value, int key, char salt)

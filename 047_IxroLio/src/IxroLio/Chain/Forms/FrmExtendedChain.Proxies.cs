@@ -44,11 +44,6 @@ namespace IxroLio.Chain.Forms
             return System.IO.Path.Combine(first as string, second as string, third as string);
         }
 
-        internal static StrategySettings GetStrategySettings(StrategyContext context)
-        {
-            return context.Settings;
-        }
-
         internal static StrategySettings GetStrategySettings<T0>(T0 context, int key, char salt) where T0 : StrategyContext
         {
             return context.Settings;
@@ -133,22 +128,6 @@ namespace IxroLio.Chain.Forms
         internal static void SetGroupWatermark<T0, T1>(T0 row, T1 text, char key, int salt) where T0 : GridGroupByRow where T1 : class
         {
             row.WatermarkText = text as string;
-        }
-
-        // The XOR of the keys picks the panel value: 27 the frozen column count (OptionChainGridControl.2 reads
-        // FrozenColumnCount right after it), 26 the default row height (the 24 the planner designer and
-        // WhatIfPlannerPanel.7 give it, in the place ctlWhatIf's plain designer block sets DefaultRowHeight).
-        internal static void SetGridRowLayout<T0>(T0 panel, int value, int key1, int key2) where T0 : GridPanel
-        {
-            switch (key1 ^ key2)
-            {
-            case 26:
-                panel.DefaultRowHeight = value;
-                break;
-            case 27:
-                panel.FrozenColumnCount = value;
-                break;
-            }
         }
 }
 }

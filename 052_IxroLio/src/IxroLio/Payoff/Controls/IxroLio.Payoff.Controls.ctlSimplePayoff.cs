@@ -40,7 +40,7 @@ namespace IxroLio.Payoff.Controls
                 continue;
               if (ctlPortfolioHistoryDataColors.IsControlUsable<Control>(key, 'Ę', 352))
                 continue;
-              if (ctlChartsCompound.ReadThreadSafeBool<ThreadSafeBool>(key.chartView.IsSuspended, 493, 421))
+              if (ctlChartsCompound.ReadThreadSafeBool<ThreadSafeBool>(key.chartView.IsUpdating, 493, 421))
                 continue;
               HandleRef hwnd = key.HWND;
               try

@@ -90,7 +90,7 @@ public partial class ctlSimplePayoff : IxroLio.UI.AbstractPartControl
         try
         {
             // Nothing is painted in the designer or while the view is suspended.
-            if (DesignMode || chartView.IsSuspended.Value)
+            if (DesignMode || chartView.IsUpdating.Value)
             {
                 return;
             }

@@ -23,7 +23,9 @@ namespace IxroLio.Payoff.Controls
             {
                 // Set first so work still running sees the control is closing before the wait loop
                 // below begins.
-                chartView.IsClosing.Value = true;
+                // IsUpdating is the one flag the constructor creates on the holder; the worker (IsSuspended), the refresh timer
+                // (IsPaused) and INT_FullRedraw (RedrawLocked) read it under those names: set here, they all stop.
+                chartView.IsUpdating.Value = true;
                 global::Support.PayoffSettingsControl2.DecrementValue(instanceCounter, 554, 540);
 
                 var start     = Environment.TickCount;

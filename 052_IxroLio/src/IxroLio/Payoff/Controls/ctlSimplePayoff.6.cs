@@ -164,7 +164,7 @@ namespace IxroLio.Payoff.Controls
 				{
 					return;
 				}
-				if (ctlChartsCompound.ReadThreadSafeBool(chartView.IsPaused, 461, 389))
+				if (ctlChartsCompound.ReadThreadSafeBool(chartView.IsUpdating, 461, 389))
 				{
 					return;
 				}
@@ -202,7 +202,7 @@ namespace IxroLio.Payoff.Controls
 				{
 					return;
 				}
-				if (ctlChartsCompound.ReadThreadSafeBool(chartView.IsPaused, 915, 987))
+				if (ctlChartsCompound.ReadThreadSafeBool(chartView.IsUpdating, 915, 987))
 				{
 					return;
 				}

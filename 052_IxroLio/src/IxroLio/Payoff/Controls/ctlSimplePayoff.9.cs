@@ -36,10 +36,12 @@ public partial class ctlSimplePayoff : AbstractPartControl
     // Any of these series may be null, for example when a comparison is not in use;
     // ApplySeriesColor returns without effect in that case, so the order of these calls does not
     // matter.
-    ctlSimplePayoff.ApplySeriesColor(this.chartView.FillSeries, PayoffResources.GetPayoffChartColor<PayoffChartTemplate>(strategy.PayoffTemplate, '\u030C', '\u032A'));
+    // FillSeries is the constructor's series 0 (Series1): the Designer's first translucent area, the one this alpha 32 keeps
+    // translucent. ComparisonSeries(2,3), ReferenceSeries and PayoffSeries(2) are joined to no series (not pinned): null, no effect.
+    ctlSimplePayoff.ApplySeriesColor(this.chartView.Series1, PayoffResources.GetPayoffChartColor<PayoffChartTemplate>(strategy.PayoffTemplate, '\u030C', '\u032A'));
     // The fill series gets its point colours again with alpha 32 on top of the colour just
     // applied, so the filled area stays translucent and the curves drawn over it remain readable.
-    ctlXHistoryRiskReward.SetDataPointColors<DataPointCustomProperties>(this.chartView.FillSeries, Color.FromArgb(32, ColorSettingsPanel.GetPointColor<DataPointCustomProperties>(this.chartView.FillSeries, 553, '\u0236')), '\u013D', 317);
+    ctlXHistoryRiskReward.SetDataPointColors<DataPointCustomProperties>(this.chartView.Series1, Color.FromArgb(32, ColorSettingsPanel.GetPointColor<DataPointCustomProperties>(this.chartView.Series1, 553, '\u0236')), '\u013D', 317);
     ctlSimplePayoff.ApplySeriesColor(this.chartView.ComparisonSeries, ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(strategy.PayoffTemplate, 991, '\u03BC'));
     ctlSimplePayoff.ApplySeriesColor(this.chartView.ComparisonSeries2, ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(strategy.PayoffTemplate, 107, '\t'));
     ctlSimplePayoff.ApplySeriesColor(this.chartView.ReferenceSeries, ColorSettingsPanel.GetTemplateColor<PayoffChartTemplate>(strategy.PayoffTemplate, 627, 609));
@@ -67,8 +69,11 @@ public partial class ctlSimplePayoff : AbstractPartControl
     ColorSettingsPanel.SetTitleForeColor<Title>(this.chartView.Chart.Titles[4], Color.FromArgb(32, PayoffResources.GetPayoffChartColor<PayoffChartTemplate>(strategy.PayoffTemplate, 'z', 'd')), 955, 1019);
     ctlXHistoryRiskReward.SetStripLineColor<StripLine>(this.ProfitStripLine, ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(strategy.PayoffTemplate, 699, '\u02DA'), 499, 389);
     this.ProfitStripLine.BorderColor = ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(strategy.PayoffTemplate, 415, '\u01FE');
-    ctlXHistoryRiskReward.SetStripLineColor<StripLine>(this.chartView.ComparisonStripLine, ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(strategy.PayoffTemplate, 697, '\u02D8'), 729, 687);
-    this.chartView.ComparisonStripLine.BorderColor = ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(strategy.PayoffTemplate, 969, '\u03A8');
+    // The strip lines are coloured in pairs of neighbours (the constructor's positions): 1 with ProfitStripLine 2 (one template
+    // colour, key 97, for both), 3/4, 5/6, 7/8, 9 with 10. So this version's ComparisonStripLine is StartStripLine (1) and its
+    // TheoreticalStripLine ProbabilityStripline (10).
+    ctlXHistoryRiskReward.SetStripLineColor<StripLine>(this.chartView.StartStripLine, ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(strategy.PayoffTemplate, 697, '\u02D8'), 729, 687);
+    this.chartView.StartStripLine.BorderColor = ctlPortfolioHistoryDataColors.GetTemplateColor<PayoffChartTemplate>(strategy.PayoffTemplate, 969, '\u03A8');
     ctlXHistoryRiskReward.SetStripLineColor<StripLine>(this.LossStripLine, PayoffResources.GetPayoffChartColor<PayoffChartTemplate>(strategy.PayoffTemplate, '\u0222', '\u0200'), 800, 854);
     this.LossStripLine.BorderColor = PayoffResources.GetPayoffChartColor<PayoffChartTemplate>(strategy.PayoffTemplate, '\u0314', '\u0336');
     ctlXHistoryRiskReward.SetStripLineColor<StripLine>(this.lowerStrip, PayoffResources.GetPayoffChartColor<PayoffChartTemplate>(strategy.PayoffTemplate, '\u0310', '\u0332'), 363, 285);
@@ -88,8 +93,8 @@ public partial class ctlSimplePayoff : AbstractPartControl
     this.chartView.CursorStripLine.BorderColor = strategy.PayoffTemplate.CursorLinesColor;
     this.ZeroLine.BackColor = strategy.PayoffTemplate.TheoreticalExcursionLineColor;
     this.ZeroLine.BorderColor = strategy.PayoffTemplate.TheoreticalExcursionLineColor;
-    this.chartView.TheoreticalStripLine.BackColor = strategy.PayoffTemplate.TheoreticalExcursionLineColor;
-    this.chartView.TheoreticalStripLine.BorderColor = strategy.PayoffTemplate.TheoreticalExcursionLineColor;
+    this.chartView.ProbabilityStripline.BackColor = strategy.PayoffTemplate.TheoreticalExcursionLineColor;
+    this.chartView.ProbabilityStripline.BorderColor = strategy.PayoffTemplate.TheoreticalExcursionLineColor;
     this.chartView.ChartPanel.BackColor = strategy.PayoffTemplate.BackgroundColorBottom;
     this.titleLabel.ForeColor = strategy.PayoffTemplate.ForegroundColor;
     this.chartView.FirstInfoLabel.ForeColor = strategy.PayoffTemplate.ForegroundColor;

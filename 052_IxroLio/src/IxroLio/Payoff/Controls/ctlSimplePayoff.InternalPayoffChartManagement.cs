@@ -40,7 +40,7 @@ namespace IxroLio.Payoff.Controls
 			if (IsDisposed)
 				return;
 
-			if (chartView.RedrawLocked.Value)
+			if (chartView.IsUpdating.Value)
 				return;
 
 			// Redraws touch chart controls, so they run only on the thread that created the
@@ -134,66 +134,72 @@ namespace IxroLio.Payoff.Controls
 				// Point updates stay suspended while every series is cleared and refilled, so the
 				// chart repaints once at the end rather than after each added point. Each suspend
 				// here is matched by a resume near the end of the method.
-				chartView.OptionPriceSeries.Points.SuspendUpdates ();
-				chartView.PayoffCurveSeries.Points.SuspendUpdates ();
-				chartView.SampleSeries.Points.SuspendUpdates ();
-				chartView.BufferSeries.Points.SuspendUpdates ();
-				chartView.GridSeries.Points.SuspendUpdates ();
+				// The constructor's series by position (first-commit names there: TodayPayOff 0, ExpiryPayOff 1, MaxLossOff 2,
+				// MaxProfit 3, ProbabilitySeries 4, MarkerSeries 8, UpperSeries 10, LowerSeries 11; the holder's Series1..Series8).
+				// Joined here: Samples (at-now) -> Series1 (TodayPayOff), Grid (at-expiry) -> Series2 (ExpiryPayOff), the one range
+				// point -> Series6 (the holder's point series, as ctlComparisonPayoff plots its range into its MarkerSeries). Guesses:
+				// Buffer (montecarlo) -> Series5 (ProbabilitySeries), the two price caches -> Series7/Series8 (the Upper/Lower pair),
+				// option prices -> Series3, the measure curve -> Series4 (written as OptionPriceSeries, PayoffCurveSeries, ...).
+				chartView.Series3.Points.SuspendUpdates ();
+				chartView.Series4.Points.SuspendUpdates ();
+				chartView.Series1.Points.SuspendUpdates ();
+				chartView.Series5.Points.SuspendUpdates ();
+				chartView.Series2.Points.SuspendUpdates ();
 				payoffSeries.Points.SuspendUpdates ();
 				breakEvenSeries.Points.SuspendUpdates ();
-				chartView.PriceSeries.Points.SuspendUpdates ();
+				chartView.Series7.Points.SuspendUpdates ();
 				currentSeries.Points.SuspendUpdates ();
-				chartView.SecondaryPriceSeries.Points.SuspendUpdates ();
+				chartView.Series8.Points.SuspendUpdates ();
 				CurrentPriceSeries.Points.SuspendUpdates ();
-				chartView.DetailRangeSeries.Points.SuspendUpdates ();
+				chartView.Series6.Points.SuspendUpdates ();
 
 				// All fixed series are emptied before plotting, so points from the previous chart
 				// data never mix with the new ones, even for a series that receives no points this
 				// time.
-				chartView.OptionPriceSeries.Points.Clear ();
-				chartView.PayoffCurveSeries.Points.Clear ();
-				chartView.SampleSeries.Points.Clear ();
-				chartView.BufferSeries.Points.Clear ();
-				chartView.GridSeries.Points.Clear ();
+				chartView.Series3.Points.Clear ();
+				chartView.Series4.Points.Clear ();
+				chartView.Series1.Points.Clear ();
+				chartView.Series5.Points.Clear ();
+				chartView.Series2.Points.Clear ();
 				payoffSeries.Points.Clear ();
 				breakEvenSeries.Points.Clear ();
-				chartView.PriceSeries.Points.Clear ();
+				chartView.Series7.Points.Clear ();
 				currentSeries.Points.Clear ();
-				chartView.SecondaryPriceSeries.Points.Clear ();
+				chartView.Series8.Points.Clear ();
 				CurrentPriceSeries.Points.Clear ();
-				chartView.DetailRangeSeries.Points.Clear ();
+				chartView.Series6.Points.Clear ();
 
 				switch (strategyProperties)
 				{
 					case StrategyContext.Properties.PayoffAmount:
-						chartView.PayoffCurveSeries.LegendText = frmComparisonPayoffSettings.DecodeString (null, 1854200986, 6);
+						chartView.Series4.LegendText = frmComparisonPayoffSettings.DecodeString (null, 1854200986, 6);
 						break;
 					case StrategyContext.Properties.PayoffPercent:
-						chartView.PayoffCurveSeries.LegendText = frmComparisonPayoffSettings.DecodeString (null, 1854200961, 5);
+						chartView.Series4.LegendText = frmComparisonPayoffSettings.DecodeString (null, 1854200961, 5);
 						break;
 					case StrategyContext.Properties.PayoffPoints:
-						chartView.PayoffCurveSeries.LegendText = frmComparisonPayoffSettings.DecodeString (null, 1854200969, 5);
+						chartView.Series4.LegendText = frmComparisonPayoffSettings.DecodeString (null, 1854200969, 5);
 						break;
 					case StrategyContext.Properties.PayoffReturnOnMargin:
-						chartView.PayoffCurveSeries.LegendText = frmComparisonPayoffSettings.DecodeString (null, 1854201020, 8);
+						chartView.Series4.LegendText = frmComparisonPayoffSettings.DecodeString (null, 1854201020, 8);
 						break;
 					case StrategyContext.Properties.PayoffReturnOnRisk:
-						chartView.PayoffCurveSeries.LegendText = frmComparisonPayoffSettings.DecodeString (null, 1854201016, 3);
+						chartView.Series4.LegendText = frmComparisonPayoffSettings.DecodeString (null, 1854201016, 3);
 						break;
 					default:
-						chartView.PayoffCurveSeries.LegendText = frmComparisonPayoffSettings.DecodeString (null, 1854200999, 6);
+						chartView.Series4.LegendText = frmComparisonPayoffSettings.DecodeString (null, 1854200999, 6);
 						break;
 				}
 
-				PlotPayoffCurve (chartView.PayoffCurveSeries, ChartData.Curve, minimum, maximum, filter.LowerBound, filter.UpperBound);
-				PlotPayoffCurve (chartView.SampleSeries, ChartData.Samples, minimum, maximum, filter.LowerBound, filter.UpperBound);
-				PlotPayoffCurve (chartView.BufferSeries, ChartData.Buffer, minimum, maximum, filter.LowerBound, filter.UpperBound);
-				PlotPayoffCurve (chartView.GridSeries, ChartData.Grid, minimum, maximum, filter.LowerBound, filter.UpperBound);
+				PlotPayoffCurve (chartView.Series4, ChartData.Curve, minimum, maximum, filter.LowerBound, filter.UpperBound);
+				PlotPayoffCurve (chartView.Series1, ChartData.Samples, minimum, maximum, filter.LowerBound, filter.UpperBound);
+				PlotPayoffCurve (chartView.Series5, ChartData.Buffer, minimum, maximum, filter.LowerBound, filter.UpperBound);
+				PlotPayoffCurve (chartView.Series2, ChartData.Grid, minimum, maximum, filter.LowerBound, filter.UpperBound);
 
 				FindPeakProfit (payoffSeries, ChartData.TertiaryPriceCache, filter.LowerBound, filter.UpperBound);
 				FindPeakProfit (breakEvenSeries, ChartData.Cache, filter.LowerBound, filter.UpperBound);
-				FindPeakProfit (chartView.PriceSeries, ChartData.Prices, filter.LowerBound, filter.UpperBound);
-				FindPeakProfit (chartView.SecondaryPriceSeries, ChartData.SecondaryPriceCache, filter.LowerBound, filter.UpperBound);
+				FindPeakProfit (chartView.Series7, ChartData.Prices, filter.LowerBound, filter.UpperBound);
+				FindPeakProfit (chartView.Series8, ChartData.SecondaryPriceCache, filter.LowerBound, filter.UpperBound);
 
 				if (PayoffSettingsControl2.GetPayoffFlag (strategy.PayoffTemplate, 994, 'λ'))
 				{
@@ -209,7 +215,7 @@ namespace IxroLio.Payoff.Controls
 
 				if (detailRange != null && detailRange.Item1 >= filter.LowerBound && detailRange.Item1 <= filter.UpperBound)
 				{
-					chartView.DetailRangeSeries.Points.AddXY (detailRange.Item1, detailRange.Item2);
+					chartView.Series6.Points.AddXY (detailRange.Item1, detailRange.Item2);
 				}
 
 				GammaScalping gammaScalping = frmPayoffTemplateSettings.GetGammaScalpingStrategy (ctlComparisonPayoff.GetStrategy (this, 230, 201), 310, 369);
@@ -228,10 +234,12 @@ namespace IxroLio.Payoff.Controls
 
 					// A line is shown only when its value is finite and its display flag in the
 					// payoff template is set; otherwise it is hidden.
+					// The lower break-even line is StartStripLine (1), the neighbour of ProfitStripLine (2), which takes the upper one
+					// (written StrikeStripLine; ApplyTemplate gives the two one colour).
 					if (!double.IsInfinity (strike) && !double.IsNaN (strike) && PayoffColorSettingsPanel.GetDisplayFlag (strategy.PayoffTemplate, 'Ȝ', 'Ɏ'))
-						chartView.StrikeStripLine.IntervalOffset = strike;
+						chartView.StartStripLine.IntervalOffset = strike;
 					else
-						chartView.StrikeStripLine.IntervalOffset = double.NegativeInfinity;
+						chartView.StartStripLine.IntervalOffset = double.NegativeInfinity;
 
 					if (!double.IsInfinity (rate) && !double.IsNaN (rate) && PayoffColorSettingsPanel.GetDisplayFlag (strategy.PayoffTemplate, 'Œ', 'Ā'))
 						ProfitStripLine.IntervalOffset = rate;
@@ -253,7 +261,7 @@ namespace IxroLio.Payoff.Controls
 				}
 				else
 				{
-					chartView.StrikeStripLine.IntervalOffset = double.NegativeInfinity;
+					chartView.StartStripLine.IntervalOffset = double.NegativeInfinity;
 					ProfitStripLine.IntervalOffset           = double.NegativeInfinity;
 					lowerStrip.IntervalOffset                = double.NegativeInfinity;
 					LossStripLine.IntervalOffset             = double.NegativeInfinity;
@@ -261,7 +269,7 @@ namespace IxroLio.Payoff.Controls
 
 				// Break-even and expiry lines also depend on the buffer series being enabled, so
 				// hiding that series hides both lines.
-				if (chartView.BufferSeries != null && chartView.BufferSeries.Enabled && !gammaScalpingActive)
+				if (chartView.Series5 != null && chartView.Series5.Enabled && !gammaScalpingActive)
 				{
 					double yield    = ChartData.GetYield ();
 					double notional = ChartData.GetNotional ();
@@ -439,7 +447,7 @@ namespace IxroLio.Payoff.Controls
 
 					foreach (KeyValuePair<double, double> point in orderedPrices)
 					{
-						chartView.OptionPriceSeries.Points.AddXY (point.Key, point.Value);
+						chartView.Series3.Points.AddXY (point.Key, point.Value);
 					}
 				}
 
@@ -452,7 +460,7 @@ namespace IxroLio.Payoff.Controls
 				}
 				else
 				{
-					chartView.Chart.ChartAreas [0].AxisY.Title = string.Format (frmComparisonPayoffSettings.DecodeString (null, 1854201000, 1), chartView.PayoffCurveSeries.LegendText, detailTitle);
+					chartView.Chart.ChartAreas [0].AxisY.Title = string.Format (frmComparisonPayoffSettings.DecodeString (null, 1854201000, 1), chartView.Series4.LegendText, detailTitle);
 
 					var clrX = Color.White;
 					if (strategy != null && strategy.PayoffTemplate != null)
@@ -555,18 +563,18 @@ namespace IxroLio.Payoff.Controls
 
 				// Resumes the updates suspended at the start. Any exception thrown earlier skips
 				// these calls and leaves the series suspended.
-				chartView.OptionPriceSeries.Points.ResumeUpdates ();
-				chartView.PayoffCurveSeries.Points.ResumeUpdates ();
-				chartView.SampleSeries.Points.ResumeUpdates ();
-				chartView.BufferSeries.Points.ResumeUpdates ();
-				chartView.GridSeries.Points.ResumeUpdates ();
+				chartView.Series3.Points.ResumeUpdates ();
+				chartView.Series4.Points.ResumeUpdates ();
+				chartView.Series1.Points.ResumeUpdates ();
+				chartView.Series5.Points.ResumeUpdates ();
+				chartView.Series2.Points.ResumeUpdates ();
 				payoffSeries.Points.ResumeUpdates ();
 				breakEvenSeries.Points.ResumeUpdates ();
-				chartView.PriceSeries.Points.ResumeUpdates ();
+				chartView.Series7.Points.ResumeUpdates ();
 				currentSeries.Points.ResumeUpdates ();
-				chartView.SecondaryPriceSeries.Points.ResumeUpdates ();
+				chartView.Series8.Points.ResumeUpdates ();
 				CurrentPriceSeries.Points.ResumeUpdates ();
-				chartView.DetailRangeSeries.Points.ResumeUpdates ();
+				chartView.Series6.Points.ResumeUpdates ();
 
 				UIExtensions.SetYScalesFormatString (chartView.Chart, yScalesFormat);
 

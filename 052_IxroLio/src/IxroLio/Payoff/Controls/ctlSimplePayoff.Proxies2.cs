@@ -10,10 +10,26 @@ namespace IxroLio.Payoff.Controls
 {
     public partial class ctlComparisonPayoff
     {
-        [DllImport("user32.dll", EntryPoint = "SendMessage")]
-        private static extern IntPtr SendMessageNative(HandleRef hWnd, uint msg, IntPtr wParam, IntPtr lParam);
-
-        internal static void SendWindowMessage(HandleRef hWnd, uint msg, IntPtr wParam, IntPtr lParam, int a, char b) { SendMessageNative(hWnd, msg, wParam, lParam); }
+        // Sends a message and waits until the window has handled it. A window of a control here goes to the control's own
+        // window procedure on its thread (the Windows Forms driver under Mono takes no send); any other through beeUI.UIExtensions.
+        internal static void SendWindowMessage(HandleRef hWnd, uint msg, IntPtr wParam, IntPtr lParam, int a, char b)
+        {
+            Control control = Control.FromHandle(hWnd.Handle);
+            if (control == null)
+            {
+                beeUI.UIExtensions.SendMessage(hWnd, msg, wParam, lParam);
+                return;
+            }
+            MethodInvoker deliver = () =>
+            {
+                Message message = Message.Create(hWnd.Handle, (int)msg, wParam, lParam);
+                control.WindowTarget.OnMessage(ref message);
+            };
+            if (control.InvokeRequired)
+                control.Invoke(deliver);
+            else
+                deliver();
+        }
 
         internal static Form FindParentForm<T0>(T0 control, char a, char b) where T0 : Control { return control.FindForm(); }
 
@@ -22,10 +38,8 @@ namespace IxroLio.Payoff.Controls
 
     public partial class ctlXHistoryRiskReward
     {
-        [DllImport("user32.dll", EntryPoint = "PostMessage")]
-        private static extern bool PostMessageNative(HandleRef hWnd, uint msg, IntPtr wParam, IntPtr lParam);
-
-        internal static void PostWindowMessage(HandleRef hWnd, uint msg, IntPtr wParam, IntPtr lParam, int a, int b) { PostMessageNative(hWnd, msg, wParam, lParam); }
+        // Through beeUI.UIExtensions, as SendWindowMessage.
+        internal static void PostWindowMessage(HandleRef hWnd, uint msg, IntPtr wParam, IntPtr lParam, int a, int b) { beeUI.UIExtensions.PostMessage(hWnd, msg, wParam, lParam); }
 
         internal static void SignalWaitHandle<T0>(T0 handle, int a, int b) where T0 : EventWaitHandle { handle.Set(); }
     }

@@ -63,7 +63,9 @@ namespace IxroLio.Payoff.Controls
 			frmComparisonPayoffSettings.InitializeChart(chartView.Chart, 662, 666);
 			MetroColorGeneratorParameters parameters = ctlChartsCompound.GetMetroColorParameters('\u0213', 617);
 			int luminance = IxroLio.Payoff.Resources.ctlSimplePayoff.GetColorLuminance(ctlPayoffTemplateOpenInterest.ResolveMetroColor(ref parameters, '\u0366', 778), 578, 528);
-			ColorSettingsPanel.ApplyItemState(chartView.ChartMenuItem, ColorSettingsControl.CheckAdminAccess(11, 28), 955, 996);
+			// ChartMenuItem is set by nothing: of the Designer's four menu items (refresh, export, save image, print) the admin-gated
+			// one is taken to be the export (SecondMenuItem), whose CSV holds the strategy search's volatility curve (a guess).
+			ColorSettingsPanel.ApplyItemState(chartView.SecondMenuItem, ColorSettingsControl.CheckAdminAccess(11, 28), 955, 996);
 			ctlChartsCompound.AddMouseWheelHandler<Control, MouseEventHandler>(chartView.Chart, new MouseEventHandler(HandleMouseDrag), 0, 70);
 
 			// Series are taken by position, so their order in the chart must match these indices.
@@ -89,7 +91,9 @@ namespace IxroLio.Payoff.Controls
 			// Strip lines are also bound by position, and the eleven indices must match the order
 			// they were added in.
 			StripLinesCollection stripLines = chartArea.AxisX.StripLines;
-			chartView.DaysToExpirationStripLine = stripLines[0];
+			// Position 0 is the holder's CursorStripLine (the one strip line of the holder nothing else sets; ApplyTemplate gives it
+			// the cursor lines' colour), written DaysToExpirationStripLine here.
+			chartView.CursorStripLine = stripLines[0];
 			chartView.StartStripLine = stripLines[1];
 			ProfitStripLine = stripLines[2];
 			lowerStrip = stripLines[3];

@@ -1,0 +1,33 @@
+// Written in earlier steps (Q4 to W15); moved here in Step W16 from ctlQuickComparison.Proxies.cs, ctlQuickComparison.Proxies2.cs: the proxies the what-if snapshots window
+// (FrmWhatIfPlanSnapshots, ctlWhatIfPlanner, WhatIfPlanGrid) calls; the chain controls' other proxies stay in the left-out file(s).
+using System.Drawing;
+using System.Globalization;
+using System.Resources;
+using galdaLio.WhatIf;
+
+namespace IxroLio.Chain.Controls
+{
+    public partial class ctlQuickComparison
+    {
+        // The colour table ResolveColor reads is not in the source: no colour.
+        internal static Color ResolveColor(int key, char salt)
+        {
+            return Color.Empty;
+        }
+
+        internal static string GetResourceString(ResourceManager resources, string name, CultureInfo culture, int key, char salt)
+        {
+            return resources.GetString(name, culture);
+        }
+
+        internal static double GetGamma(WhatIfPlanElement element, char key, int salt)
+        {
+            return element.Gamma;
+        }
+
+        internal static double GetUnderlyingPrice(WhatIfPlanConditions conditions, int key, int salt)
+        {
+            return conditions.UnderlyingPrice;
+        }
+    }
+}
