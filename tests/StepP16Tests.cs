@@ -1,5 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Windows.Forms;
 using DataFeed;
 using DevComponents.DotNetBar;
@@ -53,6 +56,63 @@ namespace Tests.StepP16
 
                 Assert.Equal(50d, first.StopLossAmount.Value);
                 Assert.Equal(30d, second.StopLossAmount.Value);
+            }
+        }
+    }
+
+    /// <summary>
+    /// 036's watchlist grid (dalmeRel.DataManagerUI2, as the main program's CreateWatchlistView makes it): a watchlist loaded
+    /// into it gives one row a symbol, the Symbol column (frozen, so shown) holding its name.
+    /// </summary>
+    public class WatchlistGridTests
+    {
+        // A connected feed that trades through its own order manager (the grid builds its order panel from it).
+        private sealed class FeedProxy : RealProxy
+        {
+            private readonly DataFeedConfig config = new DataFeedConfig { Features = DatafeedFeatures.CustomOrderManager | DatafeedFeatures.Trade };
+
+            public FeedProxy() : base(typeof(IDataFeed)) { }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                var ret = ((MethodInfo)call.MethodBase).ReturnType;
+                object value = call.MethodName == "get_CONFIG" ? config
+                    : call.MethodName == "GetOrderManagerControl" ? new ctlBaseOrderManager()
+                    : ret.IsValueType && ret != typeof(void) ? Activator.CreateInstance(ret) : null;
+                return new ReturnMessage(value, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        [Fact]
+        public void AWatchlistOfThreeSymbolsShowsThreeRowsWithTheirNames()
+        {
+            DataManager.ConnectedDataFeeds["TP16Feed"] = (IDataFeed)new FeedProxy().GetTransparentProxy();
+            try
+            {
+                using (var form = new Form { Width = 1000, Height = 500 })
+                {
+                    var grid = new dalmeRel.DataManagerUI2 { Dock = DockStyle.Fill };
+                    form.Controls.Add(grid);
+                    form.Show();
+                    Application.DoEvents();
+
+                    var data = new DataManagerUIData();
+                    foreach (var s in new[] { "AAA", "BBB", "CCC" })
+                        data.Rows.Add(new RowTag(new SymbolSelection { Symbol = s, Name = s + " Inc", DataFeed = "TP16Feed" }, false));
+                    grid.LoadData(data);
+                    for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+
+                    var sg = (beeUI.beeSuperGrid)typeof(dalmeRel.DataManagerUI2).GetField("symbolGrid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(grid);
+                    Assert.Equal(3, sg.PrimaryGrid.Rows.Count);
+                    var symbol = sg.FindColumnById(dalmeRel.ColumnId.Symbol, sg.PrimaryGrid);
+                    Assert.True(symbol.Visible);
+                    Assert.Equal("BBB Inc", ((GridRow)sg.PrimaryGrid.Rows[1]).Cells[symbol].Value);
+                }
+            }
+            finally
+            {
+                DataManager.ConnectedDataFeeds.TryRemove("TP16Feed", out _);
             }
         }
     }

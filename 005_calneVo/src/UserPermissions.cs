@@ -49,6 +49,12 @@ namespace calneVo
         // its code is not in the source: a number no licence grants, so the gamma exposure strikes chart's export item stays hidden
         ExportData = 1003,
         // its code is not in the source: a number no licence grants, so the option pain chart's queue window item stays hidden
-        ShowQueueWindow = 1004
+        ShowQueueWindow = 1004,
+        // its code is not in the source: a number no licence grants, so the watchlist grid (036) keeps its trading columns hidden
+        Trading = 1005,
+        // its code is not in the source: a number no licence grants, so the watchlist grid's (036) extra menu item stays hidden
+        DataManagerAdvanced = 1006,
+        // its code is not in the source: a number no licence grants, so the watchlist grid's (036) additional-data menu item stays hidden
+        DataManagerContextMenu_GetAdditionalData = 1007
     }
 }

@@ -742,6 +742,7 @@ namespace DevComponents.DotNetBar
         public bool IsTooltipVisible { get; private set; }
         public int MaximumWidth { get; set; }
         public bool ShowTooltipImmediately { get; set; }
+        public int HoverDelayMultiplier { get; set; } = 1;
         public Font DefaultFont { get; set; }
         public SuperTooltipInfo DefaultTooltipSettings { get; set; } = new SuperTooltipInfo();
         public string LicenseKey { get; set; }

@@ -365,7 +365,7 @@ namespace miraFen
 
         public void RibbonGroup()
         {
-            using (var frm = new frmSelectChartGroup(SelectedChartGroup, false))
+            using (var frm = new beeChart.frmSelectChartGroup(SelectedChartGroup, false))
             {
                 if (frm.ShowDialog() != DialogResult.OK)
                     return;

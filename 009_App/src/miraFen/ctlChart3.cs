@@ -148,11 +148,13 @@ namespace miraFen
 
             if (askConfirm)
             {
-                if (MessageBoxEx.Show(miraFen.Resources.ctlChart.LocalizedText023(),
-                    miraFen.Resources.ctlChart.LocalizedText021(),
+                // MessageBoxEx.Show(text, caption, button texts) is another version's: this version's dialog with button texts
+                // is beeDialogs.ShowTaskDialog (caption first; the first button answers 100, as OK did).
+                if (beeUI.beeDialogs.ShowTaskDialog(miraFen.Resources.ctlChart.LocalizedText021(),
+                    miraFen.Resources.ctlChart.LocalizedText023(),
                     new string[]{
                         miraFen.Resources.ctlChart.LocalizedText024(),
-                        miraFen.Resources.ctlChart.LocalizedText022()}) != DialogResult.OK)
+                        miraFen.Resources.ctlChart.LocalizedText022()}) != 100)
                 {
                     return;
                 }

@@ -13,7 +13,7 @@ namespace Support
     using DevComponents.DotNetBar.SuperGrid;
     using zalneBex;
 
-    internal sealed class ControlHelpers : UserControl
+    internal sealed partial class ControlHelpers : UserControl
     {
         private Color upColor;
         private Color downColor;

@@ -59,13 +59,19 @@ namespace dalmeRel.Resources
     internal static partial class DataManagerUI2
     {
         // 90 the row's quantity: SymbolSelection.GetOrderAmount's first argument in the money-management form, beside the
-        // average price (as its watchlist-item version reads WatchlistMoneyManagement.Quantity there).
+        // average price (as its watchlist-item version reads WatchlistMoneyManagement.Quantity there); 91 the row's range
+        // percent (DataManagerUI2.28.cs writes it into the RangeBarsPercent cell beside RangeBars); 92 the ask
+        // (DataManagerUI2.29.cs reads it as "ask" for the Quotes cell with UpdateUIAskPrice).
         internal static double GetRowPriceValue<T0>(T0 row, int keyA, int keyB) where T0 : RowTag
         {
             switch ((keyA ^ keyB) - 90)
             {
                 case 0:
                     return row.Quantity;
+                case 1:
+                    return row.RangePercent;
+                case 2:
+                    return row.Ask;
                 default:
                     return 0;
             }

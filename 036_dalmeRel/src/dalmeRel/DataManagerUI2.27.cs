@@ -148,10 +148,10 @@ namespace dalmeRel
 
                 // Rows without a RowTag, such as group rows, or without a selection or data source
                 // are skipped.
-                if (tag?.DataSource?.WSelection == null)
+                if (tag?.ChartSelection == null)
                     continue;
 
-                var dataSource = tag?.DataSource?.GetDataSource();
+                var dataSource = Support.SettingsForm.GetFeedForSelection(tag.ChartSelection, 734, 745);
 
                 if (dataSource == null)
                     continue;
@@ -186,12 +186,12 @@ namespace dalmeRel
                 if (!(item.Tag is RowTag tag))
                         continue;
                                                 
-                tag.QDManager.NumberOfBars = value;
+                Support.SettingsForm.ChangeBars(tag, value, 734, 745);
 
                 SetCellValue(item, ColumnId.NumberOfBars, value, true);
                 // The text column is read back from the manager after the count is set, so it
                 // shows the manager's own rendering of the new value.
-                SetCellValue(item, ColumnId.NumberOfBarsToText, tag.QDManager.NumberOfBarsToString(), true);
+                SetCellValue(item, ColumnId.NumberOfBarsToText, tag.BarsCount.ToString(), true);
             }
         }
         #endregion

@@ -143,17 +143,17 @@ namespace dalmeRel
             // Several captions map to the same field: two select Ask, three select Value, and one
             // selects Bid. An unmatched name leaves item null, so no editor opens.
             if (itemName == Resources.DataManager.GetCaptionText())
-                item = tag.Bid;
+                item = tag.EnsureBidItem();
             if (itemName == Resources.DataManager.GetHeaderText())
-                item = tag.Value;
+                item = tag.EnsureLastItem();
             if (itemName == Resources.DataManager.GetMessageText())
-                item = tag.Ask;
+                item = tag.EnsureAskItem();
             if (itemName == Resources.DataManager.GetPromptText())
-                item = tag.Value;
+                item = tag.EnsureLastItem();
             if (itemName == Resources.DataManager.GetTitleText())
-                item = tag.Value;
+                item = tag.EnsureLastItem();
             if (itemName == Resources.DataManager.GetLabelText())
-                item = tag.Ask;
+                item = tag.EnsureAskItem();
 
             if (item is ValueItem)
             {

@@ -84,7 +84,7 @@ namespace dalmeRel
             {
                 sss.BrokerOrderParameters = tradingsel;
             }
-            parent.SetSymbolSelectionGui(sss, null, Side.Bid);
+            parent.Initialize(sss, null, Side.Buy);
 
             Point location = PointToClient(System.Windows.Forms.Cursor.Position);
             parent.Left = location.X;
@@ -170,7 +170,7 @@ namespace dalmeRel
             {
                 sss.BrokerOrderParameters = tradingsel;
             }
-            parent.SetSymbolSelectionGui(sss, null, Side.Ask);
+            parent.Initialize(sss, null, Side.Sell);
 
             Point location = PointToClient(System.Windows.Forms.Cursor.Position);
             parent.Left = location.X;

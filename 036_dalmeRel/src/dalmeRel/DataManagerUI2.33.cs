@@ -234,8 +234,8 @@ namespace dalmeRel
             CollectNestedRowTags(null, ref rowTags);
             foreach (RowTag rowTag in rowTags)
             {
-                var state = new ChartFormState();
-                state.owner = this;
+                var state = new ChartWindowState();
+                state.Owner = this;
 
                 if (rowTag == null)
                     continue;
@@ -251,21 +251,21 @@ namespace dalmeRel
 
                 var rowValue = Properties.Resources.GetRowValue(rowTag, 263, 'Ĥ');
                 var isExisting = false;
-                state.form = global::dalmeRel.Resources.ctlChart.CreateBookForm(
+                state.Form = global::dalmeRel.Resources.ctlChart.CreateBookForm(
                     rowTag.ChartSelection.SymbolSelection, rowValue, ref isExisting, 'ƀ', 448);
 
-                if (state.form == null)
+                if (state.Form == null)
                     continue;
 
                 // Only a newly created form is added to domForms and given a closing handler; a
                 // reused form already has both, so adding them again would register it twice.
                 if (isExisting == false)
                 {
-                    state.form.FormClosing += state.OnFormClosing;
-                    domForms.Add(state.form);
+                    state.Form.FormClosing += state.OnFormClosing;
+                    domForms.Add(state.Form);
                 }
-                state.form.Show();
-                state.form.BringToFront();
+                state.Form.Show();
+                state.Form.BringToFront();
                 return;
             }
 

@@ -568,7 +568,7 @@ namespace dalmeRel
                 Width = 100,
                 MinWidth = 16,
                 ReadOnly = true,
-                RenderType = typeof(CellRenderer),
+                RenderType = typeof(GridCellEditor),
                 Tooltip = Resources.DataManagerUI2.LocalizedText78()
             });
             // MoneyManagement, Scanner, Correlation, Risk and Fundamentals are read-only,

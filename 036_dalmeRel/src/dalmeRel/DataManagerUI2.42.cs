@@ -46,7 +46,7 @@ namespace dalmeRel
             this.dataManagerState.ChartSeparator = new System.Windows.Forms.ToolStripSeparator();
             this.quantityMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.sideMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.dataManagerState.QuantityItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.dataManagerState.ItemExit = new System.Windows.Forms.ToolStripMenuItem();
             this.alertMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.separatorTop = new System.Windows.Forms.ToolStripSeparator();
             this.dataManagerState.OrdersItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -58,7 +58,7 @@ namespace dalmeRel
             this.dataManagerState.SelectionSeparator = new System.Windows.Forms.ToolStripSeparator();
             this.copyItem = new System.Windows.Forms.ToolStripMenuItem();
             this.dataManagerState.ColumnsItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.dataManagerState.ColumnToggleItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.dataManagerState.ItemAddIndicator = new System.Windows.Forms.ToolStripMenuItem();
             this.columnMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.layoutMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.addPortfolioMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -67,7 +67,7 @@ namespace dalmeRel
             this.quickAlertMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.dataManagerState.ColumnsSeparator = new System.Windows.Forms.ToolStripSeparator();
             this.menuItemPaste = new System.Windows.Forms.ToolStripMenuItem();
-            this.dataManagerState.RowValuesItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.dataManagerState.ItemReset = new System.Windows.Forms.ToolStripMenuItem();
             this.dataManagerState.IndicatorsItem = new System.Windows.Forms.ToolStripMenuItem();
             this.dataManagerState.IndicatorsSubItem = new System.Windows.Forms.ToolStripMenuItem();
             this.portfolioMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -76,7 +76,7 @@ namespace dalmeRel
             this.refreshMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.removeMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItemAdd = new System.Windows.Forms.ToolStripMenuItem();
-            this.dataManagerState.EditAlertItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.dataManagerState.ItemSortAscending = new System.Windows.Forms.ToolStripMenuItem();
             this.clearMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.topMenuSeparator = new System.Windows.Forms.ToolStripSeparator();
             this.dataManagerState.AlertsSubItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -108,15 +108,15 @@ namespace dalmeRel
             this.resetMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolbarMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.contextMenu = new System.Windows.Forms.ContextMenuStrip(this.components2);
-            this.dataManagerState.BarsCountItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.dataManagerState.ItemTools = new System.Windows.Forms.ToolStripMenuItem();
             this.bidMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.askMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.dataManagerState.BarsCountItem2 = new System.Windows.Forms.ToolStripMenuItem();
+            this.dataManagerState.ItemHelp = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItemPin = new System.Windows.Forms.ToolStripMenuItem();
             this.lastMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.colorMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.fontMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.dataManagerState.BarsCountItem3 = new System.Windows.Forms.ToolStripMenuItem();
+            this.dataManagerState.ItemAbout = new System.Windows.Forms.ToolStripMenuItem();
             this.profitLossMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.avgPriceMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.bottomPanel = new DevComponents.DotNetBar.PanelEx();
@@ -299,7 +299,7 @@ namespace dalmeRel
             // 
             this.quantityMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.sideMenuItem,
-            this.dataManagerState.QuantityItem});
+            this.dataManagerState.ItemExit});
             this.quantityMenuItem.Name = global::Support.SettingsForm.DecodeString(124040217, 2L, 4);
             resources.ApplyResources(this.quantityMenuItem, dalmeRel.Resources.DataManager.DecodeString(8, 94398369, 10));
             // 
@@ -311,9 +311,9 @@ namespace dalmeRel
             // 
             // QuantityItem
             // 
-            this.dataManagerState.QuantityItem.Name = frmDataManagerIndicatorParameters2.DecryptString(13, 1661189685, 2);
-            resources.ApplyResources(this.dataManagerState.QuantityItem, global::Support.SettingsForm.DecodeString(124039318, 8L, 1));
-            this.dataManagerState.QuantityItem.Click += new System.EventHandler(this.ApplyScriptMenuState);
+            this.dataManagerState.ItemExit.Name = frmDataManagerIndicatorParameters2.DecryptString(13, 1661189685, 2);
+            resources.ApplyResources(this.dataManagerState.ItemExit, global::Support.SettingsForm.DecodeString(124039318, 8L, 1));
+            this.dataManagerState.ItemExit.Click += new System.EventHandler(this.ApplyScriptMenuState);
             // 
             // alertMenuItem
             // 
@@ -375,19 +375,19 @@ namespace dalmeRel
             // ColumnsItem
             // 
             this.dataManagerState.ColumnsItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.dataManagerState.ColumnToggleItem,
+            this.dataManagerState.ItemAddIndicator,
             this.columnMenuItem,
             this.dataManagerState.ColumnsSeparator,
             this.menuItemPaste,
-            this.dataManagerState.RowValuesItem});
+            this.dataManagerState.ItemReset});
             this.dataManagerState.ColumnsItem.Name = dalmeRel.Resources.DataManager.DecodeString(1, 94397596, 14);
             resources.ApplyResources(this.dataManagerState.ColumnsItem, dalmeRel.Resources.DataManager.DecodeString(2, 94398053, 13));
             // 
             // ColumnToggleItem
             // 
-            this.dataManagerState.ColumnToggleItem.Name = frmDataManagerIndicatorParameters2.DecryptString(1, 1661189734, 5);
-            resources.ApplyResources(this.dataManagerState.ColumnToggleItem, global::Support.SettingsForm.DecodeString(124039642, 13L, 5));
-            this.dataManagerState.ColumnToggleItem.Click += new System.EventHandler(this.ToggleColumnVisibility);
+            this.dataManagerState.ItemAddIndicator.Name = frmDataManagerIndicatorParameters2.DecryptString(1, 1661189734, 5);
+            resources.ApplyResources(this.dataManagerState.ItemAddIndicator, global::Support.SettingsForm.DecodeString(124039642, 13L, 5));
+            this.dataManagerState.ItemAddIndicator.Click += new System.EventHandler(this.ToggleColumnVisibility);
             // 
             // columnMenuItem
             // 
@@ -443,9 +443,9 @@ namespace dalmeRel
             // 
             // RowValuesItem
             // 
-            this.dataManagerState.RowValuesItem.Name = frmDataManagerIndicatorParameters2.DecryptString(6, 1661189798, 6);
-            resources.ApplyResources(this.dataManagerState.RowValuesItem, dalmeRel.Resources.DataManager.DecodeString(5, 94398324, 15));
-            this.dataManagerState.RowValuesItem.Click += new System.EventHandler(this.UpdateRowValues);
+            this.dataManagerState.ItemReset.Name = frmDataManagerIndicatorParameters2.DecryptString(6, 1661189798, 6);
+            resources.ApplyResources(this.dataManagerState.ItemReset, dalmeRel.Resources.DataManager.DecodeString(5, 94398324, 15));
+            this.dataManagerState.ItemReset.Click += new System.EventHandler(this.UpdateRowValues);
             // 
             // IndicatorsItem
             // 
@@ -490,7 +490,7 @@ namespace dalmeRel
             // 
             this.removeMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.menuItemAdd,
-            this.dataManagerState.EditAlertItem,
+            this.dataManagerState.ItemSortAscending,
             this.clearMenuItem,
             this.topMenuSeparator,
             this.dataManagerState.AlertsSubItem});
@@ -504,9 +504,9 @@ namespace dalmeRel
             // 
             // EditAlertItem
             // 
-            this.dataManagerState.EditAlertItem.Name = dalmeRel.Resources.DataManager.DecodeString(6, 94397239, 8);
-            resources.ApplyResources(this.dataManagerState.EditAlertItem, dalmeRel.Resources.DataManager.DecodeString(1, 94398223, 6));
-            this.dataManagerState.EditAlertItem.Click += new System.EventHandler(this.OnEditAlertClicked);
+            this.dataManagerState.ItemSortAscending.Name = dalmeRel.Resources.DataManager.DecodeString(6, 94397239, 8);
+            resources.ApplyResources(this.dataManagerState.ItemSortAscending, dalmeRel.Resources.DataManager.DecodeString(1, 94398223, 6));
+            this.dataManagerState.ItemSortAscending.Click += new System.EventHandler(this.OnEditAlertClicked);
             // 
             // clearMenuItem
             // 
@@ -704,15 +704,15 @@ namespace dalmeRel
             // contextMenu
             // 
             this.contextMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.dataManagerState.BarsCountItem1,
+            this.dataManagerState.ItemTools,
             this.bidMenuItem,
             this.askMenuItem,
-            this.dataManagerState.BarsCountItem2,
+            this.dataManagerState.ItemHelp,
             this.menuItemPin,
             this.lastMenuItem,
             this.colorMenuItem,
             this.fontMenuItem,
-            this.dataManagerState.BarsCountItem3,
+            this.dataManagerState.ItemAbout,
             this.profitLossMenuItem,
             this.avgPriceMenuItem});
             this.contextMenu.Name = frmDataManagerIndicatorParameters2.DecryptString(4, 1661189057, 7);
@@ -720,9 +720,9 @@ namespace dalmeRel
             // 
             // BarsCountItem1
             // 
-            this.dataManagerState.BarsCountItem1.Name = dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(global::Support.MenuSettings), 4, 1935497741);
-            resources.ApplyResources(this.dataManagerState.BarsCountItem1, global::Support.SettingsForm.DecodeString(124039365, 14L, 4));
-            this.dataManagerState.BarsCountItem1.Click += new System.EventHandler(this.HandleBarsCountClick);
+            this.dataManagerState.ItemTools.Name = dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(global::Support.MenuSettings), 4, 1935497741);
+            resources.ApplyResources(this.dataManagerState.ItemTools, global::Support.SettingsForm.DecodeString(124039365, 14L, 4));
+            this.dataManagerState.ItemTools.Click += new System.EventHandler(this.HandleBarsCountClick);
             // 
             // bidMenuItem
             // 
@@ -738,9 +738,9 @@ namespace dalmeRel
             // 
             // BarsCountItem2
             // 
-            this.dataManagerState.BarsCountItem2.Name = dalmeRel.Resources.DataManager.DecodeString(8, 94397435, 2);
-            resources.ApplyResources(this.dataManagerState.BarsCountItem2, global::Support.SettingsForm.DecodeString(124039371, 2L, 6));
-            this.dataManagerState.BarsCountItem2.Click += new System.EventHandler(this.HandleBarsCountClick);
+            this.dataManagerState.ItemHelp.Name = dalmeRel.Resources.DataManager.DecodeString(8, 94397435, 2);
+            resources.ApplyResources(this.dataManagerState.ItemHelp, global::Support.SettingsForm.DecodeString(124039371, 2L, 6));
+            this.dataManagerState.ItemHelp.Click += new System.EventHandler(this.HandleBarsCountClick);
             // 
             // menuItemPin
             // 
@@ -768,9 +768,9 @@ namespace dalmeRel
             // 
             // BarsCountItem3
             // 
-            this.dataManagerState.BarsCountItem3.Name = dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(ctlWatchlist.OnGetActiveWatchlistDelegate), 4, 1935497779);
-            resources.ApplyResources(this.dataManagerState.BarsCountItem3, frmDataManagerIndicatorParameters2.DecryptString(11, 1661188977, 1));
-            this.dataManagerState.BarsCountItem3.Click += new System.EventHandler(this.HandleBarsCountClick);
+            this.dataManagerState.ItemAbout.Name = dalmeRel.Resources.frmWatchlistMoneyManagement.DecodeResourceString(typeof(ctlWatchlist.OnGetActiveWatchlistDelegate), 4, 1935497779);
+            resources.ApplyResources(this.dataManagerState.ItemAbout, frmDataManagerIndicatorParameters2.DecryptString(11, 1661188977, 1));
+            this.dataManagerState.ItemAbout.Click += new System.EventHandler(this.HandleBarsCountClick);
             // 
             // profitLossMenuItem
             // 

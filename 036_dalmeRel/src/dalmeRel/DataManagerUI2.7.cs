@@ -11,7 +11,6 @@ using lorreRia;
 using DataFeed;
 using zalneBex;
 using beeUI;
-using static DataFeedUI.DataFeedUIExtensions;
 using calneVo;
 using Resource = dalmeRel.Resources.DataManagerUI2;
 
@@ -84,7 +83,7 @@ namespace dalmeRel
             {
                 if (selectchartgroup.ShowDialog() == DialogResult.OK)
                 {
-                    SelectedChartGroup = selectchartgroup.ChartGroup;
+                    SelectedChartGroup = selectchartgroup.SelectedGroup;
                 }
             }
         }

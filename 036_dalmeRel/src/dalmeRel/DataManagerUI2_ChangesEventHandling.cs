@@ -130,7 +130,7 @@ namespace dalmeRel
 
             // Second bars need their own feed flag, checked separately from tick bars.
             if (pair.Periodicity == Periodicity.Second
-                && !features.HasFlag(DatafeedFeatures.SecondBars))
+                && !features.HasFlag(DatafeedFeatures.TickHistoricalData))
                 return;
 
             row.ChangePeriodicity(pair.Periodicity, pair.Interval);

@@ -151,7 +151,10 @@ namespace DataFeed {
 		SellToClose,
 		SellShort,
 		BuyMax,
-		BuyNMax
+		BuyNMax,
+		// Named by the watchlist grid (036) among the sell sides of its price editor; no order panel of this version gives them.
+		SellPT,
+		SellShortPT
 	} 
 
     public enum StrategyEngineType
@@ -345,7 +348,9 @@ namespace DataFeed {
 		S_P_Intraday = -12, TickBar_RTH = -13, VolumeBar_RTH = -14, RangeBar_RTH = -15,
 		Quarter = 8, Year = 9, S_P_Spread = 10, S_P_Ratio = 11, ImpliedVolatility = 12,
 		// The BarChart feed's (001) latest-ticks series (intraday).
-		LastTick = -16
+		LastTick = -16,
+		// Named by the watchlist grid (036) beside Ticks and Second as a timeframe that needs tick data; no feed builds it.
+		None = -17
 	}
 
 	/// <summary>

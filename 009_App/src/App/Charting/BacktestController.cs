@@ -32,6 +32,19 @@ namespace App.Charting
         {
         }
 
+        // Named by StrategyEditorPanel (a row reset to its parameter's range) under the name of BacktestController2's script
+        // check, which the obfuscator gave it too: the controller's parameter of that declaration name, or null, as 008's
+        // OptimizationRunner.FindParam looks up its ranges. It checks no permission.
+        public new beeScripts.Param CheckUserPermission(string declarationName)
+        {
+            foreach (beeScripts.Param param in Parameters)
+            {
+                if (param.Name == declarationName)
+                    return param;
+            }
+            return null;
+        }
+
         // Named only as the typeof() key of string-table lookups.
         internal sealed class ValueCapture { }
         internal sealed class OptimizationJob { }

@@ -756,7 +756,7 @@ namespace App.Charting
             {
                 // Recomputes each stored order's commission from the current broker-cost settings,
                 // so the costs follow settings changes.
-                order.Commission = this.GetSettings().BrokerCosts.Calculate((double)order.Quantity, ChartSelectionExtensions.GetOrderValue(order, 175, 172), ChartSelectionExtensions.GetOrderValue(order, 692, 688), order.LotSize);
+                order.Commission = this.GetSettings().BrokerCosts.Calculate((double)order.Quantita, ChartSelectionExtensions.GetOrderValue(order, 175, 172), ChartSelectionExtensions.GetOrderValue(order, 692, 688), order.LotSize); // Quantity: held as Quantita
             }
         }
 

@@ -551,9 +551,10 @@ namespace App.Charting
         }
     }
 
-    // No file holds this class: only the proxies its calls name are here. VolumeOverlayPanel also creates it as
-    // the volume-bars editor panel; that part is not in the source.
-    internal sealed partial class VolumeOverlaySettingsForm2
+    // No file holds this class: the proxies its calls name are here, and VolumeOverlayPanel.CreateForOverlay creates it as
+    // the real-time (volume bars) overlay's editor panel. Its controls and parameters are not in the source, so it shows
+    // nothing and reports what the base panel reports (no parameters).
+    internal sealed partial class VolumeOverlaySettingsForm2 : VolumeOverlayPanel
     {
         internal static unvell.D2DLib.D2DColor GetDownColor<T0>(T0 parameters, int key1, char key2) where T0 : OHLCParameters
         {
@@ -1475,13 +1476,13 @@ namespace App.Charting
     }
 
     // DatafeedFeatures has no free bit for the three features the chart asks a feed about (UseDefinedSignalForTrades,
-    // RangeBars, atSecondsHistory): each is given the sign bit, which no feed sets, so every feed reports them off and
-    // the calling lines take their "not supported" branch.
+    // RangeBars, atSecondsHistory; its last free bit is OpenInterest's): each is given every bit at once, which no feed's
+    // features fill, so every feed reports them off and the calling lines take their "not supported" branch.
     internal static class DatafeedFeaturesOff
     {
-        internal const DataFeed.DatafeedFeatures UseDefinedSignalForTrades = (DataFeed.DatafeedFeatures)int.MinValue;
-        internal const DataFeed.DatafeedFeatures RangeBars = (DataFeed.DatafeedFeatures)int.MinValue;
-        internal const DataFeed.DatafeedFeatures atSecondsHistory = (DataFeed.DatafeedFeatures)int.MinValue;
+        internal const DataFeed.DatafeedFeatures UseDefinedSignalForTrades = (DataFeed.DatafeedFeatures)(-1);
+        internal const DataFeed.DatafeedFeatures RangeBars = (DataFeed.DatafeedFeatures)(-1);
+        internal const DataFeed.DatafeedFeatures atSecondsHistory = (DataFeed.DatafeedFeatures)(-1);
     }
 
     internal partial class ValueEventArgs
@@ -1723,6 +1724,12 @@ namespace miraFen.Resources
 
     internal static partial class frmOrderCancelOrder
     {
+        // ctlChart_dx's locked request: the user draws a line study of the kind under the key.
+        internal static void DrawLineStudyOnChart<T0>(T0 chart, StockChartDX.ObjectType type, string key, int key1, char key2) where T0 : StockChartDX.StockChartControl
+        {
+            chart.DrawLineStudy(type, key);
+        }
+
         internal static double GetTotalNetProfit<T0>(T0 status, int key1, int key2) where T0 : PrinoTec.EasyScript.StrategyStatus
         {
             return PrinoTec.EasyScript.TechnicalAnalysis.TotalNetProfit(status);
@@ -2452,6 +2459,21 @@ namespace miraFen
         internal static int GetManagedThreadId<T0>(T0 thread, char key1, int key2) where T0 : class
         {
             return ((System.Threading.Thread)(object)thread).ManagedThreadId;
+        }
+    }
+
+    // The string decoders 009's dialogs name in miraFen.frmSelectChartGroup. They stood beside the chart group dialog,
+    // which moved to 010 as beeChart.frmSelectChartGroup; their table is not in the source, so they return no text.
+    internal static partial class frmSelectChartGroup
+    {
+        internal static string ႭႥ(int id, object unused, int salt)
+        {
+            return string.Empty;
+        }
+
+        internal static string DecodeString(int id, object unused, int salt)
+        {
+            return string.Empty;
         }
     }
 

@@ -31,6 +31,11 @@ namespace App.Charting
         public ChartItemList Toolbar;
         private EventHandler changed;
 
+        // Named by StrategyEditorPanel, whose "apply to strategy" looks here for the chart's strategy panel: the panel of
+        // the strategy tab (the second, which ctlChart.SelectStrategy shows). That panel is priceChart, a StrategyEditorPanel,
+        // so the caller finds no StrategySettingsPanel there.
+        public Control ChartHandle => priceChart;
+
         public MainTabsControl()
         {
             tabControl = new SuperTabControl { Dock = DockStyle.Fill };

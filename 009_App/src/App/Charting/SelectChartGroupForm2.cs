@@ -352,7 +352,7 @@ namespace App.Charting
 			controls.listView.UseCompatibleStateImageBehavior = false;
 			controls.listView.View = View.Details;
 			resources.ApplyResources(nameColumn, VolumeOverlayPanel.DecodeString(1340935599, '\u001E', 6));
-			resources.ApplyResources(this, miraFen.Resources.ctlChartRibbon.DecodeString(7, 1405175787, typeof(PriceStyleSettingsForm)));
+			resources.ApplyResources(this, miraFen.Resources.ctlChartRibbon.DecodeString(7, 1405175787, typeof(ChartDialogs.PriceStyleSettingsForm))); // App.Charting holds no PriceStyleSettingsForm: the key type is ChartDialogs' (the decoder does not read it)
 			base.AutoScaleMode = AutoScaleMode.Font;
 			base.Controls.Add(mainPanel);
 			this.DoubleBuffered = true;

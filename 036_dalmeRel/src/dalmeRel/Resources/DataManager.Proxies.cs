@@ -15,23 +15,16 @@ namespace dalmeRel.Resources
 			internal global::System.Windows.Forms.ToolStripSeparator OrdersSeparator;
 			internal global::System.Windows.Forms.ToolStripSeparator SelectionSeparator;
 			internal global::System.Windows.Forms.ToolStripSeparator ColumnsSeparator;
-			internal global::System.Windows.Forms.ToolStripMenuItem QuantityItem;
 			internal global::System.Windows.Forms.ToolStripMenuItem OrdersItem;
 			internal global::System.Windows.Forms.ToolStripMenuItem OrdersSubItem;
 			internal global::System.Windows.Forms.ToolStripMenuItem ColumnsItem;
-			internal global::System.Windows.Forms.ToolStripMenuItem ColumnToggleItem;
-			internal global::System.Windows.Forms.ToolStripMenuItem RowValuesItem;
 			internal global::System.Windows.Forms.ToolStripMenuItem IndicatorsItem;
 			internal global::System.Windows.Forms.ToolStripMenuItem IndicatorsSubItem;
-			internal global::System.Windows.Forms.ToolStripMenuItem EditAlertItem;
 			internal global::System.Windows.Forms.ToolStripMenuItem AlertsSubItem;
 			internal global::System.Windows.Forms.ToolStripMenuItem QuickAlertsItem;
 			internal global::System.Windows.Forms.ToolStripMenuItem RefreshItem;
 			internal global::System.Windows.Forms.ToolStripMenuItem AutoRefreshItem;
 			internal global::System.Windows.Forms.ToolStripMenuItem CaptureRowItem;
-			internal global::System.Windows.Forms.ToolStripMenuItem BarsCountItem1;
-			internal global::System.Windows.Forms.ToolStripMenuItem BarsCountItem2;
-			internal global::System.Windows.Forms.ToolStripMenuItem BarsCountItem3;
 			internal global::System.Windows.Forms.ContextMenuStrip ColumnContextMenu;
 		}
 	}

@@ -243,9 +243,11 @@ namespace dalmeRel.Resources
 			control.KeyUp += handler;
 		}
 
+		// Frozen as the grid freezes its first columns: by the panel's FrozenColumnCount (GenericColumnTag.CreateColumns), which
+		// leaves GridColumn.Frozen unset; ApplyColumnOrder shows the frozen columns first and hides the others.
 		internal static bool IsColumnFrozen<T0>(T0 column, int keyA, int keyB) where T0 : GridColumn
 		{
-			return column.Frozen;
+			return column.Frozen || (column.GridPanel != null && column.ColumnIndex < column.GridPanel.FrozenColumnCount);
 		}
 
 		internal static void DisposeComponent<T0>(T0 component, int keyA, int keyB) where T0 : System.ComponentModel.IComponent
