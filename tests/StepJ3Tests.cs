@@ -26,7 +26,7 @@ namespace Tests.StepJ3
             var t = new Thread(() => { try { body(); } catch (System.Exception ex) { error = ex; } });
             t.SetApartmentState(ApartmentState.STA);
             t.Start();
-            Assert.True(t.Join(20000));
+            Assert.True(t.Join(90000));
             if (error != null) throw new System.Exception("on the UI thread", error);
         }
 

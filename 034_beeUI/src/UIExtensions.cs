@@ -109,11 +109,11 @@ namespace beeUI
     {
         /// <summary>
         /// Fits the Y axis (primary or secondary) of one chart area (or of every area for index -1)
-        /// to the visible points of the series on that axis: includeZero keeps 0 in range,
-        /// onlyVisible skips hidden series, margin is the fraction of the span added above and
-        /// below, and round moves the ends to the axis interval.
+        /// to the points of the enabled series on that axis: margin is the fraction of the span added
+        /// above and below, autoExpandYAxes moves the ends outward to the axis interval, and
+        /// forceNewImageOnly redraws the chart afterwards. cursorAxis is false at every call and is not read.
         /// </summary>
-        public static void AutoRecalculateYScale(Chart chart, int areaIndex, bool includeZero, AxisType axisType, bool onlyVisible, double margin, bool round)
+        public static void AutoRecalculateYScale(this Chart chart, int areaIndex, bool cursorAxis, AxisType axisType, bool forceNewImageOnly, double margin, bool autoExpandYAxes)
         {
             if (chart == null)
                 return;
@@ -125,7 +125,7 @@ namespace beeUI
                 double min = double.MaxValue, max = double.MinValue;
                 foreach (var series in chart.Series)
                 {
-                    if (series.YAxisType != axisType || (onlyVisible && !series.Enabled) || (series.ChartArea != area.Name && !(i == 0 && string.IsNullOrEmpty(series.ChartArea))))
+                    if (series.YAxisType != axisType || !series.Enabled || (series.ChartArea != area.Name && !(i == 0 && string.IsNullOrEmpty(series.ChartArea))))
                         continue;
                     foreach (var point in series.Points)
                         foreach (var y in point.YValues)
@@ -133,11 +133,10 @@ namespace beeUI
                 }
                 if (min > max)
                     continue;
-                if (includeZero) { min = Math.Min(min, 0); max = Math.Max(max, 0); }
                 double pad = (max - min) * margin;
                 min -= pad; max += pad;
                 var axis = axisType == AxisType.Primary ? area.AxisY : area.AxisY2;
-                if (round && axis.Interval > 0 && !double.IsNaN(axis.Interval))
+                if (autoExpandYAxes && axis.Interval > 0 && !double.IsNaN(axis.Interval))
                 {
                     min = Math.Floor(min / axis.Interval) * axis.Interval;
                     max = Math.Ceiling(max / axis.Interval) * axis.Interval;
@@ -146,6 +145,8 @@ namespace beeUI
                 axis.Minimum = min;
                 axis.Maximum = max;
             }
+            if (forceNewImageOnly)
+                chart.Invalidate();
         }
 
         /// <summary>Sets the label format of every Y axis (primary and secondary) of the chart.</summary>

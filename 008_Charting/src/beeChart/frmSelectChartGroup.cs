@@ -4,8 +4,9 @@ using System.Drawing;
 namespace beeChart
 {
     /// <summary>
-    /// Call wrappers the chart code names in the chart-group dialog's class (the class was not in
-    /// the source; only these wrappers are written here).
+    /// Call wrappers the chart code names in the chart-group dialog's class (only these wrappers are
+    /// written here; the dialog itself is 010's beeChart.frmSelectChartGroup, moved there from 009, and a
+    /// partial class can't span assemblies, so inside 008 this class hides it).
     /// </summary>
     internal sealed partial class frmSelectChartGroup
     {

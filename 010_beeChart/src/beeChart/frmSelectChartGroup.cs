@@ -3,7 +3,7 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 
-using App.ChartSettings;
+using App.ChartSettings; // App.Charting: the group editor it opens, SelectChartGroupForm(ChartGroup), is App.ChartSettings' (moved with it from 009)
 using calneVo;
 using beeUI;
 using DevComponents.DotNetBar;

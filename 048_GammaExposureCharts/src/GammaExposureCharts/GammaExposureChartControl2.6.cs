@@ -156,7 +156,7 @@ namespace GammaExposureCharts
 
 			if (changed)
 			{
-				UIExtensions.AutoRecalculateYScale(chart, -1, false, AxisType.Secondary, true, 0, true);
+				chart.AutoRecalculateYScale(-1, false, AxisType.Secondary, true, 0, true);
 				if (refresh)
 					chart.Refresh();
 			}
@@ -174,7 +174,7 @@ namespace GammaExposureCharts
 			chart.ChartAreas[1].AxisX.Minimum = double.NaN;
 			chart.ChartAreas[1].AxisX.Maximum = double.NaN;
 			chart.ResetAutoValues();
-			UIExtensions.AutoRecalculateYScale(chart, -1, false, AxisType.Secondary, true, 0, true);
+			chart.AutoRecalculateYScale(-1, false, AxisType.Secondary, true, 0, true);
 			chart.Refresh();
 		}
 
@@ -197,7 +197,7 @@ namespace GammaExposureCharts
 			chart.ChartAreas[1].AxisX.Maximum = viewModel.StrikeSlider.Range.End;
 
 			chart.ResetAutoValues();
-			UIExtensions.AutoRecalculateYScale(chart, -1, false, AxisType.Secondary, true, 0, true);
+			chart.AutoRecalculateYScale(-1, false, AxisType.Secondary, true, 0, true);
 		}
 	}
 }

@@ -91,8 +91,8 @@ namespace OpenInterestCharts
 				chartView.ChartView.ChartAreas[0].AxisX.Maximum = maximum;
 				// The secondary and primary Y scales are both recalculated, so the vertical range
 				// fits the new horizontal window.
-				beeUI.UIExtensions.AutoRecalculateYScale(chartView.ChartView, -1, false, AxisType.Secondary, true, 0.0, true);
-				beeUI.UIExtensions.AutoRecalculateYScale(chartView.ChartView, -1, false, AxisType.Primary, true, 0.0, true);
+				beeUI.UIExtensions.AutoRecalculateYScale(chartView.ChartView, -1, cursorAxis: false, AxisType.Secondary, forceNewImageOnly: true, 0.0, autoExpandYAxes: true);
+				beeUI.UIExtensions.AutoRecalculateYScale(chartView.ChartView, -1, cursorAxis: false, AxisType.Primary, forceNewImageOnly: true, 0.0, autoExpandYAxes: true);
 				if (refresh)
 				{
 					chartView.ChartView.Refresh();
@@ -116,6 +116,7 @@ namespace OpenInterestCharts
 				}
 				// The control that held focus before is kept so that it can get focus back when
 				// the panel is left.
+				// Strategy() (in no file) is this class's focused-window import under another name: GetFocus.
 				IntPtr handle = GetFocus();
 				if (!IxroLio.OpenInterest.Resources.CtlViewOpenInterest.AreHandlesEqual(handle, IntPtr.Zero, 'ǋ', 401))
 				{

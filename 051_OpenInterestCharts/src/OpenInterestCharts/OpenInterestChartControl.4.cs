@@ -41,6 +41,8 @@ namespace OpenInterestCharts
 				expirySelection = expiryComboBox.SelectedItem as OptionChainTradingClassExpirySelection;
 				if (expirySelection == null ) { return; }
 
+				// Security.Key is another version's member; its only use is the currency FormatCurrency takes, so the
+				// underlying's currency symbol is given here (a guess).
 				string key = strategy?.UserDefinedMainUnderlying == null ? string.Empty : ((Security)strategy.UserDefinedMainUnderlying).Symbol.CurrencySymbol;
 				// Both series stay suspended until the finally block, so the chart repaints once
 				// rather than once per added point.

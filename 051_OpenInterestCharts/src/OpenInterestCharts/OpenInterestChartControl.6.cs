@@ -135,6 +135,7 @@ namespace OpenInterestCharts
                 + now.ToString(CtlTradingClassExpiry.DecodeResourceString(1116787360, null, 8));
             // With a security name, the file name is that name plus a suffix, replacing the
             // timestamped default.
+            // SecurityName: StrategyContext holds no member of that name; the strategy's name stands for it (a guess).
             if (strategy != null && !string.IsNullOrEmpty(strategy.Name)) {
                 fileName = strategy.Name;
                 fileName = fileName + CtlTradingClassExpiry.DecodeResourceString(1116787389, null, 6);

@@ -1,17 +1,11 @@
 // Written in earlier steps (Q4 to W15); moved here in Step W16 from FrmExtendedChain.Proxies.cs: the proxies the what-if snapshots window
 // (FrmWhatIfPlanSnapshots, ctlWhatIfPlanner, WhatIfPlanGrid) calls; the chain controls' other proxies stay in the left-out file(s).
 using DevComponents.DotNetBar.SuperGrid;
-using galdaLio.Strategies;
 
 namespace IxroLio.Chain.Forms
 {
     public partial class FrmExtendedChain
     {
-        internal static StrategySettings GetStrategySettings(StrategyContext context)
-        {
-            return context.Settings;
-        }
-
         // The XOR of the keys picks the panel value: 27 the frozen column count (OptionChainGridControl.2 reads
         // FrozenColumnCount right after it), 26 the default row height (the 24 the planner designer and
         // WhatIfPlannerPanel.7 give it, in the place ctlWhatIf's plain designer block sets DefaultRowHeight).

@@ -44,6 +44,11 @@ namespace IxroLio.Chain.Forms
             return System.IO.Path.Combine(first as string, second as string, third as string);
         }
 
+        internal static StrategySettings GetStrategySettings(StrategyContext context)
+        {
+            return context.Settings;
+        }
+
         internal static StrategySettings GetStrategySettings<T0>(T0 context, int key, char salt) where T0 : StrategyContext
         {
             return context.Settings;

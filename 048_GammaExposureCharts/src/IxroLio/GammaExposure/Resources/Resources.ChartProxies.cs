@@ -21,7 +21,22 @@ namespace IxroLio.GammaExposure.Resources
 
         internal static LegendItemsCollection GetLegendItems(CustomizeLegendEventArgs args, char key1, int key2) { return args.LegendItems; }
 
-        internal static Color GetPointColor(DataPointCustomProperties properties, int key1, int key2) { return properties.Color; }
+        // Key-switched, as its callers show (GammaExposureChartControl2.3's legend builder reads five colours of a series,
+        // selectors (key1 ^ key2) 40 to 44): 44 the marker border colour (it is set as the legend item's MarkerBorderColor),
+        // 43 the colour (rebuilt channel by channel into the item's colour, applied last). 40, 41 and 42 are not pinned and
+        // give no colour.
+        internal static Color GetPointColor(DataPointCustomProperties properties, int key1, int key2)
+        {
+            switch (key1 ^ key2)
+            {
+                case 43:
+                    return properties.Color;
+                case 44:
+                    return properties.MarkerBorderColor;
+                default:
+                    return Color.Empty;
+            }
+        }
 
         internal static string GetSeriesLegendName(Series series, int key1, int key2) { return series.Legend; }
 
@@ -77,6 +92,7 @@ namespace IxroLio.GammaExposure.Resources
 
         internal static bool SendWindowMessage(System.Runtime.InteropServices.HandleRef handle, uint message, IntPtr wParam, IntPtr lParam, int key1, char key2) { return beeUI.UIExtensions.PostMessage(handle.Handle, message, wParam, lParam); }
 
+        // Its callers hand it line annotations, which show no text of their own: the text is the line's tooltip (a guess).
         internal static void SetAnnotationText<T0, T1>(T1 annotation, T0 text, int key1, char key2) where T0 : class where T1 : Annotation { annotation.ToolTip = text as string; }
 
         internal static void SetControlState(Control control, bool visible, char key1, int key2) { control.Visible = visible; }
@@ -88,7 +104,14 @@ namespace IxroLio.GammaExposure.Resources
     {
         internal static int AddDataPoint<T0>(T0 points, double xValue, double yValue, char key1, int key2) where T0 : DataPointCollection { return points.AddXY(xValue, yValue); }
 
-        internal static void ApplyLegendItemColors(LegendItem item, Color color, char key1, int key2) { item.Color = color; }
+        // Key-switched, as its callers show (GammaExposureChartControl2.3 sets four colours of a legend item in a row,
+        // selectors (key1 ^ key2) 126 to 129): 129 the item's colour (the series' colour rebuilt channel by channel). 126,
+        // 127 and 128 are not pinned and set nothing.
+        internal static void ApplyLegendItemColors(LegendItem item, Color color, char key1, int key2)
+        {
+            if ((key1 ^ key2) == 129)
+                item.Color = color;
+        }
 
         internal static void AttachSelectedIndexChanged<T0, T1>(T1 combo, T0 handler, char key1, int key2) where T0 : Delegate where T1 : ComboBox { combo.SelectedIndexChanged += (EventHandler)(object)handler; }
 
@@ -96,7 +119,10 @@ namespace IxroLio.GammaExposure.Resources
 
         internal static ChartAreaCollection GetChartAreas<T0>(T0 chart, int key1, int key2) where T0 : Chart { return chart.ChartAreas; }
 
-        internal static Axis GetChartAxis<T0>(T0 area, char key1, int key2) where T0 : ChartArea { return area.AxisX; }
+        // Key-switched (the left-out GammaExposurePanel's calls pass selectors (key1 ^ key2) 26 to 29): 28 is the X axis, the
+        // strikes' axis a mouse position is turned into a strike on (GammaExposureChartControl2.7). The others are not pinned
+        // and give no axis.
+        internal static Axis GetChartAxis<T0>(T0 area, char key1, int key2) where T0 : ChartArea { return (key1 ^ key2) == 28 ? area.AxisX : null; }
 
         internal static MouseButtons GetMouseButton<T0>(T0 args, int key1, int key2) where T0 : MouseEventArgs { return args.Button; }
 
@@ -106,11 +132,15 @@ namespace IxroLio.GammaExposure.Resources
         // it with a sign), 1 the count of the value's decimal places (the strike labels' precision).
         internal static int GetDecimalPlaces(double value, int key1, int key2)
         {
-            if ((key1 ^ key2) - 81 == 0)
-                return Math.Sign(value);
-            string text = value.ToString("R", System.Globalization.CultureInfo.InvariantCulture);
-            int point = text.IndexOf('.');
-            return point < 0 ? 0 : text.Length - point - 1;
+            switch ((key1 ^ key2) - 81)
+            {
+                case 0:
+                    return Math.Sign(value);
+                case 1:
+                    return value.GetDecimalDigits();
+                default:
+                    return 0;
+            }
         }
 
         // The resolver and its table are not in the source: nothing to register.

@@ -38,7 +38,10 @@ namespace IxroLio.OpenInterest.Resources
 
         internal static void DisposeObject<T0>(T0 value, int key1, int key2) where T0 : class { (value as IDisposable)?.Dispose(); }
 
-        internal static Axis GetChartAxis<T0>(T0 area, char key1, int key2) where T0 : ChartArea { return area.AxisX; }
+        // Key-switched (the left-out OpenInterestChartPart's calls pass selectors (key1 ^ key2) 17, 50 and 51): 50 is the X
+        // axis (the option pain chart parks "the first two X-axis strip lines" through it). The others are not pinned and give
+        // no axis.
+        internal static Axis GetChartAxis<T0>(T0 area, char key1, int key2) where T0 : ChartArea { return (key1 ^ key2) == 50 ? area.AxisX : null; }
 
         internal static object InvokeDelegate<T0, T1>(T0 control, T1 method, int key1, char key2) where T0 : Control where T1 : Delegate { return control.Invoke(method); }
 

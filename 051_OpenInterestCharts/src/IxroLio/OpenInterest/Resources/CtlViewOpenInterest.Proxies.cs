@@ -72,8 +72,19 @@ namespace IxroLio.OpenInterest.Resources
             internal static PayoffChartTemplate GetPayoffTemplate<T0>(T0 strategy, int key1, int key2) where T0 : StrategyContext { return strategy.PayoffTemplate; }
 
             // Key-switched, as its callers show (selector (key1 ^ key2) - 54): 0 the width, 1 the height (each scales the
-            // chart area's matching figure).
-            internal static int GetSizeComponent(ref Size size, int key1, char key2) { return (key1 ^ key2) - 54 == 1 ? size.Height : size.Width; }
+            // chart area's matching figure). Other selectors are not pinned and give 0.
+            internal static int GetSizeComponent(ref Size size, int key1, char key2)
+            {
+                switch ((key1 ^ key2) - 54)
+                {
+                    case 0:
+                        return size.Width;
+                    case 1:
+                        return size.Height;
+                    default:
+                        return 0;
+                }
+            }
 
             internal static StripLinesCollection GetStripLines(Axis axis, int key1, int key2) { return axis.StripLines; }
 
