@@ -26,7 +26,7 @@ namespace Tests.StepJ3
             var t = new Thread(() => { try { body(); } catch (System.Exception ex) { error = ex; } });
             t.SetApartmentState(ApartmentState.STA);
             t.Start();
-            Assert.True(t.Join(90000));
+            Assert.True(t.Join(30000));
             if (error != null) throw new System.Exception("on the UI thread", error);
         }
 
@@ -49,7 +49,12 @@ namespace Tests.StepJ3
                     user.Text = "trader";
                     Assert.True(feed.ValidateLoginParameters(ctl));
                     Assert.False(feed.ValidateLoginParameters(null));
-                    Assert.False(feed.Login(ctl));
+                    // Under Mono the web request behind the login continues on the thread's current context, which the
+                    // control installed on this STA thread and nothing pumps here: the login runs under a plain one.
+                    var context = SynchronizationContext.Current;
+                    SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
+                    try { Assert.False(feed.Login(ctl)); }
+                    finally { SynchronizationContext.SetSynchronizationContext(context); }
                 }
             });
         }

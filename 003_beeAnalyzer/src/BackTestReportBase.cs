@@ -16,7 +16,7 @@ using System.Windows.Forms;
 namespace beeAnalyzer
 {
     [global::Microsoft.VisualBasic.CompilerServices.DesignerGenerated()]
-    public class BackTestReportBase : UserControl, ISpecializedRibbonBar
+    public partial class BackTestReportBase : UserControl, ISpecializedRibbonBar
     {
 
         private IContainer components;

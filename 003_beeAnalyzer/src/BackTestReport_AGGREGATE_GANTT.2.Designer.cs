@@ -46,7 +46,7 @@ namespace beeAnalyzer
 
 			if (BackTestReport_Weekly.ႨႳ<object>(global::ႷႷ.ႼႨ.Ⴗ<CompleteReport>(MyUiController._mybaktestReportUI.MyReportCompleto, 685, 668)._GANTT_MyGanttFunctions, 173, 'å'))
 			{
-				MyUiController._mybaktestReportUI.MyReportCompleto.MyReportGeneralTemplate._GANTT_MyGanttFunctions = Gantt_Functions.GetDefault;
+				MyUiController._mybaktestReportUI.MyReportCompleto.MyReportGeneralTemplate._GANTT_MyGanttFunctions = (Gantt_Functions)Gantt_Functions.GetDefault;
 			}
 
 			SuspendLayout();

@@ -5,7 +5,7 @@ namespace beeAnalyzer;
 
 public partial class BackTestReport_AGGREGATE_GANTT : BackTestReportBase_Aggregate
 {
-  public class TagPerInterval
+  public partial class TagPerInterval
   {
     private string _testo;
     private bool _isPositivePeak;

@@ -5,7 +5,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 
 namespace beeAnalyzer
 {
-    public class SupportoGrafici
+    public partial class SupportoGrafici
     {
         /// <summary>
         /// Uses only the first chart area and first series. Returns without touching the axis when

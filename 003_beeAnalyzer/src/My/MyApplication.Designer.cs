@@ -4,7 +4,7 @@ namespace beeAnalyzer.My {
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("MyTemplate", "11.0.0.0")]
     [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
-    internal sealed class MyApplication : Microsoft.VisualBasic.ApplicationServices.ApplicationBase {
+    internal sealed partial class MyApplication : Microsoft.VisualBasic.ApplicationServices.ApplicationBase {
         
         public MyApplication() {
         }

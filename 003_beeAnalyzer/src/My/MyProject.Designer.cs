@@ -18,7 +18,7 @@ namespace beeAnalyzer.My {
     [StandardModuleAttribute()]
     [Microsoft.VisualBasic.HideModuleNameAttribute()]
     [GeneratedCodeAttribute("MyTemplate", "11.0.0.0")]
-    internal static class MyProject {
+    internal static partial class MyProject {
         private static readonly ThreadSafeObjectProvider<MyComputer> m_ComputerObjectProvider;
         private static readonly ThreadSafeObjectProvider<MyApplication> m_AppObjectProvider;
         private static readonly ThreadSafeObjectProvider<User> m_UserObjectProvider;

@@ -43,7 +43,7 @@ namespace GammaScalpingControls
             }
 
             internal static string GetTradeDescription<T0>(T0 args, short key, int salt)
-                where T0 : galdaLio.Strategies.OnGammaScalpingSuggestedTradeEventArgs
+                where T0 : galdaLio.OnGammaScalpingSuggestedTradeEventArgs
             {
                 return args.TradeDescription;
             }

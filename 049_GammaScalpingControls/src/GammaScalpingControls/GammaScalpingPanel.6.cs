@@ -12,10 +12,6 @@ namespace GammaScalpingControls
 {
     internal sealed partial class GammaScalpingPanel : AbstractPartControl
     {
-        private bool isInitialized = false;
-        private OptionChainTradingClassExpirySelection expirySelection = null;
-        private static bool hasCachedSettings;
-
         private void ApplyPrimaryLayout()
         {
             // Layout may be applied after the panel has closed. A disposed or disposing panel must
@@ -74,7 +70,7 @@ namespace GammaScalpingControls
         {
             return stream.ToArray();
         }
-        internal static void SetHighlightStatus<TStrategy>(TStrategy strategy, bool value, short unusedA, int unusedB) where TStrategy : galdaLio.Strategies.GammaScalping
+        internal static void SetHighlightStatus<TStrategy>(TStrategy strategy, bool value, short unusedA, int unusedB) where TStrategy : galdaLio.GammaScalping
         {
             strategy.HighlightStatus = value;
         }
@@ -96,11 +92,11 @@ namespace GammaScalpingControls
             // text instead of the value's ToString result.
             control.Text = value as string;
         }
-        internal static galdaLio.Strategies.GammaScalpingPut GetPut<TStrategy>(TStrategy strategy, int unusedA, int unusedB) where TStrategy : galdaLio.Strategies.GammaScalping
+        internal static galdaLio.Strategies.GammaScalpingPut GetPut<TStrategy>(TStrategy strategy, int unusedA, int unusedB) where TStrategy : galdaLio.GammaScalping
         {
             return strategy.Put;
         }
-        internal static galdaLio.Strategies.GammaScalpingStatus GetStatus<TStrategy>(TStrategy strategy, char unusedA, int unusedB) where TStrategy : galdaLio.Strategies.GammaScalping
+        internal static galdaLio.Strategies.GammaScalpingStatus GetStatus<TStrategy>(TStrategy strategy, char unusedA, int unusedB) where TStrategy : galdaLio.GammaScalping
         {
             return strategy.Status;
         }
@@ -116,7 +112,7 @@ namespace GammaScalpingControls
         {
             return option.TradingClass;
         }
-        internal static galdaLio.Underlyings.Underlying GetTradeUnderlying<TStrategy>(TStrategy strategy, char unusedA, char unusedB) where TStrategy : galdaLio.Strategies.GammaScalping
+        internal static galdaLio.Underlyings.Underlying GetTradeUnderlying<TStrategy>(TStrategy strategy, char unusedA, char unusedB) where TStrategy : galdaLio.GammaScalping
         {
             // Gives null when TradeUnderlying is not an Underlying, so callers must handle null.
             return strategy.TradeUnderlying as galdaLio.Underlyings.Underlying;

@@ -78,7 +78,7 @@ namespace GammaScalpingControls
             return DateTime.Now;
         }
 
-        internal static galdaLio.Security GetSecurity<T0>(T0 args, short check1, int check2) where T0 : galdaLio.Strategies.OnGammaScalpingSuggestedTradeEventArgs
+        internal static galdaLio.Security GetSecurity<T0>(T0 args, short check1, int check2) where T0 : galdaLio.OnGammaScalpingSuggestedTradeEventArgs
         {
             return args.Security;
         }

@@ -13,8 +13,6 @@ namespace GammaScalpingControls;
 
 internal sealed partial class GammaScalpingPanel : AbstractPartControl
 {
-private bool isInitialized;
-
 private sealed class FuturesSelectionContext
 {
 	public frmSelectFutures SelectFuturesForm;

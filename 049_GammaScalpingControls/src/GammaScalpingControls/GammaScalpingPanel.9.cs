@@ -139,7 +139,7 @@ namespace GammaScalpingControls
 				return args.GridCell;
 			}
 
-			internal static long GetWaitCycle<T0>(T0 strategy, char key, char check) where T0 : galdaLio.Strategies.GammaScalping
+			internal static long GetWaitCycle<T0>(T0 strategy, char key, char check) where T0 : galdaLio.GammaScalping
 			{
 				return strategy.WaitCycle;
 			}

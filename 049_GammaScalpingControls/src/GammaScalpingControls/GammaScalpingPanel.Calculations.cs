@@ -89,14 +89,14 @@ namespace GammaScalpingControls
                 colors.SysFunction = color;
             }
 
-            internal static double GetSuggestedQuantity(galdaLio.Strategies.OnGammaScalpingSuggestedTradeEventArgs trade, bool finalPortfolio)
+            internal static double GetSuggestedQuantity(galdaLio.OnGammaScalpingSuggestedTradeEventArgs trade, bool finalPortfolio)
             {
                 // finalPortfolio chooses the quantity held after the trade
                 // (FinalPortfolioQuantity) over the trade's own size (Quantity).
                 return finalPortfolio ? trade.FinalPortfolioQuantity : trade.Quantity;
             }
 
-            internal static DataFeed.SymbolSelection GetSymbolSelection(galdaLio.Strategies.OnGammaScalpingSuggestedTradeEventArgs trade)
+            internal static DataFeed.SymbolSelection GetSymbolSelection(galdaLio.OnGammaScalpingSuggestedTradeEventArgs trade)
             {
                 // Returns null when the trade's Symbol is not a DataFeed.SymbolSelection; callers
                 // must handle that case.

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using galdaLio;
 using galdaLio.Strategies;
 using beeUI;
 using DataFeed;

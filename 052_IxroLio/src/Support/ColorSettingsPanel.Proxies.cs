@@ -33,7 +33,9 @@ namespace Support
 
         internal static DataPointCollection GetSeriesPoints<T0>(T0 series, int a, int b) where T0 : Series { return series.Points; }
 
-        internal static bool CompareGuids(Guid first, Guid second, char a, int b) { return first == second; }
+        // Both callers (ctlXHistoryRiskReward.5) take true as "differ": an open session (id not empty) is reused, a tick of
+        // another session is dropped.
+        internal static bool CompareGuids(Guid first, Guid second, char a, int b) { return first != second; }
 
         internal static ElementPosition GetAreaPosition<T0>(T0 area, int a, char b) where T0 : ChartArea { return area.Position; }
 

@@ -14,7 +14,7 @@ namespace Support
     /// Colour page of the payoff settings dialog. DisplaySettings copies template colours into the
     /// picker buttons, and ApplySettings writes them back into the same template.
     /// </summary>
-    internal sealed class PayoffColorSettingsPanel : UserControl, IPayoffSettingsView
+    internal sealed partial class PayoffColorSettingsPanel : UserControl, IPayoffSettingsView
     {
         private beeUI.beeTableLayoutPanel tableLayoutPanel;
         private Label underlyingLabel;

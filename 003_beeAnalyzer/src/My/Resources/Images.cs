@@ -4,7 +4,7 @@ using System.Drawing;
 
 namespace beeAnalyzer.My.Resources
 {
-    internal static class Images
+    internal static partial class Images
     {
         internal static Image ႼႭ() => null;
         internal static Image ႼႷ() => null;

@@ -53,7 +53,7 @@ namespace IxroLio.Payoff.Controls
 
                 // No expiry list is built without an option chain or while a full recalculation is
                 // pending; the overlay stays flagged on.
-                if (strategy == null || strategy.MainUnderlying == null || strategy.MainUnderlying.OptionChain == null || strategy.FullRecalc)
+                if (strategy == null || strategy.MainUnderlying == null || strategy.MainUnderlying.OptionsChain == null || strategy.Changed)
                 {
                     return;
                 }
@@ -153,11 +153,11 @@ namespace IxroLio.Payoff.Controls
 
                     // Strikes where both call and put gamma are within epsilon of zero are
                     // skipped, so all three series share the same set of strikes.
-                    if (!(Math.Abs(kvpData.Value.CallGamma) < double.Epsilon) || !(Math.Abs(kvpData.Value.PutGamma) < double.Epsilon))
+                    if (!(Math.Abs(kvpData.Value.Call) < double.Epsilon) || !(Math.Abs(kvpData.Value.Put) < double.Epsilon))
                     {
-                        AddPayoffSeries(OptionSeries.CALL, kvpData.Key, kvpData.Value.CallGamma);
-                        AddPayoffSeries(OptionSeries.PUT, kvpData.Key, -kvpData.Value.PutGamma);
-                        AddPayoffSeries(OptionSeries.NONE, kvpData.Key, kvpData.Value.NetGamma);
+                        AddPayoffSeries(OptionSeries.CALL, kvpData.Key, kvpData.Value.Call);
+                        AddPayoffSeries(OptionSeries.PUT, kvpData.Key, -kvpData.Value.Put);
+                        AddPayoffSeries(OptionSeries.NONE, kvpData.Key, kvpData.Value.Net);
                     }
                 }
 
@@ -168,10 +168,10 @@ namespace IxroLio.Payoff.Controls
                 // before the range test.
                 if (source.Count > 0)
                 {
-                    val1 = source.Max(pair => pair.Value.CallGamma);
+                    val1 = source.Max(pair => pair.Value.Call);
                     // Put gamma is plotted negated, so the lower bound is the negated maximum put
                     // gamma, matching the sign used for the put series.
-                    val2 = -(source.Max(pair => pair.Value.PutGamma));
+                    val2 = -(source.Max(pair => pair.Value.Put));
                 }
 
                 // A symmetric range is set only when calls peak above zero and the negated put

@@ -29,7 +29,7 @@ namespace IxroLio.Payoff.Controls
 
 			Color backColor;
 			Color color;
-			if (optionSeries == OptionSeries.Net)
+			if (optionSeries == OptionSeries.NONE)
 			{
 				backColor = ctlSimplePayoff.GetPayoffChartColor(template, 'ʼ', 'ʣ');
 				color = ctlPortfolioHistoryDataColors.GetTemplateColor(template, 474, 'Ƅ');
@@ -73,7 +73,7 @@ namespace IxroLio.Payoff.Controls
 			{
 				seriesState.ClearedSeries.Add(series);
 			}
-			else if (optionSeries == OptionSeries.Net)
+			else if (optionSeries == OptionSeries.NONE)
 			{
 				seriesState.LineSeries.Add(series);
 			}
@@ -179,7 +179,7 @@ namespace IxroLio.Payoff.Controls
 					if (Math.Sign(point.XValue) == 0)
 						continue;
 
-					if (optionSeries == OptionSeries.CALL || optionSeries == OptionSeries.Net)
+					if (optionSeries == OptionSeries.CALL || optionSeries == OptionSeries.NONE)
 					{
 						value = point.XValue;
 						break;

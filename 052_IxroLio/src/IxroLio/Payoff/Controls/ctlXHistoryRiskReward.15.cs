@@ -45,8 +45,8 @@ namespace IxroLio.Payoff.Controls
                 if (seriesState.PendingSeries.Contains(series) || seriesState.HiddenSeries.Contains(series))
                 {
                     double dpdValue = series.Points[hitTestResult.PointIndex].YValues[0];
-                    UpdateDpdLabelText(captionLabelThree, seriesState.PendingSeries, dpdValue);
-                    UpdateDpdLabelText(captionLabelFour, seriesState.HiddenSeries, dpdValue);
+                    UpdateLabelText(captionLabelThree, seriesState.PendingSeries, dpdValue);
+                    UpdateLabelText(captionLabelFour, seriesState.HiddenSeries, dpdValue);
                 }
             }
 
@@ -72,7 +72,7 @@ namespace IxroLio.Payoff.Controls
                     double gexValue = series.Points[hitTestResult.PointIndex].YValues[0];
                     UpdateLabelText(chartContext.SecondCaption, seriesState.ClearedSeries, gexValue, OptionSeries.CALL);
                     UpdateLabelText(chartContext.ThirdCaption, seriesState.LineSeries, gexValue, OptionSeries.PUT);
-                    UpdateLabelText(captionLabelOne, seriesState.ActiveSeries, gexValue, OptionSeries.Net);
+                    UpdateLabelText(captionLabelOne, seriesState.ActiveSeries, gexValue, OptionSeries.NONE);
                 }
             }
 

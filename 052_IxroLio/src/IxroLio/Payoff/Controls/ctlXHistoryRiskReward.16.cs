@@ -108,21 +108,21 @@ namespace IxroLio.Payoff.Controls
 					this.chartContext.panel_infoBarValues.RowStyles[0].Height = 22;
 					this.chartContext.panel_infoBarValues.RowStyles[1].Height = 0;
 
-					SetLabelValue( this.chartContext.label_HistoryOpen, InfoBar.HistoryOpen );
+					SetLabelValue( this.chartContext.FooterLabel, InfoBar.HistoryOpen );
 					SetLabelValue( this.rewardLabel, InfoBar.HistoryHigh );
 					SetLabelValue( this.dpdValueLabel, InfoBar.HistoryLow );
-					SetLabelValue( this.chartContext.label_HistoryClose, InfoBar.HistoryClose );
+					SetLabelValue( this.chartContext.HintLabel, InfoBar.HistoryClose );
 					this.titleLabel2.Text = InfoBar.HistoryDateTime;
 
 					// Open and close count as equal only within double.Epsilon; then the close
 					// label takes the neutral color, otherwise the up or down color.
 					if( Math.Abs( InfoBar.HistoryOpen - InfoBar.HistoryClose ) < double.Epsilon )
 					{
-						this.chartContext.label_HistoryClose.ForeColor = this.chartContext.neutralColor;
+						this.chartContext.HintLabel.ForeColor = this.chartContext.LabelColor;
 					}
 					else
 					{
-						this.chartContext.label_HistoryClose.ForeColor = InfoBar.HistoryClose > InfoBar.HistoryOpen ? this.gridColor : this.chartContext.downColor;
+						this.chartContext.HintLabel.ForeColor = InfoBar.HistoryClose > InfoBar.HistoryOpen ? this.gridColor : this.chartContext.DownColor;
 					}
 
 					// The history and payoff areas are handled separately, so the payoff part
@@ -233,29 +233,29 @@ namespace IxroLio.Payoff.Controls
 				this.maxLabel.Tag = payoffChartAreaYValue;
 				this.maxLabel.Text = payoffChartAreaYValue.ToString( format, CultureInfo.InvariantCulture );
 
-				this.chartContext.label_PayoffDistance.Tag = priceVelocity;
-				this.chartContext.label_PayoffDistance.Text = priceVelocity.ToString( frmComparisonPayoffSettings.DecodeString( null, 1854201361, 1 ), CultureInfo.InvariantCulture ) + "%";
+				this.chartContext.TitleLabel.Tag = priceVelocity;
+				this.chartContext.TitleLabel.Text = priceVelocity.ToString( frmComparisonPayoffSettings.DecodeString( null, 1854201361, 1 ), CultureInfo.InvariantCulture ) + "%";
 
-				ApplyLabelColor( this.chartContext.label_PayoffDistance );
+				ApplyLabelColor( this.chartContext.TitleLabel );
 
 				// The payoff labels are filled only when both payoffs exist. Otherwise they are
 				// cleared and their tags are set to 0, so the coloring has a number to work with.
 				if( double.IsNaN( InfoBar.PayoffAtNow ) == false && double.IsNaN( InfoBar.PayoffAtExpiry ) == false )
 				{
-					this.chartContext.label_PayoffAtExpiry.Tag = InfoBar.PayoffAtExpiry;
+					this.chartContext.SubtitleLabel.Tag = InfoBar.PayoffAtExpiry;
 					this.statusLabel3.Tag = InfoBar.PayoffAtNow;
-					this.chartContext.label_PayoffAtExpiry.Text = InfoBar.PayoffAtExpiry.ToCurrencyString( ( currency as string ) );
+					this.chartContext.SubtitleLabel.Text = InfoBar.PayoffAtExpiry.ToCurrencyString( ( currency as string ) );
 					this.statusLabel3.Text = InfoBar.PayoffAtNow.ToCurrencyString( ( currency as string ) );
 				}
 				else
 				{
-					this.chartContext.label_PayoffAtExpiry.Tag = 0d;
+					this.chartContext.SubtitleLabel.Tag = 0d;
 					this.statusLabel3.Tag = 0d;
-					this.chartContext.label_PayoffAtExpiry.Text = string.Empty;
+					this.chartContext.SubtitleLabel.Text = string.Empty;
 					this.statusLabel3.Text = string.Empty;
 				}
 
-				ApplyLabelColor( this.chartContext.label_PayoffAtExpiry );
+				ApplyLabelColor( this.chartContext.SubtitleLabel );
 				ApplyLabelColor( this.statusLabel3 );
 			}
 			catch( Exception ex )

@@ -35,7 +35,7 @@ namespace IxroLio.Payoff.Controls {
           string readOnlyValue1 = string.Empty;
           // The offset is rounded to a bar index. If the slot holds no BarInterface, the label
           // stays empty and no date marker is drawn.
-          if (chartContext.BarSeries[(int)Math.Round(seriesState.profitLine.IntervalOffset)] is BarInterface bar)
+          if (chartContext.BarSeries.GetItem((int)Math.Round(seriesState.profitLine.IntervalOffset)) is BarInterface bar)
             readOnlyValue1 = bar.Date.ToString(seriesState.chartArea.AxisX.LabelStyle.Format);
 
           if (!string.IsNullOrEmpty(readOnlyValue1))
@@ -149,7 +149,7 @@ namespace IxroLio.Payoff.Controls {
     public void SaveAsImage() {
       var readOnlyValue1 = DecodeString(0, 8, 1851094372) + DateTime.Now.ToString(@"yyyy-MM-dd_hh-mm-ss");
       // The strategy name is preferred; without one, a timestamped default name is used.
-      var e = strategy != null && !string.IsNullOrEmpty(strategy.strategyName) ? strategy.strategyName : readOnlyValue1;
+      var e = strategy != null && !string.IsNullOrEmpty(strategy.Name) ? strategy.Name : readOnlyValue1;
       e += ctlChartsCompound.DecodeStringTable(null, 2, 0L, 925478660);
 
       chartContext.SaveDialog.InitialDirectory = Global.imagesFolder;

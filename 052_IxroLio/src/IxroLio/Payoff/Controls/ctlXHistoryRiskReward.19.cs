@@ -158,52 +158,52 @@ namespace IxroLio.Payoff.Controls
             footerLabel2.ForeColor = chartContext.LabelColor;
             chartContext.InfoLabelFour.ForeColor = chartContext.LabelColor;
             titleLabel2.ForeColor = chartContext.LabelColor;
-            ((Control)chartContext.ReferenceValueLabel).ForeColor = chartContext.LabelColor;
+            ((Control)chartContext.FooterLabel).ForeColor = chartContext.LabelColor;
             ((Control)rewardLabel).ForeColor = chartContext.LabelColor;
             ((Control)dpdValueLabel).ForeColor = chartContext.LabelColor;
 
-            referenceValue = calneVo.Extensions.ConvertToDouble(((Control)chartContext.ReferenceValueLabel).Tag);
-            currentValue = calneVo.Extensions.ConvertToDouble(((Control)chartContext.CurrentValueLabel).Tag);
+            referenceValue = calneVo.Extensions.ConvertToDouble(((Control)chartContext.FooterLabel).Tag);
+            currentValue = calneVo.Extensions.ConvertToDouble(((Control)chartContext.HintLabel).Tag);
             // Exact equality within double.Epsilon keeps the neutral label colour; a reference
             // above the current value means the value fell and takes the down colour, otherwise
             // the rising colour (gridColor) is used.
             if (Math.Abs(referenceValue - currentValue) < double.Epsilon)
             {
-                ((Control)chartContext.CurrentValueLabel).ForeColor = chartContext.LabelColor;
+                ((Control)chartContext.HintLabel).ForeColor = chartContext.LabelColor;
             }
             else if (referenceValue > currentValue)
             {
-                ((Control)chartContext.CurrentValueLabel).ForeColor = chartContext.DownColor;
+                ((Control)chartContext.HintLabel).ForeColor = chartContext.DownColor;
             }
             else
             {
-                ((Control)chartContext.CurrentValueLabel).ForeColor = gridColor;
+                ((Control)chartContext.HintLabel).ForeColor = gridColor;
             }
 
             ((Control)maxLabel).ForeColor = chartContext.LabelColor;
             // These legend labels are coloured through ApplyLabelColor and not by setting
             // ForeColor directly.
-            ApplyLabelColor(chartContext.LegendLabelOne);
-            ApplyLabelColor(chartContext.LegendLabelTwo);
+            ApplyLabelColor(chartContext.TitleLabel);
+            ApplyLabelColor(chartContext.SubtitleLabel);
             ApplyLabelColor(statusLabel3);
 
             // overlay color swatches
             ((Control)chartContext.CrossedCallColorBox).BackColor = template.Crossed_DPD_OI_CallColor;
             ((Control)chartContext.CrossedPutColorBox).BackColor = template.Crossed_DPD_OI_PutColor;
-            ((Control)chartContext.OpenInterestCallColorBox).BackColor = template.OpenInterestCallSecondaryColor;
-            ((Control)chartContext.OpenInterestPutColorBox).BackColor = template.OpenInterestPutSecondaryColor;
+            ((Control)chartContext.LeftPanel).BackColor = template.OpenInterestCallSecondaryColor;
+            ((Control)chartContext.RightPanel).BackColor = template.OpenInterestPutSecondaryColor;
             ((Control)axisPanel).BackColor = template.GexCallSecondaryColor;
             ((Control)chartPanel).BackColor = template.GexPutSecondaryColor;
             ((Control)legendPanel).BackColor = template.GexNetSecondaryColor;
             ((Control)hintLabel).ForeColor = chartContext.LabelColor;
-            ((Control)chartContext.OverlayCaptionLabel).ForeColor = chartContext.LabelColor;
+            ((Control)chartContext.FirstCaption).ForeColor = chartContext.LabelColor;
             ((Control)footerLabel).ForeColor = chartContext.LabelColor;
             ((Control)captionLabelThree).ForeColor = template.Crossed_DPD_OI_CallColor;
             ((Control)captionLabelFour).ForeColor = template.Crossed_DPD_OI_PutColor;
-            ((Control)chartContext.OpenInterestCallLabel).ForeColor = template.OpenInterestCallSecondaryColor;
+            ((Control)chartContext.FourthCaption).ForeColor = template.OpenInterestCallSecondaryColor;
             ((Control)priceLabel).ForeColor = template.OpenInterestPutSecondaryColor;
-            ((Control)chartContext.GexCallLabel).ForeColor = template.GexCallSecondaryColor;
-            ((Control)chartContext.GexPutLabel).ForeColor = template.GexPutSecondaryColor;
+            ((Control)chartContext.SecondCaption).ForeColor = template.GexCallSecondaryColor;
+            ((Control)chartContext.ThirdCaption).ForeColor = template.GexPutSecondaryColor;
             ((Control)captionLabelOne).ForeColor = template.GexNetSecondaryColor;
             ((Control)bottomPanel).BackColor = template.GexAggColor;
 
@@ -217,7 +217,7 @@ namespace IxroLio.Payoff.Controls
                 (127 * blendedColor.R + 128 * Color.Lime.R) / 255,
                 (127 * blendedColor.G + 128 * Color.Lime.G) / 255,
                 (127 * blendedColor.B + 128 * Color.Lime.B) / 255);
-            ((Control)chartContext.PositiveBackPanel).BackColor = blendedColor;
+            ((Control)chartContext.SidePanel).BackColor = blendedColor;
 
             // Reads the canvas colour again because blendedColor now holds the lime mix; blending
             // from that would tint the red panel with green. For a white canvas the result is
@@ -230,7 +230,7 @@ namespace IxroLio.Payoff.Controls
             ((Control)topPanel).BackColor = blendedColor;
 
             ((Control)statusLabel).ForeColor = seriesState.ShowMarkers ? chartContext.LabelColor : chartContext.DisabledLabelColor;
-            ((Control)chartContext.ShowLabelsLabel).ForeColor = seriesState.ShowLabels ? chartContext.LabelColor : chartContext.DisabledLabelColor;
+            ((Control)chartContext.ExtraLabelTwo).ForeColor = seriesState.ShowLabels ? chartContext.LabelColor : chartContext.DisabledLabelColor;
 
             // A template with no saved time frame leaves the current time frame as it is.
             if (!(template.LastSelectedTimeFrame == null))

@@ -79,7 +79,7 @@ namespace IxroLio.Payoff.Controls
             // A periodicity not listed here keeps the previous axis label format.
             switch (e.Periodicity)
             {
-                case Periodicity.Secondly:
+                case Periodicity.Second:
                 case Periodicity.Minutely:
                 case Periodicity.Hourly:
                     seriesState.chartArea.AxisX.LabelStyle.Format = frmComparisonPayoffSettings.DecodeString(null, 1854201364, 1);
@@ -137,14 +137,14 @@ namespace IxroLio.Payoff.Controls
             VerticalOverlay z = VerticalOverlay.None;
             if (DpdEnabled)
             {
-                z = VerticalOverlay.DarkPool;
+                z = VerticalOverlay.DPD;
             }
             else
             {
                 if (OIEnabled)
                     z = VerticalOverlay.OpenInterest;
                 if (GexEnabled)
-                    z = VerticalOverlay.Gamma;
+                    z = VerticalOverlay.GammaExposure;
             }
             SetCrossedOverlay(PayoffTemplateControl.GetPayoffTemplate(strategy, 290, 277), z, '\u0289', 718);
             // Listeners are notified only after the overlay has been applied to the template.

@@ -80,7 +80,7 @@ namespace IxroLio.Payoff.Controls
             internal static PrinoTec.EasyScript.TaSdkField MultiplyField<T0>(T0 field, double factor, int argument, short key1, int key2)
                 where T0 : PrinoTec.EasyScript.TaSdkField
             {
-                return PrinoTec.EasyScript.TASDK.Multiply(field, factor, argument);
+                return PrinoTec.EasyScript.TechnicalAnalysis.Multiply(field, factor, argument);
             }
 
             internal static double[] GetLevels<T0>(T0 series, short key1, short key2)

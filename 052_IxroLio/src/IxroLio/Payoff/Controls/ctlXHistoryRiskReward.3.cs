@@ -189,10 +189,10 @@ namespace IxroLio.Payoff.Controls
             // Overlay items carry a VerticalOverlay value; "none" clears the overlays and each
             // other item toggles its own.
             Resources.ctlSimplePayoff.SetToolStripItemTag(noneMenuItem, (object)PayoffChartTemplate.VerticalOverlay.None, 218, 131);
-            Resources.ctlSimplePayoff.SetToolStripItemTag(chartContext.NinthMenuItem, (object)PayoffChartTemplate.VerticalOverlay.Dpd, 703, 742);
+            Resources.ctlSimplePayoff.SetToolStripItemTag(chartContext.NinthMenuItem, (object)PayoffChartTemplate.VerticalOverlay.DPD, 703, 742);
             Resources.ctlSimplePayoff.SetToolStripItemTag(oiMenuItem, (object)PayoffChartTemplate.VerticalOverlay.OpenInterest, 707, 666);
             Resources.ctlSimplePayoff.SetToolStripItemTag(gexMenuItem, (object)PayoffChartTemplate.VerticalOverlay.GammaExposure, 768, 857);
-            Resources.ctlSimplePayoff.SetToolStripItemTag(chartContext.TenthMenuItem, (object)PayoffChartTemplate.VerticalOverlay.GammaExposureHistory, 883, 810);
+            Resources.ctlSimplePayoff.SetToolStripItemTag(chartContext.TenthMenuItem, (object)PayoffChartTemplate.VerticalOverlay.GexHistory, 883, 810);
 
             // Layout items carry a ChartMode value and all share one handler, which tells them
             // apart by the tag.
@@ -268,9 +268,9 @@ namespace IxroLio.Payoff.Controls
             // Handlers run in paint order: the info bar is updated before painting and overlays
             // are drawn after.
             chart.PrePaint += UpdateInfoBarOnChartPaint;
-            chart.Paint += OnChartPaint;
-            chart.PostPaint += OnChartPostPaint;
-            chart.DoubleClick += OnChartDoubleClick;
+            chart.Paint += InfoBarPanel_Paint;
+            chart.PostPaint += MainChart_PostPaint;
+            chart.DoubleClick += InfoBarPanel_MouseWheel;
             chart.Resize += Chart_Resize;
             chartContext.AmountInput.ValueChanged += OnStrikeStepChanged;
             chartContext.ComboBoxSelector.SelectedIndexChanged += OnSelectorIndexChanged;

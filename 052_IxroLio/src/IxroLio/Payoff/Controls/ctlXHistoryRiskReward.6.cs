@@ -41,7 +41,7 @@ namespace IxroLio.Payoff.Controls
 				{
 					//sto lavorando sul real time sulla barra corrente
 					//in questo caso uso semplicemente l'ultima barra disponibile
-					BarInterface bar=(BarInterface)chartContext.BarSeries[chartContext.BarSeries.Count-1];
+					BarInterface bar=(BarInterface)chartContext.BarSeries.GetItem(chartContext.BarSeries.Count-1);
 					if (bar!=null)
 					{
 						point=seriesState.callSeries.Points[seriesState.callSeries.Points.Count-1];
@@ -90,7 +90,7 @@ namespace IxroLio.Payoff.Controls
 				else
 				{
 					//recupero la barra precedente
-					BarInterface bar=chartContext.BarSeries[chartContext.BarSeries.Count-barToSkip] as BarInterface;
+					BarInterface bar=chartContext.BarSeries.GetItem(chartContext.BarSeries.Count-barToSkip) as BarInterface;
 					if (bar!=null)
 					{
 						point=seriesState.callSeries.Points[seriesState.callSeries.Points.Count-1];
@@ -115,7 +115,7 @@ namespace IxroLio.Payoff.Controls
 					{
 						// Index Count-1-ii walks from the oldest new bar to the newest as ii falls
 						// to 0.
-						BarInterface previous=(BarInterface)chartContext.BarSeries[chartContext.BarSeries.Count-1-ii];
+						BarInterface previous=(BarInterface)chartContext.BarSeries.GetItem(chartContext.BarSeries.Count-1-ii);
 						if (previous==null) continue;
 						//ora recupero i dati storici
 						DateTime time;

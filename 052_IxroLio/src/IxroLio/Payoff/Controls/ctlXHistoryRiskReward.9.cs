@@ -22,7 +22,7 @@ namespace IxroLio.Payoff.Controls
 			if( strategy == null )
 				return;
 
-			if ( strategy.Security == null )
+			if ( strategy.MainUnderlying == null )
 			{
 				return;
 			}
@@ -34,7 +34,7 @@ namespace IxroLio.Payoff.Controls
 			{
 				// The first pass only creates the calculator and subscribes to it; drawing waits
 				// until the calculator raises OnRedraw with results.
-				this.chartContext.Calculator = new DpdCalculator( strategy.Security.DataFeed, strategy.Security.ToSymbolSelection(), false );
+				this.chartContext.Calculator = new DpdCalculator( strategy.MainUnderlying.DataFeed, strategy.MainUnderlying.Symbol, false );
 				this.chartContext.Calculator.OnRedraw += OnRedraw;
 				return;
 			}
@@ -100,7 +100,7 @@ namespace IxroLio.Payoff.Controls
 				expiryComboBox = false;
 
 				this.chartContext.AmountInput.Value = strikeStep;
-				this.chartContext.AmountInput.ApplyDisplayFormat();
+				this.chartContext.AmountInput.SetDisplayFormat();
 
 				expiryComboBox = true;
 
@@ -133,7 +133,7 @@ namespace IxroLio.Payoff.Controls
 						xShift *= 0.033;
 						xPoints -= xShift;
 
-						xPoints = strategy.Security.ToSymbolSelection().RoundToTick( xPoints );
+						xPoints = strategy.MainUnderlying.Symbol.RoundTick( xPoints );
 
 
 						var serOpenInterest = new Series();
@@ -179,7 +179,7 @@ namespace IxroLio.Payoff.Controls
 						xShift *= 0.033;
 						xPoints += xShift;
 
-						xPoints = strategy.Security.ToSymbolSelection().RoundToTick( xPoints );
+						xPoints = strategy.MainUnderlying.Symbol.RoundTick( xPoints );
 
 
 						Series serOpenInterest = new Series();

@@ -1,0 +1,177 @@
+using System.Collections.Generic;
+using System.Threading;
+using System.Windows.Forms.DataVisualization.Charting;
+using DevComponents.DotNetBar;
+using Microsoft.VisualBasic;
+using Microsoft.VisualBasic.CompilerServices;
+
+namespace beeAnalyzer
+{
+    // Written (not in the source): the members of the analyzer's UI controller that beeAnalyzerUI and the
+    // report controls call, written from their calls. The bodies of the controller's jobs (opening, saving
+    // and closing a project, the ribbon updates, the micro charts, the Graphs drawings) are in no file; where
+    // what they must do can't be worked out from the calls, they do the least their callers need (said at each).
+    public partial class controller : IDynamicHelpViewer
+    {
+        // the report window that created the controller (`new controller(this)`)
+        public beeAnalyzerUI _mybaktestReportUI;
+
+        // the charts the drawings of Graphs fill; no file says which chart control Aggrega_Chart1 and Chart_Immediate are
+        public MyChart Aggrega_Chart1;
+        public MyChart Chart_Immediate;
+
+        // the chart of the chart report the window shows (BackTestReport_ChartDotNet.8.cs draws into it where its
+        // obfuscated twins, .10.cs, draw into the report's own chart)
+        public MyChart ChartDotnet
+        {
+            get { return (_mybaktestReportUI.Current_BackTestReportBase as BackTestReport_ChartDotNet)?.GetChart(); }
+        }
+
+        public string DefaultSave_Folder;
+        public string DefaultOpen_Folder;
+        public string DefaultImageSave_Folder;
+
+        // signalled while no report is being assigned to the window (the window's closing waits on it)
+        public ManualResetEvent AssegnazioneReportManualResetEvent = new ManualResetEvent(true);
+
+        public controller(beeAnalyzerUI ui)
+        {
+            _mybaktestReportUI = ui;
+        }
+
+        // Opens the report in the window: the window keeps it as its complete report. The rest of the job
+        // (the template mode and the language) is in no file.
+        public void Apri_Load_AssegnaReportAForm(fenviLin.CompleteReport report, GeneralReportTemplateApplicationMode_Enum mode, Lingua lingua)
+        {
+            _mybaktestReportUI.MyReportCompleto = report;
+        }
+
+        // closes every report tab of the window
+        public void TAB_ChiudiTuttiITABAperti()
+        {
+            _mybaktestReportUI.TAB_ChiudiTuttiITABAperti();
+        }
+
+        // Drops or restores the window's TopMost (a print preview must not be covered by it).
+        public void ChangeTopMostUIStatus()
+        {
+            _mybaktestReportUI.TopMost = !_mybaktestReportUI.TopMost;
+        }
+
+        // The bodies below are in no file and what they must do can't be worked out from their calls: each
+        // does the least its callers need.
+        public void CambiaStatoSwitchPerNumberDimension(GraphDimensions graphDimensions) { }
+        public void MicroChart_MostraAggiornamentoMicroCharts(eMicroChartType chartType, string chartText, eMicroChartTextPosition chartTextPosition, IList<double> dataPoints, List<string> dataPointsToolTip) { }
+        public void MicroChart_NascondiTuttiIMicroChart() { }
+        public void ShowDynamicHelp(string key) { }
+        public void RIBBON_AggiornaRibbonInBaseANuovoReportInMostra(BackTestReportBase report, object mostra) { }
+        public void RIBBON_AggiornaRibbon_TEMPLATE_GANTT() { }
+        public void RefreshGeneralTemplate() { }
+        public void AssegnaTitoloApplicazione(string title) { }
+        public void LoadProgettoDaFileSuDisco() { }
+        public void SalvaProgettoCorrente(fenviLin.CompleteReport report, fenviLin.CompleteReport current, string folder) { }
+        public void ChiudiIlProgettoCorrente(bool salvaPrimaDiChiudere, bool chiedi) { }
+        // true: nothing is left to save, so the window may close
+        public bool SicurodiUscireRichiediSalvataggioPrimaDiUscire(bool chiedi, bool salva) { return true; }
+
+        // the value a condition picks (the report texts pick between a winning and a losing text)
+        internal static T1 Ⴍ<T0, T1>(bool condition, T0 whenTrue, T1 whenFalse, int a, char b)
+        {
+            return condition ? (T1)(object)whenTrue : whenFalse;
+        }
+
+        // the control box of a tab control
+        internal static T0 Ⴜ<T0>(SuperTabControl tabControl, int a, char b)
+        {
+            return (T0)(object)tabControl.ControlBox;
+        }
+
+        // the report tree's nodes
+        public static class MyTreeNodes
+        {
+            // The node's refresh is in no file; it does the least its caller needs.
+            public static void NTreeNode_Fai_Aggiorna(MyNTreeNode node) { }
+        }
+
+        // decoder keys (typeof) of the string tables
+        internal class ႣႷႼႷ { }
+        internal class ah { }
+        internal class ႣႷႨႼ { }
+
+        internal static partial class ႣႷႼႣ
+        {
+            // shows or hides the values of the series as labels
+            internal static void Ⴄ<T0>(T0 series, bool showLabels, int a, char b)
+            {
+                ((DataPointCustomProperties)(object)series).IsValueShownAsLabel = showLabels;
+            }
+
+            // keys not pinned (an int property of the series, a bool property of the annotation): nothing is set
+            internal static void Ⴍ<T0>(T0 series, int value, char a, char b) { }
+            internal static void Ⴅ<T0>(T0 annotation, bool value, int a, int b) { }
+
+            // loads the chart settings of a template file; keys not pinned: no settings
+            internal static object ႣႷ<T0>(string fileName, int a, int b) { return null; }
+        }
+
+        // The drawings of the report's charts. The bodies of SalvaImmagineGrafico, StampaImmagineGrafico and the
+        // MostraGraps_*/MostraGraphs_* are in no file; each does the least its callers need.
+        public static partial class Graphs
+        {
+            // the value as text in the given format
+            public static string FmtT(ref double value, string format)
+            {
+                return value.ToString(format);
+            }
+
+            internal static string Ⴃ<T0>(ref double value, string format, int a, char b)
+            {
+                return FmtT(ref value, format);
+            }
+
+            internal static int Ⴈ<T0>(string text, int a, int b)
+            {
+                return Conversions.ToInteger(text);
+            }
+
+            internal static System.Drawing.Color Ⴅ<T0>(ColorPickerDropDown picker, int a, char b)
+            {
+                return picker.SelectedColor;
+            }
+
+            // the reports of the type asked for that are open in the window
+            public static object GET_BackTestReport_AllOpened_ChartDotNet(controller c)
+            {
+                return c._mybaktestReportUI.TAB_Get_AllOpened_SignalChartReports();
+            }
+
+            public static object GET_BackTestReport_AllOpened_ReportOfT<T>(controller c) where T : BackTestReportBase
+            {
+                return c._mybaktestReportUI.TAB_Get_AllOpened_ReportOfT<T>();
+            }
+
+            public static void SalvaImmagineGrafico(controller c, string fileName) { }
+            public static void StampaImmagineGrafico(controller c) { }
+            public static void MostraGraps_ImpostaNumberoOfDimensionGrafico(controller c, GraphDimensions graphDimensions) { }
+            public static void MostraGraps_PL_LINE(controller c) { }
+            public static void MostraGraps_PL_AREA(controller c) { }
+            public static void MostraGraps_PL_SubTRADES(controller c) { }
+            public static void MostraGraps_PL_MonthlyNetProfit(controller c) { }
+            public static void MostraGraps_PL_MonthlyNetProfitAggregate(controller c) { }
+            public static void MostraGraphs_Trades_AllTRADES(controller c) { }
+            public static void MostraGraphs_Trades_WINTRADES(controller c) { }
+            public static void MostraGraphs_Trades_LoosingTRADES(controller c) { }
+            public static void MostraGraphs_Efficiency_Entry(controller c) { }
+            public static void MostraGraphs_Efficiency_Exit(controller c) { }
+            public static void MostraGraphs_Efficiency_Total(controller c) { }
+            public static void MostraGraphs_Draw_RunUP(controller c) { }
+            public static void MostraGraphs_Draw_RunUPPL(controller c) { }
+            public static void MostraGraphs_Draw_DrawDown(controller c) { }
+            public static void MostraGraphs_Draw_DrawDownPL(controller c) { }
+            public static void MostraGraphs_Draw_MaximumFavorableExcursion(controller c) { }
+            public static void MostraGraphs_Draw_MaximumFavorableExcursion_Perc(controller c) { }
+            public static void MostraGraphs_Draw_MaximumAdverseExcursion(controller c) { }
+            public static void MostraGraphs_Draw_MaximumAdverseExcursion_Perc(controller c) { }
+        }
+    }
+}
