@@ -255,6 +255,10 @@ namespace beeUI
         public Color BackgroundColor { get; set; } = Color.FromArgb(200, SystemColors.Info);
         public Color crosshairAreaColor { get => BackgroundColor; set => BackgroundColor = value; }
 
+        /// <summary>Where the value box prefers to stand (the comparison view of 061 sets it); held only.</summary>
+        public enum VerticalPreference { Top, Bottom }
+        public VerticalPreference VerticalPosition { get; set; }
+
         public void Clear() => lines.Clear();
         public bool IsEmpty => lines.Count == 0;
 

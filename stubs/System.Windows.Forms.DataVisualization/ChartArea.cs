@@ -355,6 +355,10 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		public string Format { get; set; } = "";
 
 		public int Angle { get; set; }
+
+		public double Interval { get; set; }
+
+		public bool TruncatedLabels { get; set; }
 	}
 
 	public class AxisScaleView

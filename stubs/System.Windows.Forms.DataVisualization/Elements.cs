@@ -199,6 +199,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
 		public LegendCellColumnCollection CellColumns { get; }
 
+		public int TextWrapThreshold { get; set; } = 25;
+
 		public StringAlignment Alignment { get; set; }
 
 		public Color BackColor { get; set; }
@@ -289,6 +291,10 @@ namespace System.Windows.Forms.DataVisualization.Charting
 	public class LegendCell : ChartNamedElement
 	{
 		public LegendCell()
+		{
+		}
+
+		public LegendCell(LegendCellType cellType, string text) : this(cellType, text, ContentAlignment.MiddleCenter)
 		{
 		}
 

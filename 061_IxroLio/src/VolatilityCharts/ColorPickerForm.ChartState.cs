@@ -9,7 +9,7 @@ using DataFeed;
 
 namespace VolatilityCharts
 {
-    internal static partial class ColorPickerForm
+    internal partial class ColorPickerForm
     {
         internal sealed class ChartState
         {

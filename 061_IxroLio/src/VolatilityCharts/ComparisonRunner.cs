@@ -26,7 +26,7 @@ namespace VolatilityCharts
 	/// </summary>
 	internal sealed partial class ComparisonRunner : IDisposable
 	{
-		private sealed class PeriodSnapshot
+		internal sealed class PeriodSnapshot
 		{
 			public double Primary;
 
@@ -584,8 +584,9 @@ namespace VolatilityCharts
 				}
 				List<DateTime> dates = hashSet.ToList();
 				dates.Sort();
-				// Delta moneyness is set before the put-call parity selection is filled in.
-				state.Context.Settings.MoneynessMode = StrategyMoneynessMode.Delta;
+				// Put-call parity moneyness is set before the put-call parity selection is filled in (the
+				// enum has no Delta member; the run reads put-call parity values, so that mode is taken).
+				state.Context.Settings.MoneynessMode = StrategyMoneynessMode.PUT_CALL_PARITY;
 				PutCallParity putCallParity = (PutCallParity)underlying.PutCallParityCalculator;
 				if (putCallParity == null)
 				{

@@ -14,9 +14,16 @@ namespace IxroLio.Volatility.Controls.Views
     public partial class CtlSkewnessSimplifiedView { internal sealed class SelectionCallbacks { } }
 }
 
-namespace IxroLio.Volatility.Controls.Comparison
+namespace IxroLio.Volatility.Controls
 {
-    public partial class CtlHistoricalImpliedComparison { internal sealed class AxisStyler { } }
+    // ctlVolatility.cs (left out) holds ViewMode: this key type goes once that file is in.
+    public partial class ctlVolatility { internal enum ViewMode { } }
+}
+
+namespace IxroLio.Volatility.Classes
+{
+    // TVolatilityViewData.cs (left out) holds the class: this key type goes once that file is in.
+    internal sealed class TVolatilityViewData { }
 }
 
 namespace IxroLio.Volatility.Resources
@@ -32,8 +39,6 @@ namespace VolatilityCharts
         internal sealed class ExpiryDateHolder { }
         internal sealed class RangeFilter { }
         internal sealed class DateSetUpdater { }
-        // ComparisonRunner.cs (left out) holds a PeriodSnapshot of its own: this key type goes once that file is in.
-        internal sealed class PeriodSnapshot { }
         internal sealed class FixedValueProvider { }
     }
 

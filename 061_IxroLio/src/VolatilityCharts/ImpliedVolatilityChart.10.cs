@@ -22,7 +22,7 @@ namespace VolatilityCharts
 		/// One point of the cone. Every band and value starts as NaN, so a field that was never
 		/// filled reads as missing rather than as zero.
 		/// </summary>
-		private sealed class VolatilityPoint
+		internal sealed class VolatilityPoint
 		{
 			public double ConeWidth;
 			public StockVolatilityReference Reference;

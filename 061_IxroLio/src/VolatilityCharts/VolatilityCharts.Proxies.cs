@@ -23,7 +23,7 @@ namespace VolatilityCharts
         internal static void AddOpeningHandler<T0, T1>(T1 menu, T0 handler, int key1, int key2) where T0 : Delegate where T1 : ToolStripDropDown => menu.Opening += (System.ComponentModel.CancelEventHandler)(object)handler;
     }
 
-    internal static partial class ColorPickerForm
+    internal partial class ColorPickerForm
     {
         internal static Color GetDefaultColor(int key1, int key2) => Color.Empty;
         internal static Size GetClientSize<T0>(T0 control, int key1, int key2) where T0 : Control => control.ClientSize;

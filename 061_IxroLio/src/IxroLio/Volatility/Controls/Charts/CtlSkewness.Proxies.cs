@@ -89,7 +89,7 @@ namespace IxroLio.Volatility.Resources
 
 namespace VolatilityCharts
 {
-    internal static partial class ColorPickerForm
+    internal partial class ColorPickerForm
     {
         internal static bool CheckPriceValid(double value, char key1 = default, int key2 = 0) => value.IsValidPrice();
         internal static double GetLastSkew(SkewCalculator calculator) => calculator.Last;

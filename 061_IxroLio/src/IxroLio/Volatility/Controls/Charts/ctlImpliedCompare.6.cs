@@ -173,7 +173,7 @@ namespace IxroLio.Volatility.Controls.Charts
       }
     }
 
-    private sealed class HistoryLoader
+    internal sealed class HistoryLoader
     {
       public IDataFeed dataFeed;
       public ChartSelection chartSelection;

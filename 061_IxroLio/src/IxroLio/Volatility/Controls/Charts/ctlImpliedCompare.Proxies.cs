@@ -121,5 +121,5 @@ namespace VolatilityCharts
 internal static partial class StringTable
 {
     internal static double GetSliderMaximum<T0>(T0 slider, int key1, int key2) where T0 : NRangeSlider => slider.Maximum;
-    internal static IDataFeed GetDataFeed(SymbolSelection selection, int key1, int key2) => AvailableDataFeeds.GetBySymbolSelection(selection);
+    internal static IDataFeed GetDataFeed<T0>(T0 selection, int key1, int key2) where T0 : SymbolSelection => AvailableDataFeeds.GetBySymbolSelection(selection);
 }

@@ -27,7 +27,7 @@ public partial class CtlHistoricalImpliedComparison : UserControl
 		}
 	}
 
-	private sealed class AxisStyler
+	internal sealed class AxisStyler
 	{
 		public Color StripColor;
 
@@ -133,7 +133,7 @@ public partial class CtlHistoricalImpliedComparison : UserControl
 			{
 				// Checks cancellation before touching the item, so nothing starts once a cancel
 				// has been requested.
-				if (StringTable.ReadFlag(ref Owner.view.CancelRequested, 'Ȃ', 538))
+				if (StringTable.ReadFlag(ref Owner.view.IsRunning, 'Ȃ', 538))
 				{
 					return;
 				}
@@ -151,7 +151,7 @@ public partial class CtlHistoricalImpliedComparison : UserControl
 					// Gives up on this underlying once it has not become active within 300000 ms
 					// (five minutes) of starting, or as soon as cancellation is requested, and
 					// stops the runner so it does not keep working after the loop moves on.
-					if (CtlSkewnessSimplifiedView.GetTickCount(649, 'ˡ') - startTicks > 300000 || StringTable.ReadFlag(ref Owner.view.CancelRequested, 'ɩ', 625))
+					if (CtlSkewnessSimplifiedView.GetTickCount(649, 'ˡ') - startTicks > 300000 || StringTable.ReadFlag(ref Owner.view.IsRunning, 'ɩ', 625))
 					{
 						runner.Stop();
 						return;
@@ -165,7 +165,7 @@ public partial class CtlHistoricalImpliedComparison : UserControl
 				// Runs on every exit path, including the early returns for cancellation and null
 				// entries, so the window gets exactly one 0x404 message per item index it can
 				// count progress against.
-				beeUI.UIExtensions.PostMessage(Owner.view.WindowHandle, 0x404u, IntPtr.Zero, IntPtr.Zero);
+				beeUI.UIExtensions.PostMessage(Owner.view.Handle, 0x404u, IntPtr.Zero, IntPtr.Zero);
 			}
 		}
 
@@ -173,7 +173,7 @@ public partial class CtlHistoricalImpliedComparison : UserControl
 		{
 			// Runs after the whole parallel loop ends and posts 1026, separate from the per-item
 			// 0x404 messages.
-			IxroLio.Volatility.Controls.Views.CtlPriceLevelsView.PostWindowMessage(Owner.view.WindowHandle, 1026u, IntPtr.Zero, IntPtr.Zero, 914, 'Ϯ');
+			IxroLio.Volatility.Controls.Views.CtlPriceLevelsView.PostWindowMessage(Owner.view.Handle, 1026u, IntPtr.Zero, IntPtr.Zero, 914, 'Ϯ');
 		}
 	}
 

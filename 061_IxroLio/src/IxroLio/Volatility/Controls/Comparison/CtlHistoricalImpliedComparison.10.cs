@@ -1,3 +1,4 @@
+using calneVo;
 using IxroLio.Volatility;
 using IxroLio.Volatility.Controls.Charts;
 using IxroLio.Volatility.Controls.Views;
@@ -25,7 +26,7 @@ namespace IxroLio.Volatility.Controls.Comparison
             // Keys are copied first, then every lookup uses TryGetValue, so an entry missing by
             // the second pass is skipped instead of throwing.
             HashSet<string> keys = new HashSet<string>();
-            foreach (KeyValuePair<string, ComparisonRunner> entry in dataSource.get_CacheEntries())
+            foreach (KeyValuePair<string, ComparisonRunner> entry in dataSource.CacheEntries)
             {
                 keys.Add(entry.Key);
             }
@@ -36,7 +37,7 @@ namespace IxroLio.Volatility.Controls.Comparison
             {
                 ComparisonRunner runner;
                 string symbol = string.Empty;
-                if (!dataSource.get_CacheEntries().TryGetValue(key, out runner)) continue;
+                if (!dataSource.CacheEntries.TryGetValue(key, out runner)) continue;
                 if (runner == null) continue;
                 symbol = runner.GetSymbolKey();
                 if (string.IsNullOrEmpty(symbol)) continue;
@@ -55,7 +56,7 @@ namespace IxroLio.Volatility.Controls.Comparison
             {
                 ComparisonRunner runner;
                 string key = pair.Value;
-                if (!dataSource.get_CacheEntries().TryGetValue(key, out runner)) continue;
+                if (!dataSource.CacheEntries.TryGetValue(key, out runner)) continue;
                 if (runner == null) continue;
                 // Runners whose status is not OK add no point to any series.
                 if (runner.GetRunStatus() != RunStatus.OK) continue;

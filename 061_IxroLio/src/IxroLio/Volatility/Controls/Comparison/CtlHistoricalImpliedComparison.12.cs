@@ -29,10 +29,6 @@ namespace IxroLio.Volatility.Controls.Comparison
 {
     public partial class CtlHistoricalImpliedComparison : UserControl
     {
-        private Color primaryColor;
-
-        private VolatilityCharts.QuoteCache dataSource;
-
         static CtlHistoricalImpliedComparison()
         {
             // A static constructor runs once per AppDomain, before the first instance or static

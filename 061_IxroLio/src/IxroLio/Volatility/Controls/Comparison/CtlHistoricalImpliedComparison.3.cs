@@ -141,7 +141,8 @@ namespace IxroLio.Volatility.Controls.Comparison
 
             // The result is passed on with an "as" cast, so a non-List return reaches PopulateGrid
             // as null.
-            var s = f.SelectSymbols(SymbolSelectionFlags.Mask, null, null);
+            // The feed's picker has no Mask flag; the picked list fills several rows, so it opens for several symbols.
+            var s = f.SelectSymbols(SymbolSelectionFlags.MultiSelect, null, null);
             PopulateGrid(s as List<SymbolSelection>, true);
             
         }

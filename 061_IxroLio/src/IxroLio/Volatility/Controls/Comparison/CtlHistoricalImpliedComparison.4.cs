@@ -84,7 +84,7 @@ namespace IxroLio.Volatility.Controls.Comparison
                 var controlValues = new ChartSelection
                 {
                     SymbolSelection = keyValuePair.Value.GetSymbolSelection(),
-                    Periodicity = Periodicity.Hour,
+                    Periodicity = Periodicity.Hourly,
                     Interval = 1,
                     BarsCount = 250
                 };

@@ -47,7 +47,7 @@ namespace IxroLio.Volatility.Controls.Comparison
 
             foreach (GenericColumnTag col in tcol)
             {
-                GridColumn gcol = col.GetGridColumn() as GridColumn;
+                GridColumn gcol = col.GetColum() as GridColumn;
                 // Tags that do not yield a GridColumn are skipped and get no column, which shifts
                 // every later column left by one.
                 if (gcol == null) continue;

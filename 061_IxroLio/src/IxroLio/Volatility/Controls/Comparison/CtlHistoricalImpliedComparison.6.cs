@@ -52,19 +52,19 @@ namespace IxroLio.Volatility.Controls.Comparison
 
                         // Unboxing assumes the Status cell holds a RunStatus; any other value
                         // throws, and the empty catch then leaves the default style.
-                        switch ((DataFeed.RunStatus)gridCell.Value)
+                        switch ((RunStatus)gridCell.Value)
                         {
-                            case DataFeed.RunStatus.Stopped:
+                            case RunStatus.Stopped:
                                 e.Style.TextColor = this.primaryColor;
                                 break;
-                            case DataFeed.RunStatus.Running:
+                            case RunStatus.Running:
                                 e.Style.TextColor = (value > 127) ? Color.FromArgb(0x67, 0x67, 4) : Color.FromArgb(0xfb, 0xfb, 0x98);
                                 break;
-                            case DataFeed.RunStatus.OK:
-                            case DataFeed.RunStatus.MarketClosed:
+                            case RunStatus.OK:
+                            case RunStatus.MarketClosed:
                                 e.Style.TextColor = this.view.ForeColor;
                                 break;
-                            case DataFeed.RunStatus.Error:
+                            case RunStatus.Error:
                                 e.Style.TextColor = this.view.BackColor;
                                 break;
                         }
@@ -176,7 +176,7 @@ namespace IxroLio.Volatility.Controls.Comparison
 
         private void OpenHelp(object sender, EventArgs e)
         {
-            string helpUrl = (LanguageSettings.CurrentLanguage == LanguageSettings.Language.Italian)
+            string helpUrl = (LanguageSettings.CurrentLanguageID == LanguageSettings.Language.Italiano)
                 ? "https://help.example/volatility-comparison/it"
                 : "https://help.example/volatility-comparison";
             Process.Start(helpUrl);
@@ -236,12 +236,12 @@ namespace IxroLio.Volatility.Controls.Comparison
             {
                 // The cross hair back colour serves as the primary colour; nothing changes unless
                 // the dialog returns OK.
-                frmColors.PrimaryColor = this.view.CrossHair.BackColor;
+                frmColors.PrimaryColor = this.view.CrossHair.BackgroundColor;
                 frmColors.SecondaryColor = this.secondaryColor;
 
                 if (frmColors.ShowDialog() == DialogResult.OK)
                 {
-                    this.view.CrossHair.BackColor = frmColors.PrimaryColor;
+                    this.view.CrossHair.BackgroundColor = frmColors.PrimaryColor;
                     this.secondaryColor = frmColors.SecondaryColor;
 
                     // The chart is redrawn so the new colours show at once.

@@ -54,14 +54,14 @@ namespace IxroLio.Volatility.Controls.Comparison
 
 			this.superGrid = new beeUI.beeSuperGrid();
 			this.splitter = new DevComponents.DotNetBar.ExpandableSplitter();
-			this.view.Chart = new System.Windows.Forms.DataVisualization.Charting.Chart();
+			this.view.ChartView = new System.Windows.Forms.DataVisualization.Charting.Chart();
 			this.gridContextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
-			this.view.ExportMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.view.ExportItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.toolTip = new System.Windows.Forms.ToolTip(this.components);
-			this.view.HelpPicture = new System.Windows.Forms.PictureBox();
-			this.view.ProgressPanel = new DevComponents.DotNetBar.PanelEx();
+			this.view.IconBox = new System.Windows.Forms.PictureBox();
+			this.view.PanelHost = new DevComponents.DotNetBar.PanelEx();
 			this.layoutPanel = new beeUI.beeTableLayoutPanel();
-			this.view.ProgressLabel = new System.Windows.Forms.Label();
+			this.view.StatusLabel = new System.Windows.Forms.Label();
 			this.view.ActionButton = new DevComponents.DotNetBar.ButtonX();
 			this.view.ProgressBar = new DevComponents.DotNetBar.Controls.ProgressBarX();
 			this.chartHost = new System.Windows.Forms.Panel();
@@ -70,26 +70,26 @@ namespace IxroLio.Volatility.Controls.Comparison
 			this.bottomPanel = new DevComponents.DotNetBar.PanelEx();
 			this.layoutPanel2 = new beeUI.beeTableLayoutPanel();
 			this.statusLabel = new System.Windows.Forms.Label();
-			this.view.LogoPicture = new System.Windows.Forms.PictureBox();
-			this.view.SettingsMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
+			this.view.ImageBox = new System.Windows.Forms.PictureBox();
+			this.view.ContextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
 			this.contextMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.menuSeparator = new System.Windows.Forms.ToolStripSeparator();
 			this.copyMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.view.SettingsMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.view.ContextItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.uiTimer = new System.Windows.Forms.Timer(this.components);
-			this.view.StyleManager = new DevComponents.DotNetBar.StyleManagerAmbient(this.components);
-			((System.ComponentModel.ISupportInitialize)(this.view.Chart)).BeginInit();
+			this.view.StyleAmbient = new DevComponents.DotNetBar.StyleManagerAmbient(this.components);
+			((System.ComponentModel.ISupportInitialize)(this.view.ChartView)).BeginInit();
 			this.gridContextMenu.SuspendLayout();
-			((System.ComponentModel.ISupportInitialize)(this.view.HelpPicture)).BeginInit();
-			this.view.ProgressPanel.SuspendLayout();
+			((System.ComponentModel.ISupportInitialize)(this.view.IconBox)).BeginInit();
+			this.view.PanelHost.SuspendLayout();
 			this.layoutPanel.SuspendLayout();
 			this.chartHost.SuspendLayout();
 			this.leftPanel.SuspendLayout();
 			this.headerPanel.SuspendLayout();
 			this.bottomPanel.SuspendLayout();
 			this.layoutPanel2.SuspendLayout();
-			((System.ComponentModel.ISupportInitialize)(this.view.LogoPicture)).BeginInit();
-			this.view.SettingsMenu.SuspendLayout();
+			((System.ComponentModel.ISupportInitialize)(this.view.ImageBox)).BeginInit();
+			this.view.ContextMenu.SuspendLayout();
 			this.SuspendLayout();
 			// 
 			// superGrid
@@ -323,9 +323,9 @@ namespace IxroLio.Volatility.Controls.Comparison
 			chartArea1.BackColor = global::VolatilityCharts.ImpliedVolatilityChart.ColorForCode('Ο', 960);
 			chartArea1.BorderColor = global::VolatilityCharts.ImpliedVolatilityChart.ColorForCode('ų', 300);
 			chartArea1.Name = IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.DecodeString(null, 4, 1604673140);
-			this.view.Chart.ChartAreas.Add(chartArea1);
-			this.view.Chart.ContextMenuStrip = this.gridContextMenu;
-			resources.ApplyResources(this.view.Chart, global::StringTable.LookupString(5L, 6, 1668618330, null));
+			this.view.ChartView.ChartAreas.Add(chartArea1);
+			this.view.ChartView.ContextMenuStrip = this.gridContextMenu;
+			resources.ApplyResources(this.view.ChartView, global::StringTable.LookupString(5L, 6, 1668618330, null));
 			legend1.Alignment = System.Drawing.StringAlignment.Center;
 			legend1.Docking = System.Windows.Forms.DataVisualization.Charting.Docking.Top;
 			legend1.Font = new System.Drawing.Font(IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.DecodeString(null, 5, 1604673229), 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
@@ -338,9 +338,9 @@ namespace IxroLio.Volatility.Controls.Comparison
 			legend2.IsTextAutoFit = false;
 			legend2.Name = IxroLio.Volatility.Properties.Resources.LookupString(6, null, 684263635, typeof(IxroLio.Volatility.Controls.ctlVolatility.ViewMode));
 			legend2.TextWrapThreshold = 0;
-			this.view.Chart.Legends.Add(legend1);
-			this.view.Chart.Legends.Add(legend2);
-			this.view.Chart.Name = global::StringTable.LookupString(14L, 0, 1668618332, null);
+			this.view.ChartView.Legends.Add(legend1);
+			this.view.ChartView.Legends.Add(legend2);
+			this.view.ChartView.Name = global::StringTable.LookupString(14L, 0, 1668618332, null);
 			series1.BorderWidth = 2;
 			series1.ChartArea = IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.DecodeString(null, 2, 1604673138);
 			series1.ChartType = System.Windows.Forms.DataVisualization.Charting.SeriesChartType.Point;
@@ -388,12 +388,12 @@ namespace IxroLio.Volatility.Controls.Comparison
 			series6.ChartArea = IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.DecodeString(null, 6, 1604673142);
 			series6.Legend = IxroLio.Volatility.Resources.ctlImpliedRealTime.BuildText(289761625, 3, 13);
 			series6.Name = global::StringTable.LookupString(10L, 4, 1668618295, null);
-			this.view.Chart.Series.Add(series1);
-			this.view.Chart.Series.Add(series2);
-			this.view.Chart.Series.Add(series3);
-			this.view.Chart.Series.Add(series4);
-			this.view.Chart.Series.Add(series5);
-			this.view.Chart.Series.Add(series6);
+			this.view.ChartView.Series.Add(series1);
+			this.view.ChartView.Series.Add(series2);
+			this.view.ChartView.Series.Add(series3);
+			this.view.ChartView.Series.Add(series4);
+			this.view.ChartView.Series.Add(series5);
+			this.view.ChartView.Series.Add(series6);
 			title1.Font = new System.Drawing.Font(IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.DecodeString(null, 0, 1604673224), 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			title1.Name = global::StringTable.LookupString(10L, 5, 1668619002, null);
 			title1.Text = IxroLio.Volatility.Resources.ctlImpliedRealTime.BuildText(289762950, 7, 4);
@@ -414,60 +414,63 @@ namespace IxroLio.Volatility.Controls.Comparison
 			title4.Font = new System.Drawing.Font(IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.DecodeString(null, 4, 1604673228), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			title4.Name = IxroLio.Volatility.Resources.ctlImpliedRealTime.BuildText(289761965, 5, 9);
 			title4.Text = IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.DecodeString(null, 0, 1604673086);
-			this.view.Chart.Titles.Add(title1);
-			this.view.Chart.Titles.Add(title2);
-			this.view.Chart.Titles.Add(title3);
-			this.view.Chart.Titles.Add(title4);
+			this.view.ChartView.Titles.Add(title1);
+			this.view.ChartView.Titles.Add(title2);
+			this.view.ChartView.Titles.Add(title3);
+			this.view.ChartView.Titles.Add(title4);
 			// 
 			// gridContextMenu
 			// 
 			this.gridContextMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.view.ExportMenuItem});
+            this.view.ExportItem});
 			this.gridContextMenu.Name = global::StringTable.LookupString(1L, 3, 1668618296, null);
 			resources.ApplyResources(this.gridContextMenu, global::StringTable.LookupString(7L, 4, 1668618303, null));
 			// 
 			// exportMenuItem
 			// 
-			this.view.ExportMenuItem.Name = global::StringTable.LookupString(14L, 3, 1668618277, null);
-			resources.ApplyResources(this.view.ExportMenuItem, IxroLio.Volatility.Resources.ctlImpliedRealTime.BuildText(289763048, 5, 9));
+			this.view.ExportItem.Name = global::StringTable.LookupString(14L, 3, 1668618277, null);
+			resources.ApplyResources(this.view.ExportItem, IxroLio.Volatility.Resources.ctlImpliedRealTime.BuildText(289763048, 5, 9));
 			// 
 			// helpPicture
 			// 
-			this.view.HelpPicture.Cursor = System.Windows.Forms.Cursors.Hand;
-			resources.ApplyResources(this.view.HelpPicture, IxroLio.Volatility.Properties.Resources.LookupString(3, null, 684264379, typeof(IxroLio.Volatility.Classes.TSkewChartData)));
-			this.view.HelpPicture.Name = IxroLio.Volatility.Properties.Resources.LookupString(1, null, 684264377, typeof(global::VolatilityCharts.ChartHelpers));
-			this.view.HelpPicture.TabStop = false;
-			this.toolTip.SetToolTip(this.view.HelpPicture, resources.GetString(IxroLio.Volatility.Properties.Resources.LookupString(3, null, 684264382, typeof(IxroLio.Volatility.Controls.Charts.ctlHistoryProbability))));
+			this.view.IconBox.Cursor = System.Windows.Forms.Cursors.Hand;
+			resources.ApplyResources(this.view.IconBox, IxroLio.Volatility.Properties.Resources.LookupString(3, null, 684264379, typeof(IxroLio.Volatility.Classes.TSkewChartData)));
+			this.view.IconBox.Name = IxroLio.Volatility.Properties.Resources.LookupString(1, null, 684264377, typeof(global::ImpliedVolatilityCharts.ChartHelpers));
+			this.view.IconBox.TabStop = false;
+			this.toolTip.SetToolTip(this.view.IconBox, resources.GetString(IxroLio.Volatility.Properties.Resources.LookupString(3, null, 684264382, typeof(IxroLio.Volatility.Controls.Charts.ctlHistoryProbability))));
 			// 
 			// progressPanel
 			// 
-			this.view.ProgressPanel.CanvasColor = System.Drawing.Color.Empty;
-			this.view.ProgressPanel.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-			this.view.ProgressPanel.Controls.Add(this.layoutPanel);
-			this.view.ProgressPanel.DisabledBackColor = System.Drawing.Color.Empty;
-			resources.ApplyResources(this.view.ProgressPanel, IxroLio.Volatility.Properties.Resources.LookupString(8, null, 684264011, typeof(IxroLio.Volatility.Classes.TVolatilityViewData)));
-			this.view.ProgressPanel.Name = IxroLio.Volatility.Properties.Resources.LookupString(0, null, 684264003, typeof(global::StringTable));
-			this.view.ProgressPanel.Style.Alignment = System.Drawing.StringAlignment.Center;
-			this.view.ProgressPanel.Style.BackColor1.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
-			this.view.ProgressPanel.Style.Border = DevComponents.DotNetBar.eBorderType.SingleLine;
-			this.view.ProgressPanel.Style.BorderColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBorder;
-			this.view.ProgressPanel.Style.ForeColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
-			this.view.ProgressPanel.Style.GradientAngle = 90;
+			this.view.PanelHost.CanvasColor = System.Drawing.Color.Empty;
+			this.view.PanelHost.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
+			this.view.PanelHost.Controls.Add(this.layoutPanel);
+			this.view.PanelHost.DisabledBackColor = System.Drawing.Color.Empty;
+			resources.ApplyResources(this.view.PanelHost, IxroLio.Volatility.Properties.Resources.LookupString(8, null, 684264011, typeof(IxroLio.Volatility.Classes.TVolatilityViewData)));
+			this.view.PanelHost.Name = IxroLio.Volatility.Properties.Resources.LookupString(0, null, 684264003, typeof(global::StringTable));
+			this.view.PanelHost.Style.Alignment = System.Drawing.StringAlignment.Center;
+			this.view.PanelHost.Style.BackColor1.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
+			this.view.PanelHost.Style.Border = DevComponents.DotNetBar.eBorderType.SingleLine;
+			this.view.PanelHost.Style.BorderColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBorder;
+			this.view.PanelHost.Style.ForeColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
+			this.view.PanelHost.Style.GradientAngle = 90;
 			// 
 			// layoutPanel
 			// 
 			resources.ApplyResources(this.layoutPanel, IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.DecodeString(null, 8, 1604672706));
-			this.layoutPanel.Controls.Add(this.view.ProgressLabel, 1, 2);
+			// Its column and row counts stood in the resources, which are not in the source: as many as the cells below use.
+			this.layoutPanel.ColumnCount = 4;
+			this.layoutPanel.RowCount = 4;
+			this.layoutPanel.Controls.Add(this.view.StatusLabel, 1, 2);
 			this.layoutPanel.Controls.Add(this.view.ActionButton, 2, 3);
 			this.layoutPanel.Controls.Add(this.view.ProgressBar, 1, 1);
 			this.layoutPanel.Name = IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.DecodeString(null, 1, 1604672715);
 			// 
 			// progressLabel
 			// 
-			resources.ApplyResources(this.view.ProgressLabel, IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.DecodeString(null, 8, 1604673413));
-			this.layoutPanel.SetColumnSpan(this.view.ProgressLabel, 3);
-			this.view.StyleManager.SetEnableAmbientSettings(this.view.ProgressLabel, DevComponents.DotNetBar.eAmbientSettings.All);
-			this.view.ProgressLabel.Name = IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.DecodeString(null, 7, 1604673418);
+			resources.ApplyResources(this.view.StatusLabel, IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.DecodeString(null, 8, 1604673413));
+			this.layoutPanel.SetColumnSpan(this.view.StatusLabel, 3);
+			this.view.StyleAmbient.SetEnableAmbientSettings(this.view.StatusLabel, DevComponents.DotNetBar.eAmbientSettings.All);
+			this.view.StatusLabel.Name = IxroLio.Volatility.Resources.CtlHistoricalImpliedComparison.DecodeString(null, 7, 1604673418);
 			// 
 			// actionButton
 			// 
@@ -487,7 +490,7 @@ namespace IxroLio.Volatility.Controls.Comparison
 			// chartHost
 			// 
 			this.chartHost.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-			this.chartHost.Controls.Add(this.view.ProgressPanel);
+			this.chartHost.Controls.Add(this.view.PanelHost);
 			this.chartHost.Controls.Add(this.leftPanel);
 			this.chartHost.Controls.Add(this.splitter);
 			this.chartHost.Controls.Add(this.headerPanel);
@@ -499,7 +502,7 @@ namespace IxroLio.Volatility.Controls.Comparison
 			// 
 			this.leftPanel.CanvasColor = System.Drawing.Color.Empty;
 			this.leftPanel.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-			this.leftPanel.Controls.Add(this.view.Chart);
+			this.leftPanel.Controls.Add(this.view.ChartView);
 			this.leftPanel.DisabledBackColor = System.Drawing.Color.Empty;
 			resources.ApplyResources(this.leftPanel, global::StringTable.LookupString(9L, 8, 1668618772, null));
 			this.leftPanel.Name = global::StringTable.LookupString(7L, 5, 1668618777, null);
@@ -543,9 +546,9 @@ namespace IxroLio.Volatility.Controls.Comparison
 			// layoutPanel2
 			// 
 			resources.ApplyResources(this.layoutPanel2, IxroLio.Volatility.Resources.ctlImpliedRealTime.BuildText(289762041, 2, 13));
-			this.layoutPanel2.Controls.Add(this.view.HelpPicture, 2, 0);
+			this.layoutPanel2.Controls.Add(this.view.IconBox, 2, 0);
 			this.layoutPanel2.Controls.Add(this.statusLabel, 1, 0);
-			this.layoutPanel2.Controls.Add(this.view.LogoPicture, 0, 0);
+			this.layoutPanel2.Controls.Add(this.view.ImageBox, 0, 0);
 			this.layoutPanel2.Name = IxroLio.Volatility.Resources.ctlImpliedRealTime.BuildText(289762045, 6, 13);
 			// 
 			// statusLabel
@@ -556,19 +559,19 @@ namespace IxroLio.Volatility.Controls.Comparison
 			// 
 			// logoPicture
 			// 
-			resources.ApplyResources(this.view.LogoPicture, global::StringTable.LookupString(8L, 0, 1668618717, null));
-			this.view.LogoPicture.Name = global::StringTable.LookupString(8L, 5, 1668618712, null);
-			this.view.LogoPicture.TabStop = false;
+			resources.ApplyResources(this.view.ImageBox, global::StringTable.LookupString(8L, 0, 1668618717, null));
+			this.view.ImageBox.Name = global::StringTable.LookupString(8L, 5, 1668618712, null);
+			this.view.ImageBox.TabStop = false;
 			// 
 			// settingsMenu
 			// 
-			this.view.SettingsMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.view.ContextMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.contextMenuItem,
             this.menuSeparator,
             this.copyMenuItem,
-            this.view.SettingsMenuItem});
-			this.view.SettingsMenu.Name = global::StringTable.LookupString(8L, 5, 1668618717, null);
-			resources.ApplyResources(this.view.SettingsMenu, global::StringTable.LookupString(9L, 1, 1668618713, null));
+            this.view.ContextItem});
+			this.view.ContextMenu.Name = global::StringTable.LookupString(8L, 5, 1668618717, null);
+			resources.ApplyResources(this.view.ContextMenu, global::StringTable.LookupString(9L, 1, 1668618713, null));
 			// 
 			// contextMenuItem
 			// 
@@ -587,8 +590,8 @@ namespace IxroLio.Volatility.Controls.Comparison
 			// 
 			// settingsMenuItem
 			// 
-			this.view.SettingsMenuItem.Name = global::StringTable.LookupString(14L, 7, 1668618751, null);
-			resources.ApplyResources(this.view.SettingsMenuItem, IxroLio.Volatility.Resources.ctlImpliedRealTime.BuildText(289763065, 3, 13));
+			this.view.ContextItem.Name = global::StringTable.LookupString(14L, 7, 1668618751, null);
+			resources.ApplyResources(this.view.ContextItem, IxroLio.Volatility.Resources.ctlImpliedRealTime.BuildText(289763065, 3, 13));
 			// 
 			// uiTimer
 			// 
@@ -600,10 +603,10 @@ namespace IxroLio.Volatility.Controls.Comparison
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.Controls.Add(this.chartHost);
 			this.Name = IxroLio.Volatility.Resources.ctlImpliedRealTime.BuildText(289763057, 0, 12);
-			((System.ComponentModel.ISupportInitialize)(this.view.Chart)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.view.ChartView)).EndInit();
 			this.gridContextMenu.ResumeLayout(false);
-			((System.ComponentModel.ISupportInitialize)(this.view.HelpPicture)).EndInit();
-			this.view.ProgressPanel.ResumeLayout(false);
+			((System.ComponentModel.ISupportInitialize)(this.view.IconBox)).EndInit();
+			this.view.PanelHost.ResumeLayout(false);
 			this.layoutPanel.ResumeLayout(false);
 			this.layoutPanel.PerformLayout();
 			this.chartHost.ResumeLayout(false);
@@ -612,8 +615,8 @@ namespace IxroLio.Volatility.Controls.Comparison
 			this.bottomPanel.ResumeLayout(false);
 			this.layoutPanel2.ResumeLayout(false);
 			this.layoutPanel2.PerformLayout();
-			((System.ComponentModel.ISupportInitialize)(this.view.LogoPicture)).EndInit();
-			this.view.SettingsMenu.ResumeLayout(false);
+			((System.ComponentModel.ISupportInitialize)(this.view.ImageBox)).EndInit();
+			this.view.ContextMenu.ResumeLayout(false);
 			this.ResumeLayout(false);
 		}
 	}

@@ -23,7 +23,7 @@ namespace IxroLio.Volatility.Controls.Comparison
         private Color primaryColor;
         private Color secondaryColor;
         private int lastSelectedIndex;
-        private VolatilityCharts.QuoteCache dataSource;
+        private VolatilityCharts.SnapshotCache dataSource;
         private System.Threading.Timer pollTimer;
         private EventHandler<SymbolSelection> openChartHandler;
         private IContainer components;
