@@ -1,6 +1,7 @@
 // The manual open-position dialog that the watchlist grids open with a symbol's name (new SettingsForm(name), DataManagerUI2.38.cs,
 // DataManagerUIVirtual.24.cs) is in no file of the tree: written from its callers. Its amount box becomes the position's quantity
 // and its balance box the average price (DataManagerUI2.48.cs, DataManagerUIVirtual.33.cs), read when the dialog completes.
+// The name it is given is its title; no sizes or places are known: its boxes and buttons stand in a flow panel filling it.
 using System;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
@@ -21,17 +22,18 @@ namespace Support
 			Text = symbolName;
 			FormBorderStyle = FormBorderStyle.FixedDialog;
 			StartPosition = FormStartPosition.CenterParent;
-			ClientSize = new System.Drawing.Size(240, 100);
-			amountInput = new DoubleInput { Left = 10, Top = 10, Width = 220 };
-			balanceInput = new DoubleInput { Left = 10, Top = 38, Width = 220 };
-			okButton = new ButtonX { Left = 74, Top = 68, Width = 75, DialogResult = DialogResult.OK };
-			cancelButton = new ButtonX { Left = 155, Top = 68, Width = 75, DialogResult = DialogResult.Cancel };
+			var layoutPanel = new FlowLayoutPanel { Dock = DockStyle.Fill };
+			amountInput = new DoubleInput();
+			balanceInput = new DoubleInput();
+			okButton = new ButtonX { DialogResult = DialogResult.OK };
+			cancelButton = new ButtonX { DialogResult = DialogResult.Cancel };
 			okButton.Click += OnOkClick;
 			cancelButton.Click += OnCancelClick;
-			Controls.Add(amountInput);
-			Controls.Add(balanceInput);
-			Controls.Add(okButton);
-			Controls.Add(cancelButton);
+			layoutPanel.Controls.Add(amountInput);
+			layoutPanel.Controls.Add(balanceInput);
+			layoutPanel.Controls.Add(okButton);
+			layoutPanel.Controls.Add(cancelButton);
+			Controls.Add(layoutPanel);
 			AcceptButton = okButton;
 			CancelButton = cancelButton;
 		}

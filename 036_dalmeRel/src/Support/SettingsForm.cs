@@ -21,7 +21,8 @@ namespace Support
 		// PickStatusColor 22 white on a dark one), 122 lime (the micro chart's high point: DataManagerUIVirtual.Columns.cs and .6.cs
 		// are one code, the second with Color.Lime). PickColorPair: 118 red (the down/alert colour on a light canvas, Coral on a
 		// dark one, as DataManagerUIVirtual.2.cs pairs them). PickColor 121, 123 and PickColorPair 119, 121 have no readable
-		// context; the files using them (ControlHelpers.cs, ChartSelectionForm.Constructor.cs, DataManagerUI2.30.cs, .40.cs) stay out.
+		// context: they give Color.Empty (the lead's ruling of 12-14; their callers ControlHelpers.cs, ChartSelectionForm.Designer.cs,
+		// DataManagerUI2.30.cs, .40.cs build).
 		internal static Color PickColor(int key1, char key2)
 		{
 			switch ((key1 ^ key2) - 120)

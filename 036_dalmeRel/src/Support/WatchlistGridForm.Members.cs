@@ -61,7 +61,9 @@ namespace dalmeRel.Resources
         // 90 the row's quantity: SymbolSelection.GetOrderAmount's first argument in the money-management form, beside the
         // average price (as its watchlist-item version reads WatchlistMoneyManagement.Quantity there); 91 the row's range
         // percent (DataManagerUI2.28.cs writes it into the RangeBarsPercent cell beside RangeBars); 92 the ask
-        // (DataManagerUI2.29.cs reads it as "ask" for the Quotes cell with UpdateUIAskPrice).
+        // (DataManagerUI2.29.cs reads it as "ask" for the Quotes cell with UpdateUIAskPrice). Two calls read a key otherwise and
+        // are not followed: DataManagerUI2.5.cs puts key 90 in the Change column (so it shows the quantity), and
+        // DataManagerUI2.Watchlist.cs fills gctLastPriceValue (a column the grid does not build) with key 91.
         internal static double GetRowPriceValue<T0>(T0 row, int keyA, int keyB) where T0 : RowTag
         {
             switch ((keyA ^ keyB) - 90)

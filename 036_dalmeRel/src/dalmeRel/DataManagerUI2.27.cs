@@ -191,6 +191,7 @@ namespace dalmeRel
                 SetCellValue(item, ColumnId.NumberOfBars, value, true);
                 // The text column is read back from the manager after the count is set, so it
                 // shows the manager's own rendering of the new value.
+                // The manager (QDManager) is another version's: this version's row holds the count itself (BarsCount).
                 SetCellValue(item, ColumnId.NumberOfBarsToText, tag.BarsCount.ToString(), true);
             }
         }

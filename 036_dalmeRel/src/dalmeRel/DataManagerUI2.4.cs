@@ -568,6 +568,7 @@ namespace dalmeRel
                 Width = 100,
                 MinWidth = 16,
                 ReadOnly = true,
+                // CellRenderer is in no file: the part's one cell render control is GridCellEditor.
                 RenderType = typeof(GridCellEditor),
                 Tooltip = Resources.DataManagerUI2.LocalizedText78()
             });

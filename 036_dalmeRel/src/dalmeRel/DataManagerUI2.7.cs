@@ -11,6 +11,7 @@ using lorreRia;
 using DataFeed;
 using zalneBex;
 using beeUI;
+using static DataFeedUI.DataFeedUIExtensions;
 using calneVo;
 using Resource = dalmeRel.Resources.DataManagerUI2;
 

@@ -62,3 +62,11 @@ namespace dalmeRel
         }
     }
 }
+
+namespace DataFeedUI
+{
+    // Named only by a using static (DataManagerUI2.7.cs) and in no file of the tree; no member of it is used there.
+    internal static class DataFeedUIExtensions
+    {
+    }
+}

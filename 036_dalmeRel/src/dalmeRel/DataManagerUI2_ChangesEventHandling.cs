@@ -129,6 +129,8 @@ namespace dalmeRel
                 return;
 
             // Second bars need their own feed flag, checked separately from tick bars.
+            // DatafeedFeatures has no bit for second bars (SecondBars): they are checked as tick data, as SetAllTimeframe
+            // (DataManagerUI2.27.cs) checks Second beside Ticks.
             if (pair.Periodicity == Periodicity.Second
                 && !features.HasFlag(DatafeedFeatures.TickHistoricalData))
                 return;

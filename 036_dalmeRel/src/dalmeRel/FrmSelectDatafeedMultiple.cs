@@ -1,6 +1,7 @@
 // The dialog in which the watchlist grids let the user pick several of the connected feeds (new FrmSelectDatafeedMultiple(null),
 // ShowDialog, GetSelection: DataManagerUI2.16.cs, DataManagerUIVirtual.14.cs) is in no file of the tree (038's class of that name
-// holds only call wrappers): written from its callers, as a checked list of DataManager.ConnectedDataFeeds.
+// holds only call wrappers): written from its callers, as a checked list of DataManager.ConnectedDataFeeds. No sizes or places
+// are known: the list and its buttons stand in a flow panel filling it.
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -18,19 +19,20 @@ namespace dalmeRel
 		{
 			FormBorderStyle = FormBorderStyle.FixedDialog;
 			StartPosition = FormStartPosition.CenterParent;
-			ClientSize = new System.Drawing.Size(260, 240);
-			feedList = new CheckedListBox { Left = 10, Top = 10, Width = 240, Height = 190, CheckOnClick = true };
+			var layoutPanel = new FlowLayoutPanel { Dock = DockStyle.Fill };
+			feedList = new CheckedListBox { CheckOnClick = true };
 			foreach (var pair in DataManager.ConnectedDataFeeds)
 			{
 				if (pair.Value == null)
 					continue;
 				feedList.Items.Add(pair.Value, selected == null || selected.Contains(pair.Value));
 			}
-			var okButton = new ButtonX { Left = 94, Top = 208, Width = 75, DialogResult = DialogResult.OK };
-			var cancelButton = new ButtonX { Left = 175, Top = 208, Width = 75, DialogResult = DialogResult.Cancel };
-			Controls.Add(feedList);
-			Controls.Add(okButton);
-			Controls.Add(cancelButton);
+			var okButton = new ButtonX { DialogResult = DialogResult.OK };
+			var cancelButton = new ButtonX { DialogResult = DialogResult.Cancel };
+			layoutPanel.Controls.Add(feedList);
+			layoutPanel.Controls.Add(okButton);
+			layoutPanel.Controls.Add(cancelButton);
+			Controls.Add(layoutPanel);
 			AcceptButton = okButton;
 			CancelButton = cancelButton;
 		}

@@ -38,20 +38,13 @@ namespace dalmeRel.Resources
 			return orders != null && orders.Count >= 1;
 		}
 
-		// Key-switched, each case pinned by its call: DataManagerUIVirtual.17 (120) goes on when it takes the flag, so it
-		// answers whether the flag was taken; DataManagerUI2.7 (338) returns on true, so it answers whether the flag was
-		// already held (its load runs once it takes the flag). Other keys are not pinned: the flag is left and false given.
+		// One behaviour: its two calls give the same key (338 ^ 270 = 120 ^ 36 = 92, read as the family's other proxies read
+		// theirs). The built call (DataManagerUI2.7.cs) returns on true and clears the flag after its load, so it answers whether
+		// the flag was already held (the load runs once it takes the flag); DataManagerUIVirtual.17.cs (left out) reads it the
+		// other way round.
 		internal static bool TryLockBool<T0>(T0 flag, bool checkValue, bool newValue, int keyA, int keyB) where T0 : ThreadSafeBool
 		{
-			switch (keyA)
-			{
-				case 120:
-					return flag.TestAndSet(checkValue, newValue);
-				case 338:
-					return !flag.TestAndSet(checkValue, newValue);
-				default:
-					return false;
-			}
+			return !flag.TestAndSet(checkValue, newValue);
 		}
 
 		internal static System.Drawing.Color InvertColor(System.Drawing.Color color, int keyA, int keyB)
@@ -59,6 +52,7 @@ namespace dalmeRel.Resources
 			return color.Inverse();
 		}
 
+		// Read as whether the grid released the box before its popup closed (ReleasePriceBox and OnContextMouseDown dispose it).
 		internal static bool IsPopupCancelled<T0>(T0 box, int keyA, int keyB) where T0 : DataFeedUI.TextBoxPriceControl
 		{
 			return box.IsDisposed;
@@ -176,16 +170,18 @@ namespace Support
 			manager.OnUIChanged += handler;
 		}
 
-		// The grid's handlers attached here release the open price box (ReleasePriceBox) or do nothing (HandleNoOp): the grid
-		// losing focus, as the other releases happen on a click elsewhere in the grid.
+		// The grid's handlers attached here release the open price box (ReleasePriceBox) or do nothing (HandleNoOp). Which grid
+		// event it is can't be worked out from the calls (the grid's Leave would release the box as soon as it takes the focus,
+		// its three early exits, IsControlReady 76-78, being unpinned): it attaches nothing; the box is released by a click
+		// elsewhere in the grid (OnContextMouseDown) or by leaving it.
 		internal static void AddControlHandler<T0>(T0 control, EventHandler handler, int keyA, int keyB) where T0 : Control
 		{
-			control.Leave += handler;
 		}
 	}
 
 	internal sealed partial class ProgressForm
 	{
+		// Both handlers attached here only clear the grid's selection; which event it is is not pinned: VisibleChanged (a guess).
 		internal static void AddChangedHandler<T0>(T0 control, EventHandler handler, int keyA, int keyB) where T0 : Control
 		{
 			control.VisibleChanged += handler;

@@ -288,7 +288,7 @@ namespace Support
 		}
 
 		// 75 disposing: each caller returns on it beside the IsDisposed check (literal or frmWatchlistMoneyManagement.IsControlVisible).
-		// Cases 76, 77 and 78 (the price box and DOM window checks in DataManagerUI2.17.cs, .23.cs, .48.cs, DataManagerUIVirtual.3.cs) are not written: they give false like any unknown key, and their files stay out.
+		// Cases 76, 77 and 78 (the price box and DOM window checks in DataManagerUI2.17.cs, .23.cs, .48.cs, DataManagerUIVirtual.3.cs) are not pinned: they give false like any unknown key (the lead's ruling of 12-14; DataManagerUI2's pieces build).
 		internal static bool IsControlReady<T0>(T0 control, int keyA, char keyB) where T0 : Control
 		{
 			switch ((keyA ^ keyB) - 75)
