@@ -55,6 +55,12 @@ namespace calneVo
         // its code is not in the source: a number no licence grants, so the watchlist grid's (036) extra menu item stays hidden
         DataManagerAdvanced = 1006,
         // its code is not in the source: a number no licence grants, so the watchlist grid's (036) additional-data menu item stays hidden
-        DataManagerContextMenu_GetAdditionalData = 1007
+        DataManagerContextMenu_GetAdditionalData = 1007,
+        // its code is not in the source: a number no licence grants, so 052's risk/reward chart keeps its administrator panels hidden
+        Administrator = 1008,
+        // its code is not in the source: a number no licence grants, so 052's payoff settings keep the advanced colour button hidden
+        PayoffAdvancedColors = 1009,
+        // its code is not in the source: a number no licence grants, so 052's payoff settings keep the advanced exposure box hidden
+        PayoffAdvancedOptions = 1010
     }
 }

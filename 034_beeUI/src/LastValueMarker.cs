@@ -60,5 +60,31 @@ namespace beeUI
             }
             catch { }
         }
+
+        /// <summary>
+        /// The same tag for a marker made without a series (052's risk/reward chart): the caller gives the
+        /// axis, the value and the colour.
+        /// </summary>
+        public void Paint(Graphics g, Font f, Rectangle plotRect, double xoffset, AxisType axisType, double value, Color color)
+        {
+            if (g == null || f == null || area == null || double.IsNaN(value) || double.IsInfinity(value))
+                return;
+            try
+            {
+                bool right = ForceRightAxisLabel || axisType == AxisType.Secondary;
+                Axis axis = axisType == AxisType.Secondary ? area.AxisY2 : area.AxisY;
+                string s = LabelFormatter != null ? LabelFormatter(value) : value.ToString(LabelFormat ?? "");
+                if (!string.IsNullOrEmpty(name))
+                    s = name + " " + s;
+                SizeF size = g.MeasureString(s, f);
+                double y = axis.ValueToPixelPosition(value) - size.Height / 2 - 1;
+                double x = right ? xoffset + plotRect.Right + 1 : xoffset + plotRect.Left - size.Width - 3;
+                Rectangle rect = new Rectangle((int)x, (int)y, (int)size.Width + 2, (int)size.Height + 2);
+                Color fore = (0.2126 * color.R + 0.7152 * color.G + 0.0722 * color.B) < 128 ? Color.White : Color.Black;
+                g.FillRectangle(new SolidBrush(color), rect);
+                g.DrawString(s, f, new SolidBrush(fore), rect.Left + 1, rect.Top + 1);
+            }
+            catch { }
+        }
     }
 }

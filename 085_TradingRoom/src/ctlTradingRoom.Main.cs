@@ -107,7 +107,7 @@ namespace TradingRoom
 				room = new ctlRoom(controller) { Dock = DockStyle.Fill };
 				Rooms.TryAdd(controller.idcanale, room);
 				SuperTabItem tab = tabRooms.CreateTab(controller.nome);
-				SuperTabControlPanel panel = tab.AttachedControl;
+				SuperTabControlPanel panel = (SuperTabControlPanel)tab.AttachedControl;
 				tab.Tag = panel;
 				panel.Tag = room;
 				panel.Controls.Add(room);

@@ -437,9 +437,9 @@ namespace DevComponents.DotNetBar
 
     public partial class SuperTabItem
     {
-        SuperTabControlPanel attached;
-        /// <summary>The panel shown when the tab is selected.</summary>
-        public SuperTabControlPanel AttachedControl { get => attached; set { attached = value; if (value != null) { value.TabItem = this; if (Text != null) value.Text = Text; } (ContainerControl as SuperTabControl)?.Sync(); } }
+        Control attached;
+        /// <summary>The panel shown when the tab is selected (any control, as in the library).</summary>
+        public Control AttachedControl { get => attached; set { attached = value; if (value is SuperTabControlPanel panel) panel.TabItem = this; if (value != null && Text != null) value.Text = Text; (ContainerControl as SuperTabControl)?.Sync(); } }
         public override string Text { get => base.Text; set { base.Text = value; if (attached != null) attached.Text = value; (ContainerControl as SuperTabControl)?.Sync(); } }
         public bool CloseButtonVisible { get; set; } = true;
         public eTabItemColor PredefinedColor { get; set; }
@@ -502,7 +502,7 @@ namespace DevComponents.DotNetBar
         public bool TabStripVisible { get => strip.Visible; set => strip.Visible = value; }
         public SuperTabItem SelectedTab { get => selected; set => Select(value); }
         public int SelectedTabIndex { get => selected == null ? -1 : Tabs.IndexOf(selected); set => Select(value >= 0 && value < Tabs.Count ? Tabs[value] as SuperTabItem : null); }
-        public SuperTabControlPanel SelectedPanel => selected?.AttachedControl;
+        public SuperTabControlPanel SelectedPanel => selected?.AttachedControl as SuperTabControlPanel;
         public int TabCount => Tabs.Count;
         public event EventHandler<SuperTabStripSelectedTabChangedEventArgs> SelectedTabChanged;
         public event EventHandler<SuperTabStripSelectedTabChangingEventArgs> SelectedTabChanging;

@@ -811,6 +811,12 @@ namespace System.Windows.Forms.DataVisualization.Charting
 			}
 		}
 
+		public HitTestResult HitTest(int x, int y, ChartElementType requestedElement)
+		{
+			HitTestResult result = HitTest(x, y);
+			return result.ChartElementType == requestedElement ? result : new HitTestResult(ChartElementType.Nothing, null, null, -1);
+		}
+
 		private HitTestResult FindElement(int x, int y)
 		{
 			for (int s = Series.Count - 1; s >= 0; s--)

@@ -20,13 +20,13 @@ namespace RichTextEditing
             controls.Owner = new ChartSettingsControl();
             SuspendLayout();
             controls.TabChart = tabControl.CreateTab(string.Empty);
-            tabPanel1 = controls.TabChart.AttachedControl;
+            tabPanel1 = (SuperTabControlPanel)controls.TabChart.AttachedControl;
             controls.TabIndicators = tabControl.CreateTab(string.Empty);
-            tabPanel2 = controls.TabIndicators.AttachedControl;
+            tabPanel2 = (SuperTabControlPanel)controls.TabIndicators.AttachedControl;
             controls.TabGeneral = tabControl.CreateTab(string.Empty);
-            controls.PanelGeneral = controls.TabGeneral.AttachedControl;
+            controls.PanelGeneral = (SuperTabControlPanel)controls.TabGeneral.AttachedControl;
             controls.TabTemplate = tabControl.CreateTab(string.Empty);
-            controls.PanelIndicators = controls.TabTemplate.AttachedControl;
+            controls.PanelIndicators = (SuperTabControlPanel)controls.TabTemplate.AttachedControl;
             panelEditor.Dock = DockStyle.Fill;
             tabPanel1.Controls.Add(panelEditor);
             controls.ScriptTextBox.Dock = DockStyle.Fill;

@@ -711,6 +711,27 @@ namespace galdaLio.Strategies
 
             [Display(Name = "Annualized Return on Investment %")]
             MaxProfitReturnOnInvestmentAnnualized = 203,
+
+            // Members below are named by 052's ctlSimplePayoff and held by no file here; each does
+            // only what its readers there make of it (no caption, no tooltip entry). They carry no
+            // Display name, so ColumnHeaders (StrategyContext.ColumnTables.cs) does not list them.
+            // ctlSimplePayoff.cs: the control's strategyProperties before a template sets SelectedGreek.
+            AT_MONEY = 204,
+            // ctlSimplePayoff.InternalPayoffChartManagement.cs: choose the payoff curve's legend text.
+            PayoffAmount = 205,
+            PayoffPercent = 206,
+            PayoffPoints = 207,
+            PayoffReturnOnMargin = 208,
+            PayoffReturnOnRisk = 209,
+            // ctlSimplePayoff.InternalPayoffChartManagement.cs: keys of the greek label's tooltip.
+            UnderlyingZoomPercent = 210,
+            FixedFXRate = 211,
+            // ctlSimplePayoff.11.cs: choose the crosshair series caption by unit.
+            cntInfobar_PriceLevels_format1 = 212,
+            cntInfobar_PriceLevels_format2 = 213,
+            cntInfobar_PriceLevels_format3 = 214,
+            cntInfobar_PriceLevels_format4 = 215,
+            cntInfobar_PriceLevels_format5 = 216,
         }
     }
 }

@@ -8,10 +8,14 @@ namespace galdaLio.Strategies
     {
         // Written (its static constructor is not in the source): the column tables CreateGridColumns reads,
         // headers from each property's Display name; no tooltip, numeric or special key lists are in the source
-        // (NumericProperties is filled by the first context built, below).
+        // (NumericProperties is filled by the first context built, below). Only members with a Display name are
+        // columns: the chart modes 052's payoff control names (AT_MONEY, PayoffAmount, ...) have none and no getter
+        // in PropertiesMap, so no grid, chooser, filter or search (054 reads PropertiesMap for each header) lists them.
         static StrategyContext()
         {
-            ColumnHeaders = calneVo.Extensions.GetEnumValues<Properties>().Distinct().ToDictionary(p => p, p => p.EnumToString());
+            ColumnHeaders = calneVo.Extensions.GetEnumValues<Properties>().Distinct()
+                .Where(p => typeof(Properties).GetField(p.ToString()).IsDefined(typeof(System.ComponentModel.DataAnnotations.DisplayAttribute), false))
+                .ToDictionary(p => p, p => p.EnumToString());
             ColumnTooltips = new Dictionary<Properties, string>();
             NumericProperties = new List<Properties>();
             SpecialColumnKeys = new List<Properties>();

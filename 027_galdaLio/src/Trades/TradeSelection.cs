@@ -9,6 +9,8 @@ namespace galdaLio.Trades
     {
         ALL,
         PAPER_TRADING,
-        REAL_MARKET
+        REAL_MARKET,
+        // 052 ctlSimplePayoff.12.cs (CSV export) passes it to GetPayoffAt; held by no file here.
+        Selected
     }
 }
