@@ -103,8 +103,14 @@ namespace beeUI
 
     public static class MouseOperations
     {
-        /// <summary>Key type for the string decoder.</summary>
-        internal enum MouseEventFlags { }
+        /// <summary>Key type for the string decoder; the mouse buttons 055's results list replays (SetColumnsLayout).</summary>
+        public enum MouseEventFlags { LeftDown = 0x0002, LeftUp = 0x0004 }
+        // Device stand-in (the mouse): the cursor is the Windows Forms cursor; a replayed button event
+        // is not sent to the system.
+        public static Point GetCursorPosition() => Cursor.Position;
+        public static void SetCursorPosition(int x, int y) => Cursor.Position = new Point(x, y);
+        public static void SetCursorPosition(Point point) => Cursor.Position = point;
+        public static void MouseEvent(MouseEventFlags value) { }
         internal static int Ⴗ(Color color, int a, char b) => color.R;
         internal static string ႠႳ<T>(T item, int a, int b) where T : ListViewItem => item.Text;
         internal static void ႠႠ<T>(T form, DialogResult result, char a, char b) where T : Form => form.DialogResult = result;

@@ -194,6 +194,8 @@ namespace DevComponents.DotNetBar.SuperGrid
         public int LastOnScreenRowIndex => Math.Min(Flatten().Count - 1, FirstOnScreenRowIndex + (SuperGrid?.VisibleRowCount ?? 0) - 1);
         public GridColumn GetColumnByName(string name) => Columns[name];
         public GridContainer GetRowFromIndex(int index) { var l = Flatten(); return index >= 0 && index < l.Count ? l[index] : null; }
+        public GridContainer FirstSelectableRow => Flatten().FirstOrDefault(r => r.Visible && r.AllowSelection);
+        public GridContainer FirstOnScreenRow => GetRowFromIndex(FirstOnScreenRowIndex);
         public void SetActiveRow(GridContainer row) { if (SuperGrid != null) SuperGrid.ActiveRow = row as GridRow; }
         public void SetActiveCell(GridCell cell) { if (SuperGrid != null) SuperGrid.ActiveCell = cell; }
         public void SetSelectedCells(int startRow, int startColumn, int rowCount, int columnCount, bool selected)

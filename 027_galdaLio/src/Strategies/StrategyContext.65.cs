@@ -732,6 +732,14 @@ namespace galdaLio.Strategies
             cntInfobar_PriceLevels_format3 = 214,
             cntInfobar_PriceLevels_format4 = 215,
             cntInfobar_PriceLevels_format5 = 216,
+            // 055's CtlSearchResultsList.InitializeDefaultColumns: entries of the results list's default layout.
+            // No file gives them a getter in PropertiesMap, so the list has no value for them.
+            Description = 217,
+            Price = 218,
+            BreakEven = 219,
+            ExpectedValue = 220,
+            Cost = 221,
+            ReturnOnRisk = 222,
         }
     }
 }

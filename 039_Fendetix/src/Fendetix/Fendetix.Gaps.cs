@@ -367,6 +367,43 @@ namespace Fendetix
         /// <summary>Minute bars of a chart selection (the exchange's chart data, merged to the interval).</summary>
         private List<Bar> GetBarsForSelection(ChartSelection selection, out string error) => GetChartBars(selection, out _, out error);
 
+        /// <summary>A market order of the selection: the quantity's sign gives the side (none for zero).</summary>
+        public OrderRequest GetDefaultMarketOrder(SymbolSelection Selection, double Quantity)
+        {
+            if (Selection == null || Quantity == 0.0)
+                return null;
+            var request = new OrderAmountRequest
+            {
+                SymbolSelection = Selection,
+                Quantity = Math.Abs(Quantity),
+                Side = Quantity > 0.0 ? Side.Buy : Side.Sell
+            };
+            SetOrderPrice(request, double.NaN, double.NaN, OrderType.MARKET);
+            return request;
+        }
+
+        public OrderRequest GetDefaultOrder(SymbolSelection Selection, double Quantity, double LimitOrStopPrice, double currentPrice, OrderType OrderType)
+        {
+            OrderRequest request = GetDefaultMarketOrder(Selection, Quantity);
+            SetOrderPrice(request, currentPrice, LimitOrStopPrice, OrderType);
+            return request;
+        }
+
+        // no order editor, chart order panels or key information documents for this feed are in the source (as for multi-leg orders)
+        public bool EditOrder(Guid PreviousOrderID, Action<bool, OrderRequest, Guid, string> OnComplete)
+        {
+            if (OnComplete != null)
+                OnComplete.Invoke(false, null, Guid.Empty, ResourcesFeed.IMP_MEM34);
+            return false;
+        }
+
+        public bool EditOrder(Guid PreviousOrderID, Action<bool, OrderRequest, Guid, string> OnComplete, UserControl parentControl, Rectangle parentPosition)
+            => EditOrder(PreviousOrderID, OnComplete);
+
+        public ChartMarketOrderParameters GetChartMarketOrderParametersControl() => null;
+        public ChartOrderParameters GetChartOrderParametersControl() => null;
+        public List<string> GetKIDs(OrderRequest Request) => null;
+
         public void ShowDisclaimers() { }
         public int GetProtocolVersion() => 0;
         public zalneBex.Logger GetLoggerInstance() => _logger;

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 
 namespace SearchPanels {
-    internal static class ControlHelpers {
+    internal static partial class ControlHelpers {
         internal static void WriteResultItem(this System.IO.BinaryWriter writer, IxroLio.Search.UI.SimpleDesign.CtlSimpleResultsList.ResultItem item) {
             if (writer != null) {
                 if (item != null) {

@@ -9,7 +9,7 @@ using IxroLio.Search.Engine;
 
 namespace SearchPanels
 {
-	internal sealed class LegEditorControl : UserControl
+	internal sealed partial class LegEditorControl : UserControl
 	{
         /// <summary>
         /// While false, checkbox changes come from loading a leg rather than from the user, so no

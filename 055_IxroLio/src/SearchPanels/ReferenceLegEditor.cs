@@ -8,7 +8,7 @@ using System.Windows.Forms;
 
 namespace SearchPanels
 {
-	internal sealed class ReferenceLegEditor : UserControl
+	internal sealed partial class ReferenceLegEditor : UserControl
 	{
 
         private SearchReferenceLegExpiries referenceLeg;

@@ -12,7 +12,7 @@ using System.Windows.Forms;
 
 namespace SearchPanels;
 
-internal sealed class SymbolSelectionForm : SymbolSelectorPanel
+internal sealed partial class SymbolSelectionForm : SymbolSelectorPanel
 {
     private Label selectionLabel;
 

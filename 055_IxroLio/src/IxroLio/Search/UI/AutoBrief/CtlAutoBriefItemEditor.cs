@@ -17,7 +17,7 @@ using DevComponents.Editors.DateTimeAdv;
 
 namespace IxroLio.Search.UI.AutoBrief
 {
-    public class CtlAutoBriefItemEditor : UserControl
+    public partial class CtlAutoBriefItemEditor : UserControl
     {
         private IContainer components = null;
         private AutoBriefData _autoBriefData;

@@ -23,6 +23,9 @@ using IxroLio.Search.UI.AutoBrief2;
 
 namespace IxroLio.Search.UI.Controls
 {
+    // The empty namespace IxroLio.Search.UI.Properties (.6.cs names it in a using) would otherwise hide StrategyContext.Properties here.
+    using Properties = galdaLio.Strategies.StrategyContext.Properties;
+
     public partial class CtlSearchResultsList : UserControl
     {
         private void FillVirtualRow(object sender, GridVirtualRowEventArgs e)

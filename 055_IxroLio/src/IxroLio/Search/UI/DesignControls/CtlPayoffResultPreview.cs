@@ -18,7 +18,7 @@ using IxroLio.Search.Engine;
 
 namespace IxroLio.Search.UI.DesignControls
 {
-	public class CtlPayoffResultPreview : UserControl
+	public partial class CtlPayoffResultPreview : UserControl
 	{
 		private readonly SortedDictionary<double, double>	m_FitPayoffValues = new SortedDictionary<double, double>();
 		private Color										m_PnlTextColorPositive;
