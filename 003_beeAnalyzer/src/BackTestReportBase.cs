@@ -515,12 +515,12 @@ namespace beeAnalyzer
                     // DateTime.MinValue is treated as "no date" and shown with the NA symbol.
                     if (Operators.ConditionalCompareObjectEqual(value, DateTime.MinValue, false))
                     {
-                        value = Tools.GetRichText(10, DoubleToStringNaNSymbol.NA.ToString(), Color.Empty, false);
+                        value = Tools.FormatColoredText(10, DoubleToStringNaNSymbol.NA.ToString(), Color.Empty, false);
                     }
                     else
                     {
                         var MyDate = Conversions.ToDate(value);
-                        value = Tools.GetRichText(10, MyDate.ToString(FormatString), Color.Empty, false);
+                        value = Tools.FormatColoredText(10, MyDate.ToString(FormatString), Color.Empty, false);
                     }
                 }
 
@@ -529,12 +529,12 @@ namespace beeAnalyzer
                     var MytSpan = (TimeSpan)value;
                     if (MytSpan == TimeSpan.Zero)
                     {
-                        value = Tools.GetRichText(10, Resources_BackTestReport.TimesLapse_empty, Color.Empty, false);
+                        value = Tools.FormatColoredText(10, Resources_BackTestReport.TimesLapse_empty, Color.Empty, false);
                     }
                     else
                     {
                         var MyDblDays = MytSpan.TotalDays;
-                        value = Tools.GetRichText(10, MyDblDays.ToString(FormatString), Color.Empty, false);
+                        value = Tools.FormatColoredText(10, MyDblDays.ToString(FormatString), Color.Empty, false);
                     }
                 }
 
@@ -544,7 +544,7 @@ namespace beeAnalyzer
                 decimal MyDecVal;
                 if (decimal.TryParse(Conversions.ToString(value), out MyDecVal))
                 {
-                    value = Tools.GetRichText(9, MyDecVal.ToString(FormatString), Color.Empty, false);
+                    value = Tools.FormatColoredText(9, MyDecVal.ToString(FormatString), Color.Empty, false);
                 }
             }
 
@@ -589,12 +589,12 @@ namespace beeAnalyzer
                         {
                             if (Operators.ConditionalCompareObjectEqual(e.Value, DateTime.MinValue, false))
                             {
-                                e.Value = Tools.GetRichText(10, DoubleToStringNaNSymbol.NA.ToString(), MyNegativeColor, false);
+                                e.Value = Tools.FormatColoredText(10, DoubleToStringNaNSymbol.NA.ToString(), MyNegativeColor, false);
                             }
                             else
                             {
                                 var MyDate = Conversions.ToDate(e.Value);
-                                e.Value = Tools.GetRichText(10, MyDate.ToString(objBinding.FormatString), MyZeroColor, false);
+                                e.Value = Tools.FormatColoredText(10, MyDate.ToString(objBinding.FormatString), MyZeroColor, false);
                             }
                         }
 
@@ -603,19 +603,19 @@ namespace beeAnalyzer
                             var MytSpan = (TimeSpan)e.Value;
                             if (MytSpan == TimeSpan.Zero)
                             {
-                                e.Value = Tools.GetRichText(10, Resources_BackTestReport.TimesLapse_empty, MyZeroColor, false);
+                                e.Value = Tools.FormatColoredText(10, Resources_BackTestReport.TimesLapse_empty, MyZeroColor, false);
                             }
                             else
                             {
                                 var MyDblDays = MytSpan.TotalDays;
-                                e.Value = Tools.GetRichText(10, MyDblDays.ToString(objBinding.FormatString), MyZeroColor, false);
+                                e.Value = Tools.FormatColoredText(10, MyDblDays.ToString(objBinding.FormatString), MyZeroColor, false);
                             }
                         }
 
                         decimal MyDecVal;
                         if (decimal.TryParse(Conversions.ToString(e.Value), out MyDecVal))
                         {
-                            e.Value = Tools.GetRichText(9, MyDecVal.ToString(objBinding.FormatString), MyZeroColor, false);
+                            e.Value = Tools.FormatColoredText(9, MyDecVal.ToString(objBinding.FormatString), MyZeroColor, false);
                         }
                     }
                 }

@@ -13,7 +13,7 @@ using beeUI;
 namespace beeAnalyzer
 {
   [DesignerGenerated]
-  public class BackTestReportBase_Signal : BackTestReportBase
+  public partial class BackTestReportBase_Signal : BackTestReportBase
   {
     internal ButtonX ButtonX1;
     internal ButtonX ButtonX2;

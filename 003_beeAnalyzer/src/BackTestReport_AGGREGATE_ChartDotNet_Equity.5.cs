@@ -334,7 +334,7 @@ namespace beeAnalyzer
             // settings apply to the finished chart.
             SetNumberDimension(GraphDimensions);
             Tools.FormatChart(ChartMiniReport);
-            Tools.ApplyChartSettings(ChartMiniReport, fenviLin.Aggregate_Chart_Settings.Default_Aggregate_Chart_Settings, true);
+            Tools.ApplyAggregateChartSettings(ChartMiniReport, fenviLin.Aggregate_Chart_Settings.Default_Aggregate_Chart_Settings, true);
 
             ChartMiniReport.Update();
         }

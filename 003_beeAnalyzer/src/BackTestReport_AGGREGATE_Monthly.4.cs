@@ -166,8 +166,8 @@ namespace beeAnalyzer
 
             // NaN values are printed through ToStringNaN with the NaN symbol instead of the plain
             // double text.
-            text = "Average MTM equity: " + Tools.FormatText(10, pct_equity.ToStringNaN(BksUtilities.BKSUTILITIES_FormattingNaN, DoubleToStringNaNSymbol.NaN), Color.Empty, true, Tools.TextAlignment.Left);
-            text2 = "Wining months" + Tools.FormatText(10, stat.ToStringNaN(BksUtilities.BKSUTILITIES_FormattingNaN, DoubleToStringNaNSymbol.NaN), Color.Empty, true, Tools.TextAlignment.Left);
+            text = "Average MTM equity: " + Tools.FormatAlignedText(10, pct_equity.ToStringNaN(BksUtilities.BKSUTILITIES_FormattingNaN, DoubleToStringNaNSymbol.NaN), Color.Empty, true, Tools.TextAlignment.left);
+            text2 = "Wining months" + Tools.FormatAlignedText(10, stat.ToStringNaN(BksUtilities.BKSUTILITIES_FormattingNaN, DoubleToStringNaNSymbol.NaN), Color.Empty, true, Tools.TextAlignment.left);
 
             ((GridTextRow)p.Footer).Text = text + text2;
         }

@@ -7,8 +7,8 @@ namespace beeAnalyzer{
 		public void ResetChart()
 		{
 			ႼႷ();
-			ႨႭ().Series.Clear();
-			ႨႭ().ChartAreas.Clear();
+			ReportChart.Series.Clear();
+			ReportChart.ChartAreas.Clear();
 
 			ChartArea area = new ChartArea();
 			global::ႷႷ.ႼႨ.Ⴅ<ChartArea3DStyle>(BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.TagPerPoints.Ⴓ<ChartArea>(area, 565, 523), true, 'Ϛ', 982);
@@ -17,39 +17,39 @@ namespace beeAnalyzer{
 			BackTestReport_Analysis.ႣႷ<ChartArea>(area, ChartImageAlignmentStyle.BottomLeft, 387, 409);
 			ChartDataTableHelper.Ⴐ<ChartArea>(area, ChartImageWrapMode.Unscaled, '\u0379', 792);
 			BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.ႤႼ<ChartArea, string>(area, BackTestReport_Summary.ႳႷ(531607700, 5, 0L), 694, 'ʬ');
-			ႨႭ().ChartAreas.Add(area);
+			ReportChart.ChartAreas.Add(area);
 
 			Series series = new Series();
 			beeAnalyzer.My.Resources.Images.Ⴐ<Series, string>(series, BackTestReport_Summary.ႳႷ(531607705, 8, 15L), 288, 'ŏ');
 			BackTestReport_ChartDotNet.ႣႷႨႥ.Ⴃ<Series, string>(series, BackTestReportBase_Aggregate.Ⴓ(null, 286985280, 6), 263, 289);
 			global::ႷႷ.ႼႥ.Ⴓ<Series, string>(series, global::ႷႷ.ႼႠ.Ⴀ(1376381507, 0, typeof(beeAnalyzerUI.ႣႷႤႭ)), 402, 'ƈ');
-			ႨႭ().Series.Add(series);
+			ReportChart.Series.Add(series);
 
-			if (ႨႭ().Series.Count > 1)
+			if (ReportChart.Series.Count > 1)
 			{
-				for (int i = ႨႭ().Series.Count - 1; i >= 1; i--)
+				for (int i = ReportChart.Series.Count - 1; i >= 1; i--)
 				{
-					ႨႭ().Series.RemoveAt(i);
+					ReportChart.Series.RemoveAt(i);
 				}
 			}
 
-			if (ႨႭ().Legends.Count > 0)
+			if (ReportChart.Legends.Count > 0)
 			{
-				ႨႭ().Legends[0].CustomItems.Clear();
+				ReportChart.Legends[0].CustomItems.Clear();
 			}
 
-			ႨႭ().Series[0].Points.Clear();
-			ႨႭ().Series[0].ResetIsValueShownAsLabel();
+			ReportChart.Series[0].Points.Clear();
+			ReportChart.Series[0].ResetIsValueShownAsLabel();
 
-			if (ႨႭ().Series.Count > 0)
+			if (ReportChart.Series.Count > 0)
 			{
-				ႨႭ().Series[0].MarkerSize = 8;
+				ReportChart.Series[0].MarkerSize = 8;
 			}
 
-			ႨႭ().ChartAreas[0].AxisX.StripLines.Clear();
-			ႨႭ().ChartAreas[0].AxisY.StripLines.Clear();
-			ႨႭ().ChartAreas[0].AxisY.Crossing = double.NaN;
-			ႨႭ().Titles.Clear();
+			ReportChart.ChartAreas[0].AxisX.StripLines.Clear();
+			ReportChart.ChartAreas[0].AxisY.StripLines.Clear();
+			ReportChart.ChartAreas[0].AxisY.Crossing = double.NaN;
+			ReportChart.Titles.Clear();
 		}
 
 		private void ButtonClick(object sender, EventArgs e)

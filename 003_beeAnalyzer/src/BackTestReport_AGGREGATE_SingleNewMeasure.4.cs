@@ -15,24 +15,24 @@ public partial class BackTestReport_AGGREGATE_SingleNewMeasure : BackTestReportB
             return;
         }
 
-        System.Windows.Forms.DataVisualization.Charting.HitTestResult hit = ႨႭ().HitTest(e.X, e.Y);
+        System.Windows.Forms.DataVisualization.Charting.HitTestResult hit = ReportChart.HitTest(e.X, e.Y);
 
         if (hit.ChartElementType == System.Windows.Forms.DataVisualization.Charting.ChartElementType.PlottingArea || hit.ChartElementType == System.Windows.Forms.DataVisualization.Charting.ChartElementType.Gridlines)
         {
-            ႨႭ().ChartAreas[0].CursorX.IsUserEnabled = true;
-            ႨႭ().ChartAreas[0].CursorY.IsUserEnabled = true;
+            ReportChart.ChartAreas[0].CursorX.IsUserEnabled = true;
+            ReportChart.ChartAreas[0].CursorY.IsUserEnabled = true;
             // Passing false positions the cursor at the exact pixel instead of snapping it to the
             // interval.
-            ႨႭ().ChartAreas[0].CursorX.SetCursorPixelPosition(e.Location, false);
-            ႨႭ().ChartAreas[0].CursorY.SetCursorPixelPosition(e.Location, false);
+            ReportChart.ChartAreas[0].CursorX.SetCursorPixelPosition(e.Location, false);
+            ReportChart.ChartAreas[0].CursorY.SetCursorPixelPosition(e.Location, false);
             return;
         }
 
         // double.MinValue lies outside any axis range, so setting it keeps the cursors from being
         // drawn.
-        ႨႭ().ChartAreas[0].CursorX.Position = double.MinValue;
-        ႨႭ().ChartAreas[0].CursorY.Position = double.MinValue;
-        ႨႭ().ChartAreas[0].CursorX.IsUserEnabled = false;
-        ႨႭ().ChartAreas[0].CursorY.IsUserEnabled = false;
+        ReportChart.ChartAreas[0].CursorX.Position = double.MinValue;
+        ReportChart.ChartAreas[0].CursorY.Position = double.MinValue;
+        ReportChart.ChartAreas[0].CursorX.IsUserEnabled = false;
+        ReportChart.ChartAreas[0].CursorY.IsUserEnabled = false;
     }
 }

@@ -145,10 +145,10 @@ namespace beeAnalyzer
             if (ႣႷ.ႷႰ.Checked | ႣႷ.Ⴜ.Checked)
             {
                 ႥႣ();
-                ႨႭ().Annotations[ႨႭ().Annotations.Count - 1].BringToFront();
+                ReportChart.Annotations[ReportChart.Annotations.Count - 1].BringToFront();
             }
-            else if (ႨႭ().Annotations.Count > 0)
-                ႨႭ().Annotations.Remove(ႨႭ().Annotations[ႨႭ().Annotations.Count - 1]);
+            else if (ReportChart.Annotations.Count > 0)
+                ReportChart.Annotations.Remove(ReportChart.Annotations[ReportChart.Annotations.Count - 1]);
 
             ႣႷ.Ⴃ = false;
 

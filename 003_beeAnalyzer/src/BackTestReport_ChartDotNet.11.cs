@@ -133,7 +133,7 @@ namespace beeAnalyzer
             charSeries_Losers.Points.ResumeUpdates();
 
             var AllTradesMaximumFavorable_Excursion_Points_Perc = new List<double>();
-            AllTradesMaximumFavorable_Excursion_Points_Perc.AddRange(((List<Trade>) trades).Select(trade => (trade.Symbol == "GER30.cash" ? 0.005865102639296188 * trade.MaximumFavorable_Excursion_Points : trade.MaximumFavorable_Excursion_Points) / (double)trade.BaseTickValue * 100.0).ToList());
+            AllTradesMaximumFavorable_Excursion_Points_Perc.AddRange(((List<Trade>) trades).Select(trade => (trade.Sottostante == "GER30.cash" ? 0.005865102639296188 * trade.MaximumFavorable_Excursion_Points : trade.MaximumFavorable_Excursion_Points) / (double)trade.BaseTickValue * 100.0).ToList());
             var PointOfAllTrades = new List<double>();
             // Any trade that is not a winner is placed at its LoserPoints, including trades that
             // are flagged as neither winner nor loser.

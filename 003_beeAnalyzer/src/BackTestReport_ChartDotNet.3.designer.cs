@@ -13,17 +13,17 @@ namespace beeAnalyzer
             var _chartLoser_color = Globals.MainForm.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings.LoserSerie_color;
             {
                 var _Win = new System.Collections.Generic.List<double>();
-                (_Win as System.Collections.Generic.List<double>).AddRange((from x in _trades as System.Collections.Generic.List<fenviLin.TradingObjects.Trade> where x.NetProfit > 0 select x.MFE).ToList());
+                (_Win as System.Collections.Generic.List<double>).AddRange((from x in _trades as System.Collections.Generic.List<fenviLin.TradingObjects.Trade> where x.Profit > 0 select x.RunUp).ToList());
                 var _Loss = new System.Collections.Generic.List<double>();
-                (_Loss as System.Collections.Generic.List<double>).AddRange((from x in _trades as System.Collections.Generic.List<fenviLin.TradingObjects.Trade> where x.NetProfit < 0 select x.MFE).ToList());
+                (_Loss as System.Collections.Generic.List<double>).AddRange((from x in _trades as System.Collections.Generic.List<fenviLin.TradingObjects.Trade> where x.Profit < 0 select x.RunUp).ToList());
                 var _tagWin = new System.Collections.Generic.List<TagPerPoints>();
-                _tagWin.AddRange((from x in _trades as System.Collections.Generic.List<fenviLin.TradingObjects.Trade> where x.NetProfit > 0 select new TagPerPoints(x)).ToList());
+                _tagWin.AddRange((from x in _trades as System.Collections.Generic.List<fenviLin.TradingObjects.Trade> where x.Profit > 0 select new TagPerPoints(x)).ToList());
                 var _Perc_Win = new System.Collections.Generic.List<double>();
-                (_Perc_Win as System.Collections.Generic.List<double>).AddRange((from x in _trades as System.Collections.Generic.List<fenviLin.TradingObjects.Trade> where x.NetProfit > 0 select x.MFE_percent).ToList());
+                (_Perc_Win as System.Collections.Generic.List<double>).AddRange((from x in _trades as System.Collections.Generic.List<fenviLin.TradingObjects.Trade> where x.Profit > 0 select x.MFE_percent).ToList());
                 var _Perc_Loss = new System.Collections.Generic.List<double>();
-                (_Perc_Loss as System.Collections.Generic.List<double>).AddRange((from x in _trades as System.Collections.Generic.List<fenviLin.TradingObjects.Trade> where x.NetProfit < 0 select x.MFE_percent).ToList());
+                (_Perc_Loss as System.Collections.Generic.List<double>).AddRange((from x in _trades as System.Collections.Generic.List<fenviLin.TradingObjects.Trade> where x.Profit < 0 select x.MFE_percent).ToList());
                 var _tagLossWin = new System.Collections.Generic.List<TagPerPoints>();
-                (_tagLossWin as System.Collections.Generic.List<TagPerPoints>).AddRange((from x in _trades as System.Collections.Generic.List<fenviLin.TradingObjects.Trade> where x.NetProfit < 0 select new TagPerPoints(x)).ToList());
+                (_tagLossWin as System.Collections.Generic.List<TagPerPoints>).AddRange((from x in _trades as System.Collections.Generic.List<fenviLin.TradingObjects.Trade> where x.Profit < 0 select new TagPerPoints(x)).ToList());
                 var _RemoveColumnChars = _Win.Count + (_Loss as System.Collections.Generic.List<double>).Count <= 15;
 
                 this.Chart.Series[0].XValueType = System.Windows.Forms.DataVisualization.Charting.ChartValueType.Double;
@@ -73,7 +73,7 @@ namespace beeAnalyzer
                 var _AllPerc = new System.Collections.Generic.List<double>();
                 _AllPerc.AddRange((from x in _trades as System.Collections.Generic.List<fenviLin.TradingObjects.Trade> select x.MFE_percent).ToList());
                 var _AllMFE = new System.Collections.Generic.List<double>();
-                _AllMFE.AddRange((from x in _trades as System.Collections.Generic.List<fenviLin.TradingObjects.Trade> select x.MFE).ToList());
+                _AllMFE.AddRange((from x in _trades as System.Collections.Generic.List<fenviLin.TradingObjects.Trade> select x.RunUp).ToList());
                 var _tagAll = new System.Collections.Generic.List<TagPerPoints>();
                 _tagAll.AddRange((from x in _trades as System.Collections.Generic.List<fenviLin.TradingObjects.Trade> select new TagPerPoints(x)).ToList());
                 var _IsOpen = new System.Collections.Generic.List<bool>();

@@ -19,7 +19,7 @@ namespace beeAnalyzer
 
 			// Only trades whose result is Loss are kept, so every index below refers to the same
 			// trade across values, xValues, tags and openFlags.
-			var losingTrades = MyStrategyPerformanceReport._Trades.Where(q => q.TradeResult == TradeResult.Loss).ToList();
+			var losingTrades = MyStrategyPerformanceReport._Trades.Where(q => q.Profit == TradeResult.Loss).ToList();
 
 			CurrentChartType = global::beeAnalyzer.ChartType.TRADE_Loosing;
 

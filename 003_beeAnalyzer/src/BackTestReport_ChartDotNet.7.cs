@@ -25,8 +25,8 @@ namespace beeAnalyzer {
 
             Color WinnerSerie_color;
             Color LoserSerie_color;
-            WinnerSerie_color = MyUI.MyReportCompleto._MySingleSignal_Chart_Settings.WinnerSerie_color;
-            LoserSerie_color = MyUI.MyReportCompleto._MySingleSignal_Chart_Settings.LoserSerie_color;
+            WinnerSerie_color = MyUI.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings.WinnerSerie_color;
+            LoserSerie_color = MyUI.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings.LoserSerie_color;
 
             // The X, Y and tag lists for each side come from the same Where filter over the same
             // trade list, so they stay the same length and in the same order. The tag loops
@@ -47,29 +47,29 @@ namespace beeAnalyzer {
             // Updates are suspended while points are bound and restyled, so the chart does not
             // redraw once per point. Every suspend below is matched by a resume on the same
             // series.
-            MyUI.MyReportCompleto.ReportForChart.Series[0].Points.SuspendUpdates();
-            MyUI.MyReportCompleto.ReportForChart.Series[0].ChartType = ChartType;
-            MyUI.MyReportCompleto.ReportForChart.Series[0].BorderWidth = 3;
+            MyUiController.ChartDotnet.Series[0].Points.SuspendUpdates();
+            MyUiController.ChartDotnet.Series[0].ChartType = ChartType;
+            MyUiController.ChartDotnet.Series[0].BorderWidth = 3;
 
-            MyUI.MyReportCompleto.ReportForChart.Series[0].Points.DataBindXY(LongGain_N_Index, LongMFE);
-            MyUI.MyReportCompleto.ReportForChart.Series[0].IsValueShownAsLabel = ShowValues;
+            MyUiController.ChartDotnet.Series[0].Points.DataBindXY(LongGain_N_Index, LongMFE);
+            MyUiController.ChartDotnet.Series[0].IsValueShownAsLabel = ShowValues;
 
-            var MyLastIndex = MyUI.MyReportCompleto.ReportForChart.Series[0].Points.Count - 1;
+            var MyLastIndex = MyUiController.ChartDotnet.Series[0].Points.Count - 1;
             for(int i = 0; i <= MyLastIndex; i++) {
-                MyUI.MyReportCompleto.ReportForChart.Series[0].Points[i].Tag = LongGain_N_Index_Tag_PerPoint[i];
+                MyUiController.ChartDotnet.Series[0].Points[i].Tag = LongGain_N_Index_Tag_PerPoint[i];
                 // The per-point colour keeps the settings' RGB but sets alpha to 200 of 255, so
                 // overlapping markers stay partly visible. Lines 143 and 144 later set the series
                 // colours to the opaque settings colours.
-                MyUI.MyReportCompleto.ReportForChart.Series[0].Points[i].Color = Color.FromArgb(200, WinnerSerie_color.R, WinnerSerie_color.G, WinnerSerie_color.B);
+                MyUiController.ChartDotnet.Series[0].Points[i].Color = Color.FromArgb(200, WinnerSerie_color.R, WinnerSerie_color.G, WinnerSerie_color.B);
             }
 
-            MyUI.MyReportCompleto.ReportForChart.Series[0].MarkerStyle = MarkerStyle.Circle;
-            MyUI.MyReportCompleto.ReportForChart.Series[0].MarkerSize = 8;
-            MyUI.MyReportCompleto.ReportForChart.Series[0].MarkerBorderWidth = 1;
-            MyUI.MyReportCompleto.ReportForChart.Series[0].Points.ResumeUpdates();
+            MyUiController.ChartDotnet.Series[0].MarkerStyle = MarkerStyle.Circle;
+            MyUiController.ChartDotnet.Series[0].MarkerSize = 8;
+            MyUiController.ChartDotnet.Series[0].MarkerBorderWidth = 1;
+            MyUiController.ChartDotnet.Series[0].Points.ResumeUpdates();
 
-            MyUI.MyReportCompleto.ReportForChart.Series.Add(Status.ANOMALIA);
-            Series SeriesShort = MyUI.MyReportCompleto.ReportForChart.Series[Status.ANOMALIA];
+            MyUiController.ChartDotnet.Series.Add(Status.ANOMALIA);
+            Series SeriesShort = MyUiController.ChartDotnet.Series[Status.ANOMALIA];
             SeriesShort.Points.SuspendUpdates();
             SeriesShort.ChartType = ChartType;
             SeriesShort.BorderWidth = 3;
@@ -93,42 +93,42 @@ namespace beeAnalyzer {
             // Only open trades show, drawn with larger markers on top of their long or short
             // point.
             var AllMFE = new List<double>(_trades.Select(t => t.MFEpips).ToList());
-            var All_N_Index = new List<int>(_trades.Select(t => t.TradeIndex).ToList());
-            var All_Tag_PerPoint = new List<TagPerPoints>(_trades.Select(t => new TagPerPoints(t.IsOpenTrade, GraphDimensions.number, t.TradeIndex, t.MaePips)).ToList());
+            var All_N_Index = new List<int>(_trades.Select(t => t.TradeNum).ToList());
+            var All_Tag_PerPoint = new List<TagPerPoints>(_trades.Select(t => new TagPerPoints(t.IsOpenTrade, GraphDimensions.number, t.TradeNum, t.MaePips)).ToList());
             var AllIsOpenTrade = new List<bool>(_trades.Select(t => t.IsOpenTrade).ToList());
 
-            MyUI.MyReportCompleto.ReportForChart.Series.Add(Status.I_FILTRATI);
-            MyUI.MyReportCompleto.ReportForChart.Series[Status.I_FILTRATI].Points.SuspendUpdates();
-            MyUI.MyReportCompleto.ReportForChart.Series[Status.I_FILTRATI].Points.DataBindXY(All_N_Index, AllMFE);
+            MyUiController.ChartDotnet.Series.Add(Status.I_FILTRATI);
+            MyUiController.ChartDotnet.Series[Status.I_FILTRATI].Points.SuspendUpdates();
+            MyUiController.ChartDotnet.Series[Status.I_FILTRATI].Points.DataBindXY(All_N_Index, AllMFE);
 
             for(int i = 0; i <= All_N_Index.Count - 1; i++) {
-                MyUI.MyReportCompleto.ReportForChart.Series[Status.I_FILTRATI].Points[i].Tag = All_Tag_PerPoint[i];
-                MyUI.MyReportCompleto.ReportForChart.Series[Status.I_FILTRATI].Points[i].IsEmpty = !AllIsOpenTrade[i];
+                MyUiController.ChartDotnet.Series[Status.I_FILTRATI].Points[i].Tag = All_Tag_PerPoint[i];
+                MyUiController.ChartDotnet.Series[Status.I_FILTRATI].Points[i].IsEmpty = !AllIsOpenTrade[i];
                 // The tag is updated after it has been assigned to the point, so the point sees
                 // the new IsOpenTrade value through the shared tag object.
                 All_Tag_PerPoint[i].IsOpenTrade = AllIsOpenTrade[i];
             }
 
-            MyUI.MyReportCompleto.ReportForChart.Series[Status.I_FILTRATI].ChartType = SeriesChartType.Point;
-            MyUI.MyReportCompleto.ReportForChart.Series[Status.I_FILTRATI].MarkerStyle = MarkerStyle.Circle;
-            MyUI.MyReportCompleto.ReportForChart.Series[Status.I_FILTRATI].MarkerBorderWidth = 2;
-            MyUI.MyReportCompleto.ReportForChart.Series[Status.I_FILTRATI].MarkerSize = 10;
-            MyUI.MyReportCompleto.ReportForChart.Series[Status.I_FILTRATI].Points.ResumeUpdates();
+            MyUiController.ChartDotnet.Series[Status.I_FILTRATI].ChartType = SeriesChartType.Point;
+            MyUiController.ChartDotnet.Series[Status.I_FILTRATI].MarkerStyle = MarkerStyle.Circle;
+            MyUiController.ChartDotnet.Series[Status.I_FILTRATI].MarkerBorderWidth = 2;
+            MyUiController.ChartDotnet.Series[Status.I_FILTRATI].MarkerSize = 10;
+            MyUiController.ChartDotnet.Series[Status.I_FILTRATI].Points.ResumeUpdates();
 
             // CHARTAREA
 
-            MyUI.MyReportCompleto.ReportForChart.Palette = ChartColorPalette.SemiTransparent;
-            MyUI.MyReportCompleto.ReportForChart.ChartAreas[0].Area3DStyle.Enable3D = false;
-            MyUI.MyReportCompleto.ReportForChart.ChartAreas[0].Area3DStyle.LightStyle = LightStyle.Realistic;
+            MyUiController.ChartDotnet.Palette = ChartColorPalette.SemiTransparent;
+            MyUiController.ChartDotnet.ChartAreas[0].Area3DStyle.Enable3D = false;
+            MyUiController.ChartDotnet.ChartAreas[0].Area3DStyle.LightStyle = LightStyle.Realistic;
 
-            MyUI.MyReportCompleto.ReportForChart.ChartAreas[0].CursorX.IsUserEnabled = true;
-            MyUI.MyReportCompleto.ReportForChart.ChartAreas[0].CursorY.IsUserEnabled = true;
-            MyUI.MyReportCompleto.ReportForChart.ChartAreas[0].CursorX.IntervalType = DateTimeIntervalType.Auto;
-            MyUI.MyReportCompleto.ReportForChart.ChartAreas[0].CursorX.Interval = 1;
-            MyUI.MyReportCompleto.ReportForChart.ChartAreas[0].CursorY.IntervalType = DateTimeIntervalType.Number;
-            MyUI.MyReportCompleto.ReportForChart.ChartAreas[0].CursorY.Interval = 1;
-            MyUI.MyReportCompleto.ReportForChart.ChartAreas[0].CursorX.IsUserSelectionEnabled = true;
-            MyUI.MyReportCompleto.ReportForChart.ChartAreas[0].CursorY.IsUserSelectionEnabled = true;
+            MyUiController.ChartDotnet.ChartAreas[0].CursorX.IsUserEnabled = true;
+            MyUiController.ChartDotnet.ChartAreas[0].CursorY.IsUserEnabled = true;
+            MyUiController.ChartDotnet.ChartAreas[0].CursorX.IntervalType = DateTimeIntervalType.Auto;
+            MyUiController.ChartDotnet.ChartAreas[0].CursorX.Interval = 1;
+            MyUiController.ChartDotnet.ChartAreas[0].CursorY.IntervalType = DateTimeIntervalType.Number;
+            MyUiController.ChartDotnet.ChartAreas[0].CursorY.Interval = 1;
+            MyUiController.ChartDotnet.ChartAreas[0].CursorX.IsUserSelectionEnabled = true;
+            MyUiController.ChartDotnet.ChartAreas[0].CursorY.IsUserSelectionEnabled = true;
 
             // Average, Max and Min throw on an empty sequence, so the strip line and legend items
             // are added only when there is at least one trade.
@@ -136,45 +136,45 @@ namespace beeAnalyzer {
                 decimal Average = (decimal)_trades.Average(t => t.MaxDrowDownPips);
                 string AverageText = "Max Drow Down " + Average.ToString(MyStrategyPerformanceReport.SPR_NumberFormat);
 
-                Tools.AddStripLine(MyUI.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings.Text_color, MyUI.MyReportCompleto.ReportForChart.ChartAreas[0].AxisY, Average, AverageText);
+                Tools.AddStripLine(MyUI.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings.Text_color, MyUiController.ChartDotnet.ChartAreas[0].AxisY, Average, AverageText);
 
-                Tools.AddLegendLine(MyUI.MyReportCompleto.ReportForChart.Legends[0].CustomItems);
-                Tools.AddTextLegendItem(MyUI.MyReportCompleto.ReportForChart.Legends[0].CustomItems, nameof(TagPerChartAnnotation), "Max Drow Down", AverageText, true, ContentAlignment.MiddleRight);
+                Tools.AddLegendLine(MyUiController.ChartDotnet.Legends[0].CustomItems);
+                Tools.AddTextLegendItem(MyUiController.ChartDotnet.Legends[0].CustomItems, nameof(TagPerChartAnnotation), "Max Drow Down", AverageText, true, ContentAlignment.MiddleRight);
 
                 decimal PointMax = (decimal)_trades.Max(t => t.MaxDrowDownPips);
-                Tools.AddTextLegendItem(MyUI.MyReportCompleto.ReportForChart.Legends[0].CustomItems, "MaximumDrowDown (PIP)", "Maximum", "Maximum Drow Down " + PointMax.ToString(MyStrategyPerformanceReport.SPR_NumberFormat), true, ContentAlignment.MiddleRight);
+                Tools.AddTextLegendItem(MyUiController.ChartDotnet.Legends[0].CustomItems, "MaximumDrowDown (PIP)", "Maximum", "Maximum Drow Down " + PointMax.ToString(MyStrategyPerformanceReport.SPR_NumberFormat), true, ContentAlignment.MiddleRight);
                 // The "Minimum" legend item takes the smallest MaxRunUpPips, whereas the average
                 // and maximum above use MaxDrowDownPips.
                 decimal PointMinimum = (decimal)_trades.Min(t => t.MaxRunUpPips);
-                Tools.AddTextLegendItem(MyUI.MyReportCompleto.ReportForChart.Legends[0].CustomItems, "MaximumRunUp (PIP)", "Minimum", "Max Run Up " + PointMinimum.ToString(MyStrategyPerformanceReport.SPR_NumberFormat), true, ContentAlignment.MiddleRight);
+                Tools.AddTextLegendItem(MyUiController.ChartDotnet.Legends[0].CustomItems, "MaximumRunUp (PIP)", "Minimum", "Max Run Up " + PointMinimum.ToString(MyStrategyPerformanceReport.SPR_NumberFormat), true, ContentAlignment.MiddleRight);
             }
 
             // An interval of 0 with VariableCount lets the X axis choose its label spacing from
             // the number of trades.
-            MyUI.MyReportCompleto.ReportForChart.ChartAreas[0].AxisX.Interval = 0;
-            MyUI.MyReportCompleto.ReportForChart.ChartAreas[0].AxisX.IntervalAutoMode = IntervalAutoMode.VariableCount;
+            MyUiController.ChartDotnet.ChartAreas[0].AxisX.Interval = 0;
+            MyUiController.ChartDotnet.ChartAreas[0].AxisX.IntervalAutoMode = IntervalAutoMode.VariableCount;
 
             // NaN clears any fixed Y range left by a previous chart, so the axis scales to the
             // current data.
-            MyUI.MyReportCompleto.ReportForChart.ChartAreas[0].AxisY.Minimum = double.NaN;
-            MyUI.MyReportCompleto.ReportForChart.ChartAreas[0].AxisY.Maximum = double.NaN;
+            MyUiController.ChartDotnet.ChartAreas[0].AxisY.Minimum = double.NaN;
+            MyUiController.ChartDotnet.ChartAreas[0].AxisY.Maximum = double.NaN;
 
             // FINE CHART
 
             SetNumberDimension(GraphDimensions);
             MyUiController.CambiaStatoSwitchPerNumberDimension(GraphDimensions);
 
-            Tools.Chart_Insert_TradeMarkTitle(MyUI.MyReportCompleto.ReportForChart, MyUI.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings.Text_color, true, MyStrategyPerformanceReport.SettingsSymbolName, 32);
-            Tools.CambiaStileSimbolo(MyUI.MyReportCompleto.ReportForChart);
+            Tools.Chart_Insert_TradeMarkTitle(MyUiController.ChartDotnet, MyUI.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings.Text_color, true, MyStrategyPerformanceReport.SettingsSymbolName, 32);
+            Tools.CambiaStileSimbolo(MyUiController.ChartDotnet);
 
-            Tools.PostConfigura(MyUI.MyReportCompleto.ReportForChart, MyUI.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings, false);
+            Tools.PostConfigura(MyUiController.ChartDotnet, MyUI.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings, false);
             // This runs after PostConfigura, so these series colours are the ones that finally
             // show, rather than whatever PostConfigura applies.
-            MyUI.MyReportCompleto.ReportForChart.Series[0].Color = WinnerSerie_color;
-            MyUI.MyReportCompleto.ReportForChart.Series[1].Color = LoserSerie_color;
+            MyUiController.ChartDotnet.Series[0].Color = WinnerSerie_color;
+            MyUiController.ChartDotnet.Series[1].Color = LoserSerie_color;
 
 
-            MyUI.MyReportCompleto.ReportForChart.Update();
+            MyUiController.ChartDotnet.Update();
         }
     }
 }

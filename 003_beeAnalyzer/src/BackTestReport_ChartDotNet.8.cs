@@ -22,8 +22,8 @@ namespace beeAnalyzer
             ResetChart();
             var appo = (List<Trade>)MyStrategyPerformanceReport._Trades;
             CurrentChartType = global::beeAnalyzer.ChartType.Efficiency_Exit;
-            var ColorWin = MyUiController._mybaktestReportUI.MyReportCompleto._MySingleSignal_Chart_Settings.WinnerSerie_color;
-            var ColorLoss = MyUiController._mybaktestReportUI.MyReportCompleto._MySingleSignal_Chart_Settings.LoserSerie_color;
+            var ColorWin = MyUiController._mybaktestReportUI.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings.WinnerSerie_color;
+            var ColorLoss = MyUiController._mybaktestReportUI.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings.LoserSerie_color;
             object Efficiency_Win;
             Efficiency_Win = new List<double>();
             ((List<double>)Efficiency_Win).AddRange(appo.Where((x) => x.IsTradeWinner).Select((x) => x.TheoreticalProfit).ToList());

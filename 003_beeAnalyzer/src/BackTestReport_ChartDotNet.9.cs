@@ -33,13 +33,13 @@ namespace beeAnalyzer
             // Winners are trades with Profit > 0; the three queries must filter identically so
             // that values, progressive numbers and tags stay index-aligned for the tag loop below.
             List<double> v_winningtrades = new List<double>((from k in l_TradesListInSample where (k.Profit > 0) select k.Value).ToList());
-            List<int> l_listProgressiveWinners = new List<int>((from k in l_TradesListInSample where (k.Profit > 0) select k.ProgressiveNumber).ToList());
+            List<int> l_listProgressiveWinners = new List<int>((from k in l_TradesListInSample where (k.Profit > 0) select k.TradeNum).ToList());
             List<TagPerPoints> l_TagWinningTrades = new List<TagPerPoints>((from k in l_TradesListInSample where (k.Profit > 0) select CreateTagPerPoints(k)).ToList());
 
             // Losers take Profit <= 0, so a break-even trade counts as a loser; together with the
             // winner filter every trade lands in exactly one of the two series.
             List<double> v_NegativeOrders = new List<double>((from k in l_TradesListInSample where (k.Profit <= 0) select k.Value).ToList());
-            List<int> v_NegativeOrdersListOfProgressives = new List<int>((from k in l_TradesListInSample where (k.Profit <= 0) select k.ProgressiveNumber).ToList());
+            List<int> v_NegativeOrdersListOfProgressives = new List<int>((from k in l_TradesListInSample where (k.Profit <= 0) select k.TradeNum).ToList());
             List<TagPerPoints> l_TagLoosingTrades = new List<TagPerPoints>((from k in l_TradesListInSample where (k.Profit <= 0) select CreateTagPerPoints(k)).ToList());
 
             // Point labels are shown only when there are at most 15 trades in total; with 16 or
@@ -102,7 +102,7 @@ namespace beeAnalyzer
             // Built from every trade, not only winners or losers, so the open-trades series shares
             // the same X positions as the other two.
             List<double> l_AllTradesValues = new List<double>((from k in l_TradesListInSample select k.Value).ToList());
-            List<int> l_AllTradesProgressives = new List<int>((from k in l_TradesListInSample select k.ProgressiveNumber).ToList());
+            List<int> l_AllTradesProgressives = new List<int>((from k in l_TradesListInSample select k.TradeNum).ToList());
             List<TagPerPoints> l_TagAllTrades = new List<TagPerPoints>((from k in l_TradesListInSample select CreateTagPerPoints(k)).ToList());
             List<bool> l_OpenTradesFlags = new List<bool>((from k in l_TradesListInSample select k.IsOpenTrade).ToList());
 
@@ -169,7 +169,7 @@ namespace beeAnalyzer
             double l_Mean = 0d;
             double l_StandardDeviation = TagPerLegendChart.StandardDeviation(l_AllValues.ToArray(), ref l_Mean);
 
-            System.Drawing.Color l_TextColor = MyUiController._mybaktestReportUI.MyReportCompleto._MySingleSignal_Chart_Settings.Text_color;
+            System.Drawing.Color l_TextColor = MyUiController._mybaktestReportUI.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings.Text_color;
 
             // Average, Max and Min throw on an empty sequence, so the average strip line and the
             // legend statistics are added only when at least one trade exists.

@@ -54,17 +54,17 @@ namespace beeAnalyzer
 
             // A trade counts as a winner when Return >= 0, so a zero-return trade is drawn as a
             // winner. The loser filter further down must stay the exact complement (Return < 0).
-            trades_List_vinti = ((List<Trade>) EquityLine).Where(x => x.Return >= 0).Select(x => x.retPercent).ToList();
-            trade_List_vinti_lotSizeNumber = ((List<Trade>) EquityLine).Where(x => x.Return >= 0).Select(x => x.LotSizeNumber).ToList();
+            trades_List_vinti = ((List<Trade>) EquityLine).Where(x => x.Profit >= 0).Select(x => x.PercProfitTrade).ToList();
+            trade_List_vinti_lotSizeNumber = ((List<Trade>) EquityLine).Where(x => x.Profit >= 0).Select(x => x.LotSizeNumber).ToList();
             // This list is filtered the same way and in the same order as the two lists above, so
             // tag i belongs to point i after DataBindXY. Changing one filter without the others
             // would attach tags to the wrong points.
-            trade_List_tagname = ((List<Trade>) EquityLine).Where(x => x.Return >= 0).Select(x => new TagPerPoints(x.Return, x.retPercent, x.tags, x.LotSizeNumber)).ToList();
+            trade_List_tagname = ((List<Trade>) EquityLine).Where(x => x.Profit >= 0).Select(x => new TagPerPoints(x.Profit, x.PercProfitTrade, x.tags, x.LotSizeNumber)).ToList();
 
             // Despite its name, this list holds the losing trades (Return < 0).
-            trade_List_tagname_winner = ((List<Trade>) EquityLine).Where(x => x.Return < 0).Select(x => x.retPercent).ToList();
-            trade_List_tagname_winner_lotSizeNumber = ((List<Trade>) EquityLine).Where(x => x.Return < 0).Select(x => x.LotSizeNumber).ToList();
-            trade_List_tagname_loser = ((List<Trade>) EquityLine).Where(x => x.Return < 0).Select(x => new TagPerPoints(x.Return, x.retPercent, x.tags, x.LotSizeNumber)).ToList();
+            trade_List_tagname_winner = ((List<Trade>) EquityLine).Where(x => x.Profit < 0).Select(x => x.PercProfitTrade).ToList();
+            trade_List_tagname_winner_lotSizeNumber = ((List<Trade>) EquityLine).Where(x => x.Profit < 0).Select(x => x.LotSizeNumber).ToList();
+            trade_List_tagname_loser = ((List<Trade>) EquityLine).Where(x => x.Profit < 0).Select(x => new TagPerPoints(x.Profit, x.PercProfitTrade, x.tags, x.LotSizeNumber)).ToList();
             MaxNumber = 15;
             // Value labels are shown only while winners plus losers total at most 15 points. For
             // example, 10 winners and 5 losers show labels, but 10 and 6 do not.
@@ -123,13 +123,13 @@ namespace beeAnalyzer
             series_linea.MarkerBorderWidth = 1;
 
             //All trades
-            trades_List_tutti = ((List<Trade>) EquityLine).Select(x => x.retPercent).ToList();
+            trades_List_tutti = ((List<Trade>) EquityLine).Select(x => x.PercProfitTrade).ToList();
             trades_List_tutti_lotSizeNumber = ((List<Trade>) EquityLine).Select(x => x.LotSizeNumber).ToList();
-            trades_List_tutti_tagname = ((List<Trade>) EquityLine).Select(x => new TagPerPoints(x.Return, x.retPercent, x.tags, x.LotSizeNumber)).ToList();
+            trades_List_tutti_tagname = ((List<Trade>) EquityLine).Select(x => new TagPerPoints(x.Profit, x.PercProfitTrade, x.tags, x.LotSizeNumber)).ToList();
 
             // A marker for a losing trade is hidden through IsEmpty but keeps its slot, so index i
             // in this series still lines up with index i in the trade list.
-            runupValue = ((List<Trade>) EquityLine).Select(x => (bool) (x.Return >= 0)).ToList();
+            runupValue = ((List<Trade>) EquityLine).Select(x => (bool) (x.Profit >= 0)).ToList();
             Serie = this.Chart1.Series.Add("All trades");
             Serie.Points.SuspendUpdates();
             Serie.Points.DataBindXY(trades_List_tutti_lotSizeNumber, trades_List_tutti);
@@ -189,7 +189,7 @@ namespace beeAnalyzer
             {
 				// The double average is converted to decimal for the strip line. new decimal
 				// throws on NaN, infinity or values outside the decimal range.
-				YLine = new decimal(((List<Trade>) EquityLine).Average(x => x.retPercent));
+				YLine = new decimal(((List<Trade>) EquityLine).Average(x => x.PercProfitTrade));
                 // Format "N" uses the current culture with two decimals, for example 3.456 becomes
                 // "3.46" in an en-US culture.
                 YLine_STRING = "AVERAGE: " + YLine.ToString("N");
@@ -198,10 +198,10 @@ namespace beeAnalyzer
                 Tools.AddLegendLine(this.Chart1.Legends[0].CustomItems);
                 Tools.AddTextLegendItem(this.Chart1.Legends[0].CustomItems, "Average RunUp", "", YLine_STRING, true, ContentAlignment.MiddleRight);
 
-                YLine_max = new decimal(((List<Trade>) EquityLine).Max(x => x.retPercent));
+                YLine_max = new decimal(((List<Trade>) EquityLine).Max(x => x.PercProfitTrade));
 				Tools.AddTextLegendItem(this.Chart1.Legends[0].CustomItems, "Max RunUp", "", ("Max:" + YLine_max.ToString("N")), true, ContentAlignment.MiddleRight);
 
-                YLine_min = new decimal(((List<Trade>) EquityLine).Min(x => x.retPercent));
+                YLine_min = new decimal(((List<Trade>) EquityLine).Min(x => x.PercProfitTrade));
 				Tools.AddTextLegendItem(this.Chart1.Legends[0].CustomItems, "Min RunUp", "", ("Min:" + YLine_min.ToString("N")), true, ContentAlignment.MiddleRight);
             }
 

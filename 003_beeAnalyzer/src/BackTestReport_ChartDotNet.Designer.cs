@@ -100,7 +100,7 @@ namespace beeAnalyzer
                 List<TagPerPoints> ObjectTag = new List<TagPerPoints>();
                 List<bool> OpenTradeFlags = new List<bool>();
 
-                NegativeTrades.AddRange(MyStrategyPerformanceReport._Trades.Select(x => x.ProfitOrLoss).ToList());
+                NegativeTrades.AddRange(MyStrategyPerformanceReport._Trades.Select(x => x.Profit).ToList());
                 OpenIndex.AddRange(MyStrategyPerformanceReport._Trades.Select(x => x.ExitIndex).ToList());
                 ObjectTag.AddRange(MyStrategyPerformanceReport._Trades.Select(x => new TagPerPoints(x)).ToList());
                 OpenTradeFlags.AddRange(MyStrategyPerformanceReport._Trades.Select(x => x.IsOpenTrade).ToList());
@@ -165,7 +165,7 @@ namespace beeAnalyzer
 
                 if (MyStrategyPerformanceReport._Trades.Count > 0)
                 {
-                    decimal PLAvg = new decimal(MyStrategyPerformanceReport._Trades.Select(x => x.ProfitOrLoss).Average());
+                    decimal PLAvg = new decimal(MyStrategyPerformanceReport._Trades.Select(x => x.Profit).Average());
                     string strPLAvg = string.Concat("·³¯³Ÿ²¤á®¤¶", PLAvg.ToString(Nome.Numeric_CUR));
                     Tools.AddStripLine(MyUiController._mybaktestReportUI.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings.Text_color, workArea1D.AxisY, PLAvg, strPLAvg, 8.75f, "Segoe UI");
                     Tools.AddLegendLine(Chart_1.Legends[0].CustomItems);

@@ -33,7 +33,7 @@ namespace beeAnalyzer
             // -200, the points are 10,000, 10,500 and 10,300.
             EQ_to_Plot.AddRange(MyStrategyPerformanceReport._Trades.Select(t =>
             {
-                cumulativePL += t.PL;
+                cumulativePL += t.Profit;
                 return MyStrategyPerformanceReport.SettingsInitialCapital + cumulativePL;
             }).ToList());
             // The label "0" lines up with the starting point. Each trade label is the trade's
@@ -44,7 +44,7 @@ namespace beeAnalyzer
             // Tags must stay index-aligned with EQ_to_Plot and Labels_to_plot, because the loop
             // below reads Tags[I] for every bound point.
             Tags = new List<TagPerPoints>() {new TagPerPoints($"OPEN{" | "}{ MyStrategyPerformanceReport.SettingsInitialCapital.ToString("#,##0")}{" | "}{ MyStrategyPerformanceReport.SettingsStartDate:yyyy/MM/dd - HH:mm:ss}" )};
-            Tags.AddRange(MyStrategyPerformanceReport._Trades.Select(t => new TagPerPoints($"TRADE #{t.Number}{" | "}{t.Pl_Long_or_Short}{" | "}{t.PL:#,##0}{" | "}{t.OpenTime:yyyy/MM/dd - HH:mm:ss}")).ToList());
+            Tags.AddRange(MyStrategyPerformanceReport._Trades.Select(t => new TagPerPoints($"TRADE #{t.TradeNum}{" | "}{t.Pl_Long_or_Short}{" | "}{t.Profit:#,##0}{" | "}{t.StartDate:yyyy/MM/dd - HH:mm:ss}")).ToList());
 
             GetChart().Titles.Add("Equity curve");
             GetChart().Titles[0].Text = "Equity curve - " + MyStrategyPerformanceReport.SettingsSymbolName;

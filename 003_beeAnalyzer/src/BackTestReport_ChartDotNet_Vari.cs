@@ -100,10 +100,10 @@ namespace beeAnalyzer
 
 			//Serie Open Trades
 			dynamic AllTrades = new List<double>();
-			((List<double>) AllTrades).AddRange(((List<Trade>) Trades).Select(t => t.MaximumAdverseExcursion).ToList());
+			((List<double>) AllTrades).AddRange(((List<Trade>) Trades).Select(t => t.DrawDown).ToList());
 
 			dynamic AllTradeNumbers = new List<double>();
-			((List<double>) AllTradeNumbers).AddRange(((List<Trade>) Trades).Select(t => (double) t.Id).ToList());
+			((List<double>) AllTradeNumbers).AddRange(((List<Trade>) Trades).Select(t => (double) t.TradeNum).ToList());
 
 			dynamic TagPoints_AllTrades = new List<TagPerPoints>();
 			((List<TagPerPoints>) TagPoints_AllTrades).AddRange(((List<Trade>) Trades).Select(t => t.GetTagPerPoints).ToList());

@@ -29,8 +29,8 @@ namespace beeAnalyzer
             ResetChart();
 
             CurrentChartType = beeAnalyzer.ChartType.DrawDown_PL;
-			Color ColoreTradeWin = MyReportCompleto._MySingleSignal_Chart_Settings.WinnerSerie_color;
-			Color ColoreTradeLoss = MyReportCompleto._MySingleSignal_Chart_Settings.LoserSerie_color;
+			Color ColoreTradeWin = MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings.WinnerSerie_color;
+			Color ColoreTradeLoss = MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings.LoserSerie_color;
 
 			// Serie vincenti : vado ad inserire le serie di punti da riportare nel grafico
 			List<double> oTradesListPercProfit = new List<double>();
@@ -200,7 +200,7 @@ namespace beeAnalyzer
 			List<double> oTradesListPercAll = new List<double>();
 			// Uses every trade, open or closed, so all four lists below share the same index for
 			// each trade.
-			oTradesListPercAll.AddRange(oTrades.Select(t => t._Profit_Relative_Perc).ToList());
+			oTradesListPercAll.AddRange(oTrades.Select(t => t.PercProfitTrade).ToList());
 			List<int> oTradesListTickCompleteAll = new List<int>();
 			oTradesListTickCompleteAll.AddRange(oTrades.Select(t => t._Profit_Relative_TickComplete).ToList());
 			List<TagPerPoints> oTradesListPointsCompleteAll = new List<TagPerPoints>();

@@ -68,10 +68,10 @@ namespace beeAnalyzer
 
 			GridFooter obj = panel1.Footer;
 
-			string item2 = "Trades:    " + Tools.HtmlFormat(10, num2.ToString(), Color.Empty, true, Tools.TextAlignment.Left);
-			string item3 = "Trades Per Day:  " + Tools.HtmlFormat(10, value.ToString(), Color.Empty, true, Tools.TextAlignment.Left);
-			string item4 = "Net Profit:  " + Tools.HtmlFormat(10, NumberFormatting.DoubleToString(num, "F2", DoubleToStringNaNSymbol.NA), (num > 0.0) ? Color.Empty : Color.Red, true, Tools.TextAlignment.Left);
-			string item6 = "Abs Equity MaxEquityRunUp:  " + Tools.HtmlFormat(10, num3.ToString("F0"), Color.Empty, true, Tools.TextAlignment.Left);
+			string item2 = "Trades:    " + Tools.FormatAlignedText(10, num2.ToString(), Color.Empty, true, Tools.TextAlignment.left);
+			string item3 = "Trades Per Day:  " + Tools.FormatAlignedText(10, value.ToString(), Color.Empty, true, Tools.TextAlignment.left);
+			string item4 = "Net Profit:  " + Tools.FormatAlignedText(10, Tools.DoubleToString(num, "F2", DoubleToStringNaNSymbol.NA), (num > 0.0) ? Color.Empty : Color.Red, true, Tools.TextAlignment.left);
+			string item6 = "Abs Equity MaxEquityRunUp:  " + Tools.FormatAlignedText(10, num3.ToString("F0"), Color.Empty, true, Tools.TextAlignment.left);
 			obj.Text = item2 + item3 + item4 + item6;
 		}
 
@@ -97,7 +97,7 @@ namespace beeAnalyzer
 				{
 					// Both ends are inclusive, and num counts positions in the Trades list, not
 					// grid rows.
-					if (DateTime.Compare(StartDate, ((Trade)trade).EntryDate) <= 0 && DateTime.Compare(((Trade)trade).EntryDate, End_date) <= 0)
+					if (DateTime.Compare(StartDate, ((Trade)trade).StartDate) <= 0 && DateTime.Compare(((Trade)trade).StartDate, End_date) <= 0)
 					{
 						list.Add(num);
 						if (!flag)

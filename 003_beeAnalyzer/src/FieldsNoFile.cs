@@ -14,7 +14,6 @@ namespace beeAnalyzer
 {
     public partial class BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari
     {
-        internal MyChart Chart1;
         internal GraphDimensions GraphDimension;
         internal System.Windows.Forms.Button Ⴄ;
         internal MyChart Ⴈ;
@@ -39,7 +38,6 @@ namespace beeAnalyzer
         internal System.Windows.Forms.Button buttonChartSettings;
         internal DevComponents.DotNetBar.ButtonX buttonExportSeries;
         internal DevComponents.DotNetBar.ButtonX buttonGenerator;
-        internal MyChart chartMain;
         internal ButtonX Ⴈ;
         internal List<string> ႨႨ;
         internal MyChart Ⴍ;

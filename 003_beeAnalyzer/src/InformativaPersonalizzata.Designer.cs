@@ -12,7 +12,7 @@ using beeUI;
 namespace beeAnalyzer
 {
     [Microsoft.VisualBasic.CompilerServices.DesignerGenerated()]
-    public class InformativaPersonalizzata : DevComponents.DotNetBar.Metro.MetroForm
+    public partial class InformativaPersonalizzata : DevComponents.DotNetBar.Metro.MetroForm
     {
         // Il form esegue l'override del metodo Dispose per pulire l'elenco dei componenti.
         [DebuggerNonUserCode()]

@@ -341,10 +341,10 @@ namespace ႷႷ
 
     internal sealed partial class ႼႥ
     {
-        // the value as text, or the symbol's name for NaN (the plain pieces write DoubleToStringNaNSymbol.NA.ToString())
+        // the obfuscated name of Tools.DoubleToString
         internal static string Ⴗ(double value, string format, beeAnalyzer.DoubleToStringNaNSymbol nanSymbol)
         {
-            return double.IsNaN(value) ? nanSymbol.ToString() : value.ToString(format);
+            return beeAnalyzer.Tools.DoubleToString(value, format, nanSymbol);
         }
     }
 }

@@ -75,10 +75,10 @@ namespace beeAnalyzer
                 area.CursorY.LineColor = settings.Text_color;
 
                 //settings of  axis
-                SetAxisColors(area.AxisX, settings.Grid_color, settings.Text_color);
-                SetAxisColors(area.AxisY, settings.Grid_color, settings.Text_color);
-                SetAxisColors(area.AxisX2, settings.Grid_color, settings.Text_color);
-                SetAxisColors(area.AxisY2, settings.Grid_color, settings.Text_color);
+                ApplyAxisColors(area.AxisX, settings.Grid_color, settings.Text_color);
+                ApplyAxisColors(area.AxisY, settings.Grid_color, settings.Text_color);
+                ApplyAxisColors(area.AxisX2, settings.Grid_color, settings.Text_color);
+                ApplyAxisColors(area.AxisY2, settings.Grid_color, settings.Text_color);
             }
             //legend settings
             foreach (Legend legend in ch.Legends)
@@ -95,8 +95,8 @@ namespace beeAnalyzer
                 serie.LabelForeColor = settings.Text_color;
             }
 
-            // RadioBar is given the chart and the text colour only.
-            RadioBar(ch, settings.Text_color);
+            // ApplyTitleColors is given the chart and the text colour only.
+            ApplyTitleColors(ch, settings.Text_color);
 
             //serie 1 color changing 
             if (ch.Series.Count > 0)

@@ -57,12 +57,12 @@ namespace beeAnalyzer
                 chartArea.AxisY.MajorGrid.LineDashStyle = ChartDashStyle.Dot;
                 chartArea.CursorX.LineColor = settings.Text_color;
                 chartArea.CursorY.LineColor = settings.Text_color;
-                // Runs after the direct colour assignments above, so any colour that setAxixStyle
+                // Runs after the direct colour assignments above, so any colour that ApplyAxisColors
                 // sets on the same axis parts is the one that remains.
-                setAxixStyle(chartArea.AxisX, settings.Grid_color, settings.Text_color);
-                setAxixStyle(chartArea.AxisY, settings.Grid_color, settings.Text_color);
-                setAxixStyle(chartArea.AxisX2, settings.Grid_color, settings.Text_color);
-                setAxixStyle(chartArea.AxisY2, settings.Grid_color, settings.Text_color);
+                ApplyAxisColors(chartArea.AxisX, settings.Grid_color, settings.Text_color);
+                ApplyAxisColors(chartArea.AxisY, settings.Grid_color, settings.Text_color);
+                ApplyAxisColors(chartArea.AxisX2, settings.Grid_color, settings.Text_color);
+                ApplyAxisColors(chartArea.AxisY2, settings.Grid_color, settings.Text_color);
             }
 
             // LEGENDA...
@@ -80,7 +80,7 @@ namespace beeAnalyzer
                 serie.LabelForeColor = settings.Text_color;
             }
 
-            setLegendBorderColor(chart, settings.Text_color);
+            ApplyTitleColors(chart, settings.Text_color);
             // Guards against indexing Series[0] on a chart with no series, which would throw; with
             // no series, no series colour is applied.
             if (chart.Series.Count > 0)

@@ -178,14 +178,14 @@ namespace beeAnalyzer
             string text = BackTestReport_AGGREGATE_Weekly.ႣႣ(1, null, 18, 1061735881);
             // Any alignment other than Left swaps the opening part and adds a closing part after
             // the colour template.
-            if (align != TextAlignment.Left)
+            if (align != TextAlignment.left)
             {
                 text = BackTestReport_Summary.ႳႳ(0, 1568489732, typeof(Lingua));
             }
             text = text + (webTag == Color.Empty
                 ? BackTestReport_AGGREGATE_Weekly.ႣႣ(5, null, 24, 1061735611)
                 : BackTestReport_AGGREGATE_Weekly.ႣႣ(1, null, 27, 1061735622));
-            if (align != TextAlignment.Left)
+            if (align != TextAlignment.left)
             {
                 text = text + BackTestReport_AGGREGATE_Weekly.ႣႣ(4, null, 26, 1061735549);
             }

@@ -129,12 +129,12 @@ namespace beeAnalyzer
 				chartArea.CursorX.LineColor = settings.Text_color;
 				chartArea.CursorY.LineColor = settings.Text_color;
 
-				// SetAxisColors runs after the per-axis assignments above, so any values it sets
+				// ApplyAxisColors runs after the per-axis assignments above, so any values it sets
 				// take precedence over them.
-				SetAxisColors(chartArea.AxisX, settings.Grid_color, settings.Text_color);
-				SetAxisColors(chartArea.AxisY, settings.Grid_color, settings.Text_color);
-				SetAxisColors(chartArea.AxisX2, settings.Grid_color, settings.Text_color);
-				SetAxisColors(chartArea.AxisY2, settings.Grid_color, settings.Text_color);
+				ApplyAxisColors(chartArea.AxisX, settings.Grid_color, settings.Text_color);
+				ApplyAxisColors(chartArea.AxisY, settings.Grid_color, settings.Text_color);
+				ApplyAxisColors(chartArea.AxisX2, settings.Grid_color, settings.Text_color);
+				ApplyAxisColors(chartArea.AxisY2, settings.Grid_color, settings.Text_color);
 			}
 
 			foreach (Legend legend in chart.Legends)
@@ -149,7 +149,7 @@ namespace beeAnalyzer
 				series.LabelForeColor = settings.Text_color;
 			}
 
-			ApplyTextColor(chart, settings.Text_color);
+			ApplyTitleColors(chart, settings.Text_color);
 
 			if (chart.Series.Count > 0)
 			{
