@@ -22,4 +22,11 @@ namespace galdaLio.Strategies
         public bool ShowRiskRewardInformation { get; set; }
         public bool DisplayToolTipInfo { get; set; }
     }
+
+    // The flag 052's ctlComparisonPayoff (.5) reads to put the payoff at the spot and forward markers; no file here holds it
+    // and nothing sets it, so the markers sit at zero.
+    public partial class PayoffChartTemplate
+    {
+        public bool DisplayFlag { get; set; }
+    }
 }

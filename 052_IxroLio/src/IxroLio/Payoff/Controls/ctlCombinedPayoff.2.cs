@@ -241,7 +241,7 @@ namespace IxroLio.Payoff.Controls
 
         protected override void INT_FullRedraw()
         {
-            if (isDirty.CompareExchange(false, true) == false)
+            if (isDirty.TestAndSet(false, true) == false)
                 return;
 
             try

@@ -9,6 +9,7 @@ using IxroLio.UI;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using PayoffResources = IxroLio.Payoff.Resources.ctlSimplePayoff;
 
 
 namespace IxroLio.Payoff.Controls
@@ -61,7 +62,7 @@ namespace IxroLio.Payoff.Controls
                     var underlying = item.Value?.MainUnderlying;
                     if (underlying == null) { continue; }
 
-                    DateTime dtmNewExpiry = item.Value.ExpiryMin();
+                    DateTime dtmNewExpiry = item.Value.GetPreferredExpiryDateTime();
                     if (dtmNewExpiry >= dtmFirstExpiry) { continue; }
                     dtmFirstExpiry = dtmNewExpiry;
                 }
@@ -78,7 +79,7 @@ namespace IxroLio.Payoff.Controls
                         var underlying = item.Value?.MainUnderlying;
                         if (underlying == null) { continue; }
 
-                        DateTime dtmNewExpiry = item.Value.ExpiryMin();
+                        DateTime dtmNewExpiry = item.Value.GetPreferredExpiryDateTime();
 
                         if (dtmNewExpiry >= dtmMaxExpiry) { continue; }
                         dtmMaxExpiry = dtmNewExpiry;
@@ -109,7 +110,7 @@ namespace IxroLio.Payoff.Controls
                         }
                     }
 
-                    double dblUnderlyingPrice = underlying.GetNetPrice(dtmPayoff, dtmStrategyExpiry, underlying.GetProfitLossValue(ProfitLossPrice.LAST));
+                    double dblUnderlyingPrice = underlying.GetNetPrice(dtmPayoff, dtmStrategyExpiry, underlying.GetProfitLossPrice(ProfitLossPrice.LAST));
                     // A price that is infinite, NaN or zero cannot scale the range, so the
                     // strategy is left out of the total.
                     if (double.IsInfinity(dblUnderlyingPrice)) { continue; }
@@ -131,16 +132,16 @@ namespace IxroLio.Payoff.Controls
                     // so one underlying can cover a wider or narrower range than the others.
                     if (this.portfolioData.UseBondsDeltaRatio)
                     {
-                        double dblRatio = underlying.BondsDeltaRatio;
+                        double dblRatio = underlying.BondsDeltaRatioCalculated;
                         if (dblRatio.IsValidPrice())
                         {
                             dblMinX *= dblRatio;
                             dblMaxX *= dblRatio;
                         }
                     }
-                    if (this.portfolioData.UseCorrelation)
+                    if (this.portfolioData.UseCorrelationForMontecarloResults)
                     {
-                        double dblCorrelation = this.portfolioData.GetCorrelation(underlying.Name);
+                        double dblCorrelation = this.portfolioData.GetCorrelationValueForUnderlying(underlying.Name);
                         if (Math.Abs(dblCorrelation).IsValidPrice())
                         {
                             dblMinX *= dblCorrelation;

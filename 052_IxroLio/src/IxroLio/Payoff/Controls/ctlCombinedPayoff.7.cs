@@ -159,7 +159,7 @@ namespace IxroLio.Payoff.Controls
 
 			// NaN, infinite and other non-normal values leave the label as it is, so it is not
 			// given a profit or loss colour.
-			if (!_amount.IsNormalNumber())
+			if (!_amount.IsFinite())
 				return;
 
 			// The test is against double.Epsilon, so zero and every negative amount take the

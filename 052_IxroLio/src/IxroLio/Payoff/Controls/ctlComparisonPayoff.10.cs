@@ -20,13 +20,13 @@ public partial class ctlComparisonPayoff : AbstractPartControl
         if (exposure.IsDragging) return;
 
         bool size = false;
-        size |= PayoffColorSettingsPanel.GetRedrawMode<StrategyContext>(strategy, '\u00BE', '\u00AA') == StrategyRedrawMode.Lazy;
+        size |= PayoffColorSettingsPanel.GetRedrawMode<StrategyContext>(strategy, '\u00BE', '\u00AA') == StrategyRedrawMode.FULL;
         if (strategyContexts != null)
         {
             foreach (StrategyContext context in strategyContexts)
             {
                 if (context != null)
-                    size |= PayoffColorSettingsPanel.GetRedrawMode<StrategyContext>(context, '\u0334', '\u0320') == StrategyRedrawMode.Lazy;
+                    size |= PayoffColorSettingsPanel.GetRedrawMode<StrategyContext>(context, '\u0334', '\u0320') == StrategyRedrawMode.FULL;
             }
         }
 

@@ -189,7 +189,7 @@ namespace IxroLio.Payoff.Controls
                 // Entries that are null or have no PayoffData add nothing to the range.
                 if (PayOffStrategy is StrategyContext _Strategy)
                 {
-                    if (_Strategy.PayoffData is PayoffData data)
+                    if (_Strategy.Payoff is PayoffData data)
                     {
                         xMin = Math.Min(xMin, data.XMin);
                         xMax = Math.Max(xMax, data.XMax);

@@ -11,7 +11,7 @@ namespace IxroLio.Payoff.Controls
         /// </summary>
         private void RefreshChart()
         {
-            RefreshAll();
+            ProcessSignals();
         }
 
         /// <summary>

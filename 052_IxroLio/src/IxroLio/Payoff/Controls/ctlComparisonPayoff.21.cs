@@ -126,15 +126,15 @@ namespace IxroLio.Payoff.Controls
             {
                 // When Filter rejects the main picker, no layout is applied and none of the
                 // pickers are touched.
-                if (!Filter(Owner.exposure.MainComboBox))
+                if (!Filter(Owner.exposure.PeriodComboBox))
                     return;
 
                 frmComparisonPayoffSettings.ApplyControlLayout(Owner.controlsPanel, SettingIndex, 523, 'ɦ');
-                ApplyAction(Owner.exposure.MainComboBox);
+                ApplyAction(Owner.exposure.PeriodComboBox);
                 ApplyAction(Owner.strategyComboBox);
                 ApplyAction(Owner.StrategyComboBox);
                 ApplyAction(Owner.expiryComboBox);
-                ApplyAction(Owner.exposure.SecondaryComboBox);
+                ApplyAction(Owner.exposure.SymbolComboBox);
             }
         }
 

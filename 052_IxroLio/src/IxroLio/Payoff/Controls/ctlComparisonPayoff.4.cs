@@ -27,9 +27,9 @@ namespace IxroLio.Payoff.Controls
                 // below skips them.
                 DateTime[] expiries = new DateTime[5];
                 if (strategyContexts != null && strategyContexts.Count >= 4)
-                for (int i = 0; i < 4; i++) if (strategyContexts[i] != null) expiries[i] = strategyContexts[i].option1.GetExpiryToDate(today); else expiries[i] = DateTime.MinValue;
+                for (int i = 0; i < 4; i++) if (strategyContexts[i] != null) expiries[i] = strategyContexts[i].GetFirstOptionsExpiry(today); else expiries[i] = DateTime.MinValue;
 
-                expiries[4] = strategy.option1.GetExpiryToDate(today);
+                expiries[4] = strategy.GetFirstOptionsExpiry(today);
 
                 for (int i = 0; i < 5; i++)
                 {

@@ -49,7 +49,7 @@ namespace IxroLio.Payoff.Controls
         ApplyToStrategies(strategy, strategyContexts);
 
         double start = lastPrice;
-        double end = exposure.UpperPrice;
+        double end = exposure.CursorValue;
 
         if (!IsWithinBounds(ref start, ref end))
         {
@@ -90,9 +90,9 @@ namespace IxroLio.Payoff.Controls
         string currencySymbol = strategy.CurrencySymbol;
 
         CurrencyDescription currency = null;
-        if (under.SymbolSelection != null)
+        if (under.Symbol != null)
         {
-          if (!SymbolManagerConnector.Connection.currencies.TryGetValue(under.SymbolSelection.CurrencyID, out currency))
+          if (!SymbolManagerConnector.Connection.currencies.TryGetValue(under.Symbol.CurrencyID, out currency))
           {
             currency = null;
           }
@@ -118,7 +118,7 @@ namespace IxroLio.Payoff.Controls
         if (strategy != null)
         {
           finalExpiry = ResolveDate(strategy, calculator.Maturity, nearestExpiry);
-          SetExpiryDate(exposure.MainExpiryComboBox, finalExpiry);
+          SetExpiryDate(exposure.PeriodComboBox, finalExpiry);
           PayoffChartData actualChartPayoff = strategy.GetPayoffChartData(start, end, 750, ref finalExpiry, ref now, ref finalExpiry, true, true,
             strategy.PayoffTemplate?.SyncAtNow ?? true) as PayoffChartData;
           rightPayoff = actualChartPayoff?.AtExpiry;
@@ -200,7 +200,7 @@ namespace IxroLio.Payoff.Controls
           if (list[3] != null)
           {
             finalExpiry = ResolveDate(list[3], calculator.Delivery, nearestExpiry);
-            SetExpiryDate(exposure.FourthExpiryComboBox, finalExpiry);
+            SetExpiryDate(exposure.SymbolComboBox, finalExpiry);
             PayoffChartData chartData = list[3].GetPayoffChartData(start, end, 750, ref finalExpiry, ref now, ref finalExpiry, true, true,
               list[3].PayoffTemplate?.SyncAtNow ?? true) as PayoffChartData;
             left4 = chartData?.AtExpiry;
@@ -252,7 +252,7 @@ namespace IxroLio.Payoff.Controls
         Tuple<double, double> spotPoint = null;
         Tuple<double, double> forwardPoint = null;
 
-        double spot = under.GetProfitLossValue(ProfitLossPrice.LAST);
+        double spot = under.GetProfitLossPrice(ProfitLossPrice.LAST);
         // The spot marker is only created for a positive spot inside the plotted span. The forward
         // logic below still starts from this spot even when no marker is made.
         if (spot > double.Epsilon && spot >= start && spot <= end)
@@ -271,17 +271,17 @@ namespace IxroLio.Payoff.Controls
         bool parityFlag = true;
 
         if (settings.MoneynessMode.IsParityCalculatorUsed()
-            && under.TryGetPutCallParity(under.GetTradingClassName(nearestExpiry) as string, finalExpiry, ref parity, ref parityFlag)
+            && under.GetPutCallParity(under.GetTradingClassAtExpiry(nearestExpiry) as string, finalExpiry, out parity, out parityFlag)
             && parity != null)
         {
           // In what-if mode the forward is spot less the parity basis, skipped when the basis is
           // infinite or NaN. Otherwise the parity price is used only when the result is valid. If
           // neither applies, forward stays equal to spot.
-          if (settings.WhatIf)
+          if (settings.MoneynessMode == StrategyMoneynessMode.THEORETICAL_DIVIDENDS)
           {
-            if (!double.IsInfinity(parity.Basis) && !double.IsNaN(parity.Basis))
+            if (!double.IsInfinity(parity.TheoreticalDividends) && !double.IsNaN(parity.TheoreticalDividends))
             {
-              forward -= parity.Basis;
+              forward -= parity.TheoreticalDividends;
             }
           }
           else if (parity.IsValid)
@@ -291,7 +291,7 @@ namespace IxroLio.Payoff.Controls
         }
         else
         {
-          forward = under.GetUnderlyingNetPrice(now, nearestExpiry, spot);
+          forward = under.GetNetPrice(now, nearestExpiry, spot);
         }
 
         // The forward is only marked when it differs from spot by at least one tick and lies
@@ -385,7 +385,7 @@ namespace IxroLio.Payoff.Controls
             && ((BarSerieInterface)strategy.UserDefinedMainUnderlying.HistoricalData).Count >= StdDevDays)
         {
           TaSdkField closes = new TaSdkField(((BarSerieInterface)strategy.UserDefinedMainUnderlying.HistoricalData).GetCloseAsList(-1));
-          TaSdkField deviation = TASDK.StandardDeviation(closes, StdDevDays, StdDevDeviations, 1) as TaSdkField;
+          TaSdkField deviation = TechnicalAnalysis.StandardDeviation(closes, StdDevDays, StdDevDeviations, 1) as TaSdkField;
 
           if (deviation != null && deviation.Data != null && deviation.DataLength > 0)
           {

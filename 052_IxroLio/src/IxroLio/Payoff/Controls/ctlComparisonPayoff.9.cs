@@ -63,13 +63,13 @@ namespace IxroLio.Payoff.Controls
                 string retValFormat = calculator.Notes;
                 string yScalesFormat = calculator.Description;
 
-                calculator.Label;
+                _ = calculator.Label;
 
                 var priceRange = calculator.PriceRange as Tuple<double, double>;
                 var returnRange = calculator.ReturnRange as Tuple<double, double>;
 
                 double minX = lastPrice;
-                double maxX = exposure.MaxPrice;
+                double maxX = exposure.CursorValue;
 
                 if (!IsWithinBounds(ref minX, ref maxX))
                 {
@@ -113,24 +113,24 @@ namespace IxroLio.Payoff.Controls
                 // is inserted last and sits above the others.
                 payoffChart.Series.Remove(secondarySeries);
 
-                payoffChart.Series.Remove(exposure.ImpliedVolatilitySeries);
+                payoffChart.Series.Remove(exposure.NetSeries);
 
-                payoffChart.Series.Remove(exposure.DeltaSeries);
+                payoffChart.Series.Remove(exposure.AggregateSeries);
 
                 payoffChart.Series.Remove(exposure.GammaSeries);
 
                 Series highlighedMC = null;
 
-                switch (exposure.HighlightedIndex)
+                switch (exposure.ActiveIndex)
                 {
                     case 0:
                         highlighedMC = secondarySeries;
                         break;
                     case 1:
-                        highlighedMC = exposure.ImpliedVolatilitySeries;
+                        highlighedMC = exposure.NetSeries;
                         break;
                     case 2:
-                        highlighedMC = exposure.DeltaSeries;
+                        highlighedMC = exposure.AggregateSeries;
                         break;
                     case 3:
                         highlighedMC = exposure.GammaSeries;
@@ -147,14 +147,14 @@ namespace IxroLio.Payoff.Controls
                     payoffChart.Series.Insert(indexIncrement++, secondarySeries);
                 }
 
-                if (highlighedMC != exposure.ImpliedVolatilitySeries)
+                if (highlighedMC != exposure.NetSeries)
                 {
-                    payoffChart.Series.Insert(indexIncrement++, exposure.ImpliedVolatilitySeries);
+                    payoffChart.Series.Insert(indexIncrement++, exposure.NetSeries);
                 }
 
-                if (highlighedMC != exposure.DeltaSeries)
+                if (highlighedMC != exposure.AggregateSeries)
                 {
-                    payoffChart.Series.Insert(indexIncrement++, exposure.DeltaSeries);
+                    payoffChart.Series.Insert(indexIncrement++, exposure.AggregateSeries);
                 }
 
                 if (highlighedMC != exposure.GammaSeries)
@@ -167,14 +167,14 @@ namespace IxroLio.Payoff.Controls
                     payoffChart.Series.Insert(indexIncrement++, highlighedMC);
                 }
 
-                exposure.PayoffSeries.Enabled = PayoffColorSettingsPanel.GetDisplayFlag(PayoffTemplateControl.GetPayoffTemplate(strategy, 605, 618), 'D', '\u0012');
+                exposure.PriceSeries.Enabled = PayoffColorSettingsPanel.GetDisplayFlag(PayoffTemplateControl.GetPayoffTemplate(strategy, 605, 618), 'D', '\u0012');
 
-                if (exposure.PayoffSeries.Enabled)
+                if (exposure.PriceSeries.Enabled)
                 {
-                    ctlXHistoryRiskReward.SetDataPointBorderColors(exposure.PayoffSeries, ctlSimplePayoff.GetPayoffChartColor(PayoffTemplateControl.GetPayoffTemplate(strategy, 412, 427), '\u01E5', '\u01C3'), 800, 861);
-                    ctlXHistoryRiskReward.SetDataPointColors(exposure.PayoffSeries, Color.FromArgb(32, ctlSimplePayoff.GetPayoffChartColor(PayoffTemplateControl.GetPayoffTemplate(strategy, 736, 727), '\u01DD', '\u01FB')), '\u0010', 16);
+                    ctlXHistoryRiskReward.SetDataPointBorderColors(exposure.PriceSeries, ctlSimplePayoff.GetPayoffChartColor(PayoffTemplateControl.GetPayoffTemplate(strategy, 412, 427), '\u01E5', '\u01C3'), 800, 861);
+                    ctlXHistoryRiskReward.SetDataPointColors(exposure.PriceSeries, Color.FromArgb(32, ctlSimplePayoff.GetPayoffChartColor(PayoffTemplateControl.GetPayoffTemplate(strategy, 736, 727), '\u01DD', '\u01FB')), '\u0010', 16);
 
-                    PlotCurvePoints(exposure.PayoffSeries, calculator.priceCache, minX, maxX);
+                    PlotCurvePoints(exposure.PriceSeries, calculator.priceCache, minX, maxX);
 
                     StrategyContext.Properties selectedGreek = ColorSettingsPanel.GetSelectedGreek(PayoffTemplateControl.GetPayoffTemplate(strategy, 221, 234), 294, '\u0141');
                     string greekName = selectedGreek.ToString();
@@ -185,9 +185,9 @@ namespace IxroLio.Payoff.Controls
                     payoffChart.ChartAreas[0].AxisY.Title = string.IsNullOrEmpty(currency) ? greekName : string.Format(frmComparisonPayoffSettings.DecodeString(null, 1854201002, 3), greekName, currency);
                 }
 
-                if (exposure.SpotMenuItem.Checked)
+                if (exposure.ResetMenuItem.Checked)
                 {
-                    PlotCurvePoints(exposure.SpotSeries, calculator.spotPriceCache, minX, maxX);
+                    PlotCurvePoints(exposure.CallSeries, calculator.spotPriceCache, minX, maxX);
 
                     MetroColorGeneratorParameters colorParameters = ctlChartsCompound.GetMetroColorParameters('\u028C', 758);
 
@@ -199,24 +199,24 @@ namespace IxroLio.Payoff.Controls
 
                     // A highlighted curve passes its colour to the spot series, overriding the
                     // colour chosen by luminance.
-                    switch (exposure.HighlightedIndex)
+                    switch (exposure.ActiveIndex)
                     {
                         case 0:
                             color = secondarySeries.Color;
                             break;
                         case 1:
-                            color = exposure.ImpliedVolatilitySeries.Color;
+                            color = exposure.NetSeries.Color;
                             break;
                         case 2:
-                            color = exposure.DeltaSeries.Color;
+                            color = exposure.AggregateSeries.Color;
                             break;
                         case 3:
                             color = exposure.GammaSeries.Color;
                             break;
                     }
 
-                    ctlXHistoryRiskReward.SetDataPointColors(exposure.SpotSeries, color, '\u00B0', 176);
-                    ctlXHistoryRiskReward.SetDataPointBorderColors(exposure.SpotSeries, color, 824, 837);
+                    ctlXHistoryRiskReward.SetDataPointColors(exposure.CallSeries, color, '\u00B0', 176);
+                    ctlXHistoryRiskReward.SetDataPointBorderColors(exposure.CallSeries, color, 824, 837);
                 }
 
                 if (mainStrategyItem.Checked)
@@ -224,22 +224,22 @@ namespace IxroLio.Payoff.Controls
                     PlotCurvePoints(primarySeries, calculator.volatilityCache, minX, maxX);
                 }
 
-                if (exposure.GreeksMenuItem.Checked)
+                if (exposure.CopyMenuItem.Checked)
                 {
                     PlotCurvePoints(secondarySeries, calculator.greeksCache, minX, maxX);
                 }
 
                 if (copyMenuItem.Checked)
                 {
-                    PlotCurvePoints(exposure.ImpliedVolatilitySeries, calculator.impliedVolatilityCache, minX, maxX);
+                    PlotCurvePoints(exposure.NetSeries, calculator.impliedVolatilityCache, minX, maxX);
                 }
 
-                if (exposure.DeltaMenuItem.Checked)
+                if (exposure.SaveMenuItem.Checked)
                 {
-                    PlotCurvePoints(exposure.DeltaSeries, calculator.deltaCache, minX, maxX);
+                    PlotCurvePoints(exposure.AggregateSeries, calculator.deltaCache, minX, maxX);
                 }
 
-                if (exposure.GammaMenuItem.Checked)
+                if (exposure.ZoomMenuItem.Checked)
                 {
                     PlotCurvePoints(exposure.GammaSeries, calculator.gammaCache, minX, maxX);
                 }
@@ -248,7 +248,7 @@ namespace IxroLio.Payoff.Controls
                 // nothing.
                 if (priceRange != null && priceRange.Item1 >= minX && priceRange.Item1 <= maxX)
                 {
-                    exposure.PriceRangeSeries.Points.AddXY(priceRange.Item1, priceRange.Item2);
+                    exposure.PutSeries.Points.AddXY(priceRange.Item1, priceRange.Item2);
                 }
 
                 if (returnRange != null && returnRange.Item1 >= minX && returnRange.Item1 <= maxX)
@@ -263,27 +263,27 @@ namespace IxroLio.Payoff.Controls
                 // Each per-security curve family is gathered only when its main curve and its
                 // per-security option are both checked. A security can appear more than once here,
                 // because several caches may share it as a key.
-                if (mainStrategyItem.Checked && exposure.SpotBySecurityMenuItem.Checked)
+                if (mainStrategyItem.Checked && exposure.ExportMenuItem.Checked)
                 {
                     securities.AddRange(calculator.spotPriceCacheBySecurity.Keys);
                 }
 
-                if (exposure.GreeksMenuItem.Checked && exportMenuItem.Checked)
+                if (exposure.CopyMenuItem.Checked && exportMenuItem.Checked)
                 {
                     securities.AddRange(calculator.curvesBySecurity.Keys);
                 }
 
-                if (copyMenuItem.Checked && exposure.PayoffsBySecurityMenuItem.Checked)
+                if (copyMenuItem.Checked && exposure.PrintMenuItem.Checked)
                 {
                     securities.AddRange(calculator.payoffsBySecurity.Keys);
                 }
 
-                if (exposure.DeltaMenuItem.Checked && contextMenuItem.Checked)
+                if (exposure.SaveMenuItem.Checked && contextMenuItem.Checked)
                 {
                     securities.AddRange(calculator.dividendCacheBySecurity.Keys);
                 }
 
-                if (exposure.GammaMenuItem.Checked && resetMenuItem.Checked)
+                if (exposure.ZoomMenuItem.Checked && resetMenuItem.Checked)
                 {
                     securities.AddRange(calculator.scenariosBySecurity.Keys);
                 }
@@ -409,9 +409,9 @@ namespace IxroLio.Payoff.Controls
                 double monteUpperLimit = calculator.GetCachedValue();
 
                 if (this.MontecarloVisible && !double.IsNaN(monteLowerLimit) && !double.IsInfinity(monteLowerLimit))
-                    exposure.MonteCarloStripLine.IntervalOffset = monteLowerLimit;
+                    exposure.ZeroStripLine.IntervalOffset = monteLowerLimit;
                 else
-                    exposure.MonteCarloStripLine.IntervalOffset = double.NegativeInfinity;
+                    exposure.ZeroStripLine.IntervalOffset = double.NegativeInfinity;
 
                 if (this.MontecarloVisible && !double.IsNaN(monteUpperLimit) && !double.IsInfinity(monteUpperLimit))
                     lowerStripLine.IntervalOffset = monteUpperLimit;
@@ -422,9 +422,9 @@ namespace IxroLio.Payoff.Controls
                 double excursionUpperLimit = calculator.GetOffsetValue();
 
                 if (this.ExcursionVisible && !double.IsNaN(excursionLowerLimit) && !double.IsInfinity(excursionLowerLimit))
-                    exposure.ExcursionStartLine.IntervalOffset = excursionLowerLimit;
+                    exposure.SpotStripLine.IntervalOffset = excursionLowerLimit;
                 else
-                    exposure.ExcursionStartLine.IntervalOffset = double.NegativeInfinity;
+                    exposure.SpotStripLine.IntervalOffset = double.NegativeInfinity;
 
                 if (this.ExcursionVisible && !double.IsNaN(excursionUpperLimit) && !double.IsInfinity(excursionUpperLimit))
                     excursionLine.IntervalOffset = excursionUpperLimit;

@@ -26,7 +26,7 @@ namespace IxroLio.Payoff.Controls
                 // holding a previous build's values.
                 calculator.ClearAllCaches();
 
-                double _min = lastPrice, _max = exposure.strikePrice;
+                double _min = lastPrice, _max = exposure.CursorValue;
 
                 if (!IsWithinBounds(ref _min, ref _max))
                 {
@@ -67,7 +67,7 @@ namespace IxroLio.Payoff.Controls
                     var _toDate = _payoffDate;
                     var _analysisDate = _payoffDate;
 
-                    var _payoffChartData = (PayoffChartData)_context.CreatePayoffChartData(_min, _max, 750, ref _fromDate, ref _toDate, ref _analysisDate, true, true, false);
+                    var _payoffChartData = (PayoffChartData)_context.GetPayoffChartData(_min, _max, 750, ref _fromDate, ref _toDate, ref _analysisDate, true, true, false);
 
                     _atNowPayoff = _payoffChartData.AtNow;
 
@@ -78,7 +78,7 @@ namespace IxroLio.Payoff.Controls
                         _atNowPayoff = null;
                     }
 
-                    if (strategy.PayoffTemplate.ShowGreeks)
+                    if (strategy.PayoffTemplate.ShowGreek)
                     {
                         switch (strategy.PayoffTemplate.SelectedGreek)
                         {
@@ -155,7 +155,7 @@ namespace IxroLio.Payoff.Controls
                         var _spotValue = 0d;
 
                         // When greeks are hidden, a marker's y value stays 0.
-                        if (strategy.PayoffTemplate.ShowGreeks)
+                        if (strategy.PayoffTemplate.ShowGreek)
                         {
                             _spotValue = InterpolateValue(_spotPrice, _min, _max, _selectedCurve);
                         }
@@ -165,23 +165,23 @@ namespace IxroLio.Payoff.Controls
 
                     var _netPrice = _spotPrice;
 
-                    if (_context.Settings.MoneynessMode == StrategyMoneynessMode.PutCallParity)
+                    if (_context.Settings.MoneynessMode == StrategyMoneynessMode.PUT_CALL_PARITY)
                     {
-                        var _tradingClass = _underlying.GetTradingClassName(_expDate);
+                        var _tradingClass = _underlying.GetTradingClassAtExpiry(_expDate);
                         var _parityResults = (PutCallParityResults)null;
                         var _parityFlag = true;
 
-                        if (_underlying.TryGetPutCallParity(_tradingClass, _expDate, ref _parityResults, ref _parityFlag) && _parityResults != null)
+                        if (_underlying.GetPutCallParity(_tradingClass, _expDate, out _parityResults, out _parityFlag) && _parityResults != null)
                         {
                             // In what-if mode, dividends are taken off the spot price. Otherwise
                             // the parity price replaces spot only when the parity result is valid.
-                            if (_context.Settings.WhatIf)
+                            if (_context.Settings.MoneynessMode == StrategyMoneynessMode.THEORETICAL_DIVIDENDS)
                             {
                                 // An infinite or NaN dividend is ignored so the net price stays
                                 // finite.
-                                if (!double.IsInfinity(_parityResults.Dividends) && !double.IsNaN(_parityResults.Dividends))
+                                if (!double.IsInfinity(_parityResults.TheoreticalDividends) && !double.IsNaN(_parityResults.TheoreticalDividends))
                                 {
-                                    _netPrice -= _parityResults.Dividends;
+                                    _netPrice -= _parityResults.TheoreticalDividends;
                                 }
                             }
                             else if (_parityResults.IsValid)
@@ -201,7 +201,7 @@ namespace IxroLio.Payoff.Controls
                     {
                         var _netValue = 0d;
 
-                        if (strategy.PayoffTemplate.ShowGreeks)
+                        if (strategy.PayoffTemplate.ShowGreek)
                         {
                             _netValue = InterpolateValue(_netPrice, _min, _max, _selectedCurve);
                         }
@@ -255,7 +255,7 @@ namespace IxroLio.Payoff.Controls
                     if (_strategyUnderlying != null && _strategyUnderlying.HistoricalData != null && _strategyUnderlying.HistoricalData.Count >= StdDevDays)
                     {
                         var _closes = new TaSdkField(_strategyUnderlying.HistoricalData.GetCloseAsList(-1));
-                        var stdDev = TASDK.StandardDeviation(_closes, StdDevDays, StdDevDeviations, 1) as TaSdkField;
+                        var stdDev = TechnicalAnalysis.StandardDeviation(_closes, StdDevDays, StdDevDeviations, 1) as TaSdkField;
 
                         if (stdDev != null && stdDev.Data != null && stdDev.DataLength > 0)
                         {

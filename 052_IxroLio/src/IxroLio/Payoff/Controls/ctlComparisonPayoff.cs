@@ -133,10 +133,10 @@ namespace IxroLio.Payoff.Controls
                 // no formats or redraws are touched.
                 if (!base.DesignMode && strategy != null)
                 {
-                    if (strategy.Security != null)
+                    if (strategy.MainUnderlying != null)
                     {
-                        num = (int) strategy.Security.DecimalRounding;
-                        num1 = strategy.Security.TickWidth;
+                        num = (int) strategy.MainUnderlying.PriceDecimalDigits;
+                        num1 = strategy.MainUnderlying.MinTick;
                         // A tick width of zero carries no precision, so the security's rounding is
                         // used on its own.
                         if (Math.Abs(num1) > double.Epsilon)
@@ -222,9 +222,9 @@ namespace IxroLio.Payoff.Controls
         {
             get
             {
-                if (!base.DesignMode && base.Strategy != null && base.Strategy.StrategyChart != null)
+                if (!base.DesignMode && base.Strategy != null && base.Strategy.PayoffTemplate != null)
                 {
-                    return base.Strategy.StrategyChart.ShowInfoBar;
+                    return base.Strategy.PayoffTemplate.ShowInfoBar;
                 }
                 return false;
             }
@@ -232,9 +232,9 @@ namespace IxroLio.Payoff.Controls
             {
                 if (!base.DesignMode)
                 {
-                    if (base.Strategy != null && base.Strategy.StrategyChart != null)
+                    if (base.Strategy != null && base.Strategy.PayoffTemplate != null)
                     {
-                        base.Strategy.StrategyChart.ShowInfoBar = value;
+                        base.Strategy.PayoffTemplate.ShowInfoBar = value;
                         // The info bar is shown by giving the bottom panel a height of 26 pixels
                         // and hidden by giving it a height of 0.
                         this.bottomPanel.Height = (value ? 26 : 0);

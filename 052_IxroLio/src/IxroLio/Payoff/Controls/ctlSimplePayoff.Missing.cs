@@ -18,8 +18,9 @@ namespace IxroLio.Payoff.Controls
 
     public partial class ctlChartsCompound
     {
-        // Key-switched on a ^ b: 40 (INT_FullRedraw's isSpotInvariant, which shows Titles[4]) is not pinned, so it gives 0;
-        // 36/37/38 are called from ctlXHistoryRiskReward pieces (.4, .8) that are not built.
+        // Key-switched on a ^ b; no key is pinned by its call site, so each gives 0: 40 (INT_FullRedraw's isSpotInvariant,
+        // which shows Titles[4]), 36 (ctlXHistoryRiskReward.4: tints the payoff area when above zero) and 37/38
+        // (ctlXHistoryRiskReward.8: the simulated lower/upper levels' lines).
         internal static double GetStrategyValue(StrategyContext strategy, int a, int b)
         {
             return 0d;

@@ -186,8 +186,8 @@ namespace IxroLio.Payoff.Forms
         // X and which Y shows no difference.
         internal static System.Windows.Forms.DataVisualization.Charting.Cursor GetChartCursor<T0>(T0 area, int a, char b) where T0 : ChartArea { return (a ^ b) == 123 ? area.CursorX : area.CursorY; }
 
-        // Meaning not pinned by its one caller (constructor, after BuildPayoffChart): no effect.
-        internal static void InitializeChart(Chart chart, int a, int b) { }
+        // Meaning not pinned by its callers (the payoff controls' constructors, ctlCombinedPayoff's legend paging): no effect.
+        internal static void InitializeChart<T0>(T0 chart, int a, int b) where T0 : Chart { }
     }
 
     public partial class frmPayoffTemplateSettings
@@ -233,7 +233,15 @@ namespace IxroLio.Payoff.Controls
 
     public partial class ctlComparisonPayoff
     {
-        internal static void ApplyStripLineColor<T0>(T0 stripLine, Color color, char a, char b) where T0 : StripLine { stripLine.BackSecondaryColor = color; }
+        // Key-switched on a ^ b: ctlXHistoryRiskReward.21 sets one stripe with key 118 (the half-opaque colour) and then 119
+        // (the call colour), after SetStripLineColor (its key 118) has set BackColor to the faint one. Pinned: 118 is the
+        // second colour of the stripe's VerticalCenter gradient (BackSecondaryColor). 119 (also ctlSimplePayoff.17) is not
+        // pinned: no effect.
+        internal static void ApplyStripLineColor<T0>(T0 stripLine, Color color, char a, char b) where T0 : StripLine
+        {
+            if ((a ^ b) == 118)
+                stripLine.BackSecondaryColor = color;
+        }
     }
 }
 

@@ -16,7 +16,7 @@ namespace IxroLio.Payoff.Forms
     using System.Windows.Forms;
     using Charting = System.Windows.Forms.DataVisualization.Charting;
 
-    public class ctlPayoffTemplateGammaExposure : UserControl, IPayoffSettingsView
+    public partial class ctlPayoffTemplateGammaExposure : UserControl, IPayoffSettingsView
     {
         private IContainer components;
         private Label lblColor1;
@@ -697,7 +697,7 @@ namespace IxroLio.Payoff.Forms
         /// <summary>
         /// This is a plain holder of chart control references; it has no behaviour of its own.
         /// </summary>
-        internal sealed class ChartControls
+        internal sealed partial class ChartControls
         {
             internal ThreadSafeObject<Tuple<MouseEventArgs, double, double>> MouseState;
             internal Charting.Series PriceSeries;
