@@ -57,8 +57,6 @@ namespace Tests.StepQ23
         {
             var strategy = MakeSpread();
             strategy.PayoffTemplate.ShowAtExpiry = true;
-            // The default info bar reads StrategyContext.PropertiesTooltips, which holds no texts (not in the source).
-            strategy.PayoffTemplate.InfoBarDataSelection = PayoffChartTemplate.InfoBarData.Probability_Exercise;
             using (var form = new Form { Width = 1000, Height = 700 })
             {
                 var payoff = new ctlSimplePayoff { Dock = DockStyle.Fill };

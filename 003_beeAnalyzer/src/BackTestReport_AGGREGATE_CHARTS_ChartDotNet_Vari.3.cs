@@ -86,7 +86,7 @@ namespace beeAnalyzer
             chart.Series[0].Points.ResumeUpdates(); // ripristino
             chart.Series[0].LegendText = "";
 
-            Color vColoreWinnerSerie = modMain.ref_Variabili.MyReportCompleto.MyReportGeneralTemplate._MyAggregate_Chart_Charts_Settings.WinnerSerie_color;
+            Color vColoreWinnerSerie = MyUiController._mybaktestReportUI.MyReportCompleto.MyReportGeneralTemplate._MyAggregate_Chart_Charts_Settings.WinnerSerie_color;
             chart.Series[0].Color = vColoreWinnerSerie;
             chart.Series[0].XValueType = ChartValueType.Date;
 
@@ -123,7 +123,7 @@ namespace beeAnalyzer
             vGrafico_Custom.LegendText = "";
             vGrafico_Custom.XValueType = ChartValueType.Date;
 
-            Color vColoreLoserSerie = modMain.ref_Variabili.MyReportCompleto.MyReportGeneralTemplate._MyAggregate_Chart_Charts_Settings.LoserSerie_color;
+            Color vColoreLoserSerie = MyUiController._mybaktestReportUI.MyReportCompleto.MyReportGeneralTemplate._MyAggregate_Chart_Charts_Settings.LoserSerie_color;
             vGrafico_Custom.Color = vColoreLoserSerie;
 
             // Same index pairing as the first series: vTag_Custom must match the order of
@@ -316,9 +316,9 @@ namespace beeAnalyzer
             // Both date lists are passed so the quarter and year axis covers the months of both
             // series.
             Tools.Create_Axis_QuarterAndYears(vDate, vDate_Custom, chart.ChartAreas[0].AxisX, false);
-            Tools.Chart_Insert_TradeMarkTitle(chart, modMain.ref_Variabili.MyReportCompleto.MyReportGeneralTemplate._MyAggregate_Chart_Charts_Settings.Text_color, true, "", 20);
+            Tools.Chart_Insert_TradeMarkTitle(chart, MyUiController._mybaktestReportUI.MyReportCompleto.MyReportGeneralTemplate._MyAggregate_Chart_Charts_Settings.Text_color, true, "", 20);
             Tools.ForcaAllineamentoEtichetteGrafico(chart);
-            Tools.AssegnaNomiGrafici_OutsidaIntorno_ASincroGrafiAsseY(chart, modMain.ref_Variabili.MyReportCompleto.MyReportGeneralTemplate._MyAggregate_Chart_Charts_Settings);
+            Tools.AssegnaNomiGrafici_OutsidaIntorno_ASincroGrafiAsseY(chart, MyUiController._mybaktestReportUI.MyReportCompleto.MyReportGeneralTemplate._MyAggregate_Chart_Charts_Settings);
 
             // Applies the palette to any element still without a colour before the final redraw.
             chart.ApplyPaletteColors();

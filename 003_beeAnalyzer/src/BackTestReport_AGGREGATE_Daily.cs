@@ -40,9 +40,10 @@ namespace beeAnalyzer
             return button.Checked;
         }
 
-        internal static void ႰႰ<T0, T1>(T0 tab, T1 panel, int key1, int key2) where T0 : DevComponents.DotNetBar.SuperTabItem where T1 : DevComponents.DotNetBar.SuperTabControlPanel
+        // its one caller (the weekly report's designer) passes the panel first, then its tab
+        internal static void ႰႰ<T0, T1>(T1 panel, T0 tab, int key1, int key2) where T0 : DevComponents.DotNetBar.SuperTabItem where T1 : DevComponents.DotNetBar.SuperTabControlPanel
         {
-            tab.AttachedControl = panel;
+            panel.TabItem = tab;
         }
 
         internal static string ႰႷ<T>(ref System.DateTime date, T format, int key1, int key2) where T : class

@@ -91,9 +91,9 @@ namespace beeAnalyzer
             {
                 if (e.GridRow.Index >= 0)
                 {
-                    if (a.Count >= e.GridRow.Index)
+                    if (WeeklyAnalysisList.Count >= e.GridRow.Index)
                     {
-                        var analisi = (fenviLin.TradingObjects.WeeklyAnalysisMarketToMarket)sgSummary.PrimaryGrid.Rows[e.GridRow.Index].Tag;
+                        var analisi = (fenviLin.TradingObjects.WeeklyAnalysisMarketToMarket)tableAggregate.PrimaryGrid.Rows[e.GridRow.Index].Tag;
                         AssegnaMicrochart(DevComponents.DotNetBar.eMicroChartType.Column
                                          , BackTestReport_Summary.ႳႷ(531607878, 8, 9L)
                                          , DevComponents.DotNetBar.eMicroChartTextPosition.Bottom

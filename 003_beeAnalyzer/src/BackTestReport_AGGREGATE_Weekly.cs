@@ -42,7 +42,7 @@ namespace beeAnalyzer
             [MethodImpl(MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler<GridRowHeaderClickEventArgs> handler = ႥႥႼ;
+                EventHandler<GridRowHeaderClickEventArgs> handler = sgSummary_RowHeaderClick;
                 if (Ⴓ != null)
                     Ⴓ.RowHeaderClick -= handler;
                 Ⴓ = value;
@@ -180,7 +180,7 @@ namespace beeAnalyzer
         }
 
         public BackTestReport_AGGREGATE_Weekly(Nevron.UI.WinForm.Controls.NTreeNode MyNode, AggregatePerfomanceReport MyAggregatePerfomanceReport, ref IDynamicHelpViewer VisualizzatoreDynamicHelp, SingletonImagesManager MySingheltonImageManager)
-            : base((MyNTreeNode)MyNode, VisualizzatoreDynamicHelp)
+            : base((MyNTreeNode)MyNode, (controller)VisualizzatoreDynamicHelp)
         {
             // Load has to be wired before anything else, because the deferred calculation depends
             // on the timer it starts.
@@ -206,13 +206,13 @@ namespace beeAnalyzer
             Assegna_ALL_HandlerAControlliLabel(this);
             FORM_AggregateChart_GANTT_Settings.ႳႠ<Control>(this, 966, 1008);
 
-            a = MyAggregatePerfomanceReport._Lazy_Liste_WeeklyAnalysi.Value;
-            if (a != null)
+            WeeklyAnalysisList = MyAggregatePerfomanceReport._Lazy_Liste_WeeklyAnalysi.Value;
+            if (WeeklyAnalysisList != null)
             {
                 // Small sets are built at once and the waiting tab (SuperTabItem2) is dropped
                 // right away. Setting the flag to true after the build makes the timer tick do
                 // nothing.
-                if (a.Count < 500)
+                if (WeeklyAnalysisList.Count < 500)
                 {
                     SuperTabControl1.Tabs.Remove(SuperTabItem2);
                     SuperTabItem2.Dispose();

@@ -27,8 +27,8 @@ namespace beeAnalyzer
 
             var trades = MyStrategyPerformanceReport._Trades;
             CurrentChartType = beeAnalyzer.ChartType.RunUp_PL;
-            var winnerColor = FormsRegistry.Main.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings.WinnerSerie_color;
-            var loserColor = FormsRegistry.Main.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings.LoserSerie_color;
+            var winnerColor = MyUiController._mybaktestReportUI.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings.WinnerSerie_color;
+            var loserColor = MyUiController._mybaktestReportUI.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings.LoserSerie_color;
 
             var x = new List<double>();
             // Only LongProfit trades are taken here and only LongLoss trades for the loser lists.
@@ -228,9 +228,9 @@ namespace beeAnalyzer
 
             SetNumberDimension(GraphDimensions);
             MyUiController.CambiaStatoSwitchPerNumberDimension(GraphDimensions);
-            Tools.Chart_Insert_TradeMarkTitle(Chart1, FormsRegistry.Main.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings.Text_color, true, MyStrategyPerformanceReport.SettingsSymbolName, 32);
+            Tools.Chart_Insert_TradeMarkTitle(Chart1, MyUiController._mybaktestReportUI.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings.Text_color, true, MyStrategyPerformanceReport.SettingsSymbolName, 32);
             Tools.Chart_Prepare(Chart1);
-            Tools.Chart_ApplySettings(Chart1, FormsRegistry.Main.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings, false);
+            Tools.Chart_ApplySettings(Chart1, MyUiController._mybaktestReportUI.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings, false);
 
             // The colours are applied after Chart_ApplySettings so the configured winner and loser
             // colours are the last values set on these two series.

@@ -9,8 +9,8 @@ namespace beeAnalyzer
             this.ResetChart();
             var _trades = base.MyStrategyPerformanceReport._Trades;
             CurrentChartType = beeAnalyzer.ChartType.Maximum_Favorable_Excursion;
-            var _chartWinner_color = Globals.MainForm.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings.WinnerSerie_color;
-            var _chartLoser_color = Globals.MainForm.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings.LoserSerie_color;
+            var _chartWinner_color = MyUiController._mybaktestReportUI.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings.WinnerSerie_color;
+            var _chartLoser_color = MyUiController._mybaktestReportUI.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings.LoserSerie_color;
             {
                 var _Win = new System.Collections.Generic.List<double>();
                 (_Win as System.Collections.Generic.List<double>).AddRange((from x in _trades as System.Collections.Generic.List<fenviLin.TradingObjects.Trade> where x.Profit > 0 select x.RunUp).ToList());
@@ -127,9 +127,9 @@ namespace beeAnalyzer
             this.Chart.ChartAreas[0].AxisY.Maximum = double.NaN;
             SetNumberDimension(GraphDimensions);
             MyUiController.CambiaStatoSwitchPerNumberDimension(GraphDimensions);
-            Tools.Chart_Insert_TradeMarkTitle(this.Chart, Globals.MainForm.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings.Text_color, true, MyStrategyPerformanceReport.SettingsSymbolName, 32);
+            Tools.Chart_Insert_TradeMarkTitle(this.Chart, MyUiController._mybaktestReportUI.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings.Text_color, true, MyStrategyPerformanceReport.SettingsSymbolName, 32);
             this.Chart.InsertPeriodoTitolo();
-            this.Chart.SmartCaption(Globals.MainForm.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings, false);
+            this.Chart.SmartCaption(MyUiController._mybaktestReportUI.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings, false);
             this.Chart.Series[0].Color = _chartWinner_color;
             this.Chart.Series[1].Color = _chartLoser_color;
 

@@ -78,7 +78,7 @@ namespace beeAnalyzer
             MyChart.Series[0].Points.ResumeUpdates();
             MyChart.Series[0].Name = "Winner_NetProfit";
 
-            Color WinnerColor = GlobalObjects.MainForm.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings.WinnerSerie_color;
+            Color WinnerColor = MyUiController._mybaktestReportUI.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings.WinnerSerie_color;
             MyChart.Series[0].Color = WinnerColor;
 
             int LastWinnerPoint = MyChart.Series[0].Points.Count - 1;
@@ -112,7 +112,7 @@ namespace beeAnalyzer
             LoserSerie.Name = "Loser_NetProfit";
             LoserSerie.XValueType = ChartValueType.Date;
 
-            Color LoserColor = GlobalObjects.MainForm.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings.LoserSerie_color;
+            Color LoserColor = MyUiController._mybaktestReportUI.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings.LoserSerie_color;
             LoserSerie.Color = LoserColor;
 
             int LastLoserPoint = LoserSerie.Points.Count - 1;
@@ -304,12 +304,12 @@ namespace beeAnalyzer
             // holds only part of the months.
             Tools.Create_Axis_QuarterAndYears(dates, loserdates, MyChart.ChartAreas[0].AxisX, true);
 
-            Tools.Chart_Insert_TradeMarkTitle(MyChart, GlobalObjects.MainForm.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings.Text_color, true, MyStrategyPerformanceReport.SettingsSymbolName, 32);
+            Tools.Chart_Insert_TradeMarkTitle(MyChart, MyUiController._mybaktestReportUI.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings.Text_color, true, MyStrategyPerformanceReport.SettingsSymbolName, 32);
 
             // Resetting and then reapplying the template customisations may overwrite per-series
             // settings, which is why the series colours are assigned again afterwards.
             Tools.Chart_ResetCustomizzazioni(MyChart);
-            Tools.Chart_AssegnaCustomizzazioni(MyChart, GlobalObjects.MainForm.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings, false);
+            Tools.Chart_AssegnaCustomizzazioni(MyChart, MyUiController._mybaktestReportUI.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings, false);
 
             // Series[0] and Series[1] are the winner and loser series in the order they were added
             // above.

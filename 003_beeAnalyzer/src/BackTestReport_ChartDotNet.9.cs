@@ -27,8 +27,8 @@ namespace beeAnalyzer
             CurrentChartType = beeAnalyzer.ChartType.DrawDown;
 
             // MY SETTINGS TAKE INFORMATION FROM SETTING WORKSPACE
-            System.Drawing.Color PositiveTradesColor = SharedReportItems.CurrentReportUI.MyReportCompleto._MySingleSignal_Chart_Settings.WinnerSerie_color;
-            System.Drawing.Color NegativeTradesColor = SharedReportItems.CurrentReportUI.MyReportCompleto._MySingleSignal_Chart_Settings.LoserSerie_color;
+            System.Drawing.Color PositiveTradesColor = MyUiController._mybaktestReportUI.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings.WinnerSerie_color;
+            System.Drawing.Color NegativeTradesColor = MyUiController._mybaktestReportUI.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings.LoserSerie_color;
 
             // Winners are trades with Profit > 0; the three queries must filter identically so
             // that values, progressive numbers and tags stay index-aligned for the tag loop below.
@@ -202,11 +202,11 @@ namespace beeAnalyzer
 
             SetNumberDimension(GraphDimensions);
             MyUiController.CambiaStatoSwitchPerNumberDimension(GraphDimensions);
-            Tools.Chart_Insert_TradeMarkTitle(CH(), SharedReportItems.CurrentReportUI.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings.Text_color, true, MyStrategyPerformanceReport.SettingsSymbolName, 32);
+            Tools.Chart_Insert_TradeMarkTitle(CH(), MyUiController._mybaktestReportUI.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings.Text_color, true, MyStrategyPerformanceReport.SettingsSymbolName, 32);
             Tools.Chart_Prepare(CH());
             // Applying workspace settings can overwrite series colours, which is why winners and
             // losers get their colours again right after.
-            Tools.Chart_ApplySettings(CH(), SharedReportItems.CurrentReportUI.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings, false);
+            Tools.Chart_ApplySettings(CH(), MyUiController._mybaktestReportUI.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings, false);
 
             // Final colours are fully opaque, unlike the 200-alpha colours set at binding time.
             CH().Series[0].Color = PositiveTradesColor;
@@ -234,7 +234,7 @@ namespace beeAnalyzer
 
             // The checked and unchecked icons are written to files before the legend image cell
             // refers to the checked path.
-            Save_Icon_Checked_inFile(SharedReportItems.IconCheckedPath);
+            Save_Icon_Checked_inFile(TagPerLegendChart._file_Checked);
             Save_Icon_UnChecked_inFile(IconUncheckedPath);
 
             Tools.AddLegendLine(CH().Legends[0].CustomItems);
@@ -246,7 +246,7 @@ namespace beeAnalyzer
             LegendCell l_CheckCell = new LegendCell();
             l_CheckCell.CellType = LegendCellType.Image;
             // The band starts visible, so the toggle cell opens with the checked icon.
-            l_CheckCell.Image = SharedReportItems.IconCheckedPath;
+            l_CheckCell.Image = TagPerLegendChart._file_Checked;
 
             LegendCell l_TextCell = new LegendCell();
             l_TextCell.CellType = LegendCellType.Text;

@@ -24,8 +24,8 @@ namespace beeAnalyzer
 			var Trades = MyStrategyPerformanceReport._Trades;
 			// Records which chart is shown so later code can tell the MAE view apart.
 			CurrentChartType = beeAnalyzer.ChartType.Maximum_Adverse_Excursion;
-			Color WinnerSerieColor = MainModule.Controller.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings.WinnerSerie_color;
-			Color LoserSerieColor = MainModule.Controller.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings.LoserSerie_color;
+			Color WinnerSerieColor = MyUiController._mybaktestReportUI.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings.WinnerSerie_color;
+			Color LoserSerieColor = MyUiController._mybaktestReportUI.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings.LoserSerie_color;
 
 			dynamic Winners = new List<double>();
 			((List<double>) Winners).AddRange(((List<Trade>) Trades).Where(t => t.IsWin).Select(t => t.MaximumAdverseExcursion).ToList());
@@ -177,10 +177,10 @@ namespace beeAnalyzer
 
 			SetNumberDimension(GraphDimensions);
 			MyUiController.CambiaStatoSwitchPerNumberDimension(GraphDimensions);
-			Tools.Chart_Insert_TradeMarkTitle(GetChart(), MainModule.Controller.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings.Text_color, true, MyStrategyPerformanceReport.SettingsSymbolName, 32);
+			Tools.Chart_Insert_TradeMarkTitle(GetChart(), MyUiController._mybaktestReportUI.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings.Text_color, true, MyStrategyPerformanceReport.SettingsSymbolName, 32);
 
 			Tools.ApplyChartStyle(GetChart());
-			Tools.ApplyChartSettings(GetChart(), MainModule.Controller.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings, false);
+			Tools.ApplyChartSettings(GetChart(), MyUiController._mybaktestReportUI.MyReportCompleto.MyReportGeneralTemplate._MySingleSignal_Chart_Settings, false);
 
 			// The winner and loser colours are set again after the shared style and settings are
 			// applied, so the colours from the report settings win over whatever those calls

@@ -5,7 +5,7 @@ namespace beeAnalyzer
 {
     public partial class BackTestReport_Summary
     {
-        internal static string ႳႷ(int key1, int key2, long key3) => "";
+        internal static string ႳႷ(int key1, uint key2, long key3) => ""; // key2 unsigned: some callers pass it as uint (2U)
 
         internal static string ႳႳ(int key1, int key2, Type key3) => "";
     }

@@ -16,7 +16,10 @@ namespace galdaLio.Strategies
             ColumnHeaders = calneVo.Extensions.GetEnumValues<Properties>().Distinct()
                 .Where(p => typeof(Properties).GetField(p.ToString()).IsDefined(typeof(System.ComponentModel.DataAnnotations.DisplayAttribute), false))
                 .ToDictionary(p => p, p => p.EnumToString());
-            ColumnTooltips = new Dictionary<Properties, string>();
+            // The tooltip texts are not in the source (an encoded table): each property's tooltip is its header, as
+            // CreateGridColumns falls back to, and the chart modes with no header (052's info bar keys) get no text.
+            ColumnTooltips = calneVo.Extensions.GetEnumValues<Properties>().Distinct()
+                .ToDictionary(p => p, p => ColumnHeaders.TryGetValue(p, out string header) ? header : string.Empty);
             NumericProperties = new List<Properties>();
             SpecialColumnKeys = new List<Properties>();
         }

@@ -45,6 +45,8 @@ namespace SearchPanels
 
     internal sealed partial class SymbolSelectionForm
     {
+        // Guess: the property is not named by the call; read from the designers' property order (between the no-rows text
+        // and RowHeaderIndexOffset, a flag set to true): ReadOnly.
         internal static void SetContainerOption<T0>(T0 container, bool value, char key1, int key2) where T0 : GridContainer => container.ReadOnly = value;
     }
 
@@ -72,16 +74,21 @@ namespace SearchPanels
 
     internal sealed partial class StrategyEditorControl
     {
+        // Guess: the property is not named by the call; read from the designers' property order (after ShowCheckBox, a flag
+        // set to false): ShowDropShadow.
         internal static void ConfigureGridPanel<T0>(T0 panel, bool value, int key1, int key2) where T0 : GridPanel => panel.ShowDropShadow = value;
     }
 
     internal partial class StrategyPanel
     {
+        // Guess: the property is not named by the call; read from the designers' property order (before ShowTreeButton, a
+        // flag set to true): ShowRowGridIndex.
         internal static void ConfigureGridPanel<T0>(T0 panel, bool value, int key1, int key2) where T0 : GridPanel => panel.ShowRowGridIndex = value;
     }
 
     internal sealed partial class ReferenceLegEditor : UserControl
     {
+        // Which row height is read from the designers' property order (the last panel property, after ShowTreeButton).
         internal static void SetGridRowHeight<T0>(T0 panel, int height, int key1, char key2) where T0 : GridPanel => panel.VirtualRowHeight = height;
     }
 
@@ -103,6 +110,8 @@ namespace SearchPanels
             public CtlPayoffResultPreview ResultView => PayoffPreview;
             public int HeightPercent;
             public Color BackColor;
+            // Guess: NegativeColor is read and never set; BackColor and CommonInfoForegroundColor are set (with the theme's
+            // text colour) and never read; which of the two it is, nothing pins.
             public Color NegativeColor => BackColor;
             public Color CommonInfoForegroundColor;
             public int PropertyListWidth;
@@ -170,6 +179,8 @@ namespace IxroLio.Search.UI.DesignControls
 
     public partial class CtlPayoffResultPreview
     {
+        // Guess: the property is not named by the call; read from the designers' property order (after AllowRowHeaderResize,
+        // see CtlCollectionEditor.ConfigureGridPanel): AllowRowResize.
         internal static void SetGridPanelOptions<T0>(T0 panel, bool value, int key1, int key2) where T0 : GridPanel => panel.AllowRowResize = value;
     }
 }
