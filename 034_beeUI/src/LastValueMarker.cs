@@ -42,21 +42,7 @@ namespace beeUI
                 DataPoint last = Series.Points.LastOrDefault(p => !p.IsEmpty && p.YValues.Length > 0);
                 if (last == null)
                     return;
-                double value = last.YValues[0];
-                bool right = ForceRightAxisLabel || Series.YAxisType == AxisType.Secondary;
-                Axis axis = Series.YAxisType == AxisType.Secondary ? area.AxisY2 : area.AxisY;
-                string s = LabelFormatter != null ? LabelFormatter(value) : value.ToString(LabelFormat ?? "");
-                if (!string.IsNullOrEmpty(name))
-                    s = name + " " + s;
-                SizeF size = g.MeasureString(s, f);
-                double y = axis.ValueToPixelPosition(value) - size.Height / 2 - 1;
-                double x = right ? xoffset + plotRect.Right + 1 : xoffset + plotRect.Left - size.Width - 3;
-                Rectangle rect = new Rectangle((int)x, (int)y, (int)size.Width + 2, (int)size.Height + 2);
-                Color back = Series.Color;
-                // determine best contrasting color from the background color
-                Color fore = (0.2126 * back.R + 0.7152 * back.G + 0.0722 * back.B) < 128 ? Color.White : Color.Black;
-                g.FillRectangle(new SolidBrush(back), rect);
-                g.DrawString(s, f, new SolidBrush(fore), rect.Left + 1, rect.Top + 1);
+                Paint(g, f, plotRect, xoffset, Series.YAxisType, last.YValues[0], Series.Color);
             }
             catch { }
         }
