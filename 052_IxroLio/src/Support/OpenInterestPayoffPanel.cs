@@ -1,6 +1,7 @@
-// The open-interest page of the payoff template settings (the holder in ctlXHistoryRiskReward keeps it beside
-// its ColorSettingsPanel) and the proxy wrappers the payoff controls call on it; no file of the tree holds this
-// class. Each wrapper does what its name and arguments say; the trailing char/int arguments are obfuscation.
+// The first page of the comparison payoff settings dialog (the holder in ctlXHistoryRiskReward keeps it beside
+// its ColorSettingsPanel; its controls are in OpenInterestPayoffPanel.Controls.cs) and the proxy wrappers the payoff
+// controls call on it; no file of the tree holds this class. Each wrapper does what its name and arguments say; the
+// trailing char/int arguments are obfuscation.
 // GetPortfolioColor is not written: its four callers read four different colours under the one name.
 using System;
 using System.Drawing;
@@ -12,7 +13,7 @@ using galdaLio.Strategies;
 
 namespace Support
 {
-    internal sealed class OpenInterestPayoffPanel : UserControl
+    internal sealed partial class OpenInterestPayoffPanel : UserControl
     {
         internal static Axis[] GetChartAxes(ChartArea area, int a, int b) { return area.Axes; }
 

@@ -75,10 +75,6 @@ namespace IxroLio.Payoff.Forms
 
         // Which layout the settings index gives the controls panel is not pinned by its one caller: no effect.
         internal static void ApplyControlLayout(Control panel, int settingIndex, int a, char b) { }
-
-        // The two-argument constructor stands in the left-out Forms/frmComparisonPayoffSettings.cs (with the dialog's
-        // settings panels); until it comes in, the dialog opens empty and changes nothing. Drop this one then.
-        public frmComparisonPayoffSettings(IxroLio.Payoff.Controls.ctlComparisonPayoff payoff, DateTime preferredExpiry) { }
     }
 
     public partial class ctlPortfolioHistoryDataColors
