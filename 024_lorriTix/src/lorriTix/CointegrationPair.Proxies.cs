@@ -106,12 +106,6 @@ namespace lorriTix
         internal sealed class ColumnChooseContext
         {
         }
-
-        // frmOverspreadNotification's decoder key; ctlCointegrationResult.18.cs (left out) holds a private closure class of this
-        // name: when .18 comes in, this goes and that one becomes internal.
-        internal sealed class CalculateCompleteContext
-        {
-        }
     }
 
     internal sealed class SpreadStatistics

@@ -188,7 +188,7 @@ namespace lorriTix
                         }
                     }
 
-                    bw.WriteBinary(memStream);
+                    calneVo.LoadSave.Write(bw, memStream);
                 }
             }
         }
@@ -200,7 +200,7 @@ namespace lorriTix
 
             using (System.IO.MemoryStream memStream = new System.IO.MemoryStream())
             {
-                br.ReadBinary(memStream);
+                calneVo.LoadSave.Read(br, memStream);
                 memStream.Seek(0, System.IO.SeekOrigin.Begin);
 
                 using (System.IO.BinaryReader _br = new System.IO.BinaryReader(memStream))

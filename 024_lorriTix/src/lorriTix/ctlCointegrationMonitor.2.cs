@@ -25,14 +25,14 @@ namespace lorriTix
         private Periodicity GetPeriodicity()
         {
             return Pairs != null && Pairs.Count > 0
-                ? Pairs[0].assetPair1.dp.Periodicity
-                : Periodicity.OneMinute;
+                ? Pairs[0].AssetA.selection.Periodicity
+                : Periodicity.Minutely;
         }
 
         private int GetInterval()
         {
             return Pairs != null && Pairs.Count > 0
-                ? Pairs[0].assetPair1.dp.Interval
+                ? Pairs[0].AssetA.selection.Interval
                 : 1;
         }
 
@@ -48,7 +48,7 @@ namespace lorriTix
                     {
                         if (pair.Value.OrdersSymbol != null)
                         {
-                            IDataFeed dataFeed = (IDataFeed)pair.Value.OrdersSymbol.DataFeed;
+                            IDataFeed dataFeed = AvailableDataFeeds.GetBySymbolSelection(pair.Value.OrdersSymbol);
 
                             if (dataFeed != null)
                                 dataFeed.UnSubscribe(pair.Value.OrdersSymbol);

@@ -174,7 +174,7 @@ namespace lorriTix
 					{
 						continue;
 					}
-					if (pair.AssetA.Asset == null || pair.Actions.Asset == null)
+					if (pair.AssetA.selection == null || pair.Actions.selection == null)
 					{
 						continue;
 					}
@@ -186,17 +186,17 @@ namespace lorriTix
 						Logger.Overspread.Info("Programming error: attempting to watch a symbol multiple times" + pairID);
 						continue;
 					}
-					Tuple<ChartSelection, ChartSelection> selectionPair = new Tuple<ChartSelection, ChartSelection>(pair.AssetA.Asset, pair.Actions.Asset);
+					Tuple<ChartSelection, ChartSelection> selectionPair = new Tuple<ChartSelection, ChartSelection>(pair.AssetA.selection, pair.Actions.selection);
 					calculatedPairs.AddOrUpdate(pairID, selectionPair, (key, existing) => selectionPair);
 					// The symbol list holds each instrument only once, even when it appears in
 					// several pairs.
-					if (!symbols.Contains(pair.AssetA.Asset))
+					if (!symbols.Contains(pair.AssetA.selection))
 					{
-						symbols.Add(pair.AssetA.Asset);
+						symbols.Add(pair.AssetA.selection);
 					}
-					if (!symbols.Contains(pair.Actions.Asset))
+					if (!symbols.Contains(pair.Actions.selection))
 					{
-						symbols.Add(pair.Actions.Asset);
+						symbols.Add(pair.Actions.selection);
 					}
 					// A pair without results stays registered and its symbols stay tracked, but no
 					// live copy is started for it.
@@ -240,7 +240,7 @@ namespace lorriTix
 			// whatever pairs were added so far are still shown.
 			HideProgress();
 			Logger.Overspread.Debug("Adding finished");
-			Redraw(redrawHead: true);
+			Redraw(forced: true);
 		}
 
 		/// <summary>

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Threading;
-using beeHistorical = Historical;
 using lorriTix.Classes;
 using lorriTix.Forms;
 using lorriTix.Resources.Controls;

@@ -141,7 +141,7 @@ namespace lorriTix
 			}
 		}
 
-		private sealed class CalculateCompleteContext
+		internal sealed class CalculateCompleteContext
 		{
 			public ctlCointegrationResult Owner;
 
@@ -228,7 +228,7 @@ namespace lorriTix
 						TimeSpan timeTo = selection.FilterDataTo.TimeOfDay;
 						foreach (Bar bar in history)
 						{
-							TimeSpan timeOfDay = bar.DT.TimeOfDay;
+							TimeSpan timeOfDay = bar.Date.TimeOfDay;
 							// The window is inclusive at both ends and compares time of day only,
 							// so the date part of FilterDataFrom and FilterDataTo is ignored; if
 							// From is later than To, no bar passes.

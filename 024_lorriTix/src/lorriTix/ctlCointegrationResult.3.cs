@@ -45,7 +45,7 @@ namespace lorriTix
 		/// </summary>
 		public void GetTimeframe(out Periodicity periodicity, out int interval)
 		{
-			periodicity = Periodicity.Day;
+			periodicity = Periodicity.Daily;
 			interval = 1;
 			if (this.Pairs == null)
 			{

@@ -9,7 +9,7 @@ namespace lorriTix
     public partial class ctlCointegrationResult : UserControl
     {
         protected void ColorizeColumn(GridColumn col,
-           beeUI.GenericColumnTag.TColorizeOrder order = beeUI.GenericColumnTag.TColorizeOrder.CloserToTop, double distanceFrom = double.NaN, GridColumn col2 = null, GridColumn col3 = null, GridColumn col4 = null,
+           beeUI.GenericColumnTag.TColorizeOrder order = beeUI.GenericColumnTag.TColorizeOrder.COLORIZE_ASCENDING, double distanceFrom = double.NaN, GridColumn col2 = null, GridColumn col3 = null, GridColumn col4 = null,
            double minLimit = double.NaN,
            double maxLimit = double.NaN)
         {
@@ -69,10 +69,10 @@ namespace lorriTix
                     min = val;
             }
 
-            // For CloserToBottom the range is negated and swapped so that negated values still
+            // For COLORIZE_DESCENDING the range is negated and swapped so that negated values still
             // fall inside it. Values from 2 to 10 give min -10 and max -2, and a value of 4 is
             // later mapped to -4.
-            if (order == beeUI.GenericColumnTag.TColorizeOrder.CloserToBottom)
+            if (order == beeUI.GenericColumnTag.TColorizeOrder.COLORIZE_DESCENDING)
             {
                 var tmp = -min;
                 min = -max;
@@ -106,7 +106,7 @@ namespace lorriTix
                         MinValue = min,
                         ColorOrder = order,
                         ColorCenterValue = distanceFrom,
-                        ColorParent = col.Name,
+                        ColorParent = col.ColumnIndex,
                         Colored = true
                     };
 
@@ -122,7 +122,7 @@ namespace lorriTix
                         MinValue = min,
                         ColorOrder = order,
                         ColorCenterValue = distanceFrom,
-                        ColorParent = col.Name,
+                        ColorParent = col.ColumnIndex,
                         Colored = true
                     };
 
@@ -138,7 +138,7 @@ namespace lorriTix
                         MinValue = min,
                         ColorOrder = order,
                         ColorCenterValue = distanceFrom,
-                        ColorParent = col.Name,
+                        ColorParent = col.ColumnIndex,
                         Colored = true
                     };
             }
@@ -168,9 +168,9 @@ namespace lorriTix
                     continue;
                 if (!double.IsNaN(objColorInfo.ColorCenterValue))
                     val = Math.Abs(val - objColorInfo.ColorCenterValue);
-                // This negation matches the swapped range built for CloserToBottom, so that order
+                // This negation matches the swapped range built for COLORIZE_DESCENDING, so that order
                 // maps to the opposite end of the scale.
-                if (objColorInfo.ColorOrder != beeUI.GenericColumnTag.TColorizeOrder.CloserToTop)
+                if (objColorInfo.ColorOrder != beeUI.GenericColumnTag.TColorizeOrder.COLORIZE_ASCENDING)
                     val = -val;
 
                 // The computed value lies between MinValue and MaxValue, after the same clamp,

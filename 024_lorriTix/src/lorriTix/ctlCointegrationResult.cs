@@ -144,7 +144,7 @@ namespace lorriTix
 			Periodicity firstPeriodicity;
 			int num;
 
-			using (SymbolSpreadForm o = new SymbolSpreadForm())
+			using (Cointegration.PairSettingsForm o = new Cointegration.PairSettingsForm())
 			{
 				// Cancelling the dialog adds nothing and never reads the timeframe. The using
 				// block disposes the form on every path, including this early return.
@@ -160,7 +160,7 @@ namespace lorriTix
 				// puts no lower date bound on the request.
 				ChartSelection obj = new ChartSelection()
 				{
-					SymbolSelection = o.get_FirstSymbol(),
+					SymbolSelection = o.FirstSymbol,
 					Periodicity = firstPeriodicity,
 					Interval = num,
 					BarsCount = 1500,
@@ -170,7 +170,7 @@ namespace lorriTix
 
 				ChartSelection obj2 = new ChartSelection()
 				{
-					SymbolSelection = o.get_SecondSymbol(),
+					SymbolSelection = o.SecondSymbol,
 					Periodicity = firstPeriodicity,
 					Interval = num,
 					BarsCount = 1500,
@@ -180,7 +180,7 @@ namespace lorriTix
 
 				// The weights typed into the dialog are passed along with the two selections. The
 				// pair is calculated regardless of any scan thresholds held in this control.
-				CalculateForcedPair(obj, obj2, o.get_FirstValue(), o.get_SecondValue());
+				CalculateForcedPair(obj, obj2, o.FirstValue, o.SecondValue);
 			}
 		}
 
