@@ -8,7 +8,7 @@ using System.IO;
 namespace fenviLin
 {
     [Serializable()]
-    public class CompleteReport : ICloneable, ISerializable, IDisposable
+    public partial class CompleteReport : ICloneable, ISerializable, IDisposable
     {
         #region "Members"
 

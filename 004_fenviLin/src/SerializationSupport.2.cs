@@ -29,6 +29,10 @@ namespace fenviLin
     {
         ByDataSerie = 1,
         ByExecutedOrders = 2,
+        // Names the chart's backtest menus pass (another version's methods); Calcola runs neither.
+        Parameters = 3,
+        Custom = 4,
+        OnMarketDepthClick = 5,
     }
 
    
@@ -41,7 +45,15 @@ namespace fenviLin
         None = 0,
         CalcoliBase = 1,
         CalcoliAvanzati = 2,
-        Liste = 4
+        Liste = 4,
+        // Names the chart's backtest menus pass (another version's options); the engine reads none of them.
+        Quotes = 8,
+        QuotesEntryComeOpenEntryForbiddenWhenTickData = 16,
+        SendMails = 32,
+        SaveReport = 64,
+        CloseAfterTermination = 128,
+        // As a new result starts (BackTestResults: None).
+        Default = None
     }
 
     [Flags]

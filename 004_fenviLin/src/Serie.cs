@@ -4,7 +4,7 @@ using System.IO;
 
 namespace fenviLin
 {
-	public class Serie
+	public partial class Serie
 	{
 		private string _SerieName;
 

@@ -9,7 +9,7 @@ namespace PrinoTec.EasyScript {
     /// Runs one alert script on one symbol's bars. It keeps the pass status and its time, and
     /// raises events for errors, for each pass, and for newly on alerts.
     /// </summary>
-    public class Alert
+    public partial class Alert
     {
         internal string symbolText;
         internal string alertNameText;

@@ -17,6 +17,8 @@ namespace PrinoTec.EasyScript
         NO_TRADE,
         STOP_LOSS,
         TAKE_PROFIT,
-        TRAILING_STOP
+        TRAILING_STOP,
+        // The signal the chart's strategy panel gives a trade it makes (008 StrategyPanel); another version's name.
+        EasyTeller
     }
 }

@@ -10,7 +10,7 @@ namespace PrinoTec.EasyScript
     /// <summary>
     /// <para>Holds information of a Trade Item</para>
     /// </summary>
-    public class Trade
+    public partial class Trade
     {
         /// <summary>This variable holds barnumber where this signal will take place.</summary>
         public int Record;

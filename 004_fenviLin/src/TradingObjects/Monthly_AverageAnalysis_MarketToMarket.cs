@@ -9,7 +9,7 @@ namespace fenviLin.TradingObjects
     /// Monthly result record that serializes itself as a tagged, versioned block: magic number,
     /// version, then fields in a fixed order.
     /// </summary>
-    public class Monthly_AverageAnalysis_MarketToMarket
+    public partial class Monthly_AverageAnalysis_MarketToMarket
     {
         private string _Period;
         private double _NetProfit;

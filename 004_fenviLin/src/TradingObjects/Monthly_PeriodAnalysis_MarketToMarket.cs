@@ -10,7 +10,7 @@ namespace fenviLin.TradingObjects
     /// Per-period record with month, year and equity curve points. Serialized like the monthly
     /// average record, but with its own magic number and extra trailing fields.
     /// </summary>
-    public class Monthly_PeriodAnalysis_MarketToMarket
+    public partial class Monthly_PeriodAnalysis_MarketToMarket
     {
         private string _Period;
         private double _NetProfit;

@@ -10,7 +10,7 @@ using fenviLin.My;
 namespace fenviLin.TradingObjects
 {
     [Serializable()]
-    public class Order
+    public partial class Order
     {
 
         /// <summary>

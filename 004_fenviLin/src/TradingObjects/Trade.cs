@@ -11,7 +11,7 @@ namespace fenviLin.TradingObjects
     /// Closed position built from sub-orders. Calcola must run before the date, duration and profit
     /// figures are meaningful.
     /// </summary>
-    public class Trade 
+    public partial class Trade 
     {
         private bool _Calcolato = false;
         //Identificativo del Trade

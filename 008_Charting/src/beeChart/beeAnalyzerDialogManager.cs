@@ -7,7 +7,7 @@ namespace beeChart
     /// Each method shows one modal task dialog owned by form and turns the pressed button into the
     /// return value.
     /// </summary>
-    public class beeAnalyzerDialogManager : IDialogManager
+    public partial class beeAnalyzerDialogManager : IDialogManager
     {
         internal static byte[] cachedBytes;
 

@@ -31,7 +31,7 @@ namespace App.Optimization
         {
             switch (c.Periodicity)
             {
-                case Periodicity.Intraday:
+                case Periodicity.Minutely: // this version names the minute bars Minutely (009's twin ToTimeFrame)
                     return ((TimeFrame)c.Interval);
                 case Periodicity.Hourly:
                     return ((TimeFrame)(c.Interval * 60));
@@ -55,7 +55,7 @@ namespace App.Optimization
         {
             switch (beeChart.Resources.beeAnalyzerDialogManager.ႤႰ<PeriodicityPair>(c, 344, 351))
             {
-                case Periodicity.Intraday:
+                case Periodicity.Minutely: // this version names the minute bars Minutely (009's twin ToTimeFrame)
                     return ((TimeFrame)beeChart.Resources.ctlOptimizationEstimate.ႳႣ<PeriodicityPair>(c, 831, 794));
                 case Periodicity.Hourly:
                     return ((TimeFrame)(beeChart.Resources.ctlOptimizationEstimate.ႳႣ<PeriodicityPair>(c, 646, 675) * 60));

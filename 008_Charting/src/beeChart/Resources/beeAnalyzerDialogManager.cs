@@ -10,7 +10,7 @@ using Charting;
 namespace beeChart.Resources
 {
     [GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class beeAnalyzerDialogManager
+    internal sealed partial class beeAnalyzerDialogManager
     {
         private static ResourceManager resourceMan;
 

@@ -8,7 +8,7 @@ using System.Resources;
 namespace beeChart.Resources
 {
   [GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-  internal sealed class ctlOptimizationEstimate
+  internal sealed partial class ctlOptimizationEstimate
   {
     private static ResourceManager resourceMan;
     private static CultureInfo resourceCulture;
