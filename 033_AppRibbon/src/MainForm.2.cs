@@ -113,7 +113,7 @@ namespace App.Ribbon
             try
             {
                 StrategyForm.ExtractArchive<string, string>(archivePath, extractFolder, 911, 899);
-                MigrateUserData(extractFolder, extractFolder, userFolder, syncUserFolders);
+                CopyFolderTree(extractFolder, extractFolder, userFolder, syncUserFolders);
                 // In this first pass, a user file is deleted when a file with the same name exists
                 // in the extracted set, which removes stale copies of shipped files. The two loops
                 // run in O(existing × sources) because List.Contains is linear. That cost is fine
@@ -204,8 +204,8 @@ namespace App.Ribbon
             // The script folder watchers are started before storage and workspace initialisation,
             // so files dropped in during that setup are still noticed.
             brameDor.Resources.Forms.frmUIPreview.InitDirectoryWatchers<string, string, string, string, string>(calneVo.brameDorFolders.functionFolder, calneVo.brameDorFolders.conditionsFolder, calneVo.brameDorFolders.expertFolder, calneVo.brameDorFolders.strategyFolder, calneVo.brameDorFolders.indicatorFolder, 115, '.');
-            InitializeStorage();
-            InitializeWorkspace();
+            DeleteOldDataFeedFiles();
+            DeleteOldWorkspaceFiles();
             string oldDatabaseFolder = brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyVolatilitySkew.CombinePaths<string, string>(brameDor.Resources.Forms.Common.GetUserInfoValue(325, 269), DataFeedGridForm.DecryptString(25, 470646301, 6, '8'), 707, 679);
             string newDatabaseFolder = brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyVolatilitySkew.CombinePaths<string, string>(brameDor.Resources.UserControls.ctlWelcome.ResolveDataFeedName('d', 98), DataFeedGridForm.DecryptString(19, 470646303, 4, '\u0091'), 485, 385);
             // The database folder is migrated only when the old folder exists and the new one does

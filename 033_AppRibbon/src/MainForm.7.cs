@@ -229,7 +229,7 @@ namespace App.Ribbon {
 			public static EventHandler<string> QuickAlertTextRequested;
 			public static EventHandler QuickAlertsRefreshed;
 			public static StrategyContext.OnMessageNotificationDelegate MessageNotificationHandler;
-			public static EventHandler<OnGammaScalpingSuggestedTradeEventArgs> GammaScalpingTradeHandler;
+			public static EventHandler<galdaLio.OnGammaScalpingSuggestedTradeEventArgs> GammaScalpingTradeHandler;
 			public static GlobalEvents.OnOpenStrategyDelegate OpenStrategyHandler;
 			public static GlobalEvents.OnOpenStrategyObjectDelegate OpenStrategyObjectHandler;
 			public static GlobalEvents.OnOpenUnderlyingChartDelegate OpenUnderlyingChartHandler;

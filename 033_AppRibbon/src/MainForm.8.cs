@@ -371,7 +371,7 @@ namespace App.Ribbon
 				DataFeedGridForm.ShowNotification(title, message, priority, 930, 989);
 			}
 
-			internal void HandleGammaScalpingSuggestion(object sender, OnGammaScalpingSuggestedTradeEventArgs e)
+			internal void HandleGammaScalpingSuggestion(object sender, galdaLio.OnGammaScalpingSuggestedTradeEventArgs e)
 			{
 				RibbonPremiumIntelligence.NotifyGammaScalping(e, 469, '\u01A1');
 			}

@@ -10,7 +10,7 @@ using calneVo;
 
 namespace App.Ribbon
 {
-    internal sealed class MainForm2
+    internal sealed partial class MainForm2
         : MetroForm
     {
         private int m_parentThreadId;

@@ -1,3 +1,4 @@
+extern alias SaxoFeed;
 using calneVo;
 using miraFen;
 using beeExpertGenerator.Forms;
@@ -14,7 +15,7 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Ribbon;
 using IxroLio.Tools.Forms;
 using IB;
-using SaxoBank;
+using SaxoBank = SaxoFeed::SaxoBank;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -130,11 +130,9 @@ namespace App.Ribbon
 			}
 		}
 
-		private sealed class CrosshairToggleHandler
+		private sealed partial class CrosshairToggleHandler
 		{
 			public DevComponents.DotNetBar.ButtonItem CrosshairItem;
-
-			public MainRibbonForm Owner;
 
 			public CrosshairToggleHandler()
 			{

@@ -268,7 +268,7 @@ namespace App.Ribbon
 			}
 		}
 
-		private sealed class ComboBoxHolder
+		private sealed partial class ComboBoxHolder
 		{
 			public ComboBoxItem primaryItem;
 

@@ -1,5 +1,6 @@
 using elbeRen;
 using galdaLio;
+using galdaLio.Strategies;
 using galdaLio.Analysis.DataMining;
 using beeSettings;
 using brameDor.Documents;

@@ -20,56 +20,26 @@ namespace App.Ribbon
     internal sealed partial class MainRibbonForm : RibbonForm
     {
 
-        internal MainRibbonForm.SidebarPanel ChartPanel3;
 
-        internal MainRibbonForm.AlertPanelItem ChartGroup;
 
-        internal MainRibbonForm.ChartPanel6 RiskPanel;
 
-        internal MainRibbonForm.AlertsPanel2 AnalyzerBar;
 
-        internal MainRibbonForm.ChartPanel7 AlertsPanel;
 
-        internal MainRibbonForm.GridState OptionsPanel;
 
-        private MainRibbonForm.ActiveStrategyController ChartMenuItem;
 
-        internal MainRibbonForm.AlertPanel5 AlertView;
 
-        internal MainRibbonForm.AlertPanel7 LogView;
 
-        internal MainRibbonForm.PortfolioPanel ButtonRefresh;
 
-        internal MainRibbonForm.AlertPanelHost ActiveView;
 
-        private System.Threading.Timer refreshTimer;
 
-        private bool isRefreshing;
 
-        internal MainRibbonForm.BacktestView Backtest;
-        internal MainRibbonForm.AlertView3 AlertDock;
 
-        internal static readonly ThreadSafeObject<string> SharedStatus;
 
-        internal static readonly ConcurrentDictionary<MainRibbonForm, int> InstanceCounts;
 
-        private string currentPath = null;
 
-        internal readonly System.Runtime.InteropServices.HandleRef WindowHandle;
 
-        internal int RefreshCount;
-        private bool isLoaded;
 
-        private string statusText = null;
 
-        private System.ComponentModel.IContainer components;
-        private DevComponents.DotNetBar.RibbonControl ribbonControl;
-        public Nevron.UI.WinForm.Controls.NComboBoxCommand SymbolCombo;
-        private DevComponents.Editors.ComboItem selectedItem;
-        private DevComponents.DotNetBar.Bar ribbonBar;
-        private DevComponents.DotNetBar.DockSite dockSite;
-        private DevComponents.DotNetBar.DotNetBarManager barManager;
-        private brameDor.Resources.UserControls.Sidebar.frmStrategySettings.RibbonItems settingsPanel;
 
         /// <summary>
         /// When selectExisting is false, a new strategy view is always opened in the first instance

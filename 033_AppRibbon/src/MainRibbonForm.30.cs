@@ -17,41 +17,25 @@ namespace App.Ribbon
 
     #region fields
 
-    internal SidebarPanel ChartPanel3;
 
-    internal ChartPanel5 ChartPanel;
 
-    internal AlertsPanel2 AnalyzerBar;
 
-    internal ChartPanel7 AlertsPanel;
 
-    internal AccountTile AccountInfo;
 
-    internal AccountBarControl AccountBar;
 
-    private System.Threading.Timer refreshTimer;
 
-    internal BacktestView Backtest;
 
-    private readonly ActionSet sessionState;
 
-    internal AlertView3 AlertDock;
 
-    internal ChartHostPanel ChartHost;
 
-    private bool isLoaded;
 
-    private RibbonControl ribbonControl;
 
-    public LabelItem StatusLabel;
 
     #endregion fields
 
     #region references
 
-    internal static readonly ThreadSafeObject<string> SharedStatus;
 
-    internal readonly HandleRef WindowHandle;
 
     #endregion references
 

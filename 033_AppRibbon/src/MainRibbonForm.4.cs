@@ -12,12 +12,6 @@ namespace App.Ribbon
 
     internal sealed partial class MainRibbonForm : RibbonForm
     {
-        internal MainRibbonForm.SidebarPanel ChartPanel3;
-        internal MainRibbonForm.ChartPanel4 ChartPanel2;
-        internal MainRibbonForm.AlertPanel5 AlertView;
-        private Timer refreshTimer;
-        internal static readonly ThreadSafeObject<string> SharedStatus;
-        private RibbonControl ribbonControl;
 
         /// <summary>
         /// Restores saved charts, subscribes each one's events and docks it as a chart panel. Any

@@ -17,59 +17,32 @@ namespace App.Ribbon;
 
 internal sealed partial class MainRibbonForm : RibbonForm
 {
-	internal SidebarPanel ChartPanel3;
 
-	internal AlertPanelItem ChartGroup;
 
-	internal ChartPanel6 RiskPanel;
 
-	internal ChartPanel5 ChartPanel;
 
-	internal ChartPanel7 AlertsPanel;
 
-	internal NewsPanel ButtonGroup;
 
-	internal AlertPanel5 AlertView;
 
-	internal ActiveState ActiveStateHolder;
 
-	internal NewsPanel2 BarStatus;
 
-	internal AlertSection AlertPanel2;
 
-	internal ItemCollection PaletteButtonGroup;
 
-	private static string defaultTitle;
 
-	internal AlertPanel3 AlertView2;
 
-	internal AlertPanelHost ActiveView;
 
-	private System.Threading.Timer refreshTimer;
 
-	internal ChartOptions AccountFields;
 
-	internal BrokerPanelState BrokerPanel;
 
-	private readonly ThreadSafeObject<Guid> sessionId;
 
-	internal static readonly ConcurrentDictionary<MainRibbonForm, int> InstanceCounts;
 
-	private string currentPath;
 
-	internal int RefreshCount;
 
-	private bool isBusy;
 
-	private string statusText;
 
-	private readonly RibbonTabItem[] ribbonTabs;
 
-	private DevComponents.DotNetBar.Bar ribbonBar;
 
-	private DevComponents.DotNetBar.DockSite dockSite;
 
-	private frmStrategySettings.RibbonItems settingsPanel;
 
 	private void RefreshScannerView()
 	{

@@ -16,44 +16,14 @@ namespace App.Ribbon
     {
         #region # Members
 
-        internal SidebarPanel ChartPanel3;
-        internal ChartPanel6 RiskPanel;
-        internal ChartPanel7 AlertsPanel;
-        internal GridState OptionsPanel;
-        private ActiveStrategyController ChartMenuItem;
-        internal AlertPanel5 AlertView;
-        internal GroupingMenuButton LogHost2;
-        internal ActiveState ActiveStateHolder;
-        internal AlertPanel7 LogView;
-        internal AlertPanel3 AlertView2;
 
-        private System.Threading.Timer refreshTimer;
-        private bool isRefreshing;
 
-        /// <summary>
-        /// A static message used to display status information.
-        /// </summary>
-        internal static readonly ThreadSafeObject<string> SharedStatus = new ThreadSafeObject<string>(string.Empty);
 
-        private readonly ThreadSafeObject<Guid> sessionId;
 
-        /// <summary>
-        /// Gets dictionary with instances of the main ribbon forms.
-        /// </summary>
-        internal static readonly ConcurrentDictionary<MainRibbonForm, int> InstanceCounts = new ConcurrentDictionary<MainRibbonForm, int>();
 
-        internal readonly HandleRef WindowHandle;
 
-        internal int RefreshCount;
 
-        private bool isLoaded;
 
-        private IContainer components;
-        private RibbonControl ribbonControl;
-        public NComboBoxCommand SymbolCombo;
-        private Bar ribbonBar;
-        private DotNetBarManager barManager;
-        private brameDor.Resources.UserControls.Sidebar.frmStrategySettings.RibbonItems settingsPanel;
 
         #endregion
 

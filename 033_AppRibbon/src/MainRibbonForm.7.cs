@@ -8,11 +8,8 @@ namespace App.Ribbon
 {
     internal sealed partial class MainRibbonForm : RibbonForm
     {
-        internal MainRibbonForm.SidebarPanel ChartPanel3;
 
-        internal MainRibbonForm.AlertPanel8 AlertPane;
 
-        private System.Threading.Timer refreshTimer;
 
         /// <summary>
         /// Metodo richiamato al click dell'utente sul pulsante "Iceberg IV Compare".<br />

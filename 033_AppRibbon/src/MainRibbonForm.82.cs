@@ -14,7 +14,7 @@ namespace App.Ribbon
         /// Holds the ribbon editors for the grid analysis: the first set edits the rows input, the
         /// second set the columns input.
         /// </summary>
-        internal sealed class AboutButtonItem
+        internal sealed partial class AboutButtonItem
         {
             public RibbonTabItem ParametersTab;
             public LabelItem StatusLabel;

@@ -188,13 +188,13 @@ namespace App.Ribbon {
                 catch (Exception ex) { ChartSizeHelper.LogError<zalneBex.Logger, Exception>(chartBacktest.GetLogger(441, 501), ex, 272, 349); }
                 try { BuildRibbon13(); }
                 catch (Exception ex) { ChartSizeHelper.LogError<zalneBex.Logger, Exception>(chartBacktest.GetLogger(964, 904), ex, 1001, 932); }
-                try { BuildRibbonTabs15(); }
+                try { BuildMontecarloTab(); }
                 catch (Exception ex) { ChartSizeHelper.LogError<zalneBex.Logger, Exception>(chartBacktest.GetLogger(984, 916), ex, 697, 756); }
                 try { BuildRibbonTabs6(); }
                 catch (Exception ex) { ChartSizeHelper.LogError<zalneBex.Logger, Exception>(chartBacktest.GetLogger(356, 296), ex, 781, 832); }
                 try { BuildRibbonTabs5(); }
                 catch (Exception ex) { ChartSizeHelper.LogError<zalneBex.Logger, Exception>(chartBacktest.GetLogger(329, 261), ex, 192, 141); }
-                try { BuildRibbonTabs11(); }
+                try { BuildHedgingTab(); }
                 catch (Exception ex) { ChartSizeHelper.LogError<zalneBex.Logger, Exception>(chartBacktest.GetLogger(922, 982), ex, 313, 372); }
                 try { BuildRibbonTabs10(); }
                 catch (Exception ex) { ChartSizeHelper.LogError<zalneBex.Logger, Exception>(chartBacktest.GetLogger(503, 443), ex, 154, 215); }
@@ -208,7 +208,7 @@ namespace App.Ribbon {
                 catch (Exception ex) { ChartSizeHelper.LogError<zalneBex.Logger, Exception>(chartBacktest.GetLogger(311, 379), ex, 287, 338); }
                 try { InitializeRibbon5(); }
                 catch (Exception ex) { ChartSizeHelper.LogError<zalneBex.Logger, Exception>(chartBacktest.GetLogger(685, 737), ex, 376, 309); }
-                try { BuildRibbonTabs16(); }
+                try { BuildConversionTab(); }
                 catch (Exception ex) { ChartSizeHelper.LogError<zalneBex.Logger, Exception>(chartBacktest.GetLogger(667, 727), ex, 203, 134); }
                 try { BuildRibbon4(); }
                 catch (Exception ex) { ChartSizeHelper.LogError<zalneBex.Logger, Exception>(chartBacktest.GetLogger(227, 175), ex, 372, 313); }

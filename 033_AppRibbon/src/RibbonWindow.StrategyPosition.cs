@@ -112,25 +112,10 @@ namespace App.Ribbon
         internal sealed partial class AboutButtonItem
         {
             public MainRibbonForm Form;
-            public RibbonTabItem ParametersTab;
-            public LabelItem StatusLabel;
-            public ComboBoxItem ModeComboBox;
-            public ComboBoxItem ModeCombo;
-            public beeDoubleInput LowerBoundInput;
-            public beeDoubleInput QuantityInput;
-            public beeDoubleInput StopInput;
-            public beeDoubleInput LimitInput;
-            public beeDoubleInput MaximumInput;
-            public beeDoubleInput StepInput;
-            public DateTimeInput StartDateInput;
-            public DateTimeInput EndDateInput;
-            public DateTimeInput EndDateInput2;
-            public DateTimeInput MaxDateInput;
             public ControlContainerItem MinPanel;
             public ControlContainerItem MaxPanel;
             public ControlContainerItem StepPanel;
             public ControlContainerItem LimitContainer;
-            public ControlContainerItem ItemContainer;
             public ControlContainerItem ExpiryPanel;
             public ControlContainerItem ResultPanel;
             public ControlContainerItem CountPanel;

@@ -11,7 +11,7 @@ using DevComponents.DotNetBar.SuperGrid;
 
 namespace App.Ribbon
 {
-    internal sealed class SuperGridView : UserControl
+    internal sealed partial class SuperGridView : UserControl
     {
         private enum ColumnKind
         {

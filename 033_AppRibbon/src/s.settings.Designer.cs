@@ -91,7 +91,7 @@ namespace App.Ribbon
         public LabelItem StatusLabel;
         private ToolTip toolTip;
         private ComboItem selectedItem;
-        private Bar ribbonBar;
+        private DevComponents.DotNetBar.Bar ribbonBar;
         private DockContainerItem dockContainer;
         private DockSite dockSite;
         private DockSite rightDockSite;

@@ -11,7 +11,7 @@ using System.Windows.Forms;
 
 namespace brameDor
 {
-    public class FormGlobalLayout : DevComponents.DotNetBar.Metro.MetroForm
+    public partial class FormGlobalLayout : DevComponents.DotNetBar.Metro.MetroForm
     {
         #region System Form Region
 

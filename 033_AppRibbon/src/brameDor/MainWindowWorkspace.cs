@@ -11,7 +11,7 @@ namespace brameDor
     /// Workspace state for one main window, written to and read from a versioned binary block.
     /// SaveWorkspace and LoadWorkspace must read and write the fields in exactly the same order.
     /// </summary>
-    public class MainWindowWorkspace
+    public partial class MainWindowWorkspace
     {
         public Guid WindowID = Guid.Empty;
         public FormWindowState WindowState = FormWindowState.Maximized;

@@ -4,7 +4,7 @@ using System.Resources;
 namespace brameDor.Resources.Forms
 {
 	[System.CodeDom.Compiler.GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
-	internal sealed class frmAbout
+	internal sealed partial class frmAbout
 	{
 		private static ResourceManager resourceMan;
 		private static CultureInfo resourceCulture;

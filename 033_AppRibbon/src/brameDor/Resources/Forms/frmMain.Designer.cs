@@ -9,7 +9,7 @@ namespace brameDor.Resources.Forms {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "18.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal sealed class frmMain {
+    internal sealed partial class frmMain {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

@@ -19,8 +19,8 @@ namespace brameDor.Resources.Forms
         }
 
         /// <summary>
-        /// String decoders and resource texts callers name in this class; their table is not in
-        /// the source, so they return no text.
+        /// String decoders, resource texts and images callers name in this class; their table is
+        /// not in the source, so they return no text and no image.
         /// </summary>
         internal static string Ⴍ(int id, int salt, int length, int extra)
         {
@@ -32,104 +32,139 @@ namespace brameDor.Resources.Forms
             return string.Empty;
         }
 
-        internal static string LoadBitmapResource18()
+        internal static System.Drawing.Bitmap LoadBitmapResource18()
         {
-            return string.Empty;
+            return null;
         }
 
-        internal static string LoadBitmapResource11()
+        internal static System.Drawing.Bitmap LoadBitmapResource11()
         {
-            return string.Empty;
+            return null;
         }
 
-        internal static string LoadBitmapResource19()
+        internal static System.Drawing.Bitmap LoadBitmapResource19()
         {
-            return string.Empty;
+            return null;
         }
 
-        internal static string LoadBitmapResource23()
+        internal static System.Drawing.Bitmap LoadBitmapResource23()
         {
-            return string.Empty;
+            return null;
         }
 
-        internal static string LoadBitmapResource02()
+        internal static System.Drawing.Bitmap LoadBitmapResource02()
         {
-            return string.Empty;
+            return null;
         }
 
-        internal static string LoadBitmapResource13()
+        internal static System.Drawing.Bitmap LoadBitmapResource13()
         {
-            return string.Empty;
+            return null;
         }
 
-        internal static string LoadBitmapResource17()
+        internal static System.Drawing.Bitmap LoadBitmapResource17()
         {
-            return string.Empty;
+            return null;
         }
 
-        internal static string LoadBitmapResource21()
+        internal static System.Drawing.Bitmap LoadBitmapResource21()
         {
-            return string.Empty;
+            return null;
         }
 
-        internal static string LoadBitmapResource28()
+        internal static System.Drawing.Bitmap LoadBitmapResource28()
         {
-            return string.Empty;
+            return null;
         }
 
-        internal static string LoadBitmapResource07()
+        internal static System.Drawing.Bitmap LoadBitmapResource07()
         {
-            return string.Empty;
+            return null;
         }
 
-        internal static string LoadBitmapResource09()
+        internal static System.Drawing.Bitmap LoadBitmapResource09()
         {
-            return string.Empty;
+            return null;
         }
 
-        internal static string LoadBitmapResource12()
+        internal static System.Drawing.Bitmap LoadBitmapResource12()
         {
-            return string.Empty;
+            return null;
         }
 
-        internal static string LoadBitmapResource10()
+        internal static System.Drawing.Bitmap LoadBitmapResource10()
         {
-            return string.Empty;
+            return null;
         }
 
-        internal static string LoadBitmapResource01()
+        internal static System.Drawing.Bitmap LoadBitmapResource01()
         {
-            return string.Empty;
+            return null;
         }
 
-        internal static string LoadBitmapResource24()
+        internal static System.Drawing.Bitmap LoadBitmapResource24()
         {
-            return string.Empty;
+            return null;
         }
 
-        internal static string LoadBitmapResource27()
+        internal static System.Drawing.Bitmap LoadBitmapResource27()
         {
-            return string.Empty;
+            return null;
         }
 
-        internal static string LoadBitmapResource25()
+        internal static System.Drawing.Bitmap LoadBitmapResource25()
         {
-            return string.Empty;
+            return null;
         }
 
-        internal static string LoadBitmapResource29()
+        internal static System.Drawing.Bitmap LoadBitmapResource29()
         {
-            return string.Empty;
+            return null;
         }
 
-        internal static string LoadBitmapResource20()
+        internal static System.Drawing.Bitmap LoadBitmapResource20()
         {
-            return string.Empty;
+            return null;
         }
 
-        internal static string LoadBitmapResource22()
+        internal static System.Drawing.Bitmap LoadBitmapResource22()
         {
-            return string.Empty;
+            return null;
+        }
+
+        internal static System.Drawing.Bitmap LoadBitmapResource04()
+        {
+            return null;
+        }
+
+        internal static System.Drawing.Bitmap LoadBitmapResource05()
+        {
+            return null;
+        }
+
+        internal static System.Drawing.Bitmap LoadBitmapResource06()
+        {
+            return null;
+        }
+
+        internal static System.Drawing.Bitmap LoadBitmapResource08()
+        {
+            return null;
+        }
+
+        internal static System.Drawing.Bitmap LoadBitmapResource16()
+        {
+            return null;
+        }
+
+        internal static System.Drawing.Bitmap LoadBitmapResource26()
+        {
+            return null;
+        }
+
+        internal static System.Drawing.Bitmap LoadBitmapResource30()
+        {
+            return null;
         }
 
         internal static string ႰႰ(int id, int salt, object unused)

@@ -95,11 +95,11 @@ namespace brameDor.Resources.Forms
         }
 
         [SecuritySafeCritical]
-        internal static void SubscribeTwitterStatus<T0>(T0 value, int key, int code) where T0 : ctlChart2.OnGetTwitterStatusDelegate
+        internal static void SubscribeTwitterStatus<T0>(T0 value, int key, int code) where T0 : System.Delegate
         {
             if ((code ^ key) - 15 == 0)
             {
-                ctlChart2.OnGetTwitterStatus += value;
+                ctlChart2.OnGetTwitterStatus += (ctlChart2.OnGetTwitterStatusDelegate)(object)value;
             }
         }
 

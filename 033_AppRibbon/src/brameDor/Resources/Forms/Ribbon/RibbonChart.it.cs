@@ -57,7 +57,7 @@ namespace brameDor.Resources.Forms.Ribbon {
         }
         
         [global::System.Security.SecuritySafeCriticalAttribute()]
-        internal static System.Guid GetContextId<TContext>(TContext context, char key, short seed) where TContext : galdaLio.StrategyContext {
+        internal static System.Guid GetContextId<TContext>(TContext context, char key, short seed) where TContext : galdaLio.Strategies.StrategyContext {
             return context.ID;
         }
         

@@ -12,7 +12,7 @@ namespace brameDor.Resources.Forms.Ribbon {
     // To add or remove a member, edit your .ResX file then rerun ResGen
     // with the /str option, or rebuild your VS project.
     [GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class RibbonHelp {
+    internal sealed partial class RibbonHelp {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

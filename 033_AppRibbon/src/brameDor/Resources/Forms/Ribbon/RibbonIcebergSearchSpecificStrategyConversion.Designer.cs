@@ -1,3 +1,4 @@
+extern alias SaxoFeed;
 namespace brameDor.Resources.Forms.Ribbon {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "18.0.0.0")]
     internal class RibbonIcebergSearchSpecificStrategyConversion {
@@ -112,7 +113,7 @@ namespace brameDor.Resources.Forms.Ribbon {
             return client.OpenRead(address as string);
         }
 
-        internal static void InjectAuthCode<T0>(T0 broker, short first, short second) where T0 : SaxoBank.SaxoBank {
+        internal static void InjectAuthCode<T0>(T0 broker, short first, short second) where T0 : SaxoFeed::SaxoBank.SaxoBank {
             broker.InjectAuthorizationCode();
         }
 

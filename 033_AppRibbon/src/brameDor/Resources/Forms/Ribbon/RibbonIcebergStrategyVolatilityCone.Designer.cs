@@ -68,12 +68,12 @@ namespace brameDor.Resources.Forms.Ribbon {
         }
 
         [System.Security.SecuritySafeCritical]
-        internal static void AddActiveWatchlistHandler<T0>(T0 handler, char key1, char key2) where T0 : dalmeRel.ctlWatchlist.OnGetActiveWatchlistDelegate {
+        internal static void AddActiveWatchlistHandler<T0>(T0 handler, char key1, char key2) where T0 : System.Delegate {
             if ((key2 ^ key1) - 4 != 0) {
                 return;
             }
 
-            dalmeRel.ctlWatchlist.OnGetActiveWatchlist += (dalmeRel.ctlWatchlist.OnGetActiveWatchlistDelegate)handler;
+            dalmeRel.ctlWatchlist.OnGetActiveWatchlist += (dalmeRel.ctlWatchlist.OnGetActiveWatchlistDelegate)(object)handler;
         }
 
         [System.Security.SecuritySafeCritical]

@@ -1,7 +1,7 @@
 namespace brameDor.Resources.Forms.Ribbon;
 
 [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-internal sealed class RibbonNewsReader
+internal sealed partial class RibbonNewsReader
 {
     private static global::System.Resources.ResourceManager resourceMan;
 

@@ -11,7 +11,7 @@ namespace brameDor.Resources.Forms.Ribbon {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal sealed class RibbonOverSpreadScanner {
+    internal sealed partial class RibbonOverSpreadScanner {
         
         /// <summary>
         /// Created on first read of ResourceManager and then reused for every lookup in this class;

@@ -269,10 +269,10 @@ namespace brameDor.Resources.Forms.Ribbon
             return workspace.UserDirectory as string;
         }
 
-        internal static void AddWatchlistTitleHandler<T0, T1>(T0 watchlist, T1 handler, char guardA, char guardB) where T0 : dalmeRel.ctlWatchlist where T1 : dalmeRel.ctlWatchlist.OnChangeWatchlistTitleDelegate
+        internal static void AddWatchlistTitleHandler<T0, T1>(T0 watchlist, T1 handler, char guardA, char guardB) where T0 : dalmeRel.ctlWatchlist where T1 : System.Delegate
         {
             if ((guardA ^ guardB) - 89 == 0)
-                watchlist.OnChangeWatchlistTitle += handler;
+                watchlist.OnChangeWatchlistTitle += (dalmeRel.ctlWatchlist.OnChangeWatchlistTitleDelegate)(object)handler;
         }
 
         internal static Nevron.UI.NLabelElement ReadLabelElement<T0>(T0 label, int guardA, char guardB) where T0 : Nevron.UI.WinForm.Controls.NRichTextLabel
