@@ -321,7 +321,7 @@ namespace beeAnalyzer
             : base((MyNTreeNode)(object)MyNode, (controller)(object)VisualizzatoreDynamicHelp)
         {
             InitializeComponent();
-            MyChart_.Ⴄ<System.Windows.Forms.Control>(this, 'ʈ', 760);
+            MyChart.Ⴄ<System.Windows.Forms.Control>(this, 'ʈ', 760);
             Assegna_ALL_HandlerAControlliLabel(this);
             FORM_AggregateChart_GANTT_Settings.ႳႠ<System.Windows.Forms.Control>(this, 723, 741);
             // Reading Value forces both lazy lists to be built now, during construction, rather

@@ -85,7 +85,7 @@ namespace beeAnalyzer
                     case 37:
                     case 97:
                         MyNTreeNode_Signal.Ⴅ<global::System.Windows.Forms.Control>(ႥႤႷ(), 494, 'Ǖ');
-                        MyChart_.Ⴄ<global::System.Windows.Forms.Control>(this, 'ƶ', 454);
+                        MyChart.Ⴄ<global::System.Windows.Forms.Control>(this, 'ƶ', 454);
                         state = intTableA[487] - 62708;
                         break;
 

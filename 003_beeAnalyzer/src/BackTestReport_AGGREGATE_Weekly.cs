@@ -202,7 +202,7 @@ namespace beeAnalyzer
             SuperTabControlPanel1.Dispose();
             SuperTabControlPanel1 = null;
 
-            MyChart_.Ⴄ<Control>(this, '\u0348', 824);
+            MyChart.Ⴄ<Control>(this, '\u0348', 824);
             Assegna_ALL_HandlerAControlliLabel(this);
             FORM_AggregateChart_GANTT_Settings.ႳႠ<Control>(this, 966, 1008);
 

@@ -27,7 +27,7 @@ namespace beeAnalyzer
             ((ISupportInitialize)ႨႣ()).BeginInit();
 
             // Chart Settings
-            MyChart_.Ⴄ<Control>(this, '̃', 883);
+            MyChart.Ⴄ<Control>(this, '̃', 883);
             global::ႷႷ.ႼႥ.Ⴐ<Chart>(ႨႣ(), beeAnalyzer.My.MyApplication.Ⴍ(80, 80, 80, 'Ȋ', 598), 499, 472);
 
             // ChartArea Settings

@@ -165,7 +165,7 @@ namespace beeAnalyzer
             (_tmp_RibbonBar_1_).Size = new System.Drawing.Size(151, 112);
             (_tmp_RibbonBar_1_).Style = DevComponents.DotNetBar.eDotNetBarStyle.Office2010;
             (_tmp_RibbonBar_1_).TabIndex = 0;
-            (_tmp_RibbonBar_1_).Text = global::ႷႷ.ႼႠ.Ⴀ(1376381285, 8, typeof(MyChart_));
+            (_tmp_RibbonBar_1_).Text = global::ႷႷ.ႼႠ.Ⴀ(1376381285, 8, typeof(MyChart));
             (_tmp_RibbonBar_1_).TitleStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             (_tmp_RibbonBar_1_).TitleStyleMouseOver.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             _tmp_List_DotNetBar_RibbonBar_0_.Add(_tmp_RibbonBar_1_);

@@ -38,7 +38,7 @@ namespace beeAnalyzer
             AddFormattedBinding(ႰႼႰ(), new Binding(ႳႷ(531608883, 0, 12L), ႳႷႳ(), ႳႷ(531600333, 1, 4L), true));
             AddFormattedBinding(ႰႤႼ(), new Binding(ႳႷ(531608880, 3, 7L), ႳႷႳ(), BackTestReportBase_Aggregate.Ⴓ(null, 286987221, 5), true, DataSourceUpdateMode.OnValidation, ႳႳ(1, 1568492905, typeof(ႷႷ.ႠႷႳ)), global::ႷႷ.ႼႠ.Ⴀ(1376382183, 7, typeof(ႷႷ.ႼႥ))));
             AddFormattedBinding(ႰႤႳ(), new Binding(ႳႷ(531608886, 5, 13L), ႳႷႳ(), ႳႷ(531600153, 0, 15L), true, DataSourceUpdateMode.OnValidation, ႳႳ(1, 1568492905, typeof(BackTestReport_Daily)), BackTestReport_AGGREGATE_Weekly.ႣႣ(1, null, 23, 1061743811)));
-            AddFormattedBinding(ႰႤႥ(), new Binding(ႳႷ(531608881, 2, 3L), ႳႷႳ(), ႳႳ(8, 1568497712, typeof(MyChart_)), true, DataSourceUpdateMode.OnValidation, ႳႳ(2, 1568492906, typeof(BackTestReport_AGGREGATE_GANTT.TagPerInterval)), ႳႷ(531608572, 0, 13L)));
+            AddFormattedBinding(ႰႤႥ(), new Binding(ႳႷ(531608881, 2, 3L), ႳႷႳ(), ႳႳ(8, 1568497712, typeof(MyChart)), true, DataSourceUpdateMode.OnValidation, ႳႳ(2, 1568492906, typeof(BackTestReport_AGGREGATE_GANTT.TagPerInterval)), ႳႷ(531608572, 0, 13L)));
         }
 
         /// <summary>

@@ -156,7 +156,7 @@ namespace beeAnalyzer
             ႨႣႳ();
             ႨႣႨ();
             ႨႣႥ();
-            MyChart_.Ⴄ<Control>(this, 'Ǻ', 394);
+            MyChart.Ⴄ<Control>(this, 'Ǻ', 394);
             // Label handlers are wired only after the controls above exist, so labels created
             // later in this constructor would get none.
             Assegna_ALL_HandlerAControlliLabel(this);

@@ -408,7 +408,7 @@ namespace beeAnalyzer
             ChartDataTableHelper.Ⴓ<System.Windows.Forms.Control, System.EventHandler>(this, new System.EventHandler(ႨႤႣ), 'č', 'Ř');
             ႨႣ();
             ႨႳႼ();
-            MyChart_.Ⴄ<System.Windows.Forms.Control>(this, 'Ş', 302);
+            MyChart.Ⴄ<System.Windows.Forms.Control>(this, 'Ş', 302);
             Assegna_ALL_HandlerAControlliLabel(this);
             FORM_AggregateChart_GANTT_Settings.ႳႠ<System.Windows.Forms.Control>(this, 318, 264);
             FORM_AggregateChart_SettingsForm.ႳႰ<object, System.Windows.Forms.BindingSource>(ႥႷ(), this.MyStrategyPerformanceReport, 812, 859);

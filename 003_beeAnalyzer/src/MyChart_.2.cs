@@ -24,7 +24,7 @@ namespace beeAnalyzer
     /// Chart control that carries the display settings for both single-signal and aggregate charts,
     /// so one control type serves either kind of chart.
     /// </summary>
-    public class MyChart : Chart
+    public partial class MyChart : Chart
     {
         /// <summary>
         /// Hidden from the property grid and never written into designer code, so a form holds no

@@ -32,7 +32,7 @@ namespace beeAnalyzer
     /// Tree node for an aggregate report; it opens one of its child reports in the report bar it
     /// was given.
     /// </summary>
-    public class MyNTreeNode_RootAggregate : MyNTreeNode
+    public partial class MyNTreeNode_RootAggregate : MyNTreeNode
     {
 		private beeAnalyzerUI m_MybeeAnalyzerUI;
 

@@ -5,7 +5,7 @@ namespace beeAnalyzer
     /// (beeAnalyzerUI.ApriUnNuovoChartDiUnaMisura_SingleSignal, BackTestReport_Monthly): it ties the report to
     /// the analysis window and to its root node, as MyNTreeNode_AGGREGATE does for an aggregate report.
     /// </summary>
-    public class MyNTreeNode_Signal : MyNTreeNode
+    public partial class MyNTreeNode_Signal : MyNTreeNode
     {
         public MyNTreeNode_RootSignal _MyNTreeNode_RootSignal;
         public beeAnalyzerUI _MybeeAnalyzerUI;

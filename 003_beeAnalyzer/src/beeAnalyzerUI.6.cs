@@ -207,7 +207,7 @@ namespace beeAnalyzer
             object template;
             try
             {
-                object loaded = MyChart_.Ⴜ<string>(ႰႥႳ, 326, 'Ŏ');
+                object loaded = MyChart.Ⴜ<string>(ႰႥႳ, 326, 'Ŏ');
                 // A non-null object that is not a ReportGeneralTemplate throws
                 // InvalidCastException in this cast, so it ends up in the catch and yields the
                 // built-in default.
@@ -303,7 +303,7 @@ namespace beeAnalyzer
                 return;
             }
 
-            object template = MyChart_.Ⴜ<string>(ႰႥႳ, 471, 'ǟ');
+            object template = MyChart.Ⴜ<string>(ႰႥႳ, 471, 'ǟ');
             // When no stored template is present, the user is told, and the current template and
             // view stay unchanged.
             if (Information.IsNothing(template as ReportGeneralTemplate))

@@ -42,7 +42,7 @@ public partial class beeAnalyzerUI : DevComponents.DotNetBar.RibbonForm
  }
  if (BackTestReport_Weekly.ႨႳ<object>(BTE, 514, 'Ɋ')) {
   throw new System.ArgumentException(BackTestresult_Example.Ⴀ(1975287524, 11, 7, 6), 
-  BackTestReport_Summary.ႳႳ(6, 1568491673, typeof(MyChart_)));
+  BackTestReport_Summary.ႳႳ(6, 1568491673, typeof(MyChart)));
  }
 
  ႳႥႥ();

@@ -180,7 +180,7 @@ namespace Nevron.UI.WinForm.Controls
         public NRangeSlider RangeSlider { get; }
     }
     public delegate void RangeSliderEventHandler(object sender, RangeSliderEventArgs e);
-    public class NTreeNode : NLightUIItem
+    public partial class NTreeNode : NLightUIItem
     {
         public NTreeNode() { }
         public NTreeNode(string text) { Text = text; }
@@ -212,7 +212,7 @@ namespace Nevron.UI.WinForm.Controls
         public void Suspend() { SuspendLayout(); }
         public void Resume(bool refresh) { ResumeLayout(refresh); }
     }
-    public class NTreeViewEx : NTreeView { }
+    public partial class NTreeViewEx : NTreeView { }
     public class NTreeList : NTreeViewEx
     {
         public NTreeListColumnCollection Columns { get; } = new NTreeListColumnCollection();

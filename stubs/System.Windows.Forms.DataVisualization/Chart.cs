@@ -8,7 +8,7 @@ using System.Drawing.Imaging;
 
 namespace System.Windows.Forms.DataVisualization.Charting
 {
-	public class Chart : Control, ISupportInitialize
+	public partial class Chart : Control, ISupportInitialize
 	{
 		private static readonly Color[] palette = new Color[]
 		{
@@ -185,7 +185,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 			}
 			FreezeRanges(true);
 			FillBackground(g, bounds, BackColor, BackGradientStyle, BackSecondaryColor);
-			ChartGraphics chartGraphics = new ChartGraphics(g);
+			ChartGraphics chartGraphics = new ChartGraphics(g) { Chart = this };
 			PrePaint?.Invoke(this, new ChartPaintEventArgs(this, chartGraphics));
 			DrawTitles(g);
 			foreach (ChartArea area in ChartAreas)
@@ -871,7 +871,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 	}
 
 	// Paints the chart onto a printer's page, as it paints on screen.
-	public class PrintingManager
+	public partial class PrintingManager
 	{
 		private readonly Chart chart;
 
@@ -898,7 +898,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		public Color BorderColor { get; set; }
 	}
 
-	public class HitTestResult
+	public partial class HitTestResult
 	{
 		internal HitTestResult(ChartElementType type, object element, Series series, int pointIndex)
 		{
@@ -917,7 +917,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		public int PointIndex { get; }
 	}
 
-	public class ChartGraphics
+	public partial class ChartGraphics
 	{
 		internal ChartGraphics(Graphics graphics)
 		{

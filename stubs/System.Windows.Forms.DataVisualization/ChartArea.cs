@@ -132,12 +132,12 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		}
 	}
 
-	public class ChartArea3DStyle
+	public partial class ChartArea3DStyle
 	{
 		public LightStyle LightStyle { get; set; }
 	}
 
-	internal enum AxisName
+	public enum AxisName
 	{
 		X,
 		Y,
@@ -145,7 +145,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		Y2
 	}
 
-	public class Axis : ChartNamedElement
+	public partial class Axis : ChartNamedElement
 	{
 		private double minimum = double.NaN, maximum = double.NaN;
 		internal readonly ChartArea Area;
@@ -375,13 +375,13 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		public bool IsZoomed => false;
 	}
 
-	public class AxisScrollBar
+	public partial class AxisScrollBar
 	{
 		// No scroll bar is drawn by this stand-in.
 		public bool Enabled { get; set; } = true;
 	}
 
-	public class Cursor
+	public partial class Cursor
 	{
 		private readonly Axis axis;
 

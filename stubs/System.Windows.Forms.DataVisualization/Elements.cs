@@ -145,7 +145,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		}
 	}
 
-	public class Title : ChartNamedElement
+	public partial class Title : ChartNamedElement
 	{
 		public string Text { get; set; } = "";
 
@@ -182,7 +182,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		}
 	}
 
-	public class Legend : ChartNamedElement
+	public partial class Legend : ChartNamedElement
 	{
 		public Legend() : this(string.Empty)
 		{
@@ -337,7 +337,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		}
 	}
 
-	public class LegendCellColumn : ChartNamedElement
+	public partial class LegendCellColumn : ChartNamedElement
 	{
 		public LegendCellColumnType ColumnType { get; set; }
 
@@ -358,7 +358,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		public string LegendName { get; }
 	}
 
-	public abstract class Annotation : ChartNamedElement
+	public abstract partial class Annotation : ChartNamedElement
 	{
 		public bool AllowMoving { get; set; }
 
@@ -393,7 +393,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		public string ToolTip { get; set; } = "";
 	}
 
-	public class LineAnnotation : Annotation
+	public partial class LineAnnotation : Annotation
 	{
 	}
 

@@ -4,7 +4,7 @@ using System.Drawing;
 
 namespace System.Windows.Forms.DataVisualization.Charting
 {
-	public class DataPointCustomProperties : ChartNamedElement
+	public partial class DataPointCustomProperties : ChartNamedElement
 	{
 		public string AxisLabel { get; set; } = "";
 
@@ -55,7 +55,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		public string ToolTip { get; set; } = "";
 	}
 
-	public class DataPoint : DataPointCustomProperties
+	public partial class DataPoint : DataPointCustomProperties
 	{
 		internal DataPoint()
 		{
@@ -75,7 +75,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		public bool IsEmpty { get; set; }
 	}
 
-	public class DataPointCollection : ChartElementCollection<DataPoint>
+	public partial class DataPointCollection : ChartElementCollection<DataPoint>
 	{
 		private readonly Series series;
 
@@ -126,7 +126,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 			return point;
 		}
 
-		private static double ToDouble(object value)
+		internal static double ToDouble(object value)
 		{
 			if (value == null || value is DBNull)
 			{
@@ -144,7 +144,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		}
 	}
 
-	public class Series : DataPointCustomProperties
+	public partial class Series : DataPointCustomProperties
 	{
 		public Series()
 		{
