@@ -23,6 +23,8 @@ using beeTheoreticals;
 using beeTheoreticalsUI.Controls;
 using beeUI;
 using Texts = beeTheoreticalsUI.Resources.Forms.frmVolatilitySurfaces;
+using ComboItem = DevComponents.Editors.ComboItem;
+using Bar = DevComponents.DotNetBar.Bar;
 
 namespace beeTheoreticalsUI.Forms
 {
@@ -326,8 +328,8 @@ namespace beeTheoreticalsUI.Forms
                     return;
                 case 102:
                     // Discard re-reads the merged surfaces from the underlying.
-                    underlying?.GetMergedVolatilitySurface(OptionSeries.Call);
-                    underlying?.GetMergedVolatilitySurface(OptionSeries.Put);
+                    underlying?.GetMergedVolatilitySurface(OptionSeries.CALL);
+                    underlying?.GetMergedVolatilitySurface(OptionSeries.PUT);
                     return;
                 default:
                     e.Cancel = true;
@@ -356,7 +358,7 @@ namespace beeTheoreticalsUI.Forms
             if (surface == null)
                 return;
 
-            ctl.DrawSurface(surface, underlying.HistoricalVolatility, underlying.GetProfitLossPrice(ProfitLossPrice.Mid));
+            ctl.DrawSurface(surface, underlying.HistoricalVolatility, underlying.GetProfitLossPrice(ProfitLossPrice.MEDIAN));
         }
 
         private void RequestRedraw()
@@ -373,7 +375,7 @@ namespace beeTheoreticalsUI.Forms
 
         public static void RunAcquisition(StrategyContext strategy, CancellationTokenSource cancel, Action onStart, Action<string, int, int, int> onNotifyItem, Action<bool, TheoreticalSurfacesCollection> onComplete)
         {
-            Underlying underlying = strategy?.Underlying;
+            Underlying underlying = strategy?.MainUnderlying;
             // Every early exit still calls onComplete(false, null), because the caller clears its
             // running flag there. On these paths it runs synchronously on the calling thread;
             // after the task starts, it runs on a pool thread.
@@ -383,14 +385,14 @@ namespace beeTheoreticalsUI.Forms
                 return;
             }
 
-            if (strategy.Underlying.IsAcquiring)
+            if (strategy.MainUnderlying.IsAcquiring)
             {
                 beeDialogs.ShowTaskMessage(Texts.AcquisitionBusyTitle(), Texts.AcquisitionBusyText(), false, null);
                 onComplete?.Invoke(false, null);
                 return;
             }
 
-            if (strategy.Underlying.OptionsChain == null)
+            if (strategy.MainUnderlying.OptionsChain == null)
             {
                 beeDialogs.ShowTaskMessage(Texts.NoOptionChainTitle(), Texts.NoOptionChainText(), false, null);
                 onComplete?.Invoke(false, null);
@@ -400,11 +402,11 @@ namespace beeTheoreticalsUI.Forms
             // Default only; a confirmed dialog always overwrites it.
             int numStrikes = 17;
             List<double> customStrikes = null;
-            strategy.Underlying.OptionsChain.GetTradingClassesAndExpiries();
+            strategy.MainUnderlying.OptionsChain.GetTradingClassesAndExpiries();
             _ = strategy.Expiries;
             ConcurrentDictionary<string, HashSet<DateTime>> expiries = strategy.GetIdealAcquisitionExpiries();
 
-            using (frmAcquisitionParams dialog = new frmAcquisitionParams(strategy, strategy.Underlying.OptionsChain, expiries, strategy.Underlying.GetProfitLossPrice(ProfitLossPrice.Mid), true))
+            using (frmAcquisitionParams dialog = new frmAcquisitionParams(strategy, strategy.MainUnderlying.OptionsChain, expiries, strategy.MainUnderlying.GetProfitLossPrice(ProfitLossPrice.MEDIAN), true))
             {
                 if (dialog.ShowDialog() != DialogResult.OK)
                 {
@@ -424,14 +426,14 @@ namespace beeTheoreticalsUI.Forms
             // runs only after the task has ended.
             Task.Run(() =>
             {
-                success = strategy.Underlying.GetParametricVolatilityCurvesFromMarket(expiries, numStrikes, customStrikes, onNotifyItem, cancel, out acquired, true, false);
+                success = strategy.MainUnderlying.GetParametricVolatilityCurvesFromMarket(expiries, numStrikes, customStrikes, onNotifyItem, cancel, out acquired, true, false);
                 if (!success || acquired == null)
                     return;
 
                 // Merged surfaces are built on the worker, so OnAcquisitionCompleted can require
                 // both MergedCall and MergedPut.
                 acquired.CreatedMergedSurfaces();
-                string name = string.Format("", strategy.Underlying.Name, DateTime.Now);
+                string name = string.Format("", strategy.MainUnderlying.Name, DateTime.Now);
                 if (acquired.MergedCall != null)
                     acquired.MergedCall.Name = name;
                 if (acquired.MergedPut != null)
@@ -521,7 +523,7 @@ namespace beeTheoreticalsUI.Forms
             // Atomically claims the run so a second click cannot start a parallel acquisition.
             // OnAcquisitionComplete releases the claim, and RunAcquisition reaches it on every
             // path.
-            if (!acquisitionRunning.CompareAndSet(false, true))
+            if (!acquisitionRunning.TestAndSet(false, true))
                 return;
 
             Action onStart = OnAcquisitionStarted;
@@ -652,7 +654,7 @@ namespace beeTheoreticalsUI.Forms
             // is written.
             TheoreticalSurfacesCollection current = underlying.VolatilitySurfaces;
             if (current != null)
-                current.Name = surfacesName;
+                current.SetSurfacesName(surfacesName);
 
             // Saves the collection already applied to the underlying, not the working copy in
             // surfaces. New or loaded surfaces reach the file only after ApplySurfaces, which is
@@ -737,15 +739,15 @@ namespace beeTheoreticalsUI.Forms
                 {
                     underlying.EnsureVolatilitySurfacesExists();
                     if (underlying.VolatilitySurfaces == null)
-                        Logger.Iceberg.Warn("", strategyName(), underlying.Name);
+                        Logger.Iceberg.WarnFormat("", strategyName(), underlying.Name);
                     else if (surfaces == null)
-                        Logger.Iceberg.Info("", strategyName());
+                        Logger.Iceberg.InfoFormat("", strategyName());
                     else if (underlying.VolatilitySurfaces != surfaces)
                         underlying.VolatilitySurfaces.CopyFrom(surfaces, false);
                 }
                 else
                 {
-                    Logger.Iceberg.Info("", strategyName());
+                    Logger.Iceberg.InfoFormat("", strategyName());
                 }
 
                 if (notify)
@@ -866,8 +868,8 @@ namespace beeTheoreticalsUI.Forms
             if (underlying == null)
                 return;
 
-            TheoreticalSurface callSurface = underlying.GetMergedVolatilitySurface(OptionSeries.Call);
-            TheoreticalSurface putSurface = underlying.GetMergedVolatilitySurface(OptionSeries.Put);
+            TheoreticalSurface callSurface = underlying.GetMergedVolatilitySurface(OptionSeries.CALL);
+            TheoreticalSurface putSurface = underlying.GetMergedVolatilitySurface(OptionSeries.PUT);
             // Index 0 is itemCalls, by item order.
             TheoreticalSurface surface = cmbSeries.SelectedIndex == 0 ? callSurface : putSurface;
 
@@ -875,12 +877,12 @@ namespace beeTheoreticalsUI.Forms
             ctlSurface2.SelectedExpiry = DateTime.MinValue;
             RequestRedraw();
 
-            if (surface != null && (surface.NumPoints != 0 || surface.NumFittedPoints != 0))
+            if (surface != null && (surface.AcquiredPoints != 0 || surface.ValidAcquiredPoints != 0))
             {
                 double percent = 0d;
-                if (surface.NumPoints > 0)
-                    percent = (double)surface.NumFittedPoints / (double)surface.NumPoints * 100d;
-                ctlSurface.PointsText = string.Format(Texts.PointsFormat(), surface.NumFittedPoints, surface.NumPoints, percent.ToString("", CultureInfo.InvariantCulture));
+                if (surface.AcquiredPoints > 0)
+                    percent = (double)surface.ValidAcquiredPoints / (double)surface.AcquiredPoints * 100d;
+                ctlSurface.PointsText = string.Format(Texts.PointsFormat(), surface.ValidAcquiredPoints, surface.AcquiredPoints, percent.ToString("", CultureInfo.InvariantCulture));
             }
             else
             {

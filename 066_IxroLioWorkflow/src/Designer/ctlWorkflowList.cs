@@ -27,7 +27,7 @@ namespace IxroLio.Workflow.Designer
 		private PanelEx panelDesigner;
 		private ExpandableSplitter splitter;
 		// ----------------------------------------------
-		private IContainer Components;
+		private System.ComponentModel.IContainer Components;
 		private ToolStripMenuItem MainMenuItem;
 		private ToolStripMenuItem SecondaryMenuItem;
 		private ToolStripMenuItem TertiaryMenuItem;
@@ -253,7 +253,7 @@ namespace IxroLio.Workflow.Designer
 						WorkflowItem wfi = row.Tag as WorkflowItem;
 						if (wfi is WorkflowItem)
 						{
-							selectedGuid = wfi.System_Guid;
+							selectedGuid = wfi.ID;
 						}
 					}
 				}
@@ -316,7 +316,7 @@ namespace IxroLio.Workflow.Designer
 						{
 							continue;
 						}
-						if (wfi.System_Guid != selectedGuid)
+						if (wfi.ID != selectedGuid)
 						{
 							continue;
 						}
@@ -419,12 +419,12 @@ namespace IxroLio.Workflow.Designer
 			// -----------------------------------
 			switch (item.Status)
 			{
-				case WorkflowItem.ItemStatus.UNINITIALIZED:
+				case WorkflowItem.ItemStatus.Inactive:
 					{
 						SetCellText(cell, string.Empty, textColor);
 						break;
 					}
-				case WorkflowItem.ItemStatus.SETUP_EMPTY:
+				case WorkflowItem.ItemStatus.Active:
 					{
 						// An empty setup is shown as enabled only while the owning manager is
 						// enabled.
@@ -438,12 +438,10 @@ namespace IxroLio.Workflow.Designer
 						}
 						break;
 					}
-				case WorkflowItem.ItemStatus.SETUP_ERROR:
-					{
-						SetCellText(cell, string.Empty, errorColor);
-						break;
-					}
-				case WorkflowItem.ItemStatus.SETUP_COMPLETE:
+				// Written against another version's statuses (UNINITIALIZED, SETUP_EMPTY, SETUP_ERROR, SETUP_COMPLETE), each
+				// pointed at 063's by what its case does (a guess): off -> Inactive, waiting -> Active, done -> ActionsCompleted;
+				// 063 has no setup-error status, so SETUP_ERROR's case (the error colour) is dropped and Editing has none.
+				case WorkflowItem.ItemStatus.ActionsCompleted:
 					{
 						// Both branches below use the same colour, so a complete but inactive
 						// setup looks the same as a complete, active one.
@@ -661,7 +659,7 @@ namespace IxroLio.Workflow.Designer
 				int count = this.manager.Items.Count + 1;
 				newItem.Name = "Workflow_" + count.ToString();
 			}
-			this.manager.Items.AddOrUpdate(newItem.System_Guid, newItem, (id, wfi) => newItem);
+			this.manager.Items.AddOrUpdate(newItem.ID, newItem, (id, wfi) => newItem);
 			//
 			this.RefreshGrid();
 			//
@@ -676,7 +674,7 @@ namespace IxroLio.Workflow.Designer
 				{
 					continue;
 				}
-				if (item.System_Guid != newItem.System_Guid)
+				if (item.ID != newItem.ID)
 				{
 					continue;
 				}
@@ -736,7 +734,7 @@ namespace IxroLio.Workflow.Designer
 			}
 			//
 			WorkflowItem value;
-			this.manager.Items.TryRemove(item.System_Guid, out value);
+			this.manager.Items.TryRemove(item.ID, out value);
 			//
 			this.ShowGrid = false;
 			this.RefreshGrid();
@@ -780,7 +778,7 @@ namespace IxroLio.Workflow.Designer
 			this.SelectedItem.SetStrategy(ref this.strategy);
 			// -------------------------
 			this.SelectedItem.Editing = true;
-			this.FlowChart.Initialize(this.SelectedItem);
+			this.FlowChart.Workflow = this.SelectedItem;
 			// -------------------------
 			this.FlowChart.ReadOnly = false;
 			// -------------------------
@@ -807,16 +805,16 @@ namespace IxroLio.Workflow.Designer
 				{
 					// Returning the designer to the pointer tool stops a half-placed element from
 					// being added after cancel.
-					this.FlowChart.StartAddNew(PaletteItem.Pip);
+					this.FlowChart.CurrentItem = PaletteItem.Pointer;
 					this.ResetPalette();
 					//
-					this.FlowChart.Initialize(null);
+					this.FlowChart.Workflow = null;
 					this.FlowChart.ReadOnly = true;
 					//
 					WorkflowItem wfi;
 					// A new workflow that was never saved is taken out of the manager and disposed
 					// rather than kept with default contents.
-					this.manager.Items.TryRemove(this.m_originalItem.System_Guid, out wfi);
+					this.manager.Items.TryRemove(this.m_originalItem.ID, out wfi);
 					this.SelectedItem = null;
 					this.m_originalItem = null;
 					//
@@ -836,7 +834,7 @@ namespace IxroLio.Workflow.Designer
 				this.SelectedItem.SetManager(ref this.manager);
 				this.SelectedItem.SetStrategy(ref this.strategy);
 				this.SelectedItem.Editing = false;
-				this.FlowChart.Initialize(this.SelectedItem);
+				this.FlowChart.Workflow = this.SelectedItem;
 				//
 				this.EditSelectedWorkflow();
 				if (!this.ShowGrid)
@@ -845,7 +843,7 @@ namespace IxroLio.Workflow.Designer
 				}
 				if (this.SelectedItem != null && this.m_originalItem != null)
 				{
-					this.FlowChart.StartAddNew(PaletteItem.Pip);
+					this.FlowChart.CurrentItem = PaletteItem.Pointer;
 					this.ResetPalette();
 					//
 					this.FlowChart.ReadOnly = true;
@@ -883,13 +881,13 @@ namespace IxroLio.Workflow.Designer
 						return false;
 					}
 					// A workflow without a start node is refused and stays in edit mode.
-					if (!(this.SelectedItem.Document.StartNode is StartNode))
+					if (!(this.SelectedItem.Document.GetStartNode() is StartNode))
 					{
 						beeUI.beeTaskDialog.ShowMessage(frmWorkflowList.LoadText12(), frmWorkflowList.LoadText11(), true, null);
 						return false;
 					}
 					// -----------------------
-					if (this.FlowChart.PlaceMode == AutoOrdersPlaceMode.Automatic && !this.FlowChart.ValidateWorkflow())
+					if (this.FlowChart.PlaceMode == AutoOrdersPlaceMode.AUTO_PLACE_REALMARKET_AUTOMATIC && !this.FlowChart.ValidateWorkflow())
 					{
 						Form form = this.FindForm();
 						eTaskDialogResult resp = beeUI.beeTaskDialog.Show(
@@ -910,14 +908,14 @@ namespace IxroLio.Workflow.Designer
 					// -----------------------
 					// Save current workflow
 					this.FlowChart.CleanupTerminatedItems();
-					this.FlowChart.StartAddNew(PaletteItem.Pip);
+					this.FlowChart.CurrentItem = PaletteItem.Pointer;
 					this.ResetPalette();
 					// replace existing
 					WorkflowItem previous;
 					// The original is removed before the copy is added, so the manager holds the
 					// edited workflow under the copy's Guid.
-					this.manager.Items.TryRemove(this.m_originalItem.System_Guid, out previous);
-					this.manager.Items.AddOrUpdate(this.SelectedItem.System_Guid, this.SelectedItem, this.ReplaceWithSelectedItem);
+					this.manager.Items.TryRemove(this.m_originalItem.ID, out previous);
+					this.manager.Items.AddOrUpdate(this.SelectedItem.ID, this.SelectedItem, this.ReplaceWithSelectedItem);
 					// update metadata
 					foreach (GridRow row in this.PropertyGrid.PrimaryGrid.Rows)
 					{
@@ -930,7 +928,7 @@ namespace IxroLio.Workflow.Designer
 						{
 							continue;
 						}
-						if (item.System_Guid != this.m_originalItem.System_Guid)
+						if (item.ID != this.m_originalItem.ID)
 						{
 							continue;
 						}
@@ -967,19 +965,19 @@ namespace IxroLio.Workflow.Designer
 		// ---------------------------------
 		private void ResetPalette()
 		{
-			this.RaisePaletteItemSelected(PaletteItem.Pip);
+			this.RaisePaletteItemSelected(PaletteItem.Pointer);
 		}
 		private void HighlightConditions()
 		{
-			if (this.FlowChart.FlowDesigner == null)
+			if (this.FlowChart.Document == null)
 			{
 				return;
 			}
-			if (this.FlowChart.FlowDesigner.Elements == null)
+			if (this.FlowChart.Document.Elements == null)
 			{
 				return;
 			}
-			foreach (BaseElement element in this.FlowChart.FlowDesigner.Elements)
+			foreach (BaseElement element in this.FlowChart.Document.Elements)
 			{
 				var rhomboid = (element as IxroLio.Workflow.Diagram.RhomboidNode);
 				if (!(rhomboid is IxroLio.Workflow.Diagram.RhomboidNode))
@@ -987,14 +985,14 @@ namespace IxroLio.Workflow.Designer
 					continue;
 				}
 				var condition = (rhomboid as IxroLio.Workflow.Diagram.RhomboidNode)
-					.AttachedBaseElement as IxroLio.Workflow.WorkflowCondition;
+					.Tag as IxroLio.Workflow.WorkflowCondition;
 				if (!(condition is IxroLio.Workflow.WorkflowCondition))
 				{
 					continue;
 				}
 				// Results from an earlier evaluation are cleared so conditions show their plain
 				// design colours while editing.
-				condition.ClearEvaluation();
+				condition.ClearEvaluated();
 				// design
 				(rhomboid as IxroLio.Workflow.Diagram.RhomboidNode).FillColor1 = System.Drawing.Color.FromArgb(164, 128, 0);
 				(rhomboid as IxroLio.Workflow.Diagram.RhomboidNode).FillColor2 = System.Drawing.Color.FromArgb(82, 64, 0);
@@ -1013,47 +1011,47 @@ namespace IxroLio.Workflow.Designer
 		// ---------------------------------
 		public void SelectPalette(PaletteItem item)
 		{
-			this.FlowChart.StartAddNew(item);
+			this.FlowChart.CurrentItem = item;
 		}
 		public void DesignerDeleteSelectedObject()
 		{
-			this.FlowChart.SelectedObjectDelete();
+			this.FlowChart.Action_DeleteSelected();
 		}
 		public void DesignerBringToFront()
 		{
-			this.FlowChart.SelectedObjectBringToFront();
+			this.FlowChart.Action_BringToFrontElements();
 		}
 		public void DesignerSendToBack()
 		{
-			this.FlowChart.SelectedObjectSendToBack();
+			this.FlowChart.Action_SendToBackElements();
 		}
 		public void DesignerMoveToFront()
 		{
-			this.FlowChart.StepMoveToFront();
+			this.FlowChart.Action_MoveUp();
 		}
 		public void DesignerMoveToBack()
 		{
-			this.FlowChart.StepMoveToBack();
+			this.FlowChart.Action_MoveDown();
 		}
 		public void DesignerCut()
 		{
-			this.FlowChart.DoCut();
+			this.FlowChart.Action_Cut();
 		}
 		public void DesignerCopy()
 		{
-			this.FlowChart.DoCopy();
+			this.FlowChart.Action_Copy();
 		}
 		public void DesignerPaste()
 		{
-			this.FlowChart.DoPaste();
+			this.FlowChart.Action_Paste();
 		}
 		public void DesignerResetZoom()
 		{
-			if (this.FlowChart.FlowDesigner == null)
+			if (this.FlowChart.Document == null)
 			{
 				return;
 			}
-			this.FlowChart.FlowDesigner.Zoom = 1.0f;
+			this.FlowChart.Document.Zoom = 1.0f;
 		}
 		// ---------------------------------
 		/// <summary>

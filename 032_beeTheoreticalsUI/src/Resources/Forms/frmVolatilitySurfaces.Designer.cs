@@ -2,7 +2,7 @@ namespace beeTheoreticalsUI.Resources.Forms {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal sealed class frmVolatilitySurfaces {
+    internal sealed partial class frmVolatilitySurfaces {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

@@ -90,11 +90,12 @@ namespace IxroLio.Workflow.Diagram
         }
 
         /// <summary>
-        /// The cursor flag is only recorded in the event state; it is not applied here.
+        /// The ReadOnly setter's body: records the flag the mouse and key handlers read, then drops the current tool,
+        /// drag and selection.
         /// </summary>
-        private void ResetState(bool resetHostControlCursor)
+        private void ResetState(bool readOnly)
         {
-            eventState.ResetCursor = resetHostControlCursor;
+            eventState.Readonly = readOnly;
             activeTool = null;
             eventState.Element = null;
             activeRectangle = CreateSelectionRectangle();
