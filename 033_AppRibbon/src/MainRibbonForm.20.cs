@@ -20,27 +20,6 @@ namespace App.Ribbon
     internal sealed partial class MainRibbonForm : RibbonForm
     {
 
-
-
-
-
-
-
-
-
-
-
-
-
-
-
-
-
-
-
-
-
-
         /// <summary>
         /// When selectExisting is false, a new strategy view is always opened in the first instance
         /// FindExistingInstance returns. When true, open tabs are searched for a strategy with the

@@ -17,25 +17,9 @@ namespace App.Ribbon
 
     #region fields
 
-
-
-
-
-
-
-
-
-
-
-
-
-
-
     #endregion fields
 
     #region references
-
-
 
     #endregion references
 

@@ -18,32 +18,6 @@ namespace App.Ribbon;
 internal sealed partial class MainRibbonForm : RibbonForm
 {
 
-
-
-
-
-
-
-
-
-
-
-
-
-
-
-
-
-
-
-
-
-
-
-
-
-
-
 	private void RefreshScannerView()
 	{
 		string fileName = RibbonIcebergStrategyVolatilitySkew.ShowOpenDialog<string, string, string>(RibbonIcebergStrategyHedgingSettings.FormatText<object, string>(RibbonNew.DecodeString(2, null, 4, 1391152181), RibbonOverSpreadWatchlist.LoadText08(), 339, 'Ř'), brameDorFolders.overspreadFolder, frmCalcoliRapidi.ႣႰ(7, 1569610250, 18), 'ʹ', 'ʇ');

@@ -16,15 +16,6 @@ namespace App.Ribbon
     {
         #region # Members
 
-
-
-
-
-
-
-
-
-
         #endregion
 
         #region # Docking

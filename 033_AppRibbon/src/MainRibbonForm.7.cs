@@ -9,8 +9,6 @@ namespace App.Ribbon
     internal sealed partial class MainRibbonForm : RibbonForm
     {
 
-
-
         /// <summary>
         /// Metodo richiamato al click dell'utente sul pulsante "Iceberg IV Compare".<br />
         /// </summary>

@@ -193,10 +193,10 @@ namespace DevComponents.DotNetBar.SuperGrid
         public int FirstOnScreenRowIndex => SuperGrid?.FirstVisibleRowIndex ?? 0;
         public int LastOnScreenRowIndex => Math.Min(Flatten().Count - 1, FirstOnScreenRowIndex + (SuperGrid?.VisibleRowCount ?? 0) - 1);
         public GridColumn GetColumnByName(string name) => Columns[name];
-        public GridContainer GetRowFromIndex(int index) { var l = Flatten(); return index >= 0 && index < l.Count ? l[index] : null; }
+        public GridContainer GetRowFromIndex(int index) { if (VirtualMode && Rows.Count < VirtualRowCount && SuperGrid?.PrimaryGrid == this) SuperGrid.LoadVirtualRows(); var l = Flatten(); return index >= 0 && index < l.Count ? l[index] : null; }
         public GridContainer FirstSelectableRow => Flatten().FirstOrDefault(r => r.Visible && r.AllowSelection);
         public GridContainer FirstOnScreenRow => GetRowFromIndex(FirstOnScreenRowIndex);
-        public void SetActiveRow(GridContainer row) { if (SuperGrid != null) SuperGrid.ActiveRow = row as GridRow; }
+        public bool SetActiveRow(GridContainer row) { if (SuperGrid == null) return false; SuperGrid.ActiveRow = row as GridRow; return true; }
         public void SetActiveCell(GridCell cell) { if (SuperGrid != null) SuperGrid.ActiveCell = cell; }
         public void SetSelectedCells(int startRow, int startColumn, int rowCount, int columnCount, bool selected)
         {
@@ -917,7 +917,8 @@ namespace DevComponents.DotNetBar.SuperGrid
         public event EventHandler<GridRowEventArgs> RowDeleted, RowLoaded, RowMouseEnter, RowMouseLeave;
         public event EventHandler<GridColumnHeaderClickEventArgs> ColumnHeaderClick;
         public event EventHandler<GridColumnHeaderDoubleClickEventArgs> ColumnHeaderDoubleClick;
-        public event EventHandler<GridColumnEventArgs> ColumnMoved, ColumnResized, ColumnHeaderMouseEnter, ColumnHeaderMouseLeave;
+        public event EventHandler<GridColumnEventArgs> ColumnMoved, ColumnResized;
+        public event EventHandler<GridColumnHeaderEventArgs> ColumnHeaderMouseEnter, ColumnHeaderMouseLeave;
         public event EventHandler<GridEventArgs> SortChanged, SelectionChanged, DataBindingComplete, ActiveGridChanged, Render;
         public event EventHandler<GridFilterBeginEditEventArgs> FilterBeginEdit;
         public event EventHandler<GridFilterPopupLoadEventArgs> FilterPopupLoad;
@@ -1048,7 +1049,8 @@ namespace DevComponents.DotNetBar.SuperGrid
                 row.Bounds = new Rectangle(0, y, x, rh);
             }
         }
-        void LoadVirtualRows()
+        // Also run when a row of a virtual grid is asked for by index (GridPanel.GetRowFromIndex), as the grid loads its virtual rows on demand.
+        internal void LoadVirtualRows()
         {
             for (int i = PrimaryGrid.Rows.Count; i < PrimaryGrid.VirtualRowCount; i++)
             {

@@ -2,7 +2,8 @@
 // call and no file of the tree holds, and the two enums they compare them to (TradeType, MarketSideEnum, in no file).
 // Written from their callers on the trade's own fields: open/closed as the engine marks it (Calcola runs when the
 // trade closes), winner as the engine counts it (Profit > 0, zero is a loss), bars and size from the sub-orders,
-// and the excursions in price points from the trade's bars (SerieDati, set by Calcola) against the entry price.
+// and the excursions in pips, points or percent from the trade's bars (SerieDati, set by Calcola) against the entry
+// price; MaximumAdverseExcursion, read by the MAE chart whose twin MFE chart reads RunUp, is the trade's DrawDown.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -73,8 +74,6 @@ namespace fenviLin.TradingObjects
         public int TradeIndex => _TradeNum;
 
         public int Id => _TradeNum;
-
-        public int ProgressiveNumber => _TradeNum;
 
         public string Symbol => _Sottostante;
 
@@ -159,7 +158,7 @@ namespace fenviLin.TradingObjects
 
         public double MaxRunUpPips => FavorableExcursion();
 
-        public double MaximumAdverseExcursion => AdverseExcursion();
+        public double MaximumAdverseExcursion => _DrawDown;
 
         public double MaePips => AdverseExcursion();
 

@@ -203,7 +203,9 @@ namespace DataFeed {
 		IsOnlyCloseOptionDownload = 32,
 		UseRemoteCache = 64,
 		OpenInterest = 128,
-		ModelData = 256
+		ModelData = 256,
+		// Its value is not in the source: the next free bit. Named by 047's simple chain (CtlSimpleChain.ChainUpdate); no reader tests it.
+		DownloadNeeded = 512
 	}
 
     /// <summary>
@@ -272,6 +274,9 @@ namespace DataFeed {
 		Low,
 		PreviousClose,
 		Last,
+		// the price sources 047's chain grid maps an option's P&L price to (ChainGridPanel.ApplyTradeAction)
+		Theoretical,
+		Settlement,
 	}
 
 	public enum ProfitLossPrice {
@@ -287,7 +292,10 @@ namespace DataFeed {
 		NONE,
 		PREV_SETTLE,
 		// Named by the search strategies' admin parameters (054) as their default P&L price.
-		Custom
+		Custom,
+		// Named by 047's chain grid (ChainGridPanel.ApplyTradeAction).
+		Close,
+		Settlement
 	}
 	
 	public enum OrderStatus {

@@ -83,17 +83,17 @@ namespace OptionChainGrid
                 {
                     return;
                 }
-                if (get_ExpirySelection() == null)
+                if (ExpirySelection == null)
                 {
                     return;
                 }
                 Ⴜ.isActive = false;
                 string priceText;
-                if (get_SymbolSelection() != null)
+                if (SymbolSelection != null)
                 {
                     // Without a symbol selection the quantity is formatted directly, with the
                     // invariant culture.
-                    priceText = PropertyGridCell.FormatPriceString<SymbolSelection>(get_SymbolSelection(), this.Ⴈ, Ⴜ.quantity, false, 'ǣ', 'ƽ');
+                    priceText = PropertyGridCell.FormatPriceString<SymbolSelection>(SymbolSelection, this.Ⴈ, Ⴜ.quantity, false, 'ǣ', 'ƽ');
                 }
                 else
                 {
@@ -103,7 +103,7 @@ namespace OptionChainGrid
                 string headerText;
                 if (Ⴜ.isEnabled)
                 {
-                    SymbolSelection symbolSelection = get_SymbolSelection();
+                    SymbolSelection symbolSelection = SymbolSelection;
                     string stepText = symbolSelection == null ? null : IxroLio.Chain.Properties.Resources.GetPriceHtml<SymbolSelection>(symbolSelection, Ⴜ.price, 779, 835);
                     // Falls back to plain number formatting when there is no symbol selection or
                     // the helper returns null.
@@ -111,8 +111,8 @@ namespace OptionChainGrid
                     {
                         stepText = Ⴜ.price.ToString(IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286892, null, 5), CultureInfo.InvariantCulture);
                     }
-                    headerText = string.Format(FrmMissingUnderlyingPrice.DecodeString(null, 215175413, 7), get_ExpirySelection(), priceText, stepText);
-                    if (this.get_IsActive())
+                    headerText = string.Format(FrmMissingUnderlyingPrice.DecodeString(null, 215175413, 7), ExpirySelection, priceText, stepText);
+                    if (this.IsActive)
                     {
                         headerText = frmQuickComparison.ႨႠ<string, object>(FrmMissingUnderlyingPrice.DecodeString(null, 215175366, 4), headerText, 'ƴ', 'Ǔ') as string;
                     }
@@ -133,7 +133,7 @@ namespace OptionChainGrid
                 {
                     // The layout without step text. Colours are reset to Empty so nothing set by
                     // the enabled branch is left behind.
-                    headerText = string.Format(frmQuickComparison.Ⴜ(null, 18, 0, 1264984512), get_ExpirySelection(), priceText);
+                    headerText = string.Format(frmQuickComparison.Ⴜ(null, 18, 0, 1264984512), ExpirySelection, priceText);
                     columnHeaderVisualStyle.Background.Color1 = System.Drawing.Color.Empty;
                     columnHeaderVisualStyle.Background.Color2 = System.Drawing.Color.Empty;
                     columnHeaderVisualStyle.TextColor = System.Drawing.Color.Empty;
@@ -197,17 +197,17 @@ namespace OptionChainGrid
         private sealed class ColumnContainsFilter
         {
             public GridColumn Column; public ColumnContainsFilter() { }
-            internal bool ContainsColumn(ColumnGroup c) => c.get_Columns().Contains(Column);
+            internal bool ContainsColumn(ColumnGroup c) => c.Columns.Contains(Column);
         }
         private sealed class ColumnMatchState
         {
             public GridColumn TargetColumn; public ColumnMatchState() { }
-            internal bool ContainsTargetColumn(ColumnGroup c) => c.get_Columns().Contains(TargetColumn);
+            internal bool ContainsTargetColumn(ColumnGroup c) => c.Columns.Contains(TargetColumn);
         }
         private sealed class CellStyleFilter
         {
             public GridGetCellStyleEventArgs CellStyleArgs; public CellStyleFilter() { }
-            internal bool ContainsCellColumn(ColumnGroup c) => c.get_Columns().Contains(CellStyleArgs.GridCell.GridColumn);
+            internal bool ContainsCellColumn(ColumnGroup c) => c.Columns.Contains(CellStyleArgs.GridCell.GridColumn);
         }
         private sealed class EditControlHolder
         {

@@ -58,7 +58,7 @@ namespace OptionChainGrid
 
                 grid.PrimaryGrid.NoRowsText = IxroLio.Chain.Resources.ctlChain.GetChainString01();
 
-                Underlying underlying = strategy != null ? strategy.Underlying : null;
+                Underlying underlying = strategy != null ? strategy.MainUnderlying : null;
                 IDataFeed dataFeed = underlying != null ? underlying.DataFeed : null;
                 if (dataFeed == null)
                     return;

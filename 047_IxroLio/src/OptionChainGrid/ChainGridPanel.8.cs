@@ -62,7 +62,7 @@ namespace OptionChainGrid
 				return;
 
 			option = strategy != null
-				? strategy.FindOption(strategy.Underlying, chainElement.GetChainElement().TradingClass, Series, chainElement.GetChainElement().Strike, chainElement.GetChainElement().Expiry)
+				? strategy.FindOption(strategy.MainUnderlying, chainElement.GetChainElement().TradingClass, Series, chainElement.GetChainElement().Strike, chainElement.GetChainElement().Expiry)
 				: null;
 
 			quantity = option != null ? option.Quantity : 0d;

@@ -82,7 +82,7 @@ namespace OptionChainGrid
 
 			fileName = DefaultKey;
 			if (string.IsNullOrWhiteSpace(fileName)) return result;
-			if (!frmQuickComparison.HasSettings(fileName)) return result;
+			if (!IxroLio.Chain.Forms.frmQuickComparison.HasSettings(fileName)) return result;
 
 			decodedItems = LoadSave.LoadFromFile<HashSet<int>>(fileName);
 			if (decodedItems == null) return result;
@@ -163,10 +163,10 @@ namespace OptionChainGrid
 		{
 			try
 			{
-				var underlying = strategy?.Underlying;
+				var underlying = strategy?.MainUnderlying;
 				// The menu entry shows only when the contract is a feed that advertises contract
 				// search; a null strategy or underlying hides it.
-				bool showContract = (underlying?.CONTRACT as IDataFeed) is IDataFeed iDataFeed && iDataFeed.CONFIG.Features.HasFlag(DatafeedFeatures.ContractSearch);
+				bool showContract = (underlying?.DataFeed as IDataFeed) is IDataFeed iDataFeed && iDataFeed.CONFIG.Features.HasFlag(DatafeedFeatures.SymbolLookup);
 
 				this.closeMenuItem.Visible = showContract;
 			}

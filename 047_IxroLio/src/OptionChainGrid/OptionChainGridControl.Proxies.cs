@@ -8,6 +8,12 @@ namespace OptionChainGrid
         {
             timer.Change(dueTime, period);
         }
+
+        // ChainGridPanel.PostRefreshMessage calls it without the type argument.
+        internal static void ChangeTimer(Timer timer, int dueTime, int period, char salt, int key)
+        {
+            timer.Change(dueTime, period);
+        }
     
         internal static bool IsResultValid(galdaLio.Options.PutCallParity.PutCallParityResults results, int key, char salt)
         {

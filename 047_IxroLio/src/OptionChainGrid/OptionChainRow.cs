@@ -10,7 +10,7 @@ namespace OptionChainGrid
     /// One option row. Feed subscription and greek calculation run on a single shared static worker
     /// fed by three queues; public methods only enqueue.
     /// </summary>
-    internal sealed class OptionChainRow : IDisposable
+    internal sealed partial class OptionChainRow : IDisposable
     {
         /// <summary>
         /// Direction of the last move: priceMode tracks the bid and volatilityMode tracks the ask.

@@ -13,7 +13,7 @@ namespace IxroLio.Chain.Controls
     /// Holder of small helpers the chain controls call; no file of the tree held it, so only the
     /// members whose name and arguments say what they do are written here.
     /// </summary>
-    internal static class ChainHelpers
+    internal static partial class ChainHelpers
     {
         // The chain controls log to the Iceberg log, as their other log calls do.
         internal static zalneBex.Logger GetDefaultLogger(int key = 0, int salt = 0)

@@ -31,7 +31,7 @@ namespace IxroLio.Chain.Controls
         {
             // Needs both a strategy and an underlying. Otherwise nothing is downloaded and
             // notifyCompletion is not called.
-            if (strategy?.Underlying is Underlying u and (not null))
+            if (strategy?.MainUnderlying is Underlying u and (not null))
             {
                 // If a download is already running, this request is dropped and its completion
                 // action never runs.
@@ -52,7 +52,7 @@ namespace IxroLio.Chain.Controls
 
                 // Clears any earlier abort request so this new download starts with the flag
                 // reset.
-                u.AbortDownload = false;
+                u.ClearAbortDownloadFlag();
 
                 // Without LEAPS the flags are DownloadNeeded alone. With LEAPS they are LEAPS |
                 // DownloadNeeded.

@@ -9,6 +9,9 @@ namespace IxroLio.Chain.Controls
 {
     public partial class CtlSimpleChain : AbstractPartControl
     {
+#if ANOTHER_VERSION
+        // Another version's handlers: this ChainGridPanel's row and render delegates take an OptionSeries
+        // (CtlSimpleChain.cs wires handlers of that shape, written in CtlSimpleChain.Chain.cs); nothing wires these.
         /// <summary>
         /// Changed and refreshed grid items are handled the same way.
         /// </summary>
@@ -30,6 +33,7 @@ namespace IxroLio.Chain.Controls
 
         private void OnActiveChanged(object sender, bool e) { ChainUpdate(e, null); }
 
+#endif
         private void HandleRefresh()
         {
             OpenChainWindow();

@@ -47,7 +47,8 @@ namespace IxroLio.Chain.Resources
             internal ToolStripMenuItem menuSortDescending;
         }
 
-        internal sealed class SessionState
+        // A value (ChainGridPanel writes its fields into its never-created _missingPriceForm field).
+        internal struct SessionState
         {
             internal IContainer container;
             internal Cursor cursor;

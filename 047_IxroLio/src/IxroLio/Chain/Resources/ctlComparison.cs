@@ -13,12 +13,15 @@ namespace IxroLio.Chain.Resources
     /// </summary>
     internal sealed partial class ctlComparison
     {
+        /// <summary>
+        /// The simple chain's controls: its pieces name the same control under several names (the
+        /// designer's name first; the others read it).
+        /// </summary>
         internal sealed class ViewControls
         {
-            internal IContainer Components;
+            // The put grid (the designer creates it under this name).
+            internal OptionChainGrid.ChainGridPanel Components;
             internal Panel GridsPanel;
-            internal Panel ContentPanel;
-            internal Panel DownloadPanel;
             internal PanelEx Images;
             internal PanelEx StatusPanel;
             internal beeTableLayoutPanel LayoutPanel;
@@ -30,20 +33,25 @@ namespace IxroLio.Chain.Resources
             internal CheckBoxX OptionEightBox;
             internal CheckBoxX OptionNineBox;
             internal CheckBoxX OptionTenBox;
-            internal CheckBoxX checkBoxX1;
-            internal CheckBoxX checkBoxX2;
-            internal CheckBoxX checkBoxX5;
-            internal CheckBoxX checkBoxX7;
-            internal CheckBoxX checkBoxX16;
-            internal CheckBoxX checkBoxX17;
-            internal CheckBoxX checkBoxX21;
+            // No piece creates it (only hidden and shown by CtlSimpleChain.2).
             internal TextBox tbFilter;
             internal ProgressBarX Progress;
-            internal ProgressBarX ProgressBar;
             internal System.Threading.Timer RedrawTimer;
             internal OptionChainTradingClassExpirySelection SingleExpiry;
-            internal OptionChainGrid.ChainGridPanel ChainPanel;
-            internal OptionChainGrid.ChainGridPanel PutChain;
+
+            internal OptionChainGrid.ChainGridPanel ChainPanel => Components;
+            internal OptionChainGrid.ChainGridPanel PutChain => Components;
+            internal Panel ContentPanel => GridsPanel;
+            internal Panel DownloadPanel => StatusPanel;
+            internal ProgressBarX ProgressBar => Progress;
+            // The option check boxes in the order CtlSimpleChain.2 sets them (the designer's order).
+            internal CheckBoxX checkBoxX7 => OptionOneBox;
+            internal CheckBoxX checkBoxX2 => OptionFourBox;
+            internal CheckBoxX checkBoxX5 => OptionSixBox;
+            internal CheckBoxX checkBoxX1 => OptionSevenBox;
+            internal CheckBoxX checkBoxX16 => OptionEightBox;
+            internal CheckBoxX checkBoxX17 => OptionNineBox;
+            internal CheckBoxX checkBoxX21 => OptionTenBox;
         }
     }
 }
