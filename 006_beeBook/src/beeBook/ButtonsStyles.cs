@@ -6,9 +6,9 @@ namespace beeBook
     /// colours from colour proxies with keys that nothing pins; here every pair stays Color.Empty, which the
     /// tickets' ApplyButtonColors skips, so the buttons keep their own colours.
     /// </summary>
-    public static class ButtonsStyles
+    public static partial class ButtonsStyles
     {
-        public static class BUTTONS_STYLES
+        public static partial class BUTTONS_STYLES
         {
             public static ButtonStyle BuyLightNormal;
             public static ButtonStyle SellLightNormal;

@@ -228,6 +228,21 @@ namespace DataFeed
             , BID_QTY
             , SEPARATOR
             , NONE
+            // Columns the Fendetix books (039) tag their time-and-sales and order grids with.
+            , Price
+            , Last
+            , BuyPrice
+            , SellPrice
+            , BuyVolume
+            , SellVolume
+            , _DateTimeOfQuote
+            , DOMColumnAL
+            , DOMColumnAP
+            , DOMColumnAQ
+            , DOMColumnBP
+            , DOMColumnBQ
+            , DOMColumnVB
+            , DOMColumnVL
         }
 
 		private static readonly object m_lock = new object();

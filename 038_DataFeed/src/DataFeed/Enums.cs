@@ -133,6 +133,8 @@ namespace DataFeed {
 		// Contract sizes the strategy search (054) tells apart by a symbol's suggested type when it checks an order's amount.
 		STANDARD = 97,
 		MINI = 98,
+		// The Fendetix feed's (039) option instruments, whose book falls back to the portfolio book.
+		Options = 99,
 	}
 
 	public enum Side {
@@ -154,7 +156,9 @@ namespace DataFeed {
 		BuyNMax,
 		// Named by the watchlist grid (036) among the sell sides of its price editor; no order panel of this version gives them.
 		SellPT,
-		SellShortPT
+		SellShortPT,
+		// A buy side the Fendetix feed (039) signs its position premium by, beside Buy.
+		BuyMinus
 	} 
 
     public enum StrategyEngineType
@@ -171,7 +175,10 @@ namespace DataFeed {
         NOTIONAL_STRIKE,
 		[Display(Name = "Portfolio")]
 		NOTIONAL_PORTFOLIO,
-
+		// The Fendetix symbol mappers' (039) defaults: inverse contracts by asset, index by contract, futures by margin.
+		Asset,
+		Contract,
+		Margin,
 	}
 
 	/// <summary>
@@ -295,7 +302,9 @@ namespace DataFeed {
 		Custom,
 		// Named by 047's chain grid (ChainGridPanel.ApplyTradeAction).
 		Close,
-		Settlement
+		Settlement,
+		// Set by the Fendetix book (039) as its P&L price when it is built.
+		TickSize
 	}
 	
 	public enum OrderStatus {
@@ -358,7 +367,10 @@ namespace DataFeed {
 		// The BarChart feed's (001) latest-ticks series (intraday).
 		LastTick = -16,
 		// Named by the watchlist grid (036) beside Ticks and Second as a timeframe that needs tick data; no feed builds it.
-		None = -17
+		None = -17,
+		// The Fendetix feed's (039) tick series and its bars of a number of trades each.
+		Tenths = -18,
+		DailyBar = 13
 	}
 
 	/// <summary>
@@ -396,7 +408,12 @@ namespace DataFeed {
 		Futures = 512,
 		Stock = 1024,
 		Index = 2048,
-		Forex = 4096
+		Forex = 4096,
+		// The Fendetix feed's (039) picker filters.
+		DisableOptions = 8192,
+		DisableLiveFeedSelections = 16384,
+		DisableSymbolFilter = 32768,
+		DisableCustomPortfolioMenu = 65536
 	}
 
 	public enum WhatIfSettlementMethod

@@ -10,4 +10,6 @@ public enum FXDeltaConvention
     DELTA_FORWARD_PIPS = 2,
     DELTA_FORWARD_PERCENT = 3,
     DELTA_SIMPLE = 4,
+    // The Fendetix symbol mapper's (039) convention for its inverse options.
+    SpotPremiumAdjusted = 5,
 }

@@ -10,4 +10,6 @@ public enum FXPremiumConvention
     PERCENT_DOMESTIC = 2,
     FOREIGN_PER_DOMESTIC = 3,
     PERCENT = 4,
+    // The Fendetix symbol mapper's (039) convention for its inverse options.
+    CounterInUnits = 5,
 }

@@ -6,7 +6,7 @@ namespace DataFeed
     /// The open position of an account in one symbol; Empty stands for no position.
     /// Its members are written from their callers.
     /// </summary>
-    public class OpenPosition
+    public partial class OpenPosition
     {
         public static readonly OpenPosition Empty = new OpenPosition();
 

@@ -7,7 +7,7 @@ namespace DataFeed
     /// A single-instrument order as the data feeds report it (ComboRealMarketOrder holds several legs).
     /// Its members are written from their callers.
     /// </summary>
-    public class SingleRealMarketOrder : RealMarketOrder
+    public partial class SingleRealMarketOrder : RealMarketOrder
     {
         public virtual OrderRequest Request { get; set; }
         public virtual SymbolSelection Symbol { get; set; }

@@ -222,7 +222,7 @@ namespace Fendetix
             }
         }
 
-        private sealed class OrderCancelContext
+        internal sealed class OrderCancelContext
         {
             public Guid OrderId;
             public Fendetix Owner;
@@ -310,7 +310,7 @@ namespace Fendetix
             }
         }
 
-        private sealed class BarIntervalFilter
+        internal sealed class BarIntervalFilter
         {
             public int Multiplier;
             public int Divisor;
@@ -332,7 +332,7 @@ namespace Fendetix
             }
         }
 
-        private sealed class BarTimeFilter
+        internal sealed class BarTimeFilter
         {
             public DateTime Threshold;
 
@@ -345,7 +345,7 @@ namespace Fendetix
             }
         }
 
-        private sealed class OrderContext
+        internal sealed class OrderContext
         {
             public DataFeed.SingleRealMarketOrder Order;
 
@@ -358,7 +358,7 @@ namespace Fendetix
             }
         }
 
-        private sealed class PositionItemSelector
+        internal sealed class PositionItemSelector
         {
             public FendetixPositionItem Item;
 
@@ -384,7 +384,7 @@ namespace Fendetix
             }
         }
 
-        private sealed class IntValueReader
+        internal sealed class IntValueReader
         {
             public KeyValuePair<string, int> Entry;
 
@@ -398,7 +398,7 @@ namespace Fendetix
             }
         }
 
-        private sealed class GuidListSelector
+        internal sealed class GuidListSelector
         {
             public KeyValuePair<string, List<Guid>> Entry;
 

@@ -107,7 +107,7 @@ public partial class Fendetix : IDataFeed
 		}
 	}
 
-	private sealed class InstrumentDetailsFetcher
+	internal sealed class InstrumentDetailsFetcher
 	{
 		public bool IsZero;
 

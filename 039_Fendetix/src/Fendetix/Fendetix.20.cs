@@ -43,7 +43,7 @@ namespace Fendetix
 			}
 		}
 
-		private sealed class ImpliedVolatilityRequestState
+		internal sealed class ImpliedVolatilityRequestState
 		{
 			public OnGetImpliedVolatilityHistoryDelegate Callback;
 

@@ -42,7 +42,7 @@ namespace Fendetix
 
 			// Options fall back to the portfolio book when no earlier branch matched.
 			if (symbol.SuggestedSecurityType == SecurityType.Options)
-				return new PortfolioBook { Dock = DockStyle.Fill };
+				return new OrderPortfolioBook { Dock = DockStyle.Fill };
 
 			return null;
 		}

@@ -14,7 +14,7 @@ using DataFeed;
 
 namespace App.Trading
 {
-	internal sealed class AccountsTabsControl : AccountsDetailsControl
+	internal sealed partial class AccountsTabsControl : AccountsDetailsControl
 	{
 		private readonly HandleRef windowHandle;
 
@@ -266,7 +266,7 @@ namespace App.Trading
 			this.ResumeLayout(false);
 		}
 
-		private static class TabColorPicker
+		internal static class TabColorPicker
 		{
 			private static readonly eTabItemColor[] Colors = new eTabItemColor[] { eTabItemColor.BlueWithBackground, eTabItemColor.YellowWithBackground, eTabItemColor.GreenWithBackground, eTabItemColor.RedWithBackground, eTabItemColor.PurpleWithBackground, eTabItemColor.CyanWithBackground, eTabItemColor.OrangeWithBackground, eTabItemColor.MagentaWithBackground };
 

@@ -221,9 +221,9 @@ namespace App.Trading
                         // lowered afterward. The amount toggle starts checked with the
                         // instrument's base currency.
                         IsPlaceholderVisible = true;
-                        AmountOptions.CurrencyCheck.Text    = KeyValueGridControl.ResolveString(8, 77298577, typeof(FendetixSocketClient.TradesState));
+                        AmountOptions.rightCheck.Text    = KeyValueGridControl.ResolveString(8, 77298577, typeof(FendetixSocketClient.TradesState));
                         AmountCheck.Text                    = instrument.BaseCurrency;
-                        AmountOptions.CurrencyCheck.Checked = false;
+                        AmountOptions.rightCheck.Checked = false;
                         AmountCheck.Checked                 = true;
                         IsPlaceholderVisible = false;
                     }

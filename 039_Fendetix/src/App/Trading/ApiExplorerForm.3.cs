@@ -22,7 +22,7 @@ namespace App.Trading
 
                     // Handlers are removed only when the feed is an IDataFeed; otherwise they stay
                     // attached.
-                    if (DataFeed is IDataFeed dataFeed)
+                    if (Datafeed is IDataFeed dataFeed)
                     {
                         dataFeed.UnSubscribe(SelectedSymbol.Value);
                         dataFeed.UnSubscribeMarketDepth(SelectedSymbol.Value);
@@ -124,17 +124,17 @@ namespace App.Trading
         }
         public override void SetTargetQuantity(double v)
         {
-            AmountOptions.TargetLabel.Text = Fendetix.Resources.beeBook.GetFendetixTimeResponseText();
+            AmountOptions.hiddenCaptionLabel.Text = Fendetix.Resources.beeBook.GetFendetixTimeResponseText();
             LastPrice2 = v;
             Logger.DFFendetix.Debug(string.Concat(ControlHelper.DecodeText(5, 'Ø', 544007453), v.ToString()));
             var status = (BookHighlightStatus)OrderAmountRequest.GetDecimalPrecision(v, 43, 78);
             ApplyLabelStyle(ChangeLabel, v, false, status, false, false);
-            AmountOptions.TradeButton.Visible = true;
-            AmountOptions.TargetLabel.Visible = true;
+            AmountOptions.leftValuePanel.Visible = true;
+            AmountOptions.hiddenCaptionLabel.Visible = true;
         }
         public override void SetWarningVisibility(bool v)
         {
-            AmountOptions.WarningButton.Visible = v;
+            AmountOptions.headerPanel.Visible = v;
         }
 
         private void ApplySymbol(SymbolSelection v)
@@ -198,7 +198,7 @@ namespace App.Trading
             if (selection.ParentContext.Instrument != null)
             {
                 AmountCheck.Text = selection.ParentContext.Instrument.BaseCurrency.Trim().ToUpper();
-                AmountOptions.IndexLabel.Text = KeyValueGridControl.ResolveString(7, 77298590, typeof(Fendetix.DataGetIndexRequest));
+                AmountOptions.rightCheck.Text = KeyValueGridControl.ResolveString(7, 77298590, typeof(Fendetix.DataGetIndexRequest));
             }
             AmountCheck.Checked = true;
         }

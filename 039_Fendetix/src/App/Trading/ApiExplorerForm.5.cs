@@ -45,7 +45,7 @@ namespace App.Trading
                     return;
 
                 int currentRowIndex = -1;
-                DOMColumns currentColumn = DOMColumns.None;
+                DOMColumns currentColumn = DOMColumns.NONE;
                 try
                 {
                     // Row and column tags are unboxed directly. Any other type makes the cell stay
@@ -62,7 +62,7 @@ namespace App.Trading
                 if (currentRowIndex < 0 || currentRowIndex > MaxDepthLevel)
                     return;
 
-                if (currentColumn == DOMColumns.None)
+                if (currentColumn == DOMColumns.NONE)
                     return;
 
                 // Taken once so the tick and depth paths stamp the same time.
@@ -70,27 +70,27 @@ namespace App.Trading
 
                 if (currentRowIndex == 0)
                 {
-                    var snapshot = SelectedSymbol.Value.Snapshot;
+                    var snapshot = TickCache.GetCurrentSnapshot(SelectedSymbol.Value);
                     if (snapshot is Tick)
                     {
                         var tick = (Tick)snapshot;
                         double v = double.NaN;
                         switch (currentColumn)
                         {
-                            case DOMColumns.AskPrice:
-                                v = tick.Ask;
-                                if (AmountOptions.RoundCheckBox.Checked)
+                            case DOMColumns.ASK:
+                                v = tick.AskPrice;
+                                if (AmountOptions.rightCheck.Checked)
                                     v = Math.Round(ConvertPrice(v), 2);
                                 break;
-                            case DOMColumns.AskSize:
-                                v = tick.Ask;
+                            case DOMColumns.ASK_QTY:
+                                v = tick.AskSize;
                                 break;
-                            case DOMColumns.BidPrice:
-                                v = tick.Bid;
-                                if (AmountOptions.RoundCheckBox.Checked)
+                            case DOMColumns.BID:
+                                v = tick.BidPrice;
+                                if (AmountOptions.rightCheck.Checked)
                                     v = Math.Round(ConvertPrice(v), 2);
                                 break;
-                            case DOMColumns.BidSize:
+                            case DOMColumns.BID_QTY:
                                 v = tick.BidSize;
                                 break;
                         }
@@ -99,7 +99,7 @@ namespace App.Trading
                         // Tag.
                         if (calneVo.Extensions.IsValidPrice(v))
                         {
-                            BookHighlightStatus highlight = BookHighlightStatus.None;
+                            BookHighlightStatus highlight = BookHighlightStatus.Neutral;
 
                             if (cellInfo != null)
                             {
@@ -107,15 +107,15 @@ namespace App.Trading
                                 if (calneVo.Extensions.IsValidPrice(currentValue))
                                 {
                                     if (v > currentValue)
-                                        highlight = BookHighlightStatus.Up;
+                                        highlight = BookHighlightStatus.Positive;
                                     else if (v < currentValue)
-                                        highlight = BookHighlightStatus.Down;
+                                        highlight = BookHighlightStatus.Negative;
                                 }
                                 // Same highlight rule as for depth cells below.
                                 int elapsed = currentTime - cellInfo.TickTime;
 
                                 // start to reset after 100ms at the earliest (avoid waste of resource)
-                                if (highlight == BookHighlightStatus.None && elapsed < 100)
+                                if (highlight == BookHighlightStatus.Neutral && elapsed < 100)
                                 {
                                     highlight = cellInfo.Highlight;
                                     currentTime = cellInfo.TickTime;
@@ -144,38 +144,38 @@ namespace App.Trading
                 double value = double.NaN;
                 switch (currentColumn)
                 {
-                    case DOMColumns.AskPrice:
+                    case DOMColumns.ASK:
                         // Row 0 price and size come from the tick above, so depth entry 0 is
                         // skipped for these columns. Offers have no tick counterpart and still
                         // read from depth at row 0.
                         if (askItem != null && currentRowIndex != 0)
                         {
                             value = askItem.Price;
-                            if (AmountOptions.RoundCheckBox.Checked)
+                            if (AmountOptions.rightCheck.Checked)
                                 value = Math.Round(ConvertPrice(value), 2);
                         }
                         break;
-                    case DOMColumns.AskOffers:
+                    case DOMColumns.ASK_OFFERS:
                         if (askItem != null)
                             value = askItem.Offers;
                         break;
-                    case DOMColumns.AskSize:
+                    case DOMColumns.ASK_QTY:
                         if (askItem != null && currentRowIndex != 0)
                             value = askItem.Size;
                         break;
-                    case DOMColumns.BidPrice:
+                    case DOMColumns.BID:
                         if (bidItem != null && currentRowIndex != 0)
                         {
                             value = bidItem.Price;
-                            if (AmountOptions.RoundCheckBox.Checked)
+                            if (AmountOptions.rightCheck.Checked)
                                 value = Math.Round(ConvertPrice(value), 2);
                         }
                         break;
-                    case DOMColumns.BidOffers:
+                    case DOMColumns.BID_OFFERS:
                         if (bidItem != null)
                             value = bidItem.Offers;
                         break;
-                    case DOMColumns.BidSize:
+                    case DOMColumns.BID_QTY:
                         if (bidItem != null && currentRowIndex != 0)
                             value = bidItem.Size;
                         break;
@@ -185,7 +185,7 @@ namespace App.Trading
                 // first value or one after a gap shows no highlight.
                 if (calneVo.Extensions.IsValidPrice(value))
                 {
-                    BookHighlightStatus highlight = BookHighlightStatus.None;
+                    BookHighlightStatus highlight = BookHighlightStatus.Neutral;
 
                     if (cellInfo != null)
                     {
@@ -193,16 +193,16 @@ namespace App.Trading
                         if (calneVo.Extensions.IsValidPrice(currentValue))
                         {
                             if (value > currentValue)
-                                highlight = BookHighlightStatus.Up;
+                                highlight = BookHighlightStatus.Positive;
                             else if (value < currentValue)
-                                highlight = BookHighlightStatus.Down;
+                                highlight = BookHighlightStatus.Negative;
                         }
                         // TickCount wraps, but the int subtraction still gives the right elapsed
                         // time across the wrap.
                         int elapsed = currentTime - cellInfo.TickTime;
 
                         // start to reset after 100ms at the earliest (avoid waste of resource)
-                        if (highlight == BookHighlightStatus.None && elapsed < 100)
+                        if (highlight == BookHighlightStatus.Neutral && elapsed < 100)
                         {
                             highlight = cellInfo.Highlight;
                             currentTime = cellInfo.TickTime;
@@ -225,7 +225,7 @@ namespace App.Trading
                 // Row 0 keeps the Tag written from the tick for price and size columns. The offer
                 // columns of row 0 have no tick source, so they are cleared like an empty depth
                 // cell.
-                if (currentColumn == DOMColumns.AskOffers || currentColumn == DOMColumns.BidOffers)
+                if (currentColumn == DOMColumns.ASK_OFFERS || currentColumn == DOMColumns.BID_OFFERS)
                 {
                     e.GridCell.Tag = null;
                     return;

@@ -96,8 +96,8 @@ namespace App.Trading
 
       // The flash lasts 100 ms after the last tick, measured with Environment.TickCount;
       // subtracting keeps the check correct across the counter's wraparound, e.g. 5 - (-10) = 15.
-      if (col != DOMColumns.None && cellInfo.Highlight != BookHighlightStatus.None && now - cellInfo.TickTime < 100) {
-        e.Style.Background.Color1 = cellInfo.Highlight == BookHighlightStatus.Bid ? COLOR_POSITIVE : COLOR_NEGATIVE;
+      if (col != DOMColumns.NONE && cellInfo.Highlight != BookHighlightStatus.Neutral && now - cellInfo.TickTime < 100) {
+        e.Style.Background.Color1 = cellInfo.Highlight == BookHighlightStatus.Positive ? COLOR_POSITIVE : COLOR_NEGATIVE;
         e.Style.Background.Color2 = e.Style.Background.Color1;
         e.Style.TextColor = e.Style.Background.Color1.InverseBW();
       }
@@ -166,7 +166,7 @@ namespace App.Trading
 
       // Rows outside the current time-and-sales range, or with no feed at all, keep their old tag
       // instead of throwing.
-      if (e == null || null == e.GridRow || 0 > e.Index || null == (how = Symbol.TimeAndSales as TimeAndSales) || e.Index >= ((TimeAndSales)how).Count)
+      if (e == null || null == e.GridRow || 0 > e.Index || null == (how = TimeAndSalesCollection.GetTimeAndSales(SymbolSelection) as TimeAndSales) || e.Index >= ((TimeAndSales)how).Count)
         return;
 
       var tick = ((TimeAndSales)how)[e.Index];

@@ -82,7 +82,7 @@ namespace App.Trading
         {
             // With this option checked, the price skips symbol formatting and appears as a plain
             // invariant decimal.
-            if (AmountOptions.opt1_disableList.Checked)
+            if (AmountOptions.rightCheck.Checked)
                 return v.ToString(CultureInfo.InvariantCulture);
 
             SymbolSelection selection = SelectedSymbol.Value;
@@ -109,12 +109,12 @@ namespace App.Trading
             if (setBackgroundColor)
             {
                 string currencySymbol = "DEFAULT_CURRENCY_SYMBOL";
-                if (Symbol != null)
+                if (SymbolSelection != null)
                 {
-                    currencySymbol = Symbol.CurrencySymbol;
+                    currencySymbol = SymbolSelection.CurrencySymbol;
                     // When the currency of the order quantity is known, its symbol replaces the
                     // one from the symbol itself.
-                    SymbolManagerConnector.Connection.currencies.TryGetValue(Symbol.OrdersQuantityCurrencyId, out SymbolManagerConnector.CurrencyDescription cd);
+                    SymbolManagerConnector.Connection.currencies.TryGetValue(SymbolSelection.OrdersQuantityCurrencyID, out SymbolManagerConnector.CurrencyDescription cd);
                     if (cd != null)
                         currencySymbol = cd.Symbol;
                 }
@@ -146,11 +146,11 @@ namespace App.Trading
             {
                 switch (highlightStatus)
                 {
-                    case BookHighlightStatus.Decreased:
+                    case BookHighlightStatus.Negative:
                         parent.BackColor = Color.FromArgb(192, 0, 0);
                         label.BackColor = LoginPanel.PickStatusColor(0, 0);
                         break;
-                    case BookHighlightStatus.Increased:
+                    case BookHighlightStatus.Positive:
                         parent.BackColor = Color.FromArgb(0, 192, 0);
                         label.BackColor = LoginPanel.PickStatusColor(0, 0);
                         break;
@@ -164,10 +164,10 @@ namespace App.Trading
             {
                 switch (highlightStatus)
                 {
-                    case BookHighlightStatus.Increased:
+                    case BookHighlightStatus.Positive:
                         label.ForeColor = Color.FromArgb(0, 192, 0);
                         break;
-                    case BookHighlightStatus.Decreased:
+                    case BookHighlightStatus.Negative:
                         label.ForeColor = Color.FromArgb(192, 0, 0);
                         break;
                     default:

@@ -66,12 +66,12 @@ namespace App.Trading
 
             if (highlight)
             {
-                if (status == BookHighlightStatus.down)
+                if (status == BookHighlightStatus.Negative)
                 {
                     ScopeMarkerAttribute.SetControlColors<Control>(panel, Color.FromArgb(192, 0, 0), 887, 852);
                     ScopeMarkerAttribute.SetControlColors<Control>(label, LoginPanel.PickStatusColor(515, 581), 243, 215);
                 }
-                else if (status == BookHighlightStatus.up)
+                else if (status == BookHighlightStatus.Positive)
                 {
                     ScopeMarkerAttribute.SetControlColors<Control>(panel, Color.FromArgb(0, 192, 0), 561, 530);
                     ScopeMarkerAttribute.SetControlColors<Control>(label, LoginPanel.PickStatusColor(252, 186), 143, 171);
@@ -86,11 +86,11 @@ namespace App.Trading
             }
             else
             {
-                if (status == BookHighlightStatus.down)
+                if (status == BookHighlightStatus.Negative)
                 {
                     ScopeMarkerAttribute.SetControlColors<Control>(label, Color.FromArgb(192, 0, 0), 361, 333);
                 }
-                else if (status == BookHighlightStatus.up)
+                else if (status == BookHighlightStatus.Positive)
                 {
                     ScopeMarkerAttribute.SetControlColors<Control>(label, Color.FromArgb(0, 192, 0), 366, 330);
                 }
@@ -224,12 +224,12 @@ namespace App.Trading
 
             if (highlight)
             {
-                if (status == BookHighlightStatus.down)
+                if (status == BookHighlightStatus.Negative)
                 {
                     panel.BackColor = Color.FromArgb(192, 0, 0);
                     label.ForeColor = Color.White;
                 }
-                else if (status == BookHighlightStatus.up)
+                else if (status == BookHighlightStatus.Positive)
                 {
                     panel.BackColor = Color.FromArgb(0, 192, 0);
                     label.ForeColor = Color.White;
@@ -244,11 +244,11 @@ namespace App.Trading
             }
             else
             {
-                if (status == BookHighlightStatus.down)
+                if (status == BookHighlightStatus.Negative)
                 {
                     label.ForeColor = Color.FromArgb(192, 0, 0);
                 }
-                else if (status == BookHighlightStatus.up)
+                else if (status == BookHighlightStatus.Positive)
                 {
                     label.ForeColor = Color.FromArgb(0, 192, 0);
                 }

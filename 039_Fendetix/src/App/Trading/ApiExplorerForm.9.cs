@@ -51,7 +51,7 @@ namespace App.Trading
 
             switch (StringResolver.GetProfitLossPriceType<CtlBaseBook>(this, 'ʆ', 674))
             {
-                case ProfitLossPrice.Bid:
+                case ProfitLossPrice.BID:
                     {
                         double bid = this.BidPrice.Value;
                         if (bid > double.Epsilon)
@@ -60,7 +60,7 @@ namespace App.Trading
                         }
                     }
                     break;
-                case ProfitLossPrice.Ask:
+                case ProfitLossPrice.ASK:
                     {
                         double ask = this.AskPrice.Value;
                         if (ask > double.Epsilon)
@@ -69,7 +69,7 @@ namespace App.Trading
                         }
                     }
                     break;
-                case ProfitLossPrice.BidAskMid:
+                case ProfitLossPrice.MEDIAN:
                     {
                         double ask = this.AskPrice.Value;
                         double bid = this.BidPrice.Value;
@@ -92,7 +92,7 @@ namespace App.Trading
                         }
                     }
                     break;
-                case ProfitLossPrice.BestBidOrAsk:
+                case ProfitLossPrice.MARKET:
                     {
                         // Uses the side a closing order would hit: bid for a long position, ask
                         // for a short one. A flat or missing position keeps the starting price.
@@ -154,13 +154,13 @@ namespace App.Trading
             {
                 // Profit or loss is only computed against a position; a zero price is still passed
                 // through.
-                profitLoss = position.GetProfitLoss(SymbolSelection, price);
+                profitLoss = position.GetProfitLoss(SymbolSelection.PointValue * SymbolSelection.LotSize, price);
             }
 
             // The highlight status is the truncated absolute profit or loss taken before currency
             // conversion, e.g. -12.7 gives status 12.
             BookHighlightStatus profitLossStatus = (BookHighlightStatus)(int)Math.Abs(profitLoss);
-            if (this.AmountOptions.CurrencyCheckBox.Checked)
+            if (this.AmountOptions.rightCheck.Checked)
             {
                 profitLoss = this.ConvertToCurrency(profitLoss);
                 this.FormatLabel(this.ProfitLabel, profitLoss, profitLossStatus, true);
@@ -192,7 +192,7 @@ namespace App.Trading
             OrderType type = (OrderType)this.OrderTypeCombo.SelectedItem;
 
             // Instant market orders need no price, so the reference price is skipped.
-            if (type == OrderType.InstantMarket)
+            if (type == OrderType.MARKET)
             {
                 OrderRequest marketOrder = feed.GetDefaultMarketOrder(SymbolSelection, quantity) as OrderRequest;
                 if (marketOrder == null)
@@ -242,7 +242,7 @@ namespace App.Trading
                 amount = request.GetDisplayOrderAmount(0d, 0d);
             }
 
-            if (this.AmountOptions.CurrencyCheckBox.Checked)
+            if (this.AmountOptions.rightCheck.Checked)
             {
                 amount = this.ConvertToCurrency(amount);
                 this.FormatLabel(this.StatusLabel, amount, default(BookHighlightStatus), false);

@@ -89,19 +89,19 @@ namespace App.Trading
 
 		protected PanelEx ContentPanel;
 
-		private Panel mainPanel;
+		private Panel ContentPanel2;
 
-		private SuperTabControlPanel tabControlPanel;
+		private SuperTabControlPanel TabPanel;
 
 		protected beeSuperGrid BidGrid;
 
-		private GridColumn bidGridColumn1;
+		private GridColumn TimeColumn;
 
-		private GridColumn bidGridColumn2;
+		private GridColumn priceColumn;
 
-		private GridColumn bidGridColumn3;
+		private GridColumn PriceColumn2;
 
-		private GridColumn bidGridColumn4;
+		private GridColumn DirectionColumn;
 
 		private SuperTabItem tabItem;
 
@@ -109,9 +109,9 @@ namespace App.Trading
 
 		protected beeTableLayoutPanel LayoutPanel;
 
-		private ButtonX secondaryButton;
+		private ButtonX SubmitButton;
 
-		private Label infoLabel;
+		private Label TitleLabel;
 
 		protected ButtonX ActionButton;
 
@@ -119,23 +119,23 @@ namespace App.Trading
 
 		protected IntegerInput QuantityInput;
 
-		private beeTableLayoutPanel orderLayoutPanel;
+		private beeTableLayoutPanel priceLayout;
 
 		protected DataFeedUI.TextBoxPriceControl PriceInput;
 
 		protected beeDoubleInput QuantityInput3;
 
-		private Label priceCaptionLabel;
+		private Label priceLabel;
 
 		protected Label TitleLabel2;
 
-		private Label quantityCaptionLabel;
+		private Label statusLabel;
 
 		protected ComboBoxEx OrderTypeCombo;
 
 		protected beeSuperGrid Grid;
 
-		protected GridColumn PriceColumn3;
+		protected GridColumn KeyColumn;
 
 		protected GridColumn PriceColumn;
 
@@ -143,19 +143,19 @@ namespace App.Trading
 
 		protected GridColumn AskColumn;
 
-		protected GridColumn TimeColumn2;
+		protected GridColumn ValueColumn;
 
 		protected GridColumn SizeColumn;
 
-		protected GridColumn IdColumn;
+		protected GridColumn TailColumn;
 
-		private Label captionLabel1;
+		private Label spreadLabel;
 
-		private Label captionLabel2;
+		private Label TotalLabel;
 
-		private Label captionLabel3;
+		private Label InfoLabel;
 
-		private Panel headerPanel;
+		private Panel SpacerPanel;
 
 		protected Label ProfitLabel;
 
@@ -165,7 +165,7 @@ namespace App.Trading
 
 		protected Label BidLabel;
 
-		private Panel summaryPanel;
+		private Panel chartPanel;
 
 		protected Label AmountLabel;
 
@@ -175,19 +175,19 @@ namespace App.Trading
 
 		protected ComboBoxEx SymbolCombo;
 
-		private ToolStripMenuItem contextMenuItem1;
+		private ToolStripMenuItem menuItem1;
 
-		private ToolStripMenuItem contextMenuItem2;
+		private ToolStripMenuItem menuItem4;
 
-		private ToolStripMenuItem contextMenuItem3;
+		private ToolStripMenuItem menuItem5;
 
-		private ToolStripMenuItem contextMenuItem4;
+		private ToolStripMenuItem symbolMenuItem;
 
-		private CheckBoxX optionCheckBox;
+		private CheckBoxX AmountCheck;
 
 		protected Label StatusLabel;
 
-		private ControlHelper.AmountOptionsView amountOptionsView;
+		private ControlHelper.AmountOptionsView AmountOptions;
 
 		/// <summary>
 		/// The amount defaults to 0.0 when the caller has none, and it is passed unchanged to
@@ -288,9 +288,9 @@ namespace App.Trading
 		{
 			get
 			{
-				// The colour is read from amountOptionsView.Container, the same control the setter
+				// The colour is read from AmountOptions.mainPanel, the same control the setter
 				// paints, not from this control.
-				Color result = global::Fendetix.Resources.Fendetix.GetBackColor<Control>(this.amountOptionsView.Container, 384, 385);
+				Color result = global::Fendetix.Resources.Fendetix.GetBackColor<Control>(this.AmountOptions.mainPanel, 384, 385);
 				return result;
 			}
 			set
@@ -306,8 +306,8 @@ namespace App.Trading
 				{
 					padding = 3;
 				}
-				ControlHelper.SetControlPadding<Control>(this.amountOptionsView.Container, new Padding(padding), 'ǥ', 399);
-				this.amountOptionsView.Container.BackColor = value;
+				ControlHelper.SetControlPadding<Control>(this.AmountOptions.mainPanel, new Padding(padding), 'ǥ', 399);
+				this.AmountOptions.mainPanel.BackColor = value;
 			}
 		}
 
@@ -317,15 +317,15 @@ namespace App.Trading
 		{
 			get
 			{
-				// Tag is forwarded to amountOptionsView, so this property never sets this
+				// Tag is forwarded to AmountOptions.state, so this property never sets this
 				// control's own Tag.
-				return this.amountOptionsView.Tag;
+				return this.AmountOptions.state;
 			}
 			set
 			{
 				ApiExplorerForm obj = this;
 				object tag = value;
-				obj.amountOptionsView.Tag = tag;
+				obj.AmountOptions.state = tag;
 			}
 		}
 

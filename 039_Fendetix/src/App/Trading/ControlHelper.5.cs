@@ -88,8 +88,8 @@ namespace App.Trading
 		}
 
 		/// <summary>
-		/// Holds the sign-in screen's controls. Every field starts null and stays null until
-		/// something assigns it, and the constructor assigns nothing.
+		/// Holds controls of the book ApiExplorerForm (its designer creates them). Every field starts
+		/// null and stays null until something assigns it, and the constructor assigns nothing.
 		/// </summary>
 		internal sealed class AmountOptionsView
 		{
@@ -101,61 +101,61 @@ namespace App.Trading
 
 			internal SuperTabControl tabControl;
 
-			internal PanelEx headerPanel;
+			internal PanelEx gridPanel;
 
-			internal SuperTabControlPanel tabControlPanel;
+			internal SuperTabControlPanel chartTabPanel;
 
-			internal PanelEx contentPanel;
+			internal PanelEx chartPanelEx;
 
-			internal SuperTabItem tabItem;
+			internal SuperTabItem chartTabItem;
 
-			internal ButtonX connectButton;
+			internal ButtonX leftActionButton;
 
-			internal Label titleLabel;
+			internal Label valueCaptionLabel;
 
-			internal Label statusLabel;
+			internal Label actionCaptionLabel;
 
 			internal beeTableLayoutPanel buttonsLayout;
 
-			internal ButtonX firstButton;
+			internal ButtonX rightButton;
 
-			internal ButtonX secondButton;
+			internal ButtonX leftButton;
 
-			internal ButtonX thirdButton;
+			internal ButtonX middleButton;
 
-			internal beeTableLayoutPanel fieldsLayout;
+			internal beeTableLayoutPanel infoLayout;
 
-			internal Label firstLabel;
+			internal Label hiddenCaptionLabel;
 
-			internal Label secondLabel;
+			internal Label rightInfoCaption;
 
-			internal Panel topPanel;
+			internal Panel middleValuePanel;
 
-			internal Panel middlePanel;
+			internal Panel rightValuePanel;
 
-			internal Panel bottomPanel;
+			internal Panel leftValuePanel;
 
-			internal ButtonX optionsButton;
+			internal ButtonX symbolButton;
 
-			internal Panel footerPanel;
+			internal Panel headerPanel;
 
-			internal Label footerLabel;
+			internal Label headerTextLabel;
 
-			internal ContextMenuStrip optionsMenu;
+			internal ContextMenuStrip gridContextMenu;
 
-			internal ToolStripMenuItem firstMenuItem;
+			internal ToolStripMenuItem gridMenuItem;
 
-			internal ToolStripMenuItem secondMenuItem;
+			internal ToolStripMenuItem menuItem2;
 
-			internal ToolStripMenuItem thirdMenuItem;
+			internal ToolStripMenuItem menuItem3;
 
-			internal ContextMenuStrip secondaryMenu;
+			internal ContextMenuStrip symbolContextMenu;
 
 			internal ImageList imageList;
 
-			internal DevComponents.DotNetBar.Controls.CheckBoxX rememberCheckBox;
+			internal DevComponents.DotNetBar.Controls.CheckBoxX rightCheck;
 
-			internal Label infoLabel;
+			internal Label leftInfoCaption;
 
 			internal AmountOptionsView()
 			{

@@ -13,7 +13,7 @@ namespace App.Trading
 	{
 		protected void OnPlaceMarketOrderClicked(object v, EventArgs e)
 		{
-			DateTime now = App.UTCTime;
+			DateTime now = DateTime.UtcNow;
 			// Clicks less than 1000 ms after the last accepted one are ignored; the time is
 			// recorded before any other check, so a click that stops early still starts a new
 			// one-second window.
@@ -22,7 +22,7 @@ namespace App.Trading
 			m_lastOrderDateTime = now;
 			if (SymbolSelection == null)
 				return;
-			IDataFeed dataFeed = CurrentDataFeed;
+			IDataFeed dataFeed = Datafeed;
 			if (dataFeed == null)
 				return;
 			DataFeed.OpenPosition openPosition = OpenPosition.Value as DataFeed.OpenPosition;
@@ -55,11 +55,11 @@ namespace App.Trading
 		}
 		protected void OnPlaceBuyOrderClicked(object v, EventArgs e)
 		{
-			DateTime now = App.UTCTime;
+			DateTime now = DateTime.UtcNow;
 			if (m_lastOrderDateTime != DateTime.MinValue && (now - m_lastOrderDateTime).TotalMilliseconds < 1000.0)
 				return;
 			m_lastOrderDateTime = now;
-			IDataFeed dataFeed = CurrentDataFeed;
+			IDataFeed dataFeed = Datafeed;
 			if ((object)dataFeed == null)
 				return;
 			if (!(SymbolComboBox.SelectedItem is OrderType))
@@ -71,7 +71,7 @@ namespace App.Trading
 			// The input is used as entered unless the amount box is checked, in which case it is
 			// converted and rounded to the block size first.
 			double num = OrderQuantityInput.Value;
-			if (SideColumn.UseAmountCheckBox.Checked)
+			if (optionCheck.Checked)
 			{
 				num = RoundToOrderAmount(num);
 			}
@@ -80,7 +80,7 @@ namespace App.Trading
 				double num2 = TradingSessionSelection.GetLastPrice(SymbolSelection, 868, '\u033C');
 				double num3 = 0.0;
 				OrderRequest command = null;
-				if (type != OrderType.Market)
+				if (type != OrderType.MARKET)
 				{
 					// Non-market orders need a positive price; its sign is dropped, and a zero
 					// price stops with a message instead of sending an order.
@@ -116,11 +116,11 @@ namespace App.Trading
 		}
 		protected void OnPlaceSellOrderClicked(object v, EventArgs e)
 		{
-			DateTime now = App.UTCTime;
+			DateTime now = DateTime.UtcNow;
 			if (m_lastOrderDateTime != DateTime.MinValue && (now - m_lastOrderDateTime).TotalMilliseconds < 1000.0)
 				return;
 			m_lastOrderDateTime = now;
-			IDataFeed dataFeed = CurrentDataFeed;
+			IDataFeed dataFeed = Datafeed;
 			if ((object)dataFeed == null)
 				return;
 			if (!(SymbolComboBox.SelectedItem is OrderType))
@@ -130,7 +130,7 @@ namespace App.Trading
 			}
 			OrderType type = (OrderType)SymbolComboBox.SelectedItem;
 			double num = OrderQuantityInput.Value;
-			if (SideColumn.UseAmountCheckBox.Checked)
+			if (optionCheck.Checked)
 			{
 				num = RoundToOrderAmount(num);
 			}
@@ -139,7 +139,7 @@ namespace App.Trading
 				double num2 = TradingSessionSelection.GetLastPrice(SymbolSelection, 450, '\u019A');
 				double num3 = 0.0;
 				OrderRequest command = null;
-				if (type != OrderType.Market)
+				if (type != OrderType.MARKET)
 				{
 					num3 = Math.Abs(GetStopPrice());
 					if (!(num3 < double.Epsilon))
@@ -188,7 +188,7 @@ namespace App.Trading
 			// pending order.
 			SingleRealMarketOrder singleRealMarketOrder = list.OrderBy(delegate (SingleRealMarketOrder i)
 			{
-				DateTime placingTimeStamp = i.PlacingTimeStamp;
+				DateTime placingTimeStamp = i.RequestDateTime;
 				return placingTimeStamp;
 			}).LastOrDefault();
 			if (singleRealMarketOrder == null)

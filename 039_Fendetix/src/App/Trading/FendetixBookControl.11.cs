@@ -54,12 +54,12 @@ namespace App.Trading
 
         private void BuyButtonMouseOver(object sender, EventArgs e)
         {
-            ApplyButtonColors(SideColumn.BuyButton, BuyButtonStyle?.MouseOver);
+            ApplyButtonColors(orderButton, BuyButtonStyle?.MouseOver);
         }
 
         private void BuyButtonDefault(object sender, EventArgs e)
         {
-            ApplyButtonColors(SideColumn.BuyButton, BuyButtonStyle?.Default);
+            ApplyButtonColors(orderButton, BuyButtonStyle?.Default);
         }
 
         private void SellButtonMouseOver(object sender, EventArgs e)
@@ -93,7 +93,7 @@ namespace App.Trading
         {
             Point pt = PointToClient(Cursor.Position);
 
-            Rectangle rr = SideColumn.BuyButton.Bounds;
+            Rectangle rr = orderButton.Bounds;
             // Each button posts one of two message codes, the first when the cursor is inside its
             // bounds and the second when it is outside, so exactly one state message goes out per
             // button.
@@ -171,8 +171,8 @@ namespace App.Trading
             int size_of_price_column = (size.Width - sizeColumn.Width - SystemInformation.VerticalScrollBarWidth - 1) / 3;
 
             PriceColumn.Width = size_of_price_column - 1;
-            SideColumn.DepthColumn.Width = size_of_price_column - 1;
-            SideColumn.DateColumn.Width = size_of_price_column - 1;
+            gridColumn2.Width = size_of_price_column - 1;
+            gridColumn3.Width = size_of_price_column - 1;
         }
 
         private void StopRefreshTimer(object o)
@@ -242,7 +242,7 @@ namespace App.Trading
             }
 
             // Only bid and ask price cells fill the price entry.
-            if (c != DOMColumns._Bid && c != DOMColumns._Ask)
+            if (c != DOMColumns.BID && c != DOMColumns.ASK)
                 return;
 
             CellInfo ci = e.GridCell.Tag as CellInfo;
@@ -261,7 +261,7 @@ namespace App.Trading
             {
                 Control c = sender as Control;
                 if (null != c && null != c.Tag)
-                    v = c.Tag.ToDouble();
+                    v = c.Tag.ConvertToDouble();
             }
             catch
             {
@@ -306,7 +306,7 @@ namespace App.Trading
 
             try
             {
-                double v = this.BidLabel2.Tag.ToDouble();
+                double v = this.BidLabel2.Tag.ConvertToDouble();
                 // NaN from the label tag leaves the quantity unchanged. Any exception during
                 // conversion or assignment is swallowed.
                 if (double.IsNaN(v))

@@ -22,8 +22,8 @@ namespace App.Trading
 				var orderType = (OrderType) SymbolComboBox.SelectedItem;
 				StringResolver.LogDebugMessage<object, string, Logger>(ControlHelper.SelectLogger(365, '\u0141'), "Order type: {0}.", orderType.ToString(), 492, 413);
 
-				((Control) PriceInput).Enabled = orderType != OrderType.Market;
-				SideColumn.SymbolLabel.Enabled = ((Control) PriceInput).Enabled;
+				((Control) PriceInput).Enabled = orderType != OrderType.MARKET;
+				priceCaptionLabel.Enabled = ((Control) PriceInput).Enabled;
 			}
 			else
 			{
@@ -38,7 +38,7 @@ namespace App.Trading
 		private void ValidatePrice(object sender, CancelEventArgs e)
 		{
 			// When the options check is on, the entered quantity is left exactly as typed.
-			if (SideColumn.ShowOptionsCheck.Checked)
+			if (optionCheck.Checked)
 				return;
 
 			var symbol = OrderAmountRequest.GetBookSymbol<CtlBaseBook>(this, 609, 549);
@@ -184,7 +184,7 @@ namespace App.Trading
 		}
 
 		[Serializable()]
-		private sealed class LambdaCache
+		internal sealed class LambdaCache
 		{
 			public static readonly LambdaCache Instance = new LambdaCache();
 			public static Func<ItemState, bool> isSelectionActive;
@@ -359,7 +359,7 @@ namespace App.Trading
 			}
 		}
 
-		private sealed class ConnectState
+		internal sealed class ConnectState
 		{
 			public FendetixBookControl owner;
 
@@ -429,7 +429,7 @@ namespace App.Trading
 			}
 		}
 
-		private sealed class SelectionListCopier
+		internal sealed class SelectionListCopier
 		{
 			public List<SymbolSelection> selections;
 
@@ -454,7 +454,7 @@ namespace App.Trading
 			public SelectionRefresher() { }
 
 			internal void Refresh() {
-				owner.ApplySymbol(selection);
+				owner.SelectSymbol(selection);
 			}
 		}
 

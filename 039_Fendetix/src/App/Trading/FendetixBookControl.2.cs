@@ -66,26 +66,26 @@ namespace App.Trading
 			SymbolMapper2.AddOpeningHandler<ToolStripDropDown, CancelEventHandler>(this.rowMenu, new CancelEventHandler(this.OnRowMenuOpening), 'ť', 281);
 			KeyValueGridControl.AddItemClickHandler<EventHandler, ToolStripItem>(this.copyMenuItem, new EventHandler(this.OnCopyMenuItemClick), 'Ϩ', 'Ϙ');
 			KeyValueGridControl.AddItemClickHandler<EventHandler, ToolStripItem>(this.cancelMenuItem, new EventHandler(this.OnCancelMenuItemClick), 'İ', 'Ā');
-			KeyValueGridControl.AddItemClickHandler<EventHandler, ToolStripItem>(this.SideColumn.PasteMenuItem, new EventHandler(this.OnPasteMenuItemClick), 'Α', 'Ρ');
+			KeyValueGridControl.AddItemClickHandler<EventHandler, ToolStripItem>(this.menuItem3, new EventHandler(this.OnPasteMenuItemClick), 'Α', 'Ρ');
 			KeyValueGridControl.AddItemClickHandler<EventHandler, ToolStripItem>(this.modifyMenuItem, new EventHandler(this.OnModifyMenuItemClick), 'ȥ', 'ȕ');
-			KeyValueGridControl.AddItemClickHandler<EventHandler, ToolStripItem>(this.SideColumn.ClearMenuItem, new EventHandler(this.OnClearMenuItemClick), 'ˀ', '˰');
-			KeyValueGridControl.AddItemClickHandler<EventHandler, ToolStripItem>(this.SideColumn.RemoveMenuItem, new EventHandler(this.OnRemoveMenuItemClick), 'Ƚ', 'ȍ');
+			KeyValueGridControl.AddItemClickHandler<EventHandler, ToolStripItem>(this.menuItem5, new EventHandler(this.OnClearMenuItemClick), 'ˀ', '˰');
+			KeyValueGridControl.AddItemClickHandler<EventHandler, ToolStripItem>(this.ordersMenuItem, new EventHandler(this.OnRemoveMenuItemClick), 'Ƚ', 'ȍ');
 			OptionChainForm.AddClickHandler<EventHandler, Control>(this.ResetButton, new EventHandler(this.OnPlaceSellOrderClicked), 887, 887);
-			OptionChainForm.AddClickHandler<EventHandler, Control>(this.SideColumn.RefreshButton, new EventHandler(this.OnPlaceBuyOrderClicked), 263, 263);
-			OptionChainForm.AddClickHandler<EventHandler, Control>(this.SideColumn.ApplyButton, new EventHandler(this.OnEditLastOrderClicked), 734, 734);
+			OptionChainForm.AddClickHandler<EventHandler, Control>(this.orderButton, new EventHandler(this.OnPlaceBuyOrderClicked), 263, 263);
+			OptionChainForm.AddClickHandler<EventHandler, Control>(this.rightButton, new EventHandler(this.OnEditLastOrderClicked), 734, 734);
 			OptionChainForm.AddClickHandler<EventHandler, Control>(this.closeButton, new EventHandler(this.OnClearPendingOrdersClicked), 491, 491);
-			OptionChainForm.AddClickHandler<EventHandler, Control>(this.SideColumn.CloseButton, new EventHandler(this.OnPlaceMarketOrderClicked), 198, 198);
+			OptionChainForm.AddClickHandler<EventHandler, Control>(this.middleButton, new EventHandler(this.OnPlaceMarketOrderClicked), 198, 198);
 			OptionChainForm.AddButtonClickHandler<EventHandler, DevComponents.DotNetBar.ButtonX>(this.ActionButton, new EventHandler(this.OnActionButtonClick), 751, 'ʡ');
 			OptionChainForm.AddClickHandler<EventHandler, Control>(this.askLabel, new EventHandler(this.ShowAveragePrice), 763, 763);
-			OptionChainForm.AddClickHandler<EventHandler, Control>(this.SideColumn.StrikeLabel, new EventHandler(this.OnStrikeLabelClick), 0, 0);
-			OptionChainForm.AddClickHandler<EventHandler, Control>(this.SideColumn.SpacerPanel, new EventHandler(this.LoadValueFromEditor), 311, 311);
-			OptionChainForm.AddClickHandler<EventHandler, Control>(this.SideColumn.FooterPanel, new EventHandler(this.ShowAveragePrice), 481, 481);
+			OptionChainForm.AddClickHandler<EventHandler, Control>(this.headerLabel, new EventHandler(this.OnStrikeLabelClick), 0, 0);
+			OptionChainForm.AddClickHandler<EventHandler, Control>(this.valuePanel1, new EventHandler(this.LoadValueFromEditor), 311, 311);
+			OptionChainForm.AddClickHandler<EventHandler, Control>(this.valuePanel3, new EventHandler(this.ShowAveragePrice), 481, 481);
 			OptionChainForm.AddClickHandler<EventHandler, Control>(this.TitleLabel2, new EventHandler(this.ShowAveragePrice), 65, 65);
-			OptionChainForm.AddClickHandler<EventHandler, Control>(this.SideColumn.BodyPanel, new EventHandler(this.SyncPriceInput), 654, 654);
+			OptionChainForm.AddClickHandler<EventHandler, Control>(this.valuePanel4, new EventHandler(this.SyncPriceInput), 654, 654);
 			OptionChainForm.AddClickHandler<EventHandler, Control>(this.BidLabel2, new EventHandler(this.SyncPriceInput), 776, 776);
 			ControlHelper.AddSelectedIndexChangedHandler<EventHandler, ComboBox>(this.SymbolCombo, new EventHandler(this.OnSymbolComboChanged), 765, '˒');
-			OptionChainForm.AddClickHandler<EventHandler, Control>(this.SideColumn.CopyButton, new EventHandler(this.OnCopyButtonClick), 621, 621);
-			HistoryParametersControl.AddCheckedChangedHandler<EventHandler, DevComponents.DotNetBar.Controls.CheckBoxX>(this.SideColumn.ShowOptionsCheck, new EventHandler(this.OnShowOptionsCheckChanged), 338, 288);
+			OptionChainForm.AddClickHandler<EventHandler, Control>(this.symbolButton, new EventHandler(this.OnCopyButtonClick), 621, 621);
+			HistoryParametersControl.AddCheckedChangedHandler<EventHandler, DevComponents.DotNetBar.Controls.CheckBoxX>(this.optionCheck, new EventHandler(this.OnShowOptionsCheckChanged), 338, 288);
 			HistoryParametersControl.AddCheckedChangedHandler<EventHandler, DevComponents.DotNetBar.Controls.CheckBoxX>(this.AutoScrollCheck, new EventHandler(this.OnAutoScrollCheckChanged), 19, 97);
 			TradingSessionSelection.AddControlHandler<EventHandler, Control>(this, new EventHandler(this.StartRefreshTimer), 146, 201);
 			Fendetix.Resources.Fendetix.GetComboItems<DevComponents.DotNetBar.Controls.ComboBoxEx>(this.SymbolComboBox, '\u000B', 115).Clear();
@@ -125,13 +125,13 @@ namespace App.Trading
 			StringResolver.AddValueChangedHandler<DevComponents.Editors.NumericInputBase, EventHandler>(this.QuantityInput, new EventHandler(this.OnMaxQuantityChanged), 933, 'ϧ');
 			this.CurrentSymbol = null;
 			OrderAmountRequest.SetConnectedState<CtlBaseBook>(this, false, 513, 605);
-			ChartOrderPanel.SetControlText<Control, string>(this.SideColumn.HeaderPanel, Fendetix.Resources.Fendetix.FormatCurrency<string>(this.ChartPrice, string.Empty, '\u009F', 245), 606, 'ɼ');
-			ChartOrderPanel.SetControlText<Control, string>(this.SideColumn.ExpiryLabel, Fendetix.Resources.beeBook.GetTextN(), 798, '̼');
+			ChartOrderPanel.SetControlText<Control, string>(this.valueLabel, Fendetix.Resources.Fendetix.FormatCurrency<string>(this.ChartPrice, string.Empty, '\u009F', 245), 606, 'ɼ');
+			ChartOrderPanel.SetControlText<Control, string>(this.captionLabel2, Fendetix.Resources.beeBook.GetTextN(), 798, '̼');
 			ChartOrderPanel.SetControlText<Control, string>(this.ContentPanel2, string.Empty, 697, 'ʛ');
-			SymbolMapper2.SetVisible<Control>(this.SideColumn.ExpiryLabel, true, 241, 252);
+			SymbolMapper2.SetVisible<Control>(this.captionLabel2, true, 241, 252);
 			SymbolMapper2.SetVisible<Control>(this.ContentPanel2, true, 386, 399);
 			ChartOrderPanel.SetControlText<Control, string>(this.noteLabel, Fendetix.Resources.beeBook.GetTextN(), 105, 'K');
-			ChartOrderPanel.SetControlText<Control, string>(this.SideColumn.ExpiryLabel, Fendetix.Resources.beeBook.GetFendetixTimeResponseText(), 44, '\u000E');
+			ChartOrderPanel.SetControlText<Control, string>(this.captionLabel2, Fendetix.Resources.beeBook.GetFendetixTimeResponseText(), 44, '\u000E');
 			ChartOrderPanel.SetControlText<Control, string>(this.AmountLabel, string.Empty, 751, 'ˍ');
 			TradingSessionSelection.SetProfitLossPriceType<CtlBaseBook>(this, ProfitLossPrice.TickSize, 'Ƽ', 'ǋ');
 			TradingSessionSelection.SetGridFont<SuperGridControl, Font>(this.OrderGrid, ControlHelper.GetControlFont<Control>(this.OrderGrid, '˂', 'ʶ'), 721, 'ʄ');
@@ -189,12 +189,12 @@ namespace App.Trading
 			this.OrderQuantityInput.ContextMenu = new ContextMenu();
 			this.QuantityInput.ContextMenu = new ContextMenu();
 			this.QuantityInput2.ContextMenu = new ContextMenu();
-			this.SideColumn.RefreshButton.ColorTable = DevComponents.DotNetBar.eButtonColor.Flat;
+			this.orderButton.ColorTable = DevComponents.DotNetBar.eButtonColor.Flat;
 			this.ResetButton.ColorTable = DevComponents.DotNetBar.eButtonColor.Flat;
-			this.SideColumn.RefreshButton.HotTrackingStyle = DevComponents.DotNetBar.eHotTrackingStyle.Color;
+			this.orderButton.HotTrackingStyle = DevComponents.DotNetBar.eHotTrackingStyle.Color;
 			this.ResetButton.HotTrackingStyle = DevComponents.DotNetBar.eHotTrackingStyle.Color;
-			this.SideColumn.RefreshButton.MouseEnter += new EventHandler(this.OnBeginUpdate);
-			this.SideColumn.RefreshButton.MouseLeave += new EventHandler(this.OnEndUpdate);
+			this.orderButton.MouseEnter += new EventHandler(this.OnBeginUpdate);
+			this.orderButton.MouseLeave += new EventHandler(this.OnEndUpdate);
 			this.ResetButton.MouseEnter += new EventHandler(this.OnSetRedraw);
 			this.ResetButton.MouseLeave += new EventHandler(this.OnPaintRequest);
 			this.UpdateButtonStyles2();
@@ -210,12 +210,12 @@ namespace App.Trading
 			this.DepthChart.LineChartStyle.LineColor = ((num > 127) ? Color.MidnightBlue : Color.Yellow);
 			this.DepthChart.BackColor = this.HighlightColor;
 			this.chartPanel.BackColor = global::DevComponents.DotNetBar.StyleManager.MetroColorGeneratorParameters.CanvasColor;
-			this.SideColumn.TabControl.TabStripColor.Background.Colors = new Color[]
+			this.chartTabs.TabStripColor.Background.Colors = new Color[]
 			{
 				global::DevComponents.DotNetBar.StyleManager.MetroColorGeneratorParameters.CanvasColor
 			};
-			this.SideColumn.TabControl.TabStripColor.ControlBoxDefault.Image = ((num > 127) ? Color.Black : Color.White);
-			this.SideColumn.TabControl.SelectedTabIndex = 0;
+			this.chartTabs.TabStripColor.ControlBoxDefault.Image = ((num > 127) ? Color.Black : Color.White);
+			this.chartTabs.SelectedTabIndex = 0;
 			// The timer is created with due time and period of -1, so it is disabled until
 			// something starts it. Its callback runs on a thread-pool thread, not on the UI
 			// thread.
@@ -250,10 +250,10 @@ namespace App.Trading
 				StringResolver.DisposeTimer<System.Threading.Timer>((System.Threading.Timer)timerObject, '¢', 164);
 			}
 			// Components is set to null after disposal, so a second Dispose call skips it.
-			if (this.SideColumn.Components != null)
+			if (this.components != null)
 			{
-				this.SideColumn.Components.Dispose();
-				this.SideColumn.Components = null;
+				this.components.Dispose();
+				this.components = null;
 			}
 			base.Dispose(v);
 		}
@@ -318,7 +318,7 @@ namespace App.Trading
 				this.SellButtonDefault(this, EventArgs.Empty);
 				break;
 			case 1035u:
-				this.UpdateButtonStyles();
+				this.UpdateButtonStyles2();
 				break;
 			case 1036u:
 				this.RefreshOrderCells();

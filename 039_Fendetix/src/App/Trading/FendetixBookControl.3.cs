@@ -19,8 +19,8 @@ namespace App.Trading
                     new ItemState
                     {
                         symbol = symbol,
-                        quantity = quantity,
-                        isActive = isActive
+                        limitPrice = quantity,
+                        isEnabled = isActive
                     });
             }
         }
@@ -239,12 +239,12 @@ namespace App.Trading
                     {
                         SideColumn.IsLoaded = true;
                         AutoScrollCheck.Text = instrument.QuoteCurrency;
-                        SideColumn.ShowOptionsCheck.Text = instrument.BaseCurrency;
+                        optionCheck.Text = instrument.BaseCurrency;
                         AutoScrollCheck.Checked = true;
                     }
                     else
                     {
-                        SideColumn.ShowOptionsCheck.Checked = false;
+                        optionCheck.Checked = false;
                         SideColumn.IsLoaded = false;
                     }
                 }

@@ -113,7 +113,7 @@ namespace App.Trading
                 else if (LoginPanel.TestAndSetFlag<ThreadSafeBool>(IsRunning, false, true, 732, 669))
                 {
                     RefreshPositionView();
-                    UpdateButtonStyles();
+                    UpdateButtonStyles2();
                 }
 
                 UpdatePriceChart();
@@ -161,7 +161,7 @@ namespace App.Trading
 
         public override void SetTargetQuantity (Double v)
         {
-            ႥႰ.ExpiryLabel.Text = global::Fendetix.Resources.beeBook.GetFendetixTimeResponseText();
+            captionLabel2.Text = global::Fendetix.Resources.beeBook.GetFendetixTimeResponseText();
             this.LastPrice2 = v;
 
             ControlHelper.SelectLogger(905, 'Υ').Debug(ControlHelper.DecodeText(2, 'Y', 544008797) + v.ToString());
@@ -169,14 +169,14 @@ namespace App.Trading
             BookHighlightStatus status = (BookHighlightStatus)OrderAmountRequest.GetDecimalPrecision(v, 280, 381);
             ApplyLabelStyle(this.AmountLabel, v, false, status, false, false);
 
-            this.ႼႳ.Visible = true;
-            ႥႰ.ExpiryLabel.Visible = true;
+            this.ContentPanel2.Visible = true;
+            captionLabel2.Visible = true;
         }
 
 
         public override void SetWarningVisibility (bool v)
         {
-            ႥႰ.ContextPanel.Visible = v;
+            bannerPanel.Visible = v;
         }
 
         #endregion ===== SET ================================================================
@@ -273,11 +273,11 @@ namespace App.Trading
             // captions stay, while the quote checkbox is still checked.
             if (order.Details != null && order.Details.Instrument != null)
             {
-                ႥႰ.ShowOptionsCheck.Text = order.Details.Instrument.BaseCurrency.Trim().ToUpper();
-                ႠႠႨ.Text = order.Details.Instrument.QuoteCurrency.Trim().ToUpper();
+                optionCheck.Text = order.Details.Instrument.BaseCurrency.Trim().ToUpper();
+                AutoScrollCheck.Text = order.Details.Instrument.QuoteCurrency.Trim().ToUpper();
             }
 
-            ႠႠႨ.Checked = true;
+            AutoScrollCheck.Checked = true;
         }
 
 

@@ -21,15 +21,15 @@ namespace App.Trading
 			// Exceptions are logged and swallowed, so one bad tick cannot break the feed callback.
 			try
 			{
-				if (IsReadOnly || IsDisposed || Disposing || DataFeed == null)
+				if (IsReadOnly || IsDisposed || Disposing || Datafeed == null)
 				{
 					return;
 				}
-				if (v == null || v.TickSelection == null)
+				if (v == null || v.SymbolSelection == null)
 				{
 					return;
 				}
-				if (DataFeed.CompareRealtimeSymbols(v.TickSelection, SelectedSymbol.Value) == 0)
+				if (Datafeed.CompareRealtimeSymbols(v.SymbolSelection, SelectedSymbol.Value) == 0)
 				{
 					// Cached on first use, like isTickTraded below.
 					if (LambdaCache.isTickPriced == null)
@@ -69,7 +69,7 @@ namespace App.Trading
 		{
 			try
 			{
-				if (IsReadOnly || IsDisposed || Disposing || DataFeed == null)
+				if (IsReadOnly || IsDisposed || Disposing || Datafeed == null)
 				{
 					return;
 				}
@@ -77,7 +77,7 @@ namespace App.Trading
 				{
 					return;
 				}
-				if (DataFeed.CompareRealtimeSymbols(v.SymbolSelection, SelectedSymbol.Value) != 0)
+				if (Datafeed.CompareRealtimeSymbols(v.SymbolSelection, SelectedSymbol.Value) != 0)
 				{
 					return;
 				}
@@ -97,22 +97,22 @@ namespace App.Trading
 				{
 					return;
 				}
-				if (v == null || v.TickSelection == null)
+				if (v == null || v.SymbolSelection == null)
 				{
 					return;
 				}
-				if (Symbol == null)
+				if (SymbolSelection == null)
 				{
 					return;
 				}
 				// The comparison uses the feed that owns Symbol, not the control's DataFeed, so it
 				// works even when DataFeed is null.
-				IDataFeed dataFeed = Symbol.DataFeed as IDataFeed;
+				IDataFeed dataFeed = AvailableDataFeeds.GetBySymbolSelection(SymbolSelection);
 				if (dataFeed == null)
 				{
 					return;
 				}
-				if (dataFeed.CompareRealtimeSymbols(Symbol, v.TickSelection) != 0)
+				if (dataFeed.CompareRealtimeSymbols(SymbolSelection, v.SymbolSelection) != 0)
 				{
 					return;
 				}
@@ -152,14 +152,14 @@ namespace App.Trading
 		protected void ApplySymbolOrderParameters(SymbolSelection v)
 		{
 			SymbolSelection symbol = SelectedSymbol.Value;
-			if (v == null || symbol == null || DataFeed == null || symbol.BrokerOrderParameters == null)
+			if (v == null || symbol == null || Datafeed == null || symbol.BrokerOrderParameters == null)
 			{
 				Logger.Main.Debug("{0}{8}| prevSymbol [{1}] is NULL");
 				return;
 			}
 			// When both sides name the same order symbol, the window is signalled and the account
 			// details are left untouched.
-			if (DataFeed.CompareOrderSymbols(v, SelectedSymbol.Value) == 0)
+			if (Datafeed.CompareOrderSymbols(v, SelectedSymbol.Value) == 0)
 			{
 				UIExtensions.PostMessage(WindowHandle, 1025u, IntPtr.Zero, IntPtr.Zero);
 				return;
@@ -173,7 +173,7 @@ namespace App.Trading
 			// to derive one.
 			if (string.IsNullOrEmpty(accountString))
 			{
-				IDataFeed obj = v.DataFeed as IDataFeed;
+				IDataFeed obj = AvailableDataFeeds.GetBySymbolSelection(v);
 				if (obj != null)
 				{
 					accountString = obj.GetAccountString(v.BrokerOrderParameters);
@@ -183,7 +183,7 @@ namespace App.Trading
 			// never overwritten.
 			if (string.IsNullOrEmpty(symbol.BrokerOrderParameters.AccountString))
 			{
-				symbol.BrokerOrderParameters.AccountString = DataFeed.GetAccountString(symbol.BrokerOrderParameters);
+				symbol.BrokerOrderParameters.AccountString = Datafeed.GetAccountString(symbol.BrokerOrderParameters);
 			}
 			Logger.Main.DebugFormat("{0}{1}{2}{3}({4}{5}{6}{7}{8}{9}{10}{11}{12}{13}{14}{15}{16}{17}){18}{19}{20}{21}{22}{1}{2}{3}{4}[{5}{6}{7}{8}{9}{10}]{11}{12}{13}{14}{15}{16}{17}?{18}{19}{20}{21}{22},{23}{24}{25}{26}14065013499.56{27}Q1μ{29},{30}9{24}{11}{17}9{23}{21}¹⁸{12}³{25}¨{18}{7}{31}{32}{25}?{33}{34}´Ã{7}¯{35}±{31}±{36}{36}¸­{33}{37}ÀÚ¿{34}ÀÁÜ¿ÂÃ{34}­Ð¿¹Þ¿{24}¸{16}¼Ç¨Á{33}»¿½®®{38}¸§­{12}¥«¨09{25}10{12}{39}{32}{15}{23}{25}{40}{17}{34}{33}{9}{12}{40}{24}{34}{33}°{34}`{33}{34}?{38}¾²¦{30}{24}{41}³{34}{34}{41}{30}{38}ÎÉÆÂÍÈ«{42}§«­¬{29}¨©¬{29}{4}{28}{23}{14}{12}{33}{19}{34}{11}{37}{33}{18}{10}523215{33}{26}{11}{19}{24}{35}{39{7}{11}{31}{14}{33}{33}{19}¨¬¹°¸¦9{28}{37}{24}{24}{12}{43}{32}{43}¥¯§°{45}?{46}667542364{47}{47}{47}{33}{41}{12}{10}{24}{18}{46}¨¯·®Á«¬œ°¼­¶{48}ũ̈́{16}ήϘ{43}{39}{28}{17}{12}ļţALT{33}{49}{33}¯­·®ªıĠœÂąÀ{49}ʩ͝{20}?{5}{32}{24}{50}{50}{50}{17}{16}{40}{40}{9}{28}{7}{11}{35}{41}{19}{24}{38}{35}{50}{38}{34}{31}{33}{33}·°¼°®°{51}{31}{18}{33}{12}{25}{52}{34}{28}{18}{40}{32}{41}{41}{12}{43}{36}{36}¤¤¢ª{53}",
 				new object[]
@@ -205,9 +205,9 @@ namespace App.Trading
 			SymbolSelection current = SelectedSymbol.Value;
 			SymbolSelection orderSymbol = singleRealMarketOrder.Symbol;
 			// Orders may carry their symbol only on the request, so that is used as a fallback.
-			if (orderSymbol == null && singleRealMarketOrder.OrderRequest != null && singleRealMarketOrder.OrderRequest.Symbol != null)
+			if (orderSymbol == null && singleRealMarketOrder.Request != null && singleRealMarketOrder.Request.SymbolSelection != null)
 			{
-				orderSymbol = singleRealMarketOrder.OrderRequest.Symbol;
+				orderSymbol = singleRealMarketOrder.Request.SymbolSelection;
 			}
 			if (orderSymbol == null || current == null)
 			{

@@ -80,15 +80,15 @@ namespace App.Trading
                 return;
             }
 
-            if (column == CtlBaseBook.DOMColumns.None)
+            if (column == CtlBaseBook.DOMColumns.NONE)
                 return;
 
             // Flash lasts only while fewer than 100 ms of Environment.TickCount have passed since
             // the value changed; the subtraction stays correct across TickCount wraparound because
             // int arithmetic wraps too.
-            if (cellInfo.Highlight != CtlBaseBook.BookHighlightStatus.None && tickCount - cellInfo.TickTime < 100)
+            if (cellInfo.Highlight != CtlBaseBook.BookHighlightStatus.Neutral && tickCount - cellInfo.TickTime < 100)
             {
-                e.Style.Background.Color1 = cellInfo.Highlight == CtlBaseBook.BookHighlightStatus.Up
+                e.Style.Background.Color1 = cellInfo.Highlight == CtlBaseBook.BookHighlightStatus.Positive
                     ? CtlBaseBook.COLOR_POSITIVE
                     : CtlBaseBook.COLOR_NEGATIVE;
                 e.Style.Background.Color2 = e.Style.Background.Color1;
@@ -170,7 +170,7 @@ namespace App.Trading
             if (e.Index < 0)
                 return;
 
-            var timeAndSales = CurrentSymbol.TimeAndSales as TimeAndSales;
+            var timeAndSales = TimeAndSalesCollection.GetTimeAndSales(CurrentSymbol) as TimeAndSales;
             if (timeAndSales == null)
                 return;
             // Rows beyond the current time-and-sales count stay untagged rather than throwing.

@@ -37,13 +37,13 @@ namespace App.Trading
             {
                 e.Value = item.Price;
             }
-            else if (column == SideColumn.ValueGridColumn)
+            else if (column == gridColumn3)
             {
-                // The time column is filled from SideColumn.ValueGridColumn, so the column objects
+                // The time column is filled from gridColumn3, so the column objects
                 // do not match their names. Keep this mapping in step with FormatCellValue2.
                 e.Value = item.Time.ToString(LoginPanel.DecodeResourceStringWithForm(788258976, null, null, 3));
             }
-            else if (column == SideColumn.NameGridColumn)
+            else if (column == gridColumn2)
             {
                 e.Value = item.Volume;
             }
@@ -54,7 +54,7 @@ namespace App.Trading
         }
 
         /// <summary>
-        /// Only the volume column (SideColumn.NameGridColumn) gets a custom format. Other columns,
+        /// Only the volume column (gridColumn2) gets a custom format. Other columns,
         /// null values and values that convert to NaN keep the grid's default text.
         /// </summary>
         private void FormatCellValue2(object sender, GridGetCellFormattedValueEventArgs e)
@@ -70,7 +70,7 @@ namespace App.Trading
                 return;
             }
 
-            if (column != SideColumn.NameGridColumn)
+            if (column != gridColumn2)
             {
                 return;
             }
@@ -188,11 +188,11 @@ namespace App.Trading
             {
                 switch (status)
                 {
-                    case BookHighlightStatus.Down:
+                    case BookHighlightStatus.Negative:
                         panel.BackColor = Color.FromArgb(192, 0, 0);
                         label.BackColor = LoginPanel.PickStatusColor(351, 281);
                         break;
-                    case BookHighlightStatus.Up:
+                    case BookHighlightStatus.Positive:
                         panel.BackColor = Color.FromArgb(0, 192, 0);
                         label.BackColor = LoginPanel.PickStatusColor(861, 795);
                         break;
@@ -204,11 +204,11 @@ namespace App.Trading
             }
             else
             {
-                if (status == BookHighlightStatus.Down)
+                if (status == BookHighlightStatus.Negative)
                 {
                     label.ForeColor = Color.FromArgb(192, 0, 0);
                 }
-                else if (status == BookHighlightStatus.Up)
+                else if (status == BookHighlightStatus.Positive)
                 {
                     label.ForeColor = Color.FromArgb(0, 192, 0);
                 }

@@ -65,11 +65,11 @@ namespace App.Trading
             {
                 switch (by)
                 {
-                    case BookHighlightStatus.Down:
+                    case BookHighlightStatus.Negative:
                         ScopeMarkerAttribute.SetControlColors<Control>(ib, Color.FromArgb(192, 0, 0), 931, 896);
                         ScopeMarkerAttribute.SetControlColors<Control>(v, LoginPanel.PickStatusColor(707, 645), 679, 643);
                         break;
-                    case BookHighlightStatus.Up:
+                    case BookHighlightStatus.Positive:
                         ScopeMarkerAttribute.SetControlColors<Control>(ib, Color.FromArgb(0, 192, 0), 94, 125);
                         ScopeMarkerAttribute.SetControlColors<Control>(v, LoginPanel.PickStatusColor(875, 813), 461, 489);
                         break;
@@ -83,11 +83,11 @@ namespace App.Trading
             else
             {
                 // Down is red and Up is green, the same colours used for the panel fill above.
-                if (by == BookHighlightStatus.Down)
+                if (by == BookHighlightStatus.Negative)
                 {
                     ScopeMarkerAttribute.SetControlColors<Control>(v, Color.FromArgb(192, 0, 0), 593, 629);
                 }
-                else if (by == BookHighlightStatus.Up)
+                else if (by == BookHighlightStatus.Positive)
                 {
                     ScopeMarkerAttribute.SetControlColors<Control>(v, Color.FromArgb(0, 192, 0), 80, 116);
                 }
@@ -209,11 +209,11 @@ namespace App.Trading
 				{
 					switch (@do)
 					{
-						case BookHighlightStatus.Down:
+						case BookHighlightStatus.Negative:
 							panel.BackColor = Color.FromArgb(192, 0, 0);
 							v.ForeColor = Color.White;
 							break;
-						case BookHighlightStatus.Up:
+						case BookHighlightStatus.Positive:
 							panel.BackColor = Color.FromArgb(0, 192, 0);
 							v.ForeColor = Color.White;
 							break;
@@ -226,11 +226,11 @@ namespace App.Trading
 				}
 				else
 				{
-					if (@do == BookHighlightStatus.Down)
+					if (@do == BookHighlightStatus.Negative)
 					{
 						v.ForeColor = Color.FromArgb(192, 0, 0);
 					}
-					else if (@do == BookHighlightStatus.Up)
+					else if (@do == BookHighlightStatus.Positive)
 					{
 						v.ForeColor = Color.FromArgb(0, 192, 0);
 					}
@@ -250,7 +250,7 @@ namespace App.Trading
         /// </summary>
         protected void RefreshTicks(List<Tick> v)
         {
-            OrderGrid.PrimaryGrid.Invalidate();
+            OrderGrid.PrimaryGrid.InvalidateRender();
             // PostMessage queues the notification without waiting, so this does not block on the
             // window's message loop.
             beeUI.UIExtensions.PostMessage(WindowHandle, 1036u, IntPtr.Zero, IntPtr.Zero);

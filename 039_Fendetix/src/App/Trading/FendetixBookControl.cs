@@ -272,14 +272,14 @@ namespace App.Trading
 		{
 			get
 			{
-				return this.SideColumn.MainPanel.BackColor;
+				return this.mainPanel.BackColor;
 			}
 			// Padding is 0 when the colour equals the transparent colour and 3 otherwise, so a
 			// visible border margin appears only around an opaque background.
 			set
 			{
-				((Control)this.SideColumn.MainPanel).Padding = new Padding((value == ChartOrderPanel.GetTransparentColor('\u0211', 562)) ? 0 : 3);
-				((Control)this.SideColumn.MainPanel).BackColor = value;
+				((Control)this.mainPanel).Padding = new Padding((value == ChartOrderPanel.GetTransparentColor('\u0211', 562)) ? 0 : 3);
+				((Control)this.mainPanel).BackColor = value;
 			}
 		}
 

@@ -421,7 +421,7 @@ namespace App.Trading
             }
         }
 
-        private sealed class IdleScope
+        internal sealed class IdleScope
         {
             public IdleScope()
             {
@@ -447,7 +447,7 @@ namespace App.Trading
             }
         }
 
-        private sealed class StandbyScope
+        internal sealed class StandbyScope
         {
             public StandbyScope()
             {

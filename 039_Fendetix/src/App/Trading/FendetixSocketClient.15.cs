@@ -258,7 +258,7 @@ namespace App.Trading
         /// Gathers the available currencies and supplies a fallback currency when a lookup yields
         /// none.
         /// </summary>
-        private sealed class CurrencyLoadState
+        internal sealed class CurrencyLoadState
         {
             public bool hasCurrencies;
             public List<FendetixCurrency> currencies;
@@ -326,7 +326,7 @@ namespace App.Trading
             }
         }
 
-        private sealed class CurrencyEntry
+        internal sealed class CurrencyEntry
         {
             public FendetixCurrency defaultCurrency;
 
@@ -391,7 +391,7 @@ namespace App.Trading
         /// <summary>
         /// Keeps the last index price read from an index-price reply and counts finished replies.
         /// </summary>
-        private sealed class IndexPriceParser
+        internal sealed class IndexPriceParser
         {
             public double indexPrice;
             public long completedCount;

@@ -12,7 +12,7 @@ namespace App.Trading
 {
 	internal sealed partial class FendetixSocketClient : IDisposable
 	{
-		private sealed partial class ErrorHolder
+		internal sealed partial class ErrorHolder
 		{
 			/// <summary>
 			/// Runs once per reply. It keeps the error the reply carried, and ends by signalling
@@ -58,7 +58,7 @@ namespace App.Trading
 		/// Same flow as ErrorHolder.ProcessResponse: parse, keep the error, always bump the
 		/// counter.
 		/// </summary>
-		private sealed class ErrorResponseParser
+		internal sealed class ErrorResponseParser
 		{
 			public FendetixError ParsedError;
 			public long ExitCount;
@@ -169,7 +169,7 @@ namespace App.Trading
 		/// <summary>
 		/// Same parse, keep, count flow as ErrorResponseParser.
 		/// </summary>
-		private sealed class ErrorResponseScanner
+		internal sealed class ErrorResponseScanner
 		{
 			public FendetixError ScannedError;
 			public long ExitCount;
@@ -287,7 +287,7 @@ namespace App.Trading
 		/// <summary>
 		/// Same parse, keep, count flow as ErrorResponseParser.
 		/// </summary>
-		private sealed class ErrorResponseValidator
+		internal sealed class ErrorResponseValidator
 		{
 			public FendetixError ValidatedError;
 			public long ExitCount;
@@ -322,7 +322,7 @@ namespace App.Trading
 		/// <summary>
 		/// Same parse, keep, count flow as ErrorResponseParser.
 		/// </summary>
-		private sealed class ErrorResponseWatcher
+		internal sealed class ErrorResponseWatcher
 		{
 			public FendetixError WatchedError;
 			public long ExitCount;
@@ -358,7 +358,7 @@ namespace App.Trading
 		/// Holds the state for waiting on one local HTTP callback while a progress form is shown.
 		/// The form and the wait share one cancellation source.
 		/// </summary>
-		private sealed class HttpListenerHost
+		internal sealed class HttpListenerHost
 		{
 			public ProgressForm Heartbeat;
 			public CancellationTokenSource CancellationSource;

@@ -63,7 +63,7 @@ namespace App.Trading
 
             // Pending quantity is refreshed first, even when there is no feed or symbol to value
             // the position with.
-            if (this.DataFeed == null)
+            if (this.Datafeed == null)
             {
                 return;
             }
@@ -119,7 +119,7 @@ namespace App.Trading
 
             switch (ProfitLossPriceType)
             {
-                case ProfitLossPrice.Ask:
+                case ProfitLossPrice.ASK:
                     {
                         double tick = CurrentTickAsk.Value;
 
@@ -129,7 +129,7 @@ namespace App.Trading
                         }
                     }
                     break;
-                case ProfitLossPrice.Bid:
+                case ProfitLossPrice.BID:
                     {
                         double tick = CurrentTickBid.Value;
 
@@ -139,7 +139,7 @@ namespace App.Trading
                         }
                     }
                     break;
-                case ProfitLossPrice.MidPrice:
+                case ProfitLossPrice.MEDIAN:
                     {
                         double askTick = CurrentTickAsk.Value;
 
@@ -162,7 +162,7 @@ namespace App.Trading
                     }
                     break;
 
-                case ProfitLossPrice.ClosingPrice:
+                case ProfitLossPrice.MARKET:
                     {
                         if (openPosition != null && openPosition.Quantity != 0)
                         {
@@ -242,7 +242,7 @@ namespace App.Trading
             {
                 if (openPosition != null)
                 {
-                    pl = openPosition.GetProfitLoss(SymbolSelection, price);
+                    pl = openPosition.GetProfitLoss(SymbolSelection.PointValue * SymbolSelection.LotSize, price);
                 }
                 else
                 {
@@ -302,10 +302,10 @@ namespace App.Trading
                 {
                     switch (status)
                     {
-                        case BookHighlightStatus.Up:
+                        case BookHighlightStatus.Positive:
                             group.BackColor = Color.FromArgb(0, 192, 0);
                             break;
-                        case BookHighlightStatus.Down:
+                        case BookHighlightStatus.Negative:
                             group.BackColor = Color.FromArgb(192, 0, 0);
                             break;
                         default:
@@ -319,10 +319,10 @@ namespace App.Trading
                 {
                     switch (status)
                     {
-                        case BookHighlightStatus.Up:
+                        case BookHighlightStatus.Positive:
                             valueLabel.BackColor = Color.FromArgb(0, 192, 0);
                             break;
-                        case BookHighlightStatus.Down:
+                        case BookHighlightStatus.Negative:
                             valueLabel.BackColor = Color.FromArgb(192, 0, 0);
                             break;
                         default:

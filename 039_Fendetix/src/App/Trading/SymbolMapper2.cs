@@ -12,7 +12,7 @@ using Fendetix;
 
 namespace App.Trading
 {
-    internal sealed class SymbolMapper2
+    internal sealed partial class SymbolMapper2
     {
         #region Fields
         public FendetixInstrument Instrument;

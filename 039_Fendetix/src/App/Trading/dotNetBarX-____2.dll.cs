@@ -86,7 +86,7 @@ namespace App.Trading
             }
         }
 
-        private sealed class PairHolder
+        internal sealed class PairHolder
         {
 
             /// <summary>
@@ -133,7 +133,7 @@ namespace App.Trading
             }
         }
 
-        private sealed class CurrencyHolder
+        internal sealed class CurrencyHolder
         {
 
             public SymbolBuilder Owner;
@@ -159,7 +159,7 @@ namespace App.Trading
             }
         }
 
-        private sealed class IndexPriceNamesHandler
+        internal sealed class IndexPriceNamesHandler
         {
 
             public bool HasNames;
@@ -495,7 +495,7 @@ namespace App.Trading
             }
         }
 
-        private sealed class OrderState
+        internal sealed class OrderState
         {
             public TradingBuySellResult Result;
 
@@ -553,7 +553,7 @@ namespace App.Trading
             }
         }
 
-        private sealed class MarginsState
+        internal sealed class MarginsState
         {
             public TradingGetMarginsResult Margins;
 
@@ -669,7 +669,7 @@ namespace App.Trading
             }
         }
 
-        private sealed class IndexMessage
+        internal sealed class IndexMessage
         {
             public IndexSubscriptionData Data;
 
@@ -788,7 +788,7 @@ namespace App.Trading
             }
         }
 
-        private sealed partial class ErrorHolder
+        internal sealed partial class ErrorHolder
         {
 
             public FendetixError Error2;
