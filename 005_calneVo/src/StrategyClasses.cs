@@ -12,6 +12,8 @@ namespace calneVo
     public enum StrategyExecMode
     {
         EveryTick,
-        OnNewBar
+        OnNewBar,
+        // named by 009's chart control and strategy runner (run the strategy to the end of the bars)
+        Backtest
     }
 }

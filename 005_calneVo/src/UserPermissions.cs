@@ -61,6 +61,8 @@ namespace calneVo
         // its code is not in the source: a number no licence grants, so 052's payoff settings keep the advanced colour button hidden
         PayoffAdvancedColors = 1009,
         // its code is not in the source: a number no licence grants, so 052's payoff settings keep the advanced exposure box hidden
-        PayoffAdvancedOptions = 1010
+        PayoffAdvancedOptions = 1010,
+        // its code is not in the source: a number no licence grants, so 009's chart control keeps its DX book hidden
+        BookDX = 1011
     }
 }

@@ -13,5 +13,8 @@ namespace lorreRia
         /// </summary>
         Last,
         BidAskMedian,
+        // named by 009's chart settings forms
+        Ask,
+        Bid,
     }
 }

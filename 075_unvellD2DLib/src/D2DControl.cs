@@ -8,7 +8,7 @@ namespace unvell.D2DLib.WinForm
 	/// Control that draws itself through D2DGraphics: override OnRender. Each frame is drawn into
 	/// the device's bitmap and then copied to the window.
 	/// </summary>
-	public class D2DControl : Control
+	public partial class D2DControl : Control
 	{
 		private D2DDevice device;
 		private D2DGraphics graphics;

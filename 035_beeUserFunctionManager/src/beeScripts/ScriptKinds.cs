@@ -160,7 +160,7 @@ namespace beeScripts
 
     /// <summary>A trading signal (strategy): entry and exit scripts.</summary>
     [Serializable]
-    public class StrategyScript : ScriptBase, ICloneable
+    public partial class StrategyScript : ScriptBase, ICloneable
     {
         public string Script0_Buy = "";
         public string Script1_Sell = "";

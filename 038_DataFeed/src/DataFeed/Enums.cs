@@ -158,7 +158,9 @@ namespace DataFeed {
 		SellPT,
 		SellShortPT,
 		// A buy side the Fendetix feed (039) signs its position premium by, beside Buy.
-		BuyMinus
+		BuyMinus,
+		// Named by 009's chart control among the buy sides of an order line.
+		BuyStop
 	} 
 
     public enum StrategyEngineType

@@ -9,7 +9,7 @@ namespace StockChartDX
         internal sealed class CountState { }
     }
 
-    internal static class TradesAndVolumesDisplayItemExtensions { }
+    public static partial class TradesAndVolumesDisplayItemExtensions { }
 }
 
 namespace Charting

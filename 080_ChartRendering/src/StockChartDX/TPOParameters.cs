@@ -7,7 +7,7 @@ using unvell.D2DLib;
 
 namespace StockChartDX
 {
-    public class TPOParameters : PriceStyleParameters
+    public partial class TPOParameters : PriceStyleParameters
     {
         public enum SpecificLetterColorEnum { Default, Custom }
 

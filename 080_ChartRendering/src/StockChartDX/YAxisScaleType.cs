@@ -6,6 +6,8 @@ namespace StockChartDX
     public enum YAxisScaleType
     {
         SEMILOG = 1,
-        LINEAR = 2
+        LINEAR = 2,
+        // named by 009's chart control (miraFen.ctlChart)
+        Percent = 3
     }
 }

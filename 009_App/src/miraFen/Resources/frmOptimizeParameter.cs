@@ -26,9 +26,26 @@ namespace miraFen.Resources
             return string.Empty;
         }
 
+        // Sends a message and waits until the window has handled it. A window of a control here goes to the control's own
+        // window procedure on its thread (the Windows Forms driver under Mono takes no send from another thread), as 052's
+        // ctlComparisonPayoff.SendWindowMessage does; any other through beeUI.UIExtensions.
         internal static void SendWindowMessage(System.Runtime.InteropServices.HandleRef handle, uint message, System.IntPtr wParam, System.IntPtr lParam)
         {
-            beeUI.UIExtensions.SendMessage(handle.Handle, message, wParam, lParam);
+            System.Windows.Forms.Control control = System.Windows.Forms.Control.FromHandle(handle.Handle);
+            if (control == null)
+            {
+                beeUI.UIExtensions.SendMessage(handle.Handle, message, wParam, lParam);
+                return;
+            }
+            System.Windows.Forms.MethodInvoker deliver = () =>
+            {
+                System.Windows.Forms.Message m = System.Windows.Forms.Message.Create(handle.Handle, (int)message, wParam, lParam);
+                control.WindowTarget.OnMessage(ref m);
+            };
+            if (control.InvokeRequired)
+                control.Invoke(deliver);
+            else
+                deliver();
         }
 
         internal static void SendWindowMessage(System.Runtime.InteropServices.HandleRef handle, uint message, System.IntPtr wParam, System.IntPtr lParam, int key1, char key2)
