@@ -10,7 +10,7 @@ namespace calneVo
     /// indicators and template, as the flags say. The program has a fixed set of groups.
     /// </summary>
     [Serializable]
-    public class ChartGroup
+    public partial class ChartGroup
     {
         /// <summary>Image shown for a chart that is in no group; set by the main program.</summary>
         public static string noGroupImageFileName;

@@ -14,6 +14,8 @@ namespace calneVo
         EveryTick,
         OnNewBar,
         // named by 009's chart control and strategy runner (run the strategy to the end of the bars)
-        Backtest
+        Backtest,
+        // named by 008's chart control (a strategy that places its own orders); no settings page of this version sets it
+        Automatic
     }
 }

@@ -11,7 +11,7 @@ using STOCKCHARTXLib;
 
 namespace AxSTOCKCHARTXLib
 {
-    public class AxStockChartX : Control, System.ComponentModel.ISupportInitialize
+    public partial class AxStockChartX : Control, System.ComponentModel.ISupportInitialize
     {
         private class SeriesData
         {

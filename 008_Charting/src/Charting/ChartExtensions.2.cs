@@ -56,7 +56,7 @@ namespace Charting
             {
 				return null;
 			}
-			DataFeed.PeriodicityPair SourcePeriodicity = (DataFeed.PeriodicityPair)SignalColorEditor.GetPeriodicity<DataFeed.IChartSource>(e, '\u000E', 'o');
+			DataFeed.PeriodicityPair SourcePeriodicity = (DataFeed.PeriodicityPair)ParameterDialog.GetPeriodicity<DataFeed.IChartSource>(e, '\u000E', 'o');
 			if (SourcePeriodicity == null)
             {
 				return null;

@@ -265,7 +265,7 @@ namespace Charting
             Font thisFont = new Font(text, (float)size, fontStyle);
             try
             {
-                this.state.FontPanel.SelectedFont = thisFont;
+                this.state.FontSelection.SelectedFont = thisFont;
             }
             finally
             {
@@ -320,7 +320,7 @@ namespace Charting
             Font font = new Font(IndexRangeEventArgs.ResolveString(5, 3, 1836971178, 15L), 9f, FontStyle.Regular);
             try
             {
-                this.state.FontPanel.SelectedFont = font;
+                this.state.FontSelection.SelectedFont = font;
             }
             finally
             {
@@ -557,7 +557,7 @@ namespace Charting
                 this.state.Chart.StockChartX1.DarvasBoxes = this.settingsPanel.optionCheckSeven.Checked;
                 this.state.Chart.StockChartX1.ScaleType = (this.settingsPanel.optionCheckEight.Checked ? (STOCKCHARTXLib.ScaleType)1 : (STOCKCHARTXLib.ScaleType)2);
                 // The font read from the panel is disposed once its values are copied.
-                using (Font selectedFont = this.state.FontPanel.SelectedFont)
+                using (Font selectedFont = this.state.FontSelection.SelectedFont)
                 {
                     // The size is truncated to whole points, so 9.75 becomes 9.
                     this.state.Chart.StockChartX1.SetPanelsHeaderFont(selectedFont.FontFamily.Name, (int)selectedFont.Size, selectedFont.Style.HasFlag(FontStyle.Bold), selectedFont.Style.HasFlag(FontStyle.Italic), selectedFont.Style.HasFlag(FontStyle.Underline), selectedFont.Style.HasFlag(FontStyle.Strikeout));

@@ -514,7 +514,7 @@ namespace Charting
             return chart.AddOrder(key as string, header as string, price, quantity, side);
         }
 
-        internal static DateTime GetBarDate<T0>(T0 bar, int key1, char key2) where T0 : DataFeed.BarInterface
+        internal static DateTime GetBarDate<T0>(T0 bar, int key1, int key2) where T0 : DataFeed.BarInterface
         {
             return bar.Date;
         }

@@ -293,6 +293,12 @@ namespace Charting
             return default(Color);
         }
 
+        // The chart's indicator code calls it without keys; written for it.
+        internal static string GetIndicatorTitle(brameDor.ScriptedIndicator indicator, bool isFull)
+        {
+            return indicator.GetIndicatorTitle(isFull);
+        }
+
         internal static string GetIndicatorTitle<T0>(T0 indicator, bool isFull, int key, short seed) where T0 : brameDor.ScriptedIndicator
         {
             if ((seed ^ key) - 97 == 0)

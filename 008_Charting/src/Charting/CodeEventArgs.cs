@@ -12,7 +12,7 @@ namespace Charting
     /// <summary>
     /// The code is set once in the constructor and cannot change afterwards.
     /// </summary>
-    internal sealed class CodeEventArgs : EventArgs
+    internal sealed partial class CodeEventArgs : EventArgs
     {
         private readonly int code;
 

@@ -243,7 +243,7 @@ namespace Charting
                         continue;
                     }
 
-                    if (beeChart.Resources.beeAnalyzerDialogManager.GetSignal(item, 777, 803) == ExpertAdvisor.BuyOrSell.Side)
+                    if (beeChart.Resources.beeAnalyzerDialogManager.GetSignal(item, 777, 803) == ExpertAdvisor.BuyOrSell.None)
                     {
                         cntSide++;
                         continue;
@@ -259,10 +259,10 @@ namespace Charting
 				// Ties with the side count go to Side first, and a buy/sell tie also yields Side,
 				// so Buy or Sell is reported only when it strictly leads both other counts.
 				if (max == cntSide)
-					result.Side = ExpertAdvisor.BuyOrSell.Side;
+					result.Side = ExpertAdvisor.BuyOrSell.None;
 				else
 					if (cntBuy == cntSell)
-						result.Side = ExpertAdvisor.BuyOrSell.Side;
+						result.Side = ExpertAdvisor.BuyOrSell.None;
 					else
 						if (max == cntSell)
 							result.Side = ExpertAdvisor.BuyOrSell.Sell;
@@ -339,7 +339,7 @@ namespace Charting
 						gauge.CircularScales[0].CustomLabels[0].Layout.ForeColor = ChartSettingsPanel.PickChartColor(390, 430);
 						break;
 
-					case ExpertAdvisor.BuyOrSell.Side:
+					case ExpertAdvisor.BuyOrSell.None:
 						gauge.CircularScales[0].CustomLabels[0].Text = beeChart.Resources.ctlSidebarExpert.ResourceTextFour();
 						gauge.CircularScales[0].CustomLabels[0].Layout.ForeColor = ChartSettingsPanel.PickChartColor(235, 193);
 						break;

@@ -14,7 +14,7 @@ using beeUI;
 
 namespace Charting
 {
-    internal sealed class TextWrapper
+    internal sealed partial class TextWrapper
     {
         /// <summary>
         /// Returns the raw key exactly as given to the constructor, which may be null if null was

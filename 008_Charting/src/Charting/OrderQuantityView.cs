@@ -174,6 +174,12 @@ namespace Charting
 			control.Visible = visible;
 		}
 
+		// The chart's indicator code calls it without keys; written for it.
+		internal static void LogDebug(Logger logger, string format, object arg1, object arg2, object arg3)
+		{
+			logger.DebugFormat(format, arg1, arg2, arg3);
+		}
+
 		[SecuritySafeCritical]
 		internal static void LogDebug<T0, T1, T2, T3, T4>(T3 logger, T0 format, T1 arg1, T2 arg2, T4 arg3, char key1, short key2) where T0 : class where T3 : Logger
 		{

@@ -7,7 +7,7 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar.Metro;
 namespace Charting {
-    internal sealed class ParameterInputForm : DevComponents.DotNetBar.Metro.MetroForm {
+    internal sealed partial class ParameterInputForm : DevComponents.DotNetBar.Metro.MetroForm {
         public System.Collections.Generic.List<double> Results = new System.Collections.Generic.List<double>();
         internal DevComponents.DotNetBar.ButtonX OkButton;
         public System.Windows.Forms.ToolTip Hints;

@@ -8,7 +8,7 @@ namespace Charting
     /// <summary>
     /// Lets the user pick the colours used to draw trading signals on a chart.
     /// </summary>
-    internal sealed class SignalColorEditor : System.Windows.Forms.UserControl
+    internal sealed partial class SignalColorEditor : System.Windows.Forms.UserControl
     {
         private System.Windows.Forms.Label labelPrimary;
         private System.Windows.Forms.Label labelStopLoss;

@@ -328,7 +328,7 @@ namespace Charting
             TrySave(false);
             PopulateParameters();
 
-            beeChart.ChartBacktestSettings backtestSettings = (beeChart.ChartBacktestSettings)template.StrategySettings;
+            beeChart.ChartStrategySettings backtestSettings = template.StrategySettings;
             Engine.settings = new StrategySettings(backtestSettings.Settings);
             signalCombo.SelectedIndex = ProgressPanel2.GetQuantityMode(backtestSettings.Settings, 265, 348) == QuantityAmountMode.Amount ? 1 : 0;
             quantityInput.Value = (int)Math.Round(beeChart.Resources.frmSelectChart.ReadQuantityAmount(backtestSettings.Settings, '\u0237', 604));

@@ -17,6 +17,10 @@ namespace beeChart
         internal sealed class ႤႼႨ { }
         internal sealed class ႤႣႭ { }
         internal sealed class ChartScaleView { }
+        // C8: named only as typeof() keys by App.Optimization.OptimizationPanel.2.cs.
+        internal sealed class ႥႼႳ { }
+        internal sealed class ႥႼႷ { }
+        internal sealed class ႥႤႨ { }
     }
 
     internal sealed class ChartResourceKeys { }
@@ -69,4 +73,65 @@ namespace Charting
     internal sealed class ChartToolbox { }
     internal sealed class ChartStyleInfo { }
     internal sealed class ChartResourceKey { }
+}
+
+namespace beeChart
+{
+    // C8: the chart's date conversion for StockChartX records (a Julian date: the OLE date's day count from
+    // 1899-12-30, which is Julian day 2415018.5); also a typeof() key of the string lookups.
+    internal static class DateTimeEx
+    {
+        internal static double ToJulianDate(System.DateTime date)
+        {
+            return date.ToOADate() + 2415018.5;
+        }
+    }
+
+}
+
+// C8: the main form's delegate holder, named only as a typeof() key of the string lookups (by files of several namespaces).
+internal static class MainForm
+{
+    internal sealed class DelegateCache { }
+}
+
+namespace App.Optimization
+{
+    // C8: named only as typeof() keys by the App.Optimization panels.
+    internal static partial class ExpertAdvisorPanel
+    {
+        internal sealed class EmptyClosure { }
+        internal sealed class ListClosure { }
+        internal sealed class SignalItemClosure { }
+    }
+
+    internal static partial class ExpertSummary { }
+
+    internal sealed class ႳႥႤ { }
+
+    internal static partial class OcoPairDialog
+    {
+        // C8: named only as a typeof() key by OptimizationPanel.2.cs.
+        internal sealed class OrderKeyCache { }
+    }
+}
+
+namespace ChartHelpers
+{
+    // C8: named only as a typeof() key by ctlSidebarStrategy's resources.
+    internal sealed class KeySource { }
+}
+
+// C8: helpers no file holds, named here only as typeof() keys of the string lookups (by files of several namespaces);
+// the calls some of the pieces make on them are not written.
+internal static partial class AccessibilityHelper { }
+
+internal static partial class ContainerHelper
+{
+    internal sealed class EditorPanelType { }
+}
+
+internal static partial class LicenseHelper
+{
+    internal sealed class LicenseInfo { }
 }

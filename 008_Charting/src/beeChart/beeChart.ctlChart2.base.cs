@@ -63,7 +63,7 @@ namespace beeChart
 
                 chart.ShowPanelsSeparator = StockChartX1.ShowPanelsSeparator;
                 chart.DarvasBoxes = StockChartX1.DarvasBoxes;
-                chart.UseSemiLogScale = StockChartX1.ScaleType == ChartScaleType.SemiLog;
+                chart.UseSemiLogScale = StockChartX1.ScaleType == ScaleType.SemiLog;
                 chart.ShowBackgroundSymbol = ShowBackgroundSymbol;
                 chart.ShowIndicatorsInPanelTitle = StockChartX1.ShowIndicatorsInPanelTitle;
                 chart.ShowIndicatorsOnAxis = DrawIndicatorsValuesOnAxis;

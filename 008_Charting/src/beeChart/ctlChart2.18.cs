@@ -264,7 +264,7 @@ namespace beeChart
                                 // event's true argument asks subscribers to do so.
                                 if (result == 100)
                                 {
-                                    this.DrawingLineStudyChanged?.Invoke(this, true);
+                                    DrawingLineStudyChanged?.Invoke(this, true);
                                 }
                             }
                         }

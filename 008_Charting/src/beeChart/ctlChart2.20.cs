@@ -86,17 +86,17 @@ namespace beeChart
 						string description = string.Empty;
 						int index = -1;
 						object parameters = null;
-						if (this.chartHost.StatusPanel.PendingTitleCount() > 0)
+						if (this.chartHost.StatusPanel.GetAlertCount() > 0)
 						{
-							title = this.chartHost.StatusPanel.DequeueTitle();
+							title = this.chartHost.StatusPanel.GetAlertDescription();
 						}
 						if (!ChartExtensions.IsStringEmpty<string>(this.chartHost.OptionsPanel.GetCurrentName(), 153, 223))
 						{
 							description = this.chartHost.OptionsPanel.ReadSignal(total > 1, ref index);
 						}
-						if (this.chartHost.ContentPanel.PendingParamsCount() > 0)
+						if (this.chartHost.ContentPanel.GetCount() > 0)
 						{
-							parameters = this.chartHost.ContentPanel.DequeueParams();
+							parameters = this.chartHost.ContentPanel.GetStatistics();
 						}
 						// Profit and loss is recalculated only when neither a strategy nor a chart
 						// is selected in the side panels and at least one order exists.
@@ -145,7 +145,7 @@ namespace beeChart
 			{
 				if (!ChartExtensions.IsStringEmpty<string>(title, 213, 147))
 				{
-					this.chartHost.StatusPanel.ShowTitle(this, title);
+					this.chartHost.StatusPanel.RunAlertActions(this, title);
 				}
 				if (!ChartExtensions.IsStringEmpty<string>(this.chartHost.OptionsPanel.GetCurrentName(), 573, 635)
 					&& !ChartExtensions.IsStringEmpty<string>(description, 950, 1008))
@@ -154,7 +154,7 @@ namespace beeChart
 				}
 				if (parameters != null)
 				{
-					this.chartHost.ContentPanel.ShowParams(this, parameters);
+					this.chartHost.ContentPanel.UpdateGauge(this, parameters);
 				}
 				if (ChartExtensions.IsStringEmpty<string>(this.chartHost.OptionsPanel.GetCurrentName(), 148, 210)
 					&& ChartExtensions.IsStringEmpty<string>(this.chartHost.ChartPanel.GetCurrentName(), 926, 984)
@@ -183,7 +183,7 @@ namespace beeChart
 				{
 					beeChart.Resources.ctlSidebarAlerts.CancelToken<CancellationTokenSource>(this.chartHost.ChartPanel.GetCancelSource(), 427, 440);
 				}
-				ChartPropertyApplier.CloseForm<Form>(this.chartHost.StatusPanel.Window, 361, 'Ŵ');
+				ChartPropertyApplier.CloseForm<Form>(this.chartHost.StatusPanel.SignalNotifier, 361, 'Ŵ');
 				this.chartHost.ContentPanel.Clear();
 			}
 			catch (Exception ex)

@@ -56,7 +56,7 @@ namespace beeChart
 
             // has_manual_parameters comes back from the change request and decides between
             // restoring the chart order and dropping it.
-            beeChart.Resources.frmOptimizeParameter.ApplyOrderChange<IChartSource, Control>(backtest.ChartSource, orderID, this, p, ref has_manual_parameters, 163, 216);
+            App.Optimization.StrategyPanel.ChangeOrder<IChartSource, Control>(backtest.ChartSource, orderID, this, p, ref has_manual_parameters, 163, (char)216);
 
             // When the change is not taken, the chart marker is removed and redrawn from the
             // stored pending order, so the chart goes back to its previous quantity.
@@ -202,8 +202,8 @@ namespace beeChart
                             // each gets a buy-at-market signal and buy marker; every other side
                             // counts as a sell.
                             bool is_buy = ChartSettingsPanel2.ResolveSide<RealMarketOrder>(filled, 'ˡ', 650) == Side.Buy
-                                || ChartSettingsPanel2.ResolveSide<RealMarketOrder>(filled, 'Ɗ', 481) == Side.Buy_To_Cover
-                                || ChartSettingsPanel2.ResolveSide<RealMarketOrder>(filled, 'ų', 280) == Side.Sell_Short;
+                                || ChartSettingsPanel2.ResolveSide<RealMarketOrder>(filled, 'Ɗ', 481) == Side.BuyToCover
+                                || ChartSettingsPanel2.ResolveSide<RealMarketOrder>(filled, 'ų', 280) == Side.SellShort;
 
                             Trade trade = new Trade()
                             {
@@ -293,7 +293,7 @@ namespace beeChart
                     }
 
                 case OrderStatus.Cancelled:
-                case OrderStatus.Rejected:
+                case OrderStatus.NoExec:
                     {
                         OrderQuantityView order = null;
 

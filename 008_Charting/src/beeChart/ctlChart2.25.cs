@@ -85,7 +85,7 @@ namespace beeChart
             object res = null;
             try
             {
-                res = R.BackTestSystem(Guid.NewGuid().ToString(), DataSource.SymbolKey, PeriodicitÓ, ItaretionMethod.Custom, backtest.SessionId, BeckTestEngineOptions.Default);
+                res = R.BackTestSystem(Guid.NewGuid().ToString(), DataSource.GetChartSymbolKey(), PeriodicitÓ, ItaretionMethod.Custom, backtest.SessionId, BeckTestEngineOptions.Default);
             }
             catch
             {

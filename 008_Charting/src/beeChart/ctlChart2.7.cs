@@ -208,9 +208,9 @@ namespace beeChart
                     // Dividends dated before the first bar or after the last bar are skipped; with
                     // an empty series the range is MinValue to MaxValue, so nothing is skipped.
                     if (o_Dividend.Key < mi || o_Dividend.Key > ma) continue;
-                    // IndexOf is searched by the dividend date, so a date inside the series range
+                    // GetIndexByDate is searched by the dividend date, so a date inside the series range
                     // that has no bar of its own is looked up here as well.
-                    var ind = backtest.Series.IndexOf(o_Dividend.Key);
+                    var ind = backtest.Series.GetIndexByDate(o_Dividend.Key);
                     var div = o_Dividend.Value.DividendAmount;
                     var element = backtest.Series.GetItem(ind);
                     double v = 0;
@@ -249,7 +249,7 @@ namespace beeChart
                 this.chartHost.TabStrip.ControlBox.CloseBox.Click += OnActivated;
                 this.chartHost.TabStrip.SelectedTabChanged += new EventHandler<SuperTabStripSelectedTabChangedEventArgs>(OnTabSelectedChanged);
                 // The order book is only available with the matching user permission
-                this.isUpdating2 = ChartExtensions.HasUserPermission(UserPermissions.OrderBook, 389, 436);
+                this.isUpdating2 = ChartExtensions.HasUserPermission(UserPermissions.ORDERS_BOOK, 389, 436);
                 ChartSettingsPanel.ApplyVisibility(this.chartHost.BookView, this.isUpdating2, '\u02EE', '\u02D5');
                 this.chartHost.StatusPanel.SetChart(this);
                 this.chartHost.ChartPanel.SetChart(this);

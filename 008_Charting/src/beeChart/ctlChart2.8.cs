@@ -111,7 +111,7 @@ namespace beeChart
 
                 // The control may already be going away by the time the importer finishes; nothing
                 // is loaded then.
-                if (IsDisposed || Disposing || Closing)
+                if (IsDisposed || Disposing || Closing.Value)
                     return;
 
                 // Events from the importer can arrive off the UI thread; the same context is then

@@ -8,7 +8,7 @@ using calneVo;
 
 namespace beeChart
 {
-	public class PanelData
+	public partial class PanelData
 	{
 		public int Index;
 

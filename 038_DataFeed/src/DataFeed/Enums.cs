@@ -160,7 +160,10 @@ namespace DataFeed {
 		// A buy side the Fendetix feed (039) signs its position premium by, beside Buy.
 		BuyMinus,
 		// Named by 009's chart control among the buy sides of an order line.
-		BuyStop
+		BuyStop,
+		// Named by 008's chart control (with Buy, among the sides that draw an order line as a buy) and by 079's order panel; no order panel of this version gives them.
+		Close,
+		Hold
 	} 
 
     public enum StrategyEngineType
@@ -228,7 +231,9 @@ namespace DataFeed {
         MARGINS = 8,
         KIDS = 16,
         // Read by ComboRealMarketOrder.Features.
-        ComboOrders = 32
+        ComboOrders = 32,
+        // Read by 008's chart control (its chart trading menu shows when the source's features hold it).
+        ChartTrading = 64
     }
 
     public enum MarketDepthOperation {

@@ -35,7 +35,7 @@ namespace App.Optimization
 
             // valueInput exists only after InitializeComponent, so this call and the handler below
             // must follow it.
-            OcoPairDialog.SetValueChangedTrigger(valueInput, eTriggerType.ValueChanged, 498, 466);
+            global::Charting.ControllerSelectionForm.SetValueChangedTrigger(valueInput, eTriggerType.ValueChanged, 498, (char)466);
 
             valueInput.ValueChanged += ValueInput_ValueChanged;
         }

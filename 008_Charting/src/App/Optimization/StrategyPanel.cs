@@ -374,7 +374,7 @@ namespace App.Optimization
 
         internal static void ChangeOrder<T0, T1>(T0 source, Guid orderId, T1 owner, Point location, ref bool changed, short key1, char key2) where T0 : DataFeed.IChartSource where T1 : Control
         {
-            source.ChangeOrderQuantity(orderId, owner, location, ref changed);
+            source.ChangeOrderQuantity(orderId, owner, location, out changed);
         }
 
         internal static void SetForeColor<T0>(T0 item, Color color, int key1, short key2) where T0 : ToolStripItem

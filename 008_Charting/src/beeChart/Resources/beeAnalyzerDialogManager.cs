@@ -215,6 +215,17 @@ namespace beeChart.Resources
 			return 11;
 		}
 
+		// The chart's indicator code calls these without keys; written for it (the script's Overlay, the output's Width).
+		internal static bool GetOverlay(beeScripts.IndicatorScript script)
+		{
+			return script.Overlay;
+		}
+
+		internal static int GetWidth(beeScripts.TIndicatorOutput output)
+		{
+			return output.Width;
+		}
+
 		internal static bool GetOverlay<T0>(T0 script, short key, short selector) where T0 : beeScripts.IndicatorScript
 		{
 			if (((key ^ selector) - 22) == 0)

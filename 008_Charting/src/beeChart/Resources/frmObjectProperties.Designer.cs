@@ -4,7 +4,7 @@ namespace beeChart.Resources {
 	using global::System.Security;
 
 	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-	internal sealed class frmObjectProperties {
+	internal sealed partial class frmObjectProperties {
 		private static global::System.Resources.ResourceManager resourceMan;
 		private static global::System.Globalization.CultureInfo resourceCulture;
 		internal frmObjectProperties() {
