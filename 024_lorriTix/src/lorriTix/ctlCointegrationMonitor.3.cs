@@ -172,7 +172,7 @@ namespace lorriTix
                     continue;
                 // The key is the two client strings joined in order, e.g. "X->Y". "Y->X" gives a
                 // different key, so a reversed pair is kept as a separate entry.
-                var tPair = string.Join("->", item.Item1.SymbolSelection.ToClientString(), item.Item2.SymbolSelection.ToClientString());
+                var tPair = string.Join("->", item.Item1.SymbolSelection.Identifier, item.Item2.SymbolSelection.Identifier);
                 // Pairs already being watched are skipped, so an earlier entry is never replaced
                 // by a reload.
                 if (calculatedPairs.ContainsKey(tPair))

@@ -260,7 +260,7 @@ namespace lorriTix
 							var value = item.Value;
 							// The lambda tests OrdersSymbol first, so entries without an orders
 							// symbol match nothing and are skipped here.
-							var symbol = this.symbols.Select(va => va.SymbolSelection).FirstOrDefault(sel => value.OrdersSymbol != null && sel.EqualTo(value.OrdersSymbol));
+							var symbol = this.symbols.Select(va => va.SymbolSelection).FirstOrDefault(sel => value.OrdersSymbol != null && sel.Equals(value.OrdersSymbol));
 							if (symbol == null)
 							{
 								continue;

@@ -18,7 +18,7 @@ namespace lorriTix
             {
                 // A null selection never matches; the comparison is on the full name against the
                 // stored key.
-                return symbol != null && symbol.GetFullName() == symbolSetting.Key;
+                return symbol != null && symbol.ToString() == symbolSetting.Key;
             }
 
             /// <summary>

@@ -95,7 +95,7 @@ namespace lorriTix
                         // during a long batch.
                         lorriTix.Resources.Controls.ctlSpreadViewTechnical_it.IncrementCounter(ref Tick, '\u031D', '\u0336');
 
-                        if ((ctlSpreadViewStatistical.ReadLongAtomic(ref Tick, 'G', 61) % 10) == 0)
+                        if ((Resources.Controls.ctlSpreadViewStatistical.ReadLongAtomic(ref Tick, 'G', 61) % 10) == 0)
                         {
                             Owner.GridResumeLayout();
                             AssetActionsDialog.InvalidateControl<Control>(Owner, 942, 1021);

@@ -38,7 +38,7 @@ using DevComponents.DotNetBar.SuperGrid;
                 }
 
                 // An already cached symbol is not loaded again; only progress advances.
-                if (!Owner.PairCache.TryGetValue(selection.SymbolSelection, out ChartFeedSubscriber cachedSeries))
+                if (!Owner.PairCache.TryGetValue(selection.SymbolSelection.ToString(), out ChartFeedSubscriber cachedSeries))
                 {
                     if (!DataManager.ConnectedDataFeeds.TryGetValue(selection.SymbolSelection.DataFeed, out IDataFeed dataFeed))
                     {
@@ -75,7 +75,7 @@ using DevComponents.DotNetBar.SuperGrid;
 
                             // TryAdd keeps whichever series was cached first if two workers load
                             // the same symbol at once.
-                            _ = Owner.PairCache.TryAdd(selection.SymbolSelection, parallelData0);
+                            _ = Owner.PairCache.TryAdd(selection.SymbolSelection.ToString(), parallelData0);
 
                             // Phase counts only symbols whose raw history is longer than the score
                             // period.

@@ -29,9 +29,9 @@ namespace lorriTix
                             // fallback ratios when the calculation gives no optimal result.
                             object calcParams = ctlCointegrationResult.FindMatchingOverspreadData(parent.scannerData, tuple.Item1, tuple.Item2);
 
-                            if (parent.owner.PairCache.TryGetValue(tuple.Item1.SymbolSelection, out ChartFeedSubscriber pairSeries0))
+                            if (parent.owner.PairCache.TryGetValue(tuple.Item1.SymbolSelection.ToString(), out ChartFeedSubscriber pairSeries0))
                             {
-                                if (parent.owner.PairCache.TryGetValue(tuple.Item2.SymbolSelection, out ChartFeedSubscriber pairSeries1))
+                                if (parent.owner.PairCache.TryGetValue(tuple.Item2.SymbolSelection.ToString(), out ChartFeedSubscriber pairSeries1))
                                 {
                                     if (pairSeries0 != null)
                                     {
@@ -48,7 +48,7 @@ namespace lorriTix
                                             }
                                             catch (OutOfMemoryException argsE)
                                             {
-                                                Logger.LogError(Logger.ItemTypeEnum.HistoricalData, argsE);
+                                                Logger.Overspread.Error(argsE);
 
                                                 // Keeps the first 80% of existing results and
                                                 // disposes the rest, e.g. 10 pairs keeps indexes 0-7
@@ -118,7 +118,7 @@ namespace lorriTix
                                             {
                                                 // Any other construction failure is logged and only
                                                 // this pair is skipped; the loop continues.
-                                                Logger.LogError(Logger.ItemTypeEnum.HistoricalData, exc);
+                                                Logger.Overspread.Error(exc);
 
                                                 return;
                                             }
@@ -177,8 +177,8 @@ namespace lorriTix
 
                                             if (targetPair.AssetsActions != null && targetPair.AssetsActions.TradesA != null && targetPair.AssetsActions.TradesB != null)
                                             {
-                                                targetPair.AssetsActions.TradesA.Clear();
-                                                targetPair.AssetsActions.TradesB.Clear();
+                                                targetPair.AssetsActions.TradesA.Reset();
+                                                targetPair.AssetsActions.TradesB.Reset();
                                             }
 
                                             // wl is always 0, so the modulo below is 0 whenever
@@ -191,7 +191,7 @@ namespace lorriTix
                                             _ = Interlocked.Increment(ref parent.pendingCount);
                                             targetPair.CalculateGridResults(gridColumns);
 
-                                            parent.owner.AddResult(targetPair, addToEnd: false, refreshFilter: true);
+                                            parent.owner.AddResult(targetPair, false, true);
 
                                             if (barIndex > 0)
                                             {

@@ -65,7 +65,7 @@ namespace lorriTix
 
 		protected override void FireDisplayInfo(string info)
 		{
-			info = "Symbols: " + AssetInternalPosition.GetPeriodicityName(Periodicity, Interval, 194, 234) + " " + info;
+			info = "Symbols: " + Resources.Classes.AssetInternalPosition.GetPeriodicityName(Periodicity, Interval, 194, 234) + " " + info;
 			base.FireDisplayInfo(info);
 		}
 

@@ -313,7 +313,7 @@ namespace lorriTix
                         if (column.SortDirection == DevComponents.DotNetBar.SuperGrid.SortDirection.Ascending)
                             OrderedPairs = OrderedPairs.ThenBy(selector.SelectMeasureThen);
                         else
-                            OrderedPairs = OrderedPairs.ThenByDescending(selector.ReadMeasure);
+                            OrderedPairs = OrderedPairs.ThenByDescending(selector.SelectMeasureThen);
                     }
                 }
             }

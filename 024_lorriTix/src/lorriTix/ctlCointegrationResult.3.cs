@@ -140,7 +140,7 @@ namespace lorriTix
 					{
 						continue;
 					}
-					if (AssetInternalPosition.IsColumnFrozen(gridColumn, 610, 'Ȳ'))
+					if (Resources.Classes.AssetInternalPosition.IsColumnFrozen(gridColumn, 610, 'Ȳ'))
 					{
 						num++;
 						continue;

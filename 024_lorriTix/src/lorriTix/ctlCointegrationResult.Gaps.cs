@@ -11,6 +11,38 @@ namespace lorriTix
 {
 	public partial class ctlCointegrationResult
 	{
+		// Named beside FireRemovePair/FireOnCreateChart (ctlCointegrationResult.2.cs) by the saved-view restore (.11, the monitor's .5) and the
+		// view context (.20): raises OnCreateView.
+		internal void FireOnCreateViewEvent(CointegrationPair pair, TCointergationView view, SpreadViewTemplate template, System.Guid id)
+		{
+			if (onCreateView != null)
+				onCreateView(pair, view, template, id);
+		}
+
+		// The pair the grid has selected (m_currentlySelectedPair).
+		protected CointegrationPair GetPair()
+		{
+			return m_currentlySelectedPair;
+		}
+
+		// The listed pair of the two saved selections (the saved views name their pair by its two selections).
+		protected CointegrationPair GetPair(ChartSelection cs0, ChartSelection cs1)
+		{
+			if (Pairs == null || cs0 == null || cs1 == null || cs0.SymbolSelection == null || cs1.SymbolSelection == null)
+				return null;
+			lock (this)
+			{
+				foreach (CointegrationPair pair in Pairs)
+				{
+					if (pair == null || pair.AssetA == null || pair.Actions == null || pair.AssetA.selection == null || pair.Actions.selection == null)
+						continue;
+					if (cs0.SymbolSelection.Equals(pair.AssetA.selection.SymbolSelection) && cs1.SymbolSelection.Equals(pair.Actions.selection.SymbolSelection))
+						return pair;
+				}
+			}
+			return null;
+		}
+
 		// ctlCointegrationMonitor overrides it (ctlCointegrationMonitor.6.cs); the base result grid adds no forced pair.
 		protected virtual void CalculateForcedPairThread(ChartSelection cs0, ChartSelection cs1, double weight0, double weight1)
 		{

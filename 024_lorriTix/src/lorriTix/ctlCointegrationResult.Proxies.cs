@@ -18,6 +18,12 @@ namespace lorriTix
         internal static void ႷႳ<T0>(T0 panel, bool value, int key1, int key2) where T0 : GridPanel
         {
         }
+
+        // The column chooser (ctlCointegrationResult.3.cs) is opened with its default-layout button on.
+        internal static void SetHasDefault<T0>(T0 dialog, bool value, int key1, char key2) where T0 : beeUI.frmDataManagerColumns_dotnetbar
+        {
+            dialog.HasDefault = value;
+        }
     }
 
     public partial class frmSpreadGridView
@@ -44,6 +50,12 @@ namespace lorriTix.Resources.Classes
         internal static System.Exception GetLastLoadSaveException()
         {
             return calneVo.LoadSave.GetLastException();
+        }
+
+        // The column chooser counts the grid's frozen columns (ctlCointegrationResult.3.cs).
+        internal static bool IsColumnFrozen(GridColumn column, int key1, char key2)
+        {
+            return column.Frozen;
         }
     }
 }
@@ -87,6 +99,74 @@ namespace App.Charting
         internal static zalneBex.Logger OverspreadLogger
         {
             get { return zalneBex.Logger.Overspread; }
+        }
+    }
+}
+
+// M15: more proxies the result/monitor pieces name and no file holds; the trailing key arguments are ignored.
+namespace lorriTix.Resources.Forms.MainForm
+{
+    internal sealed partial class Scanner_it
+    {
+        // MergeHistoricalData (ctlCointegrationResult.10.cs) stores the merged bars as the selection's history (read back by ChartSelection.LoadHistory).
+        internal static void SaveSelectionHistory(DataFeed.ChartSelection selection, ref System.Collections.Generic.List<DataFeed.Bar> history, char key1, int key2)
+        {
+            selection.SaveHistory(ref history);
+        }
+    }
+}
+
+namespace lorriTix.Resources.Controls
+{
+    internal sealed partial class ctlSpreadViewTechnical_it
+    {
+        internal static long IncrementCounter(ref long counter, char key1, char key2)
+        {
+            return System.Threading.Interlocked.Increment(ref counter);
+        }
+    }
+
+    internal partial class ctlSpreadViewStatistical
+    {
+        internal static long ReadLongAtomic(ref long value, char key1, int key2)
+        {
+            return System.Threading.Interlocked.Read(ref value);
+        }
+    }
+}
+
+namespace lorriTix
+{
+    // A proxy class no file holds: the scan's every-tenth-pair repaint (ctlCointegrationResult.20.cs, ctlCointegrationMonitor.8.cs) names it.
+    internal static class AssetActionsDialog
+    {
+        internal static void InvalidateControl<T0>(T0 control, int key1, int key2) where T0 : System.Windows.Forms.Control
+        {
+            control.Invalidate();
+        }
+    }
+}
+
+namespace lorriTix.Resources.Forms
+{
+    // A proxy class no file holds (the form of its name is lorriTix.frmSpreadGridView): the same repaint names it.
+    internal static partial class frmSpreadGridView
+    {
+        internal static void RefreshControl<T0>(T0 control, int key1, int key2) where T0 : System.Windows.Forms.Control
+        {
+            control.Refresh();
+        }
+    }
+}
+
+namespace App.Charting
+{
+    internal partial class MarketOrderGrid
+    {
+        // The result grid's out-of-memory catch (ctlCointegrationResult.19.cs) prints the exception's message.
+        internal static void PrintValue(string value, int key1, char key2)
+        {
+            System.Console.WriteLine(value);
         }
     }
 }

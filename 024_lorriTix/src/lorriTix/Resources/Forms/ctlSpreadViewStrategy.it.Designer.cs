@@ -53,7 +53,7 @@ namespace lorriTix.Resources.Forms
         [SecuritySafeCritical]
         static frmSpreadGridView_it()
         {
-            ctlCointegrationMonitor.InitializeResolver();
+            lorriTix.Resources.Controls.ctlCointegrationMonitor.InitializeResolver();
         }
 
         [SecuritySafeCritical]
