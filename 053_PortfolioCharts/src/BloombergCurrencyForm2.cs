@@ -102,9 +102,9 @@ namespace PortfolioCharts
       this._restClient = client;
       // The same JSON deserializer is registered for every JSON media type the service may answer
       // with.
-      this._restClient.AddHandler("application/json", () => JsonSerializerAdapter.CreateDefault());
-      this._restClient.AddHandler("text/json", () => JsonSerializerAdapter.CreateDefault());
-      this._restClient.AddHandler("text/x-json", () => JsonSerializerAdapter.CreateDefault());
+      this._restClient.AddHandler("application/json", () => JsonSerializerAdapter.Create());
+      this._restClient.AddHandler("text/json", () => JsonSerializerAdapter.Create());
+      this._restClient.AddHandler("text/x-json", () => JsonSerializerAdapter.Create());
       this._restClient.AddHandler("text/javascript", () => JsonSerializerAdapter.CreateDefault());
       this._restClient.AddHandler("*+json", () => JsonSerializerAdapter.CreateDefault());
     }

@@ -10,7 +10,7 @@ using System.Collections.Generic;
 
 namespace PortfolioCharts
 {
-    internal class BloombergImportRule : UnderlyingSecurityFactory
+    internal partial class BloombergImportRule : UnderlyingSecurityFactory
     {
         /// <summary>
         /// Builds a call or put warrant from one imported leg and adds it to the underlying.

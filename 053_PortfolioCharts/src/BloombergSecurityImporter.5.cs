@@ -175,7 +175,5 @@ namespace PortfolioCharts
 			}
 			return false;
 		}
-
-		private static readonly object SyncRoot;
 	}
 }

@@ -5,8 +5,6 @@ namespace PortfolioCharts
 
     internal sealed partial class BloombergStrategyImporter2 : SecurityImporterBase
     {
-        private IxroLio.Portfolio.Simulation.Views.ctlSimulationSummary.SimulationSummaryData simulationSummary;
-
         public override galdaLio.Security BuildHedgePosition(ref galdaLio.Strategies.StrategyContext context, ref galdaLio.Underlyings.Underlying underlying, ref ChartSettings settings)
         {
             // Any failed check returns null before anything is built or added, so the context only

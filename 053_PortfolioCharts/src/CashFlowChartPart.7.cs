@@ -9,12 +9,6 @@ namespace PortfolioCharts
     internal sealed partial class CashFlowChartPart : AbstractPartControl
     {
         /// <summary>
-        /// Static, so every instance of this chart part reads and writes the same value; it starts
-        /// at 0.0 until something stores into it.
-        /// </summary>
-        private static readonly ThreadSafeObject<double> SharedValue = new ThreadSafeObject<double>(0.0);
-
-        /// <summary>
         /// Only sets the flag, so the resize is left to whatever code next reads m_autoSize.
         /// </summary>
         private void HandleAutoSize(object sender, EventArgs e)

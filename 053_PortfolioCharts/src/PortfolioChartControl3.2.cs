@@ -33,7 +33,7 @@ namespace PortfolioCharts
     /// portfolio, for the measure picked through the label row, and colours each point against the
     /// spread of the values gathered so far.
     /// </summary>
-    internal sealed class PortfolioChartControl3 : AbstractPartControl
+    internal sealed partial class PortfolioChartControl3 : AbstractPartControl
     {
         #region Enums
 

@@ -17,8 +17,6 @@ namespace PortfolioCharts
 {
     internal sealed partial class StrategyChartPart : IxroLio.UI.AbstractPartControl
     {
-        private Series ResultSeries;
-
         /// <summary>
         /// Runs once, before the first use of this type, so the resource resolver is registered
         /// before any helper or instance touches correlation settings.

@@ -13,14 +13,6 @@ namespace PortfolioCharts
 {
     internal sealed partial class StrategyChartPart : IxroLio.UI.AbstractPartControl
     {
-        private Series ResultSeries;
-
-        /// <summary>
-        /// Returns the handle of the focused window in the calling thread's queue, or zero if none.
-        /// </summary>
-        [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "GetFocus")]
-        private static extern nint GetFocus();
-
         private static void AccumulateSeriesRange(Series m, ref double @as, ref double by)
         {
             // The empty check is needed because Min and Max throw on an empty list.
