@@ -43,15 +43,15 @@ namespace Hedging.Controls
 
             // Each menu item's Tag holds the enum value it applies. The click handlers cast the
             // Tag back, so a Tag of another type would throw there.
-            this.ctxFAMarket.Tag = DataFeed.TradeLimitPrice.Market;
+            this.ctxFAMarket.Tag = DataFeed.TradeLimitPrice.MARKET;
             this.menuControls.FirstMenuItem.Tag = DataFeed.TradeLimitPrice.Mid;
             this.ctxFAStop10P.Tag = DataFeed.TradeLimitPrice.Best;
             this.ctxFAStop20P.Tag = DataFeed.TradeLimitPrice.Joinup;
             this.ctxFAStop30P.Tag = DataFeed.TradeLimitPrice.Aggressive;
             this.ctxFAStopCustom.Tag = DataFeed.TradeLimitPrice.Conservative;
             this.menuControls.SecondMenuItem.Tag = DataFeed.TradeLimitPrice.Unset;
-            this.ctxTrailReversalEnable.Tag = galdaLio.Strategies.HedgeOrderDirection.Long;
-            this.ctxTrailReversalDisable.Tag = galdaLio.Strategies.HedgeOrderDirection.Short;
+            this.ctxTrailReversalEnable.Tag = galdaLio.Strategies.HedgeOrderDirection.HEDGE_ORDER_DIRECTION_ONLY_LONG;
+            this.ctxTrailReversalDisable.Tag = galdaLio.Strategies.HedgeOrderDirection.HEDGE_ORDER_DIRECTION_ONLY_SHORT;
             this.resetMenuItem.Tag = galdaLio.Strategies.HedgeOrderDirection.MaxDrawdown;
             this.menuControls.ThirdMenuItem.Tag = galdaLio.Strategies.HedgePriority.Default;
             this.ctxSecSetPriorityOverrideOrders.Tag = galdaLio.Strategies.HedgePriority.OverrideOrders;
@@ -73,14 +73,14 @@ namespace Hedging.Controls
         {
             List<GenericColumnTag> columns = new List<GenericColumnTag>();
             columns.Add(new GenericColumnTag() { AutoSize = false, Alignment = Alignment.MiddleLeft, columnID = Security.Properties.Symbol, HeaderText = ctlSubviewSettings.GetColumnName(807, 805) });
-            columns.Add(new GenericColumnTag() { AutoSize = false, Alignment = Alignment.MiddleLeft, columnID = Security.Properties.Color, HeaderText = IxroLio.Hedging.Properties.Resources.LookupString(1417208162, 12, 2, typeof(HedgeFrequencyPanel)), CellType = typeof(ColorGridCell) });
+            columns.Add(new GenericColumnTag() { AutoSize = false, Alignment = Alignment.MiddleLeft, columnID = Security.Properties.LegColor, HeaderText = IxroLio.Hedging.Properties.Resources.LookupString(1417208162, 12, 2, typeof(HedgeFrequencyPanel)), CellType = typeof(ColorGridCell) });
             columns.Add(new GenericColumnTag() { AutoSize = false, Alignment = Alignment.MiddleLeft, columnID = Security.Properties.HedgeOrderDirection, HeaderText = ctlSubviewSettings.GetColumnName(726, 731) });
-            columns.Add(new GenericColumnTag() { AutoSize = false, Alignment = Alignment.MiddleRight, columnID = Security.Properties.LastPrice, HeaderText = ctlSubviewSettings.GetColumnName(90, 82), CellType = typeof(CurrencyGridCell) });
-            columns.Add(new GenericColumnTag() { AutoSize = false, Alignment = Alignment.MiddleLeft, columnID = Security.Properties.SecurityAutoPriority, HeaderText = HedgeSettingsView.GetColumnHeaderText('\u0287', 732) });
+            columns.Add(new GenericColumnTag() { AutoSize = false, Alignment = Alignment.MiddleRight, columnID = Security.Properties.Last, HeaderText = ctlSubviewSettings.GetColumnName(90, 82), CellType = typeof(CurrencyGridCell) });
+            columns.Add(new GenericColumnTag() { AutoSize = false, Alignment = Alignment.MiddleLeft, columnID = Security.Properties.HedgePriority, HeaderText = HedgeSettingsView.GetColumnHeaderText('\u0287', 732) });
             columns.Add(new GenericColumnTag() { AutoSize = false, Alignment = Alignment.MiddleLeft, columnID = Security.Properties.HedgePriceType, HeaderText = HedgeSettingsView.GetColumnHeaderText('\u0359', 773) });
-            columns.Add(new GenericColumnTag() { AutoSize = false, Alignment = Alignment.MiddleCenter, columnID = Security.Properties.SmartMoveEnabled, HeaderText = HedgeSettingsView.GetColumnHeaderText('\u032B', 886), ReadOnly = false, RenderType = typeof(GridCheckBoxXEditControl), EditorType = typeof(GridCheckBoxXEditControl) });
-            columns.Add(new GenericColumnTag() { AutoSize = false, Alignment = Alignment.MiddleRight, columnID = Security.Properties.SmartMoveTicks, HeaderText = ctlSubviewSettings.GetColumnName(487, 489), ReadOnly = false, EditorType = typeof(GridIntegerInputEditControl) });
-            columns.Add(new GenericColumnTag() { AutoSize = false, Alignment = Alignment.MiddleRight, columnID = Security.Properties.SmartMoveTime, HeaderText = ctlSubviewSettings.GetColumnName(358, 361), ReadOnly = false, EditorType = typeof(GridIntegerInputEditControl) });
+            columns.Add(new GenericColumnTag() { AutoSize = false, Alignment = Alignment.MiddleCenter, columnID = Security.Properties.HedgeUseSmartMove, HeaderText = HedgeSettingsView.GetColumnHeaderText('\u032B', 886), ReadOnly = false, RenderType = typeof(GridCheckBoxXEditControl), EditorType = typeof(GridCheckBoxXEditControl) });
+            columns.Add(new GenericColumnTag() { AutoSize = false, Alignment = Alignment.MiddleRight, columnID = Security.Properties.HedgeSmartMoveAmount, HeaderText = ctlSubviewSettings.GetColumnName(487, 489), ReadOnly = false, EditorType = typeof(GridIntegerInputEditControl) });
+            columns.Add(new GenericColumnTag() { AutoSize = false, Alignment = Alignment.MiddleRight, columnID = Security.Properties.HedgeSmartMoveTime, HeaderText = ctlSubviewSettings.GetColumnName(358, 361), ReadOnly = false, EditorType = typeof(GridIntegerInputEditControl) });
 
             this.summaryGrid.PrimaryGrid.Columns.Clear();
 
@@ -151,7 +151,7 @@ namespace Hedging.Controls
                     this.summaryGrid.PrimaryGrid.Rows.Add(gridRow);
                 }
 
-                GridColumn column = this.summaryGrid.GetColumnByID(Security.Properties.SecurityAutoPriority, null) as GridColumn;
+                GridColumn column = this.summaryGrid.GetColumnByID(Security.Properties.HedgePriority, null) as GridColumn;
                 if (column != null)
                 {
                     // The priority column is shown only when more than one security is listed,
@@ -239,7 +239,7 @@ namespace Hedging.Controls
 
             switch ((Security.Properties)columnTag.columnID)
             {
-                case Security.Properties.SmartMoveEnabled:
+                case Security.Properties.HedgeUseSmartMove:
                     {
                         if (e.NewValue == null)
                             return;
@@ -289,7 +289,7 @@ namespace Hedging.Controls
                         return;
                     }
 
-                case Security.Properties.SmartMoveTicks:
+                case Security.Properties.HedgeSmartMoveAmount:
                     {
                         // Ticks and time are only written into an existing HedgeSmartMove. The
                         // object is created only when the enabled checkbox is toggled, so these
@@ -322,7 +322,7 @@ namespace Hedging.Controls
                         return;
                     }
 
-                case Security.Properties.SmartMoveTime:
+                case Security.Properties.HedgeSmartMoveTime:
                     {
                         if (e.NewValue == null || sec.HedgeSmartMove == null)
                             return;
@@ -404,7 +404,7 @@ namespace Hedging.Controls
                 return;
 
             Security.Properties property = (Security.Properties)columnTag.columnID;
-            if (property == Security.Properties.SecurityAutoPriority)
+            if (property == Security.Properties.HedgePriority)
             {
                 // Remembers the clicked security and its row for the menu handlers. The handlers
                 // update this row and then clear both fields. Opening a new menu before choosing
@@ -472,7 +472,7 @@ namespace Hedging.Controls
             // Only the ticks column gets a step size and display format tied to the security. The
             // editor step is MinTick, and the format shows one decimal digit more than the price
             // uses; for example, 2 price digits give 3.
-            if ((Security.Properties)columnTag.columnID != Security.Properties.SmartMoveTicks)
+            if ((Security.Properties)columnTag.columnID != Security.Properties.HedgeSmartMoveAmount)
                 return;
 
             GridDoubleInputEditControl editor = e.EditControl as GridDoubleInputEditControl;

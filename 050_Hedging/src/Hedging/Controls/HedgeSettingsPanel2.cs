@@ -11,7 +11,7 @@ using DevComponents.DotNetBar.Metro.ColorTables;
 namespace Hedging.Controls
 {
     #region Hedge settings
-    internal sealed class HedgeSettingsPanel2 : IxroLio.UI.AbstractPartControl
+    internal sealed partial class HedgeSettingsPanel2 : IxroLio.UI.AbstractPartControl
     {
         private bool m_blnIsDirty;
         private readonly List<ControlHelpers> m_lstAuxiliarViews;

@@ -105,7 +105,7 @@ namespace Hedging.Controls
             {
                 AutoSize = false,
                 Alignment = Alignment.MiddleRight,
-                columnID = Security.Properties.Notional,
+                columnID = Security.Properties.NotionalExposure,
                 HeaderText = Resources.UI_FMT_Notional,
                 CellType = typeof(CurrencyGridCell),
             });

@@ -84,8 +84,8 @@ namespace Hedging.Controls
             {
                 new GenericColumnTag { AutoSize = false, Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleLeft, columnID = Security.Properties.OMSShortName, HeaderText = ctlSubviewSettings.GetColumnName(315, 313) },
                 new GenericColumnTag { AutoSize = false, Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleLeft, columnID = Security.Properties.Account, HeaderText = Resources.LookupString(1417208167, 4, 7, typeof(PerformanceChartPanel.HistoryLoader)), CellType = typeof(ColorGridCell) },
-                new GenericColumnTag { AutoSize = false, Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleCenter, columnID = Security.Properties.OptionHedgingEnabled, HeaderText = ctlSubviewSettings.GetColumnName(377, 382), RenderType = typeof(GridCheckBoxXEditControl), ReadOnly = false, EditorType = typeof(GridCheckBoxXEditControl)},
-                new GenericColumnTag { AutoSize = false, Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleRight, columnID = Security.Properties.OptionHedgingWeightPercent, HeaderText = HedgeSettingsView.GetColumnHeaderText('ǌ', 406), ReadOnly = false, EditorType = typeof(beeGridDoubleInputEditControl) },
+                new GenericColumnTag { AutoSize = false, Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleCenter, columnID = Security.Properties.HedgingEnabled, HeaderText = ctlSubviewSettings.GetColumnName(377, 382), RenderType = typeof(GridCheckBoxXEditControl), ReadOnly = false, EditorType = typeof(GridCheckBoxXEditControl)},
+                new GenericColumnTag { AutoSize = false, Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleRight, columnID = Security.Properties.HedgingWeightPercent, HeaderText = HedgeSettingsView.GetColumnHeaderText('ǌ', 406), ReadOnly = false, EditorType = typeof(beeGridDoubleInputEditControl) },
                 new GenericColumnTag { AutoSize = false, Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleRight, columnID = Security.Properties.MultiplierMargin, HeaderText = ctlSubviewSettings.GetColumnName(267, 259), CellType = typeof(CurrencyGridCell) },
                 new GenericColumnTag { AutoSize = false, Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleRight, columnID = Security.Properties.MultiplierInitialCapital, HeaderText = ctlSubviewSettings.GetColumnName(775, 782), CellType = typeof(CurrencyGridCell) },
                 new GenericColumnTag { AutoSize = false, Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleRight, columnID = Security.Properties.MultiplierUnrealized, HeaderText = ctlSubviewSettings.GetColumnName(496, 506), CellType = typeof(CurrencyGridCell) },
@@ -227,7 +227,7 @@ namespace Hedging.Controls
 
             // Only the on/off column is handled here. ETF factor edits go through
             // gridSecurityEndEdit.
-            if ((Security.Properties)tag.columnID != Security.Properties.OptionHedgingEnabled) return;
+            if ((Security.Properties)tag.columnID != Security.Properties.HedgingEnabled) return;
 
             if (PerformanceChartPanel.GetNewValue(e, 6, 106) == null) return;
 
@@ -296,7 +296,7 @@ namespace Hedging.Controls
             var tag = gcell.GridColumn.Tag as GenericColumnTag;
             if (tag == null) return;
 
-            if ((Security.Properties)tag.columnID != Security.Properties.OptionHedgingWeightPercent) return;
+            if ((Security.Properties)tag.columnID != Security.Properties.HedgingWeightPercent) return;
 
             var etf = sec as UnderlyingETF;
             if (etf == null) return;

@@ -12,7 +12,7 @@ namespace Hedging.Controls
     /// Panel that shows the market-data check settings of the bound strategy and writes edits back
     /// into strategy.Settings.
     /// </summary>
-    internal sealed class HedgingSettingsPanel2 : ControlHelpers
+    internal sealed partial class HedgingSettingsPanel2 : ControlHelpers
     {
         #region Constructor
         /// <summary>

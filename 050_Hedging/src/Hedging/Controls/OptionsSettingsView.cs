@@ -15,7 +15,7 @@ using System.Windows.Forms;
 
 namespace Hedging.Controls
 {
-    internal sealed class OptionsSettingsView : ControlHelpers
+    internal sealed partial class OptionsSettingsView : ControlHelpers
     {
         private SecurityChartView.ComponentHolder holder;
 

@@ -87,7 +87,7 @@ namespace Hedging.Controls
 
         public PerformanceChartPanel()
         {
-            m_periodicity = new PeriodicityPair(DataFeed.Periodicity.Min, 1);
+            m_periodicity = new PeriodicityPair(DataFeed.Periodicity.Minutely, 1);
             autoUpdate = true;
             m_smanageSmallColor = HedgingOptionsView.ChooseColor('ư', 'Ʀ');
             m_lineColor = HedgeFrequencyPanel.GetColorForIndex(965, 981);
@@ -510,7 +510,7 @@ namespace Hedging.Controls
 
             internal static bool IsManualOrder(Trade trade)
             {
-                return FlickerFreeRichTextBox.GetTradeOrderSource(trade, '\u0003', 31) == OrderSource.Manual;
+                return FlickerFreeRichTextBox.GetTradeOrderSource(trade, '\u0003', 31) == OrderSource.MANUAL;
             }
 
             internal static DateTime GetTradeDate(Trade trade)

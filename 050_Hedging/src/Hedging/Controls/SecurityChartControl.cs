@@ -225,7 +225,7 @@ namespace Hedging.Controls
 
             // Recalculates fees and profit for the cloned trades only; the originals in the trade
             // list are left untouched.
-            TradeList.ReCalculate(res, ref dFeesTotal, ref dPLTotal, TradeSelection.All);
+            TradeList.ReCalculate(res, ref dFeesTotal, ref dPLTotal, TradeSelection.ALL);
 
             try
             {
@@ -241,10 +241,10 @@ namespace Hedging.Controls
 
                     // The filters are repeated here because the loop runs over the clones after
                     // recalculation.
-                    if (HedgingSettingsPanel2.GetTradeCompletionReason(oTrade, 140, 163) == OrderCompletionReason.None)
+                    if (HedgingSettingsPanel2.GetTradeCompletionReason(oTrade, 140, 163) == OrderCompletionReason.NONE)
                         continue;
 
-                    if (FlickerFreeRichTextBox.GetTradeOrderSource(oTrade, '\u0171', 365) != OrderSource.Manual)
+                    if (FlickerFreeRichTextBox.GetTradeOrderSource(oTrade, '\u0171', 365) != OrderSource.MANUAL)
                         continue;
 
                     double dPL = HedgingSettingsPanel.GetRealizedValue(oTrade, 251, 142);
@@ -592,7 +592,7 @@ namespace Hedging.Controls
             return control.Focus();
         }
 
-        internal static ImageList.ImageCollection GetImageCollection<T0>(T0 imageList, int key1, char key2) where T0 : ImageList
+        internal static ImageList.ImageCollection GetImageCollection(ImageList imageList, int key1, char key2)
         {
             return imageList.Images;
         }
@@ -612,7 +612,7 @@ namespace Hedging.Controls
             return Guid.NewGuid();
         }
 
-        internal static void SetTickTimeout<T0>(T0 settings, long value, int key1, char key2) where T0 : StrategySettings
+        internal static void SetTickTimeout<T0>(T0 settings, long value, int key1, char key2) where T0 : galdaLio.Strategies.StrategySettings
         {
             settings.TickTimeout = value;
         }
@@ -701,12 +701,12 @@ namespace Hedging.Controls
 
             internal bool IsManualOrder(Trade trade)
             {
-                return FlickerFreeRichTextBox.GetTradeOrderSource(trade, '\u01D7', 459) == OrderSource.Manual;
+                return FlickerFreeRichTextBox.GetTradeOrderSource(trade, '\u01D7', 459) == OrderSource.MANUAL;
             }
 
             internal bool HasCompletionReason(Trade trade)
             {
-                return HedgingSettingsPanel2.GetTradeCompletionReason(trade, 546, 525) != OrderCompletionReason.None;
+                return HedgingSettingsPanel2.GetTradeCompletionReason(trade, 546, 525) != OrderCompletionReason.NONE;
             }
 
             internal DateTime GetTradeDate(Trade trade)

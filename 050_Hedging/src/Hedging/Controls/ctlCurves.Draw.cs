@@ -15,7 +15,7 @@ namespace Hedging.Controls
     /// Settings control that shows and edits a strategy's re-hedge interval, stored as minutes and
     /// entered as a time of day.
     /// </summary>
-    internal sealed class HedgeFrequencyControl : ControlHelpers
+    internal sealed partial class HedgeFrequencyControl : ControlHelpers
     {
         private beeUI.beeTableLayoutPanel layoutPanel;
         private Label frequencyLabel;

@@ -16,7 +16,7 @@ namespace IxroLio.Hedging.SubViews
     /// <summary>
     /// Subview Greek Charts
     /// </summary>
-    public class ctlSubviewCharts : AbstractPartControl
+    public partial class ctlSubviewCharts : AbstractPartControl
     {
         #region Properties
 
