@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 namespace App.Ribbon
 {
-    internal sealed class ComponentHelpers : DevComponents.DotNetBar.Metro.MetroForm
+    internal sealed partial class ComponentHelpers : DevComponents.DotNetBar.Metro.MetroForm
     {
         private readonly IDictionary<string, DataFeed.IDataFeed> dataFeeds;
         private readonly DevComponents.DotNetBar.Controls.ComboBoxEx cbDataFeed = new DevComponents.DotNetBar.Controls.ComboBoxEx();

@@ -112,7 +112,7 @@ namespace App.Ribbon
 
         private void OnFormClosing(object sender, FormClosingEventArgs e)
         {
-            frmDatafeedConnectionLost.LogInfo<object, Logger>(chartBacktest.GetLogger(804, 872), SplashForm.DecodeString(0L, '\u009C', 5, 727892788), 0, 'x');
+            brameDor.Resources.Forms.frmDatafeedConnectionLost.LogInfo<object, Logger>(chartBacktest.GetLogger(804, 872), SplashForm.DecodeString(0L, '\u009C', 5, 727892788), 0, 'x');
             try
             {
                 // A failure to reset the power request is swallowed so it cannot stop the
@@ -259,7 +259,7 @@ namespace App.Ribbon
             RibbonIcebergStrategyVolatilityCone.EnsureDirectory<string>(path, 'ɡ', 'Ȩ');
             string[] array = GlobalWorkspace.GetFilesInFolder<string>(path, 180, 130);
             DateTime now = RibbonNewsReader.GetCurrentTime(309, 279);
-            DateTime dateTime = MainForm2.AddDaysToDate(ref now, -frmAbout.GetOldFilesDaysToKeep(470, 454), 335, 294);
+            DateTime dateTime = MainForm2.AddDaysToDate(ref now, -brameDor.frmAbout.GetOldFilesDaysToKeep(470, 454), 335, 294);
             for (int num = 0; num < array.Length; num++)
             {
                 string text = array[num];
@@ -279,7 +279,7 @@ namespace App.Ribbon
             RibbonIcebergStrategyVolatilityCone.EnsureDirectory<string>(path, 'ʬ', '˥');
             string[] array = GlobalWorkspace.GetFilesInFolder<string>(path, 777, 831);
             DateTime now = RibbonNewsReader.GetCurrentTime(92, 126);
-            DateTime dateTime = MainForm2.AddDaysToDate(ref now, -frmAbout.GetOldFilesDaysToKeep(974, 990), 892, 789);
+            DateTime dateTime = MainForm2.AddDaysToDate(ref now, -brameDor.frmAbout.GetOldFilesDaysToKeep(974, 990), 892, 789);
             for (int i = 0; i < array.Length; i++)
             {
                 string text = array[i];

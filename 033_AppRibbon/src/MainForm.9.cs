@@ -75,13 +75,13 @@ namespace App.Ribbon
                     // If the check passes, focusing is posted through InvokeOnControl instead of
                     // being called directly. Otherwise the control is prepared in place and focus
                     // is not set.
-                    if (frmAbout.IsControlReady<Control>(target.Control, 544, 610))
+                    if (brameDor.frmAbout.IsControlReady<Control>(target.Control, 544, 610))
                     {
                         ViewControlHelpers.InvokeOnControl<Control, Delegate>(target.Control, new MethodInvoker(target.FocusControl), 140, 'ñ');
                         return;
                     }
 
-                    frmAbout.PrepareControl<Control>(target.Control, 593, 618);
+                    brameDor.frmAbout.PrepareControl<Control>(target.Control, 593, 618);
                     TradingSettingsPanel.IsControlReady<Control>(target.Control, 585, 594);
                     return;
                 }
@@ -239,7 +239,7 @@ namespace App.Ribbon
 
             internal void FocusControl()
             {
-                frmAbout.PrepareControl<System.Windows.Forms.Control>(Control, 348, 359);
+                brameDor.frmAbout.PrepareControl<System.Windows.Forms.Control>(Control, 348, 359);
                 Control.Focus();
             }
         }

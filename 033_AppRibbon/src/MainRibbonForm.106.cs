@@ -99,7 +99,7 @@ namespace App.Ribbon
 			{
 				// A direct cast throws when the active part is some other AbstractPartControl; the
 				// null check only covers the case where no part is returned.
-				IxroLio.Strategy.Controls.ctlStrategy strategy = (IxroLio.Strategy.Controls.ctlStrategy)this.Owner.GetStrategyControl();
+				IxroLio.Strategy.Controls.ctlStrategy strategy = (IxroLio.Strategy.Controls.ctlStrategy)this.Owner.GetStrategy();
 				if (strategy == null)
 				{
 					return;
@@ -116,7 +116,7 @@ namespace App.Ribbon
 
 			internal void OnOscillatorMenuDisabled(object sender, System.EventArgs e)
 			{
-				IxroLio.Strategy.Controls.ctlStrategy strategy = (IxroLio.Strategy.Controls.ctlStrategy)this.Owner.GetStrategyControl();
+				IxroLio.Strategy.Controls.ctlStrategy strategy = (IxroLio.Strategy.Controls.ctlStrategy)this.Owner.GetStrategy();
 				if (strategy == null)
 				{
 					return;
@@ -173,7 +173,7 @@ namespace App.Ribbon
 				{
 					return;
 				}
-				IxroLio.UI.AbstractPartControl control = this.Owner.GetStrategyControl();
+				IxroLio.UI.AbstractPartControl control = this.Owner.GetStrategy();
 				if (!(control is IxroLio.Strategy.Controls.ctlStrategy))
 				{
 					return;
@@ -235,7 +235,7 @@ namespace App.Ribbon
 
 			internal void ApplyPeriodicity(object sender, System.EventArgs e)
 			{
-				IxroLio.Strategy.Controls.ctlStrategy strategy = (IxroLio.Strategy.Controls.ctlStrategy)this.Builder.Owner.GetStrategyControl();
+				IxroLio.Strategy.Controls.ctlStrategy strategy = (IxroLio.Strategy.Controls.ctlStrategy)this.Builder.Owner.GetStrategy();
 				if (strategy == null)
 				{
 					return;
@@ -262,7 +262,7 @@ namespace App.Ribbon
 
 			internal void OnSkewStrikeSelection1(object sender, System.EventArgs e)
 			{
-				IxroLio.Strategy.Controls.ctlStrategy strategy = this.Owner.GetStrategyControl() as IxroLio.Strategy.Controls.ctlStrategy;
+				IxroLio.Strategy.Controls.ctlStrategy strategy = this.Owner.GetStrategy() as IxroLio.Strategy.Controls.ctlStrategy;
 				if (strategy == null)
 				{
 					return;
@@ -287,7 +287,7 @@ namespace App.Ribbon
 			{
 				// Unlike OnSkewStrikeSelection1, this uses a direct cast, which throws for a part
 				// that is not a ctlStrategy.
-				IxroLio.Strategy.Controls.ctlStrategy strategy = (IxroLio.Strategy.Controls.ctlStrategy)this.Owner.GetStrategyControl();
+				IxroLio.Strategy.Controls.ctlStrategy strategy = (IxroLio.Strategy.Controls.ctlStrategy)this.Owner.GetStrategy();
 				if (strategy == null)
 				{
 					return;
@@ -306,7 +306,7 @@ namespace App.Ribbon
 
 			internal void OnSkewStrikeSelection3(object sender, System.EventArgs e)
 			{
-				IxroLio.Strategy.Controls.ctlStrategy strategy = this.Owner.GetStrategyControl() as IxroLio.Strategy.Controls.ctlStrategy;
+				IxroLio.Strategy.Controls.ctlStrategy strategy = this.Owner.GetStrategy() as IxroLio.Strategy.Controls.ctlStrategy;
 				if (strategy == null)
 				{
 					return;
@@ -355,7 +355,7 @@ namespace App.Ribbon
 				{
 					numStrikes = 17;
 				}
-				IxroLio.Strategy.Controls.ctlStrategy strategy = (IxroLio.Strategy.Controls.ctlStrategy)this.Owner.GetStrategyControl();
+				IxroLio.Strategy.Controls.ctlStrategy strategy = (IxroLio.Strategy.Controls.ctlStrategy)this.Owner.GetStrategy();
 				if (strategy == null)
 				{
 					return;
@@ -380,7 +380,7 @@ namespace App.Ribbon
 
 			internal void ApplySkewCrosshair(object sender, System.EventArgs e)
 			{
-				IxroLio.Strategy.Controls.ctlStrategy strategy = (IxroLio.Strategy.Controls.ctlStrategy)this.Owner.GetStrategyControl();
+				IxroLio.Strategy.Controls.ctlStrategy strategy = (IxroLio.Strategy.Controls.ctlStrategy)this.Owner.GetStrategy();
 				if (strategy == null)
 				{
 					return;
@@ -411,7 +411,7 @@ namespace App.Ribbon
 
 			internal void ApplySkewSelection(object sender, System.EventArgs e)
 			{
-				IxroLio.Strategy.Controls.ctlStrategy strategy = this.Owner.GetStrategyControl() as IxroLio.Strategy.Controls.ctlStrategy;
+				IxroLio.Strategy.Controls.ctlStrategy strategy = this.Owner.GetStrategy() as IxroLio.Strategy.Controls.ctlStrategy;
 				if (strategy == null)
 				{
 					return;

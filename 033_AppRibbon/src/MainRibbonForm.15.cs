@@ -84,7 +84,7 @@ namespace App.Ribbon
             // Invoke blocks the calling thread until the window's thread has run the forwarder.
             // The state object carries sender and args across because MethodInvoker takes no
             // parameters.
-            if (form.RefreshCount != StrategyForm.ConnectWorkerThread<Thread>(ctlWeb.GetCurrentThread(118, 78), 999, 962))
+            if (form.RefreshCount != StrategyForm.ConnectWorkerThread<Thread>(brameDor.Resources.UserControls.ctlWeb.GetCurrentThread(118, 78), 999, 962))
                 form.Invoke(new MethodInvoker(forwarder.Forward));
             else
                 form.DispatchSearchEvent(forwarder.Sender, forwarder.Args);
@@ -109,7 +109,7 @@ namespace App.Ribbon
             if (TradingSettingsPanel.IsControlReady<Control>(form, 826, 806))
                 return;
 
-            if (form.RefreshCount != StrategyForm.ConnectWorkerThread<Thread>(ctlWeb.GetCurrentThread(194, 250), 812, 777))
+            if (form.RefreshCount != StrategyForm.ConnectWorkerThread<Thread>(brameDor.Resources.UserControls.ctlWeb.GetCurrentThread(194, 250), 812, 777))
                 form.Invoke(new MethodInvoker(state.ForwardWithStrategy));
             else
                 form.ShowSearchProgress(state.Sender as SearchMasterStrategy, EventArgs.Empty, state.Strategy);
@@ -131,7 +131,7 @@ namespace App.Ribbon
             o = null;
             // The Id is set before the engine starts so the handler and the dock container share
             // the same key.
-            state.Id = frmAbout.CreateGuid('͵', 783);
+            state.Id = brameDor.frmAbout.CreateGuid('͵', 783);
             EventHandler handler = new EventHandler(state.HandleSearchEvent);
 
             SearchEngine se = (SearchEngine)DataManagerExt.StartMasterStrategySearch<EventHandler, SearchMasterStrategy>(p, handler, 561, 576);
@@ -178,7 +178,7 @@ namespace App.Ribbon
                 return;
             object o;
             o = null;
-            state.Id = frmAbout.CreateGuid('ʲ', 712);
+            state.Id = brameDor.frmAbout.CreateGuid('ʲ', 712);
             EventHandler handler = new EventHandler(state.OnSearchRequested);
 
             // The engine comes back as object. A null result is handled as a start failure below.
@@ -208,7 +208,7 @@ namespace App.Ribbon
                 return;
             object o;
             o = null;
-            state.OperationId = frmAbout.CreateGuid('Ĭ', 342);
+            state.OperationId = brameDor.frmAbout.CreateGuid('Ĭ', 342);
             EventHandler handler = new EventHandler(state.OnEngineCompleted);
 
             object se = RibbonIcebergStrategy3DAnalysis.StartStrategySearchEngine<EventHandler, SearchMasterStrategy>(state.MasterStrategy, handler, 1, true, 819, 'ͪ');
@@ -251,7 +251,7 @@ namespace App.Ribbon
             if (TradingSettingsPanel.IsControlReady<Control>(form, 427, 439))
                 return;
 
-            if (form.RefreshCount != StrategyForm.ConnectWorkerThread<Thread>(ctlWeb.GetCurrentThread(706, 762), 793, 828))
+            if (form.RefreshCount != StrategyForm.ConnectWorkerThread<Thread>(brameDor.Resources.UserControls.ctlWeb.GetCurrentThread(706, 762), 793, 828))
             {
                 // The request is posted to the window's thread and this call ends here. The search
                 // then starts from the state captured above.
@@ -263,7 +263,7 @@ namespace App.Ribbon
             o = null;
             // A fresh token per search keys the progress panel and the completion handler to each
             // other.
-            state.Token = frmAbout.CreateGuid(':', 64);
+            state.Token = brameDor.frmAbout.CreateGuid(':', 64);
             EventHandler handler = new EventHandler(state.OnSearchFinished);
 
             object search2 = RibbonOverSpreadScanner.StartIcebergSearch<EventHandler, string, SymbolSelection, SearchStrategy>(state.Strategy, state.Symbols, state.Reload, handler, state.Amount, state.Label, 'Ȁ', 541);

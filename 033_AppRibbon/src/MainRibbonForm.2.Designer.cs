@@ -15,7 +15,7 @@ namespace App.Ribbon
 	{
 		private void BuildRibbon12()
 		{
-			string text = frmAbout.GetBaseDirectory<AppDomain>(frmDataLogin.GetCurrentAppDomain(949, 908), 770, 'ͩ') as string;
+			string text = brameDor.frmAbout.GetBaseDirectory<AppDomain>(frmDataLogin.GetCurrentAppDomain(949, 908), 770, 'ͩ') as string;
 			RibbonTabItem ribbonTabItem = new RibbonTabItem();
 			RibbonIcebergPortfolio.SetText<string, BaseItem>(ribbonTabItem, RibbonIcebergStrategyVolatilitySkew.LocalizedText12(), 441, 498);
 			ctlWeb.SetItemStyle<BaseItem>(ribbonTabItem, (eDotNetBarStyle)9, 81, 120);
@@ -26,7 +26,7 @@ namespace App.Ribbon
 			CreateRibbonBar(this, ribbonTabItem, text, true, false, false);
 			RibbonBar ribbonBar = new RibbonBar();
 			RibbonIcebergStrategySimpleGridAnalysis.SetLicenseKey<string, RibbonBar>(ribbonBar, RibbonNew.DecodeString(5, null, 1, 1391152088), 's', 'Z');
-			frmAbout.SetControlText<Control, string>(ribbonBar, RibbonIcebergStrategyVolatilitySkew.LocalizedText07(), 28, '[');
+			brameDor.frmAbout.SetControlText<Control, string>(ribbonBar, RibbonIcebergStrategyVolatilitySkew.LocalizedText07(), 28, '[');
 			RibbonIcebergStrategyVolatilityCone.SetItemSpacing<RibbonBar>(ribbonBar, 4, '\u038D', 1012);
 			DevComponents.DotNetBar.ItemContainer itemContainer = new DevComponents.DotNetBar.ItemContainer();
 			MainForm2.SetItemSpacing<DevComponents.DotNetBar.ItemContainer>(itemContainer, 4, 'ƙ', 'Ǟ');

@@ -33,7 +33,7 @@ namespace App.Ribbon
     {
       // The single caption is passed to both command bars and to the menu items, so all of them
       // are labelled with the same text.
-      var caption = (string)(object)frmAbout.GetDomainValue<AppDomain>(frmDataLogin.GetCurrentAppDomain(987, 994), 525, 'ɦ');
+      var caption = (string)(object)brameDor.frmAbout.GetDomainValue<AppDomain>(frmDataLogin.GetCurrentAppDomain(987, 994), 525, 'ɦ');
 
       var tab = new RibbonTabItem();
       RibbonIcebergPortfolio.SetItemText<string, BaseItem>(tab, RibbonIcebergStrategyVolatilitySmile.GetLocalizedMessage(), 557, 614);
@@ -49,7 +49,7 @@ namespace App.Ribbon
 
       var bar = new RibbonBar();
       RibbonIcebergStrategySimpleGridAnalysis.SetLicenseKey<string, RibbonBar>(bar, RibbonNew.DecodeString(0, null, 6, 1391152095), 'ʭ', 'ʄ');
-      frmAbout.SetControlText<Control, string>(bar, RibbonIcebergStrategyVolatilitySmile.GetLocalizedString(), 790, '͑');
+      brameDor.frmAbout.SetControlText<Control, string>(bar, RibbonIcebergStrategyVolatilitySmile.GetLocalizedString(), 790, '͑');
       RibbonIcebergStrategyVolatilityCone.SetItemSpacing<RibbonBar>(bar, 4, 'Ⱦ', 583);
 
       var container = new ItemContainer();

@@ -198,7 +198,7 @@ namespace App.Ribbon
                 var control = entry.Key.GetControlByType(typeof (garraTra.ctlPortfolio));
                 AttachControl(entry.Key, control as Control);
                 RibbonChart.ShowControl<Control>(entry.Key, 'Ƞ', 628);
-                frmAbout.PrepareControl<Control>(entry.Key, 869, 862);
+                brameDor.frmAbout.PrepareControl<Control>(entry.Key, 869, 862);
                 attached = true;
             }
 

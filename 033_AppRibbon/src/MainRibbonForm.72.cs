@@ -376,7 +376,7 @@ namespace App.Ribbon
             ThemeSelectorControl.SetDock(premium, DockStyle.Fill, 328, 'ĳ');
             // The new panel is set to fill its dock container before it is added, so it sizes to
             // the container when the container is created.
-            CreateDockContainer(premium, SplashForm.DecodeString(4L, '/', 3, 727893072), PanelKind.PremiumIntelligence, frmAbout.CreateGuid('ƺ', 448));
+            CreateDockContainer(premium, SplashForm.DecodeString(4L, '/', 3, 727893072), PanelKind.PremiumIntelligence, brameDor.frmAbout.CreateGuid('ƺ', 448));
         }
 
         /// <summary>

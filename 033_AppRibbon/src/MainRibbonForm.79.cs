@@ -30,16 +30,16 @@ namespace App.Ribbon
 				// other index, including no selection, shows the reverse set.
 				if (FormGlobalLayout.GetSelectedIndex<ComboBoxItem>(this.FirstComboItem, 129, 171) == 1)
 				{
-					frmAbout.ApplyItemDisplayFlags<BaseItem>(this.ContainerEleven, true, 507, 387);
-					frmAbout.ApplyItemDisplayFlags<BaseItem>(this.ContainerSix, true, 633, 513);
-					frmAbout.ApplyItemDisplayFlags<BaseItem>(this.ContainerFive, true, 965, 957);
-					frmAbout.ApplyItemDisplayFlags<BaseItem>(this.ContainerNine, false, 448, 440);
-					frmAbout.ApplyItemDisplayFlags<BaseItem>(this.ContainerTwo, false, 772, 892);
-					frmAbout.ApplyItemDisplayFlags<BaseItem>(this.ContainerOne, false, 103, 31);
+					brameDor.Resources.Forms.frmAbout.ApplyItemDisplayFlags<BaseItem>(this.ContainerEleven, true, 507, 387);
+					brameDor.Resources.Forms.frmAbout.ApplyItemDisplayFlags<BaseItem>(this.ContainerSix, true, 633, 513);
+					brameDor.Resources.Forms.frmAbout.ApplyItemDisplayFlags<BaseItem>(this.ContainerFive, true, 965, 957);
+					brameDor.Resources.Forms.frmAbout.ApplyItemDisplayFlags<BaseItem>(this.ContainerNine, false, 448, 440);
+					brameDor.Resources.Forms.frmAbout.ApplyItemDisplayFlags<BaseItem>(this.ContainerTwo, false, 772, 892);
+					brameDor.Resources.Forms.frmAbout.ApplyItemDisplayFlags<BaseItem>(this.ContainerOne, false, 103, 31);
 				}
 				else
 				{
-					frmAbout.ApplyItemDisplayFlags<BaseItem>(this.ContainerEleven, false, 676, 732);
+					brameDor.Resources.Forms.frmAbout.ApplyItemDisplayFlags<BaseItem>(this.ContainerEleven, false, 676, 732);
 					// The else branch sets Visible directly for all but the first container, and
 					// that gives the same final state as the flag call does.
 					this.ContainerSix.Visible = false;
@@ -62,16 +62,16 @@ namespace App.Ribbon
 				// Ten, Four and Three.
 				if (FormGlobalLayout.GetSelectedIndex<ComboBoxItem>(this.SecondComboItem, 0, 42) == 1)
 				{
-					frmAbout.ApplyItemDisplayFlags<BaseItem>(this.ContainerTwelve, true, 363, 275);
-					frmAbout.ApplyItemDisplayFlags<BaseItem>(this.ContainerEight, true, 510, 390);
-					frmAbout.ApplyItemDisplayFlags<BaseItem>(this.ContainerSeven, true, 141, 245);
-					frmAbout.ApplyItemDisplayFlags<BaseItem>(this.ContainerTen, false, 1023, 903);
-					frmAbout.ApplyItemDisplayFlags<BaseItem>(this.ContainerFour, false, 124, 4);
-					frmAbout.ApplyItemDisplayFlags<BaseItem>(this.ContainerThree, false, 191, 199);
+					brameDor.Resources.Forms.frmAbout.ApplyItemDisplayFlags<BaseItem>(this.ContainerTwelve, true, 363, 275);
+					brameDor.Resources.Forms.frmAbout.ApplyItemDisplayFlags<BaseItem>(this.ContainerEight, true, 510, 390);
+					brameDor.Resources.Forms.frmAbout.ApplyItemDisplayFlags<BaseItem>(this.ContainerSeven, true, 141, 245);
+					brameDor.Resources.Forms.frmAbout.ApplyItemDisplayFlags<BaseItem>(this.ContainerTen, false, 1023, 903);
+					brameDor.Resources.Forms.frmAbout.ApplyItemDisplayFlags<BaseItem>(this.ContainerFour, false, 124, 4);
+					brameDor.Resources.Forms.frmAbout.ApplyItemDisplayFlags<BaseItem>(this.ContainerThree, false, 191, 199);
 				}
 				else
 				{
-					frmAbout.ApplyItemDisplayFlags<BaseItem>(this.ContainerTwelve, false, 56, 64);
+					brameDor.Resources.Forms.frmAbout.ApplyItemDisplayFlags<BaseItem>(this.ContainerTwelve, false, 56, 64);
 					this.ContainerEight.Visible = false;
 					this.ContainerSeven.Visible = false;
 					this.ContainerTen.Visible = true;
@@ -157,14 +157,14 @@ namespace App.Ribbon
 				// LoadEvaluator.
 				if (FormGlobalLayout.GetSelectedIndex<ComboBoxItem>(this.StyleCombo, 316, 278) == 1)
 				{
-					frmAbout.ApplyItemDisplayFlags<BaseItem>(this.ContainerTwo, false, 818, 842);
-					frmAbout.ApplyItemDisplayFlags<BaseItem>(this.ContainerOne, false, 128, 248);
-					frmAbout.ApplyItemDisplayFlags<BaseItem>(this.ContainerFour, true, 116, 12);
-					frmAbout.ApplyItemDisplayFlags<BaseItem>(this.ContainerThree, true, 938, 978);
+					brameDor.Resources.Forms.frmAbout.ApplyItemDisplayFlags<BaseItem>(this.ContainerTwo, false, 818, 842);
+					brameDor.Resources.Forms.frmAbout.ApplyItemDisplayFlags<BaseItem>(this.ContainerOne, false, 128, 248);
+					brameDor.Resources.Forms.frmAbout.ApplyItemDisplayFlags<BaseItem>(this.ContainerFour, true, 116, 12);
+					brameDor.Resources.Forms.frmAbout.ApplyItemDisplayFlags<BaseItem>(this.ContainerThree, true, 938, 978);
 				}
 				else
 				{
-					frmAbout.ApplyItemDisplayFlags<BaseItem>(this.ContainerTwo, true, 644, 764);
+					brameDor.Resources.Forms.frmAbout.ApplyItemDisplayFlags<BaseItem>(this.ContainerTwo, true, 644, 764);
 					this.ContainerOne.Visible = true;
 					this.ContainerFour.Visible = false;
 					this.ContainerThree.Visible = false;

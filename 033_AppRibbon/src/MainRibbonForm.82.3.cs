@@ -70,7 +70,7 @@ namespace App.Ribbon
             }
             internal void OnMicroChartClick(object p, EventArgs @as)
             {
-                IWatchlist watchlist = Host.WatchlistControl;
+                IWatchlist watchlist = Host.GetWatchlist();
                 // Do nothing unless the active watchlist is a ctlWatchlist, because only that type
                 // carries the MicroChartVisible setting.
                 if (watchlist as ctlWatchlist == null)
@@ -126,22 +126,22 @@ namespace App.Ribbon
             {
                 // The item's Tag is passed as the alert text. A Tag that is not a string becomes
                 // null here, and with no watchlist open the click does nothing.
-                Host.WatchlistControl?.AddQuickAlert(WelcomeView.GetTag<BaseItem>(FirstAlertItem, (char)633, 638) as string);
+                Host.GetWatchlist()?.AddQuickAlert(WelcomeView.GetTag<BaseItem>(FirstAlertItem, (char)633, 638) as string);
             }
 
             internal void OnSecondAlertClick(object p, EventArgs @as)
             {
-                Host.WatchlistControl?.AddQuickAlert(WelcomeView.GetTag<BaseItem>(SecondAlertItem, (char)248, 255) as string);
+                Host.GetWatchlist()?.AddQuickAlert(WelcomeView.GetTag<BaseItem>(SecondAlertItem, (char)248, 255) as string);
             }
 
             internal void OnThirdAlertClick(object p, EventArgs @as)
             {
-                Host.WatchlistControl?.AddQuickAlert(WelcomeView.GetTag<BaseItem>(ThirdAlertItem, (char)741, 738) as string);
+                Host.GetWatchlist()?.AddQuickAlert(WelcomeView.GetTag<BaseItem>(ThirdAlertItem, (char)741, 738) as string);
             }
 
             internal void OnFourthAlertClick(object p, EventArgs @as)
             {
-                Host.WatchlistControl?.AddQuickAlert(WelcomeView.GetTag<BaseItem>(FourthAlertItem, (char)760, 767) as string);
+                Host.GetWatchlist()?.AddQuickAlert(WelcomeView.GetTag<BaseItem>(FourthAlertItem, (char)760, 767) as string);
             }
         }
 
@@ -155,7 +155,7 @@ namespace App.Ribbon
                 // Here the button is toggled before the watchlist type is checked, so the button
                 // state can flip even when no ctlWatchlist is open.
                 RibbonOrderManager.Ⴜ<ButtonItem>(FilterInSessionButton, !MethodExtensions.Ⴗ<ButtonItem>(FilterInSessionButton, 667, (char)745), 441, 469);
-                object obj = Host.WatchlistControl;
+                object obj = Host.GetWatchlist();
                 // FilterInSession is set only on a ctlWatchlist. Any other or null watchlist
                 // leaves only the button toggled.
                 if (!(obj is ctlWatchlist))
@@ -175,7 +175,7 @@ namespace App.Ribbon
             {
                 // Applies one timeframe to every chart in the watchlist. The interval comes from
                 // the same PeriodicityPair as the first argument.
-                Owner.Host.WatchlistControl?.SetAllTimeframe(RibbonIcebergOptionsEvaluator2D.ႷႳ<PeriodicityPair>(Periodicity, 971, 990), Periodicity.Interval);
+                Owner.Host.GetWatchlist()?.SetAllTimeframe(RibbonIcebergOptionsEvaluator2D.ႷႳ<PeriodicityPair>(Periodicity, 971, 990), Periodicity.Interval);
             }
         }
 
@@ -186,7 +186,7 @@ namespace App.Ribbon
             public MainRibbonForm.BacktestRibbonState Owner;
             internal void OnWatchlistSelect(object p, EventArgs @as)
             {
-                ctlWatchlist ctlWatchlist2 = Owner.Host.WatchlistControl;
+                ctlWatchlist ctlWatchlist2 = Owner.Host.GetWatchlist();
                 if (ctlWatchlist2 == null)
                 {
                     return;
@@ -214,7 +214,7 @@ namespace App.Ribbon
             public ButtonItem LegendButton;
             internal void OnLegendClick(object p, EventArgs @as)
             {
-                ctlWatchlist watchlist = Host.WatchlistControl;
+                ctlWatchlist watchlist = Host.GetWatchlist();
                 // With no watchlist, or a watchlist that has no order manager, the handler returns
                 // before any ribbon state changes.
                 ctlBaseOrderManager manager = watchlist == null ? null : FrmNotifyFeatureTriggerLevels.ႳႤ<ctlWatchlist>(watchlist, (char)825, 890);
@@ -230,7 +230,7 @@ namespace App.Ribbon
 
             internal void OnWaitingClick(object p, EventArgs @as)
             {
-                ctlWatchlist watchlist = Host.WatchlistControl;
+                ctlWatchlist watchlist = Host.GetWatchlist();
                 ctlBaseOrderManager manager = watchlist == null ? null : FrmNotifyFeatureTriggerLevels.ႳႤ<ctlWatchlist>(watchlist, (char)22, 85);
                 if (manager == null)
                 {
@@ -244,7 +244,7 @@ namespace App.Ribbon
 
             internal void OnPartiallyFilledClick(object p, EventArgs @as)
             {
-                ctlWatchlist watchlist = Host.WatchlistControl;
+                ctlWatchlist watchlist = Host.GetWatchlist();
                 ctlBaseOrderManager manager = watchlist == null ? null : FrmNotifyFeatureTriggerLevels.ႳႤ<ctlWatchlist>(watchlist, (char)769, 834);
                 if (manager == null)
                 {
@@ -256,7 +256,7 @@ namespace App.Ribbon
 
             internal void OnFilledClick(object p, EventArgs @as)
             {
-                ctlWatchlist watchlist = Host.WatchlistControl;
+                ctlWatchlist watchlist = Host.GetWatchlist();
                 ctlBaseOrderManager manager = watchlist == null ? null : FrmNotifyFeatureTriggerLevels.ႳႤ<ctlWatchlist>(watchlist, (char)343, 276);
                 if (manager == null)
                 {
@@ -268,7 +268,7 @@ namespace App.Ribbon
 
             internal void OnCancelledClick(object p, EventArgs @as)
             {
-                ctlWatchlist watchlist = Host.WatchlistControl;
+                ctlWatchlist watchlist = Host.GetWatchlist();
                 ctlBaseOrderManager manager = watchlist == null ? null : FrmNotifyFeatureTriggerLevels.ႳႤ<ctlWatchlist>(watchlist, (char)570, 633);
                 if (manager == null)
                 {
@@ -280,7 +280,7 @@ namespace App.Ribbon
 
             internal void OnRejectedClick(object p, EventArgs @as)
             {
-                ctlWatchlist watchlist = Host.WatchlistControl;
+                ctlWatchlist watchlist = Host.GetWatchlist();
                 ctlBaseOrderManager manager = watchlist == null ? null : FrmNotifyFeatureTriggerLevels.ႳႤ<ctlWatchlist>(watchlist, (char)422, 485);
                 if (manager == null)
                 {

@@ -1,7 +1,6 @@
 using System;
 using DevComponents.DotNetBar;
 using DataFeed;
-using IxroLio.Helpers;
 using zalneBex;
 using brameDor.Resources.Forms.Ribbon;
 

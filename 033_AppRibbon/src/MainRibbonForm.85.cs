@@ -143,7 +143,7 @@ namespace App.Ribbon
             }
         }
 
-        internal sealed class AccountBarControl
+        internal sealed partial class AccountBarControl
         {
             public RibbonTabItem RibbonTab;
         }

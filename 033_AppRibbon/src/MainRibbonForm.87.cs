@@ -49,7 +49,7 @@ namespace App.Ribbon
 
                 // Filter types not listed below, including any starred filter, leave every button
                 // unchecked after the reset above.
-                switch (frmAbout.GetNewsFilterType(newsReader, 82, 3))
+                switch (brameDor.frmAbout.GetNewsFilterType(newsReader, 82, 3))
                 {
                     case NewsReader.FilterType.Unread:
                         if (ShowUnreadItem != null)

@@ -53,7 +53,7 @@ namespace App.Ribbon {
                 Process.Start(Path.Combine(brameDor.Resources.UserControls.ctlWelcome.ResolveDataFeedName('e', 99), RibbonIcebergStrategyGeneral.DecodeResourceKey(4, 25, 1925661131, 2)));
             }
             internal void OnAboutClick(object sender, EventArgs e) {
-                new frmAbout().Show();
+                new brameDor.Resources.Forms.frmAbout().Show();
             }
             /// <summary>
             /// Returns the measure unchanged.
@@ -114,9 +114,9 @@ namespace App.Ribbon {
                 }
                 foreach (beeDockContainerItem item in items) {
                     // Items whose container is not a Bar are skipped and stay open.
-                    Bar bar = Aphorisms.GetContainerControl<BaseItem>(item, 'Ø', '\u009D') as Bar;
+                    DevComponents.DotNetBar.Bar bar = Aphorisms.GetContainerControl<BaseItem>(item, 'Ø', '\u009D') as DevComponents.DotNetBar.Bar;
                     if (bar == null) continue;
-                    RibbonIcebergOptionsEvaluator2D.CloseBarDockTab<Bar, DockContainerItem>(bar, item, 758, 710);
+                    RibbonIcebergOptionsEvaluator2D.CloseBarDockTab<DevComponents.DotNetBar.Bar, DockContainerItem>(bar, item, 758, 710);
                 }
             }
             internal void SaveCointegrationFilters(ctlCointegrationResult result) {

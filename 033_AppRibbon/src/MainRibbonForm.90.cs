@@ -386,7 +386,7 @@ namespace App.Ribbon
                 if (strategy == null)
                     return;
 
-                frmAbout.RunStrategyControlActions<ctlStrategy>(strategy, '\u000C', 14);
+                brameDor.Resources.Forms.frmAbout.RunStrategyControlActions<ctlStrategy>(strategy, '\u000C', 14);
             }
 
             internal void OnLockClick(object sender, EventArgs e)

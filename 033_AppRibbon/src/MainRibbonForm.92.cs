@@ -241,7 +241,7 @@ namespace App.Ribbon
             {
                 // Both the click and Enter paths pass the search box text; nothing happens when no
                 // news reader is open.
-                this.Owner.GetNewsReader()?.CommandSearch(frmAbout.GetItemText<BaseItem>(this.SearchBox, 308, 'Ĝ'));
+                this.Owner.GetNewsReader()?.CommandSearch(brameDor.Resources.Forms.frmAbout.GetItemText<BaseItem>(this.SearchBox, 308, 'Ĝ'));
             }
 
             internal void OnSearchKeyDown(object p, KeyEventArgs @as)
@@ -306,7 +306,7 @@ namespace App.Ribbon
                 {
                     if (strategy != null && RibbonIcebergStrategyVegaInOut.GetStrategyContext<AbstractPartControl>(strategy, 937, 930) != null)
                     {
-                        frmAbout.RunStrategyControlActions<ctlStrategy>(strategy, 'ŧ', 356);
+                        brameDor.Resources.Forms.frmAbout.RunStrategyControlActions<ctlStrategy>(strategy, 'ŧ', 356);
                     }
                 }
                 // Portfolios are reloaded after strategies, under the same null and context

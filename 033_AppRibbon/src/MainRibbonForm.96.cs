@@ -25,18 +25,18 @@ namespace App.Ribbon
 			{
 				// Index is reset so repeated calls do not add onto a previous total.
 				Index = 0;
-				List<Bar> emptyBars = new List<Bar>();
+				List<DevComponents.DotNetBar.Bar> emptyBars = new List<DevComponents.DotNetBar.Bar>();
 				object enumerator = global::App.Ribbon.ComboBoxHelper.GetEnumeratorOf<CollectionBase>(RibbonIcebergPortfolio.GetBars<DotNetBarManager>(Owner.barManager, 814, '͞'), 'Ǳ', 'Ɲ');
 				try
 				{
 					while (((IEnumerator)enumerator).MoveNext())
 					{
-						Bar bar = (Bar)((IEnumerator)enumerator).Current;
-						if (bar == null || (object)frmConnectDataFeed.GetBarItems<Bar>(bar, 654, 'ˉ') == null)
+						DevComponents.DotNetBar.Bar bar = (DevComponents.DotNetBar.Bar)((IEnumerator)enumerator).Current;
+						if (bar == null || (object)frmConnectDataFeed.GetBarItems<DevComponents.DotNetBar.Bar>(bar, 654, 'ˉ') == null)
 						{
 							continue;
 						}
-						int itemCount = global::App.Ribbon.ProgressPanel.CountItems<CollectionBase>(frmConnectDataFeed.GetBarItems<Bar>(bar, 61, 'z'), 177, 155);
+						int itemCount = global::App.Ribbon.ProgressPanel.CountItems<CollectionBase>(frmConnectDataFeed.GetBarItems<DevComponents.DotNetBar.Bar>(bar, 61, 'z'), 177, 155);
 						// Index ends as the total item count across all bars that have an item
 						// collection, empty bars included.
 						Index += itemCount;
@@ -58,7 +58,7 @@ namespace App.Ribbon
 				}
 				// Bars are removed only after enumeration ends, because removing from the
 				// manager's bar collection while enumerating it would invalidate the enumerator.
-				foreach (Bar bar in emptyBars)
+				foreach (DevComponents.DotNetBar.Bar bar in emptyBars)
 				{
 					Owner.barManager.RemoveBar(bar);
 				}

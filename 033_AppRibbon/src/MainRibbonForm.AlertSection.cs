@@ -74,7 +74,7 @@ namespace App.Ribbon
                     // instance is not selected.
                     if (security != null && (object)security == RibbonTools.GetLegSecurity<ctlStrategy>(strategy, 282, '\u0116'))
                     {
-                        DataManager.SetSelectedComboItem<object, ComboBoxItem>(SecurityBox, item, '\u00E1', 176);
+                        brameDor.Resources.UserControls.DataManager.SetSelectedComboItem<object, ComboBoxItem>(SecurityBox, item, '\u00E1', 176);
                         break;
                     }
                 }
@@ -112,7 +112,7 @@ namespace App.Ribbon
                     // instance that is in the list gets selected.
                     if (security != null && (object)security == RibbonHelp.GetHedgingSecurity<ctlStrategy>(strategy, 843, 839))
                     {
-                        DataManager.SetSelectedComboItem<object, ComboBoxItem>(AccountCombo, item, '\u029B', 714);
+                        brameDor.Resources.UserControls.DataManager.SetSelectedComboItem<object, ComboBoxItem>(AccountCombo, item, '\u029B', 714);
                         break;
                     }
                 }
@@ -135,7 +135,7 @@ namespace App.Ribbon
                     PeriodicityPair periodicity = item as PeriodicityPair;
                     if (periodicity != null && RibbonStockScanner.ReadSeconds<PeriodicityPair>(periodicity, 'Z', ']') == seconds)
                     {
-                        DataManager.SetSelectedComboItem<object, ComboBoxItem>(PeriodicityListBox, periodicity, '\u03B8', 1001);
+                        brameDor.Resources.UserControls.DataManager.SetSelectedComboItem<object, ComboBoxItem>(PeriodicityListBox, periodicity, '\u03B8', 1001);
                         break;
                     }
                 }

@@ -22,7 +22,7 @@ namespace App.Ribbon
     {
       // Every icon path is resolved against this folder, so icons are read from the install
       // location and not from the working directory.
-      string baseDirectory = frmAbout.GetBaseDirectory<AppDomain>(frmDataLogin.GetCurrentAppDomain(636, 581), 797, 'Ͷ') as string;
+      string baseDirectory = brameDor.frmAbout.GetBaseDirectory<AppDomain>(frmDataLogin.GetCurrentAppDomain(636, 581), 797, 'Ͷ') as string;
       RibbonTabItem ribbonTabItem1 = new RibbonTabItem();
       RibbonIcebergPortfolio.SetItemText<string, BaseItem>(ribbonTabItem1, RibbonIcebergStrategyFinderResults.GetNoteText(), 872, 803);
       ctlWeb.SetItemStyle<BaseItem>(ribbonTabItem1, eDotNetBarStyle.StyleManagerControlled, 194, 235);
@@ -37,7 +37,7 @@ namespace App.Ribbon
 
       RibbonBar ribbonBar1 = new RibbonBar();
       RibbonIcebergStrategySimpleGridAnalysis.SetLicenseKey<string, RibbonBar>(ribbonBar1, RibbonNew.DecodeString(7, null, 3, 1391152090), '¯', '\u0086');
-      frmAbout.SetControlText<Control, string>(ribbonBar1, RibbonIcebergStrategyFinderResults.GetStatusText(), 665, '˞');
+      brameDor.frmAbout.SetControlText<Control, string>(ribbonBar1, RibbonIcebergStrategyFinderResults.GetStatusText(), 665, '˞');
       RibbonIcebergStrategyVolatilityCone.SetItemSpacing<RibbonBar>(ribbonBar1, 4, 'Ɨ', 494);
       ItemContainer itemContainer1 = new ItemContainer();
       MainForm2.SetItemSpacing<ItemContainer>(itemContainer1, 4, '¤', 'ã');
@@ -80,7 +80,7 @@ namespace App.Ribbon
 
       RibbonBar ribbonBar2 = new RibbonBar();
       RibbonIcebergStrategySimpleGridAnalysis.SetLicenseKey<string, RibbonBar>(ribbonBar2, RibbonNew.DecodeString(12, null, 6, 1391152095), 'Ȥ', 'ȍ');
-      frmAbout.SetControlText<Control, string>(ribbonBar2, RibbonIcebergStrategyFinderResults.GetTooltipText(), 752, 'ʷ');
+      brameDor.frmAbout.SetControlText<Control, string>(ribbonBar2, RibbonIcebergStrategyFinderResults.GetTooltipText(), 752, 'ʷ');
       RibbonIcebergStrategyVolatilityCone.SetItemSpacing<RibbonBar>(ribbonBar2, 4, 'đ', 360);
       ItemContainer itemContainer2 = new ItemContainer();
       MainForm2.SetItemSpacing<ItemContainer>(itemContainer2, 4, 'µ', 'ò');

@@ -42,7 +42,7 @@ namespace App.Ribbon {
 
             bar = new RibbonBar();
             RibbonIcebergStrategySimpleGridAnalysis.SetLicenseKey<string, RibbonBar>(bar, RibbonNew.DecodeString(2, null, 1, 1391152088), 'ȸ', 'ȑ');
-            frmAbout.SetControlText<Control, string>(bar, RibbonBroker.LookupString(), 384, 'Ǉ');
+            brameDor.frmAbout.SetControlText<Control, string>(bar, RibbonBroker.LookupString(), 384, 'Ǉ');
             RibbonIcebergStrategyVolatilityCone.SetItemSpacing<RibbonBar>(bar, 4, 'Ę', 353);
 
             container = new ItemContainer();

@@ -164,14 +164,14 @@ namespace App.Ribbon
 				// shows the reverse.
 				if (FormGlobalLayout.GetSelectedIndex<ComboBoxItem>(ModeComboBox, 701, 663) == 1)
 				{
-					frmAbout.ApplyItemDisplayFlags<BaseItem>(ExpiryPanel, true, 883, 779);
-					frmAbout.ApplyItemDisplayFlags<BaseItem>(ItemContainer, true, 132, 252);
-					frmAbout.ApplyItemDisplayFlags<BaseItem>(MaxPanel, false, 340, 300);
-					frmAbout.ApplyItemDisplayFlags<BaseItem>(MinPanel, false, 938, 978);
+					brameDor.Resources.Forms.frmAbout.ApplyItemDisplayFlags<BaseItem>(ExpiryPanel, true, 883, 779);
+					brameDor.Resources.Forms.frmAbout.ApplyItemDisplayFlags<BaseItem>(ItemContainer, true, 132, 252);
+					brameDor.Resources.Forms.frmAbout.ApplyItemDisplayFlags<BaseItem>(MaxPanel, false, 340, 300);
+					brameDor.Resources.Forms.frmAbout.ApplyItemDisplayFlags<BaseItem>(MinPanel, false, 938, 978);
 				}
 				else
 				{
-					frmAbout.ApplyItemDisplayFlags<BaseItem>(ExpiryPanel, false, 416, 472);
+					brameDor.Resources.Forms.frmAbout.ApplyItemDisplayFlags<BaseItem>(ExpiryPanel, false, 416, 472);
 					ItemContainer.Visible = false;
 					MaxPanel.Visible = true;
 					MinPanel.Visible = true;
@@ -191,14 +191,14 @@ namespace App.Ribbon
 				// panels.
 				if (FormGlobalLayout.GetSelectedIndex<ComboBoxItem>(ModeCombo, 947, 921) == 1)
 				{
-					frmAbout.ApplyItemDisplayFlags<BaseItem>(CountPanel, true, 654, 758);
-					frmAbout.ApplyItemDisplayFlags<BaseItem>(ResultPanel, true, 6, 126);
-					frmAbout.ApplyItemDisplayFlags<BaseItem>(LimitContainer, false, 591, 567);
-					frmAbout.ApplyItemDisplayFlags<BaseItem>(StepPanel, false, 745, 657);
+					brameDor.Resources.Forms.frmAbout.ApplyItemDisplayFlags<BaseItem>(CountPanel, true, 654, 758);
+					brameDor.Resources.Forms.frmAbout.ApplyItemDisplayFlags<BaseItem>(ResultPanel, true, 6, 126);
+					brameDor.Resources.Forms.frmAbout.ApplyItemDisplayFlags<BaseItem>(LimitContainer, false, 591, 567);
+					brameDor.Resources.Forms.frmAbout.ApplyItemDisplayFlags<BaseItem>(StepPanel, false, 745, 657);
 				}
 				else
 				{
-					frmAbout.ApplyItemDisplayFlags<BaseItem>(CountPanel, false, 341, 301);
+					brameDor.Resources.Forms.frmAbout.ApplyItemDisplayFlags<BaseItem>(CountPanel, false, 341, 301);
 					ResultPanel.Visible = false;
 					LimitContainer.Visible = true;
 					StepPanel.Visible = true;

@@ -22,7 +22,7 @@ namespace App.Ribbon
         {
             // Disabling happens before anything else so that a second click arriving while the
             // action runs finds the button already off.
-            WelcomeButtonSet.ThirdButton.Enabled = false;
+            WelcomeButtonSet.settingsItemLabel.Enabled = false;
             frmConnectDataFeed.InvalidateControl(this, '\u0198', '\u0195');
             MainWindowWorkspace.HideControl(this, 275, '\u015B');
             try
@@ -43,7 +43,7 @@ namespace App.Ribbon
             }
             finally
             {
-                ((Control)WelcomeButtonSet.ThirdButton).Enabled = true;
+                ((Control)WelcomeButtonSet.settingsItemLabel).Enabled = true;
             }
         }
 
@@ -52,7 +52,7 @@ namespace App.Ribbon
         /// </summary>
         private void OnPreviewButtonClick(object p, EventArgs @as)
         {
-            WelcomeButtonSet.FifthButton.Enabled = false;
+            WelcomeButtonSet.previewLabel.Enabled = false;
             frmConnectDataFeed.InvalidateControl(this, '\u0350', '\u035D');
             MainWindowWorkspace.HideControl(this, 783, '\u0347');
             try
@@ -61,13 +61,13 @@ namespace App.Ribbon
             }
             finally
             {
-                ((Control)WelcomeButtonSet.FifthButton).Enabled = true;
+                ((Control)WelcomeButtonSet.previewLabel).Enabled = true;
             }
         }
 
         private void OnOpenSettingsButtonClick(object p, EventArgs @as)
         {
-            WelcomeButtonSet.FirstButton.Enabled = false;
+            WelcomeButtonSet.settingsLabel.Enabled = false;
             frmConnectDataFeed.InvalidateControl(this, '\u034C', '\u0341');
             MainWindowWorkspace.HideControl(this, 32, 'h');
             try
@@ -76,7 +76,7 @@ namespace App.Ribbon
             }
             finally
             {
-                ((Control)WelcomeButtonSet.FirstButton).Enabled = true;
+                ((Control)WelcomeButtonSet.settingsLabel).Enabled = true;
             }
         }
 
@@ -99,7 +99,7 @@ namespace App.Ribbon
 
         private void OnDataFeedButtonClick(object p, EventArgs @as)
         {
-            WelcomeButtonSet.SixthButton.Enabled = false;
+            WelcomeButtonSet.dataFeedLabel.Enabled = false;
             frmConnectDataFeed.InvalidateControl(this, '\u0287', '\u028A');
             MainWindowWorkspace.HideControl(this, 482, '\u01AA');
             try
@@ -115,13 +115,13 @@ namespace App.Ribbon
             }
             finally
             {
-                ((Control)WelcomeButtonSet.SixthButton).Enabled = true;
+                ((Control)WelcomeButtonSet.dataFeedLabel).Enabled = true;
             }
         }
 
         private void OnTradeButtonClick(object p, EventArgs @as)
         {
-            WelcomeButtonSet.EighthButton.Enabled = false;
+            WelcomeButtonSet.tradeLabel.Enabled = false;
             frmConnectDataFeed.InvalidateControl(this, '\u016C', '\u0161');
             MainWindowWorkspace.HideControl(this, 393, '\u01C1');
             try
@@ -137,13 +137,13 @@ namespace App.Ribbon
             }
             finally
             {
-                ((Control)WelcomeButtonSet.EighthButton).Enabled = true;
+                ((Control)WelcomeButtonSet.tradeLabel).Enabled = true;
             }
         }
 
         private void OnSupportButtonClick2(object p, EventArgs @as)
         {
-            WelcomeButtonSet.SeventhButton.Enabled = false;
+            WelcomeButtonSet.supportLabel.Enabled = false;
             frmConnectDataFeed.InvalidateControl(this, '\u0252', '\u025F');
             MainWindowWorkspace.HideControl(this, 539, '\u0253');
             try
@@ -152,7 +152,7 @@ namespace App.Ribbon
             }
             finally
             {
-                ((Control)WelcomeButtonSet.SeventhButton).Enabled = true;
+                ((Control)WelcomeButtonSet.supportLabel).Enabled = true;
             }
         }
 
@@ -213,7 +213,7 @@ namespace App.Ribbon
 
         private void OnTradeMenuItemClick(object p, EventArgs @as)
         {
-            WelcomeButtonSet.MainMenuItem.Enabled = false;
+            WelcomeButtonSet.speakMenuItem.Enabled = false;
             frmConnectDataFeed.InvalidateControl(this, 'g', 'j');
             MainWindowWorkspace.HideControl(this, 793, '\u0351');
             try
@@ -222,13 +222,13 @@ namespace App.Ribbon
             }
             finally
             {
-                ((ToolStripItem)WelcomeButtonSet.MainMenuItem).Enabled = true;
+                ((ToolStripItem)WelcomeButtonSet.speakMenuItem).Enabled = true;
             }
         }
 
         private void OnRefreshButtonClick(object p, EventArgs @as)
         {
-            WelcomeButtonSet.FirstWelcomeButton.Enabled = false;
+            WelcomeButtonSet.refreshButton.Enabled = false;
             frmConnectDataFeed.InvalidateControl(this, '\u01CC', '\u01C1');
             MainWindowWorkspace.HideControl(this, 211, '\u009B');
             try
@@ -239,7 +239,7 @@ namespace App.Ribbon
             }
             finally
             {
-                ((Control)WelcomeButtonSet.FirstWelcomeButton).Enabled = true;
+                ((Control)WelcomeButtonSet.refreshButton).Enabled = true;
             }
         }
 
@@ -265,7 +265,7 @@ namespace App.Ribbon
 
         private void OnAboutButtonClick(object p, EventArgs @as)
         {
-            WelcomeButtonSet.NinthButton.Enabled = false;
+            WelcomeButtonSet.aboutLabel.Enabled = false;
             frmConnectDataFeed.InvalidateControl(this, '\u03A5', '\u03A8');
             MainWindowWorkspace.HideControl(this, 182, '\u00FE');
             try
@@ -288,13 +288,13 @@ namespace App.Ribbon
             }
             finally
             {
-                ((Control)WelcomeButtonSet.NinthButton).Enabled = true;
+                ((Control)WelcomeButtonSet.aboutLabel).Enabled = true;
             }
         }
 
         private void OnStrategyListButtonClick(object p, EventArgs @as)
         {
-            WelcomeButtonSet.TenthButton.Enabled = false;
+            WelcomeButtonSet.strategyListLabel.Enabled = false;
             frmConnectDataFeed.InvalidateControl(this, '\u0289', '\u0284');
             MainWindowWorkspace.HideControl(this, 697, '\u02F1');
             try
@@ -303,7 +303,7 @@ namespace App.Ribbon
             }
             finally
             {
-                ((Control)WelcomeButtonSet.TenthButton).Enabled = true;
+                ((Control)WelcomeButtonSet.strategyListLabel).Enabled = true;
             }
         }
     }

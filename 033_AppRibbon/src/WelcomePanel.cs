@@ -76,9 +76,9 @@ namespace App.Ribbon
          chartBacktest.SetButtonImage(closeWorkspaceButton, ctlWelcome.GetBitmapSecond(), 446, 'Ƙ');
          chartBacktest.SetButtonImage(reportButton, ctlWelcome.GetBitmapTenth(), 895, '͙');
          chartBacktest.SetButtonImage(importButton, ctlWelcome.GetBitmapNinth(), 717, '˫');
-         chartBacktest.SetButtonImage(WelcomeButtonSet.FirstWelcomeButton, ctlWelcome.GetBitmapSixth(), 219, 'ý');
-         chartBacktest.SetButtonImage(WelcomeButtonSet.SecondWelcomeButton, ctlWelcome.GetBitmapFifth(), 843, 'ͭ');
-         chartBacktest.SetButtonImage(WelcomeButtonSet.ThirdWelcomeButton, ctlWelcome.GetBitmapFirst(), 809, '̏');
+         chartBacktest.SetButtonImage(WelcomeButtonSet.refreshButton, ctlWelcome.GetBitmapSixth(), 219, 'ý');
+         chartBacktest.SetButtonImage(WelcomeButtonSet.noticeButton, ctlWelcome.GetBitmapFifth(), 843, 'ͭ');
+         chartBacktest.SetButtonImage(WelcomeButtonSet.feedbackWelcomeButton, ctlWelcome.GetBitmapFirst(), 809, '̏');
          chartBacktest.SetButtonImage(docsButton2, ctlWelcome.GetBitmapTwelfth(), 43, '\r');
          // The button carries the new-feature mark only while the current time is earlier than the
          // cutoff date built above; after that date it shows as an ordinary button.
@@ -88,14 +88,14 @@ namespace App.Ribbon
          // once, so a permission change needs a new panel.
          bool isAdmin = RibbonIcebergStrategyVolatilityCone.HasUserPermission(UserPermissions.AdminTools, 999, 'ϋ');
          ControlStateHelper.ႷႷ(chartButton, isAdmin, 25, 61);
-         ControlStateHelper.ႷႷ(WelcomeButtonSet.SixthButton, isAdmin, 610, 582);
-         ControlStateHelper.ႷႷ(WelcomeButtonSet.SeventhButton, isAdmin, 817, 789);
+         ControlStateHelper.ႷႷ(WelcomeButtonSet.dataFeedLabel, isAdmin, 610, 582);
+         ControlStateHelper.ႷႷ(WelcomeButtonSet.supportLabel, isAdmin, 817, 789);
          bool showCharts = RibbonIcebergStrategyVolatilityCone.HasUserPermission(UserPermissions.Chart1, 429, 'Ɓ');
-         ControlStateHelper.ႷႷ(WelcomeButtonSet.FirstWelcomeButton, showCharts, 194, 230);
-         ControlStateHelper.ႷႷ(WelcomeButtonSet.NinthButton, showCharts, 231, 195);
-         ControlStateHelper.ႷႷ(WelcomeButtonSet.TenthButton, showCharts, 957, 921);
-         ControlStateHelper.ႷႷ(WelcomeButtonSet.SecondWelcomeButton, showCharts, 325, 353);
-         ControlStateHelper.ႷႷ(WelcomeButtonSet.EleventhButton, showCharts, 162, 134);
+         ControlStateHelper.ႷႷ(WelcomeButtonSet.refreshButton, showCharts, 194, 230);
+         ControlStateHelper.ႷႷ(WelcomeButtonSet.aboutLabel, showCharts, 231, 195);
+         ControlStateHelper.ႷႷ(WelcomeButtonSet.strategyListLabel, showCharts, 957, 921);
+         ControlStateHelper.ႷႷ(WelcomeButtonSet.noticeButton, showCharts, 325, 353);
+         ControlStateHelper.ႷႷ(WelcomeButtonSet.setupLabel, showCharts, 162, 134);
          ControlStateHelper.ႷႷ(downloadButton, showCharts, 842, 878);
          ControlStateHelper.ႷႷ(importButton, showCharts, 57, 29);
          ControlStateHelper.ႷႷ(backtestButton, showCharts, 740, 704);
@@ -108,20 +108,20 @@ namespace App.Ribbon
          // Forecasting buttons need either of two permissions, unlike the chart group above, which
          // needs the chart permission alone.
          bool showForecasting = UserInfo.HasPermission(UserPermissions.DataMode) || UserInfo.HasPermission(UserPermissions.Chart1);
-         WelcomeButtonSet.ThirdWelcomeButton.Enabled = showForecasting;
-         WelcomeButtonSet.TwelfthButton.Enabled = showForecasting;
-         WelcomeButtonSet.ThirteenthButton.Enabled = showForecasting;
+         WelcomeButtonSet.feedbackWelcomeButton.Enabled = showForecasting;
+         WelcomeButtonSet.guideLabel.Enabled = showForecasting;
+         WelcomeButtonSet.contactLabel.Enabled = showForecasting;
          // Only these five buttons get the open action, and each one is wired to its own open
          // handler below.
          openSessionButton.WithOpen = true;
          saveLayoutButton.WithOpen = true;
-         WelcomeButtonSet.FirstWelcomeButton.WithOpen = true;
-         WelcomeButtonSet.SecondWelcomeButton.WithOpen = true;
+         WelcomeButtonSet.refreshButton.WithOpen = true;
+         WelcomeButtonSet.noticeButton.WithOpen = true;
          docsButton2.WithOpen = true;
          openSessionButton.OnOpenFile += OnPrimaryButtonClick;
          saveLayoutButton.OnOpenFile += OnSecondaryButtonClick;
-         WelcomeButtonSet.FirstWelcomeButton.OnOpenFile += OnRefreshClick;
-         WelcomeButtonSet.SecondWelcomeButton.OnOpenFile += OnExportClick;
+         WelcomeButtonSet.refreshButton.OnOpenFile += OnRefreshClick;
+         WelcomeButtonSet.noticeButton.OnOpenFile += OnExportClick;
          docsButton2.OnOpenFile += OnCloseClick;
          // The owner is stored last, after all buttons are set up; the handlers check it for null
          // before use.
@@ -241,7 +241,7 @@ namespace App.Ribbon
 
       private void OnOpenHelpLinkClick(object p, EventArgs y)
       {
-         ControlStateHelper.ႷႷ(WelcomeButtonSet.FourthButton, false, 575, 539);
+         ControlStateHelper.ႷႷ(WelcomeButtonSet.helpLinkLabel, false, 575, 539);
          frmConnectDataFeed.InvalidateControl(this, 'Ō', 'Ł');
          MainWindowWorkspace.HideControl(this, 527, 'ɇ');
          try
@@ -255,7 +255,7 @@ namespace App.Ribbon
          }
          finally
          {
-            WelcomeButtonSet.FourthButton.Enabled = true;
+            WelcomeButtonSet.helpLinkLabel.Enabled = true;
          }
       }
 
@@ -281,7 +281,7 @@ namespace App.Ribbon
 
       private void OnOpenOptimizerClick(object p, EventArgs y)
       {
-         ControlStateHelper.ႷႷ(WelcomeButtonSet.SecondButton, false, 913, 949);
+         ControlStateHelper.ႷႷ(WelcomeButtonSet.optimizerLabel, false, 913, 949);
          frmConnectDataFeed.InvalidateControl(this, 'Ǜ', 'ǖ');
          MainWindowWorkspace.HideControl(this, 435, 'ǻ');
          try
@@ -295,7 +295,7 @@ namespace App.Ribbon
          }
          finally
          {
-            WelcomeButtonSet.SecondButton.Enabled = true;
+            WelcomeButtonSet.optimizerLabel.Enabled = true;
          }
       }
 

@@ -11,7 +11,7 @@ namespace App.Ribbon
     /// Start-screen panel that edits the workspace autosave on/off switch and its interval in
     /// minutes.
     /// </summary>
-    internal sealed class WelcomeView : UserControl
+    internal sealed partial class WelcomeView : UserControl
     {
         private IContainer components = null;
         private beeUI.beeTableLayoutPanel tlpMain;

@@ -333,7 +333,7 @@ namespace App.Ribbon
                 {
                     RibbonIcebergPortfolio.SetItemText<string, BaseItem>(
                         TitleLabel,
-                        frmAbout.GetItemText<BaseItem>(this.AnalysisModeItem, 531, 'Ȼ'),
+                        brameDor.Resources.Forms.frmAbout.GetItemText<BaseItem>(this.AnalysisModeItem, 531, 'Ȼ'),
                         620,
                         551);
                 }

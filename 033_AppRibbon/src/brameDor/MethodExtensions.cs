@@ -3,7 +3,7 @@ using System.Drawing;
 
 namespace brameDor
 {
-    public static class MethodExtensions
+    public static partial class MethodExtensions
     {
         public static Point? ToPoint(this string str)
         {

@@ -7,7 +7,7 @@ using DevComponents.DotNetBar;
 
 namespace brameDor
 {
-    public class frmAccountsDetails : DevComponents.DotNetBar.Metro.MetroForm
+    public partial class frmAccountsDetails : DevComponents.DotNetBar.Metro.MetroForm
     {
         public frmAccountsDetails()
         {

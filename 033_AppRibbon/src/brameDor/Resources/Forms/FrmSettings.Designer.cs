@@ -3,7 +3,7 @@ namespace brameDor.Resources.Forms {
     ///   A strongly-typed resource class, for looking up localized strings, etc.
     /// </summary>
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class FrmSettings {
+    internal sealed partial class FrmSettings {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

@@ -292,41 +292,41 @@ namespace brameDor.Resources.Forms
             {
             }
 
-            internal ToolStripMenuItem MainMenuItem;
+            internal ToolStripMenuItem speakMenuItem;
 
-            internal beeTableLayoutPanel LayoutPanel;
+            internal beeTableLayoutPanel layoutTable;
 
-            internal ButtonX FirstButton;
+            internal ButtonX settingsLabel;
 
-            internal ButtonX SecondButton;
+            internal ButtonX optimizerLabel;
 
-            internal ButtonX ThirdButton;
+            internal ButtonX settingsItemLabel;
 
-            internal ButtonX FourthButton;
+            internal ButtonX helpLinkLabel;
 
-            internal ButtonX FifthButton;
+            internal ButtonX previewLabel;
 
-            internal ButtonX SixthButton;
+            internal ButtonX dataFeedLabel;
 
-            internal ButtonX SeventhButton;
+            internal ButtonX supportLabel;
 
-            internal ButtonX EighthButton;
+            internal ButtonX tradeLabel;
 
-            internal ButtonX NinthButton;
+            internal ButtonX aboutLabel;
 
-            internal ButtonX TenthButton;
+            internal ButtonX strategyListLabel;
 
-            internal WelcomeButton FirstWelcomeButton;
+            internal WelcomeButton refreshButton;
 
-            internal WelcomeButton SecondWelcomeButton;
+            internal WelcomeButton noticeButton;
 
-            internal ButtonX EleventhButton;
+            internal ButtonX setupLabel;
 
-            internal WelcomeButton ThirdWelcomeButton;
+            internal WelcomeButton feedbackWelcomeButton;
 
-            internal ButtonX TwelfthButton;
+            internal ButtonX guideLabel;
 
-            internal ButtonX ThirteenthButton;
+            internal ButtonX contactLabel;
         }
     }
 }

@@ -3,7 +3,7 @@ namespace brameDor.Resources.Forms.Ribbon {
     
     
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class RibbonChart {
+    internal sealed partial class RibbonChart {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

@@ -12,7 +12,7 @@ namespace brameDor.Resources.Forms.Ribbon {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal sealed class RibbonIcebergStrategy3DAnalysis {
+    internal sealed partial class RibbonIcebergStrategy3DAnalysis {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

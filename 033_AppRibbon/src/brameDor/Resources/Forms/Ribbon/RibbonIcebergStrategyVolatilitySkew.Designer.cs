@@ -10,7 +10,7 @@ namespace brameDor.Resources.Forms.Ribbon {
 using System.Windows.Forms;
 
     [GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class RibbonIcebergStrategyVolatilitySkew
+    internal sealed partial class RibbonIcebergStrategyVolatilitySkew
     {
          
         private static System.Resources.ResourceManager resourceMan;

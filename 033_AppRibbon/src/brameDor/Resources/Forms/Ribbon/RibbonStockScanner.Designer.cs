@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace brameDor.Resources.Forms.Ribbon
 {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class RibbonStockScanner
+    internal sealed partial class RibbonStockScanner
     {
 
         private static global::System.Resources.ResourceManager resourceMan;

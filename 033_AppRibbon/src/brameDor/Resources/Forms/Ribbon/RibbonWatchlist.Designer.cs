@@ -9,7 +9,7 @@ namespace brameDor.Resources.Forms.Ribbon {
     // dalla classe di risorse. Per aggiungere o rimuovere un membro, modificare il progetto. (Per
     // informazioni, vedere il comando di SI StronglyTypedResourceBuilder.)
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class RibbonWatchlist {
+    internal sealed partial class RibbonWatchlist {
         private static global::System.Resources.ResourceManager resourceMan;
         
         private static global::System.Globalization.CultureInfo resourceCulture;
@@ -346,17 +346,17 @@ namespace brameDor.Resources.Forms.Ribbon {
         }
         
         internal sealed class WatchlistLayoutState {
-            internal global::System.Runtime.InteropServices.HandleRef Handle;
-            internal long Value;
-            internal global::beeUI.beeTableLayoutPanel LayoutPanel;
-            internal global::System.Windows.Forms.Label TitleLabel;
+            internal global::System.Runtime.InteropServices.HandleRef WindowHandle;
+            internal long CloseLock;
+            internal global::beeUI.beeTableLayoutPanel TablePanel;
+            internal global::System.Windows.Forms.Label MessageLabel;
             internal WatchlistLayoutState() {
             }
         }
         
         [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto)]
         internal struct TabControlHolder {
-            internal global::DevComponents.DotNetBar.SuperTabControl TabControl;
+            internal global::DevComponents.DotNetBar.SuperTabControl STC;
         }
 
         /// <summary>

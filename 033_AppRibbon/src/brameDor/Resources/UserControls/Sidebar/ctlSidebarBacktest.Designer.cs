@@ -4,7 +4,7 @@ namespace brameDor.Resources.UserControls.Sidebar
 {
 
 	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-	internal sealed class ctlSidebarBacktest
+	internal sealed partial class ctlSidebarBacktest
 	{
 
 		private static global::System.Resources.ResourceManager resourceMan;
