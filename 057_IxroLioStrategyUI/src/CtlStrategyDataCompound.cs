@@ -214,19 +214,19 @@ namespace IxroLio.Strategy.UI
                     CtlStrategyMixedLegs ctlStrategyMixedLegs = legsPanel;
                     if (ctlStrategyMixedLegs == null)
                         return;
-                    ctlStrategyMixedLegs.AutoSize();
+                    ctlStrategyMixedLegs.ImmediateAutoSize();
                     break;
                 case 2:
                     CtlStrategyTrades tabTrades = tradesPanel;
                     if (tabTrades == null)
                         return;
-                   tabTrades.AutoSize();
+                   tabTrades.ImmediateAutoSize();
                     break;
                 case 3:
                     ctlStrategyQuickAlerts tabAlerts = _tabAlerts;
                     if (tabAlerts == null)
                         return;
-                   tabAlerts.AutoSize();
+                   tabAlerts.ImmediateAutoSize();
                     break;
                 case 5:
                     CtlDailyRealizedGeneric tabDaily = dailyRealizedControl;
@@ -270,7 +270,7 @@ namespace IxroLio.Strategy.UI
             switch (tabControl.SelectedTabIndex)
             {
                 case 0:
-                    legsPanel?.Redraw();
+                    legsPanel?.FastRedraw();
                     break;
                 case 1:
                     if (strategy != null)
@@ -323,7 +323,7 @@ namespace IxroLio.Strategy.UI
         {
             // The new tab's content is created by a queued BeginInvoke, so this redraw can run
             // before that control exists; the null checks in the redraw methods cover that case.
-            Redraw();
+            FastRedraw();
         }
 
         [MethodImpl(MethodImplOptions.AggressiveInlining)]
@@ -363,13 +363,13 @@ namespace IxroLio.Strategy.UI
             // The interval is in minutes. With an interval of 30, an incomplete trade requested 31
             // minutes ago is placed, while one requested exactly 30 minutes ago is not, because
             // the comparison is strict.
-            int num = strategy.Settings.AutoFinalizeInterval;
+            int num = strategy.Settings.AutoFinalizeIntervalMinutes;
             DateTime now = DateTime.Now;
             // Null trades and completed trades are skipped. Every call places each incomplete
             // trade that is old enough.
             foreach (Trade trade in strategy.GetAllTrades())
             {
-                if (trade != null && !trade.IsComplete)
+                if (trade != null && !trade.IsComplete())
                 {
                     TimeSpan timeSpan = now - trade.RequestDateTime;
                     if (timeSpan.TotalMinutes > num)
@@ -590,7 +590,7 @@ namespace IxroLio.Strategy.UI
             // The DOM window opens only for a live security of this strategy whose symbol matches
             // the selection. Symbols from other strategies are ignored.
             Security security = strategy.Securities.FirstOrDefault(b => b != null && !b.IsDisposed && b.Symbol == s);
-            var baseDOM = security != null ? new FrmBaseDOM(security, FormStartPosition.WindowsDefaultLocation) : null;
+            var baseDOM = security != null ? security.CreateDOM(FormStartPosition.WindowsDefaultLocation) : null;
             if (baseDOM == null)
                 return;
             // From the DOM window, the user can bring this panel back to its order manager tab.

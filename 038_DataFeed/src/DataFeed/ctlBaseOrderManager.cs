@@ -693,6 +693,7 @@ namespace DataFeed
             Filled = 4,
             Cancelled = 8,
             Rejected = 16,
+            All = Waiting | PartiallyFilled | Filled | Cancelled | Rejected,
         }
 
         public static ColorCombination DARK_COLORS_INBOOK;

@@ -38,7 +38,7 @@ namespace IxroLio.UI.Controls
                 row.Tag = entry.Value;
 
                 // Cells have to exist before FillRowCells looks them up by column.
-                BrokerAccountsPanel.CreateGridRowCells(row, this.gridHost.SuperGrid.PrimaryGrid);
+                App.MarketSessions.BrokerAccountsPanel.CreateGridRowCells(row, this.gridHost.SuperGrid.PrimaryGrid);
 
                 FillRowCells(row, entry);
 
@@ -50,7 +50,7 @@ namespace IxroLio.UI.Controls
                         // Every currency cell in the row gets the same symbol, so all amounts show
                         // in the portfolio's currency.
                         currencyCell.CurrencySymbol = currencySymbol;
-                        currencyCell.ConditionalFormatting = true;
+                        currencyCell.Colored = true;
                     }
                 }
 
@@ -72,9 +72,9 @@ namespace IxroLio.UI.Controls
                 return;
             // A column that is missing gives no GridCell, and its value is then left unset.
             var date = gridHost.SuperGrid.GetCell(row, RealizedColumn.Date);
-            var prem = gridHost.SuperGrid.GetCell(row, RealizedColumn.RealizedFromTrades);
-            var brok = gridHost.SuperGrid.GetCell(row, RealizedColumn.BrokerCosts);
-            var divi = gridHost.SuperGrid.GetCell(row, RealizedColumn.RealizedFromDividends);
+            var prem = gridHost.SuperGrid.GetCell(row, RealizedColumn.Realized);
+            var brok = gridHost.SuperGrid.GetCell(row, RealizedColumn.Commissions);
+            var divi = gridHost.SuperGrid.GetCell(row, RealizedColumn.Dividends);
             var actu = gridHost.SuperGrid.GetCell(row, RealizedColumn.Total);
 
             if (date is GridCell)

@@ -67,8 +67,8 @@ namespace IxroLio.UI.Controls
                         }
                         // Currency cells default to the underlying's symbol, or an empty string
                         // when there is no underlying.
-                        string currencySymbol = dividend.Underlying?.CurrencySymbol ?? string.Empty;
-                        if (property == DailyRealizedDividend.Properties.RealizedInStrategyCurrency)
+                        string currencySymbol = dividend.Security?.CurrencySymbol ?? string.Empty;
+                        if (property == DailyRealizedDividend.Properties.Realized)
                         {
                             // Only the strategy-currency column switches to the strategy's symbol,
                             // and it keeps the underlying's symbol when there is no strategy.
@@ -129,7 +129,7 @@ namespace IxroLio.UI.Controls
             {
                 // The layout depends only on whether the host context has a strategy; the
                 // useDefault argument is ignored.
-                return DailyRealizedDividend.GetDefaultLayout(this.layoutHost.Context?.Strategy != null);
+                return DailyRealizedDividend.GetDefaultLayout(this.parent?.gridHost.Context != null);
             }
             #endregion
 

@@ -103,12 +103,12 @@ namespace IxroLio.UI.Controls
 
                 // set properties on this GridPanel
                 Expanded = true;
-                AllowMultiSelect = false;
+                MultiSelect = false;
                 ShowTreeButtons = false;
                 ShowTreeLines = false;
                 // This assignment runs after the earlier false one, so multi-select ends up
                 // enabled.
-                AllowMultiSelect = true;
+                MultiSelect = true;
                 SelectionGranularity = DevComponents.DotNetBar.SuperGrid.SelectionGranularity.Cell;
 
                 Title.Visible = true;

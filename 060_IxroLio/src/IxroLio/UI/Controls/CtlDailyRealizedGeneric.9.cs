@@ -142,7 +142,7 @@ namespace IxroLio.UI.Controls
                 }
             }
 
-            private GridColumn FindColumn(Security.Properties property)
+            private GridColumn FindColumn(Trade.Properties property)
             {
                 foreach (GridColumn column in this.Columns)
                 {
@@ -151,7 +151,7 @@ namespace IxroLio.UI.Controls
                         continue;
                     }
                     GenericColumnTag column_tag = column.Tag as GenericColumnTag;
-                    if ((column_tag != null) && ((Security.Properties) column_tag.columnID == property))
+                    if ((column_tag != null) && ((Trade.Properties) column_tag.columnID == property))
                     {
                         return column;
                     }

@@ -67,7 +67,7 @@ namespace IxroLio.UI.Controls
             // 
             // grid
             // 
-            this.gridHost.Grid.BackColor = AbstractPartControl.GetColor(292, 351);
+            this.gridHost.Grid.BackColor = AbstractPartControl.Ⴅ(292, 351);
             borderPattern1.Bottom = DevComponents.DotNetBar.SuperGrid.Style.LinePattern.None;
             borderPattern1.Left = DevComponents.DotNetBar.SuperGrid.Style.LinePattern.None;
             borderPattern1.Right = DevComponents.DotNetBar.SuperGrid.Style.LinePattern.None;
@@ -162,7 +162,7 @@ namespace IxroLio.UI.Controls
             this.gridHost.Grid.DefaultVisualStyles.GridPanelStyle.HeaderLinePattern = DevComponents.DotNetBar.SuperGrid.Style.LinePattern.Solid;
             this.gridHost.Grid.DefaultVisualStyles.GridPanelStyle.HorizontalLinePattern = DevComponents.DotNetBar.SuperGrid.Style.LinePattern.Dot;
             this.gridHost.Grid.DefaultVisualStyles.GridPanelStyle.VerticalLinePattern = DevComponents.DotNetBar.SuperGrid.Style.LinePattern.Solid;
-            background1.Color1 = AbstractPartControl.GetColor(941, 982);
+            background1.Color1 = AbstractPartControl.Ⴅ(941, 982);
             background1.Color2 = System.Drawing.Color.White;
             this.gridHost.Grid.DefaultVisualStyles.GroupByStyles.Default.Background = background1;
             this.gridHost.Grid.DefaultVisualStyles.GroupByStyles.Default.TextColor = System.Drawing.Color.Black;
@@ -178,7 +178,7 @@ namespace IxroLio.UI.Controls
             this.gridHost.Grid.FilterExprColors.SysFunction = System.Drawing.Color.DarkRed;
             this.gridHost.Grid.ForeColor = System.Drawing.Color.Black;
             this.gridHost.Grid.Location = new System.Drawing.Point(0, 0);
-            this.gridHost.Grid.Name = this.DecodeString(7, this, null, 823595650);
+            this.gridHost.Grid.Name = DecodeString(7, this, null, 823595650);
             this.gridHost.Grid.PrimaryGrid.AllowEdit = false;
             this.gridHost.Grid.PrimaryGrid.AllowRowHeaderResize = true;
             this.gridHost.Grid.PrimaryGrid.AllowRowResize = true;

@@ -11,8 +11,13 @@ namespace IxroLio.UI.Controls
         }
 
         // Key types the string decoders are called with.
-        internal sealed class RealizedColumn
+        internal enum RealizedColumn
         {
+            Date,
+            Realized,
+            Commissions,
+            Dividends,
+            Total
         }
         internal sealed class k
         {

@@ -110,12 +110,12 @@ namespace IxroLio.UI.Controls
    {
     try
     {
-     BeginUpdate();
+     BeginDataUpdate();
      BuildDividendRows();
     }
     finally
     {
-     EndUpdate();
+     EndDataUpdate();
     }
 
     // Hidden when no dividend rows were built, including when Dividends is null or holds only null
@@ -139,7 +139,7 @@ namespace IxroLio.UI.Controls
       if (tmp == null) continue;
 
       var container = new GridRow();
-      BrokerAccountsPanel.CreateGridRowCells(container, this, 627, 548);
+      App.MarketSessions.BrokerAccountsPanel.CreateGridRowCells(container, this, 627, 548);
       container.Tag = tmp;
 
       // The row is added to the panel before its cells are bound.
