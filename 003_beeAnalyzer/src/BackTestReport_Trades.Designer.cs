@@ -298,7 +298,7 @@ namespace beeAnalyzer
 			}
 		}
 
-		public BackTestReport_Trades(NTreeNode MyNode, StrategyPerformanceReport MyStrategyPerformanceReport, ref IDynamicHelpViewer VisualizzatoreDynamicHelp, SingletonImagesManager YourSingeltonImagesManager) : base(MyNode, MyStrategyPerformanceReport, VisualizzatoreDynamicHelp)
+		public BackTestReport_Trades(NTreeNode MyNode, StrategyPerformanceReport MyStrategyPerformanceReport, ref IDynamicHelpViewer VisualizzatoreDynamicHelp, SingletonImagesManager YourSingeltonImagesManager) : base((MyNTreeNode)MyNode, MyStrategyPerformanceReport, (controller)VisualizzatoreDynamicHelp)
 		{
 			Load += new EventHandler(this.BackTestReport_Trades_Load);
 			ႤႠ.AccettaEventiTesti = false;

@@ -212,7 +212,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		public Color CalloutLineColor { get; set; } = Color.Black;
 	}
 
-	public class SeriesCollection : ChartNamedElementCollection<Series>
+	public partial class SeriesCollection : ChartNamedElementCollection<Series>
 	{
 		internal SeriesCollection(Chart owner) : base(owner, "Series")
 		{
