@@ -6,7 +6,7 @@ namespace Charting
     /// One alert message of AlertsPanel: when it arrived and its text (not in the source; written
     /// from AlertsPanel's calls).
     /// </summary>
-    internal sealed class ControlHelper2
+    internal sealed partial class ControlHelper2
     {
         private readonly DateTime time;
         private readonly string text;

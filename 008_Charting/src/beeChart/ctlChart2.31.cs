@@ -1,3 +1,4 @@
+extern alias beeChart010;
 #region Imports
 
 using System;
@@ -104,7 +105,7 @@ namespace beeChart
 
         public void RibbonGroup()
         {
-            using ( var frm = new frmSelectChartGroup( chartGroup, false ) )
+            using ( var frm = new beeChart010::beeChart.frmSelectChartGroup( chartGroup, false ) )
             {
                 // Cancelling the dialog keeps the current group.
                 if ( frm.ShowDialog() != DialogResult.OK ) return;

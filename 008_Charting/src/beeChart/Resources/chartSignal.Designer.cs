@@ -12,7 +12,7 @@ namespace beeChart.Resources {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal sealed class chartSignal {
+    internal sealed partial class chartSignal {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

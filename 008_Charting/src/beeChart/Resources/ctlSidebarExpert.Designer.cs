@@ -7,7 +7,7 @@ namespace beeChart.Resources {
     ///   A strongly-typed resource class, for looking up localized strings, etc.
     /// </summary>
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class ctlSidebarExpert {
+    internal sealed partial class ctlSidebarExpert {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

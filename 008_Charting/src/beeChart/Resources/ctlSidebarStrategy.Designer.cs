@@ -5,7 +5,7 @@ namespace beeChart.Resources
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
     [System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal sealed class ctlSidebarStrategy
+    internal sealed partial class ctlSidebarStrategy
     {
         private static global::System.Resources.ResourceManager resourceMan;
 
