@@ -8,7 +8,7 @@ namespace beeAnalyzer
     /// <summary>
     /// Holds toolbar button references and drawing state; it creates no buttons itself.
     /// </summary>
-    public class RibbonTabDrawingButton
+    public partial class RibbonTabDrawingButton
     {
         //---------------------------------------------------------------------
         public ButtonItem _btn_FreehandDraw;

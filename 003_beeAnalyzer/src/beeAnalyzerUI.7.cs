@@ -25,7 +25,7 @@ namespace beeAnalyzer
 
             if (SuperTabControl_Reports.SelectedTab is BackTestReport_AGGREGATE_ChartDotNet_Equity)
             {
-                chart = (BackTestReport_AGGREGATE_ChartDotNet_Equity)SuperTabControl_Reports.SelectedTab;
+                chart = (BackTestReport_AGGREGATE_ChartDotNet_Equity)(object)SuperTabControl_Reports.SelectedTab;
             }
 
             var AggregateChartForm = new FORM_AggregateChart_SettingsForm(chart.Get_MyChart().Aggregate_Chart_Settings, chart.Get_MyChart(), MyReportCompleto);
@@ -77,7 +77,7 @@ namespace beeAnalyzer
                 return;
             }
 
-            var chart = (BackTestReport_AGGREGATE_ChartDotNet_Equity)SuperTabControl_Reports.SelectedTab;
+            var chart = (BackTestReport_AGGREGATE_ChartDotNet_Equity)(object)SuperTabControl_Reports.SelectedTab;
             OpenFileDialog_AggregateTemplate.InitialDirectory = DefaultAggregateChartTemplateFolder;
             OpenFileDialog_AggregateTemplate.Filter = "Aggregate chart template (*.xml)|*.xml";
             OpenFileDialog_AggregateTemplate.FilterIndex = 0;
@@ -121,7 +121,7 @@ namespace beeAnalyzer
                 return;
             }
 
-            var chart = (BackTestReport_AGGREGATE_ChartDotNet_Equity)SuperTabControl_Reports.SelectedTab;
+            var chart = (BackTestReport_AGGREGATE_ChartDotNet_Equity)(object)SuperTabControl_Reports.SelectedTab;
             var argdialog = new SaveFileDialog();
             // DefaultImageSave_Folder is typed as object, so it is checked for Nothing before the
             // string compare; a null or empty value falls back to the user's Pictures folder,
@@ -188,7 +188,7 @@ namespace beeAnalyzer
                 return;
             }
 
-            var chart = (BackTestReport_AGGREGATE_ChartDotNet_Equity)SuperTabControl_Reports.SelectedTab;
+            var chart = (BackTestReport_AGGREGATE_ChartDotNet_Equity)(object)SuperTabControl_Reports.SelectedTab;
             try
             {
                 if (!Information.IsNothing(chart))
@@ -272,9 +272,9 @@ namespace beeAnalyzer
             object mychart = controller.Graphs.GET_BackTestReport_AllOpened_ChartDotNet(myUiController);
             var myCharts = (mychart as List<BackTestReport_ChartDotNet>).Select(ChartDotNet => ChartDotNet.MyChart).ToList();
             object multi_charts = controller.Graphs.GET_BackTestReport_AllOpened_ReportOfT<BackTestReport_OrdersStats>(myUiController);
-            var myMultiCharts = ((List<BackTestReport_OrdersStats>)multi_charts).Select(MultiChartStats => MultiChartStats.MyChart).ToList();
+            var myMultiCharts = ((List<BackTestReport_OrdersStats>)multi_charts).Select(MultiChartStats => MultiChartStats._MyChart).ToList();
             object signal_charts = controller.Graphs.GET_BackTestReport_AllOpened_ReportOfT<BackTestReport_ChartDotNet_SingleNewMeasure>(myUiController);
-            var mySignalCharts = ((List<BackTestReport_OrdersStats>)multi_charts).Select(MultiChartStats => MultiChartStats.MyChart).ToList();
+            var mySignalCharts = ((List<BackTestReport_OrdersStats>)multi_charts).Select(MultiChartStats => MultiChartStats._MyChart).ToList();
             // With no plain chart open, no window is shown, because the form needs the first chart
             // as its reference.
             if (((List<BackTestReport_ChartDotNet>)mychart).Count <= 0)

@@ -81,6 +81,15 @@ namespace fenviLin
         ST_StopLoss = 7,
         ST_EXIT = 8,
         ST_TrailingStop = 9,
+        // Another build's position states, named by 003 Tools.9.cs (GetColor1BySygnalType, GetSynteticStringBySygnalType).
+        Standby = 10,
+        Long = 11,
+        Short = 12,
+        Short_ClosedBeforeTrigger = 13,
+        Long_ClosedBeforeTrigger = 14,
+        PositionOpened = 15,
+        Blank = 16,
+        EmergencyStop = 17,
     }
 
     
