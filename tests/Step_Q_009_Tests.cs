@@ -10,6 +10,7 @@ using miraFen;
 using StockChartDX;
 using unvell.D2DLib;
 using Xunit;
+using SelectChartGroupForm = App.ChartSettings.SelectChartGroupForm;
 
 namespace Tests.StepQ009
 {

@@ -177,7 +177,7 @@ namespace beeAnalyzer
 			}
 			else
 			{
-				result = Tools.Ⴄ(ref this.Ⴀ.Ⴗ._btn_FreehandDraw, ref this.Ⴀ.Ⴗ._btn_LineDraw, ref this.Ⴀ.Ⴗ._btn_Clear, ref this.Ⴀ.Ⴗ._btn_Undo, ref this.Ⴀ.Ⴗ._btn_Redo, ref this.Ⴀ.Ⴗ._btn_ColorPikerDD, ref MyUiController._mybaktestReportUI._MyImageManager, new Tools.ButtonItem_Click(this.ႨႨ), new Tools.ButtonItem_Click(this.ႨႭ), new Tools.ButtonItem_Click(this.ႨႷ), new Tools.ButtonItem_Click(this.ႨႣ), new Tools.ButtonItem_Click(this.ႨႥ), new Tools.ButtonItem_Click(this.ႨႠ));
+				result = Tools.Ⴄ(ref this.Ⴀ.Ⴗ._btn_FreehandDraw, ref this.Ⴀ.Ⴗ._btn_LineDraw, ref this.Ⴀ.Ⴗ._btn_Clear, ref this.Ⴀ.Ⴗ._btn_Undo, ref this.Ⴀ.Ⴗ._btn_Redo, ref this.Ⴀ.Ⴗ._btn_ColorPikerDD, ref MyUiController._mybaktestReportUI._MyImageManager, new Tools.ButtonItem_Click(this.ႨႨ), new Tools.ButtonItem_Click(this.ႨႭ), new Tools.ButtonItem_Click(this.ႨႷ), new Tools.ButtonItem_Click(this.ႨႣ), new Tools.ButtonItem_Click(this.ႨႥ), new Tools.ButtonItem_Click(this.ႨႠ)) as List<RibbonBar>;
 			}
 			return result;
 		}

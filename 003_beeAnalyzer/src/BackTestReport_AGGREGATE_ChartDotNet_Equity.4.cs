@@ -155,8 +155,8 @@ namespace beeAnalyzer
             var _WOutPL_StandardDeviation = new LegendCellColumn();
             _WOutPL_StandardDeviation.ColumnType = LegendCellColumnType.SeriesSymbol;
             _WOutPL_StandardDeviation.Name = "WinLossColor";
-            _WOutPL_StandardDeviation.Tag = Resources.AggregateComparisonColumns.AGGREGATE_Comparision_Column_name;
-            _WOutPL_StandardDeviation.Text = Resources.AggregateComparisonColumns.AGGREGATE_Comparision_Column_name;
+            _WOutPL_StandardDeviation.Tag = My.Resources.AggregateComparisonColumns.AGGREGATE_Comparision_Column_name;
+            _WOutPL_StandardDeviation.Text = My.Resources.AggregateComparisonColumns.AGGREGATE_Comparision_Column_name;
             _WOutPL_StandardDeviation.Alignment = ContentAlignment.MiddleLeft;
             _WOutPL_StandardDeviation.HeaderForeColor = Color.White;
             var _columnValue = new LegendCellColumn();
@@ -172,7 +172,7 @@ namespace beeAnalyzer
             _columnTradingSystem.Alignment = ContentAlignment.MiddleLeft;
             _columnTradingSystem.Name = "TradingSystem";
             _columnTradingSystem.Text = My.Resources.AggregateComparisonColumns.AGGREGATE_Comparision_Column_name;
-            _columnTradingSystem.ToolTip = Resources.AggregateComparisonColumns.RecordView_chart_legend_scenario_name;
+            _columnTradingSystem.ToolTip = My.Resources.AggregateComparisonColumns.RecordView_chart_legend_scenario_name;
             _columnTradingSystem.HeaderText = AggregateComparisonColumns.AGGREGATE_Comparision_Column_name;
             _columnTradingSystem.HeaderAlignment = StringAlignment.Near;
             _columnTradingSystem.HeaderForeColor = Color.White;

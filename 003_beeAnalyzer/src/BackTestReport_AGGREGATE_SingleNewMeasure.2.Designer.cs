@@ -59,7 +59,7 @@ namespace beeAnalyzer {
 			ႨႭ.Update();
 		}
 		public void SetNumberDimension(GraphDimensions GraphDimensions) {
-			ႨႭ.ChartAreas[0].Area3DStyle.Enable3D = GraphDimensions != GraphDimensions.TwoD;
+			ႨႭ.ChartAreas[0].Area3DStyle.Enable3D = GraphDimensions != GraphDimensions._2D;
 			this.ႣႷ.Ⴈ = GraphDimensions;
 		}
 		public void SalvaImmagine(string FileNamen) {

@@ -10,11 +10,11 @@ namespace beeAnalyzer
         public override List<RibbonBar> GetRibbonBars()
         {
             object ret = null;
-            // The drawing buttons are initialised when _taggrid is null, before the toolbar is
+            // The drawing buttons are initialised when ႣႣ is null, before the toolbar is
             // built.
-            if (_taggrid == null)
+            if (ႣႣ == null)
             {
-                InitDrawingButtons();
+                CreateDrawingButtons();
             }
             // Without _appInUso there are no buttons to attach, so no ribbon is returned.
             if (_appInUso == null)

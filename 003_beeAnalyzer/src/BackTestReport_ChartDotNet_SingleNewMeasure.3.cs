@@ -167,8 +167,8 @@ namespace beeAnalyzer
 
         private Button ToolStripButton13;
         private GraphDimensions axb;
-        private List<DateTime> mDateTimeValues;
-        private string olddimensions;
+        private List<DateTime> mDateTimeValues => Ⴄ;
+        private string olddimensions => ႰႰ;
         private bool mIsInFreeDrawPlacement;
         private ColorPickerDropDown ToolStripButton9;
         private MyNTreeNode_AGGREGATE.NTreeNodeMeasure mMeasureNode;

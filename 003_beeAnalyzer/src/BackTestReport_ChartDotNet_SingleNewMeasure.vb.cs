@@ -101,13 +101,13 @@ namespace beeAnalyzer
         {
             switch (GraphDimensions)
             {
-                case GraphDimensions.N2D:
+                case GraphDimensions._2D:
                     {
                         Chart.ChartAreas[0].Area3DStyle.Enable3D = false;
                         break;
                     }
 
-                case GraphDimensions.N3D:
+                case GraphDimensions._3D:
                     {
                         Chart.ChartAreas[0].Area3DStyle.Enable3D = true;
                         break;

@@ -11,7 +11,7 @@ namespace beeAnalyzer
     {
         internal FieldsHolder ww = new FieldsHolder();
 
-        internal class FieldsHolder
+        internal partial class FieldsHolder
         {
             internal AggregatePerfomanceReport Ⴀ;
             internal DevComponents.DotNetBar.ButtonX Ⴃ;

@@ -14,7 +14,7 @@ namespace beeAnalyzer
     /// Grid panel whose report source type is kept in its own tag object rather than in a separate
     /// field.
     /// </summary>
-    public class MyGridPanel : DevComponents.DotNetBar.SuperGrid.GridPanel
+    public partial class MyGridPanel : DevComponents.DotNetBar.SuperGrid.GridPanel
 
     {
         BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.TagPerPoints.TagObject MyTAGOBJ = new BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari.TagPerPoints.TagObject();

@@ -7,7 +7,7 @@ namespace beeAnalyzer
     /// A Nevron tree node that also keeps the names and indexes of a normal image and a highlighted
     /// image, plus a report type.
     /// </summary>
-    public class MyNTreeNode : Nevron.UI.WinForm.Controls.NTreeNode
+    public partial class MyNTreeNode : Nevron.UI.WinForm.Controls.NTreeNode
     {
 
         private int _My_Hot_ImageIndex;

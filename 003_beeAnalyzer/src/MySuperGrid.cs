@@ -6,7 +6,7 @@ using DevComponents.DotNetBar.SuperGrid;
 
 namespace beeAnalyzer
 {
-    public class MySuperGrid : SuperGridControl
+    public partial class MySuperGrid : SuperGridControl
     {
         public MySuperGrid() : base()
         {

@@ -154,10 +154,10 @@ namespace beeAnalyzer
 
     public partial class BackTestReport_Summary_Piramiding
     {
-        // SelectFirstRibbonTab of this class (keys XOR 56)
+        // the body of SelectFirstRibbonTab (BackTestReport_Summary_Piramiding.4.Designer.cs, flattened, left out)
         internal static bool ႣႨ<T0>(T0 ribbon, char a, char b) where T0 : DevComponents.DotNetBar.RibbonControl
         {
-            return SelectFirstRibbonTab(ribbon, a, b);
+            return ribbon.SelectFirstVisibleRibbonTab();
         }
     }
 }

@@ -200,10 +200,12 @@ namespace beeAnalyzer
 
     public partial class FORM_AggregateChart_GANTT_Settings
     {
-        // Sets a label's text (the aggregate reports pass each tab label its resource text).
-        internal static void ႳႭ<T0>(T0 control, string text, int a, char b) where T0 : Control
+        // Sets a control's back colour: the designers call it first for each tab label, where the designer's
+        // alphabetical order puts BackColor (the label's Text is set further down), and pass it a colour
+        // (AggregateComparisonColumns.Ⴄ, MyApplication.Ⴍ(45, 45, 48, ...)).
+        internal static void ႳႭ<T0>(T0 control, Color color, int a, char b) where T0 : Control
         {
-            control.Text = text;
+            control.BackColor = color;
         }
     }
 

@@ -47,7 +47,7 @@ namespace beeAnalyzer {
             SerieAggregate.Points[0].AxisLabel = "Aggregate";
 
             var AtMarket = MyAggregateBackTest.MyBackTestResults.GetAtMarketIntervals();
-            var AggregatePeriods = TimeIntervals.CheckTimePeriods(AtMarket as List<TimeInterval_Jalvizo>);
+            var AggregatePeriods = global::ChartSettings.TimePeriodHelpers.CombineIntervals(AtMarket as List<TimeInterval_Jalvizo>);
 
             TagPerPoints TagAggregate = new TagPerPoints(String.Concat("Start: ", AggregateStart.ToString(), " End: ", AggregateEnd.ToString()));
             // A hard cast throws if the checked periods are not a TimePeriodCollection. The
@@ -114,7 +114,7 @@ namespace beeAnalyzer {
                 SerieStrategies.Points[i + 1].Color = Color_i;
 
                 var AtMarket_i = MyBackTestResult_i.GetAtMarketIntervals();
-                var Periods_i = TimeIntervals.CheckTimePeriods((List<TimeInterval_Jalvizo>)AtMarket_i);
+                var Periods_i = global::ChartSettings.TimePeriodHelpers.CombineIntervals((List<TimeInterval_Jalvizo>)AtMarket_i);
                 TagPerPoints TagStrategy_i = new TagPerPoints(String.Concat(new string[] { ToolTip_i, "Start: ", Start_i.ToString(), " End: ", End_i.ToString() }));
                 TagStrategy_i.MyTimePeriodCollection = Periods_i as TimePeriodCollection;
                 SerieStrategies.Points[i + 1].Tag = TagStrategy_i;

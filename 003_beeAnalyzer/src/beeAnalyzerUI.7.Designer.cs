@@ -132,14 +132,14 @@ namespace beeAnalyzer
 
 				if ( UnPanel is BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari )
 				{
-					( ( BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari )UnPanel ).ShowSpecificChart( Tools.ChartType.Aggregate_Monthly_Standard );
+					( ( BackTestReport_AGGREGATE_CHARTS_ChartDotNet_Vari )UnPanel ).ShowSpecificChart( ChartType.Aggregate_Monthly_Standard );
 					ButtonMonthlyStandard.Checked = true;
 					ButtonMonthlyAlternative.Checked = false;
 				}
 
 				if ( UnPanel is BackTestReport_AGGREGATE_GANTT )
 				{
-					ButtonGanttShowAtMarket.Checked = ReportTemplates.Settings.MyReportGeneralTemplate._GANTT_MyGanttFunctions.ShowAtMarket;
+					ButtonGanttShowAtMarket.Checked = MyReportCompleto.MyReportGeneralTemplate._GANTT_MyGanttFunctions.ShowAtMarket;
 				}
 
 				try

@@ -314,6 +314,9 @@ namespace beeAnalyzer
 
             SetDotNetBarManager1(new DotNetBarManager(components));
             GetDotNetBarManager1().ParentForm = this;
+            // the report tabs' bar is a document bar: the window looks for open report tabs in its document bars
+            // (TAB_Get_DockContainerItem)
+            ReportsBar.DockSide = eDockSide.Document;
             GetDotNetBarManager1().Bars.Add(ReportsBar);
             Controls.Add(GetRibbonControl1());
             Controls.Add(MainDOCKSITE);
@@ -343,10 +346,12 @@ namespace beeAnalyzer
         {
         }
 
-        // the obfuscated setter of LoginTimer (the constructors hand it the window's timer)
+        // the obfuscated setter of LoginTimer (the constructors hand it the window's timer); LoginTimer itself and its
+        // tick handler stand in beeAnalyzerUI_ReportBackTest_2_SingleStrategy_AGGREGATE.cs, left out, so the timer is
+        // kept in the field LoginTimer wraps
         private void ႠႷႨ(Timer value)
         {
-            LoginTimer = value;
+            _LoginTimer = value;
         }
     }
 }

@@ -106,9 +106,19 @@ namespace beeAnalyzer
                 ((DataPointCustomProperties)(object)series).IsValueShownAsLabel = showLabels;
             }
 
-            // keys not pinned (an int property of the series, a bool property of the annotation): nothing is set
-            internal static void Ⴍ<T0>(T0 series, int value, char a, char b) { }
-            internal static void Ⴅ<T0>(T0 annotation, bool value, int a, int b) { }
+            // the markers' border width: after MarkerStyle, MarkerSize (and border colour) as the twin
+            // BackTestReport_ChartDotNet.12.cs sets MarkerBorderWidth = 1
+            internal static void Ⴍ<T0>(T0 series, int value, char a, char b) where T0 : DataPointCustomProperties
+            {
+                series.MarkerBorderWidth = value;
+            }
+
+            // the annotation resizable: the second of the three flags the twin DrawAnnotation
+            // (BackTestReport_ChartDotNet_SingleNewMeasure.3.cs) sets in the order AllowSelecting, AllowResizing, AllowMoving
+            internal static void Ⴅ<T0>(T0 annotation, bool value, int a, int b) where T0 : Annotation
+            {
+                annotation.AllowResizing = value;
+            }
 
             // loads the chart settings of a template file; keys not pinned: no settings
             internal static object ႣႷ<T0>(string fileName, int a, int b) { return null; }

@@ -63,6 +63,8 @@ namespace calneVo
         // its code is not in the source: a number no licence grants, so 052's payoff settings keep the advanced exposure box hidden
         PayoffAdvancedOptions = 1010,
         // its code is not in the source: a number no licence grants, so 009's chart control keeps its DX book hidden
-        BookDX = 1011
+        BookDX = 1011,
+        // its code is not in the source: a number no licence grants, so the gamma exposure view (048) keeps its trading class and expiry tab hidden
+        ExposureByTradingClassExpiry = 1012
     }
 }

@@ -30,7 +30,7 @@ namespace beeOptimizer
             }
             // The drag mode is stored in Actual3dSetting first and then pushed to the chart, so
             // the stored setting and the chart agree after either branch.
-            Tools.ApplyDragMode(ႨႭႼ(), Actual3dSetting);
+            Tools.ApplyDragMode(GetChartControl(), Actual3dSetting);
         }
 
         /// <summary>
@@ -50,7 +50,7 @@ namespace beeOptimizer
                 ႨႣႰ().Checked = false;
                 Actual3dSetting.Actual_CurrentDragMode = DragMode.Pan;
             }
-            Tools.ApplyDragMode(ႨႭႼ(), Actual3dSetting);
+            Tools.ApplyDragMode(GetChartControl(), Actual3dSetting);
         }
 
         /// <summary>
@@ -58,7 +58,7 @@ namespace beeOptimizer
         /// </summary>
         private void PaletteButton_Click(object a, EventArgs e)
         {
-            NTriangulatedSurfaceSeries nTriangulatedSurfaceSeries = (NTriangulatedSurfaceSeries)ResultAnalyzer.ႰႠႥႼ.ႰႭ<NSeriesCollection>(beeOptimizerBase.ႰႠႤႰ.ႨႷ<NChart>(beeOptimizerBase.Ⴃ<NChartCollection>(Tools.ႰႠႨႣ.Ⴍ<NChartControl>(ႨႭႼ(), 663, 640), 0, 'Ʀ', 395), 337, 'ž'), 0, 159, 207);
+            NTriangulatedSurfaceSeries nTriangulatedSurfaceSeries = (NTriangulatedSurfaceSeries)ResultAnalyzer.ႰႠႥႼ.ႰႭ<NSeriesCollection>(beeOptimizerBase.ႰႠႤႰ.ႨႷ<NChart>(beeOptimizerBase.Ⴃ<NChartCollection>(Tools.ႰႠႨႣ.Ⴍ<NChartControl>(GetChartControl(), 663, 640), 0, 'Ʀ', 395), 337, 'ž'), 0, 159, 207);
             ResultAnalyzer.TagPerPoints.ႳႳ<NSurfaceSeriesBase>(nTriangulatedSurfaceSeries, true, 361, 'Ř');
             if (((NDataSeries<double>)User_3D_Settings.Ⴗ<NTriangulatedSurfaceSeries>(nTriangulatedSurfaceSeries, 'ȗ', 595)).Count != 0)
             {
@@ -69,7 +69,7 @@ namespace beeOptimizer
                 nTriangulatedSurfaceSeries.PaletteSteps = 0;
             }
             ((NAutoLegend)nTriangulatedSurfaceSeries.Legend).Format = ResultAnalyzer.ႰႠႤႷ.Ⴃ(0, null, 13, 617784372);
-            ႨႭႼ().Refresh();
+            GetChartControl().Refresh();
         }
 
         private void DrawFlatButton_Click(object a, EventArgs e)
@@ -84,8 +84,8 @@ namespace beeOptimizer
                 beeOptimizerBruteForce.ႰႠႤႼ.ႭႣ<ButtonItem>(ႨႰႼ(), true, 641, 'ʋ');
                 Actual3dSetting.Actual_DrawFlat = true;
             }
-            ((NTriangulatedSurfaceSeries)beeOptimizerBase.Ⴃ<NChartCollection>(Tools.ႰႠႨႣ.Ⴍ<NChartControl>(ႨႭႼ(), 876, 891), 0, 'ȅ', 552).Series[0]).DrawFlat = ႨႰႼ().Checked;
-            ႨႭႼ().Refresh();
+            ((NTriangulatedSurfaceSeries)beeOptimizerBase.Ⴃ<NChartCollection>(Tools.ႰႠႨႣ.Ⴍ<NChartControl>(GetChartControl(), 876, 891), 0, 'ȅ', 552).Series[0]).DrawFlat = ႨႰႼ().Checked;
+            GetChartControl().Refresh();
         }
 
         /// <summary>
@@ -94,15 +94,15 @@ namespace beeOptimizer
         /// </summary>
         private void SmoothShadingCheckBox_CheckedChanged(object a, CheckBoxChangeEventArgs e)
         {
-            NTriangulatedSurfaceSeries nTriangulatedSurfaceSeries = (NTriangulatedSurfaceSeries)ResultAnalyzer.ႰႠႥႼ.ႰႭ<NSeriesCollection>(beeOptimizerBase.ႰႠႤႰ.ႨႷ<NChart>(beeOptimizerBase.Ⴃ<NChartCollection>(Tools.ႰႠႨႣ.Ⴍ<NChartControl>(ႨႭႼ(), 848, 839), 0, 't', 89), 24, '7'), 0, 52, 100);
+            NTriangulatedSurfaceSeries nTriangulatedSurfaceSeries = (NTriangulatedSurfaceSeries)ResultAnalyzer.ႰႠႥႼ.ႰႭ<NSeriesCollection>(beeOptimizerBase.ႰႠႤႰ.ႨႷ<NChart>(beeOptimizerBase.Ⴃ<NChartCollection>(Tools.ႰႠႨႣ.Ⴍ<NChartControl>(GetChartControl(), 848, 839), 0, 't', 89), 24, '7'), 0, 52, 100);
             nTriangulatedSurfaceSeries.ShadingMode = ShadingMode.Smooth;
             Actual3dSetting.Actual_SmoothShading = true;
-            ႨႭႼ().Refresh();
+            GetChartControl().Refresh();
         }
 
         private void FillModeCombo_SelectedIndexChanged(object a, EventArgs e)
         {
-            NTriangulatedSurfaceSeries nTriangulatedSurfaceSeries = (NTriangulatedSurfaceSeries)ResultAnalyzer.ႰႠႥႼ.ႰႭ<NSeriesCollection>(beeOptimizerBase.ႰႠႤႰ.ႨႷ<NChart>(beeOptimizerBase.Ⴃ<NChartCollection>(Tools.ႰႠႨႣ.Ⴍ<NChartControl>(ႨႭႼ(), 927, 904), 0, '¨', 133), 51, '\u001C'), 0, 163, 243);
+            NTriangulatedSurfaceSeries nTriangulatedSurfaceSeries = (NTriangulatedSurfaceSeries)ResultAnalyzer.ႰႠႥႼ.ႰႭ<NSeriesCollection>(beeOptimizerBase.ႰႠႤႰ.ႨႷ<NChart>(beeOptimizerBase.Ⴃ<NChartCollection>(Tools.ႰႠႨႣ.Ⴍ<NChartControl>(GetChartControl(), 927, 904), 0, '¨', 133), 51, '\u001C'), 0, 163, 243);
             // Combo index 0, 1 and 2 map to fill None, Uniform and Zone. Any other index changes
             // neither the series nor the saved setting, but the chart still refreshes.
             switch (MyGridLabelEditControl.ႷႣ<ComboBoxItem>(ႨႰႣ(), 703, '˭'))
@@ -120,17 +120,17 @@ namespace beeOptimizer
                     Actual3dSetting.Actual_FillMode = FillMode.Zone;
                     break;
             }
-            ႨႭႼ().Refresh();
+            GetChartControl().Refresh();
         }
 
         private void FrameModeCombo_SelectedIndexChanged(object a, EventArgs e)
         {
-            NTriangulatedSurfaceSeries nTriangulatedSurfaceSeries = (NTriangulatedSurfaceSeries)ResultAnalyzer.ႰႠႥႼ.ႰႭ<NSeriesCollection>(beeOptimizerBase.ႰႠႤႰ.ႨႷ<NChart>(beeOptimizerBase.Ⴃ<NChartCollection>(Tools.ႰႠႨႣ.Ⴍ<NChartControl>(ႨႭႼ(), 676, 691), 0, 'Ϙ', 1013), 80, '\u007F'), 0, 123, 43);
+            NTriangulatedSurfaceSeries nTriangulatedSurfaceSeries = (NTriangulatedSurfaceSeries)ResultAnalyzer.ႰႠႥႼ.ႰႭ<NSeriesCollection>(beeOptimizerBase.ႰႠႤႰ.ႨႷ<NChart>(beeOptimizerBase.Ⴃ<NChartCollection>(Tools.ႰႠႨႣ.Ⴍ<NChartControl>(GetChartControl(), 676, 691), 0, 'Ϙ', 1013), 80, '\u007F'), 0, 123, 43);
             // The combo index is cast straight to SurfaceFrameMode and SurfaceMode, so the combo
             // items must stay in the same order as both enums.
             Tools.ႰႠႨႣ.ႥႥ<NSurfaceSeriesBase>(nTriangulatedSurfaceSeries, (SurfaceFrameMode)MyGridLabelEditControl.ႷႣ<ComboBoxItem>(ႨႷႰ(), 739, 'ʱ'), 614, 'ɻ');
             Actual3dSetting.Actual_SurfaceFrameMode = (SurfaceMode)ႨႷႰ().SelectedIndex;
-            ႨႭႼ().Refresh();
+            GetChartControl().Refresh();
             // The frame colour combo is only usable while a frame is drawn. It is read after the
             // series was updated.
             ႨႷႼ().Enabled = nTriangulatedSurfaceSeries.FrameMode != SurfaceFrameMode.None;
@@ -138,7 +138,7 @@ namespace beeOptimizer
 
         private void FrameColorCombo_SelectedIndexChanged(object a, EventArgs e)
         {
-            NTriangulatedSurfaceSeries nTriangulatedSurfaceSeries = (NTriangulatedSurfaceSeries)ResultAnalyzer.ႰႠႥႼ.ႰႭ<NSeriesCollection>(beeOptimizerBase.ႰႠႤႰ.ႨႷ<NChart>(beeOptimizerBase.Ⴃ<NChartCollection>(Tools.ႰႠႨႣ.Ⴍ<NChartControl>(ႨႭႼ(), 275, 260), 0, '÷', 218), 485, 'Ǌ'), 0, 94, 14);
+            NTriangulatedSurfaceSeries nTriangulatedSurfaceSeries = (NTriangulatedSurfaceSeries)ResultAnalyzer.ႰႠႥႼ.ႰႭ<NSeriesCollection>(beeOptimizerBase.ႰႠႤႰ.ႨႷ<NChart>(beeOptimizerBase.Ⴃ<NChartCollection>(Tools.ႰႠႨႣ.Ⴍ<NChartControl>(GetChartControl(), 275, 260), 0, '÷', 218), 485, 'Ǌ'), 0, 94, 14);
             int selectedIndex = MyGridLabelEditControl.ႷႣ<ComboBoxItem>(ႨႷႼ(), 237, '¿');
             // Index 0 means zone colouring and 1 means uniform. Other indexes leave the frame
             // colour as it was.
@@ -152,7 +152,7 @@ namespace beeOptimizer
                 MyGridGaugeEditControl.ႣႣ<NSurfaceSeriesBase>(nTriangulatedSurfaceSeries, SurfaceFrameColorMode.Uniform, 130, 213);
                 Actual3dSetting.Actual_SurfaceColor = SurfaceColor.Uniform;
             }
-            ႨႭႼ().Refresh();
+            GetChartControl().Refresh();
         }
 
         private void ShowMaxButton_Click(object a, EventArgs e)
@@ -254,7 +254,7 @@ namespace beeOptimizer
             NChart chart = null;
             try
             {
-                chart = beeOptimizerBase.Ⴃ<NChartCollection>(Tools.ႰႠႨႣ.Ⴍ<NChartControl>(ႨႭႼ(), 632, 623), 0, '΄', 937);
+                chart = beeOptimizerBase.Ⴃ<NChartCollection>(Tools.ႰႠႨႣ.Ⴍ<NChartControl>(GetChartControl(), 632, 623), 0, '΄', 937);
                 Nevron.GraphicsCore.NProjection projection = MyGridGaugeEditControl.Ⴈ<NChart>(chart, 'ċ', 'Ā');
                 double currentZoom = ႠႥႷ<Nevron.GraphicsCore.NProjection>(projection, 'ς', 976);
                 // The wheel delta is negated and divided by 120, the standard delta of one wheel

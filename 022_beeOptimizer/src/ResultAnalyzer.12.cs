@@ -18,7 +18,6 @@ using beeOptimizer.My;
 
 namespace beeOptimizer
 {
-[DesignerGenerated()]
 public partial class ResultAnalyzer : RibbonForm
 {
 	private void Chart_Histogram_Click(object sender, EventArgs e)

@@ -51,11 +51,11 @@ namespace beeOptimizer
 						// becomes a grid row.
 						if ((object)param == (object)sourceTest | (object)param == (object)destinationTest)
 						{
-							ႰႳႰ[param].IsSelected = true;
+							dictionary_for_parameterization_grid[param].IsSelected = true;
 						}
 						else
 						{
-							ႰႳႰ[param].IsSelected = false;
+							dictionary_for_parameterization_grid[param].IsSelected = false;
 							TuttiICheckati.Add(param);
 						}
 					}
@@ -92,9 +92,9 @@ namespace beeOptimizer
 						row3f.Cells["MaxOptimDeviation".ToLower()].RenderType = typeof(MyGridGaugeRenderControl);
 						row3f.Cells["MaxOptimDeviation".ToLower()].RenderParams = new object[]{TagPerPoints.NoCheckNoKalkoNoHist(prm), Tools.GetOptimizationRange(prm), Tools.GetParametersParamOptimization(prm, true)};
 						row3f.Cells["sortpercorso".ToLower()].RenderType = typeof(MyTextBoxEditControl);
-						row3f.Cells["checkpercorso".ToLower()].RenderParams = new object[]{ႰႳႰ[prm], MySurfaceAssignDelegate};
+						row3f.Cells["checkpercorso".ToLower()].RenderParams = new object[]{dictionary_for_parameterization_grid[prm], MySurfaceAssignDelegate};
 						row3f.Cells["checkpercorso".ToLower()].EditorType = typeof(MyTextBoxEditControl);
-						row3f.Cells["surfaceassign".ToLower()].EditorParams = new object[]{ႰႳႰ[prm], MySurfaceAssignDelegate};
+						row3f.Cells["surfaceassign".ToLower()].EditorParams = new object[]{dictionary_for_parameterization_grid[prm], MySurfaceAssignDelegate};
 						row3f.Cells["MaxOptimDeviation".ToLower()].EditorType = typeof(MyGridGaugeEditControl);
 						
 						// The gauge scale spans the parameter's start and end values and snaps to
@@ -110,8 +110,8 @@ namespace beeOptimizer
 						SlideControl.LinearScales[0].MinorTickMarks.Visible = true;
 						
 						// The movement cell starts from the value currently set for this parameter
-						// in ႰႳႰ.
-						row3f.Cells["Movement".ToLower()].Value = ႰႳႰ[prm].CurrentSettedValue;
+						// in dictionary_for_parameterization_grid.
+						row3f.Cells["Movement".ToLower()].Value = dictionary_for_parameterization_grid[prm].CurrentSettedValue;
 						row3f.Cells["UsePerPercentDeviation".ToLower()].AllowEdit = true;
 						row3f.Cells["ParValue".ToLower()].AllowEdit = true;
 					}
@@ -150,7 +150,7 @@ namespace beeOptimizer
 					return;
 				}
 				
-				Tools.SurfaceAssign(ref _3Dseries, ႰႳႰ, ႰႣႭ, comboboxMeas);
+				Tools.SurfaceAssign(ref _3Dseries, dictionary_for_parameterization_grid, _CurrentLoaded, comboboxMeas);
 				
 				// A canvas whose red channel is above 127 is treated as light, so the chart
 				// follows the current application theme.
@@ -165,14 +165,14 @@ namespace beeOptimizer
 				
 				// A 3D surface needs at least two parameters; the axis titles use the two found by
 				// GetMisureDelGrafico.
-				if (ႰႳႰ.Count >= 2)
+				if (dictionary_for_parameterization_grid.Count >= 2)
 				{
 					//Ricerca indici dei due parametri per il grafico 3D
-					Tools.GetMisureDelGrafico(ႰႳႰ, ref paramindeX, ref paramindeY, ref paramssel);
+					Tools.GetMisureDelGrafico(dictionary_for_parameterization_grid, ref paramindeX, ref paramindeY, ref paramssel);
 					
-					KeyValuePair<Param, Object_3DTools_Parameters_ComboBox> XarametroUsato = ႰႳႰ.ElementAt(paramindeX);
+					KeyValuePair<Param, Object_3DTools_Parameters_ComboBox> XarametroUsato = dictionary_for_parameterization_grid.ElementAt(paramindeX);
 					string nomeAxisX3D = XarametroUsato.Key.TagName;
-					KeyValuePair<Param, Object_3DTools_Parameters_ComboBox> YarametroUsato = ႰႳႰ.ElementAt(paramindeY);
+					KeyValuePair<Param, Object_3DTools_Parameters_ComboBox> YarametroUsato = dictionary_for_parameterization_grid.ElementAt(paramindeY);
 					string nomeAxisY3D = YarametroUsato.Key.TagName;
 					
 					NStandardScaleConfigurator Configurator_X3D =
@@ -202,7 +202,7 @@ namespace beeOptimizer
 					Configurator_Y3D.Title.Offset = new NLength(40);
 					
 					// va settato il nuovo massimo e minimo della finestra
-					Tools.GetMaxMinValues(ref _3Dseries, ref ႰႳႳ, ref ႰႳႥ, ref ႰႳႷ, ref m.FlipY, ref ႰႳႠ, ref ႰႳႼ);
+					Tools.GetMaxMinValues(ref _3Dseries, ref Actual_MinXValue, ref Actual_MinYValue, ref Actual_MinZValue, ref Actual_MaxXValue, ref Actual_MaxYValue, ref Actual_MaxZValue);
 				}
 				else
 				{

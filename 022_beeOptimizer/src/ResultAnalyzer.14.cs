@@ -104,7 +104,7 @@ namespace beeOptimizer
 
 		private void ButtonPrintPreview_Click(object a, EventArgs e)
 		{
-			this.ႰႭႭ.ShowPrintPreview();
+			this._chartPrintManager.ShowPrintPreview();
 		}
 
 		private void RibbonForm1_FormClosing(object a, FormClosingEventArgs e)

@@ -84,9 +84,9 @@ namespace beeOptimizer
 							NVector3DF maxPoint = default(NVector3DF);
 							// Each coordinate converts a stored result value on its own axis (X,
 							// Y, Depth) into chart model space.
-							maxPoint.X = Tools.Ⴀ<NAxisBase>(MyGridGaugeRenderControl.Ⴈ<NChart>(beeOptimizerBase.Ⴃ<NChartCollection>(Tools.ႰႠႨႣ.Ⴍ<NChartControl>((NChartControl)control, 888, 879), 0, '|', 81), StandardAxis.PrimaryX, '\u0002', ':'), false, Ⴐ.Ⴀ.m.ႣႨ, 348, 295);
-							maxPoint.Y = Tools.Ⴀ<NAxisBase>(MyGridGaugeRenderControl.Ⴈ<NChart>(beeOptimizerBase.Ⴃ<NChartCollection>(Tools.ႰႠႨႣ.Ⴍ<NChartControl>(control as NChartControl, 452, 467), 0, 'ˑ', 764), StandardAxis.PrimaryY, 'È', 'ð'), false, Ⴐ.Ⴀ.ႰႳႠ, 922, 993);
-							maxPoint.Z = Tools.Ⴀ<NAxisBase>(MyGridGaugeRenderControl.Ⴈ<NChart>(beeOptimizerBase.Ⴃ<NChartCollection>(Tools.ႰႠႨႣ.Ⴍ<NChartControl>((NChartControl)control, 609, 630), 0, 'Ŗ', 379), StandardAxis.Depth, '˃', '˻'), false, Ⴐ.Ⴀ.ႰႳႼ, 633, 514);
+							maxPoint.X = Tools.Ⴀ<NAxisBase>(MyGridGaugeRenderControl.Ⴈ<NChart>(beeOptimizerBase.Ⴃ<NChartCollection>(Tools.ႰႠႨႣ.Ⴍ<NChartControl>((NChartControl)control, 888, 879), 0, '|', 81), StandardAxis.PrimaryX, '\u0002', ':'), false, Ⴐ.Ⴀ.Actual_MaxXValue, 348, 295);
+							maxPoint.Y = Tools.Ⴀ<NAxisBase>(MyGridGaugeRenderControl.Ⴈ<NChart>(beeOptimizerBase.Ⴃ<NChartCollection>(Tools.ႰႠႨႣ.Ⴍ<NChartControl>(control as NChartControl, 452, 467), 0, 'ˑ', 764), StandardAxis.PrimaryY, 'È', 'ð'), false, Ⴐ.Ⴀ.Actual_MaxYValue, 922, 993);
+							maxPoint.Z = Tools.Ⴀ<NAxisBase>(MyGridGaugeRenderControl.Ⴈ<NChart>(beeOptimizerBase.Ⴃ<NChartCollection>(Tools.ႰႠႨႣ.Ⴍ<NChartControl>((NChartControl)control, 609, 630), 0, 'Ŗ', 379), StandardAxis.Depth, '˃', '˻'), false, Ⴐ.Ⴀ.Actual_MaxZValue, 633, 514);
 							// Anchoring to a model point keeps the callout attached to the data
 							// point when the projection changes.
 							NChartAnchor maxAnchor = new NModelPointAnchor(beeOptimizerBase.Ⴃ<NChartCollection>(Tools.ႰႠႨႣ.Ⴍ<NChartControl>(control as NChartControl, 877, 890), 0, '>', 19), new NVector3DF(maxPoint.X, maxPoint.Y, maxPoint.Z));
@@ -97,9 +97,9 @@ namespace beeOptimizer
 						case WatermarkType.MinValue:
 						{
 							NVector3DF minPoint = default(NVector3DF);
-							minPoint.X = Tools.Ⴀ<NAxisBase>(MyGridGaugeRenderControl.Ⴈ<NChart>(beeOptimizerBase.Ⴃ<NChartCollection>(Tools.ႰႠႨႣ.Ⴍ<NChartControl>((NChartControl)control, 1020, 1003), 0, 'ʾ', 659), StandardAxis.PrimaryX, '\u0085', '½'), false, Ⴐ.Ⴀ.ႰႳႳ, 978, 937);
-							minPoint.Y = Tools.Ⴀ<NAxisBase>(MyGridGaugeRenderControl.Ⴈ<NChart>(beeOptimizerBase.Ⴃ<NChartCollection>(Tools.ႰႠႨႣ.Ⴍ<NChartControl>((NChartControl)control, 809, 830), 0, 'ǋ', 486), StandardAxis.PrimaryY, '¾', '\u0086'), false, Ⴐ.Ⴀ.ႰႳႥ, 759, 652);
-							minPoint.Z = Tools.Ⴀ<NAxisBase>(MyGridGaugeRenderControl.Ⴈ<NChart>(beeOptimizerBase.Ⴃ<NChartCollection>(Tools.ႰႠႨႣ.Ⴍ<NChartControl>((NChartControl)control, 837, 850), 0, 'Ŷ', 347), StandardAxis.Depth, 'ɜ', 'ɤ'), false, Ⴐ.Ⴀ.ႰႳႷ, 698, 705);
+							minPoint.X = Tools.Ⴀ<NAxisBase>(MyGridGaugeRenderControl.Ⴈ<NChart>(beeOptimizerBase.Ⴃ<NChartCollection>(Tools.ႰႠႨႣ.Ⴍ<NChartControl>((NChartControl)control, 1020, 1003), 0, 'ʾ', 659), StandardAxis.PrimaryX, '\u0085', '½'), false, Ⴐ.Ⴀ.Actual_MinXValue, 978, 937);
+							minPoint.Y = Tools.Ⴀ<NAxisBase>(MyGridGaugeRenderControl.Ⴈ<NChart>(beeOptimizerBase.Ⴃ<NChartCollection>(Tools.ႰႠႨႣ.Ⴍ<NChartControl>((NChartControl)control, 809, 830), 0, 'ǋ', 486), StandardAxis.PrimaryY, '¾', '\u0086'), false, Ⴐ.Ⴀ.Actual_MinYValue, 759, 652);
+							minPoint.Z = Tools.Ⴀ<NAxisBase>(MyGridGaugeRenderControl.Ⴈ<NChart>(beeOptimizerBase.Ⴃ<NChartCollection>(Tools.ႰႠႨႣ.Ⴍ<NChartControl>((NChartControl)control, 837, 850), 0, 'Ŷ', 347), StandardAxis.Depth, 'ɜ', 'ɤ'), false, Ⴐ.Ⴀ.Actual_MinZValue, 698, 705);
 							object minAnchor = new NModelPointAnchor(beeOptimizerBase.Ⴃ<NChartCollection>(Tools.ႰႠႨႣ.Ⴍ<NChartControl>(control as NChartControl, 461, 474), 0, 'j', 71), new NVector3DF(minPoint.X, minPoint.Y, minPoint.Z));
 							MyGridGaugeEditControl.Ⴗ<NAnchor, NAnchorPanel>(callout, minAnchor as NModelPointAnchor, 701, '˛');
 							break;
@@ -124,9 +124,9 @@ namespace beeOptimizer
 					// during paint, after the projection is final.
 					NModel3DToViewTransformation maxTransformation = new NModel3DToViewTransformation(beeOptimizerBruteForce.ႰႠႤႠ.ႣႣ<Nevron.Chart.View.NView>(ResultAnalyzer.ႰႠႥႨ.ႤႰ<NChartControl>(control as NChartControl, 710, 702), 789, 876), MyGridGaugeEditControl.Ⴈ<NChart>(chart, 'Ǣ', 'ǩ'));
 					NVector3DF maxScalePoint = default(NVector3DF);
-					maxScalePoint.X = (float)Ⴐ.Ⴀ.m.ႣႨ;
-					maxScalePoint.Y = (float)Ⴐ.Ⴀ.ႰႳႠ;
-					maxScalePoint.Z = (float)Ⴐ.Ⴀ.ႰႳႼ;
+					maxScalePoint.X = (float)Ⴐ.Ⴀ.Actual_MaxXValue;
+					maxScalePoint.Y = (float)Ⴐ.Ⴀ.Actual_MaxYValue;
+					maxScalePoint.Z = (float)Ⴐ.Ⴀ.Actual_MaxZValue;
 					// The scale value is cast to float first, then mapped through each axis into
 					// model coordinates.
 					maxModelPoint.X = chart.Axis(StandardAxis.PrimaryX).TransformScaleToModel(false, maxScalePoint.X);
@@ -149,9 +149,9 @@ namespace beeOptimizer
 					NVector3DF minModelPoint = default(NVector3DF);
 					NModel3DToViewTransformation minTransformation = new NModel3DToViewTransformation(((NChartControl)control).View.Context, chart.Projection);
 					NVector3DF minScalePoint = default(NVector3DF);
-					minScalePoint.X = (float)Ⴐ.Ⴀ.ႰႳႳ;
-					minScalePoint.Y = (float)Ⴐ.Ⴀ.ႰႳႥ;
-					minScalePoint.Z = (float)Ⴐ.Ⴀ.ႰႳႷ;
+					minScalePoint.X = (float)Ⴐ.Ⴀ.Actual_MinXValue;
+					minScalePoint.Y = (float)Ⴐ.Ⴀ.Actual_MinYValue;
+					minScalePoint.Z = (float)Ⴐ.Ⴀ.Actual_MinZValue;
 					minModelPoint.X = chart.Axis(StandardAxis.PrimaryX).TransformScaleToModel(false, minScalePoint.X);
 					minModelPoint.Y = chart.Axis(StandardAxis.PrimaryY).TransformScaleToModel(false, minScalePoint.Y);
 					minModelPoint.Z = chart.Axis(StandardAxis.Depth).TransformScaleToModel(false, minScalePoint.Z);

@@ -23,10 +23,10 @@ namespace beeOptimizer
             // The map from each parameter to its entry in the per-point selector is reused and
             // emptied on each call. It holds one entry per parameter, and Add throws if m.Params
             // repeats a parameter.
-            if (ႰႳႰ == null)
-                ႰႳႰ = new Dictionary<Param, Object_3DTools_Parameters_ComboBox>();
+            if (dictionary_for_parameterization_grid == null)
+                dictionary_for_parameterization_grid = new Dictionary<Param, Object_3DTools_Parameters_ComboBox>();
             else
-                ႰႳႰ.Clear();
+                dictionary_for_parameterization_grid.Clear();
 
             comboBoxItem_paramsPerPoint.Items.Clear();
 
@@ -38,7 +38,7 @@ namespace beeOptimizer
                 // Each entry keeps the position the combo box returned, so it can be selected
                 // again by index later.
                 tmp.index = ind;
-                ႰႳႰ.Add(p, tmp);
+                dictionary_for_parameterization_grid.Add(p, tmp);
             }
 
             if (comboBoxItem_paramsPerPoint.Items.Count > 0)
@@ -63,7 +63,7 @@ namespace beeOptimizer
             // ComboBox_Measures
             comboBox_measuresChangeLine.Items.Clear();
 
-            foreach (var c in ႰႳႤ)
+            foreach (var c in _exportToMV)
             {
                 var tmp3 = new Object_3DTools_Measures_ComboBox(c);
                 var ind = comboBox_measuresChangeLine.Items.Add(tmp3);

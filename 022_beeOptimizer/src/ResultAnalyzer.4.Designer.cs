@@ -223,9 +223,9 @@ namespace beeOptimizer
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		internal virtual void SetChartControl(NChartControl value)
 		{
-			EventHandler eventHandler = new EventHandler(this.ႷႥႥ);
-			InvalidateEventHandler invalidateEventHandler = new InvalidateEventHandler(this.ႷႥႭ);
-			MouseEventHandler mouseEventHandler = new MouseEventHandler(this.ႷႥႨ);
+			EventHandler eventHandler = new EventHandler(this.ChartControl_Changed);
+			InvalidateEventHandler invalidateEventHandler = new InvalidateEventHandler(this.ChartControl_Invalidated);
+			MouseEventHandler mouseEventHandler = new MouseEventHandler(this.ChartControl_MouseWheel);
 			NChartControl nchartControl = this.m.ႤႤ;
 			if (nchartControl != null)
 			{

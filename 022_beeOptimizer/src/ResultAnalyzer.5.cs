@@ -31,7 +31,7 @@ public partial class ResultAnalyzer
             // direction changes, so scrolling does not re-sort every row.
             if (column == ႰႥႤ && m.SortDirection == found.SortDirection)
             {
-                sortedRows = ႰႥႣ;
+                sortedRows = AccumuloSelezioneRiga;
             }
             else
             {
@@ -42,13 +42,13 @@ public partial class ResultAnalyzer
                 {
                     // Ordering uses the raw cell values, so a column's values must be mutually
                     // comparable, or sorting throws.
-                    ႰႥႣ = m.Rows.OrderBy((o) => o.Cells[column].Value).ToList<GridRow>();
-                    sortedRows = ႰႥႣ;
+                    AccumuloSelezioneRiga = m.Rows.OrderBy((o) => o.Cells[column].Value).ToList<GridRow>();
+                    sortedRows = AccumuloSelezioneRiga;
                 }
                 else if (found.SortDirection == SortDirection.Descending)
                 {
-                    ႰႥႣ = m.Rows.OrderByDescending((o) => o.Cells[column].Value).ToList<GridRow>();
-                    sortedRows = ႰႥႣ;
+                    AccumuloSelezioneRiga = m.Rows.OrderByDescending((o) => o.Cells[column].Value).ToList<GridRow>();
+                    sortedRows = AccumuloSelezioneRiga;
                 }
                 else
                     sortedRows = m.Rows;

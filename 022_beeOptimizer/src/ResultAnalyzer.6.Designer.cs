@@ -22,25 +22,25 @@ namespace beeOptimizer
         public ResultAnalyzer(OptimizationResult Res, string DefaultSaveFolder, string ColumnsTemplateFolder, Optimizer_Chart_Settings MyOptimizer_Chart_Settings, string DefaultImageFolder)
         {
             m.ႳႤ = new List<GridRow>();
-            ႰႣႣ = new LinkedList<ColumnTAG>();
+            _AllPotentialFeatures = new LinkedList<ColumnTAG>();
             ႰႣႳ = true;
-            ႰႣႥ = null;
+            ExtractedGrdrow = null;
             m.ႳႣ = false;
-            ႰႭႰ = new NTaskDialog();
+            MyNtd = new NTaskDialog();
             m.ႳႭ = true;
             _MyImageManager = SingletonImagesManager.getInstance();
             m.ႣႰ = false;
             m.ႣႤ = new List<beeScripts.Param>();
-            ႰႳႤ = new List<ColumnTAG>();
-            ႰႳႰ = new Dictionary<beeScripts.Param, Object_3DTools_Parameters_ComboBox>();
-            ႰႳႳ = 0d;
-            ႰႳႥ = 0d;
-            ႰႳႷ = 0d;
-            m.ႣႨ = 0d;
-            ႰႳႠ = 0d;
-            ႰႳႼ = 0d;
+            _exportToMV = new List<ColumnTAG>();
+            dictionary_for_parameterization_grid = new Dictionary<beeScripts.Param, Object_3DTools_Parameters_ComboBox>();
+            Actual_MinXValue = 0d;
+            Actual_MinYValue = 0d;
+            Actual_MinZValue = 0d;
+            Actual_MaxXValue = 0d;
+            Actual_MaxYValue = 0d;
+            Actual_MaxZValue = 0d;
             m.ႣႳ = DevComponents.DotNetBar.SuperGrid.SortDirection.Ascending;
-            ႰႥႣ = new List<GridRow>();
+            AccumuloSelezioneRiga = new List<GridRow>();
             Actual3dSetting = User_3D_Settings.Actual_Settings_Default();
             m.ႣႣ = true;
             LastPressedParam = 2;
@@ -78,7 +78,7 @@ namespace beeOptimizer
             m.ႳႳ = DefaultImageFolder;
             TagPerPoints.Ⴍ<ScrollBarAdv>(MyTextBoxEditControl.ႳႳ<SuperGridControl>(ႨႳႰ(), 650, 'ʘ'), eScrollBarAppearance.ApplicationScroll, 827, 'ͮ');
             TagPerPoints.Ⴍ<ScrollBarAdv>(Tools.ႰႠႨႰ.ႨႥ<SuperGridControl>(ႨႳႰ(), 427, 496), eScrollBarAppearance.ApplicationScroll, 837, '̐');
-            ႰႭႭ = new NPrintManager(global::ႠႠ.ႼႨ.Ⴓ<NChartControl>(ႨႭႼ(), 445, 491));
+            _chartPrintManager = new NPrintManager(global::ႠႠ.ႼႨ.Ⴓ<NChartControl>(GetChartControl(), 445, 491));
             MyGridGaugeRenderControl.Ⴐ<Stopwatch>(new Stopwatch(), 518, 523);
             beeOptimizer.My.Resources.Images.Ⴃ<Control>(ႭႼႼ(), false, 511, 430);
             beeOptimizer.My.Resources.Images.Ⴃ<Control>(ႭႥႰ(), false, 900, 981);
@@ -135,10 +135,10 @@ namespace beeOptimizer
             {
                 if (disposing)
                 {
-                    if (ႰႭႰ != null)
+                    if (MyNtd != null)
                     {
-                        ႰႠႤႷ.ႤႰ<Nevron.UI.NDisposableObject>(ႰႭႰ, '̭', 779);
-                        ႰႭႰ = null;
+                        ႰႠႤႷ.ႤႰ<Nevron.UI.NDisposableObject>(MyNtd, '̭', 779);
+                        MyNtd = null;
                     }
                     if (m.Ⴗ != null)
                     {

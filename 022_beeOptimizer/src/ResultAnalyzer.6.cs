@@ -18,7 +18,7 @@ namespace beeOptimizer
     {
         public void selectRow(GridRow r)
         {
-            if (ႰႣႭ == null || ႰႣႭ.VettoreRisultati == null)
+            if (_CurrentLoaded == null || _CurrentLoaded.VettoreRisultati == null)
                 return;
 
             if (r == null)
@@ -31,13 +31,13 @@ namespace beeOptimizer
             bool resetTrailing;
             // A trailing reset happens only when there is no previous row or the combination
             // number changes, so reselecting the same combination keeps its trailing results.
-            if (ႰႣႥ == null)
+            if (ExtractedGrdrow == null)
             {
                 resetTrailing = true;
             }
             else
             {
-                BackTestResultsOptimizzer previous = (BackTestResultsOptimizzer)ႰႣႥ.Tag;
+                BackTestResultsOptimizzer previous = (BackTestResultsOptimizzer)ExtractedGrdrow.Tag;
                 resetTrailing = previous == null || result._NumeroCombinazione != previous._NumeroCombinazione;
             }
 
@@ -92,17 +92,17 @@ namespace beeOptimizer
 
             // Copying the delegate to a local means an unsubscribe between the null check and the
             // call cannot leave a null to invoke.
-            OptimizationRowSelectionEventEventHandler handler = ႰႥႭ;
+            OptimizationRowSelectionEventEventHandler handler = OptimizationRowSelectionEventEvent;
             if (handler != null)
             {
                 // Math.Round rounds halves to even, so a quantity of 2.5 becomes 2 and 3.5 becomes
                 // 4. A value outside the int range throws under checked.
-                handler(this, new OptimizationRowSelectionArgs(parameters, checked((int)Math.Round(result._Quantity)), result._Amount, ႰႣႭ.CapitaleIniziale, result._TimeFrame_min, mode));
+                handler(this, new OptimizationRowSelectionArgs(parameters, checked((int)Math.Round(result._Quantity)), result._Amount, _CurrentLoaded.CapitaleIniziale, result._TimeFrame_min, mode));
             }
 
             // The row is remembered only after a complete selection, so the next call compares
             // against the last row that raised the event.
-            ႰႣႥ = r;
+            ExtractedGrdrow = r;
         }
 
         public void NotifyResult(double tnp, BacktestTrailingMode mode)
@@ -156,7 +156,7 @@ namespace beeOptimizer
         {
             add
             {
-                OptimizationRowSelectionEventEventHandler current = ႰႥႭ;
+                OptimizationRowSelectionEventEventHandler current = OptimizationRowSelectionEventEvent;
                 OptimizationRowSelectionEventEventHandler original;
                 // Lock-free update: if another thread swapped the delegate in between,
                 // CompareExchange returns a different value and the combine is retried on the new
@@ -165,20 +165,20 @@ namespace beeOptimizer
                 {
                     original = current;
                     OptimizationRowSelectionEventEventHandler combined = (OptimizationRowSelectionEventEventHandler)Delegate.Combine(original, value);
-                    current = Interlocked.CompareExchange(ref ႰႥႭ, combined, original);
+                    current = Interlocked.CompareExchange(ref OptimizationRowSelectionEventEvent, combined, original);
                 }
                 while (current != original);
             }
 
             remove
             {
-                OptimizationRowSelectionEventEventHandler current = ႰႥႭ;
+                OptimizationRowSelectionEventEventHandler current = OptimizationRowSelectionEventEvent;
                 OptimizationRowSelectionEventEventHandler original;
                 do
                 {
                     original = current;
                     OptimizationRowSelectionEventEventHandler reduced = (OptimizationRowSelectionEventEventHandler)Delegate.Remove(original, value);
-                    current = Interlocked.CompareExchange(ref ႰႥႭ, reduced, original);
+                    current = Interlocked.CompareExchange(ref OptimizationRowSelectionEventEvent, reduced, original);
                 }
                 while (current != original);
             }

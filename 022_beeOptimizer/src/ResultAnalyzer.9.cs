@@ -106,9 +106,9 @@ namespace beeOptimizer
             DateTime dt;
             object s;
 
-            dt = ႰႣႭ.CreationDate;
-            s = ႰႣႭ._NomeSottostante + "" + ႰႣႭ._SignalName + "" + dt.ToString("yyyyMMdd");
-            SalvaRisultatoCorrente(s as string, ႰႣႭ, ႰႣႷ);
+            dt = _CurrentLoaded.CreationDate;
+            s = _CurrentLoaded._NomeSottostante + "" + _CurrentLoaded._SignalName + "" + dt.ToString("yyyyMMdd");
+            SalvaRisultatoCorrente(s as string, _CurrentLoaded, ႰႣႷ);
         }
         private void apriFileStorico1_Click(object sender, EventArgs e)
         {
@@ -130,9 +130,9 @@ namespace beeOptimizer
 
             // Reselection is skipped when no row is held or selection is suspended; only the check
             // states change then.
-            if (ႰႣႥ != null && !m.selectionSuspended)
+            if (ExtractedGrdrow != null && !m.selectionSuspended)
             {
-                this.selectRow(ႰႣႥ);
+                this.selectRow(ExtractedGrdrow);
             }
         }
         private void btnApplyRowSelectionFilter_toolStripButton_Click(object sender, EventArgs e)
@@ -141,9 +141,9 @@ namespace beeOptimizer
             highlightedInanyOptimization_buttonItem.Checked = true;
             rowsInCurrentOptimization_buttonItem.Checked = false;
 
-            if (ႰႣႥ != null && !m.selectionSuspended)
+            if (ExtractedGrdrow != null && !m.selectionSuspended)
             {
-                this.selectRow(ႰႣႥ);
+                this.selectRow(ExtractedGrdrow);
             }
         }
 
@@ -153,9 +153,9 @@ namespace beeOptimizer
             highlightedInanyOptimization_buttonItem.Checked = false;
             rowsInCurrentOptimization_buttonItem.Checked = true;
 
-            if (ႰႣႥ != null && !m.selectionSuspended)
+            if (ExtractedGrdrow != null && !m.selectionSuspended)
             {
-                this.selectRow(ႰႣႥ);
+                this.selectRow(ExtractedGrdrow);
             }
         }
 
@@ -177,12 +177,12 @@ namespace beeOptimizer
             a.AllowEdit = true;
             a.ReadOnly = false;
             _myGrid.PrimaryGrid.Columns.Clear();
-            ႰႣႣ.Clear();
+            _AllPotentialFeatures.Clear();
             // The result replaces the collection just cleared, so the earlier Clear only affects
             // that old instance.
-            ႰႣႣ = GetAllAvailableColums(e, ref p, ref q);
+            _AllPotentialFeatures = GetAllAvailableColums(e, ref p, ref q);
             {
-                var withBlock = ႰႣႣ.GetEnumerator();
+                var withBlock = _AllPotentialFeatures.GetEnumerator();
                 while (withBlock.MoveNext())
                 {
                     var v = withBlock.Current.GetColum();

@@ -36,8 +36,6 @@ namespace beeOptimizer
 
 		private NButton GridChartButton;
 
-		private PanelEx PanelEx1;
-
 		private ContextMenuStrip CellMenu;
 
 		private ToolStripMenuItem Response_Column_Cell_Menu;
@@ -56,25 +54,17 @@ namespace beeOptimizer
 
 		private ItemContainer ItemContainer1;
 
-		private ItemContainer ItemContainer2;
-
-		private ItemContainer ItemContainer3;
-
 		private ButtonItem NuovoReport;
 
 		private ButtonItem AperiRisultatoOttimiz;
 
 		private QatCustomizeItem QatCustomizeItem3;
 
-		private ComboItem ComboItem1;
-
 		private ComboItem ComboItem2;
 
 		private ComboItem ComboItem3;
 
 		private ComboItem ComboItem4;
-
-		private ItemContainer ItemContainer4;
 
 		private ButtonItem BottoneSalva;
 
@@ -112,8 +102,6 @@ namespace beeOptimizer
 
 		private ButtonItem PulsanteCopiaGridTab2;
 
-		private RibbonBar RibbonBar1;
-
 		private ButtonItem ButtonSetNewReportObiettivo;
 
 		private LabelItem SelectedGoalFunctionLabelItem;
@@ -133,10 +121,6 @@ namespace beeOptimizer
 		private ButtonItem Btn_Setup_Stampa;
 
 		private SuperTabControlPanel PanelTabPageControl;
-
-		private PanelEx PanelEx3;
-
-		private ExpandableSplitter ExpandableSplitter2;
 
 		private SuperTabItem superTabItem1;
 
@@ -197,8 +181,6 @@ namespace beeOptimizer
 		private List<GridRow> AccumuloSelezioneRiga;
 
 		private ResultAnalyzer.OptimizationRowSelectionEventEventHandler OptimizationRowSelectionEventEvent;
-
-		public User_3D_Settings Actual3dSetting;
 
 		public int LastPressedParam;
 

@@ -56,7 +56,7 @@ public partial class ResultAnalyzer : RibbonForm
         [MethodImpl(MethodImplOptions.Synchronized)]
         set
         {
-            EventHandler<GridCellDoubleClickEventArgs> handler = ႷႥႼ;
+            EventHandler<GridCellDoubleClickEventArgs> handler = GridPanel0_CellDoubleClick;
             if (m.ႠႳ != null)
                 m.ႠႳ.CellDoubleClick -= handler;
             m.ႠႳ = value;

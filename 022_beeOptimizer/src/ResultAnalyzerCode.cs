@@ -15,7 +15,7 @@ namespace beeOptimizer
         private void ShowResult(OptimizationResult a, bool e, string i)
         {
             m.isTranspose = e;
-            ႰႣႭ = a;
+            _CurrentLoaded = a;
             m.numberOf3DStatisticValue = a.MatriceDellecombinazioni.GetLength(0);
             var results = a.VettoreRisultati;
             for (int index = 0; index < results.Length; index++)
@@ -33,7 +33,7 @@ namespace beeOptimizer
             mainPanel.Name = "primaryGrid";
             mainPanel.BeginDataUpdate();
             var sortableColumns = new List<GridColumn>();
-            PopulateSuperGrid(mainPanel, a, ref sortableColumns, ref m.measureColumns, ref ႰႳႤ);
+            PopulateSuperGrid(mainPanel, a, ref sortableColumns, ref m.measureColumns, ref _exportToMV);
             // Rows are built after the columns exist, because each cell is typed by its column
             // tag.
             FillResultRows(a);
@@ -54,7 +54,7 @@ namespace beeOptimizer
             parametersPanel.Name = "secondaryGrid";
             parametersPanel.BeginDataUpdate();
             var parameterColumns = new List<GridColumn>();
-            NewDatagridWithSomeColumns(parametersPanel, a, ref parameterColumns, ref m.measureColumns, ref ႰႳႤ);
+            NewDatagridWithSomeColumns(parametersPanel, a, ref parameterColumns, ref m.measureColumns, ref _exportToMV);
             ResetDataGridBackgroundImage(SuperGrid2, parametersPanel);
             parametersPanel.EndDataUpdate();
             SuperGrid2.EndUpdate();
@@ -119,10 +119,10 @@ namespace beeOptimizer
                     continue;
 
                 var cells = new List<object>();
-                int lastColumn = ႰႣႣ.Count - 1;
+                int lastColumn = _AllPotentialFeatures.Count - 1;
                 for (int column = 0; column <= lastColumn; column++)
                 {
-                    var columnTag = ႰႣႣ.ElementAtOrDefault(column);
+                    var columnTag = _AllPotentialFeatures.ElementAtOrDefault(column);
                     if (columnTag._IsParameter)
                     {
                         // Parameter columns come first in the layout, so column equals the
@@ -179,7 +179,7 @@ namespace beeOptimizer
                 m.resultRows.Add(row);
             }
 
-            ႰႥႣ = m.resultRows;
+            AccumuloSelezioneRiga = m.resultRows;
         }
     }
 }

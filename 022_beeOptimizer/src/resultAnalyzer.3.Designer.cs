@@ -186,24 +186,6 @@ namespace beeOptimizer
             get => m.ႰႷ;
         }
 
-        internal virtual ButtonItem ButtonItem3
-        {
-            [MethodImpl(MethodImplOptions.Synchronized)]
-            set
-            {
-                EventHandler value2 = ButtonItem3_Click;
-                ButtonItem button = m.ႰႰ;
-                if (button != null)
-                    button.Click -= value2;
-
-                m.ႰႰ = value;
-                button = m.ႰႰ;
-                if (button != null)
-                    button.Click += value2;
-            }
-            get => m.ႰႰ;
-        }
-
         internal virtual DevComponents.Editors.ComboItem DataFeedSynchronizationToolStripMenuItem
         {
             [MethodImpl(MethodImplOptions.Synchronized)]

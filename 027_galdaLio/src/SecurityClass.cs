@@ -283,7 +283,22 @@ namespace galdaLio
             TRADE_PRICE,
             LIMIT_PRICE,
             SELECTED,
-            TheoreticalPrice
+            TheoreticalPrice,
+            // Another version's column ids that 050's hedging grids (OptionsSettingsView, HedgingSettingsPanel) name (H4).
+            Account,
+            DCColor,
+            HighPL,
+            ID,
+            LowPL,
+            MultiplierCurrent,
+            MultiplierInitialCapital,
+            MultiplierMargin,
+            MultiplierRealized,
+            MultiplierUnrealized,
+            OMSShortName,
+            averPL,
+            lastPL,
+            pl
         };
     }
 }

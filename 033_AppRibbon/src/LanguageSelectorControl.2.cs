@@ -9,7 +9,7 @@ using beeUI;
 
 namespace App.Ribbon
 {
-    internal sealed class LanguageSelectorControl : UserControl
+    internal sealed partial class LanguageSelectorControl : UserControl
     {
         #region Languages
         private LanguageSettings.Language originalLanguage;

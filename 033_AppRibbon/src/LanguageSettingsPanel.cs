@@ -12,7 +12,7 @@ using DevComponents.DotNetBar.Controls;
 
 namespace App.Ribbon
 {
-    internal sealed class LanguageSettingsPanel : UserControl
+    internal sealed partial class LanguageSettingsPanel : UserControl
     {
         /// <summary>
         /// Captured once at construction and never updated, so applying twice keeps prompting while

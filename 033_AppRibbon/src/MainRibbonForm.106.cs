@@ -368,33 +368,6 @@ namespace App.Ribbon
 			}
 		}
 
-		private sealed class ButtonContext
-		{
-			public DevComponents.DotNetBar.ButtonItem CrosshairCheckItem;
-
-			public MainRibbonForm Owner;
-
-			public ButtonContext()
-			{
-			}
-
-			internal void ApplySkewCrosshair(object sender, System.EventArgs e)
-			{
-				IxroLio.Strategy.Controls.ctlStrategy strategy = (IxroLio.Strategy.Controls.ctlStrategy)this.Owner.GetStrategy();
-				if (strategy == null)
-				{
-					return;
-				}
-				if (RibbonIcebergVolatilityFinder.GetVolatilityView<IxroLio.UI.AbstractPartControl>(strategy, '̐', 876) == null)
-				{
-					return;
-				}
-				// The crosshair flag is read from the item's current Checked state; this handler
-				// does not toggle the item.
-				strategy.VolatilityViewSkewByStrikeSetCrosshair(this.CrosshairCheckItem.Checked);
-			}
-		}
-
 		private sealed partial class ChartContainer
 		{
 			public DevComponents.DotNetBar.ComboBoxItem SelectionItem1;

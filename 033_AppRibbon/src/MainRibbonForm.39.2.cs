@@ -204,7 +204,7 @@ namespace App.Ribbon
             AccountBar.StrikeCountCombo = strikeContext.StrikeCountItem;
 
             // Crosshair toggle
-            ButtonContext crosshairContext = new ButtonContext();
+            ImageButtonHolder crosshairContext = new ImageButtonHolder();
             crosshairContext.Owner = this;
             ItemContainer crosshairColumn = new ItemContainer();
             crosshairColumn.ItemSpacing = 4;
@@ -213,7 +213,7 @@ namespace App.Ribbon
             ButtonItem crosshairButton = new ButtonItem();
             crosshairButton.Text = RibbonIcebergStrategyGeneral.CrosshairText();
             crosshairButton.ImagePosition = eImagePosition.Top;
-            // AutoCheckOnClick flips Checked before Click fires, so ApplySkewCrosshair sees the
+            // AutoCheckOnClick flips Checked before Click fires, so OnSkewCrosshairClick sees the
             // new on/off state.
             crosshairButton.AutoCheckOnClick = true;
             crosshairContext.CrosshairCheckItem = crosshairButton;
@@ -226,7 +226,7 @@ namespace App.Ribbon
             crosshairContext.CrosshairCheckItem.HoverImage = Image.FromFile(Path.Combine(baseDirectory, frmOptimizeParameter.DecodeString(3, null, 826341456, 8L), ResourceLookup.DecodeString('\u009C', 144713088, null, 0)), true);
             // The handler is attached after the images are set. A failed image load therefore
             // leaves no click handler wired.
-            crosshairContext.CrosshairCheckItem.Click += new EventHandler(crosshairContext.ApplySkewCrosshair);
+            crosshairContext.CrosshairCheckItem.Click += new EventHandler(crosshairContext.OnSkewCrosshairClick);
 
             AccountBar.CrosshairButton = crosshairContext.CrosshairCheckItem;
             // The expiry bar is added to the panel before the view bar, so the expiry bar comes

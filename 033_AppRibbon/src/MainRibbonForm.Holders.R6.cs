@@ -60,18 +60,6 @@ namespace App.Ribbon
             internal ActionState PayoffHandlers;
         }
 
-        // The skew tab's holder MainRibbonForm.29.cs fills.
-        private sealed partial class ComboBoxHolder
-        {
-            internal MainRibbonForm Owner;
-
-            internal ComboBoxItem FirstSkewItem;
-
-            internal ComboBoxItem SecondSkewItem;
-
-            internal ComboBoxItem ExpiryItem;
-        }
-
         // The search results' context MainRibbonForm.90.3.cs reads.
         private sealed partial class SearchEventHandler
         {

@@ -7,7 +7,7 @@ namespace App.Ribbon
     {
         // The ribbon builders and handlers the start's constructor (MainRibbonForm.Constructor.cs)
         // calls whose bodies are in no file of the start's build: only other builds' pieces hold
-        // methods of these names, for other holders (BuildRibbon, BuildRibbon6/14/19,
+        // methods of these names, for other holders (BuildRibbon, BuildRibbon6/14/18/19,
         // BuildRibbonItems, BuildRibbonTabs2/3/5/7, InitializeRibbon2), or none at all
         // (BuildRibbonItems2, ApplyBarSettings, ApplyControlRibbon). They are written as the least
         // the constructor needs: they do nothing, so the tabs of ImportPanel, BrokerPanel,
@@ -21,6 +21,10 @@ namespace App.Ribbon
         }
 
         private void BuildRibbon14()
+        {
+        }
+
+        private void BuildRibbon18()
         {
         }
 

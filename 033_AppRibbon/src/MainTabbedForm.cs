@@ -28,7 +28,7 @@ namespace App.Ribbon
 
         private SettingsView settingsView;
 
-        private ResourceLookup resourceLookup;
+        private IntervalSettingsPanel resourceLookup;
 
         private OrderConfirmationOptions orderConfirmation;
 
@@ -147,7 +147,7 @@ namespace App.Ribbon
             // resourceLookup stays null, and OnOkClick and Dispose skip it.
             if (calneVo.UserInfo.Admin)
             {
-                resourceLookup = new ResourceLookup
+                resourceLookup = new IntervalSettingsPanel
                 {
                     Dock = DockStyle.Fill
                 };
@@ -214,7 +214,7 @@ namespace App.Ribbon
         {
             if (resourceLookup != null)
             {
-                resourceLookup.SaveSettings();
+                resourceLookup.ApplyActionInterval();
             }
             if (themeSettings != null)
             {

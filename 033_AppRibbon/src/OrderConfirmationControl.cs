@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace App.Ribbon
 {
-    internal sealed class OrderConfirmationControl : System.Windows.Forms.UserControl
+    internal sealed partial class OrderConfirmationControl : System.Windows.Forms.UserControl
     {
         private DevComponents.DotNetBar.Controls.GroupPanel manualOrdersGroup;
 

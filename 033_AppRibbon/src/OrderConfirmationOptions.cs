@@ -3,7 +3,7 @@ using calneVo;
 using miraFen;
 using velroLio;
 using galdaLio;
-using brameDor.GlobalWorkspace;
+using static brameDor.GlobalWorkspace;
 using brameDor.Resources.Forms;
 using brameDor.Resources.Forms.Ribbon;
 using brameDor.Resources.UserControls;

@@ -8,7 +8,7 @@ namespace App.Ribbon
 
     using beeUI;
 
-    sealed class PowerSavingsPanel : UserControl
+    sealed partial class PowerSavingsPanel : UserControl
     {
         Label descriptionLabel;
 

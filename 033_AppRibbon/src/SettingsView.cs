@@ -31,7 +31,7 @@ namespace App.Ribbon
 			LanguageSelectorControl languageSelector = new LanguageSelectorControl();
 			languageSelector.Dock = DockStyle.Fill;
 			this.parts.LanguageSelector = languageSelector;
-			AlertSettingsPanel alertSettings = new AlertSettingsPanel();
+			SoundSettingsPanel alertSettings = new SoundSettingsPanel();
 			alertSettings.Dock = DockStyle.Fill;
 			this.parts.AlertSettings = alertSettings;
 			CtlSettingsMessages messages = new CtlSettingsMessages();
@@ -126,10 +126,10 @@ namespace App.Ribbon
 			{
 				languageSelector.ValidateLanguage();
 			}
-			AlertSettingsPanel alertSettings = parts.AlertSettings;
+			SoundSettingsPanel alertSettings = parts.AlertSettings;
 			if (alertSettings != null)
 			{
-				alertSettings.SaveSoundSettings();
+				alertSettings.ApplySoundSettings();
 			}
 			CtlSettingsMessages messages = messagesSettings;
 			if (messages != null)

@@ -13,15 +13,15 @@ using DevComponents.DotNetBar.Rendering;
 
 namespace App.Ribbon
 {
-    internal sealed class StrategyForm : MetroForm
+    internal sealed partial class StrategyForm : MetroForm
     {
         private IContainer Components = null;
 
-        private ThemeSelectorControl themeSelector;
+        private ThemeSettingsControl themeSelector;
         private WorkspacePanel workspacePanel;
         private OrderConfirmationControl orderConfirmation;
         private IcebergStrategyPanel ViewState;
-        private SettingsPanel ResultSet;
+        private WatchlistSettingsPanel ResultSet;
         private IntervalSettingsPanel DataHolder;
 
         private SuperTabControl MainTabs;
@@ -85,10 +85,10 @@ namespace App.Ribbon
             // before themeSelector exists.
             MainTabs.SelectedTabChanged += OnSelectedTabChanged;
 
-            themeSelector = new ThemeSelectorControl { Dock = DockStyle.Fill };
+            themeSelector = new ThemeSettingsControl { Dock = DockStyle.Fill };
             workspacePanel = new WorkspacePanel { Dock = DockStyle.Fill };
             ViewState = new IcebergStrategyPanel { Dock = DockStyle.Fill };
-            ResultSet = new SettingsPanel { Dock = DockStyle.Fill };
+            ResultSet = new WatchlistSettingsPanel { Dock = DockStyle.Fill };
             orderConfirmation = new OrderConfirmationControl { Dock = DockStyle.Fill };
 
             LeftPanel.Controls.Add(themeSelector);
@@ -176,7 +176,7 @@ namespace App.Ribbon
             if (ViewState != null)
                 ViewState.SaveSettings();
             if (ResultSet != null)
-                ResultSet.ApplyHighlightSetting();
+                ResultSet.SaveHighlightSetting();
             if (orderConfirmation != null)
                 orderConfirmation.DisableOrderConfirmations();
 
@@ -205,7 +205,7 @@ namespace App.Ribbon
             // themeSelector is created in the constructor after this handler is attached, so this
             // relies on no theme-tab selection arriving before then.
             if (tab == themeTab)
-                themeSelector.CloseAppControl();
+                themeSelector.RefreshAppControl();
         }
 
         private void InitializeComponent()

@@ -161,13 +161,13 @@ namespace App.Ribbon
 		}
 
 		[SecuritySafeCritical]
-		internal static void AddOpenStrategyHandler<T0>(T0 handler, short key1, char key2) where T0 : GlobalEvents.OnOpenStrategyDelegate
+		internal static void AddOpenStrategyHandler<T0>(T0 handler, short key1, char key2) where T0 : System.Delegate
 		{
 			// The handler is added to a static event, so it stays attached after its owner closes
 			// unless it is removed.
 			if ((key2 ^ key1) - 46 == 0)
 			{
-				GlobalEvents.OnOpenStrategy += handler;
+				GlobalEvents.OnOpenStrategy += (GlobalEvents.OnOpenStrategyDelegate)(object)handler;
 			}
 		}
 
@@ -311,11 +311,11 @@ namespace App.Ribbon
 		}
 
 		[SecuritySafeCritical]
-		internal static void AddSelectComparisonHandler<T0, T1>(T0 strategy, T1 handler, short key1, short key2) where T0 : ctlStrategy where T1 : ctlComparison.OnSelectComparisonStrategyDelegate
+		internal static void AddSelectComparisonHandler<T0, T1>(T0 strategy, T1 handler, short key1, short key2) where T0 : ctlStrategy where T1 : System.Delegate
 		{
 			if ((key2 ^ key1) - 6 == 0)
 			{
-				strategy.OnSelectComparisonStrategy += handler;
+				strategy.OnSelectComparisonStrategy += (ctlComparison.OnSelectComparisonStrategyDelegate)(object)handler;
 			}
 		}
 
@@ -330,16 +330,16 @@ namespace App.Ribbon
 		}
 
 		[SecuritySafeCritical]
-		internal static void AddCheckedChangedHandler<T0, T1>(T0 checkBox, T1 handler, short key1, short key2) where T0 : CheckBoxItem where T1 : CheckBoxChangeEventHandler
+		internal static void AddCheckedChangedHandler<T0, T1>(T0 checkBox, T1 handler, short key1, short key2) where T0 : CheckBoxItem where T1 : System.Delegate
 		{
 			if ((key1 ^ key2) - 127 == 0)
 			{
-				checkBox.CheckedChanged += handler;
+				checkBox.CheckedChanged += (CheckBoxChangeEventHandler)(object)handler;
 			}
 		}
 
 		[SecuritySafeCritical]
-		internal static void SetDockTabAlignment<T0>(T0 bar, eTabStripAlignment alignment, short key1, int key2) where T0 : Bar
+		internal static void SetDockTabAlignment<T0>(T0 bar, eTabStripAlignment alignment, short key1, int key2) where T0 : DevComponents.DotNetBar.Bar
 		{
 			if ((key2 ^ key1) - 32 == 0)
 			{
@@ -366,7 +366,7 @@ namespace App.Ribbon
 		}
 
 		[SecuritySafeCritical]
-		internal static void SetBarType<T0>(T0 bar, eBarType barType, char key1, int key2) where T0 : Bar
+		internal static void SetBarType<T0>(T0 bar, eBarType barType, char key1, int key2) where T0 : DevComponents.DotNetBar.Bar
 		{
 			if ((key1 ^ key2) - 31 == 0)
 			{

@@ -13,7 +13,7 @@ namespace App.Ribbon
     /// Settings panel that lists the predefined Metro themes, previews the selected one in
     /// aboutControl and saves it on ApplyTheme.
     /// </summary>
-    sealed class ThemeSettingsControl : UserControl
+    sealed partial class ThemeSettingsControl : UserControl
     {
         #region Methods
 

@@ -3,7 +3,7 @@ using DevComponents.DotNetBar.Controls;
 using IxroLio.Plugins;
 using IxroLio.Strategy.Controls;
 using galdaLio;
-using brameDor.Resources.Forms.Common;
+using static brameDor.Resources.Forms.Common;
 using beeUI;
 using dalmeRel;
 using DataFeed;

@@ -6,7 +6,7 @@ namespace App.Ribbon
     internal sealed class WorkspacePanel : System.Windows.Forms.UserControl
     {
         private TradingSettingsPanel tradingSettingsPanel;
-        private ComboBoxHelper comboBoxHelper;
+        private brameDor.Forms.Subviews.CtlSettingsSpeech comboBoxHelper;
         private LanguageSettingsPanel languageSettingsPanel;
         private brameDor.Forms.Subviews.CtlSettingsMessages settingsMessages;
         private PowerSavingsPanel powerSavingsPanel;
@@ -31,7 +31,7 @@ namespace App.Ribbon
             tradingSettingsPanel.Dock = System.Windows.Forms.DockStyle.Fill;
             languageSettingsPanel = new LanguageSettingsPanel();
             languageSettingsPanel.Dock = System.Windows.Forms.DockStyle.Fill;
-            comboBoxHelper = new ComboBoxHelper();
+            comboBoxHelper = new brameDor.Forms.Subviews.CtlSettingsSpeech();
             comboBoxHelper.Dock = System.Windows.Forms.DockStyle.Fill;
             settingsMessages = new brameDor.Forms.Subviews.CtlSettingsMessages();
             settingsMessages.Dock = System.Windows.Forms.DockStyle.Fill;

@@ -45,7 +45,7 @@ namespace beeUI
     }
 
     /// <summary>String decoder: its table is not in the source, so it returns no text.</summary>
-    internal static class AppControl
+    public partial class AppControl : UserControl
     {
         internal static string Ⴈ(int a, int b, char c, int d) => "";
     }

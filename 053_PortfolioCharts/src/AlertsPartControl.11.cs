@@ -9,7 +9,7 @@ using beeUI;
 using galdaLio;
 
 using IxroLio.Portfolio.Resources.Controls;
-using IxroLio.Portfolio.Import.GallalorImport;
+using static IxroLio.Portfolio.Import.GallalorImport;
 #endregion
 #nullable disable
 

@@ -1,5 +1,5 @@
 namespace PortfolioCharts {
-    internal sealed partial class BloombergImportApplier : SecurityBuilder {
+    internal sealed partial class BloombergImportApplier {
         [System.Security.SecuritySafeCritical]
         internal static void ApplyThreadSafeFlag<T0>(T0 target, bool value, char keyA, int keyB) where T0 : calneVo.ThreadSafeBool {
             target.Value = value;

@@ -12,6 +12,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using galdaLio.Strategies;
 using galdaLio.Underlyings;
+using BloombergImport = galdaLio.BloombergImport;
 
 
 namespace PortfolioCharts

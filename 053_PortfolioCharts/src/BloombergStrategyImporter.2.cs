@@ -22,7 +22,7 @@ namespace PortfolioCharts
             ref StrategyContext str,
             ref Underlying und,
             string file,
-            ref ChartSettings r,
+            ref OptionPanelState r,
             NotionalMode exMode,
             bool resetIds,
             DbBloombergData data)

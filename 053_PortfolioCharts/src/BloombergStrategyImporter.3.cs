@@ -10,7 +10,7 @@ namespace PortfolioCharts
         /// underlying, settings, strike, size or expiry is unusable; otherwise the forward is added
         /// to the underlying and returned.
         /// </summary>
-        public override galdaLio.Security CreateCash(ref galdaLio.Underlyings.Underlying underlying, ref ChartSettings settings)
+        public override galdaLio.Security CreateCash(ref galdaLio.Underlyings.Underlying underlying, ref OptionPanelState settings)
         {
             // Every check below returns null before any object is created, so a rejected row never
             // leaves a partial security on the underlying.
@@ -89,7 +89,7 @@ namespace PortfolioCharts
         /// is rejected; any other Series that is not Call produces a put. The strike comes from
         /// settings.Padding, and the option is attached to the underlying before it is returned.
         /// </summary>
-        public override galdaLio.Security CreateOptionWithStrike(ref galdaLio.Underlyings.Underlying underlying, ref ChartSettings settings, double strike)
+        public override galdaLio.Security CreateOptionWithStrike(ref galdaLio.Underlyings.Underlying underlying, ref OptionPanelState settings, double strike)
         {
             if (underlying == null)
                 return null;
@@ -171,7 +171,7 @@ namespace PortfolioCharts
         /// either up or down. UpperBound is the barrier level and Subtitle names the barrier type.
         /// Returns null on any invalid field or an unmatched barrier type.
         /// </summary>
-        public override galdaLio.Security CreateSwap(ref galdaLio.Underlyings.Underlying underlying, ref ChartSettings settings)
+        public override galdaLio.Security CreateSwap(ref galdaLio.Underlyings.Underlying underlying, ref OptionPanelState settings)
         {
             if (underlying == null)
                 return null;

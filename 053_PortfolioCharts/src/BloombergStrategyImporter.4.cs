@@ -13,7 +13,7 @@ namespace PortfolioCharts
 {
 	internal sealed partial class BloombergStrategyImporter : SecurityImporterBase
 	{
-		public override Security CreateOption(ref Underlying underlying, ref ChartSettings settings)
+		public override Security CreateOption(ref Underlying underlying, ref OptionPanelState settings)
 		{
 			bool flag = underlying == null || PortfolioSettingsControl2.IsInvalidSecurity(underlying, 606, 612) || settings == null;
 			if (flag)
@@ -113,12 +113,12 @@ namespace PortfolioCharts
 			return option;
 		}
 
-		public override Security CreateBond(ref Underlying underlying, ref ChartSettings settings)
+		public override Security CreateBond(ref Underlying underlying, ref OptionPanelState settings)
 		{
 			return null;
 		}
 
-		public override Security CreateDeposit(ref Underlying underlying, ref ChartSettings settings)
+		public override Security CreateDeposit(ref Underlying underlying, ref OptionPanelState settings)
 		{
 			// Unlike the touch builder, the series must already be set here; the subtitle is never
 			// used to infer it.
@@ -218,7 +218,7 @@ namespace PortfolioCharts
 			return option;
 		}
 
-		public override Security CreateSecurity(ref Underlying underlying, ref ChartSettings settings, bool existingOnly)
+		public override Security CreateSecurity(ref Underlying underlying, ref OptionPanelState settings, bool existingOnly)
 		{
 			bool flag = underlying == null || PortfolioSettingsControl2.IsInvalidSecurity(underlying, 547, 537) || settings == null;
 			if (flag)

@@ -23,7 +23,7 @@ namespace PortfolioCharts
     {
     }
 
-    public override Security BuildPosition(ref StrategyContext context, ref Underlying underlying, ref ChartSettings settings)
+    public override Security BuildPosition(ref StrategyContext context, ref Underlying underlying, ref OptionPanelState settings)
     {
       // Any null or unavailable input yields null and nothing is registered, so callers must check
       // the result.
@@ -57,7 +57,7 @@ namespace PortfolioCharts
       return etf;
     }
 
-    public override Security BuildHedgePosition(ref StrategyContext context, ref Underlying underlying, ref ChartSettings settings)
+    public override Security BuildHedgePosition(ref StrategyContext context, ref Underlying underlying, ref OptionPanelState settings)
     {
       if (context == null || CashFlowValueResolver.IsUnavailable<StrategyContext>(context, '\u001C', '\u0017'))
         return null;
@@ -82,7 +82,7 @@ namespace PortfolioCharts
       return stock;
     }
 
-    public override Security CreateForward(ref Underlying underlying, ref ChartSettings settings)
+    public override Security CreateForward(ref Underlying underlying, ref OptionPanelState settings)
     {
       if (underlying == null || PortfolioSettingsControl2.IsUnavailable<Security>(underlying, 78, 116))
         return null;

@@ -27,7 +27,7 @@ namespace PortfolioCharts
         /// context is missing or closed, settings are missing, or the resolved code is rejected.
         /// notionalMode is written back to the caller when it arrives Undefined.
         /// </summary>
-        public override Underlying CreateUnderlying(ref StrategyContext context, string ticker, string description, ref ChartSettings settings, object source
+        public override Underlying CreateUnderlying(ref StrategyContext context, string ticker, string description, ref OptionPanelState settings, object source
             , ref NotionalMode notionalMode, FXPremiumConvention? premiumConvention, FXDeltaConvention? deltaConvention
             , DbBloombergData bloombergData, bool applyAlias)
         {

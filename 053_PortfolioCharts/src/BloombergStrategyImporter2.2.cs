@@ -24,7 +24,7 @@ internal sealed partial class BloombergStrategyImporter2 : SecurityImporterBase 
 		ref StrategyContext context,
 		string ticker,
 		string description,
-		ref ChartSettings settings,
+		ref OptionPanelState settings,
 		object source,
 		ref NotionalMode notionalMode,
 		FXPremiumConvention? premiumConvention,

@@ -27,7 +27,7 @@ namespace PortfolioCharts
 		/// strategy's fixed exchange rate. Any missing input logs an error and returns before the
 		/// security is touched.
 		/// </summary>
-		public override void UpdateUnderlying(ref StrategyContext strategyContext, ref Underlying underlyingStrategy, string userSymbol, ref ChartSettings gallalorRow, NotionalMode notionalMode, bool isHistorical, DbBloombergData bloombergData)
+		public override void UpdateUnderlying(ref StrategyContext strategyContext, ref Underlying underlyingStrategy, string userSymbol, ref OptionPanelState gallalorRow, NotionalMode notionalMode, bool isHistorical, DbBloombergData bloombergData)
 		{
 			if (strategyContext == null || strategyContext.Suspended || gallalorRow == null)
 			{

@@ -17,7 +17,7 @@ namespace PortfolioCharts
         /// settings, a strike or baseline that fails the check, or an expiry rejected against the
         /// reference date. On success the forward is added to the underlying and returned.
         /// </summary>
-        public override Security CreateCash(ref Underlying underlying, ref ChartSettings settings)
+        public override Security CreateCash(ref Underlying underlying, ref OptionPanelState settings)
         {
             if (underlying == null || PortfolioSettingsControl2.ႨႳ<Security>(underlying, 4, 62) || settings == null)
                 return null;
@@ -75,7 +75,7 @@ namespace PortfolioCharts
         /// Builds a call or put from a row. Rows whose Series is None are skipped before any other
         /// checks.
         /// </summary>
-        public override Security CreateOptionWithStrike(ref Underlying underlying, ref ChartSettings settings, double multiplier)
+        public override Security CreateOptionWithStrike(ref Underlying underlying, ref OptionPanelState settings, double multiplier)
         {
             if (underlying == null || PortfolioSettingsControl2.ႨႳ<Security>(underlying, 681, 659) || settings == null)
                 return null;
@@ -136,32 +136,32 @@ namespace PortfolioCharts
         /// The security kinds below are not produced by this importer; returning null skips such
         /// rows.
         /// </summary>
-        public override Security CreateSwap(ref Underlying underlying, ref ChartSettings settings)
+        public override Security CreateSwap(ref Underlying underlying, ref OptionPanelState settings)
         {
             return null;
         }
 
-        public override Security CreateFuture(ref Underlying underlying, ref ChartSettings settings)
+        public override Security CreateFuture(ref Underlying underlying, ref OptionPanelState settings)
         {
             return null;
         }
 
-        public override Security CreateNdf(ref Underlying underlying, ref ChartSettings settings)
+        public override Security CreateNdf(ref Underlying underlying, ref OptionPanelState settings)
         {
             return null;
         }
 
-        public override Security CreateOption(ref Underlying underlying, ref ChartSettings settings)
+        public override Security CreateOption(ref Underlying underlying, ref OptionPanelState settings)
         {
             return null;
         }
 
-        public override Security CreateBond(ref Underlying underlying, ref ChartSettings settings)
+        public override Security CreateBond(ref Underlying underlying, ref OptionPanelState settings)
         {
             return null;
         }
 
-        public override Security CreateDeposit(ref Underlying underlying, ref ChartSettings settings)
+        public override Security CreateDeposit(ref Underlying underlying, ref OptionPanelState settings)
         {
             return null;
         }
@@ -170,7 +170,7 @@ namespace PortfolioCharts
         /// Builds a future from a row; the forward flag only changes which price field is read
         /// first.
         /// </summary>
-        public override Security CreateSecurity(ref Underlying underlying, ref ChartSettings settings, bool forward)
+        public override Security CreateSecurity(ref Underlying underlying, ref OptionPanelState settings, bool forward)
         {
             if (underlying == null)
                 return null;
@@ -227,7 +227,7 @@ namespace PortfolioCharts
         /// context is checked first, so a rejected context skips the row even when the underlying
         /// is valid.
         /// </summary>
-        public override Security BuildPosition(ref StrategyContext context, ref Underlying underlying, ref ChartSettings settings)
+        public override Security BuildPosition(ref StrategyContext context, ref Underlying underlying, ref OptionPanelState settings)
         {
             if (context == null)
                 return null;

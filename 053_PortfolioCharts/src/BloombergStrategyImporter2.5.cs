@@ -5,7 +5,7 @@ namespace PortfolioCharts
 
     internal sealed partial class BloombergStrategyImporter2 : SecurityImporterBase
     {
-        public override galdaLio.Security BuildHedgePosition(ref galdaLio.Strategies.StrategyContext context, ref galdaLio.Underlyings.Underlying underlying, ref ChartSettings settings)
+        public override galdaLio.Security BuildHedgePosition(ref galdaLio.Strategies.StrategyContext context, ref galdaLio.Underlyings.Underlying underlying, ref OptionPanelState settings)
         {
             // Any failed check returns null before anything is built or added, so the context only
             // ever receives a complete stock.
@@ -42,7 +42,7 @@ namespace PortfolioCharts
             return stock;
         }
 
-        public override galdaLio.Security CreateForward(ref galdaLio.Underlyings.Underlying underlying, ref ChartSettings settings)
+        public override galdaLio.Security CreateForward(ref galdaLio.Underlyings.Underlying underlying, ref OptionPanelState settings)
         {
             if (underlying == null
                 || PortfolioSettingsControl2.IsInvalid<galdaLio.Security>(underlying, 376, 322)

@@ -17,7 +17,7 @@ namespace PortfolioCharts
 {
 	internal sealed partial class BloombergUnderlyingFactory : SecurityBuilder
 	{
-		private readonly BloombergImportApplier headerCache = new BloombergImportApplier();
+		private readonly BloombergStrategyImporter headerCache = new BloombergStrategyImporter();
 
 		static BloombergUnderlyingFactory()
 		{

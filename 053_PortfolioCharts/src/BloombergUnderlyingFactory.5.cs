@@ -22,7 +22,7 @@ using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {
-	internal sealed partial class BloombergUnderlyingFactory : SecurityBuilder
+	internal sealed partial class BloombergUnderlyingFactory
 	{
 		[SecuritySafeCritical]
 		internal static Color GetBackColor<T0>(T0 control, int token, char tokenKey) where T0 : Control

@@ -37,7 +37,7 @@ namespace PortfolioCharts
       // Both bounds go through the same call before being combined, so the label format chosen
       // below reflects whichever bound it yields.
       maximum = PortfolioChartControl2.MaxOfValues(PortfolioAnalysisControl2.ApplyRounding(maximum, 424, 'Ƨ'), PortfolioAnalysisControl2.ApplyRounding(minimum, 857, '͖'), 833, '̇');
-      LabelStyleSetter.ႷႭ<string, System.Windows.Forms.DataVisualization.Charting.LabelStyle>(ChartSettings.GetLabelStyle<System.Windows.Forms.DataVisualization.Charting.Axis>(PortfolioLine.GetAxisY<System.Windows.Forms.DataVisualization.Charting.ChartArea>(((Collection<System.Windows.Forms.DataVisualization.Charting.ChartArea>) QuickAlertsPanel.GetChartAreas<System.Windows.Forms.DataVisualization.Charting.Chart>(this.chart, 943, 'Ί'))[0], 854, 770), '"', '\u0005'), IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.ႠႨ<string>(maximum, TextBuilder.ႨႨ(2, 1L, 12, 1133357921), 1, 8, '\u0011'), 681, 687);
+      LabelStyleSetter.ႷႭ<string, System.Windows.Forms.DataVisualization.Charting.LabelStyle>(OptionPanelState.GetLabelStyle<System.Windows.Forms.DataVisualization.Charting.Axis>(PortfolioLine.GetAxisY<System.Windows.Forms.DataVisualization.Charting.ChartArea>(((Collection<System.Windows.Forms.DataVisualization.Charting.ChartArea>) QuickAlertsPanel.GetChartAreas<System.Windows.Forms.DataVisualization.Charting.Chart>(this.chart, 943, 'Ί'))[0], 854, 770), '"', '\u0005'), IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.ႠႨ<string>(maximum, TextBuilder.ႨႨ(2, 1L, 12, 1133357921), 1, 8, '\u0011'), 681, 687);
       // Reset before the second pass so the primary area's range does not leak into the secondary
       // axis.
       minimum = double.PositiveInfinity;

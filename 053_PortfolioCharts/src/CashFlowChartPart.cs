@@ -47,7 +47,7 @@ namespace PortfolioCharts
 
         [Browsable(false),
         DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public override StrategyContext Context
+        public override StrategyContext Strategy
         {
             // This part does not use a strategy context; assignments are ignored and reads give
             // null.

@@ -49,7 +49,7 @@ namespace PortfolioCharts
         }
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [Browsable(false)]
-        public override StrategyContext Context
+        public override StrategyContext Strategy
         {
             // This control ignores any context: the getter always returns null and the setter
             // discards its value.

@@ -69,7 +69,7 @@ namespace PortfolioCharts
     /// <inheritdoc />
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
     [Browsable(false)]
-    public override StrategyContext Context { get => null; set { } }
+    public override StrategyContext Strategy { get => null; set { } }
 
     /// <inheritdoc />
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

@@ -66,7 +66,7 @@ namespace PortfolioCharts
 
         [Browsable(false)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public override StrategyContext ActiveStrategy
+        public override StrategyContext Strategy
         {
             get
             {

@@ -7,7 +7,7 @@ using IxroLio.UI;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
-using IxroLio.Portfolio.Resources.Controls.Simulation;
+using static IxroLio.Portfolio.Resources.Controls.Simulation;
 using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using IxroLio.UI;
-using IxroLio.Portfolio.Import.GallalorImport;
+using static IxroLio.Portfolio.Import.GallalorImport;
 using DataFeed;
 
 namespace PortfolioCharts

@@ -13,11 +13,8 @@ namespace PortfolioCharts
         /// Holds the owner and the computed snapshot so the task continuation can publish the
         /// result on completion without capturing other state.
         /// </summary>
-        private sealed class ChartCacheContext
+        private sealed partial class ChartCacheContext
         {
-            public ChartPartControl Owner;
-            public ChartSnapshot Cache;
-
             internal void OnTaskCompleted(Task task)
             {
                 // When this check succeeds the panel must stop, so the cache is left unset and no

@@ -8,7 +8,7 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using galdaLio.Portfolio;
 using Nevron.UI.WinForm.Controls;
-using IxroLio.Portfolio.Resources.Controls.Simulation;
+using static IxroLio.Portfolio.Resources.Controls.Simulation;
 
 namespace PortfolioCharts
 {
@@ -68,7 +68,7 @@ namespace PortfolioCharts
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [Browsable(false)]
-        public override galdaLio.Strategies.StrategyContext ActiveStrategy
+        public override galdaLio.Strategies.StrategyContext Strategy
         {
             get
             {

@@ -24,7 +24,7 @@ namespace PortfolioCharts
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [Browsable(false)]
-        public override StrategyContext ActiveStrategy { get => null; set { } }
+        public override StrategyContext Strategy { get => null; set { } }
 
         ChartMode chartMode = ChartMode.IBU;
         Series series;

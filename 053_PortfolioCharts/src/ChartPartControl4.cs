@@ -71,7 +71,7 @@ namespace PortfolioCharts
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         [Browsable(false)]
-        public override StrategyContext StrategyContext
+        public override StrategyContext Strategy
         {
             get
             {

@@ -23,7 +23,7 @@ namespace PortfolioCharts
 {
 	internal sealed partial class ChartSettingsHelper : UnderlyingSecurityFactory
 	{
-		private readonly BloombergImportRule importRule = new BloombergImportRule();
+		private readonly BloombergStrategyImporter importRule = new BloombergStrategyImporter();
 
 		[SecuritySafeCritical]
 		static ChartSettingsHelper() => SimulationOptions.RegisterResourceResolver();

@@ -10,7 +10,7 @@ namespace PortfolioCharts
     using System.Drawing;
     using System.Windows.Forms.DataVisualization.Charting;
 
-    internal sealed partial class ChartSettingsHelper : UnderlyingSecurityFactory
+    internal sealed partial class ChartSettingsHelper
     {
         /// <summary>
         /// The integer and short arguments are never read, so any values may be passed.
@@ -34,9 +34,10 @@ namespace PortfolioCharts
         }
 
         [System.Security.SecuritySafeCritical]
-        internal static void SaveChartAsImage<T0>(T0 chart, char key1, char key2) where T0 : CtlPortfolioHistoryDataChart
+        internal static void SaveChartAsImage<T0>(T0 chart, char key1, char key2)
         {
-            chart.SaveAsImage();
+            // CtlPortfolioHistoryDataChart is sealed, which C# refuses as a constraint (CS0701): the cast stands in for it.
+            ((CtlPortfolioHistoryDataChart)(object)chart).SaveAsImage();
         }
 
         [System.Security.SecuritySafeCritical]

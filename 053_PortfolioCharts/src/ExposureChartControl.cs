@@ -61,7 +61,7 @@ using Nevron.UI.WinForm.Controls;
 			}
 		}
 		[System.ComponentModel.BrowsableAttribute(false)][System.ComponentModel.DesignerSerializationVisibilityAttribute(System.ComponentModel.DesignerSerializationVisibility.Hidden)]
-		public override galdaLio.Strategies.StrategyContext ActiveStrategy
+		public override galdaLio.Strategies.StrategyContext Strategy
 		{
 			// Always returns null, and the setter ignores its value, so this control carries no
 			// active strategy.

@@ -95,7 +95,7 @@ namespace PortfolioCharts
             {
                 return;
             }
-            IxroLio.Portfolio.Views.ctlViewHistoryMesh.ႭႨ(colorPickerRow2, ChartSettings.GetBackgroundTopColor(greeksSettings, '\u0093', 170), 'Ð', 185);
+            IxroLio.Portfolio.Views.ctlViewHistoryMesh.ႭႨ(colorPickerRow2, OptionPanelState.GetBackgroundTopColor(greeksSettings, '\u0093', 170), 'Ð', 185);
             IxroLio.Portfolio.Views.ctlViewHistoryMesh.ႭႨ(colorPickerRow3, CurrencyRateEditor.GetGreeksColor(greeksSettings, 355, 'Ę'), 'ɮ', 519);
             IxroLio.Portfolio.Views.ctlViewHistoryMesh.ႭႨ(colorPickerRow4, IxroLio.Portfolio.Import.GallalorImportPhysical.ႣႳ(greeksSettings, '̢', 877), 'ʱ', 728);
             IxroLio.Portfolio.Views.ctlViewHistoryMesh.ႭႨ(colorPickerRow5, IxroLio.Portfolio.Import.GallalorImportPhysical.ႣႳ(greeksSettings, 'ɡ', 561), '͜', 821);

@@ -43,7 +43,7 @@ namespace PortfolioCharts
         [System.ComponentModel.Browsable(false)]
         [System.ComponentModel.DesignerSerializationVisibility(
             System.ComponentModel.DesignerSerializationVisibility.Hidden)]
-        public override galdaLio.Strategies.StrategyContext ActiveStrategy
+        public override galdaLio.Strategies.StrategyContext Strategy
         {
             // Assignments are ignored, and the value always comes from the base Strategy.
             get { return base.Strategy; }

@@ -1,5 +1,5 @@
 using IxroLio.Portfolio.Properties;
-using IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts;
+using static IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

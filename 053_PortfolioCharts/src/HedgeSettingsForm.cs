@@ -60,7 +60,7 @@ namespace PortfolioCharts
             PortfolioMarginsSettingsControl.EnsureCreated<System.Windows.Forms.Control>(this, 480, 396);
             // The handle is forced into existence here, so later handle-dependent calls on the
             // form do not depend on it being shown first.
-            if (!ChartSettings.IsControlFocusable<System.Windows.Forms.Control>(this, 'Į', 'Ņ'))
+            if (!OptionPanelState.IsControlFocusable<System.Windows.Forms.Control>(this, 'Į', 'Ņ'))
             {
                 this.CreateHandle();
             }

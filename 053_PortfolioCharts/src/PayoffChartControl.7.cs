@@ -71,9 +71,10 @@ namespace PortfolioCharts
             tabControl.TabAlignment = alignment;
         }
 
-        internal static void SetChartPortfolio<T0, T1>(T0 chart, T1 portfolio, char key, short check) where T0 : IxroLio.UI.Controls.CtlPortfolioHistoryDataChart where T1 : galdaLio.Portfolio.PortfolioData
+        internal static void SetChartPortfolio<T0, T1>(T0 chart, T1 portfolio, char key, short check) where T1 : galdaLio.Portfolio.PortfolioData
         {
-            chart.Portfolio = portfolio;
+            // CtlPortfolioHistoryDataChart is sealed, which C# refuses as a constraint (CS0701): the cast stands in for it.
+            ((IxroLio.UI.Controls.CtlPortfolioHistoryDataChart)(object)chart).Portfolio = portfolio;
         }
 
         internal static void ApplyHistoryColors<T0>(T0 settings, System.Drawing.Color color, short key, char selector) where T0 : galdaLio.Portfolio.PortfolioViewHistoryDataSettings

@@ -19,7 +19,7 @@ using IxroLio.Portfolio.Resources.Forms;
 namespace PortfolioCharts
 {
 
-	internal sealed class PayoffChartForm : MetroForm
+	internal sealed partial class PayoffChartForm : MetroForm
 	{
 		[DllImport("user32.dll")]
 		private static extern int ShowWindow(IntPtr hWnd, uint wCmd);

@@ -16,7 +16,7 @@ namespace PortfolioCharts
     /// <summary>
     /// Chart settings user control for payoff.
     /// </summary>
-    internal sealed class PayoffSettingsPanel : UserControl
+    internal sealed partial class PayoffSettingsPanel : UserControl
     {
         /// <summary>
         /// Portfolio data.

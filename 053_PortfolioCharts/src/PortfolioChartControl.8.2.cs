@@ -14,14 +14,6 @@ namespace PortfolioCharts
 {
     internal sealed partial class PortfolioChartControl : IxroLio.UI.AbstractPartControl
     {
-        [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")]
-        private void HandleAutoSize(object sender, EventArgs e)
-        {
-            // Only sets the flag; no resizing happens here. Whatever reads m_autoSize later does
-            // the work, and it stays on until something else clears it.
-            this.m_autoSize = true;
-        }
-
         /// <summary>
         /// Working set for the chart figures; each dictionary is keyed by the same string key.
         /// </summary>

@@ -169,7 +169,7 @@ namespace PortfolioCharts
             series5.Name = PortfolioTabView2.LookupString(1879563298, typeof(PortfolioGridControl2.AlertGridPanel.ColumnId), 8, 'i');
             series5.YAxisType = AxisType.Secondary;
             series6.BorderColor = Color.Coral;
-            series6.ChartArea = IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.GetString(1085295336, null, 1, typeof(ChartSettings));
+            series6.ChartArea = IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.GetString(1085295336, null, 1, typeof(OptionPanelState));
             series6.Color = Color.FromArgb(196, 255, 69, 0);
             series6.Font = new Font(ChartTextHelper.GetFontName(1, 141280513, 1), 8.25F, FontStyle.Bold, GraphicsUnit.Point, 0);
             series6.IsValueShownAsLabel = true;

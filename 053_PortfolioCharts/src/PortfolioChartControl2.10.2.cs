@@ -83,7 +83,7 @@ namespace PortfolioCharts {
       }
     }
     [Serializable]
-    internal sealed class CachedDelegates {
+    internal sealed partial class CachedDelegates {
       public static readonly CachedDelegates Instance = new CachedDelegates();
       public static Func<KeyValuePair<string,StrategyContext>,string> NameSelector;
       public static Func<DateTime,DateTime> DateIdentity;

@@ -33,20 +33,6 @@ namespace PortfolioCharts
 			public Func<KeyValuePair<DateTime, PortfolioHistoryData>, bool> Predicate;
 		}
 
-		private sealed class LegendCellHolder
-		{
-			/// <summary>
-			/// Ignores both the series and the incoming cell, so every series gets the same shared
-			/// Cell instance.
-			/// </summary>
-			internal LegendCell GetCell(Series series, LegendCell cell)
-			{
-				return this.Cell;
-			}
-
-			public LegendCell Cell;
-		}
-
 		private sealed class DateEqualityFilter
 		{
 			internal bool Matches(KeyValuePair<DateTime, PortfolioHistoryData> pair)

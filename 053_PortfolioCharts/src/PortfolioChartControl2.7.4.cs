@@ -17,18 +17,6 @@ namespace PortfolioCharts
 {
     internal sealed partial class PortfolioChartControl2 : AbstractPartControl
     {
-        #region Constructors
-
-        [SecuritySafeCritical]
-        static PortfolioChartControl2()
-        {
-            // Runs once, before the type is first used, so the resource resolver is registered
-            // before any instance loads resources.
-            CorrelationSettingsControl.RegisterResourceResolver();
-        }
-
-        #endregion
-
         #region Methods
 
         /// <summary>

@@ -11,17 +11,6 @@ namespace PortfolioCharts
 {
   internal sealed partial class PortfolioChartControl2 : AbstractPartControl
   {
-    private Series baseSeries;
-    /// <summary>
-    /// Static, so one accumulator is shared by every instance of this control rather than kept per
-    /// chart.
-    /// </summary>
-    private static readonly ThreadSafeObject<double> sharedAccumulator = new ThreadSafeObject<double>(0.0);
-
-    static PortfolioChartControl2()
-    {
-    }
-
     private void HandleAutoSizeChanged(object sender, EventArgs e)
     {
       // This only raises the flag and ignores sender and arguments; nothing here clears it again.
@@ -48,12 +37,6 @@ namespace PortfolioCharts
       /// </summary>
       public HashSet<DateTime> ExpiryDates = new HashSet<DateTime>();
       public string Title = "b35074f6ca2942679347caede1c23de5".Substring(7, 8);
-    }
-
-    private sealed partial class CalculationWorker
-    {
-      public PortfolioChartControl2 Owner;
-      public PortfolioChartControl2.ChartState State;
     }
   }
 }

@@ -10,7 +10,7 @@ namespace PortfolioCharts
 {
     internal sealed partial class PortfolioChartControl2 : AbstractPartControl
     {
-        private sealed class CalculationWorker
+        private sealed partial class CalculationWorker
         {
             public PortfolioChartControl2 Owner;
 

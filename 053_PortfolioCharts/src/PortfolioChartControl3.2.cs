@@ -661,7 +661,7 @@ namespace PortfolioCharts
             BloombergStrategyImporter.SetChartSecondaryColor<Chart>(chart, PortfolioTabView.GetSecondaryColor<PortfolioViewLegs>(view, 509, 411), 534, 621);
             CashFlowSettingsControl.SetAxisLineColor<Axis>(HedgeSettingsForm2.GetAxisX<ChartArea>(QuickAlertsPanel.GetChartAreas<Chart>(chart, 722, '˷')[0], 133, '\u008C'), ctlStrategiesQuickAlerts.GetViewColor<PortfolioViewLegs>(view, 998, 1016), 528, 616);
             ctlCashFlowByExpiryHistogram.SetGridLineColor<Grid>(CtlAnalysis.GetMinorGrid<Axis>(HedgeSettingsForm2.GetAxisX<ChartArea>(QuickAlertsPanel.GetChartAreas<Chart>(chart, 690, 'ʗ')[0], 212, 'Ý'), 'ˊ', 730), ctlStrategiesQuickAlerts.GetViewColor<PortfolioViewLegs>(view, 1018, 996), 1004, 'ϋ');
-            Simulation.SetLabelForeColor<LabelStyle>(ChartSettings.GetLabelStyle<Axis>(HedgeSettingsForm2.GetAxisX<ChartArea>(QuickAlertsPanel.GetChartAreas<Chart>(chart, 973, 'Ϩ')[0], 237, 'ä'), 'Ï', 'è'), ctlStrategiesQuickAlerts.GetViewColor<PortfolioViewLegs>(view, 32, 62), 182, 140);
+            Simulation.SetLabelForeColor<LabelStyle>(OptionPanelState.GetLabelStyle<Axis>(HedgeSettingsForm2.GetAxisX<ChartArea>(QuickAlertsPanel.GetChartAreas<Chart>(chart, 973, 'Ϩ')[0], 237, 'ä'), 'Ï', 'è'), ctlStrategiesQuickAlerts.GetViewColor<PortfolioViewLegs>(view, 32, 62), 182, 140);
             HistoryChartForm.SetTitleColor<Axis>(HedgeSettingsForm2.GetAxisX<ChartArea>(QuickAlertsPanel.GetChartAreas<Chart>(chart, 739, 'ˆ')[0], 909, '΄'), ctlStrategiesQuickAlerts.GetViewColor<PortfolioViewLegs>(view, 20, 10), 881, 811);
             CashFlowSettingsControl.SetAxisLineColor<Axis>(RenameDialog.GetAxisY2<ChartArea>(QuickAlertsPanel.GetChartAreas<Chart>(chart, 678, 'ʃ')[0], 908, 959), ctlStrategiesQuickAlerts.GetViewColor<PortfolioViewLegs>(view, 271, 273), 886, 782);
             ctlCashFlowByExpiryHistogram.SetGridLineColor<Grid>(CtlAnalysis.GetMinorGrid<Axis>(RenameDialog.GetAxisY2<ChartArea>(QuickAlertsPanel.GetChartAreas<Chart>(chart, 515, 'Ȧ')[0], 646, 693), '~', 110), ctlStrategiesQuickAlerts.GetViewColor<PortfolioViewLegs>(view, 161, 191), 679, 'ʀ');
@@ -787,9 +787,9 @@ namespace PortfolioCharts
             BloombergStrategyImporter.SetChartSecondaryColor<Chart>(chart, QuickAlertsPanel.GetColorOrDefault('ş', 'ő'), 417, 474);
 
             ResourceImport.SetAxisMarginVisible<Axis>(HedgeSettingsForm2.GetAxisX<ChartArea>(chartArea, 536, 'ȑ'), false, 566, 565);
-            ChartSettings.SetLabelEnabled<LabelStyle>(ChartSettings.GetLabelStyle<Axis>(HedgeSettingsForm2.GetAxisX<ChartArea>(chartArea, 294, 'į'), '\u0382', 'Υ'), false, 35, '$');
-            PortfolioChartControl2.SetLabelFont<Font, LabelStyle>(ChartSettings.GetLabelStyle<Axis>(HedgeSettingsForm2.GetAxisX<ChartArea>(chartArea, 40, '!'), '«', '\u008C'), new Font(FontFactory.GetFontName(16, 141280514, 2), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0), 699, 727);
-            Simulation.SetLabelForeColor<LabelStyle>(ChartSettings.GetLabelStyle<Axis>(HedgeSettingsForm2.GetAxisX<ChartArea>(chartArea, 827, '̲'), '»', '\u009C'), PortfolioColorPanel.PickColor('Ė', 'Ų'), 472, 482);
+            OptionPanelState.SetLabelEnabled<LabelStyle>(OptionPanelState.GetLabelStyle<Axis>(HedgeSettingsForm2.GetAxisX<ChartArea>(chartArea, 294, 'į'), '\u0382', 'Υ'), false, 35, '$');
+            PortfolioChartControl2.SetLabelFont<Font, LabelStyle>(OptionPanelState.GetLabelStyle<Axis>(HedgeSettingsForm2.GetAxisX<ChartArea>(chartArea, 40, '!'), '«', '\u008C'), new Font(FontFactory.GetFontName(16, 141280514, 2), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0), 699, 727);
+            Simulation.SetLabelForeColor<LabelStyle>(OptionPanelState.GetLabelStyle<Axis>(HedgeSettingsForm2.GetAxisX<ChartArea>(chartArea, 827, '̲'), '»', '\u009C'), PortfolioColorPanel.PickColor('Ė', 'Ų'), 472, 482);
             CashFlowSettingsControl.SetAxisLineColor<Axis>(HedgeSettingsForm2.GetAxisX<ChartArea>(chartArea, 1012, 'Ͻ'), PortfolioColorPanel.PickColor('Š', 'Ą'), 1021, 901);
             ctlCashFlowByExpiryHistogram.SetGridLineColor<Grid>(ctlGreeksHistogram.GetMajorGrid<Axis>(HedgeSettingsForm2.GetAxisX<ChartArea>(chartArea, 754, '˻'), 440, 437), ctlStrategiesGrid.GetColor(230, 177), 692, 'ʓ');
             RenameDialog.SetLineDashStyle<Grid>(ctlGreeksHistogram.GetMajorGrid<Axis>(HedgeSettingsForm2.GetAxisX<ChartArea>(chartArea, 736, '˩'), 560, 573), ChartDashStyle.Dot, 694, 682);
@@ -798,8 +798,8 @@ namespace PortfolioCharts
             HistoryChartForm.SetTitleColor<Axis>(HedgeSettingsForm2.GetAxisX<ChartArea>(chartArea, 739, '˪'), PortfolioColorPanel.PickColor('Þ', 'º'), 458, 400);
 
             ResourceImport.SetAxisMarginVisible<Axis>(PortfolioLine.GetAxisY<ChartArea>(chartArea, 1017, 941), false, 659, 656);
-            PortfolioChartControl2.SetLabelFont<Font, LabelStyle>(ChartSettings.GetLabelStyle<Axis>(PortfolioLine.GetAxisY<ChartArea>(chartArea, 1022, 938), 'ʛ', 'ʼ'), new Font(FontFactory.GetFontName(13, 141280520, 8), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0), 619, 519);
-            Simulation.SetLabelForeColor<LabelStyle>(ChartSettings.GetLabelStyle<Axis>(PortfolioLine.GetAxisY<ChartArea>(chartArea, 952, 1004), '̬', '̋'), PortfolioColorPanel.PickColor('Π', 'τ'), 629, 591);
+            PortfolioChartControl2.SetLabelFont<Font, LabelStyle>(OptionPanelState.GetLabelStyle<Axis>(PortfolioLine.GetAxisY<ChartArea>(chartArea, 1022, 938), 'ʛ', 'ʼ'), new Font(FontFactory.GetFontName(13, 141280520, 8), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0), 619, 519);
+            Simulation.SetLabelForeColor<LabelStyle>(OptionPanelState.GetLabelStyle<Axis>(PortfolioLine.GetAxisY<ChartArea>(chartArea, 952, 1004), '̬', '̋'), PortfolioColorPanel.PickColor('Π', 'τ'), 629, 591);
             CashFlowSettingsControl.SetAxisLineColor<Axis>(PortfolioLine.GetAxisY<ChartArea>(chartArea, 8, 92), PortfolioColorPanel.PickColor('\u00A0', 'Ä'), 854, 814);
             ctlCashFlowByExpiryHistogram.SetGridLineColor<Grid>(ctlGreeksHistogram.GetMajorGrid<Axis>(PortfolioLine.GetAxisY<ChartArea>(chartArea, 240, 164), 139, 134), ctlStrategiesGrid.GetColor(46, 121), 568, 'ȟ');
             RenameDialog.SetLineDashStyle<Grid>(ctlGreeksHistogram.GetMajorGrid<Axis>(PortfolioLine.GetAxisY<ChartArea>(chartArea, 922, 974), 901, 904), ChartDashStyle.Dot, 712, 724);
@@ -809,8 +809,8 @@ namespace PortfolioCharts
 
             ResourceImport.SetAxisMarginVisible<Axis>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 981, 998), false, 485, 486);
             StrategyHedgeForm.SetStartFromZero<Axis>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 970, 1017), false, 875, 782);
-            PortfolioChartControl2.SetLabelFont<Font, LabelStyle>(ChartSettings.GetLabelStyle<Axis>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 652, 703), 'Ņ', 'Ţ'), new Font(FontFactory.GetFontName(3, 141280515, 3), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0), 100, 8);
-            Simulation.SetLabelForeColor<LabelStyle>(ChartSettings.GetLabelStyle<Axis>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 653, 702), 'Ə', 'ƨ'), PortfolioColorPanel.PickColor('͔', '̰'), 842, 880);
+            PortfolioChartControl2.SetLabelFont<Font, LabelStyle>(OptionPanelState.GetLabelStyle<Axis>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 652, 703), 'Ņ', 'Ţ'), new Font(FontFactory.GetFontName(3, 141280515, 3), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0), 100, 8);
+            Simulation.SetLabelForeColor<LabelStyle>(OptionPanelState.GetLabelStyle<Axis>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 653, 702), 'Ə', 'ƨ'), PortfolioColorPanel.PickColor('͔', '̰'), 842, 880);
             CashFlowSettingsControl.SetAxisLineColor<Axis>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 692, 647), PortfolioColorPanel.PickColor('϶', 'Β'), 532, 620);
             ctlCashFlowByExpiryHistogram.SetGridLineColor<Grid>(ctlGreeksHistogram.GetMajorGrid<Axis>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 621, 606), 347, 342), ctlStrategiesGrid.GetColor(21, 66), 165, '\u0082');
             RenameDialog.SetLineDashStyle<Grid>(ctlGreeksHistogram.GetMajorGrid<Axis>(RenameDialog.GetAxisY2<ChartArea>(chartArea, 572, 527), 695, 698), ChartDashStyle.Dot, 343, 331);

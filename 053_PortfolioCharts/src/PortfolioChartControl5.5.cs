@@ -54,15 +54,15 @@ namespace PortfolioCharts
                     // Each axis call indexes ChartAreas[0], so the chart must have at least one
                     // chart area or this throws.
                     CashFlowSettingsControl.SetAxisLineColor(HedgeSettingsForm2.GetAxisX(QuickAlertsPanel.GetChartAreas(chart, 681, 'ʌ')[0], 159, '\u0096'), ctlSimulationSummary.GetFontColor(historyDataSettings, 75, 87), 914, 1002);
-                    Simulation.SetLabelForeColor(ChartSettings.GetLabelStyle(HedgeSettingsForm2.GetAxisX(QuickAlertsPanel.GetChartAreas(chart, 179, '\u0096')[0], 959, 'ζ'), '˺', '˝'), ctlSimulationSummary.GetFontColor(historyDataSettings, 177, 173), 973, 1015);
+                    Simulation.SetLabelForeColor(OptionPanelState.GetLabelStyle(HedgeSettingsForm2.GetAxisX(QuickAlertsPanel.GetChartAreas(chart, 179, '\u0096')[0], 959, 'ζ'), '˺', '˝'), ctlSimulationSummary.GetFontColor(historyDataSettings, 177, 173), 973, 1015);
                     ctlCashFlowByExpiryHistogram.SetGridLineColor(CtlAnalysis.GetMajorTickMark(HedgeSettingsForm2.GetAxisX(QuickAlertsPanel.GetChartAreas(chart, 882, '͗')[0], 415, 'Ɩ'), '\u007F', 111), ctlSimulationSummary.GetFontColor(historyDataSettings, 646, 666), 938, '\u038D');
 
                     CashFlowSettingsControl.SetAxisLineColor(PortfolioLine.GetAxisY(QuickAlertsPanel.GetChartAreas(chart, 213, 'ð')[0], 277, 321), ctlSimulationSummary.GetFontColor(historyDataSettings, 515, 543), 234, 146);
-                    Simulation.SetLabelForeColor(ChartSettings.GetLabelStyle(PortfolioLine.GetAxisY(QuickAlertsPanel.GetChartAreas(chart, 261, 'Ġ')[0], 226, 182), 'Ϙ', 'Ͽ'), ctlSimulationSummary.GetFontColor(historyDataSettings, 341, 329), 308, 270);
+                    Simulation.SetLabelForeColor(OptionPanelState.GetLabelStyle(PortfolioLine.GetAxisY(QuickAlertsPanel.GetChartAreas(chart, 261, 'Ġ')[0], 226, 182), 'Ϙ', 'Ͽ'), ctlSimulationSummary.GetFontColor(historyDataSettings, 341, 329), 308, 270);
                     ctlCashFlowByExpiryHistogram.SetGridLineColor(CtlAnalysis.GetMajorTickMark(PortfolioLine.GetAxisY(QuickAlertsPanel.GetChartAreas(chart, 572, 'ș')[0], 466, 390), 'ɡ', 625), ctlSimulationSummary.GetFontColor(historyDataSettings, 504, 484), 513, 'Ȧ');
 
                     CashFlowSettingsControl.SetAxisLineColor(RenameDialog.GetAxisY2(QuickAlertsPanel.GetChartAreas(chart, 684, 'ʉ')[0], 110, 93), ctlSimulationSummary.GetFontColor(historyDataSettings, 491, 503), 583, 575);
-                    ChartSettings.GetLabelStyle(RenameDialog.GetAxisY2(QuickAlertsPanel.GetChartAreas(chart, 469, 'ǰ')[0], 450, 497), 'Ì', 'ë').ForeColor = historyDataSettings.ForegroundColor;
+                    OptionPanelState.GetLabelStyle(RenameDialog.GetAxisY2(QuickAlertsPanel.GetChartAreas(chart, 469, 'ǰ')[0], 450, 497), 'Ì', 'ë').ForeColor = historyDataSettings.ForegroundColor;
 
                     chart.ChartAreas[0].AxisY2.MajorTickMark.LineColor = historyDataSettings.ForegroundColor;
                     chart.ChartAreas[0].AxisX.MajorGrid.LineColor = historyDataSettings.GridColor;

@@ -176,7 +176,7 @@ namespace PortfolioCharts
 
             public void ApplyFont()
             {
-                ChartSettings.ApplyPanelFont<GridPanel, Font>(this, layout.LabelFont, '˼', 'ʑ');
+                OptionPanelState.ApplyPanelFont<GridPanel, Font>(this, layout.LabelFont, '˼', 'ʑ');
             }
 
             /// <summary>

@@ -81,7 +81,7 @@ namespace PortfolioCharts
 
             // If the user cancels the dialog or enters a blank name, nothing is loaded and no
             // error is shown.
-            string filename = ChartSettings.ShowOpenDialog<string, string, string>(
+            string filename = OptionPanelState.ShowOpenDialog<string, string, string>(
                 LabelStyleSetter.GetString(424913733, 2L, 8),
                 Global.layoutFolder,
                 PortfolioChartControl2.DecodeText(4, 975719439, null),

@@ -4,8 +4,6 @@ namespace PortfolioCharts
 {
 	internal sealed partial class PortfolioHistoryControl : IxroLio.UI.AbstractPartControl
 	{
-		private global::System.Drawing.Color accentColor;
-
 		private global::System.Windows.Forms.Control hostControl;
 
 		private global::System.Windows.Forms.Label statusLabel;

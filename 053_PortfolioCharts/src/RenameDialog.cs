@@ -126,13 +126,13 @@ namespace PortfolioCharts
             ExecutionHelper.SetCanvasColor(layout.Panel, Color.Empty, 'ŷ', 291);
             PortfolioChartControl5.SetColorSchemeStyle(layout.Panel, eDotNetBarStyle.StyleManagerControlled, 'ͮ', 'ͅ');
             HistoryChartForm.GetControls<Control>(layout.Panel, 42, 46).Add(layout.Table);
-            ChartSettings.ApplyDisabledBackColor(layout.Panel, Color.Empty, 165, 167);
+            OptionPanelState.ApplyDisabledBackColor(layout.Panel, Color.Empty, 165, 167);
             BackgroundHelpers.SetDock<Control>(layout.Panel, DockStyle.Fill, 34, '\u0010');
             HedgeSettingsForm.SetControlLocation<Control>(layout.Panel, new Point(0, 0), 27, 29);
             ControlHelper2.SetName(layout.Panel, PortfolioChartControl2.DecodeText(8, 975719910, null), 'ǔ', 'Ư');
             RenameDialog2.SetControlSize<Control>(layout.Panel, new Size(484, 82), 805, '\u0344');
             BloombergRatesRow.SetAlignment(AxisAccessor.GetStyle(layout.Panel, 632, 548), StringAlignment.Center, 398, 394);
-            PortfolioDashboard.SetColorSchemePart(ChartSettings.GetItemColor(AxisAccessor.GetStyle(layout.Panel, 812, 880), 'R', 'D'), eColorSchemePart.PanelBackground, 376, 362);
+            PortfolioDashboard.SetColorSchemePart(OptionPanelState.GetItemColor(AxisAccessor.GetStyle(layout.Panel, 812, 880), 'R', 'D'), eColorSchemePart.PanelBackground, 376, 362);
             RenameDialog2.SetItemBorder(AxisAccessor.GetStyle(layout.Panel, 311, 363), eBorderType.SingleLine, 346, 315);
             PortfolioDashboard.SetColorSchemePart(AxisAccessor.GetStyleColor(AxisAccessor.GetStyle(layout.Panel, 637, 545), '«', 204), eColorSchemePart.PanelBorder, 957, 943);
             PortfolioDashboard.SetColorSchemePart(AxisAccessor.GetStyleColor(AxisAccessor.GetStyle(layout.Panel, 901, 985), 'ǌ', 420), eColorSchemePart.PanelText, 244, 230);

@@ -136,14 +136,15 @@ namespace PortfolioCharts
             return ret_color;
         }       
 
-        internal static void UnsubscribeDividendPayment<T0, T1>(T1 pd, T0 cbk, short index, int x) where T0 : galdaLio.Portfolio.PortfolioData.OnDividendPaymentDelegate where T1 : galdaLio.Portfolio.PortfolioData
+        internal static void UnsubscribeDividendPayment<T0, T1>(T1 pd, T0 cbk, short index, int x) where T1 : galdaLio.Portfolio.PortfolioData
         {
             // Removing a handler that was never attached leaves the event as it was, so a repeated
             // call does no harm.
             switch ((x ^ index) - 122)
             {
                 case 0:
-                    pd.OnDividendPayment -= cbk;
+                    // The delegate type is sealed, which C# refuses as a constraint (CS0701): the cast stands in for it.
+                    pd.OnDividendPayment -= (galdaLio.Portfolio.PortfolioData.OnDividendPaymentDelegate)(object)cbk;
                     break;
 
                 default:

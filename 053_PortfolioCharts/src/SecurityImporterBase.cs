@@ -19,6 +19,7 @@ using System.Threading.Tasks;
 using galdaLio.Strategies;
 using galdaLio.Underlyings;
 using IxroLio.Portfolio.Resources.Forms;
+using BloombergImport = galdaLio.BloombergImport;
 
 namespace PortfolioCharts
 {
@@ -33,7 +34,7 @@ namespace PortfolioCharts
 			ref StrategyContext context,
 			string currencyRow,
 			string underlyingRow,
-			ref ChartSettings line,
+			ref OptionPanelState line,
 			object securityType,
 			ref NotionalMode notionalMode,
 			FXPremiumConvention? premiumConvention,
@@ -45,34 +46,34 @@ namespace PortfolioCharts
 			ref StrategyContext context,
 			ref Underlying underlying,
 			string currencyRow,
-			ref ChartSettings line,
+			ref OptionPanelState line,
 			NotionalMode notionalMode,
 			bool forceUnderlyingNotional,
 			BloombergImport.DbBloombergData bloombergData);
 
-		public abstract Security CreateCash(ref Underlying underlying, ref ChartSettings line);
+		public abstract Security CreateCash(ref Underlying underlying, ref OptionPanelState line);
 
-		public abstract Security CreateOptionWithStrike(ref Underlying underlying, ref ChartSettings line, double strike);
+		public abstract Security CreateOptionWithStrike(ref Underlying underlying, ref OptionPanelState line, double strike);
 
-		public abstract Security CreateSwap(ref Underlying underlying, ref ChartSettings line);
+		public abstract Security CreateSwap(ref Underlying underlying, ref OptionPanelState line);
 
-		public abstract Security CreateFuture(ref Underlying underlying, ref ChartSettings line);
+		public abstract Security CreateFuture(ref Underlying underlying, ref OptionPanelState line);
 
-		public abstract Security CreateNdf(ref Underlying underlying, ref ChartSettings line);
+		public abstract Security CreateNdf(ref Underlying underlying, ref OptionPanelState line);
 
-		public abstract Security CreateOption(ref Underlying underlying, ref ChartSettings line);
+		public abstract Security CreateOption(ref Underlying underlying, ref OptionPanelState line);
 
-		public abstract Security CreateBond(ref Underlying underlying, ref ChartSettings line);
+		public abstract Security CreateBond(ref Underlying underlying, ref OptionPanelState line);
 
-		public abstract Security CreateDeposit(ref Underlying underlying, ref ChartSettings line);
+		public abstract Security CreateDeposit(ref Underlying underlying, ref OptionPanelState line);
 
-		public abstract Security CreateSecurity(ref Underlying underlying, ref ChartSettings line, bool flag);
+		public abstract Security CreateSecurity(ref Underlying underlying, ref OptionPanelState line, bool flag);
 
-		public abstract Security BuildPosition(ref StrategyContext context, ref Underlying underlying, ref ChartSettings line);
+		public abstract Security BuildPosition(ref StrategyContext context, ref Underlying underlying, ref OptionPanelState line);
 
-		public abstract Security BuildHedgePosition(ref StrategyContext context, ref Underlying underlying, ref ChartSettings line);
+		public abstract Security BuildHedgePosition(ref StrategyContext context, ref Underlying underlying, ref OptionPanelState line);
 
-		public abstract Security CreateForward(ref Underlying underlying, ref ChartSettings line);
+		public abstract Security CreateForward(ref Underlying underlying, ref OptionPanelState line);
 
 		public abstract bool ContainsTicker(ref HashSet<string> tickers, BloombergImport.DbBloombergData bloombergData);
 
@@ -85,7 +86,7 @@ namespace PortfolioCharts
 		/// returns null for a null line or an empty code, unless the special description case below
 		/// applies first.
 		/// </summary>
-		public static string ExtractTickerCode(ref ChartSettings line, string code, string alternateCode)
+		public static string ExtractTickerCode(ref OptionPanelState line, string code, string alternateCode)
 		{
 			if (line == null)
 			{
@@ -123,7 +124,7 @@ namespace PortfolioCharts
 		/// securityType, or a value that cannot be cast to SecurityType. Stocks, futures,
 		/// currencies and bonds get a fixed per-type string instead.
 		/// </summary>
-		public static string ResolveSecurityCode(ref ChartSettings line, string code, string alternateCode, object securityType)
+		public static string ResolveSecurityCode(ref OptionPanelState line, string code, string alternateCode, object securityType)
 		{
 			string result = ExtractTickerCode(ref line, code, alternateCode);
 			if (securityType == null)
@@ -313,7 +314,7 @@ namespace PortfolioCharts
 		/// DateTime.MinValue, and missing strings empty. It returns null for an empty row or empty
 		/// headers.
 		/// </summary>
-		public static ChartSettings ParseHedgeStrategy(ref string[] fields, ref List<string> headers)
+		public static OptionPanelState ParseHedgeStrategy(ref string[] fields, ref List<string> headers)
 		{
 			if (fields == null || fields.Length < 1)
 			{
@@ -323,7 +324,7 @@ namespace PortfolioCharts
 			{
 				return null;
 			}
-			ChartSettings settings = new ChartSettings();
+			OptionPanelState settings = new OptionPanelState();
 			settings.Description = ParseString(ref fields, ref headers, PortfolioChartControl2.DecodeText(1, 975720243, null), KeyHelpers.Decode(5, 12L, 4, 1133358798));
 			settings.LowerBound = PortfolioAnalysisControl2.ApplyRounding(ParseDouble(ref fields, ref headers, ctlGreeksHistogram.DecodeString(1085296281, null, 2, typeof(PayoffAnalysisControl.DelegateCache)), ChartTextHelper.GetString(15, 141281274, 4), false, double.NaN), 320, 'ŏ');
 			settings.UpperBound = ParseDouble(ref fields, ref headers, ctlCommitmentPieChart.GetString(1864659403, 3, null), LabelStyleSetter.GetString(424912382, 14L, 1), false, double.NaN);
@@ -358,7 +359,7 @@ namespace PortfolioCharts
 			settings.Opacity = ParseDouble(ref fields, ref headers, ChartTextHelper.GetString(9, 141280828, 2), ctlGreeksHistogram.DecodeString(1085296339, null, 8, typeof(ctlStrategiesQuickAlerts)), false, double.NaN);
 
 			string caption = ParseString(ref fields, ref headers, ChartTextHelper.GetString(31, 141281073, 3), PortfolioChartControl2.DecodeText(2, 975719433, null));
-			// Caption is only overwritten when the column has a value, so the ChartSettings
+			// Caption is only overwritten when the column has a value, so the OptionPanelState
 			// default is kept otherwise.
 			if (!string.IsNullOrEmpty(caption))
 			{

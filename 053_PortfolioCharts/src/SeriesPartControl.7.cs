@@ -28,11 +28,6 @@ namespace PortfolioCharts
 		}
 
 
-		/// <summary>
-		/// One value shared by every instance, starting at zero.
-		/// </summary>
-		private static readonly ThreadSafeObject<double> SharedValue;
-
 		private void OnLayoutChanged(object sender, EventArgs e)
 		{
 			// This only sets the flag; resizing happens wherever m_autoSize is read.

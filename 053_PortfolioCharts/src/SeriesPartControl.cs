@@ -80,7 +80,7 @@ namespace PortfolioCharts
 
       [Browsable(false)]
       [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-      public override StrategyContext ActiveContext
+      public override StrategyContext Strategy
       {
          // This control never exposes a strategy context, and assignments are ignored.
          get { return null; }

@@ -15,7 +15,7 @@ using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.UI;
 using System.Windows.Forms.DataVisualization.Charting;
 using galdaLio.Strategies;
-using IxroLio.Portfolio.Resources.Controls.Simulation;
+using static IxroLio.Portfolio.Resources.Controls.Simulation;
 
 namespace PortfolioCharts
 {
@@ -31,7 +31,7 @@ namespace PortfolioCharts
 		
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public override StrategyContext ActiveContext
+		public override StrategyContext Strategy
 		{
 			get { return null; }
 			set { }

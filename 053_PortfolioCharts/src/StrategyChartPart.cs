@@ -67,7 +67,7 @@ namespace PortfolioCharts
 
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		[Browsable(false)]
-		public override galdaLio.Strategies.StrategyContext ActiveStrategy
+		public override galdaLio.Strategies.StrategyContext Strategy
 		{
 			get
 			{

@@ -10,7 +10,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 using DevComponents.DotNetBar;
 using zalneBex;
 using galdaLio.Portfolio;
-using galdaLio.Portfolio.PortfolioData;
+using static galdaLio.Portfolio.PortfolioData;
 using Nevron.Chart;
 using Nevron.Chart.WinForm;
 using Nevron;

@@ -14,7 +14,7 @@ namespace PortfolioCharts
     /// <summary>
     /// A settings control for the value-at-risk parameters of a portfolio.
     /// </summary>
-    internal sealed class VarSettingsControl : UserControl
+    internal sealed partial class VarSettingsControl : UserControl
     {
         /// <summary>
         /// The portfolio and the controls shared with it.

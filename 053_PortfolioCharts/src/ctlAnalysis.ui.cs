@@ -130,7 +130,7 @@ namespace PortfolioCharts
 
 			// The handle is forced into existence here because the next line reads Handle and
 			// stores it in the view model.
-			if (!ChartSettings.IsControlFocusable(this, 'Ĺ', 'Œ'))
+			if (!OptionPanelState.IsControlFocusable(this, 'Ĺ', 'Œ'))
 				CreateHandle();
 			var handleRef = new HandleRef(this, Handle);
 			viewModel.WindowHandle = handleRef;

@@ -263,7 +263,7 @@ namespace PortfolioCharts
                             }
                             else
                             {
-                                Color color = ChartSettings.BlendColorScale(percentage * scale, -100d, 100d, true, SecurityImporterBase.GetSeriesColor(598, 'ɬ'), 255, 'Ñ', 142);
+                                Color color = OptionPanelState.BlendColorScale(percentage * scale, -100d, 100d, true, SecurityImporterBase.GetSeriesColor(598, 'ɬ'), 255, 'Ñ', 142);
                                 // A blended colour equal to this series colour is swapped for the
                                 // canvas colour. This keeps it from matching that colour on the
                                 // slice.

@@ -835,7 +835,7 @@ namespace DevComponents.DotNetBar
 
 namespace DevComponents.DotNetBar.Ribbon
 {
-    public partial class QatCustomizeDialog { public bool EnableGlass { get; set; } }
+    public partial class QatCustomizeDialog { }
 }
 
 namespace DevComponents.DotNetBar

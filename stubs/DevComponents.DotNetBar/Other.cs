@@ -27,13 +27,13 @@ using DevComponents.Instrumentation;
 
 namespace DevComponents.DotNetBar.Ribbon
 {
-    public partial class QatCustomizeDialog : Form { }
+    public partial class QatCustomizeDialog : RibbonForm { }
 }
 
 namespace DevComponents.DotNetBar.ScrollBar
 {
-    public partial class HScrollBarAdv : HScrollBar { public eScrollBarAppearance Appearance { get; set; } }
-    public partial class VScrollBarAdv : VScrollBar { public eScrollBarAppearance Appearance { get; set; } }
+    public partial class HScrollBarAdv : ScrollBarAdv { }
+    public partial class VScrollBarAdv : ScrollBarAdv { }
 }
 
 namespace DevComponents.DotNetBar.MicroCharts

@@ -8,7 +8,7 @@ using DevComponents.DotNetBar.SuperGrid.Style;
 
 namespace DevComponents.DotNetBar
 {
-    public partial class ScrollBarAdv : Control
+    public partial class ScrollBarAdv : System.Windows.Forms.ScrollBar
     {
         public eScrollBarAppearance Appearance { get; set; }
     }

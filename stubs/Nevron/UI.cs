@@ -185,10 +185,11 @@ namespace Nevron.UI.WinForm.Controls
         public NTreeNode() { }
         public NTreeNode(string text) { Text = text; }
         public bool Expanded { get; private set; }
-        public NTreeNodeCollection Nodes { get; } = new NTreeNodeCollection();
+        private NTreeNodeCollection nodes;
+        public NTreeNodeCollection Nodes => nodes ??= new NTreeNodeCollection(this);
         public void Expand() { Expanded = true; }
     }
-    public class NTreeNodeCollection : NCollectionBase, IEnumerable<NTreeNode>
+    public partial class NTreeNodeCollection : NCollectionBase, IEnumerable<NTreeNode>
     {
         public NTreeNode this[int index] => (NTreeNode)List[index];
         public int Add(NTreeNode node) => List.Add(node);

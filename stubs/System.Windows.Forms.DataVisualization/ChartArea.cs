@@ -4,7 +4,7 @@ using System.Drawing;
 
 namespace System.Windows.Forms.DataVisualization.Charting
 {
-	public class ChartArea : ChartNamedElement
+	public partial class ChartArea : ChartNamedElement
 	{
 		public ChartArea()
 		{
@@ -338,6 +338,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		public Color LineColor { get; set; } = Color.Black;
 
 		public ChartDashStyle LineDashStyle { get; set; } = ChartDashStyle.Solid;
+
+		public double IntervalOffset { get; set; }
 	}
 
 	public class TickMark : Grid

@@ -139,7 +139,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 
 		public float Height { get => ToRectangleF().Height; set { manual.Height = value; Auto = false; } }
 
-		internal RectangleF ToRectangleF()
+		public RectangleF ToRectangleF()
 		{
 			return Auto ? rect() : manual;
 		}

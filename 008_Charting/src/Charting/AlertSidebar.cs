@@ -27,7 +27,7 @@ namespace Charting
     /// thread that created the handle; every public or shared entry point checks ownerThreadId and
     /// marshals with Invoke when called from elsewhere.
     /// </summary>
-    internal sealed class AlertSidebar : UserControl
+    internal sealed partial class AlertSidebar : UserControl
     {
         /// <summary>
         /// Every live sidebar registers itself here in the constructor and removes itself in

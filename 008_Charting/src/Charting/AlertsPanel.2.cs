@@ -183,7 +183,7 @@ namespace Charting
             a.m_records = GetChart().GetDataFromChart();
             a.Reset();
             m_alerts.TryAdd(a.AlertName, a);
-            SignalNotifier.SetActive(false);
+            SignalNotifier.SetCheckDontShowAgain(false);
             lbl_NoActiveAlert.Visible = (m_alerts.Count == 0);
 
             // Clearing the last check time lets the evaluation below run at once instead of
@@ -508,7 +508,7 @@ namespace Charting
 
             using (frmAlertProperties f = new frmAlertProperties(alert, false))
             {
-                f.SetAlert(alert, true);
+                f.Edit(alert, true);
                 f.ShowDialog();
                 if (f.result == null)
                     return;
@@ -560,7 +560,7 @@ namespace Charting
 
         private void BtnNew_Click(object sender, EventArgs e)
         {
-            frmEditor.Instance.Initialize();
+            frmEditor.Instance.BringToFront();
             frmEditor.Instance.Show();
 
             frmEditor.Instance.BtnNewAlert_Click(null, null);
@@ -636,7 +636,7 @@ namespace Charting
 
                 foreach (AlertIdentification a in alerts)
                 {
-                    var b = a.Create();
+                    var b = EditorUtils.GenerateAlert(a);
                     // Entries that cannot be created are skipped.
                     if (b == null) continue;
                     ListViewItem i = new ListViewItem(b.AlertName);

@@ -205,7 +205,7 @@ namespace Charting
             }
             else
             {
-                this.state.Colors.AccentColorButton.SelectedColor = c.StockChartX1.get_SeriesColor(beeChart.Resources.frmObjectProperties.ConcatStrings<string, string>(c.GetSymbol(), beeChart.Resources.frmOptimizeParameter.DecodeString(78271921, null, 7, '\r'), 849, 885));
+                this.state.Colors.AccentColorButton.SelectedColor = ColorTranslator.FromOle((int)c.StockChartX1.get_SeriesColor(beeChart.Resources.frmObjectProperties.ConcatStrings<string, string>(c.GetSymbol(), beeChart.Resources.frmOptimizeParameter.DecodeString(78271921, null, 7, '\r'), 849, 885)));
             }
             this.state.Colors.SelectedColorButton.SelectedColor = c.StockChartX1.PanelHeaderColor;
             this.state.Colors.HighlightColorButton.SelectedColor = c.StockChartX1.CandleUpOutlineColor;

@@ -15,7 +15,7 @@ namespace Charting
     /// Shows the option row only when showOption is true, but ShowLegend is always read back from
     /// the check box.
     /// </summary>
-    internal sealed class ChartOptionsPanel : UserControl
+    internal sealed partial class ChartOptionsPanel : UserControl
     {
         public Color LineColor;
         public int Interval;

@@ -15,7 +15,7 @@ using PrinoTec.EasyScript;
 
 namespace Charting
 {
-	internal sealed class ExpertChartPanel : UserControl
+	internal sealed partial class ExpertChartPanel : UserControl
 	{
 		public static List<ExpertChartPanel> OpenPanels = new List<ExpertChartPanel>();
 

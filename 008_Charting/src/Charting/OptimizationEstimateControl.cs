@@ -61,7 +61,7 @@ namespace Charting
             if (this.m_settings == null)
                 return false;
 
-            int inputParams = this.m_strategy.InputCount();
+            int inputParams = this.m_strategy.BlocksForOptimization.Count;
             // Returns false for strategies with one input or none, leaving the labels as they
             // were.
             if (inputParams <= 1)
@@ -73,13 +73,15 @@ namespace Charting
             int tpStart = -1;
             double tpStep = -1;
 
-            // Outside automatic detection both values stay at -1 and are passed through unchanged.
-            if (this.m_settings.QuantityAmountDetectionMode() == QuantityAmountMode.DetectAutomatically)
+            // Outside a fixed quantity both values stay at -1 and are passed through unchanged.
+            // Other versions' names, pointed at this version's members of the same meaning (as 009's twin
+            // OptimizationTimeControl reads them): InputCount() -> BlocksForOptimization.Count (above),
+            // QuantityAmountDetectionMode() -> QuantityAmountMode, DetectAutomatically -> FixedQuantity, GetMinimumPositionSize -> QuantityAmount.
+            if (this.m_settings.QuantityAmountMode == QuantityAmountMode.FixedQuantity)
             {
-                // The start is truncated to an int while the step keeps the fractional minimum
-                // size.
-                tpStart = (int)this.m_settings.GetMinimumPositionSize();
-                tpStep = this.m_settings.GetMinimumPositionSize();
+                // The start is truncated to an int while the step keeps the fractional quantity.
+                tpStart = (int)this.m_settings.QuantityAmount;
+                tpStep = this.m_settings.QuantityAmount;
             }
 
             List<Serie> serieList = new List<Serie>();

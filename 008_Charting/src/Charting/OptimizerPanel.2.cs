@@ -17,7 +17,7 @@ namespace Charting
     /// <summary>
     /// Class used to show parameters of a optimization/strategy/study.
     /// </summary>
-    internal sealed class OptimizerPanel : UserControl
+    internal sealed partial class OptimizerPanel : UserControl
     {
         public OptimizationRunner Optimizer;
 

@@ -43,11 +43,11 @@ namespace Charting
             // Only one strategy may run on the host at a time. If the user does not answer 100,
             // the running strategy is left alone. Otherwise it is marked as stopped before this
             // one starts.
-            if (!ChartExtensions.IsStringEmpty<string>(Chart.chartHost.ChartPanel.GetRunningStrategy(), 828, 890))
+            if (!ChartExtensions.IsStringEmpty<string>(Chart.chartHost.ChartPanel.GetStrategyName(), 828, 890))
             {
                 if (beeChart.Resources.DataManager.ShowTaskDialog<IWin32Window, string, string, string, string, string>(beeChart.Resources.chartStrategy.GetResourceText03(), beeChart.Resources.chartStrategy.GetResourceText01(), new string[] { beeChart.Resources.chartStrategy.GetResourceText04(), beeChart.Resources.chartStrategy.GetResourceText02() }, null, beeChart.Resources.frmEditData.DecodeString(typeof(ChartSettingsPanel2), 1554630098, 4), beeChart.Resources.frmEditData.DecodeString(typeof(ExpertListControl.NotificationClosure), 1554630099, 5), false, beeChart.Resources.frmEditData.DecodeString(typeof(OptimizationRunner.OptimizationWorker), 1554630102, 0), '¡', 239) != 100)
                     return false;
-                Chart.chartHost.ChartPanel.SetStrategyRunning(false);
+                Chart.chartHost.ChartPanel.SetRunning(false);
             }
             // When skipConfirm is true, the user is not asked about replacing the current
             // strategy.
@@ -161,14 +161,14 @@ namespace Charting
             }
             chartHost.Trades = trades;
             // The argument passed is true only when a strategy name is set.
-            RunBacktest(!ChartExtensions.IsStringEmpty<string>(strategyName.Value, 438, 496));
+            CanRun(!ChartExtensions.IsStringEmpty<string>(strategyName.Value, 438, 496));
             TradeParams.SetDontShowAgain<frmSignalNotification>(notificationForm, false, 1018, 'ϩ');
             int quantity = -1;
             double amount = -1.0;
             // In Contract mode QuantityAmount is cast to an int quantity and amount stays -1. In
             // the other mode quantity stays -1 and amount takes the value. A value of -1 marks the
             // unused one.
-            if (ProgressPanel2.GetQuantityMode<StrategySettings>(settings, 845, 792) == QuantityAmountMode.Contract)
+            if (ProgressPanel2.GetQuantityMode<StrategySettings>(settings, 845, 792) == QuantityAmountMode.FixedQuantity)
                 quantity = (int) settings.QuantityAmount;
             else amount = settings.QuantityAmount;
             strategyStatus = new PrinoTec.EasyScript.StrategyStatus(chartHost.BuyScript, entrySignal, exitSignal, chartHost.CoverScript, Chart.Source, settings, beeUserFunctionManager.UserFunctionManager.Instance);

@@ -29,7 +29,7 @@ namespace Charting
         {
             var context = new ChartContext();
             context.Chart = target;
-            context.Handler = this;
+            context.Owner = this;
 
             var prefix = string.Format(IndexRangeEventArgs.ResolveString(30, 7, 1836971104, 14L), signalName);
 
@@ -118,7 +118,7 @@ namespace Charting
             if (recordIndex < 0)
                 recordIndex = barSeries.Count - 1;
 
-            var bar = barSeries.GetByRecord(recordIndex);
+            var bar = barSeries.GetItem(recordIndex);
             // The position is resynced from the portfolio before each signal, and previousPosition
             // keeps that value for the crossing checks below.
             netPosition.Value = strategyStatus.PortfolioQty;
@@ -381,7 +381,7 @@ namespace Charting
             // used so the symbol can still be placed.
             if (!target.Source.IsValidPrice(markerPrice))
             {
-                if (barSeries.GetLastItem(context.IsSignalBar) is BarInterface lastBar)
+                if (barSeries.GetLastItem(context.IsValidBar) is BarInterface lastBar)
                     markerPrice = lastBar.Close;
             }
 
@@ -457,7 +457,7 @@ namespace Charting
                         }
                     }
 
-                    var del = new frmSignalNotification.NotificationDelegate(notificationForm.Strategy);
+                    var del = new Action<string, string>(notificationForm.Strategy);
                     // The notification form is called through BeginInvoke so it runs on the
                     // chart's UI thread.
                     Chart?.BeginInvoke(del, Chart.Title, label);
@@ -471,7 +471,7 @@ namespace Charting
 
             // The context is sent on a worker thread so this handler does not wait for it. This
             // step is skipped on every early return above.
-            Task.Run(new Action(context.SendSignal));
+            Task.Run(new Action(context.Refresh));
         }
 
         #endregion

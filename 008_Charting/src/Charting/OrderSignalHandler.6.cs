@@ -29,14 +29,14 @@ namespace Charting
             {
                 lock (this)
                 {
-                    args.FunctionName = parsedTickMap[2];
+                    args.Name = parsedTickMap[2];
                     // Runs before the bar check and inside the lock, so the signal name is
                     // recorded even when the bar check then returns early.
-                    args.SignalChanged = chartHost.LastSignal.TestAndSet(new Func<string, bool>(args.IsNewSignal), new Func<string, string>(args.GetSignal));
+                    args.Force = chartHost.LastSignal.TestAndSet(new Func<string, bool>(args.Matches), new Func<string, string>(args.GetName));
 
                     // A false result from the bar-time test ends the call before any processing,
                     // so a repeat within the same bar changes nothing beyond the recorded signal.
-                    if (!chartHost.LastBarTime.TestAndSet(new Func<DateTime, bool>(args.IsNewBar), Callbacks.DateTransform ?? (Callbacks.DateTransform = new Func<DateTime, DateTime>(Callbacks.Instance.Adjust))))
+                    if (!chartHost.LastBarTime.TestAndSet(new Func<DateTime, bool>(args.IsDue), Callbacks.DateTransform ?? (Callbacks.DateTransform = new Func<DateTime, DateTime>(Callbacks.Instance.Adjust))))
                     {
                         return;
                     }

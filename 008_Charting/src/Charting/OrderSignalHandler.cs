@@ -263,7 +263,7 @@ namespace Charting
             zalneBex.Logger.Main.Info(logMessage);
 
             Chart.RaiseRefreshed();
-            ((DevComponents.DotNetBar.BaseItem)Chart.chartHost.ႳႷ).Text = beeChart.Resources.chartStrategy.GetResourceText41();
+            ((DevComponents.DotNetBar.BaseItem)Chart.chartHost.GridTab).Text = beeChart.Resources.chartStrategy.GetResourceText41();
         }
 
         private void CaptureClosePrice(string c, string e, string p, string x, int y, double @as)

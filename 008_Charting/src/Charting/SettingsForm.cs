@@ -12,7 +12,7 @@ using DevComponents.DotNetBar.SuperGrid;
 
 namespace Charting
 {
-	internal sealed class SettingsForm : RibbonForm
+	internal sealed partial class SettingsForm : RibbonForm
 	{
 		[System.Security.SecuritySafeCritical]
 		static SettingsForm()

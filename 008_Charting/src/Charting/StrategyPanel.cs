@@ -258,7 +258,7 @@ namespace Charting
 #region Trade
         public bool TrySave(bool showMessages = true)
         {
-            bool r = Engine.RunBacktest(showMessages);
+            bool r = Engine.CanRun(showMessages);
             if (r)
                 SetEditable(true);
             return r;

@@ -15,7 +15,7 @@ internal sealed class TradeParams
 
 	public List<string> Notes = new List<string>();
 
-	public jallaLix.ExpertAdvisor.BuyOrSell Side = jallaLix.ExpertAdvisor.BuyOrSell.Select;
+	public jallaLix.ExpertAdvisor.BuyOrSell Side = jallaLix.ExpertAdvisor.BuyOrSell.None;
 
 	internal static double ComputeCommission<T>(T settings, double entryValue, double exitValue, double quantity, double whatif_InvestedCapital, short key1, char key2) where T : calneVo.StrategySettings
 	{

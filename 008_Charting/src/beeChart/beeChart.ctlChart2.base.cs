@@ -50,7 +50,7 @@ namespace beeChart
                 chart.ShowOrdersAccount = ShowTradingAccount;
 
                 chart.PriceStyle = (PriceStyle)StockChartX1.PriceStyle;
-                chart.SeriesType = StockChartX1.get_SeriesType(items.VisibleItem.Key);
+                chart.SeriesType = StockChartX1.get_SeriesType(GetSymbol());
 
                 chart.PriceStyleParameter1 = StockChartX1.get_PriceStyleParameter(1);
                 chart.PriceStyleParameter2 = StockChartX1.get_PriceStyleParameter(2);
@@ -80,10 +80,10 @@ namespace beeChart
                 chart.GradientTopColor = StockChartX1.GradientTopColor.ToColor();
                 chart.GradientBottomColor = StockChartX1.GradientBottomColor.ToColor();
 
-                chart.ShadowColor = StockChartX1.get_ShadowColor(items.VisibleItem.Key).ToColor();
+                chart.ShadowColor = StockChartX1.get_ShadowColor(GetSymbol()).ToColor();
                 chart.SeparatorColor = StockChartX1.SeparatorColor.ToColor();
 
-                chart.VolumeColor = StockChartX1.get_VolumeColor(items.VisibleItem.Key).ToColor();
+                chart.VolumeColor = StockChartX1.get_VolumeColor(GetSymbol()).ToColor();
 
                 chart.ChartFont = new ChartFont()
                 {
@@ -318,7 +318,7 @@ namespace beeChart
                     ((ChartBacktestSettings)chart.StrategySettings).Settings = new StrategySettings(chartHost.OptionsPanel.Engine.settings);
                 }
                 chart.StrategySettings.Orders = chartHost.OptionsPanel.Engine.GetOrders();
-                chart.StrategySettings.RealMarket = chartHost.OptionsPanel.Engine.RealMarket;
+                chart.StrategySettings.RealMarket = chartHost.OptionsPanel.Engine.IsDeferred;
 
                 // The data source is told where the first bar starts, but only when a strategy is
                 // named and there is at least one bar, since bar 0 would not exist otherwise.

@@ -82,7 +82,7 @@ namespace beeChart
             lastMouseLocation.X = 0;
             lastMouseLocation.Y = 0;
 
-            OrderSignalHandler.AttachSettingsHandler(chartHost.BookView, new FrmBaseDOM.OnSettingsChangedDelegate(RefreshPositions), 539, 594);
+            OrderSignalHandler.AttachSettingsHandler(chartHost.BookView, new Action<object>(RefreshPositions), 539, 594);
             chartHost.BookView.OnOpenOrderManager += new EventHandler<EventArgs>(OnOptimizationEstimateChanged);
 
             // Keeps a value assigned before this call and only builds the default path when none

@@ -413,10 +413,10 @@ namespace beeChart
                     this.StockChartX1.Update();
                 }
 
-                // The managers are updated after the chart itself is rebuilt, and before the
-                // control is made visible again.
-                this.chartHost.StrategyManager.ApplyTemplate(Template);
-                this.chartHost.OrderManager.ApplyTemplate(Template);
+                // The strategy and optimizer panels take the template after the chart itself is
+                // rebuilt, and before the control is made visible again.
+                this.chartHost.OptionsPanel.LoadTemplate(Template);
+                this.chartHost.ChartPanel.ApplyTemplate(Template);
 
                 if (ForceRedraw)
                     this.Visible = true;

@@ -259,7 +259,7 @@ namespace beeChart
 			}
 			using (ControllerSelectionForm form = new ControllerSelectionForm())
 			{
-				if (form.ListItemCount() < 1)
+				if (form.ItemCount < 1)
 				{
 					ProgressPanel.ShowTaskDialog<string, IWin32Window, string>(beeChart.Resources.ctlChart.LocalizedText70(), beeChart.Resources.ctlChart.LocalizedText69(), true, null, 250, 153);
 					return string.Empty;

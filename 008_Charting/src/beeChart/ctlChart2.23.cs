@@ -186,10 +186,10 @@ namespace beeChart
 
                         beeOptimizationDialogManager.ResolveItemFlag<string, AxStockChartX>(StockChartX1, ProgressPanel.GetOrderGuid<RealMarketOrder>(action.Submission.Order, 349, 'Š').ToString(), 319, 278);
 
-                        // With a symbol in the order panel, the fill is applied on the UI thread
-                        // through ApplyFill; with none, the fill is recorded as a manual trade and
-                        // drawn on the chart directly.
-                        if (!ChartExtensions.IsStringEmpty<string>(chartHost.OrderPanel.GetSymbol(), 584, 526))
+                        // With a strategy named in the strategy panel, the fill is applied on the UI
+                        // thread through ApplyFill; with none, the fill is recorded as a manual trade
+                        // and drawn on the chart directly.
+                        if (!ChartExtensions.IsStringEmpty<string>(chartHost.OptionsPanel.GetSymbolText(), 584, 526))
                         {
                             base.Invoke(new MethodInvoker(action.Submission.ApplyFill));
                         }
@@ -310,16 +310,16 @@ namespace beeChart
                                 order.Dispose();
                         }
 
-                        // Without a symbol in the order panel the user is told through
-                        // MessageRaised; otherwise the order is taken off the panel instead.
-                        if (ChartExtensions.IsStringEmpty<string>(chartHost.OrderPanel.GetSymbol(), 945, 1015))
+                        // Without a strategy named in the strategy panel the user is told through
+                        // MessageRaised; otherwise the order is taken off the strategy instead.
+                        if (ChartExtensions.IsStringEmpty<string>(chartHost.OptionsPanel.GetSymbolText(), 945, 1015))
                         {
                             EventHandler<string> handler = MessageRaised;
                             if (handler != null)
                                 handler(this, beeChart.Resources.ctlChart.LocalizedText50());
                         }
                         else
-                            chartHost.OrderPanel.RemoveOrder(ProgressPanel.GetOrderGuid<RealMarketOrder>(context.Order, 707, '˾'));
+                            chartHost.OptionsPanel.RemovePosition(ProgressPanel.GetOrderGuid<RealMarketOrder>(context.Order, 707, '˾'));
 
                         MainTabsControl.LogInfo<object, object, string, Logger>(beeChart.Resources.ctlSidebarBacktest.ResolveLogger(36, '('), beeChart.Resources.ctlChart.LocalizedText49(), ProgressPanel.GetOrderGuid<RealMarketOrder>(context.Order, 291, 'Ğ').ToString(), beeChart.Resources.frmStrategySettings.ResolveChartName<IChartSource>(backtest.ChartSource, false, 541, 591), 169, 153);
                         return;

@@ -380,7 +380,7 @@ namespace beeChart
                 }
                 // Any missing link in the chain from chartHost to Backtest ends the check here,
                 // before the strategy fields below are read.
-                if (Owner.chartHost == null || Owner.chartHost.Strategy == null || Owner.chartHost.OptionsPanel.Engine.Backtest == null)
+                if (Owner.chartHost == null || Owner.chartHost.OptionsPanel == null || Owner.chartHost.OptionsPanel.Engine.Backtest == null)
                 {
                     return;
                 }
@@ -390,7 +390,7 @@ namespace beeChart
             }
         }
 
-        private sealed class DrawClosure
+        internal sealed class DrawClosure
         {
             public ctlChart2 Owner;
             public SymbolSelection Symbol;

@@ -34,33 +34,34 @@ namespace miraFen
     public partial class ctlChart : UserControl
     {
         private string chartTitle;
-        private readonly ConcurrentQueue<Tuple<Guid, DataFeed.BarSerie>> barSeriesQueue;
-        private readonly ConcurrentQueue<Tuple<ChartTemplate, int, bool>> templateQueue;
-        private readonly ConcurrentQueue<Tuple<DataFeed.IDataFeed, DataFeed.RealMarketOrder>> feedOrderQueue;
-        private readonly ThreadSafeObject<Tuple<double, double, double>> PriceBounds;
+        // The fields' initial values (the constructor's field initializers) are not in the source: each holds an empty container.
+        private readonly ConcurrentQueue<Tuple<Guid, DataFeed.BarSerie>> barSeriesQueue = new ConcurrentQueue<Tuple<Guid, DataFeed.BarSerie>>();
+        private readonly ConcurrentQueue<Tuple<ChartTemplate, int, bool>> templateQueue = new ConcurrentQueue<Tuple<ChartTemplate, int, bool>>();
+        private readonly ConcurrentQueue<Tuple<DataFeed.IDataFeed, DataFeed.RealMarketOrder>> feedOrderQueue = new ConcurrentQueue<Tuple<DataFeed.IDataFeed, DataFeed.RealMarketOrder>>();
+        private readonly ThreadSafeObject<Tuple<double, double, double>> PriceBounds = new ThreadSafeObject<Tuple<double, double, double>>(null);
         private static readonly bool debugMode;
         private bool isInitialized2;
-        private ConcurrentDictionary<Guid, TChartIndicator> indicatorsById;
+        private ConcurrentDictionary<Guid, TChartIndicator> indicatorsById = new ConcurrentDictionary<Guid, TChartIndicator>();
         private int barIndex;
         private int RefreshInterval;
         private DataFeed.ChartSelection currentSelection;
-        private readonly ThreadSafeObject<DataFeed.OpenPosition> openPosition;
+        private readonly ThreadSafeObject<DataFeed.OpenPosition> openPosition = new ThreadSafeObject<DataFeed.OpenPosition>(null);
         private ConcurrentQueue<DataFeed.Tick> tickQueue;
         private bool isRefreshing;
         private int editIndex;
         private string ActiveChartTitle;
         private int pendingCount;
-        private readonly ChartTrailingStop trailingStop;
+        private readonly ChartTrailingStop trailingStop = new ChartTrailingStop();
         private ObjectSettings activeDrawingObject;
         private bool isBusy;
-        private readonly ConcurrentQueue<PendingAction2> pendingActions;
+        private readonly ConcurrentQueue<PendingAction2> pendingActions = new ConcurrentQueue<PendingAction2>();
         private long lastUpdateTicks;
         private int retryCount;
         private Timer refreshTimer;
         private Timer refreshTimer2;
-        private readonly ConcurrentDictionary<DataFeed.PeriodicityPair, List<PanelData>> panelsByPeriodicity;
-        public readonly ThreadSafeBool LoadingData;
-        public readonly ThreadSafeBool Closing;
+        private readonly ConcurrentDictionary<DataFeed.PeriodicityPair, List<PanelData>> panelsByPeriodicity = new ConcurrentDictionary<DataFeed.PeriodicityPair, List<PanelData>>();
+        public readonly ThreadSafeBool LoadingData = new ThreadSafeBool(false);
+        public readonly ThreadSafeBool Closing = new ThreadSafeBool(false);
         public bool RealTimeUpdates;
         public bool TweetTrades;
         private int retryCount2;

@@ -20,7 +20,7 @@ using DevComponents.DotNetBar;
 namespace beeChart
 {
   [Serializable]
-  public class ChartTemplate
+  public partial class ChartTemplate
   {
     private readonly ThreadSafeObject<ChartSelection> m_selection = new ThreadSafeObject<ChartSelection>((ChartSelection) null);
     private readonly ThreadSafeObject<SymbolSelection> m_ordersSymbol = new ThreadSafeObject<SymbolSelection>((SymbolSelection) null);

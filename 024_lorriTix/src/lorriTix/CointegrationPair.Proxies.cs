@@ -122,7 +122,7 @@ namespace lorriTix.Resources.Classes
             return series.Count > 0 ? series.GetItem(series.Count - 1) : null;
         }
 
-        internal static string GetPeriodicityName(DataFeed.Periodicity periodicity, int interval, int key1, int key2)
+        internal static string GetPeriodicityName(DataFeed.Periodicity periodicity, int interval, int key1 = 0, int key2 = 0)
         {
             return DataFeed.ChartSelection.GetPeriodicityTitle(periodicity, interval);
         }

@@ -19,7 +19,7 @@ namespace lorriTix
 	/// Fields are public and unchecked, so nothing keeps the MACD short cycle below the long cycle
 	/// or any period above zero.
 	/// </summary>
-	public class CointegrationParams
+	public partial class CointegrationParams
 	{
 		public int paramScorePeriods = 200;
 		public int paramStatisticsPeriods = 250;

@@ -218,7 +218,7 @@ namespace lorriTix
             }
             catch (Exception e)
             {
-                zalneBex.Logger.GetLogger(lorriTix.databaseManager.logFileCreator.CreateLogFile(), null).Error(e);
+                zalneBex.Logger.Overspread.Error(e);
 
                 string message = (string)frmSpreadGridView.GetExceptionMessage(e, -1);
                 message = message.Replace(typeof(SpreadViewTemplate).ToString(), Resources.Classes.Filters.DecodeString(3, 'Ê', 1780461329, 12));
@@ -339,7 +339,7 @@ namespace lorriTix
             }
             catch (Exception e)
             {
-                zalneBex.Logger.GetLogger(lorriTix.databaseManager.logFileCreator.CreateLogFile(), null).Error(e);
+                zalneBex.Logger.Overspread.Error(e);
                 ospdata = null;
             }
 

@@ -13,7 +13,7 @@ using DevComponents.DotNetBar;
 
 namespace lorriTix
 {
-    public class QQResult
+    public partial class QQResult
     {
         public double[] theoretical;
         public double[] samples;

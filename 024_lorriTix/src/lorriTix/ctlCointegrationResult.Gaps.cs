@@ -1,4 +1,5 @@
 // Members of ctlCointegrationResult that its pieces and subclasses name and that no file holds (M14): written from their callers.
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Threading;
 using System.Windows.Forms;
@@ -54,6 +55,20 @@ namespace lorriTix
 		{
 			ForcedPairContext context = new ForcedPairContext { Owner = this, FirstSelection = cs0, SecondSelection = cs1, FirstValue = weight0, SecondValue = weight1 };
 			Thread thread = new Thread(context.Run);
+			lock (m_calculationThreads)
+			{
+				m_calculationThreads.Add(thread);
+			}
+			thread.Start();
+		}
+
+		// Called by CreateNewInstance (CtlCointegrationResult_it.cs) on a new scanner; its thread context CalculateState
+		// (ctlCointegrationResult.20.cs) pins the body as CalculateForcedPair's: the scan runs on a registered worker thread,
+		// which CalculateThread deregisters when it ends.
+		public void Calculate(List<ChartSelection> symbols, OverspreadScannerData data, bool forceRecalculation)
+		{
+			CalculateState state = new CalculateState { Owner = this, Selections = symbols, OverspreadData = data, ForceRecalculation = forceRecalculation };
+			Thread thread = new Thread(state.Run);
 			lock (m_calculationThreads)
 			{
 				m_calculationThreads.Add(thread);

@@ -28,7 +28,7 @@ namespace lorriTix
 
     public partial class frmSpreadGridView
     {
-        internal static string GetExceptionMessage<T0>(T0 exception, int level, char key1, int key2) where T0 : System.Exception
+        internal static string GetExceptionMessage<T0>(T0 exception, int level, char key1 = '\0', int key2 = 0) where T0 : System.Exception
         {
             return calneVo.Extensions.ExtendedMessage(exception, level);
         }
@@ -138,7 +138,7 @@ namespace lorriTix.Resources.Controls
 namespace lorriTix
 {
     // A proxy class no file holds: the scan's every-tenth-pair repaint (ctlCointegrationResult.20.cs, ctlCointegrationMonitor.8.cs) names it.
-    internal static class AssetActionsDialog
+    internal static partial class AssetActionsDialog
     {
         internal static void InvalidateControl<T0>(T0 control, int key1, int key2) where T0 : System.Windows.Forms.Control
         {

@@ -14,8 +14,10 @@ namespace galdaLio.Options
         public bool IsRemoved { get; set; }
 
         public virtual bool ThresholdActive => lastThresholdValue;
-        public virtual int ThresholdON => NumTimesThresholdON;
-        public virtual int ThresholdOFF => NumTimesThresholdOFF;
+        // The hedging thresholds: the SQL export writes them as doubles and 050's hedging grids set them (not the
+        // NumTimesThreshold counters).
+        public virtual double ThresholdON { get; set; }
+        public virtual double ThresholdOFF { get; set; }
         public virtual double BreakEvenPoint => m_calculator != null ? m_calculator.BreakEvenPoint : double.NaN;
         public virtual double TimeValueStrikeRatio => GetTimeValueStrikeRatio(TimeValue);
 

@@ -10,6 +10,12 @@ namespace galdaLio.Strategies
         AUTO_PLACE_PAPERTRADING,
         AUTO_PLACE_REALMARKET_MANUAL,
         AUTO_PLACE_REALMARKET_AUTOMATIC,
-        AUTO_PLACE_REALMARKET_AUTOMATIC_NO_CONFIRM
+        AUTO_PLACE_REALMARKET_AUTOMATIC_NO_CONFIRM,
+        // Another version's modes that 050's HedgeSettingsControl lists and switches on and its settings subview sets (H4).
+        None,
+        OFF,
+        OpenAll,
+        CloseOpenedAndOpenHedging,
+        ReverseOpenedAndOpenHeding,
     }
 }

@@ -9,7 +9,13 @@ namespace galdaLio.Strategies
         HEDGE_FREQ_TIME,
         HEDGE_FREQ_FIXED,
         HEDGE_FREQ_PERCENT,
-        HEDGE_FREQ_THRESHOLD
+        HEDGE_FREQ_THRESHOLD,
+        // Another version's frequencies that 050's hedging panels compare with and switch on (H4).
+        Minutes,
+        MinPeriodicity,
+        Periodic,
+        Continuous,
+        OnDate,
     }
 
     /// <summary>
@@ -21,19 +27,29 @@ namespace galdaLio.Strategies
         HEDGE_NORMAL,
         HEDGE_THRESHOLD,
         HEDGE_NORMAL_LOG_DELTA,
-        HEDGE_THRESHOLD_LOG_DELTA
+        HEDGE_THRESHOLD_LOG_DELTA,
+        // Another version's modes that 050's hedging panels list and compare with (H4).
+        None,
+        FairRate,
+        Automatic,
+        SemiAutomatic,
     }
 
     public enum HedgeOrderDirection
     {
         HEDGE_ORDER_DIRECTION_BOTH,
         HEDGE_ORDER_DIRECTION_ONLY_LONG,
-        HEDGE_ORDER_DIRECTION_ONLY_SHORT
+        HEDGE_ORDER_DIRECTION_ONLY_SHORT,
+        // Another version's member that 050's HedgeSettingsControl puts in a menu item's Tag (H4).
+        MaxDrawdown,
     }
 
     public enum HedgePriority
     {
         HEDGE_PRIORITY_PRIMARY,
-        HEDGE_PRIORITY_FINE_TUNE
+        HEDGE_PRIORITY_FINE_TUNE,
+        // Another version's members that 050's HedgeSettingsControl puts in menu items' Tags (H4).
+        Default,
+        OverrideOrders,
     }
 }

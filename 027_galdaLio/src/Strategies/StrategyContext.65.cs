@@ -740,6 +740,12 @@ namespace galdaLio.Strategies
             ExpectedValue = 220,
             Cost = 221,
             ReturnOnRisk = 222,
+            // Another version's members that 050 names: the settings subview's properties strip column (Common) and
+            // StrategyHedgePanel's formatted currency (Currency) (H4).
+            Common = 223,
+            Currency = 224,
+            // 060's properties strip (CtlStrategyPropertiesHorizontal) edits it as a rate (H4).
+            CurrentExchangeRate = 225,
         }
     }
 }

@@ -16,7 +16,7 @@ using System.Windows.Forms;
 using DataManagerResources = brameDor.Resources.UserControls.DataManager;
 namespace brameDor
 {
-	public class GlobalWorkspace
+	public partial class GlobalWorkspace
 	{
 		public Dictionary<Guid, MainWindowWorkspace> MainWindows = new Dictionary<Guid, MainWindowWorkspace>();
 		public ChartGroup[] ChartGroups;

@@ -187,11 +187,19 @@ namespace App.Ribbon
     internal sealed partial class TradingSettingsPanel
     {
         // Key-switched: the calls check different states of one control under different keys
-        // (MainRibbonForm.5.cs asks twice in a row of the same control) and no call pins which
-        // state a key asks, so every key gives the empty value.
+        // (MainRibbonForm.5.cs asks twice in a row of the same control). By key XOR salt (the
+        // scheme StreamExtensions.ReadControlFlags shows), 26 is pinned (R7): OrderConfirmationControl.cs
+        // guards its BeginInvoke with this || SettingsPanel.IsControlLive, where the plain
+        // ThemeSettingsControl.cs guards its BeginInvoke with IsDisposed || Disposing. The other
+        // keys (27, 28, 29) are pinned by nothing and give the empty value.
         [SecuritySafeCritical]
         internal static bool IsControlReady<T0>(T0 control, int key, int salt) where T0 : Control
         {
+            switch (key ^ salt)
+            {
+                case 26:
+                    return control.IsDisposed;
+            }
             return false;
         }
     }

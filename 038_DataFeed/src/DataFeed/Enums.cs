@@ -291,6 +291,12 @@ namespace DataFeed {
 		// the price sources 047's chain grid maps an option's P&L price to (ChainGridPanel.ApplyTradeAction)
 		Theoretical,
 		Settlement,
+		// the limit prices 050's HedgeSettingsControl puts in its menu items' Tags (H4)
+		Mid,
+		Best,
+		Joinup,
+		Conservative,
+		Unset,
 	}
 
 	public enum ProfitLossPrice {
@@ -311,7 +317,12 @@ namespace DataFeed {
 		Close,
 		Settlement,
 		// Set by the Fendetix book (039) as its P&L price when it is built.
-		TickSize
+		TickSize,
+		// the P&L prices 060's properties strip (CtlStrategyPropertiesHorizontal) offers in its menu (H4)
+		Last,
+		Mid,
+		BidAsk,
+		Theoretical,
 	}
 	
 	public enum OrderStatus {
@@ -420,7 +431,9 @@ namespace DataFeed {
 		DisableOptions = 8192,
 		DisableLiveFeedSelections = 16384,
 		DisableSymbolFilter = 32768,
-		DisableCustomPortfolioMenu = 65536
+		DisableCustomPortfolioMenu = 65536,
+		// The hedging settings panel's (050) picker filter (H4).
+		ContractHead = 131072
 	}
 
 	public enum WhatIfSettlementMethod

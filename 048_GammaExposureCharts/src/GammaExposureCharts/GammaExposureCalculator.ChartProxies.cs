@@ -100,9 +100,10 @@ namespace GammaExposureCharts
             }
         }
 
-        // Key-switched: each caller takes another named colour (the two price markers' and the text notes' back and line
-        // colours) and none is pinned, so it gives no colour.
-        internal static Color GetNamedColor(int key1, int key2) { return Color.Empty; }
+        // Key-switched: key 62 is white (pinned by the same code in 086's Obbeno.all.cs, the view's tab close box); the
+        // strikes chart's spot and net price markers take that key too. The other keys (the text notes' back and line
+        // colours) are not pinned and give no colour.
+        internal static Color GetNamedColor(int key1, int key2) { return (key1 ^ key2) == 62 ? Color.White : Color.Empty; }
 
         internal static int GetPriceDecimalDigits(galdaLio.Security security, char key1, char key2) { return security.PriceDecimalDigits; }
 

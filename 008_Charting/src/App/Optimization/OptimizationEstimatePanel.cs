@@ -20,7 +20,7 @@ namespace App.Optimization
 	/// <summary>
 	/// Sidebar control that shows the number of backtests and the estimated run time of an optimization.
 	/// </summary>
-	internal sealed class OptimizationEstimatePanel : UserControl, IEstimateTimeShower
+	internal sealed partial class OptimizationEstimatePanel : UserControl, IEstimateTimeShower
 	{
 		/// <summary>
 		/// Current strategy being optimized (set by AttachChart).

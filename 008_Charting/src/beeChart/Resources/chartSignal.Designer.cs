@@ -119,7 +119,7 @@ namespace beeChart.Resources {
         }
         
         internal static global::System.Drawing.Color GetSeriesColor<T0, T1>(T0 chart, T1 seriesName, char unused1, int unused2) where T0 : global::AxSTOCKCHARTXLib.AxStockChartX where T1 : class {
-            return chart.get_SeriesColor((string)(object)seriesName);
+            return global::System.Drawing.ColorTranslator.FromOle((int)chart.get_SeriesColor((string)(object)seriesName));
         }
         
         internal static void SetColorScheme<T0>(T0 panel, global::DevComponents.DotNetBar.eDotNetBarStyle style, char unused1, short unused2) where T0 : global::DevComponents.DotNetBar.PanelControl {

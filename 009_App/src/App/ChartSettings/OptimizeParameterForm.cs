@@ -9,6 +9,7 @@ using beeUI;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using StockChartDX;
+using SelectChartGroupForm = App.Charting.SelectChartGroupForm;
 
 namespace App.ChartSettings
 {

@@ -2,8 +2,9 @@
 // obfuscator moved them there; no file held them). Written from the fields their users read and
 // set, nothing more.
 
-namespace App.ChartSettings
+namespace App.Charting
 {
+    // App.ChartSettings' OptimizeParameterForm names it through a using alias (010 holds an App.ChartSettings.SelectChartGroupForm).
     internal sealed partial class SelectChartGroupForm
     {
         /// <summary>The controls OptimizeParameterForm lays out.</summary>

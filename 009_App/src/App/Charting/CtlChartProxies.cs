@@ -227,6 +227,12 @@ namespace App.Charting
 
     internal sealed partial class SignalColorSettingsPanel
     {
+        // BacktestController2 hands the report window the charts' dialog manager (as App.PriceStyles.ChartGroupForm's copy does).
+        internal static void AssignDialogManager<T0, T1>(T1 analyzerUI, T0 dialogManager, char key1, short key2) where T0 : beeAnalyzer.IDialogManager where T1 : beeAnalyzer.beeAnalyzerUI
+        {
+            ((beeAnalyzer.beeAnalyzerUI)analyzerUI).myIDialogManager = (beeAnalyzer.IDialogManager)dialogManager;
+        }
+
         // The pair of CtlPriceStyleTPOView.ComputeFirstLetterIndex (OptimizeParameterForm2's load and save).
         internal static void SetFirstLetterStart<T0>(T0 parameters, double value, int key1, int key2) where T0 : StockChartDX.TPOParameters
         {

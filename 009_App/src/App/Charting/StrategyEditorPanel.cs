@@ -1224,6 +1224,9 @@ namespace App.Charting
 			tlpMain.Controls.Add(grpParameters, 0, 2);
 			tlpMain.Controls.Add(grpQuantity, 0, 5);
 			tlpMain.Controls.Add(btnRefreshCharts, 1, 7);
+			// the table's row styles (its resx layout settings are not in the source; Mono cannot apply them from a resx): the
+			// estimate's row (3) is sized by the panel (36 or 0), the others take their controls' size
+			for (int row = 0; row < 8; row++) tlpMain.RowStyles.Add(row == 3 ? new RowStyle(SizeType.Absolute, 0F) : new RowStyle(SizeType.AutoSize));
 			tlpMain.Name = miraFen.Resources.chartSignal.DecodeStringFromTable(6, 132091744, 'Þ');
 			// 
 			// optimizationEstimate

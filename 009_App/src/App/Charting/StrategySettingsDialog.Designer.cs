@@ -18,9 +18,9 @@ namespace App.Charting
             btnOK = new ButtonX();
             // The trading, instruments and broker panels are the panels of the tabs the tab control creates (the
             // constructor fills them); the data-feed tab is the instruments panel's tab.
-            ctlTabTrading = ctlTabs.CreateTab(string.Empty).AttachedControl;
-            ctlTabInstruments = ctlTabs.CreateTab(string.Empty).AttachedControl;
-            ctlTabBroker = ctlTabs.CreateTab(string.Empty).AttachedControl;
+            ctlTabTrading = (SuperTabControlPanel)ctlTabs.CreateTab(string.Empty).AttachedControl;
+            ctlTabInstruments = (SuperTabControlPanel)ctlTabs.CreateTab(string.Empty).AttachedControl;
+            ctlTabBroker = (SuperTabControlPanel)ctlTabs.CreateTab(string.Empty).AttachedControl;
             ctlTabDataFeed = ctlTabInstruments.TabItem;
             pnlLayout.Dock = DockStyle.Fill;
             ctlTabs.Dock = DockStyle.Fill;

@@ -20,7 +20,13 @@ namespace App.Charting
 		internal enum MonitorState{
 						
 			GRID = 0,
-			SPREAD = 1
+			SPREAD = 1,
+			// Named by the monitor's settings call (ctlCointegrationMonitor.6), StrategySnapshot and AssetGridPanel (M16).
+			Simulated,
+			RealMarket,
+			Alerts,
+			Correlation,
+			Cointegration
 		}
 
 		private SpreadChartView2.PanelBundle panels = new SpreadChartView2.PanelBundle();

@@ -1,3 +1,5 @@
+extern alias DataFeed038;
+
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -418,7 +420,7 @@ namespace App.Charting
             }
 
             Resources.Forms.FrmRealMarketSettings.SetVisible<Control>(progressBar, false, 'Ϸ', 910);
-            ctlSpreadViewStatistical.SetEnabledState<Control>(closeButton, true, 653, 744);
+            Resources.Controls.ctlSpreadViewStatistical.SetEnabledState<Control>(closeButton, true, 653, 744);
             calculateButton.Enabled = true;
             resetButton.Enabled = true;
             filterGrid.Enabled = true;
@@ -473,10 +475,10 @@ namespace App.Charting
         /// </summary>
         private void OnCalculateClick(object sender, EventArgs e)
         {
-            ctlSpreadViewStatistical.SetEnabledState<Control>(closeButton, false, 757, 656);
-            ctlSpreadViewStatistical.SetEnabledState<Control>(calculateButton, false, 205, 168);
-            ctlSpreadViewStatistical.SetEnabledState<Control>(resetButton, false, 761, 668);
-            ctlSpreadViewStatistical.SetEnabledState<Control>(filterGrid, false, 825, 860);
+            Resources.Controls.ctlSpreadViewStatistical.SetEnabledState<Control>(closeButton, false, 757, 656);
+            Resources.Controls.ctlSpreadViewStatistical.SetEnabledState<Control>(calculateButton, false, 205, 168);
+            Resources.Controls.ctlSpreadViewStatistical.SetEnabledState<Control>(resetButton, false, 761, 668);
+            Resources.Controls.ctlSpreadViewStatistical.SetEnabledState<Control>(filterGrid, false, 825, 860);
             if (activeFilters == null || resultControl == null)
             {
                 return;
@@ -939,7 +941,7 @@ namespace App.Charting
 
         internal static DataFeed.SymbolSelection ReadSelection<T0>(T0 reader, bool flag, short keyA, char keyB) where T0 : System.IO.BinaryReader
         {
-            return DataFeed.SerializationSupport.ReadSymbolSelection(reader, flag);
+            return DataFeed038::DataFeed.SerializationSupport.ReadSymbolSelection(reader, flag);
         }
 
         internal static void SetTabItem<T0, T1>(T0 panel, T1 item, short keyA, char keyB) where T0 : SuperTabControlPanel where T1 : SuperTabItem

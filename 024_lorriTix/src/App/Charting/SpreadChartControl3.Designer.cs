@@ -284,8 +284,8 @@ namespace App.Charting
                     return;
                 }
 
-                series0.Name = lorriTix.Resources.Forms.MainForm.Common_it.GetSymbolName(this.pair.AssetA.dp.SymbolSelection, 802, 823);
-                series1.Name = lorriTix.Resources.Forms.MainForm.Common_it.GetSymbolName(this.pair.Actions.dp.SymbolSelection, 467, 454);
+                series0.Name = lorriTix.Resources.Forms.MainForm.Common_it.GetSymbolName(this.pair.AssetA.selection.SymbolSelection, 802, 823);
+                series1.Name = lorriTix.Resources.Forms.MainForm.Common_it.GetSymbolName(this.pair.Actions.selection.SymbolSelection, 467, 454);
                 series0.LegendText = series0.Name;
                 series1.LegendText = series1.Name;
 

@@ -28,9 +28,9 @@ namespace Hedging.Controls
             control.Dock = dock;
         }
     
-        internal static DataPoint AddDataPointValue(DataPointCollection points, double value, int key1, char key2)
+        internal static int AddDataPointValue(DataPointCollection points, double value, int key1, char key2)
         {
-            return points.Add(value);
+            return points.AddY(value);
         }
 
         // Named only as a decoder token (typeof) by the hedging files; no file holds it.

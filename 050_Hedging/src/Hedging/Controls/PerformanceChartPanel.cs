@@ -519,7 +519,7 @@ namespace Hedging.Controls
             }
         }
 
-        private sealed class HistoryLoader
+        internal sealed class HistoryLoader
         {
             public PerformanceChartPanel owner;
             public List<DateTime> dates;
@@ -676,7 +676,7 @@ namespace Hedging.Controls
             }
         }
 
-        private sealed class XAxisUpdater
+        internal sealed class XAxisUpdater
         {
             public PerformanceChartPanel owner;
             public int startIndex;
@@ -691,7 +691,7 @@ namespace Hedging.Controls
             }
         }
 
-        private sealed class AxisScaleUpdater
+        internal sealed class AxisScaleUpdater
         {
             public double minValue;
             public double maxValue;

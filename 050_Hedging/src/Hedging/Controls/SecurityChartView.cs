@@ -754,7 +754,7 @@ namespace Hedging.Controls
             ResumeLayout(false);
         }
 
-        private sealed partial class HistoryLoader
+        internal sealed partial class HistoryLoader
         {
             public List<DataFeed.Bar> Bars;
             public Underlying SelectedUnderlying;
@@ -789,7 +789,7 @@ namespace Hedging.Controls
             }
         }
 
-        private sealed class RangeState
+        internal sealed class RangeState
         {
             public SecurityChartView Owner;
             public int BeginIndex;

@@ -67,43 +67,43 @@ namespace IxroLio.Portfolio
 
                     var row = new ImportRow
                     {
-                        Symbol = UnderlyingSecurityFactory.ReadStringField(ref fields, ref headers, "Operazione", string.Empty)
+                        Symbol = SecurityImporterBase.ParseString(ref fields, ref headers, "Operazione", string.Empty)
                     };
 
                     // Field names do not match the columns they read: ExpiryDate holds
                     // "Data_Contrattazione", and SettlementDate below holds "Data_Scadenza". Match
                     // on the column name, not the field name, when changing the sort or mapping.
                     row.ExpiryDate = UnderlyingSecurityFactory.ParseDateField(ref fields, ref headers, "Data_Contrattazione", string.Empty, string.Empty, null);
-                    row.Exchange = UnderlyingSecurityFactory.ReadStringField(ref fields, ref headers, "Ora_Contrattazione", string.Empty);
-                    row.Currency = UnderlyingSecurityFactory.ReadStringField(ref fields, ref headers, "Utente_Negoziazione", string.Empty);
+                    row.Exchange = SecurityImporterBase.ParseString(ref fields, ref headers, "Ora_Contrattazione", string.Empty);
+                    row.Currency = SecurityImporterBase.ParseString(ref fields, ref headers, "Utente_Negoziazione", string.Empty);
                     row.TradeDate = UnderlyingSecurityFactory.ParseDateField(ref fields, ref headers, "Data_minima_di_esecuzione", string.Empty, string.Empty, null);
-                    row.Category = UnderlyingSecurityFactory.ReadStringField(ref fields, ref headers, "Ogni_Data_o_Una_Sola_Volta", string.Empty);
+                    row.Category = SecurityImporterBase.ParseString(ref fields, ref headers, "Ogni_Data_o_Una_Sola_Volta", string.Empty);
                     row.SettlementDate = UnderlyingSecurityFactory.ParseDateField(ref fields, ref headers, "Data_Scadenza", string.Empty, string.Empty, null);
-                    row.Strategy = UnderlyingSecurityFactory.ReadStringField(ref fields, ref headers, "Tipo_di_Ordine", string.Empty);
-                    row.Account = UnderlyingSecurityFactory.ReadStringField(ref fields, ref headers, "Codice_ISIN", string.Empty);
+                    row.Strategy = SecurityImporterBase.ParseString(ref fields, ref headers, "Tipo_di_Ordine", string.Empty);
+                    row.Account = SecurityImporterBase.ParseString(ref fields, ref headers, "Codice_ISIN", string.Empty);
                     row.DeliveryDate = UnderlyingSecurityFactory.ParseDateField(ref fields, ref headers, "Data_di_Esecuzione", string.Empty, string.Empty, null);
-                    row.Notes = UnderlyingSecurityFactory.ReadStringField(ref fields, ref headers, "Prezzo", string.Empty);
-                    row.Side = UnderlyingSecurityFactory.ReadStringField(ref fields, ref headers, "Multiplicatore", string.Empty);
+                    row.Notes = SecurityImporterBase.ParseString(ref fields, ref headers, "Prezzo", string.Empty);
+                    row.Side = SecurityImporterBase.ParseString(ref fields, ref headers, "Multiplicatore", string.Empty);
                     // Numeric columns pass double.NaN as their fallback, so a missing or
                     // unparsable value can show up as NaN and replace the field's initial value of
                     // 1.
-                    row.Quantity = UnderlyingSecurityFactory.ParseNumericField(ref fields, ref headers, "Bid", string.Empty, true, double.NaN);
-                    row.Description = UnderlyingSecurityFactory.ReadStringField(ref fields, ref headers, "Ask", string.Empty);
-                    row.Tag = UnderlyingSecurityFactory.ReadStringField(ref fields, ref headers, "Notional", string.Empty);
-                    row.Comment = UnderlyingSecurityFactory.ReadStringField(ref fields, ref headers, "Limite_di_Prezzo", string.Empty);
-                    row.Reference = UnderlyingSecurityFactory.ReadStringField(ref fields, ref headers, "Stop", string.Empty);
-                    row.Label = UnderlyingSecurityFactory.ReadStringField(ref fields, ref headers, "Controvalore", string.Empty);
+                    row.Quantity = SecurityImporterBase.ParseDouble(ref fields, ref headers, "Bid", string.Empty, true, double.NaN);
+                    row.Description = SecurityImporterBase.ParseString(ref fields, ref headers, "Ask", string.Empty);
+                    row.Tag = SecurityImporterBase.ParseString(ref fields, ref headers, "Notional", string.Empty);
+                    row.Comment = SecurityImporterBase.ParseString(ref fields, ref headers, "Limite_di_Prezzo", string.Empty);
+                    row.Reference = SecurityImporterBase.ParseString(ref fields, ref headers, "Stop", string.Empty);
+                    row.Label = SecurityImporterBase.ParseString(ref fields, ref headers, "Controvalore", string.Empty);
                     // The parsed "Pronto_Termine" value goes through
                     // PortfolioPanel.ApplyMathFunction before it is stored in Multiplier, so
                     // Multiplier is not the raw column value.
-                    row.Multiplier = PortfolioPanel.ApplyMathFunction(UnderlyingSecurityFactory.ParseNumericField(ref fields, ref headers, "Pronto_Termine", string.Empty, true, double.NaN), 'ύ', 938);
-                    row.Region = UnderlyingSecurityFactory.ReadStringField(ref fields, ref headers, "2° ISIN", string.Empty);
-                    row.Bid = UnderlyingSecurityFactory.ParseNumericField(ref fields, ref headers, "Prezzo_Bid", string.Empty, true, double.NaN);
-                    row.Fee = UnderlyingSecurityFactory.ParseNumericField(ref fields, ref headers, "Ulteriori_informazioni", string.Empty, true, double.NaN);
-                    row.Ask = UnderlyingSecurityFactory.ParseNumericField(ref fields, ref headers, "Prezzo_Ask", string.Empty, true, double.NaN);
-                    row.Last = UnderlyingSecurityFactory.ParseNumericField(ref fields, ref headers, "Ultimo", string.Empty, true, double.NaN);
-                    row.Change = UnderlyingSecurityFactory.ParseNumericField(ref fields, ref headers, "Variazione", string.Empty, true, double.NaN);
-                    row.Spread = UnderlyingSecurityFactory.ParseNumericField(ref fields, ref headers, "Spread", string.Empty, true, double.NaN);
+                    row.Multiplier = PortfolioPanel.ApplyMathFunction(SecurityImporterBase.ParseDouble(ref fields, ref headers, "Pronto_Termine", string.Empty, true, double.NaN), 'ύ', 938);
+                    row.Region = SecurityImporterBase.ParseString(ref fields, ref headers, "2° ISIN", string.Empty);
+                    row.Bid = SecurityImporterBase.ParseDouble(ref fields, ref headers, "Prezzo_Bid", string.Empty, true, double.NaN);
+                    row.Fee = SecurityImporterBase.ParseDouble(ref fields, ref headers, "Ulteriori_informazioni", string.Empty, true, double.NaN);
+                    row.Ask = SecurityImporterBase.ParseDouble(ref fields, ref headers, "Prezzo_Ask", string.Empty, true, double.NaN);
+                    row.Last = SecurityImporterBase.ParseDouble(ref fields, ref headers, "Ultimo", string.Empty, true, double.NaN);
+                    row.Change = SecurityImporterBase.ParseDouble(ref fields, ref headers, "Variazione", string.Empty, true, double.NaN);
+                    row.Spread = SecurityImporterBase.ParseDouble(ref fields, ref headers, "Spread", string.Empty, true, double.NaN);
 
                     return row;
                 }
@@ -177,7 +177,7 @@ namespace IxroLio.Portfolio
                     return new ImportKey
                     {
                         KeyDate = UnderlyingSecurityFactory.ParseDateField(ref fields, ref headers, "Data_Esecuzione", string.Empty, string.Empty, null),
-                        Score = UnderlyingSecurityFactory.ParseNumericField(ref fields, ref headers, "Prezzo_di_Recesso", string.Empty, true, double.NaN)
+                        Score = SecurityImporterBase.ParseDouble(ref fields, ref headers, "Prezzo_di_Recesso", string.Empty, true, double.NaN)
                     };
                 }
 

@@ -118,7 +118,7 @@ namespace lorriTix.Resources.Controls {
             tabControl.HorizontalText = horizontal;
         }
         
-        internal static global::System.Windows.Forms.Form ShowTaskDialog<T0, T1, T2>(T0 caption, T2 message, bool modal, T1 owner, char key, short check) where T0 : class where T1 : global::System.Windows.Forms.IWin32Window where T2 : class {
+        internal static global::System.Windows.Forms.Form ShowTaskDialog<T0, T1, T2>(T0 caption, T2 message, bool modal, T1 owner, char key = '\0', short check = 0) where T0 : class where T1 : global::System.Windows.Forms.IWin32Window where T2 : class {
             // A caption or message that is not a string is passed on as null. The result is null
             // when the dialog is not a Form.
             return beeUI.beeDialogs.ShowTaskMessage(caption as string, message as string, modal, owner) as global::System.Windows.Forms.Form;

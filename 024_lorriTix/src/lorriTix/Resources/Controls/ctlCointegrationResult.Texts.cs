@@ -2,7 +2,7 @@
 // pieces call them. The class and its table are not in the source: each getter follows the decoder rule and returns "".
 namespace lorriTix.Resources.Controls
 {
-    internal sealed class ctlCointegrationResult
+    internal sealed partial class ctlCointegrationResult
     {
         internal static string GetTextA() { return string.Empty; }
         internal static string GetTextAa() { return string.Empty; }

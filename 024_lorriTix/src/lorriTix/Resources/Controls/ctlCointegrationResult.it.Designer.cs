@@ -11,7 +11,7 @@ namespace lorriTix.Resources.Controls {
     // Per aggiungere o rimuovere un membro, modificare il file con estensione ResX ed eseguire nuovamente ResGen
     // con l'opzione /str oppure ricompilare il progetto VS.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
-    internal sealed class ctlCointegrationResult_it {
+    internal sealed partial class ctlCointegrationResult_it {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

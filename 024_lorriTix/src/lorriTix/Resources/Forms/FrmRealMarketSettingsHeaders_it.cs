@@ -51,7 +51,7 @@ namespace lorriTix.Resources.Forms
 		[SecuritySafeCritical]
 		static FrmRealMarketSettingsHeaders_it()
 		{
-			ctlCointegrationMonitor.InitializeResolver();
+			lorriTix.Resources.Controls.ctlCointegrationMonitor.InitializeResolver();
 		}
 
 		[SecuritySafeCritical]

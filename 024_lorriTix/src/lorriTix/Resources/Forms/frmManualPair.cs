@@ -8,7 +8,7 @@ namespace lorriTix.Resources.Forms
     using lorriTix.Resources.Classes;
 
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    sealed class frmManualPair
+    sealed partial class frmManualPair
     {
         private static global::System.Resources.ResourceManager resourceMan;
         private static global::System.Globalization.CultureInfo resourceCulture;

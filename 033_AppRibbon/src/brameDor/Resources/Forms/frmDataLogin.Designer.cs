@@ -14,7 +14,7 @@ namespace brameDor.Resources.Forms {
     // Per aggiungere o rimuovere un membro, modificare il file con estensione ResX ed eseguire di nuovo ResGen
     // con l'opzione /str oppure ricompilare il progetto VS.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
-    internal sealed class frmDataLogin {
+    internal sealed partial class frmDataLogin {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

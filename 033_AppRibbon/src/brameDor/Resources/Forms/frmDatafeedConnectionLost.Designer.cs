@@ -9,7 +9,7 @@ using System.Windows.Forms;
 
 namespace brameDor.Resources.Forms {
 	[GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-	internal sealed class frmDatafeedConnectionLost {
+	internal sealed partial class frmDatafeedConnectionLost {
 		private static ResourceManager resourceManager;
 
 		private static CultureInfo culture;

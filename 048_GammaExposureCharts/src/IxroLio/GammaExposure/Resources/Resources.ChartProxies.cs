@@ -146,9 +146,20 @@ namespace IxroLio.GammaExposure.Resources
         // The resolver and its table are not in the source: nothing to register.
         internal static void InitializeResolver() { }
 
-        // Key-switched: its two callers read two different flags of the control before invoking on it, and neither is
-        // pinned (keys 'ʰ'/755 and '7'/115), so it gives false.
-        internal static bool ReadControlFlag(Control control, char key1, int key2) { return false; }
+        // Key-switched: its callers read two flags of the control before invoking on it; the expiries chart's twin
+        // (GammaExposureChartControl.3.cs ApplyStrategyState) reads IsDisposed, then Disposing.
+        internal static bool ReadControlFlag<T0>(T0 control, char key1, int key2) where T0 : Control
+        {
+            switch ((key1 ^ key2) - 67)
+            {
+                case 0:
+                    return control.IsDisposed;
+                case 1:
+                    return control.Disposing;
+                default:
+                    return false;
+            }
+        }
 
         internal static void SetTitleVisible<T0>(T0 title, bool visible, int key1, int key2) where T0 : Title { title.Visible = visible; }
     }

@@ -35,7 +35,7 @@ namespace IxroLio.GammaExposure.Views
 			// The trading class view lives in expiryController rather than a field here, so its
 			// release nulls DataSource there and reuses DisposeSummaryView, since both are
 			// GammaExposurePanel instances.
-			if (e.OldValue == expiryController.DetailTab)
+			if (e.OldValue == expiryController.LayoutPanel)
 			{
 				ReleaseTradingClassView();
 			}
@@ -58,7 +58,7 @@ namespace IxroLio.GammaExposure.Views
 				InitializeSummaryTab();
 			}
 
-			if (e.NewValue == expiryController.DetailTab)
+			if (e.NewValue == expiryController.LayoutPanel)
 			{
 				InitializeTradingClassTab();
 			}
@@ -108,15 +108,15 @@ namespace IxroLio.GammaExposure.Views
 				{
 					Dock = DockStyle.Fill
 				};
-				dataLoader.AddRefreshed(RaiseOpenSettings);
-				dataLoader.AddUpdated(OnSettingsChanged);
-				dataLoader.AddLoadCompleted(UpdateViewFromStrategy);
-				dataLoader.AddRendered(OnViewActivated);
+				dataLoader.Refreshed += RaiseOpenSettings;
+				dataLoader.Updated += OnSettingsChanged;
+				dataLoader.LoadCompleted += UpdateViewFromStrategy;
+				dataLoader.Rendered += OnViewActivated;
 
 				CtlStrikes.SetStrategy(dataLoader, strategy, 'å', 176);
 
 				dataLoader.ShowMenu = HasCrosshair;
-				expiryController.TabPanel.Controls.Add(dataLoader);
+				expiryController.UiTimer.Controls.Add(dataLoader);
 			}
 		}
 
@@ -158,7 +158,7 @@ namespace IxroLio.GammaExposure.Views
 				CtlStrikes.SetStrategy(expiryController.DataSource, strategy, 'Ä', 145);
 
 				expiryController.DataSource.IsLabelVisible = HasCrosshair;
-				expiryController.DetailPanel.Controls.Add(expiryController.DataSource);
+				expiryController.StrikesMenuItem.Controls.Add(expiryController.DataSource);
 			}
 		}
 
@@ -201,11 +201,11 @@ namespace IxroLio.GammaExposure.Views
 			}
 
 			// Dispose of the control
-			expiryController.TabPanel.Controls.Remove(view);
-			view.RemoveRefreshed(RaiseOpenSettings);
-			view.RemoveUpdated(OnSettingsChanged);
-			view.RemoveLoadCompleted(UpdateViewFromStrategy);
-			view.RemoveRendered(OnViewActivated);
+			expiryController.UiTimer.Controls.Remove(view);
+			view.Refreshed -= RaiseOpenSettings;
+			view.Updated -= OnSettingsChanged;
+			view.LoadCompleted -= UpdateViewFromStrategy;
+			view.Rendered -= OnViewActivated;
 			view.Dispose();
 		}
 

@@ -23,8 +23,8 @@ namespace IxroLio.GammaExposure.Views
         {
             var context = new ExposureFetchContext();
             context.Owner = this;
-            if (strategy?.GetUnderlying() == null) return;
-            if (strategy.GetUnderlying().GetChain() == null) return;
+            if (strategy?.MainUnderlying == null) return;
+            if (strategy.MainUnderlying.OptionsChain == null) return;
 
             // Defaults used if the dialog is cancelled: 17 strikes around the underlying and no
             // custom strike list.
@@ -33,8 +33,8 @@ namespace IxroLio.GammaExposure.Views
             context.StrikeLevels = null;
 
             var acquisitionParams =
-                new frmAcquisitionParams(strategy, strategy.GetUnderlying().GetChain(), context.DatesByUnderlying,
-                    strategy.GetUnderlying().LoadPriceData(ProfitLossPrice.Preferred), true);
+                new frmAcquisitionParams(strategy, strategy.MainUnderlying.OptionsChain, context.DatesByUnderlying,
+                    strategy.MainUnderlying.GetProfitLossPrice(ProfitLossPrice.MEDIAN), true);
             try
             {
                 acquisitionParams.NoteLabelVisible = false;
@@ -50,13 +50,13 @@ namespace IxroLio.GammaExposure.Views
                     acquisitionParams.Dispose();
             }
 
-            expiryController.ProgressBar.Value = 0;
-            expiryController.ProgressBar.Text = "Fetching options underlying...";
-            expiryController.ProgressBar.Maximum = 100;
-            expiryController.StatusLabel.Text = string.Empty;
+            expiryController.SignalsMenuItem.Value = 0;
+            expiryController.SignalsMenuItem.Text = "Fetching options underlying...";
+            expiryController.SignalsMenuItem.Maximum = 100;
+            expiryController.ExpiriesClicked.Text = string.Empty;
             refreshButton.Text = Resources.CtlViewGammaExposure.GetHeaderText();
             refreshButton.Enabled = true;
-            expiryController.ContentPanel.Enabled = true;
+            expiryController.PositiveColor.Enabled = true;
             expiryController.LastRefresh = DateTime.Now;
 
             // Only one fetch may run at a time: the flag flips from false to true here, and a
@@ -101,9 +101,9 @@ namespace IxroLio.GammaExposure.Views
             // would leave it meaningless.
             if (total > 0 && counter > 0)
             {
-                if (expiryController.ProgressBar.Maximum != total)
-                    expiryController.ProgressBar.Maximum = total;
-                expiryController.ProgressBar.Value = counter;
+                if (expiryController.SignalsMenuItem.Maximum != total)
+                    expiryController.SignalsMenuItem.Maximum = total;
+                expiryController.SignalsMenuItem.Value = counter;
             }
 
             var percentage = 0.0;
@@ -111,9 +111,9 @@ namespace IxroLio.GammaExposure.Views
             // counter 5 of total 20 shows "25%".
             if (total > 0)
                 percentage = (counter / (double) total) * 100;
-            expiryController.StatusLabel.Text =
+            expiryController.ExpiriesClicked.Text =
                 string.Format("{0}{1}{2}", operation, Environment.NewLine, progress.ToString());
-            expiryController.ProgressBar.Text = percentage.ToString("0", CultureInfo.InvariantCulture) + "%";
+            expiryController.SignalsMenuItem.Text = percentage.ToString("0", CultureInfo.InvariantCulture) + "%";
         }
 
         /// <summary>
@@ -132,13 +132,13 @@ namespace IxroLio.GammaExposure.Views
             if (m_guiThreadID != Thread.CurrentThread.ManagedThreadId)
             {
                 this.theoreticalSurfaces.Value = new Tuple<bool, TheoreticalSurfacesCollection>(completed, theoreticalSurfaces);
-                Win32.PostMessage(HWND, 1025u, IntPtr.Zero, IntPtr.Zero);
+                UIExtensions.PostMessage(HWND, 1025u, IntPtr.Zero, IntPtr.Zero);
                 return;
             }
 
             try
             {
-                var chain = strategy?.GetUnderlying()?.GetChain();
+                var chain = strategy?.MainUnderlying?.OptionsChain;
                 if (chartHost?.expiryDates != null && chain != null)
                 {
                     var progress = 0.0;
@@ -170,7 +170,7 @@ namespace IxroLio.GammaExposure.Views
                                 // underlying price; for example, a price of 101 and strikes 95,
                                 // 100, 105 with a count of 2 keeps 100 and 105. A missing price
                                 // gives NaN and skips this expiry entirely.
-                                var underlyingPrice = strategy?.GetUnderlyingPrice() ?? double.NaN;
+                                var underlyingPrice = strategy?.MainUnderlying?.GetProfitLossPrice(ProfitLossPrice.MEDIAN) ?? double.NaN;
                                 strikes = double.IsNaN(underlyingPrice)
                                     ? null
                                     : gexStrikeData.OrderBy(n => Math.Abs(n - underlyingPrice))
@@ -185,7 +185,7 @@ namespace IxroLio.GammaExposure.Views
                                 // call and put are passed by ref and not reset between strikes, so
                                 // each strike's values come only from what GetElements writes
                                 // back.
-                                chain.GetElements(t.Key, item, strike, ref call, ref put);
+                                chain.GetElements(t.Key, item, strike, out call, out put);
                                 if (call != null)
                                     progress += call.OpenInterest;
                                 if (put != null)
@@ -209,7 +209,7 @@ namespace IxroLio.GammaExposure.Views
                 chartHost2?.ClearSelection();
                 dataLoader?.ClearStatus();
                 m_fullRedrawRequired = completed;
-                expiryController.ContentPanel.Visible = false;
+                expiryController.PositiveColor.Visible = false;
 
                 #endregion
             }

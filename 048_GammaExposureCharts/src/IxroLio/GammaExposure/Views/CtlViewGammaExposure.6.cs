@@ -127,9 +127,9 @@ public partial class CtlViewGammaExposure : AbstractPartControl
 		switch ((an ^ ao) - 107)
 		{
 		case 0:
-			return TASDK.HHV((TaSdkField)m, am);
+			return TechnicalAnalysis.Highest((TaSdkField)m, am); // TASDK is in no file: 041's TechnicalAnalysis holds its HHV and LLV over a fixed period as Highest and Lowest
 		case 1:
-			return TASDK.LLV((TaSdkField)m, am);
+			return TechnicalAnalysis.Lowest((TaSdkField)m, am);
 		default:
 			// Callers get null rather than an exception for an unmatched selector pair and must
 			// check for it.

@@ -57,11 +57,10 @@ public partial class CtlViewGammaExposure : AbstractPartControl
     }
 
     internal static int AddParameter<T0, T1>(T0 parameters, T1 parameter, int key1, int key2)
-        where T0 : SQLiteParameterCollection
-        where T1 : SQLiteParameter
     {
         // Returns the index that the collection assigns to the added parameter.
-        return parameters.Add(parameter);
+        // Both types are sealed, which C# refuses as constraints (CS0701): the casts stand in for them.
+        return ((SQLiteParameterCollection)(object)parameters).Add((SQLiteParameter)(object)parameter);
     }
 
     internal static Assembly GetAssembly<T0>(T0 type, short key1, short key2)

@@ -53,7 +53,7 @@ namespace IxroLio.GammaExposure.Views
             internal void FetchGammaExposure()
             {
                 Succeeded = ResourceStrikes.GetUserDefinedUnderlying<StrategyContext>(Owner.strategy, 'ą', 268)
-                    .GetGammaExposureFromMarket(DatesByUnderlying, StrikeCount, StrikeLevels, ProgressCallback, Owner.expiryController.CancellationTokenSource);
+                    .GetGammaExposureFromMarket(DatesByUnderlying, StrikeCount, StrikeLevels, ProgressCallback, Owner.expiryController.Cancellation);
             }
 
             internal void OnFetchCompleted(Task task)
@@ -64,19 +64,19 @@ namespace IxroLio.GammaExposure.Views
                     // passed so the refresh can tell the two apart.
                     Owner.RefreshSurfaces(Succeeded, TheoreticalSurfaces);
 
-                    if (Owner.expiryController.CancellationTokenSource != null)
+                    if (Owner.expiryController.Cancellation != null)
                     {
                         // The source is cancelled, disposed and cleared so a later fetch starts
                         // with no stale token.
-                        GammaExposureData.CancelAndDispose<CancellationTokenSource>(Owner.expiryController.CancellationTokenSource, 674, 710);
-                        Owner.expiryController.CancellationTokenSource = null;
+                        GammaExposureData.CancelAndDispose<CancellationTokenSource>(Owner.expiryController.Cancellation, 674, 710);
+                        Owner.expiryController.Cancellation = null;
                     }
                 }
                 finally
                 {
                     // In finally so the busy flag is cleared even when the refresh or disposal
                     // throws; otherwise the view would stay busy.
-                    Owner.expiryController.IsBusy.Value = false;
+                    Owner.expiryController.IsRunning.Value = false;
                 }
             }
         }

@@ -1,5 +1,5 @@
 // Proxies of CtlViewGammaExposure that the strikes chart (GammaExposureChartControl2) calls: AddSplinePoint and
-// GetSplineValue are copies of CtlViewGammaExposure.6.cs's (left out: it needs TASDK, in no file); InvokeEventHandler is
+// GetSplineValue are copies of CtlViewGammaExposure.6.cs's (left out with the view, which waits on GammaExposurePanel); InvokeEventHandler is
 // in no file and does what its name and arguments say.
 using System;
 using System.Security;

@@ -69,7 +69,7 @@ public partial class CtlViewGammaExposure : AbstractPartControl
 		GammaExposureChartControl expiryView = dataLoader;
 		if (expiryView != null)
 		{
-			expiryView.ApplyTemplate();
+			expiryView.ApplyChartTheme();
 		}
 		GammaExposurePanel summaryView = calculator;
 		if (summaryView != null)
@@ -327,7 +327,7 @@ public partial class CtlViewGammaExposure : AbstractPartControl
 		tabControl.SelectedTabChanged += new EventHandler<SuperTabStripSelectedTabChangedEventArgs>(OnSelectedTabChanged);
 		// The trading class and expiry tab is hidden unless the user holds the matching
 		// permission.
-		expiryController.DetailTab.Visible = UserInfo.HasPermission(UserPermissions.ExposureByTradingClassExpiry);
+		expiryController.LayoutPanel.Visible = UserInfo.HasPermission(UserPermissions.ExposureByTradingClassExpiry);
 		// The constructor builds only the first tab. This matches SelectedTabIndex = 0 set above.
 		InitializeStrikesTab();
 	}

@@ -227,14 +227,14 @@ namespace IxroLio.Hedging.SubViews
                 }
                 else
                 {
-                    return ctlPayoff.IsCrossHairEnabled;
+                    return ctlPayoff.HasCrosshair;
                 }
             }
             set
             {
                 if (ctlPayoff != null)
                 {
-                    ctlPayoff.IsCrossHairEnabled = value;
+                    ctlPayoff.HasCrosshair = value;
                 }
             }
         }
@@ -543,14 +543,14 @@ namespace IxroLio.Hedging.SubViews
         {
             if (ctlPayoff != null)
             {
-                ctlPayoff.ReSetTemplate();
+                ctlPayoff.ApplyTemplate();
             }
         }
         public void ResetPayoffZoomPan()
         {
             if (ctlPayoff != null)
             {
-                ctlPayoff.ResetZoomPan();
+                ctlPayoff.ResetPayoffZoomPan();
             }
         }
         public void PayoffSaveAsImage()
@@ -564,7 +564,7 @@ namespace IxroLio.Hedging.SubViews
         {
             if (ctlPayoff != null)
             {
-                ctlPayoff.Print();
+                ctlPayoff.PrintChart();
             }
         }
         #endregion

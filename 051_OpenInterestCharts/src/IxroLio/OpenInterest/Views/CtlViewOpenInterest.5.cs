@@ -47,7 +47,7 @@ namespace IxroLio.OpenInterest.Views
 
             try
             {
-                var oc = strategy?.Underlying()?.OptionChain();
+                var oc = strategy?.UserDefinedMainUnderlying?.OptionsChain;
 
                 if (loader != null && loader.expiriesByUnderlying != null && oc != null)
                 {
@@ -90,9 +90,9 @@ namespace IxroLio.OpenInterest.Views
                                 oc.GetOptionChainElements(pair.Key, expirationDate, strike, ref call, ref put);
 
                                 if (call != null)
-                                    numOfOptions += call.Open_Interest;
+                                    numOfOptions += call.OpenInterest;
                                 if (put != null)
-                                    numOfOptions += put.Open_Interest;
+                                    numOfOptions += put.OpenInterest;
                             }
                         }
                     }

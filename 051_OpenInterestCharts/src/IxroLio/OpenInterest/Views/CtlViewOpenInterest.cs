@@ -87,7 +87,7 @@ namespace IxroLio.OpenInterest.Views
 
     private void ReloadOpenInterest(object sender, EventArgs e)
     {
-      Underlying underlying = strategy?.Underlying;
+      Underlying underlying = strategy?.UserDefinedMainUnderlying;
       SymbolSelection symbolSelection = underlying == null ? null : ViewResources.ControlHelpers.GetSymbolSelection<Security>(underlying, 'ũ', 268);
       // Open interest data is cleared before the active tab is rebuilt, so the new chart loads
       // fresh values instead of cached ones; a null underlying gives a null symbol selection.
@@ -145,10 +145,10 @@ namespace IxroLio.OpenInterest.Views
     private void ExportChartData()
     {
       OptionChain contextChain;
-      if (!((contextChain = strategy?.Underlying?.OptionChain) is OptionChain))
+      if (!((contextChain = strategy?.UserDefinedMainUnderlying?.OptionsChain) is OptionChain))
         return;
       DateTime now = ViewResources.GetCurrentTime('ŵ', 350);
-      string defaultFileName = FormatMessage<object, object, string>(ExpiryResources.DecodeResourceString(1116788460, null, 2), ExpiryResources.FormatDateValue<string>(ref now, ExpiryResources.DecodeResourceString(1116787373, null, 5), 629, 515), ViewResources.GetSecurityLabel<Security>(strategy.Underlying, 106, 35), 'ʐ', 701);
+      string defaultFileName = FormatMessage<object, object, string>(ExpiryResources.DecodeResourceString(1116788460, null, 2), ExpiryResources.FormatDateValue<string>(ref now, ExpiryResources.DecodeResourceString(1116787373, null, 5), 629, 515), ViewResources.GetSecurityLabel<Security>(strategy.UserDefinedMainUnderlying, 106, 35), 'ʐ', 701);
       string fileName = ExpiryResources.AssemblyResolver.ShowSaveDialog<string, string, string>(ExpiryResources.DecodeResourceString(1116788430, null, 4), IxroLio.UI.Global.exportFolder, defaultFileName, 'ʐ', '˨');
       if (IsEmptyText<string>(fileName, 822, '̭'))
         return;

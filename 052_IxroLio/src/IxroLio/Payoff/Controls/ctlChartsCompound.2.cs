@@ -123,7 +123,7 @@ namespace IxroLio.Payoff.Controls
             /////////// Redraw only visible control!
             AbstractPartControl control = GetCurrentPayoffPagerItem();
             if (control == null) return;
-            control.Redraw();
+            control.FastRedraw();
         }
         #endregion
 

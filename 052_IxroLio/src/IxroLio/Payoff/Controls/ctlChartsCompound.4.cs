@@ -196,9 +196,9 @@ namespace IxroLio.Payoff.Controls
 
             historyDataEditor = new frmPortfolioHistoryDataEditor(strategy.HistoryData, portfolioHistoryChart, false);
 
-            // OnHistoryFormClosing is subscribed before Show so a close is always observed. The
+            // HistoryDataEditor_FormClosing is subscribed before Show so a close is always observed. The
             // open-check above depends on historyDataEditor being reset once the form goes away.
-            historyDataEditor.FormClosing += OnHistoryFormClosing;
+            historyDataEditor.FormClosing += HistoryDataEditor_FormClosing;
             historyDataEditor.Show();
         }
 

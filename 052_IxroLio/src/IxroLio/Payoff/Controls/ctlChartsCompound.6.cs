@@ -9,7 +9,7 @@ namespace IxroLio.Payoff.Controls
     /// </summary>
     private void HistoryDataEditor_FormClosing(object sender, FormClosingEventArgs e)
     {
-      ႰႰ = null;
+      historyDataEditor = null;
     }
   }
 }

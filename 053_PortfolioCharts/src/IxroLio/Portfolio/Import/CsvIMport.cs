@@ -132,7 +132,7 @@ namespace IxroLio.Portfolio.Import
                     if ((col as string[]).Length < 1) continue;
 
                     var row = col as string[];
-                    var secondarycol = UnderlyingSecurityFactory.ReadStringField(ref row, ref tickerlist, CorrelationPartControl.ResolveText(31, null, 5, 659709483), Simulation.DecodeString(13, 692731149, null, 5)) as string;
+                    var secondarycol = SecurityImporterBase.ParseString(ref row, ref tickerlist, CorrelationPartControl.ResolveText(31, null, 5, 659709483), Simulation.DecodeString(13, 692731149, null, 5)) as string;
 
                     if (string.IsNullOrEmpty(secondarycol)) continue;
                     // The first non-empty value becomes the reference that later rows are compared

@@ -67,9 +67,10 @@ namespace IxroLio.Portfolio.Import
         }
 
         [System.Security.SecuritySafeCritical]
-        internal static void ApplyHistoryDataTemplate<T0, T1>(T1 chart, T0 settings, char key1, char key2) where T0: PortfolioViewHistoryDataSettings where T1: CtlPortfolioHistoryDataChart
+        internal static void ApplyHistoryDataTemplate<T0, T1>(T1 chart, T0 settings, char key1, char key2) where T0: PortfolioViewHistoryDataSettings
         {
-            chart.ApplyTemplateFromPortfolio(settings);
+            // CtlPortfolioHistoryDataChart is sealed, which C# refuses as a constraint (CS0701): the cast stands in for it.
+            ((CtlPortfolioHistoryDataChart)(object)chart).ApplyTemplateFromPortfolio(settings);
         }
 
         [System.Security.SecuritySafeCritical]

@@ -1,7 +1,7 @@
 namespace IxroLio.Portfolio.Properties
 {
     [System.CodeDom.Compiler.GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class Resources
+    internal sealed partial class Resources
     {
         private static System.Resources.ResourceManager resourceMan;
 

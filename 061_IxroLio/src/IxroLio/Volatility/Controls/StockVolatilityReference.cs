@@ -10,7 +10,15 @@ namespace IxroLio.Volatility.Controls
         HV50,
         HV75,
         HV100,
-        HV150
+        HV150,
+        // Named by 033's MainRibbonForm.91.cs (the six volatility-reference buttons of the start's
+        // ribbon) and held by no version of this enum (R7).
+        None,
+        ReferenceOne,
+        ReferenceTwo,
+        ReferenceThree,
+        ReferenceFour,
+        ReferenceFive
     }
 
 }

@@ -1,6 +1,6 @@
 namespace brameDor.Resources.Forms.Ribbon {
     [System.CodeDom.Compiler.GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class RibbonIcebergStrategyVolatilityCone {
+    internal sealed partial class RibbonIcebergStrategyVolatilityCone {
         private static System.Resources.ResourceManager resourceMan;
         private static System.Globalization.CultureInfo resourceCulture;
 

@@ -12,7 +12,7 @@ namespace brameDor.Resources.Forms.Ribbon {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal sealed class RibbonIcebergVolatilityFinder {
+    internal sealed partial class RibbonIcebergVolatilityFinder {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

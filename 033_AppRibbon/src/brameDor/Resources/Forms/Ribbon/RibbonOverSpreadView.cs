@@ -34,7 +34,7 @@ namespace brameDor.Resources.Forms.Ribbon{
     using App.Ribbon;
 
     [GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class RibbonOverSpreadView
+    internal sealed partial class RibbonOverSpreadView
     {
         private static ResourceManager resourceMan;
         private static CultureInfo resourceCulture;

@@ -6,7 +6,7 @@ namespace brameDor.Resources.Forms.Ribbon {
     // To add or remove a member, edit your .ResX file then rerun ResGen
     // with the /str option, or rebuild your VS project.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "18.0.0.0")]
-    internal sealed class RibbonPremiumIntelligence {
+    internal sealed partial class RibbonPremiumIntelligence {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

@@ -122,7 +122,7 @@ namespace brameDor.Resources.UserControls.Sidebar
             internal string TitleText;
             internal global::App.Ribbon.IntervalSettingsPanel DataHolder;
             internal global::App.Ribbon.IcebergStrategyPanel ViewState;
-            internal global::App.Ribbon.SettingsPanel ResultSet;
+            internal global::App.Ribbon.WatchlistSettingsPanel ResultSet;
             
             internal System.ComponentModel.IContainer Components;
             internal DevComponents.DotNetBar.SuperTabControl MainTabs;

@@ -14,10 +14,11 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
 using zalneBex;
 using galdaLio.Strategies;
+using galdaLio.Misc;
 
 namespace IxroLio.UI.Controls.Parts
 {
-	public partial class ctlStrategyPropertiesHorizontal : AbstractPartControl
+	public partial class CtlStrategyPropertiesHorizontal : AbstractPartControl
 	{
 		/// <summary>
 		/// A private message in the WM_USER range. It is posted rather than sent, so the repaint
@@ -84,7 +85,7 @@ namespace IxroLio.UI.Controls.Parts
 			set { contextMenuStrip1.Enabled = value; }
 		}
 
-		public ctlStrategyPropertiesHorizontal()
+		public CtlStrategyPropertiesHorizontal()
 		{
 			InitializeComponent();
 			this.Refresh();
@@ -97,7 +98,7 @@ namespace IxroLio.UI.Controls.Parts
 			this.init();
 		}
 
-		public ctlStrategyPropertiesHorizontal(List<StrategyContext.Properties> forcedProperties)
+		public CtlStrategyPropertiesHorizontal(List<StrategyContext.Properties> forcedProperties)
 		{
 			InitializeComponent();
 			this.Refresh();
@@ -431,7 +432,7 @@ namespace IxroLio.UI.Controls.Parts
 					}
 					if (currencyCell != null)
 					{
-						currencyCell.CurrencySymbol = strategy.GetPropertyCurrency(enumProperty);
+						currencyCell.CurrencySymbol = strategy.GetPropertyCurrencySymbol(enumProperty);
 						currencyCell.Value = value;
 						customCellUsed = true;
 					}
@@ -535,11 +536,11 @@ namespace IxroLio.UI.Controls.Parts
 				return;
 			}
 			// No change means Changed is not set.
-			if (strategy.ProfitLossPrice == price)
+			if (strategy.ProfitLossMode == price)
 			{
 				return;
 			}
-			strategy.ProfitLossPrice = price;
+			strategy.ProfitLossMode = price;
 			strategy.Changed = true;
 		}
 
@@ -674,9 +675,9 @@ namespace IxroLio.UI.Controls.Parts
 				listProperties = loadedLayout.StrategyPropertiesList;
 			}
 			bool useMontecarlo = false;
-			if (strategy.Security != null && strategy.Security.Symbol != null)
+			if (((Security)strategy.UserDefinedMainUnderlying) != null && ((Security)strategy.UserDefinedMainUnderlying).Symbol != null)
 			{
-				useMontecarlo = strategy.Security.Symbol.UseMontecarloMaxProfitLossAsDefault;
+				useMontecarlo = ((Security)strategy.UserDefinedMainUnderlying).Symbol.UseMontecarloMaxProfitLossAsDefault;
 			}
 			// Falls back to the default layout whenever no stored list of properties is found.
 			strategy.StrategyViewColumns = listProperties is List<StrategyContext.Properties> ?
@@ -1008,7 +1009,7 @@ namespace IxroLio.UI.Controls.Parts
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ctlStrategyPropertiesHorizontal));
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(CtlStrategyPropertiesHorizontal));
 			this.sg = new beeUI.beeSuperGrid();
 			this.contextMenuStrip1 = new System.Windows.Forms.ContextMenuStrip(this.components);
 			this.chooseColumnsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();

@@ -1,0 +1,8 @@
+// The refresh timer of the chart under the name ctlChartsCompound.2 reads it (RedrawPagerItem runs it only while the chart is shown).
+namespace IxroLio.Payoff.Controls
+{
+    public partial class ctlXHistoryRiskReward
+    {
+        internal System.Windows.Forms.Timer RefreshTimer => refreshTimer;
+    }
+}
