@@ -13,9 +13,9 @@ using Xunit;
 namespace Tests.StepQ31
 {
     // The backtest report window (003_beeAnalyzer, beeAnalyzerUI): made as the program makes it for a finished
-    // backtest (its CompleteReport constructor), then a strategy's summary opened through its report node, as
-    // MyNTreeNode_RootSignal.Open_Report_Summary does: the report is built from the node's Lazy, docked as a tab of the
-    // window's report bar and shows the backtest's StrategyPerformanceReport.
+    // backtest (its CompleteReport constructor), it builds the backtest's report node in its tree and opens its summary
+    // and chart; the node's reports open through it as MyNTreeNode_RootSignal.Open_Report_* do: each built once from
+    // its node's Lazy, docked as a tab of the window's report bar, showing the backtest's StrategyPerformanceReport.
     public class ReportWindowTests
     {
         private static readonly DateTime T0 = new DateTime(2024, 1, 2);
@@ -37,7 +37,7 @@ namespace Tests.StepQ31
         }
 
         [Fact]
-        public void Window_OpensTheSummaryOfABacktest()
+        public void Window_BuildsTheReportTreeOfABacktest()
         {
             BackTestResults result = Backtest(new double[] { 100, 101, 102, 104, 103, 102 });
             string folder = Path.Combine(Path.GetTempPath(), "StepQ31_" + Guid.NewGuid().ToString("N"));
@@ -53,28 +53,74 @@ namespace Tests.StepQ31
             {
                 Assert.Same(result, window.MyReportCompleto.MyBackTestResultCollection.Single());
 
-                StrategyPerformanceReport performance = beeAnalyzer.Tools.CreateStrategyPerformanceReport(result);
+                // the window built the backtest's report node: its 13 report nodes, each with the report its tree opens
+                var tree = (Nevron.UI.WinForm.Controls.NTreeViewEx)typeof(beeAnalyzerUI).GetField("nTreeViewEx1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window);
+                var root = Assert.IsType<MyNTreeNode_RootSignal>(tree.Nodes.Cast<object>().Single());
+                Assert.True(root.Expanded);
+                Assert.Equal(new[] { typeof(BackTestReport_Summary), typeof(BackTestReport_WinLoss), typeof(BackTestReport_Trades),
+                        typeof(BackTestReport_OrdersStats), typeof(BackTestReport_Analysis), typeof(BackTestReport_Annual),
+                        typeof(BackTestReport_Monthly), typeof(BackTestReport_Weekly), typeof(BackTestReport_Daily), null,
+                        typeof(BackTestReport_Settings), typeof(BackTestReport_Params), typeof(BackTestReport_ChartDotNet) },
+                    root.Nodes.Cast<MyNTreeNode>().Select(n => n.myreporttipe));
+
+                // a single backtest's summary and chart are opened with it, the summary's tab selected
                 var bar = (DevComponents.DotNetBar.Bar)typeof(beeAnalyzerUI).GetField("ReportsBar", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window);
-                var root = new MyNTreeNode_RootSignal(window, bar, performance) { Text = "TS" };
-                var node = new MyNTreeNode_Signal(window, performance, root) { Text = "Summary", myreporttipe = typeof(BackTestReport_Summary) };
-                node.Tag = new Lazy<BackTestReport_Summary>(() =>
-                {
-                    IDynamicHelpViewer viewer = window.myUiController;
-                    return new BackTestReport_Summary(node, performance, ref viewer, window._MyImageManager);
-                });
-                root.Nodes.Add(node);
-
-                BackTestReport_Summary summary = root.Open_Report_Summary();
-
-                Assert.NotNull(summary);
-                Assert.Same(performance, summary.MyStrategyPerformanceReport);
-                var tab = bar.Items.OfType<DockContainerItem>().Single();
-                Assert.Equal("Summary [ TS ]", tab.Text);
-                Assert.Same(summary, tab.Control.Controls[0]);
+                var tabs = bar.Items.OfType<DockContainerItem>().ToList();
+                Assert.Equal(2, tabs.Count);
                 Assert.Equal(0, bar.SelectedDockTab);
-                // opening it again finds the tab already open: no second tab, the same report
+                var summary = Assert.IsType<BackTestReport_Summary>(tabs[0].Control.Controls[0]);
+                Assert.IsType<BackTestReport_ChartDotNet>(tabs[1].Control.Controls[0]);
+                Assert.Same(result, summary.MyStrategyPerformanceReport.BackTestResult);
+                Assert.Same(window._BackTestResults_StrategyPerformanceReport[result], summary.MyStrategyPerformanceReport);
+
+                // opening the summary again through its node finds its tab: no second tab, the same report
                 Assert.Same(summary, root.Open_Report_Summary());
-                Assert.Single(bar.Items.OfType<DockContainerItem>());
+                Assert.Equal(2, bar.Items.OfType<DockContainerItem>().Count());
+                Assert.Equal(0, bar.SelectedDockTab);
+
+                // the trades node opens the trades report of the same backtest in a new tab, selected
+                BackTestReport_Trades trades = root.Open_Report_Trades();
+                Assert.Same(summary.MyStrategyPerformanceReport, trades.MyStrategyPerformanceReport);
+                Assert.Same(trades, bar.Items.OfType<DockContainerItem>().Last().Control.Controls[0]);
+                Assert.Equal(2, bar.SelectedDockTab);
+
+                // the time node has no report in this build: opening it opens nothing
+                Assert.Null(window.ApriUnReportSpecifico((MyNTreeNode)root.Nodes[9], bar, true));
+                Assert.Equal(3, bar.Items.OfType<DockContainerItem>().Count());
+            }
+            finally
+            {
+                window.Dispose();
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void Window_OfSeveralBacktests_BuildsANodeEachAndOpensNone()
+        {
+            BackTestResults first = Backtest(new double[] { 100, 101, 102, 104, 103, 102 });
+            BackTestResults second = Backtest(new double[] { 100, 99, 98, 97, 99, 100 });
+            string folder = Path.Combine(Path.GetTempPath(), "StepQ31_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            foreach (string name in new[] { "", "Target.png", "Scope16.png" })
+                SingletonImagesManager.getInstance().MyImagesCollection[name] = new System.Drawing.Bitmap(16, 16);
+            var window = new beeAnalyzerUI(new CompleteReport(new List<BackTestResults> { first, null, second }), folder, folder, folder, false,
+                folder, folder, folder, folder, folder, GeneralReportTemplateApplicationMode_Enum.LoadFromDefaultFile);
+            try
+            {
+                var tree = (Nevron.UI.WinForm.Controls.NTreeViewEx)typeof(beeAnalyzerUI).GetField("nTreeViewEx1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window);
+                var roots = tree.Nodes.Cast<MyNTreeNode_RootSignal>().ToList();
+                // a node per backtest (the missing one skipped), in the report's order, none expanded
+                Assert.Equal(2, roots.Count);
+                Assert.All(roots, root => Assert.False(root.Expanded));
+                Assert.Equal(new[] { first, second }, window._BackTestResults_StrategyPerformanceReport.Keys);
+
+                // nothing is opened with several backtests; each node opens its own backtest's summary
+                var bar = (DevComponents.DotNetBar.Bar)typeof(beeAnalyzerUI).GetField("ReportsBar", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window);
+                Assert.Empty(bar.Items.OfType<DockContainerItem>());
+                Assert.Same(second, roots[1].Open_Report_Summary().MyStrategyPerformanceReport.BackTestResult);
+                Assert.Same(first, roots[0].Open_Report_Summary().MyStrategyPerformanceReport.BackTestResult);
+                Assert.Equal(2, bar.Items.OfType<DockContainerItem>().Count());
             }
             finally
             {

@@ -70,13 +70,6 @@ namespace beeAnalyzer
         public void GetRowIndexOfSpecificDateRange(DateTime StartDate, DateTime End_date, ref GridPanel grid, ref List<int> lista) { }
     }
 
-    public partial class beeAnalyzerUI
-    {
-        // Not pinned by any caller: the tree builder the parameterless overload (called by nothing) calls. Its body
-        // stands in beeAnalyzerUI.3.cs, another build's piece left out (it needs names in no file).
-        public void GeneraALberoSottostanti(List<BackTestResults> BTE_ResultNonEspansi, string WorkspaceName) { }
-    }
-
     // Written (not in the source): the signal chart settings window the report window opens (beeAnalyzerUI.7.cs): no
     // file holds it. Modeless (the caller sets TopMost and calls Show); it receives the open chart reports, their
     // charts, the orders and measure reports with their charts and the complete report, and keeps them. The designer

@@ -39,11 +39,13 @@ namespace beeAnalyzer
             _mybaktestReportUI = ui;
         }
 
-        // Opens the report in the window: the window keeps it as its complete report. The rest of the job
-        // (the template mode and the language) is in no file.
+        // Opens the report in the window: the window keeps it as its complete report and builds its report tree from
+        // the report's results (GeneraALberoSottostanti, beeAnalyzerUI.Tree.B12.cs). The rest of the job (the template
+        // mode and the language) is in no file.
         public void Apri_Load_AssegnaReportAForm(fenviLin.CompleteReport report, GeneralReportTemplateApplicationMode_Enum mode, Lingua lingua)
         {
             _mybaktestReportUI.MyReportCompleto = report;
+            _mybaktestReportUI.GeneraALberoSottostanti(report.MyBackTestResultCollection, report.ReportName);
         }
 
         // closes every report tab of the window
