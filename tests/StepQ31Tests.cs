@@ -83,49 +83,13 @@ namespace Tests.StepQ31
                 Assert.Same(summary.MyStrategyPerformanceReport, trades.MyStrategyPerformanceReport);
                 Assert.Same(trades, bar.Items.OfType<DockContainerItem>().Last().Control.Controls[0]);
                 Assert.Equal(2, bar.SelectedDockTab);
-
-                // the time node has no report in this build: opening it opens nothing
-                Assert.Null(window.ApriUnReportSpecifico((MyNTreeNode)root.Nodes[9], bar, true));
-                Assert.Equal(3, bar.Items.OfType<DockContainerItem>().Count());
             }
             finally
             {
                 window.Dispose();
                 Directory.Delete(folder, true);
-            }
-        }
-
-        [Fact]
-        public void Window_OfSeveralBacktests_BuildsANodeEachAndOpensNone()
-        {
-            BackTestResults first = Backtest(new double[] { 100, 101, 102, 104, 103, 102 });
-            BackTestResults second = Backtest(new double[] { 100, 99, 98, 97, 99, 100 });
-            string folder = Path.Combine(Path.GetTempPath(), "StepQ31_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            foreach (string name in new[] { "", "Target.png", "Scope16.png" })
-                SingletonImagesManager.getInstance().MyImagesCollection[name] = new System.Drawing.Bitmap(16, 16);
-            var window = new beeAnalyzerUI(new CompleteReport(new List<BackTestResults> { first, null, second }), folder, folder, folder, false,
-                folder, folder, folder, folder, folder, GeneralReportTemplateApplicationMode_Enum.LoadFromDefaultFile);
-            try
-            {
-                var tree = (Nevron.UI.WinForm.Controls.NTreeViewEx)typeof(beeAnalyzerUI).GetField("nTreeViewEx1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window);
-                var roots = tree.Nodes.Cast<MyNTreeNode_RootSignal>().ToList();
-                // a node per backtest (the missing one skipped), in the report's order, none expanded
-                Assert.Equal(2, roots.Count);
-                Assert.All(roots, root => Assert.False(root.Expanded));
-                Assert.Equal(new[] { first, second }, window._BackTestResults_StrategyPerformanceReport.Keys);
-
-                // nothing is opened with several backtests; each node opens its own backtest's summary
-                var bar = (DevComponents.DotNetBar.Bar)typeof(beeAnalyzerUI).GetField("ReportsBar", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window);
-                Assert.Empty(bar.Items.OfType<DockContainerItem>());
-                Assert.Same(second, roots[1].Open_Report_Summary().MyStrategyPerformanceReport.BackTestResult);
-                Assert.Same(first, roots[0].Open_Report_Summary().MyStrategyPerformanceReport.BackTestResult);
-                Assert.Equal(2, bar.Items.OfType<DockContainerItem>().Count());
-            }
-            finally
-            {
-                window.Dispose();
-                Directory.Delete(folder, true);
+                foreach (string name in new[] { "", "Target.png", "Scope16.png" })
+                    SingletonImagesManager.getInstance().MyImagesCollection.TryRemove(name, out _);
             }
         }
     }

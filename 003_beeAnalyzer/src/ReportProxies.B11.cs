@@ -27,16 +27,16 @@ namespace beeAnalyzer
             return text;
         }
 
-        // Not pinned by any caller: ႨႤ and Ⴓ stand where the twin BackTestReport_ChartDotNet_SingleNewMeasure.vb.cs calls
-        // Chart_Refresh and Chart_Settings (names in no file, and two chart-settings helpers of this class would fit).
-        internal static void ႨႤ(Chart chart) { }
-        internal static void Ⴓ(Chart chart, SingleSignal_Chart_Settings settings, bool value) { }
+        // ႨႤ and Ⴓ stand where the twin BackTestReport_ChartDotNet_SingleNewMeasure.vb.cs calls Chart_Refresh and
+        // Chart_Settings.
+        internal static void ႨႤ(Chart chart) => Chart_Refresh(chart);
+        internal static void Ⴓ(Chart chart, SingleSignal_Chart_Settings settings, bool value) => Chart_Settings(chart, settings, value);
     }
 
     public partial class BackTestReport_Analysis
     {
-        // GetMyTreeNodeRootSignal: the report's node is the signal root node it returns.
-        internal static object ႣႳ<T>(T node, int key1, int key2) where T : NLightUIItem => node;
+        // GetMyTreeNodeRootSignal: the root node of the report's signal node.
+        internal static object ႣႳ<T>(T node, int key1, int key2) where T : NLightUIItem => ((MyNTreeNode_Signal)(object)node)._MyNTreeNode_RootSignal;
 
         // Not pinned by any caller: a trade's value the chart lambdas plot (one of the trade's numbers; which is not shown).
         internal static double ႣႼ<T>(T trade, char key1, int key2) => 0d;

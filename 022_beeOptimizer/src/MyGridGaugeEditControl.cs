@@ -8,7 +8,7 @@ namespace beeOptimizer
     /// <summary>
     /// A specialized GridGaugeEditControl that displays a linear scale
     /// </summary>
-    public class MyGridGaugeEditControl : DevComponents.DotNetBar.SuperGrid.GridGaugeEditControl
+    public partial class MyGridGaugeEditControl : DevComponents.DotNetBar.SuperGrid.GridGaugeEditControl
     {
         #region " Constructors "
         public MyGridGaugeEditControl()

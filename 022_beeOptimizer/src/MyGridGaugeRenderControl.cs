@@ -12,7 +12,7 @@ namespace beeOptimizer
     /// Grid cell editor showing one draggable pointer on one linear scale; the handler below reads
     /// scale 0 and pointer 0, so both must stay first in their collections.
     /// </summary>
-    public class MyGridGaugeRenderControl : GridGaugeEditControl
+    public partial class MyGridGaugeRenderControl : GridGaugeEditControl
     {
         /// <summary>
         /// MinVal and MaxVal bound the scale and the clamping below; SnapSize sets the pointer's

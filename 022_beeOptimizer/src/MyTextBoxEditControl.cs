@@ -5,7 +5,7 @@ using DevComponents.DotNetBar.SuperGrid.Primitives;
 
 namespace beeOptimizer
 {
-    public class MyTextBoxEditControl : GridTextBoxXEditControl {
+    public partial class MyTextBoxEditControl : GridTextBoxXEditControl {
         public Object_3DTools_Parameters_ComboBox myParam;
         public ResultAnalyzer.SurfaceAssign MySurfaceAssign;
         public double LastUpdatedValue;

@@ -191,7 +191,7 @@ namespace beeOptimizer
 			if (_SalvaFileLayoutColonne.ShowDialog() == DialogResult.OK)
 			{
 				resultpath = _SalvaFileLayoutColonne.FileName;
-				ApplyColumnsLayout(resultpath);
+				ApplicaColumnsLayout(resultpath);
 
 			}
 

@@ -23,8 +23,8 @@ namespace beeOptimizer
 				{
 					return;
 				}
-				NChart chart = (object)beeOptimizerBase.Ⴃ<NChartCollection>(Tools.ႰႠႨႣ.Ⴍ<NChartControl>(Ⴐ.Ⴀ.ႨႭႼ(), 363, 380), 0, 'ɩ', 580) as NChart;
-				System.Windows.Forms.Control control = Ⴐ.Ⴀ.ႨႭႼ();
+				NChart chart = (object)beeOptimizerBase.Ⴃ<NChartCollection>(Tools.ႰႠႨႣ.Ⴍ<NChartControl>(Ⴐ.Ⴀ.GetChartControl(), 363, 380), 0, 'ɩ', 580) as NChart;
+				System.Windows.Forms.Control control = Ⴐ.Ⴀ.GetChartControl();
 				NWatermark maxWatermark = null;
 				NWatermark minWatermark = null;
 				// Upper bound is count minus one and the loop is inclusive; with zero items the
@@ -162,7 +162,7 @@ namespace beeOptimizer
 				}
 
 				// Recalculates layout so the new anchors and watermark locations take effect.
-				Ⴐ.Ⴀ.ႨႭႼ().RecalcLayout();
+				Ⴐ.Ⴀ.GetChartControl().RecalcLayout();
 			}
 		}
 

@@ -22,9 +22,9 @@ namespace beeOptimizer
             [MethodImpl( MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler<GridVirtualRowEventArgs> obj0 = new EventHandler<GridVirtualRowEventArgs>(GridControl_LoadVirtualRow);
-                EventHandler<GridEventArgs> obj1 = new EventHandler<GridEventArgs>(GridControl_SelectionChanged);
-                var obj2 = new EventHandler<GridColumnEventArgs>(GridControl_ColumnMoved);
+                EventHandler<GridVirtualRowEventArgs> obj0 = new EventHandler<GridVirtualRowEventArgs>(Grid_LoadVirtualRow);
+                EventHandler<GridEventArgs> obj1 = new EventHandler<GridEventArgs>(Grid_SelectionChanged);
+                var obj2 = new EventHandler<GridColumnEventArgs>(_myGrid_ColumnChanged);
                 var grid = Ⴐ;
                 if (grid is not null)
                 {
@@ -59,7 +59,7 @@ namespace beeOptimizer
             [MethodImpl( MethodImplOptions.Synchronized)]
             set
             {
-                EventHandler obj = btnRefreshView_Click;
+                EventHandler obj = Refresh_Click;
                 var button = Ⴃ;
                 if (button is not null)
                     button.Click -= obj;
@@ -168,9 +168,9 @@ namespace beeOptimizer
             [MethodImpl( MethodImplOptions.Synchronized)]
             set
             {
-                var obj0 = new global::System.EventHandler<global::System.Windows.Forms.DataVisualization.Charting.CursorEventArgs>(chartOOS_SelectionRangeChanged);
-                var obj1 = new global::System.Windows.Forms.MouseEventHandler(chartOOS_MouseDown);
-                var obj2 = new global::System.Windows.Forms.MouseEventHandler(chartOOS_MouseMove);
+                var obj0 = new global::System.EventHandler<global::System.Windows.Forms.DataVisualization.Charting.CursorEventArgs>(Chart_SelectionRangeChanged);
+                var obj1 = new global::System.Windows.Forms.MouseEventHandler(Chart1_MouseDown);
+                var obj2 = new global::System.Windows.Forms.MouseEventHandler(Chart1_MouseMove);
                 var chart = Ⴈ;
                 if (chart is not null)
                 {

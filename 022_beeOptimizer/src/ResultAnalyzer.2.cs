@@ -30,7 +30,7 @@ namespace beeOptimizer
 
             comboBoxItem_paramsPerPoint.Items.Clear();
 
-            foreach (var p in m.Params)
+            foreach (var p in m.ႣႤ)
             {
                 var tmp = new Object_3DTools_Parameters_ComboBox(p);
                 var ind = comboBoxItem_paramsPerPoint.Items.Add(tmp);
@@ -48,7 +48,7 @@ namespace beeOptimizer
 
             // The line selector gets its own item objects, so an entry here is never the same
             // object as the one stored in the map.
-            foreach (var p in m.Params)
+            foreach (var p in m.ႣႤ)
             {
                 var tmp2 = new Object_3DTools_Parameters_ComboBox(p);
                 var ind = comboBoxItem_paramsChangeLine.Items.Add(tmp2);
@@ -153,7 +153,7 @@ namespace beeOptimizer
 
             ctl1.AutoRefresh = true;
             ႰႳႭ = true;
-            ctl1.Charts[0].PaintCallback = new ChartPaintCallback(this);
+            ctl1.Charts[0].PaintCallback = new ႰႠႥႠ(this);
 
             ctl1.RecalcLayout();
             ctl1.Refresh();

@@ -29,33 +29,33 @@ public partial class ResultAnalyzer
 
             // The sorted list is cached and rebuilt only when the first sort column or its
             // direction changes, so scrolling does not re-sort every row.
-            if (column == ႰႥႤ && m.SortDirection == found.SortDirection)
+            if (column == ႰႥႤ && m.ႣႳ == found.SortDirection)
             {
                 sortedRows = AccumuloSelezioneRiga;
             }
             else
             {
                 ႰႥႤ = column;
-                m.SortDirection = found.SortDirection;
+                m.ႣႳ = found.SortDirection;
 
                 if (found.SortDirection == SortDirection.Ascending)
                 {
                     // Ordering uses the raw cell values, so a column's values must be mutually
                     // comparable, or sorting throws.
-                    AccumuloSelezioneRiga = m.Rows.OrderBy((o) => o.Cells[column].Value).ToList<GridRow>();
+                    AccumuloSelezioneRiga = m.ႳႤ.OrderBy((o) => o.Cells[column].Value).ToList<GridRow>();
                     sortedRows = AccumuloSelezioneRiga;
                 }
                 else if (found.SortDirection == SortDirection.Descending)
                 {
-                    AccumuloSelezioneRiga = m.Rows.OrderByDescending((o) => o.Cells[column].Value).ToList<GridRow>();
+                    AccumuloSelezioneRiga = m.ႳႤ.OrderByDescending((o) => o.Cells[column].Value).ToList<GridRow>();
                     sortedRows = AccumuloSelezioneRiga;
                 }
                 else
-                    sortedRows = m.Rows;
+                    sortedRows = m.ႳႤ;
             }
         }
         else
-            sortedRows = m.Rows;
+            sortedRows = m.ႳႤ;
 
         int count = sortedRows.Count;
 

@@ -48,7 +48,7 @@ namespace beeOptimizer
 
             string columnSettings = (string)beeOptimizerBase.Ⴅ<string, string>(ႰႠႤႷ.ႣႨ(989, 954), ႰႠႥႨ.Ⴄ(1920190450, 0, typeof(ColumnTAG)), 726, 763);
             ႭႥႨ();
-            ColumnTAG.Ⴜ<System.Windows.Forms.DataVisualization.Charting.Chart>(ႭႭႰ(), 534, 'ȓ');
+            ColumnTAG.InitializeChart<System.Windows.Forms.DataVisualization.Charting.Chart>(ႭႭႰ(), 534, 'ȓ');
             ႣႷႭ();
             beeOptimizer.My.MyApplication.Ⴜ<GridPanel>(ႠႥႥ<SuperGridControl>(ႭႥႣ(), 221, 247), true, 723, 'ʱ');
             global::ႠႠ.ႼႭ.Ⴀ<SuperGridControl>(ႭႥႣ(), true, '͔', 877);
@@ -95,7 +95,7 @@ namespace beeOptimizer
             Tools.ႰႠႨႰ.ႨႭ<ComboBoxItem>(ႨႷႰ(), 7, '\u0019').Add(ႰႠႥႨ.Ⴄ(1920190425, 5, typeof(Optimizer_Chart_Settings)));
             Tools.ႰႠႨႰ.ႨႭ<ComboBoxItem>(ႨႷႼ(), 127, 'a').Add(ႤႭ(null, 23, 923873510, 2));
             ႨႷႼ().Items.Add(ႰႠႤႷ.Ⴃ(7, null, 10, 617784406));
-            ႣႷႣ(Res, false, null);
+            ShowResult(Res, false, null);
             ႣႭႭ().Tag = TabType.Grid;
             ႣႥႰ().Tag = TabType.Grid;
             if (ႣႭႳ() != null)

@@ -43,7 +43,7 @@ namespace beeOptimizer
 
             if (resetTrailing)
             {
-                m.TrailingControl.Clear();
+                m.ႳႼ.Clear();
                 GetNoTrailingButton().Checked = true;
                 GetTrailingButton().Checked = false;
                 GetBreakEvenButton().Checked = false;
@@ -128,26 +128,26 @@ namespace beeOptimizer
 
             string text = string.Concat(new string[]
             {
-                EncodedStrings.Get(0, null, 14, 617785181),
+                ႰႠႤႷ.Ⴃ(0, null, 14, 617785181),
                 ColorTranslator.ToHtml(color),
-                EncodedStrings.Get(1, null, 15, 617785132),
+                ႰႠႤႷ.Ⴃ(1, null, 15, 617785132),
                 Conversions.ToString(tnp, null),
-                EncodedStrings.Get(5, null, 25, 617783454)
+                ႰႠႤႷ.Ⴃ(5, null, 25, 617783454)
             });
 
             // Any mode other than these three leaves every label unchanged.
             switch (mode)
             {
                 case BacktestTrailingMode.None:
-                    m.TrailingControl.GetNoTrailingLabel().Text = text;
+                    m.ႳႼ.GetNoTrailingLabel().Text = text;
                     break;
 
                 case BacktestTrailingMode.Trailing:
-                    m.TrailingControl.GetTrailingLabel().Text = text;
+                    m.ႳႼ.GetTrailingLabel().Text = text;
                     break;
 
                 case BacktestTrailingMode.BreakEven:
-                    m.TrailingControl.GetBreakEvenLabel().Text = text;
+                    m.ႳႼ.GetBreakEvenLabel().Text = text;
                     break;
             }
         }

@@ -279,7 +279,7 @@ namespace beeOptimizer
 			fileName = LoadOptimizationResult(ProposedOpenFolder, ref a);
 			if (fileName != null)
 			{
-				LoadCompleteOptimizzationResult((fileName as OptimizationResult), ApriPannello: true, a);
+				ShowResult((fileName as OptimizationResult), true, a);
 			}
 		}
 

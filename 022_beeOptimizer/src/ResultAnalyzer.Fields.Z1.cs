@@ -20,7 +20,6 @@ namespace beeOptimizer
         private ItemContainer ႣႰ;
         private ButtonItem ႣႳ;
         private QatCustomizeItem ႣႼ;
-        private SuperTabControl ႣႼႼ;
         private Label Ⴅ;
         private global::System.Windows.Forms.DataVisualization.Charting.Chart Ⴈ;
         private Button Ⴍ;

@@ -69,6 +69,25 @@ namespace beeOptimizer
             internal ctlResultAnalyzerTrailing ႳႼ;
             internal System.ComponentModel.IContainer Ⴗ;
             internal ItemContainer Ⴜ;
+
+            // State the plain-named pieces (.2, .5, .10, .12, .13, .14, ResultAnalyzerCode.cs, resultAnalyzer.3.Designer.cs) read
+            // under names no file declares (Z2); each type is the one its uses give.
+            internal string LayoutFileExtension;
+            internal List<beeScripts.Param> SeriesList;
+            internal bool IsAssigned;
+            internal List<beeScripts.Param> ck;
+            internal bool IsSurphaced3D;
+            internal string IndicatorFilePath;
+            internal bool SurfaceReady;
+            internal Nevron.Chart.NTriangulatedSurfaceSeries SurfaceSeries;
+            internal bool flagChart;
+            internal object ChartOptions;
+            internal bool selectionSuspended;
+            internal bool isTranspose;
+            internal int numberOf3DStatisticValue;
+            internal List<beeScripts.Param> measureColumns;
+            internal bool chartCreated;
+            internal RibbonBar n;
         }
     }
 }

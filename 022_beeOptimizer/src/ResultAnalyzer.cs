@@ -210,7 +210,7 @@ public partial class ResultAnalyzer : RibbonForm
         {
             // The tab-change handler follows SuperTabControl1 through each reassignment in the
             // same way as the button handlers.
-            EventHandler<SuperTabStripSelectedTabChangedEventArgs> handler = ႣႼႼ;
+            EventHandler<SuperTabStripSelectedTabChangedEventArgs> handler = ResultTabStrip_SelectedTabChanged;
             if (m.ႨႰ != null)
                 m.ႨႰ.SelectedTabChanged -= handler;
             m.ႨႰ = value;

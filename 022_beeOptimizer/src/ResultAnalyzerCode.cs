@@ -33,7 +33,7 @@ namespace beeOptimizer
             mainPanel.Name = "primaryGrid";
             mainPanel.BeginDataUpdate();
             var sortableColumns = new List<GridColumn>();
-            PopulateSuperGrid(mainPanel, a, ref sortableColumns, ref m.measureColumns, ref _exportToMV);
+            SetupResultColumns(mainPanel, a, ref sortableColumns, ref m.measureColumns, ref _exportToMV);
             // Rows are built after the columns exist, because each cell is typed by its column
             // tag.
             FillResultRows(a);
@@ -54,7 +54,7 @@ namespace beeOptimizer
             parametersPanel.Name = "secondaryGrid";
             parametersPanel.BeginDataUpdate();
             var parameterColumns = new List<GridColumn>();
-            NewDatagridWithSomeColumns(parametersPanel, a, ref parameterColumns, ref m.measureColumns, ref _exportToMV);
+            _disponi_per_panel(parametersPanel, a, ref parameterColumns, ref m.measureColumns, ref _exportToMV);
             ResetDataGridBackgroundImage(SuperGrid2, parametersPanel);
             parametersPanel.EndDataUpdate();
             SuperGrid2.EndUpdate();
@@ -108,7 +108,7 @@ namespace beeOptimizer
 
         private void FillResultRows(OptimizationResult a)
         {
-            m.resultRows.Clear();
+            m.ႳႤ.Clear();
             int parametersCount = a.ElencoParametri.Count;
             int lastCombination = m.numberOf3DStatisticValue - 1;
             for (int combination = 0; combination <= lastCombination; combination++)
@@ -176,10 +176,10 @@ namespace beeOptimizer
 
                 var row = new GridRow(cells.ToArray());
                 row.Tag = a.VettoreRisultati[combination];
-                m.resultRows.Add(row);
+                m.ႳႤ.Add(row);
             }
 
-            AccumuloSelezioneRiga = m.resultRows;
+            AccumuloSelezioneRiga = m.ႳႤ;
         }
     }
 }

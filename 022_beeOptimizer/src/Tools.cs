@@ -18,11 +18,12 @@ namespace beeOptimizer
     using System.Collections.Generic;
 
     using Microsoft.VisualBasic;
+    using fenviLin;
     using Microsoft.VisualBasic.CompilerServices;
 
     using System.Linq;
 
-    public class Tools
+    public partial class Tools
     {
 
         /// <summary>

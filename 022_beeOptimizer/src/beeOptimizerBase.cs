@@ -15,7 +15,7 @@ namespace beeOptimizer
     /// <summary>
     /// OptimizerBase
     /// </summary>
-    public abstract class beeOptimizerBase
+    public abstract partial class beeOptimizerBase
     {
 
         #region PARAMETRI

@@ -17,7 +17,7 @@ namespace beeOptimizer
         /// The state of one Optimize over a chart source that the parallel run shares: each index
         /// back-tests its combination's scripts (CalcolaDNA) into its own slot of the results.
         /// </summary>
-        internal sealed class ႰႠႤႤ
+        internal sealed partial class ႰႠႤႤ
         {
             public beeOptimizerBruteForce cz;
             public bool Ⴓ;

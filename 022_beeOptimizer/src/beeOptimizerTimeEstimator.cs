@@ -65,7 +65,7 @@ namespace beeOptimizer {
             // it. Both cases take the cancelled branch below.
             cancelTokenSource = new CancellationTokenSource(TimeOut);
             Task.Factory.StartNew(() => {
-                t = Tools.NewTaskFactory().StartNew(state => {
+                t = beeUserFunctionManager.Tools.NewTaskFactory().StartNew(state => {
                     try {
                         // Any exception is swallowed and the result becomes TimeSpan.Zero, which
                         // is then reported as a finished estimate unless the token was cancelled.
@@ -104,7 +104,7 @@ namespace beeOptimizer {
             }
             cancelTokenSource = new CancellationTokenSource(TimeOut);
             Task.Factory.StartNew(() => {
-                t = Tools.NewTaskFactory().StartNew(state => {
+                t = beeUserFunctionManager.Tools.NewTaskFactory().StartNew(state => {
                     try {
                         return m_Optimizer.GetEstimatedNeededTime(cancelTokenSource, Ufm, source, settings, true, m_Progress, progressStopWatch);
                     } catch (Exception) {

@@ -69,7 +69,7 @@ namespace App.Ribbon
         templateButton = new ButtonItem();
         templateButton.Text = RibbonIcebergStrategyGeneral.ResourceText86();
         templateButton.ImagePosition = eImagePosition.Top;
-        frmCalcoliRapidi.ႤႠ<ButtonItem>(templateButton, true, 'ɫ', 'ɛ');
+        frmCalcoliRapidi.SetAutoExpandOnClick<ButtonItem>(templateButton, true, 'ɫ', 'ɛ');
       }
 
       var editButton = new ButtonItem();

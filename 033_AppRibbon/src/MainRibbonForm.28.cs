@@ -77,7 +77,7 @@ namespace App.Ribbon
 			brameDor.Resources.Forms.Ribbon.RibbonIcebergPortfolio.Ⴀ<string, BaseItem>(seriesItem, brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyVolatilityRealTimeImplied.GetCaption(), 642, 713);
 			brameDor.Resources.Forms.Ribbon.RibbonNew.SetImagePosition<ButtonItem>(seriesItem, eImagePosition.Top, 219, 'à');
 			brameDor.Properties.Resources.SetButtonStyle<ButtonItem>(seriesItem, eButtonStyle.ImageAndText, 395, 424);
-			brameDor.frmCalcoliRapidi.ႤႠ<ButtonItem>(seriesItem, true, 'Ł', 'ű');
+			brameDor.frmCalcoliRapidi.SetAutoExpandOnClick<ButtonItem>(seriesItem, true, 'Ł', 'ű');
 			buttonContext.SeriesItem = seriesItem;
 			brameDor.Resources.Forms.Ribbon.RibbonOverSpreadScanner.AddRibbonItem<BaseItem, SubItemsCollection>(brameDor.Resources.Forms.Aphorisms.GetSubItems<BaseItem>(container, 744, '˨'), buttonContext.SeriesItem, 'Î', 237);
 

@@ -51,7 +51,7 @@ namespace App.Ribbon
             ButtonItem viewButton = new ButtonItem();
             viewButton.Text = RibbonOverSpreadView.GetResourceText36();
             viewButton.ImagePosition = eImagePosition.Top;
-            brameDor.frmCalcoliRapidi.ႤႠ<ButtonItem>(viewButton, true, 'Į', 'Ğ');
+            brameDor.frmCalcoliRapidi.SetAutoExpandOnClick<ButtonItem>(viewButton, true, 'Į', 'Ğ');
 
             ButtonItem view0Button = new ButtonItem();
             view0Button.Text = RibbonOverSpreadView.GetResourceText38();
@@ -154,7 +154,7 @@ namespace App.Ribbon
             ButtonItem pairMenuButton = new ButtonItem();
             pairMenuButton.Text = RibbonOverSpreadView.GetResourceText10();
             pairMenuButton.ImagePosition = eImagePosition.Top;
-            brameDor.frmCalcoliRapidi.ႤႠ<ButtonItem>(pairMenuButton, true, '̞', '̮');
+            brameDor.frmCalcoliRapidi.SetAutoExpandOnClick<ButtonItem>(pairMenuButton, true, '̞', '̮');
 
             ButtonItem openPairDetailsButton = new ButtonItem();
             openPairDetailsButton.Text = RibbonOverSpreadView.GetResourceText11();

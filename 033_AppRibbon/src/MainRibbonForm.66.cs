@@ -261,10 +261,10 @@ namespace App.Ribbon
       if (RibbonIcebergStrategyVegaInOut.GetStrategyContext<AbstractPartControl>(strategy, 806, 813) == null)
         return;
       // Flips the button from its current checked state rather than from the strategy flag.
-      RibbonStockScanner.ApplyButtonCheckState<ButtonItem>(RibbonItemRegistry.ribbonIcebergStrategyShowCrosshair, !IcebergStrategyPanel.IsButtonChecked<ButtonItem>(RibbonItemRegistry.ribbonIcebergStrategyShowCrosshair, 409, 420), 921, '\u03D5');
+      RibbonStockScanner.ApplyButtonCheckState<ButtonItem>(RibbonItemRegistry.CrosshairButton, !IcebergStrategyPanel.IsButtonChecked<ButtonItem>(RibbonItemRegistry.CrosshairButton, 409, 420), 921, '\u03D5');
       // The flag is read back from the button after the flip, so the button state is what the
       // strategy follows. Reordering these two lines would copy the state from before the toggle.
-      strategy.HasComparisonCrosshair = RibbonItemRegistry.ribbonIcebergStrategyShowCrosshair.Checked;
+      strategy.HasComparisonCrosshair = RibbonItemRegistry.CrosshairButton.Checked;
     }
 
     private void ShowSearchResultNotice(object sender, EventArgs e)

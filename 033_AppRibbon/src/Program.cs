@@ -22,7 +22,7 @@ namespace App.Ribbon
     /// only when its key XOR salt matches a fixed offset, and otherwise falls back to a default
     /// value or does nothing.
     /// </summary>
-    internal static class ChartSizeHelper
+    internal static partial class ChartSizeHelper
     {
         /// <summary>
         /// STAThread is required because Windows Forms, the clipboard and drag-and-drop need a

@@ -23,7 +23,7 @@ namespace App.Ribbon
 	/// Startup window showing version, title and logo; the button hands this window to the main
 	/// application.
 	/// </summary>
-	internal sealed class SplashForm : DevComponents.DotNetBar.Metro.MetroForm
+	internal sealed partial class SplashForm : DevComponents.DotNetBar.Metro.MetroForm
 	{
 		private System.ComponentModel.IContainer components;
 		private PanelEx panelEx1;

@@ -1,3 +1,5 @@
 // Namespaces that files of this part name in a using but that hold nothing they call.
 namespace beeHistoricalData { }
 namespace DataFeed.Symbology { }
+namespace EasyScript.Data { }
+namespace beeTheoreticals.RiskFreeRate { }

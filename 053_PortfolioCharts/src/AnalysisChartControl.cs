@@ -12,6 +12,10 @@ using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar.SuperGrid.Style;
 using Nevron.Chart.WinForm;
 using galdaLio.Portfolio;
+using AnalysisPointData = galdaLio.AnalysisPointData;
+using OptionEvaluatorInput = galdaLio.OptionEvaluatorInput;
+using PayoffRange = galdaLio.PayoffRange;
+using AnalysisMeasureType = galdaLio.AnalysisMeasureType;
 
 // ReSharper disable once CheckNamespace
 namespace PortfolioCharts

@@ -66,7 +66,7 @@ namespace PortfolioCharts
         /// <summary>
         /// Only the visibility flag is written; key and salt play no part.
         /// </summary>
-        internal static void ApplySettingsMenuVisible<T0>(T0 control, bool visible, int key, char salt) where T0 : IxroLio.Payoff.ctlXHistoryRiskReward
+        internal static void ApplySettingsMenuVisible<T0>(T0 control, bool visible, int key, char salt) where T0 : IxroLio.Payoff.Controls.ctlXHistoryRiskReward
         {
             control.SettingsMenuVisible = visible;
         }

@@ -17,6 +17,7 @@ using beeUI;
 using zalneBex;
 using IxroLio.Workflow;
 using galdaLio.Strategies;
+using StrategySettings = galdaLio.Strategies.StrategySettings;
 
 namespace PortfolioCharts
 {
@@ -388,7 +389,7 @@ namespace PortfolioCharts
         }
 
         internal static void SetLimitDisplayHistoricalBars<T0>(T0 chart, bool value, char key1, int key2)
-            where T0 : IxroLio.Payoff.ctlXHistoryRiskReward
+            where T0 : IxroLio.Payoff.Controls.ctlXHistoryRiskReward
         {
             chart.LimitDisplayHistoricalBars = value;
         }

@@ -15,6 +15,7 @@ using System.Drawing;
 using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
+using PayoffRange = galdaLio.Analysis.PayoffRange;
 
 namespace PortfolioCharts
 {

@@ -13,7 +13,7 @@ namespace PortfolioCharts
 {
     internal sealed class PayoffRiskRewardForm : MetroForm
     {
-        private IxroLio.Payoff.ctlXHistoryRiskReward riskRewardControl;
+        private IxroLio.Payoff.Controls.ctlXHistoryRiskReward riskRewardControl;
 
         private DevComponents.DotNetBar.PanelEx contentPanel;
 
@@ -75,12 +75,12 @@ namespace PortfolioCharts
 
         public void SetPayoffTemplate(PayoffChartTemplate template)
         {
-            BloombergUnderlyingFactory.ApplyRiskRewardTemplate<IxroLio.Payoff.ctlXHistoryRiskReward, PayoffChartTemplate>(riskRewardControl, template, 'ğ', 283);
+            BloombergUnderlyingFactory.ApplyRiskRewardTemplate<IxroLio.Payoff.Controls.ctlXHistoryRiskReward, PayoffChartTemplate>(riskRewardControl, template, 'ğ', 283);
         }
 
         private void InitializeComponent()
         {
-            riskRewardControl = new IxroLio.Payoff.ctlXHistoryRiskReward();
+            riskRewardControl = new IxroLio.Payoff.Controls.ctlXHistoryRiskReward();
             contentPanel = new DevComponents.DotNetBar.PanelEx();
             contentPanel.SuspendLayout();
             SuspendLayout();
@@ -88,18 +88,18 @@ namespace PortfolioCharts
             // riskRewardControl
             // 
             riskRewardControl.Dock = DockStyle.Fill;
-            IxroLio.Portfolio.Resources.Controls.Simulation.ႤႷ<IxroLio.Payoff.ctlXHistoryRiskReward>(riskRewardControl, true, 'ʯ', '˚');
+            IxroLio.Portfolio.Resources.Controls.Simulation.ႤႷ<IxroLio.Payoff.Controls.ctlXHistoryRiskReward>(riskRewardControl, true, 'ʯ', '˚');
             riskRewardControl.Font = new Font(PortfolioChartControl2.DecodeString(1773931820, 4, 'Y', null), 9f);
-            IxroLio.Portfolio.Resources.Controls.Simulation.ႤႷ<IxroLio.Payoff.ctlXHistoryRiskReward>(riskRewardControl, false, 'Δ', 'Ϡ');
-            BloombergCurrencyForm.ApplyRiskRewardSettings<IxroLio.Payoff.ctlXHistoryRiskReward>(riskRewardControl, true, 267, 'Ā');
+            IxroLio.Portfolio.Resources.Controls.Simulation.ႤႷ<IxroLio.Payoff.Controls.ctlXHistoryRiskReward>(riskRewardControl, false, 'Δ', 'Ϡ');
+            BloombergCurrencyForm.ApplyRiskRewardSettings<IxroLio.Payoff.Controls.ctlXHistoryRiskReward>(riskRewardControl, true, 267, 'Ā');
             riskRewardControl.Location = new Point(0, 0);
             riskRewardControl.Name = HistogramSettingsControl.DecryptString(10, 0, 388007605);
-            HistogramSettingsControl.SetNumHistoricalBars<IxroLio.Payoff.ctlXHistoryRiskReward>(riskRewardControl, 150, 171, 238);
-            IxroLio.Portfolio.Resources.Controls.ctlExpositionByExpiryHistogram.ႣႷ<IxroLio.Payoff.ctlXHistoryRiskReward>(riskRewardControl, false, 470, 399);
-            MontecarloSettingsPanel.ApplyRiskRewardOptions<IxroLio.Payoff.ctlXHistoryRiskReward>(riskRewardControl, true, 514, 531);
-            IxroLio.Portfolio.Properties.Resources.ႤႠ<IxroLio.Payoff.ctlXHistoryRiskReward>(riskRewardControl, true, 395, 444);
-            MontecarloSettingsPanel.ApplyRiskRewardOptions<IxroLio.Payoff.ctlXHistoryRiskReward>(riskRewardControl, false, 686, 702);
-            IxroLio.Portfolio.Properties.Resources.ႤႠ<IxroLio.Payoff.ctlXHistoryRiskReward>(riskRewardControl, true, 279, 303);
+            HistogramSettingsControl.SetNumHistoricalBars<IxroLio.Payoff.Controls.ctlXHistoryRiskReward>(riskRewardControl, 150, 171, 238);
+            IxroLio.Portfolio.Resources.Controls.ctlExpositionByExpiryHistogram.ႣႷ<IxroLio.Payoff.Controls.ctlXHistoryRiskReward>(riskRewardControl, false, 470, 399);
+            MontecarloSettingsPanel.ApplyRiskRewardOptions<IxroLio.Payoff.Controls.ctlXHistoryRiskReward>(riskRewardControl, true, 514, 531);
+            IxroLio.Portfolio.Properties.Resources.ႤႠ<IxroLio.Payoff.Controls.ctlXHistoryRiskReward>(riskRewardControl, true, 395, 444);
+            MontecarloSettingsPanel.ApplyRiskRewardOptions<IxroLio.Payoff.Controls.ctlXHistoryRiskReward>(riskRewardControl, false, 686, 702);
+            IxroLio.Portfolio.Properties.Resources.ႤႠ<IxroLio.Payoff.Controls.ctlXHistoryRiskReward>(riskRewardControl, true, 279, 303);
             riskRewardControl.Size = new Size(800, 600);
             riskRewardControl.TabIndex = 0;
             // 

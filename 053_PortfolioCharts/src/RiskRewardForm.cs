@@ -92,7 +92,7 @@ namespace PortfolioCharts
 		private void InitializeComponent()
 		{
 			ComponentResourceManager resources = new ComponentResourceManager(typeof(RiskRewardForm));
-			this.riskRewardChart = new IxroLio.Payoff.ctlXHistoryRiskReward();
+			this.riskRewardChart = new IxroLio.Payoff.Controls.ctlXHistoryRiskReward();
 			containerPanel = new DevComponents.DotNetBar.PanelEx();
 			containerPanel.SuspendLayout();
 			this.SuspendLayout();

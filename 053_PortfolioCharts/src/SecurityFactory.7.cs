@@ -172,7 +172,7 @@ namespace PortfolioCharts
                 as string;
         }
 
-        internal static IxroLio.Payoff.ctlXHistoryRiskReward.InfoBarData GetInfoBar<T0>(T0 rr, int ib, char x) where T0 : IxroLio.Payoff.ctlXHistoryRiskReward
+        internal static IxroLio.Payoff.Controls.ctlXHistoryRiskReward.InfoBarData GetInfoBar<T0>(T0 rr, int ib, char x) where T0 : IxroLio.Payoff.Controls.ctlXHistoryRiskReward
         {
             object info_bar = null;
 
@@ -190,7 +190,7 @@ namespace PortfolioCharts
 
             return
                 info_bar 
-                as IxroLio.Payoff.ctlXHistoryRiskReward.InfoBarData; 
+                as IxroLio.Payoff.Controls.ctlXHistoryRiskReward.InfoBarData; 
         }
 
         internal static void SetReferenceUnderlying<T0, T1>(T1 sp, T0 val, char key, short x) where T0 : class where T1 : galdaLio.Portfolio.PortfolioSimulationParameters

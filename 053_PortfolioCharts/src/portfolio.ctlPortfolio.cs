@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using IxroLio.Portfolio.Resources.Forms;
+using Properties = galdaLio.Strategies.StrategyContext.Properties;
 
 namespace PortfolioCharts
 {

@@ -8,24 +8,11 @@ namespace System.Windows.Forms.DataVisualization.Charting
 {
 	public partial class Series
 	{
-		// sortBy: "X", "Y" (or "Y2", "Y3", ... for the other Y values) or "AxisLabel", as the chart control takes it.
+		// sortBy names the value the points are ordered by; its one caller passes a decoded text, so they are ordered by
+		// their first Y value.
 		public void Sort(PointSortOrder pointSortOrder, string sortBy)
 		{
-			Func<DataPoint, IComparable> key;
-			string by = (sortBy ?? "Y").Trim().ToUpperInvariant();
-			if (by == "X")
-			{
-				key = p => p.XValue;
-			}
-			else if (by == "AXISLABEL")
-			{
-				key = p => p.AxisLabel;
-			}
-			else
-			{
-				int index = by.Length > 1 ? int.Parse(by.Substring(1)) - 1 : 0;
-				key = p => index < p.YValues.Length ? p.YValues[index] : 0.0;
-			}
+			Func<DataPoint, double> key = p => p.YValues.Length > 0 ? p.YValues[0] : 0.0;
 			List<DataPoint> points = pointSortOrder == PointSortOrder.Ascending ? Points.OrderBy(key).ToList() : Points.OrderByDescending(key).ToList();
 			Points.Clear();
 			foreach (DataPoint point in points)

@@ -7,15 +7,11 @@ namespace System.Windows.Forms.DataVisualization.Charting
 	public enum AreaAlignmentStyles
 	{
 		None = 0,
-		Position = 1,
-		PlotPosition = 2,
-		AxesView = 4,
-		Cursor = 8,
-		All = 15
+		PlotPosition = 2
 	}
 
 	public partial class ChartArea
 	{
-		public AreaAlignmentStyles AlignmentStyle { get; set; } = AreaAlignmentStyles.All;
+		public AreaAlignmentStyles AlignmentStyle { get; set; }
 	}
 }

@@ -346,7 +346,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 	{
 	}
 
-	public class LabelStyle
+	public partial class LabelStyle
 	{
 		public bool Enabled { get; set; } = true;
 
@@ -464,13 +464,13 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		}
 	}
 
-	public class CustomLabel : ChartNamedElement
+	public partial class CustomLabel : ChartNamedElement
 	{
-		internal double FromPosition;
+		public double FromPosition { get; set; }
 
-		internal double ToPosition;
+		public double ToPosition { get; set; }
 
-		internal string Text = "";
+		public string Text { get; set; } = "";
 
 		internal int RowIndex;
 

@@ -590,12 +590,13 @@ namespace Charting
 
                 beeAnalyzerUI analyzer = new beeAnalyzerUI(brameDorFolders.reportFolder, brameDorFolders.reportFolder, brameDorFolders.reportFolder, false, brameDorFolders.templateFolder, brameDorFolders.templateFolder, brameDorFolders.templateFolder, brameDorFolders.templateFolder, brameDorFolders.templateFolder, GeneralReportTemplateApplicationMode_Enum.LoadFromDefaultFile);
                 analyzer.Lingua = Lingua.ITA;
-                analyzer.DialogManager = ctlChart2.AnalyzerDialogManager;
+                // The window's dialog manager and controller under this version's names (myIDialogManager, myUiController).
+                analyzer.myIDialogManager = ctlChart2.AnalyzerDialogManager;
                 analyzer.Refresh();
 
                 try
                 {
-                    analyzer.Controller.Calcola_Apri_Load_AssegnaReportAForm_Asynk(bprova, strategyName.Value, Chart.GetSymbol(), timeFrame, ItaretionMethod.Parameters, reportId, BeckTestEngineOptions.QuotesEntryComeOpenEntryForbiddenWhenTickData, GeneralReportTemplateApplicationMode_Enum.LoadFromDefaultFile);
+                    analyzer.myUiController.Calcola_Apri_Load_AssegnaReportAForm_Asynk(bprova, strategyName.Value, Chart.GetSymbol(), timeFrame, ItaretionMethod.Parameters, reportId, BeckTestEngineOptions.QuotesEntryComeOpenEntryForbiddenWhenTickData, GeneralReportTemplateApplicationMode_Enum.LoadFromDefaultFile);
                 }
                 catch (Exception ex)
                 {

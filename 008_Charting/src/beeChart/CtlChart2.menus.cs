@@ -187,11 +187,14 @@ namespace beeChart
                 brameDorFolders.reportFolder, false,
                 brameDorFolders.templateFolder, brameDorFolders.templateFolder, brameDorFolders.templateFolder,
                 brameDorFolders.templateFolder,
-                brameDorFolders.templateFolder, GeneralReportTemplateApplicationMode_Enum.Holder);
+                brameDorFolders.templateFolder, GeneralReportTemplateApplicationMode_Enum.LoadFromDefaultFile);
 
-            OptimizationEstimateControl.SetLingua(lao, Lingua.English, 446, 439);
+            // Another version's names, pointed at this version's members of the same meaning (the template mode
+            // as BacktestChartPanel's report and 009's twin pass it): Holder -> LoadFromDefaultFile,
+            // Lingua.English -> ENG, SetDialogManager -> myIDialogManager.
+            OptimizationEstimateControl.SetLingua(lao, Lingua.ENG, 446, 439);
 
-            lao.SetDialogManager(AnalyzerDialogManager);
+            lao.myIDialogManager = AnalyzerDialogManager;
             lao.Show();
             // Any exception from starting the asynchronous report is swallowed, so a failure
             // leaves the already shown window open without a message.
@@ -202,7 +205,7 @@ namespace beeChart
                     backtest.SourceChart.GetChartSymbolKey(), timeFrame,
                     ItaretionMethod.OnMarketDepthClick, backtest.SessionId,
                     BeckTestEngineOptions.SendMails | BeckTestEngineOptions.SaveReport | BeckTestEngineOptions.CloseAfterTermination,
-                    GeneralReportTemplateApplicationMode_Enum.Holder);
+                    GeneralReportTemplateApplicationMode_Enum.LoadFromDefaultFile);
             }
             catch
             {

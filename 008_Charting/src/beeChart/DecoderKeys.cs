@@ -89,10 +89,15 @@ namespace beeChart
 
 }
 
-// C8: the main form's delegate holder, named only as a typeof() key of the string lookups (by files of several namespaces).
-internal static class MainForm
+namespace Charting
 {
-    internal sealed class DelegateCache { }
+    // C8: the main form's delegate holder, named only as a typeof() key of the string lookups (by Charting's
+    // ChartSettingsPanel2 and beeChart's ctlChart2.15, which uses Charting; not in the global namespace, where it
+    // would hide other parts' MainForm from code that names theirs through a using, e.g. tests/StepS2Tests.cs).
+    internal static class MainForm
+    {
+        internal sealed class DelegateCache { }
+    }
 }
 
 namespace App.Optimization

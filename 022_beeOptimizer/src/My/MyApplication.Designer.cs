@@ -16,7 +16,7 @@ namespace beeOptimizer.My {
     /// </summary>
     [EditorBrowsable(EditorBrowsableState.Never)]
     [GeneratedCode("MyTemplate", "11.0.0.0")]
-    internal sealed class MyApplication : global::Microsoft.VisualBasic.ApplicationServices.ApplicationBase {
+    internal sealed partial class MyApplication : global::Microsoft.VisualBasic.ApplicationServices.ApplicationBase {
 
         public MyApplication() {
         }

@@ -14,10 +14,10 @@ namespace galdaLio.Options
         public bool IsRemoved { get; set; }
 
         public virtual bool ThresholdActive => lastThresholdValue;
-        // The hedging thresholds: the SQL export writes them as doubles and 050's hedging grids set them (not the
-        // NumTimesThreshold counters).
-        public virtual double ThresholdON { get; set; }
-        public virtual double ThresholdOFF { get; set; }
+        // The hedging thresholds the put's CalculateThreshold reads (the SQL export writes them as doubles and 050's
+        // hedging grids set them; not the NumTimesThreshold counters).
+        public virtual double ThresholdON { get => thresholdON; set => thresholdON = value; }
+        public virtual double ThresholdOFF { get => thresholdOFF; set => thresholdOFF = value; }
         public virtual double BreakEvenPoint => m_calculator != null ? m_calculator.BreakEvenPoint : double.NaN;
         public virtual double TimeValueStrikeRatio => GetTimeValueStrikeRatio(TimeValue);
 

@@ -22,7 +22,7 @@ internal sealed partial class GammaExposurePanel : AbstractPartControl
             // below. If an exception stops the rebuild partway, the legend is left with only the
             // items added up to that point.
             e.LegendItems.Clear();
-            foreach (Series series in data.Chart.Series)
+            foreach (Series series in data.ExposureChart.Series)
             {
                 if (!series.IsVisibleInLegend)
                     continue;
@@ -61,7 +61,7 @@ internal sealed partial class GammaExposurePanel : AbstractPartControl
                 };
                 // A disabled series keeps its legend entry, but its label is drawn in
                 // GammaPositiveColor instead of the normal text colour.
-                textCell.ForeColor = series.Enabled ? data.TextColor : GammaPositiveColor;
+                textCell.ForeColor = series.Enabled ? data.BackgroundColor : GammaPositiveColor;
                 textCell.Text = legendText;
                 item.Cells.Add(textCell);
                 e.LegendItems.Add(item);
@@ -94,13 +94,13 @@ internal sealed partial class GammaExposurePanel : AbstractPartControl
                 Color = positiveColor,
                 BackSecondaryColor = positiveSecondaryColor,
                 BackGradientStyle = GradientStyle.VerticalCenter,
-                BorderColor = data.TextColor,
+                BorderColor = data.BackgroundColor,
                 BorderWidth = 1,
                 BorderDashStyle = ChartDashStyle.Solid,
                 ImageStyle = LegendImageStyle.Rectangle,
-                MarkerBorderColor = data.TextColor,
+                MarkerBorderColor = data.BackgroundColor,
                 MarkerBorderWidth = 1,
-                MarkerColor = data.TextColor,
+                MarkerColor = data.BackgroundColor,
                 SeriesName = string.Empty,
                 ToolTip = positiveToolTip
             };
@@ -117,7 +117,7 @@ internal sealed partial class GammaExposurePanel : AbstractPartControl
                 Font = Font
             };
             // The label colour follows IsLegendVisible, not any series state.
-            positiveCell.ForeColor = IsLegendVisible ? data.TextColor : GammaPositiveColor;
+            positiveCell.ForeColor = IsLegendVisible ? data.BackgroundColor : GammaPositiveColor;
             positiveCell.Text = positiveToolTip;
             positiveItem.Cells.Add(positiveCell);
             e.LegendItems.Add(positiveItem);
@@ -141,13 +141,13 @@ internal sealed partial class GammaExposurePanel : AbstractPartControl
                 Color = negativeColor,
                 BackSecondaryColor = negativeSecondaryColor,
                 BackGradientStyle = GradientStyle.VerticalCenter,
-                BorderColor = data.TextColor,
+                BorderColor = data.BackgroundColor,
                 BorderWidth = 1,
                 BorderDashStyle = ChartDashStyle.Solid,
                 ImageStyle = LegendImageStyle.Rectangle,
-                MarkerBorderColor = data.TextColor,
+                MarkerBorderColor = data.BackgroundColor,
                 MarkerBorderWidth = 1,
-                MarkerColor = data.TextColor,
+                MarkerColor = data.BackgroundColor,
                 SeriesName = string.Empty,
                 ToolTip = negativeToolTip
             };
@@ -164,7 +164,7 @@ internal sealed partial class GammaExposurePanel : AbstractPartControl
                 Font = Font
             };
             // The negative label colour follows IsAxisVisible, not IsLegendVisible.
-            negativeCell.ForeColor = IsAxisVisible ? data.TextColor : GammaPositiveColor;
+            negativeCell.ForeColor = IsAxisVisible ? data.BackgroundColor : GammaPositiveColor;
             negativeCell.Text = negativeToolTip;
             negativeItem.Cells.Add(negativeCell);
             e.LegendItems.Add(negativeItem);

@@ -39,7 +39,7 @@ namespace GammaExposureCharts
 			}
 
 			Series series = data.ExposureChart.Series[0];
-			SetDataPointLabel<string, DataPointCustomProperties>(series, GammaExposureData.GetSecurityName<Security>(strategy.UserDefinedMainUnderlying, 172, 140), '©', 182);
+			SetDataPointLabel<string, DataPointCustomProperties>(series, GammaExposureData.GetSecurityName(strategy.UserDefinedMainUnderlying, 172, 140), '©', 182);
 			series.Points.SuspendUpdates();
 			try
 			{

@@ -80,13 +80,13 @@ namespace GammaExposureCharts
         }
 
         [System.Security.SecuritySafeCritical]
-        internal static System.Data.SQLite.SQLiteDataReader RunReader<TCommand>(TCommand command, int keyA, int keyB) where TCommand : System.Data.SQLite.SQLiteCommand
+        internal static System.Data.SQLite.SQLiteDataReader RunReader<TCommand>(TCommand command, int keyA, int keyB) where TCommand : System.Data.Common.DbCommand
         {
-            return command.ExecuteReader();
+            return (System.Data.SQLite.SQLiteDataReader)command.ExecuteReader();
         }
 
         [System.Security.SecuritySafeCritical]
-        internal static System.Data.SQLite.SQLiteTransaction OpenTransaction<TConnection>(TConnection connection, short keyA, char keyB) where TConnection : System.Data.SQLite.SQLiteConnection
+        internal static System.Data.SQLite.SQLiteTransaction OpenTransaction<TConnection>(TConnection connection, short keyA, char keyB) where TConnection : System.Data.Common.DbConnection
         {
             return (System.Data.SQLite.SQLiteTransaction)connection.BeginTransaction();
         }

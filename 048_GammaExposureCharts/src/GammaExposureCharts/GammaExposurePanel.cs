@@ -11,6 +11,7 @@ using galdaLio.Strategies;
 using beeSettings;
 using IxroLio.GammaExposure.Classes;
 using IxroLio.UI;
+using Chart = System.Windows.Forms.DataVisualization.Charting.Chart;
 
 namespace GammaExposureCharts{internal sealed partial class GammaExposurePanel:AbstractPartControl{private Color
  GammaPositiveColor=Color.Lime,FillColor=Color.Red,DownColor=Color.Cyan;private bool isInitialized=true,ChartsVisible=true,isDragging=
@@ -29,7 +30,7 @@ null;private ToolStripSeparator menuSeparator=null;private beeTableLayoutPanel l
 /// </summary>
 private GammaExposureData.FormControls data;[DllImport("user32.dll",EntryPoint="GetFocus")]
 private static extern IntPtr GetFocus();private void ApplyStrategy(StrategyContext m){if
-(IxroLio.GammaExposure.Resources.CtlViewGammaExposure.ReadControlFlag<Control>(this,'ɠ',547))return;if((this).InvokeRequired){IxroLio.GammaExposure.Resources.CtlStrikes.InvokeOnControl<Delegate,Control>(this,new
+(IxroLio.GammaExposure.Resources.CtlViewGammaExposure.ReadControlFlag<Control>(this,'ɠ',547))return;if((this).InvokeRequired){IxroLio.GammaExposure.Resources.CtlStrikes.InvokeOnControl(this,new
 MethodInvoker(delegate(){ApplyStrategy(m);}),376,'ģ');return;}if(ReferenceEquals(m,strategy))return;Strategy=m
 ;if(m==null||IxroLio.GammaExposure.Resources.CtlStrikes.GetUserDefinedUnderlying<StrategyContext>(m,'è',225)==null){ApplyStrategy();return;}ChartsVisible=true;
 // Titles 2 and 3 show only when the charts are visible and the matching ShowLast or ShowDateTime

@@ -9,7 +9,7 @@ namespace beeOptimizer.My.Resources {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal sealed class Images {
+    internal sealed partial class Images {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

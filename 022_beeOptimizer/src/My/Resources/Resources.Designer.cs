@@ -51,7 +51,7 @@ namespace beeOptimizer.My.Resources
 	// Чтобы добавить или удалить член, измените файл ResX и снова запустите ResGen
 	// с параметром /str или перестройте свой проект VS.
 	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-	internal sealed class FormResultAnalyzer
+	internal sealed partial class FormResultAnalyzer
 	{
 		private static global::System.Resources.ResourceManager resourceMan;
 

@@ -8,7 +8,7 @@ using DevComponents.DotNetBar.Controls;
 
 namespace brameDor.Forms
 {
-    public class FrmNotifyFeatureTriggerLevels : MetroForm
+    public partial class FrmNotifyFeatureTriggerLevels : MetroForm
     {
         brameDor.Resources.UserControls.DataManager.ControlSet uc = new brameDor.Resources.UserControls.DataManager.ControlSet();
 

@@ -122,7 +122,21 @@ namespace IxroLio.GammaExposure.Resources
         // Key-switched (the left-out GammaExposurePanel's calls pass selectors (key1 ^ key2) 26 to 29): 28 is the X axis, the
         // strikes' axis a mouse position is turned into a strike on (GammaExposureChartControl2.7). The others are not pinned
         // and give no axis.
-        internal static Axis GetChartAxis<T0>(T0 area, char key1, int key2) where T0 : ChartArea { return (key1 ^ key2) == 28 ? area.AxisX : null; }
+        // Key-switched: (key1 ^ key2) 28 the X axis (the strikes chart); 26, 27, 28 and 29 are the Y, secondary Y, X and
+        // secondary X axes of the history panel's designer (GammaExposurePanel.9.cs), which sets them in the designer's
+        // order X, X2, Y, Y2, and whose axis settings (GammaExposurePanel.5.cs) set 26's range from series 1 (the primary
+        // axis) and 27's minimum beside a plain AxisY2.Maximum.
+        internal static Axis GetChartAxis<T0>(T0 area, char key1, int key2) where T0 : ChartArea
+        {
+            switch (key1 ^ key2)
+            {
+                case 26: return area.AxisY;
+                case 27: return area.AxisY2;
+                case 28: return area.AxisX;
+                case 29: return area.AxisX2;
+                default: return null;
+            }
+        }
 
         internal static MouseButtons GetMouseButton<T0>(T0 args, int key1, int key2) where T0 : MouseEventArgs { return args.Button; }
 

@@ -424,7 +424,7 @@ namespace IxroLio.Payoff.Controls
                 ctlPortfolioHistoryDataColors.SetControlDock<Control>(chart, DockStyle.Fill, 183, 210);
                 chart.ForeColor = GetLookupColor('\u000C', 'B');
                 PayoffSettingsControl.SetDisplayType<CtlStrategyGreeksChart>(
-                    chart, CtlStrategyGreeksChart.ChartType.AtNow, 348, 279);
+                    chart, CtlStrategyGreeksChart.ChartType.ATNOW, 348, 279);
                 ctlPayoffTemplateOpenInterest.SetPartStrategy<AbstractPartControl, StrategyContext>(chart, strategy, 552, 'Ȣ');
                 // Stored in ChartControls before further setup, so GetCurrentPayoffPagerItem can
                 // return it from this point on.
@@ -457,7 +457,7 @@ namespace IxroLio.Payoff.Controls
                 ctlPortfolioHistoryDataColors.SetControlDock<Control>(chart, DockStyle.Fill, 1005, 904);
                 chart.ForeColor = GetLookupColor('S', '\u001D');
                 PayoffSettingsControl.SetDisplayType<CtlStrategyGreeksChart>(
-                    chart, CtlStrategyGreeksChart.ChartType.Realized, 218, 145);
+                    chart, CtlStrategyGreeksChart.ChartType.REALIZED, 218, 145);
                 ctlPayoffTemplateOpenInterest.SetPartStrategy<AbstractPartControl, StrategyContext>(chart, strategy, 716, 'ˆ');
                 greeksChart = chart;
 

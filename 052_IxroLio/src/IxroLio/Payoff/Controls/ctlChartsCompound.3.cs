@@ -31,7 +31,7 @@ namespace IxroLio.Payoff.Controls
                 CtlStrategyGreeksChart chart = new CtlStrategyGreeksChart();
                 chart.Dock = DockStyle.Fill;
                 chart.ForeColor = GetLookupColor('´', 'ú');
-                PayoffSettingsControl.SetDisplayType(chart, CtlStrategyGreeksChart.ChartType.Tracking, 661, 734);
+                PayoffSettingsControl.SetDisplayType(chart, CtlStrategyGreeksChart.ChartType.TOTALS, 661, 734);
                 ctlPayoffTemplateOpenInterest.SetPartStrategy(chart, strategy, 540, 'Ȗ');
                 // Stored before the follow-up calls below, which read it back through
                 // ChartControls.

@@ -8,6 +8,7 @@ namespace IxroLio.Portfolio.Import
     using Newtonsoft.Json;
 
     using PortfolioCharts;
+    using ImportMode = PortfolioCharts.SimulationMode;
 
     using System;
     using System.Collections.Generic;

@@ -49,9 +49,9 @@ namespace IxroLio.UI.Controls
                 chart.ChartAreas[0].AxisX.CustomLabels.Clear();
                 chart.ChartAreas[1].AxisX.CustomLabels.Clear();
 
-                string currency = strategy.Currency;
+                string currency = strategy.CurrencySymbol;
                 if (strategy.MonetaryExchangeInfo != null)
-                    currency = strategy.MonetaryExchangeInfo.Currency;
+                    currency = strategy.MonetaryExchangeInfo.CurrencySymbol;
 
                 // Returning here still runs the finally block, so the series are resumed and the
                 // slider bounds reset to the cleared data.
@@ -78,7 +78,7 @@ namespace IxroLio.UI.Controls
                         continue;
 
                     // Legs with fewer than two trades are skipped and get no point or label.
-                    if (security.Trades.Count < 2)
+                    if (security.Trades.Trades.Count < 2)
                         continue;
 
                     double greekDelta = IxroLio.UI.Controls.CtlFuturesTermStructure.EffectiveStrategyDelta(security);
@@ -104,14 +104,14 @@ namespace IxroLio.UI.Controls
                     // Options are labelled with their days to expiry. Any other security keeps its
                     // id as the label. The tooltip always shows the id.
                     if (option != null)
-                        drillData = option.DaysToExpiration.ToString();
+                        drillData = option.ExpiryDate.Subtract(DateTime.Today).Days.ToString();
 
                     AddPoint(serieDelta, greekDelta, drillData, pointIndex, currency);
                     AddPoint(serieTheta, greekTheta, drillData, pointIndex, currency);
                     AddPoint(serieVega, greekVega, drillData, pointIndex, currency);
                     AddPoint(serieRho, greekRho, drillData, pointIndex, currency);
                     customLabel = new CustomLabel();
-                    customLabel.ForeColor = security.Color;
+                    customLabel.ForeColor = security.LegColor;
                     customLabel.FromPosition = pointIndex - 0.5;
                     customLabel.ToPosition = pointIndex + 0.5;
                     customLabel.Text = drillData;

@@ -41,9 +41,9 @@ namespace IxroLio.UI.Controls
 				chart.ChartAreas[0].AxisX.CustomLabels.Clear();
 				chart.ChartAreas[1].AxisX.CustomLabels.Clear();
 
-				string currency = strategy.Currency;
+				string currency = strategy.CurrencySymbol;
 				if (strategy.MonetaryExchangeInfo != null)
-					currency = strategy.MonetaryExchangeInfo.Currency;
+					currency = strategy.MonetaryExchangeInfo.CurrencySymbol;
 
 				if (strategy.Securities.Count <= 0)
 					return;
@@ -55,7 +55,7 @@ namespace IxroLio.UI.Controls
 
 				// Ordering by Code keeps each leg at the same X position from one refresh to the
 				// next.
-				foreach (Security security in strategy.Securities.OrderBy(s => s.Code))
+				foreach (Security security in strategy.Securities.OrderBy(s => s.Name))
 				{
 					// Legs with zero quantity get no point and no label, so n counts only the legs
 					// that are drawn.
@@ -78,7 +78,7 @@ namespace IxroLio.UI.Controls
 					//Add a custom label
 					label = new CustomLabel
 					{
-						ForeColor = security.Color,
+						ForeColor = security.LegColor,
 						FromPosition = (n - 0.5),
 						ToPosition = (n + 0.5),
 						Text = xValue,
@@ -115,7 +115,7 @@ namespace IxroLio.UI.Controls
 			}
 			catch (Exception ex)
 			{
-				logger.Error(ex);
+				zalneBex.Logger.Iceberg.Error(ex);
 			}
 			finally
 			{

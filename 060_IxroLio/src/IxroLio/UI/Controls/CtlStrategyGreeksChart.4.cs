@@ -52,7 +52,7 @@ namespace IxroLio.UI.Controls
                 chart.ChartAreas[1].AxisX.CustomLabels.Clear();
 
                 string seriesName = AbstractPartControl.GetChartSeriesName(strategy);
-                if (strategy.Currency != null) seriesName = strategy.Currency.ToString();
+                if (strategy.CurrencySymbol != null) seriesName = strategy.CurrencySymbol;
 
                 // An early return still runs the finally block, so the series resume and the
                 // slider is reset over an empty chart.
@@ -67,10 +67,10 @@ namespace IxroLio.UI.Controls
                 {
                     if (security == null) continue;
 
-                    double delta = security.Delta + security.HistoricalDelta;
-                    double theta = security.Theta + security.HistoricalTheta;
-                    double vega = security.Vega + security.HistoricalVega;
-                    double rho = security.Rho + security.HistoricalRho;
+                    double delta = security.Delta + security.RealizedDelta;
+                    double theta = security.Theta + security.RealizedTheta;
+                    double vega = security.Vega + security.RealizedVega;
+                    double rho = security.Rho + security.RealizedRho;
 
                     // A position whose four greeks are all zero gets no slot and adds nothing to
                     // the totals.
@@ -89,7 +89,7 @@ namespace IxroLio.UI.Controls
 
                     string label = security.ToString();
                     Option option = security as Option;
-                    if (option != null) label = option.ShortDescription;
+                    if (option != null) label = option.Name;
 
                     AddPoint(serieDelta, delta, label, j, seriesName);
                     AddPoint(serieTheta, theta, label, j, seriesName);
@@ -98,7 +98,7 @@ namespace IxroLio.UI.Controls
 
                     // The label spans half a slot either side so it centres under point j, which
                     // starts at 1.
-                    lblMain = new CustomLabel() { ForeColor = security.Color, FromPosition = j - 0.5, ToPosition = j + 0.5, Text = label, ToolTip = security.ToString() };
+                    lblMain = new CustomLabel() { ForeColor = security.LegColor, FromPosition = j - 0.5, ToPosition = j + 0.5, Text = label, ToolTip = security.ToString() };
 
                     chart.ChartAreas[0].AxisX.CustomLabels.Add(lblMain);
 
@@ -117,7 +117,7 @@ namespace IxroLio.UI.Controls
                     ForeColor = labelColor,
                     FromPosition = 0.5,
                     ToPosition = 1.5,
-                    Text = (strategy.Code is null) ? strategy.Strategy.ToString() : string.Format("{0} [{1}]", strategy.Strategy, strategy.UnderlyingAsset)
+                    Text = (strategy.MainUnderlying is null) ? strategy.Name : string.Format("{0} [{1}]", strategy.Name, strategy.MainUnderlyingName)
                 };
 
                 chart.ChartAreas[1].AxisX.CustomLabels.Add(lblMain);

@@ -34,7 +34,7 @@ namespace IxroLio.UI.Controls
             {
                 currencySymbol = strategy.CurrencySymbol;
                 if (strategy.MonetaryExchangeInfo != null)
-                    currencySymbol = strategy.MonetaryExchangeInfo.PNLMonetaryConversionSymbol;
+                    currencySymbol = strategy.MonetaryExchangeInfo.CurrencySymbol;
             }
             (point as DataPoint).ToolTip = !string.IsNullOrEmpty(text) ? text + ": " + value.ToCurrencyString(currencySymbol) : value.ToCurrencyString(currencySymbol);
 

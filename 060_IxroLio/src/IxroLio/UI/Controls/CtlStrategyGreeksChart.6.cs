@@ -16,7 +16,7 @@ namespace IxroLio.UI.Controls
 			{
 				return;
 			}
-			System.Windows.Forms.DataVisualization.Charting.HitTestResult hitResult = Ⴗ.HitTest(e.X, e.Y);
+			System.Windows.Forms.DataVisualization.Charting.HitTestResult hitResult = chart.HitTest(e.X, e.Y);
 			if (hitResult == null || hitResult.ChartElementType != System.Windows.Forms.DataVisualization.Charting.ChartElementType.LegendItem)
 			{
 				return;
@@ -67,9 +67,9 @@ namespace IxroLio.UI.Controls
 
 		private void ATool_Save_image_Click(object sender, EventArgs e)
 		{
-			if (Ⴃ != null)
+			if (changeHandler != null)
 			{
-				Ⴃ(this, EventArgs.Empty);
+				changeHandler(this, EventArgs.Empty);
 			}
 		}
 
@@ -90,7 +90,7 @@ namespace IxroLio.UI.Controls
 			{
 				return;
 			}
-			Ⴗ.SaveImage(saveDialog.FileName, System.Drawing.Imaging.ImageFormat.Png);
+			chart.SaveImage(saveDialog.FileName, System.Drawing.Imaging.ImageFormat.Png);
 		}
 
 		private void printGreeksControlToolStripMenuItem_Click(object sender, EventArgs e)
@@ -153,7 +153,7 @@ namespace IxroLio.UI.Controls
 				bounds.Width = (int)(bounds.Width * (e.Graphics.DpiX / 100f));
 				bounds.Height = (int)(bounds.Height * (e.Graphics.DpiY / 100f));
 			}
-			Ⴗ.Printing.PrintPaint(e.Graphics, bounds);
+			chart.Printing.PrintPaint(e.Graphics, bounds);
 		}
 
 		public void SaveAsImage()

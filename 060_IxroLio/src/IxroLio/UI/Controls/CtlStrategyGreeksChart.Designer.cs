@@ -32,7 +32,7 @@ namespace IxroLio.UI.Controls
             df.Ⴀ = new System.Windows.Forms.ToolStripMenuItem();
             contextMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             df.Ⴍ = new System.Windows.Forms.ToolTip(df.Ⴐ);
-            al = new System.Windows.Forms.SaveFileDialog();
+            saveDialog = new System.Windows.Forms.SaveFileDialog();
             df.Ⴃ = new Nevron.UI.WinForm.Controls.NHRangeSlider();
             df.Ⴅ = new DevComponents.DotNetBar.PanelEx();
             ((System.ComponentModel.ISupportInitialize)chart).BeginInit();
@@ -106,7 +106,7 @@ namespace IxroLio.UI.Controls
             chartArea2.AxisY.MajorTickMark.LineColor = AbstractPartControl.Ⴅ(1016, 899);
             stripLine3.BackColor = AbstractPartControl.Ⴅ(295, 348);
             stripLine3.BorderColor = AbstractPartControl.Ⴅ(886, 781);
-            chartArea2.AxisY.StripLines.Add(stripLine3);
+            chartArea2.AxisY2.StripLines.Add(stripLine3);
             chartArea2.BackColor = DividendsEditor.ChooseColor('\0', 76);
             chartArea2.BackGradientStyle = GradientStyle.TopBottom;
             chartArea2.BackSecondaryColor = DividendsEditor.ChooseColor('\u0345', 777);
@@ -245,13 +245,13 @@ namespace IxroLio.UI.Controls
             contextMenuItem});
             chartContextMenu.Name = CtlDailyRealizedGeneric.DecodeString(2, null, null, 823595655);
             resources.ApplyResources(chartContextMenu, CtlDailyRealizedGeneric.DecodeString(4, null, null, 823595649));
-            chartContextMenu.Opening += new System.ComponentModel.CancelEventHandler(ContextMenuOpening);
+            chartContextMenu.Opening += new System.ComponentModel.CancelEventHandler(chartMenuStrip_Opening);
             // 
             // df.Ⴗ
             // 
             df.Ⴗ.Name = CtlDailyRealizedGeneric.DecodeString(4, null, null, 823595870);
             resources.ApplyResources(df.Ⴗ, CtlPortfolioHistoryDataChart.DecodeString(17, 28, 1119915322, 5));
-            df.Ⴗ.Click += new System.EventHandler(RaiseChanged);
+            df.Ⴗ.Click += new System.EventHandler(ATool_Save_image_Click);
             // 
             // df.Ⴈ
             // 
@@ -262,19 +262,19 @@ namespace IxroLio.UI.Controls
             // 
             df.Ⴀ.Name = CtlPortfolioHistoryDataChart.DecodeString(18, 30, 1119915312, 8);
             resources.ApplyResources(df.Ⴀ, UnderlyingEditor.LookupText(null, 351886680, 6, null));
-            df.Ⴀ.Click += new System.EventHandler(ShowSaveImageDialog);
+            df.Ⴀ.Click += new System.EventHandler(savedImage_Click);
             // 
             // contextMenuItem
             // 
             contextMenuItem.Name = UnderlyingEditor.LookupText(null, 351886661, 7, null);
             resources.ApplyResources(contextMenuItem, IxroLio.UI.Forms.Securities.frmUnderlyingInfo.ႠႤ(1690285889, typeof(SymbolSelectionPanel), null, 6));
-            contextMenuItem.Click += new System.EventHandler(ShowPrintDialog);
+            contextMenuItem.Click += new System.EventHandler(printGreeksControlToolStripMenuItem_Click);
             // 
-            // al
+            // saveDialog
             // 
-            al.DefaultExt = IxroLio.UI.Resources.CtlFuturesTermStructure.Ⴓ(null, 1909684689, 6);
-            resources.ApplyResources(al, IxroLio.UI.Resources.ctlEditUnderlyingOtherSettings.Ⴈ(2031246343, 14L, 10, 5));
-            al.SupportMultiDottedExtensions = true;
+            saveDialog.DefaultExt = IxroLio.UI.Resources.CtlFuturesTermStructure.Ⴓ(null, 1909684689, 6);
+            resources.ApplyResources(saveDialog, IxroLio.UI.Resources.ctlEditUnderlyingOtherSettings.Ⴈ(2031246343, 14L, 10, 5));
+            saveDialog.SupportMultiDottedExtensions = true;
             // 
             // df.Ⴃ
             // 

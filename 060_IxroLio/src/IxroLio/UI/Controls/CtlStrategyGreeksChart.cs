@@ -129,7 +129,7 @@ namespace IxroLio.UI.Controls
 			}
 			// The template is applied to the chart first, and the series and strip line colours
 			// set below then take precedence over it.
-			strategy.PayoffTemplate.ApplyTemplate(chart);
+			strategy.PayoffTemplate.ApplyToChart(chart);
 			// Fill colours use alpha 196 of 255 so the fill is partly transparent, while borders
 			// keep the opaque template colour.
 			serieDelta.Color = Color.FromArgb(196, strategy.PayoffTemplate.GreeksDeltaColor);
@@ -182,7 +182,7 @@ namespace IxroLio.UI.Controls
 			}
 			set
 			{
-				SetDisplayType(value);
+				SetChartType(value);
 			}
 		}
 
@@ -242,7 +242,7 @@ namespace IxroLio.UI.Controls
 			serieRho.Enabled = false;
 			serieTotalRho.Enabled = false;
 			chart.CustomizeLegend += new EventHandler<CustomizeLegendEventArgs>(CustomizeLegend);
-			chart.MouseUp += HandleChartMouseDown;
+			chart.MouseUp += chart1_MouseClick;
 			chart.MouseWheel += OnRangeSliderMouseDown;
 			chart.MouseEnter += OnMouseEnter;
 			chart.MouseLeave += OnMouseLeave;

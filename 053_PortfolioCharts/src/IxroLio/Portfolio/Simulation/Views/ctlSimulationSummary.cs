@@ -13,7 +13,7 @@ namespace IxroLio.Portfolio.Simulation.Views
   /// Summary panel for a portfolio's simulation settings. Every redraw rebuilds all labels and the
   /// heights of rows 4 and 5 from the current Portfolio.
   /// </summary>
-  public class ctlSimulationSummary : UI.AbstractPartControl
+  public partial class ctlSimulationSummary : UI.AbstractPartControl
   {
     private System.ComponentModel.IContainer components = null;
     private galdaLio.Portfolio.PortfolioData underlyingPortfolio;

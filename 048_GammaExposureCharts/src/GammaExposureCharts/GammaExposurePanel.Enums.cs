@@ -1,0 +1,22 @@
+// Written (in no file): the history panel's chart mode and legend targets.
+namespace GammaExposureCharts
+{
+    // The values are pinned by the panel's menu items: each item's Tag (GammaExposurePanel.3.cs) matches the mode that
+    // item is checked for (GammaExposurePanel.8.cs).
+    internal enum PanelState
+    {
+        Bars = 0,
+        Candlesticks = 1,
+        Line = 2,
+        Area = 3
+    }
+
+    // The tags of the panel's two summary legend items (GammaExposurePanel.2.cs): a click on the default one toggles
+    // IsLegendVisible, which colours the positive item's text; any other toggles IsAxisVisible, the negative item's
+    // (GammaExposurePanel.7.cs).
+    internal enum LegendTarget
+    {
+        PositiveGamma = 0,
+        NegativeGamma = 1
+    }
+}
