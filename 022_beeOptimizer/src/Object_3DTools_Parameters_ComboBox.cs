@@ -6,7 +6,7 @@ using zalneBex;
 
 namespace beeOptimizer
 {
-    public class Object_3DTools_Parameters_ComboBox
+    public partial class Object_3DTools_Parameters_ComboBox
     {
         public beeScripts.Param _myparams;
         public int index;

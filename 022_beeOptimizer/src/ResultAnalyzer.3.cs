@@ -104,7 +104,7 @@ namespace beeOptimizer
                     break;
             }
 
-            val.FrameMode = _3D_Settings.Actual_SurfaceFrameMode;
+            val.FrameMode = (Nevron.Chart.SurfaceFrameMode)_3D_Settings.Actual_SurfaceFrameMode;
             // The copy menu item is enabled only when the surface draws a frame.
             _miA128_Copy.Enabled = val.FrameMode != Nevron.Chart.SurfaceFrameMode.None;
             // Every colour setting other than Zone falls back to a uniform frame colour.

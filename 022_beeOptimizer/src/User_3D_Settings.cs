@@ -2,7 +2,7 @@ using Nevron.Chart;
 
 namespace beeOptimizer
 {
-	public class User_3D_Settings
+	public partial class User_3D_Settings
 	{
 		public DragMode Actual_CurrentDragMode;
 		public FillMode Actual_FillMode;

@@ -65,7 +65,7 @@ namespace Nevron.Chart
     }
     public class NLegendCollection : List<NLegend> { }
     public class NChartBase : NContentPanel { }
-    public class NChart : NChartBase
+    public partial class NChart : NChartBase
     {
         private readonly Dictionary<StandardAxis, NAxis> axes = new Dictionary<StandardAxis, NAxis>();
         public NAxis Axis(StandardAxis axis) { if (!axes.TryGetValue(axis, out var a)) axes[axis] = a = new NAxis(); return a; }
@@ -85,7 +85,7 @@ namespace Nevron.Chart
     }
     public class NChartCollection : List<NChart> { }
     public class NPanelDeck : List<NChartElement> { }
-    public class NAxisBase : NChartElement
+    public partial class NAxisBase : NChartElement
     {
         public NScaleConfigurator ScaleConfigurator { get; set; } = new NLinearScaleConfigurator();
         public NAxisPagingView PagingView { get; set; } = new NAxisPagingView();
@@ -244,7 +244,7 @@ namespace Nevron.Chart
         public string Format { get; set; }
     }
     public class NAutoLegend : NSeriesLegend { }
-    public class NTriangulatedSurfaceSeries : NSurfaceSeriesBase { }
+    public partial class NTriangulatedSurfaceSeries : NSurfaceSeriesBase { }
     public class NSurfaceTriangle
     {
         public int DataPointIndex1 { get; set; }
@@ -306,7 +306,7 @@ namespace Nevron.Chart
         public ShapeRenderingMode ShapeRenderingMode { get; set; }
     }
     public class NDocument { }
-    public class NPrintManager
+    public partial class NPrintManager
     {
         public NPrintManager(NDocument document) { Document = document; }
         public NPrintManager(Nevron.Chart.WinForm.NChartControl chartControl) : this(chartControl.Document) { }
@@ -370,7 +370,7 @@ namespace Nevron.Chart.Windows
     public class NZoomTool : NDragTool { }
     public class NTrackballTool : NDragTool { }
     public class NOffsetTool : NDragTool { }
-    public class NSelection
+    public partial class NSelection
     {
         public List<object> SelectedObjects { get; } = new List<object>();
     }

@@ -21,7 +21,7 @@ using System.Windows.Forms;
 
 namespace Nevron.Chart.WinForm
 {
-    public class NChartControl : Control
+    public partial class NChartControl : Control
     {
         public NChartCollection Charts { get; } = new NChartCollection { new NCartesianChart() };
         public NLegendCollection Legends { get; } = new NLegendCollection { new NLegend() };

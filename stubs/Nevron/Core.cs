@@ -173,7 +173,7 @@ namespace Nevron.GraphicsCore
     {
         public NFillStyle FillStyle { get; set; }
     }
-    public class NProjection
+    public partial class NProjection
     {
         public float Zoom { get; set; } = 100;
         public float PerspectiveAngle { get; set; }

@@ -9,7 +9,7 @@ namespace beeOptimizer.My.Resources
 	// Чтобы добавить или удалить член, измените файл ResX и снова запустите ResGen
 	// с параметром /str или перестройте свой проект VS.
 	[global::Microsoft.VisualBasic.CompilerServices.StandardModuleAttribute, global::Microsoft.VisualBasic.HideModuleNameAttribute, global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-	internal sealed class Resources
+	internal sealed partial class Resources
 	{
 		private static global::System.Resources.ResourceManager resourceMan;
 

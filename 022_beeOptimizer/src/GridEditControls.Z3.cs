@@ -1,0 +1,33 @@
+using DevComponents.DotNetBar;
+using DevComponents.DotNetBar.SuperGrid;
+
+namespace beeOptimizer
+{
+    // Grid cell controls the ResultAnalyzer pieces name and no file holds, written plain from their callers:
+    // each is its SuperGrid base control under the name the columns and checks use.
+
+    /// <summary>The label cell of the result grids (the selection and run columns).</summary>
+    public class MyGridLabelEditControl : GridLabelXEditControl
+    {
+        // proxy: the combo item's selected index (the twin call in ResultAnalyzer.11 reads SelectedIndex)
+        internal static int ႷႣ<T>(T item, int a, char b) where T : ComboBoxItem => item.SelectedIndex;
+    }
+
+    /// <summary>The equity-line cell the result rows fill with a combination's net-profit curve.</summary>
+    public class EquityLineEditControl : GridMicroChartEditControl
+    {
+    }
+
+    /// <summary>The gauge cell whose value a copied row keeps.</summary>
+    public class GaugeCellEditControl : GridGaugeEditControl
+    {
+    }
+
+    public partial class ResultAnalyzer
+    {
+        /// <summary>The extra visible column added after the measures.</summary>
+        public class CustomCellControl : GridMicroChartEditControl
+        {
+        }
+    }
+}

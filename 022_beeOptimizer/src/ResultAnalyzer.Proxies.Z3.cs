@@ -1,0 +1,54 @@
+using Nevron.Chart;
+
+namespace beeOptimizer
+{
+    // Pinned by .16's column set-up: the column's name from ColumnTAG._Nome (the line before sets its header from _headerText).
+    public partial class Object_3DTools_Parameters_ComboBox
+    {
+        internal static void Ⴗ<T0, T1>(T1 column, T0 name, char a, int b) where T1 : DevComponents.DotNetBar.SuperGrid.GridColumn
+        {
+            column.Name = name as string;
+        }
+    }
+}
+
+namespace beeOptimizer
+{
+    // Pinned by Tools.cs's twin (the palette set-up tests surface.Values.Count where .11's palette handler calls this).
+    public partial class User_3D_Settings
+    {
+        internal static NDataSeriesDouble Ⴗ<T0>(T0 series, char a, int b) where T0 : NSurfaceSeriesBase
+        {
+            return series.Values;
+        }
+    }
+}
+
+namespace beeOptimizer.My
+{
+    internal sealed partial class MyApplication
+    {
+        // Not pinned by any caller: returns the empty value of its type.
+        internal static string Ⴀ<T0>(T0 value, char a, char b)
+        {
+            return null;
+        }
+    }
+
+    namespace Resources
+    {
+        internal sealed partial class Images
+        {
+            // Pinned by its arguments: the series' shading mode (.3.cs passes ShadingMode.Smooth).
+            internal static void PrepareNGridForPrinting_WithoutLegendText(NTriangulatedSurfaceSeries series, ShadingMode mode)
+            {
+                series.ShadingMode = mode;
+            }
+
+            // Not pinned by any caller: does nothing.
+            internal static void PrepareNGridForPrinting_WithLegendText(NTriangulatedSurfaceSeries series)
+            {
+            }
+        }
+    }
+}
