@@ -220,7 +220,7 @@ namespace lorriTix
             }
         }
 
-        private sealed class PairIdFilter
+        internal sealed class PairIdFilter
         {
             public string PairId;
 
@@ -241,7 +241,7 @@ namespace lorriTix
             }
         }
 
-        private sealed class LoadFiltersContext
+        internal sealed class LoadFiltersContext
         {
             public ctlCointegrationResult Owner;
             public string FilePath;
@@ -264,7 +264,7 @@ namespace lorriTix
             }
         }
 
-        private sealed class SortChangeState
+        internal sealed class SortChangeState
         {
             public ctlCointegrationResult Owner;
             public object Sender;

@@ -217,7 +217,7 @@ namespace App.Charting
 
                     // The row's next order amount is split into one amount per leg. The first
                     // output goes to FirstQuantity and the second to SecondQuantity.
-                    e.Pair.GetLegAmounts(e.RealMarketNextOrderAmount, out p, out t);
+                    e.Pair.ComputeLegSizes(e.RealMarketNextOrderAmount, out p, out t);
 
                     var v = ctlSpreadViewTechnical_it.FindGridCell<beeUI.beeSuperGrid, object, GridRow>(grid, c,
                                                                               AssetGridPanel.ColumnKind.FirstQuantity, 226, 'È') as GridCell;
@@ -254,7 +254,7 @@ namespace App.Charting
             }
             // The summed amount is passed as the only argument to the status message format. For
             // example, rows with 1500 and 2500 show 4000.
-            this.settings.statusLabel.Text = string.Format(FrmRealMarketSettings.GetMessageText(), c.ToCurrencyString(ctlSpreadViewTechnical.DecodeValue(1, 0, 1381633395, null)));
+            this.settings.statusLabel.Text = string.Format(FrmRealMarketSettings.GetMessageText(), c.ToCurrencyString(lorriTix.ctlSpreadViewTechnical.DecodeString(1, 0, 1381633395, null)));
         }
     }
 }

@@ -59,7 +59,7 @@ namespace App.Charting
 
                     // Rows whose tag is not a StrategySnapshot, such as group or blank rows, are
                     // skipped and keep their cell value.
-                    StrategySnapshot snapshot = MainForm.Common.GetElementTag<GridElement>(row, 'Ȥ', 637) as StrategySnapshot;
+                    StrategySnapshot snapshot = lorriTix.Resources.Forms.MainForm.Common.GetElementTag<GridElement>(row, 'Ȥ', 637) as StrategySnapshot;
                     if (snapshot == null)
                     {
                         continue;

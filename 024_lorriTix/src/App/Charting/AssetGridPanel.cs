@@ -61,7 +61,7 @@ namespace App.Charting
             SpreadChartControl2.ConfigureGrid<GridContainer>(this.superGrid.PrimaryGrid, false, 897, 938);
             FrmRealMarketSettingsHeaders_it.ApplyGridPanelSettings(this.superGrid.PrimaryGrid, false, 54, '|');
             this.superGrid.AllowDrop = true;
-            ctlSpreadViewTechnical.ApplyGroupFilterVisibility(this.superGrid.PrimaryGrid.GroupByRow, ImageVisibility.Auto, 555, 520);
+            lorriTix.Resources.Controls.ctlSpreadViewTechnical.ApplyGroupFilterVisibility(this.superGrid.PrimaryGrid.GroupByRow, ImageVisibility.Auto, 555, 520);
             // Grouping and the footer are hidden after the shared grid setup calls, so these
             // settings are the ones that stay in effect.
             this.superGrid.PrimaryGrid.GroupByRow.Visible = false;
@@ -297,7 +297,7 @@ namespace App.Charting
                         // The row is added to the grid before its values are applied, so the cells
                         // are already attached to the grid's columns when they are written.
                         this.superGrid.PrimaryGrid.Rows.Add(gridRow);
-                        this.ApplyAssetValues(gridRow, row.Value);
+                        ApplyAssetValues(gridRow, row.Value);
                     }
                 }
 

@@ -188,7 +188,7 @@ namespace App.Charting
 				{
 					if( pair.Value != null && pair.Value.OrdersSymbol != null )
 					{
-						IDataFeed df = DataManager.GetDataFeed( pair.Value.OrdersSymbol );
+						IDataFeed df = AvailableDataFeeds.GetBySymbolSelection( pair.Value.OrdersSymbol );
 						if( df != null )
 							df.UnSubscribe( pair.Value.OrdersSymbol );
 					}

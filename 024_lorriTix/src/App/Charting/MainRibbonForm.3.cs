@@ -11,7 +11,7 @@ using DevComponents.DotNetBar.SuperGrid;
 namespace App.Charting {
     internal sealed partial class MainRibbonForm : RibbonForm {
         private void PopulateSelectedSymbols(object sender, EventArgs e) {
-            GridItemsCollection rows = SpreadView.ႳႷ.PrimaryGrid.Rows;
+            GridItemsCollection rows = SpreadView.SymbolGrid.PrimaryGrid.Rows;
             if (rows == null)
                 return;
             foreach (GridRow row in rows) {
@@ -31,7 +31,7 @@ namespace App.Charting {
                     SymbolNames.Add(selection, path);
                     // The label is refreshed after each add, so it always shows the current
                     // SymbolNames count.
-                    SpreadView.ႳႭ.Text = string.Format(frmSpreadSymbols.GetSymbolText08(), SymbolNames.Count);
+                    SpreadView.SecondLabel.Text = string.Format(frmSpreadSymbols.GetSymbolText08(), SymbolNames.Count);
                 }
                 // Only the first row that carries a SymbolSelection is processed, whether or not
                 // its file exists, so at most one selection is added per call.
@@ -44,9 +44,9 @@ namespace App.Charting {
         }
 
         private void PromptAutoSelect(object sender, EventArgs e) {
-            // The export question is asked only when SpreadView.Ⴐ is true, and export runs only on
+            // The export question is asked only when SpreadView.HasChanges is true, and export runs only on
             // the dialog result 100.
-            if (SpreadView.Ⴐ
+            if (SpreadView.HasChanges
                 && beeDialogs.ShowTaskDialog(
                     frmSpreadSymbols.GetSymbolText15(),
                     frmSpreadSymbols.GetSymbolText12(),
@@ -66,7 +66,7 @@ namespace App.Charting {
                 Path.Combine(
                     AppDomain.CurrentDomain.BaseDirectory,
                     frmSpreadSymbols.DecodeSymbolKeyAlt(null, 2, null, 868755596),
-                    MainForm.Common.DecodeString(null, null, 1098415788, 6)),
+                    lorriTix.Resources.Forms.MainForm.Common.DecodeString(null, null, 1098415788, 6)),
                 false,
                 Filters.DecodeCachedString(6, 4, null, 1323793332));
             // Any result other than 100, including a dismissed dialog, unchecks the preview
@@ -78,13 +78,13 @@ namespace App.Charting {
             if (e.Button == MouseButtons.Right) {
                 // The menu is cleared first so that a grid with no non-null rows shows no context
                 // menu at all.
-                SpreadView.ႳႷ.ContextMenuStrip = null;
-                GridItemsCollection rows = SpreadView.ႳႷ.PrimaryGrid.Rows;
+                SpreadView.SymbolGrid.ContextMenuStrip = null;
+                GridItemsCollection rows = SpreadView.SymbolGrid.PrimaryGrid.Rows;
                 if (rows != null)
                     foreach (GridRow row in rows) {
                         if (row == null)
                             continue;
-                        SpreadView.ႳႷ.ContextMenuStrip = SpreadView.ႳႰ;
+                        SpreadView.SymbolGrid.ContextMenuStrip = SpreadView.GridContextMenu;
                         return;
                     }
             }
@@ -92,8 +92,8 @@ namespace App.Charting {
 
         protected override void Dispose(bool disposing) {
             if (disposing) {
-                if (SpreadView.Ⴅ != null) {
-                    SpreadView.Ⴅ.Dispose();
+                if (SpreadView.Components != null) {
+                    SpreadView.Components.Dispose();
                 }
             }
 

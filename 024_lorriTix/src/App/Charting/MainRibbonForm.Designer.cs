@@ -247,7 +247,7 @@ namespace App.Charting
             IndicatorBar.TitleStyleMouseOver.CornerType = eCornerType.Square;
             IndicatorContainer.BackgroundStyle.CornerType = eCornerType.Square;
             IndicatorContainer.ItemSpacing = 4;
-            IndicatorContainer.Name = lorriTix.Resources.Forms.frmSpreadSymbols.DecodeSymbolKey(typeof(SpreadSettingsForm), 54064573, null, 4);
+            IndicatorContainer.Name = lorriTix.Resources.Forms.frmSpreadSymbols.DecodeSymbolKey(typeof(lorriTix.SpreadSettingsForm), 54064573, null, 4);
             IndicatorContainer.SubItems.AddRange(new BaseItem[] { SpreadView.ReloadItem, HourlyItem });
             IndicatorContainer.TitleMouseOverStyle.CornerType = eCornerType.Square;
             IndicatorContainer.TitleStyle.CornerType = eCornerType.Square;

@@ -21,7 +21,7 @@ namespace App.Charting
         public string Caption = String.Empty;
         private readonly string SettingsKey = String.Empty;
         private int ChartInterval = 1;
-        private DataFeed.Periodicity periodicity = Periodicity.DAY;
+        private DataFeed.Periodicity periodicity = Periodicity.Daily;
         private readonly string FileSpec = String.Empty;
         protected int MaxBars = 25;
 
@@ -55,16 +55,16 @@ namespace App.Charting
             // Each period button carries its periodicity and interval in its Tag. The item's name
             // does not always match the period stored in its Tag, for example WeeklyItem holds 10
             // minutes.
-            SpreadView.OneMinuteItem.Tag = new DataFeed.PeriodicityPair() { Periodicity = DataFeed.Periodicity.MINUTE, Interval = 1 };
-            SpreadView.FiveMinuteItem.Tag = new DataFeed.PeriodicityPair() { Periodicity = DataFeed.Periodicity.MINUTE, Interval = 5 };
-            WeeklyItem.Tag = new DataFeed.PeriodicityPair() { Periodicity = DataFeed.Periodicity.MINUTE, Interval = 10 };
-            SpreadView.FifteenMinuteItem.Tag = new DataFeed.PeriodicityPair() { Periodicity = DataFeed.Periodicity.MINUTE, Interval = 15 };
-            SpreadView.ThirtyMinuteItem.Tag = new DataFeed.PeriodicityPair() { Periodicity = DataFeed.Periodicity.MINUTE, Interval = 30 };
-            MonthlyItem.Tag = new DataFeed.PeriodicityPair() { Periodicity = DataFeed.Periodicity.HOUR, Interval = 1 };
-            SymbolItem.Tag = new DataFeed.PeriodicityPair() { Periodicity = DataFeed.Periodicity.HOUR, Interval = 2 };
-            AdvancedItem.Tag = new DataFeed.PeriodicityPair() { Periodicity = DataFeed.Periodicity.HOUR, Interval = 4 };
-            SpreadView.DayItem.Tag = new DataFeed.PeriodicityPair() { Periodicity = DataFeed.Periodicity.DAY, Interval = 1 };
-            CustomPeriodItem.Tag = new DataFeed.PeriodicityPair() { Periodicity = DataFeed.Periodicity.WEEK, Interval = 1 };
+            SpreadView.PeriodicityItem1.Tag = new DataFeed.PeriodicityPair() { Periodicity = DataFeed.Periodicity.Minutely, Interval = 1 };
+            SpreadView.PeriodicityItem2.Tag = new DataFeed.PeriodicityPair() { Periodicity = DataFeed.Periodicity.Minutely, Interval = 5 };
+            WeeklyItem.Tag = new DataFeed.PeriodicityPair() { Periodicity = DataFeed.Periodicity.Minutely, Interval = 10 };
+            SpreadView.PeriodicityItem4.Tag = new DataFeed.PeriodicityPair() { Periodicity = DataFeed.Periodicity.Minutely, Interval = 15 };
+            SpreadView.PeriodicityItem5.Tag = new DataFeed.PeriodicityPair() { Periodicity = DataFeed.Periodicity.Minutely, Interval = 30 };
+            MonthlyItem.Tag = new DataFeed.PeriodicityPair() { Periodicity = DataFeed.Periodicity.Hourly, Interval = 1 };
+            SymbolItem.Tag = new DataFeed.PeriodicityPair() { Periodicity = DataFeed.Periodicity.Hourly, Interval = 2 };
+            AdvancedItem.Tag = new DataFeed.PeriodicityPair() { Periodicity = DataFeed.Periodicity.Hourly, Interval = 4 };
+            SpreadView.PeriodicityItem9.Tag = new DataFeed.PeriodicityPair() { Periodicity = DataFeed.Periodicity.Daily, Interval = 1 };
+            CustomPeriodItem.Tag = new DataFeed.PeriodicityPair() { Periodicity = DataFeed.Periodicity.Weekly, Interval = 1 };
 
             FileSpec = fileSpec;
             SettingsKey = settingsKey;
@@ -72,12 +72,12 @@ namespace App.Charting
             // Starts as Cancel, so closing the window without confirming reports a cancel.
             DialogResult = DialogResult.Cancel;
 
-            beeUI.GridStyle.SetSuperGridStyle(SpreadView.SymbolsGrid, Font);
+            beeUI.GridStyle.SetSuperGridStyle(SpreadView.SymbolGrid, Font);
             // Whole-row multi-select lets several symbols be chosen at once.
-            SpreadView.SymbolsGrid.PrimaryGrid.SelectionGranularity = SelectionGranularity.Row;
-            SpreadView.SymbolsGrid.PrimaryGrid.MultiSelect = true;
+            SpreadView.SymbolGrid.PrimaryGrid.SelectionGranularity = SelectionGranularity.Row;
+            SpreadView.SymbolGrid.PrimaryGrid.MultiSelect = true;
 
-            SpreadView.BackfillItem.Enabled = true;
+            SpreadView.OptionsCheckItem.Enabled = true;
         }
         #endregion
 
@@ -89,12 +89,12 @@ namespace App.Charting
             // Images are loaded from the Resources folder next to the executable. A missing file
             // throws while the form is being built.
             Icon = new Icon(Path.Combine(baseDirectory, @"Resources/application.ico"));
-            SpreadView.ToolItemOne.Image = Image.FromFile(Path.Combine(baseDirectory, @"Resources/toolItemOne.png"), true);
-            SpreadView.ToolItemOne.HoverImage = Image.FromFile(Path.Combine(baseDirectory, @"Resources/toolItemOneHolder.png"), true);
+            SpreadView.ReloadItem.Image = Image.FromFile(Path.Combine(baseDirectory, @"Resources/toolItemOne.png"), true);
+            SpreadView.ReloadItem.HoverImage = Image.FromFile(Path.Combine(baseDirectory, @"Resources/toolItemOneHolder.png"), true);
             HourlyItem.Image = Image.FromFile(Path.Combine(baseDirectory, @"Resources/hourly.png"), true);
             HourlyItem.HoverImage = Image.FromFile(Path.Combine(baseDirectory, @"Resources/hourlyHolder.png"), true);
-            SpreadView.ToolItemTwo.Image = Image.FromFile(Path.Combine(baseDirectory, @"Resources/toolItemTwo.png"), true);
-            SpreadView.ToolItemTwo.HoverImage = Image.FromFile(Path.Combine(baseDirectory, @"Resources/toolItemTwoHolder.png"), true);
+            SpreadView.SaveItem.Image = Image.FromFile(Path.Combine(baseDirectory, @"Resources/toolItemTwo.png"), true);
+            SpreadView.SaveItem.HoverImage = Image.FromFile(Path.Combine(baseDirectory, @"Resources/toolItemTwoHolder.png"), true);
             DailyItem.Image = Image.FromFile(Path.Combine(baseDirectory, @"Resources/daily.png"), true);
             DailyItem.HoverImage = Image.FromFile(Path.Combine(baseDirectory, @"Resources/dailyHolder.png"), true);
             FourHourItem.Image = Image.FromFile(Path.Combine(baseDirectory, @"Resources/fourHour.png"), true);
@@ -105,8 +105,8 @@ namespace App.Charting
             PreviewItem.HoverImage = Image.FromFile(Path.Combine(baseDirectory, @"Resources/updateDataHolder.png"), true);
             PreviewImageItem.Image = Image.FromFile(Path.Combine(baseDirectory, @"Resources/previewImage.png"), true);
             PreviewImageItem.HoverImage = Image.FromFile(Path.Combine(baseDirectory, @"Resources/previewImageHolder.png"), true);
-            SpreadView.BackfillItem.Image = Image.FromFile(Path.Combine(baseDirectory, @"Resources/backfillData.png"), true);
-            SpreadView.BackfillItem.HoverImage = Image.FromFile(Path.Combine(baseDirectory, @"Resources/backfillDataHolder.png"), true);
+            SpreadView.OptionsCheckItem.Image = Image.FromFile(Path.Combine(baseDirectory, @"Resources/backfillData.png"), true);
+            SpreadView.OptionsCheckItem.HoverImage = Image.FromFile(Path.Combine(baseDirectory, @"Resources/backfillDataHolder.png"), true);
         }
 
         /// <summary>
@@ -119,14 +119,14 @@ namespace App.Charting
 
             // Every row in the grid is turned into a request, not only the selected rows. Rows
             // without a SymbolSelection tag are skipped.
-            foreach (var element in SpreadView.SymbolsGrid.PrimaryGrid.Rows)
+            foreach (var element in SpreadView.SymbolGrid.PrimaryGrid.Rows)
             {
                 GridRow row = element as GridRow;
                 if (row == null) continue;
                 var symbol = row.Tag as SymbolSelection;
                 if (symbol == null) continue;
 
-                var dataFeed = symbol.Feed;
+                var dataFeed = AvailableDataFeeds.GetBySymbolSelection(symbol);
 
                 var selection = new ChartSelection
                 {
@@ -141,7 +141,7 @@ namespace App.Charting
 
                 // Backfill takes the session options into account and doubles the default bar
                 // count from 1500 to 3000.
-                if (SpreadView.BackfillItem.Checked)
+                if (SpreadView.OptionsCheckItem.Checked)
                 {
                     // If the feed is not an IDataFeed, this cast throws rather than passing null.
                     ApplyChartOptions(selection, (IDataFeed)dataFeed);
@@ -164,7 +164,7 @@ namespace App.Charting
 
             // A feed that carries its own session metadata is asked for trading hours directly.
             // This skips the local session lookup and leaves FilterData untouched.
-            if (e != null && e.CONFIG.Features.HasFlag(DatafeedFeatures.ContinuousDataMetadata))
+            if (e != null && e.CONFIG.Features.HasFlag(DatafeedFeatures.HistoricalDataRegularTradingHours))
             {
                 c.DatafeedTradingHours = true;
                 return true;
@@ -177,7 +177,7 @@ namespace App.Charting
 
             DateTime sessionFrom = DateTime.MinValue;
             DateTime sessionTo = DateTime.MinValue;
-            c.SymbolSelection.LoadTodaySessionTimes(DateTime.Now, ref sessionFrom, ref sessionTo);
+            c.SymbolSelection.GetTodayTimeSession(DateTime.Now, out sessionFrom, out sessionTo);
 
             // A bound still at MinValue means no session was found for today, so filtering is
             // turned off rather than using a partial range.
@@ -203,19 +203,19 @@ namespace App.Charting
 
         private void UpdateCountLabel()
         {
-            int symbolCount = SpreadView.SymbolsGrid.PrimaryGrid.Rows.Count;
+            int symbolCount = SpreadView.SymbolGrid.PrimaryGrid.Rows.Count;
             // With no rows the pair formula would give zero, and the label is cleared instead of
             // showing zero pairs.
             if (symbolCount == 0)
             {
-                SpreadView.PairsCountText.Text = String.Empty;
+                SpreadView.FirstLabel.Text = String.Empty;
                 return;
             }
             // Each symbol pairs with every other one once, so n symbols give n(n-1)/2 pairs. With
             // 5 rows that is 4 * 2.5 = 10. Dividing by 2.0 keeps odd counts exact before the cast
             // back to int.
             int pairCount = (int)((symbolCount - 1) * (symbolCount / 2.0));
-            SpreadView.PairsCountText.Text = String.Format(frmSpreadSymbols.GetSymbolText05(), pairCount, symbolCount);
+            SpreadView.FirstLabel.Text = String.Format(frmSpreadSymbols.GetSymbolText05(), pairCount, symbolCount);
         }
 
         #endregion

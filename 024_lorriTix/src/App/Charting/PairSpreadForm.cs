@@ -26,7 +26,7 @@ namespace App.Charting
     /// series' bar, for the missing one. Only proposed cells can be edited, and on OK they become
     /// new bars.
     /// </summary>
-    internal sealed class PairSpreadForm : MetroForm
+    internal sealed partial class PairSpreadForm : MetroForm
     {
         private IContainer components;
 
@@ -36,7 +36,7 @@ namespace App.Charting
 
         private ButtonX cancelButton;
 
-        private ctlSpreadViewStatistical.ViewLayoutState state;
+        private lorriTix.Resources.Controls.ctlSpreadViewStatistical.ViewLayoutState state;
 
         static PairSpreadForm()
         {
@@ -75,12 +75,12 @@ namespace App.Charting
                 return;
             }
 
-            if (this.state.currentPair.AssetA.dp == null || this.state.currentPair.Actions.dp == null)
+            if (this.state.currentPair.AssetA.selection == null || this.state.currentPair.Actions.selection == null)
             {
                 return;
             }
 
-            if (this.state.currentPair.AssetA.dp.SymbolSelection == null || this.state.currentPair.Actions.dp.SymbolSelection == null)
+            if (this.state.currentPair.AssetA.selection.SymbolSelection == null || this.state.currentPair.Actions.selection.SymbolSelection == null)
             {
                 return;
             }
@@ -93,8 +93,8 @@ namespace App.Charting
             List<beeUI.GenericColumnTag> columns = new List<beeUI.GenericColumnTag>()
             {
                 new beeUI.GenericColumnTag() { AutoSize = true, Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleLeft, columnID = GridColumnId.Date, HeaderText = lorriTix.Resources.Forms.frmInvalidData.GetLocalizedString(), ReadOnly = true },
-                new beeUI.GenericColumnTag() { AutoSize = true, Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleRight, columnID = GridColumnId.FirstValue, HeaderText = lorriTix.Resources.Forms.MainForm.Common_it.GetSymbolName<DataFeed.SymbolSelection>(pair.AssetA.dp.SymbolSelection, 1015, 994), CellType = typeof(beeUI.PriceGridCell), EditorType = typeof(beeUI.beeGridDoubleInputEditControl), ReadOnly = false },
-                new beeUI.GenericColumnTag() { AutoSize = true, Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleRight, columnID = GridColumnId.SecondValue, HeaderText = lorriTix.Resources.Forms.MainForm.Common_it.GetSymbolName<DataFeed.SymbolSelection>(pair.Actions.dp.SymbolSelection, 333, 344), CellType = typeof(beeUI.PriceGridCell), EditorType = typeof(beeUI.beeGridDoubleInputEditControl), ReadOnly = false }
+                new beeUI.GenericColumnTag() { AutoSize = true, Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleRight, columnID = GridColumnId.FirstValue, HeaderText = lorriTix.Resources.Forms.MainForm.Common_it.GetSymbolName<DataFeed.SymbolSelection>(pair.AssetA.selection.SymbolSelection, 1015, 994), CellType = typeof(beeUI.PriceGridCell), EditorType = typeof(beeUI.beeGridDoubleInputEditControl), ReadOnly = false },
+                new beeUI.GenericColumnTag() { AutoSize = true, Alignment = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleRight, columnID = GridColumnId.SecondValue, HeaderText = lorriTix.Resources.Forms.MainForm.Common_it.GetSymbolName<DataFeed.SymbolSelection>(pair.Actions.selection.SymbolSelection, 333, 344), CellType = typeof(beeUI.PriceGridCell), EditorType = typeof(beeUI.beeGridDoubleInputEditControl), ReadOnly = false }
             };
             beeUI.GenericColumnTag.CreateColumns(this.dataGrid.PrimaryGrid, columns, this.Font);
             this.dataGrid.PrimaryGrid.BeginDataUpdate();
@@ -131,7 +131,7 @@ namespace App.Charting
                     {
                         values[1] = firstInvalid.Item2;
                         firstDigits = calneVo.Extensions.GetDecimalDigits(firstInvalid.Item2);
-                        int index = lorriTix.Resources.Forms.FrmRealMarketSettings_it.GetBarIndex<BarSerieInterface>(this.state.currentPair.Actions.Ⴄ, date, 229, 214);
+                        int index = lorriTix.Resources.Forms.FrmRealMarketSettings_it.GetBarIndex<BarSerieInterface>(this.state.currentPair.Actions.barSeries, date, 229, 214);
                         // A negative index from the lookup is clamped to the first bar, so a date
                         // before the series start still gets a proposal instead of no value.
                         if (index < 0)
@@ -139,7 +139,7 @@ namespace App.Charting
                             index = 0;
                         }
 
-                        BarInterface bar = lorriTix.Resources.Controls.ctlSpreadViewControl.GetBarItem<BarSerieInterface>(this.state.currentPair.Actions.Ⴄ, index, 542, 'ɽ') as BarInterface;
+                        BarInterface bar = lorriTix.Resources.Controls.ctlSpreadViewControl.GetBarItem<BarSerieInterface>(this.state.currentPair.Actions.barSeries, index, 542, 'ɽ') as BarInterface;
                         if (bar != null)
                         {
                             double close = CointegrationResultForm.GetBarClose<BarInterface>(bar, 918, 1003);
@@ -156,13 +156,13 @@ namespace App.Charting
                     {
                         values[2] = secondInvalid.Item2;
                         secondDigits = calneVo.Extensions.GetDecimalDigits(secondInvalid.Item2);
-                        int index = lorriTix.Resources.Forms.FrmRealMarketSettings_it.GetBarIndex<BarSerieInterface>(this.state.currentPair.AssetA.Ⴄ, date, 2, 49);
+                        int index = lorriTix.Resources.Forms.FrmRealMarketSettings_it.GetBarIndex<BarSerieInterface>(this.state.currentPair.AssetA.barSeries, date, 2, 49);
                         if (index < 0)
                         {
                             index = 0;
                         }
 
-                        BarInterface bar = lorriTix.Resources.Controls.ctlSpreadViewControl.GetBarItem<BarSerieInterface>(this.state.currentPair.AssetA.Ⴄ, index, 880, '̓') as BarInterface;
+                        BarInterface bar = lorriTix.Resources.Controls.ctlSpreadViewControl.GetBarItem<BarSerieInterface>(this.state.currentPair.AssetA.barSeries, index, 880, '̓') as BarInterface;
                         if (bar != null)
                         {
                             double close = CointegrationResultForm.GetBarClose<BarInterface>(bar, 52, 73);
@@ -194,7 +194,7 @@ namespace App.Charting
                         // digit) displays and edits with 2 digits, leaving room for a finer
                         // correction.
                         firstCell.Digits = firstDigits + 1;
-                        firstCell.ClearHighlight();
+                        firstCell.ResetHighlight();
                     }
 
                     beeUI.PriceGridCell secondCell = row.Cells[2] as beeUI.PriceGridCell;
@@ -205,7 +205,7 @@ namespace App.Charting
                         secondCell.ExpiredColor = secondProposed ? beeUI.beeSuperGrid.TheoreticalTextColor : Color.Empty;
                         secondCell.HighlightPeriod = 1;
                         secondCell.Digits = secondDigits + 1;
-                        secondCell.ClearHighlight();
+                        secondCell.ResetHighlight();
                     }
                 }
 
@@ -234,13 +234,13 @@ namespace App.Charting
                 return;
             }
 
-            if (this.state.currentPair.AssetA.Ⴄ == null || this.state.currentPair.Actions.Ⴄ == null)
+            if (this.state.currentPair.AssetA.barSeries == null || this.state.currentPair.Actions.barSeries == null)
             {
                 return;
             }
 
-            List<DataFeed.Bar> firstBars = this.state.currentPair.AssetA.Ⴄ.GetBarList();
-            List<DataFeed.Bar> secondBars = this.state.currentPair.Actions.Ⴄ.GetBarList();
+            List<DataFeed.Bar> firstBars = this.state.currentPair.AssetA.barSeries.GetBarList();
+            List<DataFeed.Bar> secondBars = this.state.currentPair.Actions.barSeries.GetBarList();
             if (firstBars == null || secondBars == null)
             {
                 return;
@@ -326,8 +326,8 @@ namespace App.Charting
 
             // The lists are edited as copies and pushed back in one step each, after every row has
             // been processed.
-            this.state.currentPair.AssetA.Ⴄ.SetFromList(firstBars);
-            this.state.currentPair.Actions.Ⴄ.SetFromList(secondBars);
+            this.state.currentPair.AssetA.barSeries.SetFromList(firstBars);
+            this.state.currentPair.Actions.barSeries.SetFromList(secondBars);
             this.state.currentPair.FullRecalc();
             base.DialogResult = DialogResult.OK;
             base.Close();

@@ -14,7 +14,7 @@ using ChartMarkerState = lorriTix.Resources.Controls.Common_it.ChartMarkerState;
 
 namespace App.Charting
 {
-	internal sealed class SpreadChartView2 : UserControl
+	internal sealed partial class SpreadChartView2 : UserControl
 	{
 		public bool IsLive;
 

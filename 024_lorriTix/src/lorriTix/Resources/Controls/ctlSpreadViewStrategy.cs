@@ -4,7 +4,7 @@ namespace lorriTix.Resources.Controls
 
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal class ctlSpreadViewStrategy {
+    internal partial class ctlSpreadViewStrategy {
 
         private static global::System.Resources.ResourceManager resourceMan;
 

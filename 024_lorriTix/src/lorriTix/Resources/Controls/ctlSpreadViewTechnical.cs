@@ -14,7 +14,7 @@ namespace lorriTix.Resources.Controls
         /// Holds the controls of the spread view that the ribbon form reads and configures: the
         /// symbol grid, the pair count label and the period and tool buttons.
         /// </summary>
-        internal class ViewControls
+        internal partial class ViewControls
         {
             public SuperGridControl SymbolsGrid;
             /// <summary>
