@@ -65,6 +65,8 @@ namespace calneVo
         // its code is not in the source: a number no licence grants, so 009's chart control keeps its DX book hidden
         BookDX = 1011,
         // its code is not in the source: a number no licence grants, so the gamma exposure view (048) keeps its trading class and expiry tab hidden
-        ExposureByTradingClassExpiry = 1012
+        ExposureByTradingClassExpiry = 1012,
+        // its code is not in the source: a number no licence grants, so the gamma exposure history panel's (048) synthetic GEX menu item stays hidden
+        SynthethicGex = 1014
     }
 }

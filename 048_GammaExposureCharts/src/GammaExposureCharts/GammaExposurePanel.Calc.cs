@@ -6,7 +6,8 @@ using galdaLio.Strategies;
 
 namespace GammaExposureCharts
 {
-    // pieces of GammaExposurePanel.11.cs and .10.cs: the proxies the gamma exposure calculator and charts call
+    // pieces of GammaExposurePanel.11.cs and .10.cs: the proxies the gamma exposure calculator and charts call (ColorWithAlpha and
+    // ApplyMathOperation stand in GammaExposurePanel.10.cs)
     internal sealed partial class GammaExposurePanel
     {
         [SecuritySafeCritical]
@@ -20,29 +21,6 @@ namespace GammaExposureCharts
             calc.ExpiryDate = chainElement.Expiry;
             calc.Strike = chainElement.Strike;
             return calc;
-        }
-
-        internal static System.Drawing.Color ColorWithAlpha(int alpha, System.Drawing.Color color, int key1, int key2)
-        {
-            return System.Drawing.Color.FromArgb(alpha, color);
-        }
-
-        // A copy of GammaExposurePanel.10.cs's (left out: it needs the panel's state holder).
-        internal static double ApplyMathOperation(double x, double y, int keyA, int keyB)
-        {
-            // A key result of 0, 1 or 2 picks max, min or power. Any other result returns x
-            // unchanged.
-            switch ((keyB ^ keyA) - 12)
-            {
-                case 0:
-                    return System.Math.Max(x, y);
-                case 1:
-                    return System.Math.Min(x, y);
-                case 2:
-                    return System.Math.Pow(x, y);
-                default:
-                    return x;
-            }
         }
 
         [SecuritySafeCritical]

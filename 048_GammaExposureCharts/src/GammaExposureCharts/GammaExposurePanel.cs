@@ -31,7 +31,7 @@ null;private ToolStripSeparator menuSeparator=null;private beeTableLayoutPanel l
 private GammaExposureData.FormControls data;[DllImport("user32.dll",EntryPoint="GetFocus")]
 private static extern IntPtr GetFocus();private void ApplyStrategy(StrategyContext m){if
 (IxroLio.GammaExposure.Resources.CtlViewGammaExposure.ReadControlFlag<Control>(this,'ɠ',547))return;if((this).InvokeRequired){IxroLio.GammaExposure.Resources.CtlStrikes.InvokeOnControl(this,new
-MethodInvoker(delegate(){ApplyStrategy(m);}),376,'ģ');return;}if(ReferenceEquals(m,strategy))return;Strategy=m
+MethodInvoker(delegate(){ApplyStrategy(m);}),376,'ģ');return;}if(ReferenceEquals(m,strategy))return;base.Strategy=m
 ;if(m==null||IxroLio.GammaExposure.Resources.CtlStrikes.GetUserDefinedUnderlying<StrategyContext>(m,'è',225)==null){ApplyStrategy();return;}ChartsVisible=true;
 // Titles 2 and 3 show only when the charts are visible and the matching ShowLast or ShowDateTime
 // setting is on.

@@ -22,15 +22,15 @@ namespace IxroLio.GammaExposure.Views
         /// <summary>
         /// Writes the open interest of the current strategy's option chain as CSV, one row per
         /// item: symbol, expiry, strike, option type, open interest. Nothing is written when the
-        /// first book entry's underlying is not an option chain.
+        /// strategy's underlying has no option chain.
         /// </summary>
         private void ExportOpenInterest()
         {
-            var chain = this.strategy?.Book.First()?.Underlying as DataFeed.OptionChain;
+            var chain = this.strategy?.UserDefinedMainUnderlying?.OptionsChain as DataFeed.OptionChain;
             if (chain == null) return;
             // The file name carries the UTC date, so a second export on the same day writes over
             // the same file.
-            string name = string.Format("{0}_{1}", DateTime.UtcNow.ToString("yyyyMMdd"), GammaExposureData.GetSecurityName(strategy.Book.First()?.Underlying, 50, 18));
+            string name = string.Format("{0}_{1}", DateTime.UtcNow.ToString("yyyyMMdd"), GammaExposureData.GetSecurityName(strategy.UserDefinedMainUnderlying, 50, 18));
             string filena = string.Format("{0}OI-{1}.csv", Global.exportFolder, name);
             if (CtlStrikes.IsEmptyOrMissingFile(filena, 765, 712)) return;
             var chartData = new OpenInterestExport(chain)?.GetChartData();
