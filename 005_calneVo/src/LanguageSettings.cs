@@ -9,7 +9,9 @@ namespace calneVo
         public enum Language
         {
             English = 0,
-            Italiano = 1
+            Italiano = 1,
+            // Q29: named by 060's CtlFuturesTermStructure.2 (the help document it opens for Chinese)
+            zh_CHS = 2
         }
 
         private static Language _currentLanguageId = Language.English;

@@ -16,7 +16,7 @@ namespace IxroLio.Payoff.Forms
     /// <summary>
     /// Form allowing define payoff template to be used in calculating payoff chart
     /// </summary>
-    public partial class frmPayoffTemplateSettings : Metro.MetroForm, IFrm
+    public partial class frmPayoffTemplateSettings : DevComponents.DotNetBar.Metro.MetroForm, IFrm
     {
         /// <summary>
         /// Strategy whose payoff template settings are displayed and applied

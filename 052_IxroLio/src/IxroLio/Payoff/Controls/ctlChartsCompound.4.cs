@@ -132,11 +132,11 @@ namespace IxroLio.Payoff.Controls
                     switch (MainTabs.SelectedTabIndex)
                     {
                         case 0:
-                            portfolioHistoryChart?.Print();
+                            portfolioHistoryChart?.PrintChart();
                             break;
 
                         case 1:
-                            PortfolioChartSecondary?.Print();
+                            PortfolioChartSecondary?.PrintChart();
                             break;
                     }
                     break;
@@ -194,7 +194,7 @@ namespace IxroLio.Payoff.Controls
                 return;
             }
 
-            historyDataEditor = new frmPortfolioHistoryDataEditor(strategy.HistoryData, portfolioHistoryChart, false);
+            historyDataEditor = new frmPortfolioHistoryDataEditor(strategy.HistoryData, portfolioHistoryChart?.TimeFrame, false);
 
             // HistoryDataEditor_FormClosing is subscribed before Show so a close is always observed. The
             // open-check above depends on historyDataEditor being reset once the form goes away.

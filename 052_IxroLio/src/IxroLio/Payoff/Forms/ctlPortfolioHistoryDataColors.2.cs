@@ -19,7 +19,7 @@ using IxroLio.GammaExposure.Views;
 #nullable disable
 namespace IxroLio.Payoff.Forms
 {
-  public partial class ctlPortfolioHistoryDataColors : UserControl, ColorSettingsPanels.IPortfolioViewSettings
+  public partial class ctlPortfolioHistoryDataColors : UserControl, Support.IPayoffSettingsView
   {
     /// <summary>
     /// key1 and key2 are not used; the payoff comes straight from the context, with steps and the

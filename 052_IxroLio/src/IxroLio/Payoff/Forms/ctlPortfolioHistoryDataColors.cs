@@ -5,7 +5,7 @@ using DevComponents.DotNetBar;
 
 namespace IxroLio.Payoff.Forms;
 
-public partial class ctlPortfolioHistoryDataColors : UserControl, ColorSettingsPanels.IPortfolioViewSettings
+public partial class ctlPortfolioHistoryDataColors : UserControl, Support.IPayoffSettingsView
 {
     private Label captionLabel;
     private Label colorsLabelTwo;

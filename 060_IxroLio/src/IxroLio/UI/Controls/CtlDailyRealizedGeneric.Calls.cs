@@ -93,7 +93,7 @@ namespace IxroLio.UI.Resources
     }
 
     // decoder key type (named only in typeof)
-    internal sealed class FrmAnalysisOutputSetup
+    internal sealed partial class FrmAnalysisOutputSetup
     {
     }
 }

@@ -35,7 +35,7 @@ namespace IxroLio.UI.Controls
                 return;
             }
 
-            var is_fut = CtlStrategyGreeksChart.GetSecurityType(frmSelectOptions.SelectUnderlying(strategy, 's', 20), 26, 71) == SecurityType.F;
+            var is_fut = CtlStrategyGreeksChart.GetSecurityType(frmSelectOptions.SelectUnderlying(strategy, 's', 20), 26, 71) == SecurityType.UNDERLYING_FUTURE;
             var udu_price_t = CtlStrategyPropertiesHorizontal.GetSecurityValue(frmSelectOptions.SelectUnderlying(strategy, 'ά', 971), 294, 'Ő');
 
             chartHost.Chart.Titles[1].Text = DividendsForm.GetSecurityName(frmSelectOptions.SelectUnderlying(strategy, '·', 208), 'Ȳ', 'ɧ');

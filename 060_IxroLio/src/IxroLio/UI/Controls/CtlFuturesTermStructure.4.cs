@@ -26,7 +26,7 @@ namespace IxroLio.UI.Controls
             // feeds would stay subscribed with no list left to unsubscribe them from.
             foreach (var s in chartHost.AllSymbols)
             {
-                var feed = s.DataFeed;
+                var feed = AvailableDataFeeds.GetBySymbolSelection(s);
                 if (feed != null)
                     feed.UnSubscribe(s);
             }
@@ -36,15 +36,15 @@ namespace IxroLio.UI.Controls
             ApplyTemplate();
             expiryComboBox.Items.Clear();
 
-            state.UnderlyingSymbol = context != null && context.Underlying != null ? context.Underlying.SymbolSelection : null;
-            if (state.UnderlyingSymbol == null)
+            state.Symbol = context != null && context.MainUnderlying != null ? context.MainUnderlying.Symbol : null;
+            if (state.Symbol == null)
                 return;
-            state.Feed = AvailableDataFeeds.GetBySymbolSelection(state.UnderlyingSymbol);
+            state.Feed = AvailableDataFeeds.GetBySymbolSelection(state.Symbol);
             if (state.Feed == null)
                 return;
             // Futures are loaded off the UI thread. The state object carries the owner, underlying
             // and feed it needs.
-            Task.Run(new Action(state.LoadFutures));
+            Task.Run(new Action(state.LoadChain));
         }
 
         private void LoadSymbols(IList<SymbolSelection> symbols)
@@ -131,7 +131,7 @@ namespace IxroLio.UI.Controls
                 // A contract whose feed is not an IDataFeed is still plotted. It is not subscribed
                 // and not added to AllSymbols, so the next strategy change has nothing to
                 // unsubscribe for it.
-                var dataFeed = symbolSelection.DataFeed as IDataFeed;
+                var dataFeed = AvailableDataFeeds.GetBySymbolSelection(symbolSelection);
                 if (dataFeed != null)
                 {
                     dataFeed.Subscribe(symbolSelection, true, true, null);

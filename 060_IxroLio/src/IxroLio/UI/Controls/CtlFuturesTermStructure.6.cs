@@ -31,14 +31,14 @@ namespace IxroLio.UI.Controls
             double ldblStep;
             int ldigits;
 
-            if (strategy == null || strategy.empSingleUnderlying() == null)
+            if (strategy == null || strategy.MainUnderlying == null)
                 return;
 
             // Infinite seeds let the first real value set both bounds; a valid current value seeds
             // them so it always stays inside the axis.
             ldblMaximum = double.NegativeInfinity;
             ldblMinimum = double.PositiveInfinity;
-            ldblCurrentValue = strategy.Security.Value;
+            ldblCurrentValue = strategy.MainUnderlying.Last;
             if (!double.IsNaN(ldblCurrentValue))
             {
                 ldblMaximum = ldblMinimum = ldblCurrentValue;
@@ -96,7 +96,8 @@ namespace IxroLio.UI.Controls
             
             ldblMaximum += ldblDistance;
             ldblMinimum -= ldblDistance;
-            ldblStep = strategy.Security.Value;
+            // (strategy.Security, in no version: the underlying; its price step, whose decimals the labels take, is its tick)
+            ldblStep = strategy.MainUnderlying.MinTick;
             ldblUpper = ldblMaximum.RoundToStep(ldblStep);
             ldblLower = ldblMinimum.RoundToStep(ldblStep);
             // Rounding can land inside the padded range, so each bound moves outward one step at a

@@ -45,11 +45,11 @@ namespace IxroLio.UI.Controls
         }
 
         [System.Security.SecuritySafeCritical]
-        internal static void RemoveVolatilityHandler<T0, T1>(T1 d, T0 e, int m, char t) where T0 : StrategyContext.OnOptionSetVolatilityDelegate where T1 : StrategyContext
+        internal static void RemoveVolatilityHandler<T0, T1>(T1 d, T0 e, int m, char t) where T0 : System.Delegate where T1 : StrategyContext
         {
             // The handler must be the same delegate instance or an equal one to the one attached,
             // or nothing is detached.
-            d.OnOptionSetVolatility -= e;
+            d.OnOptionSetVolatility -= e as StrategyContext.OnOptionSetVolatilityDelegate;
         }
 
         [System.Security.SecuritySafeCritical]

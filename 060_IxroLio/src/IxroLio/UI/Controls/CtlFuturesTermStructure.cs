@@ -117,7 +117,7 @@ namespace IxroLio.UI.Controls
 				// skipped, but the list is still cleared afterwards.
 				foreach (object obj in this.chartHost.AllSymbols)
 				{
-					IDataFeed dataFeed = ((SymbolSelection)obj).DataFeed as IDataFeed;
+					IDataFeed dataFeed = AvailableDataFeeds.GetBySymbolSelection((SymbolSelection)obj);
 					if (dataFeed != null)
 					{
 						dataFeed.UnSubscribe((SymbolSelection)obj);

@@ -20,37 +20,6 @@ namespace IxroLio.UI.Controls
 {
     public sealed partial class CtlPortfolioHistoryDataChart : AbstractPartControl
     {
-        #region Fields
-
-        private PortfolioData? portfolioData;
-        private Series primarySeries;
-        private Series secondarySeries;
-        private Series tertiarySeries;
-        private Series QuaternarySeries;
-        private Series PositionSeriesB;
-        private ChartType chartType;
-        private double numStdDev;
-        private bool hasPortfolio;
-        private EventHandler? changeHandler;
-        private ToolStripMenuItem chartMenuItem;
-        private ToolStripSeparator menuSeparator;
-        private ToolStripMenuItem exportMenuItem;
-        private ToolStripMenuItem infoPanelMenuItem;
-        private ToolStripMenuItem exportMenuItem2;
-        private DividendsForm.ChartSeriesState settings;
-
-        #endregion
-
-        #region Properties
-
-        public PortfolioData? Portfolio { get; set; }
-
-        public PeriodicityPair? TimeFrame { get; set; }
-
-        public HistoryChartSeries EnabledSeries { get; set; }
-
-        #endregion
-
         #region Private methods
         /// <summary>
         /// Prints a page with a centred header, a centred disclaimer under it, and the chart in the

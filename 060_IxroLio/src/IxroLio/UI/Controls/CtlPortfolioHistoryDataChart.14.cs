@@ -55,7 +55,7 @@ namespace IxroLio.UI.Controls
                 panel.RowHeaderIndexOffset = offset;
             }
 
-            internal static bool GetGlobalHedgeEnable<T0>(T0 settings, int keyA, int keyB) where T0 : StrategySettings
+            internal static bool GetGlobalHedgeEnable<T0>(T0 settings, int keyA, int keyB) where T0 : galdaLio.Strategies.StrategySettings
             {
                 return settings.GlobalHedgeEnable;
             }

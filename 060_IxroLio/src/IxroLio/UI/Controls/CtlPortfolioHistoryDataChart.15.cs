@@ -11,7 +11,6 @@ using galdaLio.Strategies;
 using calneVo;
 using galdaLio;
 
-using Console = BetterConsole.BetterConsole;
 using elbeRen;
 using static System.StringComparer;
 

@@ -4,7 +4,6 @@ using zalneBex;
 using galdaLio;
 using galdaLio.Portfolio;
 using galdaLio.Strategies;
-using IxroLio.Classes;
 using IxroLio.UI.Forms;
 using IxroLio.UI.Resources;
 using Nevron.GraphicsCore;

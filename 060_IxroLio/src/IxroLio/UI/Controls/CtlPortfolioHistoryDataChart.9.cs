@@ -56,7 +56,7 @@ namespace IxroLio.UI.Controls
 			}
 		}
 
-		private void OnOpenZoom(object d, EventArgs e)
+		private void OpenZoom(object d, EventArgs e)
 		{
 			// Copying to a local keeps an unsubscribe between the check and the call from causing
 			// a null call.

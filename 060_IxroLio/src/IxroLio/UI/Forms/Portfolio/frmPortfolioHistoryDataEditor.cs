@@ -77,7 +77,7 @@ namespace IxroLio.UI.Forms.Portfolio
 
             controls.superGrid.Font = this.Font;
             FrmPortfolioHistorySettings.ConfigurePanel<GridPanel>(controls.superGrid.PrimaryGrid, true, 'R', 68);
-            TShortPutExercisePosition.ConfigureGridContainer<GridContainer>(controls.superGrid.PrimaryGrid, false, '\u00A8', '\u00AD');
+            TShortPutExercisePosition.ConfigureGridContainer(controls.superGrid.PrimaryGrid, false, '\u00A8', '\u00AD');
 
             // Handlers are attached before the initial interval is selected, so the first rows
             // loaded already get date, rate and currency formatting and gain/loss colouring.
@@ -96,22 +96,22 @@ namespace IxroLio.UI.Forms.Portfolio
             cmBoxIntervals2.Items.Clear();
             // The switch below addresses these items by position (0 to 4 minutes, 5 to 7 hours, 8
             // daily, 9 weekly). Reordering, inserting or removing an Add breaks that mapping.
-            cmBoxIntervals2.Items.Add(new DataFeed.PeriodicityPair(Periodicity.Minute, 1));
-            cmBoxIntervals2.Items.Add(new DataFeed.PeriodicityPair(Periodicity.Minute, 5));
-            cmBoxIntervals2.Items.Add(new DataFeed.PeriodicityPair(Periodicity.Minute, 10));
-            cmBoxIntervals2.Items.Add(new DataFeed.PeriodicityPair(Periodicity.Minute, 15));
-            cmBoxIntervals2.Items.Add(new DataFeed.PeriodicityPair(Periodicity.Minute, 30));
-            cmBoxIntervals2.Items.Add(new DataFeed.PeriodicityPair(Periodicity.Hour, 1));
-            cmBoxIntervals2.Items.Add(new DataFeed.PeriodicityPair(Periodicity.Hour, 2));
-            cmBoxIntervals2.Items.Add(new DataFeed.PeriodicityPair(Periodicity.Hour, 4));
+            cmBoxIntervals2.Items.Add(new DataFeed.PeriodicityPair(Periodicity.Minutely, 1));
+            cmBoxIntervals2.Items.Add(new DataFeed.PeriodicityPair(Periodicity.Minutely, 5));
+            cmBoxIntervals2.Items.Add(new DataFeed.PeriodicityPair(Periodicity.Minutely, 10));
+            cmBoxIntervals2.Items.Add(new DataFeed.PeriodicityPair(Periodicity.Minutely, 15));
+            cmBoxIntervals2.Items.Add(new DataFeed.PeriodicityPair(Periodicity.Minutely, 30));
+            cmBoxIntervals2.Items.Add(new DataFeed.PeriodicityPair(Periodicity.Hourly, 1));
+            cmBoxIntervals2.Items.Add(new DataFeed.PeriodicityPair(Periodicity.Hourly, 2));
+            cmBoxIntervals2.Items.Add(new DataFeed.PeriodicityPair(Periodicity.Hourly, 4));
             cmBoxIntervals2.Items.Add(new DataFeed.PeriodicityPair(Periodicity.Daily, 1));
             cmBoxIntervals2.Items.Add(new DataFeed.PeriodicityPair(Periodicity.Weekly, 1));
 
             if (timeframe != null)
             {
-                switch (timeframe.Type)
+                switch (timeframe.Periodicity)
                 {
-                    case Periodicity.Minute:
+                    case Periodicity.Minutely:
                         {
                             switch (timeframe.Interval)
                             {
@@ -139,7 +139,7 @@ namespace IxroLio.UI.Forms.Portfolio
                             }
                             break;
                         }
-                    case Periodicity.Hour:
+                    case Periodicity.Hourly:
                         {
                             switch (timeframe.Interval)
                             {
@@ -260,7 +260,7 @@ namespace IxroLio.UI.Forms.Portfolio
                 {
                     DateTime date = (DateTime)e.GridCell.Value;
                     string format;
-                    switch (TimeFrame.Type)
+                    switch (TimeFrame.Periodicity)
                     {
                         case Periodicity.Daily:
                         case Periodicity.Weekly:
@@ -331,7 +331,7 @@ namespace IxroLio.UI.Forms.Portfolio
                 double value = IxroLio.UI.Resources.frmCustomFilterStrikes.ConvertValueToDouble(e.GridCell.Value, 's', 80);
 
                 // Magnitudes below double.Epsilon count as zero and stay uncoloured.
-                if (BrokerAccountsPanel.IsInvalidValue(value, '\u019F', 427) || Math.Abs(value) < double.Epsilon)
+                if (App.MarketSessions.BrokerAccountsPanel.IsInvalidValue(value, '\u019F', 427) || Math.Abs(value) < double.Epsilon)
                     return;
 
                 // A canvas luminance above 127 is treated as a light theme and gets darker green
