@@ -97,7 +97,7 @@ namespace Tests.StepM3
             for (int k = 0; k < 2; k++) results[k]._NumeroCombinazione = k;
             var result = new OptimizationResult(DateTime.Now, new List<Param> { new Param("LEVEL", 92) }, null, new double[,] { { 92 }, { 96 }, { 99 } }, results, 10000, "TEST", "T");
 
-            using (var analyzer = new ResultAnalyzer())
+            using (var analyzer = new ResultAnalyzer(result))
             {
                 Assert.Equal(new[] { 1d, 2 }, new[] { 0, 1 }.Select(k => analyzer.GetMeasureValue(result, k, 0))); // numbered from one
                 Assert.Equal(new[] { 20d, 4, 0 }, new[] { 0, 1, 2 }.Select(k => analyzer.GetMeasureValue(result, k, 1))); // net profit; no trades: 0

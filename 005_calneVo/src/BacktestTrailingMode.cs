@@ -7,6 +7,11 @@ namespace calneVo
     {
         TrailingHighLow,
         TrailingNormalDistribution,
-        TrailingUniformDistribution
+        TrailingUniformDistribution,
+        // Added (Z5): the modes 022's ResultAnalyzer (another version's file) selects with its
+        // trailing buttons and passes on in OptimizationRowSelectionArgs / NotifyResult.
+        None,
+        Trailing,
+        BreakEven
     }
 }

@@ -13,11 +13,6 @@ namespace beeOptimizer
         internal static int ႷႣ<T>(T item, int a, char b) where T : ComboBoxItem => item.SelectedIndex;
     }
 
-    /// <summary>The equity-line cell the result rows fill with a combination's net-profit curve.</summary>
-    public class EquityLineEditControl : GridMicroChartEditControl
-    {
-    }
-
     /// <summary>The gauge cell whose value a copied row keeps.</summary>
     public class GaugeCellEditControl : GridGaugeEditControl
     {
@@ -25,7 +20,9 @@ namespace beeOptimizer
 
     public partial class ResultAnalyzer
     {
-        /// <summary>The extra visible column added after the measures.</summary>
+        /// <summary>The equity-line cell: the column GetAllAvailableColums adds after the measures when every result
+        /// has its net-profit curve, which the result rows fill (FillResultRows; Z5: one class, FillResultRows named it
+        /// EquityLineEditControl).</summary>
         public class CustomCellControl : GridMicroChartEditControl
         {
         }

@@ -85,7 +85,7 @@ namespace beeOptimizer
 					
 					foreach (Param prm in TuttiICheckati)
 					{
-						GridRow row3f = new GridRow(prm.TagName, TagPerPoints.NoCheckNoKalkoNoHist(prm), Tools.GetOptimizationRange(prm), Tools.GetParametersParamOptimization(prm, true), TagPerPoints.NoCheckNoKalkoNoHist(prm), TagPerPoints.NoCheckNoKalkoNoHist(prm));
+						GridRow row3f = new GridRow(prm.Name, TagPerPoints.NoCheckNoKalkoNoHist(prm), Tools.GetOptimizationRange(prm), Tools.GetParametersParamOptimization(prm, true), TagPerPoints.NoCheckNoKalkoNoHist(prm), TagPerPoints.NoCheckNoKalkoNoHist(prm));
 						Tools.SetRowImage(ref row3f, prm);
 						SuperGridControl_3DSurface.PrimaryGrid.Rows.Add(row3f);
 						
@@ -171,9 +171,9 @@ namespace beeOptimizer
 					Tools.GetMisureDelGrafico(dictionary_for_parameterization_grid, ref paramindeX, ref paramindeY, ref paramssel);
 					
 					KeyValuePair<Param, Object_3DTools_Parameters_ComboBox> XarametroUsato = dictionary_for_parameterization_grid.ElementAt(paramindeX);
-					string nomeAxisX3D = XarametroUsato.Key.TagName;
+					string nomeAxisX3D = XarametroUsato.Key.Name;
 					KeyValuePair<Param, Object_3DTools_Parameters_ComboBox> YarametroUsato = dictionary_for_parameterization_grid.ElementAt(paramindeY);
-					string nomeAxisY3D = YarametroUsato.Key.TagName;
+					string nomeAxisY3D = YarametroUsato.Key.Name;
 					
 					NStandardScaleConfigurator Configurator_X3D =
 						(NStandardScaleConfigurator) (((NAxisBase)

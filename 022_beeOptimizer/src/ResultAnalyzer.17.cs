@@ -148,7 +148,7 @@ namespace beeOptimizer
             /// Daily applies only until the constructor runs, and the constructor always overwrites
             /// it with the timeframe argument.
             /// </summary>
-            public TimeFrame tf = TimeFrame.Daily;
+            public TimeFrame tf = TimeFrame.d_1_days;
             public BacktestTrailingMode trailingStopMode;
             /// <summary>
             /// Arguments map in order: p to parameters, q to quantity, a to amount, i to

@@ -20,7 +20,7 @@ namespace beeOptimizer
             foreach (beeScripts.Param param in res.ElencoParametri)
             {
                 Parameters_List.Add(new beeScripts.Param(param));
-                string paramName = param.Nome;
+                string paramName = param.Name;
                 columns.AddLast(new ColumnTAG { _Width = 75, _renderType = typeof(GridDoubleInputEditControl), _headerText = paramName, _IsParameter = true, _isVisuble = true, _Nome = paramName, _Tag = param });
             }
 

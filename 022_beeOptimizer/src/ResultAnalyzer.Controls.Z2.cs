@@ -280,8 +280,11 @@ namespace beeOptimizer
         {
         }
 
+        // Z5: the one step its caller pins: ShowResult keeps the result rows in a list (FillResultRows), sets the grid's
+        // virtual row count (ActivateFirstResultRow) and the grid loads each row from the list (Grid_LoadVirtualRow).
         private void SetupSuperGrid(SuperGridControl grid)
         {
+            grid.PrimaryGrid.VirtualMode = true;
         }
 
         private void ShowEquityChart(object values, object options)

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using DevComponents.DotNetBar;
@@ -9,6 +10,11 @@ namespace beeOptimizer
 {
     // Written (not in the source, Z2): the window's InitializeComponent (ႭႥႨ, called by the constructor in .6.Designer.cs) in its
     // plainest form: the declared controls created (through their accessors, which hook the handlers) and added, Name only.
+    // Z5: the result grid is one control under the names the versions' pieces give it (ResultGrid; GridControl, whose
+    // accessor hooks the virtual-row loader, the selection handler and _myGrid_ColumnChanged; SuperGrid1, which ShowResult
+    // fills and whose virtual row count it sets; _myGrid, whose columns _disponi_per_panel lays out), and so is the 3D
+    // surface chart (ctl1, which CreaChart3D gives its surface series; Actual_NChart, NChartControl_3DSurface and the
+    // chart accessor GetChartControl, which read that series as Series[0]).
     public partial class ResultAnalyzer
     {
         private void ႭႥႨ()
@@ -66,7 +72,7 @@ namespace beeOptimizer
             ButtonItem4 = new ButtonItem();
             ButtonItem5 = new ButtonItem();
             ButtonItem6 = new ButtonItem();
-            GridControl = new DevComponents.DotNetBar.SuperGrid.SuperGridControl();
+            GridControl = ResultGrid;
             btnRefreshView = new Button();
             btnLoad = new Button();
             btnSaveData = new Button();
@@ -108,7 +114,6 @@ namespace beeOptimizer
             SetRibbonTabItem1(new RibbonTabItem());
             SetRibbonTabItem2(new RibbonTabItem());
             SetComboBoxItem2(new ComboBoxItem());
-            SetChartControl(new NChartControl());
             SetRibbonBar4(new RibbonBar());
             SetButtonItem4(new ButtonItem());
             SetButtonItem5(new ButtonItem());
@@ -150,16 +155,22 @@ namespace beeOptimizer
             ႨႤႣ_ = new ButtonItem();
             ႨႤႰ_ = new ButtonItem();
             ႨႰႼ_ = new ButtonItem();
-            Actual_NChart = new NChartControl();
             ctl1 = new NChartControl();
+            Actual_NChart = ctl1;
+            SetChartControl(ctl1);
             NChartControl1 = new NChartControl();
-            NChartControl_3DSurface = new NChartControl();
+            NChartControl_3DSurface = ctl1;
             Chart = new Chart();
             Chart_WhatIf_Window_Samples = new ComboBoxItem();
             RibbonHomeTab_Ribbon_GridType = new ComboBoxItem();
             ComboBox_FillMode = new ComboBoxItem();
             Combo_FrameModality = new ComboBoxItem();
             Combo_SurfaceColor = new ComboBoxItem();
+            // Z5: the three 3D-setting combos list their enum's values: the window selects by the value's number
+            // (Apply_Actual3dSetting_ToChart: SelectedIndex = (int)Actual_FillMode, ...).
+            ComboBox_FillMode.Items.AddRange(System.Enum.GetValues(typeof(FillMode)).Cast<object>().Distinct().ToArray());
+            Combo_FrameModality.Items.AddRange(System.Enum.GetValues(typeof(SurfaceMode)).Cast<object>().Distinct().ToArray());
+            Combo_SurfaceColor.Items.AddRange(System.Enum.GetValues(typeof(SurfaceColor)).Cast<object>().Distinct().ToArray());
             Measures_3DSurface_ComboBoxItem = new ComboBoxItem();
             Parameters_X_ComboBoxItem = new ComboBoxItem();
             Parameters_Y_ComboBoxItem = new ComboBoxItem();
@@ -181,6 +192,7 @@ namespace beeOptimizer
             radioButton_DragPan = new RadioButton();
             radioButton_DragRotate = new RadioButton();
             radioButton_DragZoom = new RadioButton();
+            _miA128_Copy = new ToolStripMenuItem(); // Z5: declared in .3.cs (its Enabled follows the surface frame)
             ButtonItem_ShowWireframe = new ButtonItem();
             ButtonItem_CoursorMode_Pan = new ButtonItem();
             ButtonItem_CoursorMode_Rotate = new ButtonItem();
@@ -201,10 +213,10 @@ namespace beeOptimizer
             panel_Chart3D = new PanelEx();
             GroupBoxForm = new GroupBox();
             GroupBoxForm2 = new GroupBox();
-            SuperGrid1 = new SuperGridControl();
+            SuperGrid1 = ResultGrid;
             SuperGrid2 = new SuperGridControl();
             SuperGridControl_3DSurface = new SuperGridControl();
-            _myGrid = new SuperGridControl();
+            _myGrid = ResultGrid;
             TopLevelSuperGridControl = new SuperGridControl();
             SuperTabControlPanel_3DSurface = new SuperTabControlPanel();
             SuperTabControl_Results = new SuperTabControl();
@@ -251,8 +263,6 @@ namespace beeOptimizer
             Controls.Add(menubar);
             RibbonBar1.Name = "RibbonBar1";
             Controls.Add(RibbonBar1);
-            GridControl.Name = "GridControl";
-            Controls.Add(GridControl);
             btnRefreshView.Name = "btnRefreshView";
             Controls.Add(btnRefreshView);
             btnLoad.Name = "btnLoad";
@@ -323,14 +333,10 @@ namespace beeOptimizer
             Controls.Add(ႨႨႭ_);
             ႭႭႰ_.Name = "ႭႭႰ";
             Controls.Add(ႭႭႰ_);
-            Actual_NChart.Name = "Actual_NChart";
-            Controls.Add(Actual_NChart);
             ctl1.Name = "ctl1";
             Controls.Add(ctl1);
             NChartControl1.Name = "NChartControl1";
             Controls.Add(NChartControl1);
-            NChartControl_3DSurface.Name = "NChartControl_3DSurface";
-            Controls.Add(NChartControl_3DSurface);
             Chart.Name = "Chart";
             Controls.Add(Chart);
             radioButton_DragPan.Name = "radioButton_DragPan";
@@ -349,14 +355,10 @@ namespace beeOptimizer
             Controls.Add(GroupBoxForm);
             GroupBoxForm2.Name = "GroupBoxForm2";
             Controls.Add(GroupBoxForm2);
-            SuperGrid1.Name = "SuperGrid1";
-            Controls.Add(SuperGrid1);
             SuperGrid2.Name = "SuperGrid2";
             Controls.Add(SuperGrid2);
             SuperGridControl_3DSurface.Name = "SuperGridControl_3DSurface";
             Controls.Add(SuperGridControl_3DSurface);
-            _myGrid.Name = "_myGrid";
-            Controls.Add(_myGrid);
             TopLevelSuperGridControl.Name = "TopLevelSuperGridControl";
             Controls.Add(TopLevelSuperGridControl);
             SuperTabControlPanel_3DSurface.Name = "SuperTabControlPanel_3DSurface";

@@ -33,7 +33,7 @@ namespace beeOptimizer
             mainPanel.Name = "primaryGrid";
             mainPanel.BeginDataUpdate();
             var sortableColumns = new List<GridColumn>();
-            SetupResultColumns(mainPanel, a, ref sortableColumns, ref m.measureColumns, ref _exportToMV);
+            _disponi_per_panel(mainPanel, a, ref sortableColumns, ref m.measureColumns, ref _exportToMV);
             // Rows are built after the columns exist, because each cell is typed by its column
             // tag.
             FillResultRows(a);
@@ -54,7 +54,7 @@ namespace beeOptimizer
             parametersPanel.Name = "secondaryGrid";
             parametersPanel.BeginDataUpdate();
             var parameterColumns = new List<GridColumn>();
-            _disponi_per_panel(parametersPanel, a, ref parameterColumns, ref m.measureColumns, ref _exportToMV);
+            SetupResultColumns(parametersPanel, a, ref parameterColumns, ref m.measureColumns, ref _exportToMV);
             ResetDataGridBackgroundImage(SuperGrid2, parametersPanel);
             parametersPanel.EndDataUpdate();
             SuperGrid2.EndUpdate();
@@ -147,7 +147,7 @@ namespace beeOptimizer
                         else
                             cells.Add(doubleValue);
                     }
-                    else if (renderType == typeof(EquityLineEditControl))
+                    else if (renderType == typeof(CustomCellControl))
                     {
                         var equity = a.VettoreRisultati[combination]._001_1_TotalNetProfit_COMPLETE_FOR_CHART;
                         if (equity is null)

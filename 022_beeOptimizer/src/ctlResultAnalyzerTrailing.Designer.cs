@@ -8,7 +8,7 @@ using System.Windows.Forms;
 namespace beeOptimizer
 {
     [DesignerGenerated]
-    public class ctlResultAnalyzerTrailing : UserControl
+    public partial class ctlResultAnalyzerTrailing : UserControl
     {
         // UserControl overrides dispose to clean up the component list.
         protected override void Dispose(bool disposing)
