@@ -72,13 +72,13 @@ namespace IxroLio.Search.UI.DesignControls
 			}
 			switch (leg.FutureType)
 			{
-			case SearchFutureType.Standard:
+			case SearchFutureType.SIZE:
 				comboFutureSize.SelectedIndex = 0;
 				break;
-			case SearchFutureType.Mini:
+			case SearchFutureType.MINI:
 				comboFutureSize.SelectedIndex = 1;
 				break;
-			case SearchFutureType.Micro:
+			case SearchFutureType.MICRO:
 				comboFutureSize.SelectedIndex = 2;
 				break;
 			}
@@ -94,13 +94,13 @@ namespace IxroLio.Search.UI.DesignControls
 			switch (comboFutureSize.SelectedIndex)
 			{
 			case 0:
-				leg.FutureType = SearchFutureType.Standard;
+				leg.FutureType = SearchFutureType.SIZE;
 				break;
 			case 1:
-				leg.FutureType = SearchFutureType.Mini;
+				leg.FutureType = SearchFutureType.MINI;
 				break;
 			case 2:
-				leg.FutureType = SearchFutureType.Micro;
+				leg.FutureType = SearchFutureType.MICRO;
 				break;
 			}
 		}

@@ -2,7 +2,7 @@ using System.Linq;
 using System.Windows.Forms;
 using calneVo;
 using galdaLio;
-using galdaLio.Strategies.StrategyContext;
+using static galdaLio.Strategies.StrategyContext;
 using beeUI;
 using IxroLio.Search.Engine;
 using DevComponents.DotNetBar.SuperGrid;

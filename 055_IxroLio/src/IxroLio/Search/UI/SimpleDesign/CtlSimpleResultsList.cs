@@ -8,7 +8,7 @@ using IxroLio.Search.Engine;
 using IxroLio.Search.UI.AutoBrief2;
 using IxroLio.Search.UI.Controls;
 using IxroLio.Search.UI.DesignControls;
-using IxroLio.UI.GlobalEvents;
+using static IxroLio.UI.GlobalEvents;
 using SearchPanels;
 using System;
 using System.Collections.Generic;

@@ -601,7 +601,7 @@ namespace IxroLio.Search.UI.SimpleMultiSymbol.Strategies.Conversion
 			base.BeginInvoke(new MethodInvoker(handler.ShowResults));
 		}
 
-		private sealed class SearchState
+		internal sealed class SearchState
 		{
 			private int maxDays;
 

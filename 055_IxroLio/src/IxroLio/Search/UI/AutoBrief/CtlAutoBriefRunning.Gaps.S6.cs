@@ -1,0 +1,45 @@
+// Written for the AutoBrief run view (CtlAutoBriefRunning.Designer.cs): the proxy wrappers and decoder key types it
+// calls and no file holds, each in the class the call names; only the members called. The trailing key arguments of the
+// wrappers are obfuscation and are ignored. Left out with the run view until the classes its designer names as decoder
+// keys (the conversion search, FormSimpleTemplateSelection, SearchResultsPanel, CtlWizardFutureSize) build.
+using IxroLio.Search.Engine.AutoBrief;
+
+namespace SearchPanels
+{
+    internal partial class TableLayoutHelper
+    {
+        // The string table of this decoder is not in the source: it gives no text.
+        internal static string ႨႰ(object o, int id, int key) => "";
+    }
+
+    internal partial class ControlBinder
+    {
+        // The run view shows the state (CtlPayoffResultPreview.GetRunnerState) in one label and this in the other: the
+        // event's other text, the underlying being worked on.
+        internal static string ႨႨ(OnRunnerStateChangedEventArgs args, int key1, int key2) => args.UnderlyingName;
+    }
+
+    // Classes the decoders take as key types (typeof) only.
+    internal partial class SearchResultsGrid
+    {
+        internal sealed class ႣႰႠႳ { }
+    }
+
+    internal partial class StrategyEditorControl2
+    {
+        internal sealed class ColumnTagSource { }
+    }
+
+    internal sealed partial class SearchResultSortControl
+    {
+        internal sealed class AddItemClosure { }
+    }
+}
+
+namespace IxroLio.Search.UI.DesignControls
+{
+    public partial class CtlPayoffResultPreview
+    {
+        internal static string GetRunnerState(OnRunnerStateChangedEventArgs args, int key1, char key2) => args.State;
+    }
+}
