@@ -67,6 +67,8 @@ namespace calneVo
         // its code is not in the source: a number no licence grants, so the gamma exposure view (048) keeps its trading class and expiry tab hidden
         ExposureByTradingClassExpiry = 1012,
         // its code is not in the source: a number no licence grants, so the gamma exposure history panel's (048) synthetic GEX menu item stays hidden
-        SynthethicGex = 1014
+        SynthethicGex = 1014,
+        // its code is not in the source: a number no licence grants, so the open interest by expiry chart (051) keeps its archive menu item hidden
+        ViewArchives = 1015
     }
 }

@@ -43,4 +43,6 @@ public enum DatafeedFeatures
     OneWindowForAllAccounts = 1073741824,
     // Its value is not in the source: the one free bit, which no feed sets (051's option pain chart then hides its open interest items).
     OpenInterest = int.MinValue,
+    // Its value is not in the source and no bit is free: it shares OpenInterest's, which no feed sets (051's open interest by expiry chart then keeps its multi-range item disabled).
+    MultiRangeSlider = int.MinValue,
 }

@@ -9,7 +9,7 @@ using DataFeed;
 using IxroLio.OpenInterest.Resources;
 using IxroLio.UI;
 using Nevron.GraphicsCore;
-using OpenInterest.OpenInterestByStrikeDB;
+using static OpenInterest.OpenInterestByStrikeDB;
 using ResourceView = IxroLio.OpenInterest.Resources.CtlViewOpenInterest;
 using ViewHelpers = IxroLio.OpenInterest.Views.CtlViewOpenInterest;
 
@@ -21,7 +21,7 @@ namespace OpenInterestCharts
       {
          // The titles are set before the early returns, so the panel reflects the current state
          // even when no data arrives.
-         chartView.Chart.Titles[2].Text = CtlTradingClassExpiry.IsItemEnabled(chartView.DataMenuItem, 863, 845) ? CtlStrikes.ActiveTitleText() : CtlStrikes.InactiveTitleText();
+         chartView.Chart.Titles[2].Text = CtlTradingClassExpiry.IsItemEnabled(chartView.ApplyTemplateMenuItem, 863, 845) ? CtlStrikes.LastTitleEnabledText() : CtlStrikes.LastTitleDisabledText();
          chartView.Chart.Titles[3].Text = string.Empty;
 
          Series m_CallSeries = chartView.Chart.Series[0];
@@ -30,7 +30,7 @@ namespace OpenInterestCharts
          if((null == m_CallSeries) || (null == m_PutSeries))
             return;
 
-         if(null == chartView.Loader)
+         if(null == chartView.Database)
             return;
 
          try
@@ -43,7 +43,7 @@ namespace OpenInterestCharts
             m_CallSeries.Points.Clear();
             m_PutSeries.Points.Clear();
 
-            SortedDictionary<double, ChartDataItem> m_ChartData = chartView.Loader.GetChartData(expirySelection);
+            SortedDictionary<double, ChartDataItem> m_ChartData = chartView.Database.GetChartData(expirySelection);
             if((null == m_ChartData) || (m_ChartData.Count <= 0))
                return;
 
@@ -61,7 +61,7 @@ namespace OpenInterestCharts
                AddStrikePoint(m_PutSeries, item.Key, item.Value.Put);
             }
 
-            Underlying m_Underlying = strategy?.Underlying;
+            Underlying m_Underlying = strategy?.UserDefinedMainUnderlying;
             if(null != m_Underlying)
             {
                double m_Price = CtlTradingClassExpiry.GetSecurityPrice(m_Underlying, 917, 937);
@@ -167,20 +167,20 @@ namespace OpenInterestCharts
          // A slider bound is carried over only when it differs from the value the helper returns.
          // If not, it stays NaN and the full strike range is used.
          if(Math.Abs(CtlTradingClassExpiry.GetRangeSliderValue(chartView.RangeSlider, '\u01F2', 506) - chartView.RangeSlider.Range.Begin) > double.Epsilon)
-            m_SliderLeft = CtlTradingClassExpiry.AssemblyResolver.AdjustSliderBound(chartView.RangeSlider.Range.Begin, m_MinX, 1021, 943);
+            m_SliderLeft = CtlTradingClassExpiry.AssemblyResolver.ClampValue(chartView.RangeSlider.Range.Begin, m_MinX, 1021, 943);
 
          if(Math.Abs(CtlTradingClassExpiry.GetRangeSliderValue(chartView.RangeSlider, '\u027B', 626) - chartView.RangeSlider.Range.End) > double.Epsilon)
-            m_SliderRight = CtlTradingClassExpiry.AssemblyResolver.AdjustSliderBound(chartView.RangeSlider.Range.End, m_MaxX, 642, 721);
+            m_SliderRight = CtlTradingClassExpiry.AssemblyResolver.ClampValue(chartView.RangeSlider.Range.End, m_MaxX, 642, 721);
 
          ViewHelpers.SetSliderRange(chartView.RangeSlider, m_MinX, 648, 688);
          ViewHelpers.SetSliderRange(chartView.RangeSlider, m_MaxX, 534, 559);
 
          // The slider range is assigned while IsInitialized is false and set back to true right
          // after.
-         chartView.IsInitialized = false;
+         chartView.HandleSliderEvents = false;
          chartView.RangeSlider.Range = new NRange1DD(ResourceView.ControlHelpers.IsValidNumber(m_SliderLeft, 441, '\u01AE') ? m_MinX : m_SliderLeft
             , double.IsNaN(m_SliderRight) ? m_MaxX : m_SliderRight);
-         chartView.IsInitialized = true;
+         chartView.HandleSliderEvents = true;
 
          chartView.Chart.ChartAreas[0].AxisX.Minimum = m_SliderLeft;
          chartView.Chart.ChartAreas[0].AxisX.Maximum = m_SliderRight;

@@ -12,7 +12,7 @@ namespace OpenInterestCharts
     {
         private void OnModelUpdated(object e, EventArgs m)
         {
-            chartView.ModelUpdated?.Invoke(e, m);
+            chartView.ChartChanged?.Invoke(e, m);
         }
 
         private void OnValueChanged(object e, EventArgs m)
@@ -22,12 +22,12 @@ namespace OpenInterestCharts
 
         private void OnModelRefreshed(object e, EventArgs m)
         {
-            chartView.ModelRefreshed?.Invoke(e, m);
+            chartView.StateChanged?.Invoke(e, m);
         }
 
         private void OnModelSelected(object e, EventArgs m)
         {
-            chartView.ModelSelected?.Invoke(e, m);
+            chartView.SelectionChanged?.Invoke(e, m);
         }
 
         private void ConfigureChart()

@@ -21,7 +21,7 @@ namespace OpenInterestCharts {
                     dragState.Database = new OpenInterestByExpiryDB(CtlViewOpenInterest.ControlHelpers.GetSymbolSelection<Security>(context.UserDefinedMainUnderlying, '˗', 690));
                     // Fills the time frame and the latest price by reference. The price starts at
                     // 0, so 0 is what reaches the title if nothing is loaded.
-                    CtlTradingClassExpiry.AssemblyResolver.LoadLatestData<OpenInterestDB>(dragState.Database, ref dragState.TimeFrame, ref price, 448, 'Ǿ');
+                    CtlTradingClassExpiry.AssemblyResolver.ReadLastPrice<OpenInterestDB>(dragState.Database, ref dragState.LastUpdate, ref price, 448, 'Ǿ');
                     // Uses the symbol's own price formatting when a security is resolved.
                     // Otherwise it falls back to a fixed, culture-invariant number format.
                     defaultTitle = CtlViewOpenInterest.ControlHelpers.GetSymbolSelection<Security>(context.UserDefinedMainUnderlying, 'Ð', 181) != null ? ((Security)context.UserDefinedMainUnderlying).Symbol.GetPriceString(price) : price.ToString(CtlTradingClassExpiry.DecodeResourceString(1116787434, null, 1), System.Globalization.CultureInfo.InvariantCulture);

@@ -43,7 +43,7 @@ namespace OpenInterestCharts
             // context.
             if (e != strategy)
                 base.Strategy = e;
-            if (e != null && e.UserDefinedMainUnderlying != null && ExpiryHelpers.AssemblyResolver.ႰႤ<Underlying>(e.UserDefinedMainUnderlying, 966, 910) != null)
+            if (e != null && e.UserDefinedMainUnderlying != null && ExpiryHelpers.AssemblyResolver.GetUnderlyingSymbol<Underlying>(e.UserDefinedMainUnderlying, 966, 910) != null)
             {
                 // Defaults to hidden, so a symbol with no resolvable feed shows no open-interest
                 // menu item or extra titles.
@@ -51,20 +51,20 @@ namespace OpenInterestCharts
                 IDataFeed feed = (IDataFeed)ViewHelpers.ResolveDataFeed<SymbolSelection>(((Security)e.UserDefinedMainUnderlying).Symbol, 306, 301);
                 if (feed != null)
                     supported = feed.CONFIG.Features.HasFlag(DatafeedFeatures.OpenInterest);
-                chartView.featureMenuItem.Visible = supported;
+                chartView.ApplyTemplateMenuItem.Visible = supported;
                 // Titles 2 and 3 follow the same flag as the menu item; the chart must hold at
                 // least four titles or this indexing throws.
-                chartView.chart.Titles[2].Visible = supported;
-                chartView.chart.Titles[3].Visible = supported;
-                chartView.chart.Titles[0].Text = ((Security)e.UserDefinedMainUnderlying).Name;
+                chartView.Chart.Titles[2].Visible = supported;
+                chartView.Chart.Titles[3].Visible = supported;
+                chartView.Chart.Titles[0].Text = ((Security)e.UserDefinedMainUnderlying).Name;
             }
             // Set on every change, even a null or unusable context, so the next draw rebuilds
             // everything.
             m_fullRedrawRequired = true;
             if (valueMarker != null)
                 valueMarker.Format = "N" + ((Security)strategy.UserDefinedMainUnderlying).PriceDecimalDigits;
-            if (chartView.ChartLower != null)
-                chartView.ChartLower.Format = "N" + ((Security)strategy.UserDefinedMainUnderlying).PriceDecimalDigits;
+            if (chartView.SecondaryMarker != null)
+                chartView.SecondaryMarker.Format = "N" + ((Security)strategy.UserDefinedMainUnderlying).PriceDecimalDigits;
             RefreshChartElements();
         }
         private void LoadOpenInterest(StrategyContext e)
@@ -72,11 +72,11 @@ namespace OpenInterestCharts
             if (e == null) return; 
             if (e.UserDefinedMainUnderlying == null) return; 
             Security main = e.UserDefinedMainUnderlying as Security;
-            chartView.oiByStrikeDB = new OpenInterestByStrikeDB(((Security)main).Symbol);
+            chartView.Database = new OpenInterestByStrikeDB(((Security)main).Symbol);
             double last = 0;
             // Fills the reference and the last price through refs; last starts at 0, so a helper
             // that writes nothing leaves the title showing zero.
-            ExpiryHelpers.AssemblyResolver.ႰႨ<OpenInterestDB>(chartView.oiByStrikeDB, ref chartView.lastReference, ref last, 185, '\u0087');
+            ExpiryHelpers.AssemblyResolver.ReadLastPrice<OpenInterestDB>(chartView.Database, ref chartView.LastUpdate, ref last, 185, '\u0087');
             // Falls back to invariant "N" formatting, two decimals, when the underlying has no
             // symbol.
             titleText = ((Security)main).Symbol != null ? ((Security)e.UserDefinedMainUnderlying).Symbol.GetPriceString(last) : last.ToString("N", CultureInfo.InvariantCulture);
@@ -85,39 +85,39 @@ namespace OpenInterestCharts
         {
             if (strategy == null) return;
             if (strategy.PayoffTemplate == null) return;
-            ExpiryHelpers.ApplyPayoffToChart<PayoffChartTemplate, Chart>(strategy.PayoffTemplate, chartView.chart, 691, 718);
+            ExpiryHelpers.ApplyPayoffToChart<PayoffChartTemplate, Chart>(strategy.PayoffTemplate, chartView.Chart, 691, 718);
 
             // Every title gets the template color at alpha 64; title 1 is then overwritten at full
             // template color, so this order sets its final look.
-            foreach (Title r in chartView.chart.Titles)
+            foreach (Title r in chartView.Chart.Titles)
                 if (r is Title)
                     (r as Title).ForeColor = System.Drawing.Color.FromArgb(64, ExpiryHelpers.SelectSeriesColor<PayoffChartTemplate>(strategy.PayoffTemplate, '\u01A8', '\u01E3'));
 
-            chartView.chart.Titles[1].ForeColor = ExpiryHelpers.SelectSeriesColor<PayoffChartTemplate>(strategy.PayoffTemplate, '\u01AF', '\u01E4');
+            chartView.Chart.Titles[1].ForeColor = ExpiryHelpers.SelectSeriesColor<PayoffChartTemplate>(strategy.PayoffTemplate, '\u01AF', '\u01E4');
 
             // Each series receives three color passes; later passes can overwrite earlier ones, so
             // their order matters.
-            ViewHelpers.ApplyPointColors<DataPointCustomProperties>(chartView.chart.Series[0], ExpiryHelpers.SelectSeriesColor<PayoffChartTemplate>(strategy.PayoffTemplate, '\u0223', '\u026F'), 532, '\u0269');
-            ViewHelpers.ApplyPointColors<DataPointCustomProperties>(chartView.chart.Series[0], ExpiryHelpers.SelectSeriesColor<PayoffChartTemplate>(strategy.PayoffTemplate, '\u0242', '\u020F'), 797, '\u0363');
-            ViewHelpers.ApplyPointColors<DataPointCustomProperties>(chartView.chart.Series[1], ExpiryHelpers.SelectSeriesColor<PayoffChartTemplate>(strategy.PayoffTemplate, '\u0312', '\u035C'), 617, '\u0214');
-            ViewHelpers.ApplyPointColors<DataPointCustomProperties>(chartView.chart.Series[1], ExpiryHelpers.SelectSeriesColor<PayoffChartTemplate>(strategy.PayoffTemplate, '\u03BF', '\u03F0'), 708, '\u02BA');
-            ViewHelpers.ApplyPointColors<DataPointCustomProperties>(chartView.chart.Series[0], ExpiryHelpers.SelectSeriesColor<PayoffChartTemplate>(strategy.PayoffTemplate, '\u038E', '\u03C5'), 928, '\u03DF');
-            ViewHelpers.ApplyPointColors<DataPointCustomProperties>(chartView.chart.Series[1], ExpiryHelpers.SelectSeriesColor<PayoffChartTemplate>(strategy.PayoffTemplate, '\u03BF', '\u03F4'), 202, '\u00B5');
+            ViewHelpers.ApplyPointColors<DataPointCustomProperties>(chartView.Chart.Series[0], ExpiryHelpers.SelectSeriesColor<PayoffChartTemplate>(strategy.PayoffTemplate, '\u0223', '\u026F'), 532, '\u0269');
+            ViewHelpers.ApplyPointColors<DataPointCustomProperties>(chartView.Chart.Series[0], ExpiryHelpers.SelectSeriesColor<PayoffChartTemplate>(strategy.PayoffTemplate, '\u0242', '\u020F'), 797, '\u0363');
+            ViewHelpers.ApplyPointColors<DataPointCustomProperties>(chartView.Chart.Series[1], ExpiryHelpers.SelectSeriesColor<PayoffChartTemplate>(strategy.PayoffTemplate, '\u0312', '\u035C'), 617, '\u0214');
+            ViewHelpers.ApplyPointColors<DataPointCustomProperties>(chartView.Chart.Series[1], ExpiryHelpers.SelectSeriesColor<PayoffChartTemplate>(strategy.PayoffTemplate, '\u03BF', '\u03F0'), 708, '\u02BA');
+            ViewHelpers.ApplyPointColors<DataPointCustomProperties>(chartView.Chart.Series[0], ExpiryHelpers.SelectSeriesColor<PayoffChartTemplate>(strategy.PayoffTemplate, '\u038E', '\u03C5'), 928, '\u03DF');
+            ViewHelpers.ApplyPointColors<DataPointCustomProperties>(chartView.Chart.Series[1], ExpiryHelpers.SelectSeriesColor<PayoffChartTemplate>(strategy.PayoffTemplate, '\u03BF', '\u03F4'), 202, '\u00B5');
 
             Action<StripLine, Color> action = (a, c) => { a.BackColor = c; };
-            action(chartView.chart.ChartAreas[0].AxisX.StripLines[0], strategy.PayoffTemplate.OpenInterestUnderlyingLast);
-            action(chartView.chart.ChartAreas[0].AxisX.StripLines[1], strategy.PayoffTemplate.OpenInterestUnderlyingNetPrice);
+            action(chartView.Chart.ChartAreas[0].AxisX.StripLines[0], strategy.PayoffTemplate.OpenInterestUnderlyingLast);
+            action(chartView.Chart.ChartAreas[0].AxisX.StripLines[1], strategy.PayoffTemplate.OpenInterestUnderlyingNetPrice);
 
             if (valueMarker != null)
                 valueMarker.BackgroundColor = strategy.PayoffTemplate.OpenInterestUnderlyingLast;
 
-            if (chartView.ChartLower != null)
-                chartView.ChartLower.BackgroundColor = strategy.PayoffTemplate.OpenInterestUnderlyingNetPrice;
+            if (chartView.SecondaryMarker != null)
+                chartView.SecondaryMarker.BackgroundColor = strategy.PayoffTemplate.OpenInterestUnderlyingNetPrice;
 
             // Alpha 255 forces the label opaque whatever alpha the series color carries, tying
             // each label to its series' secondary color.
-            chartView.chart_settings_visible.ForeColor = System.Drawing.Color.FromArgb(255, chartView.chart.Series[0].BackSecondaryColor);
-            statusLabel.ForeColor = System.Drawing.Color.FromArgb(255, chartView.chart.Series[1].BackSecondaryColor);
+            chartView.baseLabel.ForeColor = System.Drawing.Color.FromArgb(255, chartView.Chart.Series[0].BackSecondaryColor);
+            statusLabel.ForeColor = System.Drawing.Color.FromArgb(255, chartView.Chart.Series[1].BackSecondaryColor);
 
             if (stripLine != null)
                 stripLine.BorderColor = strategy.PayoffTemplate.ForegroundColor;

@@ -21,18 +21,18 @@ namespace OpenInterestCharts
             {
                 var titles = chartView.Chart.Titles;
                 // The chart must already hold at least four titles.
-                titles[2].Text = ExpiryHelpers.IsItemEnabled(chartView.ToggleItem, 525, 543) ? CtlStrikes.EnabledItemTitle() : CtlStrikes.DisabledItemTitle();
+                titles[2].Text = ExpiryHelpers.IsItemEnabled(chartView.ApplyTemplateMenuItem, 525, 543) ? CtlStrikes.LastTitleEnabledText() : CtlStrikes.LastTitleDisabledText();
                 titles[3].Text = string.Empty;
 
                 // Without a strategy, only the titles are set and the list is left as it was.
                 if (strategy == null || ViewHelpers.NeedsFullRecalc(strategy, 'k', 31))
                 {
-                    titles[2].Text = string.Format(CtlStrikes.TitleFormat(), titleText);
-                    titles[3].Text = string.Format(CtlStrikes.DateTitleFormat(), chartView.DataDate.ToString(ExpiryHelpers.DecodeResourceString(1116787429, null, 3)));
+                    titles[2].Text = string.Format(CtlStrikes.LastTitleFormat(), titleText);
+                    titles[3].Text = string.Format(CtlStrikes.DateTimeTitleFormat(), chartView.LastUpdate.ToString(ExpiryHelpers.DecodeResourceString(1116787429, null, 3)));
                     return;
                 }
 
-                var underlying = ExpiryHelpers.AssemblyResolver.GetUnderlying(strategy, '˽', 'ʢ');
+                var underlying = ExpiryHelpers.AssemblyResolver.GetMainUnderlying(strategy, '˽', 'ʢ');
                 var selection = underlying == null ? null : ControlHelpers.GetSymbolSelection(underlying, '´', 209);
                 var key = selection == null ? null : ExpiryHelpers.AssemblyResolver.GetSymbol(selection, 'Ȧ', 'ȋ');
 
@@ -40,8 +40,8 @@ namespace OpenInterestCharts
                 // refreshed and no data is reloaded.
                 if ((key as string) == chartView.Symbol)
                 {
-                    titles[2].Text = string.Format(CtlStrikes.TitleFormat(), titleText);
-                    titles[3].Text = string.Format(CtlStrikes.DateTitleFormat(), chartView.DataDate.ToString(ExpiryHelpers.DecodeResourceString(1116787425, null, 7)));
+                    titles[2].Text = string.Format(CtlStrikes.LastTitleFormat(), titleText);
+                    titles[3].Text = string.Format(CtlStrikes.DateTimeTitleFormat(), chartView.LastUpdate.ToString(ExpiryHelpers.DecodeResourceString(1116787425, null, 7)));
                     return;
                 }
 

@@ -14,8 +14,6 @@ namespace OpenInterestCharts
     {
         #region WinAPI declarations & statics
 
-        [System.Runtime.InteropServices.DllImport("user32.dll")]
-        private static extern IntPtr GetFocus();
 
         #endregion
 
@@ -29,12 +27,12 @@ namespace OpenInterestCharts
             double axisMinimum;
             double axisMaximum;
 
-            if (chartView.XValues == null)
+            if (chartView.Strikes == null)
             {
                 return false;
             }
 
-            if (!(chartView.XValues.Count >= 1))
+            if (!(chartView.Strikes.Count >= 1))
             {
                 return false;
             }
@@ -83,10 +81,10 @@ namespace OpenInterestCharts
 
             // Slider events are off while the range is set in code so the change does not call
             // back into this sync.
-            chartView.SliderEventsEnabled = false;
+            chartView.HandleSliderEvents = false;
             ((NRangeSlider)chartView.RangeSlider).Range = new NRange1DD(begin, end);
 
-            chartView.SliderEventsEnabled = true;
+            chartView.HandleSliderEvents = true;
             chartView.Chart.ChartAreas[0].AxisX.Minimum = axisMinimum;
             chartView.Chart.ChartAreas[0].AxisX.Maximum = axisMaximum;
 
@@ -169,19 +167,19 @@ namespace OpenInterestCharts
             // One wheel notch is 120; positive steps narrow the range from both sides (zoom in),
             // negative steps widen it.
             int steps = e.Delta / 120;
-            double step = chartView.XStep;
+            double step = chartView.StrikeStep;
 
             // Without a usable step, the smallest gap between neighbouring X values is used. With
             // a single value the step stays as it was, and the call below is left to reject it.
             if (double.IsNaN(step) || double.IsInfinity(step) || step < double.Epsilon)
             {
-                if (chartView.XValues.Count > 1)
+                if (chartView.Strikes.Count > 1)
                 {
                     step = double.PositiveInfinity;
 
-                    for (int i = 1; i < chartView.XValues.Count; i++)
+                    for (int i = 1; i < chartView.Strikes.Count; i++)
                     {
-                        double difference = chartView.XValues[i] - chartView.XValues[i - 1];
+                        double difference = chartView.Strikes[i] - chartView.Strikes[i - 1];
                         step = Math.Min(step, difference);
                     }
                 }
@@ -194,9 +192,9 @@ namespace OpenInterestCharts
         {
             if (!chartView.IsPanning)
             {
-                chartView.MouseLocation.Value = e.Location;
+                chartView.CurrentCursor.Value = e.Location;
                 // Restarts a single-shot 100 ms delay for the value readout; -1 means no repeat.
-                chartView.HoverTimer?.Change(100, -1);
+                chartView.RefreshTimer?.Change(100, -1);
                 return;
             }
 
@@ -254,8 +252,8 @@ namespace OpenInterestCharts
 
         private void ResetTimerAndLabels(object sender, EventArgs e)
         {
-            chartView.HoverTimer?.Change(-1, -1);
-            chartView.ValueLabel.Text = string.Empty;
+            chartView.RefreshTimer?.Change(-1, -1);
+            chartView.baseLabel.Text = string.Empty;
             this.statusLabel.Text = string.Empty;
 
             if (focusedControl != null)

@@ -19,7 +19,7 @@ internal sealed partial class OpenInterestChartPanel : AbstractPartControl
 	{
 		try
 		{
-			if (chartView.IsSuspended)
+			if (chartView.IsPanning)
 			{
 				if (stripLine != null)
 				{
@@ -31,7 +31,7 @@ internal sealed partial class OpenInterestChartPanel : AbstractPartControl
 			}
 			Series putSeries = ViewHelpers.GetChartSeries(chartView.Chart, 138, 'ê')[0];
 			Series callSeries = ViewHelpers.GetChartSeries(chartView.Chart, 853, '̵')[1];
-			Point mouseLocation = chartView.MouseLocation.Set(DefaultLocation);
+			Point mouseLocation = chartView.CurrentCursor.Set(DefaultLocation);
 			if (putSeries == null || callSeries == null)
 			{
 				return;
@@ -60,9 +60,9 @@ internal sealed partial class OpenInterestChartPanel : AbstractPartControl
 			DataPoint putPoint = CtlViewOpenInterest.GetPoints(putSeries, 353, 'ş')[index];
 			DataPoint callPoint = CtlViewOpenInterest.GetPoints(callSeries, 652, 'ʲ')[index];
 			Action<DataPoint, Label> writeLabel = ChartFormatter.Instance.SetLabelText;
-			writeLabel(putPoint, chartView.PutValueLabel);
+			writeLabel(putPoint, chartView.baseLabel);
 			writeLabel(callPoint, statusLabel);
-			if (chartView.ShowStripLine && stripLine != null && putPoint != null)
+			if (chartView.IsChartShown && stripLine != null && putPoint != null)
 			{
 				CtlViewOpenInterest.ControlHelpers.SetIntervalOffset(stripLine, CtlViewOpenInterest.GetXValue(putPoint, 220, 186), 'Ϛ', 'Ͼ');
 			}
@@ -79,7 +79,7 @@ internal sealed partial class OpenInterestChartPanel : AbstractPartControl
 	{
 		try
 		{
-			if (DesignMode || chartView.IsSuspended)
+			if (DesignMode || chartView.IsPanning)
 			{
 				return;
 			}
@@ -119,7 +119,7 @@ internal sealed partial class OpenInterestChartPanel : AbstractPartControl
 			// minimum tick; otherwise it would sit on top of the last-price marker.
 			if (Math.Abs(netPrice - lastPrice) > strategy.UserDefinedMainUnderlying.MinTick)
 			{
-				HorizontalValueMarker netPriceMarker = chartView.NetPriceMarker;
+				HorizontalValueMarker netPriceMarker = chartView.SecondaryMarker;
 				if (netPriceMarker != null)
 				{
 					netPriceMarker.Paint(e.Graphics, Font, plotArea, netPrice, (double)markerSize);
@@ -152,7 +152,7 @@ internal sealed partial class OpenInterestChartPanel : AbstractPartControl
 
 	public void ResetCaption()
 	{
-		chartView.Caption = string.Empty;
+		chartView.Symbol = string.Empty;
 	}
 }
 }

@@ -17,7 +17,7 @@ namespace OpenInterestCharts
             // Events are suppressed while the slider is reset to its full range, so
             // OnRangeSliderChanged cannot re-apply a zoom halfway through this reset.
             chartView.HandleSliderEvents = false;
-            chartView.ZoomSlider.Values = new NRange1DD(chartView.ZoomSlider.Minimum, chartView.ZoomSlider.Maximum);
+            chartView.RangeSlider.Range = new NRange1DD(chartView.RangeSlider.Minimum, chartView.RangeSlider.Maximum);
             chartView.HandleSliderEvents = true;
             // NaN hands the X bounds back to automatic scaling, undoing the limits a slider change
             // sets.
@@ -36,8 +36,8 @@ namespace OpenInterestCharts
             // Skipped while ApplyAxisSettings is moving the slider itself.
             if (!chartView.HandleSliderEvents) return;
 
-            chartView.Chart.ChartAreas[0].AxisX.Minimum = chartView.ZoomSlider.Values.Begin;
-            chartView.Chart.ChartAreas[0].AxisX.Maximum = chartView.ZoomSlider.Values.End;
+            chartView.Chart.ChartAreas[0].AxisX.Minimum = chartView.RangeSlider.Range.Begin;
+            chartView.Chart.ChartAreas[0].AxisX.Maximum = chartView.RangeSlider.Range.End;
             chartView.Chart.ResetAutoValues();
             chartView.Chart.AutoRecalculateYScale(-1, false, AxisType.Secondary, true, 0d, true);
             chartView.Chart.AutoRecalculateYScale(-1, false, AxisType.Primary, true, 0d, true);
@@ -70,7 +70,7 @@ namespace OpenInterestCharts
             if (stripLine != null)
                 stripLine.IntervalOffset = double.NegativeInfinity;
 
-            chartView.StrikeValueLabel.Text = string.Empty;
+            chartView.baseLabel.Text = string.Empty;
             statusLabel.Text = string.Empty;
         }
 

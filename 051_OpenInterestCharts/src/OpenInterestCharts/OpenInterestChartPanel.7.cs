@@ -42,7 +42,7 @@ namespace OpenInterestCharts
                                 chartView.Chart.ChartAreas[0].RecalculateAxesScale();
                                 // Only the secondary axes are rescaled here, and the data range is
                                 // recomputed over the series that stay enabled.
-                                chartView.Chart.AutoRecalculateScale(0, false, AxisType.Secondary, true, 0d, true);
+                                chartView.Chart.AutoRecalculateYScale(0, false, AxisType.Secondary, true, 0d, true);
                                 // Keep the secondary Y axis starting at zero whenever it has a set
                                 // minimum, since open interest is never negative.
                                 if (!double.IsNaN(chartView.Chart.ChartAreas[0].AxisY2.Minimum))

@@ -13,7 +13,7 @@ namespace OpenInterestCharts
 		
 		private void InitializeComponent()
 		{
-            this.chartView.components = new System.ComponentModel.Container();
+            this.chartView.Components = new System.ComponentModel.Container();
             System.Windows.Forms.DataVisualization.Charting.ChartArea chartArea1 = new System.Windows.Forms.DataVisualization.Charting.ChartArea();
             System.Windows.Forms.DataVisualization.Charting.StripLine stripLine1 = new System.Windows.Forms.DataVisualization.Charting.StripLine();
             System.Windows.Forms.DataVisualization.Charting.StripLine stripLine2 = new System.Windows.Forms.DataVisualization.Charting.StripLine();
@@ -26,11 +26,11 @@ namespace OpenInterestCharts
             System.Windows.Forms.DataVisualization.Charting.Title title4 = new System.Windows.Forms.DataVisualization.Charting.Title();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpenInterestChartPanel));
             this.headerPanel = new DevComponents.DotNetBar.PanelEx();
-            this.chartView.chart = new System.Windows.Forms.DataVisualization.Charting.Chart();
-            this.chartView.contextMenu = new System.Windows.Forms.ContextMenuStrip(this.chartView.components);
-            this.chartView.firstMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.chartView.Chart = new System.Windows.Forms.DataVisualization.Charting.Chart();
+            this.chartView.contextMenu = new System.Windows.Forms.ContextMenuStrip(this.chartView.Components);
+            this.chartView.CopyMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.chartView.firstSeparator = new System.Windows.Forms.ToolStripSeparator();
-            this.chartView.secondMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.chartView.ApplyTemplateMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.exportMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.menuSeparator = new System.Windows.Forms.ToolStripSeparator();
             this.chartMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -40,10 +40,10 @@ namespace OpenInterestCharts
             this.expiryComboBox = new DevComponents.DotNetBar.Controls.ComboBoxEx();
             this.chartView.baseLabel = new System.Windows.Forms.Label();
             this.statusLabel = new System.Windows.Forms.Label();
-            this.chartView.rangeSlider = new Nevron.UI.WinForm.Controls.NHRangeSlider();
-            this.toolTip = new System.Windows.Forms.ToolTip(this.chartView.components);
+            this.chartView.RangeSlider = new Nevron.UI.WinForm.Controls.NHRangeSlider();
+            this.toolTip = new System.Windows.Forms.ToolTip(this.chartView.Components);
             this.headerPanel.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.chartView.chart)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.chartView.Chart)).BeginInit();
             this.chartView.contextMenu.SuspendLayout();
             this.chartView.infoPanel.SuspendLayout();
             this.layoutPanel.SuspendLayout();
@@ -53,7 +53,7 @@ namespace OpenInterestCharts
             // 
             this.headerPanel.CanvasColor = System.Drawing.Color.Empty;
             this.headerPanel.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
-            this.headerPanel.Controls.Add(this.chartView.chart);
+            this.headerPanel.Controls.Add(this.chartView.Chart);
             this.headerPanel.Controls.Add(this.chartView.infoPanel);
             this.headerPanel.DisabledBackColor = System.Drawing.Color.Empty;
             resources.ApplyResources(this.headerPanel, "PanelEx5");
@@ -67,9 +67,9 @@ namespace OpenInterestCharts
             // 
             // Chart1
             // 
-            this.chartView.chart.BackColor = Color.DimGray;
-            this.chartView.chart.BackGradientStyle = GradientStyle.TopBottom;
-            this.chartView.chart.BorderlineColor = Color.DimGray;
+            this.chartView.Chart.BackColor = Color.DimGray;
+            this.chartView.Chart.BackGradientStyle = GradientStyle.TopBottom;
+            this.chartView.Chart.BorderlineColor = Color.DimGray;
             chartArea1.AxisX.IsStartedFromZero = false;
             chartArea1.AxisX.LabelStyle.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             chartArea1.AxisX.MajorGrid.LineColor = Color.DimGray;
@@ -89,17 +89,17 @@ namespace OpenInterestCharts
             chartArea1.BackGradientStyle = GradientStyle.TopBottom;
             chartArea1.BackSecondaryColor = Color.DimGray;
             chartArea1.Name = "ChartArea1";
-            this.chartView.chart.ChartAreas.Add(chartArea1);
-            this.chartView.chart.ContextMenuStrip = this.chartView.contextMenu;
-            resources.ApplyResources(this.chartView.chart, "Chart1");
+            this.chartView.Chart.ChartAreas.Add(chartArea1);
+            this.chartView.Chart.ContextMenuStrip = this.chartView.contextMenu;
+            resources.ApplyResources(this.chartView.Chart, "Chart1");
             legend1.Alignment = StringAlignment.Center;
             legend1.BackColor = Color.Black;
             legend1.Docking = Docking.Top;
             legend1.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             legend1.IsTextAutoFit = false;
             legend1.Name = "Legend2";
-            this.chartView.chart.Legends.Add(legend1);
-            this.chartView.chart.Name = "Chart1";
+            this.chartView.Chart.Legends.Add(legend1);
+            this.chartView.Chart.Name = "Chart1";
             series1.BackGradientStyle = GradientStyle.VerticalCenter;
             series1.ChartArea = "ChartArea1";
             series1.Legend = "Legend2";
@@ -110,8 +110,8 @@ namespace OpenInterestCharts
             series2.Legend = "Legend2";
             series2.Name = "Call OI";
             series2.YAxisType = AxisType.Secondary;
-            this.chartView.chart.Series.Add(series1);
-            this.chartView.chart.Series.Add(series2);
+            this.chartView.Chart.Series.Add(series1);
+            this.chartView.Chart.Series.Add(series2);
             title1.Alignment = ContentAlignment.TopLeft;
             title1.DockedToChartArea = "ChartArea1";
             title1.Font = new System.Drawing.Font("Microsoft Sans Serif", 36F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
@@ -136,17 +136,17 @@ namespace OpenInterestCharts
             title4.ForeColor = Color.FromArgb(64, 0, 0, 0);
             title4.Name = "Title3";
             title4.Text = "2E";
-            this.chartView.chart.Titles.Add(title1);
-            this.chartView.chart.Titles.Add(title2);
-            this.chartView.chart.Titles.Add(title3);
-            this.chartView.chart.Titles.Add(title4);
+            this.chartView.Chart.Titles.Add(title1);
+            this.chartView.Chart.Titles.Add(title2);
+            this.chartView.Chart.Titles.Add(title3);
+            this.chartView.Chart.Titles.Add(title4);
             // 
             // ContextMenuStrip1
             // 
             this.chartView.contextMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.chartView.firstMenuItem,
+            this.chartView.CopyMenuItem,
             this.chartView.firstSeparator,
-            this.chartView.secondMenuItem,
+            this.chartView.ApplyTemplateMenuItem,
             this.exportMenuItem,
             this.menuSeparator,
             this.chartMenuItem});
@@ -155,8 +155,8 @@ namespace OpenInterestCharts
             // 
             // ItemOne
             // 
-            this.chartView.firstMenuItem.Name = "ItemOne";
-            resources.ApplyResources(this.chartView.firstMenuItem, "ItemOne");
+            this.chartView.CopyMenuItem.Name = "ItemOne";
+            resources.ApplyResources(this.chartView.CopyMenuItem, "ItemOne");
             // 
             // ToolStripSeparatorOne
             // 
@@ -165,8 +165,8 @@ namespace OpenInterestCharts
             // 
             // ItemTwo
             // 
-            this.chartView.secondMenuItem.Name = "ItemTwo";
-            resources.ApplyResources(this.chartView.secondMenuItem, "ItemTwo");
+            this.chartView.ApplyTemplateMenuItem.Name = "ItemTwo";
+            resources.ApplyResources(this.chartView.ApplyTemplateMenuItem, "ItemTwo");
             // 
             // mnuSepOne
             // 
@@ -234,24 +234,24 @@ namespace OpenInterestCharts
             // 
             // SliderControl1
             // 
-            resources.ApplyResources(this.chartView.rangeSlider, "SliderControl1");
-            this.chartView.rangeSlider.LargeChange = 10D;
-            this.chartView.rangeSlider.Maximum = 100D;
-            this.chartView.rangeSlider.Minimum = 0D;
-            this.chartView.rangeSlider.Name = "SliderControl1";
-            this.chartView.rangeSlider.Range = (Nevron.GraphicsCore.NRange1DD)resources.GetObject("SliderControl1.Range");
-            this.chartView.rangeSlider.SmallChange = 1D;
-            this.chartView.rangeSlider.Value = 0D;
+            resources.ApplyResources(this.chartView.RangeSlider, "SliderControl1");
+            this.chartView.RangeSlider.LargeChange = 10D;
+            this.chartView.RangeSlider.Maximum = 100D;
+            this.chartView.RangeSlider.Minimum = 0D;
+            this.chartView.RangeSlider.Name = "SliderControl1";
+            this.chartView.RangeSlider.Range = (Nevron.GraphicsCore.NRange1DD)resources.GetObject("SliderControl1.Range");
+            this.chartView.RangeSlider.SmallChange = 1D;
+            this.chartView.RangeSlider.Value = 0D;
             // 
             // CtlDistribution
             // 
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = AutoScaleMode.Font;
             this.Controls.Add(this.headerPanel);
-            this.Controls.Add(this.chartView.rangeSlider);
+            this.Controls.Add(this.chartView.RangeSlider);
             this.Name = "CtlDistribution";
             this.headerPanel.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)(this.chartView.chart)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.chartView.Chart)).EndInit();
             this.chartView.contextMenu.ResumeLayout(false);
             this.chartView.infoPanel.ResumeLayout(false);
             this.layoutPanel.ResumeLayout(false);

@@ -83,8 +83,8 @@ private static extern IntPtr GetFocus();
 			ControlHelpers.SetTitleVisible<Title>(chartView.Chart.Titles[2], beeSettings.Iceberg.Charts.ShowLast, 'Ϻ', 1013);
 			ControlHelpers.SetTitleVisible<Title>(chartView.Chart.Titles[3], beeSettings.Iceberg.Charts.ShowDateTime, 'ƶ', 441);
 
-			CtlTradingClassExpiry.AssemblyResolver.AttachEventHandler<Control, EventHandler>(chartView.Chart, new EventHandler(RestoreChartFocus), 611, 622);
-			CtlTradingClassExpiry.AssemblyResolver.AttachEventHandler<Control, EventHandler>(chartView.Chart, new EventHandler(ResetTimerAndLabels), 245, 251);
+			CtlTradingClassExpiry.AssemblyResolver.AddEventHandler(chartView.Chart, new EventHandler(RestoreChartFocus), 611, 622);
+			CtlTradingClassExpiry.AssemblyResolver.AddEventHandler(chartView.Chart, new EventHandler(ResetTimerAndLabels), 245, 251);
 
 			CtlTradingClassExpiry.AddMouseHandlers<Control, MouseEventHandler>(chartView.Chart, new MouseEventHandler(UpdateRangeFromMouse), 815, 838);
 			CtlTradingClassExpiry.AddMouseHandlers<Control, MouseEventHandler>(chartView.Chart, new MouseEventHandler(OnChartMouseClick), 94, 53);

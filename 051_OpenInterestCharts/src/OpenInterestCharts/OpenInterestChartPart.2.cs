@@ -37,7 +37,7 @@ namespace OpenInterestCharts
 
             #region Chart Title
 
-            chart.Titles[2].Text = dragState.StrikesItem.Enabled ? CtlStrikes.GetEnabledTitle() : CtlStrikes.GetDisabledTitle();
+            chart.Titles[2].Text = dragState.middleMenuItem.Enabled ? CtlStrikes.LastTitleEnabledText() : CtlStrikes.LastTitleDisabledText();
 
             #endregion Chart Title
 
@@ -56,9 +56,9 @@ namespace OpenInterestCharts
                 // the last-update time are shown and the existing points stay.
                 if (strategy is null || IxroLio.OpenInterest.Views.CtlViewOpenInterest.NeedsFullRecalc(strategy, 'ƒ', 486))
                 {
-                    chart.Titles[2].Text = string.Format(CtlStrikes.GetTitleFormat(), this.defaultTitle);
+                    chart.Titles[2].Text = string.Format(CtlStrikes.LastTitleFormat(), this.defaultTitle);
                     chart.Titles[3].Text = string.Format(
-                        CtlStrikes.GetSubtitleFormat(),
+                        CtlStrikes.DateTimeTitleFormat(),
                         dragState.LastUpdate.ToString(CtlTradingClassExpiry.DecodeResourceString(1116787428, null, 2))
                     );
                     return;
@@ -68,7 +68,7 @@ namespace OpenInterestCharts
                 #region Data for chart
 
                 var symbol = strategy
-                    .Underlying?
+                    .UserDefinedMainUnderlying?
                     .Symbol?
                     .Name;
 
@@ -77,11 +77,11 @@ namespace OpenInterestCharts
                 if (symbol == this.selectedSymbol)
                 {
                     #region Title
-                    this.chart.Titles[2].Text = string.Format(CtlStrikes.GetTitleFormat(), this.defaultTitle);
+                    this.chart.Titles[2].Text = string.Format(CtlStrikes.LastTitleFormat(), this.defaultTitle);
                     #endregion Title
 
                     this.chart.Titles[3].Text = string.Format(
-                        CtlStrikes.GetSubtitleFormat(),
+                        CtlStrikes.DateTimeTitleFormat(),
                         dragState.LastUpdate.ToString(CtlTradingClassExpiry.DecodeResourceString(1116787438, null, 8))
                     );
                     return;
@@ -92,7 +92,7 @@ namespace OpenInterestCharts
                 this.selectedSymbol = symbol;
                 RefreshStrategyData(strategy);
 
-                if (dragState.OpenInterestDb is null)
+                if (dragState.Database is null)
                 {
                     return;
                 }
@@ -106,7 +106,7 @@ namespace OpenInterestCharts
                 chart.Series[0].Points.SuspendUpdates();
                 chart.Series[0].Points.Clear();
 
-                data = dragState.OpenInterestDb.GetChartData((OptionChainTradingClassExpirySelection)null);
+                data = dragState.Database.GetChartData((OptionChainTradingClassExpirySelection)null);
 
                 if (data is SortedDictionary<OptionChainTradingClassExpirySelection, OpenInterestByExpiryDB.ChartDataItem>)
                 {
@@ -120,8 +120,8 @@ namespace OpenInterestCharts
                     }
 
                     #region Title
-                    chart.Titles[2].Text = string.Format(CtlStrikes.GetTitleFormat(), this.defaultTitle);
-                    chart.Titles[3].Text = string.Format(CtlStrikes.GetSubtitleFormat(), dragState.LastUpdate.ToString(CtlTradingClassExpiry.DecodeResourceString(1116787429, null, 3)));
+                    chart.Titles[2].Text = string.Format(CtlStrikes.LastTitleFormat(), this.defaultTitle);
+                    chart.Titles[3].Text = string.Format(CtlStrikes.DateTimeTitleFormat(), dragState.LastUpdate.ToString(CtlTradingClassExpiry.DecodeResourceString(1116787429, null, 3)));
                     #endregion Title
 
                     // X positions are sequential indexes, not dates, so expiries sit evenly spaced

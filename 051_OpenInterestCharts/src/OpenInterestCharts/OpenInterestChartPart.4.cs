@@ -86,7 +86,7 @@ namespace OpenInterestCharts
 
         private void HandleRangeChanged(object e, RangeSliderEventArgs m)
         {
-            if (dragState.IsLinked == false)
+            if (dragState.RangeChangeEnabled == false)
                 return;
 
             chart.ChartAreas[0].AxisX.Minimum = rangeSlider.Range.Begin;

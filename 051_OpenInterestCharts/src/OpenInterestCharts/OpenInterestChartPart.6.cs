@@ -25,7 +25,7 @@ namespace OpenInterestCharts
         // Initializes Components
         private void InitializeComponent()
         {
-            dragState.components = new Container();
+            dragState.Components = new Container();
 
             ChartArea chartArea = new ChartArea();
             StripLine stripLine = new StripLine();
@@ -39,7 +39,7 @@ namespace OpenInterestCharts
             ComponentResourceManager resources = new ComponentResourceManager(typeof(OpenInterestChartPart));
 
             chart = new Chart();
-            dragState.contextMenu = new ContextMenuStrip(dragState.components);
+            dragState.ContextMenu = new ContextMenuStrip(dragState.Components);
             dragState.firstMenuItem = new ToolStripMenuItem();
             firstSeparator = new ToolStripSeparator();
             dragState.middleMenuItem = new ToolStripMenuItem();
@@ -54,7 +54,7 @@ namespace OpenInterestCharts
             rangeSlider = new NHRangeSlider();
 
             ((System.ComponentModel.ISupportInitialize)chart).BeginInit();
-            dragState.contextMenu.SuspendLayout();
+            dragState.ContextMenu.SuspendLayout();
             panel.SuspendLayout();
             lowerPanel.SuspendLayout();
             layoutPanel.SuspendLayout();
@@ -91,7 +91,7 @@ namespace OpenInterestCharts
             chartArea.BackGradientStyle = GradientStyle.TopBottom;
             chartArea.Name = ExpiryResources.DecodeResourceString(1116787276, null, 2);
             chart.ChartAreas.Add(chartArea);
-            chart.ContextMenuStrip = dragState.contextMenu;
+            chart.ContextMenuStrip = dragState.ContextMenu;
             resources.ApplyResources(chart, ExpiryResources.DecodeResourceString(1116787478, null, 2));
 
             // legend
@@ -148,15 +148,15 @@ namespace OpenInterestCharts
             chart.Titles.Add(title4);
 
             // contextMenu
-            dragState.contextMenu.Items.AddRange(new ToolStripItem[] {
+            dragState.ContextMenu.Items.AddRange(new ToolStripItem[] {
                 dragState.firstMenuItem,
                 firstSeparator,
                 dragState.middleMenuItem,
                 refreshMenuItem,
                 secondSeparator,
                 dragState.lastMenuItem});
-            OpenInterestView.SetControlLabel<string, Control>(dragState.contextMenu, ExpiryResources.DecodeResourceString(1116786923, null, 4), 571, 540);
-            resources.ApplyResources(dragState.contextMenu, ExpiryResources.DecodeResourceString(1116786924, null, 3));
+            OpenInterestView.SetControlLabel<string, Control>(dragState.ContextMenu, ExpiryResources.DecodeResourceString(1116786923, null, 4), 571, 540);
+            resources.ApplyResources(dragState.ContextMenu, ExpiryResources.DecodeResourceString(1116786924, null, 3));
 
             // firstMenuItem
             dragState.firstMenuItem.Name = ExpiryResources.DecodeResourceString(1116787651, null, 0);
@@ -238,7 +238,7 @@ namespace OpenInterestCharts
             Name = ExpiryResources.DecodeResourceString(1116786848, null, 0);
 
             ((System.ComponentModel.ISupportInitialize)chart).EndInit();
-            dragState.contextMenu.ResumeLayout(false);
+            dragState.ContextMenu.ResumeLayout(false);
             panel.ResumeLayout(false);
             lowerPanel.ResumeLayout(false);
             layoutPanel.ResumeLayout(false);

@@ -17,7 +17,7 @@ namespace OpenInterestCharts
         private void RaiseExpiryChanged(object sender, EventArgs e)
         {
             // The null-conditional call skips the invoke when no handler is attached.
-            this.dragState.ExpiryChanged?.Invoke(sender, e);
+            this.dragState.VisibleTransformation?.Invoke(sender, e);
         }
 
         private void RaiseDataChanged(object sender, EventArgs e)

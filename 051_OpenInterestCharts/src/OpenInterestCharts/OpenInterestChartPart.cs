@@ -88,8 +88,8 @@ internal sealed partial class OpenInterestChartPart : AbstractPartControl
 		ViewHelpers.ApplyTitleText(((Collection<Title>)ResourceHelpers.ControlHelpers.GetChartTitles(chart, 'Ȁ', 'ș'))[2], string.Empty, 573, 591);
 		ViewHelpers.ApplyTitleText(((Collection<Title>)ResourceHelpers.ControlHelpers.GetChartTitles(chart, 'Ƞ', 'ȹ'))[3], string.Empty, 571, 585);
 		ClassExpiry.AssemblyResolver.SetAxisTitle(ClassExpiry.GetChartAxis(((Collection<ChartArea>)ClassExpiry.AssemblyResolver.GetChartAreas(chart, 835, 843))[0], 'Ĳ', 256), ClassExpiry.GetResourceString(), 'S', 33);
-		ClassExpiry.AssemblyResolver.AddControlHandler<Control, EventHandler>(chart, new EventHandler(TrackFocusedControl), 908, 897);
-		ClassExpiry.AssemblyResolver.AddControlHandler<Control, EventHandler>(chart, new EventHandler(ResetDragState), 241, 255);
+		ClassExpiry.AssemblyResolver.AddEventHandler(chart, new EventHandler(TrackFocusedControl), 908, 897);
+		ClassExpiry.AssemblyResolver.AddEventHandler(chart, new EventHandler(ResetDragState), 241, 255);
 		ClassExpiry.AddMouseHandlers<Control, MouseEventHandler>(chart, new MouseEventHandler(OnChartMouseWheel), 688, 729);
 		ClassExpiry.AddMouseHandlers<Control, MouseEventHandler>(chart, new MouseEventHandler(OnChartMouseMove), 538, 624);
 		ClassExpiry.AddMouseHandlers<Control, MouseEventHandler>(chart, new MouseEventHandler(OnChartMouseDown), 211, 184);
@@ -101,15 +101,15 @@ internal sealed partial class OpenInterestChartPart : AbstractPartControl
 		// Created with due time and period -1, so the timer never fires until it is started with
 		// Change.
 		refreshTimer = new System.Threading.Timer(StopRefresh, null, -1, -1);
-		ClassExpiry.AddItemClickHandler<ToolStripItem, EventHandler>(dragState.ExpiryMenuItem, new EventHandler(RaiseExpiryChanged), 141, 235);
-		dragState.MultiRangeMenuItem.Click += RaiseDataChanged;
+		ClassExpiry.AddItemClickHandler<ToolStripItem, EventHandler>(dragState.firstMenuItem, new EventHandler(RaiseExpiryChanged), 141, 235);
+		dragState.middleMenuItem.Click += RaiseDataChanged;
 		// Stays disabled until ApplyStrategyContext finds that the data feed supports the
 		// multi-range slider.
-		dragState.MultiRangeMenuItem.Enabled = false;
+		dragState.middleMenuItem.Enabled = false;
 		refreshMenuItem.Click += RaiseSelectionChanged;
-		dragState.ArchiveMenuItem.Click += RaiseRefresh;
+		dragState.lastMenuItem.Click += RaiseRefresh;
 		// The archive command is only shown to users with the ViewArchives permission.
-		dragState.ArchiveMenuItem.Visible = UserInfo.HasPermission(UserPermissions.ViewArchives);
+		dragState.lastMenuItem.Visible = UserInfo.HasPermission(UserPermissions.ViewArchives);
 		UIStyler.SetMetroStyle(rangeSlider);
 		rangeSlider.Minimum = 0.0;
 		rangeSlider.Maximum = 100.0;
@@ -288,15 +288,15 @@ internal sealed partial class OpenInterestChartPart : AbstractPartControl
 			object dataFeed = ViewHelpers.ResolveDataFeed(ResourceHelpers.ControlHelpers.GetSymbolSelection<Security>(ClassExpiry.AssemblyResolver.GetMainUnderlying(context, 'ʎ', 'ˑ'), 'ɬ', 521), 197, 218);
 			if (dataFeed is IDataFeed feed)
 			{
-				flag = ClassExpiry.AssemblyResolver.HasFeature<Enum, Enum>(feed.CONFIG.Features, DatafeedFeatures.MultiRangeSlider, '4', 72);
+				flag = ClassExpiry.AssemblyResolver.HasFlag<Enum, Enum>(feed.CONFIG.Features, DatafeedFeatures.MultiRangeSlider, '4', 72);
 			}
-			ClassExpiry.AssemblyResolver.SetItemEnabled<ToolStripItem>(dragState.MultiRangeMenuItem, flag, 196, 207);
+			ClassExpiry.AssemblyResolver.SetItemEnabled<ToolStripItem>(dragState.middleMenuItem, flag, 196, 207);
 			ResourceHelpers.ControlHelpers.SetTitleVisible(((Collection<Title>)ResourceHelpers.ControlHelpers.GetChartTitles(chart, 'Ν', '΄'))[2], flag, 'ʦ', 681);
 			((Collection<Title>)ResourceHelpers.ControlHelpers.GetChartTitles(chart, '̔', '̍'))[3].Visible = flag;
 			chart.Titles[1].Text = ((Security)context.UserDefinedMainUnderlying).Name;
 			double num = 1.0;
 			// Common stocks get a price line offset of 0.7; every other security type uses 1.0.
-			if (((Security)context.UserDefinedMainUnderlying).SecurityType == SecurityType.CommonStock)
+			if (((Security)context.UserDefinedMainUnderlying).SecurityType == SecurityType.UNDERLYING_STOCK)
 			{
 				num = 0.7;
 			}

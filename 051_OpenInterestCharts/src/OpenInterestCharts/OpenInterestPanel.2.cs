@@ -25,14 +25,14 @@ namespace OpenInterestCharts
 				var underlying = e.UserDefinedMainUnderlying;
 				if (underlying != null)
 				{
-					PanelState.ExpiryDatabase = new OpenInterestByExpiryDB(underlying.Symbol);
+					PanelState.Database = new OpenInterestByExpiryDB(underlying.Symbol);
 
 					// The success result is ignored, so spot and lastUpdate are used as this call
 					// leaves them.
-					OpenInterestDB.TryGetLatestData(PanelState.ExpiryDatabase, out lastUpdate, out spot);
+					PanelState.Database.GetGeneralInformation(out lastUpdate, out spot);
 					// A symbol formats the spot with its own price rules; without one the spot is
 					// written with an invariant-culture format string.
-					PanelState.SpotText = (underlying.Symbol != null ? underlying.Symbol.GetPriceString(spot) : spot.ToString(CtlTradingClassExpiry.DecodeResourceString(1116787436, null, 7), CultureInfo.InvariantCulture));
+					PanelState.Caption = (underlying.Symbol != null ? underlying.Symbol.GetPriceString(spot) : spot.ToString(CtlTradingClassExpiry.DecodeResourceString(1116787436, null, 7), CultureInfo.InvariantCulture));
 				}
 			}
 		}
@@ -65,10 +65,10 @@ namespace OpenInterestCharts
 			chart.Series[1].BorderColor = strategy.PayoffTemplate.ForegroundColor;
 			// Alpha 255 forces the label fully opaque whatever alpha the series colour has.
 			titleLabel.ForeColor = Color.FromArgb(255, chart.Series[0].BackSecondaryColor);
-			PanelState.PutLabel.ForeColor = Color.FromArgb(255, chart.Series[1].BackSecondaryColor);
-			if (PanelState.PlotFrame != null)
+			PanelState.ctlLabelHeader.ForeColor = Color.FromArgb(255, chart.Series[1].BackSecondaryColor);
+			if (PanelState.Ⴄ != null)
 			{
-				PanelState.PlotFrame.BorderColor = strategy.PayoffTemplate.ForegroundColor;
+				PanelState.Ⴄ.BorderColor = strategy.PayoffTemplate.ForegroundColor;
 			}
 		}
 	}

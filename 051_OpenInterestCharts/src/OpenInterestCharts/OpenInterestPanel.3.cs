@@ -25,7 +25,7 @@ namespace OpenInterestCharts
         protected override void INT_FullRedraw()
         {
             // These placeholder titles stay visible if any step below returns early or throws.
-            chart.Titles[2].Text = PanelState.ModeMenuItem.Enabled ? "[Unknown series]" : "[Not loaded]";
+            chart.Titles[2].Text = secondMenuItem.Enabled ? "[Unknown series]" : "[Not loaded]";
             chart.Titles[3].Text = string.Empty;
 
             Series seReferenceChanges = chart.Series[0];
@@ -139,9 +139,9 @@ namespace OpenInterestCharts
             // Here that becomes 0 on the slider and an automatic minimum on the X axis.
             double rangeBegin = double.NaN;
 
-            if (Math.Abs(PanelState.RangeSlider.Maximum - PanelState.RangeSlider.Range.Begin) > double.Epsilon)
+            if (Math.Abs(rangeSlider.Maximum - rangeSlider.Range.Begin) > double.Epsilon)
             {
-                rangeBegin = Math.Max(PanelState.RangeSlider.Range.Begin, 0);
+                rangeBegin = Math.Max(rangeSlider.Range.Begin, 0);
             }
 
             #endregion
@@ -152,23 +152,23 @@ namespace OpenInterestCharts
 
             // A thumb at the old maximum follows the new end. Otherwise the end is clamped to the
             // new last index, so an old end of 40 with 25 points becomes 24.
-            if (Math.Abs(PanelState.RangeSlider.Maximum - PanelState.RangeSlider.Range.End) > double.Epsilon)
+            if (Math.Abs(rangeSlider.Maximum - rangeSlider.Range.End) > double.Epsilon)
             {
-                rangeEnd = Math.Min(PanelState.RangeSlider.Range.End, chart.Series[0].Points.Count - 1);
+                rangeEnd = Math.Min(rangeSlider.Range.End, chart.Series[0].Points.Count - 1);
             }
 
             #endregion
 
             // ── Range Slider ──────────────────────────────────────────────
 
-            PanelState.RangeSlider.Minimum = 0;
-            PanelState.RangeSlider.Maximum = chart.Series[0].Points.Count - 1;
+            rangeSlider.Minimum = 0;
+            rangeSlider.Maximum = chart.Series[0].Points.Count - 1;
 
             // The flag is cleared while the range is assigned, presumably so range-change handling
             // ignores this programmatic update.
             isInitialized = false;
 
-            PanelState.RangeSlider.Range = new NRange1DD(double.IsNaN(rangeBegin) ? 0 : rangeBegin,
+            rangeSlider.Range = new NRange1DD(double.IsNaN(rangeBegin) ? 0 : rangeBegin,
                                          double.IsNaN(rangeEnd) ? chart.Series[0].Points.Count - 1 : rangeEnd);
 
             isInitialized = true;

@@ -18,7 +18,7 @@ namespace OpenInterestCharts
 	{
 		private void AdjustRangeSlider(int zoomIn, int zoomOut, bool bRefresh = true)
 		{
-			NRangeSlider slider = this.PanelState.RangeSlider;
+			NRangeSlider slider = this.rangeSlider;
 
 			int nXValMin = (int)Math.Round(Math.Max(slider.Range.Begin + zoomIn, slider.Minimum));
 			int nXValMax = (int)Math.Round(Math.Min(slider.Range.End + zoomOut, slider.Maximum));
@@ -120,7 +120,7 @@ namespace OpenInterestCharts
 		{
 			if (!this.PanelState.IsDragging)
 			{
-				this.PanelState.MousePoint.Value = e.Location;
+				this.m_mouseLocation.Value = e.Location;
 				this.refreshTimer?.Change(100, Timeout.Infinite);
 				return;
 			}
@@ -154,7 +154,7 @@ namespace OpenInterestCharts
 			// shift more than one full visible span. Example: 50 px over a 500 px plot with a
 			// 20-strike span gives a shift of 2.
 			double dRatio = Math.Min((double)(nMouseX - this.PanelState.LastMouseX) / fWidth, 1d);
-			NRangeSlider slider = this.PanelState.RangeSlider;
+			NRangeSlider slider = this.rangeSlider;
 			int nShift = (int)Math.Round((slider.Range.End - slider.Range.Begin) * dRatio);
 			if (nShift == 0)
 			{
@@ -173,7 +173,7 @@ namespace OpenInterestCharts
 		{
 			this.refreshTimer?.Change(Timeout.Infinite, Timeout.Infinite);
 			this.titleLabel.Text = String.Empty;
-			this.PanelState.ValueLabel.Text = String.Empty;
+			this.PanelState.ctlLabelHeader.Text = String.Empty;
 			this.statusLabel.Text = String.Empty;
 			this.hostControl?.Focus();
 

@@ -32,7 +32,7 @@ namespace OpenInterestCharts
 
                 var seriesContainer = this.chart.Series[0];
                 var put = this.chart.Series[1];
-                Point location = this.PanelState.Ⴃ.Set(OpenInterestPanel.DefaultLocation);
+                Point location = this.m_mouseLocation.Set(OpenInterestPanel.DefaultLocation);
                 if (seriesContainer == null || put == null)
                 {
                     return;
@@ -61,14 +61,14 @@ namespace OpenInterestCharts
                 DataPoint dataPoint = seriesContainer.Points[index];
                 DataPoint dataPoint2 = put.Points[index];
                 this.titleLabel.Text = dataPoint != null ? dataPoint.ToolTip : string.Empty;
-                this.PanelState.ႷႤ.Text = dataPoint2 != null ? dataPoint2.ToolTip : string.Empty;
+                this.PanelState.ctlLabelHeader.Text = dataPoint2 != null ? dataPoint2.ToolTip : string.Empty;
                 if (dataPoint == null || dataPoint2 == null)
                 {
                     this.statusLabel.Text = string.Empty;
                     return;
                 }
 
-                if (this.PanelState.Ⴅ && this.PanelState.Ⴄ != null)
+                if (this.m_isActive && this.PanelState.Ⴄ != null)
                 {
                     this.PanelState.Ⴄ.IntervalOffset = dataPoint.XValue;
                 }
@@ -114,7 +114,7 @@ namespace OpenInterestCharts
 
         public void ClearTitle()
         {
-            this.PanelState.Ⴍ = string.Empty;
+            this.PanelState.SymbolKey = string.Empty;
         }
 
         public void RefreshChartLayout()
@@ -122,7 +122,7 @@ namespace OpenInterestCharts
             this.isInitialized = false;
             // Resetting the slider range raises its change event; clearing the flag first keeps
             // OnRangeSliderChanged from applying the axis bounds during the reset.
-            this.PanelState.ႥႷ.Range = new NRange1DD(this.PanelState.ႥႷ.Minimum, this.PanelState.ႥႷ.Maximum);
+            this.rangeSlider.Range = new NRange1DD(this.rangeSlider.Minimum, this.rangeSlider.Maximum);
             this.isInitialized = true;
             // NaN bounds return the X axis to automatic scaling over all strikes.
             this.chart.ChartAreas[0].AxisX.Minimum = double.NaN;
@@ -139,8 +139,8 @@ namespace OpenInterestCharts
                 return;
             }
 
-            this.chart.ChartAreas[0].AxisX.Minimum = this.PanelState.ႥႷ.Range.Begin;
-            this.chart.ChartAreas[0].AxisX.Maximum = this.PanelState.ႥႷ.Range.End;
+            this.chart.ChartAreas[0].AxisX.Minimum = this.rangeSlider.Range.Begin;
+            this.chart.ChartAreas[0].AxisX.Maximum = this.rangeSlider.Range.End;
             this.chart.ResetAutoValues();
             beeUI.UIExtensions.AutoRecalculateYScale(this.chart, -1, false, AxisType.Secondary, true, 0.0, true);
             beeUI.UIExtensions.AutoRecalculateYScale(this.chart, -1, false, AxisType.Primary, true, 0.0, true);
@@ -172,7 +172,7 @@ namespace OpenInterestCharts
                 this.PanelState.Ⴄ.IntervalOffset = double.NegativeInfinity;
             }
             this.titleLabel.Text = string.Empty;
-            this.PanelState.ႷႤ.Text = string.Empty;
+            this.PanelState.ctlLabelHeader.Text = string.Empty;
             this.statusLabel.Text = string.Empty;
         }
     }

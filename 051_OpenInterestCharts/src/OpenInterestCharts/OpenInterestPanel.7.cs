@@ -22,9 +22,9 @@ internal sealed partial class OpenInterestPanel : AbstractPartControl
                 string fullTitle = "Open Interest " + DateTime.Now.ToString("dd/MM/yyyy");
                 // A non-empty symbol replaces the dated default title, so in that case the date
                 // appears only in the subtitle.
-                if (strategy != null && !string.IsNullOrEmpty(strategy.Sym))
+                if (strategy != null && !string.IsNullOrEmpty(strategy.Name))
                 {
-                    fullTitle = strategy.Sym;
+                    fullTitle = strategy.Name;
                 }
 
                 SizeF titleSize = e.Graphics.MeasureString(fullTitle, titleFont);

@@ -18,7 +18,7 @@ namespace OpenInterestCharts
         {
             // The null-conditional invoke makes forwarding a no-op when no listener is attached;
             // sender and args pass through unchanged.
-            PanelState.OnViewerToggleItem?.Invoke(sender, e);
+            PriceChanged?.Invoke(sender, e);
         }
 
         /// <summary>
@@ -28,7 +28,7 @@ namespace OpenInterestCharts
         /// <param name="e">A <see cref="EventArgs"/> that contains the event data.</param>
         private void ForwardSecondEvent(object sender, EventArgs e)
         {
-            PanelState.OnViewerScrollItem?.Invoke(sender, e);
+            RangeChanged?.Invoke(sender, e);
         }
 
         /// <summary>
@@ -38,7 +38,7 @@ namespace OpenInterestCharts
         /// <param name="e">A <see cref="EventArgs"/> that contains the event data.</param>
         private void ForwardThirdEvent(object sender, EventArgs e)
         {
-            PanelState.OnZoomToInterval?.Invoke(sender, e);
+            ExpiryChanged?.Invoke(sender, e);
         }
 
         /// <summary>
@@ -48,7 +48,7 @@ namespace OpenInterestCharts
         /// <param name="e">A <see cref="EventArgs"/> that contains the event data.</param>
         private void ForwardFourthEvent(object sender, EventArgs e)
         {
-            PanelState.OnZoomAll?.Invoke(sender, e);
+            SelectionChanged?.Invoke(sender, e);
         }
 
         #endregion

@@ -12,7 +12,7 @@ namespace OpenInterestCharts {
         /// </summary>
         private void InitializeComponent() {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(OpenInterestPanel));
-            this.PanelState.components = new System.ComponentModel.Container();
+            components = new System.ComponentModel.Container();
             ChartArea chartArea1 = new ChartArea();
             Legend legend1 = new Legend();
             Series series1 = new Series();
@@ -22,10 +22,10 @@ namespace OpenInterestCharts {
             Title title3 = new Title();
             Title title4 = new Title();
             chart = new System.Windows.Forms.DataVisualization.Charting.Chart();
-            contextMenu = new System.Windows.Forms.ContextMenuStrip(this.PanelState.components);
-            PanelState.mnuMenuItemGraph = new System.Windows.Forms.ToolStripMenuItem();
-            PanelState.mnuMenuItemOpenInsights = new System.Windows.Forms.ToolStripMenuItem();
-            PanelState.mnuMenuItemOpenWebsite = new System.Windows.Forms.ToolStripMenuItem();
+            contextMenu = new System.Windows.Forms.ContextMenuStrip(components);
+            firstMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            secondMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            thirdMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             menuSeparator = new System.Windows.Forms.ToolStripSeparator();
             PanelState.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             contextMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -35,7 +35,7 @@ namespace OpenInterestCharts {
             titleLabel = new System.Windows.Forms.Label();
             PanelState.ctlLabelHeader = new System.Windows.Forms.Label();
             statusLabel = new System.Windows.Forms.Label();
-            PanelState.rangeSlider = new Nevron.UI.WinForm.Controls.NHRangeSlider();
+            rangeSlider = new Nevron.UI.WinForm.Controls.NHRangeSlider();
             ((System.ComponentModel.ISupportInitialize)(this.chart)).BeginInit();
             this.contextMenu.SuspendLayout();
             this.rangePanel.SuspendLayout();
@@ -121,23 +121,23 @@ namespace OpenInterestCharts {
             // contextMenu
             // 
             resources.ApplyResources(contextMenu, CtlTradingClassExpiry.DecodeResourceString(1116787702, null, 3));
-            contextMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { PanelState.mnuMenuItemGraph, menuSeparator, PanelState.mnuMenuItemOpenInsights, PanelState.mnuMenuItemOpenWebsite, PanelState.toolStripSeparator2, contextMenuItem });
+            contextMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { firstMenuItem, menuSeparator, secondMenuItem, thirdMenuItem, PanelState.toolStripSeparator2, contextMenuItem });
             contextMenu.Name = "contextMenuStrip1";
             // 
             // mnuMenuItemGraph
             // 
-            resources.ApplyResources(PanelState.mnuMenuItemGraph, CtlTradingClassExpiry.DecodeResourceString(1116787663, null, 7));
-            PanelState.mnuMenuItemGraph.Name = "mnuMenuItemGraph";
+            resources.ApplyResources(firstMenuItem, CtlTradingClassExpiry.DecodeResourceString(1116787663, null, 7));
+            firstMenuItem.Name = "mnuMenuItemGraph";
             // 
             // mnuMenuItemOpenInsights
             // 
-            resources.ApplyResources(PanelState.mnuMenuItemOpenInsights, CtlTradingClassExpiry.DecodeResourceString(1116787635, null, 8));
-            PanelState.mnuMenuItemOpenInsights.Name = "mnuMenuItemOpenInsights";
+            resources.ApplyResources(secondMenuItem, CtlTradingClassExpiry.DecodeResourceString(1116787635, null, 8));
+            secondMenuItem.Name = "mnuMenuItemOpenInsights";
             // 
             // mnuMenuItemOpenWebsite
             // 
-            resources.ApplyResources(PanelState.mnuMenuItemOpenWebsite, CtlTradingClassExpiry.DecodeResourceString(1116787595, null, 5));
-            PanelState.mnuMenuItemOpenWebsite.Name = "mnuMenuItemOpenWebsite";
+            resources.ApplyResources(thirdMenuItem, CtlTradingClassExpiry.DecodeResourceString(1116787595, null, 5));
+            thirdMenuItem.Name = "mnuMenuItemOpenWebsite";
             // 
             // menuSeparator
             // 
@@ -209,14 +209,14 @@ namespace OpenInterestCharts {
             // 
             // rangeSlider
             // 
-            PanelState.rangeSlider.LargeChange = 10D;
-            resources.ApplyResources(PanelState.rangeSlider, "rangeSlider");
-            PanelState.rangeSlider.Maximum = 100D;
-            PanelState.rangeSlider.Minimum = 0D;
-            PanelState.rangeSlider.Name = "rangeSlider";
-            PanelState.rangeSlider.SmallChange = 1D;
-            PanelState.rangeSlider.Range = (Nevron.GraphicsCore.NRange1DD)resources.GetObject("rangeSlider.Range");
-            PanelState.rangeSlider.Value = 0D;
+            rangeSlider.LargeChange = 10D;
+            resources.ApplyResources(rangeSlider, "rangeSlider");
+            rangeSlider.Maximum = 100D;
+            rangeSlider.Minimum = 0D;
+            rangeSlider.Name = "rangeSlider";
+            rangeSlider.SmallChange = 1D;
+            rangeSlider.Range = (Nevron.GraphicsCore.NRange1DD)resources.GetObject("rangeSlider.Range");
+            rangeSlider.Value = 0D;
             // 
             // OpenInterestPanel
             // 
@@ -224,7 +224,7 @@ namespace OpenInterestCharts {
             AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             Controls.Add(rangePanel);
             Controls.Add(PanelState.panelEx1);
-            Controls.Add(PanelState.rangeSlider);
+            Controls.Add(rangeSlider);
             Name = "CtlOpenInterest";
             ((System.ComponentModel.ISupportInitialize)(chart)).EndInit();
             contextMenu.ResumeLayout(false);

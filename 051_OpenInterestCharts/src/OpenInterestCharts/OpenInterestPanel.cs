@@ -40,7 +40,7 @@ namespace OpenInterestCharts
 		private ToolStripItem firstMenuItem;
 		private ToolStripItem secondMenuItem;
 		private ToolStripItem thirdMenuItem;
-		private Nevron.UI.WinForm.Controls.NRangeSlider rangeSlider;
+		private Nevron.UI.WinForm.Controls.NHRangeSlider rangeSlider;
 		private IContainer components;
 
 		public OpenInterestPanel()

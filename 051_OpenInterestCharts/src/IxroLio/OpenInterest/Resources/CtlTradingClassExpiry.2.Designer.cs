@@ -87,7 +87,7 @@ namespace IxroLio.OpenInterest.Resources
                 ((DevComponents.DotNetBar.BaseItem)item).Name = (string)(object)name;
             }
 
-            internal sealed class ClassExpiryState
+            internal sealed partial class ClassExpiryState
             {
                 internal global::System.Windows.Forms.DataVisualization.Charting.StripLine ThresholdLine;
                 internal int RowIndex;

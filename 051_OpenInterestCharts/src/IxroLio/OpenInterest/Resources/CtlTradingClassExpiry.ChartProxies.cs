@@ -38,10 +38,22 @@ namespace IxroLio.OpenInterest.Resources
 
         internal static void DisposeObject<T0>(T0 value, int key1, int key2) where T0 : class { (value as IDisposable)?.Dispose(); }
 
-        // Key-switched (the left-out OpenInterestChartPart's calls pass selectors (key1 ^ key2) 17, 50 and 51): 50 is the X
-        // axis (the option pain chart parks "the first two X-axis strip lines" through it). The others are not pinned and give
-        // no axis.
-        internal static Axis GetChartAxis<T0>(T0 area, char key1, int key2) where T0 : ChartArea { return (key1 ^ key2) == 50 ? area.AxisX : null; }
+        // Key-switched (the left-out charts' calls pass selectors (key1 ^ key2) 17, 50 and 51): 50 is the X axis (the option
+        // pain chart parks "the first two X-axis strip lines" through it), 51 the secondary Y axis (OpenInterestChartPart's
+        // designer gives it what the option pain chart's designer gives AxisY2: label font, dotted grid, Rotated270, title;
+        // its series are on the secondary axis and ApplyRangeToChart formats AxisY2's labels). 17 is not pinned: no axis.
+        internal static Axis GetChartAxis<T0>(T0 area, char key1, int key2) where T0 : ChartArea
+        {
+            switch (key1 ^ key2)
+            {
+                case 50:
+                    return area.AxisX;
+                case 51:
+                    return area.AxisY2;
+                default:
+                    return null;
+            }
+        }
 
         internal static object InvokeDelegate<T0, T1>(T0 control, T1 method, int key1, char key2) where T0 : Control where T1 : Delegate { return control.Invoke(method); }
 
@@ -97,8 +109,15 @@ namespace IxroLio.OpenInterest.Resources
                 database.GetGeneralInformation(out acquisitionDateTime, out last);
             }
 
-            // What its one caller resets after the designer has built the chart is not pinned, so it does nothing.
-            internal static void ResetChart(Chart chart, int key1, char key2) { }
+            // Key-switched (selector key1 ^ key2): 104 is what each chart's hover timer invokes on the UI thread, so that the
+            // chart's PrePaint handler reads the stored cursor position; 048's twin timer (GammaExposureChartControl) calls
+            // RefreshChart there, which refreshes the chart. 103 (after the designer has built the chart) is not pinned and
+            // does nothing.
+            internal static void ResetChart(Chart chart, int key1, char key2)
+            {
+                if ((key1 ^ key2) == 104)
+                    chart.Refresh();
+            }
 
             internal static void SetItemVisible<T0>(T0 item, bool visible, int key1, int key2) where T0 : ToolStripItem { item.Visible = visible; }
         }
