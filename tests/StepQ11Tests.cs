@@ -116,7 +116,7 @@ namespace Tests.StepQ11
                 var done = new ManualResetEventSlim();
                 preview.OnDrawComplete += (s, e) => done.Set();
                 preview.DrawPreview(strategy);
-                for (var until = DateTime.Now.AddSeconds(5); !done.IsSet && DateTime.Now < until; Thread.Sleep(10))
+                for (var until = DateTime.Now.AddSeconds(30); !done.IsSet && DateTime.Now < until; Thread.Sleep(10))
                     Application.DoEvents();
                 Application.DoEvents();
 

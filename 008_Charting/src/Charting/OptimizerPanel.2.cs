@@ -344,6 +344,9 @@ namespace Charting
             this.mainLayout.Controls.Add(this.parametersGroup, 0, 2);
             this.mainLayout.Controls.Add(this.quantityGroup, 0, 5);
             this.mainLayout.Controls.Add(this.chartButton, 1, 7);
+            // the table's row styles (its resx layout settings are not in the source): the estimate's row (3) is sized by
+            // the panel (36 or 0), the others take their controls' size
+            for (int row = 0; row < 8; row++) this.mainLayout.RowStyles.Add(row == 3 ? new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 0F) : new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.AutoSize));
             this.mainLayout.Name = "ႰႳ.Ⴗ";
             // 
             // estimateControl

@@ -213,7 +213,9 @@ namespace beeChart.Resources {
             internal DevComponents.DotNetBar.PanelEx panelEx1;
             internal DevComponents.DotNetBar.PanelEx panelLoadStatus;
             internal DevComponents.DotNetBar.PanelEx panelStockChart;
-            internal global::System.Windows.Forms.ToolStripMenuItem mnuBuyHereSub;
+            // The designer names PrintMenuItem mnuBuyHereSub: the chart menu's buy item beside mnuSellHereSub, whose tag
+            // InitVariables sets true with it.
+            internal global::System.Windows.Forms.ToolStripMenuItem mnuBuyHereSub { get => PrintMenuItem; set => PrintMenuItem = value; }
             internal global::System.Windows.Forms.ToolStripMenuItem mnuBuyStop2;
             internal global::System.Windows.Forms.ToolStripMenuItem mnuSellLimit2;
             internal global::System.Windows.Forms.ToolStripMenuItem mnuLineOptions2;
