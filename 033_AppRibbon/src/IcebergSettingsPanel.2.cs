@@ -17,7 +17,7 @@ namespace App.Ribbon
     /// Settings panel that loads its values in the constructor and writes them back only in
     /// SaveSettings. Turning on hedging or planning restore asks for confirmation first.
     /// </summary>
-    internal sealed class IcebergSettingsPanel : UserControl
+    internal sealed partial class IcebergSettingsPanel : UserControl
     {
         private bool _restorePlanningConfirmed;
         private bool _restoreHedgingConfirmed;

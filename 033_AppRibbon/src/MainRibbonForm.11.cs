@@ -89,7 +89,7 @@ namespace App.Ribbon
                     _Maximum = Math.Round(brameDor.Resources.Forms.Common.ReadOptionEvaluatorValue(a, '\u0316', 834) * 1.1d, 5);
                     break;
                 case 1:
-                    inputParameter = InputParameterType.Date;
+                    inputParameter = InputParameterType.AnalisysDate;
                     // Date bounds are OLE Automation date numbers, so they share the double-typed
                     // Minimum and Maximum.
                     _Minimum = ctlSidebarStrategy.GetAnalysisDate(a, '\u0234', '\u025D');
@@ -103,7 +103,7 @@ namespace App.Ribbon
                     _Maximum = Math.Round(ProgressPanel.GetVolatility(a, 'A', 122) * 1.5d, 2);
                     break;
                 case 3:
-                    inputParameter = InputParameterType.InterestRate;
+                    inputParameter = InputParameterType.RiskFreeRate;
                     // Same half to one and a half span for the risk-free rate; for example 4 gives
                     // 2 to 6.
                     _Minimum = Math.Round(((double)(a.RiskFreeRate) * 0.5d), 2);
@@ -137,7 +137,7 @@ namespace App.Ribbon
                     x.InputParameter = InputParameterType.UnderlyingPrice;
                     break;
                 case 1:
-                    x.InputParameter = InputParameterType.Date;
+                    x.InputParameter = InputParameterType.AnalisysDate;
                     // Only the calendar date is kept, so the time of day never shifts the range.
                     x.Minimum = c.Value.Date.ToOADate();
                     x.Maximum = d.Value.Date.ToOADate();
@@ -146,7 +146,7 @@ namespace App.Ribbon
                     x.InputParameter = InputParameterType.Volatility;
                     break;
                 case 3:
-                    x.InputParameter = InputParameterType.InterestRate;
+                    x.InputParameter = InputParameterType.RiskFreeRate;
                     break;
                 default:
                     return null;
@@ -174,7 +174,7 @@ namespace App.Ribbon
                     x.InputParameter = InputParameterType.UnderlyingPrice;
                     break;
                 case 1:
-                    x.InputParameter = InputParameterType.Date;
+                    x.InputParameter = InputParameterType.AnalisysDate;
                     x.Minimum = d.Value.Date.ToOADate();
                     x.Maximum = e.Value.Date.ToOADate();
                     break;
@@ -182,7 +182,7 @@ namespace App.Ribbon
                     x.InputParameter = InputParameterType.Volatility;
                     break;
                 case 3:
-                    x.InputParameter = InputParameterType.InterestRate;
+                    x.InputParameter = InputParameterType.RiskFreeRate;
                     break;
                 default:
                     return null;
@@ -219,13 +219,13 @@ namespace App.Ribbon
                     x.InputParameter = InputParameterType.UnderlyingPrice;
                     break;
                 case 1:
-                    x.InputParameter = InputParameterType.Date;
+                    x.InputParameter = InputParameterType.AnalisysDate;
                     break;
                 case 2:
                     x.InputParameter = InputParameterType.Volatility;
                     break;
                 case 3:
-                    x.InputParameter = InputParameterType.InterestRate;
+                    x.InputParameter = InputParameterType.RiskFreeRate;
                     break;
                 default:
                     // An unknown selection leaves the chart input untouched instead of assigning a
@@ -233,7 +233,7 @@ namespace App.Ribbon
                     return;
             }
             
-            if (x.InputParameter != InputParameterType.Date)
+            if (x.InputParameter != InputParameterType.AnalisysDate)
             {
                 x.Minimum = ((DoubleInput)this.AlertView.ValueInput).Value;
                 x.Maximum = ((DoubleInput)this.AlertView.MaximumInput).Value;

@@ -72,19 +72,19 @@ namespace App.Ribbon
             #endregion
             #region - btn 1 minutes -
             ButtonItem btn1Minutes = new ButtonItem();
-            btn1Minutes.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Minute, 1);
+            btn1Minutes.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Minutely, 1);
             btn1Minutes.ImagePosition = eImagePosition.Left;
             btn1Minutes.ButtonStyle = eButtonStyle.ImageAndText;
             #endregion
             #region - btn 5 minutes -
             ButtonItem btn5Minutes = new ButtonItem();
-            btn5Minutes.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Minute, 5);
+            btn5Minutes.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Minutely, 5);
             btn5Minutes.ImagePosition = eImagePosition.Left;
             btn5Minutes.ButtonStyle = eButtonStyle.ImageAndText;
             #endregion
             #region - btn 15 minutes -
             ButtonItem btn15Minutes = new ButtonItem();
-            btn15Minutes.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Minute, 15);
+            btn15Minutes.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Minutely, 15);
             btn15Minutes.ImagePosition = eImagePosition.Left;
             btn15Minutes.ButtonStyle = eButtonStyle.ImageAndText;
             #endregion
@@ -124,19 +124,19 @@ namespace App.Ribbon
             #endregion
             #region - btn 30 minutes -
             ButtonItem btn30Minutes = new ButtonItem();
-            btn30Minutes.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Minute, 30);
+            btn30Minutes.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Minutely, 30);
             btn30Minutes.ImagePosition = eImagePosition.Left;
             btn30Minutes.ButtonStyle = eButtonStyle.ImageAndText;
             #endregion
             #region - btn 1 hour -
             ButtonItem btn1Hour = new ButtonItem();
-            btn1Hour.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Hour, 1);
+            btn1Hour.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Hourly, 1);
             btn1Hour.ImagePosition = eImagePosition.Left;
             btn1Hour.ButtonStyle = eButtonStyle.ImageAndText;
             #endregion
             #region - btn 2 hours -
             ButtonItem btn2Hours = new ButtonItem();
-            btn2Hours.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Hour, 2);
+            btn2Hours.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Hourly, 2);
             btn2Hours.ImagePosition = eImagePosition.Left;
             btn2Hours.ButtonStyle = eButtonStyle.ImageAndText;
             #endregion
@@ -170,19 +170,19 @@ namespace App.Ribbon
             #endregion
             #region - btn 4 hours -
             ButtonItem btn4Hours = new ButtonItem();
-            btn4Hours.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Hour, 4);
+            btn4Hours.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Hourly, 4);
             btn4Hours.ImagePosition = eImagePosition.Left;
             btn4Hours.ButtonStyle = eButtonStyle.ImageAndText;
             #endregion
             #region - btn 1 day -
             ButtonItem btn1day = new ButtonItem();
-            btn1day.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Day, 1);
+            btn1day.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Daily, 1);
             btn1day.ImagePosition = eImagePosition.Left;
             btn1day.ButtonStyle = eButtonStyle.ImageAndText;
             #endregion
             #region - btn 1 week -
             ButtonItem btn1Week = new ButtonItem();
-            btn1Week.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Week, 1);
+            btn1Week.Text = ChartSelection.GetPeriodicityTitle(Periodicity.Weekly, 1);
             btn1Week.ImagePosition = eImagePosition.Left;
             btn1Week.ButtonStyle = eButtonStyle.ImageAndText;
             #endregion

@@ -45,7 +45,7 @@ namespace App.Ribbon
                     // three symbols, three identical 250-bar hourly charts are requested.
                     ChartSelection selection = new ChartSelection()
                     {
-                        Periodicity = Periodicity.Hour,
+                        Periodicity = Periodicity.Hourly,
                         Interval = 1,
                         BarsCount = 250,
                         SymbolSelection = symbol as SymbolSelection

@@ -110,7 +110,7 @@ namespace App.Ribbon
 					maximum = 10.0;
 					break;
 				case 3:
-					inputParameterType = InputParameterType.InterestRate;
+					inputParameterType = InputParameterType.RiskFreeRate;
 					minimum = -0.1;
 					maximum = 0.1;
 					break;

@@ -53,7 +53,7 @@ namespace App.Ribbon
 					// and negative steps. Any positive step passes, however small.
 					if (underlyingInput.Step < double.Epsilon)
 					{
-						CallPanel.FocusStep();
+						CallPanel.FocusStepInput();
 						if (!silent)
 						{
 							beeDialogs.ShowTaskMessage(RibbonIcebergStrategyGridAnalysis.LookupTextNine(), RibbonIcebergStrategyGridAnalysis.LookupTextThirteen(), true, (IWin32Window)null);
@@ -80,7 +80,7 @@ namespace App.Ribbon
 					}
 					if (timeToExpiryInput.Step < double.Epsilon)
 					{
-						PutPanel.FocusStep();
+						PutPanel.FocusStepInput();
 						if (!silent)
 						{
 							beeDialogs.ShowTaskMessage(RibbonIcebergStrategyGridAnalysis.LookupTextNine(), RibbonIcebergStrategyGridAnalysis.LookupTextEleven(), true, (IWin32Window)null);
@@ -107,7 +107,7 @@ namespace App.Ribbon
 					}
 					if (volatilityInput.Step < double.Epsilon)
 					{
-						SpreadPanel.FocusStep();
+						SpreadPanel.FocusStepInput();
 						if (!silent)
 						{
 							beeDialogs.ShowTaskMessage(RibbonIcebergStrategyGridAnalysis.LookupTextNine(), RibbonIcebergStrategyGridAnalysis.LookupTextFifteen(), true, (IWin32Window)null);
@@ -134,7 +134,7 @@ namespace App.Ribbon
 					}
 					if (riskFreeRateInput.Step < double.Epsilon)
 					{
-						RiskFreeRateGroup.FocusStep();
+						RiskFreeRateGroup.FocusStepInput();
 						if (!silent)
 						{
 							beeDialogs.ShowTaskMessage(RibbonIcebergStrategyGridAnalysis.LookupTextNine(), RibbonIcebergStrategyGridAnalysis.LookupTextSix(), true, (IWin32Window)null);
@@ -163,7 +163,7 @@ namespace App.Ribbon
 					}
 					if (foreignRiskFreeRateInput.Step < double.Epsilon)
 					{
-						ForeignRiskFreeRateGroup.FocusStep();
+						ForeignRiskFreeRateGroup.FocusStepInput();
 						if (!silent)
 						{
 							beeDialogs.ShowTaskMessage(RibbonIcebergStrategyGridAnalysis.LookupTextNine(), RibbonIcebergStrategyGridAnalysis.LookupTextEight(), true, (IWin32Window)null);

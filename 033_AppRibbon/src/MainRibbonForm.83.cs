@@ -38,7 +38,7 @@ namespace App.Ribbon
 
                     switch (RibbonOverSpreadWatchlist.GetPeriodicity(pair, 'Ɍ', 'ɒ'))
                     {
-                        case DataFeed.Periodicity.Minute:
+                        case DataFeed.Periodicity.Minutely:
                             // Minute intervals of 1, 5, 15 and 30 each map to their own button.
                             // Any other minute interval checks the same button as 1.
                             switch (RibbonBroker.GetInterval(pair, 'ΰ', 1011))

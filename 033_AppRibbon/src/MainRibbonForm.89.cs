@@ -22,7 +22,7 @@ namespace App.Ribbon {
             internal void OnHelpClick(object sender, EventArgs e) {
                 // Every language other than Italian opens the first target directly; Italian goes
                 // through StartProcess instead.
-                if (RibbonIcebergStrategyGridAnalysis.GetCurrentLanguage(183, '«') != LanguageSettings.Language.Italian) {
+                if (RibbonIcebergStrategyGridAnalysis.GetCurrentLanguage(183, '«') != LanguageSettings.Language.Italiano) {
                     Process.Start(DataFeedGridForm.DecryptString(13, 470645556, 4, '¿'));
                     return;
                 }
@@ -31,7 +31,7 @@ namespace App.Ribbon {
             internal void OnSupportClick(object sender, EventArgs e) {
                 // Same language split as help: non-Italian languages open one target, Italian
                 // another.
-                if (RibbonIcebergStrategyGridAnalysis.GetCurrentLanguage(278, 'Ċ') != LanguageSettings.Language.Italian) {
+                if (RibbonIcebergStrategyGridAnalysis.GetCurrentLanguage(278, 'Ċ') != LanguageSettings.Language.Italiano) {
                     Process.Start(DataFeedGridForm.DecryptString(20, 470646164, 0, 'J'));
                     return;
                 }
@@ -46,7 +46,7 @@ namespace App.Ribbon {
             internal void OnOpenFolderClick(object sender, EventArgs e) {
                 // The language picks which of two commands is started before the folder is opened;
                 // the folder itself is the same for every language.
-                if (RibbonIcebergStrategyGridAnalysis.GetCurrentLanguage(923, '·') != LanguageSettings.Language.Italian)
+                if (RibbonIcebergStrategyGridAnalysis.GetCurrentLanguage(923, '·') != LanguageSettings.Language.Italiano)
                     frmStrategySettings.StartProcess<string>(RibbonNew.DecodeString(4, null, 6, 1391153088), 811, '\u032A');
                 else
                     frmStrategySettings.StartProcess<string>(RibbonOverSpreadWatchlist.DecodeString(96012345, 6, null), 684, 'ʭ');

@@ -62,11 +62,11 @@ namespace App.Ribbon
             switch (this.ButtonGroup.FirstComboItem.SelectedIndex)
             {
                 case 0:
-                    xInput.Type = InputParameterType.Underlying;
+                    xInput.Type = InputParameterType.UnderlyingPrice;
                     break;
 
                 case 1:
-                    xInput.Type = InputParameterType.TTM;
+                    xInput.Type = InputParameterType.AnalisysDate;
                     break;
 
                 case 2:
@@ -74,7 +74,7 @@ namespace App.Ribbon
                     break;
 
                 case 3:
-                    xInput.Type = InputParameterType.Interest;
+                    xInput.Type = InputParameterType.RiskFreeRate;
                     break;
             }
 
@@ -109,11 +109,11 @@ namespace App.Ribbon
             switch (this.ButtonGroup.SecondComboItem.SelectedIndex)
             {
                 case 0:
-                    zInput.Type = InputParameterType.Underlying;
+                    zInput.Type = InputParameterType.UnderlyingPrice;
                     break;
 
                 case 1:
-                    zInput.Type = InputParameterType.TTM;
+                    zInput.Type = InputParameterType.AnalisysDate;
                     break;
 
                 case 2:
@@ -121,7 +121,7 @@ namespace App.Ribbon
                     break;
 
                 case 3:
-                    zInput.Type = InputParameterType.Interest;
+                    zInput.Type = InputParameterType.RiskFreeRate;
                     break;
             }
 
@@ -170,7 +170,7 @@ namespace App.Ribbon
                     break;
 
                 case 5:
-                    op.Chart3D_OutputMeasure = AnalysisMeasureType.Deltas;
+                    op.Chart3D_OutputMeasure = AnalysisMeasureType.Delta;
                     break;
 
                 case 6:
@@ -178,7 +178,7 @@ namespace App.Ribbon
                     break;
 
                 case 7:
-                    op.Chart3D_OutputMeasure = AnalysisMeasureType.Gammas;
+                    op.Chart3D_OutputMeasure = AnalysisMeasureType.Gamma;
                     break;
 
                 case 8:
@@ -186,7 +186,7 @@ namespace App.Ribbon
                     break;
 
                 case 9:
-                    op.Chart3D_OutputMeasure = AnalysisMeasureType.Thetas;
+                    op.Chart3D_OutputMeasure = AnalysisMeasureType.Theta;
                     break;
 
                 case 10:
@@ -194,7 +194,7 @@ namespace App.Ribbon
                     break;
 
                 case 11:
-                    op.Chart3D_OutputMeasure = AnalysisMeasureType.Rhos;
+                    op.Chart3D_OutputMeasure = AnalysisMeasureType.Rho;
                     break;
 
                 case 12:
@@ -202,7 +202,7 @@ namespace App.Ribbon
                     break;
 
                 case 13:
-                    op.Chart3D_OutputMeasure = AnalysisMeasureType.Vegas;
+                    op.Chart3D_OutputMeasure = AnalysisMeasureType.Vega;
                     break;
 
                 case 14:

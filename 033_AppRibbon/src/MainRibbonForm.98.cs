@@ -115,7 +115,7 @@ namespace App.Ribbon
                 switch (FormGlobalLayout.GetSelectedIndex(Owner.AlertView.StyleCombo, 591, 613))
                 {
                     case 0:
-                        if (Selection == DataSelectionItem.UnderlyingPrice)
+                        if (Selection == DataSelectionItem.Underlying)
                         {
                             OptionEvaluatorInput priceInput = new OptionEvaluatorInput();
                             IcebergStrategyPanel.SetInputParameter(priceInput, InputParameterType.UnderlyingPrice, 680, 726);
@@ -142,20 +142,20 @@ namespace App.Ribbon
                         }
                         break;
                     case 3:
-                        if (Selection == DataSelectionItem.InterestRate)
+                        if (Selection == DataSelectionItem.RiskFreeRate)
                         {
                             // Rate range is half to one and a half times the risk-free rate
                             // rounded to two decimals; a zero rate gives a zero-width range.
                             updater.Input = new OptionEvaluatorInput
                             {
-                                InputParameter = InputParameterType.InterestRate,
+                                InputParameter = InputParameterType.RiskFreeRate,
                                 Minimum = Math.Round(Evaluator.RiskFreeRate * 0.5, 2),
                                 Maximum = Math.Round(Evaluator.RiskFreeRate * 1.5, 2)
                             };
                         }
                         break;
                     default:
-                        buildTimeInput = Selection == DataSelectionItem.ExpirationDate;
+                        buildTimeInput = Selection == DataSelectionItem.ExpiryDate;
                         break;
                 }
                 // Checked after the switch so the days-to-expiration and expiration-date

@@ -92,16 +92,16 @@ namespace App.Ribbon
             oTimeFrameRow.SubItems.Add(oTimeFrameHolder.PeriodicityBox);
 
             oTimeFrameHolder.PeriodicityBox.Items.Clear();
-            oTimeFrameHolder.PeriodicityBox.Items.Add(new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minute, 1));
-            oTimeFrameHolder.PeriodicityBox.Items.Add(new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minute, 5));
-            oTimeFrameHolder.PeriodicityBox.Items.Add(new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minute, 10));
-            oTimeFrameHolder.PeriodicityBox.Items.Add(new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minute, 15));
-            oTimeFrameHolder.PeriodicityBox.Items.Add(new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minute, 30));
-            oTimeFrameHolder.PeriodicityBox.Items.Add(new DataFeed.PeriodicityPair(DataFeed.Periodicity.Hour, 1));
-            oTimeFrameHolder.PeriodicityBox.Items.Add(new DataFeed.PeriodicityPair(DataFeed.Periodicity.Hour, 2));
-            oTimeFrameHolder.PeriodicityBox.Items.Add(new DataFeed.PeriodicityPair(DataFeed.Periodicity.Hour, 4));
-            oTimeFrameHolder.PeriodicityBox.Items.Add(new DataFeed.PeriodicityPair(DataFeed.Periodicity.Day, 1));
-            oTimeFrameHolder.PeriodicityBox.Items.Add(new DataFeed.PeriodicityPair(DataFeed.Periodicity.Week, 1));
+            oTimeFrameHolder.PeriodicityBox.Items.Add(new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minutely, 1));
+            oTimeFrameHolder.PeriodicityBox.Items.Add(new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minutely, 5));
+            oTimeFrameHolder.PeriodicityBox.Items.Add(new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minutely, 10));
+            oTimeFrameHolder.PeriodicityBox.Items.Add(new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minutely, 15));
+            oTimeFrameHolder.PeriodicityBox.Items.Add(new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minutely, 30));
+            oTimeFrameHolder.PeriodicityBox.Items.Add(new DataFeed.PeriodicityPair(DataFeed.Periodicity.Hourly, 1));
+            oTimeFrameHolder.PeriodicityBox.Items.Add(new DataFeed.PeriodicityPair(DataFeed.Periodicity.Hourly, 2));
+            oTimeFrameHolder.PeriodicityBox.Items.Add(new DataFeed.PeriodicityPair(DataFeed.Periodicity.Hourly, 4));
+            oTimeFrameHolder.PeriodicityBox.Items.Add(new DataFeed.PeriodicityPair(DataFeed.Periodicity.Daily, 1));
+            oTimeFrameHolder.PeriodicityBox.Items.Add(new DataFeed.PeriodicityPair(DataFeed.Periodicity.Weekly, 1));
 
             SelectionState.PeriodicityCombo = oTimeFrameHolder.PeriodicityBox;
             oTimeFrameHolder.PeriodicityBox.SelectedIndexChanged += new EventHandler(oTimeFrameHolder.OnTimeFrameChanged);
@@ -214,16 +214,16 @@ namespace App.Ribbon
             oThresholdTimeFrameRow.SubItems.Add(oThresholdHolder.TimeFrameBox);
 
             oThresholdHolder.TimeFrameBox.Items.Clear();
-            oThresholdHolder.TimeFrameBox.Items.Add(new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minute, 1));
-            oThresholdHolder.TimeFrameBox.Items.Add(new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minute, 5));
-            oThresholdHolder.TimeFrameBox.Items.Add(new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minute, 10));
-            oThresholdHolder.TimeFrameBox.Items.Add(new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minute, 15));
-            oThresholdHolder.TimeFrameBox.Items.Add(new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minute, 30));
-            oThresholdHolder.TimeFrameBox.Items.Add(new DataFeed.PeriodicityPair(DataFeed.Periodicity.Hour, 1));
-            oThresholdHolder.TimeFrameBox.Items.Add(new DataFeed.PeriodicityPair(DataFeed.Periodicity.Hour, 2));
-            oThresholdHolder.TimeFrameBox.Items.Add(new DataFeed.PeriodicityPair(DataFeed.Periodicity.Hour, 4));
-            oThresholdHolder.TimeFrameBox.Items.Add(new DataFeed.PeriodicityPair(DataFeed.Periodicity.Day, 1));
-            oThresholdHolder.TimeFrameBox.Items.Add(new DataFeed.PeriodicityPair(DataFeed.Periodicity.Week, 1));
+            oThresholdHolder.TimeFrameBox.Items.Add(new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minutely, 1));
+            oThresholdHolder.TimeFrameBox.Items.Add(new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minutely, 5));
+            oThresholdHolder.TimeFrameBox.Items.Add(new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minutely, 10));
+            oThresholdHolder.TimeFrameBox.Items.Add(new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minutely, 15));
+            oThresholdHolder.TimeFrameBox.Items.Add(new DataFeed.PeriodicityPair(DataFeed.Periodicity.Minutely, 30));
+            oThresholdHolder.TimeFrameBox.Items.Add(new DataFeed.PeriodicityPair(DataFeed.Periodicity.Hourly, 1));
+            oThresholdHolder.TimeFrameBox.Items.Add(new DataFeed.PeriodicityPair(DataFeed.Periodicity.Hourly, 2));
+            oThresholdHolder.TimeFrameBox.Items.Add(new DataFeed.PeriodicityPair(DataFeed.Periodicity.Hourly, 4));
+            oThresholdHolder.TimeFrameBox.Items.Add(new DataFeed.PeriodicityPair(DataFeed.Periodicity.Daily, 1));
+            oThresholdHolder.TimeFrameBox.Items.Add(new DataFeed.PeriodicityPair(DataFeed.Periodicity.Weekly, 1));
 
             // LABELITEM ***= =*** ***= =*** ***= =*** ***= =*** ***= =*** ***= =*** ***= =*** ***= =*** ***= =*** ***= =*** 
             LabelItem oLabelBarsCount = new LabelItem();

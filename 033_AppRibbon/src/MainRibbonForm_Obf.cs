@@ -45,13 +45,13 @@ namespace App.Ribbon
 					// The underlying range is ±10 in percent. With the default 10 steps, Step =
 					// (10 - -10) / 10 = 2.
 					case 0:
-						parameterType = InputParameterType.Underlying;
+						parameterType = InputParameterType.UnderlyingPrice;
 						minimum = -10d;
 						maximum = 10d;
 						break;
 					case 1:
 						{
-							parameterType = InputParameterType.Date;
+							parameterType = InputParameterType.AnalisysDate;
 							DateTime today = RibbonNewsReader.GetCurrentTime(622, 588);
 							DateTime lastDate = DateTime.MinValue;
 							// The analysis end date is tried in this order: the payoff template's
@@ -114,7 +114,7 @@ namespace App.Ribbon
 						maximum = 10d;
 						break;
 					case 3:
-						parameterType = InputParameterType.InterestRate;
+						parameterType = InputParameterType.RiskFreeRate;
 						// The rate range is ±0.1, giving Step = 0.02 with 10 steps.
 						minimum = -0.1;
 						maximum = 0.1;

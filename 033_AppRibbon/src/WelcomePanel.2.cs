@@ -30,7 +30,7 @@ namespace App.Ribbon
                 // Italian users get their page through frmStrategySettings.StartProcess; every
                 // other language goes straight to Process.Start, so a new language falls into the
                 // second branch unless this comparison changes.
-                if (RibbonIcebergStrategyGridAnalysis.GetCurrentLanguage(659, '\u028F') == calneVo.LanguageSettings.Language.Italian)
+                if (RibbonIcebergStrategyGridAnalysis.GetCurrentLanguage(659, '\u028F') == calneVo.LanguageSettings.Language.Italiano)
                 {
                     frmStrategySettings.StartProcess(DataFeedGridForm.DecryptString(25, 470646109, 2, ')'), 166, '\u00A7');
                 }
@@ -104,7 +104,7 @@ namespace App.Ribbon
             MainWindowWorkspace.HideControl(this, 482, '\u01AA');
             try
             {
-                if (RibbonIcebergStrategyGridAnalysis.GetCurrentLanguage(134, '\u009A') == calneVo.LanguageSettings.Language.Italian)
+                if (RibbonIcebergStrategyGridAnalysis.GetCurrentLanguage(134, '\u009A') == calneVo.LanguageSettings.Language.Italiano)
                 {
                     frmStrategySettings.StartProcess(RibbonIcebergStrategyGeneral.DecodeResourceKey(2, 28, 1925661324, 5), 105, 'h');
                 }
@@ -126,7 +126,7 @@ namespace App.Ribbon
             MainWindowWorkspace.HideControl(this, 393, '\u01C1');
             try
             {
-                if (RibbonIcebergStrategyGridAnalysis.GetCurrentLanguage(420, '\u01B8') == calneVo.LanguageSettings.Language.Italian)
+                if (RibbonIcebergStrategyGridAnalysis.GetCurrentLanguage(420, '\u01B8') == calneVo.LanguageSettings.Language.Italiano)
                 {
                     frmStrategySettings.StartProcess(RibbonNew.DecodeString(10, null, 4, 1391151545), 393, '\u0188');
                 }
@@ -272,7 +272,7 @@ namespace App.Ribbon
             {
                 // The language is read on every click rather than cached, so a language change
                 // takes effect on the next click without rebuilding this panel.
-                if (RibbonIcebergStrategyGridAnalysis.GetCurrentLanguage(244, '\u00E8') == calneVo.LanguageSettings.Language.Italian)
+                if (RibbonIcebergStrategyGridAnalysis.GetCurrentLanguage(244, '\u00E8') == calneVo.LanguageSettings.Language.Italiano)
                 {
                     frmStrategySettings.StartProcess(RibbonIcebergStrategyHedgingSettings.DecodeString(1214040354, '\u009D', typeof(MainRibbonForm.AlertPanel4), 0), 908, '\u038D');
                 }

@@ -248,7 +248,7 @@ namespace App.Ribbon
          {
             // Italian users get a page in their language started through the settings form; every
             // other language opens the default page with the shell.
-            if (RibbonIcebergStrategyGridAnalysis.GetCurrentLanguage(99, '\u007f') == LanguageSettings.Language.Italian)
+            if (RibbonIcebergStrategyGridAnalysis.GetCurrentLanguage(99, '\u007f') == LanguageSettings.Language.Italiano)
                frmStrategySettings.StartProcess(ThemeSelectorControl.ResolveText(' ', 25, 387665827, 1), 195, 'Â');
             else
                Process.Start(RibbonOverSpreadWatchlist.DecodeString(96012880, 8, null));
@@ -268,7 +268,7 @@ namespace App.Ribbon
          {
             // Same language split as the help link: Italian gets its own page, all other languages
             // the default one.
-            if (RibbonIcebergStrategyGridAnalysis.GetCurrentLanguage(280, 'Ą') == LanguageSettings.Language.Italian)
+            if (RibbonIcebergStrategyGridAnalysis.GetCurrentLanguage(280, 'Ą') == LanguageSettings.Language.Italiano)
                frmStrategySettings.StartProcess(frmUIPreview.DecodeString(2, 1, 4, 1081817946), 930, 'Σ');
             else
                Process.Start(ctlWelcome.DecodeString(604961725, null, '4', 2));
@@ -288,7 +288,7 @@ namespace App.Ribbon
          {
             // The page opened depends on the current language, checked on every click rather than
             // cached.
-            if (RibbonIcebergStrategyGridAnalysis.GetCurrentLanguage(452, 'ǘ') == LanguageSettings.Language.Italian)
+            if (RibbonIcebergStrategyGridAnalysis.GetCurrentLanguage(452, 'ǘ') == LanguageSettings.Language.Italiano)
                frmStrategySettings.StartProcess(frmCalcoliRapidi.ႣႰ(8, 1569610621, 9), 818, '̳');
             else
                Process.Start(RibbonIcebergStrategyGeneral.DecodeResourceKey(17, 14, 1925661428, 2));
@@ -308,7 +308,7 @@ namespace App.Ribbon
          {
             // The language is read at click time, so a language change takes effect without
             // rebuilding the panel.
-            if (RibbonIcebergStrategyGridAnalysis.GetCurrentLanguage(594, 'Ɏ') == LanguageSettings.Language.Italian)
+            if (RibbonIcebergStrategyGridAnalysis.GetCurrentLanguage(594, 'Ɏ') == LanguageSettings.Language.Italiano)
                frmStrategySettings.StartProcess(RibbonIcebergStrategyHedgingSettings.DecodeString(1214040430, '¹', typeof(RibbonIcebergSearchSpecificStrategyConversion), 7), 258, 'ă');
             else
                Process.Start(SplashForm.DecodeString(12L, '2', 8, 727892672));

@@ -18,7 +18,12 @@ namespace galdaLio.Portfolio
     public enum PortfolioGroupByPeriod
     {
         Day,
-        Month
+        Month,
+        // Named by 033's start closure (MainRibbonForm.66.cs/.79.cs/.88.cs: the portfolio's grouping buttons) and held by no
+        // version of this enum (R9).
+        Week,
+        ByWeek,
+        ByLastDate
     }
 
     public enum PortfolioSimulationMode

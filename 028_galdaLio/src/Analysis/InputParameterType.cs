@@ -9,6 +9,19 @@ namespace galdaLio.Analysis
         UnderlyingPrice = 0,
         AnalisysDate = 1,
         Volatility = 2,
-        RiskFreeRate = 3
+        RiskFreeRate = 3,
+        // Named by 033's start closure (MainRibbonForm.76.cs, .78.cs, .79.cs, .97.cs, .98.cs: strike/maturity axes, the price
+        // and expiry inputs, the volatility input styles IV/PCTA/PCT/Manual, the asset inputs) and held by no version of this enum (R9).
+        Strike = 4,
+        Maturity = 5,
+        Price = 6,
+        Expiry = 7,
+        IV = 8,
+        PCTA = 9,
+        PCT = 10,
+        Manual = 11,
+        Asset = 12,
+        AssetRange = 13,
+        DaysToExpiration = 14
     }
 }

@@ -961,18 +961,6 @@ namespace brameDor.Resources.Forms.Ribbon
         }
     }
 
-    internal sealed partial class RibbonIcebergIVCompare
-    {
-        internal static string GetStringFifth()
-        {
-            return string.Empty;
-        }
-
-        internal static string GetStringThird()
-        {
-            return string.Empty;
-        }
-    }
 }
 
 namespace brameDor.Resources.UserControls

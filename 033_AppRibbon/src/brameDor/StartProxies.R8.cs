@@ -56,19 +56,6 @@ namespace brameDor.Resources.Forms
     }
 }
 
-namespace brameDor.Resources.UserControls.Sidebar
-{
-    internal sealed partial class ctlSidebarExpert
-    {
-        // Whether the chart's sidebar shows (ctlChart.IsSidebarVisible).
-        [SecuritySafeCritical]
-        internal static bool ReadSidebarVisible<T0>(T0 chart, int key, char salt) where T0 : miraFen.ctlChart
-        {
-            return chart.IsSidebarVisible;
-        }
-    }
-}
-
 namespace brameDor.Resources.Forms.Ribbon
 {
     internal static partial class RibbonIcebergStrategySimpleGridAnalysis

@@ -175,7 +175,7 @@ namespace brameDor
     public partial class MainWindowWorkspace
     {
         [SecuritySafeCritical]
-        internal static void SetCornerType<T0>(T0 style, eCornerType cornerType, int key, char salt) where T0 : ElementStyle
+        internal static void SetCornerType<T0>(T0 style, eCornerType cornerType, int key, int salt) where T0 : ElementStyle
         {
             style.CornerType = cornerType;
         }
@@ -201,8 +201,9 @@ namespace brameDor.Resources.UserControls.Sidebar
 {
     internal static partial class chartBacktest
     {
+        // The welcome page's buttons (WelcomePanel.cs passes beeUI.WelcomeButton controls).
         [SecuritySafeCritical]
-        internal static void SetButtonImage(ButtonItem button, Image image, int key, char salt)
+        internal static void SetButtonImage(beeUI.WelcomeButton button, Image image, int key, char salt)
         {
             button.Image = image;
         }

@@ -23,7 +23,15 @@ namespace IxroLio.Tools
         UpperBarrier = 10,
         LowerBarrier = 11,
         PremiumConvention = 12,
-        DeltaConvention = 13
+        DeltaConvention = 13,
+        // Named by 033's start closure (MainRibbonForm.97.cs/.98.cs: the payoff chart's selected item) and held by no version
+        // of this enum (R9).
+        OptionPrice = 14,
+        BE = 15,
+        CEP = 16,
+        CEG = 17,
+        CEQ = 18,
+        DaysToExpiration = 19
     }
 
     /// <summary>

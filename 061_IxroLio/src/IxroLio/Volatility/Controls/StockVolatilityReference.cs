@@ -18,7 +18,20 @@ namespace IxroLio.Volatility.Controls
         ReferenceTwo,
         ReferenceThree,
         ReferenceFour,
-        ReferenceFive
+        ReferenceFive,
+        // Named by 033's start closure (MainRibbonForm.83.cs/.106.cs: the volatility-reference items) and held by no version of
+        // this enum (R9).
+        BS,
+        IV,
+        StockIV,
+        BSStock,
+        DefaultIV,
+        DefaultIV_30P,
+        HV,
+        AVC,
+        GVC,
+        PVC,
+        Custom
     }
 
 }

@@ -11,7 +11,7 @@ namespace brameDor.Resources.Forms.Ribbon {
     ///   A strongly-typed resource class, for looking up localized strings, etc.
     /// </summary>
     [GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class RibbonIcebergStrategyVegaInOut {
+    internal sealed partial class RibbonIcebergStrategyVegaInOut {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

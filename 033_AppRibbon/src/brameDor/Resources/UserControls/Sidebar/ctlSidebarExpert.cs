@@ -11,6 +11,7 @@ using IxroLio.Strategy.Controls;
 using IxroLio.Tools;
 using System;
 using System.Windows.Forms;
+using OptionEvaluatorInput = galdaLio.Analysis.OptionEvaluatorInput;
 
 namespace brameDor.Resources.UserControls.Sidebar
 {
