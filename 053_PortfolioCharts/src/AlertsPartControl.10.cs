@@ -9,6 +9,7 @@ using IxroLio.Portfolio.Import;
 using galdaLio.Portfolio;
 using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Resources.Forms;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {
@@ -21,7 +22,7 @@ namespace PortfolioCharts
             // Without a portfolio no file dialog is shown.
             if (portfolio == null)
                 return;
-            string path = MontecarloSettingsPanel.ShowOpenDialog<string, string, string>(SecurityBuilder.BuildLookupText(998337977, 4, 10), IxroLio.UI.Global.layoutFolder, ctlPortfolio.LookupText(1494300031, null, 'ò', 3), 867, 774);
+            string path = MontecarloSettingsPanel.ShowOpenDialog<string, string, string>(SecurityBuilder.BuildLookupText(998337977, 4, 10), IxroLio.UI.Global.layoutFolder, ctlPortfolio.DecodeString(1494300031, null, 'ò', 3), 867, 774);
             if (JsonSerializerAdapter.IsBlankOrShutdown<string>(path, 488, 'ǘ'))
                 return;
             Exception error;
@@ -52,7 +53,7 @@ namespace PortfolioCharts
         {
             if (portfolio == null)
                 return;
-            string path = PortfolioChartControl4.SaveDialogPath<string, string, string>(SecurityBuilder.BuildLookupText(998337973, 8, 14), IxroLio.UI.Global.layoutFolder, ctlPortfolio.LookupText(1494300020, null, 'l', 8), '\u0081', 251);
+            string path = PortfolioChartControl4.SaveDialogPath<string, string, string>(SecurityBuilder.BuildLookupText(998337973, 8, 14), IxroLio.UI.Global.layoutFolder, ctlPortfolio.DecodeString(1494300020, null, 'l', 8), '\u0081', 251);
             if (JsonSerializerAdapter.IsBlankOrShutdown<string>(path, 763, 'ˋ'))
                 return;
             if (!SaveToFile2(path))

@@ -9,6 +9,7 @@ using beeUI;
 using galdaLio;
 
 using IxroLio.Portfolio.Resources.Controls;
+using galdaLio.Strategies;
 using static IxroLio.Portfolio.Import.GallalorImport;
 #endregion
 #nullable disable

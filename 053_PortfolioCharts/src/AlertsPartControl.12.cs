@@ -9,6 +9,7 @@ using galdaLio;
 using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Resources;
 using IxroLio.Portfolio.Resources.Forms;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

@@ -141,8 +141,8 @@ namespace PortfolioCharts
                     // The alert text is the condition's own description, turned into a single
                     // trimmed line.
                     action.Text = condition.ToString()
-                        .Replace(Environment.NewLine, ctlPortfolio.Ⴐ(1494299972, null, '\u008D', 0))
-                        .Replace(AlignmentHelper.ႠႰ(typeof(PortfolioChartControl.SortKeys), 10L, 5, 785070114), ctlPortfolio.Ⴐ(1494299971, null, '<', 7))
+                        .Replace(Environment.NewLine, ctlPortfolio.DecodeString(1494299972, null, '\u008D', 0))
+                        .Replace(AlignmentHelper.ႠႰ(typeof(PortfolioChartControl.SortKeys), 10L, 5, 785070114), ctlPortfolio.DecodeString(1494299971, null, '<', 7))
                         .Trim();
                     action.SendEmail = true;
                     alert.Active = true;

@@ -25,6 +25,7 @@ using IxroLio.UI;
 using IxroLio.Tools;
 using IxroLio.Payoff;
 using IxroLio.Workflow.Executors;
+using galdaLio.Options;
 
 using PortfolioResources = IxroLio.Portfolio.Resources.Controls.ctlPortfolio;
 

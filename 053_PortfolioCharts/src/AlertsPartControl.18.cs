@@ -44,7 +44,7 @@ internal sealed partial class AlertsPartControl : IxroLio.UI.AbstractPartControl
             }
 
             bool added = false;
-            foreach (galdaLio.Option option in contextSource.strategyContext.Options)
+            foreach (galdaLio.Options.Option option in contextSource.strategyContext.Options)
             {
                 if (option is null)
                 {
@@ -89,7 +89,7 @@ internal sealed partial class AlertsPartControl : IxroLio.UI.AbstractPartControl
 
                     // Line breaks in the condition's text are replaced and the result is trimmed
                     // before it becomes the alert message that is also e-mailed.
-                    action.Text = condition.ToString().Replace(Environment.NewLine, ctlPortfolio.Ⴐ(1494299975, null, '{', 3)).Replace(AlignmentHelper.ႠႰ(typeof(CellEditHandler), 4L, 6, 785070113), ctlPortfolio.Ⴐ(1494299973, null, ':', 1)).Trim();
+                    action.Text = condition.ToString().Replace(Environment.NewLine, ctlPortfolio.DecodeString(1494299975, null, '{', 3)).Replace(AlignmentHelper.ႠႰ(typeof(CellEditHandler), 4L, 6, 785070113), ctlPortfolio.DecodeString(1494299973, null, ':', 1)).Trim();
                     action.SendEmail = true;
                     alert.Active = true;
 
@@ -132,7 +132,7 @@ internal sealed partial class AlertsPartControl : IxroLio.UI.AbstractPartControl
                     condition.Operand2.SetFromProperty(new WorkflowOperandProperty(galdaLio.Security.Properties.Last));
                     condition.Operand2.SourceSecurityID = option.ID;
 
-                    action.Text = condition.ToString().Replace(Environment.NewLine, ctlPortfolio.Ⴐ(1494299975, null, 'Ú', 3)).Replace(AlignmentHelper.ႠႰ(typeof(ႥႷႰ), 14L, 6, 785070113), ctlPortfolio.Ⴐ(1494299968, null, 'æ', 4)).Trim();
+                    action.Text = condition.ToString().Replace(Environment.NewLine, ctlPortfolio.DecodeString(1494299975, null, 'Ú', 3)).Replace(AlignmentHelper.ႠႰ(typeof(ႥႷႰ), 14L, 6, 785070113), ctlPortfolio.DecodeString(1494299968, null, 'æ', 4)).Trim();
                     action.SendEmail = true;
                     alert.Active = true;
 
@@ -179,7 +179,7 @@ internal sealed partial class AlertsPartControl : IxroLio.UI.AbstractPartControl
                 return;
             }
 
-            foreach (galdaLio.Option option in contextSource.strategyContext.Options)
+            foreach (galdaLio.Options.Option option in contextSource.strategyContext.Options)
             {
                 if (option is null)
                 {
@@ -197,7 +197,7 @@ internal sealed partial class AlertsPartControl : IxroLio.UI.AbstractPartControl
                     continue;
                 }
 
-                double level = frmHedgeSettings.ႨႭ<galdaLio.Option>(option, 'ȇ', 563);
+                double level = frmHedgeSettings.ႨႭ<galdaLio.Options.Option>(option, 'ȇ', 563);
 
                 if (ctlStrategiesQuickAlerts.Ⴅ(level, 184, 146))
                 {
@@ -246,7 +246,7 @@ internal sealed partial class AlertsPartControl : IxroLio.UI.AbstractPartControl
                 condition.Operand2.SetFromProperty(new WorkflowOperandProperty(galdaLio.Security.Properties.Strike));
                 condition.Operand2.SourceSecurityID = option.ID;
 
-                action.Text = condition.ToString().Replace(Environment.NewLine, ctlPortfolio.Ⴐ(1494299968, null, '¤', 4)).Replace(AlignmentHelper.ႠႰ(typeof(ChartDashboardControl), 14L, 2, 785070117), ctlPortfolio.Ⴐ(1494299972, null, 'ù', 0)).Trim();
+                action.Text = condition.ToString().Replace(Environment.NewLine, ctlPortfolio.DecodeString(1494299968, null, '¤', 4)).Replace(AlignmentHelper.ႠႰ(typeof(ChartDashboardControl), 14L, 2, 785070117), ctlPortfolio.DecodeString(1494299972, null, 'ù', 0)).Trim();
                 action.SendEmail = true;
                 alert.Active = true;
 

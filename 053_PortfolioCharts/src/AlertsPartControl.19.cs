@@ -4,6 +4,7 @@ using DataFeed;
 using IxroLio.Portfolio.Import;
 using IxroLio.Workflow;
 using IxroLio.Workflow.Executors;
+using galdaLio.Options;
 
 using PRO = galdaLio.Security.Properties;
 using OPE = IxroLio.Workflow.WorkflowOperator;

@@ -3,6 +3,7 @@ using galdaLio;
 using beeUI;
 using DevComponents.DotNetBar.SuperGrid;
 using IxroLio.UI;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

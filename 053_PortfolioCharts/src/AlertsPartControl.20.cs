@@ -3,6 +3,7 @@ using DataFeed;
 using IxroLio.Workflow;
 using IxroLio.Workflow.Executors;
 using System;
+using galdaLio.Options;
 
 namespace PortfolioCharts
 {

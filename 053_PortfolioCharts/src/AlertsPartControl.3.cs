@@ -9,6 +9,7 @@ using beeUI;
 
 using IxroLio.UI;
 using IxroLio.Portfolio.Resources.Controls;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

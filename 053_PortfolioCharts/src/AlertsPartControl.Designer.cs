@@ -138,7 +138,7 @@ namespace PortfolioCharts
             // 
             // firstSeparator
             // 
-            this.menuBundle.firstSeparator.Name = IxroLio.Portfolio.Resources.Controls.ctlPortfolio.DecodeText(1494299845, null, '>', 8);
+            this.menuBundle.firstSeparator.Name = IxroLio.Portfolio.Resources.Controls.ctlPortfolio.DecodeString(1494299845, null, '>', 8);
             resources.ApplyResources(this.menuBundle.firstSeparator, PortfolioChartControl2.DecodeString(1773932021, 0, '\u0007', null));
             // 
             // editSelectedMenuItem
@@ -167,7 +167,7 @@ namespace PortfolioCharts
             // SeparatorTwo
             // 
             this.SeparatorTwo.Name = ColorReader.DecodeString(512695273, 3L, 9, 0);
-            resources.ApplyResources(this.SeparatorTwo, IxroLio.Portfolio.Resources.Controls.ctlPortfolio.DecodeText(1494299969, null, '\u0086', 0));
+            resources.ApplyResources(this.SeparatorTwo, IxroLio.Portfolio.Resources.Controls.ctlPortfolio.DecodeString(1494299969, null, '\u0086', 0));
             // 
             // exportMenuItem
             // 
@@ -290,14 +290,14 @@ namespace PortfolioCharts
             // 
             // ExportMenuItem
             // 
-            this.ExportMenuItem.Name = IxroLio.Portfolio.Resources.Controls.ctlPortfolio.DecodeText(1494299812, null, '\u0003', 4);
+            this.ExportMenuItem.Name = IxroLio.Portfolio.Resources.Controls.ctlPortfolio.DecodeString(1494299812, null, '\u0003', 4);
             resources.ApplyResources(this.ExportMenuItem, ColorReader.DecodeString(512694320, 13L, 3, 1));
             this.ExportMenuItem.Click += new System.EventHandler(this.OnEditClick);
             // 
             // detailsMenuItem
             // 
             this.menuBundle.detailsMenuItem.Name = AlignmentHelper.DecodeText(typeof(PortfolioPartControl), 8L, 2, 785070266);
-            resources.ApplyResources(this.menuBundle.detailsMenuItem, IxroLio.Portfolio.Resources.Controls.ctlPortfolio.DecodeText(1494300019, null, '°', 5));
+            resources.ApplyResources(this.menuBundle.detailsMenuItem, IxroLio.Portfolio.Resources.Controls.ctlPortfolio.DecodeString(1494300019, null, '°', 5));
             this.menuBundle.detailsMenuItem.Click += new System.EventHandler(this.OnDetailsClick);
             // 
             // refreshSubMenuItem
@@ -323,7 +323,7 @@ namespace PortfolioCharts
             // 
             // DeleteMenuItem
             // 
-            this.DeleteMenuItem.Name = IxroLio.Portfolio.Resources.Controls.ctlPortfolio.DecodeText(1494299833, null, '\u009A', 0);
+            this.DeleteMenuItem.Name = IxroLio.Portfolio.Resources.Controls.ctlPortfolio.DecodeString(1494299833, null, '\u009A', 0);
             resources.ApplyResources(this.DeleteMenuItem, ColorReader.DecodeText(typeof(PortfolioAnalysisControl), 12, 4, 1164518471));
             this.DeleteMenuItem.Click += new System.EventHandler(this.OnCopyClicked);
             // 
@@ -341,7 +341,7 @@ namespace PortfolioCharts
             // exportSubMenuItem
             // 
             this.menuBundle.exportSubMenuItem.Name = PortfolioChartControl2.DecodeString(1773932514, 8, 'ä', null);
-            resources.ApplyResources(this.menuBundle.exportSubMenuItem, IxroLio.Portfolio.Resources.Controls.ctlPortfolio.DecodeText(1494300020, null, 'o', 7));
+            resources.ApplyResources(this.menuBundle.exportSubMenuItem, IxroLio.Portfolio.Resources.Controls.ctlPortfolio.DecodeString(1494300020, null, 'o', 7));
             this.menuBundle.exportSubMenuItem.Click += new System.EventHandler(this.OnExportClicked);
             // 
             // chartItem
@@ -357,7 +357,7 @@ namespace PortfolioCharts
             // 
             // clearMenuItem
             // 
-            this.clearMenuItem.Name = IxroLio.Portfolio.Resources.Controls.ctlPortfolio.DecodeText(1494299784, null, ']', 5);
+            this.clearMenuItem.Name = IxroLio.Portfolio.Resources.Controls.ctlPortfolio.DecodeString(1494299784, null, ']', 5);
             resources.ApplyResources(this.clearMenuItem, SecurityBuilder.BuildLookupText(998338142, 1, 3));
             this.clearMenuItem.Click += new System.EventHandler(this.OnMoveUpClicked);
             // 
@@ -374,7 +374,7 @@ namespace PortfolioCharts
             // 
             // moveDownMenuItem
             // 
-            this.menuBundle.moveDownMenuItem.Name = IxroLio.Portfolio.Resources.Controls.ctlPortfolio.DecodeText(1494300514, null, '\u008F', 0);
+            this.menuBundle.moveDownMenuItem.Name = IxroLio.Portfolio.Resources.Controls.ctlPortfolio.DecodeString(1494300514, null, '\u008F', 0);
             resources.ApplyResources(this.menuBundle.moveDownMenuItem, PortfolioChartControl2.DecodeString(1773931950, 4, 'ý', null));
             this.menuBundle.moveDownMenuItem.Click += new System.EventHandler(this.OnMoveDownClicked);
             // 
@@ -435,8 +435,8 @@ namespace PortfolioCharts
             // 
             this.menuBundle.orangePanel.BackColor = System.Drawing.Color.Orange;
             this.menuBundle.orangePanel.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            resources.ApplyResources(this.menuBundle.orangePanel, IxroLio.Portfolio.Resources.Controls.ctlPortfolio.DecodeText(1494299965, null, '>', 1));
-            this.menuBundle.orangePanel.Name = IxroLio.Portfolio.Resources.Controls.ctlPortfolio.DecodeText(1494299967, null, '_', 3);
+            resources.ApplyResources(this.menuBundle.orangePanel, IxroLio.Portfolio.Resources.Controls.ctlPortfolio.DecodeString(1494299965, null, '>', 1));
+            this.menuBundle.orangePanel.Name = IxroLio.Portfolio.Resources.Controls.ctlPortfolio.DecodeString(1494299967, null, '_', 3);
             // 
             // limePanel
             // 

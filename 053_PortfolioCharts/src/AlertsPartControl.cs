@@ -6,6 +6,7 @@ using DevComponents.DotNetBar.SuperGrid;
 using IxroLio.UI;
 using galdaLio;
 using galdaLio.Portfolio;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

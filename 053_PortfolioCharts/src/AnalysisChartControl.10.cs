@@ -63,7 +63,7 @@ namespace PortfolioCharts
                         strategyContext.BaseSecurity = underlying;
                     }
                     VarSettingsPanel.CalculateStrategy(strategyContext, CharConverter.GetCalculationDate('\u0344', 820), default(StrategyCalculationMode), 314, 333);
-                    payoff = strategyContext.GetParametricPayoff(this.Owner.primaryPayoffRange, this.Owner.secondaryPayoffRange, this.Owner.tertiaryPayoffRange, this.Owner.gridContext.AnalysisParameters, payoffRange, this.Owner.gridContext.Cancellation, null, true);
+                    payoff = strategyContext.GetParametricPayoff(this.Owner.primaryPayoffRange, this.Owner.secondaryPayoffRange, this.Owner.tertiaryPayoffRange, this.Owner.gridContext.AnalysisParameters, payoffRange, this.Owner.gridContext.CancellationSource, null, true);
                     bool flag3 = payoff is List<AnalysisPointData> && ((List<AnalysisPointData>)payoff).Count > 0;
                     if (flag3)
                     {
@@ -80,7 +80,7 @@ namespace PortfolioCharts
                 // Every position grid is later added into Results.Points index by index, so
                 // without a non-empty base grid there is nothing to sum into. Any exception in the
                 // base calculation is swallowed above and ends the run here, as does cancellation.
-                bool flag4 = this.Results.Points == null || this.Results.Points.Count < 1 || this.Owner.gridContext.Cancellation.IsCancellationRequested;
+                bool flag4 = this.Results.Points == null || this.Results.Points.Count < 1 || this.Owner.gridContext.CancellationSource.IsCancellationRequested;
                 if (flag4)
                 {
                     return;
@@ -96,14 +96,14 @@ namespace PortfolioCharts
                     StrategyContext strategyContext3 = null;
                     try
                     {
-                        strategyContext3 = GridAccessor.CreateAnalysisCopy(i.Value, this.Owner.gridContext.Cancellation, -1, ';', 838) as StrategyContext;
+                        strategyContext3 = GridAccessor.CreateAnalysisCopy(i.Value, this.Owner.gridContext.CancellationSource, -1, ';', 838) as StrategyContext;
                         if (strategyContext3 == null || HistogramSettingsControl.GetMainUnderlying(strategyContext3, 'Ȝ', 'Ȱ') == null)
                         {
                             continue;
                         }
                         // Checked after the copy is made; break leaves the remaining positions
                         // unprocessed, and the finally still disposes this copy.
-                        if (this.Owner.gridContext.Cancellation.IsCancellationRequested)
+                        if (this.Owner.gridContext.CancellationSource.IsCancellationRequested)
                         {
                             break;
                         }
@@ -164,7 +164,7 @@ namespace PortfolioCharts
                         this.Owner.evaluatorInputs.Add(i.Key, inputParameter2);
                         this.Owner.optionInputsByName.Add(i.Key, obj6);
                         this.Owner.gridContext.PayoffRanges.Add(i.Key, range);
-                        List<AnalysisPointData> contextPoints = strategyContext3.GetParametricPayoff(range, this.Owner.secondaryPayoffRange, this.Owner.tertiaryPayoffRange, this.Owner.gridContext.AnalysisParameters, payoffRange, this.Owner.gridContext.Cancellation, null, true) as List<AnalysisPointData>;
+                        List<AnalysisPointData> contextPoints = strategyContext3.GetParametricPayoff(range, this.Owner.secondaryPayoffRange, this.Owner.tertiaryPayoffRange, this.Owner.gridContext.AnalysisParameters, payoffRange, this.Owner.gridContext.CancellationSource, null, true) as List<AnalysisPointData>;
                         // Summing pairs points only by position, so a grid with a different point
                         // count is dropped. The inputs and range added just above stay recorded
                         // for this key.
@@ -213,7 +213,7 @@ namespace PortfolioCharts
                 }
                 // Summing changes the base points in place, so it runs only after every position
                 // has finished without error and without cancellation.
-                if (failed || this.Owner.gridContext.Cancellation.IsCancellationRequested)
+                if (failed || this.Owner.gridContext.CancellationSource.IsCancellationRequested)
                 {
                     return;
                 }
@@ -224,7 +224,7 @@ namespace PortfolioCharts
                     {
                         continue;
                     }
-                    if (this.Owner.gridContext.Cancellation.IsCancellationRequested)
+                    if (this.Owner.gridContext.CancellationSource.IsCancellationRequested)
                     {
                         break;
                     }

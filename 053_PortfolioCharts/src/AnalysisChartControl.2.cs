@@ -6,6 +6,7 @@ using System.Windows.Forms;
 
 using zalneBex;
 using galdaLio;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts {
     internal sealed partial class AnalysisChartControl : UserControl {

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using calneVo;
 using galdaLio;
 using DevComponents.DotNetBar.SuperGrid;
+using galdaLio.Strategies;
 using PinType = galdaLio.InputParameterType;
 
 namespace PortfolioCharts

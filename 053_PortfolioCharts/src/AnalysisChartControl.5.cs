@@ -10,6 +10,7 @@ using DataFeed;
 using Nevron.GraphicsCore;
 using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Resources.Controls;
+using galdaLio.Strategies;
 using FrmExportSettings = IxroLio.Tools.FrmExportSettings;
 
 namespace PortfolioCharts

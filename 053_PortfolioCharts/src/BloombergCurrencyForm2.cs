@@ -285,7 +285,7 @@ namespace PortfolioCharts
       request.AlwaysMultipartFormData = true;
       request.RequestFormat = DataFormat.Json;
       request.AddParameter(SecurityBuilder.BuildLookupText(998337027, 7, 7), JsonConvert.SerializeObject(header));
-      request.AddParameter(ctlPortfolio.GetText(1494300463, null, '\u00A0', 5), JsonConvert.SerializeObject(rates));
+      request.AddParameter(ctlPortfolio.DecodeString(1494300463, null, '\u00A0', 5), JsonConvert.SerializeObject(rates));
       IRestResponse response = this._restClient.Execute(request);
       if (response == null)
       {
@@ -451,9 +451,9 @@ namespace PortfolioCharts
       // ctlMainTabs
       // 
       this.tLayoutButtons.SetColumnSpan(this.ctlMainTabs, 3);
-      this.ctlMainTabs.ControlBox.CloseBox.Name = ctlPortfolio.GetText(1494300031, null, '®', 3);
-      this.ctlMainTabs.ControlBox.MenuBox.Name = ctlPortfolio.GetText(1494300029, null, 'Ü', 1);
-      this.ctlMainTabs.ControlBox.Name = ctlPortfolio.GetText(1494300027, null, 'Ï', 7);
+      this.ctlMainTabs.ControlBox.CloseBox.Name = ctlPortfolio.DecodeString(1494300031, null, '®', 3);
+      this.ctlMainTabs.ControlBox.MenuBox.Name = ctlPortfolio.DecodeString(1494300029, null, 'Ü', 1);
+      this.ctlMainTabs.ControlBox.Name = ctlPortfolio.DecodeString(1494300027, null, 'Ï', 7);
       this.ctlMainTabs.ControlBox.SubItems.AddRange(new BaseItem[2]
       {
         this.ctlMainTabs.ControlBox.MenuBox,
@@ -634,7 +634,7 @@ namespace PortfolioCharts
       this.Ratio.AutoSizeMode = (ColumnAutoSizeMode) 7;
       this.Ratio.EditorType = typeof (beeGridDoubleInputEditControl);
       this.Ratio.EnableHeaderMarkup = true;
-      this.Ratio.HeaderText = ctlPortfolio.GetText(1494300430, null, '\'', 1);
+      this.Ratio.HeaderText = ctlPortfolio.DecodeString(1494300430, null, '\'', 1);
       this.Ratio.Name = AttributeReader.ReadText('x', 5, typeof (AlertsPartControl.AlertGridPanel.ColumnKind), 1188598034);
       // 
       // Stab_Rates

@@ -6,6 +6,7 @@ using galdaLio.BloombergImport;
 using galdaLio.Strategies;
 using galdaLio.Underlyings;
 using galdaLio.Portfolio;
+using galdaLio.Options;
 
 namespace PortfolioCharts
 {

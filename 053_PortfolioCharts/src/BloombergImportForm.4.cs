@@ -113,7 +113,7 @@ namespace PortfolioCharts
 			[SecuritySafeCritical]
 			static ActionState()
 			{
-				CorrelationSettingsControl.RegisterResourceResolver();
+				ChartPartControl.AttachResourceResolver();
 			}
 		}
 
@@ -137,7 +137,7 @@ namespace PortfolioCharts
 			[SecuritySafeCritical]
 			static LoadContext()
 			{
-				CorrelationSettingsControl.RegisterResourceResolver();
+				ChartPartControl.AttachResourceResolver();
 			}
 		}
 

@@ -174,7 +174,7 @@ namespace PortfolioCharts
             if (s.Series == OptionSeries.Call)
             {
 				exchange = s.Exchange;
-				if (ctlGreeksHistogram.ContainsText<string, string>(exchange, Simulation.ResolveString(23, 692730547, null, 8), 945, 973))
+				if (ctlGreeksHistogram.ContainsText<string, string>(exchange, Simulation.DecodeText(23, 692730547, null, 8), 945, 973))
 				{
 					o = new FXOptionEuropeanCallBarrierDownIn();
 					label = CorrelationPartControl.ResolveText(19, null, 0, 659709709);
@@ -218,7 +218,7 @@ namespace PortfolioCharts
             else if (s.Series == OptionSeries.Put)
             {
 				exchange = s.Exchange;
-				if (ctlGreeksHistogram.ContainsText<string, string>(exchange, Simulation.ResolveString(3, 692730553, null, 2), 977, 941))
+				if (ctlGreeksHistogram.ContainsText<string, string>(exchange, Simulation.DecodeText(3, 692730553, null, 2), 977, 941))
 				{
 					o = new FXOptionEuropeanPutBarrierDownIn();
 					label = CorrelationPartControl.ResolveText(19, null, 5, 659709704);

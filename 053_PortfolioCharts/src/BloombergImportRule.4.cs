@@ -44,7 +44,7 @@ namespace PortfolioCharts
             if (series == DataFeed.OptionSeries.Call)
             {
                 string barrier = leg.Exchange;
-                if (barrier == IxroLio.Portfolio.Resources.Controls.Simulation.ResolveString(0, 692730557, null, 6))
+                if (barrier == IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(0, 692730557, null, 6))
                 {
                     option = new galdaLio.Options.FX.FXOptionCallWindowBarrierDownIn();
                     label = PortfolioWorkspaceControl.LookupString(2016742360, 8, null, '?');
@@ -68,7 +68,7 @@ namespace PortfolioCharts
             else if (series == DataFeed.OptionSeries.Put)
             {
                 string barrier = leg.Exchange;
-                if (barrier == IxroLio.Portfolio.Resources.Controls.Simulation.ResolveString(29, 692730556, null, 7))
+                if (barrier == IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(29, 692730556, null, 7))
                 {
                     option = new galdaLio.Options.FX.FXOptionPutWindowBarrierDownIn();
                     label = PortfolioWorkspaceControl.LookupString(2016742352, 0, null, '~');

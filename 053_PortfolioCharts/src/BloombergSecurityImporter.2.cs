@@ -118,7 +118,7 @@ namespace PortfolioCharts
 				// never carries an invalid value.
 				if (!AxisAccess.ႰႰ(pointValue, 565, 529))
 				{
-					ColorSettingsControl.LogDebugMessage<string, zalneBex.Logger, object>(BloombergImportForm.GetDebugLogger(183, 146), IxroLio.Portfolio.Properties.Resources.Ⴅ(1, 1854806685, 0L), row.Label, 203, 194);
+					ColorSettingsControl.LogDebugMessage<string, zalneBex.Logger, object>(BloombergImportForm.GetDebugLogger(183, 146), IxroLio.Portfolio.Properties.Resources.DecodeString(1, 1854806685, 0L), row.Label, 203, 194);
 					pointValue = 1d;
 				}
 				// Expired contracts are logged and refused. Nothing is added to the strategy.
@@ -147,7 +147,7 @@ namespace PortfolioCharts
 				VarSettingsControl.ႤႳ<UnderlyingFuture, Underlying>(future, SimulationSettingsPanel.GetMainUnderlying<StrategyContext>(strategy, 'ɛ', 541), 'j', 'R');
 				security = future;
 			}
-			else if (PortfolioTabsControl.AreStringsEqual<string, string>(kind as string, IxroLio.Portfolio.Properties.Resources.Ⴅ(8, 1854806684, 8L), 832, 813))
+			else if (PortfolioTabsControl.AreStringsEqual<string, string>(kind as string, IxroLio.Portfolio.Properties.Resources.DecodeString(8, 1854806684, 8L), 832, 813))
 			{
 				DataFeed.SymbolSelection indexSymbol = new DataFeed.SymbolSelection();
 				PortfolioSettingsPanel4.SetSymbolName<string, DataFeed.SymbolSelection>(indexSymbol, ticker, 502, 404);

@@ -12,6 +12,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using galdaLio.Strategies;
 using galdaLio.Underlyings;
+using galdaLio.Options;
 using BloombergImport = galdaLio.BloombergImport;
 
 

@@ -4,6 +4,7 @@ using System;
 using System.Globalization;
 using galdaLio.Strategies;
 using galdaLio.Underlyings;
+using galdaLio.Options;
 
 namespace PortfolioCharts
 {

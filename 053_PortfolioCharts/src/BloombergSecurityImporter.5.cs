@@ -18,7 +18,7 @@ namespace PortfolioCharts
 			{
 				return null;
 			}
-			if (StrategyHelpers.IsDisposed<galdaLio.StrategyContext>(context, '\u03b1', 897))
+			if (StrategyHelpers.IsDisposed<galdaLio.Strategies.StrategyContext>(context, '\u03b1', 897))
 			{
 				return null;
 			}
@@ -99,7 +99,7 @@ namespace PortfolioCharts
 			{
 				format = BloombergImportForm.JoinValues<string, string, string>(format, ctlGreeksHistogram.DecodeText(20, 1, 456479464), new string('#', StrategyChartPart.GetPriceDecimalDigits<galdaLio.Security>(underlying, 1, 90) + 1), '\u0252', '\u0267') as string;
 			}
-			galdaLio.Option option = null;
+			galdaLio.Options.Option option = null;
 			string name = string.Empty;
 			if (entry.Series == DataFeed.OptionSeries.Call)
 			{

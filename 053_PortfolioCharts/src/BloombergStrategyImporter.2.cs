@@ -11,6 +11,8 @@ using DataFeed;
 using IxroLio.Portfolio.Forms;
 using galdaLio.Strategies;
 using galdaLio.Underlyings;
+using galdaLio.Options;
+using galdaLio.Trades;
 
 namespace PortfolioCharts
 {

@@ -117,7 +117,7 @@ namespace PortfolioCharts
                     433, 502);
             }
 
-            galdaLio.Option option;
+            galdaLio.Options.Option option;
             string name;
             // Only Call is tested explicitly; every other non-None series falls through to the put
             // branch.
@@ -205,7 +205,7 @@ namespace PortfolioCharts
                     282, 337),
                 824, 'ͽ');
 
-            galdaLio.Option option = null;
+            galdaLio.Options.Option option = null;
             string barrierText = string.Empty;
             string barrierType = settings.Subtitle;
 

@@ -8,6 +8,7 @@ using System;
 using System.Globalization;
 using galdaLio.Underlyings;
 using IxroLio.Portfolio.Resources.Forms;
+using galdaLio.Options;
 
 namespace PortfolioCharts
 {
@@ -25,7 +26,7 @@ namespace PortfolioCharts
 			{
 				// Ampersands become spaces and one substring is swapped before normalising, so the
 				// comparisons below see a cleaned subtitle.
-				settings.Subtitle = frmHedgeSettings.CleanText(frmHedgeSettings.NormalizeText(settings.Subtitle.Replace('&', ' ').Replace(ctlCommitmentPieChart.GetText(1864659047, 4, null), ChartTextHelper.GetText(0, 141280584, 5)), 988, 919), 600, 'ȝ');
+				settings.Subtitle = frmHedgeSettings.CleanText(frmHedgeSettings.NormalizeText(settings.Subtitle.Replace('&', ' ').Replace(ctlCommitmentPieChart.DecodeString(1864659047, 4, null), ChartTextHelper.GetText(0, 141280584, 5)), 988, 919), 600, 'ȝ');
 				string subtitle = settings.Subtitle;
 				// Only these subtitle values switch the series; any other text leaves
 				// settings.Series as it was, which may still be None and end the build below.
@@ -33,7 +34,7 @@ namespace PortfolioCharts
 				{
 					settings.Series = OptionSeries.Put;
 				}
-				else if (subtitle == PortfolioTabView2.LookupString(1879562446, typeof(PortfolioLine), 4, '\u0096') || subtitle == ctlCommitmentPieChart.GetText(1864659071, 6, null))
+				else if (subtitle == PortfolioTabView2.LookupString(1879562446, typeof(PortfolioLine), 4, '\u0096') || subtitle == ctlCommitmentPieChart.DecodeString(1864659071, 6, null))
 				{
 					settings.Series = OptionSeries.Call;
 				}
@@ -58,7 +59,7 @@ namespace PortfolioCharts
 			{
 				// Extends the number format by one more '#' than the underlying's price decimals,
 				// so a strike quoted with 4 decimals prints with up to 5 in the symbol name.
-				text = string.Concat(text, ctlCommitmentPieChart.GetText(1864659044, 2, null), new string('#', PortfolioGridControl.GetPriceDecimals(underlying, 111, 123) + 1));
+				text = string.Concat(text, ctlCommitmentPieChart.DecodeString(1864659044, 2, null), new string('#', PortfolioGridControl.GetPriceDecimals(underlying, 111, 123) + 1));
 			}
 			string text2 = string.Format(PortfolioTabView2.LookupString(1879562475, typeof(ctlViewHistoryMesh), 3, 'n'), settings.Series == OptionSeries.Call ? PortfolioChartControl2.DecodeText(4, 975720101, null) : ctlGreeksHistogram.GetTypedText(1085296195, null, 8, typeof(PortfolioAnalysisControl2.StrategyMarginAccumulator)), settings.UpperBound.ToString(text, PayoffSettingsPanel.GetCulture('ϖ', 928)), settings.EndDate.ToString(IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 7, 375084177, null)));
 			SymbolSelection symbolSelection = new SymbolSelection();
@@ -137,9 +138,9 @@ namespace PortfolioCharts
 			}
 			// Subtitle and Footer are dereferenced without a null check, so both must be present
 			// once validation passes.
-			settings.Subtitle = frmHedgeSettings.CleanText(frmHedgeSettings.NormalizeText(settings.Subtitle.Replace('&', ' ').Replace(ctlCommitmentPieChart.GetText(1864659042, 1, null), ChartTextHelper.GetText(17, 141280591, 2)), 160, 235), 418, 'ǧ');
-			settings.Footer = frmHedgeSettings.CleanText(frmHedgeSettings.NormalizeText(settings.Footer.Replace('&', ' ').Replace(ctlCommitmentPieChart.GetText(1864659045, 6, null), ChartTextHelper.GetText(15, 141280581, 8)), 20, 95), 273, 'Ŕ');
-			string a = ctlCommitmentPieChart.GetText(1864659059, 1, null);
+			settings.Subtitle = frmHedgeSettings.CleanText(frmHedgeSettings.NormalizeText(settings.Subtitle.Replace('&', ' ').Replace(ctlCommitmentPieChart.DecodeString(1864659042, 1, null), ChartTextHelper.GetText(17, 141280591, 2)), 160, 235), 418, 'ǧ');
+			settings.Footer = frmHedgeSettings.CleanText(frmHedgeSettings.NormalizeText(settings.Footer.Replace('&', ' ').Replace(ctlCommitmentPieChart.DecodeString(1864659045, 6, null), ChartTextHelper.GetText(15, 141280581, 8)), 20, 95), 273, 'Ŕ');
+			string a = ctlCommitmentPieChart.DecodeString(1864659059, 1, null);
 			// The two bounds may arrive in either order; taking max and min keeps LowerBarrier at
 			// or below UpperBarrier, e.g. 1.30 and 1.20 give lower 1.20 and upper 1.30.
 			double d = Math.Max(settings.UpperBound, settings.StepSize);
@@ -150,21 +151,21 @@ namespace PortfolioCharts
 			bool flag3 = subtitle != ctlGreeksHistogram.GetText(2, 205946216, 11) && subtitle == PortfolioTabView2.LookupString(1879562441, typeof(ExposureSettingsControl), 3, '\u008F');
 			if (flag3)
 			{
-				LoggerHelper.Write(IxroLio.Portfolio.Resources.Controls.Simulation.GetLogger('Ù', 163), ctlCommitmentPieChart.GetText(1864659017, 6, null), settings.Caption, 'Ń', 371);
+				LoggerHelper.Write(IxroLio.Portfolio.Resources.Controls.Simulation.GetLogger('Ù', 163), ctlCommitmentPieChart.DecodeString(1864659017, 6, null), settings.Caption, 'Ń', 371);
 				return null;
 			}
 			// A row whose footer matches this value is logged and skipped.
 			bool flag4 = settings.Footer == ctlGreeksHistogram.GetText(0, 205946218, 9);
 			if (flag4)
 			{
-				LoggerHelper.Write(IxroLio.Portfolio.Resources.Controls.Simulation.GetLogger('ί', 981), ctlCommitmentPieChart.GetText(1864659020, 3, null), settings.Caption, 'Ȱ', 512);
+				LoggerHelper.Write(IxroLio.Portfolio.Resources.Controls.Simulation.GetLogger('ί', 981), ctlCommitmentPieChart.DecodeString(1864659020, 3, null), settings.Caption, 'Ȱ', 512);
 				return null;
 			}
 			string a2 = frmHedgeSettings.GetText(634196056, 4, 1, 6);
 			bool flag5 = PortfolioGridControl.GetPriceDecimals(underlying, 714, 734) > 0;
 			if (flag5)
 			{
-				a2 = string.Concat(a2, ctlCommitmentPieChart.GetText(1864659043, 5, null), new string('#', PortfolioGridControl.GetPriceDecimals(underlying, 370, 358) + 1));
+				a2 = string.Concat(a2, ctlCommitmentPieChart.DecodeString(1864659043, 5, null), new string('#', PortfolioGridControl.GetPriceDecimals(underlying, 370, 358) + 1));
 			}
 			SymbolSelection symbolSelection = new SymbolSelection();
 			string text2 = string.Format(PortfolioChartControl2.DecodeText(1, 975720287, null), new object[]

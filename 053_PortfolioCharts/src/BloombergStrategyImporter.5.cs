@@ -13,6 +13,7 @@ using IxroLio.Tools;
 using galdaLio.Strategies;
 using galdaLio.Underlyings;
 using IxroLio.Portfolio.Resources.Forms;
+using galdaLio.Options;
 
 
 namespace PortfolioCharts
@@ -107,7 +108,7 @@ namespace PortfolioCharts
       // The '#' count is the underlying's price decimals plus one. For example, 2 decimals gives
       // "###", so the strike in the name shows one extra optional digit.
       if (PortfolioGridControl.GetPriceDecimals<Security>(underlying, 755, 743) > 0)
-        priceFormat = HedgeColorSettingsControl.ConcatText<string, string, string>(priceFormat, ctlCommitmentPieChart.GetString(1864659044, 2, null), new string('#', PortfolioGridControl.GetPriceDecimals<Security>(underlying, 467, 455) + 1), 303, 352);
+        priceFormat = HedgeColorSettingsControl.ConcatText<string, string, string>(priceFormat, ctlCommitmentPieChart.DecodeString(1864659044, 2, null), new string('#', PortfolioGridControl.GetPriceDecimals<Security>(underlying, 467, 455) + 1), 303, 352);
 
       Option option;
       string name;
@@ -115,7 +116,7 @@ namespace PortfolioCharts
       {
         // The name is built from the strike text and the expiry formatted with the import date
         // pattern. Symbol and option share it.
-        name = ctlCashFlowByExpiryHistogram.FormatText<string, object, object>(ctlCommitmentPieChart.GetString(1864659001, 0, null), settings.Padding.ToString(priceFormat, PayoffSettingsPanel.GetCulture('Ɗ', 508)), CashFlowValueResolver.FormatDate<string>(ref settings.EndDate, Import.DateFormatPattern(null, 7, 375084177, null), 767, 657), 'ʏ', '˱');
+        name = ctlCashFlowByExpiryHistogram.FormatText<string, object, object>(ctlCommitmentPieChart.DecodeString(1864659001, 0, null), settings.Padding.ToString(priceFormat, PayoffSettingsPanel.GetCulture('Ɗ', 508)), CashFlowValueResolver.FormatDate<string>(ref settings.EndDate, Import.DateFormatPattern(null, 7, 375084177, null), 767, 657), 'ʏ', '˱');
         option = new WarrantCall();
       }
       else

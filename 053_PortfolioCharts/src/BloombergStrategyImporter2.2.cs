@@ -71,7 +71,7 @@ internal sealed partial class BloombergStrategyImporter2 : SecurityImporterBase 
 						}
 					}
 				}
-			} else if (ImportHelpers.ႠႠ<string, string>(settings.Tooltip, ctlCommitmentPieChart.Ⴍ(1864659148, 8, null), 'Δ', 931)) {
+			} else if (ImportHelpers.ႠႠ<string, string>(settings.Tooltip, ctlCommitmentPieChart.DecodeString(1864659148, 8, null), 'Δ', 931)) {
 				useOpacity = ImportHelpers.Ⴗ(settings.Opacity, 606, 'ɫ');
 			}
 

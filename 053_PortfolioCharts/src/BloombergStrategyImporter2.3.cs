@@ -14,6 +14,8 @@ using IxroLio.Strategy;
 using SymbolManagerConnector;
 using galdaLio.Strategies;
 using galdaLio.Underlyings;
+using galdaLio.Options;
+using galdaLio.Trades;
 
 #endregion
 

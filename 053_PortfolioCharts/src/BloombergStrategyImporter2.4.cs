@@ -7,6 +7,7 @@ using IxroLio.Portfolio.Views;
 using galdaLio.Strategies;
 using galdaLio.Underlyings;
 using IxroLio.Portfolio.Resources.Forms;
+using galdaLio.Options;
 
 namespace PortfolioCharts
 {
@@ -34,7 +35,7 @@ namespace PortfolioCharts
             // than the underlying's price decimals. For example, 4 decimals give "#####", so a
             // strike such as 1.23456 keeps its fifth digit while trailing zeros are dropped.
             if (PortfolioGridControl.GetPriceDecimals<Security>(underlying, 43, 63) > 0)
-                format = HedgeColorSettingsControl.ConcatText<string, string, string>(format, ctlCommitmentPieChart.Ⴍ(1864659054, 8, null), new string('#', PortfolioGridControl.GetPriceDecimals<Security>(underlying, 8, 28) + 1), 473, 406) as string;
+                format = HedgeColorSettingsControl.ConcatText<string, string, string>(format, ctlCommitmentPieChart.DecodeString(1864659054, 8, null), new string('#', PortfolioGridControl.GetPriceDecimals<Security>(underlying, 8, 28) + 1), 473, 406) as string;
 
             // The name is built from a prefix, the strike in the chosen format and culture, a
             // separator and the formatted expiry date.
@@ -92,7 +93,7 @@ namespace PortfolioCharts
             string format = frmHedgeSettings.Ⴓ(634196060, 0, 13, 13);
             // Same widening as for forwards: one '#' more than the underlying's price decimals.
             if (PortfolioGridControl.GetPriceDecimals<Security>(underlying, 711, 723) > 0)
-                format = ConcatStrings<string, string>(ctlCommitmentPieChart.Ⴍ(1864659040, 6, null), new string('#', PortfolioGridControl.GetPriceDecimals<Security>(underlying, 640, 660) + 1), 76, 11) as string;
+                format = ConcatStrings<string, string>(ctlCommitmentPieChart.DecodeString(1864659040, 6, null), new string('#', PortfolioGridControl.GetPriceDecimals<Security>(underlying, 640, 660) + 1), 76, 11) as string;
 
             string text;
             Option option;

@@ -10,7 +10,7 @@ namespace PortfolioCharts
             // Any failed check returns null before anything is built or added, so the context only
             // ever receives a complete stock.
             if (context == null
-                || CashFlowValueResolver.IsLocked<galdaLio.StrategyContext>(context, '\r', '\u0006')
+                || CashFlowValueResolver.IsLocked<galdaLio.Strategies.StrategyContext>(context, '\r', '\u0006')
                 || settings == null
                 || underlying == null
                 || PortfolioSettingsControl2.IsInvalid<galdaLio.Security>(underlying, 364, 342))
@@ -70,19 +70,19 @@ namespace PortfolioCharts
             {
                 strikeFormat = HedgeColorSettingsControl.ConcatText<string, string, string>(
                     strikeFormat,
-                    IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetString(1864659042, 4, null),
+                    IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864659042, 4, null),
                     new string('#', PortfolioGridControl.GetPriceDecimals<galdaLio.Security>(underlying, 1, 21) + 1),
                     744, 679);
             }
 
-            galdaLio.Option option;
+            galdaLio.Options.Option option;
             string name;
             // Only Call builds a WarrantCall. Every other non-None series, not just Put, falls
             // through to a WarrantPut with the second name pattern.
             if (settings.Series == DataFeed.OptionSeries.Call)
             {
                 name = IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.Format<string, object, object>(
-                    IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetString(1864659002, 3, null),
+                    IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864659002, 3, null),
                     settings.Padding.ToString(strikeFormat, PayoffSettingsPanel.GetCulture('Ə', 505)),
                     CashFlowValueResolver.FormatDate<string>(ref settings.EndDate, IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 8, 375084190, null), 431, 449),
                     'ˈ', 'ʶ');

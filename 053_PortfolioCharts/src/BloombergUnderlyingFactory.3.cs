@@ -67,7 +67,7 @@ namespace PortfolioCharts
             }
 
             string name = HistogramSettingsControl.DecryptString(7, 6, 388007930);
-            name = IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.ႨႠ<string, string, string>(name, snapshot.Dividend.ToString(priceFormat, (IFormatProvider)IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.Ⴈ(78, 'P')), IxroLio.Portfolio.Resources.Controls.ctlPortfolio.Ⴐ(1494299968, null, 'ß', 4), 419, 488);
+            name = IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.ႨႠ<string, string, string>(name, snapshot.Dividend.ToString(priceFormat, (IFormatProvider)IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.Ⴈ(78, 'P')), IxroLio.Portfolio.Resources.Controls.ctlPortfolio.DecodeString(1494299968, null, 'ß', 4), 419, 488);
             name = AlignmentHelper.ႰႷ<string, string>(name, JsonSerializerAdapter.FormatDate<string>(ref snapshot.LastTradeDate, BloombergRateRow.DecodeString(1526011343, null, 7, typeof(RegionNames.Selectors)), 325, 327), 938, 'Ϟ');
 
             SymbolSelection symbol = new SymbolSelection();
@@ -134,7 +134,7 @@ namespace PortfolioCharts
             string name;
             if (snapshot.Series == OptionSeries.Call)
             {
-                name = SuspendedStrategy.FormatText<string, object, object>(IxroLio.Portfolio.Resources.Controls.ctlPortfolio.Ⴐ(1494300545, null, '·', 3), snapshot.Dividend.ToString(priceFormat, (IFormatProvider)IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.Ⴈ(170, '´')), JsonSerializerAdapter.FormatDate<string>(ref snapshot.LastTradeDate, BloombergRateRow.DecodeString(1526011328, null, 8, typeof(AlertsPartControl)), 432, 434), 10, 81);
+                name = SuspendedStrategy.FormatText<string, object, object>(IxroLio.Portfolio.Resources.Controls.ctlPortfolio.DecodeString(1494300545, null, '·', 3), snapshot.Dividend.ToString(priceFormat, (IFormatProvider)IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.Ⴈ(170, '´')), JsonSerializerAdapter.FormatDate<string>(ref snapshot.LastTradeDate, BloombergRateRow.DecodeString(1526011328, null, 8, typeof(AlertsPartControl)), 432, 434), 10, 81);
                 option = new OptionBlackScholesCall();
             }
             else

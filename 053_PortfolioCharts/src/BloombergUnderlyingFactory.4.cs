@@ -12,6 +12,7 @@ using IxroLio.Portfolio.Resources.Controls;
 using galdaLio.Strategies;
 using galdaLio.Underlyings;
 using IxroLio.Portfolio.Resources.Forms;
+using galdaLio.Options;
 
 namespace PortfolioCharts
 {

@@ -41,7 +41,7 @@ namespace PortfolioCharts
             public ConcurrentDictionary<DateTime, double> History = new ConcurrentDictionary<DateTime, double>();
             public ConcurrentDictionary<DateTime, double> Snapshots = new ConcurrentDictionary<DateTime, double>();
             public ConcurrentDictionary<DateTime, double> Ticks = new ConcurrentDictionary<DateTime, double>();
-            public string Tag = IxroLio.Portfolio.Resources.Controls.Simulation.Ⴈ(2, 692730021, null, 6);
+            public string Tag = IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(2, 692730021, null, 6);
             public double Offset;
             /// <summary>
             /// Scale and Weight start at 0 just as the unset fields do. Any value multiplied by

@@ -27,7 +27,7 @@ namespace PortfolioCharts
             // default get it.
             fileName = SecurityImporterBase.ConcatStrings<string, string>(fileName, PortfolioTabView2.LookupString(1879563556, typeof(PortfolioColorPanel), 0, 'ý'), 210, 149);
 
-            string sender = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.Ⴍ(1864660957, 3, null);
+            string sender = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864660957, 3, null);
             object obj = beeUI.Globals.SaveDialog(sender, IxroLio.UI.Global.imagesFolder, fileName);
             if (string.IsNullOrEmpty((string)obj))
                 return;

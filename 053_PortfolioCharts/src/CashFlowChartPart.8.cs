@@ -8,6 +8,8 @@ using System.Collections.Concurrent;
 using System.Linq;
 using System.Collections.Generic;
 using IxroLio.UI;
+using galdaLio.Options;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

@@ -7,6 +7,7 @@ using DataFeed;
 using IxroLio.UI;
 using galdaLio.Strategies;
 using IxroLio.Portfolio.Resources.Controls;
+using galdaLio.Options;
 
 namespace PortfolioCharts
 {

@@ -6,6 +6,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using galdaLio.Options;
+using galdaLio.Trades;
 
 namespace PortfolioCharts
 {

@@ -9,6 +9,7 @@ using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Views;
 using IxroLio.UI;
 using IxroLio.Portfolio.Resources.Forms;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

@@ -10,6 +10,7 @@ using galdaLio;
 
 using IxroLio.UI;
 using galdaLio.Strategies;
+using galdaLio.Options;
 
 using Color = System.Drawing.Color;
 

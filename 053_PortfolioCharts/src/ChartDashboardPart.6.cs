@@ -7,6 +7,8 @@ using galdaLio;
 using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Simulation.Views;
 using IxroLio.UI;
+using galdaLio.Options;
+using galdaLio.Strategies;
 using ResourcesImport = IxroLio.Portfolio.Resources.Import;
 
 namespace PortfolioCharts

@@ -27,7 +27,7 @@ namespace PortfolioCharts
 				obj = BackgroundHelpers.ႨႰ<PortfolioData>(this.portfolioData, 272, 297);
 			}
 			obj = SecurityImporterBase.ConcatStrings<string, string>(obj as string, PortfolioTabView2.LookupString(1879563556, typeof(PortfolioChartControl3), 0, ']'), 99, 36);
-			object obj2 = Globals.SaveDialog(IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.Ⴍ(1864660953, 7, null), IxroLio.UI.Global.imagesFolder, (string)obj);
+			object obj2 = Globals.SaveDialog(IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864660953, 7, null), IxroLio.UI.Global.imagesFolder, (string)obj);
 			// An empty or null result means the dialog was cancelled, so no file is written.
 			if (!string.IsNullOrEmpty((string)obj2))
 			{

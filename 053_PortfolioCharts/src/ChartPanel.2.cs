@@ -8,6 +8,7 @@ using galdaLio;
 using IxroLio.UI;
 using Nevron.GraphicsCore;
 using IxroLio.Portfolio.Resources.Controls;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

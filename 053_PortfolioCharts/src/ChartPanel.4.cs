@@ -6,6 +6,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.Windows.Forms.DataVisualization.Charting;
 using Nevron.GraphicsCore;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

@@ -57,11 +57,11 @@ namespace PortfolioCharts
                 // Each series is sorted by date before plotting, so the dictionary's own order
                 // never affects point order.
                 foreach (var entry in snapshot.FirstSeries.OrderBy(p => p.Key))
-                    this.CreateDataPoint(this.chartHost.PrimarySeries, entry.Key, entry.Value, snapshot.Caption, IxroLio.Portfolio.Properties.Resources.DecodeText(7, 1854806484, 13L));
+                    this.CreateDataPoint(this.chartHost.PrimarySeries, entry.Key, entry.Value, snapshot.Caption, IxroLio.Portfolio.Properties.Resources.DecodeString(7, 1854806484, 13L));
                 foreach (var entry in snapshot.SecondSeries.OrderBy(p => p.Key))
-                    this.CreateDataPoint(this.chartHost.SecondarySeries, entry.Key, entry.Value, snapshot.Caption, IxroLio.Portfolio.Properties.Resources.DecodeText(4, 1854806487, 1L));
+                    this.CreateDataPoint(this.chartHost.SecondarySeries, entry.Key, entry.Value, snapshot.Caption, IxroLio.Portfolio.Properties.Resources.DecodeString(4, 1854806487, 1L));
                 foreach (var entry in snapshot.ThirdSeries.OrderBy(p => p.Key))
-                    this.CreateDataPoint(this.chartSeries, entry.Key, entry.Value, snapshot.Caption, IxroLio.Portfolio.Properties.Resources.DecodeText(1, 1854806482, 10L));
+                    this.CreateDataPoint(this.chartSeries, entry.Key, entry.Value, snapshot.Caption, IxroLio.Portfolio.Properties.Resources.DecodeString(1, 1854806482, 10L));
                 foreach (var entry in snapshot.FourthSeries.OrderBy(p => p.Key))
                 {
                     // A point is highlighted only if its date appears in Timestamps. Unmarked
@@ -81,10 +81,10 @@ namespace PortfolioCharts
 
                 // Summary values have no date axis, so DateTime.MinValue is passed as a
                 // placeholder key and the caption is empty.
-                this.CreateDataPoint(this.upperSeries, DateTime.MinValue, snapshot.Bias, string.Empty, IxroLio.Portfolio.Properties.Resources.DecodeText(0, 1854806483, 10L));
-                this.CreateDataPoint(this.middleSeries, DateTime.MinValue, snapshot.Span, string.Empty, IxroLio.Portfolio.Properties.Resources.DecodeText(0, 1854806483, 13L));
-                this.CreateDataPoint(this.chartHost.LowerSeries, DateTime.MinValue, snapshot.Lower, string.Empty, IxroLio.Portfolio.Properties.Resources.DecodeText(8, 1854806491, 6L));
-                var upperPoint = this.CreateDataPoint(this.histogramSeries, DateTime.MinValue, snapshot.Upper, string.Empty, IxroLio.Portfolio.Properties.Resources.DecodeText(8, 1854806491, 6L)) as DataPoint;
+                this.CreateDataPoint(this.upperSeries, DateTime.MinValue, snapshot.Bias, string.Empty, IxroLio.Portfolio.Properties.Resources.DecodeString(0, 1854806483, 10L));
+                this.CreateDataPoint(this.middleSeries, DateTime.MinValue, snapshot.Span, string.Empty, IxroLio.Portfolio.Properties.Resources.DecodeString(0, 1854806483, 13L));
+                this.CreateDataPoint(this.chartHost.LowerSeries, DateTime.MinValue, snapshot.Lower, string.Empty, IxroLio.Portfolio.Properties.Resources.DecodeString(8, 1854806491, 6L));
+                var upperPoint = this.CreateDataPoint(this.histogramSeries, DateTime.MinValue, snapshot.Upper, string.Empty, IxroLio.Portfolio.Properties.Resources.DecodeString(8, 1854806491, 6L)) as DataPoint;
                 // The tooltip and gradient on this bar appear only when at least one date is
                 // marked.
                 if (upperPoint != null && snapshot.Timestamps.Count > 0)

@@ -115,7 +115,7 @@ namespace PortfolioCharts
 				// on the empty collection. The catch below logs it, and the rest of the redraw is
 				// abandoned.
 				double maximum = PortfolioSettingsControl.MaxValue(Enumerable.Max(chartHost.StrategyValues.Values), Enumerable.Max(valueCache.Values), '\u01E1', '\u01F6');
-				IxroLio.Portfolio.Resources.Controls.Simulation.SetLabelFormat<string, LabelStyle>(IxroLio.Portfolio.Properties.Resources.GetLabelStyle<Axis>(PayloadAttribute.GetAxisY<ChartArea>(((Collection<ChartArea>)SuspendedStrategyPair.GetChartAreas<Chart>(chartHost.Chart, '\u03A0', '\u03F4'))[0], 26, '\u0014'), 4, 'r'), ctlViewHistoryMesh.ScaleAsString<string>(maximum, IxroLio.Portfolio.Resources.Controls.Simulation.LookupText(25, 692729911, null, 5), 1, 384, 456), 494, 433);
+				IxroLio.Portfolio.Resources.Controls.Simulation.SetLabelFormat<string, LabelStyle>(IxroLio.Portfolio.Properties.Resources.GetLabelStyle<Axis>(PayloadAttribute.GetAxisY<ChartArea>(((Collection<ChartArea>)SuspendedStrategyPair.GetChartAreas<Chart>(chartHost.Chart, '\u03A0', '\u03F4'))[0], 26, '\u0014'), 4, 'r'), ctlViewHistoryMesh.ScaleAsString<string>(maximum, IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(25, 692729911, null, 5), 1, 384, 456), 494, 433);
 
 				double baseline = ctlViewHistoryMesh.SelectPortfolioMetric<PortfolioData>(portfolioData, '\u0131', 370);
 				double adjusted = ctlViewHistoryMesh.SelectPortfolioMetric<PortfolioData>(portfolioData, '\u0295', 721);
@@ -141,7 +141,7 @@ namespace PortfolioCharts
 				// The second area's scale format follows the larger of baseline and adjusted
 				// margin, not the strategy maximum.
 				maximum = Math.Max(portfolioData.MarginBaseline, portfolioData.MarginAdjusted);
-				chartHost.Chart.ChartAreas[1].AxisY2.LabelStyle.Format = calneVo.Extensions.ScaleString(maximum, IxroLio.Portfolio.Resources.Controls.Simulation.LookupText(4, 692729910, null, 4), 1);
+				chartHost.Chart.ChartAreas[1].AxisY2.LabelStyle.Format = calneVo.Extensions.ScaleString(maximum, IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(4, 692729910, null, 4), 1);
 
 				// The slider spans 0 to count + 1, so the half-slot margins around the first and
 				// last bars stay visible. With 5 bars the range is 0 to 6.

@@ -80,7 +80,7 @@ namespace PortfolioCharts
 
             fileName = SecurityImporterBase.ConcatStrings<string, string>(fileName, PortfolioTabView2.LookupString(1879563556, typeof(CsvImport), 0, '§'), 562, 629);
 
-            string path = beeUI.Globals.SaveDialog(Resources.Controls.ctlCommitmentPieChart.GetString(1864660955, 5, null), Global.imagesFolder, fileName);
+            string path = beeUI.Globals.SaveDialog(Resources.Controls.ctlCommitmentPieChart.DecodeString(1864660955, 5, null), Global.imagesFolder, fileName);
 
             // An empty or null path means the dialog was cancelled, so nothing is written.
             if (string.IsNullOrEmpty(path))

@@ -4,6 +4,8 @@ using System.Linq;
 using galdaLio;
 using DataFeed;
 using IxroLio.Portfolio.Resources.Controls;
+using galdaLio.Options;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

@@ -6,6 +6,7 @@ using galdaLio;
 using IxroLio.UI;
 using Nevron.GraphicsCore;
 using Nevron.UI.WinForm.Controls;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

@@ -7,6 +7,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using IxroLio.Portfolio.Resources.Controls;
+using galdaLio.Options;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

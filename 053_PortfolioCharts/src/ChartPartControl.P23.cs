@@ -43,6 +43,41 @@ namespace PortfolioCharts
         public ConcurrentDictionary<string, double> cacheDictionary;
         public Series m_optionSeries;
         public Control parentControl;
+        // Members the other ChartPartControl pieces read (the chart kinds .2.3, .2.4, .3.2, .4.3,
+        // .4.4, .5.3, .5.4, .8, .9 and ctlPortfolio.ContributionMonthToMonth.cs draw), typed by use
+        // (P25).
+        public Series CallSeries;
+        public Series PutSeries;
+        public Series IncomeSeries;
+        public Series RiskSeries;
+        public Series CashflowSeries;
+        public Series ExpirySeries;
+        public Series ExtraSeries;
+        public Series FourthSeries;
+        public Series HighlightSeries;
+        public Series LowerSeries;
+        public Series MarkerSeries;
+        public Series OpenPLSeries;
+        public Series PrimarySeries;
+        public Series SecondarySeries;
+        public Series ReferenceSeries;
+        public Series ReturnSeries;
+        public Series StartSeries;
+        public Series PrimaryTotalSeries;
+        public Series SecondaryTotalSeries;
+        public Series TertiaryTotalSeries;
+        public Color HighlightColor;
+        public Color LowlightColor;
+        public Color LabelColor;
+        public Color LineColor;
+        public Color NegativeColor;
+        public Color TextColor;
+        public PortfolioData Portfolio;
+        public PortfolioData PortfolioData;
+        public Chart ResultChart;
+        public Chart chartControl;
+        public calneVo.ThreadSafeBool Updating;
+        public calneVo.ThreadSafeBool Waiting;
         public Series CurrentSeries;
         public Control PreviousFocus;
 

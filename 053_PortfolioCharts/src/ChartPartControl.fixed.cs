@@ -155,7 +155,7 @@ namespace PortfolioCharts {
             series2.LabelFormat = IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(22, 692729910, null, 4);
             series2.Legend = PortfolioWorkspaceControl.LookupStringB('D', 3, 864652683);
             series2.LegendText = CorrelationPartControl.ResolveText(27, null, 8, 659709294);
-            series2.Name = ImportHelper.LookupText(840860969, 4, null, typeof(IxroLio.Portfolio.Import.GallalorImport.PositionRecord));
+            series2.Name = ImportHelper.DecodeText(840860969, 4, null, typeof(IxroLio.Portfolio.Import.GallalorImport.PositionRecord));
 
             series3.BorderColor = System.Drawing.Color.PaleGreen;
             series3.ChartArea = PortfolioWorkspaceControl.LookupString(2016743063, 8, null, '»');

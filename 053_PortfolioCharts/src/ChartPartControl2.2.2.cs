@@ -94,12 +94,12 @@ namespace PortfolioCharts
                 // leaving empty room after the last real date.
                 for (int n = 0; n < p_limit; n++)
                 {
-                    ApplyPointStyle(this.state.PriceSeries, p, IxroLio.Portfolio.Properties.Resources.DecodeText(3, 1854806493, 7L), double.NaN);
-                    ApplyPointStyle(this.state.VolumeSeries, p, IxroLio.Portfolio.Properties.Resources.DecodeText(8, 1854806486, 11L), double.NaN);
-                    ApplyPointStyle(this.state.TrendSeries, p, IxroLio.Portfolio.Properties.Resources.DecodeText(2, 1854806492, 2L), double.NaN);
-                    ApplyPointStyle(this.equitySeries, p, IxroLio.Portfolio.Properties.Resources.DecodeText(2, 1854806492, 1L), double.NaN);
-                    ApplyPointStyle(this.drawdownSeries, p, IxroLio.Portfolio.Properties.Resources.DecodeText(2, 1854806492, 8L), double.NaN);
-                    ApplyPointStyle(this.atNowSeries, p, IxroLio.Portfolio.Properties.Resources.DecodeText(5, 1854806491, 6L), double.NaN);
+                    ApplyPointStyle(this.state.PriceSeries, p, IxroLio.Portfolio.Properties.Resources.DecodeString(3, 1854806493, 7L), double.NaN);
+                    ApplyPointStyle(this.state.VolumeSeries, p, IxroLio.Portfolio.Properties.Resources.DecodeString(8, 1854806486, 11L), double.NaN);
+                    ApplyPointStyle(this.state.TrendSeries, p, IxroLio.Portfolio.Properties.Resources.DecodeString(2, 1854806492, 2L), double.NaN);
+                    ApplyPointStyle(this.equitySeries, p, IxroLio.Portfolio.Properties.Resources.DecodeString(2, 1854806492, 1L), double.NaN);
+                    ApplyPointStyle(this.drawdownSeries, p, IxroLio.Portfolio.Properties.Resources.DecodeString(2, 1854806492, 8L), double.NaN);
+                    ApplyPointStyle(this.atNowSeries, p, IxroLio.Portfolio.Properties.Resources.DecodeString(5, 1854806491, 6L), double.NaN);
                     p++;
                 }
 
@@ -154,7 +154,7 @@ namespace PortfolioCharts
             }
             else
             {
-                this.cachedPeriodicity = IxroLio.Portfolio.Properties.Resources.DecodeText(4, 1854806494, 3L);
+                this.cachedPeriodicity = IxroLio.Portfolio.Properties.Resources.DecodeString(4, 1854806494, 3L);
             }
 
             FullRedraw();

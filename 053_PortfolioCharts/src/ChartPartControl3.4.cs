@@ -13,7 +13,7 @@ namespace PortfolioCharts
         static ChartPartControl3()
         {
             // Runs once per type, before the first instance or static access.
-            CorrelationSettingsControl.RegisterResourceResolver();
+            ChartPartControl.AttachResourceResolver();
         }
     }
 }

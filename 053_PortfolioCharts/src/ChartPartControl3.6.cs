@@ -64,7 +64,7 @@ namespace PortfolioCharts
 
             internal string FormatLabel(galdaLio.Strategies.StrategyContext context)
             {
-                return TextDecoder.GetStrategyName<galdaLio.StrategyContext>(context, 619, 'ɲ');
+                return TextDecoder.GetStrategyName<galdaLio.Strategies.StrategyContext>(context, 619, 'ɲ');
             }
         }
 
@@ -89,7 +89,7 @@ namespace PortfolioCharts
             [SecuritySafeCritical]
             static PriceAverage()
             {
-                CorrelationSettingsControl.RegisterResourceResolver();
+                ChartPartControl.AttachResourceResolver();
             }
         }
     }

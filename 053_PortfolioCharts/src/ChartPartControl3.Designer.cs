@@ -47,26 +47,26 @@ namespace PortfolioCharts
             this.chart.BackSecondaryColor = HedgeSettingsForm.GetDefaultColor(256, 268);
             chartArea1.AxisX.IsLabelAutoFit = false;
             chartArea1.AxisX.LabelStyle.Enabled = false;
-            chartArea1.AxisX.LabelStyle.Font = new System.Drawing.Font(IxroLio.Portfolio.Properties.Resources.Ⴅ(4, 1854806381, 4L), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            chartArea1.AxisX.LabelStyle.Font = new System.Drawing.Font(IxroLio.Portfolio.Properties.Resources.DecodeString(4, 1854806381, 4L), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             chartArea1.AxisX.LabelStyle.ForeColor = this.ResolveColor('Ļ', 'Ă');
             chartArea1.AxisX.LineColor = this.ResolveColor('Ͼ', 'χ');
             chartArea1.AxisX.MajorGrid.LineColor = VarSettingsControl.ColorFromIndex(706, 692);
             chartArea1.AxisX.MajorGrid.LineDashStyle = System.Windows.Forms.DataVisualization.Charting.ChartDashStyle.Dot;
             chartArea1.AxisX.MajorTickMark.LineColor = this.ResolveColor('ŏ', 'Ŷ');
-            chartArea1.AxisX.TitleFont = new System.Drawing.Font(IxroLio.Portfolio.Properties.Resources.Ⴅ(2, 1854806379, 14L), 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            chartArea1.AxisX.TitleFont = new System.Drawing.Font(IxroLio.Portfolio.Properties.Resources.DecodeString(2, 1854806379, 14L), 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             chartArea1.AxisX.TitleForeColor = this.ResolveColor('͍', '\u0374');
             chartArea1.AxisY.IsLabelAutoFit = false;
-            chartArea1.AxisY.LabelStyle.Font = new System.Drawing.Font(IxroLio.Portfolio.Properties.Resources.Ⴅ(7, 1854806382, 0L), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            chartArea1.AxisY.LabelStyle.Font = new System.Drawing.Font(IxroLio.Portfolio.Properties.Resources.DecodeString(7, 1854806382, 0L), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             chartArea1.AxisY.LabelStyle.ForeColor = this.ResolveColor('ˁ', '˸');
             chartArea1.AxisY.LineColor = this.ResolveColor('ʪ', 'ʓ');
             chartArea1.AxisY.MajorGrid.LineColor = VarSettingsControl.ColorFromIndex(803, 853);
             chartArea1.AxisY.MajorGrid.LineDashStyle = System.Windows.Forms.DataVisualization.Charting.ChartDashStyle.Dot;
             chartArea1.AxisY.MajorTickMark.LineColor = this.ResolveColor('ǯ', 'ǖ');
-            chartArea1.AxisY.TitleFont = new System.Drawing.Font(IxroLio.Portfolio.Properties.Resources.Ⴅ(7, 1854806382, 1L), 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            chartArea1.AxisY.TitleFont = new System.Drawing.Font(IxroLio.Portfolio.Properties.Resources.DecodeString(7, 1854806382, 1L), 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             chartArea1.AxisY.TitleForeColor = this.ResolveColor('A', 'x');
             chartArea1.AxisY2.IsLabelAutoFit = false;
             chartArea1.AxisY2.IsStartedFromZero = false;
-            chartArea1.AxisY2.LabelStyle.Font = new System.Drawing.Font(IxroLio.Portfolio.Properties.Resources.Ⴅ(4, 1854806381, 7L), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            chartArea1.AxisY2.LabelStyle.Font = new System.Drawing.Font(IxroLio.Portfolio.Properties.Resources.DecodeString(4, 1854806381, 7L), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             chartArea1.AxisY2.LabelStyle.ForeColor = this.ResolveColor('ϻ', 'ς');
             chartArea1.AxisY2.LineColor = this.ResolveColor('ϙ', 'Ϡ');
             chartArea1.AxisY2.MajorGrid.LineColor = VarSettingsControl.ColorFromIndex(38, 80);
@@ -76,8 +76,8 @@ namespace PortfolioCharts
             stripLine1.BorderColor = this.ResolveColor('ž', 'Ň');
             chartArea1.AxisY2.StripLines.Add(stripLine1);
             chartArea1.AxisY2.TextOrientation = System.Windows.Forms.DataVisualization.Charting.TextOrientation.Horizontal;
-            chartArea1.AxisY2.Title = IxroLio.Portfolio.Properties.Resources.Ⴅ(1, 1854806456, 2L);
-            chartArea1.AxisY2.TitleFont = new System.Drawing.Font(IxroLio.Portfolio.Properties.Resources.Ⴅ(3, 1854806378, 13L), 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            chartArea1.AxisY2.Title = IxroLio.Portfolio.Properties.Resources.DecodeString(1, 1854806456, 2L);
+            chartArea1.AxisY2.TitleFont = new System.Drawing.Font(IxroLio.Portfolio.Properties.Resources.DecodeString(3, 1854806378, 13L), 9.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             chartArea1.AxisY2.TitleForeColor = this.ResolveColor('-', '\u0014');
             chartArea1.BackColor = ColorSettingsControl.GetNamedColor(110, 'c');
             chartArea1.Name = IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.Ⴄ(5, 7, 456480175);
@@ -85,7 +85,7 @@ namespace PortfolioCharts
             resources.ApplyResources(this.chart, ChartPartControl4.DecodeString(6, null, 1202621267, null));
             legend1.BackColor = ColorSettingsControl.GetNamedColor(904, '΅');
             legend1.Enabled = false;
-            legend1.Font = new System.Drawing.Font(IxroLio.Portfolio.Properties.Resources.Ⴅ(5, 1854806380, 0L), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            legend1.Font = new System.Drawing.Font(IxroLio.Portfolio.Properties.Resources.DecodeString(5, 1854806380, 0L), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             legend1.ForeColor = this.ResolveColor('Ύ', 'η');
             legend1.IsTextAutoFit = false;
             legend1.Name = ChartPartControl2.DecodeString(2, 1813049907, typeof(PortfolioSettingsPanel2), 14L);
@@ -106,7 +106,7 @@ namespace PortfolioCharts
             title1.Alignment = System.Drawing.ContentAlignment.BottomLeft;
             title1.DockedToChartArea = IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.Ⴄ(28, 4, 456480172);
             title1.Docking = System.Windows.Forms.DataVisualization.Charting.Docking.Bottom;
-            title1.Font = new System.Drawing.Font(IxroLio.Portfolio.Properties.Resources.Ⴅ(6, 1854806383, 14L), 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            title1.Font = new System.Drawing.Font(IxroLio.Portfolio.Properties.Resources.DecodeString(6, 1854806383, 14L), 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             title1.ForeColor = this.ResolveColor('ɥ', 'ɜ');
             title1.Name = TextDecoder.LookupString(1020528822, 5, 4);
             title1.Text = ChartElementHelper.ႥႷ(14, 6, typeof(PortfolioChartControl2.CutoffDateFilter), 27350835);
@@ -156,9 +156,9 @@ namespace PortfolioCharts
             // 
             // hintLabel
             // 
-            resources.ApplyResources(this.hintLabel, IxroLio.Portfolio.Properties.Resources.Ⴅ(4, 1854806482, 7L));
+            resources.ApplyResources(this.hintLabel, IxroLio.Portfolio.Properties.Resources.DecodeString(4, 1854806482, 7L));
             this.hintLabel.Cursor = System.Windows.Forms.Cursors.Hand;
-            this.hintLabel.Name = IxroLio.Portfolio.Properties.Resources.Ⴅ(3, 1854806485, 8L);
+            this.hintLabel.Name = IxroLio.Portfolio.Properties.Resources.DecodeString(3, 1854806485, 8L);
             this.hintLabel.Click += new System.EventHandler(this.HandleLabelEvent);
             // 
             // layout.Ⴄ

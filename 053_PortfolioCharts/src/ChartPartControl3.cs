@@ -11,6 +11,7 @@ using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using galdaLio.Strategies;
 using galdaLio.Portfolio;
+using galdaLio.Options;
 
 namespace PortfolioCharts
 {

@@ -32,7 +32,7 @@ namespace PortfolioCharts
                 // NaN on Minimum and Maximum hands scaling back to the chart control.
                 model.Chart.ChartAreas[1].AxisY2.Minimum = double.NaN;
                 model.Chart.ChartAreas[1].AxisY2.Maximum = double.NaN;
-                model.Chart.ChartAreas[1].AxisY2.LabelStyle.Format = IxroLio.Portfolio.Resources.Controls.Simulation.GetString(26, 692729907, null, 1);
+                model.Chart.ChartAreas[1].AxisY2.LabelStyle.Format = IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(26, 692729907, null, 1);
                 return;
             }
             max = PortfolioSettingsControl.MaxValue(PortfolioPanel.ApplyMathFunction(max, '̝', 890), PortfolioPanel.ApplyMathFunction(min, 'χ', 928), 'ſ', 'Ũ');
@@ -41,7 +41,7 @@ namespace PortfolioCharts
             // The upper bound is the rounded magnitude and the lower bound its negative, so zero
             // always sits centred.
             OptionLegModel.SetAxisMaximum<Axis>(SimulationOptions.GetSecondaryYAxis<ChartArea>(SuspendedStrategyPair.GetChartAreas<Chart>(model.Chart, '\u009A', 'Î')[1], 705, 'ʈ'), max, 482, 447);
-            IxroLio.Portfolio.Properties.Resources.GetLabelStyle<Axis>(SimulationOptions.GetSecondaryYAxis<ChartArea>(SuspendedStrategyPair.GetChartAreas<Chart>(model.Chart, '̔', '̀')[1], 121, '0'), 412, 'Ǫ').Format = calneVo.Extensions.ScaleString(max, IxroLio.Portfolio.Resources.Controls.Simulation.GetString(24, 692729905, null, 3), 1);
+            IxroLio.Portfolio.Properties.Resources.GetLabelStyle<Axis>(SimulationOptions.GetSecondaryYAxis<ChartArea>(SuspendedStrategyPair.GetChartAreas<Chart>(model.Chart, '̔', '̀')[1], 121, '0'), 412, 'Ǫ').Format = calneVo.Extensions.ScaleString(max, IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(24, 692729905, null, 3), 1);
         }
 
         private static void AccumulateRange(Series series, ref double min, ref double max)

@@ -127,7 +127,7 @@ namespace PortfolioCharts
 				{
 					instrument = CreateBondSecurity(ref s, ref by);
 				}
-				else if (category == Simulation.DecryptString(22, 692730491, null, 0))
+				else if (category == Simulation.DecodeText(22, 692730491, null, 0))
 				{
 					instrument = CreateNdfSecurity(ref s, ref by);
 				}
@@ -135,7 +135,7 @@ namespace PortfolioCharts
 				{
 					instrument = CreateSecurityFromContext(ref m, ref s, ref by);
 				}
-				else if (category == Simulation.DecryptString(14, 692730477, null, 7))
+				else if (category == Simulation.DecodeText(14, 692730477, null, 7))
 				{
 					instrument = CreateCapSecurity(ref s, ref by);
 				}

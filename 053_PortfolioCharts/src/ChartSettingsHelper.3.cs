@@ -59,7 +59,7 @@ namespace PortfolioCharts
                 format = HedgeSettingsPanel2.ConcatStrings<string, string, string>(format, PortfolioRecord.DecodeString(null, 5, 491053166, '\u008E'), new string('#', HedgeSettingsPanel.GetPriceDecimalDigits<Security>(underlying, 450, 406) + 1), 'ò', 145);
             }
 
-            string name = ImportHelper.LookupText(840861351, 1, null, typeof(PortfolioTextKeys)) as string;
+            string name = ImportHelper.DecodeText(840861351, 1, null, typeof(PortfolioTextKeys)) as string;
             // The display name is made of the text key, then the strike formatted with the
             // invariant culture, then further text. This keeps the name the same whatever the
             // user's locale.
@@ -277,7 +277,7 @@ namespace PortfolioCharts
             }
             else
             {
-                name = GallalorImport.JoinText<object, object, string>(Simulation.LookupText(22, 692730548, null, 5), PortfolioHistoryForm.GetSecurityName<Security>(underlying, 851, 885), PortfolioWorkspaceControl.FormatDate<string>(ref leg.LastUpdate, ctlViewHistoryMesh.ResolveCachedText(7, 1365469641, typeof(ctlCommitmentPieChart)), 'ʸ', 646), 773, 'Ͳ');
+                name = GallalorImport.JoinText<object, object, string>(Simulation.DecodeText(22, 692730548, null, 5), PortfolioHistoryForm.GetSecurityName<Security>(underlying, 851, 885), PortfolioWorkspaceControl.FormatDate<string>(ref leg.LastUpdate, ctlViewHistoryMesh.ResolveCachedText(7, 1365469641, typeof(ctlCommitmentPieChart)), 'ʸ', 646), 773, 'Ͳ');
             }
 
             SymbolSelection symbol = new SymbolSelection();
@@ -329,7 +329,7 @@ namespace PortfolioCharts
             }
 
             // No price or expiry check is made here, so OpeningPrice feeds PointValue unvalidated.
-            string name = StateCodeAttribute.FormatText<object, string>(ImportHelper.LookupText(840861431, 6, null, typeof(PayoffAnalysisControl.DelegateCache)), PortfolioHistoryForm.GetSecurityName<Security>(underlying, 827, 797), 'ͳ', '͝');
+            string name = StateCodeAttribute.FormatText<object, string>(ImportHelper.DecodeText(840861431, 6, null, typeof(PayoffAnalysisControl.DelegateCache)), PortfolioHistoryForm.GetSecurityName<Security>(underlying, 827, 797), 'ͳ', '͝');
 
             SymbolSelection symbol = new SymbolSelection();
             PortfolioWorkspace.SetSymbolName<SymbolSelection, string>(symbol, name, 'a', 105);

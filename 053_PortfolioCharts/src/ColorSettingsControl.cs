@@ -11,7 +11,7 @@ namespace PortfolioCharts
     /// Panel that copies the history chart colours from the portfolio's view settings into colour
     /// pickers and writes them back on request.
     /// </summary>
-    internal sealed class ColorSettingsControl : UserControl
+    internal sealed partial class ColorSettingsControl : UserControl
     {
         private IContainer components = null;
 
@@ -299,8 +299,8 @@ namespace PortfolioCharts
             // 
             // label3
             // 
-            resources.ApplyResources(this.label3, IxroLio.Portfolio.Resources.Controls.Simulation.Ⴈ(20, 692730785, null, 1));
-            this.label3.Name = IxroLio.Portfolio.Resources.Controls.Simulation.Ⴈ(31, 692730792, null, 8);
+            resources.ApplyResources(this.label3, IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(20, 692730785, null, 1));
+            this.label3.Name = IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(31, 692730792, null, 8);
             // 
             // label4
             // 
@@ -369,8 +369,8 @@ namespace PortfolioCharts
             // 
             // positiveLabel
             // 
-            resources.ApplyResources(this.positiveLabel, ImportHelper.ႭႳ(840861090, 8, null, typeof(PortfolioGridControl)));
-            this.positiveLabel.Name = ImportHelper.ႭႳ(840861096, 2, null, typeof(IxroLio.Portfolio.Import.GallalorImport));
+            resources.ApplyResources(this.positiveLabel, ImportHelper.DecodeText(840861090, 8, null, typeof(PortfolioGridControl)));
+            this.positiveLabel.Name = ImportHelper.DecodeText(840861096, 2, null, typeof(IxroLio.Portfolio.Import.GallalorImport));
             // 
             // negativeLabel
             // 
@@ -389,9 +389,9 @@ namespace PortfolioCharts
             // colorPickerButton2
             // 
             this.colorPickerButton2.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
-            resources.ApplyResources(this.colorPickerButton2, IxroLio.Portfolio.Resources.Controls.Simulation.Ⴈ(20, 692730103, null, 6));
+            resources.ApplyResources(this.colorPickerButton2, IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(20, 692730103, null, 6));
             this.colorPickerButton2.Image = (System.Drawing.Image)resources.GetObject(HedgeSettingsPanel.DecryptString(1272592618, 6, typeof(ExposureChartControl.ThresholdCalculator)));
-            this.colorPickerButton2.Name = IxroLio.Portfolio.Resources.Controls.Simulation.Ⴈ(21, 692730096, null, 1);
+            this.colorPickerButton2.Name = IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(21, 692730096, null, 1);
             this.colorPickerButton2.SelectedColorImageRectangle = new System.Drawing.Rectangle(2, 2, 12, 12);
             this.colorPickerButton2.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
             // 
@@ -425,27 +425,27 @@ namespace PortfolioCharts
             // colorPickerButton5
             // 
             this.colorPickerButton5.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
-            resources.ApplyResources(this.colorPickerButton5, IxroLio.Portfolio.Resources.Controls.Simulation.Ⴈ(14, 692729878, null, 3));
+            resources.ApplyResources(this.colorPickerButton5, IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(14, 692729878, null, 3));
             this.colorPickerButton5.Image = (System.Drawing.Image)resources.GetObject(HedgeHistoryPanel.DecodeString(null, 4, 1728779566, '\u009A'));
-            this.colorPickerButton5.Name = IxroLio.Portfolio.Resources.Controls.Simulation.Ⴈ(11, 692729879, null, 2);
+            this.colorPickerButton5.Name = IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(11, 692729879, null, 2);
             this.colorPickerButton5.SelectedColorImageRectangle = new System.Drawing.Rectangle(2, 2, 12, 12);
             this.colorPickerButton5.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
             // 
             // positiveColorPicker
             // 
             this.positiveColorPicker.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
-            resources.ApplyResources(this.positiveColorPicker, IxroLio.Portfolio.Resources.Controls.Simulation.Ⴈ(18, 692730105, null, 5));
+            resources.ApplyResources(this.positiveColorPicker, IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(18, 692730105, null, 5));
             this.positiveColorPicker.Image = (System.Drawing.Image)resources.GetObject(HedgeSettingsPanel.DecryptString(1272592534, 2, typeof(PortfolioWorkspaceControl)));
-            this.positiveColorPicker.Name = IxroLio.Portfolio.Resources.Controls.Simulation.Ⴈ(5, 692730109, null, 1);
+            this.positiveColorPicker.Name = IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(5, 692730109, null, 1);
             this.positiveColorPicker.SelectedColorImageRectangle = new System.Drawing.Rectangle(2, 2, 12, 12);
             this.positiveColorPicker.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
             // 
             // negativeColorPicker
             // 
             this.negativeColorPicker.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
-            resources.ApplyResources(this.negativeColorPicker, ImportHelper.ႭႳ(840861092, 4, null, typeof(IxroLio.Portfolio.Views.ctlViewHistoryMesh.ႰႰႤႨ)));
+            resources.ApplyResources(this.negativeColorPicker, ImportHelper.DecodeText(840861092, 4, null, typeof(IxroLio.Portfolio.Views.ctlViewHistoryMesh.ႰႰႤႨ)));
             this.negativeColorPicker.Image = (System.Drawing.Image)resources.GetObject(ItemPickerForm.LookUpString(null, 1379917836, null, 6));
-            this.negativeColorPicker.Name = ImportHelper.ႭႳ(840861096, 8, null, typeof(HedgeSummaryPanel.WindowClosingHandler));
+            this.negativeColorPicker.Name = ImportHelper.DecodeText(840861096, 8, null, typeof(HedgeSummaryPanel.WindowClosingHandler));
             this.negativeColorPicker.SelectedColorImageRectangle = new System.Drawing.Rectangle(2, 2, 12, 12);
             this.negativeColorPicker.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
             // 
@@ -470,9 +470,9 @@ namespace PortfolioCharts
             // colorPickerButton8
             // 
             this.colorPickerButton8.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
-            resources.ApplyResources(this.colorPickerButton8, IxroLio.Portfolio.Resources.Controls.Simulation.Ⴈ(19, 692729879, null, 7));
+            resources.ApplyResources(this.colorPickerButton8, IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(19, 692729879, null, 7));
             this.colorPickerButton8.Image = (System.Drawing.Image)resources.GetObject(CorrelationPartControl.ResolveText(4, null, 1, 659708685));
-            this.colorPickerButton8.Name = IxroLio.Portfolio.Resources.Controls.Simulation.Ⴈ(10, 692729874, null, 2);
+            this.colorPickerButton8.Name = IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(10, 692729874, null, 2);
             this.colorPickerButton8.SelectedColorImageRectangle = new System.Drawing.Rectangle(2, 2, 12, 12);
             this.colorPickerButton8.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
             // 
@@ -489,7 +489,7 @@ namespace PortfolioCharts
             // 
             this.markToMarketColorPicker.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
             resources.ApplyResources(this.markToMarketColorPicker, HedgeSettingsPanel.DecryptString(1272594350, 5, typeof(BarrierState)));
-            this.markToMarketColorPicker.Image = (System.Drawing.Image)resources.GetObject(ImportHelper.ႭႳ(840860553, 0, null, typeof(StrategyPartControl.WorkflowGridPanel.ItemHolderK)));
+            this.markToMarketColorPicker.Image = (System.Drawing.Image)resources.GetObject(ImportHelper.DecodeText(840860553, 0, null, typeof(StrategyPartControl.WorkflowGridPanel.ItemHolderK)));
             this.markToMarketColorPicker.Name = HedgeSettingsPanel.DecryptString(1272594350, 5, typeof(HedgeSummaryPanel.WindowClosingHandler));
             this.markToMarketColorPicker.SelectedColorImageRectangle = new System.Drawing.Rectangle(2, 2, 12, 12);
             this.markToMarketColorPicker.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
@@ -506,9 +506,9 @@ namespace PortfolioCharts
             // gammaColorPicker
             // 
             this.gammaColorPicker.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
-            resources.ApplyResources(this.gammaColorPicker, IxroLio.Portfolio.Resources.Controls.Simulation.Ⴈ(2, 692730770, null, 3));
+            resources.ApplyResources(this.gammaColorPicker, IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(2, 692730770, null, 3));
             this.gammaColorPicker.Image = (System.Drawing.Image)resources.GetObject(CorrelationPartControl.ResolveText(14, null, 6, 659708816));
-            this.gammaColorPicker.Name = IxroLio.Portfolio.Resources.Controls.Simulation.Ⴈ(1, 692730768, null, 1);
+            this.gammaColorPicker.Name = IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(1, 692730768, null, 1);
             this.gammaColorPicker.SelectedColorImageRectangle = new System.Drawing.Rectangle(2, 2, 12, 12);
             this.gammaColorPicker.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
             // 
@@ -516,7 +516,7 @@ namespace PortfolioCharts
             // 
             this.thetaColorPicker.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
             resources.ApplyResources(this.thetaColorPicker, PortfolioWorkspaceControl.LookupStringB('Ü', 6, 864653263));
-            this.thetaColorPicker.Image = (System.Drawing.Image)resources.GetObject(ImportHelper.ႭႳ(840860490, 7, null, typeof(IxroLio.Portfolio.ctlIxroLioPortfolio.PortfolioSaver)));
+            this.thetaColorPicker.Image = (System.Drawing.Image)resources.GetObject(ImportHelper.DecodeText(840860490, 7, null, typeof(IxroLio.Portfolio.ctlIxroLioPortfolio.PortfolioSaver)));
             this.thetaColorPicker.Name = PortfolioWorkspaceControl.LookupStringB('v', 4, 864653261);
             this.thetaColorPicker.SelectedColorImageRectangle = new System.Drawing.Rectangle(2, 2, 12, 12);
             this.thetaColorPicker.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
@@ -533,9 +533,9 @@ namespace PortfolioCharts
             // rhoColorPicker
             // 
             this.rhoColorPicker.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
-            resources.ApplyResources(this.rhoColorPicker, IxroLio.Portfolio.Resources.Controls.Simulation.Ⴈ(25, 692729958, null, 6));
+            resources.ApplyResources(this.rhoColorPicker, IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(25, 692729958, null, 6));
             this.rhoColorPicker.Image = (System.Drawing.Image)resources.GetObject(IxroLio.Portfolio.Views.ctlViewHistoryMesh.ResolveCachedText(7, 1365467625, typeof(PortfolioChartPart)));
-            this.rhoColorPicker.Name = IxroLio.Portfolio.Resources.Controls.Simulation.Ⴈ(10, 692729958, null, 6);
+            this.rhoColorPicker.Name = IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(10, 692729958, null, 6);
             this.rhoColorPicker.SelectedColorImageRectangle = new System.Drawing.Rectangle(2, 2, 12, 12);
             this.rhoColorPicker.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
             // 
@@ -562,9 +562,9 @@ namespace PortfolioCharts
             // valueAtRiskColorPicker
             // 
             this.valueAtRiskColorPicker.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
-            resources.ApplyResources(this.valueAtRiskColorPicker, ImportHelper.ႭႳ(840860741, 5, null, typeof(PortfolioChartControl2.DeltaAccumulator)));
+            resources.ApplyResources(this.valueAtRiskColorPicker, ImportHelper.DecodeText(840860741, 5, null, typeof(PortfolioChartControl2.DeltaAccumulator)));
             this.valueAtRiskColorPicker.Image = (System.Drawing.Image)resources.GetObject(ItemPickerForm.LookUpString(null, 1379918294, null, 6));
-            this.valueAtRiskColorPicker.Name = ImportHelper.ႭႳ(840860738, 2, null, typeof(StrategyPartControl.WorkflowGridPanel.AlertHolder));
+            this.valueAtRiskColorPicker.Name = ImportHelper.DecodeText(840860738, 2, null, typeof(StrategyPartControl.WorkflowGridPanel.AlertHolder));
             this.valueAtRiskColorPicker.SelectedColorImageRectangle = new System.Drawing.Rectangle(2, 2, 12, 12);
             this.valueAtRiskColorPicker.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
             // 

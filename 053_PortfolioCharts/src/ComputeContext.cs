@@ -8,6 +8,8 @@ using galdaLio;
 using beeUI;
 using IxroLio.Portfolio.Import;
 using IxroLio.UI;
+using galdaLio.Options;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts;
 

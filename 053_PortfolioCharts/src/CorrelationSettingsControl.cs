@@ -19,7 +19,7 @@ namespace PortfolioCharts
     /// read into the pickers on construction or when Portfolio is set, and written back only when
     /// SaveColorSettings is called.
     /// </summary>
-    internal sealed class CorrelationSettingsControl : UserControl
+    internal sealed partial class CorrelationSettingsControl : UserControl
     {
         protected PortfolioData portfolio;
 

@@ -6,6 +6,7 @@ using IxroLio.Workflow;
 using IxroLio.Workflow.Executors;
 using galdaLio;
 using DataFeed;
+using galdaLio.Options;
 
 namespace PortfolioCharts
 {

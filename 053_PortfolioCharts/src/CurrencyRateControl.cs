@@ -13,7 +13,7 @@ using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {
-    internal sealed class CurrencyRateControl : UserControl
+    internal sealed partial class CurrencyRateControl : UserControl
     {
         private DbBloombergCurrencies m_Currency;
         /// <summary>

@@ -149,13 +149,13 @@ namespace PortfolioCharts
                 {
                     num = 1.0;
                 }
-                this.chartHost.Chart.ChartAreas[0].AxisY.LabelStyle.Format = num.ScaleString(Simulation.LookupString(0, 692729910, null, 4), 1);
+                this.chartHost.Chart.ChartAreas[0].AxisY.LabelStyle.Format = num.ScaleString(Simulation.DecodeText(0, 692729910, null, 4), 1);
                 // The summary axis is scaled separately from the largest of the four summary
                 // values.
                 num = Math.Max(m.StartValue, m.EndValue);
                 num = Math.Max(num, m.StepValue);
                 num = Math.Max(num, m.ScaleValue);
-                this.chartHost.Chart.ChartAreas[1].AxisY2.LabelStyle.Format = num.ScaleString(Simulation.LookupString(3, 692729910, null, 4), 1);
+                this.chartHost.Chart.ChartAreas[1].AxisY2.LabelStyle.Format = num.ScaleString(Simulation.DecodeText(3, 692729910, null, 4), 1);
                 this.chartHost.RangeSlider.Minimum = 0.0;
                 // Maximum is point count + 1 so the slider covers 0 to one past the last point,
                 // leaving half a category of margin at each end.

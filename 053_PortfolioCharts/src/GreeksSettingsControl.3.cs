@@ -332,7 +332,7 @@ internal sealed class GreeksSettingsControl : UserControl
 		// fillColorPicker
 		PortfolioSettingsPanel2.SetAccessibleRole<Control>(controls.fillColorPicker, AccessibleRole.PushButton, 142, 228);
 		resources.ApplyResources(controls.fillColorPicker, SecurityBuilder.BuildLookupText(998338459, 8, 12));
-		PayoffSettingsPanel.ႭႥ<ButtonX, Image>(controls.fillColorPicker, (Image)PortfolioSettingsForm.GetResourceObject<ResourceManager, string>(resources, ctlPortfolio.Ⴐ(1494299502, null, '\u0005', 8), 751, 'ˇ'), 570, 563);
+		PayoffSettingsPanel.ႭႥ<ButtonX, Image>(controls.fillColorPicker, (Image)PortfolioSettingsForm.GetResourceObject<ResourceManager, string>(resources, ctlPortfolio.DecodeString(1494299502, null, '\u0005', 8), 751, 'ˇ'), 570, 563);
 		ControlTextResources.ႨႣ<Control, string>(controls.fillColorPicker, SecurityBuilder.BuildLookupText(998338451, 0, 12), 'ϯ', 941);
 		ctlViewHistoryMesh.ႳႷ<ColorPickerButton>(controls.fillColorPicker, new Rectangle(2, 2, 12, 12), 482, 'Ƒ');
 		PortfolioTabView.SetPopupStyle<PopupItemControl>(controls.fillColorPicker, eDotNetBarStyle.StyleManagerControlled, 'ʛ', 653);
@@ -358,7 +358,7 @@ internal sealed class GreeksSettingsControl : UserControl
 		controls.borderColorPicker.SelectedColorImageRectangle = new Rectangle(2, 2, 12, 12);
 		controls.borderColorPicker.Style = eDotNetBarStyle.StyleManagerControlled;
 		// deltaTransparencyInput
-		deltaTransparencyInput.BackgroundStyle.Class = ctlPortfolio.Ⴐ(1494299693, null, 'Ð', 8);
+		deltaTransparencyInput.BackgroundStyle.Class = ctlPortfolio.DecodeString(1494299693, null, 'Ð', 8);
 		deltaTransparencyInput.BackgroundStyle.CornerType = eCornerType.Square;
 		deltaTransparencyInput.ButtonFreeText.Shortcut = eShortcut.F2;
 		resources.ApplyResources(deltaTransparencyInput, SecurityBuilder.BuildLookupText(998337928, 6, 15));
@@ -368,7 +368,7 @@ internal sealed class GreeksSettingsControl : UserControl
 		deltaTransparencyInput.ShowUpDown = true;
 		deltaTransparencyInput.Value = 255;
 		// thetaTransparencyInput
-		thetaTransparencyInput.BackgroundStyle.Class = ctlPortfolio.Ⴐ(1494299681, null, '\u0090', 4);
+		thetaTransparencyInput.BackgroundStyle.Class = ctlPortfolio.DecodeString(1494299681, null, '\u0090', 4);
 		thetaTransparencyInput.BackgroundStyle.CornerType = eCornerType.Square;
 		thetaTransparencyInput.ButtonFreeText.Shortcut = eShortcut.F2;
 		resources.ApplyResources(thetaTransparencyInput, ResourceLookup.ႥႠ('\u0015', 8, typeof(AlertsPartControl.AlertGridPanel.ExtensionAlertState), 1188598861));
@@ -378,17 +378,17 @@ internal sealed class GreeksSettingsControl : UserControl
 		thetaTransparencyInput.ShowUpDown = true;
 		thetaTransparencyInput.Value = 255;
 		// precisionInput
-		controls.precisionInput.BackgroundStyle.Class = ctlPortfolio.Ⴐ(1494299685, null, '\u0081', 0);
+		controls.precisionInput.BackgroundStyle.Class = ctlPortfolio.DecodeString(1494299685, null, '\u0081', 0);
 		controls.precisionInput.BackgroundStyle.CornerType = eCornerType.Square;
 		controls.precisionInput.ButtonFreeText.Shortcut = eShortcut.F2;
-		resources.ApplyResources(controls.precisionInput, ctlPortfolio.Ⴐ(1494300027, null, '\n', 8));
+		resources.ApplyResources(controls.precisionInput, ctlPortfolio.DecodeString(1494300027, null, '\n', 8));
 		controls.precisionInput.MaxValue = 255;
 		controls.precisionInput.MinValue = 0;
-		controls.precisionInput.Name = ctlPortfolio.Ⴐ(1494300020, null, 'Ë', 7);
+		controls.precisionInput.Name = ctlPortfolio.DecodeString(1494300020, null, 'Ë', 7);
 		controls.precisionInput.ShowUpDown = true;
 		controls.precisionInput.Value = 255;
 		// rhoTransparencyInput
-		rhoTransparencyInput.BackgroundStyle.Class = ctlPortfolio.Ⴐ(1494299685, null, '¿', 0);
+		rhoTransparencyInput.BackgroundStyle.Class = ctlPortfolio.DecodeString(1494299685, null, '¿', 0);
 		rhoTransparencyInput.BackgroundStyle.CornerType = eCornerType.Square;
 		rhoTransparencyInput.ButtonFreeText.Shortcut = eShortcut.F2;
 		resources.ApplyResources(rhoTransparencyInput, HistogramSettingsControl.DecryptString(12, 1, 388007041));

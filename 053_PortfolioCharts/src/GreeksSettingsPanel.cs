@@ -297,9 +297,9 @@ namespace PortfolioCharts
             // colorPickerRow3
             // 
             colorPickerRow3.AccessibleRole = AccessibleRole.PushButton;
-            resources.ApplyResources(colorPickerRow3, IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.Ⴍ(1864660164, 7, null));
+            resources.ApplyResources(colorPickerRow3, IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864660164, 7, null));
             colorPickerRow3.Image = (System.Drawing.Image)resources.GetObject(IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 2, 375083513, null));
-            colorPickerRow3.Name = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.Ⴍ(1864660166, 5, null);
+            colorPickerRow3.Name = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864660166, 5, null);
             colorPickerRow3.SelectedColorImageRectangle = new System.Drawing.Rectangle(2, 2, 12, 12);
             colorPickerRow3.Style = eDotNetBarStyle.StyleManagerControlled;
             // 
@@ -450,7 +450,7 @@ namespace PortfolioCharts
             // 
             // GreeksSettingsPanel
             // 
-            resources.ApplyResources(this, IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.Ⴍ(1864660869, 4, null));
+            resources.ApplyResources(this, IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864660869, 4, null));
             AutoScaleMode = AutoScaleMode.Font;
             Controls.Add(backgroundPanel);
             Name = PortfolioTabView2.LookupString(1879562878, typeof(TextBuilder), 1, 'Õ');

@@ -8,6 +8,7 @@ using galdaLio;
 using IxroLio.Portfolio.Views;
 using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Resources.Forms;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

@@ -180,7 +180,7 @@ namespace PortfolioCharts
 					{
 						return;
 					}
-					WorkflowExtension workflowExtension = ExposureSettingsView.FindStrategyExtension<System.Type, galdaLio.StrategyContext>(host.Context, typeof(WorkflowExtension), 'α', 'ϟ') as WorkflowExtension;
+					WorkflowExtension workflowExtension = ExposureSettingsView.FindStrategyExtension<System.Type, galdaLio.Strategies.StrategyContext>(host.Context, typeof(WorkflowExtension), 'α', 'ϟ') as WorkflowExtension;
 					if (workflowExtension == null)
 					{
 						return;
@@ -264,7 +264,7 @@ namespace PortfolioCharts
 		[System.Security.SecuritySafeCritical]
 		static GridPartControl()
 		{
-			CorrelationSettingsControl.RegisterResourceResolver();
+			ChartPartControl.AttachResourceResolver();
 			accentColor = ChartPartControl3.ResolveColor('Ř', 'š');
 			BorderColor = System.Drawing.Color.Gray;
 		}

@@ -131,7 +131,7 @@ namespace PortfolioCharts
 
                                 // Only a result of 100 from the question dialog counts as
                                 // confirmation. Any other result leaves the alerts untouched.
-                                if (VarSettingsControl.ShowQuestion(IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.AlertsTitle(), IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.DeleteAlertQuestion(), new string[] { IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.DeleteButtonText(), IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.CancelDeleteButtonText() }, null, IxroLio.Portfolio.Properties.Resources.GetEncodedString(0, 1854806483, 6L), IxroLio.Portfolio.Properties.Resources.GetEncodedString(0, 1854806483, 12L), false, IxroLio.Portfolio.Properties.Resources.GetEncodedString(8, 1854806491, 11L)) != 100)
+                                if (VarSettingsControl.ShowQuestion(IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.AlertsTitle(), IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.DeleteAlertQuestion(), new string[] { IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.DeleteButtonText(), IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.CancelDeleteButtonText() }, null, IxroLio.Portfolio.Properties.Resources.DecodeString(0, 1854806483, 6L), IxroLio.Portfolio.Properties.Resources.DecodeString(0, 1854806483, 12L), false, IxroLio.Portfolio.Properties.Resources.DecodeString(8, 1854806491, 11L)) != 100)
                                 {
                                     return;
                                 }
@@ -212,7 +212,7 @@ namespace PortfolioCharts
                         if (extension.Manager.QuickAlerts.Count >= 1)
                         {
                             // As with delete, only a result of 100 proceeds with clearing.
-                            if (VarSettingsControl.ShowQuestion(IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.AlertsTitle(), IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.ClearAlertsQuestion(), new string[] { IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.ClearButtonText(), IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.CancelClearButtonText() }, null, IxroLio.Portfolio.Properties.Resources.GetEncodedString(1, 1854806482, 0L), IxroLio.Portfolio.Properties.Resources.GetEncodedString(4, 1854806487, 9L), false, IxroLio.Portfolio.Properties.Resources.GetEncodedString(2, 1854806481, 9L)) != 100)
+                            if (VarSettingsControl.ShowQuestion(IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.AlertsTitle(), IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.ClearAlertsQuestion(), new string[] { IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.ClearButtonText(), IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.CancelClearButtonText() }, null, IxroLio.Portfolio.Properties.Resources.DecodeString(1, 1854806482, 0L), IxroLio.Portfolio.Properties.Resources.DecodeString(4, 1854806487, 9L), false, IxroLio.Portfolio.Properties.Resources.DecodeString(2, 1854806481, 9L)) != 100)
                             {
                                 return;
                             }

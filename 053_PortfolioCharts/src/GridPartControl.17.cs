@@ -4,6 +4,8 @@ using IxroLio.UI;
 using IxroLio.Workflow;
 using IxroLio.Workflow.Executors;
 using IxroLio.Portfolio.Resources.Controls;
+using galdaLio.Options;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

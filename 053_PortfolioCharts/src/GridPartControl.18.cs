@@ -6,6 +6,7 @@ using IxroLio.Portfolio.Properties;
 using IxroLio.UI;
 using IxroLio.Workflow;
 using IxroLio.Workflow.Executors;
+using galdaLio.Options;
 
 namespace PortfolioCharts
 {

@@ -6,6 +6,7 @@ using DataFeed;
 using IxroLio.Workflow;
 using IxroLio.Workflow.Executors;
 using IxroLio.Portfolio.Properties;
+using galdaLio.Options;
 
 namespace PortfolioCharts
 {

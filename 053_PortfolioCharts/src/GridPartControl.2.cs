@@ -2,6 +2,7 @@ using System;
 using DevComponents.DotNetBar.SuperGrid;
 using galdaLio;
 using beeUI;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

@@ -13,6 +13,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using IxroLio.Portfolio.Resources.Controls;
+using galdaLio.Strategies;
 using static System.ComponentModel.TypeDescriptor;
 using static galdaLio.Strategies.StrategyContext;
 

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using galdaLio;
 using beeUI;
 using DevComponents.DotNetBar.SuperGrid;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {
@@ -59,7 +60,7 @@ namespace PortfolioCharts
 
                     // The column tag's ID is cast directly to a strategy property, so every tagged
                     // column must carry a value of that enum type or the cast throws.
-                    galdaLio.StrategyContext.Properties property = (galdaLio.StrategyContext.Properties)tag.columnID;
+                    galdaLio.Strategies.StrategyContext.Properties property = (galdaLio.Strategies.StrategyContext.Properties)tag.columnID;
 
                     // Typed cells get the raw stored value. Currency, color and boolean cells stop
                     // here. Price and quantity cells fall through, so the generic assignments
@@ -121,7 +122,7 @@ namespace PortfolioCharts
 
                     // Property 0 is excluded from the raw-value assignment. Any cell that reaches
                     // this point still gets the formatted text below.
-                    if (property != (galdaLio.StrategyContext.Properties)0)
+                    if (property != (galdaLio.Strategies.StrategyContext.Properties)0)
                     {
                         if (suspended.Properties.ContainsKey(property))
                             cell.Value = suspended.Properties[property];
@@ -197,7 +198,7 @@ namespace PortfolioCharts
                 if (tag.columnID == null)
                     return;
 
-                galdaLio.StrategyContext.Properties property = (galdaLio.StrategyContext.Properties)tag.columnID;
+                galdaLio.Strategies.StrategyContext.Properties property = (galdaLio.Strategies.StrategyContext.Properties)tag.columnID;
 
                 GridRow gridRow = e.GridCell.GridRow;
                 object row = gridRow == null ? null : gridRow.Tag;

@@ -18,8 +18,8 @@ namespace PortfolioCharts
                 // Searches a snapshot of the portfolio map so the lookup is not affected if the
                 // map changes while it is being walked. Matching is by reference, so an equal but
                 // separate context is not found.
-                System.Collections.Generic.Dictionary<string, galdaLio.StrategyContext> portfolioStrategies = new System.Collections.Generic.Dictionary<string, galdaLio.StrategyContext>((System.Collections.Generic.IDictionary<string, galdaLio.StrategyContext>)controls.Portfolio.Strategies);
-                foreach (System.Collections.Generic.KeyValuePair<string, galdaLio.StrategyContext> pair in portfolioStrategies)
+                System.Collections.Generic.Dictionary<string, galdaLio.Strategies.StrategyContext> portfolioStrategies = new System.Collections.Generic.Dictionary<string, galdaLio.Strategies.StrategyContext>((System.Collections.Generic.IDictionary<string, galdaLio.Strategies.StrategyContext>)controls.Portfolio.Strategies);
+                foreach (System.Collections.Generic.KeyValuePair<string, galdaLio.Strategies.StrategyContext> pair in portfolioStrategies)
                 {
                     if ((object)pair.Value == (object)m)
                     {
@@ -36,7 +36,7 @@ namespace PortfolioCharts
 
                 // Reached when no portfolio key matched the context. The strategy is logged by
                 // name and not opened.
-                SecurityFactory.LogErrorFormat<zalneBex.Logger, string, object>(IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.ႣႳ(360, 351), IxroLio.Portfolio.Properties.Resources.Ⴅ(6, 1854806886, 4L), TextDecoder.GetStrategyName<galdaLio.StrategyContext>(m, 96, 'y'), 563, 512);
+                SecurityFactory.LogErrorFormat<zalneBex.Logger, string, object>(IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.ႣႳ(360, 351), IxroLio.Portfolio.Properties.Resources.DecodeString(6, 1854806886, 4L), TextDecoder.GetStrategyName<galdaLio.Strategies.StrategyContext>(m, 96, 'y'), 563, 512);
             }
             catch (System.Exception ex)
             {
@@ -59,9 +59,9 @@ namespace PortfolioCharts
                 }
 
                 string fileName = string.Empty;
-                if (IxroLio.Portfolio.Resources.Controls.ctlExpositionByExpiryHistogram.Ⴄ<string>(TextDecoder.GetStrategyName<galdaLio.StrategyContext>(m, 778, '̓'), 'π', 'Ε'))
+                if (IxroLio.Portfolio.Resources.Controls.ctlExpositionByExpiryHistogram.Ⴄ<string>(TextDecoder.GetStrategyName<galdaLio.Strategies.StrategyContext>(m, 778, '̓'), 'π', 'Ε'))
                 {
-                    galdaLio.Security security = SuspendedContextPair.GetMainUnderlying<galdaLio.StrategyContext>(m, 812, 831);
+                    galdaLio.Security security = SuspendedContextPair.GetMainUnderlying<galdaLio.Strategies.StrategyContext>(m, 812, 831);
                     System.DateTime now;
                     if (security is galdaLio.Underlying)
                     {
@@ -79,7 +79,7 @@ namespace PortfolioCharts
                 }
                 else
                 {
-                    fileName = TextDecoder.GetStrategyName<galdaLio.StrategyContext>(m, 668, 'ʅ');
+                    fileName = TextDecoder.GetStrategyName<galdaLio.Strategies.StrategyContext>(m, 668, 'ʅ');
                 }
 
                 fileName = CorrelationSettingsControl.BuildFileName<string, string>(BloombergImportForm.NormalizeText<string>(fileName, 860, 862), ChartPartControl3.DecodeString(4, typeof(CashFlowChartPart.DelegateCache), typeof(IxroLio.Portfolio.Views.ctlViewHistoryMesh.ႳႳႰ), 1105043899), 'ɇ', 'ɬ');
@@ -120,7 +120,7 @@ namespace PortfolioCharts
                 string originalName = m.Name;
                 m.Name = System.IO.Path.GetFileNameWithoutExtension(fileName);
                 m.ID = System.Guid.NewGuid();
-                bool saved = m.SaveToFile(fileName, galdaLio.StrategyContext.DEFAULT_SAVE_VERIFY, true, true);
+                bool saved = m.SaveToFile(fileName, galdaLio.Strategies.StrategyContext.DEFAULT_SAVE_VERIFY, true, true);
                 // The name and ID are restored before the result is checked, so a failed save
                 // still leaves the in-memory strategy unchanged. An exception from SaveToFile
                 // would skip this restore and go straight to the catch.
@@ -199,15 +199,15 @@ namespace PortfolioCharts
                 // strategy's name and ID.
                 HistoryChartForm.CopyFile<string, string>(m, fileName, true, 'Ϧ', 1002);
                 object opened = galdaLio.StrategiesManagement.OpenStrategyFile(fileName, false);
-                if (opened is galdaLio.StrategyContext)
+                if (opened is galdaLio.Strategies.StrategyContext)
                 {
-                    galdaLio.StrategyContext strategy = (galdaLio.StrategyContext)opened;
+                    galdaLio.Strategies.StrategyContext strategy = (galdaLio.Strategies.StrategyContext)opened;
                     // Stops any data download on the temporary instance, since it is only opened
                     // to rewrite its identity and is closed right after.
                     strategy.AbortDownloadData();
                     strategy.Name = System.IO.Path.GetFileNameWithoutExtension(fileName);
                     strategy.ID = System.Guid.NewGuid();
-                    strategy.SaveToFile(fileName, galdaLio.StrategyContext.DEFAULT_SAVE_VERIFY, true, true);
+                    strategy.SaveToFile(fileName, galdaLio.Strategies.StrategyContext.DEFAULT_SAVE_VERIFY, true, true);
                     // Closes the temporary instance so that only the later open event brings the
                     // copy into the workstation.
                     galdaLio.StrategiesManagement.CloseStrategyFile(strategy);
@@ -324,7 +324,7 @@ namespace PortfolioCharts
                     continue;
                 }
 
-                if (CurrencyRateControl.IsRecalcPending<galdaLio.StrategyContext>(item.GetContext(), 911, 917))
+                if (CurrencyRateControl.IsRecalcPending<galdaLio.Strategies.StrategyContext>(item.GetContext(), 911, 917))
                 {
                     continue;
                 }

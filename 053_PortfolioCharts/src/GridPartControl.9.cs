@@ -9,6 +9,7 @@ using IxroLio.UI;
 using galdaLio;
 using beeUI;
 using DataFeed;
+using galdaLio.Strategies;
 using PortfolioProperties = galdaLio.Portfolio.PortfolioData.Properties;
 
 namespace PortfolioCharts
@@ -21,7 +22,7 @@ namespace PortfolioCharts
                 return;
 
             string path = IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.ShowOpenFileDialog<string, string, string>(TextDecoder.LookupString(1020529343, 9, 0),
-                IxroLio.UI.Global.layoutFolder, IxroLio.Portfolio.Properties.Resources.LookupString(6, 1854806485, 9L), 16, 122);
+                IxroLio.UI.Global.layoutFolder, IxroLio.Portfolio.Properties.Resources.DecodeString(6, 1854806485, 9L), 16, 122);
             if (IxroLio.Portfolio.Resources.Controls.ctlExpositionByExpiryHistogram.IsNullOrEmpty<string>(path, 'k', '>'))
                 return;
 
@@ -58,7 +59,7 @@ namespace PortfolioCharts
                 return;
 
             string path = TextDecoder.ReplaceOrSave<string, string, string>(TextDecoder.LookupString(1020529340, 2, 3),
-                IxroLio.UI.Global.layoutFolder, IxroLio.Portfolio.Properties.Resources.LookupString(2, 1854806481, 2L), 633, 558);
+                IxroLio.UI.Global.layoutFolder, IxroLio.Portfolio.Properties.Resources.DecodeString(2, 1854806481, 2L), 633, 558);
             if (IxroLio.Portfolio.Resources.Controls.ctlExpositionByExpiryHistogram.IsNullOrEmpty<string>(path, 'Ǘ', 'Ƃ'))
                 return;
 

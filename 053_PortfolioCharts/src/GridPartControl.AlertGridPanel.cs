@@ -5,6 +5,7 @@ using galdaLio;
 using IxroLio.Portfolio.Properties;
 using IxroLio.Workflow;
 using IxroLio.Workflow.Executors;
+using galdaLio.Options;
 
 namespace PortfolioCharts
 {

@@ -71,12 +71,12 @@ namespace PortfolioCharts
                 paddingCount = Math.Max(paddingCount, 1);
                 for (int i = 0; i < paddingCount; i++)
                 {
-                    FormatSeriesPoint(chartControls.PriceSeries, num, ctlPortfolio.Ⴐ(1494299973, null, 'ý', 1), double.NaN);
-                    FormatSeriesPoint(chartControls.VolumeSeries, num, ctlPortfolio.Ⴐ(1494299973, null, 'æ', 1), double.NaN);
-                    FormatSeriesPoint(chartControls.MovingAverageSeries, num, ctlPortfolio.Ⴐ(1494299975, null, '\u0006', 3), double.NaN);
-                    FormatSeriesPoint(primarySeries, num, ctlPortfolio.Ⴐ(1494299969, null, 'Û', 5), double.NaN);
-                    FormatSeriesPoint(chartControls.BenchmarkSeries, num, ctlPortfolio.Ⴐ(1494299973, null, '\u0080', 1), double.NaN);
-                    FormatSeriesPoint(secondarySeries, num, ctlPortfolio.Ⴐ(1494299968, null, '\u008A', 4), double.NaN);
+                    FormatSeriesPoint(chartControls.PriceSeries, num, ctlPortfolio.DecodeString(1494299973, null, 'ý', 1), double.NaN);
+                    FormatSeriesPoint(chartControls.VolumeSeries, num, ctlPortfolio.DecodeString(1494299973, null, 'æ', 1), double.NaN);
+                    FormatSeriesPoint(chartControls.MovingAverageSeries, num, ctlPortfolio.DecodeString(1494299975, null, '\u0006', 3), double.NaN);
+                    FormatSeriesPoint(primarySeries, num, ctlPortfolio.DecodeString(1494299969, null, 'Û', 5), double.NaN);
+                    FormatSeriesPoint(chartControls.BenchmarkSeries, num, ctlPortfolio.DecodeString(1494299973, null, '\u0080', 1), double.NaN);
+                    FormatSeriesPoint(secondarySeries, num, ctlPortfolio.DecodeString(1494299968, null, '\u008A', 4), double.NaN);
                     num++;
                 }
                 RefreshChartScale();

@@ -145,7 +145,7 @@ namespace PortfolioCharts
             cancelButton.Name = PortfolioTabView2.LookupString(1879564151, typeof(AnalysisPanel.AnalysisView), 3, '#');
             cancelButton.Style = (DevComponents.DotNetBar.eDotNetBarStyle)9;
 
-            resources.ApplyResources(this, IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetString(1864660869, 4, null));
+            resources.ApplyResources(this, IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864660869, 4, null));
             base.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             base.Controls.Add(layout.HostPanel);
             this.DoubleBuffered = true;

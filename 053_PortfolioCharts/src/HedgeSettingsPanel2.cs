@@ -235,7 +235,7 @@ namespace PortfolioCharts
             dw.LayoutPanel.Controls.Add(pNegativeColor, 2, 12);
             dw.LayoutPanel.Dock = DockStyle.Fill;
             dw.LayoutPanel.Location = new System.Drawing.Point(0, 0);
-            dw.LayoutPanel.Name = IxroLio.Portfolio.Resources.Controls.Simulation.LookupText(22, 692730785, null, 1);
+            dw.LayoutPanel.Name = IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(22, 692730785, null, 1);
             dw.LayoutPanel.RowCount = 14;
             dw.LayoutPanel.RowStyles.Add(new RowStyle(SizeType.Absolute, 20f));
             dw.LayoutPanel.RowStyles.Add(new RowStyle(SizeType.Absolute, 26f));
@@ -260,7 +260,7 @@ namespace PortfolioCharts
             dw.LowColorLabel.Name = PortfolioWorkspaceControl.LookupString(2016742637, 3, null, ']');
             dw.LowColorLabel.Size = new System.Drawing.Size(248, 26);
             dw.LowColorLabel.TabIndex = 0;
-            dw.LowColorLabel.Text = IxroLio.Portfolio.Resources.Controls.Simulation.LookupText(23, 692731775, null, 2);
+            dw.LowColorLabel.Text = IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(23, 692731775, null, 2);
             dw.LowColorLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
 
             label7.AutoSize = true;
@@ -278,7 +278,7 @@ namespace PortfolioCharts
             label1.Name = PortfolioRecord.DecodeString(null, 8, 491055043, 'x');
             label1.Size = new System.Drawing.Size(248, 26);
             label1.TabIndex = 2;
-            label1.Text = IxroLio.Portfolio.Resources.Controls.Simulation.LookupText(6, 692731750, null, 4);
+            label1.Text = IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(6, 692731750, null, 4);
             label1.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
 
             dw.HighColorLabel.AutoSize = true;
@@ -441,7 +441,7 @@ namespace PortfolioCharts
 
             pUnderlyingsOutcomeColor.AccessibleRole = AccessibleRole.PushButton;
             pUnderlyingsOutcomeColor.Dock = DockStyle.Fill;
-            pUnderlyingsOutcomeColor.Image = (System.Drawing.Image)resources.GetObject(IxroLio.Portfolio.Resources.Controls.Simulation.LookupText(8, 692731800, null, 7));
+            pUnderlyingsOutcomeColor.Image = (System.Drawing.Image)resources.GetObject(IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(8, 692731800, null, 7));
             pUnderlyingsOutcomeColor.Location = new System.Drawing.Point(277, 179);
             pUnderlyingsOutcomeColor.Name = IxroLio.Portfolio.Views.ctlViewHistoryMesh.ResolveCachedText(0, 1365469559, typeof(StrategyPartControl.ActiveStrategyBinder));
             pUnderlyingsOutcomeColor.SelectedColorImageRectangle = new System.Drawing.Rectangle(2, 2, 12, 12);
@@ -453,7 +453,7 @@ namespace PortfolioCharts
             dw.TextColorButton.Dock = DockStyle.Fill;
             dw.TextColorButton.Image = (System.Drawing.Image)resources.GetObject(HedgeSettingsPanel.DecryptString(1272593256, 2, typeof(StrategyPartControl.WorkflowGridPanel.ItemHolderD)));
             dw.TextColorButton.Location = new System.Drawing.Point(277, 205);
-            dw.TextColorButton.Name = ImportHelper.LookupText(840861146, 7, null, typeof(IxroLio.Portfolio.Forms.HedgeSettings.FrmHedgeSettings));
+            dw.TextColorButton.Name = ImportHelper.DecodeText(840861146, 7, null, typeof(IxroLio.Portfolio.Forms.HedgeSettings.FrmHedgeSettings));
             dw.TextColorButton.SelectedColorImageRectangle = new System.Drawing.Rectangle(2, 2, 12, 12);
             dw.TextColorButton.Size = new System.Drawing.Size(44, 20);
             dw.TextColorButton.Style = eDotNetBarStyle.StyleManagerControlled;
@@ -463,7 +463,7 @@ namespace PortfolioCharts
             pUnderlyingsMarkToMarketColor.Dock = DockStyle.Fill;
             pUnderlyingsMarkToMarketColor.Image = (System.Drawing.Image)resources.GetObject(HedgeHistoryPanel.DecodeString(null, 2, 1728779604, '\u001C'));
             pUnderlyingsMarkToMarketColor.Location = new System.Drawing.Point(277, 231);
-            pUnderlyingsMarkToMarketColor.Name = ImportHelper.LookupText(840861145, 3, null, typeof(ChartSettingsHelper));
+            pUnderlyingsMarkToMarketColor.Name = ImportHelper.DecodeText(840861145, 3, null, typeof(ChartSettingsHelper));
             pUnderlyingsMarkToMarketColor.SelectedColorImageRectangle = new System.Drawing.Rectangle(2, 2, 12, 12);
             pUnderlyingsMarkToMarketColor.Size = new System.Drawing.Size(44, 20);
             pUnderlyingsMarkToMarketColor.Style = eDotNetBarStyle.StyleManagerControlled;
@@ -471,7 +471,7 @@ namespace PortfolioCharts
 
             pOptionsMarkToMarketColor.AccessibleRole = AccessibleRole.PushButton;
             pOptionsMarkToMarketColor.Dock = DockStyle.Fill;
-            pOptionsMarkToMarketColor.Image = (System.Drawing.Image)resources.GetObject(ImportHelper.LookupText(840860549, 3, null, typeof(ChartPointRangeForm.SortKeyCache)));
+            pOptionsMarkToMarketColor.Image = (System.Drawing.Image)resources.GetObject(ImportHelper.DecodeText(840860549, 3, null, typeof(ChartPointRangeForm.SortKeyCache)));
             pOptionsMarkToMarketColor.Location = new System.Drawing.Point(277, 257);
             pOptionsMarkToMarketColor.Name = CorrelationPartControl.ResolveText(23, null, 5, 659709372);
             pOptionsMarkToMarketColor.SelectedColorImageRectangle = new System.Drawing.Rectangle(2, 2, 12, 12);

@@ -185,7 +185,7 @@ namespace PortfolioCharts
 
         private static System.Collections.Generic.List<galdaLio.Strategies.StrategyContext.Properties> ReadProperties(System.IO.BinaryReader reader)
         {
-            var result = null as System.Collections.Generic.List<galdaLio.StrategyContext.Properties>;
+            var result = null as System.Collections.Generic.List<galdaLio.Strategies.StrategyContext.Properties>;
 
             try
             {
@@ -205,7 +205,7 @@ namespace PortfolioCharts
                         // The version is read only to advance past it. No value is rejected.
                         br.ReadInt32();   //  File format version
 
-                        var version = new System.Collections.Generic.List<galdaLio.StrategyContext.Properties>();
+                        var version = new System.Collections.Generic.List<galdaLio.Strategies.StrategyContext.Properties>();
 
                         // A count of zero or less gives an empty list. If the stream ends before
                         // count values are read, the exception is caught and null is returned.
@@ -215,7 +215,7 @@ namespace PortfolioCharts
                         {
                             // The cast does not check the value, so unknown numbers are kept as
                             // they are.
-                            var property = (galdaLio.StrategyContext.Properties)br.ReadInt32();
+                            var property = (galdaLio.Strategies.StrategyContext.Properties)br.ReadInt32();
                             version.Add(property);
                         }
 

@@ -53,7 +53,7 @@ namespace PortfolioCharts
 						return;
 					}
 
-					string exporterPath = JsonRestSerializer.CombinePaths<string, string, string>(PortfolioColorPanel.GetDirectory<string>(PortfolioSettingsControl2.GetLocation<Assembly>(CtlAnalysis.GetAssembly('Ϣ', 1019), 'È', 159), 'ł', 'ı'), LabelStyleSetter.GetText(424911826, 13L, 4), ctlCommitmentPieChart.GetText(1864660715, 7, null), 'ˮ', 762);
+					string exporterPath = JsonRestSerializer.CombinePaths<string, string, string>(PortfolioColorPanel.GetDirectory<string>(PortfolioSettingsControl2.GetLocation<Assembly>(CtlAnalysis.GetAssembly('Ϣ', 1019), 'È', 159), 'ł', 'ı'), LabelStyleSetter.GetText(424911826, 13L, 4), ctlCommitmentPieChart.DecodeString(1864660715, 7, null), 'ˮ', 762);
 					if (!HedgeSettingsForm.IsValidPath<string>(exporterPath, 266, 'Ą'))
 					{
 						ctlCashFlowByExpiryHistogram.ShowError<IWin32Window, string, string>(ctlStrategiesQuickAlerts.GetOwnerWindow(), KeyHelpers.GetText(1, 9L, 8, 1133357664), true, null, '̧', 859);
@@ -72,7 +72,7 @@ namespace PortfolioCharts
 					Process process = started as Process;
 					if (process == null)
 					{
-						LabelStyleSetter.LogError<zalneBex.Logger, object>(Simulation.GetLogger('\u00A0', 218), ctlCommitmentPieChart.GetText(1864660680, 0, null), 271, 358);
+						LabelStyleSetter.LogError<zalneBex.Logger, object>(Simulation.GetLogger('\u00A0', 218), ctlCommitmentPieChart.DecodeString(1864660680, 0, null), 271, 358);
 						ctlCashFlowByExpiryHistogram.ShowError<IWin32Window, string, string>(ctlStrategiesQuickAlerts.GetOwnerWindow(), LabelStyleSetter.GetText(424911835, 2L, 1), true, null, '̀', 828);
 						return;
 					}

@@ -49,7 +49,7 @@ namespace PortfolioCharts
                     tempFile = Path.Combine(
                         CorrelationSettingsControl.GetDocumentsPath(884, 881),
                         CorrelationPartControl.ResolveText(6, null, 0, 659709420),
-                        IxroLio.Portfolio.Resources.Controls.Simulation.ResolveText(18, 692730141, null, 7));
+                        IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(18, 692730141, null, 7));
                     // The first combined path is a directory; it is created before tempFile is
                     // reassigned to a file inside it.
                     Directory.CreateDirectory(tempFile);
@@ -105,7 +105,7 @@ namespace PortfolioCharts
                     process.WaitForExit(30000);
                     if (process.ExitCode != 0)
                     {
-                        PortfolioRecord.GetLogger('η', 1004).ErrorFormat(IxroLio.Portfolio.Resources.Controls.Simulation.ResolveText(13, 692730130, null, 1), (object)process.ExitCode);
+                        PortfolioRecord.GetLogger('η', 1004).ErrorFormat(IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(13, 692730130, null, 1), (object)process.ExitCode);
                         beeDialogs.ShowTaskError(IxroLio.Portfolio.Resources.Controls.ctlStrategiesQuickAlerts.GetCaption(), string.Format(PortfolioWorkspaceControl.LookupString(2016743371, 8, null, '\u0093'), (object)process.ExitCode), true, (IWin32Window)null);
                         return;
                     }

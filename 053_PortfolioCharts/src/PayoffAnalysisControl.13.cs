@@ -1118,7 +1118,7 @@ namespace PortfolioCharts
 			this.headerPanel.Controls.Add(this.titleLabel);
 			this.headerPanel.Dock = System.Windows.Forms.DockStyle.Top;
 			this.headerPanel.Location = new System.Drawing.Point(0, 0);
-			this.headerPanel.Name = ctlPortfolio.DecodeText(1494300023, null, 'ó', 4);
+			this.headerPanel.Name = ctlPortfolio.DecodeString(1494300023, null, 'ó', 4);
 			this.headerPanel.Size = new System.Drawing.Size(808, 24);
 			this.headerPanel.TabIndex = 6;
 			// 
@@ -1127,7 +1127,7 @@ namespace PortfolioCharts
 			this.titleLabel.BackColor = System.Drawing.Color.Transparent;
 			this.titleLabel.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.titleLabel.Location = new System.Drawing.Point(0, 0);
-			this.titleLabel.Name = ctlPortfolio.DecodeText(1494300020, null, 'O', 2);
+			this.titleLabel.Name = ctlPortfolio.DecodeString(1494300020, null, 'O', 2);
 			this.titleLabel.Size = new System.Drawing.Size(808, 24);
 			this.titleLabel.TabIndex = 0;
 			this.titleLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
@@ -1162,7 +1162,7 @@ namespace PortfolioCharts
 			this.overlayLayout.Controls.Add(this.cancelButton, 1, 5);
 			this.overlayLayout.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.overlayLayout.Location = new System.Drawing.Point(0, 0);
-			this.overlayLayout.Name = ctlPortfolio.DecodeText(1494300017, null, '0', 8);
+			this.overlayLayout.Name = ctlPortfolio.DecodeString(1494300017, null, '0', 8);
 			this.overlayLayout.RowCount = 7;
 			this.overlayLayout.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 50F));
 			this.overlayLayout.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 28F));

@@ -233,21 +233,21 @@ namespace PortfolioCharts
 
             // The portfolio receives the day count even when it has no strategies, because this
             // call comes before the null check on Strategies.
-            IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.ႷႳ<galdaLio.PortfolioData>(this.chartHost.Portfolio, days, '©', '\u0099');
+            IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.ႷႳ<galdaLio.Portfolio.PortfolioData>(this.chartHost.Portfolio, days, '©', '\u0099');
             if (this.chartHost.Portfolio.Strategies == null)
                 return;
 
-            foreach (System.Collections.Generic.KeyValuePair<string, galdaLio.StrategyContext> entry in this.chartHost.Portfolio.Strategies)
+            foreach (System.Collections.Generic.KeyValuePair<string, galdaLio.Strategies.StrategyContext> entry in this.chartHost.Portfolio.Strategies)
             {
                 if (entry.Value == null)
                     continue;
 
                 // Strategies filtered out here, or ones that return null from the lookup below,
                 // keep their existing MontecarloDays value.
-                if (StrategyHelpers.ႳႳ<galdaLio.StrategyContext>(entry.Value, '̬', 796))
+                if (StrategyHelpers.ႳႳ<galdaLio.Strategies.StrategyContext>(entry.Value, '̬', 796))
                     continue;
 
-                if (IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.Ⴃ<galdaLio.StrategyContext>(entry.Value, 149, 204) == null)
+                if (IxroLio.Portfolio.Resources.Controls.ctlStrategiesGrid.Ⴃ<galdaLio.Strategies.StrategyContext>(entry.Value, 149, 204) == null)
                     continue;
 
                 entry.Value.Settings.MontecarloDays = days;

@@ -34,7 +34,7 @@ namespace PortfolioCharts
             {
                 case galdaLio.Analysis.InputParameterType.Date:
                     {
-                        unit = IxroLio.Portfolio.Resources.Controls.Simulation.Ⴈ(0, 692730234, null, 3);
+                        unit = IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(0, 692730234, null, 3);
                         break;
                     }
                 case galdaLio.Analysis.InputParameterType.Volatility:

@@ -117,7 +117,7 @@ namespace PortfolioCharts
                             }
                         }
 
-                        cell.Value = string.Join(ctlCommitmentPieChart.GetText(1864660523, 6, null), resultStrings);
+                        cell.Value = string.Join(ctlCommitmentPieChart.DecodeString(1864660523, 6, null), resultStrings);
                     }
 
                     progressBar.Value++;

@@ -186,14 +186,14 @@ namespace PortfolioCharts
 			{
 				// A value of exactly zero gets no suffix.
 				if (Math.Abs(measureValue) > Double.Epsilon)
-					suffix = Simulation.ResolveText(17, 692730280, displayCurrency, 3);
+					suffix = Simulation.DecodeText(17, 692730280, displayCurrency, 3);
 
 				// Values at or below Double.Epsilon, including zero, take the selected key instead
 				// of the default text.
 				foreCurrency = measureValue > Double.Epsilon ? this.defaultText : this.chartSettings.SelectedKey;
 			}
 
-			return String.Format(Simulation.ResolveText(11, 692730279, null, 6), this.caption, AnalysisPointData.GetAnalysisMeasureString(pMeasure), foreCurrency, measureValue.ToCurrencyString(displayCurrency), suffix);
+			return String.Format(Simulation.DecodeText(11, 692730279, null, 6), this.caption, AnalysisPointData.GetAnalysisMeasureString(pMeasure), foreCurrency, measureValue.ToCurrencyString(displayCurrency), suffix);
 		}
 	} // PayoffAnalysisControl
 } // PortfolioCharts

@@ -11,6 +11,7 @@ using IxroLio.UI;
 using Nevron.GraphicsCore;
 using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Resources.Forms;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {
@@ -57,7 +58,7 @@ namespace PortfolioCharts
             // An empty path from the save dialog is treated as a cancel.
             if (string.IsNullOrWhiteSpace(job.ExportPath))
                 return;
-            var currencyFormat = string.Format(PortfolioChartControl2.DecodeText(2, 975719514, null), ctlCommitmentPieChart.GetString(1864660517, 0, null));
+            var currencyFormat = string.Format(PortfolioChartControl2.DecodeText(2, 975719514, null), ctlCommitmentPieChart.DecodeString(1864660517, 0, null));
             #endregion
 
             #region PrepareStrategyData

@@ -59,7 +59,7 @@ namespace PortfolioCharts
 			{
 				return;
 			}
-			string currencySymbol = IxroLio.Portfolio.Resources.Controls.Simulation.ResolveString(3, 692730314, null, 6);
+			string currencySymbol = IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(3, 692730314, null, 6);
 			string currencyFormat = string.Format(GridFontHelper.ResolveString(840861108, 4, null, typeof(HedgeHistoryPanel.MeshViewModel)), currencySymbol);
 			// Takes the latest expiry. If Expiries is empty, this is default(DateTime).
 			DateTime preferredExpiry = portfolio.Expiries.OrderBy(expiry => expiry).LastOrDefault<DateTime>();
@@ -78,7 +78,7 @@ namespace PortfolioCharts
 						// saved below always shows the measure of the current iteration; plotting
 						// must stay before the save.
 						PlotPayoffCurves(analysisMeasureType, ref analysisPoints, ref chartSettings.RowsInput, ref chartSettings.ColumnsInput, chartsWidth, chartsHeight);
-						string text = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), CorrelationPartControl.ResolveText(9, null, 0, 659709420), IxroLio.Portfolio.Resources.Controls.Simulation.ResolveString(23, 692730143, null, 5));
+						string text = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), CorrelationPartControl.ResolveText(9, null, 0, 659709420), IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(23, 692730143, null, 5));
 						Directory.CreateDirectory(text);
 						string imageNameFormat = GridFontHelper.ResolveString(840861074, 6, null, typeof(StrategyPartControl.WorkflowGridPanel.AlertResourceKey));
 						Guid imageId = Guid.NewGuid();

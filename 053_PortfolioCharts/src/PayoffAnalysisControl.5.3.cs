@@ -11,6 +11,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

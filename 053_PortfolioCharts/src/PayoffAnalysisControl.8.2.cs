@@ -71,7 +71,7 @@ namespace PortfolioCharts
             }
 
             // currency format
-            string currencyFormat = string.Concat(PortfolioChartControl2.DecodeText(6, 975719518, null), ctlCommitmentPieChart.DecodeText(1864660512, 5, null));
+            string currencyFormat = string.Concat(PortfolioChartControl2.DecodeText(6, 975719518, null), ctlCommitmentPieChart.DecodeString(1864660512, 5, null));
 
             // var to represent preferred expiry date time
             DateTime preferredExpiryDateTime = settings.OutputOptions.Expiries.OrderBy(x => x).LastOrDefault();

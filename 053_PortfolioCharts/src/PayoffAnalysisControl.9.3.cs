@@ -13,7 +13,7 @@ namespace PortfolioCharts
 		[System.Security.SecuritySafeCritical]
 		static PayoffAnalysisControl()
 		{
-			CorrelationSettingsControl.RegisterResourceResolver();
+			ChartPartControl.AttachResourceResolver();
 			ActiveColor = ChartPartControl3.ResolveColor('Ŋ', 'ų');
 			GridColor = HedgeSettingsForm.GetDefaultColor(518, 522);
 			// FallbackColor is a fixed colour, unlike the two above, which are looked up at type
@@ -112,7 +112,7 @@ namespace PortfolioCharts
 			[System.Security.SecuritySafeCritical]
 			static ExpiryKeyCache()
 			{
-				CorrelationSettingsControl.RegisterResourceResolver();
+				ChartPartControl.AttachResourceResolver();
 				Instance = new PayoffAnalysisControl.ExpiryKeyCache();
 			}
 

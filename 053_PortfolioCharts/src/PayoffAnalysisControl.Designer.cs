@@ -23,7 +23,7 @@ namespace PortfolioCharts {
             superGrid.ForeColor = ImportHelper.GetForeColor(1001, 'ϕ');
             superGrid.LicenseKey = PortfolioRecord.DecodeString(null, 0, 491054533, '¥');
             superGrid.Location = new System.Drawing.Point(0, 0);
-            superGrid.Name = IxroLio.Portfolio.Resources.Controls.Simulation.GetString(31, 692730340, null, 4);
+            superGrid.Name = IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(31, 692730340, null, 4);
             superGrid.PrimaryGrid.AllowRowDelete = false;
             superGrid.PrimaryGrid.AllowRowHeaderResize = true;
             superGrid.PrimaryGrid.AllowRowResize = true;
@@ -110,7 +110,7 @@ namespace PortfolioCharts {
             progressBar.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             progressBar.Dock = System.Windows.Forms.DockStyle.Fill;
             progressBar.Location = new System.Drawing.Point(290, 231);
-            progressBar.Name = IxroLio.Portfolio.Resources.Controls.Simulation.GetString(20, 692730349, null, 8);
+            progressBar.Name = IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(20, 692730349, null, 8);
             progressBar.Size = new System.Drawing.Size(244, 20);
             progressBar.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
             progressBar.TabIndex = 1;
@@ -164,7 +164,7 @@ namespace PortfolioCharts {
             DoubleBuffered = true;
             Font = new System.Drawing.Font(CorrelationPartControl.ResolveText(29, null, 7, 659709409), 9F,
                 System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            Name = IxroLio.Portfolio.Resources.Controls.Simulation.GetString(14, 692729882, null, 4);
+            Name = IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(14, 692729882, null, 4);
             Size = new System.Drawing.Size(825, 456);
             controlPanel.ResumeLayout(false);
             layoutPanel.ResumeLayout(false);

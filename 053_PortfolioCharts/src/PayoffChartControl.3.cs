@@ -197,7 +197,7 @@ namespace PortfolioCharts
 			{
 				axis.ScaleConfigurator = new NLinearScaleConfigurator();
 				ApplyScaleFormatting(axis.ScaleConfigurator, textColor, lineColor, fontData);
-				axis.ScaleConfigurator.Title.Text = IxroLio.Portfolio.Resources.Controls.Simulation.GetString(29, 692730304, null, 4);
+				axis.ScaleConfigurator.Title.Text = IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(29, 692730304, null, 4);
 				axis.ScaleConfigurator.Invert = false;
 			}
 			else if (inputType == InputParameterType.RiskFreeRate)

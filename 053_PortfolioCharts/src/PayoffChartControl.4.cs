@@ -82,7 +82,7 @@ namespace PortfolioCharts
                 // An unknown policy keeps whatever scale configurator the axis already has, so its
                 // scale kind and formatting are left as they were and only the title changes.
                 default:
-                    axis.ScaleConfigurator.Title.Text = Simulation.GetText(21, 692730316, null, 8);
+                    axis.ScaleConfigurator.Title.Text = Simulation.DecodeText(21, 692730316, null, 8);
                     break;
             }
 

@@ -17,7 +17,7 @@ namespace PortfolioCharts
             {
                 // PostMessage queues the message and returns without waiting, so the host
                 // refreshes the layout after this call has finished.
-                UIExtensions.PostMessage(HostWindow.Handle, 1025u, IntPtr.Zero, IntPtr.Zero);
+                UIExtensions.PostMessage(HostWindow.WindowHandle.Handle, 1025u, IntPtr.Zero, IntPtr.Zero);
             }
         }
         #endregion private methods

@@ -51,7 +51,7 @@ namespace PortfolioCharts
             this.chartControl.Dock = System.Windows.Forms.DockStyle.Fill;
             this.chartControl.InputKeys = new System.Windows.Forms.Keys[0];
             this.chartControl.Location = new System.Drawing.Point(0, 24);
-            this.chartControl.Name = IxroLio.Portfolio.Resources.Controls.Simulation.LookupText(22, 692729872, null, 0);
+            this.chartControl.Name = IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(22, 692729872, null, 0);
             this.chartControl.Size = new System.Drawing.Size(808, 446);
             this.chartControl.State = ((Nevron.Chart.WinForm.NState)(resources.GetObject(PortfolioRecord.DecodeString(null, 0, 491054133, '§'))));
             this.chartControl.TabIndex = 7;
@@ -140,7 +140,7 @@ namespace PortfolioCharts
             this.progressBar.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             this.progressBar.Dock = System.Windows.Forms.DockStyle.Fill;
             this.progressBar.Location = new System.Drawing.Point(282, 242);
-            this.progressBar.Name = IxroLio.Portfolio.Resources.Controls.Simulation.LookupText(28, 692729874, null, 7);
+            this.progressBar.Name = IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(28, 692729874, null, 7);
             this.progressBar.Size = new System.Drawing.Size(244, 20);
             this.progressBar.Style = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
             this.progressBar.TabIndex = 1;
@@ -171,7 +171,7 @@ namespace PortfolioCharts
             this.Controls.Add(this.HostWindow.MainPanel);
             this.DoubleBuffered = true;
             this.Font = new System.Drawing.Font(CorrelationPartControl.ResolveText(18, null, 5, 659709411), 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.Name = IxroLio.Portfolio.Resources.Controls.Simulation.LookupText(8, 692729865, null, 7);
+            this.Name = IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(8, 692729865, null, 7);
             this.Size = new System.Drawing.Size(808, 470);
             this.HostWindow.MainPanel.ResumeLayout(false);
             this.chartPanel.ResumeLayout(false);

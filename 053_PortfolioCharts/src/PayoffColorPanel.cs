@@ -12,6 +12,7 @@ namespace PortfolioCharts
     using System.Threading.Tasks;
     using System.Windows.Forms;
     using galdaLio.Portfolio;
+    using galdaLio.Strategies;
 
     internal sealed class PayoffColorPanel : UserControl
     {
@@ -42,7 +43,7 @@ namespace PortfolioCharts
         /// </summary>
         static PayoffColorPanel()
         {
-            CorrelationSettingsControl.RegisterResourceResolver();
+            ChartPartControl.AttachResourceResolver();
         }
 
         public PayoffColorPanel(PortfolioData portfolio)

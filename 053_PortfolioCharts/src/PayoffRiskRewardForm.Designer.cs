@@ -131,7 +131,7 @@ namespace PortfolioCharts
             Font = new Font(PortfolioChartControl2.DecodeString(1773931817, 1, '\u0087', null), 9f, FontStyle.Regular, GraphicsUnit.Point, (byte)0);
             Name = BloombergRateRow.DecodeString(1526010229, null, 6, typeof(IxroLio.Portfolio.Import.CsvImport.ႠႠႼ));
             StartPosition = FormStartPosition.CenterScreen;
-            Text = IxroLio.Portfolio.Resources.Controls.ctlPortfolio.Ⴐ(1494298921, null, 'I', 3);
+            Text = IxroLio.Portfolio.Resources.Controls.ctlPortfolio.DecodeString(1494298921, null, 'I', 3);
             contentPanel.ResumeLayout(false);
             ResumeLayout(false);
         }

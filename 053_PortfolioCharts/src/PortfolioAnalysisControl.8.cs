@@ -9,6 +9,7 @@ using calneVo;
 using galdaLio;
 using beeUI;
 using IxroLio.Portfolio.Import;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

@@ -14,6 +14,7 @@ using IxroLio.Portfolio.Views;
 using zalneBex;
 using IxroLio.Portfolio.Resources.Forms;
 using IxroLio.Portfolio.Resources.Controls;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

@@ -46,7 +46,7 @@ namespace PortfolioCharts
                     HedgeSettingsForm.SetLabelToolTip<string, DataPointCustomProperties>(point, string.Format(LabelStyleSetter.Ⴐ(424911864, 14L, 3), date.ToString(dateFormat), value.ToString(string.Empty)), 'é', 250);
 
                 if (!BloombergStrategyImporter2.IsBlankText(toolTip, 206, 'Ì'))
-                    point.ToolTip = string.Format(IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.Ⴍ(1864660161, 8, null), point.ToolTip, toolTip);
+                    point.ToolTip = string.Format(IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864660161, 8, null), point.ToolTip, toolTip);
 
                 point.IsValueShownAsLabel = false;
                 // The raw value is kept in Tag for later lookup, since the label holds only scaled

@@ -33,7 +33,7 @@ namespace PortfolioCharts
             // The suffix is appended after choosing the base, so both the dated and the named
             // default get it.
             path = SecurityImporterBase.ConcatStrings<string, string>(path, PortfolioTabView2.LookupString(1879563557, typeof(ExportKey), 1, 'Ú'), 23, 80);
-            filename = beeUI.Globals.SaveDialog(IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.Ⴍ(1864660956, 2, null), IxroLio.UI.Global.imagesFolder, path);
+            filename = beeUI.Globals.SaveDialog(IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864660956, 2, null), IxroLio.UI.Global.imagesFolder, path);
 
             // An empty or null result means the dialog was cancelled.
             if (!string.IsNullOrEmpty(filename))

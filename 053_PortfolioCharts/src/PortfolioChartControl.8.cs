@@ -4,6 +4,8 @@ using System.Linq;
 using galdaLio;
 using zalneBex;
 using IxroLio.UI;
+using galdaLio.Options;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

@@ -10,6 +10,8 @@ using zalneBex;
 using galdaLio;
 using beeUI;
 using IxroLio.Portfolio.Resources.Controls;
+using galdaLio.Options;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

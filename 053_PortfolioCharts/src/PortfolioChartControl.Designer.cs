@@ -110,7 +110,7 @@ namespace PortfolioCharts
             legend1.Font = new Font(ChartTextHelper.GetFontName(4, 141280517, 5), 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
             legend1.ForeColor = PortfolioColorPanel.PickColor('Ğ', 'ź');
             legend1.IsTextAutoFit = false;
-            legend1.Name = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetString(1864660921, 0, null);
+            legend1.Name = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864660921, 0, null);
             chart.Legends.Add(legend1);
             chart.Location = new Point(0, 0);
             chart.Name = IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 2, 375084149, null);
@@ -122,7 +122,7 @@ namespace PortfolioCharts
             series1.LabelAngle = -90;
             series1.LabelForeColor = PortfolioColorPanel.PickColor('C', '\'');
             series1.LabelFormat = KeyHelpers.GetString(5, 3L, 12, 1133357926);
-            series1.Legend = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetString(1864660920, 1, null);
+            series1.Legend = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864660920, 1, null);
             series1.LegendText = LabelStyleSetter.GetString(424911720, 5L, 8);
             series1.Name = LabelStyleSetter.GetString(424911719, 4L, 7);
             series2.BorderColor = PortfolioSettingsControl4.ResolveColor('˞', '˄');
@@ -133,7 +133,7 @@ namespace PortfolioCharts
             series2.LabelAngle = -90;
             series2.LabelForeColor = PortfolioColorPanel.PickColor('̱', '͕');
             series2.LabelFormat = KeyHelpers.GetString(8, 10L, 4, 1133357931);
-            series2.Legend = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetString(1864660913, 8, null);
+            series2.Legend = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864660913, 8, null);
             series2.LegendText = LabelStyleSetter.GetString(424911540, 14L, 6);
             series2.Name = PortfolioChartControl2.DecodeText(4, 975719769, null);
             series3.ChartArea = IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.GetString(1085295283, null, 7, typeof(ExportKey));
@@ -142,9 +142,9 @@ namespace PortfolioCharts
             series3.LabelAngle = -90;
             series3.LabelForeColor = PortfolioColorPanel.PickColor('ȡ', 'Ʌ');
             series3.LabelFormat = KeyHelpers.GetString(6, 1L, 4, 1133357925);
-            series3.Legend = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetString(1864660925, 4, null);
+            series3.Legend = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864660925, 4, null);
             series3.LegendText = PortfolioTabView2.LookupString(1879564113, typeof(AnalysisPanel.AnalysisView), 8, '\u0001');
-            series3.Name = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetString(1864660146, 5, null);
+            series3.Name = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864660146, 5, null);
             series4.BorderColor = PortfolioColorPanel.PickColor('Ȝ', 'ɹ');
             series4.ChartArea = IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.GetString(1085295282, null, 6, typeof(PortfolioChartControl.OffsetAdder));
             series4.Color = Color.FromArgb(192, 135, 206, 250);
@@ -153,7 +153,7 @@ namespace PortfolioCharts
             series4.LabelAngle = -90;
             series4.LabelForeColor = PortfolioColorPanel.PickColor('ǜ', 'Ƹ');
             series4.LabelFormat = KeyHelpers.GetString(5, 0L, 11, 1133357926);
-            series4.Legend = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetString(1864660913, 8, null);
+            series4.Legend = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864660913, 8, null);
             series4.LegendText = LabelStyleSetter.GetString(424911529, 10L, 2);
             series4.Name = LabelStyleSetter.GetString(424911529, 12L, 2);
             series5.BorderColor = Color.PaleGreen;
@@ -165,7 +165,7 @@ namespace PortfolioCharts
             series5.LabelAngle = -90;
             series5.LabelForeColor = Color.White;
             series5.LabelFormat = KeyHelpers.GetString(8, 14L, 2, 1133357931);
-            series5.Legend = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetString(1864660924, 5, null);
+            series5.Legend = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864660924, 5, null);
             series5.Name = PortfolioTabView2.LookupString(1879563298, typeof(PortfolioGridControl2.AlertGridPanel.ColumnId), 8, 'i');
             series5.YAxisType = AxisType.Secondary;
             series6.BorderColor = Color.Coral;
@@ -177,7 +177,7 @@ namespace PortfolioCharts
             series6.LabelAngle = -90;
             series6.LabelForeColor = Color.White;
             series6.LabelFormat = KeyHelpers.GetString(0, 11L, 13, 1133357923);
-            series6.Legend = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetString(1864660926, 7, null);
+            series6.Legend = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864660926, 7, null);
             series6.Name = IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 5, 375084151, null);
             series6.YAxisType = AxisType.Secondary;
             series7.ChartArea = IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.GetString(1085295336, null, 1, typeof(ChartSeriesInfo));
@@ -187,7 +187,7 @@ namespace PortfolioCharts
             series7.LabelAngle = -90;
             series7.LabelForeColor = Color.White;
             series7.LabelFormat = KeyHelpers.GetString(7, 11L, 9, 1133357924);
-            series7.Legend = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetString(1864660913, 8, null);
+            series7.Legend = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864660913, 8, null);
             series7.Name = PortfolioTabView2.LookupString(1879564105, typeof(ChartLegendInfo), 8, 'M');
             series7.YAxisType = AxisType.Secondary;
             series8.BorderColor = Color.FromArgb(152, 251, 251);
@@ -199,7 +199,7 @@ namespace PortfolioCharts
             series8.LabelAngle = -90;
             series8.LabelForeColor = Color.White;
             series8.LabelFormat = KeyHelpers.GetString(4, 13L, 5, 1133357927);
-            series8.Legend = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetString(1864660925, 4, null);
+            series8.Legend = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864660925, 4, null);
             series8.Name = KeyHelpers.GetString(0, 7L, 6, 1133357104);
             series8.YAxisType = AxisType.Secondary;
             chart.Series.Add(series1);
@@ -212,14 +212,14 @@ namespace PortfolioCharts
             chart.Series.Add(series8);
             chart.Size = new Size(846, 439);
             chart.TabIndex = 2;
-            chart.Text = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetString(1864660748, 5, null);
+            chart.Text = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864660748, 5, null);
             title1.Alignment = ContentAlignment.BottomLeft;
             title1.DockedToChartArea = IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.GetString(1085295285, null, 1, typeof(IxroLio.Portfolio.Forms.FrmPortfolioAllStrategiesQuickAlerts.AlertEntry));
             title1.Docking = Docking.Bottom;
             title1.Font = new Font(ChartTextHelper.GetFontName(20, 141280520, 8), 11.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             title1.ForeColor = Color.White;
             title1.Name = PortfolioTabView2.LookupString(1879563397, typeof(ChartTitleInfo), 4, '\u009C');
-            title1.Text = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetString(1864660914, 1, null);
+            title1.Text = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864660914, 1, null);
             title2.Alignment = ContentAlignment.TopLeft;
             title2.DockedToChartArea = IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.GetString(1085295287, null, 3, typeof(PortfolioChartControl.OffsetAdder));
             title2.Font = new Font(ChartTextHelper.GetFontName(20, 141280518, 6), 36F, FontStyle.Bold, GraphicsUnit.Point, 0);

@@ -129,10 +129,10 @@ namespace PortfolioCharts
                             continue;
                         }
 
-                        var point = BuildDataPoint(current, columnNumber, nextDate, IxroLio.Portfolio.Resources.Controls.ctlPortfolio.Ⴐ(1494299968, null, 'r', 4), null) as DataPoint;
+                        var point = BuildDataPoint(current, columnNumber, nextDate, IxroLio.Portfolio.Resources.Controls.ctlPortfolio.DecodeString(1494299968, null, 'r', 4), null) as DataPoint;
                         if (point != null)
                         {
-                            BloombergImportApplier.SetCustomAxisLabels<string, DataPointCustomProperties>(point, IxroLio.Portfolio.Resources.Controls.ctlPortfolio.Ⴐ(1494299972, null, '£', 0), '3', 'p');
+                            BloombergImportApplier.SetCustomAxisLabels<string, DataPointCustomProperties>(point, IxroLio.Portfolio.Resources.Controls.ctlPortfolio.DecodeString(1494299972, null, '£', 0), '3', 'p');
                         }
                     }
                     columnNumber++;

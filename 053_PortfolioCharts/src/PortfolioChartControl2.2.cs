@@ -116,13 +116,13 @@ namespace PortfolioCharts {
                     // An all-zero or all-negative maximum falls back to 1.0 so the scaling has a
                     // positive value. Negative values do not affect the scale.
                     if (maxValue < double.Epsilon) maxValue = 1.0;
-                    chartHost.Chart.ChartAreas[0].AxisY.LabelStyle.Format = calneVo.Extensions.ScaleString(maxValue, IxroLio.Portfolio.Resources.Controls.Simulation.LookupString(24, 692729908, null, 6), 1);
+                    chartHost.Chart.ChartAreas[0].AxisY.LabelStyle.Format = calneVo.Extensions.ScaleString(maxValue, IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(24, 692729908, null, 6), 1);
                     // maxValue is reused here for area 1's secondary axis and no longer holds the
                     // per-date maximum.
                     maxValue = Math.Max(state.Baseline, state.RangeMinimum);
                     maxValue = Math.Max(maxValue, state.RangeMaximum);
                     maxValue = Math.Max(maxValue, state.StepSize);
-                    chartHost.Chart.ChartAreas[1].AxisY2.LabelStyle.Format = calneVo.Extensions.ScaleString(maxValue, IxroLio.Portfolio.Resources.Controls.Simulation.LookupString(4, 692729906, null, 0), 1);
+                    chartHost.Chart.ChartAreas[1].AxisY2.LabelStyle.Format = calneVo.Extensions.ScaleString(maxValue, IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(4, 692729906, null, 0), 1);
 
                     ((NRangeSlider)rangeSlider).Minimum = 0.0;
                     ((NRangeSlider)rangeSlider).Maximum = (double)(baseSeries.Points.Count + 1);

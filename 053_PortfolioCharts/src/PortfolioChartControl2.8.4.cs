@@ -112,7 +112,7 @@ namespace PortfolioCharts
 		{
 			internal string GetStrategyLabel(global::System.Collections.Generic.KeyValuePair<string, global::galdaLio.Strategies.StrategyContext> entry)
 			{
-				return global::PortfolioCharts.StrategyHelpers.ႥႠ<global::galdaLio.StrategyContext>(entry.Value, 513, 'ɿ');
+				return global::PortfolioCharts.StrategyHelpers.ႥႠ<global::galdaLio.Strategies.StrategyContext>(entry.Value, 513, 'ɿ');
 			}
 
 			internal global::System.DateTime IdentityDate(global::System.DateTime date)

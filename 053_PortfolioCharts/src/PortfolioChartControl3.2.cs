@@ -21,6 +21,7 @@ using galdaLio.Options;
 using galdaLio.Strategies;
 using galdaLio.Underlyings;
 using IxroLio.Portfolio.Resources.Forms;
+using galdaLio.Trades;
 
 using ResourceImport = IxroLio.Portfolio.Resources.Import;
 

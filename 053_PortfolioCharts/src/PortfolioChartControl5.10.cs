@@ -124,7 +124,7 @@ namespace PortfolioCharts
             legend1.Docking = global::System.Windows.Forms.DataVisualization.Charting.Docking.Bottom;
             legend1.Font = new System.Drawing.Font(global::PortfolioCharts.ChartTextHelper.DecodeText(27, 141280519, 7), 8.25f);
             legend1.IsTextAutoFit = false;
-            legend1.Name = ctlCommitmentPieChart.DecodeText(1864660924, 5, null);
+            legend1.Name = ctlCommitmentPieChart.DecodeString(1864660924, 5, null);
             this.chart.Legends.Add(legend1);
             this.chart.Name = ctlGreeksHistogram.DecodeText(2, 205944955, 10);
             // 
@@ -132,7 +132,7 @@ namespace PortfolioCharts
             // 
             series1.ChartArea = ctlGreeksHistogram.DecodeText(1085295280, null, 4, typeof(PortfolioChartControl4.SeriesPredicates));
             series1.ChartType = global::System.Windows.Forms.DataVisualization.Charting.SeriesChartType.Line;
-            series1.Legend = ctlCommitmentPieChart.DecodeText(1864660925, 4, null);
+            series1.Legend = ctlCommitmentPieChart.DecodeString(1864660925, 4, null);
             series1.Name = PortfolioChartControl2.DecodeText(7, 975719433, null);
             this.chart.Series.Add(series1);
             // 
@@ -144,7 +144,7 @@ namespace PortfolioCharts
             title1.Font = new System.Drawing.Font(global::PortfolioCharts.ChartTextHelper.DecodeText(26, 141280513, 1), 11.25f);
             title1.ForeColor = PortfolioColorPanel.PickColor('ɫ', 'ȏ');
             title1.Name = frmHedgeSettings.DecodeText(634196907, 7, 5, 6);
-            title1.Text = ctlCommitmentPieChart.DecodeText(1864660914, 1, null);
+            title1.Text = ctlCommitmentPieChart.DecodeString(1864660914, 1, null);
             // 
             // title2
             // 

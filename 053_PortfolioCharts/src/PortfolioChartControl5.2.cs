@@ -10,6 +10,7 @@ using zalneBex;
 using galdaLio;
 
 using IxroLio.UI;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

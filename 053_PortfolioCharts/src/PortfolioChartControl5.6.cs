@@ -149,7 +149,7 @@ namespace PortfolioCharts {
 			// Stores the raw pixel X of the pointer, not a data point index. The redraw signal
 			// then tells the drawing side to use it.
 			selectedIndex = e.X;
-			state.RedrawSignal.Set();
+			state.RedrawEvent.Set();
 		}
 
 		/// <summary>

@@ -10,6 +10,7 @@ using System.Drawing.Printing;
 using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
+using galdaLio.Strategies;
 
 #endregion
 
@@ -179,9 +180,9 @@ namespace PortfolioCharts
 				state.refresher.Enabled = false;
 				// WaitOne(0) only polls the signal. Resetting it before sending the message means
 				// one pending signal leads to one message.
-				if (state.paintSignal.WaitOne(0))
+				if (state.RedrawEvent.WaitOne(0))
 				{
-					state.paintSignal.Reset();
+					state.RedrawEvent.Reset();
 					HedgeSettingsForm.SendWindowMessage(HWND, 1025u, IntPtr.Zero, IntPtr.Zero);
 				}
 			}

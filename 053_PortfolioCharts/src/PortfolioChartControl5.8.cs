@@ -10,6 +10,7 @@ using galdaLio;
 using DataFeed;
 
 using System.Windows.Forms.DataVisualization.Charting;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts {
 

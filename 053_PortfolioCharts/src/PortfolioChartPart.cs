@@ -405,7 +405,7 @@ namespace PortfolioCharts
                     dataPoint.LegendText = string.Format(
                         PortfolioWorkspaceControl.LookupString(2016743175, 5, null, '\u00AB'),
                         name,
-                        percentage.ToString(ImportHelper.ႭႳ(840861141, 2, null, typeof(HedgeSettingsPanel2)), CultureInfo.InvariantCulture),
+                        percentage.ToString(ImportHelper.DecodeText(840861141, 2, null, typeof(HedgeSettingsPanel2)), CultureInfo.InvariantCulture),
                         pair.Value.ToCurrencyString(string.Empty));
                     dataPoint.ToolTip = dataPoint.LegendText;
                     dataPoint.Tag = pair.Key.Trim();
@@ -591,7 +591,7 @@ namespace PortfolioCharts
             SetTitleFont<Font, Title>(title2, new Font(CorrelationPartControl.ResolveText(22, null, 8, 659709422), 11.25F, FontStyle.Regular, GraphicsUnit.Point, (byte)0), 201, 196);
             title2.ForeColor = CashFlowSettingsPanel.MakeColor('u', '\n');
             title2.Name = PortfolioWorkspaceControl.LookupString(2016743214, 0, null, '\u00C5');
-            title2.Text = IxroLio.Portfolio.Resources.Controls.Simulation.Ⴈ(22, 692729858, null, 2);
+            title2.Text = IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(22, 692729858, null, 2);
             _chart.Titles.Add(title1);
             _chart.Titles.Add(title2);
             // 
@@ -599,17 +599,17 @@ namespace PortfolioCharts
             // 
             _buttonPanel.BackColor = ImportHelper.ႤႭ(88, 'd');
             _buttonPanel.Controls.Add(_buttonLayout);
-            resources.ApplyResources(_buttonPanel, ImportHelper.ႭႳ(840861151, 2, null, typeof(PortfolioChartPanel.DelegateCache)));
-            _buttonPanel.Name = ImportHelper.ႭႳ(840861149, 0, null, typeof(PortfolioWorkspace));
+            resources.ApplyResources(_buttonPanel, ImportHelper.DecodeText(840861151, 2, null, typeof(PortfolioChartPanel.DelegateCache)));
+            _buttonPanel.Name = ImportHelper.DecodeText(840861149, 0, null, typeof(PortfolioWorkspace));
             // 
             // _buttonLayout
             // 
             _buttonLayout.BackColor = PortfolioGridControl.GetTransparentOrDefault(311, 378);
-            resources.ApplyResources(_buttonLayout, ImportHelper.ႭႳ(840861151, 5, null, typeof(IxroLio.Portfolio.Import.GallalorImport.ImportContext)));
+            resources.ApplyResources(_buttonLayout, ImportHelper.DecodeText(840861151, 5, null, typeof(IxroLio.Portfolio.Import.GallalorImport.ImportContext)));
             _buttonLayout.Controls.Add(_btnValueAtRisk, 0, 0);
             _buttonLayout.Controls.Add(_btnStrategyValue, 1, 0);
             _buttonLayout.Controls.Add(_btnMargin, 2, 0);
-            _buttonLayout.Name = ImportHelper.ႭႳ(840861151, 5, null, typeof(StrategyPartControl.WorkflowGridPanel.AlertHolder2));
+            _buttonLayout.Name = ImportHelper.DecodeText(840861151, 5, null, typeof(StrategyPartControl.WorkflowGridPanel.AlertHolder2));
             // 
             // _btnValueAtRisk
             // 

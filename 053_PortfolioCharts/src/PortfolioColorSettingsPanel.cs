@@ -113,11 +113,11 @@ namespace PortfolioCharts
 			{
 				return;
 			}
-			if (ColorSettingsControl.GetChartsViewSettings<galdaLio.PortfolioData>(this.Data, 'Β', 982) == null)
+			if (ColorSettingsControl.GetChartsViewSettings<galdaLio.Portfolio.PortfolioData>(this.Data, 'Β', 982) == null)
 			{
 				return;
 			}
-			PortfolioViewHedgeHistoryDataSettings settings = RenameOptions.GetHedgeHistorySettings<PortfolioViewSettings>(ColorSettingsControl.GetChartsViewSettings<galdaLio.PortfolioData>(this.Data, 'ǩ', 429), 'Ɗ', 418) as PortfolioViewHedgeHistoryDataSettings;
+			PortfolioViewHedgeHistoryDataSettings settings = RenameOptions.GetHedgeHistorySettings<PortfolioViewSettings>(ColorSettingsControl.GetChartsViewSettings<galdaLio.Portfolio.PortfolioData>(this.Data, 'ǩ', 429), 'Ɗ', 418) as PortfolioViewHedgeHistoryDataSettings;
 			if (settings == null)
 			{
 				return;
@@ -146,11 +146,11 @@ namespace PortfolioCharts
 			{
 				return;
 			}
-			if (ColorSettingsControl.GetChartsViewSettings<galdaLio.PortfolioData>(this.Data, 'ć', 323) == null)
+			if (ColorSettingsControl.GetChartsViewSettings<galdaLio.Portfolio.PortfolioData>(this.Data, 'ć', 323) == null)
 			{
 				return;
 			}
-			PortfolioViewHedgeHistoryDataSettings settings = RenameOptions.GetHedgeHistorySettings<PortfolioViewSettings>(ColorSettingsControl.GetChartsViewSettings<galdaLio.PortfolioData>(this.Data, '&', 98), 'ʈ', 672) as PortfolioViewHedgeHistoryDataSettings;
+			PortfolioViewHedgeHistoryDataSettings settings = RenameOptions.GetHedgeHistorySettings<PortfolioViewSettings>(ColorSettingsControl.GetChartsViewSettings<galdaLio.Portfolio.PortfolioData>(this.Data, '&', 98), 'ʈ', 672) as PortfolioViewHedgeHistoryDataSettings;
 			if (settings == null)
 			{
 				return;
@@ -302,7 +302,7 @@ namespace PortfolioCharts
 			lblDisabled.Name = PortfolioView2.DecodeString(3, 15, 14, 499293662);
 			lblDisabled.Size = new Size(262, 28);
 			lblDisabled.TabIndex = 4;
-			lblDisabled.Text = IxroLio.Portfolio.Resources.Controls.ctlPortfolio.Ⴐ(1494299518, null, '\u00AD', 6);
+			lblDisabled.Text = IxroLio.Portfolio.Resources.Controls.ctlPortfolio.DecodeString(1494299518, null, '\u00AD', 6);
 			lblDisabled.TextAlign = ContentAlignment.MiddleRight;
 			// lblAtNow
 			lblAtNow.AutoSize = true;
@@ -319,7 +319,7 @@ namespace PortfolioCharts
 			lblUnrealized.Dock = DockStyle.Fill;
 			lblUnrealized.ImeMode = ImeMode.NoControl;
 			lblUnrealized.Location = new Point(26, 274);
-			lblUnrealized.Name = IxroLio.Portfolio.Resources.Controls.ctlPortfolio.Ⴐ(1494299976, null, '\u009D', 0);
+			lblUnrealized.Name = IxroLio.Portfolio.Resources.Controls.ctlPortfolio.DecodeString(1494299976, null, '\u009D', 0);
 			lblUnrealized.Size = new Size(262, 28);
 			lblUnrealized.TabIndex = 6;
 			lblUnrealized.Text = PortfolioView2.DecodeString(1, 11, 3, 499293511);
@@ -431,7 +431,7 @@ namespace PortfolioCharts
 			// btnDisabled
 			btnDisabled.AccessibleRole = AccessibleRole.PushButton;
 			btnDisabled.Dock = DockStyle.Fill;
-			btnDisabled.Image = (Image)resources.GetObject(IxroLio.Portfolio.Resources.Controls.ctlPortfolio.Ⴐ(1494298834, null, 'B', 1));
+			btnDisabled.Image = (Image)resources.GetObject(IxroLio.Portfolio.Resources.Controls.ctlPortfolio.DecodeString(1494298834, null, 'B', 1));
 			btnDisabled.Location = new Point(294, 165);
 			btnDisabled.Name = HistogramSettingsControl.DecryptString(0, 4, 388007303);
 			btnDisabled.SelectedColorImageRectangle = new Rectangle(2, 2, 12, 12);

@@ -238,8 +238,8 @@ namespace PortfolioCharts {
 			this.backgroundPanel.ColorSchemeStyle = (DevComponents.DotNetBar.eDotNetBarStyle)9;
 			this.backgroundPanel.Controls.Add(this.tabControl);
 			this.backgroundPanel.DisabledBackColor = System.Drawing.Color.Empty;
-			resources.ApplyResources(this.backgroundPanel, IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.Ⴍ(1864660935, 6, null));
-			this.backgroundPanel.Name = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.Ⴍ(1864660937, 8, null);
+			resources.ApplyResources(this.backgroundPanel, IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864660935, 6, null));
+			this.backgroundPanel.Name = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864660937, 8, null);
 			this.backgroundPanel.Style.Alignment = System.Drawing.StringAlignment.Center;
 			this.backgroundPanel.Style.BackColor1.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
 			this.backgroundPanel.Style.BackColor2.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground2;
@@ -250,7 +250,7 @@ namespace PortfolioCharts {
 			// 
 			// PortfolioDashboard
 			// 
-			resources.ApplyResources(this, IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.Ⴍ(1864660869, 4, null));
+			resources.ApplyResources(this, IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864660869, 4, null));
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.Controls.Add(this.backgroundPanel);
 			this.Name = ChartTextHelper.ႨႨ(16, 141279589, 7);

@@ -574,7 +574,7 @@ namespace PortfolioCharts
 			this.tabParts.tabItem.Text = ctlViewHistoryMesh.ResolveCachedText(4, 1365469569, typeof(ItemPickerForm));
 			this.firstTabPanel.Dock = DockStyle.Fill;
 			this.firstTabPanel.Location = new Point(0, 25);
-			this.firstTabPanel.Name = IxroLio.Portfolio.Resources.Controls.Simulation.LookupText(5, 692729873, null, 1);
+			this.firstTabPanel.Name = IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(5, 692729873, null, 1);
 			this.firstTabPanel.Size = new Size(933, 513);
 			this.firstTabPanel.TabIndex = 1;
 			this.firstTabPanel.TabItem = this.tabParts.tabItem;

@@ -15,7 +15,7 @@ namespace PortfolioCharts
     /// plus volatility standard deviations. It copies the values onto the portfolio, its strategies
     /// and, optionally, the stored defaults.
     /// </summary>
-    internal sealed class PortfolioForm : System.Windows.Forms.UserControl
+    internal sealed partial class PortfolioForm : System.Windows.Forms.UserControl
     {
         private System.ComponentModel.IContainer components = null;
         private PortfolioData Portfolio = null;

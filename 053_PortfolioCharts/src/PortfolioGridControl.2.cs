@@ -13,7 +13,7 @@ using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {
-	internal sealed class PortfolioGridControl : IxroLio.UI.AbstractPartControl
+	internal sealed partial class PortfolioGridControl : IxroLio.UI.AbstractPartControl
 	{
 		#region Private fields
 		private const int WM_REDRAW = 0x0401;

@@ -178,7 +178,7 @@ namespace PortfolioCharts {
                     // two zeros after the prefix, and 0 digits takes the other branch.
                     format = precision > 0
                         ? CorrelationPartControl.ResolveText(18, null, 3, 659708615) + new string('0', precision)
-                        : IxroLio.Portfolio.Resources.Controls.Simulation.Ⴈ(23, 692729911, null, 5);
+                        : IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(23, 692729911, null, 5);
                 }
                 foreach (GridColumn column in grid.PrimaryGrid.Columns) {
                     try {
@@ -663,8 +663,8 @@ namespace PortfolioCharts {
             // contextMenu
             // 
             contextMenu.Items.AddRange(new ToolStripItem[] { copyMenuItem, exportMenuItem, saveLayoutSummary });
-            contextMenu.Name = IxroLio.Portfolio.Resources.Controls.Simulation.Ⴈ(18, 692730784, null, 0);
-            resources.ApplyResources(contextMenu, IxroLio.Portfolio.Resources.Controls.Simulation.Ⴈ(20, 692730789, null, 5));
+            contextMenu.Name = IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(18, 692730784, null, 0);
+            resources.ApplyResources(contextMenu, IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(20, 692730789, null, 5));
             // 
             // copyMenuItem
             // 

@@ -28,7 +28,7 @@ namespace PortfolioCharts
 						return;
 					}
 
-					string reportName = IxroLio.Portfolio.Simulation.Views.ctlSimulationSummary.ႰႨ<galdaLio.PortfolioData>(this.portfolioData, 'ʭ', 'ˠ') as string;
+					string reportName = IxroLio.Portfolio.Simulation.Views.ctlSimulationSummary.ႰႨ<galdaLio.Portfolio.PortfolioData>(this.portfolioData, 'ʭ', 'ˠ') as string;
 
 					// A blank report name stops the export with a message, since the name heads
 					// the report and selects the row that takes the risk metric.
@@ -38,13 +38,13 @@ namespace PortfolioCharts
 						return;
 					}
 
-					if (!IxroLio.Portfolio.Simulation.Views.ctlSimulationSummary.ႰႭ<galdaLio.PortfolioData>(this.portfolioData, 584, 604))
+					if (!IxroLio.Portfolio.Simulation.Views.ctlSimulationSummary.ႰႭ<galdaLio.Portfolio.PortfolioData>(this.portfolioData, 584, 604))
 					{
 						IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.Ⴀ<System.Windows.Forms.IWin32Window, string, string>(IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 7, 375084371, null), IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.Ⴈ(5, 205943089, 6), true, null, '6', 74);
 						return;
 					}
 
-					string fileName = KeyHelpers.ႥႥ<string, string>(ExecutionHelper.ႠႳ<object, string>(IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.Ⴍ(1864662869, 1, null), BackgroundHelpers.ႨႰ<galdaLio.PortfolioData>(this.portfolioData, 78, 119), 'Ρ', 981), PortfolioChartControl2.DecodeText(0, 975719435, null), 597, 624) as string;
+					string fileName = KeyHelpers.ႥႥ<string, string>(ExecutionHelper.ႠႳ<object, string>(IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864662869, 1, null), BackgroundHelpers.ႨႰ<galdaLio.Portfolio.PortfolioData>(this.portfolioData, 78, 119), 'Ρ', 981), PortfolioChartControl2.DecodeText(0, 975719435, null), 597, 624) as string;
 
 					string filePath = PortfolioAnalysisControl2.ShowSaveDialog<string, string, string>(PortfolioChartControl2.DecodeText(4, 975719168, null), AxisHelper.ႳႭ(Environment.SpecialFolder.Desktop, 442, 'ǌ'), fileName, 736, 'ˇ') as string;
 
@@ -52,7 +52,7 @@ namespace PortfolioCharts
 					// built or written.
 					if (!BloombergStrategyImporter2.IsBlankText<string>(filePath, 359, 'ť'))
 					{
-						double riskMetric = HedgeSettingsControl.GetRiskMetric<galdaLio.PortfolioData>(this.portfolioData, 602, 561);
+						double riskMetric = HedgeSettingsControl.GetRiskMetric<galdaLio.Portfolio.PortfolioData>(this.portfolioData, 602, 561);
 
 						int nameWidth = 0;
 
@@ -60,7 +60,7 @@ namespace PortfolioCharts
 						// regardless of the order of the portfolio's strategy collection.
 						SortedDictionary<string, BarSnapshot> snapshots = new SortedDictionary<string, BarSnapshot>();
 
-						foreach (KeyValuePair<string, galdaLio.StrategyContext> strategy in this.portfolioData.Strategies)
+						foreach (KeyValuePair<string, galdaLio.Strategies.StrategyContext> strategy in this.portfolioData.Strategies)
 						{
 							// Strategies with no context, no security or no underlying are left
 							// out of the report entirely and do not affect the name column width.
@@ -69,7 +69,7 @@ namespace PortfolioCharts
 								continue;
 							}
 
-							var security = AxisHelper.Ⴀ<galdaLio.StrategyContext>(strategy.Value, 197, 236);
+							var security = AxisHelper.Ⴀ<galdaLio.Strategies.StrategyContext>(strategy.Value, 197, 236);
 
 							if ((object)security == null)
 							{
@@ -85,12 +85,12 @@ namespace PortfolioCharts
 
 							string strategyName = IxroLio.Portfolio.Import.CsvImport.Ⴍ<galdaLio.Security>(security, 738, 759);
 
-							snapshot.Sum = IxroLio.Portfolio.Properties.Resources.ႠႨ<galdaLio.PortfolioData, string>(this.portfolioData, strategyName, 'ɛ', 'ȝ');
-							snapshot.Scale = IxroLio.Portfolio.Properties.Resources.ႠႨ<galdaLio.PortfolioData, string>(this.portfolioData, strategyName, '̷', 'Ͱ');
-							snapshot.Weight = IxroLio.Portfolio.Properties.Resources.Ⴈ<string, galdaLio.PortfolioData>(this.portfolioData, strategyName, 542, 556);
-							snapshot.Offset = StrategyHedgeForm.GetCommitment<galdaLio.StrategyContext>(strategy.Value, 'β', 'Σ');
-							snapshot.Spread = KeyHelpers.ႥႠ<galdaLio.StrategyContext>(strategy.Value, 410, 'Ǳ');
-							snapshot.Label = StrategyHedgeForm.GetDisplayName<galdaLio.StrategyContext>(strategy.Value, 'ǿ', 448);
+							snapshot.Sum = IxroLio.Portfolio.Properties.Resources.ႠႨ<galdaLio.Portfolio.PortfolioData, string>(this.portfolioData, strategyName, 'ɛ', 'ȝ');
+							snapshot.Scale = IxroLio.Portfolio.Properties.Resources.ႠႨ<galdaLio.Portfolio.PortfolioData, string>(this.portfolioData, strategyName, '̷', 'Ͱ');
+							snapshot.Weight = IxroLio.Portfolio.Properties.Resources.Ⴈ<string, galdaLio.Portfolio.PortfolioData>(this.portfolioData, strategyName, 542, 556);
+							snapshot.Offset = StrategyHedgeForm.GetCommitment<galdaLio.Strategies.StrategyContext>(strategy.Value, 'β', 'Σ');
+							snapshot.Spread = KeyHelpers.ႥႠ<galdaLio.Strategies.StrategyContext>(strategy.Value, 410, 'Ǳ');
+							snapshot.Label = StrategyHedgeForm.GetDisplayName<galdaLio.Strategies.StrategyContext>(strategy.Value, 'ǿ', 448);
 
 							// The strategy whose name matches the portfolio's report name shows
 							// the portfolio-level risk metric in place of its own Sum, so this
@@ -136,14 +136,14 @@ namespace PortfolioCharts
 								529, 600),
 							471, 414);
 
-						PortfolioSettingsControl2.ႭႨ<string, System.Text.StringBuilder>(builder, HedgeColorSettingsControl.PadText<string>(IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.Ⴍ(1864659795, 5, null), columnWidth, 'W', '\u0006'), 150, 157);
-						PortfolioSettingsControl2.ႭႨ<string, System.Text.StringBuilder>(builder, HedgeColorSettingsControl.PadText<string>(IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.Ⴍ(1864662822, 8, null), 12, '̉', '͘'), 421, 430);
+						PortfolioSettingsControl2.ႭႨ<string, System.Text.StringBuilder>(builder, HedgeColorSettingsControl.PadText<string>(IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864659795, 5, null), columnWidth, 'W', '\u0006'), 150, 157);
+						PortfolioSettingsControl2.ႭႨ<string, System.Text.StringBuilder>(builder, HedgeColorSettingsControl.PadText<string>(IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864662822, 8, null), 12, '̉', '͘'), 421, 430);
 						PortfolioSettingsControl2.ႭႨ<string, System.Text.StringBuilder>(builder, HedgeColorSettingsControl.PadText<string>(LabelStyleSetter.Ⴐ(424913717, 14L, 1), 12, 'ħ', 'Ŷ'), 794, 785);
-						PortfolioSettingsControl2.ႭႨ<string, System.Text.StringBuilder>(builder, HedgeColorSettingsControl.PadText<string>(IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.Ⴍ(1864662816, 3, null), 12, 'ɼ', 'Ȯ'), 95, 84);
+						PortfolioSettingsControl2.ႭႨ<string, System.Text.StringBuilder>(builder, HedgeColorSettingsControl.PadText<string>(IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864662816, 3, null), 12, 'ɼ', 'Ȯ'), 95, 84);
 						PortfolioSettingsControl2.ႭႨ<string, System.Text.StringBuilder>(builder, HedgeColorSettingsControl.PadText<string>(LabelStyleSetter.Ⴐ(424913727, 1L, 4), 16, '\u0085', '×'), 172, 167);
-						PortfolioSettingsControl2.ႭႨ<string, System.Text.StringBuilder>(builder, HedgeColorSettingsControl.PadText<string>(IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.Ⴍ(1864662836, 2, null), 20, '̳', '͡'), 144, 155);
+						PortfolioSettingsControl2.ႭႨ<string, System.Text.StringBuilder>(builder, HedgeColorSettingsControl.PadText<string>(IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864662836, 2, null), 20, '̳', '͡'), 144, 155);
 						PortfolioSettingsControl2.ႭႨ<string, System.Text.StringBuilder>(builder, HedgeColorSettingsControl.PadText<string>(LabelStyleSetter.Ⴐ(424913697, 0L, 3), 16, 'Ǭ', 'ƾ'), 750, 741);
-						builder.Append(IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.Ⴍ(1864662786, 2, null).PadLeft(24));
+						builder.Append(IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864662786, 2, null).PadLeft(24));
 						builder.AppendLine();
 
 						// Total row width is the name column plus the fixed widths used for each

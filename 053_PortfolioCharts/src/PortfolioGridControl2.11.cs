@@ -153,7 +153,7 @@ namespace PortfolioCharts
                     {
                         Alignment = Alignment.MiddleRight,
                         columnID = ColumnId.RepeatCount,
-                        HeaderText = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetString(1864658968, 8, null),
+                        HeaderText = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864658968, 8, null),
                         AutoSize = true,
                         ReadOnly = false,
                         EditorType = typeof(GridIntegerInputEditControl)

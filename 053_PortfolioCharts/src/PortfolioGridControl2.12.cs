@@ -113,7 +113,7 @@ namespace PortfolioCharts
                         // instead of the raw number, and any other count is shown as digits.
                         if (((WorkflowExecutor)execWorkflowTextAndSound).RepeatCount == int.MaxValue)
                         {
-                            e.FormattedValue = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.Ⴍ(1864658972, 0, null);
+                            e.FormattedValue = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864658972, 0, null);
                         }
                         else
                         {

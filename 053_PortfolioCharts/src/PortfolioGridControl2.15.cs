@@ -13,6 +13,7 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
+using galdaLio.Options;
 
 namespace PortfolioCharts
 {

@@ -3,6 +3,7 @@ using galdaLio;
 using DataFeed;
 using IxroLio.Workflow;
 using IxroLio.Workflow.Executors;
+using galdaLio.Options;
 
 namespace PortfolioCharts
 {

@@ -5,6 +5,7 @@ using DevComponents.DotNetBar.SuperGrid;
 using IxroLio.UI;
 using IxroLio.Workflow;
 using IxroLio.Workflow.Executors;
+using galdaLio.Options;
 
 namespace PortfolioCharts
 {

@@ -7,6 +7,7 @@ namespace PortfolioCharts
     using IxroLio.Workflow;
     using IxroLio.Workflow.Executors;
     using System;
+    using galdaLio.Options;
 
     internal sealed partial class PortfolioGridControl2 : AbstractPartControl
     {

@@ -5,6 +5,8 @@ using IxroLio.Workflow;
 using IxroLio.Workflow.Executors;
 using System;
 using IxroLio.Portfolio.Resources.Forms;
+using galdaLio.Options;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

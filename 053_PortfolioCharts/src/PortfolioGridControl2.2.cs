@@ -11,6 +11,7 @@ using galdaLio;
 using beeUI;
 
 using IxroLio.UI;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

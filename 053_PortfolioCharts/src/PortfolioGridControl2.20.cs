@@ -71,7 +71,7 @@ namespace PortfolioCharts
             [System.Security.SecuritySafeCritical]
             static AlertGridPanel()
             {
-                ChartPartControl.Initialize();
+                ChartPartControl.AttachResourceResolver();
             }
 
             /// <summary>
@@ -94,7 +94,7 @@ namespace PortfolioCharts
                 [System.Security.SecuritySafeCritical]
                 static ItemHolderAlpha()
                 {
-                    ChartPartControl.Initialize();
+                    ChartPartControl.AttachResourceResolver();
                 }
             }
 
@@ -114,7 +114,7 @@ namespace PortfolioCharts
                 [System.Security.SecuritySafeCritical]
                 static AlertState()
                 {
-                    ChartPartControl.Initialize();
+                    ChartPartControl.AttachResourceResolver();
                 }
             }
 
@@ -134,7 +134,7 @@ namespace PortfolioCharts
                 [System.Security.SecuritySafeCritical]
                 static ItemHolderGamma()
                 {
-                    ChartPartControl.Initialize();
+                    ChartPartControl.AttachResourceResolver();
                 }
             }
 
@@ -154,7 +154,7 @@ namespace PortfolioCharts
                 [System.Security.SecuritySafeCritical]
                 static ItemHolderDelta()
                 {
-                    ChartPartControl.Initialize();
+                    ChartPartControl.AttachResourceResolver();
                 }
             }
 
@@ -174,7 +174,7 @@ namespace PortfolioCharts
                 [System.Security.SecuritySafeCritical]
                 static ItemHolderEpsilon()
                 {
-                    ChartPartControl.Initialize();
+                    ChartPartControl.AttachResourceResolver();
                 }
             }
 
@@ -194,7 +194,7 @@ namespace PortfolioCharts
                 [System.Security.SecuritySafeCritical]
                 static AlertItemState()
                 {
-                    ChartPartControl.Initialize();
+                    ChartPartControl.AttachResourceResolver();
                 }
             }
 
@@ -214,7 +214,7 @@ namespace PortfolioCharts
                 [System.Security.SecuritySafeCritical]
                 static EmailAlertState()
                 {
-                    ChartPartControl.Initialize();
+                    ChartPartControl.AttachResourceResolver();
                 }
             }
 
@@ -234,7 +234,7 @@ namespace PortfolioCharts
                 [System.Security.SecuritySafeCritical]
                 static ItemHolderTheta()
                 {
-                    ChartPartControl.Initialize();
+                    ChartPartControl.AttachResourceResolver();
                 }
             }
 
@@ -254,7 +254,7 @@ namespace PortfolioCharts
                 [System.Security.SecuritySafeCritical]
                 static ItemHolderIota()
                 {
-                    ChartPartControl.Initialize();
+                    ChartPartControl.AttachResourceResolver();
                 }
             }
 
@@ -274,7 +274,7 @@ namespace PortfolioCharts
                 [System.Security.SecuritySafeCritical]
                 static ItemHolderKappa()
                 {
-                    ChartPartControl.Initialize();
+                    ChartPartControl.AttachResourceResolver();
                 }
             }
 
@@ -294,7 +294,7 @@ namespace PortfolioCharts
                 [System.Security.SecuritySafeCritical]
                 static ConditionHolder()
                 {
-                    ChartPartControl.Initialize();
+                    ChartPartControl.AttachResourceResolver();
                 }
             }
 
@@ -314,7 +314,7 @@ namespace PortfolioCharts
                 [System.Security.SecuritySafeCritical]
                 static ActionHolder()
                 {
-                    ChartPartControl.Initialize();
+                    ChartPartControl.AttachResourceResolver();
                 }
             }
 
@@ -334,7 +334,7 @@ namespace PortfolioCharts
                 [System.Security.SecuritySafeCritical]
                 static ItemHolderNu()
                 {
-                    ChartPartControl.Initialize();
+                    ChartPartControl.AttachResourceResolver();
                 }
             }
 
@@ -354,7 +354,7 @@ namespace PortfolioCharts
                 [System.Security.SecuritySafeCritical]
                 static ItemHolderXi()
                 {
-                    ChartPartControl.Initialize();
+                    ChartPartControl.AttachResourceResolver();
                 }
             }
 
@@ -374,7 +374,7 @@ namespace PortfolioCharts
                 [System.Security.SecuritySafeCritical]
                 static ItemHolderOmicron()
                 {
-                    ChartPartControl.Initialize();
+                    ChartPartControl.AttachResourceResolver();
                 }
             }
 
@@ -394,7 +394,7 @@ namespace PortfolioCharts
                 [System.Security.SecuritySafeCritical]
                 static ItemHolderPi()
                 {
-                    ChartPartControl.Initialize();
+                    ChartPartControl.AttachResourceResolver();
                 }
             }
         }

@@ -3,6 +3,7 @@ using DevComponents.DotNetBar.SuperGrid;
 
 using galdaLio;
 using IxroLio.UI;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

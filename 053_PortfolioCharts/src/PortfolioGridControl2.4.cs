@@ -55,7 +55,7 @@ namespace PortfolioCharts
                 // next to the plain text.
                 this.exportState.HelpTooltip.HideTooltip();
                 e.ToolTip = e.GridCell.GridColumn.HeaderText
-                    .Replace(IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetText(1864660527, 2, null), FontFactory.GetText(7, 141280590, 3))
+                    .Replace(IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864660527, 2, null), FontFactory.GetText(7, 141280590, 3))
                     .Replace(PortfolioChartControl2.DecodeText(2, 975719135, null), FontFactory.GetText(18, 141280581, 8));
                 string str = string.Empty;
                 if (StrategyContext.PropertiesTooltips.TryGetValue(columnID, out str))
@@ -196,7 +196,7 @@ namespace PortfolioCharts
             // Line breaks in the body are replaced before the text goes into the formatted body
             // string, because the super tooltip does not use Environment.NewLine as its line
             // break.
-            body = body.Replace(Environment.NewLine, IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.GetText(1864660517, 8, null));
+            body = body.Replace(Environment.NewLine, IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864660517, 8, null));
             info.BodyText = string.Format(IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.GetText(1, 205943109, 15), title, body);
             // Anchors the tooltip at the top-right corner of the hovered cell, turned into screen
             // coordinates.

@@ -5,6 +5,7 @@ using galdaLio;
 using DevComponents.DotNetBar.SuperGrid;
 using IxroLio.UI;
 using IxroLio.Portfolio.Resources.Controls;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

@@ -9,6 +9,7 @@ using IxroLio.Portfolio.Import;
 using IxroLio.UI;
 using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Resources.Forms;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

@@ -6,6 +6,7 @@ using DataFeed;
 using IxroLio.Portfolio.Import;
 using IxroLio.UI;
 using galdaLio;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

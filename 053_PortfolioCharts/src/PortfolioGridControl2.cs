@@ -6,6 +6,7 @@ using IxroLio.UI;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

@@ -46,14 +46,14 @@ namespace PortfolioCharts
 				chartHost.Chart.ChartAreas[0].AxisY2.Minimum = min - num;
 				chartHost.Chart.ChartAreas[0].AxisY2.Maximum = max + num;
 				double scale = Math.Max(Math.Abs(max), Math.Abs(min));
-				chartHost.Chart.ChartAreas[0].AxisY2.LabelStyle.Format = scale.ScaleString(Simulation.DecryptString(25, 692729911, null, 5), 1);
+				chartHost.Chart.ChartAreas[0].AxisY2.LabelStyle.Format = scale.ScaleString(Simulation.DecodeText(25, 692729911, null, 5), 1);
 			}
 			else
 			{
 				// NaN hands Minimum and Maximum back to the chart's automatic scaling.
 				chartHost.Chart.ChartAreas[0].AxisY2.Minimum = double.NaN;
 				chartHost.Chart.ChartAreas[0].AxisY2.Maximum = double.NaN;
-				chartHost.Chart.ChartAreas[0].AxisY2.LabelStyle.Format = Simulation.DecryptString(0, 692729904, null, 2);
+				chartHost.Chart.ChartAreas[0].AxisY2.LabelStyle.Format = Simulation.DecodeText(0, 692729904, null, 2);
 			}
 		}
 

@@ -141,7 +141,7 @@ namespace PortfolioCharts {
 			title1.Font = new System.Drawing.Font(CorrelationPartControl.ResolveText(19, null, 4, 659709410), 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			title1.ForeColor = CashFlowSettingsPanel.MakeColor('ȧ', 'ɘ');
 			title1.Name = HedgeSettingsPanel.DecryptString(1272594169, 7, typeof(PayoffAnalysisControl.AnalysisInputs));
-			title1.Text = IxroLio.Portfolio.Resources.Controls.Simulation.LookupText(8, 692729858, null, 2);
+			title1.Text = IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(8, 692729858, null, 2);
 
 			//  title2
 			title2.Alignment = System.Drawing.ContentAlignment.MiddleLeft;
@@ -149,7 +149,7 @@ namespace PortfolioCharts {
 			title2.Font = new System.Drawing.Font(CorrelationPartControl.ResolveText(9, null, 6, 659709408), 24F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
 			title2.ForeColor = System.Drawing.Color.FromArgb(32, 255, 255, 255);
 			title2.Name = PortfolioWorkspaceControl.LookupString(2016743208, 6, null, '\u0011');
-			title2.Text = IxroLio.Portfolio.Resources.Controls.Simulation.LookupText(1, 692729910, null, 0);
+			title2.Text = IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(1, 692729910, null, 0);
 
 			//  title3
 			title3.Alignment = System.Drawing.ContentAlignment.MiddleLeft;
@@ -192,11 +192,11 @@ namespace PortfolioCharts {
 
 			//  periodMenuItem5
 			chartHost.periodMenuItem5.Name = ItemPickerForm.LookUpString(null, 1379919020, null, 1);
-			resources.ApplyResources(chartHost.periodMenuItem5, IxroLio.Portfolio.Resources.Controls.Simulation.LookupText(12, 692729948, null, 2));
+			resources.ApplyResources(chartHost.periodMenuItem5, IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(12, 692729948, null, 2));
 			chartHost.periodMenuItem5.Click += new System.EventHandler(this.UpdatePeriodicityChecks);
 
 			//  periodMenuItem6
-			chartHost.periodMenuItem6.Name = IxroLio.Portfolio.Resources.Controls.Simulation.LookupText(24, 692729936, null, 3);
+			chartHost.periodMenuItem6.Name = IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(24, 692729936, null, 3);
 			resources.ApplyResources(chartHost.periodMenuItem6, GridFontHelper.DecodeText(840861180, 2, null, typeof(ChartSettingsHelper.CurrencyFilter)));
 			chartHost.periodMenuItem6.Click += new System.EventHandler(this.UpdatePeriodicityChecks);
 
@@ -216,7 +216,7 @@ namespace PortfolioCharts {
 			resetMenuItem.Click += new System.EventHandler(this.UpdatePeriodicityChecks);
 
 			//  periodMenuItem10
-			chartHost.periodMenuItem10.Name = IxroLio.Portfolio.Resources.Controls.Simulation.LookupText(20, 692729932, null, 7);
+			chartHost.periodMenuItem10.Name = IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(20, 692729932, null, 7);
 			resources.ApplyResources(chartHost.periodMenuItem10, GridFontHelper.DecodeText(840861152, 3, null, typeof(IxroLio.Portfolio.Properties.Resources)));
 			chartHost.periodMenuItem10.Click += new System.EventHandler(this.UpdatePeriodicityChecks);
 
@@ -238,7 +238,7 @@ namespace PortfolioCharts {
 
 			//  resetMenu
 			resetMenu.Name = IxroLio.Portfolio.Views.ctlViewHistoryMesh.ResolveCachedText(7, 1365469562, typeof(ChartPointRangeForm.SortKeyCache));
-			resources.ApplyResources(resetMenu, IxroLio.Portfolio.Resources.Controls.Simulation.LookupText(30, 692729925, null, 6));
+			resources.ApplyResources(resetMenu, IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(30, 692729925, null, 6));
 			resetMenu.Click += new System.EventHandler(this.OnPrintRequested);
 
 			//  printDialogMenuItem
@@ -275,15 +275,15 @@ namespace PortfolioCharts {
 			chartHost.headerLabel2.Click += new System.EventHandler(this.OnCaptionChanged);
 
 			//  valueLabel
-			resources.ApplyResources(valueLabel, IxroLio.Portfolio.Resources.Controls.Simulation.LookupText(28, 692729920, null, 4));
+			resources.ApplyResources(valueLabel, IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(28, 692729920, null, 4));
 			valueLabel.Cursor = System.Windows.Forms.Cursors.Hand;
-			valueLabel.Name = IxroLio.Portfolio.Resources.Controls.Simulation.LookupText(30, 692729926, null, 2);
+			valueLabel.Name = IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(30, 692729926, null, 2);
 			valueLabel.Click += new System.EventHandler(this.OnCaptionChanged);
 
 			//  rangeLabel
-			resources.ApplyResources(rangeLabel, IxroLio.Portfolio.Resources.Controls.Simulation.LookupText(18, 692729980, null, 5));
+			resources.ApplyResources(rangeLabel, IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(18, 692729980, null, 5));
 			rangeLabel.Cursor = System.Windows.Forms.Cursors.Hand;
-			rangeLabel.Name = IxroLio.Portfolio.Resources.Controls.Simulation.LookupText(19, 692729981, null, 4);
+			rangeLabel.Name = IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(19, 692729981, null, 4);
 			rangeLabel.Click += new System.EventHandler(this.OnCaptionChanged);
 
 			//  headerLabel5
@@ -365,11 +365,11 @@ namespace PortfolioCharts {
 			controlPanel.Style.GradientAngle = 90;
 
 			//  rangeSlider
-			resources.ApplyResources(rangeSlider, IxroLio.Portfolio.Resources.Controls.Simulation.LookupText(1, 692729969, null, 3));
+			resources.ApplyResources(rangeSlider, IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(1, 692729969, null, 3));
 			rangeSlider.LargeChange = 10D;
 			rangeSlider.Maximum = 100D;
 			rangeSlider.Minimum = 0D;
-			rangeSlider.Name = IxroLio.Portfolio.Resources.Controls.Simulation.LookupText(2, 692729968, null, 2);
+			rangeSlider.Name = IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(2, 692729968, null, 2);
 			rangeSlider.Range = (Nevron.GraphicsCore.NRange1DD)resources.GetObject(ItemPickerForm.LookUpString(null, 1379918980, null, 0));
 			rangeSlider.SmallChange = 1D;
 			rangeSlider.Value = 0D;

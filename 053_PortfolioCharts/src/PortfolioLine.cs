@@ -45,7 +45,7 @@ internal sealed partial class PortfolioLine
     /// </summary>
     static PortfolioLine()
     {
-        ChartPartControl.Initialize();
+        ChartPartControl.AttachResourceResolver();
     }
 
     /// <summary>

@@ -277,26 +277,26 @@ namespace PortfolioCharts
             DoubleComparer.ႷႠ<ColorPickerButton>(this.row4ColorPicker, new Rectangle(2, 2, 12, 12), 761, 'ʄ');
             HedgeSettingsControl.SetPopupStyle<PopupItemControl>(this.row4ColorPicker, eDotNetBarStyle.StyleManagerControlled, 626, 555);
             IxroLio.Portfolio.Import.GallalorImport.Ⴍ<Control>(this.row5ColorPicker, AccessibleRole.PushButton, 831, 810);
-            SecurityImporterBase.ApplyResourceStrings<ComponentResourceManager, object, string>(resources, this.row5ColorPicker, IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.Ⴍ(1864660928, 1, null), '\u030D', '\u033E');
+            SecurityImporterBase.ApplyResourceStrings<ComponentResourceManager, object, string>(resources, this.row5ColorPicker, IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864660928, 1, null), '\u030D', '\u033E');
             IxroLio.Portfolio.Resources.Forms.FormRenameStrategy.ႥႷ<Image, ButtonX>(this.row5ColorPicker, (Image)ContextResolver.Ⴄ<System.Resources.ResourceManager, string>(resources, PortfolioChartControl2.DecodeText(3, 975718830, null), '˴', 661), 317, 306);
-            ControlHelper2.ႷႤ<string, Control>(this.row5ColorPicker, IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.Ⴍ(1864660934, 7, null), 'Ϗ', 'δ');
+            ControlHelper2.ႷႤ<string, Control>(this.row5ColorPicker, IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864660934, 7, null), 'Ϗ', 'δ');
             DoubleComparer.ႷႠ<ColorPickerButton>(this.row5ColorPicker, new Rectangle(2, 2, 12, 12), 881, '\u030C');
             HedgeSettingsControl.SetPopupStyle<PopupItemControl>(this.row5ColorPicker, eDotNetBarStyle.StyleManagerControlled, 1012, 941);
             IxroLio.Portfolio.Import.GallalorImport.Ⴍ<Control>(this.theoreticalColorPicker, AccessibleRole.PushButton, 911, 922);
             SecurityImporterBase.ApplyResourceStrings<ComponentResourceManager, object, string>(resources, this.theoreticalColorPicker, PortfolioChartControl2.DecodeText(0, 975719768, null), '*', '\u0019');
-            IxroLio.Portfolio.Resources.Forms.FormRenameStrategy.ႥႷ<Image, ButtonX>(this.theoreticalColorPicker, (Image)ContextResolver.Ⴄ<System.Resources.ResourceManager, string>(resources, IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.Ⴍ(1864662932, 8, null), '\u0353', 818), 336, 351);
+            IxroLio.Portfolio.Resources.Forms.FormRenameStrategy.ႥႷ<Image, ButtonX>(this.theoreticalColorPicker, (Image)ContextResolver.Ⴄ<System.Resources.ResourceManager, string>(resources, IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864662932, 8, null), '\u0353', 818), 336, 351);
             ControlHelper2.ႷႤ<string, Control>(this.theoreticalColorPicker, PortfolioChartControl2.DecodeText(1, 975719769, null), '(', 'S');
             DoubleComparer.ႷႠ<ColorPickerButton>(this.theoreticalColorPicker, new Rectangle(2, 2, 12, 12), 963, 'ξ');
             HedgeSettingsControl.SetPopupStyle<PopupItemControl>(this.theoreticalColorPicker, eDotNetBarStyle.StyleManagerControlled, 114, 43);
             IxroLio.Portfolio.Import.GallalorImport.Ⴍ<Control>(this.strategyAdjustedColorPicker, AccessibleRole.PushButton, 312, 301);
             SecurityImporterBase.ApplyResourceStrings<ComponentResourceManager, object, string>(resources, this.strategyAdjustedColorPicker, FontFactory.ႨႨ(5, 141280535, 5), 'Ù', 'ê');
-            IxroLio.Portfolio.Resources.Forms.FormRenameStrategy.ႥႷ<Image, ButtonX>(this.strategyAdjustedColorPicker, (Image)ContextResolver.Ⴄ<System.Resources.ResourceManager, string>(resources, IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.Ⴍ(1864662931, 4, null), 'χ', 934), 626, 637);
+            IxroLio.Portfolio.Resources.Forms.FormRenameStrategy.ႥႷ<Image, ButtonX>(this.strategyAdjustedColorPicker, (Image)ContextResolver.Ⴄ<System.Resources.ResourceManager, string>(resources, IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864662931, 4, null), 'χ', 934), 626, 637);
             ControlHelper2.ႷႤ<string, Control>(this.strategyAdjustedColorPicker, FontFactory.ႨႨ(31, 141280534, 4), 'Č', 'ŷ');
             DoubleComparer.ႷႠ<ColorPickerButton>(this.strategyAdjustedColorPicker, new Rectangle(2, 2, 12, 12), 831, '\u0342');
             HedgeSettingsControl.SetPopupStyle<PopupItemControl>(this.strategyAdjustedColorPicker, eDotNetBarStyle.StyleManagerControlled, 981, 908);
             IxroLio.Portfolio.Import.GallalorImport.Ⴍ<Control>(this.portfolioAdjustedColorPicker, AccessibleRole.PushButton, 651, 670);
             SecurityImporterBase.ApplyResourceStrings<ComponentResourceManager, object, string>(resources, this.portfolioAdjustedColorPicker, FontFactory.ႨႨ(30, 141280302, 6), '°', '\u0083');
-            this.portfolioAdjustedColorPicker.Image = (Image)ContextResolver.Ⴄ<System.Resources.ResourceManager, string>(resources, IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.Ⴍ(1864662895, 5, null), 'p', 17);
+            this.portfolioAdjustedColorPicker.Image = (Image)ContextResolver.Ⴄ<System.Resources.ResourceManager, string>(resources, IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864662895, 5, null), 'p', 17);
             this.portfolioAdjustedColorPicker.Name = FontFactory.ႨႨ(25, 141280298, 2);
             this.portfolioAdjustedColorPicker.SelectedColorImageRectangle = new Rectangle(2, 2, 12, 12);
             this.portfolioAdjustedColorPicker.Style = eDotNetBarStyle.StyleManagerControlled;
@@ -312,10 +312,10 @@ namespace PortfolioCharts
             this.strategyAdjustedTransparencyInput.BackgroundStyle.Class = IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.Ⴓ(634196458, 8, 15, 10);
             this.strategyAdjustedTransparencyInput.BackgroundStyle.CornerType = eCornerType.Square;
             this.strategyAdjustedTransparencyInput.ButtonFreeText.Shortcut = eShortcut.F2;
-            resources.ApplyResources(this.strategyAdjustedTransparencyInput, IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.Ⴍ(1864660163, 0, null));
+            resources.ApplyResources(this.strategyAdjustedTransparencyInput, IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864660163, 0, null));
             this.strategyAdjustedTransparencyInput.MaxValue = 255;
             this.strategyAdjustedTransparencyInput.MinValue = 0;
-            this.strategyAdjustedTransparencyInput.Name = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.Ⴍ(1864660165, 6, null);
+            this.strategyAdjustedTransparencyInput.Name = IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864660165, 6, null);
             this.strategyAdjustedTransparencyInput.ShowUpDown = true;
             this.strategyAdjustedTransparencyInput.Value = 255;
             this.portfolioAdjustedTransparencyInput.BackgroundStyle.Class = IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.Ⴓ(634196451, 1, 7, 3);
@@ -340,7 +340,7 @@ namespace PortfolioCharts
             this.mainPanel.Style.BorderColor.ColorSchemePart = eColorSchemePart.PanelBorder;
             this.mainPanel.Style.ForeColor.ColorSchemePart = eColorSchemePart.PanelText;
             this.mainPanel.Style.GradientAngle = 90;
-            resources.ApplyResources(this, IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.Ⴍ(1864660873, 8, null));
+            resources.ApplyResources(this, IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864660873, 8, null));
             base.AutoScaleMode = AutoScaleMode.Font;
             base.Controls.Add(this.mainPanel);
             base.Name = PortfolioChartControl2.DecodeText(7, 975718944, null);
@@ -375,7 +375,7 @@ namespace PortfolioCharts
         [System.Security.SecuritySafeCritical]
         static PortfolioMarginsSettingsControl()
         {
-            ChartPartControl.Initialize();
+            ChartPartControl.AttachResourceResolver();
         }
 
         [System.Security.SecuritySafeCritical]

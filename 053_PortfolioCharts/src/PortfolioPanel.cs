@@ -11,7 +11,7 @@ using IxroLio.Portfolio.Views;
 
 namespace PortfolioCharts
 {
-    internal sealed class PortfolioPanel : UserControl
+    internal sealed partial class PortfolioPanel : UserControl
     {
         private IContainer components = null;
         private PortfolioData portfolio;

@@ -9,7 +9,7 @@ namespace PortfolioCharts
     /// <summary>
     /// Hosts two tabs, one editor each, both bound to the same portfolio.
     /// </summary>
-    internal sealed class PortfolioPanel3 : UserControl
+    internal sealed partial class PortfolioPanel3 : UserControl
     {
         #region Members
 

@@ -522,8 +522,8 @@ namespace PortfolioCharts
 			// The header text with two substitutions is a fallback tooltip. A PropertiesTooltips
 			// entry for the column's property replaces it.
 			e.ToolTip = e.GridCell.GridColumn.HeaderText
-				.Replace(AlignmentHelper.ႠႰ(typeof(AlertsPartControl.AlertGridPanel.AlertEditState), 7L, 0, 785071101), ctlPortfolio.Ⴐ(1494299973, null, '\u00F9', 1))
-				.Replace(AlignmentHelper.ႠႰ(typeof(ExposureChartControl.ExposureSnapshot), 3L, 3, 785070116), ctlPortfolio.Ⴐ(1494299968, null, '\u0095', 4));
+				.Replace(AlignmentHelper.ႠႰ(typeof(AlertsPartControl.AlertGridPanel.AlertEditState), 7L, 0, 785071101), ctlPortfolio.DecodeString(1494299973, null, '\u00F9', 1))
+				.Replace(AlignmentHelper.ႠႰ(typeof(ExposureChartControl.ExposureSnapshot), 3L, 3, 785070116), ctlPortfolio.DecodeString(1494299968, null, '\u0095', 4));
 			GenericColumnTag genericColumnTag = e.GridCell.GridColumn.Tag as GenericColumnTag;
 			if (genericColumnTag == null)
 			{
@@ -553,8 +553,8 @@ namespace PortfolioCharts
 			}
 			// Same fallback-then-lookup rule as the cell tooltip.
 			e.ToolTip = e.GridColumn.HeaderText
-				.Replace(AlignmentHelper.ႠႰ(typeof(RegionNames), 3L, 8, 785071093), ctlPortfolio.Ⴐ(1494299973, null, '\u0082', 1))
-				.Replace(AlignmentHelper.ႠႰ(typeof(ChartStripLineStyles), 8L, 8, 785070127), ctlPortfolio.Ⴐ(1494299972, null, '(', 0));
+				.Replace(AlignmentHelper.ႠႰ(typeof(RegionNames), 3L, 8, 785071093), ctlPortfolio.DecodeString(1494299973, null, '\u0082', 1))
+				.Replace(AlignmentHelper.ႠႰ(typeof(ChartStripLineStyles), 8L, 8, 785070127), ctlPortfolio.DecodeString(1494299972, null, '(', 0));
 			GenericColumnTag genericColumnTag = e.GridColumn.Tag as GenericColumnTag;
 			if (genericColumnTag == null)
 			{
@@ -625,7 +625,7 @@ namespace PortfolioCharts
 			{
 				return;
 			}
-			string path = MontecarloSettingsPanel.ShowOpenDialog<string, string, string>(BloombergRateRow.DecodeString(1526011604, null, 1, typeof(ResourceLookup.ႠႤႤ)), IxroLio.UI.Global.layoutFolder, ctlPortfolio.Ⴐ(1494300027, null, '\u00DE', 7), 766, 667);
+			string path = MontecarloSettingsPanel.ShowOpenDialog<string, string, string>(BloombergRateRow.DecodeString(1526011604, null, 1, typeof(ResourceLookup.ႠႤႤ)), IxroLio.UI.Global.layoutFolder, ctlPortfolio.DecodeString(1494300027, null, '\u00DE', 7), 766, 667);
 			if (string.IsNullOrEmpty(path))
 			{
 				return;
@@ -662,7 +662,7 @@ namespace PortfolioCharts
 			{
 				return;
 			}
-			string path = PortfolioChartControl4.SaveDialogPath<string, string, string>(BloombergRateRow.DecodeString(1526011605, null, 0, typeof(MontecarloSettingsPanel)), IxroLio.UI.Global.layoutFolder, ctlPortfolio.Ⴐ(1494300024, null, '\u00C0', 4), '\u0370', 778);
+			string path = PortfolioChartControl4.SaveDialogPath<string, string, string>(BloombergRateRow.DecodeString(1526011605, null, 0, typeof(MontecarloSettingsPanel)), IxroLio.UI.Global.layoutFolder, ctlPortfolio.DecodeString(1494300024, null, '\u00C0', 4), '\u0370', 778);
 			if (string.IsNullOrEmpty(path))
 			{
 				return;

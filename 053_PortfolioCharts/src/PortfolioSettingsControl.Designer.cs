@@ -68,8 +68,8 @@ namespace PortfolioCharts
             // 
             // labelNotes
             // 
-            resources.ApplyResources(labelNotes, IxroLio.Portfolio.Resources.Controls.Simulation.ResolveString(12, 692730788, null, 4));
-            labelNotes.Name = IxroLio.Portfolio.Resources.Controls.Simulation.ResolveString(3, 692730787, null, 3);
+            resources.ApplyResources(labelNotes, IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(12, 692730788, null, 4));
+            labelNotes.Name = IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(3, 692730787, null, 3);
             // 
             // panelEx
             // 

@@ -15,7 +15,7 @@ namespace PortfolioCharts
     /// Four label and picker pairs map one to one onto the top, bottom, text and notes colours of
     /// the commitment settings.
     /// </summary>
-    internal sealed class PortfolioSettingsPanel4 : UserControl
+    internal sealed partial class PortfolioSettingsPanel4 : UserControl
     {
         protected PortfolioData PortfolioSource;
 
@@ -201,7 +201,7 @@ namespace PortfolioCharts
         /// ControlHolder only groups fields; its empty constructor leaves every one of them null or
         /// false.
         /// </summary>
-        internal sealed class ControlHolder
+        internal sealed partial class ControlHolder
         {
             internal PortfolioData Portfolio;
             internal bool IsLoaded;

@@ -55,7 +55,7 @@ namespace PortfolioCharts
             BloombergStrategyImporter.ApplyItemNameAndTooltip<string, DevComponents.DotNetBar.BaseItem>(this.superTabControl1.ControlBox.CloseBox, "", 564, 'ȷ');
             CurrencyRateEditor.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(this.superTabControl1.ControlBox.CloseBox, resources.GetObject(KeyHelpers.ႨႨ(8, 10L, 7, 1133358399)), 971, 985);
             IxroLio.Portfolio.Properties.Resources.Ⴜ<string, DevComponents.DotNetBar.BaseItem>(this.superTabControl1.ControlBox.CloseBox, resources.GetString(IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.ႳႨ(1085295879, null, 7, typeof(RegionNameMap.Callbacks))), 344, 302);
-            BloombergStrategyImporter.ApplyItemNameAndTooltip<string, DevComponents.DotNetBar.BaseItem>(this.superTabControl1.ControlBox.CloseBox, resources.GetString(IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.Ⴍ(1864663026, 4, null)), 957, 'ι');
+            BloombergStrategyImporter.ApplyItemNameAndTooltip<string, DevComponents.DotNetBar.BaseItem>(this.superTabControl1.ControlBox.CloseBox, resources.GetString(IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864663026, 4, null)), 957, 'ι');
             PortfolioForm.ႰႨ<DevComponents.DotNetBar.BaseItem, object>(this.superTabControl1.ControlBox, resources.GetObject(IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.Ⴓ(634197284, 3, 13, 14)), 882, 887);
             LoggerHelper.ႳႤ<string, DevComponents.DotNetBar.BaseItem>(this.superTabControl1.ControlBox, resources.GetString(PortfolioTabView2.LookupString(1879562920, typeof(ႳႥႭ), 3, '!')), 530, 565);
             // 
@@ -63,7 +63,7 @@ namespace PortfolioCharts
             // 
             IxroLio.Portfolio.Import.CsvImport.ႠႰ<DevComponents.DotNetBar.BaseItem, string>(this.superTabControl1.ControlBox.MenuBox, resources.GetString(KeyHelpers.ႨႨ(4, 1L, 10, 1133358359)), 'Ζ', 'έ');
             PortfolioForm.ႰႨ<DevComponents.DotNetBar.BaseItem, object>(this.superTabControl1.ControlBox.MenuBox, resources.GetObject(IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram.ႳႨ(1085295910, null, 1, typeof(PortfolioAnalysisControl2.StrategyMarginAccumulator))), 575, 570);
-            LoggerHelper.ႳႤ<string, DevComponents.DotNetBar.BaseItem>(this.superTabControl1.ControlBox.MenuBox, resources.GetString(IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.Ⴍ(1864662992, 6, null)), 947, 916);
+            LoggerHelper.ႳႤ<string, DevComponents.DotNetBar.BaseItem>(this.superTabControl1.ControlBox.MenuBox, resources.GetString(IxroLio.Portfolio.Resources.Controls.ctlCommitmentPieChart.DecodeString(1864662992, 6, null)), 947, 916);
             BloombergStrategyImporter.ApplyItemNameAndTooltip<string, DevComponents.DotNetBar.BaseItem>(this.superTabControl1.ControlBox.MenuBox, "", 826, '̹');
             CurrencyRateEditor.SetItemTag<object, DevComponents.DotNetBar.BaseItem>(this.superTabControl1.ControlBox.MenuBox, resources.GetObject(ChartTextHelper.ႨႨ(6, 141279672, 5)), 528, 514);
             IxroLio.Portfolio.Properties.Resources.Ⴜ<string, DevComponents.DotNetBar.BaseItem>(this.superTabControl1.ControlBox.MenuBox, resources.GetString(LabelStyleSetter.Ⴐ(424911904, 15L, 8)), 193, 183);
@@ -161,7 +161,7 @@ namespace PortfolioCharts
 
         }
 
-        internal sealed class AnalysisState
+        internal sealed partial class AnalysisState
         {
             internal System.Runtime.InteropServices.HandleRef handle;
             internal PortfolioData portfolio;
@@ -181,7 +181,7 @@ namespace PortfolioCharts
             }
         }
 
-        internal sealed class ViewControls
+        internal sealed partial class ViewControls
         {
             internal DataFeed.PeriodicityPair periodicity;
             internal System.Windows.Forms.DataVisualization.Charting.StripLine stripLine;

@@ -467,7 +467,7 @@ namespace PortfolioCharts
 			analysisTab.GlobalItem = false;
 			analysisTab.Name = IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.GetString(634196890, 3, 9, 2);
 			analysisTab.PredefinedColor = eTabItemColor.BlueOrb;
-			analysisTab.Text = IxroLio.Portfolio.Resources.Import.GetString(null, 1, 375084247, null);
+			analysisTab.Text = IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 1, 375084247, null);
 			// 
 			// analysisPanel
 			// 
@@ -490,7 +490,7 @@ namespace PortfolioCharts
 			// 
 			simulationPanel.Dock = DockStyle.Fill;
 			simulationPanel.Location = new Point(0, 25);
-			simulationPanel.Name = IxroLio.Portfolio.Resources.Import.GetString(null, 1, 375084249, null);
+			simulationPanel.Name = IxroLio.Portfolio.Resources.Import.DateFormatPattern(null, 1, 375084249, null);
 			simulationPanel.Size = new Size(933, 513);
 			simulationPanel.TabIndex = 0;
 			simulationPanel.TabItem = viewState.SimulationTab;

@@ -14,7 +14,7 @@ using galdaLio.Portfolio;
 
 namespace PortfolioCharts
 {
-	internal sealed class PortfolioView2 : UserControl
+	internal sealed partial class PortfolioView2 : UserControl
 	{
 		protected HistogramSettingsControl chartPanel;
 
@@ -123,9 +123,9 @@ namespace PortfolioCharts
 			superTabControl1.SuspendLayout();
 			panel1.SuspendLayout();
 			SuspendLayout();
-			superTabControl1.ControlBox.CloseBox.Name = ctlPortfolio.Ⴐ(1494300030, null, 'ý', 2);
-			superTabControl1.ControlBox.MenuBox.Name = ctlPortfolio.Ⴐ(1494300027, null, 'é', 7);
-			superTabControl1.ControlBox.Name = ctlPortfolio.Ⴐ(1494300025, null, '\u0080', 5);
+			superTabControl1.ControlBox.CloseBox.Name = ctlPortfolio.DecodeString(1494300030, null, 'ý', 2);
+			superTabControl1.ControlBox.MenuBox.Name = ctlPortfolio.DecodeString(1494300027, null, 'é', 7);
+			superTabControl1.ControlBox.Name = ctlPortfolio.DecodeString(1494300025, null, '\u0080', 5);
 			superTabControl1.ControlBox.SubItems.AddRange(new BaseItem[2]
 			{
 				superTabControl1.ControlBox.MenuBox,
@@ -159,8 +159,8 @@ namespace PortfolioCharts
 			panel1.ColorSchemeStyle = eDotNetBarStyle.StyleManagerControlled;
 			panel1.Controls.Add(superTabControl1);
 			panel1.DisabledBackColor = Color.Empty;
-			resources.ApplyResources(panel1, ctlPortfolio.Ⴐ(1494299974, null, '\u000B', 7));
-			panel1.Name = ctlPortfolio.Ⴐ(1494299972, null, '\u008B', 5);
+			resources.ApplyResources(panel1, ctlPortfolio.DecodeString(1494299974, null, '\u000B', 7));
+			panel1.Name = ctlPortfolio.DecodeString(1494299972, null, '\u008B', 5);
 			panel1.Style.Alignment = StringAlignment.Center;
 			panel1.Style.BackColor1.ColorSchemePart = eColorSchemePart.PanelBackground;
 			panel1.Style.BackColor2.ColorSchemePart = eColorSchemePart.PanelBackground2;

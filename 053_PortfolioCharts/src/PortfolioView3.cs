@@ -12,6 +12,7 @@ using galdaLio;
 using zalneBex;
 using IxroLio.Portfolio.Forms;
 using galdaLio.Portfolio;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

@@ -12,7 +12,7 @@ namespace PortfolioCharts
     /// Edits the four commitment-view colours of one portfolio: background top and bottom, text and
     /// notes.
     /// </summary>
-    internal sealed class QuickAlertsPanel : UserControl
+    internal sealed partial class QuickAlertsPanel : UserControl
     {
         protected PortfolioData Portfolio;
         private IContainer components = null;

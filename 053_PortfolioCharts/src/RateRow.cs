@@ -165,7 +165,7 @@ namespace PortfolioCharts
     /// </summary>
     static RateRow()
     {
-      CorrelationSettingsControl.RegisterResourceResolver();
+      ChartPartControl.AttachResourceResolver();
     }
 
     /// <summary>

@@ -85,7 +85,7 @@ namespace PortfolioCharts
             // formatted with its own format string and provider, so the summary follows those
             // providers rather than the thread's current culture.
             return string.Format(
-                IxroLio.Portfolio.Resources.Controls.ctlPortfolio.GetString(1494300613, null, '`', 7),
+                IxroLio.Portfolio.Resources.Controls.ctlPortfolio.DecodeString(1494300613, null, '`', 7),
                 GetName(),
                 GetRatio().ToString(
                     PortfolioChartControl2.DecodeString(1773931983, 8, 'É', null),

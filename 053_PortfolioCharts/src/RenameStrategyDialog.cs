@@ -34,7 +34,7 @@ namespace PortfolioCharts
             InitializeComponent();
             var s = Path.Combine(
                         AppDomain.CurrentDomain.BaseDirectory,
-                        IxroLio.Portfolio.Resources.Controls.Simulation.GetText(
+                        IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(
                             29, 692730843, strategyName, 5),
                         CorrelationPartControl.ResolveText(
                             6, null, 2, 659708952));
@@ -137,8 +137,8 @@ namespace PortfolioCharts
             editControls.Button.AccessibleRole = AccessibleRole.PushButton;
             editControls.Button.DialogResult = DialogResult.Cancel;
             resources.ApplyResources(editControls.Button,
-                IxroLio.Portfolio.Resources.Controls.Simulation.GetText(28, 692730792, null, 8));
-            editControls.Button.Name = IxroLio.Portfolio.Resources.Controls.Simulation.GetText(16, 692730792, null, 8);
+                IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(28, 692730792, null, 8));
+            editControls.Button.Name = IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(16, 692730792, null, 8);
             editControls.Button.Style = eDotNetBarStyle.StyleManagerControlled;
 
             resources.ApplyResources(this, PortfolioWorkspaceControl.LookupString(2016743206, 1, null, '\u001B'));

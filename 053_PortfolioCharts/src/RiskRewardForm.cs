@@ -102,7 +102,7 @@ namespace PortfolioCharts
 			riskRewardChart.DockHide = false;
 			riskRewardChart.DockSingleWindow = false;
 			riskRewardChart.CanvasEdge = false;
-			riskRewardChart.Font = new System.Drawing.Font(IxroLio.Portfolio.Properties.Resources.Ⴅ(3, 1854806378, 15L), 9f);
+			riskRewardChart.Font = new System.Drawing.Font(IxroLio.Portfolio.Properties.Resources.DecodeString(3, 1854806378, 15L), 9f);
 			riskRewardChart.Location = new System.Drawing.Point(0, 0);
 			riskRewardChart.Name = "xRiskReward1";
 			riskRewardChart.PriorityOnChart = false;
@@ -136,7 +136,7 @@ namespace PortfolioCharts
 			base.ClientSize = new System.Drawing.Size(800, 600);
 			base.Controls.Add(containerPanel);
 			this.DoubleBuffered = true;
-			this.Font = new System.Drawing.Font(IxroLio.Portfolio.Properties.Resources.Ⴅ(8, 1854806369, 12L), 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
+			this.Font = new System.Drawing.Font(IxroLio.Portfolio.Properties.Resources.DecodeString(8, 1854806369, 12L), 9f, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this.Name = "frmXHistoryRiskReward";
 			base.StartPosition = FormStartPosition.CenterScreen;
 			this.Text = IxroLio.Portfolio.Resources.Forms.frmHedgeSettings.Ⴓ(0, 1271191779, null, typeof(CommitmentPieChartPart.RefreshWorker));

@@ -8,6 +8,8 @@ using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Resources.Controls;
 using galdaLio.Strategies;
 using galdaLio.Underlyings;
+using galdaLio.Options;
+using galdaLio.Trades;
 
 namespace PortfolioCharts
 {

@@ -122,7 +122,7 @@ namespace PortfolioCharts
 			{
 				format = CorrelationSettingsControl.BuildFileName<string, string>(ctlGreeksHistogram.DecodeString(24, 4, 456479469), new string('#', StrategyChartPart.GetPriceDecimalDigits<galdaLio.Security>(m, 817, 874) + 1), 'ͪ', '́');
 			}
-			galdaLio.Option option = null;
+			galdaLio.Options.Option option = null;
 			string name = string.Empty;
 			// Any series that is not None and not Call falls through to the put branch.
 			if (state.Series == DataFeed.OptionSeries.Call)
@@ -205,7 +205,7 @@ namespace PortfolioCharts
 			// The subtitle is normalized before the label comparisons below. Because state is
 			// passed by ref, the caller also sees the rewritten Subtitle.
 			state.Subtitle = BloombergImportForm.NormalizeText<string>(BloombergImportForm.NormalizeText<string>(TextDecoder.ReplaceOrSave<string, string, string>(HistoryMeshDialog.ReplaceChars<string>(state.Subtitle, '&', ' ', 'ʜ', 746), ctlGreeksHistogram.DecodeString(0, 7, 456479457), IxroLio.Portfolio.Properties.Resources.DecodeString(0, 1854806494, 15L), 774, 862), 389, 391), 900, 903);
-			galdaLio.Option option = null;
+			galdaLio.Options.Option option = null;
 			string barrierType = string.Empty;
 			// A series other than Call or Put leaves option null, and the row is rejected below.
 			DataFeed.OptionSeries series = state.Series;

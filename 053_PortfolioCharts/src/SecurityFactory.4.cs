@@ -5,6 +5,7 @@ using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Resources.Controls;
 using galdaLio.Underlyings;
 using IxroLio.Portfolio.Resources.Forms;
+using galdaLio.Options;
 
 namespace PortfolioCharts
 {

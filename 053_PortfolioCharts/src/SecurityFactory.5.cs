@@ -22,7 +22,7 @@ namespace PortfolioCharts
             string priceFormat;
             string name;
             SymbolSelection symbol;
-            galdaLio.Option c = null;
+            galdaLio.Options.Option c = null;
 
             if (m == null) return null;
             if (HedgeChartControl.IsSecurityDisposed(m, 250, 160)) return null;
@@ -172,7 +172,7 @@ namespace PortfolioCharts
             string barrierText;
             string name;
             double Bu, Bd;
-            galdaLio.Option c = null;
+            galdaLio.Options.Option c = null;
 
             if (m == null) return null;
             if (HedgeChartControl.IsSecurityDisposed(m, 375, 301)) return null;
@@ -333,7 +333,7 @@ namespace PortfolioCharts
             if (BloombergImportForm.CompareDates(ex.EndDate, today, 542, 606)) return null;
 
             name = PortfolioSettingsPanel3.FormatText<string, object, object>(
-                IxroLio.Portfolio.Properties.Resources.Ⴅ(3, 1854806756, 6L),
+                IxroLio.Portfolio.Properties.Resources.DecodeString(3, 1854806756, 6L),
                 IxroLio.Portfolio.Views.ctlViewHistoryMesh.ႤႨ(m, '\u026F', 625),
                 DateFormatter.Ⴗ(ref ex.EndDate, TextDecoder.LookupString(1020528882, 14, 7), '\u0364', 863),
                 250, 169);

@@ -9,6 +9,7 @@ using IxroLio.Portfolio.Resources.Controls;
 using galdaLio.Strategies;
 using galdaLio.Underlyings;
 using IxroLio.Portfolio.Resources.Forms;
+using galdaLio.Options;
 
 
 namespace PortfolioCharts
@@ -96,7 +97,7 @@ namespace PortfolioCharts
 					new string('#', StrategyChartPart.GetPriceDecimalDigits(parent) + 1));
 			}
 
-			galdaLio.Option option;
+			galdaLio.Options.Option option;
 			string symbol;
 			if (selection.Series == OptionSeries.Call)
 			{

@@ -327,7 +327,7 @@ namespace PortfolioCharts
 			OptionPanelState settings = new OptionPanelState();
 			settings.Description = ParseString(ref fields, ref headers, PortfolioChartControl2.DecodeText(1, 975720243, null), KeyHelpers.Decode(5, 12L, 4, 1133358798));
 			settings.LowerBound = PortfolioAnalysisControl2.ApplyRounding(ParseDouble(ref fields, ref headers, ctlGreeksHistogram.DecodeString(1085296281, null, 2, typeof(PayoffAnalysisControl.DelegateCache)), ChartTextHelper.GetString(15, 141281274, 4), false, double.NaN), 320, 'ŏ');
-			settings.UpperBound = ParseDouble(ref fields, ref headers, ctlCommitmentPieChart.GetString(1864659403, 3, null), LabelStyleSetter.GetString(424912382, 14L, 1), false, double.NaN);
+			settings.UpperBound = ParseDouble(ref fields, ref headers, ctlCommitmentPieChart.DecodeString(1864659403, 3, null), LabelStyleSetter.GetString(424912382, 14L, 1), false, double.NaN);
 			settings.Subtitle = ParseString(ref fields, ref headers, frmHedgeSettings.GetString(634198006, 0, 4, 1), ctlGreeksHistogram.GetString(1, 205945922, 5));
 			settings.StepSize = ParseDouble(ref fields, ref headers, PortfolioTabView2.LookupString(1879562318, typeof(PortfolioGridControl2.Selectors), 7, 'á'), Import.DateFormatPattern(null, 8, 375084657, null), false, double.NaN);
 			settings.Footer = ParseString(ref fields, ref headers, PortfolioChartControl2.DecodeText(4, 975720230, null), KeyHelpers.Decode(8, 1L, 12, 1133358801));
@@ -342,12 +342,12 @@ namespace PortfolioCharts
 			settings.Suffix = ParseString(ref fields, ref headers, Import.DateFormatPattern(null, 1, 375084631, null), PortfolioTabView2.LookupString(1879562305, typeof(FutureTypeMarker), 4, ']'));
 			settings.Weight = ParseDouble(ref fields, ref headers, KeyHelpers.Decode(4, 3L, 0, 1133358774), PortfolioChartControl2.DecodeText(7, 975719436, null), false, double.NaN);
 			settings.EndDate = ParseDate(ref fields, ref headers, ChartTextHelper.GetString(18, 141281245, 0), ctlGreeksHistogram.DecodeString(1085296320, null, 4, typeof(ctlViewHistoryMesh.MeshState)), ChartTextHelper.GetString(3, 141281216, 8));
-			settings.Tolerance = ParseDouble(ref fields, ref headers, LabelStyleSetter.GetString(424912272, 0L, 4), ctlCommitmentPieChart.GetString(1864659418, 6, null), false, double.NaN);
+			settings.Tolerance = ParseDouble(ref fields, ref headers, LabelStyleSetter.GetString(424912272, 0L, 4), ctlCommitmentPieChart.DecodeString(1864659418, 6, null), false, double.NaN);
 			settings.Minimum = ParseDouble(ref fields, ref headers, ctlGreeksHistogram.GetString(2, 205945892, 13), PortfolioChartControl2.DecodeText(5, 975719438, null), false, double.NaN);
 			settings.Maximum = ParseDouble(ref fields, ref headers, Import.DateFormatPattern(null, 8, 375084970, null), PortfolioChartControl2.DecodeText(8, 975719427, null), false, double.NaN);
 			settings.Baseline = ParseDouble(ref fields, ref headers, KeyHelpers.Decode(4, 11L, 1, 1133358777), PortfolioChartControl2.DecodeText(5, 975720393, null), false, double.NaN);
 			settings.Series = ParseOptionSeries(ref fields, ref headers);
-			settings.Amplitude = ParseDouble(ref fields, ref headers, ctlCommitmentPieChart.GetString(1864659415, 0, null), LabelStyleSetter.GetString(424912285, 13L, 5), false, double.NaN);
+			settings.Amplitude = ParseDouble(ref fields, ref headers, ctlCommitmentPieChart.DecodeString(1864659415, 0, null), LabelStyleSetter.GetString(424912285, 13L, 5), false, double.NaN);
 			settings.Tooltip = ParseString(ref fields, ref headers, frmHedgeSettings.GetString(634197773, 6, 6, 11), ctlGreeksHistogram.GetString(8, 205945875, 11));
 			settings.Padding = ParseDouble(ref fields, ref headers, PortfolioTabView2.LookupString(1879562350, typeof(ExportKey), 7, '\\'), PortfolioChartControl2.DecodeText(6, 975719437, null), false, double.NaN);
 			settings.Interval = ParseDouble(ref fields, ref headers, PortfolioChartControl2.DecodeText(7, 975720384, null), PortfolioChartControl2.DecodeText(7, 975719436, null), false, double.NaN);
@@ -442,7 +442,7 @@ namespace PortfolioCharts
 			}
 			if (decimalComma && CashFlowSettingsControl.IndexOfText<string>(text, ',', 650, 695) >= 0)
 			{
-				text = PortfolioTabView.PortfolioViews<string>(ChartLegendHelpers.ReplaceText<string, string, string>(text, ctlCommitmentPieChart.GetString(1864659363, 8, null), string.Empty, 'Φ', 960), ',', '.', 302, 299);
+				text = PortfolioTabView.PortfolioViews<string>(ChartLegendHelpers.ReplaceText<string, string, string>(text, ctlCommitmentPieChart.DecodeString(1864659363, 8, null), string.Empty, 'Φ', 960), ',', '.', 302, 299);
 			}
 			double result;
 			if (!double.TryParse(text, NumberStyles.Any, CultureInfo.InvariantCulture, out result))
@@ -574,7 +574,7 @@ namespace PortfolioCharts
 			{
 				return true;
 			}
-			context.FilePath = ContainerInitializer.BuildPath<string, string, string, string>(ctlCashFlowByExpiryHistogram.GetFolder(234, 194), frmHedgeSettings.GetString(634196868, 3, 14, 9), ctlGreeksHistogram.GetString(0, 205945212, 8), ctlCommitmentPieChart.GetString(1864659747, 3, null), 905, 930);
+			context.FilePath = ContainerInitializer.BuildPath<string, string, string, string>(ctlCashFlowByExpiryHistogram.GetFolder(234, 194), frmHedgeSettings.GetString(634196868, 3, 14, 9), ctlGreeksHistogram.GetString(0, 205945212, 8), ctlCommitmentPieChart.DecodeString(1864659747, 3, null), 905, 930);
 			PortfolioGridControl.EnsureFolder<string>(context.FilePath, ';', 827);
 			Guid fileId = ChartLegendHelpers.NewGuid(909, '\u038D');
 			// The output file name carries a new GUID, so concurrent or repeated runs do not read
@@ -600,13 +600,13 @@ namespace PortfolioCharts
 				string downloaderPath = JsonRestSerializer.CombinePaths<string, string, string>(PortfolioColorPanel.GetDirectory<string>(PortfolioSettingsControl2.GetAssemblyLocation<Assembly>(CtlAnalysis.GetAssembly('\u008C', 149), 'ü', 171), '˃', 'ʰ'), ChartTextHelper.GetString(24, 141280504, 6), KeyHelpers.Decode(8, 14L, 10, 1133358721), '͚', 846);
 				if (!HedgeSettingsForm.IsValidPath<string>(downloaderPath, 605, 'ɓ'))
 				{
-					LoggerHelper.LogFormat<Logger, object, string>(Simulation.GetLogger('ͦ', 796), ctlCommitmentPieChart.GetString(1864659375, 8, null), downloaderPath, 'Ɲ', 429);
+					LoggerHelper.LogFormat<Logger, object, string>(Simulation.GetLogger('ͦ', 796), ctlCommitmentPieChart.DecodeString(1864659375, 8, null), downloaderPath, 'Ɲ', 429);
 					return false;
 				}
 				try
 				{
 					List<string> arguments = new List<string>();
-					arguments.Add(ExecutionHelper.FormatText<object, string>(ctlCommitmentPieChart.GetString(1864659311, 2, null), context.FilePath, 'ɶ', 514));
+					arguments.Add(ExecutionHelper.FormatText<object, string>(ctlCommitmentPieChart.DecodeString(1864659311, 2, null), context.FilePath, 'ɶ', 514));
 					arguments.Add(importVolatility ? frmHedgeSettings.GetString(634197787, 5, 12, 14) : PortfolioTabView2.LookupString(1879562251, typeof(BackgroundHelpers.Marker), 1, 'ü'));
 					foreach (string ticker in tickers)
 					{
@@ -692,7 +692,7 @@ namespace PortfolioCharts
 					// failure, and the process is not waited on further.
 					if (!RenameDialog2.WaitForProcessExit<Process>(process, 1800000, '̑', '͂'))
 					{
-						LabelStyleSetter.LogMessage<Logger, object>(Simulation.GetLogger('ϸ', 898), ctlCommitmentPieChart.GetString(1864659300, 1, null), 541, 628);
+						LabelStyleSetter.LogMessage<Logger, object>(Simulation.GetLogger('ϸ', 898), ctlCommitmentPieChart.DecodeString(1864659300, 1, null), 541, 628);
 						return false;
 					}
 					if (ctlStrategiesGrid.GetExitCode<Process>(process, 274, 'İ') != 0)

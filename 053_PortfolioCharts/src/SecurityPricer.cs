@@ -20,7 +20,7 @@ using IxroLio.Portfolio.Resources.Forms;
 
 namespace PortfolioCharts
 {
-    internal abstract class SecurityPricer
+    internal abstract partial class SecurityPricer
     {
         public abstract Underlying BuildUnderlying(ref StrategyContext context, string importSymbol, string symbol, ref OptionPanelState state, object securityType, ref NotionalMode notionalMode, FXPremiumConvention? premiumConvention, FXDeltaConvention? deltaConvention, DbBloombergData data, bool update);
 

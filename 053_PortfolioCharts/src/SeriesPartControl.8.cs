@@ -9,6 +9,8 @@ using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Views;
 using IxroLio.UI;
 using IxroLio.Portfolio.Resources.Controls;
+using galdaLio.Options;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

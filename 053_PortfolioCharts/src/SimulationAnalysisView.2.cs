@@ -7,6 +7,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using IxroLio.Portfolio.Resources.Controls;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

@@ -207,7 +207,7 @@ namespace PortfolioCharts
                     {
                         value2 = num2.ToString(ctlGreeksHistogram.ႷႷ(null, 1713410001, 0, 6), CultureInfo.InvariantCulture);
                     }
-                    ChartViewModel.InfoLabel.Text = string.Format(IxroLio.Portfolio.Properties.Resources.Ⴅ(2, 1854806300, 14L), text3, num.ToString(ctlGreeksHistogram.Ⴄ(9, 5, 456480144), CultureInfo.InvariantCulture), text, value, text2, value2);
+                    ChartViewModel.InfoLabel.Text = string.Format(IxroLio.Portfolio.Properties.Resources.DecodeString(2, 1854806300, 14L), text3, num.ToString(ctlGreeksHistogram.Ⴄ(9, 5, 456480144), CultureInfo.InvariantCulture), text, value, text2, value2);
                 }
             }
             catch (Exception exception)

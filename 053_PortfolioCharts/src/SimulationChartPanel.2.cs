@@ -124,7 +124,7 @@ namespace PortfolioCharts
 			}
 			// Called on every move, so an empty string clears the tooltip when the cursor leaves a
 			// data point.
-			simulation.ToolTip.SetToolTip(chart, toolTip);
+			simulation.toolTip.SetToolTip(chart, toolTip);
 		}
 
 		/// <summary>

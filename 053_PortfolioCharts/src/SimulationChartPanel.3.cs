@@ -9,6 +9,7 @@ namespace PortfolioCharts
 
     using IxroLio.UI;
     using galdaLio.Strategies;
+    using galdaLio.Options;
 
     internal sealed partial class SimulationChartPanel : AbstractPartControl
     {
@@ -20,7 +21,7 @@ namespace PortfolioCharts
         {
             object obj;
             HighlightKey type;
-            List<Label>.Enumerator enumerator = simulation.LegendLabels.GetEnumerator();
+            List<Label>.Enumerator enumerator = simulation.Labels.GetEnumerator();
             try
             {
                 while (enumerator.MoveNext())
@@ -136,7 +137,7 @@ namespace PortfolioCharts
             // portfolio add nothing.
             foreach (StrategyContext strategy in strategies)
             {
-                if (strategy == null || strategy.Securities == null || PortfolioChartControl2.HasDisabledStrategy<PortfolioData, StrategyContext>(simulation.Portfolio, strategy, 327, 330))
+                if (strategy == null || strategy.Securities == null || PortfolioChartControl2.HasDisabledStrategy<PortfolioData, StrategyContext>(simulation.PortfolioData, strategy, 327, 330))
                 {
                     continue;
                 }

@@ -8,6 +8,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms.DataVisualization.Charting;
+using galdaLio.Options;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts;
 
@@ -118,7 +120,7 @@ internal sealed partial class SimulationChartPanel : AbstractPartControl
             // minPrice -20 and maxPrice 20 give a step of 40 / 250 = 0.16 percentage points.
             Context.priceStep = (Context.maxPrice - Context.minPrice) / 250d;
             DateTime now = PortfolioTabsControl.GetTimestamp(851, 'Ϳ');
-            List<StrategyContext> strategies = Control.simulation.Portfolio.Strategies.Values.ToList();
+            List<StrategyContext> strategies = Control.simulation.PortfolioData.Strategies.Values.ToList();
 
             // Sorting by display name makes curves get added in the same order on every run. The
             // key delegate is created once and cached in a static field.

@@ -143,7 +143,7 @@ namespace PortfolioCharts
 				// Detach the owner and portfolio so the simulation holds no reference to this
 				// disposed panel.
 				simulation.OwnerControl=null as Control;
-				simulation.PortfolioData=null as galdaLio.PortfolioData;
+				simulation.PortfolioData=null as galdaLio.Portfolio.PortfolioData;
 				if(highlightStates!=null)
 				{
 					highlightStates.Clear();

@@ -12,6 +12,7 @@ using System.Windows.Forms;
 using galdaLio.Portfolio;
 using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Resources.Forms;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {
@@ -19,7 +20,7 @@ namespace PortfolioCharts
 	/// Panel that edits a portfolio's Monte Carlo day count and deviation ranges and pushes them to
 	/// its strategies.
 	/// </summary>
-	internal sealed class SimulationSettingsPanel : UserControl
+	internal sealed partial class SimulationSettingsPanel : UserControl
 	{
 		private System.Windows.Forms.Label allDaysLabel;
 

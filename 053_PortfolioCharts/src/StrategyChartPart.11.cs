@@ -23,7 +23,7 @@ namespace PortfolioCharts
         /// </summary>
         static StrategyChartPart()
         {
-            CorrelationSettingsControl.RegisterResourceResolver();
+            ChartPartControl.AttachResourceResolver();
         }
 
         /// <summary>

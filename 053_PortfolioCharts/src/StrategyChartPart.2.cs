@@ -10,6 +10,7 @@ using DevComponents.DotNetBar;
 using System;
 using Nevron.GraphicsCore;
 using System.Windows.Forms.DataVisualization.Charting;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

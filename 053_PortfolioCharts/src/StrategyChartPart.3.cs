@@ -6,6 +6,7 @@ using zalneBex;
 using galdaLio;
 using IxroLio.UI;
 using Nevron.GraphicsCore;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

@@ -143,7 +143,7 @@ namespace PortfolioCharts
                 if (string.IsNullOrEmpty(name))
                     name = ctlViewHistoryMesh.ResolveCachedText(5, 1365467517, typeof(ActiveStrategyBinder));
 
-                name = name + string.Format(Simulation.GetString(7, 692731602, null, 1), DateTime.Now.ToString(ctlViewHistoryMesh.ResolveCachedText(1, 1365469647, typeof(CurrencyRegionIndex.RegionSelectors))));
+                name = name + string.Format(Simulation.DecodeText(7, 692731602, null, 1), DateTime.Now.ToString(ctlViewHistoryMesh.ResolveCachedText(1, 1365469647, typeof(CurrencyRegionIndex.RegionSelectors))));
 
                 var fileToSave = beeUI.Globals.SaveDialog(PortfolioRecord.DecodeString(null, 3, 491056624, '\0'), Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory), name);
 

@@ -49,7 +49,7 @@ namespace PortfolioCharts
                 {
                     ChartSettingsHelper.ShowErrorForm<string, IWin32Window, string>(
                         HedgeSettingsPanel.DecryptString( 1272593625, 8, typeof( PortfolioPanel ) ),
-                        ImportHelper.ResolveText( 840860404, 6, null, typeof( PayoffSummaryControl ) ),
+                        ImportHelper.DecodeText( 840860404, 6, null, typeof( PayoffSummaryControl ) ),
                         true, null, 732, 698 );
                     return;
                 }
@@ -160,13 +160,13 @@ namespace PortfolioCharts
                     'ȳ', 'Ʉ' );
 
                 ItemPickerForm.AppendText( report, SimulationOptions.PadText( PortfolioRecord.DecodeString( null, 0, 491053452, '¢' ), tickerColumn, 607, 599 ), 'ʷ', 765 );
-                ItemPickerForm.AppendText( report, SimulationOptions.PadText( ImportHelper.ResolveText( 840860182, 4, null, typeof( PayoffTableControl ) ), 12, 337, 345 ), 'ű', 315 );
+                ItemPickerForm.AppendText( report, SimulationOptions.PadText( ImportHelper.DecodeText( 840860182, 4, null, typeof( PayoffTableControl ) ), 12, 337, 345 ), 'ű', 315 );
                 ItemPickerForm.AppendText( report, SimulationOptions.PadText( HedgeHistoryPanel.DecodeString( null, 8, 1728781171, 's' ), 12, 105, 97 ), '\u034C', 774 );
-                ItemPickerForm.AppendText( report, ctlCommitmentPieChart.PadTextLeft( ImportHelper.ResolveText( 840860165, 2, null, typeof( PortfolioHistoryControl.SeriesKind ) ), 12, 'Ȏ', 'ȍ' ), 'õ', 191 );
+                ItemPickerForm.AppendText( report, ctlCommitmentPieChart.PadTextLeft( ImportHelper.DecodeText( 840860165, 2, null, typeof( PortfolioHistoryControl.SeriesKind ) ), 12, 'Ȏ', 'ȍ' ), 'õ', 191 );
                 ItemPickerForm.AppendText( report, ctlCommitmentPieChart.PadTextLeft( HedgeHistoryPanel.DecodeString( null, 4, 1728781170, 'M' ), 16, '\u0017', '\u0014' ), '˨', 674 );
-                ItemPickerForm.AppendText( report, ctlCommitmentPieChart.PadTextLeft( ImportHelper.ResolveText( 840860168, 2, null, typeof( JsonNetSerializer ) ), 20, 'ʪ', 'ʩ' ), 'Ǵ', 446 );
+                ItemPickerForm.AppendText( report, ctlCommitmentPieChart.PadTextLeft( ImportHelper.DecodeText( 840860168, 2, null, typeof( JsonNetSerializer ) ), 20, 'ʪ', 'ʩ' ), 'Ǵ', 446 );
                 ItemPickerForm.AppendText( report, ctlCommitmentPieChart.PadTextLeft( HedgeHistoryPanel.DecodeString( null, 7, 1728781162, '\u000B' ), 16, 'q', 'r' ), '\u0300', 778 );
-                report.Append( ImportHelper.ResolveText( 840860197, 1, null, typeof( LabelReader ) ).PadLeft( 24 ) );
+                report.Append( ImportHelper.DecodeText( 840860197, 1, null, typeof( LabelReader ) ).PadLeft( 24 ) );
                 report.AppendLine();
 
                 // Must equal the sum of the header and row paddings (ticker column, 12, 12, 12,
@@ -187,7 +187,7 @@ namespace PortfolioCharts
                     report.Append( snapshot.FirstDate.ToString( ctlViewHistoryMesh.ResolveCachedText( 7, 1365469641, typeof( ChartPointRangeForm.DisplayMode ) ) ).PadRight( 12 ) );
                     report.Append( snapshot.LastDate.ToString( ctlViewHistoryMesh.ResolveCachedText( 0, 1365469646, typeof( GallalorImportPhysical ) ) ).PadRight( 12 ) );
                     report.Append( snapshot.BarCount.ToString().PadLeft( 12 ) );
-                    report.Append( snapshot.LastClose.ToString( ImportHelper.ResolveText( 840860816, 4, null, typeof( PayoffAnalysisControl.DelegateCache ) ), CultureInfo.InvariantCulture ).PadLeft( 16 ) );
+                    report.Append( snapshot.LastClose.ToString( ImportHelper.DecodeText( 840860816, 4, null, typeof( PayoffAnalysisControl.DelegateCache ) ), CultureInfo.InvariantCulture ).PadLeft( 16 ) );
                     report.Append( snapshot.Open.ToString( IxroLio.Portfolio.Resources.Controls.Simulation.ResolveFormat( 21, 692731595, null, 7 ), CultureInfo.InvariantCulture ).PadLeft( 20 ) );
                     report.Append( snapshot.Scale.ToString( IxroLio.Portfolio.Resources.Controls.Simulation.ResolveFormat( 10, 692731599, null, 3 ), CultureInfo.InvariantCulture ).PadLeft( 16 ) );
                     report.Append( snapshot.Multiplier.ToString( IxroLio.Portfolio.Resources.Controls.Simulation.ResolveFormat( 12, 692731594, null, 6 ), CultureInfo.InvariantCulture ).PadLeft( 24 ) );

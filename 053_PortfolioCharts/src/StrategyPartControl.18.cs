@@ -332,7 +332,7 @@ namespace PortfolioCharts
 				condition.Operand2.SetFromProperty(new WorkflowOperandProperty(-amount));
 
 				executor.Text = string.Format(
-					IxroLio.Portfolio.Resources.Controls.Simulation.LookUpString(27, 692731495, null, 2),
+					IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(27, 692731495, null, 2),
 					calneVo.Extensions.ToCurrencyString(amount, strategyContext.CurrencySymbol)
 				);
 

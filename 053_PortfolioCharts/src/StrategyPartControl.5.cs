@@ -83,7 +83,7 @@ namespace PortfolioCharts
                 && SimulationOptions.GetWorkflowManager<WorkflowExtension>(workflowExtension, 752, 675)?.QuickAlerts != null
                 && SimulationOptions.GetWorkflowManager<WorkflowExtension>(workflowExtension, 282, 329).QuickAlerts.Count > 0)
             {
-                ItemPickerForm.AppendText<string, StringBuilder>(text, ImportHelper.DecryptText(840860343, 1, null, typeof(WorkflowGridPanel.ConditionHolder2)), '½', 246);
+                ItemPickerForm.AppendText<string, StringBuilder>(text, ImportHelper.DecodeText(840860343, 1, null, typeof(WorkflowGridPanel.ConditionHolder2)), '½', 246);
                 foreach (KeyValuePair<Guid, WorkflowItem> current in SimulationOptions.GetWorkflowManager<WorkflowExtension>(workflowExtension, 485, 438).QuickAlerts)
                 {
                     if (current.Value == null)
@@ -179,7 +179,7 @@ namespace PortfolioCharts
                 : HedgeSettingsPanel.DecryptString(1272592494, 6, typeof(ctlViewHistoryMesh.MeshSeries));
             if (luminance > 127)
                 superTooltipInfo.HeaderVisible = true;
-            superTooltipInfo.HeaderText = string.Format(Simulation.LookupText(30, 692731583, null, 4), headerColor, pair.GetContext().Name);
+            superTooltipInfo.HeaderText = string.Format(Simulation.DecodeText(30, 692731583, null, 4), headerColor, pair.GetContext().Name);
 
             // The previous body image is disposed before it is cleared, so its GDI resources are
             // not left to the finalizer on each hover.
@@ -191,7 +191,7 @@ namespace PortfolioCharts
 
             string bodyText = text.ToString().TrimExt(true);
             bodyText = bodyText.Replace(Environment.NewLine, PortfolioWorkspaceControl.LookupString(2016743232, 6, null, 'z'));
-            superTooltipInfo.BodyText = string.Format(Simulation.LookupText(30, 692731576, null, 3), headerColor, bodyText);
+            superTooltipInfo.BodyText = string.Format(Simulation.DecodeText(30, 692731576, null, 3), headerColor, bodyText);
 
             // The tooltip is anchored at the cell's top-right corner. For example, a cell at (40,
             // 20) with width 100 gives (140, 20) in grid coordinates, which is then converted to

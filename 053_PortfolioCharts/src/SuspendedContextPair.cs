@@ -40,7 +40,7 @@ namespace PortfolioCharts
         [SecuritySafeCritical]
         static SuspendedContextPair()
         {
-            CorrelationSettingsControl.RegisterResourceResolver();
+            ChartPartControl.AttachResourceResolver();
         }
 
         public StrategyContext GetContext()

@@ -5,7 +5,7 @@ namespace PortfolioCharts
 	/// Tuple keeps both parts immutable after construction; only Label stays assignable, so the
 	/// pair itself never changes.
 	/// </summary>
-	internal sealed class SuspendedStrategyPair : Tuple<galdaLio.Strategies.StrategyContext, galdaLio.Strategies.SuspendedStrategyData>
+	internal sealed partial class SuspendedStrategyPair : Tuple<galdaLio.Strategies.StrategyContext, galdaLio.Strategies.SuspendedStrategyData>
 	{
 		public galdaLio.Strategies.StrategyContext GetContext()
 		{

@@ -156,7 +156,7 @@ namespace PortfolioCharts
             series1.IsValueShownAsLabel = true;
             series1.LabelAngle = -90;
             series1.LabelForeColor = CashFlowSettingsPanel.MakeColor('ī', 'Ŕ');
-            series1.LabelFormat = Simulation.LookupText(26, 692729907, null, 1);
+            series1.LabelFormat = Simulation.DecodeText(26, 692729907, null, 1);
             series1.Legend = PortfolioWorkspaceControl.LookupStringB('#', 8, 864652672);
             series1.LegendText = HedgeSettingsPanel.DecryptString(1272594025, 4, typeof(StrategyPartControl.WorkflowGridPanel.ItemHolderC));
             series1.Name = HedgeSettingsPanel.DecryptString(1272594030, 3, typeof(ExposureChartControl.RateCalculator));
@@ -167,7 +167,7 @@ namespace PortfolioCharts
             series2.IsValueShownAsLabel = true;
             series2.LabelAngle = -90;
             series2.LabelForeColor = CashFlowSettingsPanel.MakeColor('ȸ', 'ɇ');
-            series2.LabelFormat = Simulation.LookupText(12, 692729906, null, 0);
+            series2.LabelFormat = Simulation.DecodeText(12, 692729906, null, 0);
             series2.Legend = PortfolioWorkspaceControl.LookupStringB('\u0004', 2, 864652682);
             series2.LegendText = ItemPickerForm.LookUpString(null, 1379918941, null, 4);
             series2.Name = CorrelationPartControl.ResolveText(29, null, 0, 659709302);
@@ -177,7 +177,7 @@ namespace PortfolioCharts
             series3.IsValueShownAsLabel = true;
             series3.LabelAngle = -90;
             series3.LabelForeColor = CashFlowSettingsPanel.MakeColor('Ĭ', 'œ');
-            series3.LabelFormat = Simulation.LookupText(15, 692729907, null, 1);
+            series3.LabelFormat = Simulation.DecodeText(15, 692729907, null, 1);
             series3.Legend = PortfolioWorkspaceControl.LookupStringB('¤', 5, 864652685);
             series3.LegendText = PortfolioRecord.DecodeString(null, 6, 491054290, '×');
             series3.Name = PortfolioWorkspaceControl.LookupString(2016742977, 6, null, '\u001E');
@@ -188,7 +188,7 @@ namespace PortfolioCharts
             series4.IsValueShownAsLabel = true;
             series4.LabelAngle = -90;
             series4.LabelForeColor = CashFlowSettingsPanel.MakeColor('Γ', 'Ϭ');
-            series4.LabelFormat = Simulation.LookupText(14, 692729904, null, 2);
+            series4.LabelFormat = Simulation.DecodeText(14, 692729904, null, 2);
             series4.Legend = PortfolioWorkspaceControl.LookupStringB('¿', 6, 864652686);
             series4.LegendText = ItemPickerForm.LookUpString(null, 1379918900, null, 4);
             series4.Name = ItemPickerForm.LookUpString(null, 1379918901, null, 5);
@@ -203,7 +203,7 @@ namespace PortfolioCharts
             series5.IsVisibleInLegend = false;
             series5.LabelAngle = -90;
             series5.LabelForeColor = Color.White;
-            series5.LabelFormat = Simulation.LookupText(19, 692729909, null, 7);
+            series5.LabelFormat = Simulation.DecodeText(19, 692729909, null, 7);
             series5.Legend = PortfolioWorkspaceControl.LookupStringB('R', 0, 864652680);
             series5.Name = HedgeHistoryPanel.DecodeString(null, 8, 1728779056, 'ö');
             // These series plot against the secondary Y axis. Their scale is therefore independent
@@ -217,7 +217,7 @@ namespace PortfolioCharts
             series6.IsVisibleInLegend = false;
             series6.LabelAngle = -90;
             series6.LabelForeColor = Color.White;
-            series6.LabelFormat = Simulation.LookupText(31, 692729911, null, 5);
+            series6.LabelFormat = Simulation.DecodeText(31, 692729911, null, 5);
             series6.Legend = PortfolioWorkspaceControl.LookupStringB('¤', 6, 864652686);
             series6.Name = ctlViewHistoryMesh.ResolveCachedText(8, 1365469420, typeof(PortfolioChartPart.StrategyExposureAccumulator));
             series6.YAxisType = AxisType.Secondary;
@@ -227,7 +227,7 @@ namespace PortfolioCharts
             series7.IsVisibleInLegend = false;
             series7.LabelAngle = -90;
             series7.LabelForeColor = Color.White;
-            series7.LabelFormat = Simulation.LookupText(13, 692729914, null, 8);
+            series7.LabelFormat = Simulation.DecodeText(13, 692729914, null, 8);
             series7.Legend = PortfolioWorkspaceControl.LookupStringB('£', 8, 864652672);
             series7.Name = PortfolioRecord.DecodeString(null, 0, 491054316, '\u0093');
             series7.YAxisType = AxisType.Secondary;
@@ -239,9 +239,9 @@ namespace PortfolioCharts
             series8.IsVisibleInLegend = false;
             series8.LabelAngle = -90;
             series8.LabelForeColor = Color.White;
-            series8.LabelFormat = Simulation.LookupText(29, 692729906, null, 0);
+            series8.LabelFormat = Simulation.DecodeText(29, 692729906, null, 0);
             series8.Legend = PortfolioWorkspaceControl.LookupStringB('h', 4, 864652684);
-            series8.Name = Simulation.LookupText(31, 692730054, null, 5);
+            series8.Name = Simulation.DecodeText(31, 692730054, null, 5);
             series8.YAxisType = AxisType.Secondary;
             // Series are added in this order, so each index in the Series collection is fixed:
             // series one is at index 0 and series eight at index 7. Draw order and any index-based
@@ -265,7 +265,7 @@ namespace PortfolioCharts
             title1.Font = new Font(CorrelationPartControl.ResolveText(7, null, 7, 659709409), 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
             title1.ForeColor = Color.White;
             title1.Name = PortfolioWorkspaceControl.LookupString(2016743212, 2, null, 'S');
-            title1.Text = Simulation.LookupText(10, 692729857, null, 1);
+            title1.Text = Simulation.DecodeText(10, 692729857, null, 1);
             // The second title is a large 36 pt bold overlay with alpha 32 of 255, which reads as
             // a watermark. It starts hidden and only shows if Visible is set elsewhere.
             title2.Alignment = ContentAlignment.TopLeft;
@@ -291,7 +291,7 @@ namespace PortfolioCharts
             rangeSlider.Maximum = 100D;
             rangeSlider.Minimum = 0D;
             rangeSlider.MinimumSize = new Size(34, 17);
-            rangeSlider.Name = Simulation.LookupText(14, 692730107, null, 7);
+            rangeSlider.Name = Simulation.DecodeText(14, 692730107, null, 7);
             rangeSlider.Range = ((Nevron.GraphicsCore.NRange1DD)(resources.GetObject(HedgeSettingsPanel.DecryptString(1272594418, 6, typeof(PortfolioWorkspace)))));
             rangeSlider.Size = new Size(846, 17);
             rangeSlider.SmallChange = 1D;

@@ -8,6 +8,7 @@ using IxroLio.UI;
 using Nevron.GraphicsCore;
 using Nevron.UI.WinForm.Controls;
 using IxroLio.Portfolio.Resources.Controls;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts {
     internal sealed partial class ChartPartControl : AbstractPartControl {

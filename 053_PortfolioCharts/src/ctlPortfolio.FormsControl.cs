@@ -20,7 +20,6 @@ using beeSettings;
 using beeUI;
 using IxroLio.Payoff;
 using IxroLio.Strategy;
-using Strategy = IxroLio.Strategy.Strategy;
 using elbeRen;
 using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Workflow;
@@ -29,6 +28,7 @@ using IxroLio.Workflow.Designer;
 using Nevron.Chart.WinForm;
 using IxroLio.Portfolio.Import;
 using IxroLio.Portfolio.Resources.Forms;
+using galdaLio.Strategies;
 using Point = System.Drawing.Point;
 
 namespace PortfolioCharts{
@@ -133,7 +133,7 @@ internal sealed partial class PortfolioGridControl2 : AbstractPartControl{
 		
 		private void CompareCells(object m, GridCompareElementsEventArgs n){
 			GridElement @as = default(GridElement);
-			galdaLio.StrategyContext.Properties @is = default(galdaLio.StrategyContext.Properties);
+			galdaLio.Strategies.StrategyContext.Properties @is = default(galdaLio.Strategies.StrategyContext.Properties);
 			object mg = default(object);
 			GridCell mh = default(GridCell);
 			GridCell mi = default(GridCell);
@@ -151,7 +151,7 @@ internal sealed partial class PortfolioGridControl2 : AbstractPartControl{
 			object @if;
 			object @in;
 			GenericColumnTag otherTag;
-			galdaLio.StrategyContext.Properties mf;
+			galdaLio.Strategies.StrategyContext.Properties mf;
 			// Each invalid input is handed to the shared invalid-compare handler before returning,
 			// so the grid still gets a result.
 			if (n == null){

@@ -8,6 +8,7 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
 using IxroLio.UI;
 using galdaLio.Portfolio;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts
 {

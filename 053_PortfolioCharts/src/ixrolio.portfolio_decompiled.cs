@@ -10,6 +10,7 @@ using IxroLio.UI;
 using galdaLio;
 using IxroLio.Portfolio.Resources.Controls;
 using IxroLio.Portfolio.Resources.Forms;
+using galdaLio.Strategies;
 
 namespace PortfolioCharts;
 

@@ -89,7 +89,7 @@ namespace IxroLio.Portfolio
 
             // Only strategies not yet in ShownStrategies are considered, so each strategy is
             // offered at most once.
-            var newStrategies = quickAlerts.Portfolio.Strategies.Values.Except(quickAlerts.ShownStrategies).ToList();
+            var newStrategies = quickAlerts.Portfolio.Strategies.Values.Except(quickAlerts.ActiveContexts).ToList();
             if (newStrategies.Count < 1)
                 return;
 
@@ -101,7 +101,7 @@ namespace IxroLio.Portfolio
 
                 // Strategies are marked as shown even when no dialog opens, so a strategy with
                 // alerts and workflow both off is never offered again.
-                quickAlerts.ShownStrategies.Add(strategy);
+                quickAlerts.ActiveContexts.Add(strategy);
                 var settings = strategy.Settings;
                 if (settings != null)
                     show |= settings.QuickAlertEnabled;
@@ -185,11 +185,11 @@ namespace IxroLio.Portfolio
             stopwatch.Start();
             try
             {
-                if (quickAlerts.HostForm == null)
-                    quickAlerts.HostForm = FindForm();
+                if (quickAlerts.OwnerForm == null)
+                    quickAlerts.OwnerForm = FindForm();
                 // Nothing is redrawn while the host form is minimized, though the time is still
                 // recorded by the finally block.
-                if (quickAlerts.HostForm != null && quickAlerts.HostForm.WindowState == FormWindowState.Minimized)
+                if (quickAlerts.OwnerForm != null && quickAlerts.OwnerForm.WindowState == FormWindowState.Minimized)
                     return;
 
                 quickAlerts.MainPart.FullRedraw();

@@ -37,7 +37,7 @@ namespace IxroLio.Portfolio
                     string folderName;
                     if (i > 1)
                     {
-                        folderName = string.Format(ImportHelper.ႭႳ(840861040, 7, null, typeof(BloombergImportForm.RatesRefreshState)), BaseName, i.ToString());
+                        folderName = string.Format(ImportHelper.DecodeText(840861040, 7, null, typeof(BloombergImportForm.RatesRefreshState)), BaseName, i.ToString());
                     }
                     else
                     {
@@ -148,7 +148,7 @@ namespace IxroLio.Portfolio
                     string name;
                     if (k > 1)
                     {
-                        name = string.Format(ImportHelper.ႭႳ(840861042, 5, null, typeof(ExposureChartControl.OffsetCalculator)), BaseName, k.ToString());
+                        name = string.Format(ImportHelper.DecodeText(840861042, 5, null, typeof(ExposureChartControl.OffsetCalculator)), BaseName, k.ToString());
                     }
                     else
                     {

@@ -40,20 +40,20 @@ namespace IxroLio.Portfolio
 
       private void AddStrategyPart()
       {
-         if (quickAlerts.HedgeSummary != null) return;
+         if (quickAlerts.CacheState != null) return;
 
-         quickAlerts.HedgeSummary = new HedgeSummaryPanel {Dock = DockStyle.Fill, Portfolio = quickAlerts.Portfolio};
-         quickAlerts.HedgeSummary.AutoSizePart();
-         footerPanel.Controls.Add(quickAlerts.HedgeSummary);
+         quickAlerts.CacheState = new HedgeSummaryPanel {Dock = DockStyle.Fill, Portfolio = quickAlerts.Portfolio};
+         quickAlerts.CacheState.AutoSizePart();
+         footerPanel.Controls.Add(quickAlerts.CacheState);
       }
 
       private void AddSecondaryPart()
       {
-         if (quickAlerts.ImportPart != null) return;
+         if (quickAlerts.DataLoader != null) return;
 
-         quickAlerts.ImportPart = new ImportHelper {Dock = DockStyle.Fill, Portfolio = quickAlerts.Portfolio};
-         quickAlerts.ImportPart.AutoSizePart();
-         quickAlerts.ImportContainer.Controls.Add(quickAlerts.ImportPart);
+         quickAlerts.DataLoader = new ImportHelper {Dock = DockStyle.Fill, Portfolio = quickAlerts.Portfolio};
+         quickAlerts.DataLoader.AutoSizePart();
+         quickAlerts.ImportContainer.Controls.Add(quickAlerts.DataLoader);
       }
 
       private void AddPrimaryPart()
@@ -94,14 +94,14 @@ namespace IxroLio.Portfolio
 
       private void AddEventPart()
       {
-         if (quickAlerts.PortfolioEditor != null) return;
+         if (quickAlerts.Calculator != null) return;
 
-         quickAlerts.PortfolioEditor = new PortfolioEditorPanel {Dock = DockStyle.Fill, Portfolio = quickAlerts.Portfolio};
-         quickAlerts.PortfolioEditor.AutoSizePart();
+         quickAlerts.Calculator = new PortfolioEditorPanel {Dock = DockStyle.Fill, Portfolio = quickAlerts.Portfolio};
+         quickAlerts.Calculator.AutoSizePart();
          // Only this part raises change notifications back to the portfolio view; the handler is
          // attached before docking so no change after it is shown is missed.
-         quickAlerts.PortfolioEditor.AddChangedHandler(new EventHandler(OnEventPartChanged));
-         quickAlerts.EditorContainer.Controls.Add(quickAlerts.PortfolioEditor);
+         quickAlerts.Calculator.AddChangedHandler(new EventHandler(OnEventPartChanged));
+         quickAlerts.EditorContainer.Controls.Add(quickAlerts.Calculator);
       }
 
       private void AddDailyRealized()
@@ -139,24 +139,24 @@ namespace IxroLio.Portfolio
       {
          // Returns without posting when nothing is built, so repeated calls never queue the same
          // control twice.
-         if (quickAlerts.HedgeSummary == null) return;
+         if (quickAlerts.CacheState == null) return;
 
-         if (quickAlerts.HedgeSummary.Parent != null)
-            quickAlerts.HedgeSummary.Parent.Controls.Remove(quickAlerts.HedgeSummary);
-         Control ctl = quickAlerts.HedgeSummary;
-         quickAlerts.HedgeSummary = null;
+         if (quickAlerts.CacheState.Parent != null)
+            quickAlerts.CacheState.Parent.Controls.Remove(quickAlerts.CacheState);
+         Control ctl = quickAlerts.CacheState;
+         quickAlerts.CacheState = null;
          pendingControls.Enqueue(ctl);
          UIExtensions.PostMessage(HWND, 1026u, IntPtr.Zero, IntPtr.Zero);
       }
 
       private void RecycleSecondaryPart()
       {
-         if (quickAlerts.ImportPart == null) return;
+         if (quickAlerts.DataLoader == null) return;
 
-         if (quickAlerts.ImportPart.Parent != null)
-            quickAlerts.ImportPart.Parent.Controls.Remove(quickAlerts.ImportPart);
-         Control ctl = quickAlerts.ImportPart;
-         quickAlerts.ImportPart = null;
+         if (quickAlerts.DataLoader.Parent != null)
+            quickAlerts.DataLoader.Parent.Controls.Remove(quickAlerts.DataLoader);
+         Control ctl = quickAlerts.DataLoader;
+         quickAlerts.DataLoader = null;
          pendingControls.Enqueue(ctl);
          UIExtensions.PostMessage(HWND, 1026u, IntPtr.Zero, IntPtr.Zero);
       }

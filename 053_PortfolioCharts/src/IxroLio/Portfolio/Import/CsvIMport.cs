@@ -26,7 +26,7 @@ namespace IxroLio.Portfolio.Import
         public static void ImportExcelBloomberg()
         {
             var job = new ImportJob();
-            job.filePath = Path.Combine(Simulation.DecodeString(24, 692730615, null, 5), Environment.GetFolderPath(Environment.SpecialFolder.Desktop), ItemPickerForm.LookUpString(null, 1379919055, null, 2));
+            job.filePath = Path.Combine(Simulation.DecodeText(24, 692730615, null, 5), Environment.GetFolderPath(Environment.SpecialFolder.Desktop), ItemPickerForm.LookUpString(null, 1379919055, null, 2));
             if (string.IsNullOrEmpty(job.filePath)) { return; }
             if (!File.Exists(job.filePath)) { return; }
 
@@ -73,12 +73,12 @@ namespace IxroLio.Portfolio.Import
 
                 if (string.IsNullOrEmpty(result))
                 {
-                    ChartSettingsHelper.ShowErrorForm<string, IWin32Window, string>(HedgeSettingsPanel.DecryptString(1272593619, 2, typeof(PayoffSettingsPanel)), ImportHelper.ResolveText(840860097, 7, null, typeof(PortfolioGridControl)), true, null, 511, 409);
+                    ChartSettingsHelper.ShowErrorForm<string, IWin32Window, string>(HedgeSettingsPanel.DecryptString(1272593619, 2, typeof(PayoffSettingsPanel)), ImportHelper.DecodeText(840860097, 7, null, typeof(PortfolioGridControl)), true, null, 511, 409);
                     return null;
                 }
 
                 // The text must pass this check before it is deserialized.
-                if (!ctlCashFlowByExpiryHistogram.IsTextDifferentOrStartsWith<string, string>(result, Simulation.DecodeString(26, 692731307, null, 1), 807, 871))
+                if (!ctlCashFlowByExpiryHistogram.IsTextDifferentOrStartsWith<string, string>(result, Simulation.DecodeText(26, 692731307, null, 1), 807, 871))
                 {
                     ChartSettingsHelper.ShowErrorForm<string, IWin32Window, string>(HedgeSettingsPanel.DecryptString(1272593622, 7, typeof(ChartZoomPanel.Selectors)), ctlViewHistoryMesh.ResolveCachedText(5, 1365470290, typeof(HistogramSettingsView)), true, null, 115, 21);
                     return null;
@@ -92,7 +92,7 @@ namespace IxroLio.Portfolio.Import
                 // specific error rather than the general one below.
                 if (response == null)
                 {
-                    ChartSettingsHelper.ShowErrorForm<string, IWin32Window, string>(HedgeSettingsPanel.DecryptString(1272593616, 1, typeof(PayoffChartControl)), Simulation.DecodeString(4, 692731301, null, 8), true, null, 961, 935);
+                    ChartSettingsHelper.ShowErrorForm<string, IWin32Window, string>(HedgeSettingsPanel.DecryptString(1272593616, 1, typeof(PayoffChartControl)), Simulation.DecodeText(4, 692731301, null, 8), true, null, 961, 935);
                     return null;
                 }
 
@@ -101,7 +101,7 @@ namespace IxroLio.Portfolio.Import
             catch (Exception xc)
             {
                 zalneBex.Logger.Iceberg.Error(xc);
-                beeUI.beeDialogs.ShowTaskError(HedgeSettingsPanel.DecryptString(1272593621, 4, typeof(GallalorImportPhysical)), Simulation.DecodeString(21, 692731307, null, 6), true, null);
+                beeUI.beeDialogs.ShowTaskError(HedgeSettingsPanel.DecryptString(1272593621, 4, typeof(GallalorImportPhysical)), Simulation.DecodeText(21, 692731307, null, 6), true, null);
                 return null;
             }
         }
@@ -133,7 +133,7 @@ namespace IxroLio.Portfolio.Import
                     if ((col as string[]).Length < 1) continue;
 
                     var row = col as string[];
-                    var secondarycol = SecurityImporterBase.ParseString(ref row, ref tickerlist, CorrelationPartControl.ResolveText(31, null, 5, 659709483), Simulation.DecodeString(13, 692731149, null, 5)) as string;
+                    var secondarycol = SecurityImporterBase.ParseString(ref row, ref tickerlist, CorrelationPartControl.ResolveText(31, null, 5, 659709483), Simulation.DecodeText(13, 692731149, null, 5)) as string;
 
                     if (string.IsNullOrEmpty(secondarycol)) continue;
                     // The first non-empty value becomes the reference that later rows are compared
@@ -164,14 +164,14 @@ namespace IxroLio.Portfolio.Import
                 var cleanup = new TempFileCleanup();
                 // The converter is looked up next to the entry assembly, not in the working
                 // directory.
-                var converterPath = Path.Combine(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location), ImportHelper.ResolveText(840861491, 5, null, typeof(CashFlowChartControl)), HedgeHistoryPanel.DecodeString(null, 5, 1728778751, '\u0010'));
+                var converterPath = Path.Combine(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location), ImportHelper.DecodeText(840861491, 5, null, typeof(CashFlowChartControl)), HedgeHistoryPanel.DecodeString(null, 5, 1728778751, '\u0010'));
                 if (!File.Exists(converterPath))
                 {
                     ChartSettingsHelper.ShowErrorForm<string, IWin32Window, string>(HedgeSettingsPanel.DecryptString(1272593625, 8, typeof(ImportMode)), PortfolioWorkspaceControl.LookupStringB('\u0095', 1, 864653181), true, null, 150, 240);
                     return;
                 }
 
-                cleanup.FilePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), CorrelationPartControl.ResolveText(26, null, 0, 659709420), Simulation.DecodeString(17, 692730138, null, 0));
+                cleanup.FilePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), CorrelationPartControl.ResolveText(26, null, 0, 659709420), Simulation.DecodeText(17, 692730138, null, 0));
                 // CreateDirectory does nothing if the folder already exists.
                 Directory.CreateDirectory(cleanup.FilePath);
                 Guid id = Guid.NewGuid();

@@ -68,9 +68,9 @@ namespace IxroLio.Portfolio.Import
             string strategyFolder = ChartPartControl.CombinePath(new string[]
             {
                 IxroLio.UI.Global.strategyFolder,
-                IxroLio.Portfolio.Resources.Controls.Simulation.Ⴈ(23, 692730136, null, 2),
+                IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(23, 692730136, null, 2),
                 PortfolioWorkspaceControl.FormatDate<string>(ref now, IxroLio.Portfolio.Views.ctlViewHistoryMesh.ResolveCachedText(3, 1365469645, typeof(StrategyPartControl.CellLoadHandler)), 'ŷ', 329),
-                IxroLio.Portfolio.Resources.Controls.Simulation.Ⴈ(7, 692731433, fileName, 3),
+                IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(7, 692731433, fileName, 3),
                 portfolioName
             }, '̧', 833);
             PortfolioPanel3.EnsureDirectory<string>(strategyFolder, 987, 987);
@@ -100,13 +100,13 @@ namespace IxroLio.Portfolio.Import
                 // The key is built in both orders, Strategy/Account and Account/Strategy, so that
                 // a row written in reverse order can join the group the other order opened instead
                 // of starting a new one.
-                string strategyKey = Ⴗ<object, object, string>(ImportHelper.ႭႳ(840860523, 8, null, typeof(StrategyPartControl.WorkflowGridPanel.AlertHolder)), row.Context.Strategy, row.Context.Account, 74, '=');
-                string reverseKey = Ⴗ<object, object, string>(ImportHelper.ႭႳ(840860515, 0, null, typeof(ctlIxroLioPortfolio.PortfolioSaver)), row.Context.Account, row.Context.Strategy, 312, 'ŏ');
+                string strategyKey = Ⴗ<object, object, string>(ImportHelper.DecodeText(840860523, 8, null, typeof(StrategyPartControl.WorkflowGridPanel.AlertHolder)), row.Context.Strategy, row.Context.Account, 74, '=');
+                string reverseKey = Ⴗ<object, object, string>(ImportHelper.DecodeText(840860515, 0, null, typeof(ctlIxroLioPortfolio.PortfolioSaver)), row.Context.Account, row.Context.Strategy, 312, 'ŏ');
                 string symbolName = IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.ႳႠ<string>(ItemPickerForm.LookUpString(null, 1379918254, null, 1), new object[]
                 {
                     row.Context.Strategy,
                     row.Context.Account,
-                    row.Context.Strike.ToString(ImportHelper.ႭႳ(840860823, 3, null, typeof(StrategyPartControl.CellLoadHandler)), PortfolioHistoryControl.GetInvariantCulture('ɾ', 'ɶ')),
+                    row.Context.Strike.ToString(ImportHelper.DecodeText(840860823, 3, null, typeof(StrategyPartControl.CellLoadHandler)), PortfolioHistoryControl.GetInvariantCulture('ɾ', 'ɶ')),
                     PortfolioWorkspaceControl.FormatDate<string>(ref row.Context.SettlementDate, IxroLio.Portfolio.Views.ctlViewHistoryMesh.ResolveCachedText(2, 1365469644, typeof(PortfolioGridControl.SortCache)), 'Ϟ', 992)
                 }, 328, 'Ž');
 
@@ -255,9 +255,9 @@ namespace IxroLio.Portfolio.Import
             string portfolioFolder = Path.Combine(new string[]
             {
                 IxroLio.UI.Global.portfolioFolder,
-                IxroLio.Portfolio.Resources.Controls.Simulation.Ⴈ(19, 692730143, null, 5),
+                IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(19, 692730143, null, 5),
                 DateTime.Now.ToString(IxroLio.Portfolio.Views.ctlViewHistoryMesh.ResolveCachedText(4, 1365469642, typeof(ExposureChartControl.CalculationState))),
-                IxroLio.Portfolio.Resources.Controls.Simulation.Ⴈ(20, 692731432, null, 2),
+                IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(20, 692731432, null, 2),
                 portfolioName
             });
             Directory.CreateDirectory(portfolioFolder);

@@ -66,7 +66,7 @@ namespace IxroLio.Portfolio.Import
             PortfolioSimulationWizard.SetPortfolioName(portfolio, string.Format(PortfolioWorkspaceControl.LookupString(2016741510, 4, null, 'B'), name), 374, 323);
             string strategyFolder = Path.Combine(
                 IxroLio.UI.Global.strategyFolder,
-                IxroLio.Portfolio.Resources.Controls.Simulation.ResolveText(3, 692730130, null, 8),
+                IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(3, 692730130, null, 8),
                 PortfolioPanel3.GetTimestamp('ə', 'ɞ').ToString(IxroLio.Portfolio.Views.ctlViewHistoryMesh.ResolveCachedText(6, 1365469640, typeof(ItemPickerForm))),
                 ItemPickerForm.LookUpString(null, 1379918264, null, 3),
                 name);
@@ -235,7 +235,7 @@ namespace IxroLio.Portfolio.Import
             portfolio.AddMultipleStrategies(strategyFiles, true);
             string portfolioFolder = Path.Combine(
                 IxroLio.UI.Global.portfolioFolder,
-                IxroLio.Portfolio.Resources.Controls.Simulation.ResolveText(3, 692730141, null, 7),
+                IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(3, 692730141, null, 7),
                 DateTime.Now.ToString(IxroLio.Portfolio.Views.ctlViewHistoryMesh.ResolveCachedText(2, 1365469644, typeof(HistogramSettingsView))),
                 ItemPickerForm.LookUpString(null, 1379918267, null, 0),
                 name);

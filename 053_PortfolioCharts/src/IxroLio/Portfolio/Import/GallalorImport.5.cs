@@ -79,7 +79,7 @@ namespace IxroLio.Portfolio.Import
 					}
 				}
 			}
-			string iniFile = Path.Combine(UserFolders.AppData, Simulation.DecodeString(10, 692731227, null, 2));
+			string iniFile = Path.Combine(UserFolders.AppData, Simulation.DecodeText(10, 692731227, null, 2));
 			Directory.CreateDirectory(iniFile);
 			string text = Path.Combine(iniFile, HedgeHistoryPanel.DecodeString(null, 7, 1728779703, '\\'));
 			((BarSerieInterface)serie).SaveToFile(text);
@@ -182,7 +182,7 @@ namespace IxroLio.Portfolio.Import
 				}
 			}
 			// The folder is created even when no ticker produced bars.
-			string iniFile = Path.Combine(UserFolders.AppData, Simulation.DecodeString(5, 692731229, null, 4));
+			string iniFile = Path.Combine(UserFolders.AppData, Simulation.DecodeText(5, 692731229, null, 4));
 			Directory.CreateDirectory(iniFile);
 			using (Dictionary<string, List<DataFeed.Bar>>.Enumerator enumerator = dictionary.GetEnumerator())
 			{

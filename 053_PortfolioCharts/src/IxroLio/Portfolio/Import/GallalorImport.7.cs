@@ -19,7 +19,7 @@ namespace IxroLio.Portfolio.Import {
             /// the finally block, so the progress form is always closed whatever happens.
             /// </summary>
             internal void RunImport() {
-                string filterPath = Path.Combine(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location), ImportHelper.ႭႳ(840861491, 5, null, typeof(StrategyPartControl.LayoutState)), HedgeHistoryPanel.DecodeString(null, 2, 1728778744, '{'));
+                string filterPath = Path.Combine(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location), ImportHelper.DecodeText(840861491, 5, null, typeof(StrategyPartControl.LayoutState)), HedgeHistoryPanel.DecodeString(null, 2, 1728778744, '{'));
                 // Without the conversion tool beside the entry assembly nothing can be imported,
                 // so the user is told and no folder or file is touched.
                 if (!File.Exists(filterPath)) {
@@ -31,7 +31,7 @@ namespace IxroLio.Portfolio.Import {
                 // A fresh GUID names the tool's output, so two imports sharing the work folder
                 // cannot pick up or delete each other's files.
                 Guid guid = Guid.NewGuid();
-                string fileName = guid.ToString(HedgeSettingsPanel.DecryptString(1272594073, 6, typeof(IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram))) + ImportHelper.ႭႳ(840860585, 3, null, typeof(PortfolioHistoryControl.EditorHandlerState));
+                string fileName = guid.ToString(HedgeSettingsPanel.DecryptString(1272594073, 6, typeof(IxroLio.Portfolio.Resources.Controls.ctlGreeksHistogram))) + ImportHelper.DecodeText(840860585, 3, null, typeof(PortfolioHistoryControl.EditorHandlerState));
                 string outputFile = Path.Combine(workFolder, fileName);
                 string[] files = null;
                 try {
@@ -70,7 +70,7 @@ namespace IxroLio.Portfolio.Import {
                             val = ImportStrategyFiles(str, SourceFolder);
                         else if (IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.ႰႨ<string, string>(s, ctlViewHistoryMesh.ResolveCachedText(5, 1365470834, typeof(ctlViewHistoryMesh.b)), 626, 562))
                             GallalorImport.ႠႨ(str);
-                        else if (IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.ႰႨ<string, string>(s, IxroLio.Portfolio.Resources.Controls.Simulation.Ⴈ(11, 692731783, null, 6), 962, 898))
+                        else if (IxroLio.Portfolio.Resources.Controls.ctlCashFlowByExpiryHistogram.ႰႨ<string, string>(s, IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(11, 692731783, null, 6), 962, 898))
                             GallalorImport.ႠႼ(str);
                         // Only some kinds yield strategy lines; the others are handled by their
                         // own calls and add nothing here.
@@ -85,7 +85,7 @@ namespace IxroLio.Portfolio.Import {
                     string portfolioName = PortfolioHistoryForm.ႷႤ<string>(SourceFolder, 630, 638);
                     // Setting OutputFolder here is what makes the finally block open the
                     // portfolio; a failure before this line leaves it unset, so nothing is opened.
-                    OutputFolder = Path.Combine(IxroLio.UI.Global.portfolioFolder, IxroLio.Portfolio.Resources.Controls.Simulation.Ⴈ(13, 692730141, null, 7), DateTime.Now.ToString(ctlViewHistoryMesh.ResolveCachedText(6, 1365469640, typeof(ExposureChartControl.OffsetCalculator))), portfolioName);
+                    OutputFolder = Path.Combine(IxroLio.UI.Global.portfolioFolder, IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(13, 692730141, null, 7), DateTime.Now.ToString(ctlViewHistoryMesh.ResolveCachedText(6, 1365469640, typeof(ExposureChartControl.OffsetCalculator))), portfolioName);
                     Directory.CreateDirectory(OutputFolder);
                     galdaLio.Portfolio.PortfolioData portfolioData = new galdaLio.Portfolio.PortfolioData() {
                         Name = portfolioName

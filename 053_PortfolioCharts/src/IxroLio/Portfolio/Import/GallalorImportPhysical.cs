@@ -15,7 +15,7 @@ using System.Threading.Tasks;
 
 namespace IxroLio.Portfolio.Import
 {
-    public class GallalorImportPhysical
+    public partial class GallalorImportPhysical
     {
         /// <summary>
         /// Registration runs once, before any member of this type is first used.
@@ -34,7 +34,7 @@ namespace IxroLio.Portfolio.Import
         {
             ImportState state = new ImportState();
             state.FilePath = Path.Combine(
-                IxroLio.Portfolio.Resources.Controls.Simulation.DecodeString(3, 692730609, null, 3),
+                IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(3, 692730609, null, 3),
                 Environment.GetFolderPath(Environment.SpecialFolder.Desktop),
                 PortfolioCharts.ItemPickerForm.LookUpString(null, 1379919053, null, 0));
             if (string.IsNullOrEmpty(state.FilePath))
@@ -326,7 +326,7 @@ namespace IxroLio.Portfolio.Import
             record.Exchange = PortfolioCharts.SecurityImporterBase.ParseString(ref fields, ref header, PortfolioCharts.ItemPickerForm.LookUpString(null, 1379919440, null, 3), PortfolioCharts.ItemPickerForm.LookUpString(null, 1379919054, null, 3));
             record.Symbol = PortfolioCharts.SecurityImporterBase.ParseString(ref fields, ref header, PortfolioCharts.HedgeHistoryPanel.DecodeString(null, 7, 1728780136, '$'), PortfolioCharts.ItemPickerForm.LookUpString(null, 1379919054, null, 3));
             record.Expiry = PortfolioCharts.SecurityImporterBase.ParseString(ref fields, ref header, PortfolioCharts.CorrelationPartControl.ResolveText(20, null, 5, 659709612), PortfolioCharts.ItemPickerForm.LookUpString(null, 1379919052, null, 1));
-            record.Sector = PortfolioCharts.SecurityImporterBase.ParseString(ref fields, ref header, IxroLio.Portfolio.Resources.Controls.Simulation.DecodeString(3, 692731159, null, 6), PortfolioCharts.ItemPickerForm.LookUpString(null, 1379919053, null, 0));
+            record.Sector = PortfolioCharts.SecurityImporterBase.ParseString(ref fields, ref header, IxroLio.Portfolio.Resources.Controls.Simulation.DecodeText(3, 692731159, null, 6), PortfolioCharts.ItemPickerForm.LookUpString(null, 1379919053, null, 0));
             record.Description = PortfolioCharts.SecurityImporterBase.ParseString(ref fields, ref header, PortfolioCharts.HedgeSettingsPanel.DecryptString(1272593730, 5, typeof(PortfolioCharts.PayoffSettingsPanel)), PortfolioCharts.ItemPickerForm.LookUpString(null, 1379919050, null, 7));
             record.Tag = PortfolioCharts.SecurityImporterBase.ParseString(ref fields, ref header, PortfolioCharts.PortfolioWorkspaceControl.LookupString(2016742312, 0, null, 'Æ'), PortfolioCharts.ItemPickerForm.LookUpString(null, 1379919048, null, 5));
             record.Strike = PortfolioCharts.SecurityImporterBase.ParseDouble(ref fields, ref header, PortfolioCharts.ImportHelper.DecodeText(840861256, 6, null, typeof(PortfolioCharts.StrategyPartControl.WorkflowGridPanel.ItemHolderK)), PortfolioCharts.ItemPickerForm.LookUpString(null, 1379919049, null, 4), false, double.NaN);

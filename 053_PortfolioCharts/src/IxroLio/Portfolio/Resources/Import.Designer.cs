@@ -6,7 +6,7 @@ namespace IxroLio.Portfolio.Resources {
 	///   A strongly-typed resource class, for looking up localized strings, etc.
 	/// </summary>
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-	internal sealed class Import {
+	internal sealed partial class Import {
 		
 		private static global::System.Resources.ResourceManager resourceMan;
 		

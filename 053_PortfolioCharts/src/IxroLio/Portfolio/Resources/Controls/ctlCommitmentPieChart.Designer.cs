@@ -11,7 +11,7 @@ namespace IxroLio.Portfolio.Resources.Controls
     // To add or remove a member, edit your .ResX file then rerun ResGen
     // with the /str option, or rebuild your VS project.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class ctlCommitmentPieChart {
+    internal sealed partial class ctlCommitmentPieChart {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

@@ -16,7 +16,7 @@ namespace IxroLio.Portfolio.Resources.Controls {
     // To add or remove a member, edit your .ResX file then rerun ResGen
     // with the /str option, or rebuild your VS project.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class ctlStrategiesQuickAlerts {
+    internal sealed partial class ctlStrategiesQuickAlerts {
         
         private static global::System.Resources.ResourceManager resourceMan;
         
@@ -112,7 +112,7 @@ namespace IxroLio.Portfolio.Resources.Controls {
         }
         
         internal static string GetStringResource09() {
-            return Resources.GetString(Simulation.DecodeString(9, 692730876, null, 5), resourceCulture);
+            return Resources.GetString(Simulation.DecodeText(9, 692730876, null, 5), resourceCulture);
         }
         
         internal static string GetStringResource10() {
@@ -205,7 +205,7 @@ namespace IxroLio.Portfolio.Resources.Controls {
             dialog.AnyColor = value;
         }
         
-        internal sealed class ColorScheme {
+        internal sealed partial class ColorScheme {
             internal int ProgressCount;
             
             /// <summary>
