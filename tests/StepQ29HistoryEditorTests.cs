@@ -62,7 +62,7 @@ namespace Tests.StepQ29HistoryEditor
         }
 
         [Fact]
-        public void AnUnlistedHourIntervalFallsBackToOneHourWithoutRaisingTheChange()
+        public void AnUnlistedHourIntervalFallsBackToOneHour()
         {
             var history = new MultiTimeframeHistory<PortfolioHistoryData>();
             using (var form = new frmPortfolioHistoryDataEditor(history, new PeriodicityPair(Periodicity.Hourly, 3), false))

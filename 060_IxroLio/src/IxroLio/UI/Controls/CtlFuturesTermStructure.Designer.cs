@@ -71,7 +71,6 @@ namespace IxroLio.UI.Controls
             this.chartHost.Chart.Name = "chart";
 
             this.expiryComboBox.Dock = DockStyle.Top;
-            this.expiryComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
             this.expiryComboBox.Name = "expiryComboBox";
 
             this.chartHost.ContextMenu.Items.AddRange(new ToolStripItem[] {

@@ -65,7 +65,6 @@ namespace IxroLio.UI.Resources
         internal static void SetPointColors<T0>(T0 point, Color color, int key1, char key2) where T0 : DataPoint
         {
             point.Color = color;
-            point.LabelForeColor = color;
         }
 
         internal static Color GetForegroundColor<T0>(T0 template, int key1, char key2) where T0 : PayoffChartTemplate

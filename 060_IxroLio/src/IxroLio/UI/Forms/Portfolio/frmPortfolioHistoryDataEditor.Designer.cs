@@ -68,7 +68,6 @@ namespace IxroLio.UI.Forms.Portfolio
 
             this.lbl_Caption.Name = "lbl_Caption";
 
-            this.cmBoxIntervals2.DropDownStyle = ComboBoxStyle.DropDownList;
             this.cmBoxIntervals2.Name = "cmBoxIntervals2";
             this.cmBoxIntervals2.SelectedIndexChanged += new System.EventHandler(this.cmBoxIntervals2_SelectedIndexChanged);
 
