@@ -1,7 +1,7 @@
 // Members AssetGridPanel (App/Charting/AssetGridPanel*.cs) names and that no file holds (M18): its designer, in the plainest form
-// (the declared controls created and added, Dock/Name only; the cell menus' holder `settings` created with them, its status label
-// being the panel's own), and the proxies QQResult.FillRowCells (as 061's twin: the row's cells from the panel's column tags) and
-// frmSpreadSymbols.ShowDialogResult (the dialog shown modally).
+// (the declared controls created and added, Dock/Name only; the menus of the cell menus' holder `settings`, which the constructor
+// creates before it, created with them, its status label being the panel's own), and the proxies QQResult.FillRowCells (as 061's
+// twin: the row's cells from the panel's column tags) and frmSpreadSymbols.ShowDialogResult (the dialog shown modally).
 using System.ComponentModel;
 using System.Windows.Forms;
 using DevComponents.DotNetBar.SuperGrid;
@@ -23,7 +23,6 @@ namespace App.Charting
             this.contextMenuItemThird = new ToolStripMenuItem();
             this.headerContextMenu = new ContextMenuStrip(this.components);
             this.headerMenuItem = new ToolStripMenuItem();
-            this.settings = new PairChartControl.ChartMenus();
             this.settings.seriesMenu = new ContextMenuStrip(this.components);
             this.settings.chartMenu = new ContextMenuStrip(this.components);
             this.settings.axisMenu = new ContextMenuStrip(this.components);

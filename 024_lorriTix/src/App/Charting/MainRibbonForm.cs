@@ -162,7 +162,7 @@ namespace App.Charting
         {
             if (c.SymbolSelection == null) return false;
 
-            // A feed that carries its own session metadata is asked for trading hours directly.
+            // A feed that serves regular-trading-hours history is asked for trading hours directly.
             // This skips the local session lookup and leaves FilterData untouched.
             if (e != null && e.CONFIG.Features.HasFlag(DatafeedFeatures.HistoricalDataRegularTradingHours))
             {

@@ -1,7 +1,8 @@
 // The members of the symbols dialog's control holder (App.Charting.MainRibbonForm.SpreadView) that its designer code creates and
 // its pieces read, and that no file holds (M18): typed by their use in MainRibbonForm.Designer.cs; HasChanges is the unsaved-list
-// flag MainRibbonForm.2/.3 set and read. The holder's own members (ctlSpreadViewTechnical.cs) are the same controls under the names
-// MainRibbonForm.cs read; its reads were pointed at these names.
+// flag MainRibbonForm.2/.3 set and read. The ten the holder's own file declares (ctlSpreadViewTechnical.cs: the grid, the pair
+// count label, the period, backfill and tool buttons) were named there as MainRibbonForm.cs read them: renamed to the designer's
+// names (X26), which MainRibbonForm.cs's reads follow.
 using System.ComponentModel;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
@@ -21,23 +22,13 @@ namespace lorriTix.Resources.Controls
             public ItemContainer OptionsContainer;
             public ItemContainer PeriodicityContainer;
             public ItemContainer FileContainer;
-            public ButtonItem OptionsCheckItem;
-            public ButtonItem PeriodicityItem1;
-            public ButtonItem PeriodicityItem2;
-            public ButtonItem PeriodicityItem4;
-            public ButtonItem PeriodicityItem5;
-            public ButtonItem PeriodicityItem9;
-            public ButtonItem SaveItem;
-            public ButtonItem ReloadItem;
             public ContextMenuStrip GridContextMenu;
             public ToolStripMenuItem AddSymbolsMenuItem;
             public beeUI.beeTableLayoutPanel LayoutPanel;
             public ButtonX OkButton;
             public ButtonX CancelDialogButton;
-            public Label FirstLabel;
             public Label SecondLabel;
             public PictureBox SymbolsPictureBox;
-            public beeUI.beeSuperGrid SymbolGrid;
             public GridColumn SymbolColumn;
             public bool HasChanges;
         }

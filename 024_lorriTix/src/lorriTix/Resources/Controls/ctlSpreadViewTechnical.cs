@@ -16,21 +16,21 @@ namespace lorriTix.Resources.Controls
         /// </summary>
         internal partial class ViewControls
         {
-            public SuperGridControl SymbolsGrid;
+            public SuperGridControl SymbolGrid;
             /// <summary>
             /// Its text is set to the pair and symbol count whenever the count label is updated,
             /// and cleared when the grid is empty.
             /// </summary>
-            public Control PairsCountText;
+            public Control FirstLabel;
 
-            public ButtonItem BackfillItem;
-            public ButtonItem OneMinuteItem;
-            public ButtonItem FiveMinuteItem;
-            public ButtonItem FifteenMinuteItem;
-            public ButtonItem ThirtyMinuteItem;
-            public ButtonItem DayItem;
-            public ButtonItem ToolItemOne;
-            public ButtonItem ToolItemTwo;
+            public ButtonItem OptionsCheckItem;
+            public ButtonItem PeriodicityItem1;
+            public ButtonItem PeriodicityItem2;
+            public ButtonItem PeriodicityItem4;
+            public ButtonItem PeriodicityItem5;
+            public ButtonItem PeriodicityItem9;
+            public ButtonItem ReloadItem;
+            public ButtonItem SaveItem;
         }
 
         #endregion

@@ -17,8 +17,7 @@ namespace IxroLio.Payoff.Forms
         internal static CtlViewOpenInterest.SelectedViewEnum GetSelectedView<T0>(T0 view, int a, char b) where T0 : CtlViewOpenInterest { return view.SelectedView; }
     }
 
-    // ctlPortfolioHistoryDataColors.GetSelectedView stands in Forms/ctlPortfolioHistoryDataColors.2.cs, which comes in
-    // with the gamma exposure view.
+    // ctlPortfolioHistoryDataColors.GetSelectedView stands in Forms/ctlPortfolioHistoryDataColors.2.cs (in the build, Q30).
 
     public partial class frmPayoffTemplateSettings
     {

@@ -79,15 +79,6 @@ namespace IxroLio.Payoff.Forms
     {
         internal static void Pause(int milliseconds) { Thread.Sleep(milliseconds); }
     }
-
-    public partial class ctlPortfolioHistoryDataColors
-    {
-        // The same as the left-out ctlPortfolioHistoryDataColors.2.cs's; goes when that piece comes in.
-        internal static string FormatCurrencyWithoutSymbol<T0>(double value, T0 format, short key1, int key2) where T0 : class
-        {
-            return calneVo.Extensions.ToCurrencyStringWithoutSymbol(value, (string)(object)format);
-        }
-    }
 }
 
 namespace Support

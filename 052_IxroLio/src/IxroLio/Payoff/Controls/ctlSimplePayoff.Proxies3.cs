@@ -74,8 +74,6 @@ namespace IxroLio.Payoff.Forms
         internal static bool IsControlUsable<T0>(T0 control, char a, int b) where T0 : Control { return false; }
 
         internal static bool ValidatePrice(double price, char a, int b) { return price > double.Epsilon && !double.IsInfinity(price); }
-
-        internal static PayoffChartTemplate.InfoBarData GetInfoBarData<T0>(T0 template, char a, char b) where T0 : PayoffChartTemplate { return template.InfoBarDataSelection; }
     }
 
     public partial class frmComparisonPayoffSettings
@@ -171,11 +169,6 @@ namespace Support
 
 namespace IxroLio.Payoff.Forms
 {
-    public partial class ctlPortfolioHistoryDataColors
-    {
-        internal static void ApplyLegendColors<T0>(T0 legend, Color color, int a, char b) where T0 : Legend { legend.BackColor = color; }
-    }
-
     public partial class frmComparisonPayoffSettings
     {
         // Its one caller resets the axis the X cursor is on when that is not the primary one.

@@ -1,4 +1,4 @@
-// Proxy wrappers the history colours tab (ctlPortfolioHistoryDataColors.cs, left out) calls and no file holds; the trailing
+// Proxy wrappers the history colours tab (ctlPortfolioHistoryDataColors.cs) calls and no file holds; the trailing
 // char/int arguments are obfuscation. The key-switched ones read or write a history colour setting; a key is pinned where the
 // tab's picker is loaded or saved through a sibling proxy whose table is in the tree (the tab reads each picker from the
 // setting its save writes): grid BackgroundBottomColor (ctlComparisonPayoff.SetHistoryColors), accent NegativeColor (the same),
