@@ -21,8 +21,8 @@ namespace IxroLio.UI.Controls {
 				case ChartType.Portfolio: {
 					// Border widths go back to 1 here because the Greeks view sets them to 2.
 					// Strategy leaves them as they are.
-					Chart_Data.Legends[0].Enabled = true;
-					Chart_Data.Legends[1].Enabled = true;
+					chart.Legends[0].Enabled = true;
+					chart.Legends[1].Enabled = true;
 					rhoSeries.BorderWidth = 1;
 					vegaSeries.BorderWidth = 1;
 					PositionSeriesB.BorderWidth = 1;
@@ -44,8 +44,8 @@ namespace IxroLio.UI.Controls {
 					break;
 				}
 				case ChartType.Strategy: {
-					Chart_Data.Legends[0].Enabled = true;
-					Chart_Data.Legends[1].Enabled = false;
+					chart.Legends[0].Enabled = true;
+					chart.Legends[1].Enabled = false;
 					primarySeries.Enabled = true;
 					settings.priceSeries.Enabled = true;
 					secondarySeries.Enabled = false;
@@ -62,8 +62,8 @@ namespace IxroLio.UI.Controls {
 					break;
 				}
 				case ChartType.Greeks: {
-					Chart_Data.Legends[0].Enabled = false;
-					Chart_Data.Legends[1].Enabled = true;
+					chart.Legends[0].Enabled = false;
+					chart.Legends[1].Enabled = true;
 					rhoSeries.BorderWidth = 2;
 					vegaSeries.BorderWidth = 2;
 					PositionSeriesB.BorderWidth = 2;
@@ -97,9 +97,9 @@ namespace IxroLio.UI.Controls {
 			// Compact layout runs last so that it overrides the legend settings the view just
 			// applied and also hides the X axis labels.
 			if (compactLayout) {
-				Chart_Data.Legends[0].Enabled = false;
-				Chart_Data.Legends[1].Enabled = false;
-				Chart_Data.ChartAreas[0].AxisX.LabelStyle.Enabled = false;
+				chart.Legends[0].Enabled = false;
+				chart.Legends[1].Enabled = false;
+				chart.ChartAreas[0].AxisX.LabelStyle.Enabled = false;
 			}
 		}
 

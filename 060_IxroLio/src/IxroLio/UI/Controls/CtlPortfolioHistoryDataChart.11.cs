@@ -133,13 +133,13 @@ namespace IxroLio.UI.Controls
                     filename = strategy.Name;
             }
 
-            settings.saveDialog.InitialDirectory = Global.imagesFolder;
-            settings.saveDialog.FileName = filename as String;
+            settings.SaveDialog.InitialDirectory = Global.imagesFolder;
+            settings.SaveDialog.FileName = filename as String;
             // The image is written only when the user confirms the dialog, and always as PNG,
             // whatever extension the chosen name has.
-            if (settings.saveDialog.ShowDialog() == DialogResult.OK)
+            if (settings.SaveDialog.ShowDialog() == DialogResult.OK)
             {
-                ChartImageSaver.SaveImage(settings.saveDialog.FileName, System.Drawing.Imaging.ImageFormat.Png);
+                ChartImageSaver.SaveImage(settings.SaveDialog.FileName, System.Drawing.Imaging.ImageFormat.Png);
             }
         }
         public void PrintChart()

@@ -112,7 +112,7 @@ namespace IxroLio.UI.Controls
         {
             if (chartType == ChartType.DeltaPnL)
             {
-                FrmPortfolioHistorySettings form = new FrmPortfolioHistorySettings(stdDevPeriods, numStdDev, settings.lineWidth);
+                FrmPortfolioHistorySettings form = new FrmPortfolioHistorySettings(rollingWindow, numStdDev, settings.lineWidth);
 
                 try
                 {
@@ -120,7 +120,7 @@ namespace IxroLio.UI.Controls
                     // current settings.
                     if (form.ShowDialog() == DialogResult.OK)
                     {
-                        stdDevPeriods = form.StdDevPeriods;
+                        rollingWindow = form.StdDevPeriods;
                         numStdDev = form.NumStdDev;
                         settings.lineWidth = form.VolatilityPeriods;
                     }

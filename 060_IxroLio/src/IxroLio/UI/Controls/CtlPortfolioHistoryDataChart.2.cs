@@ -125,17 +125,17 @@ namespace IxroLio.UI.Controls {
 			this.chart.Paint += new System.Windows.Forms.PaintEventHandler(this.OnChartControlPaint);
 			// Each menu item carries its time step in Tag as a PeriodicityPair of unit and count,
 			// so Weekly-4 is a four-week step and Daily-30 a thirty-day step.
-			this.daily1MenuItem.Tag = new PeriodicityPair(Periodicity.Daily, 1);
-			this.daily5MenuItem.Tag = new PeriodicityPair(Periodicity.Daily, 5);
+			this.mnuItemMain.Tag = new PeriodicityPair(Periodicity.Daily, 1);
+			this.mnuSignalsAddAll.Tag = new PeriodicityPair(Periodicity.Daily, 5);
 			this.openSettingsMenuItem.Tag = new PeriodicityPair(Periodicity.Daily, 10);
-			this.settings.fileMenuItem.Tag = new PeriodicityPair(Periodicity.Daily, 15);
-			this.settings.exportMenuItem.Tag = new PeriodicityPair(Periodicity.Daily, 30);
-			this.weekly1MenuItem.Tag = new PeriodicityPair(Periodicity.Weekly, 1);
-			this.weekly2MenuItem.Tag = new PeriodicityPair(Periodicity.Weekly, 2);
-			this.settings.copyMenuItem.Tag = new PeriodicityPair(Periodicity.Weekly, 4);
-			this.settings.printMenuItem.Tag = new PeriodicityPair(Periodicity.Monthly, 1);
+			this.settings.LineChartMenuItem.Tag = new PeriodicityPair(Periodicity.Daily, 15);
+			this.settings.SplineChartMenuItem.Tag = new PeriodicityPair(Periodicity.Daily, 30);
+			this.mnuItemStileLineChart.Tag = new PeriodicityPair(Periodicity.Weekly, 1);
+			this.mnuItemOther.Tag = new PeriodicityPair(Periodicity.Weekly, 2);
+			this.settings.AreaMenuItem.Tag = new PeriodicityPair(Periodicity.Weekly, 4);
+			this.settings.ArrowMenuItem.Tag = new PeriodicityPair(Periodicity.Monthly, 1);
 			this.chartMenuItem.Tag = new PeriodicityPair(Periodicity.Yearly, 1);
-			this.settings.printMenuItem.Checked = true;
+			this.settings.ArrowMenuItem.Checked = true;
 			UIStyler.SetMetroStyle(this.rangeSlider);
 		}
 		/// <summary>

@@ -22,7 +22,7 @@ namespace IxroLio.UI.Controls
         {
             // Nothing is drawn until a periodicity is set, since it drives both the end date and
             // the period title.
-            if (settings.Periodicity == null)
+            if (settings.periodicity == null)
             {
                 return;
             }
@@ -77,7 +77,7 @@ namespace IxroLio.UI.Controls
 
                 // By default the range runs two periods past now; for example, with a daily
                 // periodicity of 86400 seconds, points up to 172800 seconds ahead are still drawn.
-                DateTime endDate = expiryFilter.CapturedDate.AddSeconds(2d * Forms.Security_Editors.frmEditDividends.GetPeriodSeconds(settings.Periodicity, 902, 'ό'));
+                DateTime endDate = expiryFilter.CapturedDate.AddSeconds(2d * Forms.Security_Editors.frmEditDividends.GetPeriodSeconds(settings.periodicity, 902, 'ό'));
 
                 if (!isPortfolio && strategy != null)
                 {
@@ -103,7 +103,7 @@ namespace IxroLio.UI.Controls
                 // showing the no-data notice holds no stale points.
                 ResetSeriesPoints();
 
-                string periodicityText = settings.Periodicity?.ToString() ?? Resources.ctlPortfolioHistoryDataChart.GetDefaultPeriodicityText();
+                string periodicityText = settings.periodicity?.ToString() ?? Resources.ctlPortfolioHistoryDataChart.GetDefaultPeriodicityText();
 
                 chart.Titles[2].Text = CtlPortfolioHistoryDataInfoPanel.JoinPathOrText(Resources.CtlFuturesTermStructure.DecodeText(null, 1909684577, 0), periodicityText, 830, 'ͬ');
 
@@ -159,64 +159,64 @@ namespace IxroLio.UI.Controls
                     // the series stay aligned.
                     if (chartType == ChartType.Strategy)
                     {
-                        AddPoint(settings.SeriesA, pointIndex, label, UnderlyingEditor.GetHistoryMetric(data, 937, 'ϔ'));
+                        AddSeriesPoint(settings.SeriesA, pointIndex, label, UnderlyingEditor.GetHistoryMetric(data, 937, 'ϔ'));
 
-                        AddPoint(settings.SeriesB, pointIndex, label, SecurityDetailsControl.GetHistoryValue(data, 176, 'À'));
+                        AddSeriesPoint(settings.SeriesB, pointIndex, label, SecurityDetailsControl.GetHistoryValue(data, 176, 'À'));
 
-                        AddPoint(settings.SeriesC, pointIndex, label, UnderlyingEditor.GetHistoryRealized(data, '̠', 775));
+                        AddSeriesPoint(settings.SeriesC, pointIndex, label, UnderlyingEditor.GetHistoryRealized(data, '̠', 775));
 
-                        AddPoint(QuaternarySeries, pointIndex, label, Resources.FrmAnalysisOutputSetup.GetHistoryTotal(data, 92, 109));
+                        AddSeriesPoint(QuaternarySeries, pointIndex, label, Resources.FrmAnalysisOutputSetup.GetHistoryTotal(data, 92, 109));
 
-                        AddPoint(tertiarySeries, pointIndex, label, Resources.FrmAnalysisOutputSetup.GetHistoryTotal(data, 180, 134));
+                        AddSeriesPoint(tertiarySeries, pointIndex, label, Resources.FrmAnalysisOutputSetup.GetHistoryTotal(data, 180, 134));
 
-                        AddPoint(secondarySeries, pointIndex, label, SecurityDetailsControl.GetHistoryValue(data, 1021, 'Β'));
+                        AddSeriesPoint(secondarySeries, pointIndex, label, SecurityDetailsControl.GetHistoryValue(data, 1021, 'Β'));
 
-                        AddPoint(primarySeries, pointIndex, label, DividendsEditor.GetHistoryValue(data, 'Ǆ', 'Ʈ') + SecurityDetailsControl.GetHistoryValue(data, 818, '͝'));
+                        AddSeriesPoint(primarySeries, pointIndex, label, DividendsEditor.GetHistoryValue(data, 'Ǆ', 'Ʈ') + SecurityDetailsControl.GetHistoryValue(data, 818, '͝'));
 
-                        AddPoint(settings.SeriesD, pointIndex, label, Resources.FrmAnalysisOutputSetup.GetHistoryTotal(data, 308, 263));
+                        AddSeriesPoint(settings.SeriesD, pointIndex, label, Resources.FrmAnalysisOutputSetup.GetHistoryTotal(data, 308, 263));
                     }
                     else if (chartType == 0)
                     {
-                        AddPoint(settings.SeriesA, pointIndex, label, SecurityDetailsControl.GetHistoryValue(data, 398, 'ǿ'));
+                        AddSeriesPoint(settings.SeriesA, pointIndex, label, SecurityDetailsControl.GetHistoryValue(data, 398, 'ǿ'));
 
-                        AddPoint(settings.SeriesB, pointIndex, label, UnderlyingEditor.GetHistoryMetric(data, 129, 'ÿ'));
+                        AddSeriesPoint(settings.SeriesB, pointIndex, label, UnderlyingEditor.GetHistoryMetric(data, 129, 'ÿ'));
 
-                        AddPoint(settings.SeriesC, pointIndex, label, SecurityDetailsControl.GetHistoryValue(data, 969, 'λ'));
+                        AddSeriesPoint(settings.SeriesC, pointIndex, label, SecurityDetailsControl.GetHistoryValue(data, 969, 'λ'));
 
-                        AddPoint(QuaternarySeries, pointIndex, label, UnderlyingEditor.GetHistoryRealized(data, 'Ȝ', 564));
+                        AddSeriesPoint(QuaternarySeries, pointIndex, label, UnderlyingEditor.GetHistoryRealized(data, 'Ȝ', 564));
 
-                        AddPoint(tertiarySeries, pointIndex, label, UnderlyingEditor.GetHistoryRealized(data, '̟', 822));
+                        AddSeriesPoint(tertiarySeries, pointIndex, label, UnderlyingEditor.GetHistoryRealized(data, '̟', 822));
 
-                        AddPoint(secondarySeries, pointIndex, label, Resources.FrmAnalysisOutputSetup.GetHistoryTotal(data, 814, 798));
+                        AddSeriesPoint(secondarySeries, pointIndex, label, Resources.FrmAnalysisOutputSetup.GetHistoryTotal(data, 814, 798));
 
-                        AddPoint(primarySeries, pointIndex, label, DividendsEditor.GetHistoryValue(data, 'ƣ', 'ǈ') + Resources.FrmAnalysisOutputSetup.GetHistoryTotal(data, 669, 685));
+                        AddSeriesPoint(primarySeries, pointIndex, label, DividendsEditor.GetHistoryValue(data, 'ƣ', 'ǈ') + Resources.FrmAnalysisOutputSetup.GetHistoryTotal(data, 669, 685));
 
-                        AddPoint(settings.SeriesD, pointIndex, label, Resources.FrmAnalysisOutputSetup.GetHistoryTotal(data, 527, 572));
+                        AddSeriesPoint(settings.SeriesD, pointIndex, label, Resources.FrmAnalysisOutputSetup.GetHistoryTotal(data, 527, 572));
                     }
 
                     if (chartType == ChartType.Greeks)
                     {
-                        AddPoint(deltaSeries, pointIndex, label, OptionEditorControl.GetPortfolioValue(data, 386, 458));
+                        AddSeriesPoint(deltaSeries, pointIndex, label, OptionEditorControl.GetPortfolioValue(data, 386, 458));
 
-                        AddPoint(PositionSeriesA, pointIndex, label, SecurityDetailsControl.GetHistoryValue(data, 245, '\u0086'));
+                        AddSeriesPoint(PositionSeriesA, pointIndex, label, SecurityDetailsControl.GetHistoryValue(data, 245, '\u0086'));
 
-                        AddPoint(PositionSeriesB, pointIndex, label, DividendsEditor.GetHistoryValue(data, '¼', 'Ð'));
+                        AddSeriesPoint(PositionSeriesB, pointIndex, label, DividendsEditor.GetHistoryValue(data, '¼', 'Ð'));
 
-                        AddPoint(vegaSeries, pointIndex, label, UnderlyingEditor.GetHistoryMetric(data, 501, 'Ɗ'));
+                        AddSeriesPoint(vegaSeries, pointIndex, label, UnderlyingEditor.GetHistoryMetric(data, 501, 'Ɗ'));
 
-                        AddPoint(rhoSeries, pointIndex, label, SecurityDetailsControl.GetHistoryValue(data, 549, 'ɑ'));
+                        AddSeriesPoint(rhoSeries, pointIndex, label, SecurityDetailsControl.GetHistoryValue(data, 549, 'ɑ'));
                     }
                     else if (chartType == 0)
                     {
-                        AddPoint(deltaSeries, pointIndex, label, Resources.FrmAnalysisOutputSetup.GetHistoryTotal(data, 377, 333));
+                        AddSeriesPoint(deltaSeries, pointIndex, label, Resources.FrmAnalysisOutputSetup.GetHistoryTotal(data, 377, 333));
 
-                        AddPoint(PositionSeriesA, pointIndex, label, SecurityDetailsControl.GetHistoryValue(data, 860, '̩'));
+                        AddSeriesPoint(PositionSeriesA, pointIndex, label, SecurityDetailsControl.GetHistoryValue(data, 860, '̩'));
 
-                        AddPoint(PositionSeriesB, pointIndex, label, UnderlyingEditor.GetHistoryMetric(data, 106, 'ê'));
+                        AddSeriesPoint(PositionSeriesB, pointIndex, label, UnderlyingEditor.GetHistoryMetric(data, 106, 'ê'));
 
-                        AddPoint(vegaSeries, pointIndex, label, OptionEditorControl.GetPortfolioValue(data, 891, 818));
+                        AddSeriesPoint(vegaSeries, pointIndex, label, OptionEditorControl.GetPortfolioValue(data, 891, 818));
 
-                        AddPoint(rhoSeries, pointIndex, label, DividendsEditor.GetHistoryValue(data, '\u001D', 'p'));
+                        AddSeriesPoint(rhoSeries, pointIndex, label, DividendsEditor.GetHistoryValue(data, '\u001D', 'p'));
                     }
 
                     pointIndex++;
@@ -239,34 +239,34 @@ namespace IxroLio.UI.Controls
                     {
                         // Padding points use NaN values, so the axis gets extra slots but no line
                         // or marker is plotted in them.
-                        AddPoint(settings.SeriesA, pointIndex, DecodeString(17, 28, 1119915182, 4), double.NaN);
+                        AddSeriesPoint(settings.SeriesA, pointIndex, DecodeString(17, 28, 1119915182, 4), double.NaN);
 
-                        AddPoint(settings.SeriesB, pointIndex, DecodeString(25, 30, 1119915183, 5), double.NaN);
+                        AddSeriesPoint(settings.SeriesB, pointIndex, DecodeString(25, 30, 1119915183, 5), double.NaN);
 
-                        AddPoint(settings.SeriesC, pointIndex, DecodeString(7, 0, 1119915180, 6), double.NaN);
+                        AddSeriesPoint(settings.SeriesC, pointIndex, DecodeString(7, 0, 1119915180, 6), double.NaN);
 
-                        AddPoint(QuaternarySeries, pointIndex, DecodeString(25, 4, 1119915182, 4), double.NaN);
+                        AddSeriesPoint(QuaternarySeries, pointIndex, DecodeString(25, 4, 1119915182, 4), double.NaN);
 
-                        AddPoint(tertiarySeries, pointIndex, DecodeString(9, 19, 1119915170, 8), double.NaN);
+                        AddSeriesPoint(tertiarySeries, pointIndex, DecodeString(9, 19, 1119915170, 8), double.NaN);
 
-                        AddPoint(secondarySeries, pointIndex, DecodeString(11, 25, 1119915181, 7), double.NaN);
+                        AddSeriesPoint(secondarySeries, pointIndex, DecodeString(11, 25, 1119915181, 7), double.NaN);
 
-                        AddPoint(primarySeries, pointIndex, DecodeString(6, 31, 1119915180, 6), double.NaN);
+                        AddSeriesPoint(primarySeries, pointIndex, DecodeString(6, 31, 1119915180, 6), double.NaN);
 
-                        AddPoint(settings.SeriesD, pointIndex, DecodeString(14, 8, 1119915177, 3), double.NaN);
+                        AddSeriesPoint(settings.SeriesD, pointIndex, DecodeString(14, 8, 1119915177, 3), double.NaN);
                     }
 
                     if (chartType == ChartType.Greeks || chartType == 0)
                     {
-                        AddPoint(deltaSeries, pointIndex, DecodeString(16, 28, 1119915181, 7), double.NaN);
+                        AddSeriesPoint(deltaSeries, pointIndex, DecodeString(16, 28, 1119915181, 7), double.NaN);
 
-                        AddPoint(PositionSeriesA, pointIndex, DecodeString(0, 19, 1119915170, 8), double.NaN);
+                        AddSeriesPoint(PositionSeriesA, pointIndex, DecodeString(0, 19, 1119915170, 8), double.NaN);
 
-                        AddPoint(PositionSeriesB, pointIndex, DecodeString(22, 16, 1119915170, 8), double.NaN);
+                        AddSeriesPoint(PositionSeriesB, pointIndex, DecodeString(22, 16, 1119915170, 8), double.NaN);
 
-                        AddPoint(vegaSeries, pointIndex, DecodeString(13, 12, 1119915180, 6), double.NaN);
+                        AddSeriesPoint(vegaSeries, pointIndex, DecodeString(13, 12, 1119915180, 6), double.NaN);
 
-                        AddPoint(rhoSeries, pointIndex, DecodeString(28, 11, 1119915180, 6), double.NaN);
+                        AddSeriesPoint(rhoSeries, pointIndex, DecodeString(28, 11, 1119915180, 6), double.NaN);
                     }
 
                     pointIndex++;

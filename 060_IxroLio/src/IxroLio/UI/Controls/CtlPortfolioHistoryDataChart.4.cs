@@ -75,16 +75,16 @@ namespace IxroLio.UI.Controls
 				changes.Add(change);
 			}
 			TaSdkField field = new TaSdkField(changes);
-			// The deviation band needs at least numPeriods changes, which is one fewer than the
+			// The deviation band needs at least rollingWindow changes, which is one fewer than the
 			// number of history entries.
-			if (changes.Count < numPeriods)
+			if (changes.Count < rollingWindow)
 			{
 				chart.Titles[3].Text = string.Format(Resources.ctlPortfolioHistoryDataChart.StdDevInsufficientData(), numStdDev.ToString(CtlDailyRealizedGeneric.DecodeString(5, null, null, 823595822), CultureInfo.InvariantCulture));
 				chart.Titles[3].Visible = true;
 			}
 			else
 			{
-				double range = frmPortfolioHistoryDataEditor.GetLastValue(frmEditOption.ComputeStdDevBand(field, numPeriods, numStdDev, 1, 784, 'Ͳ'), 173, 224);
+				double range = frmPortfolioHistoryDataEditor.GetLastValue(frmEditOption.ComputeStdDevBand(field, rollingWindow, numStdDev, 1, 784, 'Ͳ'), 173, 224);
 				// Sentinel, infinite and invalid results hide the title instead of showing a
 				// meaningless range.
 				if (BrokerAccountsPanel.IsInvalidValue(range, 'Ȯ', 538) || double.IsInfinity(range) || Math.Abs(range - -987654321.0) < double.Epsilon)
@@ -109,7 +109,7 @@ namespace IxroLio.UI.Controls
 				}
 			}
 			// Volatility has its own minimum, settings.lineWidth changes, independent of
-			// numPeriods.
+			// rollingWindow.
 			if (changes.Count < settings.lineWidth)
 			{
 				chart.Titles[4].Text = Resources.ctlPortfolioHistoryDataChart.VolatilityInsufficientData();

@@ -139,15 +139,15 @@ namespace IxroLio.UI.Controls
                 return;
 
             // Clears every item's check mark so that only the clicked item is checked afterward.
-            periodicityMenuItem1.Checked = false;
-            periodicityMenuItem2.Checked = false;
+            mnuItemMain.Checked = false;
+            mnuSignalsAddAll.Checked = false;
             openSettingsMenuItem.Checked = false;
-            settings.fileMenuItem.Checked = false;
-            settings.exportMenuItem.Checked = false;
-            periodicityMenuItem3.Checked = false;
-            periodicityMenuItem4.Checked = false;
-            settings.copyMenuItem.Checked = false;
-            settings.printMenuItem.Checked = false;
+            settings.LineChartMenuItem.Checked = false;
+            settings.SplineChartMenuItem.Checked = false;
+            mnuItemStileLineChart.Checked = false;
+            mnuItemOther.Checked = false;
+            settings.AreaMenuItem.Checked = false;
+            settings.ArrowMenuItem.Checked = false;
             chartMenuItem.Checked = false;
 
             item.Checked = true;

@@ -18,40 +18,40 @@ namespace IxroLio.UI.Controls
             axisColor = settings.Price;
             this.settings.seriesColor = settings.UnRealized;
             cashColor = settings.BackgroundColor;
-            chart1.ForeColor = settings.ForegroundColor;
-            chart1.BackColor = settings.BackgroundColor;
+            chart.ForeColor = settings.ForegroundColor;
+            chart.BackColor = settings.BackgroundColor;
 
             // Assumes the chart has at least two legends and one title and chart area; fewer
             // throws an index exception.
-            chart1.Legends[0].ForeColor = settings.ForegroundColor;
-            chart1.Legends[1].ForeColor = settings.ForegroundColor;
+            chart.Legends[0].ForeColor = settings.ForegroundColor;
+            chart.Legends[1].ForeColor = settings.ForegroundColor;
 
             // Every title is first dimmed to alpha 32 of the foreground colour; the next line then
             // restores full opacity for the first title only, so this order must be kept.
-            foreach (Title title in chart1.Titles)
+            foreach (Title title in chart.Titles)
                 title.ForeColor = Color.FromArgb(32, settings.ForegroundColor);
-            chart1.Titles[0].ForeColor = settings.ForegroundColor;
+            chart.Titles[0].ForeColor = settings.ForegroundColor;
 
-            chart1.ChartAreas[0].AxisX.LineColor = settings.ForegroundColor;
-            chart1.ChartAreas[0].AxisX.LabelStyle.ForeColor = settings.ForegroundColor;
-            chart1.ChartAreas[0].AxisX.MajorTickMark.LineColor = settings.ForegroundColor;
+            chart.ChartAreas[0].AxisX.LineColor = settings.ForegroundColor;
+            chart.ChartAreas[0].AxisX.LabelStyle.ForeColor = settings.ForegroundColor;
+            chart.ChartAreas[0].AxisX.MajorTickMark.LineColor = settings.ForegroundColor;
 
-            chart1.ChartAreas[0].AxisY.LineColor = settings.ForegroundColor;
-            chart1.ChartAreas[0].AxisY.LabelStyle.ForeColor = settings.ForegroundColor;
-            chart1.ChartAreas[0].AxisY.MajorTickMark.LineColor = settings.ForegroundColor;
+            chart.ChartAreas[0].AxisY.LineColor = settings.ForegroundColor;
+            chart.ChartAreas[0].AxisY.LabelStyle.ForeColor = settings.ForegroundColor;
+            chart.ChartAreas[0].AxisY.MajorTickMark.LineColor = settings.ForegroundColor;
 
-            chart1.ChartAreas[0].AxisY2.LineColor = settings.ForegroundColor;
-            chart1.ChartAreas[0].AxisY2.LabelStyle.ForeColor = settings.ForegroundColor;
-            chart1.ChartAreas[0].AxisY2.MajorTickMark.LineColor = settings.ForegroundColor;
+            chart.ChartAreas[0].AxisY2.LineColor = settings.ForegroundColor;
+            chart.ChartAreas[0].AxisY2.LabelStyle.ForeColor = settings.ForegroundColor;
+            chart.ChartAreas[0].AxisY2.MajorTickMark.LineColor = settings.ForegroundColor;
 
-            chart1.ChartAreas[0].AxisY.MajorGrid.LineColor = settings.GridColor;
-            chart1.ChartAreas[0].AxisY2.MajorGrid.LineColor = settings.GridColor;
+            chart.ChartAreas[0].AxisY.MajorGrid.LineColor = settings.GridColor;
+            chart.ChartAreas[0].AxisY2.MajorGrid.LineColor = settings.GridColor;
 
-            chart1.ChartAreas[0].AxisY.TitleForeColor = settings.ForegroundColor;
-            chart1.ChartAreas[0].AxisY2.TitleForeColor = settings.ForegroundColor;
+            chart.ChartAreas[0].AxisY.TitleForeColor = settings.ForegroundColor;
+            chart.ChartAreas[0].AxisY2.TitleForeColor = settings.ForegroundColor;
 
 
-            foreach (CustomLabel item in chart1.ChartAreas[0].AxisX.CustomLabels)
+            foreach (CustomLabel item in chart.ChartAreas[0].AxisX.CustomLabels)
             {
                 if (item is CustomLabel)
                     (item as CustomLabel).ForeColor = settings.ForegroundColor;
@@ -59,12 +59,12 @@ namespace IxroLio.UI.Controls
             
             // Strip lines on both Y axes take equityColor, which was set from ForegroundColor
             // above, so they follow the text colour rather than a colour of their own.
-            foreach (StripLine sl in chart1.ChartAreas[0].AxisY.StripLines)
+            foreach (StripLine sl in chart.ChartAreas[0].AxisY.StripLines)
             {
                 sl.BackColor = equityColor;
                 sl.BorderColor = equityColor;
             }
-            foreach (StripLine sl in chart1.ChartAreas[0].AxisY2.StripLines)
+            foreach (StripLine sl in chart.ChartAreas[0].AxisY2.StripLines)
             {
                 sl.BackColor = equityColor;
                 sl.BorderColor = equityColor;
@@ -78,7 +78,7 @@ namespace IxroLio.UI.Controls
 
             // These periods and the deviation count are only stored here; they take effect when
             // the volatility and deviation bands are next calculated.
-            stdDevPeriods = settings.StdDevPeriods;
+            rollingWindow = settings.StdDevPeriods;
             this.settings.lineWidth = settings.VolatilityPeriods;
             numStdDev = settings.NumStdDev;
 
@@ -98,9 +98,9 @@ namespace IxroLio.UI.Controls
             ApplySeriesBorderColor(vegaSeries, settings.VegaColor, 255);
             ApplySeriesBorderColor(rhoSeries, settings.RhoColor, 255);
 
-            // The currency symbol is cleared before the template is applied to am.
-            am.CurrencySymbol = string.Empty;
-            am.ApplyTemplate(settings);
+            // The currency symbol is cleared before the template is applied to infoPanel.
+            infoPanel.CurrencySymbol = string.Empty;
+            infoPanel.ApplyTemplate(settings);
         }
 
 

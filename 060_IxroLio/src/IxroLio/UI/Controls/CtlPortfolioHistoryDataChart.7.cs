@@ -23,35 +23,35 @@ namespace IxroLio.UI.Controls
             if (template == null)
                 return;
 
-            equityColor = template.LabelsColor;
+            equityColor = template.ForegroundColor;
             axisColor = template.AxisColor;
             settings.PositiveColor = template.PositiveColor;
             cashColor = template.BackgroundColor;
-            chart.ForeColor = template.TextLabelsColor;
+            chart.ForeColor = template.ForegroundColor;
             chart.BackColor = template.BackgroundColor;
 
             // Assumes the chart has at least two legends, and below at least one title and one
             // chart area; otherwise indexing throws.
-            chart.Legends[0].ForeColor = template.LabelsColor;
-            chart.Legends[1].ForeColor = template.LabelsColor;
+            chart.Legends[0].ForeColor = template.ForegroundColor;
+            chart.Legends[1].ForeColor = template.ForegroundColor;
 
             // Titles other than the first get the label colour at alpha 32, so they show faded;
             // the first title is then reset to the full label colour, so this order matters.
             foreach (var title in chart.Titles)
-                title.ForeColor = Color.FromArgb(32, template.LabelsColor);
-            chart.Titles[0].ForeColor = template.LabelsColor;
+                title.ForeColor = Color.FromArgb(32, template.ForegroundColor);
+            chart.Titles[0].ForeColor = template.ForegroundColor;
 
-            chart.ChartAreas[0].AxisX.LineColor = template.LabelsColor;
-            chart.ChartAreas[0].AxisX.LabelStyle.ForeColor = template.LabelsColor;
-            chart.ChartAreas[0].AxisX.MajorGrid.LineColor = template.LabelsColor;
+            chart.ChartAreas[0].AxisX.LineColor = template.ForegroundColor;
+            chart.ChartAreas[0].AxisX.LabelStyle.ForeColor = template.ForegroundColor;
+            chart.ChartAreas[0].AxisX.MajorGrid.LineColor = template.ForegroundColor;
 
-            chart.ChartAreas[0].AxisY.LineColor = template.LabelsColor;
-            chart.ChartAreas[0].AxisY.LabelStyle.ForeColor = template.LabelsColor;
-            chart.ChartAreas[0].AxisY.MajorGrid.LineColor = template.LabelsColor;
+            chart.ChartAreas[0].AxisY.LineColor = template.ForegroundColor;
+            chart.ChartAreas[0].AxisY.LabelStyle.ForeColor = template.ForegroundColor;
+            chart.ChartAreas[0].AxisY.MajorGrid.LineColor = template.ForegroundColor;
 
-            chart.ChartAreas[0].AxisY2.LineColor = template.LabelsColor;
-            chart.ChartAreas[0].AxisY2.LabelStyle.ForeColor = template.LabelsColor;
-            chart.ChartAreas[0].AxisY2.MajorGrid.LineColor = template.LabelsColor;
+            chart.ChartAreas[0].AxisY2.LineColor = template.ForegroundColor;
+            chart.ChartAreas[0].AxisY2.LabelStyle.ForeColor = template.ForegroundColor;
+            chart.ChartAreas[0].AxisY2.MajorGrid.LineColor = template.ForegroundColor;
 
             chart.ChartAreas[0].AxisY.MinorGrid.LineColor = template.GridColor;
             chart.ChartAreas[0].AxisY2.MinorGrid.LineColor = template.GridColor;
@@ -107,9 +107,9 @@ namespace IxroLio.UI.Controls
                 if (strategy.MonetaryExchangeInfo != null)
                     currencySymbol = strategy.MonetaryExchangeInfo.CurrencySymbol;
             }
-            am.CurrencySymbol = currencySymbol;
+            infoPanel.CurrencySymbol = currencySymbol;
             // The symbol is set before the template is applied to the amount input.
-            am.ApplyTemplate(template);
+            infoPanel.ApplyTemplate(template);
         }
     }
 }

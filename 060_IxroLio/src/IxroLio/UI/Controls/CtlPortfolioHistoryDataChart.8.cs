@@ -159,8 +159,8 @@ namespace IxroLio.UI.Controls
 		private void OnMouseUpSignal(object d, MouseEventArgs e)
 		{
 			cursorX = e.Location.X;
-			// Only the position is stored here; whoever waits on cursorMovedEvent does the work.
-			cursorMovedEvent.Set();
+			// Only the position is stored here; whoever waits on redrawEvent does the work.
+			redrawEvent.Set();
 		}
 
 		private void OnChartPaint(object d, ChartPaintEventArgs e)

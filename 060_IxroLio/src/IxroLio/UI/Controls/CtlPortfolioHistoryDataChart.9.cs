@@ -38,12 +38,12 @@ namespace IxroLio.UI.Controls
 
 				// Markers are painted in this order, so later ones are drawn over earlier ones.
 				PaintMarker(settings.lastValueMarker, e.Graphics, plotRect, offset);
-				PaintMarker(extraMarker1, e.Graphics, plotRect, offset);
-				PaintMarker(extraMarker2, e.Graphics, plotRect, offset);
-				PaintMarker(extraMarker3, e.Graphics, plotRect, offset);
+				PaintMarker(secondaryMarker, e.Graphics, plotRect, offset);
+				PaintMarker(tertiaryMarker, e.Graphics, plotRect, offset);
+				PaintMarker(quaternaryMarker, e.Graphics, plotRect, offset);
 				PaintMarker(settings.firstValueMarker, e.Graphics, plotRect, offset);
-				PaintMarker(extraMarker4, e.Graphics, plotRect, offset);
-				PaintMarker(extraMarker5, e.Graphics, plotRect, offset);
+				PaintMarker(bidMarker, e.Graphics, plotRect, offset);
+				PaintMarker(askMarker, e.Graphics, plotRect, offset);
 				PaintMarker(closeMarker, e.Graphics, plotRect, offset);
 				PaintMarker(drawdownMarker, e.Graphics, plotRect, offset);
 				PaintMarker(averageMarker, e.Graphics, plotRect, offset);
@@ -69,16 +69,16 @@ namespace IxroLio.UI.Controls
 
 		private void UpdateInfoPanel()
 		{
-			// A negative mouseX means no cursor position; negative infinity moves the crosshair
+			// A negative cursorX means no cursor position; negative infinity moves the crosshair
 			// out of view.
-			if (mouseX < 0)
+			if (cursorX < 0)
 			{
 				crosshairStripLine.IntervalOffset = double.NegativeInfinity;
 				infoPanel.Clear();
 				return;
 			}
 
-			double x = chart.ChartAreas[0].AxisX.PixelPositionToValue(mouseX);
+			double x = chart.ChartAreas[0].AxisX.PixelPositionToValue(cursorX);
 			int index = -1;
 			if (chartType == ChartType.Strategy)
 			{
@@ -174,22 +174,22 @@ namespace IxroLio.UI.Controls
 				}
 				// Stopping the timer for the whole tick keeps ticks from overlapping; the finally
 				// block turns it back on unless the control is being disposed.
-				settings.refreshTimer.Enabled = false;
+				settings.RefreshTimer.Enabled = false;
 				// A zero timeout polls the signal without blocking the UI thread, so the chart is
 				// redrawn only when a redraw has been requested.
-				if (!redrawSignal.WaitOne(0))
+				if (!redrawEvent.WaitOne(0))
 				{
 					return;
 				}
 				// Resetting consumes the request, so one signal causes exactly one invalidate.
-				redrawSignal.Reset();
+				redrawEvent.Reset();
 				chart.Invalidate();
 			}
 			finally
 			{
 				if (!IsDisposed && !Disposing)
 				{
-					settings.refreshTimer.Enabled = true;
+					settings.RefreshTimer.Enabled = true;
 				}
 			}
 		}

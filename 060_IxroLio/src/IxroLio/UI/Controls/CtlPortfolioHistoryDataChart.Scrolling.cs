@@ -17,7 +17,7 @@ namespace IxroLio.UI.Controls
       int max = (int)Math.Round(rangeSlider.Range.End);
       if(min < 0) min = 0;
       int maxx = 0;
-      foreach(Series ser in chartPrice.Series)
+      foreach(Series ser in chart.Series)
         if(ser != null)
           maxx = Math.Max(maxx, ser.Points.Count);
       // The end is clamped to the longest series' point count.
@@ -25,12 +25,12 @@ namespace IxroLio.UI.Controls
       if(max <= min)
       {
         // NaN returns the axis to automatic scaling when the clamped window is empty.
-        chartPrice.ChartAreas[0].AxisX.Minimum = double.NaN;
-        chartPrice.ChartAreas[0].AxisX.Maximum = double.NaN;
+        chart.ChartAreas[0].AxisX.Minimum = double.NaN;
+        chart.ChartAreas[0].AxisX.Maximum = double.NaN;
         return;
       }
-      chartPrice.ChartAreas[0].AxisX.Minimum = min;
-      chartPrice.ChartAreas[0].AxisX.Maximum = max;
+      chart.ChartAreas[0].AxisX.Minimum = min;
+      chart.ChartAreas[0].AxisX.Maximum = max;
     }
     private void OnChartMouseWheel(object sender, MouseEventArgs e)
     {
@@ -61,8 +61,8 @@ namespace IxroLio.UI.Controls
 
     public void ResetZoom()
     {
-      chartPrice.ChartAreas[0].AxisX.Minimum = double.NaN;
-      chartPrice.ChartAreas[0].AxisX.Maximum = double.NaN;
+      chart.ChartAreas[0].AxisX.Minimum = double.NaN;
+      chart.ChartAreas[0].AxisX.Maximum = double.NaN;
       rangeSlider.Range = new NRange1DD(rangeSlider.Minimum, rangeSlider.Maximum);
     }
   }

@@ -74,7 +74,7 @@ namespace IxroLio.UI.Controls
             get { return settings.periodicity; }
             set
             {
-                SetTimeFrame(value);
+                SetPeriodicity(value);
             }
         }
 
