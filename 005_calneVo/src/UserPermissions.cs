@@ -69,6 +69,8 @@ namespace calneVo
         // its code is not in the source: a number no licence grants, so the gamma exposure history panel's (048) synthetic GEX menu item stays hidden
         SynthethicGex = 1014,
         // its code is not in the source: a number no licence grants, so the open interest by expiry chart (051) keeps its archive menu item hidden
-        ViewArchives = 1015
+        ViewArchives = 1015,
+        // its code is not in the source: a number no licence grants, so the open interest panel (051) keeps its fourth menu item hidden
+        NinjaTrader_Integration = 1016
     }
 }

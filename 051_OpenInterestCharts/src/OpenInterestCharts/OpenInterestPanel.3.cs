@@ -38,16 +38,16 @@ namespace OpenInterestCharts
 
             try
             {
-                // Only an UnderlyingStrategy has an underlying to chart. Any other strategy keeps
-                // the current data and refreshes the titles.
-                if (strategy == null || !(strategy as UnderlyingStrategy != null))
+                // With no strategy, or when the strategy asks for a full recalculation from the
+                // calendar, the current data stays and only the titles are refreshed.
+                if (strategy == null || strategy.FullRecalcFromCalendar)
                 {
                     chart.Titles[2].Text = string.Format("{0}", PanelState.Caption);
                     chart.Titles[3].Text = string.Format("TRADING CLASS & EXPIRY CHART ({0})", lastUpdate.ToString("dd-MMM-yyyy"));
                     return;
                 }
 
-                string symbolKey = (strategy as UnderlyingStrategy).Underlying?.Selection?.Key;
+                string symbolKey = strategy.UserDefinedMainUnderlying?.Symbol?.Name;
 
                 if (symbolKey == PanelState.SymbolKey)
                 {

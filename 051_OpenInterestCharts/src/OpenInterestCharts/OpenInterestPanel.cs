@@ -176,16 +176,16 @@ namespace OpenInterestCharts
 				return;
 
 			base.Strategy = context;
-			// A null context, underlying or exchange still replaces the stored strategy but leaves
+			// A null context, underlying or its symbol still replaces the stored strategy but leaves
 			// the titles and menu visibility as they were.
 			if( context != null
-			   && context.Underlying != null
-			   && context.Underlying.Exchange != null )
+			   && context.UserDefinedMainUnderlying != null
+			   && context.UserDefinedMainUnderlying.Symbol != null )
 			{
 				// With no data feed, the flag stays false and the extra titles and the second menu
 				// item stay hidden.
 				bool hasFeature = false;
-				IDataFeed dataFeed = context.Underlying.SymbolSelection.DataFeed;
+				IDataFeed dataFeed = AvailableDataFeeds.GetBySymbolSelection( context.UserDefinedMainUnderlying.Symbol );
 				if( dataFeed != null )
 					hasFeature = dataFeed.CONFIG.Features.HasFlag( DatafeedFeatures.OpenInterest );
 
