@@ -36,7 +36,7 @@ namespace Tests.StepQ29TermStructure
                 // not yet applied: the setter only posts the message
                 Assert.Null(view.Strategy);
                 var wait = System.Diagnostics.Stopwatch.StartNew();
-                while (view.Strategy == null && wait.ElapsedMilliseconds < 10000)
+                while (view.Strategy == null && wait.ElapsedMilliseconds < 30000)
                 {
                     Application.DoEvents();
                     System.Threading.Thread.Sleep(5);

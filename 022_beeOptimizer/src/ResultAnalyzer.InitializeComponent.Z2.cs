@@ -15,6 +15,8 @@ namespace beeOptimizer
     // fills and whose virtual row count it sets; _myGrid, whose columns _disponi_per_panel lays out), and so is the 3D
     // surface chart (ctl1, which CreaChart3D gives its surface series; Actual_NChart, NChartControl_3DSurface and the
     // chart accessor GetChartControl, which read that series as Series[0]).
+    // Z6: the parameters grid likewise (SuperGrid2, whose panel ShowResult hands to SetupResultColumns; ႨႳႰ, whose columns
+    // that method clears before it adds its own, as _disponi_per_panel clears the grid it fills).
     public partial class ResultAnalyzer
     {
         private void ႭႥႨ()
@@ -122,7 +124,6 @@ namespace beeOptimizer
             SetButtonItem8(new ButtonItem());
             SetRibbonBar5(new RibbonBar());
             ႭႥႣ_ = new SuperGridControl();
-            ႨႳႰ_ = new SuperGridControl();
             ႭႠႭ_ = new PanelEx();
             ႭႠႰ_ = new ButtonItem();
             ႭႠႳ_ = new ButtonItem();
@@ -215,6 +216,7 @@ namespace beeOptimizer
             GroupBoxForm2 = new GroupBox();
             SuperGrid1 = ResultGrid;
             SuperGrid2 = new SuperGridControl();
+            ႨႳႰ_ = SuperGrid2;
             SuperGridControl_3DSurface = new SuperGridControl();
             _myGrid = ResultGrid;
             TopLevelSuperGridControl = new SuperGridControl();
@@ -305,8 +307,6 @@ namespace beeOptimizer
             Controls.Add(GetRibbonBar5());
             ႭႥႣ_.Name = "ႭႥႣ";
             Controls.Add(ႭႥႣ_);
-            ႨႳႰ_.Name = "ႨႳႰ";
-            Controls.Add(ႨႳႰ_);
             ႭႠႭ_.Name = "ႭႠႭ";
             Controls.Add(ႭႠႭ_);
             ႭႣႼ_.Name = "ႭႣႼ";
