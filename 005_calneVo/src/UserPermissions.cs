@@ -71,6 +71,8 @@ namespace calneVo
         // its code is not in the source: a number no licence grants, so the open interest by expiry chart (051) keeps its archive menu item hidden
         ViewArchives = 1015,
         // its code is not in the source: a number no licence grants, so the open interest panel (051) keeps its fourth menu item hidden
-        NinjaTrader_Integration = 1016
+        NinjaTrader_Integration = 1016,
+        // its code is not in the source: a number no licence grants, so the open interest per strike chart (051) keeps its chart menu item hidden
+        DeveloperAccess = 1017
     }
 }

@@ -73,11 +73,11 @@ namespace OpenInterestCharts
             // A timestamped fallback name, used when there is no strategy or it builds an empty
             // security name.
             string sFileName = "StrategyOIHistory_" + DateTime.Now.ToString("yyyyMMdd_HHmmss");
-            if (strategy != null && !string.IsNullOrEmpty(CommonUI.BuildSecurityName(strategy)))
+            if (strategy != null && !string.IsNullOrEmpty(strategy.Name))
             {
-                sFileName = CommonUI.BuildSecurityName(strategy);
+                sFileName = strategy.Name;
             }
-            sFileName = sFileName + FileExtensions.DOT + FileExtensions.IMAGE_PNG;
+            sFileName = sFileName + ".png";
             object oFileName = Globals.SaveDialog("Open Interest (*.png)|*.png", Global.imagesFolder, sFileName);
             // A cancelled dialog gives a null or empty name, and then nothing is written.
             if (!string.IsNullOrEmpty((oFileName as string)))
@@ -135,9 +135,9 @@ namespace OpenInterestCharts
                 // Same naming rule as the saved image, so a printout and a file of the same
                 // strategy share a title.
                 string oTitle = "StrategyOIHistory_" + DateTime.Now.ToString("yyyyMMdd_HHmmss");
-                if (strategy != null && !string.IsNullOrEmpty(CommonUI.BuildSecurityName(strategy)))
+                if (strategy != null && !string.IsNullOrEmpty(strategy.Name))
                 {
-                    oTitle = CommonUI.BuildSecurityName(strategy);
+                    oTitle = strategy.Name;
                 }
                 SizeF oTitleSize = e.Graphics.MeasureString(oTitle, oTitleFont);
                 e.Graphics.DrawString(oTitle, oTitleFont, Brushes.Black, e.MarginBounds.Left + (e.MarginBounds.Width - oTitleSize.Width) / 2, e.MarginBounds.Top);

@@ -52,14 +52,17 @@ namespace IxroLio.OpenInterest.Resources
             }
 
             // Key-switched, as its callers show (selector (key1 ^ key2) - 23, the order of 048's IsInvalidPrice): 0 the
-            // value is NaN (an axis left to automatic scaling, a range end not set), 2 it is infinite (tested beside NaN).
-            // Other selectors are not pinned and give false.
+            // value is NaN (an axis left to automatic scaling, a range end not set), 1 it is a valid price (the per strike chart
+            // adds a strike's point only then, as 048's order and the sibling AddSeriesPoint's strike test show), 2 it is
+            // infinite (tested beside NaN). Other selectors are not pinned and give false.
             internal static bool IsValidNumber(double value, int key1, char key2)
             {
                 switch ((key1 ^ key2) - 23)
                 {
                     case 0:
                         return double.IsNaN(value);
+                    case 1:
+                        return calneVo.Extensions.IsValidPrice(value);
                     case 2:
                         return double.IsInfinity(value);
                     default:

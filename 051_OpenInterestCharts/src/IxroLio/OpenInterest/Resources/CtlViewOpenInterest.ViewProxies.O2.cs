@@ -24,8 +24,6 @@ namespace IxroLio.OpenInterest.Resources
 
         internal static bool GetBoolValue<T0>(T0 flag, int key1, int key2) where T0 : ThreadSafeBool { return flag.Value; }
 
-        internal static DateTime GetCurrentTime(char key1, int key2) { return DateTime.Now; }
-
         internal static string GetSecurityLabel<T0>(T0 security, int key1, int key2) where T0 : galdaLio.Security { return security.Name; }
 
         // Texts of the view's progress button and warning dialog: the string table is not in the source, so they give no text.
