@@ -261,7 +261,7 @@ namespace App.Ribbon
             }
         }
 
-        private sealed class ThreadSafeFlagHolder
+        internal sealed class ThreadSafeFlagHolder
         {
             public ThreadSafeBool Flag;
 

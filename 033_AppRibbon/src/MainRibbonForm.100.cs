@@ -130,7 +130,7 @@ namespace App.Ribbon
     /// Holds the ribbon handlers that reach the form through the public Owner field, which must be
     /// set before any handler fires.
     /// </summary>
-    private sealed class AlertSettingsPage
+    internal sealed class AlertSettingsPage
     {
       /// <summary>
       /// While Owner is null, each handler treats it as "no strategy" and returns without acting.

@@ -124,7 +124,7 @@ namespace App.Ribbon
                 (by as AnalyzerContext).Analyzer = new beeAnalyzerUI(brameDorFolders.reportFolder, brameDorFolders.reportFolder, brameDorFolders.reportFolder, false, brameDorFolders.templateFolder,
                                         brameDorFolders.templateFolder, brameDorFolders.templateFolder, brameDorFolders.templateFolder, brameDorFolders.templateFolder,
                                         GeneralReportTemplateApplicationMode_Enum.Screen);
-                brameDor.Resources.UserControls.ctlWeb.SetLingua((by as AnalyzerContext).Analyzer, beeAnalyzer.Lingua.English, 'ʩ', 644);
+                brameDor.Resources.UserControls.ctlWeb.SetLingua((by as AnalyzerContext).Analyzer, beeAnalyzer.Lingua.ENG, 'ʩ', 644);
                 brameDor.Resources.Forms.Common.AssignDialogManager((by as AnalyzerContext).Analyzer, AppStartup.AnalyzerDialogManager, 376, 373);
                 (by as AnalyzerContext).Analyzer.Cursor = Cursors.WaitCursor;
                 (by as AnalyzerContext).Analyzer.Show();

@@ -348,7 +348,7 @@ namespace App.Ribbon
         /// Handlers for strategy commands. Each fetches the active strategy and passes a fixed code
         /// to a shared action helper.
         /// </summary>
-        private sealed class ControlLinkHolder
+        internal sealed class ControlLinkHolder
         {
             public MainRibbonForm Form;
 

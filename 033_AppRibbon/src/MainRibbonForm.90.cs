@@ -47,7 +47,7 @@ namespace App.Ribbon
             }
         }
 
-        private sealed class ActiveStrategyCapture
+        internal sealed class ActiveStrategyCapture
         {
             public MainRibbonForm Owner;
             public bool IncludeHidden;
@@ -186,7 +186,7 @@ namespace App.Ribbon
             }
         }
 
-        private sealed class ChartBindingModel
+        internal sealed class ChartBindingModel
         {
             public AnalysisPanel Host;
 

@@ -101,7 +101,7 @@ namespace App.Ribbon
             }
         }
 
-        private sealed class ButtonContext
+        internal sealed class ButtonContext
         {
             public MainRibbonForm Owner;
             public ButtonItem SeriesItem;
@@ -152,7 +152,7 @@ namespace App.Ribbon
         /// One instance exists per periodicity menu entry; clicking it sets that periodicity as the
         /// strategy's real-time time frame.
         /// </summary>
-        private sealed class PeriodicityContext
+        internal sealed class PeriodicityContext
         {
             public PeriodicityPair Periodicity;
             public ButtonContext Owner;

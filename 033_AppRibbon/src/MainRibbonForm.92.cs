@@ -165,7 +165,7 @@ namespace App.Ribbon
             }
         }
 
-        private sealed class NewsFilterHandler
+        internal sealed class NewsFilterHandler
         {
             public ButtonItem AllNewsItem;
             public ButtonItem EarningsItem;
@@ -228,7 +228,7 @@ namespace App.Ribbon
             }
         }
 
-        private sealed class CommandSearchHandler
+        internal sealed class CommandSearchHandler
         {
             public TextBoxItem SearchBox;
             public MainRibbonForm Owner;

@@ -339,7 +339,7 @@ namespace App.Ribbon
 			}
 		}
 
-		private sealed class MenuPage
+		internal sealed class MenuPage
 		{
 			public ButtonItem SplitLettersButton;
 

@@ -33,7 +33,7 @@ namespace App.Ribbon
             }
         }
 
-        private sealed class OptionInputHandler
+        internal sealed class OptionInputHandler
         {
             public ComboBoxItem StrikeItem;
             public ComboBoxItem ExpiryItem;
@@ -68,7 +68,7 @@ namespace App.Ribbon
             }
         }
 
-        private sealed class ChartImageMarker
+        internal sealed class ChartImageMarker
         {
             public OptionEvaluatorInput EvaluatorInput;
             public OptionInputHandler ParentHandler;
@@ -143,7 +143,7 @@ namespace App.Ribbon
 
         #region Tools Ribbon
 
-        private sealed class ChartToolHandler
+        internal sealed class ChartToolHandler
         {
             public ButtonItem RotateItem;
             public ButtonItem ZoomItem;
@@ -202,7 +202,7 @@ namespace App.Ribbon
 
         #endregion
 
-        private sealed class ControlContext
+        internal sealed class ControlContext
         {
             public Control TargetControl;
             public MainRibbonForm Owner;
@@ -217,7 +217,7 @@ namespace App.Ribbon
             }
         }
 
-        private sealed class WatchlistHandler
+        internal sealed class WatchlistHandler
         {
             public MainRibbonForm Owner;
             public ctlWatchlist Watchlist;
@@ -275,7 +275,7 @@ namespace App.Ribbon
             }
         }
 
-        private sealed class ChartBinder
+        internal sealed class ChartBinder
         {
             public MainRibbonForm Owner;
             public SymbolSelection Selection;

@@ -19,7 +19,7 @@ namespace App.Ribbon
 {
 	internal sealed partial class MainRibbonForm : DevComponents.DotNetBar.RibbonForm
 	{
-		private sealed partial class BarRemovalContext
+		internal sealed partial class BarRemovalContext
 		{
 			internal void CollectAndRemoveBars()
 			{

@@ -40,7 +40,7 @@ namespace App.Ribbon
         /// Holds the owner form, the selected data item and the evaluator for one rebuild, so the
         /// appliers queued through BeginInvoke can reach them after this call returns.
         /// </summary>
-        private sealed class EvaluatorCallbackState
+        internal sealed class EvaluatorCallbackState
         {
             public MainRibbonForm Owner;
             public DataSelectionItem SelectionItem;
@@ -166,7 +166,7 @@ namespace App.Ribbon
             }
         }
 
-        private sealed class DateRangeApplier
+        internal sealed class DateRangeApplier
         {
             public OptionEvaluatorInput Input;
             public EvaluatorCallbackState Context;

@@ -185,7 +185,7 @@ internal sealed partial class MainRibbonForm : RibbonForm
 		}
 	}
 
-	private sealed class ChartFocusHandler
+	internal sealed class ChartFocusHandler
 	{
 		public ButtonItem Button;
 
@@ -211,7 +211,7 @@ internal sealed partial class MainRibbonForm : RibbonForm
 		}
 	}
 
-	private sealed class DockPage
+	internal sealed class DockPage
 	{
 		public string Name;
 
@@ -249,7 +249,7 @@ internal sealed partial class MainRibbonForm : RibbonForm
 		}
 	}
 
-	private sealed class StrategyTextResolver
+	internal sealed class StrategyTextResolver
 	{
 		public string Text;
 
@@ -268,7 +268,7 @@ internal sealed partial class MainRibbonForm : RibbonForm
 		}
 	}
 
-	private sealed class MasterStrategyState
+	internal sealed class MasterStrategyState
 	{
 		public CtlMasterStrategy Strategy;
 
@@ -317,7 +317,7 @@ internal sealed partial class MainRibbonForm : RibbonForm
 		}
 	}
 
-	private sealed class MontecarloState
+	internal sealed class MontecarloState
 	{
 		public MainRibbonForm Owner;
 
@@ -358,7 +358,7 @@ internal sealed partial class MainRibbonForm : RibbonForm
 		}
 	}
 
-	private sealed class SearchEngineHost
+	internal sealed class SearchEngineHost
 	{
 		public SearchEngine Engine;
 

@@ -120,7 +120,7 @@ namespace App.Ribbon
             }
         }
 
-        private sealed class AnalyzerContext
+        internal sealed class AnalyzerContext
         {
             public List<miraFen.ctlChart> PrimaryCharts;
 

@@ -10,7 +10,7 @@ using brameDor.Resources.Forms.Ribbon;
 
 namespace App.Ribbon
 {
-    internal sealed class OrderConfirmationPanel : UserControl
+    internal sealed partial class OrderConfirmationPanel : UserControl
     {
         #region Private fields
 

@@ -115,7 +115,7 @@ internal sealed partial class MainRibbonForm : RibbonForm
 		}
 	}
 
-	private sealed class ChartEventHandlers
+	internal sealed class ChartEventHandlers
 	{
 		public beeChart.ctlChart2 Chart;
 
@@ -178,7 +178,7 @@ internal sealed partial class MainRibbonForm : RibbonForm
 		}
 	}
 
-	private sealed class AnalyzerRunState
+	internal sealed class AnalyzerRunState
 	{
 		public beeAnalyzer.beeAnalyzerUI Analyzer;
 
@@ -197,7 +197,7 @@ internal sealed partial class MainRibbonForm : RibbonForm
 		{
 			// The cursor is reset only after the report load returns; if that call throws, the
 			// cursor stays unchanged.
-			RibbonIcebergSearchSpecificStrategyConversion.LoadReportAssignment(SplashForm.GetController(Analyzer, 188, '\u0091'), Report, beeAnalyzer.GeneralReportTemplateApplicationMode_Enum.ApplyCorrectTemplate, beeAnalyzer.Lingua.English, 615, 551);
+			RibbonIcebergSearchSpecificStrategyConversion.LoadReportAssignment(SplashForm.GetController(Analyzer, 188, '\u0091'), Report, beeAnalyzer.GeneralReportTemplateApplicationMode_Enum.ApplyCorrectTemplate, beeAnalyzer.Lingua.ENG, 615, 551);
 			Analyzer.Cursor = Cursors.Default;
 		}
 	}
@@ -270,7 +270,7 @@ internal sealed partial class MainRibbonForm : RibbonForm
 		}
 	}
 
-	private sealed class DockItemMatcher
+	internal sealed class DockItemMatcher
 	{
 		public beeUI.beeDockContainerItem DockItem;
 
@@ -442,7 +442,7 @@ internal sealed partial class MainRibbonForm : RibbonForm
 		}
 	}
 
-	private sealed class BasePortfolioTextSetter
+	internal sealed class BasePortfolioTextSetter
 	{
 		public DataFeed.ctlBasePortfolio Portfolio;
 
@@ -463,7 +463,7 @@ internal sealed partial class MainRibbonForm : RibbonForm
 		}
 	}
 
-	private sealed partial class BarRemovalContext
+	internal sealed partial class BarRemovalContext
 	{
 		public MainRibbonForm Owner;
 

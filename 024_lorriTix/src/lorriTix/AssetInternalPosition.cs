@@ -8,7 +8,7 @@ namespace lorriTix
     /// data without them still loads.
     /// </summary>
     [Serializable]
-    public class AssetInternalPosition
+    public partial class AssetInternalPosition
     {
         #region Members
 

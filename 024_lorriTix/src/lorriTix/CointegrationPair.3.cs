@@ -123,7 +123,7 @@ namespace lorriTix
                         // The pair is refreshed only when more milliseconds than
                         // PairState.RowIndex have passed since LastUpdate; equal counts as not yet
                         // due.
-                        if (!(ctlSpreadViewStatistical.GetTotalMilliseconds(ref elapsed, 'Ũ', 298) > tuple.Key.PairState.RowIndex)) {
+                        if (!(Resources.Controls.ctlSpreadViewStatistical.GetTotalMilliseconds(ref elapsed, 'Ũ', 298) > tuple.Key.PairState.RowIndex)) {
                             continue;
                         }
                         // Both last prices must be valid before recalculating; otherwise the pair

@@ -200,7 +200,7 @@ namespace lorriTix {
               // A live pair is flagged when the time since its last update exceeds 1.1 times
               // PairState.RowIndex in milliseconds. The 10% margin keeps a recalculation that is only
               // slightly late from being flagged.
-              if (ctlSpreadViewStatistical.GetTotalMilliseconds(ref sinceUpdate, 'ķ', 373) > PairState.RowIndex * 1.1) valueObject = BinaryIoExtensions.GetAlertColor(210, '¬');
+              if (Resources.Controls.ctlSpreadViewStatistical.GetTotalMilliseconds(ref sinceUpdate, 'ķ', 373) > PairState.RowIndex * 1.1) valueObject = BinaryIoExtensions.GetAlertColor(210, '¬');
               else valueObject = ZScoreBacktestResult.Ⴅ('ţ', 337);
             }
             break;

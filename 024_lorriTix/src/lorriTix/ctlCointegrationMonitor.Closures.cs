@@ -18,7 +18,7 @@ namespace lorriTix
             Redraw(false);
         }
 
-        private sealed class CalculationContext
+        internal sealed class CalculationContext
         {
             public List<ChartSelection> selections;
 
@@ -58,7 +58,7 @@ namespace lorriTix
             }
         }
 
-        private sealed partial class GridBuildState
+        internal sealed partial class GridBuildState
         {
             public CalculationContext parent;
 

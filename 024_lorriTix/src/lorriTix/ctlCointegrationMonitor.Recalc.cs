@@ -11,7 +11,7 @@ namespace lorriTix
 
     public partial class ctlCointegrationMonitor : ctlCointegrationResult
     {
-        private sealed partial class GridBuildState
+        internal sealed partial class GridBuildState
         {
             /// <summary>
             /// Runs as the body of a parallel loop over symbolKeys. Any missing tuple, cached

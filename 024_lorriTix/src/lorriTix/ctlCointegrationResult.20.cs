@@ -206,7 +206,7 @@ namespace lorriTix
             }
         }
 
-        private sealed class CreateViewContext
+        internal sealed class CreateViewContext
         {
             public ctlCointegrationResult Owner;
             public CointegrationPair Pair;
@@ -230,7 +230,7 @@ namespace lorriTix
             }
         }
 
-        private sealed class MissingDataContext
+        internal sealed class MissingDataContext
         {
             public ctlCointegrationResult Owner;
             public bool IncludeMissing;
@@ -253,7 +253,7 @@ namespace lorriTix
             }
         }
 
-        private sealed class FilterState
+        internal sealed class FilterState
         {
             public ctlCointegrationResult Owner;
             public List<CointegrationPair> Pairs;

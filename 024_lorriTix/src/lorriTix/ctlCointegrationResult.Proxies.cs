@@ -18,12 +18,6 @@ namespace lorriTix
         internal static void ႷႳ<T0>(T0 panel, bool value, int key1, int key2) where T0 : GridPanel
         {
         }
-
-        // The column chooser (ctlCointegrationResult.3.cs) is opened with its default-layout button on.
-        internal static void SetHasDefault<T0>(T0 dialog, bool value, int key1, char key2) where T0 : beeUI.frmDataManagerColumns_dotnetbar
-        {
-            dialog.HasDefault = value;
-        }
     }
 
     public partial class frmSpreadGridView
@@ -138,7 +132,7 @@ namespace lorriTix.Resources.Controls
 namespace lorriTix
 {
     // A proxy class no file holds: the scan's every-tenth-pair repaint (ctlCointegrationResult.20.cs, ctlCointegrationMonitor.8.cs) names it.
-    internal static partial class AssetActionsDialog
+    internal sealed partial class AssetActionsDialog
     {
         internal static void InvalidateControl<T0>(T0 control, int key1, int key2) where T0 : System.Windows.Forms.Control
         {

@@ -26,7 +26,7 @@ namespace lorriTix
     /// <summary>
     /// This class will represent our Z-Score spread view.
     /// </summary>
-    public class ctlSpreadViewAssetsZScore : ctlSpreadViewControl
+    public partial class ctlSpreadViewAssetsZScore : ctlSpreadViewControl
     {
 
         #region Fields
@@ -154,10 +154,10 @@ namespace lorriTix
                 {
                     // If either asset has no data, this returns before the mouse and zoom handlers
                     // are attached, and ApplyTemplate and Redraw are skipped too.
-                    if (pair.AssetA.dp == null || pair.Actions.dp == null)
+                    if (pair.AssetA.selection == null || pair.Actions.selection == null)
                         return;
 
-                    if (pair.AssetA.Symbol == null || pair.Actions.Symbol == null)
+                    if (pair.AssetA.selection == null || pair.Actions.selection == null)
                         return;
 
                     if (pair.Results != null)

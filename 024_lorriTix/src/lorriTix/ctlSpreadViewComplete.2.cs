@@ -74,7 +74,7 @@ namespace lorriTix
 
                 // The crosshair flag is pushed to every linked view so they all show or hide it
                 // together. A view added to the linked set also needs a line here.
-                statisticalPanel.LeftSection.m_showCrosshairs = v;
+                statisticalPanel.historyChart.ShowCrosshair = v;
 
                 mainChart.IsCursorEnabled = v;
 
@@ -82,15 +82,15 @@ namespace lorriTix
 
                 talnotixView.ShowCrosshair = v;
 
-                statisticalPanel.RightSection.m_showCrosshairs = v;
+                statisticalPanel.spreadChart.IsMarkerVisible = v;
 
                 qqPlotView.ShowCrosshair = v;
 
-                sideAxisHelper.m_showCrosshairs = v;
+                sideAxisHelper.IsLive = v;
 
-                statisticalPanel.TopSection.m_showCrosshairs = v;
+                statisticalPanel.priceChart.IsActive = v;
 
-                statisticalPanel.BottomSection.IsCrossHairActive = v;
+                statisticalPanel.pairChart.IsCrossHairActive = v;
             }
             catch (Exception e)
             {
@@ -114,23 +114,23 @@ namespace lorriTix
                 // Splits the client width into thirds after taking out the two vertical splitters.
                 // For example, with a width of 1210 and two 5-pixel splitters, dw is 400. Integer
                 // division drops the remainder, so up to 2 pixels can be left unassigned.
-                var dw = (clientSize.Width - footerSplitterTwo.Width - statisticalPanel.BottomSplitter.Width) / 3;
+                var dw = (clientSize.Width - footerSplitterTwo.Width - statisticalPanel.rightSplitter.Width) / 3;
 
                 // Splits the client height into quarter units after taking out the two horizontal
                 // splitters. The 2*dh and dh heights below add up to the layout's proportions. For
                 // example, with a height of 810 and two 5-pixel splitters, dh is 200. A client
                 // area smaller than the splitters gives a negative value.
-                var dh = (clientSize.Height - statisticalPanel.FooterSplitter.Height - bottomSplitter2.Height) / 4;
+                var dh = (clientSize.Height - statisticalPanel.footerTopSplitter.Height - bottomSplitter2.Height) / 4;
 
-                statisticalPanel.TopPanel.Width = dw;
+                statisticalPanel.leftSidePanel.Width = dw;
                 sideHeaderPanel.Width = dw;
 
                 footerInnerPanel.Height = 2 * dh;
-                statisticalPanel.BottomPanel.Height = 2 * dh;
-                statisticalPanel.LeftPanel.Height = 2 * dh;
+                statisticalPanel.mainChartPanel.Height = 2 * dh;
+                statisticalPanel.qqPlotPanel.Height = 2 * dh;
                 footerPanel.Height = dh;
                 footerTopPanel.Height = dh;
-                statisticalPanel.MainPanel.Height = dh;
+                statisticalPanel.overviewPanel.Height = dh;
 
                 base.ResumeLayout();
             }
@@ -150,61 +150,61 @@ namespace lorriTix
                     return;
 
                 // Each branch forwards the range to every linked view except the sender. This
-                // avoids re-zooming the view that raised the event. mainChart and BottomSection
-                // use ZoomToRange/ZoomTo, while the others use Zoom. The branches compare by
+                // avoids re-zooming the view that raised the event. Each view is
+                // zoomed by the method its control names (ZoomTo or ZoomToRange). The branches compare by
                 // reference, so an unlisted sender changes nothing.
-                if (sender == statisticalPanel.LeftSection)
+                if (sender == statisticalPanel.historyChart)
                 {
                     mainChart.ZoomToRange(min, max);
-                    statisticalPanel.RightSection.Zoom(min, max);
-                    sideAxisHelper.Zoom(min, max);
-                    statisticalPanel.BottomSection.ZoomTo(min, max);
-                    statisticalPanel.TopSection.Zoom(min, max);
+                    statisticalPanel.spreadChart.ZoomTo(min, max);
+                    sideAxisHelper.ZoomToRange(min, max);
+                    statisticalPanel.pairChart.ZoomTo(min, max);
+                    statisticalPanel.priceChart.ZoomTo(min, max);
                 }
 
                 if (sender == mainChart)
                 {
-                    statisticalPanel.LeftSection.Zoom(min, max);
-                    statisticalPanel.RightSection.Zoom(min, max);
-                    sideAxisHelper.Zoom(min, max);
-                    statisticalPanel.BottomSection.ZoomTo(min, max);
-                    statisticalPanel.TopSection.Zoom(min, max);
+                    statisticalPanel.historyChart.ZoomToRange(min, max);
+                    statisticalPanel.spreadChart.ZoomTo(min, max);
+                    sideAxisHelper.ZoomToRange(min, max);
+                    statisticalPanel.pairChart.ZoomTo(min, max);
+                    statisticalPanel.priceChart.ZoomTo(min, max);
                 }
 
-                if (sender == statisticalPanel.RightSection)
+                if (sender == statisticalPanel.spreadChart)
                 {
-                    statisticalPanel.LeftSection.Zoom(min, max);
+                    statisticalPanel.historyChart.ZoomToRange(min, max);
                     mainChart.ZoomToRange(min, max);
-                    sideAxisHelper.Zoom(min, max);
-                    statisticalPanel.BottomSection.ZoomTo(min, max);
-                    statisticalPanel.TopSection.Zoom(min, max);
+                    sideAxisHelper.ZoomToRange(min, max);
+                    statisticalPanel.pairChart.ZoomTo(min, max);
+                    statisticalPanel.priceChart.ZoomTo(min, max);
                 }
 
                 if (sender == sideAxisHelper)
                 {
-                    statisticalPanel.LeftSection.Zoom(min, max);
+                    statisticalPanel.historyChart.ZoomToRange(min, max);
                     mainChart.ZoomToRange(min, max);
-                    statisticalPanel.RightSection.Zoom(min, max);
-                    statisticalPanel.BottomSection.ZoomTo(min, max);
-                    statisticalPanel.TopSection.Zoom(min, max);
+                    statisticalPanel.spreadChart.ZoomTo(min, max);
+                    statisticalPanel.pairChart.ZoomTo(min, max);
+                    statisticalPanel.priceChart.ZoomTo(min, max);
                 }
 
-                if (sender == statisticalPanel.BottomSection)
+                if (sender == statisticalPanel.pairChart)
                 {
-                    statisticalPanel.LeftSection.Zoom(min, max);
+                    statisticalPanel.historyChart.ZoomToRange(min, max);
                     mainChart.ZoomToRange(min, max);
-                    statisticalPanel.RightSection.Zoom(min, max);
-                    sideAxisHelper.Zoom(min, max);
-                    statisticalPanel.TopSection.Zoom(min, max);
+                    statisticalPanel.spreadChart.ZoomTo(min, max);
+                    sideAxisHelper.ZoomToRange(min, max);
+                    statisticalPanel.priceChart.ZoomTo(min, max);
                 }
 
-                if (sender == statisticalPanel.TopSection)
+                if (sender == statisticalPanel.priceChart)
                 {
-                    statisticalPanel.LeftSection.Zoom(min, max);
+                    statisticalPanel.historyChart.ZoomToRange(min, max);
                     mainChart.ZoomToRange(min, max);
-                    statisticalPanel.RightSection.Zoom(min, max);
-                    sideAxisHelper.Zoom(min, max);
-                    statisticalPanel.BottomSection.ZoomTo(min, max);
+                    statisticalPanel.spreadChart.ZoomTo(min, max);
+                    sideAxisHelper.ZoomToRange(min, max);
+                    statisticalPanel.pairChart.ZoomTo(min, max);
                 }
             }
             catch (Exception e)
@@ -221,59 +221,59 @@ namespace lorriTix
                     return;
 
                 // This mirrors UpdatePanelsForSender. The sender is left out so it is not reset
-                // twice, and mainChart/BottomSection use ResetZoom where the others use UnZoom.
-                if (sender == statisticalPanel.LeftSection)
+                // twice; every view is reset by its control's ResetZoom.
+                if (sender == statisticalPanel.historyChart)
                 {
                     mainChart.ResetZoom();
-                    statisticalPanel.RightSection.UnZoom();
-                    sideAxisHelper.UnZoom();
-                    statisticalPanel.BottomSection.ResetZoom();
-                    statisticalPanel.TopSection.UnZoom();
+                    statisticalPanel.spreadChart.ResetZoom();
+                    sideAxisHelper.ResetZoom();
+                    statisticalPanel.pairChart.ResetZoom();
+                    statisticalPanel.priceChart.ResetZoom();
                 }
 
                 if (sender == mainChart)
                 {
-                    statisticalPanel.LeftSection.UnZoom();
-                    statisticalPanel.RightSection.UnZoom();
-                    sideAxisHelper.UnZoom();
-                    statisticalPanel.BottomSection.ResetZoom();
-                    statisticalPanel.TopSection.UnZoom();
+                    statisticalPanel.historyChart.ResetZoom();
+                    statisticalPanel.spreadChart.ResetZoom();
+                    sideAxisHelper.ResetZoom();
+                    statisticalPanel.pairChart.ResetZoom();
+                    statisticalPanel.priceChart.ResetZoom();
                 }
 
-                if (sender == statisticalPanel.RightSection)
+                if (sender == statisticalPanel.spreadChart)
                 {
-                    statisticalPanel.LeftSection.UnZoom();
+                    statisticalPanel.historyChart.ResetZoom();
                     mainChart.ResetZoom();
-                    sideAxisHelper.UnZoom();
-                    statisticalPanel.BottomSection.ResetZoom();
-                    statisticalPanel.TopSection.UnZoom();
+                    sideAxisHelper.ResetZoom();
+                    statisticalPanel.pairChart.ResetZoom();
+                    statisticalPanel.priceChart.ResetZoom();
                 }
 
                 if (sender == sideAxisHelper)
                 {
-                    statisticalPanel.LeftSection.UnZoom();
+                    statisticalPanel.historyChart.ResetZoom();
                     mainChart.ResetZoom();
-                    statisticalPanel.RightSection.UnZoom();
-                    statisticalPanel.BottomSection.ResetZoom();
-                    statisticalPanel.TopSection.UnZoom();
+                    statisticalPanel.spreadChart.ResetZoom();
+                    statisticalPanel.pairChart.ResetZoom();
+                    statisticalPanel.priceChart.ResetZoom();
                 }
 
-                if (sender == statisticalPanel.BottomSection)
+                if (sender == statisticalPanel.pairChart)
                 {
-                    statisticalPanel.LeftSection.UnZoom();
+                    statisticalPanel.historyChart.ResetZoom();
                     mainChart.ResetZoom();
-                    statisticalPanel.RightSection.UnZoom();
-                    sideAxisHelper.UnZoom();
-                    statisticalPanel.TopSection.UnZoom();
+                    statisticalPanel.spreadChart.ResetZoom();
+                    sideAxisHelper.ResetZoom();
+                    statisticalPanel.priceChart.ResetZoom();
                 }
 
-                if (sender == statisticalPanel.TopSection)
+                if (sender == statisticalPanel.priceChart)
                 {
-                    statisticalPanel.LeftSection.UnZoom();
+                    statisticalPanel.historyChart.ResetZoom();
                     mainChart.ResetZoom();
-                    statisticalPanel.RightSection.UnZoom();
-                    sideAxisHelper.UnZoom();
-                    statisticalPanel.BottomSection.ResetZoom();
+                    statisticalPanel.spreadChart.ResetZoom();
+                    sideAxisHelper.ResetZoom();
+                    statisticalPanel.pairChart.ResetZoom();
                 }
             }
             catch (Exception e)
@@ -331,11 +331,11 @@ namespace lorriTix
             try
             {
                 // if ClosePanel already, quit
-                if (CLOSING)
+                if (CLOSING.Value)
                     return;
 
                 // if we are not in the UI thread, then create a delegate and BeginInvoke it
-                if (m_guiThreadID != Thread.CurrentThread)
+                if (m_guiThreadID != Thread.CurrentThread.ManagedThreadId)
                 {
                     // BeginInvoke posts the call asynchronously to the control's thread. The same
                     // method then runs again there and takes the drawing branch. Because the check
@@ -355,7 +355,7 @@ namespace lorriTix
                         // plot is drawn now, so all views stay consistent for this pass.
                         var zscorePlotNow = HasSupportedPeriodicity(pair.AssetA);
 
-                        statisticalPanel.LeftSection.UpdateGroupResults(pair, false, zscorePlotNow);
+                        statisticalPanel.historyChart.LoadPairSeries(pair, false, zscorePlotNow);
 
                         // Every dated series is passed pair.Results.dates and paramNumBars, so the
                         // charts share one x-range. The linked zoom handlers depend on this.
@@ -367,19 +367,19 @@ namespace lorriTix
                         // view gets its 90% and 95% levels.
                         talnotixView.DrawStripLines(pair.Results.TALNOTIX.values, pair.Results.TALNOTIX.minValue, pair.Results.TALNOTIX.maxValue, double.NaN, double.NaN, true, pair.template);
 
-                        statisticalPanel.RightSection.SetLRData(pair.Results.spreadLRForecast, pair.Results.spreadLRIntercept, 
+                        statisticalPanel.spreadChart.AddSeriesPoints(pair.Results.spreadLRForecast, pair.Results.spreadLRIntercept, 
                             pair.Results.spreadLRRSquared, pair.Results.dates, pair.Results.spreadLRRSquaredCritical, 
                             pair.parameters.paramNumBars, zscorePlotNow);
 
                         qqPlotView.PopulateSeries(pair.Results.qqplot);
 
-                        sideAxisHelper.SetData(pair.Results.sineWave, pair.Results.leadSineWave, pair.Results.dates, pair.parameters.paramNumBars, zscorePlotNow);
+                        sideAxisHelper.PlotData(pair.Results.sineWave, pair.Results.leadSineWave, pair.Results.dates, pair.parameters.paramNumBars, zscorePlotNow);
 
-                        statisticalPanel.TopSection.SetData(pair.Results.macd, pair.Results.macdSignal, pair.Results.macdHistogram, pair.Results.dates, pair.parameters.paramNumBars, zscorePlotNow);
+                        statisticalPanel.priceChart.AddSeriesPoints(pair.Results.macd, pair.Results.macdSignal, pair.Results.macdHistogram, pair.Results.dates, pair.parameters.paramNumBars, zscorePlotNow);
 
                         // The RSI is drawn with fixed reference levels of 30 and 70, independent
                         // of the pair's parameters.
-                        statisticalPanel.BottomSection.PlotSeries(pair.Results.rsi, pair.Results.dates, 30.0, 70.0, pair.parameters.paramNumBars, zscorePlotNow);
+                        statisticalPanel.pairChart.PlotSeries(pair.Results.rsi, pair.Results.dates, 30.0, 70.0, pair.parameters.paramNumBars, zscorePlotNow);
                     }
                 }
             }

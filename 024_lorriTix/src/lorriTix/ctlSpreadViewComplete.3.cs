@@ -56,9 +56,9 @@ namespace lorriTix
 
                 // The chart that raised the move already shows its cursor, so it is skipped and
                 // the others follow.
-                if (sender != statisticalPanel.LeftSection)
+                if (sender != statisticalPanel.historyChart)
                 {
-                    statisticalPanel.LeftSection.MoveCursorX(X);
+                    statisticalPanel.historyChart.SetCursorX(X);
                 }
 
                 if (sender != mainChart)
@@ -66,24 +66,24 @@ namespace lorriTix
                     mainChart.MoveCursorX(X);
                 }
 
-                if (sender != statisticalPanel.RightSection)
+                if (sender != statisticalPanel.spreadChart)
                 {
-                    statisticalPanel.RightSection.MoveCursorX(X);
+                    statisticalPanel.spreadChart.SetCursorX(X);
                 }
 
                 if (sender != sideAxisHelper)
                 {
-                    sideAxisHelper.MoveCursorX(X);
+                    sideAxisHelper.SetCursorPosition(X);
                 }
 
-                if (sender != statisticalPanel.BottomSection)
+                if (sender != statisticalPanel.pairChart)
                 {
-                    statisticalPanel.BottomSection.MoveCursorX(X);
+                    statisticalPanel.pairChart.MoveCursorX(X);
                 }
 
-                if (sender != statisticalPanel.TopSection)
+                if (sender != statisticalPanel.priceChart)
                 {
-                    statisticalPanel.TopSection.MoveCursorX(X);
+                    statisticalPanel.priceChart.SetCursorX(X);
                 }
             }
             catch (Exception ex)

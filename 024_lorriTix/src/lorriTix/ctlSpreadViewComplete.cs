@@ -103,27 +103,27 @@ namespace lorriTix
                 // bars, results or data leaves the view empty instead of throwing further on.
                 if (pair == null)
                     return;
-                if (MainRibbonForm.IsSameSelection<ChartSelection, ChartSelection>(pair.AssetA.dp, null, 981, 1009))
+                if (MainRibbonForm.IsSameSelection<ChartSelection, ChartSelection>(pair.AssetA.selection, null, 981, 1009))
                     return;
-                if (MainRibbonForm.IsSameSelection<ChartSelection, ChartSelection>(pair.Actions.dp, null, 879, 843))
+                if (MainRibbonForm.IsSameSelection<ChartSelection, ChartSelection>(pair.Actions.selection, null, 879, 843))
                     return;
-                if ((object) pair.AssetA.Bars == null)
+                if ((object) pair.AssetA.barSeries == null)
                     return;
-                if ((object) pair.Actions.Bars == null)
+                if ((object) pair.Actions.barSeries == null)
                     return;
                 if (pair.Results == null)
                     return;
 
                 // This hides the title at index 1, so the left price chart must already hold at
                 // least two titles here.
-                ResourceControls.CtlPairsPortfolio.SetTitleVisible(((Collection<Title>) ZScoreBacktestResult.GetTitles(statisticalPanel.LeftSection.PriceChart, 196, 163))[1], false, 134, '×');
+                ResourceControls.CtlPairsPortfolio.SetTitleVisible(((Collection<Title>) ZScoreBacktestResult.GetTitles(statisticalPanel.historyChart.SpreadChart, 196, 163))[1], false, 134, '×');
 
                 this.overviewChart.SetTitleText(ResourceControls.ctlSpreadViewComplete.GetStringThree());
                 this.talnotixView.SetTitleText(ResourceControls.ctlSpreadViewComplete.GetStringOne());
                 this.talnotixView.SetSeriesColor(this.pair.template.symbol0Color);
                 this.overviewChart.SetAxisLabel(ResourceControls.ctlSpreadViewComplete.GetStringFour());
                 this.talnotixView.SetAxisLabel(ResourceControls.ctlSpreadViewComplete.GetStringTwo());
-                statisticalPanel.BottomSection.SetTitleText(ResourceControls.ctlSpreadViewComplete.GetStringFive());
+                statisticalPanel.pairChart.SetTitleText(ResourceControls.ctlSpreadViewComplete.GetStringFive());
                 // The overview chart is switched to its alternate layout before the template and
                 // redraw run at the end of this method.
                 this.overviewChart.IsAltLayout = true;
@@ -131,26 +131,26 @@ namespace lorriTix
                 // Every section gets the same handlers for mouse move, zoom and zoom reset so that
                 // moving or zooming one chart drives all the others. Initialize adds handlers
                 // without removing any, so calling it twice registers each one twice.
-                statisticalPanel.LeftSection.AddMouseMoveHandler(new TGenericChartOnMouseMove(SaveStateAndWait));
+                statisticalPanel.historyChart.AddMouseMoveHandler(new TGenericChartOnMouseMove(SaveStateAndWait));
                 this.mainChart.AddMouseMoveHandler(new TGenericChartOnMouseMove(SaveStateAndWait));
-                statisticalPanel.RightSection.AddMouseMoveHandler(new TGenericChartOnMouseMove(SaveStateAndWait));
+                statisticalPanel.spreadChart.CursorMoved += new TGenericChartOnMouseMove(SaveStateAndWait);
                 sideAxisHelper.AddMouseMoveHandler(new TGenericChartOnMouseMove(SaveStateAndWait));
-                statisticalPanel.BottomSection.AddMouseMoveHandler(new TGenericChartOnMouseMove(SaveStateAndWait));
-                statisticalPanel.TopSection.AddMouseMoveHandler(new TGenericChartOnMouseMove(SaveStateAndWait));
+                statisticalPanel.pairChart.AddMouseMoveHandler(new TGenericChartOnMouseMove(SaveStateAndWait));
+                statisticalPanel.priceChart.MouseMoved += new TGenericChartOnMouseMove(SaveStateAndWait);
 
-                statisticalPanel.LeftSection.AddZoomInHandler(new TGenericChartZoomIn(UpdatePanelsForSender));
+                statisticalPanel.historyChart.AddZoomInHandler(new TGenericChartZoomIn(UpdatePanelsForSender));
                 this.mainChart.AddZoomInHandler(new TGenericChartZoomIn(UpdatePanelsForSender));
-                statisticalPanel.RightSection.AddZoomInHandler(new TGenericChartZoomIn(UpdatePanelsForSender));
+                statisticalPanel.spreadChart.ZoomIn += new TGenericChartZoomIn(UpdatePanelsForSender);
                 sideAxisHelper.AddZoomInHandler(new TGenericChartZoomIn(UpdatePanelsForSender));
-                statisticalPanel.BottomSection.AddZoomInHandler(new TGenericChartZoomIn(UpdatePanelsForSender));
-                statisticalPanel.TopSection.AddZoomInHandler(new TGenericChartZoomIn(UpdatePanelsForSender));
+                statisticalPanel.pairChart.AddZoomInHandler(new TGenericChartZoomIn(UpdatePanelsForSender));
+                statisticalPanel.priceChart.ZoomIn += new TGenericChartZoomIn(UpdatePanelsForSender);
 
-                statisticalPanel.LeftSection.AddResetZoomHandler(new TGenericChartResetZoom(ResetPanelsForSender));
+                statisticalPanel.historyChart.AddResetZoomHandler(new TGenericChartResetZoom(ResetPanelsForSender));
                 this.mainChart.AddResetZoomHandler(new TGenericChartResetZoom(ResetPanelsForSender));
-                statisticalPanel.RightSection.AddResetZoomHandler(new TGenericChartResetZoom(ResetPanelsForSender));
+                statisticalPanel.spreadChart.ZoomReset += new TGenericChartResetZoom(ResetPanelsForSender);
                 sideAxisHelper.AddResetZoomHandler(new TGenericChartResetZoom(ResetPanelsForSender));
-                statisticalPanel.BottomSection.AddResetZoomHandler(new TGenericChartResetZoom(ResetPanelsForSender));
-                statisticalPanel.TopSection.AddResetZoomHandler(new TGenericChartResetZoom(ResetPanelsForSender));
+                statisticalPanel.pairChart.AddResetZoomHandler(new TGenericChartResetZoom(ResetPanelsForSender));
+                statisticalPanel.priceChart.ZoomReset += new TGenericChartResetZoom(ResetPanelsForSender);
 
                 // The two correlation charts are kept in step only with each other, through their
                 // own handlers, and not with the spread sections above.
@@ -177,15 +177,15 @@ namespace lorriTix
             try
             {
                 base.ApplyTemplate();
-                this.ApplyTemplateToChart(statisticalPanel.LeftSection.PriceChart);
+                this.ApplyTemplateToChart(statisticalPanel.historyChart.SpreadChart);
                 this.ApplyTemplateToChart(this.mainChart.PriceChart);
                 this.ApplyTemplateToChart(this.overviewChart.PriceChart);
                 this.ApplyTemplateToChart(this.talnotixView.PriceChart);
-                this.ApplyTemplateToChart(statisticalPanel.RightSection.PriceChart);
+                this.ApplyTemplateToChart(statisticalPanel.spreadChart.MainChart);
                 this.ApplyTemplateToChart(this.qqPlotView.PriceChart);
-                this.ApplyTemplateToChart(sideAxisHelper.PriceChart);
-                this.ApplyTemplateToChart(statisticalPanel.TopSection.PriceChart);
-                this.ApplyTemplateToChart(statisticalPanel.BottomSection.PriceChart);
+                this.ApplyTemplateToChart(sideAxisHelper.Chart);
+                this.ApplyTemplateToChart(statisticalPanel.priceChart.PriceChart);
+                this.ApplyTemplateToChart(statisticalPanel.pairChart.PriceChart);
 
                 // The Q-Q series are picked by position: 0 takes the critical level colour, 1 and
                 // 2 the down level colour, and 3 the points colour for fill, border and marker
@@ -199,7 +199,7 @@ namespace lorriTix
 
                 // Only the first strip line on the secondary Y axis of the right section's first
                 // chart area takes the critical level colour.
-                CointegrationMonitorView.SetStripLineBorderColor(((Collection<StripLine>) ResourceControls.CtlPairsPortfolio.GetStripLines(SpreadUtilities.GetSecondaryAxisY(((Collection<ChartArea>) SpreadUtilities.GetChartAreas(statisticalPanel.RightSection.PriceChart, 649, 652))[0], 'ʁ', 648), 81, 68))[0], pair.template.criticalLevelColor, 195, '²');
+                CointegrationMonitorView.SetStripLineBorderColor(((Collection<StripLine>) ResourceControls.CtlPairsPortfolio.GetStripLines(SpreadUtilities.GetSecondaryAxisY(((Collection<ChartArea>) SpreadUtilities.GetChartAreas(statisticalPanel.spreadChart.MainChart, 649, 652))[0], 'ʁ', 648), 81, 68))[0], pair.template.criticalLevelColor, 195, '²');
 
                 ResourceControls.ctlCointegrationMonitor.SetBorderColor(((Collection<Series>) ResourceControls.Columns.GetChartSeries(this.overviewChart.PriceChart, 296, 284))[0], pair.template.primarySeriesColor, 777, 'ʹ');
                 // An alpha of 128 out of 255 is about 50 percent, so the fill is a
@@ -213,8 +213,8 @@ namespace lorriTix
                 AssetActionsDialog.SetPointColor(((Collection<Series>) ResourceControls.Columns.GetChartSeries(this.talnotixView.PriceChart, 891, 847))[0], AssetInternalPosition.ColorFromArgbWithAlpha(128, pair.template.symbol0Color, '\\', 14), 'ϭ', 968);
                 this.talnotixView.ApplyTemplateColors(pair.template);
 
-                ResourceControls.ctlCointegrationMonitor.SetBorderColor(((Collection<Series>) ResourceControls.Columns.GetChartSeries(statisticalPanel.TopSection.PriceChart, 382, 330))[2], pair.template.primarySeriesColor, 593, 'Ȭ');
-                ((DataPointCustomProperties) ((Collection<Series>) ResourceControls.Columns.GetChartSeries(statisticalPanel.TopSection.PriceChart, 670, 682))[2]).Color = Color.FromArgb(128, pair.template.primarySeriesColor);
+                ResourceControls.ctlCointegrationMonitor.SetBorderColor(((Collection<Series>) ResourceControls.Columns.GetChartSeries(statisticalPanel.priceChart.PriceChart, 382, 330))[2], pair.template.primarySeriesColor, 593, 'Ȭ');
+                ((DataPointCustomProperties) ((Collection<Series>) ResourceControls.Columns.GetChartSeries(statisticalPanel.priceChart.PriceChart, 670, 682))[2]).Color = Color.FromArgb(128, pair.template.primarySeriesColor);
 
                 // This check comes after the lines above have already used pair.template, so a
                 // null pair or template throws earlier and is caught by the handler below, which
@@ -224,15 +224,15 @@ namespace lorriTix
 
                 // Each section's own ApplyTemplate runs last, so whatever it sets wins over the
                 // colours set above.
-                statisticalPanel.LeftSection.ApplyTemplate(pair.template);
+                statisticalPanel.historyChart.ApplyTemplate(pair.template);
                 this.mainChart.ApplyTemplate(pair.template);
                 this.overviewChart.ApplyTemplateColors(pair.template);
                 this.talnotixView.ApplyTemplateColors(pair.template);
-                statisticalPanel.RightSection.ApplyTemplate(pair.template);
+                statisticalPanel.spreadChart.ApplyTemplate(pair.template);
                 this.qqPlotView.ApplyTemplate(pair.template);
                 sideAxisHelper.ApplyTemplate(pair.template);
-                statisticalPanel.TopSection.ApplyTemplate(pair.template);
-                statisticalPanel.BottomSection.ApplyTemplate(pair.template);
+                statisticalPanel.priceChart.ApplyTemplate(pair.template);
+                statisticalPanel.pairChart.ApplyTemplate(pair.template);
             }
             catch (Exception ex)
             {
@@ -247,27 +247,27 @@ namespace lorriTix
                 // Zoom is reset on every chart before any reset button is hidden, so a button
                 // never disappears while its chart is still zoomed.
                 base.ResetZoom();
-                this.ResetZoomForChart(statisticalPanel.LeftSection.PriceChart);
+                this.ResetZoomForChart(statisticalPanel.historyChart.SpreadChart);
                 this.ResetZoomForChart(this.mainChart.PriceChart);
                 this.ResetZoomForChart(this.overviewChart.PriceChart);
                 this.ResetZoomForChart(this.talnotixView.PriceChart);
-                this.ResetZoomForChart(statisticalPanel.RightSection.PriceChart);
+                this.ResetZoomForChart(statisticalPanel.spreadChart.MainChart);
                 this.ResetZoomForChart(this.qqPlotView.PriceChart);
-                this.ResetZoomForChart(sideAxisHelper.PriceChart);
-                this.ResetZoomForChart(statisticalPanel.TopSection.PriceChart);
-                this.ResetZoomForChart(statisticalPanel.BottomSection.PriceChart);
+                this.ResetZoomForChart(sideAxisHelper.Chart);
+                this.ResetZoomForChart(statisticalPanel.priceChart.PriceChart);
+                this.ResetZoomForChart(statisticalPanel.pairChart.PriceChart);
 
                 // Hiding the reset buttons shows the user that no chart is zoomed; the top and
                 // bottom sections set Visible directly instead of going through the helper.
-                ResourceForms.FrmRealMarketSettings.SetVisible(statisticalPanel.LeftSection.ResetButton, false, 'ũ', 272);
+                ResourceForms.FrmRealMarketSettings.SetVisible(statisticalPanel.historyChart.ResetZoomButton, false, 'ũ', 272);
                 ResourceForms.FrmRealMarketSettings.SetVisible(this.mainChart.ResetButton, false, 'ʐ', 745);
                 ResourceForms.FrmRealMarketSettings.SetVisible(this.overviewChart.ResetZoomButton, false, '\u0322', 859);
                 ResourceForms.FrmRealMarketSettings.SetVisible(this.talnotixView.ResetZoomButton, false, 'ʸ', 705);
-                ResourceForms.FrmRealMarketSettings.SetVisible(statisticalPanel.RightSection.ResetButton, false, 'ʺ', 707);
+                ResourceForms.FrmRealMarketSettings.SetVisible(statisticalPanel.spreadChart.ResetZoomButton, false, 'ʺ', 707);
                 ResourceForms.FrmRealMarketSettings.SetVisible(this.qqPlotView.ZoomResetButton, false, 'Ϸ', 910);
                 ResourceForms.FrmRealMarketSettings.SetVisible(sideAxisHelper.ResetButton, false, 'Ƭ', 469);
-                statisticalPanel.TopSection.ResetButton.Visible = false;
-                statisticalPanel.BottomSection.ResetButton.Visible = false;
+                statisticalPanel.priceChart.ResetZoomButton.Visible = false;
+                statisticalPanel.pairChart.ResetButton.Visible = false;
             }
             catch (Exception ex)
             {

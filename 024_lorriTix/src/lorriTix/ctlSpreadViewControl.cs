@@ -895,7 +895,7 @@ namespace lorriTix
                 {
                     return false;
                 }
-                else if((c.selection.Periodicity != Periodicity.Days) && (c.selection.Periodicity != Periodicity.Bars))
+                else if((c.selection.Periodicity != Periodicity.Daily) && (c.selection.Periodicity != Periodicity.DailyBar))
                 {
                     return false;
                 }
@@ -1047,7 +1047,7 @@ namespace lorriTix
                     return;
                 }
 
-                beeDialogs.ShowTaskInfo(SpreadViewTexts.LocalizedText4(), SpreadViewTexts.LocalizedText3(), true, null);
+                beeDialogs.ShowTaskMessage(SpreadViewTexts.LocalizedText4(), SpreadViewTexts.LocalizedText3(), true, null);
             }
             catch (Exception e)
             {
@@ -1101,7 +1101,7 @@ namespace lorriTix
                 // The list is opened only when at least one leg has invalid entries. Otherwise an
                 // informational notice is shown.
                 if ((Pair.invalidSerie0Data.Count + Pair.invalidSerie1Data.Count) < 1)
-                    beeDialogs.ShowTaskInfo(Views.GetHeaderText(), string.Format(Views.GetCaptionText(), Pair), true, this);
+                    beeDialogs.ShowTaskMessage(Views.GetHeaderText(), string.Format(Views.GetCaptionText(), Pair), true, this);
                 else
                     new PairSpreadForm(pair).Show();
             }
@@ -1163,7 +1163,7 @@ namespace lorriTix
             // other result, such as cancel, leaves the alerts off.
             if (Pair.AssetsActions.Positions.Count > 0)
             {
-                value = beeDialogs.ShowTaskCommands(Views.GetDetailText(), Views.GetMessageText(),
+                value = beeDialogs.ShowTaskDialog(Views.GetDetailText(), Views.GetMessageText(),
                     new string[] { Views.GetNoticeText(), Views.GetFooterText(), Views.GetPromptText(), Views.GetSymbolText() },
                     this, string.Empty, string.Empty, false, string.Empty);
 

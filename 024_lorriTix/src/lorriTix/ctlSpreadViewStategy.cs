@@ -100,18 +100,18 @@ namespace lorriTix
                 // Titles, handlers and the first redraw happen only when both assets, their bars
                 // and the results exist; otherwise the charts are left as they were.
                 if (pair != null
-                    && pair.AssetA.dp != null
-                    && pair.Actions.dp != null
-                    && pair.AssetA.Bars != null
-                    && pair.Actions.Bars != null
+                    && pair.AssetA.selection != null
+                    && pair.Actions.selection != null
+                    && pair.AssetA.barSeries != null
+                    && pair.Actions.barSeries != null
                     && pair.Results != null)
                 {
                     Chart0.SetTitleTextAndColor(
-                        string.Format(lorriTix.Resources.Controls.ctlSpreadViewStrategy.LoadSummaryText(), pair.AssetA.dp.SymbolSelection.symbol),
+                        string.Format(lorriTix.Resources.Controls.ctlSpreadViewStrategy.LoadSummaryText(), pair.AssetA.selection.SymbolSelection.Symbol),
                         this.pair.template.symbol0Color);
 
                     Chart1.SetTitleTextAndColor(
-                        string.Format(lorriTix.Resources.Controls.ctlSpreadViewStrategy.LoadSummaryText(), pair.Actions.dp.SymbolSelection.symbol),
+                        string.Format(lorriTix.Resources.Controls.ctlSpreadViewStrategy.LoadSummaryText(), pair.Actions.selection.SymbolSelection.Symbol),
                         this.pair.template.symbol1Color);
 
                     // Each call here adds the handlers again, so calling Initialize more than once

@@ -21,7 +21,7 @@ namespace lorriTix
         /// Holds the owner and pair so a later parameterless call can redraw that pair on that
         /// view.
         /// </summary>
-        private sealed class RedrawClosure
+        internal sealed class RedrawClosure
         {
             public ctlSpreadViewTechnical owner;
             public CointegrationPair pair;

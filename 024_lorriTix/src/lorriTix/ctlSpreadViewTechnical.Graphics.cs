@@ -28,19 +28,19 @@ namespace lorriTix
         if (sender == chartHost)
         {
           configTable.ZoomToRange(start, end);
-          forecastChart.ZoomToRange(start, end);
+          forecastChart.ZoomTo(start, end);
           sineWaveChart.ZoomToRange(start, end);
-          rsiChart.ZoomToRange(start, end);
-          macdChart.ZoomToRange(start, end);
+          rsiChart.ZoomTo(start, end);
+          macdChart.ZoomTo(start, end);
         }
 
         if (sender == configTable)
         {
           chartHost.ZoomToRange(start, end);
-          forecastChart.ZoomToRange(start, end);
+          forecastChart.ZoomTo(start, end);
           sineWaveChart.ZoomToRange(start, end);
-          rsiChart.ZoomToRange(start, end);
-          macdChart.ZoomToRange(start, end);
+          rsiChart.ZoomTo(start, end);
+          macdChart.ZoomTo(start, end);
         }
 
         if (sender == forecastChart)
@@ -48,35 +48,35 @@ namespace lorriTix
           chartHost.ZoomToRange(start, end);
           configTable.ZoomToRange(start, end);
           sineWaveChart.ZoomToRange(start, end);
-          rsiChart.ZoomToRange(start, end);
-          macdChart.ZoomToRange(start, end);
+          rsiChart.ZoomTo(start, end);
+          macdChart.ZoomTo(start, end);
         }
 
         if (sender == sineWaveChart)
         {
           chartHost.ZoomToRange(start, end);
           configTable.ZoomToRange(start, end);
-          forecastChart.ZoomToRange(start, end);
-          rsiChart.ZoomToRange(start, end);
-          macdChart.ZoomToRange(start, end);
+          forecastChart.ZoomTo(start, end);
+          rsiChart.ZoomTo(start, end);
+          macdChart.ZoomTo(start, end);
         }
 
         if (sender == rsiChart)
         {
           chartHost.ZoomToRange(start, end);
           configTable.ZoomToRange(start, end);
-          forecastChart.ZoomToRange(start, end);
+          forecastChart.ZoomTo(start, end);
           sineWaveChart.ZoomToRange(start, end);
-          macdChart.ZoomToRange(start, end);
+          macdChart.ZoomTo(start, end);
         }
 
         if (sender == macdChart)
         {
           chartHost.ZoomToRange(start, end);
           configTable.ZoomToRange(start, end);
-          forecastChart.ZoomToRange(start, end);
+          forecastChart.ZoomTo(start, end);
           sineWaveChart.ZoomToRange(start, end);
-          rsiChart.ZoomToRange(start, end);
+          rsiChart.ZoomTo(start, end);
         }
       }
       catch (Exception ex)
@@ -247,18 +247,18 @@ namespace lorriTix
 
           configTable.PlotPairSeries(pair, pair.Results.zscore, pair.Results.dates, pair.parameters.paramNumBars, eAss);
 
-          forecastChart.DrawLRForecast(pair.Results.spreadLRForecast, pair.Results.spreadLRIntercept,
+          forecastChart.AddSeriesPoints(pair.Results.spreadLRForecast, pair.Results.spreadLRIntercept,
             pair.Results.spreadLRRSquared, pair.Results.dates, pair.Results.spreadLRRSquaredCritical,
             pair.parameters.paramNumBars, eAss);
 
-          sineWaveChart.DrawSineWave(pair.Results.sineWave, pair.Results.leadSineWave,
+          sineWaveChart.PlotData(pair.Results.sineWave, pair.Results.leadSineWave,
             pair.Results.dates, pair.parameters.paramNumBars, eAss);
 
-          macdChart.DrawMACD(pair.Results.macd, pair.Results.macdSignal, pair.Results.macdHistogram,
+          macdChart.AddSeriesPoints(pair.Results.macd, pair.Results.macdSignal, pair.Results.macdHistogram,
             pair.Results.dates, pair.parameters.paramNumBars, eAss);
 
           // 30 and 70 are the RSI band levels drawn on the chart.
-          rsiChart.DrawRSI(pair.Results.rsi, pair.Results.dates, 30, 70, pair.parameters.paramNumBars, eAss);
+          rsiChart.PlotSeries(pair.Results.rsi, pair.Results.dates, 30, 70, pair.parameters.paramNumBars, eAss);
         }
 
       }
@@ -345,10 +345,10 @@ namespace lorriTix
           forecastChart.SetCursorX(chart_X);
 
         if (sender != sineWaveChart)
-          sineWaveChart.SetCursorX(chart_X);
+          sineWaveChart.SetCursorPosition(chart_X);
 
         if (sender != rsiChart)
-          rsiChart.SetCursorX(chart_X);
+          rsiChart.MoveCursorX(chart_X);
 
         if (sender != macdChart)
           macdChart.SetCursorX(chart_X);

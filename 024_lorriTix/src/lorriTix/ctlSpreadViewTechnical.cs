@@ -107,9 +107,9 @@ namespace lorriTix
                 {
                     // With no data feed or bars the view stays empty. No handlers are attached and
                     // nothing is drawn.
-                    if (pair.AssetA.dp == null || pair.Actions.dp == null)
+                    if (pair.AssetA.selection == null || pair.Actions.selection == null)
                         return;
-                    if (pair.AssetA.Bars == null || pair.Actions.Bars == null)
+                    if (pair.AssetA.barSeries == null || pair.Actions.barSeries == null)
                         return;
 
                     if (pair.Results != null)
@@ -118,7 +118,7 @@ namespace lorriTix
                         chartHost.SpreadChart.Titles[1].Visible = false;
                     }
 
-                    rsiChart.SetTitle(lorriTix.Resources.Controls.ctlSpreadViewTechnical.LookupText());
+                    rsiChart.SetTitleText(lorriTix.Resources.Controls.ctlSpreadViewTechnical.LookupText());
 
                     // events
 
@@ -127,7 +127,7 @@ namespace lorriTix
                     // across all six charts. macdChart exposes plain events instead of Add
                     // methods.
                     configTable.AddMouseMoveHandler(new ctlSpreadViewComplete.TGenericChartOnMouseMove(SyncPosition));
-                    forecastChart.AddMouseMoveHandler(new ctlSpreadViewComplete.TGenericChartOnMouseMove(SyncPosition));
+                    forecastChart.CursorMoved += new ctlSpreadViewComplete.TGenericChartOnMouseMove(SyncPosition);
                     sineWaveChart.AddMouseMoveHandler(new ctlSpreadViewComplete.TGenericChartOnMouseMove(SyncPosition));
                     rsiChart.AddMouseMoveHandler(new ctlSpreadViewComplete.TGenericChartOnMouseMove(SyncPosition));
                     macdChart.MouseMoved += new ctlSpreadViewComplete.TGenericChartOnMouseMove(SyncPosition);
@@ -136,7 +136,7 @@ namespace lorriTix
                     // step.
                     chartHost.AddZoomInHandler(new ctlSpreadViewComplete.TGenericChartZoomIn(DrawAllCharts));
                     configTable.AddZoomInHandler(new ctlSpreadViewComplete.TGenericChartZoomIn(DrawAllCharts));
-                    forecastChart.AddZoomInHandler(new ctlSpreadViewComplete.TGenericChartZoomIn(DrawAllCharts));
+                    forecastChart.ZoomIn += new ctlSpreadViewComplete.TGenericChartZoomIn(DrawAllCharts);
                     sineWaveChart.AddZoomInHandler(new ctlSpreadViewComplete.TGenericChartZoomIn(DrawAllCharts));
                     rsiChart.AddZoomInHandler(new ctlSpreadViewComplete.TGenericChartZoomIn(DrawAllCharts));
                     macdChart.ZoomIn += new ctlSpreadViewComplete.TGenericChartZoomIn(DrawAllCharts);
@@ -144,10 +144,10 @@ namespace lorriTix
                     // A zoom reset on any chart resets every chart.
                     chartHost.AddResetZoomHandler(new ctlSpreadViewComplete.TGenericChartResetZoom(ResetCharts));
                     configTable.AddResetZoomHandler(new ctlSpreadViewComplete.TGenericChartResetZoom(ResetCharts));
-                    forecastChart.AddResetZoomHandler(new ctlSpreadViewComplete.TGenericChartResetZoom(ResetCharts));
+                    forecastChart.ZoomReset += new ctlSpreadViewComplete.TGenericChartResetZoom(ResetCharts);
                     sineWaveChart.AddResetZoomHandler(new ctlSpreadViewComplete.TGenericChartResetZoom(ResetCharts));
                     rsiChart.AddResetZoomHandler(new ctlSpreadViewComplete.TGenericChartResetZoom(ResetCharts));
-                    macdChart.ResetZoom += new ctlSpreadViewComplete.TGenericChartResetZoom(ResetCharts);
+                    macdChart.ZoomReset += new ctlSpreadViewComplete.TGenericChartResetZoom(ResetCharts);
 
                     // The template is applied before the first Redraw, so the first render already
                     // uses its colours.
@@ -172,7 +172,7 @@ namespace lorriTix
                 ApplyTemplateToChart(forecastChart.MainChart);
                 ApplyTemplateToChart(sineWaveChart.Chart);
                 ApplyTemplateToChart(macdChart.PriceChart);
-                ApplyTemplateToChart(rsiChart.Chart);
+                ApplyTemplateToChart(rsiChart.PriceChart);
 
                 forecastChart.MainChart.ChartAreas[0].AxisY2.StripLines[0].BorderColor = pair.template.criticalLevelColor;
                 macdChart.PriceChart.Series[2].BorderColor = pair.template.primarySeriesColor;
@@ -214,16 +214,16 @@ namespace lorriTix
                 ResetZoomForChart(forecastChart.MainChart);
                 ResetZoomForChart(sineWaveChart.Chart);
                 ResetZoomForChart(macdChart.PriceChart);
-                ResetZoomForChart(rsiChart.Chart);
+                ResetZoomForChart(rsiChart.PriceChart);
 
                 // After a reset there is nothing to undo, so each reset button is hidden until the
                 // next zoom.
                 chartHost.ResetZoomButton.Visible = false;
                 configTable.ResetButton.Visible = false;
                 forecastChart.ResetZoomButton.Visible = false;
-                sineWaveChart.ResetZoomButton.Visible = false;
+                sineWaveChart.ResetButton.Visible = false;
                 macdChart.ResetZoomButton.Visible = false;
-                rsiChart.ResetZoomButton.Visible = false;
+                rsiChart.ResetButton.Visible = false;
             }
             catch (Exception ex)
             {
@@ -290,9 +290,9 @@ namespace lorriTix
                 chartHost.ShowCrosshair = v;
                 configTable.IsCursorEnabled = v;
                 forecastChart.IsMarkerVisible = v;
-                sineWaveChart.ShowCrosshair = v;
+                sineWaveChart.IsLive = v;
                 macdChart.IsActive = v;
-                rsiChart.ShowCrosshair = v;
+                rsiChart.IsCrossHairActive = v;
             }
             catch (Exception ex)
             {

@@ -261,7 +261,7 @@ namespace galdaLio.Portfolio
         private DateTime LastSaveTime;
 
         [OptionalField(VersionAdded = 4)]
-        private MultiTimeframeHistory<PortfolioHistoryData> HistoryData;
+        public MultiTimeframeHistory<PortfolioHistoryData> HistoryData;
 
         [OptionalField(VersionAdded = 7)]
         private MultiTimeframeHistory<PortfolioHedgeHistoryData> HedgeHistoryData;

@@ -746,6 +746,17 @@ namespace galdaLio.Strategies
             Currency = 224,
             // 060's properties strip (CtlStrategyPropertiesHorizontal) edits it as a rate (H4).
             CurrentExchangeRate = 225,
+            // 055's CtlSimpleResultsList.BuildColumnProperties: columns of the simple results list's default layout (S7).
+            // No file gives them a getter in PropertiesMap, so the list has no value for them.
+            Underlying = 226,
+            StrategyType = 227,
+            LowStrikePrice = 228,
+            HighStrikePrice = 229,
+            MidStrikePrice = 230,
+            OptionLegDistance = 231,
+            BreakEven2 = 232,
+            WIN = 233,
+            TargetType = 234,
         }
     }
 }

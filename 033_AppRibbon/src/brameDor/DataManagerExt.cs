@@ -8,7 +8,7 @@ namespace brameDor
     /// Registers market data feeds at startup, routes their check and error messages to the log,
     /// and releases realtime and data manager resources on exit.
     /// </summary>
-    public static class DataManagerExt
+    public static partial class DataManagerExt
     {
         static void DataManager_OnCheck(string p)
         {

@@ -50,7 +50,7 @@ namespace brameDor
         {
             GlobalWorkspace Workspace = new GlobalWorkspace();
             HashSet<string> dataFeeds = new HashSet<string>();
-            List<MainRibbonForm> w = new List<MainRibbonForm>(MainRibbonForm.panelsByItem.Keys);
+            List<MainRibbonForm> w = new List<MainRibbonForm>(MainRibbonForm.InstanceCounts.Keys);
             foreach (MainRibbonForm item in w)
             {
                 if (item == null)
@@ -186,16 +186,16 @@ namespace brameDor
 					MainRibbonForm form = null;
 					// Saved windows are matched to open forms by position; when there are fewer
 					// open forms than saved windows, a new form is created and shown.
-					if (i >= MainRibbonForm.panelsByItem.Count)
+					if (i >= MainRibbonForm.InstanceCounts.Count)
 					{
 						form = new MainRibbonForm();
 						RibbonIcebergStrategyVolatilitySkew.ShowControl<Control>(form, '{', 20);
 					}
 					// If showing the new form did not register it in panelsByItem, this saved
 					// window is skipped.
-					if (i >= MainRibbonForm.panelsByItem.Count)
+					if (i >= MainRibbonForm.InstanceCounts.Count)
 						continue;
-					form = MainRibbonForm.panelsByItem.Keys.ToArray()[i];
+					form = MainRibbonForm.InstanceCounts.Keys.ToArray()[i];
 					i++;
 					if (TradingSettingsPanel.IsControlReady<Control>(form, 62, 35))
 						continue;

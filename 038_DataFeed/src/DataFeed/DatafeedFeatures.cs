@@ -45,4 +45,6 @@ public enum DatafeedFeatures
     OpenInterest = int.MinValue,
     // Its value is not in the source and no bit is free: it shares OpenInterest's, which no feed sets (051's open interest by expiry chart then keeps its multi-range item disabled).
     MultiRangeSlider = int.MinValue,
+    // Its value is not in the source and no bit is free: it shares OpenInterest's, which no feed sets (051's open interest distribution chart then keeps its by-expiry item disabled and its last/date titles hidden).
+    VolumeDistributionByExpiry = int.MinValue,
 }

@@ -388,7 +388,9 @@ namespace DataFeed {
 		None = -17,
 		// The Fendetix feed's (039) tick series and its bars of a number of trades each.
 		Tenths = -18,
-		DailyBar = 13
+		DailyBar = 13,
+		// Named by 060's portfolio history chart beside EOD and Weekly (the periodicities whose points it labels by date alone); no feed builds it.
+		Raw = 14
 	}
 
 	/// <summary>

@@ -57,14 +57,15 @@ namespace OpenInterestCharts
                 chartView.Chart.Titles[2].Visible = supported;
                 chartView.Chart.Titles[3].Visible = supported;
                 chartView.Chart.Titles[0].Text = ((Security)e.UserDefinedMainUnderlying).Name;
+                // A usable context makes the next draw rebuild everything, and the markers take its
+                // underlying's decimals (inside this test, as the twin charts have it: the view sets a
+                // null strategy on a fresh panel).
+                m_fullRedrawRequired = true;
+                if (valueMarker != null)
+                    valueMarker.Format = "N" + ((Security)strategy.UserDefinedMainUnderlying).PriceDecimalDigits;
+                if (chartView.SecondaryMarker != null)
+                    chartView.SecondaryMarker.Format = "N" + ((Security)strategy.UserDefinedMainUnderlying).PriceDecimalDigits;
             }
-            // Set on every change, even a null or unusable context, so the next draw rebuilds
-            // everything.
-            m_fullRedrawRequired = true;
-            if (valueMarker != null)
-                valueMarker.Format = "N" + ((Security)strategy.UserDefinedMainUnderlying).PriceDecimalDigits;
-            if (chartView.SecondaryMarker != null)
-                chartView.SecondaryMarker.Format = "N" + ((Security)strategy.UserDefinedMainUnderlying).PriceDecimalDigits;
             RefreshChartElements();
         }
         private void LoadOpenInterest(StrategyContext e)

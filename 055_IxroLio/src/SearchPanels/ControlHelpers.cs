@@ -243,9 +243,9 @@ namespace SearchPanels {
         }
 
         [System.Security.SecuritySafeCritical]
-        internal static void SetControlCursor<T0, T1>(T1 control, T0 cursor, int check1, char check2) where T0 : System.Windows.Forms.Cursor where T1 : System.Windows.Forms.Control {
+        internal static void SetControlCursor<T0, T1>(T1 control, T0 cursor, int check1, char check2) where T0 : class where T1 : System.Windows.Forms.Control {
             if ((check1 ^ check2) - 62 == 0) {
-                ((System.Windows.Forms.Control)control).Cursor = (System.Windows.Forms.Cursor)cursor;
+                ((System.Windows.Forms.Control)control).Cursor = (System.Windows.Forms.Cursor)(object)cursor;
             }
         }
     }

@@ -17,7 +17,7 @@ namespace SearchPanels
 	/// <summary>
 	/// Edits a single SearchLeg; nothing is written to the leg until ApplyQuantity is called.
 	/// </summary>
-	internal sealed class SearchLegEditor : UserControl
+	internal sealed partial class SearchLegEditor : UserControl
 	{
 	    private SearchLeg leg;
 	    private EventHandler statusChanged;

@@ -36,7 +36,7 @@ namespace SearchPanels
     }
 
     // Classes the decoders above take as key types (typeof) only.
-    internal sealed class LegStrikesEditor { }
+    internal sealed partial class LegStrikesEditor { }
     internal sealed partial class SearchBriefPanel : UserControl { }
     internal sealed partial class MainRibbonForm : RibbonForm
     {
@@ -207,7 +207,7 @@ namespace IxroLio.Search.UI.Controls
 
     public partial class CtlSearchResultsList
     {
-        private static void CreateControlHandle<T0>(T0 control, int key1, int key2) where T0 : Control => control.CreateControl();
+        internal static void CreateControlHandle<T0>(T0 control, int key1, int key2) where T0 : Control => control.CreateControl();
 
         // The compiler's closure class of SortResults: the sorted column's property read from a result.
         internal sealed class ColumnSortKeys

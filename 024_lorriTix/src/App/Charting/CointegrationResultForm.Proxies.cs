@@ -114,7 +114,7 @@ namespace lorriTix
         }
     }
 
-    internal static partial class AssetActionsDialog
+    internal sealed partial class AssetActionsDialog
     {
         internal static string ReplaceText<T0>(T0 text, char oldChar, char newChar, int key1, char key2) where T0 : class
         {

@@ -581,17 +581,18 @@ namespace App.Charting
             }
         }
 
+        // Its one user, SpreadChartControl, reads these under these names (M19).
         internal struct ViewState
         {
-            internal int Index;
+            internal int MouseX;
 
-            internal int Offset;
+            internal int MouseY;
 
-            internal Color Color;
+            internal Color LabelColor;
 
-            internal beeUI.LastValueMarker Marker;
+            internal beeUI.LastValueMarker ValueMarker;
 
-            internal IContainer Container;
+            internal IContainer Resource;
         }
     }
 }

@@ -44,7 +44,7 @@ namespace App.Charting
             controls.grid.CellClick += GridMember_CellClick;
             // Each menu item carries its price type in Tag. All seven items share one click
             // handler, which reads the price type from Tag.
-            tsPriceTypeNone.Tag = TradeLimitPrice.None;
+            tsPriceTypeNone.Tag = TradeLimitPrice.NONE;
             controls.exportMenuItem.Tag = TradeLimitPrice.Last;
             tsPriceTypeAsk.Tag = TradeLimitPrice.Ask;
             controls.pairMenuItem.Tag = TradeLimitPrice.Bid;
@@ -155,7 +155,7 @@ namespace App.Charting
                     // Price type None turns order chasing off in the grid. The checkbox shows
                     // false and all three chasing cells become read-only. Any other price type
                     // makes them editable again.
-                    if (objOrderSymbolSettings.PriceType == TradeLimitPrice.None)
+                    if (objOrderSymbolSettings.PriceType == TradeLimitPrice.NONE)
                     {
                         if (columnSmartMove != null)
                         {
@@ -363,7 +363,7 @@ namespace App.Charting
                 var dataFeed = (IDataFeed)CointegrationMonitorView2.SelectDataFeed(tuple.Item2.OrdersSymbol ?? tuple.Item1, '\u0017', 119);
                 if (dataFeed == null)
                     return;
-                var list = dataFeed.SelectSymbols(SymbolSelectionFlags.Default, null, null);
+                var list = dataFeed.SelectSymbols(SymbolSelectionFlags.None, null, null);
                 if (list == null)
                     return;
                 // Only the first picked symbol is used; any other selections are ignored.
@@ -487,7 +487,7 @@ namespace App.Charting
                 GridColumn columnSmarMoveTicks = lorriTix.Resources.Controls.ctlSpreadViewComplete_it.GetGridColumn(controls.grid, (object)ColumnId.SmarMoveTicks, controls.grid.PrimaryGrid, 273, 377) as GridColumn;
                 GridColumn columnSmarMoveInterval = lorriTix.Resources.Controls.ctlSpreadViewComplete_it.GetGridColumn(controls.grid, (object)ColumnId.SmarMoveInterval, controls.grid.PrimaryGrid, 817, 857) as GridColumn;
 
-                if (priceType == TradeLimitPrice.None)
+                if (priceType == TradeLimitPrice.NONE)
                 {
                     if (columnSmartMove != null)
                     {
@@ -537,7 +537,7 @@ namespace App.Charting
                         return "Last";
                     }
 
-                case TradeLimitPrice.None:
+                case TradeLimitPrice.NONE:
                     {
                         return "None";
                     }
@@ -614,7 +614,7 @@ namespace App.Charting
             // 
             controls.grid.Dock = DockStyle.Fill;
             lorriTix.Resources.Forms.FrmRealMarketSettingsHeaders.SetExpandButtonType(controls.grid, DevComponents.DotNetBar.SuperGrid.ExpandButtonType.None, '\u02E2', 713);
-            controls.grid.LicenseKey = PairChartControl.DecodeString(1, 34843292, 9, typeof(CointegrationPair.CellColumnKind));
+            controls.grid.LicenseKey = PairChartControl.DecodeString(1, 34843292, 9, typeof(lorriTix.CellColumnKind));
             controls.grid.Location = new Point(0, 0);
             controls.grid.Name = SpreadUtilities.GetCachedString(null, 0, 1529762867);
             lorriTix.frmOverspreadNotification.ConfigureGridPanel(controls.grid.PrimaryGrid, false, '\u0249', 633);

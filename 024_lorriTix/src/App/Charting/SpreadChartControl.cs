@@ -329,7 +329,7 @@ namespace App.Charting
                     return;
                 if (e.Y >= 32)
                     return;
-                if (LanguageSettings.CurrentLanguageID == LanguageSettings.Language.ENGLISH)
+                if (LanguageSettings.CurrentLanguageID == LanguageSettings.Language.English)
                 {
                     Process.Start("https://www.spread-analyzer.example/en");
                 }

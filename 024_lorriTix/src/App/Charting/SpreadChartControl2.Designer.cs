@@ -4,6 +4,8 @@ using System.Windows.Forms.DataVisualization.Charting;
 using DevComponents.DotNetBar;
 using lorriTix;
 using lorriTix.Resources.Classes;
+using Filters = lorriTix.Resources.Classes.Filters;
+using AssetInternalPosition = lorriTix.Resources.Classes.AssetInternalPosition;
 
 namespace App.Charting
 {

@@ -2,6 +2,8 @@ using calneVo;
 using zalneBex;
 using lorriTix;
 using lorriTix.Resources.Classes;
+using Filters = lorriTix.Resources.Classes.Filters;
+using AssetInternalPosition = lorriTix.Resources.Classes.AssetInternalPosition;
 using System;
 using System.Diagnostics;
 using System.Drawing;
@@ -344,7 +346,7 @@ namespace App.Charting
 
             if (ChartCrosshairHelper != null)
             {
-                ChartCrosshairHelper.AreaBackColor = spreadViewTemplate.crosshairAreaColor;
+                ChartCrosshairHelper.BackgroundColor = spreadViewTemplate.crosshairAreaColor;
             }
 
             _foregroundColor = spreadViewTemplate.foregroundColor;

@@ -300,7 +300,7 @@ namespace App.Charting
 
                 if (e.X >= PriceChart.ClientRectangle.Right - 32 && e.Y < 32)
                 {
-                    if (LanguageSettings.CurrentLanguageID != LanguageSettings.Language.Italian)
+                    if (LanguageSettings.CurrentLanguageID != LanguageSettings.Language.Italiano)
                         System.Diagnostics.Process.Start("https://sponsor.example/");
                     else
                         System.Diagnostics.Process.Start("https://donate.example/");

@@ -124,13 +124,13 @@ namespace IxroLio.Portfolio
         private void UpdateRecalcInterval(object sender, EventArgs e)
         {
             // The guard keeps a redraw from running again while one is still in progress.
-            if (!redrawGuard.CompareAndSet(false, true))
+            if (!redrawGuard.TestAndSet(false, true))
                 return;
             try
             {
                 // Clearing the flag while reading it means a request raised during the redraw is
                 // kept for the next tick instead of being lost.
-                if (quickAlerts.RedrawRequested.CompareAndSet(true, false))
+                if (quickAlerts.RedrawRequested.TestAndSet(true, false))
                     FullRedraw();
             }
             catch (Exception ex)
@@ -141,7 +141,7 @@ namespace IxroLio.Portfolio
             {
                 // Intervals below 1000 ms are ignored and the timer keeps its previous interval.
                 if (quickAlerts.Portfolio != null && quickAlerts.Portfolio.RecalcInterval >= 1000)
-                    quickAlerts.RecalcTimer.Interval = quickAlerts.Portfolio.RecalcInterval;
+                    recalcTimer.Interval = quickAlerts.Portfolio.RecalcInterval;
                 redrawGuard.Value = false;
             }
         }
@@ -192,10 +192,10 @@ namespace IxroLio.Portfolio
                 if (quickAlerts.OwnerForm != null && quickAlerts.OwnerForm.WindowState == FormWindowState.Minimized)
                     return;
 
-                quickAlerts.MainPart.FullRedraw();
-                quickAlerts.SecondaryPart.FullRedraw();
+                portfolioGrid.FullRedraw();
+                strategyPartControl.FullRedraw();
 
-                var activePart = GetActivePart();
+                var activePart = GetSelectedPart();
                 if (activePart != null)
                     activePart.FullRedraw();
 

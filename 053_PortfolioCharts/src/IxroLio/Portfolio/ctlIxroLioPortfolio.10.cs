@@ -16,7 +16,7 @@ namespace IxroLio.Portfolio
     public partial class ctlIxroLioPortfolio : AbstractPartControl
     {
         
-        private sealed partial class PortfolioSaver
+        internal sealed partial class PortfolioSaver
         {
             
             /// <summary>
@@ -214,7 +214,7 @@ namespace IxroLio.Portfolio
                 portfolioDataStrats.Suspended = false;
                 portfolioDataStrats.SaveToFile(text2, true);
                 // Listeners get the new portfolio only after it has been written to disk.
-                Owner.AfterClosing?.Invoke(Owner, portfolioDataStrats);
+                Owner.openPortfolioHandler?.Invoke(Owner, portfolioDataStrats);
             }
         }
         

@@ -33,6 +33,7 @@ namespace IxroLio.Portfolio
             quickAlerts.ActiveContexts = new HashSet<StrategyContext>();
             quickAlerts.IsRunning = new ThreadSafeBool(true);
             quickAlerts.IsCancelled = new ThreadSafeBool(false);
+            quickAlerts.RedrawRequested = new ThreadSafeBool(false);
             redrawGuard = new ThreadSafeBool(false);
             #endregion
 
@@ -47,6 +48,7 @@ namespace IxroLio.Portfolio
             quickAlerts.ActiveContexts = new HashSet<StrategyContext>();
             quickAlerts.IsRunning = new ThreadSafeBool(true);
             quickAlerts.IsCancelled = new ThreadSafeBool(false);
+            quickAlerts.RedrawRequested = new ThreadSafeBool(false);
             redrawGuard = new ThreadSafeBool(false);
             #endregion
 
@@ -74,16 +76,16 @@ namespace IxroLio.Portfolio
                 quickAlerts.Portfolio.OnReload += new EventHandler(ResetRedrawGuard);
                 quickAlerts.Portfolio.OnStrategyAdded += new EventHandler<StrategyContext>(RestartRefreshTimer);
                 quickAlerts.Portfolio.OnDividendPayment += new PortfolioData.OnDividendPaymentDelegate(ShowAlertNotification);
-                quickAlerts.Timeline.Portfolio = data;
-                quickAlerts.Model.Portfolio = data;
-                SimulationOptions.AssignPortfolio(quickAlerts.CombinedPayoffView, data, 1003, 924);
+                portfolioGrid.Portfolio = data;
+                strategyPartControl.Portfolio = data;
+                SimulationOptions.AssignPortfolio(combinedPayoff, data, 1003, 924);
 
                 //Adiciona as colunas escolhidas pelo cliente.
                 var strategiesColumns = data?.GetPropertyEntryManager()?.StrategiesColumns;
                 // Only a non-empty List of properties is applied; any other type or an empty list
                 // leaves the grid's columns unchanged.
                 if (strategiesColumns is List<StrategyContext.Properties> && ((List<StrategyContext.Properties>)strategiesColumns).Count > 0)
-                    quickAlerts.Model.ApplyColumnsToGrid(strategiesColumns as List<StrategyContext.Properties>);
+                    strategyPartControl.ApplyColumnsToGrid(strategiesColumns as List<StrategyContext.Properties>);
 
                 ApplyTemplate();
 
@@ -105,7 +107,7 @@ namespace IxroLio.Portfolio
                         portfolioTab.Visible = data.HistoryData.Data_Daily.Count > 0;
                 }
                 // This overrides the hidden state set in InitializeLayout.
-                quickAlerts.FifthTab.Visible = data.SimulationParameters != null;
+                detailsTab.Visible = data.SimulationParameters != null;
                 refreshTimer = new Timer(OnRefreshTick, null, interval, interval);
                 #endregion
             }
@@ -127,9 +129,9 @@ namespace IxroLio.Portfolio
                 quickAlerts.Portfolio.OnStrategyAdded += new EventHandler<StrategyContext>(RestartRefreshTimer);
                 quickAlerts.Portfolio.OnDividendPayment += new PortfolioData.OnDividendPaymentDelegate(ShowAlertNotification);
                 #endregion
-                quickAlerts.Timeline.Portfolio = quickAlerts.Portfolio;
-                quickAlerts.Model.Portfolio = quickAlerts.Portfolio;
-                SimulationOptions.AssignPortfolio(quickAlerts.CombinedPayoffView, quickAlerts.Portfolio, 563, 580);
+                portfolioGrid.Portfolio = quickAlerts.Portfolio;
+                strategyPartControl.Portfolio = quickAlerts.Portfolio;
+                SimulationOptions.AssignPortfolio(combinedPayoff, quickAlerts.Portfolio, 563, 580);
 
                 #region Timer
                 refreshTimer = new Timer(OnRefreshTick, null, Timeout.Infinite, Timeout.Infinite);
@@ -138,8 +140,8 @@ namespace IxroLio.Portfolio
 
             #region Alertas
             {
-                quickAlerts.SixthTab.Visible = true;
-                quickAlerts.FifthTab.Visible = false;
+                strategiesTab.Visible = true;
+                detailsTab.Visible = false;
             }
             #endregion
             m_autoSize = true;
@@ -148,20 +150,20 @@ namespace IxroLio.Portfolio
             PortfolioSettingsPanel.SetThreadSafeValue(quickAlerts.IsCancelled, true, 100, 'W');
 
             #region Eventos
-            quickAlerts.CombinedPayoffView.OnSettingsRequested += OnSettingsRequested;
-            quickAlerts.Model.AddLoadCompleted(RemoveStrategiesByName);
-            quickAlerts.Model.AddCloseRequested(OnStrategyChanged);
+            combinedPayoff.OnRequestOpenSettings += OnSettingsRequested;
+            strategyPartControl.AddLoadCompleted(RemoveStrategiesByName);
+            strategyPartControl.AddCloseRequested(OnStrategyChanged);
 
-            quickAlerts.Model.AddPropertiesChanged(OnPortfolioPropertiesChanged);
+            strategyPartControl.AddPropertiesChanged(OnPortfolioPropertiesChanged);
 
             #region AbTabControl
             //Muda a cor de fundo
-            quickAlerts.MainTabControl.TabStripColor.Background.Colors = new Color[] { StyleManager.MetroColorGeneratorParameters.CanvasColor };
+            tabControl.TabStripColor.Background.Colors = new Color[] { StyleManager.MetroColorGeneratorParameters.CanvasColor };
             //Atualiza as cores da tab
-            var controlBox = quickAlerts.MainTabControl.TabStripColor.ControlBoxDefault;
+            var controlBox = tabControl.TabStripColor.ControlBoxDefault;
             // Black glyphs on a light canvas (luminance above 127), white on a dark one.
             controlBox.Image = StyleManager.MetroColorGeneratorParameters.CanvasColor.Luminance() > 127 ? Color.Black : Color.White;
-            quickAlerts.MainTabControl.SelectedTabIndex = 0;
+            tabControl.SelectedTabIndex = 0;
             #endregion
 
             #endregion
@@ -254,10 +256,10 @@ namespace IxroLio.Portfolio
                         dailyRealizedControl = null;
                         strategyContext = null;
                         // Pairs with the AddLoadCompleted registration in InitializeLayout.
-                        quickAlerts.Model.RemoveLoadCompleted(RemoveStrategiesByName);
+                        strategyPartControl.RemoveLoadCompleted(RemoveStrategiesByName);
 
-                        quickAlerts.Container?.Dispose();
-                        quickAlerts.Container = null;
+                        components?.Dispose();
+                        components = null;
 
                         quickAlerts.OwnerForm = null;
 

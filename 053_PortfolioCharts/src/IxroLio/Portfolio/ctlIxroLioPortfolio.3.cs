@@ -56,12 +56,12 @@ namespace IxroLio.Portfolio
                         return;
                     }
 
-                    quickAlerts.Timeline.Redraw();
-                    quickAlerts.Model.Redraw();
+                    portfolioGrid.FastRedraw();
+                    strategyPartControl.FastRedraw();
                 }
 
                 var selectedPart = GetSelectedPart();
-                selectedPart?.Redraw();
+                selectedPart?.FastRedraw();
             }
             finally
             {
@@ -87,9 +87,9 @@ namespace IxroLio.Portfolio
             // The main tab control gets 60% of the width left after the splitter. For example,
             // 1010 px client width minus a 10 px splitter gives 1000, so the control is 600 px
             // wide.
-            var fullSize = ClientRectangle.Width - quickAlerts.Splitter.Width;
+            var fullSize = ClientRectangle.Width - mainSplitter.Width;
             var increment = (int) Math.Round(fullSize * 0.6);
-            quickAlerts.MainTabControl.Width = increment;
+            tabControl.Width = increment;
 
             dailyRealizedControl?.AutoSizeGrid();
         }
@@ -109,17 +109,17 @@ namespace IxroLio.Portfolio
         {
             // Maps the selected tab to the part to redraw. Returns null when no tab is selected or
             // the tab has no part.
-            var selectedTab = quickAlerts.MainTabControl.SelectedTab;
+            var selectedTab = tabControl.SelectedTab;
             if (selectedTab == null) return null;
-            if (selectedTab == quickAlerts.MainTab) return quickAlerts.CombinedPayoffView;
-            if (selectedTab == quickAlerts.SeventhTab) return payoffView;
-            if (selectedTab == chainsTab) return quickAlerts.CacheState;
+            if (selectedTab == payoffTab) return combinedPayoff;
+            if (selectedTab == summaryTab) return payoffView;
+            if (selectedTab == footerTab) return quickAlerts.CacheState;
             if (selectedTab == portfolioTab) return quickAlerts.DataLoader;
-            if (selectedTab == quickAlerts.SecondTab) return primaryPart;
-            if (selectedTab == quickAlerts.FourthTab) return tertiaryPart;
-            if (selectedTab == quickAlerts.ThirdTab) return secondaryPart;
-            if (selectedTab == quickAlerts.FifthTab) return quickAlerts.SimulationSummary;
-            if (selectedTab == quickAlerts.SixthTab) return quickAlerts.Calculator;
+            if (selectedTab == generalTab) return primaryPart;
+            if (selectedTab == headerTab) return tertiaryPart;
+            if (selectedTab == chartsTab) return secondaryPart;
+            if (selectedTab == detailsTab) return quickAlerts.SimulationSummary;
+            if (selectedTab == strategiesTab) return quickAlerts.Calculator;
             return null;
         }
 
@@ -220,7 +220,7 @@ namespace IxroLio.Portfolio
         public void RemoveSelectedStrategies()
         {
             if (quickAlerts.Portfolio == null) return;
-            var selection = quickAlerts.Model.SelectedStrategies();
+            var selection = strategyPartControl.SelectedStrategies();
             if (selection == null || selection.Count < 1) return;
             var fileNames = selection.Select(o => o.Name).ToList();
             RemoveStrategiesByName(this, fileNames);

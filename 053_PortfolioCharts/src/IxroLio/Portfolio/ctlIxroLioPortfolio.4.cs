@@ -4,6 +4,7 @@ using zalneBex;
 using galdaLio.Strategies;
 using galdaLio.Underlyings;
 using IxroLio.UI;
+using beeUI;
 using PortfolioCharts;
 using System;
 using System.Collections.Concurrent;
@@ -68,7 +69,7 @@ namespace IxroLio.Portfolio
                 }
                 // The parameters are read before the wizard is disposed at the end of the using
                 // block.
-                simulationState.simulationParameters = wizard.SimulationParameters();
+                simulationState.simulationParameters = wizard.SimulationParameters;
             }
             // Even after OK, null parameters mean there is nothing to simulate.
             if (simulationState.simulationParameters == null)
@@ -168,43 +169,43 @@ namespace IxroLio.Portfolio
             {
                 return;
             }
-            if (newItem == quickAlerts.SeventhTab)
+            if (newItem == summaryTab)
             {
                 // PostMessage only queues the message, so it is handled after this handler returns
                 // rather than in the middle of the tab change.
-                PostMessage(HWND, 1037U, IntPtr.Zero, IntPtr.Zero);
+                UIExtensions.PostMessage(HWND, 1037U, IntPtr.Zero, IntPtr.Zero);
             }
-            if (newItem == chainsTab)
+            if (newItem == footerTab)
             {
-                PostMessage(HWND, 1027U, IntPtr.Zero, IntPtr.Zero);
+                UIExtensions.PostMessage(HWND, 1027U, IntPtr.Zero, IntPtr.Zero);
             }
             if (newItem == portfolioTab)
             {
-                PostMessage(HWND, 1029U, IntPtr.Zero, IntPtr.Zero);
+                UIExtensions.PostMessage(HWND, 1029U, IntPtr.Zero, IntPtr.Zero);
             }
-            if (newItem == quickAlerts.SecondTab)
+            if (newItem == generalTab)
             {
-                PostMessage(HWND, 1038U, IntPtr.Zero, IntPtr.Zero);
+                UIExtensions.PostMessage(HWND, 1038U, IntPtr.Zero, IntPtr.Zero);
             }
-            if (newItem == quickAlerts.FourthTab)
+            if (newItem == headerTab)
             {
-                PostMessage(HWND, 1032U, IntPtr.Zero, IntPtr.Zero);
+                UIExtensions.PostMessage(HWND, 1032U, IntPtr.Zero, IntPtr.Zero);
             }
-            if (newItem == quickAlerts.ThirdTab)
+            if (newItem == chartsTab)
             {
-                PostMessage(HWND, 1033U, IntPtr.Zero, IntPtr.Zero);
+                UIExtensions.PostMessage(HWND, 1033U, IntPtr.Zero, IntPtr.Zero);
             }
-            if (newItem == quickAlerts.FifthTab)
+            if (newItem == detailsTab)
             {
-                PostMessage(HWND, 1035U, IntPtr.Zero, IntPtr.Zero);
+                UIExtensions.PostMessage(HWND, 1035U, IntPtr.Zero, IntPtr.Zero);
             }
-            if (newItem == quickAlerts.SixthTab)
+            if (newItem == strategiesTab)
             {
-                PostMessage(HWND, 1036U, IntPtr.Zero, IntPtr.Zero);
+                UIExtensions.PostMessage(HWND, 1036U, IntPtr.Zero, IntPtr.Zero);
             }
-            if (newItem == quickAlerts.EighthTab)
+            if (newItem == alertsTab)
             {
-                PostMessage(HWND, 1039U, IntPtr.Zero, IntPtr.Zero);
+                UIExtensions.PostMessage(HWND, 1039U, IntPtr.Zero, IntPtr.Zero);
             }
             // A null old tab skips all recycling, but the message for the new tab has already been
             // posted.
@@ -213,11 +214,11 @@ namespace IxroLio.Portfolio
             {
                 return;
             }
-            if (oldItem == quickAlerts.SeventhTab)
+            if (oldItem == summaryTab)
             {
                 RecycleMainPart();
             }
-            if (oldItem == chainsTab)
+            if (oldItem == footerTab)
             {
                 RecycleStrategyPart();
             }
@@ -225,27 +226,27 @@ namespace IxroLio.Portfolio
             {
                 RecycleSecondaryPart();
             }
-            if (oldItem == quickAlerts.SecondTab)
+            if (oldItem == generalTab)
             {
                 RecyclePrimaryPart();
             }
-            if (oldItem == quickAlerts.FourthTab)
+            if (oldItem == headerTab)
             {
                 RecycleTertiaryPart();
             }
-            if (oldItem == quickAlerts.ThirdTab)
+            if (oldItem == chartsTab)
             {
                 RecycleQuickAlertPart();
             }
-            if (oldItem == quickAlerts.FifthTab)
+            if (oldItem == detailsTab)
             {
                 ClearSimulationSummary();
             }
-            if (oldItem == quickAlerts.SixthTab)
+            if (oldItem == strategiesTab)
             {
                 ClearHistoryChart();
             }
-            if (oldItem == quickAlerts.EighthTab)
+            if (oldItem == alertsTab)
             {
                 ClearDailyRealized();
             }

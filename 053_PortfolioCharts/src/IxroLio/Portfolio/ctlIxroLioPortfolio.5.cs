@@ -32,7 +32,7 @@ namespace IxroLio.Portfolio
 
          var ctl = new ctlSimplePayoff {Dock = DockStyle.Fill, AutoSizeRequired = true};
          // The context is applied before the chart is docked, so it never appears without one.
-         ctl.SetStrategyContext(strategyContext);
+         ctl.Strategy = strategyContext;
          payoffView = ctl;
 
          payoffPanel.Controls.Add(payoffView);
@@ -43,7 +43,7 @@ namespace IxroLio.Portfolio
          if (quickAlerts.CacheState != null) return;
 
          quickAlerts.CacheState = new HedgeSummaryPanel {Dock = DockStyle.Fill, Portfolio = quickAlerts.Portfolio};
-         quickAlerts.CacheState.AutoSizePart();
+         quickAlerts.CacheState.ImmediateAutoSize();
          footerPanel.Controls.Add(quickAlerts.CacheState);
       }
 
@@ -52,8 +52,8 @@ namespace IxroLio.Portfolio
          if (quickAlerts.DataLoader != null) return;
 
          quickAlerts.DataLoader = new ImportHelper {Dock = DockStyle.Fill, Portfolio = quickAlerts.Portfolio};
-         quickAlerts.DataLoader.AutoSizePart();
-         quickAlerts.ImportContainer.Controls.Add(quickAlerts.DataLoader);
+         quickAlerts.DataLoader.ImmediateAutoSize();
+         portfolioPanel.Controls.Add(quickAlerts.DataLoader);
       }
 
       private void AddPrimaryPart()
@@ -61,8 +61,8 @@ namespace IxroLio.Portfolio
          if (primaryPart != null) return;
 
          primaryPart = new PortfolioWorkspaceControl {Dock = DockStyle.Fill, Portfolio = quickAlerts.Portfolio};
-         primaryPart.AutoSizePart();
-         quickAlerts.WorkspaceContainer.Controls.Add(primaryPart);
+         primaryPart.ImmediateAutoSize();
+         generalPanel.Controls.Add(primaryPart);
       }
 
       private void AddTertiaryPart()
@@ -70,7 +70,7 @@ namespace IxroLio.Portfolio
          if (tertiaryPart != null) return;
 
          tertiaryPart = new HedgeSettingsPanel {Dock = DockStyle.Fill, PortfolioData = quickAlerts.Portfolio};
-         tertiaryPart.AutoSizePart();
+         tertiaryPart.ImmediateAutoSize();
          headerPanel.Controls.Add(tertiaryPart);
       }
 
@@ -79,8 +79,8 @@ namespace IxroLio.Portfolio
          if (secondaryPart != null) return;
 
          secondaryPart = new CorrelationPartControl {Dock = DockStyle.Fill, Portfolio = quickAlerts.Portfolio};
-         secondaryPart.AutoSizePart();
-         quickAlerts.CorrelationContainer.Controls.Add(secondaryPart);
+         secondaryPart.ImmediateAutoSize();
+         chartsPanel.Controls.Add(secondaryPart);
       }
 
       private void AddSimulationSummary()
@@ -88,8 +88,8 @@ namespace IxroLio.Portfolio
          if (quickAlerts.SimulationSummary != null) return;
 
          quickAlerts.SimulationSummary = new ctlSimulationSummary(null) {Dock = DockStyle.Fill, Portfolio = quickAlerts.Portfolio};
-         quickAlerts.SimulationSummary.AutoSizePart();
-         quickAlerts.SimulationContainer.Controls.Add(quickAlerts.SimulationSummary);
+         quickAlerts.SimulationSummary.ImmediateAutoSize();
+         detailsPanel.Controls.Add(quickAlerts.SimulationSummary);
       }
 
       private void AddEventPart()
@@ -97,22 +97,22 @@ namespace IxroLio.Portfolio
          if (quickAlerts.Calculator != null) return;
 
          quickAlerts.Calculator = new PortfolioEditorPanel {Dock = DockStyle.Fill, Portfolio = quickAlerts.Portfolio};
-         quickAlerts.Calculator.AutoSizePart();
+         quickAlerts.Calculator.ImmediateAutoSize();
          // Only this part raises change notifications back to the portfolio view; the handler is
          // attached before docking so no change after it is shown is missed.
          quickAlerts.Calculator.AddChangedHandler(new EventHandler(OnEventPartChanged));
-         quickAlerts.EditorContainer.Controls.Add(quickAlerts.Calculator);
+         strategiesPanel.Controls.Add(quickAlerts.Calculator);
       }
 
       private void AddDailyRealized()
       {
          if (dailyRealizedControl != null) return;
 
-         // Built with no strategy context; it shows the whole portfolio's daily realized results,
-         // keyed by the portfolio Guid text, or an empty key when there is no portfolio.
+         // Built with no strategy context; it shows the whole portfolio's daily realized results
+         // in the portfolio's currency symbol, or none when there is no portfolio.
          dailyRealizedControl = new CtlDailyRealizedGeneric((StrategyContext) null, quickAlerts.Portfolio) {Dock = DockStyle.Fill};
          dailyRealizedControl
-                  .DrawData(quickAlerts.Portfolio?.GetDailyRealized(), quickAlerts.Portfolio?.Guid.ToString() ?? string.Empty);
+                  .DrawData(quickAlerts.Portfolio?.GetDailyRealized(), quickAlerts.Portfolio?.CurrencySymbol ?? string.Empty);
          alertsPanel.Controls.Add(dailyRealizedControl);
       }
 

@@ -87,8 +87,8 @@ namespace IxroLio.Portfolio
             // The sign is dropped so the range is always symmetric about zero. For example, -50
             // gives XMin = -50 and XMax = 50, and 0 gives a zero-width range.
             value = Math.Abs(value);
-            this.quickAlerts.CombinedPayoffView.XMin = -value;
-            this.quickAlerts.CombinedPayoffView.XMax = value;
+            this.combinedPayoff.XMin = -value;
+            this.combinedPayoff.XMax = value;
         }
 
         public void OpenChartsSettings()
@@ -112,16 +112,16 @@ namespace IxroLio.Portfolio
         {
             // Each tab routes to its own view. Nothing happens if no tab is selected, the tab is
             // unrecognized, or the tab's view has not been created.
-            SuperTabItem currentPage = this.quickAlerts.MainTabControl.SelectedTab as SuperTabItem;
+            SuperTabItem currentPage = this.tabControl.SelectedTab as SuperTabItem;
             if (currentPage == null)
                 return;
-            if (currentPage == this.quickAlerts.MainTab)
+            if (currentPage == this.payoffTab)
             {
-                if (this.quickAlerts.CombinedPayoffView == null)
+                if (this.combinedPayoff == null)
                     return;
-                this.quickAlerts.CombinedPayoffView.SaveImage();
+                this.combinedPayoff.SaveAsImage();
             }
-            else if (currentPage == this.chainsTab)
+            else if (currentPage == this.footerTab)
             {
                 if (this.quickAlerts.CacheState == null)
                     return;
@@ -133,25 +133,25 @@ namespace IxroLio.Portfolio
                     return;
                 this.quickAlerts.DataLoader.ZoomChartIn();
             }
-            else if (currentPage == this.quickAlerts.SecondTab)
+            else if (currentPage == this.generalTab)
             {
                 if (this.primaryPart == null)
                     return;
                 this.primaryPart.RefreshAll();
             }
-            else if (currentPage == this.quickAlerts.FourthTab)
+            else if (currentPage == this.headerTab)
             {
                 if (this.tertiaryPart == null)
                     return;
                 this.tertiaryPart.UpdateParts();
             }
-            else if (currentPage == this.quickAlerts.ThirdTab)
+            else if (currentPage == this.chartsTab)
             {
                 if (this.secondaryPart == null)
                     return;
                 this.secondaryPart.SaveChartImage();
             }
-            else if (currentPage == this.quickAlerts.SixthTab)
+            else if (currentPage == this.strategiesTab)
             {
                 if (this.quickAlerts.Calculator == null)
                     return;
@@ -163,9 +163,9 @@ namespace IxroLio.Portfolio
         {
             // Each view is refreshed on its own. Views that have not been created are skipped, and
             // the others are still updated.
-            if (this.quickAlerts.CombinedPayoffView != null)
+            if (this.combinedPayoff != null)
             {
-                this.quickAlerts.CombinedPayoffView.ApplyTemplate();
+                this.combinedPayoff.ApplyTemplate();
             }
             if (this.quickAlerts.CacheState != null)
             {
@@ -217,7 +217,7 @@ namespace IxroLio.Portfolio
                 {
                     this.quickAlerts.Portfolio.PortfolioLayout.TotalsColumns = totalsColumns;
                 }
-                this.quickAlerts.Timeline.ApplyProperties();
+                this.portfolioGrid.RefreshColumns();
             }
             List<StrategyContext.Properties> strategiesColumns = layout.StrategiesColumns;
             // Null or empty strategy columns keep the current ones. Otherwise the layout and the
@@ -227,14 +227,14 @@ namespace IxroLio.Portfolio
             if (strategiesColumns.Count <= 0)
                 return;
             this.quickAlerts.Portfolio.PortfolioLayout.StrategiesColumns = strategiesColumns;
-            this.quickAlerts.Model.ApplyStrategiesColumns(strategiesColumns);
+            this.strategyPartControl.ApplyColumnsToGrid(strategiesColumns);
         }
 
         public void SaveLayout()
         {
             if (this.quickAlerts.Portfolio == null)
                 return;
-            PortfolioLayout layout = GetCurrentPortfolioLayout();
+            PortfolioLayout layout = BuildPortfolioLayout();
             if (layout == null)
                 return;
             string title = ctlPortfolio.GetTextF() + PortfolioRecord.DecodeString(null, 0, 491054941, 'm');
@@ -250,7 +250,7 @@ namespace IxroLio.Portfolio
 
         public void SetCurrentLayoutAsDefault()
         {
-            PortfolioLayout portfolioLayout = GetCurrentPortfolioLayout();
+            PortfolioLayout portfolioLayout = BuildPortfolioLayout();
             if (portfolioLayout == null)
                 return;
             // Success and failure each show their own message.

@@ -29,7 +29,7 @@ namespace IxroLio.Portfolio
             if (quickAlerts.Portfolio == null)
                 return;
 
-            if (quickAlerts.Portfolio.CurrentLayout == null)
+            if (quickAlerts.Portfolio.PortfolioLayout == null)
                 return;
 
             // A freshly constructed layout supplies the factory column sets.
@@ -45,8 +45,8 @@ namespace IxroLio.Portfolio
             {
                 // The stored layout is set before the grid is restored, so the saved layout
                 // matches what the grid shows.
-                quickAlerts.Portfolio.CurrentLayout.TotalsColumns = (List<PortfolioData.Properties>)newPortfolioColumns;
-                quickAlerts.Timeline.RestoreDefaultLayout();
+                quickAlerts.Portfolio.PortfolioLayout.TotalsColumns = (List<PortfolioData.Properties>)newPortfolioColumns;
+                portfolioGrid.RestoreDefaultLayout();
             }
 
             //
@@ -57,21 +57,21 @@ namespace IxroLio.Portfolio
             // the other is skipped.
             if (newStrategiesColumns is List<StrategyContext.Properties> && ((List<StrategyContext.Properties>)newStrategiesColumns).Count > 0)
             {
-                quickAlerts.Portfolio.CurrentLayout.StrategiesColumns = (List<StrategyContext.Properties>)newStrategiesColumns;
-                quickAlerts.Model.RestoreDefaultLayout((List<StrategyContext.Properties>)newStrategiesColumns);
+                quickAlerts.Portfolio.PortfolioLayout.StrategiesColumns = (List<StrategyContext.Properties>)newStrategiesColumns;
+                strategyPartControl.ApplyColumnsToGrid((List<StrategyContext.Properties>)newStrategiesColumns);
             }
         }
 
         PortfolioLayout BuildPortfolioLayout()
         {
             // Build an updated portfolio layout
-            return new PortfolioLayout(quickAlerts.Portfolio?.CurrentLayout);
+            return new PortfolioLayout(quickAlerts.Portfolio?.PortfolioLayout);
         }
 
         public List<StrategyContext.Properties> GetStrategiesGridCurrentLayout()
 
         {
-            return quickAlerts.Model.GetCurrentLayout();
+            return strategyPartControl.ReadColumnsFromGrid();
 
         }
 

@@ -29,7 +29,7 @@ namespace IxroLio.Portfolio {
             // The context is stored even without a payoff view.
             strategyContext = e;
             if (payoffView != null)
-                payoffView.AddStrategyForPayoffPlotting(e);
+                payoffView.Strategy = e;
         }
         void OnPortfolioChanged(object sender, EventArgs e) {
             // Copy the delegate first, so a handler removed between the null check and the call
@@ -41,9 +41,9 @@ namespace IxroLio.Portfolio {
         }
         void OnPortfolioPropertiesChanged(object sender, PortfolioData.Properties e) {
             // Without a timeline, the property change is dropped, not queued.
-            var timeline = this.quickAlerts.Timeline;
+            var timeline = this.portfolioGrid;
             if (timeline != null)
-                timeline.ToggleProperty(e);
+                timeline.ToggleTotalsColumn(e);
         }
         void OnFormClosing(object sender, FormClosingEventArgs e) {
             this.quickAlerts.WorkerState = null;

@@ -19,7 +19,6 @@ namespace IxroLio.Portfolio
         private SuperTabItem alertsTab;
         private SuperTabItem chartsTab;
         private SuperTabItem detailsTab;
-        private SuperTabItem footerTab;
         private SuperTabItem generalTab;
         private SuperTabItem headerTab;
         private SuperTabItem payoffTab;

@@ -48,7 +48,7 @@ namespace IxroLio.Portfolio
 
 		private SuperTabControlPanel analysisTabPanel;
 
-		private SuperTabItem chainsTab;
+		private SuperTabItem footerTab;
 
 		private SuperTabItem portfolioTab;
 
@@ -143,7 +143,7 @@ namespace IxroLio.Portfolio
 		{
 			get
 			{
-				SuperTabItem selectedTab = quickAlerts.MainTabControl.SelectedTab;
+				SuperTabItem selectedTab = tabControl.SelectedTab;
 				// With no tab selected, the view reports payoff.
 				if (selectedTab == null)
 				{
@@ -151,7 +151,7 @@ namespace IxroLio.Portfolio
 				}
 				// The sixth tab hosts the analysis, and its calculator decides which analysis view
 				// is reported. While no calculator exists, ANALYSIS_3D is assumed.
-				if (selectedTab == quickAlerts.SixthTab)
+				if (selectedTab == strategiesTab)
 				{
 					PortfolioEditorPanel calculator = quickAlerts.Calculator;
 					if (calculator == null)
@@ -161,7 +161,7 @@ namespace IxroLio.Portfolio
 					return calculator.ViewType;
 				}
 				// Any tab other than the main or sixth one counts as the normal list.
-				return (selectedTab == quickAlerts.MainTab) ? PortfolioViewType.PAYOFF : PortfolioViewType.NORMAL;
+				return (selectedTab == payoffTab) ? PortfolioViewType.PAYOFF : PortfolioViewType.NORMAL;
 			}
 		}
 
@@ -241,7 +241,7 @@ namespace IxroLio.Portfolio
 			{
 				if (quickAlerts.Calculator == null)
 				{
-					return Chart3DTool.NONE;
+					return Chart3DTool.None;
 				}
 				return quickAlerts.Calculator.ChartTool;
 			}

@@ -26,7 +26,7 @@ using IxroLio.Volatility.Controls.Charts;
 namespace brameDor.Resources.Forms
 {
     [GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class frmOldFileFormatNotification
+    internal sealed partial class frmOldFileFormatNotification
     {
         internal frmOldFileFormatNotification()
         {

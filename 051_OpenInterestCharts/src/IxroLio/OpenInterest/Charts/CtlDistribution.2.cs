@@ -25,7 +25,7 @@ namespace IxroLio.OpenInterest.Charts
             chartState = new CtlTradingClassExpiry.AssemblyResolver.ChartState();
             // -1 means no point is selected; HoverIndex uses the same convention.
             chartState.SelectedIndex = -1;
-            chartState.PriceTime = DateTime.MinValue;
+            chartState.LastUpdate = DateTime.MinValue;
             chartState.PriceText = string.Empty;
             CurrentValueText = string.Empty;
             SharedPoint = new ThreadSafeObject<Point>(DefaultLocation);
@@ -38,51 +38,51 @@ namespace IxroLio.OpenInterest.Charts
 
             // The markers and strip lines below index into ChartAreas[0], Titles and StripLines,
             // so the chart must be reset before they are touched.
-            CtlTradingClassExpiry.AssemblyResolver.ResetChart(chartState.Chart, 787, 'ʹ');
+            CtlTradingClassExpiry.AssemblyResolver.ResetChart(chartGex, 787, 'ʹ');
 
-            PrimaryMarker = new HorizontalValueMarker(chartState.Chart.ChartAreas[0].AxisX, AxisType.Primary, CtlTradingClassExpiry.GetSchemeColor(478, 429), CtlTradingClassExpiry.DecodeResourceString(1116786877, null, 6));
-            SecondaryMarker = new HorizontalValueMarker(chartState.Chart.ChartAreas[0].AxisX, AxisType.Primary, CtlTradingClassExpiry.GetSchemeColor(611, 528), CtlTradingClassExpiry.DecodeResourceString(1116786877, null, 6));
+            PrimaryMarker = new HorizontalValueMarker(chartGex.ChartAreas[0].AxisX, AxisType.Primary, CtlTradingClassExpiry.GetSchemeColor(478, 429), CtlTradingClassExpiry.DecodeResourceString(1116786877, null, 6));
+            SecondaryMarker = new HorizontalValueMarker(chartGex.ChartAreas[0].AxisX, AxisType.Primary, CtlTradingClassExpiry.GetSchemeColor(611, 528), CtlTradingClassExpiry.DecodeResourceString(1116786877, null, 6));
 
             ApplyTemplate();
             AddStrikeLine();
 
-            chartState.Chart.Titles[0].Text
-                = chartState.Chart.Titles[2].Text
-                = chartState.Chart.Titles[3].Text
+            chartGex.Titles[0].Text
+                = chartGex.Titles[2].Text
+                = chartGex.Titles[3].Text
                 = string.Empty;
 
-            chartState.Chart.ChartAreas[0].AxisX.Title = DistributionResources.GetDistributionFooter();
-            chartState.Chart.ChartAreas[0].AxisX.Title = DistributionResources.GetDistributionLabel();
-            chartState.Chart.ChartAreas[0].AxisX.StripLines[0].Text = DistributionResources.GetDistributionHeader();
-            chartState.Chart.ChartAreas[0].AxisX.StripLines[1].Text = DistributionResources.GetDistributionTitle();
+            chartGex.ChartAreas[0].AxisX.Title = DistributionResources.GetDistributionFooter();
+            chartGex.ChartAreas[0].AxisX.Title = DistributionResources.GetDistributionLabel();
+            chartGex.ChartAreas[0].AxisX.StripLines[0].Text = DistributionResources.GetDistributionHeader();
+            chartGex.ChartAreas[0].AxisX.StripLines[1].Text = DistributionResources.GetDistributionTitle();
             // Negative infinity keeps the strip lines off the visible axis until a real strike
             // value is assigned.
-            chartState.Chart.ChartAreas[0].AxisX.StripLines[0].IntervalOffset = double.NegativeInfinity;
-            chartState.Chart.ChartAreas[0].AxisX.StripLines[1].IntervalOffset = double.NegativeInfinity;
+            chartGex.ChartAreas[0].AxisX.StripLines[0].IntervalOffset = double.NegativeInfinity;
+            chartGex.ChartAreas[0].AxisX.StripLines[1].IntervalOffset = double.NegativeInfinity;
 
-            chartState.Chart.MouseEnter += FocusChartOnActivate;
-            chartState.Chart.MouseLeave += ResetHover;
-            chartState.Chart.MouseWheel += HandleMouseWheel;
-            chartState.Chart.MouseMove += HandleMouseMove;
-            chartState.Chart.MouseDown += HandleChartMouseDown;
-            chartState.Chart.PrePaint += HandleChartPaint;
-            chartState.Chart.Paint += HandlePaint;
-            chartState.Chart.CustomizeLegend += OnCustomizeLegend;
-            chartState.Chart.MouseUp += OnChartMouseClick;
+            chartGex.MouseEnter += FocusChartOnActivate;
+            chartGex.MouseLeave += ResetHover;
+            chartGex.MouseWheel += HandleMouseWheel;
+            chartGex.MouseMove += HandleMouseMove;
+            chartGex.MouseDown += HandleChartMouseDown;
+            chartGex.PrePaint += HandleChartPaint;
+            chartGex.Paint += HandlePaint;
+            chartGex.CustomizeLegend += OnCustomizeLegend;
+            chartGex.MouseUp += OnChartMouseClick;
 
             // Created with due time and period of -1, so the timer stays idle until something
             // calls Change.
             refreshTimer = new System.Threading.Timer(DisposeRefreshTimer, default, -1, -1);
 
             expiryComboBox.SelectedIndexChanged += RefreshChart;
-            chartState.MetricsButton.Click += OnSelectionChanged;
-            chartState.SymbolButton.Click += OnRangeChanged;
-            chartState.SymbolButton.Enabled = false;
-            chartState.ReturnButton.Click += OnDataChanged;
+            toolStripMenuItemExport.Click += OnSelectionChanged;
+            toolStripMenuItemCopy.Click += OnRangeChanged;
+            toolStripMenuItemCopy.Enabled = false;
+            toolStripMenuItemFullScreen.Click += OnDataChanged;
             PermissionMenuItem.Click += OnTotalChanged;
             // The admin-only menu item is hidden, not removed; its Click handler is still
             // attached.
-            PermissionMenuItem.Visible = UserInfo.HasPermission(UserPermissions.Administration);
+            PermissionMenuItem.Visible = UserInfo.HasPermission(UserPermissions.Administrator);
 
             UIStyler.SetMetroStyle(rangeSlider);
             rangeSlider.Minimum = 0d;
@@ -142,46 +142,47 @@ namespace IxroLio.OpenInterest.Charts
 
             bool hasDistribution = false;
             // The symbol button and the extra titles are enabled only when the underlying has an
-            // option market and its data feed reports the VolumeDistributionByExpiry feature;
-            // otherwise they stay off.
-            if (context != null && context.Underlying != null && context.Underlying.OptionMarket != null)
+            // option market and its data feed reports the VolumeDistributionByExpiry feature; a
+            // strategy without such an underlying (or none) leaves button, titles and markers as
+            // they were, as the twin charts do.
+            if (context != null && context.UserDefinedMainUnderlying != null && context.UserDefinedMainUnderlying.OptionsChain != null)
             {
-                IDataFeed feed = context.Underlying.Symbol.DataProvider;
+                IDataFeed feed = AvailableDataFeeds.GetBySymbolSelection(context.UserDefinedMainUnderlying.Symbol);
                 if (feed != null)
                     hasDistribution = feed.CONFIG.Features.HasFlag(DatafeedFeatures.VolumeDistributionByExpiry);
+
+                toolStripMenuItemCopy.Enabled = hasDistribution;
+                chartGex.Titles[2].Visible = hasDistribution;
+                chartGex.Titles[3].Visible = hasDistribution;
+                chartGex.Titles[0].Text = ((Security)context.UserDefinedMainUnderlying).Name;
+
+                // Forces the next paint to rebuild the whole chart instead of updating it
+                // incrementally.
+                m_fullRedrawRequired = true;
+                // The marker label format ends with the underlying's PriceDecimalDigits, so values
+                // show with that many decimals.
+                if (PrimaryMarker != null)
+                    PrimaryMarker.Format = CtlTradingClassExpiry.DecodeResourceString(1116786879, null, 1) + ((Security)strategy.UserDefinedMainUnderlying).PriceDecimalDigits.ToString();
+                if (SecondaryMarker != null)
+                    SecondaryMarker.Format = CtlTradingClassExpiry.DecodeResourceString(1116786872, null, 6) + ((Security)strategy.UserDefinedMainUnderlying).PriceDecimalDigits.ToString();
             }
-
-            chartState.SymbolButton.Enabled = hasDistribution;
-            chartState.Chart.Titles[2].Visible = hasDistribution;
-            chartState.Chart.Titles[3].Visible = hasDistribution;
-            chartState.Chart.Titles[0].Text = ((Security)context.UserDefinedMainUnderlying).Name;
-
-            // Forces the next paint to rebuild the whole chart instead of updating it
-            // incrementally.
-            m_fullRedrawRequired = true;
-            // The marker label format ends with the underlying's PriceDecimalDigits, so values
-            // show with that many decimals.
-            if (PrimaryMarker != null)
-                PrimaryMarker.Format = CtlTradingClassExpiry.DecodeResourceString(1116786879, null, 1) + ((Security)strategy.UserDefinedMainUnderlying).PriceDecimalDigits.ToString();
-            if (SecondaryMarker != null)
-                SecondaryMarker.Format = CtlTradingClassExpiry.DecodeResourceString(1116786872, null, 6) + ((Security)strategy.UserDefinedMainUnderlying).PriceDecimalDigits.ToString();
 
             ApplyTemplate();
         }
 
         private void RefreshDistribution(StrategyContext context)
         {
-            if (context == null || context.Underlying == null)
+            if (context == null || context.UserDefinedMainUnderlying == null)
                 return;
 
             double price = default;
-            distributionDb = new global::OpenInterest.OpenInterestDistributionDB(context.Underlying.Symbol);
-            // PriceTime is passed by ref and updated in chartState together with the price.
-            distributionDb.GetUnderlyingPrice(ref chartState.PriceTime, ref price);
+            distributionDb = new global::OpenInterest.OpenInterestDistributionDB(context.UserDefinedMainUnderlying.Symbol);
+            // The time of the stored price is written into chartState together with the price.
+            distributionDb.GetGeneralInformation(out chartState.LastUpdate, out price);
 
             // With a symbol the price is formatted by the security's own rules; otherwise an
             // invariant-culture format is used so the text does not vary with regional settings.
-            chartState.PriceText = context.Underlying.Symbol != null
+            chartState.PriceText = context.UserDefinedMainUnderlying.Symbol != null
                 ? ((Security)context.UserDefinedMainUnderlying).Symbol.GetPriceString(price)
                 : price.ToString(CtlTradingClassExpiry.DecodeResourceString(1116787427, null, 8), CultureInfo.InvariantCulture);
         }

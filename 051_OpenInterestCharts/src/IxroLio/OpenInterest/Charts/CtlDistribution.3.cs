@@ -9,29 +9,29 @@ namespace IxroLio.OpenInterest.Charts {
 
     /// <exclude />
     protected override void INT_FullRedraw() {
-      System.Collections.ObjectModel.Collection<Title> titles = chartState.ႷႷ.Titles;
-      titles[2].Text = IxroLio.OpenInterest.Resources.CtlTradingClassExpiry.IsItemEnabled(chartState.ႷႰ, 29, 15) ? IxroLio.OpenInterest.Resources.CtlStrikes.ႥႠႨ() : IxroLio.OpenInterest.Resources.CtlStrikes.ႥႠႷ();
+      System.Collections.ObjectModel.Collection<Title> titles = chartGex.Titles;
+      titles[2].Text = IxroLio.OpenInterest.Resources.CtlTradingClassExpiry.IsItemEnabled(toolStripMenuItemCopy, 29, 15) ? IxroLio.OpenInterest.Resources.CtlStrikes.LastTitleEnabledText() : IxroLio.OpenInterest.Resources.CtlStrikes.LastTitleDisabledText();
       titles[3].Text = string.Empty;
       // With no strategy, or when it needs a full recalculation, only the titles are set and the
       // chart data is left as is.
       if (strategy == null || IxroLio.OpenInterest.Views.CtlViewOpenInterest.NeedsFullRecalc(strategy, 'Ű', 260)) {
-        titles[2].Text = IxroLio.OpenInterest.Resources.CtlViewOpenInterest.ControlHelpers.FormatText<string, object>(IxroLio.OpenInterest.Resources.CtlStrikes.ႥႠႳ(), chartState.Ⴐ, 418, 425);
-        titles[3].Text = IxroLio.OpenInterest.Resources.CtlViewOpenInterest.ControlHelpers.FormatText<string, object>(IxroLio.OpenInterest.Resources.CtlStrikes.ႥႠႥ(), IxroLio.OpenInterest.Resources.CtlTradingClassExpiry.FormatDateValue(ref chartState.Ⴀ, IxroLio.OpenInterest.Resources.CtlTradingClassExpiry.DecodeResourceString(1116787427, null, 5), 392, 510), 615, 620);
+        titles[2].Text = IxroLio.OpenInterest.Resources.CtlViewOpenInterest.ControlHelpers.FormatText<string, object>(IxroLio.OpenInterest.Resources.CtlStrikes.LastTitleFormat(), chartState.PriceText, 418, 425);
+        titles[3].Text = IxroLio.OpenInterest.Resources.CtlViewOpenInterest.ControlHelpers.FormatText<string, object>(IxroLio.OpenInterest.Resources.CtlStrikes.DateTimeTitleFormat(), IxroLio.OpenInterest.Resources.CtlTradingClassExpiry.FormatDateValue(ref chartState.LastUpdate, IxroLio.OpenInterest.Resources.CtlTradingClassExpiry.DecodeResourceString(1116787427, null, 5), 392, 510), 615, 620);
         return;
       }
-      galdaLio.Underlyings.Underlying underlyer = IxroLio.OpenInterest.Resources.CtlTradingClassExpiry.AssemblyResolver.ႰႰ<galdaLio.Strategies.StrategyContext>(strategy, 'ɬ', 'ȳ');
+      galdaLio.Underlyings.Underlying underlyer = IxroLio.OpenInterest.Resources.CtlTradingClassExpiry.AssemblyResolver.GetMainUnderlying<galdaLio.Strategies.StrategyContext>(strategy, 'ɬ', 'ȳ');
       string symbol = null;
       if (underlyer != null) {
         SymbolSelection selection = IxroLio.OpenInterest.Resources.CtlViewOpenInterest.ControlHelpers.GetSymbolSelection<galdaLio.Security>(underlyer, '˷', 658);
         if (selection != null) {
-          symbol = IxroLio.OpenInterest.Resources.CtlTradingClassExpiry.AssemblyResolver.ႰႳ<SymbolSelection>(selection, 'Ǝ', 'ƣ');
+          symbol = IxroLio.OpenInterest.Resources.CtlTradingClassExpiry.AssemblyResolver.GetSymbol(selection, 'Ǝ', 'ƣ');
         }
       }
       // Redraws only when the underlying symbol changed; an unchanged symbol just resets the
       // titles and keeps the current distribution and expiry list.
       if (IxroLio.OpenInterest.Resources.CtlTradingClassExpiry.AreEqual(symbol, CurrentValueText, 'Ȅ', 576)) {
-        titles[2].Text = IxroLio.OpenInterest.Resources.CtlViewOpenInterest.ControlHelpers.FormatText<string, object>(IxroLio.OpenInterest.Resources.CtlStrikes.ႥႠႳ(), chartState.Ⴐ, 738, 745);
-        titles[3].Text = IxroLio.OpenInterest.Resources.CtlViewOpenInterest.ControlHelpers.FormatText<string, object>(IxroLio.OpenInterest.Resources.CtlStrikes.ႥႠႥ(), IxroLio.OpenInterest.Resources.CtlTradingClassExpiry.FormatDateValue(ref chartState.Ⴀ, IxroLio.OpenInterest.Resources.CtlTradingClassExpiry.DecodeResourceString(1116787427, null, 5), 790, 864), 50, 57);
+        titles[2].Text = IxroLio.OpenInterest.Resources.CtlViewOpenInterest.ControlHelpers.FormatText<string, object>(IxroLio.OpenInterest.Resources.CtlStrikes.LastTitleFormat(), chartState.PriceText, 738, 745);
+        titles[3].Text = IxroLio.OpenInterest.Resources.CtlViewOpenInterest.ControlHelpers.FormatText<string, object>(IxroLio.OpenInterest.Resources.CtlStrikes.DateTimeTitleFormat(), IxroLio.OpenInterest.Resources.CtlTradingClassExpiry.FormatDateValue(ref chartState.LastUpdate, IxroLio.OpenInterest.Resources.CtlTradingClassExpiry.DecodeResourceString(1116787427, null, 5), 790, 864), 50, 57);
         return;
       }
       // Stored before the refresh, so a failed refresh is not retried for the same symbol on the
@@ -46,7 +46,7 @@ namespace IxroLio.OpenInterest.Charts {
           expiries.Sort();
           expiryComboBox.BeginUpdate();
           expiryComboBox.Items.Clear();
-          string firstEntry = IxroLio.OpenInterest.Resources.CtlStrikes.ႥႠႭ();
+          string firstEntry = IxroLio.OpenInterest.Resources.CtlStrikes.DefaultExpiryText();
           // The catch-all entry always comes first, ahead of the sorted expiries, and its width
           // counts toward the drop-down width.
           expiryComboBox.Items.Add(firstEntry);

@@ -38,11 +38,11 @@ namespace IxroLio.OpenInterest.Charts
         /// </summary>
         void RefreshChart(object sender, EventArgs e)
         {
-            chartState.Charting.Titles[2].Text = chartState.BetaItem.Enabled ? Resources.CtlStrikes.btaSpot : Resources.CtlStrikes.oiSpot;
-            chartState.Charting.Titles[3].Text = string.Empty;
+            chartGex.Titles[2].Text = toolStripMenuItemCopy.Enabled ? Resources.CtlStrikes.LastTitleEnabledText() : Resources.CtlStrikes.LastTitleDisabledText();
+            chartGex.Titles[3].Text = string.Empty;
 
-            var callSeries = chartState.Charting.Series[0];
-            var putSeries = chartState.Charting.Series[1];
+            var callSeries = chartGex.Series[0];
+            var putSeries = chartGex.Series[1];
 
             if (callSeries == null || putSeries == null)
                 return;
@@ -65,8 +65,8 @@ namespace IxroLio.OpenInterest.Charts
                 var oiDict = distributionDb.GetChartData(chartState.Selection);
                 if (oiDict != null && oiDict.Count > 0)
                 {
-                    chartState.Charting.Titles[2].Text = string.Format(Resources.CtlStrikes.oiSpotFormat, chartState.Spot);
-                    chartState.Charting.Titles[3].Text = string.Format(Resources.CtlStrikes.oiDateTimeFormat, chartState.DataTime.ToString("g"));
+                    chartGex.Titles[2].Text = string.Format(Resources.CtlStrikes.LastTitleFormat(), chartState.PriceText);
+                    chartGex.Titles[3].Text = string.Format(Resources.CtlStrikes.DateTimeTitleFormat(), chartState.LastUpdate.ToString("g"));
 
                     foreach (var oiDictItem in oiDict)
                     {
@@ -90,26 +90,26 @@ namespace IxroLio.OpenInterest.Charts
                             double currentStrike = strikeValues[i];
                             // Label decimals follow the most precise strike. For example, strikes
                             // 100, 102.5 and 105.25 give two decimals and the format "0.00".
-                            decimals = Math.Max(currentStrike.ToDecimalDigits(), decimals);
+                            decimals = Math.Max(currentStrike.GetDecimalDigits(), decimals);
                             double distance = currentStrike - strikeValues[i - 1];
                             minDistance = Math.Min(minDistance, distance);
                         }
                         chartState.MinStrikeDistance = minDistance;
-                        chartState.Charting.ChartAreas[0].AxisX.LabelStyle.Format = decimals > 0 ? "0." + new string('0', decimals) : "0";
+                        chartGex.ChartAreas[0].AxisX.LabelStyle.Format = decimals > 0 ? "0." + new string('0', decimals) : "0";
                     }
                     if (strategy?.UserDefinedMainUnderlying is Underlying underlying)
                     {
                         double? last = underlying.Last;
                         // The first strip line marks the underlying's last price on the strike
                         // axis.
-                        chartState.Charting.ChartAreas[0].AxisX.StripLines[0].IntervalOffset = last.Value;
+                        chartGex.ChartAreas[0].AxisX.StripLines[0].IntervalOffset = last.Value;
 
                         var lastDateTime = strategy.GetPreferredAnalysisDate();
                         double mouseY = strategy.UserDefinedMainUnderlying.GetNetPrice(DateTime.Now, lastDateTime, last.Value);
                         // The net-price marker is moved only when it differs from the last price
                         // by more than one tick, so it doesn't sit on top of the last-price line.
                         if (Math.Abs(mouseY - last.Value) > underlying.MinTick)
-                            chartState.Charting.ChartAreas[0].AxisX.StripLines[1].IntervalOffset = mouseY;
+                            chartGex.ChartAreas[0].AxisX.StripLines[1].IntervalOffset = mouseY;
                     }
                 }
             }
@@ -124,8 +124,8 @@ namespace IxroLio.OpenInterest.Charts
                 putSeries.Points.ResumeUpdates();
                 ApplyAxisRange();
 
-                chartState.Charting.Titles[2].Visible = Iceberg.Charts.ShowLast;
-                chartState.Charting.Titles[3].Visible = Iceberg.Charts.ShowDateTime;
+                chartGex.Titles[2].Visible = Iceberg.Charts.ShowLast;
+                chartGex.Titles[3].Visible = Iceberg.Charts.ShowDateTime;
             }
         }
 
@@ -178,8 +178,8 @@ namespace IxroLio.OpenInterest.Charts
                 isRangeUpdating = true;
                 // NaN here is intended: it leaves the chart to auto-size that end of the axis
                 // instead of pinning it to the outermost strike.
-                chartState.Charting.ChartAreas[0].AxisX.Minimum = newMinX;
-                chartState.Charting.ChartAreas[0].AxisX.Maximum = newMaxX;
+                chartGex.ChartAreas[0].AxisX.Minimum = newMinX;
+                chartGex.ChartAreas[0].AxisX.Maximum = newMaxX;
             }
         }
         #endregion

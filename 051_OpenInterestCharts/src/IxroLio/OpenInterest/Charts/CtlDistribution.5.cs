@@ -31,7 +31,7 @@ namespace IxroLio.OpenInterest.Charts
                 return;
             }
 
-            ChartArea chartArea = ChartResolver.GetChartAreas(chartState.Chart, 347, 339)[0];
+            ChartArea chartArea = ChartResolver.GetChartAreas(chartGex, 347, 339)[0];
             if (ControlHelpers.IsValidNumber(ViewHelpers.GetAxisValue(ChartHelpers.GetChartAxis(chartArea, '\u0352', 864), 736, '\u02D6'), 948, '\u03A3')
                 && ControlHelpers.IsValidNumber(ViewHelpers.GetAxisValue(ChartHelpers.GetChartAxis(chartArea, '\u03B0', 898), 705, '\u02F6'), 297, '\u013E'))
             {
@@ -39,7 +39,7 @@ namespace IxroLio.OpenInterest.Charts
             }
 
             int mouseX = ControlHelpers.GetMouseValue(m, '\u00B2', 238);
-            Size chartSize = ChartResolver.GetControlSize(chartState.Chart, 299, '\u0148');
+            Size chartSize = ChartResolver.GetControlSize(chartGex, 299, '\u0148');
             // Chart element positions are percentages. The area width is its percent of the
             // control width, e.g. 90% of 800 px gives 720 px.
             float areaWidth = ChartHelpers.GetElementDimension(ChartHelpers.GetChartAreaPosition(chartArea, 370, 284), 298, 333) * ControlHelpers.GetSizeComponent(ref chartSize, 870, '\u0350') / 100f;
@@ -76,8 +76,8 @@ namespace IxroLio.OpenInterest.Charts
             // Cancel any pending hover refresh so it cannot refill the labels after they are
             // cleared.
             refreshTimer?.Change(-1, -1);
-            ViewHelpers.SetControlLabel(chartState.PrimaryLabel, string.Empty, 168, 142);
-            ViewHelpers.SetControlLabel(chartState.SecondaryLabel, string.Empty, 955, 925);
+            ViewHelpers.SetControlLabel(labelViewOpenInterest, string.Empty, 168, 142);
+            ViewHelpers.SetControlLabel(labelFilterStrategies, string.Empty, 955, 925);
             if (hostControl != null)
             {
                 ViewHelpers.IsControlUsable(hostControl, 667, 648);
@@ -101,8 +101,8 @@ namespace IxroLio.OpenInterest.Charts
                     return;
                 }
 
-                Series valueSeries = ViewHelpers.GetChartSeries(chartState.Chart, 576, '\u0220')[0];
-                Series otherSeries = ViewHelpers.GetChartSeries(chartState.Chart, 102, '\u0006')[1];
+                Series valueSeries = ViewHelpers.GetChartSeries(chartGex, 576, '\u0220')[0];
+                Series otherSeries = ViewHelpers.GetChartSeries(chartGex, 102, '\u0006')[1];
                 Point location = SharedPoint.Set(DefaultLocation);
                 if (valueSeries == null || otherSeries == null)
                 {
@@ -117,7 +117,7 @@ namespace IxroLio.OpenInterest.Charts
                     return;
                 }
 
-                ChartArea chartArea = ChartResolver.GetChartAreas(chartState.Chart, 176, 184)[0];
+                ChartArea chartArea = ChartResolver.GetChartAreas(chartGex, 176, 184)[0];
                 double xValue = ChartHelpers.ConvertAxisPixelValue(ChartHelpers.GetChartAxis(chartArea, '\u0306', 820), ChartHelpers.GetPointX(ref location, 319, '\u0161'), '\u03D3', '\u0398');
 
                 DataPointCollection points = ResourceView.GetPoints(valueSeries, 31, '!');
@@ -137,8 +137,8 @@ namespace IxroLio.OpenInterest.Charts
                 DataPoint otherPoint = ResourceView.GetPoints(otherSeries, 978, '\u03EC')[index];
 
                 Action<DataPoint, System.Windows.Forms.Label> updateLabel = ChartCallbacks.Instance.SetPointLabel;
-                updateLabel(valuePoint, chartState.PrimaryLabel);
-                updateLabel(otherPoint, chartState.SecondaryLabel);
+                updateLabel(valuePoint, labelViewOpenInterest);
+                updateLabel(otherPoint, labelFilterStrategies);
 
                 // The highlight line follows the hovered strike only when isDirty is set.
                 if (isDirty && borderStrip != null && valuePoint != null)
@@ -164,7 +164,7 @@ namespace IxroLio.OpenInterest.Charts
                     return;
                 }
 
-                Chart chart = chartState.Chart;
+                Chart chart = chartGex;
                 ChartArea chartArea = ChartResolver.GetChartAreas(chart, 27, 19)[0];
 
                 Size chartSize = ChartResolver.GetControlSize(chart, 1023, '\u039C');

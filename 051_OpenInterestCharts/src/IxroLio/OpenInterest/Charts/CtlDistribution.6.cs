@@ -24,7 +24,7 @@ namespace IxroLio.OpenInterest.Charts
                         // The chart's own legend items are dropped and rebuilt from every series.
                         // When there is no strategy or payoff template, the default legend stays.
                         m.LegendItems.Clear ( ) ;
-                        foreach ( Series ser in chartState.Chart.Series )
+                        foreach ( Series ser in chartGex.Series )
                         {
                             String text = ser.LegendText ;
                             if ( String.IsNullOrEmpty ( text ) )
@@ -86,16 +86,16 @@ namespace IxroLio.OpenInterest.Charts
             {
                 if ( m.Button == MouseButtons.Left )
                 {
-                    var hit = chartState.Chart.HitTest ( m.X , m.Y ) ;
+                    var hit = chartGex.HitTest ( m.X , m.Y ) ;
                     if ( hit != null && hit.ChartElementType == ChartElementType.LegendItem && hit.Object is LegendItem )
                     {
-                        Series br = chartState.Chart.Series [ ( hit.Object as LegendItem ).SeriesName ] ;
+                        Series br = chartGex.Series [ ( hit.Object as LegendItem ).SeriesName ] ;
                         if ( br != null )
                         {
                             br.Enabled = !br.Enabled ;
                             // The axes are rescaled so that a hidden series no longer stretches
                             // the scale, and a shown one fits again.
-                            chartState.Chart.ChartAreas [ 0 ].RecalculateAxesScale ( ) ;
+                            chartGex.ChartAreas [ 0 ].RecalculateAxesScale ( ) ;
                         }
                     }
                 }
@@ -119,14 +119,14 @@ namespace IxroLio.OpenInterest.Charts
             {
                 return ;
             }
-            chartState.Chart.ChartAreas [ 0 ].AxisX.Minimum = rangeSlider.Range.Begin ;
-            chartState.Chart.ChartAreas [ 0 ].AxisX.Maximum = rangeSlider.Range.End ;
+            chartGex.ChartAreas [ 0 ].AxisX.Minimum = rangeSlider.Range.Begin ;
+            chartGex.ChartAreas [ 0 ].AxisX.Maximum = rangeSlider.Range.End ;
             // After the X window changes, the cached auto values are reset and both Y axes are
             // refitted to the points inside the new range. The secondary axis is refitted first,
             // then the primary.
-            chartState.Chart.ResetAutoValues ( ) ;
-            chartState.Chart.AutoRecalculateYScale ( -1 , false , AxisType.Secondary , true , 0.0 , true ) ;
-            chartState.Chart.AutoRecalculateYScale ( -1 , false , AxisType.Primary , true , 0.0 , true ) ;
+            chartGex.ResetAutoValues ( ) ;
+            chartGex.AutoRecalculateYScale ( -1 , false , AxisType.Secondary , true , 0.0 , true ) ;
+            chartGex.AutoRecalculateYScale ( -1 , false , AxisType.Primary , true , 0.0 , true ) ;
         }
 
         public void SaveAsImage ( )
@@ -145,7 +145,7 @@ namespace IxroLio.OpenInterest.Charts
             // An empty result means the dialog was cancelled, so nothing is written.
             if ( !String.IsNullOrEmpty ( destinationFilename ) )
             {
-                chartState.Chart.SaveImage ( destinationFilename , System.Drawing.Imaging.ImageFormat.Png ) ;
+                chartGex.SaveImage ( destinationFilename , System.Drawing.Imaging.ImageFormat.Png ) ;
             }
         }
     }

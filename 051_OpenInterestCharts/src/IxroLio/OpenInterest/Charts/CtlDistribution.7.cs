@@ -100,7 +100,7 @@ namespace IxroLio.OpenInterest.Charts
                 rectangle.Height = (int) (rectangle.Height*(e.Graphics.DpiY/100));
             }
 
-            chartState.Chart.Printing.PrintPaint(e.Graphics, rectangle);
+            chartGex.Printing.PrintPaint(e.Graphics, rectangle);
 
         }
 

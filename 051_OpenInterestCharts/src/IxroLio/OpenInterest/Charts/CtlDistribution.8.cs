@@ -18,7 +18,7 @@ namespace IxroLio.OpenInterest.Charts
 
 		private void ResetChartStyle()
 		{
-			AssemblyResolver.ResetChart<Chart>(chartState.Chart, 423, 'Ǐ');
+			AssemblyResolver.ResetChart<Chart>(chartGex, 423, 'Ǐ');
 		}
 
 		private void ReloadData()
@@ -49,7 +49,7 @@ namespace IxroLio.OpenInterest.Charts
 
 		private void OnDataChanged(object sender, EventArgs e)
 		{
-			EventHandler eventHandler = chartState.DataChanged;
+			EventHandler eventHandler = chartState.RefreshHandler;
 			if (eventHandler != null)
 			{
 				eventHandler(sender, e);
@@ -102,7 +102,7 @@ namespace IxroLio.OpenInterest.Charts
 
 			internal double SelectValue(DataPoint point)
 			{
-				return IxroLio.OpenInterest.Resources.CtlViewOpenInterest.GetXValue<DataPoint>(point, 518, 608);
+				return IxroLio.OpenInterest.Resources.CtlViewOpenInterest.GetXValue(point, 518, 608);
 			}
 
 			internal void SetPointLabel(DataPoint point, Label label)

@@ -2,11 +2,6 @@ namespace IxroLio.OpenInterest.Charts
 {
     partial class CtlDistribution
     {
-        /// <summary> 
-        /// Variabile di progettazione necessaria.
-        /// </summary>
-        private System.ComponentModel.IContainer components = null;
-
         /// <summary>
         /// Metodo necessario per il supporto della finestra di progettazione. Non modificare
         /// il contenuto del metodo con l'editor di codice.
@@ -288,14 +283,7 @@ namespace IxroLio.OpenInterest.Charts
         private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemExport;
         private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemCopy;
         private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemFullScreen;
-        private System.Windows.Forms.ToolStripSeparator menuSeparator;
-        private System.Windows.Forms.ToolStripMenuItem PermissionMenuItem;
-        private DevComponents.DotNetBar.PanelEx chartPanel;
-        private beeUI.beeTableLayoutPanel layoutPanel;
-        private System.Windows.Forms.Label statusLabel;
-        private DevComponents.DotNetBar.Controls.ComboBoxEx expiryComboBox;
         private System.Windows.Forms.Label labelViewOpenInterest;
         private System.Windows.Forms.Label labelFilterStrategies;
-        private Nevron.UI.WinForm.Controls.NHRangeSlider rangeSlider;
     }
 }

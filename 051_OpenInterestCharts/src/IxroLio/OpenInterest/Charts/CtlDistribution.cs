@@ -178,35 +178,35 @@ namespace IxroLio.OpenInterest.Charts
                 return;
             }
 
-            CtlTradingClassExpiry.ApplyPayoffToChart(strategy.PayoffTemplate, chartState.xChart, 862, 803);
+            CtlTradingClassExpiry.ApplyPayoffToChart(strategy.PayoffTemplate, chartGex, 862, 803);
 
-            foreach (Title title in chartState.xChart.Titles)
+            foreach (Title title in chartGex.Titles)
             {
                 // Every title first gets the foreground colour at alpha 64; the title at index 1
                 // is then set back to the full colour, so the chart needs at least two titles.
                 title.ForeColor = Color.FromArgb(64, strategy.PayoffTemplate.ForegroundColor);
             }
 
-            chartState.xChart.Titles[1].ForeColor = strategy.PayoffTemplate.ForegroundColor;
+            chartGex.Titles[1].ForeColor = strategy.PayoffTemplate.ForegroundColor;
             // These calls use strip lines 0 and 1 of the first X axis, and series 0 and 1, so the
             // chart must already hold them.
-            IxroLio.OpenInterest.Resources.CtlViewOpenInterest.SetStripLineColors(chartState.xChart.ChartAreas[0].AxisX.StripLines[0], CtlTradingClassExpiry.SelectSeriesColor(strategy.PayoffTemplate, 'œ', 'ă'), 554, 'ɟ');
-            IxroLio.OpenInterest.Resources.CtlViewOpenInterest.SetStripLineColors(chartState.xChart.ChartAreas[0].AxisX.StripLines[1], CtlTradingClassExpiry.SelectSeriesColor(strategy.PayoffTemplate, 'Ǒ', 'ƀ'), 564, 'Ɂ');
-            IxroLio.OpenInterest.Resources.CtlViewOpenInterest.SetStripLineColors(chartState.xChart.ChartAreas[0].AxisX.StripLines[0], CtlTradingClassExpiry.SelectSeriesColor(strategy.PayoffTemplate, 'Ͻ', 'έ'), 512, 'ɹ');
-            IxroLio.OpenInterest.Resources.CtlViewOpenInterest.SetStripLineColors(chartState.xChart.ChartAreas[0].AxisX.StripLines[1], CtlTradingClassExpiry.SelectSeriesColor(strategy.PayoffTemplate, 'ɟ', 'Ȏ'), 290, 'ś');
-            IxroLio.OpenInterest.Views.CtlViewOpenInterest.ApplyPointColors(chartState.xChart.Series[0], CtlTradingClassExpiry.SelectSeriesColor(strategy.PayoffTemplate, 'ƽ', 'Ǳ'), 24, 'e');
-            IxroLio.OpenInterest.Views.CtlViewOpenInterest.ApplyPointColors(chartState.xChart.Series[0], CtlTradingClassExpiry.SelectSeriesColor(strategy.PayoffTemplate, 'ʪ', '˧'), 209, '¯');
-            chartState.xChart.Series[1].Color = CtlTradingClassExpiry.SelectSeriesColor(strategy.PayoffTemplate, 'ð', '¾');
-            chartState.xChart.Series[1].BackSecondaryColor = strategy.PayoffTemplate.OpenInterestPutSecondaryColor;
-            chartState.xChart.Series[0].BorderColor = strategy.PayoffTemplate.ForegroundColor;
-            chartState.xChart.Series[1].BorderColor = strategy.PayoffTemplate.ForegroundColor;
+            IxroLio.OpenInterest.Resources.CtlViewOpenInterest.SetStripLineColors(chartGex.ChartAreas[0].AxisX.StripLines[0], CtlTradingClassExpiry.SelectSeriesColor(strategy.PayoffTemplate, 'œ', 'ă'), 554, 'ɟ');
+            IxroLio.OpenInterest.Resources.CtlViewOpenInterest.SetStripLineColors(chartGex.ChartAreas[0].AxisX.StripLines[1], CtlTradingClassExpiry.SelectSeriesColor(strategy.PayoffTemplate, 'Ǒ', 'ƀ'), 564, 'Ɂ');
+            IxroLio.OpenInterest.Resources.CtlViewOpenInterest.SetStripLineColors(chartGex.ChartAreas[0].AxisX.StripLines[0], CtlTradingClassExpiry.SelectSeriesColor(strategy.PayoffTemplate, 'Ͻ', 'έ'), 512, 'ɹ');
+            IxroLio.OpenInterest.Resources.CtlViewOpenInterest.SetStripLineColors(chartGex.ChartAreas[0].AxisX.StripLines[1], CtlTradingClassExpiry.SelectSeriesColor(strategy.PayoffTemplate, 'ɟ', 'Ȏ'), 290, 'ś');
+            IxroLio.OpenInterest.Views.CtlViewOpenInterest.ApplyPointColors(chartGex.Series[0], CtlTradingClassExpiry.SelectSeriesColor(strategy.PayoffTemplate, 'ƽ', 'Ǳ'), 24, 'e');
+            IxroLio.OpenInterest.Views.CtlViewOpenInterest.ApplyPointColors(chartGex.Series[0], CtlTradingClassExpiry.SelectSeriesColor(strategy.PayoffTemplate, 'ʪ', '˧'), 209, '¯');
+            chartGex.Series[1].Color = CtlTradingClassExpiry.SelectSeriesColor(strategy.PayoffTemplate, 'ð', '¾');
+            chartGex.Series[1].BackSecondaryColor = strategy.PayoffTemplate.OpenInterestPutSecondaryColor;
+            chartGex.Series[0].BorderColor = strategy.PayoffTemplate.ForegroundColor;
+            chartGex.Series[1].BorderColor = strategy.PayoffTemplate.ForegroundColor;
 
             Action<StripLine, Color> styleStripLine = (stripLine, color) => stripLine.BackColor = color;
 
             // Strip line 0 marks the underlying's last price and strip line 1 its net price; the
             // markers below take the same two colours so each marker matches its line.
-            styleStripLine(chartState.xChart.ChartAreas[0].AxisX.StripLines[0], strategy.PayoffTemplate.OpenInterestUnderlyingLast);
-            styleStripLine(chartState.xChart.ChartAreas[0].AxisX.StripLines[1], strategy.PayoffTemplate.OpenInterestUnderlyingNetPrice);
+            styleStripLine(chartGex.ChartAreas[0].AxisX.StripLines[0], strategy.PayoffTemplate.OpenInterestUnderlyingLast);
+            styleStripLine(chartGex.ChartAreas[0].AxisX.StripLines[1], strategy.PayoffTemplate.OpenInterestUnderlyingNetPrice);
 
             if (PrimaryMarker != null)
             {
@@ -220,8 +220,8 @@ namespace IxroLio.OpenInterest.Charts
 
             // The labels use the series' secondary back colours made fully opaque, so they are
             // read after those colours were set above.
-            chartState.lblPutOI.ForeColor = Color.FromArgb(255, chartState.xChart.Series[0].BackSecondaryColor);
-            chartState.lblCallOI.ForeColor = Color.FromArgb(255, chartState.xChart.Series[1].BackSecondaryColor);
+            labelViewOpenInterest.ForeColor = Color.FromArgb(255, chartGex.Series[0].BackSecondaryColor);
+            labelFilterStrategies.ForeColor = Color.FromArgb(255, chartGex.Series[1].BackSecondaryColor);
 
             if (borderStrip != null)
             {
@@ -311,8 +311,8 @@ namespace IxroLio.OpenInterest.Charts
 
                 // The axis is set after the slider so both show the same strike window once this
                 // returns.
-                chartState.xChart.ChartAreas[0].AxisX.Minimum = axisMinimum;
-                chartState.xChart.ChartAreas[0].AxisX.Maximum = axisMaximum;
+                chartGex.ChartAreas[0].AxisX.Minimum = axisMinimum;
+                chartGex.ChartAreas[0].AxisX.Maximum = axisMaximum;
             }
 
             if (!rangeChanged)
@@ -324,7 +324,7 @@ namespace IxroLio.OpenInterest.Charts
             // the chart's normal invalidation.
             if (!smooth)
             {
-                chartState.xChart.Refresh();
+                chartGex.Refresh();
             }
 
             return rangeChanged;
@@ -359,7 +359,7 @@ namespace IxroLio.OpenInterest.Charts
                     hostControl = Control.FromHandle(focusHandle);
                 }
 
-                this.chartState.xChart.Focus();
+                this.chartGex.Focus();
             }
             catch (Exception ex)
             {

@@ -18,17 +18,17 @@ public partial class CtlDistribution : AbstractPartControl
     {
         get
         {
-            return chartState.SelectedExpiry;
+            return chartState.Selection;
         }
         set
         {
             // An equal value returns early, so no full redraw is requested.
-            if (Equals(chartState.SelectedExpiry, value))
+            if (Equals(chartState.Selection, value))
             {
                 return;
             }
 
-            chartState.SelectedExpiry = value;
+            chartState.Selection = value;
             m_fullRedrawRequired = true;
         }
     }
@@ -58,8 +58,8 @@ public partial class CtlDistribution : AbstractPartControl
         set
         {
             isDirty = value;
-            chartState.CrosshairLabelX.Visible = value;
-            chartState.CrosshairLabelY.Visible = value;
+            labelViewOpenInterest.Visible = value;
+            labelFilterStrategies.Visible = value;
             if (!value)
             {
                 ClearChart();
@@ -95,11 +95,11 @@ public partial class CtlDistribution : AbstractPartControl
     {
         add
         {
-            AddEventHandler(ref chartState.ClearDataHandler, value);
+            AddEventHandler(ref chartState.RefreshHandler, value);
         }
         remove
         {
-            RemoveEventHandler(ref chartState.ClearDataHandler, value);
+            RemoveEventHandler(ref chartState.RefreshHandler, value);
         }
     }
 
@@ -155,7 +155,7 @@ public partial class CtlDistribution : AbstractPartControl
         // Converts the wheel delta to whole notches of 120. For example, 240 gives 2 and -120
         // gives -1, while a partial delta such as 60 gives 0 and moves nothing.
         int delta = m.Delta / 120;
-        double step = chartState.StrikeStep;
+        double step = chartState.MinStrikeDistance;
         // When no usable step is set, the step falls back to the smallest gap between adjacent
         // strikes. For strikes 100, 105 and 107.5 that gap is 2.5.
         if (double.IsNaN(step) || double.IsInfinity(step) || step < double.Epsilon)
@@ -184,7 +184,7 @@ public partial class CtlDistribution : AbstractPartControl
             return;
         }
 
-        HitTestResult hit = chartState.Chart.HitTest(m.X, m.Y);
+        HitTestResult hit = chartGex.HitTest(m.X, m.Y);
         if (hit == null)
         {
             return;
@@ -211,10 +211,10 @@ public partial class CtlDistribution : AbstractPartControl
         rangeSlider.Range = new NRange1DD(rangeSlider.Minimum, rangeSlider.Maximum);
         isRangeUpdating = true;
         // NaN bounds let the axis work out its limits from the data again.
-        chartState.Chart.ChartAreas[0].AxisX.Minimum = double.NaN;
-        chartState.Chart.ChartAreas[0].AxisX.Maximum = double.NaN;
-        chartState.Chart.ResetAutoValues();
-        chartState.Chart.Refresh();
+        chartGex.ChartAreas[0].AxisX.Minimum = double.NaN;
+        chartGex.ChartAreas[0].AxisX.Maximum = double.NaN;
+        chartGex.ResetAutoValues();
+        chartGex.Refresh();
     }
 
     private void DisposeRefreshTimer(object? e)
@@ -239,7 +239,7 @@ public partial class CtlDistribution : AbstractPartControl
         // An offset of negative infinity keeps the strip out of view until it is given a real
         // position.
         borderStrip.IntervalOffset = double.NegativeInfinity;
-        chartState.Chart.ChartAreas[0].AxisX.StripLines.Add(borderStrip);
+        chartGex.ChartAreas[0].AxisX.StripLines.Add(borderStrip);
     }
 
     private void ClearChart()
@@ -259,7 +259,7 @@ public partial class CtlDistribution : AbstractPartControl
             borderStrip.IntervalOffset = double.NegativeInfinity;
         }
 
-        chartState.CrosshairLabelX.Text = string.Empty;
-        chartState.CrosshairLabelY.Text = string.Empty;
+        labelViewOpenInterest.Text = string.Empty;
+        labelFilterStrategies.Text = string.Empty;
     }
 }

@@ -108,7 +108,7 @@ namespace IxroLio.OpenInterest.Resources
                 }
             }
 
-            internal sealed class ChartState
+            internal sealed partial class ChartState
             {
                 internal bool IsRefreshing;
                 internal int ExpiryCount;

@@ -60,7 +60,7 @@ namespace IxroLio.OpenInterest.Views
 
             // Checked before any dialog is shown, so with no strategy, underlying or security the
             // method returns with nothing changed.
-            if (strategy == null || strategy.UserDefinedMainUnderlying == null || strategy.UserDefinedMainUnderlying.Security == null)
+            if (strategy == null || strategy.UserDefinedMainUnderlying == null || strategy.UserDefinedMainUnderlying.OptionsChain == null)
                 return;
 
             result.ExpiriesByUnderlying = strategy.GetIdealAcquisitionExpiries();
@@ -69,7 +69,7 @@ namespace IxroLio.OpenInterest.Views
             // read from the dialog.
             result.Attempts = 17;
 
-            using (var dlg = new frmAcquisitionParams(strategy, strategy.UserDefinedMainUnderlying.Security, result.ExpiriesByUnderlying, ViewResources.ControlHelpers.GetProfitLoss(strategy.UserDefinedMainUnderlying, ProfitLossPrice.Mark, '\u0359', '\u0311'), true))
+            using (var dlg = new frmAcquisitionParams(strategy, strategy.UserDefinedMainUnderlying.OptionsChain, result.ExpiriesByUnderlying, ViewResources.ControlHelpers.GetProfitLoss(strategy.UserDefinedMainUnderlying, ProfitLossPrice.MEDIAN, '\u0359', '\u0311'), true))
             {
                 ResourceStrings.AssemblyResolver.SetNoteLabelVisible(dlg, false, 725, 743);
 

@@ -84,10 +84,9 @@ namespace IxroLio.OpenInterest.Views
 
                             foreach (var strike in strikes)
                             {
-                                // call and put are passed by ref and declared outside the loops,
-                                // so a strike that yields no element may still see the previous
-                                // strike's values.
-                                oc.GetOptionChainElements(pair.Key, expirationDate, strike, ref call, ref put);
+                                // call and put are declared outside the loops; GetElements sets
+                                // both (null where the chain has no such element) for each strike.
+                                oc.GetElements(pair.Key, expirationDate, strike, out call, out put);
 
                                 if (call != null)
                                     numOfOptions += call.OpenInterest;

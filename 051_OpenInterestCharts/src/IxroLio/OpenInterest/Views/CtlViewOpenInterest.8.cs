@@ -87,9 +87,9 @@ namespace IxroLio.OpenInterest.Views
 
             internal double ApplyOffset(double value)
             {
-                // Subtracts Offset before rounding. For example, with Offset 2.5 and value 100,
-                // the rounded value of 97.5 is returned.
-                return IxroLio.OpenInterest.Resources.CtlTradingClassExpiry.ApplyRounding(value - Offset);
+                // The distance from Offset, as 048's twin orders the strikes nearest the
+                // underlying: with Offset 102.5 and value 100, 2.5.
+                return Math.Abs(value - Offset);
             }
         }
 

@@ -125,12 +125,6 @@ namespace IxroLio.UI.Controls
 
     public sealed partial class CtlPortfolioHistoryDataChart
     {
-        // decoder key type (named only in typeof); the left-out CtlPortfolioHistoryDataChart.15 holds the enum of this name:
-        // drop this one when that piece comes in
-        internal sealed class ChartType
-        {
-        }
-
         public partial class ChartStatus
         {
             internal static void BuildGridColumns<T0>(T0 panel, object[] additionalParameters, int key1, int key2) where T0 : GridPanel

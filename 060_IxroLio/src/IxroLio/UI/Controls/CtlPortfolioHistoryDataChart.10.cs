@@ -91,8 +91,8 @@ namespace IxroLio.UI.Controls {
 			}
 
 			// The linked chart takes the same mode and is resized to its ideal height for it.
-			linkedChart.DrawingMode = type;
-			linkedChart.Height = linkedChart.GetIdealHeight();
+			infoPanel.DrawingMode = type;
+			infoPanel.Height = infoPanel.GetIdealHeight();
 
 			// Compact layout runs last so that it overrides the legend settings the view just
 			// applied and also hides the X axis labels.

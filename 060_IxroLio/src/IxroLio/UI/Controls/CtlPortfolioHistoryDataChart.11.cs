@@ -139,7 +139,7 @@ namespace IxroLio.UI.Controls
             // whatever extension the chosen name has.
             if (settings.SaveDialog.ShowDialog() == DialogResult.OK)
             {
-                ChartImageSaver.SaveImage(settings.SaveDialog.FileName, System.Drawing.Imaging.ImageFormat.Png);
+                chart.SaveImage(settings.SaveDialog.FileName, System.Drawing.Imaging.ImageFormat.Png);
             }
         }
         public void PrintChart()

@@ -70,7 +70,7 @@ namespace IxroLio.UI.Controls
                 rect.Width = (int)(rect.Width * (e.Graphics.DpiX / 100f));
                 rect.Height = (int)(rect.Height * (e.Graphics.DpiY / 100f));
             }
-            ChartImageSaver.Printing.PrintPaint(e.Graphics, rect);
+            chart.Printing.PrintPaint(e.Graphics, rect);
         }
 
         /// <summary>
@@ -85,17 +85,17 @@ namespace IxroLio.UI.Controls
             {
                 // The export and info-panel items and the separator show only outside portfolio
                 // mode; the second export item shows only when a change handler is set.
-                exportMenuItem.Visible = !portfolioMode;
-                infoPanelMenuItem.Visible = !portfolioMode;
+                exportMenuItem.Visible = !isPortfolio;
+                infoPanelMenuItem.Visible = !isPortfolio;
                 exportMenuItem2.Visible = settings.changedHandler != null;
-                menuSeparator.Visible = !portfolioMode;
-                if (portfolioMode)
+                menuSeparator.Visible = !isPortfolio;
+                if (isPortfolio)
                 {
-                    settings.resetMenuItem.Checked = portfolioData?.HistoricalDataProfitLossAlerts?.Contains(settings.periodicity) ?? false;
+                    settings.ShowInfoPanelMenuItem.Checked = portfolioData?.HistoricalDataProfitLossAlerts?.Contains(settings.periodicity) ?? false;
                 }
                 else
                 {
-                    settings.resetMenuItem.Checked = strategy?.HistoricalDataProfitLossAlerts?.Contains(settings.periodicity) ?? false;
+                    settings.ShowInfoPanelMenuItem.Checked = strategy?.HistoricalDataProfitLossAlerts?.Contains(settings.periodicity) ?? false;
                 }
             }
             finally
@@ -110,7 +110,7 @@ namespace IxroLio.UI.Controls
         /// </summary>
         private void OnSettingsClick(object d, EventArgs e)
         {
-            if (chartType == ChartType.DeltaPnL)
+            if (chartType == ChartType.Portfolio)
             {
                 FrmPortfolioHistorySettings form = new FrmPortfolioHistorySettings(rollingWindow, numStdDev, settings.lineWidth);
 
@@ -157,7 +157,7 @@ namespace IxroLio.UI.Controls
         /// </summary>
         private void OnClearHistoryClick(object d, EventArgs e)
         {
-            if (portfolioMode)
+            if (isPortfolio)
             {
                 if (portfolioData == null) return;
                 if (portfolioData.HistoryData == null) return;
@@ -167,7 +167,7 @@ namespace IxroLio.UI.Controls
                 return;
             }
 
-            int str = Handler.Instance().ShowMessage(IxroLio.UI.Resources.ctlPortfolioHistoryDataChart.ClearHistoryCaption, IxroLio.UI.Resources.ctlPortfolioHistoryDataChart.ClearHistoryQuestion,
+            int str = beeDialogs.ShowTaskDialog(IxroLio.UI.Resources.ctlPortfolioHistoryDataChart.ClearHistoryCaption, IxroLio.UI.Resources.ctlPortfolioHistoryDataChart.ClearHistoryQuestion,
                 new[] { IxroLio.UI.Resources.ctlPortfolioHistoryDataChart.ClearHistoryButtonSelected, IxroLio.UI.Resources.ctlPortfolioHistoryDataChart.ClearHistoryButtonAll, IxroLio.UI.Resources.ctlPortfolioHistoryDataChart.ClearHistoryButtonCancel },
                 null, DecodeString(23, 7, 1119915174, 0), DecodeString(17, 3, 1119915173, 3), false, DecodeString(9, 28, 1119915171, 5));
 
@@ -188,7 +188,7 @@ namespace IxroLio.UI.Controls
                     // not again below.
                     return;
                 case 101:
-                    if (portfolioMode)
+                    if (isPortfolio)
                     {
                         portfolioData.HistoryData.Clear();
                     }
@@ -211,13 +211,13 @@ namespace IxroLio.UI.Controls
             if (hasPortfolio) return;
             if (settings.periodicity == null) return;
 
-            if (portfolioMode)
+            if (isPortfolio)
             {
                 // Returns when the active mode has no alert set, so the toggle has no effect
                 // there.
                 if (portfolioData?.HistoricalDataProfitLossAlerts == null) return;
 
-                if (settings.resetMenuItem.Checked)
+                if (settings.ShowInfoPanelMenuItem.Checked)
                 {
                     portfolioData.HistoricalDataProfitLossAlerts.Add(settings.periodicity);
                 }
@@ -230,7 +230,7 @@ namespace IxroLio.UI.Controls
             {
                 if (strategy?.HistoricalDataProfitLossAlerts == null) return;
 
-                if (settings.resetMenuItem.Checked)
+                if (settings.ShowInfoPanelMenuItem.Checked)
                 {
                     strategy.HistoricalDataProfitLossAlerts.Add(settings.periodicity);
                 }
@@ -250,7 +250,7 @@ namespace IxroLio.UI.Controls
         {
             return new ChartStatus()
             {
-                TimeFrame = new PeriodicityPair(TimeFrame!.Item1, TimeFrame!.Item2),
+                TimeFrame = new PeriodicityPair(TimeFrame!.Periodicity, TimeFrame!.Interval),
                 EnabledSeries = BuildSeriesFlags()
             };
         }

@@ -28,7 +28,7 @@ namespace IxroLio.UI.Controls {
 			this.redrawEvent = new System.Threading.ManualResetEvent(false);
 			this.allSeries = new System.Collections.Generic.List<System.Windows.Forms.DataVisualization.Charting.Series>();
 			this.greekSeries = new System.Collections.Generic.List<Series>();
-			this.equityColor = AbstractPartControl.GetThemeColor(546, 601);
+			this.equityColor = AbstractPartControl.Ⴅ(546, 601);
 			this.axisColor = DividendsEditor.ChooseColor('\u0087', 201);
 			System.Drawing.Color newColor = UnderlyingEditorControl.GetStatusColor(720, 649);
 			this.settings.seriesColor = newColor;
@@ -122,7 +122,7 @@ namespace IxroLio.UI.Controls {
 			this.chart.MouseMove += new System.Windows.Forms.MouseEventHandler(this.OnMouseUpSignal);
 			this.chart.MouseWheel += new System.Windows.Forms.MouseEventHandler(this.OnChartMouseWheel);
 			this.chart.PrePaint += new System.EventHandler<System.Windows.Forms.DataVisualization.Charting.ChartPaintEventArgs>(this.OnChartPaint);
-			this.chart.Paint += new System.Windows.Forms.PaintEventHandler(this.OnChartControlPaint);
+			this.chart.Paint += new System.Windows.Forms.PaintEventHandler(this.Chart_Paint);
 			// Each menu item carries its time step in Tag as a PeriodicityPair of unit and count,
 			// so Weekly-4 is a four-week step and Daily-30 a thirty-day step.
 			this.mnuItemMain.Tag = new PeriodicityPair(Periodicity.Daily, 1);
@@ -134,7 +134,7 @@ namespace IxroLio.UI.Controls {
 			this.mnuItemOther.Tag = new PeriodicityPair(Periodicity.Weekly, 2);
 			this.settings.AreaMenuItem.Tag = new PeriodicityPair(Periodicity.Weekly, 4);
 			this.settings.ArrowMenuItem.Tag = new PeriodicityPair(Periodicity.Monthly, 1);
-			this.chartMenuItem.Tag = new PeriodicityPair(Periodicity.Yearly, 1);
+			this.chartMenuItem.Tag = new PeriodicityPair(Periodicity.Year, 1);
 			this.settings.ArrowMenuItem.Checked = true;
 			UIStyler.SetMetroStyle(this.rangeSlider);
 		}
@@ -200,7 +200,7 @@ namespace IxroLio.UI.Controls {
 		/// following INT_Redraw both see the current overlay state.
 		/// </summary>
 		protected override void INT_FullRedraw() {
-			this.overlayPanel.Visible = !this.overlayHidden;
+			this.infoPanel.Visible = !this.overlayHidden;
 			base.INT_FullRedraw();
 			this.INT_Redraw();
 		}

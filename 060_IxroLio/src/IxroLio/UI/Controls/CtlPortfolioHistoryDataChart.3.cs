@@ -150,7 +150,7 @@ namespace IxroLio.UI.Controls
                         break;
                     }
 
-                    string label = kv.Key.ToString(settings.DateFormat);
+                    string label = kv.Key.ToString(settings.seriesName);
 
                     PortfolioHistoryData data = kv.Value;
 
@@ -159,39 +159,39 @@ namespace IxroLio.UI.Controls
                     // the series stay aligned.
                     if (chartType == ChartType.Strategy)
                     {
-                        AddSeriesPoint(settings.SeriesA, pointIndex, label, UnderlyingEditor.GetHistoryMetric(data, 937, 'ϔ'));
+                        AddSeriesPoint(settings.askSeries, pointIndex, label, UnderlyingEditor.GetHistoryMetric(data, 937, 'ϔ'));
 
-                        AddSeriesPoint(settings.SeriesB, pointIndex, label, SecurityDetailsControl.GetHistoryValue(data, 176, 'À'));
+                        AddSeriesPoint(settings.volumeSeries, pointIndex, label, SecurityDetailsControl.GetHistoryValue(data, 176, 'À'));
 
-                        AddSeriesPoint(settings.SeriesC, pointIndex, label, UnderlyingEditor.GetHistoryRealized(data, '̠', 775));
+                        AddSeriesPoint(settings.bidSeries, pointIndex, label, UnderlyingEditor.GetHistoryRealized(data, '̠', 775));
 
-                        AddSeriesPoint(QuaternarySeries, pointIndex, label, Resources.FrmAnalysisOutputSetup.GetHistoryTotal(data, 92, 109));
+                        AddSeriesPoint(QuaternarySeries, pointIndex, label, Resources.FrmAnalysisOutputSetup.GetPortfolioHistoryValue(data, 92, 109));
 
-                        AddSeriesPoint(tertiarySeries, pointIndex, label, Resources.FrmAnalysisOutputSetup.GetHistoryTotal(data, 180, 134));
+                        AddSeriesPoint(tertiarySeries, pointIndex, label, Resources.FrmAnalysisOutputSetup.GetPortfolioHistoryValue(data, 180, 134));
 
                         AddSeriesPoint(secondarySeries, pointIndex, label, SecurityDetailsControl.GetHistoryValue(data, 1021, 'Β'));
 
                         AddSeriesPoint(primarySeries, pointIndex, label, DividendsEditor.GetHistoryValue(data, 'Ǆ', 'Ʈ') + SecurityDetailsControl.GetHistoryValue(data, 818, '͝'));
 
-                        AddSeriesPoint(settings.SeriesD, pointIndex, label, Resources.FrmAnalysisOutputSetup.GetHistoryTotal(data, 308, 263));
+                        AddSeriesPoint(settings.priceSeries, pointIndex, label, Resources.FrmAnalysisOutputSetup.GetPortfolioHistoryValue(data, 308, 263));
                     }
                     else if (chartType == 0)
                     {
-                        AddSeriesPoint(settings.SeriesA, pointIndex, label, SecurityDetailsControl.GetHistoryValue(data, 398, 'ǿ'));
+                        AddSeriesPoint(settings.askSeries, pointIndex, label, SecurityDetailsControl.GetHistoryValue(data, 398, 'ǿ'));
 
-                        AddSeriesPoint(settings.SeriesB, pointIndex, label, UnderlyingEditor.GetHistoryMetric(data, 129, 'ÿ'));
+                        AddSeriesPoint(settings.volumeSeries, pointIndex, label, UnderlyingEditor.GetHistoryMetric(data, 129, 'ÿ'));
 
-                        AddSeriesPoint(settings.SeriesC, pointIndex, label, SecurityDetailsControl.GetHistoryValue(data, 969, 'λ'));
+                        AddSeriesPoint(settings.bidSeries, pointIndex, label, SecurityDetailsControl.GetHistoryValue(data, 969, 'λ'));
 
                         AddSeriesPoint(QuaternarySeries, pointIndex, label, UnderlyingEditor.GetHistoryRealized(data, 'Ȝ', 564));
 
                         AddSeriesPoint(tertiarySeries, pointIndex, label, UnderlyingEditor.GetHistoryRealized(data, '̟', 822));
 
-                        AddSeriesPoint(secondarySeries, pointIndex, label, Resources.FrmAnalysisOutputSetup.GetHistoryTotal(data, 814, 798));
+                        AddSeriesPoint(secondarySeries, pointIndex, label, Resources.FrmAnalysisOutputSetup.GetPortfolioHistoryValue(data, 814, 798));
 
-                        AddSeriesPoint(primarySeries, pointIndex, label, DividendsEditor.GetHistoryValue(data, 'ƣ', 'ǈ') + Resources.FrmAnalysisOutputSetup.GetHistoryTotal(data, 669, 685));
+                        AddSeriesPoint(primarySeries, pointIndex, label, DividendsEditor.GetHistoryValue(data, 'ƣ', 'ǈ') + Resources.FrmAnalysisOutputSetup.GetPortfolioHistoryValue(data, 669, 685));
 
-                        AddSeriesPoint(settings.SeriesD, pointIndex, label, Resources.FrmAnalysisOutputSetup.GetHistoryTotal(data, 527, 572));
+                        AddSeriesPoint(settings.priceSeries, pointIndex, label, Resources.FrmAnalysisOutputSetup.GetPortfolioHistoryValue(data, 527, 572));
                     }
 
                     if (chartType == ChartType.Greeks)
@@ -208,7 +208,7 @@ namespace IxroLio.UI.Controls
                     }
                     else if (chartType == 0)
                     {
-                        AddSeriesPoint(deltaSeries, pointIndex, label, Resources.FrmAnalysisOutputSetup.GetHistoryTotal(data, 377, 333));
+                        AddSeriesPoint(deltaSeries, pointIndex, label, Resources.FrmAnalysisOutputSetup.GetPortfolioHistoryValue(data, 377, 333));
 
                         AddSeriesPoint(PositionSeriesA, pointIndex, label, SecurityDetailsControl.GetHistoryValue(data, 860, '̩'));
 
@@ -239,11 +239,11 @@ namespace IxroLio.UI.Controls
                     {
                         // Padding points use NaN values, so the axis gets extra slots but no line
                         // or marker is plotted in them.
-                        AddSeriesPoint(settings.SeriesA, pointIndex, DecodeString(17, 28, 1119915182, 4), double.NaN);
+                        AddSeriesPoint(settings.askSeries, pointIndex, DecodeString(17, 28, 1119915182, 4), double.NaN);
 
-                        AddSeriesPoint(settings.SeriesB, pointIndex, DecodeString(25, 30, 1119915183, 5), double.NaN);
+                        AddSeriesPoint(settings.volumeSeries, pointIndex, DecodeString(25, 30, 1119915183, 5), double.NaN);
 
-                        AddSeriesPoint(settings.SeriesC, pointIndex, DecodeString(7, 0, 1119915180, 6), double.NaN);
+                        AddSeriesPoint(settings.bidSeries, pointIndex, DecodeString(7, 0, 1119915180, 6), double.NaN);
 
                         AddSeriesPoint(QuaternarySeries, pointIndex, DecodeString(25, 4, 1119915182, 4), double.NaN);
 
@@ -253,7 +253,7 @@ namespace IxroLio.UI.Controls
 
                         AddSeriesPoint(primarySeries, pointIndex, DecodeString(6, 31, 1119915180, 6), double.NaN);
 
-                        AddSeriesPoint(settings.SeriesD, pointIndex, DecodeString(14, 8, 1119915177, 3), double.NaN);
+                        AddSeriesPoint(settings.priceSeries, pointIndex, DecodeString(14, 8, 1119915177, 3), double.NaN);
                     }
 
                     if (chartType == ChartType.Greeks || chartType == 0)
@@ -272,7 +272,7 @@ namespace IxroLio.UI.Controls
                     pointIndex++;
                 }
 
-                SetValueDecimals(decimals);
+                RecalculateYScales(decimals);
             }
             catch (Exception ex)
             {
@@ -282,7 +282,7 @@ namespace IxroLio.UI.Controls
             {
                 // Redraw is ended and series updates restored even after an early return or an
                 // exception; without this the chart could stay suspended.
-                EndRedraw();
+                UpdateRangeSlider();
 
                 RestoreSeriesUpdates();
             }

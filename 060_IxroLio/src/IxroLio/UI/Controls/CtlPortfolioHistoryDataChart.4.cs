@@ -12,6 +12,7 @@ using galdaLio.Strategies;
 using IxroLio.UI.Forms.Portfolio;
 using IxroLio.UI.Forms.Security_Editors;
 using PrinoTec.EasyScript;
+using App.MarketSessions;
 
 namespace IxroLio.UI.Controls
 {
@@ -46,7 +47,7 @@ namespace IxroLio.UI.Controls
 
 		private void RefreshChartTitles(ConcurrentDictionary<DateTime, PortfolioHistoryData> d)
 		{
-			if (d == null || chartType != ChartType.Data)
+			if (d == null || chartType != ChartType.Portfolio)
 			{
 				chart.Titles[3].Visible = false;
 				chart.Titles[4].Visible = false;
@@ -104,7 +105,7 @@ namespace IxroLio.UI.Controls
 							currency = Resources.ctlStrategyHistoricalGreeksComposition.GetCurrencyName(StrategyEditorControl.GetMonetaryExchangeInfo(strategy, 812, '͍'), 520, 560);
 						}
 					}
-					chart.Titles[3].Text = string.Format(Resources.ctlPortfolioHistoryDataChart.StdDevRange(), numStdDev.ToString(CtlDailyRealizedGeneric.DecodeString(6, null, null, 823595821), ResolveCulture('ý', 'è')), Resources.frmCustomFilterStrikes.FormatAmount(range, currency, 'Ȁ', 578));
+					chart.Titles[3].Text = string.Format(Resources.ctlPortfolioHistoryDataChart.StdDevRange(), numStdDev.ToString(CtlDailyRealizedGeneric.DecodeString(6, null, null, 823595821), ResolveCulture('ý', 'è')), Resources.frmCustomFilterStrikes.ႳႨ<string>(range, currency, 'Ȁ', 578));
 					chart.Titles[3].Visible = true;
 				}
 			}
@@ -117,7 +118,7 @@ namespace IxroLio.UI.Controls
 				return;
 			}
 			// The volatility result is scaled by 0.01 before formatting.
-			double volatility = TASDK.HistoricalVolatility(field, settings.lineWidth, 365, 1d).Value * 0.01;
+			double volatility = TechnicalAnalysis.HistoricalVolatility(field, settings.lineWidth, 365, 1d).Value * 0.01;
 			if (double.IsNaN(volatility) || double.IsInfinity(volatility) || Math.Abs(volatility - -987654321.0) < double.Epsilon)
 			{
 				chart.Titles[4].Visible = false;

@@ -15,11 +15,11 @@ namespace IxroLio.UI.Controls
                 return;
 
             equityColor = settings.ForegroundColor;
-            axisColor = settings.Price;
+            axisColor = settings.DisabledColor;
             this.settings.seriesColor = settings.UnRealized;
-            cashColor = settings.BackgroundColor;
+            cashColor = settings.BackgroundTopColor;
             chart.ForeColor = settings.ForegroundColor;
-            chart.BackColor = settings.BackgroundColor;
+            chart.BackColor = settings.BackgroundTopColor;
 
             // Assumes the chart has at least two legends and one title and chart area; fewer
             // throws an index exception.
@@ -111,10 +111,10 @@ namespace IxroLio.UI.Controls
             if (portfolioData == null)
                 return;
 
-            if (portfolioData.Data == null)
+            if (portfolioData.ChartsViewSettings == null)
                 return;
 
-            var template = portfolioData.Data.HistoryChart;
+            var template = portfolioData.ChartsViewSettings.HistoryChart;
             ApplyTemplateFromPortfolio(template);
         }
     }

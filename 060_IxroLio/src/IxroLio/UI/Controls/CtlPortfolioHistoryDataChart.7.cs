@@ -19,16 +19,16 @@ namespace IxroLio.UI.Controls
         /// </summary>
         private void ConfigureHistoryChart()
         {
-            var template = strategy?.Portfolio?.ViewHistoryDataSettings as PortfolioViewHistoryDataSettings;
+            var template = strategy?.Settings?.HistoryDataSettings as PortfolioViewHistoryDataSettings;
             if (template == null)
                 return;
 
             equityColor = template.ForegroundColor;
-            axisColor = template.AxisColor;
+            axisColor = template.DisabledColor;
             settings.PositiveColor = template.PositiveColor;
-            cashColor = template.BackgroundColor;
+            cashColor = template.BackgroundTopColor;
             chart.ForeColor = template.ForegroundColor;
-            chart.BackColor = template.BackgroundColor;
+            chart.BackColor = template.BackgroundTopColor;
 
             // Assumes the chart has at least two legends, and below at least one title and one
             // chart area; otherwise indexing throws.
@@ -85,13 +85,13 @@ namespace IxroLio.UI.Controls
             // Every series border is drawn fully opaque (alpha 255), whatever alpha the saved
             // colour carries.
             ApplySeriesBorderColor(primarySeries, template.AtNowPlusUnAccounted, 255);
-            ApplySeriesBorderColor(settings.UnAccountedSeries, template.AtNowPlusUnAccounted, 255);
+            ApplySeriesBorderColor(settings.priceSeries, template.AtNowPlusUnAccounted, 255);
             ApplySeriesBorderColor(secondarySeries, template.AtNow, 255);
             ApplySeriesBorderColor(tertiarySeries, template.UnRealized, 255);
             ApplySeriesBorderColor(QuaternarySeries, template.Realized, 255);
-            ApplySeriesBorderColor(settings.CommitmentSeries, template.Commitment, 255);
-            ApplySeriesBorderColor(settings.ValueAtRiskSeries, template.ValueAtRisk, 255);
-            ApplySeriesBorderColor(settings.MarkToMarketSeries, template.MarkToMarket, 255);
+            ApplySeriesBorderColor(settings.bidSeries, template.Commitment, 255);
+            ApplySeriesBorderColor(settings.askSeries, template.ValueAtRisk, 255);
+            ApplySeriesBorderColor(settings.volumeSeries, template.MarkToMarket, 255);
             ApplySeriesBorderColor(deltaSeries, template.DeltaColor, 255);
             ApplySeriesBorderColor(PositionSeriesA, template.GammaColor, 255);
             ApplySeriesBorderColor(PositionSeriesB, template.ThetaColor, 255);

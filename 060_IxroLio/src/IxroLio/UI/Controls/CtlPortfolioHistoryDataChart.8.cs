@@ -26,7 +26,7 @@ namespace IxroLio.UI.Controls
 			LegendImageStyle m = LegendImageStyle.Line;
 			// The named legend lists every series; any other legend lists only
 			// secondaryLegendSeries.
-			var t = (string.Equals(e.LegendName, CtlFuturesTermStructure.GetString(null, 1909684562, 1)) ? allSeries : secondaryLegendSeries);
+			var t = (string.Equals(e.LegendName, CtlFuturesTermStructure.DecodeString(null, 1909684562, 1)) ? allSeries : greekSeries);
 			if (t == null)
 			{
 				return;
@@ -142,7 +142,7 @@ namespace IxroLio.UI.Controls
 
 		private void ResetCursorLine(object d, EventArgs e)
 		{
-			cursorValues.Clear();
+			infoPanel.Clear();
 			if (crosshairStripLine != null)
 			{
 				// Negative infinity moves the crosshair strip line off the axis, hiding it until
@@ -167,11 +167,11 @@ namespace IxroLio.UI.Controls
 		{
 			try
 			{
-				UpdateCursorValues();
+				UpdateInfoPanel();
 			}
 			catch (Exception ex)
 			{
-				ILogger logger = CtlPortfolioHistoryDataInfoPanel.GetLogger();
+				Logger logger = CtlPortfolioHistoryDataInfoPanel.GetLogger(0, 0);
 				logger.Error(ex);
 			}
 		}

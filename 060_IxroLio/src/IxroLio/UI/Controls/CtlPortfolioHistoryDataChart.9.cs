@@ -82,7 +82,7 @@ namespace IxroLio.UI.Controls
 			int index = -1;
 			if (chartType == ChartType.Strategy)
 			{
-				index = FindPointIndex(x, secondarySeries);
+				index = FindNearestPointIndex(x, secondarySeries);
 				if (index < 0 || index >= secondarySeries.Points.Count)
 				{
 					infoPanel.Clear();
@@ -91,7 +91,7 @@ namespace IxroLio.UI.Controls
 			}
 			else
 			{
-				index = FindPointIndex(x, deltaSeries);
+				index = FindNearestPointIndex(x, deltaSeries);
 				if (index < 0 || index >= deltaSeries.Points.Count)
 				{
 					infoPanel.Clear();
@@ -131,7 +131,7 @@ namespace IxroLio.UI.Controls
 				{
 					infoPanel.DrawInfo(args);
 				}
-				EventHandler<PortfolioHistoryInfoPanelDataEventArgs> handler = base.infoPanelDataHandler;
+				EventHandler<PortfolioHistoryInfoPanelDataEventArgs> handler = OnInfoPanelUpdate;
 				if (handler != null)
 				{
 					handler(this, args);

@@ -8,14 +8,5 @@ namespace IxroLio.UI.Controls
         {
             return System.Globalization.CultureInfo.InvariantCulture;
         }
-
-        public partial class ChartStatus
-        {
-            // (same as the one in the left-out CtlPortfolioHistoryDataChart.15.cs: drop this copy when that file comes in)
-            internal static double ComputeSecurityAmount<TSecurity>(TSecurity security, double price, double quantity, char key, char salt) where TSecurity : galdaLio.Security
-            {
-                return security.GetAmountByPriceQuantity(price, quantity);
-            }
-        }
     }
 }

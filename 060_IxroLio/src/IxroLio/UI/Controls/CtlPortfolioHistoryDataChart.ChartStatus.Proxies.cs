@@ -10,13 +10,6 @@ namespace IxroLio.UI.Controls
             {
                 return strategy.RedrawMode;
             }
-
-            // The same proxy stands in the left-out piece CtlPortfolioHistoryDataChart.15.cs: drop this copy when
-            // that piece comes in.
-            internal static DevComponents.DotNetBar.ElementStyle GetBackgroundStyle<TControl>(TControl control, char key, short salt) where TControl : DevComponents.Editors.VisualControlBase
-            {
-                return control.BackgroundStyle;
-            }
         }
     }
 }

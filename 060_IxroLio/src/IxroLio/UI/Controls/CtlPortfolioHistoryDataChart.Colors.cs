@@ -46,7 +46,7 @@ namespace IxroLio.UI.Controls
         }
 
         // Key types the string decoders are called with.
-        internal sealed class ChartSelectors
+        internal sealed partial class ChartSelectors
         {
         }
     }

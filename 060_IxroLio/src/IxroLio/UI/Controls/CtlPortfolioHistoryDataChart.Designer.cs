@@ -290,7 +290,7 @@ namespace IxroLio.UI.Controls
             this.chart.Titles.Add(title3);
             this.chart.Titles.Add(title4);
             this.chart.Titles.Add(title5);
-            this.chart.DoubleClick += new EventHandler(this.OnChartDoubleClick);
+            this.chart.DoubleClick += new EventHandler(this.OpenZoom);
             this.chartContextMenu.Items.AddRange(new ToolStripItem[] { this.mnuItemMain, this.mnuSignalsAddAll, this.openSettingsMenuItem, this.settings.LineChartMenuItem, this.settings.SplineChartMenuItem, this.mnuItemStileLineChart, this.mnuItemOther, this.settings.AreaMenuItem, this.settings.ArrowMenuItem, this.chartMenuItem, this.settings.InfoPanelSeparator, this.settings.ShowInfoPanelMenuItem, this.toolsSeparator, this.settings.ZoomingMenuItem, this.exportMenuItem2, this.printMenuItem, this.menuSeparator, this.exportMenuItem, this.infoPanelMenuItem });
             this.chartContextMenu.Name = "wsetLegendUnderlying";
             manager.ApplyResources(this.chartContextMenu, "wsetLegendUnderlying");
@@ -366,7 +366,7 @@ namespace IxroLio.UI.Controls
             this.chartPanel.Style.GradientAngle = 90;
             manager.ApplyResources(this.infoPanel, "pinfoChart");
             this.infoPanel.Name = "pinfoChart";
-            this.infoPanel.DoubleClick += new EventHandler(this.OnChartDoubleClick);
+            this.infoPanel.DoubleClick += new EventHandler(this.OpenZoom);
             manager.ApplyResources(this.rangeSlider, "wsetHistorySlider");
             this.rangeSlider.LargeChange = 10.0;
             this.rangeSlider.Maximum = 100.0;

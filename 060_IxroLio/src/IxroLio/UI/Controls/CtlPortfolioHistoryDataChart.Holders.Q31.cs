@@ -29,15 +29,6 @@ namespace App.OptionStrategyEditors
             internal Series bidSeries;
             internal Series askSeries;
             internal Series priceSeries;
-            internal Series SeriesA;
-            internal Series SeriesB;
-            internal Series SeriesC;
-            internal Series SeriesD;
-            internal Series ValueAtRiskSeries;
-            internal Series UnAccountedSeries;
-            internal Series MarkToMarketSeries;
-            internal Series CommitmentSeries;
-            internal ToolStripMenuItem resetMenuItem;
             internal PeriodicityPair periodicity;
             internal int lineWidth;
             internal EventHandler changedHandler;
@@ -48,7 +39,6 @@ namespace App.OptionStrategyEditors
             internal LastValueMarker firstValueMarker;
             internal Color seriesColor;
             internal Color PositiveColor;
-            internal string DateFormat;
         }
     }
 
@@ -90,5 +80,10 @@ namespace IxroLio.UI.Controls
 
         // the MeshComponent property's field
         private bool meshComponent;
+
+        // read by the pieces and set by none (not pinned; Q32): portfolio mode (.3's redraw, .12's menu and clear-history),
+        // the portfolio's history as the data source (.4), the info panel hidden (.2), the compact layout (.10), the
+        // name in the image's file name (.11) and the portfolio template in use (.5's ApplyTemplate)
+        private bool isPortfolio, usePortfolioData, overlayHidden, compactLayout, UseNameInFileName, historyChartConfigured;
     }
 }

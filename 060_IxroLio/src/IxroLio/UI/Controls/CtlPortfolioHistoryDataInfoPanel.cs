@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using App.OptionStrategyEditors;
 using DevComponents.DotNetBar;
+using App.MarketSessions;
 
 namespace IxroLio.UI.Controls
 {

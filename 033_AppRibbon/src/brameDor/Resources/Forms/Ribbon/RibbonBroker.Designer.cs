@@ -8,7 +8,7 @@ namespace brameDor.Resources.Forms.Ribbon
     // Per aggiungere o rimuovere un membro, modificare il file con estensione .ResX, quindi rieseguire ResGen
     // con l'opzione /str oppure ricompilare il progetto VS.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class RibbonBroker
+    internal sealed partial class RibbonBroker
     {
         private static global::System.Resources.ResourceManager resourceMan;
 

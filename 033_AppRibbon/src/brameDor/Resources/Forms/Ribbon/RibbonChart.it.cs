@@ -1,6 +1,6 @@
 namespace brameDor.Resources.Forms.Ribbon {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
-    internal sealed class RibbonChart_it {
+    internal sealed partial class RibbonChart_it {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

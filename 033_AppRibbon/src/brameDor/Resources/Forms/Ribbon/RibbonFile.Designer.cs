@@ -12,7 +12,7 @@ namespace brameDor.Resources.Forms.Ribbon {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "18.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
-    internal sealed class RibbonFile {
+    internal sealed partial class RibbonFile {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

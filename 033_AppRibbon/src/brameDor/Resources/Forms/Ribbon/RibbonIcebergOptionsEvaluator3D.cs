@@ -10,7 +10,7 @@ namespace brameDor.Resources.Forms.Ribbon {
     // Per aggiungere o rimuovere un membro, modificare il file con estensione ResX ed eseguire nuovamente ResGen
     // con l'opzione /str oppure ricompilare il progetto VS.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class RibbonIcebergOptionsEvaluator3D {
+    internal sealed partial class RibbonIcebergOptionsEvaluator3D {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

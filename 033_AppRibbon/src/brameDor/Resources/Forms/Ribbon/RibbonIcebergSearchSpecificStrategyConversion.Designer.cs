@@ -1,7 +1,7 @@
 extern alias SaxoFeed;
 namespace brameDor.Resources.Forms.Ribbon {
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "18.0.0.0")]
-    internal class RibbonIcebergSearchSpecificStrategyConversion {
+    internal partial class RibbonIcebergSearchSpecificStrategyConversion {
         
         private static global::System.Resources.ResourceManager resourceMan;
         

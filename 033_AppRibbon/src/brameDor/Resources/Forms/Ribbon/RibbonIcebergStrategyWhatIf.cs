@@ -2,7 +2,7 @@ namespace brameDor.Resources.Forms.Ribbon {
     using System;
 
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "18.0.0.0")]
-    internal sealed class RibbonIcebergStrategyWhatIf {
+    internal sealed partial class RibbonIcebergStrategyWhatIf {
         private static global::System.Resources.ResourceManager resourceManager;
         private static global::System.Globalization.CultureInfo resourceCulture;
         internal RibbonIcebergStrategyWhatIf() {

@@ -284,7 +284,7 @@ namespace IxroLio.Portfolio.Resources.Controls {
         /// unmanaged code and its field offsets cannot be relied on.
         /// </summary>
         [global::System.Runtime.InteropServices.StructLayout(global::System.Runtime.InteropServices.LayoutKind.Auto)]
-        internal struct FormState {
+        internal partial struct FormState {
             internal PortfolioData Portfolio;
             
             internal global::System.Windows.Forms.Form OwnerForm;

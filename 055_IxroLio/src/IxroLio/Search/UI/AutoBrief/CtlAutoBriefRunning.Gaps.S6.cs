@@ -6,12 +6,6 @@ using IxroLio.Search.Engine.AutoBrief;
 
 namespace SearchPanels
 {
-    internal partial class TableLayoutHelper
-    {
-        // The string table of this decoder is not in the source: it gives no text.
-        internal static string ႨႰ(object o, int id, int key) => "";
-    }
-
     internal partial class ControlBinder
     {
         // The run view shows the state (CtlPayoffResultPreview.GetRunnerState) in one label and this in the other: the

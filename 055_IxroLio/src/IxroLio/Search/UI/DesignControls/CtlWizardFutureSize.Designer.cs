@@ -8,7 +8,7 @@ using SearchPanels;
 
 namespace IxroLio.Search.UI.DesignControls
 {
-	public class CtlWizardFutureSize : UserControl
+	public partial class CtlWizardFutureSize : UserControl
 	{
 		private IContainer components;
 		private beeUI.beeTableLayoutPanel tableLayoutPanel;

@@ -101,7 +101,7 @@ namespace IxroLio.Search.UI.SimpleDesign {
                 // NaN; every other operator rejects it.
                 if (IxroLio.Search.UI.Resources.SearchUI.IsNaNValue(value, 568, 623)) {
                     return IxroLio.Search.UI.Resources.SearchUI.IsNaNValue(Criteria.Threshold, 442, 493)
-                        && Criteria.Operator == IxroLio.Search.Engine.SearchOperator.Equal;
+                        && Criteria.Operator == IxroLio.Search.Engine.SearchOperator.EQUAL;
                 }
 
                 // With IsExact set, the figure is compared by magnitude, so -5 passes a "greater
@@ -111,25 +111,25 @@ namespace IxroLio.Search.UI.SimpleDesign {
                 }
 
                 switch (Criteria.Operator) {
-                    case IxroLio.Search.Engine.SearchOperator.Less:
+                    case IxroLio.Search.Engine.SearchOperator.LESS:
                         return value < Criteria.Threshold;
 
-                    case IxroLio.Search.Engine.SearchOperator.LessOrEqual:
+                    case IxroLio.Search.Engine.SearchOperator.LESS_EQUAL:
                         return value <= Criteria.Threshold;
 
-                    case IxroLio.Search.Engine.SearchOperator.Equal:
+                    case IxroLio.Search.Engine.SearchOperator.EQUAL:
                         // Equality uses a tolerance of double.Epsilon, the smallest positive
                         // double, so in practice only values that are bit-for-bit identical match;
                         // 0.1 + 0.2 against 0.3 fails.
                         return ExpiryOptionsPanel.AbsoluteValue(value - Criteria.Threshold, 980, 'Ά') < double.Epsilon;
 
-                    case IxroLio.Search.Engine.SearchOperator.Greater:
+                    case IxroLio.Search.Engine.SearchOperator.GREATER:
                         return value > Criteria.Threshold;
 
-                    case IxroLio.Search.Engine.SearchOperator.GreaterOrEqual:
+                    case IxroLio.Search.Engine.SearchOperator.GREATER_EQUAL:
                         return value >= Criteria.Threshold;
 
-                    case IxroLio.Search.Engine.SearchOperator.NotEqual:
+                    case IxroLio.Search.Engine.SearchOperator.DIFFERENT:
                         // NotEqual is the exact complement of Equal's tolerance test, so each
                         // non-NaN figure passes exactly one of the two.
                         return Math.Abs(value - Criteria.Threshold) > double.Epsilon;

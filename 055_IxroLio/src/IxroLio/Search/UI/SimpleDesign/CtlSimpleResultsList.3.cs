@@ -55,7 +55,7 @@ namespace IxroLio.Search.UI.SimpleDesign
             // Selects the first row by a real left click at two pixels inside its top-left corner,
             // then puts the cursor back where it was.
             System.Drawing.Point location = this.viewState.Grid.PointToScreen(firstRow.Bounds.Location);
-            MouseOperations.MousePoint cursorPosition = MouseOperations.GetCursorPosition();
+            System.Drawing.Point cursorPosition = MouseOperations.GetCursorPosition();
             MouseOperations.SetCursorPosition(location.X + 2, location.Y + 2);
             MouseOperations.MouseEvent(MouseOperations.MouseEventFlags.LeftDown);
             MouseOperations.MouseEvent(MouseOperations.MouseEventFlags.LeftUp);
@@ -113,8 +113,8 @@ namespace IxroLio.Search.UI.SimpleDesign
                     return;
                 if (global::SearchPanels.SearchResultSortControl.GetStrategySettings<galdaLio.Strategies.StrategyContext>(ret, '\u011E', '\u017C') != null)
                     global::SearchPanels.ExpiryOptionsPanel.SetSnapshotsEnabled<galdaLio.Strategies.StrategySettings>(global::SearchPanels.SearchResultSortControl.GetStrategySettings<galdaLio.Strategies.StrategyContext>(ret, 'O', '-'), true, '\u030D', 770);
-                // Every trade copied from the result is marked expired and cancelled so the new
-                // strategy starts without open positions.
+                // Every trade copied from the result has its completion reason cleared and is marked
+                // cancelled so the new strategy starts without open positions.
                 System.Collections.Generic.List<galdaLio.Trades.Trade> trades = ret.GetAllTrades();
                 if (trades != null)
                 {
@@ -122,8 +122,8 @@ namespace IxroLio.Search.UI.SimpleDesign
                     {
                         if (trade is galdaLio.Trades.Trade)
                         {
-                            global::SearchPanels.ReferenceLegEditor.SetCompletionReason<galdaLio.Trades.Trade>((galdaLio.Trades.Trade)trade, galdaLio.Trades.OrderCompletionReason.Expired, 291, '\u0118');
-                            IxroLio.Search.UI.AutoBrief.CtlAutoBriefRunning.ApplyOrderStatus<galdaLio.Trades.Trade>((galdaLio.Trades.Trade)trade, DataFeed.OrderStatus.Canceled, true, 717, 655);
+                            global::SearchPanels.ReferenceLegEditor.SetCompletionReason<galdaLio.Trades.Trade>((galdaLio.Trades.Trade)trade, galdaLio.Trades.OrderCompletionReason.NONE, 291, '\u0118');
+                            IxroLio.Search.UI.AutoBrief.CtlAutoBriefRunning.ApplyOrderStatus<galdaLio.Trades.Trade>((galdaLio.Trades.Trade)trade, DataFeed.OrderStatus.Cancelled, true, 717, 655);
                         }
                     }
                 }

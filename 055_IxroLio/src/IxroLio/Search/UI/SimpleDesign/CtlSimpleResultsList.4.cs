@@ -44,7 +44,7 @@ namespace IxroLio.Search.UI.SimpleDesign
             else
                 Logger.Iceberg.Warn("No selectable result row found.");
 
-            GridStyle.AutoSizeColumns(viewState.GridControl.PrimaryGrid, this.Font);
+            GridStyle.AutoSizeColumns(viewState.ResultsGrid.PrimaryGrid, this.Font);
         }
 
         /// <summary>

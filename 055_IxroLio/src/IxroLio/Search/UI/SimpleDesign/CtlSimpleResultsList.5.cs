@@ -160,7 +160,7 @@ namespace IxroLio.Search.UI.SimpleDesign
 
             if (tables == null) return;
 
-            GridPanel panel = viewState.Grid.PrimaryGrid;
+            GridPanel panel = viewState.FiltersGrid.PrimaryGrid;
 
             // Batching the clear and the adds avoids a redraw for each row.
             panel.BeginDataUpdate();

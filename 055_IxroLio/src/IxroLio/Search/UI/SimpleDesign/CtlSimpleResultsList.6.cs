@@ -20,7 +20,7 @@ namespace IxroLio.Search.UI.SimpleDesign
             // over.
             LookupTables tables = new LookupTables();
 
-            foreach (GridElement element in global::SearchPanels.SearchEditorPanel.GetGridRows<GridContainer>(IxroLio.Search.UI.AutoBrief2.CtlCollectionEditor.GetPrimaryGridPanel<SuperGridControl>(viewState.Grid, 511, 404), 431, 477))
+            foreach (GridElement element in global::SearchPanels.SearchEditorPanel.GetGridRows<GridContainer>(IxroLio.Search.UI.AutoBrief2.CtlCollectionEditor.GetPrimaryGridPanel<SuperGridControl>(viewState.FiltersGrid, 511, 404), 431, 477))
             {
                 ResultItem item = global::SearchPanels.StrategyEditorControl.GetGridElementTag<GridElement>(element, 'į', 319) as ResultItem;
 

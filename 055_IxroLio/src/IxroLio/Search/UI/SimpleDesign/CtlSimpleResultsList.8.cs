@@ -121,7 +121,7 @@ namespace IxroLio.Search.UI.SimpleDesign
 						{
 							// A different leading value means the block is not a ResultItem
 							// record, and it is rejected without reading further.
-							if (global::ControlHelpers.ReadInt(buffer, 260, 274) != FormatMarker)
+							if (global::SearchPanels.ControlHelpers.ReadInt(buffer, 260, 274) != FormatMarker)
 							{
 								item = null;
 							}
@@ -129,11 +129,11 @@ namespace IxroLio.Search.UI.SimpleDesign
 							{
 								// The version number is read to keep the stream aligned, but its
 								// value does not change how the rest is parsed.
-								global::ControlHelpers.ReadInt(buffer, 800, 822);
+								global::SearchPanels.ControlHelpers.ReadInt(buffer, 800, 822);
 								item = new ResultItem
 								{
-									StrategyProperties = (StrategyContext.Properties)global::ControlHelpers.ReadInt(buffer, 590, 600),
-									Operator = (SearchOperator)global::ControlHelpers.ReadInt(buffer, 680, 702),
+									StrategyProperties = (StrategyContext.Properties)global::SearchPanels.ControlHelpers.ReadInt(buffer, 590, 600),
+									Operator = (SearchOperator)global::SearchPanels.ControlHelpers.ReadInt(buffer, 680, 702),
 									IsExact = SearchPanels.LegEditorControl2.ReadFlag(buffer, 497, 'Ʃ'),
 									Threshold = SearchPanels.SearchPageControl.ReadDoubleValue(buffer, 498, 495),
 									IsActive = buffer.ReadBoolean()

@@ -69,7 +69,7 @@ namespace IxroLio.Search.UI.SimpleDesign
                 if (matcher.Criteria.IsActive == false) continue;
                 // Rows with an infinite threshold or the Contains operator add no condition.
                 if (double.IsInfinity(matcher.Criteria.Threshold)) continue;
-                if (matcher.Criteria.Operator == SearchOperator.Contains) continue;
+                if (matcher.Criteria.Operator == SearchOperator.NO_FILTER) continue;
                 results = results.Where(matcher.Matches);
             }
 
@@ -153,7 +153,7 @@ namespace IxroLio.Search.UI.SimpleDesign
             // one.
             viewState.ResultsGrid.PrimaryGrid.VirtualRowCount = 0;
             viewState.ResultsGrid.PrimaryGrid.VirtualRowCount = count;
-            viewState.CountLabel.Text = count.ToString();
+            countLabel.Text = count.ToString();
             // The selection state is refreshed 250 ms later, and only when there are rows.
             if (count > 0) DelayedActions.AddAction(250, UpdateSelectionState);
         }

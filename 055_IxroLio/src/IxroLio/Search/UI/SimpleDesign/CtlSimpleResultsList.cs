@@ -107,9 +107,10 @@ namespace IxroLio.Search.UI.SimpleDesign
             {
                 if (StrategyContext.PropertiesHeaders.TryGetValue(prop, out var header))
                 {
-                    header = SearchPanels.ControlHelpers.StripHtmlText(header, 446, 'Ɠ')
-                        .Replace(StrategyEditorControl2.DecodeStringEntry(8, typeof(StringSource), null, 1048178257),
-                            StrategyPanel.LookupDecodedString(620195850, 7, 0));
+                    // Replaced as its twin CtlSearchResultsList does (SearchResultSortControl.ReplaceText).
+                    header = SearchResultSortControl.ReplaceText(SearchPanels.ControlHelpers.StripHtmlText(header, 446, 'Ɠ'),
+                        StrategyEditorControl2.DecodeStringEntry(8, typeof(StringSource), null, 1048178257),
+                            StrategyPanel.LookupDecodedString(620195850, 7, 0), 'ɋ', 615);
 
                     // Each header is measured in the control's font so that the first results
                     // column is never narrower than the widest property name.
@@ -136,12 +137,12 @@ namespace IxroLio.Search.UI.SimpleDesign
 
             // The keys 1 to 6 set the order in which the comparison operators are listed, since a
             // SortedDictionary enumerates in key order.
-            viewState.Operators.Add(1, new ComboItem(StrategyPanel.LookupDecodedString(620196338, 10, 3), SearchOperator.Equal));
-            viewState.Operators.Add(2, new ComboItem(CtlDesigner.DecodeStringTable(7L, typeof(CtlDesigner.DesignerKey), 192676084, 8), SearchOperator.Diff));
-            viewState.Operators.Add(3, new ComboItem(CtlCollectionEditor.ResolveText(typeof(FormSimpleTemplateSelection.StringTransforms), 2121843418, null, 8), SearchOperator.GreaterEqual));
-            viewState.Operators.Add(4, new ComboItem(TableLayoutHelper.LookupText(null, 1911054130, 2), SearchOperator.Less));
-            viewState.Operators.Add(5, new ComboItem(SearchMainForm.ResolveString('Í', 8, 956786632, 8L), SearchOperator.LessEqual));
-            viewState.Operators.Add(6, new ComboItem(SearchResultsGrid.LookupString(6, null, 231281013), SearchOperator.Includes));
+            viewState.Operators.Add(1, new ComboItem(StrategyPanel.LookupDecodedString(620196338, 10, 3), SearchOperator.EQUAL));
+            viewState.Operators.Add(2, new ComboItem(CtlDesigner.DecodeStringTable(7L, typeof(CtlDesigner.DesignerKey), 192676084, 8), SearchOperator.DIFFERENT));
+            viewState.Operators.Add(3, new ComboItem(CtlCollectionEditor.ResolveText(typeof(FormSimpleTemplateSelection.StringTransforms), 2121843418, null, 8), SearchOperator.GREATER_EQUAL));
+            viewState.Operators.Add(4, new ComboItem(TableLayoutHelper.LookupText(null, 1911054130, 2), SearchOperator.LESS));
+            viewState.Operators.Add(5, new ComboItem(SearchMainForm.ResolveString('Í', 8, 956786632, 8L), SearchOperator.LESS_EQUAL));
+            viewState.Operators.Add(6, new ComboItem(SearchResultsGrid.LookupString(6, null, 231281013), SearchOperator.GREATER));
 
 
             // On a light canvas, with luminance above 127, the dark-theme colours set at the top
@@ -203,11 +204,11 @@ namespace IxroLio.Search.UI.SimpleDesign
             contextMenuItem.Click += PopulateResults;
             // The column handlers tell columns apart by these Tag values, so each column must keep
             // its tag if columns are renamed or reordered.
-            nameColumn.Tag = ResultColumn.ColTitle;
-            strategyColumn.Tag = ResultColumn.ColMatch;
-            viewState.Using_ColOperator.Tag = ResultColumn.ColOperator;
-            dateColumn.Tag = ResultColumn.ColTarget;
-            gridColumn.Tag = ResultColumn.ColRank;
+            nameColumn.Tag = ResultColumn.Property;
+            strategyColumn.Tag = ResultColumn.Exact;
+            viewState.Using_ColOperator.Tag = ResultColumn.Operator;
+            dateColumn.Tag = ResultColumn.Threshold;
+            gridColumn.Tag = ResultColumn.Active;
             nameColumn.AutoSizeMode = ColumnAutoSizeMode.None;
             // The name column does not auto-size, so its width comes from the header measurement
             // above, plus 20 pixels of slack, with that measurement as the floor.
@@ -272,12 +273,12 @@ namespace IxroLio.Search.UI.SimpleDesign
                 StrategyContext.Properties.MidStrikePrice,
                 StrategyContext.Properties.OptionLegDistance,
                 StrategyContext.Properties.Debit,
-                StrategyContext.Properties.MaximumProfit,
-                StrategyContext.Properties.MaximumLoss,
+                StrategyContext.Properties.MaxProfit,
+                StrategyContext.Properties.MaxRisk,
                 StrategyContext.Properties.BreakEven,
                 StrategyContext.Properties.BreakEven2,
                 StrategyContext.Properties.WIN,
-                StrategyContext.Properties.DTE,
+                StrategyContext.Properties.DaysToExpiry,
                 StrategyContext.Properties.TargetType
             }, false);
         }
