@@ -149,6 +149,8 @@ namespace Tests.StepJ7
                             lock (requests) requests.Add(ctx.Request.HttpMethod + " " + ctx.Request.Url.PathAndQuery);
                             byte[] body = System.Text.Encoding.UTF8.GetBytes(reply);
                             ctx.Response.ContentType = "application/json";
+                            // one request a connection, so no request waits on a kept-alive connection of Mono's listener
+                            ctx.Response.KeepAlive = false;
                             ctx.Response.OutputStream.Write(body, 0, body.Length);
                             ctx.Response.Close();
                         }

@@ -60,6 +60,8 @@ namespace Tests.StepJ8
                         var ctx = listener.GetContext();
                         string body = new StreamReader(ctx.Request.InputStream).ReadToEnd();
                         lock (seen) seen.Add(ctx.Request.HttpMethod + " " + ctx.Request.Url.PathAndQuery + " " + body);
+                        // one request a connection, so no request waits on a kept-alive connection of Mono's listener
+                        ctx.Response.KeepAlive = false;
                         byte[] reply = System.Text.Encoding.UTF8.GetBytes(replies.Dequeue());
                         ctx.Response.OutputStream.Write(reply, 0, reply.Length);
                         ctx.Response.Close();

@@ -125,6 +125,8 @@ namespace calneVo
         // R11: its code is not in the source: a number no licence grants, so 033's chart selector (MainRibbonForm.73.cs) stays refused
         ChartSelector = 1125,
         // R11: its code is not in the source: a number no licence grants, so 033's welcome panel keeps its administrator tools hidden
-        AdminTools = 1126
+        AdminTools = 1126,
+        // M20: its code is not in the source: a number no licence grants, so the cointegration scanner (024) keeps its QQ-plot quality column hidden
+        ASSETS_ACTIONS_COINTEGRATION = 1013
     }
 }

@@ -19,7 +19,7 @@ namespace App.Ribbon
     /// <summary>
     /// Extensions
     /// </summary>
-    static class BinaryStreamExtensions
+    static partial class BinaryStreamExtensions
     {
         /// <summary>
         /// Each helper below acts only when key XOR salt equals its own constant. Otherwise it does

@@ -8,7 +8,7 @@ namespace PortfolioCharts
     /// Represents extra parameters of bloomberg. 
     /// Ticker, value name and name of this instrument.
     /// </summary>
-    internal sealed class BloombergRateEntry
+    internal sealed partial class BloombergRateEntry
     {
         string _label;
         string _notes;

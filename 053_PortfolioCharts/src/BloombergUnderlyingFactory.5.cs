@@ -45,9 +45,9 @@ namespace PortfolioCharts
 		}
 
 		[SecuritySafeCritical]
-		internal static void ApplyDataSettingsTemplate<T0, T1>(T1 panel, T0 settings, int token, char tokenKey) where T0 : PortfolioViewHistoryDataSettings where T1 : ctlPortfolioHistoryDataInfoPanel
+		internal static void ApplyDataSettingsTemplate<T0, T1>(T1 panel, T0 settings, int token, char tokenKey) where T0 : PortfolioViewHistoryDataSettings where T1 : class
 		{
-			panel.ApplyTemplate(settings);
+			((CtlPortfolioHistoryDataInfoPanel)(object)panel).ApplyTemplate(settings);
 		}
 
 		[SecuritySafeCritical]

@@ -33,7 +33,7 @@ namespace PortfolioCharts
             }
         }
 
-        private sealed class OffsetCalculator
+        internal sealed class OffsetCalculator
         {
             public double ScaleOffset;
             public double BaseOffset;

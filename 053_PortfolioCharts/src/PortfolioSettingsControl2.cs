@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace PortfolioCharts
 {
-    internal sealed class PortfolioSettingsControl2 : UserControl
+    internal sealed partial class PortfolioSettingsControl2 : UserControl
     {
         /// <summary>
         /// Required designer variable.

@@ -235,7 +235,7 @@ namespace PortfolioCharts
             internal Color color1;
             internal Color color2;
             internal System.ComponentModel.IContainer components;
-            internal IxroLio.UI.Controls.ctlPortfolioHistoryDataInfoPanel infoPanel;
+            internal IxroLio.UI.Controls.CtlPortfolioHistoryDataInfoPanel infoPanel;
 
             internal ChartState()
             {

@@ -213,7 +213,7 @@ namespace PortfolioCharts
 
 			internal IContainer Container;
 
-			internal ctlPortfolioHistoryDataInfoPanel InfoPanel;
+			internal CtlPortfolioHistoryDataInfoPanel InfoPanel;
 
 			internal Chart Chart;
 		}

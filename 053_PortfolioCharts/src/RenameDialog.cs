@@ -402,11 +402,11 @@ namespace PortfolioCharts
         }
 
         [SecuritySafeCritical]
-        internal static void SetCurrencySymbol<T0, T1>(T0 panel, T1 symbol, char key1, char key2) where T0 : ctlPortfolioHistoryDataInfoPanel where T1 : class
+        internal static void SetCurrencySymbol<T0, T1>(T0 panel, T1 symbol, char key1, char key2) where T0 : class where T1 : class
         {
             if ((key2 ^ key1) == 31)
             {
-                panel.CurrencySymbol = symbol as string;
+                ((CtlPortfolioHistoryDataInfoPanel)(object)panel).CurrencySymbol = symbol as string;
             }
         }
 

@@ -239,9 +239,9 @@ namespace PortfolioCharts {
             return null;
         }
         [System.Security.SecuritySafeCritical]
-        internal static void DrawPanelInfo<T0, T1>(T1 m, T0 @as, int by, short @do) where T0 : IxroLio.UI.Controls.PortfolioHistoryInfoPanelDataEventArgs where T1 : IxroLio.UI.Controls.ctlPortfolioHistoryDataInfoPanel {
+        internal static void DrawPanelInfo<T0, T1>(T1 m, T0 @as, int by, short @do) where T0 : IxroLio.UI.Controls.PortfolioHistoryInfoPanelDataEventArgs where T1 : class {
             if ((@do ^ by) - 15 == 0) {
-                m.DrawInfo(@as);
+                ((IxroLio.UI.Controls.CtlPortfolioHistoryDataInfoPanel)(object)m).DrawInfo(@as);
             }
         }
         [System.Security.SecuritySafeCritical]

@@ -28,18 +28,17 @@ namespace Nevron.UI
     {
         public NPadding Padding { get; set; }
     }
-    public class NThemableElement : NUIElement { }
+    public partial class NThemableElement : NUIElement { }
     public class NLabelElement : NThemableElement
     {
         public string Text { get; set; }
         public Image Image { get; set; }
-        public NUIElementStyle Style { get; set; } = new NUIElementStyle();
     }
-    public class NUIElementStyle
+    public class NUIElementStyle : NThemeStyle
     {
         public System.Drawing.Text.TextRenderingHint TextRenderingHint { get; set; }
     }
-    public class NImageAndTextItem : NLabelElement
+    public partial class NImageAndTextItem : NLabelElement
     {
         public bool TreatAsOneEntity { get; set; }
     }
@@ -83,7 +82,7 @@ namespace Nevron.UI
 
 namespace Nevron.UI.WinForm
 {
-    public class NControl : Control { }
+    public partial class NControl : Control { }
 }
 
 namespace Nevron.UI.WinForm.Controls
@@ -143,7 +142,7 @@ namespace Nevron.UI.WinForm.Controls
         public string Text { get; set; }
         public bool ShowText { get; set; }
     }
-    public class NRichTextLabel : Label
+    public class NRichTextLabel : NShadowDecorator
     {
         public NLabelElement Item { get; } = new NLabelElement();
     }
@@ -273,13 +272,11 @@ namespace Nevron.UI.WinForm.Controls
         public string Text { get; set; }
         public ShowArrowStyle ShowArrowStyle { get; set; }
     }
-    public class NComboBoxCommand : NCommand
+    public class NComboBoxCommand : NControlHostCommand
     {
         public NListBoxProperties ListProperties { get; } = new NListBoxProperties();
-        public int PreferredWidth { get; set; }
-        public string ControlText { get; set; }
     }
-    public class NControlHostCommand : NCommand { }
+    public partial class NControlHostCommand : NCommand { }
     public class CommandEventArgs : EventArgs
     {
         public CommandEventArgs(NCommand command) { Command = command; }
@@ -289,7 +286,7 @@ namespace Nevron.UI.WinForm.Controls
     {
         public bool ShowDisplay { get; set; } = true;
     }
-    public class NCalculatorDropDown : Control
+    public class NCalculatorDropDown : NPopupCombo
     {
         public NCalculator Calculator { get; } = new NCalculator();
     }
@@ -299,31 +296,31 @@ namespace Nevron.UI.WinForm.Controls
         public string DataMember { get; set; }
         public string DisplayMember { get; set; }
     }
-    public class NPopup : Form
+    public partial class NPopup : Form
     {
         public new NPadding Padding { get; set; }
     }
-    public class NPopupCombo : ComboBox
+    public class NPopupCombo : NPopupDropDownControl
     {
         public NLabelElement Label { get; } = new NLabelElement();
     }
-    public class NPopupDropDownControl : NPopup { }
+    public partial class NPopupDropDownControl : NPaletteUIElementHost { }
     public class NItemsControl : Control
     {
         public event NLightUIItemNotifyEventHandler ItemNotify;
         public void Suspend() { SuspendLayout(); }
         public void Resume(bool refresh) { ResumeLayout(refresh); }
     }
-    public class NDecorator { }
+    public partial class NDecorator : Nevron.UI.WinForm.NControl { }
     public class NShadowDecorator : NDecorator
     {
         public NShadowInfo ShadowInfo { get; set; } = new NShadowInfo();
     }
-    public class NStrokeInfo
+    public partial class NStrokeInfo
     {
         public int PenWidth { get; set; }
     }
-    public class NFillInfo { }
+    public partial class NFillInfo : NRenderInfo { }
     public class NRenderInfo
     {
         public Color Color { get; set; }
@@ -334,7 +331,7 @@ namespace Nevron.UI.WinForm.Controls
         public BorderStyle3D Style { get; set; }
         public Color BaseColor { get; set; }
     }
-    public class NShadowInfo { }
+    public class NShadowInfo : NRenderInfo { }
     public class NPalette
     {
         public BlendStyle BlendStyle { get; set; }
@@ -355,7 +352,7 @@ namespace Nevron.UI.WinForm.Controls
         public Color SelectedBorder { get; set; }
         public Color Window { get; set; }
     }
-    public class NPaletteUIElementHost { }
+    public partial class NPaletteUIElementHost : Nevron.UI.WinForm.NControl { }
     public class NTaskDialog : NDisposableObject
     {
         public string Caption { get; set; }

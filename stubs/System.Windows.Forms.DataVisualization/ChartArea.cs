@@ -149,7 +149,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 	{
 		private double minimum = double.NaN, maximum = double.NaN;
 		internal readonly ChartArea Area;
-		internal readonly AxisName AxisName;
+		public readonly AxisName AxisName;
 
 		internal Axis(ChartArea area, AxisName axisName)
 		{
@@ -363,7 +363,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
 		public bool TruncatedLabels { get; set; }
 	}
 
-	public class AxisScaleView
+	public partial class AxisScaleView
 	{
 		public double MinSize { get; set; } = double.NaN;
 

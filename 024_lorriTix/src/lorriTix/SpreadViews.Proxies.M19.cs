@@ -1,7 +1,7 @@
 // Written for the spread-view chain (M19): proxies, text getters and decoder key types that the spread views, their charts and the
 // settings dialog (RealMarketSettingsView, CointegrationForm, CointegrationMonitorView2) name on other classes and that no file holds;
 // the trailing key arguments are ignored. Text getters: their tables are not in the source, so each returns "". Key types (typeof in a
-// decoder call) are empty. Comes in with the chain.
+// decoder call) are empty. Comes in with the chain. (M20: the Views text getters M19 wrote here are Views.cs's own, which is in.)
 using System.Collections.ObjectModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -139,24 +139,6 @@ namespace lorriTix.Resources.Forms.MainForm
         {
             item.Style = style;
         }
-    }
-
-    internal sealed partial class Views
-    {
-        internal static string GetDialogText() { return string.Empty; }
-        internal static string GetAxisText() { return string.Empty; }
-        internal static string GetLegendText() { return string.Empty; }
-        internal static string GetButtonText() { return string.Empty; }
-        internal static string GetTooltipText() { return string.Empty; }
-        internal static string GetWarningText() { return string.Empty; }
-        internal static string GetHeaderText() { return string.Empty; }
-        internal static string GetCaptionText() { return string.Empty; }
-        internal static string GetDetailText() { return string.Empty; }
-        internal static string GetMessageText() { return string.Empty; }
-        internal static string GetNoticeText() { return string.Empty; }
-        internal static string GetFooterText() { return string.Empty; }
-        internal static string GetPromptText() { return string.Empty; }
-        internal static string GetSymbolText() { return string.Empty; }
     }
 }
 

@@ -179,7 +179,7 @@ namespace lorriTix
             }
         }
 
-        private sealed class CalculateState
+        internal sealed class CalculateState
         {
             public ctlCointegrationResult Owner;
             public List<ChartSelection> Selections;

@@ -132,6 +132,14 @@ namespace lorriTix
         CURRENT_A_PL_PERCENT,                 // 70
         CURRENT_B_PL_PERCENT,                 // 71
         CURRENT_TOTAL_PL_PERCENT,                 // 72
+        // Named by the monitor/result grids (ctlCointegrationResult, ctlCointegrationMonitor) as column ids.
+        DAYS,                 // 73
+        DURATION,                 // 74
+        PAIR_NAME,                 // 75
+        PAIR_CHECKBOX,                 // 76
+        MARKET_POSITION_SYMBOL1,                 // 77
+        MARKET_POSITION_SYMBOL2,                 // 78
+        MARKET_POSITION_PAIR,                 // 79
     }
 
 

@@ -117,8 +117,8 @@ namespace App.Ribbon
             return calc.UnderlyingPrice;
         }
 
-        // as its twin RibbonIcebergSearchSpecificStrategyConversion.GetBackgroundStyle (src/brameDor/Resources/Forms/Ribbon/RibbonIcebergSearchSpecificStrategyConversion.Designer.cs)
-        internal static DevComponents.DotNetBar.ElementStyle GetBackgroundStyle<T0>(T0 control, int first, int second) where T0 : DevComponents.DotNetBar.BaseItemControl {
+        // as its twin RibbonIcebergSearchSpecificStrategyConversion.GetBackgroundStyle (src/brameDor/Resources/Forms/Ribbon/RibbonIcebergSearchSpecificStrategyConversion.Designer.cs), on the type its only caller (MainRibbonForm.g.cs) passes
+        internal static DevComponents.DotNetBar.ElementStyle GetBackgroundStyle<T0>(T0 control, int first, int second) where T0 : DevComponents.DotNetBar.ItemContainer {
             return control.BackgroundStyle;
         }
 
@@ -246,8 +246,8 @@ namespace brameDor.Resources.Forms
         	return manager.GetObject(name as string);
         }
 
-        // as its twin RibbonIcebergVolatilityFinder.SetCanCustomize (src/brameDor/Resources/Forms/Ribbon/RibbonIcebergVolatilityFinder.Designer.cs)
-        internal static void SetCanCustomize<T0>(T0 bar, bool value, int key1, int key2) where T0 : global::DevComponents.DotNetBar.Bar {
+        // as its twin RibbonIcebergVolatilityFinder.SetCanCustomize (src/brameDor/Resources/Forms/Ribbon/RibbonIcebergVolatilityFinder.Designer.cs), on the type its only caller (MainRibbonForm.g.cs) passes
+        internal static void SetCanCustomize<T0>(T0 bar, bool value, int key1, int key2) where T0 : global::DevComponents.DotNetBar.BaseItem {
             bar.CanCustomize = value;
         }
 
@@ -369,9 +369,9 @@ namespace brameDor.Resources.Forms.Ribbon
 {
     internal partial class RibbonIcebergStrategyTrades
     {
-        // as its twin frmDataLogin.SetFixedSize (src/brameDor/Resources/Forms/frmDataLogin.Designer.cs)
+        // as its twin frmDataLogin.SetFixedSize (src/brameDor/Resources/Forms/frmDataLogin.Designer.cs), on the type its only caller (MainRibbonForm.g.cs) passes
         [global::System.Security.SecuritySafeCritical()]
-        internal static void SetFixedSize<T0>(T0 button, System.Drawing.Size size, int key1, int key2) where T0 : global::DevComponents.DotNetBar.ButtonItem {
+        internal static void SetFixedSize<T0>(T0 button, System.Drawing.Size size, int key1, int key2) where T0 : global::DevComponents.DotNetBar.ItemContainer {
             button.FixedSize = size;
         }
 
@@ -382,8 +382,8 @@ namespace brameDor.Resources.Forms.Ribbon
 {
     internal partial class RibbonOverSpreadScanner
     {
-        // as its twin RibbonIcebergSearchSpecificStrategyConversion.GetBackgroundStyle (src/brameDor/Resources/Forms/Ribbon/RibbonIcebergSearchSpecificStrategyConversion.Designer.cs)
-        internal static DevComponents.DotNetBar.ElementStyle GetBackgroundStyle<T0>(T0 control, int first, int second) where T0 : DevComponents.DotNetBar.BaseItemControl {
+        // as its twin RibbonIcebergSearchSpecificStrategyConversion.GetBackgroundStyle (src/brameDor/Resources/Forms/Ribbon/RibbonIcebergSearchSpecificStrategyConversion.Designer.cs), on the type its only caller (MainRibbonForm.g.cs) passes
+        internal static DevComponents.DotNetBar.ElementStyle GetBackgroundStyle<T0>(T0 control, int first, int second) where T0 : DevComponents.DotNetBar.RibbonControl {
             return control.BackgroundStyle;
         }
 

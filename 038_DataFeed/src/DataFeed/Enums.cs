@@ -297,6 +297,12 @@ namespace DataFeed {
 		Joinup,
 		Conservative,
 		Unset,
+		// the order price types 024's pair order settings (RealMarketSettingsView) put in its menu items' Tags and name (M19)
+		Bid,
+		Ask,
+		Snap,
+		Trade,
+		Vwap,
 	}
 
 	public enum ProfitLossPrice {
@@ -390,7 +396,9 @@ namespace DataFeed {
 		Tenths = -18,
 		DailyBar = 13,
 		// Named by 060's portfolio history chart beside EOD and Weekly (the periodicities whose points it labels by date alone); no feed builds it.
-		Raw = 14
+		Raw = 14,
+		// Named by the cointegration pairs (024) beside Hourly and Daily as bar lengths of their own (intraday, so below Ticks).
+		FifteenMinutes = -19, FourHours = -20
 	}
 
 	/// <summary>

@@ -16,7 +16,7 @@ namespace App.Charting
     /// Grid panel with one row per trade order of a spread. Each row's tag holds its order, and
     /// SetGridRow fills the cells from that order by column id.
     /// </summary>
-    internal sealed class SpreadPanel : GridPanel
+    internal sealed partial class SpreadPanel : GridPanel
     {
         /// <summary>
         /// Identifies the columns of the spread view.
@@ -145,14 +145,14 @@ namespace App.Charting
                 if (tempSelection is null)
                     return;
 
-                // Legs is only used when it is an IList of TradeOrder; any other result counts as
+                // Legs is only used when it is an IList of PairOrder; any other result counts as
                 // having no orders.
-                var tempResults = tempSelection.Legs() as IList<TradeOrder>;
+                var tempResults = tempSelection.Legs() as IList<Cointegration.PairOrder>;
                 if (tempResults is null || tempResults.Count < 1)
                     return;
 
                 // latest is first
-                var tempOrderedResults = tempResults.OrderByDescending(k => k.EventTime());
+                var tempOrderedResults = tempResults.OrderByDescending(k => k.BaseTime);
 
                 // Null orders are skipped; OrderByDescending still calls EventTime on each element
                 // while sorting, so a null entry throws there and is logged.
@@ -194,12 +194,12 @@ namespace App.Charting
                 if (tempSelection is null)
                     return;
 
-                var tempResults = tempSelection.Legs() as IList<TradeOrder>;
+                var tempResults = tempSelection.Legs() as IList<Cointegration.PairOrder>;
                 if (tempResults is null || tempResults.Count < 1)
                     return;
 
                 // latest is first
-                var tempOrderedResults = tempResults.OrderByDescending(k => k.EventTime());
+                var tempOrderedResults = tempResults.OrderByDescending(k => k.BaseTime);
 
                 foreach (var tempOrder in tempOrderedResults)
                 {
@@ -235,7 +235,7 @@ namespace App.Charting
         /// <summary>
         /// Sets the cells of the visible columns of specified row to the values of specified trade order.
         /// </summary>
-        private void SetGridRow(GridRow gridRow, TradeOrder tempQuantifier)
+        private void SetGridRow(GridRow gridRow, Cointegration.PairOrder tempQuantifier)
         {
             // invalid arguments
             if (gridRow is null || tempQuantifier is null)
@@ -262,7 +262,7 @@ namespace App.Charting
                 var tempUserCell = tempCell as CurrencyGridCell;
                 if (tempUserCell is CurrencyGridCell)
                 {
-                    string tempText = tempQuantifier.CurrencySymbol();
+                    string tempText = tempQuantifier.CurrencySymbol;
                     if (!SpreadUtilities.IsNullOrEmptyString<string>(tempText, 775, 769))
                         lorriTix.Properties.Resources.SetCurrencySymbol<CurrencyGridCell, string>(tempUserCell, tempText, 770, 833);
                 }
@@ -282,42 +282,42 @@ namespace App.Charting
                     switch ((ColumnId)tempTag.columnID)     // column ID determines the displayed value
                     {
                         case ColumnId.EventTime:
-                            DateTime tempEventTime = tempQuantifier.EventTime();
+                            DateTime tempEventTime = tempQuantifier.BaseTime;
                             lorriTix.Resources.Controls.Columns_it.SetCellValue<object, GridCell>(tempCell, SpreadChartControl2.FormatValue<string>(ref tempEventTime, lorriTix.Resources.Classes.AssetInternalPosition.DecodeString(3, null, 567993505), 'ʏ', 714), 73, 96);
                             break;
                         case ColumnId.Result:
-                            lorriTix.Resources.Controls.Columns_it.SetCellValue<object, GridCell>(tempCell, tempQuantifier.Result(), 718, 743);
+                            lorriTix.Resources.Controls.Columns_it.SetCellValue<object, GridCell>(tempCell, tempQuantifier.LastPrice, 718, 743);
                             break;
                         case ColumnId.ExecutionPrice:
-                            lorriTix.Resources.Controls.Columns_it.SetCellValue<object, GridCell>(tempCell, tempQuantifier.ExecutionPrice(), 560, 537);
+                            lorriTix.Resources.Controls.Columns_it.SetCellValue<object, GridCell>(tempCell, tempQuantifier.Target, 560, 537);
                             break;
                         case ColumnId.Price:
-                            tempCell.Value = tempQuantifier.Price();
+                            tempCell.Value = tempQuantifier.Profit;
                             break;
                         case ColumnId.Profit:
-                            lorriTix.Resources.Controls.Columns_it.SetCellValue<object, GridCell>(tempCell, tempQuantifier.CurrentProfit(), 601, 624);
+                            lorriTix.Resources.Controls.Columns_it.SetCellValue<object, GridCell>(tempCell, tempQuantifier.CurrentValue, 601, 624);
                             break;
                         case ColumnId.Status:
-                            lorriTix.Resources.Controls.Columns_it.SetCellValue<object, GridCell>(tempCell, TradeOrder.StatusText(tempQuantifier.Status()), 257, 296);
+                            lorriTix.Resources.Controls.Columns_it.SetCellValue<object, GridCell>(tempCell, Cointegration.PairOrder.StatusText(tempQuantifier.Status), 257, 296);
                             break;
                         case ColumnId.Comment:
-                            lorriTix.Resources.Controls.Columns_it.SetCellValue<object, GridCell>(tempCell, tempQuantifier.Comment(), 64, 105);
+                            lorriTix.Resources.Controls.Columns_it.SetCellValue<object, GridCell>(tempCell, tempQuantifier.Comment, 64, 105);
                             break;
                         case ColumnId.CreatedTime:
                             // CreatedTime is stored as formatted text, so this column sorts as
                             // text and not as a date.
-                            tempCell.Value = tempQuantifier.CreatedTime().ToString(lorriTix.Resources.Classes.AssetInternalPosition.DecodeString(6, null, 567993508));
+                            tempCell.Value = tempQuantifier.ExpiryTime.ToString(lorriTix.Resources.Classes.AssetInternalPosition.DecodeString(6, null, 567993508));
                             break;
                         case ColumnId.PositionValue:
-                            lorriTix.Resources.Controls.Columns_it.SetCellValue<object, GridCell>(tempCell, tempQuantifier.PositionValue(), 811, 770);
+                            lorriTix.Resources.Controls.Columns_it.SetCellValue<object, GridCell>(tempCell, tempQuantifier.GetExitPrice(), 811, 770);
                             break;
                         case ColumnId.LimitPrice:
-                            tempCell.Value = TradeOrder.LimitPriceText(tempQuantifier.LimitPrice());
+                            tempCell.Value = Cointegration.PairOrder.LimitTypeText(tempQuantifier.LimitType);
                             break;
                         case ColumnId.InitialPrice:
                             // InitialPrice goes into a plain cell with no currency symbol, unlike
                             // Price and Profit.
-                            tempCell.Value = tempQuantifier.InitialPrice();
+                            tempCell.Value = tempQuantifier.BasePrice;
                             break;
                         default:
                             break;
@@ -334,7 +334,7 @@ namespace App.Charting
         /// </summary>
         /// <param name="quantifier">trade order</param>
         /// <returns>grid row or null</returns>
-        private GridRow GetRowWithValueID(TradeOrder quantifier)
+        private GridRow GetRowWithValueID(Cointegration.PairOrder quantifier)
         {
             // invalid argument
             if (quantifier is null)
@@ -347,10 +347,10 @@ namespace App.Charting
                 if (item is null)
                     continue;
 
-                // Rows whose tag is not a TradeOrder never match.
-                if (lorriTix.Resources.Forms.MainForm.Common.GetElementTag<GridElement>(item, '͚', 771) is TradeOrder tempValueItem)
+                // Rows whose tag is not a PairOrder never match.
+                if (lorriTix.Resources.Forms.MainForm.Common.GetElementTag<GridElement>(item, '͚', 771) is Cointegration.PairOrder tempValueItem)
                 {
-                    if (lorriTix.JohansenCointegrationResults.GuidsEqual(tempValueItem.InternalId(), quantifier.InternalId(), 'ɼ', 579))        // found equal value...
+                    if (lorriTix.JohansenCointegrationResults.GuidsEqual(tempValueItem.OrderId, quantifier.OrderId, 'ɼ', 579))        // found equal value...
                         return item;                               // ... return value
                 }
             }

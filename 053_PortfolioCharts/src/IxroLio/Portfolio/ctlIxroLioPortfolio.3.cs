@@ -175,15 +175,15 @@ namespace IxroLio.Portfolio
 
             saver.BaseName = quickAlerts.Portfolio.Name ?? string.Empty;
 
-            using (var frmRename = new RenameStrategyForm(saver.BaseName))
+            using (var frmRename = new RenameDialog(saver.BaseName))
             {
                 // The clone goes ahead only if the dialog is accepted and gives a non-empty name
                 // that differs from the current one. The name must also still be non-empty after
                 // invalid path characters are removed.
                 if (frmRename.ShowDialog() != DialogResult.OK) return;
-                if (string.IsNullOrEmpty(frmRename.ExpressionText)) return;
-                if (frmRename.ExpressionText == saver.BaseName) return;
-                saver.BaseName = frmRename.ExpressionText.RemoveInvalidFilePathCharacters(ItemPickerForm.LookUpString(null, 1379919053, null, 0));
+                if (string.IsNullOrEmpty(frmRename.GetNameText())) return;
+                if (frmRename.GetNameText() == saver.BaseName) return;
+                saver.BaseName = frmRename.GetNameText().RemoveInvalidFilePathCharacters(ItemPickerForm.LookUpString(null, 1379919053, null, 0));
                 if (string.IsNullOrEmpty(saver.BaseName)) return;
             }
 

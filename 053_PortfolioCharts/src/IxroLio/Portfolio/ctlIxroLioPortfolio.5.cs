@@ -100,7 +100,7 @@ namespace IxroLio.Portfolio
          quickAlerts.Calculator.ImmediateAutoSize();
          // Only this part raises change notifications back to the portfolio view; the handler is
          // attached before docking so no change after it is shown is missed.
-         quickAlerts.Calculator.AddChangedHandler(new EventHandler(OnEventPartChanged));
+         quickAlerts.Calculator.AddChangedHandler(new EventHandler(OnPortfolioChanged));
          strategiesPanel.Controls.Add(quickAlerts.Calculator);
       }
 

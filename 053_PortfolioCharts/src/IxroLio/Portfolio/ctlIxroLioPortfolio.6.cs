@@ -211,7 +211,7 @@ namespace IxroLio.Portfolio
             List<PortfolioData.Properties> totalsColumns = layout.TotalsColumns;
             if (totalsColumns != null)
             {
-                // An empty totals list leaves the current columns in place, but ApplyProperties
+                // An empty totals list leaves the current columns in place, but RefreshColumns
                 // still runs whenever the list is not null.
                 if (totalsColumns.Count > 0)
                 {
@@ -254,7 +254,7 @@ namespace IxroLio.Portfolio
             if (portfolioLayout == null)
                 return;
             // Success and failure each show their own message.
-            if ((portfolioLayout.SetAsDefaultLayout()))
+            if ((portfolioLayout.SetAsDefault()))
             {
                 beeDialogs.ShowTaskMessage(ctlPortfolio.GetTextH(), ctlPortfolio.GetTextG(), true, null);
                 return;

@@ -46,7 +46,7 @@ namespace IxroLio.Portfolio
                 // The stored layout is set before the grid is restored, so the saved layout
                 // matches what the grid shows.
                 quickAlerts.Portfolio.PortfolioLayout.TotalsColumns = (List<PortfolioData.Properties>)newPortfolioColumns;
-                portfolioGrid.RestoreDefaultLayout();
+                portfolioGrid.RefreshColumns();
             }
 
             //

@@ -58,8 +58,8 @@ namespace IxroLio.OpenInterest.Views
             FetchContext result = new FetchContext();
             result.Owner = this;
 
-            // Checked before any dialog is shown, so with no strategy, underlying or security the
-            // method returns with nothing changed.
+            // Checked before any dialog is shown, so with no strategy, underlying or option chain
+            // the method returns with nothing changed.
             if (strategy == null || strategy.UserDefinedMainUnderlying == null || strategy.UserDefinedMainUnderlying.OptionsChain == null)
                 return;
 

@@ -90,7 +90,7 @@ namespace IxroLio.UI.Controls {
 					return;
 			}
 
-			// The linked chart takes the same mode and is resized to its ideal height for it.
+			// The info panel takes the same mode and is resized to its ideal height for it.
 			infoPanel.DrawingMode = type;
 			infoPanel.Height = infoPanel.GetIdealHeight();
 

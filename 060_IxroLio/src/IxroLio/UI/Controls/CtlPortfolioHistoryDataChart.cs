@@ -45,8 +45,10 @@ namespace IxroLio.UI.Controls
             get { return strategy; }
             set
             {
-                // Only a different strategy re-applies the template and flags a full redraw;
-                // assigning the same instance again does nothing.
+                // A null strategy means portfolio mode (set on every assignment, as the other
+                // version's setter, ctlPortfolioHistoryDataChart.16, sets it). Only a different
+                // strategy re-applies the template and flags a full redraw.
+                isPortfolio = null == value;
                 if (strategy != value)
                 {
                     strategy = value;
@@ -61,8 +63,9 @@ namespace IxroLio.UI.Controls
         {
             get { return portfolioData; }
             // Like Strategy, a new portfolio re-applies the template before the full redraw is
-            // flagged, so template state is ready when the chart is next drawn.
-            set { if (portfolioData != value) { portfolioData = value; ApplyTemplate(); m_fullRedrawRequired = true; } }
+            // flagged, so template state is ready when the chart is next drawn. A portfolio turns
+            // portfolio mode on and null turns it off (the reverse of Strategy's rule, as in .16).
+            set { isPortfolio = null != value; if (portfolioData != value) { portfolioData = value; ApplyTemplate(); m_fullRedrawRequired = true; } }
         }
 
         double numStdDev;

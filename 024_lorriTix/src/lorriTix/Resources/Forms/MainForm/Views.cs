@@ -65,7 +65,7 @@ namespace lorriTix.Resources.Forms.MainForm
 
         internal static string GetMessageText()
         {
-            return Resources.GetString(ctlSpreadViewComplete.DecodeString(null, 3, null, 542937152), resourceCulture);
+            return Resources.GetString(global::lorriTix.Resources.Controls.ctlSpreadViewComplete.DecodeString(null, 3, null, 542937152), resourceCulture);
         }
 
         internal static string GetPromptText()
@@ -75,7 +75,7 @@ namespace lorriTix.Resources.Forms.MainForm
 
         internal static string GetNoticeText()
         {
-            return Resources.GetString(Filters.DecodeString(3, 'ð', 1780460815, 3), resourceCulture);
+            return Resources.GetString(global::lorriTix.Resources.Classes.Filters.DecodeString(3, 'ð', 1780460815, 3), resourceCulture);
         }
 
         internal static string GetDetailText()
@@ -95,12 +95,12 @@ namespace lorriTix.Resources.Forms.MainForm
 
         internal static string GetLegendText()
         {
-            return Resources.GetString(Filters.DecodeCachedString(6, 18, null, 1323793401), resourceCulture);
+            return Resources.GetString(global::lorriTix.Resources.Classes.Filters.DecodeCachedString(6, 18, null, 1323793401), resourceCulture);
         }
 
         internal static string GetAxisText()
         {
-            return Resources.GetString(Filters.DecodeCachedString(2, 28, null, 1323793392), resourceCulture);
+            return Resources.GetString(global::lorriTix.Resources.Classes.Filters.DecodeCachedString(2, 28, null, 1323793392), resourceCulture);
         }
 
         internal static string GetDialogText()

@@ -3,7 +3,7 @@ namespace brameDor.Resources.UserControls.Sidebar {
 
 
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class ctlOptimizationEstimate {
+    internal sealed partial class ctlOptimizationEstimate {
 
         private static global::System.Resources.ResourceManager resourceMan;
 

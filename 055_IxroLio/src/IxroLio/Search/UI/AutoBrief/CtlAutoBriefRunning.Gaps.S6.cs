@@ -1,7 +1,6 @@
 // Written for the AutoBrief run view (CtlAutoBriefRunning.Designer.cs): the proxy wrappers and decoder key types it
 // calls and no file holds, each in the class the call names; only the members called. The trailing key arguments of the
-// wrappers are obfuscation and are ignored. Left out with the run view until the classes its designer names as decoder
-// keys (the conversion search, FormSimpleTemplateSelection, SearchResultsPanel, CtlWizardFutureSize) build.
+// wrappers are obfuscation and are ignored.
 using IxroLio.Search.Engine.AutoBrief;
 
 namespace SearchPanels

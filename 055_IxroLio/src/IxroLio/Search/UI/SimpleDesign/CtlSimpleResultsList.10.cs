@@ -97,7 +97,7 @@ namespace IxroLio.Search.UI.SimpleDesign {
                 }
 
                 double value = IxroLio.Search.UI.DesignControls.CtlWizardFutureSize.ToDouble<object>(raw, 'ǣ', 'ƛ');
-                // A missing figure (NaN) matches only an Equal criterion whose threshold is also
+                // A missing figure (NaN) matches only an EQUAL criterion whose threshold is also
                 // NaN; every other operator rejects it.
                 if (IxroLio.Search.UI.Resources.SearchUI.IsNaNValue(value, 568, 623)) {
                     return IxroLio.Search.UI.Resources.SearchUI.IsNaNValue(Criteria.Threshold, 442, 493)
@@ -130,7 +130,7 @@ namespace IxroLio.Search.UI.SimpleDesign {
                         return value >= Criteria.Threshold;
 
                     case IxroLio.Search.Engine.SearchOperator.DIFFERENT:
-                        // NotEqual is the exact complement of Equal's tolerance test, so each
+                        // DIFFERENT is the exact complement of EQUAL's tolerance test, so each
                         // non-NaN figure passes exactly one of the two.
                         return Math.Abs(value - Criteria.Threshold) > double.Epsilon;
 

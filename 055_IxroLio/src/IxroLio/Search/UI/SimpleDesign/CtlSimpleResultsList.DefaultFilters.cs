@@ -67,7 +67,7 @@ namespace IxroLio.Search.UI.SimpleDesign
                 matcher.Criteria = gridRow.Tag as ResultItem;
                 if (matcher.Criteria == null) continue;
                 if (matcher.Criteria.IsActive == false) continue;
-                // Rows with an infinite threshold or the Contains operator add no condition.
+                // Rows with an infinite threshold or the NO_FILTER operator add no condition.
                 if (double.IsInfinity(matcher.Criteria.Threshold)) continue;
                 if (matcher.Criteria.Operator == SearchOperator.NO_FILTER) continue;
                 results = results.Where(matcher.Matches);

@@ -1,8 +1,9 @@
 // Written for this build: what the simple results list CtlSimpleResultsList uses and no file holds: its designer
-// (InitializeComponent, in its plainest form: the controls its pieces name created and added, Dock/Name only), its
-// parts holder (AutoBriefPanel.ControlHolder), its filter column keys (ResultColumn) and the proxy wrappers and decoder
-// key types it calls, each in the class the call names; only the members called. The trailing key arguments of the
-// wrappers are obfuscation and are ignored.
+// (InitializeComponent, in its plainest form: the controls its pieces name created and added, Dock/Name only, besides
+// what the pieces need: the results grid virtual, the filter grid's five columns and its menu, whose items load and save
+// the filter rows), its parts holder (AutoBriefPanel.ControlHolder), its filter column keys (ResultColumn) and the proxy
+// wrappers and decoder key types it calls, each in the class the call names; only the members called. The trailing key
+// arguments of the wrappers are obfuscation and are ignored.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -63,7 +64,8 @@ namespace IxroLio.Search.UI.SimpleDesign
             this.viewState.HeaderPanel.Controls.Add(this.headerPanel);
             this.viewState.ResultsGrid.Dock = DockStyle.Top;
             this.viewState.ResultsGrid.Name = "ResultsGrid";
-            // The pieces fill this grid's rows on demand (LoadVirtualRow, VirtualRowCount): a virtual grid.
+            // The pieces fill this grid's rows on demand (LoadVirtualRow, VirtualRowCount): a virtual grid, as its twin
+            // CtlSearchResultsList sets its results grid.
             this.viewState.ResultsGrid.PrimaryGrid.VirtualMode = true;
             this.viewState.tileHeader.Dock = DockStyle.Fill;
             this.viewState.tileHeader.Name = "tileHeader";
@@ -159,6 +161,7 @@ namespace SearchPanels
 
     internal partial class CheckBoxHelper
     {
+        // Not pinned by any caller (what the details box shows of the selected result, nothing names): it does nothing.
         public void LoadResultData(SearchResultStrategyInfo result) { }
         internal static Size GetSize<T0>(T0 control, char key1, char key2) where T0 : Control => control.Size;
     }

@@ -65,7 +65,7 @@ namespace IxroLio.Search.UI.SimpleMultiSymbol.Strategies.Conversion
 			Instances = new List<CtlConversionStrategySearch>();
 			SearchStrategy searchStrategy = new SearchStrategy();
 			AutoBrief.CtlAutoBriefItemEditor.SetStrategyName<SearchStrategy, string>(searchStrategy, SearchPanels.SearchResultsGrid.LookupString(6, null, 231281167), 734, 'ʲ');
-			global::ControlHelpers.SetNumStrikes<SearchStrategy>(searchStrategy, 3, 358, 275);
+			SearchPanels.ControlHelpers.SetNumStrikes<SearchStrategy>(searchStrategy, 3, 358, 275);
 
 			// Leg A is one unit of stock, with no strike or expiry filter of its own.
 			SearchLeg legA = new SearchLeg();
@@ -80,7 +80,7 @@ namespace IxroLio.Search.UI.SimpleMultiSymbol.Strategies.Conversion
 			SearchPanels.LegStrikesEditor.SetLegIndex<SearchLeg>(legB, 'B', 177, 216);
 			SearchPanels.ReferenceLegEditor.SetLegType<SearchLeg>(legB, SecurityType.PutOption, 630, 603);
 			SearchReferenceLegStrikes strikesB = new SearchReferenceLegStrikes();
-			AutoBrief.CtlAutoBriefRunning.SetOperator<SearchReferenceLeg>(strikesB, SearchOperator.Equal, 'ū', 315);
+			AutoBrief.CtlAutoBriefRunning.SetOperator<SearchReferenceLeg>(strikesB, SearchOperator.EQUAL, 'ū', 315);
 			SearchPanels.LegStrikesEditor.SetReferenceLeg<SearchReferenceLeg>(strikesB, 'A', 309, 340);
 			SearchPanels.AutoBriefPanel2.SetReferenceOffset<SearchReferenceLeg>(strikesB, 0, 604, 545);
 			SearchPanels.SearchResultsGrid.SetStrikeFilter<SearchReferenceLegStrikes, SearchLeg>(legB, strikesB, 180, 239);
@@ -96,13 +96,13 @@ namespace IxroLio.Search.UI.SimpleMultiSymbol.Strategies.Conversion
 			};
 			legC.StrikeFilter1 = new SearchReferenceLegStrikes
 			{
-				Operator = SearchOperator.Equal,
+				Operator = SearchOperator.EQUAL,
 				ReferenceLeg = 'B',
 				ReferenceOffset = 0
 			};
 			legC.ExpiryFilter1 = new SearchReferenceLegExpiries
 			{
-				Operator = SearchOperator.Equal,
+				Operator = SearchOperator.EQUAL,
 				ReferenceLeg = 'B',
 				ReferenceOffset = 0
 			};
@@ -122,12 +122,12 @@ namespace IxroLio.Search.UI.SimpleMultiSymbol.Strategies.Conversion
 			SearchPanels.SymbolSelectorPanel.SetIntegerValue<IntegerInput>(maxDaysInput, 50, 651, 744);
 			SplitContainer splitContainer = parts.SplitView;
 			MetroColorGeneratorParameters colorParameters = SearchPanels.LegEditorControl2.BuildMetroColorParameters(918, 'Τ');
-			global::ControlHelpers.SetBackColor<Control>(splitContainer, SearchUI.ResolveCanvasColor(ref colorParameters, 56, 101), 988, 'ϖ');
+			SearchPanels.ControlHelpers.SetBackColor<Control>(splitContainer, SearchUI.ResolveCanvasColor(ref colorParameters, 56, 101), 988, 'ϖ');
 			SplitContainer splitContainer2 = innerSplit;
 			colorParameters = SearchPanels.LegEditorControl2.BuildMetroColorParameters(118, 'D');
-			global::ControlHelpers.SetBackColor<Control>(splitContainer2, SearchUI.ResolveCanvasColor(ref colorParameters, 205, 144), 748, '˦');
-			global::ControlHelpers.SetBackColor<Control>(parts.LeftGroup, DesignControls.CtlUnderlyingList.ResolveTransparentColor(307, 366), 113, '{');
-			global::ControlHelpers.SetBackColor<Control>(parts.RightGroup, DesignControls.CtlUnderlyingList.ResolveTransparentColor(215, 138), 7, '\r');
+			SearchPanels.ControlHelpers.SetBackColor<Control>(splitContainer2, SearchUI.ResolveCanvasColor(ref colorParameters, 205, 144), 748, '˦');
+			SearchPanels.ControlHelpers.SetBackColor<Control>(parts.LeftGroup, DesignControls.CtlUnderlyingList.ResolveTransparentColor(307, 366), 113, '{');
+			SearchPanels.ControlHelpers.SetBackColor<Control>(parts.RightGroup, DesignControls.CtlUnderlyingList.ResolveTransparentColor(215, 138), 7, '\r');
 			SearchPanels.StrategyEditorControl2.SetCanvasColor<PanelControl>(parts.LeftGroup, DesignControls.CtlUnderlyingList.ResolveTransparentColor(517, 600), 467, 423);
 			SearchPanels.StrategyEditorControl2.SetCanvasColor<PanelControl>(parts.RightGroup, DesignControls.CtlUnderlyingList.ResolveTransparentColor(455, 410), 268, 376);
 			SearchPanels.ImagePreviewControl templateList = new SearchPanels.ImagePreviewControl();
@@ -457,7 +457,7 @@ namespace IxroLio.Search.UI.SimpleMultiSymbol.Strategies.Conversion
 			SearchPanels.AutoBriefPanel2.SetColorSchemePart<ColorEx>(SearchPanels.LegEditorControl2.ExtractItemStyleColor<ItemStyle>(SearchPanels.SearchResultSortControl.GetItemStyle<PanelEx>(parts.SidePanel, 734, 717), 1001, 'Ο'), eColorSchemePart.PanelText, 658, 726);
 			SearchPanels.LegEditorControl.SetGradientAngle<ItemStyle>(SearchPanels.SearchResultSortControl.GetItemStyle<PanelEx>(parts.SidePanel, 938, 953), 90, 315, 'Ŀ');
 
-			global::ControlHelpers.SetBackColor<Control>(parts.RightGroup, DesignControls.CtlDesigner.PickColor(74, 49), 1007, 'ϥ');
+			SearchPanels.ControlHelpers.SetBackColor<Control>(parts.RightGroup, DesignControls.CtlDesigner.PickColor(74, 49), 1007, 'ϥ');
 			SearchPanels.StrategyEditorControl2.SetCanvasColor<PanelControl>(parts.RightGroup, Color.Empty, 628, 512);
 			AutoBrief.CtlAutoBriefItemEditor.SetPanelControlColorScheme<PanelControl>(parts.RightGroup, eDotNetBarStyle.StyleManagerControlled, 545, 'Ȑ');
 			DesignControls.CtlDesigner.GetControls<Control>(parts.RightGroup, 'Ǭ', 444).Add(parts.LayoutPanel);
@@ -489,9 +489,9 @@ namespace IxroLio.Search.UI.SimpleMultiSymbol.Strategies.Conversion
 			SearchPanels.SymbolSelectorPanel.AddLayoutControl<Control, TableLayoutControlCollection>(SearchPanels.TableLayoutHelper.GetLayoutControls<TableLayoutPanel>(parts.LayoutPanel, 385, 388), parts.StatusLabel, 1, 2, 55, 31);
 			SearchPanels.SymbolSelectorPanel.AddLayoutControl<Control, TableLayoutControlCollection>(SearchPanels.TableLayoutHelper.GetLayoutControls<TableLayoutPanel>(parts.LayoutPanel, 289, 292), parts.QuantityInput, 2, 1, 326, 366);
 			SearchPanels.SymbolSelectorPanel.AddLayoutControl<Control, TableLayoutControlCollection>(SearchPanels.TableLayoutHelper.GetLayoutControls<TableLayoutPanel>(parts.LayoutPanel, 372, 369), maxDaysInput, 2, 2, 1001, 961);
-			SearchPanels.SearchResultsGrid.SetControlName<string, Control>(parts.LayoutPanel, AutoBrief2.CtlCollectionEditor.ResolveText(typeof(global::ControlHelpers.FixedLayoutBlock), 2121843319, null, 4), 'Ň', 'ŀ');
+			SearchPanels.SearchResultsGrid.SetControlName<string, Control>(parts.LayoutPanel, AutoBrief2.CtlCollectionEditor.ResolveText(typeof(SearchPanels.ControlHelpers.FixedLayoutBlock), 2121843319, null, 4), 'Ň', 'ŀ');
 
-			global::ControlHelpers.SetBackColor<Control>(parts.LeftGroup, DesignControls.CtlDesigner.PickColor(841, 818), 891, 'ͱ');
+			SearchPanels.ControlHelpers.SetBackColor<Control>(parts.LeftGroup, DesignControls.CtlDesigner.PickColor(841, 818), 891, 'ͱ');
 			SearchPanels.StrategyEditorControl2.SetCanvasColor<PanelControl>(parts.LeftGroup, Color.Empty, 728, 684);
 			AutoBrief.CtlAutoBriefItemEditor.SetPanelControlColorScheme<PanelControl>(parts.LeftGroup, eDotNetBarStyle.StyleManagerControlled, 777, '̸');
 			DesignControls.CtlDesigner.GetControls<Control>(parts.LeftGroup, 'ͫ', 827).Add(underlyingList);
@@ -525,7 +525,7 @@ namespace IxroLio.Search.UI.SimpleMultiSymbol.Strategies.Conversion
 			resources.ApplyResources(parts.SplitView.Panel2, AutoBrief2.CtlCollectionEditor.ResolveText(typeof(SearchPanels.StrategyEditorControl.EditorRemover), 2121843309, null, 0));
 
 			resources.ApplyResources(innerSplit, SearchPanels.StrategyEditorControl2.DecodeStringEntry(8, typeof(AutoBrief.CtlAutoBriefItemEditor.ComponentMatcher), null, 1048178661));
-			innerSplit.Name = SearchPanels.StrategyEditorControl2.DecodeStringEntry(6, typeof(global::ControlHelpers), null, 1048178667);
+			innerSplit.Name = SearchPanels.StrategyEditorControl2.DecodeStringEntry(6, typeof(SearchPanels.ControlHelpers), null, 1048178667);
 			innerSplit.Panel1.Controls.Add(parts.LeftGroup);
 			resources.ApplyResources(innerSplit.Panel1, SearchPanels.TableLayoutHelper.ResolveString(null, 1911053417, 8));
 			innerSplit.Panel2.Controls.Add(parts.RightGroup);
@@ -756,17 +756,17 @@ namespace IxroLio.Search.UI.SimpleMultiSymbol.Strategies.Conversion
 					SearchPanels.ControlHelpers.SeekStream<Stream>(memoryStream, 0L, SeekOrigin.Begin, 821, 774);
 					using (BinaryReader binaryReader = new BinaryReader(memoryStream))
 					{
-						if (global::ControlHelpers.ReadInt<BinaryReader>(binaryReader, 402, 388) != 239764547)
+						if (SearchPanels.ControlHelpers.ReadInt<BinaryReader>(binaryReader, 402, 388) != 239764547)
 						{
 							return null;
 						}
 						// The format number is read only to advance past it. It is not checked.
-						global::ControlHelpers.ReadInt<BinaryReader>(binaryReader, 1004, 1018);
+						SearchPanels.ControlHelpers.ReadInt<BinaryReader>(binaryReader, 1004, 1018);
 						SearchState result = new SearchState();
-						result.MinDays = global::ControlHelpers.ReadInt<BinaryReader>(binaryReader, 862, 840);
-						result.MaxDays = global::ControlHelpers.ReadInt<BinaryReader>(binaryReader, 994, 1012);
+						result.MinDays = SearchPanels.ControlHelpers.ReadInt<BinaryReader>(binaryReader, 862, 840);
+						result.MaxDays = SearchPanels.ControlHelpers.ReadInt<BinaryReader>(binaryReader, 994, 1012);
 
-						int count = global::ControlHelpers.ReadInt<BinaryReader>(binaryReader, 714, 732);
+						int count = SearchPanels.ControlHelpers.ReadInt<BinaryReader>(binaryReader, 714, 732);
 						if (count > 0)
 						{
 							if (result.BaseQuantity == null)
@@ -783,7 +783,7 @@ namespace IxroLio.Search.UI.SimpleMultiSymbol.Strategies.Conversion
 							}
 						}
 
-						count = global::ControlHelpers.ReadInt<BinaryReader>(binaryReader, 398, 408);
+						count = SearchPanels.ControlHelpers.ReadInt<BinaryReader>(binaryReader, 398, 408);
 						if (count > 0)
 						{
 							if (result.Underlyings == null)
@@ -796,7 +796,7 @@ namespace IxroLio.Search.UI.SimpleMultiSymbol.Strategies.Conversion
 							}
 						}
 
-						count = global::ControlHelpers.ReadInt<BinaryReader>(binaryReader, 493, 507);
+						count = SearchPanels.ControlHelpers.ReadInt<BinaryReader>(binaryReader, 493, 507);
 						if (count > 0)
 						{
 							if (result.ChainsToSkip == null)
@@ -809,7 +809,7 @@ namespace IxroLio.Search.UI.SimpleMultiSymbol.Strategies.Conversion
 							}
 						}
 
-						count = global::ControlHelpers.ReadInt<BinaryReader>(binaryReader, 441, 431);
+						count = SearchPanels.ControlHelpers.ReadInt<BinaryReader>(binaryReader, 441, 431);
 						if (count > 0)
 						{
 							if (result.Dividends == null)
@@ -830,7 +830,7 @@ namespace IxroLio.Search.UI.SimpleMultiSymbol.Strategies.Conversion
 							}
 						}
 
-						count = global::ControlHelpers.ReadInt<BinaryReader>(binaryReader, 897, 919);
+						count = SearchPanels.ControlHelpers.ReadInt<BinaryReader>(binaryReader, 897, 919);
 						if (count > 0)
 						{
 							if (result.TradingClassFilters == null)
