@@ -88,7 +88,7 @@ namespace IxroLio.UI.Resources
 
 namespace IxroLio.UI.Controls.Parts
 {
-    internal sealed partial class CtlStrategyPropertiesHorizontal
+    public sealed partial class CtlStrategyPropertiesHorizontal
     {
         // The chart area's axis: keys giving 73 name the price axis (AxisY2: INT_Redraw resets its format and limits the
         // way the plain lines beside it set AxisY2's), 71 the other axis the view plots on (AxisX).

@@ -1,7 +1,7 @@
 namespace IxroLio.UI.Controls.Parts
 {
     // Proxy wrappers of this part that no file of the tree declares (the class itself is not in the source).
-    internal sealed partial class CtlStrategyPropertiesHorizontal
+    public sealed partial class CtlStrategyPropertiesHorizontal
     {
         internal static double GetSecurityValue<T0>(T0 security, int key1 = 0, char key2 = '\0') where T0 : galdaLio.Security
         {
