@@ -100,6 +100,8 @@ namespace Tests.StepP16
                     var data = new DataManagerUIData();
                     foreach (var s in new[] { "AAA", "BBB", "CCC" })
                         data.Rows.Add(new RowTag(new SymbolSelection { Symbol = s, Name = s + " Inc", DataFeed = "TP16Feed" }, false));
+                    // the watchlist's columns, as a saved one carries them (the grid shows those alone)
+                    data.Columns[0] = new DataManagerUIColumn { ColumnID = (int)dalmeRel.ColumnId.Symbol, Visible = true };
                     grid.LoadData(data);
                     for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
 

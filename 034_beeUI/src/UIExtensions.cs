@@ -49,6 +49,9 @@ namespace beeUI
         /// <summary>Sends a message and waits for it; true when the window answered non-zero.</summary>
         public static bool SendMessage(IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam)
         {
+            // Mono maps user32.dll to a library whose SendMessage only prints the call: off Windows the driver sends it.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+                return CallXplatUI("SendMessage", hWnd, msg, wParam, lParam) is IntPtr sent && sent != IntPtr.Zero;
             try { return NativeSendMessage(hWnd, msg, wParam, lParam) != IntPtr.Zero; }
             catch (Exception ex) when (ex is DllNotFoundException || ex is EntryPointNotFoundException)
             {

@@ -154,7 +154,7 @@ namespace App.Charting
                 // latest is first
                 var tempOrderedResults = tempResults.OrderByDescending(k => k.BaseTime);
 
-                // Null orders are skipped; OrderByDescending still calls EventTime on each element
+                // Null orders are skipped; OrderByDescending still calls BaseTime on each element
                 // while sorting, so a null entry throws there and is logged.
                 foreach (var tempOrder in tempOrderedResults)
                 {

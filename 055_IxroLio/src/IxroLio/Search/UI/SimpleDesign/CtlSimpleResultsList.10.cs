@@ -86,7 +86,7 @@ namespace IxroLio.Search.UI.SimpleDesign {
             }
         }
 
-        private sealed class CriteriaMatcher {
+        internal sealed class CriteriaMatcher {
             public ResultItem Criteria;
 
             internal bool Matches(IxroLio.Search.Engine.SearchResultStrategyInfo info) {

@@ -45,7 +45,7 @@ namespace IxroLio.Search.UI.SimpleDesign
 			tabControl.HorizontalText = value;
 		}
 
-		internal sealed class ResultItem
+		internal sealed partial class ResultItem
 		{
 			private const int FormatMarker = 876177115;
 

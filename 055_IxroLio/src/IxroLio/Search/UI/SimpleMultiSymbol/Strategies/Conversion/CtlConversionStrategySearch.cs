@@ -71,14 +71,14 @@ namespace IxroLio.Search.UI.SimpleMultiSymbol.Strategies.Conversion
 			SearchLeg legA = new SearchLeg();
 			SearchPanels.ExpiryOptionsPanel.SetBaseQuantity<SearchLeg>(legA, 1, 518, 'ɛ');
 			SearchPanels.LegStrikesEditor.SetLegIndex<SearchLeg>(legA, 'A', 466, 443);
-			SearchPanels.ReferenceLegEditor.SetLegType<SearchLeg>(legA, SecurityType.Stock, 214, 251);
+			SearchPanels.ReferenceLegEditor.SetLegType<SearchLeg>(legA, SecurityType.UNDERLYING_STOCK, 214, 251);
 			searchStrategy.Legs.Add(legA);
 
 			// Leg B is a long put whose strike equals leg A's reference strike, with offset 0.
 			SearchLeg legB = new SearchLeg();
 			SearchPanels.ExpiryOptionsPanel.SetBaseQuantity<SearchLeg>(legB, 1, 0, ']');
 			SearchPanels.LegStrikesEditor.SetLegIndex<SearchLeg>(legB, 'B', 177, 216);
-			SearchPanels.ReferenceLegEditor.SetLegType<SearchLeg>(legB, SecurityType.PutOption, 630, 603);
+			SearchPanels.ReferenceLegEditor.SetLegType<SearchLeg>(legB, SecurityType.OPTION_BLACKSCHOLES_PUT, 630, 603);
 			SearchReferenceLegStrikes strikesB = new SearchReferenceLegStrikes();
 			AutoBrief.CtlAutoBriefRunning.SetOperator<SearchReferenceLeg>(strikesB, SearchOperator.EQUAL, 'ū', 315);
 			SearchPanels.LegStrikesEditor.SetReferenceLeg<SearchReferenceLeg>(strikesB, 'A', 309, 340);
@@ -92,7 +92,7 @@ namespace IxroLio.Search.UI.SimpleMultiSymbol.Strategies.Conversion
 			{
 				BaseQuantity = -1,
 				LegIndex = 'C',
-				LegType = SecurityType.CallOption
+				LegType = SecurityType.OPTION_BLACKSCHOLES_CALL
 			};
 			legC.StrikeFilter1 = new SearchReferenceLegStrikes
 			{
@@ -260,7 +260,7 @@ namespace IxroLio.Search.UI.SimpleMultiSymbol.Strategies.Conversion
 			if (minDays > maxDays)
 			{
 				AutoBrief.CtlAutoBriefCollectionEditor.TryFocusControl<Control>(parts.QuantityInput, 653, 685);
-				SearchPanels.SearchEditorPanel.ShowMessageForm<string, string, IWin32Window>(AutoBrief2.CtlCollectionEditor.ResolveText(typeof(SimpleDesign.CtlSimpleResultsList.CriteriaMatcher), 2121843366, null, 7), SearchPanels.TableLayoutHelper.ResolveString(null, 1911053353, 4), true, null, 1020, '\u038D');
+				SearchPanels.SearchEditorPanel.ShowMessageForm<string, string, IWin32Window>(AutoBrief2.CtlCollectionEditor.ResolveText(typeof(SimpleDesign.CtlSimpleResultsList.CriteriaMatcher), 2121843366, null, 7), SearchPanels.TableLayoutHelper.GetText(null, 1911053353, 4), true, null, 1020, '\u038D');
 				return;
 			}
 			// The master strategy and parts.Parameters each receive the current list settings on
@@ -343,7 +343,7 @@ namespace IxroLio.Search.UI.SimpleMultiSymbol.Strategies.Conversion
 		{
 			string text = SearchPanels.ControlHelpers.CombinePaths<string, string, string>(SearchPanels.StrategyEditorControl.GetDocumentsFolder('˃', 731), DesignControls.CtlDesigner.DecodeStringTable(6L, typeof(SearchPanels.LegEditorControl3.ActionInvoker), 192675846, 4), AutoBrief2.CtlCollectionEditor.ResolveText(typeof(DesignControls.CtlUnderlyingList.SelectionItem), 2121843282, null, 4), 462, 494) as string;
 			SearchPanels.ImagePreviewControl.EnsureDirectory<string>(text, 'ͽ', '̪');
-			object obj = SearchPanels.ExpiryOptionsPanel.ShowOpenDialog<string, string, string>(SearchPanels.StrategyPanel.LookupDecodedString(620196566, 0, 8), text, AutoBrief2.CtlCollectionEditor.ResolveText(typeof(SimpleDesign.FormSimpleTemplateSelection.ChainDisplay), 2121843705, null, 4), 826, '̰');
+			object obj = SearchPanels.ExpiryOptionsPanel.ShowOpenDialog(SearchPanels.StrategyPanel.LookupDecodedString(620196566, 0, 8), text, AutoBrief2.CtlCollectionEditor.ResolveText(typeof(SimpleDesign.FormSimpleTemplateSelection.ChainDisplay), 2121843705, null, 4), 826, '̰');
 			string text2 = (string)obj;
 			if (SearchPanels.SearchLegEditor.IsNullOrEmpty<string>(text2, 929, 958))
 			{
@@ -527,12 +527,12 @@ namespace IxroLio.Search.UI.SimpleMultiSymbol.Strategies.Conversion
 			resources.ApplyResources(innerSplit, SearchPanels.StrategyEditorControl2.DecodeStringEntry(8, typeof(AutoBrief.CtlAutoBriefItemEditor.ComponentMatcher), null, 1048178661));
 			innerSplit.Name = SearchPanels.StrategyEditorControl2.DecodeStringEntry(6, typeof(SearchPanels.ControlHelpers), null, 1048178667);
 			innerSplit.Panel1.Controls.Add(parts.LeftGroup);
-			resources.ApplyResources(innerSplit.Panel1, SearchPanels.TableLayoutHelper.ResolveString(null, 1911053417, 8));
+			resources.ApplyResources(innerSplit.Panel1, SearchPanels.TableLayoutHelper.GetText(null, 1911053417, 8));
 			innerSplit.Panel2.Controls.Add(parts.RightGroup);
 			resources.ApplyResources(innerSplit.Panel2, SearchPanels.StrategyEditorControl2.DecodeStringEntry(5, typeof(SearchPanels.MainRibbonForm.TabStrategyBinder), null, 1048178661));
 
-			resources.ApplyResources(captionLabel, SearchPanels.TableLayoutHelper.ResolveString(null, 1911053436, 7));
-			captionLabel.Name = SearchPanels.TableLayoutHelper.ResolveString(null, 1911053436, 7);
+			resources.ApplyResources(captionLabel, SearchPanels.TableLayoutHelper.GetText(null, 1911053436, 7));
+			captionLabel.Name = SearchPanels.TableLayoutHelper.GetText(null, 1911053436, 7);
 
 			resources.ApplyResources(parts.StatusLabel, SearchPanels.SearchResultsGrid.LookupString(4, null, 231281258));
 			parts.StatusLabel.Name = SearchPanels.SearchResultsGrid.LookupString(8, null, 231281254);
@@ -695,7 +695,7 @@ namespace IxroLio.Search.UI.SimpleMultiSymbol.Strategies.Conversion
 							foreach (KeyValuePair<string, double> item in BaseQuantity)
 							{
 								SearchPanels.StrategyEditorControl2.WriteKey<string, BinaryWriter>(binaryWriter, item.Key, '\u009B', 137);
-								SearchPanels.LegEditorControl.WriteDouble<BinaryWriter>(binaryWriter, item.Value, 1002, 'φ');
+								SearchPanels.LegEditorControl.WriteDouble(binaryWriter, item.Value, 1002, 'φ');
 							}
 						}
 						SearchPanels.SearchWizardPanel.WriteInt<BinaryWriter>(binaryWriter, Underlyings?.Count ?? 0, 943, 'Τ');
@@ -729,7 +729,7 @@ namespace IxroLio.Search.UI.SimpleMultiSymbol.Strategies.Conversion
 							foreach (KeyValuePair<string, TradingClassFilter> item3 in TradingClassFilters)
 							{
 								binaryWriter.Write(item3.Key);
-								SerializationSupport.Write(binaryWriter, item3.Value);
+								IxroLio.Search.Engine.SerializationSupport.Write(binaryWriter, item3.Value);
 							}
 						}
 						binaryWriter.Write(Priority);
@@ -750,7 +750,7 @@ namespace IxroLio.Search.UI.SimpleMultiSymbol.Strategies.Conversion
 				}
 				using (MemoryStream memoryStream = new MemoryStream())
 				{
-					SearchPanels.MoneynessRangePanel.ReadFromStream<BinaryReader, MemoryStream>(reader, memoryStream, '͜', '̑');
+					SearchPanels.MoneynessRangePanel.ReadFromStream(reader, memoryStream, '͜', '̑');
 					// The stream is rewound to the start after being filled, because parsing must
 					// begin at the magic number.
 					SearchPanels.ControlHelpers.SeekStream<Stream>(memoryStream, 0L, SeekOrigin.Begin, 821, 774);
@@ -776,7 +776,7 @@ namespace IxroLio.Search.UI.SimpleMultiSymbol.Strategies.Conversion
 							for (int i = 0; i < count; i++)
 							{
 								object key = IxroLio.Search.UI.Properties.Resources.ReadStringValue<BinaryReader>(binaryReader, 981, 916);
-								double value = SearchPanels.SearchPageControl.ReadDoubleValue<BinaryReader>(binaryReader, 490, 503);
+								double value = SearchPanels.SearchPageControl.ReadDoubleValue(binaryReader, 490, 503);
 								// Dictionary.Add throws on a duplicate key. Load catches the
 								// exception and returns null for the whole file.
 								result.BaseQuantity.Add(key as string, value);
@@ -840,7 +840,7 @@ namespace IxroLio.Search.UI.SimpleMultiSymbol.Strategies.Conversion
 							for (int m = 0; m < count; m++)
 							{
 								string key3 = binaryReader.ReadString();
-								TradingClassFilter filter = SerializationSupport.ReadTradingClassFilter(binaryReader) as TradingClassFilter;
+								TradingClassFilter filter = IxroLio.Search.Engine.SerializationSupport.ReadTradingClassFilter(binaryReader) as TradingClassFilter;
 								if (filter != null)
 								{
 									result.TradingClassFilters.Add(key3, filter);
