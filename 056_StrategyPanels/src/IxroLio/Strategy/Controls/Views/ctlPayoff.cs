@@ -101,12 +101,12 @@ namespace IxroLio.Strategy.Controls.Views
 
         public void ApplyPayoffTemplate()
         {
-            compound.ApplyPayoffTemplate();
+            compound.ApplyTemplate();
         }
 
         public void ResetPayoffZoomPan()
         {
-            compound.ResetPayoffZoom();
+            compound.ResetPayoffZoomPan();
         }
 
         private void InitializeComponent()
