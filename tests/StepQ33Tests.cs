@@ -9,7 +9,7 @@ using Xunit;
 namespace Tests.StepQ33
 {
     /// <summary>056: the payoff view opens on a form with a strategy; its figures strip and its charts follow the same
-    /// strategy, its charts' pager sits on the left, and its template and zoom commands reach the charts.</summary>
+    /// strategy, its charts' pager sits on the left, and its template and zoom commands run on the charts.</summary>
     public class PayoffViewTests
     {
         [Fact]
