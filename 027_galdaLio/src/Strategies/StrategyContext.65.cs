@@ -757,6 +757,20 @@ namespace galdaLio.Strategies
             BreakEven2 = 232,
             WIN = 233,
             TargetType = 234,
+            // 055's CtlConversionStrategySearch: columns of the conversion search's results list (S10).
+            // No file gives them a getter in PropertiesMap, so the list has no value for them.
+            Detail = 235,
+            MaxReturn = 236,
+            MaxLoss = 237,
+            NetInitialCost = 238,
+            NetPriceQuote = 239,
+            NetPriceBid = 240,
+            NetPriceAsk = 241,
+            PLKST = 242,
+            PLNST = 243,
+            ExerciseRisk = 244,
+            QuickReturn = 245,
+            NetPriceLast = 246,
         }
     }
 }

@@ -201,10 +201,6 @@ namespace IxroLio.Search.UI.Controls
 {
     using galdaLio.Strategies;
 
-    // A key type (typeof) of the decoders only: the control 033 shows while a search runs is in no file (its namespace
-    // is the one both 033's MainRibbonForm.22.2 and 055's LegEditor name in their usings).
-    internal sealed class CtlSearchInProgress { }
-
     public partial class CtlSearchResultsList
     {
         internal static void CreateControlHandle<T0>(T0 control, int key1, int key2) where T0 : Control => control.CreateControl();

@@ -24,13 +24,13 @@ namespace IxroLio.Search.UI.DesignControls
 
             // The grid stays in update mode until the finally block, so the early return on a
             // failed connection still ends the update and resizes columns.
-            this.designControls.gridPrimaryGrid.PrimaryGrid.BeginDataUpdate();
+            this.designControls.grid.PrimaryGrid.BeginDataUpdate();
 
             try
             {
-                this.designControls.gridPrimaryGrid.PrimaryGrid.Rows.Clear();
+                this.designControls.grid.PrimaryGrid.Rows.Clear();
 
-                if (this.designControls.Symbols != null)
+                if (this.Underlyings != null)
                 {
                     string message = null;
                     conn = SearchMainForm.OpenDatabase(ref message) as SQLiteConnection;
@@ -39,7 +39,7 @@ namespace IxroLio.Search.UI.DesignControls
                     if (conn == null)
                         return;
 
-                    foreach (var sym in this.designControls.Symbols)
+                    foreach (var sym in this.Underlyings)
                     {
                         if (sym == null)
                             continue;
@@ -55,7 +55,7 @@ namespace IxroLio.Search.UI.DesignControls
 
                         foreach (var toRemove in this.SelectedSymbols)
                         {
-                            if (!this.designControls.Symbols.Any(s => s.FullSymbol == toRemove.FullSymbol &&
+                            if (!this.Underlyings.Any(s => s.Identifier == toRemove.Identifier &&
                                                         s.DataFeed == toRemove.DataFeed))
                             {
                                 toDelete.Add(toRemove);
@@ -82,9 +82,9 @@ namespace IxroLio.Search.UI.DesignControls
                     conn = null;
                 }
 
-                this.designControls.gridPrimaryGrid.PrimaryGrid.EndDataUpdate();
+                this.designControls.grid.PrimaryGrid.EndDataUpdate();
 
-                GridStyle.AutoSizeColumns(this.designControls.gridPrimaryGrid.PrimaryGrid, this.Font);
+                GridStyle.AutoSizeColumns(this.designControls.grid.PrimaryGrid, this.Font);
             }
         }
 
@@ -104,7 +104,7 @@ namespace IxroLio.Search.UI.DesignControls
             {
                 var param = new SQLiteParameter(SearchResultsGrid.LookupString(8, null, 231281505));
                 param.DbType = DbType.String;
-                param.Value = fs.FullSymbol;
+                param.Value = fs.Identifier;
                 cmd.Parameters.Add(param);
 
                 using (var reader = cmd.ExecuteReader())
@@ -139,18 +139,18 @@ namespace IxroLio.Search.UI.DesignControls
             if (this.BaseQuantity != null)
             {
                 // TryGetValue sets the out value to 0 on a miss, so the default of 1 is put back.
-                if (!this.BaseQuantity.TryGetValue(fs.FullSymbol, out base_qty))
+                if (!this.BaseQuantity.TryGetValue(fs.Identifier, out base_qty))
                     base_qty = 1.00;
             }
 
             var filter = default(TradingClassFilter);
 
             if (this.TradingClassFilters != null)
-                this.TradingClassFilters.TryGetValue(fs.FullSymbol, out filter);
+                this.TradingClassFilters.TryGetValue(fs.Identifier, out filter);
 
             var r = new GridRow(
                 checkSym,
-                fs.FullSymbol,
+                fs.Identifier,
                 fs.DataFeed is IDataFeed ? ((IDataFeed)fs.DataFeed).DataFeedName : "--None selected--",
                 fs.EffectiveExpiry,
                 firstDate,
@@ -158,14 +158,14 @@ namespace IxroLio.Search.UI.DesignControls
                 lastUpdate,
                 "Base Quantity",
                 base_qty,
-                filter?.FilterType ?? TradingClassFilterType.AllAvailable,
+                filter?.FilterType ?? TradingClassFilterType.AllTradingClasses,
                 filter?.CustomTradingClass ?? String.Empty);
 
             // The row carries its SymbolSelection in Tag so later handlers can map it back to the
             // symbol.
             r.Tag = fs;
 
-            this.designControls.gridPrimaryGrid.PrimaryGrid.Rows.Add(r);
+            this.designControls.grid.PrimaryGrid.Rows.Add(r);
 
             // Marked expired only when the expiry is a real date: MinValue, MaxValue and years up
             // to 1970 count as unset, and a 7-day grace applies, so an expiry of the 1st is

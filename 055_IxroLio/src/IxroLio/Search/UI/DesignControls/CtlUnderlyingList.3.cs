@@ -47,7 +47,7 @@ public partial class CtlUnderlyingList : UserControl
 			string format = CtlDesigner.DecodeStringTable(10L, typeof(StrategyEditorControl2.ColumnTagSource), 192675928, 7) as string;
 			if (columnId == ColumnId.Expiration)
 			{
-				format = TableLayoutHelper.DecodeString(null, 1911053016, 4) as string;
+				format = TableLayoutHelper.GetText(null, 1911053016, 4) as string;
 			}
 			DateTime date = (DateTime)e.GridCell.Value;
 			// DateTime.MinValue marks an unset date and gets placeholder text instead of a
@@ -62,7 +62,7 @@ public partial class CtlUnderlyingList : UserControl
 			{
 				// If the row's Method cell cannot be read or cast, it is treated as None, which
 				// leaves the cell blank.
-				method = (TradingClassFilterType)e.GridCell.GridRow.Cells[designControls.sgColumns.GetColumnByID(ColumnId.Method, designControls.sgColumns.PrimaryGrid)].Value;
+				method = (TradingClassFilterType)e.GridCell.GridRow.Cells[designControls.grid.GetColumnByID(ColumnId.Method, designControls.grid.PrimaryGrid)].Value;
 			}
 			catch
 			{
@@ -88,7 +88,7 @@ public partial class CtlUnderlyingList : UserControl
 			return;
 		}
 		// Rows whose tag is not in MasterSelections are ignored.
-		if (!designControls.MasterSelections.Contains(selection.Target))
+		if (!Underlyings.Contains(selection.Target))
 		{
 			return;
 		}
@@ -176,7 +176,7 @@ public partial class CtlUnderlyingList : UserControl
 			return;
 		}
 		SymbolSelection symbolSelection = e.GridCell.GridRow.Tag as SymbolSelection;
-		if (symbolSelection == null || !designControls.MasterSelections.Contains(symbolSelection))
+		if (symbolSelection == null || !Underlyings.Contains(symbolSelection))
 		{
 			return;
 		}

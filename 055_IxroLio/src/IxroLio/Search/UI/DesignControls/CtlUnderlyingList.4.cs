@@ -62,7 +62,7 @@ namespace IxroLio.Search.UI.DesignControls
                 // cell is missing the method returns here and the custom edit never opens.
                 e.Cancel = true;
 
-                var typeColumn = designControls.Grid.GetColumnByID(CtlUnderlyingList.ColumnId.Type, designControls.Grid.PrimaryGrid) as GridColumn;
+                var typeColumn = designControls.grid.GetColumnByID(CtlUnderlyingList.ColumnId.Type, designControls.grid.PrimaryGrid) as GridColumn;
                 if (typeColumn == null) return;
 
                 var typeCell = e.GridCell.GridRow.Cells[typeColumn] as GridCell;
@@ -70,7 +70,7 @@ namespace IxroLio.Search.UI.DesignControls
 
                 // Typing a custom trading class implies the custom filter type, so the Type cell
                 // is switched before the edit starts.
-                typeCell.Value = TradingClassFilterType.tft_CustomTradingClass;
+                typeCell.Value = TradingClassFilterType.UserDefined;
                 typeCell.InvalidateRender();
                 typeCell.InvalidateLayout();
 
@@ -81,7 +81,7 @@ namespace IxroLio.Search.UI.DesignControls
         /// <summary>
         /// Writes the committed Type or custom trading class into TradingClassFilters keyed by the
         /// row's symbol identifier. Rows without a SymbolSelection tag, or whose symbol is not in
-        /// designControls.Symbols, are ignored.
+        /// Underlyings, are ignored.
         /// </summary>
         private void HandleGridEditCommit(object sender, GridEditEventArgs e)
         {
@@ -98,7 +98,7 @@ namespace IxroLio.Search.UI.DesignControls
 
             var testSymbol = e.GridCell.GridRow.Tag as SymbolSelection;
             if (testSymbol == null) return;
-            if (!designControls.Symbols.Contains(testSymbol)) return;
+            if (!Underlyings.Contains(testSymbol)) return;
 
             symbol = testSymbol.Identifier;
             col = (CtlUnderlyingList.ColumnId)gc.columnID;
@@ -156,7 +156,7 @@ namespace IxroLio.Search.UI.DesignControls
                 {
                     tcf.FilterType = 0;
 
-                    var typeColumn = designControls.Grid.GetColumnByID(CtlUnderlyingList.ColumnId.Type, designControls.Grid.PrimaryGrid) as GridColumn;
+                    var typeColumn = designControls.grid.GetColumnByID(CtlUnderlyingList.ColumnId.Type, designControls.grid.PrimaryGrid) as GridColumn;
                     // If the Type column or cell cannot be found, the method returns before
                     // storing the filter, so the cleared text is not saved for the symbol.
                     if (typeColumn == null) return;

@@ -19,7 +19,7 @@ namespace IxroLio.Search.UI.DesignControls
         {
             if (ReadOnly)
                 return;
-            if (designControls.Items == null)
+            if (Underlyings == null)
                 return;
             var list = CtlAutoBriefRunning.GetDataFeed(CtlCollectionEditor.ResolveText(typeof(CtlPayoffPreview), 2121843711, null, 2), 513, 598)?.SelectSymbols(SymbolSelectionFlags.MultiSelect | SymbolSelectionFlags.Underlyings, null, null);
             if (list == null)
@@ -34,7 +34,7 @@ namespace IxroLio.Search.UI.DesignControls
                 bool found = false;
                 // Duplicates are found with CompareTo, not reference equality, so a symbol picked
                 // again as a new object is still skipped.
-                foreach (SymbolSelection obj in designControls.Items)
+                foreach (SymbolSelection obj in Underlyings)
                 {
                     if (symbol.CompareTo(obj) == 0)
                     {
@@ -47,19 +47,19 @@ namespace IxroLio.Search.UI.DesignControls
                 // Past the limit the loop keeps going instead of breaking, so the rest of the
                 // picked symbols are still checked for duplicates and one warning covers every
                 // skipped symbol.
-                if (designControls.Items.Count >= MaxNumUnderlying)
+                if (Underlyings.Count >= MaxNumUnderlying)
                 {
                     limitReached = true;
                     continue;
                 }
-                designControls.Items.Add(symbol);
+                Underlyings.Add(symbol);
             }
             // The grid is redrawn and OnUpdate is raised even when every picked symbol was a
             // duplicate or over the limit.
             DisplayData();
             // The handler is copied to a local first, so it cannot become null between the check
             // and the call.
-            EventHandler updateHandler = designControls.OnUpdate;
+            EventHandler updateHandler = OnUnderlyingsChanged;
             if (updateHandler != null)
                 updateHandler(this, new EventArgs());
 
@@ -88,9 +88,9 @@ namespace IxroLio.Search.UI.DesignControls
             }
             if (ReadOnly)
                 return;
-            if (designControls.Items == null)
+            if (Underlyings == null)
                 return;
-            var selectedRows = designControls.GridUnderlyings.PrimaryGrid.GetSelectedRows();
+            var selectedRows = designControls.grid.PrimaryGrid.GetSelectedRows();
             if (selectedRows == null)
                 return;
             bool removed = false;
@@ -102,7 +102,7 @@ namespace IxroLio.Search.UI.DesignControls
                 SymbolSelection symbolSelection = row.Tag as SymbolSelection;
                 if (symbolSelection == null)
                     continue;
-                designControls.Items.Remove(symbolSelection);
+                Underlyings.Remove(symbolSelection);
                 if (SelectedSymbols != null)
                     SelectedSymbols.RemoveAll(delegate (SymbolSelection data)
                     {
@@ -116,28 +116,28 @@ namespace IxroLio.Search.UI.DesignControls
             if (removed)
             {
                 DisplayData();
-                EventHandler updateHandler = designControls.OnUpdate;
+                EventHandler updateHandler = OnUnderlyingsChanged;
                 if (updateHandler != null)
                     updateHandler(this, new EventArgs());
             }
         }
 
         /// <summary>
-        /// This ticks the Selected cell of each row and leaves designControls.Items unchanged.
+        /// This ticks the Selected cell of each row and leaves Underlyings unchanged.
         /// </summary>
         public void SelectAllUnderlying()
         {
             // BeginDataUpdate and EndDataUpdate wrap the loop so the grid is not refreshed once
             // per row, and finally makes sure EndDataUpdate runs even if a cell update throws.
-            designControls.GridUnderlyings.PrimaryGrid.BeginDataUpdate();
+            designControls.grid.PrimaryGrid.BeginDataUpdate();
             try
             {
-                foreach (GridElement element in designControls.GridUnderlyings.PrimaryGrid.Rows)
+                foreach (GridElement element in designControls.grid.PrimaryGrid.Rows)
                 {
                     GridRow row = element as GridRow;
                     if (row == null)
                         continue;
-                    GridCell cell = designControls.GridUnderlyings.GetCell(row, ColumnId.Selected) as GridCell;
+                    GridCell cell = designControls.grid.GetCell(row, ColumnId.Selected) as GridCell;
                     if (cell == null)
                         continue;
                     cell.Value = true;
@@ -146,20 +146,20 @@ namespace IxroLio.Search.UI.DesignControls
             }
             finally
             {
-                designControls.GridUnderlyings.PrimaryGrid.EndDataUpdate();
+                designControls.grid.PrimaryGrid.EndDataUpdate();
             }
         }
         public void DeselectAllUnderlying()
         {
-            designControls.GridUnderlyings.PrimaryGrid.BeginDataUpdate();
+            designControls.grid.PrimaryGrid.BeginDataUpdate();
             try
             {
-                foreach (GridElement element in designControls.GridUnderlyings.PrimaryGrid.Rows)
+                foreach (GridElement element in designControls.grid.PrimaryGrid.Rows)
                 {
                     GridRow row = element as GridRow;
                     if (row == null)
                         continue;
-                    GridCell cell = designControls.GridUnderlyings.GetCell(row, ColumnId.Selected) as GridCell;
+                    GridCell cell = designControls.grid.GetCell(row, ColumnId.Selected) as GridCell;
                     if (cell == null)
                         continue;
                     cell.Value = false;
@@ -168,7 +168,7 @@ namespace IxroLio.Search.UI.DesignControls
             }
             finally
             {
-                designControls.GridUnderlyings.PrimaryGrid.EndDataUpdate();
+                designControls.grid.PrimaryGrid.EndDataUpdate();
             }
         }
         protected override void Dispose(bool disposing)

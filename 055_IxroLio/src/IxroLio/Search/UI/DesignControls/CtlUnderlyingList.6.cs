@@ -40,22 +40,6 @@ namespace IxroLio.Search.UI.DesignControls
             return textBox.Border;
         }
 
-        internal static void ApplyBorderWidths<T0>(T0 style, int width, int key1, char key2) where T0 : DevComponents.DotNetBar.ElementStyle
-        {
-            // The selector is key2 XOR key1 minus 84: 0 sets only the left border width, 1 sets
-            // only the top width, and any other result leaves the style unchanged. For example,
-            // key1 = 0 with key2 = 'U' (85) gives 1 and sets the top width.
-            switch ((key2 ^ key1) - 84)
-            {
-                case 0:
-                    style.BorderLeftWidth = width;
-                    break;
-                case 1:
-                    style.BorderTopWidth = width;
-                    break;
-            }
-        }
-
         internal static void ApplyCalendarDimensions<T0>(T0 calendar, System.Drawing.Size dimensions, int key1, short key2) where T0 : DevComponents.Editors.DateTimeAdv.MonthCalendarItem
         {
             calendar.CalendarDimensions = dimensions;

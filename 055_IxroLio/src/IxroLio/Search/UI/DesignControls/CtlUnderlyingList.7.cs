@@ -72,7 +72,7 @@ namespace IxroLio.Search.UI.DesignControls
             }
         }
 
-        private sealed class SelectionItem
+        internal sealed class SelectionItem
         {
             public DataFeed.SymbolSelection Target;
 

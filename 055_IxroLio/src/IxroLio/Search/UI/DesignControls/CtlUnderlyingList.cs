@@ -23,7 +23,6 @@ namespace IxroLio.Search.UI.DesignControls
         private ToolStripMenuItem menuItem;
         private ObservableCollection<SymbolSelection> _un;
         private Dictionary<string, renlaVel.Dividends> _dv;
-        private SuperGridControl txtRead;
 
         public event EventHandler OnUnderlyingsChanged;
 
@@ -133,25 +132,25 @@ namespace IxroLio.Search.UI.DesignControls
 
             // Set after InitializeComponent, so the grid takes the control's font and does not
             // keep the one set by the designer.
-            txtRead.Font = this.Font;
-            txtRead.PrimaryGrid.AllowEdit = true;
-            txtRead.PrimaryGrid.ShowTreeButtons = false;
-            txtRead.PrimaryGrid.ShowRowGridIndex = true;
-            txtRead.PrimaryGrid.MultiSelect = true;
+            designControls.grid.Font = this.Font;
+            designControls.grid.PrimaryGrid.AllowEdit = true;
+            designControls.grid.PrimaryGrid.ShowTreeButtons = false;
+            designControls.grid.PrimaryGrid.ShowRowGridIndex = true;
+            designControls.grid.PrimaryGrid.MultiSelect = true;
             // Row numbers in the header start at 1, not 0.
-            txtRead.PrimaryGrid.RowHeaderIndexOffset = 1;
-            txtRead.PrimaryGrid.RowHeaderWidth = 40;
-            txtRead.PrimaryGrid.UseAlternateRowStyle = true;
-            txtRead.PrimaryGrid.SelectionGranularity = SelectionGranularity.RowWithCellHighlight;
-            txtRead.NoRowsText = "No underlying selected";
+            designControls.grid.PrimaryGrid.RowHeaderIndexOffset = 1;
+            designControls.grid.PrimaryGrid.RowHeaderWidth = 40;
+            designControls.grid.PrimaryGrid.UseAlternateRowStyle = true;
+            designControls.grid.PrimaryGrid.SelectionGranularity = SelectionGranularity.RowWithCellHighlight;
+            designControls.grid.NoRowsText = "No underlying selected";
 
-            txtRead.GetCellFormattedValue += HandleGridCellFormatting;
-            txtRead.CellValueChanged += HandleGridCellValueChanged;
-            txtRead.CellClick += HandleGridCellClick;
-            txtRead.BeginEdit += HandleGridEditBegin;
-            txtRead.EndEdit += HandleGridEditCommit;
+            designControls.grid.GetCellFormattedValue += HandleGridCellFormatting;
+            designControls.grid.CellValueChanged += HandleGridCellValueChanged;
+            designControls.grid.CellClick += HandleGridCellClick;
+            designControls.grid.BeginEdit += HandleGridEditBegin;
+            designControls.grid.EndEdit += HandleGridEditCommit;
             // The KeyUp event is wired to a handler named for key-down, so it runs on key release.
-            txtRead.KeyUp += HandleGridKeyDown;
+            designControls.grid.KeyUp += HandleGridKeyDown;
             // Runs after the grid is built and its handlers are attached. The setter does not
             // redraw, so this only clears the field.
             this.Dividends = null;
@@ -273,8 +272,8 @@ namespace IxroLio.Search.UI.DesignControls
             };
 
             // Columns must exist before AutoSizeColumns runs, or there is nothing to size.
-            beeUI.GenericColumnTag.CreateColumns(this.txtRead, tagList, this.Font);
-            beeUI.GridStyle.AutoSizeColumns(this.txtRead.PrimaryGrid, this.Font);
+            beeUI.GenericColumnTag.CreateColumns(this.designControls.grid.PrimaryGrid, tagList, this.Font);
+            beeUI.GridStyle.AutoSizeColumns(this.designControls.grid.PrimaryGrid, this.Font);
         }
 
         /// <summary>

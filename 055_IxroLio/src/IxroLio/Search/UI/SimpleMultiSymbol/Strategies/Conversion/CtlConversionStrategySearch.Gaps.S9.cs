@@ -238,16 +238,6 @@ namespace IxroLio.Search.UI.DesignControls
         internal static void SetCornerType<T0>(T0 style, eCornerType corner, int key1, int key2) where T0 : ElementStyle => style.CornerType = corner;
     }
 
-    public partial class CtlUnderlyingList
-    {
-        // Key pairs as the designer's order pins them: the left border's width, then the top border's.
-        internal static void ApplyBorderWidths<T0>(T0 style, int width, int key1, char key2) where T0 : ElementStyle
-        {
-            if (key1 == 644 || key1 == 506) style.BorderLeftWidth = width;
-            else if (key1 == 878 || key1 == 968) style.BorderTopWidth = width;
-        }
-    }
-
     public partial class CtlPayoffResultPreview
     {
         internal static void DisposeComponent<T0>(T0 component, int key1, int key2) where T0 : Component => component.Dispose();
@@ -300,6 +290,7 @@ namespace IxroLio.Search.UI.DesignControls
 
     public partial class CtlUnderlyingList
     {
+        // CtlUnderlyingList.6.cs (left out) holds its own copy (its second key a short): this goes when that file comes in.
         internal static Dividends LoadDividends<T0>(T0 reader, char key1, int key2) where T0 : BinaryReader => reader.ReadDividends();
     }
 }
@@ -314,9 +305,8 @@ namespace IxroLio.Search.UI.Properties
 }
 
 // Classes the decoders take as key types (typeof) only. Copies with bodies stand in left-out files (MainRibbonForm.cs:
-// ButtonSetRef, TabItemRef, TabStrategyBinder; LegEditorControl3.5.cs: ActionInvoker; CtlUnderlyingList.7.cs:
-// SelectionItem; FormSimpleTemplateSelection.8.cs: ChainDisplay): each copy here goes when its file comes in. The others
-// are in no file.
+// ButtonSetRef, TabItemRef, TabStrategyBinder; LegEditorControl3.5.cs: ActionInvoker; FormSimpleTemplateSelection.8.cs:
+// ChainDisplay): each copy here goes when its file comes in. The others are in no file.
 namespace SearchPanels
 {
     internal sealed partial class MainRibbonForm
@@ -346,14 +336,6 @@ namespace SearchPanels
     {
         internal sealed class ColumnId { }
         internal sealed class ActionInvoker { }
-    }
-}
-
-namespace IxroLio.Search.UI.DesignControls
-{
-    public partial class CtlUnderlyingList
-    {
-        internal sealed class SelectionItem { }
     }
 }
 

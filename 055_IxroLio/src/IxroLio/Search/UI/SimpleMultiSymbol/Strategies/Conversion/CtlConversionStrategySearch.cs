@@ -912,7 +912,7 @@ namespace IxroLio.Search.UI.SimpleMultiSymbol.Strategies.Conversion
 			}
 		}
 
-		private sealed class ProgressHandler
+		internal sealed class ProgressHandler
 		{
 			public SearchEngine Engine;
 
