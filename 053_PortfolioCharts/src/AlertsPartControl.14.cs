@@ -124,7 +124,7 @@ namespace PortfolioCharts
 			{
 				if(contextSource.strategyContext == null)
 					return;
-				var onReceivedAlertConfiguration = contextSource.strategyContext.GetExtension(typeof(WorkflowExtension)) as WorkflowExtension;
+				var onReceivedAlertConfiguration = contextSource.strategyContext.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;
 				if(onReceivedAlertConfiguration == null || onReceivedAlertConfiguration.Manager == null)
 					return;
 				if(onReceivedAlertConfiguration.Manager.QuickAlerts == null)

@@ -69,7 +69,7 @@ namespace PortfolioCharts
                     if (MsgBox.Show(ctlStrategiesQuickAlerts.QuestionCaption(), ctlStrategiesQuickAlerts.RemoveQuestion(), new string[] { ctlStrategiesQuickAlerts.RemoveYesButton(), ctlStrategiesQuickAlerts.RemoveNoButton() }, null, ctlPortfolio.DecodeString(1494300028, null, '>', 0), ctlPortfolio.DecodeString(1494300028, null, 'e', 0), false, ctlPortfolio.DecodeString(1494300026, null, 'E', 6)) != 100)
                         continue;
 
-                    WorkflowExtension extension = contextSource.strategyContext.TryGetExtension(typeof(WorkflowExtension)) as WorkflowExtension;
+                    WorkflowExtension extension = contextSource.strategyContext.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;
                     if (!(extension is WorkflowExtension))
                         continue;
 
@@ -96,7 +96,7 @@ namespace PortfolioCharts
                 if (contextSource.strategyContext == null)
                     return;
 
-                WorkflowExtension extension = contextSource.strategyContext.TryGetExtension(typeof(WorkflowExtension)) as WorkflowExtension;
+                WorkflowExtension extension = contextSource.strategyContext.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;
                 if (!(extension is WorkflowExtension))
                     return;
 
@@ -138,7 +138,7 @@ namespace PortfolioCharts
                 if (contextSource.strategyContext == null)
                     return;
 
-                WorkflowExtension extension = contextSource.strategyContext.TryGetExtension(typeof(WorkflowExtension)) as WorkflowExtension;
+                WorkflowExtension extension = contextSource.strategyContext.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;
                 if (extension == null)
                     return;
 

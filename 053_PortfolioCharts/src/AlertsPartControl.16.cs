@@ -19,7 +19,7 @@ namespace PortfolioCharts
                 var strategy = contextSource.strategyContext;
                 if (strategy is null)
                     return;
-                var workflow = strategy.GetExtension(typeof(WorkflowExtension)) as WorkflowExtension;
+                var workflow = strategy.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;
                 if (workflow is null)
                     return;
                 if (workflow.Manager is null)
@@ -61,7 +61,7 @@ namespace PortfolioCharts
                 var strategy = contextSource.strategyContext;
                 if (strategy is null)
                     return;
-                var workflow = strategy.GetExtension(typeof(WorkflowExtension)) as WorkflowExtension;
+                var workflow = strategy.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;
                 if (workflow is null)
                     return;
                 if (workflow.Manager is null)
@@ -103,7 +103,7 @@ namespace PortfolioCharts
                 var underlying = strategy.MainUnderlying as Underlying;
                 if (underlying is null)
                     return;
-                var workflow = strategy.GetExtension(typeof(WorkflowExtension)) as WorkflowExtension;
+                var workflow = strategy.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;
                 if (workflow is null)
                     return;
                 if (workflow.Manager is null)

@@ -47,7 +47,7 @@ namespace PortfolioCharts
                 var underlying = contextSource.strategyContext.MainUnderlying as Underlying;
                 if (underlying == null) return;
 
-                if (contextSource.strategyContext.GetExtension(typeof(WorkflowExtension)) is WorkflowExtension extension)
+                if (contextSource.strategyContext.FindExtension(typeof(WorkflowExtension)) is WorkflowExtension extension)
                 {
                     if (extension.Manager == null || extension.Manager.QuickAlerts == null) return;
 

@@ -28,7 +28,7 @@ namespace PortfolioCharts
 				    return;
 			    }
 
-                WorkflowExtension extension = contextSource.strategyContext.GetExtension(typeof(WorkflowExtension)) as WorkflowExtension;
+                WorkflowExtension extension = contextSource.strategyContext.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;
                 if (extension == null) return;
 
                 if (extension.Manager == null) return;

@@ -26,7 +26,7 @@ namespace PortfolioCharts
 				// The type test also rejects a null underlying.
 				if (!(security is Underlying)) return;
 
-				WorkflowExtension wfx = contextSource.strategyContext.GetExtension(typeof(WorkflowExtension)) as WorkflowExtension;
+				WorkflowExtension wfx = contextSource.strategyContext.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;
 				if (wfx?.Manager?.QuickAlerts == null) return;
 
 				bool added = false;
@@ -113,7 +113,7 @@ namespace PortfolioCharts
 				Underlying underlying = (Underlying)contextSource.strategyContext.MainUnderlying;
 				if (underlying == null) return;
 
-				WorkflowExtension wfx = contextSource.strategyContext.GetExtension(typeof(WorkflowExtension)) as WorkflowExtension;
+				WorkflowExtension wfx = contextSource.strategyContext.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;
 				if (wfx?.Manager?.QuickAlerts == null) return;
 
 				bool added = false;

@@ -179,7 +179,7 @@ namespace PortfolioCharts
                 if (host.Strategy == null)
                     return;
 
-                wk = host.Strategy.GetExtension(typeof(WorkflowExtension)) as WorkflowExtension;
+                wk = host.Strategy.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;
 
                 if (wk == null)
                         return;

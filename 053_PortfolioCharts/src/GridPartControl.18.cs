@@ -30,7 +30,7 @@ namespace PortfolioCharts
 				{
 					return;
 				}
-				WorkflowExtension workflowExtension = host.Strategy.GetExtension(typeof(WorkflowExtension)) as WorkflowExtension;
+				WorkflowExtension workflowExtension = host.Strategy.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;
 				if (workflowExtension == null || workflowExtension.Manager == null || workflowExtension.Manager.QuickAlerts == null)
 				{
 					return;

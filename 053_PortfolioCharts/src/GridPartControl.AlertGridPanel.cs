@@ -31,7 +31,7 @@ namespace PortfolioCharts
 				underlying = host.Strategy.MainUnderlying;
 				if(underlying == null)
 					return;
-				extension = host.Strategy.GetExtension(typeof(WorkflowExtension)) as WorkflowExtension;
+				extension = host.Strategy.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;
 				if(extension == null || extension.Manager == null || extension.Manager.QuickAlerts == null)
 					return;
 				added = false;

@@ -34,7 +34,7 @@ namespace PortfolioCharts
                 if (strategyContext == null)
                     return;
 
-                AlertExt = strategyContext.GetExtension(typeof(WorkflowExtension)) as WorkflowExtension;
+                AlertExt = strategyContext.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;
                 if (AlertExt == null ||
                     AlertExt.Manager == null ||
                     AlertExt.Manager.QuickAlerts == null)
@@ -90,7 +90,7 @@ namespace PortfolioCharts
                 if (strategyContext == null)
                     return;
 
-                AlertExt = strategyContext.GetExtension(typeof(WorkflowExtension)) as WorkflowExtension;
+                AlertExt = strategyContext.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;
                 if (AlertExt == null ||
                     AlertExt.Manager == null ||
                     AlertExt.Manager.QuickAlerts == null)
@@ -148,7 +148,7 @@ namespace PortfolioCharts
                 if (U == null)
                     return;
 
-                AlertExt = strategyContext.GetExtension(typeof(WorkflowExtension)) as WorkflowExtension;
+                AlertExt = strategyContext.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;
                 if (AlertExt == null ||
                     AlertExt.Manager == null ||
                     AlertExt.Manager.QuickAlerts == null)

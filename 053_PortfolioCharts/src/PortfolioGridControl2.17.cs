@@ -30,7 +30,7 @@ namespace PortfolioCharts
                 if (underlying == null)
                     return;
 
-                WorkflowExtension ext = strategyContext.GetExtension(typeof(WorkflowExtension)) as WorkflowExtension;
+                WorkflowExtension ext = strategyContext.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;
                 if (ext == null)
                     return;
 
@@ -144,7 +144,7 @@ namespace PortfolioCharts
                 if (underlying == null)
                     return;
 
-                WorkflowExtension ext = strategyContext.GetExtension(typeof(WorkflowExtension)) as WorkflowExtension;
+                WorkflowExtension ext = strategyContext.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;
                 if (ext == null)
                     return;
 

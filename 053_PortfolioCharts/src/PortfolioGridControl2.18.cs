@@ -32,7 +32,7 @@ namespace PortfolioCharts
 					return;
 
 				//check workflow extension existance
-				WorkflowExtension wfs = strategyContext.GetExtension(typeof(WorkflowExtension)) as WorkflowExtension;
+				WorkflowExtension wfs = strategyContext.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;
 				if (wfs == null)
 					return; 
 

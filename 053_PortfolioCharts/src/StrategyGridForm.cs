@@ -39,7 +39,7 @@ namespace PortfolioCharts
             SetColumns();
 
             // AutoSize columns and rows.
-            GridStyle.AutoSizeColumns(this.superGrid, this.Font);
+            GridStyle.AutoSizeColumns(this.superGrid.PrimaryGrid, this.Font);
 
             this.superGrid.PrimaryGrid.EnableFiltering = false;
             // These replace the designer's ReadOnly = true and MultiSelect = false, so the
@@ -107,7 +107,7 @@ namespace PortfolioCharts
             int index = 0;
             foreach (var tag in gencolsArr)
             {
-                var gridCol = tag.Column;
+                var gridCol = tag.GetColum();
                 gridCol.DisplayIndex = index++;
                 this.superGrid.PrimaryGrid.Columns.Add(gridCol);
             }
@@ -136,7 +136,7 @@ namespace PortfolioCharts
                     return;
 
                 // Add the rows.
-                foreach (var strategy in this.strategies.OrderBy(s => s.StrategyInfo.Name))
+                foreach (var strategy in this.strategies.OrderBy(s => s.Name))
                 {
                     // This check comes after OrderBy has already read StrategyInfo.Name, so it
                     // skips null entries only if the sort got past them.
@@ -146,7 +146,7 @@ namespace PortfolioCharts
                     if (strategy.Settings == null)
                         continue;
 
-                    var strEx = strategy.GetExtension(typeof(WorkflowExtension)) as WorkflowExtension;
+                    var strEx = strategy.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;
                     if (!(strEx is WorkflowExtension))
                         continue;
 
@@ -161,7 +161,7 @@ namespace PortfolioCharts
                     // The row is added to the grid before its cell values are set.
                     this.superGrid.PrimaryGrid.Rows.Add(row);
 
-                    this.superGrid.GetCell(row, GridColumnId.StratName).Value = strategy.StrategyInfo.Name;
+                    this.superGrid.GetCell(row, GridColumnId.StratName).Value = strategy.Name;
                     // The checkboxes start from the current state: the hedge box from
                     // HedgingWasEnabled and the quotes box from the manager's WasEnabled.
                     this.superGrid.GetCell(row, GridColumnId.Hedge).Value = strategy.Settings.HedgingWasEnabled;
@@ -226,7 +226,7 @@ namespace PortfolioCharts
                 if (strategy.Settings == null)
                     continue;
 
-                var strEx = strategy.GetExtension(typeof(WorkflowExtension)) as WorkflowExtension;
+                var strEx = strategy.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;
                 if (!(strEx is WorkflowExtension))
                     continue;
 

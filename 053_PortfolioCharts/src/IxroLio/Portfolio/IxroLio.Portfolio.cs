@@ -106,9 +106,9 @@ namespace IxroLio.Portfolio
                 if (settings != null)
                     show |= settings.QuickAlertEnabled;
 
-                var workflow = strategy.GetExtension(typeof(WorkflowExtension)) as WorkflowExtension;
-                if (workflow != null && workflow.WorkflowManager != null)
-                    show |= workflow.WorkflowManager.Enabled;
+                var workflow = strategy.FindExtension(typeof(WorkflowExtension)) as WorkflowExtension;
+                if (workflow != null && workflow.Manager != null)
+                    show |= workflow.Manager.Enabled;
             }
 
             if (!show)
