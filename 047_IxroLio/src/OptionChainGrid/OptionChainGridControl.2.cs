@@ -92,7 +92,7 @@ namespace OptionChainGrid
                 new GenericColumnTag()
                 {
                     Alignment = Alignment.MiddleCenter,
-                    columnID = ColumnId.Strike,
+                    columnID = ColumnId.Call2Minus,
                     HeaderText = WhatIfSettings.DecodeString(7L, 1052198175, 6),
                     Tooltip = WhatIfSettings.DecodeString(14L, 1052198334, 8),
                     FixedWidth = true,
@@ -328,7 +328,7 @@ namespace OptionChainGrid
                 // columnWidths entry, so keep the set in step with the tag list whenever a width
                 // changes.
                 if (columnID == ColumnId.spacer1 || columnID == ColumnId.callBid || columnID == ColumnId.Last
-                    || columnID == ColumnId.spacer2 || columnID == ColumnId.Strike
+                    || columnID == ColumnId.spacer2 || columnID == ColumnId.Call2Minus
                     || columnID == ColumnId.putLastQty || columnID == ColumnId.LastPut
                     || columnID == ColumnId.putOfferQty || columnID == ColumnId.putBid
                     || columnID == ColumnId.spacer7 || columnID == ColumnId.putPriceStepQty
@@ -406,11 +406,11 @@ namespace OptionChainGrid
             ApplyColumnHeaderColor(gridHost.advancedDataGrid.GetColumnByID(ColumnId.putBid, null), ctlComparison.SecondaryColors);
             ApplyColumnHeaderColor(gridHost.advancedDataGrid.GetColumnByID(ColumnId.spacer7, null), ctlComparison.SecondaryColors);
 
-            // ChartFillColors group: spacer3, putLastQty, Strike, putPriceStep, putPriceStepQty
+            // ChartFillColors group: Call2Minus, spacer3, putLastQty, putPriceStep, putPriceStepQty
             // and spacer8.
             ApplyColumnHeaderColor(gridHost.advancedDataGrid.GetColumnByID(ColumnId.spacer3, null), ctlComparison.ChartFillColors);
             ApplyColumnHeaderColor(gridHost.advancedDataGrid.GetColumnByID(ColumnId.putLastQty, null), ctlComparison.ChartFillColors);
-            ApplyColumnHeaderColor(gridHost.advancedDataGrid.GetColumnByID(ColumnId.Strike, null), ctlComparison.ChartFillColors);
+            ApplyColumnHeaderColor(gridHost.advancedDataGrid.GetColumnByID(ColumnId.Call2Minus, null), ctlComparison.ChartFillColors);
             ApplyColumnHeaderColor(gridHost.advancedDataGrid.GetColumnByID(ColumnId.putPriceStep, null), ctlComparison.ChartFillColors);
             ApplyColumnHeaderColor(gridHost.advancedDataGrid.GetColumnByID(ColumnId.putPriceStepQty, null), ctlComparison.ChartFillColors);
             ApplyColumnHeaderColor(gridHost.advancedDataGrid.GetColumnByID(ColumnId.spacer8, null), ctlComparison.ChartFillColors);
