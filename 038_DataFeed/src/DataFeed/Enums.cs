@@ -443,7 +443,9 @@ namespace DataFeed {
 		DisableSymbolFilter = 32768,
 		DisableCustomPortfolioMenu = 65536,
 		// The hedging settings panel's (050) picker filter (H4).
-		ContractHead = 131072
+		ContractHead = 131072,
+		// The gamma scalping panel's (049) picker filter (P28).
+		UnderlyingsOnly = 262144
 	}
 
 	public enum WhatIfSettlementMethod

@@ -1,3 +1,4 @@
+using galdaLio;
 using galdaLio.Strategies;
 using galdaLio.Underlyings;
 using beeUI;

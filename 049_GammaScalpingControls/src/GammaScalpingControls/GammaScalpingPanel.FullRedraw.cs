@@ -29,7 +29,7 @@ namespace GammaScalpingControls
 			applyButton.Enabled = true;
 			levelsInput.Value = gammaScalping.NumLevels;
 
-			var gsMultiplier = gammaScalping.LevelsMultiplier;
+			var gsMultiplier = gammaScalping.Multiplier;
 
 			var curSymIdx = -1;
 
@@ -51,11 +51,11 @@ namespace GammaScalpingControls
 			}
 			PopulateUnderlyings();
 			alertSoundTextBox.Text = gammaScalping.AlertSound;
-			emailCheckBox.Checked = gammaScalping.IsEnabled;
+			emailCheckBox.Checked = gammaScalping.NotifyViaEMail;
 
 			// Settings stay locked only while the strategy is enabled and has a start status;
 			// otherwise they are unlocked and the values cleared.
-			if (gammaScalping.IsEnabled && gammaScalping.StartStatus != null)
+			if (gammaScalping.Started && gammaScalping.StartStatus != null)
 			{
 				/////////////////////////////////
 				// Enable / Disable
@@ -72,7 +72,7 @@ namespace GammaScalpingControls
 				// QUOTES ...
 				var startPrice = gammaScalping.StartStatus.UnderlyingPrice;
 				// Uses the symbol's own price formatting when available, else three decimals.
-				expiryLabel.Text = Strategy.UserDefinedMainUnderlying?.SymbolSelection?.GetPriceString(startPrice)
+				expiryLabel.Text = Strategy.UserDefinedMainUnderlying?.Symbol?.GetPriceString(startPrice)
 					?? FormatDecimal(startPrice, 3);
 				gridState.StatusLabel.Text = FormatDecimal(gammaScalping.StartStatus.UnderlyingPrice, 3);
 				hintLabel2.Text = FormatDecimal(gammaScalping.StartStatus.UnderlyingPrice, 3);
@@ -86,9 +86,9 @@ namespace GammaScalpingControls
 					// 105.00%; a start price of zero gives infinity or NaN.
 					var callPct = callSeries.ZeroLevel / startPrice * 100d;
 					multiplierLabel.Text = string.Format("{0}%", callPct.ToString("N" + 2, CultureInfo.InvariantCulture));
-					if (Strategy.UserDefinedMainUnderlying?.SymbolSelection != null)
+					if (Strategy.UserDefinedMainUnderlying?.Symbol != null)
 					{
-						thetaLabel.Text = Strategy.UserDefinedMainUnderlying.SymbolSelection.GetPriceString(callSeries.ZeroLevel);
+						thetaLabel.Text = Strategy.UserDefinedMainUnderlying.Symbol.GetPriceString(callSeries.ZeroLevel);
 					}
 					else
 					{
@@ -110,9 +110,9 @@ namespace GammaScalpingControls
 					gridState.BidLabel.Text = FormatDecimal(putSeries.ZeroLevel, 0);
 					var putPct = putSeries.ZeroLevel / startPrice * 100d;
 					gridState.StrikeLabel.Text = string.Format("{0}%", putPct.ToString("N" + 2, CultureInfo.InvariantCulture));
-					if (Strategy.UserDefinedMainUnderlying?.SymbolSelection != null)
+					if (Strategy.UserDefinedMainUnderlying?.Symbol != null)
 					{
-						gridState.ThetaLabel.Text = Strategy.UserDefinedMainUnderlying?.SymbolSelection?.GetPriceString(gammaScalping.Put.ZeroLevel);
+						gridState.ThetaLabel.Text = Strategy.UserDefinedMainUnderlying?.Symbol?.GetPriceString(gammaScalping.Put.ZeroLevel);
 					}
 					else
 					{
