@@ -354,7 +354,7 @@ namespace App.Ribbon {
 				if (ribbonForm == null) {
 					return false;
 				}
-				return IcebergStrategyPanel.IsButtonChecked<ButtonItem>(MainRibbonForm.FindExistingInstance().ChartGroup.CrosshairButton, 962, 1023);
+				return IcebergStrategyPanel.IsButtonChecked<ButtonItem>(MainRibbonForm.FindExistingInstance().ChartGroup.CrossHairButton, 962, 1023);
 			}
 
 			/// <summary>
@@ -362,7 +362,7 @@ namespace App.Ribbon {
 			/// </summary>
 			internal void SetCrosshairEnabled(object sender, bool enabled) {
 				foreach (MainRibbonForm ribbonForm in MainRibbonForm.InstanceCounts.Keys) {
-					RibbonStockScanner.ApplyButtonCheckState<ButtonItem>(ribbonForm.ChartGroup.CrosshairButton, enabled, 905, 'υ');
+					RibbonStockScanner.ApplyButtonCheckState<ButtonItem>(ribbonForm.ChartGroup.CrossHairButton, enabled, 905, 'υ');
 				}
 			}
 

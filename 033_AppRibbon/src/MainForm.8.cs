@@ -162,7 +162,7 @@ namespace App.Ribbon
 				{
 					return false;
 				}
-				return IcebergStrategyPanel.IsButtonChecked<ButtonItem>(MainRibbonForm.FindExistingInstance().RiskPanel.ToggleButton, 477, 480);
+				return IcebergStrategyPanel.IsButtonChecked<ButtonItem>(MainRibbonForm.FindExistingInstance().RiskPanel.FeedButton, 477, 480);
 			}
 
 			/// <summary>
@@ -173,7 +173,7 @@ namespace App.Ribbon
 			{
 				foreach (MainRibbonForm forMenu in MainRibbonForm.InstanceCounts.Keys)
 				{
-					RibbonStockScanner.ApplyButtonCheckState<ButtonItem>(forMenu.RiskPanel.ToggleButton, enabled, 780, '\u0300');
+					RibbonStockScanner.ApplyButtonCheckState<ButtonItem>(forMenu.RiskPanel.FeedButton, enabled, 780, '\u0300');
 				}
 			}
 

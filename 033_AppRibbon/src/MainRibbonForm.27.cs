@@ -24,8 +24,8 @@ namespace App.Ribbon
             ctlTabLayout.Style = eDotNetBarStyle.StyleManagerControlled;
 
             // The tab is published through Contract before its panel and items exist, so anything
-            // reading Contract.Tab at this point sees an empty tab.
-            Contract.Tab = ctlTabLayout;
+            // reading Contract.PeriodicityTab at this point sees an empty tab.
+            Contract.PeriodicityTab = ctlTabLayout;
             #endregion
             #region - panel layout -
             RibbonPanel panelLayout = new RibbonPanel();

@@ -19,7 +19,7 @@ namespace App.Ribbon
         /// <summary>
         /// Builds the strategy-conversion tab with four button bars and adds it to the ribbon as
         /// the last step. Any image that fails to load throws out of this method, so the tab is
-        /// never added to the ribbon. By then ChartMenuItem.ConversionTab already refers to it.
+        /// never added to the ribbon. By then ChartMenuItem.RibbonTab already refers to it.
         /// </summary>
         private void BuildConversionTab()
         {
@@ -30,9 +30,9 @@ namespace App.Ribbon
             RibbonTabItem tab = new RibbonTabItem();
             tab.Text = RibbonIcebergSearchSpecificStrategyConversion.GetDescription();
             tab.Style = eDotNetBarStyle.OfficeMobile2014;
-            // The tab is shared before it is filled. Code reading ConversionTab gets this same
+            // The tab is shared before it is filled. Code reading RibbonTab gets this same
             // instance, which gets its panel and bars below.
-            ChartMenuItem.ConversionTab = tab;
+            ChartMenuItem.RibbonTab = tab;
 
             RibbonPanel panel = new RibbonPanel();
             panel.Dock = DockStyle.Fill;

@@ -40,7 +40,9 @@ namespace App.Ribbon
             TPO,
             Twitter,
             VolatilityFinder,
-            WATCHLIST
+            WATCHLIST,
+            // R13: the search-results panel (MainRibbonForm.SearchClosures.R13.cs; twin ChartDisplayMode.SearchResults)
+            SearchResults
         }
     }
 

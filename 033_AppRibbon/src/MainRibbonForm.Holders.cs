@@ -9,7 +9,7 @@ namespace App.Ribbon
         /// BuildRibbonTabs12 (MainRibbonForm.5.Designer.cs) sets its tab and buttons. No file held
         /// the class; its members are the ones the builders set.
         /// </summary>
-        internal sealed class AlertItemHolder
+        internal sealed partial class AlertItemHolder
         {
             public RibbonTabItem MonitorTab;
             public ButtonItem AlertsItem;

@@ -192,7 +192,7 @@ namespace App.Ribbon
 				}
 				// Runs after both opening and closing, so the room's visibility flag always
 				// follows the main form's TweetButton.
-				TradingRoom.TradingRoom.tradingRoom.CurrentlyVisible = this.MainForm.ChartPanel3.TweetButton.Checked;
+				TradingRoom.TradingRoom.tradingRoom.CurrentlyVisible = this.MainForm.ChartPanel3.ChartButton.Checked;
 			}
 		}
 

@@ -112,12 +112,12 @@ namespace PortfolioCharts
             if (Portfolio == null)
                 return;
 
-            EnableCheckBox.Checked = (m.MontecarloDays < 1);
+            EnableCheckBox.Checked = (m.MontecarloAnalysisDays < 1);
 
             // In sliding mode the previous day count stays in the input, so unchecking shows a
             // valid number (MinValue is 1).
-            if (m.MontecarloDays > 0) {
-                IntegerInput.Value = m.MontecarloDays;
+            if (m.MontecarloAnalysisDays > 0) {
+                IntegerInput.Value = m.MontecarloAnalysisDays;
             }
 
             doubleInput_HistorialVolatilitySTDs.Value = m.MontecarloAnalysisStdDevs;
@@ -129,7 +129,7 @@ namespace PortfolioCharts
                 return;
 
             // -1 records the sliding period. Any positive value is a fixed day count, e.g. 21.
-            Portfolio.MontecarloDays = (EnableCheckBox.Checked ? -1 : IntegerInput.Value);
+            Portfolio.MontecarloAnalysisDays = (EnableCheckBox.Checked ? -1 : IntegerInput.Value);
             Portfolio.MontecarloAnalysisStdDevs = doubleInput_HistorialVolatilitySTDs.Value;
             Portfolio.MontecarloAnalysisETFStdDevs = ValueInput.Value;
 

@@ -7,12 +7,6 @@ namespace StrategyPanels
 {
     internal sealed partial class StrategyPanel : IxroLio.UI.AbstractPartControl
     {
-        internal bool IsInitialized;
-        private readonly double SplitRatio;
-        internal IxroLio.Chain.Controls.CtlSimpleChain SimpleChainControl;
-        internal IxroLio.Strategy.UI.CtlStrategyDataCompound DataPanel;
-        private DevComponents.DotNetBar.PanelEx actionPanel;
-        private DevComponents.DotNetBar.PanelEx BottomPanel;
 
         /// <summary>
         /// Opens the futures selector for the underlying chosen in the data panel. If none is

@@ -19,7 +19,7 @@ namespace StrategyPanels
     /// or the full general panel, never both. OK validates two panels, applies every panel, raises
     /// the settings-changed event and closes with DialogResult.OK.
     /// </summary>
-    internal sealed class StrategySettingsForm : DevComponents.DotNetBar.Metro.MetroForm
+    internal sealed partial class StrategySettingsForm : DevComponents.DotNetBar.Metro.MetroForm
     {
         private IContainer components;
         private beeTableLayoutPanel tableLayoutPanel1;

@@ -15,7 +15,7 @@ namespace StrategyPanels
     /// Settings panel for a strategy's value-at-risk options. Controls are filled from Context when
     /// Strategy is set and written back only by SaveToContext.
     /// </summary>
-    internal sealed class StrategySettingsPanel : UserControl
+    internal sealed partial class StrategySettingsPanel : UserControl
     {
         protected StrategyContext Context;
 

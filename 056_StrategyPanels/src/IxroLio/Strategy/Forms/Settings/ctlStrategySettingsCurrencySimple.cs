@@ -13,7 +13,7 @@ namespace IxroLio.Strategy.Forms.Settings
     /// <summary>
     /// UI to choose the currency in which the strategy is valued
     /// </summary>
-    public class ctlStrategySettingsCurrencySimple : UserControl
+    public partial class ctlStrategySettingsCurrencySimple : UserControl
     {
         #region Members
         StrategyContext _StrategyContext = null;

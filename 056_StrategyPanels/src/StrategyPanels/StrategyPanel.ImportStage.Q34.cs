@@ -1,0 +1,19 @@
+namespace StrategyPanels
+{
+    internal sealed partial class StrategyPanel
+    {
+        // The outcome the position import reports to its callback (StrategyPanel.5/.6/.9/.10, ctlStrategy.22); no file
+        // declares it, its members are the ones those calls name.
+        internal enum ImportStage
+        {
+            None,
+            Completed,
+            Cancelled,
+            Failed,
+            NoUnderlyings,
+            NoInstrument,
+            NoOptionChain,
+            NoDataFeed
+        }
+    }
+}
