@@ -62,7 +62,7 @@ namespace Tests.StepQ27
 
         // Opens a chart on a form over a written symbol of the given number of daily bars, waits until the chart has
         // finished loading, hands it to check, then closes it and stops the history workers.
-        private static void WithChart(int days, Action<Form, ctlChart> check)
+        internal static void WithChart(int days, Action<Form, ctlChart> check)
         {
             string dir = Path.Combine(Path.GetTempPath(), "stepQ27_" + Guid.NewGuid());
             Directory.CreateDirectory(dir);

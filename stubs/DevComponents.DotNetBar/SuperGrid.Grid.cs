@@ -251,9 +251,7 @@ namespace DevComponents.DotNetBar.SuperGrid
     public partial class GridGroupByRow
     {
         public string WatermarkText { get; set; }
-        public string Text { get => WatermarkText; set => WatermarkText = value; }
         public ImageVisibility FilterImageVisibility { get; set; }
-        public int RowHeight { get; set; }
     }
 
     public partial class GridCell

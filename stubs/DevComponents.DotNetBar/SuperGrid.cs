@@ -31,7 +31,7 @@ namespace DevComponents.DotNetBar.SuperGrid
     public partial class GridContainer : GridElement { }
     public partial class GridPanel : GridContainer { }
     public partial class GridRow : GridContainer { }
-    public partial class GridGroupByRow : GridContainer { }
+    public partial class GridGroupByRow : GridTextRow { }
     public partial class GridCell : GridElement { }
     public partial class GridColumn : GridElement { }
     public partial class GridColumnHeader : GridElement { }

@@ -41,6 +41,11 @@ namespace App.Charting
             SourceComboBox.Items.Add(firstSourceItem);
             SourceComboBox.Items.Add(secondSourceItem);
             OverlayComboBox.Items.Add(overlayItem);
+            // Each of the three choice combos holds two items (the form reads and sets indexes 0 and 1; 008's twin
+            // panel, Charting/OptimizationPanel.2.cs, holds two items in each); no field holds the others.
+            OverlayComboBox.Items.Add(new DevComponents.Editors.ComboItem());
+            StyleComboBox.Items.Add(new DevComponents.Editors.ComboItem());
+            StyleComboBox.Items.Add(new DevComponents.Editors.ComboItem());
             layoutPanel.Controls.Add(firstLabel);
             layoutPanel.Controls.Add(secondLabel);
             layoutPanel.Controls.Add(ClearButton);

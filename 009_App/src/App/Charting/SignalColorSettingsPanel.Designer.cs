@@ -59,6 +59,10 @@ namespace App.Charting
             // 
             this.layoutPanel.BackColor = TpoPriceStyleEditor.ResolveColor('\u0371', 772);
             resources.ApplyResources(this.layoutPanel, "tableLayoutPanel1");
+            // the table's column and row counts (its resx layout settings are not in the source; Mono cannot lay out a
+            // spanning cell without them): the fewest the cells below need (columns 1-7, rows 1-13)
+            this.layoutPanel.ColumnCount = 8;
+            this.layoutPanel.RowCount = 14;
             this.layoutPanel.Controls.Add(this.primaryHeaderLabel, 2, 1);
             this.layoutPanel.Controls.Add(this.secondaryHeaderLabel, 5, 1);
             this.layoutPanel.Controls.Add(this.longLabel, 1, 2);

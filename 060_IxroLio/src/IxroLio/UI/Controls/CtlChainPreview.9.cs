@@ -91,7 +91,7 @@ public sealed partial class CtlChainPreview : AbstractPartControl
         public double MinTick = 0.001;
     }
 
-    private sealed class ChainRow
+    internal sealed class ChainRow
     {
         /// <summary>
         /// Both legs are created with the row, so a new row never has a null leg.

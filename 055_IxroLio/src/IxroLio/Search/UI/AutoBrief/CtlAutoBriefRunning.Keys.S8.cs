@@ -1,17 +1,8 @@
-// Stand-ins for two nested types the AutoBrief run view's designer (CtlAutoBriefRunning.Designer.cs) names as decoder key
-// types (typeof) only; their own declarations stand in files still left out, and no other name in the tree holds them.
-// Each goes when its own file comes in.
+// Stand-in for a nested type the AutoBrief run view's designer (CtlAutoBriefRunning.Designer.cs) names as a decoder key
+// type (typeof) only; its own declaration stands in a file still left out, and no other name in the tree holds it.
+// It goes when its own file comes in.
 using IxroLio.Search.Engine;
 using DataFeed;
-
-namespace IxroLio.Search.UI.SimpleMultiSymbol.Strategies.Conversion
-{
-    // Its own class and SearchState are in CtlConversionStrategySearch.cs (left out); this file goes when that file comes in.
-    public partial class CtlConversionStrategySearch
-    {
-        internal sealed class SearchState { }
-    }
-}
 
 namespace IxroLio.Search.UI.SimpleDesign
 {

@@ -151,7 +151,7 @@ namespace IxroLio.Search.UI.DesignControls
             var r = new GridRow(
                 checkSym,
                 fs.Identifier,
-                fs.DataFeed is IDataFeed ? ((IDataFeed)fs.DataFeed).DataFeedName : "--None selected--",
+                AvailableDataFeeds.GetBySymbolSelection(fs) is IDataFeed feed ? feed.DataFeedName : "--None selected--",
                 fs.EffectiveExpiry,
                 firstDate,
                 lastDate,

@@ -21,7 +21,7 @@ namespace IxroLio.Search.UI.DesignControls
                 return;
             if (Underlyings == null)
                 return;
-            var list = CtlAutoBriefRunning.GetDataFeed(CtlCollectionEditor.ResolveText(typeof(CtlPayoffPreview), 2121843711, null, 2), 513, 598)?.SelectSymbols(SymbolSelectionFlags.MultiSelect | SymbolSelectionFlags.Underlyings, null, null);
+            var list = CtlAutoBriefRunning.GetDataFeed(CtlCollectionEditor.ResolveText(typeof(CtlPayoffPreview), 2121843711, null, 2), 513, 598)?.SelectSymbols(SymbolSelectionFlags.MultiSelect | SymbolSelectionFlags.UnderlyingsOnly, null, null);
             if (list == null)
                 return;
             if (list.Count < 1)
@@ -32,11 +32,11 @@ namespace IxroLio.Search.UI.DesignControls
                 if (symbol == null)
                     continue;
                 bool found = false;
-                // Duplicates are found with CompareTo, not reference equality, so a symbol picked
+                // Duplicates are found with Equals, not reference equality, so a symbol picked
                 // again as a new object is still skipped.
                 foreach (SymbolSelection obj in Underlyings)
                 {
-                    if (symbol.CompareTo(obj) == 0)
+                    if (symbol.Equals(obj))
                     {
                         found = true;
                         break;

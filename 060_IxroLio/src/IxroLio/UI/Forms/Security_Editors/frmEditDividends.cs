@@ -7,6 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using App.OptionStrategyEditors;
+using App.MarketSessions;
 using renlaVel;
 using zalneBex;
 using beeUI;
