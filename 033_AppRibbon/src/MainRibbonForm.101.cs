@@ -280,42 +280,6 @@ namespace App.Ribbon
 
 		internal sealed class AccountTabSection
 		{
-			public void UpdateMonitorState(ctlCointegrationMonitor p)
-			{
-				bool flag;
-				if (p == null)
-				{
-					return;
-				}
-				if (this.MonitorDetailsButton != null)
-				{
-					RibbonIcebergStrategyGeneral.SetButtonState<ButtonItem>(this.MonitorDetailsButton, RibbonIcebergStrategyVolatilitySkew.GetResultFlag<ctlCointegrationResult>(p, 968, 1021), 245, 208);
-				}
-				// The monitor flag is read once and shared by the scan button and the alerts
-				// button, so both reflect the same snapshot.
-				flag = brameDor.Resources.Forms.frmDataLogin.GetMonitorFlag<ctlCointegrationMonitor>(p, 548, 'ɷ');
-				if (this.ScanMonitorButton != null)
-				{
-					RibbonIcebergStrategyGeneral.SetButtonState<ButtonItem>(this.ScanMonitorButton, flag, 226, 199);
-				}
-				// Returning here skips only the alerts logic, because everything else is already
-				// updated.
-				if (this.AlertsButton == null)
-				{
-					return;
-				}
-				// Alerts can show as active only while the flag is set; when it is clear the
-				// button is forced off whatever the monitor reports.
-				if (flag)
-				{
-					this.AlertsButton.Checked = p.HasAlertsActive();
-				}
-				else
-				{
-					this.AlertsButton.Checked = false;
-				}
-			}
-
 			public RibbonTabItem MonitorTab;
 
 			public ButtonItem AlertsButton;

@@ -1,9 +1,10 @@
 // Written (not in the source): the run bodies the search entry points of SearchEngine.Run.cs start on their threads
-// (RunUpdateAndSearch, RunSearch, RunUpdateChains) and their result limit GetMaxResults, from those callers and the engine pieces beside them: a pass per
-// master underlying (SetUnderlying with the master's dividends, base quantities, trading class filters and maximum
-// number of expiries), per strategy of each of the master's parameters (SetStrategy, then Search, clearing the results
-// on the first pass only), then the completion handler. The chain update from the server is in no file and nothing
-// pins it: the update runs only the completion handler, and the search runs on the chains its underlyings load.
+// (RunUpdateAndSearch, RunSearch, RunUpdateChains) and their result limit GetMaxResults, from those callers and the
+// engine pieces beside them: for each of the master's parameters (their expiry days and strikes), a pass per master
+// underlying (SetUnderlying with the master's dividends, base quantities, trading class filters and maximum number of
+// expiries) and per strategy of those parameters (SetStrategy, then Search, clearing the results on the first pass
+// only), then the completion handler. The chain update from the server is in no file and nothing pins it: the update
+// runs only the completion handler, and the search runs on the chains its underlyings load.
 using System;
 using System.Linq;
 using DataFeed;

@@ -8,7 +8,7 @@ namespace brameDor.Resources.Forms.Ribbon
 {
     internal static partial class RibbonIcebergStrategyGeneral
     {
-        // A ribbon button's check state (MainRibbonForm.101.cs UpdateMonitorState, which AlertItemHolder's repeats; its
+        // A ribbon button's check state (AlertItemHolder.UpdateMonitorState, moved from MainRibbonForm.101.cs; its
         // twins MainRibbonForm.AnalysisPanel.2.cs and 76.3.cs call RibbonIcebergStrategyVolatilityIndex.SetChecked and
         // RibbonOrderManager.Ⴜ at the same place).
         [SecuritySafeCritical]
@@ -20,7 +20,7 @@ namespace brameDor.Resources.Forms.Ribbon
 
     internal sealed partial class RibbonIcebergStrategyVolatilitySkew
     {
-        // Not pinned by any caller: the monitor's flag its details button shows (MainRibbonForm.101.cs; the twins read it
+        // Not pinned by any caller: the monitor's flag its details button shows (AlertItemHolder.UpdateMonitorState; the twins read it
         // through wrappers in no file either, GetCompareMode and ႷႠ), no member of ctlCointegrationResult by that name.
         [SecuritySafeCritical]
         internal static bool GetResultFlag<T0>(T0 result, int key, int salt) where T0 : global::lorriTix.ctlCointegrationResult
@@ -46,8 +46,8 @@ namespace brameDor.Resources.Forms
     internal sealed partial class frmDataLogin
     {
         // Not pinned by any caller: the monitor's flag its scan button shows and its alerts button depends on
-        // (MainRibbonForm.101.cs); the twins read a flag of the other sense there (MainRibbonForm.76.3.cs
-        // HasRealMarketData: alerts forced off when set; 101.cs: alerts shown only when set), so neither pins it.
+        // (AlertItemHolder.UpdateMonitorState); the twins read a flag of the other sense there (MainRibbonForm.76.3.cs
+        // HasRealMarketData: alerts forced off when set; UpdateMonitorState: alerts shown only when set), so neither pins it.
         [SecuritySafeCritical]
         internal static bool GetMonitorFlag<T0>(T0 monitor, int key, char salt) where T0 : global::lorriTix.ctlCointegrationMonitor
         {

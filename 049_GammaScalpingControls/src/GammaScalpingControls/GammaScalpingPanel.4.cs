@@ -78,7 +78,7 @@ namespace GammaScalpingControls
                 // Only the first picked symbol is used; a match means the underlying already
                 // exists, so it is only flagged for hedging instead of being created a second
                 // time.
-                if (s.Symbol.CompareForRealtime(symbols[0]) != 0)
+                if (!s.Symbol.Equals(symbols[0]))
 					continue;
 
                 s.UseForHedge = true;

@@ -2,7 +2,7 @@
 // holder, which no file holds, and the proxy wrappers its pieces call and no file holds, each in the class the call
 // names; only the members called. The trailing key arguments of the wrappers are obfuscation and are ignored, except
 // where one wrapper stands for two settings: there the call's key pair picks the setting (the designer sets a grid
-// panel's properties in the order of their names, which pins each pair). Left out with the list; comes in with it.
+// panel's properties in the order of their names, which pins each pair).
 using System;
 using System.Resources;
 using System.Windows.Forms;

@@ -23,6 +23,7 @@ namespace IxroLio.Search.UI.DesignControls
         private ToolStripMenuItem menuItem;
         private ObservableCollection<SymbolSelection> _un;
         private Dictionary<string, renlaVel.Dividends> _dv;
+        private SuperGridControl txtRead;
 
         public event EventHandler OnUnderlyingsChanged;
 
