@@ -20,12 +20,6 @@ namespace IxroLio.Volatility.Controls
     public partial class ctlVolatility { internal enum ViewMode { } }
 }
 
-namespace IxroLio.Volatility.Classes
-{
-    // TVolatilityViewData.cs (left out) holds the class: this key type goes once that file is in.
-    internal sealed class TVolatilityViewData { }
-}
-
 namespace IxroLio.Volatility.Resources
 {
     internal sealed class ctlStockVolatility2 { }

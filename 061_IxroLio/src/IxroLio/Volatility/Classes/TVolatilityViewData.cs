@@ -1,4 +1,5 @@
 using zalneBex;
+using calneVo;
 using IxroLio.Tools;
 using IxroLio.Volatility.Controls.Charts;
 using IxroLio.Volatility.Resources;
@@ -123,14 +124,14 @@ namespace IxroLio.Volatility.Classes
 
                         // The whole inner stream goes to the outer writer in one call. Its exact
                         // layout comes from the Write(MemoryStream) extension in use, and
-                        // ReadBinaryReader must undo it through WriteTo on the reader side.
+                        // ReadBinaryReader must undo it through Read on the reader side.
                         bw.Write(ms);
                     }
                     catch (Exception E)
                     {
                         // Errors are logged and not thrown. The caller then gets whatever was
                         // written before the failure, possibly nothing.
-                        Logger.Create("VolatilityGraph", "TVolatilityViewData").Error(E);
+                        new Logger("VolatilityGraph", "TVolatilityViewData").Error(E);
                     }
                 }
             }
@@ -147,7 +148,7 @@ namespace IxroLio.Volatility.Classes
 
             using (MemoryStream ms = new MemoryStream())
             {
-                br.WriteTo(ms);
+                br.Read(ms);
                 ms.Seek(0, SeekOrigin.Begin);
 
                 using (BinaryReader innerBr = new BinaryReader(ms))
@@ -183,7 +184,7 @@ namespace IxroLio.Volatility.Classes
                     }
                     catch (Exception E)
                     {
-                        Logger.Create("VolatilityGraph", "TVolatilityViewData").Error(E);
+                        new Logger("VolatilityGraph", "TVolatilityViewData").Error(E);
                         return null;
                     }
                 }
@@ -213,7 +214,7 @@ namespace IxroLio.Volatility.Classes
             }
             catch (Exception E)
             {
-                Logger.Create("VolatilityGraph", "TVolatilityViewData").Error(E);
+                new Logger("VolatilityGraph", "TVolatilityViewData").Error(E);
                 return null;
             }
             finally
@@ -246,7 +247,7 @@ namespace IxroLio.Volatility.Classes
             }
             catch (Exception E)
             {
-                ctlImpliedVolatilityStandard.LogError<Exception, Logger>(Logger.Create("VolatilityGraph", "TVolatilityViewData"), E, 665, '˩');
+                ctlImpliedVolatilityStandard.LogError(new Logger("VolatilityGraph", "TVolatilityViewData"), E, 665, '˩');
                 return null;
             }
             finally

@@ -1,4 +1,3 @@
-using elbeRen.OptionModels;
 using galdaLio;
 using galdaLio.Strategies;
 using System;
@@ -13,6 +12,7 @@ using beeTheoreticals;
 using IxroLio.Volatility.Controls.Comparison;
 using calneVo;
 using VolatilityCharts;
+using App.Charting;
 
 namespace IxroLio.Volatility.Controls
 {
@@ -241,11 +241,11 @@ namespace IxroLio.Volatility.Controls
       ImpliedVsHistorical = new ImpliedVolatilityChart() { Dock = DockStyle.Fill };
 
       // Three views auto-size after each redraw. The others rely only on Dock.Fill.
-      VegaInOutChart = new ChartPartControl() { Dock = DockStyle.Fill, AutoSizeAfterRedraw = true };
+      VegaInOutChart = new ChartPartControl() { Dock = DockStyle.Fill, AutoSizeAfterFullRedraw = true };
 
-      ImpliedSkew = new CtlSkewnessSimplifiedView() { Dock = DockStyle.Fill, AutoSizeAfterRedraw = true };
+      ImpliedSkew = new CtlSkewnessSimplifiedView() { Dock = DockStyle.Fill, AutoSizeAfterFullRedraw = true };
 
-      ImpliedSkewByStrike = new ImpliedVolatilityPanel() { Dock = DockStyle.Fill, AutoSizeAfterRedraw = true };
+      ImpliedSkewByStrike = new ImpliedVolatilityPanel() { Dock = DockStyle.Fill, AutoSizeAfterFullRedraw = true };
 
       ImpliedStandard = new RealTimeVolatilityPanel() { Dock = DockStyle.Fill };
 
@@ -380,7 +380,7 @@ namespace IxroLio.Volatility.Controls
 
       if (_Tab != null)
       {
-        _Tab.LegacyAutoSize();
+        _Tab.ImmediateAutoSize();
       }
 
       // Cleared so auto-sizing is not repeated until the next resize sets the flag again.
@@ -444,7 +444,7 @@ namespace IxroLio.Volatility.Controls
 
       if (_Tab != null)
       {
-        _Tab.LegacyAutoSize();
+        _Tab.ImmediateAutoSize();
       }
 
       // Refreshed only here, so CurrentView changes only when a tab change passes the draw gate.
