@@ -127,6 +127,12 @@ namespace calneVo
         // R11: its code is not in the source: a number no licence grants, so 033's welcome panel keeps its administrator tools hidden
         AdminTools = 1126,
         // M20: its code is not in the source: a number no licence grants, so the cointegration scanner (024) keeps its QQ-plot quality column hidden
-        ASSETS_ACTIONS_COINTEGRATION = 1013
+        ASSETS_ACTIONS_COINTEGRATION = 1013,
+        // W21: their codes are not in the source: numbers no licence grants, so 047's option chain keeps these features off
+        VolumeAnalysis = 1127,
+        ProbabilityCalculations = 1128,
+        WhatIf = 1129,
+        Unbundle = 1130,
+        ReportDesigner = 1131
     }
 }

@@ -298,7 +298,9 @@ namespace galdaLio
             OMSShortName,
             averPL,
             lastPL,
-            pl
+            pl,
+            // the option details 047's chain shows in its call and put details columns (ctlChain.28; W21); no file gives it a formatter in FormattedPropertiesMap
+            Details
         };
     }
 }

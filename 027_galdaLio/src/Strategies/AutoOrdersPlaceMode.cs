@@ -17,5 +17,8 @@ namespace galdaLio.Strategies
         OpenAll,
         CloseOpenedAndOpenHedging,
         ReverseOpenedAndOpenHeding,
+        // the modes 047's comparison sets on its strategies' hedging (ctlComparison.5/.6; W21)
+        Manual,
+        Simulated,
     }
 }

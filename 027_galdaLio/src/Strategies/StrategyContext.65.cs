@@ -771,6 +771,14 @@ namespace galdaLio.Strategies
             ExerciseRisk = 244,
             QuickReturn = 245,
             NetPriceLast = 246,
+            // 047's ctlComparison.12: the comparison's strategy view columns (W21).
+            // No file gives them a getter in PropertiesMap, so the view has no value for them.
+            MonteCarloStrategyPL = 247,
+            TheoreticalStrategyPL = 248,
+            ProfitableUnderlyingMovement = 249,
+            ProfitableUnderlyingMovementPercent = 250,
+            StrategyMargin = 251,
+            StrategyCost = 252,
         }
     }
 }

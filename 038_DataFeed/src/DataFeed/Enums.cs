@@ -217,7 +217,14 @@ namespace DataFeed {
 		OpenInterest = 128,
 		ModelData = 256,
 		// Its value is not in the source: the next free bit. Named by 047's simple chain (CtlSimpleChain.ChainUpdate); no reader tests it.
-		DownloadNeeded = 512
+		DownloadNeeded = 512,
+		// Their values are not in the source: the next free bits. Named by 047's option chain controls (ctlChain.7/.29, ctlComparison.7; W21).
+		MergeOptionsFromDotNetFiles = 1024,
+		ClearExisting = 2048,
+		Background = 4096,
+		QuickDownNoComputation = 8192,
+		Calls = 16384,
+		Puts = 32768
 	}
 
     /// <summary>
@@ -303,6 +310,10 @@ namespace DataFeed {
 		Snap,
 		Trade,
 		Vwap,
+		// the limit prices 047's option chain controls map a P&L price to (ctlComparison.4/.9, OptionChainGridControl.10, W21)
+		Custom,
+		Mark,
+		Empty,
 	}
 
 	public enum ProfitLossPrice {
@@ -329,6 +340,16 @@ namespace DataFeed {
 		Mid,
 		BidAsk,
 		Theoretical,
+		// the P&L prices 047's option chain controls name (ctlComparison.4/.9/.11, OptionChainGridControl.10, ctlChain.10/.22; W21): values not in the source
+		Mark,
+		Model,
+		Current,
+		LatestAvailable,
+		CorrectForCapitalEvents,
+		ActualPrices,
+		SecondaryPrices,
+		StrategyCurve,
+		Event,
 	}
 	
 	public enum OrderStatus {

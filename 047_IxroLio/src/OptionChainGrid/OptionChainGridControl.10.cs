@@ -125,11 +125,11 @@ namespace OptionChainGrid
             {
                 case ProfitLossPrice.THEORETICAL:
                     limitPrice = TradeLimitPrice.Custom;
-                    price = WhatIfSettings.GetTradePrice<Security>(opt, 1023, 958);
+                    price = WhatIfSettings.GetLimitPrice<Security>(opt, 1023, 958);
                     break;
                 case ProfitLossPrice.Model:
                     limitPrice = TradeLimitPrice.Custom;
-                    price = WhatIfSettings.GetTradePrice<Security>(opt, 189, 253);
+                    price = WhatIfSettings.GetLimitPrice<Security>(opt, 189, 253);
                     break;
                 case ProfitLossPrice.Current:
                     limitPrice = TradeLimitPrice.Custom;

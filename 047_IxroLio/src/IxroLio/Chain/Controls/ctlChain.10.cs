@@ -122,7 +122,7 @@ namespace IxroLio.Chain.Controls
                 now = planner.AnalysisDate;
             }
 
-            if (CurrentChain.Count > 0)
+            if (CurrentChain.OptionsCount > 0)
             {
                 bool found = false;
 

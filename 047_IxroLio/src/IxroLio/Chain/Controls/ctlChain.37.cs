@@ -10,7 +10,11 @@ namespace IxroLio.Chain.Controls
         {
             Chain,
             Comparison,
-            WhatIf
+            WhatIf,
+            // the modes ctlChain.6/.7/.28/.29 test (W21)
+            Normal,
+            Preview,
+            ChainModeSingleStrategy
         }
 
         /// <summary>

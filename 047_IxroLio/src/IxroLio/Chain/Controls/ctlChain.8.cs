@@ -86,7 +86,7 @@ namespace IxroLio.Chain.Controls
                 // A base colour brightness above 127, on a 0 to 255 scale, counts as a light theme
                 // and takes the first colour set; 127 or lower counts as dark and takes the
                 // second.
-                if (frmQuickComparison.GetColorBrightness(WhatIfSettings.GetBaseColor(ref colorParameters, 966, 'Γ'), 689, 711) > 127)
+                if (frmQuickComparison.GetColorBrightness(WhatIfSettings.ReadBaseColor(ref colorParameters, 966, 'Γ'), 689, 711) > 127)
                 {
                     ColorExpiryBack = frmQuickComparison.GetPaletteColor(461, 389);
                     ColorExpiryText = ctlQuickComparison.ResolveColor(572, 'Ȟ');

@@ -66,7 +66,7 @@ namespace IxroLio.Chain.Controls
                             CurrencyGridCell cell = row.Cells[column.ColumnIndex] as CurrencyGridCell;
                             if (cell != null)
                             {
-                                cell.CurrencySymbol = context.GetCurrencySymbol(properties);
+                                cell.CurrencySymbol = context.GetPropertyCurrencySymbol(properties);
                                 // The currency symbol is set before the value, so the new value is
                                 // shown with the symbol for this property.
                                 cell.Value = context.PropertiesMap[properties]();

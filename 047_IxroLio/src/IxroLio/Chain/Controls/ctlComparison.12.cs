@@ -120,7 +120,7 @@ namespace IxroLio.Chain.Controls
                         GridColumn gridElement =
                             grdStrategies.PrimaryGrid.Columns.Cast<GridColumn>().Where(
                                 gridColumn => gridColumn.Tag is beeUI.GenericColumnTag &&
-                                              (gridColumn.Tag as beeUI.GenericColumnTag).columnID == (int) columnId)
+                                              Equals((gridColumn.Tag as beeUI.GenericColumnTag).columnID, (int) columnId))
                                 .FirstOrDefault();
                         if (gridElement != null)
                         {

@@ -195,14 +195,14 @@ namespace IxroLio.Chain.Controls
                 // The custom filter dialogs need an option chain, so they open only when the
                 // working strategy's underlying is one; for any other underlying they silently
                 // return.
-                if (CurrentWorkingStrategy == null || CurrentWorkingStrategy?.Underlying?.Underlying == null)
+                if (CurrentWorkingStrategy == null || CurrentWorkingStrategy?.MainUnderlying?.OptionsChain == null)
                     return;
 
                 object underlyingOptionChain;
-                switch (CurrentWorkingStrategy?.Underlying?.Underlying)
+                switch (CurrentWorkingStrategy?.MainUnderlying?.OptionsChain)
                 {
                     case OptionChain _:
-                        underlyingOptionChain = CurrentWorkingStrategy?.Underlying?.Underlying;
+                        underlyingOptionChain = CurrentWorkingStrategy?.MainUnderlying?.OptionsChain;
                         break;
                     default:
                         return;
@@ -236,14 +236,14 @@ namespace IxroLio.Chain.Controls
             try
             {
                 PushDebug();
-                if (CurrentWorkingStrategy == null || CurrentWorkingStrategy?.Underlying?.Underlying == null)
+                if (CurrentWorkingStrategy == null || CurrentWorkingStrategy?.MainUnderlying?.OptionsChain == null)
                     return;
 
                 object underlyingOptionChain;
-                switch (CurrentWorkingStrategy?.Underlying?.Underlying)
+                switch (CurrentWorkingStrategy?.MainUnderlying?.OptionsChain)
                 {
                     case OptionChain _:
-                        underlyingOptionChain = CurrentWorkingStrategy?.Underlying?.Underlying;
+                        underlyingOptionChain = CurrentWorkingStrategy?.MainUnderlying?.OptionsChain;
                         break;
                     default:
                         return;

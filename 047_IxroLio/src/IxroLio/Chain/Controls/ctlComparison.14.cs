@@ -172,10 +172,10 @@ namespace IxroLio.Chain.Controls
 					// every strategy instead of setting a price. No recalculation is started here.
 					if (e.Price < double.Epsilon)
 					{
-						strategy?.FireOnOptionResetPrices(root, father.Series, father.Strike, father.ExpiryDate, father.Symbol?.TradingClass);
+						strategy?.FireOnOptionSetZero(root, father.Series, father.Strike, father.ExpiryDate, father.Symbol?.TradingClass);
 						foreach (StrategyContext working in m_workingStrategies)
 						{
-							working?.FireOnOptionResetPrices(root, father.Series, father.Strike, father.ExpiryDate, father.Symbol?.TradingClass);
+							working?.FireOnOptionSetZero(root, father.Series, father.Strike, father.ExpiryDate, father.Symbol?.TradingClass);
 						}
 						return;
 					}

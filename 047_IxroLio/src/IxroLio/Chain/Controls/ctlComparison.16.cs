@@ -74,7 +74,7 @@ namespace IxroLio.Chain.Controls
 		private void ApplyMixedViewColumns(object sender, EventArgs e)
 		{
 			CtlStrategyMixedLegs mixedLegs = sender as CtlStrategyMixedLegs;
-			if (mixedLegs == null || mixedLegs.strategy == null || mixedLegs.strategy.MixedViewColumns == null)
+			if (mixedLegs == null || mixedLegs.Strategy == null || mixedLegs.Strategy.MixedViewColumns == null)
 			{
 				return;
 			}
@@ -86,9 +86,9 @@ namespace IxroLio.Chain.Controls
 			{
 				// The sender's own list is skipped, and every other strategy gets its own copy, so
 				// later edits to one strategy's columns don't reach the others.
-				if (workingStrategy != null && !object.ReferenceEquals(workingStrategy, mixedLegs.strategy))
+				if (workingStrategy != null && !object.ReferenceEquals(workingStrategy, mixedLegs.Strategy))
 				{
-					workingStrategy.MixedViewColumns = new List<Security.Properties>(mixedLegs.strategy.MixedViewColumns);
+					workingStrategy.MixedViewColumns = new List<Security.Properties>(mixedLegs.Strategy.MixedViewColumns);
 				}
 			}
 		}
@@ -179,7 +179,7 @@ namespace IxroLio.Chain.Controls
 					}
 					if (!TaskState.IsSaving)
 					{
-						Logger.Default.Error("");
+						Logger.Main.Error("");
 						return;
 					}
 					owner.strategy.IsComparison = true;
@@ -263,7 +263,7 @@ namespace IxroLio.Chain.Controls
 			{
 				if (context != null)
 				{
-					context.Recalculate(ExpiryDate, default(StrategyCalculationMode));
+					context.Calculate(ExpiryDate, default(StrategyCalculationMode));
 				}
 			}
 		}

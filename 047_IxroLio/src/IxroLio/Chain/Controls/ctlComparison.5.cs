@@ -56,7 +56,7 @@ namespace IxroLio.Chain.Controls
             if (this.CurrentStrategyIndex == index)
             {
                 // Update legs grid control with active strategy.
-                this.legs.SetActiveStrategy(newStrategy);
+                this.legs.Strategy = newStrategy;
                 SetChainStrategy(chain, newStrategy);
                 if (m_detachedChain != null)
                     SetChainStrategy(m_detachedChain.chain, newStrategy);
@@ -74,7 +74,7 @@ namespace IxroLio.Chain.Controls
                 prevStrategy.OnFastCalculate -= Str_OnFastCalculate;
                 // Disposal is deferred rather than done inline, so work still in progress on the
                 // old copy can finish first.
-                DelayedActions.AddAction(1, () => prevStrategy.Dispose(true));
+                DelayedActions.AddAction(1, () => prevStrategy.Dispose());
             }
         }
 

@@ -768,7 +768,7 @@ namespace IxroLio.Chain.Controls
         /// (index ^ offset) - 70 picks the colour from 0 to 3. Any other value returns
         /// default(Color), which is Color.Empty.
         /// </summary>
-        internal static Color GetColorByIndex(short offset, char index)
+        internal static Color GetColorByIndex(short offset = 0, char index = '\0')
         {
             switch ((index ^ offset) - 70)
             {

@@ -53,6 +53,19 @@ namespace IxroLio.Chain.Controls
             internal ContextMenuStrip updateContextMenu;
             internal ToolStripMenuItem updateMenuItem;
             internal ToolStripMenuItem volumeLayoutMenuItem;
+            // W21: the state ctlChain reads (.2/.10/.13/.34, ctlChain_OnMouseDownEventHandler) and no file sets: written from those reads
+            internal bool IsAdvancedMode;
+            internal DateTime AnalysisDate;
+            internal List<DataFeed.OptionChainTradingClassExpirySelection> Expiries;
+            internal Label MessageLabel;
+            internal ToolStripMenuItem TitleItem;
+            internal Image AlertImage;
+            internal List<galdaLio.Options.Option> ChainOptions;
+            internal System.Threading.Timer ResetTimer;
+            internal System.Threading.Timer SelectOptionTimer;
+            internal calneVo.ThreadSafeBool RefreshRequested;
+            internal DevComponents.DotNetBar.ButtonX cmdExtendedChain;
+            internal bool bCanEnableRealtime;
         }
     }
 }

@@ -36,7 +36,7 @@ namespace IxroLio.Chain.Forms
         }
 
         // Shows a message box (title, text), as 009's ShowMessageForm does with the same arguments.
-        internal static System.Windows.Forms.Form ShowMessage<T0, T1, T2>(T2 title, T0 message, bool modal, T1 owner, int key, int salt) where T0 : class where T1 : System.Windows.Forms.IWin32Window where T2 : class
+        internal static System.Windows.Forms.Form ShowMessage<T0, T1, T2>(T2 title, T0 message, bool modal, T1 owner, int key = 0, int salt = 0) where T0 : class where T1 : System.Windows.Forms.IWin32Window where T2 : class
         {
             return beeUI.beeDialogs.ShowTaskMessage(title as string, message as string, modal, owner);
         }

@@ -13,7 +13,7 @@ namespace IxroLio.Chain.Resources
     internal sealed partial class FrmMissingUnderlyingPrice
     {
         // The colour table GetStatusColor reads is not in the source: no colour.
-        internal static Color GetStatusColor(int key, int salt)
+        internal static Color GetStatusColor(int key = 0, int salt = 0)
         {
             return Color.Empty;
         }
