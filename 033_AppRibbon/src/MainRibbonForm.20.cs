@@ -128,10 +128,10 @@ namespace App.Ribbon
             {
                 while (bars.MoveNext())
                 {
-                    Bar bar = (Bar)bars.Current;
+                    DevComponents.DotNetBar.Bar bar = (DevComponents.DotNetBar.Bar)bars.Current;
                     if (bar == null)
                         continue;
-                    if (RibbonIcebergStrategyGridAnalysis.ContainsItem<BaseItem, SubItemsCollection>(brameDor.frmConnectDataFeed.GetBarItems<Bar>(bar, 973, 'Ί'), found.Item2, 210, 225))
+                    if (RibbonIcebergStrategyGridAnalysis.ContainsItem<BaseItem, SubItemsCollection>(brameDor.frmConnectDataFeed.GetBarItems<DevComponents.DotNetBar.Bar>(bar, 973, 'Ί'), found.Item2, 210, 225))
                     {
                         bar.SelectedDockContainerItem = found.Item2;
                         break;
@@ -186,7 +186,7 @@ namespace App.Ribbon
                         datafeed.Add(stream.DataFeedName);
                 }
 
-                if (!DataManager.CheckAllDataFeedsConnected(datafeed))
+                if (!DataFeed.DataManager.CheckAllDataFeedsConnected(datafeed))
                 {
                     // When A_2 is false, a missing feed gives a silent null. Otherwise the wait
                     // cursor is cleared before the dialog, which lists the required feeds and the
@@ -196,7 +196,7 @@ namespace App.Ribbon
 
                     StrategyForm.SetWaitCursor(false, 15, 88);
                     string message;
-                    message = string.Format(Common.GetHintText(), calneVo.Extensions.StringListJoin(datafeed, ctlWelcome.DecodeString(604960869, null, '¿', 1)), DataManager.GetConnectedDataFeeds());
+                    message = string.Format(Common.GetHintText(), calneVo.Extensions.StringListJoin(datafeed, ctlWelcome.DecodeString(604960869, null, '¿', 1)), DataFeed.DataManager.GetConnectedDataFeeds());
 
                     beeDialogs.ShowTaskMessage(Common.GetDialogText(), message, true, null);
                     return null;

@@ -229,7 +229,7 @@ namespace App.Ribbon
             ChainViewMode chainViewMode = default(ChainViewMode);
             if (p != null && p.Settings != null)
             {
-                chainViewMode = brameDor.Resources.Forms.frmAbout.GetChainViewMode<StrategySettings>(p.Settings, 471, 414);
+                chainViewMode = brameDor.Resources.Forms.frmAbout.GetChainViewMode<galdaLio.Strategies.StrategySettings>(p.Settings, 471, 414);
             }
             else
             {

@@ -13,7 +13,7 @@ namespace App.Ribbon
 				return;
 			}
 			// Without the OverSpread permission nothing is refreshed or shown.
-			if (!brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyVolatilityCone.HasUserPermission(calneVo.UserPermissions.OverSpread, 245, 'Ù'))
+			if (!brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyVolatilityCone.HasUserPermission(calneVo.UserPermissions.OVERSPREAD, 245, 'Ù'))
 			{
 				return;
 			}

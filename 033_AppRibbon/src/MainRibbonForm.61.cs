@@ -123,7 +123,7 @@ namespace App.Ribbon
                     reportName = Label;
                 (by as AnalyzerContext).Analyzer = new beeAnalyzerUI(brameDorFolders.reportFolder, brameDorFolders.reportFolder, brameDorFolders.reportFolder, false, brameDorFolders.templateFolder,
                                         brameDorFolders.templateFolder, brameDorFolders.templateFolder, brameDorFolders.templateFolder, brameDorFolders.templateFolder,
-                                        GeneralReportTemplateApplicationMode_Enum.Screen);
+                                        GeneralReportTemplateApplicationMode_Enum.LoadFromDefaultFile);
                 brameDor.Resources.UserControls.ctlWeb.SetLingua((by as AnalyzerContext).Analyzer, beeAnalyzer.Lingua.ENG, 'ʩ', 644);
                 brameDor.Resources.Forms.Common.AssignDialogManager((by as AnalyzerContext).Analyzer, AppStartup.AnalyzerDialogManager, 376, 373);
                 (by as AnalyzerContext).Analyzer.Cursor = Cursors.WaitCursor;
@@ -189,7 +189,7 @@ namespace App.Ribbon
                        new DataFeed.ChartSelection
                        {
                            BarsCount = 5000,
-                           Periodicity = DataFeed.Periodicity.Intraday,
+                           Periodicity = DataFeed.Periodicity.Minutely,
                            Interval = 5,
                            SymbolSelection = null
                        },

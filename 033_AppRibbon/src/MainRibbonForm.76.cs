@@ -21,9 +21,9 @@ namespace App.Ribbon
                     galdaLio.Analysis.Chart3DTool chart3DTool = p.Analysis_Chart3D_Tool;
                     // Exactly one of the three tool buttons ends up checked, or none if the tool
                     // matches none of these values.
-                    ChartSurfaceButton.Checked = chart3DTool == galdaLio.Analysis.Chart3DTool.Montecarlo;
-                    ApplyButton.Checked = chart3DTool == galdaLio.Analysis.Chart3DTool.VolatilitySmile;
-                    Chart3DButton.Checked = chart3DTool == galdaLio.Analysis.Chart3DTool.StrategyPlanning;
+                    ChartSurfaceButton.Checked = chart3DTool == galdaLio.Analysis.Chart3DTool.Rotate;
+                    ApplyButton.Checked = chart3DTool == galdaLio.Analysis.Chart3DTool.Zoom;
+                    Chart3DButton.Checked = chart3DTool == galdaLio.Analysis.Chart3DTool.Pan;
                     object input = brameDor.Resources.Forms.frmDatafeedConnectionLost.GetOptionEvaluatorInput(p, 'ʺ', '˳');
                     if (input is galdaLio.Analysis.OptionEvaluatorInput input2)
                     {

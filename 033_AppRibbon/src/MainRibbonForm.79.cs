@@ -257,7 +257,7 @@ namespace App.Ribbon
 				}
 				// Trigger levels can be changed only in the Strategy chart view. The checked state
 				// still follows p.TriggerLevelsOpened even while the button is disabled.
-				this.TriggerLevelsButton.Enabled = RibbonBroker.GetCurrentChartView<ctlStrategy>(p, 855, '\u0316') == ctlChartsCompound.CurrentViewEnum.Strategy;
+				this.TriggerLevelsButton.Enabled = RibbonBroker.GetCurrentChartView<ctlStrategy>(p, 855, '\u0316') == ctlChartsCompound.CurrentViewEnum.Payoff;
 				this.TriggerLevelsButton.Checked = p.TriggerLevelsOpened;
 			}
 

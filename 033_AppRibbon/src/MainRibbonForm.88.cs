@@ -75,11 +75,11 @@ namespace App.Ribbon
                 // RaceOpeningRangePositions. At most one is checked, and all three are cleared for
                 // any other enum value.
                 if (LoadButton != null)
-                    LoadButton.Checked = chart.RaceOpeningRangePositions == RaceAndORPositionEnum.Top;
+                    LoadButton.Checked = chart.RaceOpeningRangePositions == RaceAndORPositionEnum.Left;
                 if (ClearButton != null)
-                    ClearButton.Checked = chart.RaceOpeningRangePositions == RaceAndORPositionEnum.Bottom;
+                    ClearButton.Checked = chart.RaceOpeningRangePositions == RaceAndORPositionEnum.LeftAndRight;
                 if (RangeMiddleItem != null)
-                    RangeMiddleItem.Checked = chart.RaceOpeningRangePositions == RaceAndORPositionEnum.Middle;
+                    RangeMiddleItem.Checked = chart.RaceOpeningRangePositions == RaceAndORPositionEnum.Right;
                 // These three buttons encode one three-way volume mode. No volume checks
                 // RefreshButton, volume with overlay checks HelpButton, and volume without overlay
                 // checks PrintButton. Exactly one is always checked.

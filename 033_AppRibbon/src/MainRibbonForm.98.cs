@@ -65,7 +65,7 @@ namespace App.Ribbon
                 Owner.ApplyControlRibbon(Owner.ResolveActiveControl(), true);
                 // Historical data updates the existing input; every other view mode configures a
                 // fresh one.
-                if (RibbonIcebergStrategyGridAnalysis.GetViewMode(Evaluator, 'd', '1') != ctlOptionEvaluator.OptionEvaluatorViewMode.HistoricalData)
+                if (RibbonIcebergStrategyGridAnalysis.GetViewMode(Evaluator, 'd', '1') != ctlOptionEvaluator.OptionEvaluatorViewMode.CHART_2D)
                 {
                     Owner.ConfigureEvaluatorInput(Evaluator);
                 }
@@ -82,11 +82,11 @@ namespace App.Ribbon
             internal void HandleSelectionChanged(object sender, DataSelectionItem item)
             {
                 ctlOptionEvaluator.OptionEvaluatorViewMode viewMode = RibbonIcebergStrategyGridAnalysis.GetViewMode(Evaluator, 'Ń', 'Ė');
-                if (viewMode == ctlOptionEvaluator.OptionEvaluatorViewMode.HistoricalData)
+                if (viewMode == ctlOptionEvaluator.OptionEvaluatorViewMode.CHART_2D)
                 {
                     Owner.HandleEvaluatorSelection(Evaluator, item);
                 }
-                else if (viewMode == ctlOptionEvaluator.OptionEvaluatorViewMode.OptionEvaluator)
+                else if (viewMode == ctlOptionEvaluator.OptionEvaluatorViewMode.CHART_3D)
                 {
                     Owner.DispatchSelectionUpdate(Evaluator, item);
                 }

@@ -56,7 +56,7 @@ namespace App.Ribbon
 				if (DataFeed.DataManager.ConnectedDataFeeds.Count == 1)
 				{
 					DataFeed.IDataFeed dataFeed = DataFeed.DataManager.ConnectedDataFeeds.ElementAt(0).Value;
-					if (dataFeed != null && dataFeed.CONFIG.Features.HasFlag(DataFeed.DatafeedFeatures.OrderManager))
+					if (dataFeed != null && dataFeed.CONFIG.Features.HasFlag(DataFeed.DatafeedFeatures.CustomOrderManager))
 					{
 						DataFeed.ctlBaseOrderManager orderManagerControl = dataFeed.GetOrderManagerControl();
 						if (orderManagerControl != null)
@@ -83,7 +83,7 @@ namespace App.Ribbon
 					{
 						if (dataFeed2 != null)
 						{
-							if (!dataFeed2.CONFIG.Features.HasFlag(DataFeed.DatafeedFeatures.OrderManager))
+							if (!dataFeed2.CONFIG.Features.HasFlag(DataFeed.DatafeedFeatures.CustomOrderManager))
 							{
 								flag = true;
 							}

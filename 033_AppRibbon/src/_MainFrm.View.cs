@@ -56,7 +56,7 @@ namespace App.Ribbon
             // view name used in the title.
             switch (view)
             {
-                case TCointergationView.Technical:
+                case TCointergationView.VIEW_TECHNICAL:
                     {
                         ctlSpreadViewTechnical ctlSpreadViewTechnical = new ctlSpreadViewTechnical();
                         ThemeSelectorControl.SetDock<ctlSpreadViewTechnical>(ctlSpreadViewTechnical, DockStyle.Fill, 799, '\u0364');
@@ -65,7 +65,7 @@ namespace App.Ribbon
                         text = brameDor.Resources.Forms.Ribbon.RibbonOverSpreadView.GetResourceText31();
                         break;
                     }
-                case TCointergationView.Statistical:
+                case TCointergationView.VIEW_STATISTICAL:
                     {
                         ctlSpreadViewStatistical ctlSpreadViewStatistical = new ctlSpreadViewStatistical();
                         ThemeSelectorControl.SetDock<ctlSpreadViewStatistical>(ctlSpreadViewStatistical, DockStyle.Fill, 811, '\u0350');
@@ -74,7 +74,7 @@ namespace App.Ribbon
                         text = brameDor.Resources.Forms.Ribbon.RibbonOverSpreadView.GetResourceText30();
                         break;
                     }
-                case TCointergationView.Asset:
+                case TCointergationView.VIEW_ASSETS_ZSCORE:
                     {
                         ctlSpreadViewAssetsZScore ctlSpreadViewAssetsZScore = new ctlSpreadViewAssetsZScore();
                         ThemeSelectorControl.SetDock<ctlSpreadViewAssetsZScore>(ctlSpreadViewAssetsZScore, DockStyle.Fill, 266, '\u0171');
@@ -83,7 +83,7 @@ namespace App.Ribbon
                         text = brameDor.Resources.Forms.Ribbon.RibbonOverSpreadView.GetResourceText28();
                         break;
                     }
-                case TCointergationView.Strategy:
+                case TCointergationView.VIEW_ZSCORE:
                     {
                         ctlSpreadViewStategy ctlSpreadViewStategy = new ctlSpreadViewStategy();
                         ThemeSelectorControl.SetDock<ctlSpreadViewStategy>(ctlSpreadViewStategy, DockStyle.Fill, 552, '\u0253');
@@ -92,7 +92,7 @@ namespace App.Ribbon
                         text = brameDor.Resources.Forms.Ribbon.RibbonOverSpreadView.GetResourceText32();
                         break;
                     }
-                case TCointergationView.Complete:
+                case TCointergationView.VIEW_COMPLETE:
                     {
                         ctlSpreadViewComplete ctlSpreadViewComplete = new ctlSpreadViewComplete();
                         ThemeSelectorControl.SetDock<ctlSpreadViewComplete>(ctlSpreadViewComplete, DockStyle.Fill, 1005, '\u0396');
@@ -157,11 +157,11 @@ namespace App.Ribbon
                 cointergationPair.SetAsStaticPair();
             }
             // Exactly one view toggle ends up checked, matching the view that was just loaded.
-            this.ChartGallery.ControlsItemA.Checked = view == TCointergationView.Technical;
-            this.ChartGallery.ControlsItemB.Checked = view == TCointergationView.Statistical;
-            this.ChartGallery.ControlsItemC.Checked = view == TCointergationView.Asset;
-            this.ChartGallery.ControlsItemD.Checked = view == TCointergationView.Strategy;
-            this.ChartGallery.ControlsItemE.Checked = view == TCointergationView.Complete;
+            this.ChartGallery.ControlsItemA.Checked = view == TCointergationView.VIEW_TECHNICAL;
+            this.ChartGallery.ControlsItemB.Checked = view == TCointergationView.VIEW_STATISTICAL;
+            this.ChartGallery.ControlsItemC.Checked = view == TCointergationView.VIEW_ASSETS_ZSCORE;
+            this.ChartGallery.ControlsItemD.Checked = view == TCointergationView.VIEW_ZSCORE;
+            this.ChartGallery.ControlsItemE.Checked = view == TCointergationView.VIEW_COMPLETE;
         }
     }
 }

@@ -24,7 +24,7 @@ namespace App.Ribbon
 		/// </summary>
 		private CtlPremiumIntelligence CreatePremiumIntelligencePanel()
 		{
-			if (!RibbonIcebergStrategyVolatilityCone.HasUserPermission(UserPermissions.PremiumIntelligence, 267, 'ħ'))
+			if (!RibbonIcebergStrategyVolatilityCone.HasUserPermission(UserPermissions.PREMIUM_INTELLIGENCE, 267, 'ħ'))
 			{
 				return null;
 			}
@@ -40,7 +40,7 @@ namespace App.Ribbon
 
 		private CtlPremiumIntelligence RestorePremiumIntelligencePanel()
 		{
-			if (!RibbonIcebergStrategyVolatilityCone.HasUserPermission(UserPermissions.PremiumIntelligence, 247, 'Û'))
+			if (!RibbonIcebergStrategyVolatilityCone.HasUserPermission(UserPermissions.PREMIUM_INTELLIGENCE, 247, 'Û'))
 			{
 				return null;
 			}
@@ -69,7 +69,7 @@ namespace App.Ribbon
 				return null;
 			}
 
-			if (!RibbonIcebergStrategyVolatilityCone.HasUserPermission(UserPermissions.PremiumIntelligence, 98, 'N'))
+			if (!RibbonIcebergStrategyVolatilityCone.HasUserPermission(UserPermissions.PREMIUM_INTELLIGENCE, 98, 'N'))
 			{
 				return null;
 			}

@@ -197,7 +197,7 @@ internal sealed partial class MainRibbonForm : RibbonForm
 		{
 			// The cursor is reset only after the report load returns; if that call throws, the
 			// cursor stays unchanged.
-			RibbonIcebergSearchSpecificStrategyConversion.LoadReportAssignment(SplashForm.GetController(Analyzer, 188, '\u0091'), Report, beeAnalyzer.GeneralReportTemplateApplicationMode_Enum.ApplyCorrectTemplate, beeAnalyzer.Lingua.ENG, 615, 551);
+			RibbonIcebergSearchSpecificStrategyConversion.LoadReportAssignment(SplashForm.GetController(Analyzer, 188, '\u0091'), Report, beeAnalyzer.GeneralReportTemplateApplicationMode_Enum.UseCompleteReport, beeAnalyzer.Lingua.ENG, 615, 551);
 			Analyzer.Cursor = Cursors.Default;
 		}
 	}

@@ -50,6 +50,12 @@ namespace galdaLio.Analysis
         /// <summary>
         /// Increase in the price of one option contract for a 1% increase in the underlying price [double]
         /// </summary>
-        NotionalDelta = 4194304
+        NotionalDelta = 4194304,
+        // R14: measures 033's option-evaluator output combo (MainRibbonForm.9.cs, entries 0-3) names and no version
+        // of this enum holds; each takes the next unused bit
+        Theoretical = 8388608,
+        PnL = 16777216,
+        TheoreticalPnL = 33554432,
+        ExpectedPnL = 67108864
     }
 }

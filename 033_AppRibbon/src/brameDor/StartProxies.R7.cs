@@ -506,7 +506,7 @@ namespace brameDor.Resources.Forms.Ribbon
     internal static partial class RibbonNew
     {
         [SecuritySafeCritical]
-        internal static object FormatMessage<T0, T1, T2>(T0 format, T1 first, T2 second, int key, int salt) where T0 : class where T1 : class where T2 : class
+        internal static string FormatMessage<T0, T1, T2>(T0 format, T1 first, T2 second, int key, int salt) where T0 : class where T1 : class where T2 : class
         {
             return string.Format(format as string, first, second);
         }

@@ -22,7 +22,7 @@ namespace brameDor
             // Ordering by key gives a stable tab colour assignment across openings; the counter
             // only advances for tabs actually coloured.
             foreach (var df in DataFeed.DataManager.ConnectedDataFeeds.OrderBy(id => id.Key))
-                if (df.Value != null && df.Value.CONFIG.Features.HasFlag(DataFeed.DatafeedFeatures.ShowAccountDetails))
+                if (df.Value != null && df.Value.CONFIG.Features.HasFlag(DataFeed.DatafeedFeatures.AccountDetails))
                 {
                     // Tabs are looked up by the feed's key, so only feeds whose key matches an
                     // existing tab get a panel; others are skipped by the type check below.

@@ -23,7 +23,7 @@ namespace IxroLio.Tools
 		public OptionEvaluatorInput SimpleGrid_RowsInput;
 		public OptionEvaluatorInput SimpleGrid_ColumnsInput;
 		public List<AnalysisMeasureType> SimpleGrid_SelectedOutputs;
-		public AnalysisMeasureType OutputMeasure = AnalysisMeasureType.Price;
+		public AnalysisMeasureType OutputMeasure = AnalysisMeasureType.AtNow;
 		public bool RedrawEnabled = true;
     }
 }

@@ -195,8 +195,8 @@ namespace IxroLio.Tools.Forms
 
 namespace IxroLio.Tools.Resources
 {
-    // As ctlMarketStrategy.7.cs (still out of the build) writes it on the panel class; SymbolDefinition.cs's call names this
-    // class (through its 'using Resources;'), so this copy stays when that file comes in.
+    // As ctlMarketStrategy.7.cs writes it on the panel class; SymbolDefinition.cs's call names this
+    // class (through its 'using Resources;'), so this copy stays beside that one.
     internal sealed partial class ctlMarketStrategy
     {
         internal static void WriteFlag(BinaryWriter writer, bool value, int key1, int key2)
