@@ -153,7 +153,9 @@ namespace IxroLio.UI.Controls
 			}
 			else
 			{
-				IDisposable disposable = this.sharedStrategy.Set(null);
+				// The strategy last set is read, not taken: under Mono the driver's own mouse-enter message
+				// is 1025 too, and taking the slot made that second 1025 apply null over the strategy.
+				IDisposable disposable = this.sharedStrategy.Value;
 				this.ApplyStrategyContext(disposable as StrategyContext);
 				return;
 			}
