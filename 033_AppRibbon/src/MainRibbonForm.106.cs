@@ -14,20 +14,6 @@ namespace App.Ribbon
 {
 	internal sealed partial class MainRibbonForm : DevComponents.DotNetBar.RibbonForm
 	{
-		private sealed partial class ChartHandlerContext
-		{
-			internal void SyncChartSeries()
-			{
-				Control activeControl = this.Owner.CreateRibbonControl();
-				// Chart buttons are rebound only when the ribbon's active control is this
-				// context's chart, so buttons never point at an inactive chart.
-				if (activeControl == this.ChartState.chartControl)
-				{
-					this.Owner.AddItem.BindChartButtons(this.ChartState.chartControl);
-				}
-			}
-		}
-
 		private sealed partial class CrosshairToggleHandler
 		{
 			public DevComponents.DotNetBar.ButtonItem CrosshairItem;

@@ -19,7 +19,7 @@ internal sealed partial class MainRibbonForm : RibbonForm
 	{
 		// Without the options permission the click is ignored silently and the user gets no
 		// message.
-		if (!User.HasUserMessagesForPermission(UserPermissions.OPZIONI_ICEBERG))
+		if (!UserInfo.HasPermission(UserPermissions.OPZIONI_ICEBERG))
 		{
 			return;
 		}
@@ -32,7 +32,7 @@ internal sealed partial class MainRibbonForm : RibbonForm
 	private void RunPermittedRefresh(object p, EventArgs n)
 	{
 		// Same permission gate as the calculator tab; a denied user gets no feedback.
-		if (!User.HasUserMessagesForPermission(UserPermissions.OPZIONI_ICEBERG))
+		if (!UserInfo.HasPermission(UserPermissions.OPZIONI_ICEBERG))
 		{
 			return;
 		}
@@ -43,7 +43,7 @@ internal sealed partial class MainRibbonForm : RibbonForm
 	private void RunPermittedSetup(object p, EventArgs n)
 	{
 		// Same silent permission gate.
-		if (!User.HasUserMessagesForPermission(UserPermissions.OPZIONI_ICEBERG))
+		if (!UserInfo.HasPermission(UserPermissions.OPZIONI_ICEBERG))
 		{
 			return;
 		}

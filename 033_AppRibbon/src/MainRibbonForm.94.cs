@@ -371,12 +371,5 @@ namespace App.Ribbon
 				}
 			}
 		}
-
-		private sealed partial class CrosshairToggleHandler
-		{
-			public ButtonItem ActionItem;
-
-			public MainRibbonForm Owner;
-		}
 	}
 }

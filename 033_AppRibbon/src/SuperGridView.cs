@@ -104,7 +104,7 @@ namespace App.Ribbon
         {
             state = new brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyCharts.ChartsState();
             InitializeComponent();
-            brameDor.Forms.FrmNotifyFeatureTriggerLevels.Ⴜ(this, 27, 112);
+            brameDor.Forms.FrmNotifyFeatureTriggerLevels.PrepareControl(this, 27, 112);
             if (!brameDor.Resources.Forms.Ribbon.RibbonIcebergStrategyVolatilityCone.Ⴄ(this, 354, 282))
             {
                 CreateHandle();
