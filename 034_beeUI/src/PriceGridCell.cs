@@ -11,7 +11,7 @@ namespace beeUI
     /// A price cell: shows its number with a fixed count of digits and, for HighlightPeriod
     /// seconds after a change, a green (up) or red (down) background.
     /// </summary>
-    public class PriceGridCell : GridCell
+    public partial class PriceGridCell : GridCell
     {
         public enum HighlighStatus { NONE, UP, DOWN, NEUTRAL, LowerValue = DOWN, HightValue = UP }
 
@@ -128,7 +128,7 @@ namespace beeUI
                 using (var b = new SolidBrush(OrdersBackgroundColor))
                     g.FillRectangle(b, Bounds);
             var style = CellStyles.Default;
-            Color text = IsHighlighted ? Color.White : !ExpiredColor.IsEmpty ? ExpiredColor : !style.TextColor.IsEmpty ? style.TextColor : SuperGrid?.ForeColor ?? SystemColors.ControlText;
+            Color text = IsHighlighted ? Color.White : !OverridenTextColor.IsEmpty ? OverridenTextColor : !ExpiredColor.IsEmpty ? ExpiredColor : !style.TextColor.IsEmpty ? style.TextColor : SuperGrid?.ForeColor ?? SystemColors.ControlText;
             TextRenderer.DrawText(g, FormattedPrice, style.Font ?? SuperGrid?.Font ?? Control.DefaultFont, Bounds, text, TextFormatFlags.VerticalCenter | TextFormatFlags.Right | TextFormatFlags.EndEllipsis);
         }
     }

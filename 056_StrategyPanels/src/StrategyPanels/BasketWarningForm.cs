@@ -58,7 +58,7 @@ namespace StrategyPanels
 			// Controls are created here, so everything below that touches messageLabel or
 			// optionCombo must come after this call.
 			this.InitializeComponent();
-			string iconPath = (string)(object)IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage_it.ႭႣ<string, string, string>(DomainHelpers.ႰႼ<AppDomain>(IxroLio.Strategy.Controls.Views.ctlTrades.ႰႨ(727, '˻'), 34, 113), IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.Ⴅ(454223038, 9, 3), IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.Ⴅ(454223013, 19, 0), 309, 'ś');
+			string iconPath = (string)(object)IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage_it.ႭႣ<string, string, string>(DomainHelpers.ႰႼ<AppDomain>(IxroLio.Strategy.Controls.Views.ctlTrades.ႰႨ(727, '˻'), 34, 113), IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(454223038, 9, 3), IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(454223013, 19, 0), 309, 'ś');
 			// The icon is applied only when this check passes; otherwise the form keeps its
 			// default icon.
 			if (ControlHelpers.ႤႰ<string>(iconPath, 821, 'ͮ'))
@@ -228,23 +228,23 @@ namespace StrategyPanels
 			IxroLio.Strategy.Classes.ImportPosition.Ⴀ<string, object, ComponentResourceManager>(resources, this.warningPicture, LegEditorForm.DecodeTableString(1404619084, null, 8, 6), 364, 'š');
 			IxroLio.Strategy.Resources.ctlStrategy.ႰႥ<string, Control>(this.warningPicture, LegEditorForm.DecodeTableString(1404619074, null, 6, 11), 962, 958);
 			IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.ႤႭ<PictureBox>(this.warningPicture, false, '\n', 20);
-			IxroLio.Strategy.Classes.ImportPosition.Ⴀ<string, object, ComponentResourceManager>(resources, this.messageLabel, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.Ⴅ(454223057, 27, 4), 581, 'Ɉ');
+			IxroLio.Strategy.Classes.ImportPosition.Ⴀ<string, object, ComponentResourceManager>(resources, this.messageLabel, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(454223057, 27, 4), 581, 'Ɉ');
 			IxroLio.Strategy.Resources.Forms.FrmFutureOptionWarning_it.ႠႰ<TableLayoutPanel, Control>(this.layoutPanel, this.messageLabel, 3, '½', 242);
 			StrategySettingsPanel3.SetForeColor<Control>(this.messageLabel, MakeColor(253, 158, 38, 525, 618), 535, 598);
-			IxroLio.Strategy.Resources.ctlStrategy.ႰႥ<string, Control>(this.messageLabel, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.Ⴅ(454223058, 10, 7), 965, 953);
+			IxroLio.Strategy.Resources.ctlStrategy.ႰႥ<string, Control>(this.messageLabel, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(454223058, 10, 7), 965, 953);
 			StrategyPanel.SetDisplayMember<string, ListControl>(this.optionCombo, IxroLio.Strategy.Resources.Forms.FrmFutureOptionWarning.Ⴐ(13L, null, 841603287, 7), '/', 's');
-			IxroLio.Strategy.Classes.ImportPosition.Ⴀ<string, object, ComponentResourceManager>(resources, this.optionCombo, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.Ⴅ(454223064, 17, 1), 617, 'ɤ');
+			IxroLio.Strategy.Classes.ImportPosition.Ⴀ<string, object, ComponentResourceManager>(resources, this.optionCombo, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(454223064, 17, 1), 617, 'ɤ');
 			IxroLio.Strategy.Controls.Views.ctlPayoff.ႥႰ<ComboBox>(this.optionCombo, DrawMode.OwnerDrawFixed, 662, 651);
 			IxroLio.Strategy.Controls.Equity.ctlEquityChart.ႠႨ<ComboBox>(this.optionCombo, ComboBoxStyle.DropDownList, 149, 184);
 			IxroLio.Strategy.Resources.ctlTrades_it.ႤႣ<ListControl>(this.optionCombo, true, 655, 737);
-			IxroLio.Strategy.Resources.ctlStrategy.ႰႥ<string, Control>(this.optionCombo, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.Ⴅ(454223064, 5, 1), 775, 891);
+			IxroLio.Strategy.Resources.ctlStrategy.ႰႥ<string, Control>(this.optionCombo, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(454223064, 5, 1), 775, 891);
 			IxroLio.Strategy.Controls.Basket.ctlBasket.ႷႼ<ComboBoxEx>(this.optionCombo, eDotNetBarStyle.StyleManagerControlled, 594, 616);
 			IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.Ⴜ<PanelEx>(this.backgroundPanel, Color.Empty, 645, 713);
 			TradesPanel.SetColorSchemeStyle<PanelEx>(this.backgroundPanel, eDotNetBarStyle.StyleManagerControlled, 896, 985);
 			this.backgroundPanel.Controls.Add(this.layoutPanel);
 			this.backgroundPanel.DisabledBackColor = Color.Empty;
-			resources.ApplyResources(this.backgroundPanel, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.Ⴅ(454223041, 0, 3));
-			this.backgroundPanel.Name = IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.Ⴅ(454223044, 30, 6);
+			resources.ApplyResources(this.backgroundPanel, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(454223041, 0, 3));
+			this.backgroundPanel.Name = IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(454223044, 30, 6);
 			this.backgroundPanel.Style.Alignment = StringAlignment.Center;
 			this.backgroundPanel.Style.BackColor1.ColorSchemePart = eColorSchemePart.PanelBackground;
 			this.backgroundPanel.Style.Border = eBorderType.SingleLine;

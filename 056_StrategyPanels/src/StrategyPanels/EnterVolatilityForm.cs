@@ -67,14 +67,14 @@ internal sealed class EnterVolatilityForm : MetroForm
         InitializeComponent();
         // The icon is loaded only if the file exists, so a missing file leaves the default icon
         // instead of throwing.
-        string iconPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.Ⴅ(454223039, 5, 2), IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.Ⴅ(454223015, 24, 2));
+        string iconPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(454223039, 5, 2), IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(454223015, 24, 2));
         if (File.Exists(iconPath))
         {
             Icon = new Icon(iconPath);
         }
 
         // is_put only chooses the title text. The selection below always starts on Call.
-        Text = is_put ? IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.Ⴅ(454222948, 1, 5) : IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.Ⴅ(454222967, 16, 5);
+        Text = is_put ? IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(454222948, 1, 5) : IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(454222967, 16, 5);
         comboBox.Items.Clear();
         comboBox.Items.Add(OptionSeries.CALL);
         comboBox.Items.Add(OptionSeries.PUT);
@@ -166,7 +166,7 @@ internal sealed class EnterVolatilityForm : MetroForm
         panel.Style.BorderColor.ColorSchemePart = eColorSchemePart.PanelBorder;
         SecuritySelectionForm.GetItemStyleColor(panel.Style, 864, 'ͼ').ColorSchemePart = eColorSchemePart.PanelText;
         panel.Style.GradientAngle = 90;
-        resources.ApplyResources(layoutPanel, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.Ⴅ(454223596, 29, 5));
+        resources.ApplyResources(layoutPanel, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(454223596, 29, 5));
         layoutPanel.Controls.Add(headerLabel, 1, 1);
         layoutPanel.Controls.Add(volatilityLabel, 1, 3);
         layoutPanel.Controls.Add(secondaryVolatilityLabel, 1, 4);
@@ -177,7 +177,7 @@ internal sealed class EnterVolatilityForm : MetroForm
         layoutPanel.Controls.Add(cancelButton, 3, 6);
         layoutPanel.Controls.Add(statusLabel, 1, 2);
         layoutPanel.Controls.Add(expiryInput, 2, 2);
-        layoutPanel.Name = IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.Ⴅ(454223597, 2, 4);
+        layoutPanel.Name = IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(454223597, 2, 4);
         resources.ApplyResources(headerLabel, IxroLio.Strategy.Resources.Forms.FrmFutureOptionWarning.Ⴐ(1L, null, 841603173, 8));
         headerLabel.Name = IxroLio.Strategy.Resources.Forms.FrmFutureOptionWarning.Ⴐ(3L, null, 841603178, 7);
         resources.ApplyResources(volatilityLabel, LegEditorForm.DecodeResourceString(null, 4, 797067382, null));
@@ -199,9 +199,9 @@ internal sealed class EnterVolatilityForm : MetroForm
         volatilityInput.ButtonFreeText.Shortcut = eShortcut.F2;
         layoutPanel.SetColumnSpan(volatilityInput, 2);
         volatilityInput.DisplayFormat = IxroLio.Strategy.Resources.Forms.FrmFutureOptionWarning.Ⴐ(13L, null, 841604001, 0);
-        resources.ApplyResources(volatilityInput, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.Ⴅ(454223057, 19, 4));
+        resources.ApplyResources(volatilityInput, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(454223057, 19, 4));
         volatilityInput.Increment = 1.0;
-        volatilityInput.Name = IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.Ⴅ(454223062, 30, 3);
+        volatilityInput.Name = IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(454223062, 30, 3);
         volatilityInput.ShowUpDown = true;
         IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage_it.ႭႤ(secondaryVolatilityInput, true, 38, 'h');
         IxroLio.Strategy.Controls.Views.ctlPayoff.ႳႥ(secondaryVolatilityInput, false, 'ȵ', 'ɀ');
@@ -215,13 +215,13 @@ internal sealed class EnterVolatilityForm : MetroForm
         secondaryVolatilityInput.Name = LegEditorForm.DecodeTableString(1404619084, null, 8, 1);
         secondaryVolatilityInput.ShowUpDown = true;
         actionButton.AccessibleRole = AccessibleRole.PushButton;
-        resources.ApplyResources(actionButton, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.Ⴅ(454223040, 13, 2));
-        actionButton.Name = IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.Ⴅ(454223050, 30, 8);
+        resources.ApplyResources(actionButton, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(454223040, 13, 2));
+        actionButton.Name = IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(454223050, 30, 8);
         actionButton.Style = eDotNetBarStyle.StyleManagerControlled;
         cancelButton.AccessibleRole = AccessibleRole.PushButton;
         cancelButton.DialogResult = DialogResult.Cancel;
-        resources.ApplyResources(cancelButton, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.Ⴅ(454222857, 19, 0));
-        cancelButton.Name = IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.Ⴅ(454222863, 1, 6);
+        resources.ApplyResources(cancelButton, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(454222857, 19, 0));
+        cancelButton.Name = IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(454222863, 1, 6);
         cancelButton.Style = eDotNetBarStyle.StyleManagerControlled;
         resources.ApplyResources(statusLabel, StrategySettingsForm.ResourceStringLookup(null, 4, 5, 1524139260));
         statusLabel.Name = StrategySettingsForm.ResourceStringLookup(null, 6, 7, 1524139262);

@@ -111,7 +111,7 @@ namespace StrategyPanels
                     HeaderText  = IxroLio.Strategy.Resources.Controls.ctlStrategySettingsAdditionalPayoff.ResolveTitle(),
                     Nome        = PriceFilterDialog.DecodeString(null, 652987475, 3, 3),
                     EditorType  = typeof(beeGridDoubleInputEditControl),
-                    NumericFormat = IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.Ⴀ(6, 'H', 9662483)
+                    NumericFormat = IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(6, 'H', 9662483)
                 },
                 new GenericColumnTag {
                     Alignment   = DevComponents.DotNetBar.SuperGrid.Style.Alignment.MiddleRight,
@@ -566,12 +566,12 @@ namespace StrategyPanels
             // 
             // mainPanel
             // 
-            resources.ApplyResources(this.mainPanel, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.Ⴀ(8, 'Ä', 9664092));
+            resources.ApplyResources(this.mainPanel, IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(8, 'Ä', 9664092));
             this.mainPanel.CanvasColor = System.Drawing.Color.Empty;
             this.mainPanel.ColorSchemeStyle = DevComponents.DotNetBar.eDotNetBarStyle.StyleManagerControlled;
             this.mainPanel.Controls.Add(this.tableLayout);
             this.mainPanel.DisabledBackColor = System.Drawing.Color.Empty;
-            this.mainPanel.Name = IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.Ⴀ(5, '·', 9664081);
+            this.mainPanel.Name = IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(5, '·', 9664081);
             this.mainPanel.Style.Alignment = System.Drawing.StringAlignment.Center;
             this.mainPanel.Style.BackColor1.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
             this.mainPanel.Style.Border = DevComponents.DotNetBar.eBorderType.SingleLine;
@@ -598,7 +598,7 @@ namespace StrategyPanels
             StrategyPanel.ApplyControlColors(this.grid, IxroLio.Strategy.Controls.Basket.ctlBasket.GetStatusColor(717, 741), 592, 547);
             this.grid.ExpandButtonType = DevComponents.DotNetBar.SuperGrid.ExpandButtonType.NotSet;
             StrategyPanel.ApplyControlColors(this.grid, StrategyEditorControl.PickColor(943, 976), 866, 790);
-            this.grid.LicenseKey = IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.Ⴀ(5, '×', 9663694);
+            this.grid.LicenseKey = IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(5, '×', 9663694);
             this.grid.Name = PriceFilterDialog.DecodeString(null, 652988238, 3, 3);
             // 
             // grid.PrimaryGrid
@@ -609,13 +609,13 @@ namespace StrategyPanels
             this.grid.PrimaryGrid.Caption.Text = resources.GetString(FrmAccountMismatch.DecodeString(997735056, 6L, 15, 5));
             this.grid.PrimaryGrid.ColumnAutoSizeMode = DevComponents.DotNetBar.SuperGrid.ColumnAutoSizeMode.Fill;
             this.grid.PrimaryGrid.ColumnHeader.RowHeight = 40;
-            this.grid.PrimaryGrid.Footer.Text = resources.GetString(IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.Ⴀ(1, 'P', 9663731));
+            this.grid.PrimaryGrid.Footer.Text = resources.GetString(IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(1, 'P', 9663731));
             this.grid.PrimaryGrid.GroupByRow.Text = resources.GetString(StrategySettingsPanel.DecodeString(1232473468, 3, typeof(IxroLio.Strategy.Controls.ctlStrategy.j), null));
             this.grid.PrimaryGrid.GroupByRow.WatermarkText = StrategySettingsForm.DecodeString(5, 2, 274859175);
             this.grid.PrimaryGrid.Header.Text = resources.GetString(PriceFilterDialog.DecodeString(null, 652988165, 7, 12));
             this.grid.PrimaryGrid.MultiSelect = false;
             this.grid.PrimaryGrid.NoRowsText = resources.GetString(FrmAccountMismatch.DecodeString(997734510, 4L, 9, 8));
-            this.grid.PrimaryGrid.NullString = resources.GetString(IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.Ⴀ(1, '(', 9662501));
+            this.grid.PrimaryGrid.NullString = resources.GetString(IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(1, '(', 9662501));
             this.grid.PrimaryGrid.ReadOnly = true;
             this.grid.PrimaryGrid.RowHeaderIndexOffset = 1;
             this.grid.PrimaryGrid.RowHeaderWidth = 40;

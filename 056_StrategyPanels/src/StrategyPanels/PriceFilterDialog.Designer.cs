@@ -12,7 +12,7 @@ using DevComponents.Editors.DateTimeAdv;
 namespace StrategyPanels
 {
 	#region PriceFilterDialog
-	internal sealed class PriceFilterDialog : DevComponents.DotNetBar.Metro.MetroForm
+	internal sealed partial class PriceFilterDialog : DevComponents.DotNetBar.Metro.MetroForm
 	{
 		#region Dispose
 		protected override void Dispose(bool disposing)

@@ -146,7 +146,7 @@ namespace StrategyPanels
             string path = null;
             using (var dialog = new SaveFileDialog())
             {
-                dialog.Filter = FrmAccountMismatch.Ⴅ(454223860, 12, 8);
+                dialog.Filter = FrmAccountMismatch.DecodeString(454223860, 12, 8);
                 dialog.InitialDirectory = Global.layoutFolder;
                 dialog.Title = LegEditorForm.DecodeTableString(1404619187, null, 8, 10);
                 if (dialog.ShowDialog() == DialogResult.OK)
@@ -177,7 +177,7 @@ namespace StrategyPanels
             string path = null;
             using (var dialog = new OpenFileDialog())
             {
-                dialog.Filter = FrmAccountMismatch.Ⴅ(454223864, 8, 4);
+                dialog.Filter = FrmAccountMismatch.DecodeString(454223864, 8, 4);
                 dialog.InitialDirectory = Global.layoutFolder;
                 dialog.Title = LegEditorForm.DecodeTableString(1404619196, null, 7, 8);
                 if (dialog.ShowDialog() == DialogResult.OK)

@@ -11,7 +11,7 @@ using System.Windows.Forms;
 
 namespace StrategyPanels
 {
-	internal sealed class StrategySettingsPanel3 : UserControl
+	internal sealed partial class StrategySettingsPanel3 : UserControl
 	{
 		private bool isUpdating;
 		private StrategySettingsPanel settingsPanel;

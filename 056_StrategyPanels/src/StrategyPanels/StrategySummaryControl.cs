@@ -195,8 +195,8 @@ namespace StrategyPanels
             resources.ApplyResources(this.lblMarginUnit, FrmAccountMismatch.DecodeString(997734548, 9L, 4, 5));
             this.lblMarginUnit.Name = FrmAccountMismatch.DecodeString(997734549, 13L, 15, 4);
             // lblPercentUnit
-            resources.ApplyResources(this.lblPercentUnit, ctlStrategySettingsCurrencySimple.Ⴀ(0, '§', 9664084));
-            this.lblPercentUnit.Name = ctlStrategySettingsCurrencySimple.Ⴀ(4, '\u000E', 9664080);
+            resources.ApplyResources(this.lblPercentUnit, ctlStrategySettingsCurrencySimple.DecodeString(0, '§', 9664084));
+            this.lblPercentUnit.Name = ctlStrategySettingsCurrencySimple.DecodeString(4, '\u000E', 9664080);
             // lblMarginCaption
             resources.ApplyResources(this.lblMarginCaption, StrategySettingsForm.DecodeString(13, 5, 274860012));
             IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.ႨႤ(this.tblMargin, this.lblMarginCaption, 2, 943, 'Ϙ');
@@ -208,11 +208,11 @@ namespace StrategyPanels
             resources.ApplyResources(this.lblMarginBaseline, FrmAccountMismatch.DecodeString(997735205, 0L, 8, 4));
             this.lblMarginBaseline.Name = FrmAccountMismatch.DecodeString(997735203, 4L, 8, 2);
             // Footer.UnitLabel
-            resources.ApplyResources(this.Footer.UnitLabel, ctlStrategySettingsCurrencySimple.Ⴀ(7, '\u0084', 9664139));
+            resources.ApplyResources(this.Footer.UnitLabel, ctlStrategySettingsCurrencySimple.DecodeString(7, '\u0084', 9664139));
             IxroLio.Strategy.Resources.Forms.frmEnterWhatIfVolatilityMessage.ႨႤ(this.tblMargin, this.Footer.UnitLabel, 2, 504, 'Ə');
             this.styleManagerAmbient.SetEnableAmbientSettings(this.Footer.UnitLabel, DevComponents.DotNetBar.eAmbientSettings.None);
             StrategyPanel.ApplyControlColors(this.Footer.UnitLabel, PriceFilterDialog.MakeColor(255, 255, 192, 423, 'Ǒ'), 148, 224);
-            this.Footer.UnitLabel.Name = ctlStrategySettingsCurrencySimple.Ⴀ(3, 'è', 9664143);
+            this.Footer.UnitLabel.Name = ctlStrategySettingsCurrencySimple.DecodeString(3, 'è', 9664143);
             // lblMarginChange
             resources.ApplyResources(this.lblMarginChange, FrmAccountMismatch.DecodeString(997735408, 14L, 2, 3));
             StrategyPanel.ApplyControlColors(this.lblMarginChange, ctlBasket.GetStatusColor(492, 452), 813, 857);
@@ -223,7 +223,7 @@ namespace StrategyPanels
             this.Footer.VolatilityInput.BackgroundStyle.Class = FrmAccountMismatch.DecodeString(997734580, 1L, 15, 5);
             this.Footer.VolatilityInput.BackgroundStyle.CornerType = DevComponents.DotNetBar.eCornerType.Square;
             StrategyParametersForm.SetButtonShortcut(BasketStrategyControl.GetButtonSettings(this.Footer.VolatilityInput, 'ʢ', 'ʽ'), DevComponents.DotNetBar.eShortcut.F2, 718, 662);
-            this.Footer.VolatilityInput.DisplayFormat = ctlStrategySettingsCurrencySimple.Ⴀ(1, 'R', 9662526);
+            this.Footer.VolatilityInput.DisplayFormat = ctlStrategySettingsCurrencySimple.DecodeString(1, 'R', 9662526);
             resources.ApplyResources(this.Footer.VolatilityInput, StrategySettingsForm.DecodeString(13, 8, 274859943));
             this.Footer.VolatilityInput.Increment = 1D;
             this.Footer.VolatilityInput.MinValue = 0D;

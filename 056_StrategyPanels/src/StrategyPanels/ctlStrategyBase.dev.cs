@@ -25,7 +25,7 @@ namespace StrategyPanels
             BottomSplitter = new DevComponents.DotNetBar.ExpandableSplitter();
             // This panel is created and held through dataSource and not as a field of this class.
             // It must exist before it is configured and added to Controls.
-            dataSource.Ⴄ = new DevComponents.DotNetBar.PanelEx();
+            dataSource.Panel = new DevComponents.DotNetBar.PanelEx();
             TopPanel.SuspendLayout();
             actionPanel.SuspendLayout();
             BottomPanel.SuspendLayout();
@@ -101,7 +101,7 @@ namespace StrategyPanels
             TopPanel.DisabledBackColor = Color.Empty;
             TopPanel.Dock = DockStyle.Top;
             TopPanel.Location = new Point(0, 81);
-            TopPanel.Name = IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.Ⴀ(1, 'q', 9664201);
+            TopPanel.Name = IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(1, 'q', 9664201);
             TopPanel.Size = new Size(1214, 240);
             TopPanel.Style.Alignment = StringAlignment.Center;
             TopPanel.Style.BackColor1.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
@@ -125,7 +125,7 @@ namespace StrategyPanels
             actionPanel.DisabledBackColor = Color.Empty;
             actionPanel.Dock = DockStyle.Fill;
             actionPanel.Location = new Point(0, 0);
-            actionPanel.Name = IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.Ⴀ(6, 'Y', 9664203);
+            actionPanel.Name = IxroLio.Strategy.Forms.Settings.ctlStrategySettingsCurrencySimple.DecodeString(6, 'Y', 9664203);
             actionPanel.Size = new Size(708, 240);
             actionPanel.Style.Alignment = StringAlignment.Center;
             actionPanel.Style.BackColor1.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
@@ -270,20 +270,20 @@ namespace StrategyPanels
             // 
             // data panel
             // 
-            dataSource.Ⴄ.CanvasColor = Color.Empty;
-            dataSource.Ⴄ.ColorSchemeStyle = (DevComponents.DotNetBar.eDotNetBarStyle)9;
-            dataSource.Ⴄ.DisabledBackColor = Color.Empty;
-            dataSource.Ⴄ.Dock = DockStyle.Fill;
-            dataSource.Ⴄ.Location = new Point(0, 327);
-            dataSource.Ⴄ.Name = StrategySettingsPanel.DecodeString(1232473330, 6, typeof(IxroLio.Strategy.Controls.Basket.ctlBasket.NegatedEntry), null);
-            dataSource.Ⴄ.Size = new Size(1214, 292);
-            dataSource.Ⴄ.Style.Alignment = StringAlignment.Center;
-            dataSource.Ⴄ.Style.BackColor1.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
-            dataSource.Ⴄ.Style.Border = DevComponents.DotNetBar.eBorderType.SingleLine;
-            dataSource.Ⴄ.Style.BorderColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBorder;
-            dataSource.Ⴄ.Style.ForeColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
-            dataSource.Ⴄ.Style.GradientAngle = 90;
-            dataSource.Ⴄ.TabIndex = 8;
+            dataSource.Panel.CanvasColor = Color.Empty;
+            dataSource.Panel.ColorSchemeStyle = (DevComponents.DotNetBar.eDotNetBarStyle)9;
+            dataSource.Panel.DisabledBackColor = Color.Empty;
+            dataSource.Panel.Dock = DockStyle.Fill;
+            dataSource.Panel.Location = new Point(0, 327);
+            dataSource.Panel.Name = StrategySettingsPanel.DecodeString(1232473330, 6, typeof(IxroLio.Strategy.Controls.Basket.ctlBasket.NegatedEntry), null);
+            dataSource.Panel.Size = new Size(1214, 292);
+            dataSource.Panel.Style.Alignment = StringAlignment.Center;
+            dataSource.Panel.Style.BackColor1.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBackground;
+            dataSource.Panel.Style.Border = DevComponents.DotNetBar.eBorderType.SingleLine;
+            dataSource.Panel.Style.BorderColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelBorder;
+            dataSource.Panel.Style.ForeColor.ColorSchemePart = DevComponents.DotNetBar.eColorSchemePart.PanelText;
+            dataSource.Panel.Style.GradientAngle = 90;
+            dataSource.Panel.TabIndex = 8;
             // 
             // StrategyPanel
             // 
@@ -294,7 +294,7 @@ namespace StrategyPanels
             // takes 81-321, BottomSplitter (Top) takes 321-327, and the data panel (Fill) gets the
             // remaining 327-619. That matches the design-time locations, so reordering these Add
             // calls reorders the vertical bands.
-            Controls.Add(dataSource.Ⴄ);
+            Controls.Add(dataSource.Panel);
             Controls.Add(BottomSplitter);
             Controls.Add(TopPanel);
             Controls.Add(PropertiesPanel);

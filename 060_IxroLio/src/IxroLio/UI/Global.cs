@@ -12,7 +12,7 @@ namespace IxroLio.UI
     /// <summary>
     /// Holds the per-user data folder paths. Every field stays null until Init runs.
     /// </summary>
-    public static class Global
+    public static partial class Global
     {
         public static string oldRootFolder;
         public static string rootFolder;

@@ -168,13 +168,13 @@ namespace IxroLio.Chain.Controls
             // Falls back to the last bar price when no adjusted price is available. A price below
             // double.Epsilon counts as missing. In that case the chain form is opened and an error
             // status is shown instead of rows.
-            double price = u.GetAdjustedPrice(ProfitLossPrice.LatestAvailable);
+            double price = u.GetProfitLossPrice(ProfitLossPrice.LatestAvailable);
             if (price < double.Epsilon)
             {
-                BarSerieInterface bars = u.Bars;
+                BarSerieInterface bars = u.HistoricalData;
                 if ((bars != null) && (bars.Count > 0))
                 {
-                    price = bars.LastPrice;
+                    price = bars.GetLastPrice();
                 }
 
                 if (price < double.Epsilon)
@@ -330,7 +330,7 @@ namespace IxroLio.Chain.Controls
                             string strikeText;
                             if (underlying.Symbol != null)
                             {
-                                strikeText = underlying.Symbol.FormatPrice(atmStrike);
+                                strikeText = underlying.Symbol.GetPriceString(atmStrike);
                             }
                             else
                             {
@@ -420,8 +420,8 @@ namespace IxroLio.Chain.Controls
                                     continue;
                                 }
 
-                                Option OPTIONCALL = strategy.GetLeg(underlying, ChainElementCALL, false, true) as Option;
-                                Option OPTIONPUT = strategy.GetLeg(underlying, ChainElementPUT, false, true) as Option;
+                                Option OPTIONCALL = strategy.CreateOption(underlying, ChainElementCALL, false, true) as Option;
+                                Option OPTIONPUT = strategy.CreateOption(underlying, ChainElementPUT, false, true) as Option;
 
                                 if (OPTIONCALL == null)
                                 {

@@ -122,16 +122,16 @@ namespace IxroLio.Chain.Controls
                     }
                 }
 
-                double underlyingPrice = underlying.GetLastPrice(DataFeed.ProfitLossPrice.CorrectForCapitalEvents);
+                double underlyingPrice = underlying.GetProfitLossPrice(DataFeed.ProfitLossPrice.CorrectForCapitalEvents);
                 // If no valid last price exists, the close of the newest history bar is used. If
                 // that is also invalid, no strikes are shown.
                 if (underlyingPrice.IsValidPrice() == false)
                 {
-                    if (underlying.Hst != null)
+                    if (underlying.HistoricalData != null)
                     {
-                        if (underlying.Hst.Count > 0)
+                        if (underlying.HistoricalData.Count > 0)
                         {
-                            DataFeed.BarInterface lastBar = underlying.Hst.Last() as DataFeed.BarInterface;
+                            DataFeed.BarInterface lastBar = underlying.HistoricalData.GetLastItem() as DataFeed.BarInterface;
 
                             if (lastBar != null)
                             {

@@ -84,7 +84,7 @@ namespace IxroLio.Chain.Controls
             }
             // Only a result of 100 goes on to clear and reload the chain. Any other button leaves
             // the current chain untouched.
-            if (beeUI.beeDialogs.ShowTaskMessage(
+            if (beeUI.beeDialogs.ShowTaskDialog(
                     global::IxroLio.Chain.Resources.ctlChain.GetChainString05(),
                     global::IxroLio.Chain.Resources.ctlChain.GetChainString03(),
                     new string[] { global::IxroLio.Chain.Resources.ctlChain.GetChainString06(), global::IxroLio.Chain.Resources.ctlChain.GetChainString04() },

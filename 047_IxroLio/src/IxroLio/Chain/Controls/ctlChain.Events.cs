@@ -132,7 +132,7 @@ namespace IxroLio.Chain.Controls
                 return;
             }
 
-            var dom = option.CreateDomForm(FormStartPosition.WindowsDefaultLocation);
+            var dom = option.CreateDOM(FormStartPosition.WindowsDefaultLocation);
             if (dom == null)
             {
                 return;

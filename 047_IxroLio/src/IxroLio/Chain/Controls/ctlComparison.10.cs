@@ -113,7 +113,7 @@ namespace IxroLio.Chain.Controls
                 PushDebug(IxroLio.Chain.Resources.ctlChain.DecodeString(null, 1182286051, null, 7));
                 // Columns are cleared first so that calling this again does not duplicate them.
                 this.grdStrategies.PrimaryGrid.Columns.Clear();
-                galdaLio.Strategies.StrategyContext.CreateGridColumns(this.grdStrategies, null);
+                galdaLio.Strategies.StrategyContext.CreateGridColumns(this.grdStrategies.PrimaryGrid, null);
                 beeUI.GridStyle.AutoSizeColumns(this.grdStrategies.PrimaryGrid, this.Font);
             }
             finally

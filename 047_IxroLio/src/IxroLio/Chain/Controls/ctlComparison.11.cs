@@ -163,7 +163,7 @@ namespace IxroLio.Chain.Controls
         {
             if (c != null)
             {
-                c.RecalcProfitLoss(e);
+                c.ProfitLossMode = e;
             }
         }
 

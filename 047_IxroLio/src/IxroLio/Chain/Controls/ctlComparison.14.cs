@@ -162,7 +162,7 @@ namespace IxroLio.Chain.Controls
 				if (!calneVo.Extensions.IsValidPrice(e.Price))
 					return;
 
-				string root = strategy?.UserDefinedMainUnderlying?.Symbol?.UnderlyingSymbol ?? string.Empty;
+				string root = strategy?.UserDefinedMainUnderlying?.Symbol?.Identifier ?? string.Empty;
 
 				ChainColumns column = e.Column;
 				if (column == ChainColumns.ASK || column == ChainColumns.BID ||
@@ -205,10 +205,10 @@ namespace IxroLio.Chain.Controls
 					// edit counts as handled.
 					if (e.Price < double.Epsilon)
 					{
-						strategy?.ClearVolatilityOffset(root, father.Series, father.Strike, father.ExpiryDate, father.TradingClass);
+						strategy?.ClearOptionVolatilityTheoreticalOffset(root, father.Series, father.Strike, father.ExpiryDate, father.TradingClass);
 						foreach (StrategyContext working in m_workingStrategies)
 						{
-							working?.ClearVolatilityOffset(root, father.Series, father.Strike, father.ExpiryDate, father.TradingClass);
+							working?.ClearOptionVolatilityTheoreticalOffset(root, father.Series, father.Strike, father.ExpiryDate, father.TradingClass);
 						}
 						e.Handled = true;
 						return;

@@ -60,7 +60,7 @@ namespace IxroLio.Chain.Controls
                     ColorPalette = new Color[4] { Color.FromArgb(212, 212, 72), Color.FromArgb(120, 227, 129), Color.FromArgb(255, 223, 127), Color.FromArgb(244, 255, 1) };
                 }
 
-                ColorGroups = new Color[4] { ColorPalette[0].Darker(0.2), ColorPalette[1].Darker(0.2), ColorPalette[2].Darker(0.2), ColorPalette[3].Darker(0.2) };
+                ColorGroups = new Color[4][] { ColorPalette[0].Darker(0.2), ColorPalette[1].Darker(0.2), ColorPalette[2].Darker(0.2), ColorPalette[3].Darker(0.2) };
 
                 SecondaryColors = ColorGroups[0];
                 ChartFillColors = ColorGroups[1];

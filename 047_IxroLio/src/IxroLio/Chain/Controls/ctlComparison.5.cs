@@ -126,7 +126,7 @@ namespace IxroLio.Chain.Controls
                             continue;
 
                         // Find the matching underlying of the main strategy.
-                        var t_secondaryUnderlying = strategy.GetGlobalUnderlying((t_primaryUnderlying as Underlying).DecorationSource);
+                        var t_secondaryUnderlying = strategy.FindUnderlying((t_primaryUnderlying as Underlying).Symbol.Identifier);
                         if (t_secondaryUnderlying is Underlying == false)
                             continue;
 

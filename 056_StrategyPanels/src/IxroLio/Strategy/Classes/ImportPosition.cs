@@ -9,7 +9,7 @@ namespace IxroLio.Strategy.Classes
     /// Most values are kept inside a ctlBasket.PositionInfo, while the future and chain element are
     /// held in separate fields.
     /// </summary>
-    public class ImportPosition
+    public partial class ImportPosition
     {
         private ctlBasket.PositionInfo Fposition = new ctlBasket.PositionInfo();
         private SymbolSelection Ffuture;

@@ -45,7 +45,7 @@ namespace IxroLio.Strategy.Controls
                 // characters, so barrier prices in the description keep one extra place if
                 // present.
                 if (IxroLio.Strategy.Resources.ctlStrategy.GetSecurityPriceDigits<Security>(strategy.UserDefinedMainUnderlying, 746, 'ʞ') > 0)
-                    priceFormat = ctlStrategySettingsAdditionalPayoff.JoinOrSave<string, string, string>(priceFormat, ctlStrategySettingsCurrencySimple.Ⴀ(0, '\u001D', 9664228), new string('#', IxroLio.Strategy.Resources.ctlStrategy.GetSecurityPriceDigits<Security>(strategy.UserDefinedMainUnderlying, 159, 'ë') + 1), 296, 'Ŧ');
+                    priceFormat = ctlStrategySettingsAdditionalPayoff.JoinOrSave<string, string, string>(priceFormat, ctlStrategySettingsCurrencySimple.DecodeString(0, '\u001D', 9664228), new string('#', IxroLio.Strategy.Resources.ctlStrategy.GetSecurityPriceDigits<Security>(strategy.UserDefinedMainUnderlying, 159, 'ë') + 1), 296, 'Ŧ');
 
                 string template = FrmAccountMismatch.DecodeString(997735330, 12L, 9, 6);
                 string lowerText = dialog.LowerPrice.ToString(priceFormat, (IFormatProvider)IxroLio.Strategy.Resources.ctlStrategy.GetCultureFromKey('ϊ', 'ο'));
@@ -110,7 +110,7 @@ namespace IxroLio.Strategy.Controls
 
                 string priceFormat = PriceFilterDialog.DecodeString(null, 652988129, 1, 7);
                 if (IxroLio.Strategy.Resources.ctlStrategy.GetSecurityPriceDigits<Security>(strategy.UserDefinedMainUnderlying, 121, '\r') > 0)
-                    priceFormat = ctlStrategySettingsAdditionalPayoff.JoinOrSave<string, string, string>(priceFormat, ctlStrategySettingsCurrencySimple.Ⴀ(8, '\u00AD', 9664236), new string('#', IxroLio.Strategy.Resources.ctlStrategy.GetSecurityPriceDigits<Security>(strategy.UserDefinedMainUnderlying, 727, 'ʣ') + 1), 426, 'Ǥ');
+                    priceFormat = ctlStrategySettingsAdditionalPayoff.JoinOrSave<string, string, string>(priceFormat, ctlStrategySettingsCurrencySimple.DecodeString(8, '\u00AD', 9664236), new string('#', IxroLio.Strategy.Resources.ctlStrategy.GetSecurityPriceDigits<Security>(strategy.UserDefinedMainUnderlying, 727, 'ʣ') + 1), 426, 'Ǥ');
 
                 string template = PriceFilterDialog.DecodeString(null, 652988114, 2, 11);
                 string lowerText = dialog.LowerPrice.ToString(priceFormat, (IFormatProvider)IxroLio.Strategy.Resources.ctlStrategy.GetCultureFromKey('\u0006', 's'));

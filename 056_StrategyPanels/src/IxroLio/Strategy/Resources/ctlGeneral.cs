@@ -1,6 +1,6 @@
 namespace IxroLio.Strategy.Resources {
     [System.CodeDom.Compiler.GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class ctlGeneral {
+    internal sealed partial class ctlGeneral {
         private static System.Resources.ResourceManager resourceMan;
         private static System.Globalization.CultureInfo resourceCulture;
         internal ctlGeneral() { }

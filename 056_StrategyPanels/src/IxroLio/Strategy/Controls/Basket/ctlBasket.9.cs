@@ -205,7 +205,7 @@ namespace IxroLio.Strategy.Controls.Basket
 
                 // The window is tracked and its closing hooked before showing, so a close always
                 // reaches HandleFormClosing.
-                Owner.strategyState.Ⴗ.Add(dom);
+                Owner.strategyState.OpenForms.Add(dom);
                 SecurityBasketControl.AddFormClosingHandler<Form, FormClosingEventHandler>(dom, new FormClosingEventHandler(Owner.HandleFormClosing), 938, 'ΰ');
                 // The tag carries the strategy and a snapshot copy of the trades, which the
                 // closing logic reads back later.

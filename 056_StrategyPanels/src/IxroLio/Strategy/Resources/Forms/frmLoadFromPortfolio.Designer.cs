@@ -176,7 +176,7 @@ namespace IxroLio.Strategy.Resources.Forms {
 		}
 
 		[global::System.Security.SecuritySafeCriticalAttribute()]
-		internal static void AddOptionChainDownloadHandler<T0, T1>(T0 underlying, T1 handler, short key1, char key2) where T0 : global::galdaLio.Underlyings.Underlying where T1 : global::galdaLio.Underlyings.Underlying.OnChainDownloadCompleteDelegate
+		internal static void AddOptionChainDownloadHandler<T0>(T0 underlying, global::galdaLio.Underlyings.Underlying.OnChainDownloadCompleteDelegate handler, short key1, char key2) where T0 : global::galdaLio.Underlyings.Underlying
         {
 			underlying.OnOptionChainDownloadCompleteAddHandler(handler);
 		}

@@ -1,0 +1,11 @@
+using System.Drawing;
+
+namespace beeUI
+{
+    // A member the option chain (047 CtlChain.16) sets on its price cells and no version holds (W22).
+    public partial class PriceGridCell
+    {
+        /// <summary>Text colour that overrides the style's (the chain's what-if mode shows its prices in the theoretical colour); empty for none.</summary>
+        public Color OverridenTextColor { get; set; } = Color.Empty;
+    }
+}

@@ -1,0 +1,34 @@
+// Written for ctlStrategy (Q36), out with it: the redraw proxies of PriceFilterDialog and SecuritySelectionForm that the
+// ctlStrategy closure calls and no file holds, pinned by their plain twin StrategyPartControl.2 (INT_Redraw/INT_FullRedraw:
+// IsDisposed, then Disposing, then each part's FullRedraw) and by StrategySettingsPanel2.4, which copies the label's Enabled.
+using System.Windows.Forms;
+using IxroLio.UI;
+
+namespace StrategyPanels
+{
+    internal sealed partial class PriceFilterDialog
+    {
+        // The key XOR 14 is the redraw guard's second test, 16 the control's Enabled; 15 (ctlStrategy.21's chain loop) is
+        // not pinned by any caller and answers false.
+        internal static bool IsControlUsable<T0>(T0 control, int key1, int key2) where T0 : Control
+        {
+            switch (key1 ^ key2)
+            {
+                case 14:
+                    return control.Disposing;
+                case 16:
+                    return control.Enabled;
+                default:
+                    return false;
+            }
+        }
+    }
+
+    internal sealed partial class SecuritySelectionForm
+    {
+        internal static void RedrawPart<T0>(T0 part, int key1, char key2) where T0 : AbstractPartControl
+        {
+            part.FullRedraw();
+        }
+    }
+}

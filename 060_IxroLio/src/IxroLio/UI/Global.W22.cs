@@ -1,0 +1,23 @@
+using System;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace IxroLio.UI
+{
+    // Members the option chain (047 ctlChain.7, ctlChain.Events) calls on Global and no version holds (W22), written from their callers.
+    public static partial class Global
+    {
+        /// <summary>Raises <paramref name="handler"/> with the given sender and arguments on a pool thread.</summary>
+        public static void QueueUserWorkItem(EventHandler handler, object sender, EventArgs e)
+        {
+            ThreadPool.QueueUserWorkItem(_ => handler(sender, e));
+        }
+
+        /// <summary>Asks for a file of the given extension in <paramref name="folder"/>; null when the user cancels.</summary>
+        public static string ShowOpenDialog(string title, string folder, string extension)
+        {
+            using (OpenFileDialog dialog = new OpenFileDialog { Title = title, InitialDirectory = folder, DefaultExt = extension, Filter = "*" + extension + "|*" + extension })
+                return dialog.ShowDialog() == DialogResult.OK ? dialog.FileName : null;
+        }
+    }
+}
