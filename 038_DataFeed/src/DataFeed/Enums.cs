@@ -314,6 +314,10 @@ namespace DataFeed {
 		Custom,
 		Mark,
 		Empty,
+		// the limit prices 047's what-if control maps a P&L price to (ctlWhatIf.9/.11, W23)
+		TradedOrMarket,
+		ClosingPrice,
+		Close,
 	}
 
 	public enum ProfitLossPrice {
@@ -350,6 +354,9 @@ namespace DataFeed {
 		SecondaryPrices,
 		StrategyCurve,
 		Event,
+		// the P&L prices 047's what-if control names (ctlWhatIf.9/.11, W23)
+		ClosingPrice,
+		HighUncertainty,
 	}
 	
 	public enum OrderStatus {
@@ -475,6 +482,9 @@ namespace DataFeed {
         Cash,
         [Display(Name = "Physical Delivery")]
         Physical,
+        // the settlement methods 047's what-if control tests at expiry (ctlWhatIf.6, W23)
+        Flat,
+        Exercise,
     }
 
     public enum WhatIfPriceType

@@ -45,7 +45,7 @@ namespace IxroLio.Chain.Controls
                     return;
                 }
 
-                DataFeed.SymbolSelection symbolSelection = strategy?.GetUnderlying()?.GetDataSymbol();
+                DataFeed.SymbolSelection symbolSelection = strategy?.MainUnderlying?.GetDataSymbol();
                 string symbol = symbolSelection?.GetUpperCaseSymbol();
                 // A missing underlying or symbol yields an empty symbol rather than null, so the
                 // calls below still receive a string.
@@ -75,7 +75,7 @@ namespace IxroLio.Chain.Controls
                         return;
                     }
 
-                    var underlying = strategy?.GetUnderlying();
+                    var underlying = strategy?.MainUnderlying;
                     // Without an underlying no theoretical volatility can be computed, so handling
                     // falls back to the base class.
                     if (underlying == null)

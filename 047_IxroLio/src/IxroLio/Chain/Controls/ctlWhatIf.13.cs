@@ -75,7 +75,7 @@ public partial class ctlWhatIf : ctlComparison
     {
         // Options are calculated before futures. A null context passes null on, and the future
         // step is skipped.
-        this.CalculateAllOptions(c is not null ? Resources.GetStrategyUnderlying(c, 916, 'ϭ') : null);
+        this.CalculateAllOptions(c is not null ? Properties.Resources.GetStrategyUnderlying(c, 916, 'ϭ') : null);
         IList<UnderlyingFuture>? futsToCalc;
         if (c is null)
         {
@@ -83,7 +83,7 @@ public partial class ctlWhatIf : ctlComparison
         }
         else
         {
-            futsToCalc = Resources.GetStrategyUnderlying(c, 453, 'Ƽ')?.Futures;
+            futsToCalc = Properties.Resources.GetStrategyUnderlying(c, 453, 'Ƽ')?.Futures;
         }
         if (futsToCalc is not null)
         {
@@ -98,7 +98,7 @@ public partial class ctlWhatIf : ctlComparison
     }
     private void RecalculateStrategyFutures(galdaLio.Strategies.StrategyContext c)
     {
-        this.CalculateAllOptions(c is not null ? Resources.GetStrategyUnderlying(c, 627, 'Ȋ') : null);
+        this.CalculateAllOptions(c is not null ? Properties.Resources.GetStrategyUnderlying(c, 627, 'Ȋ') : null);
         IList<UnderlyingFuture>? futsToCalc;
         if (c is null)
         {
@@ -106,7 +106,7 @@ public partial class ctlWhatIf : ctlComparison
         }
         else
         {
-            futsToCalc = Resources.GetStrategyUnderlying(c, 551, 'ɞ')?.Futures;
+            futsToCalc = Properties.Resources.GetStrategyUnderlying(c, 551, 'ɞ')?.Futures;
         }
         if (futsToCalc is not null)
         {

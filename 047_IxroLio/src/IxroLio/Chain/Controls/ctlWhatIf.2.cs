@@ -143,7 +143,7 @@ namespace IxroLio.Chain.Controls
 
 						// Chain data is loaded only when the strategy's underlying is a plain
 						// Underlying that already has an options chain.
-						if (context.Underlying is Underlying underlying_ctx && underlying_ctx.OptionsChain != null)
+						if (context.MainUnderlying is Underlying underlying_ctx && underlying_ctx.OptionsChain != null)
 							m_detachedChain.chain.SetChainData(underlying_ctx, underlying_ctx.OptionsChain, false);
 
 						m_detachedChain.chain.StrikeColors = CurrentStrategyColors;

@@ -38,7 +38,7 @@ namespace IxroLio.Chain.Controls
                     ChainHelpers.SetSuspended(strategy, true, 240, 155);
                     release.Strategy6 = strategy;
                     strategy = null;
-                    ChainHelpers.RemoveOnOptionSetVolatility(1, new Action(release.Run), '\u0381', 964);
+                    ChainHelpers.InvokeAfterDelay<Action>(1, new Action(release.Run), '\u0381', 964);
                 }
 
                 CtlSimpleChain.ResetGridContainer(grdStrategies.PrimaryGrid, 221, 'á');
@@ -57,7 +57,7 @@ namespace IxroLio.Chain.Controls
                     && FrmExtendedChain.GetChildSnapshots(comparisonState.Snapshots, 1020, 945) == null
                     && comparisonState.Context != null)
                 {
-                    var plan = frmQuickComparison.GetWhatIfPlan(comparisonState.Context, 605, 'Ɇ');
+                    var plan = frmQuickComparison.GetWhatIfPlan(comparisonState.Context);
                     if (plan != null && plan.Items != null)
                         plan.Items.Remove(comparisonState.Snapshots);
                 }
@@ -294,7 +294,7 @@ namespace IxroLio.Chain.Controls
 
                 // Options are recalculated after the underlying price is set, since they are
                 // priced from it.
-                CalculateAllOptions(mainUnderlying);
+                CalculateAllOptions((Underlying)mainUnderlying);
 
                 if (str.UserDefinedMainUnderlying.Futures != null)
                     foreach (UnderlyingFuture u in str.UserDefinedMainUnderlying.Futures)

@@ -90,9 +90,9 @@ namespace IxroLio.Chain.Controls
 
                     if (settlementMethod == WhatIfSettlementMethod.Flat)
                     {
-                        // All simulated settlements use OrderSource.UserWhatIfCustomResetDate,
+                        // All simulated settlements use OrderSource.WHATIF_SETTLEMENT,
                         // which the removal loop below relies on to find them again.
-                        opt.Flat(OrderSource.UserWhatIfCustomResetDate);
+                        opt.Flat(OrderSource.WHATIF_SETTLEMENT);
                         return;
                     }
                     if (settlementMethod != WhatIfSettlementMethod.Exercise)
@@ -114,15 +114,15 @@ namespace IxroLio.Chain.Controls
 
                     if (!inTheMoney)
                     {
-                        opt.Flat(OrderSource.UserWhatIfCustomResetDate);
+                        opt.Flat(OrderSource.WHATIF_SETTLEMENT);
                     }
                     else if (Math.Sign(opt.Quantity) > 0)
                     {
-                        opt.Exercise(double.NaN, OrderSource.UserWhatIfCustomResetDate);
+                        opt.Exercise(double.NaN, OrderSource.WHATIF_SETTLEMENT);
                     }
                     else
                     {
-                        opt.FlagAsExercised(double.NaN, OrderSource.UserWhatIfCustomResetDate);
+                        opt.FlagAsExercised(double.NaN, OrderSource.WHATIF_SETTLEMENT);
                     }
                     return;
                 }
@@ -139,7 +139,7 @@ namespace IxroLio.Chain.Controls
                 List<Trade> settlementTrades = new List<Trade>();
                 foreach (Trade trade in opt.Trades.Trades)
                 {
-                    if (trade.OrderSource == OrderSource.UserWhatIfCustomResetDate)
+                    if (trade.OrderSource == OrderSource.WHATIF_SETTLEMENT)
                     {
                         settlementTrades.Add(trade);
                     }
@@ -274,7 +274,7 @@ namespace IxroLio.Chain.Controls
                 // Focus is saved here and restored at the end, because setting the shifts and
                 // AnalysisDate can move focus away.
                 Control focusedControl = GetFocusedControl();
-                WhatIfPlannerForm.IsControlReady<Control>(payoff, 605, 631);
+                WhatIfPlannerForm.IsControlReady(payoff, 605, 631);
 
                 UnderlyingPriceChange = 0.0;
                 VolatilityChange = 0.0;

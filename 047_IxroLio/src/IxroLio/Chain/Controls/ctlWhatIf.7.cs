@@ -119,7 +119,7 @@ namespace IxroLio.Chain.Controls {
                                 Underlying u1 = security as Underlying;
                                 if (u1 != null)
                                 {
-                                    Underlying u2 = strategy.GetSecurity(u1.Id) as Underlying;
+                                    Underlying u2 = strategy.FindSecurity(u1.ID) as Underlying;
                                     if (u2 != null)
                                     {
                                         // Each underlying in the copy takes its parity from the

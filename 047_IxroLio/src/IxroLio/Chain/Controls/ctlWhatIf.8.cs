@@ -54,7 +54,7 @@ namespace IxroLio.Chain.Controls
                             if (underlying == null) continue;
                             // Each underlying copies parity from the matching underlying of the
                             // main strategy, found by security id, when one exists.
-                            var strategyUnderlying = frmQuickComparison.GetRandomUnderlying(strategy, underlying.SecurityId) as Underlying;
+                            var strategyUnderlying = frmQuickComparison.GetRandomUnderlying(strategy, underlying.ID) as Underlying;
                             if (strategyUnderlying != null)
                                 underlying.CopyPutCallParity(strategyUnderlying);
                         }

@@ -150,7 +150,7 @@ namespace IxroLio.Chain.Controls
 
                         if (addedTrades.Count > 0)
                         {
-                            PropertyGridCell.ApplyContextFlags<StrategyContext>(workingStrategy as StrategyContext, true, 368, 318);
+                            PropertyGridCell.ApplyContextFlags(workingStrategy as StrategyContext, true, 368, 318);
                         }
                     }
                 }
@@ -185,7 +185,7 @@ namespace IxroLio.Chain.Controls
                         OptionChainGridControl.IsPaperTradePlaced<Trade>(trade, 31, 'm');
                     }
 
-                    PropertyGridCell.ApplyContextFlags<StrategyContext>(workingStrategy as StrategyContext, true, 238, 160);
+                    PropertyGridCell.ApplyContextFlags(workingStrategy as StrategyContext, true, 238, 160);
                     // Recalculated at the analysis date before the snapshot is taken, so the
                     // stored snapshot reflects the added closing trades.
                     R.ctlWhatIfPlanner.CalculateStrategy<StrategyContext>(workingStrategy as StrategyContext, AnalysisDate, StrategyCalculationMode.CALCULATE_NORMAL, 910, 969);
@@ -200,7 +200,7 @@ namespace IxroLio.Chain.Controls
 
                 if (null != comparisonState.Context)
                 {
-                    PropertyGridCell.ApplyContextFlags<StrategyContext>(comparisonState.Context, true, 702, 752);
+                    PropertyGridCell.ApplyContextFlags(comparisonState.Context, true, 702, 752);
                 }
 
                 // The working strategy is round-tripped through a file so that each other slot

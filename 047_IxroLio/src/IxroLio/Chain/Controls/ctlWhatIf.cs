@@ -148,7 +148,7 @@ public partial class ctlWhatIf : ctlComparison
 					WhatIfSettings.SetVerifyingBackup(comparisonState.Context.Settings, true);
 					if (!ctlQuickComparison.SaveContextToFile(comparisonState.Context, tempFile, StrategyContext.DEFAULT_SAVE_VERIFY, true, true))
 					{
-						IxroLio.Chain.Properties.Resources.ShowTaskErrorDialog(IxroLio.Chain.Resources.ctlComparison.GetHeaderText(), IxroLio.Chain.Resources.ctlComparison.GetCaptionText(), false, null);
+						IxroLio.Chain.Properties.Resources.ShowTaskErrorDialog(IxroLio.Chain.Resources.ctlComparison.GetHeaderText(), IxroLio.Chain.Resources.ctlComparison.GetCaptionText(), false, (System.Windows.Forms.IWin32Window)null);
 						// The finally block below still deletes the file and raises the ready
 						// event on this early return.
 						return;
