@@ -82,7 +82,7 @@ namespace IxroLio.Strategy.Controls
                 }
                 // Any answer other than the first custom button cancels, so closing the dialog
                 // leaves the settings unchanged.
-                if (IxroLio.Strategy.Controls.Views.ctlPayoff.ShowTaskDialog<string, string, string, string, string, System.Windows.Forms.IWin32Window>(IxroLio.Strategy.Resources.ctlStrategy.GetLocalizedText43(), IxroLio.Strategy.Resources.ctlStrategy.GetLocalizedText41(), new string[] { IxroLio.Strategy.Resources.ctlStrategy.GetLocalizedText44(), IxroLio.Strategy.Resources.ctlStrategy.GetLocalizedText42() }, null, message, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997735064, 9L, 9, 7), false, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997735067, 12L, 2, 4), '΄', 963) != DevComponents.DotNetBar.eTaskDialogResult.Custom1)
+                if (IxroLio.Strategy.Controls.Views.ctlPayoff.ShowTaskDialog<string, string, string, string, string, System.Windows.Forms.IWin32Window>(IxroLio.Strategy.Resources.ctlStrategy.GetLocalizedText43(), IxroLio.Strategy.Resources.ctlStrategy.GetLocalizedText41(), new string[] { IxroLio.Strategy.Resources.ctlStrategy.GetLocalizedText44(), IxroLio.Strategy.Resources.ctlStrategy.GetLocalizedText42() }, null, message, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997735064, 9L, 9, 7), false, IxroLio.Strategy.Forms.Strategy.FrmAccountMismatch.DecodeString(997735067, 12L, 2, 4), '΄', 963) != (int)DevComponents.DotNetBar.eTaskDialogResult.Custom1)
                 {
                     return;
                 }

@@ -11,7 +11,7 @@ namespace IxroLio.Strategy.Controls.Views
     /// Panel that shows a strategy's figures strip docked on top and its payoff charts filling the
     /// rest, keeping both on the same strategy.
     /// </summary>
-    public class ctlPayoff : AbstractPartControl
+    public partial class ctlPayoff : AbstractPartControl
     {
         #region Properties
 

@@ -8,7 +8,7 @@ namespace IxroLio.Strategy.Resources.Forms
     // To add or remove a member, edit your .ResX file then rerun ResGen
     // with the /str option, or rebuild your VS project.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "15.0.0.0")]
-    internal sealed class frmStrategySettings {
+    internal sealed partial class frmStrategySettings {
         
         private static global::System.Resources.ResourceManager resourceMan;
         
