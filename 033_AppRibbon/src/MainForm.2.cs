@@ -317,7 +317,7 @@ namespace App.Ribbon
                 lorriTix.AssetsActionsClass.OnSpeak += ChartHandlers.QuickAlertTextRequested ?? (ChartHandlers.QuickAlertTextRequested = new EventHandler<string>(ChartHandlers.Instance.LogWarning));
                 brameDor.Resources.Forms.Ribbon.RibbonTPOImages.AddWatchlistHandler<EventHandler>(ChartHandlers.QuickAlertsRefreshed ?? (ChartHandlers.QuickAlertsRefreshed = new EventHandler(ChartHandlers.Instance.ReloadMainForm)), 464, 'Ɓ');
                 brameDor.Resources.Forms.Common.RegisterMessageNotificationHandler<galdaLio.Strategies.StrategyContext.OnMessageNotificationDelegate>(ChartHandlers.MessageNotificationHandler ?? (ChartHandlers.MessageNotificationHandler = new galdaLio.Strategies.StrategyContext.OnMessageNotificationDelegate(ChartHandlers.Instance.ShowNotification)), 506, 'Ǣ');
-                galdaLio.Strategies.StrategyContext.OnGammaScalpingSuggestedTrade += ChartHandlers.GammaScalpingTradeHandler ?? (ChartHandlers.GammaScalpingTradeHandler = new EventHandler<galdaLio.Strategies.OnGammaScalpingSuggestedTradeEventArgs>(ChartHandlers.Instance.HandleGammaScalpingSuggestion));
+                galdaLio.Strategies.StrategyContext.OnGammaScalpingSuggestedTrade += ChartHandlers.GammaScalpingTradeHandler ?? (ChartHandlers.GammaScalpingTradeHandler = new EventHandler<galdaLio.OnGammaScalpingSuggestedTradeEventArgs>(ChartHandlers.Instance.HandleGammaScalpingSuggestion));
                 // Pending-order symbol changes go to this form's own handler. Its latest arguments
                 // are kept in pendingOrdersState.
                 galdaLio.Strategies.StrategyContext.OnSymbolsChangedWithPendingOrders += new EventHandler<galdaLio.Strategies.SymbolsChangedWithPendingOrdersEventArgs>(OnSymbolsChanged);

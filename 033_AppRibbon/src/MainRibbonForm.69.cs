@@ -104,7 +104,7 @@ namespace App.Ribbon
             // shown instead of being updated.
             if (comparison == null || !ThemeSelectorControl.IsComparisonEmpty(comparison, 'Ƭ', 446))
             {
-                ShowHistoricalImpliedComparison();
+                OpenHistoricalImpliedComparison();
                 return;
             }
 

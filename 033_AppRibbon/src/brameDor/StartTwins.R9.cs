@@ -104,10 +104,11 @@ namespace App.Ribbon
 {
     internal partial class StrategyForm
     {
-        // as its twin RibbonIcebergStrategyWhatIf.SetAnalyzerDialogManager (src/brameDor/Resources/Forms/Ribbon/RibbonIcebergStrategyWhatIf.cs)
+        // as its twin RibbonIcebergStrategyWhatIf.SetAnalyzerDialogManager (src/brameDor/Resources/Forms/Ribbon/RibbonIcebergStrategyWhatIf.cs),
+        // on the chart its only caller (MainForm.2.cs) passes the manager of: miraFen's (R16)
         internal static void SetAnalyzerDialogManager<T0>(T0 manager, int tagA, int tagB)
-            where T0 : global::beeChart.beeAnalyzerDialogManager {
-            beeChart.ctlChart2.AnalyzerDialogManager = manager;
+            where T0 : global::miraFen.beeAnalyzerDialogManager {
+            miraFen.ctlChart.AnalyzerDialogManager = manager;
         }
 
         // as its twin RibbonTPO.GetUnderlyingPrice (src/brameDor/Resources/Forms/Ribbon/RibbonTPO.cs)

@@ -8,7 +8,7 @@ namespace brameDor.Forms.Subviews
 	/// queues. The constructor reads both values from the saved settings, and ApplySettings writes
 	/// them back. Nothing is saved until ApplySettings is called.
 	/// </summary>
-	public class CtlSettingsMessages : UserControl
+	public partial class CtlSettingsMessages : UserControl
 	{
 		private System.ComponentModel.IContainer components;
 
