@@ -1,6 +1,5 @@
 using System;
 using System.Threading;
-using System.Windows.Forms;
 
 namespace IxroLio.UI
 {
@@ -13,11 +12,10 @@ namespace IxroLio.UI
             ThreadPool.QueueUserWorkItem(_ => handler(sender, e));
         }
 
-        /// <summary>Asks for a file of the given extension in <paramref name="folder"/>; null when the user cancels.</summary>
+        /// <summary>Asks for a file of the given extension in <paramref name="folder"/> (034's chooser); "" when the user cancels.</summary>
         public static string ShowOpenDialog(string title, string folder, string extension)
         {
-            using (OpenFileDialog dialog = new OpenFileDialog { Title = title, InitialDirectory = folder, DefaultExt = extension, Filter = "*" + extension + "|*" + extension })
-                return dialog.ShowDialog() == DialogResult.OK ? dialog.FileName : null;
+            return beeUI.beeDialogs.ShowOpenFileDialog(title, folder, "*" + extension + "|*" + extension);
         }
     }
 }
